@@ -1,0 +1,819 @@
+using Zephir.Globalization;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WindowsControlLibrary;
+using FiBuModul;
+
+namespace AuswertungModul
+{
+	public class KstKontenblätterSuchPanel : SuchPanel
+	{
+		private int displayMax = 500;
+		public KstKontenblätterSuchPanel()
+		{
+			InitializeComponent();
+			lvKontenblätterListView.SetColumnTypes( ZephirColumnTypes.STRING, ZephirColumnTypes.DATE, ZephirColumnTypes.STRING, ZephirColumnTypes.STRING, ZephirColumnTypes.NUMERIC, ZephirColumnTypes.NUMERIC, ZephirColumnTypes.STRING, ZephirColumnTypes.STRING, ZephirColumnTypes.INTEGER, ZephirColumnTypes.NUMERIC, ZephirColumnTypes.STRING, ZephirColumnTypes.STRING, ZephirColumnTypes.INTEGER, ZephirColumnTypes.STRING, ZephirColumnTypes.STRING, ZephirColumnTypes.DATE );
+		}
+
+		public int DisplayMax
+		{
+			get
+			{
+				return displayMax;
+			}
+			set
+			{
+				displayMax = value;
+			}
+		}
+
+		public ZephirListView KontenblätterListView
+		{
+			get
+			{
+				return lvKontenblätterListView;
+			}
+		}
+
+		public override void SuchfeldFokussieren()
+		{
+		}
+
+		public override void Listenwechsel()
+		{
+			// Wenn Fokus nicht sowieso schon im richtigen Control liegt
+			if ( !gbKontenblätter.Focused )
+			{
+				lvKontenblätterListView.Focus();
+				lvKontenblätterListView.Select();
+			}
+		}
+
+		public override ZephirListView ActiveListView
+		{
+			get
+			{
+				if ( gbKontenblätter.Focused )
+				{
+					return lvKontenblätterListView;
+				}
+				else
+				{
+					return null;
+				}
+			}
+		}
+
+		public BuchungPeriode PeriodeVon;
+		public BuchungPeriode PeriodeBis;
+
+		private Kostenstelle kst = null;
+		public Kostenstelle KstKtr
+		{
+			set
+			{
+				kst = value;
+			}
+			get
+			{
+				return kst;
+			}
+		}
+
+		private GeschaeftsJahr jahr;
+		public GeschaeftsJahr Jahr
+		{
+			set
+			{
+				jahr = value;
+			}
+			get
+			{
+				return jahr;
+			}
+		}
+		public override void SucheBeginnen()
+		{
+			SucheBeginnen( kst, jahr );
+		}
+
+		private void SucheBeginnen( Kostenstelle kst, GeschaeftsJahr jahr )
+		{
+			if ( user == null )	return;
+			if ( kst == null || jahr == null || PeriodeVon == null || PeriodeBis == null ) return;
+			try
+			{
+				AuswertungEinrichtung einrichtung = AuswertungEinrichtung.GetEinrichtung( user );
+
+				laStatus.Text = Sprachtools.Translate( "Auswertungsbereich: {0}", einrichtung.AuswertungsBereich.Bezeichnung );
+				string sqlSelect = "select BuchungvorgangID, eHerkunft, bv.Nummer as Nummer, Monat, Jahr, eKontoArtKonto, Konto, eKontoArtGegenKonto, GegenKonto, fpUmsatzSoll, fpUmsatzHaben, dateAktDatum, bv.aBuchungsText as text, dateBelegDatum, bv.aBelegNr1, bv.aBelegNr2, ss.Nummer as stSchl, kst.Nummer as kst, ktr.Nummer as ktr, b.dateaktDatum, us.aVName as VName, us.aName as Name, bv.fpSteuersatz as Steuersatz";
+				string sqlFrom = " from Buchungsvorgang bv "+
+					" left join buchung b on b.BuchungID=bv.BuchungID"+
+					" left join user us on b.BearbeiterID=us.UserID "+
+					" left join steuerschluessel ss on bv.SteuerschluesselID=ss.SteuerschluesselID "+
+					" left join kostenstelle kst on kst.KostenstelleID=bv.KostenstelleID and kst.eTyp="+((int)KstKtrTyp.Kostenstelle)+
+					" left join kostenstelle ktr on ktr.KostenstelleID=bv.KostentraegerID and ktr.eTyp="+((int)KstKtrTyp.Kostenträger)+
+					" left join sitzung si on b.SitzungID=si.SitzungID "+
+					" left join buchungsperiode bp on si.PeriodeID=bp.PeriodeID "+
+					" left join sachkonto s on bv.Konto=s.Nummer " +
+					" left join kunden k on bv.Konto=k.Nummer "+
+					" left join personenkonto pk on k.KontoID=pk.PersonenkontoID ";
+				string sqlWhere = String.Format( " where s.SKRNummer={0} and bv.Kosten{1}ID={2}", FiBuParameter.GetFibuParameter().SKR.ID, kst.Typ==KstKtrTyp.Kostenstelle?"stelle":"traeger", kst.ID );
+				sqlWhere += " and b.PeriodeID between ";
+				if ( this.PeriodeVon.ID > this.PeriodeBis.ID )
+				{
+					sqlWhere += PeriodeBis.ID + " and " + PeriodeVon.ID;
+				}
+				else
+				{
+					sqlWhere += PeriodeVon.ID + " and " + PeriodeBis.ID;
+				}
+				if (einrichtung.AuswertungsBereich==AuswertungsBereich.Journal)
+				{
+					sqlWhere+=" and b.eStapelKennzeichen="+1;
+				}
+				else if (einrichtung.AuswertungsBereich==AuswertungsBereich.Stapel)
+				{
+					sqlWhere+=" and b.eStapelKennzeichen="+0;
+				}
+				if (einrichtung.SortiertBelegdatumK)
+				{
+					sqlWhere += " order by dateBelegDatum";
+				}
+				List<ListViewItem> lvItems = new List<ListViewItem>(100);
+				using (IDataReaderEx reader = dbConn.getResultReaderEx( sqlSelect + sqlFrom + sqlWhere) )
+				{
+					while ( reader.Read() )
+					{
+						ListViewItem newItem = new ListViewItem( new String[lvKontenblätterListView.Columns.Count] );
+						newItem.SubItems[chBuchNr.Index].Text = reader.GetInt32( "Nummer" ).ToString();
+						newItem.SubItems[chMonatJahr.Index].Text = String.Format( "{0} / {1}", reader.GetString( "Monat" ), reader.GetString( "Jahr" ) );
+						newItem.SubItems[chKonto.Index].Text = String.Format( "{0}{1}", KontoArt.GetByID( reader.GetInt32( "eKontoArtKonto" ) ), reader.GetString( "Konto" ) );
+						newItem.SubItems[chGegenkonto.Index].Text = String.Format( "{0}{1}", KontoArt.GetByID( reader.GetInt32( "eKontoArtGegenKonto" ) ), reader.GetString( "GegenKonto" ) );
+						newItem.SubItems[chSoll.Index].Text = reader.GetDecimal( "fpUmsatzSoll" ).ToString( "n2" );
+						newItem.SubItems[chHaben.Index].Text = reader.GetDecimal( "fpUmsatzHaben" ).ToString( "n2" );
+						newItem.SubItems[chBuchungText.Index].Text = reader.GetString( "text" );
+						newItem.SubItems[chBelegDatum.Index].Text = reader.GetDateTime( "dateBelegDatum" ).ToShortDateString();
+						newItem.SubItems[chBuchDate.Index].Text = reader.GetDateTime( "dateAktDatum" ).ToShortDateString();
+						newItem.SubItems[chBelegNr.Index].Text = reader.GetString( "aBelegNr1" );
+						newItem.SubItems[chBelegNr2.Index].Text = reader.GetString( "aBelegNr2" );
+						newItem.SubItems[chStSchl.Index].Text = reader.GetString( "stSchl" );
+						newItem.SubItems[chKstKtr.Index].Text = kst.Typ==KstKtrTyp.Kostenstelle?reader.GetString( "kst" ):reader.GetString( "ktr" );
+						newItem.SubItems[chErzeugt.Index].Text = String.Format( "{0} {1}", reader.GetString( "VName" ), reader.GetString( "Name" ) );
+						newItem.SubItems[chSteuersatz.Index].Text = reader.GetDecimal( "Steuersatz" ).ToString( "n2" );
+						newItem.SubItems[chHerkunft.Index].Text = ((Herkunft)reader.GetInt32( "eHerkunft" )).ToString();
+						newItem.Tag = reader.GetInt32( "BuchungvorgangID" );
+						lvItems.Add( newItem );
+					}
+				}
+				// Suchergebnis in der Listview darstellen
+				lvKontenblätterListView.BeginUpdate();
+				lvKontenblätterListView.Items.Clear();
+				lvKontenblätterListView.Items.AddRange( lvItems.ToArray() );
+				lvKontenblätterListView.EndUpdate();
+				//letzten Eintrag sichtbar machen
+				if ( lvKontenblätterListView.Items.Count > 0 )
+				{
+					lvKontenblätterListView.EnsureVisible( lvKontenblätterListView.Items.Count - 1 );
+				}
+
+				sqlFrom = " from buchungsvorgang bv "+
+					" left join buchung b on b.BuchungID=bv.BuchungID"+
+					" left join Sachkonto s on bv.Konto=s.Nummer";
+				IList werte = dbConn.getSingleRow_Raw( "select ifnull(-sum(bv.fpUmsatzSoll),0),ifnull(sum(bv.fpUmsatzHaben),0)" + sqlFrom + sqlWhere);
+				try
+				{
+					tbUSAP.Betrag = Convert.ToDecimal( werte[0] );
+					tbUHAP.Betrag = Convert.ToDecimal( werte[1] );
+				}
+				catch
+				{
+					tbUSAP.Betrag = 0;
+					tbUHAP.Betrag = 0;
+				}
+
+				if ( jahr.JahrTyp == JahrTyp.Aktuell )
+				{
+					tbUSAJ.Betrag = -kst.UmsatzSollJahr; 
+					tbUHAJ.Betrag = kst.UmsatzHabenJahr;
+					tbUSVJ.Betrag = -kst.UmsatzSollVorJahr; 
+					tbUHVJ.Betrag = kst.UmsatzHabenVorJahr;
+
+					tbSaldoVorjahr.Betrag = kst.UmsatzHabenVorJahr - kst.UmsatzSollVorJahr;
+					tbSaldoAktuell.Betrag = kst.UmsatzHabenGesamt - kst.UmsatzSollGesamt;
+				} 
+				else if ( jahr.JahrTyp == JahrTyp.Vorjahr )
+				{
+					tbUSAJ.Betrag = -kst.UmsatzSollVorJahr; 
+					tbUHAJ.Betrag = kst.UmsatzHabenVorJahr;
+
+					tbUSVJ.Betrag = 0; 
+					tbUHVJ.Betrag = 0;
+
+					tbSaldoVorjahr.Betrag = kst.Saldo2VorJahr;
+					tbSaldoAktuell.Betrag = kst.UmsatzHabenVorJahr - kst.UmsatzSollVorJahr;
+				}
+				else if ( jahr.JahrTyp == JahrTyp.Vorvorjahr )
+				{
+					tbUSAJ.Betrag = 0; 
+					tbUHAJ.Betrag = 0;
+					tbUSVJ.Betrag = 0; 
+					tbUHVJ.Betrag = 0;
+
+					tbSaldoVortragVorjahr.Betrag = 0;
+					tbSaldoVorjahr.Betrag = 0;
+					tbSaldoAktuell.Betrag = kst.Saldo2VorJahr;
+				}
+				else
+				{
+					tbUSAJ.Betrag = 0; 
+					tbUHAJ.Betrag = 0;
+					tbUSVJ.Betrag = 0; 
+					tbUHVJ.Betrag = 0;
+
+					tbSaldovortragAktuell.Betrag = 0;
+					tbSaldoVortragVorjahr.Betrag = 0;
+					tbSaldoVorjahr.Betrag = 0;
+					tbSaldoAktuell.Betrag = 0;
+				}	
+		
+			}
+			catch ( ApplicationException )
+			{
+				throw new ApplicationException( Sprachtools.Translate( "Fehler beim Laden aufgetreten" ) );
+			}
+		}
+
+		protected override void Dispose( bool disposing )
+		{
+			if ( disposing && components != null )
+			{
+				components.Dispose();
+			}
+			base.Dispose( disposing );
+		}
+ 
+		private System.Windows.Forms.ColumnHeader chMonatJahr;
+		private System.Windows.Forms.ColumnHeader chBelegDatum;
+		private System.Windows.Forms.ColumnHeader chKonto;
+		private System.Windows.Forms.ColumnHeader chGegenkonto;
+		private System.Windows.Forms.ColumnHeader chSoll;
+		private System.Windows.Forms.ColumnHeader chHaben;
+		private ColumnHeader chBuchText;
+		private ColumnHeader chSitzung;
+		private System.ComponentModel.IContainer components;
+		private ColumnHeader chNr;
+		private ColumnHeader chMonJahr;
+		private ColumnHeader chDatum;
+		private ColumnHeader chKtoSoll;
+		private ColumnHeader chKtoHaben;
+		private ColumnHeader chBetrag;
+		private ColumnHeader chSteuer;
+		private GroupBox gbKontenblätter;
+		private ZephirListView lvKontenblätterListView;
+		private ColumnHeader chBuchDate;
+		private ColumnHeader chBuchNr;
+		private ColumnHeader chBelegNr;
+		private ColumnHeader chBelegNr2;
+		private ColumnHeader chStSchl;
+		private ColumnHeader chSteuersatz;
+		private ColumnHeader chBuchungText;
+		private ColumnHeader chKstKtr;
+		private ColumnHeader chErzeugt;
+		private ColumnHeader chHerkunft;
+		private ZephirSplitter splKstKontenblätter;
+		private BetragAnzeigePicker tbSaldovortragAktuell;
+		private BetragAnzeigePicker tbSaldoVortragVorjahr;
+		private BetragAnzeigePicker tbSaldoVorjahr;
+		private BetragAnzeigePicker tbSaldoAktuell;
+		private ZephirLabel label25;
+		private ZephirLabel label26;
+		private ZephirLabel label28;
+		private ZephirLabel label27;
+		private BetragAnzeigePicker tbUSVJ;
+		private BetragAnzeigePicker tbUHVJ;
+		private BetragAnzeigePicker tbUHAJ;
+		private BetragAnzeigePicker tbUSAJ;
+		private BetragAnzeigePicker tbUHAP;
+		private BetragAnzeigePicker tbUSAP;
+		private FocusableGroupBox gbRahmendaten;
+		private ZephirLabel label18;
+		private ZephirLabel label17;
+		private ZephirLabel label20;
+		private ZephirLabel label22;
+		private ZephirLabel label24;
+		private ZephirLabel laStatus;
+		private GroupBox groupBox1;
+		private void InitializeComponent() {
+			this.gbKontenblätter = new System.Windows.Forms.GroupBox();
+			this.gbRahmendaten = new WindowsControlLibrary.FocusableGroupBox();
+			this.laStatus = new WindowsControlLibrary.ZephirLabel();
+			this.groupBox1 = new System.Windows.Forms.GroupBox();
+			this.tbSaldovortragAktuell = new FiBuModul.BetragAnzeigePicker();
+			this.tbSaldoVortragVorjahr = new FiBuModul.BetragAnzeigePicker();
+			this.tbSaldoVorjahr = new FiBuModul.BetragAnzeigePicker();
+			this.tbSaldoAktuell = new FiBuModul.BetragAnzeigePicker();
+			this.label25 = new WindowsControlLibrary.ZephirLabel();
+			this.label26 = new WindowsControlLibrary.ZephirLabel();
+			this.label28 = new WindowsControlLibrary.ZephirLabel();
+			this.label27 = new WindowsControlLibrary.ZephirLabel();
+			this.tbUSVJ = new FiBuModul.BetragAnzeigePicker();
+			this.tbUHVJ = new FiBuModul.BetragAnzeigePicker();
+			this.tbUHAJ = new FiBuModul.BetragAnzeigePicker();
+			this.tbUSAJ = new FiBuModul.BetragAnzeigePicker();
+			this.tbUHAP = new FiBuModul.BetragAnzeigePicker();
+			this.tbUSAP = new FiBuModul.BetragAnzeigePicker();
+			this.label18 = new WindowsControlLibrary.ZephirLabel();
+			this.label17 = new WindowsControlLibrary.ZephirLabel();
+			this.label20 = new WindowsControlLibrary.ZephirLabel();
+			this.label22 = new WindowsControlLibrary.ZephirLabel();
+			this.label24 = new WindowsControlLibrary.ZephirLabel();
+			this.splKstKontenblätter = new WindowsControlLibrary.ZephirSplitter();
+			this.lvKontenblätterListView = new WindowsControlLibrary.ZephirListView();
+			this.chMonatJahr = new System.Windows.Forms.ColumnHeader();
+			this.chBelegDatum = new System.Windows.Forms.ColumnHeader();
+			this.chKonto = new System.Windows.Forms.ColumnHeader();
+			this.chGegenkonto = new System.Windows.Forms.ColumnHeader();
+			this.chSoll = new System.Windows.Forms.ColumnHeader();
+			this.chHaben = new System.Windows.Forms.ColumnHeader();
+			this.chBelegNr = new System.Windows.Forms.ColumnHeader();
+			this.chBelegNr2 = new System.Windows.Forms.ColumnHeader();
+			this.chStSchl = new System.Windows.Forms.ColumnHeader();
+			this.chSteuersatz = new System.Windows.Forms.ColumnHeader();
+			this.chBuchungText = new System.Windows.Forms.ColumnHeader();
+			this.chHerkunft = new System.Windows.Forms.ColumnHeader();
+			this.chBuchNr = new System.Windows.Forms.ColumnHeader();
+			this.chKstKtr = new System.Windows.Forms.ColumnHeader();
+			this.chErzeugt = new System.Windows.Forms.ColumnHeader();
+			this.chBuchDate = new System.Windows.Forms.ColumnHeader();
+			this.chNr = new System.Windows.Forms.ColumnHeader();
+			this.chMonJahr = new System.Windows.Forms.ColumnHeader();
+			this.chDatum = new System.Windows.Forms.ColumnHeader();
+			this.chKtoSoll = new System.Windows.Forms.ColumnHeader();
+			this.chKtoHaben = new System.Windows.Forms.ColumnHeader();
+			this.chBetrag = new System.Windows.Forms.ColumnHeader();
+			this.chSteuer = new System.Windows.Forms.ColumnHeader();
+			this.chBuchText = new System.Windows.Forms.ColumnHeader();
+			this.chSitzung = new System.Windows.Forms.ColumnHeader();
+			this.gbKontenblätter.SuspendLayout();
+			this.gbRahmendaten.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// gbKontenblätter
+			// 
+			this.gbKontenblätter.Controls.Add(this.gbRahmendaten);
+			this.gbKontenblätter.Controls.Add(this.splKstKontenblätter);
+			this.gbKontenblätter.Controls.Add(this.lvKontenblätterListView);
+			this.gbKontenblätter.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.gbKontenblätter.Location = new System.Drawing.Point(0, 0);
+			this.gbKontenblätter.Name = "gbKontenblätter";
+			this.gbKontenblätter.Size = new System.Drawing.Size(600, 584);
+			this.gbKontenblätter.TabIndex = 0;
+			this.gbKontenblätter.TabStop = false;
+			this.gbKontenblätter.Text = " Kontenblätter";
+			// 
+			// gbRahmendaten
+			// 
+			this.gbRahmendaten.Controls.Add(this.laStatus);
+			this.gbRahmendaten.Controls.Add(this.groupBox1);
+			this.gbRahmendaten.Controls.Add(this.tbSaldovortragAktuell);
+			this.gbRahmendaten.Controls.Add(this.tbSaldoVortragVorjahr);
+			this.gbRahmendaten.Controls.Add(this.tbSaldoVorjahr);
+			this.gbRahmendaten.Controls.Add(this.tbSaldoAktuell);
+			this.gbRahmendaten.Controls.Add(this.label25);
+			this.gbRahmendaten.Controls.Add(this.label26);
+			this.gbRahmendaten.Controls.Add(this.label28);
+			this.gbRahmendaten.Controls.Add(this.label27);
+			this.gbRahmendaten.Controls.Add(this.tbUSVJ);
+			this.gbRahmendaten.Controls.Add(this.tbUHVJ);
+			this.gbRahmendaten.Controls.Add(this.tbUHAJ);
+			this.gbRahmendaten.Controls.Add(this.tbUSAJ);
+			this.gbRahmendaten.Controls.Add(this.tbUHAP);
+			this.gbRahmendaten.Controls.Add(this.tbUSAP);
+			this.gbRahmendaten.Controls.Add(this.label18);
+			this.gbRahmendaten.Controls.Add(this.label17);
+			this.gbRahmendaten.Controls.Add(this.label20);
+			this.gbRahmendaten.Controls.Add(this.label22);
+			this.gbRahmendaten.Controls.Add(this.label24);
+			this.gbRahmendaten.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.gbRahmendaten.ForeColor = System.Drawing.Color.Black;
+			this.gbRahmendaten.Location = new System.Drawing.Point(3, 327);
+			this.gbRahmendaten.Name = "gbRahmendaten";
+			this.gbRahmendaten.Size = new System.Drawing.Size(594, 254);
+			this.gbRahmendaten.TabIndex = 7;
+			this.gbRahmendaten.TabStop = false;
+			this.gbRahmendaten.Text = " Rahmendaten";
+			// 
+			// laStatus
+			// 
+			this.laStatus.ForeColor = System.Drawing.Color.Blue;
+			this.laStatus.Location = new System.Drawing.Point(8, 16);
+			this.laStatus.Name = "laStatus";
+			this.laStatus.Size = new System.Drawing.Size(528, 21);
+			this.laStatus.TabIndex = 47;
+			this.laStatus.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// groupBox1
+			// 
+			this.groupBox1.Location = new System.Drawing.Point(10, 146);
+			this.groupBox1.Name = "groupBox1";
+			this.groupBox1.Size = new System.Drawing.Size(572, 8);
+			this.groupBox1.TabIndex = 46;
+			this.groupBox1.TabStop = false;
+			// 
+			// tbSaldovortragAktuell
+			// 
+			this.tbSaldovortragAktuell.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+			this.tbSaldovortragAktuell.Location = new System.Drawing.Point(368, 180);
+			this.tbSaldovortragAktuell.Name = "tbSaldovortragAktuell";
+			this.tbSaldovortragAktuell.Protected = false;
+			this.tbSaldovortragAktuell.Size = new System.Drawing.Size(160, 21);
+			this.tbSaldovortragAktuell.TabIndex = 42;
+			// 
+			// tbSaldoVortragVorjahr
+			// 
+			this.tbSaldoVortragVorjahr.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+			this.tbSaldoVortragVorjahr.Location = new System.Drawing.Point(368, 212);
+			this.tbSaldoVortragVorjahr.Name = "tbSaldoVortragVorjahr";
+			this.tbSaldoVortragVorjahr.Protected = false;
+			this.tbSaldoVortragVorjahr.Size = new System.Drawing.Size(160, 21);
+			this.tbSaldoVortragVorjahr.TabIndex = 43;
+			// 
+			// tbSaldoVorjahr
+			// 
+			this.tbSaldoVorjahr.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+			this.tbSaldoVorjahr.Location = new System.Drawing.Point(144, 212);
+			this.tbSaldoVorjahr.Name = "tbSaldoVorjahr";
+			this.tbSaldoVorjahr.Protected = false;
+			this.tbSaldoVorjahr.Size = new System.Drawing.Size(160, 21);
+			this.tbSaldoVorjahr.TabIndex = 37;
+			// 
+			// tbSaldoAktuell
+			// 
+			this.tbSaldoAktuell.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+			this.tbSaldoAktuell.Location = new System.Drawing.Point(144, 180);
+			this.tbSaldoAktuell.Name = "tbSaldoAktuell";
+			this.tbSaldoAktuell.Protected = false;
+			this.tbSaldoAktuell.Size = new System.Drawing.Size(160, 21);
+			this.tbSaldoAktuell.TabIndex = 35;
+			// 
+			// label25
+			// 
+			this.label25.Location = new System.Drawing.Point(144, 160);
+			this.label25.Name = "label25";
+			this.label25.Size = new System.Drawing.Size(100, 16);
+			this.label25.TabIndex = 36;
+			this.label25.Text = "Salden";
+			this.label25.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// label26
+			// 
+			this.label26.Location = new System.Drawing.Point(368, 160);
+			this.label26.Name = "label26";
+			this.label26.Size = new System.Drawing.Size(100, 16);
+			this.label26.TabIndex = 38;
+			this.label26.Text = "Saldenvortrag";
+			this.label26.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// label28
+			// 
+			this.label28.Location = new System.Drawing.Point(8, 212);
+			this.label28.Name = "label28";
+			this.label28.Size = new System.Drawing.Size(100, 21);
+			this.label28.TabIndex = 41;
+			this.label28.Text = "vorheriges Jahr";
+			this.label28.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// label27
+			// 
+			this.label27.Location = new System.Drawing.Point(8, 180);
+			this.label27.Name = "label27";
+			this.label27.Size = new System.Drawing.Size(100, 21);
+			this.label27.TabIndex = 39;
+			this.label27.Text = "aktuelles Jahr";
+			this.label27.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// tbUSVJ
+			// 
+			this.tbUSVJ.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+			this.tbUSVJ.Location = new System.Drawing.Point(144, 122);
+			this.tbUSVJ.Name = "tbUSVJ";
+			this.tbUSVJ.Protected = false;
+			this.tbUSVJ.Size = new System.Drawing.Size(160, 21);
+			this.tbUSVJ.TabIndex = 33;
+			// 
+			// tbUHVJ
+			// 
+			this.tbUHVJ.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+			this.tbUHVJ.Location = new System.Drawing.Point(368, 122);
+			this.tbUHVJ.Name = "tbUHVJ";
+			this.tbUHVJ.Protected = false;
+			this.tbUHVJ.Size = new System.Drawing.Size(160, 21);
+			this.tbUHVJ.TabIndex = 34;
+			// 
+			// tbUHAJ
+			// 
+			this.tbUHAJ.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+			this.tbUHAJ.Location = new System.Drawing.Point(368, 90);
+			this.tbUHAJ.Name = "tbUHAJ";
+			this.tbUHAJ.Protected = false;
+			this.tbUHAJ.Size = new System.Drawing.Size(160, 21);
+			this.tbUHAJ.TabIndex = 29;
+			// 
+			// tbUSAJ
+			// 
+			this.tbUSAJ.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+			this.tbUSAJ.Location = new System.Drawing.Point(144, 90);
+			this.tbUSAJ.Name = "tbUSAJ";
+			this.tbUSAJ.Protected = false;
+			this.tbUSAJ.Size = new System.Drawing.Size(160, 21);
+			this.tbUSAJ.TabIndex = 26;
+			// 
+			// tbUHAP
+			// 
+			this.tbUHAP.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+			this.tbUHAP.Location = new System.Drawing.Point(368, 58);
+			this.tbUHAP.Name = "tbUHAP";
+			this.tbUHAP.Protected = false;
+			this.tbUHAP.Size = new System.Drawing.Size(160, 21);
+			this.tbUHAP.TabIndex = 21;
+			// 
+			// tbUSAP
+			// 
+			this.tbUSAP.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+			this.tbUSAP.Location = new System.Drawing.Point(145, 58);
+			this.tbUSAP.Name = "tbUSAP";
+			this.tbUSAP.Protected = false;
+			this.tbUSAP.Size = new System.Drawing.Size(160, 21);
+			this.tbUSAP.TabIndex = 19;
+			// 
+			// label18
+			// 
+			this.label18.Location = new System.Drawing.Point(368, 38);
+			this.label18.Name = "label18";
+			this.label18.Size = new System.Drawing.Size(104, 16);
+			this.label18.TabIndex = 16;
+			this.label18.Text = "Umsätze Haben";
+			this.label18.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// label17
+			// 
+			this.label17.Location = new System.Drawing.Point(145, 38);
+			this.label17.Name = "label17";
+			this.label17.Size = new System.Drawing.Size(87, 16);
+			this.label17.TabIndex = 15;
+			this.label17.Text = "Umsätze Soll";
+			this.label17.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// label20
+			// 
+			this.label20.Location = new System.Drawing.Point(8, 58);
+			this.label20.Name = "label20";
+			this.label20.Size = new System.Drawing.Size(137, 21);
+			this.label20.TabIndex = 22;
+			this.label20.Text = "ausgewählter Zeitraum";
+			this.label20.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// label22
+			// 
+			this.label22.Location = new System.Drawing.Point(8, 90);
+			this.label22.Name = "label22";
+			this.label22.Size = new System.Drawing.Size(120, 21);
+			this.label22.TabIndex = 27;
+			this.label22.Text = "aktuelles Jahr";
+			this.label22.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// label24
+			// 
+			this.label24.Location = new System.Drawing.Point(8, 122);
+			this.label24.Name = "label24";
+			this.label24.Size = new System.Drawing.Size(120, 21);
+			this.label24.TabIndex = 30;
+			this.label24.Text = "vorheriges Jahr";
+			this.label24.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// splKstKontenblätter
+			// 
+			this.splKstKontenblätter.Dock = System.Windows.Forms.DockStyle.Top;
+			this.splKstKontenblätter.Location = new System.Drawing.Point(3, 312);
+			this.splKstKontenblätter.MinExtra = 50;
+			this.splKstKontenblätter.MinSize = 50;
+			this.splKstKontenblätter.Name = "splKstKontenblätter";
+			this.splKstKontenblätter.Size = new System.Drawing.Size(594, 15);
+			this.splKstKontenblätter.TabIndex = 6;
+			this.splKstKontenblätter.TabStop = false;
+			// 
+			// lvKontenblätterListView
+			// 
+			this.lvKontenblätterListView.AllowColumnReorder = true;
+			this.lvKontenblätterListView.BackColor = System.Drawing.Color.Beige;
+			this.lvKontenblätterListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.chMonatJahr,
+            this.chBelegDatum,
+            this.chKonto,
+            this.chGegenkonto,
+            this.chSoll,
+            this.chHaben,
+            this.chBelegNr,
+            this.chBelegNr2,
+            this.chStSchl,
+            this.chSteuersatz,
+            this.chBuchungText,
+            this.chHerkunft,
+            this.chBuchNr,
+            this.chKstKtr,
+            this.chErzeugt,
+            this.chBuchDate});
+			this.lvKontenblätterListView.Dock = System.Windows.Forms.DockStyle.Top;
+			this.lvKontenblätterListView.ForeColor = System.Drawing.SystemColors.ControlText;
+			this.lvKontenblätterListView.FullRowSelect = true;
+			this.lvKontenblätterListView.GridLines = true;
+			this.lvKontenblätterListView.HideSelection = false;
+			this.lvKontenblätterListView.Location = new System.Drawing.Point(3, 17);
+			this.lvKontenblätterListView.Name = "lvKontenblätterListView";
+			this.lvKontenblätterListView.Protected = true;
+			this.lvKontenblätterListView.Size = new System.Drawing.Size(594, 295);
+			this.lvKontenblätterListView.TabIndex = 1;
+			this.lvKontenblätterListView.UseCompatibleStateImageBehavior = false;
+			this.lvKontenblätterListView.View = System.Windows.Forms.View.Details;
+			// 
+			// chMonatJahr
+			// 
+			this.chMonatJahr.Text = "Monat/Jahr";
+			// 
+			// chBelegDatum
+			// 
+			this.chBelegDatum.Text = "Belegdatum";
+			this.chBelegDatum.Width = 80;
+			// 
+			// chKonto
+			// 
+			this.chKonto.Text = "Konto";
+			// 
+			// chGegenkonto
+			// 
+			this.chGegenkonto.Text = "Gegenkonto";
+			this.chGegenkonto.Width = 80;
+			// 
+			// chSoll
+			// 
+			this.chSoll.Text = "Soll";
+			this.chSoll.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			this.chSoll.Width = 90;
+			// 
+			// chHaben
+			// 
+			this.chHaben.Text = "Haben";
+			this.chHaben.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			this.chHaben.Width = 90;
+			// 
+			// chBelegNr
+			// 
+			this.chBelegNr.Text = "Belegnummer";
+			// 
+			// chBelegNr2
+			// 
+			this.chBelegNr2.Text = "Belegnummer 2";
+			// 
+			// chStSchl
+			// 
+			this.chStSchl.Text = "StSchl";
+			// 
+			// chSteuersatz
+			// 
+			this.chSteuersatz.Text = "Steuersatz %";
+			this.chSteuersatz.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			// 
+			// chBuchungText
+			// 
+			this.chBuchungText.Text = "Buchungstext";
+			this.chBuchungText.Width = 110;
+			// 
+			// chHerkunft
+			// 
+			this.chHerkunft.Text = "Herkunft";
+			// 
+			// chBuchNr
+			// 
+			this.chBuchNr.Text = "Buch.Nr.";
+			this.chBuchNr.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			// 
+			// chKstKtr
+			// 
+			this.chKstKtr.Text = "Kostenstelle/-träger";
+			// 
+			// chErzeugt
+			// 
+			this.chErzeugt.Text = "Erzeugt";
+			// 
+			// chBuchDate
+			// 
+			this.chBuchDate.Text = "Buchungsdatum";
+			this.chBuchDate.Width = 80;
+			// 
+			// chNr
+			// 
+			this.chNr.Text = "Nr.";
+			this.chNr.Width = 30;
+			// 
+			// chMonJahr
+			// 
+			this.chMonJahr.Text = "Mon/Jahr";
+			this.chMonJahr.Width = 65;
+			// 
+			// chDatum
+			// 
+			this.chDatum.Text = "BelegDat.";
+			this.chDatum.Width = 70;
+			// 
+			// chKtoSoll
+			// 
+			this.chKtoSoll.Text = "Kto. Soll";
+			this.chKtoSoll.Width = 65;
+			// 
+			// chKtoHaben
+			// 
+			this.chKtoHaben.Text = "Kto.Haben";
+			this.chKtoHaben.Width = 65;
+			// 
+			// chBetrag
+			// 
+			this.chBetrag.Text = "Betrag";
+			this.chBetrag.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			this.chBetrag.Width = 70;
+			// 
+			// chSteuer
+			// 
+			this.chSteuer.Text = "Steuer";
+			this.chSteuer.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			this.chSteuer.Width = 55;
+			// 
+			// chBuchText
+			// 
+			this.chBuchText.Text = "Buchungstext";
+			this.chBuchText.Width = 100;
+			// 
+			// chSitzung
+			// 
+			this.chSitzung.Text = "Sitzung";
+			this.chSitzung.Width = 48;
+			// 
+			// KstKontenblätterSuchPanel
+			// 
+			this.Controls.Add(this.gbKontenblätter);
+			this.Name = "KstKontenblätterSuchPanel";
+			this.Size = new System.Drawing.Size(600, 584);
+			this.gbKontenblätter.ResumeLayout(false);
+			this.gbRahmendaten.ResumeLayout(false);
+			this.ResumeLayout(false);
+
+		}
+	}
+
+}

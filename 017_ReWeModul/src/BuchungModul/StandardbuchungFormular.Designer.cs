@@ -1,0 +1,2409 @@
+namespace BuchungModul {
+    using System;
+    using System.ComponentModel;
+    using System.Drawing;
+    using System.Windows.Forms;
+    
+    
+    public partial class StandardbuchungFormular : WindowsControlLibrary.ZephirBaseForm {
+        
+        private void InitializeComponent() {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StandardbuchungFormular));
+            this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
+            this.contextMenu1 = new System.Windows.Forms.ContextMenu();
+            this.neueBuchung = new System.Windows.Forms.MenuItem();
+            this.menuItem2 = new System.Windows.Forms.MenuItem();
+            this.neueSitzung = new System.Windows.Forms.MenuItem();
+            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.imageList1 = new System.Windows.Forms.ImageList(this.components);
+            this.gbKontoSoll = new System.Windows.Forms.GroupBox();
+            this.tbSoVorjVortrag = new FiBuModul.BetragAnzeigePicker();
+            this.tbSoVorjSald = new FiBuModul.BetragAnzeigePicker();
+            this.tbSoAktJSaldo = new FiBuModul.BetragAnzeigePicker();
+            this.tbSoAktJVortrag = new FiBuModul.BetragAnzeigePicker();
+            this.tbSoAktJHaben = new WindowsControlLibrary.DecimalTextBox();
+            this.tbSoAktJSoll = new WindowsControlLibrary.DecimalTextBox();
+            this.tbSoVorjHaben = new WindowsControlLibrary.DecimalTextBox();
+            this.tbSoVorjSoll = new WindowsControlLibrary.DecimalTextBox();
+            this.tbSoKontoArt = new WindowsControlLibrary.ZephirTextBox();
+            this.tbAnzeigeKontoSoll = new WindowsControlLibrary.ZephirTextBox();
+            this.label32 = new WindowsControlLibrary.ZephirLabel();
+            this.tbKontoSollBezeichnung = new WindowsControlLibrary.ZephirTextBox();
+            this.label15 = new WindowsControlLibrary.ZephirLabel();
+            this.label14 = new WindowsControlLibrary.ZephirLabel();
+            this.label13 = new WindowsControlLibrary.ZephirLabel();
+            this.label12 = new WindowsControlLibrary.ZephirLabel();
+            this.label10 = new WindowsControlLibrary.ZephirLabel();
+            this.label6 = new WindowsControlLibrary.ZephirLabel();
+            this.label9 = new WindowsControlLibrary.ZephirLabel();
+            this.gbKontoHaben = new System.Windows.Forms.GroupBox();
+            this.tbHaAktJSaldo = new FiBuModul.BetragAnzeigePicker();
+            this.tbHaAktJVortrag = new FiBuModul.BetragAnzeigePicker();
+            this.tbHaVorjSaldo = new FiBuModul.BetragAnzeigePicker();
+            this.tbHaVorjVortrag = new FiBuModul.BetragAnzeigePicker();
+            this.tbHaVorjHaben = new WindowsControlLibrary.DecimalTextBox();
+            this.tbHaVorjSoll = new WindowsControlLibrary.DecimalTextBox();
+            this.tbHaAktJHaben = new WindowsControlLibrary.DecimalTextBox();
+            this.tbHaAktJSoll = new WindowsControlLibrary.DecimalTextBox();
+            this.tbAnzeigeKontoHaben = new WindowsControlLibrary.ZephirTextBox();
+            this.label33 = new WindowsControlLibrary.ZephirLabel();
+            this.tbKontoHabenBezeichnung = new WindowsControlLibrary.ZephirTextBox();
+            this.label19 = new WindowsControlLibrary.ZephirLabel();
+            this.label18 = new WindowsControlLibrary.ZephirLabel();
+            this.label17 = new WindowsControlLibrary.ZephirLabel();
+            this.label16 = new WindowsControlLibrary.ZephirLabel();
+            this.label20 = new WindowsControlLibrary.ZephirLabel();
+            this.label21 = new WindowsControlLibrary.ZephirLabel();
+            this.label31 = new WindowsControlLibrary.ZephirLabel();
+            this.tbHaKontoArt = new WindowsControlLibrary.ZephirTextBox();
+            this.gbBuchung = new System.Windows.Forms.GroupBox();
+            this.cbDatevexport = new WindowsControlLibrary.ZephirCheckBox();
+            this.laWährungBez1 = new WindowsControlLibrary.ZephirLabel();
+            this.cobWährung = new WindowsControlLibrary.EditableComboBox();
+            this.laWährung = new WindowsControlLibrary.ZephirLabel();
+            this.tbKurs = new WindowsControlLibrary.DecimalTextBox();
+            this.ucStSchl1 = new FiBuModul.SteuerschlüsselPicker();
+            this.ucKontoHaben = new FiBuModul.KontoPicker();
+            this.ucKontoSoll = new FiBuModul.KontoPicker();
+            this.label11 = new WindowsControlLibrary.ZephirLabel();
+            this.tbBelegdatum = new WindowsControlLibrary.ZephirDatePicker();
+            this.label35 = new WindowsControlLibrary.ZephirLabel();
+            this.tbBetrag = new WindowsControlLibrary.DecimalTextBox();
+            this.tbSteuer = new WindowsControlLibrary.DecimalTextBox();
+            this.cobBuchText = new WindowsControlLibrary.EditableComboBox();
+            this.label29 = new WindowsControlLibrary.ZephirLabel();
+            this.cbPeriodischbuchen = new WindowsControlLibrary.ZephirCheckBox();
+            this.label28 = new WindowsControlLibrary.ZephirLabel();
+            this.label27 = new WindowsControlLibrary.ZephirLabel();
+            this.cobDatevSchlüssel = new WindowsControlLibrary.EditableComboBox();
+            this.label26 = new WindowsControlLibrary.ZephirLabel();
+            this.label25 = new WindowsControlLibrary.ZephirLabel();
+            this.tbBelegNr2 = new WindowsControlLibrary.ZephirTextBox();
+            this.tbBelegNr1 = new WindowsControlLibrary.ZephirTextBox();
+            this.label24 = new WindowsControlLibrary.ZephirLabel();
+            this.label23 = new WindowsControlLibrary.ZephirLabel();
+            this.label22 = new WindowsControlLibrary.ZephirLabel();
+            this.buStBuchen = new System.Windows.Forms.Button();
+            this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+            this.tabStandard = new System.Windows.Forms.TabPage();
+            this.gbSitzung1 = new System.Windows.Forms.GroupBox();
+            this.laSV = new WindowsControlLibrary.ZephirLabel();
+            this.label8 = new WindowsControlLibrary.ZephirLabel();
+            this.tbBearbeiter = new WindowsControlLibrary.ZephirTextBox();
+            this.label51 = new WindowsControlLibrary.ZephirLabel();
+            this.ucSitzung1 = new BuchungModul.SitzungPicker();
+            this.tabOP = new System.Windows.Forms.TabPage();
+            this.gbEingabe = new System.Windows.Forms.GroupBox();
+            this.laWährungBez2 = new WindowsControlLibrary.ZephirLabel();
+            this.cobWährungOP = new WindowsControlLibrary.EditableComboBox();
+            this.laWährungOP = new WindowsControlLibrary.ZephirLabel();
+            this.tbKursOP = new WindowsControlLibrary.DecimalTextBox();
+            this.cobZahlungsart = new WindowsControlLibrary.ZephirComboBox();
+            this.opSuchPanel = new BuchungModul.OffenePostenSuchPanel();
+            this.gbOPInfo = new System.Windows.Forms.GroupBox();
+            this.label58 = new WindowsControlLibrary.ZephirLabel();
+            this.ucProforma = new BelegeModul.BelegPicker();
+            this.ucStSchl2 = new FiBuModul.SteuerschlüsselPicker();
+            this.label4 = new WindowsControlLibrary.ZephirLabel();
+            this.label56 = new WindowsControlLibrary.ZephirLabel();
+            this.dateFällig = new WindowsControlLibrary.ZephirDatePicker();
+            this.tbSkonto = new WindowsControlLibrary.DecimalTextBox();
+            this.label39 = new WindowsControlLibrary.ZephirLabel();
+            this.buOPBuchen = new System.Windows.Forms.Button();
+            this.tbBeleg2 = new WindowsControlLibrary.ZephirTextBox();
+            this.label5 = new WindowsControlLibrary.ZephirLabel();
+            this.cobBuText = new WindowsControlLibrary.EditableComboBox();
+            this.label41 = new WindowsControlLibrary.ZephirLabel();
+            this.tbBeleg1 = new WindowsControlLibrary.ZephirTextBox();
+            this.label49 = new WindowsControlLibrary.ZephirLabel();
+            this.buErweiternOP = new System.Windows.Forms.Button();
+            this.imageList2 = new System.Windows.Forms.ImageList(this.components);
+            this.tbRestbetrag = new FiBuModul.BetragAnzeigePicker();
+            this.label30 = new WindowsControlLibrary.ZephirLabel();
+            this.label38 = new WindowsControlLibrary.ZephirLabel();
+            this.dateBeleg = new WindowsControlLibrary.ZephirDatePicker();
+            this.tbZahlungsbetrag = new WindowsControlLibrary.DecimalTextBox();
+            this.ucPersKonto = new FiBuModul.KontoPicker();
+            this.ucSachkonto = new BuchungModul.SachKontoPicker();
+            this.label42 = new WindowsControlLibrary.ZephirLabel();
+            this.label44 = new WindowsControlLibrary.ZephirLabel();
+            this.label43 = new WindowsControlLibrary.ZephirLabel();
+            this.gbSitzung2 = new System.Windows.Forms.GroupBox();
+            this.label3 = new WindowsControlLibrary.ZephirLabel();
+            this.tbBearbeiterOP = new WindowsControlLibrary.ZephirTextBox();
+            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.ucSitzung2 = new BuchungModul.SitzungPicker();
+            this.gbPersKonto = new System.Windows.Forms.GroupBox();
+            this.tbPVortragVorj = new FiBuModul.BetragAnzeigePicker();
+            this.tbPSaldoVorj = new FiBuModul.BetragAnzeigePicker();
+            this.tbPSaldo = new FiBuModul.BetragAnzeigePicker();
+            this.tbPVortrag = new FiBuModul.BetragAnzeigePicker();
+            this.tbPHaben = new WindowsControlLibrary.DecimalTextBox();
+            this.tbPSoll = new WindowsControlLibrary.DecimalTextBox();
+            this.tbPHabenVorj = new WindowsControlLibrary.DecimalTextBox();
+            this.tbPSollVorj = new WindowsControlLibrary.DecimalTextBox();
+            this.label2 = new WindowsControlLibrary.ZephirLabel();
+            this.label7 = new WindowsControlLibrary.ZephirLabel();
+            this.label34 = new WindowsControlLibrary.ZephirLabel();
+            this.label36 = new WindowsControlLibrary.ZephirLabel();
+            this.label37 = new WindowsControlLibrary.ZephirLabel();
+            this.label40 = new WindowsControlLibrary.ZephirLabel();
+            this.tbPersKontoArt = new WindowsControlLibrary.ZephirTextBox();
+            this.tbAnzeigePersKonto = new WindowsControlLibrary.ZephirTextBox();
+            this.label47 = new WindowsControlLibrary.ZephirLabel();
+            this.tbPersKontoBezeichnung = new WindowsControlLibrary.ZephirTextBox();
+            this.label48 = new WindowsControlLibrary.ZephirLabel();
+            this.gbSachkonto = new System.Windows.Forms.GroupBox();
+            this.tbSVortragVorj = new FiBuModul.BetragAnzeigePicker();
+            this.tbSSaldoVorj = new FiBuModul.BetragAnzeigePicker();
+            this.tbSSaldo = new FiBuModul.BetragAnzeigePicker();
+            this.tbSVortrag = new FiBuModul.BetragAnzeigePicker();
+            this.tbSHaben = new WindowsControlLibrary.DecimalTextBox();
+            this.tbSSoll = new WindowsControlLibrary.DecimalTextBox();
+            this.tbSHabenVorj = new WindowsControlLibrary.DecimalTextBox();
+            this.tbSSollVorj = new WindowsControlLibrary.DecimalTextBox();
+            this.label45 = new WindowsControlLibrary.ZephirLabel();
+            this.label46 = new WindowsControlLibrary.ZephirLabel();
+            this.label53 = new WindowsControlLibrary.ZephirLabel();
+            this.label54 = new WindowsControlLibrary.ZephirLabel();
+            this.label55 = new WindowsControlLibrary.ZephirLabel();
+            this.label57 = new WindowsControlLibrary.ZephirLabel();
+            this.tbSachKontoArt = new WindowsControlLibrary.ZephirTextBox();
+            this.tbAnzeigeSachKonto = new WindowsControlLibrary.ZephirTextBox();
+            this.label50 = new WindowsControlLibrary.ZephirLabel();
+            this.tbSachKontoBezeichnung = new WindowsControlLibrary.ZephirTextBox();
+            this.label52 = new WindowsControlLibrary.ZephirLabel();
+            this.buValuta = new System.Windows.Forms.ToolBarButton();
+            this.buSitzungEnde = new System.Windows.Forms.ToolBarButton();
+            this.buAufteilen = new System.Windows.Forms.ToolBarButton();
+            this.buOhneOP = new System.Windows.Forms.ToolBarButton();
+            this.buSkonto = new System.Windows.Forms.ToolBarButton();
+            this.ucSuchPanel = new WindowsControlLibrary.BuchungSuchPanel1();
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).BeginInit();
+            this.gbKontoSoll.SuspendLayout();
+            this.gbKontoHaben.SuspendLayout();
+            this.gbBuchung.SuspendLayout();
+            this.tcFormular.SuspendLayout();
+            this.tabStandard.SuspendLayout();
+            this.gbSitzung1.SuspendLayout();
+            this.tabOP.SuspendLayout();
+            this.gbEingabe.SuspendLayout();
+            this.gbOPInfo.SuspendLayout();
+            this.gbSitzung2.SuspendLayout();
+            this.gbPersKonto.SuspendLayout();
+            this.gbSachkonto.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // buAbbrechen
+            // 
+            this.buAbbrechen.Location = new System.Drawing.Point(224, 664);
+            this.buAbbrechen.Size = new System.Drawing.Size(96, 25);
+            // 
+            // imageList
+            // 
+            this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
+            this.imageList.Images.SetKeyName(0, "");
+            this.imageList.Images.SetKeyName(1, "");
+            this.imageList.Images.SetKeyName(2, "");
+            this.imageList.Images.SetKeyName(3, "");
+            this.imageList.Images.SetKeyName(4, "");
+            this.imageList.Images.SetKeyName(5, "");
+            this.imageList.Images.SetKeyName(6, "");
+            this.imageList.Images.SetKeyName(7, "");
+            this.imageList.Images.SetKeyName(8, "");
+            this.imageList.Images.SetKeyName(9, "");
+            this.imageList.Images.SetKeyName(10, "");
+            this.imageList.Images.SetKeyName(11, "");
+            this.imageList.Images.SetKeyName(12, "");
+            this.imageList.Images.SetKeyName(13, "");
+            this.imageList.Images.SetKeyName(14, "");
+            this.imageList.Images.SetKeyName(15, "");
+            this.imageList.Images.SetKeyName(16, "");
+            this.imageList.Images.SetKeyName(17, "");
+            this.imageList.Images.SetKeyName(18, "");
+            this.imageList.Images.SetKeyName(19, "");
+            this.imageList.Images.SetKeyName(20, "");
+            // 
+            // toolBar
+            // 
+            this.toolBar.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
+            this.buValuta,
+            this.buSitzungEnde,
+            this.buAufteilen,
+            this.buOhneOP,
+            this.buSkonto});
+            this.toolBar.Size = new System.Drawing.Size(1020, 50);
+            this.toolBar.TabIndex = 2;
+            // 
+            // buBearbeiten
+            // 
+            this.buBearbeiten.ToolTipText = "Bearbeiten der ausgewählten Buchung";
+            // 
+            // buDrucken
+            // 
+            this.buDrucken.ToolTipText = "Ausdrucken der ausgewählten Buchung";
+            // 
+            // buLöschen
+            // 
+            this.buLöschen.ToolTipText = "Löschen der ausgewählten Buchung";
+            // 
+            // buNeu
+            // 
+            this.buNeu.ToolTipText = "Erstellen einer neuen Buchung";
+            // 
+            // buSpeichern
+            // 
+            this.buSpeichern.ToolTipText = "Speichern der ausgewählten Buchung";
+            // 
+            // buErweitern
+            // 
+            this.buErweitern.Location = new System.Drawing.Point(336, 664);
+            this.buErweitern.Size = new System.Drawing.Size(38, 25);
+            // 
+            // buOK
+            // 
+            this.buOK.Location = new System.Drawing.Point(120, 664);
+            this.buOK.Size = new System.Drawing.Size(96, 25);
+            // 
+            // errorProvider1
+            // 
+            this.errorProvider1.ContainerControl = this;
+            // 
+            // neueBuchung
+            // 
+            this.neueBuchung.Index = -1;
+            this.neueBuchung.Text = "";
+            // 
+            // menuItem2
+            // 
+            this.menuItem2.Index = -1;
+            this.menuItem2.Text = "";
+            // 
+            // neueSitzung
+            // 
+            this.neueSitzung.Index = -1;
+            this.neueSitzung.Text = "";
+            // 
+            // menuItem1
+            // 
+            this.menuItem1.Index = -1;
+            this.menuItem1.Text = "";
+            // 
+            // imageList1
+            // 
+            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
+            this.imageList1.Images.SetKeyName(0, "");
+            this.imageList1.Images.SetKeyName(1, "");
+            this.imageList1.Images.SetKeyName(2, "");
+            this.imageList1.Images.SetKeyName(3, "");
+            this.imageList1.Images.SetKeyName(4, "");
+            this.imageList1.Images.SetKeyName(5, "");
+            this.imageList1.Images.SetKeyName(6, "");
+            this.imageList1.Images.SetKeyName(7, "");
+            this.imageList1.Images.SetKeyName(8, "");
+            // 
+            // gbKontoSoll
+            // 
+            this.gbKontoSoll.Controls.Add(this.tbSoVorjVortrag);
+            this.gbKontoSoll.Controls.Add(this.tbSoVorjSald);
+            this.gbKontoSoll.Controls.Add(this.tbSoAktJSaldo);
+            this.gbKontoSoll.Controls.Add(this.tbSoAktJVortrag);
+            this.gbKontoSoll.Controls.Add(this.tbSoAktJHaben);
+            this.gbKontoSoll.Controls.Add(this.tbSoAktJSoll);
+            this.gbKontoSoll.Controls.Add(this.tbSoVorjHaben);
+            this.gbKontoSoll.Controls.Add(this.tbSoVorjSoll);
+            this.gbKontoSoll.Controls.Add(this.tbSoKontoArt);
+            this.gbKontoSoll.Controls.Add(this.tbAnzeigeKontoSoll);
+            this.gbKontoSoll.Controls.Add(this.label32);
+            this.gbKontoSoll.Controls.Add(this.tbKontoSollBezeichnung);
+            this.gbKontoSoll.Controls.Add(this.label15);
+            this.gbKontoSoll.Controls.Add(this.label14);
+            this.gbKontoSoll.Controls.Add(this.label13);
+            this.gbKontoSoll.Controls.Add(this.label12);
+            this.gbKontoSoll.Controls.Add(this.label10);
+            this.gbKontoSoll.Controls.Add(this.label6);
+            this.gbKontoSoll.Controls.Add(this.label9);
+            this.gbKontoSoll.Location = new System.Drawing.Point(0, 348);
+            this.gbKontoSoll.Name = "gbKontoSoll";
+            this.gbKontoSoll.Size = new System.Drawing.Size(304, 260);
+            this.gbKontoSoll.TabIndex = 2;
+            this.gbKontoSoll.TabStop = false;
+            this.gbKontoSoll.Text = "Konto Soll";
+            // 
+            // tbSoVorjVortrag
+            // 
+            this.tbSoVorjVortrag.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbSoVorjVortrag.Location = new System.Drawing.Point(56, 112);
+            this.tbSoVorjVortrag.Name = "tbSoVorjVortrag";
+            this.tbSoVorjVortrag.Protected = false;
+            this.tbSoVorjVortrag.Size = new System.Drawing.Size(110, 21);
+            this.tbSoVorjVortrag.TabIndex = 52;
+            // 
+            // tbSoVorjSald
+            // 
+            this.tbSoVorjSald.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbSoVorjSald.Location = new System.Drawing.Point(56, 208);
+            this.tbSoVorjSald.Name = "tbSoVorjSald";
+            this.tbSoVorjSald.Protected = false;
+            this.tbSoVorjSald.Size = new System.Drawing.Size(110, 21);
+            this.tbSoVorjSald.TabIndex = 51;
+            // 
+            // tbSoAktJSaldo
+            // 
+            this.tbSoAktJSaldo.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbSoAktJSaldo.Location = new System.Drawing.Point(184, 208);
+            this.tbSoAktJSaldo.Name = "tbSoAktJSaldo";
+            this.tbSoAktJSaldo.Protected = false;
+            this.tbSoAktJSaldo.Size = new System.Drawing.Size(110, 21);
+            this.tbSoAktJSaldo.TabIndex = 50;
+            // 
+            // tbSoAktJVortrag
+            // 
+            this.tbSoAktJVortrag.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbSoAktJVortrag.Location = new System.Drawing.Point(184, 112);
+            this.tbSoAktJVortrag.Name = "tbSoAktJVortrag";
+            this.tbSoAktJVortrag.Protected = false;
+            this.tbSoAktJVortrag.Size = new System.Drawing.Size(110, 21);
+            this.tbSoAktJVortrag.TabIndex = 49;
+            // 
+            // tbSoAktJHaben
+            // 
+            this.tbSoAktJHaben.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSoAktJHaben.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSoAktJHaben.Location = new System.Drawing.Point(184, 176);
+            this.tbSoAktJHaben.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbSoAktJHaben.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbSoAktJHaben.Name = "tbSoAktJHaben";
+            this.tbSoAktJHaben.Size = new System.Drawing.Size(110, 21);
+            this.tbSoAktJHaben.TabIndex = 47;
+            this.tbSoAktJHaben.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbSoAktJSoll
+            // 
+            this.tbSoAktJSoll.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSoAktJSoll.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSoAktJSoll.Location = new System.Drawing.Point(184, 144);
+            this.tbSoAktJSoll.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbSoAktJSoll.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbSoAktJSoll.Name = "tbSoAktJSoll";
+            this.tbSoAktJSoll.Size = new System.Drawing.Size(110, 21);
+            this.tbSoAktJSoll.TabIndex = 46;
+            this.tbSoAktJSoll.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbSoVorjHaben
+            // 
+            this.tbSoVorjHaben.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSoVorjHaben.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSoVorjHaben.Location = new System.Drawing.Point(56, 176);
+            this.tbSoVorjHaben.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbSoVorjHaben.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbSoVorjHaben.Name = "tbSoVorjHaben";
+            this.tbSoVorjHaben.Size = new System.Drawing.Size(110, 21);
+            this.tbSoVorjHaben.TabIndex = 43;
+            this.tbSoVorjHaben.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbSoVorjSoll
+            // 
+            this.tbSoVorjSoll.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSoVorjSoll.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSoVorjSoll.Location = new System.Drawing.Point(56, 144);
+            this.tbSoVorjSoll.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbSoVorjSoll.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbSoVorjSoll.Name = "tbSoVorjSoll";
+            this.tbSoVorjSoll.Size = new System.Drawing.Size(110, 21);
+            this.tbSoVorjSoll.TabIndex = 42;
+            this.tbSoVorjSoll.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbSoKontoArt
+            // 
+            this.tbSoKontoArt.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSoKontoArt.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSoKontoArt.Location = new System.Drawing.Point(56, 24);
+            this.tbSoKontoArt.Name = "tbSoKontoArt";
+            this.tbSoKontoArt.Size = new System.Drawing.Size(21, 21);
+            this.tbSoKontoArt.TabIndex = 24;
+            // 
+            // tbAnzeigeKontoSoll
+            // 
+            this.tbAnzeigeKontoSoll.BackColor = System.Drawing.SystemColors.Window;
+            this.tbAnzeigeKontoSoll.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbAnzeigeKontoSoll.Location = new System.Drawing.Point(80, 24);
+            this.tbAnzeigeKontoSoll.Name = "tbAnzeigeKontoSoll";
+            this.tbAnzeigeKontoSoll.Size = new System.Drawing.Size(80, 21);
+            this.tbAnzeigeKontoSoll.TabIndex = 23;
+            // 
+            // label32
+            // 
+            this.label32.Location = new System.Drawing.Point(10, 24);
+            this.label32.Name = "label32";
+            this.label32.Size = new System.Drawing.Size(72, 21);
+            this.label32.TabIndex = 22;
+            this.label32.Text = "Nr.";
+            this.label32.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbKontoSollBezeichnung
+            // 
+            this.tbKontoSollBezeichnung.BackColor = System.Drawing.SystemColors.Window;
+            this.tbKontoSollBezeichnung.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbKontoSollBezeichnung.Location = new System.Drawing.Point(56, 56);
+            this.tbKontoSollBezeichnung.Name = "tbKontoSollBezeichnung";
+            this.tbKontoSollBezeichnung.Size = new System.Drawing.Size(240, 21);
+            this.tbKontoSollBezeichnung.TabIndex = 17;
+            // 
+            // label15
+            // 
+            this.label15.Location = new System.Drawing.Point(10, 208);
+            this.label15.Name = "label15";
+            this.label15.Size = new System.Drawing.Size(72, 21);
+            this.label15.TabIndex = 8;
+            this.label15.Text = "Saldo";
+            this.label15.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label14
+            // 
+            this.label14.Location = new System.Drawing.Point(10, 176);
+            this.label14.Name = "label14";
+            this.label14.Size = new System.Drawing.Size(72, 22);
+            this.label14.TabIndex = 7;
+            this.label14.Text = "Haben";
+            this.label14.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label13
+            // 
+            this.label13.Location = new System.Drawing.Point(10, 144);
+            this.label13.Name = "label13";
+            this.label13.Size = new System.Drawing.Size(72, 21);
+            this.label13.TabIndex = 6;
+            this.label13.Text = "Soll";
+            this.label13.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label12
+            // 
+            this.label12.Location = new System.Drawing.Point(10, 112);
+            this.label12.Name = "label12";
+            this.label12.Size = new System.Drawing.Size(72, 22);
+            this.label12.TabIndex = 5;
+            this.label12.Text = "Vortrag";
+            this.label12.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label10
+            // 
+            this.label10.Location = new System.Drawing.Point(184, 88);
+            this.label10.Name = "label10";
+            this.label10.Size = new System.Drawing.Size(104, 22);
+            this.label10.TabIndex = 4;
+            this.label10.Text = "aktuelles Jahr";
+            this.label10.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // label6
+            // 
+            this.label6.Location = new System.Drawing.Point(10, 56);
+            this.label6.Name = "label6";
+            this.label6.Size = new System.Drawing.Size(72, 22);
+            this.label6.TabIndex = 1;
+            this.label6.Text = "Name";
+            this.label6.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label9
+            // 
+            this.label9.Location = new System.Drawing.Point(56, 88);
+            this.label9.Name = "label9";
+            this.label9.Size = new System.Drawing.Size(112, 22);
+            this.label9.TabIndex = 3;
+            this.label9.Text = "Vorjahr";
+            this.label9.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // gbKontoHaben
+            // 
+            this.gbKontoHaben.Controls.Add(this.tbHaAktJSaldo);
+            this.gbKontoHaben.Controls.Add(this.tbHaAktJVortrag);
+            this.gbKontoHaben.Controls.Add(this.tbHaVorjSaldo);
+            this.gbKontoHaben.Controls.Add(this.tbHaVorjVortrag);
+            this.gbKontoHaben.Controls.Add(this.tbHaVorjHaben);
+            this.gbKontoHaben.Controls.Add(this.tbHaVorjSoll);
+            this.gbKontoHaben.Controls.Add(this.tbHaAktJHaben);
+            this.gbKontoHaben.Controls.Add(this.tbHaAktJSoll);
+            this.gbKontoHaben.Controls.Add(this.tbAnzeigeKontoHaben);
+            this.gbKontoHaben.Controls.Add(this.label33);
+            this.gbKontoHaben.Controls.Add(this.tbKontoHabenBezeichnung);
+            this.gbKontoHaben.Controls.Add(this.label19);
+            this.gbKontoHaben.Controls.Add(this.label18);
+            this.gbKontoHaben.Controls.Add(this.label17);
+            this.gbKontoHaben.Controls.Add(this.label16);
+            this.gbKontoHaben.Controls.Add(this.label20);
+            this.gbKontoHaben.Controls.Add(this.label21);
+            this.gbKontoHaben.Controls.Add(this.label31);
+            this.gbKontoHaben.Controls.Add(this.tbHaKontoArt);
+            this.gbKontoHaben.Location = new System.Drawing.Point(312, 348);
+            this.gbKontoHaben.Name = "gbKontoHaben";
+            this.gbKontoHaben.Size = new System.Drawing.Size(304, 260);
+            this.gbKontoHaben.TabIndex = 3;
+            this.gbKontoHaben.TabStop = false;
+            this.gbKontoHaben.Text = "Konto Haben";
+            // 
+            // tbHaAktJSaldo
+            // 
+            this.tbHaAktJSaldo.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbHaAktJSaldo.Location = new System.Drawing.Point(184, 208);
+            this.tbHaAktJSaldo.Name = "tbHaAktJSaldo";
+            this.tbHaAktJSaldo.Protected = false;
+            this.tbHaAktJSaldo.Size = new System.Drawing.Size(110, 21);
+            this.tbHaAktJSaldo.TabIndex = 44;
+            // 
+            // tbHaAktJVortrag
+            // 
+            this.tbHaAktJVortrag.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbHaAktJVortrag.Location = new System.Drawing.Point(184, 112);
+            this.tbHaAktJVortrag.Name = "tbHaAktJVortrag";
+            this.tbHaAktJVortrag.Protected = false;
+            this.tbHaAktJVortrag.Size = new System.Drawing.Size(110, 21);
+            this.tbHaAktJVortrag.TabIndex = 43;
+            // 
+            // tbHaVorjSaldo
+            // 
+            this.tbHaVorjSaldo.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbHaVorjSaldo.Location = new System.Drawing.Point(56, 208);
+            this.tbHaVorjSaldo.Name = "tbHaVorjSaldo";
+            this.tbHaVorjSaldo.Protected = false;
+            this.tbHaVorjSaldo.Size = new System.Drawing.Size(110, 21);
+            this.tbHaVorjSaldo.TabIndex = 42;
+            // 
+            // tbHaVorjVortrag
+            // 
+            this.tbHaVorjVortrag.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbHaVorjVortrag.Location = new System.Drawing.Point(56, 112);
+            this.tbHaVorjVortrag.Name = "tbHaVorjVortrag";
+            this.tbHaVorjVortrag.Protected = false;
+            this.tbHaVorjVortrag.Size = new System.Drawing.Size(110, 21);
+            this.tbHaVorjVortrag.TabIndex = 41;
+            // 
+            // tbHaVorjHaben
+            // 
+            this.tbHaVorjHaben.BackColor = System.Drawing.SystemColors.Window;
+            this.tbHaVorjHaben.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbHaVorjHaben.Location = new System.Drawing.Point(56, 176);
+            this.tbHaVorjHaben.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbHaVorjHaben.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbHaVorjHaben.Name = "tbHaVorjHaben";
+            this.tbHaVorjHaben.Size = new System.Drawing.Size(110, 21);
+            this.tbHaVorjHaben.TabIndex = 39;
+            this.tbHaVorjHaben.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbHaVorjSoll
+            // 
+            this.tbHaVorjSoll.BackColor = System.Drawing.SystemColors.Window;
+            this.tbHaVorjSoll.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbHaVorjSoll.Location = new System.Drawing.Point(56, 144);
+            this.tbHaVorjSoll.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbHaVorjSoll.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbHaVorjSoll.Name = "tbHaVorjSoll";
+            this.tbHaVorjSoll.Size = new System.Drawing.Size(110, 21);
+            this.tbHaVorjSoll.TabIndex = 38;
+            this.tbHaVorjSoll.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbHaAktJHaben
+            // 
+            this.tbHaAktJHaben.BackColor = System.Drawing.SystemColors.Window;
+            this.tbHaAktJHaben.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbHaAktJHaben.Location = new System.Drawing.Point(184, 176);
+            this.tbHaAktJHaben.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbHaAktJHaben.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbHaAktJHaben.Name = "tbHaAktJHaben";
+            this.tbHaAktJHaben.Size = new System.Drawing.Size(110, 21);
+            this.tbHaAktJHaben.TabIndex = 35;
+            this.tbHaAktJHaben.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbHaAktJSoll
+            // 
+            this.tbHaAktJSoll.BackColor = System.Drawing.SystemColors.Window;
+            this.tbHaAktJSoll.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbHaAktJSoll.Location = new System.Drawing.Point(184, 144);
+            this.tbHaAktJSoll.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbHaAktJSoll.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbHaAktJSoll.Name = "tbHaAktJSoll";
+            this.tbHaAktJSoll.Size = new System.Drawing.Size(110, 21);
+            this.tbHaAktJSoll.TabIndex = 34;
+            this.tbHaAktJSoll.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbAnzeigeKontoHaben
+            // 
+            this.tbAnzeigeKontoHaben.BackColor = System.Drawing.SystemColors.Window;
+            this.tbAnzeigeKontoHaben.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbAnzeigeKontoHaben.Location = new System.Drawing.Point(80, 26);
+            this.tbAnzeigeKontoHaben.Name = "tbAnzeigeKontoHaben";
+            this.tbAnzeigeKontoHaben.Size = new System.Drawing.Size(80, 21);
+            this.tbAnzeigeKontoHaben.TabIndex = 32;
+            // 
+            // label33
+            // 
+            this.label33.Location = new System.Drawing.Point(8, 26);
+            this.label33.Name = "label33";
+            this.label33.Size = new System.Drawing.Size(48, 21);
+            this.label33.TabIndex = 31;
+            this.label33.Text = "Nr.";
+            this.label33.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbKontoHabenBezeichnung
+            // 
+            this.tbKontoHabenBezeichnung.BackColor = System.Drawing.SystemColors.Window;
+            this.tbKontoHabenBezeichnung.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbKontoHabenBezeichnung.Location = new System.Drawing.Point(56, 56);
+            this.tbKontoHabenBezeichnung.Name = "tbKontoHabenBezeichnung";
+            this.tbKontoHabenBezeichnung.Size = new System.Drawing.Size(240, 21);
+            this.tbKontoHabenBezeichnung.TabIndex = 27;
+            // 
+            // label19
+            // 
+            this.label19.Location = new System.Drawing.Point(8, 112);
+            this.label19.Name = "label19";
+            this.label19.Size = new System.Drawing.Size(110, 26);
+            this.label19.TabIndex = 9;
+            this.label19.Text = "Vortrag";
+            this.label19.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label18
+            // 
+            this.label18.Location = new System.Drawing.Point(8, 144);
+            this.label18.Name = "label18";
+            this.label18.Size = new System.Drawing.Size(110, 26);
+            this.label18.TabIndex = 10;
+            this.label18.Text = "Soll";
+            this.label18.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label17
+            // 
+            this.label17.Location = new System.Drawing.Point(8, 176);
+            this.label17.Name = "label17";
+            this.label17.Size = new System.Drawing.Size(110, 26);
+            this.label17.TabIndex = 11;
+            this.label17.Text = "Haben";
+            this.label17.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label16
+            // 
+            this.label16.Location = new System.Drawing.Point(8, 208);
+            this.label16.Name = "label16";
+            this.label16.Size = new System.Drawing.Size(110, 26);
+            this.label16.TabIndex = 12;
+            this.label16.Text = "Saldo";
+            this.label16.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label20
+            // 
+            this.label20.Location = new System.Drawing.Point(184, 88);
+            this.label20.Name = "label20";
+            this.label20.Size = new System.Drawing.Size(105, 22);
+            this.label20.TabIndex = 18;
+            this.label20.Text = "aktuelles Jahr";
+            this.label20.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // label21
+            // 
+            this.label21.Location = new System.Drawing.Point(56, 88);
+            this.label21.Name = "label21";
+            this.label21.Size = new System.Drawing.Size(112, 22);
+            this.label21.TabIndex = 17;
+            this.label21.Text = "Vorjahr";
+            this.label21.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // label31
+            // 
+            this.label31.Location = new System.Drawing.Point(8, 56);
+            this.label31.Name = "label31";
+            this.label31.Size = new System.Drawing.Size(48, 22);
+            this.label31.TabIndex = 22;
+            this.label31.Text = "Name";
+            this.label31.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbHaKontoArt
+            // 
+            this.tbHaKontoArt.BackColor = System.Drawing.SystemColors.Window;
+            this.tbHaKontoArt.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbHaKontoArt.Location = new System.Drawing.Point(56, 26);
+            this.tbHaKontoArt.Name = "tbHaKontoArt";
+            this.tbHaKontoArt.Size = new System.Drawing.Size(21, 21);
+            this.tbHaKontoArt.TabIndex = 25;
+            // 
+            // gbBuchung
+            // 
+            this.gbBuchung.Controls.Add(this.cbDatevexport);
+            this.gbBuchung.Controls.Add(this.laWährungBez1);
+            this.gbBuchung.Controls.Add(this.cobWährung);
+            this.gbBuchung.Controls.Add(this.laWährung);
+            this.gbBuchung.Controls.Add(this.tbKurs);
+            this.gbBuchung.Controls.Add(this.ucStSchl1);
+            this.gbBuchung.Controls.Add(this.ucKontoHaben);
+            this.gbBuchung.Controls.Add(this.ucKontoSoll);
+            this.gbBuchung.Controls.Add(this.label11);
+            this.gbBuchung.Controls.Add(this.tbBelegdatum);
+            this.gbBuchung.Controls.Add(this.label35);
+            this.gbBuchung.Controls.Add(this.tbBetrag);
+            this.gbBuchung.Controls.Add(this.tbSteuer);
+            this.gbBuchung.Controls.Add(this.cobBuchText);
+            this.gbBuchung.Controls.Add(this.label29);
+            this.gbBuchung.Controls.Add(this.cbPeriodischbuchen);
+            this.gbBuchung.Controls.Add(this.label28);
+            this.gbBuchung.Controls.Add(this.label27);
+            this.gbBuchung.Controls.Add(this.cobDatevSchlüssel);
+            this.gbBuchung.Controls.Add(this.label26);
+            this.gbBuchung.Controls.Add(this.label25);
+            this.gbBuchung.Controls.Add(this.tbBelegNr2);
+            this.gbBuchung.Controls.Add(this.tbBelegNr1);
+            this.gbBuchung.Controls.Add(this.label24);
+            this.gbBuchung.Controls.Add(this.label23);
+            this.gbBuchung.Controls.Add(this.label22);
+            this.gbBuchung.Controls.Add(this.buStBuchen);
+            this.gbBuchung.Location = new System.Drawing.Point(0, 80);
+            this.gbBuchung.Name = "gbBuchung";
+            this.gbBuchung.Size = new System.Drawing.Size(616, 262);
+            this.gbBuchung.TabIndex = 1;
+            this.gbBuchung.TabStop = false;
+            this.gbBuchung.Text = "Buchungseingabe";
+            // 
+            // cbDatevexport
+            // 
+            this.cbDatevexport.AutoSize = true;
+            this.cbDatevexport.Checked = true;
+            this.cbDatevexport.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.cbDatevexport.Location = new System.Drawing.Point(13, 219);
+            this.cbDatevexport.Name = "cbDatevexport";
+            this.cbDatevexport.Size = new System.Drawing.Size(90, 19);
+            this.cbDatevexport.TabIndex = 30;
+            this.cbDatevexport.Text = "Datevexport";
+            this.cbDatevexport.UseVisualStyleBackColor = true;
+            // 
+            // laWährungBez1
+            // 
+            this.laWährungBez1.Location = new System.Drawing.Point(528, 184);
+            this.laWährungBez1.Name = "laWährungBez1";
+            this.laWährungBez1.Size = new System.Drawing.Size(40, 21);
+            this.laWährungBez1.TabIndex = 29;
+            this.laWährungBez1.Text = "€";
+            this.laWährungBez1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cobWährung
+            // 
+            this.cobWährung.IsReadOnly = false;
+            this.cobWährung.Location = new System.Drawing.Point(368, 152);
+            this.cobWährung.Name = "cobWährung";
+            this.cobWährung.Size = new System.Drawing.Size(64, 23);
+            this.cobWährung.Sorted = true;
+            this.cobWährung.TabIndex = 8;
+            this.toolTip.SetToolTip(this.cobWährung, "Die Währung der Buchung");
+            // 
+            // laWährung
+            // 
+            this.laWährung.Location = new System.Drawing.Point(280, 152);
+            this.laWährung.Name = "laWährung";
+            this.laWährung.Size = new System.Drawing.Size(88, 23);
+            this.laWährung.TabIndex = 25;
+            this.laWährung.Text = "Währung/Kurs";
+            this.laWährung.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbKurs
+            // 
+            this.tbKurs.Location = new System.Drawing.Point(438, 152);
+            this.tbKurs.MaxValue = new decimal(new int[] {
+            1316134902,
+            2328,
+            0,
+            65536});
+            this.tbKurs.MinValue = new decimal(new int[] {
+            1316134902,
+            2328,
+            0,
+            -2147418112});
+            this.tbKurs.Name = "tbKurs";
+            this.tbKurs.Size = new System.Drawing.Size(100, 21);
+            this.tbKurs.TabIndex = 31;
+            this.tbKurs.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // ucStSchl1
+            // 
+            this.ucStSchl1.Location = new System.Drawing.Point(88, 152);
+            this.ucStSchl1.Name = "ucStSchl1";
+            this.ucStSchl1.NullZulässig = false;
+            this.ucStSchl1.Size = new System.Drawing.Size(183, 21);
+            this.ucStSchl1.TabIndex = 6;
+            this.ucStSchl1.Validating += new System.ComponentModel.CancelEventHandler(this.ucStSchl1_Validating);
+            // 
+            // ucKontoHaben
+            // 
+            this.ucKontoHaben.BezeichnungVisible = false;
+            this.ucKontoHaben.Konto = null;
+            this.ucKontoHaben.Location = new System.Drawing.Point(368, 56);
+            this.ucKontoHaben.Name = "ucKontoHaben";
+            this.ucKontoHaben.ShowComboBox = true;
+            this.ucKontoHaben.Sichtbar = true;
+            this.ucKontoHaben.Size = new System.Drawing.Size(121, 23);
+            this.ucKontoHaben.TabIndex = 2;
+            this.ucKontoHaben.TabStop = false;
+            this.ucKontoHaben.user = null;
+            // 
+            // ucKontoSoll
+            // 
+            this.ucKontoSoll.BezeichnungVisible = false;
+            this.ucKontoSoll.Konto = null;
+            this.ucKontoSoll.Location = new System.Drawing.Point(88, 56);
+            this.ucKontoSoll.Name = "ucKontoSoll";
+            this.ucKontoSoll.ShowComboBox = true;
+            this.ucKontoSoll.Sichtbar = true;
+            this.ucKontoSoll.Size = new System.Drawing.Size(121, 23);
+            this.ucKontoSoll.TabIndex = 1;
+            this.ucKontoSoll.TabStop = false;
+            this.ucKontoSoll.user = null;
+            // 
+            // label11
+            // 
+            this.label11.Location = new System.Drawing.Point(8, 56);
+            this.label11.Name = "label11";
+            this.label11.Size = new System.Drawing.Size(72, 21);
+            this.label11.TabIndex = 20;
+            this.label11.Text = "Konto Soll";
+            this.label11.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbBelegdatum
+            // 
+            this.tbBelegdatum.BackColor = System.Drawing.SystemColors.Control;
+            this.tbBelegdatum.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.tbBelegdatum.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbBelegdatum.Location = new System.Drawing.Point(88, 24);
+            this.tbBelegdatum.MaxDate = new System.DateTime(9999, 1, 1, 0, 0, 0, 0);
+            this.tbBelegdatum.MinDate = new System.DateTime(1800, 1, 1, 0, 0, 0, 0);
+            this.tbBelegdatum.Name = "tbBelegdatum";
+            this.tbBelegdatum.Size = new System.Drawing.Size(87, 21);
+            this.tbBelegdatum.TabIndex = 0;
+            // 
+            // label35
+            // 
+            this.label35.Location = new System.Drawing.Point(8, 24);
+            this.label35.Name = "label35";
+            this.label35.Size = new System.Drawing.Size(86, 24);
+            this.label35.TabIndex = 20;
+            this.label35.Text = "Belegdatum";
+            this.label35.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbBetrag
+            // 
+            this.tbBetrag.BackColor = System.Drawing.SystemColors.Window;
+            this.tbBetrag.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbBetrag.Location = new System.Drawing.Point(368, 184);
+            this.tbBetrag.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbBetrag.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbBetrag.Name = "tbBetrag";
+            this.tbBetrag.Size = new System.Drawing.Size(152, 21);
+            this.tbBetrag.TabIndex = 10;
+            this.tbBetrag.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            this.tbBetrag.Validated += new System.EventHandler(this.tbBetrag_Validated);
+            // 
+            // tbSteuer
+            // 
+            this.tbSteuer.BackColor = System.Drawing.Color.Beige;
+            this.tbSteuer.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSteuer.Location = new System.Drawing.Point(368, 216);
+            this.tbSteuer.MaxValue = new decimal(new int[] {
+            -727379969,
+            232,
+            0,
+            0});
+            this.tbSteuer.MinValue = new decimal(new int[] {
+            -727379969,
+            232,
+            0,
+            -2147483648});
+            this.tbSteuer.Name = "tbSteuer";
+            this.tbSteuer.Protected = true;
+            this.tbSteuer.ReadOnly = true;
+            this.tbSteuer.Size = new System.Drawing.Size(152, 21);
+            this.tbSteuer.TabIndex = 11;
+            this.tbSteuer.TabStop = false;
+            this.tbSteuer.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // cobBuchText
+            // 
+            this.cobBuchText.BackColor = System.Drawing.SystemColors.Window;
+            this.cobBuchText.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.cobBuchText.IsReadOnly = false;
+            this.cobBuchText.Location = new System.Drawing.Point(88, 120);
+            this.cobBuchText.MaxLength = 40;
+            this.cobBuchText.Name = "cobBuchText";
+            this.cobBuchText.Size = new System.Drawing.Size(432, 23);
+            this.cobBuchText.Sorted = true;
+            this.cobBuchText.TabIndex = 5;
+            // 
+            // label29
+            // 
+            this.label29.Location = new System.Drawing.Point(8, 120);
+            this.label29.Name = "label29";
+            this.label29.Size = new System.Drawing.Size(72, 21);
+            this.label29.TabIndex = 17;
+            this.label29.Text = "Buch. Text";
+            this.label29.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cbPeriodischbuchen
+            // 
+            this.cbPeriodischbuchen.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.cbPeriodischbuchen.Location = new System.Drawing.Point(13, 236);
+            this.cbPeriodischbuchen.Name = "cbPeriodischbuchen";
+            this.cbPeriodischbuchen.Size = new System.Drawing.Size(238, 20);
+            this.cbPeriodischbuchen.TabIndex = 10;
+            this.cbPeriodischbuchen.TabStop = false;
+            this.cbPeriodischbuchen.Text = "Buchungsbetrag periodisch buchen";
+            this.cbPeriodischbuchen.Visible = false;
+            // 
+            // label28
+            // 
+            this.label28.Location = new System.Drawing.Point(280, 216);
+            this.label28.Name = "label28";
+            this.label28.Size = new System.Drawing.Size(72, 21);
+            this.label28.TabIndex = 22;
+            this.label28.Text = "Steuer";
+            this.label28.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label27
+            // 
+            this.label27.Location = new System.Drawing.Point(280, 184);
+            this.label27.Name = "label27";
+            this.label27.Size = new System.Drawing.Size(72, 22);
+            this.label27.TabIndex = 21;
+            this.label27.Text = "Betrag";
+            this.label27.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cobDatevSchlüssel
+            // 
+            this.cobDatevSchlüssel.BackColor = System.Drawing.SystemColors.Window;
+            this.cobDatevSchlüssel.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.cobDatevSchlüssel.IsReadOnly = false;
+            this.cobDatevSchlüssel.Location = new System.Drawing.Point(88, 183);
+            this.cobDatevSchlüssel.Name = "cobDatevSchlüssel";
+            this.cobDatevSchlüssel.Size = new System.Drawing.Size(48, 23);
+            this.cobDatevSchlüssel.Sorted = true;
+            this.cobDatevSchlüssel.TabIndex = 7;
+            this.cobDatevSchlüssel.SelectedIndexChanged += new System.EventHandler(this.cobDatevSchlüssel_SelectedIndexChanged);
+            // 
+            // label26
+            // 
+            this.label26.Location = new System.Drawing.Point(8, 184);
+            this.label26.Name = "label26";
+            this.label26.Size = new System.Drawing.Size(69, 32);
+            this.label26.TabIndex = 20;
+            this.label26.Text = "Datev-  Schlüssel";
+            this.label26.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label25
+            // 
+            this.label25.Location = new System.Drawing.Point(8, 152);
+            this.label25.Name = "label25";
+            this.label25.Size = new System.Drawing.Size(86, 22);
+            this.label25.TabIndex = 18;
+            this.label25.Text = "St.Schlüssel";
+            this.label25.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbBelegNr2
+            // 
+            this.tbBelegNr2.BackColor = System.Drawing.SystemColors.Window;
+            this.tbBelegNr2.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbBelegNr2.Location = new System.Drawing.Point(368, 88);
+            this.tbBelegNr2.Name = "tbBelegNr2";
+            this.tbBelegNr2.Size = new System.Drawing.Size(152, 21);
+            this.tbBelegNr2.TabIndex = 4;
+            // 
+            // tbBelegNr1
+            // 
+            this.tbBelegNr1.BackColor = System.Drawing.SystemColors.Window;
+            this.tbBelegNr1.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbBelegNr1.Location = new System.Drawing.Point(88, 88);
+            this.tbBelegNr1.Name = "tbBelegNr1";
+            this.tbBelegNr1.Size = new System.Drawing.Size(183, 21);
+            this.tbBelegNr1.TabIndex = 3;
+            // 
+            // label24
+            // 
+            this.label24.Location = new System.Drawing.Point(280, 88);
+            this.label24.Name = "label24";
+            this.label24.Size = new System.Drawing.Size(72, 22);
+            this.label24.TabIndex = 16;
+            this.label24.Text = "Belegnr. 2";
+            this.label24.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label23
+            // 
+            this.label23.Location = new System.Drawing.Point(8, 88);
+            this.label23.Name = "label23";
+            this.label23.Size = new System.Drawing.Size(76, 22);
+            this.label23.TabIndex = 22;
+            this.label23.Text = "Belegnr. 1";
+            this.label23.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label22
+            // 
+            this.label22.Location = new System.Drawing.Point(280, 56);
+            this.label22.Name = "label22";
+            this.label22.Size = new System.Drawing.Size(72, 21);
+            this.label22.TabIndex = 24;
+            this.label22.Text = "Haben";
+            this.label22.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // buStBuchen
+            // 
+            this.buStBuchen.Location = new System.Drawing.Point(528, 216);
+            this.buStBuchen.Name = "buStBuchen";
+            this.buStBuchen.Size = new System.Drawing.Size(80, 23);
+            this.buStBuchen.TabIndex = 12;
+            this.buStBuchen.Text = "Buchen";
+            this.buStBuchen.Click += new System.EventHandler(this.buBuchenDialog_Click);
+            // 
+            // tcFormular
+            // 
+            this.tcFormular.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.tcFormular.ControlGuid = new System.Guid("c8c16806-897f-4fe7-8516-133a3890b7a2");
+            this.tcFormular.Controls.Add(this.tabStandard);
+            this.tcFormular.Controls.Add(this.tabOP);
+            this.tcFormular.Location = new System.Drawing.Point(392, 52);
+            this.tcFormular.Name = "tcFormular";
+            this.tcFormular.SelectedIndex = 0;
+            this.tcFormular.Size = new System.Drawing.Size(624, 636);
+            this.tcFormular.TabIndex = 0;
+            this.tcFormular.SelectedIndexChanged += new System.EventHandler(this.tcFormular_SelectedIndexChanged);
+            // 
+            // tabStandard
+            // 
+            this.tabStandard.Controls.Add(this.gbSitzung1);
+            this.tabStandard.Controls.Add(this.gbKontoSoll);
+            this.tabStandard.Controls.Add(this.gbKontoHaben);
+            this.tabStandard.Controls.Add(this.gbBuchung);
+            this.tabStandard.Location = new System.Drawing.Point(4, 24);
+            this.tabStandard.Name = "tabStandard";
+            this.tabStandard.Size = new System.Drawing.Size(616, 608);
+            this.tabStandard.TabIndex = 0;
+            this.tabStandard.Text = "F10 - Standardbuchung";
+            // 
+            // gbSitzung1
+            // 
+            this.gbSitzung1.Controls.Add(this.laSV);
+            this.gbSitzung1.Controls.Add(this.label8);
+            this.gbSitzung1.Controls.Add(this.tbBearbeiter);
+            this.gbSitzung1.Controls.Add(this.label51);
+            this.gbSitzung1.Controls.Add(this.ucSitzung1);
+            this.gbSitzung1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gbSitzung1.Location = new System.Drawing.Point(0, 0);
+            this.gbSitzung1.Name = "gbSitzung1";
+            this.gbSitzung1.Size = new System.Drawing.Size(616, 80);
+            this.gbSitzung1.TabIndex = 0;
+            this.gbSitzung1.TabStop = false;
+            // 
+            // laSV
+            // 
+            this.laSV.ForeColor = System.Drawing.Color.Red;
+            this.laSV.Location = new System.Drawing.Point(320, 48);
+            this.laSV.Name = "laSV";
+            this.laSV.Size = new System.Drawing.Size(304, 21);
+            this.laSV.TabIndex = 51;
+            this.laSV.Text = "Sie befinden sich im Menüpunkt: Vortragsbuchung";
+            this.laSV.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label8
+            // 
+            this.label8.Location = new System.Drawing.Point(8, 16);
+            this.label8.Name = "label8";
+            this.label8.Size = new System.Drawing.Size(72, 22);
+            this.label8.TabIndex = 50;
+            this.label8.Text = "Sitzung";
+            this.label8.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbBearbeiter
+            // 
+            this.tbBearbeiter.BackColor = System.Drawing.SystemColors.Window;
+            this.tbBearbeiter.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbBearbeiter.Location = new System.Drawing.Point(88, 48);
+            this.tbBearbeiter.Name = "tbBearbeiter";
+            this.tbBearbeiter.Size = new System.Drawing.Size(229, 21);
+            this.tbBearbeiter.TabIndex = 35;
+            // 
+            // label51
+            // 
+            this.label51.Location = new System.Drawing.Point(8, 48);
+            this.label51.Name = "label51";
+            this.label51.Size = new System.Drawing.Size(72, 21);
+            this.label51.TabIndex = 36;
+            this.label51.Text = "Bearbeiter";
+            this.label51.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // ucSitzung1
+            // 
+            this.ucSitzung1.Location = new System.Drawing.Point(88, 16);
+            this.ucSitzung1.Name = "ucSitzung1";
+            this.ucSitzung1.Sitzung = null;
+            this.ucSitzung1.SitzungID = -1;
+            this.ucSitzung1.Size = new System.Drawing.Size(520, 21);
+            this.ucSitzung1.TabIndex = 0;
+            this.ucSitzung1.Validated += new System.EventHandler(this.ucSitzung1_Validated);
+            // 
+            // tabOP
+            // 
+            this.tabOP.Controls.Add(this.gbEingabe);
+            this.tabOP.Controls.Add(this.gbSitzung2);
+            this.tabOP.Controls.Add(this.gbPersKonto);
+            this.tabOP.Controls.Add(this.gbSachkonto);
+            this.tabOP.Location = new System.Drawing.Point(4, 24);
+            this.tabOP.Name = "tabOP";
+            this.tabOP.Size = new System.Drawing.Size(616, 608);
+            this.tabOP.TabIndex = 1;
+            this.tabOP.Text = "OP-Buchung";
+            // 
+            // gbEingabe
+            // 
+            this.gbEingabe.Controls.Add(this.laWährungBez2);
+            this.gbEingabe.Controls.Add(this.cobWährungOP);
+            this.gbEingabe.Controls.Add(this.laWährungOP);
+            this.gbEingabe.Controls.Add(this.tbKursOP);
+            this.gbEingabe.Controls.Add(this.cobZahlungsart);
+            this.gbEingabe.Controls.Add(this.opSuchPanel);
+            this.gbEingabe.Controls.Add(this.gbOPInfo);
+            this.gbEingabe.Controls.Add(this.buErweiternOP);
+            this.gbEingabe.Controls.Add(this.tbRestbetrag);
+            this.gbEingabe.Controls.Add(this.label30);
+            this.gbEingabe.Controls.Add(this.label38);
+            this.gbEingabe.Controls.Add(this.dateBeleg);
+            this.gbEingabe.Controls.Add(this.tbZahlungsbetrag);
+            this.gbEingabe.Controls.Add(this.ucPersKonto);
+            this.gbEingabe.Controls.Add(this.ucSachkonto);
+            this.gbEingabe.Controls.Add(this.label42);
+            this.gbEingabe.Controls.Add(this.label44);
+            this.gbEingabe.Controls.Add(this.label43);
+            this.gbEingabe.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gbEingabe.Location = new System.Drawing.Point(0, 80);
+            this.gbEingabe.Name = "gbEingabe";
+            this.gbEingabe.Size = new System.Drawing.Size(616, 328);
+            this.gbEingabe.TabIndex = 1;
+            this.gbEingabe.TabStop = false;
+            this.gbEingabe.Text = "Buchung";
+            // 
+            // laWährungBez2
+            // 
+            this.laWährungBez2.Location = new System.Drawing.Point(248, 56);
+            this.laWährungBez2.Name = "laWährungBez2";
+            this.laWährungBez2.Size = new System.Drawing.Size(16, 21);
+            this.laWährungBez2.TabIndex = 52;
+            this.laWährungBez2.Text = "€";
+            this.laWährungBez2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cobWährungOP
+            // 
+            this.cobWährungOP.IsReadOnly = false;
+            this.cobWährungOP.Location = new System.Drawing.Point(96, 88);
+            this.cobWährungOP.Name = "cobWährungOP";
+            this.cobWährungOP.Size = new System.Drawing.Size(80, 23);
+            this.cobWährungOP.Sorted = true;
+            this.cobWährungOP.TabIndex = 5;
+            this.toolTip.SetToolTip(this.cobWährungOP, "Die Währung, in der die Zahlung erfolgt");
+            // 
+            // laWährungOP
+            // 
+            this.laWährungOP.Location = new System.Drawing.Point(8, 88);
+            this.laWährungOP.Name = "laWährungOP";
+            this.laWährungOP.Size = new System.Drawing.Size(88, 23);
+            this.laWährungOP.TabIndex = 49;
+            this.laWährungOP.Text = "Währung/Kurs";
+            this.laWährungOP.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbKursOP
+            // 
+            this.tbKursOP.Location = new System.Drawing.Point(182, 88);
+            this.tbKursOP.MaxValue = new decimal(new int[] {
+            1316134902,
+            2328,
+            0,
+            65536});
+            this.tbKursOP.MinValue = new decimal(new int[] {
+            1316134902,
+            2328,
+            0,
+            -2147418112});
+            this.tbKursOP.Name = "tbKursOP";
+            this.tbKursOP.Size = new System.Drawing.Size(100, 21);
+            this.tbKursOP.TabIndex = 53;
+            this.tbKursOP.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // cobZahlungsart
+            // 
+            this.cobZahlungsart.BackColor = System.Drawing.SystemColors.Window;
+            this.cobZahlungsart.ContextMenu = this.contextMenu1;
+            this.cobZahlungsart.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobZahlungsart.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.cobZahlungsart.Location = new System.Drawing.Point(96, 56);
+            this.cobZahlungsart.Name = "cobZahlungsart";
+            this.cobZahlungsart.Size = new System.Drawing.Size(32, 23);
+            this.cobZahlungsart.TabIndex = 3;
+            this.cobZahlungsart.SelectedIndexChanged += new System.EventHandler(this.cobZahlungsart_SelectedIndexChanged);
+            // 
+            // opSuchPanel
+            // 
+            this.opSuchPanel.AutoScroll = true;
+            this.opSuchPanel.DisplayMax = 5000;
+            this.opSuchPanel.Konto = null;
+            this.opSuchPanel.Location = new System.Drawing.Point(0, 116);
+            this.opSuchPanel.Name = "opSuchPanel";
+            this.opSuchPanel.Size = new System.Drawing.Size(616, 212);
+            this.opSuchPanel.TabIndex = 0;
+            // 
+            // gbOPInfo
+            // 
+            this.gbOPInfo.Controls.Add(this.label58);
+            this.gbOPInfo.Controls.Add(this.ucProforma);
+            this.gbOPInfo.Controls.Add(this.ucStSchl2);
+            this.gbOPInfo.Controls.Add(this.label4);
+            this.gbOPInfo.Controls.Add(this.label56);
+            this.gbOPInfo.Controls.Add(this.dateFällig);
+            this.gbOPInfo.Controls.Add(this.tbSkonto);
+            this.gbOPInfo.Controls.Add(this.label39);
+            this.gbOPInfo.Controls.Add(this.buOPBuchen);
+            this.gbOPInfo.Controls.Add(this.tbBeleg2);
+            this.gbOPInfo.Controls.Add(this.label5);
+            this.gbOPInfo.Controls.Add(this.cobBuText);
+            this.gbOPInfo.Controls.Add(this.label41);
+            this.gbOPInfo.Controls.Add(this.tbBeleg1);
+            this.gbOPInfo.Controls.Add(this.label49);
+            this.gbOPInfo.Location = new System.Drawing.Point(0, 208);
+            this.gbOPInfo.Name = "gbOPInfo";
+            this.gbOPInfo.Size = new System.Drawing.Size(616, 120);
+            this.gbOPInfo.TabIndex = 7;
+            this.gbOPInfo.TabStop = false;
+            // 
+            // label58
+            // 
+            this.label58.Location = new System.Drawing.Point(296, 16);
+            this.label58.Name = "label58";
+            this.label58.Size = new System.Drawing.Size(112, 21);
+            this.label58.TabIndex = 119;
+            this.label58.Text = "Proformarechnung";
+            this.label58.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // ucProforma
+            // 
+            this.ucProforma.Beleg = null;
+            this.ucProforma.BelegTyp = BelegeModul.BelegTyp.AUSGANG;
+            this.ucProforma.BezeichnungVisible = false;
+            this.ucProforma.Location = new System.Drawing.Point(408, 16);
+            this.ucProforma.Name = "ucProforma";
+            this.ucProforma.Size = new System.Drawing.Size(88, 21);
+            this.ucProforma.TabIndex = 1;
+            this.ucProforma.AuswahlGeändert += new System.EventHandler(this.ProformaAusgewählt);
+            // 
+            // ucStSchl2
+            // 
+            this.ucStSchl2.Location = new System.Drawing.Point(408, 40);
+            this.ucStSchl2.Name = "ucStSchl2";
+            this.ucStSchl2.NullZulässig = false;
+            this.ucStSchl2.Size = new System.Drawing.Size(200, 21);
+            this.ucStSchl2.TabIndex = 3;
+            this.ucStSchl2.Validating += new System.ComponentModel.CancelEventHandler(this.ucStSchl2_Validating);
+            // 
+            // label4
+            // 
+            this.label4.Location = new System.Drawing.Point(296, 40);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(86, 21);
+            this.label4.TabIndex = 111;
+            this.label4.Text = "St.Schlüssel";
+            this.label4.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label56
+            // 
+            this.label56.Location = new System.Drawing.Point(296, 64);
+            this.label56.Name = "label56";
+            this.label56.Size = new System.Drawing.Size(72, 21);
+            this.label56.TabIndex = 110;
+            this.label56.Text = "Fällig am";
+            this.label56.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // dateFällig
+            // 
+            this.dateFällig.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.dateFällig.Location = new System.Drawing.Point(408, 64);
+            this.dateFällig.MaxDate = new System.DateTime(9999, 1, 1, 0, 0, 0, 0);
+            this.dateFällig.MinDate = new System.DateTime(1800, 1, 1, 0, 0, 0, 0);
+            this.dateFällig.Name = "dateFällig";
+            this.dateFällig.Size = new System.Drawing.Size(87, 21);
+            this.dateFällig.TabIndex = 5;
+            // 
+            // tbSkonto
+            // 
+            this.tbSkonto.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSkonto.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSkonto.Location = new System.Drawing.Point(88, 16);
+            this.tbSkonto.MaxValue = new decimal(new int[] {
+            -727379969,
+            232,
+            0,
+            0});
+            this.tbSkonto.MinValue = new decimal(new int[] {
+            -727379969,
+            232,
+            0,
+            -2147483648});
+            this.tbSkonto.Name = "tbSkonto";
+            this.tbSkonto.Size = new System.Drawing.Size(88, 21);
+            this.tbSkonto.TabIndex = 0;
+            this.tbSkonto.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            this.tbSkonto.Validating += new System.ComponentModel.CancelEventHandler(this.tbSkonto_Validating);
+            // 
+            // label39
+            // 
+            this.label39.Location = new System.Drawing.Point(8, 16);
+            this.label39.Name = "label39";
+            this.label39.Size = new System.Drawing.Size(67, 21);
+            this.label39.TabIndex = 106;
+            this.label39.Text = "Skonto";
+            this.label39.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // buOPBuchen
+            // 
+            this.buOPBuchen.Location = new System.Drawing.Point(520, 88);
+            this.buOPBuchen.Name = "buOPBuchen";
+            this.buOPBuchen.Size = new System.Drawing.Size(88, 23);
+            this.buOPBuchen.TabIndex = 7;
+            this.buOPBuchen.Text = "Buchen";
+            this.buOPBuchen.Click += new System.EventHandler(this.buOPBuchen_Click);
+            // 
+            // tbBeleg2
+            // 
+            this.tbBeleg2.BackColor = System.Drawing.SystemColors.Window;
+            this.tbBeleg2.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbBeleg2.Location = new System.Drawing.Point(88, 64);
+            this.tbBeleg2.Name = "tbBeleg2";
+            this.tbBeleg2.Size = new System.Drawing.Size(168, 21);
+            this.tbBeleg2.TabIndex = 4;
+            // 
+            // label5
+            // 
+            this.label5.Location = new System.Drawing.Point(8, 64);
+            this.label5.Name = "label5";
+            this.label5.Size = new System.Drawing.Size(77, 21);
+            this.label5.TabIndex = 96;
+            this.label5.Text = "Belegnr. 2";
+            this.label5.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cobBuText
+            // 
+            this.cobBuText.BackColor = System.Drawing.SystemColors.Window;
+            this.cobBuText.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.cobBuText.IsReadOnly = false;
+            this.cobBuText.Location = new System.Drawing.Point(88, 88);
+            this.cobBuText.Name = "cobBuText";
+            this.cobBuText.Size = new System.Drawing.Size(283, 23);
+            this.cobBuText.Sorted = true;
+            this.cobBuText.TabIndex = 6;
+            // 
+            // label41
+            // 
+            this.label41.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.label41.Location = new System.Drawing.Point(8, 88);
+            this.label41.Name = "label41";
+            this.label41.Size = new System.Drawing.Size(72, 21);
+            this.label41.TabIndex = 94;
+            this.label41.Text = "BuchText";
+            this.label41.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbBeleg1
+            // 
+            this.tbBeleg1.BackColor = System.Drawing.SystemColors.Window;
+            this.tbBeleg1.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbBeleg1.Location = new System.Drawing.Point(88, 40);
+            this.tbBeleg1.Name = "tbBeleg1";
+            this.tbBeleg1.Size = new System.Drawing.Size(168, 21);
+            this.tbBeleg1.TabIndex = 2;
+            // 
+            // label49
+            // 
+            this.label49.Location = new System.Drawing.Point(8, 40);
+            this.label49.Name = "label49";
+            this.label49.Size = new System.Drawing.Size(77, 22);
+            this.label49.TabIndex = 92;
+            this.label49.Text = "Belegnr. 1";
+            this.label49.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // buErweiternOP
+            // 
+            this.buErweiternOP.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.buErweiternOP.ImageIndex = 0;
+            this.buErweiternOP.ImageList = this.imageList2;
+            this.buErweiternOP.Location = new System.Drawing.Point(520, 89);
+            this.buErweiternOP.Name = "buErweiternOP";
+            this.buErweiternOP.Size = new System.Drawing.Size(88, 23);
+            this.buErweiternOP.TabIndex = 7;
+            this.buErweiternOP.Text = "Details";
+            this.buErweiternOP.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.buErweiternOP.Click += new System.EventHandler(this.buErweiternOP_Click);
+            // 
+            // imageList2
+            // 
+            this.imageList2.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList2.ImageStream")));
+            this.imageList2.TransparentColor = System.Drawing.Color.Transparent;
+            this.imageList2.Images.SetKeyName(0, "");
+            this.imageList2.Images.SetKeyName(1, "");
+            // 
+            // tbRestbetrag
+            // 
+            this.tbRestbetrag.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbRestbetrag.Location = new System.Drawing.Point(344, 56);
+            this.tbRestbetrag.Name = "tbRestbetrag";
+            this.tbRestbetrag.Protected = false;
+            this.tbRestbetrag.Size = new System.Drawing.Size(153, 21);
+            this.tbRestbetrag.TabIndex = 48;
+            // 
+            // label30
+            // 
+            this.label30.Location = new System.Drawing.Point(274, 56);
+            this.label30.Name = "label30";
+            this.label30.Size = new System.Drawing.Size(70, 21);
+            this.label30.TabIndex = 47;
+            this.label30.Text = "Restbetrag";
+            this.label30.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label38
+            // 
+            this.label38.Location = new System.Drawing.Point(440, 24);
+            this.label38.Name = "label38";
+            this.label38.Size = new System.Drawing.Size(75, 21);
+            this.label38.TabIndex = 45;
+            this.label38.Text = "Belegdatum";
+            this.label38.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // dateBeleg
+            // 
+            this.dateBeleg.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.dateBeleg.Location = new System.Drawing.Point(520, 24);
+            this.dateBeleg.MaxDate = new System.DateTime(9999, 1, 1, 0, 0, 0, 0);
+            this.dateBeleg.MinDate = new System.DateTime(1800, 1, 1, 0, 0, 0, 0);
+            this.dateBeleg.Name = "dateBeleg";
+            this.dateBeleg.Size = new System.Drawing.Size(88, 21);
+            this.dateBeleg.TabIndex = 2;
+            this.dateBeleg.Validated += new System.EventHandler(this.dateBeleg_Validated);
+            // 
+            // tbZahlungsbetrag
+            // 
+            this.tbZahlungsbetrag.BackColor = System.Drawing.SystemColors.Window;
+            this.tbZahlungsbetrag.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbZahlungsbetrag.Location = new System.Drawing.Point(128, 56);
+            this.tbZahlungsbetrag.MaxValue = new decimal(new int[] {
+            -727379969,
+            232,
+            0,
+            0});
+            this.tbZahlungsbetrag.MinValue = new decimal(new int[] {
+            -727379969,
+            232,
+            0,
+            -2147483648});
+            this.tbZahlungsbetrag.Name = "tbZahlungsbetrag";
+            this.tbZahlungsbetrag.Size = new System.Drawing.Size(120, 21);
+            this.tbZahlungsbetrag.TabIndex = 4;
+            this.tbZahlungsbetrag.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            this.tbZahlungsbetrag.Enter += new System.EventHandler(this.tbZahlungsbetrag_Enter);
+            // 
+            // ucPersKonto
+            // 
+            this.ucPersKonto.BezeichnungVisible = false;
+            this.ucPersKonto.Konto = null;
+            this.ucPersKonto.Location = new System.Drawing.Point(96, 24);
+            this.ucPersKonto.Name = "ucPersKonto";
+            this.ucPersKonto.ShowComboBox = true;
+            this.ucPersKonto.Sichtbar = true;
+            this.ucPersKonto.Size = new System.Drawing.Size(121, 23);
+            this.ucPersKonto.TabIndex = 0;
+            this.ucPersKonto.TabStop = false;
+            this.ucPersKonto.user = null;
+            // 
+            // ucSachkonto
+            // 
+            this.ucSachkonto.Funktion = null;
+            this.ucSachkonto.Konto = null;
+            this.ucSachkonto.KontoID = -1;
+            this.ucSachkonto.Location = new System.Drawing.Point(344, 24);
+            this.ucSachkonto.Name = "ucSachkonto";
+            this.ucSachkonto.Size = new System.Drawing.Size(88, 21);
+            this.ucSachkonto.TabIndex = 1;
+            this.ucSachkonto.TextBoxVisible = false;
+            // 
+            // label42
+            // 
+            this.label42.Location = new System.Drawing.Point(8, 56);
+            this.label42.Name = "label42";
+            this.label42.Size = new System.Drawing.Size(72, 23);
+            this.label42.TabIndex = 27;
+            this.label42.Text = "Betrag";
+            this.label42.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label44
+            // 
+            this.label44.Location = new System.Drawing.Point(8, 24);
+            this.label44.Name = "label44";
+            this.label44.Size = new System.Drawing.Size(96, 21);
+            this.label44.TabIndex = 21;
+            this.label44.Text = "Pers.-Konto";
+            this.label44.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label43
+            // 
+            this.label43.Location = new System.Drawing.Point(274, 24);
+            this.label43.Name = "label43";
+            this.label43.Size = new System.Drawing.Size(66, 21);
+            this.label43.TabIndex = 23;
+            this.label43.Text = "Sachkonto";
+            this.label43.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // gbSitzung2
+            // 
+            this.gbSitzung2.Controls.Add(this.label3);
+            this.gbSitzung2.Controls.Add(this.tbBearbeiterOP);
+            this.gbSitzung2.Controls.Add(this.label1);
+            this.gbSitzung2.Controls.Add(this.ucSitzung2);
+            this.gbSitzung2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gbSitzung2.Location = new System.Drawing.Point(0, 0);
+            this.gbSitzung2.Name = "gbSitzung2";
+            this.gbSitzung2.Size = new System.Drawing.Size(616, 80);
+            this.gbSitzung2.TabIndex = 0;
+            this.gbSitzung2.TabStop = false;
+            // 
+            // label3
+            // 
+            this.label3.Location = new System.Drawing.Point(8, 16);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(72, 21);
+            this.label3.TabIndex = 50;
+            this.label3.Text = "Sitzung";
+            this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbBearbeiterOP
+            // 
+            this.tbBearbeiterOP.BackColor = System.Drawing.SystemColors.Window;
+            this.tbBearbeiterOP.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbBearbeiterOP.Location = new System.Drawing.Point(88, 48);
+            this.tbBearbeiterOP.Name = "tbBearbeiterOP";
+            this.tbBearbeiterOP.Size = new System.Drawing.Size(229, 21);
+            this.tbBearbeiterOP.TabIndex = 1;
+            // 
+            // label1
+            // 
+            this.label1.Location = new System.Drawing.Point(8, 48);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(72, 21);
+            this.label1.TabIndex = 49;
+            this.label1.Text = "Bearbeiter";
+            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // ucSitzung2
+            // 
+            this.ucSitzung2.Location = new System.Drawing.Point(88, 16);
+            this.ucSitzung2.Name = "ucSitzung2";
+            this.ucSitzung2.Sitzung = null;
+            this.ucSitzung2.SitzungID = -1;
+            this.ucSitzung2.Size = new System.Drawing.Size(520, 21);
+            this.ucSitzung2.TabIndex = 0;
+            // 
+            // gbPersKonto
+            // 
+            this.gbPersKonto.Controls.Add(this.tbPVortragVorj);
+            this.gbPersKonto.Controls.Add(this.tbPSaldoVorj);
+            this.gbPersKonto.Controls.Add(this.tbPSaldo);
+            this.gbPersKonto.Controls.Add(this.tbPVortrag);
+            this.gbPersKonto.Controls.Add(this.tbPHaben);
+            this.gbPersKonto.Controls.Add(this.tbPSoll);
+            this.gbPersKonto.Controls.Add(this.tbPHabenVorj);
+            this.gbPersKonto.Controls.Add(this.tbPSollVorj);
+            this.gbPersKonto.Controls.Add(this.label2);
+            this.gbPersKonto.Controls.Add(this.label7);
+            this.gbPersKonto.Controls.Add(this.label34);
+            this.gbPersKonto.Controls.Add(this.label36);
+            this.gbPersKonto.Controls.Add(this.label37);
+            this.gbPersKonto.Controls.Add(this.label40);
+            this.gbPersKonto.Controls.Add(this.tbPersKontoArt);
+            this.gbPersKonto.Controls.Add(this.tbAnzeigePersKonto);
+            this.gbPersKonto.Controls.Add(this.label47);
+            this.gbPersKonto.Controls.Add(this.tbPersKontoBezeichnung);
+            this.gbPersKonto.Controls.Add(this.label48);
+            this.gbPersKonto.Location = new System.Drawing.Point(0, 408);
+            this.gbPersKonto.Name = "gbPersKonto";
+            this.gbPersKonto.Size = new System.Drawing.Size(304, 200);
+            this.gbPersKonto.TabIndex = 3;
+            this.gbPersKonto.TabStop = false;
+            this.gbPersKonto.Text = "Personenkonto";
+            // 
+            // tbPVortragVorj
+            // 
+            this.tbPVortragVorj.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbPVortragVorj.Location = new System.Drawing.Point(54, 90);
+            this.tbPVortragVorj.Name = "tbPVortragVorj";
+            this.tbPVortragVorj.Protected = false;
+            this.tbPVortragVorj.Size = new System.Drawing.Size(110, 21);
+            this.tbPVortragVorj.TabIndex = 66;
+            // 
+            // tbPSaldoVorj
+            // 
+            this.tbPSaldoVorj.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbPSaldoVorj.Location = new System.Drawing.Point(54, 162);
+            this.tbPSaldoVorj.Name = "tbPSaldoVorj";
+            this.tbPSaldoVorj.Protected = false;
+            this.tbPSaldoVorj.Size = new System.Drawing.Size(110, 21);
+            this.tbPSaldoVorj.TabIndex = 65;
+            // 
+            // tbPSaldo
+            // 
+            this.tbPSaldo.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbPSaldo.Location = new System.Drawing.Point(176, 162);
+            this.tbPSaldo.Name = "tbPSaldo";
+            this.tbPSaldo.Protected = false;
+            this.tbPSaldo.Size = new System.Drawing.Size(110, 21);
+            this.tbPSaldo.TabIndex = 64;
+            // 
+            // tbPVortrag
+            // 
+            this.tbPVortrag.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbPVortrag.Location = new System.Drawing.Point(176, 90);
+            this.tbPVortrag.Name = "tbPVortrag";
+            this.tbPVortrag.Protected = false;
+            this.tbPVortrag.Size = new System.Drawing.Size(110, 21);
+            this.tbPVortrag.TabIndex = 63;
+            // 
+            // tbPHaben
+            // 
+            this.tbPHaben.BackColor = System.Drawing.SystemColors.Window;
+            this.tbPHaben.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbPHaben.Location = new System.Drawing.Point(176, 138);
+            this.tbPHaben.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbPHaben.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbPHaben.Name = "tbPHaben";
+            this.tbPHaben.Size = new System.Drawing.Size(110, 21);
+            this.tbPHaben.TabIndex = 62;
+            this.tbPHaben.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbPSoll
+            // 
+            this.tbPSoll.BackColor = System.Drawing.SystemColors.Window;
+            this.tbPSoll.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbPSoll.Location = new System.Drawing.Point(176, 114);
+            this.tbPSoll.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbPSoll.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbPSoll.Name = "tbPSoll";
+            this.tbPSoll.Size = new System.Drawing.Size(110, 21);
+            this.tbPSoll.TabIndex = 61;
+            this.tbPSoll.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbPHabenVorj
+            // 
+            this.tbPHabenVorj.BackColor = System.Drawing.SystemColors.Window;
+            this.tbPHabenVorj.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbPHabenVorj.Location = new System.Drawing.Point(54, 138);
+            this.tbPHabenVorj.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbPHabenVorj.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbPHabenVorj.Name = "tbPHabenVorj";
+            this.tbPHabenVorj.Size = new System.Drawing.Size(110, 21);
+            this.tbPHabenVorj.TabIndex = 60;
+            this.tbPHabenVorj.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbPSollVorj
+            // 
+            this.tbPSollVorj.BackColor = System.Drawing.SystemColors.Window;
+            this.tbPSollVorj.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbPSollVorj.Location = new System.Drawing.Point(54, 114);
+            this.tbPSollVorj.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbPSollVorj.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbPSollVorj.Name = "tbPSollVorj";
+            this.tbPSollVorj.Size = new System.Drawing.Size(110, 21);
+            this.tbPSollVorj.TabIndex = 59;
+            this.tbPSollVorj.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // label2
+            // 
+            this.label2.Location = new System.Drawing.Point(8, 162);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(72, 21);
+            this.label2.TabIndex = 58;
+            this.label2.Text = "Saldo";
+            this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label7
+            // 
+            this.label7.Location = new System.Drawing.Point(8, 138);
+            this.label7.Name = "label7";
+            this.label7.Size = new System.Drawing.Size(72, 21);
+            this.label7.TabIndex = 57;
+            this.label7.Text = "Haben";
+            this.label7.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label34
+            // 
+            this.label34.Location = new System.Drawing.Point(8, 114);
+            this.label34.Name = "label34";
+            this.label34.Size = new System.Drawing.Size(72, 21);
+            this.label34.TabIndex = 56;
+            this.label34.Text = "Soll";
+            this.label34.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label36
+            // 
+            this.label36.Location = new System.Drawing.Point(8, 90);
+            this.label36.Name = "label36";
+            this.label36.Size = new System.Drawing.Size(72, 21);
+            this.label36.TabIndex = 55;
+            this.label36.Text = "Vortrag";
+            this.label36.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label37
+            // 
+            this.label37.Location = new System.Drawing.Point(176, 66);
+            this.label37.Name = "label37";
+            this.label37.Size = new System.Drawing.Size(112, 22);
+            this.label37.TabIndex = 54;
+            this.label37.Text = "aktuelles Jahr";
+            this.label37.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // label40
+            // 
+            this.label40.Location = new System.Drawing.Point(56, 66);
+            this.label40.Name = "label40";
+            this.label40.Size = new System.Drawing.Size(112, 22);
+            this.label40.TabIndex = 53;
+            this.label40.Text = "Vorjahr";
+            this.label40.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // tbPersKontoArt
+            // 
+            this.tbPersKontoArt.BackColor = System.Drawing.SystemColors.Window;
+            this.tbPersKontoArt.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbPersKontoArt.Location = new System.Drawing.Point(56, 18);
+            this.tbPersKontoArt.Name = "tbPersKontoArt";
+            this.tbPersKontoArt.Size = new System.Drawing.Size(21, 21);
+            this.tbPersKontoArt.TabIndex = 0;
+            // 
+            // tbAnzeigePersKonto
+            // 
+            this.tbAnzeigePersKonto.BackColor = System.Drawing.SystemColors.Window;
+            this.tbAnzeigePersKonto.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbAnzeigePersKonto.Location = new System.Drawing.Point(80, 18);
+            this.tbAnzeigePersKonto.Name = "tbAnzeigePersKonto";
+            this.tbAnzeigePersKonto.Size = new System.Drawing.Size(80, 21);
+            this.tbAnzeigePersKonto.TabIndex = 1;
+            // 
+            // label47
+            // 
+            this.label47.Location = new System.Drawing.Point(8, 18);
+            this.label47.Name = "label47";
+            this.label47.Size = new System.Drawing.Size(72, 21);
+            this.label47.TabIndex = 26;
+            this.label47.Text = "Nr.";
+            this.label47.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbPersKontoBezeichnung
+            // 
+            this.tbPersKontoBezeichnung.BackColor = System.Drawing.SystemColors.Window;
+            this.tbPersKontoBezeichnung.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbPersKontoBezeichnung.Location = new System.Drawing.Point(56, 42);
+            this.tbPersKontoBezeichnung.Name = "tbPersKontoBezeichnung";
+            this.tbPersKontoBezeichnung.Size = new System.Drawing.Size(232, 21);
+            this.tbPersKontoBezeichnung.TabIndex = 3;
+            // 
+            // label48
+            // 
+            this.label48.Location = new System.Drawing.Point(8, 42);
+            this.label48.Name = "label48";
+            this.label48.Size = new System.Drawing.Size(72, 21);
+            this.label48.TabIndex = 24;
+            this.label48.Text = "Name";
+            this.label48.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // gbSachkonto
+            // 
+            this.gbSachkonto.Controls.Add(this.tbSVortragVorj);
+            this.gbSachkonto.Controls.Add(this.tbSSaldoVorj);
+            this.gbSachkonto.Controls.Add(this.tbSSaldo);
+            this.gbSachkonto.Controls.Add(this.tbSVortrag);
+            this.gbSachkonto.Controls.Add(this.tbSHaben);
+            this.gbSachkonto.Controls.Add(this.tbSSoll);
+            this.gbSachkonto.Controls.Add(this.tbSHabenVorj);
+            this.gbSachkonto.Controls.Add(this.tbSSollVorj);
+            this.gbSachkonto.Controls.Add(this.label45);
+            this.gbSachkonto.Controls.Add(this.label46);
+            this.gbSachkonto.Controls.Add(this.label53);
+            this.gbSachkonto.Controls.Add(this.label54);
+            this.gbSachkonto.Controls.Add(this.label55);
+            this.gbSachkonto.Controls.Add(this.label57);
+            this.gbSachkonto.Controls.Add(this.tbSachKontoArt);
+            this.gbSachkonto.Controls.Add(this.tbAnzeigeSachKonto);
+            this.gbSachkonto.Controls.Add(this.label50);
+            this.gbSachkonto.Controls.Add(this.tbSachKontoBezeichnung);
+            this.gbSachkonto.Controls.Add(this.label52);
+            this.gbSachkonto.Location = new System.Drawing.Point(312, 408);
+            this.gbSachkonto.Name = "gbSachkonto";
+            this.gbSachkonto.Size = new System.Drawing.Size(304, 200);
+            this.gbSachkonto.TabIndex = 4;
+            this.gbSachkonto.TabStop = false;
+            this.gbSachkonto.Text = "Sachkonto";
+            // 
+            // tbSVortragVorj
+            // 
+            this.tbSVortragVorj.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbSVortragVorj.Location = new System.Drawing.Point(54, 90);
+            this.tbSVortragVorj.Name = "tbSVortragVorj";
+            this.tbSVortragVorj.Protected = false;
+            this.tbSVortragVorj.Size = new System.Drawing.Size(110, 21);
+            this.tbSVortragVorj.TabIndex = 80;
+            // 
+            // tbSSaldoVorj
+            // 
+            this.tbSSaldoVorj.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbSSaldoVorj.Location = new System.Drawing.Point(54, 162);
+            this.tbSSaldoVorj.Name = "tbSSaldoVorj";
+            this.tbSSaldoVorj.Protected = false;
+            this.tbSSaldoVorj.Size = new System.Drawing.Size(110, 21);
+            this.tbSSaldoVorj.TabIndex = 79;
+            // 
+            // tbSSaldo
+            // 
+            this.tbSSaldo.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbSSaldo.Location = new System.Drawing.Point(176, 162);
+            this.tbSSaldo.Name = "tbSSaldo";
+            this.tbSSaldo.Protected = false;
+            this.tbSSaldo.Size = new System.Drawing.Size(110, 21);
+            this.tbSSaldo.TabIndex = 78;
+            // 
+            // tbSVortrag
+            // 
+            this.tbSVortrag.Betrag = new decimal(new int[] {
+            0,
+            0,
+            0,
+            0});
+            this.tbSVortrag.Location = new System.Drawing.Point(176, 90);
+            this.tbSVortrag.Name = "tbSVortrag";
+            this.tbSVortrag.Protected = false;
+            this.tbSVortrag.Size = new System.Drawing.Size(110, 21);
+            this.tbSVortrag.TabIndex = 77;
+            // 
+            // tbSHaben
+            // 
+            this.tbSHaben.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSHaben.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSHaben.Location = new System.Drawing.Point(176, 138);
+            this.tbSHaben.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbSHaben.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbSHaben.Name = "tbSHaben";
+            this.tbSHaben.Size = new System.Drawing.Size(110, 21);
+            this.tbSHaben.TabIndex = 76;
+            this.tbSHaben.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbSSoll
+            // 
+            this.tbSSoll.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSSoll.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSSoll.Location = new System.Drawing.Point(176, 114);
+            this.tbSSoll.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbSSoll.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbSSoll.Name = "tbSSoll";
+            this.tbSSoll.Size = new System.Drawing.Size(110, 21);
+            this.tbSSoll.TabIndex = 75;
+            this.tbSSoll.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbSHabenVorj
+            // 
+            this.tbSHabenVorj.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSHabenVorj.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSHabenVorj.Location = new System.Drawing.Point(54, 138);
+            this.tbSHabenVorj.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbSHabenVorj.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbSHabenVorj.Name = "tbSHabenVorj";
+            this.tbSHabenVorj.Size = new System.Drawing.Size(110, 21);
+            this.tbSHabenVorj.TabIndex = 74;
+            this.tbSHabenVorj.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // tbSSollVorj
+            // 
+            this.tbSSollVorj.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSSollVorj.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSSollVorj.Location = new System.Drawing.Point(54, 114);
+            this.tbSSollVorj.MaxValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            131072});
+            this.tbSSollVorj.MinValue = new decimal(new int[] {
+            276447231,
+            23283,
+            0,
+            -2147352576});
+            this.tbSSollVorj.Name = "tbSSollVorj";
+            this.tbSSollVorj.Size = new System.Drawing.Size(110, 21);
+            this.tbSSollVorj.TabIndex = 73;
+            this.tbSSollVorj.Value = new decimal(new int[] {
+            0,
+            0,
+            0,
+            131072});
+            // 
+            // label45
+            // 
+            this.label45.Location = new System.Drawing.Point(8, 162);
+            this.label45.Name = "label45";
+            this.label45.Size = new System.Drawing.Size(72, 21);
+            this.label45.TabIndex = 72;
+            this.label45.Text = "Saldo";
+            this.label45.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label46
+            // 
+            this.label46.Location = new System.Drawing.Point(8, 138);
+            this.label46.Name = "label46";
+            this.label46.Size = new System.Drawing.Size(72, 21);
+            this.label46.TabIndex = 71;
+            this.label46.Text = "Haben";
+            this.label46.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label53
+            // 
+            this.label53.Location = new System.Drawing.Point(8, 114);
+            this.label53.Name = "label53";
+            this.label53.Size = new System.Drawing.Size(72, 21);
+            this.label53.TabIndex = 70;
+            this.label53.Text = "Soll";
+            this.label53.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label54
+            // 
+            this.label54.Location = new System.Drawing.Point(8, 90);
+            this.label54.Name = "label54";
+            this.label54.Size = new System.Drawing.Size(72, 21);
+            this.label54.TabIndex = 69;
+            this.label54.Text = "Vortrag";
+            this.label54.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label55
+            // 
+            this.label55.Location = new System.Drawing.Point(176, 66);
+            this.label55.Name = "label55";
+            this.label55.Size = new System.Drawing.Size(112, 22);
+            this.label55.TabIndex = 68;
+            this.label55.Text = "aktuelles Jahr";
+            this.label55.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // label57
+            // 
+            this.label57.Location = new System.Drawing.Point(56, 66);
+            this.label57.Name = "label57";
+            this.label57.Size = new System.Drawing.Size(112, 22);
+            this.label57.TabIndex = 67;
+            this.label57.Text = "Vorjahr";
+            this.label57.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // tbSachKontoArt
+            // 
+            this.tbSachKontoArt.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSachKontoArt.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSachKontoArt.Location = new System.Drawing.Point(56, 18);
+            this.tbSachKontoArt.Name = "tbSachKontoArt";
+            this.tbSachKontoArt.Size = new System.Drawing.Size(20, 21);
+            this.tbSachKontoArt.TabIndex = 0;
+            // 
+            // tbAnzeigeSachKonto
+            // 
+            this.tbAnzeigeSachKonto.BackColor = System.Drawing.SystemColors.Window;
+            this.tbAnzeigeSachKonto.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbAnzeigeSachKonto.Location = new System.Drawing.Point(80, 18);
+            this.tbAnzeigeSachKonto.Name = "tbAnzeigeSachKonto";
+            this.tbAnzeigeSachKonto.Size = new System.Drawing.Size(80, 21);
+            this.tbAnzeigeSachKonto.TabIndex = 1;
+            // 
+            // label50
+            // 
+            this.label50.Location = new System.Drawing.Point(8, 18);
+            this.label50.Name = "label50";
+            this.label50.Size = new System.Drawing.Size(72, 21);
+            this.label50.TabIndex = 34;
+            this.label50.Text = "Nr.";
+            this.label50.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbSachKontoBezeichnung
+            // 
+            this.tbSachKontoBezeichnung.BackColor = System.Drawing.SystemColors.Window;
+            this.tbSachKontoBezeichnung.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbSachKontoBezeichnung.Location = new System.Drawing.Point(56, 42);
+            this.tbSachKontoBezeichnung.Name = "tbSachKontoBezeichnung";
+            this.tbSachKontoBezeichnung.Size = new System.Drawing.Size(216, 21);
+            this.tbSachKontoBezeichnung.TabIndex = 2;
+            // 
+            // label52
+            // 
+            this.label52.Location = new System.Drawing.Point(8, 42);
+            this.label52.Name = "label52";
+            this.label52.Size = new System.Drawing.Size(72, 21);
+            this.label52.TabIndex = 32;
+            this.label52.Text = "Name";
+            this.label52.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // buValuta
+            // 
+            this.buValuta.Name = "buValuta";
+            this.buValuta.Text = "Valuta-F5";
+            this.buValuta.ToolTipText = "Ruft den Valuta Buchen - Dialog auf - F5";
+            // 
+            // buSitzungEnde
+            // 
+            this.buSitzungEnde.ImageIndex = 5;
+            this.buSitzungEnde.Name = "buSitzungEnde";
+            this.buSitzungEnde.Text = "Sitzung Ende";
+            this.buSitzungEnde.ToolTipText = "Abschließen der ausgewählten Sitzung";
+            // 
+            // buAufteilen
+            // 
+            this.buAufteilen.Name = "buAufteilen";
+            this.buAufteilen.Text = "Aufteilen-F8";
+            this.buAufteilen.ToolTipText = "Aufteilungsbuchung - Dialog aufrufen - F8";
+            // 
+            // buOhneOP
+            // 
+            this.buOhneOP.Name = "buOhneOP";
+            this.buOhneOP.Text = "Ohne OP-F9";
+            this.buOhneOP.ToolTipText = "Ohne offene Posten buchen - F9";
+            // 
+            // buSkonto
+            // 
+            this.buSkonto.Name = "buSkonto";
+            this.buSkonto.Text = "Skonto - F12";
+            this.buSkonto.ToolTipText = "Skonto ein / aus - F12";
+            // 
+            // ucSuchPanel
+            // 
+            this.ucSuchPanel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.ucSuchPanel.AutomatischeSuche = true;
+            this.ucSuchPanel.AutoScroll = true;
+            this.ucSuchPanel.DisplayMax = 5000;
+            this.ucSuchPanel.Location = new System.Drawing.Point(0, 52);
+            this.ucSuchPanel.Name = "ucSuchPanel";
+            this.ucSuchPanel.ProtectedSperre = true;
+            this.ucSuchPanel.Size = new System.Drawing.Size(384, 636);
+            this.ucSuchPanel.SucheBeimStart = true;
+            this.ucSuchPanel.TabIndex = 1;
+            this.ucSuchPanel.TabStop = false;
+            // 
+            // StandardbuchungFormular
+            // 
+            this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
+            this.ClientSize = new System.Drawing.Size(1020, 693);
+            this.Controls.Add(this.ucSuchPanel);
+            this.Controls.Add(this.tcFormular);
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Name = "StandardbuchungFormular";
+            this.Text = "Standardbuchung";
+            this.Load += new System.EventHandler(this.StandardbuchungDialog1_Load);
+            this.Controls.SetChildIndex(this.tcFormular, 0);
+            this.Controls.SetChildIndex(this.buErweitern, 0);
+            this.Controls.SetChildIndex(this.buOK, 0);
+            this.Controls.SetChildIndex(this.buAbbrechen, 0);
+            this.Controls.SetChildIndex(this.toolBar, 0);
+            this.Controls.SetChildIndex(this.ucSuchPanel, 0);
+            ((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).EndInit();
+            this.gbKontoSoll.ResumeLayout(false);
+            this.gbKontoSoll.PerformLayout();
+            this.gbKontoHaben.ResumeLayout(false);
+            this.gbKontoHaben.PerformLayout();
+            this.gbBuchung.ResumeLayout(false);
+            this.gbBuchung.PerformLayout();
+            this.tcFormular.ResumeLayout(false);
+            this.tabStandard.ResumeLayout(false);
+            this.gbSitzung1.ResumeLayout(false);
+            this.gbSitzung1.PerformLayout();
+            this.tabOP.ResumeLayout(false);
+            this.gbEingabe.ResumeLayout(false);
+            this.gbEingabe.PerformLayout();
+            this.gbOPInfo.ResumeLayout(false);
+            this.gbOPInfo.PerformLayout();
+            this.gbSitzung2.ResumeLayout(false);
+            this.gbSitzung2.PerformLayout();
+            this.gbPersKonto.ResumeLayout(false);
+            this.gbPersKonto.PerformLayout();
+            this.gbSachkonto.ResumeLayout(false);
+            this.gbSachkonto.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using FormularModul;
+using Benutzerverwaltung;
+
+namespace BuchungModul
+{
+	/// <summary>
+	/// Summary description for VortragsbuchungFormular.
+	/// </summary>
+	public class VortragsbuchungFormular : StandardbuchungFormular
+	{
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.Container components = null;
+
+		/// <summary>
+		/// Reuses the standard booking form for the current user, with the origin fixed to
+		/// Herkunft.Vortrag.
+		/// </summary>
+		public VortragsbuchungFormular():base(User.Current,WindowsControlLibrary.Herkunft.Vortrag,false,null)
+		{
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		
+
+		/// <summary>
+		/// Empty. The form has no controls of its own beyond those of the base form.
+		/// </summary>
+		private void InitializeComponent()
+		{
+		}
+	}
+}

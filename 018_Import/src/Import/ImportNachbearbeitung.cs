@@ -1,0 +1,35 @@
+namespace Import {
+    using Benutzerverwaltung;
+    using DatabaseLibrary;
+
+    /// <summary>
+    /// Klasse für Datenbankupdates.
+    /// </summary>
+    public sealed class ImportNachbearbeitung {
+        /// <summary>
+        /// Privater Konstruktor.
+        /// </summary>
+        private ImportNachbearbeitung() { }
+
+        /// <summary>
+        /// Aktualisert die Left-Right Values der übergebenen rootnode. Die kategorien_id der
+        /// rootnodes bleibt identisch zum import.
+        /// </summary>
+        /// <param name="typ">root... -> Kategoriestruktur</param>
+        public static void KategorienUpdate(WindowsControlLibrary.KategorienTyp typ) {
+            // Gives each node of this tree a provisional interval, e.g. kategorienID 5 gets lft 10
+            // and rgt 11.
+            string query = "update kategorien set lft = 2 * kategorienID, rgt = 2 * kategorienID + 1 where root=?";
+            User.Current.Datenbankverbindung.nonquery(query, new Parameter("root", (int)typ));
+
+            // @anz counts all rows in kategorien, not only this root, so the root interval may be
+            // wider than the tree needs.
+            User.Current.Datenbankverbindung.nonquery("set @anz = (select count(*)from kategorien);");
+
+            // IDs up to 10 count as root nodes; with 30 rows the root spans lft 1 to rgt 61,
+            // enclosing every child interval.
+            query = "update kategorien k set lft=1, rgt = 2*@anz+1 where kategorienID<=10 and root=?";
+            User.Current.Datenbankverbindung.nonquery(query, new Parameter("root", (int)typ));
+        }
+    }
+}

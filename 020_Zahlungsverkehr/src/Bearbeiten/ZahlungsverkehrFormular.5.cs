@@ -1,0 +1,38 @@
+using System.Windows.Forms;
+using WindowsControlLibrary.Base;
+using Spend = ReWeModul.Spend;
+using SpendData = ReWeModul.SpendData;
+using FiBu = FiBuModul.FiBu;
+using FiBuData = FiBuModul.FiBuData;
+using WindowsControlLibrary;
+using Services;
+using Zahlungsverkehr.Formular;
+
+namespace Zahlungsverkehr.Bearbeiten
+{
+    public partial class ZahlungsverkehrFormular : WindowsControlLibrary.Base.ZephirBaseForm3
+    {
+        /// <summary>
+        /// Enum members carry no explicit values, so they number from zero in declaration order;
+        /// inserting or reordering members changes any stored or compared numeric values.
+        /// </summary>
+        public enum Lastschriftart
+        {
+            KeineLastschrift,
+            ErstLastschrift,
+            FolgeLastschrift,
+            EinmalLastschrift,
+            LetzteLastschrift
+        }
+        
+        /// <summary>
+        /// Same implicit numbering applies here.
+        /// </summary>
+        public enum SEPAZahlungsart
+        {
+            Überweisung,
+            Basislastschrift,
+            Firmenlastschrift
+        }
+    }
+}

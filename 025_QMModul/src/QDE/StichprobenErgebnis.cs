@@ -1,0 +1,4 @@
+namespace QMModul.QDE
+{
+	public enum StichprobenErgebnis {Keins, OK, Fehler};
+}

@@ -1,0 +1,101 @@
+#region Using directives
+
+using System.Windows.Forms;
+using Tool = WindowsControlLibrary.Tools;
+
+#endregion Using directives
+
+namespace FormularModul
+{
+    /// <summary>
+    /// Holds only the screen and sub-screen code enumerations; the constructor does nothing.
+    /// </summary>
+    public class Formular
+    {
+        public Formular()
+        {
+        }
+
+        #region Enumerations
+
+        /// <summary>
+        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 13 to 17 and 19
+        /// to 999 are not members.
+        /// </summary>
+        public enum Maske
+        {
+            m1 = 1,
+            m2,
+            m3,
+            m4,
+            m5,
+            m6,
+            m7,
+            m8,
+            m9,
+            m10,
+            m11,
+            m12,
+            m18 = 18,
+            m1000 = 1000,
+            m1001 = 1001
+        }
+
+        /// <summary>
+        /// Numbering starts at 0 and runs without gaps to s42; s48/s49 and s59/s60 are set
+        /// explicitly, so 43 to 47 and 50 to 58 are not members.
+        /// </summary>
+        public enum SubMaske
+        {
+            s0,
+            s1,
+            s2,
+            s3,
+            s4,
+            s5,
+            s6,
+            s7,
+            s8,
+            s9,
+            s10,
+            s11,
+            s12,
+            s13,
+            s14,
+            s15,
+            s16,
+            s17,
+            s18,
+            s19,
+            s20,
+            s21,
+            s22,
+            s23,
+            s24,
+            s25,
+            s26,
+            s27,
+            s28,
+            s29,
+            s30,
+            s31,
+            s32,
+            s33,
+            s34,
+            s35,
+            s36,
+            s37,
+            s38,
+            s39,
+            s40,
+            s41,
+            s42,
+            s48 = 48,
+            s49,
+            s59 = 59,
+            s60
+        }
+
+        #endregion Enumerations
+    }
+}

@@ -1,0 +1,288 @@
+namespace CallaTia
+{
+	/// <summary>
+	/// Soft-Lizenz-Verfuegbarkeit
+	/// </summary>
+	public enum SoftLizenzStatus
+	{
+		/// <summary>
+		/// Nicht relevante Lizenz, keine Bedeutung vorhanden
+		/// </summary>
+		Frei = -1,
+
+		/// <summary>
+		/// Es liegt momentan keine Erlaubnis zur Nutzung vor;
+		/// es wurde z.B. die Testphase ueberschritten oder die Nutzung muss explizit beantragt werden
+		/// </summary>
+		Ungültig = 0,
+
+		/// <summary>
+		/// Offizielle Nutzungserlaubnis liegt vor...
+		/// <para>Diese Lizenz muss in der Registrierungsdatei existieren</para>
+		/// <para>... und wahrend der Nutzung laufend verlaengert werden</para>
+		/// </summary>
+		Gültig = 1,
+
+		/// <summary>
+		/// Es liegt keine Nutzungserlaubnis vor;
+		/// es kann jedoch eine Ausnahme durch eine explizite Nachfrage geklaert werden,
+		/// wenn die betreffende Person gerade eine Aufgabe zu erledigen hat.
+		/// </summary>
+		TempGültig = 2
+	}
+
+	/// <summary>
+	/// Leerlauf- und Zeitwerte
+	/// </summary>
+	public enum IdleTime
+	{
+		Clean = 0,
+		Logout = 1,
+		Ping = 5,
+		Login = 8,
+		Alive = 330,
+		Timeout = 600
+	}
+
+	/// <summary>
+	/// Lizenz-Zustaende
+	/// </summary>
+	public enum LizenzStatus
+	{
+		/// <summary>
+		/// Lizenz OK oder (ungesetzte) Testversion OK
+		/// </summary>
+		OK = 0,
+
+		/// <summary>
+		/// Lizenz-Initialimserungsfehler (z.B. Dateizugriffsfehler)
+		/// </summary>
+		InitError = 1,
+
+		/// <summary>
+		/// Uhrzeitdifferenz-Fehler. Mglw. verdaechtige Manipulationsversuche!
+		/// </summary>
+		TimespanError = 2,
+
+		/// <summary>
+		/// HardLock-Fehler!
+		/// </summary>
+		HP_Error = 3,
+
+		/// <summary>
+		/// FenvitoManager-Fehler
+		/// </summary>
+		ZM_Error = 4,
+
+		/// <summary>
+		/// Inhalt ungueltig
+		/// </summary>
+		ReadError = 5,
+
+		/// <summary>
+		/// Version-Missverhaeltnis-Fehler (interner Fehler)
+		/// </summary>
+		VersionError = 6,
+
+		/// <summary>
+		/// Lizenz nicht vorhanden (oder z.B. Test-Version abgelaufen)
+		/// </summary>
+		LicenseError = 7,
+
+		/// <summary>
+		/// Demo beendet. Nur gesperrte Programmfunktion (i.d.R. weiterarbeiten mit Abstrichen moeglich)
+		/// </summary>
+		DemoEndError = 8,
+
+		/// <summary>
+		/// Mandant-Ausfall. Benutzerhinweis: Hinweise geben (Finde dich damit ab) oder Programm abschließen!
+		/// </summary>
+		MandantOffline = 9,
+
+		/// <summary>
+		/// Lizenz ist abgelaufen // zeitlich ist begrenzt
+		/// </summary>
+		ExpiredError = 10,
+
+		/// <summary>
+		/// Unbekannter Fehler
+		/// </summary>
+		UnknownError = 11
+	}
+
+	/// <summary>
+	/// Lizenztypen (Produkte), innerhalb des SIDs.
+	/// </summary>
+	public enum LizenzTyp
+	{
+		/// <summary>
+		/// Intialer Wert
+		/// </summary>
+		Init = -1,
+
+		/// <summary>
+		/// Test-, Demo-Lizenz
+		/// </summary>
+		Null = 0,
+
+		/// <summary>
+		/// WaWi (Standardlizenz)
+		/// </summary>
+		WaWi = 65537,
+
+		/// <summary>
+		/// WaWi-Personal
+		/// </summary>
+		WaWi_Personal = 65797,
+
+		/// <summary>
+		/// WaWi-Marketing
+		/// </summary>
+		WaWi_Marketing = 327689,
+
+		/// <summary>
+		/// WaWi-EDIFACT
+		/// </summary>
+		WaWi_EDIFACT = 66317,
+
+		/// <summary>
+		/// WaWi-EDIFACT-Intrastat
+		/// </summary>
+		WaWi_Intrastat = 67409,
+
+		/// <summary>
+		/// RW-Standard
+		/// </summary>
+		RW = 131093,
+
+		/// <summary>
+		/// RW-Standard-AlgBh
+		/// </summary>
+		RW_AlgBh = 131353,
+
+		/// <summary>
+		/// PPS-Produktion
+		/// </summary>
+		PPS = 196649,
+
+		/// <summary>
+		/// PPS-Produktion KPZ-Planung
+		/// </summary>
+		PPS_KpzPlanung = 196909,
+
+		/// <summary>
+		/// Terminal
+		/// </summary>
+		Terminal = 262205,
+
+		/// <summary>
+		/// Sprach-Preview
+		/// </summary>
+		Sprachen = 589929,
+
+		/// <summary>
+		/// Fremdfertigung
+		/// </summary>
+		PPS_Fremdfertigung = 32505955,
+
+		/// <summary>
+		/// Werkzeuge
+		/// </summary>
+		WaWi_Werkzeuge = 15794276,
+
+		/// <summary>
+		/// Umrechnungsverwaltung / Verkauf mit Aufmaßeinheiten &amp; Farbtönen
+		/// </summary>
+		PPS_Variantenmanagement = 15859813,
+
+		/// <summary>
+		/// Webshop
+		/// </summary>
+		Webshop = 15925350,
+
+		/// <summary>
+		/// Belegautomation
+		/// </summary>
+		WaWi_Belegautomation = 15990887,
+
+		/// <summary>
+		/// Auftragsbearbeitung
+		/// </summary>
+		GAEB_Belegmanagement = 16056424,
+
+		/// <summary>
+		/// CAD/CAM-CNC
+		/// </summary>
+		CAD_CAM = 16121962,
+
+		/// <summary>
+		/// Logistik
+		/// </summary>
+		WaWi_Logistik = 16187465,
+
+		/// <summary>
+		/// Management
+		/// </summary>
+		WaWi_Management = 16252945,
+
+		/// <summary>
+		/// QMS
+		/// </summary>
+		WaWi_QMS = 16318529,
+
+		/// <summary>
+		/// VDA4948-Anbindung
+		/// </summary>
+		WaWi_VDA = 16384107,
+
+		/// <summary>
+		/// Beistellungen
+		/// </summary>
+		Beistellungen = 16449644,
+
+		/// <summary>
+		/// Gebindeverwaltung
+		/// </summary>
+		Gebindeverwaltung = 16515181,
+
+		/// <summary>
+		/// IDOC-Tobit
+		/// </summary>
+		Tobit_Schnittstelle = 16580718,
+
+		/// <summary>
+		/// Customizing
+		/// </summary>
+		Customizing = 16646255,
+
+		/// <summary>
+		/// Lizenzverwaltung
+		/// </summary>
+		Lizenzverwaltung = 16711792
+	}
+}
+
+namespace CalteTra
+{
+	/// <summary>
+	/// Delegate fuer die Uebersetzung
+	/// </summary>
+	/// <param name="key">Schluesselwert fuer die Resource-Datei</param>
+	/// <returns>die uebersetzte Zeichenfolge</returns>
+	public delegate string TranslateDelegate(string key);
+
+	/// <summary>
+	/// Delegate fuer die Uebersetzung
+	/// </summary>
+	/// <param name="key">Schluesselwert fuer die Resource-Datei</param>
+	///  <param name="variablen">variable Liste</param>
+	/// <returns>die uebersetzte Zeichenfolge</returns>
+	public delegate string TranslateParamDelegate(string key, params object[] variablen);
+
+	/// <summary>
+	/// Delegate fuer die Uebersetzung
+	/// </summary>
+	/// <param name="key">Schluesselwert fuer die Resource-Datei</param>
+	/// <returns>die uebersetzte Zeichenfolge</returns>
+	public delegate string TranslateVarDelegate(string key);
+}

@@ -1,0 +1,15 @@
+using DatabaseLibrary;
+using WindowsControlLibrary.Base;
+using PersonalModul.Mitarbeiter;
+using PersonalModul.Leiharbeiter;
+using System.Collections;
+
+namespace PersonalModul.Arbeitszeiterfassung
+{
+	/// <summary>
+	/// Must hold only SollstundenCache objects, because Get casts every element while searching.
+	/// </summary>
+	class SollstundenCacheArrayList : ArrayList
+	{
+	}
+}

@@ -1,0 +1,284 @@
+using System;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+using WindowsControlLibrary;
+using Zephir.Globalization;
+
+namespace PersonalModul
+{
+	/// <summary>
+	/// Summary description for UrlaubsartDialog.
+	/// </summary>
+	public class UrlaubsartDialog : ZephirBaseDialog
+	{
+		private Urlaubsart urlaubsart;
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		public UrlaubsartDialog(Urlaubsart uArt)
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+			
+			this.urlaubsart = uArt;
+
+			MaskenLaden();
+		}
+	
+
+		/// <summary>
+		/// Lädt die Daten in die Maske
+		/// </summary>
+		private void MaskenLaden()
+		{
+			tbUArtName.Text = urlaubsart.uArt;
+			cbAbgezogen.Checked = urlaubsart.abgezogen;
+			cbBezahlt.Checked = urlaubsart.bezahlt;
+			tbUArtBeschreibung.Text = urlaubsart.uArtBeschreibung;
+		}
+    
+		/// <summary>
+		/// Wird aufgerufen, wenn das Fenster geschlossen wird
+		/// </summary>
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		{
+			// The base is called first; later steps may still cancel the close.
+			base.OnClosing (e); // Bei Überschreibung Basisklasse aufrufen!
+
+			// Only OK runs validation and saving; Cancel closes without touching the record.
+			if (this.DialogResult==DialogResult.OK) 
+			{
+				// Controls prüfen
+				if (!this.ValidateAllControls(this))
+				{
+					e.Cancel = true;
+					return;
+				}
+
+				// Prüfungen ob der Name in die DB eingetragen werden kann...
+				try 
+				{
+
+					// Check if User entered a Name				
+					if (tbUArtName.Text.Length == 0 ) 
+					{
+						throw new ApplicationException(Sprachtools.Translate("Bitte geben Sie einen Namen ein."));
+					}
+
+					// Check if Name is already used, if thrown own Exception
+					if(urlaubsart.CheckUArtName(tbUArtName.Text) == false) 
+					{
+						throw new ApplicationException(Sprachtools.Translate("Dieser Name ist bereits vergeben.\nBitte wählen Sie einen anderen."));
+					}
+
+					// Fields are copied only after both checks pass; if Save fails, the record
+					// already holds the new values while the dialog stays open.
+					urlaubsart.uArt = tbUArtName.Text;
+					urlaubsart.abgezogen = cbAbgezogen.Checked;
+					urlaubsart.bezahlt = cbBezahlt.Checked;
+					urlaubsart.uArtBeschreibung = tbUArtBeschreibung.Text;
+
+					urlaubsart.Save(); // Save Urlaubsart
+
+				}
+				catch (Exception ex) 
+				{
+					// Any failure, including from Save, is shown and keeps the dialog open for
+					// correction.
+					ZephirEvents.Notification (ex, Sprachtools.Translate("Eingabefehler"));
+					e.Cancel = true;
+					return;
+				}
+
+			}
+		}
+
+		private void buUArtOK_Click(object sender, System.EventArgs e)
+		{
+			this.DialogResult = DialogResult.OK;
+		}
+
+		private void buUArtAbbrechen_Click(object sender, System.EventArgs e)
+		{
+			this.DialogResult = DialogResult.Cancel;
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+			
+			base.Dispose(disposing);
+		}
+
+
+
+
+
+		#region Vom Windows-Forms-Designer generierter Code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.grpUArt = new System.Windows.Forms.GroupBox();
+			this.tbUArtBeschreibung = new ZephirTextBox();
+			this.label3 = new ZephirLabel();
+			this.cbBezahlt = new System.Windows.Forms.CheckBox();
+			this.cbAbgezogen = new System.Windows.Forms.CheckBox();
+			this.label2 = new ZephirLabel();
+			this.tbUArtName = new ZephirTextBox();
+			this.label1 = new ZephirLabel();
+			this.buOK = new System.Windows.Forms.Button();
+			this.buAbbrechen = new System.Windows.Forms.Button();
+			this.grpUArt.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// grpUArt
+			// 
+			this.grpUArt.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+			this.grpUArt.Controls.Add(this.tbUArtBeschreibung);
+			this.grpUArt.Controls.Add(this.label3);
+			this.grpUArt.Controls.Add(this.cbBezahlt);
+			this.grpUArt.Controls.Add(this.cbAbgezogen);
+			this.grpUArt.Controls.Add(this.label2);
+			this.grpUArt.Controls.Add(this.tbUArtName);
+			this.grpUArt.Controls.Add(this.label1);
+			this.grpUArt.Location = new System.Drawing.Point(0, 0);
+			this.grpUArt.Name = "grpUArt";
+			this.grpUArt.Size = new System.Drawing.Size(288, 248);
+			this.grpUArt.TabIndex = 0;
+			this.grpUArt.TabStop = false;
+			// 
+			// tbUArtBeschreibung
+			// 
+			this.tbUArtBeschreibung.AcceptsReturn = true;
+			this.tbUArtBeschreibung.AcceptsTab = true;
+			this.tbUArtBeschreibung.BackColor = System.Drawing.SystemColors.Window;
+			this.tbUArtBeschreibung.ForeColor = System.Drawing.SystemColors.ControlText;
+			this.tbUArtBeschreibung.Location = new System.Drawing.Point(96, 144);
+			this.tbUArtBeschreibung.MaxLength = 65000;
+			this.tbUArtBeschreibung.Multiline = true;
+			this.tbUArtBeschreibung.Name = "tbUArtBeschreibung";
+			this.tbUArtBeschreibung.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+			this.tbUArtBeschreibung.Size = new System.Drawing.Size(184, 96);
+			this.tbUArtBeschreibung.TabIndex = 7;
+			// 
+			// label3
+			// 
+			this.label3.Location = new System.Drawing.Point(8, 72);
+			this.label3.Name = "label3";
+			this.label3.Size = new System.Drawing.Size(64, 16);
+			this.label3.TabIndex = 6;
+			this.label3.Text = "Attribute";
+			this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// cbBezahlt
+			// 
+			this.cbBezahlt.Location = new System.Drawing.Point(96, 104);
+			this.cbBezahlt.Name = "cbBezahlt";
+			this.cbBezahlt.Size = new System.Drawing.Size(96, 24);
+			this.cbBezahlt.TabIndex = 3;
+			this.cbBezahlt.Text = "Wird bezahlt";
+			// 
+			// cbAbgezogen
+			// 
+			this.cbAbgezogen.Location = new System.Drawing.Point(96, 72);
+			this.cbAbgezogen.Name = "cbAbgezogen";
+			this.cbAbgezogen.Size = new System.Drawing.Size(184, 24);
+			this.cbAbgezogen.TabIndex = 2;
+			this.cbAbgezogen.Text = "Wird vom Urlaub abgezogen";
+			// 
+			// label2
+			// 
+			this.label2.Location = new System.Drawing.Point(8, 144);
+			this.label2.Name = "label2";
+			this.label2.Size = new System.Drawing.Size(80, 24);
+			this.label2.TabIndex = 3;
+			this.label2.Text = "Beschreibung";
+			this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// tbUArtName
+			// 
+			this.tbUArtName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.tbUArtName.BackColor = System.Drawing.SystemColors.Window;
+			this.tbUArtName.ForeColor = System.Drawing.SystemColors.ControlText;
+			this.tbUArtName.Location = new System.Drawing.Point(96, 32);
+			this.tbUArtName.Name = "tbUArtName";
+			this.tbUArtName.Size = new System.Drawing.Size(184, 21);
+			this.tbUArtName.TabIndex = 1;
+			// 
+			// label1
+			// 
+			this.label1.Location = new System.Drawing.Point(8, 32);
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(48, 24);
+			this.label1.TabIndex = 0;
+			this.label1.Text = "Name";
+			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// buOK
+			// 
+			this.buOK.Location = new System.Drawing.Point(122, 254);
+			this.buOK.Name = "buOK";
+			this.buOK.Size = new System.Drawing.Size(75, 24);
+			this.buOK.TabIndex = 1;
+			this.buOK.Text = "OK";
+			this.buOK.Click += new System.EventHandler(this.buUArtOK_Click);
+			// 
+			// buAbbrechen
+			// 
+			this.buAbbrechen.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.buAbbrechen.Location = new System.Drawing.Point(203, 254);
+			this.buAbbrechen.Name = "buAbbrechen";
+			this.buAbbrechen.Size = new System.Drawing.Size(75, 24);
+			this.buAbbrechen.TabIndex = 2;
+			this.buAbbrechen.Text = "Abbrechen";
+			this.buAbbrechen.Click += new System.EventHandler(this.buUArtAbbrechen_Click);
+			// 
+			// UrlaubsartDialog
+			// 
+			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
+			this.CancelButton = this.buAbbrechen;
+			this.ClientSize = new System.Drawing.Size(290, 287);
+			this.Controls.Add(this.buAbbrechen);
+			this.Controls.Add(this.buOK);
+			this.Controls.Add(this.grpUArt);
+			this.Name = "UrlaubsartDialog";
+			this.Text = "Urlaubsart";
+			this.grpUArt.ResumeLayout(false);
+			this.grpUArt.PerformLayout();
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		#region members
+		private System.ComponentModel.IContainer components;
+		private System.Windows.Forms.GroupBox grpUArt;
+		private WindowsControlLibrary.ZephirLabel label1;
+		private WindowsControlLibrary.ZephirTextBox tbUArtName;
+		private WindowsControlLibrary.ZephirLabel label2;
+		private System.Windows.Forms.CheckBox cbAbgezogen;
+		private System.Windows.Forms.CheckBox cbBezahlt;
+		private WindowsControlLibrary.ZephirLabel label3;
+		private System.Windows.Forms.Button buOK;
+		private System.Windows.Forms.Button buAbbrechen;
+		#endregion
+
+		private WindowsControlLibrary.ZephirTextBox tbUArtBeschreibung;
+
+	}
+}

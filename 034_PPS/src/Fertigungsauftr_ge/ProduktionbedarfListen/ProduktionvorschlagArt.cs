@@ -1,0 +1,11 @@
+namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
+{
+	/// <summary>
+	/// eigenständig is 0, so a default-initialised value counts as eigenständig.
+	/// </summary>
+	public enum ProduktionvorschlagArt
+	{
+		eigenständig = 0,     // NEU, dh. von Auftragsplanung übernommen
+		Auftragsänderung = 1  // Ableitung bestehender Bedarf
+	}
+}

@@ -1,0 +1,12 @@
+namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
+{
+    public enum Bearbeitungstyp
+    {
+        /// <summary>
+        /// Rüst is 0 and is therefore the value of an unset Bearbeitungstyp.
+        /// </summary>
+        Rüst,
+        Durchlauf
+    }
+    
+}

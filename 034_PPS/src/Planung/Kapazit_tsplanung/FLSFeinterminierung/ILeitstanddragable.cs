@@ -1,0 +1,21 @@
+using DatabaseLibrary;
+using PPS.Fertigungsaufträge;
+using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
+using PPS.GlobaleEinstellungen.ColorRules;
+using PPS.Plugins;
+using System.Windows.Forms;
+using PPS.Planung.PPSKapazitätsplanung;
+using PPS.Allgemein;
+using PPS.Planung.LieferterminPruefungen;
+
+namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
+{
+    /// <summary>
+    /// An implementer receives the dragged item together with its feinzuordnung. LEF has its own
+    /// counterpart, ILeitstandEFdragable.
+    /// </summary>
+    public interface ILeitstanddragable
+    {
+        void Remove(LeitstanddargDropItem item, feinzuordnung lefz);
+    }
+}

@@ -1,0 +1,114 @@
+using System.Drawing;
+
+
+namespace PPS.Planung.Kapazitätsplanung
+
+{
+	#region Zeichenobjekt
+	/// <summary>
+	/// Zeitobjekt. Ein Zeitobjekt, wie es zB die Fertigungsauftragsplanung benötigt.
+	/// </summary>
+	public class Zeitobjekt : IZeichenobjekt
+	{
+		/// <summary>
+		/// Der Rahmen.
+		/// </summary>
+		private Rectangle rect;
+
+		/// <summary>
+		/// Die Beschriftung.
+		/// </summary>
+		private string beschriftung;
+
+		/// <summary>
+		/// Der ToolTip.
+		/// </summary>
+		private string toolTip;
+
+		/// <summary>
+		/// Ein Brush.
+		/// </summary>
+		private SolidBrush sb = new SolidBrush(Color.Black);
+
+		/// <summary>
+		/// Der Stift.
+		/// </summary>
+		private Pen blackPen;
+
+		/// <summary>
+		/// Die Schriftart.
+		/// </summary>
+		private Font font = new Font("Arial", 7f);
+
+		/// <summary>
+		/// Das StringFormat.
+		/// </summary>
+		private StringFormat sf = new StringFormat();
+
+		/// <summary>
+		/// Initializes a new instance of the Zeitobjekt class.
+		/// </summary>
+		/// <param name="rect">Der Rahmen.</param>
+		/// <param name="beschriftung">Die Beschriftung.</param>
+		public Zeitobjekt(Rectangle rect, string beschriftung)
+		{
+			// The pen and the label share one black brush, so frame and text always have the same
+			// colour.
+			this.blackPen = new Pen(this.sb, 1.0f);
+			this.rect = rect;
+			this.beschriftung = beschriftung;
+			this.sf.Alignment = StringAlignment.Center;
+			this.sf.LineAlignment = StringAlignment.Center;
+			// The short constructor sets an empty tooltip rather than null.
+			this.toolTip = "";
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the Zeitobjekt class.
+		/// </summary>
+		/// <param name="rect">Der Rahmen.</param>
+		/// <param name="beschriftung">Die Beschriftung.</param>
+		/// <param name="toolTip">Der ToolTip.</param>
+		public Zeitobjekt(Rectangle rect, string beschriftung, string toolTip)
+		{
+			this.blackPen = new Pen(this.sb, 1.0f);
+			this.rect = rect;
+			this.beschriftung = beschriftung;
+			this.sf.Alignment = StringAlignment.Center;
+			this.sf.LineAlignment = StringAlignment.Center;
+			this.toolTip = toolTip;
+		}
+
+		/// <summary>
+		/// Gibt den Rahmen zurück. Nur lesbar.
+		/// </summary>
+		public Rectangle Rect
+		{
+			get
+			{
+				return this.rect;
+			}
+		}
+
+		/// <summary>
+		/// Zeichnet das Objekt.
+		/// </summary>
+		/// <param name="g">Das Grafikobjekt.</param>
+		/// <param name="x">X-Koordinate.</param>
+		/// <param name="y">Y-Koordinate.</param>
+		public void Draw(Graphics g, int x, int y)
+		{
+			// x and y are not used; the box is always drawn at its own rectangle.
+			g.DrawRectangle(this.blackPen, this.rect);
+
+			// The label is centred in both directions inside the frame and clipped to it.
+			g.DrawString(
+				this.beschriftung,
+				this.font,
+				this.sb,
+				this.rect,
+				this.sf);
+		}
+	}
+	#endregion
+}

@@ -1,0 +1,11 @@
+namespace PPS.Planung.Technologien 
+{
+	/// <summary>
+	/// Beschreibt den aktuellen Bereich der Tätigkeiten des Anwenders 
+	/// </summary>
+	public enum ArtAngelegtVerantwortungsBereich
+	{
+        User,
+        System
+	}
+}

@@ -1,0 +1,33 @@
+using DatabaseLibrary;
+using DatabaseLibrary.Base;
+using Zephir.Globalization;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+using PPS.Stammdaten;
+using PPS.Globals;
+
+namespace PPS.Planung.Technologien
+{
+	/// <summary>
+	/// Summary description for BedingungsEnumerator.
+	/// </summary>
+	public class BedingungEnumerator : ZDT_Enumerator 
+	{
+		public BedingungEnumerator(ZephirDataTable zdt) : base(zdt)
+		{
+		}
+
+		/// <summary>
+		/// Each read of Current wraps the row in a new BedingungPosition, so repeated reads return
+		/// distinct objects.
+		/// </summary>
+		public override object Current
+		{
+			get
+			{
+				ZephirDataRow rw = (ZephirDataRow)base.Current;
+				return new BedingungPosition(rw);
+			}
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using System.Data.SqlClient;
+using System.Windows.Forms;
+
+using AdressenDLL;
+
+using WindowsControlLibrary.Base;
+using WindowsControlLibrary.DataGrid;
+using WindowsControlLibrary.Chart;
+using WindowsControlLibrary.Controls;
+using WindowsControlLibrary.Print;
+using WindowsControlLibrary.DataGrid.Column;
+
+using WaWi;
+
+using DatabaseLibrary;
+
+using BestellWesen;
+using Kunden;
+using Lieferanten;
+using Artikel;
+using ArtikelKalkulation;
+
+namespace PPS.Planung.Technologien
+{
+    public partial class TechArbeitsgangAddDlg : ZephirBaseDialog
+    {
+
+        /// <summary>
+        /// The user's choice in this dialog. Insert is 0, so a default or unset Aktion reads as
+        /// Insert, not None.
+        /// </summary>
+        private enum Aktion
+        {
+            Insert = 0,
+            Close = 1,
+            /// <summary>
+            /// None is 2, not zero; the explicit values keep each member's number when members are
+            /// reordered.
+            /// </summary>
+            None = 2
+        }
+
+	}
+}

@@ -1,0 +1,2056 @@
+namespace BelegeModul {
+    partial class WaWiEinrichtungFormular {
+        /// <summary>
+        /// Erforderliche Designervariable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+		/// <summary>
+		/// Verwendete Ressourcen bereinigen.
+		/// </summary>
+		/// <param name="disposing">True, wenn verwaltete Ressourcen gelöscht werden sollen; andernfalls False.</param>
+		protected override void Dispose(bool disposing) {
+			if (disposing && components != null) {
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+        #region Vom Windows Form-Designer generierter Code
+
+        /// <summary>
+        /// Erforderliche Methode für die Designerunterstützung.
+        /// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
+        /// </summary>
+        private void InitializeComponent() {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WaWiEinrichtungFormular));
+            this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+            this.tabAllgemein = new System.Windows.Forms.TabPage();
+            this.gbPositionNeu = new System.Windows.Forms.GroupBox();
+            this.cobPositionstyp = new WindowsControlLibrary.ZephirComboBox();
+            this.raImmerFolgendePositionstyp = new WindowsControlLibrary.ZephirRadioButton();
+            this.raImmerLetzterPositionstyp = new WindowsControlLibrary.ZephirRadioButton();
+            this.gbAuswertungsPeriode = new System.Windows.Forms.GroupBox();
+            this.ucAuswertungsPeriodePicker = new WaWi.Rechnungsbücher.WaWiAuswertungsPeriodePicker();
+            this.buAbschliessen = new WindowsControlLibrary.ZephirButton();
+            this.laAuswertungVon = new WindowsControlLibrary.ZephirLabel();
+            this.gbAutoArchiv = new System.Windows.Forms.GroupBox();
+            this.label27 = new WindowsControlLibrary.ZephirLabel();
+            this.label9 = new WindowsControlLibrary.ZephirLabel();
+            this.label12 = new WindowsControlLibrary.ZephirLabel();
+            this.tbBelegeArchivierenAb = new WindowsControlLibrary.IntegerTextBox();
+            this.cbAngebotePreisanfragenArchivierenAb = new WindowsControlLibrary.ZephirCheckBox();
+            this.label28 = new WindowsControlLibrary.ZephirLabel();
+            this.cbBelegeArchivierenAb = new WindowsControlLibrary.ZephirCheckBox();
+            this.tbAngebotePreisanfragenArchivierenAb = new WindowsControlLibrary.IntegerTextBox();
+            this.groupBox5 = new System.Windows.Forms.GroupBox();
+            this.laSoforteintrag = new WindowsControlLibrary.ZephirLabel();
+            this.cobSoforteintrag = new WindowsControlLibrary.ZephirComboBox();
+            this.cballeMarkieren = new WindowsControlLibrary.ZephirCheckBox();
+            this.rbArchivAufheb = new WindowsControlLibrary.ZephirRadioButton();
+            this.rbArchivTrue = new WindowsControlLibrary.ZephirRadioButton();
+            this.clbBelegTypen = new WindowsControlLibrary.ZephirCheckedListBox();
+            this.label11 = new WindowsControlLibrary.ZephirLabel();
+            this.dateAbschlussBis = new WindowsControlLibrary.ZephirDatePicker();
+            this.label10 = new WindowsControlLibrary.ZephirLabel();
+            this.dateAbschlussVon = new WindowsControlLibrary.ZephirDatePicker();
+            this.buArchiv = new WindowsControlLibrary.ZephirButton();
+            this.gbAllgemein = new System.Windows.Forms.GroupBox();
+            this.cbStuecklistenObjekte = new WindowsControlLibrary.ZephirCheckBox();
+            this.labelGewicht = new WindowsControlLibrary.ZephirLabel();
+            this.cobGewichtseinheiten = new WindowsControlLibrary.ZephirComboBox();
+            this.label30 = new WindowsControlLibrary.ZephirLabel();
+            this.cobRohstoffaufschlägeAusweisen = new WindowsControlLibrary.ZephirComboBox();
+            this.cobStücklistenImportType = new BelegeModul.StücklistenImportTypeControl();
+            this.label5 = new WindowsControlLibrary.ZephirLabel();
+            this.tbPositionsnummernSchrittweite = new WindowsControlLibrary.ZephirNumericUpDown();
+            this.label33 = new WindowsControlLibrary.ZephirLabel();
+            this.cbLagerplanungErstNachBelegabschluss = new WindowsControlLibrary.ZephirCheckBox();
+            this.cbNurAbgeschlosseneBelegeÜberführbar = new WindowsControlLibrary.ZephirCheckBox();
+            this.tabPageVerkauf = new System.Windows.Forms.TabPage();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.zcbReparaturLager = new WindowsControlLibrary.ZephirCheckBox();
+            this.gbVKBelegNeu = new System.Windows.Forms.GroupBox();
+            this.cobBelegTypVK = new WindowsControlLibrary.ZephirComboBox();
+            this.raImmerFolgenderBelegTypVK = new WindowsControlLibrary.ZephirRadioButton();
+            this.raImmerLetzterBelegTypVK = new WindowsControlLibrary.ZephirRadioButton();
+            this.gbVertreter = new System.Windows.Forms.GroupBox();
+            this.laAbrechnungsQuelle = new WindowsControlLibrary.ZephirLabel();
+            this.cobAbrechnungsQuelle = new WindowsControlLibrary.ZephirComboBox();
+            this.label26 = new WindowsControlLibrary.ZephirLabel();
+            this.label25 = new WindowsControlLibrary.ZephirLabel();
+            this.tbMonatBis = new WindowsControlLibrary.IntegerTextBox();
+            this.tbJahrBis = new WindowsControlLibrary.IntegerTextBox();
+            this.label24 = new WindowsControlLibrary.ZephirLabel();
+            this.label4 = new WindowsControlLibrary.ZephirLabel();
+            this.cobAbrechnungsablauf = new WindowsControlLibrary.ZephirComboBox();
+            this.tbMonatVon = new WindowsControlLibrary.IntegerTextBox();
+            this.cbBezahlteBelege = new WindowsControlLibrary.ZephirCheckBox();
+            this.tbJahrVon = new WindowsControlLibrary.IntegerTextBox();
+            this.groupBox7 = new System.Windows.Forms.GroupBox();
+            this.cbProduktReservieren = new WindowsControlLibrary.ZephirCheckBox();
+            this.cbKeinePreiseSpeichernVK = new WindowsControlLibrary.ZephirCheckBox();
+            this.cbRüstscheinErzeugen = new WindowsControlLibrary.ZephirCheckBox();
+            this.groupBox6 = new System.Windows.Forms.GroupBox();
+            this.cobVKZahlungsart = new WindowsControlLibrary.ZephirComboBox();
+            this.ucVKZahlungsbedingung = new FiBuModul.ZahlungsbedingungenPicker();
+            this.label15 = new WindowsControlLibrary.ZephirLabel();
+            this.label16 = new WindowsControlLibrary.ZephirLabel();
+            this.ucKTRVK = new FiBuModul.KostenstellePicker();
+            this.ucKSTVK = new FiBuModul.KostenstellePicker();
+            this.label19 = new WindowsControlLibrary.ZephirLabel();
+            this.label20 = new WindowsControlLibrary.ZephirLabel();
+            this.gbVKFristen = new System.Windows.Forms.GroupBox();
+            this.integerTextBox1 = new WindowsControlLibrary.IntegerTextBox();
+            this.cbLieferzeitpuffer = new WindowsControlLibrary.ZephirCheckBox();
+            this.tbLieferzeitpuffer = new WindowsControlLibrary.IntegerTextBox();
+            this.label34 = new WindowsControlLibrary.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.ZephirLabel();
+            this.tbLiefererinnerungVorFrist = new WindowsControlLibrary.IntegerTextBox();
+            this.cbLiefererinnerungVorFrist = new WindowsControlLibrary.ZephirCheckBox();
+            this.label8 = new WindowsControlLibrary.ZephirLabel();
+            this.tbAuftragsbestätigungsfrist = new WindowsControlLibrary.IntegerTextBox();
+            this.cbAuftragsbestätigungsfrist = new WindowsControlLibrary.ZephirCheckBox();
+            this.label17 = new WindowsControlLibrary.ZephirLabel();
+            this.tbAngebotsfrist = new WindowsControlLibrary.IntegerTextBox();
+            this.cbAngebotsfrist = new WindowsControlLibrary.ZephirCheckBox();
+            this.label18 = new WindowsControlLibrary.ZephirLabel();
+            this.tbLieferfrist = new WindowsControlLibrary.IntegerTextBox();
+            this.cbLieferfrist = new WindowsControlLibrary.ZephirCheckBox();
+            this.tbAngebotswiedervorlagefrist = new WindowsControlLibrary.IntegerTextBox();
+            this.cbAngebotswiedervorlagefrist = new WindowsControlLibrary.ZephirCheckBox();
+            this.label23 = new WindowsControlLibrary.ZephirLabel();
+            this.tabPageEinkauf = new System.Windows.Forms.TabPage();
+            this.gbEKBelegNeu = new System.Windows.Forms.GroupBox();
+            this.cobBelegTypEK = new WindowsControlLibrary.ZephirComboBox();
+            this.raImmerFolgenderBelegTypEK = new WindowsControlLibrary.ZephirRadioButton();
+            this.raImmerLetzterBelegTypEK = new WindowsControlLibrary.ZephirRadioButton();
+            this.groupBox8 = new System.Windows.Forms.GroupBox();
+            this.cbKeinePreiseSpeichernEK = new WindowsControlLibrary.ZephirCheckBox();
+            this.cbEinlagerungErzeugen = new WindowsControlLibrary.ZephirCheckBox();
+            this.gbVoreinstellung = new System.Windows.Forms.GroupBox();
+            this.cobEKZahlungsart = new WindowsControlLibrary.ZephirComboBox();
+            this.ucEKZahlungsbedingung = new FiBuModul.ZahlungsbedingungenPicker();
+            this.label21 = new WindowsControlLibrary.ZephirLabel();
+            this.label22 = new WindowsControlLibrary.ZephirLabel();
+            this.label14 = new WindowsControlLibrary.ZephirLabel();
+            this.label13 = new WindowsControlLibrary.ZephirLabel();
+            this.ucKTREK = new FiBuModul.KostenstellePicker();
+            this.ucKSTEK = new FiBuModul.KostenstellePicker();
+            this.gbEKFristen = new System.Windows.Forms.GroupBox();
+            this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
+            this.tbPreisanfrageWiederforlageFrist = new WindowsControlLibrary.IntegerTextBox();
+            this.cbPreisanfrageWiedervorlagefrist = new WindowsControlLibrary.ZephirCheckBox();
+            this.tbEKLieferzeitpuffer = new WindowsControlLibrary.IntegerTextBox();
+            this.label35 = new WindowsControlLibrary.ZephirLabel();
+            this.cbEKLieferzeitpuffer = new WindowsControlLibrary.ZephirCheckBox();
+            this.label6 = new WindowsControlLibrary.ZephirLabel();
+            this.tbLiefervorlaufzeit = new WindowsControlLibrary.IntegerTextBox();
+            this.cbLiefervorlaufzeit = new WindowsControlLibrary.ZephirCheckBox();
+            this.label29 = new WindowsControlLibrary.ZephirLabel();
+            this.tbEKLieferfrist = new WindowsControlLibrary.IntegerTextBox();
+            this.cbEKLieferfrist = new WindowsControlLibrary.ZephirCheckBox();
+            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.tbBestellbestätigungsfrist = new WindowsControlLibrary.IntegerTextBox();
+            this.cbBestellbestätigungsfrist = new WindowsControlLibrary.ZephirCheckBox();
+            this.label3 = new WindowsControlLibrary.ZephirLabel();
+            this.tbPreisanfragefrist = new WindowsControlLibrary.IntegerTextBox();
+            this.cbPreisanfragefrist = new WindowsControlLibrary.ZephirCheckBox();
+            this.label7 = new WindowsControlLibrary.ZephirLabel();
+            this.tbEinlagerungsfrist = new WindowsControlLibrary.IntegerTextBox();
+            this.cbEinlagerungsfrist = new WindowsControlLibrary.ZephirCheckBox();
+            this.tabPageDruck = new System.Windows.Forms.TabPage();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.gbBelegfußtext = new System.Windows.Forms.GroupBox();
+            this.ucBelegfußtext = new Textmodul.RichTextControl();
+            this.gbBelegkopfvoreinst = new System.Windows.Forms.GroupBox();
+            this.tbBelegbez = new WindowsControlLibrary.ZephirTextBox();
+            this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
+            this.ucBelegkopfDruckparameter = new BelegeModul.DruckParameterControl();
+            this.gbBelegposvoreinst = new System.Windows.Forms.GroupBox();
+            this.ucDruckEinstellungen = new WindowsControlLibrary.BelegeModul.DruckEinstellungenControl();
+            this.gbAuswahlBelegtyp = new System.Windows.Forms.GroupBox();
+            this.lbBelege = new WindowsControlLibrary.ZephirListBox();
+            this.tcFormular.SuspendLayout();
+            this.tabAllgemein.SuspendLayout();
+            this.gbPositionNeu.SuspendLayout();
+            this.gbAuswertungsPeriode.SuspendLayout();
+            this.gbAutoArchiv.SuspendLayout();
+            this.groupBox5.SuspendLayout();
+            this.gbAllgemein.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.tbPositionsnummernSchrittweite)).BeginInit();
+            this.tabPageVerkauf.SuspendLayout();
+            this.groupBox1.SuspendLayout();
+            this.gbVKBelegNeu.SuspendLayout();
+            this.gbVertreter.SuspendLayout();
+            this.groupBox7.SuspendLayout();
+            this.groupBox6.SuspendLayout();
+            this.gbVKFristen.SuspendLayout();
+            this.tabPageEinkauf.SuspendLayout();
+            this.gbEKBelegNeu.SuspendLayout();
+            this.groupBox8.SuspendLayout();
+            this.gbVoreinstellung.SuspendLayout();
+            this.gbEKFristen.SuspendLayout();
+            this.tabPageDruck.SuspendLayout();
+            this.panel3.SuspendLayout();
+            this.panel1.SuspendLayout();
+            this.gbBelegfußtext.SuspendLayout();
+            this.gbBelegkopfvoreinst.SuspendLayout();
+            this.gbBelegposvoreinst.SuspendLayout();
+            this.gbAuswahlBelegtyp.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // buAbbrechen
+            // 
+            this.buAbbrechen.Location = new System.Drawing.Point(211, 379);
+            this.buAbbrechen.Size = new System.Drawing.Size(96, 25);
+            // 
+            // imageList
+            // 
+            this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
+            this.imageList.Images.SetKeyName(0, "");
+            this.imageList.Images.SetKeyName(1, "");
+            this.imageList.Images.SetKeyName(2, "");
+            this.imageList.Images.SetKeyName(3, "");
+            this.imageList.Images.SetKeyName(4, "");
+            this.imageList.Images.SetKeyName(5, "");
+            this.imageList.Images.SetKeyName(6, "");
+            this.imageList.Images.SetKeyName(7, "");
+            this.imageList.Images.SetKeyName(8, "");
+            this.imageList.Images.SetKeyName(9, "");
+            this.imageList.Images.SetKeyName(10, "");
+            this.imageList.Images.SetKeyName(11, "");
+            this.imageList.Images.SetKeyName(12, "");
+            this.imageList.Images.SetKeyName(13, "");
+            this.imageList.Images.SetKeyName(14, "");
+            this.imageList.Images.SetKeyName(15, "Info2.gif");
+            this.imageList.Images.SetKeyName(16, "");
+            this.imageList.Images.SetKeyName(17, "");
+            this.imageList.Images.SetKeyName(18, "Historie.gif");
+            this.imageList.Images.SetKeyName(19, "reload.gif");
+            this.imageList.Images.SetKeyName(20, "lkw2.gif");
+            // 
+            // toolBar
+            // 
+            this.toolBar.Size = new System.Drawing.Size(888, 50);
+            // 
+            // buErweitern
+            // 
+            this.buErweitern.Location = new System.Drawing.Point(317, 379);
+            this.buErweitern.Size = new System.Drawing.Size(38, 25);
+            // 
+            // buOK
+            // 
+            this.buOK.Location = new System.Drawing.Point(106, 379);
+            this.buOK.Size = new System.Drawing.Size(96, 25);
+            // 
+            // tcFormular
+            // 
+            this.tcFormular.ControlGuid = new System.Guid("e6cdf383-e813-4d8d-9964-fb9257ba9aa3");
+            this.tcFormular.Controls.Add(this.tabAllgemein);
+            this.tcFormular.Controls.Add(this.tabPageVerkauf);
+            this.tcFormular.Controls.Add(this.tabPageEinkauf);
+            this.tcFormular.Controls.Add(this.tabPageDruck);
+            this.tcFormular.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tcFormular.Location = new System.Drawing.Point(0, 50);
+            this.tcFormular.Name = "tcFormular";
+            this.tcFormular.SelectedIndex = 0;
+            this.tcFormular.Size = new System.Drawing.Size(888, 563);
+            this.tcFormular.TabIndex = 46;
+            // 
+            // tabAllgemein
+            // 
+            this.tabAllgemein.Controls.Add(this.gbPositionNeu);
+            this.tabAllgemein.Controls.Add(this.gbAuswertungsPeriode);
+            this.tabAllgemein.Controls.Add(this.gbAutoArchiv);
+            this.tabAllgemein.Controls.Add(this.groupBox5);
+            this.tabAllgemein.Controls.Add(this.gbAllgemein);
+            this.tabAllgemein.Location = new System.Drawing.Point(4, 24);
+            this.tabAllgemein.Name = "tabAllgemein";
+            this.tabAllgemein.Size = new System.Drawing.Size(880, 535);
+            this.tabAllgemein.TabIndex = 0;
+            this.tabAllgemein.Text = "Allgemein";
+            // 
+            // gbPositionNeu
+            // 
+            this.gbPositionNeu.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.gbPositionNeu.Controls.Add(this.cobPositionstyp);
+            this.gbPositionNeu.Controls.Add(this.raImmerFolgendePositionstyp);
+            this.gbPositionNeu.Controls.Add(this.raImmerLetzterPositionstyp);
+            this.gbPositionNeu.Location = new System.Drawing.Point(592, 0);
+            this.gbPositionNeu.Name = "gbPositionNeu";
+            this.gbPositionNeu.Size = new System.Drawing.Size(288, 184);
+            this.gbPositionNeu.TabIndex = 10;
+            this.gbPositionNeu.TabStop = false;
+            this.gbPositionNeu.Text = " Neue Position";
+            // 
+            // cobPositionstyp
+            // 
+            this.cobPositionstyp.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobPositionstyp.Location = new System.Drawing.Point(16, 83);
+            this.cobPositionstyp.Name = "cobPositionstyp";
+            this.cobPositionstyp.Size = new System.Drawing.Size(224, 23);
+            this.cobPositionstyp.TabIndex = 4;
+            // 
+            // raImmerFolgendePositionstyp
+            // 
+            this.raImmerFolgendePositionstyp.AutoSize = true;
+            this.raImmerFolgendePositionstyp.Location = new System.Drawing.Point(16, 56);
+            this.raImmerFolgendePositionstyp.Name = "raImmerFolgendePositionstyp";
+            this.raImmerFolgendePositionstyp.Size = new System.Drawing.Size(189, 19);
+            this.raImmerFolgendePositionstyp.TabIndex = 3;
+            this.raImmerFolgendePositionstyp.Text = "Immer folgender Positionstyp:";
+            // 
+            // raImmerLetzterPositionstyp
+            // 
+            this.raImmerLetzterPositionstyp.AutoSize = true;
+            this.raImmerLetzterPositionstyp.Location = new System.Drawing.Point(16, 24);
+            this.raImmerLetzterPositionstyp.Name = "raImmerLetzterPositionstyp";
+            this.raImmerLetzterPositionstyp.Size = new System.Drawing.Size(166, 19);
+            this.raImmerLetzterPositionstyp.TabIndex = 2;
+            this.raImmerLetzterPositionstyp.Text = "Immer letzter Positionstyp";
+            // 
+            // gbAuswertungsPeriode
+            // 
+            this.gbAuswertungsPeriode.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
+            this.gbAuswertungsPeriode.Controls.Add(this.ucAuswertungsPeriodePicker);
+            this.gbAuswertungsPeriode.Controls.Add(this.buAbschliessen);
+            this.gbAuswertungsPeriode.Controls.Add(this.laAuswertungVon);
+            this.gbAuswertungsPeriode.Location = new System.Drawing.Point(0, 432);
+            this.gbAuswertungsPeriode.Name = "gbAuswertungsPeriode";
+            this.gbAuswertungsPeriode.Size = new System.Drawing.Size(880, 74);
+            this.gbAuswertungsPeriode.TabIndex = 9;
+            this.gbAuswertungsPeriode.TabStop = false;
+            this.gbAuswertungsPeriode.Text = " Auswertungsperiode für Rechnungsbücher und Auftragslisten";
+            // 
+            // ucAuswertungsPeriodePicker
+            // 
+            this.ucAuswertungsPeriodePicker.Auswertungsperiode = null;
+            this.ucAuswertungsPeriodePicker.Location = new System.Drawing.Point(192, 28);
+            this.ucAuswertungsPeriodePicker.Name = "ucAuswertungsPeriodePicker";
+            this.ucAuswertungsPeriodePicker.Size = new System.Drawing.Size(232, 21);
+            this.ucAuswertungsPeriodePicker.TabIndex = 7;
+            // 
+            // buAbschliessen
+            // 
+            this.buAbschliessen.Location = new System.Drawing.Point(448, 28);
+            this.buAbschliessen.Name = "buAbschliessen";
+            this.buAbschliessen.Size = new System.Drawing.Size(88, 24);
+            this.buAbschliessen.TabIndex = 6;
+            this.buAbschliessen.Text = "Abschließen";
+            this.toolTip.SetToolTip(this.buAbschliessen, "Leertaste drücken, um den Button zu aktivieren");
+            this.buAbschliessen.Click += new System.EventHandler(this.buAbschliessen_Click);
+            // 
+            // laAuswertungVon
+            // 
+            this.laAuswertungVon.AutoSize = true;
+            this.laAuswertungVon.Location = new System.Drawing.Point(8, 32);
+            this.laAuswertungVon.Name = "laAuswertungVon";
+            this.laAuswertungVon.Size = new System.Drawing.Size(166, 15);
+            this.laAuswertungVon.TabIndex = 0;
+            this.laAuswertungVon.Text = "Aktuelle Auswertungsperiode";
+            this.laAuswertungVon.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // gbAutoArchiv
+            // 
+            this.gbAutoArchiv.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.gbAutoArchiv.Controls.Add(this.label27);
+            this.gbAutoArchiv.Controls.Add(this.label9);
+            this.gbAutoArchiv.Controls.Add(this.label12);
+            this.gbAutoArchiv.Controls.Add(this.tbBelegeArchivierenAb);
+            this.gbAutoArchiv.Controls.Add(this.cbAngebotePreisanfragenArchivierenAb);
+            this.gbAutoArchiv.Controls.Add(this.label28);
+            this.gbAutoArchiv.Controls.Add(this.cbBelegeArchivierenAb);
+            this.gbAutoArchiv.Controls.Add(this.tbAngebotePreisanfragenArchivierenAb);
+            this.gbAutoArchiv.Location = new System.Drawing.Point(0, 336);
+            this.gbAutoArchiv.Name = "gbAutoArchiv";
+            this.gbAutoArchiv.Size = new System.Drawing.Size(880, 96);
+            this.gbAutoArchiv.TabIndex = 8;
+            this.gbAutoArchiv.TabStop = false;
+            this.gbAutoArchiv.Text = "Automatische Archivierung bei Monatsabschluss";
+            // 
+            // label27
+            // 
+            this.label27.AutoSize = true;
+            this.label27.Location = new System.Drawing.Point(366, 59);
+            this.label27.Name = "label27";
+            this.label27.Size = new System.Drawing.Size(47, 15);
+            this.label27.TabIndex = 10;
+            this.label27.Text = "Monate";
+            this.label27.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label9
+            // 
+            this.label9.AutoSize = true;
+            this.label9.Location = new System.Drawing.Point(438, 27);
+            this.label9.Name = "label9";
+            this.label9.Size = new System.Drawing.Size(138, 15);
+            this.label9.TabIndex = 11;
+            this.label9.Text = "automatisch archivieren";
+            this.label9.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label12
+            // 
+            this.label12.AutoSize = true;
+            this.label12.Location = new System.Drawing.Point(366, 27);
+            this.label12.Name = "label12";
+            this.label12.Size = new System.Drawing.Size(47, 15);
+            this.label12.TabIndex = 10;
+            this.label12.Text = "Monate";
+            this.label12.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbBelegeArchivierenAb
+            // 
+            this.tbBelegeArchivierenAb.BackColor = System.Drawing.SystemColors.Window;
+            this.tbBelegeArchivierenAb.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbBelegeArchivierenAb.Location = new System.Drawing.Point(304, 24);
+            this.tbBelegeArchivierenAb.MaxLength = 11;
+            this.tbBelegeArchivierenAb.Name = "tbBelegeArchivierenAb";
+            this.tbBelegeArchivierenAb.Size = new System.Drawing.Size(56, 21);
+            this.tbBelegeArchivierenAb.TabIndex = 8;
+            // 
+            // cbAngebotePreisanfragenArchivierenAb
+            // 
+            this.cbAngebotePreisanfragenArchivierenAb.AutoSize = true;
+            this.cbAngebotePreisanfragenArchivierenAb.Location = new System.Drawing.Point(16, 56);
+            this.cbAngebotePreisanfragenArchivierenAb.Name = "cbAngebotePreisanfragenArchivierenAb";
+            this.cbAngebotePreisanfragenArchivierenAb.Size = new System.Drawing.Size(283, 19);
+            this.cbAngebotePreisanfragenArchivierenAb.TabIndex = 3;
+            this.cbAngebotePreisanfragenArchivierenAb.Text = "Abgelaufene Angebote / Preisanfragen älter als";
+            this.cbAngebotePreisanfragenArchivierenAb.CheckedChanged += new System.EventHandler(this.cbAngebotePreisanfragenArchivierenAb_CheckedChanged);
+            // 
+            // label28
+            // 
+            this.label28.AutoSize = true;
+            this.label28.Location = new System.Drawing.Point(438, 59);
+            this.label28.Name = "label28";
+            this.label28.Size = new System.Drawing.Size(138, 15);
+            this.label28.TabIndex = 11;
+            this.label28.Text = "automatisch archivieren";
+            this.label28.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cbBelegeArchivierenAb
+            // 
+            this.cbBelegeArchivierenAb.AutoSize = true;
+            this.cbBelegeArchivierenAb.Location = new System.Drawing.Point(16, 24);
+            this.cbBelegeArchivierenAb.Name = "cbBelegeArchivierenAb";
+            this.cbBelegeArchivierenAb.Size = new System.Drawing.Size(208, 19);
+            this.cbBelegeArchivierenAb.TabIndex = 3;
+            this.cbBelegeArchivierenAb.Text = "Abgeschlossene Belege älter als";
+            this.cbBelegeArchivierenAb.CheckedChanged += new System.EventHandler(this.cbBelegeArchivierenAb_CheckedChanged);
+            // 
+            // tbAngebotePreisanfragenArchivierenAb
+            // 
+            this.tbAngebotePreisanfragenArchivierenAb.BackColor = System.Drawing.SystemColors.Window;
+            this.tbAngebotePreisanfragenArchivierenAb.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbAngebotePreisanfragenArchivierenAb.Location = new System.Drawing.Point(304, 56);
+            this.tbAngebotePreisanfragenArchivierenAb.MaxLength = 11;
+            this.tbAngebotePreisanfragenArchivierenAb.Name = "tbAngebotePreisanfragenArchivierenAb";
+            this.tbAngebotePreisanfragenArchivierenAb.Size = new System.Drawing.Size(56, 21);
+            this.tbAngebotePreisanfragenArchivierenAb.TabIndex = 8;
+            // 
+            // groupBox5
+            // 
+            this.groupBox5.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.groupBox5.Controls.Add(this.laSoforteintrag);
+            this.groupBox5.Controls.Add(this.cobSoforteintrag);
+            this.groupBox5.Controls.Add(this.cballeMarkieren);
+            this.groupBox5.Controls.Add(this.rbArchivAufheb);
+            this.groupBox5.Controls.Add(this.rbArchivTrue);
+            this.groupBox5.Controls.Add(this.clbBelegTypen);
+            this.groupBox5.Controls.Add(this.label11);
+            this.groupBox5.Controls.Add(this.dateAbschlussBis);
+            this.groupBox5.Controls.Add(this.label10);
+            this.groupBox5.Controls.Add(this.dateAbschlussVon);
+            this.groupBox5.Controls.Add(this.buArchiv);
+            this.groupBox5.Location = new System.Drawing.Point(0, 184);
+            this.groupBox5.Name = "groupBox5";
+            this.groupBox5.Size = new System.Drawing.Size(880, 152);
+            this.groupBox5.TabIndex = 7;
+            this.groupBox5.TabStop = false;
+            this.groupBox5.Text = " Archivieren";
+            // 
+            // laSoforteintrag
+            // 
+            this.laSoforteintrag.AutoSize = true;
+            this.laSoforteintrag.Location = new System.Drawing.Point(584, 90);
+            this.laSoforteintrag.Name = "laSoforteintrag";
+            this.laSoforteintrag.Size = new System.Drawing.Size(173, 15);
+            this.laSoforteintrag.TabIndex = 9;
+            this.laSoforteintrag.Text = "Belege in Kontakte hinzufügen";
+            this.laSoforteintrag.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cobSoforteintrag
+            // 
+            this.cobSoforteintrag.FormattingEnabled = true;
+            this.cobSoforteintrag.Items.AddRange(new object[] {
+            "immer",
+            "nach Rückfrage",
+            "nie"});
+            this.cobSoforteintrag.Location = new System.Drawing.Point(765, 87);
+            this.cobSoforteintrag.Name = "cobSoforteintrag";
+            this.cobSoforteintrag.Size = new System.Drawing.Size(110, 23);
+            this.cobSoforteintrag.TabIndex = 8;
+            // 
+            // cballeMarkieren
+            // 
+            this.cballeMarkieren.AutoSize = true;
+            this.cballeMarkieren.Location = new System.Drawing.Point(384, 88);
+            this.cballeMarkieren.Name = "cballeMarkieren";
+            this.cballeMarkieren.Size = new System.Drawing.Size(169, 19);
+            this.cballeMarkieren.TabIndex = 7;
+            this.cballeMarkieren.Text = "Alle Belegtypen markieren";
+            this.cballeMarkieren.CheckedChanged += new System.EventHandler(this.cballeMarkieren_CheckedChanged);
+            // 
+            // rbArchivAufheb
+            // 
+            this.rbArchivAufheb.AutoSize = true;
+            this.rbArchivAufheb.Location = new System.Drawing.Point(512, 24);
+            this.rbArchivAufheb.Name = "rbArchivAufheb";
+            this.rbArchivAufheb.Size = new System.Drawing.Size(112, 19);
+            this.rbArchivAufheb.TabIndex = 2;
+            this.rbArchivAufheb.Text = "Archiv aufheben";
+            // 
+            // rbArchivTrue
+            // 
+            this.rbArchivTrue.AutoSize = true;
+            this.rbArchivTrue.Location = new System.Drawing.Point(384, 24);
+            this.rbArchivTrue.Name = "rbArchivTrue";
+            this.rbArchivTrue.Size = new System.Drawing.Size(85, 19);
+            this.rbArchivTrue.TabIndex = 1;
+            this.rbArchivTrue.Text = "Archivieren";
+            // 
+            // clbBelegTypen
+            // 
+            this.clbBelegTypen.CheckOnClick = true;
+            this.clbBelegTypen.Location = new System.Drawing.Point(16, 24);
+            this.clbBelegTypen.Name = "clbBelegTypen";
+            this.clbBelegTypen.Protected = false;
+            this.clbBelegTypen.Size = new System.Drawing.Size(352, 116);
+            this.clbBelegTypen.TabIndex = 0;
+            this.clbBelegTypen.SelectedIndexChanged += new System.EventHandler(this.clbBelegTypen_SelectedIndexChanged);
+            // 
+            // label11
+            // 
+            this.label11.AutoSize = true;
+            this.label11.Location = new System.Drawing.Point(586, 56);
+            this.label11.Name = "label11";
+            this.label11.Size = new System.Drawing.Size(24, 15);
+            this.label11.TabIndex = 6;
+            this.label11.Text = "bis";
+            this.label11.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // dateAbschlussBis
+            // 
+            this.dateAbschlussBis.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.dateAbschlussBis.Location = new System.Drawing.Point(620, 52);
+            this.dateAbschlussBis.MaxDate = new System.DateTime(9999, 1, 1, 0, 0, 0, 0);
+            this.dateAbschlussBis.MinDate = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
+            this.dateAbschlussBis.Name = "dateAbschlussBis";
+            this.dateAbschlussBis.Size = new System.Drawing.Size(87, 21);
+            this.dateAbschlussBis.TabIndex = 4;
+            // 
+            // label10
+            // 
+            this.label10.AutoSize = true;
+            this.label10.Location = new System.Drawing.Point(381, 56);
+            this.label10.Name = "label10";
+            this.label10.Size = new System.Drawing.Size(96, 15);
+            this.label10.TabIndex = 4;
+            this.label10.Text = "Belegdatum von";
+            this.label10.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // dateAbschlussVon
+            // 
+            this.dateAbschlussVon.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.dateAbschlussVon.Location = new System.Drawing.Point(484, 52);
+            this.dateAbschlussVon.MaxDate = new System.DateTime(9999, 1, 1, 0, 0, 0, 0);
+            this.dateAbschlussVon.MinDate = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
+            this.dateAbschlussVon.Name = "dateAbschlussVon";
+            this.dateAbschlussVon.Size = new System.Drawing.Size(87, 21);
+            this.dateAbschlussVon.TabIndex = 3;
+            // 
+            // buArchiv
+            // 
+            this.buArchiv.Location = new System.Drawing.Point(384, 117);
+            this.buArchiv.Name = "buArchiv";
+            this.buArchiv.Size = new System.Drawing.Size(112, 23);
+            this.buArchiv.TabIndex = 5;
+            this.buArchiv.Text = "Jetzt Archivieren";
+            this.toolTip.SetToolTip(this.buArchiv, "Leertaste drücken, um den Button zu aktivieren");
+            this.buArchiv.Click += new System.EventHandler(this.buArchiv_Click);
+            // 
+            // gbAllgemein
+            // 
+            this.gbAllgemein.Controls.Add(this.cbStuecklistenObjekte);
+            this.gbAllgemein.Controls.Add(this.labelGewicht);
+            this.gbAllgemein.Controls.Add(this.cobGewichtseinheiten);
+            this.gbAllgemein.Controls.Add(this.label30);
+            this.gbAllgemein.Controls.Add(this.cobRohstoffaufschlägeAusweisen);
+            this.gbAllgemein.Controls.Add(this.cobStücklistenImportType);
+            this.gbAllgemein.Controls.Add(this.label5);
+            this.gbAllgemein.Controls.Add(this.tbPositionsnummernSchrittweite);
+            this.gbAllgemein.Controls.Add(this.label33);
+            this.gbAllgemein.Controls.Add(this.cbLagerplanungErstNachBelegabschluss);
+            this.gbAllgemein.Controls.Add(this.cbNurAbgeschlosseneBelegeÜberführbar);
+            this.gbAllgemein.Location = new System.Drawing.Point(0, 0);
+            this.gbAllgemein.Name = "gbAllgemein";
+            this.gbAllgemein.Size = new System.Drawing.Size(584, 184);
+            this.gbAllgemein.TabIndex = 5;
+            this.gbAllgemein.TabStop = false;
+            this.gbAllgemein.Text = " Allgemein";
+            // 
+            // cbStuecklistenObjekte
+            // 
+            this.cbStuecklistenObjekte.AutoSize = true;
+            this.cbStuecklistenObjekte.Location = new System.Drawing.Point(16, 72);
+            this.cbStuecklistenObjekte.Name = "cbStuecklistenObjekte";
+            this.cbStuecklistenObjekte.Size = new System.Drawing.Size(262, 19);
+            this.cbStuecklistenObjekte.TabIndex = 17;
+            this.cbStuecklistenObjekte.Text = "Stücklistenobjekte in Langtext übernehmen";
+            // 
+            // labelGewicht
+            // 
+            this.labelGewicht.AutoSize = true;
+            this.labelGewicht.Location = new System.Drawing.Point(384, 24);
+            this.labelGewicht.Name = "labelGewicht";
+            this.labelGewicht.Size = new System.Drawing.Size(101, 15);
+            this.labelGewicht.TabIndex = 16;
+            this.labelGewicht.Text = "Gewichtsanzeige";
+            this.labelGewicht.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cobGewichtseinheiten
+            // 
+            this.cobGewichtseinheiten.FormattingEnabled = true;
+            this.cobGewichtseinheiten.Location = new System.Drawing.Point(497, 20);
+            this.cobGewichtseinheiten.Name = "cobGewichtseinheiten";
+            this.cobGewichtseinheiten.Size = new System.Drawing.Size(56, 23);
+            this.cobGewichtseinheiten.TabIndex = 15;
+            // 
+            // label30
+            // 
+            this.label30.AutoSize = true;
+            this.label30.Location = new System.Drawing.Point(13, 128);
+            this.label30.Name = "label30";
+            this.label30.Size = new System.Drawing.Size(178, 15);
+            this.label30.TabIndex = 14;
+            this.label30.Text = "Rohstoffaufschläge ausweisen";
+            this.label30.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cobRohstoffaufschlägeAusweisen
+            // 
+            this.cobRohstoffaufschlägeAusweisen.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobRohstoffaufschlägeAusweisen.Location = new System.Drawing.Point(240, 124);
+            this.cobRohstoffaufschlägeAusweisen.Name = "cobRohstoffaufschlägeAusweisen";
+            this.cobRohstoffaufschlägeAusweisen.Size = new System.Drawing.Size(184, 23);
+            this.cobRohstoffaufschlägeAusweisen.TabIndex = 13;
+            // 
+            // cobStücklistenImportType
+            // 
+            this.cobStücklistenImportType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobStücklistenImportType.Items.AddRange(new object[] {
+            "Artikel",
+            "Artikel und Textzeilen",
+            "Textzeilen",
+            "Markierte Artikel",
+            "Markierte Artikel und Textzeilen",
+            "Ohne Positionen"});
+            this.cobStücklistenImportType.Location = new System.Drawing.Point(240, 96);
+            this.cobStücklistenImportType.Name = "cobStücklistenImportType";
+            this.cobStücklistenImportType.Size = new System.Drawing.Size(184, 23);
+            this.cobStücklistenImportType.TabIndex = 7;
+            // 
+            // label5
+            // 
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(13, 100);
+            this.label5.Name = "label5";
+            this.label5.Size = new System.Drawing.Size(216, 15);
+            this.label5.TabIndex = 6;
+            this.label5.Text = "Stücklistenanzeige in Belegpositionen";
+            this.label5.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbPositionsnummernSchrittweite
+            // 
+            this.tbPositionsnummernSchrittweite.Location = new System.Drawing.Point(240, 152);
+            this.tbPositionsnummernSchrittweite.Maximum = new decimal(new int[] {
+            100000,
+            0,
+            0,
+            0});
+            this.tbPositionsnummernSchrittweite.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.tbPositionsnummernSchrittweite.Name = "tbPositionsnummernSchrittweite";
+            this.tbPositionsnummernSchrittweite.Size = new System.Drawing.Size(64, 21);
+            this.tbPositionsnummernSchrittweite.TabIndex = 5;
+            this.tbPositionsnummernSchrittweite.Value = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            // 
+            // label33
+            // 
+            this.label33.AutoSize = true;
+            this.label33.Location = new System.Drawing.Point(13, 155);
+            this.label33.Name = "label33";
+            this.label33.Size = new System.Drawing.Size(202, 15);
+            this.label33.TabIndex = 4;
+            this.label33.Text = "Positionsnummern Zählschrittweite";
+            this.label33.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cbLagerplanungErstNachBelegabschluss
+            // 
+            this.cbLagerplanungErstNachBelegabschluss.AutoSize = true;
+            this.cbLagerplanungErstNachBelegabschluss.Location = new System.Drawing.Point(16, 24);
+            this.cbLagerplanungErstNachBelegabschluss.Name = "cbLagerplanungErstNachBelegabschluss";
+            this.cbLagerplanungErstNachBelegabschluss.Size = new System.Drawing.Size(321, 19);
+            this.cbLagerplanungErstNachBelegabschluss.TabIndex = 3;
+            this.cbLagerplanungErstNachBelegabschluss.Text = "Lagerplanung erst nach Belegabschluss";
+            this.cbLagerplanungErstNachBelegabschluss.CheckedChanged += new System.EventHandler(this.cbLagerplanungErstNachBelegabschluss_CheckedChanged);
+            // 
+            // cbNurAbgeschlosseneBelegeÜberführbar
+            // 
+            this.cbNurAbgeschlosseneBelegeÜberführbar.AutoSize = true;
+            this.cbNurAbgeschlosseneBelegeÜberführbar.Location = new System.Drawing.Point(16, 48);
+            this.cbNurAbgeschlosseneBelegeÜberführbar.Name = "cbNurAbgeschlosseneBelegeÜberführbar";
+            this.cbNurAbgeschlosseneBelegeÜberführbar.Size = new System.Drawing.Size(328, 19);
+            this.cbNurAbgeschlosseneBelegeÜberführbar.TabIndex = 3;
+            this.cbNurAbgeschlosseneBelegeÜberführbar.Text = "Nur abgeschlossene Belege zur Überführung zulassen";
+            this.cbNurAbgeschlosseneBelegeÜberführbar.CheckedChanged += new System.EventHandler(this.cbNurAbgeschlosseneBelegeÜberführbar_CheckedChanged);
+            // 
+            // tabPageVerkauf
+            // 
+            this.tabPageVerkauf.Controls.Add(this.groupBox1);
+            this.tabPageVerkauf.Controls.Add(this.gbVKBelegNeu);
+            this.tabPageVerkauf.Controls.Add(this.gbVertreter);
+            this.tabPageVerkauf.Controls.Add(this.groupBox7);
+            this.tabPageVerkauf.Controls.Add(this.groupBox6);
+            this.tabPageVerkauf.Controls.Add(this.gbVKFristen);
+            this.tabPageVerkauf.Location = new System.Drawing.Point(4, 24);
+            this.tabPageVerkauf.Name = "tabPageVerkauf";
+            this.tabPageVerkauf.Size = new System.Drawing.Size(880, 535);
+            this.tabPageVerkauf.TabIndex = 2;
+            this.tabPageVerkauf.Text = "Verkauf";
+            // 
+            // groupBox1
+            // 
+            this.groupBox1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
+            this.groupBox1.Controls.Add(this.zcbReparaturLager);
+            this.groupBox1.Location = new System.Drawing.Point(459, 312);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Size = new System.Drawing.Size(421, 213);
+            this.groupBox1.TabIndex = 9;
+            this.groupBox1.TabStop = false;
+            this.groupBox1.Text = "Lager";
+            // 
+            // zcbReparaturLager
+            // 
+            this.zcbReparaturLager.Location = new System.Drawing.Point(36, 25);
+            this.zcbReparaturLager.Name = "zcbReparaturLager";
+            this.zcbReparaturLager.Size = new System.Drawing.Size(174, 21);
+            this.zcbReparaturLager.TabIndex = 21;
+            this.zcbReparaturLager.Text = "Reparaturlager verwenden";
+            // 
+            // gbVKBelegNeu
+            // 
+            this.gbVKBelegNeu.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.gbVKBelegNeu.Controls.Add(this.cobBelegTypVK);
+            this.gbVKBelegNeu.Controls.Add(this.raImmerFolgenderBelegTypVK);
+            this.gbVKBelegNeu.Controls.Add(this.raImmerLetzterBelegTypVK);
+            this.gbVKBelegNeu.Location = new System.Drawing.Point(354, 0);
+            this.gbVKBelegNeu.Name = "gbVKBelegNeu";
+            this.gbVKBelegNeu.Size = new System.Drawing.Size(526, 128);
+            this.gbVKBelegNeu.TabIndex = 8;
+            this.gbVKBelegNeu.TabStop = false;
+            this.gbVKBelegNeu.Text = " Neuer Beleg";
+            // 
+            // cobBelegTypVK
+            // 
+            this.cobBelegTypVK.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobBelegTypVK.Location = new System.Drawing.Point(40, 88);
+            this.cobBelegTypVK.Name = "cobBelegTypVK";
+            this.cobBelegTypVK.Size = new System.Drawing.Size(224, 23);
+            this.cobBelegTypVK.TabIndex = 4;
+            // 
+            // raImmerFolgenderBelegTypVK
+            // 
+            this.raImmerFolgenderBelegTypVK.Location = new System.Drawing.Point(16, 56);
+            this.raImmerFolgenderBelegTypVK.Name = "raImmerFolgenderBelegTypVK";
+            this.raImmerFolgenderBelegTypVK.Size = new System.Drawing.Size(173, 21);
+            this.raImmerFolgenderBelegTypVK.TabIndex = 3;
+            this.raImmerFolgenderBelegTypVK.Text = "Immer folgender Belegtyp";
+            // 
+            // raImmerLetzterBelegTypVK
+            // 
+            this.raImmerLetzterBelegTypVK.Location = new System.Drawing.Point(16, 24);
+            this.raImmerLetzterBelegTypVK.Name = "raImmerLetzterBelegTypVK";
+            this.raImmerLetzterBelegTypVK.Size = new System.Drawing.Size(148, 21);
+            this.raImmerLetzterBelegTypVK.TabIndex = 2;
+            this.raImmerLetzterBelegTypVK.Text = "Immer letzter Belegtyp";
+            // 
+            // gbVertreter
+            // 
+            this.gbVertreter.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.gbVertreter.Controls.Add(this.laAbrechnungsQuelle);
+            this.gbVertreter.Controls.Add(this.cobAbrechnungsQuelle);
+            this.gbVertreter.Controls.Add(this.label26);
+            this.gbVertreter.Controls.Add(this.label25);
+            this.gbVertreter.Controls.Add(this.tbMonatBis);
+            this.gbVertreter.Controls.Add(this.tbJahrBis);
+            this.gbVertreter.Controls.Add(this.label24);
+            this.gbVertreter.Controls.Add(this.label4);
+            this.gbVertreter.Controls.Add(this.cobAbrechnungsablauf);
+            this.gbVertreter.Controls.Add(this.tbMonatVon);
+            this.gbVertreter.Controls.Add(this.cbBezahlteBelege);
+            this.gbVertreter.Controls.Add(this.tbJahrVon);
+            this.gbVertreter.Location = new System.Drawing.Point(354, 128);
+            this.gbVertreter.Name = "gbVertreter";
+            this.gbVertreter.Size = new System.Drawing.Size(526, 184);
+            this.gbVertreter.TabIndex = 1;
+            this.gbVertreter.TabStop = false;
+            this.gbVertreter.Text = " Vertreter";
+            // 
+            // laAbrechnungsQuelle
+            // 
+            this.laAbrechnungsQuelle.Location = new System.Drawing.Point(16, 147);
+            this.laAbrechnungsQuelle.Name = "laAbrechnungsQuelle";
+            this.laAbrechnungsQuelle.Size = new System.Drawing.Size(120, 21);
+            this.laAbrechnungsQuelle.TabIndex = 34;
+            this.laAbrechnungsQuelle.Text = "Abrechnungsquelle";
+            this.laAbrechnungsQuelle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cobAbrechnungsQuelle
+            // 
+            this.cobAbrechnungsQuelle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobAbrechnungsQuelle.Location = new System.Drawing.Point(152, 147);
+            this.cobAbrechnungsQuelle.Name = "cobAbrechnungsQuelle";
+            this.cobAbrechnungsQuelle.Size = new System.Drawing.Size(364, 23);
+            this.cobAbrechnungsQuelle.TabIndex = 6;
+            // 
+            // label26
+            // 
+            this.label26.Location = new System.Drawing.Point(104, 56);
+            this.label26.Name = "label26";
+            this.label26.Size = new System.Drawing.Size(32, 21);
+            this.label26.TabIndex = 29;
+            this.label26.Text = "von";
+            this.label26.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label25
+            // 
+            this.label25.Location = new System.Drawing.Point(344, 56);
+            this.label25.Name = "label25";
+            this.label25.Size = new System.Drawing.Size(24, 21);
+            this.label25.TabIndex = 28;
+            this.label25.Text = "bis";
+            this.label25.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbMonatBis
+            // 
+            this.tbMonatBis.Location = new System.Drawing.Point(384, 56);
+            this.tbMonatBis.MaxLength = 11;
+            this.tbMonatBis.Name = "tbMonatBis";
+            this.tbMonatBis.Size = new System.Drawing.Size(32, 21);
+            this.tbMonatBis.TabIndex = 30;
+            // 
+            // tbJahrBis
+            // 
+            this.tbJahrBis.Location = new System.Drawing.Point(416, 56);
+            this.tbJahrBis.MaxLength = 11;
+            this.tbJahrBis.Name = "tbJahrBis";
+            this.tbJahrBis.Size = new System.Drawing.Size(100, 21);
+            this.tbJahrBis.TabIndex = 31;
+            // 
+            // label24
+            // 
+            this.label24.Location = new System.Drawing.Point(16, 88);
+            this.label24.Name = "label24";
+            this.label24.Size = new System.Drawing.Size(120, 21);
+            this.label24.TabIndex = 25;
+            this.label24.Text = "Abrechnungsablauf";
+            this.label24.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label4
+            // 
+            this.label4.Location = new System.Drawing.Point(16, 32);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(174, 21);
+            this.label4.TabIndex = 24;
+            this.label4.Text = "Aktuelle  Abrechnungsperiode: ";
+            this.label4.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cobAbrechnungsablauf
+            // 
+            this.cobAbrechnungsablauf.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobAbrechnungsablauf.Location = new System.Drawing.Point(152, 88);
+            this.cobAbrechnungsablauf.Name = "cobAbrechnungsablauf";
+            this.cobAbrechnungsablauf.Size = new System.Drawing.Size(364, 23);
+            this.cobAbrechnungsablauf.TabIndex = 4;
+            // 
+            // tbMonatVon
+            // 
+            this.tbMonatVon.Location = new System.Drawing.Point(152, 56);
+            this.tbMonatVon.MaxLength = 11;
+            this.tbMonatVon.Name = "tbMonatVon";
+            this.tbMonatVon.Size = new System.Drawing.Size(32, 21);
+            this.tbMonatVon.TabIndex = 32;
+            // 
+            // cbBezahlteBelege
+            // 
+            this.cbBezahlteBelege.Location = new System.Drawing.Point(152, 120);
+            this.cbBezahlteBelege.Name = "cbBezahlteBelege";
+            this.cbBezahlteBelege.Size = new System.Drawing.Size(208, 21);
+            this.cbBezahlteBelege.TabIndex = 5;
+            this.cbBezahlteBelege.Text = "Nur bezahlte Belege importieren";
+            // 
+            // tbJahrVon
+            // 
+            this.tbJahrVon.Location = new System.Drawing.Point(184, 56);
+            this.tbJahrVon.MaxLength = 11;
+            this.tbJahrVon.Name = "tbJahrVon";
+            this.tbJahrVon.Size = new System.Drawing.Size(104, 21);
+            this.tbJahrVon.TabIndex = 33;
+            // 
+            // groupBox7
+            // 
+            this.groupBox7.Controls.Add(this.cbProduktReservieren);
+            this.groupBox7.Controls.Add(this.cbKeinePreiseSpeichernVK);
+            this.groupBox7.Controls.Add(this.cbRüstscheinErzeugen);
+            this.groupBox7.Location = new System.Drawing.Point(0, 0);
+            this.groupBox7.Name = "groupBox7";
+            this.groupBox7.Size = new System.Drawing.Size(348, 128);
+            this.groupBox7.TabIndex = 3;
+            this.groupBox7.TabStop = false;
+            this.groupBox7.Text = " Allgemein";
+            // 
+            // cbProduktReservieren
+            // 
+            this.cbProduktReservieren.AutoSize = true;
+            this.cbProduktReservieren.Location = new System.Drawing.Point(16, 88);
+            this.cbProduktReservieren.Name = "cbProduktReservieren";
+            this.cbProduktReservieren.Size = new System.Drawing.Size(321, 19);
+            this.cbProduktReservieren.TabIndex = 7;
+            this.cbProduktReservieren.Text = "Produktionartikel in Aufträgen automatisch reservieren";
+            this.cbProduktReservieren.CheckedChanged += new System.EventHandler(this.cbProduktReservieren_CheckedChanged);
+            // 
+            // cbKeinePreiseSpeichernVK
+            // 
+            this.cbKeinePreiseSpeichernVK.Location = new System.Drawing.Point(16, 56);
+            this.cbKeinePreiseSpeichernVK.Name = "cbKeinePreiseSpeichernVK";
+            this.cbKeinePreiseSpeichernVK.Size = new System.Drawing.Size(160, 21);
+            this.cbKeinePreiseSpeichernVK.TabIndex = 6;
+            this.cbKeinePreiseSpeichernVK.Text = "Keine Preise speichern";
+            this.cbKeinePreiseSpeichernVK.CheckedChanged += new System.EventHandler(this.cbKeinePreiseSpeichernVK_CheckedChanged);
+            // 
+            // cbRüstscheinErzeugen
+            // 
+            this.cbRüstscheinErzeugen.Location = new System.Drawing.Point(16, 24);
+            this.cbRüstscheinErzeugen.Name = "cbRüstscheinErzeugen";
+            this.cbRüstscheinErzeugen.Size = new System.Drawing.Size(152, 21);
+            this.cbRüstscheinErzeugen.TabIndex = 0;
+            this.cbRüstscheinErzeugen.Text = "Rüstscheine erzeugen";
+            // 
+            // groupBox6
+            // 
+            this.groupBox6.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left));
+            this.groupBox6.Controls.Add(this.cobVKZahlungsart);
+            this.groupBox6.Controls.Add(this.ucVKZahlungsbedingung);
+            this.groupBox6.Controls.Add(this.label15);
+            this.groupBox6.Controls.Add(this.label16);
+            this.groupBox6.Controls.Add(this.ucKTRVK);
+            this.groupBox6.Controls.Add(this.ucKSTVK);
+            this.groupBox6.Controls.Add(this.label19);
+            this.groupBox6.Controls.Add(this.label20);
+            this.groupBox6.Location = new System.Drawing.Point(0, 312);
+            this.groupBox6.Name = "groupBox6";
+            this.groupBox6.Size = new System.Drawing.Size(453, 213);
+            this.groupBox6.TabIndex = 2;
+            this.groupBox6.TabStop = false;
+            this.groupBox6.Text = "Faktura";
+            // 
+            // cobVKZahlungsart
+            // 
+            this.cobVKZahlungsart.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobVKZahlungsart.Location = new System.Drawing.Point(136, 88);
+            this.cobVKZahlungsart.Name = "cobVKZahlungsart";
+            this.cobVKZahlungsart.Size = new System.Drawing.Size(184, 23);
+            this.cobVKZahlungsart.TabIndex = 2;
+            // 
+            // ucVKZahlungsbedingung
+            // 
+            this.ucVKZahlungsbedingung.Location = new System.Drawing.Point(136, 120);
+            this.ucVKZahlungsbedingung.Name = "ucVKZahlungsbedingung";
+            this.ucVKZahlungsbedingung.Size = new System.Drawing.Size(304, 21);
+            this.ucVKZahlungsbedingung.TabIndex = 3;
+            // 
+            // label15
+            // 
+            this.label15.Location = new System.Drawing.Point(8, 56);
+            this.label15.Name = "label15";
+            this.label15.Size = new System.Drawing.Size(80, 21);
+            this.label15.TabIndex = 20;
+            this.label15.Text = "Kostenträger";
+            this.label15.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label16
+            // 
+            this.label16.Location = new System.Drawing.Point(8, 24);
+            this.label16.Name = "label16";
+            this.label16.Size = new System.Drawing.Size(80, 21);
+            this.label16.TabIndex = 19;
+            this.label16.Text = "Kostenstelle";
+            this.label16.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // ucKTRVK
+            // 
+            this.ucKTRVK.KSTNummer = "";
+            this.ucKTRVK.KSTValidieren = true;
+            this.ucKTRVK.Location = new System.Drawing.Point(136, 56);
+            this.ucKTRVK.Name = "ucKTRVK";
+            this.ucKTRVK.Size = new System.Drawing.Size(304, 21);
+            this.ucKTRVK.TabIndex = 1;
+            this.ucKTRVK.TextBoxVisible = true;
+            this.ucKTRVK.Typ = null;
+            // 
+            // ucKSTVK
+            // 
+            this.ucKSTVK.KSTNummer = "";
+            this.ucKSTVK.KSTValidieren = true;
+            this.ucKSTVK.Location = new System.Drawing.Point(136, 24);
+            this.ucKSTVK.Name = "ucKSTVK";
+            this.ucKSTVK.Size = new System.Drawing.Size(304, 21);
+            this.ucKSTVK.TabIndex = 0;
+            this.ucKSTVK.TextBoxVisible = true;
+            this.ucKSTVK.Typ = null;
+            // 
+            // label19
+            // 
+            this.label19.Location = new System.Drawing.Point(8, 88);
+            this.label19.Name = "label19";
+            this.label19.Size = new System.Drawing.Size(80, 21);
+            this.label19.TabIndex = 20;
+            this.label19.Text = "Zahlungsart";
+            this.label19.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label20
+            // 
+            this.label20.Location = new System.Drawing.Point(8, 120);
+            this.label20.Name = "label20";
+            this.label20.Size = new System.Drawing.Size(120, 21);
+            this.label20.TabIndex = 20;
+            this.label20.Text = "Zahlungsbedingung";
+            this.label20.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // gbVKFristen
+            // 
+            this.gbVKFristen.Controls.Add(this.integerTextBox1);
+            this.gbVKFristen.Controls.Add(this.cbLieferzeitpuffer);
+            this.gbVKFristen.Controls.Add(this.tbLieferzeitpuffer);
+            this.gbVKFristen.Controls.Add(this.label34);
+            this.gbVKFristen.Controls.Add(this.label2);
+            this.gbVKFristen.Controls.Add(this.tbLiefererinnerungVorFrist);
+            this.gbVKFristen.Controls.Add(this.cbLiefererinnerungVorFrist);
+            this.gbVKFristen.Controls.Add(this.label8);
+            this.gbVKFristen.Controls.Add(this.tbAuftragsbestätigungsfrist);
+            this.gbVKFristen.Controls.Add(this.cbAuftragsbestätigungsfrist);
+            this.gbVKFristen.Controls.Add(this.label17);
+            this.gbVKFristen.Controls.Add(this.tbAngebotsfrist);
+            this.gbVKFristen.Controls.Add(this.cbAngebotsfrist);
+            this.gbVKFristen.Controls.Add(this.label18);
+            this.gbVKFristen.Controls.Add(this.tbLieferfrist);
+            this.gbVKFristen.Controls.Add(this.cbLieferfrist);
+            this.gbVKFristen.Controls.Add(this.tbAngebotswiedervorlagefrist);
+            this.gbVKFristen.Controls.Add(this.cbAngebotswiedervorlagefrist);
+            this.gbVKFristen.Controls.Add(this.label23);
+            this.gbVKFristen.Location = new System.Drawing.Point(0, 128);
+            this.gbVKFristen.Name = "gbVKFristen";
+            this.gbVKFristen.Size = new System.Drawing.Size(348, 184);
+            this.gbVKFristen.TabIndex = 0;
+            this.gbVKFristen.TabStop = false;
+            this.gbVKFristen.Text = " Fristen";
+            // 
+            // integerTextBox1
+            // 
+            this.integerTextBox1.BackColor = System.Drawing.SystemColors.Window;
+            this.integerTextBox1.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.integerTextBox1.Location = new System.Drawing.Point(10, 144);
+            this.integerTextBox1.MaxLength = 3;
+            this.integerTextBox1.MaxValue = 999;
+            this.integerTextBox1.MinValue = 0;
+            this.integerTextBox1.Name = "integerTextBox1";
+            this.integerTextBox1.Size = new System.Drawing.Size(260, 21);
+            this.integerTextBox1.TabIndex = 13;
+            this.integerTextBox1.Value = 1;
+            this.integerTextBox1.Visible = false;
+            // 
+            // cbLieferzeitpuffer
+            // 
+            this.cbLieferzeitpuffer.Location = new System.Drawing.Point(16, 144);
+            this.cbLieferzeitpuffer.Name = "cbLieferzeitpuffer";
+            this.cbLieferzeitpuffer.Size = new System.Drawing.Size(163, 21);
+            this.cbLieferzeitpuffer.TabIndex = 12;
+            this.cbLieferzeitpuffer.Text = "Lieferzeitpuffer";
+            this.cbLieferzeitpuffer.CheckedChanged += new System.EventHandler(this.cbLieferpufferzeit_CheckedChanged);
+            // 
+            // tbLieferzeitpuffer
+            // 
+            this.tbLieferzeitpuffer.BackColor = System.Drawing.SystemColors.Window;
+            this.tbLieferzeitpuffer.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbLieferzeitpuffer.Location = new System.Drawing.Point(200, 144);
+            this.tbLieferzeitpuffer.MaxLength = 3;
+            this.tbLieferzeitpuffer.MaxValue = 999;
+            this.tbLieferzeitpuffer.MinValue = 0;
+            this.tbLieferzeitpuffer.Name = "tbLieferzeitpuffer";
+            this.tbLieferzeitpuffer.Size = new System.Drawing.Size(29, 21);
+            this.tbLieferzeitpuffer.TabIndex = 11;
+            this.tbLieferzeitpuffer.Value = 1;
+            this.tbLieferzeitpuffer.TextChanged += new System.EventHandler(this.tbLieferpufferzeit_TextChanged);
+            // 
+            // label34
+            // 
+            this.label34.Location = new System.Drawing.Point(232, 144);
+            this.label34.Name = "label34";
+            this.label34.Size = new System.Drawing.Size(40, 21);
+            this.label34.TabIndex = 10;
+            this.label34.Text = "Tage";
+            this.label34.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label2
+            // 
+            this.label2.Location = new System.Drawing.Point(232, 120);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(40, 21);
+            this.label2.TabIndex = 7;
+            this.label2.Text = "Tage";
+            this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbLiefererinnerungVorFrist
+            // 
+            this.tbLiefererinnerungVorFrist.BackColor = System.Drawing.SystemColors.Window;
+            this.tbLiefererinnerungVorFrist.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbLiefererinnerungVorFrist.Location = new System.Drawing.Point(200, 120);
+            this.tbLiefererinnerungVorFrist.MaxLength = 3;
+            this.tbLiefererinnerungVorFrist.MaxValue = 999;
+            this.tbLiefererinnerungVorFrist.MinValue = 0;
+            this.tbLiefererinnerungVorFrist.Name = "tbLiefererinnerungVorFrist";
+            this.tbLiefererinnerungVorFrist.Size = new System.Drawing.Size(29, 21);
+            this.tbLiefererinnerungVorFrist.TabIndex = 9;
+            this.tbLiefererinnerungVorFrist.Value = 1;
+            // 
+            // cbLiefererinnerungVorFrist
+            // 
+            this.cbLiefererinnerungVorFrist.Location = new System.Drawing.Point(16, 120);
+            this.cbLiefererinnerungVorFrist.Name = "cbLiefererinnerungVorFrist";
+            this.cbLiefererinnerungVorFrist.Size = new System.Drawing.Size(163, 21);
+            this.cbLiefererinnerungVorFrist.TabIndex = 8;
+            this.cbLiefererinnerungVorFrist.Text = "Liefererinnerung vor Frist";
+            this.cbLiefererinnerungVorFrist.CheckedChanged += new System.EventHandler(this.cbLieferbestätigungsfrist_CheckedChanged);
+            // 
+            // label8
+            // 
+            this.label8.Location = new System.Drawing.Point(232, 72);
+            this.label8.Name = "label8";
+            this.label8.Size = new System.Drawing.Size(40, 21);
+            this.label8.TabIndex = 7;
+            this.label8.Text = "Tage";
+            this.label8.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbAuftragsbestätigungsfrist
+            // 
+            this.tbAuftragsbestätigungsfrist.BackColor = System.Drawing.SystemColors.Window;
+            this.tbAuftragsbestätigungsfrist.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbAuftragsbestätigungsfrist.Location = new System.Drawing.Point(200, 72);
+            this.tbAuftragsbestätigungsfrist.MaxLength = 3;
+            this.tbAuftragsbestätigungsfrist.MaxValue = 999;
+            this.tbAuftragsbestätigungsfrist.MinValue = 0;
+            this.tbAuftragsbestätigungsfrist.Name = "tbAuftragsbestätigungsfrist";
+            this.tbAuftragsbestätigungsfrist.Size = new System.Drawing.Size(29, 21);
+            this.tbAuftragsbestätigungsfrist.TabIndex = 5;
+            this.tbAuftragsbestätigungsfrist.Value = 1;
+            // 
+            // cbAuftragsbestätigungsfrist
+            // 
+            this.cbAuftragsbestätigungsfrist.Location = new System.Drawing.Point(16, 72);
+            this.cbAuftragsbestätigungsfrist.Name = "cbAuftragsbestätigungsfrist";
+            this.cbAuftragsbestätigungsfrist.Size = new System.Drawing.Size(168, 21);
+            this.cbAuftragsbestätigungsfrist.TabIndex = 4;
+            this.cbAuftragsbestätigungsfrist.Text = "Auftragsbestätigungsfrist";
+            this.cbAuftragsbestätigungsfrist.CheckedChanged += new System.EventHandler(this.cbAuftragsbestätigungsfrist_CheckedChanged);
+            // 
+            // label17
+            // 
+            this.label17.Location = new System.Drawing.Point(232, 24);
+            this.label17.Name = "label17";
+            this.label17.Size = new System.Drawing.Size(40, 21);
+            this.label17.TabIndex = 7;
+            this.label17.Text = "Tage";
+            this.label17.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbAngebotsfrist
+            // 
+            this.tbAngebotsfrist.BackColor = System.Drawing.SystemColors.Window;
+            this.tbAngebotsfrist.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbAngebotsfrist.Location = new System.Drawing.Point(200, 24);
+            this.tbAngebotsfrist.MaxLength = 3;
+            this.tbAngebotsfrist.MaxValue = 999;
+            this.tbAngebotsfrist.MinValue = 0;
+            this.tbAngebotsfrist.Name = "tbAngebotsfrist";
+            this.tbAngebotsfrist.Size = new System.Drawing.Size(29, 21);
+            this.tbAngebotsfrist.TabIndex = 1;
+            this.tbAngebotsfrist.Value = 1;
+            // 
+            // cbAngebotsfrist
+            // 
+            this.cbAngebotsfrist.Location = new System.Drawing.Point(16, 24);
+            this.cbAngebotsfrist.Name = "cbAngebotsfrist";
+            this.cbAngebotsfrist.Size = new System.Drawing.Size(104, 21);
+            this.cbAngebotsfrist.TabIndex = 0;
+            this.cbAngebotsfrist.Text = "Angebotsfrist";
+            this.cbAngebotsfrist.CheckedChanged += new System.EventHandler(this.cbAngebotsfrist_CheckedChanged);
+            // 
+            // label18
+            // 
+            this.label18.Location = new System.Drawing.Point(232, 96);
+            this.label18.Name = "label18";
+            this.label18.Size = new System.Drawing.Size(40, 21);
+            this.label18.TabIndex = 7;
+            this.label18.Text = "Tage";
+            this.label18.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbLieferfrist
+            // 
+            this.tbLieferfrist.BackColor = System.Drawing.SystemColors.Window;
+            this.tbLieferfrist.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbLieferfrist.Location = new System.Drawing.Point(200, 96);
+            this.tbLieferfrist.MaxLength = 3;
+            this.tbLieferfrist.MaxValue = 999;
+            this.tbLieferfrist.MinValue = 0;
+            this.tbLieferfrist.Name = "tbLieferfrist";
+            this.tbLieferfrist.Size = new System.Drawing.Size(29, 21);
+            this.tbLieferfrist.TabIndex = 7;
+            this.tbLieferfrist.Value = 1;
+            // 
+            // cbLieferfrist
+            // 
+            this.cbLieferfrist.Location = new System.Drawing.Point(16, 96);
+            this.cbLieferfrist.Name = "cbLieferfrist";
+            this.cbLieferfrist.Size = new System.Drawing.Size(80, 21);
+            this.cbLieferfrist.TabIndex = 6;
+            this.cbLieferfrist.Text = "Lieferfrist";
+            this.cbLieferfrist.CheckedChanged += new System.EventHandler(this.cbLieferfrist_CheckedChanged);
+            // 
+            // tbAngebotswiedervorlagefrist
+            // 
+            this.tbAngebotswiedervorlagefrist.BackColor = System.Drawing.SystemColors.Window;
+            this.tbAngebotswiedervorlagefrist.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbAngebotswiedervorlagefrist.Location = new System.Drawing.Point(200, 48);
+            this.tbAngebotswiedervorlagefrist.MaxLength = 3;
+            this.tbAngebotswiedervorlagefrist.MaxValue = 999;
+            this.tbAngebotswiedervorlagefrist.MinValue = 0;
+            this.tbAngebotswiedervorlagefrist.Name = "tbAngebotswiedervorlagefrist";
+            this.tbAngebotswiedervorlagefrist.Size = new System.Drawing.Size(29, 21);
+            this.tbAngebotswiedervorlagefrist.TabIndex = 3;
+            this.tbAngebotswiedervorlagefrist.Value = 1;
+            // 
+            // cbAngebotswiedervorlagefrist
+            // 
+            this.cbAngebotswiedervorlagefrist.Location = new System.Drawing.Point(16, 48);
+            this.cbAngebotswiedervorlagefrist.Name = "cbAngebotswiedervorlagefrist";
+            this.cbAngebotswiedervorlagefrist.Size = new System.Drawing.Size(176, 21);
+            this.cbAngebotswiedervorlagefrist.TabIndex = 2;
+            this.cbAngebotswiedervorlagefrist.Text = "Angebotswiedervorlagefrist";
+            this.cbAngebotswiedervorlagefrist.CheckedChanged += new System.EventHandler(this.cbAngebotswiedervorlagefrist_CheckedChanged);
+            // 
+            // label23
+            // 
+            this.label23.Location = new System.Drawing.Point(232, 48);
+            this.label23.Name = "label23";
+            this.label23.Size = new System.Drawing.Size(40, 21);
+            this.label23.TabIndex = 7;
+            this.label23.Text = "Tage";
+            this.label23.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tabPageEinkauf
+            // 
+            this.tabPageEinkauf.Controls.Add(this.gbEKBelegNeu);
+            this.tabPageEinkauf.Controls.Add(this.groupBox8);
+            this.tabPageEinkauf.Controls.Add(this.gbVoreinstellung);
+            this.tabPageEinkauf.Controls.Add(this.gbEKFristen);
+            this.tabPageEinkauf.Location = new System.Drawing.Point(4, 24);
+            this.tabPageEinkauf.Name = "tabPageEinkauf";
+            this.tabPageEinkauf.Size = new System.Drawing.Size(880, 535);
+            this.tabPageEinkauf.TabIndex = 1;
+            this.tabPageEinkauf.Text = "Einkauf";
+            // 
+            // gbEKBelegNeu
+            // 
+            this.gbEKBelegNeu.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.gbEKBelegNeu.Controls.Add(this.cobBelegTypEK);
+            this.gbEKBelegNeu.Controls.Add(this.raImmerFolgenderBelegTypEK);
+            this.gbEKBelegNeu.Controls.Add(this.raImmerLetzterBelegTypEK);
+            this.gbEKBelegNeu.Location = new System.Drawing.Point(288, 0);
+            this.gbEKBelegNeu.Name = "gbEKBelegNeu";
+            this.gbEKBelegNeu.Size = new System.Drawing.Size(592, 128);
+            this.gbEKBelegNeu.TabIndex = 9;
+            this.gbEKBelegNeu.TabStop = false;
+            this.gbEKBelegNeu.Text = " Neuer Beleg";
+            // 
+            // cobBelegTypEK
+            // 
+            this.cobBelegTypEK.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobBelegTypEK.Location = new System.Drawing.Point(40, 88);
+            this.cobBelegTypEK.Name = "cobBelegTypEK";
+            this.cobBelegTypEK.Size = new System.Drawing.Size(224, 23);
+            this.cobBelegTypEK.TabIndex = 4;
+            // 
+            // raImmerFolgenderBelegTypEK
+            // 
+            this.raImmerFolgenderBelegTypEK.Location = new System.Drawing.Point(16, 56);
+            this.raImmerFolgenderBelegTypEK.Name = "raImmerFolgenderBelegTypEK";
+            this.raImmerFolgenderBelegTypEK.Size = new System.Drawing.Size(168, 21);
+            this.raImmerFolgenderBelegTypEK.TabIndex = 3;
+            this.raImmerFolgenderBelegTypEK.Text = "Immer folgender Belegtyp";
+            // 
+            // raImmerLetzterBelegTypEK
+            // 
+            this.raImmerLetzterBelegTypEK.Location = new System.Drawing.Point(16, 24);
+            this.raImmerLetzterBelegTypEK.Name = "raImmerLetzterBelegTypEK";
+            this.raImmerLetzterBelegTypEK.Size = new System.Drawing.Size(150, 21);
+            this.raImmerLetzterBelegTypEK.TabIndex = 2;
+            this.raImmerLetzterBelegTypEK.Text = "Immer letzter Belegtyp";
+            // 
+            // groupBox8
+            // 
+            this.groupBox8.Controls.Add(this.cbKeinePreiseSpeichernEK);
+            this.groupBox8.Controls.Add(this.cbEinlagerungErzeugen);
+            this.groupBox8.Location = new System.Drawing.Point(0, 0);
+            this.groupBox8.Name = "groupBox8";
+            this.groupBox8.Size = new System.Drawing.Size(282, 128);
+            this.groupBox8.TabIndex = 2;
+            this.groupBox8.TabStop = false;
+            this.groupBox8.Text = " Allgemein";
+            // 
+            // cbKeinePreiseSpeichernEK
+            // 
+            this.cbKeinePreiseSpeichernEK.Location = new System.Drawing.Point(16, 56);
+            this.cbKeinePreiseSpeichernEK.Name = "cbKeinePreiseSpeichernEK";
+            this.cbKeinePreiseSpeichernEK.Size = new System.Drawing.Size(160, 21);
+            this.cbKeinePreiseSpeichernEK.TabIndex = 5;
+            this.cbKeinePreiseSpeichernEK.Text = "Keine Preise speichern";
+            this.cbKeinePreiseSpeichernEK.CheckedChanged += new System.EventHandler(this.cbKeinePreiseSpeichernEK_CheckedChanged);
+            // 
+            // cbEinlagerungErzeugen
+            // 
+            this.cbEinlagerungErzeugen.Location = new System.Drawing.Point(16, 24);
+            this.cbEinlagerungErzeugen.Name = "cbEinlagerungErzeugen";
+            this.cbEinlagerungErzeugen.Size = new System.Drawing.Size(152, 21);
+            this.cbEinlagerungErzeugen.TabIndex = 4;
+            this.cbEinlagerungErzeugen.Text = "Einlagerung erzeugen";
+            // 
+            // gbVoreinstellung
+            // 
+            this.gbVoreinstellung.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
+            this.gbVoreinstellung.Controls.Add(this.cobEKZahlungsart);
+            this.gbVoreinstellung.Controls.Add(this.ucEKZahlungsbedingung);
+            this.gbVoreinstellung.Controls.Add(this.label21);
+            this.gbVoreinstellung.Controls.Add(this.label22);
+            this.gbVoreinstellung.Controls.Add(this.label14);
+            this.gbVoreinstellung.Controls.Add(this.label13);
+            this.gbVoreinstellung.Controls.Add(this.ucKTREK);
+            this.gbVoreinstellung.Controls.Add(this.ucKSTEK);
+            this.gbVoreinstellung.Location = new System.Drawing.Point(0, 312);
+            this.gbVoreinstellung.Name = "gbVoreinstellung";
+            this.gbVoreinstellung.Size = new System.Drawing.Size(880, 223);
+            this.gbVoreinstellung.TabIndex = 1;
+            this.gbVoreinstellung.TabStop = false;
+            this.gbVoreinstellung.Text = " Voreinstellung Kostenstelle / Kostenträger";
+            // 
+            // cobEKZahlungsart
+            // 
+            this.cobEKZahlungsart.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobEKZahlungsart.Location = new System.Drawing.Point(136, 88);
+            this.cobEKZahlungsart.Name = "cobEKZahlungsart";
+            this.cobEKZahlungsart.Size = new System.Drawing.Size(184, 23);
+            this.cobEKZahlungsart.TabIndex = 26;
+            // 
+            // ucEKZahlungsbedingung
+            // 
+            this.ucEKZahlungsbedingung.Location = new System.Drawing.Point(136, 120);
+            this.ucEKZahlungsbedingung.Name = "ucEKZahlungsbedingung";
+            this.ucEKZahlungsbedingung.Size = new System.Drawing.Size(336, 21);
+            this.ucEKZahlungsbedingung.TabIndex = 25;
+            // 
+            // label21
+            // 
+            this.label21.Location = new System.Drawing.Point(8, 88);
+            this.label21.Name = "label21";
+            this.label21.Size = new System.Drawing.Size(80, 21);
+            this.label21.TabIndex = 23;
+            this.label21.Text = "Zahlungsart";
+            this.label21.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label22
+            // 
+            this.label22.Location = new System.Drawing.Point(8, 120);
+            this.label22.Name = "label22";
+            this.label22.Size = new System.Drawing.Size(120, 21);
+            this.label22.TabIndex = 24;
+            this.label22.Text = "Zahlungsbedingung";
+            this.label22.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label14
+            // 
+            this.label14.Location = new System.Drawing.Point(8, 56);
+            this.label14.Name = "label14";
+            this.label14.Size = new System.Drawing.Size(88, 21);
+            this.label14.TabIndex = 20;
+            this.label14.Text = "Kostenträger";
+            this.label14.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // label13
+            // 
+            this.label13.Location = new System.Drawing.Point(8, 24);
+            this.label13.Name = "label13";
+            this.label13.Size = new System.Drawing.Size(80, 21);
+            this.label13.TabIndex = 19;
+            this.label13.Text = "Kostenstelle";
+            this.label13.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // ucKTREK
+            // 
+            this.ucKTREK.KSTNummer = "";
+            this.ucKTREK.KSTValidieren = true;
+            this.ucKTREK.Location = new System.Drawing.Point(136, 56);
+            this.ucKTREK.Name = "ucKTREK";
+            this.ucKTREK.Size = new System.Drawing.Size(336, 21);
+            this.ucKTREK.TabIndex = 18;
+            this.ucKTREK.TextBoxVisible = true;
+            this.ucKTREK.Typ = null;
+            // 
+            // ucKSTEK
+            // 
+            this.ucKSTEK.KSTNummer = "";
+            this.ucKSTEK.KSTValidieren = true;
+            this.ucKSTEK.Location = new System.Drawing.Point(136, 24);
+            this.ucKSTEK.Name = "ucKSTEK";
+            this.ucKSTEK.Size = new System.Drawing.Size(336, 21);
+            this.ucKSTEK.TabIndex = 17;
+            this.ucKSTEK.TextBoxVisible = true;
+            this.ucKSTEK.Typ = null;
+            // 
+            // gbEKFristen
+            // 
+            this.gbEKFristen.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.gbEKFristen.Controls.Add(this.zephirLabel2);
+            this.gbEKFristen.Controls.Add(this.tbPreisanfrageWiederforlageFrist);
+            this.gbEKFristen.Controls.Add(this.cbPreisanfrageWiedervorlagefrist);
+            this.gbEKFristen.Controls.Add(this.tbEKLieferzeitpuffer);
+            this.gbEKFristen.Controls.Add(this.label35);
+            this.gbEKFristen.Controls.Add(this.cbEKLieferzeitpuffer);
+            this.gbEKFristen.Controls.Add(this.label6);
+            this.gbEKFristen.Controls.Add(this.tbLiefervorlaufzeit);
+            this.gbEKFristen.Controls.Add(this.cbLiefervorlaufzeit);
+            this.gbEKFristen.Controls.Add(this.label29);
+            this.gbEKFristen.Controls.Add(this.tbEKLieferfrist);
+            this.gbEKFristen.Controls.Add(this.cbEKLieferfrist);
+            this.gbEKFristen.Controls.Add(this.label1);
+            this.gbEKFristen.Controls.Add(this.tbBestellbestätigungsfrist);
+            this.gbEKFristen.Controls.Add(this.cbBestellbestätigungsfrist);
+            this.gbEKFristen.Controls.Add(this.label3);
+            this.gbEKFristen.Controls.Add(this.tbPreisanfragefrist);
+            this.gbEKFristen.Controls.Add(this.cbPreisanfragefrist);
+            this.gbEKFristen.Controls.Add(this.label7);
+            this.gbEKFristen.Controls.Add(this.tbEinlagerungsfrist);
+            this.gbEKFristen.Controls.Add(this.cbEinlagerungsfrist);
+            this.gbEKFristen.Location = new System.Drawing.Point(0, 128);
+            this.gbEKFristen.Name = "gbEKFristen";
+            this.gbEKFristen.Size = new System.Drawing.Size(880, 184);
+            this.gbEKFristen.TabIndex = 0;
+            this.gbEKFristen.TabStop = false;
+            this.gbEKFristen.Text = " Fristen";
+            // 
+            // zephirLabel2
+            // 
+            this.zephirLabel2.Location = new System.Drawing.Point(452, 24);
+            this.zephirLabel2.Name = "zephirLabel2";
+            this.zephirLabel2.Size = new System.Drawing.Size(40, 21);
+            this.zephirLabel2.TabIndex = 28;
+            this.zephirLabel2.Text = "Tage";
+            this.zephirLabel2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbPreisanfrageWiederforlageFrist
+            // 
+            this.tbPreisanfrageWiederforlageFrist.Location = new System.Drawing.Point(417, 24);
+            this.tbPreisanfrageWiederforlageFrist.MaxLength = 11;
+            this.tbPreisanfrageWiederforlageFrist.Name = "tbPreisanfrageWiederforlageFrist";
+            this.tbPreisanfrageWiederforlageFrist.Size = new System.Drawing.Size(29, 21);
+            this.tbPreisanfrageWiederforlageFrist.TabIndex = 27;
+            // 
+            // cbPreisanfrageWiedervorlagefrist
+            // 
+            this.cbPreisanfrageWiedervorlagefrist.AutoSize = true;
+            this.cbPreisanfrageWiedervorlagefrist.Location = new System.Drawing.Point(288, 24);
+            this.cbPreisanfrageWiedervorlagefrist.Name = "cbPreisanfrageWiedervorlagefrist";
+            this.cbPreisanfrageWiedervorlagefrist.Size = new System.Drawing.Size(122, 19);
+            this.cbPreisanfrageWiedervorlagefrist.TabIndex = 26;
+            this.cbPreisanfrageWiedervorlagefrist.Text = "Wiedervorlage PA";
+            this.cbPreisanfrageWiedervorlagefrist.UseVisualStyleBackColor = true;
+            this.cbPreisanfrageWiedervorlagefrist.CheckedChanged += new System.EventHandler(this.cbPreisanfrageWiedervorlagefrist_CheckedChanged);
+            // 
+            // tbEKLieferzeitpuffer
+            // 
+            this.tbEKLieferzeitpuffer.BackColor = System.Drawing.SystemColors.Window;
+            this.tbEKLieferzeitpuffer.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbEKLieferzeitpuffer.Location = new System.Drawing.Point(200, 144);
+            this.tbEKLieferzeitpuffer.MaxLength = 3;
+            this.tbEKLieferzeitpuffer.MaxValue = 999;
+            this.tbEKLieferzeitpuffer.MinValue = 0;
+            this.tbEKLieferzeitpuffer.Name = "tbEKLieferzeitpuffer";
+            this.tbEKLieferzeitpuffer.Size = new System.Drawing.Size(29, 21);
+            this.tbEKLieferzeitpuffer.TabIndex = 25;
+            this.tbEKLieferzeitpuffer.Value = 1;
+            this.tbEKLieferzeitpuffer.TextChanged += new System.EventHandler(this.tbEKLieferpufferzeit_TextChanged);
+            // 
+            // label35
+            // 
+            this.label35.Location = new System.Drawing.Point(232, 144);
+            this.label35.Name = "label35";
+            this.label35.Size = new System.Drawing.Size(40, 21);
+            this.label35.TabIndex = 24;
+            this.label35.Text = "Tage";
+            this.label35.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // cbEKLieferzeitpuffer
+            // 
+            this.cbEKLieferzeitpuffer.Location = new System.Drawing.Point(16, 144);
+            this.cbEKLieferzeitpuffer.Name = "cbEKLieferzeitpuffer";
+            this.cbEKLieferzeitpuffer.Size = new System.Drawing.Size(137, 21);
+            this.cbEKLieferzeitpuffer.TabIndex = 23;
+            this.cbEKLieferzeitpuffer.Text = "Lieferzeitpuffer";
+            this.cbEKLieferzeitpuffer.CheckedChanged += new System.EventHandler(this.cbEKLieferpufferzeit_CheckedChanged);
+            // 
+            // label6
+            // 
+            this.label6.Location = new System.Drawing.Point(232, 120);
+            this.label6.Name = "label6";
+            this.label6.Size = new System.Drawing.Size(40, 21);
+            this.label6.TabIndex = 22;
+            this.label6.Text = "Tage";
+            this.label6.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbLiefervorlaufzeit
+            // 
+            this.tbLiefervorlaufzeit.BackColor = System.Drawing.SystemColors.Window;
+            this.tbLiefervorlaufzeit.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbLiefervorlaufzeit.Location = new System.Drawing.Point(200, 120);
+            this.tbLiefervorlaufzeit.MaxLength = 3;
+            this.tbLiefervorlaufzeit.MaxValue = 999;
+            this.tbLiefervorlaufzeit.MinValue = 0;
+            this.tbLiefervorlaufzeit.Name = "tbLiefervorlaufzeit";
+            this.tbLiefervorlaufzeit.Size = new System.Drawing.Size(29, 21);
+            this.tbLiefervorlaufzeit.TabIndex = 21;
+            this.tbLiefervorlaufzeit.Value = 1;
+            // 
+            // cbLiefervorlaufzeit
+            // 
+            this.cbLiefervorlaufzeit.Location = new System.Drawing.Point(16, 120);
+            this.cbLiefervorlaufzeit.Name = "cbLiefervorlaufzeit";
+            this.cbLiefervorlaufzeit.Size = new System.Drawing.Size(120, 21);
+            this.cbLiefervorlaufzeit.TabIndex = 20;
+            this.cbLiefervorlaufzeit.Text = "Liefervorlaufzeit";
+            this.cbLiefervorlaufzeit.CheckedChanged += new System.EventHandler(this.cbLiefervorlaufzeit_CheckedChanged);
+            // 
+            // label29
+            // 
+            this.label29.Location = new System.Drawing.Point(232, 96);
+            this.label29.Name = "label29";
+            this.label29.Size = new System.Drawing.Size(40, 21);
+            this.label29.TabIndex = 19;
+            this.label29.Text = "Tage";
+            this.label29.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbEKLieferfrist
+            // 
+            this.tbEKLieferfrist.BackColor = System.Drawing.SystemColors.Window;
+            this.tbEKLieferfrist.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbEKLieferfrist.Location = new System.Drawing.Point(200, 96);
+            this.tbEKLieferfrist.MaxLength = 3;
+            this.tbEKLieferfrist.MaxValue = 999;
+            this.tbEKLieferfrist.MinValue = 0;
+            this.tbEKLieferfrist.Name = "tbEKLieferfrist";
+            this.tbEKLieferfrist.Size = new System.Drawing.Size(29, 21);
+            this.tbEKLieferfrist.TabIndex = 18;
+            this.tbEKLieferfrist.Value = 1;
+            // 
+            // cbEKLieferfrist
+            // 
+            this.cbEKLieferfrist.Location = new System.Drawing.Point(16, 96);
+            this.cbEKLieferfrist.Name = "cbEKLieferfrist";
+            this.cbEKLieferfrist.Size = new System.Drawing.Size(80, 21);
+            this.cbEKLieferfrist.TabIndex = 17;
+            this.cbEKLieferfrist.Text = "Lieferfrist";
+            this.cbEKLieferfrist.CheckedChanged += new System.EventHandler(this.cbEKLieferfrist_CheckedChanged);
+            // 
+            // label1
+            // 
+            this.label1.Location = new System.Drawing.Point(232, 48);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(40, 21);
+            this.label1.TabIndex = 15;
+            this.label1.Text = "Tage";
+            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbBestellbestätigungsfrist
+            // 
+            this.tbBestellbestätigungsfrist.BackColor = System.Drawing.SystemColors.Window;
+            this.tbBestellbestätigungsfrist.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbBestellbestätigungsfrist.Location = new System.Drawing.Point(200, 48);
+            this.tbBestellbestätigungsfrist.MaxLength = 3;
+            this.tbBestellbestätigungsfrist.MaxValue = 999;
+            this.tbBestellbestätigungsfrist.MinValue = 0;
+            this.tbBestellbestätigungsfrist.Name = "tbBestellbestätigungsfrist";
+            this.tbBestellbestätigungsfrist.Size = new System.Drawing.Size(29, 21);
+            this.tbBestellbestätigungsfrist.TabIndex = 11;
+            this.tbBestellbestätigungsfrist.Value = 1;
+            // 
+            // cbBestellbestätigungsfrist
+            // 
+            this.cbBestellbestätigungsfrist.Location = new System.Drawing.Point(16, 48);
+            this.cbBestellbestätigungsfrist.Name = "cbBestellbestätigungsfrist";
+            this.cbBestellbestätigungsfrist.Size = new System.Drawing.Size(168, 21);
+            this.cbBestellbestätigungsfrist.TabIndex = 5;
+            this.cbBestellbestätigungsfrist.Text = "Auftragsbestätigungsfrist";
+            this.cbBestellbestätigungsfrist.CheckedChanged += new System.EventHandler(this.cbBestellbestätigungsfrist_CheckedChanged);
+            // 
+            // label3
+            // 
+            this.label3.Location = new System.Drawing.Point(232, 24);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(40, 21);
+            this.label3.TabIndex = 16;
+            this.label3.Text = "Tage";
+            this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbPreisanfragefrist
+            // 
+            this.tbPreisanfragefrist.BackColor = System.Drawing.SystemColors.Window;
+            this.tbPreisanfragefrist.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbPreisanfragefrist.Location = new System.Drawing.Point(200, 24);
+            this.tbPreisanfragefrist.MaxLength = 3;
+            this.tbPreisanfragefrist.MaxValue = 999;
+            this.tbPreisanfragefrist.MinValue = 0;
+            this.tbPreisanfragefrist.Name = "tbPreisanfragefrist";
+            this.tbPreisanfragefrist.Size = new System.Drawing.Size(29, 21);
+            this.tbPreisanfragefrist.TabIndex = 9;
+            this.tbPreisanfragefrist.Value = 1;
+            // 
+            // cbPreisanfragefrist
+            // 
+            this.cbPreisanfragefrist.Location = new System.Drawing.Point(16, 24);
+            this.cbPreisanfragefrist.Name = "cbPreisanfragefrist";
+            this.cbPreisanfragefrist.Size = new System.Drawing.Size(120, 21);
+            this.cbPreisanfragefrist.TabIndex = 6;
+            this.cbPreisanfragefrist.Text = "Preisanfragefrist";
+            this.cbPreisanfragefrist.CheckedChanged += new System.EventHandler(this.cbPreisanfragefrist_CheckedChanged);
+            // 
+            // label7
+            // 
+            this.label7.Location = new System.Drawing.Point(232, 72);
+            this.label7.Name = "label7";
+            this.label7.Size = new System.Drawing.Size(40, 21);
+            this.label7.TabIndex = 13;
+            this.label7.Text = "Tage";
+            this.label7.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tbEinlagerungsfrist
+            // 
+            this.tbEinlagerungsfrist.BackColor = System.Drawing.SystemColors.Window;
+            this.tbEinlagerungsfrist.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbEinlagerungsfrist.Location = new System.Drawing.Point(200, 72);
+            this.tbEinlagerungsfrist.MaxLength = 3;
+            this.tbEinlagerungsfrist.MaxValue = 999;
+            this.tbEinlagerungsfrist.MinValue = 0;
+            this.tbEinlagerungsfrist.Name = "tbEinlagerungsfrist";
+            this.tbEinlagerungsfrist.Size = new System.Drawing.Size(29, 21);
+            this.tbEinlagerungsfrist.TabIndex = 10;
+            this.tbEinlagerungsfrist.Value = 1;
+            // 
+            // cbEinlagerungsfrist
+            // 
+            this.cbEinlagerungsfrist.Location = new System.Drawing.Point(16, 72);
+            this.cbEinlagerungsfrist.Name = "cbEinlagerungsfrist";
+            this.cbEinlagerungsfrist.Size = new System.Drawing.Size(128, 21);
+            this.cbEinlagerungsfrist.TabIndex = 8;
+            this.cbEinlagerungsfrist.Text = "Einlagerungsfrist";
+            this.cbEinlagerungsfrist.CheckedChanged += new System.EventHandler(this.cbEinlagerungsfrist_CheckedChanged);
+            // 
+            // tabPageDruck
+            // 
+            this.tabPageDruck.Controls.Add(this.panel3);
+            this.tabPageDruck.Controls.Add(this.gbAuswahlBelegtyp);
+            this.tabPageDruck.Location = new System.Drawing.Point(4, 24);
+            this.tabPageDruck.Name = "tabPageDruck";
+            this.tabPageDruck.Size = new System.Drawing.Size(880, 535);
+            this.tabPageDruck.TabIndex = 3;
+            this.tabPageDruck.Text = "Druckparameter";
+            // 
+            // panel3
+            // 
+            this.panel3.Controls.Add(this.panel1);
+            this.panel3.Controls.Add(this.gbBelegposvoreinst);
+            this.panel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel3.Location = new System.Drawing.Point(160, 0);
+            this.panel3.Name = "panel3";
+            this.panel3.Size = new System.Drawing.Size(720, 535);
+            this.panel3.TabIndex = 8;
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.gbBelegfußtext);
+            this.panel1.Controls.Add(this.gbBelegkopfvoreinst);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel1.Location = new System.Drawing.Point(206, 0);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(514, 535);
+            this.panel1.TabIndex = 14;
+            // 
+            // gbBelegfußtext
+            // 
+            this.gbBelegfußtext.Controls.Add(this.ucBelegfußtext);
+            this.gbBelegfußtext.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbBelegfußtext.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.gbBelegfußtext.Location = new System.Drawing.Point(0, 153);
+            this.gbBelegfußtext.Name = "gbBelegfußtext";
+            this.gbBelegfußtext.Size = new System.Drawing.Size(514, 382);
+            this.gbBelegfußtext.TabIndex = 14;
+            this.gbBelegfußtext.TabStop = false;
+            this.gbBelegfußtext.Text = "Belegfußtext";
+            // 
+            // ucBelegfußtext
+            // 
+            this.ucBelegfußtext.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ucBelegfußtext.Location = new System.Drawing.Point(3, 17);
+            this.ucBelegfußtext.Name = "ucBelegfußtext";
+            this.ucBelegfußtext.Protected = false;
+            this.ucBelegfußtext.Size = new System.Drawing.Size(508, 362);
+            this.ucBelegfußtext.TabIndex = 47;
+            // 
+            // gbBelegkopfvoreinst
+            // 
+            this.gbBelegkopfvoreinst.Controls.Add(this.tbBelegbez);
+            this.gbBelegkopfvoreinst.Controls.Add(this.zephirLabel1);
+            this.gbBelegkopfvoreinst.Controls.Add(this.ucBelegkopfDruckparameter);
+            this.gbBelegkopfvoreinst.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gbBelegkopfvoreinst.Location = new System.Drawing.Point(0, 0);
+            this.gbBelegkopfvoreinst.Name = "gbBelegkopfvoreinst";
+            this.gbBelegkopfvoreinst.Size = new System.Drawing.Size(514, 153);
+            this.gbBelegkopfvoreinst.TabIndex = 13;
+            this.gbBelegkopfvoreinst.TabStop = false;
+            this.gbBelegkopfvoreinst.Text = " Belegkopfvoreinstellungen";
+            // 
+            // tbBelegbez
+            // 
+            this.tbBelegbez.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.tbBelegbez.BackColor = System.Drawing.SystemColors.Window;
+            this.tbBelegbez.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tbBelegbez.Location = new System.Drawing.Point(178, 125);
+            this.tbBelegbez.Name = "tbBelegbez";
+            this.tbBelegbez.Size = new System.Drawing.Size(328, 21);
+            this.tbBelegbez.TabIndex = 51;
+            // 
+            // zephirLabel1
+            // 
+            this.zephirLabel1.Location = new System.Drawing.Point(6, 125);
+            this.zephirLabel1.Name = "zephirLabel1";
+            this.zephirLabel1.Size = new System.Drawing.Size(175, 21);
+            this.zephirLabel1.TabIndex = 52;
+            this.zephirLabel1.Text = "neue Belegbezeichnung (opt.)";
+            this.zephirLabel1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // ucBelegkopfDruckparameter
+            // 
+            this.ucBelegkopfDruckparameter.BackColor = System.Drawing.SystemColors.Control;
+            this.ucBelegkopfDruckparameter.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.ucBelegkopfDruckparameter.CheckOnClick = true;
+            this.ucBelegkopfDruckparameter.ColumnWidth = 200;
+            this.ucBelegkopfDruckparameter.Dock = System.Windows.Forms.DockStyle.Top;
+            this.ucBelegkopfDruckparameter.IntegralHeight = false;
+            this.ucBelegkopfDruckparameter.Location = new System.Drawing.Point(3, 17);
+            this.ucBelegkopfDruckparameter.MultiColumn = true;
+            this.ucBelegkopfDruckparameter.Name = "ucBelegkopfDruckparameter";
+            this.ucBelegkopfDruckparameter.Protected = false;
+            this.ucBelegkopfDruckparameter.Size = new System.Drawing.Size(508, 105);
+            this.ucBelegkopfDruckparameter.TabIndex = 0;
+            // 
+            // gbBelegposvoreinst
+            // 
+            this.gbBelegposvoreinst.Controls.Add(this.ucDruckEinstellungen);
+            this.gbBelegposvoreinst.Dock = System.Windows.Forms.DockStyle.Left;
+            this.gbBelegposvoreinst.Location = new System.Drawing.Point(0, 0);
+            this.gbBelegposvoreinst.Name = "gbBelegposvoreinst";
+            this.gbBelegposvoreinst.Size = new System.Drawing.Size(206, 535);
+            this.gbBelegposvoreinst.TabIndex = 11;
+            this.gbBelegposvoreinst.TabStop = false;
+            this.gbBelegposvoreinst.Text = "Belegpositionsvoreinstellungen";
+            // 
+            // ucDruckEinstellungen
+            // 
+            this.ucDruckEinstellungen.AutoScroll = true;
+            this.ucDruckEinstellungen.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ucDruckEinstellungen.Location = new System.Drawing.Point(3, 17);
+            this.ucDruckEinstellungen.Name = "ucDruckEinstellungen";
+            this.ucDruckEinstellungen.Protected = false;
+            this.ucDruckEinstellungen.Size = new System.Drawing.Size(200, 515);
+            this.ucDruckEinstellungen.TabIndex = 6;
+            // 
+            // gbAuswahlBelegtyp
+            // 
+            this.gbAuswahlBelegtyp.Controls.Add(this.lbBelege);
+            this.gbAuswahlBelegtyp.Dock = System.Windows.Forms.DockStyle.Left;
+            this.gbAuswahlBelegtyp.Location = new System.Drawing.Point(0, 0);
+            this.gbAuswahlBelegtyp.Name = "gbAuswahlBelegtyp";
+            this.gbAuswahlBelegtyp.Size = new System.Drawing.Size(160, 535);
+            this.gbAuswahlBelegtyp.TabIndex = 7;
+            this.gbAuswahlBelegtyp.TabStop = false;
+            this.gbAuswahlBelegtyp.Text = "Belegtypenauswahl";
+            // 
+            // lbBelege
+            // 
+            this.lbBelege.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lbBelege.ItemHeight = 15;
+            this.lbBelege.Location = new System.Drawing.Point(3, 17);
+            this.lbBelege.Name = "lbBelege";
+            this.lbBelege.Protected = false;
+            this.lbBelege.Size = new System.Drawing.Size(154, 514);
+            this.lbBelege.TabIndex = 0;
+            this.lbBelege.SelectedIndexChanged += new System.EventHandler(this.lbBelege_SelectedIndexChanged);
+            // 
+            // WaWiEinrichtungFormular
+            // 
+            this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
+            this.ClientSize = new System.Drawing.Size(888, 613);
+            this.Controls.Add(this.tcFormular);
+            this.MinimumSize = new System.Drawing.Size(904, 640);
+            this.Name = "WaWiEinrichtungFormular";
+            this.Text = "Einrichtung: Warenwirtschaft";
+            this.Controls.SetChildIndex(this.buErweitern, 0);
+            this.Controls.SetChildIndex(this.buOK, 0);
+            this.Controls.SetChildIndex(this.buAbbrechen, 0);
+            this.Controls.SetChildIndex(this.toolBar, 0);
+            this.Controls.SetChildIndex(this.tcFormular, 0);
+            this.tcFormular.ResumeLayout(false);
+            this.tabAllgemein.ResumeLayout(false);
+            this.gbPositionNeu.ResumeLayout(false);
+            this.gbPositionNeu.PerformLayout();
+            this.gbAuswertungsPeriode.ResumeLayout(false);
+            this.gbAuswertungsPeriode.PerformLayout();
+            this.gbAutoArchiv.ResumeLayout(false);
+            this.gbAutoArchiv.PerformLayout();
+            this.groupBox5.ResumeLayout(false);
+            this.groupBox5.PerformLayout();
+            this.gbAllgemein.ResumeLayout(false);
+            this.gbAllgemein.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.tbPositionsnummernSchrittweite)).EndInit();
+            this.tabPageVerkauf.ResumeLayout(false);
+            this.groupBox1.ResumeLayout(false);
+            this.gbVKBelegNeu.ResumeLayout(false);
+            this.gbVertreter.ResumeLayout(false);
+            this.gbVertreter.PerformLayout();
+            this.groupBox7.ResumeLayout(false);
+            this.groupBox7.PerformLayout();
+            this.groupBox6.ResumeLayout(false);
+            this.gbVKFristen.ResumeLayout(false);
+            this.gbVKFristen.PerformLayout();
+            this.tabPageEinkauf.ResumeLayout(false);
+            this.gbEKBelegNeu.ResumeLayout(false);
+            this.groupBox8.ResumeLayout(false);
+            this.gbVoreinstellung.ResumeLayout(false);
+            this.gbEKFristen.ResumeLayout(false);
+            this.gbEKFristen.PerformLayout();
+            this.tabPageDruck.ResumeLayout(false);
+            this.panel3.ResumeLayout(false);
+            this.panel1.ResumeLayout(false);
+            this.gbBelegfußtext.ResumeLayout(false);
+            this.gbBelegkopfvoreinst.ResumeLayout(false);
+            this.gbBelegkopfvoreinst.PerformLayout();
+            this.gbBelegposvoreinst.ResumeLayout(false);
+            this.gbAuswahlBelegtyp.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+        private WindowsControlLibrary.ZephirTabControl tcFormular;
+        private System.Windows.Forms.TabPage tabAllgemein;
+        private WindowsControlLibrary.ZephirCheckBox cbLagerplanungErstNachBelegabschluss;
+        private System.Windows.Forms.TabPage tabPageEinkauf;
+        private System.Windows.Forms.TabPage tabPageVerkauf;
+        private System.Windows.Forms.GroupBox gbAllgemein;
+        private System.Windows.Forms.TabPage tabPageDruck;
+        private WindowsControlLibrary.ZephirCheckBox cbRüstscheinErzeugen;
+        private System.Windows.Forms.GroupBox gbVKFristen;
+        private System.Windows.Forms.GroupBox gbEKFristen;
+        private WindowsControlLibrary.ZephirCheckBox cbEinlagerungErzeugen;
+        private WindowsControlLibrary.ZephirLabel label1;
+        private WindowsControlLibrary.IntegerTextBox tbBestellbestätigungsfrist;
+        private WindowsControlLibrary.ZephirCheckBox cbBestellbestätigungsfrist;
+        private WindowsControlLibrary.ZephirLabel label3;
+        private WindowsControlLibrary.IntegerTextBox tbPreisanfragefrist;
+        private WindowsControlLibrary.ZephirCheckBox cbPreisanfragefrist;
+        private WindowsControlLibrary.ZephirLabel label7;
+        private WindowsControlLibrary.IntegerTextBox tbEinlagerungsfrist;
+        private WindowsControlLibrary.ZephirCheckBox cbEinlagerungsfrist;
+        private WindowsControlLibrary.ZephirLabel label2;
+        private WindowsControlLibrary.ZephirLabel label8;
+        private WindowsControlLibrary.IntegerTextBox tbAuftragsbestätigungsfrist;
+        private WindowsControlLibrary.ZephirCheckBox cbAuftragsbestätigungsfrist;
+        private System.Windows.Forms.GroupBox groupBox5;
+        private WindowsControlLibrary.ZephirButton buArchiv;
+        private WindowsControlLibrary.ZephirDatePicker dateAbschlussVon;
+        private WindowsControlLibrary.ZephirLabel label10;
+        private WindowsControlLibrary.ZephirLabel label11;
+        private WindowsControlLibrary.ZephirDatePicker dateAbschlussBis;
+        private WindowsControlLibrary.ZephirCheckedListBox clbBelegTypen;
+        private WindowsControlLibrary.ZephirRadioButton rbArchivTrue;
+        private WindowsControlLibrary.ZephirRadioButton rbArchivAufheb;
+        private WindowsControlLibrary.ZephirCheckBox cballeMarkieren;
+        private WindowsControlLibrary.ZephirLabel label12;
+        private FiBuModul.KostenstellePicker ucKSTEK;
+        private System.Windows.Forms.GroupBox gbVoreinstellung;
+        private FiBuModul.KostenstellePicker ucKTREK;
+        private WindowsControlLibrary.ZephirLabel label13;
+        private WindowsControlLibrary.ZephirLabel label14;
+        private System.Windows.Forms.GroupBox groupBox6;
+        private WindowsControlLibrary.ZephirLabel label15;
+        private WindowsControlLibrary.ZephirLabel label16;
+        private FiBuModul.KostenstellePicker ucKTRVK;
+        private FiBuModul.KostenstellePicker ucKSTVK;
+        private WindowsControlLibrary.ZephirLabel label17;
+        private WindowsControlLibrary.IntegerTextBox tbAngebotsfrist;
+        private WindowsControlLibrary.ZephirCheckBox cbAngebotsfrist;
+        private WindowsControlLibrary.ZephirLabel label18;
+        private WindowsControlLibrary.IntegerTextBox tbLieferfrist;
+        private WindowsControlLibrary.ZephirCheckBox cbLieferfrist;
+        private WindowsControlLibrary.ZephirLabel label19;
+        private WindowsControlLibrary.ZephirLabel label20;
+        private System.Windows.Forms.GroupBox groupBox7;
+        private System.Windows.Forms.GroupBox groupBox8;
+        private FiBuModul.ZahlungsbedingungenPicker ucVKZahlungsbedingung;
+        private WindowsControlLibrary.ZephirComboBox cobVKZahlungsart;
+        private WindowsControlLibrary.ZephirComboBox cobEKZahlungsart;
+        private FiBuModul.ZahlungsbedingungenPicker ucEKZahlungsbedingung;
+        private WindowsControlLibrary.ZephirLabel label21;
+        private WindowsControlLibrary.ZephirLabel label22;
+        private WindowsControlLibrary.ZephirLabel label23;
+        private WindowsControlLibrary.IntegerTextBox tbAngebotswiedervorlagefrist;
+        private WindowsControlLibrary.ZephirCheckBox cbAngebotswiedervorlagefrist;
+        private WindowsControlLibrary.IntegerTextBox tbLiefererinnerungVorFrist;
+        private WindowsControlLibrary.ZephirCheckBox cbLiefererinnerungVorFrist;
+        private System.Windows.Forms.GroupBox gbVertreter;
+        private WindowsControlLibrary.ZephirCheckBox cbBezahlteBelege;
+        private WindowsControlLibrary.ZephirLabel label4;
+        private WindowsControlLibrary.ZephirLabel label24;
+        private WindowsControlLibrary.IntegerTextBox tbMonatVon;
+        private WindowsControlLibrary.IntegerTextBox tbJahrVon;
+        private WindowsControlLibrary.IntegerTextBox tbMonatBis;
+        private WindowsControlLibrary.IntegerTextBox tbJahrBis;
+        private WindowsControlLibrary.ZephirLabel label25;
+        private WindowsControlLibrary.ZephirComboBox cobAbrechnungsablauf;
+        private WindowsControlLibrary.ZephirLabel label26;
+        private WindowsControlLibrary.IntegerTextBox tbBelegeArchivierenAb;
+        private WindowsControlLibrary.ZephirLabel label27;
+        private WindowsControlLibrary.ZephirLabel label9;
+        private WindowsControlLibrary.ZephirLabel label28;
+        private System.Windows.Forms.GroupBox gbAutoArchiv;
+        private WindowsControlLibrary.ZephirCheckBox cbBelegeArchivierenAb;
+        private WindowsControlLibrary.ZephirCheckBox cbAngebotePreisanfragenArchivierenAb;
+        private WindowsControlLibrary.IntegerTextBox tbAngebotePreisanfragenArchivierenAb;
+        private WindowsControlLibrary.ZephirLabel label29;
+        private WindowsControlLibrary.IntegerTextBox tbEKLieferfrist;
+        private WindowsControlLibrary.ZephirCheckBox cbEKLieferfrist;
+        private System.Windows.Forms.GroupBox gbAuswertungsPeriode;
+        private WindowsControlLibrary.ZephirLabel laAuswertungVon;
+        private WindowsControlLibrary.ZephirButton buAbschliessen;
+        private WaWi.Rechnungsbücher.WaWiAuswertungsPeriodePicker ucAuswertungsPeriodePicker;
+        private System.Windows.Forms.GroupBox gbAuswahlBelegtyp;
+        private WindowsControlLibrary.ZephirListBox lbBelege;
+        private System.Windows.Forms.Panel panel3;
+        private WindowsControlLibrary.ZephirLabel label33;
+        private WindowsControlLibrary.ZephirNumericUpDown tbPositionsnummernSchrittweite;
+        private WindowsControlLibrary.ZephirCheckBox cbKeinePreiseSpeichernEK;
+        private WindowsControlLibrary.ZephirCheckBox cbKeinePreiseSpeichernVK;
+        private WindowsControlLibrary.ZephirLabel label6;
+        private WindowsControlLibrary.IntegerTextBox tbLiefervorlaufzeit;
+        private WindowsControlLibrary.ZephirCheckBox cbLiefervorlaufzeit;
+        private System.Windows.Forms.GroupBox gbVKBelegNeu;
+        private WindowsControlLibrary.ZephirComboBox cobBelegTypVK;
+        private WindowsControlLibrary.ZephirRadioButton raImmerFolgenderBelegTypVK;
+        private WindowsControlLibrary.ZephirRadioButton raImmerLetzterBelegTypVK;
+        private System.Windows.Forms.GroupBox gbEKBelegNeu;
+        private WindowsControlLibrary.ZephirComboBox cobBelegTypEK;
+        private WindowsControlLibrary.ZephirRadioButton raImmerFolgenderBelegTypEK;
+        private WindowsControlLibrary.ZephirRadioButton raImmerLetzterBelegTypEK;
+        private System.Windows.Forms.GroupBox gbPositionNeu;
+        private WindowsControlLibrary.ZephirComboBox cobPositionstyp;
+        private WindowsControlLibrary.ZephirRadioButton raImmerFolgendePositionstyp;
+        private StücklistenImportTypeControl cobStücklistenImportType;
+        private WindowsControlLibrary.ZephirLabel label5;
+        private System.Windows.Forms.GroupBox gbBelegposvoreinst;
+        private WindowsControlLibrary.BelegeModul.DruckEinstellungenControl ucDruckEinstellungen;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.GroupBox gbBelegkopfvoreinst;
+        private DruckParameterControl ucBelegkopfDruckparameter;
+        private System.Windows.Forms.GroupBox gbBelegfußtext;
+        private Textmodul.RichTextControl ucBelegfußtext;
+        private WindowsControlLibrary.ZephirLabel label30;
+        private WindowsControlLibrary.ZephirComboBox cobRohstoffaufschlägeAusweisen;
+        private WindowsControlLibrary.ZephirCheckBox cbNurAbgeschlosseneBelegeÜberführbar;
+        private WindowsControlLibrary.ZephirLabel labelGewicht;
+        private WindowsControlLibrary.ZephirComboBox cobGewichtseinheiten;
+        
+        private WindowsControlLibrary.ZephirCheckBox cbStuecklistenObjekte;
+        
+        private WindowsControlLibrary.IntegerTextBox tbLieferzeitpuffer;
+        private WindowsControlLibrary.ZephirLabel label34;
+        private WindowsControlLibrary.IntegerTextBox tbEKLieferzeitpuffer;
+        private WindowsControlLibrary.ZephirLabel label35;
+        private WindowsControlLibrary.ZephirCheckBox cbLieferzeitpuffer;
+        private WindowsControlLibrary.ZephirCheckBox cbEKLieferzeitpuffer;
+        private WindowsControlLibrary.ZephirTextBox tbBelegbez;
+        private WindowsControlLibrary.ZephirLabel zephirLabel1;
+        private WindowsControlLibrary.ZephirCheckBox cbPreisanfrageWiedervorlagefrist;
+       
+        private WindowsControlLibrary.ZephirLabel zephirLabel2;
+        private WindowsControlLibrary.IntegerTextBox tbPreisanfrageWiederforlageFrist;
+        private WindowsControlLibrary.IntegerTextBox integerTextBox1;
+        private WindowsControlLibrary.ZephirLabel laSoforteintrag;
+        private WindowsControlLibrary.ZephirComboBox cobSoforteintrag;
+        private WindowsControlLibrary.ZephirCheckBox cbProduktReservieren;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private WindowsControlLibrary.ZephirCheckBox zcbReparaturLager;
+        private WindowsControlLibrary.ZephirComboBox cobAbrechnungsQuelle;
+        private WindowsControlLibrary.ZephirLabel laAbrechnungsQuelle;
+        private WindowsControlLibrary.ZephirRadioButton raImmerLetzterPositionstyp;
+    }
+}

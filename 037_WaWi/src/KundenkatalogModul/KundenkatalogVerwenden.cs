@@ -1,0 +1,7 @@
+namespace KundenkatalogModul
+{
+	/// <summary>
+	/// Nein = 0, so an unset value means Nein.
+	/// </summary>
+	public enum KundenkatalogVerwenden { Nein, NurSuche, AlsEingabeZulassen }
+}

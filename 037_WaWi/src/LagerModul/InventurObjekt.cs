@@ -1,0 +1,36 @@
+using ArtikelModul;
+using DatabaseLibrary;
+using Benutzerverwaltung;
+using DatabaseLibrary.Base;
+using Zephir.Mathematics;
+
+namespace LagerModul
+{
+	/// <summary>
+	/// Repräsentiert einen Suchergebniseintrag von der Inventur
+	/// </summary>
+	public class InventurObjekt : SuchergebnisObjekt
+	{
+		/// <summary>
+		/// ID of the inventory count the hit comes from.
+		/// </summary>
+		private int inventurID;
+		/// <summary>
+		/// Gibt die InventurID zurück
+		/// </summary>
+		public int InventurID
+		{
+			get
+			{
+				return inventurID;
+			}
+		    set
+		    {
+		        inventurID = value;
+		    }
+		}
+    
+		public InventurObjekt() : base()
+		{}
+	}
+}

@@ -1,0 +1,20 @@
+using LagerModul;
+using ArtikelModul;
+namespace LagerModul.Konsistenzcheck
+{
+	/// <summary>
+	/// Display row for one stock variant; Lagerplatzbez starts empty, never null.
+	/// </summary>
+	public class LagerVariantenAnzeigeObjekt
+	{
+		public ArtikelModul.Artikel Artikel;
+		public decimal Menge;
+		public int LagerplatzID;
+		public string Lagerplatzbez = "";
+		public int ID;
+
+		public LagerVariantenAnzeigeObjekt()
+		{			
+		}
+	}
+}

@@ -1,0 +1,378 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Diagnostics;
+
+using ArtikelModul;
+using Benutzerverwaltung;
+using WindowsControlLibrary;
+using DatabaseLibrary.Base;
+using System.ComponentModel;
+using Zephir.Globalization;
+
+namespace LagerModul
+{
+    /// <summary>
+    /// Summary description for LagerPicker.
+    /// </summary>
+
+    public class LagerPicker : BasePicker
+    {
+        private System.ComponentModel.IContainer components=null;
+
+        private ZephirComboBox cobLagerplatz;
+
+        private LagerBereich lagerBereich;
+
+        private LagerPlatz lagerPlatz;
+
+        private bool LpAusInventur;
+
+
+        private bool allowHilfslager;
+        private ZephirTextBox tbBereich;
+
+        private Artikel artikel;
+
+        private List<LagerTyp> zulässigeLagerTypen = new List<LagerTyp>();
+    
+        protected override void Dispose( bool disposing )
+        {
+            if( disposing )
+            {
+                if(components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose( disposing );
+        }
+        
+
+        private void InitializeComponent()
+        {
+            ((System.ComponentModel.ISupportInitialize)(this.error)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // LagerPicker
+            // 
+            this.Name = "LagerPicker";
+            ((System.ComponentModel.ISupportInitialize)(this.error)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        /// <summary>
+        /// Default ctor. Initializes the LagerPicker.
+        /// </summary>
+        public LagerPicker() : base(true)
+        {
+            InitializeComponent();
+
+            // Without a current user the area box is never created, so members touching tbBereich
+            // must keep the same guard.
+            if (User.Current == null)
+                return;
+            
+            tbBereich = new ZephirTextBox();
+            tbBereich.Dock = DockStyle.Left;
+            tbBereich.TextAlign = HorizontalAlignment.Right;
+            this.Controls.Add(tbBereich);
+
+            //also adjust the width settings for proper usage on layout window
+            tbNummer.Width = 20;
+            tbBereich.Width = 40;
+
+            // Child index sets the docking order, and docked controls are laid out from the
+            // highest index down.
+            this.Controls.SetChildIndex(tbNummer, 3);
+            this.Controls.SetChildIndex(tbBereich, 2);
+            this.Controls.SetChildIndex(buSuchen, 1);
+            this.Controls.SetChildIndex(tbBezeichnung, 0);
+
+
+            tbBereich.TextChanged += new EventHandler(OnContentChanged);
+
+            // Only Normal is allowed by default. Callers extend the list through the getter, which
+            // returns the list itself.
+            ZulässigeLagerTypen.Add(LagerTyp.Normal);
+        }
+
+        public override bool Protected
+        {
+            get
+            {
+                return base.Protected;
+            }
+            set
+            {
+                base.Protected = value;
+                if (User.Current == null)
+                    return;
+                tbBereich.Protected = base.Protected;
+            }
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool AllowHilfslager
+        {
+            [DebuggerStepThrough]
+            get
+            {
+                return this.allowHilfslager;
+            }
+            set
+            {
+                this.allowHilfslager = value;
+            }
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public List<LagerTyp> ZulässigeLagerTypen
+        {
+            [DebuggerStepThrough]
+            get
+            {
+                return this.zulässigeLagerTypen;
+            }
+        }
+         
+        public bool LagerAuswahlAusInventur
+        {
+            get
+            {
+                return this.LpAusInventur;
+            }
+            set
+            {
+                this.LpAusInventur = value;
+            }
+        }
+        
+
+        /// <summary>
+        /// LagerBereich ist die Property des <see cref="LagerModul.Lager"/> Datenbankobjektes.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public LagerBereich LagerBereich
+        {
+            [DebuggerStepThrough]
+            get
+            {
+                return this.lagerBereich;
+            }
+
+            set
+            {
+                if (value != null && this.artikel != null)
+                {
+                    // The type check runs only when both a value and an article are set and the
+                    // pick is not from a stocktake. It throws before any field or text box
+                    // changes, so the previous selection stays intact.
+                    if ((this.ZulässigeLagerTypen.IndexOf(value.LagerTyp) == -1) && (this.LpAusInventur != true))
+                    {
+                        // The message depends on the allowed list. Normal allowed without
+                        // Kundenbeistelllager gives the Hilfslager message, any list with
+                        // Kundenbeistelllager gives that message, and any other list gives the
+                        // generic one.
+                        if (this.ZulässigeLagerTypen.Contains(LagerTyp.Normal) == true &&
+                            this.ZulässigeLagerTypen.Contains(LagerTyp.Kundenbeistelllager) == false)
+                        {
+                            throw new InvalidOperationException(Sprachtools.Translate("Hilfslager dürfen nicht verwendet werden."));
+                        }
+                        else if (this.ZulässigeLagerTypen.Contains(LagerTyp.Kundenbeistelllager) == true)
+                        {
+                            throw new InvalidOperationException(Sprachtools.Translate("Es darf nur aus dem Kundenbeistelllager entnommen werden."));
+                        }
+                        else
+                        {
+                            throw new InvalidOperationException(Sprachtools.Translate("Dieses Lager darf nicht verwendet werden."));
+                        }
+                    }
+                }
+                       
+
+                // The field is assigned before the change event fires, so handlers already read
+                // the new area.
+                this.lagerBereich = value;
+                this.OnAuswahlGeändert();
+                
+                if (value != null)
+                {
+                    this.tbNummer.Text = value.Lager.Nummer.ToString();
+
+                    // A default area stands for the whole warehouse, so the warehouse name is
+                    // shown and the area box is left empty.
+                    if (value.IsDefault)
+                    {
+                        this.tbBezeichnung.Text = value.Lager.Bezeichnung;
+                        this.tbBereich.Text = "";
+                    }
+                    else
+                    {
+                        this.tbBezeichnung.Text = value.FullName;
+                        this.tbBereich.Text = value.Nummer.ToString();
+                    }
+                }
+                else
+                {
+                    this.tbBereich.Text = "";
+                    this.tbNummer.Text = "";
+                    this.tbBezeichnung.Text = "";
+                    this.Text = "";
+                }
+            }
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public LagerPlatz Lagerplatz
+        {
+            get { 
+                // A selection in the attached combo box wins over the stored slot.
+                if(this.cobLagerplatz != null && this.cobLagerplatz.SelectedItem!=null)
+                    return this.cobLagerplatz.SelectedItem as LagerPlatz;
+
+                // A stored slot is only returned while it belongs to the current area. Otherwise
+                // the area's default slot is returned, or null when no area is set.
+                if (this.lagerPlatz !=null && this.lagerPlatz.LagerBereich == this.lagerBereich)
+                    return this.lagerPlatz;
+
+                return (this.LagerBereich == null) ? null :
+                    this.lagerBereich.DefaultLagerPlatz;       
+            }
+            set
+            {
+                // The area is set first because its setter may throw, which leaves the stored slot
+                // unchanged.
+                this.LagerBereich = ((value == null) ? null : value.LagerBereich);
+                this.lagerPlatz = value;
+            }
+            
+        }
+     
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Artikel Artikel
+        {
+            get
+            {
+                return this.artikel;
+            }
+            set
+            {
+                this.artikel = value;
+            }
+
+        }
+
+        protected override bool Suchen()
+        {
+            LagerFormular lf = new LagerFormular(true, this.Artikel);
+            if (lf.ShowDialog() == DialogResult.OK)
+            {
+                try
+                {
+                    // Fields are written directly rather than through LagerBereich, so the
+                    // setter's type check and text update do not run for dialog picks.
+                    lagerBereich = null;
+                    lagerPlatz = null;
+                    lagerBereich = lf.GewählterLagerBereich;
+
+                    if (lf.GewählterLagerPlatz != null)
+                    {
+                        tbBezeichnung.Text = lf.GewählterLagerPlatz.FullName;
+                        // Default slots are not stored, and the Lagerplatz getter falls back to
+                        // the area's default slot instead.
+                        if (!lf.GewählterLagerPlatz.IsDefault)
+                        {
+                            lagerPlatz = lf.GewählterLagerPlatz;
+                        }
+                    }
+                    else
+                    {
+                        tbBezeichnung.Text = "";
+                    }
+                    if (lf.GewählterLagerBereich != null)
+                    {
+                        tbNummer.Text = lf.GewählterLagerBereich.Lager.Nummer;
+                        this.tbBereich.Text = lf.GewählterLagerBereich.Nummer;
+                    }
+                    else
+                    {
+                        tbNummer.Text = "";
+                        this.tbBereich.Text = "";
+                    }
+                    OnAuswahlGeändert();
+                }
+                catch (Exception exc)
+                {
+                    ZephirEvents.Notification(exc);
+                    // Going through the setter with null clears all text boxes.
+                    LagerBereich = null;
+                }
+                // True is returned whenever the dialog was confirmed, even if applying the choice
+                // failed.
+                return true;
+            }
+            return false;
+        }       
+
+        protected override void PickerValidating()
+        {
+            // An empty warehouse number clears the selection. Otherwise the area is looked up from
+            // the number and area text, and the setter may throw for a disallowed type.
+            this.LagerBereich = this.tbNummer.Text == "" ? null : this.LagerBereich = LagerBereich.GetLagerBereich(this.User, this.tbNummer.Text, this.tbBereich.Text);
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public ZephirComboBox LagerplatzCombo
+        {
+            get { 
+                return this.cobLagerplatz;
+            }
+            set
+            {
+                this.cobLagerplatz = value;
+            }
+        }
+
+        private void LagerPicker_AuswahlGeändert(object sender, EventArgs e)
+        {
+            if (this.cobLagerplatz != null)
+            {
+                // The combo box is refilled on every change and lists only non-default slots.
+                this.cobLagerplatz.Items.Clear();
+                if (this.LagerBereich != null)
+                {
+                    foreach (LagerPlatz l in this.LagerBereich.Lagerplätze)
+                    {
+                        if (!l.IsDefault)
+                            this.cobLagerplatz.Items.Add(l);
+                    }
+                }
+            }
+        }
+        #region IDatensatzPicker-Members
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public override int DatensatzID
+        {
+            get
+            {
+                // Zero means no area is selected. An invalid ID on set clears the selection.
+                return (this.LagerBereich == null) ? 0 : this.LagerBereich.ID;
+            }
+            set
+            {
+                this.LagerBereich = DatensatzToolkit.IsValidID(value) ? LagerManager.GetLagerBereich(value) : null;
+            }
+        }
+        #endregion
+
+        public void ChangeText(string text)
+        {
+            tbBezeichnung.Text = text;
+        }
+    }
+    
+}

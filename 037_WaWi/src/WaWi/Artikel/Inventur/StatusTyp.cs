@@ -1,0 +1,15 @@
+namespace WaWi.Artikel.Inventur
+{
+    /// <summary>
+    /// Implicit values, Fertig = 0.
+    /// </summary>
+    public enum StatusTyp
+    {
+        /// <summary>Gebuchte IGs</summary>
+        Fertig,
+        /// <summary>IGs in Bearbeitung und Prüfung</summary>
+        Laufend,
+        /// <summary>IGs nur in Bearbeitung</summary>
+        Bearbeitung
+    }
+}

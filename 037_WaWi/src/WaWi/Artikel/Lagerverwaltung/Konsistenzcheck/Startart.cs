@@ -1,0 +1,11 @@
+namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
+{
+    public enum StartArt
+    {
+        /// <summary>
+        /// Implicit values, Leo = 0.
+        /// </summary>
+        Leo,
+        Lv,
+    }
+}

@@ -1,0 +1,11 @@
+namespace WaWi.Artikel.Lagerverwaltung
+{
+    public enum LEOTyp
+    {
+        /// <summary>
+        /// Implicit values, Bestand = 0.
+        /// </summary>
+        Bestand,
+        EntnahmeFürFA
+    }
+}

@@ -1,0 +1,42 @@
+namespace WaWi.Artikel.Rabatte.Ansichten {
+  partial class PositionsStaffelpreiseControl {
+    /// <summary>
+    /// Erforderliche Designervariable.
+    /// </summary>
+    private System.ComponentModel.IContainer components = null;
+
+    /// <summary>
+    /// Verwendete Ressourcen bereinigen.
+    /// </summary>
+    /// <param name="disposing">True, wenn verwaltete Ressourcen gelöscht werden sollen; andernfalls False.</param>
+    protected override void Dispose(bool disposing) {
+      if (disposing && (components != null)) {
+        components.Dispose();
+      }
+      base.Dispose(disposing);
+    }
+
+    #region Vom Komponenten-Designer generierter Code
+
+    /// <summary> 
+    /// Erforderliche Methode für die Designerunterstützung. 
+    /// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
+    /// </summary>
+    private void InitializeComponent() {
+      this.SuspendLayout();
+      // 
+      // lvStaffelpreise
+      // 
+      this.lvStaffelpreise.Size = new System.Drawing.Size(856, 184);
+      // 
+      // PositionsStaffelpreiseControl
+      // 
+      this.Name = "PositionsStaffelpreiseControl";
+      this.Size = new System.Drawing.Size(856, 184);
+      this.ResumeLayout(false);
+
+    }
+
+    #endregion
+  }
+}

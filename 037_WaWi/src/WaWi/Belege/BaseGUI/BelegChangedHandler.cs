@@ -1,0 +1,10 @@
+using WaWi.Belege.Interfaces;
+using WaWi.Belege.PS;
+
+namespace WaWi.Belege.BaseGUI
+{
+    /// <summary>
+    /// Called with the document that changed.
+    /// </summary>
+    public delegate void BelegChangedHandler(IBeleg Beleg);
+}

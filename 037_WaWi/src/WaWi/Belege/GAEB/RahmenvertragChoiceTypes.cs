@@ -1,0 +1,11 @@
+namespace WaWi.Belege.GAEB
+{
+    public enum RahmenvertragChoiceTypes
+    {
+        /// <summary>
+        /// MastAgrDur = 0.
+        /// </summary>
+        MastAgrDur,
+        MastAgrEnd,
+    }
+}

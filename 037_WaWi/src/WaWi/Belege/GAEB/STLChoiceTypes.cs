@@ -1,0 +1,11 @@
+namespace WaWi.Belege.GAEB
+{
+    public enum STLChoiceTypes
+    {
+        /// <summary>
+        /// STLBBau = 0.
+        /// </summary>
+        STLBBau,
+        StLNo
+    }
+}

@@ -1,0 +1,11 @@
+namespace WaWi.Belege.GAEB
+{
+    public enum TotalsTmpChoiceTypes
+    {
+        /// <summary>
+        /// DiscountPcnt = 0.
+        /// </summary>
+        DiscountPcnt,
+        DiscountAmt
+    }
+}

@@ -1,0 +1,11 @@
+namespace WaWi.Belege.WaWiEinrichtung
+{
+    /// <summary>
+    /// Chooses whether documents are sent as a file or through a web service.
+    /// </summary>
+    public enum Versandart
+    {
+        Datei,
+        Webservice
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+using ArtikelModul;
+
+
+namespace WindowsControlLibrary.SpecialControls
+{
+	public interface IPPSFremdleistungHistorieMaske
+	{
+		/// <summary>
+		/// Loads the production data of the given article variant into the history mask.
+		/// </summary>
+		void LadenProdArtDaten(Artikel aktuelleVariante);
+		
+	}
+}

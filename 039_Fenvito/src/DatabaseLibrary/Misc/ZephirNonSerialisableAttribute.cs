@@ -1,0 +1,9 @@
+using System;
+
+namespace DatabaseLibrary.Misc
+{
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class ZephirNonSerialisableAttribute : Attribute
+    {
+    }
+}
