@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace DatabaseLibrary.Dal
+{
+	/// <summary>
+	/// A database table as the query builder sees it: its name, an alias (null: none), the columns
+	/// a subclass declares as TableColumn fields, the primary key and whether that key is an
+	/// AUTO_INCREMENT column.
+	/// </summary>
+	public abstract class Table
+	{
+		private readonly string tableName;
+		private readonly string alias;
+		protected TableColumn primaryKey;
+		protected bool autoInc;
+		private List<TableColumn> columns;
+
+		protected Table(string TableName, string Alias)
+		{
+			this.tableName = TableName;
+			this.alias = string.IsNullOrEmpty(Alias) ? null : Alias;
+		}
+
+		protected Table(string TableName) : this(TableName, null)
+		{
+		}
+
+		public string TableName => this.tableName;
+		public string Alias => this.alias;
+		public TableColumn PrimaryKey => this.primaryKey;
+		public bool AutoInc => this.autoInc;
+
+		/// <summary>
+		/// All TableColumn fields of the table class, in declaration order.
+		/// </summary>
+		public IList<TableColumn> Columns
+		{
+			get
+			{
+				if (this.columns == null)
+				{
+					List<TableColumn> list = new List<TableColumn>();
+					foreach (FieldInfo f in this.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+						if (typeof(TableColumn).IsAssignableFrom(f.FieldType) && f.GetValue(this) is TableColumn c && c.Table == this && !list.Contains(c))
+							list.Add(c);
+					this.columns = list;
+				}
+				return this.columns;
+			}
+		}
+
+		/// <summary>
+		/// The column of that name (case-insensitive), or null.
+		/// </summary>
+		public TableColumn GetColumn(string ColumnName)
+		{
+			foreach (TableColumn c in this.Columns)
+				if (string.Equals(c.ColumnName, ColumnName, StringComparison.OrdinalIgnoreCase))
+					return c;
+			return null;
+		}
+
+		/// <summary>
+		/// All columns, "alias.*" or "table.*".
+		/// </summary>
+		public Expression All => new ComplexExpression((this.alias ?? this.tableName) + ".*");
+
+		public override string ToString()
+		{
+			return this.alias == null ? this.tableName : this.tableName + " AS " + this.alias;
+		}
+	}
+}
