@@ -1,0 +1,103 @@
+using System;
+using DatabaseLibrary;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Makes a database of its own on the test server (tests/run starts it) and drops it afterwards.
+	/// </summary>
+	public sealed class DatenbankFixture : IDisposable
+	{
+		public readonly string Name = "zephir_dbtest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		public readonly DB_Connection Conn;
+
+		public DatenbankFixture()
+		{
+			using (DB_Connection root = new DB_Connection("", "127.0.0.1", 3306, "zephir_test", "zephir_test"))
+				root.nonquery("CREATE DATABASE " + Name + " CHARACTER SET utf8mb4");
+			Conn = new DB_Connection(Name, "127.0.0.1", 3306, "zephir_test", "zephir_test");
+			Conn.nonquery("CREATE TABLE beleg (BelegID INT AUTO_INCREMENT PRIMARY KEY, aText VARCHAR(100), dateDatum DATE, "
+				+ "datetimeZeit DATETIME, fpBetrag DECIMAL(18,4)) ENGINE=InnoDB");
+		}
+
+		public void Dispose()
+		{
+			Conn.nonquery("DROP DATABASE " + Name);
+			Conn.Dispose();
+		}
+	}
+
+	public class DatabaseLibraryTests : IClassFixture<DatenbankFixture>
+	{
+		private readonly DB_Connection db;
+
+		public DatabaseLibraryTests(DatenbankFixture Fixture)
+		{
+			db = Fixture.Conn;
+		}
+
+		private int Anzahl(string Text) => Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM beleg WHERE aText=?", new Parameter("aText", Text)));
+
+		[Fact]
+		public void RolledBackTransactionLeavesNothing()
+		{
+			db.BeginTransaction();
+			db.InsertValues("beleg", new Parameter("aText", "rollback"));
+			db.BeginTransaction();
+			db.nonquery("INSERT INTO beleg (aText) VALUES ('rollback')");
+			db.Commit();
+			db.Rollback();
+
+			TransactionSavepoint ts = new TransactionSavepoint(db);
+			ts.BeginTransaction();
+			db.InsertValues("beleg", new Parameter("aText", "rollback"));
+			ts.Rollback();
+
+			Assert.False(db.InTransaction);
+			Assert.Equal(0, Anzahl("rollback"));
+		}
+
+		[Fact]
+		public void EscapingKeepsQuoteInsideValue()
+		{
+			const string text = "O'Neil \\ \"Zoll\" ';--";
+			db.nonquery("INSERT INTO beleg (aText) VALUES ('" + DbTools.Escape(text) + "')");
+			db.nonquery("INSERT INTO beleg (aText) VALUES (" + DbTools.ValueToDBValue(text) + ")");
+
+			Assert.Equal(2, Anzahl(text));
+			Assert.Equal(text, db.gettext("SELECT aText FROM beleg WHERE aText='" + DbTools.Escape(text) + "' LIMIT 1"));
+		}
+
+		[Fact]
+		public void DateAndDecimalSurviveRoundTrip()
+		{
+			ZephirDate datum = new ZephirDate(2024, 2, 29);
+			DateTime zeit = new DateTime(2023, 12, 31, 23, 59, 58);
+			decimal betrag = -12345.6789m;
+			int id = db.InsertValues_ID("beleg", new Parameter("aText", "rundreise"), new Parameter("dateDatum", datum),
+				new Parameter("datetimeZeit", zeit), new Parameter("fpBetrag", betrag));
+
+			using (IDataReaderEx r = db.getResultReaderEx("SELECT * FROM beleg WHERE BelegID=" + id))
+			{
+				Assert.True(r.Read());
+				Assert.Equal(datum, r.GetZephirDate("dateDatum"));
+				Assert.Equal(zeit, r.GetDateTime("datetimeZeit"));
+				Assert.Equal(betrag, r.GetDecimal("fpBetrag"));
+			}
+			Assert.Equal(betrag, DbTools.ToDecimal(db.gettext("SELECT fpBetrag FROM beleg WHERE dateDatum=" + DbTools.DateToDBValue(datum)
+				+ " AND datetimeZeit='" + DB_Connection.DateTimeToDBString(zeit) + "' AND fpBetrag=" + DB_Connection.DecimalToDBDecimal(betrag))));
+		}
+
+		[Fact]
+		public void InsertReturnsItsNewID()
+		{
+			int id1 = db.InsertValues_ID("beleg", new Parameter("aText", "id"));
+			int id2 = db.InsertValues_ID("beleg", new Parameter("BelegID", DBNull.Value), new Parameter("aText", "id"));
+
+			Assert.True(id1 > 0);
+			Assert.Equal(id1 + 1, id2);
+			Assert.Equal("id", db.gettext("SELECT aText FROM beleg WHERE BelegID=?", new Parameter("BelegID", id2)));
+		}
+	}
+}
