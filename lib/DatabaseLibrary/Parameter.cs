@@ -12,21 +12,34 @@ namespace DatabaseLibrary
 	/// </summary>
 	public class Parameter
 	{
-		private string name;
-		private object value;
-		private OdbcType type;
+		/// <summary>
+		/// Name, value and (when given) type of the parameter.
+		/// </summary>
+		public readonly OdbcParameter odbcparm;
 		private bool hasType;
+		private bool nullable;
 
 		public Parameter(string Name, object Value)
 		{
-			this.name = Name ?? "";
-			this.value = Value;
+			this.odbcparm = new OdbcParameter();
+			this.odbcparm.ParameterName = Name ?? "";
+			this.odbcparm.Value = Value;
 		}
 
 		public Parameter(string Name, object Value, OdbcType Type) : this(Name, Value)
 		{
-			this.type = Type;
+			this.odbcparm.OdbcType = Type;
+			this.odbcparm.Value = Value;
 			this.hasType = true;
+		}
+
+		/// <summary>
+		/// With Nullable the column takes NULL, so 0 or DBNull go as NULL.
+		/// </summary>
+		public Parameter(string Name, object Value, OdbcType Type, bool Nullable) : this(Name, Value, Type)
+		{
+			this.nullable = Nullable;
+			this.odbcparm.IsNullable = Nullable;
 		}
 
 		public Parameter(TableColumn Column, object Value) : this(Column.ColumnName, Value)
@@ -37,13 +50,20 @@ namespace DatabaseLibrary
 		{
 		}
 
+		public Parameter(TableColumn Column, object Value, OdbcType Type, bool Nullable) : this(Column.ColumnName, Value, Type, Nullable)
+		{
+		}
+
+		private string name => this.odbcparm.ParameterName ?? "";
+		private object value => this.odbcparm.Value;
+
 		/// <summary>
 		/// The column or placeholder name as given (a leading '@' is kept).
 		/// </summary>
 		public string Name
 		{
 			get { return name; }
-			set { name = value ?? ""; }
+			set { this.odbcparm.ParameterName = value ?? ""; }
 		}
 
 		/// <summary>
@@ -56,13 +76,18 @@ namespace DatabaseLibrary
 
 		public object Value
 		{
-			get { return value; }
-			set { this.value = value; }
+			get { return this.odbcparm.Value; }
+			set { this.odbcparm.Value = value; }
 		}
 
 		public OdbcType Type
 		{
-			get { return type; }
+			get { return this.odbcparm.OdbcType; }
+		}
+
+		public bool Nullable
+		{
+			get { return nullable; }
 		}
 
 		public bool HasType
@@ -93,9 +118,11 @@ namespace DatabaseLibrary
 					v = zd.IsNull ? (object)DBNull.Value : zd.Date;
 				else if (v is Enum)
 					v = Convert.ToInt32(v);
+				if (nullable && !(v is DBNull) && !(v is string) && IsZero(v))
+					return DBNull.Value;
 				if (v is DBNull || !hasType)
 					return v;
-				switch (type)
+				switch (this.odbcparm.OdbcType)
 				{
 					case OdbcType.Int: return Convert.ToInt32(v);
 					case OdbcType.BigInt: return Convert.ToInt64(v);
@@ -121,9 +148,48 @@ namespace DatabaseLibrary
 			}
 		}
 
+		private static bool IsZero(object V)
+		{
+			try
+			{
+				return V is IConvertible && !(V is DateTime) && Convert.ToDecimal(V, System.Globalization.CultureInfo.InvariantCulture) == 0m;
+			}
+			catch (FormatException) { return false; }
+			catch (InvalidCastException) { return false; }
+		}
+
 		public override string ToString()
 		{
 			return name + "=" + (value ?? "NULL");
+		}
+	}
+}
+
+namespace DatabaseLibrary
+{
+	/// <summary>
+	/// A growing list of parameters for InsertValues/UpdateValues; it stands wherever a Parameter[]
+	/// is asked for.
+	/// </summary>
+	public class ParameterArray : System.Collections.Generic.List<Parameter>
+	{
+		public ParameterArray()
+		{
+		}
+
+		public ParameterArray(params Parameter[] Parameters) : base(Parameters ?? new Parameter[0])
+		{
+		}
+
+		public void AddRange(params Parameter[] Parameters)
+		{
+			if (Parameters != null)
+				base.AddRange(Parameters);
+		}
+
+		public static implicit operator Parameter[](ParameterArray A)
+		{
+			return A == null ? null : A.ToArray();
 		}
 	}
 }
