@@ -11,8 +11,8 @@ namespace DatabaseLibrary.Dal
 	/// </summary>
 	public abstract class Table
 	{
-		private readonly string tableName;
-		private readonly string alias;
+		protected string tableName;
+		protected string alias;
 		protected TableColumn primaryKey;
 		protected bool autoInc;
 		private List<TableColumn> columns;
@@ -27,8 +27,16 @@ namespace DatabaseLibrary.Dal
 		{
 		}
 
-		public string TableName => this.tableName;
-		public string Alias => this.alias;
+		public virtual string TableName => this.tableName;
+		public virtual string Alias => this.alias;
+
+		/// <summary>
+		/// Gives the table another alias (e.g. the one of the join it is used in); null: none.
+		/// </summary>
+		public void OverrideAlias(string Alias)
+		{
+			this.alias = string.IsNullOrEmpty(Alias) ? null : Alias;
+		}
 		public TableColumn PrimaryKey => this.primaryKey;
 		public bool AutoInc => this.autoInc;
 
@@ -65,11 +73,11 @@ namespace DatabaseLibrary.Dal
 		/// <summary>
 		/// All columns, "alias.*" or "table.*".
 		/// </summary>
-		public Expression All => new ComplexExpression((this.alias ?? this.tableName) + ".*");
+		public Expression All => new ComplexExpression((this.Alias ?? this.TableName) + ".*");
 
 		public override string ToString()
 		{
-			return this.alias == null ? this.tableName : this.tableName + " AS " + this.alias;
+			return this.Alias == null ? this.TableName : this.TableName + " AS " + this.Alias;
 		}
 	}
 }
