@@ -45,6 +45,11 @@ namespace DatabaseLibrary
 		DateTime GetNullsafeDateTime(string Name);
 		byte[] GetBytes(string Name);
 		bool HasField(string Name);
+		int TryGetOrdinal(string Name);
+		byte[] GetArray(int I);
+		byte[] GetArray(string Name);
+		System.IO.Stream GetStream(int I);
+		System.IO.Stream GetStream(string Name);
 	}
 
 	public interface IDataReaderEx : IDataReader, IDataRecordEx
@@ -162,6 +167,32 @@ namespace DatabaseLibrary
 		}
 
 		public IDataReader GetData(int I) => throw new NotSupportedException(ErrMsg.OP_NOT_SUPPORTED);
+
+		/// <summary>
+		/// The ordinal of the column, or -1 when the result has no such column.
+		/// </summary>
+		public int TryGetOrdinal(string Name) => this.HasField(Name) ? this.GetOrdinal(Name) : -1;
+
+		public uint GetUInt32(int I) => Convert.ToUInt32(this.Num(I), inv);
+		public uint GetUInt32(string Name) => this.GetUInt32(this.GetOrdinal(Name));
+
+		/// <summary>
+		/// A blob column as byte array (null for NULL).
+		/// </summary>
+		public byte[] GetArray(int I) => this.GetValue(I) as byte[];
+		public byte[] GetArray(string Name) => this.GetValue(Name) as byte[];
+
+		/// <summary>
+		/// A blob (or text) column as readable stream; NULL gives an empty stream.
+		/// </summary>
+		public System.IO.Stream GetStream(int I)
+		{
+			object o = this.GetValue(I);
+			byte[] data = o as byte[] ?? (o is string s ? System.Text.Encoding.UTF8.GetBytes(s) : new byte[0]);
+			return new System.IO.MemoryStream(data, false);
+		}
+
+		public System.IO.Stream GetStream(string Name) => this.GetStream(this.GetOrdinal(Name));
 
 		public string GetString(string Name) => this.GetString(this.GetOrdinal(Name));
 		public int GetInt32(string Name) => this.GetInt32(this.GetOrdinal(Name));

@@ -73,7 +73,7 @@ namespace DatabaseLibrary
 		private readonly ColumnDescriptor[] extra;
 		private DataTable dataTable;
 		internal List<DataRow> table = new List<DataRow>();
-		private readonly List<DataRow> deleted = new List<DataRow>();
+		private List<DataRow> deletedRows = new List<DataRow>();
 		private readonly Dictionary<string, int> ordinals = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 		private List<string> hilfsfelder = new List<string>();
 		private HashSet<string> tableColumns;
@@ -111,7 +111,7 @@ namespace DatabaseLibrary
 			this.dataTable = new DataTable(this.tableName ?? "query");
 			this.dataTable.Locale = CultureInfo.InvariantCulture;
 			this.table.Clear();
-			this.deleted.Clear();
+			this.deletedRows.Clear();
 			this.ordinals.Clear();
 			using (DataReaderEx r = this.dbConn.getResultReaderEx(this.sql))
 			{
@@ -408,8 +408,15 @@ namespace DatabaseLibrary
 
 		public bool IsNull_or_DBNull(int I) => this.IsDBNull(I);
 
-		public byte[] GetArray(int I) => this.GetValue(I) as byte[];
-		public byte[] GetArray(string Name) => this.GetValue(Name) as byte[];
+		/// <summary>
+		/// True when row Index is new (not yet in the database).
+		/// </summary>
+		public bool IsNew(int Index) => this.table[Index].RowState == DataRowState.Added;
+
+		/// <summary>
+		/// Only a diagnostic switch: when set, callers may save although a check reported a problem.
+		/// </summary>
+		public bool Fehlerdiagnose_SpeichernErlauben { get; set; }
 
 		public ZephirDataRow CurrentDataRow => new ZephirDataRow(this, this.CurrentRow);
 
@@ -444,6 +451,61 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
+		/// Inserts a copy of the current row (as a new row) right after it and moves the cursor to the
+		/// copy.
+		/// </summary>
+		public void DuplicateRow()
+		{
+			DataRow src = this.CurrentRow;
+			DataRow r = this.dataTable.NewRow();
+			r.ItemArray = src.ItemArray;
+			this.dataTable.Rows.Add(r);
+			this.table.Insert(this.cursor + 1, r);
+			this.cursor++;
+			this.readStarted = true;
+			this.ref_count++;
+		}
+
+		/// <summary>
+		/// A copy with the same query, table, keys and rows (values and row states) and the cursor on
+		/// the first row.
+		/// </summary>
+		public ZephirDataTable Clone()
+		{
+			ZephirDataTable c = (ZephirDataTable)this.MemberwiseClone();
+			c.dataTable = this.dataTable.Clone();
+			c.table = new List<DataRow>();
+			c.hilfsfelder = new List<string>(this.hilfsfelder);
+			c.deletedRows = new List<DataRow>();
+			foreach (DataRow r in this.table)
+			{
+				c.dataTable.ImportRow(r);
+				c.table.Add(c.dataTable.Rows[c.dataTable.Rows.Count - 1]);
+			}
+			foreach (DataRow r in this.deletedRows)
+			{
+				c.dataTable.ImportRow(r);
+				c.deletedRows.Add(c.dataTable.Rows[c.dataTable.Rows.Count - 1]);
+			}
+			c.cursor = 0;
+			c.readStarted = false;
+			return c;
+		}
+
+		/// <summary>
+		/// An empty table of the same columns, table and keys on the given connection; rows added to it
+		/// are inserted by Update.
+		/// </summary>
+		public ZephirDataTable CreateTemplate(DB_Connection DbConn)
+		{
+			ZephirDataTable c = this.Clone();
+			c.dbConn = DbConn ?? this.dbConn;
+			c.Clear();
+			c.tableColumns = null;
+			return c;
+		}
+
+		/// <summary>
 		/// Marks the current row deleted: it leaves the table and Update deletes it in the database.
 		/// </summary>
 		public void DeleteRow()
@@ -460,7 +522,7 @@ namespace DatabaseLibrary
 			else
 			{
 				r.Delete();
-				this.deleted.Add(r);
+				this.deletedRows.Add(r);
 			}
 			if (this.cursor > Index || this.cursor >= this.table.Count)
 				this.cursor--;
@@ -509,7 +571,7 @@ namespace DatabaseLibrary
 		public void Clear()
 		{
 			this.table.Clear();
-			this.deleted.Clear();
+			this.deletedRows.Clear();
 			this.dataTable.Rows.Clear();
 			this.cursor = 0;
 			this.readStarted = false;
@@ -533,7 +595,7 @@ namespace DatabaseLibrary
 
 		public bool IsTableModified()
 		{
-			if (this.deleted.Count > 0)
+			if (this.deletedRows.Count > 0)
 				return true;
 			foreach (DataRow r in this.table)
 				if (r.RowState != DataRowState.Unchanged)
@@ -606,7 +668,7 @@ namespace DatabaseLibrary
 				this.dbConn.BeginTransaction();
 			try
 			{
-				foreach (DataRow r in this.deleted)
+				foreach (DataRow r in this.deletedRows)
 				{
 					List<Parameter> p = new List<Parameter>();
 					string where = this.KeyWhere(r, p);
@@ -642,7 +704,7 @@ namespace DatabaseLibrary
 					this.dbConn.Rollback();
 				throw;
 			}
-			this.deleted.Clear();
+			this.deletedRows.Clear();
 			this.dataTable.AcceptChanges();
 		}
 
@@ -734,6 +796,14 @@ namespace DatabaseLibrary
 		{
 			get { return this.row[this.GetOrdinal(Name)]; }
 			set { ZephirDataTable.SetValue(this.row, this.GetOrdinal(Name), value); }
+		}
+
+		/// <summary>
+		/// Takes back the row's changes mark: Update will not write it (values stay as they are).
+		/// </summary>
+		public void SetRowUnmodified()
+		{
+			this.row.AcceptChanges();
 		}
 
 		/// <summary>
