@@ -13,6 +13,18 @@ using MySqlConnector;
 namespace DatabaseLibrary
 {
 	/// <summary>
+	/// The text values of one result column (getSingleColumn); it stands wherever a string[] is asked
+	/// for too.
+	/// </summary>
+	public class DBStringList : List<string>
+	{
+		public static implicit operator string[](DBStringList L)
+		{
+			return L == null ? null : L.ToArray();
+		}
+	}
+
+	/// <summary>
 	/// The open connection to a MySQL-type server (MySQL, MariaDB) for one database ("Mandant").
 	/// All statements of the program run through one MySqlConnection; readers are read to the end at
 	/// once (DataReaderEx), so a caller may run further statements while it walks a result.
@@ -476,7 +488,7 @@ namespace DatabaseLibrary
 		/// <summary>
 		/// All rows of the result, each an ArrayList of its raw values (NULL as null).
 		/// </summary>
-		public IList getmore(string Query, params Parameter[] Parms)
+		public ArrayList getmore(string Query, params Parameter[] Parms)
 		{
 			ArrayList res = new ArrayList();
 			using (DataReaderEx r = this.ExecuteReader(Query, Parms))
@@ -506,9 +518,9 @@ namespace DatabaseLibrary
 		/// <summary>
 		/// The single column of every row as text (NULL as null).
 		/// </summary>
-		public IList getSingleColumn(string Query, params Parameter[] Parms)
+		public DBStringList getSingleColumn(string Query, params Parameter[] Parms)
 		{
-			List<string> res = new List<string>();
+			DBStringList res = new DBStringList();
 			using (DataReaderEx r = this.SingleColumnReader(Query, Parms, "getSingleColumn"))
 				while (r.FieldCount == 1 && r.Read())
 					res.Add(r.IsDBNull(0) ? null : DbTools.DBValueToString(r.GetValue(0)));
@@ -518,7 +530,7 @@ namespace DatabaseLibrary
 		/// <summary>
 		/// The single column of every row as its raw value (NULL as null).
 		/// </summary>
-		public IList getSingleColumn_Raw(string Query, params Parameter[] Parms)
+		public ArrayList getSingleColumn_Raw(string Query, params Parameter[] Parms)
 		{
 			ArrayList res = new ArrayList();
 			using (DataReaderEx r = this.SingleColumnReader(Query, Parms, "getSingleColumn_Raw"))
