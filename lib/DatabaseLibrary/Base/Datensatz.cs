@@ -45,8 +45,12 @@ namespace DatabaseLibrary.Base
 	{
 	}
 
-	public interface IDatensatzExt : IDatensatz, IDatabaseRow
+	/// <summary>
+	/// A record whose change can also come from outside (e.g. a position changes its document).
+	/// </summary>
+	public interface IDatensatzExt : IDatensatz
 	{
+		void SetModifiedExt();
 	}
 
 	public class FenvitoIllegalOperationException : ZephirIllegalOperationException
