@@ -12,6 +12,18 @@ using MySqlConnector;
 
 namespace DatabaseLibrary
 {
+	public class DatenbankFehlerEventArgs : EventArgs
+	{
+		public readonly ZephirException Fehler;
+		public readonly string Query;
+
+		public DatenbankFehlerEventArgs(ZephirException Fehler, string Query)
+		{
+			this.Fehler = Fehler;
+			this.Query = Query;
+		}
+	}
+
 	/// <summary>
 	/// The text values of one result column (getSingleColumn); it stands wherever a string[] is asked
 	/// for too.
@@ -29,7 +41,9 @@ namespace DatabaseLibrary
 	/// All statements of the program run through one MySqlConnection; readers are read to the end at
 	/// once (DataReaderEx), so a caller may run further statements while it walks a result.
 	/// Transactions nest: BeginTransaction counts levels and only the outermost Commit commits, while a
-	/// Rollback at any level rolls the whole transaction back.
+	/// Rollback at any level rolls the whole transaction back. A failing statement throws a
+	/// ZephirException (ZephirDuplicateEntryException, ZephirConstraintException for those errors);
+	/// see ExceptionsStandard and EnableExceptions.
 	/// </summary>
 	public class DB_Connection : IDisposable
 	{
@@ -252,8 +266,21 @@ namespace DatabaseLibrary
 		#region errors
 
 		/// <summary>
-		/// The next failing statement throws its ZephirException straight to the caller without the
-		/// error being reported (Trace) first; the caller handles it.
+		/// The setting of the connection: true (the default) lets every failing statement throw its
+		/// ZephirException; false reports it through DatenbankFehler (and Trace) and lets the call
+		/// return an empty result (nonquery -1, getScalar/gettext/getSingleRow null, an empty reader,
+		/// InsertValues_ID 0). EnableExceptions and EnableExceptionsPermanent throw regardless.
+		/// </summary>
+		public bool ExceptionsStandard { get; set; } = true;
+
+		/// <summary>
+		/// Raised for a failing statement that does not throw (see ExceptionsStandard).
+		/// </summary>
+		public event EventHandler<DatenbankFehlerEventArgs> DatenbankFehler;
+
+		/// <summary>
+		/// The next statement throws its error to the caller, whatever ExceptionsStandard says; a
+		/// getSingleRow then also throws when the query finds more than one row.
 		/// </summary>
 		public void EnableExceptions()
 		{
@@ -265,14 +292,33 @@ namespace DatabaseLibrary
 		/// </summary>
 		public bool EnableExceptionsPermanent { get; set; }
 
+		/// <summary>
+		/// True when the next statement has to throw its error: takes back a one-shot EnableExceptions.
+		/// </summary>
+		private bool TakeStrict()
+		{
+			bool strict = this.exceptionsEnabled || this.EnableExceptionsPermanent;
+			this.exceptionsEnabled = false;
+			return strict;
+		}
+
+		/// <summary>
+		/// Throws E when Strict or the setting says so; otherwise reports it and returns.
+		/// </summary>
+		private void Fail(ZephirException E, bool Strict, string Query)
+		{
+			if (Strict || this.ExceptionsStandard)
+				throw E;
+			Trace.WriteLine("SQL-Fehler " + E.nativeError + ": " + E.Message + "\r\n" + Query, "DB_Connection");
+			EventHandler<DatenbankFehlerEventArgs> h = this.DatenbankFehler;
+			if (h != null)
+				h(this, new DatenbankFehlerEventArgs(E, Query));
+		}
+
 		private ZephirException Translate(MySqlException e, string Query)
 		{
-			bool silent = this.exceptionsEnabled || this.EnableExceptionsPermanent;
-			this.exceptionsEnabled = false;
 			int nr = e.Number;
 			string msg = e.Message;
-			if (!silent)
-				Trace.WriteLine("SQL-Fehler " + nr + ": " + msg + "\r\n" + Query, "DB_Connection");
 			switch (nr)
 			{
 				case 1062:
@@ -387,35 +433,38 @@ namespace DatabaseLibrary
 
 		private int ExecuteNonQuery(string Query, Parameter[] Parms, out long InsertID)
 		{
+			bool strict = this.TakeStrict();
 			using (MySqlCommand cmd = this.CreateCommand(Query, Parms))
 			{
 				try
 				{
 					int n = cmd.ExecuteNonQuery();
 					InsertID = cmd.LastInsertedId;
-					this.exceptionsEnabled = false;
 					return n;
 				}
 				catch (MySqlException e)
 				{
-					throw this.Translate(e, cmd.CommandText);
+					this.Fail(this.Translate(e, cmd.CommandText), strict, cmd.CommandText);
+					InsertID = 0;
+					return -1;
 				}
 			}
 		}
 
 		private object ExecuteScalarRaw(string Query, Parameter[] Parms)
 		{
+			bool strict = this.TakeStrict();
 			using (MySqlCommand cmd = this.CreateCommand(Query, Parms))
 			{
 				try
 				{
 					object o = cmd.ExecuteScalar();
-					this.exceptionsEnabled = false;
 					return o is DBNull ? null : o;
 				}
 				catch (MySqlException e)
 				{
-					throw this.Translate(e, cmd.CommandText);
+					this.Fail(this.Translate(e, cmd.CommandText), strict, cmd.CommandText);
+					return null;
 				}
 			}
 		}
@@ -425,20 +474,18 @@ namespace DatabaseLibrary
 		/// </summary>
 		private DataReaderEx ExecuteReader(string Query, Parameter[] Parms)
 		{
+			bool strict = this.TakeStrict();
 			using (MySqlCommand cmd = this.CreateCommand(Query, Parms))
 			{
 				try
 				{
 					using (MySqlDataReader r = cmd.ExecuteReader())
-					{
-						DataReaderEx res = new DataReaderEx(r);
-						this.exceptionsEnabled = false;
-						return res;
-					}
+						return new DataReaderEx(r);
 				}
 				catch (MySqlException e)
 				{
-					throw this.Translate(e, cmd.CommandText);
+					this.Fail(this.Translate(e, cmd.CommandText), strict, cmd.CommandText);
+					return new DataReaderEx(new string[0], new Type[0], new object[0][]);
 				}
 			}
 		}
@@ -557,14 +604,26 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
-		/// The first row as text values (NULL as null), or null when there is no row.
+		/// With exceptions enabled a single-row query must not find more rows.
+		/// </summary>
+		private void CheckSingle(DataReaderEx R, bool Strict, string Query)
+		{
+			if (Strict && R.Rows > 1)
+				throw new ZephirException(Sprachtools2.Translate("Es wurde mehr als ein Datensatz gefunden ({0}).", R.Rows) + "\r\n" + Query, 0, DB_EXCEPTIONS.WRONG_QUERY);
+		}
+
+		/// <summary>
+		/// The first row as text values (NULL as null), or null when there is no row (with exceptions
+		/// enabled more than one row throws).
 		/// </summary>
 		public IList getSingleRow(string Query, params Parameter[] Parms)
 		{
+			bool strict = this.exceptionsEnabled || this.EnableExceptionsPermanent;
 			using (DataReaderEx r = this.ExecuteReader(Query, Parms))
 			{
 				if (!r.Read())
 					return null;
+				this.CheckSingle(r, strict, Query);
 				string[] res = new string[r.FieldCount];
 				for (int i = 0; i < res.Length; i++)
 					res[i] = r.IsDBNull(i) ? null : DbTools.DBValueToString(r.GetValue(i));
@@ -577,10 +636,12 @@ namespace DatabaseLibrary
 		/// </summary>
 		public IList getSingleRow_Raw(string Query, params Parameter[] Parms)
 		{
+			bool strict = this.exceptionsEnabled || this.EnableExceptionsPermanent;
 			using (DataReaderEx r = this.ExecuteReader(Query, Parms))
 			{
 				if (!r.Read())
 					return null;
+				this.CheckSingle(r, strict, Query);
 				object[] res = new object[r.FieldCount];
 				for (int i = 0; i < res.Length; i++)
 					res[i] = r.IsDBNull(i) ? null : r.GetValue(i);
@@ -611,17 +672,19 @@ namespace DatabaseLibrary
 
 		private int RunBuilt(MySqlCommand Cmd, out long InsertID)
 		{
+			bool strict = this.TakeStrict();
 			this.lastCommand = Cmd.CommandText;
 			try
 			{
 				int n = Cmd.ExecuteNonQuery();
 				InsertID = Cmd.LastInsertedId;
-				this.exceptionsEnabled = false;
 				return n;
 			}
 			catch (MySqlException e)
 			{
-				throw this.Translate(e, Cmd.CommandText);
+				this.Fail(this.Translate(e, Cmd.CommandText), strict, Cmd.CommandText);
+				InsertID = 0;
+				return -1;
 			}
 			finally
 			{
@@ -898,7 +961,6 @@ namespace DatabaseLibrary
 			try
 			{
 				t.Commit();
-				this.exceptionsEnabled = false;
 			}
 			catch (MySqlException e)
 			{
@@ -925,7 +987,6 @@ namespace DatabaseLibrary
 			try
 			{
 				t.Rollback();
-				this.exceptionsEnabled = false;
 			}
 			catch (MySqlException e)
 			{
