@@ -324,14 +324,16 @@ namespace DatabaseLibrary
 				case 1062:
 				case 1022:
 				case 1586:
-					return new ZephirDuplicateEntryException(msg, nr);
+					return new FenvitoDuplicateEntryException(msg, nr);
 				case 1216:
 				case 1217:
 				case 1451:
 				case 1452:
-					return new ZephirConstraintException(msg, nr);
+					return new FenvitoConstraintException(msg, nr);
 				case 1213:
-					return new ZephirException(msg, nr, DB_EXCEPTIONS.DEADLOCK);
+					return new ZephirDeadLockException(msg, nr);
+				case 1100:
+					return new ZephirTableNotLockedException(msg, nr);
 				case 1205:
 					return new ZephirException(msg, nr, DB_EXCEPTIONS.LOCK_TIMEOUT);
 				case 1044:
