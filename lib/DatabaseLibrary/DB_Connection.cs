@@ -89,6 +89,10 @@ namespace DatabaseLibrary
 			this.user = User ?? "";
 			this.password = Password ?? "";
 			this.Connect();
+			// The first connection of the process (the login's) is the current one for code that has
+			// no connection at hand (SelectQuery, LogHelper) until someone sets another.
+			if (ConnectionHelper.CurrentDBConnection == null)
+				ConnectionHelper.CurrentDBConnection = this;
 		}
 
 		#region connection
@@ -177,10 +181,14 @@ namespace DatabaseLibrary
 			get { return this.iface; }
 		}
 
+		/// <summary>
+		/// The kind of client driver: MySQL (the MySQL protocol client, for MySQL and MariaDB servers),
+		/// Mariadb_Connector only when the interface was asked for as "mariadb".
+		/// </summary>
 		public DB_TYPE getDB_Type
 		{
-			get { return this.serverInfo.IndexOf("MariaDB", StringComparison.OrdinalIgnoreCase) >= 0 ? DB_TYPE.Mariadb_Connector : DB_TYPE.MySQL; }
-		}
+			get { return this.iface.StartsWith("mariadb", StringComparison.OrdinalIgnoreCase) ? DB_TYPE.Mariadb_Connector : DB_TYPE.MySQL; }
+		}}
 
 		public string ServerInfo
 		{
@@ -234,6 +242,8 @@ namespace DatabaseLibrary
 				this.Close();
 				this.connection.Dispose();
 				this.connection = null;
+				if (ReferenceEquals(ConnectionHelper.CurrentDBConnection, this))
+					ConnectionHelper.CurrentDBConnection = null;
 			}
 		}
 
