@@ -188,7 +188,7 @@ namespace DatabaseLibrary
 		public DB_TYPE getDB_Type
 		{
 			get { return this.iface.StartsWith("mariadb", StringComparison.OrdinalIgnoreCase) ? DB_TYPE.Mariadb_Connector : DB_TYPE.MySQL; }
-		}}
+		}
 
 		public string ServerInfo
 		{
