@@ -1277,11 +1277,6 @@ namespace DatabaseLibrary
 			return Value.ToString(CultureInfo.InvariantCulture);
 		}
 
-		public static string DecimalToDBDecimal(double Value)
-		{
-			return Value.ToString("R", CultureInfo.InvariantCulture);
-		}
-
 		public static string DecimalToDBDecimal(object Value)
 		{
 			if (Value == null || Value is DBNull)

@@ -129,6 +129,11 @@ namespace DatabaseLibrary
 			return DB_Connection.DateTimeToDBString(Value);
 		}
 
+		public static string DateTimeToDBValue(DateTime? Value)
+		{
+			return DB_Connection.DateTimeToDBString(Value ?? DateTime.MinValue);
+		}
+
 		public static string DateTimeToDBValue(ZephirDate Value)
 		{
 			return DB_Connection.DateTimeToDBString(ReferenceEquals(Value, null) ? DateTime.MinValue : Value.Date);
