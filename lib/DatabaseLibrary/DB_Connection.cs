@@ -377,7 +377,7 @@ namespace DatabaseLibrary
 
 		/// <summary>
 		/// Builds the command for Query: each '?' outside quotes takes the next parameter by position;
-		/// parameters named "@Name" (or without '?' in the query, "Name") are bound by name.
+		/// the other parameters are bound by name, for "@Name" or "?Name" in the query.
 		/// </summary>
 		private MySqlCommand CreateCommand(string Query, Parameter[] Parms)
 		{
@@ -411,6 +411,11 @@ namespace DatabaseLibrary
 				{
 					quote = c;
 					sb.Append(c);
+				}
+				else if (c == '?' && i + 1 < Query.Length && (char.IsLetter(Query[i + 1]) || Query[i + 1] == '_'))
+				{
+					// "?name" is a parameter by name (bound below as @name).
+					sb.Append('@');
 				}
 				else if (c == '?')
 				{

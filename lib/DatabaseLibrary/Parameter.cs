@@ -26,6 +26,40 @@ namespace DatabaseLibrary
 			this.odbcparm.Value = Value;
 		}
 
+		/// <summary>
+		/// A column without a value: InsertSelect takes it from the source row.
+		/// </summary>
+		public Parameter(string Name) : this(Name, null)
+		{
+		}
+
+		public Parameter(string Name, System.Data.DbType Type, object Value) : this(Name, Value, ToOdbcType(Type))
+		{
+		}
+
+		private static OdbcType ToOdbcType(System.Data.DbType Type)
+		{
+			switch (Type)
+			{
+				case System.Data.DbType.Int16: return OdbcType.SmallInt;
+				case System.Data.DbType.Int32: return OdbcType.Int;
+				case System.Data.DbType.Int64: return OdbcType.BigInt;
+				case System.Data.DbType.Byte: return OdbcType.TinyInt;
+				case System.Data.DbType.Boolean: return OdbcType.Bit;
+				case System.Data.DbType.Decimal:
+				case System.Data.DbType.Currency: return OdbcType.Decimal;
+				case System.Data.DbType.Double: return OdbcType.Double;
+				case System.Data.DbType.Single: return OdbcType.Real;
+				case System.Data.DbType.Date: return OdbcType.Date;
+				case System.Data.DbType.DateTime:
+				case System.Data.DbType.DateTime2: return OdbcType.DateTime;
+				case System.Data.DbType.Time: return OdbcType.Time;
+				case System.Data.DbType.Binary: return OdbcType.VarBinary;
+				case System.Data.DbType.Guid: return OdbcType.UniqueIdentifier;
+				default: return OdbcType.NVarChar;
+			}
+		}
+
 		public Parameter(string Name, object Value, OdbcType Type) : this(Name, Value)
 		{
 			this.odbcparm.OdbcType = Type;
