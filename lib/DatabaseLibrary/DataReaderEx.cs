@@ -62,23 +62,47 @@ namespace DatabaseLibrary
 	}
 
 	/// <summary>
-	/// The typed and null-safe getters over a current row; a subclass gives the raw values
-	/// (GetValue), the column names and the ordinals.
+	/// A current row: its columns and raw values (the base of DataRecordEx).
 	/// </summary>
-	public abstract class DataRecordEx : IDataRecordEx
+	public abstract class DataRecord
 	{
-		protected static readonly CultureInfo inv = CultureInfo.InvariantCulture;
-
 		public abstract int FieldCount { get; }
 		public abstract string GetName(int I);
 		public abstract Type GetFieldType(int I);
 		public abstract int GetOrdinal(string Name);
 		public abstract bool HasField(string Name);
 		public abstract object GetValue(int I);
+		/// <summary>
+		/// The value as text (NULL as null).
+		/// </summary>
+		public abstract string GetString(int I);
+		public abstract int GetInt32(int I);
+
+		/// <summary>
+		/// The value of a column; only records that hold their rows (ZephirDataTable) take values.
+		/// </summary>
+		public virtual object this[int I]
+		{
+			get { return this.GetValue(I); }
+			set { throw new NotSupportedException(ErrMsg.OP_NOT_SUPPORTED); }
+		}
+
+		public virtual object this[string Name]
+		{
+			get { return this.GetValue(this.GetOrdinal(Name)); }
+			set { throw new NotSupportedException(ErrMsg.OP_NOT_SUPPORTED); }
+		}
+	}
+
+	/// <summary>
+	/// The typed and null-safe getters over a current row; a subclass gives the raw values
+	/// (GetValue), the column names and the ordinals.
+	/// </summary>
+	public abstract class DataRecordEx : DataRecord, IDataRecordEx
+	{
+		protected static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 
 		public virtual string GetDataTypeName(int I) => this.GetFieldType(I).Name;
-		public object this[int I] => this.GetValue(I);
-		public object this[string Name] => this.GetValue(this.GetOrdinal(Name));
 		public object GetValue(string Name) => this.GetValue(this.GetOrdinal(Name));
 
 		public int GetValues(object[] Values)
@@ -97,7 +121,7 @@ namespace DatabaseLibrary
 
 		public bool IsDBNull(string Name) => this.IsDBNull(this.GetOrdinal(Name));
 
-		public string GetString(int I)
+		public override string GetString(int I)
 		{
 			object o = this.GetValue(I);
 			return o is DBNull || o == null ? null : DbTools.DBValueToString(o);
@@ -117,7 +141,7 @@ namespace DatabaseLibrary
 		public sbyte GetSByte(int I) => Convert.ToSByte(this.Num(I), inv);
 		public char GetChar(int I) => Convert.ToChar(this.GetValue(I), inv);
 		public short GetInt16(int I) => Convert.ToInt16(this.Num(I), inv);
-		public int GetInt32(int I) => Convert.ToInt32(this.Num(I), inv);
+		public override int GetInt32(int I) => Convert.ToInt32(this.Num(I), inv);
 		public long GetInt64(int I) => Convert.ToInt64(this.Num(I), inv);
 		public float GetFloat(int I) => Convert.ToSingle(this.Num(I), inv);
 		public double GetDouble(int I) => Convert.ToDouble(this.Num(I), inv);

@@ -365,13 +365,13 @@ namespace DatabaseLibrary
 
 		public override object GetValue(int I) => this.CurrentRow[I];
 
-		public new object this[int I]
+		public override object this[int I]
 		{
 			get { return this.CurrentRow[I]; }
 			set { SetValue(this.CurrentRow, I, value); }
 		}
 
-		public new object this[string Name]
+		public override object this[string Name]
 		{
 			get { return this.CurrentRow[this.GetOrdinal(Name)]; }
 			set { SetValue(this.CurrentRow, this.GetOrdinal(Name), value); }
@@ -786,13 +786,13 @@ namespace DatabaseLibrary
 		public override bool HasField(string Name) => this.zdt.HasField(Name);
 		public override object GetValue(int I) => this.row[I];
 
-		public new object this[int I]
+		public override object this[int I]
 		{
 			get { return this.row[I]; }
 			set { ZephirDataTable.SetValue(this.row, I, value); }
 		}
 
-		public new object this[string Name]
+		public override object this[string Name]
 		{
 			get { return this.row[this.GetOrdinal(Name)]; }
 			set { ZephirDataTable.SetValue(this.row, this.GetOrdinal(Name), value); }
