@@ -116,9 +116,9 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
-		/// A ZephirDate stands wherever a DateTime is asked for (null gives DateTime.MinValue).
+		/// A DateTime stands wherever a ZephirDate is asked for (its date part); the way back is .Date.
 		/// </summary>
-		public static implicit operator DateTime(ZephirDate Z) => ReferenceEquals(Z, null) ? DateTime.MinValue : Z.date;
+		public static implicit operator ZephirDate(DateTime D) => new ZephirDate(D);
 
 		public static ZephirDate Today => new ZephirDate(DateTime.Today);
 		public static ZephirDate MinValue => new ZephirDate(DateTime.MinValue);
@@ -225,6 +225,8 @@ namespace DatabaseLibrary
 		public static new FenvitoDate Today => new FenvitoDate(DateTime.Today);
 		public static new FenvitoDate MinValue => new FenvitoDate(DateTime.MinValue);
 		public static new FenvitoDate MaxValue => new FenvitoDate(MaxDate);
+
+		public static implicit operator FenvitoDate(DateTime D) => new FenvitoDate(D);
 
 		public static FenvitoDate From(ZephirDate Z) => ReferenceEquals(Z, null) ? null : Z as FenvitoDate ?? new FenvitoDate(Z);
 	}
