@@ -41,6 +41,28 @@ namespace DatabaseLibrary.Dal
 		public bool AutoInc => this.autoInc;
 
 		/// <summary>
+		/// The same table under another alias, as its own object (of the same class) whose columns
+		/// belong to it, so one table can appear several times in a query.
+		/// </summary>
+		public Table CreateAlias(string Alias)
+		{
+			Table t = (Table)this.MemberwiseClone();
+			t.alias = string.IsNullOrEmpty(Alias) ? null : Alias;
+			t.columns = null;
+			Dictionary<TableColumn, TableColumn> neu = new Dictionary<TableColumn, TableColumn>();
+			for (Type type = this.GetType(); type != null && type != typeof(object); type = type.BaseType)
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+					if (f.FieldType == typeof(TableColumn) && f.GetValue(this) is TableColumn c && c.Table == this)
+					{
+						TableColumn n;
+						if (!neu.TryGetValue(c, out n))
+							neu.Add(c, n = new TableColumn(t, c.ColumnName));
+						f.SetValue(t, n);
+					}
+			return t;
+		}
+
+		/// <summary>
 		/// All TableColumn fields of the table class, in declaration order.
 		/// </summary>
 		public IList<TableColumn> Columns
