@@ -104,6 +104,27 @@ namespace DatabaseLibrary
 			this.Load();
 		}
 
+		/// <summary>
+		/// All rows of a table or view (e.g. "schema.view") on the current connection
+		/// (ConnectionHelper.CurrentDBConnection), or null when there is no connection or no such
+		/// table.
+		/// </summary>
+		public static ZephirDataTable GetZdt(string TableOrView)
+		{
+			DB_Connection conn = Misc.ConnectionHelper.CurrentDBConnection;
+			if (conn == null || string.IsNullOrEmpty(TableOrView))
+				return null;
+			try
+			{
+				conn.EnableExceptions();
+				return new ZephirDataTable(conn, "SELECT * FROM " + TableOrView);
+			}
+			catch (ZephirException)
+			{
+				return null;
+			}
+		}
+
 		#region loading
 
 		private void Load()
