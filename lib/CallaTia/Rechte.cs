@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using WindowsControlLibrary.Globalization;
+
+namespace CallaTia
+{
+	/// <summary>
+	/// Die Verwaltungsrechte (Access) eines Benutzers, dazu die Meldung bei fehlenden Rechten.
+	/// </summary>
+	public class Rechte
+	{
+		private readonly HashSet<Access> erlaubt;
+
+		/// <summary>
+		/// Rechte mit den erlaubten Zugriffen.
+		/// </summary>
+		public Rechte(IEnumerable<Access> Erlaubt)
+		{
+			erlaubt = Erlaubt == null ? new HashSet<Access>() : new HashSet<Access>(Erlaubt);
+		}
+
+		/// <summary>
+		/// true, wenn der Zugriff erlaubt ist.
+		/// </summary>
+		public bool Permission(Access Zugriff)
+		{
+			return erlaubt.Contains(Zugriff);
+		}
+
+		/// <summary>
+		/// Meldet dem Benutzer, dass ihm ein Recht fehlt (Text meist aus einer SecurityException).
+		/// </summary>
+		public static void SecurityMsgBox(string Meldung)
+		{
+			string text = string.IsNullOrEmpty(Meldung) ? Sprachtools.Translate("Sie haben nicht die nötigen Rechte für diese Funktion.") : Meldung;
+			if (!Environment.UserInteractive)
+			{
+				Console.Error.WriteLine(Sprachtools.S_ZEPHIR_Sicherheit + ": " + text);
+				return;
+			}
+			MessageBox.Show(text, Sprachtools.S_ZEPHIR_Sicherheit, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+		}
+	}
+}
