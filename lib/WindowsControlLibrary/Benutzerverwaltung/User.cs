@@ -91,8 +91,8 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 				verbindungsID = dbConn.InsertValues_ID("dbverbindungen",
 					new Parameter("UserID", id),
 					new Parameter("aUserName", username),
-					new Parameter("aHost", Environment.MachineName),
-					new Parameter("aIP", ""),
+					new Parameter("aHost", Host),
+					new Parameter("aIP", IP),
 					new Parameter("dateLogin", loginTime),
 					new Parameter("MandantenspracheID", mandantenspracheID));
 				dbConn.nonquery("UPDATE user SET bEingeloggt=1,dateEingeloggt=?,CurrentPort=? WHERE UserID=?",
@@ -107,7 +107,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			}
 
 			current = this;
-			ReloadSprache(mandantenspracheID);
+			ReloadSprache(Sprache.overrideMandSprachID > 0 ? Sprache.overrideMandSprachID : mandantenspracheID);
 		}
 
 		/// <summary>
@@ -188,6 +188,36 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		public DateTime LoginTime
 		{
 			get { return loginTime; }
+		}
+
+		/// <summary>
+		/// Name des Arbeitsplatzrechners.
+		/// </summary>
+		public string Host
+		{
+			get { return Environment.MachineName; }
+		}
+
+		/// <summary>
+		/// Erste IPv4-Adresse des Arbeitsplatzrechners ("" wenn keine).
+		/// </summary>
+		public string IP
+		{
+			get
+			{
+				try
+				{
+					foreach (System.Net.IPAddress a in System.Net.Dns.GetHostAddresses(Environment.MachineName))
+					{
+						if (a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork && !System.Net.IPAddress.IsLoopback(a))
+							return a.ToString();
+					}
+				}
+				catch (Exception)
+				{
+				}
+				return "";
+			}
 		}
 
 		public bool Demo
@@ -486,6 +516,39 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 				return v.Major * 1000000L + v.Minor * 10000L + v.Build * 100L + v.Revision;
 			}
 		}
+
+		/// <summary>
+		/// Ordner der Programmdaten des Windows-Benutzers (Cache, ELSTER-Protokolle), mit
+		/// abschließendem Trennzeichen; wird bei Bedarf angelegt.
+		/// </summary>
+		public static string AppDataPath
+		{
+			get
+			{
+				string pfad = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Valnefen", "ZEPHIR");
+				try
+				{
+					System.IO.Directory.CreateDirectory(pfad);
+				}
+				catch (Exception)
+				{
+				}
+				return pfad + System.IO.Path.DirectorySeparatorChar;
+			}
+		}
+
+		/// <summary>
+		/// Bildschirmfläche des Hauptbildschirms (kleine Terminals: Breite bis 240).
+		/// </summary>
+		public static Rectangle Screen_PrimaryScreen_Bounds
+		{
+			get { return Screen.PrimaryScreen != null ? Screen.PrimaryScreen.Bounds : Rectangle.Empty; }
+		}
+
+		/// <summary>
+		/// Der geöffnete Barcodescanner des Arbeitsplatzes (null, solange keiner geöffnet ist).
+		/// </summary>
+		public static WindowsControlLibrary.Interfaces.ICodeScanner_1D_2D BCD_Scanner { get; set; }
 
 		/// <summary>
 		/// Datenquelle (ODBC-DSN) für Berichte; leer, solange keine gesetzt ist.

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace WindowsControlLibrary.Globalization
 {
@@ -46,6 +49,38 @@ namespace WindowsControlLibrary.Globalization
 			{
 				return Key;
 			}
+		}
+
+		/// <summary>
+		/// Führt den Schlüssel (stringkey) eines geänderten deutschen Textes nach: Ergibt der neue
+		/// Text denselben Schlüssel wie der alte, bleibt alles, wie es ist (-1). Sonst wird ein
+		/// vorhandener Schlüssel zum neuen Text genommen, der Schlüssel des alten Textes umbenannt
+		/// oder ein neuer angelegt; Rückgabe ist dann die StringKeyID. Sprache erhält die
+		/// Mandantensprache der deutschen Vorlage. DBConn null: die Verbindung des Benutzers.
+		/// </summary>
+		public static int Upsert_Key(string NeuerText, string AlterText, DB_Connection DBConn, out int Sprache)
+		{
+			Sprache = WindowsControlLibrary.Globalization.Sprache.DeutschID;
+			DB_Connection db = DBConn ?? User.Current.Datenbankverbindung;
+			string neuerKey = KeyKonvertieren_V3(NeuerText);
+			string alterKey = KeyKonvertieren_V3(AlterText);
+			if (neuerKey.Length == 0 || neuerKey == alterKey)
+				return -1;
+
+			object id = db.getScalar("SELECT StringKeyID FROM stringkey WHERE aKey=? LIMIT 1", new Parameter("aKey", neuerKey));
+			if (id != null)
+				return Convert.ToInt32(id, CultureInfo.InvariantCulture);
+
+			id = alterKey.Length == 0 ? null : db.getScalar("SELECT StringKeyID FROM stringkey WHERE aKey=? LIMIT 1", new Parameter("aKey", alterKey));
+			if (id != null)
+			{
+				int keyID = Convert.ToInt32(id, CultureInfo.InvariantCulture);
+				db.nonquery("UPDATE stringkey SET aKey=?,hCRC32=CRC32(?) WHERE StringKeyID=?",
+					new Parameter("aKey", neuerKey), new Parameter("aKey", neuerKey), new Parameter("StringKeyID", keyID));
+				return keyID;
+			}
+
+			return db.InsertValues_ID("stringkey", new Parameter("aKey", neuerKey));
 		}
 	}
 }

@@ -380,11 +380,11 @@ namespace WindowsControlLibrary.Mandanten
 		}
 
 		/// <summary>
-		/// Der Mandant stellt Rechnungen elektronisch aus (Art der USt-ID ungleich 0).
+		/// Steuernummer für elektronische Rechnungen: die USt-ID ohne Sonderzeichen.
 		/// </summary>
-		public bool USTElektronischeRechnung
+		public string USTElektronischeRechnung
 		{
-			get { return eUStIDArt != 0; }
+			get { return UST_ID_OhneSonderzeichen; }
 		}
 
 		public bool QStGewinnBefreit
