@@ -141,14 +141,37 @@ namespace WindowsControlLibrary.Mandanten
 		}
 
 		/// <summary>
-		/// Speichert die änderbaren Werte (Sperre, Einrichtungsstatus, Bankverbindungen) des Mandanten.
+		/// Speichert die änderbaren Werte des Mandanten (Firmendaten, Steuernummern, Sperre,
+		/// Einrichtungsstatus, Bankverbindungen).
 		/// </summary>
 		public void Save()
 		{
 			dbConn.UpdateValues("mandant", "MandID=" + id.ToString(CultureInfo.InvariantCulture),
+				new Parameter("aFirm1", firma1),
+				new Parameter("aFirm2", firma2),
+				new Parameter("aFirmenkurzbez", firmenkurzbez),
+				new Parameter("aVorwahl", vorwahl),
+				new Parameter("aTelefon", telefon),
+				new Parameter("aFax", fax),
+				new Parameter("aEmail", email),
+				new Parameter("aWeb", homepage),
+				new Parameter("aUmstID", ustID),
+				new Parameter("aSteuerNr", steuerNr),
+				new Parameter("aHandelsregister", handelsregister),
+				new Parameter("aTransportversicherung", transportversicherung),
+				new Parameter("aGlaeubigerID", gläubigerID),
+				new Parameter("BUFANr", bufaNr),
 				new Parameter("bSperre", sperre),
 				new Parameter("Einrichtungsstatus", einrichtungsstatus),
 				new Parameter("BankverbindungenID", bankverbindungen != null ? bankverbindungen.ID : bankverbindungenID));
+		}
+
+		/// <summary>
+		/// Liest den Mandanten neu aus der Datenbank (verwirft nicht gespeicherte Änderungen).
+		/// </summary>
+		public void Refresh()
+		{
+			Laden();
 		}
 
 		// --- Kennung ---------------------------------------------------------------------------
@@ -176,11 +199,13 @@ namespace WindowsControlLibrary.Mandanten
 		public string Firma1
 		{
 			get { return firma1; }
+			set { firma1 = value ?? ""; }
 		}
 
 		public string Firma2
 		{
 			get { return firma2; }
+			set { firma2 = value ?? ""; }
 		}
 
 		/// <summary>
@@ -202,6 +227,7 @@ namespace WindowsControlLibrary.Mandanten
 		public string Firmenkurzbez
 		{
 			get { return firmenkurzbez; }
+			set { firmenkurzbez = value ?? ""; }
 		}
 
 		public int AnschriftID
@@ -243,36 +269,43 @@ namespace WindowsControlLibrary.Mandanten
 		public string Vorwahl
 		{
 			get { return vorwahl; }
+			set { vorwahl = value ?? ""; }
 		}
 
 		public string Telefon
 		{
 			get { return telefon; }
+			set { telefon = value ?? ""; }
 		}
 
 		public string Fax
 		{
 			get { return fax; }
+			set { fax = value ?? ""; }
 		}
 
 		public string Email
 		{
 			get { return email; }
+			set { email = value ?? ""; }
 		}
 
 		public string Homepage
 		{
 			get { return homepage; }
+			set { homepage = value ?? ""; }
 		}
 
 		public string Handelsregister
 		{
 			get { return handelsregister; }
+			set { handelsregister = value ?? ""; }
 		}
 
 		public string Transportversicherung
 		{
 			get { return transportversicherung; }
+			set { transportversicherung = value ?? ""; }
 		}
 
 		/// <summary>
@@ -281,6 +314,7 @@ namespace WindowsControlLibrary.Mandanten
 		public string GläubigerID
 		{
 			get { return gläubigerID; }
+			set { gläubigerID = value ?? ""; }
 		}
 
 		public Bankverbindungen Bankverbindungen
@@ -332,6 +366,7 @@ namespace WindowsControlLibrary.Mandanten
 		public string UST_ID
 		{
 			get { return ustID; }
+			set { ustID = value ?? ""; }
 		}
 
 		/// <summary>
@@ -354,6 +389,7 @@ namespace WindowsControlLibrary.Mandanten
 		public string SteuerNr
 		{
 			get { return steuerNr; }
+			set { steuerNr = value ?? ""; }
 		}
 
 		/// <summary>
@@ -362,6 +398,7 @@ namespace WindowsControlLibrary.Mandanten
 		public string BUFA_Nr
 		{
 			get { return bufaNr; }
+			set { bufaNr = value ?? ""; }
 		}
 
 		public Steuerregelung Steuerregelung
