@@ -42,6 +42,14 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		}
 
 		/// <summary>
+		/// Eine Rolle aus ihrem Code (z.B. "41"), wo eine Rolle erwartet wird.
+		/// </summary>
+		public static implicit operator Rolle(string Code)
+		{
+			return string.IsNullOrEmpty(Code) ? Null : new Rolle(Code, Code);
+		}
+
+		/// <summary>
 		/// Die erste der Rollen, an der der angemeldete Benutzer ein Recht hat; hat er keines, die
 		/// erste Rolle (deren Prüfung dann scheitert), ohne Rollen Rolle.Null.
 		/// </summary>
