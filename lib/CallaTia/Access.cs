@@ -1,15 +1,14 @@
 namespace CallaTia
 {
 	/// <summary>
-	/// Verwaltungsrechte eines Benutzers außerhalb der Rollen (siehe Rechte.Permission). Ein
-	/// Benutzer hat ein Recht, wenn in userrechte eine Zeile mit aRolle "Zugriff:&lt;Name&gt;" und
-	/// Rechten ungleich 0 steht.
+	/// Verwaltungsrechte eines Benutzers außerhalb der Rollen (siehe Rechte.Permission), als Bits
+	/// der Spalte user.Rechte_UsrGrpMnd (Benutzer, Gruppen, Mandant).
 	/// </summary>
 	public enum Access
 	{
 		/// <summary>Benutzer verwalten (Benutzer abmelden, Rechte vergeben).</summary>
-		Users,
+		Users = 0x01,
 		/// <summary>Mandantenstammdaten bearbeiten.</summary>
-		Mandantenverwaltung
+		Mandantenverwaltung = 0x04
 	}
 }

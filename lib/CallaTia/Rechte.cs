@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 
@@ -10,14 +9,14 @@ namespace CallaTia
 	/// </summary>
 	public class Rechte
 	{
-		private readonly HashSet<Access> erlaubt;
+		private readonly int erlaubt;
 
 		/// <summary>
-		/// Rechte mit den erlaubten Zugriffen.
+		/// Rechte aus den Bits der erlaubten Zugriffe (user.Rechte_UsrGrpMnd).
 		/// </summary>
-		public Rechte(IEnumerable<Access> Erlaubt)
+		public Rechte(int Erlaubt)
 		{
-			erlaubt = Erlaubt == null ? new HashSet<Access>() : new HashSet<Access>(Erlaubt);
+			erlaubt = Erlaubt;
 		}
 
 		/// <summary>
@@ -25,7 +24,7 @@ namespace CallaTia
 		/// </summary>
 		public bool Permission(Access Zugriff)
 		{
-			return erlaubt.Contains(Zugriff);
+			return (erlaubt & (int)Zugriff) == (int)Zugriff;
 		}
 
 		/// <summary>

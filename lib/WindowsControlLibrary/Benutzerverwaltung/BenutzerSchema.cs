@@ -5,9 +5,9 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 	/// <summary>
 	/// Die Tabellen, die Benutzer, Rechte, Einstellungen, Mandant und Sprachen lesen und schreiben,
 	/// in ihrer einfachsten Form. Anlegen legt fehlende Tabellen an (bestehende bleiben unberührt).
-	/// Spaltennamen wie in Fenvito.Dal.Schema (mandant, mandantensprache, sprache, stringkey,
-	/// dbverbindungen, profiles, land); user, userrechte, usereinstellungen und sprachstring stehen
-	/// dort nicht und folgen den Abfragen des Programms.
+	/// Spaltennamen wie in Fenvito.Dal.Schema (user, mandant, mandantensprache, sprache, stringkey,
+	/// dbverbindungen, profiles, land); user.eTyp (Benutzertyp), usereinstellungen und sprachstring
+	/// stehen dort nicht und folgen den Abfragen des Programms.
 	/// </summary>
 	public static class BenutzerSchema
 	{
@@ -15,25 +15,35 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		{
 			"CREATE TABLE IF NOT EXISTS user (" +
 				"UserID INT NOT NULL AUTO_INCREMENT PRIMARY KEY," +
-				"aUsername VARCHAR(64) NOT NULL," +
-				"aVName VARCHAR(64) NOT NULL DEFAULT ''," +
-				"aName VARCHAR(64) NOT NULL DEFAULT ''," +
-				"aEmail VARCHAR(255) NOT NULL DEFAULT ''," +
-				"aTelefon VARCHAR(64) NOT NULL DEFAULT ''," +
-				"aFunktion VARCHAR(64) NOT NULL DEFAULT ''," +
-				"PersID INT NOT NULL DEFAULT 0," +
 				"AnschriftID INT NOT NULL DEFAULT 0," +
-				"eTyp INT NOT NULL DEFAULT 0," +
-				"MandantenspracheID INT NOT NULL DEFAULT 0," +
+				"BereicheID INT NOT NULL DEFAULT 0," +
+				"PersID INT NOT NULL DEFAULT 0," +
+				"aUserName VARCHAR(64) NOT NULL," +
+				"aUsernummer VARCHAR(32) NOT NULL DEFAULT ''," +
+				"aName VARCHAR(64) NOT NULL DEFAULT ''," +
+				"aVName VARCHAR(64) NOT NULL DEFAULT ''," +
+				"aFunktion VARCHAR(64) NOT NULL DEFAULT ''," +
+				"aAbteilung VARCHAR(64) NOT NULL DEFAULT ''," +
+				"aVorTel VARCHAR(16) NOT NULL DEFAULT ''," +
+				"aTel VARCHAR(32) NOT NULL DEFAULT ''," +
+				"aFax VARCHAR(32) NOT NULL DEFAULT ''," +
+				"aVorHandy VARCHAR(16) NOT NULL DEFAULT ''," +
+				"aHandy VARCHAR(32) NOT NULL DEFAULT ''," +
+				"aEmail VARCHAR(255) NOT NULL DEFAULT ''," +
+				"dateAngelegt DATETIME NULL," +
+				"dateLtzAenderung DATETIME NULL," +
+				"bGesperrt TINYINT(1) NOT NULL DEFAULT 0," +
+				"CurrentIP VARCHAR(64) NOT NULL DEFAULT ''," +
+				"CurrentPort INT NOT NULL DEFAULT 0," +
 				"bEingeloggt TINYINT(1) NOT NULL DEFAULT 0," +
 				"dateEingeloggt DATETIME NULL," +
-				"CurrentPort INT NOT NULL DEFAULT 0," +
-				"UNIQUE KEY (aUsername))",
-			"CREATE TABLE IF NOT EXISTS userrechte (" +
-				"UserID INT NOT NULL," +
-				"aRolle VARCHAR(64) NOT NULL," +
-				"Rechte INT NOT NULL DEFAULT 0," +
-				"PRIMARY KEY (UserID,aRolle))",
+				"Rechte_UsrGrpMnd INT NOT NULL DEFAULT 0," +
+				"MenuVersID INT NOT NULL DEFAULT 0," +
+				"MenuBitArray BLOB NULL," +
+				"blobRollenRechte BLOB NULL," +
+				"logins INT NOT NULL DEFAULT 0," +
+				"eTyp INT NOT NULL DEFAULT 0," +
+				"UNIQUE KEY (aUserName))",
 			"CREATE TABLE IF NOT EXISTS usereinstellungen (" +
 				"UserID INT NOT NULL," +
 				"aKlasse VARCHAR(191) NOT NULL," +
@@ -59,6 +69,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 				"bProtected TINYINT(1) NOT NULL DEFAULT 0," +
 				"bDefault TINYINT(1) NOT NULL DEFAULT 0," +
 				"UserID INT NOT NULL DEFAULT 0," +
+				"MandSprachID INT NOT NULL DEFAULT 0," +
 				"SearchDelay INT NOT NULL DEFAULT 0)",
 			"CREATE TABLE IF NOT EXISTS mandant (" +
 				"MandID INT NOT NULL PRIMARY KEY," +

@@ -4,7 +4,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 {
 	/// <summary>
 	/// Zugriffsrechte eines Benutzers auf eine Rolle (Programmbereich). Die Rechte je Rolle werden
-	/// als Bitmaske gespeichert (Tabelle userrechte, Spalte Rechte); User.RolePermission prüft, ob
+	/// als Bitmaske gespeichert (ein Byte je Rolle in user.blobRollenRechte); User.RolePermission prüft, ob
 	/// alle verlangten Bits gesetzt sind. Die Namen nach den Grundrechten sind gleichbedeutende
 	/// Schreibweisen, die der Programmcode verwendet.
 	/// </summary>

@@ -18,8 +18,11 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 	/// Konstruktor die Verbindung zur Mandantendatenbank und macht den Benutzer zu User.Current;
 	/// der zweite Konstruktor liest einen anderen Benutzer (z.B. einen Bearbeiter) über die
 	/// Verbindung eines angemeldeten.
-	/// Benutzerdaten stehen in der Tabelle user, Rechte je Rolle in userrechte, die Einstellungen
-	/// des Benutzers in usereinstellungen (siehe BenutzerSchema).
+	/// Benutzerdaten und Rechte stehen in der Tabelle user (Spalten wie Fenvito.Dal.Schema): die
+	/// Rechte je Rolle in blobRollenRechte, ein Byte je Rolle (Rolle "41" ist Byte 0x41, die Bits
+	/// sind RoleAccess), die Verwaltungsrechte (CallaTia.Access) in Rechte_UsrGrpMnd. Die Sprache
+	/// kommt aus dem Profil des Benutzers (profiles.MandSprachID), die Einstellungen des Benutzers
+	/// stehen in usereinstellungen (siehe BenutzerSchema).
 	/// </summary>
 	public class User : I_User, I_Mandant
 	{
@@ -27,11 +30,6 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		/// Name der Benutzertabelle.
 		/// </summary>
 		public const string TableName = "user";
-
-		/// <summary>
-		/// Präfix der Rollen in userrechte, die ein Zugriffsrecht (CallaTia.Access) statt einer Rolle sind.
-		/// </summary>
-		internal const string ZugriffPräfix = "Zugriff:";
 
 		private static User current;
 
@@ -54,7 +52,8 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 
 		private Mandant mandant;
 		private Sprache sprache;
-		private Dictionary<string, int> rollenRechte;
+		private byte[] rollenRechte;
+		private int verwaltungsRechte;
 		private Rechte rechte;
 		private Anschrift anschrift;
 		private UserProfile profile;
@@ -80,12 +79,17 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			dbConn = new DB_Connection(Iface, Mandant, Host, Port, Login, Password);
 			try
 			{
-				using (DataReaderEx rd = dbConn.getResultReaderEx(SelectUser + " WHERE aUsername=?", new Parameter("aUsername", Login)))
+				bool gesperrt;
+				using (DataReaderEx rd = dbConn.getResultReaderEx(SelectUser + " WHERE aUserName=?", new Parameter("aUserName", Login)))
 				{
 					if (!rd.Read())
 						throw new SecurityException(Sprachtools.Translate("Der Benutzer '{0}' ist im Mandanten '{1}' nicht angelegt.", Login, Mandant));
 					Lesen(rd);
+					gesperrt = rd.GetNullsafeBoolean("bGesperrt");
 				}
+				if (gesperrt)
+					throw new SecurityException(Sprachtools.Translate("Der Benutzer '{0}' ist gesperrt.", Login));
+				mandantenspracheID = ProfilSprache();
 
 				loginTime = dbConn.GetDateTime();
 				verbindungsID = dbConn.InsertValues_ID("dbverbindungen",
@@ -95,9 +99,10 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 					new Parameter("aIP", IP),
 					new Parameter("dateLogin", loginTime),
 					new Parameter("MandantenspracheID", mandantenspracheID));
-				dbConn.nonquery("UPDATE user SET bEingeloggt=1,dateEingeloggt=?,CurrentPort=? WHERE UserID=?",
+				dbConn.nonquery("UPDATE user SET bEingeloggt=1,dateEingeloggt=?,CurrentPort=?,CurrentIP=? WHERE UserID=?",
 					new Parameter("dateEingeloggt", loginTime),
 					new Parameter("CurrentPort", verbindungsID),
+					new Parameter("CurrentIP", IP),
 					new Parameter("UserID", id));
 			}
 			catch
@@ -128,21 +133,31 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			}
 		}
 
-		private const string SelectUser = "SELECT UserID,aUsername,aVName,aName,aEmail,aTelefon,aFunktion,PersID,AnschriftID,eTyp,MandantenspracheID FROM user";
+		private const string SelectUser = "SELECT UserID,aUserName,aVName,aName,aEmail,aVorTel,aTel,aFunktion,PersID,AnschriftID,eTyp,bGesperrt,Rechte_UsrGrpMnd FROM user";
 
 		private void Lesen(DataReaderEx rd)
 		{
 			id = rd.GetInt32("UserID");
-			username = rd.GetNullsafeString("aUsername") ?? "";
+			username = rd.GetNullsafeString("aUserName") ?? "";
 			vorname = rd.GetNullsafeString("aVName") ?? "";
 			nachname = rd.GetNullsafeString("aName") ?? "";
 			email = rd.GetNullsafeString("aEmail") ?? "";
-			telefon = rd.GetNullsafeString("aTelefon") ?? "";
+			telefon = ((rd.GetNullsafeString("aVorTel") ?? "") + " " + (rd.GetNullsafeString("aTel") ?? "")).Trim();
 			funktion = rd.GetNullsafeString("aFunktion") ?? "";
 			persID = rd.GetNullsafeInt("PersID");
 			anschriftID = rd.GetNullsafeInt("AnschriftID");
 			benutzertyp = (Benutzertyp)rd.GetNullsafeInt("eTyp");
-			mandantenspracheID = rd.GetNullsafeInt("MandantenspracheID");
+			verwaltungsRechte = rd.GetNullsafeInt("Rechte_UsrGrpMnd");
+		}
+
+		/// <summary>
+		/// Die Mandantensprache aus dem Profil des Benutzers (sonst dem Standardprofil); 0 wenn keine.
+		/// </summary>
+		private int ProfilSprache()
+		{
+			object ms = dbConn.getScalar("SELECT MandSprachID FROM profiles WHERE UserID=? OR bDefault=1 ORDER BY UserID=? DESC,ProfileID LIMIT 1",
+				new Parameter("UserID", id), new Parameter("UserID", id));
+			return ms == null ? 0 : Convert.ToInt32(ms, CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
@@ -327,6 +342,23 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			get { return id; }
 		}
 
+		public int BenutzerID
+		{
+			get { return id; }
+		}
+
+		/// <summary>
+		/// true für die mitgelieferten Verwaltungsbenutzer "boss" und "admin".
+		/// </summary>
+		public bool DefaultAdminUser
+		{
+			get
+			{
+				return string.Equals(username, "boss", StringComparison.OrdinalIgnoreCase)
+					|| string.Equals(username, "admin", StringComparison.OrdinalIgnoreCase);
+			}
+		}
+
 		public string Username
 		{
 			get { return username; }
@@ -436,7 +468,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			get
 			{
 				if (sprache == null)
-					sprache = new Sprache(dbConn, mandantenspracheID);
+					sprache = new Sprache(dbConn, mandantenspracheID != 0 ? mandantenspracheID : ProfilSprache());
 				return sprache;
 			}
 		}
@@ -456,6 +488,14 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		{
 			get { return cultureName ?? Sprache.CSVkürzel; }
 			set { cultureName = value; }
+		}
+
+		/// <summary>
+		/// Die Mandantensprache des Benutzers (mandantensprache.MandantenspracheID).
+		/// </summary>
+		public int CurrentSprachID
+		{
+			get { return Sprache.ID; }
 		}
 
 		/// <summary>
@@ -557,44 +597,45 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 
 		// --- Rechte ---------------------------------------------------------------------------
 
-		private Dictionary<string, int> RollenRechte
+		/// <summary>
+		/// Die Rechte je Rolle: Byte n gehört zur Rolle mit dem Code n (zweistellig hexadezimal).
+		/// </summary>
+		private byte[] RollenRechte
 		{
 			get
 			{
 				if (rollenRechte == null)
-				{
-					Dictionary<string, int> neu = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
-					using (DataReaderEx rd = dbConn.getResultReaderEx("SELECT aRolle,Rechte FROM userrechte WHERE UserID=?", new Parameter("UserID", id)))
-					{
-						while (rd.Read())
-							neu[rd.GetString("aRolle")] = rd.GetNullsafeInt("Rechte");
-					}
-					rollenRechte = neu;
-				}
+					rollenRechte = dbConn.ReadBlob(TableName, "blobRollenRechte", "UserID", id) ?? new byte[0];
 				return rollenRechte;
 			}
 		}
 
 		/// <summary>
-		/// Die Rechte des Benutzers an der Rolle als Bitmaske (RoleAccess), 0 wenn keine.
+		/// Die Rechte des Benutzers an der Rolle (Code "00" bis "FF") als Bitmaske (RoleAccess),
+		/// 0 wenn keine oder der Code keine Rolle ist.
 		/// </summary>
 		public byte RoleByte(string Rolle)
 		{
-			int recht;
-			if (string.IsNullOrEmpty(Rolle) || !RollenRechte.TryGetValue(Rolle, out recht))
+			int index;
+			if (string.IsNullOrEmpty(Rolle) || Rolle.Length > 2
+				|| !int.TryParse(Rolle, NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out index))
 				return 0;
-			return (byte)(recht & 0xFF);
+			byte[] rechte = RollenRechte;
+			return index < rechte.Length ? rechte[index] : (byte)0;
 		}
 
 		/// <summary>
-		/// true, wenn der Benutzer alle verlangten Rechte an der Rolle hat. Eine leere Rolle
-		/// schützt nichts.
+		/// true, wenn der Benutzer alle verlangten Rechte an der Rolle hat (mit RoleAccess.Keine:
+		/// wenn er an der Rolle kein Recht hat). Eine leere Rolle schützt nichts.
 		/// </summary>
 		public bool RolePermission(string Rolle, RoleAccess Zugriff)
 		{
 			if (string.IsNullOrEmpty(Rolle))
 				return true;
 			int recht = RoleByte(Rolle);
+			// "Keine" fragt, ob der Benutzer an der Rolle gar kein Recht hat.
+			if (Zugriff == RoleAccess.None)
+				return recht == 0;
 			return (recht & (int)Zugriff) == (int)Zugriff;
 		}
 
@@ -603,8 +644,16 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		/// </summary>
 		public void RolePermissionEx(string Rolle, RoleAccess Zugriff)
 		{
-			if (!RolePermission(Rolle, Zugriff))
+			if (Zugriff == RoleAccess.None ? false : !RolePermission(Rolle, Zugriff))
 				throw new SecurityException(Sprachtools.Translate("Der Benutzer '{0}' hat nicht das Recht '{1}' für die Rolle '{2}'.", VollName, Zugriff.ToString(), Rolle));
+		}
+
+		/// <summary>
+		/// true, wenn der Benutzer alle Rechte an der Rolle hat.
+		/// </summary>
+		public bool IsInRole_FullAccess(string Rolle)
+		{
+			return !string.IsNullOrEmpty(Rolle) && RolePermission(Rolle, RoleAccess.FullAccess);
 		}
 
 		/// <summary>
@@ -623,17 +672,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			get
 			{
 				if (rechte == null)
-				{
-					List<Access> erlaubt = new List<Access>();
-					foreach (KeyValuePair<string, int> kv in RollenRechte)
-					{
-						Access a;
-						if (kv.Value != 0 && kv.Key.StartsWith(ZugriffPräfix, StringComparison.OrdinalIgnoreCase)
-							&& Enum.TryParse(kv.Key.Substring(ZugriffPräfix.Length), true, out a))
-							erlaubt.Add(a);
-					}
-					rechte = new Rechte(erlaubt);
-				}
+					rechte = new Rechte(verwaltungsRechte);
 				return rechte;
 			}
 		}
@@ -718,7 +757,34 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			SetValue(Klasse, Schlüssel, Wert);
 		}
 
+		public CheckState GetCheckStateValue(Type Klasse, string Schlüssel, CheckState Vorgabe)
+		{
+			int wert = GetIntValue(Klasse, Schlüssel, (int)Vorgabe);
+			return Enum.IsDefined(typeof(CheckState), wert) ? (CheckState)wert : Vorgabe;
+		}
+
+		public void SetCheckStateValue(Type Klasse, string Schlüssel, CheckState Wert)
+		{
+			SetIntValue(Klasse, Schlüssel, (int)Wert);
+		}
+
 		// --- Fensterpositionen ----------------------------------------------------------------
+
+		/// <summary>
+		/// Wie GetWindowValuesEx unter dem Namen der Klasse, mit Größe.
+		/// </summary>
+		public void GetWindowValues(Type Klasse, Form Form, ref bool Merker1, ref bool Merker2, ref bool Merker3)
+		{
+			GetWindowValuesEx(KlassenName(Klasse), Form, true, ref Merker1, ref Merker2, ref Merker3);
+		}
+
+		/// <summary>
+		/// Wie SetWindowValuesEx unter dem Namen der Klasse.
+		/// </summary>
+		public void SetWindowValues(Type Klasse, Form Form, bool Merker1, bool Merker2, bool Merker3)
+		{
+			SetWindowValuesEx(KlassenName(Klasse), Form, Merker1, Merker2, Merker3);
+		}
 
 		private const string FensterKlasse = "$Fenster";
 
