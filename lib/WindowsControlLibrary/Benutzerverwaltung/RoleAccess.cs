@@ -11,7 +11,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 	[Flags]
 	public enum RoleAccess
 	{
-		/// <summary>Kein Recht verlangt.</summary>
+		/// <summary>Kein Recht; User.RolePermission(Rolle, None) fragt, ob der Benutzer an der Rolle gar kein Recht hat.</summary>
 		None = 0,
 		/// <summary>Liste/Suche anzeigen ("L").</summary>
 		List = 0x01,
