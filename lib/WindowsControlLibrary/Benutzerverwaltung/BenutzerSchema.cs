@@ -102,8 +102,8 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 				"bQStMwStBefreit TINYINT(1) NOT NULL DEFAULT 0," +
 				"bQStGwStBefreit TINYINT(1) NOT NULL DEFAULT 0," +
 				"Wirtschaftstaetigkeit INT NOT NULL DEFAULT 0," +
-				"TimeOfflineBegin DATETIME NULL," +
-				"TimeOfflineEnd DATETIME NULL)",
+				"TimeOfflineBegin TIME NULL," +
+				"TimeOfflineEnd TIME NULL)",
 			"CREATE TABLE IF NOT EXISTS sprache (" +
 				"glSprachID INT NOT NULL AUTO_INCREMENT PRIMARY KEY," +
 				"aSprache VARCHAR(64) NOT NULL DEFAULT ''," +

@@ -129,8 +129,8 @@ namespace WindowsControlLibrary.Mandanten
 				qStMwStBefreit = rd.GetNullsafeBoolean("bQStMwStBefreit");
 				qStGwStBefreit = rd.GetNullsafeBoolean("bQStGwStBefreit");
 				wirtschaftstätigkeit = rd.GetNullsafeInt("Wirtschaftstaetigkeit");
-				offlineBeginn = rd.IsDBNull("TimeOfflineBegin") ? TimeSpan.Zero : rd.GetDateTime("TimeOfflineBegin").TimeOfDay;
-				offlineEnde = rd.IsDBNull("TimeOfflineEnd") ? TimeSpan.Zero : rd.GetDateTime("TimeOfflineEnd").TimeOfDay;
+				offlineBeginn = Uhrzeit(rd.GetValue(rd.GetOrdinal("TimeOfflineBegin")));
+				offlineEnde = Uhrzeit(rd.GetValue(rd.GetOrdinal("TimeOfflineEnd")));
 			}
 
 			object msID = dbConn.getScalar("SELECT MandantenspracheID FROM mandantensprache WHERE SprachID=? ORDER BY MandantenspracheID LIMIT 1",
@@ -485,10 +485,22 @@ namespace WindowsControlLibrary.Mandanten
 			{
 				if (rd.Read())
 				{
-					offlineBeginn = rd.IsDBNull("TimeOfflineBegin") ? TimeSpan.Zero : rd.GetDateTime("TimeOfflineBegin").TimeOfDay;
-					offlineEnde = rd.IsDBNull("TimeOfflineEnd") ? TimeSpan.Zero : rd.GetDateTime("TimeOfflineEnd").TimeOfDay;
+					offlineBeginn = Uhrzeit(rd.GetValue(rd.GetOrdinal("TimeOfflineBegin")));
+					offlineEnde = Uhrzeit(rd.GetValue(rd.GetOrdinal("TimeOfflineEnd")));
 				}
 			}
+		}
+
+		/// <summary>
+		/// Uhrzeit aus einer TIME- oder DATETIME-Spalte; NULL ist 0:00.
+		/// </summary>
+		private static TimeSpan Uhrzeit(object Wert)
+		{
+			if (Wert is TimeSpan)
+				return (TimeSpan)Wert;
+			if (Wert is DateTime)
+				return ((DateTime)Wert).TimeOfDay;
+			return TimeSpan.Zero;
 		}
 
 		/// <summary>
