@@ -645,7 +645,28 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		public void RolePermissionEx(string Rolle, RoleAccess Zugriff)
 		{
 			if (Zugriff == RoleAccess.None ? false : !RolePermission(Rolle, Zugriff))
-				throw new SecurityException(Sprachtools.Translate("Der Benutzer '{0}' hat nicht das Recht '{1}' für die Rolle '{2}'.", VollName, Zugriff.ToString(), Rolle));
+				throw new SecurityException(Sprachtools.Translate("Der Benutzer '{0}' hat nicht das Recht '{1}' für die Rolle '{2}'.", VollName, RechteText(Zugriff), Rolle));
+		}
+
+		/// <summary>
+		/// Die Rechte als Wörter ("Lesen, Schreiben"); die Aliasnamen von RoleAccess bleiben außen vor.
+		/// </summary>
+		private static string RechteText(RoleAccess Zugriff)
+		{
+			List<string> teile = new List<string>();
+			if ((Zugriff & RoleAccess.List) != 0)
+				teile.Add(Sprachtools.Translate("Liste"));
+			if ((Zugriff & RoleAccess.Read) != 0)
+				teile.Add(Sprachtools.Translate("Lesen"));
+			if ((Zugriff & RoleAccess.Write) != 0)
+				teile.Add(Sprachtools.Translate("Schreiben"));
+			if ((Zugriff & RoleAccess.NEW) != 0)
+				teile.Add(Sprachtools.Translate("Neu"));
+			if ((Zugriff & RoleAccess.Delete) != 0)
+				teile.Add(Sprachtools.Translate("Löschen"));
+			if ((Zugriff & RoleAccess.Execute) != 0)
+				teile.Add(Sprachtools.Translate("Ausführen"));
+			return string.Join(", ", teile.ToArray());
 		}
 
 		/// <summary>
