@@ -6,7 +6,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 	/// Die Tabellen, die Benutzer, Rechte, Einstellungen, Mandant und Sprachen lesen und schreiben,
 	/// in ihrer einfachsten Form. Anlegen legt fehlende Tabellen an (bestehende bleiben unberührt).
 	/// Spaltennamen wie in Fenvito.Dal.Schema (user, mandant, mandantensprache, sprache, stringkey,
-	/// dbverbindungen, profiles, land); user.eTyp (Benutzertyp), usereinstellungen und sprachstring
+	/// dbverbindungen, profiles, anschrift, land); user.eTyp (Benutzertyp), usereinstellungen und sprachstring
 	/// stehen dort nicht und folgen den Abfragen des Programms.
 	/// </summary>
 	public static class BenutzerSchema
@@ -133,6 +133,15 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 				"aComment TEXT NULL," +
 				"hCRC32 BIGINT NOT NULL DEFAULT 0," +
 				"UNIQUE KEY (StringKeyID,MandantenspracheID))",
+			"CREATE TABLE IF NOT EXISTS anschrift (" +
+				"AnschriftID INT NOT NULL AUTO_INCREMENT PRIMARY KEY," +
+				"BundeslandID INT NOT NULL DEFAULT 0," +
+				"LandID INT NOT NULL DEFAULT 0," +
+				"aPostfach VARCHAR(64) NOT NULL DEFAULT ''," +
+				"aStrasse VARCHAR(255) NOT NULL DEFAULT ''," +
+				"aPLZ VARCHAR(16) NOT NULL DEFAULT ''," +
+				"aOrt VARCHAR(255) NOT NULL DEFAULT ''," +
+				"aBundesland VARCHAR(255) NOT NULL DEFAULT '')",
 			"CREATE TABLE IF NOT EXISTS land (" +
 				"LandID INT NOT NULL AUTO_INCREMENT PRIMARY KEY," +
 				"SprachID INT NOT NULL DEFAULT 0," +

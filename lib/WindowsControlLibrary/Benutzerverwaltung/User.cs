@@ -24,7 +24,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 	/// kommt aus dem Profil des Benutzers (profiles.MandSprachID), die Einstellungen des Benutzers
 	/// stehen in usereinstellungen (siehe BenutzerSchema).
 	/// </summary>
-	public class User : I_User, I_Mandant
+	public partial class User : I_User, I_Mandant
 	{
 		/// <summary>
 		/// Name der Benutzertabelle.
@@ -55,9 +55,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		private byte[] rollenRechte;
 		private int verwaltungsRechte;
 		private Rechte rechte;
-		private Anschrift anschrift;
 		private UserProfile profile;
-		private Konfiguration konfig;
 
 		/// <summary>
 		/// Meldet einen Benutzer an: öffnet die Verbindung zur Datenbank Mandant, liest den
@@ -284,18 +282,26 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			}
 			rollenRechte = null;
 			rechte = null;
-			anschrift = null;
 			profile = null;
-			konfig = null;
+			StammdatenVerwerfen();
 		}
+
+		/// <summary>
+		/// Verwirft die nachgeladenen Stammdaten (Anschrift, Konfiguration) nach dem Neuladen.
+		/// </summary>
+		partial void StammdatenVerwerfen();
+
+		/// <summary>
+		/// Speichert die geladene Konfiguration.
+		/// </summary>
+		partial void KonfigurationSpeichern();
 
 		/// <summary>
 		/// Speichert die änderbaren Benutzerdaten (Konfiguration) des Benutzers.
 		/// </summary>
 		public void Update()
 		{
-			if (konfig != null)
-				konfig.Save();
+			KonfigurationSpeichern();
 		}
 
 		/// <summary>
@@ -420,19 +426,6 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		}
 
 		/// <summary>
-		/// Die Anschrift des Benutzers; ohne eigene die des Mandanten.
-		/// </summary>
-		public Anschrift Anschrift
-		{
-			get
-			{
-				if (anschrift == null)
-					anschrift = anschriftID > 0 ? new Anschrift(anschriftID) : Mandant.Anschrift;
-				return anschrift;
-			}
-		}
-
-		/// <summary>
 		/// Name der Benutzertabelle (für SQL der Aufrufer).
 		/// </summary>
 		public string table
@@ -525,19 +518,6 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		}
 
 		/// <summary>
-		/// Die Voreinstellungen des Benutzers für die Belegerfassung u.a.
-		/// </summary>
-		public Konfiguration Konfig
-		{
-			get
-			{
-				if (konfig == null)
-					konfig = new Konfiguration(this);
-				return konfig;
-			}
-		}
-
-		/// <summary>
 		/// Registrierungsschlüssel (unter HKEY_CURRENT_USER) der Einstellungen dieses Arbeitsplatzes.
 		/// </summary>
 		public string RegistryBasePath
@@ -584,11 +564,6 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		{
 			get { return Screen.PrimaryScreen != null ? Screen.PrimaryScreen.Bounds : Rectangle.Empty; }
 		}
-
-		/// <summary>
-		/// Der geöffnete Barcodescanner des Arbeitsplatzes (null, solange keiner geöffnet ist).
-		/// </summary>
-		public static WindowsControlLibrary.Interfaces.ICodeScanner_1D_2D BCD_Scanner { get; set; }
 
 		/// <summary>
 		/// Datenquelle (ODBC-DSN) für Berichte; leer, solange keine gesetzt ist.

@@ -3,9 +3,6 @@ using System.Globalization;
 using System.Text;
 using CallaTia.Benutzerverwaltung;
 using DatabaseLibrary;
-using WährungsModul;
-using WindowsControlLibrary.BankenControls;
-using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace WindowsControlLibrary.Mandanten
@@ -13,7 +10,7 @@ namespace WindowsControlLibrary.Mandanten
 	/// <summary>
 	/// Der Mandant (die Firma) einer Mandantendatenbank: die eine Zeile der Tabelle mandant.
 	/// </summary>
-	public class Mandant : I_Mandant
+	public partial class Mandant : I_Mandant
 	{
 		/// <summary>
 		/// Einrichtungsschritte, die beim Mandanten noch offen sind (Bits in mandant.Einrichtungsstatus).
@@ -74,8 +71,8 @@ namespace WindowsControlLibrary.Mandanten
 		private TimeSpan offlineEnde;
 		private int mandantenspracheID;
 
-		private Anschrift anschrift;
-		private Bankverbindungen bankverbindungen;
+		private int landID;
+		private int bundeslandID;
 
 		/// <summary>
 		/// Liest den Mandanten der Datenbank, mit der die Verbindung besteht.
@@ -91,11 +88,11 @@ namespace WindowsControlLibrary.Mandanten
 		private void Laden()
 		{
 			using (DataReaderEx rd = dbConn.getResultReaderEx(
-				"SELECT MandID,aFirm1,aFirm2,aFirmenkurzbez,AnschriftID,SprachID,aVorwahl,aTelefon,aFax,aEmail,aWeb," +
+				"SELECT MandID,aFirm1,aFirm2,aFirmenkurzbez,m.AnschriftID,SprachID,aVorwahl,aTelefon,aFax,aEmail,aWeb," +
 				"aUmstID,aSteuerNr,aHandelsregister,bSperre,WaehrungID,aTransportversicherung,aZephirVersion,BUFANr," +
 				"BankverbindungenID,Einrichtungsstatus,fpEnergietarif,aGlaeubigerID,eSteuerregelung,eUStIDArt,eSteuerzahlerTyp," +
-				"bQStGewinnBefreit,bQStMwStBefreit,bQStGwStBefreit,Wirtschaftstaetigkeit,TimeOfflineBegin,TimeOfflineEnd " +
-				"FROM mandant ORDER BY MandID LIMIT 1"))
+				"bQStGewinnBefreit,bQStMwStBefreit,bQStGwStBefreit,Wirtschaftstaetigkeit,TimeOfflineBegin,TimeOfflineEnd," +
+				"a.LandID,a.BundeslandID FROM mandant m LEFT JOIN anschrift a ON a.AnschriftID=m.AnschriftID ORDER BY MandID LIMIT 1"))
 			{
 				if (!rd.Read())
 					throw new InvalidOperationException(Globalization.Sprachtools.Translate("In der Datenbank '{0}' ist kein Mandant eingetragen.", dbConn.Database));
@@ -131,14 +128,25 @@ namespace WindowsControlLibrary.Mandanten
 				wirtschaftstätigkeit = rd.GetNullsafeInt("Wirtschaftstaetigkeit");
 				offlineBeginn = Uhrzeit(rd.GetValue(rd.GetOrdinal("TimeOfflineBegin")));
 				offlineEnde = Uhrzeit(rd.GetValue(rd.GetOrdinal("TimeOfflineEnd")));
+				landID = rd.GetNullsafeInt("LandID");
+				bundeslandID = rd.GetNullsafeInt("BundeslandID");
 			}
 
 			object msID = dbConn.getScalar("SELECT MandantenspracheID FROM mandantensprache WHERE SprachID=? ORDER BY MandantenspracheID LIMIT 1",
 				new Parameter("SprachID", sprachID));
 			mandantenspracheID = msID == null ? 1 : Convert.ToInt32(msID, CultureInfo.InvariantCulture);
-			anschrift = null;
-			bankverbindungen = null;
+			StammdatenVerwerfen();
 		}
+
+		/// <summary>
+		/// Verwirft die nachgeladenen Stammdaten (Anschrift, Bankverbindungen) nach dem Neuladen.
+		/// </summary>
+		partial void StammdatenVerwerfen();
+
+		/// <summary>
+		/// Übernimmt vor dem Speichern die ID der gewählten Bankverbindungen.
+		/// </summary>
+		partial void BankverbindungenÜbernehmen();
 
 		/// <summary>
 		/// Speichert die änderbaren Werte des Mandanten (Firmendaten, Steuernummern, Sperre,
@@ -146,6 +154,7 @@ namespace WindowsControlLibrary.Mandanten
 		/// </summary>
 		public void Save()
 		{
+			BankverbindungenÜbernehmen();
 			dbConn.UpdateValues("mandant", "MandID=" + id.ToString(CultureInfo.InvariantCulture),
 				new Parameter("aFirm1", firma1),
 				new Parameter("aFirm2", firma2),
@@ -163,7 +172,7 @@ namespace WindowsControlLibrary.Mandanten
 				new Parameter("BUFANr", bufaNr),
 				new Parameter("bSperre", sperre),
 				new Parameter("Einrichtungsstatus", einrichtungsstatus),
-				new Parameter("BankverbindungenID", bankverbindungen != null ? bankverbindungen.ID : bankverbindungenID));
+				new Parameter("BankverbindungenID", bankverbindungenID));
 		}
 
 		/// <summary>
@@ -235,27 +244,17 @@ namespace WindowsControlLibrary.Mandanten
 			get { return anschriftID; }
 		}
 
-		public Anschrift Anschrift
-		{
-			get
-			{
-				if (anschrift == null)
-					anschrift = new Anschrift(anschriftID);
-				return anschrift;
-			}
-		}
-
 		/// <summary>
 		/// Land der Anschrift des Mandanten.
 		/// </summary>
 		public int LandID
 		{
-			get { return Anschrift.LandID; }
+			get { return landID; }
 		}
 
 		public int DefaultLandID
 		{
-			get { return Anschrift.LandID; }
+			get { return landID; }
 		}
 
 		/// <summary>
@@ -263,7 +262,7 @@ namespace WindowsControlLibrary.Mandanten
 		/// </summary>
 		public int DefaultBundID
 		{
-			get { return Anschrift.BundID; }
+			get { return bundeslandID; }
 		}
 
 		public string Vorwahl
@@ -317,16 +316,6 @@ namespace WindowsControlLibrary.Mandanten
 			set { gläubigerID = value ?? ""; }
 		}
 
-		public Bankverbindungen Bankverbindungen
-		{
-			get
-			{
-				if (bankverbindungen == null && bankverbindungenID > 0)
-					bankverbindungen = new Bankverbindungen(User.Current, bankverbindungenID);
-				return bankverbindungen;
-			}
-		}
-
 		// --- Sprache, Währung ----------------------------------------------------------------
 
 		/// <summary>
@@ -348,14 +337,6 @@ namespace WindowsControlLibrary.Mandanten
 		public int WährungID
 		{
 			get { return währungID; }
-		}
-
-		/// <summary>
-		/// Hauswährung des Mandanten.
-		/// </summary>
-		public Währung Währung
-		{
-			get { return Währung.GetByID(währungID); }
 		}
 
 		// --- Steuern ---------------------------------------------------------------------------
@@ -399,21 +380,6 @@ namespace WindowsControlLibrary.Mandanten
 		{
 			get { return bufaNr; }
 			set { bufaNr = value ?? ""; }
-		}
-
-		public Steuerregelung Steuerregelung
-		{
-			get { return Steuerregelung.GetByID(eSteuerregelung); }
-		}
-
-		public SteuerzahlerTyp SteuerzahlerTyp
-		{
-			get { return SteuerzahlerTyp.GetByID(eSteuerzahlerTyp); }
-		}
-
-		public UStIDArt UStIDArt
-		{
-			get { return UStIDArt.GetByID(eUStIDArt); }
 		}
 
 		/// <summary>

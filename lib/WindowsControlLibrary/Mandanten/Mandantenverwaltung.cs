@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using CallaTia;
+using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
@@ -136,14 +138,7 @@ namespace WindowsControlLibrary.Mandanten
 			tbFirma1.Text = mandant.Firma1;
 			tbFirma2.Text = mandant.Firma2;
 			tbKurzbez.Text = mandant.Firmenkurzbez;
-			try
-			{
-				tbAnschrift.Text = mandant.Anschrift.Formatierte_Komplettanschrift;
-			}
-			catch (Exception)
-			{
-				tbAnschrift.Text = "";
-			}
+			tbAnschrift.Text = AnschriftText();
 			tbVorwahl.Text = mandant.Vorwahl;
 			tbTelefon.Text = mandant.Telefon;
 			tbFax.Text = mandant.Fax;
@@ -155,6 +150,30 @@ namespace WindowsControlLibrary.Mandanten
 			tbHandelsregister.Text = mandant.Handelsregister;
 			tbGläubigerID.Text = mandant.GläubigerID;
 			tbTransportversicherung.Text = mandant.Transportversicherung;
+		}
+
+		/// <summary>
+		/// Die Anschrift des Mandanten (Postfach, Straße, PLZ Ort) zeilenweise.
+		/// </summary>
+		private string AnschriftText()
+		{
+			using (DataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT aPostfach,aStrasse,aPLZ,aOrt FROM anschrift WHERE AnschriftID=?", new Parameter("AnschriftID", mandant.AnschriftID)))
+			{
+				if (!rd.Read())
+					return "";
+				string postfach = rd.GetNullsafeString("aPostfach") ?? "";
+				string straße = rd.GetNullsafeString("aStrasse") ?? "";
+				string ort = ((rd.GetNullsafeString("aPLZ") ?? "") + " " + (rd.GetNullsafeString("aOrt") ?? "")).Trim();
+				List<string> zeilen = new List<string>();
+				if (straße.Length > 0)
+					zeilen.Add(straße);
+				if (postfach.Length > 0)
+					zeilen.Add(Sprachtools.Translate("Postfach") + " " + postfach);
+				if (ort.Length > 0)
+					zeilen.Add(ort);
+				return string.Join(Environment.NewLine, zeilen.ToArray());
+			}
 		}
 
 		private void buSpeichern_Click(object sender, EventArgs e)

@@ -1,0 +1,72 @@
+using WährungsModul;
+using WindowsControlLibrary.BankenControls;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+
+namespace WindowsControlLibrary.Mandanten
+{
+	/// <summary>
+	/// Der Teil des Mandanten, der Stammdaten anderer Bereiche liefert (Anschrift, Bankverbindungen,
+	/// Währung, Steuerarten); er kommt in den Bau, sobald diese Klassen es tun.
+	/// </summary>
+	public partial class Mandant
+	{
+		private Anschrift anschrift;
+		private Bankverbindungen bankverbindungen;
+
+		partial void StammdatenVerwerfen()
+		{
+			anschrift = null;
+			bankverbindungen = null;
+		}
+
+		partial void BankverbindungenÜbernehmen()
+		{
+			if (bankverbindungen != null)
+				bankverbindungenID = bankverbindungen.ID;
+		}
+
+		public Anschrift Anschrift
+		{
+			get
+			{
+				if (anschrift == null)
+					anschrift = new Anschrift(anschriftID);
+				return anschrift;
+			}
+		}
+
+		public Bankverbindungen Bankverbindungen
+		{
+			get
+			{
+				if (bankverbindungen == null && bankverbindungenID > 0)
+					bankverbindungen = new Bankverbindungen(User.Current, bankverbindungenID);
+				return bankverbindungen;
+			}
+		}
+
+		/// <summary>
+		/// Hauswährung des Mandanten.
+		/// </summary>
+		public Währung Währung
+		{
+			get { return Währung.GetByID(währungID); }
+		}
+
+		public Steuerregelung Steuerregelung
+		{
+			get { return Steuerregelung.GetByID(eSteuerregelung); }
+		}
+
+		public SteuerzahlerTyp SteuerzahlerTyp
+		{
+			get { return SteuerzahlerTyp.GetByID(eSteuerzahlerTyp); }
+		}
+
+		public UStIDArt UStIDArt
+		{
+			get { return UStIDArt.GetByID(eUStIDArt); }
+		}
+	}
+}
