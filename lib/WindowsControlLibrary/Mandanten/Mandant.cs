@@ -26,8 +26,74 @@ namespace WindowsControlLibrary.Mandanten
 		public enum EMandantStatus
 		{
 			Online = 0,
-			Offline = 1,
-			Historisch = 2
+			Offline = 1
+		}
+
+		/// <summary>
+		/// Der Einrichtungsstatus: die Bits der offenen Einrichtungsschritte (als int zu lesen und
+		/// zu setzen, 0 = EinrichtungsstatusEnum.OK), dazu die Erreichbarkeit des Mandanten zum
+		/// Zeitpunkt der Abfrage (Vergleich mit EMandantStatus).
+		/// </summary>
+		public struct Status : IEquatable<Status>
+		{
+			private readonly int bits;
+			private readonly EMandantStatus erreichbarkeit;
+
+			public Status(int Bits, EMandantStatus Erreichbarkeit)
+			{
+				bits = Bits;
+				erreichbarkeit = Erreichbarkeit;
+			}
+
+			public static implicit operator int(Status Wert)
+			{
+				return Wert.bits;
+			}
+
+			public static implicit operator Status(int Bits)
+			{
+				return new Status(Bits, EMandantStatus.Online);
+			}
+
+			public static bool operator ==(Status Wert, EinrichtungsstatusEnum Einrichtung)
+			{
+				return Wert.bits == (int)Einrichtung;
+			}
+
+			public static bool operator !=(Status Wert, EinrichtungsstatusEnum Einrichtung)
+			{
+				return Wert.bits != (int)Einrichtung;
+			}
+
+			public static bool operator ==(Status Wert, EMandantStatus Erreichbarkeit)
+			{
+				return Wert.erreichbarkeit == Erreichbarkeit;
+			}
+
+			public static bool operator !=(Status Wert, EMandantStatus Erreichbarkeit)
+			{
+				return Wert.erreichbarkeit != Erreichbarkeit;
+			}
+
+			public bool Equals(Status Anderer)
+			{
+				return bits == Anderer.bits && erreichbarkeit == Anderer.erreichbarkeit;
+			}
+
+			public override bool Equals(object obj)
+			{
+				return obj is Status && Equals((Status)obj);
+			}
+
+			public override int GetHashCode()
+			{
+				return bits ^ ((int)erreichbarkeit << 24);
+			}
+
+			public override string ToString()
+			{
+				return bits.ToString(CultureInfo.InvariantCulture);
+			}
 		}
 
 		/// <summary>
@@ -434,11 +500,11 @@ namespace WindowsControlLibrary.Mandanten
 		}
 
 		/// <summary>
-		/// Offene Einrichtungsschritte als Bits (0: eingerichtet).
+		/// Offene Einrichtungsschritte als Bits (0: eingerichtet), dazu die Erreichbarkeit (siehe Status).
 		/// </summary>
-		public int Einrichtungsstatus
+		public Status Einrichtungsstatus
 		{
-			get { return einrichtungsstatus; }
+			get { return new Status(einrichtungsstatus, MandantOffline ? EMandantStatus.Offline : EMandantStatus.Online); }
 			set { einrichtungsstatus = value; }
 		}
 
