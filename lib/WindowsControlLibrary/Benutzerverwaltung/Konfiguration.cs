@@ -62,9 +62,9 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			user.SetBoolValue(typeof(Konfiguration), "ImmerletztenBelegTypVK", ImmerletztenBelegTypVK);
 			user.SetBoolValue(typeof(Konfiguration), "ImmerletztenBelegTypEK", ImmerletztenBelegTypEK);
 			user.SetBoolValue(typeof(Konfiguration), "ImmerletztenPositionsTyp", ImmerletztenPositionsTyp);
-			user.SetIntValue(typeof(Konfiguration), "NeuBelegTypVK", NeuBelegTypVK == null ? 0 : (int)NeuBelegTypVK.BelegTyp);
-			user.SetIntValue(typeof(Konfiguration), "NeuBelegTypEK", NeuBelegTypEK == null ? 0 : (int)NeuBelegTypEK.BelegTyp);
-			user.SetStringValue(typeof(Konfiguration), "NeuPositionsTyp", NeuPositionsTyp == null ? "" : NeuPositionsTyp.ToString());
+			user.SetIntValue(typeof(Konfiguration), "NeuBelegTypVK", NeuBelegTypVK == null ? 0 : NeuBelegTypVK.ID);
+			user.SetIntValue(typeof(Konfiguration), "NeuBelegTypEK", NeuBelegTypEK == null ? 0 : NeuBelegTypEK.ID);
+			user.SetIntValue(typeof(Konfiguration), "NeuPositionsTyp", NeuPositionsTyp == null ? 0 : NeuPositionsTyp.ID);
 			user.SetIntValue(typeof(Konfiguration), "SuchIntervall", SuchIntervall);
 			user.SetStringValue(typeof(Konfiguration), "Faxdrucker", Faxdrucker ?? "");
 			user.SetIntValue(typeof(Konfiguration), "ProtectedColor", ProtectedColor);
@@ -78,13 +78,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 
 		private NeuPositionsTyp PositionsTypLaden()
 		{
-			string name = user.GetStringValue(typeof(Konfiguration), "NeuPositionsTyp", "");
-			foreach (NeuPositionsTyp typ in NeuPositionsTyp.GetValues())
-			{
-				if (typ.ToString() == name)
-					return typ;
-			}
-			return NeuPositionsTyp.Standard;
+			return NeuPositionsTyp.GetByID(user.GetIntValue(typeof(Konfiguration), "NeuPositionsTyp", NeuPositionsTyp.Standard.ID)) ?? NeuPositionsTyp.Standard;
 		}
 	}
 }

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.AnschriftControls;
+
 namespace WindowsControlLibrary.Benutzerverwaltung
 {
 	/// <summary>

@@ -1,5 +1,6 @@
 using WährungsModul;
-using WindowsControlLibrary.BankenControls;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.BankenControls.KontenControls;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 
@@ -64,9 +65,9 @@ namespace WindowsControlLibrary.Mandanten
 			get { return SteuerzahlerTyp.GetByID(eSteuerzahlerTyp); }
 		}
 
-		public UStIDArt UStIDArt
+		public UmsatzsteuerIDArt UStIDArt
 		{
-			get { return UStIDArt.GetByID(eUStIDArt); }
+			get { return UmsatzsteuerIDArt.GetByID(eUStIDArt); }
 		}
 	}
 }
