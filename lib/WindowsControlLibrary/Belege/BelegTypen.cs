@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+
+namespace WindowsControlLibrary.Belege
+{
+	/// <summary>
+	/// Fragen an einen <see cref="BelegTyp"/>: zu welcher Gruppe er gehört (Einkauf, Verkauf, Lager)
+	/// und welche Rolle er im Belegfluss spielt.
+	/// </summary>
+	public static class BelegTypen
+	{
+		/// <summary>Bit der Einkaufsbelege (Tabelle einkaufbeleg).</summary>
+		public const int Einkauf = 0x40000000;
+		/// <summary>Bit der Lager- und Fertigungsbelege.</summary>
+		public const int Lager = 0x20000000;
+		/// <summary>Oberstes Bit: in Suchfiltern "alle Belege dieser Art".</summary>
+		public const int Gruppe = unchecked((int)0x80000000);
+
+		/// <summary>Bestellung mit Lieferanschriften (Lieferanten-Bestellschein).</summary>
+		public const BelegTyp LBS = BelegTyp.Bestellung;
+		public const BelegTyp Auftrag = BelegTyp.Auftrag;
+		public const BelegTyp Ausgangslieferschein = BelegTyp.Lieferschein;
+
+		private static readonly HashSet<BelegTyp> hauptbelege = new HashSet<BelegTyp> {
+			BelegTyp.Angebot, BelegTyp.Auftrag, BelegTyp.Lieferschein, BelegTyp.Rechnung, BelegTyp.Gutschrift,
+			BelegTyp.Proformarechnung, BelegTyp.Anfrage, BelegTyp.Bestellung, BelegTyp.Wareneingang,
+			BelegTyp.Eingangsrechnung, BelegTyp.Lieferantengutschrift, BelegTyp.Rücknahmeauftrag,
+			BelegTyp.Einlagerung, BelegTyp.Umlagerung, BelegTyp.Rüstschein, BelegTyp.Kommissionierung,
+			BelegTyp.Entnahmebeleg
+		};
+
+		private static readonly Dictionary<BelegTyp, BelegTyp> map = new Dictionary<BelegTyp, BelegTyp> {
+			{ BelegTyp.ANGEBOT, BelegTyp.Angebot }, { BelegTyp.AUFTRAG, BelegTyp.Auftrag },
+			{ BelegTyp.LIEFERSCHEIN, BelegTyp.Lieferschein }, { BelegTyp.RECHNUNG, BelegTyp.Rechnung },
+			{ BelegTyp.GUTSCHRIFT, BelegTyp.Gutschrift }, { BelegTyp.BESTELLUNG, BelegTyp.Bestellung },
+			{ BelegTyp.PROFORMA, BelegTyp.Proformarechnung }, { BelegTyp.Proforma, BelegTyp.Proformarechnung },
+			{ BelegTyp.Ausgangsrechnung, BelegTyp.Rechnung }, { BelegTyp.EingangsRechnung, BelegTyp.Eingangsrechnung },
+			{ BelegTyp.LieferantenGutschrift, BelegTyp.Lieferantengutschrift }, { BelegTyp.Kundenauftrag, BelegTyp.Auftrag },
+			{ BelegTyp.Verkaufsauftrag, BelegTyp.Auftrag }, { BelegTyp.VKAngebot, BelegTyp.Angebot },
+			{ BelegTyp.Verkaufangebot, BelegTyp.Angebot }, { BelegTyp.Verkaufrechnung, BelegTyp.Rechnung },
+			{ BelegTyp.Preisanfrage, BelegTyp.Anfrage }, { BelegTyp.Einkaufsrechnung, BelegTyp.Eingangsrechnung },
+			{ BelegTyp.Lieferantenrechnung, BelegTyp.Eingangsrechnung }, { BelegTyp.Einkaufsgutschrift, BelegTyp.Lieferantengutschrift },
+			{ BelegTyp.Eingangsgutschrift, BelegTyp.Lieferantengutschrift }, { BelegTyp.Wareneingangsschein, BelegTyp.Wareneingang },
+			{ BelegTyp.Wareneinlagerung, BelegTyp.Einlagerung }
+		};
+
+		/// <summary>Der Belegtyp, unter dem die Einstellungen (z.B. Druck) dieses Typs abgelegt sind.</summary>
+		public static BelegTyp Map(BelegTyp typ)
+		{
+			BelegTyp ziel;
+			return map.TryGetValue(typ, out ziel) ? ziel : typ;
+		}
+
+		private static bool Name(BelegTyp typ, params string[] teile)
+		{
+			string n = Map(typ).ToString().ToLowerInvariant();
+			foreach (string t in teile)
+				if (n.Contains(t.ToLowerInvariant()))
+					return true;
+			return false;
+		}
+
+		public static bool IsEinkaufbeleg(BelegTyp typ) { return typ != BelegTyp.None && ((int)typ & Einkauf) != 0; }
+		public static bool IsLagerbeleg(BelegTyp typ) { return ((int)typ & Lager) != 0 && ((int)typ & Einkauf) == 0; }
+		public static bool IsVerkaufbeleg(BelegTyp typ) { return typ != BelegTyp.None && ((int)typ & (Einkauf | Lager)) == 0; }
+		public static bool IsVerkaufBeleg(BelegTyp typ) { return IsVerkaufbeleg(typ); }
+		public static bool IsHauptbeleg(BelegTyp typ) { return hauptbelege.Contains(Map(typ)); }
+		public static bool IsRechnungsbeleg(BelegTyp typ) { return Name(typ, "rechnung", "rechung", "invoice", "VKR", "EKR", "ER"); }
+		public static bool IsProformarechnung(BelegTyp typ) { return Name(typ, "proforma"); }
+		public static bool IsGutschriftbeleg(BelegTyp typ) { return Name(typ, "gutschrift", "gutschift", "credit"); }
+		public static bool IsLieferschein(BelegTyp typ) { return Name(typ, "lieferschein", "deliverynote"); }
+		public static bool IsAbrufbeleg(BelegTyp typ) { return Name(typ, "abruf"); }
+		public static bool IsStornobeleg(BelegTyp typ) { return Name(typ, "storno"); }
+		public static bool IsVorlagebeleg(BelegTyp typ) { return Name(typ, "vorlage"); }
+		public static bool IsVerbrauchsbeleg(BelegTyp typ) { return Name(typ, "verbrauch"); }
+		public static bool IsBeistellbeleg(BelegTyp typ) { return Name(typ, "beistell"); }
+		public static bool IstRüstbeleg(BelegTyp typ) { return Name(typ, "rüst", "ruest"); }
+		public static bool IstEinlagerungsbeleg(BelegTyp typ) { return Name(typ, "einlagerung"); }
+		public static bool IstRückgabeauftrag(BelegTyp typ) { return Name(typ, "rückgabeauftrag", "rücknahmeauftrag"); }
+		public static bool IstRücknahmeauftrag(BelegTyp typ) { return Name(typ, "rücknahmeauftrag"); }
+		public static bool IstRetoureauftrag(BelegTyp typ) { return Name(typ, "retourenauftrag", "retoureauftrag"); }
+		public static bool IsRetourebeleg(BelegTyp typ) { return Name(typ, "retour", "rückgabe", "rücknahme", "rücklieferung", "rücksend"); }
+		public static bool IsRetourebelegVK(BelegTyp typ) { return IsRetourebeleg(typ) && !IsEinkaufbeleg(typ); }
+		public static bool IsRetourebelegEK(BelegTyp typ) { return IsRetourebeleg(typ) && IsEinkaufbeleg(typ); }
+		public static bool IsWarenrücknahmerückgabe(BelegTyp typ) { return Name(typ, "warenrücknahme", "warenrückgabe"); }
+		public static bool IstGAEB_Beleg(BelegTyp typ) { return Name(typ, "gaeb"); }
+		/// <summary>Belege an Kunden werden in der Sprache des Mandanten gedruckt, wenn der Geschäftspartner keine eigene hat.</summary>
+		public static bool IsMandantenSprachBeleg(BelegTyp typ) { return IsVerkaufbeleg(typ) || IsLagerbeleg(typ); }
+	}
+}

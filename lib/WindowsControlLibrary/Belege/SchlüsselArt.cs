@@ -1,0 +1,37 @@
+using System;
+using WindowsControlLibrary.Base;
+
+namespace WindowsControlLibrary.Belege
+{
+	/// <summary>
+	/// Die Art eines Steuerschlüssels: Mehrwertsteuer, Vorsteuer oder eine der Quellensteuern.
+	/// </summary>
+	public class SchlüsselArt : EnumWrapper
+	{
+		private SchlüsselArt(int id, string bezeichnung) : base(id, bezeichnung) {}
+
+		public static SchlüsselArt GetByID(int id)
+		{
+			return (SchlüsselArt)EnumWrapper.GetByID(typeof(SchlüsselArt), id);
+		}
+
+		public static SchlüsselArt[] GetValues()
+		{
+			return (SchlüsselArt[])EnumWrapper.GetValues(typeof(SchlüsselArt));
+		}
+
+		/// <summary>Der Wert zur ID, wie sie in der Datenbank steht.</summary>
+		public static explicit operator SchlüsselArt(int id)
+		{
+			return GetByID(id);
+		}
+
+		public static readonly SchlüsselArt NullSchlüssel = new SchlüsselArt(0, "");
+		public static readonly SchlüsselArt Mehrwertsteuer = new SchlüsselArt(1, "Mehrwertsteuer");
+		public static readonly SchlüsselArt Vorsteuer = new SchlüsselArt(2, "Vorsteuer");
+		public static readonly SchlüsselArt QuellensteuerMwSt = new SchlüsselArt(3, "Quellensteuer MwSt");
+		public static readonly SchlüsselArt QuellensteuerGwSt = new SchlüsselArt(4, "Quellensteuer GwSt");
+		public static readonly SchlüsselArt QuellensteuerGewinn = new SchlüsselArt(5, "Quellensteuer Gewinn");
+		public static readonly SchlüsselArt Quellensteuerindex = new SchlüsselArt(6, "Quellensteuerindex");
+	}
+}
