@@ -1,0 +1,75 @@
+using System;
+using DatabaseLibrary;
+
+namespace WindowsControlLibrary.LaufendeNummern
+{
+	/// <summary>
+	/// Eine fortlaufende Nummer ohne eigenen Nummernkreis: die nächste Nummer ist der größte Wert der Spalte
+	/// (in den Zeilen, die die Bedingung erfüllen) plus eins. Die Nummer wird mit der Zeile gespeichert, zu
+	/// der sie gehört; <see cref="Save"/> hat daher nichts zu schreiben.
+	/// </summary>
+	public class LaufendeNummer
+	{
+		private string nummer;
+
+		/// <summary>Eine schon vergebene Nummer.</summary>
+		public LaufendeNummer(string nummer)
+		{
+			this.nummer = nummer ?? "";
+		}
+
+		/// <param name="alpha">true: die Spalte enthält Text, der größte Wert wird als Text bestimmt und am Ende hochgezählt.</param>
+		/// <param name="from">Die Tabelle oder die Tabellen samt JOIN, in denen die Nummern stehen.</param>
+		/// <param name="spalte">Die Spalte der Nummer.</param>
+		/// <param name="where">Die Bedingung für die Zeilen, die zum selben Nummernkreis gehören.</param>
+		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte, string where)
+			: this(dbConn, alpha, from, spalte, where, false, null) {}
+
+		/// <param name="mindestens">Die Nummer liegt über diesem Wert, auch wenn die Spalte kleinere Werte hat
+		/// (z.B. die Nummer, die vorher vergeben wurde).</param>
+		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte, string where, bool lückenFüllen, string mindestens)
+		{
+			string bedingung = string.IsNullOrEmpty(where) || where.Trim().Length == 0 ? "" : " WHERE " + where;
+			if (alpha) {
+				object max = dbConn.getScalar("SELECT MAX(" + spalte + ") FROM " + from + bedingung);
+				string letzte = max == null || max is DBNull ? "" : max.ToString();
+				if (!string.IsNullOrEmpty(mindestens) && string.CompareOrdinal(mindestens, letzte) > 0)
+					letzte = mindestens;
+				nummer = Laufnummer.Increment(letzte);
+				return;
+			}
+			long neu;
+			if (lückenFüllen) {
+				// the smallest number whose successor is free
+				object lücke = dbConn.getScalar("SELECT MIN(CAST(" + spalte + " AS SIGNED)) + 1 FROM " + from + bedingung +
+					(bedingung.Length == 0 ? " WHERE " : " AND ") + "CAST(" + spalte + " AS SIGNED) + 1 NOT IN (SELECT CAST(" + spalte + " AS SIGNED) FROM " + from + bedingung + ")");
+				neu = lücke == null || lücke is DBNull ? 1 : Convert.ToInt64(lücke);
+			}
+			else {
+				object max = dbConn.getScalar("SELECT MAX(CAST(" + spalte + " AS SIGNED)) FROM " + from + bedingung);
+				neu = (max == null || max is DBNull ? 0 : Convert.ToInt64(max)) + 1;
+			}
+			long min;
+			if (!string.IsNullOrEmpty(mindestens) && long.TryParse(mindestens, out min) && neu <= min)
+				neu = min + 1;
+			nummer = neu.ToString();
+		}
+
+		/// <summary>Die Nummer als Text.</summary>
+		public string Nummer
+		{
+			get { return nummer; }
+			set { nummer = value ?? ""; }
+		}
+
+		/// <summary>Die Nummer wird mit ihrer Zeile gespeichert; hier gibt es nichts zu schreiben.</summary>
+		public void Save()
+		{
+		}
+
+		public override string ToString()
+		{
+			return nummer;
+		}
+	}
+}
