@@ -40,6 +40,10 @@ namespace WindowsControlLibrary.Strukturen
 		public static StrukturTyp MaschinenPool { get { return Maschinenpool; } }
 		public static StrukturTyp AKGruppe { get { return Arbeitskraftgruppe; } }
 		public static StrukturTyp AK { get { return Arbeitskraft; } }
+		public static StrukturTyp RWerkzeuge { get { return Werkzeuge; } }
+		public static StrukturTyp Personalpool { get { return Arbeitskraftpool; } }
+		public static StrukturTyp Personengruppe { get { return Arbeitskraftgruppe; } }
+		public static StrukturTyp Bereich { get { return Werkbereich; } }
 
 		public static readonly StrukturTyp Material = new StrukturTyp(1, "Material");
 		public static readonly StrukturTyp Werkzeuge = new StrukturTyp(2, "Werkzeuge");

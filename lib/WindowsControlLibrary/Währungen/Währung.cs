@@ -1,0 +1,80 @@
+using System;
+using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
+
+// The currency class itself stands in 035_Stammdaten/src/W_hrungsModul/W_hrung.cs (namespace WährungsModul).
+// Callers that name it WindowsControlLibrary.Währungen.Währung are mended to WährungsModul (/work/mend/wcl-domain.sh,
+// which also marks that class partial). This piece adds the members those callers use beyond it.
+namespace WährungsModul
+{
+	public partial class Währung
+	{
+		/// <summary>
+		/// Der Kurs dieser Währung gegenüber der Mandantenwährung (Einheiten dieser Währung je Einheit der
+		/// Mandantenwährung); ein nicht gepflegter Kurs (0) gilt als 1.
+		/// </summary>
+		public decimal FremdwährungsKurs
+		{
+			get { return Kurs == decimal.Zero ? 1m : Kurs; }
+		}
+
+		/// <summary>
+		/// Der Kurs der Mandantenwährung, in dem <see cref="FremdwährungsKurs"/> ausgedrückt ist: der Kurs
+		/// der Währung mit dem Kurs 1 (die Mandantenwährung); ohne eine solche 1.
+		/// </summary>
+		public decimal KursmandantenWährung
+		{
+			get
+			{
+				Währung mandantenWährung = Mandantenwährung();
+				return mandantenWährung == null ? 1m : mandantenWährung.FremdwährungsKurs;
+			}
+		}
+
+		/// <summary>
+		/// Wie <see cref="GetByID"/>, gibt aber für eine ID 0 oder eine nicht (mehr) vorhandene Währung die
+		/// Mandantenwährung zurück statt einen Fehler zu werfen; null nur, wenn es gar keine Währung gibt.
+		/// </summary>
+		public static Währung GetByIDnullSafe(int währungID)
+		{
+			if (währungID > 0) {
+				object id = User.Current.Datenbankverbindung.getScalar("SELECT WaehrungID FROM waehrung WHERE WaehrungID=@id",
+					new Parameter("id", währungID));
+				if (id != null && !(id is DBNull))
+					return GetByID(währungID);
+			}
+			return Mandantenwährung();
+		}
+
+		/// <summary>
+		/// Die Währung mit dem Kürzel (oder Namen) <paramref name="kurzbez"/>. Gibt es sie nicht, wird sie mit
+		/// <paramref name="anlegen"/> neu angelegt (Kürzel und Name = <paramref name="kurzbez"/>, Kurs 1), sonst null.
+		/// </summary>
+		public static Währung LoadByKurzbez(string kurzbez, bool anlegen)
+		{
+			if (string.IsNullOrEmpty(kurzbez))
+				return null;
+			Währung w = GetByTag(kurzbez);
+			if (w != null || !anlegen)
+				return w;
+			w = new Währung(User.Current.Datenbankverbindung);
+			w.Kurzbez = kurzbez;
+			w.Bezeichnung = kurzbez;
+			w.WKZ = kurzbez;
+			w.Kurs = 1m;
+			w.Nachkommastellen = 2;
+			w.Save();
+			return w;
+		}
+
+		/// <summary>Die Währung des Mandanten: die mit dem Kurs 1, bei mehreren die mit der kleinsten ID.</summary>
+		private static Währung Mandantenwährung()
+		{
+			DB_Connection dbConn = User.Current.Datenbankverbindung;
+			object id = dbConn.getScalar("SELECT WaehrungID FROM waehrung WHERE fpKurs=1 ORDER BY WaehrungID LIMIT 1");
+			if (id == null || id is DBNull)
+				id = dbConn.getScalar("SELECT WaehrungID FROM waehrung ORDER BY WaehrungID LIMIT 1");
+			return id == null || id is DBNull ? null : GetByID(Convert.ToInt32(id));
+		}
+	}
+}
