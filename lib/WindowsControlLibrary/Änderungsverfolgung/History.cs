@@ -104,7 +104,7 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 			get
 			{
 				int gespeichert = 0;
-				if (objektSpalte != null && DatensatzID > 0)
+				if ((object)objektSpalte != null && DatensatzID > 0)
 					gespeichert = Convert.ToInt32(User.Current.Datenbankverbindung.getScalar(
 						"SELECT COUNT(*) FROM " + objektSpalte.Table.TableName + " WHERE " + objektSpalte.ColumnName + "=@id",
 						new Parameter("id", DatensatzID)));
@@ -189,7 +189,7 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 		/// <summary>Schreibt die offenen Einträge in die Tabelle history und ordnet sie dem Datensatz zu.</summary>
 		public void Save()
 		{
-			if (offen.Count == 0 || objektSpalte == null || DatensatzID <= 0)
+			if (offen.Count == 0 || (object)objektSpalte == null || DatensatzID <= 0)
 				return;
 			DB_Connection db = User.Current.Datenbankverbindung;
 			foreach (Eintrag e in offen) {
@@ -211,7 +211,7 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 		public void Delete()
 		{
 			offen.Clear();
-			if (objektSpalte == null || DatensatzID <= 0)
+			if ((object)objektSpalte == null || DatensatzID <= 0)
 				return;
 			DB_Connection db = User.Current.Datenbankverbindung;
 			string zuordnung = objektSpalte.Table.TableName;

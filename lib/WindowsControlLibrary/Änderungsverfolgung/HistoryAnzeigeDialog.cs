@@ -41,7 +41,7 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 		private void Füllen(History history)
 		{
 			lvHistory.BeginUpdate();
-			if (history.ObjektSpalte != null && history.ID > 0) {
+			if ((object)history.ObjektSpalte != null && history.ID > 0) {
 				string zuordnung = history.ObjektSpalte.Table.TableName;
 				string sql = "SELECT h.dateZeit, h.UserID, h.eStatus, h.aFeld, h.aWert FROM history h JOIN " + zuordnung + " z ON z." +
 					history.HistorySpalte.ColumnName + "=h.HistoryID WHERE z." + history.ObjektSpalte.ColumnName + "=@id ORDER BY h.dateZeit, h.HistoryID";
