@@ -16,7 +16,7 @@ namespace WindowsControlLibrary.Strukturen
 		public TextBox tbPath;
 		private Button buSuchen;
 		private User user;
-		private StrukturTyp strukturTyp;
+		private StrukturTyp strukturTyp = StrukturTyp.Keine;
 		private Struktur struktur;
 		private bool isRoot;
 		private bool geschützt;
@@ -68,7 +68,7 @@ namespace WindowsControlLibrary.Strukturen
 			set { user = value; }
 		}
 
-		/// <summary>Der Baum, aus dem gewählt wird.</summary>
+		/// <summary>Der Baum, aus dem gewählt wird: sein Wurzelknoten in der Tabelle strukturtyp hat die ID (int)StrukturTyp.</summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public StrukturTyp StrukturTyp
 		{
@@ -142,14 +142,14 @@ namespace WindowsControlLibrary.Strukturen
 
 		private void buSuchen_Click(object sender, EventArgs e)
 		{
-			if (geschützt || strukturTyp == null)
+			if (geschützt || strukturTyp == StrukturTyp.Keine)
 				return;
-			Struktur wurzel = new Struktur(User, strukturTyp.ID);
+			Struktur wurzel = new Struktur(User, (int)strukturTyp);
 			using (Form dlg = new Form())
 			using (TreeView tv = new TreeView())
 			using (Button ok = new Button())
 			using (Button abbrechen = new Button()) {
-				dlg.Text = strukturTyp.Bezeichnung;
+				dlg.Text = wurzel.Bezeichnung;
 				dlg.StartPosition = FormStartPosition.CenterParent;
 				dlg.Size = new Size(360, 420);
 				dlg.MinimizeBox = dlg.MaximizeBox = false;
