@@ -1,0 +1,29 @@
+using System;
+
+namespace WindowsControlLibrary.Belege
+{
+	/// <summary>
+	/// Einstellungen für den Druck eines Belegkopfs (Bits, Spalte eBelegDruckeinstellungen der Belege).
+	/// </summary>
+	[Flags]
+	public enum BelegDruckeinstellungen
+	{
+		None = 0,
+		ManuellePositionsnummern = 0x1,
+		Belegnummer = 0x2,
+		Belegnummer2 = 0x4,
+		EndgültigerDruck = 0x8,
+		OhnePreise = 0x10,
+		InBelegwährungDrucken = 0x20,
+		Rohs = 0x40,
+		LeistungsempfängerDrucken = 0x80,
+		MinikopfAufFolgeseiten = 0x100,
+		Lieferantennummer = 0x200,
+		LagerDrucken = 0x400,
+		Gesamtgewicht = 0x800,
+		/// <summary>Die Vorgabe für neue Belege.</summary>
+		Standard = Belegnummer,
+		/// <summary>Kennzeichen "die vorhandenen Einstellungen nicht ändern" (kein Druckmerkmal).</summary>
+		NichtsÄndern = 0x40000000
+	}
+}
