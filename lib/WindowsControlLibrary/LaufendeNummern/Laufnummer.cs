@@ -186,15 +186,46 @@ namespace WindowsControlLibrary.LaufendeNummern
 		}
 
 		/// <summary>
-		/// Wie <see cref="GetLaufendeNummer(string, Table, TableColumn)"/>, nur zählen lediglich die Zeilen, in denen
-		/// <paramref name="filterSpalte"/> den Wert <paramref name="filterWert"/> hat (z.B. die Belege eines Belegtyps).
-		/// <paramref name="nummernvergabe"/> ist die Art der Nummernvergabe; sie bleibt, wie sie ist.
+		/// Vergibt eine Belegnummer nach der Art der Nummernvergabe <paramref name="nummernvergabe"/> (<see cref="Nummervergabe"/>):
+		/// je Belegtyp zählen nur die Zeilen, in denen <paramref name="filterSpalte"/> den Wert <paramref name="filterWert"/> hat;
+		/// gemeinsam teilen sich alle Belegtypen den Kreis "Belegnummer"; je Jahr beginnt die Nummer mit dem Jahr von
+		/// <paramref name="datum"/> (20250001, ...). Eine unbekannte Art wird zu "je Belegtyp" und so zurückgegeben.
 		/// </summary>
 		public static string GetLaufendeNummer(string bez, Table tabelle, TableColumn spalte, TableColumn filterSpalte, int filterWert,
 			object datum, ref int nummernvergabe)
 		{
-			return GetLaufendeNummer(User.Current.Datenbankverbindung, bez, tabelle.TableName, spalte.ColumnName,
-				filterSpalte.ColumnName + "=" + filterWert.ToString());
+			DB_Connection dbConn = User.Current.Datenbankverbindung;
+			string filter = filterSpalte.ColumnName + "=" + filterWert.ToString();
+			if (nummernvergabe == 1)
+				return GetLaufendeNummer(dbConn, "Belegnummer", tabelle.TableName, spalte.ColumnName, null);
+			if (nummernvergabe == 2) {
+				int jahr = Jahr(datum);
+				string kreis = bez + "_" + jahr;
+				Laufnummer l = new Laufnummer(dbConn, kreis);
+				long wert, start = jahr * 10000L;
+				if (!long.TryParse(l.Nummer, out wert) || wert < start) {
+					l.Nummer = start.ToString();
+					l.Save(dbConn);
+				}
+				return GetLaufendeNummer(dbConn, kreis, tabelle.TableName, spalte.ColumnName, filter);
+			}
+			nummernvergabe = 0;
+			return GetLaufendeNummer(dbConn, bez, tabelle.TableName, spalte.ColumnName, filter);
+		}
+
+		/// <summary>Das Jahr eines Datums, das als DateTime oder als Datumsobjekt mit einer Eigenschaft Value/Date kommt.</summary>
+		private static int Jahr(object datum)
+		{
+			if (datum is DateTime)
+				return ((DateTime)datum).Year;
+			if (datum != null) {
+				foreach (string name in new string[] { "Value", "Date" }) {
+					System.Reflection.PropertyInfo p = datum.GetType().GetProperty(name);
+					if (p != null && p.PropertyType == typeof(DateTime))
+						return ((DateTime)p.GetValue(datum, null)).Year;
+				}
+			}
+			return DateTime.Today.Year;
 		}
 
 		internal static string GetLaufendeNummer(DB_Connection dbConn, string bez, string tabelle, string spalte, string where)
