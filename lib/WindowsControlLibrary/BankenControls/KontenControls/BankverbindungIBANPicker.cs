@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary.BankenControls.KontenControls
+{
+	/// <summary>Wie <see cref="BankverbindungPicker1"/>, zeigt die Verbindungen aber mit IBAN und BIC.</summary>
+	public class BankverbindungIBANPicker : BankverbindungPicker1
+	{
+		public BankverbindungIBANPicker()
+		{
+			Name = "BankverbindungIBANPicker";
+			cobBankverbindung.Format += delegate(object sender, ListControlConvertEventArgs e) {
+				Bankverbindung b = e.ListItem as Bankverbindung;
+				if (b != null)
+					e.Value = b.IBAN + (b.SWIFT.Length > 0 ? " (" + b.SWIFT + ")" : "");
+			};
+		}
+	}
+}
