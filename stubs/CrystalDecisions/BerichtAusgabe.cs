@@ -157,6 +157,15 @@ namespace CrystalDecisions.Shared
 			return Math.Max(1, (zeilen.Count + zeilenJeSeite - 1) / zeilenJeSeite);
 		}
 
+		/// <summary>Die Zeilen der Seite 'seite' (1-basiert) bei 'jeSeite' Zeilen je Seite.</summary>
+		public List<string> ZeilenDerSeite(int seite, int jeSeite)
+		{
+			int start = (seite - 1) * jeSeite;
+			if (start < 0 || start >= zeilen.Count)
+				return new List<string>();
+			return zeilen.GetRange(start, Math.Min(jeSeite, zeilen.Count - start));
+		}
+
 		/// <summary>Zahl der Seiten auf A4 mit 1 Zoll Rand.</summary>
 		public int SeitenzahlA4()
 		{

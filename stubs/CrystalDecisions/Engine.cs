@@ -344,6 +344,26 @@ namespace CrystalDecisions.CrystalReports.Engine
 			Close();
 		}
 
+		/// <summary>Zeilen je Seite des Seitenstroms (A4, 1 Zoll Rand, 6 Zeilen je Zoll).</summary>
+		internal const int ZeilenJeSeite = 58;
+
+		int IReportSource.GetLastPageNumber(PageRequestContext request)
+		{
+			return new BerichtSeiten(AktuellerInhalt()).Seitenzahl(ZeilenJeSeite);
+		}
+
+		Stream IReportSource.GetPage(PageRequestContext request)
+		{
+			List<string> zeilen = new BerichtSeiten(AktuellerInhalt()).ZeilenDerSeite(request == null ? 1 : request.PageNumber, ZeilenJeSeite);
+			MemoryStream ms = new MemoryStream();
+			StreamWriter w = new StreamWriter(ms, new System.Text.UTF8Encoding(false));
+			foreach (string z in zeilen)
+				w.WriteLine(z);
+			w.Flush();
+			ms.Position = 0;
+			return ms;
+		}
+
 		string IReportSource.GetReportUri()
 		{
 			return string.IsNullOrEmpty(fileName) ? null : new Uri(Path.GetFullPath(fileName)).AbsoluteUri;

@@ -222,11 +222,20 @@ namespace CrystalDecisions.Shared
 		public int PageNumber { get; set; } = 1;
 	}
 
-	/// <summary>Quelle eines Berichts.</summary>
+	/// <summary>Quelle eines Berichts: Datei, Seitenzahl, Seiten.</summary>
 	public interface IReportSource
 	{
 		/// <summary>Adresse der Berichtsdatei (file:-URI) oder null.</summary>
 		string GetReportUri();
+
+		/// <summary>Nummer der letzten Seite.</summary>
+		int GetLastPageNumber(PageRequestContext request);
+
+		/// <summary>
+		/// Die Seite request.PageNumber als Datenstrom: ihre Textzeilen (UTF-8, eine je Zeile), wie sie
+		/// EPFPageObjectFactory.PageObjectFactory wieder einliest.
+		/// </summary>
+		System.IO.Stream GetPage(PageRequestContext request);
 	}
 
 	/// <summary>Eigenschaften einer Verbindung als Name/Wert-Liste.</summary>
