@@ -912,7 +912,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 	}
 
 	/// <summary>
-	/// Druckoptionen eines Berichts. Papiergröße und -schacht in den Werten von System.Drawing.Printing.
+	/// Druckoptionen eines Berichts. Papiergröße in den Werten von System.Drawing.Printing.PaperKind.
 	/// </summary>
 	public class PrintOptions
 	{
@@ -922,7 +922,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public PrinterDuplex PrinterDuplex { get; set; } = PrinterDuplex.UseDefault;
 		public PaperOrientation PaperOrientation { get; set; } = PaperOrientation.Portrait;
 		public PaperKind PaperSize { get; set; } = PaperKind.A4;
-		public PaperSourceKind PaperSource { get; set; } = PaperSourceKind.AutomaticFeed;
+		public CrystalDecisions.Shared.PaperSource PaperSource { get; set; } = CrystalDecisions.Shared.PaperSource.Auto;
 
 		/// <summary>Kein Drucker zugeordnet.</summary>
 		public bool NoPrinter

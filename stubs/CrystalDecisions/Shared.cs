@@ -43,6 +43,13 @@ namespace CrystalDecisions.Shared
 		Landscape = 2
 	}
 
+	/// <summary>Papierschacht des Druckers (Zahlenwert des Schachts, wie ihn der Treiber meldet).</summary>
+	public enum PaperSource
+	{
+		/// <summary>Der Drucker wählt.</summary>
+		Auto = 0
+	}
+
 	/// <summary>Art eines Berichtsobjekts.</summary>
 	public enum ReportObjectKind
 	{
