@@ -260,6 +260,20 @@ namespace NPlot.Windows
 			return wert.ToString("N" + Math.Max(0, nks), CultureInfo.CurrentCulture);
 		}
 
+		/// <summary>Teilstriche in runden Abständen (1, 2 oder 5 mal einer Zehnerpotenz), etwa fünf im Bereich.</summary>
+		private static List<double> Teilung(double min, double max)
+		{
+			List<double> werte = new List<double>();
+			double roh = (max - min) / 5;
+			if (roh <= 0 || double.IsNaN(roh) || double.IsInfinity(roh))
+				return werte;
+			double potenz = Math.Pow(10, Math.Floor(Math.Log10(roh)));
+			double schritt = roh / potenz < 1.5 ? potenz : roh / potenz < 3.5 ? 2 * potenz : roh / potenz < 7.5 ? 5 * potenz : 10 * potenz;
+			for (double v = Math.Ceiling(min / schritt) * schritt; v <= max + schritt * 1e-9; v += schritt)
+				werte.Add(Math.Abs(v) < schritt * 1e-9 ? 0 : v);
+			return werte;
+		}
+
 		private static string Beschriftung(Axis a, string einheit)
 		{
 			string text = a == null ? "" : a.Label ?? "";
@@ -317,17 +331,16 @@ namespace NPlot.Windows
 
 			// Achsen mit Teilstrichen
 			g.DrawRectangle(Pens.Black, flaeche);
-			const int teile = 5;
-			for (int i = 0; i <= teile; i++)
+			foreach (double vx in Teilung(xmin, xmax))
 			{
-				double vx = xmin + (xmax - xmin) * i / teile;
 				float lx = px(vx);
 				g.DrawLine(Pens.Black, lx, flaeche.Bottom, lx, flaeche.Bottom + 4);
 				string tx = Zahl(x, vx, NksXLabel);
 				SizeF sx = g.MeasureString(tx, schrift);
 				g.DrawString(tx, schrift, Brushes.Black, lx - sx.Width / 2, flaeche.Bottom + 5);
-
-				double vy = ymin + (ymax - ymin) * i / teile;
+			}
+			foreach (double vy in Teilung(ymin, ymax))
+			{
 				float ly = py(vy);
 				g.DrawLine(Pens.Black, flaeche.Left - 4, ly, flaeche.Left, ly);
 				string ty = Zahl(y, vy, NksYLabel);
