@@ -1,0 +1,4 @@
+namespace WindowsControlLibrary.BaseControls.ListViewControl
+{
+	public delegate void RequestToolTipEventHandler(object sender, RequestToolTipEventArgs e);
+}

@@ -1,0 +1,1086 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml.Linq;
+
+namespace WindowsControlLibrary.BaseControls.ListViewControl
+{
+	/// <summary>
+	/// The list view of the program's masks: sorts by the clicked column according to the column types
+	/// (SetColumnTypes), hides and shows columns, keeps the user's column widths and order (per user, in a
+	/// settings file), can fit the last column to the width (SpalteAnpassen), asks its owner for item tool
+	/// tips (RequestToolTip) and moves the selection up and down.
+	/// </summary>
+	public class ZephirListView : ListView, IProtectableControl, IEmptyableControl, IZephirControl
+	{
+		#region ScrollEvent
+
+		public class ScrollEventArgs : EventArgs
+		{
+			private readonly int offsetY;
+
+			public ScrollEventArgs(int OffsetY)
+			{
+				this.offsetY = OffsetY;
+			}
+
+			public int OffsetY
+			{
+				get { return this.offsetY; }
+			}
+		}
+
+		public delegate void ScrollEventHandler(object sender, ScrollEventArgs e);
+
+		/// <summary>
+		/// Raised when the visible part of the list moved (scroll bar, wheel, keys).
+		/// </summary>
+		public event ScrollEventHandler IsScrolled;
+
+		#endregion
+
+		private const int WM_VSCROLL = 0x115;
+		private const int WM_MOUSEWHEEL = 0x20A;
+
+		private bool isProtected = false;
+		private int[] spaltenGeschützt = new int[0];
+		private bool spalteAnpassen = false;
+		private ZephirColumnTypes[] columnTypes = new ZephirColumnTypes[0];
+		private int sortColumn = -1;
+		private bool sortierungAufsteigend = true;
+		private bool allowSorting = true;
+		private readonly Dictionary<ColumnHeader, int> versteckteBreiten = new Dictionary<ColumnHeader, int>();
+		private bool autoSaveUserSettings = false;
+		private bool noAutoFocus = false;
+		private bool sucheErmöglichen = true;
+		private bool enableColorListView = false;
+		private Color colorBackground = Color.Empty;
+		private Color recoverBackgroundColor = Color.Empty;
+		private bool[] recoverConditions = new bool[0];
+		private int[] recoverIndexes = new int[0];
+		private string recoverText = "";
+		private bool scrolled = false;
+		private bool spaltenGeladen = false;
+		private ListViewItem tooltipItem;
+		private ToolTip toolTip;
+		private int letzteTopIndex = -1;
+		private bool anpassenLäuft = false;
+
+		public event EventHandler HeaderClicked;
+		public event RequestToolTipEventHandler RequestToolTip;
+
+		public ZephirListView()
+		{
+			this.View = View.Details;
+			this.FullRowSelect = true;
+			this.HideSelection = false;
+			this.DoubleBuffered = true;
+		}
+
+		#region Eigenschaften
+
+		/// <summary>
+		/// A protected list takes no changes: check boxes keep their state and labels cannot be edited.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool Protected
+		{
+			get { return this.isProtected; }
+			set { this.isProtected = value; }
+		}
+
+		/// <summary>
+		/// Indexes of the columns the user may not hide or move.
+		/// </summary>
+		public int[] SpaltenGeschützt
+		{
+			get { return this.spaltenGeschützt; }
+			set { this.spaltenGeschützt = value ?? new int[0]; }
+		}
+
+		/// <summary>
+		/// When set, the last visible column is widened to fill the list's width.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool SpalteAnpassen
+		{
+			get { return this.spalteAnpassen; }
+			set
+			{
+				this.spalteAnpassen = value;
+				this.LetzteSpalteAnpassen();
+			}
+		}
+
+		[DefaultValue(true)]
+		public bool AllowSorting
+		{
+			get { return this.allowSorting; }
+			set { this.allowSorting = value; }
+		}
+
+		/// <summary>
+		/// The column the list is sorted by (-1: unsorted).
+		/// </summary>
+		public int SortColumn
+		{
+			get { return this.sortColumn; }
+			set { this.sortColumn = value; }
+		}
+
+		public int SortiereSpalte
+		{
+			get { return this.sortColumn; }
+			set { this.sortColumn = value; }
+		}
+
+		public int AusgewählteSpalte
+		{
+			get { return this.sortColumn; }
+			set { this.sortColumn = value; }
+		}
+
+		public bool SortierungAufsteigend
+		{
+			get { return this.sortierungAufsteigend; }
+			set { this.sortierungAufsteigend = value; }
+		}
+
+		/// <summary>
+		/// When set, the column widths and order the user chose are saved when the list goes away.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool AutoSaveUserSettings
+		{
+			get { return this.autoSaveUserSettings; }
+			set { this.autoSaveUserSettings = value; }
+		}
+
+		/// <summary>
+		/// When set, the list does not take the focus when the mouse enters it.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool NoAutoFocus
+		{
+			get { return this.noAutoFocus; }
+			set { this.noAutoFocus = value; }
+		}
+
+		/// <summary>
+		/// When set, typing jumps to the next item whose sort column starts with the typed text.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool SucheErmöglichen
+		{
+			get { return this.sucheErmöglichen; }
+			set { this.sucheErmöglichen = value; }
+		}
+
+		/// <summary>
+		/// When set, items take ColorBackground (every second line) so long lists read more easily.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool EnableColorListView
+		{
+			get { return this.enableColorListView; }
+			set
+			{
+				this.enableColorListView = value;
+				this.Einfärben();
+			}
+		}
+
+		public Color ColorBackground
+		{
+			get { return this.colorBackground; }
+			set
+			{
+				this.colorBackground = value;
+				this.Einfärben();
+			}
+		}
+
+		/// <summary>
+		/// Colour an item gets back when the conditions that marked it no longer hold.
+		/// </summary>
+		public Color RecoverBackgroundColor
+		{
+			get { return this.recoverBackgroundColor; }
+			set { this.recoverBackgroundColor = value; }
+		}
+
+		public bool[] RecoverConditions
+		{
+			get { return this.recoverConditions; }
+			set { this.recoverConditions = value ?? new bool[0]; }
+		}
+
+		public int[] RecoverIndexes
+		{
+			get { return this.recoverIndexes; }
+			set { this.recoverIndexes = value ?? new int[0]; }
+		}
+
+		public string RecoverText
+		{
+			get { return this.recoverText; }
+			set { this.recoverText = value ?? ""; }
+		}
+
+		/// <summary>
+		/// True once the visible part of the list was moved since this flag was last reset.
+		/// </summary>
+		[Browsable(false)]
+		public bool Scrolled
+		{
+			get { return this.scrolled; }
+			set { this.scrolled = value; }
+		}
+
+		/// <summary>
+		/// Height of the column header in pixels (0 without header or items).
+		/// </summary>
+		[Browsable(false)]
+		public int HeaderHeight
+		{
+			get
+			{
+				if (this.HeaderStyle == ColumnHeaderStyle.None || this.View != View.Details)
+					return 0;
+				if (this.Items.Count > 0)
+					return Math.Max(0, this.Items[0].Bounds.Top - this.TopItemOffset());
+				return this.Font.Height + 8;
+			}
+		}
+
+		/// <summary>
+		/// Height of one line in pixels.
+		/// </summary>
+		[Browsable(false)]
+		public int ItemHeight
+		{
+			get
+			{
+				if (this.Items.Count > 0)
+					return this.Items[0].Bounds.Height;
+				return this.Font.Height + 4;
+			}
+		}
+
+		#endregion
+
+		#region Spaltentypen und Sortierung
+
+		public void SetColumnTypes(params ZephirColumnTypes[] Types)
+		{
+			this.columnTypes = Types ?? new ZephirColumnTypes[0];
+		}
+
+		public ZephirColumnTypes[] GetColumnTypes()
+		{
+			return this.columnTypes;
+		}
+
+		protected Spaltenart ArtDerSpalte(int Spalte)
+		{
+			if (Spalte >= 0 && Spalte < this.columnTypes.Length)
+				return SpaltenartZuordnung.Art(this.columnTypes[Spalte]);
+			return Spaltenart.Text;
+		}
+
+		/// <summary>
+		/// Sorts again by the current sort column and direction.
+		/// </summary>
+		public void SortBy()
+		{
+			if (this.sortColumn >= 0)
+				this.SortBy(this.sortColumn, this.sortierungAufsteigend);
+		}
+
+		public void SortBy(int Spalte)
+		{
+			this.SortBy(Spalte, Spalte == this.sortColumn ? this.sortierungAufsteigend : true);
+		}
+
+		public void SortBy(int Spalte, bool Aufsteigend)
+		{
+			if (Spalte < 0 || Spalte >= this.Columns.Count)
+				return;
+			this.sortColumn = Spalte;
+			this.sortierungAufsteigend = Aufsteigend;
+			if (this.ArtDerSpalte(Spalte) == Spaltenart.Keine)
+				return;
+			this.Sorting = Aufsteigend ? SortOrder.Ascending : SortOrder.Descending;
+			this.ListViewItemSorter = new SpaltenVergleich(Spalte, this.ArtDerSpalte(Spalte), Aufsteigend);
+			this.Sort();
+			this.ListViewItemSorter = null;
+			this.Einfärben();
+			if (this.SelectedItems.Count > 0)
+				this.SelectedItems[0].EnsureVisible();
+		}
+
+		protected override void OnColumnClick(ColumnClickEventArgs e)
+		{
+			base.OnColumnClick(e);
+			if (this.HeaderClicked != null)
+				this.HeaderClicked(this, EventArgs.Empty);
+			if (!this.allowSorting)
+				return;
+			bool aufsteigend = e.Column == this.sortColumn ? !this.sortierungAufsteigend : true;
+			this.SortBy(e.Column, aufsteigend);
+		}
+
+		/// <summary>
+		/// Compares two items by one column, as text, number, date or time.
+		/// </summary>
+		private class SpaltenVergleich : IComparer
+		{
+			private readonly int spalte;
+			private readonly Spaltenart art;
+			private readonly bool aufsteigend;
+
+			public SpaltenVergleich(int Spalte, Spaltenart Art, bool Aufsteigend)
+			{
+				this.spalte = Spalte;
+				this.art = Art;
+				this.aufsteigend = Aufsteigend;
+			}
+
+			public int Compare(object x, object y)
+			{
+				string a = Text(x as ListViewItem, this.spalte);
+				string b = Text(y as ListViewItem, this.spalte);
+				int r = Vergleiche(a, b, this.art);
+				return this.aufsteigend ? r : -r;
+			}
+
+			private static string Text(ListViewItem Item, int Spalte)
+			{
+				if (Item == null || Spalte >= Item.SubItems.Count)
+					return "";
+				return Item.SubItems[Spalte].Text ?? "";
+			}
+		}
+
+		/// <summary>
+		/// Compares two cell texts as the column type says; texts that do not read as numbers/dates sort last.
+		/// </summary>
+		public static int Vergleiche(string A, string B, Spaltenart Art)
+		{
+			switch (Art)
+			{
+				case Spaltenart.Zahl:
+					{
+						decimal? da = LeseZahl(A), db = LeseZahl(B);
+						if (da.HasValue && db.HasValue)
+							return da.Value.CompareTo(db.Value);
+						if (da.HasValue != db.HasValue)
+							return da.HasValue ? -1 : 1;
+						break;
+					}
+				case Spaltenart.Datum:
+				case Spaltenart.DatumZeit:
+				case Spaltenart.Zeit:
+					{
+						DateTime ta, tb;
+						bool ha = LeseDatum(A, Art, out ta), hb = LeseDatum(B, Art, out tb);
+						if (ha && hb)
+							return ta.CompareTo(tb);
+						if (ha != hb)
+							return ha ? -1 : 1;
+						break;
+					}
+				case Spaltenart.AlphaNumerisch:
+					return AlphaNumerischVergleichen(A, B);
+			}
+			return string.Compare(A, B, true, CultureInfo.CurrentCulture);
+		}
+
+		private static decimal? LeseZahl(string Text)
+		{
+			if (string.IsNullOrEmpty(Text))
+				return null;
+			StringBuilder sb = new StringBuilder();
+			bool begonnen = false;
+			foreach (char c in Text.Trim())
+			{
+				if (char.IsDigit(c) || ((c == '-' || c == '+') && !begonnen) || c == ',' || c == '.')
+				{
+					sb.Append(c);
+					begonnen = true;
+				}
+				else if (begonnen && !char.IsWhiteSpace(c) && c != '\'')
+					break;
+			}
+			decimal d;
+			string s = sb.ToString();
+			if (decimal.TryParse(s, NumberStyles.Number, CultureInfo.CurrentCulture, out d))
+				return d;
+			if (decimal.TryParse(s, NumberStyles.Number, CultureInfo.InvariantCulture, out d))
+				return d;
+			return null;
+		}
+
+		private static bool LeseDatum(string Text, Spaltenart Art, out DateTime Wert)
+		{
+			Wert = DateTime.MinValue;
+			if (string.IsNullOrEmpty(Text))
+				return false;
+			if (Art == Spaltenart.Zeit)
+			{
+				TimeSpan ts;
+				if (TimeSpan.TryParse(Text.Trim(), CultureInfo.CurrentCulture, out ts))
+				{
+					Wert = DateTime.MinValue + ts;
+					return true;
+				}
+			}
+			return DateTime.TryParse(Text.Trim(), CultureInfo.CurrentCulture, DateTimeStyles.AllowWhiteSpaces, out Wert)
+				|| DateTime.TryParseExact(Text.Trim(), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out Wert);
+		}
+
+		/// <summary>
+		/// Compares texts piece by piece, runs of digits as numbers ("A2" before "A10").
+		/// </summary>
+		public static int AlphaNumerischVergleichen(string A, string B)
+		{
+			A = A ?? "";
+			B = B ?? "";
+			int i = 0, j = 0;
+			while (i < A.Length && j < B.Length)
+			{
+				if (char.IsDigit(A[i]) && char.IsDigit(B[j]))
+				{
+					int si = i, sj = j;
+					while (i < A.Length && char.IsDigit(A[i])) i++;
+					while (j < B.Length && char.IsDigit(B[j])) j++;
+					string na = A.Substring(si, i - si).TrimStart('0'), nb = B.Substring(sj, j - sj).TrimStart('0');
+					if (na.Length != nb.Length)
+						return na.Length.CompareTo(nb.Length);
+					int r = string.CompareOrdinal(na, nb);
+					if (r != 0)
+						return r;
+				}
+				else
+				{
+					int r = string.Compare(A[i].ToString(), B[j].ToString(), true, CultureInfo.CurrentCulture);
+					if (r != 0)
+						return r;
+					i++;
+					j++;
+				}
+			}
+			return (A.Length - i).CompareTo(B.Length - j);
+		}
+
+		#endregion
+
+		#region Spalten zeigen und verbergen
+
+		public void HideColumn(ColumnHeader Spalte)
+		{
+			if (Spalte == null || this.versteckteBreiten.ContainsKey(Spalte))
+				return;
+			this.versteckteBreiten[Spalte] = Spalte.Width > 0 ? Spalte.Width : 60;
+			Spalte.Width = 0;
+			this.LetzteSpalteAnpassen();
+		}
+
+		public void HideColumn(int Spalte)
+		{
+			if (Spalte >= 0 && Spalte < this.Columns.Count)
+				this.HideColumn(this.Columns[Spalte]);
+		}
+
+		public void ShowColumn(ColumnHeader Spalte)
+		{
+			int breite;
+			if (Spalte == null || !this.versteckteBreiten.TryGetValue(Spalte, out breite))
+				return;
+			this.versteckteBreiten.Remove(Spalte);
+			Spalte.Width = breite;
+			this.LetzteSpalteAnpassen();
+		}
+
+		public void ShowColumn(int Spalte)
+		{
+			if (Spalte >= 0 && Spalte < this.Columns.Count)
+				this.ShowColumn(this.Columns[Spalte]);
+		}
+
+		public bool IsColumnVisible(ColumnHeader Spalte)
+		{
+			return Spalte != null && !this.versteckteBreiten.ContainsKey(Spalte);
+		}
+
+		/// <summary>
+		/// One flag a column (by index): true while the column is shown.
+		/// </summary>
+		public bool[] GetColumnVisibilities()
+		{
+			bool[] sichtbar = new bool[this.Columns.Count];
+			for (int i = 0; i < sichtbar.Length; i++)
+				sichtbar[i] = this.IsColumnVisible(this.Columns[i]);
+			return sichtbar;
+		}
+
+		/// <summary>
+		/// The column indexes in the order they are shown.
+		/// </summary>
+		public int[] GetColumnOrder()
+		{
+			int[] order = new int[this.Columns.Count];
+			foreach (ColumnHeader ch in this.Columns)
+			{
+				int pos = ch.DisplayIndex;
+				if (pos >= 0 && pos < order.Length)
+					order[pos] = ch.Index;
+			}
+			return order;
+		}
+
+		private bool IstGeschützt(int Spalte)
+		{
+			return Array.IndexOf(this.spaltenGeschützt, Spalte) >= 0;
+		}
+
+		protected override void OnColumnReordered(ColumnReorderedEventArgs e)
+		{
+			if (this.IstGeschützt(e.Header.Index) || this.IstGeschützt(e.NewDisplayIndex))
+				e.Cancel = true;
+			base.OnColumnReordered(e);
+		}
+
+		protected override void OnColumnWidthChanging(ColumnWidthChangingEventArgs e)
+		{
+			if (e.ColumnIndex >= 0 && e.ColumnIndex < this.Columns.Count
+				&& this.versteckteBreiten.ContainsKey(this.Columns[e.ColumnIndex]))
+			{
+				e.Cancel = true;
+				e.NewWidth = 0;
+			}
+			base.OnColumnWidthChanging(e);
+		}
+
+		protected override void OnColumnWidthChanged(ColumnWidthChangedEventArgs e)
+		{
+			base.OnColumnWidthChanged(e);
+			if (!this.anpassenLäuft)
+				this.LetzteSpalteAnpassen();
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			this.LetzteSpalteAnpassen();
+		}
+
+		/// <summary>
+		/// With SpalteAnpassen, widens the last shown column so the columns fill the list.
+		/// </summary>
+		protected void LetzteSpalteAnpassen()
+		{
+			if (!this.spalteAnpassen || this.View != View.Details || this.Columns.Count == 0 || this.anpassenLäuft)
+				return;
+			ColumnHeader letzte = null;
+			int summe = 0;
+			foreach (ColumnHeader ch in this.Columns)
+			{
+				if (!this.IsColumnVisible(ch))
+					continue;
+				if (letzte == null || ch.DisplayIndex > letzte.DisplayIndex)
+					letzte = ch;
+			}
+			if (letzte == null)
+				return;
+			foreach (ColumnHeader ch in this.Columns)
+				if (ch != letzte && this.IsColumnVisible(ch))
+					summe += ch.Width;
+			int rest = this.ClientSize.Width - summe;
+			if (rest > 20)
+			{
+				this.anpassenLäuft = true;
+				try { letzte.Width = rest; }
+				finally { this.anpassenLäuft = false; }
+			}
+		}
+
+		#endregion
+
+		#region Benutzereinstellungen der Spalten
+
+		/// <summary>
+		/// Key of this list in the user's settings: the form's type and the control's path in it.
+		/// </summary>
+		protected virtual string EinstellungsSchlüssel
+		{
+			get
+			{
+				StringBuilder sb = new StringBuilder();
+				for (Control c = this; c != null; c = c.Parent)
+				{
+					sb.Insert(0, (c is Form ? c.GetType().FullName : c.Name) + "/");
+					if (c is Form)
+						break;
+				}
+				return sb.ToString().TrimEnd('/');
+			}
+		}
+
+		private static string EinstellungsDatei
+		{
+			get
+			{
+				string ordner = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Zephir");
+				return Path.Combine(ordner, "ListViewSpalten.xml");
+			}
+		}
+
+		private static XDocument LadeEinstellungen()
+		{
+			try
+			{
+				if (File.Exists(EinstellungsDatei))
+					return XDocument.Load(EinstellungsDatei);
+			}
+			catch (Exception)
+			{
+				// a damaged settings file is started anew
+			}
+			return new XDocument(new XElement("ListViews"));
+		}
+
+		/// <summary>
+		/// Saves the widths, order and visibility of the columns for this user.
+		/// </summary>
+		public void SaveListViewColumns()
+		{
+			if (this.Columns.Count == 0)
+				return;
+			try
+			{
+				XDocument doc = LadeEinstellungen();
+				string schlüssel = this.EinstellungsSchlüssel;
+				XElement alt = null;
+				foreach (XElement e in doc.Root.Elements("ListView"))
+					if ((string)e.Attribute("Name") == schlüssel)
+						alt = e;
+				if (alt != null)
+					alt.Remove();
+				XElement lv = new XElement("ListView", new XAttribute("Name", schlüssel),
+					new XAttribute("SortColumn", this.sortColumn), new XAttribute("Ascending", this.sortierungAufsteigend));
+				foreach (ColumnHeader ch in this.Columns)
+				{
+					int breite;
+					bool sichtbar = !this.versteckteBreiten.TryGetValue(ch, out breite);
+					lv.Add(new XElement("Column", new XAttribute("Index", ch.Index), new XAttribute("DisplayIndex", ch.DisplayIndex),
+						new XAttribute("Width", sichtbar ? ch.Width : breite), new XAttribute("Visible", sichtbar)));
+				}
+				doc.Root.Add(lv);
+				Directory.CreateDirectory(Path.GetDirectoryName(EinstellungsDatei));
+				doc.Save(EinstellungsDatei);
+			}
+			catch (IOException)
+			{
+			}
+			catch (UnauthorizedAccessException)
+			{
+			}
+		}
+
+		/// <summary>
+		/// Applies the widths, order and visibility of the columns this user saved last.
+		/// </summary>
+		public void SetListViewColumns()
+		{
+			XDocument doc = LadeEinstellungen();
+			string schlüssel = this.EinstellungsSchlüssel;
+			foreach (XElement lv in doc.Root.Elements("ListView"))
+			{
+				if ((string)lv.Attribute("Name") != schlüssel)
+					continue;
+				this.BeginUpdate();
+				try
+				{
+					foreach (XElement c in lv.Elements("Column"))
+					{
+						int index = (int)c.Attribute("Index");
+						if (index < 0 || index >= this.Columns.Count)
+							continue;
+						ColumnHeader ch = this.Columns[index];
+						int breite = (int)c.Attribute("Width");
+						int pos = (int)c.Attribute("DisplayIndex");
+						if (pos >= 0 && pos < this.Columns.Count)
+							ch.DisplayIndex = pos;
+						if ((bool)c.Attribute("Visible"))
+						{
+							this.versteckteBreiten.Remove(ch);
+							ch.Width = breite;
+						}
+						else
+						{
+							ch.Width = breite;
+							this.HideColumn(ch);
+						}
+					}
+					int sort = (int?)lv.Attribute("SortColumn") ?? -1;
+					if (sort >= 0 && sort < this.Columns.Count)
+					{
+						this.sortColumn = sort;
+						this.sortierungAufsteigend = (bool?)lv.Attribute("Ascending") ?? true;
+					}
+				}
+				finally
+				{
+					this.EndUpdate();
+				}
+				this.spaltenGeladen = true;
+				break;
+			}
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			if (this.autoSaveUserSettings && !this.spaltenGeladen && !this.DesignMode)
+				this.SetListViewColumns();
+		}
+
+		protected override void OnHandleDestroyed(EventArgs e)
+		{
+			if (this.autoSaveUserSettings && !this.DesignMode && !this.RecreatingHandle)
+				this.SaveListViewColumns();
+			base.OnHandleDestroyed(e);
+		}
+
+		#endregion
+
+		#region Auswahl
+
+		/// <summary>
+		/// The first item whose Tag equals the given value (the masks keep the record or its ID there), or null.
+		/// </summary>
+		public ListViewItem FindByTag(object Tag)
+		{
+			foreach (ListViewItem item in this.Items)
+			{
+				if (Equals(item.Tag, Tag))
+					return item;
+				if (item.Tag != null && Tag != null && item.Tag.GetType() != Tag.GetType()
+					&& item.Tag is IConvertible && Tag is IConvertible)
+				{
+					try
+					{
+						if (Equals(Convert.ChangeType(item.Tag, Tag.GetType(), CultureInfo.InvariantCulture), Tag))
+							return item;
+					}
+					catch (Exception)
+					{
+					}
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Selects (and focuses) the given item alone and scrolls it into view.
+		/// </summary>
+		public void SelectItem(ListViewItem Item)
+		{
+			if (Item == null)
+				return;
+			this.SelectedItems.Clear();
+			Item.Selected = true;
+			Item.Focused = true;
+			Item.EnsureVisible();
+		}
+
+		/// <summary>
+		/// Selects the first item when the list has items but none is selected.
+		/// </summary>
+		public void EnsureSelected()
+		{
+			if (this.Items.Count > 0 && this.SelectedItems.Count == 0)
+				this.SelectItem(this.FocusedItem ?? this.Items[0]);
+		}
+
+		/// <summary>
+		/// Moves the selection to the next item; false at the end of the list.
+		/// </summary>
+		public bool SelectNextItem()
+		{
+			if (this.Items.Count == 0)
+				return false;
+			if (this.SelectedItems.Count == 0)
+			{
+				this.SelectItem(this.Items[0]);
+				return true;
+			}
+			int index = this.SelectedItems[this.SelectedItems.Count - 1].Index;
+			if (index + 1 >= this.Items.Count)
+				return false;
+			this.SelectItem(this.Items[index + 1]);
+			return true;
+		}
+
+		/// <summary>
+		/// Moves the selection to the previous item; false at the start of the list.
+		/// </summary>
+		public bool SelectPrevItem()
+		{
+			if (this.Items.Count == 0)
+				return false;
+			if (this.SelectedItems.Count == 0)
+			{
+				this.SelectItem(this.Items[this.Items.Count - 1]);
+				return true;
+			}
+			int index = this.SelectedItems[0].Index;
+			if (index <= 0)
+				return false;
+			this.SelectItem(this.Items[index - 1]);
+			return true;
+		}
+
+		/// <summary>
+		/// Removes the items.
+		/// </summary>
+		public virtual void Empty()
+		{
+			this.Items.Clear();
+		}
+
+		#endregion
+
+		#region Farben
+
+		private void Einfärben()
+		{
+			if (!this.enableColorListView || this.colorBackground.IsEmpty)
+				return;
+			this.BeginUpdate();
+			try
+			{
+				for (int i = 0; i < this.Items.Count; i++)
+					this.Items[i].BackColor = i % 2 == 1 ? this.colorBackground : this.BackColor;
+			}
+			finally
+			{
+				this.EndUpdate();
+			}
+		}
+
+		#endregion
+
+		#region Bildlauf, Tool tips, Suche
+
+		private int TopItemOffset()
+		{
+			return 0;
+		}
+
+		/// <summary>
+		/// How far the list is scrolled down, in pixels.
+		/// </summary>
+		public int ScrollBarOffsetY()
+		{
+			ListViewItem top = this.Items.Count > 0 ? this.TopItem : null;
+			if (top == null)
+				return 0;
+			return top.Index * this.ItemHeight;
+		}
+
+		protected virtual void OnIsScrolled(ScrollEventArgs e)
+		{
+			this.scrolled = true;
+			if (this.IsScrolled != null)
+				this.IsScrolled(this, e);
+		}
+
+		private void PrüfeBildlauf()
+		{
+			int top = this.Items.Count > 0 && this.TopItem != null ? this.TopItem.Index : -1;
+			if (top != this.letzteTopIndex)
+			{
+				this.letzteTopIndex = top;
+				this.OnIsScrolled(new ScrollEventArgs(this.ScrollBarOffsetY()));
+			}
+		}
+
+		protected override void WndProc(ref Message m)
+		{
+			base.WndProc(ref m);
+			if (m.Msg == WM_VSCROLL || m.Msg == WM_MOUSEWHEEL)
+				this.PrüfeBildlauf();
+		}
+
+		protected override void OnKeyUp(KeyEventArgs e)
+		{
+			base.OnKeyUp(e);
+			this.PrüfeBildlauf();
+		}
+
+		protected override void OnMouseEnter(EventArgs e)
+		{
+			base.OnMouseEnter(e);
+			if (!this.noAutoFocus && this.CanFocus && this.FindForm() == Form.ActiveForm && !this.ContainsFocus)
+			{
+				Form f = this.FindForm();
+				if (f != null && f.ActiveControl != null && f.ActiveControl is TextBoxBase)
+					return;
+				this.Focus();
+			}
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			if (this.RequestToolTip == null)
+				return;
+			ListViewItem item = this.GetItemAt(e.X, e.Y);
+			if (item == this.tooltipItem)
+				return;
+			this.tooltipItem = item;
+			if (this.toolTip == null)
+				this.toolTip = new ToolTip();
+			string text = null;
+			if (item != null)
+			{
+				RequestToolTipEventArgs re = new RequestToolTipEventArgs(item);
+				this.RequestToolTip(this, re);
+				text = re.ToolTip;
+			}
+			if (string.IsNullOrEmpty(text))
+				this.toolTip.Hide(this);
+			else
+				this.toolTip.Show(text, this, e.X + 12, e.Y + 16, 8000);
+		}
+
+		protected override void OnMouseLeave(EventArgs e)
+		{
+			base.OnMouseLeave(e);
+			this.tooltipItem = null;
+			if (this.toolTip != null)
+				this.toolTip.Hide(this);
+		}
+
+		protected override void OnItemCheck(ItemCheckEventArgs ice)
+		{
+			if (this.isProtected)
+				ice.NewValue = ice.CurrentValue;
+			base.OnItemCheck(ice);
+		}
+
+		protected override void OnBeforeLabelEdit(LabelEditEventArgs e)
+		{
+			if (this.isProtected)
+				e.CancelEdit = true;
+			base.OnBeforeLabelEdit(e);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && this.toolTip != null)
+			{
+				this.toolTip.Dispose();
+				this.toolTip = null;
+			}
+			base.Dispose(disposing);
+		}
+
+		#endregion
+
+		#region Ausgabe
+
+		/// <summary>
+		/// The shown columns and all items as tab-separated text (header line first).
+		/// </summary>
+		public string AlsText()
+		{
+			StringBuilder sb = new StringBuilder();
+			int[] order = this.GetColumnOrder();
+			List<int> spalten = new List<int>();
+			foreach (int i in order)
+				if (this.IsColumnVisible(this.Columns[i]))
+					spalten.Add(i);
+			for (int k = 0; k < spalten.Count; k++)
+				sb.Append(k > 0 ? "\t" : "").Append(this.Columns[spalten[k]].Text);
+			sb.AppendLine();
+			foreach (ListViewItem item in this.Items)
+			{
+				for (int k = 0; k < spalten.Count; k++)
+				{
+					int i = spalten[k];
+					sb.Append(k > 0 ? "\t" : "").Append(i < item.SubItems.Count ? (item.SubItems[i].Text ?? "").Replace('\t', ' ') : "");
+				}
+				sb.AppendLine();
+			}
+			return sb.ToString();
+		}
+
+		/// <summary>
+		/// Writes the list into a file the user picks, as a table Excel opens (tab-separated, UTF-16).
+		/// </summary>
+		public void ExcelExport()
+		{
+			using (SaveFileDialog dlg = new SaveFileDialog())
+			{
+				dlg.Filter = "Excel (*.xls)|*.xls|Text (*.txt)|*.txt";
+				dlg.FileName = (this.Name ?? "Liste") + ".xls";
+				if (dlg.ShowDialog(this.FindForm()) != DialogResult.OK)
+					return;
+				File.WriteAllText(dlg.FileName, this.AlsText(), Encoding.Unicode);
+			}
+		}
+
+		/// <summary>
+		/// Prints the shown columns of the list, one line an item, with the column header on each page.
+		/// </summary>
+		public void ListenDruck()
+		{
+			string[] zeilen = this.AlsText().Replace("\r", "").TrimEnd('\n').Split('\n');
+			int nächste = 1;
+			using (System.Drawing.Printing.PrintDocument doc = new System.Drawing.Printing.PrintDocument())
+			using (Font font = new Font(this.Font.FontFamily, 8f))
+			using (Font fett = new Font(this.Font.FontFamily, 8f, FontStyle.Bold))
+			{
+				doc.DocumentName = this.Name;
+				doc.PrintPage += delegate(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+				{
+					float y = e.MarginBounds.Top;
+					float h = font.GetHeight(e.Graphics) + 2;
+					this.DruckeZeile(e.Graphics, zeilen[0], fett, e.MarginBounds, y);
+					y += h * 1.5f;
+					while (nächste < zeilen.Length && y + h <= e.MarginBounds.Bottom)
+					{
+						this.DruckeZeile(e.Graphics, zeilen[nächste++], font, e.MarginBounds, y);
+						y += h;
+					}
+					e.HasMorePages = nächste < zeilen.Length;
+				};
+				using (PrintDialog pd = new PrintDialog())
+				{
+					pd.Document = doc;
+					if (pd.ShowDialog(this.FindForm()) == DialogResult.OK)
+						doc.Print();
+				}
+			}
+		}
+
+		private void DruckeZeile(Graphics g, string Zeile, Font Font, Rectangle Rand, float Y)
+		{
+			string[] zellen = Zeile.Split('\t');
+			float breite = Rand.Width / (float)Math.Max(1, zellen.Length);
+			for (int i = 0; i < zellen.Length; i++)
+				g.DrawString(zellen[i], Font, Brushes.Black, new RectangleF(Rand.Left + i * breite, Y, breite - 4, Font.GetHeight(g) + 2));
+		}
+
+		#endregion
+	}
+}
