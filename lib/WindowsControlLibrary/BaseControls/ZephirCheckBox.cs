@@ -75,6 +75,11 @@ namespace WindowsControlLibrary.BaseControls
 			set { this.resetBeiMaskenLaden = value; }
 		}
 
+		protected void OnContentChanged()
+		{
+			this.OnContentChanged(EventArgs.Empty);
+		}
+
 		protected virtual void OnContentChanged(EventArgs e)
 		{
 			if (this.ContentChanged != null)

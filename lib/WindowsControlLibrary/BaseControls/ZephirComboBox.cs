@@ -94,6 +94,11 @@ namespace WindowsControlLibrary.BaseControls
 				base.Enabled = this.enabledUnprotected;
 		}
 
+		protected void OnContentChanged()
+		{
+			this.OnContentChanged(EventArgs.Empty);
+		}
+
 		protected virtual void OnContentChanged(EventArgs e)
 		{
 			if (this.fireDirtyOn && this.ContentChanged != null)

@@ -41,6 +41,11 @@ namespace WindowsControlLibrary.BaseControls
 			}
 		}
 
+		protected void OnContentChanged()
+		{
+			this.OnContentChanged(EventArgs.Empty);
+		}
+
 		protected virtual void OnContentChanged(EventArgs e)
 		{
 			if (this.ContentChanged != null)

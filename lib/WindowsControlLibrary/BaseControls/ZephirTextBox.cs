@@ -74,6 +74,11 @@ namespace WindowsControlLibrary.BaseControls
 			this.ReadOnly = this.Protected;
 		}
 
+		protected void OnContentChanged()
+		{
+			this.OnContentChanged(EventArgs.Empty);
+		}
+
 		protected virtual void OnContentChanged(EventArgs e)
 		{
 			if (this.ContentChanged != null)

@@ -14,10 +14,10 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 	/// <summary>
 	/// The list view of the program's masks: sorts by the clicked column according to the column types
 	/// (SetColumnTypes), hides and shows columns, keeps the user's column widths and order (per user, in a
-	/// settings file), can fit the last column to the width (SpalteAnpassen), asks its owner for item tool
-	/// tips (RequestToolTip) and moves the selection up and down.
+	/// settings file), can fit the last column to the width (SpalteAnpassen) and moves the selection up and
+	/// down. The item tool tips (RequestToolTip) are in ZephirListView.ToolTip.cs.
 	/// </summary>
-	public class ZephirListView : ListView, IProtectableControl, IEmptyableControl, IZephirControl
+	public partial class ZephirListView : ListView, IProtectableControl, IEmptyableControl, IZephirControl
 	{
 		#region ScrollEvent
 
@@ -67,13 +67,10 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		private string recoverText = "";
 		private bool scrolled = false;
 		private bool spaltenGeladen = false;
-		private ListViewItem tooltipItem;
-		private ToolTip toolTip;
 		private int letzteTopIndex = -1;
 		private bool anpassenLäuft = false;
 
 		public event EventHandler HeaderClicked;
-		public event RequestToolTipEventHandler RequestToolTip;
 
 		public ZephirListView()
 		{
@@ -938,38 +935,6 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			}
 		}
 
-		protected override void OnMouseMove(MouseEventArgs e)
-		{
-			base.OnMouseMove(e);
-			if (this.RequestToolTip == null)
-				return;
-			ListViewItem item = this.GetItemAt(e.X, e.Y);
-			if (item == this.tooltipItem)
-				return;
-			this.tooltipItem = item;
-			if (this.toolTip == null)
-				this.toolTip = new ToolTip();
-			string text = null;
-			if (item != null)
-			{
-				RequestToolTipEventArgs re = new RequestToolTipEventArgs(item);
-				this.RequestToolTip(this, re);
-				text = re.ToolTip;
-			}
-			if (string.IsNullOrEmpty(text))
-				this.toolTip.Hide(this);
-			else
-				this.toolTip.Show(text, this, e.X + 12, e.Y + 16, 8000);
-		}
-
-		protected override void OnMouseLeave(EventArgs e)
-		{
-			base.OnMouseLeave(e);
-			this.tooltipItem = null;
-			if (this.toolTip != null)
-				this.toolTip.Hide(this);
-		}
-
 		protected override void OnItemCheck(ItemCheckEventArgs ice)
 		{
 			if (this.isProtected)
@@ -982,16 +947,6 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			if (this.isProtected)
 				e.CancelEdit = true;
 			base.OnBeforeLabelEdit(e);
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && this.toolTip != null)
-			{
-				this.toolTip.Dispose();
-				this.toolTip = null;
-			}
-			base.Dispose(disposing);
 		}
 
 		#endregion

@@ -1,4 +1,0 @@
-namespace WindowsControlLibrary.BaseControls.ListViewControl
-{
-	public delegate void RequestToolTipEventHandler(object sender, RequestToolTipEventArgs e);
-}

@@ -1,0 +1,250 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary.BaseControls
+{
+	/// <summary>
+	/// The date field of the program's masks. It can be empty (no date: ZephirValue null) and, with
+	/// Uhrzeitmöglich, also holds a time of day (Uhrzeit). Read-only while Protected; user changes are
+	/// reported through ContentChanged. ZephirValue (the date as ZephirDate) is in ZephirDatePicker.ZephirValue.cs.
+	/// </summary>
+	public partial class ZephirDatePicker : DateTimePicker, IProtectableControl, IContentchangeableControl, IValidatableControl, IEmptyableControl, IZephirControl
+	{
+		private const string LeerFormat = " ";
+
+		private bool isProtected = false;
+		private bool protectedSperre = false;
+		private bool uhrzeitMöglich = false;
+		private bool allowEmpty = true;
+		private bool leer = false;
+		private DateTime hiddenDate = DateTime.MinValue;
+		private bool setzeIntern = false;
+
+		public event EventHandler ContentChanged;
+
+		public ZephirDatePicker()
+		{
+			this.Format = DateTimePickerFormat.Custom;
+			this.UpdateFormat();
+		}
+
+		[DefaultValue(false)]
+		public bool Protected
+		{
+			get { return this.isProtected || this.protectedSperre; }
+			set
+			{
+				this.isProtected = value;
+				this.UpdateProtection();
+			}
+		}
+
+		[DefaultValue(false)]
+		public bool ProtectedSperre
+		{
+			get { return this.protectedSperre; }
+			set
+			{
+				this.protectedSperre = value;
+				this.UpdateProtection();
+			}
+		}
+
+		/// <summary>
+		/// When set, the field also shows and takes a time of day.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool Uhrzeitmöglich
+		{
+			get { return this.uhrzeitMöglich; }
+			set
+			{
+				this.uhrzeitMöglich = value;
+				this.UpdateFormat();
+			}
+		}
+
+		/// <summary>
+		/// The time of day of the value (00:00 when the field takes no time).
+		/// </summary>
+		public TimeSpan Uhrzeit
+		{
+			get { return this.uhrzeitMöglich ? this.Value.TimeOfDay : TimeSpan.Zero; }
+			set
+			{
+				if (!this.uhrzeitMöglich)
+					return;
+				this.SetzeWert(this.Value.Date + value);
+			}
+		}
+
+		/// <summary>
+		/// Whether the field may be left without a date.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool AllowEmpty
+		{
+			get { return this.allowEmpty; }
+			set { this.allowEmpty = value; }
+		}
+
+		/// <summary>
+		/// True while the field shows no date.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsEmpty
+		{
+			get { return this.leer; }
+		}
+
+		/// <summary>
+		/// A date kept with the field that is not shown (e.g. the other end of a period).
+		/// </summary>
+		[Browsable(false)]
+		public DateTime HiddenDate
+		{
+			get { return this.hiddenDate; }
+			set { this.hiddenDate = value; }
+		}
+
+		/// <summary>
+		/// The date shown, or null when the field is empty.
+		/// </summary>
+		[Browsable(false)]
+		public DateTime? DateValue
+		{
+			get
+			{
+				if (this.leer)
+					return null;
+				return this.uhrzeitMöglich ? this.Value : this.Value.Date;
+			}
+			set
+			{
+				if (value.HasValue)
+					this.SetzeWert(value.Value);
+				else
+					this.Empty();
+			}
+		}
+
+		/// <summary>
+		/// Clears the field (shows no date).
+		/// </summary>
+		public void Empty()
+		{
+			this.leer = true;
+			this.UpdateFormat();
+		}
+
+		/// <summary>
+		/// Checks the input as leaving the field would: an empty field is refused unless AllowEmpty.
+		/// </summary>
+		public bool ValidateAndAcceptChanges()
+		{
+			CancelEventArgs e = new CancelEventArgs();
+			this.OnValidating(e);
+			if (!e.Cancel)
+				this.OnValidated(EventArgs.Empty);
+			return !e.Cancel;
+		}
+
+		private void SetzeWert(DateTime Wert)
+		{
+			if (Wert < this.MinDate)
+				Wert = this.MinDate;
+			if (Wert > this.MaxDate)
+				Wert = this.MaxDate;
+			this.setzeIntern = true;
+			try
+			{
+				this.leer = false;
+				this.Value = this.uhrzeitMöglich ? Wert : Wert.Date;
+				this.UpdateFormat();
+			}
+			finally
+			{
+				this.setzeIntern = false;
+			}
+		}
+
+		private void UpdateFormat()
+		{
+			this.Format = DateTimePickerFormat.Custom;
+			if (this.leer)
+				this.CustomFormat = LeerFormat;
+			else
+				this.CustomFormat = this.uhrzeitMöglich ? "dd.MM.yyyy HH:mm" : "dd.MM.yyyy";
+		}
+
+		private void UpdateProtection()
+		{
+			// a DateTimePicker has no read-only mode: a protected field takes no focus and ignores input
+			this.TabStop = !this.Protected;
+		}
+
+		protected void OnContentChanged()
+		{
+			this.OnContentChanged(EventArgs.Empty);
+		}
+
+		protected virtual void OnContentChanged(EventArgs e)
+		{
+			if (this.ContentChanged != null)
+				this.ContentChanged(this, e);
+		}
+
+		protected override void OnValueChanged(EventArgs eventargs)
+		{
+			bool warLeer = this.leer;
+			if (!this.setzeIntern && this.leer)
+			{
+				this.leer = false;
+				this.UpdateFormat();
+			}
+			base.OnValueChanged(eventargs);
+			if (!this.setzeIntern && (this.Focused || warLeer))
+				this.OnContentChanged(EventArgs.Empty);
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			if (this.Protected)
+			{
+				if (e.KeyCode != Keys.Tab)
+				{
+					e.Handled = true;
+					e.SuppressKeyPress = true;
+				}
+				return;
+			}
+			if ((e.KeyCode == Keys.Delete || e.KeyCode == Keys.Back) && this.allowEmpty)
+			{
+				e.Handled = true;
+				e.SuppressKeyPress = true;
+				if (!this.leer)
+				{
+					this.Empty();
+					this.OnContentChanged(EventArgs.Empty);
+				}
+				return;
+			}
+			base.OnKeyDown(e);
+		}
+
+		protected override void OnDropDown(EventArgs eventargs)
+		{
+			base.OnDropDown(eventargs);
+			if (this.Protected)
+				SendKeys.Send("{ESC}");
+		}
+
+		protected override void OnValidating(CancelEventArgs e)
+		{
+			if (this.leer && !this.allowEmpty && !this.Protected)
+				e.Cancel = true;
+			base.OnValidating(e);
+		}
+	}
+}

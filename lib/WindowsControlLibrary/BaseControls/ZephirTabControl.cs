@@ -1,0 +1,70 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary.BaseControls
+{
+	/// <summary>
+	/// The tab control of the program's masks. ControlGuid identifies the control in the user's saved
+	/// layout; with Customizable the user may reorder the tabs by dragging them.
+	/// </summary>
+	public class ZephirTabControl : TabControl
+	{
+		private Guid controlGuid = Guid.Empty;
+		private bool customizable = false;
+		private TabPage gezogen = null;
+
+		public ZephirTabControl()
+		{
+		}
+
+		public Guid ControlGuid
+		{
+			get { return this.controlGuid; }
+			set { this.controlGuid = value; }
+		}
+
+		[DefaultValue(false)]
+		public bool Customizable
+		{
+			get { return this.customizable; }
+			set { this.customizable = value; }
+		}
+
+		private TabPage SeiteBei(System.Drawing.Point Punkt)
+		{
+			for (int i = 0; i < this.TabCount; i++)
+				if (this.GetTabRect(i).Contains(Punkt))
+					return this.TabPages[i];
+			return null;
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			this.gezogen = this.customizable && e.Button == MouseButtons.Left ? this.SeiteBei(e.Location) : null;
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			if (this.gezogen == null || e.Button != MouseButtons.Left)
+				return;
+			TabPage ziel = this.SeiteBei(e.Location);
+			if (ziel == null || ziel == this.gezogen)
+				return;
+			int von = this.TabPages.IndexOf(this.gezogen), nach = this.TabPages.IndexOf(ziel);
+			this.SuspendLayout();
+			this.TabPages.Remove(this.gezogen);
+			this.TabPages.Insert(nach, this.gezogen);
+			this.SelectedTab = this.gezogen;
+			this.ResumeLayout();
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			this.gezogen = null;
+		}
+	}
+}
