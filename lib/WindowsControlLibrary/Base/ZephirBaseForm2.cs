@@ -1,0 +1,120 @@
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary.Base
+{
+	/// <summary>
+	/// Record mask with a tool strip (toolStripBase) instead of the old tool bar; the editing cycle is that of
+	/// ZephirBaseForm. Subclasses add their items to toolStripBase and handle them in OnToolstripItemClick
+	/// (calling the base for the standard items).
+	/// </summary>
+	public class ZephirBaseForm2 : ZephirBaseForm
+	{
+		protected ToolStrip toolStripBase;
+		protected ToolStripButton tsNeu;
+		protected ToolStripButton tsBearbeiten;
+		protected ToolStripButton tsSpeichern;
+		protected ToolStripButton tsVerwerfen;
+		protected ToolStripButton tsLöschen;
+		protected ToolStripButton tsKopieren;
+		protected ToolStripButton tsDrucken;
+		protected ToolStripButton tsRefresh;
+		protected ToolStripDropDownButton tsÄnderungen;
+		protected ToolStripMenuItem tsÄnderungsÜbersicht;
+		protected ToolStripMenuItem tsÄnderungsHistorie;
+		protected ToolStripButton tsHilfe;
+		protected ToolStripButton tsBeenden;
+
+		public ZephirBaseForm2()
+		{
+		}
+
+		protected override void ErstelleLeiste()
+		{
+			this.toolStripBase = new ToolStrip();
+			this.toolStripBase.Dock = DockStyle.Top;
+			this.toolStripBase.GripStyle = ToolStripGripStyle.Hidden;
+			this.toolStripBase.ImageScalingSize = new System.Drawing.Size(24, 24);
+			this.tsNeu = Knopf("Neu", "Neuen Datensatz anlegen (Strg+N)");
+			this.tsBearbeiten = Knopf("Bearbeiten", "Datensatz bearbeiten (F2)");
+			this.tsSpeichern = Knopf("Speichern", "Änderungen speichern (Strg+S)");
+			this.tsVerwerfen = Knopf("Verwerfen", "Änderungen verwerfen");
+			this.tsLöschen = Knopf("Löschen", "Datensatz löschen");
+			this.tsKopieren = Knopf("Kopieren", "Datensatz kopieren");
+			this.tsDrucken = Knopf("Drucken", "Drucken (Strg+P)");
+			this.tsRefresh = Knopf("Neu laden", "Daten neu laden (F5)");
+			this.tsÄnderungen = new ToolStripDropDownButton("Änderungen");
+			this.tsÄnderungen.ToolTipText = "Änderungen des Datensatzes";
+			this.tsÄnderungsÜbersicht = new ToolStripMenuItem("Änderungsübersicht");
+			this.tsÄnderungsHistorie = new ToolStripMenuItem("Änderungshistorie");
+			this.tsÄnderungen.DropDownItems.AddRange(new ToolStripItem[] { this.tsÄnderungsÜbersicht, this.tsÄnderungsHistorie });
+			this.tsÄnderungen.DropDownItemClicked += this.Änderungen_DropDownItemClicked;
+			this.tsHilfe = Knopf("Hilfe", "Hilfe (F1)");
+			this.tsBeenden = Knopf("Beenden", "Maske schließen");
+			this.toolStripBase.Items.AddRange(new ToolStripItem[] {
+				this.tsNeu, this.tsBearbeiten, this.tsSpeichern, this.tsVerwerfen, this.tsLöschen, this.tsKopieren,
+				new ToolStripSeparator(), this.tsDrucken, this.tsRefresh, this.tsÄnderungen, this.tsHilfe, this.tsBeenden });
+			this.toolStripBase.ItemClicked += this.ToolStripBase_ItemClicked;
+			this.Controls.Add(this.toolStripBase);
+		}
+
+		private static ToolStripButton Knopf(string Text, string ToolTip)
+		{
+			ToolStripButton b = new ToolStripButton(Text);
+			b.ToolTipText = ToolTip;
+			b.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
+			b.TextImageRelation = TextImageRelation.ImageAboveText;
+			return b;
+		}
+
+		private void ToolStripBase_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+		{
+			this.OnToolstripItemClick(e);
+		}
+
+		private void Änderungen_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+		{
+			if (e.ClickedItem == this.tsÄnderungsÜbersicht)
+				this.ÄnderungsÜbersicht();
+			else if (e.ClickedItem == this.tsÄnderungsHistorie)
+				this.ÄnderungsHistorie();
+		}
+
+		/// <summary>
+		/// Runs the step of the clicked item. Subclasses handle their own items and call the base.
+		/// </summary>
+		protected virtual void OnToolstripItemClick(ToolStripItemClickedEventArgs e)
+		{
+			ToolStripItem i = e.ClickedItem;
+			if (i == null) return;
+			if (i == this.tsNeu) this.NeuAusführen();
+			else if (i == this.tsBearbeiten) this.BearbeitenAusführen();
+			else if (i == this.tsSpeichern) this.SpeichernAusführen();
+			else if (i == this.tsVerwerfen) this.VerwerfenAusführen();
+			else if (i == this.tsLöschen) this.Löschen();
+			else if (i == this.tsKopieren) this.Kopieren();
+			else if (i == this.tsDrucken) this.Drucken();
+			else if (i == this.tsRefresh) this.Neuladen();
+			else if (i == this.tsHilfe) this.OnHilfe();
+			else if (i == this.tsBeenden) this.Close();
+		}
+
+		protected override void SchaltflächeAktivieren(string Name, bool Aktiv)
+		{
+			ToolStripItem b = null;
+			switch (Name)
+			{
+				case "Neu": b = this.tsNeu; break;
+				case "Bearbeiten": b = this.tsBearbeiten; break;
+				case "Speichern": b = this.tsSpeichern; break;
+				case "Verwerfen": b = this.tsVerwerfen; break;
+				case "Löschen": b = this.tsLöschen; break;
+				case "Kopieren": b = this.tsKopieren; break;
+				case "Drucken": b = this.tsDrucken; break;
+				case "Neuladen": b = this.tsRefresh; break;
+				case "Änderungen": b = this.tsÄnderungen; break;
+			}
+			if (b != null)
+				b.Enabled = Aktiv;
+		}
+	}
+}

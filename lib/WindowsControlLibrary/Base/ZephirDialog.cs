@@ -1,0 +1,153 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml.Linq;
+
+namespace WindowsControlLibrary.Base
+{
+	/// <summary>
+	/// Base of the program's dialogs: centred on its owner, not in the task bar, Escape closes it with
+	/// Cancel. A dialog that the user may resize keeps its size and place per user (GetWindowValues when
+	/// it opens, SaveWindowValues when it closes).
+	/// </summary>
+	public class ZephirDialog : Form
+	{
+		private bool fensterwerteGeladen = false;
+
+		public ZephirDialog()
+		{
+			this.StartPosition = FormStartPosition.CenterParent;
+			this.ShowInTaskbar = false;
+			this.KeyPreview = true;
+		}
+
+		/// <summary>
+		/// Whether the dialog keeps its size and place per user.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool FensterwerteMerken { get; set; } = true;
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			if (!this.DesignMode && this.FensterwerteMerken && !this.fensterwerteGeladen)
+			{
+				this.fensterwerteGeladen = true;
+				this.GetWindowValues();
+			}
+		}
+
+		protected override void OnClosed(EventArgs e)
+		{
+			if (!this.DesignMode && this.FensterwerteMerken)
+				this.SaveWindowValues();
+			base.OnClosed(e);
+		}
+
+		protected override bool ProcessDialogKey(Keys keyData)
+		{
+			if (keyData == Keys.Escape && this.CancelButton == null && this.Modal)
+			{
+				this.DialogResult = DialogResult.Cancel;
+				return true;
+			}
+			return base.ProcessDialogKey(keyData);
+		}
+
+		#region Fensterwerte
+
+		private static string FensterwerteDatei
+		{
+			get
+			{
+				return Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Zephir"), "Fenster.xml");
+			}
+		}
+
+		/// <summary>
+		/// Key of the window in the user's settings.
+		/// </summary>
+		protected virtual string FensterSchlüssel
+		{
+			get { return this.GetType().FullName; }
+		}
+
+		private bool Größenveränderlich
+		{
+			get { return this.FormBorderStyle == FormBorderStyle.Sizable || this.FormBorderStyle == FormBorderStyle.SizableToolWindow; }
+		}
+
+		/// <summary>
+		/// Takes the size and place the user left the window in last time (resizable windows only; a place
+		/// off every screen is not taken).
+		/// </summary>
+		protected virtual void GetWindowValues()
+		{
+			if (!this.Größenveränderlich)
+				return;
+			try
+			{
+				if (!File.Exists(FensterwerteDatei))
+					return;
+				XDocument doc = XDocument.Load(FensterwerteDatei);
+				foreach (XElement f in doc.Root.Elements("Fenster"))
+				{
+					if ((string)f.Attribute("Name") != this.FensterSchlüssel)
+						continue;
+					Rectangle r = new Rectangle((int)f.Attribute("X"), (int)f.Attribute("Y"), (int)f.Attribute("Width"), (int)f.Attribute("Height"));
+					if (r.Width < this.MinimumSize.Width || r.Height < this.MinimumSize.Height || r.Width <= 0 || r.Height <= 0)
+						return;
+					bool sichtbar = false;
+					foreach (Screen s in Screen.AllScreens)
+						if (s.WorkingArea.IntersectsWith(r))
+							sichtbar = true;
+					if (!sichtbar)
+						r.Location = this.Location;
+					else
+						this.StartPosition = FormStartPosition.Manual;
+					this.Bounds = r;
+					if ((bool?)f.Attribute("Maximized") == true)
+						this.WindowState = FormWindowState.Maximized;
+					return;
+				}
+			}
+			catch (Exception)
+			{
+				// unreadable settings: the window opens as designed
+			}
+		}
+
+		/// <summary>
+		/// Saves the size and place of the window for the user (resizable windows only).
+		/// </summary>
+		protected virtual void SaveWindowValues()
+		{
+			if (!this.Größenveränderlich || this.WindowState == FormWindowState.Minimized)
+				return;
+			try
+			{
+				XDocument doc = File.Exists(FensterwerteDatei) ? XDocument.Load(FensterwerteDatei) : new XDocument(new XElement("Fensterwerte"));
+				foreach (XElement alt in doc.Root.Elements("Fenster"))
+					if ((string)alt.Attribute("Name") == this.FensterSchlüssel)
+					{
+						alt.Remove();
+						break;
+					}
+				Rectangle r = this.WindowState == FormWindowState.Normal ? this.Bounds : this.RestoreBounds;
+				doc.Root.Add(new XElement("Fenster", new XAttribute("Name", this.FensterSchlüssel),
+					new XAttribute("X", r.X), new XAttribute("Y", r.Y), new XAttribute("Width", r.Width), new XAttribute("Height", r.Height),
+					new XAttribute("Maximized", this.WindowState == FormWindowState.Maximized)));
+				Directory.CreateDirectory(Path.GetDirectoryName(FensterwerteDatei));
+				doc.Save(FensterwerteDatei);
+			}
+			catch (Exception)
+			{
+				// settings that cannot be written are skipped
+			}
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,9 @@
+namespace WindowsControlLibrary.BaseControls
+{
+	/// <summary>
+	/// Tool bar of the older (Fenvito) masks: the same as ZephirToolBar.
+	/// </summary>
+	public class FenvitoToolBar : WindowsControlLibrary.ZephirToolBar
+	{
+	}
+}

@@ -1,0 +1,28 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Record mask base of the older (Fenvito) masks: the cycle of ZephirBaseForm, with a FenvitoListView as
+	/// the active list.
+	/// </summary>
+	public class FenvitoBaseForm : ZephirBaseForm
+	{
+		public FenvitoBaseForm()
+		{
+		}
+
+		/// <summary>
+		/// The list the mask's record is chosen in, or null.
+		/// </summary>
+		public new virtual FenvitoListView ActiveListView
+		{
+			get { return null; }
+		}
+
+		protected override ZephirListView AktiveListe
+		{
+			get { return this.ActiveListView; }
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Button of the older (Fenvito) masks: the same as ZephirButton.
+	/// </summary>
+	public class FenvitoButton : BaseControls.ZephirButton
+	{
+	}
+}

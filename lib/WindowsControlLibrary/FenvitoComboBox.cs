@@ -1,0 +1,9 @@
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Combo box of the older (Fenvito) masks: the same as ZephirComboBox.
+	/// </summary>
+	public class FenvitoComboBox : BaseControls.ZephirComboBox
+	{
+	}
+}

@@ -1,0 +1,589 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.BaseControls.ListViewControl;
+
+namespace WindowsControlLibrary
+{
+	/// <summary>
+	/// Base of the program's record masks (Stammdaten, Belege, …): a tool bar with Neu, Bearbeiten, Speichern,
+	/// Verwerfen, Löschen, Kopieren, Drucken and Schnelldrucken, and the editing cycle behind it. Outside the
+	/// edit mode every protectable control of the mask is protected; Neu and Bearbeiten start the edit mode,
+	/// Speichern and Verwerfen end it. A change in a control (ContentChanged) marks the record as modified,
+	/// and closing the mask or leaving the record asks whether to save it (Speicherabfrage).
+	/// Subclasses override the steps (MaskenLaden, Neu, Bearbeiten, Speichern, …) and UpdateButtons.
+	/// The record (Datensatz) is in ZephirBaseForm.Datensatz.cs.
+	/// </summary>
+	public partial class ZephirBaseForm : Form
+	{
+		protected ToolBar toolBar;
+		protected ToolBarButton buNeu;
+		protected ToolBarButton buBearbeiten;
+		protected ToolBarButton buSpeichern;
+		protected ToolBarButton buVerwerfen;
+		protected ToolBarButton buLöschen;
+		protected ToolBarButton buKopieren;
+		protected ToolBarButton buDrucken;
+		protected ToolBarButton buSchnelldrucken;
+		protected ToolBarButton buNeuladen;
+		protected ToolBarButton buÄnderungen;
+		protected ToolBarButton buHilfe;
+
+		/// <summary>
+		/// True while the mask is in edit mode (a new or an opened record is being edited).
+		/// </summary>
+		protected bool editiermodus = false;
+
+		/// <summary>
+		/// True once a control of the mask was changed in the current edit.
+		/// </summary>
+		protected bool geändert = false;
+
+		private bool steuerelementeVerbunden = false;
+		private bool einstellungenGeladen = false;
+
+		public ZephirBaseForm()
+		{
+			this.KeyPreview = true;
+			this.ErstelleLeiste();
+		}
+
+		#region Leiste
+
+		/// <summary>
+		/// Builds the tool bar of the mask. ZephirBaseForm2 builds a tool strip instead.
+		/// </summary>
+		protected virtual void ErstelleLeiste()
+		{
+			this.toolBar = new ToolBar();
+			this.toolBar.Appearance = ToolBarAppearance.Flat;
+			this.toolBar.ButtonSize = new System.Drawing.Size(60, 40);
+			this.toolBar.Dock = DockStyle.Top;
+			this.toolBar.DropDownArrows = true;
+			this.toolBar.ShowToolTips = true;
+			this.toolBar.TextAlign = ToolBarTextAlign.Underneath;
+			this.toolBar.Wrappable = false;
+			this.buNeu = Knopf("Neu", "Neuen Datensatz anlegen (Strg+N)");
+			this.buBearbeiten = Knopf("Bearbeiten", "Datensatz bearbeiten (F2)");
+			this.buSpeichern = Knopf("Speichern", "Änderungen speichern (Strg+S)");
+			this.buVerwerfen = Knopf("Verwerfen", "Änderungen verwerfen");
+			this.buLöschen = Knopf("Löschen", "Datensatz löschen");
+			this.buKopieren = Knopf("Kopieren", "Datensatz kopieren");
+			this.buDrucken = Knopf("Drucken", "Drucken (Strg+P)");
+			this.buSchnelldrucken = Knopf("Schnelldruck", "Ohne Druckdialog drucken");
+			this.buNeuladen = Knopf("Neu laden", "Daten neu laden (F5)");
+			this.buÄnderungen = Knopf("Änderungen", "Änderungen des Datensatzes anzeigen");
+			this.buHilfe = Knopf("Hilfe", "Hilfe (F1)");
+			this.toolBar.Buttons.AddRange(new ToolBarButton[] {
+				this.buNeu, this.buBearbeiten, this.buSpeichern, this.buVerwerfen, this.buLöschen, this.buKopieren,
+				new ToolBarButton() { Style = ToolBarButtonStyle.Separator },
+				this.buDrucken, this.buSchnelldrucken, this.buNeuladen, this.buÄnderungen, this.buHilfe });
+			this.toolBar.ButtonClick += this.ToolBar_ButtonClick;
+			this.Controls.Add(this.toolBar);
+		}
+
+		private static ToolBarButton Knopf(string Text, string ToolTip)
+		{
+			ToolBarButton b = new ToolBarButton(Text);
+			b.ToolTipText = ToolTip;
+			return b;
+		}
+
+		private void ToolBar_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
+		{
+			this.OnToolbarButtonClick(e);
+		}
+
+		/// <summary>
+		/// Runs the step of the clicked button. Subclasses handle their own buttons and call the base.
+		/// </summary>
+		protected virtual void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)
+		{
+			this.Schaltfläche(e.Button);
+		}
+
+		/// <summary>
+		/// Runs the step that belongs to one of the base buttons (false: not a base button).
+		/// </summary>
+		protected bool Schaltfläche(object Knopf)
+		{
+			if (Knopf == null)
+				return false;
+			if (Knopf == this.buNeu) this.NeuAusführen();
+			else if (Knopf == this.buBearbeiten) this.BearbeitenAusführen();
+			else if (Knopf == this.buSpeichern) this.SpeichernAusführen();
+			else if (Knopf == this.buVerwerfen) this.VerwerfenAusführen();
+			else if (Knopf == this.buLöschen) this.Löschen();
+			else if (Knopf == this.buKopieren) this.Kopieren();
+			else if (Knopf == this.buDrucken) this.Drucken();
+			else if (Knopf == this.buSchnelldrucken) this.Schnelldrucken();
+			else if (Knopf == this.buNeuladen) this.Neuladen();
+			else if (Knopf == this.buÄnderungen) this.ÄnderungsÜbersicht();
+			else if (Knopf == this.buHilfe) this.OnHilfe();
+			else return false;
+			return true;
+		}
+
+		/// <summary>
+		/// Sets the Enabled state of a base button (tool bar or tool strip).
+		/// </summary>
+		protected virtual void SchaltflächeAktivieren(string Name, bool Aktiv)
+		{
+			ToolBarButton b = null;
+			switch (Name)
+			{
+				case "Neu": b = this.buNeu; break;
+				case "Bearbeiten": b = this.buBearbeiten; break;
+				case "Speichern": b = this.buSpeichern; break;
+				case "Verwerfen": b = this.buVerwerfen; break;
+				case "Löschen": b = this.buLöschen; break;
+				case "Kopieren": b = this.buKopieren; break;
+				case "Drucken": b = this.buDrucken; break;
+				case "Schnelldrucken": b = this.buSchnelldrucken; break;
+				case "Neuladen": b = this.buNeuladen; break;
+				case "Änderungen": b = this.buÄnderungen; break;
+			}
+			if (b != null)
+				b.Enabled = Aktiv;
+		}
+
+		#endregion
+
+		#region Ablauf
+
+		[Browsable(false)]
+		public bool IstImEditiermodus
+		{
+			get { return this.editiermodus; }
+		}
+
+		/// <summary>
+		/// The list the mask's record is chosen in (for Nächster/Voriger and the list's context menu), or null.
+		/// </summary>
+		public virtual ZephirListView ActiveListView
+		{
+			get { return null; }
+		}
+
+		/// <summary>
+		/// The active list as the base logic sees it; FenvitoBaseForm answers with its own list here.
+		/// </summary>
+		protected virtual ZephirListView AktiveListe
+		{
+			get { return this.ActiveListView; }
+		}
+
+		/// <summary>
+		/// Whether a record is loaded (the record-dependent buttons are enabled).
+		/// </summary>
+		protected virtual bool HatDatensatz
+		{
+			get
+			{
+				bool vorhanden = true;
+				this.PrüfeDatensatz(ref vorhanden);
+				return vorhanden;
+			}
+		}
+
+		partial void PrüfeDatensatz(ref bool Vorhanden);
+
+		/// <summary>
+		/// Shows the current record in the controls.
+		/// </summary>
+		protected virtual void MaskenLaden()
+		{
+		}
+
+		/// <summary>
+		/// Starts a new record: subclasses create it and call the base, which starts the edit mode.
+		/// </summary>
+		protected virtual void Neu()
+		{
+			this.Editiermodus(true);
+		}
+
+		/// <summary>
+		/// Opens the current record for editing.
+		/// </summary>
+		protected virtual void Bearbeiten()
+		{
+			this.Editiermodus(true);
+		}
+
+		/// <summary>
+		/// Writes the record; true when it was saved (the edit mode then ends).
+		/// </summary>
+		protected virtual bool Speichern()
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// Throws the edit away: ends the edit mode and shows the record as stored.
+		/// </summary>
+		protected virtual void Verwerfen()
+		{
+			this.Editiermodus(false);
+			this.MaskenLaden();
+		}
+
+		protected virtual void Verwerfenabfrage()
+		{
+			if (MessageBox.Show(this, "Sollen die Änderungen verworfen werden?", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+				this.VerwerfenAusführen();
+		}
+
+		protected virtual void Löschen()
+		{
+		}
+
+		protected virtual void Kopieren()
+		{
+		}
+
+		protected virtual void Drucken()
+		{
+		}
+
+		protected virtual void Schnelldrucken()
+		{
+			this.Drucken();
+		}
+
+		/// <summary>
+		/// Loads the data of the mask again (after others changed it).
+		/// </summary>
+		protected virtual void Neuladen()
+		{
+			if (!this.editiermodus)
+				this.MaskenLaden();
+		}
+
+		public virtual void MaskeNeuladen()
+		{
+			this.Neuladen();
+		}
+
+		public virtual void Archivieren()
+		{
+		}
+
+		protected virtual void ÄnderungsÜbersicht()
+		{
+		}
+
+		protected virtual void ÄnderungsHistorie()
+		{
+		}
+
+		protected virtual void OnHilfe()
+		{
+			string marke = this.SprungMarkeAuslesen();
+			Help.ShowHelpIndex(this, string.IsNullOrEmpty(marke) ? this.GetType().Name : marke);
+		}
+
+		/// <summary>
+		/// The help topic of the mask (null: the mask's type name).
+		/// </summary>
+		protected virtual string SprungMarkeAuslesen()
+		{
+			return null;
+		}
+
+		public virtual void UpdateButtonLocation()
+		{
+		}
+
+		protected virtual void BenutzereinstellungenLaden()
+		{
+		}
+
+		protected virtual void BenutzereinstellungenSpeichern()
+		{
+		}
+
+		/// <summary>
+		/// Lets the mask add its entries to the context menu of a list.
+		/// </summary>
+		protected virtual void OnContextMenuAnpassen(ZephirListView ListView)
+		{
+		}
+
+		protected virtual void BeforeShowContextMenu(ZephirListView ListView)
+		{
+		}
+
+		/// <summary>
+		/// Called when the mask left the edit mode on its own (e.g. another record was chosen).
+		/// </summary>
+		protected virtual void OnAutoLeaveEditmode()
+		{
+		}
+
+		/// <summary>
+		/// Leaves the edit mode, saving (Speichern) or throwing away the edit.
+		/// </summary>
+		protected virtual void BearbeitenVerlassen(bool Speichern)
+		{
+			if (!this.editiermodus)
+				return;
+			if (Speichern)
+				this.SpeichernAusführen();
+			else
+				this.VerwerfenAusführen();
+		}
+
+		/// <summary>
+		/// A control of the mask was changed by the user.
+		/// </summary>
+		protected virtual void DatensatzWurdeVerändert()
+		{
+			if (!this.editiermodus)
+				return;
+			this.geändert = true;
+			this.UpdateButtons();
+		}
+
+		/// <summary>
+		/// Switches the edit mode: outside it the mask's controls are protected.
+		/// </summary>
+		protected virtual void Editiermodus(bool Modus)
+		{
+			this.editiermodus = Modus;
+			if (!Modus)
+				this.geändert = false;
+			this.Schützen(this, !Modus);
+			this.UpdateButtons();
+		}
+
+		/// <summary>
+		/// Enables the buttons for the state of the mask.
+		/// </summary>
+		protected virtual void UpdateButtons()
+		{
+			bool satz = this.HatDatensatz;
+			this.SchaltflächeAktivieren("Neu", !this.editiermodus);
+			this.SchaltflächeAktivieren("Bearbeiten", !this.editiermodus && satz);
+			this.SchaltflächeAktivieren("Speichern", this.editiermodus);
+			this.SchaltflächeAktivieren("Verwerfen", this.editiermodus);
+			this.SchaltflächeAktivieren("Löschen", !this.editiermodus && satz);
+			this.SchaltflächeAktivieren("Kopieren", !this.editiermodus && satz);
+			this.SchaltflächeAktivieren("Drucken", !this.editiermodus && satz);
+			this.SchaltflächeAktivieren("Schnelldrucken", !this.editiermodus && satz);
+			this.SchaltflächeAktivieren("Neuladen", !this.editiermodus);
+			this.SchaltflächeAktivieren("Änderungen", !this.editiermodus && satz);
+		}
+
+		/// <summary>
+		/// Asks whether to save the edit before the mask goes on; true when it may go on (saved or thrown
+		/// away), false when the user stays in the edit.
+		/// </summary>
+		protected virtual bool Speicherabfrage()
+		{
+			if (!this.editiermodus)
+				return true;
+			if (!this.geändert)
+			{
+				this.VerwerfenAusführen();
+				return true;
+			}
+			switch (MessageBox.Show(this, "Sollen die Änderungen gespeichert werden?", this.Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
+			{
+				case DialogResult.Yes:
+					return this.SpeichernAusführen();
+				case DialogResult.No:
+					this.VerwerfenAusführen();
+					return true;
+				default:
+					return false;
+			}
+		}
+
+		/// <summary>
+		/// Clears the controls of the mask (text fields, lists, …) below the given control.
+		/// </summary>
+		protected virtual void LeereMaskeLaden(Control Container)
+		{
+			if (Container == null)
+				return;
+			foreach (Control c in Container.Controls)
+			{
+				if (c is IEmptyableControl)
+					((IEmptyableControl)c).Empty();
+				else if (c is TextBoxBase)
+					c.Text = "";
+				else if (c is CheckBox)
+					((CheckBox)c).Checked = false;
+				else if (c is ComboBox)
+					((ComboBox)c).SelectedIndex = -1;
+				if (!(c is UserControl) && c.HasChildren)
+					this.LeereMaskeLaden(c);
+			}
+		}
+
+		/// <summary>
+		/// Selects the next record of the active list (after asking to save the edit).
+		/// </summary>
+		protected virtual bool Nächster()
+		{
+			ZephirListView lv = this.AktiveListe;
+			return lv != null && this.Speicherabfrage() && lv.SelectNextItem();
+		}
+
+		protected virtual bool Voriger()
+		{
+			ZephirListView lv = this.AktiveListe;
+			return lv != null && this.Speicherabfrage() && lv.SelectPrevItem();
+		}
+
+		protected virtual void miNeu_Click(object sender, EventArgs e)
+		{
+			this.NeuAusführen();
+		}
+
+		protected void NeuAusführen()
+		{
+			if (this.Speicherabfrage())
+				this.Neu();
+		}
+
+		protected void BearbeitenAusführen()
+		{
+			if (!this.editiermodus)
+				this.Bearbeiten();
+		}
+
+		protected bool SpeichernAusführen()
+		{
+			if (!this.editiermodus)
+				return true;
+			if (!this.ValidateChildren())
+				return false;
+			if (!this.Speichern())
+				return false;
+			this.Editiermodus(false);
+			return true;
+		}
+
+		protected void VerwerfenAusführen()
+		{
+			if (this.editiermodus)
+				this.Verwerfen();
+			if (this.editiermodus)
+				this.Editiermodus(false);
+		}
+
+		#endregion
+
+		#region Steuerelemente
+
+		/// <summary>
+		/// Protects (or frees) every protectable control below the given one, except the tool bar and lists.
+		/// </summary>
+		protected void Schützen(Control Container, bool Geschützt)
+		{
+			foreach (Control c in Container.Controls)
+			{
+				if (c is ZephirListView || c is ToolBar || c is ToolStrip)
+					continue;
+				IProtectableControl p = c as IProtectableControl;
+				if (p != null)
+					p.Protected = Geschützt;
+				if (p == null || !(c is UserControl))
+					this.Schützen(c, Geschützt);
+			}
+		}
+
+		private void Verbinden(Control Container)
+		{
+			foreach (Control c in Container.Controls)
+			{
+				IContentchangeableControl cc = c as IContentchangeableControl;
+				if (cc != null)
+					cc.ContentChanged += this.Steuerelement_ContentChanged;
+				if (cc == null || !(c is UserControl))
+					this.Verbinden(c);
+			}
+		}
+
+		private void Steuerelement_ContentChanged(object sender, EventArgs e)
+		{
+			this.DatensatzWurdeVerändert();
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			if (this.DesignMode)
+				return;
+			if (!this.steuerelementeVerbunden)
+			{
+				this.steuerelementeVerbunden = true;
+				this.Verbinden(this);
+			}
+			if (!this.einstellungenGeladen)
+			{
+				this.einstellungenGeladen = true;
+				this.BenutzereinstellungenLaden();
+			}
+			this.Schützen(this, !this.editiermodus);
+			this.UpdateButtons();
+		}
+
+		protected override void OnClosing(CancelEventArgs e)
+		{
+			if (!e.Cancel && this.editiermodus && !this.Speicherabfrage())
+				e.Cancel = true;
+			base.OnClosing(e);
+		}
+
+		protected override void OnClosed(EventArgs e)
+		{
+			if (!this.DesignMode && this.einstellungenGeladen)
+				this.BenutzereinstellungenSpeichern();
+			base.OnClosed(e);
+		}
+
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			switch (keyData)
+			{
+				case Keys.Control | Keys.N:
+					this.NeuAusführen();
+					return true;
+				case Keys.F2:
+					this.BearbeitenAusführen();
+					return true;
+				case Keys.Control | Keys.S:
+					if (this.editiermodus)
+					{
+						this.SpeichernAusführen();
+						return true;
+					}
+					break;
+				case Keys.Control | Keys.P:
+					if (!this.editiermodus)
+					{
+						this.Drucken();
+						return true;
+					}
+					break;
+				case Keys.F5:
+					if (!this.editiermodus)
+					{
+						this.Neuladen();
+						return true;
+					}
+					break;
+				case Keys.F1:
+					this.OnHilfe();
+					return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
+		#endregion
+	}
+}
