@@ -10,6 +10,7 @@ namespace WindowsControlLibrary.BaseControls
 	public class ZephirButton : Button, IProtectableControl
 	{
 		private bool isProtected = false;
+		private bool protectedSperre = false;
 		private bool enabledUnprotected = true;
 
 		public ZephirButton()
@@ -19,23 +20,42 @@ namespace WindowsControlLibrary.BaseControls
 		[DefaultValue(false)]
 		public bool Protected
 		{
-			get { return this.isProtected; }
+			get { return this.isProtected || this.protectedSperre; }
 			set
 			{
-				if (value == this.isProtected)
-					return;
-				if (value)
-				{
-					this.enabledUnprotected = base.Enabled;
-					this.isProtected = true;
-					base.Enabled = false;
-				}
-				else
-				{
-					this.isProtected = false;
-					base.Enabled = this.enabledUnprotected;
-				}
+				bool vorher = this.Protected;
+				this.isProtected = value;
+				this.UpdateProtection(vorher);
 			}
+		}
+
+		/// <summary>
+		/// Holds the button disabled (e.g. the user lacks the right), regardless of Protected.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool ProtectedSperre
+		{
+			get { return this.protectedSperre; }
+			set
+			{
+				bool vorher = this.Protected;
+				this.protectedSperre = value;
+				this.UpdateProtection(vorher);
+			}
+		}
+
+		private void UpdateProtection(bool Vorher)
+		{
+			bool jetzt = this.Protected;
+			if (jetzt == Vorher)
+				return;
+			if (jetzt)
+			{
+				this.enabledUnprotected = base.Enabled;
+				base.Enabled = false;
+			}
+			else
+				base.Enabled = this.enabledUnprotected;
 		}
 
 		public new bool Enabled
@@ -43,7 +63,7 @@ namespace WindowsControlLibrary.BaseControls
 			get { return base.Enabled; }
 			set
 			{
-				if (this.isProtected)
+				if (this.Protected)
 					this.enabledUnprotected = value;
 				else
 					base.Enabled = value;

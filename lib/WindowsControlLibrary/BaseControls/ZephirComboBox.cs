@@ -9,7 +9,7 @@ namespace WindowsControlLibrary.BaseControls
 	/// the caller set comes back when the protection ends); the user's choices and typing are reported
 	/// through ContentChanged.
 	/// </summary>
-	public class ZephirComboBox : ComboBox, IProtectableControl, IContentchangeableControl, IEmptyableControl, IZephirControl
+	public partial class ZephirComboBox : ComboBox, IProtectableControl, IContentchangeableControl, IEmptyableControl, IZephirControl
 	{
 		private bool isProtected = false;
 		private bool protectedSperre = false;
@@ -70,6 +70,75 @@ namespace WindowsControlLibrary.BaseControls
 					this.enabledUnprotected = value;
 				else
 					base.Enabled = value;
+			}
+		}
+
+		/// <summary>
+		/// The ID of the chosen entry (0: none). Setting it chooses the entry with that ID. Entries carry their
+		/// ID as Eintrag (see Laden) or as a public property "ID".
+		/// </summary>
+		[DefaultValue(0)]
+		public int SelectedID
+		{
+			get { return IDVon(this.SelectedItem); }
+			set
+			{
+				for (int i = 0; i < this.Items.Count; i++)
+				{
+					if (IDVon(this.Items[i]) == value && (value != 0 || this.Items[i] is Eintrag))
+					{
+						this.SelectedIndex = i;
+						return;
+					}
+				}
+				this.SelectedIndex = -1;
+			}
+		}
+
+		private static int IDVon(object Item)
+		{
+			if (Item == null)
+				return 0;
+			Eintrag e = Item as Eintrag;
+			if (e != null)
+				return e.ID;
+			System.Reflection.PropertyInfo pi = Item.GetType().GetProperty("ID");
+			if (pi != null && pi.GetIndexParameters().Length == 0)
+			{
+				object v = pi.GetValue(Item, null);
+				if (v is IConvertible)
+					return Convert.ToInt32(v);
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// An entry with an ID and the text shown.
+		/// </summary>
+		public class Eintrag
+		{
+			private readonly int id;
+			private readonly string text;
+
+			public Eintrag(int ID, string Text)
+			{
+				this.id = ID;
+				this.text = Text ?? "";
+			}
+
+			public int ID
+			{
+				get { return this.id; }
+			}
+
+			public string Text
+			{
+				get { return this.text; }
+			}
+
+			public override string ToString()
+			{
+				return this.text;
 			}
 		}
 

@@ -322,6 +322,11 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 				this.SelectedItems[0].EnsureVisible();
 		}
 
+		/// <summary>
+		/// The user chose a sort column (the database piece stores it for the user's profile).
+		/// </summary>
+		partial void SortierungGewählt();
+
 		protected override void OnColumnClick(ColumnClickEventArgs e)
 		{
 			base.OnColumnClick(e);
@@ -331,6 +336,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 				return;
 			bool aufsteigend = e.Column == this.sortColumn ? !this.sortierungAufsteigend : true;
 			this.SortBy(e.Column, aufsteigend);
+			this.SortierungGewählt();
 		}
 
 		/// <summary>
@@ -615,7 +621,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		/// <summary>
 		/// Key of this list in the user's settings: the form's type and the control's path in it.
 		/// </summary>
-		protected virtual string EinstellungsSchlüssel
+		public virtual string EinstellungsSchlüssel
 		{
 			get
 			{
@@ -801,7 +807,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		/// <summary>
 		/// Selects the first item when the list has items but none is selected.
 		/// </summary>
-		public void EnsureSelected()
+		public virtual void EnsureSelected()
 		{
 			if (this.Items.Count > 0 && this.SelectedItems.Count == 0)
 				this.SelectItem(this.FocusedItem ?? this.Items[0]);
@@ -810,7 +816,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		/// <summary>
 		/// Moves the selection to the next item; false at the end of the list.
 		/// </summary>
-		public bool SelectNextItem()
+		public virtual bool SelectNextItem()
 		{
 			if (this.Items.Count == 0)
 				return false;
@@ -829,7 +835,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		/// <summary>
 		/// Moves the selection to the previous item; false at the start of the list.
 		/// </summary>
-		public bool SelectPrevItem()
+		public virtual bool SelectPrevItem()
 		{
 			if (this.Items.Count == 0)
 				return false;
@@ -842,6 +848,57 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			if (index <= 0)
 				return false;
 			this.SelectItem(this.Items[index - 1]);
+			return true;
+		}
+
+		/// <summary>
+		/// Makes the item that shows the given record (or the record with the given ID). The base has no
+		/// columns to fill and answers null; the lists of the masks override it.
+		/// </summary>
+		public virtual ListViewItem CreateNewItem(object Datensatz)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Adds the item of a new record (CreateNewItem), selects it and scrolls it into view; an item with
+		/// the same tag is replaced. Null when no item could be made.
+		/// </summary>
+		public virtual ListViewItem InsertNewItem(object Tag)
+		{
+			ListViewItem item = this.CreateNewItem(Tag);
+			if (item == null)
+				return null;
+			if (item.Tag == null)
+				item.Tag = Tag;
+			ListViewItem alt = this.FindByTag(item.Tag);
+			if (alt != null)
+			{
+				int index = alt.Index;
+				this.Items.RemoveAt(index);
+				this.Items.Insert(index, item);
+			}
+			else
+				this.Items.Add(item);
+			this.SelectItem(item);
+			return item;
+		}
+
+		/// <summary>
+		/// Removes the item with the given tag (record or ID) and selects its neighbour; false when none had it.
+		/// </summary>
+		public virtual bool DeleteItem(object Tag)
+		{
+			ListViewItem item = Tag as ListViewItem;
+			if (item == null || item.ListView != this)
+				item = this.FindByTag(Tag);
+			if (item == null)
+				return false;
+			int index = item.Index;
+			bool warAusgewählt = item.Selected;
+			this.Items.Remove(item);
+			if (warAusgewählt && this.Items.Count > 0)
+				this.SelectItem(this.Items[Math.Min(index, this.Items.Count - 1)]);
 			return true;
 		}
 
