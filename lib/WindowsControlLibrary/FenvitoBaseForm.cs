@@ -12,6 +12,11 @@ namespace WindowsControlLibrary
 		{
 		}
 
+		protected void InitFenvitoBaseClass(System.Windows.Forms.Control SuchPanel, System.Windows.Forms.TabControl Formular, bool Suche)
+		{
+			this.InitZephirBaseClass(SuchPanel, Formular, Suche);
+		}
+
 		/// <summary>
 		/// The list the mask's record is chosen in, or null.
 		/// </summary>

@@ -40,13 +40,138 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected bool geändert = false;
 
+		/// <summary>
+		/// Images of the tool bar / tool strip and of the mask.
+		/// </summary>
+		protected ImageList imageList;
+		protected ToolTip toolTip;
+
+		/// <summary>
+		/// Context menu of the mask's lists (OnContextMenuAnpassen adds the mask's entries).
+		/// </summary>
+		protected ContextMenu itemMenu;
+
+		/// <summary>
+		/// Right part of the mask with the details of the record, the splitter before it and the panel with
+		/// the buttons below the details. Shown when the subclass puts controls into them.
+		/// </summary>
+		protected Panel panelDetails;
+		protected ZephirSplitter splitterDetails;
+		protected Panel buttonpanel;
+
+		/// <summary>
+		/// The search panel (record list) and the tab control of the mask, as InitZephirBaseClass got them.
+		/// </summary>
+		protected Control suchPanel;
+		protected TabControl tcBasis;
+		protected bool mitSuche;
+
 		private bool steuerelementeVerbunden = false;
 		private bool einstellungenGeladen = false;
 
 		public ZephirBaseForm()
 		{
 			this.KeyPreview = true;
+			this.imageList = new ImageList();
+			this.imageList.ColorDepth = ColorDepth.Depth32Bit;
+			this.imageList.ImageSize = new System.Drawing.Size(24, 24);
+			this.toolTip = new ToolTip();
+			this.itemMenu = new ContextMenu();
+			this.buttonpanel = new Panel();
+			this.buttonpanel.Dock = DockStyle.Bottom;
+			this.buttonpanel.Height = 40;
+			this.buttonpanel.Visible = false;
+			this.panelDetails = new Panel();
+			this.panelDetails.Dock = DockStyle.Fill;
+			this.panelDetails.Visible = false;
+			this.splitterDetails = new ZephirSplitter();
+			this.splitterDetails.Dock = DockStyle.Left;
+			this.splitterDetails.Width = 5;
+			this.splitterDetails.Visible = false;
+			this.Controls.Add(this.panelDetails);
+			this.Controls.Add(this.splitterDetails);
+			this.Controls.Add(this.buttonpanel);
 			this.ErstelleLeiste();
+		}
+
+		/// <summary>
+		/// Registers the search panel (list of records; null: none) and the tab control of the mask (null:
+		/// none) and hooks the mask's controls for change detection. Suche: the mask starts with the search.
+		/// </summary>
+		protected void InitZephirBaseClass(Control SuchPanel, TabControl Formular, bool Suche)
+		{
+			this.suchPanel = SuchPanel;
+			this.tcBasis = Formular;
+			this.mitSuche = Suche;
+			this.ChangedHandlerInstallieren(Formular != null ? (Control)Formular : this);
+			if (Suche && SuchPanel != null && SuchPanel.CanFocus)
+				SuchPanel.Focus();
+		}
+
+		/// <summary>
+		/// Makes the controls below the given one editable or protected.
+		/// </summary>
+		protected void SetEditable(Control Container, bool Editierbar)
+		{
+			if (Container == null)
+				return;
+			IProtectableControl p = Container as IProtectableControl;
+			if (p != null && Container != this)
+				p.Protected = !Editierbar;
+			else
+				this.Schützen(Container, !Editierbar);
+		}
+
+		/// <summary>
+		/// Checks every validatable control below the given one; false when one refused its input (it
+		/// then gets the focus).
+		/// </summary>
+		protected bool ValidateAllControls(Control Container)
+		{
+			if (Container == null)
+				return true;
+			foreach (Control c in Container.Controls)
+			{
+				IValidatableControl v = c as IValidatableControl;
+				if (v != null && c.Enabled && !v.ValidateAndAcceptChanges())
+				{
+					if (c.CanFocus)
+						c.Focus();
+					return false;
+				}
+				if (v == null && !this.ValidateAllControls(c))
+					return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Hooks the controls below the given one so that a change of their content marks the record as
+		/// modified (DatensatzWurdeVerändert).
+		/// </summary>
+		protected void ChangedHandlerInstallieren(Control Container)
+		{
+			if (Container != null)
+				this.Verbinden(Container);
+		}
+
+		/// <summary>
+		/// Like Speicherabfrage, but answering No keeps the edit as it is (nothing is thrown away); true when
+		/// the mask may go on.
+		/// </summary>
+		protected virtual bool SpeicherabfrageOhneVerwerfen()
+		{
+			if (!this.editiermodus || !this.geändert)
+				return true;
+			switch (MessageBox.Show(this, "Sollen die Änderungen gespeichert werden?", this.Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
+			{
+				case DialogResult.Yes:
+					return this.SpeichernAusführen();
+				case DialogResult.No:
+					return true;
+				default:
+					return false;
+			}
 		}
 
 		#region Leiste
@@ -79,6 +204,7 @@ namespace WindowsControlLibrary
 				this.buNeu, this.buBearbeiten, this.buSpeichern, this.buVerwerfen, this.buLöschen, this.buKopieren,
 				new ToolBarButton() { Style = ToolBarButtonStyle.Separator },
 				this.buDrucken, this.buSchnelldrucken, this.buNeuladen, this.buÄnderungen, this.buHilfe });
+			this.toolBar.ImageList = this.imageList;
 			this.toolBar.ButtonClick += this.ToolBar_ButtonClick;
 			this.Controls.Add(this.toolBar);
 		}
@@ -278,11 +404,16 @@ namespace WindowsControlLibrary
 		{
 		}
 
+		/// <summary>
+		/// F1 / the help button: raises HilfeAngefordert with the mask's help topic (SprungMarkeAuslesen).
+		/// </summary>
 		protected virtual void OnHilfe()
 		{
-			string marke = this.SprungMarkeAuslesen();
-			Help.ShowHelpIndex(this, string.IsNullOrEmpty(marke) ? this.GetType().Name : marke);
+			if (this.HilfeAngefordert != null)
+				this.HilfeAngefordert(this, new HelpEventArgs(System.Drawing.Point.Empty));
 		}
+
+		public event HelpEventHandler HilfeAngefordert;
 
 		/// <summary>
 		/// The help topic of the mask (null: the mask's type name).
@@ -486,7 +617,7 @@ namespace WindowsControlLibrary
 		{
 			foreach (Control c in Container.Controls)
 			{
-				if (c is ZephirListView || c is ToolBar || c is ToolStrip)
+				if (c is ZephirListView || c is ToolBar || c is ToolStrip || c == this.buttonpanel || c == this.suchPanel)
 					continue;
 				IProtectableControl p = c as IProtectableControl;
 				if (p != null)
@@ -502,7 +633,10 @@ namespace WindowsControlLibrary
 			{
 				IContentchangeableControl cc = c as IContentchangeableControl;
 				if (cc != null)
+				{
+					cc.ContentChanged -= this.Steuerelement_ContentChanged;
 					cc.ContentChanged += this.Steuerelement_ContentChanged;
+				}
 				if (cc == null || !(c is UserControl))
 					this.Verbinden(c);
 			}
@@ -518,6 +652,9 @@ namespace WindowsControlLibrary
 			base.OnLoad(e);
 			if (this.DesignMode)
 				return;
+			this.panelDetails.Visible = this.panelDetails.Controls.Count > 0;
+			this.splitterDetails.Visible = this.panelDetails.Visible;
+			this.buttonpanel.Visible = this.buttonpanel.Controls.Count > 0;
 			if (!this.steuerelementeVerbunden)
 			{
 				this.steuerelementeVerbunden = true;

@@ -5,5 +5,9 @@ namespace WindowsControlLibrary.Base
 	/// </summary>
 	public class FenvitoBaseForm3 : ZephirBaseForm3
 	{
+		protected void InitFenvitoBaseClass(System.Windows.Forms.Control SuchPanel, System.Windows.Forms.TabControl Formular, bool Suche)
+		{
+			this.InitZephirBaseClass(SuchPanel, Formular, Suche);
+		}
 	}
 }

@@ -53,6 +53,7 @@ namespace WindowsControlLibrary.Base
 			this.toolStripBase.Items.AddRange(new ToolStripItem[] {
 				this.tsNeu, this.tsBearbeiten, this.tsSpeichern, this.tsVerwerfen, this.tsLöschen, this.tsKopieren,
 				new ToolStripSeparator(), this.tsDrucken, this.tsRefresh, this.tsÄnderungen, this.tsHilfe, this.tsBeenden });
+			this.toolStripBase.ImageList = this.imageList;
 			this.toolStripBase.ItemClicked += this.ToolStripBase_ItemClicked;
 			this.Controls.Add(this.toolStripBase);
 		}

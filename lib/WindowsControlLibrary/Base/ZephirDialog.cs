@@ -4,23 +4,78 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using WindowsControlLibrary.BaseControls;
 
 namespace WindowsControlLibrary.Base
 {
 	/// <summary>
 	/// Base of the program's dialogs: centred on its owner, not in the task bar, Escape closes it with
 	/// Cancel. A dialog that the user may resize keeps its size and place per user (GetWindowValues when
-	/// it opens, SaveWindowValues when it closes).
+	/// it opens, SaveWindowValues when it closes). The panel at the bottom (buttonPanel) holds OkButton and
+	/// AbbrechenButton; it is shown unless the dialog brings OK/Cancel buttons of its own.
 	/// </summary>
-	public class ZephirDialog : Form
+	public partial class ZephirDialog : Form
 	{
 		private bool fensterwerteGeladen = false;
+
+		protected ToolTip toolTip;
+		protected Panel buttonPanel;
+		protected ZephirButton OkButton;
+		protected ZephirButton AbbrechenButton;
 
 		public ZephirDialog()
 		{
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.ShowInTaskbar = false;
 			this.KeyPreview = true;
+			this.toolTip = new ToolTip();
+			this.buttonPanel = new Panel();
+			this.buttonPanel.Dock = DockStyle.Bottom;
+			this.buttonPanel.Height = 40;
+			this.OkButton = new ZephirButton();
+			this.OkButton.Text = "OK";
+			this.OkButton.DialogResult = DialogResult.OK;
+			this.OkButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+			this.AbbrechenButton = new ZephirButton();
+			this.AbbrechenButton.Text = "Abbrechen";
+			this.AbbrechenButton.DialogResult = DialogResult.Cancel;
+			this.AbbrechenButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+			this.buttonPanel.Controls.Add(this.OkButton);
+			this.buttonPanel.Controls.Add(this.AbbrechenButton);
+			this.buttonPanel.Layout += this.ButtonPanel_Layout;
+			this.Controls.Add(this.buttonPanel);
+		}
+
+		private void ButtonPanel_Layout(object sender, LayoutEventArgs e)
+		{
+			int x = this.buttonPanel.ClientSize.Width - 8;
+			foreach (ZephirButton b in new[] { this.AbbrechenButton, this.OkButton })
+			{
+				if (!b.Visible && this.buttonPanel.Visible)
+					continue;
+				x -= b.Width;
+				b.Location = new Point(x, (this.buttonPanel.ClientSize.Height - b.Height) / 2);
+				x -= 8;
+			}
+		}
+
+		/// <summary>
+		/// True when the dialog has an OK or Cancel button outside buttonPanel.
+		/// </summary>
+		private bool HatEigeneSchaltflächen(Control Container)
+		{
+			foreach (Control c in Container.Controls)
+			{
+				if (c == this.buttonPanel)
+					continue;
+				IButtonControl b = c as IButtonControl;
+				if (b != null && (b.DialogResult == DialogResult.OK || b.DialogResult == DialogResult.Cancel
+					|| c.Name == "buOK" || c.Name == "buAbbrechen" || c.Name == "buOk"))
+					return true;
+				if (this.HatEigeneSchaltflächen(c))
+					return true;
+			}
+			return false;
 		}
 
 		/// <summary>
@@ -31,6 +86,18 @@ namespace WindowsControlLibrary.Base
 
 		protected override void OnLoad(EventArgs e)
 		{
+			if (!this.DesignMode)
+			{
+				bool eigene = this.HatEigeneSchaltflächen(this) || (this.AcceptButton != null && this.AcceptButton != (IButtonControl)this.OkButton);
+				this.buttonPanel.Visible = !eigene;
+				if (!eigene)
+				{
+					if (this.AcceptButton == null && this.OkButton.Visible)
+						this.AcceptButton = this.OkButton;
+					if (this.CancelButton == null && this.AbbrechenButton.Visible)
+						this.CancelButton = this.AbbrechenButton;
+				}
+			}
 			base.OnLoad(e);
 			if (!this.DesignMode && this.FensterwerteMerken && !this.fensterwerteGeladen)
 			{
