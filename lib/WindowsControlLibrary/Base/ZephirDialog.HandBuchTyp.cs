@@ -12,6 +12,5 @@ namespace WindowsControlLibrary.Base
 			get { return this.handBuchTyp; }
 			set { this.handBuchTyp = value; }
 		}
-
 	}
 }
