@@ -23,6 +23,16 @@ namespace WindowsControlLibrary.BaseControls
 
 		public event EventHandler ContentChanged;
 
+		/// <summary>
+		/// Raised whenever the date of the field changed (also when it was emptied or set by the program).
+		/// </summary>
+		public event EventHandler AuswahlGeändert;
+
+		private string protectedHelperMessage = null;
+		private bool leftAllign = false;
+		private bool topAllign = false;
+		private ToolTip helperTip;
+
 		public ZephirDatePicker()
 		{
 			this.Format = DateTimePickerFormat.Custom;
@@ -49,6 +59,34 @@ namespace WindowsControlLibrary.BaseControls
 				this.protectedSperre = value;
 				this.UpdateProtection();
 			}
+		}
+
+		/// <summary>
+		/// Text shown when the user tries to change the field while it is protected.
+		/// </summary>
+		[DefaultValue(null)]
+		public string ProtectedHelperMessage
+		{
+			get { return this.protectedHelperMessage; }
+			set { this.protectedHelperMessage = value; }
+		}
+
+		/// <summary>
+		/// Layout flags of the date fields (kept for the masks that set them; the field itself has no
+		/// separate button to place).
+		/// </summary>
+		[DefaultValue(false)]
+		public bool LeftAllign
+		{
+			get { return this.leftAllign; }
+			set { this.leftAllign = value; }
+		}
+
+		[DefaultValue(false)]
+		public bool TopAllign
+		{
+			get { return this.topAllign; }
+			set { this.topAllign = value; }
 		}
 
 		/// <summary>
@@ -134,8 +172,17 @@ namespace WindowsControlLibrary.BaseControls
 		/// </summary>
 		public void Empty()
 		{
+			bool warLeer = this.leer;
 			this.leer = true;
 			this.UpdateFormat();
+			if (!warLeer)
+				this.OnAuswahlGeändert(EventArgs.Empty);
+		}
+
+		protected virtual void OnAuswahlGeändert(EventArgs e)
+		{
+			if (this.AuswahlGeändert != null)
+				this.AuswahlGeändert(this, e);
 		}
 
 		/// <summary>
@@ -204,8 +251,30 @@ namespace WindowsControlLibrary.BaseControls
 				this.UpdateFormat();
 			}
 			base.OnValueChanged(eventargs);
+			this.OnAuswahlGeändert(EventArgs.Empty);
 			if (!this.setzeIntern && (this.Focused || warLeer))
 				this.OnContentChanged(EventArgs.Empty);
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			if (this.Protected && !string.IsNullOrEmpty(this.protectedHelperMessage))
+			{
+				if (this.helperTip == null)
+					this.helperTip = new ToolTip();
+				this.helperTip.Show(this.protectedHelperMessage, this, 0, this.Height, 4000);
+			}
+			base.OnMouseDown(e);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && this.helperTip != null)
+			{
+				this.helperTip.Dispose();
+				this.helperTip = null;
+			}
+			base.Dispose(disposing);
 		}
 
 		protected override void OnKeyDown(KeyEventArgs e)

@@ -257,6 +257,20 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		}
 
 		/// <summary>
+		/// The list's context menu (made on first use), for the masks to add their entries.
+		/// </summary>
+		[Browsable(false)]
+		public ContextMenu contextMenu
+		{
+			get
+			{
+				if (this.ContextMenu == null)
+					this.ContextMenu = new ContextMenu();
+				return this.ContextMenu;
+			}
+		}
+
+		/// <summary>
 		/// Height of one line in pixels.
 		/// </summary>
 		[Browsable(false)]

@@ -1,0 +1,43 @@
+using System;
+using System.Data;
+using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
+
+namespace WindowsControlLibrary.BaseControls
+{
+	public partial class ZephirDBComboBox
+	{
+		/// <summary>
+		/// Runs Query on the client's database and shows its rows.
+		/// </summary>
+		public void Fill()
+		{
+			DB_Connection conn = User.Current != null ? User.Current.Datenbankverbindung : null;
+			if (conn == null || string.IsNullOrEmpty(this.Query))
+				return;
+			DataTable tabelle = new DataTable();
+			using (DataReaderEx reader = conn.getResultReaderEx(this.Query))
+			{
+				for (int i = 0; i < reader.FieldCount; i++)
+					tabelle.Columns.Add(reader.GetName(i), typeof(object));
+				while (reader.Read())
+				{
+					object[] werte = new object[reader.FieldCount];
+					for (int i = 0; i < werte.Length; i++)
+						werte[i] = reader.IsDBNull(i) ? DBNull.Value : reader.GetValue(i);
+					// IDs come back as the server's integer type; the masks read them as int
+					if (werte[0] is long || werte[0] is uint || werte[0] is ulong || werte[0] is short || werte[0] is ushort || werte[0] is byte || werte[0] is sbyte)
+					{
+						decimal d = Convert.ToDecimal(werte[0]);
+						if (d >= int.MinValue && d <= int.MaxValue)
+							werte[0] = (int)d;
+					}
+					tabelle.Rows.Add(werte);
+				}
+			}
+			if (tabelle.Columns.Count == 0)
+				return;
+			this.Anzeigen(tabelle);
+		}
+	}
+}
