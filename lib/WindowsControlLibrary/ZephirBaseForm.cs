@@ -566,7 +566,11 @@ namespace WindowsControlLibrary
 		protected virtual bool Voriger()
 		{
 			ZephirListView lv = this.AktiveListe;
-			return lv != null && this.Speicherabfrage() && lv.SelectPrevItem();
+			if (lv == null || lv.Items.Count == 0 || !this.Speicherabfrage())
+				return false;
+			bool amAnfang = lv.SelectedItems.Count > 0 && lv.SelectedItems[0].Index == 0;
+			lv.SelectPrevItem();
+			return !amAnfang;
 		}
 
 		protected virtual void miNeu_Click(object sender, EventArgs e)

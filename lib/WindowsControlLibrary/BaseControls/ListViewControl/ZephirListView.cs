@@ -572,6 +572,60 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			if (this.IstGeschützt(e.Header.Index) || this.IstGeschützt(e.NewDisplayIndex))
 				e.Cancel = true;
 			base.OnColumnReordered(e);
+			// the new DisplayIndex values hold only after the event
+			if (!e.Cancel && this.IsHandleCreated)
+				this.BeginInvoke(new MethodInvoker(this.OnColumnOrderChanged));
+		}
+
+		/// <summary>
+		/// Called after the user moved a column.
+		/// </summary>
+		protected virtual void OnColumnOrderChanged()
+		{
+			this.LetzteSpalteAnpassen();
+		}
+
+		/// <summary>
+		/// Called while the user drags the width of a column.
+		/// </summary>
+		protected virtual void OnHeaderTracking()
+		{
+		}
+
+		/// <summary>
+		/// Fits the shown columns to their content (at least the header text), then the last one to the list.
+		/// </summary>
+		protected virtual void Spalten_Anpassen(object sender, EventArgs e)
+		{
+			if (this.View != View.Details)
+				return;
+			this.BeginUpdate();
+			try
+			{
+				foreach (ColumnHeader ch in this.Columns)
+				{
+					if (!this.IsColumnVisible(ch))
+						continue;
+					ch.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
+					int inhalt = ch.Width;
+					ch.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
+					if (inhalt > ch.Width)
+						ch.Width = inhalt;
+				}
+			}
+			finally
+			{
+				this.EndUpdate();
+			}
+			this.LetzteSpalteAnpassen();
+		}
+
+		/// <summary>
+		/// Lets the next SetListViewColumns/handle creation read the saved column settings again.
+		/// </summary>
+		protected void ResetUserSettingsLoaded()
+		{
+			this.spaltenGeladen = false;
 		}
 
 		protected override void OnColumnWidthChanging(ColumnWidthChangingEventArgs e)
@@ -583,6 +637,8 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 				e.NewWidth = 0;
 			}
 			base.OnColumnWidthChanging(e);
+			if (!e.Cancel)
+				this.OnHeaderTracking();
 		}
 
 		protected override void OnColumnWidthChanged(ColumnWidthChangedEventArgs e)
@@ -847,22 +903,33 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		}
 
 		/// <summary>
-		/// Moves the selection to the previous item; false at the start of the list.
+		/// Moves the selection to the previous item (stays on the first one).
 		/// </summary>
-		public virtual bool SelectPrevItem()
+		public virtual void SelectPrevItem()
 		{
 			if (this.Items.Count == 0)
-				return false;
+				return;
 			if (this.SelectedItems.Count == 0)
 			{
 				this.SelectItem(this.Items[this.Items.Count - 1]);
-				return true;
+				return;
 			}
 			int index = this.SelectedItems[0].Index;
-			if (index <= 0)
-				return false;
-			this.SelectItem(this.Items[index - 1]);
-			return true;
+			if (index > 0)
+				this.SelectItem(this.Items[index - 1]);
+		}
+
+		/// <summary>
+		/// Takes the selection from every item.
+		/// </summary>
+		protected virtual void UnselectAll()
+		{
+			this.SelectedItems.Clear();
+		}
+
+		public new virtual void EnsureVisible(int Index)
+		{
+			base.EnsureVisible(Index);
 		}
 
 		/// <summary>
