@@ -615,13 +615,15 @@ namespace WindowsControlLibrary
 		#region Steuerelemente
 
 		/// <summary>
-		/// Protects (or frees) every protectable control below the given one, except the tool bar and lists.
+		/// Protects (or frees) every protectable input control below the given one. Lists, buttons, the tool
+		/// bar, the button panel and the search panel stay usable (the masks enable their buttons in
+		/// UpdateButtons).
 		/// </summary>
 		protected void Schützen(Control Container, bool Geschützt)
 		{
 			foreach (Control c in Container.Controls)
 			{
-				if (c is ZephirListView || c is ToolBar || c is ToolStrip || c == this.buttonpanel || c == this.suchPanel)
+				if (c is ZephirListView || c is ButtonBase || c is ToolBar || c is ToolStrip || c == this.buttonpanel || c == this.suchPanel)
 					continue;
 				IProtectableControl p = c as IProtectableControl;
 				if (p != null)
