@@ -623,7 +623,7 @@ namespace WindowsControlLibrary
 		{
 			foreach (Control c in Container.Controls)
 			{
-				if (c is ZephirListView || c is ButtonBase || c is ToolBar || c is ToolStrip || c == this.buttonpanel || c == this.suchPanel)
+				if (c is ZephirListView || c is Button || c is ToolBar || c is ToolStrip || c == this.buttonpanel || c == this.suchPanel)
 					continue;
 				IProtectableControl p = c as IProtectableControl;
 				if (p != null)
