@@ -327,10 +327,34 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			this.sortierungAufsteigend = Aufsteigend;
 			if (this.ArtDerSpalte(Spalte) == Spaltenart.Keine)
 				return;
-			this.Sorting = Aufsteigend ? SortOrder.Ascending : SortOrder.Descending;
-			this.ListViewItemSorter = new SpaltenVergleich(Spalte, this.ArtDerSpalte(Spalte), Aufsteigend);
-			this.Sort();
-			this.ListViewItemSorter = null;
+			// sorted here (stable, by the column type) instead of through ListViewItemSorter, so that items
+			// added later stay where the mask puts them
+			ListViewItem[] items = new ListViewItem[this.Items.Count];
+			this.Items.CopyTo(items, 0);
+			ListViewItem[] ausgewählt = new ListViewItem[this.SelectedItems.Count];
+			this.SelectedItems.CopyTo(ausgewählt, 0);
+			SpaltenVergleich vergleich = new SpaltenVergleich(Spalte, this.ArtDerSpalte(Spalte), Aufsteigend);
+			List<KeyValuePair<int, ListViewItem>> liste = new List<KeyValuePair<int, ListViewItem>>();
+			for (int i = 0; i < items.Length; i++)
+				liste.Add(new KeyValuePair<int, ListViewItem>(i, items[i]));
+			liste.Sort(delegate(KeyValuePair<int, ListViewItem> a, KeyValuePair<int, ListViewItem> b)
+			{
+				int r = vergleich.Compare(a.Value, b.Value);
+				return r != 0 ? r : a.Key.CompareTo(b.Key);
+			});
+			this.BeginUpdate();
+			try
+			{
+				this.Items.Clear();
+				foreach (KeyValuePair<int, ListViewItem> kv in liste)
+					this.Items.Add(kv.Value);
+				foreach (ListViewItem item in ausgewählt)
+					item.Selected = true;
+			}
+			finally
+			{
+				this.EndUpdate();
+			}
 			this.Einfärben();
 			if (this.SelectedItems.Count > 0)
 				this.SelectedItems[0].EnsureVisible();
