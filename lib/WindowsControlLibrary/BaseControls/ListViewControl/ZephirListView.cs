@@ -325,7 +325,8 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 				return;
 			this.sortColumn = Spalte;
 			this.sortierungAufsteigend = Aufsteigend;
-			if (this.ArtDerSpalte(Spalte) == Spaltenart.Keine)
+			// a virtual list has no items of its own: its owner sorts the data (SortColumn, SortierungAufsteigend)
+			if (this.ArtDerSpalte(Spalte) == Spaltenart.Keine || this.VirtualMode)
 				return;
 			// sorted here (stable, by the column type) instead of through ListViewItemSorter, so that items
 			// added later stay where the mask puts them
@@ -1012,7 +1013,10 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		/// </summary>
 		public virtual void Empty()
 		{
-			this.Items.Clear();
+			if (this.VirtualMode)
+				this.VirtualListSize = 0;
+			else
+				this.Items.Clear();
 		}
 
 		#endregion
@@ -1021,7 +1025,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 
 		private void Einfärben()
 		{
-			if (!this.enableColorListView || this.colorBackground.IsEmpty)
+			if (!this.enableColorListView || this.colorBackground.IsEmpty || this.VirtualMode)
 				return;
 			this.BeginUpdate();
 			try
