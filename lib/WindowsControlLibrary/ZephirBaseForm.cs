@@ -26,9 +26,10 @@ namespace WindowsControlLibrary
 		protected ToolBarButton buKopieren;
 		protected ToolBarButton buDrucken;
 		protected ToolBarButton buSchnelldrucken;
-		protected ToolBarButton buNeuladen;
+		protected ToolBarButton buRefresh;
 		protected ToolBarButton buÄnderungen;
 		protected ToolBarButton buHilfe;
+		protected ToolBarButton buBeenden;
 
 		/// <summary>
 		/// True while the mask is in edit mode (a new or an opened record is being edited).
@@ -197,13 +198,17 @@ namespace WindowsControlLibrary
 			this.buKopieren = Knopf("Kopieren", "Datensatz kopieren");
 			this.buDrucken = Knopf("Drucken", "Drucken (Strg+P)");
 			this.buSchnelldrucken = Knopf("Schnelldruck", "Ohne Druckdialog drucken");
-			this.buNeuladen = Knopf("Neu laden", "Daten neu laden (F5)");
+			this.buRefresh = Knopf("Neu laden", "Daten neu laden (F5)");
 			this.buÄnderungen = Knopf("Änderungen", "Änderungen des Datensatzes anzeigen");
 			this.buHilfe = Knopf("Hilfe", "Hilfe (F1)");
+			this.buBeenden = Knopf("Beenden", "Maske schließen");
+			// shown by the masks that offer them
+			this.buRefresh.Visible = false;
+			this.buÄnderungen.Visible = false;
 			this.toolBar.Buttons.AddRange(new ToolBarButton[] {
 				this.buNeu, this.buBearbeiten, this.buSpeichern, this.buVerwerfen, this.buLöschen, this.buKopieren,
 				new ToolBarButton() { Style = ToolBarButtonStyle.Separator },
-				this.buDrucken, this.buSchnelldrucken, this.buNeuladen, this.buÄnderungen, this.buHilfe });
+				this.buDrucken, this.buSchnelldrucken, this.buRefresh, this.buÄnderungen, this.buHilfe, this.buBeenden });
 			this.toolBar.ImageList = this.imageList;
 			this.toolBar.ButtonClick += this.ToolBar_ButtonClick;
 			this.Controls.Add(this.toolBar);
@@ -244,9 +249,10 @@ namespace WindowsControlLibrary
 			else if (Knopf == this.buKopieren) this.Kopieren();
 			else if (Knopf == this.buDrucken) this.Drucken();
 			else if (Knopf == this.buSchnelldrucken) this.Schnelldrucken();
-			else if (Knopf == this.buNeuladen) this.Neuladen();
+			else if (Knopf == this.buRefresh) this.Neuladen();
 			else if (Knopf == this.buÄnderungen) this.ÄnderungsÜbersicht();
 			else if (Knopf == this.buHilfe) this.OnHilfe();
+			else if (Knopf == this.buBeenden) this.Close();
 			else return false;
 			return true;
 		}
@@ -267,7 +273,7 @@ namespace WindowsControlLibrary
 				case "Kopieren": b = this.buKopieren; break;
 				case "Drucken": b = this.buDrucken; break;
 				case "Schnelldrucken": b = this.buSchnelldrucken; break;
-				case "Neuladen": b = this.buNeuladen; break;
+				case "Neuladen": b = this.buRefresh; break;
 				case "Änderungen": b = this.buÄnderungen; break;
 			}
 			if (b != null)

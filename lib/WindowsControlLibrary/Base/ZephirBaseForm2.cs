@@ -50,6 +50,9 @@ namespace WindowsControlLibrary.Base
 			this.tsÄnderungen.DropDownItemClicked += this.Änderungen_DropDownItemClicked;
 			this.tsHilfe = Knopf("Hilfe", "Hilfe (F1)");
 			this.tsBeenden = Knopf("Beenden", "Maske schließen");
+			// shown by the masks that offer them
+			this.tsRefresh.Visible = false;
+			this.tsÄnderungen.Visible = false;
 			this.toolStripBase.Items.AddRange(new ToolStripItem[] {
 				this.tsNeu, this.tsBearbeiten, this.tsSpeichern, this.tsVerwerfen, this.tsLöschen, this.tsKopieren,
 				new ToolStripSeparator(), this.tsDrucken, this.tsRefresh, this.tsÄnderungen, this.tsHilfe, this.tsBeenden });
