@@ -250,8 +250,9 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			{
 				if (this.HeaderStyle == ColumnHeaderStyle.None || this.View != View.Details)
 					return 0;
-				if (this.Items.Count > 0)
-					return Math.Max(0, this.Items[0].Bounds.Top - this.TopItemOffset());
+				ListViewItem top = this.Items.Count > 0 && !this.VirtualMode ? this.TopItem : null;
+				if (top != null)
+					return Math.Max(0, top.Bounds.Top);
 				return this.Font.Height + 8;
 			}
 		}
@@ -1042,11 +1043,6 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		#endregion
 
 		#region Bildlauf, Tool tips, Suche
-
-		private int TopItemOffset()
-		{
-			return 0;
-		}
 
 		/// <summary>
 		/// How far the list is scrolled down, in pixels.
