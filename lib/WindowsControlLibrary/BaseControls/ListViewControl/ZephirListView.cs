@@ -1090,8 +1090,12 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			base.OnMouseEnter(e);
 			if (!this.noAutoFocus && this.CanFocus && this.FindForm() == Form.ActiveForm && !this.ContainsFocus)
 			{
+				// never takes the focus from an input the user may be typing in
 				Form f = this.FindForm();
-				if (f != null && f.ActiveControl != null && f.ActiveControl is TextBoxBase)
+				Control aktiv = f != null ? f.ActiveControl : null;
+				while (aktiv is ContainerControl && ((ContainerControl)aktiv).ActiveControl != null)
+					aktiv = ((ContainerControl)aktiv).ActiveControl;
+				if (aktiv != null && !(aktiv is ListView) && !(aktiv is ButtonBase) && !(aktiv is TreeView))
 					return;
 				this.Focus();
 			}
