@@ -1,0 +1,190 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary.BaseControls
+{
+	/// <summary>
+	/// The combo box of the program's masks. A protected box takes no input (it is disabled; the Enabled state
+	/// the caller set comes back when the protection ends); the user's choices and typing are reported
+	/// through ContentChanged.
+	/// </summary>
+	public partial class ZephirComboBox : ComboBox, IProtectableControl, IContentchangeableControl, IEmptyableControl, IZephirControl
+	{
+		private bool isProtected = false;
+		private bool protectedSperre = false;
+		private bool enabledUnprotected = true;
+		private string protectedHelperMessage = null;
+		private bool fireDirtyOn = true;
+
+		public event EventHandler ContentChanged;
+
+		public ZephirComboBox()
+		{
+		}
+
+		[DefaultValue(false)]
+		public bool Protected
+		{
+			get { return this.isProtected || this.protectedSperre; }
+			set
+			{
+				bool before = this.Protected;
+				this.isProtected = value;
+				this.UpdateProtection(before);
+			}
+		}
+
+		[DefaultValue(false)]
+		public bool ProtectedSperre
+		{
+			get { return this.protectedSperre; }
+			set
+			{
+				bool before = this.Protected;
+				this.protectedSperre = value;
+				this.UpdateProtection(before);
+			}
+		}
+
+		[DefaultValue(null)]
+		public string ProtectedHelperMessage
+		{
+			get { return this.protectedHelperMessage; }
+			set { this.protectedHelperMessage = value; }
+		}
+
+		[DefaultValue(true)]
+		public bool FireDirtyOn
+		{
+			get { return this.fireDirtyOn; }
+			set { this.fireDirtyOn = value; }
+		}
+
+		public new bool Enabled
+		{
+			get { return base.Enabled; }
+			set
+			{
+				if (this.Protected)
+					this.enabledUnprotected = value;
+				else
+					base.Enabled = value;
+			}
+		}
+
+		/// <summary>
+		/// The ID of the chosen entry (0: none). Setting it chooses the entry with that ID. Entries carry their
+		/// ID as Eintrag (see Laden) or as a public property "ID".
+		/// </summary>
+		[DefaultValue(0)]
+		public int SelectedID
+		{
+			get { return IDVon(this.SelectedItem); }
+			set
+			{
+				for (int i = 0; i < this.Items.Count; i++)
+				{
+					if (IDVon(this.Items[i]) == value && (value != 0 || this.Items[i] is Eintrag))
+					{
+						this.SelectedIndex = i;
+						return;
+					}
+				}
+				this.SelectedIndex = -1;
+			}
+		}
+
+		private static int IDVon(object Item)
+		{
+			if (Item == null)
+				return 0;
+			Eintrag e = Item as Eintrag;
+			if (e != null)
+				return e.ID;
+			System.Reflection.PropertyInfo pi = Item.GetType().GetProperty("ID");
+			if (pi != null && pi.GetIndexParameters().Length == 0)
+			{
+				object v = pi.GetValue(Item, null);
+				if (v is IConvertible)
+					return Convert.ToInt32(v);
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// An entry with an ID and the text shown.
+		/// </summary>
+		public class Eintrag
+		{
+			private readonly int id;
+			private readonly string text;
+
+			public Eintrag(int ID, string Text)
+			{
+				this.id = ID;
+				this.text = Text ?? "";
+			}
+
+			public int ID
+			{
+				get { return this.id; }
+			}
+
+			public string Text
+			{
+				get { return this.text; }
+			}
+
+			public override string ToString()
+			{
+				return this.text;
+			}
+		}
+
+		public void Empty()
+		{
+			this.SelectedIndex = -1;
+			if (this.DropDownStyle != ComboBoxStyle.DropDownList)
+				this.Text = "";
+		}
+
+		private void UpdateProtection(bool before)
+		{
+			bool now = this.Protected;
+			if (now == before)
+				return;
+			if (now)
+			{
+				this.enabledUnprotected = base.Enabled;
+				base.Enabled = false;
+			}
+			else
+				base.Enabled = this.enabledUnprotected;
+		}
+
+		protected void OnContentChanged()
+		{
+			this.OnContentChanged(EventArgs.Empty);
+		}
+
+		protected virtual void OnContentChanged(EventArgs e)
+		{
+			if (this.fireDirtyOn && this.ContentChanged != null)
+				this.ContentChanged(this, e);
+		}
+
+		protected override void OnSelectionChangeCommitted(EventArgs e)
+		{
+			base.OnSelectionChangeCommitted(e);
+			this.OnContentChanged(EventArgs.Empty);
+		}
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			if (this.DropDownStyle != ComboBoxStyle.DropDownList && this.Focused && !this.DroppedDown)
+				this.OnContentChanged(EventArgs.Empty);
+		}
+	}
+}
