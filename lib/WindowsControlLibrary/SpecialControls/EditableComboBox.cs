@@ -1,0 +1,480 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Globalization;
+
+namespace WindowsControlLibrary.SpecialControls
+{
+	/// <summary>
+	/// Neuer Eintrag einer EditableComboBox: der eingegebene Text.
+	/// </summary>
+	public class NeuerEintragEventArgs : EventArgs
+	{
+		private readonly string name;
+
+		public NeuerEintragEventArgs(string name)
+		{
+			this.name = name;
+		}
+
+		/// <summary>
+		/// Der Text des neuen Eintrags.
+		/// </summary>
+		public string Name
+		{
+			get { return name; }
+		}
+	}
+
+	public delegate void NeuerEintragEventHandler(object sender, NeuerEintragEventArgs e);
+
+	/// <summary>
+	/// Auswahlliste, deren Einträge aus einer Tabelle kommen (SetContent: Tabelle, ID- und
+	/// Textspalte). Ein eingegebener Text, den es noch nicht gibt, wird nach Rückfrage in die
+	/// Tabelle aufgenommen (oder über das Ereignis NeuerEintrag von der Maske angelegt).
+	/// </summary>
+	public class EditableComboBox : ZephirComboBox
+	{
+		/// <summary>
+		/// Ein neuer Text soll aufgenommen werden; ist das Ereignis belegt, legt der Empfänger den
+		/// Datensatz an, sonst die Box selbst.
+		/// </summary>
+		public event NeuerEintragEventHandler NeuerEintrag;
+
+		private sealed class Eintrag
+		{
+			internal readonly long ID;
+			internal readonly string Text;
+
+			internal Eintrag(long id, string text)
+			{
+				ID = id;
+				Text = text ?? "";
+			}
+
+			public override string ToString()
+			{
+				return Text;
+			}
+		}
+
+		private sealed class Vergleicher : System.Collections.IComparer
+		{
+			internal bool Ganzzahlig;
+
+			public int Compare(object x, object y)
+			{
+				string a = x == null ? "" : x.ToString();
+				string b = y == null ? "" : y.ToString();
+				if (Ganzzahlig)
+				{
+					long la, lb;
+					bool za = long.TryParse(a, NumberStyles.Integer, CultureInfo.CurrentCulture, out la);
+					bool zb = long.TryParse(b, NumberStyles.Integer, CultureInfo.CurrentCulture, out lb);
+					if (za && zb)
+						return la.CompareTo(lb);
+					if (za != zb)
+						return za ? -1 : 1;
+				}
+				return string.Compare(a, b, StringComparison.CurrentCultureIgnoreCase);
+			}
+		}
+
+		private string titel = "";
+		private DB_Connection db;
+		private string tabelle;
+		private string idSpalte;
+		private string textSpalte;
+		private string zusatz = "";
+		private string whereSpalte;
+		private string whereWert;
+		private bool geladen;
+		private bool sortiert;
+		private bool sortInteger;
+		private bool isReadOnly;
+		private bool allowEmpty = true;
+		private bool hinzufügenErlauben = true;
+		private bool fragenObHinzufügen = true;
+		private bool hinzufügenOhneFrage;
+		private bool bearbeitenErlauben = true;
+		private bool id0Zulässig;
+		private long gewünschteID;
+
+		#region Inhalt
+
+		/// <summary>
+		/// Legt die Quelle der Einträge fest und lädt sie: SELECT idSpalte, textSpalte FROM tabelle
+		/// [zusatz], zusatz z.B. "order by aText" oder "where Nummer > 0 order by Nummer".
+		/// </summary>
+		public void SetContent(string titel, DB_Connection db, string tabelle, string idSpalte, string textSpalte)
+		{
+			SetContent(titel, db, tabelle, idSpalte, textSpalte, "");
+		}
+
+		public void SetContent(string titel, DB_Connection db, string tabelle, string idSpalte, string textSpalte, string zusatz)
+		{
+			this.titel = titel ?? "";
+			this.db = db;
+			this.tabelle = tabelle;
+			this.idSpalte = idSpalte;
+			this.textSpalte = textSpalte;
+			this.zusatz = zusatz ?? "";
+			Laden();
+		}
+
+		/// <summary>
+		/// Lädt die Einträge, falls das noch nicht geschehen ist (oder Invalid gerufen wurde).
+		/// </summary>
+		public void EnsureInited()
+		{
+			if (!geladen)
+				Laden();
+		}
+
+		/// <summary>
+		/// Erklärt die geladenen Einträge für veraltet; sie werden neu gelesen.
+		/// </summary>
+		public void Invalid()
+		{
+			geladen = false;
+			long id = SelectedID;
+			string text = Text;
+			Laden();
+			if (id != 0)
+				SelectedID = id;
+			else if (DropDownStyle != ComboBoxStyle.DropDownList)
+				Text = text;
+		}
+
+		private void Laden()
+		{
+			if (db == null || string.IsNullOrEmpty(tabelle))
+				return;
+			long alt = gewünschteID != 0 ? gewünschteID : AktuelleID();
+			List<Eintrag> einträge = new List<Eintrag>();
+			List<Parameter> parameter = new List<Parameter>();
+			string sql = "SELECT " + idSpalte + ", " + textSpalte + " FROM " + tabelle;
+			string rest = zusatz.Trim();
+			if (!string.IsNullOrEmpty(whereSpalte) && whereWert != null)
+			{
+				sql += " WHERE " + whereSpalte + "=@WhereWert";
+				parameter.Add(new Parameter("@WhereWert", whereWert));
+				if (rest.StartsWith("where ", StringComparison.OrdinalIgnoreCase))
+					rest = "AND " + rest.Substring(6);
+			}
+			if (rest.Length > 0)
+				sql += " " + rest;
+			using (IDataReaderEx dr = db.getResultReaderEx(sql, parameter.ToArray()))
+			{
+				while (dr.Read())
+					einträge.Add(new Eintrag(dr.GetInt32(idSpalte), dr.GetString(textSpalte)));
+			}
+			BeginUpdate();
+			try
+			{
+				Items.Clear();
+				if (sortiert)
+					einträge.Sort((a, b) => new Vergleicher { Ganzzahlig = sortInteger }.Compare(a, b));
+				foreach (Eintrag e in einträge)
+					Items.Add(e);
+			}
+			finally
+			{
+				EndUpdate();
+			}
+			geladen = true;
+			if (alt != 0 || id0Zulässig)
+				Auswählen(alt);
+		}
+
+		#endregion
+
+		#region Auswahl
+
+		/// <summary>
+		/// Die ID (Schlüssel der Tabelle) des ausgewählten Eintrags; 0: keiner.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public long SelectedID
+		{
+			get { return AktuelleID(); }
+			set
+			{
+				if (!geladen)
+				{
+					gewünschteID = value;
+					EnsureInited();
+				}
+				Auswählen(value);
+			}
+		}
+
+		private long AktuelleID()
+		{
+			Eintrag e = SelectedItem as Eintrag;
+			if (e == null && DropDownStyle != ComboBoxStyle.DropDownList && Text.Length > 0)
+				e = Suchen(Text);
+			return e != null ? e.ID : 0;
+		}
+
+		private void Auswählen(long id)
+		{
+			gewünschteID = 0;
+			if (id == 0 && !id0Zulässig)
+			{
+				SelectedIndex = -1;
+				if (DropDownStyle != ComboBoxStyle.DropDownList)
+					Text = "";
+				return;
+			}
+			for (int i = 0; i < Items.Count; i++)
+			{
+				Eintrag e = Items[i] as Eintrag;
+				if (e != null && e.ID == id)
+				{
+					SelectedIndex = i;
+					return;
+				}
+			}
+			if (geladen)
+				SelectedIndex = -1;
+			else
+				gewünschteID = id;
+		}
+
+		/// <summary>
+		/// Der Schlüssel des ausgewählten Eintrags (wie SelectedID).
+		/// </summary>
+		public int GetSelectedValueDBKey()
+		{
+			return (int)SelectedID;
+		}
+
+		public void SetSelectedValueDBKey(int id)
+		{
+			SelectedID = id;
+		}
+
+		public void SetSelectedValueDBKey(long id)
+		{
+			SelectedID = id;
+		}
+
+		private Eintrag Suchen(string text)
+		{
+			string gesucht = (text ?? "").Trim();
+			foreach (object o in Items)
+			{
+				Eintrag e = o as Eintrag;
+				if (e != null && string.Equals(e.Text.Trim(), gesucht, StringComparison.CurrentCultureIgnoreCase))
+					return e;
+			}
+			return null;
+		}
+
+		#endregion
+
+		#region Eigenschaften
+
+		/// <summary>
+		/// Einträge alphabetisch (SortInteger: numerisch) sortieren.
+		/// </summary>
+		public new bool Sorted
+		{
+			get { return sortiert; }
+			set
+			{
+				sortiert = value;
+				if (geladen)
+					Laden();
+			}
+		}
+
+		[DefaultValue(false)]
+		public bool SortInteger
+		{
+			get { return sortInteger; }
+			set { sortInteger = value; }
+		}
+
+		/// <summary>
+		/// Nur auswählen, keine neuen Texte eingeben.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool IsReadOnly
+		{
+			get { return isReadOnly; }
+			set { isReadOnly = value; }
+		}
+
+		/// <summary>
+		/// false: bei der Prüfung muss ein Eintrag ausgewählt sein.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool AllowEmpty
+		{
+			get { return allowEmpty; }
+			set { allowEmpty = value; }
+		}
+
+		[DefaultValue(true)]
+		public bool HinzufügenErlauben
+		{
+			get { return hinzufügenErlauben; }
+			set { hinzufügenErlauben = value; }
+		}
+
+		/// <summary>
+		/// Vor dem Aufnehmen eines neuen Texts nachfragen.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool FragenObHinzufügen
+		{
+			get { return fragenObHinzufügen; }
+			set { fragenObHinzufügen = value; }
+		}
+
+		/// <summary>
+		/// Neue Texte ohne Rückfrage aufnehmen.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool HinzufügenOhneFrage
+		{
+			get { return hinzufügenOhneFrage; }
+			set { hinzufügenOhneFrage = value; }
+		}
+
+		[DefaultValue(true)]
+		public bool BearbeitenErlauben
+		{
+			get { return bearbeitenErlauben; }
+			set { bearbeitenErlauben = value; }
+		}
+
+		/// <summary>
+		/// Ob die ID 0 ein gültiger Eintrag ist (sonst bedeutet 0 "keine Auswahl").
+		/// </summary>
+		[DefaultValue(false)]
+		public bool ID0_zulässig
+		{
+			get { return id0Zulässig; }
+			set { id0Zulässig = value; }
+		}
+
+		/// <summary>
+		/// Spalte, nach der die Einträge gefiltert werden (mit WhereWert); ein neuer Eintrag bekommt
+		/// den Wert in dieser Spalte.
+		/// </summary>
+		[DefaultValue(null)]
+		public string WhereSpalte
+		{
+			get { return whereSpalte; }
+			set
+			{
+				whereSpalte = value;
+				if (geladen)
+					Laden();
+			}
+		}
+
+		[DefaultValue(null)]
+		public string WhereWert
+		{
+			get { return whereWert; }
+			set
+			{
+				whereWert = value;
+				if (geladen)
+					Laden();
+			}
+		}
+
+		/// <summary>
+		/// Die Texte der Einträge sind mehrsprachig (JSON) gespeichert.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool ZJsonSupport { get; set; }
+
+		/// <summary>
+		/// Der Kontenrahmen für Kolumbien ist eingestellt (Einträge mit Codes).
+		/// </summary>
+		[DefaultValue(false)]
+		public bool SKRKolumbienEingestellt { get; set; }
+
+		#endregion
+
+		#region Neue Einträge
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			if (isReadOnly && !char.IsControl(e.KeyChar))
+				e.Handled = true;
+			base.OnKeyPress(e);
+		}
+
+		protected override void OnValidating(CancelEventArgs e)
+		{
+			if (!NeuenTextÜbernehmen())
+				e.Cancel = true;
+			base.OnValidating(e);
+		}
+
+		/// <summary>
+		/// Steht ein Text im Feld, den es noch nicht gibt, wird er (nach Rückfrage) aufgenommen.
+		/// Liefert false, wenn die Eingabe so nicht gültig ist.
+		/// </summary>
+		private bool NeuenTextÜbernehmen()
+		{
+			if (DropDownStyle == ComboBoxStyle.DropDownList || isReadOnly || Protected)
+				return true;
+			string text = Text.Trim();
+			if (text.Length == 0)
+				return allowEmpty;
+			Eintrag vorhanden = Suchen(text);
+			if (vorhanden != null)
+			{
+				if (SelectedItem != vorhanden)
+					SelectedItem = vorhanden;
+				return true;
+			}
+			if (!hinzufügenErlauben || db == null)
+				return true;
+			if (fragenObHinzufügen && !hinzufügenOhneFrage)
+			{
+				string frage = Sprachtools.Translate("'{0}' ist in {1} noch nicht vorhanden. Soll der Eintrag aufgenommen werden?", text, titel);
+				if (MessageBox.Show(FindForm(), frage, Sprachtools.S_Hinweis, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+					return true;
+			}
+			if (NeuerEintrag != null)
+				NeuerEintrag(this, new NeuerEintragEventArgs(text));
+			else
+				Einfügen(text);
+			Laden();
+			Eintrag neu = Suchen(text);
+			if (neu != null)
+				SelectedItem = neu;
+			return true;
+		}
+
+		private void Einfügen(string text)
+		{
+			List<Parameter> parameter = new List<Parameter>();
+			parameter.Add(new Parameter("@Text", text));
+			string spalten = textSpalte;
+			string werte = "@Text";
+			if (!string.IsNullOrEmpty(whereSpalte) && whereWert != null)
+			{
+				spalten += ", " + whereSpalte;
+				werte += ", @WhereWert";
+				parameter.Add(new Parameter("@WhereWert", whereWert));
+			}
+			db.nonquery("INSERT INTO " + tabelle + " (" + spalten + ") VALUES (" + werte + ")", parameter.ToArray());
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,444 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Globalization;
+
+namespace WindowsControlLibrary.SpecialControls
+{
+	/// <summary>
+	/// Liste, deren Zeilen die Maske bearbeitet: eine Neu-Zeile am Ende (AllowNew) und die Tasten
+	/// Einfg/Entf/Eingabe sowie ein Kontextmenü lösen ItemHinzufügen, ItemLöschen und
+	/// ItemBearbeiten aus; die Maske ändert dann die Zeilen. Geschützt (Protected) gibt es nur
+	/// noch das Ansehen (ItemActivateAktion.EditIfProtected).
+	/// </summary>
+	public class EditableListView : ZephirListView
+	{
+		public event ListViewEditEventHandler ItemHinzufügen;
+		public event ListViewEditEventHandler ItemBearbeiten;
+		public event ListViewEditEventHandler ItemLöschen;
+
+		/// <summary>
+		/// Der Zustand der Liste (Schutz, Neu-Zeile) hat sich geändert.
+		/// </summary>
+		public event EventHandler StateChanged;
+
+		/// <summary>
+		/// Wird vor dem Laden der gespeicherten Spalteneinstellungen ausgelöst.
+		/// </summary>
+		public event EventHandler UserSettingsLoading;
+
+		private readonly ListViewItem neuItem;
+		private readonly ContextMenu standardMenü;
+		private readonly MenuItem miNeu;
+		private readonly MenuItem miBearbeiten;
+		private readonly MenuItem miLöschen;
+		private ItemActivateAktion itemActivateAktion = ItemActivateAktion.Bearbeiten;
+		private bool allowNew = true;
+		private bool enableColorListView;
+		private bool geändertDurchBenutzer;
+		private bool letzterSchutz;
+		private string listenDruckTitel = "";
+
+		public EditableListView()
+		{
+			neuItem = new ListViewItem(Sprachtools.Translate("Neu"));
+			neuItem.ForeColor = SystemColors.GrayText;
+
+			miNeu = new MenuItem(Sprachtools.Translate("Neu"), delegate { Hinzufügen(); });
+			miBearbeiten = new MenuItem(Sprachtools.Translate("Bearbeiten"), delegate { Bearbeiten(false); });
+			miLöschen = new MenuItem(Sprachtools.Translate("Löschen"), delegate { Löschen(); });
+			standardMenü = new ContextMenu(new MenuItem[] { miNeu, miBearbeiten, miLöschen });
+			standardMenü.Popup += delegate { MenüAnpassen(); };
+			ContextMenu = standardMenü;
+			FullRowSelect = true;
+			View = View.Details;
+		}
+
+		#region Eigenschaften
+
+		/// <summary>
+		/// Die Zeile "Neu" am Ende der Liste; sie zu aktivieren löst ItemHinzufügen aus.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public ListViewItem NeuItem
+		{
+			get { return neuItem; }
+		}
+
+		/// <summary>
+		/// Der Menüpunkt "Neu" des Kontextmenüs.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public MenuItem MiNeu
+		{
+			get { return miNeu; }
+		}
+
+		[DefaultValue(ItemActivateAktion.Bearbeiten)]
+		public ItemActivateAktion ItemActivateAktion
+		{
+			get { return itemActivateAktion; }
+			set { itemActivateAktion = value; }
+		}
+
+		/// <summary>
+		/// Ob neue Zeilen angelegt werden dürfen (Neu-Zeile, Einfg, Menüpunkt Neu).
+		/// </summary>
+		[DefaultValue(true)]
+		public bool AllowNew
+		{
+			get { return allowNew; }
+			set
+			{
+				allowNew = value;
+				NeuItemAnpassen();
+			}
+		}
+
+		/// <summary>
+		/// Zeilen abwechselnd einfärben; ausgeschaltet behalten die Zeilen ihre eigenen Farben.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool EnableColorListView
+		{
+			get { return enableColorListView; }
+			set
+			{
+				enableColorListView = value;
+				Zeilenfarben();
+			}
+		}
+
+		/// <summary>
+		/// Überschrift, wenn die Liste gedruckt wird.
+		/// </summary>
+		[DefaultValue("")]
+		public string ListenDruckTitel
+		{
+			get { return listenDruckTitel; }
+			set { listenDruckTitel = value ?? ""; }
+		}
+
+		/// <summary>
+		/// Ob der Benutzer seit dem letzten Aufruf Zeilen hinzugefügt, bearbeitet oder gelöscht hat.
+		/// </summary>
+		public bool IsChangedByUser()
+		{
+			return geändertDurchBenutzer;
+		}
+
+		public void ResetChangedByUser()
+		{
+			geändertDurchBenutzer = false;
+		}
+
+		#endregion
+
+		#region Aktionen
+
+		/// <summary>
+		/// Ob ein Menübefehl ("Neu", "Bearbeiten", "Löschen") jetzt ausgeführt werden kann.
+		/// </summary>
+		public bool CanExecuteCommand(string befehl)
+		{
+			switch ((befehl ?? "").ToLowerInvariant())
+			{
+				case "neu":
+				case "new":
+				case "hinzufügen":
+					return !Protected && allowNew && Enabled;
+				case "bearbeiten":
+				case "edit":
+					return AusgewählteZeile() != null && (!Protected || itemActivateAktion == ItemActivateAktion.EditIfProtected);
+				case "löschen":
+				case "delete":
+					return !Protected && AusgewählteZeile() != null;
+				default:
+					return false;
+			}
+		}
+
+		/// <summary>
+		/// Führt einen Menübefehl ("Neu", "Bearbeiten", "Löschen") aus, wenn er möglich ist.
+		/// </summary>
+		public void ExecuteCommand(string befehl)
+		{
+			if (!CanExecuteCommand(befehl))
+				return;
+			switch ((befehl ?? "").ToLowerInvariant())
+			{
+				case "neu":
+				case "new":
+				case "hinzufügen":
+					Hinzufügen();
+					break;
+				case "bearbeiten":
+				case "edit":
+					Bearbeiten(false);
+					break;
+				default:
+					Löschen();
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Löscht die Zeile: übergeben wird die Zeile selbst oder ihr Tag (z.B. die ID des Datensatzes).
+		/// </summary>
+		public new void DeleteItem(object zeileOderTag)
+		{
+			ListViewItem zeile = zeileOderTag as ListViewItem;
+			if (zeile == null)
+			{
+				foreach (ListViewItem lvi in Items)
+				{
+					if (lvi != neuItem && lvi.Tag != null && lvi.Tag.Equals(zeileOderTag))
+					{
+						zeile = lvi;
+						break;
+					}
+				}
+			}
+			if (zeile == null || zeile == neuItem || zeile.ListView != this)
+				return;
+			int index = zeile.Index;
+			bool warAusgewählt = zeile.Selected;
+			zeile.Remove();
+			if (warAusgewählt && Items.Count > 0)
+			{
+				ListViewItem nächste = Items[Math.Min(index, Items.Count - 1)];
+				if (nächste == neuItem && index > 0)
+					nächste = Items[index - 1];
+				nächste.Selected = true;
+				nächste.Focused = true;
+			}
+			Zeilenfarben();
+		}
+
+		/// <summary>
+		/// Wählt die erste Zeile aus, wenn keine ausgewählt ist.
+		/// </summary>
+		public new void EnsureSelected()
+		{
+			if (SelectedItems.Count > 0 || Items.Count == 0)
+				return;
+			Items[0].Selected = true;
+			Items[0].Focused = true;
+		}
+
+		private ListViewItem AusgewählteZeile()
+		{
+			if (SelectedItems.Count == 0)
+				return null;
+			ListViewItem zeile = SelectedItems[0];
+			return zeile == neuItem ? null : zeile;
+		}
+
+		private void Hinzufügen()
+		{
+			if (Protected || !allowNew)
+				return;
+			ListViewEditEventArgs e = new ListViewEditEventArgs(neuItem.ListView == this ? neuItem : null);
+			geändertDurchBenutzer = true;
+			OnItemHinzufügen(e);
+			NeuItemAnpassen();
+			Zeilenfarben();
+		}
+
+		private void Bearbeiten(bool durchAktivieren)
+		{
+			ListViewItem zeile = AusgewählteZeile();
+			if (zeile == null)
+				return;
+			if (Protected && itemActivateAktion != ItemActivateAktion.EditIfProtected && !durchAktivieren)
+				return;
+			if (!Protected)
+				geändertDurchBenutzer = true;
+			OnItemBearbeiten(new ListViewEditEventArgs(zeile));
+			Zeilenfarben();
+		}
+
+		private void Löschen()
+		{
+			if (Protected)
+				return;
+			ListViewItem zeile = AusgewählteZeile();
+			if (zeile == null)
+				return;
+			geändertDurchBenutzer = true;
+			OnItemLöschen(new ListViewEditEventArgs(zeile));
+			NeuItemAnpassen();
+			Zeilenfarben();
+		}
+
+		protected virtual void OnItemHinzufügen(ListViewEditEventArgs e)
+		{
+			if (ItemHinzufügen != null)
+				ItemHinzufügen(this, e);
+		}
+
+		protected virtual void OnItemBearbeiten(ListViewEditEventArgs e)
+		{
+			if (ItemBearbeiten != null)
+				ItemBearbeiten(this, e);
+		}
+
+		protected virtual void OnItemLöschen(ListViewEditEventArgs e)
+		{
+			if (ItemLöschen != null)
+				ItemLöschen(this, e);
+		}
+
+		protected virtual void OnStateChanged(EventArgs e)
+		{
+			if (StateChanged != null)
+				StateChanged(this, e);
+		}
+
+		protected virtual void OnUserSettingsLoading(EventArgs e)
+		{
+			if (UserSettingsLoading != null)
+				UserSettingsLoading(this, e);
+		}
+
+		#endregion
+
+		#region Neu-Zeile und Farben
+
+		/// <summary>
+		/// Hält die Neu-Zeile am Ende der Liste, solange neue Zeilen erlaubt sind und die Liste nicht
+		/// geschützt ist; meldet einen Wechsel des Schutzes über StateChanged.
+		/// </summary>
+		private void NeuItemAnpassen()
+		{
+			bool zeigen = allowNew && !Protected;
+			if (zeigen)
+			{
+				if (neuItem.ListView != this)
+				{
+					if (neuItem.ListView != null)
+						neuItem.Remove();
+					Items.Add(neuItem);
+				}
+				else if (neuItem.Index != Items.Count - 1)
+				{
+					neuItem.Remove();
+					Items.Add(neuItem);
+				}
+			}
+			else if (neuItem.ListView == this)
+			{
+				neuItem.Remove();
+			}
+			if (letzterSchutz != Protected)
+			{
+				letzterSchutz = Protected;
+				OnStateChanged(EventArgs.Empty);
+			}
+		}
+
+		private void Zeilenfarben()
+		{
+			if (!enableColorListView)
+				return;
+			Color andere = Color.FromArgb(240, 244, 250);
+			int n = 0;
+			foreach (ListViewItem lvi in Items)
+			{
+				if (lvi == neuItem)
+					continue;
+				lvi.BackColor = n % 2 == 0 ? BackColor : andere;
+				n++;
+			}
+		}
+
+		private void MenüAnpassen()
+		{
+			miNeu.Enabled = CanExecuteCommand("Neu");
+			miBearbeiten.Enabled = CanExecuteCommand("Bearbeiten");
+			miLöschen.Enabled = CanExecuteCommand("Löschen");
+		}
+
+		#endregion
+
+		#region Ereignisse der Liste
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			OnUserSettingsLoading(EventArgs.Empty);
+			NeuItemAnpassen();
+		}
+
+		protected override void OnEnter(EventArgs e)
+		{
+			NeuItemAnpassen();
+			base.OnEnter(e);
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			NeuItemAnpassen();
+			base.OnMouseDown(e);
+		}
+
+		protected override void OnItemActivate(EventArgs e)
+		{
+			base.OnItemActivate(e);
+			if (SelectedItems.Count == 0)
+				return;
+			if (SelectedItems[0] == neuItem)
+			{
+				Hinzufügen();
+				return;
+			}
+			switch (itemActivateAktion)
+			{
+				case ItemActivateAktion.Keine:
+					break;
+				case ItemActivateAktion.Löschen:
+					Löschen();
+					break;
+				case ItemActivateAktion.EditIfProtected:
+					Bearbeiten(true);
+					break;
+				default:
+					if (!Protected)
+						Bearbeiten(true);
+					break;
+			}
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			NeuItemAnpassen();
+			if (e.KeyCode == Keys.Insert && e.Modifiers == Keys.None)
+			{
+				Hinzufügen();
+				e.Handled = true;
+			}
+			else if (e.KeyCode == Keys.Delete && e.Modifiers == Keys.None)
+			{
+				Löschen();
+				e.Handled = true;
+			}
+			else if (e.KeyCode == Keys.F2 && e.Modifiers == Keys.None)
+			{
+				Bearbeiten(false);
+				e.Handled = true;
+			}
+			base.OnKeyDown(e);
+		}
+
+		#endregion
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				standardMenü.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+}
