@@ -85,14 +85,20 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		private string titel = "";
-		private DB_Connection db;
+		/// <summary>
+		/// Die Verbindung, aus der die Einträge kommen.
+		/// </summary>
+		protected DB_Connection dbConn;
+		/// <summary>
+		/// Die Einträge sind geladen.
+		/// </summary>
+		protected bool initialized;
 		private string tabelle;
 		private string idSpalte;
 		private string textSpalte;
 		private string zusatz = "";
 		private string whereSpalte;
 		private string whereWert;
-		private bool geladen;
 		private bool sortiert;
 		private bool sortInteger;
 		private bool isReadOnly;
@@ -118,7 +124,7 @@ namespace WindowsControlLibrary.SpecialControls
 		public void SetContent(string titel, DB_Connection db, string tabelle, string idSpalte, string textSpalte, string zusatz)
 		{
 			this.titel = titel ?? "";
-			this.db = db;
+			this.dbConn = db;
 			this.tabelle = tabelle;
 			this.idSpalte = idSpalte;
 			this.textSpalte = textSpalte;
@@ -131,8 +137,8 @@ namespace WindowsControlLibrary.SpecialControls
 		/// </summary>
 		public void EnsureInited()
 		{
-			if (!geladen)
-				Laden();
+			if (!initialized)
+				FillComboBox();
 		}
 
 		/// <summary>
@@ -140,18 +146,56 @@ namespace WindowsControlLibrary.SpecialControls
 		/// </summary>
 		public void Invalid()
 		{
-			geladen = false;
+			initialized = false;
 			long id = SelectedID;
 			string text = Text;
-			Laden();
+			FillComboBox();
 			if (id != 0)
 				SelectedID = id;
 			else if (DropDownStyle != ComboBoxStyle.DropDownList)
 				Text = text;
 		}
 
+		/// <summary>
+		/// Liest die Einträge aus der Tabelle neu.
+		/// </summary>
+		public virtual void FillComboBox()
+		{
+			Laden();
+		}
+
+		/// <summary>
+		/// Die Spalte mit dem Schlüssel der Einträge.
+		/// </summary>
+		protected string AbfrageID
+		{
+			get { return idSpalte; }
+		}
+
+		protected string Tabelle
+		{
+			get { return tabelle; }
+		}
+
+		/// <summary>
+		/// Die Spalte mit dem angezeigten Text.
+		/// </summary>
+		protected string Abfragespalte
+		{
+			get { return textSpalte; }
+		}
+
+		/// <summary>
+		/// Der Zusatz der Abfrage (where/order by), wie bei SetContent übergeben.
+		/// </summary>
+		protected string Where
+		{
+			get { return zusatz; }
+		}
+
 		private void Laden()
 		{
+			DB_Connection db = dbConn;
 			if (db == null || string.IsNullOrEmpty(tabelle))
 				return;
 			long alt = gewünschteID != 0 ? gewünschteID : AktuelleID();
@@ -186,7 +230,7 @@ namespace WindowsControlLibrary.SpecialControls
 			{
 				EndUpdate();
 			}
-			geladen = true;
+			initialized = true;
 			if (alt != 0 || id0Zulässig)
 				Auswählen(alt);
 		}
@@ -204,7 +248,7 @@ namespace WindowsControlLibrary.SpecialControls
 			get { return AktuelleID(); }
 			set
 			{
-				if (!geladen)
+				if (!initialized)
 				{
 					gewünschteID = value;
 					EnsureInited();
@@ -240,7 +284,7 @@ namespace WindowsControlLibrary.SpecialControls
 					return;
 				}
 			}
-			if (geladen)
+			if (initialized)
 				SelectedIndex = -1;
 			else
 				gewünschteID = id;
@@ -289,8 +333,8 @@ namespace WindowsControlLibrary.SpecialControls
 			set
 			{
 				sortiert = value;
-				if (geladen)
-					Laden();
+				if (initialized)
+					FillComboBox();
 			}
 		}
 
@@ -376,8 +420,8 @@ namespace WindowsControlLibrary.SpecialControls
 			set
 			{
 				whereSpalte = value;
-				if (geladen)
-					Laden();
+				if (initialized)
+					FillComboBox();
 			}
 		}
 
@@ -388,8 +432,8 @@ namespace WindowsControlLibrary.SpecialControls
 			set
 			{
 				whereWert = value;
-				if (geladen)
-					Laden();
+				if (initialized)
+					FillComboBox();
 			}
 		}
 
@@ -441,7 +485,7 @@ namespace WindowsControlLibrary.SpecialControls
 					SelectedItem = vorhanden;
 				return true;
 			}
-			if (!hinzufügenErlauben || db == null)
+			if (!hinzufügenErlauben || dbConn == null)
 				return true;
 			if (fragenObHinzufügen && !hinzufügenOhneFrage)
 			{
@@ -449,15 +493,84 @@ namespace WindowsControlLibrary.SpecialControls
 				if (MessageBox.Show(FindForm(), frage, Sprachtools.S_Hinweis, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 					return true;
 			}
+			if (!AddText(text))
+				return true;
+			object neu = Suchen(text);
+			if (neu == null)
+				foreach (object o in Items)
+					if (string.Equals(o.ToString(), text, StringComparison.CurrentCultureIgnoreCase))
+						neu = o;
+			if (neu != null)
+				SelectedItem = neu;
+			return true;
+		}
+
+		/// <summary>
+		/// Nimmt einen neuen Text auf (über NeuerEintrag oder selbst in die Tabelle) und lädt die
+		/// Einträge neu; liefert, ob er aufgenommen wurde.
+		/// </summary>
+		public virtual bool AddText(string text)
+		{
 			if (NeuerEintrag != null)
 				NeuerEintrag(this, new NeuerEintragEventArgs(text));
 			else
 				Einfügen(text);
-			Laden();
-			Eintrag neu = Suchen(text);
-			if (neu != null)
-				SelectedItem = neu;
+			FillComboBox();
 			return true;
+		}
+
+		/// <summary>
+		/// Lässt den ausgewählten Eintrag umbenennen (F2, wenn BearbeitenErlauben).
+		/// </summary>
+		public virtual void ShowEditDialog()
+		{
+			Eintrag e = SelectedItem as Eintrag;
+			if (e == null || dbConn == null)
+				return;
+			using (Form dialog = new Form())
+			using (TextBox tbText = new TextBox())
+			using (Button buOk = new Button())
+			using (Button buAbbrechen = new Button())
+			{
+				dialog.Text = titel;
+				dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+				dialog.StartPosition = FormStartPosition.CenterParent;
+				dialog.MinimizeBox = false;
+				dialog.MaximizeBox = false;
+				dialog.ShowInTaskbar = false;
+				dialog.ClientSize = new System.Drawing.Size(300, 64);
+				tbText.SetBounds(8, 8, 284, 20);
+				tbText.Text = e.Text;
+				if (MaxLength > 0)
+					tbText.MaxLength = MaxLength;
+				buOk.Text = Sprachtools.Translate("OK");
+				buOk.DialogResult = DialogResult.OK;
+				buOk.SetBounds(136, 36, 75, 23);
+				buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
+				buAbbrechen.DialogResult = DialogResult.Cancel;
+				buAbbrechen.SetBounds(217, 36, 75, 23);
+				dialog.Controls.AddRange(new Control[] { tbText, buOk, buAbbrechen });
+				dialog.AcceptButton = buOk;
+				dialog.CancelButton = buAbbrechen;
+				if (dialog.ShowDialog(FindForm()) != DialogResult.OK || tbText.Text.Trim().Length == 0)
+					return;
+				dbConn.nonquery("UPDATE " + tabelle + " SET " + textSpalte + "=@Text WHERE " + idSpalte + "=@ID",
+					new Parameter[] { new Parameter("@Text", tbText.Text.Trim()), new Parameter("@ID", e.ID) });
+			}
+			long id = e.ID;
+			FillComboBox();
+			SelectedID = id;
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F2 && e.Modifiers == Keys.None && bearbeitenErlauben && !Protected && !isReadOnly)
+			{
+				ShowEditDialog();
+				e.Handled = true;
+				return;
+			}
+			base.OnKeyDown(e);
 		}
 
 		private void Einfügen(string text)
@@ -472,7 +585,7 @@ namespace WindowsControlLibrary.SpecialControls
 				werte += ", @WhereWert";
 				parameter.Add(new Parameter("@WhereWert", whereWert));
 			}
-			db.nonquery("INSERT INTO " + tabelle + " (" + spalten + ") VALUES (" + werte + ")", parameter.ToArray());
+			dbConn.nonquery("INSERT INTO " + tabelle + " (" + spalten + ") VALUES (" + werte + ")", parameter.ToArray());
 		}
 
 		#endregion
