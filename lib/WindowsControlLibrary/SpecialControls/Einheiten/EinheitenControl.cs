@@ -327,6 +327,12 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 		[DefaultValue(0)]
 		public int AusschussgrundID { get; set; }
 
+		/// <summary>
+		/// Der Benutzer, dessen Mandant die Einheiten liefert (null: der angemeldete).
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Benutzerverwaltung.User User { get; set; }
+
 		#endregion
 
 		#region Anzeige und Schutz

@@ -83,6 +83,24 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		}
 
 		/// <summary>
+		/// Die Liste, in der die Zeile steht (wie TreeListView).
+		/// </summary>
+		public TreeListView ItemListView
+		{
+			get { return TreeListView; }
+		}
+
+		/// <summary>
+		/// Färbt die ganze Zeile (alle Spalten) mit der Hintergrundfarbe.
+		/// </summary>
+		public void SetListViewItemColor(System.Drawing.Color farbe)
+		{
+			BackColor = farbe;
+			foreach (ListViewSubItem sub in SubItems)
+				sub.BackColor = farbe;
+		}
+
+		/// <summary>
 		/// Die Tiefe: 0 für oberste Zeilen.
 		/// </summary>
 		public int Level
