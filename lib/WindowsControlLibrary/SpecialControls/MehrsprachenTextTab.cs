@@ -57,7 +57,7 @@ namespace WindowsControlLibrary.SpecialControls
 		private User user;
 		private bool laden;
 		private Font fontVorgabe;
-		private SchriftartVoreinstellungen schriftart;
+		private Color farbeVorgabe = Color.Empty;
 		private readonly MenuItem miSpracheEntfernen;
 
 		public MehrsprachenTextTab()
@@ -134,11 +134,29 @@ namespace WindowsControlLibrary.SpecialControls
 		public bool MandantenspracheModus { get; set; } = true;
 
 		/// <summary>
-		/// Legt die Schriftart-Voreinstellung fest, mit der neue Texte beginnen.
+		/// Schrift und Farbe, mit der die Textfelder beginnen (z.B.
+		/// SchriftartVoreinstellungen.ArtikelTexte); gilt auch für die schon angelegten Reiter.
 		/// </summary>
-		public void FontVorgabe(SchriftartVoreinstellungen voreinstellung)
+		public void FontVorgabe(SchriftartVoreinstellung voreinstellung)
 		{
-			schriftart = voreinstellung;
+			if (voreinstellung == null)
+				return;
+			fontVorgabe = voreinstellung.Font;
+			farbeVorgabe = voreinstellung.Farbe;
+			foreach (TabPage tp in TabPages)
+			{
+				RichTextBox rtb = Textfeld(tp);
+				if (rtb != null && rtb.TextLength == 0)
+					VorgabeAnwenden(rtb);
+			}
+		}
+
+		private void VorgabeAnwenden(RichTextBox rtb)
+		{
+			if (fontVorgabe != null)
+				rtb.Font = fontVorgabe;
+			if (!farbeVorgabe.IsEmpty)
+				rtb.ForeColor = farbeVorgabe;
 		}
 
 		/// <summary>
@@ -191,8 +209,7 @@ namespace WindowsControlLibrary.SpecialControls
 			rtb.Dock = DockStyle.Fill;
 			rtb.BorderStyle = BorderStyle.None;
 			rtb.ReadOnly = isProtected;
-			if (fontVorgabe != null)
-				rtb.Font = fontVorgabe;
+			VorgabeAnwenden(rtb);
 			bool warLaden = laden;
 			laden = true;
 			if (!string.IsNullOrEmpty(text) && text.TrimStart().StartsWith(@"{\rtf", StringComparison.Ordinal))

@@ -23,14 +23,14 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 				{
 					liste.Add(new Einheit(
 						dr.GetInt32("EinheitID"),
-						dr.GetString("aBez"),
-						dr.GetString("aBezeichnungMZ"),
-						dr.GetString("aEinheitenzeichen"),
-						dr.GetDecimal("fpFaktor"),
-						EinheitKategorie.GetByID(dr.GetInt32("KategorieID")),
-						dr.GetBoolean("bDefault"),
-						dr.GetBoolean("bSystem"),
-						dr.GetBoolean("bGesperrt")));
+						dr.GetNullsafeString("aBez"),
+						dr.GetNullsafeString("aBezeichnungMZ"),
+						dr.GetNullsafeString("aEinheitenzeichen"),
+						dr.IsDBNull("fpFaktor") ? 1m : dr.GetDecimal("fpFaktor"),
+						EinheitKategorie.GetByID(dr.GetNullsafeInt("KategorieID")),
+						dr.GetNullsafeBoolean("bDefault"),
+						dr.GetNullsafeBoolean("bSystem"),
+						dr.GetNullsafeBoolean("bGesperrt")));
 				}
 			}
 		}
