@@ -36,7 +36,6 @@ namespace WindowsControlLibrary.SpecialControls
 		private readonly MenuItem miLöschen;
 		private ItemActivateAktion itemActivateAktion = ItemActivateAktion.Bearbeiten;
 		private bool allowNew = true;
-		private bool enableColorListView;
 		private bool geändertDurchBenutzer;
 		private bool letzterSchutz;
 		private string listenDruckTitel = "";
@@ -94,20 +93,6 @@ namespace WindowsControlLibrary.SpecialControls
 			{
 				allowNew = value;
 				NeuItemAnpassen();
-			}
-		}
-
-		/// <summary>
-		/// Zeilen abwechselnd einfärben; ausgeschaltet behalten die Zeilen ihre eigenen Farben.
-		/// </summary>
-		[DefaultValue(false)]
-		public bool EnableColorListView
-		{
-			get { return enableColorListView; }
-			set
-			{
-				enableColorListView = value;
-				Zeilenfarben();
 			}
 		}
 
@@ -187,7 +172,7 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>
 		/// Löscht die Zeile: übergeben wird die Zeile selbst oder ihr Tag (z.B. die ID des Datensatzes).
 		/// </summary>
-		public new void DeleteItem(object zeileOderTag)
+		public void DeleteItem(object zeileOderTag)
 		{
 			ListViewItem zeile = zeileOderTag as ListViewItem;
 			if (zeile == null)
@@ -214,18 +199,15 @@ namespace WindowsControlLibrary.SpecialControls
 				nächste.Selected = true;
 				nächste.Focused = true;
 			}
-			Zeilenfarben();
 		}
 
 		/// <summary>
-		/// Wählt die erste Zeile aus, wenn keine ausgewählt ist.
+		/// Leert die Liste; die Neu-Zeile bleibt.
 		/// </summary>
-		public new void EnsureSelected()
+		public override void Empty()
 		{
-			if (SelectedItems.Count > 0 || Items.Count == 0)
-				return;
-			Items[0].Selected = true;
-			Items[0].Focused = true;
+			base.Empty();
+			NeuItemAnpassen();
 		}
 
 		private ListViewItem AusgewählteZeile()
@@ -244,7 +226,6 @@ namespace WindowsControlLibrary.SpecialControls
 			geändertDurchBenutzer = true;
 			OnItemHinzufügen(e);
 			NeuItemAnpassen();
-			Zeilenfarben();
 		}
 
 		private void Bearbeiten(bool durchAktivieren)
@@ -257,7 +238,6 @@ namespace WindowsControlLibrary.SpecialControls
 			if (!Protected)
 				geändertDurchBenutzer = true;
 			OnItemBearbeiten(new ListViewEditEventArgs(zeile));
-			Zeilenfarben();
 		}
 
 		private void Löschen()
@@ -270,7 +250,6 @@ namespace WindowsControlLibrary.SpecialControls
 			geändertDurchBenutzer = true;
 			OnItemLöschen(new ListViewEditEventArgs(zeile));
 			NeuItemAnpassen();
-			Zeilenfarben();
 		}
 
 		protected virtual void OnItemHinzufügen(ListViewEditEventArgs e)
@@ -336,21 +315,6 @@ namespace WindowsControlLibrary.SpecialControls
 			{
 				letzterSchutz = Protected;
 				OnStateChanged(EventArgs.Empty);
-			}
-		}
-
-		private void Zeilenfarben()
-		{
-			if (!enableColorListView)
-				return;
-			Color andere = Color.FromArgb(240, 244, 250);
-			int n = 0;
-			foreach (ListViewItem lvi in Items)
-			{
-				if (lvi == neuItem)
-					continue;
-				lvi.BackColor = n % 2 == 0 ? BackColor : andere;
-				n++;
 			}
 		}
 

@@ -94,7 +94,6 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		private int updateZähler;
 		private bool anzeigeVeraltet;
 		private bool collapseOnDblClick;
-		private bool sucheErmöglichen = true;
 		private bool inEdit;
 		private bool isSortable = true;
 
@@ -104,6 +103,8 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 			selectedItems = new SelectedTreeListViewItemCollection(this);
 			View = View.Details;
 			FullRowSelect = true;
+			// ZephirListView sortiert die angezeigten Zeilen flach; hier wird je Ebene sortiert.
+			AllowSorting = false;
 		}
 
 		#region Zeilen
@@ -172,7 +173,7 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		/// <summary>
 		/// Leert die Liste.
 		/// </summary>
-		public new virtual void Empty()
+		public override void Empty()
 		{
 			items.Clear();
 		}
@@ -217,16 +218,6 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		{
 			get { return collapseOnDblClick; }
 			set { collapseOnDblClick = value; }
-		}
-
-		/// <summary>
-		/// Ob getippte Buchstaben zur passenden Zeile springen.
-		/// </summary>
-		[DefaultValue(true)]
-		public bool SucheErmöglichen
-		{
-			get { return sucheErmöglichen; }
-			set { sucheErmöglichen = value; }
 		}
 
 		/// <summary>
@@ -463,10 +454,11 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 
 		protected override void OnColumnClick(ColumnClickEventArgs e)
 		{
+			AllowSorting = false;
 			base.OnColumnClick(e);
-			if (!isSortable || comparer == null || comparer.SortOrder == SortOrder.None)
+			if (!isSortable || (comparer != null && comparer.SortOrder == SortOrder.None))
 				return;
-			bool aufsteigend = comparer.Column != e.Column || comparer.SortOrder != SortOrder.Ascending;
+			bool aufsteigend = comparer == null || comparer.Column != e.Column || comparer.SortOrder != SortOrder.Ascending;
 			SortBy(e.Column, aufsteigend);
 		}
 
@@ -506,18 +498,6 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		{
 			ListViewItem f = base.FocusedItem;
 			Springen((f != null ? f.Index : -1) + ZeilenJeSeite());
-		}
-
-		/// <summary>
-		/// Wählt die vorige angezeigte Zeile; false am Anfang.
-		/// </summary>
-		public new virtual bool SelectPrevItem()
-		{
-			ListViewItem f = base.FocusedItem;
-			if (f == null || f.Index <= 0)
-				return false;
-			Springen(f.Index - 1);
-			return true;
 		}
 
 		#endregion
@@ -596,7 +576,7 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
-			if (!sucheErmöglichen && !char.IsControl(e.KeyChar))
+			if (!SucheErmöglichen && !char.IsControl(e.KeyChar))
 				e.Handled = true;
 			base.OnKeyPress(e);
 		}
