@@ -37,7 +37,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// Textspalte). Ein eingegebener Text, den es noch nicht gibt, wird nach Rückfrage in die
 	/// Tabelle aufgenommen (oder über das Ereignis NeuerEintrag von der Maske angelegt).
 	/// </summary>
-	public class EditableComboBox : ZephirComboBox
+	public class EditableComboBox : ZephirComboBox, IProtectableControl
 	{
 		/// <summary>
 		/// Ein neuer Text soll aufgenommen werden; ist das Ereignis belegt, legt der Empfänger den
@@ -323,6 +323,26 @@ namespace WindowsControlLibrary.SpecialControls
 		#endregion
 
 		#region Eigenschaften
+
+		/// <summary>
+		/// Der Schutz, wie ihn abgeleitete Boxen mit eigener Darstellung führen.
+		/// </summary>
+		protected bool isProtected;
+
+		/// <summary>
+		/// Geschützt: keine Auswahl und keine Eingabe. Abgeleitete Boxen können die Darstellung
+		/// selbst übernehmen (override).
+		/// </summary>
+		[DefaultValue(false)]
+		public new virtual bool Protected
+		{
+			get { return base.Protected; }
+			set
+			{
+				isProtected = value;
+				base.Protected = value;
+			}
+		}
 
 		/// <summary>
 		/// Einträge alphabetisch (SortInteger: numerisch) sortieren.
