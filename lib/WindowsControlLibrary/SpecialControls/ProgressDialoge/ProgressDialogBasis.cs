@@ -20,6 +20,11 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		private bool schließenErlaubt;
 		private bool showCancelButton = true;
 
+		/// <summary>
+		/// Höhe, die abgeleitete Dialoge über den gemeinsamen Zeilen einfügen.
+		/// </summary>
+		protected int zusatzHöhe;
+
 		public ProgressDialogBasis()
 		{
 			lbBeschreibung = new Label();
@@ -69,7 +74,7 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 				Ausführen(delegate
 				{
 					buAbbrechen.Visible = value;
-					ClientSize = new Size(ClientSize.Width, value ? 116 : 86);
+					ClientSize = new Size(ClientSize.Width, (value ? 116 : 86) + zusatzHöhe);
 				});
 			}
 		}
