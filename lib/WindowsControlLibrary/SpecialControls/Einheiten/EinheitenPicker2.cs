@@ -11,9 +11,24 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 	/// </summary>
 	public class EinheitenPicker2 : UserControl, IProtectableControl, IContentchangeableControl
 	{
+		public delegate void SuchenEventHandler(object sender, ArtikelEinheitenDlg dialog);
+
 		public event EventHandler ContentChanged;
 
+		/// <summary>
+		/// Vor dem Öffnen der Einheitenauswahl ("…"): der Empfänger setzt die Einheiten des Artikels
+		/// und hebt den Schutz des Dialogs auf.
+		/// </summary>
+		public event SuchenEventHandler Suchen2
+		{
+			add { suchen2 += value; buSuchen.Visible = suchen2 != null; }
+			remove { suchen2 -= value; buSuchen.Visible = suchen2 != null; }
+		}
+
+		private SuchenEventHandler suchen2;
+
 		private readonly ComboBox cobEinheit;
+		private readonly Button buSuchen;
 		private bool geschützt;
 		private bool intern;
 		private WaWiEinheitModus modus = WaWiEinheitModus.Einheitenzeichen;
@@ -24,7 +39,15 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			cobEinheit.Dock = DockStyle.Fill;
 			cobEinheit.DropDownStyle = ComboBoxStyle.DropDown;
 			cobEinheit.TextChanged += delegate { if (!intern) OnContentChanged(); };
+			buSuchen = new Button();
+			buSuchen.Text = "…";
+			buSuchen.Dock = DockStyle.Right;
+			buSuchen.Width = 22;
+			buSuchen.TabStop = false;
+			buSuchen.Visible = false;
+			buSuchen.Click += delegate { Suchen(); };
 			Controls.Add(cobEinheit);
+			Controls.Add(buSuchen);
 			Size = new Size(100, 21);
 		}
 
@@ -98,6 +121,23 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			{
 				geschützt = value;
 				cobEinheit.Enabled = !value;
+				buSuchen.Enabled = !value;
+			}
+		}
+
+		/// <summary>
+		/// Öffnet die Einheitenauswahl und übernimmt die gewählte Einheit.
+		/// </summary>
+		private void Suchen()
+		{
+			using (ArtikelEinheitenDlg dialog = new ArtikelEinheitenDlg())
+			{
+				if (suchen2 != null)
+					suchen2(this, dialog);
+				if (dialog.ShowDialog(FindForm()) != DialogResult.OK || dialog.Auswahl == null || geschützt)
+					return;
+				SetzeEinheit(new WaWiEinheit(dialog.Auswahl, modus));
+				OnContentChanged();
 			}
 		}
 
