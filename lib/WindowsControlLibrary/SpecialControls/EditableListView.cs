@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -104,6 +105,18 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			get { return listenDruckTitel; }
 			set { listenDruckTitel = value ?? ""; }
+		}
+
+		/// <summary>
+		/// Druckt die Liste (ohne die Neu-Zeile) mit ListenDruckTitel als Überschrift.
+		/// </summary>
+		public void ListenDruck()
+		{
+			List<ListViewItem> zeilen = new List<ListViewItem>();
+			foreach (ListViewItem lvi in Items)
+				if (lvi != neuItem)
+					zeilen.Add(lvi);
+			new ListenDrucker(this, i => zeilen[i], zeilen.Count, listenDruckTitel).Drucken();
 		}
 
 		/// <summary>

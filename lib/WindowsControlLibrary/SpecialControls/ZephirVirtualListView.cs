@@ -37,7 +37,7 @@ namespace WindowsControlLibrary.SpecialControls
 
 			public ListViewItem this[int index]
 			{
-				get { return liste.Zeile(index); }
+				get { return liste.Sichtbar(index); }
 			}
 
 			public int Count
@@ -155,7 +155,7 @@ namespace WindowsControlLibrary.SpecialControls
 			{
 				List<ListViewItem> liste = new List<ListViewItem>();
 				foreach (int i in SelectedIndices)
-					liste.Add(Zeile(i));
+					liste.Add(Sichtbar(i));
 				return liste;
 			}
 		}
@@ -227,6 +227,16 @@ namespace WindowsControlLibrary.SpecialControls
 		#endregion
 
 		#region Zeilen
+
+		/// <summary>
+		/// Die Zeile über die Liste (sie kennt dann ihre Nummer, Index).
+		/// </summary>
+		internal ListViewItem Sichtbar(int index)
+		{
+			if (index >= 0 && index < VirtualListSize)
+				return Items[index];
+			return Zeile(index);
+		}
 
 		internal ListViewItem Zeile(int index)
 		{
@@ -312,6 +322,26 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
+		/// Nach dem Anlegen eines Datensatzes: führt die Abfrage neu aus und wählt seine Zeile.
+		/// </summary>
+		public ListViewItem InsertNewItem(int id)
+		{
+			Neuladen();
+			ListViewItem lvi = FindByTag(id);
+			if (lvi != null)
+				SetFocusSelection(lvi.Index, true);
+			return lvi;
+		}
+
+		/// <summary>
+		/// Druckt alle Zeilen der Liste.
+		/// </summary>
+		public void ListenDruck()
+		{
+			new ListenDrucker(this, Zeile, VirtualListSize, Text).Drucken();
+		}
+
+		/// <summary>
 		/// Die erste Zeile, deren Tag (Schlüssel) gleich ist; null, wenn keine.
 		/// </summary>
 		public new ListViewItem FindByTag(object tag)
@@ -327,7 +357,7 @@ namespace WindowsControlLibrary.SpecialControls
 					if (wert == null || wert is DBNull || !string.Equals(Convert.ToString(wert, CultureInfo.InvariantCulture), Convert.ToString(tag, CultureInfo.InvariantCulture)))
 						continue;
 				}
-				ListViewItem lvi = Zeile(i);
+				ListViewItem lvi = Sichtbar(i);
 				if (tag.Equals(lvi.Tag) || schlüsselIndex >= 0)
 					return lvi;
 			}
@@ -341,7 +371,7 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			SetSelection(index, sichtbarMachen);
 			if (index >= 0 && index < VirtualListSize)
-				Zeile(index).Focused = true;
+				Sichtbar(index).Focused = true;
 		}
 
 		/// <summary>
