@@ -1,3 +1,4 @@
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 namespace Betriebskalender
 {
 	/// <summary>

@@ -10,7 +10,7 @@ using Betriebskalender.SchichtModell;
 // Fenvito
 using Fenvito;
 using Fenvito.Data;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Betriebskalender
 {

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
 using System.Data.OleDb;

@@ -1,11 +1,12 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul
 {

@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -6,15 +8,15 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace FiBuModul
 {
 	/// <summary>
 	///		Eine Bilanzbaum-Steuerung.
 	/// </summary>
-	public class BilanzTreeView : WindowsControlLibrary.ZephirTreeView
+	public class BilanzTreeView : WindowsControlLibrary.BaseControls.ZephirTreeView
 	{
 		/// <summary>
 		/// Holds the position most recently created, deleted or renamed. InsertNode, Löschen and

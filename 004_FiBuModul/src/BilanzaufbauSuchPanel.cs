@@ -1,7 +1,8 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -16,7 +17,7 @@ namespace FiBuModul
     private System.Windows.Forms.TabPage tabPassiva;
     private WindowsControlLibrary.FocusableGroupBox gbPassivaPos;
     private FiBuModul.BilanzTreeView tvPassiva;
-    private WindowsControlLibrary.ZephirTabControl tabControl;
+    private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl;
     private DatabaseLibrary.ZephirDataTable zdtBilanz;
 
     /// <summary>
@@ -36,7 +37,7 @@ namespace FiBuModul
     /// </summary>
     private void InitializeComponent()
     {
-      this.tabControl = new WindowsControlLibrary.ZephirTabControl();
+      this.tabControl = new WindowsControlLibrary.BaseControls.ZephirTabControl();
       this.tabAktiva = new System.Windows.Forms.TabPage();
       this.gbAktivaPos = new WindowsControlLibrary.FocusableGroupBox();
       this.tvAktiva = new FiBuModul.BilanzTreeView();
@@ -223,7 +224,7 @@ namespace FiBuModul
     /// second-level node, and any other row becomes a third-level node. Each node's Tag holds its
     /// BilanzpositionID.
     /// </summary>
-    private void Init(WindowsControlLibrary.ZephirTreeView treeView, BilanzSeite seite)
+    private void Init(WindowsControlLibrary.BaseControls.ZephirTreeView treeView, BilanzSeite seite)
     {
       try
       {
@@ -279,7 +280,7 @@ namespace FiBuModul
       }
       catch (Exception ex)
       {
-        WindowsControlLibrary.ZephirEvents.Notification(ex);
+        WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
 
       }
     }

@@ -3,8 +3,8 @@ using System.Data.OleDb;
 using DatabaseLibrary;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul
 {

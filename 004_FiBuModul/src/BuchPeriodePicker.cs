@@ -1,11 +1,12 @@
 namespace FiBuModul
 {
 	using System;
+	using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using WindowsControlLibrary;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 
 	/// <summary>
 	/// Month and year fields plus a status display; a lookup dialog sets the period as a whole.
@@ -16,8 +17,8 @@ namespace FiBuModul
 		#region Windows Forms Controls
 		private WindowsControlLibrary.FenvitoTextBox tbPeriodeArt;
 		protected WindowsControlLibrary.FenvitoButton buSuchen;
-		private WindowsControlLibrary.IntegerTextBox tbBuchMonat;
-		private WindowsControlLibrary.IntegerTextBox tbBuchJahr;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox tbBuchMonat;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox tbBuchJahr;
 
 		/// <summary>
 		/// Required designer variable.
@@ -65,8 +66,8 @@ namespace FiBuModul
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BuchPeriodePicker));
-			this.tbBuchJahr = new WindowsControlLibrary.IntegerTextBox();
-			this.tbBuchMonat = new WindowsControlLibrary.IntegerTextBox();
+			this.tbBuchJahr = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.tbBuchMonat = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.tbPeriodeArt = new WindowsControlLibrary.FenvitoTextBox();
 			this.buSuchen = new WindowsControlLibrary.FenvitoButton();
 			this.error = new System.Windows.Forms.ErrorProvider(this.components);
@@ -205,7 +206,7 @@ namespace FiBuModul
 
 					tbBuchMonat.Value = value.Monat;
 					tbBuchJahr.Value = value.Jahr;
-					tbPeriodeArt.Text = Fenvito.Globalization.Sprachtools.Translate("{0}/{1}",value.PeriodeNr,zusatz);
+					tbPeriodeArt.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}/{1}",value.PeriodeNr,zusatz);
 				}
 				else
 				{
@@ -337,7 +338,7 @@ namespace FiBuModul
 			catch (Exception)
 			{
 				e.Cancel = true;
-				error.SetError(this, Fenvito.Globalization.Sprachtools.Translate("Geben Sie eine gültige Buchungsperiode ein."));
+				error.SetError(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Geben Sie eine gültige Buchungsperiode ein."));
 			}
 			finally
 			{

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -8,7 +9,7 @@ namespace FiBuModul
 	/// <summary>
 	/// Dialog zur Auswahl einer Buchungsperiode.
 	/// </summary>
-	public class BuchPeriodeSuchDialog : WindowsControlLibrary.ZephirBaseDialog
+	public class BuchPeriodeSuchDialog : WindowsControlLibrary.Base.ZephirBaseDialog
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Button buOK;

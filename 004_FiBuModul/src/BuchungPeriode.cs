@@ -8,8 +8,8 @@ using DatabaseLibrary.Base;
 
 using WindowsControlLibrary;
 
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul
 {

@@ -1,19 +1,20 @@
 namespace FiBuModul {
 
    using System;
+   using WindowsControlLibrary.Misc;
    using System.Collections;
    using System.ComponentModel;
    using System.Data.SqlClient;
    using System.Drawing;
    using System.Windows.Forms;
-   using Benutzerverwaltung;
+   using WindowsControlLibrary.Benutzerverwaltung;
    using DatabaseLibrary;
    using DatabaseLibrary.Base;
    using DatabaseLibrary.SqlTools;
    using WindowsControlLibrary;
-   using ZephirEvents = WindowsControlLibrary.ZephirEvents;
+   using ZephirEvents = WindowsControlLibrary.Misc.ZephirEvents;
    using CallaTia;
-   using Zephir.Globalization;
+   using WindowsControlLibrary.Globalization;
 
    public class DatevschlüsselDialog : ZephirBaseForm {
       public DatevschlüsselDialog( User user ): this( user, false, null ) {}
@@ -354,15 +355,15 @@ namespace FiBuModul {
       private DatevschlüsselSuchPanel ucSuchPanel;
       private bool inserting;
       private int tempnummer;
-      private WindowsControlLibrary.ZephirTabControl tcFormular;
+      private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
       private System.Windows.Forms.TabPage tabPage1;
-      private WindowsControlLibrary.ZephirLabel label1;
-      private WindowsControlLibrary.ZephirLabel label2;
-      private WindowsControlLibrary.ZephirLabel label4;
-      private WindowsControlLibrary.ZephirComboBox cobSchlNummer;
-      private WindowsControlLibrary.EditableComboBox cobStSatz;
-      private WindowsControlLibrary.ZephirTextBox tbBezeichnung;
-      private WindowsControlLibrary.ZephirCheckBox cbBerichtigung;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+      private WindowsControlLibrary.BaseControls.ZephirComboBox cobSchlNummer;
+      private WindowsControlLibrary.SpecialControls.EditableComboBox cobStSatz;
+      private WindowsControlLibrary.BaseControls.ZephirTextBox tbBezeichnung;
+      private WindowsControlLibrary.BaseControls.ZephirCheckBox cbBerichtigung;
 
       protected override void Dispose( bool disposing ) {
          if ( disposing && components != null ) {
@@ -377,15 +378,15 @@ namespace FiBuModul {
          this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
          this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
          this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
-         this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+         this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
          this.tabPage1 = new System.Windows.Forms.TabPage();
-         this.cbBerichtigung = new WindowsControlLibrary.ZephirCheckBox();
-         this.label2 = new WindowsControlLibrary.ZephirLabel();
-         this.cobSchlNummer = new WindowsControlLibrary.ZephirComboBox();
-         this.label1 = new WindowsControlLibrary.ZephirLabel();
-         this.cobStSatz = new WindowsControlLibrary.EditableComboBox();
-         this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox();
-         this.label4 = new WindowsControlLibrary.ZephirLabel();
+         this.cbBerichtigung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+         this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+         this.cobSchlNummer = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+         this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+         this.cobStSatz = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+         this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+         this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
          this.ucSuchPanel = new DatevschlüsselSuchPanel();
          this.errorProvider = new System.Windows.Forms.ErrorProvider( this.components );
          this.tcFormular.SuspendLayout();

@@ -1,10 +1,11 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 
 namespace FiBuModul
@@ -25,15 +26,15 @@ namespace FiBuModul
 		public System.Windows.Forms.GroupBox groupBox3;
 		public System.Windows.Forms.GroupBox groupBox1;
 		private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
-		public WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirComboBox cobSuchFelder;
+		public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
 		private System.Windows.Forms.Timer suchVerzögerungsTimer;
-		public WindowsControlLibrary.ZephirListView lvDatevschlüsselListView;
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvDatevschlüsselListView;
 		private System.Windows.Forms.ColumnHeader chStSchlID;
 		private System.Windows.Forms.ColumnHeader chStSchlBez;
 		private System.Windows.Forms.ColumnHeader chBerichtigung;
-		public WindowsControlLibrary.ZephirCheckBox cbBerichtigungsschlüssel;
+		public WindowsControlLibrary.BaseControls.ZephirCheckBox cbBerichtigungsschlüssel;
 		private System.Windows.Forms.ColumnHeader chSteuersatz;
 
 		private System.ComponentModel.IContainer components;
@@ -47,17 +48,17 @@ namespace FiBuModul
 			this.components = new System.ComponentModel.Container();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.lvDatevschlüsselListView = new WindowsControlLibrary.ZephirListView();
+			this.lvDatevschlüsselListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chStSchlID = new System.Windows.Forms.ColumnHeader();
 			this.chStSchlBez = new System.Windows.Forms.ColumnHeader();
 			this.chSteuersatz = new System.Windows.Forms.ColumnHeader();
 			this.chBerichtigung = new System.Windows.Forms.ColumnHeader();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.cbBerichtigungsschlüssel = new WindowsControlLibrary.ZephirCheckBox();
+			this.cbBerichtigungsschlüssel = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
 			this.panel1.SuspendLayout();
 			this.groupBox3.SuspendLayout();

@@ -1,10 +1,10 @@
 using System;
 using System.Text;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.Resources;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using System.Data;
 

@@ -1,11 +1,12 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Text;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using Fenvito;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Windows.Forms;
 using System.Linq;
@@ -200,7 +201,7 @@ public System.Collections.IList GuVPositionenList = new System.Collections.Array
                 }
                 else
                 {
-                    throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die GuV - Position wurde nicht gefunden"));
+                    throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die GuV - Position wurde nicht gefunden"));
                 }
             }
         }

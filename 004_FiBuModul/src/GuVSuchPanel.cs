@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -1,13 +1,15 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using WindowsControlLibrary;
 
@@ -21,10 +23,10 @@ namespace FiBuModul {
     private System.Windows.Forms.ColumnHeader chNummer;
     private System.Windows.Forms.ColumnHeader chBezeichnung;
     private WindowsControlLibrary.FocusableGroupBox fgbKonten;
-    private WindowsControlLibrary.EditableListView lvKonten;
+    private WindowsControlLibrary.SpecialControls.EditableListView lvKonten;
 
     private KategorienSuchPanel ucSuchPanel;
-    private WindowsControlLibrary.ZephirTabControl tcFormular;
+    private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
     private WindowsControlLibrary.KontenKategorie aktPosition;
 
 
@@ -43,10 +45,10 @@ namespace FiBuModul {
     #region Vom Designer generierte Methode - Der Inhalt der Methode kann nicht mit dem Code-Editor geändert werden 
     private void InitializeComponent() {
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KategorienFormular));
-      this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+      this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
       this.tabKonten = new System.Windows.Forms.TabPage();
       this.fgbKonten = new WindowsControlLibrary.FocusableGroupBox();
-      this.lvKonten = new WindowsControlLibrary.EditableListView();
+      this.lvKonten = new WindowsControlLibrary.SpecialControls.EditableListView();
       this.chNummer = new System.Windows.Forms.ColumnHeader();
       this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
       this.ucSuchPanel = new KategorienSuchPanel();
@@ -149,7 +151,7 @@ namespace FiBuModul {
       this.lvKonten.FullRowSelect = true;
       this.lvKonten.GridLines = true;
       this.lvKonten.HideSelection = false;
-      this.lvKonten.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+      this.lvKonten.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
       this.lvKonten.Location = new System.Drawing.Point(3, 17);
       this.lvKonten.Name = "lvKonten";
       this.lvKonten.Protected = false;
@@ -157,8 +159,8 @@ namespace FiBuModul {
       this.lvKonten.TabIndex = 0;
       this.lvKonten.UseCompatibleStateImageBehavior = false;
       this.lvKonten.View = System.Windows.Forms.View.Details;
-      this.lvKonten.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvKonten_ItemLöschen);
-      this.lvKonten.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvKonten_ItemHinzufügen);
+      this.lvKonten.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvKonten_ItemLöschen);
+      this.lvKonten.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvKonten_ItemHinzufügen);
       this.lvKonten.SelectedIndexChanged += new System.EventHandler(this.lvKonten_SelectedIndexChanged);
       // 
       // chNummer
@@ -357,7 +359,7 @@ namespace FiBuModul {
     }
     
     
-    public override WindowsControlLibrary.ZephirListView ActiveListView {
+    public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView {
       get { return null; }
     }
 
@@ -473,11 +475,11 @@ namespace FiBuModul {
     }
     #endregion
 
-        private void lvKonten_ItemHinzufügen(object sender, WindowsControlLibrary.ListViewEditEventArgs e) {
+        private void lvKonten_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e) {
             KontoHinzufügen();
         }
 
-        private void lvKonten_ItemLöschen(object sender, WindowsControlLibrary.ListViewEditEventArgs e) {
+        private void lvKonten_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e) {
             KontoEntfernen();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -7,7 +8,7 @@ namespace FiBuModul
 	/// <summary>
 	///		Eine Kategorienbaum-Steuerung.
 	/// </summary>
-	public class KategorienTreeView : WindowsControlLibrary.ZephirTreeView
+	public class KategorienTreeView : WindowsControlLibrary.BaseControls.ZephirTreeView
 	{
 		private System.Windows.Forms.ContextMenu context;
 		private System.Windows.Forms.MenuItem menuAufklappen;
@@ -45,8 +46,8 @@ namespace FiBuModul
 			context = new System.Windows.Forms.ContextMenu();
 			// The separator comes first, so it sits above the expand and collapse entries.
 			context.MenuItems.Add("-");
-			context.MenuItems.Add(menuAufklappen = new System.Windows.Forms.MenuItem(Fenvito.Globalization.Sprachtools.Translate("Alles Aufklappen"), new System.EventHandler(this.TreeItemContext_Aufklappen)));
-			context.MenuItems.Add(menuZuklappen = new System.Windows.Forms.MenuItem(Fenvito.Globalization.Sprachtools.Translate("Alles Zuklappen"), new System.EventHandler(this.TreeItemContext_Zuklappen)));
+			context.MenuItems.Add(menuAufklappen = new System.Windows.Forms.MenuItem(WindowsControlLibrary.Globalization.Sprachtools.Translate("Alles Aufklappen"), new System.EventHandler(this.TreeItemContext_Aufklappen)));
+			context.MenuItems.Add(menuZuklappen = new System.Windows.Forms.MenuItem(WindowsControlLibrary.Globalization.Sprachtools.Translate("Alles Zuklappen"), new System.EventHandler(this.TreeItemContext_Zuklappen)));
 			this.ContextMenu = context;
 
 			// Nicht ODBC-globalen DataTreeView einstellen

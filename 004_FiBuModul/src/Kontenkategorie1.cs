@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 
 namespace FiBuModul
@@ -106,7 +107,7 @@ namespace FiBuModul
                 // instance has a loaded name and parent.
                 if (!r.Read())
                 {
-                    String msg = Fenvito.Globalization.Sprachtools.Translate("Die Kontenkategorie \"{0}\" konnte nicht gefunden werden", ID);
+                    String msg = WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Kontenkategorie \"{0}\" konnte nicht gefunden werden", ID);
                     throw new ApplicationException(msg);
                 }
                 this.Bezeichnung = r.GetString("aBezeichnung");

@@ -1,14 +1,18 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls;
 
 namespace FiBuModul
 {
@@ -44,10 +48,10 @@ namespace FiBuModul
 		private System.Windows.Forms.GroupBox groupBox3;
 		public System.Windows.Forms.GroupBox groupBox1;
 		private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
-		public WindowsControlLibrary.ZephirTextBox tbSuche;
-		private WindowsControlLibrary.ZephirLabel label1;
+		public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuche;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 		private IContainer components;
-		public WindowsControlLibrary.ZephirComboBox cobSuchFelder;
+		public WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
 		private System.Windows.Forms.Timer suchVerzögerungsTimer;
 		private System.Windows.Forms.ColumnHeader chKontoNr;
 		private System.Windows.Forms.ColumnHeader chBilanz1;
@@ -58,8 +62,8 @@ namespace FiBuModul
 		private System.Windows.Forms.ColumnHeader chKK;
 		private System.Windows.Forms.ColumnHeader chOP;
 		private System.Windows.Forms.ColumnHeader chKST;
-		private WindowsControlLibrary.ZephirListView lvSachKontoListView;
-		private WindowsControlLibrary.ZephirVirtualListView lvKundenkontoListView;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvSachKontoListView;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvKundenkontoListView;
 		private System.Windows.Forms.ColumnHeader chKundeKontoNr;
 		private System.Windows.Forms.ColumnHeader chKundeName;
 		private System.Windows.Forms.ColumnHeader chKundeOrt;
@@ -77,7 +81,7 @@ namespace FiBuModul
 		private System.Windows.Forms.ColumnHeader chBuchText;
 		private System.Windows.Forms.ColumnHeader chFällig;
 		private System.Windows.Forms.ColumnHeader chRGNr2;
-		private WindowsControlLibrary.ZephirVirtualListView lvOPListView;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvOPListView;
 		private System.Windows.Forms.ColumnHeader chName;
 		private System.Windows.Forms.ColumnHeader chOPBetrag;
 		private ColumnHeader chGuV;
@@ -709,7 +713,7 @@ namespace FiBuModul
             this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
             this.panel1 = new System.Windows.Forms.Panel();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.lvOPListView = new WindowsControlLibrary.ZephirVirtualListView();
+            this.lvOPListView = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
             this.chKtoNr = new System.Windows.Forms.ColumnHeader();
             this.chName = new System.Windows.Forms.ColumnHeader();
             this.chBelegNR = new System.Windows.Forms.ColumnHeader();
@@ -720,14 +724,14 @@ namespace FiBuModul
             this.chBuchText = new System.Windows.Forms.ColumnHeader();
             this.chFällig = new System.Windows.Forms.ColumnHeader();
             this.chRGNr2 = new System.Windows.Forms.ColumnHeader();
-            this.lvKundenkontoListView = new WindowsControlLibrary.ZephirVirtualListView();
+            this.lvKundenkontoListView = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
             this.chKundeKontoNr = new System.Windows.Forms.ColumnHeader();
             this.chKundeName = new System.Windows.Forms.ColumnHeader();
             this.chUmsatzSollKunde = new System.Windows.Forms.ColumnHeader();
             this.chUmsatzHabenKunde = new System.Windows.Forms.ColumnHeader();
             this.chKundeOrt = new System.Windows.Forms.ColumnHeader();
             this.chKundePLZ = new System.Windows.Forms.ColumnHeader();
-            this.lvSachKontoListView = new WindowsControlLibrary.ZephirListView();
+            this.lvSachKontoListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chKontoNr = new System.Windows.Forms.ColumnHeader();
             this.chKontoBez = new System.Windows.Forms.ColumnHeader();
             this.chUmsatzSoll = new System.Windows.Forms.ColumnHeader();
@@ -742,12 +746,12 @@ namespace FiBuModul
             this.chOP = new System.Windows.Forms.ColumnHeader();
             this.chKST = new System.Windows.Forms.ColumnHeader();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.cbGesperrteSachkonten = new WindowsControlLibrary.ZephirCheckBox();
-            this.cobSuche = new WindowsControlLibrary.ZephirComboBox();
+            this.cbGesperrteSachkonten = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cobSuche = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-            this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+            this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.panel1.SuspendLayout();
             this.groupBox3.SuspendLayout();
             this.groupBox1.SuspendLayout();
@@ -808,7 +812,7 @@ namespace FiBuModul
             this.lvOPListView.TabIndex = 16;
             this.lvOPListView.UseCompatibleStateImageBehavior = false;
             this.lvOPListView.View = System.Windows.Forms.View.Details;
-            this.lvOPListView.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvOP_QueryItem);
+            this.lvOPListView.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvOP_QueryItem);
             // 
             // chKtoNr
             // 
@@ -888,7 +892,7 @@ namespace FiBuModul
             this.lvKundenkontoListView.UseCompatibleStateImageBehavior = false;
             this.lvKundenkontoListView.View = System.Windows.Forms.View.Details;
             this.lvKundenkontoListView.Visible = false;
-            this.lvKundenkontoListView.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvKunden_QueryItem);
+            this.lvKundenkontoListView.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvKunden_QueryItem);
             // 
             // chKundeKontoNr
             // 

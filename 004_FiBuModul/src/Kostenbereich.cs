@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using DatabaseLibrary;
 using System.Text;
@@ -152,7 +153,7 @@ namespace FiBuModul
 			}
 			catch (ZephirDuplicateEntryException)
 			{
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Nummer ist schon vergeben!"));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Nummer ist schon vergeben!"));
 			}
 			catch (Exception ex)
 			{
@@ -216,7 +217,7 @@ namespace FiBuModul
                     // A missing row, for example ID -1 from KostenbereichLaden, fails here with an
                     // ApplicationException.
                     if (!reader.Read())
-                        throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Datensatz \"{0}\" konnte nicht gefunden werden", this.ID));
+                        throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Datensatz \"{0}\" konnte nicht gefunden werden", this.ID));
 
                     this.bezeichnung = reader.GetString("aBezeichnung");
                     this.bemerkung = reader.GetString("aBemerkung");
@@ -262,7 +263,7 @@ namespace FiBuModul
 			{
 					// A lock held by someone else is turned into a translated message that names
 					// that user.
-					throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Kostenbereich kann nicht bearbeitet werden da er bereits von {0} bearbeitet wird", ex.User.VollName));
+					throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Kostenbereich kann nicht bearbeitet werden da er bereits von {0} bearbeitet wird", ex.User.VollName));
 			}
 
 		}

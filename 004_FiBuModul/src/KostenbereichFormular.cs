@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
@@ -9,10 +10,11 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using Fenvito;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using ZephirControls;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 
 namespace FiBuModul
 {
@@ -82,22 +84,22 @@ namespace FiBuModul
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KostenbereichFormular));
-			this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+			this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabBereich = new System.Windows.Forms.TabPage();
 			this.gbAllgemein = new System.Windows.Forms.GroupBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.tbGKF = new WindowsControlLibrary.DecimalTextBox();
-			this.cbObligatorisch = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbStandard = new WindowsControlLibrary.ZephirCheckBox();
-			this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBemerkung = new WindowsControlLibrary.ZephirRichTextBox();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.tbNummer = new WindowsControlLibrary.IntegerTextBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbGKF = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.cbObligatorisch = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbStandard = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBemerkung = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbNummer = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.fgbKonten = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvKostenstellen = new WindowsControlLibrary.EditableListView();
+			this.lvKostenstellen = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chNummer = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chAktiv = new System.Windows.Forms.ColumnHeader();
@@ -349,7 +351,7 @@ namespace FiBuModul
 			this.lvKostenstellen.FullRowSelect = true;
 			this.lvKostenstellen.GridLines = true;
 			this.lvKostenstellen.HideSelection = false;
-			this.lvKostenstellen.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.LösungAuswählen;
+			this.lvKostenstellen.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.LösungAuswählen;
 			this.lvKostenstellen.Location = new System.Drawing.Point(3, 17);
 			this.lvKostenstellen.Name = "lvKostenstellen";
 			this.lvKostenstellen.Protected = false;
@@ -357,8 +359,8 @@ namespace FiBuModul
 			this.lvKostenstellen.TabIndex = 0;
 			this.lvKostenstellen.UseCompatibleStateImageBehavior = false;
 			this.lvKostenstellen.View = System.Windows.Forms.View.Details;
-			this.lvKostenstellen.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvKostenstellen_ItemLöschen);
-			this.lvKostenstellen.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvKostenstellen_ItemHinzufügen);
+			this.lvKostenstellen.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvKostenstellen_ItemLöschen);
+			this.lvKostenstellen.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvKostenstellen_ItemHinzufügen);
 			this.lvKostenstellen.SelectedIndexChanged += new System.EventHandler(this.lvKostenstellen_SelectedIndexChanged);
 			// 
 			// chNummer
@@ -889,13 +891,13 @@ namespace FiBuModul
 				LeereMaskeLaden(this);
 		}
 
-		private void lvKostenstellen_ItemHinzufügen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvKostenstellen_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			// Kostenstelle hinzufügen.
 			KostenstelleHinzufügen();
 		}
 
-		private void lvKostenstellen_ItemLöschen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvKostenstellen_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			// Kostenstelle entfernen
 			KostenstelleEntfernen();

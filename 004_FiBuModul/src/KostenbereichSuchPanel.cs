@@ -1,10 +1,12 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul
 {
@@ -27,17 +29,17 @@ namespace FiBuModul
 		private System.Windows.Forms.Panel panel1;
 		public System.Windows.Forms.GroupBox gbSuche;
 		private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
-		public WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirComboBox cobSuchFelder;
-		private WindowsControlLibrary.ZephirTabControl tabControl1;
+		public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl1;
 		private System.Windows.Forms.TabPage tabKostenbereich;
 		private System.Windows.Forms.ColumnHeader chUSTSpalte;
 		private System.Windows.Forms.ColumnHeader chUSTZeile;
 		private System.Windows.Forms.ColumnHeader chBereich;
 		private System.Windows.Forms.ColumnHeader chUSTID;
 		private System.Windows.Forms.GroupBox gbKostenbereiche;
-		private WindowsControlLibrary.ZephirVirtualListView lvKostenbereiche;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvKostenbereiche;
 		private System.Windows.Forms.ColumnHeader chNummer;
 		private System.Windows.Forms.ColumnHeader chBezeichnung;
 		private System.Windows.Forms.ColumnHeader chGKF;
@@ -242,13 +244,13 @@ namespace FiBuModul
             this.panel1 = new System.Windows.Forms.Panel();
             this.gbSuche = new System.Windows.Forms.GroupBox();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-            this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
-            this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+            this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabKostenbereich = new System.Windows.Forms.TabPage();
             this.gbKostenbereiche = new System.Windows.Forms.GroupBox();
-            this.lvKostenbereiche = new WindowsControlLibrary.ZephirVirtualListView();
+            this.lvKostenbereiche = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chGKF = new System.Windows.Forms.ColumnHeader();

@@ -4,7 +4,7 @@ using System.Text;
 using System.Collections.Generic;
 
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 
 namespace FiBuModul
@@ -131,7 +131,7 @@ namespace FiBuModul
             {
                 using (IDataReaderEx rdKonto = dbConn.getResultReaderEx("SELECT * FROM kostenstelle WHERE KostenstelleID=" + ID))
                 {
-                    if (!rdKonto.Read()) throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("{0} wurde nicht gefunden", typ));
+                    if (!rdKonto.Read()) throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} wurde nicht gefunden", typ));
                     base.Load(rdKonto);
                     nummer = rdKonto.GetInt32("Nummer");
                     bezeichnung = rdKonto.GetString("aName");
@@ -146,7 +146,7 @@ namespace FiBuModul
             }
             catch (Exception)
             {
-                throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Fehler beim Laden aufgetreten"));
+                throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler beim Laden aufgetreten"));
             }
         }
 
@@ -253,7 +253,7 @@ namespace FiBuModul
             catch (DatabaseLibrary.Base.ZephirDuplicateEntryException)
             {
                 dbConn.Rollback();
-                throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Fehler beim Speichern der Nummer aufgetreten"));
+                throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler beim Speichern der Nummer aufgetreten"));
             }
             catch (Exception ex)
             {
@@ -270,8 +270,8 @@ namespace FiBuModul
             }
             catch (DatabaseLibrary.Base.ZephirConstraintException ex)
             {
-                if (Typ == KstKtrTyp.Kostenstelle) throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Kostenstelle kann nicht gelöscht werden, da sie bereits verwendet wird."), ex);
-                else throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Kostenträger kann nicht gelöscht werden, da er bereits verwendet wird."), ex);
+                if (Typ == KstKtrTyp.Kostenstelle) throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Kostenstelle kann nicht gelöscht werden, da sie bereits verwendet wird."), ex);
+                else throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Kostenträger kann nicht gelöscht werden, da er bereits verwendet wird."), ex);
             }
         }
 

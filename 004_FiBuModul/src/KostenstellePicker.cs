@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
 using System.Data.OleDb;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul
 {

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 
 namespace FiBuModul

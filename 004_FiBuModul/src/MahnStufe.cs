@@ -1,8 +1,9 @@
 using System;
 using System.Text;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls;
 
 namespace FiBuModul
 {
@@ -76,7 +77,7 @@ namespace FiBuModul
 					for( ;maxMahnSt < this.MahnStufeNr; maxMahnSt++)
 					{
 						int mnr = maxMahnSt+1;
-						this.bezeichnung = mnr>0?Fenvito.Globalization.Sprachtools.Translate("{0}. Mahnung",mnr):Fenvito.Globalization.Sprachtools.Translate("Zahlungserinnerung");
+						this.bezeichnung = mnr>0?WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}. Mahnung",mnr):WindowsControlLibrary.Globalization.Sprachtools.Translate("Zahlungserinnerung");
 						if(mnr > 0)
 						{
 							// This recursive load finds the previous level, which already exists

@@ -1,5 +1,5 @@
 using System;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
@@ -166,7 +166,7 @@ namespace FiBuModul
 				dbConn.Rollback();
 				// The original exception is kept as the inner exception behind the translated
 				// message.
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Fehler beim Archivieren der Mahnungen aufgetreten!"),ex);
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler beim Archivieren der Mahnungen aufgetreten!"),ex);
 			}
 		}
 

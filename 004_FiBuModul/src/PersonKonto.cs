@@ -1,12 +1,13 @@
 using System;
-using Benutzerverwaltung;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using System.Data;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul
 {

@@ -1,12 +1,13 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul
 {

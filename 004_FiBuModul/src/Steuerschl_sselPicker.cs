@@ -4,7 +4,7 @@ using System.ComponentModel;
 using DatabaseLibrary;
 using DatabaseLibrary.SQLTools;
 using LicenseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
 namespace FiBuModul

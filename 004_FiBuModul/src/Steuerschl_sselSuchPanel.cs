@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +9,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul
 {
@@ -325,7 +327,7 @@ namespace FiBuModul
             this.components = new System.ComponentModel.Container();
             this.panel1 = new System.Windows.Forms.Panel();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.lvSteuerschlüsselListView = new WindowsControlLibrary.ZephirListView();
+            this.lvSteuerschlüsselListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chStSchlID = new System.Windows.Forms.ColumnHeader();
             this.chStSchlBez = new System.Windows.Forms.ColumnHeader();
             this.chSteuersatz = new System.Windows.Forms.ColumnHeader();
@@ -337,9 +339,9 @@ namespace FiBuModul
             this.chMwStNFKonto = new System.Windows.Forms.ColumnHeader();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-            this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+            this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
             this.panel1.SuspendLayout();
             this.groupBox3.SuspendLayout();

@@ -1,14 +1,16 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace FiBuModul
 {
@@ -19,24 +21,24 @@ namespace FiBuModul
 	{
 		private System.ComponentModel.Container components = null;
 		#region Felder
-		private WindowsControlLibrary.ZephirTabControl tcFormular;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
 		private System.Windows.Forms.TabPage tabKonten;
 		private System.Windows.Forms.ColumnHeader chNummer;
 		private System.Windows.Forms.ColumnHeader chBezeichnung;
 		private WindowsControlLibrary.FocusableGroupBox fgbKonten;
-		private WindowsControlLibrary.EditableListView lvKonten;
+		private WindowsControlLibrary.SpecialControls.EditableListView lvKonten;
 		private FiBuModul.UStSuchPanel ucSuchPanel;
 		private System.Windows.Forms.GroupBox gbAllgemein;
-		private WindowsControlLibrary.IntegerTextBox tbKZ;
-		private WindowsControlLibrary.IntegerTextBox tbZeile;
-		private WindowsControlLibrary.IntegerTextBox tbSpalte;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirRichTextBox tbBezeichnung;
-		private WindowsControlLibrary.EditableComboBox cobPosition;
-		private WindowsControlLibrary.ZephirLabel label5;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox tbKZ;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox tbZeile;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox tbSpalte;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirRichTextBox tbBezeichnung;
+		private WindowsControlLibrary.SpecialControls.EditableComboBox cobPosition;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
 		#endregion
 
 		#region Eigene Felder
@@ -562,12 +564,12 @@ namespace FiBuModul
 		}
 
 		#region Ereignisbehandlung
-		private void lvKonten_ItemHinzufügen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvKonten_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			KontoHinzufügen();
 		}
 
-		private void lvKonten_ItemLöschen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvKonten_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			KontoEntfernen();
 		}
@@ -628,21 +630,21 @@ namespace FiBuModul
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(UStAufbauFormular));
-			this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+			this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabKonten = new System.Windows.Forms.TabPage();
 			this.gbAllgemein = new System.Windows.Forms.GroupBox();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.cobPosition = new WindowsControlLibrary.EditableComboBox();
-			this.tbBezeichnung = new WindowsControlLibrary.ZephirRichTextBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.tbSpalte = new WindowsControlLibrary.IntegerTextBox();
-			this.tbZeile = new WindowsControlLibrary.IntegerTextBox();
-			this.tbKZ = new WindowsControlLibrary.IntegerTextBox();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobPosition = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+			this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbSpalte = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.tbZeile = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.tbKZ = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.fgbKonten = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvKonten = new WindowsControlLibrary.EditableListView();
+			this.lvKonten = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chNummer = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.ucSuchPanel = new FiBuModul.UStSuchPanel();
@@ -858,7 +860,7 @@ namespace FiBuModul
 			this.lvKonten.FullRowSelect = true;
 			this.lvKonten.GridLines = true;
 			this.lvKonten.HideSelection = false;
-			this.lvKonten.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Löschen;
+			this.lvKonten.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Löschen;
 			this.lvKonten.Location = new System.Drawing.Point(3, 17);
 			this.lvKonten.MultiSelect = false;
 			this.lvKonten.Name = "lvKonten";
@@ -866,8 +868,8 @@ namespace FiBuModul
 			this.lvKonten.Size = new System.Drawing.Size(506, 356);
 			this.lvKonten.TabIndex = 0;
 			this.lvKonten.View = System.Windows.Forms.View.Details;
-			this.lvKonten.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvKonten_ItemLöschen);
-			this.lvKonten.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvKonten_ItemHinzufügen);
+			this.lvKonten.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvKonten_ItemLöschen);
+			this.lvKonten.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvKonten_ItemHinzufügen);
 			this.lvKonten.SelectedIndexChanged += new System.EventHandler(this.lvKonten_SelectedIndexChanged);
 			// 
 			// chNummer

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;

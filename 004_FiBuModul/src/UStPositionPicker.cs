@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -6,7 +7,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.SQLTools;
 using LicenseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
 namespace FiBuModul

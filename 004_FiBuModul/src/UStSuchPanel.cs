@@ -1,11 +1,12 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 using System.Runtime.InteropServices;
 
@@ -20,16 +21,16 @@ namespace FiBuModul
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Timer suchVerzögerungsTimer;
-		private WindowsControlLibrary.ZephirTabControl tabControl1;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl1;
 		private System.Windows.Forms.TabPage tabUR;
 		private System.Windows.Forms.TabPage tabUN;
 		public System.Windows.Forms.GroupBox gbSuche;
-		public WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirComboBox cobSuchFelder;
+		public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
 		private System.Windows.Forms.TabPage tabUSt;
 		private System.Windows.Forms.GroupBox gbPositionen;
-		private WindowsControlLibrary.ZephirListView lvUSTListView;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvUSTListView;
 		private System.Windows.Forms.ColumnHeader chUSTID;
 		private System.Windows.Forms.ColumnHeader chBereich;
 		private System.Windows.Forms.ColumnHeader chUSTZeile;
@@ -94,7 +95,7 @@ namespace FiBuModul
 			this.components = new System.ComponentModel.Container();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.gbPositionen = new System.Windows.Forms.GroupBox();
-			this.lvUSTListView = new WindowsControlLibrary.ZephirListView();
+			this.lvUSTListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chUSTID = new System.Windows.Forms.ColumnHeader();
 			this.chBereich = new System.Windows.Forms.ColumnHeader();
 			this.chUSTZeile = new System.Windows.Forms.ColumnHeader();
@@ -102,10 +103,10 @@ namespace FiBuModul
 			this.gbSuche = new System.Windows.Forms.GroupBox();
 			this.tbSearchResult = new SuchergebnisLabel();
 			this.buErweitern = new System.Windows.Forms.Button();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
-			this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabUSt = new System.Windows.Forms.TabPage();
 			this.tabUR = new System.Windows.Forms.TabPage();
 			this.tabUN = new System.Windows.Forms.TabPage();
@@ -306,7 +307,7 @@ namespace FiBuModul
 		#endregion
 		#endregion
 		#region Spezifische Properties
-		public WindowsControlLibrary.ZephirListView UStListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView UStListView
 		{
 			get { return lvUSTListView; }
 		}
@@ -372,7 +373,7 @@ namespace FiBuModul
 		/// <summary>
 		/// Only the main tab owns a list view; the attachment tabs have none and return null.
 		/// </summary>
-		public override WindowsControlLibrary.ZephirListView ActiveListView
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{

@@ -4,10 +4,11 @@ using FiBuModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Text;
+using WindowsControlLibrary.SpecialControls;
 
 namespace FiBuModul
 {

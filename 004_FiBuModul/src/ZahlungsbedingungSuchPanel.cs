@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using WindowsControlLibrary.SpecialControls;

@@ -28,7 +28,7 @@ namespace AuswertungModul {
             this.tabAllgemein = new System.Windows.Forms.TabPage();
             this.gbVergleich = new System.Windows.Forms.GroupBox();
             this.laVVon = new WindowsControlLibrary.FenvitoLabel();
-            this.cobVJahr = new WindowsControlLibrary.EditableComboBox();
+            this.cobVJahr = new WindowsControlLibrary.SpecialControls.EditableComboBox();
             this.laVBis = new WindowsControlLibrary.FenvitoLabel();
             this.ucVMonatBis = new FiBuModul.BuchPeriodePicker();
             this.raVJahr = new WindowsControlLibrary.FenvitoRadioButton();
@@ -38,7 +38,7 @@ namespace AuswertungModul {
             this.ucVMonat = new FiBuModul.BuchPeriodePicker();
             this.gbZeitraum = new System.Windows.Forms.GroupBox();
             this.laVon = new WindowsControlLibrary.FenvitoLabel();
-            this.cobJahr = new WindowsControlLibrary.EditableComboBox();
+            this.cobJahr = new WindowsControlLibrary.SpecialControls.EditableComboBox();
             this.laBis = new WindowsControlLibrary.FenvitoLabel();
             this.ucMonatBis = new FiBuModul.BuchPeriodePicker();
             this.raJahr = new WindowsControlLibrary.FenvitoRadioButton();
@@ -481,8 +481,8 @@ namespace AuswertungModul {
         private WindowsControlLibrary.FenvitoRadioButton raJahr;
         private FiBuModul.BuchPeriodePicker ucMonatBis;
         private WindowsControlLibrary.FenvitoLabel laVon;
-        private WindowsControlLibrary.EditableComboBox cobJahr;
-        private WindowsControlLibrary.EditableComboBox cobVJahr;
+        private WindowsControlLibrary.SpecialControls.EditableComboBox cobJahr;
+        private WindowsControlLibrary.SpecialControls.EditableComboBox cobVJahr;
         private WindowsControlLibrary.FenvitoLabel laVBis;
         private FiBuModul.BuchPeriodePicker ucVMonatBis;
         private WindowsControlLibrary.FenvitoRadioButton raVJahr;

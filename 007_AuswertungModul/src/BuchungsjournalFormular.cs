@@ -1,15 +1,17 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FormularModul;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Mailing;
 using CallaTia;
 
@@ -253,8 +255,8 @@ namespace AuswertungModul
 				// leaves the status unchanged.
 				if(!ucSuchPanel.Wiederholung)
 				{
-					DialogResult dr = MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("Ist der Druck in Ordnung?\nDie Buchungen werden als gedruckt gekennzeichnet und\nein weiterer Ausdruck des Buchungsjournals kann nur über den Infodruck erfolgen."),
-						Fenvito.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+					DialogResult dr = MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Ist der Druck in Ordnung?\nDie Buchungen werden als gedruckt gekennzeichnet und\nein weiterer Ausdruck des Buchungsjournals kann nur über den Infodruck erfolgen."),
+						WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 					if (dr == DialogResult.Yes)
 					{
 						// This runs after both previews have been closed, so the status is set

@@ -1,14 +1,18 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using DatabaseLibrary;
 using System.Windows.Forms;
 using Zephir.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
 using Zephir.Windows.Forms;
 using System.Data;
 using FiBuModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace AuswertungModul
 {
@@ -27,14 +31,14 @@ namespace AuswertungModul
 		private System.Windows.Forms.GroupBox gbBuchungsjournal;
 		private IntegerTextBox tbBis;
 		private IntegerTextBox tbVon;
-		private WindowsControlLibrary.ZephirCheckBox cbWiederholung;
-    private WindowsControlLibrary.ZephirCheckBox cbDetailliert;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbWiederholung;
+    private WindowsControlLibrary.BaseControls.ZephirCheckBox cbDetailliert;
     private ZephirCheckBox cbEinfach;
     private ZephirLabel laBis;
     private ZephirLabel laVon;
     private ZephirTabControl tabControl1;
     private System.Windows.Forms.TabPage tabEinfach;
-    private WindowsControlLibrary.ZephirListView lvEinfachBuchungListView;
+    private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvEinfachBuchungListView;
     private System.Windows.Forms.ColumnHeader chBuchsatz;
     private System.Windows.Forms.ColumnHeader chMoJa;
     private System.Windows.Forms.ColumnHeader chBuchdatum;
@@ -48,7 +52,7 @@ namespace AuswertungModul
     private System.Windows.Forms.ColumnHeader chBenr2;
     private System.Windows.Forms.TabPage tabDetailliert;
     private FocusableGroupBox gbBuchung;
-    private WindowsControlLibrary.ZephirListView lvDetailBuchungListView;
+    private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvDetailBuchungListView;
     private System.Windows.Forms.ColumnHeader chNummer;
     private System.Windows.Forms.ColumnHeader chMonatJahr;
     private System.Windows.Forms.ColumnHeader chKonto;
@@ -97,13 +101,13 @@ namespace AuswertungModul
             this.components = new System.ComponentModel.Container();
             this.panel1 = new System.Windows.Forms.Panel();
             this.gbSuche = new System.Windows.Forms.GroupBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.cobJahr = new WindowsControlLibrary.EditableComboBox();
-            this.laStapel = new WindowsControlLibrary.ZephirLabel();
-            this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobJahr = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+            this.laStapel = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabDetailliert = new System.Windows.Forms.TabPage();
             this.gbBuchung = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvDetailBuchungListView = new WindowsControlLibrary.ZephirListView();
+            this.lvDetailBuchungListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chMonatJahr = new System.Windows.Forms.ColumnHeader();
             this.chKonto = new System.Windows.Forms.ColumnHeader();
@@ -123,7 +127,7 @@ namespace AuswertungModul
             this.chHerkunft = new System.Windows.Forms.ColumnHeader();
             this.tabEinfach = new System.Windows.Forms.TabPage();
             this.gbBuchungsjournal = new System.Windows.Forms.GroupBox();
-            this.lvEinfachBuchungListView = new WindowsControlLibrary.ZephirListView();
+            this.lvEinfachBuchungListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chBuchsatz = new System.Windows.Forms.ColumnHeader();
             this.chMoJa = new System.Windows.Forms.ColumnHeader();
             this.chBelegdat = new System.Windows.Forms.ColumnHeader();
@@ -138,14 +142,14 @@ namespace AuswertungModul
             this.chBenr2 = new System.Windows.Forms.ColumnHeader();
             this.chBuchdatum = new System.Windows.Forms.ColumnHeader();
             this.chHerkunft1 = new System.Windows.Forms.ColumnHeader();
-            this.tbBis = new WindowsControlLibrary.IntegerTextBox();
-            this.tbVon = new WindowsControlLibrary.IntegerTextBox();
-            this.cbDetailliert = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbEinfach = new WindowsControlLibrary.ZephirCheckBox();
-            this.laBis = new WindowsControlLibrary.ZephirLabel();
+            this.tbBis = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+            this.tbVon = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+            this.cbDetailliert = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbEinfach = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.laBis = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buErweitern = new System.Windows.Forms.Button();
-            this.laVon = new WindowsControlLibrary.ZephirLabel();
-            this.cbWiederholung = new WindowsControlLibrary.ZephirCheckBox();
+            this.laVon = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cbWiederholung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
             this.panel1.SuspendLayout();
             this.gbSuche.SuspendLayout();

@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using DatabaseLibrary;
 
 using DatabaseLibrary.Base;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace AuswertungModul
 {

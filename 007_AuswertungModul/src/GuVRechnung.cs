@@ -1,8 +1,8 @@
 using System;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using FiBuModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace AuswertungModul {
     /// <summary>

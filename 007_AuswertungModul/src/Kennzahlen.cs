@@ -1,8 +1,9 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using DatabaseLibrary;
-using Benutzerverwaltung;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 namespace AuswertungModul
 {

@@ -1,10 +1,12 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Data;
 using System.Windows.Forms;
 using System.Collections;
 using System.ComponentModel;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.DB_VO;
@@ -353,8 +355,8 @@ namespace AuswertungModul
             this.tabÜberblick = new System.Windows.Forms.TabPage();
             this.gbBeschreibung = new System.Windows.Forms.GroupBox();
             this.ucFormelSuchPanel = new AuswertungModul.FormelSuchPanel();
-            this.splKennzahlWert = new WindowsControlLibrary.ZephirSplitter();
-            this.ucRTF = new WindowsControlLibrary.ZephirRichTextBox();
+            this.splKennzahlWert = new WindowsControlLibrary.BaseControls.ZephirSplitter();
+            this.ucRTF = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
             this.buGrafik = new System.Windows.Forms.ToolBarButton();
             this.ucSuchPanel = new AuswertungModul.KennzahlenSuchPanel();
 

@@ -1,13 +1,16 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using FiBuModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace AuswertungModul
 {
@@ -27,47 +30,47 @@ namespace AuswertungModul
 		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.GroupBox gbSuche;
-		private WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirTabControl tabControl1;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl1;
 		public System.Windows.Forms.TabPage tpKonten;
 		public System.Windows.Forms.TabPage tpKunden;
 		public System.Windows.Forms.TabPage tpLieferanten;
 		private WindowsControlLibrary.FocusableGroupBox gbKonten;
 		private WindowsControlLibrary.FocusableGroupBox gbKunden;
 		private WindowsControlLibrary.FocusableGroupBox gbLieferanten;
-		private WindowsControlLibrary.ZephirVirtualListView lvLieferantenkontoListView;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvLieferantenkontoListView;
 		private System.Windows.Forms.ColumnHeader chKundeKontoNr;
 		private System.Windows.Forms.ColumnHeader chKundeName;
 		private System.Windows.Forms.ColumnHeader chKundeOrt;
 		private System.Windows.Forms.ColumnHeader chKundePLZ;
 		private System.Windows.Forms.ColumnHeader chUmsatzSollKunde;
 		private System.Windows.Forms.ColumnHeader chUmsatzHabenKunde;
-		private WindowsControlLibrary.ZephirVirtualListView lvKundenkontoListView;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvKundenkontoListView;
 		private System.Windows.Forms.ColumnHeader chNummer;
 		private System.Windows.Forms.ColumnHeader chName;
 		private System.Windows.Forms.ColumnHeader chSollJ;
 		private System.Windows.Forms.ColumnHeader chHabenJ;
 		private System.Windows.Forms.ColumnHeader chOrtK;
 		private System.Windows.Forms.ColumnHeader chPLZK;
-		private WindowsControlLibrary.ZephirVirtualListView lvSachKontoListView;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvSachKontoListView;
 		private System.Windows.Forms.ColumnHeader chKontoNr;
 		private System.Windows.Forms.ColumnHeader chKontoBez;
 		private System.Windows.Forms.ColumnHeader chUmsatzSoll;
 		private System.Windows.Forms.ColumnHeader chUmsatzHaben;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
 		private FiBuModul.KontoPicker ucKontoVon;
 		private FiBuModul.KontoPicker ucKontoBis;
 
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
 		private FiBuModul.BuchPeriodePicker ucZeitraumVon;
 		private FiBuModul.BuchPeriodePicker ucZeitraumBis;
-		private WindowsControlLibrary.ZephirLabel lbDatensätze;
-		private WindowsControlLibrary.ZephirComboBox cobSuche;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbDatensätze;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuche;
 		/// <summary>
 		/// Exposed through DisplayMax.
 		/// </summary>
@@ -510,17 +513,17 @@ namespace AuswertungModul
 		private void InitializeComponent()
 		{
             this.panel1 = new System.Windows.Forms.Panel();
-            this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+            this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tpKonten = new System.Windows.Forms.TabPage();
             this.gbKonten = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvSachKontoListView = new WindowsControlLibrary.ZephirVirtualListView();
+            this.lvSachKontoListView = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
             this.chKontoNr = new System.Windows.Forms.ColumnHeader();
             this.chKontoBez = new System.Windows.Forms.ColumnHeader();
             this.chUmsatzSoll = new System.Windows.Forms.ColumnHeader();
             this.chUmsatzHaben = new System.Windows.Forms.ColumnHeader();
             this.tpKunden = new System.Windows.Forms.TabPage();
             this.gbKunden = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvKundenkontoListView = new WindowsControlLibrary.ZephirVirtualListView();
+            this.lvKundenkontoListView = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chName = new System.Windows.Forms.ColumnHeader();
             this.chSollJ = new System.Windows.Forms.ColumnHeader();
@@ -529,7 +532,7 @@ namespace AuswertungModul
             this.chPLZK = new System.Windows.Forms.ColumnHeader();
             this.tpLieferanten = new System.Windows.Forms.TabPage();
             this.gbLieferanten = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvLieferantenkontoListView = new WindowsControlLibrary.ZephirVirtualListView();
+            this.lvLieferantenkontoListView = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
             this.chKundeKontoNr = new System.Windows.Forms.ColumnHeader();
             this.chKundeName = new System.Windows.Forms.ColumnHeader();
             this.chUmsatzSollKunde = new System.Windows.Forms.ColumnHeader();
@@ -537,20 +540,20 @@ namespace AuswertungModul
             this.chKundeOrt = new System.Windows.Forms.ColumnHeader();
             this.chKundePLZ = new System.Windows.Forms.ColumnHeader();
             this.gbSuche = new System.Windows.Forms.GroupBox();
-            this.lbDatensätze = new WindowsControlLibrary.ZephirLabel();
-            this.label7 = new WindowsControlLibrary.ZephirLabel();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
+            this.lbDatensätze = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucZeitraumBis = new FiBuModul.BuchPeriodePicker();
             this.ucZeitraumVon = new FiBuModul.BuchPeriodePicker();
             this.ucKontoBis = new FiBuModul.KontoPicker();
             this.ucKontoVon = new FiBuModul.KontoPicker();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.cobSuche = new WindowsControlLibrary.ZephirComboBox();
-            this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobSuche = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.panel1.SuspendLayout();
             this.tabControl1.SuspendLayout();
             this.tpKonten.SuspendLayout();
@@ -632,7 +635,7 @@ namespace AuswertungModul
             this.lvSachKontoListView.TabIndex = 15;
             this.lvSachKontoListView.UseCompatibleStateImageBehavior = false;
             this.lvSachKontoListView.View = System.Windows.Forms.View.Details;
-            this.lvSachKontoListView.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvSachKonten_QueryItem);
+            this.lvSachKontoListView.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvSachKonten_QueryItem);
             // 
             // chKontoNr
             // 
@@ -700,7 +703,7 @@ namespace AuswertungModul
             this.lvKundenkontoListView.TabIndex = 2;
             this.lvKundenkontoListView.UseCompatibleStateImageBehavior = false;
             this.lvKundenkontoListView.View = System.Windows.Forms.View.Details;
-            this.lvKundenkontoListView.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvKonten_QueryItem);
+            this.lvKundenkontoListView.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvKonten_QueryItem);
             // 
             // chNummer
             // 
@@ -780,7 +783,7 @@ namespace AuswertungModul
             this.lvLieferantenkontoListView.TabIndex = 1;
             this.lvLieferantenkontoListView.UseCompatibleStateImageBehavior = false;
             this.lvLieferantenkontoListView.View = System.Windows.Forms.View.Details;
-            this.lvLieferantenkontoListView.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvKonten_QueryItem);
+            this.lvLieferantenkontoListView.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvKonten_QueryItem);
             // 
             // chKundeKontoNr
             // 

@@ -1,11 +1,13 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using Zephir.ZephirException;
 
@@ -19,7 +21,7 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using BuchungModul;
 
@@ -536,29 +538,29 @@ namespace AuswertungModul
         {
             this.gbKontenblätter = new System.Windows.Forms.GroupBox();
             this.gbRahmendaten = new WindowsControlLibrary.FocusableGroupBox();
-            this.laStatus = new WindowsControlLibrary.ZephirLabel();
+            this.laStatus = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.tbSaldovortragAktuell = new FiBuModul.BetragAnzeigePicker();
             this.tbSaldoVortragVorjahr = new FiBuModul.BetragAnzeigePicker();
             this.tbSaldoVorjahr = new FiBuModul.BetragAnzeigePicker();
             this.tbSaldoAktuell = new FiBuModul.BetragAnzeigePicker();
-            this.label25 = new WindowsControlLibrary.ZephirLabel();
-            this.label26 = new WindowsControlLibrary.ZephirLabel();
-            this.label28 = new WindowsControlLibrary.ZephirLabel();
-            this.label27 = new WindowsControlLibrary.ZephirLabel();
+            this.label25 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label26 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label28 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label27 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbUSVJ = new FiBuModul.BetragAnzeigePicker();
             this.tbUHVJ = new FiBuModul.BetragAnzeigePicker();
             this.tbUHAJ = new FiBuModul.BetragAnzeigePicker();
             this.tbUSAJ = new FiBuModul.BetragAnzeigePicker();
             this.tbUHAP = new FiBuModul.BetragAnzeigePicker();
             this.tbUSAP = new FiBuModul.BetragAnzeigePicker();
-            this.label18 = new WindowsControlLibrary.ZephirLabel();
-            this.label17 = new WindowsControlLibrary.ZephirLabel();
-            this.label20 = new WindowsControlLibrary.ZephirLabel();
-            this.label22 = new WindowsControlLibrary.ZephirLabel();
-            this.label24 = new WindowsControlLibrary.ZephirLabel();
-            this.splKontenblätter = new WindowsControlLibrary.ZephirSplitter();
-            this.lvKontenblätterListView = new WindowsControlLibrary.ZephirListView();
+            this.label18 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label17 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label20 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label22 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label24 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.splKontenblätter = new WindowsControlLibrary.BaseControls.ZephirSplitter();
+            this.lvKontenblätterListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chMonatJahr = new System.Windows.Forms.ColumnHeader();
             this.chBelegDatum = new System.Windows.Forms.ColumnHeader();
             this.chGegenkonto = new System.Windows.Forms.ColumnHeader();

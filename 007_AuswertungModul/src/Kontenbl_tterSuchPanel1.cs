@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,8 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BuchungModul;
 using FiBuModul;
 using WindowsControlLibrary;
@@ -32,26 +33,26 @@ namespace AuswertungModul
 		private ColumnHeader chBuchText;
 		private ColumnHeader chSitzung;
 		private System.Windows.Forms.GroupBox gbKontenblätter;
-		private WindowsControlLibrary.ZephirListView lvKontenblätterListView;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvKontenblätterListView;
 		private ColumnHeader chGegenkonto;
 		private ColumnHeader chSoll;
 		private ColumnHeader chHaben;
 		private ColumnHeader chBuchungText;
-		private WindowsControlLibrary.ZephirSplitter splKontenblätter;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter splKontenblätter;
 		private WindowsControlLibrary.FocusableGroupBox gbRahmendaten;
-		private WindowsControlLibrary.ZephirLabel label18;
-		private WindowsControlLibrary.ZephirLabel label17;
-		private WindowsControlLibrary.ZephirLabel label20;
-		private WindowsControlLibrary.ZephirLabel label22;
-		private WindowsControlLibrary.ZephirLabel label24;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label18;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label17;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label20;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label22;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label24;
 		private FiBuModul.BetragAnzeigePicker tbSaldovortragAktuell;
 		private FiBuModul.BetragAnzeigePicker tbSaldoVortragVorjahr;
 		private FiBuModul.BetragAnzeigePicker tbSaldoVorjahr;
 		private FiBuModul.BetragAnzeigePicker tbSaldoAktuell;
-		private WindowsControlLibrary.ZephirLabel label25;
-		private WindowsControlLibrary.ZephirLabel label26;
-		private WindowsControlLibrary.ZephirLabel label28;
-		private WindowsControlLibrary.ZephirLabel label27;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label25;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label26;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label28;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label27;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private FiBuModul.BetragAnzeigePicker tbUSVJ;
 		private FiBuModul.BetragAnzeigePicker tbUHVJ;
@@ -84,7 +85,7 @@ namespace AuswertungModul
 		private ColumnHeader chBelegNr;
 		private ColumnHeader chBelegNr2;
 		private ColumnHeader chErzeugt;
-		private WindowsControlLibrary.ZephirLabel laStatus;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laStatus;
 
 		public KontenblätterSuchPanel1() : base()
 		{
@@ -126,7 +127,7 @@ namespace AuswertungModul
 			set { displayMax = value; }
 		}
 
-		public WindowsControlLibrary.ZephirListView KontenblätterListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView KontenblätterListView
 		{
 			get { return this.lvKontenblätterListView; }
 		}
@@ -147,7 +148,7 @@ namespace AuswertungModul
 			}
 		}
 
-		public override WindowsControlLibrary.ZephirListView ActiveListView
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{
@@ -191,24 +192,24 @@ namespace AuswertungModul
 			this.tbSaldoVortragVorjahr = new FiBuModul.BetragAnzeigePicker();
 			this.tbSaldoVorjahr = new FiBuModul.BetragAnzeigePicker();
 			this.tbSaldoAktuell = new FiBuModul.BetragAnzeigePicker();
-			this.label25 = new WindowsControlLibrary.ZephirLabel();
-			this.label26 = new WindowsControlLibrary.ZephirLabel();
-			this.label28 = new WindowsControlLibrary.ZephirLabel();
-			this.label27 = new WindowsControlLibrary.ZephirLabel();
+			this.label25 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label26 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label28 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label27 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbUSVJ = new FiBuModul.BetragAnzeigePicker();
 			this.tbUHVJ = new FiBuModul.BetragAnzeigePicker();
 			this.tbUHAJ = new FiBuModul.BetragAnzeigePicker();
 			this.tbUSAJ = new FiBuModul.BetragAnzeigePicker();
 			this.tbUHAP = new FiBuModul.BetragAnzeigePicker();
 			this.tbUSAP = new FiBuModul.BetragAnzeigePicker();
-			this.label18 = new WindowsControlLibrary.ZephirLabel();
-			this.label17 = new WindowsControlLibrary.ZephirLabel();
-			this.label20 = new WindowsControlLibrary.ZephirLabel();
-			this.label22 = new WindowsControlLibrary.ZephirLabel();
-			this.label24 = new WindowsControlLibrary.ZephirLabel();
-			this.laStatus = new WindowsControlLibrary.ZephirLabel();
-			this.splKontenblätter = new WindowsControlLibrary.ZephirSplitter();
-			this.lvKontenblätterListView = new WindowsControlLibrary.ZephirListView();
+			this.label18 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label17 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label20 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label22 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label24 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laStatus = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.splKontenblätter = new WindowsControlLibrary.BaseControls.ZephirSplitter();
+			this.lvKontenblätterListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chMonatJahr = new System.Windows.Forms.ColumnHeader();
 			this.chBelegDatum = new System.Windows.Forms.ColumnHeader();
 			this.chGegenkonto = new System.Windows.Forms.ColumnHeader();

@@ -9,28 +9,28 @@ namespace AuswertungModul
 		private void InitializeComponent()
 		{
 			this.panel1 = new System.Windows.Forms.Panel();
-			this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+			this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tpKostenstellen = new System.Windows.Forms.TabPage();
 			this.gbKostenstellen = new WindowsControlLibrary.FocusableGroupBox();
-			this.lviKostenstelle = new WindowsControlLibrary.ZephirListView();
+			this.lviKostenstelle = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chKostenstelleNr = new System.Windows.Forms.ColumnHeader();
 			this.chKostenstelleBez = new System.Windows.Forms.ColumnHeader();
 			this.chKostebstelleBeschr = new System.Windows.Forms.ColumnHeader();
 			this.tpKostenträger = new System.Windows.Forms.TabPage();
 			this.gbKostenträger = new WindowsControlLibrary.FocusableGroupBox();
-			this.lviKostenträger = new WindowsControlLibrary.ZephirListView();
+			this.lviKostenträger = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.columnHeader24 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader25 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader26 = new System.Windows.Forms.ColumnHeader();
 			this.gbSuche = new System.Windows.Forms.GroupBox();
-			this.lbDatensätze = new WindowsControlLibrary.ZephirLabel();
+			this.lbDatensätze = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucZeitraumBis = new FiBuModul.BuchPeriodePicker();
 			this.ucZeitraumVon = new FiBuModul.BuchPeriodePicker();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuche = new WindowsControlLibrary.ZephirComboBox();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuche = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.panel1.SuspendLayout();
 			this.tabControl1.SuspendLayout();
 			this.tpKostenstellen.SuspendLayout();
@@ -235,27 +235,27 @@ namespace AuswertungModul
 
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.GroupBox gbSuche;
-		private WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirTabControl tabControl1;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
 		private System.Windows.Forms.TabPage tpKostenstellen;
 		private System.Windows.Forms.TabPage tpKostenträger;
 		private WindowsControlLibrary.FocusableGroupBox gbKostenstellen;
-		private WindowsControlLibrary.ZephirListView lviKostenstelle;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lviKostenstelle;
 		private System.Windows.Forms.ColumnHeader chKostenstelleNr;
 		private System.Windows.Forms.ColumnHeader chKostenstelleBez;
 		private System.Windows.Forms.ColumnHeader chKostebstelleBeschr;
 		private WindowsControlLibrary.FocusableGroupBox gbKostenträger;
-		private WindowsControlLibrary.ZephirListView lviKostenträger;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lviKostenträger;
 		private System.Windows.Forms.ColumnHeader columnHeader24;
 		private System.Windows.Forms.ColumnHeader columnHeader25;
 		private System.Windows.Forms.ColumnHeader columnHeader26;
 		private FiBuModul.BuchPeriodePicker ucZeitraumVon;
 		private FiBuModul.BuchPeriodePicker ucZeitraumBis;
-		private WindowsControlLibrary.ZephirLabel lbDatensätze;
-		private WindowsControlLibrary.ZephirComboBox cobSuche;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbDatensätze;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuche;
 
 		#endregion
 	}

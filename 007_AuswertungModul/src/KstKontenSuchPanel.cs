@@ -1,9 +1,10 @@
 namespace AuswertungModul
 {
+using WindowsControlLibrary.BaseControls.ListViewControl;
 	using System;
 	using System.Collections;
 	using System.Windows.Forms;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using DatabaseLibrary;
 	using FiBuModul;
 	using WindowsControlLibrary;

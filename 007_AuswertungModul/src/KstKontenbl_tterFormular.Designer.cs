@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using System.Windows.Forms;
 
 using FormularModul;
@@ -38,7 +39,7 @@ namespace AuswertungModul
       this.components = new System.ComponentModel.Container();
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KstKontenblätterFormular));
       this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-      this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+      this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
       this.tabEinzel = new System.Windows.Forms.TabPage();
       this.ucKontenblätterSuchPanel = new AuswertungModul.KstKontenblätterSuchPanel();
       this.contextMenu2 = new System.Windows.Forms.ContextMenu();

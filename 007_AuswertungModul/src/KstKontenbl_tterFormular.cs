@@ -1,8 +1,9 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Windows.Forms;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BuchungModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
@@ -12,7 +13,7 @@ using LicenseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using Zephir.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Mailing;
 using CallaTia;
 

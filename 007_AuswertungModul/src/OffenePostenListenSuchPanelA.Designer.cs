@@ -26,10 +26,10 @@ namespace AuswertungModul {
         /// </summary>
         private void InitializeComponent() {
             this.panel1 = new System.Windows.Forms.Panel();
-            this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+            this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tpKunden = new System.Windows.Forms.TabPage();
             this.gbKunden = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvKundenkontoListView = new WindowsControlLibrary.ZephirVirtualListView();
+            this.lvKundenkontoListView = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chName = new System.Windows.Forms.ColumnHeader();
             this.chSaldo = new System.Windows.Forms.ColumnHeader();
@@ -39,7 +39,7 @@ namespace AuswertungModul {
             this.chPLZK = new System.Windows.Forms.ColumnHeader();
             this.tpLieferanten = new System.Windows.Forms.TabPage();
             this.gbLieferanten = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvLieferantenkontoListView = new WindowsControlLibrary.ZephirVirtualListView();
+            this.lvLieferantenkontoListView = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
             this.chKundeKontoNr = new System.Windows.Forms.ColumnHeader();
             this.chKundeName = new System.Windows.Forms.ColumnHeader();
             this.chKundeSaldo = new System.Windows.Forms.ColumnHeader();
@@ -48,15 +48,15 @@ namespace AuswertungModul {
             this.chKundeOrt = new System.Windows.Forms.ColumnHeader();
             this.chKundePLZ = new System.Windows.Forms.ColumnHeader();
             this.gbSuche = new System.Windows.Forms.GroupBox();
-            this.cbAlle = new WindowsControlLibrary.ZephirCheckBox();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
+            this.cbAlle = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucKontoBis = new FiBuModul.KontoPicker();
             this.ucKontoVon = new FiBuModul.KontoPicker();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.cobSuche = new WindowsControlLibrary.ZephirComboBox();
-            this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobSuche = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.panel1.SuspendLayout();
             this.tcFormular.SuspendLayout();
             this.tpKunden.SuspendLayout();
@@ -136,7 +136,7 @@ namespace AuswertungModul {
             this.lvKundenkontoListView.TabIndex = 2;
             this.lvKundenkontoListView.UseCompatibleStateImageBehavior = false;
             this.lvKundenkontoListView.View = System.Windows.Forms.View.Details;
-            this.lvKundenkontoListView.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvKonten_QueryItem);
+            this.lvKundenkontoListView.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvKonten_QueryItem);
             // 
             // chNummer
             // 
@@ -222,7 +222,7 @@ namespace AuswertungModul {
             this.lvLieferantenkontoListView.TabIndex = 1;
             this.lvLieferantenkontoListView.UseCompatibleStateImageBehavior = false;
             this.lvLieferantenkontoListView.View = System.Windows.Forms.View.Details;
-            this.lvLieferantenkontoListView.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvKonten_QueryItem);
+            this.lvLieferantenkontoListView.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvKonten_QueryItem);
             // 
             // chKundeKontoNr
             // 
@@ -387,37 +387,37 @@ namespace AuswertungModul {
         #endregion
 
         private System.Windows.Forms.Panel panel1;
-        public WindowsControlLibrary.ZephirTextBox tbSuchText;
-        private WindowsControlLibrary.ZephirLabel label1;
+        public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
         public System.Windows.Forms.TabPage tpKunden;
         public System.Windows.Forms.TabPage tpLieferanten;
         private WindowsControlLibrary.FocusableGroupBox gbKunden;
         private WindowsControlLibrary.FocusableGroupBox gbLieferanten;
-        private WindowsControlLibrary.ZephirVirtualListView lvLieferantenkontoListView;
+        private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvLieferantenkontoListView;
         private System.Windows.Forms.ColumnHeader chKundeKontoNr;
         private System.Windows.Forms.ColumnHeader chKundeName;
         private System.Windows.Forms.ColumnHeader chKundeOrt;
         private System.Windows.Forms.ColumnHeader chKundePLZ;
         private System.Windows.Forms.ColumnHeader chUmsatzSollKunde;
         private System.Windows.Forms.ColumnHeader chUmsatzHabenKunde;
-        private WindowsControlLibrary.ZephirVirtualListView lvKundenkontoListView;
-        private WindowsControlLibrary.ZephirLabel label3;
-        private WindowsControlLibrary.ZephirLabel label5;
+        private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvKundenkontoListView;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label5;
         public FiBuModul.KontoPicker ucKontoVon;
         public FiBuModul.KontoPicker ucKontoBis;
-        public WindowsControlLibrary.ZephirTabControl tcFormular;
+        public WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
         private System.Windows.Forms.ColumnHeader chNummer;
         private System.Windows.Forms.ColumnHeader chName;
         private System.Windows.Forms.ColumnHeader chSollJ;
         private System.Windows.Forms.ColumnHeader chHabenJ;
         private System.Windows.Forms.ColumnHeader chOrtK;
         private System.Windows.Forms.ColumnHeader chPLZK;
-        private WindowsControlLibrary.ZephirLabel label4;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label4;
         public System.Windows.Forms.GroupBox gbSuche;
-        private WindowsControlLibrary.ZephirCheckBox cbAlle;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbAlle;
         private System.Windows.Forms.ColumnHeader chSaldo;
         private System.Windows.Forms.ColumnHeader chKundeSaldo;
-        private WindowsControlLibrary.ZephirComboBox cobSuche;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuche;
 
     }
 }

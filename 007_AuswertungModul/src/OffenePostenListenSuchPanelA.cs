@@ -1,15 +1,17 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using WindowsControlLibrary;
 
 using FiBuModul;
 using ReWeModul;
 using WaWi;
+using WindowsControlLibrary.SpecialControls;
 
 namespace AuswertungModul {
     public partial class OffenePostenListenSuchPanelA : WindowsControlLibrary.SuchPanel {

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 #endregion
 

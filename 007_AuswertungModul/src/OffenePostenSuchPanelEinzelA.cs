@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections;
 using System.Drawing;
@@ -65,7 +67,7 @@ namespace AuswertungModul
         /// </summary>
         private void InitializeComponent() {
             this.gbOffenePostenEinzel = new System.Windows.Forms.GroupBox();
-            this.lvOPListView = new WindowsControlLibrary.ZephirListView();
+            this.lvOPListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chBelegNR = new System.Windows.Forms.ColumnHeader();
             this.chBelDatum = new System.Windows.Forms.ColumnHeader();
             this.chFoSkonto = new System.Windows.Forms.ColumnHeader();
@@ -82,7 +84,7 @@ namespace AuswertungModul
             this.chLtzMahn = new System.Windows.Forms.ColumnHeader();
             this.gbOP = new System.Windows.Forms.GroupBox();
             this.tbOP = new FiBuModul.BetragAnzeigePicker();
-            this.label26 = new WindowsControlLibrary.ZephirLabel();
+            this.label26 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbOffenePostenEinzel.SuspendLayout();
             this.gbOP.SuspendLayout();
             this.SuspendLayout();

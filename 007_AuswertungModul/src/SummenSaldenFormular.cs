@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
@@ -7,10 +9,11 @@ using System.Windows.Forms;
 
 using CallaTia;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using WindowsControlLibrary;
 using FormularModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace AuswertungModul 
 {
@@ -26,7 +29,7 @@ namespace AuswertungModul
 		#region Windows Form Designer generierter Code
 
         private System.Windows.Forms.ImageList imageList1;
-		private WindowsControlLibrary.ZephirTabControl tcFormular;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
 		private SummenSaldenSuchPanel ucSuchPanel;
 		private System.Windows.Forms.TabPage tabGesamt;
 		public SummenSaldenFormular(User user) : this(user, false)
@@ -64,7 +67,7 @@ namespace AuswertungModul
 			}
 			catch(ApplicationException e)
 			{
-				MessageBox.Show( e.Message, Fenvito.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show( e.Message, WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 			
 			// The handler is attached last, so the initial period assignment above runs before
@@ -367,10 +370,10 @@ namespace AuswertungModul
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SummenSaldenFormular));
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 
-			this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+			this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabGesamt = new System.Windows.Forms.TabPage();
 			this.gbErgebnisse = new System.Windows.Forms.GroupBox();
-			this.label15 = new WindowsControlLibrary.ZephirLabel();
+			this.label15 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucVortragKunden = new FiBuModul.BetragAnzeigePicker();
 			this.ucVortragGesamt1 = new FiBuModul.BetragAnzeigePicker();
 			this.ucVortrag9 = new FiBuModul.BetragAnzeigePicker();
@@ -383,19 +386,19 @@ namespace AuswertungModul
 			this.ucVortrag0 = new FiBuModul.BetragAnzeigePicker();
 			this.ucVortragLieferanten = new FiBuModul.BetragAnzeigePicker();
 			this.ucSaldoLieferanten = new FiBuModul.BetragAnzeigePicker();
-			this.tbUmsatzHabenLieferanten = new WindowsControlLibrary.DecimalTextBox();
-			this.tbUmsatzSollLieferanten = new WindowsControlLibrary.DecimalTextBox();
-			this.label14 = new WindowsControlLibrary.ZephirLabel();
+			this.tbUmsatzHabenLieferanten = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbUmsatzSollLieferanten = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label14 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
 			this.ucSaldoKunden = new FiBuModul.BetragAnzeigePicker();
-			this.tbUmsatzHabenKunden = new WindowsControlLibrary.DecimalTextBox();
-			this.tbUmsatzSollKunden = new WindowsControlLibrary.DecimalTextBox();
-			this.label13 = new WindowsControlLibrary.ZephirLabel();
+			this.tbUmsatzHabenKunden = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbUmsatzSollKunden = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label13 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.tbSaldoGesamt1 = new FiBuModul.BetragAnzeigePicker();
-			this.tbGesamtHaben = new WindowsControlLibrary.DecimalTextBox();
-			this.tbGesamtSoll = new WindowsControlLibrary.DecimalTextBox();
-			this.label12 = new WindowsControlLibrary.ZephirLabel();
+			this.tbGesamtHaben = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbGesamtSoll = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label12 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.tbSaldo9 = new FiBuModul.BetragAnzeigePicker();
 			this.tbSaldo0 = new FiBuModul.BetragAnzeigePicker();
@@ -405,33 +408,33 @@ namespace AuswertungModul
 			this.tbSaldo7 = new FiBuModul.BetragAnzeigePicker();
 			this.tbSaldo4 = new FiBuModul.BetragAnzeigePicker();
 			this.tbSaldo2 = new FiBuModul.BetragAnzeigePicker();
-			this.label11 = new WindowsControlLibrary.ZephirLabel();
-			this.tbVortragskontenHaben = new WindowsControlLibrary.DecimalTextBox();
-			this.tbErlöseHaben = new WindowsControlLibrary.DecimalTextBox();
-			this.tbErzeugnisseHaben = new WindowsControlLibrary.DecimalTextBox();
-			this.tbBetriebAufwHaben = new WindowsControlLibrary.DecimalTextBox();
-			this.tbWareneingangHaben = new WindowsControlLibrary.DecimalTextBox();
-			this.tbAbgrenzgHaben = new WindowsControlLibrary.DecimalTextBox();
-			this.tbFinanzuPrivatHaben = new WindowsControlLibrary.DecimalTextBox();
-			this.tbAnlageuKapitalHaben = new WindowsControlLibrary.DecimalTextBox();
-			this.tbVortragskontenSoll = new WindowsControlLibrary.DecimalTextBox();
-			this.tbErlöseSoll = new WindowsControlLibrary.DecimalTextBox();
-			this.tbErzeugnisseSoll = new WindowsControlLibrary.DecimalTextBox();
-			this.tbBetriebAufwSoll = new WindowsControlLibrary.DecimalTextBox();
-			this.tbWareneingangSoll = new WindowsControlLibrary.DecimalTextBox();
-			this.tbAbgrenzgSoll = new WindowsControlLibrary.DecimalTextBox();
-			this.tbFinanzuPrivatSoll = new WindowsControlLibrary.DecimalTextBox();
-			this.tbAnlageuKapitalSoll = new WindowsControlLibrary.DecimalTextBox();
-			this.label10 = new WindowsControlLibrary.ZephirLabel();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbVortragskontenHaben = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbErlöseHaben = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbErzeugnisseHaben = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbBetriebAufwHaben = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbWareneingangHaben = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbAbgrenzgHaben = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbFinanzuPrivatHaben = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbAnlageuKapitalHaben = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbVortragskontenSoll = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbErlöseSoll = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbErzeugnisseSoll = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbBetriebAufwSoll = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbWareneingangSoll = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbAbgrenzgSoll = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbFinanzuPrivatSoll = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbAnlageuKapitalSoll = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucSuchPanel = new SummenSaldenSuchPanel();
 
 			this.tcFormular.SuspendLayout();

@@ -7,12 +7,12 @@ namespace AuswertungModul
     using System.Drawing;
     using System.Windows.Forms;
     using WindowsControlLibrary;
-    using Mandanten;
+    using WindowsControlLibrary.Mandanten;
 
-    using Fenvito.Globalization;
+    using WindowsControlLibrary.Globalization;
 
     using DatabaseLibrary;
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using FiBuModul;
 
     /// <summary>

@@ -1,5 +1,6 @@
 #region
 
+using WindowsControlLibrary;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary.BaseControls;

@@ -6,8 +6,8 @@ using WindowsControlLibrary;
 using Fenvito.Printage;
 using Fenvito.Data;
 using Fenvito.Windows.Forms;
-using Benutzerverwaltung;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using GeschäftspartnerModul;
 using AnlagenBuchhaltung.Abschreibungsplan;
 using AnlagenBuchhaltung.Kategorien;
@@ -17,6 +17,7 @@ using AnlagenBuchhaltung.AbuEinrichtung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using PersonalModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace AnlagenBuchhaltung
 {

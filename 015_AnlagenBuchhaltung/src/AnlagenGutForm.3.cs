@@ -1,17 +1,19 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics;
 
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using AnlagenBuchhaltung.AbZuschreibungen;
 using AnlagenBuchhaltung.AnlagenGüter;
 using AnlagenBuchhaltung.Abschreibungsplan;
 using AnlagenBuchhaltung.AnlageTeile;
 using AnlagenBuchhaltung.Berichte;
+using WindowsControlLibrary.SpecialControls;
 
 
 namespace AnlagenBuchhaltung

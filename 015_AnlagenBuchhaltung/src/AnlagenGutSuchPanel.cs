@@ -1,11 +1,14 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace AnlagenBuchhaltung {
 
@@ -18,12 +21,12 @@ namespace AnlagenBuchhaltung {
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Panel panel1;
 		private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
-		public WindowsControlLibrary.ZephirTextBox tbSuche;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirVirtualListView lvAnlageGut;
+		public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuche;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvAnlageGut;
 		private System.Windows.Forms.GroupBox gbAnlagegut;
 		public System.Windows.Forms.GroupBox gbSuche;
-		private WindowsControlLibrary.ZephirComboBox cobSuche;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuche;
 		public System.Windows.Forms.ColumnHeader chInventarNr;
 		public System.Windows.Forms.ColumnHeader chBezeichnung;
 		public System.Windows.Forms.ColumnHeader chStandort;
@@ -34,17 +37,17 @@ namespace AnlagenBuchhaltung {
 		public System.Windows.Forms.ColumnHeader chLieferant;
 		public System.Windows.Forms.ColumnHeader chAnschaffungskosten;
 		public System.Windows.Forms.ColumnHeader chNutzungsdauer;
-		private WindowsControlLibrary.ZephirCheckBox cbGeringwertigesWG;
-		private WindowsControlLibrary.ZephirCheckBox cbWechselOptimal;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirDatePicker dateAbschrVom;
-		private WindowsControlLibrary.ZephirDatePicker dateAbschrBis;
-		private WindowsControlLibrary.EditableComboBox cobKategorie;
-		private WindowsControlLibrary.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbGeringwertigesWG;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbWechselOptimal;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateAbschrVom;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateAbschrBis;
+		private WindowsControlLibrary.SpecialControls.EditableComboBox cobKategorie;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
 		private System.Windows.Forms.ColumnHeader chSeriennummer;
-		private WindowsControlLibrary.ZephirCheckBox cbVollabgeschriebeneAusblenden;
-		private WindowsControlLibrary.ZephirCheckBox cbNurVerschrottungAnzeigen;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbVollabgeschriebeneAusblenden;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbNurVerschrottungAnzeigen;
 		private System.Windows.Forms.Button buErweitern;
 		private string completequery;
 
@@ -58,7 +61,7 @@ namespace AnlagenBuchhaltung {
 		private void InitializeComponent() {
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.gbAnlagegut = new System.Windows.Forms.GroupBox();
-			this.lvAnlageGut = new WindowsControlLibrary.ZephirVirtualListView();
+			this.lvAnlageGut = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			this.chInventarNr = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chSeriennummer = new System.Windows.Forms.ColumnHeader();
@@ -71,21 +74,21 @@ namespace AnlagenBuchhaltung {
 			this.chEinkaufspreis = new System.Windows.Forms.ColumnHeader();
 			this.chAnschaffungskosten = new System.Windows.Forms.ColumnHeader();
 			this.gbSuche = new System.Windows.Forms.GroupBox();
-			this.cbNurVerschrottungAnzeigen = new WindowsControlLibrary.ZephirCheckBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.cobKategorie = new WindowsControlLibrary.EditableComboBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.dateAbschrVom = new WindowsControlLibrary.ZephirDatePicker();
-			this.dateAbschrBis = new WindowsControlLibrary.ZephirDatePicker();
-			this.cbVollabgeschriebeneAusblenden = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbWechselOptimal = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbGeringwertigesWG = new WindowsControlLibrary.ZephirCheckBox();
+			this.cbNurVerschrottungAnzeigen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobKategorie = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateAbschrVom = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.dateAbschrBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.cbVollabgeschriebeneAusblenden = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbWechselOptimal = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbGeringwertigesWG = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.buErweitern = new System.Windows.Forms.Button();
-			this.cobSuche = new WindowsControlLibrary.ZephirComboBox();
+			this.cobSuche = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-			this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.panel1.SuspendLayout();
 			this.gbAnlagegut.SuspendLayout();
 			this.gbSuche.SuspendLayout();
@@ -145,7 +148,7 @@ namespace AnlagenBuchhaltung {
 			this.lvAnlageGut.TabStop = false;
 			this.lvAnlageGut.UseCompatibleStateImageBehavior = false;
 			this.lvAnlageGut.View = System.Windows.Forms.View.Details;
-			this.lvAnlageGut.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvAnlageGut_QueryItem);
+			this.lvAnlageGut.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvAnlageGut_QueryItem);
 			// 
 			// chInventarNr
 			// 

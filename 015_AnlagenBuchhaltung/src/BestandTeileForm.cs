@@ -1,12 +1,16 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data.OleDb;
 
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using LieferantenModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace AnlagenBuchhaltung
 {
@@ -365,31 +369,31 @@ namespace AnlagenBuchhaltung
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.gbBestandteil = new System.Windows.Forms.GroupBox();
             this.ucLieferant = new LieferantenModul.LieferantenPicker();
-            this.tbBelegNr = new WindowsControlLibrary.ZephirTextBox();
-            this.tbVKPreis = new WindowsControlLibrary.DecimalTextBox();
-            this.tbEKPreis = new WindowsControlLibrary.DecimalTextBox();
-            this.dateBeginn = new WindowsControlLibrary.ZephirDatePicker();
-            this.dateEnde = new WindowsControlLibrary.ZephirDatePicker();
-            this.tbBez = new WindowsControlLibrary.ZephirTextBox();
-            this.laVKPreis = new WindowsControlLibrary.ZephirLabel();
-            this.laBez = new WindowsControlLibrary.ZephirLabel();
-            this.laHerst = new WindowsControlLibrary.ZephirLabel();
-            this.laEKPreis = new WindowsControlLibrary.ZephirLabel();
-            this.laBeginn = new WindowsControlLibrary.ZephirLabel();
-            this.laBeleg = new WindowsControlLibrary.ZephirLabel();
-            this.laEnde = new WindowsControlLibrary.ZephirLabel();
-            this.dateVerkaufsdat = new WindowsControlLibrary.ZephirDatePicker();
-            this.laKaufdat = new WindowsControlLibrary.ZephirLabel();
-            this.laVerkaufdat = new WindowsControlLibrary.ZephirLabel();
-            this.dateKaufdat = new WindowsControlLibrary.ZephirDatePicker();
-            this.laAnschNK = new WindowsControlLibrary.ZephirLabel();
-            this.laPreisnachl = new WindowsControlLibrary.ZephirLabel();
-            this.tbPreisnachlProz = new WindowsControlLibrary.DecimalTextBox();
-            this.tbPreisnachlBetrag = new WindowsControlLibrary.DecimalTextBox();
-            this.tbAnschNK = new WindowsControlLibrary.DecimalTextBox();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
+            this.tbBelegNr = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbVKPreis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbEKPreis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.dateBeginn = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.dateEnde = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.tbBez = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.laVKPreis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laBez = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laHerst = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laEKPreis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laBeginn = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laBeleg = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laEnde = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dateVerkaufsdat = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.laKaufdat = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laVerkaufdat = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dateKaufdat = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.laAnschNK = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laPreisnachl = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbPreisnachlProz = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbPreisnachlBetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbAnschNK = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbBestandteil.SuspendLayout();
             this.SuspendLayout();
             // 

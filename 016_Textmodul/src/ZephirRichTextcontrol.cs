@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace Textmodul
 {
@@ -22,12 +22,12 @@ namespace Textmodul
 				return einrichtung;
 			}
 		}
-		private WindowsControlLibrary.ZephirComboBox cobFontSizeChooser;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobFontSizeChooser;
 		private System.Windows.Forms.ImageList imageList1;
 		private WindowsControlLibrary.ColorComboBox cobColorChooser;
 		private System.Windows.Forms.ContextMenu contextMenu1;
 		private System.Windows.Forms.MenuItem miWeitereSprachen;
-		protected WindowsControlLibrary.ZephirRichTextBox riText;
+		protected WindowsControlLibrary.BaseControls.ZephirRichTextBox riText;
 		private System.Windows.Forms.ToolBar toolBar;
 		private System.Windows.Forms.ToolBarButton buBold;
 		private System.Windows.Forms.ToolBarButton buItalic;
@@ -342,9 +342,9 @@ namespace Textmodul
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ZephirRichTextControl));
-			this.riText = new WindowsControlLibrary.ZephirRichTextBox();
+			this.riText = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
 			this.buLoad = new System.Windows.Forms.Button();
-			this.cobFontSizeChooser = new WindowsControlLibrary.ZephirComboBox();
+			this.cobFontSizeChooser = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.cobColorChooser = new WindowsControlLibrary.ColorComboBox();
 			this.cobFontChooser = new WindowsControlLibrary.FontsComboBox();

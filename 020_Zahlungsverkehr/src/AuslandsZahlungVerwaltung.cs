@@ -1,7 +1,9 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls;
 
 namespace Zahlungsverkehr
 {
@@ -12,11 +14,11 @@ namespace Zahlungsverkehr
 	public class AuslandsZahlungVerwaltung : Zahlungsverkehr.ZahlungVerwaltung
 	{
 		private System.ComponentModel.IContainer components = null;
-		private WindowsControlLibrary.EditableComboBox cobWährung2;
-		private WindowsControlLibrary.ZephirLabel label2;
+		private WindowsControlLibrary.SpecialControls.EditableComboBox cobWährung2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
 		private BankenModul.BankverbindungPicker1 ucBankverbindung2;
-		private WindowsControlLibrary.ZephirLabel label9;
-		private WindowsControlLibrary.ZephirLabel label10;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label10;
 		private System.Windows.Forms.GroupBox gbBankverbindung2;
 		private bool modified = false;
 		private Benutzerverwaltung.User user;
@@ -40,11 +42,11 @@ namespace Zahlungsverkehr
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.cobWährung2 = new WindowsControlLibrary.EditableComboBox();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
+			this.cobWährung2 = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucBankverbindung2 = new BankenModul.BankverbindungPicker1();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.label10 = new WindowsControlLibrary.ZephirLabel();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.gbBankverbindung2 = new System.Windows.Forms.GroupBox();
 			this.gbBankverbindung2.SuspendLayout();
 			this.SuspendLayout();

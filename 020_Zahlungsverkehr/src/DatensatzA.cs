@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Text;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace Zahlungsverkehr

@@ -4,7 +4,7 @@ namespace Zahlungsverkehr
     using System.Text;
     using BuchungModul;
     using WindowsControlLibrary;
-    using Zephir.Globalization;
+    using WindowsControlLibrary.Globalization;
 
 
     public class DatensatzC

@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Text;
 using WindowsControlLibrary;
 using WährungsModul;
 using DatabaseLibrary;
 using BuchungModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace Zahlungsverkehr
 {

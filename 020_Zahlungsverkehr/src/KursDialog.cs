@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
 namespace Zahlungsverkehr
@@ -17,8 +17,8 @@ namespace Zahlungsverkehr
 		private System.Windows.Forms.GroupBox gbKurs;
 		private WindowsControlLibrary.FenvitoLabel laKurs;
 		private WindowsControlLibrary.FenvitoLabel laZahlungskurs;
-		private WindowsControlLibrary.DecimalTextBox tbKurs;
-		private WindowsControlLibrary.DecimalTextBox tbZahlungskurs;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKurs;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbZahlungskurs;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -68,8 +68,8 @@ namespace Zahlungsverkehr
 			this.buOK = new System.Windows.Forms.Button();
 			this.buAbbrechen = new System.Windows.Forms.Button();
 			this.gbKurs = new System.Windows.Forms.GroupBox();
-			this.tbZahlungskurs = new WindowsControlLibrary.DecimalTextBox();
-			this.tbKurs = new WindowsControlLibrary.DecimalTextBox();
+			this.tbZahlungskurs = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbKurs = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.laKurs = new WindowsControlLibrary.FenvitoLabel();
 			this.laZahlungskurs = new WindowsControlLibrary.FenvitoLabel();
 			this.gbKurs.SuspendLayout();

@@ -1,12 +1,13 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace Zahlungsverkehr
 {

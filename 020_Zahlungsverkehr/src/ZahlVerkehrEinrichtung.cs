@@ -1,8 +1,12 @@
+using WindowsControlLibrary.SpecialControls;
 namespace Zahlungsverkehr
 {
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 	using System;
-	using Benutzerverwaltung;
-	using Zephir.Globalization;
+	using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
+	using WindowsControlLibrary.Globalization;
 	using WährungsModul;
 	using WindowsControlLibrary;
 
@@ -158,7 +162,7 @@ namespace Zahlungsverkehr
 			}
 			catch(System.ApplicationException eR)
 			{
-				WindowsControlLibrary.ZephirEvents.Notification(eR);
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(eR);
 			}
 		}
 		// end of cobWährung_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -167,34 +171,34 @@ namespace Zahlungsverkehr
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ZahlVerkehrEinrichtung));
 			this.gbAllgemein = new System.Windows.Forms.GroupBox();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.tbKurs = new WindowsControlLibrary.DecimalTextBox();
-			this.cobWährung = new WindowsControlLibrary.EditableComboBox();
-			this.laWährung = new WindowsControlLibrary.ZephirLabel();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbKurs = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.cobWährung = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+			this.laWährung = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.clbVZweck = new WindowsControlLibrary.ZephirCheckedListBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.cbVZweckAutomatisch = new WindowsControlLibrary.ZephirCheckBox();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.cbZusammenOP = new WindowsControlLibrary.ZephirCheckBox();
-			this.tbVorlauf = new WindowsControlLibrary.IntegerTextBox();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.tbZahlRhythmus = new WindowsControlLibrary.IntegerTextBox();
-			this.cobSkontoabzug = new WindowsControlLibrary.ZephirComboBox();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobZahlVorschlag = new WindowsControlLibrary.ZephirComboBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cbVZweckAutomatisch = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cbZusammenOP = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.tbVorlauf = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbZahlRhythmus = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.cobSkontoabzug = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobZahlVorschlag = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.buAbbrechen = new System.Windows.Forms.Button();
 			this.buOK = new System.Windows.Forms.Button();
 			this.gbAusland = new System.Windows.Forms.GroupBox();
-			this.tbFirmennummer = new WindowsControlLibrary.IntegerTextBox();
-			this.label10 = new WindowsControlLibrary.ZephirLabel();
-			this.label11 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBundeslandnummer = new WindowsControlLibrary.IntegerTextBox();
-			this.tbAWV = new WindowsControlLibrary.DecimalTextBox();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.cbAWVMeldung = new WindowsControlLibrary.ZephirCheckBox();
+			this.tbFirmennummer = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBundeslandnummer = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.tbAWV = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cbAWVMeldung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.gbAllgemein.SuspendLayout();
 			this.gbAusland.SuspendLayout();
 			this.SuspendLayout();
@@ -590,7 +594,7 @@ namespace Zahlungsverkehr
 				// Reset on failure as well; otherwise the checkbox would stay ignored for the rest
 				// of the dialog's life.
 				isLoading = false;
-				WindowsControlLibrary.ZephirEvents.Notification(eR);
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(eR);
 			}
 		}
 		// end of MaskenLaden()
@@ -640,7 +644,7 @@ namespace Zahlungsverkehr
 			{
 				if(aktZahlParameter.Bundeslandnummer == 0 || aktZahlParameter.Firmennummer == 0)
 				{
-					WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Falls Meldedaten zu den Zahlungen an die Bundesbank weitergeleitet werden sollen\n" +
+					WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Falls Meldedaten zu den Zahlungen an die Bundesbank weitergeleitet werden sollen\n" +
 						"sind die Bundesland- und Firmennummer erforderlich."), Sprachtools.Translate("Achtung"));
 					this.tbBundeslandnummer.Focus();
 					return false;

@@ -1,11 +1,14 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace Zahlungsverkehr {
@@ -28,9 +31,9 @@ namespace Zahlungsverkehr {
         private System.ComponentModel.IContainer components;
 
         private System.Windows.Forms.GroupBox gbSuche;
-        public WindowsControlLibrary.ZephirComboBox cobSuchArt;
-        public WindowsControlLibrary.ZephirTextBox tbSuche;
-        private WindowsControlLibrary.ZephirLabel laSuche;
+        public WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchArt;
+        public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuche;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laSuche;
         private ZephirTabControl tabControl1;
         private GroupBox groupBox1;
         private ImageList imageList1;
@@ -540,23 +543,23 @@ namespace Zahlungsverkehr {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ZahlungSuchPanel));
             this.gbSuche = new System.Windows.Forms.GroupBox();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-            this.cobSuchArt = new WindowsControlLibrary.ZephirComboBox();
-            this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-            this.laSuche = new WindowsControlLibrary.ZephirLabel();
+            this.cobSuchArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+            this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tpZuVerbuchen = new System.Windows.Forms.TabPage();
             this.gbPositionen = new System.Windows.Forms.GroupBox();
-            this.lvPositionListView = new WindowsControlLibrary.ZephirListView();
+            this.lvPositionListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chPosNummer = new System.Windows.Forms.ColumnHeader();
             this.chPosBetrag = new System.Windows.Forms.ColumnHeader();
             this.chFirma = new System.Windows.Forms.ColumnHeader();
             this.chPosKontoNr = new System.Windows.Forms.ColumnHeader();
             this.chPosBLZ = new System.Windows.Forms.ColumnHeader();
             this.chVZweck = new System.Windows.Forms.ColumnHeader();
-            this.splZahlungenUndZahlungspositionen = new WindowsControlLibrary.ZephirSplitter();
+            this.splZahlungenUndZahlungspositionen = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.gbZahlung = new System.Windows.Forms.GroupBox();
-            this.lvZahlungListView = new WindowsControlLibrary.ZephirListView();
+            this.lvZahlungListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chZahlungsart = new System.Windows.Forms.ColumnHeader();
             this.chBetrag = new System.Windows.Forms.ColumnHeader();
@@ -568,16 +571,16 @@ namespace Zahlungsverkehr {
             this.chDatei = new System.Windows.Forms.ColumnHeader();
             this.tpVerbuchteZahlungen = new System.Windows.Forms.TabPage();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.lvVerbPositionenListView = new WindowsControlLibrary.ZephirListView();
+            this.lvVerbPositionenListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chVPosNr = new System.Windows.Forms.ColumnHeader();
             this.chVPosBetrag = new System.Windows.Forms.ColumnHeader();
             this.chVGeschäftspartner = new System.Windows.Forms.ColumnHeader();
             this.chVPosKonto = new System.Windows.Forms.ColumnHeader();
             this.chVPosBLZ = new System.Windows.Forms.ColumnHeader();
             this.chVPosVZ = new System.Windows.Forms.ColumnHeader();
-            this.zephirSplitter2 = new WindowsControlLibrary.ZephirSplitter();
+            this.zephirSplitter2 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.lvVerbZahlungListView = new WindowsControlLibrary.ZephirListView();
+            this.lvVerbZahlungListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chVNummer = new System.Windows.Forms.ColumnHeader();
             this.chVZahlungsart = new System.Windows.Forms.ColumnHeader();
             this.chVBetrag = new System.Windows.Forms.ColumnHeader();

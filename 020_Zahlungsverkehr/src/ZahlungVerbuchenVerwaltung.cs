@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
@@ -6,11 +7,11 @@ using OleDb = System.Data.OleDb; // syntaktischer Zucker
 using BuchungModul;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using KFFormular;
 namespace Zahlungsverkehr {
-	public class ZahlungVerbuchenVerwaltung : WindowsControlLibrary.ZephirBaseDialog {
+	public class ZahlungVerbuchenVerwaltung : WindowsControlLibrary.Base.ZephirBaseDialog {
 		private DateTime belegdatum;
 		private Sitzung aktSitzung;
 		private FiBuModul.IKontoInterface sammelKonto;
@@ -23,24 +24,24 @@ namespace Zahlungsverkehr {
 		private System.Windows.Forms.Button buOK;
 		private System.ComponentModel.IContainer components;
 	
-		private WindowsControlLibrary.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
 		private System.Windows.Forms.GroupBox gbSitzung1;
-		private WindowsControlLibrary.ZephirTextBox tbBearbeiter;
-		private WindowsControlLibrary.ZephirLabel label51;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBearbeiter;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label51;
 		private BuchungModul.SitzungPicker ucSitzung1;
 		private System.Windows.Forms.GroupBox gbBuchung;
-		private WindowsControlLibrary.ZephirDatePicker tbBelegdatum;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker tbBelegdatum;
 		
-		private WindowsControlLibrary.ZephirTextBox tbSammelkontoBez;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbSammelkontoBez;
 		private FiBuModul.SachKontoPicker ucSammelkonto;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
 		private FiBuModul.BetragAnzeigePicker ucSaldoSammelkonto;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirTextBox tbBelegNr;
-		private WindowsControlLibrary.EditableComboBox cobBuchText;				
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBelegNr;
+		private WindowsControlLibrary.SpecialControls.EditableComboBox cobBuchText;				
 
 		public ZahlungVerbuchenVerwaltung(User user,DateTime belegdatum,string belegNr)        {
 			
@@ -61,7 +62,7 @@ namespace Zahlungsverkehr {
 				fibuParameter = FiBuParameter.GetFibuParameter(user);
 			}
 			catch (ApplicationException ex) {
-				MessageBox.Show(ex.Message, Fenvito.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(ex.Message, WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				// Without the parameters there is no clearing account, so OK stays disabled for
 				// the dialog's lifetime.
 				buOK.Enabled = false;
@@ -82,7 +83,7 @@ namespace Zahlungsverkehr {
 				this.tbBearbeiter.Text=user.VollName; 
 				this.tbBelegdatum.Value=belegdatum;
 				this.tbBelegNr.Text = belegNr;		
-				this.cobBuchText.Text = Fenvito.Globalization.Sprachtools.Translate("Sammelzahlung");				
+				this.cobBuchText.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Sammelzahlung");				
 				// Setting Konto is expected to raise AuswahlGeändert, which fills sammelKonto, the
 				// description and the balance; the handler is subscribed in the constructor before
 				// MaskenLaden, so this order must stay.
@@ -103,22 +104,22 @@ namespace Zahlungsverkehr {
 			}
 			
 			if ((aktSitzung == null) || (sammelKonto == null) ) {
-				ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Es sind nicht alle benötigten Felder richtig ausgefüllt!"));
+				ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es sind nicht alle benötigten Felder richtig ausgefüllt!"));
 				return false;
 			}
 			
 			// Rejects sessions whose current period is the last month of the prior year or whose
 			// year-end closing is only provisional, even when the session itself is active.
 			if (aktSitzung.AktPeriode.PeriodeStatus == BPStatus.LtzMonVorjahr || aktSitzung.AktPeriode.Jahresabschluss == Jahresabschluss.Vorläufig) {				
-				ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Es sind keine Buchungen im Vorjahr mehr möglich\nbitte wählen Sie eine andere Sitzung aus!"));
+				ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es sind keine Buchungen im Vorjahr mehr möglich\nbitte wählen Sie eine andere Sitzung aus!"));
 				return false;			
 			}
 			
 			// Wir fragen nach, wenn Belegdatum > Buchungsdatum
 			// Wir fragen nach, wenn Belegdatum außerhalb der aktuellen Periode liegt.
 			if (tbBelegdatum.Value > dbConn.GetDateTime()){
-				result = MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("Das Belegdatum ist größer als das Buchungsdatum!\n Möchten Sie trotzdem buchen?"),
-				                         Fenvito.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);	
+				result = MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Belegdatum ist größer als das Buchungsdatum!\n Möchten Sie trotzdem buchen?"),
+				                         WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);	
 			}						
 			// A Yes on the future-date prompt above is overwritten here, so this answer alone
 			// decides; a No there still posts if the date only falls outside the period check's
@@ -126,8 +127,8 @@ namespace Zahlungsverkehr {
 			if (tbBelegdatum.Value.Month != aktSitzung.AktPeriode.Monat || tbBelegdatum.Value.Year != aktSitzung.AktPeriode.Jahr)
 			{
 				// Rueckfrage ob sie gebucht werden moechten
-				result = MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("Das Belegdatum liegt außerhalb der ausgewählten Buchungsperiode!\n Möchten Sie trotzdem buchen?"),
-					                     Fenvito.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+				result = MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Belegdatum liegt außerhalb der ausgewählten Buchungsperiode!\n Möchten Sie trotzdem buchen?"),
+					                     WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 			}
 			
 			// Yes is the default, so when neither date prompt is shown the save goes through.
@@ -157,7 +158,7 @@ namespace Zahlungsverkehr {
 			this.aktSitzung =ucSitzung1.Sitzung;
 			if( aktSitzung != null ){
 				if (!aktSitzung.Aktiv) {
-					ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Sitzung ist abgeschlossen bitte wählen Sie eine andere Sitzung!"));
+					ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Sitzung ist abgeschlossen bitte wählen Sie eine andere Sitzung!"));
 					ucSitzung1.Sitzung=null;
 					ucSitzung1.Focus();
 				}else{
@@ -178,17 +179,17 @@ namespace Zahlungsverkehr {
 			     	ucSitzung1.Sitzung.Aktiv	){				
 			  	try {	
 			  		if (ucSitzung1.Sitzung.AktPeriode.BuchungsArt == BuchungsArt.Festgeschrieben) {
-						ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Buchungsperiode ist endgültig abgeschlossen bitte wählen Sie eine andere Sitzung!"));						
+						ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Buchungsperiode ist endgültig abgeschlossen bitte wählen Sie eine andere Sitzung!"));						
 						ucSitzung1.Sitzung=null;
 						ucSitzung1.setFocus();			
 					}else if (ucSitzung1.Sitzung.AktPeriode.BuchungsArt == BuchungsArt.Jahreswechsel){
-						ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Buchungsperiode darf nicht bebucht werden bitte führen Sie einen vorläufigen Jahreswechsel durch!"));						
+						ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Buchungsperiode darf nicht bebucht werden bitte führen Sie einen vorläufigen Jahreswechsel durch!"));						
 					}else if (ucSitzung1.Sitzung.AktPeriode.BuchungsArt == BuchungsArt.Gebucht)	{					
 						//Wenn die Periode gesperrt ist p Nachfrage					
 						if(ucSitzung1.Sitzung.AktPeriode.Gesperrt){							
-							if (MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("In einer abgeschlossenen Buchungsperiode kann nicht mehr gebucht werden.\n" +
+							if (MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("In einer abgeschlossenen Buchungsperiode kann nicht mehr gebucht werden.\n" +
 							                    "Ausnahme sind Kostenrechnungsbuchungen.\n" +
-							                    "Möchten Sie die Periode entsperren?"),Fenvito.Globalization.Sprachtools.Translate("Achtung"),MessageBoxButtons.YesNo,MessageBoxIcon.Question)== DialogResult.Yes) {								
+							                    "Möchten Sie die Periode entsperren?"),WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"),MessageBoxButtons.YesNo,MessageBoxIcon.Question)== DialogResult.Yes) {								
 								//Periode ändern		
 								ucSitzung1.Sitzung.AktPeriode.PeriodeEntsperren();	
 								// Reassigning the same period presumably makes the session pick up
@@ -198,7 +199,7 @@ namespace Zahlungsverkehr {
 							}
 						}
 						else{
-							ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Es sind keine Zahlungsbuchungen im Vorjahr mehr möglich\n" +
+							ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es sind keine Zahlungsbuchungen im Vorjahr mehr möglich\n" +
 							                                                                   	"bitte wählen Sie eine andere Sitzung aus!"));
 							
 						}
@@ -277,21 +278,21 @@ namespace Zahlungsverkehr {
 			this.buAbbrechen = new System.Windows.Forms.Button();
 			this.buOK = new System.Windows.Forms.Button();
 			this.gbBuchung = new System.Windows.Forms.GroupBox();
-			this.cobBuchText = new WindowsControlLibrary.EditableComboBox();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBelegNr = new WindowsControlLibrary.ZephirTextBox();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.tbSammelkontoBez = new WindowsControlLibrary.ZephirTextBox();
+			this.cobBuchText = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBelegNr = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbSammelkontoBez = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.ucSammelkonto = new FiBuModul.SachKontoPicker();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucSaldoSammelkonto = new FiBuModul.BetragAnzeigePicker();
-			this.tbBelegdatum = new WindowsControlLibrary.ZephirDatePicker();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
+			this.tbBelegdatum = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.gbSitzung1 = new System.Windows.Forms.GroupBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBearbeiter = new WindowsControlLibrary.ZephirTextBox();
-			this.label51 = new WindowsControlLibrary.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBearbeiter = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label51 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucSitzung1 = new BuchungModul.SitzungPicker();
 			this.gbBuchung.SuspendLayout();
 			this.gbSitzung1.SuspendLayout();

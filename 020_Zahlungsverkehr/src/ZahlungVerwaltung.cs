@@ -3,14 +3,14 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using BankenModul;
 using BuchhaltungButler;
 using FiBuModul;
 using System.Linq;
 using SprachManager;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using FormularModul;
 
 namespace Zahlungsverkehr
@@ -19,28 +19,28 @@ namespace Zahlungsverkehr
 	/// Dialog that confirms a payment run. OK only closes it after Speichern has accepted all
 	/// inputs.
 	/// </summary>
-	public class ZahlungVerwaltung : WindowsControlLibrary.ZephirBaseDialog
+	public class ZahlungVerwaltung : WindowsControlLibrary.Base.ZephirBaseDialog
 	{
 		private System.ComponentModel.IContainer components;
 		protected System.Windows.Forms.Button buAbbrechen;
 		protected System.Windows.Forms.Button buOK;
 		private System.Windows.Forms.GroupBox gbZahlungsart;
-		private WindowsControlLibrary.ZephirComboBox cobZahlungsart;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobZahlungsart;
 		private BankenModul.BankverbindungPicker1 ucBankverbindung;
-		private WindowsControlLibrary.ZephirLabel label19;
-		private WindowsControlLibrary.ZephirTextBox tbMandant;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel label7;
-		private WindowsControlLibrary.ZephirDatePicker dateFällig;
-		private WindowsControlLibrary.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label19;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbMandant;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateFällig;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
 		private System.Windows.Forms.GroupBox gbBank;
         private BetragAnzeigePicker ucBetrag;
-		private WindowsControlLibrary.ZephirTextBox tbAnzahl;
-        private WindowsControlLibrary.EditableComboBox cobWährung;
-        private WindowsControlLibrary.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbAnzahl;
+        private WindowsControlLibrary.SpecialControls.EditableComboBox cobWährung;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label2;
         private WindowsControlLibrary.ZahlungsArt zahlungsArt;
 
 		private User user;
@@ -69,21 +69,21 @@ namespace Zahlungsverkehr
             this.buOK = new System.Windows.Forms.Button();
             this.gbZahlungsart = new System.Windows.Forms.GroupBox();
             this.ucBetrag = new FiBuModul.BetragAnzeigePicker();
-            this.label7 = new WindowsControlLibrary.ZephirLabel();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
-            this.tbAnzahl = new WindowsControlLibrary.ZephirTextBox();
-            this.label19 = new WindowsControlLibrary.ZephirLabel();
-            this.cobZahlungsart = new WindowsControlLibrary.ZephirComboBox();
+            this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbAnzahl = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label19 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobZahlungsart = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.gbBank = new System.Windows.Forms.GroupBox();
-            this.cobWährung = new WindowsControlLibrary.EditableComboBox();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
-            this.dateFällig = new WindowsControlLibrary.ZephirDatePicker();
+            this.cobWährung = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dateFällig = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
             this.ucBankverbindung = new BankenModul.BankverbindungPicker1();
-            this.tbMandant = new WindowsControlLibrary.ZephirTextBox();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.tbMandant = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbZahlungsart.SuspendLayout();
             this.gbBank.SuspendLayout();
             this.SuspendLayout();
@@ -373,7 +373,7 @@ namespace Zahlungsverkehr
             }
             catch (System.ApplicationException Ex)
             {
-                WindowsControlLibrary.ZephirEvents.Notification(Ex);
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(Ex);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Zahlungsverkehr
 
                 if (ucBankverbindung.Bankverbindung == null)
                 {
-                    WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Die Mandantenbankverbindung ist erforderlich!"));
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Die Mandantenbankverbindung ist erforderlich!"));
                     ucBankverbindung.Focus();
                     return false;
                 }
@@ -400,7 +400,7 @@ namespace Zahlungsverkehr
                 // passes.
                 if ((dateFällig.ZephirValue == null) || (dateFällig.ZephirValue.Date < User.Current.Datenbankverbindung.GetDate()))
                 {
-                    WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Der Ausführungstermin darf nicht vor dem Erstellungsdatum liegen"));
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Der Ausführungstermin darf nicht vor dem Erstellungsdatum liegen"));
                     dateFällig.Focus();
                     return false;
                 }
@@ -408,7 +408,7 @@ namespace Zahlungsverkehr
                 // The upper bound is fifteen days after the database's current date and time.
                 if (dateFällig.ZephirValue.Date > User.Current.Datenbankverbindung.GetDateTime().AddDays(15))
                 {
-                    WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Der Ausführungstermin darf maximal 15 Tage in der Zukunft liegen"));
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Der Ausführungstermin darf maximal 15 Tage in der Zukunft liegen"));
                     dateFällig.Focus();
                     return false;
                 }
@@ -419,14 +419,14 @@ namespace Zahlungsverkehr
                     || (decimal.Parse(ucBankverbindung.Bankverbindung.Bank.BLZ) == 0)
                     || (tbMandant.Text == ""))
                 {
-                    WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Die Mandantendaten sind nicht exakt"));
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Die Mandantendaten sind nicht exakt"));
                     ucBankverbindung.Focus();
                     return false;
                 }
 
                 return true;
             }
-            catch (System.Exception Ex) { WindowsControlLibrary.ZephirEvents.Notification(Ex); return false; } ;
+            catch (System.Exception Ex) { WindowsControlLibrary.Misc.ZephirEvents.Notification(Ex); return false; } ;
 		}
 
 		/// <summary>

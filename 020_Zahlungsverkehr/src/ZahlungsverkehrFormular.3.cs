@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.IO;
 using System.Collections;
 using System.Text;
@@ -9,7 +10,7 @@ using BuchungModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using Zephir.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 
 namespace Zahlungsverkehr

@@ -5,16 +5,17 @@
 #region
 
 using System;
+using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BuchungModul;
 using WindowsControlLibrary;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 #endregion
 

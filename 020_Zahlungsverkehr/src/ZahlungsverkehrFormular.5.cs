@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Windows.Forms;
 using System.IO;
@@ -9,10 +10,11 @@ using BuchungModul;
 using Zephir.Accountancy;
 using DatabaseLibrary;
 using BankenModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Core;
 using Stammdaten;
 using FormularModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace Zahlungsverkehr
 {

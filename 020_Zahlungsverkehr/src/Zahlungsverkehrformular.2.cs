@@ -1,12 +1,14 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using Zahlungsverkehr;
 using BuchungModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using CallaTia;
 using DatabaseLibrary;
 

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -6,8 +7,8 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Schema;
-using Fenvito.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Interface;
@@ -1366,7 +1367,7 @@ namespace XMLExport.Dialoge
 			this.laExportName = new WindowsControlLibrary.FenvitoLabel();
 			this.tbDatum = new WindowsControlLibrary.FenvitoTextBox();
 			this.tbName = new WindowsControlLibrary.FenvitoTextBox();
-			this.riBeschreibung = new WindowsControlLibrary.FenvitoRichTextBox();
+			this.riBeschreibung = new WindowsControlLibrary.BaseControls.FenvitoRichTextBox();
 			this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
 			this.cntMenu1 = new System.Windows.Forms.ContextMenu();
 			this.buXPortDaten = new System.Windows.Forms.MenuItem();

@@ -13,6 +13,7 @@ using System.Text;
 using System.Threading;
 using System.Data;
 using CalteTra;
+using Sprachtools = CalteTra.Sprachtools;
 
 namespace CallaTia
 {

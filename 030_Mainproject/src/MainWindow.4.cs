@@ -30,7 +30,6 @@ using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc.Bluetooth;
 using WindowsControlLibrary.ZInterop;
-using WindowsControlLibrary.Misc.Rechte;
 using CallaTia;
 using WindowsControlLibrary.Themes;
 
@@ -289,7 +288,7 @@ namespace Mainproject {
 		void ThreadErinnerung() {
 			if (einheitenMixer) einheitenMixer = false;
 
-			if (user.Mandant.Einrichtungsstatus != WindowsControlLibrary.Base.Mandant.EinrichtungsstatusEnum.OK) {
+			if (user.Mandant.Einrichtungsstatus != WindowsControlLibrary.Mandanten.Mandant.EinrichtungsstatusEnum.OK) {
 				if (user.RolePermission("43", RoleAccess.WRITE)) {
 					using (var frm = new ZephirEinrichtungDialog()) {
 						// The timer is paused while the modal setup dialog is open and resumed

@@ -7,7 +7,7 @@ using System.Threading;
 
 using DatabaseLibrary;
 
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -19,7 +19,7 @@ using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary.Projekte;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.ZephirEinrichtung;
 
 using CallaTia;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Text;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 using System;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PeriodenAbschluss
 {
@@ -50,7 +50,7 @@ namespace PeriodenAbschluss
 		public ElsterDatensatzVA99(bool test)
 		{
 			user = User.Current;
-			Mandanten.Mandant mandant = user.Mandant;
+			WindowsControlLibrary.Mandanten.Mandant mandant = user.Mandant;
 
 			SatzArt = "V";
 			VersionsNr = "0004";
@@ -79,7 +79,7 @@ namespace PeriodenAbschluss
 			}
 
 			//Absender
-			WindowsControlLibrary.Anschrift a = mandant.Anschrift;
+			WindowsControlLibrary.AnschriftControls.Anschrift a = mandant.Anschrift;
 			// sb is shared by all fields and by Spacer, so it has to be cleared before each field.
 			sb.Length = 0;
 			sb.Append(mandant.Firma1);sb.Append(' ');sb.Append(mandant.Firma2);
@@ -101,7 +101,7 @@ namespace PeriodenAbschluss
 			System.Reflection.AssemblyName aName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
 			System.Version v = aName.Version;
 			sb.Length = 0;
-			sb.AppendFormat(Mandanten.Mandant.VersionFormatString,v.Major,v.Minor,v.Build);
+			sb.AppendFormat(WindowsControlLibrary.Mandanten.Mandant.VersionFormatString,v.Major,v.Minor,v.Build);
 			VersionExtern = Spacer(10);
 			if( test )
 			{
@@ -166,8 +166,8 @@ namespace PeriodenAbschluss
 			}
 
 			//Absender
-			Mandanten.Mandant m = user.Mandant;
-			WindowsControlLibrary.Anschrift a = m.Anschrift;
+			WindowsControlLibrary.Mandanten.Mandant m = user.Mandant;
+			WindowsControlLibrary.AnschriftControls.Anschrift a = m.Anschrift;
 			sb.Length = 0;
 			sb.Append(m.Firma1);sb.Append(' ');sb.Append(m.Firma2);
 			AbsName = Spacer(45);
@@ -186,7 +186,7 @@ namespace PeriodenAbschluss
 			System.Reflection.AssemblyName aName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
 			System.Version v = aName.Version;
 			sb.Length = 0;
-			sb.AppendFormat(Mandanten.Mandant.VersionFormatString,v.Major,v.Minor,v.Build);
+			sb.AppendFormat(WindowsControlLibrary.Mandanten.Mandant.VersionFormatString,v.Major,v.Minor,v.Build);
 			VersionExtern = Spacer(10);
 			if( test )
 			{

@@ -1,10 +1,11 @@
 using DatabaseLibrary;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using System;
 using System.CodeDom.Compiler;
 using System.Data;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.Xml.Schema;
 using System.Resources;
 

@@ -1,8 +1,10 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Text;
 using System.IO;
 using System.Security.Cryptography;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using System.Windows.Forms;
 
 using System.Xml.Serialization;
@@ -135,8 +137,8 @@ namespace PeriodenAbschluss
             SatzAnzahl = "000002";
             string Zähler = new string(' ', 8);
             
-            Mandanten.Mandant m = this.user.Mandant;
-            WindowsControlLibrary.Anschrift a = m.Anschrift;
+            WindowsControlLibrary.Mandanten.Mandant m = this.user.Mandant;
+            WindowsControlLibrary.AnschriftControls.Anschrift a = m.Anschrift;
 
 
             // sb is shared by every field, so it is emptied before each value is handed to Spacer.

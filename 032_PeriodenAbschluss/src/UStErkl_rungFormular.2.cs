@@ -1,21 +1,24 @@
 #region ***************************** using Anweisungen ****************************
 
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using System.Collections;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
 using CallaTia;
 using WindowsControlLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base.Events;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using Mandanten;
+using WindowsControlLibrary.Mandanten;
 using Ring_Menu;
 using FiBuModul;
 using Formular;
+using WindowsControlLibrary.SpecialControls;
 
 #endregion
 

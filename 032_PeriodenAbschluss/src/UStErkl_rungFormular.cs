@@ -1,9 +1,12 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System.Windows.Forms;
 
 using FiBuModul;
 using WindowsControlLibrary;
 
 using Mandanten = WaWi.Mandanten;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PeriodenAbschluss
 {

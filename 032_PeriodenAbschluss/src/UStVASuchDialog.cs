@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -12,7 +13,7 @@ namespace PeriodenAbschluss
     /// Lets the user pick an existing VAT advance return, a booking period, a fiscal year or a
     /// quarter, and returns that choice through the Ausgewählte… properties.
     /// </summary>
-    public class UStVASuchDialog : WindowsControlLibrary.ZephirBaseDialog
+    public class UStVASuchDialog : WindowsControlLibrary.Base.ZephirBaseDialog
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Button buOK;

@@ -1,5 +1,7 @@
 namespace PeriodenAbschluss
 {
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 	using System;
 	using System.Collections;
 	using System.ComponentModel;
@@ -500,10 +502,10 @@ namespace PeriodenAbschluss
 		{
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+			this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabUStVa = new System.Windows.Forms.TabPage();
 			this.gbPeriode = new System.Windows.Forms.GroupBox();
-			this.lvUStVAListView = new WindowsControlLibrary.ZephirListView();
+			this.lvUStVAListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chUStVAID = new System.Windows.Forms.ColumnHeader();
 			this.chPeriode = new System.Windows.Forms.ColumnHeader();
 			this.chJahr = new System.Windows.Forms.ColumnHeader();
@@ -516,7 +518,7 @@ namespace PeriodenAbschluss
 			this.chDatumGesendet = new System.Windows.Forms.ColumnHeader();
 			this.tabQuartal = new System.Windows.Forms.TabPage();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();
-			this.lvQuartalListView = new WindowsControlLibrary.ZephirListView();
+			this.lvQuartalListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chQuartal = new System.Windows.Forms.ColumnHeader();
 			this.chJahrQ = new System.Windows.Forms.ColumnHeader();
 			this.chDateBeginnQ = new System.Windows.Forms.ColumnHeader();
@@ -526,7 +528,7 @@ namespace PeriodenAbschluss
 			this.chBearbeiter = new System.Windows.Forms.ColumnHeader();
 			this.tabJahr = new System.Windows.Forms.TabPage();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.lvGeschäftsjahrListView = new WindowsControlLibrary.ZephirListView();
+			this.lvGeschäftsjahrListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chNr = new System.Windows.Forms.ColumnHeader();
 			this.chBeginn = new System.Windows.Forms.ColumnHeader();
 			this.chEnde = new System.Windows.Forms.ColumnHeader();
@@ -535,7 +537,7 @@ namespace PeriodenAbschluss
 			this.chBearbID = new System.Windows.Forms.ColumnHeader();
 			this.tabPeriode = new System.Windows.Forms.TabPage();
 			this.gbBuchungsperioden = new System.Windows.Forms.GroupBox();
-			this.lvPeriodeListView = new WindowsControlLibrary.ZephirListView();
+			this.lvPeriodeListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chNummer = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chMonat = new System.Windows.Forms.ColumnHeader();
@@ -545,10 +547,10 @@ namespace PeriodenAbschluss
 			this.chJahresabschluss = new System.Windows.Forms.ColumnHeader();
 			this.chDatumAbsch = new System.Windows.Forms.ColumnHeader();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.cbOffene = new WindowsControlLibrary.ZephirCheckBox();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+			this.cbOffene = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.panel1.SuspendLayout();
 			this.groupBox3.SuspendLayout();
 			this.tabControl1.SuspendLayout();

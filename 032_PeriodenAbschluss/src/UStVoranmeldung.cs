@@ -5,8 +5,8 @@ using System.Windows.Forms;
 
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PeriodenAbschluss
 {

@@ -1,8 +1,8 @@
 using System;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PeriodenAbschluss
 {

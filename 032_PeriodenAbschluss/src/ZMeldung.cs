@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
@@ -6,10 +7,11 @@ using System.Globalization;
 using System.Xml;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Mandanten;
-using Benutzerverwaltung;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.Mandanten;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PeriodenAbschluss
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using PPS.Fertigungsaufträge;
 
@@ -11,7 +11,7 @@ namespace PPS
 	{
         /// <summary>Erforderliche Designervariable.</summary>
         private System.ComponentModel.IContainer components;
-        private WindowsControlLibrary.MehrsprachenTextTab tabSprachenlangtext;
+        private WindowsControlLibrary.SpecialControls.MehrsprachenTextTab tabSprachenlangtext;
 
         ///<summary>Konstruktor</summary>
         public FertigungsauftragsLangtextDlg(Fertigungsaufträge.Fertigungsauftrag fap)
@@ -68,7 +68,7 @@ namespace PPS
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FertigungsauftragsLangtextDlg));
-            this.tabSprachenlangtext = new WindowsControlLibrary.MehrsprachenTextTab();
+            this.tabSprachenlangtext = new WindowsControlLibrary.SpecialControls.MehrsprachenTextTab();
             this.SuspendLayout();
             // 
             // tabSprachenlangtext

@@ -1,12 +1,14 @@
 using System;
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.Collections;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Enumerations;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS
 {
@@ -312,13 +314,13 @@ namespace PPS
 					this.bezeichnung = mbase.Bezeichnung;
 				}
 				// Materials without a fixed quantity fall back to the unit with ID 32.
-				FillWithEmptyData(mbase.MengeFix != null ? mbase.MengeFix.AktEinheit : Einheiten.GetEinheitByID(32));
+				FillWithEmptyData(mbase.MengeFix != null ? mbase.MengeFix.AktEinheit : EinheitenTabelle.GetEinheitByID(32));
 			}
 
 			private void FillWithEmptyData(Einheit einheit) {
 				WertEinheit weNoValue = new WertEinheit(0.0m, einheit);
 				// Times start at zero in the unit with ID 12; quantities use the unit passed in.
-				WertEinheit weZero = new WertEinheit(0.0m, Einheiten.GetEinheitByID(12));
+				WertEinheit weZero = new WertEinheit(0.0m, EinheitenTabelle.GetEinheitByID(12));
 				this.IstMenge = weNoValue;
 				this.SollMenge = weNoValue;
 				this.Nacharbeit = weNoValue;
@@ -1160,7 +1162,7 @@ namespace PPS
 			// Hashtable.Add throws on a duplicate key, so node and sub-position IDs must be unique
 			// across the whole matrix.
 			mengen.Add(kn.ID,new WertEinheit(System.Math.Round(soll_menge_o_ausschuss.Wert,16), soll_menge_o_ausschuss.AktEinheit));
-			mengenAG.Add(kn.ID,new WertEinheit(mengeAG, Einheiten.GetEinheitByID(32)));
+			mengenAG.Add(kn.ID,new WertEinheit(mengeAG, EinheitenTabelle.GetEinheitByID(32)));
 
 			BerechneMaterialMengenOhneSpeichern(kn,mengen,mengenAG);
 
@@ -1339,7 +1341,7 @@ namespace PPS
 								int ppsEinheitID = KalkulationMatrix.GetPPSEinheitID(mp.VariantenID);
 								if (ppsEinheitID != -1)
 								{
-									einheit = new WertEinheit(mp.MaterialFaktor, Einheiten.GetEinheitByID(ppsEinheitID));
+									einheit = new WertEinheit(mp.MaterialFaktor, EinheitenTabelle.GetEinheitByID(ppsEinheitID));
 								}
 							}
 							// Quantity base: the output quantity when the material refers to the
@@ -1417,7 +1419,7 @@ namespace PPS
 							if (mp.VariantenID > 1) {
 								int ppsEinheitID = KalkulationMatrix.GetPPSEinheitID(mp.VariantenID);
 								if (ppsEinheitID != -1) {
-									einheit = new WertEinheit(mp.MaterialFaktor, Einheiten.GetEinheitByID(ppsEinheitID));
+									einheit = new WertEinheit(mp.MaterialFaktor, EinheitenTabelle.GetEinheitByID(ppsEinheitID));
 								}
 							}
 							decimal menge = mp.MaterialBaugruppenBezug == MatBgBezug.BezugAufAusbringgröße
@@ -1513,19 +1515,19 @@ namespace PPS
 			uint bearbeitungszeit = 0;
 			if (!kn.TechPosition.CanFremdleistung) {
 				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn != null) {
-					tslohn = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.Convert(Einheiten.GetEinheitByID(11)).Wert;
+					tslohn = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				}
 				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch != null) {
-					tsmasch = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch.Convert(Einheiten.GetEinheitByID(11)).Wert;
+					tsmasch = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				}
 				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Wartezeit != null) {
-					wartezeit = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Wartezeit.Convert(Einheiten.GetEinheitByID(11)).Wert;
+					wartezeit = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Wartezeit.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				}
 				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Transportzeit != null) { 
-					transportzeit = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Transportzeit.Convert(Einheiten.GetEinheitByID(11)).Wert;
+					transportzeit = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Transportzeit.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				}
 				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA != null) {
-					rüstzeit = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.Convert(Einheiten.GetEinheitByID(11)).Wert;
+					rüstzeit = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				}
 				if (tsmasch > 0) {
 					bearbeitungszeit = tsmasch;
@@ -1541,7 +1543,7 @@ namespace PPS
 					wartezeit +
 					transportzeit);
 			} else {
-				WertEinheit we = new WertEinheit(0, Einheiten.GetEinheitByID(11));
+				WertEinheit we = new WertEinheit(0, EinheitenTabelle.GetEinheitByID(11));
 				durchlaufzeit = (uint)we.Wert;
 			}
 

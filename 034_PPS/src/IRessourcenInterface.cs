@@ -5,6 +5,7 @@ using PPS.Stammdaten;
 using System.Collections;
 using PPS.Planung.Technologien.Zeitplanung;
 using DatabaseLibrary.Base;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS
 {

@@ -1,6 +1,6 @@
 using Plan = PPS.Planung.Technologien;
 using KalkDaten = PPS.Planung.Technologien.Kalkulation2.Datenklassen;
-using Wunit = WindowsControlLibrary.WertEinheit;
+using Wunit = WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit;
 using PPS;
 
 namespace PPS {
@@ -66,7 +66,7 @@ public class KalkNode {
     get { return this.arbeitsgänge; }
     set { this.arbeitsgänge = value; }
   }
-  public WindowsControlLibrary.WertEinheit SollMenge {
+  public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit SollMenge {
     get { return this.sollmenge; }
     set { this.sollmenge = value; }
   }

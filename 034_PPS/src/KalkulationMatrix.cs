@@ -5,9 +5,10 @@ using System.Data;
 using System.Text;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
-using global::Fenvito.Globalization;
+using global::WindowsControlLibrary.Globalization;
 
 namespace PPS
 {
@@ -283,7 +284,7 @@ namespace PPS
 		{
 			// Per-unit machine time is used if present, otherwise labour time. Waiting and
 			// transport time are added per unit before multiplying by the quantity.
-			WertEinheit totalWE = new WertEinheit(0.0m, Einheiten.GetEinheitByID(11));
+			WertEinheit totalWE = new WertEinheit(0.0m, EinheitenTabelle.GetEinheitByID(11));
 			if(TSMasch != null)
 				totalWE += TSMasch;
 			else if(TSLohn != null)
@@ -299,7 +300,7 @@ namespace PPS
 			if(TA != null)
 				dauer += TA;
 
-			dauer.ConvertTo(Einheiten.GetEinheitByID(11));
+			dauer.ConvertTo(EinheitenTabelle.GetEinheitByID(11));
 			// The cast drops any fractional part of the converted duration.
 			return (uint)dauer.Wert;
 		}
@@ -604,9 +605,9 @@ namespace PPS
 				WertEinheit ts = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMax;
 				WertEinheit ta = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TA;
 				if(ts != null)
-					dauer += ts.Convert(Einheiten.GetEinheitByID(11)).Wert * kn.Arbeitsgänge;
+					dauer += ts.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert * kn.Arbeitsgänge;
 				if(ta != null)
-					dauer += ta.Convert(Einheiten.GetEinheitByID(11)).Wert;
+					dauer += ta.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 			}
 			int[] nextNodeArr = nextNodes(node_index);
 			uint maxDauerNext = 0;
@@ -633,15 +634,15 @@ namespace PPS
 			if(kn.Typ == KalkNode.ProduktionsTyp.Eigenfertigung && !nurFremdleistung)
 			{
 				if(techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn != null)
-					tsLohn     = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.Convert(Einheiten.GetEinheitByID(11)).Wert;
+					tsLohn     = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				if(techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch != null)
-					tsMasch    = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch.Convert(Einheiten.GetEinheitByID(11)).Wert;
+					tsMasch    = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				if(techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.Wartezeit != null)
-					wt         = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.Wartezeit.Convert(Einheiten.GetEinheitByID(11)).Wert;
+					wt         = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.Wartezeit.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				if(techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.Transportzeit != null)
-					tt         = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.Transportzeit.Convert(Einheiten.GetEinheitByID(11)).Wert;
+					tt         = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.Transportzeit.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				if(techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TA != null)
-					ta         = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.Convert(Einheiten.GetEinheitByID(11)).Wert;
+					ta         = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 
 				// Machine time wins over labour time whenever it is greater than 0.
 				akttime = tsMasch > 0 ? tsMasch : tsLohn;
@@ -652,7 +653,7 @@ namespace PPS
 			}
             else if (kn.Typ == KalkNode.ProduktionsTyp.Fremdfertigung && kn.KalkAGGrundlagen.KalkFremdleistung != null && kn.KalkAGGrundlagen.KalkFremdleistung.Lieferzeit != null)
             {
-                WertEinheit kalk_lieferzeit = kn.KalkAGGrundlagen.KalkFremdleistung.Lieferzeit.Convert(Einheiten.GetEinheitByID(11));
+                WertEinheit kalk_lieferzeit = kn.KalkAGGrundlagen.KalkFremdleistung.Lieferzeit.Convert(EinheitenTabelle.GetEinheitByID(11));
                 bearbeitungszeit = kalk_lieferzeit.Wert;
             }
 

@@ -13,7 +13,7 @@ namespace PPS
         /// <param name="materialID">ID des Materials</param>
         /// <param name="strukturTyp">Art des Materials</param>
         /// <returns>Objekt, dass die IMaterialinterface-Schnittstelle implementiert</returns>
-        public static IMaterialInterface CreateMaterial(int materialID, WindowsControlLibrary.SpecialControls.StrukturTyp strukturTyp)
+        public static IMaterialInterface CreateMaterial(int materialID, WindowsControlLibrary.Strukturen.StrukturTyp strukturTyp)
         {
             // Only StrukturTyp.Material produces an object; every other type yields null. A
             // NullReferenceException or FormatException raised while loading the material also
@@ -25,7 +25,7 @@ namespace PPS
             {
                 switch (strukturTyp)
                 {
-                    case WindowsControlLibrary.SpecialControls.StrukturTyp.Material:
+                    case WindowsControlLibrary.Strukturen.StrukturTyp.Material:
                         m = new Stammdaten.Material(materialID);
                         break;
                     default:

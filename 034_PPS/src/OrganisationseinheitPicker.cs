@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -7,10 +8,11 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using PPS;
 using PPS.Stammdaten;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS
 {

@@ -5,8 +5,6 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Ressources;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SpecialControls.BenutzerverwaltungControl;
-using WindowsControlLibrary.SpecialControls.Kalender;
 using WindowsControlLibrary.TraceLogging;
 
 //extern

@@ -1,13 +1,16 @@
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.Strukturen;
 namespace PPS
 {
 	using System;
+	using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 	using System.Data;
 	using System.Windows.Forms;
 	using System.Text;
 
 	using PPS.Enumerations;
 
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.SpecialControls;
@@ -19,7 +22,7 @@ namespace PPS
 
 	using FormularModul;
 	using Planung.Kapazitätsplanung;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 
 	/// <summary>
 	/// Holds the PPS settings of the client in one row of table PPSEinrichtung. Several boolean and
@@ -420,10 +423,10 @@ Arbeitsgang: [AGNr] [AGBez]\f1\fs20\par
 
 			// The unit with ID 14 and the value 2 are used when the row supplies no WertEinheit.
 			if (this.ablaufAngebotWE == null)
-				this.ablaufAngebotWE = new WertEinheit(2, Einheiten.GetEinheitByID(14));
+				this.ablaufAngebotWE = new WertEinheit(2, EinheitenTabelle.GetEinheitByID(14));
 
 			if (this.ablaufWunschendeWE == null)
-				this.ablaufWunschendeWE = new WertEinheit(2, Einheiten.GetEinheitByID(14));
+				this.ablaufWunschendeWE = new WertEinheit(2, EinheitenTabelle.GetEinheitByID(14));
 
 			if (this.technologieStartStatus == null)
 				this.technologieStartStatus = TechnologieStatus.InEntwicklung;

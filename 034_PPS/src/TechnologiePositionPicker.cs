@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary;

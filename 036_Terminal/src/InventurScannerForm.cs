@@ -563,12 +563,12 @@ namespace Terminal
         private WaWi.Artikel.Artikelstamm.ArtikelPicker ucArtikelPicker;
         private System.Windows.Forms.Button buEntnahme;
         private System.Windows.Forms.Label lbBarcode;
-        private WindowsControlLibrary.BaseControls.FenvitoTextBox ztbArtNr2;
+        private WindowsControlLibrary.FenvitoTextBox ztbArtNr2;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.Label label7;
-        private WindowsControlLibrary.BaseControls.FenvitoTextBox ztbBez2;
+        private WindowsControlLibrary.FenvitoTextBox ztbBez2;
         private System.Windows.Forms.Label label3;
-        private WindowsControlLibrary.BaseControls.FenvitoTextBox ztbBez1;
+        private WindowsControlLibrary.FenvitoTextBox ztbBez1;
         private System.Windows.Forms.Label lbWEPosMenge;
         private System.Windows.Forms.Label lbGesamtMenge;
         private System.Windows.Forms.Label label2;
@@ -606,9 +606,9 @@ namespace Terminal
             this.button1 = new System.Windows.Forms.Button();
             this.button2 = new System.Windows.Forms.Button();
             this.scannertbBarcode = new WindowsControlLibrary.BaseControls.ScannerTextbox();
-            this.ztbBez1 = new WindowsControlLibrary.BaseControls.FenvitoTextBox();
-            this.ztbBez2 = new WindowsControlLibrary.BaseControls.FenvitoTextBox();
-            this.ztbArtNr2 = new WindowsControlLibrary.BaseControls.FenvitoTextBox();
+            this.ztbBez1 = new WindowsControlLibrary.FenvitoTextBox();
+            this.ztbBez2 = new WindowsControlLibrary.FenvitoTextBox();
+            this.ztbArtNr2 = new WindowsControlLibrary.FenvitoTextBox();
             this.SuspendLayout();
             // 
             // buClose

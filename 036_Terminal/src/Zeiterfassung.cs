@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Linq;
 using WindowsControlLibrary;
 
@@ -198,7 +199,7 @@ namespace Terminal
         {
             if (TArun == true)
             {
-                throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Die Zeitmessung TA kann nicht gestartet werden da sie noch läuft."));
+                throw new InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Zeitmessung TA kann nicht gestartet werden da sie noch läuft."));
             }
             // Takes the start time from the database clock so that StoppeTA and the Aktuell
             // properties measure against the same source.
@@ -210,7 +211,7 @@ namespace Terminal
         {
             if (TSLohnrun == true)
             {
-                throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Die Zeitmessung TSLohn kann nicht gestartet werden da sie noch läuft."));
+                throw new InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Zeitmessung TSLohn kann nicht gestartet werden da sie noch läuft."));
             }
             startTSLohn = dbConn.GetDateTime();
             TSLohnrun = true;
@@ -220,7 +221,7 @@ namespace Terminal
         {
             if (TSMaschrun == true)
             {
-                throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Die Zeitmessung TSMaschine kann nicht gestartet werden da sie noch läuft."));
+                throw new InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Zeitmessung TSMaschine kann nicht gestartet werden da sie noch läuft."));
             }
             startTSMasch = dbConn.GetDateTime();
             TSMaschrun = true;
@@ -230,7 +231,7 @@ namespace Terminal
         {
             if (TArun == false)
             {
-                throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Die Zeitmessung TA kann nicht gestoppt werden da sie nicht läuft."));
+                throw new InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Zeitmessung TA kann nicht gestoppt werden da sie nicht läuft."));
             }
             // Rounds each stopped interval to whole seconds before adding it. Many short intervals
             // can therefore drift from the exact sum.
@@ -250,7 +251,7 @@ namespace Terminal
         {
             if (TSLohnrun == false)
             {
-                throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Die Zeitmessung TSLohn kann nicht gestoppt werden da sie nicht läuft."));
+                throw new InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Zeitmessung TSLohn kann nicht gestoppt werden da sie nicht läuft."));
             }
             TimeSpan ts = dbConn.GetDateTime() - startTSLohn;
             tslsec += Convert.ToInt32(ts.TotalSeconds);
@@ -262,7 +263,7 @@ namespace Terminal
         {
             if (TSMaschrun == false)
             {
-                throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Die Zeitmessung TSMaschine kann nicht gestoppt werden da sie nicht läuft."));
+                throw new InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Zeitmessung TSMaschine kann nicht gestoppt werden da sie nicht läuft."));
             }
             TimeSpan ts = dbConn.GetDateTime() - startTSMasch;
             tsmsec += Convert.ToInt32(ts.TotalSeconds);
@@ -283,7 +284,7 @@ namespace Terminal
                 {
                     if (i != 0)
                     {
-                        throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Zu einer Fertigungsauftragsposition besteht mehr als eine Messung das darf nicht sein."));
+                        throw new InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Zu einer Fertigungsauftragsposition besteht mehr als eine Messung das darf nicht sein."));
                     }
                     fapID = rd.GetInt32(tab.PositionID.ColumnName);
                     mitarbeiter = rd.GetNullsafeInt(tab.Mitarbeiter.ColumnName);
@@ -373,7 +374,7 @@ namespace Terminal
         {
             if (deleted)
             {
-                throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Objekt wurde gelöscht."));
+                throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Objekt wurde gelöscht."));
             }
             dbConn.BeginTransaction();
             // Insert-only check. It enforces the one-row-per-line-and-employee rule before a new
@@ -382,7 +383,7 @@ namespace Terminal
             {
                 if (getID(fapID, mitarbeiter) != 0)
                 {
-                    throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Zu einer Fertigungsauftragsposition besteht mehr als eine Messung das darf nicht sein."));
+                    throw new InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Zu einer Fertigungsauftragsposition besteht mehr als eine Messung das darf nicht sein."));
                 }
                 id = dbConn.InsertValues_ID(tab.TableName, new Parameter(
                  tab.PositionID.ColumnName, fapID), new Parameter(tab.Mitarbeiter.ColumnName, mitarbeiter), new Parameter(

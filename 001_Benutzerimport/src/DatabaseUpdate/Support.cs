@@ -1,4 +1,4 @@
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;

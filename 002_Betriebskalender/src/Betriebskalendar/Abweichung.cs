@@ -5,8 +5,8 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using Betriebskalender.Betriebskalendar;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 
 

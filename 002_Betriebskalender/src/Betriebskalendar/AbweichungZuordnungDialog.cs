@@ -1,12 +1,13 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace Betriebskalender.Betriebskalendar
 {
@@ -942,7 +943,7 @@ namespace Betriebskalender.Betriebskalendar
 			this.label1 = new WindowsControlLibrary.FenvitoLabel();
 			this.cbWoch_Mon_Jahr = new WindowsControlLibrary.FenvitoComboBox();
 			this.raMal = new WindowsControlLibrary.FenvitoRadioButton();
-			this.timeStartzeit = new WindowsControlLibrary.WinFormsDateTimePicker();
+			this.timeStartzeit = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
 			this.label7 = new WindowsControlLibrary.FenvitoLabel();
 			this.dataStartdatum = new WindowsControlLibrary.FenvitoDatePicker();
 			this.raMonat = new WindowsControlLibrary.FenvitoRadioButton();
@@ -952,7 +953,7 @@ namespace Betriebskalender.Betriebskalendar
 			this.label10 = new WindowsControlLibrary.FenvitoLabel();
 			this.raWoche = new WindowsControlLibrary.FenvitoRadioButton();
 			this.dataEnddatum = new WindowsControlLibrary.FenvitoDatePicker();
-			this.timeEndzeit = new WindowsControlLibrary.WinFormsDateTimePicker();
+			this.timeEndzeit = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
 			this.buOK = new System.Windows.Forms.Button();
 			this.buAbbrechen = new System.Windows.Forms.Button();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();

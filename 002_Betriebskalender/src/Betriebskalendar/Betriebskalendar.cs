@@ -1,11 +1,12 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Betriebskalender.EinsatzPlanung;
 
 namespace Betriebskalender.Betriebskalendar

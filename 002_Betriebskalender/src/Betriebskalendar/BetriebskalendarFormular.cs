@@ -1,4 +1,7 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Drawing;
 using System.Collections.Generic;
@@ -13,7 +16,8 @@ using CallaTia;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 using System.Diagnostics.CodeAnalysis;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Strukturen;
 
 namespace Betriebskalender.Betriebskalendar
 {
@@ -125,11 +129,11 @@ namespace Betriebskalender.Betriebskalendar
 		private bool all;
 		#region WinFomsDateTimePicker
 		private WinFormsDateTimePicker dateTimePicker1;
-		private WindowsControlLibrary.WinFormsDateTimePicker dateTimePicker2;
-		private WindowsControlLibrary.WinFormsDateTimePicker dateTimePicker3;
-		private WindowsControlLibrary.WinFormsDateTimePicker dateTimePicker4;
-		private WindowsControlLibrary.WinFormsDateTimePicker dateTimePicker5;
-		private WindowsControlLibrary.WinFormsDateTimePicker dateTimePicker6;
+		private WindowsControlLibrary.BaseControls.WinFormsDateTimePicker dateTimePicker2;
+		private WindowsControlLibrary.BaseControls.WinFormsDateTimePicker dateTimePicker3;
+		private WindowsControlLibrary.BaseControls.WinFormsDateTimePicker dateTimePicker4;
+		private WindowsControlLibrary.BaseControls.WinFormsDateTimePicker dateTimePicker5;
+		private WindowsControlLibrary.BaseControls.WinFormsDateTimePicker dateTimePicker6;
 		#endregion
 		#endregion
 
@@ -148,7 +152,7 @@ namespace Betriebskalender.Betriebskalendar
 			this.tcFormular = new WindowsControlLibrary.FenvitoTabControl();
 			this.tabPageDefinition = new System.Windows.Forms.TabPage();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.lvZeitplan = new WindowsControlLibrary.FenvitoHyperGrid();
+			this.lvZeitplan = new WindowsControlLibrary.SpecialControls.FenvitoHyperGrid();
 			this.chArbeitstag = new System.Windows.Forms.ColumnHeader();
 			this.chWochentag = new System.Windows.Forms.ColumnHeader();
 			this.chVon = new System.Windows.Forms.ColumnHeader();
@@ -160,8 +164,8 @@ namespace Betriebskalender.Betriebskalendar
 			this.chPause = new System.Windows.Forms.ColumnHeader();
 			this.gbStammdaten = new System.Windows.Forms.GroupBox();
 			this.cbArbeitAnFeiertage = new WindowsControlLibrary.FenvitoCheckBox();
-			this.ucUnterTyp = new WindowsControlLibrary.SpecialControls.StrukturenPicker();
-			this.ucTyp = new WindowsControlLibrary.SpecialControls.StrukturenPicker();
+			this.ucUnterTyp = new WindowsControlLibrary.Strukturen.StrukturenPicker();
+			this.ucTyp = new WindowsControlLibrary.Strukturen.StrukturenPicker();
 			this.label31 = new WindowsControlLibrary.FenvitoLabel();
 			this.label33 = new WindowsControlLibrary.FenvitoLabel();
 			this.label45 = new WindowsControlLibrary.FenvitoLabel();
@@ -172,12 +176,12 @@ namespace Betriebskalender.Betriebskalendar
 			this.label13 = new WindowsControlLibrary.FenvitoLabel();
 			this.dateLetzteÄnderung = new WindowsControlLibrary.FenvitoDatePicker();
 			this.label12 = new WindowsControlLibrary.FenvitoLabel();
-			this.rtbBemerkung = new WindowsControlLibrary.FenvitoRichTextBox();
+			this.rtbBemerkung = new WindowsControlLibrary.BaseControls.FenvitoRichTextBox();
 			this.dateAngelegtAm = new WindowsControlLibrary.FenvitoDatePicker();
 			this.label86 = new WindowsControlLibrary.FenvitoLabel();
 			this.tabPageAbweichungen = new System.Windows.Forms.TabPage();
 			this.groupBox5 = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvAbweichungen = new WindowsControlLibrary.EditableListView();
+			this.lvAbweichungen = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chANr = new System.Windows.Forms.ColumnHeader();
 			this.chType = new System.Windows.Forms.ColumnHeader();
 			this.chDVon = new System.Windows.Forms.ColumnHeader();
@@ -225,12 +229,12 @@ namespace Betriebskalender.Betriebskalendar
 			this.laKapTagEff = new WindowsControlLibrary.FenvitoLabel();
 			this.laKapWocheEff = new WindowsControlLibrary.FenvitoLabel();
 			this.betriebskalendarSuchPanel1 = new Betriebskalender.Betriebskalendar.BetriebskalendarlSuchPanel();
-			this.dateTimePicker1 = new WindowsControlLibrary.WinFormsDateTimePicker();
-			this.dateTimePicker2 = new WindowsControlLibrary.WinFormsDateTimePicker();
-			this.dateTimePicker3 = new WindowsControlLibrary.WinFormsDateTimePicker();
-			this.dateTimePicker4 = new WindowsControlLibrary.WinFormsDateTimePicker();
-			this.dateTimePicker5 = new WindowsControlLibrary.WinFormsDateTimePicker();
-			this.dateTimePicker6 = new WindowsControlLibrary.WinFormsDateTimePicker();
+			this.dateTimePicker1 = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
+			this.dateTimePicker2 = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
+			this.dateTimePicker3 = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
+			this.dateTimePicker4 = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
+			this.dateTimePicker5 = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
+			this.dateTimePicker6 = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
 			this.checkBox1 = new System.Windows.Forms.CheckBox();
 			this.tcFormular.SuspendLayout();
 			this.tabPageDefinition.SuspendLayout();
@@ -358,9 +362,9 @@ namespace Betriebskalender.Betriebskalendar
 			this.lvZeitplan.TabIndex = 10;
 			this.lvZeitplan.UseCompatibleStateImageBehavior = false;
 			this.lvZeitplan.View = System.Windows.Forms.View.Details;
-			this.lvZeitplan.ItemKopieren += new WindowsControlLibrary.ListViewEditEventHandler(this.lvZeitplan_ItemKopieren);
+			this.lvZeitplan.ItemKopieren += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvZeitplan_ItemKopieren);
 			this.lvZeitplan.DrawItem += new System.Windows.Forms.DrawListViewItemEventHandler(this.lvZeitplan_DrawItem);
-			this.lvZeitplan.ItemEinfügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvZeitplan_ItemEinfügen);
+			this.lvZeitplan.ItemEinfügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvZeitplan_ItemEinfügen);
 			// 
 			// chArbeitstag
 			// 
@@ -635,7 +639,7 @@ namespace Betriebskalender.Betriebskalendar
 			this.lvAbweichungen.FullRowSelect = true;
 			this.lvAbweichungen.GridLines = true;
 			this.lvAbweichungen.HideSelection = false;
-			this.lvAbweichungen.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+			this.lvAbweichungen.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
 			this.lvAbweichungen.Location = new System.Drawing.Point(8, 18);
 			this.lvAbweichungen.Name = "lvAbweichungen";
 			this.lvAbweichungen.Protected = false;
@@ -643,10 +647,10 @@ namespace Betriebskalender.Betriebskalendar
 			this.lvAbweichungen.TabIndex = 1;
 			this.lvAbweichungen.UseCompatibleStateImageBehavior = false;
 			this.lvAbweichungen.View = System.Windows.Forms.View.Details;
-			this.lvAbweichungen.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvAbweichungen_ItemLöschen);
-			this.lvAbweichungen.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvAbweichungen_ItemHinzufügen);
+			this.lvAbweichungen.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvAbweichungen_ItemLöschen);
+			this.lvAbweichungen.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvAbweichungen_ItemHinzufügen);
 			this.lvAbweichungen.SelectedIndexChanged += new System.EventHandler(this.lvAbweichungen_SelectedIndexChanged);
-			this.lvAbweichungen.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvAbweichungen_ItemBearbeiten);
+			this.lvAbweichungen.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvAbweichungen_ItemBearbeiten);
 			// 
 			// chANr
 			// 

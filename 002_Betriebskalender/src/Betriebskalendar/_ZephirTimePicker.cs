@@ -1,10 +1,11 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Drawing;
 using WindowsControlLibrary;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
 namespace Betriebskalender.Betriebskalendar
@@ -16,7 +17,7 @@ namespace Betriebskalender.Betriebskalendar
 		DateTime minDate = new DateTime(1900,1,1);
 		DateTime maxDate = new DateTime(9999,1,1);
 		
-		private WindowsControlLibrary.ZephirTextBox textBox;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox textBox;
 		private ErrorProvider errorProvider;
 		private string customFormat = "dd.MM.yyyy";
 		private System.Windows.Forms.Button buChoose;
@@ -56,7 +57,7 @@ namespace Betriebskalender.Betriebskalendar
 			this.components = new System.ComponentModel.Container();
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(_ZephirTimePicker));
 			this.buChoose = new System.Windows.Forms.Button();
-			this.textBox = new WindowsControlLibrary.ZephirTextBox();
+			this.textBox = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
 			this.SuspendLayout();

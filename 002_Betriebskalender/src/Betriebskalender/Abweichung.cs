@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using System.Data;
 using System.Runtime.CompilerServices;
 
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Stammdaten;

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
 namespace Betriebskalender.Betriebskalender

@@ -1,8 +1,10 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Betriebskalender.Betriebskalender
 {
@@ -847,7 +849,7 @@ namespace Betriebskalender.Betriebskalender
             this.label1 = new WindowsControlLibrary.FenvitoLabel();
             this.cbWoch_Mon_Jahr = new WindowsControlLibrary.FenvitoComboBox();
             this.raMal = new WindowsControlLibrary.FenvitoRadioButton();
-            this.timeStartzeit = new WindowsControlLibrary.WinFormsDateTimePicker();
+            this.timeStartzeit = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
             this.label7 = new WindowsControlLibrary.FenvitoLabel();
             this.dataStartdatum = new WindowsControlLibrary.FenvitoDatePicker();
             this.raMonat = new WindowsControlLibrary.FenvitoRadioButton();
@@ -857,7 +859,7 @@ namespace Betriebskalender.Betriebskalender
             this.label10 = new WindowsControlLibrary.FenvitoLabel();
             this.raWoche = new WindowsControlLibrary.FenvitoRadioButton();
             this.dataEnddatum = new WindowsControlLibrary.FenvitoDatePicker();
-            this.timeEndzeit = new WindowsControlLibrary.WinFormsDateTimePicker();
+            this.timeEndzeit = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
             this.buOK = new System.Windows.Forms.Button();
             this.buAbbrechen = new System.Windows.Forms.Button();
             this.groupBox2 = new System.Windows.Forms.GroupBox();

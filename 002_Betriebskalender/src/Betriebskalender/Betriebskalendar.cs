@@ -6,9 +6,9 @@ using WindowsControlLibrary.Data;
 using WindowsControlLibrary.SpecialControls;
 using Stammdaten.Länder;
 using System.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Betriebskalender.EinsatzPlanung;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace Betriebskalender.Betriebskalender
 {
@@ -35,7 +35,7 @@ namespace Betriebskalender.Betriebskalender
 		private string nummer;
 
 		private int untertypID = 0;
-		private WindowsControlLibrary.SpecialControls.Struktur untertyp;
+		private WindowsControlLibrary.Strukturen.Struktur untertyp;
 
 
 		private string aBetriebskalendarnummer;
@@ -632,22 +632,22 @@ namespace Betriebskalender.Betriebskalender
 			}
 		}
 		
-		public WindowsControlLibrary.SpecialControls.Struktur Typ
+		public WindowsControlLibrary.Strukturen.Struktur Typ
 		{
 			get
 			{
-				return new WindowsControlLibrary.SpecialControls.Struktur(User.Current, (int)WindowsControlLibrary.SpecialControls.StrukturHauptKnoten.Kalender);
+				return new WindowsControlLibrary.Strukturen.Struktur(User.Current, (int)WindowsControlLibrary.SpecialControls.StrukturHauptKnoten.Kalender);
 			}
 		}
 		
-		public WindowsControlLibrary.SpecialControls.Struktur UnterTyp
+		public WindowsControlLibrary.Strukturen.Struktur UnterTyp
 		{
 			get
 			{
 				if(untertyp != null)
 					return untertyp;
 				else if(untertypID != 0)
-					return untertyp = new WindowsControlLibrary.SpecialControls.Struktur(User.Current, untertypID); 
+					return untertyp = new WindowsControlLibrary.Strukturen.Struktur(User.Current, untertypID); 
 				else 
 					return null;
 			}

@@ -1,6 +1,7 @@
 namespace Betriebskalender.Betriebskalender
 {
     using System;
+    using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using System.Windows.Forms;
     using System.Data.OleDb;
 

@@ -49,7 +49,7 @@ namespace Betriebskalender.Kalender
 			this.dateAngelegtAm = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
 			this.label86 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tabPageAbweichungen = new System.Windows.Forms.TabPage();
-			this.groupBox5 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.groupBox5 = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvAbweichungen = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chANr = new System.Windows.Forms.ColumnHeader();
 			this.chType = new System.Windows.Forms.ColumnHeader();
@@ -1223,7 +1223,7 @@ namespace Betriebskalender.Kalender
 		private System.Windows.Forms.ColumnHeader chPauseVon2;
 		private System.Windows.Forms.ColumnHeader chPauseBis2;
 		private System.Windows.Forms.ColumnHeader chPause;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox groupBox5;
+		private WindowsControlLibrary.FocusableGroupBox groupBox5;
 		public WindowsControlLibrary.SpecialControls.EditableListView lvAbweichungen;
 		private System.Windows.Forms.ColumnHeader chANr;
 		private System.Windows.Forms.ColumnHeader chType;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace WindowsControlLibrary
 {

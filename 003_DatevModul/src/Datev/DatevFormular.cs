@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -2612,14 +2613,14 @@ namespace Datev
             this.laToleranz = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tabControl = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabPageStammdaten = new System.Windows.Forms.TabPage();
-            this.fgbStamm = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.fgbStamm = new WindowsControlLibrary.FocusableGroupBox();
             this.lvStamm = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chSatzID = new System.Windows.Forms.ColumnHeader();
             this.chKZ = new System.Windows.Forms.ColumnHeader();
             this.chWert = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.tabPageBewegungsdaten = new System.Windows.Forms.TabPage();
-            this.fgbBewegung = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.fgbBewegung = new WindowsControlLibrary.FocusableGroupBox();
             this.lvBewegung = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chSatzNr = new System.Windows.Forms.ColumnHeader();
             this.chKonto = new System.Windows.Forms.ColumnHeader();

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.Text;
 using System.Drawing;
@@ -276,7 +278,7 @@ namespace DatevModul
                 }
                 catch (ApplicationException)
                 {
-                    throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Fehler bei der Zuordnung der Artikelpositionen aufgetreten!"));
+                    throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler bei der Zuordnung der Artikelpositionen aufgetreten!"));
                 }
             }
         }
@@ -326,8 +328,8 @@ namespace DatevModul
                     Datev.RechnungsnummerAktualisierung(this.datumvon);
                 }
 
-                MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Die Aktualisierung war erfolgreich!"),
-                    Fenvito.Globalization.Sprachtools.Translate("Die Aktualisierung war erfolgreich!"),
+                MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Aktualisierung war erfolgreich!"),
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Aktualisierung war erfolgreich!"),
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Exclamation);
             }
@@ -351,9 +353,9 @@ namespace DatevModul
             private void InitializeComponent()
             {
                 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RechnungsnummerAktualisierungDlg));
-                this.tbInfo = new WindowsControlLibrary.ZephirTextBox();
-                this.zdDatum = new WindowsControlLibrary.ZephirDatePicker();
-                this.lbDatum = new WindowsControlLibrary.ZephirLabel();
+                this.tbInfo = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+                this.zdDatum = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+                this.lbDatum = new WindowsControlLibrary.BaseControls.ZephirLabel();
                 this.SuspendLayout();
                 // 
                 // tbInfo

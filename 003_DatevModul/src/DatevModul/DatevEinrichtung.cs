@@ -1,14 +1,15 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Windows.Forms;
 using System.Text;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Common;
 using WindowsControlLibrary.FormHelper;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 /// <summary>

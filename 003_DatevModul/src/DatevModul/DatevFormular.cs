@@ -1,20 +1,22 @@
 #region Using
 
 using System;
+using WindowsControlLibrary.Misc;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Threading;
 using System.Collections;
 using CallaTia;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using FiBuModul;
 using BuchungModul;
 using BelegeModul;
 using GeschäftspartnerModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 
 #endregion
 

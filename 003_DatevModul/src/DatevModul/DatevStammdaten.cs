@@ -1,6 +1,6 @@
 using System;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using System.Data;
 using DatabaseLibrary;

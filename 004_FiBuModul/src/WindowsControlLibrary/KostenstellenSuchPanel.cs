@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Zephir.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
@@ -35,10 +35,10 @@ namespace WindowsControlLibrary
         private FiBuModul.KstKtrTyp typ;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.TabPage tabPageKST;
-        private WindowsControlLibrary.ZephirComboBox cobSuchStatus;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchStatus;
         #endregion
         #region Controls
-        public WindowsControlLibrary.ZephirTabControl tabControl1;
+        public WindowsControlLibrary.BaseControls.ZephirTabControl tabControl1;
         private System.Windows.Forms.ImageList imageList1;
         public System.Windows.Forms.GroupBox gbSuche;
         public WindowsControlLibrary.FocusableGroupBox KostenstelleGroupBox;
@@ -50,14 +50,14 @@ namespace WindowsControlLibrary
         private ZephirListView lviKonten;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
-        private WindowsControlLibrary.ZephirCheckBox cbAlleKonten;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbAlleKonten;
 
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.GroupBox groupBox3;
         private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
-        public WindowsControlLibrary.ZephirTextBox tbSuchText;
-        private WindowsControlLibrary.ZephirLabel label1;
-        private WindowsControlLibrary.ZephirComboBox cobSuchFelder;
+        public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
         private System.Windows.Forms.Timer suchVerzögerungsTimer;
         private int displayMax = 1000;
         #endregion
@@ -98,11 +98,11 @@ namespace WindowsControlLibrary
         {
             set { dbConn = value; }
         }
-        public WindowsControlLibrary.ZephirListView KostenstelleListView
+        public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView KostenstelleListView
         {
             get { return lviKostenstelle; }
         }
-        public WindowsControlLibrary.ZephirListView KontenListView
+        public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView KontenListView
         {
             get { return lviKonten; }
         }
@@ -158,7 +158,7 @@ namespace WindowsControlLibrary
             SuchText.Focus();
             SuchText.Select();
         }
-        public override WindowsControlLibrary.ZephirListView ActiveListView
+        public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
         {
             get
             {
@@ -374,24 +374,24 @@ namespace WindowsControlLibrary
             this.components = new System.ComponentModel.Container();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+			this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabPageKST = new System.Windows.Forms.TabPage();
 			this.KontoGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-			this.lviKonten = new WindowsControlLibrary.ZephirListView();
+			this.lviKonten = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.KostenstelleGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-			this.lviKostenstelle = new WindowsControlLibrary.ZephirListView();
+			this.lviKostenstelle = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chKostenstelleNr = new System.Windows.Forms.ColumnHeader();
 			this.chKostenstelleBez = new System.Windows.Forms.ColumnHeader();
 			this.chKostebstelleBeschr = new System.Windows.Forms.ColumnHeader();
 			this.gbSuche = new System.Windows.Forms.GroupBox();
-			this.cobSuchStatus = new WindowsControlLibrary.ZephirComboBox();
-			this.cbAlleKonten = new WindowsControlLibrary.ZephirCheckBox();
+			this.cobSuchStatus = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.cbAlleKonten = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.panel1.SuspendLayout();

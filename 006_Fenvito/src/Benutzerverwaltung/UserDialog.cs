@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CallaTia;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
@@ -13,7 +13,7 @@ using WindowsControlLibrary.Properties;
 
 using DatabaseLibrary;
 
-namespace Benutzerverwaltung
+namespace WindowsControlLibrary.Benutzerverwaltung
 {
 	public class UserDialog : System.Windows.Forms.Form
 	{

@@ -1,4 +1,6 @@
-using Benutzerverwaltung;
+using WindowsControlLibrary.Base;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Misc;
 using Microsoft.Win32;
 using PIMModul.Nachrichten;
 using System;
@@ -8,7 +10,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using Zephir.BugReports;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Support;
 
 namespace Fenvito

@@ -1,6 +1,7 @@
 namespace Fenvito
 {
 	using System;
+	using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 	using System.Security;
 	using System.Drawing.Printing;
 	using System.Windows.Forms;
@@ -9,7 +10,7 @@ namespace Fenvito
 	using WindowsControlLibrary.Interface;
 
 	using DatabaseAccess;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using FormularModul;
 	using ArtikelModul;
 	using ArtikelModul.Export;
@@ -205,7 +206,7 @@ namespace Fenvito
 			{
 				// The role check runs before BeginAddChild. A SecurityException thrown here
 				// therefore leaves no pending add, and its catch block does not call EndAddChild.
-				Benutzerverwaltung.User.Current.RolePermissionEx("29", CallaTia.RoleAccess.ReadWrite);
+				Benutzerverwaltung.User.Current.RolePermissionEx("29", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.ReadWrite);
 				if (!MdiHelper.BeginAddChild(typeof(KostenstelleForm)))
 					return;
 				// The main window is maximised before the child is created and handed to
@@ -317,7 +318,7 @@ namespace Fenvito
 			{
 				// This is a second permission check that follows CheckRolePersonal. Both must pass
 				// before the window is opened.
-				Benutzerverwaltung.User.Current.RolePermissionEx("34", CallaTia.RoleAccess.ReadWrite);
+				Benutzerverwaltung.User.Current.RolePermissionEx("34", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.ReadWrite);
 				if (!MdiHelper.BeginAddChild(typeof(AusstattungsFormular)))
 					return;
 				AusstattungsFormular Form = new AusstattungsFormular(user);
@@ -533,7 +534,7 @@ namespace Fenvito
 			if (!CheckRolePersonal()) return;
 			try
 			{
-				Benutzerverwaltung.User.Current.RolePermissionEx("35", CallaTia.RoleAccess.ReadWrite);
+				Benutzerverwaltung.User.Current.RolePermissionEx("35", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.ReadWrite);
 				if (!MdiHelper.BeginAddChild(typeof(PersonalEinrichtungDialog)))
 					return;
 				PersonalEinrichtungDialog Form = new PersonalEinrichtungDialog(user);
@@ -928,7 +929,7 @@ namespace Fenvito
 				try
 				{
 					// This needs WriteOnly access, unlike the ReadWrite checks used elsewhere.
-					Benutzerverwaltung.User.Current.RolePermissionEx("56", CallaTia.RoleAccess.WriteOnly);
+					Benutzerverwaltung.User.Current.RolePermissionEx("56", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.WriteOnly);
 					BDEKorrekturDialog BDEKorrekturDialog = new BDEKorrekturDialog();
 					if (BDEKorrekturDialog.DialogResult != System.Windows.Forms.DialogResult.Abort)
 					{

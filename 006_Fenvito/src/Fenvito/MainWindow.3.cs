@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Drawing.Drawing2D;
@@ -6,11 +8,11 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 
 using Appl.Applicationbase;
-using Benutzerverwaltung;
-using Mandanten;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Mandanten;
 using Helper;
 using CallaTia;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
 using Lizenzen;

@@ -18,7 +18,7 @@ using System.Net.NetworkInformation;
 using Datev.Commands;
 using BelegeModul;
 using ZUGFeRDLogistik;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using PCD=PlanungControlDatenAnpassung;
 
 namespace Fenvito

@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Security;
 
@@ -6,7 +8,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
 using DatabaseInteraction;
-using Mandanten;
+using WindowsControlLibrary.Mandanten;
 
 using LicenseLibrary;
 using CallaTia;
@@ -510,8 +512,8 @@ namespace Fenvito
                 string strMessage = "Das Programm für die Fernsteuerung konnte nicht ausgeführt werden. Der Grund war: \"{0}\"\r\nStellen Sie sicher dass Sie in der Zephireinrichtung einen korrekten Programmpfad für die Fernsteuerungssoftware eingetragen haben.";
 
                 MessageBox.Show(
-                    Globalization.Sprachtools.Translate(strMessage, ex.Message),
-                    Globalization.Sprachtools.Translate("Fehler beim Starten der Fernwartung"));
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate(strMessage, ex.Message),
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler beim Starten der Fernwartung"));
             }
         }
 
@@ -695,7 +697,7 @@ namespace Fenvito
             {
                 // Read-only access for code "E0" is required. If it is missing, a
                 // SecurityException is thrown, caught below and shown to the user.
-                Benutzerverwaltung.User.Current.RolePermissionEx("E0", CallaTia.RoleAccess.ReadOnly);
+                Benutzerverwaltung.User.Current.RolePermissionEx("E0", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.ReadOnly);
                 if (!MdiHelper.BeginAddChild(typeof(PersonalModul.BewerberFormular)))
                     return ;
 
@@ -721,7 +723,7 @@ namespace Fenvito
         /// </summary>
         private void miXml_Click(object sender, EventArgs e)
         {
-            ZephirEvents.Notification(Globalization.Sprachtools.Translate(
+            ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate(
                 "Sie benötigen eine Lizenz um das Modul XML-Export verwenden zu können. " +
                 "Bitte fragen Sie Ihren Händler zu Details."));
         }
@@ -828,7 +830,7 @@ namespace Fenvito
             {
                 // A SecurityException from this call is raised before BeginAddChild. The handler
                 // below therefore only shows the message.
-                Benutzerverwaltung.User.Current.RolePermissionEx("3A", CallaTia.RoleAccess.ReadOnly);
+                Benutzerverwaltung.User.Current.RolePermissionEx("3A", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.ReadOnly);
 
                 if (!MdiHelper.BeginAddChild(typeof(Unternehmensstruktur.ArbeitsplatzFormular)))
                     return;
@@ -895,12 +897,12 @@ namespace Fenvito
 				if(TimerThreadManager.TimerIsEnabled)
 				{
 					TimerThreadManager.DisableTimer();
-					miTermineDeaktivieren.Text = Globalization.Sprachtools.Translate("Termine aktivieren");
+					miTermineDeaktivieren.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Termine aktivieren");
 				}
 				else
 				{
 					TimerThreadManager.EnableTimer();
-					miTermineDeaktivieren.Text = Globalization.Sprachtools.Translate("Termine deaktivieren");
+					miTermineDeaktivieren.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Termine deaktivieren");
 				}
 			}
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using CallaTia;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using FenvitoDataTypes;
 using FenvitoModulzuordnung;
@@ -16,7 +16,7 @@ using Buchungsmanager;
 using CustomizingModul;
 using CustomModul;
 using WindowsControlLibrary.Lizenzen;
-using Fenvito.Änderungsverfolgung;
+using WindowsControlLibrary.Änderungsverfolgung;
 using Fenvito.Berichtsgenerator;
 
 namespace Fenvito
@@ -30,7 +30,7 @@ namespace Fenvito
             // time asks for confirmation, and switching back happens without a prompt.
             if (User.Current.Datenbankverbindung.ServerZeitVerwenden)
             {
-                User.Current.RolePermissionEx("F1", CallaTia.RoleAccess.Enabled);
+                User.Current.RolePermissionEx("F1", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Enabled);
 
                 // Button2 (No) is the default button, so pressing Enter or answering No keeps
                 // server time and leaves the menu text unchanged.
@@ -38,12 +38,12 @@ namespace Fenvito
                     return;
 
                 User.Current.Datenbankverbindung.ServerZeitVerwenden = false;
-                miSystemzeit.Text = Fenvito.Globalization.Sprachtools.Translate("Serverzeit verwenden");
+                miSystemzeit.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Serverzeit verwenden");
             }
             else
             {
                 User.Current.Datenbankverbindung.ServerZeitVerwenden = true;
-                miSystemzeit.Text = Fenvito.Globalization.Sprachtools.Translate("lokale Systemzeit verwenden");
+                miSystemzeit.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("lokale Systemzeit verwenden");
             }
         }
 
@@ -53,7 +53,7 @@ namespace Fenvito
             // time again, even if server time was already in use. The toggle's text is updated to
             // match, so both entries stay consistent.
             User.Current.Datenbankverbindung.ServerZeitVerwenden = true;
-            miSystemzeit.Text = Fenvito.Globalization.Sprachtools.Translate("lokale Systemzeit verwenden");
+            miSystemzeit.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("lokale Systemzeit verwenden");
             User.Current.Datenbankverbindung.ServerZeitAbrufen();
         }
 
@@ -371,7 +371,7 @@ namespace Fenvito
             if (i > 0)
             {
                 Trace.WriteLine("==> MsgBox NetDongle " + i);
-                MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("Der Netzwerk-Dongle ist zur Zeit nicht erreichbar.\n\nFalls dieses Problem vermehrt auftritt\nwenden Sie sich bitte an Ihren Administrator."), Fenvito.Globalization.Sprachtools.Translate("Lizenzfehler"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Netzwerk-Dongle ist zur Zeit nicht erreichbar.\n\nFalls dieses Problem vermehrt auftritt\nwenden Sie sich bitte an Ihren Administrator."), WindowsControlLibrary.Globalization.Sprachtools.Translate("Lizenzfehler"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 i = 0;
                 // Reset again only after the modal box has closed. Reports counted while the box
                 // was open are dropped here, so one box answers every failure up to its closing
@@ -568,8 +568,8 @@ namespace Fenvito
             {
                 // Cancel, including closing the box with its close button, opens the general
                 // interface editor rather than the EDIFACT one.
-                if (MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Edifactschnittelle (OK)\nAllgemeine Schnittstelle (Abbrechen)"), 
-                    Fenvito.Globalization.Sprachtools.Translate(""), MessageBoxButtons.OKCancel) == DialogResult.OK)
+                if (MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Edifactschnittelle (OK)\nAllgemeine Schnittstelle (Abbrechen)"), 
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate(""), MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
                     EDIFACT.EdifactSchnittstellenDialog edifactSchnittstelle = new EDIFACT.EdifactSchnittstellenDialog();
                     // Shown modally, so the menu stays blocked until the dialog is closed.

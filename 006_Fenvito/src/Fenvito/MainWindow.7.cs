@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Data;
@@ -22,7 +24,7 @@ using ArtikelModul;
 using DatevModul;
 using InventurModul;
 using Fenvito.Berichtsgenerator;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using ZephirLibrary;
 using WaWi;
 using WindowsControlLibrary.Template;

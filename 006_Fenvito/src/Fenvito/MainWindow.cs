@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.BugReporterDialoge;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Data;
@@ -22,17 +24,16 @@ using PersonalModul;
 using System.Reflection;
 using System.Resources;
 using AdressenModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using TelefonieModul;
 using CRMModul;
 using ProjektModul;
 using MessageLibrary;
 using Fenvito.Properties;
 using WindowsControlLibrary;
-using WINHTTPLib;
 using System.Diagnostics;
 using AuswertungModul;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using KD = KapazitätsplanungslisteModul;
 using Fenvito.WaWi;
@@ -43,7 +44,6 @@ using KundenSucheModul = AdressenModul.SucheBasis;
 using CallaTia;
 using MarketingModul;
 using BetriebskalenderModul;
-using GoogleMapsWrapper;
 using AuthorisierungITP.VersenderAuthorisierung;
 using MarketingModul.Kampagne;
 using CustomizingModul;
@@ -53,6 +53,7 @@ using Import;
 using PersistentLocking;
 using FenvitoBackgroundServices;
 using mitarbeiter = PersonalModul.Mitarbeiter;
+using WindowsControlLibrary.SpecialControls;
 namespace Fenvito
 {
     public partial class MainWindow : System.Windows.Forms.Form, 
@@ -620,7 +621,7 @@ namespace Fenvito
             if (Menu == null) return;
 
             // The menu exists only if one was assigned, so translation is skipped otherwise.
-            Fenvito.Globalization.Sprachtools.MenuÜbersetzen(Menu);
+            WindowsControlLibrary.Globalization.Sprachtools.MenuÜbersetzen(Menu);
         }
 
         #region === Fensterverwaltung ===

@@ -8,8 +8,9 @@ using DatabaseLibrary.Database;
 using DatabaseLibrary.Base;
 using CallaTia;
 using Fenvito.Classes.Utils;
-using Fenvito.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls;
 
 namespace Fenvito {
 	#region Formular-Klasse
@@ -112,35 +113,35 @@ namespace Fenvito {
 			this.tcFormular = new WindowsControlLibrary.FenvitoTabControl();
 			this.tabPageBelege = new System.Windows.Forms.TabPage();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.lvVKBelegnummern = new WindowsControlLibrary.FenvitoHyperGrid();
+			this.lvVKBelegnummern = new WindowsControlLibrary.SpecialControls.FenvitoHyperGrid();
 			this.chBez_VK = new System.Windows.Forms.ColumnHeader();
 			this.chWert_VK = new System.Windows.Forms.ColumnHeader();
 			this.chMaxLänge_VK = new System.Windows.Forms.ColumnHeader();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.lvBelegnummern = new WindowsControlLibrary.FenvitoHyperGrid();
+			this.lvBelegnummern = new WindowsControlLibrary.SpecialControls.FenvitoHyperGrid();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chWert = new System.Windows.Forms.ColumnHeader();
 			this.chMaxLänge = new System.Windows.Forms.ColumnHeader();
 			this.tabPageWaWi = new System.Windows.Forms.TabPage();
-			this.lvWaWi = new WindowsControlLibrary.FenvitoHyperGrid();
+			this.lvWaWi = new WindowsControlLibrary.SpecialControls.FenvitoHyperGrid();
 			this.chBezeichnung__WaWi = new System.Windows.Forms.ColumnHeader();
 			this.chWert_WaWi = new System.Windows.Forms.ColumnHeader();
 			this.chMaxLänge__WaWi = new System.Windows.Forms.ColumnHeader();
 			this.chAllowAlpha__WaWi = new System.Windows.Forms.ColumnHeader();
 			this.tabPageFiBu = new System.Windows.Forms.TabPage();
-			this.lvFiBu = new WindowsControlLibrary.FenvitoHyperGrid();
+			this.lvFiBu = new WindowsControlLibrary.SpecialControls.FenvitoHyperGrid();
 			this.chBezeichnung_FiBu = new System.Windows.Forms.ColumnHeader();
 			this.chWert_FiBu = new System.Windows.Forms.ColumnHeader();
 			this.chMaxLänge_FiBu = new System.Windows.Forms.ColumnHeader();
 			this.chAllowAlpha_FiBu = new System.Windows.Forms.ColumnHeader();
 			this.tabPagePPS = new System.Windows.Forms.TabPage();
-			this.lvPPS = new WindowsControlLibrary.FenvitoHyperGrid();
+			this.lvPPS = new WindowsControlLibrary.SpecialControls.FenvitoHyperGrid();
 			this.chBezeichnung_PPS = new System.Windows.Forms.ColumnHeader();
 			this.chWert_PPS = new System.Windows.Forms.ColumnHeader();
 			this.chMaxLänge_PPS = new System.Windows.Forms.ColumnHeader();
 			this.chAllowAlpha_PPS = new System.Windows.Forms.ColumnHeader();
 			this.tabPageLogistik = new System.Windows.Forms.TabPage();
-			this.lvLogistik = new WindowsControlLibrary.FenvitoHyperGrid();
+			this.lvLogistik = new WindowsControlLibrary.SpecialControls.FenvitoHyperGrid();
 			this.chBezeichnung_Logistik = new System.Windows.Forms.ColumnHeader();
 			this.chWert_Logistik = new System.Windows.Forms.ColumnHeader();
 			this.chMaxLänge_Logistik = new System.Windows.Forms.ColumnHeader();
@@ -327,7 +328,7 @@ namespace Fenvito {
 			this.lvVKBelegnummern.TabIndex = 21;
 			this.lvVKBelegnummern.UseCompatibleStateImageBehavior = false;
 			this.lvVKBelegnummern.View = System.Windows.Forms.View.Details;
-			this.lvVKBelegnummern.ShowEditControls += new WindowsControlLibrary.UpdateItemEventHandler(this.lvBelegnummern_ShowEditControls);
+			this.lvVKBelegnummern.ShowEditControls += new WindowsControlLibrary.SpecialControls.UpdateItemEventHandler(this.lvBelegnummern_ShowEditControls);
 			// 
 			// chBez_VK
 			// 
@@ -376,7 +377,7 @@ namespace Fenvito {
 			this.lvBelegnummern.TabIndex = 21;
 			this.lvBelegnummern.UseCompatibleStateImageBehavior = false;
 			this.lvBelegnummern.View = System.Windows.Forms.View.Details;
-			this.lvBelegnummern.ShowEditControls += new WindowsControlLibrary.UpdateItemEventHandler(this.lvBelegnummern_ShowEditControls);
+			this.lvBelegnummern.ShowEditControls += new WindowsControlLibrary.SpecialControls.UpdateItemEventHandler(this.lvBelegnummern_ShowEditControls);
 			// 
 			// chBezeichnung
 			// 
@@ -424,7 +425,7 @@ namespace Fenvito {
 			this.lvWaWi.TabIndex = 22;
 			this.lvWaWi.UseCompatibleStateImageBehavior = false;
 			this.lvWaWi.View = System.Windows.Forms.View.Details;
-			this.lvWaWi.ShowEditControls += new WindowsControlLibrary.UpdateItemEventHandler(this.lvBelegnummern_ShowEditControls);
+			this.lvWaWi.ShowEditControls += new WindowsControlLibrary.SpecialControls.UpdateItemEventHandler(this.lvBelegnummern_ShowEditControls);
 			// 
 			// chBezeichnung__WaWi
 			// 
@@ -476,7 +477,7 @@ namespace Fenvito {
 			this.lvFiBu.TabIndex = 22;
 			this.lvFiBu.UseCompatibleStateImageBehavior = false;
 			this.lvFiBu.View = System.Windows.Forms.View.Details;
-			this.lvFiBu.ShowEditControls += new WindowsControlLibrary.UpdateItemEventHandler(this.lvBelegnummern_ShowEditControls);
+			this.lvFiBu.ShowEditControls += new WindowsControlLibrary.SpecialControls.UpdateItemEventHandler(this.lvBelegnummern_ShowEditControls);
 			// 
 			// chBezeichnung_FiBu
 			// 
@@ -528,7 +529,7 @@ namespace Fenvito {
 			this.lvPPS.TabIndex = 22;
 			this.lvPPS.UseCompatibleStateImageBehavior = false;
 			this.lvPPS.View = System.Windows.Forms.View.Details;
-			this.lvPPS.ShowEditControls += new WindowsControlLibrary.UpdateItemEventHandler(this.lvBelegnummern_ShowEditControls);
+			this.lvPPS.ShowEditControls += new WindowsControlLibrary.SpecialControls.UpdateItemEventHandler(this.lvBelegnummern_ShowEditControls);
 			// 
 			// chBezeichnung_PPS
 			// 

@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.BugReporterDialoge;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Diagnostics;
 using System.Drawing;
@@ -9,12 +11,12 @@ using System.Security.AccessControl;
 using System.Threading;
 using System.Windows.Forms;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using LicenseLibrary;
-using Mandanten;
+using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace Fenvito
@@ -42,21 +44,21 @@ namespace Fenvito
 		private System.Data.DataTable dt;
 		private System.ComponentModel.IContainer components;
 
-		private WindowsControlLibrary.ZephirLabel laDatum;
-		private WindowsControlLibrary.ZephirLabel laBenutzer;
-		private WindowsControlLibrary.ZephirLabel laPasswort;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laDatum;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laBenutzer;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laPasswort;
 		private System.Windows.Forms.Button buOK;
 		private System.Windows.Forms.Button buAbbrechen;
-		private WindowsControlLibrary.ZephirTextBox tbUser;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbUser;
 		private System.Windows.Forms.TextBox tbPw;
 		private System.Windows.Forms.TextBox tbAktuellesDatum;
 		private System.Windows.Forms.ComboBox cobMandant;
 		private System.Windows.Forms.PictureBox pictureBox1;
-		private WindowsControlLibrary.ZephirLabel laMandant;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laMandant;
 		private System.Windows.Forms.StatusBar statusBar1;
 		private System.Windows.Forms.StatusBarPanel statusBarPanel1;
 		private System.Windows.Forms.StatusBarPanel statusBarPanel2;
-		private WindowsControlLibrary.ZephirLabel zephirLabel1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
 		private System.Windows.Forms.TextBox tbMandBeschr;
 		private System.Windows.Forms.TextBox tbMandVers;
 
@@ -789,13 +791,13 @@ namespace Fenvito
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( StartSeite ) );
-			this.laDatum = new WindowsControlLibrary.ZephirLabel();
-			this.laBenutzer = new WindowsControlLibrary.ZephirLabel();
-			this.laPasswort = new WindowsControlLibrary.ZephirLabel();
-			this.laMandant = new WindowsControlLibrary.ZephirLabel();
+			this.laDatum = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laBenutzer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laPasswort = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laMandant = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.buOK = new System.Windows.Forms.Button();
 			this.buAbbrechen = new System.Windows.Forms.Button();
-			this.tbUser = new WindowsControlLibrary.ZephirTextBox();
+			this.tbUser = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.tbPw = new System.Windows.Forms.TextBox();
 			this.cobMandant = new System.Windows.Forms.ComboBox();
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
@@ -803,7 +805,7 @@ namespace Fenvito
 			this.statusBarPanel1 = new System.Windows.Forms.StatusBarPanel();
 			this.statusBarPanel2 = new System.Windows.Forms.StatusBarPanel();
 			this.tbAktuellesDatum = new System.Windows.Forms.TextBox();
-			this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
+			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbMandBeschr = new System.Windows.Forms.TextBox();
 			this.tbMandVers = new System.Windows.Forms.TextBox();
 			( ( System.ComponentModel.ISupportInitialize )( this.pictureBox1 ) ).BeginInit();

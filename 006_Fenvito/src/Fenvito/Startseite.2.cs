@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.BugReporterDialoge;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,11 +16,11 @@ using System.Security.AccessControl;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
-using Benutzerverwaltung;
-using Mandanten;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Fenvito
 {
@@ -56,7 +58,7 @@ namespace Fenvito
 			}
 
 			Version vers = Assembly.GetExecutingAssembly().GetName().Version;
-			version = string.Format(Mandanten.Mandant.VersionFormatString,vers.Major,vers.Minor,vers.Build);
+			version = string.Format(WindowsControlLibrary.Mandanten.Mandant.VersionFormatString,vers.Major,vers.Minor,vers.Build);
 			batch_version = string.Format("{0}_{1:D2}_{2:D2}", vers.Major, vers.Minor, vers.Build);
             iVersion = vers.Major * 1000000 + vers.Minor * 10000 + vers.Build * 100 + vers.Revision;
             MainWindow.ClientVersion = iVersion;
@@ -64,8 +66,8 @@ namespace Fenvito
 
 			if(bStdLogin)
 			{
-				Text = Globalization.Sprachtools.Translate("Login (Version "+version+")");
-				tbAktuellesDatum.Text = Globalization.Sprachtools.Translate("{0}, {1}", DateTime.Now.ToLongDateString(), DateTime.Now.ToShortTimeString());
+				Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Login (Version "+version+")");
+				tbAktuellesDatum.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}, {1}", DateTime.Now.ToLongDateString(), DateTime.Now.ToShortTimeString());
 			}
 
 			Regschlüssel(); // Registry auf Schlüssel prüfen und fehlende einspielen
@@ -520,13 +522,13 @@ namespace Fenvito
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Startseite));
-			this.laDatum = new WindowsControlLibrary.ZephirLabel();
-			this.laBenutzer = new WindowsControlLibrary.ZephirLabel();
-			this.laPasswort = new WindowsControlLibrary.ZephirLabel();
-			this.laMandant = new WindowsControlLibrary.ZephirLabel();
+			this.laDatum = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laBenutzer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laPasswort = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laMandant = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.buOK = new System.Windows.Forms.Button();
 			this.buAbbrechen = new System.Windows.Forms.Button();
-			this.tbUser = new WindowsControlLibrary.ZephirTextBox();
+			this.tbUser = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.tbPw = new System.Windows.Forms.TextBox();
 			this.cobMandant = new System.Windows.Forms.ComboBox();
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
@@ -534,7 +536,7 @@ namespace Fenvito
 			this.statusBarPanel1 = new System.Windows.Forms.StatusBarPanel();
 			this.statusBarPanel2 = new System.Windows.Forms.StatusBarPanel();
 			this.tbAktuellesDatum = new System.Windows.Forms.TextBox();
-			this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
+			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbMandBeschr = new System.Windows.Forms.TextBox();
 			this.tbMandVers = new System.Windows.Forms.TextBox();
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -1434,12 +1436,12 @@ namespace Fenvito
 		private WindowsControlLibrary.Data.ZephirDataTable zdtMandanten;
 		private int iVersion;
 		private System.Data.DataTable dt;
-		private WindowsControlLibrary.ZephirLabel laDatum;
-		private WindowsControlLibrary.ZephirLabel laBenutzer;
-		private WindowsControlLibrary.ZephirLabel laPasswort;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laDatum;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laBenutzer;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laPasswort;
 		private System.Windows.Forms.Button   buOK;
 		private System.Windows.Forms.Button   buAbbrechen;
-		private WindowsControlLibrary.ZephirTextBox    tbUser;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox    tbUser;
 		private System.Windows.Forms.TextBox    tbPw;
 		private System.Windows.Forms.TextBox tbAktuellesDatum;
 		private System.Windows.Forms.ComboBox cobMandant;
@@ -1447,7 +1449,7 @@ namespace Fenvito
 
 		private static string zp_keyname = @"Software\Valnefen\ZEPHIR\";
 
-		private WindowsControlLibrary.ZephirLabel laMandant;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laMandant;
 		private System.Windows.Forms.StatusBar statusBar1;
 
 		#region Designer
@@ -1455,7 +1457,7 @@ namespace Fenvito
 		private System.Windows.Forms.StatusBarPanel statusBarPanel2;
 		#endregion
 
-		private WindowsControlLibrary.ZephirLabel zephirLabel1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
 		private System.Windows.Forms.TextBox tbMandBeschr;
 		private System.Windows.Forms.TextBox tbMandVers;
 

@@ -1,4 +1,6 @@
+using WindowsControlLibrary;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -14,69 +16,69 @@ namespace KundenModul
 		private System.ComponentModel.IContainer components;
 		
 		private LizenzSuchPanel ucLizenzSuchPanel;		
-		private WindowsControlLibrary.ZephirTabControl tabControl1;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl1;
 		private KundenPicker kundenPicker;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private WindowsControlLibrary.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 		private System.Windows.Forms.GroupBox groupBox2;
 		private System.Windows.Forms.GroupBox groupBox3;
 		private System.Windows.Forms.GroupBox groupBox4;
 		private System.Windows.Forms.GroupBox groupBox5;
-		private WindowsControlLibrary.ZephirCheckBox zcbWaWi;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel label7;
-		private WindowsControlLibrary.ZephirLabel label8;
-		private WindowsControlLibrary.ZephirLabel label9;
-		private WindowsControlLibrary.ZephirLabel label10;
-		private WindowsControlLibrary.ZephirCheckBox zcbHP_RW;
-		private WindowsControlLibrary.ZephirCheckBox zcbZM_AlBh;
-		private WindowsControlLibrary.ZephirCheckBox zcbZM_Ctrl;
-		private WindowsControlLibrary.IntegerTextBox itbHP_RW;
-		private WindowsControlLibrary.IntegerTextBox itbZM_AlBh;
-		private WindowsControlLibrary.IntegerTextBox itbZM_Ctrl;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox zcbWaWi;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label10;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox zcbHP_RW;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox zcbZM_AlBh;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox zcbZM_Ctrl;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox itbHP_RW;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox itbZM_AlBh;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox itbZM_Ctrl;
 		private System.Windows.Forms.TabPage tabPage2;
 		private System.Windows.Forms.ListView listView1;
 		private System.Windows.Forms.ColumnHeader chDatum;
 		private System.Windows.Forms.ColumnHeader chStatus;
-		private WindowsControlLibrary.ZephirTextBox zephirTextBox1;
-		private WindowsControlLibrary.ZephirLabel label11;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox zephirTextBox1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label11;
 		private System.Windows.Forms.TabPage tabPage3;
 		private System.Windows.Forms.GroupBox groupBox6;
-		private WindowsControlLibrary.ZephirLabel label12;
-		private WindowsControlLibrary.IntegerTextBox itbZM_CRM;
-		private WindowsControlLibrary.IntegerTextBox itbHP_WaWi;
-		private WindowsControlLibrary.ZephirCheckBox zcbZM_Personal;
-		private WindowsControlLibrary.ZephirCheckBox zcbZM_CRM;
-		private WindowsControlLibrary.IntegerTextBox itbZM_Personal;
-		private WindowsControlLibrary.IntegerTextBox itbHP_Terminal;
-		private WindowsControlLibrary.ZephirCheckBox zcbHP_Terminal;
-		private WindowsControlLibrary.IntegerTextBox itbZM_KapPlng;
-		private WindowsControlLibrary.IntegerTextBox itbHP_Produktion;
-		private WindowsControlLibrary.ZephirCheckBox zcbZM_KapPlng;
-		private WindowsControlLibrary.ZephirCheckBox zcbHP_Produktion;
-		private WindowsControlLibrary.ZephirLabel label13;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label12;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox itbZM_CRM;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox itbHP_WaWi;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox zcbZM_Personal;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox zcbZM_CRM;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox itbZM_Personal;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox itbHP_Terminal;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox zcbHP_Terminal;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox itbZM_KapPlng;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox itbHP_Produktion;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox zcbZM_KapPlng;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox zcbHP_Produktion;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label13;
 		private System.Windows.Forms.ErrorProvider errorProvider1;
-		private WindowsControlLibrary.ZephirLabel label14;
-		private WindowsControlLibrary.ZephirLabel label15;
-		private WindowsControlLibrary.ZephirLabel label16;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label14;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label15;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label16;
 		private System.Windows.Forms.TabPage tpLizenzen;
 		private System.Windows.Forms.TabPage tpArtikel;
-		private WindowsControlLibrary.ZephirLabel lbHP_WaWi;
-		private WindowsControlLibrary.ZephirLabel lbZM_CRM;
-		private WindowsControlLibrary.ZephirLabel lbZM_Personal;
-		private WindowsControlLibrary.ZephirLabel lbHP_RW;
-		private WindowsControlLibrary.ZephirLabel lbZM_AlBh;
-		private WindowsControlLibrary.ZephirLabel lbZM_Ctrl;
-		private WindowsControlLibrary.ZephirLabel lbHP_Produktion;
-		private WindowsControlLibrary.ZephirLabel lbZM_KapPlng;
-		private WindowsControlLibrary.ZephirLabel lbHP_Terminal;
-		private WindowsControlLibrary.ZephirLabel label17;
-		private WindowsControlLibrary.ZephirTextBox zephirTextBox3;
-		private WindowsControlLibrary.ZephirTextBox zephirTextBox2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbHP_WaWi;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbZM_CRM;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbZM_Personal;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbHP_RW;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbZM_AlBh;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbZM_Ctrl;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbHP_Produktion;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbZM_KapPlng;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbHP_Terminal;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label17;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox zephirTextBox3;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox zephirTextBox2;
 
 		#endregion
 		#region Dispose
@@ -110,68 +112,68 @@ namespace KundenModul
 																													  "22.12.2004",
 																													  "Lala"}, -1);
 			this.ucLizenzSuchPanel = new KundenModul.LizenzSuchPanel();
-			this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+			this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tpLizenzen = new System.Windows.Forms.TabPage();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.zephirTextBox3 = new WindowsControlLibrary.ZephirTextBox();
-			this.label17 = new WindowsControlLibrary.ZephirLabel();
+			this.zephirTextBox3 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label17 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
-			this.lbHP_Terminal = new WindowsControlLibrary.ZephirLabel();
-			this.label10 = new WindowsControlLibrary.ZephirLabel();
-			this.itbHP_Terminal = new WindowsControlLibrary.IntegerTextBox();
-			this.zcbHP_Terminal = new WindowsControlLibrary.ZephirCheckBox();
+			this.lbHP_Terminal = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.itbHP_Terminal = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.zcbHP_Terminal = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();
-			this.lbZM_KapPlng = new WindowsControlLibrary.ZephirLabel();
-			this.lbHP_Produktion = new WindowsControlLibrary.ZephirLabel();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.itbZM_KapPlng = new WindowsControlLibrary.IntegerTextBox();
-			this.itbHP_Produktion = new WindowsControlLibrary.IntegerTextBox();
-			this.zcbZM_KapPlng = new WindowsControlLibrary.ZephirCheckBox();
-			this.zcbHP_Produktion = new WindowsControlLibrary.ZephirCheckBox();
+			this.lbZM_KapPlng = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbHP_Produktion = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.itbZM_KapPlng = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.itbHP_Produktion = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.zcbZM_KapPlng = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.zcbHP_Produktion = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.lbZM_Ctrl = new WindowsControlLibrary.ZephirLabel();
-			this.lbZM_AlBh = new WindowsControlLibrary.ZephirLabel();
-			this.lbHP_RW = new WindowsControlLibrary.ZephirLabel();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.itbZM_AlBh = new WindowsControlLibrary.IntegerTextBox();
-			this.itbHP_RW = new WindowsControlLibrary.IntegerTextBox();
-			this.zcbZM_Ctrl = new WindowsControlLibrary.ZephirCheckBox();
-			this.zcbZM_AlBh = new WindowsControlLibrary.ZephirCheckBox();
-			this.zcbHP_RW = new WindowsControlLibrary.ZephirCheckBox();
-			this.itbZM_Ctrl = new WindowsControlLibrary.IntegerTextBox();
+			this.lbZM_Ctrl = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbZM_AlBh = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbHP_RW = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.itbZM_AlBh = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.itbHP_RW = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.zcbZM_Ctrl = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.zcbZM_AlBh = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.zcbHP_RW = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.itbZM_Ctrl = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.lbZM_Personal = new WindowsControlLibrary.ZephirLabel();
-			this.lbZM_CRM = new WindowsControlLibrary.ZephirLabel();
-			this.lbHP_WaWi = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.itbZM_Personal = new WindowsControlLibrary.IntegerTextBox();
-			this.itbZM_CRM = new WindowsControlLibrary.IntegerTextBox();
-			this.itbHP_WaWi = new WindowsControlLibrary.IntegerTextBox();
-			this.zcbZM_Personal = new WindowsControlLibrary.ZephirCheckBox();
-			this.zcbZM_CRM = new WindowsControlLibrary.ZephirCheckBox();
-			this.zcbWaWi = new WindowsControlLibrary.ZephirCheckBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.lbZM_Personal = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbZM_CRM = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbHP_WaWi = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.itbZM_Personal = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.itbZM_CRM = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.itbHP_WaWi = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.zcbZM_Personal = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.zcbZM_CRM = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.zcbWaWi = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.kundenPicker = new KundenModul.KundenPicker();
 			this.tabPage2 = new System.Windows.Forms.TabPage();
-			this.label11 = new WindowsControlLibrary.ZephirLabel();
-			this.zephirTextBox1 = new WindowsControlLibrary.ZephirTextBox();
+			this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirTextBox1 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.listView1 = new System.Windows.Forms.ListView();
 			this.chDatum = new System.Windows.Forms.ColumnHeader();
 			this.chStatus = new System.Windows.Forms.ColumnHeader();
 			this.tabPage3 = new System.Windows.Forms.TabPage();
 			this.groupBox6 = new System.Windows.Forms.GroupBox();
-			this.label13 = new WindowsControlLibrary.ZephirLabel();
-			this.zephirTextBox2 = new WindowsControlLibrary.ZephirTextBox();
-			this.label12 = new WindowsControlLibrary.ZephirLabel();
+			this.label13 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirTextBox2 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label12 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tpArtikel = new System.Windows.Forms.TabPage();
-			this.label16 = new WindowsControlLibrary.ZephirLabel();
-			this.label15 = new WindowsControlLibrary.ZephirLabel();
-			this.label14 = new WindowsControlLibrary.ZephirLabel();
+			this.label16 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label15 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label14 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
 			this.tabControl1.SuspendLayout();
 			this.tpLizenzen.SuspendLayout();
@@ -1115,7 +1117,7 @@ namespace KundenModul
                 return false;
             }
             else
-                errorProvider1.SetError( itbHP_Terminal, Fenvito.Globalization.Sprachtools.Translate("") );
+                errorProvider1.SetError( itbHP_Terminal, WindowsControlLibrary.Globalization.Sprachtools.Translate("") );
 
             // The add-on is checked against its own main package before that main package is
             // checked against WaWi. A KapPlng error is therefore shown first, even when Produktion
@@ -1126,7 +1128,7 @@ namespace KundenModul
                 return false;
             }
             else
-                errorProvider1.SetError( itbZM_KapPlng, Fenvito.Globalization.Sprachtools.Translate("") );
+                errorProvider1.SetError( itbZM_KapPlng, WindowsControlLibrary.Globalization.Sprachtools.Translate("") );
 
             if( itb_HP_Prod > itb_HP_WaWi )
             {
@@ -1134,7 +1136,7 @@ namespace KundenModul
                 return false;
             }
             else
-                errorProvider1.SetError( itbHP_Produktion, Fenvito.Globalization.Sprachtools.Translate("") );
+                errorProvider1.SetError( itbHP_Produktion, WindowsControlLibrary.Globalization.Sprachtools.Translate("") );
 
             // Controlling and Anlagenbuchhaltung are limited by the Rechnungswesen count, not
             // directly by WaWi. RW itself is checked against WaWi afterwards.
@@ -1144,7 +1146,7 @@ namespace KundenModul
                 return false;
             }
             else
-                errorProvider1.SetError( itbZM_Ctrl, Fenvito.Globalization.Sprachtools.Translate("") );
+                errorProvider1.SetError( itbZM_Ctrl, WindowsControlLibrary.Globalization.Sprachtools.Translate("") );
 
             if( itb_ZM_AlBh > itb_HP_RW )
             {
@@ -1152,7 +1154,7 @@ namespace KundenModul
                 return false;
             }
             else
-                errorProvider1.SetError( itbZM_AlBh, Fenvito.Globalization.Sprachtools.Translate("") );
+                errorProvider1.SetError( itbZM_AlBh, WindowsControlLibrary.Globalization.Sprachtools.Translate("") );
 
             if( itb_HP_RW > itb_HP_WaWi )
             {
@@ -1160,7 +1162,7 @@ namespace KundenModul
                 return false;
             }
             else
-                errorProvider1.SetError( itbHP_RW, Fenvito.Globalization.Sprachtools.Translate("") );
+                errorProvider1.SetError( itbHP_RW, WindowsControlLibrary.Globalization.Sprachtools.Translate("") );
 
             // Personal and CRM are compared directly with the WaWi count.
             if( itb_ZM_Pers > itb_HP_WaWi )
@@ -1169,7 +1171,7 @@ namespace KundenModul
                 return false;
             }
             else
-                errorProvider1.SetError( itbZM_Personal, Fenvito.Globalization.Sprachtools.Translate("") );
+                errorProvider1.SetError( itbZM_Personal, WindowsControlLibrary.Globalization.Sprachtools.Translate("") );
 
             if( itb_ZM_CRM > itb_HP_WaWi )
             {
@@ -1177,7 +1179,7 @@ namespace KundenModul
                 return false;
             }
             else
-                errorProvider1.SetError( itbZM_CRM, Fenvito.Globalization.Sprachtools.Translate("") );
+                errorProvider1.SetError( itbZM_CRM, WindowsControlLibrary.Globalization.Sprachtools.Translate("") );
 
             return true;
         }
@@ -1251,10 +1253,10 @@ namespace KundenModul
         {
             if( itbHP_WaWi.Value == 123 )
             {
-                errorProvider1.SetError( itbHP_WaWi, Fenvito.Globalization.Sprachtools.Translate("Wert zu groß"));
+                errorProvider1.SetError( itbHP_WaWi, WindowsControlLibrary.Globalization.Sprachtools.Translate("Wert zu groß"));
             }
             else
-                errorProvider1.SetError( itbHP_WaWi, Fenvito.Globalization.Sprachtools.Translate("") );
+                errorProvider1.SetError( itbHP_WaWi, WindowsControlLibrary.Globalization.Sprachtools.Translate("") );
 
         }
 

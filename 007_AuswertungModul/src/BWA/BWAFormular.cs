@@ -14,7 +14,7 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 using FiBuModul.BWA;
 using WindowsControlLibrary.Properties;
 

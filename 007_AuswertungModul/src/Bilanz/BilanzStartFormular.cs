@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
@@ -17,7 +18,7 @@ using AuswertungModul.GuV;
 using System.Collections.Generic;
 using WindowsControlLibrary.Misc;
 using CallaTia;
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using DatabaseLibrary.Base;

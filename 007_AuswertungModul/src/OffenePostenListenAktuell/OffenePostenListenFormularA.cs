@@ -28,7 +28,7 @@ namespace AuswertungModul.OffenePostenListenAktuell
         #region private Felder
 
         private Geschäftspartner geschäftspartner;
-        private WindowsControlLibrary.SmtpMail.MailMessage emh;
+        private Fenvito.Mailing.MailMessage emh;
         private FiBuParameter fibuParam;
         private System.ComponentModel.IContainer components;
 
@@ -113,7 +113,7 @@ namespace AuswertungModul.OffenePostenListenAktuell
                 this.ChangedHandlerInstallieren(tp);
             }
 
-            this.emh = new WindowsControlLibrary.SmtpMail.MailMessage();
+            this.emh = new Fenvito.Mailing.MailMessage();
 
             // The form starts empty. The list view handlers are attached only after this, so
             // clearing the mask cannot trigger a selection change.

@@ -7,7 +7,7 @@ using GeschäftspartnerModul;
 using KundenModul;
 namespace DublettenModul.Kunden
 {
-	public class KundenMasterfestlegenDlg : WindowsControlLibrary.ZephirDialog
+	public class KundenMasterfestlegenDlg : WindowsControlLibrary.Base.ZephirDialog
 	{
 		private System.Windows.Forms.ColumnHeader chFirma1;
 		private System.Windows.Forms.ColumnHeader chOrt;

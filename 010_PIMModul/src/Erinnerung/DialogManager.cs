@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Mandanten;
 using System.Collections;
 using System.Threading;
 using System.Windows.Forms;

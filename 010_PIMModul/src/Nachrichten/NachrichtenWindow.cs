@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections;
 using System.Drawing;
@@ -1002,7 +1003,7 @@ namespace PIMModul.Nachrichten
 			this.lvNachrichten.TabIndex = 1;
 			this.lvNachrichten.UseCompatibleStateImageBehavior = false;
 			this.lvNachrichten.View = System.Windows.Forms.View.Details;
-			this.lvNachrichten.RequestToolTip += new WindowsControlLibrary.BaseControls.ListViewControl.RequestToolTipEventHandler(this.lvNachrichten_RequestToolTip);
+			this.lvNachrichten.RequestToolTip += new WindowsControlLibrary.RequestToolTipEventHandler(this.lvNachrichten_RequestToolTip);
 			this.lvNachrichten.ItemActivate += new System.EventHandler(this.lvNachrichten_ItemActivate);
 			this.lvNachrichten.SelectedIndexChanged += new System.EventHandler(this.lvNachrichten_SelectedIndexChanged);
 			// 

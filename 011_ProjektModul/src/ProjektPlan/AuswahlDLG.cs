@@ -1,10 +1,11 @@
 using System.Drawing;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Windows.Forms;
 using System.ComponentModel;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 namespace ProjektModul.ProjektPlan
 {
@@ -12,15 +13,15 @@ namespace ProjektModul.ProjektPlan
 	/// Dialog zur Auswahl von Bearbeiter und / oder Zuarbeiter eines Projektschritts.
 	/// </summary>
 	/// <exclude/>
-	public class AuswahlDLG : WindowsControlLibrary.ZephirDialog
+	public class AuswahlDLG : WindowsControlLibrary.Base.ZephirDialog
 	{
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirLabel laText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laText;
 		private PersonalModul.PersonalPicker perspicker;
 		private PersonalModul.LeiharbeiterPicker leihpicker;
 		private System.Collections.ArrayList selectedid = new ArrayList(2);
-		private WindowsControlLibrary.ZephirCheckBox cbBearbeiter;
-		private WindowsControlLibrary.ZephirCheckBox cbZuarbeiter;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbBearbeiter;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbZuarbeiter;
 		
 		public AuswahlDLG(ProjektSchritt aktschritt)
 		{
@@ -93,9 +94,9 @@ namespace ProjektModul.ProjektPlan
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
-			this.laText = new WindowsControlLibrary.ZephirLabel();
-			this.cbBearbeiter = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbZuarbeiter = new WindowsControlLibrary.ZephirCheckBox();
+			this.laText = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cbBearbeiter = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbZuarbeiter = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.perspicker = new PersonalModul.PersonalPicker();
 			this.leihpicker = new PersonalModul.LeiharbeiterPicker();
 			this.SuspendLayout();

@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -6,7 +8,7 @@ using DatabaseLibrary;
 using LicenseLibrary;
 using DatabaseLibrary.Dal;
 using Zephir.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using Fenvito.Dal;
 using WindowsControlLibrary;
@@ -15,9 +17,10 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using BelegeModul;
 using System.Xml;
 using System.IO;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using GeschäftspartnerModul;
 using EDIFACT.SchnittstellenDefinition;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace EDIFACT
 {

@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
@@ -9,7 +11,7 @@ using System.Reflection;
 using System.IO;
 using System.Text;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
 using DatabaseLibrary;
@@ -18,6 +20,7 @@ using DatabaseLibrary.Misc;
 using Fenvito.Dal.Schema;
 using Fenvito.Dal.Schema.Tables;
 using EDIFACT.Dialoge;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace EDIFACT
 {
@@ -76,7 +79,7 @@ namespace EDIFACT
         private System.Windows.Forms.ContextMenu cmEdifactStruktur;
         private System.Windows.Forms.MenuItem miAufheben;
         private System.Windows.Forms.ColumnHeader colStruktur;
-        private WindowsControlLibrary.TreeListView tlvEdifactStruktur;
+        private WindowsControlLibrary.SpecialControls.TreeListView.TreeListView tlvEdifactStruktur;
         private System.Windows.Forms.ColumnHeader colMK;
         private System.Windows.Forms.ColumnHeader colTyp;
         private System.Windows.Forms.ColumnHeader colMin;
@@ -101,27 +104,27 @@ namespace EDIFACT
         /// own Beige background.
         /// </summary>
         private System.Drawing.Color notSelectColor = Color.Beige;
-        private WindowsControlLibrary.TreeListView tvDatenstruktur;
+        private WindowsControlLibrary.SpecialControls.TreeListView.TreeListView tvDatenstruktur;
         private System.Windows.Forms.ImageList imageList1;
         private System.Windows.Forms.ImageList imageList2;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.GroupBox groupBox4;
-        private WindowsControlLibrary.ZephirButton buSuchen;
-        private WindowsControlLibrary.ZephirTextBox tbProfilID;
-        private WindowsControlLibrary.ZephirLabel label2;
-        private WindowsControlLibrary.ZephirLabel label3;
-        private WindowsControlLibrary.ZephirTextBox tbProfilName;
-        private WindowsControlLibrary.ZephirLabel label5;
-        private WindowsControlLibrary.ZephirTextBox tbProfilTyp;
-        private WindowsControlLibrary.ZephirLabel labelNachricht;
-        private WindowsControlLibrary.ZephirTextBox tbNachrichtenTyp;
-        private WindowsControlLibrary.ZephirTextBox tbNachrichtenVersion;
-        private WindowsControlLibrary.ZephirComboBox cbZielobjekt;
-        private WindowsControlLibrary.ZephirButton buÜbertragen;
-        private WindowsControlLibrary.ZephirButton buÜbertragenAufheben;
-        private WindowsControlLibrary.ZephirTextBox tbObjektSuche;
-        private WindowsControlLibrary.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirButton buSuchen;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbProfilID;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbProfilName;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbProfilTyp;
+        private WindowsControlLibrary.BaseControls.ZephirLabel labelNachricht;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbNachrichtenTyp;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbNachrichtenVersion;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cbZielobjekt;
+        private WindowsControlLibrary.BaseControls.ZephirButton buÜbertragen;
+        private WindowsControlLibrary.BaseControls.ZephirButton buÜbertragenAufheben;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbObjektSuche;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 
         /// <summary>
         /// Opens an empty editor. It also offers to register directories before anything is loaded.
@@ -2016,8 +2019,8 @@ namespace EDIFACT
 		{
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EDIFACT.EdifactMappingEditor));
-            WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer comparer1 = new WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
-            WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer comparer2 = new WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer comparer1 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer comparer2 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
             this.cmEdifactStruktur = new System.Windows.Forms.ContextMenu();
             this.miFunktion = new System.Windows.Forms.MenuItem();
             this.miWiederholen = new System.Windows.Forms.MenuItem();
@@ -2028,7 +2031,7 @@ namespace EDIFACT
             this.miUnterknotenErweitern = new System.Windows.Forms.MenuItem();
             this.miNachrichtEinfügen = new System.Windows.Forms.MenuItem();
             this.miNachrichtLöschen = new System.Windows.Forms.MenuItem();
-            this.tlvEdifactStruktur = new WindowsControlLibrary.TreeListView();
+            this.tlvEdifactStruktur = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListView();
             this.colStruktur = new System.Windows.Forms.ColumnHeader();
             this.colMK = new System.Windows.Forms.ColumnHeader();
             this.colWiederholung = new System.Windows.Forms.ColumnHeader();
@@ -2039,28 +2042,28 @@ namespace EDIFACT
             this.colZuordnung = new System.Windows.Forms.ColumnHeader();
             this.colNummer = new System.Windows.Forms.ColumnHeader();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.tvDatenstruktur = new WindowsControlLibrary.TreeListView();
+            this.tvDatenstruktur = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListView();
             this.colStrukturName = new System.Windows.Forms.ColumnHeader();
             this.colStrukturID = new System.Windows.Forms.ColumnHeader();
             this.imageList2 = new System.Windows.Forms.ImageList(this.components);
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.cbZielobjekt = new WindowsControlLibrary.ZephirComboBox();
-            this.tbNachrichtenVersion = new WindowsControlLibrary.ZephirTextBox();
-            this.labelNachricht = new WindowsControlLibrary.ZephirLabel();
-            this.tbNachrichtenTyp = new WindowsControlLibrary.ZephirTextBox();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.tbProfilTyp = new WindowsControlLibrary.ZephirTextBox();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.tbProfilName = new WindowsControlLibrary.ZephirTextBox();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.tbProfilID = new WindowsControlLibrary.ZephirTextBox();
+            this.cbZielobjekt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.tbNachrichtenVersion = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.labelNachricht = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbNachrichtenTyp = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbProfilTyp = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbProfilName = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbProfilID = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.buSuchen = new WindowsControlLibrary.ZephirButton();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.tbObjektSuche = new WindowsControlLibrary.ZephirTextBox();
+            this.buSuchen = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbObjektSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.groupBox4 = new System.Windows.Forms.GroupBox();
-            this.buÜbertragen = new WindowsControlLibrary.ZephirButton();
-            this.buÜbertragenAufheben = new WindowsControlLibrary.ZephirButton();
+            this.buÜbertragen = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.buÜbertragenAufheben = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.groupBox1.SuspendLayout();
             this.groupBox2.SuspendLayout();
             this.groupBox4.SuspendLayout();

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
@@ -5,7 +6,7 @@ using System.Windows.Forms;
 using Fenvito.Dal.Schema.Tables;
 using WindowsControlLibrary;
 using System;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace EDIFACT 
 {
@@ -17,15 +18,15 @@ namespace EDIFACT
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.GroupBox grpSearch;
-		private WindowsControlLibrary.ZephirLabel lblInfo;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lblInfo;
 		private System.Windows.Forms.ComboBox cobFilter;
 		private System.Windows.Forms.TextBox tbSearch;
-		private WindowsControlLibrary.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 		private System.Windows.Forms.ColumnHeader lviNummer;
 		private System.Windows.Forms.ColumnHeader lviName;
 		private System.Windows.Forms.ColumnHeader lviNachrichtenTyp;
 		private System.Windows.Forms.GroupBox grpProfil;
-		private WindowsControlLibrary.ZephirVirtualListView lvProfil;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvProfil;
 		/// <summary>
 		/// A null value means no type filter, so all profiles are listed.
 		/// </summary>
@@ -47,12 +48,12 @@ namespace EDIFACT
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EdifactProfilSuchPanel));
             this.grpSearch = new System.Windows.Forms.GroupBox();
-            this.lblInfo = new WindowsControlLibrary.ZephirLabel();
+            this.lblInfo = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.cobFilter = new System.Windows.Forms.ComboBox();
             this.tbSearch = new System.Windows.Forms.TextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.grpProfil = new System.Windows.Forms.GroupBox();
-            this.lvProfil = new WindowsControlLibrary.ZephirVirtualListView();
+            this.lvProfil = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
             this.lviNummer = new System.Windows.Forms.ColumnHeader();
             this.lviName = new System.Windows.Forms.ColumnHeader();
             this.lviNachrichtenTyp = new System.Windows.Forms.ColumnHeader();

@@ -1,9 +1,10 @@
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
 
@@ -23,17 +24,17 @@ namespace EDIFACT
 		private System.ComponentModel.IContainer components;
 
 		#region Form lv, Listenansichten
-		private WindowsControlLibrary.ZephirListView lvSchnittstelle;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvSchnittstelle;
 		private System.Windows.Forms.ColumnHeader colBezeichner;
 		private System.Windows.Forms.ColumnHeader colInterneBezeichnung;
 		private System.Windows.Forms.ColumnHeader colSchnittstellenBeschreibung;
-		private WindowsControlLibrary.ZephirListView lvNachrichtenTypen;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvNachrichtenTypen;
 		private System.Windows.Forms.ColumnHeader colNachrichtenTyp;
 		private System.Windows.Forms.ColumnHeader colID;
 		private System.Windows.Forms.ColumnHeader colNachrichtID;
 		private System.Windows.Forms.ColumnHeader colNachrichtenVersion;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
 		#endregion
 
 
@@ -137,17 +138,17 @@ namespace EDIFACT
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.lvSchnittstelle = new WindowsControlLibrary.ZephirListView();
+            this.lvSchnittstelle = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.colID = new System.Windows.Forms.ColumnHeader();
             this.colBezeichner = new System.Windows.Forms.ColumnHeader();
             this.colInterneBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.colSchnittstellenBeschreibung = new System.Windows.Forms.ColumnHeader();
-            this.lvNachrichtenTypen = new WindowsControlLibrary.ZephirListView();
+            this.lvNachrichtenTypen = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.colNachrichtID = new System.Windows.Forms.ColumnHeader();
             this.colNachrichtenTyp = new System.Windows.Forms.ColumnHeader();
             this.colNachrichtenVersion = new System.Windows.Forms.ColumnHeader();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.SuspendLayout();
             // 
             // lvSchnittstelle

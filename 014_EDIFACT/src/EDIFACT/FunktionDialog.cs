@@ -1,12 +1,14 @@
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito.Dal;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using KundenModul;
 using LieferantenModul;
@@ -22,13 +24,13 @@ namespace EDIFACT
 	{
 		#region Form-Eigenschaften
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirComboBox cbFuntionenAuswahl;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cbFuntionenAuswahl;
 		private System.Windows.Forms.ComboBox cbQualifierAuswahl;
 		// Benutzer 
 	    protected User user;
 		// Datenbankverbindung
 		protected DB_Connection dbConn;
-		private WindowsControlLibrary.ZephirTextBox tbKonstante;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbKonstante;
 		#endregion
 
 		// ausgewählte Funktion
@@ -318,9 +320,9 @@ namespace EDIFACT
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FunktionDialog));
-			this.cbFuntionenAuswahl = new WindowsControlLibrary.ZephirComboBox();
+			this.cbFuntionenAuswahl = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.cbQualifierAuswahl = new System.Windows.Forms.ComboBox();
-			this.tbKonstante = new WindowsControlLibrary.ZephirTextBox();
+			this.tbKonstante = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.SuspendLayout();
 			// 
 			// cbFuntionenAuswahl

@@ -7,11 +7,11 @@ namespace EDIFACT
 	/// <summary>
 	/// Dialog for entering one constant value into tbKonstante.
 	/// </summary>
-	public class KonstanteDialog : WindowsControlLibrary.ZephirDialog
+	public class KonstanteDialog : WindowsControlLibrary.Base.ZephirDialog
 	{
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirTextBox tbKonstante;
-		private WindowsControlLibrary.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbKonstante;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 
 		public KonstanteDialog()
 		{
@@ -44,8 +44,8 @@ namespace EDIFACT
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.tbKonstante = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.tbKonstante = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.SuspendLayout();
 			// 
 			// tbKonstante

@@ -3,7 +3,7 @@ namespace EDIFACT {
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using Fenvito;
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 	using System.Xml;
     using Fenvito.Dal;
 	
@@ -123,7 +123,7 @@ namespace EDIFACT {
 			}
 		}
 
-		public WindowsControlLibrary.ZephirTextBox TbNummer {
+		public WindowsControlLibrary.BaseControls.ZephirTextBox TbNummer {
 			get { return tbNummer; }
 		}
 

@@ -6,9 +6,9 @@ namespace EDIFACT {
 	using System.Windows.Forms;
 	using System.Reflection;
 	
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using Fenvito;
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
     using DatabaseLibrary.Dal;
@@ -18,9 +18,9 @@ namespace EDIFACT {
 
 	public class SchnittstellenEditor : WindowsControlLibrary.ZephirBaseForm {
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirTreeView tvDatenstruktur;
-		private WindowsControlLibrary.ZephirComboBox cbObjekt;
-		private WindowsControlLibrary.ZephirListView lvSchnittstelle;
+		private WindowsControlLibrary.BaseControls.ZephirTreeView tvDatenstruktur;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cbObjekt;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvSchnittstelle;
 		private System.Windows.Forms.ColumnHeader colBezeichner;
 		private System.Windows.Forms.ColumnHeader colInterneBezeichnung;
 		private System.Windows.Forms.ColumnHeader colSchnittstellenBeschreibung;
@@ -481,9 +481,9 @@ namespace EDIFACT {
 		private void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EDIFACT.SchnittstellenEditor));
-            this.tvDatenstruktur = new WindowsControlLibrary.ZephirTreeView();
-            this.cbObjekt = new WindowsControlLibrary.ZephirComboBox();
-            this.lvSchnittstelle = new WindowsControlLibrary.ZephirListView();
+            this.tvDatenstruktur = new WindowsControlLibrary.BaseControls.ZephirTreeView();
+            this.cbObjekt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.lvSchnittstelle = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.colBezeichner = new System.Windows.Forms.ColumnHeader();
             this.colInterneBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.colSchnittstellenBeschreibung = new System.Windows.Forms.ColumnHeader();

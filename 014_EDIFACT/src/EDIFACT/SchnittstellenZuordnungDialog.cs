@@ -8,13 +8,13 @@ namespace EDIFACT
 	/// Dialog for naming and describing an interface assignment; callers read the entered text
 	/// through Bezeichner and Beschreibung after it closes.
 	/// </summary>
-	public class SchnittstellenZuordnungDialog : WindowsControlLibrary.ZephirDialog
+	public class SchnittstellenZuordnungDialog : WindowsControlLibrary.Base.ZephirDialog
 	{
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirTextBox tbBezeichner;
-		private WindowsControlLibrary.ZephirTextBox tbBeschreibung;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBezeichner;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBeschreibung;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
 
 		/// <summary>
 		/// Zurücksetzen aller benutzten Ressourcen
@@ -39,10 +39,10 @@ namespace EDIFACT
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.tbBezeichner = new WindowsControlLibrary.ZephirTextBox();
-			this.tbBeschreibung = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
+			this.tbBezeichner = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbBeschreibung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.SuspendLayout();
 			// 
 			// tbBezeichner

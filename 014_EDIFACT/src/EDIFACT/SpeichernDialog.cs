@@ -8,12 +8,12 @@ namespace EDIFACT
 	/// <summary>
 	/// Asks for a profile name. The caller reads ProfilName after the dialog closes.
 	/// </summary>
-	public class SpeichernDialog : WindowsControlLibrary.ZephirDialog
+	public class SpeichernDialog : WindowsControlLibrary.Base.ZephirDialog
 	{
 		#region Form-Eigenschaften
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirTextBox tbProfilName;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbProfilName;
 		#endregion
 
 		public SpeichernDialog(string name)
@@ -55,8 +55,8 @@ namespace EDIFACT
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.tbProfilName = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.tbProfilName = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.SuspendLayout();
 			// 
 			// tbProfilName

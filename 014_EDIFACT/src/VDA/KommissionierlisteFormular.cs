@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -13,7 +15,7 @@ using DatabaseLibrary.Base;
 using PPS;
 using Fenvito;
 using CallaTia;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using BelegeModul;
 using VerkaufsModul;
@@ -21,9 +23,10 @@ using KundenModul;
 using LieferantenModul;
 using EinkaufModul;
 using LagerModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Dokumente;
 using FiBuModul;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace VDA
 {
@@ -47,7 +50,7 @@ namespace VDA
         private System.Windows.Forms.ToolBarButton buÜberführen;
         private System.ComponentModel.IContainer components;
         private WindowsControlLibrary.FocusableGroupBox gbKommissionierliste;
-        private WindowsControlLibrary.ZephirListView lvKommissionierliste;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvKommissionierliste;
         private System.Windows.Forms.ColumnHeader chArtikelNr;
         private System.Windows.Forms.ColumnHeader chSachNrBesteller;
         private System.Windows.Forms.ColumnHeader chBezeichnung;
@@ -56,11 +59,11 @@ namespace VDA
         private System.Windows.Forms.ColumnHeader chBedarf;
         private System.Windows.Forms.ColumnHeader chAuftragsNr;
         private System.Windows.Forms.GroupBox gbKriterien;
-        private WindowsControlLibrary.ZephirLabel laKundenNr;
-        private WindowsControlLibrary.ZephirLabel laDatumBis;
-        private WindowsControlLibrary.ZephirLabel laDatumVon;
-        private WindowsControlLibrary.ZephirDatePicker pdDatumBis;
-        private WindowsControlLibrary.ZephirDatePicker pdDatumVon;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laKundenNr;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laDatumBis;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laDatumVon;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker pdDatumBis;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker pdDatumVon;
         private WindowsControlLibrary.FocusableGroupBox gbArtikelNr;
         private WindowsControlLibrary.FocusableGroupBox gbKundenNr;
         private WindowsControlLibrary.FocusableGroupBox gbDatum;
@@ -1373,7 +1376,7 @@ namespace VDA
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KommissionierlisteFormular));
             this.gbKommissionierliste = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvKommissionierliste = new WindowsControlLibrary.ZephirListView();
+            this.lvKommissionierliste = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chArtikelNr = new System.Windows.Forms.ColumnHeader();
             this.chSachNrBesteller = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
@@ -1389,12 +1392,12 @@ namespace VDA
             this.pickArtikel = new ArtikelModul.ArtikelPicker();
             this.gbKundenNr = new WindowsControlLibrary.FocusableGroupBox();
             this.pickKunde = new KundenModul.KundenPicker();
-            this.laKundenNr = new WindowsControlLibrary.ZephirLabel();
+            this.laKundenNr = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbDatum = new WindowsControlLibrary.FocusableGroupBox();
-            this.laDatumVon = new WindowsControlLibrary.ZephirLabel();
-            this.pdDatumBis = new WindowsControlLibrary.ZephirDatePicker();
-            this.laDatumBis = new WindowsControlLibrary.ZephirLabel();
-            this.pdDatumVon = new WindowsControlLibrary.ZephirDatePicker();
+            this.laDatumVon = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.pdDatumBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.laDatumBis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.pdDatumVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
             this.cmÜberführungsMenu = new System.Windows.Forms.ContextMenu();
             this.miÜberführungNeuerLS = new System.Windows.Forms.MenuItem();
             this.miÜberführungVorhandenerLS = new System.Windows.Forms.MenuItem();

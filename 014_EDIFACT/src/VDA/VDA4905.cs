@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Collections;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using BelegeModul;
 using GeschäftspartnerModul;
@@ -848,7 +848,7 @@ namespace VDA
                                 {
                                     c = ansprechpartnerListe[krwva];
                                     c.AnsprechpartnerID = dr.GetInt32("anspID");
-                                    c.Anschrift = new WindowsControlLibrary.Anschrift(dr.GetInt32("anschriftID"));
+                                    c.Anschrift = new WindowsControlLibrary.AnschriftControls.Anschrift(dr.GetInt32("anschriftID"));
                                     c.VollName = Ansprechpartner.GetVollName(dr.GetString("aAnrede"), dr.GetString("aVName"), dr.GetString("aName"), dr.GetString("aTitel"), dr.GetInt16("bAnzeigen") == 1);
                                 }
                             }

@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using ArtikelModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace VDA
 {
@@ -188,7 +189,7 @@ namespace VDA
 		{ 
 			get 
 			{ 
-				if(hauptdaten == null) return Einheiten.GetEinheitByID(32);
+				if(hauptdaten == null) return EinheitenTabelle.GetEinheitByID(32);
 				return hauptdaten.einheit; 
 			}
 		}
@@ -285,7 +286,7 @@ namespace VDA
 		internal string abladestelle;
 		internal string zeichenKunde;
 		internal VDAanlieferungsIntervall anlieferung;
-		internal Einheit einheit = Einheiten.GetEinheitByID(32);
+		internal Einheit einheit = EinheitenTabelle.GetEinheitByID(32);
 		internal VDAverwendungsschlüssel verwendungschlüssel = VDAverwendungsschlüssel.Serie;
 
 		internal int fertigungsfreigabe;

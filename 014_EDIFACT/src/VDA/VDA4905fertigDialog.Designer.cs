@@ -20,13 +20,13 @@ namespace VDA
 			this.groupBox = new System.Windows.Forms.GroupBox();
 			this.panel = new System.Windows.Forms.Panel();
 			this.panelTop = new System.Windows.Forms.Panel();
-			this.rbNeu = new WindowsControlLibrary.ZephirRadioButton();
-			this.rbÄndungen = new WindowsControlLibrary.ZephirRadioButton();
-			this.rbAlle = new WindowsControlLibrary.ZephirRadioButton();
-			this.buGanzZurück = new WindowsControlLibrary.ZephirButton();
+			this.rbNeu = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.rbÄndungen = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.rbAlle = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.buGanzZurück = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.imageList123 = new System.Windows.Forms.ImageList(this.components);
-			this.buGanzVor = new WindowsControlLibrary.ZephirButton();
-			this.lvDaten = new WindowsControlLibrary.ZephirListView();
+			this.buGanzVor = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.lvDaten = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chMatNr = new System.Windows.Forms.ColumnHeader();
 			this.chAuftrNr = new System.Windows.Forms.ColumnHeader();
 			this.chArtNr = new System.Windows.Forms.ColumnHeader();
@@ -39,12 +39,12 @@ namespace VDA
 			this.chMeldung = new System.Windows.Forms.ColumnHeader();
 			this.labelSeitenzahl = new System.Windows.Forms.Label();
 			this.labelPositionen = new System.Windows.Forms.Label();
-			this.buZurück = new WindowsControlLibrary.ZephirButton();
-			this.buVor = new WindowsControlLibrary.ZephirButton();
-			this.zephirSplitter = new WindowsControlLibrary.ZephirSplitter();
+			this.buZurück = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.buVor = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.zephirSplitter = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.panelBottom = new System.Windows.Forms.Panel();
 			this.label1 = new System.Windows.Forms.Label();
-			this.tbMeldungen = new WindowsControlLibrary.ZephirTextBox();
+			this.tbMeldungen = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.groupBox.SuspendLayout();
 			this.panel.SuspendLayout();
 			this.panelTop.SuspendLayout();
@@ -376,7 +376,7 @@ namespace VDA
 
 		private System.Windows.Forms.GroupBox groupBox;
 		private System.Windows.Forms.Label labelPositionen;
-		private WindowsControlLibrary.ZephirListView lvDaten;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvDaten;
 		private System.Windows.Forms.ColumnHeader chMatNr;
 		private System.Windows.Forms.ColumnHeader chAuftrNr;
 		private System.Windows.Forms.ColumnHeader chArtNr;
@@ -384,10 +384,10 @@ namespace VDA
 		private System.Windows.Forms.ColumnHeader chCode;
 		private System.Windows.Forms.ColumnHeader chMenge;
 		private System.Windows.Forms.ColumnHeader chTermin;
-		private WindowsControlLibrary.ZephirButton buVor;
-		private WindowsControlLibrary.ZephirButton buZurück;
+		private WindowsControlLibrary.BaseControls.ZephirButton buVor;
+		private WindowsControlLibrary.BaseControls.ZephirButton buZurück;
 		private System.Windows.Forms.Label labelSeitenzahl;
-		private WindowsControlLibrary.ZephirTextBox tbMeldungen;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbMeldungen;
 		private System.Windows.Forms.ImageList imageList123;
 		private System.Windows.Forms.Panel panelTop;
 		private System.Windows.Forms.ColumnHeader chBeleg;
@@ -396,11 +396,11 @@ namespace VDA
 		private System.Windows.Forms.Panel panelBottom;
 		private System.Windows.Forms.Panel panel;
 		private System.Windows.Forms.Label label1;
-		private WindowsControlLibrary.ZephirButton buGanzZurück;
-		private WindowsControlLibrary.ZephirButton buGanzVor;
-		private WindowsControlLibrary.ZephirSplitter zephirSplitter;
-		private WindowsControlLibrary.ZephirRadioButton rbNeu;
-		private WindowsControlLibrary.ZephirRadioButton rbÄndungen;
-		private WindowsControlLibrary.ZephirRadioButton rbAlle;
+		private WindowsControlLibrary.BaseControls.ZephirButton buGanzZurück;
+		private WindowsControlLibrary.BaseControls.ZephirButton buGanzVor;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter zephirSplitter;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbNeu;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbÄndungen;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbAlle;
 	}
 }

@@ -1,12 +1,13 @@
 #region using
 
+using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using System.Windows.Forms;
 using BelegeModul;
 using System.Collections.Generic;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 #endregion using
 

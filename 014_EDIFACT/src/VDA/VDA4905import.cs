@@ -1,8 +1,9 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 #pragma warning disable 219
 
@@ -178,7 +179,7 @@ namespace VDA
                         foreach (IVDAabrufdatum ad in row.Liefertermine)
                         { 
                             bool modified = false, modifiedExisting = false;
-                            WindowsControlLibrary.WertEinheit alteMengeInBeleg;
+                            WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit alteMengeInBeleg;
 
                             BelegeModul.IArtikelPosition ipos = this.ErzeugeOderÄnderePosition(curBeleg, row.Artikel, ad, la, lzuLöschen, out alteMengeInBeleg, out modified, out modifiedExisting);
                             // This flag stays set once any existing line changed, and only adds a
@@ -223,8 +224,8 @@ namespace VDA
                                 kunde.ID, ipos.ArtikelID, ipos.ID, ad.Satz.MatNr,
                                 ad.Satz.AuftrNr.ToString(),
                                 // NewValue Menge und AlteMenge als kaufm. Einheit wegen Vergleich von NewValue - AlteMenge
-                                alteMengeInBeleg == null ? new WindowsControlLibrary.WertEinheit(0, ArtikelModul.Artikel.GetVKeinheit(ipos.ArtikelID, ipos.Einheit, 0)) : alteMengeInBeleg,
-                                new WindowsControlLibrary.WertEinheit(ipos.Menge, ArtikelModul.Artikel.GetVKeinheit(ipos.ArtikelID, ipos.Einheit, 0)),
+                                alteMengeInBeleg == null ? new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0, ArtikelModul.Artikel.GetVKeinheit(ipos.ArtikelID, ipos.Einheit, 0)) : alteMengeInBeleg,
+                                new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(ipos.Menge, ArtikelModul.Artikel.GetVKeinheit(ipos.ArtikelID, ipos.Einheit, 0)),
                                 ipos.FälligkeitsDatum.Date,
                                 Benutzerverwaltung.User.Current.Datenbankverbindung.GetDateTime(),
                                 this.vdaReader.ÜbertragungsdatumNeu,
@@ -268,7 +269,7 @@ namespace VDA
                     // The progress window is closed before the modal dialog so it does not stay in
                     // front of it; closing it again afterwards is harmless to the flow here.
                     tpWait.Close();
-                    new WindowsControlLibrary.ErrorDialog(e, Sprachtools.Translate("Fehler"),
+                    new WindowsControlLibrary.BugReporterDialoge.ErrorDialog(e, Sprachtools.Translate("Fehler"),
                         Sprachtools.Translate("Beim Erstellen der Historie ist eine Fehler aufgetreten.")) { ExitOnButtonClick = false }.
                             ShowDialog();
                 }
@@ -341,7 +342,7 @@ namespace VDA
         /// <param name="zuLöschen">Position wird bei 0 ans Liste übergeben (erstmal nicht löschen)</param>
         private BelegeModul.IArtikelPosition ErzeugeOderÄnderePosition(BelegeModul.IBeleg beleg, ArtikelModul.Artikel artikel, IVDAabrufdatum ad,
             BelegeModul.Lieferanschrift la, SortedList<int, BelegeModul.IArtikelPosition> zuLöschen,
-            out WindowsControlLibrary.WertEinheit alteMengeInBeleg, out bool modified, out bool modifiedExisting)
+            out WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit alteMengeInBeleg, out bool modified, out bool modifiedExisting)
         {
             BelegeModul.IArtikelPosition basis = null;
             bool lieferadresseGleich = false;
@@ -449,7 +450,7 @@ namespace VDA
             }
             else
             {
-                alteMengeInBeleg = new WindowsControlLibrary.WertEinheit(basis.Menge,
+                alteMengeInBeleg = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(basis.Menge,
                     ArtikelModul.Artikel.GetVKeinheit(basis.ArtikelID, basis.Einheit, 0));
                 // A zero quantity on an existing line does not delete it here: it is queued by ID
                 // and left unmarked, and the caller deletes it after all rows of the order are

@@ -1,5 +1,6 @@
 namespace AnlagenBuchhaltung.AbuEinrichtung
 {
+using WindowsControlLibrary;
 	using System;
 	using System.Drawing;
 	using System.ComponentModel;
@@ -244,7 +245,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.gbStufen = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbStufen = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvStufenGebaeudeAfa = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chStufe = new System.Windows.Forms.ColumnHeader();
 			this.chAfaProzent = new System.Windows.Forms.ColumnHeader();

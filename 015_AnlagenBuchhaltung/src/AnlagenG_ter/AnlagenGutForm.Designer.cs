@@ -7,8 +7,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SpecialControls.Toolstrips;
-using WindowsControlLibrary.SpecialControls.UserControls;// für das AnlagenSuchPanel
 using DatabaseLibrary;
 using AnlagenBuchhaltung.AbZuschreibungen;
 using AnlagenBuchhaltung.AnlageTeile;

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Collections;
 
@@ -7,7 +8,7 @@ using DatabaseLibrary.Base;
 
 using WindowsControlLibrary;
 using FiBuModul;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace BuchungModul
 {

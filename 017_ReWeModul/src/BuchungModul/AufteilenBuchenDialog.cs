@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
@@ -11,51 +13,51 @@ namespace BuchungModul
 	public class AufteilenBuchenDialog : ZephirBaseForm
 	{
         private System.ComponentModel.IContainer components;
-        private WindowsControlLibrary.ZephirLabel label1;
-        private WindowsControlLibrary.ZephirLabel label2;
-        private WindowsControlLibrary.ZephirLabel label5;
-        private WindowsControlLibrary.ZephirLabel label6;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label6;
         private System.Windows.Forms.ImageList imageList1;
-        private WindowsControlLibrary.ZephirLabel label9;
-        private WindowsControlLibrary.ZephirLabel label8;
-        private WindowsControlLibrary.ZephirTabControl tcFormular;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label9;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+        private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
         private System.Windows.Forms.TabPage tabPage1;
         private System.Windows.Forms.ToolBarButton buVerbuchen;
-        private WindowsControlLibrary.ZephirLabel label17;
-        private WindowsControlLibrary.ZephirLabel label19;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label17;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label19;
         private System.Windows.Forms.GroupBox gbAusgangswerte;
-        private WindowsControlLibrary.DecimalTextBox tbAusgangsbetrag;
-        private WindowsControlLibrary.DecimalTextBox tbRestAufteilen;
-        private WindowsControlLibrary.ZephirListView lvAufteilungListView;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbAusgangsbetrag;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbRestAufteilen;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvAufteilungListView;
         private System.Windows.Forms.ColumnHeader chKontoSoll;
         private System.Windows.Forms.ColumnHeader chKontoHaben;
         private System.Windows.Forms.ColumnHeader chBetrag;
         private System.Windows.Forms.ColumnHeader chKST;
         private System.Windows.Forms.ColumnHeader chKTR;
         private System.Windows.Forms.GroupBox gbAufteilung;
-        private WindowsControlLibrary.ZephirComboBox cobBruttoNetto;
-        private WindowsControlLibrary.ZephirComboBox cobKonto;
-        private WindowsControlLibrary.ZephirLabel label3;
-        private WindowsControlLibrary.DecimalTextBox tbNettoBetrag;
-        private WindowsControlLibrary.ZephirLabel label18;
-        private WindowsControlLibrary.ZephirLabel label7;
-        private WindowsControlLibrary.DecimalTextBox tbBruttoBetrag;
-        private WindowsControlLibrary.DecimalTextBox tbSteuer;
-        private WindowsControlLibrary.ZephirLabel label14;
-        private WindowsControlLibrary.EditableComboBox cobBuchText;
-        private WindowsControlLibrary.ZephirLabel label16;
-        private WindowsControlLibrary.ZephirLabel label15;
-        private WindowsControlLibrary.ZephirLabel label13;
-        private WindowsControlLibrary.ZephirLabel label12;
-        private WindowsControlLibrary.ZephirLabel label11;
-        private WindowsControlLibrary.DecimalTextBox tbBetragAufteilen;
-        private WindowsControlLibrary.ZephirLabel label10;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobBruttoNetto;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobKonto;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbNettoBetrag;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label18;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBruttoBetrag;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSteuer;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label14;
+        private WindowsControlLibrary.SpecialControls.EditableComboBox cobBuchText;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label16;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label15;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label13;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label12;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label11;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBetragAufteilen;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label10;
         public FiBuModul.SteuerschlüsselPicker ucStSchl;
         private FiBuModul.SachKontoPicker ucKonto;
         private FiBuModul.KostenstellePicker KTRPicker;
         private FiBuModul.KostenstellePicker KSTPicker;
-        private WindowsControlLibrary.ZephirTextBox ztbDiff;
-        private WindowsControlLibrary.ZephirLabel lbDiff;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox ztbDiff;
+        private WindowsControlLibrary.BaseControls.ZephirLabel lbDiff;
         private System.Windows.Forms.ColumnHeader chSteuer;
         private System.Windows.Forms.GroupBox gbBuchungsnachweis;
 
@@ -145,47 +147,47 @@ namespace BuchungModul
 		{
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AufteilenBuchenDialog));
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label8 = new WindowsControlLibrary.ZephirLabel();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.label9 = new WindowsControlLibrary.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+            this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.gbAufteilung = new System.Windows.Forms.GroupBox();
-            this.cobBruttoNetto = new WindowsControlLibrary.ZephirComboBox();
-            this.cobKonto = new WindowsControlLibrary.ZephirComboBox();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.tbNettoBetrag = new WindowsControlLibrary.DecimalTextBox();
-            this.label18 = new WindowsControlLibrary.ZephirLabel();
-            this.label7 = new WindowsControlLibrary.ZephirLabel();
-            this.tbBruttoBetrag = new WindowsControlLibrary.DecimalTextBox();
-            this.tbSteuer = new WindowsControlLibrary.DecimalTextBox();
-            this.label14 = new WindowsControlLibrary.ZephirLabel();
-            this.cobBuchText = new WindowsControlLibrary.EditableComboBox();
-            this.label16 = new WindowsControlLibrary.ZephirLabel();
-            this.label15 = new WindowsControlLibrary.ZephirLabel();
-            this.label13 = new WindowsControlLibrary.ZephirLabel();
-            this.label12 = new WindowsControlLibrary.ZephirLabel();
-            this.label11 = new WindowsControlLibrary.ZephirLabel();
-            this.tbBetragAufteilen = new WindowsControlLibrary.DecimalTextBox();
-            this.label10 = new WindowsControlLibrary.ZephirLabel();
+            this.cobBruttoNetto = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.cobKonto = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbNettoBetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label18 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbBruttoBetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbSteuer = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label14 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobBuchText = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+            this.label16 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label15 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label13 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label12 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbBetragAufteilen = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucStSchl = new FiBuModul.SteuerschlüsselPicker();
             this.ucKonto = new FiBuModul.SachKontoPicker();
             this.KTRPicker = new FiBuModul.KostenstellePicker();
             this.KSTPicker = new FiBuModul.KostenstellePicker();
             this.gbAusgangswerte = new System.Windows.Forms.GroupBox();
-            this.ztbDiff = new WindowsControlLibrary.ZephirTextBox();
-            this.lbDiff = new WindowsControlLibrary.ZephirLabel();
-            this.tbRestAufteilen = new WindowsControlLibrary.DecimalTextBox();
-            this.label17 = new WindowsControlLibrary.ZephirLabel();
-            this.tbAusgangsbetrag = new WindowsControlLibrary.DecimalTextBox();
-            this.label19 = new WindowsControlLibrary.ZephirLabel();
+            this.ztbDiff = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.lbDiff = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbRestAufteilen = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label17 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbAusgangsbetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label19 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buVerbuchen = new System.Windows.Forms.ToolBarButton();
             this.gbBuchungsnachweis = new System.Windows.Forms.GroupBox();
-            this.lvAufteilungListView = new WindowsControlLibrary.ZephirListView();
+            this.lvAufteilungListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chKontoSoll = new System.Windows.Forms.ColumnHeader();
             this.chKontoHaben = new System.Windows.Forms.ColumnHeader();
             this.chBetrag = new System.Windows.Forms.ColumnHeader();
@@ -1110,7 +1112,7 @@ namespace BuchungModul
 			// posting an unbalanced split.
 			if(buVerbuchen.Enabled)
 			{
-				DialogResult dr = MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("Buchung starten?"), Fenvito.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+				DialogResult dr = MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Buchung starten?"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				if(dr == DialogResult.Yes)
 				{
 					try
@@ -1122,7 +1124,7 @@ namespace BuchungModul
 					}
 					catch (ApplicationException e)
 					{
-						WindowsControlLibrary.ZephirEvents.Notification(e);
+						WindowsControlLibrary.Misc.ZephirEvents.Notification(e);
 					}
 				}
 			}
@@ -1154,7 +1156,7 @@ namespace BuchungModul
 			else if(aktHilfskonto != null
 				&& (aktHilfskonto.Konto.KontoArt == KontoArt.Lieferant || aktHilfskonto.Konto.KontoArt == KontoArt.Kunde))
 			{
-				WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Das Personenkonto kann nicht aufgeteilt werden!"));
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Personenkonto kann nicht aufgeteilt werden!"));
 			}
 		}
 
@@ -1182,11 +1184,11 @@ namespace BuchungModul
 					// these checks.
 					if(ucKonto.Konto == null || ucStSchl.Steuerschlüssel == null || tbBetragAufteilen.Value == 0)
 					{
-						throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Es sind nicht alle benötigten Felder ausgefüllt!"));
+						throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es sind nicht alle benötigten Felder ausgefüllt!"));
 					}
 					if(ucStSchl.StSchlID != 0 && !aktAufteilung.SteuerschlüsselPrüfen(ucKonto.Konto))
 					{
-						throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der eingegebene Steuerschlüssel ist nicht korrekt!"));
+						throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der eingegebene Steuerschlüssel ist nicht korrekt!"));
 					}
 
 					// Betrag vom Ausgangskonto abziehen und neue Aufteilung anlegen
@@ -1229,7 +1231,7 @@ namespace BuchungModul
 			}
 			catch (ApplicationException exp)
 			{
-				WindowsControlLibrary.ZephirEvents.Notification(exp);
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(exp);
 				UpdateButtons();
 				return false;
 			}
@@ -1295,7 +1297,7 @@ namespace BuchungModul
             }
             catch (ApplicationException exp)
             {
-                WindowsControlLibrary.ZephirEvents.Notification(exp);
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(exp);
             }
         }
 
@@ -1395,7 +1397,7 @@ namespace BuchungModul
 			// Validation is not cancelled, so focus can still leave the field.
 			if(aktAufteilung.BruttoBetrag > aktAufteilung.AusgangsBetrag)
 			{
-				WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Der eingegebene Betrag ist zu groß!\nBitte korrigieren Sie Ihre Eingabe!"));
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der eingegebene Betrag ist zu groß!\nBitte korrigieren Sie Ihre Eingabe!"));
 				this.tbBetragAufteilen.Focus();
 			}
 		}
@@ -1521,7 +1523,7 @@ namespace BuchungModul
 
                 if (aktBuchung.KontoSoll.KontoArt != KontoArt.Sachkonto && editiermodus)
                 {
-                    WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Das Personenkonto kann nicht aufgeteilt werden!"));
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Personenkonto kann nicht aufgeteilt werden!"));
                 }
 			}
 			else
@@ -1529,7 +1531,7 @@ namespace BuchungModul
 				tbRestAufteilen.Value = aktAufteilung.AusgangsBetrag - summeHaben;
                 if (aktBuchung.KontoHaben.KontoArt != KontoArt.Sachkonto && editiermodus) 
                 {
-                    WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Das Personenkonto kann nicht aufgeteilt werden!"));
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Personenkonto kann nicht aufgeteilt werden!"));
                 }
 			}
 		}

@@ -1,10 +1,10 @@
 using System.Windows.Forms;
 using System.Data;
 using System.Xml.Serialization;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using FormularModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 
 namespace BuchungModul

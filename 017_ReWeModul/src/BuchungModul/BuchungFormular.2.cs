@@ -1,12 +1,14 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using BelegeModul;
 using FiBuModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Objects;
 
 namespace BuchungModul

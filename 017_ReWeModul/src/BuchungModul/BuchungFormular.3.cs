@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using Fenvito.Error;
 using DatabaseLibrary;
 using Fenvito.Data;

@@ -69,7 +69,7 @@ namespace BuchungModul
                     // A non-zero remainder is flagged on the field as a hint only; it does not
                     // block saving here.
                     if (tbRestbetrag.Betrag != 0)
-                        errorProvider1.SetError(tbRestbetrag, Fenvito.Globalization.Sprachtools.Translate("Restbetrag"));
+                        errorProvider1.SetError(tbRestbetrag, WindowsControlLibrary.Globalization.Sprachtools.Translate("Restbetrag"));
                     else
                         errorProvider1.SetError(tbRestbetrag, "");
 
@@ -95,7 +95,7 @@ namespace BuchungModul
                         tbRestbetrag.Betrag = opBetrag + tbZahlungsbetrag.Value;
                 }
                 if (tbRestbetrag.Betrag != 0)
-                    errorProvider1.SetError(tbRestbetrag, Fenvito.Globalization.Sprachtools.Translate("Restbetrag"));
+                    errorProvider1.SetError(tbRestbetrag, WindowsControlLibrary.Globalization.Sprachtools.Translate("Restbetrag"));
                 else
                     errorProvider1.SetError(tbRestbetrag, "");
 			}
@@ -134,11 +134,11 @@ namespace BuchungModul
 			if (editiermodus && aktBuchung != null && aktBuchung.IsNew)
 			{
 				if (ucPersKonto.Konto == null)
-				    errorProvider1.SetError(ucPersKonto, Fenvito.Globalization.Sprachtools.Translate("Wählen Sie bitte ein Personenkonto"));
+				    errorProvider1.SetError(ucPersKonto, WindowsControlLibrary.Globalization.Sprachtools.Translate("Wählen Sie bitte ein Personenkonto"));
 			    else
 			    {
 				    if (ucSachkonto.Konto == null)
-					    errorProvider1.SetError(ucSachkonto, Fenvito.Globalization.Sprachtools.Translate("Wählen Sie bitte ein Geldkonto"));
+					    errorProvider1.SetError(ucSachkonto, WindowsControlLibrary.Globalization.Sprachtools.Translate("Wählen Sie bitte ein Geldkonto"));
 				}
 			}
 		}
@@ -182,7 +182,7 @@ namespace BuchungModul
 					// choice is cleared and focus returned to the field.
 					if (herkunftBuchung  != Herkunft.Vortragsbuchung && ucKontoSoll.Konto != null && ucKontoSoll.Konto.Saldenvortragkonto)
 					{
-						FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Sie befinden sich nicht im Programmpunkt 'Vortragsbuchung'!\n Bitte wählen Sie kein Vortragskonto aus"));
+						FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie befinden sich nicht im Programmpunkt 'Vortragsbuchung'!\n Bitte wählen Sie kein Vortragskonto aus"));
 						ucKontoSoll.Konto = null;
 						ucKontoSoll.Focus();
 						return;
@@ -235,7 +235,7 @@ namespace BuchungModul
 						// again at the debit account.
 						if (herkunftBuchung  == Herkunft.Vortragsbuchung && !aktBuchung.KontoSoll.Saldenvortragkonto && !aktBuchung.KontoHaben.Saldenvortragkonto)
 						{
-							FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Sie befinden sich im Programmpunkt 'Vortragsbuchung'!\n Bitte wählen Sie ein Vortragskonto aus"));
+							FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie befinden sich im Programmpunkt 'Vortragsbuchung'!\n Bitte wählen Sie ein Vortragskonto aus"));
 							ucKontoHaben.Konto = null;
 							ucKontoSoll.Focus();
 							return;
@@ -257,7 +257,7 @@ namespace BuchungModul
 				{
 					if (herkunftBuchung != Herkunft.Vortragsbuchung && ucKontoHaben.Konto != null && ucKontoHaben.Konto.Saldenvortragkonto)
 					{
-						FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Sie befinden sich nicht im Programmpunkt 'Vortragsbuchung'!\n Bitte wählen Sie kein Vortragskonto aus"));
+						FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie befinden sich nicht im Programmpunkt 'Vortragsbuchung'!\n Bitte wählen Sie kein Vortragskonto aus"));
 						ucKontoHaben.Konto = null;
 						ucKontoHaben.Focus();
 						return;
@@ -303,7 +303,7 @@ namespace BuchungModul
 				
 						if (herkunftBuchung  == Herkunft.Vortragsbuchung && !aktBuchung.KontoSoll.Saldenvortragkonto && !aktBuchung.KontoHaben.Saldenvortragkonto)
 						{
-							FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Sie befinden sich im Programmpunkt 'Vortragsbuchung'!\n Bitte wählen Sie ein Vortragskonto aus"));
+							FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie befinden sich im Programmpunkt 'Vortragsbuchung'!\n Bitte wählen Sie ein Vortragskonto aus"));
 							// Unlike the debit-account handler, both accounts are cleared here.
 							ucKontoSoll.Konto = null;
 							ucKontoHaben.Konto = null;
@@ -426,7 +426,7 @@ namespace BuchungModul
 					}
 					else
 					{
-						FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Wählen Sie bitte ein Geldkonto"));
+						FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Wählen Sie bitte ein Geldkonto"));
 						ucSachkonto.Focus();
 					}
 				}
@@ -464,7 +464,7 @@ namespace BuchungModul
 					}
 					else
 					{
-						FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Sitzung ist abgeschlossen bitte wählen Sie eine andere Sitzung"));
+						FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Sitzung ist abgeschlossen bitte wählen Sie eine andere Sitzung"));
 						ucSitzung1.Sitzung = null;
 						ucSitzung1.setFocus();
 						return;
@@ -472,7 +472,7 @@ namespace BuchungModul
 				}
 				else
 				{
-					errorProvider1.SetError(ucSitzung1, Fenvito.Globalization.Sprachtools.Translate("Sie müssen eine Sitzung auswählen."));
+					errorProvider1.SetError(ucSitzung1, WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie müssen eine Sitzung auswählen."));
 					ucSitzung1.setFocus();
 					return;
 				}
@@ -499,7 +499,7 @@ namespace BuchungModul
 					}
 					else
 					{
-						FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Sitzung ist abgeschlossen bitte wählen Sie eine andere Sitzung"));
+						FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Sitzung ist abgeschlossen bitte wählen Sie eine andere Sitzung"));
 						ucSitzung2.Sitzung = null;
 						ucSitzung2.setFocus();
 						return;
@@ -507,7 +507,7 @@ namespace BuchungModul
 				}
 				else
 				{
-					errorProvider1.SetError(ucSitzung2, Fenvito.Globalization.Sprachtools.Translate("Sie müssen eine Sitzung auswählen."));
+					errorProvider1.SetError(ucSitzung2, WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie müssen eine Sitzung auswählen."));
 					ucSitzung2.setFocus();
 					return;
 				}
@@ -525,7 +525,7 @@ namespace BuchungModul
 				// partner number against the account number.
 				if (ucProforma.Beleg != null  &&  ucProforma.Beleg.Geschäftspartner.Nummer != ucPersKonto.Konto.KontoNr)
 				{
-					MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Bitte wählen Sie einen Beleg vom Geschäftspartner : '{0}' aus!", ucPersKonto.Konto.Bezeichnung));
+					MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte wählen Sie einen Beleg vom Geschäftspartner : '{0}' aus!", ucPersKonto.Konto.Bezeichnung));
 					ucProforma.Beleg = null;
 					aktBeleg = null;
 					return;
@@ -536,7 +536,7 @@ namespace BuchungModul
 
 				tbBeleg1.Text  = aktBeleg.BelegNummer.ToString();
 				tbBeleg2.Text  = aktBeleg.BelegNummer2.ToString();
-				cobBuText.Text = Fenvito.Globalization.Sprachtools.Translate("Anzahlung {0}{1} / {2} / {3}", ucPersKonto.Konto.KontoArt, ucPersKonto.Konto.KontoNr, aktBeleg.BelegNummer, Math.Abs(tbZahlungsbetrag.Value));
+				cobBuText.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Anzahlung {0}{1} / {2} / {3}", ucPersKonto.Konto.KontoArt, ucPersKonto.Konto.KontoNr, aktBeleg.BelegNummer, Math.Abs(tbZahlungsbetrag.Value));
     			dateFällig.Value = aktBeleg.FälligkeitsDatum.Date;
 
 				// The invoice counts as paid if this payment plus earlier payments matches the
@@ -546,8 +546,8 @@ namespace BuchungModul
 				if (aktBeleg.ProformarechnungBetrag == 0  && aktBeleg.BruttoGesamtWert == tbZahlungsbetrag.Value+aktBuchung.BelegBezahlt(aktBeleg)
 					||aktBeleg.ProformarechnungBetrag == tbZahlungsbetrag.Value + aktBuchung.BelegBezahlt(aktBeleg)
 					||(aktBeleg.ProformarechnungBetrag != tbZahlungsbetrag.Value + aktBuchung.BelegBezahlt(aktBeleg)
-						&& MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Zahlbetrag und Anzahlungsbetrag der Proformarechnung stimmen nicht überein.\nSoll die Proformarechnung als 'bezahlt' gekennzeichnet werden?"),
-							Fenvito.Globalization.Sprachtools.Translate("Anzahlung"), MessageBoxButtons.YesNo) == DialogResult.Yes))
+						&& MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Zahlbetrag und Anzahlungsbetrag der Proformarechnung stimmen nicht überein.\nSoll die Proformarechnung als 'bezahlt' gekennzeichnet werden?"),
+							WindowsControlLibrary.Globalization.Sprachtools.Translate("Anzahlung"), MessageBoxButtons.YesNo) == DialogResult.Yes))
 				{
 					bezahlt = true;
 					return;
@@ -587,7 +587,7 @@ namespace BuchungModul
 					switch (this.ucSitzung1.Sitzung.AktPeriode.BuchungsArt)
 					{
 						case BuchungsArt.KeineBuchungMehr:
-							FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Buchungsperiode ist endgültig abgeschlossen bitte wählen Sie eine andere Sitzung!"));
+							FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Buchungsperiode ist endgültig abgeschlossen bitte wählen Sie eine andere Sitzung!"));
 
 							ucSitzung1.Sitzung		= null;
 							ucSitzung2.Sitzung		= null;
@@ -595,12 +595,12 @@ namespace BuchungModul
 							ucSitzung1.setFocus();
 							break;
 						case BuchungsArt.KeineUStBuchungMehr:
-							FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Buchungsperiode darf nicht bebucht werden bitte führen Sie einen vorläufigen Jahreswechsel durch!"));
+							FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Buchungsperiode darf nicht bebucht werden bitte führen Sie einen vorläufigen Jahreswechsel durch!"));
 							break;
 						case BuchungsArt.Normal:
 							if (this.ucSitzung1.Sitzung.AktPeriode.Gesperrt)
 							{
-								if (MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Sie öffnen eine abgeschlossene Periode.\nBitte beachten Sie dass Sie ggf. eine berichtigte USt. Anmeldung nachreichen müssen.\n\nMöchten Sie die Periode entsperren?"), Fenvito.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+								if (MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie öffnen eine abgeschlossene Periode.\nBitte beachten Sie dass Sie ggf. eine berichtigte USt. Anmeldung nachreichen müssen.\n\nMöchten Sie die Periode entsperren?"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 								{
 									this.ucSitzung1.Sitzung.AktPeriode.PeriodeEntsperren();
 									// Assigning the period to itself after unlocking it so the
@@ -610,7 +610,7 @@ namespace BuchungModul
 							}
 							else
 							{
-								FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Nur nicht steuerrelevante Beträge dürfen gebucht werden!\nWenn Sie bereits eine UStVA abgegeben haben müssen Sie eine 'Berichtigte Anmeldung' nachreichen!"));
+								FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Nur nicht steuerrelevante Beträge dürfen gebucht werden!\nWenn Sie bereits eine UStVA abgegeben haben müssen Sie eine 'Berichtigte Anmeldung' nachreichen!"));
 							}
 							break;
 					}
@@ -660,7 +660,7 @@ namespace BuchungModul
 
 			if (ucKontoHaben.Konto == null || ucKontoSoll.Konto == null)
 			{
-				FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Geben Sie bitte Konten ein!"));
+				FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Geben Sie bitte Konten ein!"));
 				return;
 			}
 			try
@@ -684,7 +684,7 @@ namespace BuchungModul
 					// the exception falls to the catch, which restores the derived key.
 					if (aktBuchung.tmpSteuerschlüsselArt == SchlüsselArt.NullSchlüssel && ucStSchl1.Steuerschlüssel.Schlüsselart != SchlüsselArt.NullSchlüssel)
 					{
-						throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bei dieser Kontenkonstellation ist keine Steuerautomatik möglich."));
+						throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bei dieser Kontenkonstellation ist keine Steuerautomatik möglich."));
 					}
 
 					aktBuchung.AktStSchl = ucStSchl1.Steuerschlüssel;

@@ -1,9 +1,9 @@
 using System;
 using System.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using WindowsControlLibrary;
 

@@ -1,13 +1,17 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace BuchungModul
 {
@@ -98,7 +102,7 @@ namespace BuchungModul
             this.panel1 = new System.Windows.Forms.Panel();
             this.fgbKassenblatt = new WindowsControlLibrary.FocusableGroupBox();
             this.fgbEinträge = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvEintragListView = new WindowsControlLibrary.ZephirListView();
+            this.lvEintragListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chBNummer = new System.Windows.Forms.ColumnHeader();
             this.chEinnahme = new System.Windows.Forms.ColumnHeader();
             this.chAusgabe = new System.Windows.Forms.ColumnHeader();
@@ -113,8 +117,8 @@ namespace BuchungModul
             this.chKostentraegerID = new System.Windows.Forms.ColumnHeader();
             this.chBelegNr2 = new System.Windows.Forms.ColumnHeader();
             this.chBearbeiter = new System.Windows.Forms.ColumnHeader();
-            this.splKassenbeleg = new WindowsControlLibrary.ZephirSplitter();
-            this.lvKassenblattListView = new WindowsControlLibrary.ZephirListView();
+            this.splKassenbeleg = new WindowsControlLibrary.BaseControls.ZephirSplitter();
+            this.lvKassenblattListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chKassenblattNr = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chKontoNr = new System.Windows.Forms.ColumnHeader();
@@ -128,14 +132,14 @@ namespace BuchungModul
             this.chDatumVerbucht = new System.Windows.Forms.ColumnHeader();
             this.chVerbuchtVon = new System.Windows.Forms.ColumnHeader();
             this.gbSuche = new System.Windows.Forms.GroupBox();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucKassenbuch = new BuchungModul.KassenbuchPicker();
-            this.cbAlle = new WindowsControlLibrary.ZephirCheckBox();
+            this.cbAlle = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.buErweitern = new System.Windows.Forms.Button();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-            this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+            this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.panel1.SuspendLayout();
             this.fgbKassenblatt.SuspendLayout();
             this.fgbEinträge.SuspendLayout();

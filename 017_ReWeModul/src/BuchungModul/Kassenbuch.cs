@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 
 namespace BuchungModul
@@ -265,7 +266,7 @@ namespace BuchungModul
       using (DatabaseLibrary.IDataReaderEx reader = dbConn.getResultReaderEx("select * from Kassenbuch where KassenbuchID=" + kassenbuchID))
       {
         if (!reader.Read())
-          throw new DatabaseLibrary.Base.ZephirRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Kein Kassenbuch gefunden!"));
+          throw new DatabaseLibrary.Base.ZephirRecordNotFoundException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Kein Kassenbuch gefunden!"));
 
         nummer = new WindowsControlLibrary.LaufendeNummer(reader["Nummer"].ToString());
         bezeichnung = reader.GetString("aBezeichnung");
@@ -317,7 +318,7 @@ namespace BuchungModul
       }
       catch (DatabaseLibrary.Base.ZephirDuplicateEntryException)
       {
-        throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Fehler beim Speichern der Nummer aufgetreten"));
+        throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler beim Speichern der Nummer aufgetreten"));
       }
       catch (Exception error)
       {        
@@ -534,13 +535,13 @@ namespace BuchungModul
       try
       {
         if (deleted)
-          throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Das Kassenbuch ist bereits gelöscht!"));
+          throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Kassenbuch ist bereits gelöscht!"));
         if (abgeschlossen)
-          throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Das Kassenbuch ist bereits geschlossen. " +
+          throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Kassenbuch ist bereits geschlossen. " +
             "Buchungen sind bereits abgeschlossen" +
             "\nund können nicht mehr gelöscht werden!"));
         if (this.AbgeschlosseneBelege)
-          throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Das Kassenbuch enthält bereits abgeschlossene Kassenbelege" +
+          throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Kassenbuch enthält bereits abgeschlossene Kassenbelege" +
             "\nund kann nicht mehr gelöscht werden!"));
         // Takes the row lock and reloads before anything is deleted. Another user editing this
         // book makes this throw, so nothing is deleted.
@@ -587,7 +588,7 @@ namespace BuchungModul
         // A constraint failure on delete means receipts still point at this book, and it is
         // reported as such.
         if (error is DatabaseLibrary.Base.ZephirConstraintException)
-          throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Das Kassenbuch kann nicht gelöscht werden da Kassenbelege vorhanden sind."));
+          throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Kassenbuch kann nicht gelöscht werden da Kassenbelege vorhanden sind."));
         else
           throw error;
       }
@@ -637,7 +638,7 @@ namespace BuchungModul
       catch (ApplicationException)
       {
         user.Datenbankverbindung.Rollback();
-        throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Fehler beim Schließen aufgetreten"));
+        throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler beim Schließen aufgetreten"));
       }
       catch (Exception error)
       {
@@ -678,7 +679,7 @@ namespace BuchungModul
 
       // Any right on role "49", or the None check, grants access regardless of the user list.
       if (Rechte2String("49", user) != "" ||
-        user.RolePermission("49", CallaTia.RoleAccess.None))
+        user.RolePermission("49", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.None))
         return true;
 
       System.Collections.IList lstAllKBUser = this.GetKBUser();
@@ -695,10 +696,10 @@ namespace BuchungModul
       string recht = "";
       if (rolle != "" && user != null)
       {
-        recht += user.RolePermission(rolle, CallaTia.RoleAccess.List) ? "L" : "";
-        recht += user.RolePermission(rolle, CallaTia.RoleAccess.Read) ? "S" : "";
-        recht += user.RolePermission(rolle, CallaTia.RoleAccess.Edit) ? "N" : "";
-        recht += user.RolePermission(rolle, CallaTia.RoleAccess.Delete) ? "X" : "";
+        recht += user.RolePermission(rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.List) ? "L" : "";
+        recht += user.RolePermission(rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Read) ? "S" : "";
+        recht += user.RolePermission(rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit) ? "N" : "";
+        recht += user.RolePermission(rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete) ? "X" : "";
       }
       return recht;
     }
@@ -720,7 +721,7 @@ namespace BuchungModul
       catch (WindowsControlLibrary.EditmodeFailedException fail)
       {
         throw new ApplicationException(
-          Fenvito.Globalization.Sprachtools.Translate("Dieses Kassenbuch kann nicht bearbeitet werden da es bereits von {0} bearbeitet wird.", fail.User.VollName));
+          WindowsControlLibrary.Globalization.Sprachtools.Translate("Dieses Kassenbuch kann nicht bearbeitet werden da es bereits von {0} bearbeitet wird.", fail.User.VollName));
       }
     }
 

@@ -1,9 +1,11 @@
+using WindowsControlLibrary.BaseControls;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls;
 
 namespace BuchungModul
 {

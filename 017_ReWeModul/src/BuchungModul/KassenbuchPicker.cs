@@ -1,11 +1,12 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Media;
 
 using Fenvito;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using GeschäftspartnerModul;
 using FiBuModul;
@@ -30,7 +31,7 @@ namespace BuchungModul
         public KassenbuchPicker()
             : base(true)
         {
-            tbCode = new WindowsControlLibrary.IntegerTextBox();
+            tbCode = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
             this.Controls.Add(tbCode);
             InitializeComponent();
             this.Controls.Remove(tbCode);

@@ -1,12 +1,13 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using Globalization = Zephir.Globalization;
+using Globalization = WindowsControlLibrary.Globalization;
 
 namespace BuchungModul
 {

@@ -2,10 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.Xml.Serialization;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using FormularModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace BuchungModul
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Data;
 using DatabaseLibrary;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 
 namespace BuchungModul

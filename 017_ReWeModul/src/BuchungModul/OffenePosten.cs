@@ -1,6 +1,7 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Stammdaten;
 using GeschäftspartnerModul;
 using BankenModul;

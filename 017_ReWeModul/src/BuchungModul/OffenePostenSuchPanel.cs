@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -64,7 +65,7 @@ namespace BuchungModul
             this.components = new System.ComponentModel.Container();
             this.panel1 = new System.Windows.Forms.Panel();
             this.gbOP = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvOPListView = new WindowsControlLibrary.ZephirListView();
+            this.lvOPListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chBelegNR = new System.Windows.Forms.ColumnHeader();
             this.chBelDatum = new System.Windows.Forms.ColumnHeader();
             this.chFmSkonto1 = new System.Windows.Forms.ColumnHeader();

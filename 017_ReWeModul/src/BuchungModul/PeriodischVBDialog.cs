@@ -1,4 +1,6 @@
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -6,8 +8,8 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using DatabaseLibrary;
 using ReWeModul;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using StammdatenModul;
 using BuchungModul;
@@ -19,17 +21,17 @@ namespace BuchungModul
       //Designervariable
       private System.ComponentModel.IContainer components;
       private System.Windows.Forms.GroupBox groupBox1;
-      private WindowsControlLibrary.ZephirCheckBox cbWiederholung;
+      private WindowsControlLibrary.BaseControls.ZephirCheckBox cbWiederholung;
       private System.Windows.Forms.Button buAbbrechen;
-      private WindowsControlLibrary.ZephirLabel label4;
-      private WindowsControlLibrary.ZephirLabel label3;
-      private WindowsControlLibrary.ZephirLabel label2;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label2;
       private System.Windows.Forms.Button buOK;
-      private WindowsControlLibrary.ZephirLabel label5;
-      private WindowsControlLibrary.IntegerTextBox tbAnzRaten;
-      private WindowsControlLibrary.ZephirDatePicker ucDatumEnde;
-      private WindowsControlLibrary.ZephirLabel label1;
-      private WindowsControlLibrary.ZephirComboBox cobZahlungsArt;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+      private WindowsControlLibrary.SpecialControls.IntegerTextBox tbAnzRaten;
+      private WindowsControlLibrary.BaseControls.ZephirDatePicker ucDatumEnde;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+      private WindowsControlLibrary.BaseControls.ZephirComboBox cobZahlungsArt;
       private FiBuModul.ZahlungsbedingungenPicker ucZahlBed;
       private FiBuModul.Zahlungsbedingung aktZahlungsbedingung;
       // Members
@@ -55,17 +57,17 @@ namespace BuchungModul
       {
           this.groupBox1 = new System.Windows.Forms.GroupBox();
           this.ucZahlBed = new FiBuModul.ZahlungsbedingungenPicker();
-          this.cobZahlungsArt = new WindowsControlLibrary.ZephirComboBox();
-          this.label1 = new WindowsControlLibrary.ZephirLabel();
-          this.cbWiederholung = new WindowsControlLibrary.ZephirCheckBox();
+          this.cobZahlungsArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+          this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+          this.cbWiederholung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
           this.buAbbrechen = new System.Windows.Forms.Button();
-          this.label4 = new WindowsControlLibrary.ZephirLabel();
-          this.label3 = new WindowsControlLibrary.ZephirLabel();
-          this.label2 = new WindowsControlLibrary.ZephirLabel();
+          this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+          this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+          this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
           this.buOK = new System.Windows.Forms.Button();
-          this.label5 = new WindowsControlLibrary.ZephirLabel();
-          this.tbAnzRaten = new WindowsControlLibrary.IntegerTextBox();
-          this.ucDatumEnde = new WindowsControlLibrary.ZephirDatePicker();
+          this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+          this.tbAnzRaten = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+          this.ucDatumEnde = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
           this.groupBox1.SuspendLayout();
           this.SuspendLayout();
           // 

@@ -43,15 +43,15 @@ namespace BuchungModul
                     // Sammelkonto itself.
                     if (Funktion != KontoFunktion.Sammelkonto && value.Funktion == KontoFunktion.Sammelkonto)
                     {
-                        throw new FenvitoIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("Sammelkonten dürfen nicht direkt bebucht werden!"));
+                        throw new FenvitoIllegalOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Sammelkonten dürfen nicht direkt bebucht werden!"));
                     }
                     tbNummer.Text = value.KontoNr.ToString();
                     tbBezeichnung.Text = value.Bezeichnung;
                 }
                 else
                 {
-                    tbNummer.Text = Fenvito.Globalization.Sprachtools.Translate("");
-                    tbBezeichnung.Text = Fenvito.Globalization.Sprachtools.Translate("");
+                    tbNummer.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("");
+                    tbBezeichnung.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("");
                 }
             }
         }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using FiBuModul;
 using WindowsControlLibrary;
@@ -16,7 +17,7 @@ namespace BuchungModul
 		private Benutzerverwaltung.User user;
 		private bool isProtected;
 
-        private WindowsControlLibrary.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
         private FiBuModul.BuchPeriodePicker ucBuchPeriode;
         private System.ComponentModel.IContainer components;
 
@@ -180,7 +181,7 @@ namespace BuchungModul
 		/// </summary>
 		private void InitializeComponent()
         {
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucBuchPeriode = new FiBuModul.BuchPeriodePicker();
             ((System.ComponentModel.ISupportInitialize)(this.error)).BeginInit();
             this.SuspendLayout();

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul;
@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using WindowsControlLibrary;
 using BelegeModul;
 using WährungsModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace BuchungModul
 {

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 
 using Zephir.Classes;
@@ -7,7 +8,7 @@ using WindowsControlLibrary;
 using FiBuModul;
 using Stammdaten;
 using Zephir.Sal;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Common;
 using WaWiModul;
 using System.ComponentModel.Design.Serialization;

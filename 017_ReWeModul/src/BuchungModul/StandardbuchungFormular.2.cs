@@ -1,13 +1,14 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DatabaseLibrary.Base;
 using Zephir.BaseControls;
 using FiBuModul;
 using WährungsModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatevModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using FormularModul;
 using LicenseLibrary;

@@ -1,11 +1,13 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul;
 using WährungsModul;
 using WindowsControlLibrary;
-using Zephir.Globalization;
-using static Fenvito.Globalization.Sprachtools;
+using WindowsControlLibrary.Globalization;
+using static WindowsControlLibrary.Globalization.Sprachtools;
 
 namespace BuchungModul
 {

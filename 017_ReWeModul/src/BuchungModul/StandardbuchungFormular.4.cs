@@ -1,9 +1,10 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
 
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Data;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -7,7 +8,7 @@ using FiBuModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Controls.TolleDB;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Text;
 using ZephirCommon.Protokoll;
 using ZephirDialoge;

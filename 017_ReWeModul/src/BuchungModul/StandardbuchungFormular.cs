@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -12,12 +14,13 @@ using ReflectionClass;
 using StartUp;
 using FormularModul;
 using BelegeModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
 using Zephir.Data;
 using Zephir.Message;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 #endregion
 
 namespace BuchungModul

@@ -1,46 +1,47 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using FiBuModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace BuchungModul
 {
 	/// <summary>
 	/// Zusammenfassung für ValutaBuchenDialog.
 	/// </summary>
-	public class ValutaBuchenDialog : WindowsControlLibrary.ZephirBaseDialog
+	public class ValutaBuchenDialog : WindowsControlLibrary.Base.ZephirBaseDialog
 	{
 		#region private Controls!
 
-		private WindowsControlLibrary.DecimalTextBox tbBetrag;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBetrag;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label8;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
 		private FiBuModul.ZahlungsbedingungenPicker ucZahlungsbedingung;
 		private System.Windows.Forms.Button buBuchen;
 		private System.Windows.Forms.Button buAbbrechen;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel label11;
-		private WindowsControlLibrary.ZephirLabel label10;
-		private WindowsControlLibrary.ZephirDatePicker tbfälligmit2;
-		private WindowsControlLibrary.DecimalTextBox tbSkonto2;
-		private WindowsControlLibrary.DecimalTextBox tbbetragmSk2;
-		private WindowsControlLibrary.ZephirLabel label12;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirDatePicker tbfälligMit;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label7;
-		private WindowsControlLibrary.DecimalTextBox tbbetragmSkonto;
-		private WindowsControlLibrary.DecimalTextBox tbSkonto;
-		private WindowsControlLibrary.ZephirDatePicker tbFälligohne;
-		private WindowsControlLibrary.ZephirComboBox cobZahlungsart;
-		private WindowsControlLibrary.ZephirLabel label9;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label11;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label10;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker tbfälligmit2;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSkonto2;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbbetragmSk2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label12;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker tbfälligMit;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbbetragmSkonto;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSkonto;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker tbFälligohne;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobZahlungsart;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
 		/// <summary>
 		/// Erforderliche Designervariable.
 		/// </summary>
@@ -79,29 +80,29 @@ namespace BuchungModul
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ValutaBuchenDialog));
-			this.tbBetrag = new WindowsControlLibrary.DecimalTextBox();
+			this.tbBetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.cobZahlungsart = new WindowsControlLibrary.ZephirComboBox();
-			this.tbFälligohne = new WindowsControlLibrary.ZephirDatePicker();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.label11 = new WindowsControlLibrary.ZephirLabel();
-			this.label10 = new WindowsControlLibrary.ZephirLabel();
-			this.tbfälligmit2 = new WindowsControlLibrary.ZephirDatePicker();
-			this.tbSkonto2 = new WindowsControlLibrary.DecimalTextBox();
-			this.tbbetragmSk2 = new WindowsControlLibrary.DecimalTextBox();
-			this.label12 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.tbfälligMit = new WindowsControlLibrary.ZephirDatePicker();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.tbbetragmSkonto = new WindowsControlLibrary.DecimalTextBox();
-			this.tbSkonto = new WindowsControlLibrary.DecimalTextBox();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobZahlungsart = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.tbFälligohne = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbfälligmit2 = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.tbSkonto2 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbbetragmSk2 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label12 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbfälligMit = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbbetragmSkonto = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbSkonto = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.ucZahlungsbedingung = new FiBuModul.ZahlungsbedingungenPicker();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.buBuchen = new System.Windows.Forms.Button();
 			this.buAbbrechen = new System.Windows.Forms.Button();
 			this.groupBox1.SuspendLayout();

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using FormularModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace BuchungModul
 {

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using FormularModul;
 

@@ -5,10 +5,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using System.Data.SqlClient;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using FiBuModul;
 using AdressenModul;

@@ -1,5 +1,5 @@
 using System;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using System.Collections;
 
@@ -55,7 +55,7 @@ namespace BuchungModul
 			{
 				if(!dr.Read()) 
 				{
-					throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Zahlungsposition konnte nicht gefunden werden"));
+					throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Zahlungsposition konnte nicht gefunden werden"));
 				}
 				zahlungID = dr.GetNullsafeInt("zahlungID");
 				kontoNr = dr.GetInt64("Kontonummer");

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -6,7 +7,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using GeschäftspartnerModul;
 using DatabaseLibrary;
@@ -19,7 +20,7 @@ namespace MahnwesenModul
     /// against MaxMahnStufe.
     /// </summary>
     [DesignerCategory("Form")]
-    public class KundenListView : WindowsControlLibrary.ZephirListView
+    public class KundenListView : WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView
     {
         #region Komponenten-Designer
         private IContainer components;

@@ -1,4 +1,5 @@
 using System.Data.SqlClient;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using FormularModul;
 

@@ -1,9 +1,9 @@
 using System;
 using System.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using BuchungModul;
 using GeschäftspartnerModul;
@@ -143,7 +143,7 @@ namespace MahnwesenModul
 		}
 
 				public Geschäftspartner Firma { get { return firma; } }
-		public WindowsControlLibrary.Anschrift Anschrift { get { return new WindowsControlLibrary.Anschrift(AnschriftID); } }
+		public WindowsControlLibrary.AnschriftControls.Anschrift Anschrift { get { return new WindowsControlLibrary.AnschriftControls.Anschrift(AnschriftID); } }
 
 		#endregion Properties
 		

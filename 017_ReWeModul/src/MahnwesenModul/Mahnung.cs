@@ -3,10 +3,11 @@ namespace MahnwesenModul
 	using System;
 	using System.Collections;
 	using DatabaseLibrary;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using WindowsControlLibrary;
+	using WindowsControlLibrary.AnschriftControls;
 	using GeschäftspartnerModul;
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	#region Mahnung
 	public class Mahnung

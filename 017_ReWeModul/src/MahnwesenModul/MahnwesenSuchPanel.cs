@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
@@ -7,14 +8,14 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BuchungModul;
 
 using GeschäftspartnerModul;
 
 using FiBuModul;
 
-using Mandanten;
+using WindowsControlLibrary.Mandanten;
 
 namespace MahnwesenModul
 {
@@ -33,22 +34,22 @@ namespace MahnwesenModul
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.GroupBox gbSuche;
 		private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirDatePicker dateFällig;
-		private WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirComboBox cobSuchFelder;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateFällig;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
 		private System.Windows.Forms.Panel panel1;
-		private WindowsControlLibrary.ZephirCheckBox cbGutschrift;
-		private WindowsControlLibrary.ZephirCheckBox cbLastschrift;
-		private WindowsControlLibrary.ZephirCheckBox cbRechnung;
-		private WindowsControlLibrary.ZephirTabControl tabControl1;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbGutschrift;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbLastschrift;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbRechnung;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl1;
 		internal System.Windows.Forms.TabPage tabErinnerung;
 		internal System.Windows.Forms.TabPage tabVorschlag;
 		internal System.Windows.Forms.TabPage tabMahnung;
 		internal System.Windows.Forms.TabPage tabRechtsfall;
 		
-		private WindowsControlLibrary.ZephirSplitter splMahnwesen;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter splMahnwesen;
 		internal KundenOPListView lvErinnerungOP;
 		internal KundenListView lvErinnerungKunden;
 		private WindowsControlLibrary.FocusableGroupBox ErinnerungOPGB;
@@ -65,13 +66,13 @@ namespace MahnwesenModul
 		internal KundenOPListView lvRechtsfallOP;
 		private WindowsControlLibrary.FocusableGroupBox RechtsfallKundenGB;
 		internal KundenListView lvRechtsfallKunden;
-		private WindowsControlLibrary.ZephirCheckBox cbAchiv;
-		protected internal WindowsControlLibrary.EditableComboBox cobWährung;
-		private WindowsControlLibrary.ZephirLabel label9;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbAchiv;
+		protected internal WindowsControlLibrary.SpecialControls.EditableComboBox cobWährung;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
 		private System.Windows.Forms.Button buErweitern;
-		private WindowsControlLibrary.ZephirSplitter splZahlungserinnerung;
-		private WindowsControlLibrary.ZephirSplitter splGedruckte;
-		private WindowsControlLibrary.ZephirSplitter splRechtsfall;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter splZahlungserinnerung;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter splGedruckte;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter splRechtsfall;
 
 		private warteWin wawi;
 		private string queryVorschlag;
@@ -115,7 +116,7 @@ namespace MahnwesenModul
 		#endregion
 
 		#region Eigenschaften
-		public override WindowsControlLibrary.ZephirListView ActiveListView
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{
@@ -153,42 +154,42 @@ namespace MahnwesenModul
 			}
 		}	
 			
-			public WindowsControlLibrary.ZephirListView ErinnerungListView
+			public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ErinnerungListView
 		{
 			get{return lvErinnerungKunden;}
 		}
 
-		public WindowsControlLibrary.ZephirListView ErinnerungOPListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ErinnerungOPListView
 		{
 			get{return lvErinnerungOP;}
 		}
 
-		public WindowsControlLibrary.ZephirListView VorschlagKundenListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView VorschlagKundenListView
 		{
 			get{return lvMahnvorschlagKunden;}
 		}
 
-		public WindowsControlLibrary.ZephirListView VorschlagOPListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView VorschlagOPListView
 		{
 			get{return lvMahnvorschlagOP;}
 		}
 
-		public WindowsControlLibrary.ZephirListView GedruckteMahnListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView GedruckteMahnListView
 		{
 			get{return lvMahnungKunden;}
 		}
 
-		public WindowsControlLibrary.ZephirListView GedruckteOPListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView GedruckteOPListView
 		{
 			get{return lvMahnungOP;}
 		}
 
-		public WindowsControlLibrary.ZephirListView RechtsfallKundenListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView RechtsfallKundenListView
 		{
 			get{return lvRechtsfallKunden;}
 		}
 
-		public WindowsControlLibrary.ZephirListView RechtsfallOPListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView RechtsfallOPListView
 		{
 			get{return lvRechtsfallOP;}
 		}
@@ -215,7 +216,7 @@ namespace MahnwesenModul
 					lvRechtsfallOP.IsVerkauf = true;
 					cbRechnung.Checked = true;
 					
-					string lbltxt = Fenvito.Globalization.Sprachtools.Translate("Kunden");
+					string lbltxt = WindowsControlLibrary.Globalization.Sprachtools.Translate("Kunden");
 					MahnvorschlagKundenGB.Text = lbltxt;
 					ErinnerungKundenGB.Text = lbltxt;
 					RechtsfallKundenGB.Text = lbltxt;
@@ -233,7 +234,7 @@ namespace MahnwesenModul
 					lvRechtsfallOP.IsVerkauf = false;
 					cbGutschrift.Checked = true;
 					
-					string lbltxt = Fenvito.Globalization.Sprachtools.Translate("Lieferanten");
+					string lbltxt = WindowsControlLibrary.Globalization.Sprachtools.Translate("Lieferanten");
 					MahnvorschlagKundenGB.Text = lbltxt;
 					ErinnerungKundenGB.Text = lbltxt;
 					RechtsfallKundenGB.Text = lbltxt;
@@ -331,7 +332,7 @@ namespace MahnwesenModul
 			}
 			catch(Exception ex)
 			{
-				WindowsControlLibrary.ZephirEvents.Notification(ex);
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
 			}
 			finally
 			{
@@ -607,11 +608,11 @@ namespace MahnwesenModul
 			// With DisplayMax 1000 and 1500 matches, the text reports 1500 and shows the first
 			// 1000. A count of -1 means no rows, and 0 still reports "Datensätze: 0".
 			if(count > DisplayMax)
-				tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax);
+				tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax);
 			else if(count == -1)
-				tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Keine Datensätze gefunden.");
+				tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Keine Datensätze gefunden.");
 			else
-				tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Datensätze: {0}", count);
+				tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Datensätze: {0}", count);
 		}
 
 		#endregion
@@ -744,40 +745,40 @@ namespace MahnwesenModul
 			this.lvErinnerungKunden = new KundenListView();
 			this.gbSuche = new System.Windows.Forms.GroupBox();
 			this.buErweitern = new System.Windows.Forms.Button();
-			this.cobWährung = new WindowsControlLibrary.EditableComboBox();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.cbAchiv = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbRechnung = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbLastschrift = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbGutschrift = new WindowsControlLibrary.ZephirCheckBox();
+			this.cobWährung = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cbAchiv = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbRechnung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbLastschrift = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbGutschrift = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.dateFällig = new WindowsControlLibrary.ZephirDatePicker();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateFällig = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.panel1 = new System.Windows.Forms.Panel();
-			this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+			this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabErinnerung = new System.Windows.Forms.TabPage();
 			this.ErinnerungOPGB = new WindowsControlLibrary.FocusableGroupBox();
-			this.splZahlungserinnerung = new WindowsControlLibrary.ZephirSplitter();
+			this.splZahlungserinnerung = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.ErinnerungKundenGB = new WindowsControlLibrary.FocusableGroupBox();
 			this.tabVorschlag = new System.Windows.Forms.TabPage();
 			this.MahnvorschlagOPGB = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvMahnvorschlagOP = new KundenOPListView();
-			this.splMahnwesen = new WindowsControlLibrary.ZephirSplitter();
+			this.splMahnwesen = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.MahnvorschlagKundenGB = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvMahnvorschlagKunden = new KundenListView();
 			this.tabMahnung = new System.Windows.Forms.TabPage();
 			this.MahnungOPGB = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvMahnungOP = new KundenOPListView();
-			this.splGedruckte = new WindowsControlLibrary.ZephirSplitter();
+			this.splGedruckte = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.MahnungKundenGB = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvMahnungKunden = new KundenListView();
 			this.tabRechtsfall = new System.Windows.Forms.TabPage();
 			this.RechtsfallOPGB = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvRechtsfallOP = new KundenOPListView();
-			this.splRechtsfall = new WindowsControlLibrary.ZephirSplitter();
+			this.splRechtsfall = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.RechtsfallKundenGB = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvRechtsfallKunden = new KundenListView();
 			this.gbSuche.SuspendLayout();

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Windows.Forms;
 
@@ -837,19 +838,19 @@ namespace WindowsControlLibrary {
 
             // Anzahl der Datensätze ermitteln
             int count = int.Parse(dbConn.gettext("select count(b.BuchungID) " + query));
-            if(count > 1000) tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Datensätze: {0} Angezeigt: 1000", count);
-            else tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Datensätze:{0}", count.ToString());
+            if(count > 1000) tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Datensätze: {0} Angezeigt: 1000", count);
+            else tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Datensätze:{0}", count.ToString());
 
             System.Collections.ArrayList itemArray = new System.Collections.ArrayList(1000);
             using(DatabaseLibrary.IDataReaderEx reader = dbConn.getResultReaderEx(head + query)) {
                 while(reader.Read()) {
                     ListViewItem item = new ListViewItem(new string[lvBuchungListView.Columns.Count]);
                     item.SubItems[chNr.Index].Text = reader.GetInt32("Nummer").ToString();
-                    item.SubItems[chMonJahr.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} / {1}", reader.GetString("Monat"), reader.GetString("Jahr"));
+                    item.SubItems[chMonJahr.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} / {1}", reader.GetString("Monat"), reader.GetString("Jahr"));
                     item.SubItems[chDatum.Index].Text = reader.GetDateTime("dateBelegDatum").ToShortDateString();
                     item.SubItems[chBelegNr.Index].Text = reader.GetString("aBelegNr1");
-                    item.SubItems[chKtoSoll.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtSoll")), reader.GetString("KontoSoll"));
-                    item.SubItems[chKtoHaben.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtHaben")), reader.GetString("KontoHaben"));
+                    item.SubItems[chKtoSoll.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtSoll")), reader.GetString("KontoSoll"));
+                    item.SubItems[chKtoHaben.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtHaben")), reader.GetString("KontoHaben"));
                     item.SubItems[chBetrag.Index].Text = reader.GetDecimal("fpBetrag").ToString("n2");
                     item.SubItems[chSteuer.Index].Text = reader.GetDecimal("steuer").ToString("n2");
                     item.SubItems[chBuchText.Index].Text = reader.GetString("aBuchungText");
@@ -931,8 +932,8 @@ namespace WindowsControlLibrary {
                 while(reader.Read()) {
                     ListViewItem item = new ListViewItem(new string[Buchungnachweis.Columns.Count]);
                     item.SubItems[chBText.Index].Text = reader.GetString("Text");
-                    item.SubItems[chGKonto.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtGegenKonto")), reader.GetString("GegenKonto"));
-                    item.SubItems[chKonto.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtKonto")), reader.GetString("Konto"));
+                    item.SubItems[chGKonto.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtGegenKonto")), reader.GetString("GegenKonto"));
+                    item.SubItems[chKonto.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtKonto")), reader.GetString("Konto"));
                     item.SubItems[chUmsatzHaben.Index].Text = reader.GetDecimal("fpUmsatzHaben").ToString("n2");
                     item.SubItems[chUmsatzSoll.Index].Text = reader.GetDecimal("fpUmsatzSoll").ToString("n2");
                     item.SubItems[chKST1.Index].Text = reader.GetString("Kst");
@@ -951,8 +952,8 @@ namespace WindowsControlLibrary {
         private void VorgangListViewFüllen() {
             // Anzahl der Datensätze ermitteln
             int count = int.Parse(dbConn.gettext("select count(bv.BuchungvorgangID) " + query));
-            if(count > 1000) tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Datensätze: {0} Angezeigt: 1000", count);
-            else tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Datensätze: {0}", count.ToString());
+            if(count > 1000) tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Datensätze: {0} Angezeigt: 1000", count);
+            else tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Datensätze: {0}", count.ToString());
 
             int tag = 0;
             if(lvVorgangListView.SelectedItems.Count > 0) tag = (int)lvVorgangListView.SelectedItems[0].Tag;
@@ -961,9 +962,9 @@ namespace WindowsControlLibrary {
                 while(reader.Read()) {
                     ListViewItem item = new ListViewItem(new string[lvVorgangListView.Columns.Count]);
                     item.SubItems[chID.Index].Text = reader.GetInt32("Nummer").ToString();
-                    item.SubItems[chPeriode.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} / {1}", reader.GetString("Monat"), reader.GetString("Jahr"));
-                    item.SubItems[chKto.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtKonto")), reader.GetString("Konto"));
-                    item.SubItems[chGKto.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtGegenKonto")), reader.GetString("GegenKonto"));
+                    item.SubItems[chPeriode.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} / {1}", reader.GetString("Monat"), reader.GetString("Jahr"));
+                    item.SubItems[chKto.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtKonto")), reader.GetString("Konto"));
+                    item.SubItems[chGKto.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}{1}", KontoArt.GetByID(reader.GetInt32("eKontoArtGegenKonto")), reader.GetString("GegenKonto"));
                     item.SubItems[chSoll.Index].Text = reader.GetDecimal("fpUmsatzSoll").ToString("n2");
                     item.SubItems[chHaben.Index].Text = reader.GetDecimal("fpUmsatzHaben").ToString("n2");
                     item.SubItems[chText.Index].Text = reader.GetString("text");
@@ -974,7 +975,7 @@ namespace WindowsControlLibrary {
                     item.SubItems[chKst.Index].Text = reader.GetString("kst");
                     item.SubItems[chKTr.Index].Text = reader.GetString("ktr");
                     item.SubItems[chDate.Index].Text = reader.GetDateTime("dateaktDatum").ToShortDateString();
-                    item.SubItems[chBearb.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}  {1}", reader.GetString("VName"), reader.GetString("Name"));
+                    item.SubItems[chBearb.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}  {1}", reader.GetString("VName"), reader.GetString("Name"));
                     item.Tag = reader.GetInt32("BuchungvorgangID");
                     itemArray.Add(item);
                     if(tag == (int)item.Tag) {
@@ -994,7 +995,7 @@ namespace WindowsControlLibrary {
 
         private void cobSuchFelder_SelectedIndexChanged(object sender, System.EventArgs e) {
             if(this.tbSuche.Text != "") {
-                this.tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Bitte warten, Suche läuft...");
+                this.tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte warten, Suche läuft...");
                 SucheBeginnen();
             }
         }

@@ -1,10 +1,12 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Data;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace WindowsControlLibrary
 {
@@ -59,9 +61,9 @@ namespace WindowsControlLibrary
 		private System.Windows.Forms.ColumnHeader chVerbuchtVon;
 		private System.Windows.Forms.Panel panel1;
 		public System.Windows.Forms.GroupBox groupBox1;
-		public WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirComboBox cobSuchFelder;
+		public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
 
 		private int displayMax = 5000;
 
@@ -386,7 +388,7 @@ namespace WindowsControlLibrary
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.gbKassenbuch = new System.Windows.Forms.GroupBox();
 			this.gbKassenblatt = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvKassenblattListView = new WindowsControlLibrary.ZephirListView();
+			this.lvKassenblattListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
@@ -399,8 +401,8 @@ namespace WindowsControlLibrary
 			this.columnHeader10 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader11 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader12 = new System.Windows.Forms.ColumnHeader();
-			this.spKassenbuchKassenblatt = new WindowsControlLibrary.ZephirSplitter();
-			this.lvKassenbuchListView = new WindowsControlLibrary.ZephirListView();
+			this.spKassenbuchKassenblatt = new WindowsControlLibrary.BaseControls.ZephirSplitter();
+			this.lvKassenbuchListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chKassenbuchNr = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chKontoNr = new System.Windows.Forms.ColumnHeader();
@@ -418,9 +420,9 @@ namespace WindowsControlLibrary
 			this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
 			this.raOffeneBücher = new System.Windows.Forms.RadioButton();
 			this.raalleKassenbücher = new System.Windows.Forms.RadioButton();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.panel1.SuspendLayout();
 			this.gbKassenbuch.SuspendLayout();
 			this.gbKassenblatt.SuspendLayout();

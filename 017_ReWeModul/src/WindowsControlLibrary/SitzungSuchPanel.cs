@@ -1,8 +1,10 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;
 

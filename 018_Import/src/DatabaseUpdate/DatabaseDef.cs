@@ -3,10 +3,10 @@ using System.Data;
 using System.IO;
 using System.Text;
 using System.Collections;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace DatabaseUpdate
 {

@@ -90,13 +90,13 @@ namespace DatabaseUpdate
 					if( not ) Not_Null = true;
 					break;
 				case "AUTO_INCREMENT":	Auto_Inc = true; break;
-				default: throw new Exception( Fenvito.Globalization.Sprachtools.Translate("FIELD error #1.") );
+				default: throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("FIELD error #1.") );
 				}
 			}
 
 			// The loop only ends early through the DEFAULT branch, which leaves pos at last. That
 			// makes pos equal to last+1 after the final increment.
-			if( pos != last+1 ) throw new Exception( Fenvito.Globalization.Sprachtools.Translate("FIELD error #2.") );
+			if( pos != last+1 ) throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("FIELD error #2.") );
 		}
 
 		/// <summary>
@@ -206,7 +206,7 @@ namespace DatabaseUpdate
 			}
 
 			int rb = definition.IndexOf('(');
-			if( rb == -1 ) throw new Exception( Fenvito.Globalization.Sprachtools.Translate("KEY error #1.") );
+			if( rb == -1 ) throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("KEY error #1.") );
 			// A bracket right at the start means the key has no name.
 			if( rb > 0 ) /* if rb == 0 then name = "" */
 			{
@@ -217,7 +217,7 @@ namespace DatabaseUpdate
 			else { Name = ""; Name_UC = "";	}
  
 			rb = definition.IndexOf(')');
-			if( rb == -1 ) throw new Exception( Fenvito.Globalization.Sprachtools.Translate("KEY error #2.") );
+			if( rb == -1 ) throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("KEY error #2.") );
 
 			// Trims all outer brackets. The column text between them is then split on commas.
 			definition = definition.Trim('(',')');
@@ -341,11 +341,11 @@ namespace DatabaseUpdate
 				{
 				case "NULL":	Upd_Del = Integrity.SetNull;	break;
 				case "DEFAULT":	Upd_Del = Integrity.SetDefault;	break;
-				default: throw new Exception( Fenvito.Globalization.Sprachtools.Translate("Unbekanntes Token (#1): {0}", sl[i]) );
+				default: throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("Unbekanntes Token (#1): {0}", sl[i]) );
 				}
 				break;
 			case "NO": i++; break;
-			default: throw new Exception( Fenvito.Globalization.Sprachtools.Translate("Unbekanntes Token (#2): {0}", sl[i]) );
+			default: throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("Unbekanntes Token (#2): {0}", sl[i]) );
 			}
 		}
 
@@ -365,7 +365,7 @@ namespace DatabaseUpdate
 			}
 
 			if( def[pos].ToUpper() != "FOREIGN" || def[pos+1].ToUpper() != "KEY" )
-				throw new Exception( Fenvito.Globalization.Sprachtools.Translate("FK error #1.") );
+				throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("FK error #1.") );
 
 			pos++;
 			string s = "";
@@ -381,7 +381,7 @@ namespace DatabaseUpdate
 
 			pos++;
 			if( def[pos].ToUpper() != "REFERENCES" )
-				throw new Exception( Fenvito.Globalization.Sprachtools.Translate("FK error #3.") );
+				throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("FK error #3.") );
 			
 			s = "";
 			do
@@ -413,12 +413,12 @@ namespace DatabaseUpdate
 				}
 				else
 				{
-					throw new Exception( Fenvito.Globalization.Sprachtools.Translate("Unbekanntes Token (#3): {0}", def[pos]) );
+					throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("Unbekanntes Token (#3): {0}", def[pos]) );
 				}
 			}
 			// Unconsumed words are left over only when fewer than three remained for another
 			// clause.
-			if( pos != last ) throw new Exception( Fenvito.Globalization.Sprachtools.Translate("Unbekanntes Token (#4): {0}", def[pos]) );
+			if( pos != last ) throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("Unbekanntes Token (#4): {0}", def[pos]) );
 		}
 
 		private string Restriction_Assembler( Integrity Upd_Del )
@@ -536,10 +536,10 @@ namespace DatabaseUpdate
 					{
 						temp = temp.Remove(0, temp.IndexOf('=') + 1).Trim();
 						try{ this.engine = (Engine)Enum.Parse(typeof(Engine), temp,true); }
-						catch{ throw new Exception( Fenvito.Globalization.Sprachtools.Translate("TABLE error #2.({0})",temp) ); }
+						catch{ throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("TABLE error #2.({0})",temp) ); }
 					}
 					break;
-				case "INDEX":	throw new Exception( Fenvito.Globalization.Sprachtools.Translate("TABLE error #3.") );
+				case "INDEX":	throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("TABLE error #3.") );
 				case "PRIMARY":
 				case "KEY":
 				case "UNIQUE":
@@ -548,7 +548,7 @@ namespace DatabaseUpdate
 					if( templkeys[keycount].KeyType == KeyType.Primary )
 					{
 						if( this.primary == null ) this.primary = templkeys[keycount];
-						else throw new Exception( Fenvito.Globalization.Sprachtools.Translate("TABLE error #1.") );
+						else throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("TABLE error #1.") );
 					}
 					keycount++;
 					break;

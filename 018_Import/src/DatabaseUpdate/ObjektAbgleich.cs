@@ -1,7 +1,7 @@
 namespace DatabaseUpdate {
     using System;
     using System.Windows.Forms;
-    using Fenvito.Globalization;
+    using WindowsControlLibrary.Globalization;
 
     /// <summary>
     /// N and A pair the new and existing definitions of one table; PStat records which parts were

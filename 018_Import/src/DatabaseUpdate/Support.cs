@@ -1,7 +1,8 @@
 using Fenvito;
+using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
 using Rechteverwaltung;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 
 namespace DatabaseUpdate
@@ -98,43 +99,43 @@ namespace DatabaseUpdate
 
 		private bool Stufe_0()
 		{
-			ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Stufe 0"));
+			ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Stufe 0"));
 			return true;
 		}
 
 		private bool Stufe_1()
 		{
-			ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Stufe 1"));
+			ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Stufe 1"));
 			return true;
 		}
 
 		private bool Stufe_2()
 		{
-			ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Stufe 2"));
+			ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Stufe 2"));
 			return true;
 		}
 
 		private bool Stufe_3()
 		{
-			ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Stufe 3"));
+			ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Stufe 3"));
 			return true;
 		}
 
 		private bool Stufe_4()
 		{
-			ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Stufe 4"));
+			ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Stufe 4"));
 			return true;
 		}
 
 		private bool Stufe_5()
 		{
-			ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Stufe 5"));
+			ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Stufe 5"));
 			return true;
 		}
 
 		private bool Stufe_6()
 		{
-			ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Stufe 6"));
+			ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Stufe 6"));
 			return true;
 		}
 	}

@@ -1,8 +1,9 @@
 namespace Import {
     using System;
+    using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using System.Collections;
     using System.Text;
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using DatabaseLibrary;
     using System.IO;
     using WindowsControlLibrary;

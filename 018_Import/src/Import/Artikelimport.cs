@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using System.Text;
 using WindowsControlLibrary;

@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using System.Collections;
 using WindowsControlLibrary;

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Text;
 using System.IO;
 using System.Windows.Forms;
@@ -7,7 +8,7 @@ using System.Diagnostics;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseUpdate;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 
 namespace Import
@@ -1793,7 +1794,7 @@ namespace Import
             {
                 ZephirEvents.Notification(
                     ex,
-                    Fenvito.Globalization.Sprachtools.Translate("Anrede_Splitter")
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Anrede_Splitter")
                 );
             }
         }

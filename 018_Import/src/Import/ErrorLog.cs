@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.IO;
 using System.Windows.Forms;
 

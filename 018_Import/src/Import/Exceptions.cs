@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.IO;
 using Microsoft.Win32;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Import
 {

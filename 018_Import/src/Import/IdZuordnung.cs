@@ -3,7 +3,7 @@ namespace Import {
     using System.IO;
     using System.Text;
     using System.Windows.Forms;
-    using Fenvito.Globalization;
+    using WindowsControlLibrary.Globalization;
     using System.Collections;
 
     /// <summary>

@@ -1,6 +1,9 @@
+using WindowsControlLibrary.SpecialControls;
 namespace Import
 {
-    using Benutzerverwaltung;
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using DatabaseLibrary;
     using DatabaseLibrary.Base;
     using Microsoft.Win32;
@@ -12,7 +15,7 @@ namespace Import
     using System.IO;
     using System.Text;
     using System.Windows.Forms;
-    using Zephir.Globalization;
+    using WindowsControlLibrary.Globalization;
     using CallaTia;
     using WindowsControlLibrary;
 
@@ -60,7 +63,7 @@ namespace Import
         private Label label2;
         private Label label1;
         private GroupBox groupBox8;
-        private WindowsControlLibrary.WinFormsDateTimePicker dtDatum;
+        private WindowsControlLibrary.BaseControls.WinFormsDateTimePicker dtDatum;
         private Button buAuslesen;
         private ZephirListView lvLogFile;
         private ColumnHeader chDate;
@@ -80,7 +83,7 @@ namespace Import
         private Button buErrorLog;
         private GroupBox groupBox9;
         private ZephirTextBox tbErrorText;
-        private WindowsControlLibrary.WinFormsDateTimePicker dDatumErroLog;
+        private WindowsControlLibrary.BaseControls.WinFormsDateTimePicker dDatumErroLog;
         private Label label10;
         private Label label12;
         private Label label11;
@@ -160,7 +163,7 @@ namespace Import
             this.lbFremd = new System.Windows.Forms.Label();
             this.label8 = new System.Windows.Forms.Label();
             this.cbBelegjahr = new System.Windows.Forms.ComboBox();
-            this.cbFremdw = new WindowsControlLibrary.EditableComboBox();
+            this.cbFremdw = new WindowsControlLibrary.SpecialControls.EditableComboBox();
             this.cbBelege = new System.Windows.Forms.CheckBox();
             this.gbZusatz = new System.Windows.Forms.GroupBox();
             this.label6 = new System.Windows.Forms.Label();
@@ -187,14 +190,14 @@ namespace Import
             this.tbGe = new System.Windows.Forms.TextBox();
             this.lbGe = new System.Windows.Forms.Label();
             this.buPfadTrans = new System.Windows.Forms.Button();
-            this.tbPfadTrans = new WindowsControlLibrary.ZephirTextBox();
+            this.tbPfadTrans = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.label9 = new System.Windows.Forms.Label();
             this.groupBox4 = new System.Windows.Forms.GroupBox();
             this.cbauto = new System.Windows.Forms.CheckBox();
             this.cbManuell = new System.Windows.Forms.CheckBox();
             this.gpEinrichtung = new System.Windows.Forms.GroupBox();
-            this.tbPfadZuord = new WindowsControlLibrary.ZephirTextBox();
-            this.tbPfadStruk = new WindowsControlLibrary.ZephirTextBox();
+            this.tbPfadZuord = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbPfadStruk = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.buStruk = new System.Windows.Forms.Button();
             this.buZuord = new System.Windows.Forms.Button();
             this.label2 = new System.Windows.Forms.Label();
@@ -202,9 +205,9 @@ namespace Import
             this.tabPageLogFile = new System.Windows.Forms.TabPage();
             this.groupBox8 = new System.Windows.Forms.GroupBox();
             this.label10 = new System.Windows.Forms.Label();
-            this.dtDatum = new WindowsControlLibrary.WinFormsDateTimePicker();
+            this.dtDatum = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
             this.buAuslesen = new System.Windows.Forms.Button();
-            this.lvLogFile = new WindowsControlLibrary.ZephirListView();
+            this.lvLogFile = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chDate = new System.Windows.Forms.ColumnHeader();
             this.chMdnr = new System.Windows.Forms.ColumnHeader();
             this.chNa = new System.Windows.Forms.ColumnHeader();
@@ -212,16 +215,16 @@ namespace Import
             this.tbPositionstexte = new System.Windows.Forms.TabPage();
             this.label12 = new System.Windows.Forms.Label();
             this.label11 = new System.Windows.Forms.Label();
-            this.dDatumErroLog = new WindowsControlLibrary.WinFormsDateTimePicker();
+            this.dDatumErroLog = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
             this.groupBox9 = new System.Windows.Forms.GroupBox();
-            this.tbErrorText = new WindowsControlLibrary.ZephirTextBox();
+            this.tbErrorText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.buErrorLog = new System.Windows.Forms.Button();
-            this.cbAuswahl = new WindowsControlLibrary.ZephirComboBox();
+            this.cbAuswahl = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.cbVorEin = new System.Windows.Forms.CheckBox();
-            this.cbLF = new WindowsControlLibrary.ZephirCheckBox();
+            this.cbLF = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbUeberschreiben = new System.Windows.Forms.CheckBox();
-            this.zephirListView2 = new WindowsControlLibrary.ZephirListView();
+            this.zephirListView2 = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNamePositionstext = new System.Windows.Forms.ColumnHeader();
             this.eP = new System.Windows.Forms.ErrorProvider(this.components);
             this.groupBox2 = new System.Windows.Forms.GroupBox();
@@ -1170,12 +1173,12 @@ namespace Import
             buDrucken.Visible = true;
             buNeu.Enabled = false;
 
-            buNeu.Text = Fenvito.Globalization.Sprachtools.Translate("Start");
-            buNeu.ToolTipText = Fenvito.Globalization.Sprachtools.Translate("Startet den Import");
+            buNeu.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Start");
+            buNeu.ToolTipText = WindowsControlLibrary.Globalization.Sprachtools.Translate("Startet den Import");
             buNeu.ImageIndex = 5;
 
-            buSpeichern.Text = Fenvito.Globalization.Sprachtools.Translate("Einrichten");
-            buSpeichern.ToolTipText = Fenvito.Globalization.Sprachtools.Translate("Aktualisiert das ConfigFile");
+            buSpeichern.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Einrichten");
+            buSpeichern.ToolTipText = WindowsControlLibrary.Globalization.Sprachtools.Translate("Aktualisiert das ConfigFile");
 
             //ComboBox Auswahl für ErrorLog
             cbAuswahl.Items.Add("Kunden");
@@ -1292,12 +1295,12 @@ namespace Import
         {          
             if(tbMNr.Text.Length == 0)
             {
-                eP.SetError(tbMNr, Fenvito.Globalization.Sprachtools.Translate("Sie müssen eine Mandantennummer angeben!"));
+                eP.SetError(tbMNr, WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie müssen eine Mandantennummer angeben!"));
                 return;
             }
             if(exception.Check("Einrichten"))
             {
-                eP.SetError(this.tbMNr, Fenvito.Globalization.Sprachtools.Translate(""));
+                eP.SetError(this.tbMNr, WindowsControlLibrary.Globalization.Sprachtools.Translate(""));
                 if(cbUeberschreiben.Checked)
                 {
                     this.ueberschreiben = true;
@@ -1448,12 +1451,12 @@ namespace Import
                             // already been imported by then.
                             if(this.cbFremdw.Text == "")
                             {
-                                WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Wenn Sie Belege importieren muss eine Fremdwährung angegeben werden da sonst Fehler beim Import auftreten!"));
+                                WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Wenn Sie Belege importieren muss eine Fremdwährung angegeben werden da sonst Fehler beim Import auftreten!"));
                                 return;
                             }
                             if(this.cbBelegjahr.Text == "")
                             {
-                                WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Wenn Sie Belege importieren muss ein Startjahr angegeben werden da sonst Fehler beim Import auftreten!"));
+                                WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Wenn Sie Belege importieren muss ein Startjahr angegeben werden da sonst Fehler beim Import auftreten!"));
                                 return;
                             }
                             if(this.exception.Check("Belege"))
@@ -1547,8 +1550,8 @@ namespace Import
                         {
                             // Fixed folders under the program directory. Translate is used here
                             // only to format the {0} placeholder.
-                            tbPfadStruk.Text = Fenvito.Globalization.Sprachtools.Translate("{0}\\Stammdaten\\Strukturdateien", Application.StartupPath);
-                            tbPfadZuord.Text = Fenvito.Globalization.Sprachtools.Translate("{0}\\Stammdaten\\Zuordnungsdateien", Application.StartupPath);
+                            tbPfadStruk.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}\\Stammdaten\\Strukturdateien", Application.StartupPath);
+                            tbPfadZuord.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}\\Stammdaten\\Zuordnungsdateien", Application.StartupPath);
                             tbPfadStruk.Update();
                             tbPfadZuord.Update();
                             StringBuilder bild = new StringBuilder();                            
@@ -1622,7 +1625,7 @@ namespace Import
                                 configschreiben.WriteLine(_configList[counter]);
                             }
                             configschreiben.Close();
-                            MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Das ConfigFile wurde aktualisiert!"), Fenvito.Globalization.Sprachtools.Translate("Information"), 
+                            MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das ConfigFile wurde aktualisiert!"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Information"), 
                                 System.Windows.Forms.MessageBoxButtons.OK, 
                                 System.Windows.Forms.MessageBoxIcon.Information);
                             // The in-memory table is rebuilt so that later imports use the new
@@ -1690,8 +1693,8 @@ namespace Import
                                     configschreiben.WriteLine(_configList[counter]);
                                 }
                                 configschreiben.Close();
-                                MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Das ConfigFile wurde aktualisiert!"), 
-                                    Fenvito.Globalization.Sprachtools.Translate("Information"), 
+                                MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das ConfigFile wurde aktualisiert!"), 
+                                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Information"), 
                                     System.Windows.Forms.MessageBoxButtons.OK, 
                                     System.Windows.Forms.MessageBoxIcon.Information);
                                 TreeViewBauen();                                
@@ -1700,40 +1703,40 @@ namespace Import
                             }
                             else
                             {
-                                MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Sie müssen den Pfad für die Strukturdateien und Zuordnungsdateien angeben!"), 
-                                    Fenvito.Globalization.Sprachtools.Translate("Achtung!"), 
+                                MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie müssen den Pfad für die Strukturdateien und Zuordnungsdateien angeben!"), 
+                                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung!"), 
                                     System.Windows.Forms.MessageBoxButtons.OK, 
                                     System.Windows.Forms.MessageBoxIcon.Hand); 
                             }
                         }
                         else
                         {
-                            MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Sie müssen die Einrichtvariante angeben!"), 
-                                Fenvito.Globalization.Sprachtools.Translate("Achtung!"), 
+                            MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie müssen die Einrichtvariante angeben!"), 
+                                WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung!"), 
                                 System.Windows.Forms.MessageBoxButtons.OK, 
                                 System.Windows.Forms.MessageBoxIcon.Hand); 
                         }
                     }
                     else
                     {
-                        MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Die Konfigurationsdatei ist Schreibgeschützt!"), 
-                            Fenvito.Globalization.Sprachtools.Translate("Achtung!"), 
+                        MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Konfigurationsdatei ist Schreibgeschützt!"), 
+                            WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung!"), 
                             System.Windows.Forms.MessageBoxButtons.OK, 
                             System.Windows.Forms.MessageBoxIcon.Hand);
                     }
                 }
                 else
                 {
-                    MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Die Konfigurationsdatei ist nicht vorhanden!"), 
-                        Fenvito.Globalization.Sprachtools.Translate("Achtung!"), 
+                    MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Konfigurationsdatei ist nicht vorhanden!"), 
+                        WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung!"), 
                         System.Windows.Forms.MessageBoxButtons.OK, 
                         System.Windows.Forms.MessageBoxIcon.Hand);
                 }
             }
             else
             {
-                MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Sie müssen den Pfad für die Transferdateien angeben!"),
-                Fenvito.Globalization.Sprachtools.Translate("Achtung!"), 
+                MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie müssen den Pfad für die Transferdateien angeben!"),
+                WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung!"), 
                 System.Windows.Forms.MessageBoxButtons.OK, 
                 System.Windows.Forms.MessageBoxIcon.Hand);
             }
@@ -1851,8 +1854,8 @@ namespace Import
 			}
 			else
 			{
-                MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Die Tabelle enthält bereits Daten!"), 
-                    Fenvito.Globalization.Sprachtools.Translate("Achtung!"), 
+                MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Tabelle enthält bereits Daten!"), 
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung!"), 
                     System.Windows.Forms.MessageBoxButtons.OK, 
                     System.Windows.Forms.MessageBoxIcon.Hand); 
 				perso.AllesSchließen();
@@ -1895,8 +1898,8 @@ namespace Import
            }
            else
            {
-               MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Die Tabelle enthält bereits Daten!"), 
-                   Fenvito.Globalization.Sprachtools.Translate("Achtung!"), 
+               MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Tabelle enthält bereits Daten!"), 
+                   WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung!"), 
                    System.Windows.Forms.MessageBoxButtons.OK, 
                    System.Windows.Forms.MessageBoxIcon.Hand); 
                kimp.AllesSchließen();
@@ -1933,8 +1936,8 @@ namespace Import
             }
             else
             {
-                MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Die Tabelle enthält bereits Daten!"), 
-                    Fenvito.Globalization.Sprachtools.Translate("Achtung!"), 
+                MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Tabelle enthält bereits Daten!"), 
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung!"), 
                     System.Windows.Forms.MessageBoxButtons.OK, 
                     System.Windows.Forms.MessageBoxIcon.Hand); 
                 limp.AllesSchließen();
@@ -1945,14 +1948,14 @@ namespace Import
         {
             if(tbPfadPositionstext.Text != "")
             {
-                eP.SetError(tbPfadPositionstext, Fenvito.Globalization.Sprachtools.Translate(""));
+                eP.SetError(tbPfadPositionstext, WindowsControlLibrary.Globalization.Sprachtools.Translate(""));
                 Positionstexteimport lager = new Positionstexteimport(tbPfadPositionstext.Text);
 			    lager.Transfer();
                 SetRegistryKey("Zusatztexte");
             }
             else
             {
-                eP.SetError(tbPfadPositionstext, Fenvito.Globalization.Sprachtools.Translate("Kein Pfad ausgewählt!"));
+                eP.SetError(tbPfadPositionstext, WindowsControlLibrary.Globalization.Sprachtools.Translate("Kein Pfad ausgewählt!"));
             }
         }
 
@@ -2135,8 +2138,8 @@ namespace Import
             }
             else
             {
-                MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Die Tabelle enthält bereits Daten!"), 
-                    Fenvito.Globalization.Sprachtools.Translate("Achtung!"), 
+                MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Tabelle enthält bereits Daten!"), 
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung!"), 
                     System.Windows.Forms.MessageBoxButtons.OK, 
                     System.Windows.Forms.MessageBoxIcon.Hand);
                 al.AllesSchließen();

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace Import
 {

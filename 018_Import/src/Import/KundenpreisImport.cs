@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using System.Collections;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 

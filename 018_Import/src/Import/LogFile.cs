@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Text;
 using System.IO;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.Windows.Forms;
 
 namespace Import

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Forms;
 using System.Text;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
 namespace Import 

@@ -1,5 +1,5 @@
 using System;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Text;
 using System.Windows.Forms;
 

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
 namespace Import

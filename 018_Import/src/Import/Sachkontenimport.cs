@@ -1,8 +1,9 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using FiBuModul;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Import
 {

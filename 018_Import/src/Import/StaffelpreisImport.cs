@@ -8,7 +8,7 @@ using System.Collections;
 
 using WindowsControlLibrary;
 using Microsoft.Win32;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using DatabaseLibrary;
 

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Import
 {

@@ -1,5 +1,5 @@
 namespace Import {
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using DatabaseLibrary;
     using WindowsControlLibrary;
     using Fenvito.Logfile;

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito;
 using DatabaseLibrary;
 using System.IO;

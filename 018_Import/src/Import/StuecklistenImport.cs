@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace Import
 {

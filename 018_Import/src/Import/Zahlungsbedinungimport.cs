@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
 namespace Import
@@ -73,7 +74,7 @@ namespace Import
                             // column 4 must match it.
                             Buchung.SkontoSatz=decimal.Parse(this.list[i,4]);
                             Buchung.Matchcode = Buchung.ID.ToString();
-                            Buchung.MehrsprachenText = new WindowsControlLibrary.MehrsprachenText();
+                            Buchung.MehrsprachenText = new WindowsControlLibrary.SpecialControls.MehrsprachenText();
                             Buchung.Save();
                             id=Buchung.ID.ToString();
 							

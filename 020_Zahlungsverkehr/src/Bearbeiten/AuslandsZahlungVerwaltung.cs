@@ -25,7 +25,7 @@ namespace Zahlungsverkehr.Bearbeiten
 
         public AuslandsZahlungVerwaltung(User User,
             FiBuModul.Base.ZahlungsArt ZahlungsArt, int Anzahl, decimal Betrag,
-            WindowsControlLibrary.Währungen.Währung Währung)
+            WährungsModul.Währung Währung)
             : base(User, ZahlungsArt, Anzahl, Betrag, Währung)
         {
             // Must run before any use of the second group box or its controls, which it creates.
@@ -90,8 +90,8 @@ namespace Zahlungsverkehr.Bearbeiten
         /// </summary>
         private void ChangedHandlerInstallieren(Control Container)
         {
-            WindowsControlLibrary.BaseControls.IContentchangeableControl icc =
-                Container as WindowsControlLibrary.BaseControls.IContentchangeableControl;
+            WindowsControlLibrary.IContentchangeableControl icc =
+                Container as WindowsControlLibrary.IContentchangeableControl;
 
             if (icc != null)
             {
@@ -166,11 +166,11 @@ namespace Zahlungsverkehr.Bearbeiten
 
         private void InitializeComponent()
         {
-            this.cobWährung2 = new WindowsControlLibrary.BaseControls.FenvitoComboBox();
-            this.label12 = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+            this.cobWährung2 = new WindowsControlLibrary.FenvitoComboBox();
+            this.label12 = new WindowsControlLibrary.FenvitoLabel();
             this.ucBankverbindung2 = new WindowsControlLibrary.BankenControls.KontenControls.BankverbindungPicker1();
-            this.label9 = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-            this.label10 = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+            this.label9 = new WindowsControlLibrary.FenvitoLabel();
+            this.label10 = new WindowsControlLibrary.FenvitoLabel();
             this.gbBankverbindung2 = new System.Windows.Forms.GroupBox();
             this.gbZahlungsart.SuspendLayout();
             this.gbBank.SuspendLayout();
@@ -279,10 +279,10 @@ namespace Zahlungsverkehr.Bearbeiten
         #endregion
 
         private WindowsControlLibrary.BankenControls.KontenControls.BankverbindungPicker1 ucBankverbindung2;
-        private WindowsControlLibrary.BaseControls.FenvitoComboBox cobWährung2;
-        private WindowsControlLibrary.BaseControls.FenvitoLabel label12;
-        private WindowsControlLibrary.BaseControls.FenvitoLabel label9;
-        private WindowsControlLibrary.BaseControls.FenvitoLabel label10;
+        private WindowsControlLibrary.FenvitoComboBox cobWährung2;
+        private WindowsControlLibrary.FenvitoLabel label12;
+        private WindowsControlLibrary.FenvitoLabel label9;
+        private WindowsControlLibrary.FenvitoLabel label10;
         private System.Windows.Forms.GroupBox gbBankverbindung2;
     }
 }

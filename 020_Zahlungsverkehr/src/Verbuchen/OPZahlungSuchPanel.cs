@@ -41,7 +41,7 @@ namespace Zahlungsverkehr.Verbuchen
         private System.Windows.Forms.ColumnHeader chKtoNr;
         private DatabaseLibrary.DB_Connection dbConn;
         private WindowsControlLibrary.Benutzerverwaltung.User user;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbOP;
+        private WindowsControlLibrary.FocusableGroupBox gbOP;
         private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvOPListView;
         private System.Windows.Forms.ColumnHeader chBelDatum;
         private int positionID;
@@ -263,7 +263,7 @@ namespace Zahlungsverkehr.Verbuchen
             this.chzahlArt = new System.Windows.Forms.ColumnHeader();
             this.chKtoNr = new System.Windows.Forms.ColumnHeader();
             this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
-            this.gbOP = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbOP = new WindowsControlLibrary.FocusableGroupBox();
             this.lvOPListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chBelDatum = new System.Windows.Forms.ColumnHeader();
             this.chKurs = new System.Windows.Forms.ColumnHeader();

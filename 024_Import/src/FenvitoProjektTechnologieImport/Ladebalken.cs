@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Drawing;
 using System.ComponentModel;
@@ -184,11 +185,11 @@ namespace Import.FenvitoProjektTechnologieImport
         {
             this.components = new System.ComponentModel.Container();
             this.pbLadebalkenEinzel = new System.Windows.Forms.ProgressBar();
-            this.lblLaden = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-            this.lblZeitBeschriftung = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-            this.lblZeit = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+            this.lblLaden = new WindowsControlLibrary.FenvitoLabel();
+            this.lblZeitBeschriftung = new WindowsControlLibrary.FenvitoLabel();
+            this.lblZeit = new WindowsControlLibrary.FenvitoLabel();
             this.pbLadebalkenGesamt = new System.Windows.Forms.ProgressBar();
-            this.lblCounter = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+            this.lblCounter = new WindowsControlLibrary.FenvitoLabel();
             this.timer = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 

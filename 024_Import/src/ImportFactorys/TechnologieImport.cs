@@ -2,7 +2,7 @@ using System;
 
 using System.Windows.Forms;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using Import.DataSetKlassen;
 
@@ -12,17 +12,17 @@ namespace Import.ImportFactorys
 	{
         public static void ImportTech (Import.DataSetKlassen.PPS.TechnologieDataSet techDS)
         {
-            WindowsControlLibrary.ProgressDialog3 diag = new WindowsControlLibrary.ProgressDialog3();
+            WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3 diag = new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3();
             diag.SetMaximum(techDS.Technologie.Rows.Count);
             diag.Show();
-            WindowsControlLibrary.ZephirEvents.BeginCacheEvents();
+            WindowsControlLibrary.Misc.ZephirEvents.BeginCacheEvents();
             // Rows.Count is read again on every pass because the finally block shrinks the table.
             for(int i = 0; i < techDS.Technologie.Rows.Count; i++)
             {
                 Import.DataSetKlassen.PPS.TechnologieDataSet.TechnologieRow techRow = (Import.DataSetKlassen.PPS.TechnologieDataSet.TechnologieRow) techDS.Technologie.Rows[i];
                 // The shown counter is zero based and runs from 0 to Count-1. Count also drops
                 // with each removed row, so the "of" figure falls as the import goes on.
-                diag.Text = Fenvito.Globalization.Sprachtools.Translate( "Technologien erstellen: {0} von {1}", i, techDS.Technologie.Rows.Count );
+                diag.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate( "Technologien erstellen: {0} von {1}", i, techDS.Technologie.Rows.Count );
                 diag.Increment(1);
                 PPS.Planung.Technologien.Technologie tech = null;
                 try
@@ -32,7 +32,7 @@ namespace Import.ImportFactorys
                     tech.QueryEditmode();
                     tech.Nummer = techRow.Nummer;
                     tech.Bezeichnung = techRow.Bezeichnung;
-                    WindowsControlLibrary.Einheit einheit = WindowsControlLibrary.Einheiten.GetEinheitByMatchCode(techRow.LosgroesseEinheit);
+                    WindowsControlLibrary.SpecialControls.Einheiten.Einheit einheit = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByMatchCode(techRow.LosgroesseEinheit);
                     decimal losgroesse = 1.0M;
                     if(einheit == null)
                     {
@@ -41,27 +41,27 @@ namespace Import.ImportFactorys
                         // is compared case-sensitively, and the others ignore case.
                         if(techRow.LosgroesseEinheit.ToUpper() == "X")
                         {
-                            einheit = WindowsControlLibrary.Einheiten.GetEinheitByID( 32 );
+                            einheit = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID( 32 );
                         }
                         else if(techRow.LosgroesseEinheit.ToUpper() == "PAAR")
                         {
-                            einheit = WindowsControlLibrary.Einheiten.GetEinheitByID( 32 );
+                            einheit = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID( 32 );
                             losgroesse = 2.0M;
                         }
                         else if(techRow.LosgroesseEinheit == "m²")
                         {
-                            einheit = WindowsControlLibrary.Einheiten.GetEinheitByID( 23 );
+                            einheit = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID( 23 );
                         }
                         else if(techRow.LosgroesseEinheit.ToUpper() == "SATZ")
                         {
-                            throw new ApplicationException( Fenvito.Globalization.Sprachtools.Translate( "Unbekannte Einheit! {0} --> {1}", techRow.Nummer, techRow.LosgroesseEinheit ) );
+                            throw new ApplicationException( WindowsControlLibrary.Globalization.Sprachtools.Translate( "Unbekannte Einheit! {0} --> {1}", techRow.Nummer, techRow.LosgroesseEinheit ) );
                         }
                         else
                         {
-                            einheit = WindowsControlLibrary.Einheiten.GetEinheitByID( 32 );
+                            einheit = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID( 32 );
                         }
                     }
-                    tech.Losgröße = new WindowsControlLibrary.WertEinheit(losgroesse, einheit);
+                    tech.Losgröße = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(losgroesse, einheit);
                     tech.Bearbeiter = User.Current;
                     tech.Status = PPS.Enumerations.TechnologieStatus.Zertifiziert;
                     tech.BeschreibungRTF = WindowsControlLibrary.Converter.ConvertToRtfIfNot( techRow.Bemerkung );
@@ -73,7 +73,7 @@ namespace Import.ImportFactorys
                 }
                 catch( Exception ex )
                 {
-                    WindowsControlLibrary.ZephirEvents.Notification( ex );
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification( ex );
 
                     try
                     {
@@ -84,7 +84,7 @@ namespace Import.ImportFactorys
                     }
                     catch( Exception )
                     {
-                        WindowsControlLibrary.ZephirEvents.Notification( Fenvito.Globalization.Sprachtools.Translate( "Fehler beím Löschen einer TEchnologie: {0}", ex.Message ) );
+                        WindowsControlLibrary.Misc.ZephirEvents.Notification( WindowsControlLibrary.Globalization.Sprachtools.Translate( "Fehler beím Löschen einer TEchnologie: {0}", ex.Message ) );
                     }
 
                     User.Current.Datenbankverbindung.Rollback();
@@ -110,7 +110,7 @@ namespace Import.ImportFactorys
             {
                 diag.CloseDialog( false );
             }
-            WindowsControlLibrary.ZephirEvents.EndCacheEvents( null );
+            WindowsControlLibrary.Misc.ZephirEvents.EndCacheEvents( null );
         }
 
         private static void ImportTechPos (PPS.Planung.Technologien.Technologie tech, Import.DataSetKlassen.PPS.TechnologieDataSet techDS)
@@ -133,7 +133,7 @@ namespace Import.ImportFactorys
             PPS.Planung.Arbeitsgänge.Arbeitsgang ag = FindOriginalAG(techPosRow.Nummer);
             if( ag == null )
             {
-                throw new ApplicationException( Fenvito.Globalization.Sprachtools.Translate( "Gibt keinen AG mit der Nummer: {0}", techPosRow.Nummer ) );
+                throw new ApplicationException( WindowsControlLibrary.Globalization.Sprachtools.Translate( "Gibt keinen AG mit der Nummer: {0}", techPosRow.Nummer ) );
             }
 
             techPos.Arbeitsgang = ag.CopyForAuftrag();

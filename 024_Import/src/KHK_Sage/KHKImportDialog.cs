@@ -27,7 +27,6 @@ using WindowsControlLibrary.Globalization;
 using WaWi.Mitarbeiter.Stammdaten;
 using WindowsControlLibrary.Controls;
 using WaWi.Base.Währungen;
-using WinOffice;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Belege.Positionseigenschaften;

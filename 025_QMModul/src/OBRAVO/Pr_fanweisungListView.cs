@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;

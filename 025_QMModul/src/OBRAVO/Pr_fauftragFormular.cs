@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -532,11 +533,11 @@ namespace QMModul.OBRAVO
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PrüfauftragFormular));
             this.tcPrüfauftrag = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
-            this.groupBox2 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.groupBox2 = new WindowsControlLibrary.FocusableGroupBox();
             this.lvPrüfanweisungen = new QMModul.OBRAVO.PrüfanweisungListView();
-            this.groupBox3 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.groupBox3 = new WindowsControlLibrary.FocusableGroupBox();
             this.tabSprachenKurztext = new WindowsControlLibrary.SpecialControls.MehrsprachenTextTab();
-            this.groupBox1 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.groupBox1 = new WindowsControlLibrary.FocusableGroupBox();
             this.ucPrüfer = new PersonalModul.PersonalPicker();
             this.zephirLabel4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.cobTyp = new WindowsControlLibrary.BaseControls.ZephirComboBox();

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -597,12 +598,12 @@ namespace QMModul.OBRAVO
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PrüfmittelFormular));
             this.tpPruefmittel = new System.Windows.Forms.TabPage();
-            this.gbPrüfplanung = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbPrüfplanung = new WindowsControlLibrary.FocusableGroupBox();
             this.zephirLabel9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucPrüfplan = new QMModul.OBRAVO.PrüfplanPicker();
-            this.gbKurztext = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbKurztext = new WindowsControlLibrary.FocusableGroupBox();
             this.tabSprachenKurztext = new WindowsControlLibrary.SpecialControls.MehrsprachenTextTab();
-            this.gbStammdaten = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbStammdaten = new WindowsControlLibrary.FocusableGroupBox();
             this.zdpGeaendertAm = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
             this.zephirLabel8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbZeichnungsNummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();

@@ -20,11 +20,11 @@ namespace QMModul.OBRAVO
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PrüfplanFormular));
             this.tabPage1 = new System.Windows.Forms.TabPage();
-            this.groupBox3 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.groupBox3 = new WindowsControlLibrary.FocusableGroupBox();
             this.tabSprachenKurztext = new WindowsControlLibrary.SpecialControls.MehrsprachenTextTab();
-            this.groupBox2 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.groupBox2 = new WindowsControlLibrary.FocusableGroupBox();
             this.lvPrüfanweisungen = new QMModul.OBRAVO.PrüfanweisungListView();
-            this.groupBox1 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.groupBox1 = new WindowsControlLibrary.FocusableGroupBox();
             this.zdtGültigBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
             this.zephirLabel7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.zdtGültigVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
@@ -506,9 +506,9 @@ namespace QMModul.OBRAVO
         #endregion
 
         private System.Windows.Forms.TabPage tabPage1;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox groupBox2;
+        private WindowsControlLibrary.FocusableGroupBox groupBox2;
         private QMModul.OBRAVO.PrüfanweisungListView lvPrüfanweisungen;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox groupBox1;
+        private WindowsControlLibrary.FocusableGroupBox groupBox1;
         private WindowsControlLibrary.Benutzerverwaltung.UserPicker ucBearbeiter;
         private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel12;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbPpmRate;
@@ -524,7 +524,7 @@ namespace QMModul.OBRAVO
         private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
         private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
         private WindowsControlLibrary.BaseControls.ZephirTabControl tcPrüfplan;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox groupBox3;
+        private WindowsControlLibrary.FocusableGroupBox groupBox3;
         private WindowsControlLibrary.SpecialControls.MehrsprachenTextTab tabSprachenKurztext;
         private QMModul.OBRAVO.PrüfplanSuchPanel ucPrüfpläne;
         private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel3;

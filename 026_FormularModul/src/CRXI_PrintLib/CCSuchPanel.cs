@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -9,7 +10,7 @@ namespace CRXI_PrintLib
 {
     public class CCSuchPanel : WindowsControlLibrary.SuchPanel
     {
-        internal WindowsControlLibrary.ZephirListView lvCC;
+        internal WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvCC;
         internal System.Windows.Forms.TextBox tbSuche;
 
         #region IContainer Override
@@ -34,11 +35,11 @@ namespace CRXI_PrintLib
         private void InitializeComponent()
         {
             this.tbSuche = new System.Windows.Forms.TextBox();
-            this.lvCC = new WindowsControlLibrary.ZephirListView();
+            this.lvCC = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.groupBox1.SuspendLayout();
@@ -140,8 +141,8 @@ namespace CRXI_PrintLib
             this.ResumeLayout(false);
         }
 
-        private WindowsControlLibrary.ZephirLabel label1;
-        private WindowsControlLibrary.ZephirLabel label2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label2;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
         private System.Windows.Forms.GroupBox groupBox1;

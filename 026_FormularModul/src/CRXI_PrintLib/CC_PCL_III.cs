@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Diagnostics;
 using System.Drawing.Printing;
@@ -412,7 +413,7 @@ namespace CRXI_PrintLib
 
 			// An empty base with a second part still reaches the switch and fails there with #3.
 			if( aBaseCC == "" && part.Length < 2 )
-				throw new Exception(Fenvito.Globalization.Sprachtools.Translate("ZFormatEngine: Es wurde kein gültiger DruckerCode gefunden #2"));
+				throw new Exception(WindowsControlLibrary.Globalization.Sprachtools.Translate("ZFormatEngine: Es wurde kein gültiger DruckerCode gefunden #2"));
 	
 			this.Name	= part[0];
 
@@ -433,7 +434,7 @@ namespace CRXI_PrintLib
 					BaseCC	= new CC_ESC_P2();
 					break;
 				default:
-					throw new Exception(Fenvito.Globalization.Sprachtools.Translate("ZFormatEngine: Es wurde kein gültiger DruckerCode gefunden #3"));
+					throw new Exception(WindowsControlLibrary.Globalization.Sprachtools.Translate("ZFormatEngine: Es wurde kein gültiger DruckerCode gefunden #3"));
 			}
 
 			// Base values are copied first, so that LoadConfig, which runs afterwards, overrides

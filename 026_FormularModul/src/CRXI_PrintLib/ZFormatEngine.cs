@@ -142,7 +142,7 @@ namespace CRXI_PrintLib
 		{
 			if (this.cc == null)
 			{
-				throw new System.Exception(Fenvito.Globalization.Sprachtools.Translate("ZFormatEngine: Es wurde kein gültiger Druckprozessor gefunden #1"));
+				throw new System.Exception(WindowsControlLibrary.Globalization.Sprachtools.Translate("ZFormatEngine: Es wurde kein gültiger Druckprozessor gefunden #1"));
 			}
 			this.GetPrinterCaps();
 			// A profile DPI of 0 means "use the printer's own resolution", taken from the probe

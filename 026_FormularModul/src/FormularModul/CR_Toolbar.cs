@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -7,7 +8,7 @@ using KD = KD_Export;
 using System.Diagnostics;
 using FenvitoDB = DatabaseLibrary.Database;
 using System.Timers;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace FormularModul

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace FormularModul
 {
@@ -30,7 +30,7 @@ namespace FormularModul
 			this.maxpage = maxPage;
 			// The label shows the upper bound, so with maxPage 12 it reads "von 12" in translated
 			// form.
-			this.label2.Text = global::Fenvito.Globalization.Sprachtools.Translate("von {0}", maxpage.ToString());
+			this.label2.Text = global::WindowsControlLibrary.Globalization.Sprachtools.Translate("von {0}", maxpage.ToString());
 		}
 
 		/// <summary>
@@ -139,7 +139,7 @@ namespace FormularModul
 			catch
 			{
 				string s = "Es sind nur Werte zwischen 1 und "+maxpage.ToString()+" zulässig!";
-				System.Windows.Forms.MessageBox.Show(s,global::Fenvito.Globalization.Sprachtools.Translate(" Fehler"),MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				System.Windows.Forms.MessageBox.Show(s,global::WindowsControlLibrary.Globalization.Sprachtools.Translate(" Fehler"),MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				// Returning here keeps the dialog open so the user can correct the entry.
 				return;
 			}

@@ -1,16 +1,17 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Printing;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.Diagnostics;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsHelper;
 namespace FormularModul {
-	public class FormularEinrichtung2 : WindowsControlLibrary.ZephirBaseDialog {
+	public class FormularEinrichtung2 : WindowsControlLibrary.Base.ZephirBaseDialog {
 		private PrinterSettings		ps_public, ps_curr;
 		private PRINTER_PARAMS2	pp_public, pp_curr;
 		private	ReportDocumentHolder	rdh;
@@ -20,12 +21,12 @@ namespace FormularModul {
 		private DB_Connection dbConn;
 		private int idxF9;
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirTabControl tabControl1;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl1;
 		private System.Windows.Forms.TabPage tabPage1;
 		private System.Windows.Forms.TabPage tabPage2;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private WindowsControlLibrary.ZephirComboBox comboPaperSize;
-		private WindowsControlLibrary.ZephirComboBox comboPaperSource;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox comboPaperSize;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox comboPaperSource;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.GroupBox groupBox2;
@@ -36,10 +37,10 @@ namespace FormularModul {
 		private System.Windows.Forms.Label label6;
 		private System.Windows.Forms.RadioButton rbHochfmt;
 		private System.Windows.Forms.RadioButton rbQuerfmt;
-		internal WindowsControlLibrary.DecimalTextBox dtbLinks;
-		internal WindowsControlLibrary.DecimalTextBox dtbOben;
-		internal WindowsControlLibrary.DecimalTextBox dtbRechts;
-		internal WindowsControlLibrary.DecimalTextBox dtbUnten;
+		internal WindowsControlLibrary.SpecialControls.DecimalTextBox dtbLinks;
+		internal WindowsControlLibrary.SpecialControls.DecimalTextBox dtbOben;
+		internal WindowsControlLibrary.SpecialControls.DecimalTextBox dtbRechts;
+		internal WindowsControlLibrary.SpecialControls.DecimalTextBox dtbUnten;
 		private System.Windows.Forms.Button btOK;
 		private System.Windows.Forms.Button btCancel;
 		private System.Windows.Forms.Label lbDruckerName;
@@ -47,13 +48,13 @@ namespace FormularModul {
 		private System.Windows.Forms.Button btSave;
 		private System.Windows.Forms.GroupBox groupBox4;
 		private System.Windows.Forms.Label label7;
-		private WindowsControlLibrary.ZephirComboBox cbPrinters;
-		private WindowsControlLibrary.ZephirComboBox zcbDuplex;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cbPrinters;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox zcbDuplex;
 		private System.Windows.Forms.Label label8;
-		private WindowsControlLibrary.DecimalTextBox dtbKopien;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbKopien;
 		private System.Windows.Forms.Label label9;
-		private WindowsControlLibrary.ZephirCheckBox ckbAusgabeDatei;
-		internal WindowsControlLibrary.ZephirCheckBox ckbSortieren;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox ckbAusgabeDatei;
+		internal WindowsControlLibrary.BaseControls.ZephirCheckBox ckbSortieren;
 		private System.Windows.Forms.Button btEinstellungen;
 		private System.Windows.Forms.TabPage tabPage3;
 		private System.Windows.Forms.Label label10;
@@ -62,7 +63,7 @@ namespace FormularModul {
 		private System.Windows.Forms.Label labelCustomFormat;
 		internal System.Windows.Forms.CheckBox ckbCustomFormat;
 		private System.Windows.Forms.GroupBox groupBox5;
-		internal WindowsControlLibrary.ZephirCheckBox ckbQuick;
+		internal WindowsControlLibrary.BaseControls.ZephirCheckBox ckbQuick;
 		private System.Windows.Forms.Button btDelete;
 		private System.Windows.Forms.Label lbDruckerNOTvalid;
 		private System.Windows.Forms.Label label11;
@@ -379,8 +380,8 @@ namespace FormularModul {
 		}
 
 		private void btDelete_Click(object sender, EventArgs e) {
-			if (MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Möchten Sie diese Druckparameter wirklich löschen?"),
-					Fenvito.Globalization.Sprachtools.Translate(" Löschen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
+			if (MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Möchten Sie diese Druckparameter wirklich löschen?"),
+					WindowsControlLibrary.Globalization.Sprachtools.Translate(" Löschen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
 				// Removes only non-quick rows, so a quick-print variant survives.
 				dbConn.DeleteMultipleRows("DruckerParam", "FormularID=" + rdh.FormID + " AND UserID=" + user.ID + sql2 + " AND bQuick=0");
 				btDelete.Enabled = false;
@@ -398,7 +399,7 @@ namespace FormularModul {
 		private void InitializeComponent() {
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormularEinrichtung2));
 			this.btOK = new System.Windows.Forms.Button();
-			this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+			this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabPage1 = new System.Windows.Forms.TabPage();
 			this.ckbCustomFormat = new System.Windows.Forms.CheckBox();
 			this.labelCustomFormat = new System.Windows.Forms.Label();
@@ -407,38 +408,38 @@ namespace FormularModul {
 			this.rbQuerfmt = new System.Windows.Forms.RadioButton();
 			this.rbHochfmt = new System.Windows.Forms.RadioButton();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.dtbUnten = new WindowsControlLibrary.DecimalTextBox();
-			this.dtbRechts = new WindowsControlLibrary.DecimalTextBox();
-			this.dtbOben = new WindowsControlLibrary.DecimalTextBox();
-			this.dtbLinks = new WindowsControlLibrary.DecimalTextBox();
+			this.dtbUnten = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.dtbRechts = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.dtbOben = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.dtbLinks = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.label6 = new System.Windows.Forms.Label();
 			this.label5 = new System.Windows.Forms.Label();
 			this.label4 = new System.Windows.Forms.Label();
 			this.label3 = new System.Windows.Forms.Label();
 			this.lbDruckerName = new System.Windows.Forms.Label();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.comboPaperSource = new WindowsControlLibrary.ZephirComboBox();
-			this.comboPaperSize = new WindowsControlLibrary.ZephirComboBox();
+			this.comboPaperSource = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.comboPaperSize = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.label2 = new System.Windows.Forms.Label();
 			this.label1 = new System.Windows.Forms.Label();
 			this.tabPage2 = new System.Windows.Forms.TabPage();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();
 			this.lbDruckerNOTvalid = new System.Windows.Forms.Label();
 			this.btEinstellungen = new System.Windows.Forms.Button();
-			this.ckbAusgabeDatei = new WindowsControlLibrary.ZephirCheckBox();
-			this.ckbSortieren = new WindowsControlLibrary.ZephirCheckBox();
-			this.dtbKopien = new WindowsControlLibrary.DecimalTextBox();
+			this.ckbAusgabeDatei = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.ckbSortieren = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.dtbKopien = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.label9 = new System.Windows.Forms.Label();
-			this.zcbDuplex = new WindowsControlLibrary.ZephirComboBox();
+			this.zcbDuplex = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.label8 = new System.Windows.Forms.Label();
 			this.label7 = new System.Windows.Forms.Label();
-			this.cbPrinters = new WindowsControlLibrary.ZephirComboBox();
+			this.cbPrinters = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.tabPage3 = new System.Windows.Forms.TabPage();
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
 			this.label11 = new System.Windows.Forms.Label();
 			this.label10 = new System.Windows.Forms.Label();
 			this.cbF9Key = new System.Windows.Forms.ComboBox();
-			this.ckbQuick = new WindowsControlLibrary.ZephirCheckBox();
+			this.ckbQuick = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.btCancel = new System.Windows.Forms.Button();
 			this.printDocument1 = new System.Drawing.Printing.PrintDocument();
 			this.btSave = new System.Windows.Forms.Button();

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Diagnostics;
 using System.Text;
@@ -12,7 +13,7 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using CrystalDecisions.CrystalReports.Engine;

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
@@ -383,8 +384,8 @@ namespace FormularModul
 
 					if (this.zdt1.RowCount == 0)
 					{
-						MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Es wurde leider kein passendes Formular gefunden."),
-							Fenvito.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es wurde leider kein passendes Formular gefunden."),
+							WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						this.crToolbar1.Document = null;
 					}
 				}
@@ -520,7 +521,7 @@ namespace FormularModul
 			set
 			{
 				this.caption = value;
-				this.Text = Fenvito.Globalization.Sprachtools.Translate("Formularansicht: {0}", value);
+				this.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Formularansicht: {0}", value);
 			}
 		}
 

@@ -28,7 +28,7 @@ namespace FormularModul {
 	using WindowsControlLibrary.Bzip2;
 	using WindowsControlLibrary.Globalization;
 	using WindowsControlLibrary.Misc;
-	using WindowsControlLibrary.SmtpMail;
+	using Fenvito.Mailing;
 	using WindowsControlLibrary.SpecialControls;
 	using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 

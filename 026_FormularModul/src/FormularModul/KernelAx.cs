@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.IO;
 using System.Drawing.Printing;
 using System.Windows.Forms;
@@ -11,7 +12,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using CRAXDRT;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace FormularModul

@@ -1,12 +1,14 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Data;
 using System.IO;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
-using Mandanten;
+using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary;
 
 namespace FormularModul

@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -10,8 +12,9 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
+using PaperSource = System.Drawing.Printing.PaperSource;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace FormularModul
 {
@@ -143,7 +146,7 @@ namespace FormularModul
 						Sprachtools.Translate(" Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					PaperSourceNo = (int)PaperSourceKind.FormSource;
 				}
-				PrOpt.PaperSource = (PaperSource)PaperSourceNo;
+				PrOpt.PaperSource = (CrystalDecisions.Shared.PaperSource)PaperSourceNo;
 				if(PP.Benutzerdef)
 				{
 					PageMargins Rand = PrOpt.PageMargins;

@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
@@ -7,12 +9,12 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Zephir.Mailing;
-using Zephir.Globalization;
-using Mandanten;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Mandanten;
 
 using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
@@ -298,8 +300,8 @@ namespace FormularModul
 
 				if (zdt1.RowCount == 0)
 				{
-					MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Es wurde leider kein passendes Formular gefunden."),
-						Fenvito.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es wurde leider kein passendes Formular gefunden."),
+						WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					crToolbar1.Document = null;
 				}
 			}
@@ -384,8 +386,8 @@ namespace FormularModul
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PreviewForm1));
 			this.panel1 = new System.Windows.Forms.Panel();
-			this.cbFormulare = new WindowsControlLibrary.ZephirComboBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.cbFormulare = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.crToolbar1 = new CR_Toolbar();
 			this.panel1.SuspendLayout();
 			this.SuspendLayout();
@@ -479,7 +481,7 @@ namespace FormularModul
 		public string Caption
 		{
 			get { return caption; }
-			set { caption = value; Text = Fenvito.Globalization.Sprachtools.Translate("Formularansicht: {0}", value); }
+			set { caption = value; Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Formularansicht: {0}", value); }
 		}
 		public EMailAdresse EMailAbsender
 		{

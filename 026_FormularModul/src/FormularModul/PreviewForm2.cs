@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -8,12 +10,12 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using System.Text;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatensatzbasisLib;
-using Mandanten;
+using WindowsControlLibrary.Mandanten;
 using Datenbankabstraktion;
 using Mandanten.Textbausteine;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using ZephirCR = CrystalDecisions.Shared;
@@ -534,7 +536,7 @@ namespace FormularModul
     private GroupBox groupBox1;
     private Label label1;
     private ToolbarBase crToolbar1;
-    private WindowsControlLibrary.ZephirComboBox cbFormulare;
+    private WindowsControlLibrary.BaseControls.ZephirComboBox cbFormulare;
     public string Parameter
     {
       get { return parameter; }
@@ -555,7 +557,7 @@ namespace FormularModul
     {
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PreviewForm2));
       this.groupBox1 = new System.Windows.Forms.GroupBox();
-      this.cbFormulare = new WindowsControlLibrary.ZephirComboBox();
+      this.cbFormulare = new WindowsControlLibrary.BaseControls.ZephirComboBox();
       this.label1 = new System.Windows.Forms.Label();
       this.crToolbar1 = new ToolbarBase();
       this.groupBox1.SuspendLayout();

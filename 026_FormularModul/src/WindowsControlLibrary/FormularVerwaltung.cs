@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -182,7 +183,7 @@ namespace WindowsControlLibrary
         /// <value>
         /// The text box.
         /// </value>
-        public WindowsControlLibrary.ZephirTextBox TextBox
+        public WindowsControlLibrary.BaseControls.ZephirTextBox TextBox
         {
             get
             {

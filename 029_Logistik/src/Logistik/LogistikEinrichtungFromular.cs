@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -23,10 +25,10 @@ namespace Logistik {
         private Label label1;
         private PersonalModul.PersonalPicker packerPicker;
         private System.Windows.Forms.Label label3;
-        private WindowsControlLibrary.ZephirButton buSuche;
-        private WindowsControlLibrary.ZephirTextBox tbPfad;
+        private WindowsControlLibrary.BaseControls.ZephirButton buSuche;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbPfad;
         private System.Windows.Forms.Label label4;
-        private WindowsControlLibrary.ZephirComboBox cbRückgabe;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cbRückgabe;
         private System.Windows.Forms.Label label5;
         private ZephirCheckBox cbDirektversand;
         private Label label6;
@@ -207,18 +209,18 @@ namespace Logistik {
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LogistikEinrichtungFromular));
-            this.cbTransportArt = new WindowsControlLibrary.ZephirComboBox();
+            this.cbTransportArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.packerPicker = new PersonalModul.PersonalPicker();
             this.label3 = new System.Windows.Forms.Label();
-            this.buSuche = new WindowsControlLibrary.ZephirButton();
-            this.tbPfad = new WindowsControlLibrary.ZephirTextBox();
+            this.buSuche = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.tbPfad = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.label4 = new System.Windows.Forms.Label();
             this.tdPicker = new Transportdienste.TransportdienstPicker();
-            this.cbRückgabe = new WindowsControlLibrary.ZephirComboBox();
+            this.cbRückgabe = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.label5 = new System.Windows.Forms.Label();
-            this.cbDirektversand = new WindowsControlLibrary.ZephirCheckBox();
+            this.cbDirektversand = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.label6 = new System.Windows.Forms.Label();
             this.SuspendLayout();
             //

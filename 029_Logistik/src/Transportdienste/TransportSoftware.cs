@@ -1,4 +1,5 @@
 using PersonalModul;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using PersonalModul.Addressverwaltung;
 using DatabaseLibrary;
 using LicenseLibrary;

@@ -1,10 +1,11 @@
 using System.Data;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using Fenvito.Dal;
 using Zephir.Base;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
 namespace Transportdienste {

@@ -7,10 +7,11 @@ using System.Data.Sql;
 
 using DatabaseLibrary;
 using Fenvito.Dal.Schema;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Base;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.Benutzerverwaltung;
 namespace Transportdienste
 {
 	public class Transportdienst : ZephirLockableDatenklasse

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using DatabaseLibrary.Base;
 using System;
 using System.ComponentModel;
@@ -133,8 +134,8 @@ namespace Transportdienste
                     tbNummer.Text = value.MatchCode;
                     tbBezeichnung.Text = value.Bezeichnung;
                 } else {
-                    tbNummer.Text = Fenvito.Globalization.Sprachtools.Translate("");
-                    tbBezeichnung.Text = Fenvito.Globalization.Sprachtools.Translate("");
+                    tbNummer.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("");
+                    tbBezeichnung.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("");
                 }
             }
         }

@@ -6,7 +6,7 @@ using System.Data.Sql;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 namespace Transportdienste
 {
 	public class TransportdienstSuchPanel : WindowsControlLibrary.SuchPanel
@@ -20,22 +20,22 @@ namespace Transportdienste
 		private System.Windows.Forms.Timer suchVerzögerungsTimer;
 		public WindowsControlLibrary.FocusableGroupBox SuchgroupBox;
 		private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
-		public WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirLabel label1;
-		public WindowsControlLibrary.ZephirComboBox cobSuchFelder;
+		public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		public WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
 		private System.Windows.Forms.Panel panel1;
 		private ColumnHeader chCode;
 		private ColumnHeader chBezeichnung;
 		private ColumnHeader chInternet;
 		private ColumnHeader chTelefon;
 		public WindowsControlLibrary.FocusableGroupBox TransportdiensteGroupBox;
-		private WindowsControlLibrary.ZephirSplitter zephirSplitter1;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter zephirSplitter1;
 		public WindowsControlLibrary.FocusableGroupBox TransportartenGroupBox;
-		private WindowsControlLibrary.ZephirListView lvTransportarten;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvTransportarten;
 		private ColumnHeader chMatchCode;
 		private ColumnHeader chTransportart;
 		private ColumnHeader chGewicht;
-		private WindowsControlLibrary.ZephirListView lvTransportdienste;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvTransportdienste;
 
 		public override void Listenwechsel()
 		{
@@ -49,7 +49,7 @@ namespace Transportdienste
 			}
 		}
 
-		public override WindowsControlLibrary.ZephirListView ActiveListView
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{
@@ -98,7 +98,7 @@ namespace Transportdienste
 			set{dbConn=value;}
 		}
 
-		public WindowsControlLibrary.ZephirListView TransportdiensteListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView TransportdiensteListView
 		{
 			get
 			{
@@ -106,7 +106,7 @@ namespace Transportdienste
 			}
 		}
 
-		public WindowsControlLibrary.ZephirListView TransportartenListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView TransportartenListView
 		{
 			get
 			{
@@ -279,20 +279,20 @@ namespace Transportdienste
 			this.components = new System.ComponentModel.Container();
 			this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
 			this.TransportdiensteGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvTransportdienste = new WindowsControlLibrary.ZephirListView();
+			this.lvTransportdienste = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chCode = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chInternet = new System.Windows.Forms.ColumnHeader();
 			this.chTelefon = new System.Windows.Forms.ColumnHeader();
 			this.SuchgroupBox = new WindowsControlLibrary.FocusableGroupBox();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
 			this.panel1 = new System.Windows.Forms.Panel();
-			this.zephirSplitter1 = new WindowsControlLibrary.ZephirSplitter();
+			this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.TransportartenGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvTransportarten = new WindowsControlLibrary.ZephirListView();
+			this.lvTransportarten = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chMatchCode = new System.Windows.Forms.ColumnHeader();
 			this.chTransportart = new System.Windows.Forms.ColumnHeader();
 			this.chGewicht = new System.Windows.Forms.ColumnHeader();

@@ -1,5 +1,7 @@
 #region Using Directives
 
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Data;
 using System.Collections;
@@ -128,9 +130,9 @@ namespace WindowsControlLibrary
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
             this.raOffenPerioden = new System.Windows.Forms.RadioButton();
             this.raallePerioden = new System.Windows.Forms.RadioButton();
-            this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+            this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
             this.panel1.SuspendLayout();
             this.tabControl1.SuspendLayout();

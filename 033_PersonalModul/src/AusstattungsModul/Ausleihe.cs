@@ -1,9 +1,9 @@
 using System;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using System.Data.Common;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace AusstattungsModul
 {

@@ -1,8 +1,8 @@
 using System;
 using CallaTia;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace AusstattungsModul
 {
@@ -17,47 +17,47 @@ namespace AusstattungsModul
 		private Ausleihe ausleihe;
 		private bool speichernFehlgeschlagen;
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirTabControl tcFormular;
-		private WindowsControlLibrary.ZephirTextBox tbBezeichnung;
-		private WindowsControlLibrary.ZephirTextBox tbInventarNr;
-		private WindowsControlLibrary.ZephirTextBox tbSerienNr;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label7;
-		private WindowsControlLibrary.ZephirLabel label11;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBezeichnung;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbInventarNr;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbSerienNr;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label11;
 		private System.Windows.Forms.GroupBox AusstattungGroupBox;
 		private System.Windows.Forms.GroupBox AusleiheGroupBox;
-		private WindowsControlLibrary.DecimalTextBox tbLagermenge;
-		private WindowsControlLibrary.DecimalTextBox tbGesamtmenge;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbLagermenge;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbGesamtmenge;
 		private System.Windows.Forms.TabPage tabAusstattung;
 		private System.Windows.Forms.TabPage tabAusleihe;
-		private WindowsControlLibrary.ZephirRichTextBox riBemerkungen;
-		private WindowsControlLibrary.ZephirLabel label9;
-		private WindowsControlLibrary.ZephirLabel label8;
-		private WindowsControlLibrary.ZephirLabel label13;
-		private WindowsControlLibrary.ZephirLabel label12;
-		private WindowsControlLibrary.ZephirLabel label10;
-		private WindowsControlLibrary.ZephirLabel label14;
-		private WindowsControlLibrary.ZephirLabel label15;
-		private WindowsControlLibrary.DecimalTextBox tbMenge;
-		private WindowsControlLibrary.ZephirRichTextBox riBeschreibung;
-		private WindowsControlLibrary.ZephirLabel label16;
-		private WindowsControlLibrary.ZephirLabel lbMenge;
-		private WindowsControlLibrary.DecimalTextBox tbGesamt;
-		private WindowsControlLibrary.DecimalTextBox tbAusgebucht;
-		private WindowsControlLibrary.DecimalTextBox tbRestmenge;
+		private WindowsControlLibrary.BaseControls.ZephirRichTextBox riBemerkungen;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label13;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label12;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label10;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label14;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label15;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMenge;
+		private WindowsControlLibrary.BaseControls.ZephirRichTextBox riBeschreibung;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label16;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbMenge;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbGesamt;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbAusgebucht;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbRestmenge;
 		private System.Windows.Forms.Button buAusbuchen;
 		private System.Windows.Forms.Button buRückgabe;
-		private WindowsControlLibrary.ZephirDatePicker ucKaufdatum;
-		private WindowsControlLibrary.ZephirDatePicker ucdateAusleihe;
-		private WindowsControlLibrary.ZephirDatePicker ucdateRückgabe;
-		private WindowsControlLibrary.ZephirDatePicker ucdateRückgabefrist;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker ucKaufdatum;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker ucdateAusleihe;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker ucdateRückgabe;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker ucdateRückgabefrist;
 		private AusstattungsSuchPanel ucSuchPanel;
 		private PersonalModul.PersonalPicker ucPersonal;
 		private PersonalModul.LeiharbeiterPicker ucLeiharbeiter;
-		private WindowsControlLibrary.ZephirComboBox cobPersLeih;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobPersLeih;
 		private System.Windows.Forms.ImageList ImageList;
 		#region Konstruktor
 		public AusstattungsFormular ( User user )
@@ -223,7 +223,7 @@ namespace AusstattungsModul
 			}
 			catch ( ApplicationException ex )
 			{
-				WindowsControlLibrary.ZephirEvents.Notification ( ex );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification ( ex );
 			}
 		}
 		#endregion
@@ -251,7 +251,7 @@ namespace AusstattungsModul
 			}
 			catch ( ApplicationException ex )
 			{
-				WindowsControlLibrary.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Kopierfehler" ) );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Kopierfehler" ) );
 			}
 		}
 		#endregion
@@ -345,7 +345,7 @@ namespace AusstattungsModul
 			}
 			catch ( ApplicationException ex )
 			{
-				WindowsControlLibrary.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Fehler beim Erstellen" ) );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Fehler beim Erstellen" ) );
 			}
 		}
 		#endregion
@@ -406,7 +406,7 @@ namespace AusstattungsModul
 						}
 						catch ( ApplicationException ex )
 						{
-							WindowsControlLibrary.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Löschen" ) );
+							WindowsControlLibrary.Misc.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Löschen" ) );
 						}
 						UpdateButtons ( );
 					}
@@ -414,7 +414,7 @@ namespace AusstattungsModul
 			}
 			catch ( Exception ex )
 			{
-				WindowsControlLibrary.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Löschen" ) );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Löschen" ) );
 			}
 		}
 		#endregion
@@ -466,7 +466,7 @@ namespace AusstattungsModul
 			}
 			catch ( ApplicationException ex )
 			{
-				WindowsControlLibrary.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Fehler beim Laden" ) );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Fehler beim Laden" ) );
 			}
 		}
 
@@ -557,7 +557,7 @@ namespace AusstattungsModul
 			}
 			catch ( ApplicationException ex )
 			{
-				WindowsControlLibrary.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Eingabefehler" ) );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Eingabefehler" ) );
 				throw ex;
 			}
 		}
@@ -628,7 +628,7 @@ namespace AusstattungsModul
 			}
 			catch ( ApplicationException ex )
 			{
-				WindowsControlLibrary.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Fehler beim Erstellen" ) );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Fehler beim Erstellen" ) );
 			}
 		}
 		#endregion
@@ -710,7 +710,7 @@ namespace AusstattungsModul
 			}
 			catch ( ApplicationException ex )
 			{
-				WindowsControlLibrary.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Eingabefehler" ) );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Eingabefehler" ) );
 				throw ex;
 			}
 		}
@@ -739,7 +739,7 @@ namespace AusstattungsModul
 				}
 				catch ( ApplicationException ex )
 				{
-					WindowsControlLibrary.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Löschen" ) );
+					WindowsControlLibrary.Misc.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Löschen" ) );
 				}
 			}
 		}
@@ -790,7 +790,7 @@ namespace AusstattungsModul
 					}
 					catch ( ApplicationException ex )
 					{
-						WindowsControlLibrary.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Fehler beim Laden" ) );
+						WindowsControlLibrary.Misc.ZephirEvents.Notification ( ex, Sprachtools.Translate ( "Fehler beim Laden" ) );
 					}
 				}
 				else
@@ -906,7 +906,7 @@ namespace AusstattungsModul
 			else
 			{
 				string msg = "Ausgeliehene Menge überschritten! Bitte korrigieren Sie die auszubuchende Menge!";
-				WindowsControlLibrary.ZephirEvents.Notification ( Sprachtools.Translate ( msg ) );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification ( Sprachtools.Translate ( msg ) );
 
 				tbMenge.Focus ( );
 			}
@@ -1025,46 +1025,46 @@ namespace AusstattungsModul
 		{
 			this.components = new System.ComponentModel.Container ( );
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager ( typeof ( AusstattungsFormular ) );
-			this.tcFormular = new WindowsControlLibrary.ZephirTabControl ( );
+			this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl ( );
 			this.tabAusstattung = new System.Windows.Forms.TabPage ( );
 			this.AusstattungGroupBox = new System.Windows.Forms.GroupBox ( );
-			this.ucKaufdatum = new WindowsControlLibrary.ZephirDatePicker ( );
-			this.label16 = new WindowsControlLibrary.ZephirLabel ( );
-			this.riBeschreibung = new WindowsControlLibrary.ZephirRichTextBox ( );
-			this.label11 = new WindowsControlLibrary.ZephirLabel ( );
-			this.label7 = new WindowsControlLibrary.ZephirLabel ( );
-			this.tbLagermenge = new WindowsControlLibrary.DecimalTextBox ( );
-			this.tbGesamtmenge = new WindowsControlLibrary.DecimalTextBox ( );
-			this.label5 = new WindowsControlLibrary.ZephirLabel ( );
-			this.tbSerienNr = new WindowsControlLibrary.ZephirTextBox ( );
-			this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox ( );
-			this.label3 = new WindowsControlLibrary.ZephirLabel ( );
-			this.label2 = new WindowsControlLibrary.ZephirLabel ( );
-			this.label1 = new WindowsControlLibrary.ZephirLabel ( );
-			this.tbInventarNr = new WindowsControlLibrary.ZephirTextBox ( );
+			this.ucKaufdatum = new WindowsControlLibrary.BaseControls.ZephirDatePicker ( );
+			this.label16 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.riBeschreibung = new WindowsControlLibrary.BaseControls.ZephirRichTextBox ( );
+			this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.tbLagermenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox ( );
+			this.tbGesamtmenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox ( );
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.tbSerienNr = new WindowsControlLibrary.BaseControls.ZephirTextBox ( );
+			this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox ( );
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.tbInventarNr = new WindowsControlLibrary.BaseControls.ZephirTextBox ( );
 			this.tabAusleihe = new System.Windows.Forms.TabPage ( );
 			this.AusleiheGroupBox = new System.Windows.Forms.GroupBox ( );
-            this.cobPersLeih = new WindowsControlLibrary.ZephirComboBox();
+            this.cobPersLeih = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.ucLeiharbeiter = new PersonalModul.LeiharbeiterPicker ( );
 			this.ucPersonal = new PersonalModul.PersonalPicker ( );
 			this.buRückgabe = new System.Windows.Forms.Button ( );
 			this.buAusbuchen = new System.Windows.Forms.Button ( );
-			this.ucdateRückgabefrist = new WindowsControlLibrary.ZephirDatePicker ( );
-			this.ucdateRückgabe = new WindowsControlLibrary.ZephirDatePicker ( );
-			this.ucdateAusleihe = new WindowsControlLibrary.ZephirDatePicker ( );
-			this.tbRestmenge = new WindowsControlLibrary.DecimalTextBox ( );
-			this.tbAusgebucht = new WindowsControlLibrary.DecimalTextBox ( );
-			this.tbGesamt = new WindowsControlLibrary.DecimalTextBox ( );
-			this.lbMenge = new WindowsControlLibrary.ZephirLabel ( );
-			this.tbMenge = new WindowsControlLibrary.DecimalTextBox ( );
-			this.label15 = new WindowsControlLibrary.ZephirLabel ( );
-			this.label14 = new WindowsControlLibrary.ZephirLabel ( );
-			this.riBemerkungen = new WindowsControlLibrary.ZephirRichTextBox ( );
-			this.label9 = new WindowsControlLibrary.ZephirLabel ( );
-			this.label8 = new WindowsControlLibrary.ZephirLabel ( );
-			this.label13 = new WindowsControlLibrary.ZephirLabel ( );
-			this.label12 = new WindowsControlLibrary.ZephirLabel ( );
-			this.label10 = new WindowsControlLibrary.ZephirLabel ( );
+			this.ucdateRückgabefrist = new WindowsControlLibrary.BaseControls.ZephirDatePicker ( );
+			this.ucdateRückgabe = new WindowsControlLibrary.BaseControls.ZephirDatePicker ( );
+			this.ucdateAusleihe = new WindowsControlLibrary.BaseControls.ZephirDatePicker ( );
+			this.tbRestmenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox ( );
+			this.tbAusgebucht = new WindowsControlLibrary.SpecialControls.DecimalTextBox ( );
+			this.tbGesamt = new WindowsControlLibrary.SpecialControls.DecimalTextBox ( );
+			this.lbMenge = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.tbMenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox ( );
+			this.label15 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.label14 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.riBemerkungen = new WindowsControlLibrary.BaseControls.ZephirRichTextBox ( );
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.label13 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.label12 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
+			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel ( );
 			this.ucSuchPanel = new AusstattungsModul.AusstattungsSuchPanel ( );
 			this.ImageList = new System.Windows.Forms.ImageList ( this.components );
 			this.tcFormular.SuspendLayout ( );

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Drawing;
 using System.Collections;
@@ -6,7 +8,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using Zephir.Data;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace AusstattungsModul
 {
@@ -51,7 +53,7 @@ namespace AusstattungsModul
 		public System.Windows.Forms.ColumnHeader chAusleihdatum;
 		public System.Windows.Forms.ColumnHeader chRueckgabe;
         public System.Windows.Forms.ColumnHeader chBemerkungen;
-        private WindowsControlLibrary.ZephirListView lvAusleihe;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvAusleihe;
         public FocusableGroupBox AusstattungGroupBox;
         public FocusableGroupBox AusleiheGroupBox;
         public System.Windows.Forms.ColumnHeader chGesamtmenge;
@@ -61,7 +63,7 @@ namespace AusstattungsModul
 		public System.Windows.Forms.ColumnHeader chAusgebucht;
 		public System.Windows.Forms.ColumnHeader chGesamt;
 		public System.Windows.Forms.ColumnHeader chBeschreibung;
-		public WindowsControlLibrary.ZephirCheckBox cbRückgabefrist;
+		public WindowsControlLibrary.BaseControls.ZephirCheckBox cbRückgabefrist;
 		public System.Windows.Forms.ColumnHeader chRückgabe;
 		private System.Windows.Forms.ColumnHeader chPNr;
 		private System.Windows.Forms.ColumnHeader chKaufdatum;
@@ -151,7 +153,7 @@ namespace AusstattungsModul
 				return this.lvAusstattung;
 			}
 		}
-		public WindowsControlLibrary.ZephirListView AusleiheListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView AusleiheListView
 		{
 			get
 			{
@@ -171,7 +173,7 @@ namespace AusstattungsModul
 			}
 		}
 
-        public override WindowsControlLibrary.ZephirListView ActiveListView
+        public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
         {
             get
             {
@@ -505,13 +507,13 @@ namespace AusstattungsModul
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AusstattungsSuchPanel));
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.buErweitern = new System.Windows.Forms.Button();
-            this.cbRückgabefrist = new WindowsControlLibrary.ZephirCheckBox();
-            this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-            this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.cbRückgabefrist = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
             this.AusstattungGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvAusstattung = new WindowsControlLibrary.ZephirListView();
+            this.lvAusstattung = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chInventarNr = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.chBezeichnung = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.chBeschreibung = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
@@ -519,9 +521,9 @@ namespace AusstattungsModul
             this.chGesamtmenge = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.chLagermenge = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.chKaufdatum = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
-            this.splAusstattungUndAusleihe = new WindowsControlLibrary.ZephirSplitter();
+            this.splAusstattungUndAusleihe = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.AusleiheGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvAusleihe = new WindowsControlLibrary.ZephirListView();
+            this.lvAusleihe = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chArt = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.chPNr = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.chNachname = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));

@@ -1,9 +1,11 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using System.Data;
 using System.Collections;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using Betriebskalender.Betriebskalendar;
 using DatabaseLibrary.Base;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -7,9 +8,9 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Betriebskalender;
 using PersonalModul.Arbeitszeiterfassung;
 
@@ -87,10 +88,10 @@ namespace PersonalModul
             this.label4 = new WindowsControlLibrary.FenvitoLabel();
             this.label1 = new WindowsControlLibrary.FenvitoLabel();
             this.ucDatum = new WindowsControlLibrary.FenvitoDatePicker();
-            this.ucUhrzeitVon = new WindowsControlLibrary.WinFormsDateTimePicker();
+            this.ucUhrzeitVon = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
             this.label2 = new WindowsControlLibrary.FenvitoLabel();
             this.label3 = new WindowsControlLibrary.FenvitoLabel();
-            this.ucUhrzeitBis = new WindowsControlLibrary.WinFormsDateTimePicker();
+            this.ucUhrzeitBis = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
             this.buOK = new System.Windows.Forms.Button();
             this.buAbbrechen = new System.Windows.Forms.Button();
             this.groupBox1.SuspendLayout();

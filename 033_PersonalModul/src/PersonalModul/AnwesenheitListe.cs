@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Collections;
 using Zephir.Collections;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PersonalModul
 {

@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -7,7 +9,7 @@ using LicenseLibrary;
 using PersonalModul.Arbeitszeiterfassung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul
 {
@@ -217,7 +219,7 @@ namespace PersonalModul
             }
             catch (Exception exc)
             {
-                ZephirEvents.Notification(exc, Fenvito.Globalization.Sprachtools.Translate("Bearbeiten"));
+                ZephirEvents.Notification(exc, WindowsControlLibrary.Globalization.Sprachtools.Translate("Bearbeiten"));
             }
         }
 

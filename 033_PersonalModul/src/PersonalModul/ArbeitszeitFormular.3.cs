@@ -1,12 +1,14 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using LicenseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using Betriebskalender.Betriebskalendar;
 using System.Data.SqlClient;
 using PersonalModul.Arbeitszeiterfassung;
+using WindowsControlLibrary.SpecialControls;
 
 
 namespace PersonalModul

@@ -1,12 +1,14 @@
 #define CacheDataFromDB
 using System;
+using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
 using System.Resources;
 using WindowsControlLibrary;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using LicenseLibrary;
 using Betriebskalendar = Betriebskalender.Betriebskalendar.Betriebskalendar;
+using WindowsControlLibrary.SpecialControls;
 
 
 namespace PersonalModul

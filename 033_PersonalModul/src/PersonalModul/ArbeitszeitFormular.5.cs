@@ -1,8 +1,9 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using PersonalModul.Arbeitszeiterfassung;

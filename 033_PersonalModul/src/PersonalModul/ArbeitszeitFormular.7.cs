@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul
 {

@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls;
 using ProjektModul.Einstellungen;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
@@ -13,11 +15,10 @@ using Zephir.Erweiterungen.Konstanten;
 using Zephir.Verbindungen;
 
 using Zephir.Kernfunktionen;
-using Benutzerverwaltung;
-using Benutzerverwaltung.UserExt;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung.UserExt;
 using Zephir.Mails;
-using Excel;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using ProjektModul;
 using DatabaseLibrary.Base;
@@ -27,6 +28,7 @@ using DatabaseLibrary.Model.Entities;
 using System.Collections.Generic;
 using ProjektModul.Arbeitszeiten;
 using Zephir.Dialogfunktionen;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PersonalModul
 {
@@ -315,7 +317,7 @@ namespace PersonalModul
 			// Copying a record is not offered on this form.
 			this.toolBar.Buttons.Remove(this.buKopieren);
             buDrucken.DropDownMenu=cmdrucken;
-            buDrucken.Text = Fenvito.Globalization.Sprachtools.Translate("Drucken");
+            buDrucken.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Drucken");
             // The connection comes from the user that InitZephirBaseClass set up, so it must be
             // read after that call.
             dbConn = user.Datenbankverbindung;
@@ -363,7 +365,7 @@ namespace PersonalModul
 			if(suche)
 			{
 				//falls Maske im Suchmodus geöffnet, Erweitern-Button sperren
-				if(Benutzerverwaltung.User.Current.RolePermission("33", CallaTia.RoleAccess.ReadOnly))
+				if(Benutzerverwaltung.User.Current.RolePermission("33", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.ReadOnly))
 				{
 					buErweitern.Enabled=false;
 					this.ucSuchPanel.buErweitern.Enabled=false;
@@ -371,7 +373,7 @@ namespace PersonalModul
 					this.ucSuchPanel.SpaltenAusblenden();
 				}
 			}
-			if(Benutzerverwaltung.User.Current.RolePermission("33", CallaTia.RoleAccess.ReadWrite))
+			if(Benutzerverwaltung.User.Current.RolePermission("33", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.ReadWrite))
 			{
 				buErweitern.Enabled=true;
 				this.ucSuchPanel.buErweitern.Enabled=true;
@@ -467,7 +469,7 @@ namespace PersonalModul
 			{
 				// Load errors are reported to the user rather than rethrown. The caching flags are
 				// still reset, and the buttons and edit mode are still restored.
-				WindowsControlLibrary.ZephirEvents.Notification(err);
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(err);
 			}
 			finally
 			{

@@ -1,10 +1,12 @@
+using WindowsControlLibrary;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul
 {
@@ -536,9 +538,9 @@ namespace PersonalModul
         {
             // Missing one of A2 and A9, or having "Keine" on either, is enough to hide the
             // identity columns.
-            if (Benutzerverwaltung.User.Current.RolePermission("A2", CallaTia.RoleAccess.Keine) ||
+            if (Benutzerverwaltung.User.Current.RolePermission("A2", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Keine) ||
                 !Benutzerverwaltung.User.Current.IsInRole("A2") ||
-                Benutzerverwaltung.User.Current.RolePermission("A9", CallaTia.RoleAccess.Keine) ||
+                Benutzerverwaltung.User.Current.RolePermission("A9", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Keine) ||
                 !Benutzerverwaltung.User.Current.IsInRole("A9"))
             {
                 lvPrimary.HideColumn(chPN);
@@ -550,9 +552,9 @@ namespace PersonalModul
             }
             // The identity columns are shown again only when both A2 and A9 are held with read
             // permission.
-            if (Benutzerverwaltung.User.Current.RolePermission("A2", CallaTia.RoleAccess.Lesen) &&
+            if (Benutzerverwaltung.User.Current.RolePermission("A2", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Lesen) &&
                 Benutzerverwaltung.User.Current.IsInRole("A2") &&
-                Benutzerverwaltung.User.Current.RolePermission("A9", CallaTia.RoleAccess.Lesen) &&
+                Benutzerverwaltung.User.Current.RolePermission("A9", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Lesen) &&
                 Benutzerverwaltung.User.Current.IsInRole("A9"))
             {
                 lvPrimary.ShowColumn(chPN);
@@ -563,9 +565,9 @@ namespace PersonalModul
                 lvPrimary.ShowColumn(chArt);
             }
             // The same rule applies to the personal detail columns, with roles A6 and AD.
-            if (Benutzerverwaltung.User.Current.RolePermission("A6", CallaTia.RoleAccess.Keine) ||
+            if (Benutzerverwaltung.User.Current.RolePermission("A6", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Keine) ||
                 !Benutzerverwaltung.User.Current.IsInRole("A6") ||
-                Benutzerverwaltung.User.Current.RolePermission("AD", CallaTia.RoleAccess.Keine) ||
+                Benutzerverwaltung.User.Current.RolePermission("AD", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Keine) ||
                 !Benutzerverwaltung.User.Current.IsInRole("AD"))
             {
                 lvPrimary.HideColumn(chBeschäftigtSeit);
@@ -576,9 +578,9 @@ namespace PersonalModul
                 lvPrimary.HideColumn(chMobil);
                 lvPrimary.HideColumn(chEmailPrivat);
             }
-            if (Benutzerverwaltung.User.Current.RolePermission("A6", CallaTia.RoleAccess.Lesen) &&
+            if (Benutzerverwaltung.User.Current.RolePermission("A6", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Lesen) &&
                 Benutzerverwaltung.User.Current.IsInRole("A6") &&
-                Benutzerverwaltung.User.Current.RolePermission("AD", CallaTia.RoleAccess.Lesen) &&
+                Benutzerverwaltung.User.Current.RolePermission("AD", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Lesen) &&
                 Benutzerverwaltung.User.Current.IsInRole("AD"))
             {
                 lvPrimary.ShowColumn(chBeschäftigtSeit);

@@ -1,6 +1,8 @@
+using WindowsControlLibrary.SpecialControls;
 namespace PersonalModul
 {
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
+    using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using System;
     using System.Collections;
     using System.Data;
@@ -40,7 +42,7 @@ namespace PersonalModul
                 lvi.SubItems[chDatum.Index].Text = datum == DateTime.MinValue ? "" : datum.ToShortDateString();
                 lvi.SubItems[chUhrzeitVon.Index].Text = abw.UhrzeitVon == null ? "" : abw.UhrzeitVon.Date.ToShortTimeString();
                 lvi.SubItems[chUhrzeitBis.Index].Text = abw.UhrzeitBis == null ? "" : abw.UhrzeitBis.Date.ToShortTimeString();
-                lvi.SubItems[chStatus.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}", abw.Art);
+                lvi.SubItems[chStatus.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}", abw.Art);
                 lvi.SubItems[chBemerkung.Index].Text = abw.Bemerkungen;
             }
             else if ((lvi != null) && (lvi.Tag.GetType() == typeof(Anwesenheit)))
@@ -60,7 +62,7 @@ namespace PersonalModul
                 // is overwritten.
                 if (anw.AußerHaus == true)
                 {
-                    lvi.SubItems[chStatus.Index].Text = Fenvito.Globalization.Sprachtools.Translate("außer Haus");
+                    lvi.SubItems[chStatus.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("außer Haus");
                 }
                 else
                 {

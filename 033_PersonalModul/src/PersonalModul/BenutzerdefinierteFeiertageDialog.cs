@@ -1,3 +1,4 @@
+using WindowsControlLibrary.SpecialControls;
 namespace PersonalModul
 {
     using System;
@@ -7,8 +8,8 @@ namespace PersonalModul
     using System.Windows.Forms;
     using Betriebskalender;
     using WindowsControlLibrary;
-    using Fenvito.Globalization;
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Globalization;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using DatabaseLibrary;
 
     /// <summary>

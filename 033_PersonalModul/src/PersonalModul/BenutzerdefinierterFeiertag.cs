@@ -1,7 +1,7 @@
 using System;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using System.Data;
 
 namespace PersonalModul

@@ -1,12 +1,15 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Collections;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Betriebskalender;
 using Betriebskalender.Betriebskalendar;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul
 {
@@ -127,7 +130,7 @@ namespace PersonalModul
 			personal = pers;
 			user = personal.user;
 			dbConn = user.Datenbankverbindung;
-			Adresse = new WindowsControlLibrary.Anschrift();
+			Adresse = new WindowsControlLibrary.AnschriftControls.Anschrift();
 			// With no year-end closing recorded yet, new absences are booked two years past the
 			// current closing year, otherwise one year past.
 			if (Jahresabschluss.LetzterJahresabschluss(  ) == 0)

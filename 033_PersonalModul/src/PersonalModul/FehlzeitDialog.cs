@@ -1,4 +1,7 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
@@ -6,9 +9,11 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.Globalization;
 using Betriebskalender;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PersonalModul
 {
@@ -73,29 +78,29 @@ namespace PersonalModul
 		private void InitializeComponent()
 		{
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.lbWarnung = new WindowsControlLibrary.ZephirLabel();
-            this.cobFehlzeitart = new WindowsControlLibrary.ZephirComboBox();
+            this.lbWarnung = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobFehlzeitart = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.dummyUhrzeitBis = new System.Windows.Forms.DomainUpDown();
             this.dummyUhrzeitVon = new System.Windows.Forms.DomainUpDown();
-            this.tbBemerkungen = new WindowsControlLibrary.ZephirTextBox();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
-            this.tbBuchungsjahr = new WindowsControlLibrary.IntegerTextBox();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.tbTel = new WindowsControlLibrary.ZephirTextBox();
-            this.ucAnschrift = new WindowsControlLibrary.AnschriftsFeld();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.laUhrzeitBis = new WindowsControlLibrary.ZephirLabel();
-            this.laUhrzeitVon = new WindowsControlLibrary.ZephirLabel();
-            this.laDatumBis = new WindowsControlLibrary.ZephirLabel();
-            this.laDatumVon = new WindowsControlLibrary.ZephirLabel();
-            this.ucUhrzeitBis = new WindowsControlLibrary.WinFormsDateTimePicker();
-            this.ucUhrzeitVon = new WindowsControlLibrary.WinFormsDateTimePicker();
-            this.ucDateBis = new WindowsControlLibrary.ZephirDatePicker();
-            this.ucDateVon = new WindowsControlLibrary.ZephirDatePicker();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.cobZeitraum = new WindowsControlLibrary.ZephirComboBox();
+            this.tbBemerkungen = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbBuchungsjahr = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbTel = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.ucAnschrift = new WindowsControlLibrary.AnschriftControls.AnschriftsFeld();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laUhrzeitBis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laUhrzeitVon = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laDatumBis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laDatumVon = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucUhrzeitBis = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
+            this.ucUhrzeitVon = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
+            this.ucDateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.ucDateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobZeitraum = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.buOK = new System.Windows.Forms.Button();
             this.buAbbrechen = new System.Windows.Forms.Button();
             this.groupBox1.SuspendLayout();

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
 namespace PersonalModul
@@ -56,7 +57,7 @@ namespace PersonalModul
                 {
                     // Thrown inside the try, so the catch below replaces this message with the
                     // generic loading error.
-                    if (!dbRead.Read()) throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
+                    if (!dbRead.Read()) throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
                     Name = (string)dbRead["aName"];
                     Bemerkungen = (string)dbRead["aBemerkungen"];
                     Entschuldigt = dbRead.GetBoolean("bEntschuldigt");
@@ -67,7 +68,7 @@ namespace PersonalModul
 			{
                 // Every failure, including a missing row or a failed cast of a NULL column,
                 // surfaces as this one message carrying the ID.
-                throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Fehler beim Laden der Fehlzeitart #{0} aufgetreten.", fehlzeitartID));
+                throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler beim Laden der Fehlzeitart #{0} aufgetreten.", fehlzeitartID));
 			}
 		}
 
@@ -88,7 +89,7 @@ namespace PersonalModul
                 using (IDataReaderEx dbRead = dbConn.getResultReaderEx("select * from Fehlzeitarten f where f.aName=?",
                         new Parameter("aName", Name)))
                 {
-                    if (!dbRead.Read()) throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
+                    if (!dbRead.Read()) throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
                     fehlzeitartID = DB_Connection.DBToInt(dbRead["FArtID"]);
                     Bemerkungen = (string)dbRead["aBemerkungen"];
                     Entschuldigt = dbRead.GetBoolean("bEntschuldigt");
@@ -99,7 +100,7 @@ namespace PersonalModul
             {
                 // When the name is not found, fehlzeitartID is still at its default, so the
                 // message shows that default value rather than a real ID.
-                throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Fehler beim Laden der Fehlzeitart #{0} aufgetreten.", fehlzeitartID));
+                throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler beim Laden der Fehlzeitart #{0} aufgetreten.", fehlzeitartID));
             }
 		}
 

@@ -1,15 +1,16 @@
 namespace PersonalModul {
 	using System;
+	using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 	using System.Collections;
 	using System.Windows.Forms;
 
-	using Fenvito.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	using DatabaseLibrary;
 	using Betriebskalender;
 	using WindowsControlLibrary;
 	using PersonalModul.Arbeitszeiterfassung;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 
 	/// <summary>
 	/// Closes one year: the constructor records the year and loads every active employee and

@@ -1,11 +1,13 @@
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Data.OleDb;
 using System.Collections;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Kalender;
 using Kalender.Exchange;
 using DatabaseLibrary;
@@ -37,10 +39,10 @@ namespace PersonalModul
         private System.Windows.Forms.ColumnHeader chName;
         private System.Windows.Forms.ColumnHeader chAbteilung;
         private System.Windows.Forms.ColumnHeader chFunktion;
-        private WindowsControlLibrary.ZephirListView lvPersonal;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvPersonal;
         private System.Windows.Forms.Button buAlleSelektieren;
-        private WindowsControlLibrary.ZephirLabel laSelekt;
-        private WindowsControlLibrary.ZephirLabel laDeselekt;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laSelekt;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laDeselekt;
         private System.Windows.Forms.Button buAlleDeselektieren;
         private System.ComponentModel.IContainer components;
 
@@ -327,10 +329,10 @@ namespace PersonalModul
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( JahresabschlussDialog ) );
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.buAlleDeselektieren = new System.Windows.Forms.Button();
-            this.laDeselekt = new WindowsControlLibrary.ZephirLabel();
-            this.laSelekt = new WindowsControlLibrary.ZephirLabel();
+            this.laDeselekt = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laSelekt = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buAlleSelektieren = new System.Windows.Forms.Button();
-            this.lvPersonal = new WindowsControlLibrary.ZephirListView();
+            this.lvPersonal = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chCheck = new System.Windows.Forms.ColumnHeader();
             this.chPersNr = new System.Windows.Forms.ColumnHeader();
             this.chName = new System.Windows.Forms.ColumnHeader();

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
 namespace PersonalModul
@@ -44,7 +45,7 @@ namespace PersonalModul
         /// <summary>
         /// Anschriftsobjekt des zuständigen Artzes.
         /// </summary>
-        public WindowsControlLibrary.Anschrift AnschriftArzt;
+        public WindowsControlLibrary.AnschriftControls.Anschrift AnschriftArzt;
         /// <summary>
         /// Stellv. Bezeichnung des zuständigen Artzes.
         /// </summary>
@@ -176,7 +177,7 @@ namespace PersonalModul
                             obj.Bemerkungen = (string)dbRead["aBemerkungen"];
                             obj.Gebucht = dbRead.GetBoolean("bGebucht");
 
-                            obj.AnschriftArzt = new WindowsControlLibrary.Anschrift(DB_Connection.DBToInt(dbRead["AnschriftArztID"]));
+                            obj.AnschriftArzt = new WindowsControlLibrary.AnschriftControls.Anschrift(DB_Connection.DBToInt(dbRead["AnschriftArztID"]));
                             obj.isnew = true;
                             obj.modified = true;
                             if (referenz != null)
@@ -189,7 +190,7 @@ namespace PersonalModul
                         }
                         if (referenz != null)
                         {
-                            throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
+                            throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
                         }
                     }
                 }
@@ -197,7 +198,7 @@ namespace PersonalModul
                 {
                     // Like every failure inside the try, the not-found exception from above is
                     // replaced here with this generic message.
-                    throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Fehler beim Laden der Krankmeldung aufgetreten."));
+                    throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler beim Laden der Krankmeldung aufgetreten."));
                 }
             }
             while (IDs.Count > offset);
@@ -213,7 +214,7 @@ namespace PersonalModul
             mitarbeiter = pers;
             user = mitarbeiter.user;
             dbConn = user.Datenbankverbindung;
-            AnschriftArzt = new WindowsControlLibrary.Anschrift();
+            AnschriftArzt = new WindowsControlLibrary.AnschriftControls.Anschrift();
             // The counting year is the one after the last closing year, or two years ahead when
             // LetzterJahresabschluss returns 0.
             if (Jahresabschluss.LetzterJahresabschluss() == 0)

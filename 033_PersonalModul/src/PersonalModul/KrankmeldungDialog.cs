@@ -1,14 +1,19 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Zeiterfassung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul
 {
@@ -19,26 +24,26 @@ namespace PersonalModul
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.GroupBox grpKrankmeldDialog;
-		private WindowsControlLibrary.ZephirLabel label8;
-		private WindowsControlLibrary.ZephirLabel label7;
-		private WindowsControlLibrary.ZephirTextBox tbArztName;
-		private WindowsControlLibrary.ZephirTextBox tbArztFax;
-		private WindowsControlLibrary.ZephirTextBox tbArztTel;
-		private WindowsControlLibrary.ZephirTextBox tbArztVorwFax;
-		private WindowsControlLibrary.ZephirTextBox tbArztVorw;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.AnschriftsFeld ucAnschriftArzt;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirDatePicker dateKrankBis;
-		private WindowsControlLibrary.ZephirDatePicker dateKrankVon;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel label9;
-		private WindowsControlLibrary.ZephirTextBox tbBuchungsjahr;
-		private WindowsControlLibrary.EditableComboBox cobKrankmeldungsart;
-		private WindowsControlLibrary.ZephirTextBox tbBemerkungen;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbArztName;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbArztFax;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbArztTel;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbArztVorwFax;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbArztVorw;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.AnschriftControls.AnschriftsFeld ucAnschriftArzt;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateKrankBis;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateKrankVon;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBuchungsjahr;
+		private WindowsControlLibrary.SpecialControls.EditableComboBox cobKrankmeldungsart;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBemerkungen;
 		private System.Windows.Forms.Button buOK;
 		private Button buAbbrechen;
 		private ZephirLabel lbWarnung;
@@ -68,27 +73,27 @@ namespace PersonalModul
 		private void InitializeComponent()
 		{
 			this.grpKrankmeldDialog = new System.Windows.Forms.GroupBox();
-			this.tbBemerkungen = new WindowsControlLibrary.ZephirTextBox();
-			this.lbWarnung = new WindowsControlLibrary.ZephirLabel();
-			this.cobKrankmeldungsart = new WindowsControlLibrary.EditableComboBox();
-			this.tbBuchungsjahr = new WindowsControlLibrary.ZephirTextBox();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.tbArztName = new WindowsControlLibrary.ZephirTextBox();
-			this.tbArztFax = new WindowsControlLibrary.ZephirTextBox();
-			this.tbArztTel = new WindowsControlLibrary.ZephirTextBox();
-			this.tbArztVorwFax = new WindowsControlLibrary.ZephirTextBox();
-			this.tbArztVorw = new WindowsControlLibrary.ZephirTextBox();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.ucAnschriftArzt = new WindowsControlLibrary.AnschriftsFeld();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.dateKrankBis = new WindowsControlLibrary.ZephirDatePicker();
-			this.dateKrankVon = new WindowsControlLibrary.ZephirDatePicker();
+			this.tbBemerkungen = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.lbWarnung = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobKrankmeldungsart = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+			this.tbBuchungsjahr = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbArztName = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbArztFax = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbArztTel = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbArztVorwFax = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbArztVorw = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.ucAnschriftArzt = new WindowsControlLibrary.AnschriftControls.AnschriftsFeld();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateKrankBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.dateKrankVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
 			this.buOK = new System.Windows.Forms.Button();
 			this.buAbbrechen = new System.Windows.Forms.Button();
 			this.grpKrankmeldDialog.SuspendLayout();
@@ -451,8 +456,8 @@ namespace PersonalModul
 				IList anwliste = AnwesenheitListe.AnwesenheitVorhanden(datüberschn, personal);
 				if (anwliste.Count > 0)
 				{
-					if (MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Der Eintrag dieser Krankmeldung würde vorhandene Anwesenheiten überschreiben.\nMöchten Sie fortfahren?"),
-						Fenvito.Globalization.Sprachtools.Translate("Achtung"),
+					if (MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Eintrag dieser Krankmeldung würde vorhandene Anwesenheiten überschreiben.\nMöchten Sie fortfahren?"),
+						WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"),
 						MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 					{
 						foreach (string anw_id in anwliste)
@@ -463,7 +468,7 @@ namespace PersonalModul
 					}
 					else
 					{
-						throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bitte ändern Sie den Zeitraum."));
+						throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte ändern Sie den Zeitraum."));
 					}
 				}
 				AbwesenheitenListe abl = new AbwesenheitenListe(personal, datüberschn);
@@ -475,8 +480,8 @@ namespace PersonalModul
 						// must not be treated as a clash.
 						if (!(abs.Art == 'K' && abs.ID == krankmeldung.KrankmeldID))
 						{
-							if (MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Der Eintrag dieser Krankmeldung würde vorhandene andere Abwesenheiten überschreiben/anpassen.\nMöchten Sie fortfahren?"),
-								Fenvito.Globalization.Sprachtools.Translate("Achtung"),
+							if (MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Eintrag dieser Krankmeldung würde vorhandene andere Abwesenheiten überschreiben/anpassen.\nMöchten Sie fortfahren?"),
+								WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"),
 								MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 							{
 								switch (abs.Art)
@@ -507,7 +512,7 @@ namespace PersonalModul
 							}
 							else
 							{
-								throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bitte ändern Sie den Zeitraum."));
+								throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte ändern Sie den Zeitraum."));
 							}
 						}
 					}
@@ -524,7 +529,7 @@ namespace PersonalModul
 			{
 				if (!(personal.SchichtZugeordnet(dateKrankVon.ZephirValue.Date , dateKrankBis.ZephirValue.Date)))
 				{
-					throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Krankmeldung kann nicht angelegt werden es existiert nicht für jeden Tag ein Schichtmodell."));
+					throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Krankmeldung kann nicht angelegt werden es existiert nicht für jeden Tag ein Schichtmodell."));
 				}
 			}
 		}
@@ -610,13 +615,13 @@ namespace PersonalModul
 			{
 				tbBemerkungen.Height = 92;
 				lbWarnung.Visible = true;
-				label6.Text = Fenvito.Globalization.Sprachtools.Translate("Jahr");
+				label6.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Jahr");
 			}
 			else
 			{
 				tbBemerkungen.Height = 112;
 				lbWarnung.Visible = false;
-				label6.Text = Fenvito.Globalization.Sprachtools.Translate("Buchungsjahr");
+				label6.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Buchungsjahr");
 			}
 		}
 
@@ -643,23 +648,23 @@ namespace PersonalModul
 				{
 					if (cobKrankmeldungsart.Text=="")
 					{
-						throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bitte geben Sie eine Krankmeldungsart an"));
+						throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte geben Sie eine Krankmeldungsart an"));
 					}
 					if (dateKrankVon.ZephirValue == null || dateKrankBis.ZephirValue == null)
 					{
-						throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bitte geben Sie Anfangs- und Enddatum der Krankmeldung ein."));
+						throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte geben Sie Anfangs- und Enddatum der Krankmeldung ein."));
 					}
 					if (dateKrankVon.ZephirValue > dateKrankBis.ZephirValue)
 					{
-						throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bitte korrigieren Sie das Datum. Das Enddatum darf nicht vor dem Anfangsdatum liegen."));
+						throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte korrigieren Sie das Datum. Das Enddatum darf nicht vor dem Anfangsdatum liegen."));
 					}
 					if (personal.EintrittsDatum != null && dateKrankVon.ZephirValue < personal.EintrittsDatum)
 					{
-						throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bitte korrigieren Sie das Datum.\nDer angegebene Zeitraum überschneidet sich mit dem Eintrittsdatum des Mitarbeiters."));
+						throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte korrigieren Sie das Datum.\nDer angegebene Zeitraum überschneidet sich mit dem Eintrittsdatum des Mitarbeiters."));
 					}
 					if (personal.AustrittsDatum != null && dateKrankBis.ZephirValue > personal.AustrittsDatum)
 					{
-						throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bitte korrigieren Sie das Datum.\nDer angegebene Zeitraum überschneidet sich mit dem Austrittsdatum des Mitarbeiters."));
+						throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte korrigieren Sie das Datum.\nDer angegebene Zeitraum überschneidet sich mit dem Austrittsdatum des Mitarbeiters."));
 					}
 
 					// Despite the names, "ende" is 1 January after the current closing year and
@@ -672,21 +677,21 @@ namespace PersonalModul
 					{
 						if (dateKrankVon.ZephirValue < ende.AddYears(-1) || dateKrankBis.ZephirValue > start)
 						{
-							throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bitte korrigieren Sie das Datum.\nEs können nur Krankmeldungen für das gebuchte Jahr, das aktuelle Buchungsjahr oder das Folgejahr angelegt werden."));
+							throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte korrigieren Sie das Datum.\nEs können nur Krankmeldungen für das gebuchte Jahr, das aktuelle Buchungsjahr oder das Folgejahr angelegt werden."));
 						}
 					}
 					if (!isAdmin)
 					{
 						if (dateKrankVon.ZephirValue < ende || dateKrankBis.ZephirValue > start)
 						{
-							throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bitte korrigieren Sie das Datum.\nEs können nur Krankmeldungen für das Buchungsjahr bzw. das Folgejahr angelegt werden."));
+							throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte korrigieren Sie das Datum.\nEs können nur Krankmeldungen für das Buchungsjahr bzw. das Folgejahr angelegt werden."));
 						}
 					}
 
 					// Überschneidung Jahreswechsel greift nach Umstellung auf Kalenderjahr nicht --> max 1 Jahr
 					if (dateKrankBis.ZephirValue.Date.Year - dateKrankVon.ZephirValue.Date.Year > 1)
 					{
-						throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bitte korrigieren Sie Ihre Eingabe.\r\nDie Krankmeldung kann maximal in zwei Kalenderjahren liegen.\r\nGegebenenfalls ist eine weitere Krankmeldung anzulegen."));
+						throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte korrigieren Sie Ihre Eingabe.\r\nDie Krankmeldung kann maximal in zwei Kalenderjahren liegen.\r\nGegebenenfalls ist eine weitere Krankmeldung anzulegen."));
 					}
 					
 					krankmeldung.KrankVon				= dateKrankVon.ZephirValue;
@@ -748,7 +753,7 @@ namespace PersonalModul
 				}
 				catch(Exception exkm)
 				{
-					ZephirEvents.Notification(exkm , Fenvito.Globalization.Sprachtools.Translate("Eingabefehler"));
+					ZephirEvents.Notification(exkm , WindowsControlLibrary.Globalization.Sprachtools.Translate("Eingabefehler"));
 					e.Cancel = true;
 				}
 			}

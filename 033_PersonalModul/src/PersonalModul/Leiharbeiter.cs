@@ -1,8 +1,10 @@
 namespace PersonalModul {
     using System;
+    using WindowsControlLibrary.Misc;
+    using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using System.Collections;
     using System.Windows.Forms;
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using Betriebskalender.Betriebskalendar;
     using Betriebskalender.SchichtModell;
     using DatabaseLibrary;
@@ -10,9 +12,10 @@ namespace PersonalModul {
     using FiBuModul;
     using Unternehmensstruktur;
     using WindowsControlLibrary;
+    using WindowsControlLibrary.AnschriftControls;
     using WindowsControlLibrary.Interface;
     using Zephir.Form;
-    using Zephir.Globalization;
+    using WindowsControlLibrary.Globalization;
     using Fenvito.Personen;
     using ZephirBase;
 
@@ -924,7 +927,7 @@ namespace PersonalModul {
         /// </summary>
         public static PersonalStatus GetStatus(int leiharbeiterID, out DateTime bis) {
             var now = Benutzerverwaltung.User.Current.Datenbankverbindung.GetDateTime();
-            using var dr = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(
+            using var dr = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(
                 "select bAusserHaus,timeBis from anwesenheit where LeihArbID=? and ? = dateDatum limit 1",
                 new Parameter("persID", leiharbeiterID),
                 new Parameter("datum", now.Date));

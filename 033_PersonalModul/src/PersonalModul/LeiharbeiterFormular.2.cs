@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
@@ -8,11 +10,12 @@ using Betriebskalender.SchichtModell;
 using DatabaseLibrary;
 using FormularModul;
 using LicenseLibrary;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using Unternehmensstruktur;
 using WindowsControlLibrary;
 using CallaTia;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PersonalModul
 {

@@ -1,8 +1,9 @@
 using System;
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using CallaTia;
 using Betriebskalender.SchichtModell;
 using WindowsControlLibrary.Interface;
@@ -11,8 +12,9 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using System.ComponentModel;
 using Unternehmensstruktur;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PersonalModul
 {

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -6,7 +8,9 @@ using FiBuModul;
 using LicenseLibrary;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using Unternehmensstruktur;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PersonalModul
 {
@@ -14,21 +18,21 @@ namespace PersonalModul
 	{
 		#region Automatische Variablen
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.InputHelperCombo cobFaxVorw;
+		private WindowsControlLibrary.AnschriftControls.InputHelperCombo cobFaxVorw;
 		private ZephirTextBox tbSozialversicherungsnummer;
 		private System.Windows.Forms.GroupBox grpLohndaten;
-		private WindowsControlLibrary.ZephirTabControl tcFormular;
-		private WindowsControlLibrary.InputHelperCombo cobVorw;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
+		private WindowsControlLibrary.AnschriftControls.InputHelperCombo cobVorw;
 		private System.Windows.Forms.TabPage tabPagePersonal;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label12;
-		private WindowsControlLibrary.ZephirLabel label21;
-		private WindowsControlLibrary.ZephirTextBox tbVorname;
-		private WindowsControlLibrary.ZephirTextBox tbNachname;
-		private WindowsControlLibrary.ZephirLabel label47;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label12;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label21;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbVorname;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbNachname;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label47;
 		private System.Windows.Forms.GroupBox groupBox8;
 		private ZephirLabel label53;
 		private ZephirLabel label52;
@@ -42,19 +46,19 @@ namespace PersonalModul
 		private ZephirTextBox tbFax;
 		private ZephirTextBox tbTel;
 		private EditableComboBox cobPersonenGruppe;
-		private WindowsControlLibrary.ZephirLabel label18;
-		private WindowsControlLibrary.ZephirLabel label49;
-		private WindowsControlLibrary.EditableComboBox cobHandyVorw;
-		private WindowsControlLibrary.PictureHolder passbild;
-		private WindowsControlLibrary.ZephirTextBox tbPager;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label18;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label49;
+		private WindowsControlLibrary.SpecialControls.EditableComboBox cobHandyVorw;
+		private WindowsControlLibrary.SpecialControls.PictureHolder passbild;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbPager;
 		private System.Windows.Forms.GroupBox GroupBox;
 		private System.Windows.Forms.GroupBox grpText;
 		private System.Windows.Forms.GroupBox GroupBox4;
-		private WindowsControlLibrary.AnschriftsFeld ucAnschrift;
-		private WindowsControlLibrary.ZephirTextBox tbPrivPager;
+		private WindowsControlLibrary.AnschriftControls.AnschriftsFeld ucAnschrift;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbPrivPager;
 		private ZephirLabel label1;
 		private InputHelperCombo cobPrivFaxVorw;
-		private WindowsControlLibrary.EditableComboBox cobPrivHandyVorw;
+		private WindowsControlLibrary.SpecialControls.EditableComboBox cobPrivHandyVorw;
 		private InputHelperCombo cobPrivVorw;
 		private ZephirLabel label51;
 		private ZephirTextBox tbPrivFax;
@@ -133,7 +137,7 @@ namespace PersonalModul
 		private BereichePicker ucBereich;
 		private ZephirLabel laBereich;
 		private FocusableGroupBox fgbdocControl;
-		private WindowsControlLibrary.SpecialControls.DocControl docControl1;
+		private WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocControl docControl1;
 		private ZephirSplitter splTextUndDokumente;
 		private FocusableGroupBox PlanungGroupBox;
 		private EditableListView lvSchichtModell;

@@ -1,13 +1,16 @@
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.ServerInterface;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using CallaTia;
 using CallaTia.Encryption;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
 using Betriebskalender;

@@ -4,7 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul
 {

@@ -1,14 +1,17 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Firmenverwaltung;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using CallaTia;
 
 namespace PersonalModul
@@ -51,12 +54,12 @@ namespace PersonalModul
         private ColumnHeader chMobil;
         private Panel panel1;
         public GroupBox groupBox1;
-        public WindowsControlLibrary.ZephirTextBox tbSuchText;
-        private WindowsControlLibrary.ZephirLabel label1;
-        private WindowsControlLibrary.ZephirComboBox cobSuchFelder;
+        public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
         public Button buErweitern;
-        private WindowsControlLibrary.ZephirLabel label2;
-        private WindowsControlLibrary.ZephirDatePicker dateVerfügbar;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVerfügbar;
         private ColumnHeader chBeschäftigtBis;
         private ColumnHeader chLieferant;
         private ColumnHeader chStatus;
@@ -91,7 +94,7 @@ namespace PersonalModul
             this.components = new System.ComponentModel.Container();
             this.panel1 = new System.Windows.Forms.Panel();
             this.PersonalGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvPrimary = new WindowsControlLibrary.ZephirListView();
+            this.lvPrimary = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chPN = new System.Windows.Forms.ColumnHeader();
             this.chName = new System.Windows.Forms.ColumnHeader();
             this.chVorname = new System.Windows.Forms.ColumnHeader();
@@ -107,14 +110,14 @@ namespace PersonalModul
             this.chMobil = new System.Windows.Forms.ColumnHeader();
             this.chEmailPrivat = new System.Windows.Forms.ColumnHeader();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.dateVerfügbar = new WindowsControlLibrary.ZephirDatePicker();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
+            this.dateVerfügbar = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buErweitern = new System.Windows.Forms.Button();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-            this.cbNurAusgeschiedeneAnzeigen = new WindowsControlLibrary.ZephirCheckBox();
-            this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+            this.cbNurAusgeschiedeneAnzeigen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
             this.panel1.SuspendLayout();
             this.PersonalGroupBox.SuspendLayout();

@@ -2,7 +2,7 @@ namespace PersonalModul {
 	using System;
 	using DatabaseLibrary.Base;
 
-	using Fenvito.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	public sealed class MitarbeiterHelper {
 

@@ -2,11 +2,11 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using PersonalModul.Arbeitszeiterfassung ;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul
 {

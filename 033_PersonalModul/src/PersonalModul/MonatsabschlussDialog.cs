@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
@@ -387,7 +388,7 @@ namespace PersonalModul
 					lvPersonal.Items.Add(item);
 					// The P prefix and the FP prefix at the agency-worker rows tell staff and
 					// agency workers apart in the same column.
-					item.SubItems[chPersNr.Index].Text = Fenvito.Globalization.Sprachtools.Translate("P {0}", pl.Nummer.ToString());
+					item.SubItems[chPersNr.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("P {0}", pl.Nummer.ToString());
 					item.SubItems[chName.Index].Text = pl.VollName;
 					item.SubItems[chAbteilung.Index].Text = pl.Abteilung;
 					item.SubItems[chFunktion.Index].Text = pl.Funktion;
@@ -400,7 +401,7 @@ namespace PersonalModul
 					ListViewItem item = new ListViewItem(new string[lvPersonal.Columns.Count]);
 					item.Tag = leihl;
 					lvPersonal.Items.Add(item);
-					item.SubItems[chPersNr.Index].Text = Fenvito.Globalization.Sprachtools.Translate("FP {0}", leihl.Nummer.ToString());
+					item.SubItems[chPersNr.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("FP {0}", leihl.Nummer.ToString());
 					item.SubItems[chName.Index].Text = leihl.VollName;
 					item.SubItems[chAbteilung.Index].Text = leihl.Abteilung;
 					item.SubItems[chFunktion.Index].Text = leihl.Funktion;
@@ -437,10 +438,10 @@ namespace PersonalModul
 
 					// The exception is caught below, so an empty selection shows a notification
 					// and leaves the dialog open.
-					if (!hatSelektiert) throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Bitte markieren Sie mindestens einen Mitarbeiter/Fremdmitarbeiter."));
+					if (!hatSelektiert) throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte markieren Sie mindestens einen Mitarbeiter/Fremdmitarbeiter."));
 					
-					if (MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Möchten Sie den Monatsabschluss für den Monat {0}/{1} wirklich durchführen?", aktAbschlussMonat, aktAbschlussJahr), 
-						Fenvito.Globalization.Sprachtools.Translate("Achtung"), 
+					if (MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Möchten Sie den Monatsabschluss für den Monat {0}/{1} wirklich durchführen?", aktAbschlussMonat, aktAbschlussJahr), 
+						WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), 
 						MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
 					{
 						// Switching the result to Cancel lets the close continue without running
@@ -513,13 +514,13 @@ namespace PersonalModul
 					statdialog.Close();
 					if (funktion)
 					{
-						MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Der Monatsabschluss wurde für alle gewählten Mitarbeiter/Fremdmitarbeiter erfolgreich durchgeführt."), Fenvito.Globalization.Sprachtools.Translate("Information"), 
+						MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Monatsabschluss wurde für alle gewählten Mitarbeiter/Fremdmitarbeiter erfolgreich durchgeführt."), WindowsControlLibrary.Globalization.Sprachtools.Translate("Information"), 
 							MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
 					else
 					{
-						MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Es trat ein Fehler bei \"{0}\" auf.\nBitte überprüfen Sie dessen Eingaben.", name), 
-							Fenvito.Globalization.Sprachtools.Translate("Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es trat ein Fehler bei \"{0}\" auf.\nBitte überprüfen Sie dessen Eingaben.", name), 
+							WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}
 				}
 				catch (Exception ex)
@@ -527,7 +528,7 @@ namespace PersonalModul
 					// The status window may already be open when an exception is thrown mid-run,
 					// so it is closed here too.
 					if (statdialog != null) statdialog.Close();
-					FenvitoEvents.Notification(ex, Fenvito.Globalization.Sprachtools.Translate("Eingabefehler"));
+					FenvitoEvents.Notification(ex, WindowsControlLibrary.Globalization.Sprachtools.Translate("Eingabefehler"));
 					// Cancelling the close keeps the dialog open, so the user can change the
 					// selection after a validation or runtime error.
 					e.Cancel = true;
@@ -551,7 +552,7 @@ namespace PersonalModul
 			// the label names the action of the visible button.
 			buDeselect.Visible = false;
 			buSelect.Visible = true;
-			laSelect.Text = Fenvito.Globalization.Sprachtools.Translate("Alle selektieren");
+			laSelect.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Alle selektieren");
 		}
 
 		/// <summary>
@@ -568,7 +569,7 @@ namespace PersonalModul
 			
 			buDeselect.Visible = true;
 			buSelect.Visible = false;
-			laSelect.Text = Fenvito.Globalization.Sprachtools.Translate("Alle deselektieren");
+			laSelect.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Alle deselektieren");
 		}
 		
 		/// <summary>

@@ -1,13 +1,18 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Windows.Forms;
 using System.Collections;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using Mandanten;
+using WindowsControlLibrary.Mandanten;
 using Betriebskalender;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PersonalModul
 {
@@ -96,52 +101,52 @@ namespace PersonalModul
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PersonalEinrichtungDialog));
-            this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+            this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tpAbschluss = new System.Windows.Forms.TabPage();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.buReset = new System.Windows.Forms.Button();
-            this.tbFolgemonat = new WindowsControlLibrary.ZephirTextBox();
-            this.tbBuchungsmonat = new WindowsControlLibrary.ZephirTextBox();
-            this.tbBuchungsjahr = new WindowsControlLibrary.IntegerTextBox();
-            this.label7 = new WindowsControlLibrary.ZephirLabel();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.tbFolgemonat = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbBuchungsmonat = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbBuchungsjahr = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+            this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buMonatsabschluss = new System.Windows.Forms.Button();
-            this.lvMonate = new WindowsControlLibrary.ZephirListView();
+            this.lvMonate = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chMonate = new System.Windows.Forms.ColumnHeader();
-            this.lvJahre = new WindowsControlLibrary.ZephirListView();
+            this.lvJahre = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chJahre = new System.Windows.Forms.ColumnHeader();
             this.buJaAbschluss = new System.Windows.Forms.Button();
             this.tpUArt = new System.Windows.Forms.TabPage();
             this.grpUArt = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvUrlaubsarten = new WindowsControlLibrary.EditableListView();
+            this.lvUrlaubsarten = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chNr = new System.Windows.Forms.ColumnHeader();
             this.chUArt = new System.Windows.Forms.ColumnHeader();
             this.chAbgezogen = new System.Windows.Forms.ColumnHeader();
             this.chBezahlt = new System.Windows.Forms.ColumnHeader();
             this.chBeschreibg = new System.Windows.Forms.ColumnHeader();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.raKeinVerfall = new WindowsControlLibrary.ZephirRadioButton();
-            this.raVerfall = new WindowsControlLibrary.ZephirRadioButton();
-            this.ucdateVerfallen = new WindowsControlLibrary.ZephirDatePicker();
+            this.raKeinVerfall = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.raVerfall = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.ucdateVerfallen = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
             this.tpFeiertage = new System.Windows.Forms.TabPage();
             this.grpFeiertage = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvFeiertage = new WindowsControlLibrary.EditableListView();
+            this.lvFeiertage = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chFeiertag = new System.Windows.Forms.ColumnHeader();
             this.chDatum = new System.Windows.Forms.ColumnHeader();
             this.chbenutzerdef = new System.Windows.Forms.ColumnHeader();
-            this.laMandantenverwaltung = new WindowsControlLibrary.ZephirLabel();
-            this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
+            this.laMandantenverwaltung = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buMandantenverwaltung = new System.Windows.Forms.Button();
             this.buBenutzerdefiniert = new System.Windows.Forms.Button();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.cobBundesland = new WindowsControlLibrary.EditableComboBox();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobBundesland = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tpFehlzeiten = new System.Windows.Forms.TabPage();
             this.grpFArt = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvFehlzeiten = new WindowsControlLibrary.EditableListView();
+            this.lvFehlzeiten = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chFehlNr = new System.Windows.Forms.ColumnHeader();
             this.chBez = new System.Windows.Forms.ColumnHeader();
             this.chEntschuldigt = new System.Windows.Forms.ColumnHeader();
@@ -149,11 +154,11 @@ namespace PersonalModul
             this.chBem = new System.Windows.Forms.ColumnHeader();
             this.tpDatenbank = new System.Windows.Forms.TabPage();
             this.gblöschen = new System.Windows.Forms.GroupBox();
-            this.cbAusscheiden = new WindowsControlLibrary.ZephirCheckBox();
-            this.buBereinigen = new WindowsControlLibrary.ZephirButton();
-            this.cbAutomatischlöschen = new WindowsControlLibrary.ZephirCheckBox();
-            this.label8 = new WindowsControlLibrary.ZephirLabel();
-            this.cobAlter = new WindowsControlLibrary.ZephirComboBox();
+            this.cbAusscheiden = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.buBereinigen = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.cbAutomatischlöschen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobAlter = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.tcFormular.SuspendLayout();
             this.tpAbschluss.SuspendLayout();
             this.groupBox3.SuspendLayout();
@@ -455,7 +460,7 @@ namespace PersonalModul
             this.lvUrlaubsarten.FullRowSelect = true;
             this.lvUrlaubsarten.GridLines = true;
             this.lvUrlaubsarten.HideSelection = false;
-            this.lvUrlaubsarten.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.ItemÄndern;
+            this.lvUrlaubsarten.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.ItemÄndern;
             this.lvUrlaubsarten.Location = new System.Drawing.Point(3, 17);
             this.lvUrlaubsarten.Name = "lvUrlaubsarten";
             this.lvUrlaubsarten.Protected = false;
@@ -463,10 +468,10 @@ namespace PersonalModul
             this.lvUrlaubsarten.TabIndex = 1;
             this.lvUrlaubsarten.UseCompatibleStateImageBehavior = false;
             this.lvUrlaubsarten.View = System.Windows.Forms.View.Details;
-            this.lvUrlaubsarten.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvUrlaubsarten_ItemLöschen);
-            this.lvUrlaubsarten.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvUrlaubsarten_ItemHinzufügen);
+            this.lvUrlaubsarten.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvUrlaubsarten_ItemLöschen);
+            this.lvUrlaubsarten.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvUrlaubsarten_ItemHinzufügen);
             this.lvUrlaubsarten.SelectedIndexChanged += new System.EventHandler(this.lvUrlaubsarten_SelectedIndexChanged);
-            this.lvUrlaubsarten.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvUrlaubsarten_ItemBearbeiten);
+            this.lvUrlaubsarten.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvUrlaubsarten_ItemBearbeiten);
             // 
             // chNr
             // 
@@ -580,7 +585,7 @@ namespace PersonalModul
             this.lvFeiertage.FullRowSelect = true;
             this.lvFeiertage.GridLines = true;
             this.lvFeiertage.HideSelection = false;
-            this.lvFeiertage.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.ItemÄndern;
+            this.lvFeiertage.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.ItemÄndern;
             this.lvFeiertage.Location = new System.Drawing.Point(112, 144);
             this.lvFeiertage.Name = "lvFeiertage";
             this.lvFeiertage.Protected = true;
@@ -588,10 +593,10 @@ namespace PersonalModul
             this.lvFeiertage.TabIndex = 5;
             this.lvFeiertage.UseCompatibleStateImageBehavior = false;
             this.lvFeiertage.View = System.Windows.Forms.View.Details;
-            this.lvFeiertage.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvFeiertage_ItemLöschen);
-            this.lvFeiertage.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvFeiertage_ItemHinzufügen);
+            this.lvFeiertage.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvFeiertage_ItemLöschen);
+            this.lvFeiertage.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvFeiertage_ItemHinzufügen);
             this.lvFeiertage.SelectedIndexChanged += new System.EventHandler(this.lvFeiertage_SelectedIndexChanged);
-            this.lvFeiertage.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvFeiertage_ItemBearbeiten);
+            this.lvFeiertage.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvFeiertage_ItemBearbeiten);
             // 
             // chFeiertag
             // 
@@ -718,7 +723,7 @@ namespace PersonalModul
             this.lvFehlzeiten.FullRowSelect = true;
             this.lvFehlzeiten.GridLines = true;
             this.lvFehlzeiten.HideSelection = false;
-            this.lvFehlzeiten.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.ItemÄndern;
+            this.lvFehlzeiten.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.ItemÄndern;
             this.lvFehlzeiten.Location = new System.Drawing.Point(3, 17);
             this.lvFehlzeiten.Name = "lvFehlzeiten";
             this.lvFehlzeiten.Protected = false;
@@ -726,10 +731,10 @@ namespace PersonalModul
             this.lvFehlzeiten.TabIndex = 1;
             this.lvFehlzeiten.UseCompatibleStateImageBehavior = false;
             this.lvFehlzeiten.View = System.Windows.Forms.View.Details;
-            this.lvFehlzeiten.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvFehlzeiten_ItemLöschen);
-            this.lvFehlzeiten.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvFehlzeiten_ItemHinzufügen);
+            this.lvFehlzeiten.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvFehlzeiten_ItemLöschen);
+            this.lvFehlzeiten.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvFehlzeiten_ItemHinzufügen);
             this.lvFehlzeiten.SelectedIndexChanged += new System.EventHandler(this.lvFehlzeiten_SelectedIndexChanged);
-            this.lvFehlzeiten.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvFehlzeiten_ItemBearbeiten);
+            this.lvFehlzeiten.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvFehlzeiten_ItemBearbeiten);
             // 
             // chFehlNr
             // 
@@ -1248,7 +1253,7 @@ namespace PersonalModul
         protected override void Bearbeiten()
         {
             // Without change permission for the active tab's role, editing is ignored silently.
-            if (!User.Current.RolePermission(aktRolle, CallaTia.RoleAccess.änd)) return;	// Rolle beachten
+            if (!User.Current.RolePermission(aktRolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.änd)) return;	// Rolle beachten
 
             // Listviews..
             try
@@ -2250,7 +2255,7 @@ namespace PersonalModul
         private void tpDatenbankSchreibgeschützt()
         {
             ButtonsAnpassen(buBearbeiten);
-            if(!User.Current.RolePermission(aktRolle, CallaTia.RoleAccess.änd))
+            if(!User.Current.RolePermission(aktRolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.änd))
             {
                 cbAutomatischlöschen.Protected = true;
                 cbAusscheiden.Protected = true;
@@ -2265,7 +2270,7 @@ namespace PersonalModul
         private void tpFehlzeitenSchreibgeschützt()
         {
             ButtonsAnpassen(buBearbeiten);
-            if(!User.Current.RolePermission(aktRolle, CallaTia.RoleAccess.änd))
+            if(!User.Current.RolePermission(aktRolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.änd))
             {
                 this.lvFehlzeiten.Protected = true;
             }
@@ -2277,7 +2282,7 @@ namespace PersonalModul
         private void tpFeiertageSchreibgeschützt()
         {
             ButtonsAnpassen(buBearbeiten);
-            if(!User.Current.RolePermission(aktRolle, CallaTia.RoleAccess.änd))
+            if(!User.Current.RolePermission(aktRolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.änd))
             {
                 cobBundesland.Protected = true;
                 this.lvFeiertage.Protected = true;
@@ -2291,7 +2296,7 @@ namespace PersonalModul
         private void tpUArtSchreibgeschützt()
         {
             ButtonsAnpassen(buBearbeiten);
-            if(!User.Current.RolePermission(aktRolle, CallaTia.RoleAccess.änd))
+            if(!User.Current.RolePermission(aktRolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.änd))
             {
                 raKeinVerfall.Protected = true;
                 raVerfall.Protected = true;
@@ -2305,7 +2310,7 @@ namespace PersonalModul
         private void tpAbschlussSchreibgeschützt()
         {
             ButtonsAnpassen(buBearbeiten);
-            if(!User.Current.RolePermission(aktRolle, CallaTia.RoleAccess.änd))
+            if(!User.Current.RolePermission(aktRolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.änd))
             {
                 this.tbBuchungsjahr.Protected = true;
                 this.tbBuchungsmonat.Protected = true;

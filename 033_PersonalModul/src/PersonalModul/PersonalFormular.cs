@@ -107,7 +107,7 @@ namespace PersonalModul
         private SpecialControls.PictureHolder passbild;
         private BaseControls.ZephirTextBox tbPager;
         private GroupBox GroupBox;
-        private BaseControls.FocusableGroupBox AngehörigeGroupBox;
+        private WindowsControlLibrary.FocusableGroupBox AngehörigeGroupBox;
         private GroupBox GroupBox4;
         private AnschriftsFeld ucAnschrift;
         private BaseControls.ZephirTextBox tbPrivPager;
@@ -141,20 +141,20 @@ namespace PersonalModul
         private SpecialControls.IntegerTextBox tbPersonalNummer;
         private BaseControls.ZephirLabel label35;
         private BaseControls.ZephirLabel label36;
-        private BaseControls.FocusableGroupBox grpKategorien;
+        private WindowsControlLibrary.FocusableGroupBox grpKategorien;
         private KategorienListenAnzeige ucKategorienListe;
         /// <summary>
         /// Public, so code outside the form can reach the search panel directly.
         /// </summary>
         public PersonalSuchPanel ucSuchPanel;
-        private BaseControls.FocusableGroupBox AusleiheGroupBox;
+        private WindowsControlLibrary.FocusableGroupBox AusleiheGroupBox;
         private BaseControls.ZephirCheckBox cbPPS;
         private SpecialControls.EditableComboBox cobPagerVorw;
         private SpecialControls.EditableComboBox cobPrivPagerVorw;
         private BaseControls.ZephirComboBox cobLohnGehalt;
         private SpecialControls.EditableComboBox cobSteuerklasse;
         private BaseControls.ZephirLabel label26;
-        private BaseControls.FocusableGroupBox AlternativeLohnGroupBox;
+        private WindowsControlLibrary.FocusableGroupBox AlternativeLohnGroupBox;
         private SpecialControls.EditableListView lvAlternativeLohn;
         private System.Windows.Forms.ColumnHeader chNummer;
         private System.Windows.Forms.ColumnHeader chArt;
@@ -198,7 +198,7 @@ namespace PersonalModul
         private FiBuModul.Kostenstelle.KostenstellePicker ucKtrPicker;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbText;
         private GroupBox grpText;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox fgbdocControl;
+        private WindowsControlLibrary.FocusableGroupBox fgbdocControl;
         private DocControl docControl1;
         private SpecialControls.DecimalTextBox tbVWL_Monat2;
         private BaseControls.ZephirLabel label8;
@@ -208,12 +208,12 @@ namespace PersonalModul
         private BaseControls.ZephirCheckBox cbKinderVorhanden;
         private BaseControls.ZephirSplitter splTextUndDokumente;
         protected System.Windows.Forms.TabPage tabPageKontakte;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox fgbKontakte;
+        private WindowsControlLibrary.FocusableGroupBox fgbKontakte;
         private WindowsControlLibrary.Base.ZephirUserControl ucKontakte;
         private BaseControls.ZephirSplitter splPersonalTermineKontakte;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox fgbTermine;
+        private WindowsControlLibrary.FocusableGroupBox fgbTermine;
         private WindowsControlLibrary.Base.ZephirUserControl ucTermine;
-        private BaseControls.FocusableGroupBox PlanungGroupBox;
+        private WindowsControlLibrary.FocusableGroupBox PlanungGroupBox;
         private SpecialControls.EditableListView lvSchichtModell;
         private System.Windows.Forms.ColumnHeader chPos;
         private System.Windows.Forms.ColumnHeader chSchichtmodellNr;
@@ -222,7 +222,7 @@ namespace PersonalModul
         private System.Windows.Forms.ColumnHeader chDBis;
         private System.Windows.Forms.ColumnHeader chAnfangsschicht;
         private BaseControls.ZephirSplitter splPersonalPlanungQualif;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox QualiGroupBox;
+        private WindowsControlLibrary.FocusableGroupBox QualiGroupBox;
         private SpecialControls.EditableListView lvQualifikation;
         private System.Windows.Forms.ColumnHeader chQualifikationsart;
         private System.Windows.Forms.ColumnHeader chQualifikationstyp;

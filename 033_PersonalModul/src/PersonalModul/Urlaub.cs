@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Windows.Forms;
 using System.Data;
 using DatabaseLibrary;
 using Betriebskalender.Betriebskalendar;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul
 {
@@ -17,7 +18,7 @@ namespace PersonalModul
 		
 		private Personal personal;
 		public int PersID;
-		public WindowsControlLibrary.Anschrift anschrift;
+		public WindowsControlLibrary.AnschriftControls.Anschrift anschrift;
 		public int urlaubID;
 		public Benutzerverwaltung.User user;
 		public string Nachname, Vorname;
@@ -108,7 +109,7 @@ namespace PersonalModul
       }
 		    this.uArt = new Urlaubsart(user, 0);
 		    this.urlaubsart = "";
-		    this.anschrift = new WindowsControlLibrary.Anschrift();
+		    this.anschrift = new WindowsControlLibrary.AnschriftControls.Anschrift();
 		    this.anschriftID = anschrift.ID;
 		    // Creating an instance always writes a database row right away, holding only the IDs,
 		    // before any dates are set.
@@ -197,13 +198,13 @@ namespace PersonalModul
 			}
 		}
 
-		private WindowsControlLibrary.Anschrift Anschrift
+		private WindowsControlLibrary.AnschriftControls.Anschrift Anschrift
 		{
 			get
 			{
 				// Loaded lazily from anschriftID when no address object has been set.
 				if (this.anschrift == null)
-					this.anschrift = new WindowsControlLibrary.Anschrift(anschriftID);
+					this.anschrift = new WindowsControlLibrary.AnschriftControls.Anschrift(anschriftID);
 				return this.anschrift;
 			}
 		}

@@ -1,7 +1,8 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using DatabaseLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul
 {

@@ -1,9 +1,12 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul
 {
@@ -268,17 +271,17 @@ namespace PersonalModul
 		#region members
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.GroupBox grpUArt;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirTextBox tbUArtName;
-		private WindowsControlLibrary.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbUArtName;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
 		private System.Windows.Forms.CheckBox cbAbgezogen;
 		private System.Windows.Forms.CheckBox cbBezahlt;
-		private WindowsControlLibrary.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
 		private System.Windows.Forms.Button buOK;
 		private System.Windows.Forms.Button buAbbrechen;
 		#endregion
 
-		private WindowsControlLibrary.ZephirTextBox tbUArtBeschreibung;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbUArtBeschreibung;
 
 	}
 }

@@ -6,9 +6,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using DatabaseLibrary;
-using Benutzerverwaltung;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using PersonalModul.Arbeitszeiterfassung;
 
 #endregion
@@ -36,7 +37,7 @@ namespace PersonalModul
 		private WindowsControlLibrary.FenvitoCheckBox cbHalbVon;
 		private WindowsControlLibrary.FenvitoTextBox tbTelefon;
 		private System.Windows.Forms.GroupBox grpUrlaub;
-		private WindowsControlLibrary.AnschriftsFeld ucAnschrift;
+		private WindowsControlLibrary.AnschriftControls.AnschriftsFeld ucAnschrift;
 		private WindowsControlLibrary.FenvitoDatePicker ucdateBis;
 		private WindowsControlLibrary.FenvitoDatePicker ucdateVon;
 		private WindowsControlLibrary.FenvitoTextBox tbBemerkungen;
@@ -97,7 +98,7 @@ namespace PersonalModul
 			this.label8 = new WindowsControlLibrary.FenvitoLabel();
 			this.label7 = new WindowsControlLibrary.FenvitoLabel();
 			this.label5 = new WindowsControlLibrary.FenvitoLabel();
-			this.ucAnschrift = new WindowsControlLibrary.AnschriftsFeld();
+			this.ucAnschrift = new WindowsControlLibrary.AnschriftControls.AnschriftsFeld();
 			this.tbTelefon = new WindowsControlLibrary.FenvitoTextBox();
 			this.label2 = new WindowsControlLibrary.FenvitoLabel();
 			this.label6 = new WindowsControlLibrary.FenvitoLabel();

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
 

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito.Base;
 using System.Data;
 using ProjektModul;
@@ -6,7 +7,7 @@ using Betriebskalender.Schichten;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using Betriebskalender.SchichtModell;
 using Betriebskalender;
     

@@ -1,10 +1,12 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 
@@ -75,7 +77,7 @@ namespace Unternehmensstruktur
 			}
 			else
 			{
-				tbSuche.Text = Fenvito.Globalization.Sprachtools.Translate("*");
+				tbSuche.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("*");
 			}
 		}
 
@@ -349,7 +351,7 @@ namespace Unternehmensstruktur
 
 		public void SpaltenOhneRechtAusblenden()
 		{
-			if (User.Current.RolePermission("B0", CallaTia.RoleAccess.Write) || !User.Current.IsInRole("B0"))
+			if (User.Current.RolePermission("B0", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Write) || !User.Current.IsInRole("B0"))
 			{
 				lvArbeitsplatz.HideColumn(chBereich);
 				lvArbeitsplatz.HideColumn(chBezeichnung);
@@ -358,7 +360,7 @@ namespace Unternehmensstruktur
 				lvArbeitsplatz.HideColumn(chNr);
 				lvArbeitsplatz.HideColumn(chStatus);
 			}
-			if (User.Current.RolePermission("B0", CallaTia.RoleAccess.Read) && User.Current.IsInRole("B0"))
+			if (User.Current.RolePermission("B0", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Read) && User.Current.IsInRole("B0"))
 			{
 				lvArbeitsplatz.ShowColumn(chBereich);
 				lvArbeitsplatz.ShowColumn(chBezeichnung);
@@ -387,20 +389,20 @@ namespace Unternehmensstruktur
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArbeitsplatzSuchPanel));
 			this.gbSuche = new System.Windows.Forms.GroupBox();
-			this.buErweitern = new WindowsControlLibrary.ZephirButton();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.dateBis = new WindowsControlLibrary.ZephirDateTimePicker();
-			this.dateVon = new WindowsControlLibrary.ZephirDateTimePicker();
-			this.cobStatus = new WindowsControlLibrary.ZephirComboBox();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.lbSearchresult = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchArt = new WindowsControlLibrary.ZephirComboBox();
-			this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-			this.laSuche = new WindowsControlLibrary.ZephirLabel();
+			this.buErweitern = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateBis = new WindowsControlLibrary.BaseControls.ZephirDateTimePicker();
+			this.dateVon = new WindowsControlLibrary.BaseControls.ZephirDateTimePicker();
+			this.cobStatus = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbSearchresult = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.gbArbeitsplatz = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvArbeitsplatz = new WindowsControlLibrary.ZephirListView();
+			this.lvArbeitsplatz = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chNr = new System.Windows.Forms.ColumnHeader();
 			this.chMatch = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();

@@ -1,12 +1,13 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Data;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using PersonalModul;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Unternehmensstruktur
 {

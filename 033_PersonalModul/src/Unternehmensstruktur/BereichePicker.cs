@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using System.Drawing.Design;
 using System.ComponentModel;

@@ -4,10 +4,10 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace Unternehmensstruktur
 {
@@ -252,7 +252,7 @@ namespace Unternehmensstruktur
             }
             catch(Exception ex)
             {
-                WindowsControlLibrary.ZephirEvents.Notification(ex);
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
             }
         }
 
@@ -275,7 +275,7 @@ namespace Unternehmensstruktur
                 }
                 catch(Exception ex)
                 {
-                    WindowsControlLibrary.ZephirEvents.Notification(ex, Sprachtools.Translate("Fehler beim Löschen"));
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(ex, Sprachtools.Translate("Fehler beim Löschen"));
                 }
             }
         }
@@ -344,7 +344,7 @@ namespace Unternehmensstruktur
             }
             catch(ZephirConstraintException)
             {
-                WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Dieser Bereich kann nicht gelöscht werden da er bereits verwendet wird."));
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Dieser Bereich kann nicht gelöscht werden da er bereits verwendet wird."));
                 return false;
             }
             return true;

@@ -1,14 +1,16 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using PersonalModul;
+using WindowsControlLibrary.SpecialControls;
 namespace Unternehmensstruktur
 {
 	/// <summary>
@@ -24,17 +26,17 @@ namespace Unternehmensstruktur
 		private bool bearbeiten;
 		private bool geladen;
 		private bool personalGeladen;
-		private WindowsControlLibrary.ZephirTabControl tcUnternehmensstruktur;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tcUnternehmensstruktur;
 		private System.Windows.Forms.TabPage tabAllgemein;
 		private System.Windows.Forms.TabPage tabPersonal;
 		private PersonalModul.PersonalPicker personalPicker1;
-		private WindowsControlLibrary.ZephirRichTextBox rtbBemerkungen;
-		private WindowsControlLibrary.EditableComboBox cbTyp;
-		private WindowsControlLibrary.ZephirTextBox tbBezeichnung;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirRichTextBox rtbBemerkungen;
+		private WindowsControlLibrary.SpecialControls.EditableComboBox cbTyp;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBezeichnung;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 		public BereicheSuchPanel suchPanel;
 		private System.Windows.Forms.GroupBox gbAllgemein;
 		private System.Windows.Forms.ColumnHeader chID;
@@ -42,13 +44,13 @@ namespace Unternehmensstruktur
 		private System.Windows.Forms.ColumnHeader chVorname;
 		private System.Windows.Forms.ColumnHeader chName;
 		private WindowsControlLibrary.FocusableGroupBox fgbArbeitsplätze;
-		private WindowsControlLibrary.EditableListView ArbeitsplätzeListView;
+		private WindowsControlLibrary.SpecialControls.EditableListView ArbeitsplätzeListView;
 		private System.Windows.Forms.ColumnHeader chAPNr;
 		private System.Windows.Forms.ColumnHeader chAPBezeichnung;
 		private System.Windows.Forms.ColumnHeader chRaum;
-		private WindowsControlLibrary.EditableListView PersonalListView;
+		private WindowsControlLibrary.SpecialControls.EditableListView PersonalListView;
 		private System.Windows.Forms.Panel panelArbeitsplätze;
-		private WindowsControlLibrary.ZephirSplitter zspAllgemein;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter zspAllgemein;
 		private System.ComponentModel.IContainer components;
 
 		protected override IDatensatz Datensatz
@@ -103,7 +105,7 @@ namespace Unternehmensstruktur
 		#endregion
 
 		#region public Methods
-		public override WindowsControlLibrary.ZephirListView ActiveListView
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{
@@ -792,27 +794,27 @@ namespace Unternehmensstruktur
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UnternehmensstrukturFormular));
-			this.tcUnternehmensstruktur = new WindowsControlLibrary.ZephirTabControl();
+			this.tcUnternehmensstruktur = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabAllgemein = new System.Windows.Forms.TabPage();
 			this.panelArbeitsplätze = new System.Windows.Forms.Panel();
 			this.fgbArbeitsplätze = new WindowsControlLibrary.FocusableGroupBox();
-			this.ArbeitsplätzeListView = new WindowsControlLibrary.EditableListView();
+			this.ArbeitsplätzeListView = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chAPNr = new System.Windows.Forms.ColumnHeader();
 			this.chAPBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chRaum = new System.Windows.Forms.ColumnHeader();
-			this.zspAllgemein = new WindowsControlLibrary.ZephirSplitter();
+			this.zspAllgemein = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.gbAllgemein = new System.Windows.Forms.GroupBox();
-			this.rtbBemerkungen = new WindowsControlLibrary.ZephirRichTextBox();
+			this.rtbBemerkungen = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
 			this.personalPicker1 = new PersonalModul.PersonalPicker();
-			this.cbTyp = new WindowsControlLibrary.EditableComboBox();
-			this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.cbTyp = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+			this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tabPersonal = new System.Windows.Forms.TabPage();
 			this.gbPersonal = new WindowsControlLibrary.FocusableGroupBox();
-			this.PersonalListView = new WindowsControlLibrary.EditableListView();
+			this.PersonalListView = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chID = new System.Windows.Forms.ColumnHeader();
 			this.chVorname = new System.Windows.Forms.ColumnHeader();
 			this.chName = new System.Windows.Forms.ColumnHeader();
@@ -931,7 +933,7 @@ namespace Unternehmensstruktur
 			this.ArbeitsplätzeListView.FullRowSelect = true;
 			this.ArbeitsplätzeListView.GridLines = true;
 			this.ArbeitsplätzeListView.HideSelection = false;
-			this.ArbeitsplätzeListView.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+			this.ArbeitsplätzeListView.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
 			this.ArbeitsplätzeListView.Location = new System.Drawing.Point(3, 17);
 			this.ArbeitsplätzeListView.Name = "ArbeitsplätzeListView";
 			this.ArbeitsplätzeListView.Protected = false;
@@ -939,8 +941,8 @@ namespace Unternehmensstruktur
 			this.ArbeitsplätzeListView.TabIndex = 8;
 			this.ArbeitsplätzeListView.UseCompatibleStateImageBehavior = false;
 			this.ArbeitsplätzeListView.View = System.Windows.Forms.View.Details;
-			this.ArbeitsplätzeListView.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.ArbeitsplätzeListView_ItemLöschen);
-			this.ArbeitsplätzeListView.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.ArbeitsplätzeListView_ItemHinzufügen);
+			this.ArbeitsplätzeListView.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.ArbeitsplätzeListView_ItemLöschen);
+			this.ArbeitsplätzeListView.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.ArbeitsplätzeListView_ItemHinzufügen);
 			this.ArbeitsplätzeListView.SelectedIndexChanged += new System.EventHandler(this.listView_SelectedIndexChanged);
 			//
 			// chAPNr
@@ -1098,7 +1100,7 @@ namespace Unternehmensstruktur
 			this.PersonalListView.FullRowSelect = true;
 			this.PersonalListView.GridLines = true;
 			this.PersonalListView.HideSelection = false;
-			this.PersonalListView.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+			this.PersonalListView.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
 			this.PersonalListView.Location = new System.Drawing.Point(3, 17);
 			this.PersonalListView.Name = "PersonalListView";
 			this.PersonalListView.Protected = false;
@@ -1106,8 +1108,8 @@ namespace Unternehmensstruktur
 			this.PersonalListView.TabIndex = 8;
 			this.PersonalListView.UseCompatibleStateImageBehavior = false;
 			this.PersonalListView.View = System.Windows.Forms.View.Details;
-			this.PersonalListView.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.listView_ItemLöschen);
-			this.PersonalListView.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.listView_ItemHinzufügen);
+			this.PersonalListView.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.listView_ItemLöschen);
+			this.PersonalListView.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.listView_ItemHinzufügen);
 			this.PersonalListView.SelectedIndexChanged += new System.EventHandler(this.listView_SelectedIndexChanged);
 			//
 			// chID

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 
 using DatabaseLibrary;
@@ -310,13 +311,13 @@ namespace PPS.Berichte
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.gbKriterien = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbKriterien = new WindowsControlLibrary.FocusableGroupBox();
             this.cbKeinBedarfAusblenden = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbAuchBaugruppen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbBereitsEntnommene = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbIstSoll = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbBDE = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
-            this.gbMaterialien = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbMaterialien = new WindowsControlLibrary.FocusableGroupBox();
             this.lvMaterialien = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chArtikelnummer = new System.Windows.Forms.ColumnHeader();
             this.chArtikelnummer2 = new System.Windows.Forms.ColumnHeader();
@@ -324,7 +325,7 @@ namespace PPS.Berichte
             this.chArtikelbezeichnung2 = new System.Windows.Forms.ColumnHeader();
             this.chLagerbestand = new System.Windows.Forms.ColumnHeader();
             this.chGesamtbedarf = new System.Windows.Forms.ColumnHeader();
-            this.gbFertigungsaufträge = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbFertigungsaufträge = new WindowsControlLibrary.FocusableGroupBox();
             this.lvAufträge = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chAuftragsnummer = new System.Windows.Forms.ColumnHeader();
             this.chAuftragsbezeichnung = new System.Windows.Forms.ColumnHeader();
@@ -605,9 +606,9 @@ namespace PPS.Berichte
 		#endregion
 		#region Designer Controls
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbKriterien;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbMaterialien;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbFertigungsaufträge;
+		private WindowsControlLibrary.FocusableGroupBox gbKriterien;
+		private WindowsControlLibrary.FocusableGroupBox gbMaterialien;
+		private WindowsControlLibrary.FocusableGroupBox gbFertigungsaufträge;
 		private System.Windows.Forms.Panel panelListViews;
 		private ZephirSplitter zephirSplitter1;
 		private System.Windows.Forms.Panel panelAuftragsListview;

@@ -17,7 +17,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Datenobjekte.Kollektionen;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.SpecialControls.ColoredListView;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 

@@ -4,7 +4,7 @@ namespace PPS.Enumerations
     // *** verwendete Namespaces ***
     using System;
     using WindowsControlLibrary;
-    using Zephir.Globalization;
+    using WindowsControlLibrary.Globalization;
     
     /// <summary>
     /// Closed set of costing states with IDs 0–29, grouped by name prefix: AG_ 0–12, MAT_ 13–15,

@@ -1,6 +1,8 @@
 using DatabaseLibrary;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using BelegeModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -5,8 +5,8 @@ using System.Text;
 using Rendering;
 using BelegeModul.BelegController.Document;
 using DatabaseLibrary;
-using Benutzerverwaltung;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using BelegeModul;
 
 namespace PPS.Fertigungsaufträge

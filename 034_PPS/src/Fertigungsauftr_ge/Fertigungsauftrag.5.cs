@@ -561,7 +561,7 @@ namespace PPS.Fertigungsaufträge
         /// <summary>
         /// Ist-/Sollabgleich der Arbeitsgänge
         /// </summary>
-        private void IstSollAbgleichArbeitsgänge(ArrayList Meldungen, Einheiten.WertEinheit ZuProduzierendeMenge, bool Sollist, bool Mitvorhandenenbdedaten, bool Bereitentnommenberücksichtigen)
+        private void IstSollAbgleichArbeitsgänge(ArrayList Meldungen, WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit ZuProduzierendeMenge, bool Sollist, bool Mitvorhandenenbdedaten, bool Bereitentnommenberücksichtigen)
         {
             //Ermittlung der Arbeitsgang-Fertigungsauftragspositionen ist im Schleifen-Tag
             for (int i = 0; i < HauptPosition.UnterPositionen.Count; i++)
@@ -632,7 +632,7 @@ namespace PPS.Fertigungsaufträge
                     // Adding the difference (planned + extra − actual) to the actual quantity
                     // makes the actual quantity end up exactly at planned + extra, e.g. actual
                     // 150, planned 200, extra 6 gives actual 206.
-                    vorherigerAG.IstMenge += new Einheiten.WertEinheit(vorherigerAG.SollMenge.Wert + temp.Wert - vorherigerAG.IstMenge.Wert, vorherigerAG.IstMenge.AktEinheit);
+                    vorherigerAG.IstMenge += new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(vorherigerAG.SollMenge.Wert + temp.Wert - vorherigerAG.IstMenge.Wert, vorherigerAG.IstMenge.AktEinheit);
 
                     vorherigerAG.SetModified();
                 }
@@ -653,7 +653,7 @@ namespace PPS.Fertigungsaufträge
         /// <summary>
         /// Ist-/Sollabgleich der Baugruppen
         /// </summary>
-        private void IstSollAbgleichMaterialBaugruppen(ArrayList Meldungen, Einheiten.WertEinheit ZuProduzierendeMenge, bool Sollist, bool Mitvorhandenenbdedaten, bool Bereitentnommenberücksichtigen)
+        private void IstSollAbgleichMaterialBaugruppen(ArrayList Meldungen, WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit ZuProduzierendeMenge, bool Sollist, bool Mitvorhandenenbdedaten, bool Bereitentnommenberücksichtigen)
         {
             //Ermittlung der Material- und Baugruppenpositionen
             for (int i = 0; i < HauptPosition.UnterPositionen.Count; i++)
@@ -685,7 +685,7 @@ namespace PPS.Fertigungsaufträge
         /// False= Sollmengen werden auf 'ZuProduzierendeMenge' berechnet</param>
         /// <param name="Mitvorhandenenbdedaten">True= BDE-Daten werden beim Abgleich mitberücksichtigt, False= nicht berücksichtigt</param>
         /// <param name="Bereitentnommenberücksichtigen">True= der Abgleich findet nur bis zum Ausgelagerten Material/Ressourcen-Verbrauch statt, False= der Abgleich erfolgt evtl. ohne Material-/Ressourcenentnahme</param>
-        public void IstSollAbgleichUnterpositionen(ArrayList Meldungen, Einheiten.WertEinheit ZuProduzierendeMenge, 
+        public void IstSollAbgleichUnterpositionen(ArrayList Meldungen, WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit ZuProduzierendeMenge, 
                                                    bool Sollist, bool Mitvorhandenenbdedaten, bool Bereitentnommenberücksichtigen, 
                                                    bool Materialmengenabgleichen)
         {

@@ -1,5 +1,4 @@
 using Applications.ArmSupport;
-using Crownwood.Magic.Controls;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Data.Enumerations;
@@ -39,8 +38,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SpecialControls.Dialoge;
-using WindowsControlLibrary.SpecialControls.Dialoge.Repositories;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using Fenvito.Dal.Schema.Tables;
 namespace PPS.Fertigungsaufträge

@@ -70,7 +70,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.SpecialControls.Grids;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.Tabellenverwaltung;
 using WindowsControlLibrary.Userimplementation.Dialogs;

@@ -17,7 +17,7 @@ using WindowsControlLibrary.Base.Texteditor;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 using WindowsControlLibrary.Versandinformationen;
 using WindowsControlLibrary.ZephirEinrichtung;
 using PPS.Operationensteuerung;

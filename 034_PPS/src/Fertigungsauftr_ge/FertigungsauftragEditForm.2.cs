@@ -45,8 +45,8 @@ namespace PPS.Fertigungsaufträge {
             if (User.Current == null)
                 return;
 
-            label1.Text = Sprachtools.TranslateDom(Globalization.Domain.PPS, "Bearbeiter");
-            cbMuster.Text = Sprachtools.TranslateDom(Globalization.Domain.PPS, "Muster");
+            label1.Text = Sprachtools.TranslateDom(WindowsControlLibrary.Globalization.Domain.PPS, "Bearbeiter");
+            cbMuster.Text = Sprachtools.TranslateDom(WindowsControlLibrary.Globalization.Domain.PPS, "Muster");
             string str = Thread.CurrentThread.CurrentCulture.DateTimeFormat.ShortDatePattern;
             this.zdtAngebotsfrist.CustomFormat = str;
             this.zdtLieferfrist.CustomFormat = str;

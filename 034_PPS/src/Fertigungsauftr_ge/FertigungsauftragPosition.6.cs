@@ -15,7 +15,6 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.SpecialControls.Sortierer;
 
 using PPS.Ressourcen;
 using PPS.Ressourcen.Maschinen;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -5,7 +6,7 @@ using System.ComponentModel;
 
 using CrystalDecisions.Shared;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CollectionTypes;
 using Faktura;
 using LogHandle;
@@ -21,7 +22,7 @@ using Zephir.Enumerations;
 using Zephir.Firmennamen;
 using Zephir.Formulare;
 using Zephir.Formulare.Security;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Layout;
 using Zephir.Lieferanten;
 using Zephir.Lieferanten.Lieferfirmen;
@@ -32,7 +33,6 @@ using Zephir.Stammdaten.Lieferanten;
 using Zephir.Stammdaten.Lieferanten.Listen;
 using Zephir.Stammdaten.Stueckliste.Artikel;
 using Zephir.Stammdaten.Lager;
-using CallaTia;
 using BaseDataTableModeler;
 using Wettbewerb.Clipboard;
 using PPS.Planung.Technologien;
@@ -46,7 +46,7 @@ namespace PPS.Fertigungsaufträge
 	public class BedarfsFormularBase : ZephirBaseForm
 	{
 		private WindowsControlLibrary.ZephirEinrichtung wawiEinrichtung;
-		protected WindowsControlLibrary.ZephirListView lvBedarf;
+		protected WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvBedarf;
 		protected System.Windows.Forms.ColumnHeader chArtikelnummer;
 		protected System.Windows.Forms.ColumnHeader chBezeichnung;
 		protected System.Windows.Forms.ColumnHeader chLager;
@@ -230,7 +230,7 @@ namespace PPS.Fertigungsaufträge
 		{
 			this.components = new System.ComponentModel.Container();
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(BedarfsFormularBase));
-			this.lvBedarf = new WindowsControlLibrary.ZephirListView();
+			this.lvBedarf = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chArtikelnummer = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chLager = new System.Windows.Forms.ColumnHeader();

@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
@@ -8,17 +10,18 @@ using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using ArtikelModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
 using Fenvito;
 using CallaTia;
 using GeschäftspartnerModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.DetailControls;
 using PPS.Enum;
 using PPS.Planung.Technologien;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Technologien.Kalkulation2.Controls;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Fertigungsaufträge
 {
@@ -26,17 +29,17 @@ namespace PPS.Fertigungsaufträge
     {
         private IContainer components;
         private ArtikelModul.ArtikelPicker ucProduktionsartikel;
-        private WindowsControlLibrary.ZephirLabel zephirLabel2;
-        private WindowsControlLibrary.ZephirLabel zephirLabel1;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
         private WindowsControlLibrary.FocusableGroupBox focusableGroupBox2;
         private KundenModul.KundenPicker ucKunde;
-        private WindowsControlLibrary.ZephirDatePicker dateBis;
-        private WindowsControlLibrary.ZephirLabel zephirLabel5;
-        private WindowsControlLibrary.ZephirLabel lbAnzahlDS;
-        private WindowsControlLibrary.ZephirLabel zephirLabel3;
-        private WindowsControlLibrary.ZephirDatePicker dateVon;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker dateBis;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel5;
+        private WindowsControlLibrary.BaseControls.ZephirLabel lbAnzahlDS;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel3;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVon;
         private WindowsControlLibrary.FocusableGroupBox focusableGroupBox1;
-        protected WindowsControlLibrary.ZephirListView lvBedarf;
+        protected WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvBedarf;
         protected ColumnHeader chArtikelnummer;
         protected ColumnHeader chBezeichnung;
         protected ColumnHeader chBestand;
@@ -54,35 +57,35 @@ namespace PPS.Fertigungsaufträge
         protected ColumnHeader chKunden;
         protected ColumnHeader chBelege;
         protected ColumnHeader chLieferfrist;
-        private WindowsControlLibrary.ZephirTabControl tabControl;
+        private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl;
         private TabPage tabPageAngebote;
         private TabPage tabAufträge;
-        private WindowsControlLibrary.ZephirLabel zephirLabel4;
-        private WindowsControlLibrary.ZephirLabel zephirLabel7;
-        private WindowsControlLibrary.ZephirLabel zephirLabel6;
-        private WindowsControlLibrary.ZephirDatePicker lieferBis;
-        private WindowsControlLibrary.ZephirDatePicker lieferVon;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel4;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel7;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel6;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker lieferBis;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker lieferVon;
         private ArtikelModul.ArtikelPicker ucMaterial;
-        private WindowsControlLibrary.ZephirLabel zephirLabel8;
-        private WindowsControlLibrary.ZephirComboBox cobAuswertungsart;
-        private WindowsControlLibrary.ZephirLabel lbBezug;
-        private WindowsControlLibrary.ZephirCheckBox cbDelegierteAusblenden;
-        private WindowsControlLibrary.ZephirCheckBox cbErstelltVon;
-        private WindowsControlLibrary.ZephirCheckBox cbAutoSuche;
-        private WindowsControlLibrary.ZephirCheckBox cbOptMatAusblenden;
-        private WindowsControlLibrary.ZephirCheckBox cbZusatzIgnorieren;
-        private WindowsControlLibrary.ZephirCheckBox cbMitAbrufbestellungen;
-        private WindowsControlLibrary.ZephirCheckBox cbMitAbrufaufträgen;
-        private WindowsControlLibrary.ZephirCheckBox cbRekursiv;
-        private WindowsControlLibrary.ZephirLabel zephirLabel10;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel8;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobAuswertungsart;
+        private WindowsControlLibrary.BaseControls.ZephirLabel lbBezug;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbDelegierteAusblenden;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbErstelltVon;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbAutoSuche;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbOptMatAusblenden;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbZusatzIgnorieren;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbMitAbrufbestellungen;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbMitAbrufaufträgen;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbRekursiv;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel10;
         private ArtikelModul.ArtikelPicker ucUBGr;
         private ImageList imageList1;
-        private WindowsControlLibrary.ZephirCheckBox cbDummy4;
-        private WindowsControlLibrary.ZephirCheckBox cbDummy3;
-        private WindowsControlLibrary.ZephirCheckBox cbDummy2;
-        private WindowsControlLibrary.ZephirCheckBox cbDummy1;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbDummy4;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbDummy3;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbDummy2;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbDummy1;
         private TabPage tabUnabhängig;
-        private WindowsControlLibrary.ZephirListView lvErgebnisse;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvErgebnisse;
         private ColumnHeader chArtikelNr;
         private ColumnHeader chArtikelNr2;
         private ColumnHeader chArtikelBez;
@@ -143,43 +146,43 @@ namespace PPS.Fertigungsaufträge
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProduktionsListenForm));
             this.focusableGroupBox2 = new WindowsControlLibrary.FocusableGroupBox();
-            this.cbBgBelege = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbOptMatAusblenden = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbRekursiv = new WindowsControlLibrary.ZephirCheckBox();
-            this.zephirLabel7 = new WindowsControlLibrary.ZephirLabel();
+            this.cbBgBelege = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbOptMatAusblenden = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbRekursiv = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.zephirLabel7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucAufträge = new BelegeModul.BelegPicker();
-            this.cbMitAbrufbestellungen = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbMitAbrufaufträgen = new WindowsControlLibrary.ZephirCheckBox();
-            this.zephirLabel10 = new WindowsControlLibrary.ZephirLabel();
+            this.cbMitAbrufbestellungen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbMitAbrufaufträgen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.zephirLabel10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucUBGr = new ArtikelModul.ArtikelPicker();
-            this.cbZusatzIgnorieren = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbAutoSuche = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbErstelltVon = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbDelegierteAusblenden = new WindowsControlLibrary.ZephirCheckBox();
-            this.lbBezug = new WindowsControlLibrary.ZephirLabel();
-            this.cobAuswertungsart = new WindowsControlLibrary.ZephirComboBox();
-            this.zephirLabel8 = new WindowsControlLibrary.ZephirLabel();
+            this.cbZusatzIgnorieren = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbAutoSuche = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbErstelltVon = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbDelegierteAusblenden = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.lbBezug = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobAuswertungsart = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.zephirLabel8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucMaterial = new ArtikelModul.ArtikelPicker();
-            this.zephirLabel6 = new WindowsControlLibrary.ZephirLabel();
-            this.lieferBis = new WindowsControlLibrary.ZephirDatePicker();
-            this.lieferVon = new WindowsControlLibrary.ZephirDatePicker();
-            this.zephirLabel4 = new WindowsControlLibrary.ZephirLabel();
-            this.dateBis = new WindowsControlLibrary.ZephirDatePicker();
-            this.zephirLabel5 = new WindowsControlLibrary.ZephirLabel();
-            this.lbAnzahlDS = new WindowsControlLibrary.ZephirLabel();
-            this.zephirLabel3 = new WindowsControlLibrary.ZephirLabel();
-            this.dateVon = new WindowsControlLibrary.ZephirDatePicker();
+            this.zephirLabel6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.lieferBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.lieferVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.zephirLabel4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.zephirLabel5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.lbAnzahlDS = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirLabel3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
             this.ucProduktionsartikel = new ArtikelModul.ArtikelPicker();
-            this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
-            this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
+            this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucKunde = new KundenModul.KundenPicker();
-            this.cbDummy1 = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbDummy2 = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbDummy3 = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbDummy4 = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbDummy5 = new WindowsControlLibrary.ZephirCheckBox();
+            this.cbDummy1 = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbDummy2 = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbDummy3 = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbDummy4 = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbDummy5 = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.focusableGroupBox1 = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvBedarf = new WindowsControlLibrary.ZephirListView();
+            this.lvBedarf = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chArtikelnummer = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chProduktionsmenge = new System.Windows.Forms.ColumnHeader();
@@ -197,7 +200,7 @@ namespace PPS.Fertigungsaufträge
             this.chKunden = new System.Windows.Forms.ColumnHeader();
             this.chBelege = new System.Windows.Forms.ColumnHeader();
             this.chLieferfrist = new System.Windows.Forms.ColumnHeader();
-            this.lvErgebnisse = new WindowsControlLibrary.ZephirListView();
+            this.lvErgebnisse = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chArtikelNr = new System.Windows.Forms.ColumnHeader();
             this.chArtikelNr2 = new System.Windows.Forms.ColumnHeader();
             this.chArtikelBez = new System.Windows.Forms.ColumnHeader();
@@ -208,7 +211,7 @@ namespace PPS.Fertigungsaufträge
             this.chKundenBez = new System.Windows.Forms.ColumnHeader();
             this.chLieferfrist2 = new System.Windows.Forms.ColumnHeader();
             this.chFA = new System.Windows.Forms.ColumnHeader();
-            this.lvErstellt = new WindowsControlLibrary.ZephirListView();
+            this.lvErstellt = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chEFA = new System.Windows.Forms.ColumnHeader();
             this.chEStatus = new System.Windows.Forms.ColumnHeader();
             this.chEArtNr = new System.Windows.Forms.ColumnHeader();
@@ -216,7 +219,7 @@ namespace PPS.Fertigungsaufträge
             this.chEMenge = new System.Windows.Forms.ColumnHeader();
             this.chEKunden = new System.Windows.Forms.ColumnHeader();
             this.chEErstellt = new System.Windows.Forms.ColumnHeader();
-            this.tabControl = new WindowsControlLibrary.ZephirTabControl();
+            this.tabControl = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabPageAngebote = new System.Windows.Forms.TabPage();
             this.tabAufträge = new System.Windows.Forms.TabPage();
             this.tabUnabhängig = new System.Windows.Forms.TabPage();
@@ -1196,8 +1199,8 @@ namespace PPS.Fertigungsaufträge
             if (this.cbAutoSuche.Checked)
                 this.Anzeigen();
 
-            miProduzieren = new MenuItem(Fenvito.Globalization.Sprachtools.Translate("Produzieren"), new EventHandler(miProduzieren_Click)); //Produzieren
-            miProduzieren2 = new MenuItem(Fenvito.Globalization.Sprachtools.Translate("Produzieren"), new EventHandler(miProduzieren_Click)); //Produzieren
+            miProduzieren = new MenuItem(WindowsControlLibrary.Globalization.Sprachtools.Translate("Produzieren"), new EventHandler(miProduzieren_Click)); //Produzieren
+            miProduzieren2 = new MenuItem(WindowsControlLibrary.Globalization.Sprachtools.Translate("Produzieren"), new EventHandler(miProduzieren_Click)); //Produzieren
             miProduzieren.Shortcut = Shortcut.F11;
             lvBedarf.ContextMenu.MenuItems.Add(miProduzieren);
             lvErgebnisse.ContextMenu.MenuItems.Add(miProduzieren2);
@@ -1328,8 +1331,8 @@ namespace PPS.Fertigungsaufträge
 
                 query += "GROUP BY p.bestellungartikelpositionenid";
 
-                String nein = Fenvito.Globalization.Sprachtools.Translate("nein"); //nein
-                String ja = Fenvito.Globalization.Sprachtools.Translate("ja"); //ja
+                String nein = WindowsControlLibrary.Globalization.Sprachtools.Translate("nein"); //nein
+                String ja = WindowsControlLibrary.Globalization.Sprachtools.Translate("ja"); //ja
 
                 lvErgebnisse.Items.Clear();
                 using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(query))
@@ -1367,7 +1370,7 @@ namespace PPS.Fertigungsaufträge
                                 item.SubItems[chArtikelNr2.Index].Text = dr.GetNullsafeString("aartikelnummer2");
                                 item.SubItems[chArtikelBez.Index].Text = dr.GetNullsafeString("abez");
                                 item.SubItems[chArtikelBez2.Index].Text = dr.GetNullsafeString("abeschr");
-                                item.SubItems[chAufträge.Index].Text = Fenvito.Globalization.Sprachtools.Translate(BelegeModul.BelegeToolkit.BelegTypKurzzeichen(BelegTyp.Angebot | BelegTyp.Anfrage)) + artbdg.BelegNummer + " / " + dr.GetNullsafeString("abelegpositionsnummer");
+                                item.SubItems[chAufträge.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate(BelegeModul.BelegeToolkit.BelegTypKurzzeichen(BelegTyp.Angebot | BelegTyp.Anfrage)) + artbdg.BelegNummer + " / " + dr.GetNullsafeString("abelegpositionsnummer");
 
                                 item.SubItems[chBedarf.Index].Text = artbdg.Restmenge.ToString("n" + nks);
                                 item.SubItems[chBedarf.Index].Font = new Font(item.SubItems[chBedarf.Index].Font, FontStyle.Bold);
@@ -1488,7 +1491,7 @@ namespace PPS.Fertigungsaufträge
                 {
                     try
                     {
-                        WindowsControlLibrary.ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Liste wird geladen...")); //Liste wird geladen...
+                        WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Liste wird geladen...")); //Liste wird geladen...
 
                         VerfügtArtikelFinder vaf = new VerfügtArtikelFinder();
                         alg = (PPSArtikelBedarfsAlgorithmus)this.cobAuswertungsart.SelectedItem;
@@ -1529,7 +1532,7 @@ namespace PPS.Fertigungsaufträge
                     finally
                     {
                         // The progress dialog is closed even if the finder throws.
-                        WindowsControlLibrary.ProgressDialogAsync.DisposeProgressbar();
+                        WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialogAsync.DisposeProgressbar();
                     }
                 }
             }
@@ -1724,13 +1727,13 @@ namespace PPS.Fertigungsaufträge
                                     // so the chooser dialog for that first order is not hidden
                                     // behind it.
                                     if (ersteMeldung)
-                                        WindowsControlLibrary.ProgressDialogAsync.StartProgressbar((Form)null, Sprachtools.Translate(arts + " werden erstellt..."));
+                                        WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialogAsync.StartProgressbar((Form)null, Sprachtools.Translate(arts + " werden erstellt..."));
                                     ersteMeldung = false;
                                 }
                             }
                             // The progress dialog is closed for every split run, and the article
                             // row is removed once its positions have been handled.
-                            WindowsControlLibrary.ProgressDialogAsync.DisposeProgressbar();
+                            WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialogAsync.DisposeProgressbar();
                             lvBedarf.Items.Remove(item);
                         }
                         else
@@ -1929,7 +1932,7 @@ namespace PPS.Fertigungsaufträge
                 }
             }
             else
-                this.lbAnzahlDS.Text = Fenvito.Globalization.Sprachtools.Translate("0");
+                this.lbAnzahlDS.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0");
         }
 
         #endregion
@@ -2292,7 +2295,7 @@ namespace PPS.Fertigungsaufträge
             this.buProduzieren.Visible = false;
             this.lvBedarf.MultiSelect = false;
 
-            this.Text = Fenvito.Globalization.Sprachtools.Translate("Liste der zu produzierenden Artikel - Positionsübernahme"); //Liste der zu produzierenden Artikel - Positionsübernahme
+            this.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Liste der zu produzierenden Artikel - Positionsübernahme"); //Liste der zu produzierenden Artikel - Positionsübernahme
             if (angebot)
             {
                 // Only the tabs that fit the requested kind remain: offers for an offer, and

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Common;
 using DatabaseLibrary;
 using KundenModul;
@@ -12,7 +12,8 @@ using LieferantenModul;
 using ArtikelModul;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Fertigungsaufträge
 {
@@ -146,7 +147,7 @@ namespace PPS.Fertigungsaufträge
                     if (r.Read())
                     {
                         faktorVkZuPPS = r.GetDecimal("fpFaktorVKzuPPS");
-                        ppsEinheit = Einheiten.GetEinheitByID(r.GetNullsafeInt("PPSEinheitID"));
+                        ppsEinheit = EinheitenTabelle.GetEinheitByID(r.GetNullsafeInt("PPSEinheitID"));
                         return;
                     }
                 }

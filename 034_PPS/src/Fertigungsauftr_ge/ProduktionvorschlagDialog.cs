@@ -1,13 +1,15 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ArtikelModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using PersonalModul;
 using PPS.Planung.Technologien;
 using VerkaufsModul;
@@ -20,7 +22,7 @@ namespace PPS.Fertigungsaufträge
     /// <summary>
     /// Zusammenfassung für ProduktionvorschlagDialog.
     /// </summary>
-    public class ProduktionvorschlagDialog : WindowsControlLibrary.ZephirBaseDialog
+    public class ProduktionvorschlagDialog : WindowsControlLibrary.Base.ZephirBaseDialog
     {
         #region Member
 
@@ -835,7 +837,7 @@ namespace PPS.Fertigungsaufträge
         /// <param name="e">EventHandlerParameter</param>
         private void lvAufträge_SelectedIndexChanged( object sender, EventArgs e )
         {
-            WindowsControlLibrary.WertEinheit w = null;
+            WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit w = null;
             foreach ( ListViewItem tmpLVI in this.lvAufträge.SelectedItems )
             {
                 // ucMenge shows the sum of the remaining quantities of all selected rows. With no
@@ -1002,7 +1004,7 @@ namespace PPS.Fertigungsaufträge
                     bed.Restmenge -= ucMenge.WertEinheit;
                     if ( bed.Restmenge != null && bed.Restmenge.Wert < 0 )
                     {
-                        bed.Restmenge = new WindowsControlLibrary.WertEinheit( 0, bed.Restmenge.AktEinheit );
+                        bed.Restmenge = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit( 0, bed.Restmenge.AktEinheit );
                     }
                     // The row is added to lvProduktion before the proposal goes into pvColl,
                     // keeping the two in the same order for buProduzieren_Click.
@@ -1105,7 +1107,7 @@ namespace PPS.Fertigungsaufträge
                         this.lvProduktion.Items.Remove(this.lvProduktion.SelectedItems[0]);
                     }
                 } catch (ApplicationException ex) {
-                    WindowsControlLibrary.ZephirEvents.Notification(ex);
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
                 }
             }
             this.buProduzieren.Enabled = this.pvColl.Count > 0;
@@ -1186,11 +1188,11 @@ namespace PPS.Fertigungsaufträge
 
         #region Vom Windows Form-Designer generierter Code
         private System.ComponentModel.IContainer components;
-        private WindowsControlLibrary.ZephirLabel lbFA;
+        private WindowsControlLibrary.BaseControls.ZephirLabel lbFA;
         private System.Windows.Forms.Button buEntfernen;
         private System.Windows.Forms.Button buHinzufügen;
-        private WindowsControlLibrary.ZephirLabel lbVerfügt;
-        private WindowsControlLibrary.ZephirListView lvAufträge;
+        private WindowsControlLibrary.BaseControls.ZephirLabel lbVerfügt;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvAufträge;
         private System.Windows.Forms.ColumnHeader chVKKunde;
         private System.Windows.Forms.ColumnHeader chVKMenge;
         private System.Windows.Forms.ColumnHeader chVKRestmenge;
@@ -1198,39 +1200,39 @@ namespace PPS.Fertigungsaufträge
         private System.Windows.Forms.ColumnHeader chVKLieferfrist;
         private System.Windows.Forms.ColumnHeader chVKAuftrag;
         private System.Windows.Forms.GroupBox groupBox1;
-        private WindowsControlLibrary.DecimalTextBox tbMinBestand;
-        private WindowsControlLibrary.ZephirLabel label6;
-        private WindowsControlLibrary.ZephirLabel label14;
-        private WindowsControlLibrary.DecimalTextBox tbBestand;
-        private WindowsControlLibrary.DecimalTextBox tbMaxBestand;
-        private WindowsControlLibrary.DecimalTextBox tbBestellt;
-        private WindowsControlLibrary.ZephirLabel label15;
-        private WindowsControlLibrary.ZephirLabel label5;
-        private WindowsControlLibrary.DecimalTextBox tbNorm;
-        private WindowsControlLibrary.ZephirLabel label4;
-        private WindowsControlLibrary.ZephirLabel label3;
-        private WindowsControlLibrary.DecimalTextBox tbVerfügt;
-        private WindowsControlLibrary.ZephirListView lvProduktion;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMinBestand;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label14;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBestand;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMaxBestand;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBestellt;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label15;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbNorm;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbVerfügt;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvProduktion;
         private System.Windows.Forms.ColumnHeader chKunde;
         private System.Windows.Forms.ColumnHeader chMenge;
         private System.Windows.Forms.ColumnHeader chMengeZusatz;
         private System.Windows.Forms.ColumnHeader chProduktionsende;
         private System.Windows.Forms.ColumnHeader chAuftrag;
         private System.Windows.Forms.GroupBox groupBox3;
-        private WindowsControlLibrary.ZephirRadioButton rbAuftragEinzeln;
+        private WindowsControlLibrary.BaseControls.ZephirRadioButton rbAuftragEinzeln;
         private System.Windows.Forms.Button buAbbrechen;
-        private WindowsControlLibrary.EinheitenControl ucMenge;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucMenge;
         private System.Windows.Forms.Button buProduzieren;
-        private WindowsControlLibrary.ZephirCheckBox cbAnfügen;
-        private WindowsControlLibrary.ZephirLabel label1;
-        private WindowsControlLibrary.ZephirRadioButton rbAuftragZusammen;
-        private WindowsControlLibrary.DecimalTextBox tbProdEingesteuert;
-        private WindowsControlLibrary.DecimalTextBox tbProd;
-        private WindowsControlLibrary.ZephirLabel zephirLabel2;
-        private WindowsControlLibrary.ZephirLabel zephirLabel1;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbAnfügen;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirRadioButton rbAuftragZusammen;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbProdEingesteuert;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbProd;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
         private System.Windows.Forms.Button buDelegieren;
-        private WindowsControlLibrary.ZephirLabel labelEinkauf1;
-        private WindowsControlLibrary.ZephirLabel labelEinkauf2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel labelEinkauf1;
+        private WindowsControlLibrary.BaseControls.ZephirLabel labelEinkauf2;
         private System.Windows.Forms.ImageList ilPfeile;
 
         /// <summary>
@@ -1241,11 +1243,11 @@ namespace PPS.Fertigungsaufträge
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProduktionvorschlagDialog));
             this.ilPfeile = new System.Windows.Forms.ImageList(this.components);
-            this.lbFA = new WindowsControlLibrary.ZephirLabel();
+            this.lbFA = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buEntfernen = new System.Windows.Forms.Button();
             this.buHinzufügen = new System.Windows.Forms.Button();
-            this.lbVerfügt = new WindowsControlLibrary.ZephirLabel();
-            this.lvAufträge = new WindowsControlLibrary.ZephirListView();
+            this.lbVerfügt = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.lvAufträge = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chVKKunde = new System.Windows.Forms.ColumnHeader();
             this.chVKMenge = new System.Windows.Forms.ColumnHeader();
             this.chVKRestmenge = new System.Windows.Forms.ColumnHeader();
@@ -1253,39 +1255,39 @@ namespace PPS.Fertigungsaufträge
             this.chVKLieferfrist = new System.Windows.Forms.ColumnHeader();
             this.chVKAuftrag = new System.Windows.Forms.ColumnHeader();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
-            this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-            this.tbProdEingesteuert = new WindowsControlLibrary.DecimalTextBox();
-            this.tbProd = new WindowsControlLibrary.DecimalTextBox();
-            this.tbMinBestand = new WindowsControlLibrary.DecimalTextBox();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
-            this.label14 = new WindowsControlLibrary.ZephirLabel();
-            this.tbBestand = new WindowsControlLibrary.DecimalTextBox();
-            this.tbMaxBestand = new WindowsControlLibrary.DecimalTextBox();
-            this.tbBestellt = new WindowsControlLibrary.DecimalTextBox();
-            this.label15 = new WindowsControlLibrary.ZephirLabel();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.tbNorm = new WindowsControlLibrary.DecimalTextBox();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.tbVerfügt = new WindowsControlLibrary.DecimalTextBox();
-            this.lvProduktion = new WindowsControlLibrary.ZephirListView();
+            this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbProdEingesteuert = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbProd = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbMinBestand = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label14 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbBestand = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbMaxBestand = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbBestellt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label15 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbNorm = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbVerfügt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.lvProduktion = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chKunde = new System.Windows.Forms.ColumnHeader();
             this.chMenge = new System.Windows.Forms.ColumnHeader();
             this.chMengeZusatz = new System.Windows.Forms.ColumnHeader();
             this.chProduktionsende = new System.Windows.Forms.ColumnHeader();
             this.chAuftrag = new System.Windows.Forms.ColumnHeader();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.labelEinkauf2 = new WindowsControlLibrary.ZephirLabel();
-            this.labelEinkauf1 = new WindowsControlLibrary.ZephirLabel();
+            this.labelEinkauf2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.labelEinkauf1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buDelegieren = new System.Windows.Forms.Button();
-            this.rbAuftragEinzeln = new WindowsControlLibrary.ZephirRadioButton();
+            this.rbAuftragEinzeln = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
             this.buAbbrechen = new System.Windows.Forms.Button();
-            this.ucMenge = new WindowsControlLibrary.EinheitenControl();
+            this.ucMenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
             this.buProduzieren = new System.Windows.Forms.Button();
-            this.cbAnfügen = new WindowsControlLibrary.ZephirCheckBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.rbAuftragZusammen = new WindowsControlLibrary.ZephirRadioButton();
+            this.cbAnfügen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.rbAuftragZusammen = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
             this.groupBox1.SuspendLayout();
             this.groupBox3.SuspendLayout();
             this.SuspendLayout();

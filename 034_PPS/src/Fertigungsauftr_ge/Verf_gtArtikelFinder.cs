@@ -11,7 +11,8 @@ using ArtikelModul;
 using BelegeModul;
 using GeschäftspartnerModul;
 using LagerModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 using PPS.Fertigungsaufträge.Enum;
 
@@ -297,17 +298,17 @@ LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID ";
 					WertEinheit werteinheitSollMenge = null;
 					WertEinheit werteinheitSollMengeWE = null;
 
-					werteinheit = new WertEinheit( res.GetDecimal( "fpMenge" ) * umrechnungsFaktor, Einheiten.GetEinheitByID( res.GetInt32( "ppsEinheitID" ) ) );
+					werteinheit = new WertEinheit( res.GetDecimal( "fpMenge" ) * umrechnungsFaktor, EinheitenTabelle.GetEinheitByID( res.GetInt32( "ppsEinheitID" ) ) );
 					Int32 bapID = res.GetNullsafeInt( "BAPID" );
 					Int32 kundenID = res.GetNullsafeInt( "KundenID" );
 					this.AddKundeArtikelZuordnung( kundenID, artikelID );
 
 					if ( !res.IsDBNull( "fpSollMenge" ) )
 						{
-						werteinheitSollMengeWE = new WertEinheit( res.GetDecimal( "fpSollMenge" ) * faktorVKzuPPS, Einheiten.GetEinheitByID( res.GetInt32( "ppsEinheitID" ) ) );
+						werteinheitSollMengeWE = new WertEinheit( res.GetDecimal( "fpSollMenge" ) * faktorVKzuPPS, EinheitenTabelle.GetEinheitByID( res.GetInt32( "ppsEinheitID" ) ) );
 						}
 
-					werteinheitSollMenge = new WertEinheit( res.GetDecimal( "fpAbgerufeneMenge" ) * umrechnungsFaktor, Einheiten.GetEinheitByID( res.GetInt32( "ppsEinheitID" ) ) );
+					werteinheitSollMenge = new WertEinheit( res.GetDecimal( "fpAbgerufeneMenge" ) * umrechnungsFaktor, EinheitenTabelle.GetEinheitByID( res.GetInt32( "ppsEinheitID" ) ) );
 
 					// One proposal per article ID; later positions of the same article are added
 					// to the existing proposal.
@@ -317,7 +318,7 @@ LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID ";
 						{
 						vorschlag = new ProduktionsvorschlagPPS( false );
 
-						vorschlag.SetArtikelEinheit( Einheiten.GetEinheitByID( res.GetInt32( "ppsEinheitID" ) ), faktorVKzuPPS );
+						vorschlag.SetArtikelEinheit( EinheitenTabelle.GetEinheitByID( res.GetInt32( "ppsEinheitID" ) ), faktorVKzuPPS );
 						vorschlag.Artikelnummer = res.GetString( "Artikelnummer" );
 						vorschlag.Zeichnungsnummer = res.GetString( "ZeichnungsNummer" );
 						vorschlag.Bez1 = res.GetString( "Bezeichnung1" );
@@ -516,7 +517,7 @@ LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID ";
 									{
 									Decimal faktorVKzuPPS = reader.GetDecimal( "fpFaktorVKzuPPS" );
 
-									vorschlag.SetArtikelEinheit( Einheiten.GetEinheitByID( reader.GetInt32( "ppsEinheitID" ) ), faktorVKzuPPS );
+									vorschlag.SetArtikelEinheit( EinheitenTabelle.GetEinheitByID( reader.GetInt32( "ppsEinheitID" ) ), faktorVKzuPPS );
 
 									vorschlag.ArtikelID = artikelID;
 									vorschlag.Artikelnummer = reader.GetString( "Artikelnummer" );
@@ -687,9 +688,9 @@ LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID ";
 						if ( vorschlagItemAktuell != null )
 							{
 							if ( vorschlagItemAktuell.InProduktion == null )
-								vorschlagItemAktuell.InProduktion = new WertEinheit( 0, Einheiten.GetEinheitByID( reader.GetInt32( "ppsEinheitID" ) ) );
+								vorschlagItemAktuell.InProduktion = new WertEinheit( 0, EinheitenTabelle.GetEinheitByID( reader.GetInt32( "ppsEinheitID" ) ) );
 							if ( vorschlagItemAktuell.InProduktionEingesteuert == null )
-								vorschlagItemAktuell.InProduktionEingesteuert = new WertEinheit( 0, Einheiten.GetEinheitByID( reader.GetInt32( "ppsEinheitID" ) ) );
+								vorschlagItemAktuell.InProduktionEingesteuert = new WertEinheit( 0, EinheitenTabelle.GetEinheitByID( reader.GetInt32( "ppsEinheitID" ) ) );
 
 							#region Bedarf aus FA
 							WertEinheit werteinheit = WE.GetWertEinheit( reader, "FASollMenge" );
@@ -959,7 +960,7 @@ LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID ";
 								{
 								Int32 fiid = reader.GetInt32( "feauftragid" );
 								String kunde = reader.GetNullsafeString( "alieferantenbez" );
-								String beleg = Fenvito.Globalization.Sprachtools.Translate( BelegeModul.BelegeToolkit.BelegTypKurzzeichen( ( BelegeModul.BelegTyp ) reader.GetInt32( "belegtyp" ) ) ) + reader.GetInt64( "belegnummer" );
+								String beleg = WindowsControlLibrary.Globalization.Sprachtools.Translate( BelegeModul.BelegeToolkit.BelegTypKurzzeichen( ( BelegeModul.BelegTyp ) reader.GetInt32( "belegtyp" ) ) ) + reader.GetInt64( "belegnummer" );
 
 								if ( bgBelegZuordnungen.TryGetValue( fiid, out obj ) )
 									{

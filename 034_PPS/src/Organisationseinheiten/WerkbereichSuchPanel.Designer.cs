@@ -13,9 +13,9 @@ namespace PPS.Organisationseinheiten
 		private System.Windows.Forms.ColumnHeader columnHeader4;
 		private System.Windows.Forms.ColumnHeader columnHeader5;
 		private System.Windows.Forms.ColumnHeader columnHeader6;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbWerkbereich;
+		private WindowsControlLibrary.FocusableGroupBox gbWerkbereich;
 		private PersonalModul.Unternehmensstruktur.BereicheTreeView treeView;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbRessourcen;
+		private WindowsControlLibrary.FocusableGroupBox gbRessourcen;
 		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvRessourcen;
 		private System.Windows.Forms.ColumnHeader chNummer; 
 		private System.Windows.Forms.ColumnHeader chBezeichnung;
@@ -47,10 +47,10 @@ namespace PPS.Organisationseinheiten
             this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
-            this.gbWerkbereich = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbWerkbereich = new WindowsControlLibrary.FocusableGroupBox();
             this.treeView = new PersonalModul.Unternehmensstruktur.BereicheTreeView();
             this.zephirSplitter2 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.gbRessourcen = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbRessourcen = new WindowsControlLibrary.FocusableGroupBox();
             this.lvRessourcen = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();

@@ -1,4 +1,7 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -8,12 +11,14 @@ using PPS.Planung.Technologien;
 using Transports;
 using System.Drawing;
 using WaWiRechnungModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using LicenseLibrary;
 using PPS.Planung.Technologien.Kalkulation2.Controls;
 using DatabaseLibrary;
 using userControlLib.Tabellenmodule;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace PPS.Planung
 {
@@ -322,7 +327,7 @@ namespace PPS.Planung
 
             // Delegating needs change rights on role "06" or "50" plus at least one
             // production-list multi-user license. Either condition alone is not enough.
-            buDelegieren.Enabled = (actUser.RolePermission("06", CallaTia.RoleAccess.aendern) || actUser.RolePermission("50", CallaTia.RoleAccess.aendern)) && CallaTia.Lizenzen.GetLicenseCount(CallaTia.LizenzTyp.ProduktionslisteMultiuser) > 0;
+            buDelegieren.Enabled = (actUser.RolePermission("06", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.aendern) || actUser.RolePermission("50", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.aendern)) && CallaTia.Lizenzen.GetLicenseCount(CallaTia.LizenzTyp.ProduktionslisteMultiuser) > 0;
 
 			this.lvTechnologie.Items.Clear();
 

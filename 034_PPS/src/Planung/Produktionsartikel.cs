@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Text;
 using System.Windows.Forms;
 using PPS.Enumerations;
@@ -10,7 +11,7 @@ using PPS.Planung.Technologien.Kalkulation;
 using ArtikelModul;
 using Artikelmodul_XOrdinales;
 using BaseProperties.Events;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Persistable;
@@ -18,8 +19,9 @@ using LogicLibrary.Transaktionen;
 using Mobile_Maintenance;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Logging;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using CallaTia;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using FiBuModul;
 using GeschäftspartnerModul;
 using LieferantenModul;
@@ -16,7 +16,9 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.SpecialControls;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Ressourcen
 {
@@ -255,7 +257,7 @@ namespace PPS.Ressourcen
                 kostenobjekt.KostenTA = reader.GetDecimal("Kosten");
                 kostenobjekt.KostenTSLohn = reader.GetDecimal("Kosten");
 
-                this.EinheitLohn = Einheiten.GetEinheitByID(reader.GetNullsafeInt("EinheitLohnID"));
+                this.EinheitLohn = EinheitenTabelle.GetEinheitByID(reader.GetNullsafeInt("EinheitLohnID"));
                 this.teamID = reader.GetNullsafeInt("TeamID");
                 this.ressourcenStatus = RessourcenStatus.GetByID(reader.GetInt32("resstatus"));
                 this.werkbereich = Werkbereich.GetWerkbereich(reader.GetInt32("werkbereichID"));
@@ -307,7 +309,7 @@ namespace PPS.Ressourcen
 
 				// With no unit set, unit 12 is returned as the default, but it is not written back
 				// to the field.
-				return Einheiten.GetEinheitByID(12);
+				return EinheitenTabelle.GetEinheitByID(12);
 			}
 			set
 			{
@@ -742,7 +744,7 @@ namespace PPS.Ressourcen
                 // are not applied.
                 eigenak.kostenobjekt.KostenTSLohn = reader.GetDecimal("Kosten");
 
-                eigenak.EinheitLohn = Einheiten.GetEinheitByID(reader.GetNullsafeInt("EinheitLohnID"));
+                eigenak.EinheitLohn = EinheitenTabelle.GetEinheitByID(reader.GetNullsafeInt("EinheitLohnID"));
                 eigenak.teamID = reader.GetNullsafeInt("TeamID");
                 eigenak.ressourcenStatus = RessourcenStatus.GetByID(reader.GetInt32("resstatus"));
                 eigenak.werkbereich = Werkbereich.GetWerkbereich(reader.GetInt32("werkbereichID"));

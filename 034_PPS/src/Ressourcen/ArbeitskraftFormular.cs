@@ -1,5 +1,11 @@
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.Strukturen;
 namespace PPS.Ressourcen {
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
     using System;
+    using WindowsControlLibrary.Misc;
+    using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using System.Data;
     using System.Drawing;
     using System.Windows.Forms;
@@ -11,7 +17,7 @@ namespace PPS.Ressourcen {
     using WindowsControlLibrary.Logging;
     using CallaTia;
     using Fenvito;
-    using Zephir.Globalization;
+    using WindowsControlLibrary.Globalization;
     
 
     /// <summary>
@@ -253,8 +259,8 @@ namespace PPS.Ressourcen {
             if (aktArbeitskraft != null) {
                 // For a worker linked to personnel, the wage unit is forced to unit 12 before it
                 // is stored.
-                if (aktArbeitskraft.Personal != null && ucfaktorlohn.Einheit != Einheiten.GetEinheitByID(12)) {
-                    ucfaktorlohn.Einheit = Einheiten.GetEinheitByID(12);
+                if (aktArbeitskraft.Personal != null && ucfaktorlohn.Einheit != EinheitenTabelle.GetEinheitByID(12)) {
+                    ucfaktorlohn.Einheit = EinheitenTabelle.GetEinheitByID(12);
                 }
                 aktArbeitskraft.EinheitLohn = ucfaktorlohn.Einheit;
                 aktArbeitskraft.Personal = ucPersonal.Mitarbeiter;
@@ -1055,7 +1061,7 @@ namespace PPS.Ressourcen {
 
         #region Forms Designer generierter Code
 
-        private WindowsControlLibrary.ZephirTabControl tabControl2;
+        private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl2;
         private GroupBox groupBox1;
         private ZephirLabel label7;
         private ZephirLabel label12;
@@ -1093,57 +1099,57 @@ namespace PPS.Ressourcen {
         private ZephirLabel label21;
         private PersonalModul.LeiharbeiterPicker ucLeiharbeiter;
         private LieferantenModul.LieferantenPicker ucLieferantenPicker;
-        private WindowsControlLibrary.ZephirComboBox cobAKArt;
-        private WindowsControlLibrary.ZephirTextBox tbAKNummer;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobAKArt;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbAKNummer;
         private WindowsControlLibrary.FocusableGroupBox focusableGroupBox1;
         private TabPage tabPageAuftraege;
         private Auftragsverfolgung ucAuftragsverfolgung;
         private RessourcenPicker ucTeam;
         private OrganisationseinheitPicker ucWerkbereich;
-        private WindowsControlLibrary.EinheitenPicker ucfaktorlohn;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenPicker ucfaktorlohn;
         private GroupBox groupBox5;
-        private WindowsControlLibrary.ZephirSplitter splPlanungUndArbeitskraftauslastung;
+        private WindowsControlLibrary.BaseControls.ZephirSplitter splPlanungUndArbeitskraftauslastung;
         private GroupBox gbArbeitskraftAuslastung;
         private PPS.Ressourcen.Kapazitätsübersicht.Kapazitätsübersicht ucKapazitätsübersicht;
 
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArbeitskraftFormular));
-            this.tabControl2 = new WindowsControlLibrary.ZephirTabControl();
+            this.tabControl2 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabPageStammdaten = new System.Windows.Forms.TabPage();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.label11 = new WindowsControlLibrary.ZephirLabel();
-            this.label10 = new WindowsControlLibrary.ZephirLabel();
-            this.dateLetzteÄnderung = new WindowsControlLibrary.ZephirDatePicker();
-            this.dateAngelegtAm = new WindowsControlLibrary.ZephirDatePicker();
-            this.label9 = new WindowsControlLibrary.ZephirLabel();
-            this.label8 = new WindowsControlLibrary.ZephirLabel();
-            this.cobStatus = new WindowsControlLibrary.ZephirComboBox();
-            this.rtbBeschreibungHistory = new WindowsControlLibrary.ZephirRichTextBox();
+            this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dateLetzteÄnderung = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.dateAngelegtAm = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobStatus = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.rtbBeschreibungHistory = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.ucWerkbereich = new PPS.Ressourcen.OrganisationseinheitPicker();
             this.ucTeam = new RessourcenPicker();
-            this.cobAKArt = new WindowsControlLibrary.ZephirComboBox();
-            this.tbAKNummer = new WindowsControlLibrary.ZephirTextBox();
-            this.label21 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
+            this.cobAKArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.tbAKNummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label21 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucPersonal = new PersonalModul.PersonalPicker();
-            this.ucUntertyp = new WindowsControlLibrary.SpecialControls.StrukturenPicker();
-            this.ucTyp = new WindowsControlLibrary.SpecialControls.StrukturenPicker();
-            this.label7 = new WindowsControlLibrary.ZephirLabel();
-            this.tbMatchCode = new WindowsControlLibrary.ZephirTextBox();
+            this.ucUntertyp = new WindowsControlLibrary.Strukturen.StrukturenPicker();
+            this.ucTyp = new WindowsControlLibrary.Strukturen.StrukturenPicker();
+            this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbMatchCode = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.ucLeiharbeiter = new PersonalModul.LeiharbeiterPicker();
             this.ucLieferantenPicker = new LieferantenModul.LieferantenPicker();
-            this.rtbBeschreibung = new WindowsControlLibrary.ZephirRichTextBox();
-            this.label12 = new WindowsControlLibrary.ZephirLabel();
-            this.label16 = new WindowsControlLibrary.ZephirLabel();
-            this.label18 = new WindowsControlLibrary.ZephirLabel();
-            this.label19 = new WindowsControlLibrary.ZephirLabel();
-            this.label22 = new WindowsControlLibrary.ZephirLabel();
+            this.rtbBeschreibung = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
+            this.label12 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label16 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label18 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label19 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label22 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tabPagePlanung = new System.Windows.Forms.TabPage();
-            this.splPlanungUndArbeitskraftauslastung = new WindowsControlLibrary.ZephirSplitter();
+            this.splPlanungUndArbeitskraftauslastung = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.focusableGroupBox1 = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvSchichtModell = new WindowsControlLibrary.EditableListView();
+            this.lvSchichtModell = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chPos = new System.Windows.Forms.ColumnHeader();
             this.chSchichtmodellNr = new System.Windows.Forms.ColumnHeader();
             this.chName = new System.Windows.Forms.ColumnHeader();
@@ -1155,21 +1161,21 @@ namespace PPS.Ressourcen {
             this.ucAuftragsverfolgung = new PPS.Ressourcen.Auftragsverfolgung();
             this.tabPageFaktura = new System.Windows.Forms.TabPage();
             this.gbAltLohnsatz = new System.Windows.Forms.GroupBox();
-            this.lvAlternativeLohn = new WindowsControlLibrary.EditableListView();
+            this.lvAlternativeLohn = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chArt = new System.Windows.Forms.ColumnHeader();
             this.chKostensatz = new System.Windows.Forms.ColumnHeader();
             this.chFaktor = new System.Windows.Forms.ColumnHeader();
             this.chVerrechnung = new System.Windows.Forms.ColumnHeader();
             this.chBemerkung = new System.Windows.Forms.ColumnHeader();
             this.groupBox5 = new System.Windows.Forms.GroupBox();
-            this.laWährung = new WindowsControlLibrary.ZephirLabel();
-            this.ucfaktorlohn = new WindowsControlLibrary.EinheitenPicker();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.tbLohnkosten = new WindowsControlLibrary.DecimalTextBox();
-            this.Lohnkosten = new WindowsControlLibrary.ZephirLabel();
+            this.laWährung = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucfaktorlohn = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenPicker();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbLohnkosten = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.Lohnkosten = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.groupBox6 = new System.Windows.Forms.GroupBox();
             this.ucKSTPicker = new FiBuModul.KostenstellePicker();
-            this.label14 = new WindowsControlLibrary.ZephirLabel();
+            this.label14 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.arbeitskraftSuchPanel1 = new PPS.Ressourcen.ArbeitskraftSuchPanel();
             this.gbArbeitskraftAuslastung = new System.Windows.Forms.GroupBox();
             this.ucKapazitätsübersicht = new Kapazitätsübersicht.Kapazitätsübersicht();
@@ -1395,7 +1401,7 @@ namespace PPS.Ressourcen {
             this.ucTeam.RessourcenNummer = "";
             this.ucTeam.Size = new System.Drawing.Size(496, 22);
             this.ucTeam.TabIndex = 40;
-            this.ucTeam.Typ = WindowsControlLibrary.SpecialControls.StrukturTyp.Team;
+            this.ucTeam.Typ = WindowsControlLibrary.Strukturen.StrukturTyp.Team;
             // 
             // cobAKArt
             // 
@@ -1604,7 +1610,7 @@ namespace PPS.Ressourcen {
             this.lvSchichtModell.FullRowSelect = true;
             this.lvSchichtModell.GridLines = true;
             this.lvSchichtModell.HideSelection = false;
-            this.lvSchichtModell.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+            this.lvSchichtModell.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
             this.lvSchichtModell.Location = new System.Drawing.Point(3, 17);
             this.lvSchichtModell.MultiSelect = true;
             this.lvSchichtModell.Name = "lvSchichtModell";
@@ -1613,9 +1619,9 @@ namespace PPS.Ressourcen {
             this.lvSchichtModell.TabIndex = 3;
             this.lvSchichtModell.UseCompatibleStateImageBehavior = false;
             this.lvSchichtModell.View = System.Windows.Forms.View.Details;
-            this.lvSchichtModell.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvSchichtModell_ItemLöschen);
-            this.lvSchichtModell.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvSchichtModell_ItemHinzufügen);
-            this.lvSchichtModell.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvSchichtModell_ItemBearbeiten);
+            this.lvSchichtModell.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvSchichtModell_ItemLöschen);
+            this.lvSchichtModell.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvSchichtModell_ItemHinzufügen);
+            this.lvSchichtModell.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvSchichtModell_ItemBearbeiten);
             // 
             // chPos
             // 
@@ -1713,7 +1719,7 @@ namespace PPS.Ressourcen {
             this.lvAlternativeLohn.FullRowSelect = true;
             this.lvAlternativeLohn.GridLines = true;
             this.lvAlternativeLohn.HideSelection = false;
-            this.lvAlternativeLohn.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bestätigen;
+            this.lvAlternativeLohn.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bestätigen;
             this.lvAlternativeLohn.Location = new System.Drawing.Point(3, 17);
             this.lvAlternativeLohn.MultiSelect = true;
             this.lvAlternativeLohn.Name = "lvAlternativeLohn";
@@ -1722,9 +1728,9 @@ namespace PPS.Ressourcen {
             this.lvAlternativeLohn.TabIndex = 30;
             this.lvAlternativeLohn.UseCompatibleStateImageBehavior = false;
             this.lvAlternativeLohn.View = System.Windows.Forms.View.Details;
-            this.lvAlternativeLohn.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvAlternativeLohn_ItemLöschen);
-            this.lvAlternativeLohn.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvAlternativeLohn_ItemHinzufügen);
-            this.lvAlternativeLohn.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvAlternativeLohn_ItemBearbeiten);
+            this.lvAlternativeLohn.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvAlternativeLohn_ItemLöschen);
+            this.lvAlternativeLohn.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvAlternativeLohn_ItemHinzufügen);
+            this.lvAlternativeLohn.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvAlternativeLohn_ItemBearbeiten);
             // 
             // chArt
             // 

@@ -4,13 +4,14 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls;
 using Betriebskalender.EinsatzPlanung;
 using PPS.Enumerations;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Ressourcen
 {

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -9,9 +11,10 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Dialoge;
 using WindowsControlLibrary.CustomizedControls;
 using DatabaseLibrary;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using CallaTia.Principal;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Ressourcen
 {
@@ -75,23 +78,23 @@ namespace PPS.Ressourcen
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArbeitskraftSuchPanel));
 			this.gbSuche = new System.Windows.Forms.GroupBox();
-			this.lbDatensätze = new WindowsControlLibrary.ZephirLabel();
-			this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-			this.cbAusgeschieden = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbNichtzugeordnete = new WindowsControlLibrary.ZephirCheckBox();
-			this.ucTypVon = new WindowsControlLibrary.SpecialControls.StrukturenPicker();
-			this.tbNummerBis = new WindowsControlLibrary.ZephirTextBox();
-			this.tbNummerVon = new WindowsControlLibrary.ZephirTextBox();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.labelTyp = new WindowsControlLibrary.ZephirLabel();
+			this.lbDatensätze = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cbAusgeschieden = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbNichtzugeordnete = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.ucTypVon = new WindowsControlLibrary.Strukturen.StrukturenPicker();
+			this.tbNummerBis = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbNummerVon = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.labelTyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.buErweitern = new System.Windows.Forms.Button();
-			this.cobSuchArt = new WindowsControlLibrary.ZephirComboBox();
-			this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-			this.laSuche = new WindowsControlLibrary.ZephirLabel();
+			this.cobSuchArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.lvArbeitskraft = new WindowsControlLibrary.ZephirListView();
+			this.lvArbeitskraft = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chNummer = new System.Windows.Forms.ColumnHeader();
 			this.chName = new System.Windows.Forms.ColumnHeader();
 			this.chMatchcode = new System.Windows.Forms.ColumnHeader();

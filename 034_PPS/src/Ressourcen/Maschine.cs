@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Collections;
 using DatabaseLibrary;
@@ -12,7 +13,9 @@ using AnlagenBuchhaltung.AnlagenGüter;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 using PPS.Planung.Technologien.Zeitplanung;
 using PPS.Planung.Technologien.Logging;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Ressourcen {
 	/// <summary>
@@ -48,7 +51,7 @@ namespace PPS.Ressourcen {
 
 		//Kosten
 		private WindowsControlLibrary.LaufnummerAlpha lfdnr=null;
-		private WindowsControlLibrary.MehrsprachenText langBeschr = null;
+		private WindowsControlLibrary.SpecialControls.MehrsprachenText langBeschr = null;
 
 		// Kostendaten V2
 		private WertEinheit laufzeitTageProJahr;
@@ -660,10 +663,10 @@ namespace PPS.Ressourcen {
 			kostenobjekt=new Kostenobjekt();
 
 			//Kosten Ansatzdaten für Kosten vorbelegen
-			laufzeitTageProJahr = new WertEinheit(0.0m, Einheiten.GetEinheitByID(14));
-			rüstenStundenProTag = new WertEinheit(0.0m, Einheiten.GetEinheitByID(13));
-			bearbeitenStundenProTag = new WertEinheit(0.0m, Einheiten.GetEinheitByID(13));
-			flächenBedarfQm = new WertEinheit(0.0m, Einheiten.GetEinheitByID(23));
+			laufzeitTageProJahr = new WertEinheit(0.0m, EinheitenTabelle.GetEinheitByID(14));
+			rüstenStundenProTag = new WertEinheit(0.0m, EinheitenTabelle.GetEinheitByID(13));
+			bearbeitenStundenProTag = new WertEinheit(0.0m, EinheitenTabelle.GetEinheitByID(13));
+			flächenBedarfQm = new WertEinheit(0.0m, EinheitenTabelle.GetEinheitByID(23));
 			ressourcenStatus = PPS.Enumerations.RessourcenStatus.Frei;
 			langBeschr = new MehrsprachenText();
 			werkbereich = PPS.Stammdaten.Werkbereich.GetStandardwerkbereich();
@@ -675,7 +678,7 @@ namespace PPS.Ressourcen {
 				// The detail row, the machine row and the typ must exist before the header,
 				// because the header insert needs the machine ID and the typ's structure ID.
 				detailDatensatzID = dbConn.InsertValues_ID("RessourcenDetailDatensatz");
-				typ = new WindowsControlLibrary.SpecialControls.Struktur(Benutzerverwaltung.User.Current, (int)StrukturTyp.MASCHINE);
+				typ = new WindowsControlLibrary.Strukturen.Struktur(Benutzerverwaltung.User.Current, (int)StrukturTyp.MASCHINE);
 				maschinenID = dbConn.InsertValues_ID("Maschine");
 				// The running number is drawn only among headers of type MASCHINE, so machine
 				// numbers are counted separately from other resource types.
@@ -855,10 +858,10 @@ namespace PPS.Ressourcen {
 
 				//Kosten Ansatzdaten
  
-				this.laufzeitTageProJahr=new WertEinheit(idr.GetDecimal("fpLaufzeitTageProJahr"), Einheiten.GetEinheitByID(14));
-				this.rüstenStundenProTag=new WertEinheit(idr.GetDecimal("fpRuestenStundenProTag"), Einheiten.GetEinheitByID(13));
-				this.bearbeitenStundenProTag=new WertEinheit(idr.GetDecimal("fpBearbeitenStundenProTag"), Einheiten.GetEinheitByID(13));
-				this.flächenBedarfQm=new WertEinheit(idr.GetDecimal("fpFlaechenBedarf"), Einheiten.GetEinheitByID(23));
+				this.laufzeitTageProJahr=new WertEinheit(idr.GetDecimal("fpLaufzeitTageProJahr"), EinheitenTabelle.GetEinheitByID(14));
+				this.rüstenStundenProTag=new WertEinheit(idr.GetDecimal("fpRuestenStundenProTag"), EinheitenTabelle.GetEinheitByID(13));
+				this.bearbeitenStundenProTag=new WertEinheit(idr.GetDecimal("fpBearbeitenStundenProTag"), EinheitenTabelle.GetEinheitByID(13));
+				this.flächenBedarfQm=new WertEinheit(idr.GetDecimal("fpFlaechenBedarf"), EinheitenTabelle.GetEinheitByID(23));
 				this.stromRüsten=idr.GetDecimal("fpStromRuesten");
 				this.stromBearbeiten=idr.GetDecimal("fpStromBearbeiten");
 				this.sonstigeKostenStundeRüsten=idr.GetDecimal("fpSonstKostenStundeRuesten");

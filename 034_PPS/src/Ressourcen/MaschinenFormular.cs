@@ -1,10 +1,13 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text;
 using AnlagenBuchhaltung.AnlagenGüter;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul;
@@ -16,10 +19,13 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.SpecialControls;
 using PPS.Planung.Technologien.Logging;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using CallaTia;
 using Betriebskalender.Schichten;
 using Betriebskalender;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
+using WindowsControlLibrary.Strukturen;
 namespace PPS.Ressourcen
 {
     /// <summary>
@@ -46,19 +52,19 @@ namespace PPS.Ressourcen
         private ColumnHeader chTechBez;
         private ColumnHeader chTechNr;
         private ColumnHeader chZE;
-        private WindowsControlLibrary.DecimalTextBox dtbInstandKostenProJahr;
-        private WindowsControlLibrary.DecimalTextBox dtbSonstKostenProJahr;
-        private WindowsControlLibrary.DecimalTextBox dtbSonstkostenProStundeBearbeiten;
-        private WindowsControlLibrary.DecimalTextBox dtbSonstkostenProStundeRüsten;
-        private WindowsControlLibrary.DecimalTextBox dtbStromverbrauchRüsten;
-        private WindowsControlLibrary.DecimalTextBox dtbStromverbrauchBearbeiten;
-        private WindowsControlLibrary.DecimalTextBox tbKostenFix;
-        private WindowsControlLibrary.DecimalTextBox tbKostenMinTA;
-        private WindowsControlLibrary.DecimalTextBox tbKostenMinTS;
-        private WindowsControlLibrary.EinheitenControl ucBearbeitungszeitProTag;
-        private WindowsControlLibrary.EinheitenControl ucBenutzungZeitJahr;
-        private WindowsControlLibrary.EinheitenControl ucRüstzeitProTag;
-        private WindowsControlLibrary.EinheitenControl ucFlächenbedarf;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbInstandKostenProJahr;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbSonstKostenProJahr;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbSonstkostenProStundeBearbeiten;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbSonstkostenProStundeRüsten;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbStromverbrauchRüsten;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbStromverbrauchBearbeiten;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenFix;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenMinTA;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenMinTS;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucBearbeitungszeitProTag;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucBenutzungZeitJahr;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucRüstzeitProTag;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucFlächenbedarf;
         private FocusableGroupBox gbZeitplanung;
         private GroupBox gbDocControl;
         private GroupBox gbHistorie;
@@ -79,8 +85,8 @@ namespace PPS.Ressourcen
         private OrganisationseinheitPicker ucWerkbereich;
         private PictureHolder ucMaschinenbild;
         private Auftragsverfolgung ucAuftragsverfolgung;
-        private WindowsControlLibrary.SpecialControls.StrukturenPicker ucTyp;
-        private WindowsControlLibrary.SpecialControls.StrukturenPicker ucUnterTyp;
+        private WindowsControlLibrary.Strukturen.StrukturenPicker ucTyp;
+        private WindowsControlLibrary.Strukturen.StrukturenPicker ucUnterTyp;
         private GroupBox gbAnlagengut;
         private GroupBox gbKostenVarBearb;
         private TabPage tabPageAuftraege;
@@ -91,7 +97,7 @@ namespace PPS.Ressourcen
         private TabPage tabPagePlanung;
         private ToolBarButton buMaschMeldung;
         private ToolBarButton buMSSR;
-        private WindowsControlLibrary.SpecialControls.DocControl docControl;
+        private WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocControl docControl;
         private ZephirCheckBox cbZeitArchAusblenden;
         private ZephirCheckBox cbZeitNurBearb;
         private ZephirCheckBox cbZeitNurEingesteuerte;
@@ -178,43 +184,43 @@ namespace PPS.Ressourcen
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MaschinenFormular));
-            this.tabControl2 = new WindowsControlLibrary.ZephirTabControl();
+            this.tabControl2 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabPageStammdaten = new System.Windows.Forms.TabPage();
             this.gbHistorie = new System.Windows.Forms.GroupBox();
             this.label38 = new System.Windows.Forms.Label();
-            this.dateStillgelegtDatum = new WindowsControlLibrary.ZephirDatePicker();
-            this.label11 = new WindowsControlLibrary.ZephirLabel();
-            this.label10 = new WindowsControlLibrary.ZephirLabel();
-            this.dateLetzteAenderung = new WindowsControlLibrary.ZephirDatePicker();
-            this.dateAngelegtAm = new WindowsControlLibrary.ZephirDatePicker();
-            this.label9 = new WindowsControlLibrary.ZephirLabel();
-            this.label8 = new WindowsControlLibrary.ZephirLabel();
-            this.cobStatus = new WindowsControlLibrary.ZephirComboBox();
-            this.rtbBeschreibungHistory = new WindowsControlLibrary.ZephirRichTextBox();
+            this.dateStillgelegtDatum = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dateLetzteAenderung = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.dateAngelegtAm = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobStatus = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.rtbBeschreibungHistory = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
             this.gbStammdaten = new System.Windows.Forms.GroupBox();
-            this.ucMaschinenbild = new WindowsControlLibrary.PictureHolder();
+            this.ucMaschinenbild = new WindowsControlLibrary.SpecialControls.PictureHolder();
             this.ucWerkbereich = new PPS.Ressourcen.OrganisationseinheitPicker();
-            this.label16 = new WindowsControlLibrary.ZephirLabel();
-            this.ucUnterTyp = new WindowsControlLibrary.SpecialControls.StrukturenPicker();
-            this.ucTyp = new WindowsControlLibrary.SpecialControls.StrukturenPicker();
-            this.label7 = new WindowsControlLibrary.ZephirLabel();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
-            this.labBezeichnung = new WindowsControlLibrary.ZephirLabel();
-            this.tbMatchCode = new WindowsControlLibrary.ZephirTextBox();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.tbSerNum = new WindowsControlLibrary.ZephirTextBox();
-            this.tbNummer = new WindowsControlLibrary.ZephirTextBox();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.labSeriennummer = new WindowsControlLibrary.ZephirLabel();
-            this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox();
-            this.rtbBeschreibung = new WindowsControlLibrary.ZephirRichTextBox();
-            this.label12 = new WindowsControlLibrary.ZephirLabel();
+            this.label16 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucUnterTyp = new WindowsControlLibrary.Strukturen.StrukturenPicker();
+            this.ucTyp = new WindowsControlLibrary.Strukturen.StrukturenPicker();
+            this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.labBezeichnung = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbMatchCode = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbSerNum = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbNummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.labSeriennummer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.rtbBeschreibung = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
+            this.label12 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tabPagePlanung = new System.Windows.Forms.TabPage();
             this.gbMaschinenauslastung = new System.Windows.Forms.GroupBox();
             this.ucKapazitätsÜbersicht = new PPS.Ressourcen.Kapazitätsübersicht.Kapazitätsübersicht();
-            this.splPlanungUndMaschinenauslastung = new WindowsControlLibrary.ZephirSplitter();
+            this.splPlanungUndMaschinenauslastung = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.gbZeitplanung = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvSchichtModell = new WindowsControlLibrary.EditableListView();
+            this.lvSchichtModell = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chPos = new System.Windows.Forms.ColumnHeader();
             this.chSchichtmodellNr = new System.Windows.Forms.ColumnHeader();
             this.chName = new System.Windows.Forms.ColumnHeader();
@@ -223,75 +229,75 @@ namespace PPS.Ressourcen
             this.chAnfangsschicht = new System.Windows.Forms.ColumnHeader();
             this.tabPageFaktura = new System.Windows.Forms.TabPage();
             this.gbKostenVarBearb = new System.Windows.Forms.GroupBox();
-            this.label36 = new WindowsControlLibrary.ZephirLabel();
-            this.dtbStromverbrauchBearbeiten = new WindowsControlLibrary.DecimalTextBox();
-            this.label34 = new WindowsControlLibrary.ZephirLabel();
-            this.dtbSonstkostenProStundeBearbeiten = new WindowsControlLibrary.DecimalTextBox();
-            this.label22 = new WindowsControlLibrary.ZephirLabel();
-            this.label23 = new WindowsControlLibrary.ZephirLabel();
+            this.label36 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dtbStromverbrauchBearbeiten = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label34 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dtbSonstkostenProStundeBearbeiten = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label22 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label23 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbKostenVarRüst = new System.Windows.Forms.GroupBox();
-            this.dtbSonstkostenProStundeRüsten = new WindowsControlLibrary.DecimalTextBox();
-            this.label32 = new WindowsControlLibrary.ZephirLabel();
-            this.label33 = new WindowsControlLibrary.ZephirLabel();
-            this.label31 = new WindowsControlLibrary.ZephirLabel();
-            this.dtbStromverbrauchRüsten = new WindowsControlLibrary.DecimalTextBox();
-            this.label13 = new WindowsControlLibrary.ZephirLabel();
+            this.dtbSonstkostenProStundeRüsten = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label32 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label33 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label31 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dtbStromverbrauchRüsten = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label13 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbAnlagengut = new System.Windows.Forms.GroupBox();
             this.ucAnlagegut = new AnlagenBuchhaltung.AnlagenGüter.AnlagengutPicker();
-            this.label37 = new WindowsControlLibrary.ZephirLabel();
+            this.label37 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbKostenFix = new System.Windows.Forms.GroupBox();
-            this.label30 = new WindowsControlLibrary.ZephirLabel();
-            this.dtbInstandKostenProJahr = new WindowsControlLibrary.DecimalTextBox();
-            this.label35 = new WindowsControlLibrary.ZephirLabel();
-            this.label24 = new WindowsControlLibrary.ZephirLabel();
-            this.dtbSonstKostenProJahr = new WindowsControlLibrary.DecimalTextBox();
-            this.label29 = new WindowsControlLibrary.ZephirLabel();
+            this.label30 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dtbInstandKostenProJahr = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label35 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label24 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dtbSonstKostenProJahr = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label29 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbKosten = new System.Windows.Forms.GroupBox();
             this.ucKSTPicker = new FiBuModul.KostenstellePicker();
-            this.label14 = new WindowsControlLibrary.ZephirLabel();
+            this.label14 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbLaufzeit = new System.Windows.Forms.GroupBox();
-            this.label15 = new WindowsControlLibrary.ZephirLabel();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.ucFlächenbedarf = new WindowsControlLibrary.EinheitenControl();
-            this.label28 = new WindowsControlLibrary.ZephirLabel();
-            this.ucBearbeitungszeitProTag = new WindowsControlLibrary.EinheitenControl();
-            this.ucRüstzeitProTag = new WindowsControlLibrary.EinheitenControl();
-            this.label27 = new WindowsControlLibrary.ZephirLabel();
-            this.label26 = new WindowsControlLibrary.ZephirLabel();
-            this.ucBenutzungZeitJahr = new WindowsControlLibrary.EinheitenControl();
-            this.label25 = new WindowsControlLibrary.ZephirLabel();
+            this.label15 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucFlächenbedarf = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.label28 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucBearbeitungszeitProTag = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ucRüstzeitProTag = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.label27 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label26 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucBenutzungZeitJahr = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.label25 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbKostensätze = new System.Windows.Forms.GroupBox();
-            this.label21 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.label20 = new WindowsControlLibrary.ZephirLabel();
-            this.tbKostenMinTS = new WindowsControlLibrary.DecimalTextBox();
-            this.tbKostenMinTA = new WindowsControlLibrary.DecimalTextBox();
-            this.tbKostenFix = new WindowsControlLibrary.DecimalTextBox();
-            this.label19 = new WindowsControlLibrary.ZephirLabel();
-            this.label18 = new WindowsControlLibrary.ZephirLabel();
-            this.label17 = new WindowsControlLibrary.ZephirLabel();
+            this.label21 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label20 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbKostenMinTS = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbKostenMinTA = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbKostenFix = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label19 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label18 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label17 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tabPageDokumente = new System.Windows.Forms.TabPage();
             this.gbDocControl = new System.Windows.Forms.GroupBox();
-            this.docControl = new WindowsControlLibrary.SpecialControls.DocControl();
+            this.docControl = new WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocControl();
             this.gbLangtext = new System.Windows.Forms.GroupBox();
-            this.tabSprachenLangtext = new WindowsControlLibrary.MehrsprachenTextTab();
+            this.tabSprachenLangtext = new WindowsControlLibrary.SpecialControls.MehrsprachenTextTab();
             this.tabPageInfo = new System.Windows.Forms.TabPage();
             this.ucMeldungen = new PPS.Ressourcen.MeldungControl();
             this.tabPageAuftraege = new System.Windows.Forms.TabPage();
             this.gbZeitmeldung = new System.Windows.Forms.GroupBox();
-            this.lbZeitSummiert = new WindowsControlLibrary.ZephirLabel();
-            this.cbZeitNurLaufend = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbZeitNurRüst = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbZeitNurBearb = new WindowsControlLibrary.ZephirCheckBox();
-            this.zephirLabel3 = new WindowsControlLibrary.ZephirLabel();
-            this.ucZeitBis = new WindowsControlLibrary.ZephirDatePicker();
-            this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
-            this.ucZeitVon = new WindowsControlLibrary.ZephirDatePicker();
-            this.cbZeitNurEingesteuerte = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbZeitArchAusblenden = new WindowsControlLibrary.ZephirCheckBox();
-            this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-            this.vlvZeiterfassung = new WindowsControlLibrary.ZephirVirtualListView();
+            this.lbZeitSummiert = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cbZeitNurLaufend = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbZeitNurRüst = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbZeitNurBearb = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.zephirLabel3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucZeitBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucZeitVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.cbZeitNurEingesteuerte = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbZeitArchAusblenden = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.vlvZeiterfassung = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
             this.chFA = new System.Windows.Forms.ColumnHeader();
             this.chStatus = new System.Windows.Forms.ColumnHeader();
             this.chTechNr = new System.Windows.Forms.ColumnHeader();
@@ -783,7 +789,7 @@ namespace PPS.Ressourcen
             this.lvSchichtModell.FullRowSelect = true;
             this.lvSchichtModell.GridLines = true;
             this.lvSchichtModell.HideSelection = false;
-            this.lvSchichtModell.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeitenModaler;
+            this.lvSchichtModell.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.BearbeitenModaler;
             this.lvSchichtModell.Location = new System.Drawing.Point(3, 17);
             this.lvSchichtModell.MultiSelect = true;
             this.lvSchichtModell.Name = "lvSchichtModell";
@@ -792,9 +798,9 @@ namespace PPS.Ressourcen
             this.lvSchichtModell.TabIndex = 2;
             this.lvSchichtModell.UseCompatibleStateImageBehavior = false;
             this.lvSchichtModell.View = System.Windows.Forms.View.Details;
-            this.lvSchichtModell.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvSchichtModell_ItemLöschen);
-            this.lvSchichtModell.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvSchichtModell_ItemHinzufügen);
-            this.lvSchichtModell.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvSchichtModell_ItemBearbeiten);
+            this.lvSchichtModell.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvSchichtModell_ItemLöschen);
+            this.lvSchichtModell.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvSchichtModell_ItemHinzufügen);
+            this.lvSchichtModell.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvSchichtModell_ItemBearbeiten);
             // 
             // chPos
             // 
@@ -1741,7 +1747,7 @@ namespace PPS.Ressourcen
             this.vlvZeiterfassung.UseCompatibleStateImageBehavior = false;
             this.vlvZeiterfassung.View = System.Windows.Forms.View.Details;
             this.vlvZeiterfassung.ItemActivate += new System.EventHandler(this.miZEabschließen_Click);
-            this.vlvZeiterfassung.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.vlvZeiterfassung_QueryItem);
+            this.vlvZeiterfassung.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.vlvZeiterfassung_QueryItem);
             // 
             // chFA
             // 
@@ -1881,7 +1887,7 @@ namespace PPS.Ressourcen
         /// <summary>
         /// Unit used by QueryItem to add up and convert the BDE times.
         /// </summary>
-        Einheit Sekunde = Einheiten.GetEinheitByID(11);
+        Einheit Sekunde = EinheitenTabelle.GetEinheitByID(11);
 
         /// <summary>
         /// Konstruktor mit Angabe am Programmaufruf.
@@ -2956,7 +2962,7 @@ namespace PPS.Ressourcen
                 this.MaskenLaden();
         }
 
-        private void lvSchichtModell_ItemHinzufügen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+        private void lvSchichtModell_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
             PPS.Ressourcen.Maschinen.SchichtModellZuordnungDialog dlg = new PPS.Ressourcen.Maschinen.SchichtModellZuordnungDialog(aktMaschine.ID);
 
@@ -2973,12 +2979,12 @@ namespace PPS.Ressourcen
             }
         }
 
-        private void lvSchichtModell_ItemLöschen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+        private void lvSchichtModell_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
             Löschen();
         }
 
-        private void lvSchichtModell_ItemBearbeiten(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+        private void lvSchichtModell_ItemBearbeiten(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
             int schichtModellHistoryID = 0;
             // Shift models can only be changed in edit mode.
@@ -3296,7 +3302,7 @@ namespace PPS.Ressourcen
             }
         }
 
-        protected override void OnContextMenuAnpassen(WindowsControlLibrary.ZephirListView lv)
+        protected override void OnContextMenuAnpassen(WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lv)
         {
             if (this.ucMaschine.ActiveListView == lv)
             {
@@ -3484,7 +3490,7 @@ namespace PPS.Ressourcen
         private DateTime dtZeitBis = default(DateTime);
         private int zeiterfassungGesamt = 0;
         private GroupBox gbMaschinenauslastung;
-        private WindowsControlLibrary.ZephirSplitter splPlanungUndMaschinenauslastung;
+        private WindowsControlLibrary.BaseControls.ZephirSplitter splPlanungUndMaschinenauslastung;
         private Kapazitätsübersicht.Kapazitätsübersicht ucKapazitätsÜbersicht;
     }
 }

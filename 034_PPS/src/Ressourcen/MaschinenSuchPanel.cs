@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -13,7 +15,8 @@ using PPS.Artikel;
 using WindowsControlLibrary.SpecialControls;
 using global::PPS.Maschinenstillstandprotokoll;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Ressourcen
 {
@@ -80,22 +83,22 @@ namespace PPS.Ressourcen
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MaschinenSuchPanel));
             this.gbSuche = new System.Windows.Forms.GroupBox();
-            this.lbDatensätze = new WindowsControlLibrary.ZephirLabel();
-            this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-            this.cbStillgelegteAnzeigen = new WindowsControlLibrary.ZephirCheckBox();
-            this.ucTypVon = new WindowsControlLibrary.SpecialControls.StrukturenPicker();
-            this.tbNummerBis = new WindowsControlLibrary.ZephirTextBox();
-            this.tbNummerVon = new WindowsControlLibrary.ZephirTextBox();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.labelTyp = new WindowsControlLibrary.ZephirLabel();
+            this.lbDatensätze = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cbStillgelegteAnzeigen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.ucTypVon = new WindowsControlLibrary.Strukturen.StrukturenPicker();
+            this.tbNummerBis = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbNummerVon = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.labelTyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buErweitern = new System.Windows.Forms.Button();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.cobSuchArt = new WindowsControlLibrary.ZephirComboBox();
-            this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-            this.laSuche = new WindowsControlLibrary.ZephirLabel();
+            this.cobSuchArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.lvMaschinen = new WindowsControlLibrary.ZephirListView();
+            this.lvMaschinen = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chMatchcode = new System.Windows.Forms.ColumnHeader();

@@ -1,4 +1,7 @@
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -21,22 +24,22 @@ namespace PPS.Ressourcen
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;//Variable to support designer
 		private System.Windows.Forms.GroupBox gbMeldung;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label39;
-		private WindowsControlLibrary.ZephirRichTextBox rtbBemerkung;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label39;
+		private WindowsControlLibrary.BaseControls.ZephirRichTextBox rtbBemerkung;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
 		private System.Windows.Forms.Button buMelden;
 		private System.Windows.Forms.Button buAbbrechen;
-		private WindowsControlLibrary.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
 		private PersonalModul.PersonalPicker ucPersonal;
-		private WindowsControlLibrary.ZephirComboBox cobMeldTyp;
-		private WindowsControlLibrary.WinFormsDateTimePicker datetimeVon;
-		private WindowsControlLibrary.WinFormsDateTimePicker datetimeBis;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label5;
-        private WindowsControlLibrary.ZephirDatePicker dateVon;
-        private WindowsControlLibrary.ZephirDatePicker dateBis;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobMeldTyp;
+		private WindowsControlLibrary.BaseControls.WinFormsDateTimePicker datetimeVon;
+		private WindowsControlLibrary.BaseControls.WinFormsDateTimePicker datetimeBis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVon;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker dateBis;
 
 		/// <summary> 
 		/// Clean up any resources being used.
@@ -61,20 +64,20 @@ namespace PPS.Ressourcen
 		private void InitializeComponent()
 		{
             this.gbMeldung = new System.Windows.Forms.GroupBox();
-            this.dateBis = new WindowsControlLibrary.ZephirDatePicker();
-            this.dateVon = new WindowsControlLibrary.ZephirDatePicker();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
-            this.datetimeBis = new WindowsControlLibrary.WinFormsDateTimePicker();
-            this.datetimeVon = new WindowsControlLibrary.WinFormsDateTimePicker();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
+            this.dateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.dateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.datetimeBis = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
+            this.datetimeVon = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucPersonal = new PersonalModul.PersonalPicker();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label39 = new WindowsControlLibrary.ZephirLabel();
-            this.rtbBemerkung = new WindowsControlLibrary.ZephirRichTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.cobMeldTyp = new WindowsControlLibrary.ZephirComboBox();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label39 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.rtbBemerkung = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobMeldTyp = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.buMelden = new System.Windows.Forms.Button();
             this.buAbbrechen = new System.Windows.Forms.Button();
             this.gbMeldung.SuspendLayout();
@@ -414,8 +417,8 @@ namespace PPS.Ressourcen
             if (ucPersonal.Mitarbeiter == null)
             {
                 MessageBox.Show(
-                    Fenvito.Globalization.Sprachtools.Translate("Es wurde kein Bearbeiter angegeben"),
-                    Fenvito.Globalization.Sprachtools.Translate("Fehler"),
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Es wurde kein Bearbeiter angegeben"),
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler"),
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error
                 );
@@ -426,8 +429,8 @@ namespace PPS.Ressourcen
             if (cobMeldTyp.SelectedIndex == -1)
             {
                 MessageBox.Show(
-                    Fenvito.Globalization.Sprachtools.Translate("Es wurde kein Meldungstyp angegeben"),
-                    Fenvito.Globalization.Sprachtools.Translate("Fehler"),
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Es wurde kein Meldungstyp angegeben"),
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler"),
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error
                 );
@@ -441,8 +444,8 @@ namespace PPS.Ressourcen
                 if (dateVon.ZephirValue.Date > dateBis.ZephirValue.Date)
                 {
                     MessageBox.Show(
-                        Fenvito.Globalization.Sprachtools.Translate("Ende der Meldung kann nicht vor dem Anfang liegen.\nBitte Datum korrigieren."),
-                        Fenvito.Globalization.Sprachtools.Translate("Fehler"),
+                        WindowsControlLibrary.Globalization.Sprachtools.Translate("Ende der Meldung kann nicht vor dem Anfang liegen.\nBitte Datum korrigieren."),
+                        WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler"),
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error
                     );
@@ -454,8 +457,8 @@ namespace PPS.Ressourcen
                 if (dateVon.ZephirValue.Date == dateBis.ZephirValue.Date && datetimeVon.Value.TimeOfDay > datetimeBis.Value.TimeOfDay)
                 {
                     MessageBox.Show(
-                        Fenvito.Globalization.Sprachtools.Translate("Ende der Meldung kann nicht vor dem Anfang liegen.\nBitte Zeit korrigieren."),
-                        Fenvito.Globalization.Sprachtools.Translate("Fehler"),
+                        WindowsControlLibrary.Globalization.Sprachtools.Translate("Ende der Meldung kann nicht vor dem Anfang liegen.\nBitte Zeit korrigieren."),
+                        WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler"),
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error
                     );

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Data;
 using System.Text;
@@ -118,7 +119,7 @@ namespace PPS.Ressourcen
             {
                 if (!rd.Read())
                 {
-                    throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Daten wurden nicht gefunden"));
+                    throw new FenvitoRecordNotFoundException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Daten wurden nicht gefunden"));
                 }
 
                 Load(rd, this);
@@ -323,7 +324,7 @@ namespace PPS.Ressourcen
                 {
                     if (melBereits.DatetimeBis == null)
                     {
-                        throw new Exception(Fenvito.Globalization.Sprachtools.Translate("Meldung konnte nicht angelegt werden da eine andere Meldung noch nicht abgeschlossen wurde."));
+                        throw new Exception(WindowsControlLibrary.Globalization.Sprachtools.Translate("Meldung konnte nicht angelegt werden da eine andere Meldung noch nicht abgeschlossen wurde."));
 
                     }
                 }

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using PPS.Konstanten;
 using PPS.Planung;
 using PPS.Planung.Technologien.Logging;

@@ -31,23 +31,23 @@ namespace PPS.Ressourcen
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PPS.Ressourcen.TeamSuchPanel));
             this.gbSuche = new System.Windows.Forms.GroupBox();
-            this.cobGruppeBis = new WindowsControlLibrary.ZephirComboBox();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.tbNummerBis = new WindowsControlLibrary.ZephirTextBox();
-            this.tbNummerVon = new WindowsControlLibrary.ZephirTextBox();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.labelTyp = new WindowsControlLibrary.ZephirLabel();
-            this.cobGruppeVon = new WindowsControlLibrary.ZephirComboBox();
+            this.cobGruppeBis = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbNummerBis = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbNummerVon = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.labelTyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobGruppeVon = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.buErweitern = new System.Windows.Forms.Button();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.cobSuchArt = new WindowsControlLibrary.ZephirComboBox();
-            this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-            this.laSuche = new WindowsControlLibrary.ZephirLabel();
-            this.cbTeam = new WindowsControlLibrary.ZephirCheckBox();
+            this.cobSuchArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cbTeam = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.gbTeam = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvTeam = new WindowsControlLibrary.ZephirListView();
+            this.lvTeam = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNr = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.chMatch = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.chBezeichnung = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
@@ -330,9 +330,9 @@ namespace PPS.Ressourcen
         #endregion
 
         private System.Windows.Forms.GroupBox gbSuche;
-        public WindowsControlLibrary.ZephirComboBox cobSuchArt;
-        public WindowsControlLibrary.ZephirTextBox tbSuche;
-        private WindowsControlLibrary.ZephirLabel laSuche;
+        public WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchArt;
+        public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuche;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laSuche;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Button buErweitern;
         private System.Windows.Forms.ImageList imageList1;
@@ -342,21 +342,21 @@ namespace PPS.Ressourcen
         private System.Windows.Forms.ColumnHeader columnHeader4;
         private System.Windows.Forms.ColumnHeader columnHeader5;
         private System.Windows.Forms.ColumnHeader columnHeader6;
-        private WindowsControlLibrary.ZephirLabel labelTyp;
-        private WindowsControlLibrary.ZephirLabel label1;
-        private WindowsControlLibrary.ZephirLabel label2;
-        private WindowsControlLibrary.ZephirLabel label3;
-        public WindowsControlLibrary.ZephirComboBox cobGruppeBis;
-        private WindowsControlLibrary.ZephirTextBox tbNummerBis;
-        private WindowsControlLibrary.ZephirTextBox tbNummerVon;
-        public WindowsControlLibrary.ZephirComboBox cobGruppeVon;
+        private WindowsControlLibrary.BaseControls.ZephirLabel labelTyp;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+        public WindowsControlLibrary.BaseControls.ZephirComboBox cobGruppeBis;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbNummerBis;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbNummerVon;
+        public WindowsControlLibrary.BaseControls.ZephirComboBox cobGruppeVon;
         private System.Windows.Forms.ColumnHeader chNr;
         private System.Windows.Forms.ColumnHeader chMatch;
         private System.Windows.Forms.ColumnHeader chBezeichnung;
         private System.Windows.Forms.ColumnHeader chStatus;
 
-        private WindowsControlLibrary.ZephirCheckBox cbTeam;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbTeam;
         private WindowsControlLibrary.FocusableGroupBox gbTeam;
-        private WindowsControlLibrary.ZephirListView lvTeam;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvTeam;
     }
 }

@@ -1,10 +1,12 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PPS.Ressourcen
 {

@@ -1,7 +1,8 @@
 using System;
-using Zephir.Globalization;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using System.Collections;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
@@ -10,6 +11,8 @@ using WindowsControlLibrary.Logging;
 using PPS.Stammdaten;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Logging;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Ressourcen
 {
@@ -43,17 +46,17 @@ namespace PPS.Ressourcen
 			this.werkbereich = Werkbereich.GetStandardwerkbereich();
 
 			ressourcenStatus = Enumerations.RessourcenStatus.Frei;
-			typ = new WindowsControlLibrary.SpecialControls.Struktur(Benutzerverwaltung.User.Current, 2);
-			untertyp = new WindowsControlLibrary.SpecialControls.Struktur(Benutzerverwaltung.User.Current, 2);
+			typ = new WindowsControlLibrary.Strukturen.Struktur(Benutzerverwaltung.User.Current, 2);
+			untertyp = new WindowsControlLibrary.Strukturen.Struktur(Benutzerverwaltung.User.Current, 2);
 			kostenobjekt = new Kostenobjekt();
-			vorlaufBereitstellung = new WertEinheit(0.0M, Einheiten.GetEinheitByID(14));
-			vorlaufBestellung = new WertEinheit(0.0M, Einheiten.GetEinheitByID(14));
+			vorlaufBereitstellung = new WertEinheit(0.0M, EinheitenTabelle.GetEinheitByID(14));
+			vorlaufBestellung = new WertEinheit(0.0M, EinheitenTabelle.GetEinheitByID(14));
             
             try
 			{
 				dbConn.BeginTransaction();
 				angelegtAm = dbConn.GetDateTime();
-				typ = new WindowsControlLibrary.SpecialControls.Struktur(Benutzerverwaltung.User.Current, 2);
+				typ = new WindowsControlLibrary.Strukturen.Struktur(Benutzerverwaltung.User.Current, 2);
 				lfdnr = new LaufnummerAlpha(NummerTyp.Werkzeug,"Ressourcenheader","aNummer","TypID = 2");
 				nummer = lfdnr.Nummer;
 				// The header row is inserted first because its ID is needed by the Werkzeug row,
@@ -185,8 +188,8 @@ namespace PPS.Ressourcen
 					this.werkbereich = Werkbereich.GetWerkbereich(reader.GetInt32("werkbereichID"));
 					// A unit ID of 0 means no lead time is stored, so the default of 0 set by the
 					// constructor or an earlier load is kept.
-					if(reader.GetNullsafeInt("VORLAUFBEREITSTELLUNGZeitEID")!=0) VorlaufBereitstellung = new WertEinheit(reader.GetDecimal("fpVorlaufBereitstellungZeit"), Einheiten.GetEinheitByID(reader.GetNullsafeInt("VORLAUFBEREITSTELLUNGZeitEID")));
-					if(reader.GetNullsafeInt("VORLAUFBESTELLUNGZeitEID")!=0) VorlaufBestellung = new WertEinheit(reader.GetDecimal("fpVorlaufBestellungZeit"), Einheiten.GetEinheitByID(reader.GetNullsafeInt("VORLAUFBESTELLUNGZeitEID")));
+					if(reader.GetNullsafeInt("VORLAUFBEREITSTELLUNGZeitEID")!=0) VorlaufBereitstellung = new WertEinheit(reader.GetDecimal("fpVorlaufBereitstellungZeit"), EinheitenTabelle.GetEinheitByID(reader.GetNullsafeInt("VORLAUFBEREITSTELLUNGZeitEID")));
+					if(reader.GetNullsafeInt("VORLAUFBESTELLUNGZeitEID")!=0) VorlaufBestellung = new WertEinheit(reader.GetDecimal("fpVorlaufBestellungZeit"), EinheitenTabelle.GetEinheitByID(reader.GetNullsafeInt("VORLAUFBESTELLUNGZeitEID")));
 					History.Enabled = true;
 				}
 			}

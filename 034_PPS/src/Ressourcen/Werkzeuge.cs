@@ -9,9 +9,11 @@ using PPS.Stammdaten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.SpecialControls;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Data;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Ressourcen
 {
@@ -49,8 +51,8 @@ namespace PPS.Ressourcen
 			isnew=true;
             modified = true;
 			werkbereich = Werkbereich.GetStandardwerkbereich() ;
-			vorlaufBereitstellung = new WindowsControlLibrary.WertEinheit(0.0m,WindowsControlLibrary.Einheiten.GetEinheitByID(14));
-			vorlaufBestellung = new WindowsControlLibrary.WertEinheit(0.0m,WindowsControlLibrary.Einheiten.GetEinheitByID(14));
+			vorlaufBereitstellung = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0.0m,WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(14));
+			vorlaufBestellung = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0.0m,WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(14));
 			ressourcenStatus=Enumerations.RessourcenStatus.Frei;
 			typ = new Struktur(User.Current,(int)StrukturTyp.Werkzeug);
 			untertyp = new Struktur(User.Current,(int)StrukturTyp.Werkzeug);
@@ -165,13 +167,13 @@ namespace PPS.Ressourcen
 				// A unit ID of 0 means no lead time is stored, so the value set earlier is kept.
 				if (rd1.GetNullsafeInt("VORLAUFBEREITSTELLUNGZeitEID")!=0)
 				{
-					VorlaufBereitstellung = new WindowsControlLibrary.WertEinheit(
-						rd1.GetDecimal("fpVorlaufBereitstellungZeit"),Einheiten.GetEinheitByID(rd1.GetNullsafeInt("VORLAUFBEREITSTELLUNGZeitEID")));
+					VorlaufBereitstellung = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(
+						rd1.GetDecimal("fpVorlaufBereitstellungZeit"),EinheitenTabelle.GetEinheitByID(rd1.GetNullsafeInt("VORLAUFBEREITSTELLUNGZeitEID")));
 				}
 				if (rd1.GetNullsafeInt("VORLAUFBESTELLUNGZeitEID")!=0)
 				{
-					VorlaufBestellung = new WindowsControlLibrary.WertEinheit(
-						rd1.GetDecimal("fpVorlaufBestellungZeit"),Einheiten.GetEinheitByID(rd1.GetNullsafeInt("VORLAUFBESTELLUNGZeitEID")));
+					VorlaufBestellung = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(
+						rd1.GetDecimal("fpVorlaufBestellungZeit"),EinheitenTabelle.GetEinheitByID(rd1.GetNullsafeInt("VORLAUFBESTELLUNGZeitEID")));
 				}
 
 				History.Enabled =true ;

@@ -1,9 +1,10 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using Benutzerverwaltung; 
+using WindowsControlLibrary.Benutzerverwaltung; 
 using WindowsControlLibrary; 
 using WindowsControlLibrary.SpecialControls; 
 using System.Collections.Generic;
@@ -67,7 +68,7 @@ namespace PPS.Ressourcen
 			this.lbDatensätze = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoLabel1 = new WindowsControlLibrary.FenvitoLabel();
 			this.cbStillgelegteAnzeigen = new WindowsControlLibrary.FenvitoCheckBox();
-			this.ucUnterTypVon = new WindowsControlLibrary.SpecialControls.StrukturenPicker();
+			this.ucUnterTypVon = new WindowsControlLibrary.Strukturen.StrukturenPicker();
 			this.tbNummerBis = new WindowsControlLibrary.FenvitoTextBox();
 			this.tbNummerVon = new WindowsControlLibrary.FenvitoTextBox();
 			this.label2 = new WindowsControlLibrary.FenvitoLabel();
@@ -339,7 +340,7 @@ namespace PPS.Ressourcen
 			this.User = User.Current;
 			this.user = User.Current;
 			//Combobox Unterypen befüllen
-			this.ucUnterTypVon.StrukturTyp = WindowsControlLibrary.SpecialControls.StrukturTyp.WerkzeugTyp;
+			this.ucUnterTypVon.StrukturTyp = WindowsControlLibrary.Strukturen.StrukturTyp.WerkzeugTyp;
 			this.ucUnterTypVon.User = User.Current;
 
 			//Textbox Nummer von und bis füllen

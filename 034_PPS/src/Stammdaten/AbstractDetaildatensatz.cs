@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Windows.Forms;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using PPS;
 using PPS.Enumerations;
@@ -23,7 +24,7 @@ using PPSDataObjects.Global.StatusAnsicht;
 using PPSLib.TechnologieModule.Technologien;
 using WaWi.Bedarfsliste;
 using WaWi.Produktionsplanung.FertigungsauftragsAnsicht.Toolkit;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using PPSLib.TechnologieModule.Toolkit;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
@@ -37,6 +38,7 @@ using PPS.Planung.Lagerplanung;
 using PPS.Zeitwirtschaft;
 using PPS.Zeitwirtschaft.PPSDataObject;
 using PPS.BTMs;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
 namespace PPS.Stammdaten
@@ -669,7 +671,7 @@ namespace PPS.Stammdaten
         {
             get
             {
-                return Einheiten.GetEinheiten();
+                return EinheitenTabelle.GetEinheiten();
             }
         }
         #region Layout

@@ -3,8 +3,8 @@ namespace PPS.Stammdaten {
 	using System;
 	using System.Windows.Forms;
 	
-	using Zephir.Globalization;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Globalization;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
 	using WindowsControlLibrary;

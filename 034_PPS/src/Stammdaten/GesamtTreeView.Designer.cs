@@ -1,9 +1,11 @@
 namespace PPS.Stammdaten {
 	using System;
+	using WindowsControlLibrary.Misc;
+	using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 	using System.Collections;
     using System.Windows.Forms;
-	using Zephir.Globalization;
-    using Benutzerverwaltung;
+	using WindowsControlLibrary.Globalization;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using WindowsControlLibrary;
     using DatabaseLibrary;
     using DatabaseLibrary.Base;

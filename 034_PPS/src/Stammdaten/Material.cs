@@ -1,13 +1,13 @@
 using System;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;
 using WindowsControlLibrary.NPlotLib;
 using DatabaseLibrary.Base;
 using PPS.Stammdaten;
 using WindowsControlLibrary.SpecialControls;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using ArtikelModul;
 using PPS.Errors;
@@ -125,7 +125,7 @@ namespace PPS.Stammdaten
 			{
 				// Wenn dieser Datensatz nicht vorhanden ist, wird eine Ausnahme ausgelöst.
 				if (reader.Read() == false)
-					throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Das Betriebsmittel wurde nicht gefunden!"));
+					throw new FenvitoRecordNotFoundException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Betriebsmittel wurde nicht gefunden!"));
 				
 				// Only the first matching row is read, so if several variants share the item
 				// number, the first one the database returns wins.

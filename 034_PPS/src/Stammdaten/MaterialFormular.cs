@@ -1,12 +1,12 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge;
 using PPS.Produktionsvorschläge;
 using PPS.Stammdaten.Logistik;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.UI;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;

@@ -5,8 +5,8 @@ namespace PPS.Stammdaten
 	using System.Windows.Forms;
 	using System.Data;
 
-	using Zephir.Globalization;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Globalization;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using PPS.Stammdaten.Logging;
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;

@@ -1,12 +1,16 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Fenvito;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PPS.Stammdaten
 {
@@ -60,26 +64,26 @@ namespace PPS.Stammdaten
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WerkbereichFormular));
-			this.tabControl2 = new WindowsControlLibrary.ZephirTabControl();
+			this.tabControl2 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabPageStammdaten = new System.Windows.Forms.TabPage();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.tbFlächenkosten = new WindowsControlLibrary.DecimalTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbFlächenkosten = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.label10 = new WindowsControlLibrary.ZephirLabel();
-			this.dateLetzteAenderung = new WindowsControlLibrary.ZephirDatePicker();
-			this.dateAngelegtAm = new WindowsControlLibrary.ZephirDatePicker();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.label12 = new WindowsControlLibrary.ZephirLabel();
-			this.riBeschreibung = new WindowsControlLibrary.ZephirRichTextBox();
+			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateLetzteAenderung = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.dateAngelegtAm = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label12 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.riBeschreibung = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.labBezeichnung = new WindowsControlLibrary.ZephirLabel();
-			this.tbMatchCode = new WindowsControlLibrary.ZephirTextBox();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.tbNummer = new WindowsControlLibrary.ZephirTextBox();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox();
+			this.labBezeichnung = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbMatchCode = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbNummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.ucSuchPanel = new WerkbereichSuchPanel();
 			this.tabControl2.SuspendLayout();
 			this.tabPageStammdaten.SuspendLayout();

@@ -1,14 +1,18 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 using System.Collections.Generic;
 using DatabaseLibrary;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Stammdaten
 {
@@ -44,7 +48,7 @@ namespace PPS.Stammdaten
         private System.Windows.Forms.ColumnHeader chWNr;
         private System.Windows.Forms.ColumnHeader chWBezeichnung;
         private System.Windows.Forms.ColumnHeader chWMatchCode;
-        private WindowsControlLibrary.ZephirSplitter zephirSplitter2;
+        private WindowsControlLibrary.BaseControls.ZephirSplitter zephirSplitter2;
         private FocusableGroupBox gbRessourcen;
         private ZephirListView lvRessourcen;
         private System.Windows.Forms.ColumnHeader chNummer;
@@ -80,16 +84,16 @@ namespace PPS.Stammdaten
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WerkbereichSuchPanel));
             this.gbSuche = new System.Windows.Forms.GroupBox();
-            this.lbDatensätze = new WindowsControlLibrary.ZephirLabel();
-            this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-            this.tbNummerBis = new WindowsControlLibrary.ZephirTextBox();
-            this.tbNummerVon = new WindowsControlLibrary.ZephirTextBox();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.lbDatensätze = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbNummerBis = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbNummerVon = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buErweitern = new System.Windows.Forms.Button();
-            this.cobSuchArt = new WindowsControlLibrary.ZephirComboBox();
-            this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-            this.laSuche = new WindowsControlLibrary.ZephirLabel();
+            this.cobSuchArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
@@ -98,13 +102,13 @@ namespace PPS.Stammdaten
             this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
             this.gbWerkbereich = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvWerkbereich = new WindowsControlLibrary.ZephirListView();
+            this.lvWerkbereich = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chWNr = new System.Windows.Forms.ColumnHeader();
             this.chWBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chWMatchCode = new System.Windows.Forms.ColumnHeader();
-            this.zephirSplitter2 = new WindowsControlLibrary.ZephirSplitter();
+            this.zephirSplitter2 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.gbRessourcen = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvRessourcen = new WindowsControlLibrary.ZephirListView();
+            this.lvRessourcen = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chTyp = new System.Windows.Forms.ColumnHeader();

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Exceptions;
 using DatabaseLibrary.Misc;
@@ -670,13 +671,13 @@ namespace PPS.Werkzeugartikel
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WerkzeugArtikelControl));
-            this.gbZugeordnetesWerkzeug = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbZugeordnetesWerkzeug = new WindowsControlLibrary.FocusableGroupBox();
             this.buNeuesWerkZeug = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.buWerkzeugÖffnen = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.laZugeordnetesWerkzeug = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucWerkzeug = new PPS.Ressourcen.Werkzeug.WerkzeugPicker();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.gbStatus = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbStatus = new WindowsControlLibrary.FocusableGroupBox();
             this.laGesperrtBis = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbStatus = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.dateGültigBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
@@ -1083,11 +1084,11 @@ namespace PPS.Werkzeugartikel
 
         private System.ComponentModel.IContainer components;
         private PPS.Ressourcen.Werkzeug.WerkzeugPicker ucWerkzeug;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbZugeordnetesWerkzeug;
+        private WindowsControlLibrary.FocusableGroupBox gbZugeordnetesWerkzeug;
         private WindowsControlLibrary.BaseControls.ZephirLabel laZugeordnetesWerkzeug;
         private WindowsControlLibrary.BaseControls.ZephirButton buWerkzeugÖffnen;
         private System.Windows.Forms.ImageList imageList1;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbStatus;
+        private WindowsControlLibrary.FocusableGroupBox gbStatus;
         private WindowsControlLibrary.BaseControls.ZephirLabel laStatus;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbStatus;
         private WindowsControlLibrary.BaseControls.ZephirLabel laGesperrtBis;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.CodeDom;
 using System.ComponentModel;
@@ -621,12 +622,12 @@ namespace PPS.Werkzeugartikel
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WerkzeugBestandControl));
-			this.gbZugeordnetesWerkzeug = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbZugeordnetesWerkzeug = new WindowsControlLibrary.FocusableGroupBox();
 			this.buNeuerArtikel = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.ucArtikel = new WaWi.Artikel.Artikelstamm.ArtikelPicker();
 			this.buArtikelÖffnen = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.laZugeordnetesWerkzeug = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.gbLagerverwaltung = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbLagerverwaltung = new WindowsControlLibrary.FocusableGroupBox();
 			this.ucLagerverwaltung = new WaWi.Artikel.Lagerverwaltung.LagerverwaltungControl();
 			this.gbZugeordnetesWerkzeug.SuspendLayout();
 			this.gbLagerverwaltung.SuspendLayout();

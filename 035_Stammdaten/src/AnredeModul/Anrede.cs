@@ -1,11 +1,11 @@
 using System;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using Fenvito.Customizing;
 using Fenvito.Dal;
 using Fenvito.Interfaces;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace AnredeModul
 {

@@ -1,23 +1,23 @@
 using System;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Data.Odbc;
 using System.Collections;
-using Zephir.Globalization;
-using Zephir.Änderungsverfolgung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Änderungsverfolgung;
 
 namespace WährungsModul
 {
 	/// <summary>
 	/// Enthält die Informaiton über eine Währung
 	/// </summary>
-	public class Währung : IDatensatz, IDatabaseRow
+	public partial class Währung : IDatensatz, IDatabaseRow
 	{
 		/// <summary>
 		///  Gibt den History Datensatz zu dieser Währung zurück
 		/// </summary>
-		public Fenvito.Änderungsverfolgung.History History 
+		public WindowsControlLibrary.Änderungsverfolgung.History History 
 		{
 			get 
 			{
@@ -29,7 +29,7 @@ namespace WährungsModul
 			}
 		}
 
-		private Fenvito.Änderungsverfolgung.History history;
+		private WindowsControlLibrary.Änderungsverfolgung.History history;
 		private DB_Connection dbConn;
 		private bool modified;
 		private bool isnew;

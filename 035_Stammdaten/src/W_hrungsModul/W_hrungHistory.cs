@@ -1,6 +1,6 @@
 using Fenvito.Dal;
 using Zephir.Base;
-using Zephir.Änderungsverfolgung;
+using WindowsControlLibrary.Änderungsverfolgung;
 
 namespace WährungsModul
 {

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -5,7 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using ZephirGlobalization = Zephir.Globalization;
+using ZephirGlobalization = WindowsControlLibrary.Globalization;
 
 namespace Terminal.Steuerelemente
 {
@@ -36,7 +38,7 @@ namespace Terminal.Steuerelemente
         }
         private void InitializeComponent()
         {
-            this.tbNummer = new WindowsControlLibrary.ZephirTextBox();
+            this.tbNummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.SuspendLayout();
             // 
             // tbNummer
@@ -61,7 +63,7 @@ namespace Terminal.Steuerelemente
         }
         public string FAPnummer = "";
         /// <summary>ZephirTextBox</summary>
-        private WindowsControlLibrary.ZephirTextBox tbNummer;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbNummer;
         /// <summary>Fertigungsauftrag</summary>
         private PPS.Fertigungsaufträge.Fertigungsauftrag auftrag;
         /// <summary>Auftragsnummer</summary>

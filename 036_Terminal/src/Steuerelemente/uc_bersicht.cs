@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Drawing;
 using System.ComponentModel;
@@ -7,7 +9,7 @@ using PPS;
 using PPS.Ressourcen;
 using PPS.Stammdaten;
 using PPS.Fertigungsaufträge;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary;
@@ -15,6 +17,7 @@ using PPS.Fertigungsaufträge.BDE;
 using PPS.Ressourcen.Pool;
 using PPS.Fertigungsaufträge.Arbeitsplan;
 using PPS.Planung.Technologien;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Fertigungsaufträge.Enum;
 
 namespace Terminal.Steuerelemente 
@@ -28,10 +31,10 @@ namespace Terminal.Steuerelemente
 		public const int MASCHINE = 2;
 		public const int ALLES= 3;
 		
-		private WindowsControlLibrary.ZephirLabel laArbeitsgang;
-		private WindowsControlLibrary.ZephirLabel laAuftrag;
-		WindowsControlLibrary.ZephirLabel label1;
-		WindowsControlLibrary.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laArbeitsgang;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laAuftrag;
+		WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		WindowsControlLibrary.BaseControls.ZephirLabel label2;
 		Terminal.Steuerelemente.TerminalFertigungsauftragPicker ucAuftrag;
 		private System.ComponentModel.IContainer components;
 		private Terminal.Steuerelemente.WertButton buWertEntf;
@@ -46,13 +49,13 @@ namespace Terminal.Steuerelemente
 		private Terminal.Steuerelemente.WertButton buWert0;
 		private Terminal.Steuerelemente.WertButton buWert2;
 		private Terminal.Steuerelemente.WertButton buWert1;
-		 WindowsControlLibrary.ZephirComboBox cbMeldenfürMaschine;
-		 WindowsControlLibrary.ZephirComboBox cbMeldenfürMitarbeiter;
- 		private WindowsControlLibrary.ZephirLabel lbMeldenfürMaschine;
-		private WindowsControlLibrary.ZephirLabel lbMeldenfürMitarbeiter;
+		 WindowsControlLibrary.BaseControls.ZephirComboBox cbMeldenfürMaschine;
+		 WindowsControlLibrary.BaseControls.ZephirComboBox cbMeldenfürMitarbeiter;
+ 		private WindowsControlLibrary.BaseControls.ZephirLabel lbMeldenfürMaschine;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbMeldenfürMitarbeiter;
 		private TerminalRessourcenPicker ucMaschine;
-		private WindowsControlLibrary.ZephirLabel laMaschine;
-		private WindowsControlLibrary.ZephirLabel laMitarbeiter;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laMaschine;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laMitarbeiter;
 		private System.Windows.Forms.GroupBox gbFertigungsauftrag;
 		private System.Windows.Forms.GroupBox gbMitarbeiter;
 		private System.Windows.Forms.GroupBox gbMaschine;
@@ -61,8 +64,8 @@ namespace Terminal.Steuerelemente
 		private System.Windows.Forms.CheckBox cbTA;
 		private System.Windows.Forms.CheckBox cbTSL;
 		private System.Windows.Forms.CheckBox cbTSM;
-		private WindowsControlLibrary.ZephirLabel laZeitTA;
-		private WindowsControlLibrary.ZephirLabel laZeitTSL;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laZeitTA;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laZeitTSL;
 		private System.Windows.Forms.ComboBox cbMitarbeiter;
 		private System.Windows.Forms.ComboBox cbMaschine;
 
@@ -86,10 +89,10 @@ namespace Terminal.Steuerelemente
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.laArbeitsgang = new WindowsControlLibrary.ZephirLabel();
-			this.laAuftrag = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
+			this.laArbeitsgang = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laAuftrag = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucAuftrag = new Terminal.Steuerelemente.TerminalFertigungsauftragPicker();
 			this.buWertEntf = new Terminal.Steuerelemente.WertButton();
 			this.buWert9 = new Terminal.Steuerelemente.WertButton();
@@ -103,15 +106,15 @@ namespace Terminal.Steuerelemente
 			this.buWert0 = new Terminal.Steuerelemente.WertButton();
 			this.buWert2 = new Terminal.Steuerelemente.WertButton();
 			this.buWert1 = new Terminal.Steuerelemente.WertButton();
-			this.cbMeldenfürMaschine = new WindowsControlLibrary.ZephirComboBox();
-			this.cbMeldenfürMitarbeiter = new WindowsControlLibrary.ZephirComboBox();
-			this.lbMeldenfürMaschine = new WindowsControlLibrary.ZephirLabel();
-			this.lbMeldenfürMitarbeiter = new WindowsControlLibrary.ZephirLabel();
+			this.cbMeldenfürMaschine = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.cbMeldenfürMitarbeiter = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.lbMeldenfürMaschine = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbMeldenfürMitarbeiter = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucMaschine = new Terminal.Steuerelemente.TerminalRessourcenPicker();
-			this.laMaschine = new WindowsControlLibrary.ZephirLabel();
-			this.laMitarbeiter = new WindowsControlLibrary.ZephirLabel();
+			this.laMaschine = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laMitarbeiter = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.gbFertigungsauftrag = new System.Windows.Forms.GroupBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.gbMitarbeiter = new System.Windows.Forms.GroupBox();
 			this.cbMitarbeiter = new System.Windows.Forms.ComboBox();
 			this.ucMitarbeiter = new TerminalRessourcenPicker();
@@ -123,11 +126,11 @@ namespace Terminal.Steuerelemente
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
 			this.ucArbeitsgang = new TerminalArbeitsgangPicker();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.laZeitTA = new WindowsControlLibrary.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laZeitTA = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
-			this.laZeitTSM = new WindowsControlLibrary.ZephirLabel();
-			this.laZeitTSL = new WindowsControlLibrary.ZephirLabel();
+			this.laZeitTSM = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laZeitTSL = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.cbTSM = new System.Windows.Forms.CheckBox();
 			this.cbTSL = new System.Windows.Forms.CheckBox();
 			this.cbTA = new System.Windows.Forms.CheckBox();
@@ -356,7 +359,7 @@ namespace Terminal.Steuerelemente
 			this.ucMaschine.Size = new System.Drawing.Size(224, 32);
 			this.ucMaschine.TabIndex = 40;
 			this.ucMaschine.TextBoxBezeichnungVisible = true;
-			this.ucMaschine.Typ = WindowsControlLibrary.SpecialControls.StrukturTyp.Ressource;
+			this.ucMaschine.Typ = WindowsControlLibrary.Strukturen.StrukturTyp.Ressource;
 			this.ucMaschine.Enter += new System.EventHandler(this.ucMaschine_Enter);
 			this.ucMaschine.AuswahlGeändert += new System.EventHandler(this.ucMaschine_AuswahlGeändert);
 			this.ucMaschine.Leave += new System.EventHandler(this.Control_Leave);
@@ -436,7 +439,7 @@ namespace Terminal.Steuerelemente
 			this.ucMitarbeiter.Size = new System.Drawing.Size(224, 32);
 			this.ucMitarbeiter.TabIndex = 20;
 			this.ucMitarbeiter.TextBoxBezeichnungVisible = true;
-			this.ucMitarbeiter.Typ = WindowsControlLibrary.SpecialControls.StrukturTyp.Ressource;
+			this.ucMitarbeiter.Typ = WindowsControlLibrary.Strukturen.StrukturTyp.Ressource;
 			this.ucMitarbeiter.Enter += new System.EventHandler(this.ucMitarbeiter_Enter);
 			this.ucMitarbeiter.AuswahlGeändert += new System.EventHandler(this.ucMitarbeiter_AuswahlGeändert);
 			this.ucMitarbeiter.Leave += new System.EventHandler(this.Control_Leave);
@@ -688,18 +691,18 @@ namespace Terminal.Steuerelemente
 		private System.Windows.Forms.GroupBox groupBox2;
 		private System.Windows.Forms.GroupBox groupBox3;
 		private System.Windows.Forms.GroupBox groupBox4;
-		private WindowsControlLibrary.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
 		private System.Windows.Forms.GroupBox groupBox5;
 		private TerminalRessourcenPicker ucMitarbeiter;
 		private Benutzerverwaltung.User user;
-		private WindowsControlLibrary.ZephirLabel label3;	
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;	
 		private WindowsControlLibrary.DB_Connection dbConn;
 		private Timer timer;
 		PPS.Fertigungsaufträge.BDE.Zeiterfassung zeit;
 		private WertEinheit taSoll;
 		private WertEinheit tslSoll;
 		private WertEinheit tsmSoll;
-		private WindowsControlLibrary.ZephirLabel laZeitTSM;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laZeitTSM;
 		System.Collections.ArrayList typen;
 		PPS.Fertigungsaufträge.Fertigungsauftrag fa;
 		private TerminalArbeitsgangPicker ucArbeitsgang;
@@ -756,8 +759,8 @@ namespace Terminal.Steuerelemente
 			ucArbeitsgang.AuswahlGeändert +=new EventHandler(ucArbeitsgang_AuswahlGeändert);
 
 			//TerminalRessourcenPicker
-			ucMaschine.Typ = WindowsControlLibrary.SpecialControls.StrukturTyp.Maschine;
-			ucMitarbeiter.Typ = WindowsControlLibrary.SpecialControls.StrukturTyp.Arbeitskraft;
+			ucMaschine.Typ = WindowsControlLibrary.Strukturen.StrukturTyp.Maschine;
+			ucMitarbeiter.Typ = WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskraft;
 			cbMeldenfürMitarbeiter.DropDownStyle = ComboBoxStyle.DropDownList;
 			cbMeldenfürMaschine.DropDownStyle = ComboBoxStyle.DropDownList;
 
@@ -773,11 +776,11 @@ namespace Terminal.Steuerelemente
 			timer.Tick += new EventHandler( timer_Tick );
 		}
 
-		public WindowsControlLibrary.ZephirComboBox CobMeldenFürAK
+		public WindowsControlLibrary.BaseControls.ZephirComboBox CobMeldenFürAK
 		{
 			get {return cbMeldenfürMitarbeiter;}
 		}
-		public WindowsControlLibrary.ZephirComboBox CobMeldenFürMasch
+		public WindowsControlLibrary.BaseControls.ZephirComboBox CobMeldenFürMasch
 		{
 			get {return cbMeldenfürMaschine;}
 		}
@@ -1141,15 +1144,15 @@ namespace Terminal.Steuerelemente
 				// Converts the remaining target into unit 11 and compares it with the running
 				// value in whole units. Red means the current run has gone past the remaining
 				// target.
-				if( Convert.ToInt32(taSoll.Convert(Einheiten.GetEinheitByID(11)).Wert) < zeit.TAAktuellint)
+				if( Convert.ToInt32(taSoll.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert) < zeit.TAAktuellint)
 				{
 					laZeitTA.ForeColor = Color.Red;
 				}else laZeitTA.ForeColor = Color.Green;
-				if( Convert.ToInt32(tslSoll.Convert(Einheiten.GetEinheitByID(11)).Wert) < zeit.TSLohnAktuellint)
+				if( Convert.ToInt32(tslSoll.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert) < zeit.TSLohnAktuellint)
 				{
 					laZeitTSL.ForeColor = Color.Red;
 				}else laZeitTSL.ForeColor = Color.Green;
-				if( Convert.ToInt32(tsmSoll.Convert(Einheiten.GetEinheitByID(11)).Wert) < zeit.TSMaschineAktuellint)
+				if( Convert.ToInt32(tsmSoll.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert) < zeit.TSMaschineAktuellint)
 				{
 					laZeitTSM.ForeColor = Color.Red;
 				}else laZeitTSM.ForeColor = Color.Green;

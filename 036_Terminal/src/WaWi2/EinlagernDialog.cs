@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Data.SqlTypes;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
@@ -13,7 +14,7 @@ using GeschäftspartnerModul;
 using Zephir.Base;
 using Fenvito.Berichtsgenerator;
 using Fenvito.Dal.Schema;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace AktionenModul
 {

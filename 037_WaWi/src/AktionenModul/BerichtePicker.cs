@@ -2,12 +2,12 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using CallaTia;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito.Berichtsgenerator;
 
 namespace AktionenModul
@@ -20,7 +20,7 @@ namespace AktionenModul
 		private System.ComponentModel.IContainer components = null;
 
 		private Fenvito.Berichtsgenerator.BenutzerReport	suchevoreinstellung	= null;
-		private Fenvito.Berichtsgenerator.Modul			modul;
+		private WindowsControlLibrary.Berichtsgenerator.Modul			modul;
 		private int										id					= 0;
 
 		#region Dispose
@@ -118,7 +118,7 @@ namespace AktionenModul
 		/// <summary>
 		/// Das zugehörige Modul
 		/// </summary>
-		public Fenvito.Berichtsgenerator.Modul Modul
+		public WindowsControlLibrary.Berichtsgenerator.Modul Modul
 		{
 			set
 			{
@@ -133,7 +133,7 @@ namespace AktionenModul
 		/// <summary>
 		/// Das zugrunde liegende TextfeldControl
 		/// </summary>
-		public WindowsControlLibrary.ZephirTextBox BerichtePickerTextfeld
+		public WindowsControlLibrary.BaseControls.ZephirTextBox BerichtePickerTextfeld
 		{
 			get { return this.tbNummer; }
 		}

@@ -274,7 +274,7 @@ namespace AktionenModul
 					}
 				}
 				else
-					throw new System.ArgumentException(Fenvito.Globalization.Sprachtools.Translate("Bitte geben Sie einen Geschäftspartner an."));
+					throw new System.ArgumentException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Bitte geben Sie einen Geschäftspartner an."));
 			}
 			else if (typE == empfängerTyp.Leiharbeiter)
 			{

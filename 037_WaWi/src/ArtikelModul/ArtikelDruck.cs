@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
@@ -306,7 +307,7 @@ namespace ArtikelModul
 			{
 				// Any failure while printing or opening the preview is reported to the user here
 				// and not rethrown, so callers cannot tell whether a label was printed.
-				WindowsControlLibrary.ZephirEvents.Notification(ex);
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
 			}
 		}
 

@@ -4,9 +4,10 @@ using System.Data;
 
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using ArtikelModul.Rabatte;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ArtikelModul
 {

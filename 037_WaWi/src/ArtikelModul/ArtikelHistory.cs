@@ -24,7 +24,7 @@ namespace ArtikelModul
 	/// Change history for a base article, linked to its history entries through the article-history
 	/// assignment table's article and history ID columns.
 	/// </summary>
-	public class ArtikelHistory : Fenvito.Änderungsverfolgung.History
+	public class ArtikelHistory : WindowsControlLibrary.Änderungsverfolgung.History
 	{
 		public const string Zeichnungsnummer = "Zeichnungsnummer";
 

@@ -7,11 +7,11 @@ using DatabaseLibrary;
 using PPS;
 
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using Betriebskalender;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using Stammdaten;
 using WindowsControlLibrary;
@@ -20,6 +20,9 @@ using WindowsControlLibrary.ExtendedControls;
 using FiBuModul;
 
 using Logistik;
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace ArtikelModul
 {
@@ -393,10 +396,10 @@ namespace ArtikelModul
 
                     // The export ID may point to a different unit on this client, so the match
                     // code is preferred.
-                    Einheit einheit = Einheiten.GetEinheitByMatchCodeAndNothingMore(eXML.aMatchCode);
+                    Einheit einheit = EinheitenTabelle.GetEinheitByMatchCodeAndNothingMore(eXML.aMatchCode);
                     if (einheit == null)
                     {
-                        einheit = Einheiten.GetEinheitByID(eXML.EinheitID);
+                        einheit = EinheitenTabelle.GetEinheitByID(eXML.EinheitID);
                     }
 
                     if (einheit != null && !listEinheitenNachImportIDs.ContainsKey(eXML.EinheitID))

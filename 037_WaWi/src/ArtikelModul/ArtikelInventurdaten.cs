@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Data;
 using System.Text;
@@ -6,7 +7,7 @@ using DatabaseLibrary;
 using InventurModul;
 using ArtikelModul;
 using LagerModul;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul
     {

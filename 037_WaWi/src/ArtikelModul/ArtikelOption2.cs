@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using LieferantenModul;
 using OptionswahlModul;
 using WindowsControlLibrary;
@@ -92,7 +92,7 @@ namespace ArtikelModul
                     this.nummer = new LaufendeNummer(this.dbConn, "aOptionsNr", "GlobaleOptionen", "aNummer", nummerString);
                 }
                 else
-                    throw new ZephirRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Die Artikeloption (ID={0}) konnte nicht geladen werden.",artikelOptionID));
+                    throw new ZephirRecordNotFoundException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Artikeloption (ID={0}) konnte nicht geladen werden.",artikelOptionID));
             }
             isnew = false;
             dirty = false;
@@ -109,7 +109,7 @@ namespace ArtikelModul
             // Copying to the same base article would create a second link to the same global
             // option.
             if (basisartikelNeu.ID == ao.basisartikelID)
-                throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Die Artikeloption kann nicht kopiert werden da der neue Basisartikel gleich dem Basisartikel der zu kopierenden Artikeloption ist."));
+                throw new InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Artikeloption kann nicht kopiert werden da der neue Basisartikel gleich dem Basisartikel der zu kopierenden Artikeloption ist."));
 
             this.user = ao.user;
             this.dbConn = ao.user.Datenbankverbindung;

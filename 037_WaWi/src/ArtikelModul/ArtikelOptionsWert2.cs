@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -105,7 +106,7 @@ namespace ArtikelModul
         {
             // Copying is only allowed into a different product option; copying within the same
             // option is rejected.
-            if (copyValue.Option.ID == newArtikelOption.ID) throw new InvalidOperationException( Fenvito.Globalization.Sprachtools.Translate("Die neue Artikeloption ist gleich der Artikeloption des zu kopierenden Artikeloptionswertes. Der Artikeloptionswert kann nur für eine neue Artikeloption kopiert werden."));
+            if (copyValue.Option.ID == newArtikelOption.ID) throw new InvalidOperationException( WindowsControlLibrary.Globalization.Sprachtools.Translate("Die neue Artikeloption ist gleich der Artikeloption des zu kopierenden Artikeloptionswertes. Der Artikeloptionswert kann nur für eine neue Artikeloption kopiert werden."));
             this.user = copyValue.user;
             this.dbConn = user.Datenbankverbindung;
 
@@ -179,7 +180,7 @@ namespace ArtikelModul
                 }
                 else
                 {
-                    throw new ZephirRecordNotFoundException( Fenvito.Globalization.Sprachtools.Translate("Den Artikeloptionswert mit der ID {0} gibt es nicht. Datensatz konnte nicht geladen werden.", this.artikelOptionsWertID));
+                    throw new ZephirRecordNotFoundException( WindowsControlLibrary.Globalization.Sprachtools.Translate("Den Artikeloptionswert mit der ID {0} gibt es nicht. Datensatz konnte nicht geladen werden.", this.artikelOptionsWertID));
                 }
             }
             // Loaded records start unchanged and not new, so Reject leaves them in place.
@@ -271,7 +272,7 @@ namespace ArtikelModul
             // The last value of a product option cannot be deleted; the whole product option has
             // to be deleted instead.
             if (this.Option.optionsWerte.Count == 1)
-                throw new InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Der Artikeloptionswert kann nicht gelöscht werden da er der letzte gültige Wert für die Option ist. Löschen Sie die Artikeloption wenn Sie den Wert löschen wollen."));
+                throw new InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Artikeloptionswert kann nicht gelöscht werden da er der letzte gültige Wert für die Option ist. Löschen Sie die Artikeloption wenn Sie den Wert löschen wollen."));
             // Only the product row is deleted; the global value and its icon remain.
             this.dbConn.DeleteRow("ArtikelOptionsWerte", "ArtikelOptionsWerteID=" + this.artikelOptionsWertID);
 

@@ -1,5 +1,5 @@
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 namespace ArtikelModul
 {
 	partial class ArtikelPicker : WindowsControlLibrary.BasePicker

@@ -1,5 +1,5 @@
 using System;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;

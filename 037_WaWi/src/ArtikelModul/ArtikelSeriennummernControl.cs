@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
@@ -21,6 +21,7 @@ using Zephir.Wertetypen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Tree;
 using WindowsControlLibrary.Interface;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ArtikelModul
 {

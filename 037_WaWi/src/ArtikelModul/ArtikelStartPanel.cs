@@ -1,11 +1,13 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using LieferantenModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul
 {
@@ -83,22 +85,22 @@ namespace ArtikelModul
 			this.artikelGroupBox = new WindowsControlLibrary.FocusableGroupBox();
 			this.ucDefaultHersteller = new LieferantenModul.LieferantenPicker();
 			this.ucArtikelKategorien = new WindowsControlLibrary.KategorienListenAnzeige();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBez = new WindowsControlLibrary.ZephirTextBox();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.tbArtikelNummer2 = new WindowsControlLibrary.ZephirTextBox();
-			this.tbArtikelNummer = new WindowsControlLibrary.ZephirTextBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.tbMatchcode = new WindowsControlLibrary.ZephirTextBox();
-			this.label50 = new WindowsControlLibrary.ZephirLabel();
-			this.label62 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBez2 = new WindowsControlLibrary.ZephirTextBox();
-			this.tbHerstellernummer = new WindowsControlLibrary.ZephirTextBox();
-			this.label10 = new WindowsControlLibrary.ZephirLabel();
-			this.label12 = new WindowsControlLibrary.ZephirLabel();
-			this.tbVersion = new WindowsControlLibrary.ZephirTextBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBez = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbArtikelNummer2 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbArtikelNummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbMatchcode = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label50 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label62 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBez2 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbHerstellernummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label12 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbVersion = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.artikelGroupBox.SuspendLayout();
 			this.SuspendLayout();
 			// 

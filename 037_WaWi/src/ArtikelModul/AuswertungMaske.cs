@@ -1,4 +1,8 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Text;
 using System.Drawing;
@@ -8,10 +12,10 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 
-using Mandanten;
+using WindowsControlLibrary.Mandanten;
 using Fenvito;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using KundenkatalogModul;
 using StücklistenModul;
 

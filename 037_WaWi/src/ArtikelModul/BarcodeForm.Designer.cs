@@ -3,26 +3,26 @@ namespace ArtikelModul
     public partial class BarcodeForm
     {
         private System.ComponentModel.IContainer components;
-        private WindowsControlLibrary.ZephirTabControl tabControl1;
+        private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl1;
         private System.Windows.Forms.TabPage tabPage1;
-        private WindowsControlLibrary.ZephirLabel label11;
-        private WindowsControlLibrary.ZephirLabel zephirLabel1;
-        private WindowsControlLibrary.ZephirButton zephirButton4;
-        private WindowsControlLibrary.ZephirButton zephirButton3;
-        private WindowsControlLibrary.ZephirButton zephirButton1;
-        private WindowsControlLibrary.ZephirButton zephirButton2;
-        private WindowsControlLibrary.ZephirLabel zephirLabel2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label11;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
+        private WindowsControlLibrary.BaseControls.ZephirButton zephirButton4;
+        private WindowsControlLibrary.BaseControls.ZephirButton zephirButton3;
+        private WindowsControlLibrary.BaseControls.ZephirButton zephirButton1;
+        private WindowsControlLibrary.BaseControls.ZephirButton zephirButton2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
         private System.Windows.Forms.ErrorProvider errorProvider1;
         internal LieferantenModul.LieferantenPicker ucHerstellerPicker;
-        internal WindowsControlLibrary.ZephirComboBox cobBarcodeTyp;
-        internal WindowsControlLibrary.ZephirTextBox tbBarcode;
+        internal WindowsControlLibrary.BaseControls.ZephirComboBox cobBarcodeTyp;
+        internal WindowsControlLibrary.BaseControls.ZephirTextBox tbBarcode;
         private System.Windows.Forms.GroupBox groupBox1;
-        private WindowsControlLibrary.ZephirLabel zephirLabel3;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel3;
         internal KundenModul.KundenPicker ucKundenPicker;
-        private WindowsControlLibrary.ZephirLabel zephirLabel4;
-        internal WindowsControlLibrary.ZephirCheckBox cbExtern;
-        private WindowsControlLibrary.ZephirLabel lbBarcode;
-        private WindowsControlLibrary.ZephirLabel zephirLabel6;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel4;
+        internal WindowsControlLibrary.BaseControls.ZephirCheckBox cbExtern;
+        private WindowsControlLibrary.BaseControls.ZephirLabel lbBarcode;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel6;
 
         protected override void Dispose(bool disposing)
         {
@@ -43,25 +43,25 @@ namespace ArtikelModul
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BarcodeForm));
-            this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+            this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.zephirLabel6 = new WindowsControlLibrary.ZephirLabel();
-            this.lbBarcode = new WindowsControlLibrary.ZephirLabel();
-            this.zephirLabel4 = new WindowsControlLibrary.ZephirLabel();
-            this.cbExtern = new WindowsControlLibrary.ZephirCheckBox();
+            this.zephirLabel6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.lbBarcode = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirLabel4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cbExtern = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.ucKundenPicker = new KundenModul.KundenPicker();
-            this.zephirLabel3 = new WindowsControlLibrary.ZephirLabel();
-            this.cobBarcodeTyp = new WindowsControlLibrary.ZephirComboBox();
-            this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
+            this.zephirLabel3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobBarcodeTyp = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucHerstellerPicker = new LieferantenModul.LieferantenPicker();
-            this.label11 = new WindowsControlLibrary.ZephirLabel();
-            this.zephirButton4 = new WindowsControlLibrary.ZephirButton();
-            this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-            this.zephirButton3 = new WindowsControlLibrary.ZephirButton();
-            this.tbBarcode = new WindowsControlLibrary.ZephirTextBox();
-            this.zephirButton1 = new WindowsControlLibrary.ZephirButton();
-            this.zephirButton2 = new WindowsControlLibrary.ZephirButton();
+            this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirButton4 = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirButton3 = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.tbBarcode = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.zephirButton1 = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.zephirButton2 = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
             this.tabControl1.SuspendLayout();
             this.tabPage1.SuspendLayout();

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using LagerModul;
 
 namespace ArtikelModul

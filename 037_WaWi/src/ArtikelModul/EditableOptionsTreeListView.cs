@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
@@ -16,7 +16,8 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Objects;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace ArtikelModul
 {
@@ -126,9 +127,9 @@ namespace ArtikelModul
             this.chPL6} );
 			this.NeuItemActivated = true;
 			this.UseXPHighlightStyle = false;
-			this.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler( this.EditableOptionsTreeListView_ItemLöschen );
-			this.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler( this.EditableOptionsTreeListView_ItemHinzufügen );
-			this.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler( this.EditableOptionsTreeListView_ItemBearbeiten );
+			this.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler( this.EditableOptionsTreeListView_ItemLöschen );
+			this.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler( this.EditableOptionsTreeListView_ItemHinzufügen );
+			this.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler( this.EditableOptionsTreeListView_ItemBearbeiten );
 			this.ResumeLayout( false );
 
 		}

@@ -5,8 +5,9 @@ using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
 using DatabaseLibrary.Connection;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul.Suche;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ArtikelModul
 {
@@ -104,7 +105,7 @@ namespace ArtikelModul
 				return;
 			// Reads "1 X entspricht F Y"; X is the VK unit when bFaktorVkZuEk is set, else the EK
 			// unit.
-			laFaktorgleichung.Text = Fenvito.Globalization.Sprachtools.Translate("1 {0} entspricht {1} {2}", umrechnung.bFaktorVkZuEk ? cobEinheitVK.Text : cobEinheitEK.Text, tbUmrechnungsFaktor.Text, umrechnung.bFaktorVkZuEk ? cobEinheitEK.Text : cobEinheitVK.Text);
+			laFaktorgleichung.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("1 {0} entspricht {1} {2}", umrechnung.bFaktorVkZuEk ? cobEinheitVK.Text : cobEinheitEK.Text, tbUmrechnungsFaktor.Text, umrechnung.bFaktorVkZuEk ? cobEinheitEK.Text : cobEinheitVK.Text);
 			laFaktorgleichung.ForeColor = umrechnung.bFaktorVkZuEk ? Color.Blue : Color.Black;
 		}
 
@@ -137,13 +138,13 @@ namespace ArtikelModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.cobEinheitEK = new WindowsControlLibrary.EditableComboBox();
-			this.cobEinheitVK = new WindowsControlLibrary.EditableComboBox();
+			this.cobEinheitEK = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+			this.cobEinheitVK = new WindowsControlLibrary.SpecialControls.EditableComboBox();
 			this.label1 = new WindowsControlLibrary.FenvitoLabel();
 			this.label2 = new WindowsControlLibrary.FenvitoLabel();
-			this.tbEKPreisPro = new WindowsControlLibrary.DecimalTextBox();
-			this.tbVKPreisPro = new WindowsControlLibrary.DecimalTextBox();
-			this.tbUmrechnungsFaktor = new WindowsControlLibrary.DecimalTextBox();
+			this.tbEKPreisPro = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbVKPreisPro = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbUmrechnungsFaktor = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.label3 = new WindowsControlLibrary.FenvitoLabel();
 			this.label4 = new WindowsControlLibrary.FenvitoLabel();
 			this.label5 = new WindowsControlLibrary.FenvitoLabel();

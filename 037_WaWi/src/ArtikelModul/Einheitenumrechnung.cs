@@ -1,13 +1,14 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using DatabaseLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using Stammdaten;
 
 namespace ArtikelModul

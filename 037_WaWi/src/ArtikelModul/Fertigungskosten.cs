@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Text;
 using DatabaseLibrary;
 using System.Data;
 using ArtikelModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Globalization;
 using LagerModul;
 using WindowsControlLibrary;

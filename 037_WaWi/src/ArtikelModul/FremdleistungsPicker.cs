@@ -89,7 +89,7 @@ namespace ArtikelModul
                         List<KundenkatalogModul.Kundenkatalog> katalogArtikel = KundenkatalogModul.Kundenkatalog.LoadKundenkatalogartikel(KundeFürKatalog, neuerArtikel, null, true);
                         // Only the first catalog entry is offered. Answering No clears any earlier
                         // catalog choice.
-                        if (katalogArtikel.Count > 0 && MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Soll die Artikelnummer des Kundenkatalogs {0} verwendet werden?", new object[] { katalogArtikel[0].Nummer }), Fenvito.Globalization.Sprachtools.Translate("Kundenkatalogartikel"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                        if (katalogArtikel.Count > 0 && MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Soll die Artikelnummer des Kundenkatalogs {0} verwendet werden?", new object[] { katalogArtikel[0].Nummer }), WindowsControlLibrary.Globalization.Sprachtools.Translate("Kundenkatalogartikel"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
                             kundenkatalog = katalogArtikel[0];
                             tbNummer.Text = kundenkatalog.Nummer;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary;
 using System.Windows.Forms;
 
@@ -6,7 +7,7 @@ namespace ArtikelModul
 	/// <summary>
 	/// Dialog showing a text in a rich text box.
 	/// </summary>
-	public class Infofeld : WindowsControlLibrary.ZephirDialog
+	public class Infofeld : WindowsControlLibrary.Base.ZephirDialog
 	{
 		private System.ComponentModel.IContainer components;
 		public ZephirRichTextBox zephirRichTextBox1;
@@ -46,7 +47,7 @@ namespace ArtikelModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.zephirRichTextBox1 = new WindowsControlLibrary.ZephirRichTextBox();
+			this.zephirRichTextBox1 = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
 			this.SuspendLayout();
 			// 
 			// zephirRichTextBox1

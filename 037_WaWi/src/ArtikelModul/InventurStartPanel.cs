@@ -1,17 +1,20 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
 using InventurModul;
 using PersonalModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls;
 namespace ArtikelModul
 {
-	public class InventurStartPanel : WindowsControlLibrary.ZephirUserControl
+	public class InventurStartPanel : WindowsControlLibrary.Base.ZephirUserControl
 	{
 		private System.ComponentModel.IContainer components;
 
@@ -35,11 +38,11 @@ namespace ArtikelModul
 		private DecimalTextBox tbIstwert;
 		private DecimalTextBox tbSollwert;
 		private IntegerTextBox tbPosition;
-		public WindowsControlLibrary.ZephirHyperGrid lvInventur;
-		private WindowsControlLibrary.ZephirLabel label9;
-		private WindowsControlLibrary.ZephirLabel label8;
-		private WindowsControlLibrary.ZephirLabel label10;
-		private WindowsControlLibrary.ZephirLabel label11;
+		public WindowsControlLibrary.SpecialControls.ZephirHyperGrid lvInventur;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label10;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label11;
 		private System.Windows.Forms.ColumnHeader chPos;
 		private System.Windows.Forms.ColumnHeader chLager;
 		private System.Windows.Forms.ColumnHeader chLagerbereich;
@@ -143,26 +146,26 @@ namespace ArtikelModul
 		{
 			this.AllgemeinGroupBox = new WindowsControlLibrary.FocusableGroupBox();
 			this.upBearbeiter = new Benutzerverwaltung.UserPicker();
-			this.tbNummer = new WindowsControlLibrary.IntegerTextBox();
+			this.tbNummer = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.ucBearbeiter = new PersonalModul.PersonalPicker();
-			this.tbAbschluss = new WindowsControlLibrary.ZephirTextBox();
-			this.tbStart = new WindowsControlLibrary.ZephirTextBox();
-			this.cobArt = new WindowsControlLibrary.ZephirComboBox();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.tbInfo = new WindowsControlLibrary.ZephirTextBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
+			this.tbAbschluss = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbStart = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.cobArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbInfo = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.InventurGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-			this.tbDifferenz = new WindowsControlLibrary.DecimalTextBox();
-			this.tbIstwert = new WindowsControlLibrary.DecimalTextBox();
-			this.tbSollwert = new WindowsControlLibrary.DecimalTextBox();
-			this.tbPosition = new WindowsControlLibrary.IntegerTextBox();
-			this.lvInventur = new WindowsControlLibrary.ZephirHyperGrid();
+			this.tbDifferenz = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbIstwert = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbSollwert = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbPosition = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.lvInventur = new WindowsControlLibrary.SpecialControls.ZephirHyperGrid();
 			this.chPos = new System.Windows.Forms.ColumnHeader();
 			this.chLager = new System.Windows.Forms.ColumnHeader();
 			this.chLagerbereich = new System.Windows.Forms.ColumnHeader();
@@ -178,10 +181,10 @@ namespace ArtikelModul
 			this.chSeriennummer = new System.Windows.Forms.ColumnHeader();
 			this.chChargennummer = new System.Windows.Forms.ColumnHeader();
 			this.chKommentar = new System.Windows.Forms.ColumnHeader();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.label10 = new WindowsControlLibrary.ZephirLabel();
-			this.label11 = new WindowsControlLibrary.ZephirLabel();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.AllgemeinGroupBox.SuspendLayout();
 			this.InventurGroupBox.SuspendLayout();
 			this.SuspendLayout();

@@ -5,11 +5,12 @@ using LagerModul;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using StammDatenModul;
 using ppem = PPS.Fertigungsaufträge.Enum;
 using WindowsControlLibrary;
 using System.Linq;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace ArtikelModul
 {
@@ -54,7 +55,7 @@ namespace ArtikelModul
 			basisArtikel = artikel.BasisArtikel;
 
 			if (Lagerplatz == null)
-				throw new ZephirIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("Sie müssen ein Lager/einen Lagerplatz angeben."));
+				throw new ZephirIllegalOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Sie müssen ein Lager/einen Lagerplatz angeben."));
 
 			// The first stock record of a variant, or one whose base article has no default yet,
 			// becomes the default storage place.
@@ -267,7 +268,7 @@ namespace ArtikelModul
 						break;
 				}
 				if (!found && lv != null)
-					throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Lagervariante wurde nicht gefunden"));
+					throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Lagervariante wurde nicht gefunden"));
 			}
 			return ret;
 		}
@@ -303,7 +304,7 @@ WHERE v.VariantenID=" + VariantenID + @" AND fe.eStatus<>" + abgeschlossen
 						PPSToVKFaktor = r.GetDecimal("fpFaktorVKzuPPS");
 
 					if (menge == null)
-						menge = new WertEinheit(0, Einheiten.GetEinheitByID(r.GetInt32("ppsEinheitID")));
+						menge = new WertEinheit(0, EinheitenTabelle.GetEinheitByID(r.GetInt32("ppsEinheitID")));
 
 					WertEinheit feMenge = WE.GetWertEinheit(r, "FASollMenge");
 					if (feMenge != null)
@@ -446,7 +447,7 @@ WHERE v.VariantenID=" + VariantenID + @" AND fe.eStatus<>" + abgeschlossen
 
 			// Only records with zero stock may be deleted.
 			if (Bestand != 0)
-				throw new ZephirIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("Die Lagervariante kann nicht gelöscht werden da noch ein Bestand vorliegt."));
+				throw new ZephirIllegalOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Lagervariante kann nicht gelöscht werden da noch ein Bestand vorliegt."));
 
 			if (IsDefault)
 				basisArtikel.DefaultLager = null;

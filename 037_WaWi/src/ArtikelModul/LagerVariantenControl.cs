@@ -1,9 +1,11 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Fenvito;
 using LagerModul;
 
@@ -13,11 +15,11 @@ namespace ArtikelModul
 	/// Lists one article's warehouse assignments, one row per LagerVariante, which is kept in the
 	/// row's Tag.
 	/// </summary>
-	public class LagerVariantenControl : WindowsControlLibrary.ZephirUserControl, IContentchangeableControl, IProtectableControl
+	public class LagerVariantenControl : WindowsControlLibrary.Base.ZephirUserControl, IContentchangeableControl, IProtectableControl
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.ImageList imageList1;
-		private WindowsControlLibrary.EditableListView lvLagerverwaltung;
+		private WindowsControlLibrary.SpecialControls.EditableListView lvLagerverwaltung;
 		private System.Windows.Forms.ColumnHeader chLagerort;
 		private System.Windows.Forms.ColumnHeader chMinBestand;
 		private System.Windows.Forms.ColumnHeader chNormBestand;
@@ -43,7 +45,7 @@ namespace ArtikelModul
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LagerVariantenControl));
 			this.components = new System.ComponentModel.Container();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-			this.lvLagerverwaltung = new WindowsControlLibrary.EditableListView();
+			this.lvLagerverwaltung = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chLagerort = new System.Windows.Forms.ColumnHeader();
 			this.chMinBestand = new System.Windows.Forms.ColumnHeader();
 			this.chNormBestand = new System.Windows.Forms.ColumnHeader();
@@ -89,7 +91,7 @@ namespace ArtikelModul
 			this.lvLagerverwaltung.FullRowSelect = true;
 			this.lvLagerverwaltung.GridLines = true;
 			this.lvLagerverwaltung.HideSelection = false;
-			this.lvLagerverwaltung.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+			this.lvLagerverwaltung.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
 			this.lvLagerverwaltung.Location = new System.Drawing.Point(0, 0);
 			this.lvLagerverwaltung.Name = "lvLagerverwaltung";
 			this.lvLagerverwaltung.Protected = false;
@@ -98,9 +100,9 @@ namespace ArtikelModul
 			this.lvLagerverwaltung.TabIndex = 1;
 			this.lvLagerverwaltung.UseCompatibleStateImageBehavior = false;
 			this.lvLagerverwaltung.View = System.Windows.Forms.View.Details;
-			this.lvLagerverwaltung.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvLagerverwaltung_ItemLöschen);
-			this.lvLagerverwaltung.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvLagerverwaltung_ItemHinzufügen);
-			this.lvLagerverwaltung.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvLagerverwaltung_ItemBearbeiten);
+			this.lvLagerverwaltung.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvLagerverwaltung_ItemLöschen);
+			this.lvLagerverwaltung.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvLagerverwaltung_ItemHinzufügen);
+			this.lvLagerverwaltung.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvLagerverwaltung_ItemBearbeiten);
 			// 
 			// chLagerort
 			// 
@@ -204,7 +206,7 @@ namespace ArtikelModul
 			}
 		}
 
-		public WindowsControlLibrary.EditableListView LagerVerwaltung
+		public WindowsControlLibrary.SpecialControls.EditableListView LagerVerwaltung
 		{
 			get
 			{
@@ -219,7 +221,7 @@ namespace ArtikelModul
 		/// Reloads the entry by article and ID so the dialog shows the stored values. If the reload
 		/// throws, the entry already in the Tag is used instead.
 		/// </summary>
-		private void lvLagerverwaltung_ItemBearbeiten(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvLagerverwaltung_ItemBearbeiten(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			LagerVariante lv = (LagerVariante)e.Item.Tag;
 			try
@@ -252,7 +254,7 @@ namespace ArtikelModul
 
 
 
-		private void lvLagerverwaltung_ItemHinzufügen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvLagerverwaltung_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			// Lagerauswahl öffnen.
 			LagerFormular lf = new LagerFormular(true);
@@ -302,7 +304,7 @@ namespace ArtikelModul
 			}
 		}
 
-		private void lvLagerverwaltung_ItemLöschen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvLagerverwaltung_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			if (MessageBox.Show(Sprachtools.Translate("Wollen Sie die Lagerführung dieses Artikels für das angegebene Lager wirklich löschen?"), Sprachtools.Translate("Achtung"), MessageBoxButtons.OKCancel) == DialogResult.OK)
 			{

@@ -1,13 +1,15 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 
 
 using WindowsControlLibrary;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using StammdatenModul;
 using LagerModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ArtikelModul
 {
@@ -228,17 +230,17 @@ namespace ArtikelModul
     private void InitializeComponent()
     {
 			this.label1 = new WindowsControlLibrary.FenvitoLabel();
-			this.tbMin = new WindowsControlLibrary.DecimalTextBox();
+			this.tbMin = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.label2 = new WindowsControlLibrary.FenvitoLabel();
-			this.tbMax = new WindowsControlLibrary.DecimalTextBox();
-			this.tbNorm = new WindowsControlLibrary.DecimalTextBox();
+			this.tbMax = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbNorm = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.label3 = new WindowsControlLibrary.FenvitoLabel();
-			this.tbBestand = new WindowsControlLibrary.DecimalTextBox();
+			this.tbBestand = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.label4 = new WindowsControlLibrary.FenvitoLabel();
-			this.tbBestellt = new WindowsControlLibrary.DecimalTextBox();
+			this.tbBestellt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.label5 = new WindowsControlLibrary.FenvitoLabel();
 			this.label6 = new WindowsControlLibrary.FenvitoLabel();
-			this.tbVerfügt = new WindowsControlLibrary.DecimalTextBox();
+			this.tbVerfügt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.buAbbrechen = new System.Windows.Forms.Button();
 			this.buOK = new System.Windows.Forms.Button();
 			this.cbStandardlager = new WindowsControlLibrary.FenvitoCheckBox();
@@ -246,7 +248,7 @@ namespace ArtikelModul
 			this.label7 = new WindowsControlLibrary.FenvitoLabel();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.laLagereinheit = new System.Windows.Forms.Label();
-			this.tbReserviert = new WindowsControlLibrary.DecimalTextBox();
+			this.tbReserviert = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.label9 = new WindowsControlLibrary.FenvitoLabel();
 			this.laLagerplatz = new WindowsControlLibrary.FenvitoLabel();
 			this.cobLagerplatz = new WindowsControlLibrary.FenvitoComboBox();

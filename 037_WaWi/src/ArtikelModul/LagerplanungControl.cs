@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Collections;
 using System.ComponentModel;
@@ -10,10 +11,11 @@ using DatabaseLibrary.Base;
 using Fenvito;
 using WindowsControlLibrary.Interface;
 using LagerModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
 using EinkaufsModul;
 using VerkaufsModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ArtikelModul
 {
@@ -25,7 +27,7 @@ namespace ArtikelModul
 		#region Komponenten
 
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.EditableListView lvLagerplanung;
+		private WindowsControlLibrary.SpecialControls.EditableListView lvLagerplanung;
 		private System.Windows.Forms.ColumnHeader chArt;
 		private System.Windows.Forms.ColumnHeader chMenge;
 		private System.Windows.Forms.ColumnHeader chLager;
@@ -72,7 +74,7 @@ namespace ArtikelModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.lvLagerplanung = new WindowsControlLibrary.EditableListView();
+			this.lvLagerplanung = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chArt = new System.Windows.Forms.ColumnHeader();
 			this.chGeschäftspartner = new System.Windows.Forms.ColumnHeader();
 			this.chBeleg = new System.Windows.Forms.ColumnHeader();
@@ -101,7 +103,7 @@ namespace ArtikelModul
 			this.lvLagerplanung.FullRowSelect = true;
 			this.lvLagerplanung.GridLines = true;
 			this.lvLagerplanung.HideSelection = false;
-			this.lvLagerplanung.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.ItemBearbeiten;
+			this.lvLagerplanung.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.ItemBearbeiten;
 			this.lvLagerplanung.Location = new System.Drawing.Point(0, 0);
 			this.lvLagerplanung.Name = "lvLagerplanung";
 			this.lvLagerplanung.Protected = false;
@@ -110,7 +112,7 @@ namespace ArtikelModul
 			this.lvLagerplanung.UseCompatibleStateImageBehavior = false;
 			this.lvLagerplanung.View = System.Windows.Forms.View.Details;
 			this.lvLagerplanung.SelectedIndexChanged += new System.EventHandler(this.lvLagerplanung_SelectedIndexChanged);
-			this.lvLagerplanung.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvLagerplanung_ItemBearbeiten);
+			this.lvLagerplanung.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvLagerplanung_ItemBearbeiten);
 			// 
 			// chArt
 			// 

@@ -1,10 +1,12 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul
 {
@@ -18,7 +20,7 @@ namespace ArtikelModul
 		/// </summary>
 		private System.ComponentModel.IContainer components;
 
-		private Mandanten.Mandant mandantInfo;
+		private WindowsControlLibrary.Mandanten.Mandant mandantInfo;
 		private DataRow lastRow;
 		private DataGridCell lastCell;
 		private BasisArtikel basisartikel;
@@ -354,7 +356,7 @@ namespace ArtikelModul
 			}
 		}
 
-		public void Laden(BasisArtikel basisartikel, Mandanten.Mandant mandantInfo, ArtikelFormular artikelFormular)
+		public void Laden(BasisArtikel basisartikel, WindowsControlLibrary.Mandanten.Mandant mandantInfo, ArtikelFormular artikelFormular)
 		{
 			// The field is set directly so the ShowBrutto setter does not recalculate rows that
 			// are cleared below.

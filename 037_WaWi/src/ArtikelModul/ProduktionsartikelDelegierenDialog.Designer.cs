@@ -28,7 +28,7 @@ namespace ArtikelModul
         /// </summary>
         private void InitializeComponent()
         {
-            this.lvHistorie = new WindowsControlLibrary.ZephirListView();
+            this.lvHistorie = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chDatum = new System.Windows.Forms.ColumnHeader();
             this.chNutzer = new System.Windows.Forms.ColumnHeader();
             this.chZuweisung = new System.Windows.Forms.ColumnHeader();
@@ -40,24 +40,24 @@ namespace ArtikelModul
             this.chVerfügt = new System.Windows.Forms.ColumnHeader();
             this.chReserviert = new System.Windows.Forms.ColumnHeader();
             this.chEinheit = new System.Windows.Forms.ColumnHeader();
-            this.tbGrund2 = new WindowsControlLibrary.ZephirTextBox();
-            this.tbGrund1 = new WindowsControlLibrary.ZephirTextBox();
-            this.rbEinkauf = new WindowsControlLibrary.ZephirRadioButton();
-            this.rbProduktion = new WindowsControlLibrary.ZephirRadioButton();
-            this.rbStandard = new WindowsControlLibrary.ZephirRadioButton();
+            this.tbGrund2 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbGrund1 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.rbEinkauf = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.rbProduktion = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.rbStandard = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
             this.gpDelegieren = new System.Windows.Forms.GroupBox();
             this.laGrund1 = new System.Windows.Forms.Label();
             this.laStandard = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.laNutzer = new System.Windows.Forms.Label();
-            this.tbNutzer = new WindowsControlLibrary.ZephirTextBox();
-            this.tbMinimum = new WindowsControlLibrary.DecimalTextBox();
+            this.tbNutzer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbMinimum = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.gpHistorie = new System.Windows.Forms.GroupBox();
             this.laGrund2 = new System.Windows.Forms.Label();
             this.gpLager = new System.Windows.Forms.GroupBox();
             this.cobEinheit = new System.Windows.Forms.ComboBox();
             this.laEinheit = new System.Windows.Forms.Label();
-            this.tbEinheit = new WindowsControlLibrary.ZephirTextBox();
+            this.tbEinheit = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.laVerfügt2 = new System.Windows.Forms.Label();
             this.laVerfügt1 = new System.Windows.Forms.Label();
             this.laReserviert = new System.Windows.Forms.Label();
@@ -68,15 +68,15 @@ namespace ArtikelModul
             this.laMaximum = new System.Windows.Forms.Label();
             this.laNorm = new System.Windows.Forms.Label();
             this.laMinimum = new System.Windows.Forms.Label();
-            this.tbVerfügtAbruf = new WindowsControlLibrary.DecimalTextBox();
-            this.tbBestelltAbruf = new WindowsControlLibrary.DecimalTextBox();
-            this.tbVerfügt = new WindowsControlLibrary.DecimalTextBox();
-            this.tbReserviert = new WindowsControlLibrary.DecimalTextBox();
-            this.tbInProduktion = new WindowsControlLibrary.DecimalTextBox();
-            this.tbBestand = new WindowsControlLibrary.DecimalTextBox();
-            this.tbBestellt = new WindowsControlLibrary.DecimalTextBox();
-            this.tbMaximum = new WindowsControlLibrary.DecimalTextBox();
-            this.tbNorm = new WindowsControlLibrary.DecimalTextBox();
+            this.tbVerfügtAbruf = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbBestelltAbruf = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbVerfügt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbReserviert = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbInProduktion = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbBestand = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbBestellt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbMaximum = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbNorm = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.buOK = new System.Windows.Forms.Button();
             this.buCancel = new System.Windows.Forms.Button();
             this.laÄndern = new System.Windows.Forms.Label();
@@ -811,17 +811,17 @@ namespace ArtikelModul
 
         #endregion
 
-        private WindowsControlLibrary.DecimalTextBox tbMinimum;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMinimum;
         private System.Windows.Forms.GroupBox gpLager;
-        private WindowsControlLibrary.DecimalTextBox tbVerfügt;
-        private WindowsControlLibrary.DecimalTextBox tbReserviert;
-        private WindowsControlLibrary.DecimalTextBox tbInProduktion;
-        private WindowsControlLibrary.DecimalTextBox tbBestand;
-        private WindowsControlLibrary.DecimalTextBox tbBestellt;
-        private WindowsControlLibrary.DecimalTextBox tbMaximum;
-        private WindowsControlLibrary.DecimalTextBox tbNorm;
-        private WindowsControlLibrary.DecimalTextBox tbVerfügtAbruf;
-        private WindowsControlLibrary.DecimalTextBox tbBestelltAbruf;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbVerfügt;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbReserviert;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbInProduktion;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBestand;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBestellt;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMaximum;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbNorm;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbVerfügtAbruf;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBestelltAbruf;
         private System.Windows.Forms.Label laVerfügt2;
         private System.Windows.Forms.Label laVerfügt1;
         private System.Windows.Forms.Label laReserviert;
@@ -834,8 +834,8 @@ namespace ArtikelModul
         private System.Windows.Forms.Label laMinimum;
         private System.Windows.Forms.ComboBox cobEinheit;
         private System.Windows.Forms.Label laEinheit;
-        private WindowsControlLibrary.ZephirTextBox tbEinheit;
-        private WindowsControlLibrary.ZephirTextBox tbNutzer;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbEinheit;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbNutzer;
         private System.Windows.Forms.Label laGrund1;
         private System.Windows.Forms.Label laStandard;
         private System.Windows.Forms.Label label1;
@@ -854,14 +854,14 @@ namespace ArtikelModul
         private System.Windows.Forms.Button buOK;
         private System.Windows.Forms.Button buCancel;
         private System.Windows.Forms.Label laÄndern;
-        private WindowsControlLibrary.ZephirTextBox tbGrund1;
-        private WindowsControlLibrary.ZephirTextBox tbGrund2;
-        private WindowsControlLibrary.ZephirRadioButton rbEinkauf;
-        private WindowsControlLibrary.ZephirRadioButton rbProduktion;
-        private WindowsControlLibrary.ZephirRadioButton rbStandard;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbGrund1;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbGrund2;
+        private WindowsControlLibrary.BaseControls.ZephirRadioButton rbEinkauf;
+        private WindowsControlLibrary.BaseControls.ZephirRadioButton rbProduktion;
+        private WindowsControlLibrary.BaseControls.ZephirRadioButton rbStandard;
         private System.Windows.Forms.GroupBox gpDelegieren;
         private System.Windows.Forms.GroupBox gpHistorie;
-        private WindowsControlLibrary.ZephirListView lvHistorie;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvHistorie;
         private System.Windows.Forms.ColumnHeader chEinheit;
     }
 }

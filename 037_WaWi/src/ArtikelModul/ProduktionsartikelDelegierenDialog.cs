@@ -1,11 +1,13 @@
+using WindowsControlLibrary.Base;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using StammDatenLibrary;
 using WindowsControlLibrary;
 using Zephir.Data.Sql;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using static Fenvito.Data.Sql.Database;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul
 {

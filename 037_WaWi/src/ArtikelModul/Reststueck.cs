@@ -2,8 +2,9 @@ using System;
 using System.Text;
 using System.Data;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace ArtikelModul
 {
@@ -200,13 +201,13 @@ namespace ArtikelModul
                     // Missing dimensions default to 0 cm, and missing quantities to 0 in the base
                     // article's VK or PPS unit, so callers never get null WertEinheit values.
                     if (r.Länge == null)
-                        r.Länge = new WertEinheit(0, Einheiten.GetEinheitByMatchCode("cm"));
+                        r.Länge = new WertEinheit(0, EinheitenTabelle.GetEinheitByMatchCode("cm"));
                     if (r.Breite == null)
-                        r.Breite = new WertEinheit(0, Einheiten.GetEinheitByMatchCode("cm"));
+                        r.Breite = new WertEinheit(0, EinheitenTabelle.GetEinheitByMatchCode("cm"));
                     if (r.Höhe == null)
-                        r.Höhe = new WertEinheit(0, Einheiten.GetEinheitByMatchCode("cm"));
+                        r.Höhe = new WertEinheit(0, EinheitenTabelle.GetEinheitByMatchCode("cm"));
                     if (r.Menge == null)
-                        r.Menge = new WertEinheit(0, Einheiten.GetEinheitByMatchCode(r.artikel.BasisArtikel.VKEinheit));
+                        r.Menge = new WertEinheit(0, EinheitenTabelle.GetEinheitByMatchCode(r.artikel.BasisArtikel.VKEinheit));
                     if (r.MengePPS == null)
                         r.MengePPS = new WertEinheit(0, r.artikel.BasisArtikel.PPSEinheit);
                     r.Archiv = d.GetBoolean("bArchiv");
@@ -365,14 +366,14 @@ namespace ArtikelModul
                 this.chargennummer = quelle.Charge;
                 this.dbconn = User.Current.Datenbankverbindung;
                 this.lagerplatz = LagerModul.LagerManager.GetLagerPlatz(quelle.LagerplatzID);
-                this.menge = new WertEinheit(quelle.Menge, Einheiten.GetEinheitByMatchCode(this.artikel.BasisArtikel.VKEinheit));
+                this.menge = new WertEinheit(quelle.Menge, EinheitenTabelle.GetEinheitByMatchCode(this.artikel.BasisArtikel.VKEinheit));
                 this.mengePPS = new WertEinheit(this.artikel.BasisArtikel.VkEinheitZuPpsEinheit(quelle.Menge), this.artikel.BasisArtikel.PPSEinheit);
                 this.seriennummer = quelle.Serial;
                 this.zeichnungsnummer = quelle.Zeichnungsnummer;
                 this.leoID = quelle.ID;
-                this.Länge = new WertEinheit(0, Einheiten.GetEinheitByMatchCode("cm"));
-                this.Breite = new WertEinheit(0, Einheiten.GetEinheitByMatchCode("cm"));
-                this.Höhe = new WertEinheit(0, Einheiten.GetEinheitByMatchCode("cm"));
+                this.Länge = new WertEinheit(0, EinheitenTabelle.GetEinheitByMatchCode("cm"));
+                this.Breite = new WertEinheit(0, EinheitenTabelle.GetEinheitByMatchCode("cm"));
+                this.Höhe = new WertEinheit(0, EinheitenTabelle.GetEinheitByMatchCode("cm"));
             }
 
             /// <summary>

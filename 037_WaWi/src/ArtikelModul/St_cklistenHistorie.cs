@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -8,14 +9,14 @@ using WindowsControlLibrary;
 using StücklistenModul;
 using Fenvito.Data;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Stammdaten;
 using LieferantenModul;
 using FormularModul;
 
 using System.Data;
 using Belege;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul
 {

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
 namespace ArtikelModul
@@ -11,13 +11,13 @@ namespace ArtikelModul
 	/// Asks during an import whether an existing quantity tier should be overwritten. Enter answers
 	/// Yes and Escape answers No, as set by AcceptButton and CancelButton.
 	/// </summary>
-	public class StaffeldefinitionenImportMsgBox : WindowsControlLibrary.ZephirBaseDialog
+	public class StaffeldefinitionenImportMsgBox : WindowsControlLibrary.Base.ZephirBaseDialog
 	{
 		#region Designer
-		private WindowsControlLibrary.ZephirLabel lbText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbText;
 		private System.Windows.Forms.Button buNo;
 		private System.Windows.Forms.Button buYes;
-		private WindowsControlLibrary.ZephirCheckBox cbNichtMehrFragen;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbNichtMehrFragen;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -71,8 +71,8 @@ namespace ArtikelModul
 		{
 			this.buNo = new System.Windows.Forms.Button();
 			this.buYes = new System.Windows.Forms.Button();
-			this.cbNichtMehrFragen = new WindowsControlLibrary.ZephirCheckBox();
-			this.lbText = new WindowsControlLibrary.ZephirLabel();
+			this.cbNichtMehrFragen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.lbText = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.SuspendLayout();
 			// 
 			// buNo

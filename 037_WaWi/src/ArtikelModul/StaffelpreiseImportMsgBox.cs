@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul
 {

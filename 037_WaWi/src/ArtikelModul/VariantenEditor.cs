@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -14,22 +16,22 @@ namespace ArtikelModul
 	public class VariantenEditor : UserControl, IZephirControl, IProtectableControl, IContentchangeableControl, IValidatableControl, IEmptyableControl
 	{
 		private System.ComponentModel.IContainer components;
-		public WindowsControlLibrary.ZephirDataGrid dgVariantenpreise;
+		public WindowsControlLibrary.BaseControls.ZephirDataGrid dgVariantenpreise;
 		private System.Windows.Forms.DataGridTableStyle dgtsVariantenpreise;
-		private WindowsControlLibrary.ZephirLabel label18;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel label8;
-		private WindowsControlLibrary.ZephirLabel label9;
-		public WindowsControlLibrary.ZephirTextBox tbVariantenBezeichnung;
-		private WindowsControlLibrary.ZephirTextBox tbAddon;
-		private WindowsControlLibrary.ZephirCheckBox cbLöschsperre;
-		private WindowsControlLibrary.ZephirTextBox tbVariantenBeschreibung;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label18;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
+		public WindowsControlLibrary.BaseControls.ZephirTextBox tbVariantenBezeichnung;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbAddon;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbLöschsperre;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbVariantenBeschreibung;
 		private DataGridTextBoxColumn tbcPL;
 		private DataGridTextBoxColumn tbcPreis;
-		private WindowsControlLibrary.ZephirTextBox tbHerstellernummer;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirListView lvOptionsWerte;
-		private WindowsControlLibrary.ZephirButton buKonfigurieren;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbHerstellernummer;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvOptionsWerte;
+		private WindowsControlLibrary.BaseControls.ZephirButton buKonfigurieren;
 		private ColumnHeader chOption;
 		private ColumnHeader chWert;
 		private EventHandler contentChangedHandler;
@@ -51,24 +53,24 @@ namespace ArtikelModul
 		#region Vom Designer generierten Code
 
 		private void InitializeComponent() {
-			this.dgVariantenpreise = new WindowsControlLibrary.ZephirDataGrid();
+			this.dgVariantenpreise = new WindowsControlLibrary.BaseControls.ZephirDataGrid();
 			this.dgtsVariantenpreise = new System.Windows.Forms.DataGridTableStyle();
 			this.tbcPL = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.tbcPreis = new System.Windows.Forms.DataGridTextBoxColumn();
-			this.label18 = new WindowsControlLibrary.ZephirLabel();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.tbVariantenBezeichnung = new WindowsControlLibrary.ZephirTextBox();
-			this.tbAddon = new WindowsControlLibrary.ZephirTextBox();
-			this.cbLöschsperre = new WindowsControlLibrary.ZephirCheckBox();
-			this.tbVariantenBeschreibung = new WindowsControlLibrary.ZephirTextBox();
-			this.tbHerstellernummer = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.lvOptionsWerte = new WindowsControlLibrary.ZephirListView();
+			this.label18 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbVariantenBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbAddon = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.cbLöschsperre = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.tbVariantenBeschreibung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbHerstellernummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lvOptionsWerte = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chOption = new System.Windows.Forms.ColumnHeader();
 			this.chWert = new System.Windows.Forms.ColumnHeader();
-			this.buKonfigurieren = new WindowsControlLibrary.ZephirButton();
+			this.buKonfigurieren = new WindowsControlLibrary.BaseControls.ZephirButton();
 			((System.ComponentModel.ISupportInitialize)(this.dgVariantenpreise)).BeginInit();
 			this.SuspendLayout();
 			// 

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Data;
 using DatabaseLibrary;
@@ -73,7 +74,7 @@ namespace ArtikelModul
 				{
 					// A missing row throws, so an instance built from an ID always refers to an
 					// existing record.
-					throw new ZephirRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Der Variantenoptionswert konnte nicht geladen werden. ID:{0}", new object[]{id}));
+					throw new ZephirRecordNotFoundException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Variantenoptionswert konnte nicht geladen werden. ID:{0}", new object[]{id}));
 				}
 			}
 		}
@@ -111,7 +112,7 @@ namespace ArtikelModul
 			// Copying onto the same variant would duplicate the option value for it, so it is
 			// refused.
 			if(varianteNeu.ID == vow.variantenID)
-				throw new System.InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Die neue Variante ist gleich der Variante des zu kopierenden Variantenoptionswertes. Der Variantenoptionswert kann nur für eine neue Variante kopiert werden."));
+				throw new System.InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die neue Variante ist gleich der Variante des zu kopierenden Variantenoptionswertes. Der Variantenoptionswert kann nur für eine neue Variante kopiert werden."));
 
 			this.user = vow.user;
 			this.dbConn = vow.dbConn;
@@ -143,7 +144,7 @@ namespace ArtikelModul
 			}
 			set{
 				if(value == null)
-					throw new System.ArgumentNullException(Fenvito.Globalization.Sprachtools.Translate("ArtikelOptionsWert"), Fenvito.Globalization.Sprachtools.Translate("Der Artikeloptionswert darf nicht null sein."));
+					throw new System.ArgumentNullException(WindowsControlLibrary.Globalization.Sprachtools.Translate("ArtikelOptionsWert"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Artikeloptionswert darf nicht null sein."));
 				artikelOptionsWert = value;
 				// The ID is kept in step with the object so that Save writes the chosen option
 				// value.
@@ -164,7 +165,7 @@ namespace ArtikelModul
 			set
 			{
 				if(value == null)
-					throw new System.ArgumentNullException(Fenvito.Globalization.Sprachtools.Translate("Variante"), Fenvito.Globalization.Sprachtools.Translate("Die Variante darf nicht null sein."));
+					throw new System.ArgumentNullException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Variante"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Variante darf nicht null sein."));
 				variante = value;
 				variantenID = value.ID;
 			}

@@ -5,12 +5,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 
 namespace ArtikelModul
 {
-    public class VorschlagForm : WindowsControlLibrary.ZephirDialog
+    public class VorschlagForm : WindowsControlLibrary.Base.ZephirDialog
     {
 
         /// <summary> 
@@ -34,7 +34,7 @@ namespace ArtikelModul
         }
 
         #region Vom Windows Form-Designer generierter Code
-        private WindowsControlLibrary.EditableListView lvEinheiten;
+        private WindowsControlLibrary.SpecialControls.EditableListView lvEinheiten;
         private System.Windows.Forms.ColumnHeader chBezeichnung;
         private System.Windows.Forms.ColumnHeader chEKPreisPro;
         private System.Windows.Forms.ColumnHeader chEinheitEK;
@@ -48,7 +48,7 @@ namespace ArtikelModul
         /// </summary>
         private void InitializeComponent()
         {
-            lvEinheiten = new WindowsControlLibrary.EditableListView();
+            lvEinheiten = new WindowsControlLibrary.SpecialControls.EditableListView();
             chBezeichnung = new System.Windows.Forms.ColumnHeader();
             chEKPreisPro = new System.Windows.Forms.ColumnHeader();
             chEinheitEK = new System.Windows.Forms.ColumnHeader();
@@ -75,7 +75,7 @@ namespace ArtikelModul
             this.lvEinheiten.FullRowSelect = true;
             this.lvEinheiten.GridLines = true;
             this.lvEinheiten.HideSelection = false;
-            this.lvEinheiten.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.DoppelKlick;
+            this.lvEinheiten.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.DoppelKlick;
             this.lvEinheiten.Location = new System.Drawing.Point(0, 8);
             this.lvEinheiten.MultiSelect = true;
             this.lvEinheiten.Name = "lvEinheiten";
@@ -84,10 +84,10 @@ namespace ArtikelModul
             this.lvEinheiten.TabIndex = 4;
             this.lvEinheiten.UseCompatibleStateImageBehavior = false;
             this.lvEinheiten.View = System.Windows.Forms.View.Details;
-            this.lvEinheiten.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvEinheiten_ItemLöschen);
-            this.lvEinheiten.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvEinheiten_ItemHinzufügen);
+            this.lvEinheiten.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvEinheiten_ItemLöschen);
+            this.lvEinheiten.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvEinheiten_ItemHinzufügen);
             this.lvEinheiten.SelectedIndexChanged += new System.EventHandler(this.lvEinheiten_SelectedIndexChanged);
-            this.lvEinheiten.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvEinheiten_ItemBearbeiten);
+            this.lvEinheiten.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvEinheiten_ItemBearbeiten);
             // 
             // chBezeichnung
             // 
@@ -184,7 +184,7 @@ namespace ArtikelModul
         }
 
         //Einheitenumrechnung bearbeiten
-        private void lvEinheiten_ItemBearbeiten(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+        private void lvEinheiten_ItemBearbeiten(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
             if (lvEinheiten.SelectedItems.Count != 0)
             {
@@ -201,7 +201,7 @@ namespace ArtikelModul
         }
 
         //Eine Einheitenumrechnung Speichern
-        private void lvEinheiten_ItemHinzufügen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+        private void lvEinheiten_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
             //neue Einheitenumrechnung erstellen
             Einheitenumrechnung unit = new Einheitenumrechnung(User.Current);
@@ -222,13 +222,13 @@ namespace ArtikelModul
         }
 
         //Einheitenumrechnung löschen
-        private void lvEinheiten_ItemLöschen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+        private void lvEinheiten_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
             if (lvEinheiten.SelectedItems.Count != 0)
             {
                 if (MessageBox.Show(
-                    Fenvito.Globalization.Sprachtools.Translate("Sind Sie sicher dass Sie dieses Einheitenumrechnung löschen wollen?"),
-                    Fenvito.Globalization.Sprachtools.Translate("Achtung"),
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Sind Sie sicher dass Sie dieses Einheitenumrechnung löschen wollen?"),
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"),
                     MessageBoxButtons.OKCancel)
                     == DialogResult.OK)
                 {

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.ComponentModel;
@@ -118,8 +120,8 @@ namespace ArtikelModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.tbSuchbegriffe = new WindowsControlLibrary.ZephirTextBox();
-            this.lvList = new WindowsControlLibrary.ZephirListView();
+            this.tbSuchbegriffe = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.lvList = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.buCancel = new Button();

@@ -1,6 +1,7 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using GeschäftspartnerModul;
@@ -82,7 +83,7 @@ namespace ArtikelModul
                 // Aggregate SQL normally returns one row even with no matches, so the fields below
                 // mostly handle NULL sums rather than a missing row.
                 if (!dataReaderEx.Read())
-                    throw new FenvitoRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Keine Datensätze vorhanden."));
+                    throw new FenvitoRecordNotFoundException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Keine Datensätze vorhanden."));
                 // Einkauf reports ordered quantity, Verkauf reserved quantity; any other area gets
                 // 0.
                 if (wawiB == WaWiBereich.Einkauf && !dataReaderEx.IsDBNull("Bestellt"))

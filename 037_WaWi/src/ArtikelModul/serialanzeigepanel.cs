@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.Collections;
@@ -7,7 +9,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using KundenModul;
 using LieferantenModul;
 using LagerModul;
@@ -21,37 +23,37 @@ namespace ArtikelModul
     /// </summary>
     public class SerialAnzeigePanel : ZephirUserControl
     {
-        private WindowsControlLibrary.ZephirTextBox tbSeriennummer;
-        private WindowsControlLibrary.ZephirLabel laSeriennummer;
-        private WindowsControlLibrary.ZephirLabel label8;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbSeriennummer;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laSeriennummer;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label8;
         private KundenModul.KundenPicker ucKunde;
         private LieferantenModul.LieferantenPicker ucLieferant;
-        private WindowsControlLibrary.ZephirTextBox tbBemerkungen;
-        private WindowsControlLibrary.ZephirLabel label7;
-        private WindowsControlLibrary.DecimalTextBox tbEK;
-        private WindowsControlLibrary.ZephirTextBox tbBezeichnung;
-        private WindowsControlLibrary.ZephirLabel label5;
-        private WindowsControlLibrary.ZephirLabel label4;
-        private WindowsControlLibrary.ZephirLabel label3;
-        private WindowsControlLibrary.ZephirLabel label2;
-        private WindowsControlLibrary.ZephirLabel label1;
-        private WindowsControlLibrary.ZephirDatePicker dateHerstellung;
-        private WindowsControlLibrary.ZephirDatePicker dateVerfall;
-        private WindowsControlLibrary.ZephirDatePicker dateEinkauf;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbBemerkungen;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbEK;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbBezeichnung;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker dateHerstellung;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVerfall;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker dateEinkauf;
         private LieferantenModul.LieferantenPicker ucHersteller;
-        private WindowsControlLibrary.ZephirLabel label11;
-        private WindowsControlLibrary.ZephirLabel laChargennummer;
-        private WindowsControlLibrary.ZephirTextBox tbChargennummer;
-        private WindowsControlLibrary.ZephirLabel laMenge;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label11;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laChargennummer;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbChargennummer;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laMenge;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Label label9;
-        private WindowsControlLibrary.DecimalTextBox tbLeoMenge;
-        private WindowsControlLibrary.ZephirTextBox tbZN;
-        private WindowsControlLibrary.ZephirLabel zephirLabel2;
-        private WindowsControlLibrary.ZephirLabel zephirLabel1;
-        private WindowsControlLibrary.ZephirTextBox tbV;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbLeoMenge;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbZN;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbV;
         private LagerModul.LagerPicker ucLagerPicker;
-        private WindowsControlLibrary.ZephirLabel zephirLabel3;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel3;
         /// <summary>
         /// Erforderliche Designervariable.
         /// </summary>
@@ -624,32 +626,32 @@ namespace ArtikelModul
         /// </summary>
         private void InitializeComponent()
         {
-            this.tbSeriennummer = new WindowsControlLibrary.ZephirTextBox();
-            this.laSeriennummer = new WindowsControlLibrary.ZephirLabel();
-            this.label8 = new WindowsControlLibrary.ZephirLabel();
-            this.tbBemerkungen = new WindowsControlLibrary.ZephirTextBox();
-            this.label7 = new WindowsControlLibrary.ZephirLabel();
-            this.tbEK = new WindowsControlLibrary.DecimalTextBox();
-            this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.dateHerstellung = new WindowsControlLibrary.ZephirDatePicker();
-            this.dateVerfall = new WindowsControlLibrary.ZephirDatePicker();
-            this.dateEinkauf = new WindowsControlLibrary.ZephirDatePicker();
-            this.label11 = new WindowsControlLibrary.ZephirLabel();
-            this.laChargennummer = new WindowsControlLibrary.ZephirLabel();
-            this.tbChargennummer = new WindowsControlLibrary.ZephirTextBox();
-            this.laMenge = new WindowsControlLibrary.ZephirLabel();
+            this.tbSeriennummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.laSeriennummer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbBemerkungen = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbEK = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.dateHerstellung = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.dateVerfall = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.dateEinkauf = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laChargennummer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbChargennummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.laMenge = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.zephirLabel3 = new WindowsControlLibrary.ZephirLabel();
-            this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
-            this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-            this.tbV = new WindowsControlLibrary.ZephirTextBox();
-            this.tbZN = new WindowsControlLibrary.ZephirTextBox();
-            this.tbLeoMenge = new WindowsControlLibrary.DecimalTextBox();
+            this.zephirLabel3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbV = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbZN = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbLeoMenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.label9 = new System.Windows.Forms.Label();
             this.ucLagerPicker = new LagerModul.LagerPicker();
             this.ucKunde = new KundenModul.KundenPicker();

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -10,7 +11,7 @@ using Fenvito.Service;
 using Fenvito.UI;
 using Fenvito.UI.Dialogs;
 using Fenvito.Math;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;
 
@@ -162,7 +163,7 @@ namespace BelegeModul
 				}
 
 				message += "\r\n\r\n" + 
-					Fenvito.Globalization.Sprachtools.Translate("Es stehen folgende Alternativen zur Auswahl:");
+					WindowsControlLibrary.Globalization.Sprachtools.Translate("Es stehen folgende Alternativen zur Auswahl:");
 
 				this.lbMessage.Text = message;
 

@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -11,7 +13,8 @@ using ArtikelModul.Folgeverarbeitung;
 using ArtikelModul.Kalkulation;
 using KundenModul;
 using Textmodul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace BelegeModul {
 	
@@ -19,13 +22,13 @@ namespace BelegeModul {
 
 		private System.ComponentModel.IContainer components;
 		private ArtikelModul.ArtikelPicker ucArtikel;
-		internal WindowsControlLibrary.ZephirComboBox cobArtikeltyp;
-		protected WindowsControlLibrary.ZephirLabel lbArtikeltyp;
-		private WindowsControlLibrary.ZephirButton buKalk;
-		private WindowsControlLibrary.ZephirCheckBox cbMitHauptpositionAktualisieren;
-		protected WindowsControlLibrary.ZephirLabel zephirLabel5;
-		private WindowsControlLibrary.ZephirButton buKatalogInfo;
-		private WindowsControlLibrary.ZephirTextBox tbBestellnummer;
+		internal WindowsControlLibrary.BaseControls.ZephirComboBox cobArtikeltyp;
+		protected WindowsControlLibrary.BaseControls.ZephirLabel lbArtikeltyp;
+		private WindowsControlLibrary.BaseControls.ZephirButton buKalk;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbMitHauptpositionAktualisieren;
+		protected WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel5;
+		private WindowsControlLibrary.BaseControls.ZephirButton buKatalogInfo;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBestellnummer;
 		
 		protected override void Dispose(bool disposing) {
 			if (disposing && (components != null)) {
@@ -40,13 +43,13 @@ namespace BelegeModul {
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArtikelAuswahlDialog));
 			this.ucArtikel = new ArtikelModul.ArtikelPicker();
-			this.cobArtikeltyp = new WindowsControlLibrary.ZephirComboBox();
-			this.lbArtikeltyp = new WindowsControlLibrary.ZephirLabel();
-			this.tbBestellnummer = new WindowsControlLibrary.ZephirTextBox();
-			this.buKalk = new WindowsControlLibrary.ZephirButton();
-			this.cbMitHauptpositionAktualisieren = new WindowsControlLibrary.ZephirCheckBox();
-			this.zephirLabel5 = new WindowsControlLibrary.ZephirLabel();
-			this.buKatalogInfo = new WindowsControlLibrary.ZephirButton();
+			this.cobArtikeltyp = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.lbArtikeltyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBestellnummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.buKalk = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.cbMitHauptpositionAktualisieren = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.zephirLabel5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.buKatalogInfo = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.tabPageAllgemein.SuspendLayout();
 			this.tabPageSteuerung.SuspendLayout();
 			this.artikelnummerPanel.SuspendLayout();
@@ -78,7 +81,7 @@ namespace BelegeModul {
 			this.tabPageAllgemein.Controls.SetChildIndex(this.tbArtikelnummer2, 0);
 			this.tabPageAllgemein.Controls.SetChildIndex(this.panelExtension, 0);
 			this.tabPageAllgemein.Controls.SetChildIndex(this.cbMitHauptpositionAktualisieren, 0);
-			((WindowsControlLibrary.ZephirTextBox)(this.tbMenge)).ContentChanged += new System.EventHandler(this.tbMenge_ContentChanged);
+			((WindowsControlLibrary.BaseControls.ZephirTextBox)(this.tbMenge)).ContentChanged += new System.EventHandler(this.tbMenge_ContentChanged);
 			this.tbMenge.Validating += new CancelEventHandler(this.tbMenge_Validating);
 			this.toolTip.SetToolTip(this.buErweitert, "Zeigt erweiterte Optionen an - F6");
 			this.toolTip.SetToolTip(this.buLangtext, "Bearbeiten Sie hier den Langtext der Position - F4");

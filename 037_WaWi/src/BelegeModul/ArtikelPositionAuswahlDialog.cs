@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using SystemCache;
 using System;
 using System.Collections.Generic;
@@ -45,7 +46,7 @@ namespace BelegeModul {
 		private void InitializeComponent() {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArtikelPositionAuswahlDialog));
             this.gbMain = new System.Windows.Forms.GroupBox();
-            this.lvPositionen = new WindowsControlLibrary.ZephirListView();
+            this.lvPositionen = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chPos = new System.Windows.Forms.ColumnHeader();
             this.chTyp = new System.Windows.Forms.ColumnHeader();
             this.chArtNr = new System.Windows.Forms.ColumnHeader();

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -6,8 +8,8 @@ using System.Windows.Forms;
 using Zephir.Mathematics;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 
 namespace BelegeModul 
@@ -41,9 +43,9 @@ namespace BelegeModul
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArtikelnummerneingabeDlg));
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.tbArtikelnummer = new WindowsControlLibrary.ZephirTextBox();
-            this.buSuchen = new WindowsControlLibrary.ZephirButton();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbArtikelnummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.buSuchen = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.SuspendLayout();
             // 
             // label1
@@ -163,9 +165,9 @@ namespace BelegeModul
         private void InitializeComponent2()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArtikelnummerneingabeDlg));
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.tbArtikelnummer = new WindowsControlLibrary.ZephirTextBox();
-            this.buSuchen = new WindowsControlLibrary.ZephirButton();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbArtikelnummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.buSuchen = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.SuspendLayout();
             // 
             // label1

@@ -3,7 +3,7 @@ using System.Data;
 using ArtikelModul;
 using DatabaseLibrary;
 using Fenvito.Dal;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WährungsModul;
 using WindowsControlLibrary;
 

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,12 +10,10 @@ using System.Windows.Forms;
 using ArtikelModul;
 using ArtikelModul.Rabatte;
 using BankModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul.BaseGUI;
 using BelegeModul.Logic;
 using Betriebskalender;
-using Crownwood.DotNetMagic.Common;
-using Crownwood.DotNetMagic.Docking;
 using CrystalDecisions.CrystalReports.Engine;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
@@ -39,14 +38,15 @@ using WWWaWiPrintGlobal.Help.PostenList;
 using Fenvito;
 using Zephir.Bestellung;
 using Zephir.Buchhaltung.EanGEB;
-using Zephir.Globalization;
-using Zephir.Änderungsverfolgung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Änderungsverfolgung;
 using WährungsModul;
 using WWWaWiPrintGlobal.Help.DruckHinweise;
 using BelegToolkit = Zephir.Belege.BelegToolkit;
 using Positionstyp = WWWaWiPrintGlobal.Help.CAD2Pos.Positionstyp;
 using Position = Zephir.Bestellung.Position;
 using Verkaufbeleg = Zephir.Belege.Verkaufbeleg;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace BelegeModul
 {
@@ -559,7 +559,7 @@ namespace BelegeModul
 
 		protected override void ÄnderungsÜbersicht()
 		{
-			using (ÄnderungsübersichtFormular salesTableForm = new ÄnderungsübersichtFormular(Fenvito.Änderungsverfolgung.HistoryModul.Belege))
+			using (ÄnderungsübersichtFormular salesTableForm = new ÄnderungsübersichtFormular(WindowsControlLibrary.Änderungsverfolgung.HistoryModul.Belege))
 			{
 				salesTableForm.ShowDialog(this);
 			}

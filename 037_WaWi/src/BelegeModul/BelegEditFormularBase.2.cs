@@ -1,14 +1,16 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 using System.Data;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using LagerModul;
 using WindowsControlLibrary;
 using WaWi.Pakete;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
 namespace BelegeModul
@@ -137,7 +139,7 @@ namespace BelegeModul
 
 			miReparieren.Enabled = user.Username == "boss" || user.Username == "admin";
 
-			if (user.RolePermission("C9", CallaTia.RoleAccess.Edit))
+			if (user.RolePermission("C9", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit))
 			{
 				var dbLogic = new Logistik.LogistikEinrichtung();
 				if (dbLogic.Eingerichtet)
@@ -222,7 +224,7 @@ namespace BelegeModul
 			}
 			if( beleg.BelegTyp == BelegTyp.Shopbestellung || beleg.BelegTyp == BelegTyp.Bestellung)
 			{
-				if( User.Current.RolePermission("65", CallaTia.RoleAccess.View) && CallaTia.Lizenzen.GetLicenseCount( CallaTia.LizenzTyp.ExportierenXML ) > 0 )
+				if( User.Current.RolePermission("65", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.View) && CallaTia.Lizenzen.GetLicenseCount( CallaTia.LizenzTyp.ExportierenXML ) > 0 )
 				{
 					menuFunktionen.MenuItems.Add( "-" );
 
@@ -294,7 +296,7 @@ namespace BelegeModul
 			if(ucGewichtGesamt != null && ucGewichtGesamt.WertEinheit.AktEinheit != null)
 				eOldEinheit = ucGewichtGesamt.WertEinheit.AktEinheit;
 			else
-				eOldEinheit = Einheiten.GetEinheitByID(WaWiEinrichtung.GetEinrichtung().GewichtseinheitID);
+				eOldEinheit = EinheitenTabelle.GetEinheitByID(WaWiEinrichtung.GetEinrichtung().GewichtseinheitID);
 			this.ucGewichtGesamt.ContentChanged += new System.EventHandler(this.ucGewichtGesamt_ContentChanged);
 
 			if (beleg.BelegTyp == BelegTyp.AuftragKunde)
@@ -358,9 +360,9 @@ namespace BelegeModul
 			//Muss hier erfolgen, weil ucGewichtGesamt.Wert == 0 wird und er von einer Änderung ausgeht
 			if(this.eOldEinheit != ucGewichtGesamt.WertEinheit.AktEinheit)
 			{
-				WindowsControlLibrary.WertEinheit weZ = new WindowsControlLibrary.WertEinheit(ucGewichtGesamt.WertEinheit.Wert,this.eOldEinheit);
+				WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit weZ = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(ucGewichtGesamt.WertEinheit.Wert,this.eOldEinheit);
 				weZ.ConvertTo(this.ucGewichtGesamt.WertEinheit.AktEinheit);
-				ucGewichtGesamt.WertEinheit = new WindowsControlLibrary.WertEinheit(weZ.Wert, weZ.AktEinheit);
+				ucGewichtGesamt.WertEinheit = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(weZ.Wert, weZ.AktEinheit);
 				eOldEinheit = ucGewichtGesamt.WertEinheit.AktEinheit;
 			}
 			this.ucGewichtGesamt.ContentChanged += new System.EventHandler(this.ucGewichtGesamt_ContentChanged);
@@ -375,9 +377,9 @@ namespace BelegeModul
 		/// </summary>
 		private void GesamtGewichtberechnen(bool bNeuePosition)
 		{
-			WindowsControlLibrary.WertEinheit weGes = new WertEinheit();
-			WindowsControlLibrary.WertEinheit weTemp = new WertEinheit();
-			WindowsControlLibrary.WertEinheit weTemp2 = new WertEinheit();
+			WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit weGes = new WertEinheit();
+			WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit weTemp = new WertEinheit();
+			WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit weTemp2 = new WertEinheit();
 			if(bNeuePosition == false)
 			{
 				if(Convert.ToInt32(ucGewichtGesamt.Wert) == 0)
@@ -385,7 +387,7 @@ namespace BelegeModul
 					int iWE = WaWiEinrichtung.GetEinrichtung().GewichtseinheitID;
 					if(weGes.Wert != 0.0M && iWE != 0)
 					{
-						ucGewichtGesamt.WertEinheit = new WertEinheit(weGes).Convert( Einheiten.GetEinheitByID(iWE) );
+						ucGewichtGesamt.WertEinheit = new WertEinheit(weGes).Convert( EinheitenTabelle.GetEinheitByID(iWE) );
 						return;
 					}
 					else if(iWE == 0)
@@ -395,7 +397,7 @@ namespace BelegeModul
 					}
 					else
 					{
-						ucGewichtGesamt.WertEinheit = new WertEinheit(0.0M, Einheiten.GetEinheitByID(iWE));
+						ucGewichtGesamt.WertEinheit = new WertEinheit(0.0M, EinheitenTabelle.GetEinheitByID(iWE));
 						return;
 					}
 				}
@@ -430,7 +432,7 @@ namespace BelegeModul
 									while(reader3.Read())
 									{	
 										WertEinheit pweHK = WE.GetWertEinheit(reader3,"fpGewicht");
-										if( pweHK != (WindowsControlLibrary.WertEinheit)null && pweHK.AktEinheit.ID != 0)
+										if( pweHK != (WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit)null && pweHK.AktEinheit.ID != 0)
 										{
 											decimal dMenge = reader2.GetDecimal("fpMenge");
 
@@ -481,7 +483,7 @@ namespace BelegeModul
 						while(reader.Read())
 						{
 							WertEinheit pweHK = WE.GetWertEinheit(reader,"fpGewicht");
-							if( pweHK != (WindowsControlLibrary.WertEinheit)null && pweHK.AktEinheit.ID != 0)
+							if( pweHK != (WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit)null && pweHK.AktEinheit.ID != 0)
 							{
 								if(BelegTypen.IsEinkaufbeleg(beleg.BelegTyp))
 								{
@@ -500,7 +502,7 @@ namespace BelegeModul
 				// total of zero is shown as 0 in the configured unit instead of being converted.
 				if( weGes.Wert != 0.0M && iWE != 0 )
 				{
-					ucGewichtGesamt.WertEinheit = new WertEinheit(weGes).Convert( Einheiten.GetEinheitByID(iWE) );
+					ucGewichtGesamt.WertEinheit = new WertEinheit(weGes).Convert( EinheitenTabelle.GetEinheitByID(iWE) );
 					return;
 				}
 				else if(iWE == 0)
@@ -510,7 +512,7 @@ namespace BelegeModul
 				}
 				else
 				{
-					ucGewichtGesamt.WertEinheit = new WertEinheit(0.0M, Einheiten.GetEinheitByID(iWE));
+					ucGewichtGesamt.WertEinheit = new WertEinheit(0.0M, EinheitenTabelle.GetEinheitByID(iWE));
 					return;
 				}
 			}

@@ -1,10 +1,11 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul;
@@ -15,7 +16,7 @@ using ProvisionsgruppenModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BelegeModul;
 using ZK.WordEngine;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace BelegeModul
 {

@@ -1,17 +1,19 @@
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using ZephirFormular;
-using Rechte;
 
 using ArtikelModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using LagerModul;
 using StücklistenModul;
 using ArtikelModul.Folgeverarbeitung;

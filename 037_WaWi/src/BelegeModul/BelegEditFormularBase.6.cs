@@ -1,4 +1,7 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
@@ -145,7 +148,7 @@ namespace BelegeModul
                                 string bez = katalogartikel.Bezeichnung1;
                                 if (katalogartikel.Bezeichnung2 != null && katalogartikel.Bezeichnung2.Trim() != "")
                                     bez += " ; " + katalogartikel.Bezeichnung2;
-                                if (MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("Für den Lieferantenartikel '{0}' ist noch kein Stammartikel hinterlegt,\rmöchten Sie diesen in ihren Artikelstamm aufnehmen?", bez), Fenvito.Globalization.Sprachtools.Translate("Stammartikel anlegen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+                                if (MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Für den Lieferantenartikel '{0}' ist noch kein Stammartikel hinterlegt,\rmöchten Sie diesen in ihren Artikelstamm aufnehmen?", bez), WindowsControlLibrary.Globalization.Sprachtools.Translate("Stammartikel anlegen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                                 {
                                     var artikel = neuPos.Lieferantenartikel.StammartikelAnlegen();
                                     if (artikel != null)
@@ -253,9 +256,9 @@ namespace BelegeModul
                     // back and are rethrown, which ends the split.
                     if (transaction != null)   transaction.Rollback();
 
-                    MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("Der {0} {1} '{2}' konnte nicht gefunden werden und wird nicht mit übernommen.\r\r(Meldung: {3})", 
+                    MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Der {0} {1} '{2}' konnte nicht gefunden werden und wird nicht mit übernommen.\r\r(Meldung: {3})", 
                         (slPos.Art==PositionsTyp.Katalogartikel?"Katalogartikel":"Artikel"), slPos.Artikelnummer, slPos.Bezeichnung, ex.Message), 
-                        Fenvito.Globalization.Sprachtools.Translate("Fehlerhafte Position"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehlerhafte Position"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
                 catch(Exception ex)
                 {
@@ -298,8 +301,8 @@ namespace BelegeModul
             // Neuer Positionstyp!
             letzterPositionsTyp = NeuPositionsTyp.Stückliste;
             if (Benutzerverwaltung.User.Current.Konfig.ImmerletztenPositionsTyp)
-                this.buNeu.ToolTipText = Fenvito.Globalization.Sprachtools.Translate("Fügt eine Stückliste als Position an - F7");
-            this.buNeu.Text = Fenvito.Globalization.Sprachtools.Translate("Neu");
+                this.buNeu.ToolTipText = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fügt eine Stückliste als Position an - F7");
+            this.buNeu.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Neu");
 
             this.einfügeIndex = GetEinfügeIndex();
 
@@ -391,7 +394,7 @@ namespace BelegeModul
                 if (nurZusatzpositionenVorhanden)
                 {
                     //  Position lässt sich nicht einfügen, wenn alle Nummern vergeben sind
-                    if (MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("Die Position kann nicht eingefügt werden da keine Nummern mehr frei sind. Soll der Druckstatus zurückgesetzt werden und der Beleg neu nummeriert werden?"), Fenvito.Globalization.Sprachtools.Translate("Beleg neu nummerieren?"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+                    if (MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Position kann nicht eingefügt werden da keine Nummern mehr frei sind. Soll der Druckstatus zurückgesetzt werden und der Beleg neu nummeriert werden?"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Beleg neu nummerieren?"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                     {
                         beleg.Ausgedruckt = false;
                         // After the user agrees, the printed flag is reset and the position is
@@ -498,9 +501,9 @@ namespace BelegeModul
             // Neuer Positionstyp!
             letzterPositionsTyp = NeuPositionsTyp.Text;
             if (Benutzerverwaltung.User.Current.Konfig.ImmerletztenPositionsTyp)
-                this.buNeu.ToolTipText = Fenvito.Globalization.Sprachtools.Translate("Erstellt eine neue Text-Position - F7");
+                this.buNeu.ToolTipText = WindowsControlLibrary.Globalization.Sprachtools.Translate("Erstellt eine neue Text-Position - F7");
 
-            this.buNeu.Text = Fenvito.Globalization.Sprachtools.Translate("Neu");
+            this.buNeu.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Neu");
 
             ITextPosition txtPos = new BestellungTextPosition(beleg);
             
@@ -640,8 +643,8 @@ namespace BelegeModul
             // Neuer Positionstyp.
             letzterPositionsTyp = NeuPositionsTyp.Lieferantenartikel;
             if (Benutzerverwaltung.User.Current.Konfig.ImmerletztenPositionsTyp)
-                this.buNeu.Text = Fenvito.Globalization.Sprachtools.Translate("Neu");
-            this.buNeu.ToolTipText = Fenvito.Globalization.Sprachtools.Translate("Erstellt eine neue Katalogartikel-Position - F7");
+                this.buNeu.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Neu");
+            this.buNeu.ToolTipText = WindowsControlLibrary.Globalization.Sprachtools.Translate("Erstellt eine neue Katalogartikel-Position - F7");
 
             this.einfügeIndex = GetEinfügeIndex();
 
@@ -738,7 +741,7 @@ namespace BelegeModul
             // user has delete rights.
             if (base.PermSet.Delete && this.beleg.Positionen.Count == 0 && !BelegTypen.IsVorlagebeleg(this.beleg.BelegTyp))
             {
-                System.Windows.Forms.DialogResult dr = MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("Der Beleg enthält keine Positionen. Soll er gelöscht werden?"), Fenvito.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
+                System.Windows.Forms.DialogResult dr = MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Beleg enthält keine Positionen. Soll er gelöscht werden?"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
                 switch (dr)
                 {
                     case DialogResult.Yes:
@@ -781,7 +784,7 @@ namespace BelegeModul
                 }
                 catch (ApplicationException ex)
                 {
-                    if (MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("{0} Wollen Sie den Beleg trotzdem speichern?", ex.Message), Fenvito.Globalization.Sprachtools.Translate("Beleg unvollständig"), MessageBoxButtons.OKCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button2) == DialogResult.Cancel)
+                    if (MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} Wollen Sie den Beleg trotzdem speichern?", ex.Message), WindowsControlLibrary.Globalization.Sprachtools.Translate("Beleg unvollständig"), MessageBoxButtons.OKCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button2) == DialogResult.Cancel)
                         return false;
                 }
 

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -18,14 +19,15 @@ using Projekte;
 using Stammdaten;
 using WaWi.Pakete;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.SSystem;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Formulare;
 using Gutschrift = Belege.Gutschrift;
 using KostenstellenRechnungswesen;
 using LanguageControl;
 using LanguageControl.DataSets;
+using WindowsControlLibrary.SpecialControls;
 
 namespace BelegeModul
 {

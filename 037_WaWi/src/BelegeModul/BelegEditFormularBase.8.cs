@@ -1,4 +1,6 @@
 using DatabaseLibrary;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using FormularModul;
 using GeschäftspartnerModul;
@@ -9,8 +11,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using Zephir.Globalization;
-using AnschriftsFeld = WindowsControlLibrary.AnschriftsFeld;
+using WindowsControlLibrary.Globalization;
+using AnschriftsFeld = WindowsControlLibrary.AnschriftControls.AnschriftsFeld;
 
 namespace BelegeModul {
     public partial class BelegEditFormularBase : ZephirBaseForm {
@@ -442,7 +444,7 @@ namespace BelegeModul {
                         IBeleg beleg = Belege.BelegErzeugen(BelegTyp.Einkaufsrechnung);    //IBeleg eingerichtet für zukünftige äquivalente Vereinigung von restlauf. LBV-Abbuchung und LBV-Storno 
                         if (this.Beleg.DefaultLagerplatz != null)
                             beleg.DefaultLagerplatz = this.Beleg.DefaultLagerplatz;
-                        WindowsControlLibrary.ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("{0} wird erstellt...", beleg.VolleNummer));
+                        WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("{0} wird erstellt...", beleg.VolleNummer));
                         try {
                             foreach (FolgeArtikelPosition lv in dlg.Positionen) {
                                 Belegüberführung uefg = new Belegüberführung();
@@ -455,7 +457,7 @@ namespace BelegeModul {
                             beleg.LeaveEditmode();
                         }
                         finally {
-                            WindowsControlLibrary.ProgressDialogAsync.DisposeProgressbar();
+                            WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialogAsync.DisposeProgressbar();
                         }
                     }
                 }

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -9,7 +10,7 @@ using ProjektModul;
 using FiBuModul;
 using Termine;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Interfaces;
 using Zephir.Data;
 using Zephir.Data.Base;

@@ -1,3 +1,4 @@
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 namespace BelegeModul
 {
     public partial class BelegEditFormularBase : WindowsControlLibrary.FenvitoBaseForm
@@ -11,7 +12,7 @@ namespace BelegeModul
         private WindowsControlLibrary.FenvitoTabControl tcFormular;
         private WindowsControlLibrary.FenvitoLabel label2;
         private WindowsControlLibrary.FenvitoLabel label5;
-        private WindowsControlLibrary.AnschriftsFeld ucAnschrift;
+        private WindowsControlLibrary.AnschriftControls.AnschriftsFeld ucAnschrift;
         private WindowsControlLibrary.FenvitoDatePicker dateFällig;
         private WindowsControlLibrary.FenvitoComboBox cobBruttoNetto;
         private WindowsControlLibrary.FenvitoLabel label12;
@@ -25,7 +26,7 @@ namespace BelegeModul
         private System.Windows.Forms.MenuItem miAbschließen;
         private System.Windows.Forms.MenuItem miVerfügbarkeit;
         private System.Windows.Forms.MenuItem miVorbelege;
-        private WindowsControlLibrary.DecimalTextBox tbRabatt;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbRabatt;
         private System.Windows.Forms.MenuItem menuItem3;
         private WindowsControlLibrary.FenvitoDatePicker dateBeleg;
         private System.Windows.Forms.MenuItem miFormatPosition;
@@ -38,7 +39,7 @@ namespace BelegeModul
         private WindowsControlLibrary.FenvitoLabel label31;
         private FiBuModul.KostenstellePicker ucDefaultKostenstelle;
         private FiBuModul.KostenstellePicker ucDefaultKostenträger;
-        private WindowsControlLibrary.EditableListView lvLieferanschriften;
+        private WindowsControlLibrary.SpecialControls.EditableListView lvLieferanschriften;
         private System.Windows.Forms.ColumnHeader chOrt;
         private System.Windows.Forms.ColumnHeader chStraße;
         private System.Windows.Forms.ColumnHeader chTransportdienst;
@@ -53,31 +54,31 @@ namespace BelegeModul
         private System.Windows.Forms.TabPage tabPageDruck;
         private WindowsControlLibrary.FenvitoLabel lbFällig;
         private System.Windows.Forms.GroupBox groupBox3;
-        private WindowsControlLibrary.DecimalTextBox tbBruttoGesamtwert;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBruttoGesamtwert;
         private WindowsControlLibrary.FenvitoLabel label9;
         private WindowsControlLibrary.FenvitoLabel label33;
         private WindowsControlLibrary.FenvitoLabel label35;
         private WindowsControlLibrary.FenvitoLabel label26;
-        private WindowsControlLibrary.IntegerTextBox tbVersion;
-        private WindowsControlLibrary.DecimalTextBox tbNettoGesamtwert;
-        private WindowsControlLibrary.DecimalTextBox tbSteuer;
+        private WindowsControlLibrary.SpecialControls.IntegerTextBox tbVersion;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbNettoGesamtwert;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSteuer;
         private System.Windows.Forms.GroupBox groupBox4;
         private System.Windows.Forms.GroupBox groupBox5;
         private WindowsControlLibrary.FenvitoLabel lbMarge;
-        private WindowsControlLibrary.DecimalTextBox tbRohgewinnPos;
-        private WindowsControlLibrary.DecimalTextBox tbMargePos;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbRohgewinnPos;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMargePos;
         private WindowsControlLibrary.FenvitoLabel lbRohgewinn;
-        private WindowsControlLibrary.DecimalTextBox tbRohgewinn;
-        private WindowsControlLibrary.DecimalTextBox tbMarge;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbRohgewinn;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMarge;
         private System.Windows.Forms.GroupBox grpDruckEinstellungen;
         private DruckParameterControl ucBelegDruckeinstellungen;
         private WindowsControlLibrary.FenvitoLabel lbPositionenAusgewählt;
         private WindowsControlLibrary.FenvitoLabel lbMargePos;
         private WindowsControlLibrary.FenvitoLabel lbRohgewinnPos;
-        private WindowsControlLibrary.IntegerTextBox tbPositionenAusgewählt;
+        private WindowsControlLibrary.SpecialControls.IntegerTextBox tbPositionenAusgewählt;
         private WindowsControlLibrary.FenvitoComboBox cobZahlungsart;
         private WindowsControlLibrary.FenvitoLabel label14;
-        private WindowsControlLibrary.DecimalTextBox tbBelegpreis;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBelegpreis;
         private WindowsControlLibrary.FenvitoLabel laPreisliste;
         private System.Windows.Forms.ColumnHeader chName;
         private System.Windows.Forms.Panel panelGesamtwerte;
@@ -85,15 +86,15 @@ namespace BelegeModul
         private Benutzerverwaltung.UserPicker ucBearbeiter;
         private WindowsControlLibrary.FocusableGroupBox focusableGroupBox1;
         private WindowsControlLibrary.FenvitoCheckBox cbNurKomplettlieferung;
-        private WindowsControlLibrary.DecimalTextBox tbSkontobetrag1;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSkontobetrag1;
         private WindowsControlLibrary.FenvitoLabel label1;
-        private WindowsControlLibrary.DecimalTextBox tbSkontobetrag2;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSkontobetrag2;
         private WindowsControlLibrary.FenvitoLabel label4;
-        private WindowsControlLibrary.DecimalTextBox tbSkontiert2;
-        private WindowsControlLibrary.DecimalTextBox tbSkontiert1;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSkontiert2;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSkontiert1;
         private WindowsControlLibrary.FenvitoLabel label17;
         private WindowsControlLibrary.FenvitoLabel label23;
-        private WindowsControlLibrary.IntegerTextBox tbAuftragswahrscheinlichkeit;
+        private WindowsControlLibrary.SpecialControls.IntegerTextBox tbAuftragswahrscheinlichkeit;
         private WindowsControlLibrary.FenvitoLabel lbAuftragswarscheinlichkeit;
         private System.Windows.Forms.ImageList imageList2;
         /// <summary>
@@ -120,23 +121,23 @@ namespace BelegeModul
         private FiBuModul.KostenstellePicker ucDefaultKostenstelle3;
         private FiBuModul.KostenstellePicker ucDefaultKostenträger2;
         private FiBuModul.KostenstellePicker ucDefaultKostenträger3;
-        private WindowsControlLibrary.LongIntTextBox tbBelegNummer;
+        private WindowsControlLibrary.SpecialControls.LongIntTextBox tbBelegNummer;
         private WindowsControlLibrary.FenvitoLabel label8;
         private WindowsControlLibrary.FenvitoLabel label15;
-        private WindowsControlLibrary.DecimalTextBox tbKurs;
-        private WindowsControlLibrary.EditableComboBox cobWährung;
-        private WindowsControlLibrary.DecimalTextBox tbSteuerschlüsselbetrag1;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKurs;
+        private WindowsControlLibrary.SpecialControls.EditableComboBox cobWährung;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSteuerschlüsselbetrag1;
         private WindowsControlLibrary.FenvitoLabel label24;
         private WindowsControlLibrary.FenvitoLabel label25;
-        private WindowsControlLibrary.DecimalTextBox tbSteuerschlüsselbetrag2;
-        private WindowsControlLibrary.DecimalTextBox tbSteuerschlüsselbetrag3;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSteuerschlüsselbetrag2;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSteuerschlüsselbetrag3;
         private WindowsControlLibrary.FenvitoLabel label30;
-        private WindowsControlLibrary.DecimalTextBox tbStSchlGesamtwertNetto3;
-        private WindowsControlLibrary.DecimalTextBox tbStSchlGesamtwertNetto2;
-        private WindowsControlLibrary.DecimalTextBox tbStSchlGesamtwertNetto1;
-        private WindowsControlLibrary.DecimalTextBox tbStSchlGesamtwertBrutto1;
-        private WindowsControlLibrary.DecimalTextBox tbStSchlGesamtwertBrutto3;
-        private WindowsControlLibrary.DecimalTextBox tbStSchlGesamtwertBrutto2;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbStSchlGesamtwertNetto3;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbStSchlGesamtwertNetto2;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbStSchlGesamtwertNetto1;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbStSchlGesamtwertBrutto1;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbStSchlGesamtwertBrutto3;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbStSchlGesamtwertBrutto2;
         private WindowsControlLibrary.FenvitoCheckBox cbVerbucht;
         private WindowsControlLibrary.FenvitoCheckBox cbRechnungErhalten;
         private WindowsControlLibrary.FenvitoCheckBox cbBezahlt;
@@ -171,8 +172,8 @@ namespace BelegeModul
         private System.Windows.Forms.MenuItem miBearbeiten2;
         private System.Windows.Forms.MenuItem miLöschen2;
         private WindowsControlLibrary.FenvitoLabel label49;
-        private WindowsControlLibrary.DecimalTextBox tbProformabetrag;
-        private WindowsControlLibrary.DecimalTextBox tbProformabetragProzent;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbProformabetrag;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbProformabetragProzent;
         private WindowsControlLibrary.FenvitoLabel label50;
         private WindowsControlLibrary.FenvitoLabel label51;
         private System.Windows.Forms.Panel panelSteuerschlüsselwerte;
@@ -184,7 +185,7 @@ namespace BelegeModul
         private WindowsControlLibrary.FenvitoLabel laAnteilVertreter2;
         private ProvisionsgruppenModul.VertreterPicker ucVertreter2;
         private WindowsControlLibrary.FenvitoLabel laVertreter1;
-        private WindowsControlLibrary.IntegerTextBox tbVertreterAnteil2;
+        private WindowsControlLibrary.SpecialControls.IntegerTextBox tbVertreterAnteil2;
         private ProvisionsgruppenModul.VertreterPicker ucVertreter1;
         private LagerModul.LagerPicker ucDefaultLager;
         private WindowsControlLibrary.FenvitoLabel label32;
@@ -228,10 +229,10 @@ namespace BelegeModul
         private WindowsControlLibrary.FenvitoTextBox tbBelegnummer2;
         private WindowsControlLibrary.FenvitoLabel laBelegnummer2;
         private System.Windows.Forms.ColumnHeader chAnsprechpartner;
-        private WindowsControlLibrary.EditableComboBox cobAngebotsstatus;
+        private WindowsControlLibrary.SpecialControls.EditableComboBox cobAngebotsstatus;
         private System.Windows.Forms.Button buPositionDown;
         private System.Windows.Forms.Button buPositionUp;
-        private WindowsControlLibrary.EinheitenControl ucGewichtGesamt;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucGewichtGesamt;
         private WindowsControlLibrary.FenvitoLabel fenvitoLabel1;
         private WindowsControlLibrary.FenvitoLabel labestFällig;
         private WindowsControlLibrary.FenvitoDatePicker datebestFällig;
@@ -385,7 +386,7 @@ namespace BelegeModul
             /// Previous weight unit, kept so the total weight can be converted when the unit
             /// selection changes.
             /// </summary>
-            private WindowsControlLibrary.Einheit eOldEinheit;
+            private WindowsControlLibrary.SpecialControls.Einheiten.Einheit eOldEinheit;
 
             private bool vorbeleg = false;
 

@@ -28,8 +28,8 @@ namespace BelegeModul
         /// </summary>
         private void InitializeComponent()
         {
-            this.cobExportPfade = new WindowsControlLibrary.ZephirComboBox();
-            this.cbBenutzeExportPfad = new WindowsControlLibrary.ZephirCheckBox();
+            this.cobExportPfade = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.cbBenutzeExportPfad = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.SuspendLayout();
             // 
             // cobExportPfade
@@ -69,7 +69,7 @@ namespace BelegeModul
 
         #endregion
 
-        private WindowsControlLibrary.ZephirComboBox cobExportPfade;
-        private WindowsControlLibrary.ZephirCheckBox cbBenutzeExportPfad;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobExportPfade;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbBenutzeExportPfad;
     }
 }

@@ -1,4 +1,6 @@
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 
 namespace BelegeModul 
 {

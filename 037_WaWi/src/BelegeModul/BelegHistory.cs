@@ -1,4 +1,4 @@
-using Zephir.Änderungsverfolgung;
+using WindowsControlLibrary.Änderungsverfolgung;
 using Zephir.Base;
 using Fenvito.Dal;
 

@@ -7,9 +7,9 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using Stammdaten;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using VerkaufsModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace BelegeModul
 {

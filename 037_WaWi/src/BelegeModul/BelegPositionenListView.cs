@@ -1,14 +1,18 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using WindowsControlLibrary.BugReporterDialoge;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Fenvito;
 using ArtikelModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using FiBuModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace BelegeModul
 {
@@ -572,7 +576,7 @@ namespace BelegeModul
                 // same condition to close it.
                 if (prozessAnzeigen && beleg.Positionen.Count >= 250)
                 {
-                    ProgressDialogAsync.StartProgressbar(null, Fenvito.Globalization.Sprachtools.Translate("Beleg wird geladen."));
+                    ProgressDialogAsync.StartProgressbar(null, WindowsControlLibrary.Globalization.Sprachtools.Translate("Beleg wird geladen."));
                 }
 
                 this.beleg = beleg;

@@ -1,12 +1,13 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Linq;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using GeschäftspartnerModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 
 

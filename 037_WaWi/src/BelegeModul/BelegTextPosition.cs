@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Data.SqlClient;
 
@@ -227,7 +228,7 @@ namespace BelegeModul
 			}
 			catch (DatabaseLibrary.Base.FenvitoConstraintException)
 			{
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Position konnte nicht gelöscht werden da sie bereits in einem Folgebeleg verwendet wird."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Position konnte nicht gelöscht werden da sie bereits in einem Folgebeleg verwendet wird."));
 			}
 			finally
 			{

@@ -3,19 +3,20 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using Zephir.Änderungsverfolgung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Änderungsverfolgung;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using GeschäftspartnerModul;
 using PersonalModul;
 using FiBuModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using LagerModul;
 using ArtikelModul;
 using ProjektModul;
 using DatabaseLibrary;
 using WährungsModul;
 using ProvisionsgruppenModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace BelegeModul
 {
@@ -843,7 +844,7 @@ namespace BelegeModul
             }
         }
 
-        public WindowsControlLibrary.Anschrift Anschrift
+        public WindowsControlLibrary.AnschriftControls.Anschrift Anschrift
         {
             get
             {

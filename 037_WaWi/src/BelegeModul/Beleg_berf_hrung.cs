@@ -1,16 +1,17 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Data;
 using System.Collections;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using Interfaces;
 using Interfaces.Enumerations;
 using Stammdaten;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using GeschäftspartnerModul;
 using PersonalModul;
 using FiBuModul;

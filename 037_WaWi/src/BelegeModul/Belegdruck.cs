@@ -1,20 +1,23 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using System.Collections;
 using System.Data;
 using System.Text;
 using FormularModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using FiBuModul;
 using System.Collections.Generic;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using ArtikelModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CrystalDecisions.CrystalReports.Engine;
 using LagerModul;
 using GeschäftspartnerModul;
-using Mandanten;
+using WindowsControlLibrary.Mandanten;
 using Stammdaten.Länder;
 using Fenvito;
 using Zephir.Mailing;
@@ -22,7 +25,7 @@ using AktionenModul;
 using BankenModul;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.Dal;
 
 namespace BelegeModul

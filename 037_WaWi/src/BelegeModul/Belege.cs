@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
@@ -136,15 +137,15 @@ namespace BelegeModul
                 {
                     return new VerkaufsModul.VerkaufsBeleg(id);
                 }
-                throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Unbekannter Belegtyp"));
+                throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Unbekannter Belegtyp"));
             }
             catch (ArgumentNullException)
             {
-                throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der gewünschte Beleg konnte nicht gefunden werden"));
+                throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der gewünschte Beleg konnte nicht gefunden werden"));
             }
 		}
 
-        public static WindowsControlLibrary.WertEinheit GetGewicht(IBeleg beleg)
+        public static WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit GetGewicht(IBeleg beleg)
         {
             return GetGewicht(beleg, true);
         }
@@ -152,9 +153,9 @@ namespace BelegeModul
         /// <summary>
         /// Berechnet das Gesamtgewicht des Belegs anhand der Positionen
         /// </summary>		
-        public static WindowsControlLibrary.WertEinheit GetGewicht(IBeleg beleg, bool ReloadPositions)
+        public static WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit GetGewicht(IBeleg beleg, bool ReloadPositions)
         {
-            WindowsControlLibrary.WertEinheit gewicht = null;
+            WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit gewicht = null;
             if (ReloadPositions)
             {
                 beleg.LoadPositions();
@@ -169,7 +170,7 @@ namespace BelegeModul
             // When no position has a weight, a zero value with a unit is returned instead of null.
             if (gewicht == null)
             {
-                return new WindowsControlLibrary.WertEinheit(0, WindowsControlLibrary.Einheiten.GetEinheitByID(19));
+                return new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0, WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(19));
             }
             return gewicht;
         }
@@ -187,7 +188,7 @@ namespace BelegeModul
             {
                 return new VerkaufsModul.VerkaufsBeleg(typ);
             }
-            throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Unbekannter BelegTyp"));
+            throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Unbekannter BelegTyp"));
         }
 
         /// <summary>
@@ -698,7 +699,7 @@ namespace BelegeModul
                     if (Math.Abs(Pos.EinzelObjekte.GesamtMenge) >
                         Math.Abs(Pos.GetMaximaleObjektMengeUmrechnung()))
                     {
-                        throw new ZephirIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("Die Menge der Seriennummern darf nicht " +
+                        throw new ZephirIllegalOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Menge der Seriennummern darf nicht " +
                             "größer als die Menge der Position sein."));
                     }
                     if (PositionsToolkit.ObjekteingabeErzwingen(Pos))
@@ -706,7 +707,7 @@ namespace BelegeModul
                         if (Math.Abs(Pos.EinzelObjekte.GesamtMenge) <
                             Math.Abs(Pos.GetMaximaleObjektMengeUmrechnung()))
                         {
-                            throw new PositionIncompleteException(Fenvito.Globalization.Sprachtools.Translate("Es sind noch nicht alle Seriennummern " +
+                            throw new PositionIncompleteException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es sind noch nicht alle Seriennummern " +
                                     "eingegeben worden."), Pos);
                         }
                     }
@@ -750,7 +751,7 @@ namespace BelegeModul
                     {
                         if (Math.Abs(stp.Objekte.GesamtMenge) > Math.Abs(Mengen[i]))
                         {
-                            throw new ZephirIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("Die Menge der Seriennummern darf nicht " +
+                            throw new ZephirIllegalOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Menge der Seriennummern darf nicht " +
                                 "größer als die Menge der Position sein."));
                         }
                     }
@@ -761,7 +762,7 @@ namespace BelegeModul
                         if (stp.Objekte == null || !stp.Objekte.Teste_SNr_Gültigkeit() ||
                             Math.Abs(stp.Objekte.GesamtMenge) < Math.Abs(Mengen[i]))
                         {
-                            throw new PositionIncompleteException(Fenvito.Globalization.Sprachtools.Translate("Es sind noch nicht alle " +
+                            throw new PositionIncompleteException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es sind noch nicht alle " +
                                 "Seriennummern " +
                                 "eingegeben worden."), Pos);
                         }
@@ -882,7 +883,7 @@ namespace BelegeModul
             {
                 Einkaufbeleg = true;
                 if (Artikel != null && Pos.Beleg.Geschäftspartner != null &&
-                    Pos.Beleg.Geschäftspartner.MwStBerechungsart != WindowsControlLibrary.MwStBerechungsart.Ohne)
+                    Pos.Beleg.Geschäftspartner.MwStBerechungsart != WindowsControlLibrary.Belege.MwStBerechungsart.Ohne)
                 {
                     StSchl = Artikel.BasisArtikel.SteuerschlüsselEK;
                 }
@@ -898,7 +899,7 @@ namespace BelegeModul
             else
             {
                 if (Artikel != null && Pos.Beleg.Geschäftspartner != null &&
-                    Pos.Beleg.Geschäftspartner.MwStBerechungsart != WindowsControlLibrary.MwStBerechungsart.Ohne)
+                    Pos.Beleg.Geschäftspartner.MwStBerechungsart != WindowsControlLibrary.Belege.MwStBerechungsart.Ohne)
                 {
                     StSchl = Artikel.BasisArtikel.SteuerschlüsselVK;
                 }
@@ -918,7 +919,7 @@ namespace BelegeModul
                 Pos.Steuerschlüssel = Pos.Beleg.SteuerschlüsselTest(StSchl.ID);
                 if (Pos.Steuerschlüssel == null)
                 {
-                    throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Steuerschlüssel darf nicht 'null' sein."));
+                    throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Steuerschlüssel darf nicht 'null' sein."));
                 }
             }
             catch (ArgumentOutOfRangeException ex)
@@ -941,12 +942,12 @@ namespace BelegeModul
                 }
                 else
                 {
-                    WindowsControlLibrary.ZephirEvents.Notification(ex);
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
                 }
             }
             catch (ApplicationException ex)
             {
-                WindowsControlLibrary.ZephirEvents.Notification(ex);
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
             }
             // Cost centres follow the candidate key, not the key picked in the dialog.
             SteuerschlüsselGeändert(Pos, StSchl);
@@ -1196,7 +1197,7 @@ namespace BelegeModul
                     return new BelegTyp[] { BelegTyp.Lieferschein, BelegTyp.Kommissionierung, BelegTyp.Auftrag, BelegTyp.Auftragsbestätigung };
 
                 default:
-                    throw new Exception(Fenvito.Globalization.Sprachtools.Translate("unbekannter Belegtyp"));
+                    throw new Exception(WindowsControlLibrary.Globalization.Sprachtools.Translate("unbekannter Belegtyp"));
             }
         }
 
@@ -1416,7 +1417,7 @@ namespace BelegeModul
             if (Artikel.VorlaufBestellung != null && Artikel.VorlaufBestellung.Wert != 0)
             {
                 tmpVorLFT2 = (double)Artikel.VorlaufBestellung.Convert(
-                    WindowsControlLibrary.Einheiten.GetEinheitByID(14)).Wert +
+                    WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(14)).Wert +
                     WaWiEinrichtung.GetEinrichtung().Lieferpufferzeit;
             }
             else
@@ -1457,7 +1458,7 @@ namespace BelegeModul
                         p = pos.ArtikelNummer + " " + pos.Bezeichnung1;
                     }
                     string einheit = BasisArtikel.VKEinheit;
-                    string details = Fenvito.Globalization.Sprachtools.Translate(
+                    string details = WindowsControlLibrary.Globalization.Sprachtools.Translate(
                         "Der Artikel \"{0}\" kann bis zu dem angegebenen Datum nicht vollständig " +
                         "geliefert werden!\r\n\r\nBestand\t\t{1} {2}" +
                         "\r\nBestellt\t\t{3} {4}" +
@@ -1482,13 +1483,13 @@ namespace BelegeModul
                 try
                 {
                     // IO-Exception falls gewünscht
-                    throw new ZephirIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate(s1));
+                    throw new ZephirIllegalOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate(s1));
                 }
                 catch (ZephirIllegalOperationException ex)
                 {
                     if (MessageBox.Show(WindowsControlLibrary.ZephirBaseForm.MainWindow,
-                        Fenvito.Globalization.Sprachtools.Translate("{0}\r\n\r\nMöchten Sie die Position trotzdem speichern?",
-                        ex.Message), Fenvito.Globalization.Sprachtools.Translate("Achtung - nicht lieferbar"),
+                        WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}\r\n\r\nMöchten Sie die Position trotzdem speichern?",
+                        ex.Message), WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung - nicht lieferbar"),
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question)
                         == DialogResult.No)
                     {
@@ -1615,7 +1616,7 @@ namespace BelegeModul
             //throw exception if business partner doesn't exist
             if (gp == null)
             {
-                throw new ZephirIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("Es ist kein Geschäftspartner vorhanden."));
+                throw new ZephirIllegalOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es ist kein Geschäftspartner vorhanden."));
             }
             bool kreditOK = gp.KreditAusreichend(zusatzWert);
             string tmpString = null;
@@ -1637,7 +1638,7 @@ namespace BelegeModul
             if (wert == "1"
                 && !kreditOK && !BelegTypen.IsHauptbeleg(beleg.BelegTyp)) //Hauptbelege dürfen erstellt werden
             {
-                tmpString = Fenvito.Globalization.Sprachtools.Translate(
+                tmpString = WindowsControlLibrary.Globalization.Sprachtools.Translate(
                     "Für diesen Kunden dürfen keine Lieferscheine erstellt werden, da das " +
                     "Kreditlimit von {0} erreicht ist!", gp.Bonitaet.Kreditlimit);
             }
@@ -1657,12 +1658,12 @@ namespace BelegeModul
                     {
                         if (FiBuModul.FiBuParameter.GetFibuParameter().KreditlimitJahre == 1)
                         {
-                            tmpString = Fenvito.Globalization.Sprachtools.Translate("Ihre letzte Bonitätsanfrage ist älter als {0} Jahr. Bitte führen Sie eine " +
+                            tmpString = WindowsControlLibrary.Globalization.Sprachtools.Translate("Ihre letzte Bonitätsanfrage ist älter als {0} Jahr. Bitte führen Sie eine " +
                                     "erneute Bonitätsprüfung durch.", FiBuModul.FiBuParameter.GetFibuParameter().KreditlimitJahre);
                         }
                         else
                         {
-                            tmpString = Fenvito.Globalization.Sprachtools.Translate("Ihre letzte Bonitätsanfrage ist älter als {0} Jahre. Bitte führen Sie eine " +
+                            tmpString = WindowsControlLibrary.Globalization.Sprachtools.Translate("Ihre letzte Bonitätsanfrage ist älter als {0} Jahre. Bitte führen Sie eine " +
                                     "erneute Bonitätsprüfung durch.", FiBuModul.FiBuParameter.GetFibuParameter().KreditlimitJahre);
                         }
                     }
@@ -1676,24 +1677,24 @@ namespace BelegeModul
                 }
                 else if (beleg.BelegTyp == BelegTyp.Kommissionierung)
                 {
-                    WindowsControlLibrary.ZephirEvents.Notification(tmpString);
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(tmpString);
                 }
                 else if (beleg.BelegTyp == BelegTyp.Auftrag && !gp.Auftragssperre)
                 // nur bei Auftrag und nicht wg Auftragssperre
                 {
-                    WindowsControlLibrary.ZephirEvents.Notification(tmpString);
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(tmpString);
                 }
             }
             if (gp.Auftragssperre)
             {
                 if (beleg.BelegTyp == BelegTyp.Auftrag)
                 {
-                    throw new ZephirIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("Dieser Kunde hat zur Zeit Auftragssperre!"));
+                    throw new ZephirIllegalOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Dieser Kunde hat zur Zeit Auftragssperre!"));
                 }
                 else if (beleg.BelegTyp == BelegTyp.Angebot)
                 {
                     // nur Warnung
-                    WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate(
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate(
                         "Dieser Kunde hat zur Zeit Auftragssperre!"));
                 }
             }
@@ -1706,11 +1707,11 @@ namespace BelegeModul
                 (beleg.BelegTyp == BelegTyp.Lieferschein && !kreditOK))
             {
                     WindowsControlLibrary.ZephirNichtMehrAnzeigenDlg dlg = new WindowsControlLibrary.ZephirNichtMehrAnzeigenDlg(
-                        false, Fenvito.Globalization.Sprachtools.Translate("Kreditlimit wird überschritten! \r" +
+                        false, WindowsControlLibrary.Globalization.Sprachtools.Translate("Kreditlimit wird überschritten! \r" +
                         "\r({0} {1})\r\nKreditlimit: {2}", BelegTypenEnum.GetByID(beleg.BelegTyp).Bezeichnung,
                         beleg.BelegNummer, gp.Bonitaet.Kreditlimit),
-                        Fenvito.Globalization.Sprachtools.Translate("Hinweis!"), MessageBoxButtons.OK,
-                        Fenvito.Globalization.Sprachtools.Translate("Dialog für diesen Beleg nicht mehr anzeigen"),
+                        WindowsControlLibrary.Globalization.Sprachtools.Translate("Hinweis!"), MessageBoxButtons.OK,
+                        WindowsControlLibrary.Globalization.Sprachtools.Translate("Dialog für diesen Beleg nicht mehr anzeigen"),
                         gp.InfoKreditlimit);
 
                     // Fenster wird nur angezeigt, falls noch nicht "nie mehr" geklickt war
@@ -1731,7 +1732,7 @@ namespace BelegeModul
         /// the client's language, then the first stored text. An empty result from the earlier
         /// steps falls through to the later ones.
         /// </summary>
-        public static string SprachTextHolen(WindowsControlLibrary.MehrsprachenText mst, GeschäftspartnerModul.Geschäftspartner gp, GeschäftspartnerModul.Ansprechpartner ansp)
+        public static string SprachTextHolen(WindowsControlLibrary.SpecialControls.MehrsprachenText mst, GeschäftspartnerModul.Geschäftspartner gp, GeschäftspartnerModul.Ansprechpartner ansp)
         {
             string ergebnis = "";
             if (mst.Texte.Count == 0)
@@ -1755,7 +1756,7 @@ namespace BelegeModul
                 }
                 else
                 {
-                    ergebnis = ((WindowsControlLibrary.SprachText)mst.Texte[0]).Rtf;
+                    ergebnis = ((WindowsControlLibrary.SpecialControls.SprachText)mst.Texte[0]).Rtf;
                 }
             }
             return ergebnis;
@@ -1793,8 +1794,8 @@ namespace BelegeModul
                 if (pos.Artikel != null && pos.Artikel.Gewicht != null)
                 {
                     //Artikelgewicht wird immer in kg angegeben
-                    WindowsControlLibrary.Einheit newUnit = WindowsControlLibrary.Einheiten.GetEinheitByID(19);
-                    WindowsControlLibrary.WertEinheit convertedWert = pos.Artikel.Gewicht.Convert(newUnit);
+                    WindowsControlLibrary.SpecialControls.Einheiten.Einheit newUnit = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(19);
+                    WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit convertedWert = pos.Artikel.Gewicht.Convert(newUnit);
                     weight += (pos.Menge * pos.Artikel.BasisArtikel.FaktorEkZuVKZurBerechnung
                                * convertedWert.Wert);
                     //Menge * FaktorEkZuVKZurBerechnung * WertInKG

@@ -2,9 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using DatabaseLibrary;
+using WindowsControlLibrary.SpecialControls;
 using BelegeModul.Verträge;
 
 namespace BelegeModul
@@ -83,7 +84,7 @@ namespace BelegeModul
 			// Null or empty falls back to the translated default header.
 			if ((bez == null)||(bez == ""))
 			{
-				chBelegnummer2.Text = Fenvito.Globalization.Sprachtools.Translate("Belegnummer 2");
+				chBelegnummer2.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Belegnummer 2");
 				return;
 			}
 			chBelegnummer2.Text = bez;

@@ -1,4 +1,7 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -7,7 +10,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CrystalDecisions.CrystalReports.Engine;
 using DatabaseLibrary;
 using GeschäftspartnerModul;
@@ -22,44 +25,44 @@ namespace BelegeModul
 	public partial class BelegeSuchPanelBase : WindowsControlLibrary.SuchPanel
 	{
 		private System.ComponentModel.IContainer components;
-		public WindowsControlLibrary.ZephirTabControl tabControl;
+		public WindowsControlLibrary.BaseControls.ZephirTabControl tabControl;
 		private System.Windows.Forms.GroupBox gbSuche;
-		private WindowsControlLibrary.ZephirComboBox cobSuchArt;
-		private WindowsControlLibrary.ZephirTextBox tbSuche;
-		private WindowsControlLibrary.ZephirLabel laSuche;
-		private WindowsControlLibrary.ZephirCheckBox cbArchiv;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchArt;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbSuche;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laSuche;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbArchiv;
 		public System.Windows.Forms.TabPage tabPagePreisanfragen;
 		public System.Windows.Forms.TabPage tabPageBestellungen;
 		public System.Windows.Forms.TabPage tabPageBelege;
-		private WindowsControlLibrary.ZephirDatePicker dateVon;
-		private WindowsControlLibrary.ZephirDatePicker dateBis;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
-		protected WindowsControlLibrary.ZephirComboBox cobBelegTyp;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVon;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateBis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		protected WindowsControlLibrary.BaseControls.ZephirComboBox cobBelegTyp;
 		public GeschäftspartnerModul.GeschäftspartnerPicker ucGeschäftspartner;
-		protected WindowsControlLibrary.ZephirLabel lbFirma;
+		protected WindowsControlLibrary.BaseControls.ZephirLabel lbFirma;
 		protected BelegeListView lvPreisanfragen;
 		protected BelegeListView lvBestellungen;
 		protected BelegeListView lvBelege;
-		private WindowsControlLibrary.ZephirCheckBox cbAbgeschlossene;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbAbgeschlossene;
 		private WindowsControlLibrary.FocusableGroupBox gbBestellungen;
 		private WindowsControlLibrary.FocusableGroupBox gbFolgeBelege;
-		private WindowsControlLibrary.ZephirButton buErweitern;
-		private WindowsControlLibrary.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirButton buErweitern;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 		protected BelegeListView lvFolgeBelege;
-		public WindowsControlLibrary.ZephirCheckBox cbAuchÜberführte;
-		private WindowsControlLibrary.ZephirCheckBox cbAuchÜberführteFolgebelege;
+		public WindowsControlLibrary.BaseControls.ZephirCheckBox cbAuchÜberführte;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbAuchÜberführteFolgebelege;
 		private Benutzerverwaltung.UserPicker ucBearbeiter;
 		private ProjektModul.ProjektePicker ucProjekt;
 		private WindowsControlLibrary.AnsprechpartnerPicker ucAnsprechpartner;
-		private WindowsControlLibrary.ZephirLabel zephirLabel1;
-		private WindowsControlLibrary.ZephirLabel zephirLabel2;
-		private WindowsControlLibrary.ZephirSplitter zephirSplitter1;
-		private WindowsControlLibrary.ZephirRadioButton rbLEFeingeplant;
-		private WindowsControlLibrary.ZephirRadioButton rbLEFnichtEingeplant;
-		private WindowsControlLibrary.ZephirRadioButton rbLEFalle;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter zephirSplitter1;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbLEFeingeplant;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbLEFnichtEingeplant;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbLEFalle;
 		protected System.Windows.Forms.GroupBox gbLeitstandEinzelfertigung;
-		protected WindowsControlLibrary.ZephirLabel lbSearchresult;
+		protected WindowsControlLibrary.BaseControls.ZephirLabel lbSearchresult;
 
 		#region IDesignerHost
 		/// <summary>
@@ -85,40 +88,40 @@ namespace BelegeModul
 			this.components = new System.ComponentModel.Container();
 			this.gbSuche = new System.Windows.Forms.GroupBox();
 			this.gbLeitstandEinzelfertigung = new System.Windows.Forms.GroupBox();
-			this.rbLEFnichtEingeplant = new WindowsControlLibrary.ZephirRadioButton();
-			this.rbLEFeingeplant = new WindowsControlLibrary.ZephirRadioButton();
-			this.rbLEFalle = new WindowsControlLibrary.ZephirRadioButton();
-			this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
+			this.rbLEFnichtEingeplant = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.rbLEFeingeplant = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.rbLEFalle = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucProjekt = new ProjektModul.ProjektePicker();
 			this.ucAnsprechpartner = new WindowsControlLibrary.AnsprechpartnerPicker();
 			this.ucBearbeiter = new Benutzerverwaltung.UserPicker();
-			this.buErweitern = new WindowsControlLibrary.ZephirButton();
+			this.buErweitern = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.ucGeschäftspartner = new GeschäftspartnerModul.GeschäftspartnerPicker();
-			this.dateVon = new WindowsControlLibrary.ZephirDatePicker();
-			this.cbArchiv = new WindowsControlLibrary.ZephirCheckBox();
-			this.cobSuchArt = new WindowsControlLibrary.ZephirComboBox();
-			this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-			this.laSuche = new WindowsControlLibrary.ZephirLabel();
-			this.lbFirma = new WindowsControlLibrary.ZephirLabel();
-			this.dateBis = new WindowsControlLibrary.ZephirDatePicker();
-			this.cbAbgeschlossene = new WindowsControlLibrary.ZephirCheckBox();
-			this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.cobBelegTyp = new WindowsControlLibrary.ZephirComboBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cbAuchÜberführte = new WindowsControlLibrary.ZephirCheckBox();
-			this.lbSearchresult = new WindowsControlLibrary.ZephirLabel();
-			this.tabControl = new WindowsControlLibrary.ZephirTabControl();
+			this.dateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.cbArchiv = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cobSuchArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbFirma = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.cbAbgeschlossene = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobBelegTyp = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cbAuchÜberführte = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.lbSearchresult = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tabControl = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabPagePreisanfragen = new System.Windows.Forms.TabPage();
 			this.lvPreisanfragen = new BelegeListView();
 			this.tabPageBestellungen = new System.Windows.Forms.TabPage();
 			this.gbBestellungen = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvBestellungen = new BelegeListView();
-			this.zephirSplitter1 = new WindowsControlLibrary.ZephirSplitter();
+			this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.gbFolgeBelege = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvFolgeBelege = new BelegeListView();
-			this.cbAuchÜberführteFolgebelege = new WindowsControlLibrary.ZephirCheckBox();
+			this.cbAuchÜberführteFolgebelege = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.tabPageBelege = new System.Windows.Forms.TabPage();
 			this.lvBelege = new BelegeListView();
 			this.gbSuche.SuspendLayout();
@@ -885,7 +888,7 @@ namespace BelegeModul
 		}
 
 		#region Eigenschaften
-		public override WindowsControlLibrary.ZephirListView ActiveListView
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{

@@ -1,14 +1,16 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Windows.Forms;
 using CallaTia;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.Base;
 using WährungsModul;
 using FiBuModul;
 using GeschäftspartnerModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Stammdaten;
 using LagerModul;
 using ProjektModul;
@@ -18,6 +20,7 @@ using FormularModul;
 using LagerModul.Dialogs;
 using WindowsControlLibrary.BelegeModul;
 using ProvisionsgruppenModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace BelegeModul
 {

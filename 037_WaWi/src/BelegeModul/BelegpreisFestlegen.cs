@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.ComponentModel;
@@ -57,10 +59,10 @@ namespace BelegeModul
         }
 		private void InitializeComponent()
         {
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.raBelegrabatt = new WindowsControlLibrary.ZephirRadioButton();
-            this.raPositionsrabatt = new WindowsControlLibrary.ZephirRadioButton();
-            this.raPositionseinzelpreise = new WindowsControlLibrary.ZephirRadioButton();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.raBelegrabatt = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.raPositionsrabatt = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.raPositionseinzelpreise = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
             this.SuspendLayout();
             // 
             // label1

@@ -8,7 +8,7 @@ using BelegeModul.EinkaufsModul;
 namespace BelegeModul
 {
 
-	public class BelegstrukturFormular : WindowsControlLibrary.ZephirDialog
+	public class BelegstrukturFormular : WindowsControlLibrary.Base.ZephirDialog
 	{
 		/// <summary> 
 		/// Erforderliche Designervariable.
@@ -18,10 +18,10 @@ namespace BelegeModul
 		private System.Windows.Forms.ColumnHeader chArtNr;
 		private System.Windows.Forms.ColumnHeader chBez1;
 		private System.Windows.Forms.ColumnHeader chQuellbeleg;
-		private WindowsControlLibrary.ZephirListView lvQuellbelege;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvQuellbelege;
 		private System.Windows.Forms.GroupBox gbVorbelege;
 		private System.Windows.Forms.GroupBox gbFolgebelege;
-		private WindowsControlLibrary.ZephirListView lvFolgebelege;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvFolgebelege;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
 		private System.Windows.Forms.ColumnHeader columnHeader3;
@@ -43,14 +43,14 @@ namespace BelegeModul
 #region Vom Windows Form-Designer generierter Code
 		private void InitializeComponent()
 		{
-            this.lvQuellbelege = new WindowsControlLibrary.ZephirListView();
+            this.lvQuellbelege = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chPosition = new System.Windows.Forms.ColumnHeader();
             this.chArtNr = new System.Windows.Forms.ColumnHeader();
             this.chBez1 = new System.Windows.Forms.ColumnHeader();
             this.chQuellbeleg = new System.Windows.Forms.ColumnHeader();
             this.gbVorbelege = new System.Windows.Forms.GroupBox();
             this.gbFolgebelege = new System.Windows.Forms.GroupBox();
-            this.lvFolgebelege = new WindowsControlLibrary.ZephirListView();
+            this.lvFolgebelege = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();

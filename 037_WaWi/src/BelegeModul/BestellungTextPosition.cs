@@ -4,10 +4,10 @@ namespace BelegeModul
 	using System;
 	using System.Data.SqlClient;
 
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
-	using Fenvito.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	/// <summary>
 	/// Bestellung Textposition

@@ -1,4 +1,7 @@
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -16,40 +19,40 @@ namespace BelegeModul {
 	/// </summary>
 	public class EinkaufObjektDialog : ZephirDialog {
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel lblPreis;
-		private WindowsControlLibrary.DecimalTextBox tbEK;
-		private WindowsControlLibrary.ZephirTextBox tbBemerkungen;
-		private WindowsControlLibrary.ZephirDatePicker dateEinkauf;
-		private WindowsControlLibrary.ZephirDatePicker dateVerfall;
-		private WindowsControlLibrary.ZephirDatePicker dateHerstellung;
-		private WindowsControlLibrary.ZephirLabel label7;
-		private WindowsControlLibrary.ZephirLabel label8;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lblPreis;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbEK;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBemerkungen;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateEinkauf;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVerfall;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateHerstellung;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
 		private LieferantenModul.LieferantenPicker ucLieferant;
-		private WindowsControlLibrary.ZephirTextBox tbSeriennummer;
-		private WindowsControlLibrary.ZephirTextBox tbChargennummer;
-		private WindowsControlLibrary.ZephirLabel label11;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbSeriennummer;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbChargennummer;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label11;
 		private LieferantenModul.LieferantenPicker ucHersteller;
-		private WindowsControlLibrary.ZephirTextBox tbBezeichnung;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBezeichnung;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private WindowsControlLibrary.ZephirLabel laSeriennummer;
-		private WindowsControlLibrary.ZephirLabel laMenge;
-		private WindowsControlLibrary.DecimalTextBox tbMenge;
-		private WindowsControlLibrary.ZephirTextBox tbZeichnungsnummer;
-		private WindowsControlLibrary.ZephirLabel laZeichnungsnummer;
-		private WindowsControlLibrary.ZephirTextBox tbVersion;
-		private WindowsControlLibrary.ZephirLabel laVersion;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laSeriennummer;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laMenge;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMenge;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbZeichnungsnummer;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laZeichnungsnummer;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbVersion;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laVersion;
 		private System.Windows.Forms.Panel nummernsuchpanel;
-		private WindowsControlLibrary.ZephirSuchButton buSuchen;
-		protected WindowsControlLibrary.ZephirComboBox cobLagerplatz;
+		private WindowsControlLibrary.SpecialControls.ZephirSuchButton buSuchen;
+		protected WindowsControlLibrary.BaseControls.ZephirComboBox cobLagerplatz;
 		protected LagerModul.LagerPicker ucLagerPicker;
-		private WindowsControlLibrary.ZephirLabel laLager;
-		private WindowsControlLibrary.ZephirLabel laLagerPlatz;
-		private WindowsControlLibrary.ZephirLabel labelEinheit;
-		private WindowsControlLibrary.ZephirLabel laChargennummer;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laLager;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laLagerPlatz;
+		private WindowsControlLibrary.BaseControls.ZephirLabel labelEinheit;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laChargennummer;
 
 		IPositionsEinzelObjekt obj;
 		IArtikelPosition pos;
@@ -74,40 +77,40 @@ namespace BelegeModul {
 		/// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
 		/// </summary>
 		private void InitializeComponent() {
-			this.tbEK = new WindowsControlLibrary.DecimalTextBox();
-			this.tbBemerkungen = new WindowsControlLibrary.ZephirTextBox();
-			this.dateEinkauf = new WindowsControlLibrary.ZephirDatePicker();
-			this.dateVerfall = new WindowsControlLibrary.ZephirDatePicker();
-			this.dateHerstellung = new WindowsControlLibrary.ZephirDatePicker();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.lblPreis = new WindowsControlLibrary.ZephirLabel();
-			this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.laSeriennummer = new WindowsControlLibrary.ZephirLabel();
-			this.tbSeriennummer = new WindowsControlLibrary.ZephirTextBox();
-			this.tbChargennummer = new WindowsControlLibrary.ZephirTextBox();
-			this.laChargennummer = new WindowsControlLibrary.ZephirLabel();
-			this.label11 = new WindowsControlLibrary.ZephirLabel();
+			this.tbEK = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbBemerkungen = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.dateEinkauf = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.dateVerfall = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.dateHerstellung = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lblPreis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laSeriennummer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbSeriennummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbChargennummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.laChargennummer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.nummernsuchpanel = new System.Windows.Forms.Panel();
-			this.buSuchen = new WindowsControlLibrary.ZephirSuchButton();
-			this.laMenge = new WindowsControlLibrary.ZephirLabel();
-			this.laVersion = new WindowsControlLibrary.ZephirLabel();
-			this.tbMenge = new WindowsControlLibrary.DecimalTextBox();
-			this.tbZeichnungsnummer = new WindowsControlLibrary.ZephirTextBox();
-			this.laZeichnungsnummer = new WindowsControlLibrary.ZephirLabel();
-			this.tbVersion = new WindowsControlLibrary.ZephirTextBox();
-			this.labelEinheit = new WindowsControlLibrary.ZephirLabel();
+			this.buSuchen = new WindowsControlLibrary.SpecialControls.ZephirSuchButton();
+			this.laMenge = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laVersion = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbMenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbZeichnungsnummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.laZeichnungsnummer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbVersion = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.labelEinheit = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucLieferant = new LieferantenModul.LieferantenPicker();
 			this.ucHersteller = new LieferantenModul.LieferantenPicker();
 			this.ucLagerPicker = new LagerModul.LagerPicker();
-			this.cobLagerplatz = new WindowsControlLibrary.ZephirComboBox();
-			this.laLagerPlatz = new WindowsControlLibrary.ZephirLabel();
-			this.laLager = new WindowsControlLibrary.ZephirLabel();
+			this.cobLagerplatz = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.laLagerPlatz = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laLager = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox1.SuspendLayout();
 			this.nummernsuchpanel.SuspendLayout();
 			this.SuspendLayout();
@@ -610,10 +613,10 @@ namespace BelegeModul {
 
 					labelEinheit.Text = bArtikel.VKEinheit;
 					if(pos.LieferantenartikelID > 0 && pos.Lieferantenartikel.Artikel != null) {
-						labelEinheit.Text += " (" + Fenvito.Globalization.Sprachtools.Translate("Stammartikel") + " " + artikel.Artikelnummer + ")";
+						labelEinheit.Text += " (" + WindowsControlLibrary.Globalization.Sprachtools.Translate("Stammartikel") + " " + artikel.Artikelnummer + ")";
 					}
 					else if(bArtikel.VKEinheit == bArtikel.EKEinheit && bArtikel.FaktorEkZuVK != 1) {
-						labelEinheit.Text += " (" + Fenvito.Globalization.Sprachtools.Translate("VK") + ")";
+						labelEinheit.Text += " (" + WindowsControlLibrary.Globalization.Sprachtools.Translate("VK") + ")";
 					}
 
 					lagerPlatzFührung = bArtikel.LagerplatzFührung;

@@ -1,8 +1,10 @@
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ArtikelModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
 namespace BelegeModul
@@ -14,11 +16,11 @@ namespace BelegeModul
         private const string CN_AUSWAHL = "colAuswahl";
 
         private System.ComponentModel.IContainer components;
-        private WindowsControlLibrary.ZephirButton buAbbrechen;
-        private WindowsControlLibrary.ZephirButton buDrucken;
+        private WindowsControlLibrary.BaseControls.ZephirButton buAbbrechen;
+        private WindowsControlLibrary.BaseControls.ZephirButton buDrucken;
         private System.Windows.Forms.DataGridView dgvPositionen;
-        private WindowsControlLibrary.ZephirCheckBox cbEinzelbOjekteAnzeigen;
-        private WindowsControlLibrary.ZephirCheckBox cbSelectAll;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbEinzelbOjekteAnzeigen;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbSelectAll;
         private System.Windows.Forms.DataGridViewCheckBoxColumn colAuswahl;
         private System.Windows.Forms.DataGridViewTextBoxColumn colArtikelnr;
         private System.Windows.Forms.DataGridViewTextBoxColumn colBezeichnung;
@@ -91,8 +93,8 @@ namespace BelegeModul
         /// </summary>
         private void InitializeComponent()
         {
-            buAbbrechen = new WindowsControlLibrary.ZephirButton();
-            buDrucken = new WindowsControlLibrary.ZephirButton();
+            buAbbrechen = new WindowsControlLibrary.BaseControls.ZephirButton();
+            buDrucken = new WindowsControlLibrary.BaseControls.ZephirButton();
             dgvPositionen = new System.Windows.Forms.DataGridView();
             colAuswahl = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             colArtikelnr = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -102,8 +104,8 @@ namespace BelegeModul
             colSeriennr = new System.Windows.Forms.DataGridViewTextBoxColumn();
             colChargennr = new System.Windows.Forms.DataGridViewTextBoxColumn();
             colZeichnungsnr = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            cbEinzelbOjekteAnzeigen = new WindowsControlLibrary.ZephirCheckBox();
-            cbSelectAll = new WindowsControlLibrary.ZephirCheckBox();
+            cbEinzelbOjekteAnzeigen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            cbSelectAll = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             ((System.ComponentModel.ISupportInitialize)(dgvPositionen)).BeginInit();
             SuspendLayout();
             // 

@@ -1,9 +1,10 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Data;
 using ArtikelModul;
 using ArtikelModul.Folgeverarbeitung;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul;
@@ -14,7 +15,7 @@ using ProjektModul;
 using ProvisionsgruppenModul;
 using StücklistenModul;
 using VDA;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using System.Collections.ObjectModel;
 

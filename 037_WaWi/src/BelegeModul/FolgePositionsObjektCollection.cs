@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
-using Benutzerverwaltung;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 namespace BelegeModul
 {

@@ -1,9 +1,10 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 
 using WindowsControlLibrary;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace BelegeModul
 {

@@ -10,7 +10,7 @@ namespace BelegeModul
 	using System.Resources;
 
 	using BelegeModul = BelegeModul;
-	using Benutzerverwaltung = Benutzerverwaltung;
+	using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 	using EinkaufsModul = EinkaufsModul;
 	using FiBuModul = FiBuModul;
 	using GeschäftspartnerModul = GeschäftspartnerModul;
@@ -18,7 +18,7 @@ namespace BelegeModul
 	using LieferantenModul = LieferantenModul;
 	using VerkaufsModul = VerkaufsModul;
 	using WindowsControlLibrary = WindowsControlLibrary;
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	/// <summary>
 	/// Importiert einen Hauptbeleg aus einem XML-Export.
@@ -166,7 +166,7 @@ namespace BelegeModul
 		SortedList<int, WindowsControlLibrary.AnschriftXML> listAnschriftenXML = new SortedList<int, WindowsControlLibrary.AnschriftXML>();
 		SortedList<int, BasisArtikelPositionXML> listBasisArtikelPositionXML = new SortedList<int, BasisArtikelPositionXML>();
 		List<IPositionXML> positionen = new List<IPositionXML>();
-		SortedList<int, WindowsControlLibrary.Einheit> listEinheitenNachImportIDs = new SortedList<int, WindowsControlLibrary.Einheit>();
+		SortedList<int, WindowsControlLibrary.SpecialControls.Einheiten.Einheit> listEinheitenNachImportIDs = new SortedList<int, WindowsControlLibrary.SpecialControls.Einheiten.Einheit>();
 
 		// Properties
 
@@ -187,8 +187,8 @@ namespace BelegeModul
 			set {zielBeleg = value;}
 		}
 		public GeschäftspartnerModul.Geschäftspartner Geschäftspartner { get {return geschäftspartner;} set {geschäftspartner = value;}}
-		public WindowsControlLibrary.Anschrift MandantAnschrift { get {return GetAnschrift(mandantXML.AnschriftID);} }
-		public WindowsControlLibrary.Anschrift BelegAnschrift { get {return GetAnschrift(belegXML.AnschriftID);} }
+		public WindowsControlLibrary.AnschriftControls.Anschrift MandantAnschrift { get {return GetAnschrift(mandantXML.AnschriftID);} }
+		public WindowsControlLibrary.AnschriftControls.Anschrift BelegAnschrift { get {return GetAnschrift(belegXML.AnschriftID);} }
 		/// <summary>
 		/// With ek2vk, the document type is mirrored. For example, EinkaufBestellung becomes
 		/// VerkaufAngebot and VerkaufAngebot becomes EinkaufBestellung. Types not listed, and every
@@ -348,7 +348,7 @@ namespace BelegeModul
 
 				// Throws KeyNotFoundException if the file's weight unit was not resolved by
 				// LadeEinheiten.
-				zielBeleg.Gesamtgewicht = new WindowsControlLibrary.WertEinheit(belegXML.fpGesamtgewicht, listEinheitenNachImportIDs[belegXML.fpGesamtgewichtWE]);
+				zielBeleg.Gesamtgewicht = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(belegXML.fpGesamtgewicht, listEinheitenNachImportIDs[belegXML.fpGesamtgewichtWE]);
 				zielBeleg.TypSchlüssel = belegXML.eTypSchluessel;
 				#endregion
 				#region Positionen
@@ -758,9 +758,9 @@ namespace BelegeModul
 				}
 			}
 		}
-		private WindowsControlLibrary.Anschrift GetAnschrift(int id)
+		private WindowsControlLibrary.AnschriftControls.Anschrift GetAnschrift(int id)
 		{
-			WindowsControlLibrary.Anschrift anschrift = new WindowsControlLibrary.Anschrift(false);
+			WindowsControlLibrary.AnschriftControls.Anschrift anschrift = new WindowsControlLibrary.AnschriftControls.Anschrift(false);
 			if(listAnschriftenXML.ContainsKey(id))
 			{
 				WindowsControlLibrary.AnschriftXML axml = listAnschriftenXML[id];
@@ -792,9 +792,9 @@ namespace BelegeModul
 					WindowsControlLibrary.EinheitXML eh = new WindowsControlLibrary.EinheitXML(dt, dt.Rows.Count - 1);
 					// Resolves units by match code first and by ID only as a fallback. Units that
 					// cannot be resolved are left out of the map.
-					WindowsControlLibrary.Einheit neu = WindowsControlLibrary.Einheiten.GetEinheitByMatchCodeAndNothingMore(eh.aMatchCode);
+					WindowsControlLibrary.SpecialControls.Einheiten.Einheit neu = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByMatchCodeAndNothingMore(eh.aMatchCode);
 					if(neu == null)
-						neu = WindowsControlLibrary.Einheiten.GetEinheitByID(eh.EinheitID);
+						neu = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(eh.EinheitID);
 					if(neu != null)
 					{
 						if(!listEinheitenNachImportIDs.ContainsKey(eh.EinheitID))

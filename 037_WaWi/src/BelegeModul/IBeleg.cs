@@ -1,8 +1,9 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using System.Collections;
-using Zephir.Änderungsverfolgung;
+using WindowsControlLibrary.Änderungsverfolgung;
 using WährungsModul;
 
 namespace BelegeModul
@@ -14,11 +15,11 @@ namespace BelegeModul
 	public interface IBeleg : ILockableDatensatz, IDatensatz, IDatabaseRow, LagerModul.ILagerbewegung
 	{
 		int NksPreise { get; }
-		Fenvito.Änderungsverfolgung.History History { get; }
+		WindowsControlLibrary.Änderungsverfolgung.History History { get; }
 		bool FakturawerteGeschützt { get; }
 		bool Barzahlung { get; set; }
 		int AngebotsStatusID { get; set; }
-		WindowsControlLibrary.WertEinheit Gesamtgewicht { get; set; }
+		WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Gesamtgewicht { get; set; }
 		bool AnschriftÄnderungsDialogAktiv { get; set; }
 		/// <summary>
 		/// Non-generic IList: elements are object and need a cast. This contract does not fix the
@@ -122,7 +123,7 @@ namespace BelegeModul
 		long BelegNummer { get; set; }
 		string VolleNummer { get; }
 		string BelegNummer2 { get; set; }
-		WindowsControlLibrary.Anschrift Anschrift { get; }
+		WindowsControlLibrary.AnschriftControls.Anschrift Anschrift { get; }
 		ZephirDate FälligkeitsDatum { get; set; }
 		ZephirDate FälligkeitsDatum2 { get; set; }
 		ZephirDate FälligkeitsDatumBestätigt { get; set; }

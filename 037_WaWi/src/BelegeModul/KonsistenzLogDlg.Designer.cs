@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using BelegeModul;
 using WindowsControlLibrary;
 using Fenvito.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace BelegeModul

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -12,7 +13,7 @@ namespace BelegeModul
     {
         private IBeleg beleg;
         private System.ComponentModel.IContainer components;
-        private WindowsControlLibrary.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
         private System.Windows.Forms.Button buOK;
         private System.Windows.Forms.Button buAnzeigen;
 
@@ -54,7 +55,7 @@ namespace BelegeModul
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KonsistenzwarnungDlg));
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buOK = new System.Windows.Forms.Button();
             this.buAnzeigen = new System.Windows.Forms.Button();
             this.SuspendLayout();

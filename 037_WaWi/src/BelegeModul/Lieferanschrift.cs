@@ -2,16 +2,17 @@ using System;
 using System.Collections.Generic;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BaseControls;
 using GeschäftspartnerModul;
 using LieferbedingungsModul;
 using Stammdaten.Länder;
 using Transportdienste;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using Fenvito;
 using Zephir.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace BelegeModul
 {
@@ -126,7 +127,7 @@ namespace BelegeModul
 			{
 				if (!r.Read())
 				{
-                    throw new ZephirRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Die Lieferanschrift konnte nicht gefunden werden."));
+                    throw new ZephirRecordNotFoundException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Lieferanschrift konnte nicht gefunden werden."));
 				}
                 geschäftspartnerID = r.GetNullsafeInt("KundenID");
 				anschriftID = r.GetInt32("anschriftID");

@@ -2,7 +2,7 @@ using System;
 
 using Zephir.Base;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using FiBuModul;
 

@@ -1,6 +1,9 @@
+using WindowsControlLibrary.SpecialControls;
 namespace BelegeModul
 {
+using WindowsControlLibrary.Base;
 	using System;
+	using WindowsControlLibrary.Misc;
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.Windows.Forms;
@@ -36,9 +39,9 @@ namespace BelegeModul
 		private System.Windows.Forms.Button buAllesAuswählen;
 		private System.Windows.Forms.Button buNichtsAuswählen;
 		private System.Windows.Forms.Button buAuswahlUmkehren;
-		private WindowsControlLibrary.ZephirLabel lbAusgewählte;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbAusgewählte;
 		private System.Windows.Forms.ImageList stateImageList;
-		private WindowsControlLibrary.ZephirLabel laSelektion;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laSelektion;
 		private WaWi.Belege.Serials.PositionsObjekteControl ucObjekte;
 
 		
@@ -408,7 +411,7 @@ namespace BelegeModul
 				// Counts only the check images, not the ListView's own Checked property.
 				if (lvi.StateImageIndex == IndexChecked) anzahl++;
 			}
-			this.lbAusgewählte.Text = Fenvito.Globalization.Sprachtools.Translate("{0} Objekte zur Überführung ausgewählt", anzahl);
+			this.lbAusgewählte.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} Objekte zur Überführung ausgewählt", anzahl);
 		}
 
 
@@ -487,9 +490,9 @@ namespace BelegeModul
 			this.buNichtsAuswählen = new System.Windows.Forms.Button();
 			this.buAuswahlUmkehren = new System.Windows.Forms.Button();
 			this.stateImageList = new System.Windows.Forms.ImageList(this.components);
-			this.lbAusgewählte = new WindowsControlLibrary.ZephirLabel();
+			this.lbAusgewählte = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucObjekte = new WaWi.Belege.Serials.PositionsObjekteControl();
-			this.laSelektion = new WindowsControlLibrary.ZephirLabel();
+			this.laSelektion = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.SuspendLayout();
 			// 
 			// buAbbrechen

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using VerwaltungsModul;
@@ -7,12 +8,13 @@ using BelegeModul.Spezial;
 using ArtikelModul;
 using LagerModul;
 using GeschäftspartnerModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WaWi.Belege;
 using WaWi.Belege.Serials;
 using CoreLibrary.Utilities;
 using WindowsControlLibrary.Menues;
 using Zephir.Types;
+using WindowsControlLibrary.SpecialControls;
 using StücklistenModul;
 
 namespace BelegeModul

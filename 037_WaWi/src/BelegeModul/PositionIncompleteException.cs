@@ -2,7 +2,7 @@ using Zephir.Base;
 using DatabaseLibrary.Base;
 using FiBuModul;
 using Zephir.Mathematics;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Resources;
 
 namespace BelegeModul

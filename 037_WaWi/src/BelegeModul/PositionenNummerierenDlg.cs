@@ -1,11 +1,13 @@
+using WindowsControlLibrary.Base;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Zephir.Mathematics;
+using WindowsControlLibrary.SpecialControls;
 
 namespace BelegeModul 
 {
@@ -20,7 +22,7 @@ namespace BelegeModul
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 		private IntegerTextBox tbSchrittweite;
 		
 		/// <summary> 
@@ -58,8 +60,8 @@ namespace BelegeModul
 		/// </summary>
 		private void InitializeComponent() 
 		{
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.tbSchrittweite = new WindowsControlLibrary.IntegerTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbSchrittweite = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.SuspendLayout();
 			// 
 			// label1

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -98,7 +99,7 @@ namespace BelegeModul
 			// pressed.
 			if (DialogResult != DialogResult.OK && this.ucRtf.Modified && (!this.geschützt))
 			{
-				DialogResult r = MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Möchten Sie die vorgenommenen Änderungen speichern?"), Fenvito.Globalization.Sprachtools.Translate("Speichern"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+				DialogResult r = MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Möchten Sie die vorgenommenen Änderungen speichern?"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Speichern"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				if (r == DialogResult.Cancel)
 					e.Cancel = true;
 				else if (r == DialogResult.Yes)
@@ -122,7 +123,7 @@ namespace BelegeModul
 			}
 			else if (DialogResult == DialogResult.OK && !this.geschützt)
 			{
-				MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("Die maximale zulässige Größe für Textbausteine beträgt {0} Byte.", SIZELIMIT), Fenvito.Globalization.Sprachtools.Translate(" Textbaustein zu groß"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Die maximale zulässige Größe für Textbausteine beträgt {0} Byte.", SIZELIMIT), WindowsControlLibrary.Globalization.Sprachtools.Translate(" Textbaustein zu groß"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				this.DialogResult = DialogResult.Cancel;
 			}
 		}

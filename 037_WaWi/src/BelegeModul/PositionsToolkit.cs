@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
@@ -27,7 +27,7 @@ using Stammdaten.Rohstoffpreise;
 using WährungsModul;
 
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace BelegeModul
 {

@@ -1,4 +1,7 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System.ComponentModel;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
@@ -33,9 +36,9 @@ namespace BelegeModul
         private void InitializeComponent()
         {
             this.groupBox = new System.Windows.Forms.GroupBox();
-            this.rbSelbstkostenpreis = new WindowsControlLibrary.ZephirRadioButton();
-            this.rbStammartikel = new WindowsControlLibrary.ZephirRadioButton();
-            this.rbKatalogartikel = new WindowsControlLibrary.ZephirRadioButton();
+            this.rbSelbstkostenpreis = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.rbStammartikel = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.rbKatalogartikel = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
             this.groupBox.SuspendLayout();
             this.SuspendLayout();
             // 

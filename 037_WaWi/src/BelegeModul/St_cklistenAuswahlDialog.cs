@@ -1,8 +1,9 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using System.Collections.Generic;
 using ArtikelModul;
@@ -285,7 +286,7 @@ namespace BelegeModul
 
 		private void KurzTextHolen( StücklistenModul.Stückliste stückliste)
 		{
-			WindowsControlLibrary.MehrsprachenText mehr = new WindowsControlLibrary.MehrsprachenText(stückliste.SL_LangtextID);
+			WindowsControlLibrary.SpecialControls.MehrsprachenText mehr = new WindowsControlLibrary.SpecialControls.MehrsprachenText(stückliste.SL_LangtextID);
 			this.pos.KurzText = Belege.SprachTextHolen(mehr, this.pos.Beleg.Geschäftspartner, pos.Beleg.Ansprechpartner);
 		}
 

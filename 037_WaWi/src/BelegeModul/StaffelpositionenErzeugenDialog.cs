@@ -4,21 +4,21 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsForms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace BelegeModul {
 	/// <summary>
 	/// Zusammenfassung für StaffelpositionenErzeugenDialog.
 	/// </summary>
-	public class StaffelpositionenErzeugenDialog : WindowsControlLibrary.ZephirDialog {
+	public class StaffelpositionenErzeugenDialog : WindowsControlLibrary.Base.ZephirDialog {
 
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirLabel laSelektion;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laSelektion;
 		private System.Windows.Forms.Button buAllesAuswählen;
 		private System.Windows.Forms.Button buNichtsAuswählen;
 		private System.Windows.Forms.Button buAuswahlUmkehren;
 		private ArtikelModul.Rabatte.PositionsStaffelpreiseControl ucStaffelpreise;
-		private WindowsControlLibrary.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 
 		/// <summary>
 		/// pos must not be null, because its assigned business partner is read to select the
@@ -75,12 +75,12 @@ namespace BelegeModul {
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.laSelektion = new WindowsControlLibrary.ZephirLabel();
+			this.laSelektion = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.buAllesAuswählen = new System.Windows.Forms.Button();
 			this.buNichtsAuswählen = new System.Windows.Forms.Button();
 			this.buAuswahlUmkehren = new System.Windows.Forms.Button();
 			this.ucStaffelpreise = new ArtikelModul.Rabatte.PositionsStaffelpreiseControl();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.SuspendLayout();
 			// 
 			// laSelektion

@@ -7,12 +7,12 @@ namespace BelegeModul {
 	/// <summary>
 	/// Summary description for VorbelegeFormular.
 	/// </summary>
-	public class VorbelegeFormular : WindowsControlLibrary.ZephirDialog {
+	public class VorbelegeFormular : WindowsControlLibrary.Base.ZephirDialog {
 		private System.Windows.Forms.ColumnHeader chPosition;
 		private System.Windows.Forms.ColumnHeader chArtNr;
 		private System.Windows.Forms.ColumnHeader chBez1;
 		private System.Windows.Forms.ColumnHeader chQuellbeleg;
-		private WindowsControlLibrary.ZephirListView lvQuellbelege;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvQuellbelege;
 
 		public VorbelegeFormular(IBeleg beleg) {
 			InitializeComponent();
@@ -35,7 +35,7 @@ namespace BelegeModul {
 		#region Vom Windows Form-Designer generierter Code
 		private void InitializeComponent()
 		{
-			this.lvQuellbelege = new WindowsControlLibrary.ZephirListView();
+			this.lvQuellbelege = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chPosition = new System.Windows.Forms.ColumnHeader();
 			this.chArtNr = new System.Windows.Forms.ColumnHeader();
 			this.chBez1 = new System.Windows.Forms.ColumnHeader();

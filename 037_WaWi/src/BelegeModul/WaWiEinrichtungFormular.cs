@@ -1,9 +1,10 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Resources;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace BelegeModul {
 	public partial class WaWiEinrichtungFormular : WindowsControlLibrary.ZephirBaseForm {
@@ -92,7 +93,7 @@ namespace BelegeModul {
 				cobBelegTypEK.Items.AddRange(BelegTypenEnum.GetEKBelege());
 
 				ArrayList einheiten = new ArrayList();
-				einheiten.AddRange(WindowsControlLibrary.Einheiten.GetEinheitenByKategorie(WindowsControlLibrary.EinheitKategorie.Gewicht));
+				einheiten.AddRange(WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitenByKategorie(WindowsControlLibrary.SpecialControls.Einheiten.EinheitKategorie.Gewicht));
 
 				for (int i = 0; i < einheiten.Count; i++) {
 					cobGewichtseinheiten.Items.Add(einheiten[i].ToString());
@@ -231,10 +232,10 @@ namespace BelegeModul {
 			// Older records hold 0 here. The record is defaulted to the unit with match code "kg"
 			// before the lookup below needs a valid ID.
 			if (einrichtung.GewichtseinheitID == 0) {
-				einrichtung.GewichtseinheitID = WindowsControlLibrary.Einheiten.GetEinheitByMatchCode("kg").ID;
+				einrichtung.GewichtseinheitID = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByMatchCode("kg").ID;
 			}
 
-			cobGewichtseinheiten.SelectedItem = WindowsControlLibrary.Einheiten.GetEinheitByID(einrichtung.GewichtseinheitID).MatchCode;
+			cobGewichtseinheiten.SelectedItem = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(einrichtung.GewichtseinheitID).MatchCode;
 
 			// The stored number is used as the item index: 0 "immer", 1 "nach Rückfrage", 2 "nie",
 			// the order of the designer's Items. Speichern maps the text back, so reordering or
@@ -263,7 +264,7 @@ namespace BelegeModul {
 		/// shows as unchecked with 14 in the box, and 14 shows as checked with 14. A stored 0 loads
 		/// as unchecked with 0.
 		/// </summary>
-		private void SaveInt(WindowsControlLibrary.IntegerTextBox tb, CheckBox cb, int val) {
+		private void SaveInt(WindowsControlLibrary.SpecialControls.IntegerTextBox tb, CheckBox cb, int val) {
 			cb.Checked = val > 0;
 			tb.Value = Math.Abs(val);
 		}
@@ -346,7 +347,7 @@ namespace BelegeModul {
 					einrichtung.RohstoffAufschlägeAusweisen = (RohstoffAufschlägeAusweisen) cobRohstoffaufschlägeAusweisen.SelectedItem;
 					einrichtung.NurAbgeschlosseneBelegeÜberführbar = cbNurAbgeschlosseneBelegeÜberführbar.Checked;
 
-					einrichtung.GewichtseinheitID = WindowsControlLibrary.Einheiten.GetEinheitByMatchCode(cobGewichtseinheiten.SelectedItem.ToString()).ID;
+					einrichtung.GewichtseinheitID = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByMatchCode(cobGewichtseinheiten.SelectedItem.ToString()).ID;
 					einrichtung.ReparaturLager = zcbReparaturLager.Checked ? LagerModul.LagerManager.GetReparaturLagerDefaultPlatz() : null;
 
 					// Texts not in the list leave the stored value unchanged.
@@ -374,7 +375,7 @@ namespace BelegeModul {
 					return ( true );
 
 				} catch (ApplicationException ex) {
-					WindowsControlLibrary.ZephirEvents.Notification( ex, Sprachtools.Translate( "Eingabefehler" ) );
+					WindowsControlLibrary.Misc.ZephirEvents.Notification( ex, Sprachtools.Translate( "Eingabefehler" ) );
 					return ( false );
 				}
 			}
@@ -432,7 +433,7 @@ namespace BelegeModul {
 				cbBelegeArchivierenAb_CheckedChanged(this, EventArgs.Empty);
 				buArchiv.Enabled = (clbBelegTypen.CheckedItems.Count != 0);
 			} catch (ApplicationException ex) {
-				WindowsControlLibrary.ZephirEvents.Notification( ex );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification( ex );
 			}
 		}
 
@@ -641,7 +642,7 @@ namespace BelegeModul {
 					buAbschliessen.Enabled = false;
 					MaskenLaden();
 				} catch (Exception ex) {
-					WindowsControlLibrary.ZephirEvents.Notification( ex, Sprachtools.Translate( "Fehler" ) );
+					WindowsControlLibrary.Misc.ZephirEvents.Notification( ex, Sprachtools.Translate( "Fehler" ) );
 				}
 			}
 		}
@@ -652,7 +653,7 @@ namespace BelegeModul {
 		/// </summary>
 		private void ucAuswertungsPeriodePicker_AuswahlGeändert(object sender, EventArgs e) {
 			if (ucAuswertungsPeriodePicker.Auswertungsperiode != null && Visible && ucAuswertungsPeriodePicker.Auswertungsperiode.Abgeschlossen) {
-				WindowsControlLibrary.ZephirEvents.Notification( Sprachtools.Translate( "Die gewählte Periode wurde schon abgeschlossen." ), Sprachtools.Translate( "Achtung" ) );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification( Sprachtools.Translate( "Die gewählte Periode wurde schon abgeschlossen." ), Sprachtools.Translate( "Achtung" ) );
 			}
 		}
 

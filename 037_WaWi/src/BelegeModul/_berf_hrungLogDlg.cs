@@ -5,20 +5,20 @@ namespace BelegeModul
 	using System.Windows.Forms;
 
 	using WindowsControlLibrary;
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 
 	/// <summary>
 	/// Log-Dialog für Überführungen, der wahlweise Ja und Nein Buttons anbieten kann.
 	/// </summary>
-	public class ÜberführungLogDlg : WindowsControlLibrary.ZephirBaseDialog
+	public class ÜberführungLogDlg : WindowsControlLibrary.Base.ZephirBaseDialog
 	{
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirTextBox tbLog;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbLog;
 		private System.Windows.Forms.Button buOK;
 		private System.Windows.Forms.Button button1;
-		private WindowsControlLibrary.ZephirLabel lbText;
-		private WindowsControlLibrary.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 
 		protected override void Dispose( bool disposing )
 		{
@@ -41,11 +41,11 @@ namespace BelegeModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.tbLog = new WindowsControlLibrary.ZephirTextBox();
+			this.tbLog = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.buOK = new System.Windows.Forms.Button();
-			this.lbText = new WindowsControlLibrary.ZephirLabel();
+			this.lbText = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.button1 = new System.Windows.Forms.Button();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.SuspendLayout();
 			// 
 			// tbLog

@@ -1,29 +1,33 @@
 namespace BelegeModul
 {
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 	using System;
+	using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 	using System.Drawing;
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Windows.Forms;
 
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	using WindowsControlLibrary;
 
 	public class ÜberführungsMengeDlg : ZephirBaseDialog
 	{
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.DecimalTextBox dtbPosMenge;
-		private WindowsControlLibrary.DecimalTextBox dtbPosMengePrz;
-		private WindowsControlLibrary.DecimalTextBox dtbPosPreis;
-		private WindowsControlLibrary.ZephirLabel label14;
-		private WindowsControlLibrary.ZephirLabel zephirLabel1;
-		private WindowsControlLibrary.ZephirLabel zephirLabel2;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbPosMenge;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbPosMengePrz;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbPosPreis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label14;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
 		private System.Windows.Forms.Button btOK;
 		private System.Windows.Forms.Button btCancel;
-		private WindowsControlLibrary.ZephirLabel lbMaxPreis;
-		private WindowsControlLibrary.ZephirLabel lbMaxProzent;
-		private WindowsControlLibrary.ZephirLabel lbMaxMenge;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbMaxPreis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbMaxProzent;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbMaxMenge;
 
 		// Eingabewerte
 		private decimal preis;
@@ -51,17 +55,17 @@ namespace BelegeModul
 		// Initialisierung der Windows-Designer
 		private void InitializeComponent()
 		{
-			this.dtbPosMenge = new WindowsControlLibrary.DecimalTextBox();
-			this.dtbPosMengePrz = new WindowsControlLibrary.DecimalTextBox();
-			this.dtbPosPreis = new WindowsControlLibrary.DecimalTextBox();
-			this.label14 = new WindowsControlLibrary.ZephirLabel();
-			this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-			this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
+			this.dtbPosMenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.dtbPosMengePrz = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.dtbPosPreis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label14 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.btOK = new System.Windows.Forms.Button();
 			this.btCancel = new System.Windows.Forms.Button();
-			this.lbMaxPreis = new WindowsControlLibrary.ZephirLabel();
-			this.lbMaxProzent = new WindowsControlLibrary.ZephirLabel();
-			this.lbMaxMenge = new WindowsControlLibrary.ZephirLabel();
+			this.lbMaxPreis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbMaxProzent = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbMaxMenge = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.SuspendLayout();
 			// 
 			// dtbPosMenge
@@ -498,13 +502,13 @@ namespace BelegeModul
         private void InitializeComponent()
         {
             groupBox = new System.Windows.Forms.GroupBox();
-            lv = new WindowsControlLibrary.ZephirListView();
+            lv = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             chBestellnummer = new System.Windows.Forms.ColumnHeader();
             chBezeichnung1 = new System.Windows.Forms.ColumnHeader();
             chBezeichnung2 = new System.Windows.Forms.ColumnHeader();
             chFaktor = new System.Windows.Forms.ColumnHeader();
             label1 = new System.Windows.Forms.Label();
-            cbNeueStaffeln = new WindowsControlLibrary.ZephirCheckBox();
+            cbNeueStaffeln = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             groupBox.SuspendLayout();
             this.SuspendLayout();
             // 

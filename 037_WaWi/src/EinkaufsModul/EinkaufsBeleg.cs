@@ -1,7 +1,7 @@
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using BelegeModul;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
 namespace EinkaufsModul

@@ -1,20 +1,22 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using BelegeModul;
 using AnwendungsFrame;
 using CallaTia;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Stammdaten;
 using Adresse;
 using STAMMDATEN;
+using WindowsControlLibrary.SpecialControls;
 
 namespace EinkaufsModul
 {

@@ -1,10 +1,14 @@
+using WindowsControlLibrary.BaseControls;
 using System;
-using Zephir.Globalization;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using System.ComponentModel;
 using System.Collections;
 using System.Drawing;
 using WindowsControlLibrary;
 using System.Windows.Forms;
+using WindowsControlLibrary.SpecialControls;
 
 namespace FiBuModul
 {
@@ -527,7 +531,7 @@ namespace FiBuModul
 					mwst.MehrwertsteuerNeu = tbMwStneu.Value;
 					mwst.VorsteuerNeu = tbVorstneu.Value;
 					mwst.MehrwertsteuerNFNeu = tbMwStNFneu.Value;
-					WindowsControlLibrary.ProgressDialogAsync.StartProgressbar(this,Sprachtools.Translate("Daten werden übernommen..."));
+					WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialogAsync.StartProgressbar(this,Sprachtools.Translate("Daten werden übernommen..."));
 					try
 					{
 						mwst.Validieren();
@@ -540,7 +544,7 @@ namespace FiBuModul
 					}
 					finally
 					{
-						WindowsControlLibrary.ProgressDialogAsync.DisposeProgressbar();
+						WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialogAsync.DisposeProgressbar();
 					}
 					Benutzerverwaltung.User.Current.Datenbankverbindung.Commit();
 					ZephirEvents.Notification(Sprachtools.Translate("Die Umstellung wurde erfolgreich ausgeführt. Bitte beachten Sie dass Sie ggf. noch weitere Konten anlegen bzw. ändern müssen. Nähere Informationen dazu holen Sie sich bitte bei Ihrem Zephir-Händler oder Ihrem Steuerberater ein."));

@@ -1,11 +1,12 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul
 {

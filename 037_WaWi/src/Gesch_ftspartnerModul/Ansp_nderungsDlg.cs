@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.ComponentModel;
@@ -19,12 +20,12 @@ namespace GeschäftspartnerModul
 		private bool positionenUmschreiben;
 		private bool nichtsTun;
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private WindowsControlLibrary.ZephirCheckBox cbHinzufügen;
-		private WindowsControlLibrary.ZephirCheckBox cbErsetzen;
-		private WindowsControlLibrary.ZephirCheckBox cbPositionenUmschreiben;
-		private WindowsControlLibrary.ZephirCheckBox cbAlsStandard;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbHinzufügen;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbErsetzen;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbPositionenUmschreiben;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbAlsStandard;
 
 		public AnspÄnderungsDlg()
 		{
@@ -207,12 +208,12 @@ namespace GeschäftspartnerModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.cbPositionenUmschreiben = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbAlsStandard = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbErsetzen = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbHinzufügen = new WindowsControlLibrary.ZephirCheckBox();
+			this.cbPositionenUmschreiben = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbAlsStandard = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbErsetzen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbHinzufügen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();
 			// 

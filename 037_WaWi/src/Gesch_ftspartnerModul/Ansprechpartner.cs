@@ -1,7 +1,8 @@
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using Zephir.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Fenvito.Personen;
 using DatabaseLibrary.Base;
 using System;
@@ -10,6 +11,7 @@ using System.Text;
 
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 
 
 
@@ -814,7 +816,7 @@ namespace GeschäftspartnerModul
             // before anything is written.
             if (IsDefaultGeschäftspartner())
             {
-                throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Für die {0} kann kein zusätzlicher Ansprechpartner angelegt werden.", firma.Typ.Standardbezeichnung));
+                throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Für die {0} kann kein zusätzlicher Ansprechpartner angelegt werden.", firma.Typ.Standardbezeichnung));
             }
 
 

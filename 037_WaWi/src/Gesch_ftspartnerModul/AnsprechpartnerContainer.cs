@@ -1,4 +1,6 @@
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 
 namespace GeschäftspartnerModul
 {

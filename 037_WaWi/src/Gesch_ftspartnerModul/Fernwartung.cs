@@ -1,8 +1,9 @@
 using System;
-using Zephir.Globalization;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using System.Diagnostics;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace GeschäftspartnerModul
 {

@@ -69,7 +69,7 @@ namespace GeschäftspartnerModul
         ((System.Windows.Forms.Control)this.tbKredit).BackColor = System.Drawing.SystemColors.Window;
         ((System.Windows.Forms.Control)this.tbKredit).ForeColor = System.Drawing.SystemColors.ControlText;
         ((System.Windows.Forms.Control)this.tbKredit).Location = new System.Drawing.Point(432, 69);
-        WindowsControlLibrary.DecimalTextBox pl = this.tbKredit;
+        WindowsControlLibrary.SpecialControls.DecimalTextBox pl = this.tbKredit;
         int[] p = new int[4];
         p[0] = -1530494977;
         p[1] = 232830;
@@ -79,14 +79,14 @@ namespace GeschäftspartnerModul
         ((System.Windows.Forms.Control)this.tbKredit).RightToLeft = System.Windows.Forms.RightToLeft.No;
         ((System.Windows.Forms.Control)this.tbKredit).Size = new System.Drawing.Size(152, 21);
         ((System.Windows.Forms.Control)this.tbKredit).TabIndex = 6;
-        WindowsControlLibrary.DecimalTextBox ra = this.tbKredit;
+        WindowsControlLibrary.SpecialControls.DecimalTextBox ra = this.tbKredit;
         int[] r = new int[4];
         r[3] = 131072;
         ra.Value = new decimal(r);
         ((System.Windows.Forms.Control)this.tbUmsatz).BackColor = System.Drawing.SystemColors.Window;
         ((System.Windows.Forms.Control)this.tbUmsatz).ForeColor = System.Drawing.SystemColors.ControlText;
         ((System.Windows.Forms.Control)this.tbUmsatz).Location = new System.Drawing.Point(432, 43);
-        WindowsControlLibrary.DecimalTextBox rc = this.tbUmsatz;
+        WindowsControlLibrary.SpecialControls.DecimalTextBox rc = this.tbUmsatz;
         int[] s = new int[4];
         s[0] = -1530494977;
         s[1] = 232830;
@@ -96,7 +96,7 @@ namespace GeschäftspartnerModul
         ((System.Windows.Forms.Control)this.tbUmsatz).RightToLeft = System.Windows.Forms.RightToLeft.No;
         ((System.Windows.Forms.Control)this.tbUmsatz).Size = new System.Drawing.Size(152, 21);
         ((System.Windows.Forms.Control)this.tbUmsatz).TabIndex = 5;
-        WindowsControlLibrary.DecimalTextBox rd = this.tbUmsatz;
+        WindowsControlLibrary.SpecialControls.DecimalTextBox rd = this.tbUmsatz;
         int[] u = new int[4];
         u[3] = 131072;
         rd.Value = new decimal(u);
@@ -104,7 +104,7 @@ namespace GeschäftspartnerModul
         ((System.Windows.Forms.Control)this.tbKapital).ForeColor = System.Drawing.SystemColors.ControlText;
         this.tbKapital.Format = "n0";
         ((System.Windows.Forms.Control)this.tbKapital).Location = new System.Drawing.Point(128, 67);
-        WindowsControlLibrary.DecimalTextBox rs = this.tbKapital;
+        WindowsControlLibrary.SpecialControls.DecimalTextBox rs = this.tbKapital;
         int[] v = new int[4];
         v[0] = -727379969;
         v[1] = 232;
@@ -114,7 +114,7 @@ namespace GeschäftspartnerModul
         ((System.Windows.Forms.Control)this.tbKapital).RightToLeft = System.Windows.Forms.RightToLeft.No;
         ((System.Windows.Forms.Control)this.tbKapital).Size = new System.Drawing.Size(83, 21);
         ((System.Windows.Forms.Control)this.tbKapital).TabIndex = 2;
-        WindowsControlLibrary.DecimalTextBox rt = this.tbKapital;
+        WindowsControlLibrary.SpecialControls.DecimalTextBox rt = this.tbKapital;
         int[] w = new int[4];
         rt.Value = new decimal(w);
         ((System.Windows.Forms.Control)this.tbBoniIndex).BackColor = System.Drawing.SystemColors.Window;

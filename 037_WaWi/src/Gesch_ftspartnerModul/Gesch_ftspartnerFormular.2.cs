@@ -432,7 +432,7 @@ namespace GeschäftspartnerModul
 			this.tbAnspFirm2.TabIndex = 13;
 			this.cobAnspTitel.BackColor = System.Drawing.SystemColors.Window;
 			this.cobAnspTitel.ForeColor = System.Drawing.SystemColors.ControlText;
-			((WindowsControlLibrary.EditableComboBox)(this.cobAnspTitel)).IsReadOnly = false;
+			((WindowsControlLibrary.SpecialControls.EditableComboBox)(this.cobAnspTitel)).IsReadOnly = false;
 			this.cobAnspTitel.Location = new System.Drawing.Point(312, 20);
 			this.cobAnspTitel.Name = "cobAnspTitel";
 			this.cobAnspTitel.Size = new System.Drawing.Size(144, 23);

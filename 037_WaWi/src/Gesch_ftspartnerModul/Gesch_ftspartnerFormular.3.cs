@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
@@ -25,14 +27,14 @@ namespace GeschäftspartnerModul
             // Shows no history dialog while no partner is loaded.
             if (kunde != null)
             {
-                using (Fenvito.Änderungsverfolgung.HistoryAnzeigeDialog dlg = new Fenvito.Änderungsverfolgung.HistoryAnzeigeDialog(kunde.History))
+                using (WindowsControlLibrary.Änderungsverfolgung.HistoryAnzeigeDialog dlg = new WindowsControlLibrary.Änderungsverfolgung.HistoryAnzeigeDialog(kunde.History))
                     dlg.ShowDialog(this);
             }
         }
 
         protected override void ÄnderungsÜbersicht()
         {
-            using (Fenvito.Änderungsverfolgung.ÄnderungsübersichtFormular dlg = new Fenvito.Änderungsverfolgung.ÄnderungsübersichtFormular(Fenvito.Änderungsverfolgung.HistoryModul.Geschäftspartner))
+            using (WindowsControlLibrary.Änderungsverfolgung.ÄnderungsübersichtFormular dlg = new WindowsControlLibrary.Änderungsverfolgung.ÄnderungsübersichtFormular(WindowsControlLibrary.Änderungsverfolgung.HistoryModul.Geschäftspartner))
                 dlg.ShowDialog(this);
         }
 

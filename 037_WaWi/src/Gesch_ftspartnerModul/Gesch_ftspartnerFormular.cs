@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using System.Windows.Forms;
 
 using BankenModul;
@@ -11,6 +12,7 @@ using PersonalModul;
 using Transportdienste;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.SpecialControls;
 
 
@@ -179,7 +181,7 @@ namespace GeschäftspartnerModul
         private PictureHolder Passbild;        
         private TransportdienstPicker transportdienstPicker1;
         private KategorienPicker ucTour;
-        protected WindowsControlLibrary.SpecialControls.DocControl docControl;
+        protected WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocControl docControl;
         private ZahlungsbedingungenPicker ucZahlungsbedingungen;
         private Fenvito.Customizing.ZephirCallButton buAnspFestnetz;
         private Fenvito.Customizing.ZephirCallButton buAnspMobil;

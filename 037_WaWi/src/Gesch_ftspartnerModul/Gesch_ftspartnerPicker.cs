@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 using System.ComponentModel;
 using DatabaseLibrary;
@@ -6,7 +7,7 @@ using WindowsControlLibrary;
 using DatabaseLibrary.Base;
 using WährungsModul;
 using BankModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace GeschäftspartnerModul
 {

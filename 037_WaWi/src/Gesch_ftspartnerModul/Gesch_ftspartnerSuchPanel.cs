@@ -22,10 +22,10 @@ namespace GeschäftspartnerModul
     using PersonalModul;
     using WindowsControlLibrary;
 
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
 
     using GeschäftspartnerModul.Suche;
-    using Zephir.Globalization;
+    using WindowsControlLibrary.Globalization;
     #endregion
 
     public class GeschäftspartnerSuchPanel : SuchPanel
@@ -53,10 +53,10 @@ namespace GeschäftspartnerModul
         #region Windows Controls
 
         private System.ComponentModel.IContainer components;
-        private WindowsControlLibrary.ZephirComboBox cobHerstellerOderLieferanten;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobHerstellerOderLieferanten;
         private System.Windows.Forms.Button buErweitern;
-        private WindowsControlLibrary.ZephirCheckBox cbInteressenten;
-        private WindowsControlLibrary.ZephirCheckBox cbKunden;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbInteressenten;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbKunden;
         private System.Windows.Forms.ColumnHeader chNr;
         private System.Windows.Forms.ColumnHeader chFirmname;
         private System.Windows.Forms.ColumnHeader chOrt;
@@ -64,25 +64,25 @@ namespace GeschäftspartnerModul
         private System.Windows.Forms.ColumnHeader chStraße;
         private System.Windows.Forms.ColumnHeader chBundesland;
         private System.Windows.Forms.GroupBox gbSuche;
-        private WindowsControlLibrary.ZephirComboBox cobSuchArt;
-        public WindowsControlLibrary.ZephirTextBox tbSuche;
-        private WindowsControlLibrary.ZephirLabel laSuche;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchArt;
+        public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuche;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laSuche;
         private WindowsControlLibrary.SpecialControls.SuchergebnisLabel lbSearchResult;
         public WindowsControlLibrary.FocusableGroupBox KundenGroupBox;
-        public WindowsControlLibrary.ZephirVirtualListView lvKunden;
+        public WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvKunden;
         private WindowsControlLibrary.KategorienPicker ucKategorie;
-        private WindowsControlLibrary.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
         public WindowsControlLibrary.FocusableGroupBox AnsprechpartnerGroupBox;
         private WindowsControlLibrary.AnsprechpartnerListView lvAnsprechpartner;
         private WindowsControlLibrary.KategorienComboBox cobKategorienTyp;
-        private WindowsControlLibrary.ZephirLabel label2;
-        private WindowsControlLibrary.ZephirCheckBox cbLieferanten;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbLieferanten;
         private System.Windows.Forms.ColumnHeader chStatus;
-        private WindowsControlLibrary.ZephirLabel label3;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label3;
         private PersonalModul.PersonalPicker ucBetreuer;
         private System.Windows.Forms.ColumnHeader chTelefon;
-        private WindowsControlLibrary.ZephirCheckBox cbArchivEinbeziehen;
-        private WindowsControlLibrary.ZephirSplitter splKundenUndAnsprechpartnersplitter;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbArchivEinbeziehen;
+        private WindowsControlLibrary.BaseControls.ZephirSplitter splKundenUndAnsprechpartnersplitter;
         private System.Windows.Forms.ColumnHeader chLand;
 
         #endregion
@@ -428,7 +428,7 @@ namespace GeschäftspartnerModul
             Kundenlisten();
         }
 
-        public override WindowsControlLibrary.ZephirListView ActiveListView
+        public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
         {
             get
             {
@@ -635,22 +635,22 @@ namespace GeschäftspartnerModul
             this.gbSuche = new System.Windows.Forms.GroupBox();
             this.ucBetreuer = new PersonalModul.PersonalPicker();
             this.cobKategorienTyp = new WindowsControlLibrary.KategorienComboBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucKategorie = new WindowsControlLibrary.KategorienPicker();
-            this.cbKunden = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbInteressenten = new WindowsControlLibrary.ZephirCheckBox();
+            this.cbKunden = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbInteressenten = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.buErweitern = new System.Windows.Forms.Button();
-            this.cobSuchArt = new WindowsControlLibrary.ZephirComboBox();
-            this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-            this.laSuche = new WindowsControlLibrary.ZephirLabel();
+            this.cobSuchArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.lbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.cbLieferanten = new WindowsControlLibrary.ZephirCheckBox();
-            this.cobHerstellerOderLieferanten = new WindowsControlLibrary.ZephirComboBox();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.cbArchivEinbeziehen = new WindowsControlLibrary.ZephirCheckBox();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cbLieferanten = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cobHerstellerOderLieferanten = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cbArchivEinbeziehen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.KundenGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvKunden = new WindowsControlLibrary.ZephirVirtualListView();
+            this.lvKunden = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
             this.chNr = new System.Windows.Forms.ColumnHeader();
             this.chFirmname = new System.Windows.Forms.ColumnHeader();
             this.chOrt = new System.Windows.Forms.ColumnHeader();
@@ -660,7 +660,7 @@ namespace GeschäftspartnerModul
             this.chBundesland = new System.Windows.Forms.ColumnHeader();
             this.chTelefon = new System.Windows.Forms.ColumnHeader();
             this.chStatus = new System.Windows.Forms.ColumnHeader();
-            this.splKundenUndAnsprechpartnersplitter = new WindowsControlLibrary.ZephirSplitter();
+            this.splKundenUndAnsprechpartnersplitter = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.AnsprechpartnerGroupBox = new WindowsControlLibrary.FocusableGroupBox();
             this.lvAnsprechpartner = new WindowsControlLibrary.AnsprechpartnerListView();
             this.gbSuche.SuspendLayout();
@@ -879,7 +879,7 @@ namespace GeschäftspartnerModul
             this.lvKunden.TabIndex = 0;
             this.lvKunden.UseCompatibleStateImageBehavior = false;
             this.lvKunden.View = System.Windows.Forms.View.Details;
-            this.lvKunden.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvKunden_QueryItem);
+            this.lvKunden.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvKunden_QueryItem);
             this.lvKunden.SelectedIndexChanged += new System.EventHandler(this.lvKunden_SelectedIndexChanged);
             // 
             // chNr

@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Data;
 using System.ComponentModel;
@@ -6,10 +8,11 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Fenvito.Personen;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using KundenModul;
 using LieferantenModul;
@@ -59,7 +62,7 @@ namespace GeschäftspartnerModul
 		/// <summary>
 		/// Die Änderungsverfolgung des Geschäftspartners
 		/// </summary>
-		private Fenvito.Änderungsverfolgung.History history = null;
+		private WindowsControlLibrary.Änderungsverfolgung.History history = null;
 		/// <summary>
 		/// Statusinformationen über den Geschäftspartner (z.B. gesperrt, aktiv)
 		/// </summary>
@@ -212,7 +215,7 @@ namespace GeschäftspartnerModul
         /// <summary>
         /// enthält die Änderungsverfolgung aller load/set Eigenschaften/Methoden.
         /// </summary>
-        public Fenvito.Änderungsverfolgung.History History
+        public WindowsControlLibrary.Änderungsverfolgung.History History
         {
             get
             {

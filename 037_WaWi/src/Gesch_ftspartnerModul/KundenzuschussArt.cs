@@ -1,7 +1,7 @@
 namespace GeschäftspartnerModul {
     using System;
     using DatabaseLibrary;
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
 
     /// <summary>
     /// Holds one row of kundenzuschuesse: each subsidy kind has a planned and a granted pair of
@@ -80,7 +80,7 @@ namespace GeschäftspartnerModul {
             // The reader is disposed after the fields are read, whether or not a row was found.
             using (IDataReaderEx df = dbConn.getResultReaderEx(sql))
                 if (df.Read() == false)
-                    throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Zuschüsse wurden nicht gefunden."));
+                    throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Zuschüsse wurden nicht gefunden."));
                 else {
                     // Each column goes through ToString and decimal.Parse, so a NULL column or a
                     // value the current culture cannot parse makes Load throw.

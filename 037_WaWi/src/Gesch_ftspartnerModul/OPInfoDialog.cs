@@ -1,7 +1,9 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Base;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 
@@ -46,7 +48,7 @@ namespace GeschäftspartnerModul
     private void InitializeComponent()
     {
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OPInfoDialog));
-      this.lvOPListView = new WindowsControlLibrary.ZephirListView();
+      this.lvOPListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
       this.chBelegNR = new System.Windows.Forms.ColumnHeader();
       this.chBelDatum = new System.Windows.Forms.ColumnHeader();
       this.chFoSkonto = new System.Windows.Forms.ColumnHeader();

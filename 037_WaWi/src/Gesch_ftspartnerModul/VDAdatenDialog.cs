@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.ComponentModel;
@@ -74,10 +76,10 @@ namespace GeschäftspartnerModul
         private void InitializeComponent()
         {
             this.groupBox = new System.Windows.Forms.GroupBox();
-            this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
-            this.tbAbladestelle = new WindowsControlLibrary.ZephirTextBox();
-            this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-            this.tbWerk = new WindowsControlLibrary.ZephirTextBox();
+            this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbAbladestelle = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbWerk = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.groupBox.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -5,11 +5,12 @@ using System.Collections;
 using System.Collections.Generic;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using ArtikelModul;
 using LagerModul;
 using LagerModul.Konsistenzcheck;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace InventurModul
 {

@@ -1,16 +1,18 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
 using Zephir.Data;
 using Zephir.Data.DBextensions;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using LagerModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.ListViewItems;
 using WindowsControlLibrary.Interfaces;
 using Zephir.XML;
+using WindowsControlLibrary.SpecialControls;
 
 namespace InventurModul
 {
@@ -334,7 +336,7 @@ namespace InventurModul
             // happens only for a stock-taking already started.
             if (e.Button == buStartAbschluss)
             {
-                if (!user.RolePermission(this.Rolle, CallaTia.RoleAccess.Write))
+                if (!user.RolePermission(this.Rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Write))
                     return;                
                 if (start)
                     Start();
@@ -348,7 +350,7 @@ namespace InventurModul
             if (e.Button == buVerwerfen)
             {
                 // Discarding or cancelling needs the stronger Lock permission, not just Write.
-                if (!user.RolePermission(this.Rolle, CallaTia.RoleAccess.Lock))
+                if (!user.RolePermission(this.Rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Lock))
                     return;
                 if (start)
                     Verwerfen();
@@ -369,7 +371,7 @@ namespace InventurModul
         private void InventurListView_ItemActivate(object sender, System.EventArgs e)
         {
 			// wenn der Editiermodus des Formulars sich nicht von selbst öffnet, kann durch Doppelklick auf LV geöffnet werden
-            if (user.RolePermission(this.Rolle, CallaTia.RoleAccess.Write))
+            if (user.RolePermission(this.Rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Write))
             {
                 Editiermodus(true);
             }
@@ -383,7 +385,7 @@ namespace InventurModul
         private void InventurListView_SelectedIndexChanged(object sender, EventArgs e)
         {
 			// wurde ein Item verändert(einTrick von mir)
-            bool schreiben = user.RolePermission(this.Rolle, CallaTia.RoleAccess.Write);
+            bool schreiben = user.RolePermission(this.Rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Write);
             if (inventurSuchPanel.InventurListView.SelectedItems.Count != 0 && schreiben != false)
             {
                 // Buttons auf Menypunkt Inventur werden frei geschaltet
@@ -407,7 +409,7 @@ namespace InventurModul
             {
                 // solange ich nicht die Seite wechseln will, lade ich die SelectedItems
                 // wurde irgendwas im ListView ausgewählt? falls ja, neu laden
-                buLöschen.Enabled = user.RolePermission(this.Rolle, CallaTia.RoleAccess.Lock);
+                buLöschen.Enabled = user.RolePermission(this.Rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Lock);
 
                 if (inventurSuchPanel.InventurListView.SelectedItems.Count != 0)
                 {

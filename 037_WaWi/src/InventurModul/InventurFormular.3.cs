@@ -14,7 +14,7 @@ namespace InventurModul
 	using Rectangle = System.Drawing.Rectangle;
 	using PersonalModul;
 	using Zephir.Sprachresourcen;
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	public partial class InventurFormular : ZephirBaseForm
 	{
@@ -513,7 +513,7 @@ namespace InventurModul
 		/// <returns>void</returns>
 		protected override void ÄnderungsHistorie()
 		{
-			Fenvito.Änderungsverfolgung.HistoryAnzeigeDialog ha = new Fenvito.Änderungsverfolgung.HistoryAnzeigeDialog(aktInventur.History);
+			WindowsControlLibrary.Änderungsverfolgung.HistoryAnzeigeDialog ha = new WindowsControlLibrary.Änderungsverfolgung.HistoryAnzeigeDialog(aktInventur.History);
 			ha.ShowDialog();
 		}
 
@@ -523,7 +523,7 @@ namespace InventurModul
 		/// <returns>void</returns>
 		protected override void ÄnderungsÜbersicht()
 		{
-			Fenvito.Änderungsverfolgung.ÄnderungsübersichtFormular histo = new Fenvito.Änderungsverfolgung.ÄnderungsübersichtFormular(Fenvito.Änderungsverfolgung.HistoryModul.Inventur);
+			WindowsControlLibrary.Änderungsverfolgung.ÄnderungsübersichtFormular histo = new WindowsControlLibrary.Änderungsverfolgung.ÄnderungsübersichtFormular(WindowsControlLibrary.Änderungsverfolgung.HistoryModul.Inventur);
 			histo.ShowDialog();
 		}
 

@@ -5,12 +5,12 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary;
 using FormularModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Globals;
 using DatabaseLibrary;
 using FibuModul;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace InventurModul
 {

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -10,7 +11,7 @@ using PersonalModul;
 using Stammdaten;
 using WindowsControlLibrary;
 using Zephir.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Globalization.Data;
 using Word=Microsoft.Office.Interop.Word;
 namespace InventurModul {
@@ -345,7 +346,7 @@ namespace InventurModul {
         /// Builds new count lists from the count's variants, using the chosen split. Every variant
         /// ends up in exactly one list.
         /// </summary>
-        private List<Zählliste> Zähllisten(ZähllistenOption option,WindowsControlLibrary.IProgressDialog ipd) {
+        private List<Zählliste> Zähllisten(ZähllistenOption option,WindowsControlLibrary.SpecialControls.ProgressDialoge.IProgressDialog ipd) {
             List<Zählliste> ziel=new List<Zählliste>();
             ArtikelList=InventurVariante.Auflisten(user,aktInventur);
             Hashtable alus=new Hashtable();

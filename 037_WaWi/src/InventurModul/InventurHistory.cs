@@ -1,6 +1,6 @@
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
-using Zephir.Änderungsverfolgung;
+using WindowsControlLibrary.Änderungsverfolgung;
 using Zephir.Base;
 using DatabaseLibrary.Dal;
 using DatabaseLibrary.Base;

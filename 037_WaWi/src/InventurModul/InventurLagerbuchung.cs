@@ -1,9 +1,10 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Text;
 using DatabaseLibrary;
 using System.Data.SqlClient;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace InventurModul
 {

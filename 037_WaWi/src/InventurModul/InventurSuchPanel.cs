@@ -3,10 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Zephir.Data;
 using DBConfigurationLibrary.Modulkonfiguration.FiBu;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Listen;
 using WindowsControlLibrary;
 
@@ -32,11 +32,11 @@ namespace InventurModul
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Panel panel1;
 		public WindowsControlLibrary.FocusableGroupBox groupBox1;
-		public WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirLabel label1;
-		public WindowsControlLibrary.ZephirComboBox cobSuchFelder;
+		public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		public WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
 		private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
-		public WindowsControlLibrary.ZephirListView InventurListView;
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView InventurListView;
 		private System.Windows.Forms.ColumnHeader chNummer;
 		private System.Windows.Forms.ColumnHeader chVorgang;
 		private System.Windows.Forms.ColumnHeader chBezeichnung;
@@ -74,7 +74,7 @@ namespace InventurModul
 			this.components = new System.ComponentModel.Container();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.InventurGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-			this.InventurListView = new WindowsControlLibrary.ZephirListView();
+			this.InventurListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chNummer = new System.Windows.Forms.ColumnHeader();
 			this.chVorgang = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
@@ -84,9 +84,9 @@ namespace InventurModul
 			this.chAbschluss = new System.Windows.Forms.ColumnHeader();
 			this.groupBox1 = new WindowsControlLibrary.FocusableGroupBox();
 			this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
 			this.panel1.SuspendLayout();
 			this.InventurGroupBox.SuspendLayout();
@@ -246,7 +246,7 @@ namespace InventurModul
 		}
 		#endregion
 		
-		public override WindowsControlLibrary.ZephirListView ActiveListView
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{

@@ -1,6 +1,7 @@
 #region using
 
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Data;
 using ArtikelModul;
@@ -9,7 +10,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using LagerModul;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.RecordTypes;
 
 #endregion

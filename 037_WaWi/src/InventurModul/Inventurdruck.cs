@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using System.Collections;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using ProjektModul;

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,7 +13,7 @@ using ArtikelModul;
 using ProduktionsModul;
 using LagerModul;
 using Zephir.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace InventurModul

@@ -1,5 +1,6 @@
 using System;
-using Zephir.Globalization;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 namespace InventurModul
 {
@@ -12,26 +13,26 @@ namespace InventurModul
 
         System.Windows.Forms.GroupBox groupBox1;
         private ArtikelModul.ArtikelPicker ucArtikelPicker;
-        private WindowsControlLibrary.ZephirLabel label1;
-        private WindowsControlLibrary.ZephirLabel label2;
-        private WindowsControlLibrary.ZephirLabel label3;
-        private WindowsControlLibrary.ZephirButton buOK;
-        private WindowsControlLibrary.ZephirButton buAbbrechen;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+        private WindowsControlLibrary.BaseControls.ZephirButton buOK;
+        private WindowsControlLibrary.BaseControls.ZephirButton buAbbrechen;
         private System.Windows.Forms.Button buAusgangslagerWählen;
-        private WindowsControlLibrary.ZephirTextBox tbAusgangsLagerort;
-        private WindowsControlLibrary.ZephirTextBox tbAusgangsLagerbereich;
-        private WindowsControlLibrary.ZephirTextBox tbAusgangsLagerplatz;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbAusgangsLagerort;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbAusgangsLagerbereich;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbAusgangsLagerplatz;
 
         private LagerModul.LagerPicker ucZielLager;
-        private WindowsControlLibrary.ZephirLabel label4;
-        private WindowsControlLibrary.ZephirLabel label5;
-        private WindowsControlLibrary.ZephirLabel label6;
-        private WindowsControlLibrary.ZephirLabel label7;
-        private WindowsControlLibrary.ZephirLabel label8;
-        private WindowsControlLibrary.ZephirLabel label9;
-        private WindowsControlLibrary.DecimalTextBox tbLagermenge;
-        private WindowsControlLibrary.DecimalTextBox tbUmlagerungsmenge;
-        private WindowsControlLibrary.ZephirComboBox cobZielLagerplatz;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label9;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbLagermenge;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbUmlagerungsmenge;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobZielLagerplatz;
 
         private Benutzerverwaltung.User user = null;
         private DatabaseLibrary.DB_Connection dbConn = null;
@@ -61,24 +62,24 @@ namespace InventurModul
         /// </summary>
         private void InitializeComponent()
         {
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.buOK = new WindowsControlLibrary.ZephirButton();
-            this.buAbbrechen = new WindowsControlLibrary.ZephirButton();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.buOK = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.buAbbrechen = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.buAusgangslagerWählen = new System.Windows.Forms.Button();
-            this.tbAusgangsLagerort = new WindowsControlLibrary.ZephirTextBox();
-            this.tbAusgangsLagerbereich = new WindowsControlLibrary.ZephirTextBox();
-            this.tbAusgangsLagerplatz = new WindowsControlLibrary.ZephirTextBox();
-            this.cobZielLagerplatz = new WindowsControlLibrary.ZephirComboBox();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
-            this.label7 = new WindowsControlLibrary.ZephirLabel();
-            this.label8 = new WindowsControlLibrary.ZephirLabel();
-            this.label9 = new WindowsControlLibrary.ZephirLabel();
-            this.tbLagermenge = new WindowsControlLibrary.DecimalTextBox();
-            this.tbUmlagerungsmenge = new WindowsControlLibrary.DecimalTextBox();
+            this.tbAusgangsLagerort = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbAusgangsLagerbereich = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbAusgangsLagerplatz = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.cobZielLagerplatz = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbLagermenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbUmlagerungsmenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.ucArtikelPicker = new ArtikelModul.ArtikelPicker();
             this.ucZielLager = new LagerModul.LagerPicker();

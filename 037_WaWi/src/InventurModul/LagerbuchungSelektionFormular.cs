@@ -1,9 +1,11 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using LagerModul;
 using System.ComponentModel;
 using ArtikelModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
 

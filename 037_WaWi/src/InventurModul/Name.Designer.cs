@@ -28,8 +28,8 @@ namespace InventurModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.tbNameVorgabe = new WindowsControlLibrary.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbNameVorgabe = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.buOK = new System.Windows.Forms.Button();
 			this.buAbbrechen = new System.Windows.Forms.Button();
 			this.SuspendLayout();
@@ -87,8 +87,8 @@ namespace InventurModul
 
 		#endregion
 
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirTextBox tbNameVorgabe;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbNameVorgabe;
 		private System.Windows.Forms.Button buOK;
 		private System.Windows.Forms.Button buAbbrechen;
 	}

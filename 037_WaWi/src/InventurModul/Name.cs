@@ -1,8 +1,9 @@
 #region - using-Direktiven -
+using WindowsControlLibrary.Base;
 using System;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 #endregion
 namespace InventurModul
 {

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
@@ -12,14 +13,14 @@ using ArtikelModul;
 using ProjektModul;
 using WindowsControlLibrary;
 using CallaTia;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace InventurModul
 {
     /// <summary>
     /// Summary description for NewEntrySelectionForm.
     /// </summary>
-    public class NewEntrySelectionForm : WindowsControlLibrary.ZephirBaseDialog
+    public class NewEntrySelectionForm : WindowsControlLibrary.Base.ZephirBaseDialog
     {
         /// <summary>
         /// Required designer variable.
@@ -27,11 +28,11 @@ namespace InventurModul
         private System.ComponentModel.IContainer components;
 
         private System.Windows.Forms.GroupBox gbArt;
-        private WindowsControlLibrary.ZephirRadioButton cbRest;
-        private WindowsControlLibrary.ZephirRadioButton cbArtikel;
+        private WindowsControlLibrary.BaseControls.ZephirRadioButton cbRest;
+        private WindowsControlLibrary.BaseControls.ZephirRadioButton cbArtikel;
         private ArtikelModul.ArtikelPicker apArtikel;
-        private WindowsControlLibrary.ZephirTextBox tbSN;
-        private WindowsControlLibrary.ZephirTextBox tbCN;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbSN;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbCN;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
@@ -41,8 +42,8 @@ namespace InventurModul
         private System.Windows.Forms.ErrorProvider errorProvider1;
         private System.Windows.Forms.Label label4;
         private LagerModul.LagerPicker lpLager;
-        private WindowsControlLibrary.ZephirSuchButton zephirSuchButton1;
-        protected WindowsControlLibrary.ZephirComboBox cobLagerplatz;
+        private WindowsControlLibrary.SpecialControls.ZephirSuchButton zephirSuchButton1;
+        protected WindowsControlLibrary.BaseControls.ZephirComboBox cobLagerplatz;
         private Label label5;
         private Panel panel2;
         private Panel panel1;
@@ -82,11 +83,11 @@ namespace InventurModul
             this.components = new System.ComponentModel.Container();
             this.gbArt = new System.Windows.Forms.GroupBox();
             this.panel2 = new System.Windows.Forms.Panel();
-            this.cbRest = new WindowsControlLibrary.ZephirRadioButton();
+            this.cbRest = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.cbArtikel = new WindowsControlLibrary.ZephirRadioButton();
-            this.tbSN = new WindowsControlLibrary.ZephirTextBox();
-            this.tbCN = new WindowsControlLibrary.ZephirTextBox();
+            this.cbArtikel = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.tbSN = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbCN = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
@@ -94,10 +95,10 @@ namespace InventurModul
             this.buWeiter = new System.Windows.Forms.Button();
             this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
             this.label4 = new System.Windows.Forms.Label();
-            this.zephirSuchButton1 = new WindowsControlLibrary.ZephirSuchButton();
+            this.zephirSuchButton1 = new WindowsControlLibrary.SpecialControls.ZephirSuchButton();
             this.lpLager = new LagerModul.LagerPicker();
             this.apArtikel = new ArtikelModul.ArtikelPicker();
-            this.cobLagerplatz = new WindowsControlLibrary.ZephirComboBox();
+            this.cobLagerplatz = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.label5 = new System.Windows.Forms.Label();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.gbArt.SuspendLayout();

@@ -1,9 +1,9 @@
 using System;
 using DatabaseLibrary;
 using ArtikelModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.Collections;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace InventurModul
 {

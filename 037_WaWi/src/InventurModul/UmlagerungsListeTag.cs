@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using LagerModul;
 using ArtikelModul;
 using StammdatenModul;

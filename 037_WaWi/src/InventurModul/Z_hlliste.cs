@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -6,13 +7,15 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Text;
 using Stammdaten;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using ArtikelModul;
 using ArtikelModul.Reststückverwaltung;
 using LagerModul;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace InventurModul
 {
@@ -294,7 +297,7 @@ namespace InventurModul
                     // converted before being added to fpMengePPS.
                     if (Int32.Parse(dbConn.gettext("SELECT fpMengePPSWE FROM Reststuecke WHERE ReststueckID=" + id_ziel)) != hinzppseinheit.ID)
                     {
-                        Einheit OrgEinheit = Einheiten.GetEinheitByID(Int32.Parse(dbConn.gettext("SELECT fpMengePPSWE FROM Reststuecke WHERE ReststueckID=" + id_hinzu)));
+                        Einheit OrgEinheit = EinheitenTabelle.GetEinheitByID(Int32.Parse(dbConn.gettext("SELECT fpMengePPSWE FROM Reststuecke WHERE ReststueckID=" + id_hinzu)));
                         WertEinheit we = new WertEinheit(hinzpps, hinzppseinheit);
                         we.ConvertTo(OrgEinheit);
                         hinzppseinheit = we.AktEinheit;
@@ -485,8 +488,8 @@ namespace InventurModul
                             al.Add(prozesse.GetDecimal("fpMengePPS"));
                             al.Add(prozesse.GetNullsafeInt("ReststueckID"));
                             al.Add(prozesse.GetNullsafeInt("OriginalReststueckID"));
-                            al.Add(Einheiten.GetEinheitByID(prozesse.GetNullsafeInt("fpMengeWE")));
-                            al.Add(Einheiten.GetEinheitByID(prozesse.GetNullsafeInt("fpMengePPSWE")));
+                            al.Add(EinheitenTabelle.GetEinheitByID(prozesse.GetNullsafeInt("fpMengeWE")));
+                            al.Add(EinheitenTabelle.GetEinheitByID(prozesse.GetNullsafeInt("fpMengePPSWE")));
                             if (ipd.Aborted)
                             {
                                 dbConn.Rollback();

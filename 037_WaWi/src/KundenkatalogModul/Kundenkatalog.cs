@@ -4,9 +4,9 @@ using System.Collections.Generic;
 
 using WindowsControlLibrary;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

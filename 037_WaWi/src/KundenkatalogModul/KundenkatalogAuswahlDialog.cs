@@ -1,3 +1,6 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -5,7 +8,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ArtikelModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 
 
@@ -46,13 +49,13 @@ namespace KundenkatalogModul
         private void InitializeComponent()
         {
             this.groupBox = new System.Windows.Forms.GroupBox();
-            this.label = new WindowsControlLibrary.ZephirLabel();
-            this.lv = new WindowsControlLibrary.ZephirListView();
+            this.label = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.lv = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chBez1 = new System.Windows.Forms.ColumnHeader();
             this.chBez2 = new System.Windows.Forms.ColumnHeader();
             this.chStamm = new System.Windows.Forms.ColumnHeader();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.groupBox.SuspendLayout();
             this.SuspendLayout();
             // 

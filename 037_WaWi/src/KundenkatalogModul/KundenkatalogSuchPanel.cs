@@ -1,6 +1,9 @@
 namespace KundenkatalogModul
 {
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
     using DatabaseLibrary;
+    using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using KundenModul;
     using System;
     using System.ComponentModel;

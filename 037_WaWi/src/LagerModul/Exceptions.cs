@@ -2,7 +2,7 @@ using System;
 using System.Text;
 
 using Fenvito;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary.Base;
 

@@ -1,6 +1,6 @@
 using ArtikelModul;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using Zephir.Mathematics;
 

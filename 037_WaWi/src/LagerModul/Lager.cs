@@ -4,10 +4,11 @@ using System.Text;
 using System.Data;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace LagerModul
 {

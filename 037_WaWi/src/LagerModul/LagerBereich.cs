@@ -2,11 +2,12 @@ using System.Collections.Generic;
 using DatabaseLibrary;
 using System;
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.Data;
 using WindowsControlLibrary;
 using ArtikelModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
 namespace LagerModul
@@ -106,17 +107,17 @@ namespace LagerModul
         /// <summary>
         /// Länge des Lagerbereichs
         /// </summary>
-        public WindowsControlLibrary.WertEinheit Länge;
+        public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Länge;
 
         /// <summary>
         /// Breite des Lagerbereichs
         /// </summary>
-        public WindowsControlLibrary.WertEinheit Breite;
+        public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Breite;
 
         /// <summary>
         /// Höhe des Lagerbereichs
         /// </summary>
-        public WindowsControlLibrary.WertEinheit Höhe;
+        public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Höhe;
 
         /// <summary>
         /// Maximale Tragkraft des Lagerbereichs
@@ -255,9 +256,9 @@ namespace LagerModul
                     lb.Bemerkung = rd.GetString("aBemerkung");
                     lb.nummer = rd.GetString("aNummer");
                     lb.BereichsleiterID = rd.GetNullsafeInt("BereichsleiterID");
-                    lb.Länge = new WindowsControlLibrary.WertEinheit(rd.GetInt32("fplaenge"), WindowsControlLibrary.Einheiten.GetEinheitByID(rd.GetNullsafeInt("laengeWE")));
-                    lb.Breite = new WindowsControlLibrary.WertEinheit(rd.GetInt32("fpbreite"), WindowsControlLibrary.Einheiten.GetEinheitByID(rd.GetNullsafeInt("breiteWE")));
-                    lb.Höhe = new WindowsControlLibrary.WertEinheit(rd.GetInt32("fphoehe"), WindowsControlLibrary.Einheiten.GetEinheitByID(rd.GetNullsafeInt("hoeheWE")));
+                    lb.Länge = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(rd.GetInt32("fplaenge"), WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(rd.GetNullsafeInt("laengeWE")));
+                    lb.Breite = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(rd.GetInt32("fpbreite"), WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(rd.GetNullsafeInt("breiteWE")));
+                    lb.Höhe = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(rd.GetInt32("fphoehe"), WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(rd.GetNullsafeInt("hoeheWE")));
                     // The load capacity is read as an integer, so a loaded Tragkraft never has a
                     // fractional part.
                     lb.Tragkraft = rd.GetInt32("tragkraft");
@@ -317,9 +318,9 @@ namespace LagerModul
                     nummer = reader.GetString("aNummer");
                     lagerID = reader.GetInt32("LagerOrtID");
                     this.BereichsleiterID = reader.GetNullsafeInt("BereichsleiterID");
-                    this.Höhe = new WertEinheit(reader.GetInt32("fphoehe"), Einheiten.GetEinheitByID(reader.GetNullsafeInt("hoeheWE")));
-                    this.Länge = new WertEinheit(reader.GetInt32("fplaenge"), Einheiten.GetEinheitByID(reader.GetNullsafeInt("laengeWE")));
-                    this.Breite = new WertEinheit(reader.GetInt32("fpbreite"), Einheiten.GetEinheitByID(reader.GetNullsafeInt("breiteWE")));
+                    this.Höhe = new WertEinheit(reader.GetInt32("fphoehe"), EinheitenTabelle.GetEinheitByID(reader.GetNullsafeInt("hoeheWE")));
+                    this.Länge = new WertEinheit(reader.GetInt32("fplaenge"), EinheitenTabelle.GetEinheitByID(reader.GetNullsafeInt("laengeWE")));
+                    this.Breite = new WertEinheit(reader.GetInt32("fpbreite"), EinheitenTabelle.GetEinheitByID(reader.GetNullsafeInt("breiteWE")));
                     this.Tragkraft = reader.GetInt32("tragkraft");
                     this.isDefault = reader.GetBoolean("bDefault");
                     this.lagerTyp = LagerTyp.GetByID(reader.GetInt32("eTyp"));

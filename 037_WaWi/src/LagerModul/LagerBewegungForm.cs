@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -28,7 +30,8 @@ using ArtikelModul;
 
 using WindowsControlLibrary.Interface;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 
 namespace LagerModul
 {
@@ -41,17 +44,17 @@ namespace LagerModul
 	{
 		private System.ComponentModel.IContainer components;
 
-		private WindowsControlLibrary.ZephirTabControl tabControl1;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl1;
 		private System.Windows.Forms.TabPage tabPageDaten;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private WindowsControlLibrary.ZephirDatePicker ucDateVon;
-		private WindowsControlLibrary.ZephirDatePicker ucDateBis;
-      private WindowsControlLibrary.ZephirLabel label1;
-      private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
-      private WindowsControlLibrary.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker ucDateVon;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker ucDateBis;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label5;
 		private System.Windows.Forms.GroupBox groupBox2;
-		private WindowsControlLibrary.ZephirVirtualListView vlvBewegung;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView vlvBewegung;
 		private System.Windows.Forms.ColumnHeader chDatum;
 		private System.Windows.Forms.ColumnHeader chBeleg;
 		private System.Windows.Forms.ColumnHeader chArtikelNr;
@@ -61,15 +64,15 @@ namespace LagerModul
 		private System.Windows.Forms.ColumnHeader chVersion;
 		private System.Windows.Forms.ColumnHeader chMenge;
 		private System.Windows.Forms.ColumnHeader chBereich;
-		private WindowsControlLibrary.ZephirCheckBox cbAktMon;
-		private WindowsControlLibrary.ZephirComboBox cobBereich;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbAktMon;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobBereich;
 		private System.Windows.Forms.ColumnHeader chArt;
 		private System.Windows.Forms.ColumnHeader chLager;
 		private LagerModul.LagerPicker ucLager;
 		private ArtikelModul.ArtikelPicker ucArtikel;
-      private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirCheckBox cbEinlagerung;
-		private WindowsControlLibrary.ZephirCheckBox cbAuslagerung;
+      private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbEinlagerung;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbAuslagerung;
 		private System.Windows.Forms.ColumnHeader chSaldo;
 		private System.Windows.Forms.ColumnHeader chMengeVorher;
 		private System.Windows.Forms.ColumnHeader chEinheit;
@@ -79,8 +82,8 @@ namespace LagerModul
 		private System.Windows.Forms.ColumnHeader chBelegID;
 		private System.Windows.Forms.ColumnHeader chReststücknr;
 		private System.Windows.Forms.ColumnHeader chBenutzer;
-		private WindowsControlLibrary.ZephirTextBox tbObjektnr;
-		private WindowsControlLibrary.ZephirLabel zephirLabel1;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbObjektnr;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
 		private System.Windows.Forms.ColumnHeader chAnmerkung;
 		private System.Windows.Forms.ToolBarButton buAktualisieren;
 
@@ -106,10 +109,10 @@ namespace LagerModul
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LagerModul.LagerBewegungForm));
-			this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+			this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabPageDaten = new System.Windows.Forms.TabPage();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.vlvBewegung = new WindowsControlLibrary.ZephirVirtualListView();
+			this.vlvBewegung = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			this.chDatum = new System.Windows.Forms.ColumnHeader();
 			this.chArt = new System.Windows.Forms.ColumnHeader();
 			this.chBelegTyp = new System.Windows.Forms.ColumnHeader();
@@ -130,20 +133,20 @@ namespace LagerModul
 			this.chBelegnummer2 = new System.Windows.Forms.ColumnHeader();
 			this.chAnmerkung = new System.Windows.Forms.ColumnHeader();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-			this.tbObjektnr = new WindowsControlLibrary.ZephirTextBox();
-			this.cbAuslagerung = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbEinlagerung = new WindowsControlLibrary.ZephirCheckBox();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
+			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbObjektnr = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.cbAuslagerung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbEinlagerung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucArtikel = new ArtikelModul.ArtikelPicker();
-			this.cbAktMon = new WindowsControlLibrary.ZephirCheckBox();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobBereich = new WindowsControlLibrary.ZephirComboBox();
-			this.ucDateBis = new WindowsControlLibrary.ZephirDatePicker();
-			this.ucDateVon = new WindowsControlLibrary.ZephirDatePicker();
+			this.cbAktMon = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobBereich = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.ucDateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.ucDateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
 			this.ucLager = new LagerModul.LagerPicker();
 			this.chBelegID = new System.Windows.Forms.ColumnHeader();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);

@@ -2,9 +2,9 @@ using System;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using System.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 
 namespace LagerModul

@@ -1,5 +1,6 @@
 #region -- using --
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Odbc;
@@ -11,7 +12,7 @@ using KundenModul;
 using LieferantenModul;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using ArtikelModul;
 #endregion
 

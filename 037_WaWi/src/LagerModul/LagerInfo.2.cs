@@ -1,5 +1,5 @@
 using ArtikelModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
 namespace LagerModul

@@ -1,10 +1,11 @@
 namespace LagerModul
 {
     using DatabaseLibrary;
+    using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using DatabaseLibrary.Base;
     using System;
     using System.Collections.Generic;
-    using Zephir.Globalization;
+    using WindowsControlLibrary.Globalization;
 
     /// <summary>
     /// Static facade over three caches: places and areas by id, and one default place per LagerTyp.

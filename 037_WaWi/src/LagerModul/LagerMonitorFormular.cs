@@ -1,16 +1,20 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using KundenkatalogModul;
 using Lagertools;
 using WindowsControlLibrary;
 using Fenvito;
 using WindowsControlLibrary.Base;
 using ArtikelModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 
 namespace LagerModul {
     public class LagerMonitorFormular : ZephirBaseWindow {
@@ -43,7 +47,7 @@ namespace LagerModul {
         private ColumnHeader chBez1Nr;
         private ColumnHeader chInProduktion;
         private ColumnHeader chReserviert;
-	    private WindowsControlLibrary.ZephirCheckBox cbNullBestände;
+	    private WindowsControlLibrary.BaseControls.ZephirCheckBox cbNullBestände;
         private bool isLoading;
 	    private ColumnHeader chBez2;
 	    private ColumnHeader chVerfügt;

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 /*
 	Schnittstelle zwischen der Suchansicht für Serial/Lotnummern und den Datenbankabfragen für das Lager
@@ -189,7 +190,7 @@ namespace LagerModul
 					}
 					else
 					{
-						throw new System.InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("ungültige lagerObjekteDarstellung"));
+						throw new System.InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("ungültige lagerObjekteDarstellung"));
 					}
 
 					// Insertion order follows the reader order, as the query sets no ORDER BY.
@@ -342,7 +343,7 @@ namespace LagerModul
 					}
 					else
 					{
-						throw new System.InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("ungültige lagerObjekteDarstellung"));
+						throw new System.InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("ungültige lagerObjekteDarstellung"));
 					}
 
 					this.list.Add(lo);

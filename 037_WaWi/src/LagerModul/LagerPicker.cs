@@ -1,14 +1,16 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics;
 
 using ArtikelModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
 using System.ComponentModel;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace LagerModul
 {

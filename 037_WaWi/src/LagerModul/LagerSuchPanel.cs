@@ -1,4 +1,6 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -24,17 +26,17 @@ namespace LagerModul
         /// </summary>
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Panel panel1;
-        private WindowsControlLibrary.ZephirSplitter splitter1;
-        private WindowsControlLibrary.ZephirListView lvLager;
+        private WindowsControlLibrary.BaseControls.ZephirSplitter splitter1;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvLager;
         private WindowsControlLibrary.FocusableGroupBox groupBox1;
         private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
-        private WindowsControlLibrary.ZephirTextBox tbSuchText;
-        private WindowsControlLibrary.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
         private System.Windows.Forms.ColumnHeader chLagerNummer;
         private System.Windows.Forms.ColumnHeader chLagerBezeichnung;
         private System.Windows.Forms.ColumnHeader chLagerOrt;
-        private WindowsControlLibrary.ZephirComboBox cobSuchFelder;
-        private WindowsControlLibrary.ZephirListView lvBereiche;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvBereiche;
         private System.Windows.Forms.Timer suchVerzögerungsTimer;
 
         public WindowsControlLibrary.FocusableGroupBox BereicheGroupBox;
@@ -61,21 +63,21 @@ namespace LagerModul
             this.components = new System.ComponentModel.Container();
             this.panel1 = new System.Windows.Forms.Panel();
             this.BereicheGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvBereiche = new WindowsControlLibrary.ZephirListView();
+            this.lvBereiche = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chLagerBereich = new System.Windows.Forms.ColumnHeader();
             this.chBemerkung = new System.Windows.Forms.ColumnHeader();
-            this.splitter1 = new WindowsControlLibrary.ZephirSplitter();
+            this.splitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.LagerGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvLager = new WindowsControlLibrary.ZephirListView();
+            this.lvLager = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chLagerNummer = new System.Windows.Forms.ColumnHeader();
             this.chLagerBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chLagerOrt = new System.Windows.Forms.ColumnHeader();
             this.chLagerBearbeiter = new System.Windows.Forms.ColumnHeader();
             this.groupBox1 = new WindowsControlLibrary.FocusableGroupBox();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-            this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+            this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
             this.panel1.SuspendLayout();
             this.BereicheGroupBox.SuspendLayout();
@@ -319,12 +321,12 @@ namespace LagerModul
             set { displayMax = value; }
         }
 
-        public WindowsControlLibrary.ZephirListView LagerListView
+        public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView LagerListView
         {
             get { return lvLager; }
         }
 
-        public WindowsControlLibrary.ZephirListView BereicheListView
+        public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView BereicheListView
         {
             get { return lvBereiche; }
         }
@@ -395,7 +397,7 @@ namespace LagerModul
                     li.SubItems[this.chLagerNummer.Index].Text = reader.GetString("aNummer");
                     li.SubItems[this.chLagerBezeichnung.Index].Text = reader.GetString("aBez");
                     li.SubItems[this.chLagerOrt.Index].Text = reader.GetString("aOrt");
-                    li.SubItems[this.chLagerBearbeiter.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} {1}", reader.GetString("aVName"), reader.GetString("aName"));
+                    li.SubItems[this.chLagerBearbeiter.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} {1}", reader.GetString("aVName"), reader.GetString("aName"));
                     li.Tag = reader.GetInt32("LagerOrtID");
                     if ((int)(li.Tag) == 1)
                         li.ForeColor = Color.Blue;
@@ -411,11 +413,11 @@ namespace LagerModul
         private void DisplayResultStatus(int count)
         {
             if (count > DisplayMax)
-                tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax);
+                tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax);
             else if (count == 0)
-                tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Keine Datensätze gefunden.");
+                tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Keine Datensätze gefunden.");
             else
-                tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Datensätze: {0}", count);
+                tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Datensätze: {0}", count);
         }
 
 
@@ -426,7 +428,7 @@ namespace LagerModul
 
         private void tbSuchText_TextChanged(object sender, System.EventArgs e)
         {
-            tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("");
+            tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("");
 
             if (!suchVerzögerungsTimer.Enabled)
             {

@@ -1,10 +1,14 @@
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 namespace LagerModul
 {
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
     using System;
     using System.ComponentModel;
     using System.Windows.Forms;
     using ArtikelModul;
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using WindowsControlLibrary;
 
     /// <summary>
@@ -118,25 +122,25 @@ namespace LagerModul
         /// </summary>
         private void InitializeComponent()
         {
-            this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox();
-            this.tbBestand = new WindowsControlLibrary.DecimalTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbBestand = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buOK = new System.Windows.Forms.Button();
             this.buAbbrechen = new System.Windows.Forms.Button();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.tbNummer = new WindowsControlLibrary.IntegerTextBox();
+            this.tbNummer = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
             this.ucArtikel = new ArtikelModul.ArtikelPicker();
-            this.tbKapazität = new WindowsControlLibrary.DecimalTextBox();
-            this.ucLänge = new WindowsControlLibrary.EinheitenControl();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.ucBreite = new WindowsControlLibrary.EinheitenControl();
-            this.ucHöhe = new WindowsControlLibrary.EinheitenControl();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.ucTragkraft = new WindowsControlLibrary.EinheitenControl();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
-            this.label7 = new WindowsControlLibrary.ZephirLabel();
+            this.tbKapazität = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.ucLänge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucBreite = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ucHöhe = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucTragkraft = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
             // 

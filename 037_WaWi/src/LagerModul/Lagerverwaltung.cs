@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -6,7 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using ArtikelModul;
 using BelegeModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using GeschäftspartnerModul;
@@ -16,7 +18,7 @@ using StücklistenModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.PPSLagerverwaltung;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace LagerModul
 {

@@ -14,7 +14,7 @@ using tblBestellungTyp = ArtikelModul.DBAccess.tblBestellungTyp;
 using LagerModul.DBAccess;
 using tblKunden = ArtikelModul.DBAccess.tblKunden;
 using BelegeModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace LagerModul
 {

@@ -1,16 +1,20 @@
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 namespace LagerModul
 {
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 	using System;
+	using WindowsControlLibrary.Misc;
 	using System.Collections;
 	using System.Drawing;
 	using System.Windows.Forms;
 	using ArtikelModul;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using DatabaseLibrary;
 	using KundenkatalogModul;
 	using WindowsControlLibrary;
 	using Fenvito;
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	public class SerialSuchPanel : SuchPanel
 	{
@@ -76,9 +80,9 @@ namespace LagerModul
 		{
 			this.components = new System.ComponentModel.Container();
 			this.gbSuche = new System.Windows.Forms.GroupBox();
-			this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
-			this.zephirComboBox1 = new WindowsControlLibrary.ZephirComboBox();
-			this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
+			this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirComboBox1 = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucLager = new LagerModul.LagerPicker();
 			this.cbFertigungsaufträge = new System.Windows.Forms.CheckBox();
 			this.cbStücklisten = new System.Windows.Forms.CheckBox();
@@ -86,19 +90,19 @@ namespace LagerModul
 			this.cbInventur = new System.Windows.Forms.CheckBox();
 			this.cbAufträge = new System.Windows.Forms.CheckBox();
 			this.cbBestellungen = new System.Windows.Forms.CheckBox();
-			this.cobSuchort = new WindowsControlLibrary.ZephirComboBox();
-			this.laResults = new WindowsControlLibrary.ZephirLabel();
-			this.dateVon = new WindowsControlLibrary.ZephirDatePicker();
-			this.lbNurArtikel = new WindowsControlLibrary.ZephirLabel();
+			this.cobSuchort = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.laResults = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.lbNurArtikel = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucArtikel = new ArtikelModul.ArtikelPicker();
-			this.tbSuchbegriff = new WindowsControlLibrary.ZephirTextBox();
-			this.buErweitern = new WindowsControlLibrary.ZephirButton();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.dateBis = new WindowsControlLibrary.ZephirDatePicker();
+			this.tbSuchbegriff = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.buErweitern = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.lvSerials = new WindowsControlLibrary.ZephirListView();
+			this.lvSerials = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chTyp = new System.Windows.Forms.ColumnHeader();
 			this.chOrt = new System.Windows.Forms.ColumnHeader();
 			this.chPos = new System.Windows.Forms.ColumnHeader();

@@ -1,4 +1,4 @@
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using BelegeModul;
 using Zephir.Mathematics;

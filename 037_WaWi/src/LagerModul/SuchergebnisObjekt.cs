@@ -1,7 +1,7 @@
 using System;
 using ArtikelModul;
 using BelegeModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Zephir.Mathematics;
 
 using DatabaseLibrary;

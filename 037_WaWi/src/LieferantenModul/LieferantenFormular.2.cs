@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 
 using GeschäftspartnerModul;
@@ -31,7 +32,7 @@ namespace LieferantenModul
         {
             // Without write permission for the role of the last entered tab, nothing happens, not
             // even the contact edit.
-            if (!Benutzerverwaltung.User.Current.RolePermission(aktRolle, CallaTia.RoleAccess.Write))
+            if (!Benutzerverwaltung.User.Current.RolePermission(aktRolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Write))
             {
                 return;
             }
@@ -50,7 +51,7 @@ namespace LieferantenModul
         {
             // Deleting needs delete permission for the current role. A contact delete on the
             // contacts tab is blocked as well.
-            if (!Benutzerverwaltung.User.Current.RolePermission(aktRolle, CallaTia.RoleAccess.Delete))
+            if (!Benutzerverwaltung.User.Current.RolePermission(aktRolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete))
             {
                 return;
             }

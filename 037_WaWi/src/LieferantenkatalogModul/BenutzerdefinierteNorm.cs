@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using Fenvito.Error;
 
 namespace LieferantenkatalogModul
@@ -1064,7 +1064,7 @@ return success;
 		/// Checks the full layout. Exactly one "$$" main record, unique record types, an article
 		/// number in a main record, and links that pair an uppercase "#X" with a lowercase "#x".
 		/// </summary>
-		public override bool TestSatzdefinition(ArrayList sätze, WindowsControlLibrary.FenvitoRichTextBox rt, char trennzeichen, bool satztypenverwenden)
+		public override bool TestSatzdefinition(ArrayList sätze, WindowsControlLibrary.BaseControls.FenvitoRichTextBox rt, char trennzeichen, bool satztypenverwenden)
 		{
 			this.trennzeichen = trennzeichen;
 			this.satztypenVerwenden = satztypenverwenden;
@@ -1188,7 +1188,7 @@ return success;
 					}
 					else if(sätze.Count == 0)
 					{
-						rt.Text += Fenvito.Globalization.Sprachtools.Translate("\n- es muss eine Satzdefinition vorhanden sein");
+						rt.Text += WindowsControlLibrary.Globalization.Sprachtools.Translate("\n- es muss eine Satzdefinition vorhanden sein");
 					}
 					return erg;
 				}
@@ -1270,7 +1270,7 @@ return success;
 				rt.Clear();
 				if(testErgebnis == "")
 				{
-					rt.Text = Fenvito.Globalization.Sprachtools.Translate("Satzdefinition scheint OK zu sein.");
+					rt.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Satzdefinition scheint OK zu sein.");
 					return true;
 				}
 				else
@@ -1287,7 +1287,7 @@ return success;
 		/// Checks one definition line. Its errors are accumulated so that all of them can be shown
 		/// at once.
 		/// </summary>
-		public override bool TestSatzdefinition(string zeile, bool vorkommen, WindowsControlLibrary.FenvitoRichTextBox rt, char trennzeichen, bool satztypenverwenden, bool fehlermeldung)
+		public override bool TestSatzdefinition(string zeile, bool vorkommen, WindowsControlLibrary.BaseControls.FenvitoRichTextBox rt, char trennzeichen, bool satztypenverwenden, bool fehlermeldung)
 		{
 			this.trennzeichen = trennzeichen;
 			this.satztypenVerwenden = satztypenverwenden;
@@ -1510,7 +1510,7 @@ return success;
 			}
 			else if(fehlermeldung == true)
 			{
-				System.Windows.Forms.MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Eintrag ist Fehlerhaft und kann nicht hinzugefügt werden!"), Fenvito.Globalization.Sprachtools.Translate(" Fehler"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+				System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Eintrag ist Fehlerhaft und kann nicht hinzugefügt werden!"), WindowsControlLibrary.Globalization.Sprachtools.Translate(" Fehler"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 			}
 			return false;
 		}

@@ -5,12 +5,13 @@ using System.Windows.Forms;
 using System.Data;
 using System.Threading;
 using Fenvito;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using LieferantenkatalogModul;
 using WindowsControlLibrary;
 using PersonalModul;
 using DatabaseLibrary;
 using ArtikelModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace LieferantenkatalogModul
 {

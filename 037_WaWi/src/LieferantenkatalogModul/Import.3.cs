@@ -8,7 +8,7 @@ using Interfaces;
 using LieferantenkatalogModul.Classes;
 using LieferantenkatalogModul.Repository;
 using LieferantenkatalogModul.Delegates;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace LieferantenkatalogModul
 {

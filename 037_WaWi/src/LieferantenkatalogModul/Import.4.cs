@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Collections;
 using System.Windows.Forms;
@@ -7,7 +8,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 
 using Zephir.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace LieferantenkatalogModul

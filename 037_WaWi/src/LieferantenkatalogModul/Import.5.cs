@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CrystalDecisions.CrystalReports.Engine;
 
 namespace LieferantenkatalogModul
@@ -12,7 +12,7 @@ namespace LieferantenkatalogModul
 		/// <summary>
 		/// Signatures for calls that must run through Invoke on the form's own thread.
 		/// </summary>
-		delegate void GetItemsDelegate(WindowsControlLibrary.ZephirListView lv);
+		delegate void GetItemsDelegate(WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lv);
 		delegate void IncrementProgressbarDelegate(int stepsize);
 		delegate void SetProgressbarParentVisibleDelegate(bool visible);
 

@@ -6,7 +6,7 @@ using WindowsControlLibrary;
 using System.IO;
 using System.Data.SqlClient;
 using DatabaseModul;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace LieferantenkatalogModul
 {

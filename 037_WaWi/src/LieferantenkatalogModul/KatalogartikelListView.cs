@@ -1,14 +1,18 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Interop;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using LieferantenModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace LieferantenkatalogModul
 {
@@ -54,7 +58,7 @@ namespace LieferantenkatalogModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.lvKatalogartikel = new WindowsControlLibrary.EditableListView();
+			this.lvKatalogartikel = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chArtikel = new System.Windows.Forms.ColumnHeader();
 			this.chLieferantenartikelnummer = new System.Windows.Forms.ColumnHeader();
@@ -97,7 +101,7 @@ namespace LieferantenkatalogModul
 			this.lvKatalogartikel.FullRowSelect = true;
 			this.lvKatalogartikel.GridLines = true;
 			this.lvKatalogartikel.HideSelection = false;
-			this.lvKatalogartikel.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.ItemBearbeiten;
+			this.lvKatalogartikel.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.ItemBearbeiten;
 			this.lvKatalogartikel.Location = new System.Drawing.Point(0, 0);
 			this.lvKatalogartikel.Name = "lvKatalogartikel";
 			this.lvKatalogartikel.Protected = false;

@@ -1,19 +1,20 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using Fenvito;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interop;
 using DatabaseLibrary;
 using LieferantenModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 
 namespace LieferantenkatalogModul
 {
-	public class LieferantenKatListView : WindowsControlLibrary.FenvitoUserControl, WindowsControlLibrary.IEmptyableControl, WindowsControlLibrary.IProtectableControl
+	public class LieferantenKatListView : WindowsControlLibrary.FenvitoUserControl, WindowsControlLibrary.BaseControls.IEmptyableControl, WindowsControlLibrary.IProtectableControl
 	{
 		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.ColumnHeader chLieferant;
@@ -31,7 +32,7 @@ namespace LieferantenkatalogModul
 		private System.Windows.Forms.ColumnHeader chPreisGültigBis;
 		private System.Windows.Forms.ColumnHeader chLieferantenartikelnummer;
 		private System.Windows.Forms.ColumnHeader chAbMenge;
-		private WindowsControlLibrary.EditableListView lvKatalogartikel;
+		private WindowsControlLibrary.SpecialControls.EditableListView lvKatalogartikel;
 
 		/// <summary>
 		/// Wird ausgelöst, wenn sich die Sel. innerhalb des Controls ändert.
@@ -82,9 +83,9 @@ namespace LieferantenkatalogModul
 				return;
 			
 			//EventHandler an die Toolbar
-			this.lvKatalogartikel.ItemBearbeiten+= new WindowsControlLibrary.ListViewEditEventHandler(this.LieferantenKatListView_ItemBearbeiten);
-			this.lvKatalogartikel.ItemLöschen+= new WindowsControlLibrary.ListViewEditEventHandler(this.LieferantenKatListView_ItemLöschen);
-			this.lvKatalogartikel.ItemHinzufügen+= new WindowsControlLibrary.ListViewEditEventHandler(this.LieferantenKatListView_ItemHinzufügen);
+			this.lvKatalogartikel.ItemBearbeiten+= new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.LieferantenKatListView_ItemBearbeiten);
+			this.lvKatalogartikel.ItemLöschen+= new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.LieferantenKatListView_ItemLöschen);
+			this.lvKatalogartikel.ItemHinzufügen+= new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.LieferantenKatListView_ItemHinzufügen);
 			this.lvKatalogartikel.SelectedIndexChanged+= new EventHandler(lvKatalogartikel_SelectedIndexChanged);
 
 			// The array is indexed by each column's Index, not by the order in AddRange. It must
@@ -206,7 +207,7 @@ namespace LieferantenkatalogModul
 
 		}
 
-		private void LieferantenKatListView_ItemBearbeiten(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void LieferantenKatListView_ItemBearbeiten(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			if(this.lvKatalogartikel.SelectedItems.Count != 0)
 			{
@@ -224,7 +225,7 @@ namespace LieferantenkatalogModul
 			}
 		}
 
-		private void LieferantenKatListView_ItemLöschen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void LieferantenKatListView_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			if(lvKatalogartikel.SelectedItems.Count > 0)
 			{
@@ -249,7 +250,7 @@ namespace LieferantenkatalogModul
 			}
 		}
 
-		private void LieferantenKatListView_ItemHinzufügen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void LieferantenKatListView_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			LieferantenkatalogFormular dlgLA = null;
 			// When an article is set, it takes precedence over a supplier for the new entry.
@@ -388,7 +389,7 @@ namespace LieferantenkatalogModul
 		#region Component Designer generated code
 		private void InitializeComponent()
 		{
-			this.lvKatalogartikel = new WindowsControlLibrary.EditableListView();
+			this.lvKatalogartikel = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chLieferant = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chLieferantenartikelnummer = new System.Windows.Forms.ColumnHeader();
@@ -431,7 +432,7 @@ namespace LieferantenkatalogModul
 			this.lvKatalogartikel.FullRowSelect = true;
 			this.lvKatalogartikel.GridLines = true;
 			this.lvKatalogartikel.HideSelection = false;
-			this.lvKatalogartikel.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+			this.lvKatalogartikel.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
 			this.lvKatalogartikel.Location = new System.Drawing.Point(0, 0);
 			this.lvKatalogartikel.Name = "lvKatalogartikel";
 			this.lvKatalogartikel.Protected = false;

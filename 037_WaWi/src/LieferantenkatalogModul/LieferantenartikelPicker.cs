@@ -4,7 +4,7 @@ using LieferantenModul;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace LieferantenkatalogModul
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;
@@ -12,8 +12,9 @@ using WindowsControlLibrary;
 
 using ArtikelModul;
 using WährungsModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace LieferantenkatalogModul
 {
@@ -537,7 +538,7 @@ namespace LieferantenkatalogModul
       image = new LieferantenArtikelImage();
       Währung = User.Current.Mandant.Währung;
       // Delivery time defaults to unit 14 with no value.
-      Lieferzeit = new WertEinheit(Einheiten.GetEinheitByID(14));
+      Lieferzeit = new WertEinheit(EinheitenTabelle.GetEinheitByID(14));
     }
 
     /// <summary>
@@ -1181,7 +1182,7 @@ namespace LieferantenkatalogModul
     /// </summary>
     public static WertEinheit GetLieferzeit(int katalogartikelID, bool stammartikelPrüfen)
     {
-      WertEinheit lieferzeit = new WertEinheit(0, Einheiten.GetEinheitByID(14));
+      WertEinheit lieferzeit = new WertEinheit(0, EinheitenTabelle.GetEinheitByID(14));
       WertEinheit gelesen = null;
       int variantenID = 0;
 
@@ -1367,7 +1368,7 @@ namespace LieferantenkatalogModul
         if (!reader.IsDBNull("EinheitVkStamm"))
           info.EinheitVkStamm = reader.GetString("EinheitVkStamm");
         if (!reader.IsDBNull("ppseinheitid"))
-          info.EinheitPPS = Einheiten.GetEinheitByID(reader.GetInt32("ppseinheitid"));
+          info.EinheitPPS = EinheitenTabelle.GetEinheitByID(reader.GetInt32("ppseinheitid"));
         info.WährungKat = WährungsModul.Währung.GetByIDnullSafe(reader.GetInt32("waehrungid"));
         info.Lieferzeit = WE.GetWertEinheit(reader, "fplieferzeit");
         info.VariantenID = reader.GetNullsafeInt("variantenid");

@@ -289,12 +289,12 @@ namespace LieferantenkatalogModul
 		{
 		}
 
-		public virtual bool TestSatzdefinition(string zeile, bool vorkommen, WindowsControlLibrary.ZephirRichTextBox rt, char trennzeichen, bool satztypenverwenden, bool fehlermeldung)
+		public virtual bool TestSatzdefinition(string zeile, bool vorkommen, WindowsControlLibrary.BaseControls.ZephirRichTextBox rt, char trennzeichen, bool satztypenverwenden, bool fehlermeldung)
 		{
 			return false;
 		}
 
-		public virtual bool TestSatzdefinition(ArrayList zeilen, WindowsControlLibrary.ZephirRichTextBox rt, char trennzeichen, bool satztypenverwenden)
+		public virtual bool TestSatzdefinition(ArrayList zeilen, WindowsControlLibrary.BaseControls.ZephirRichTextBox rt, char trennzeichen, bool satztypenverwenden)
 		{
 			return false;
 		}

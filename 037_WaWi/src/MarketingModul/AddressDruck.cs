@@ -1,7 +1,8 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Data;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FormularModul;
 using IDatabaseLib;
 using DatabaseLibrary;

@@ -1,9 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using GeschäftspartnerModul;
 using CallaTia;
 using KundenModul;
@@ -29,7 +29,7 @@ namespace MarketingModul
 		private PIMModul.TermineControl ucTermine;
 		private System.Windows.Forms.Panel paVertreterKategorien;
 		private System.Windows.Forms.GroupBox groupBox6;
-		protected WindowsControlLibrary.ZephirComboBox cobABC;
+		protected WindowsControlLibrary.BaseControls.ZephirComboBox cobABC;
 		private System.Windows.Forms.Panel paKategorien;
 		private WindowsControlLibrary.FocusableGroupBox fgbVerkaufsgebiete;
 		private VerkaufsgebietPicker ucVerkaufsgebiet;
@@ -37,8 +37,8 @@ namespace MarketingModul
 		private KategorienListenAnzeige ucKategorienListenAnzeige;
 		private WindowsControlLibrary.FocusableGroupBox fgbVertreter;
 		private VertreterListenAnzeige ucVertreter;
-		private WindowsControlLibrary.ZephirSplitter spliTermineUndKontakte;
-		private WindowsControlLibrary.ZephirSplitter splMarketingUndTermine;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter spliTermineUndKontakte;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter splMarketingUndTermine;
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
@@ -67,10 +67,10 @@ namespace MarketingModul
 			this.paTerminKontakt = new System.Windows.Forms.Panel();
 			this.fgbKontakte = new WindowsControlLibrary.FocusableGroupBox();
 			this.ucKontaktControl1 = new KontaktControl();
-			this.spliTermineUndKontakte = new WindowsControlLibrary.ZephirSplitter();
+			this.spliTermineUndKontakte = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.fgbTermine = new WindowsControlLibrary.FocusableGroupBox();
 			this.ucTermine = new PIMModul.TermineControl();
-			this.splMarketingUndTermine = new WindowsControlLibrary.ZephirSplitter();
+			this.splMarketingUndTermine = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.paVertreterKategorien = new System.Windows.Forms.Panel();
 			this.paKategorien = new System.Windows.Forms.Panel();
 			this.fgbVerkaufsgebiete = new WindowsControlLibrary.FocusableGroupBox();
@@ -80,7 +80,7 @@ namespace MarketingModul
 			this.fgbVertreter = new WindowsControlLibrary.FocusableGroupBox();
 			this.ucVertreter = new KundenModul.ProvisionsgruppenModul.VertreterControls.VertreterListenAnzeige();
 			this.groupBox6 = new System.Windows.Forms.GroupBox();
-			this.cobABC = new WindowsControlLibrary.ZephirComboBox();
+			this.cobABC = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.gbStamm.SuspendLayout();
 			this.gbVDA.SuspendLayout();
 			this.tabPageKunde.SuspendLayout();

@@ -12,7 +12,7 @@ using WindowsControlLibrary;
 using GeschäftspartnerModul;
 using BelegeModul;
 using FormularModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary.Interface;
 using PersonalModul;

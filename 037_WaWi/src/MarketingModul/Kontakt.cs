@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Data;
 using DatabaseLibrary;
@@ -7,7 +8,7 @@ using GeschäftspartnerModul;
 using PostbuchModul;
 using ProjektModul;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace MarketingModul
 {

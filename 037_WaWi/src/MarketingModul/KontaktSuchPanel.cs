@@ -1,10 +1,11 @@
 namespace MarketingModul
 {
 	using System;
+	using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 	using System.Drawing;
 	using System.Windows.Forms;
 	using DatabaseLibrary;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using WindowsControlLibrary;
 	using GeschäftspartnerModul;
 
@@ -18,20 +19,20 @@ namespace MarketingModul
 		private const string Betreff = "Betreff";
 
 		private System.Windows.Forms.GroupBox gbSuche;
-		private WindowsControlLibrary.ZephirLabel labelTyp;
+		private WindowsControlLibrary.BaseControls.ZephirLabel labelTyp;
 		private System.Windows.Forms.Button buErweitern;
-		public WindowsControlLibrary.ZephirComboBox cobSuchArt;
-		public WindowsControlLibrary.ZephirTextBox tbSuche;
-		private WindowsControlLibrary.ZephirLabel laSuche;
+		public WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchArt;
+		public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuche;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laSuche;
 		private System.Windows.Forms.ImageList imageList1;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel tbSuchergebnis;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirDatePicker DateVon;
-		private WindowsControlLibrary.ZephirDatePicker DateBis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel tbSuchergebnis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker DateVon;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker DateBis;
 		private WindowsControlLibrary.FocusableGroupBox gbMarketingModell;
-		private WindowsControlLibrary.ZephirVirtualListView lvMarketingModell;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvMarketingModell;
 		private System.Windows.Forms.ColumnHeader chArt;
 		private System.Windows.Forms.ColumnHeader chDatum;
 		private System.Windows.Forms.ColumnHeader chTeilnehmernNr;
@@ -42,7 +43,7 @@ namespace MarketingModul
 		private System.Windows.Forms.ColumnHeader chBetreff;
 		private System.Windows.Forms.ColumnHeader chUhrzeit;
 		private Benutzerverwaltung.UserPicker ucBearbeiter;
-		private WindowsControlLibrary.EditableComboBox cobArt;
+		private WindowsControlLibrary.SpecialControls.EditableComboBox cobArt;
 		public string query;
 		internal SuchArt SuchArt;
 		public string[] Kontaktarten;
@@ -63,22 +64,22 @@ namespace MarketingModul
 		{
 			this.components = new System.ComponentModel.Container();
 			this.gbSuche = new System.Windows.Forms.GroupBox();
-			this.cobArt = new WindowsControlLibrary.EditableComboBox();
+			this.cobArt = new WindowsControlLibrary.SpecialControls.EditableComboBox();
 			this.ucBearbeiter = new Benutzerverwaltung.UserPicker();
-			this.DateBis = new WindowsControlLibrary.ZephirDatePicker();
-			this.DateVon = new WindowsControlLibrary.ZephirDatePicker();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.tbSuchergebnis = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.labelTyp = new WindowsControlLibrary.ZephirLabel();
+			this.DateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.DateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbSuchergebnis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.labelTyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.buErweitern = new System.Windows.Forms.Button();
-			this.cobSuchArt = new WindowsControlLibrary.ZephirComboBox();
-			this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-			this.laSuche = new WindowsControlLibrary.ZephirLabel();
+			this.cobSuchArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.gbMarketingModell = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvMarketingModell = new WindowsControlLibrary.ZephirVirtualListView();
+			this.lvMarketingModell = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			this.chArt = new System.Windows.Forms.ColumnHeader();
 			this.chDatum = new System.Windows.Forms.ColumnHeader();
 			this.chTeilnehmernNr = new System.Windows.Forms.ColumnHeader();
@@ -283,7 +284,7 @@ namespace MarketingModul
 			this.lvMarketingModell.TabIndex = 0;
 			this.lvMarketingModell.UseCompatibleStateImageBehavior = false;
 			this.lvMarketingModell.View = System.Windows.Forms.View.Details;
-			this.lvMarketingModell.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvMarketingModell_QueryItem);
+			this.lvMarketingModell.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvMarketingModell_QueryItem);
 			// 
 			// chArt
 			// 
@@ -356,7 +357,7 @@ namespace MarketingModul
 			cobArt.SetContent("Kontaktart", dbConn, "Kontaktart", "KontaktartID", "aKontaktart");
 		}
 
-		public WindowsControlLibrary.ZephirVirtualListView MarketingModellListView
+		public WindowsControlLibrary.SpecialControls.ZephirVirtualListView MarketingModellListView
 		{
 			get
 			{
@@ -364,7 +365,7 @@ namespace MarketingModul
 			}
 		}
 
-		public override WindowsControlLibrary.ZephirListView ActiveListView
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{
@@ -556,7 +557,7 @@ namespace MarketingModul
 			if (!ValidateDatumsangabe())
 			{
 				// Datumsangabe inkorrekt
-				DialogResult dr = MessageBox.Show(this, Fenvito.Globalization.Sprachtools.Translate("Datumsangabe inkorrekt! Datum Von ist größer als Datum Bis!"), Fenvito.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+				DialogResult dr = MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Datumsangabe inkorrekt! Datum Von ist größer als Datum Bis!"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
 
 				if (dr == DialogResult.OK)
 				{

@@ -1,14 +1,15 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using LieferantenModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace OptionswahlModul
 {

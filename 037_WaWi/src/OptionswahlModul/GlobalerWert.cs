@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -115,7 +116,7 @@ namespace OptionswahlModul
                         // exception attached.
                         if (globaleOption != null && globaleOption.ID != globaleOptionID)
                         {
-                            throw new System.InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("Der Wert gehört nicht zu der angegebenen Option."));
+                            throw new System.InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Wert gehört nicht zu der angegebenen Option."));
                         }
                         nummer = reader.GetString("aNummer");
                         bezeichnung = reader.GetString("aWert");
@@ -134,7 +135,7 @@ namespace OptionswahlModul
                     }
                     else
                     {
-                        throw new ZephirRecordNotFoundException(Fenvito.Globalization.Sprachtools.Translate("Dieser Datensatz exestiert nicht. GlobaleWerte: ID={0}", this.globalerWertID));
+                        throw new ZephirRecordNotFoundException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Dieser Datensatz exestiert nicht. GlobaleWerte: ID={0}", this.globalerWertID));
                     }
                 }
 
@@ -148,7 +149,7 @@ namespace OptionswahlModul
                 // Remove is called here even though the constructor adds the value only after Load
                 // returns.
                 this.globaleOption.OptionsWerte.Remove(this);
-                throw new Exception( Fenvito.Globalization.Sprachtools.Translate("Der zu ladende Optionswert gehört nicht zur angegebenen Option"), ioe);
+                throw new Exception( WindowsControlLibrary.Globalization.Sprachtools.Translate("Der zu ladende Optionswert gehört nicht zur angegebenen Option"), ioe);
             }
         }
 

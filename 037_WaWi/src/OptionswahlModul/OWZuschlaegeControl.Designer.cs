@@ -28,9 +28,9 @@ namespace OptionswahlModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.rbProzent = new WindowsControlLibrary.ZephirRadioButton();
-			this.rbPreis = new WindowsControlLibrary.ZephirRadioButton();
-			this.dgZuschläge = new WindowsControlLibrary.ZephirDataGrid();
+			this.rbProzent = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.rbPreis = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.dgZuschläge = new WindowsControlLibrary.BaseControls.ZephirDataGrid();
 			this.dgtsZuschläge = new System.Windows.Forms.DataGridTableStyle();
 			this.dgtbcPL = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dgtbcWert = new System.Windows.Forms.DataGridTextBoxColumn();
@@ -117,9 +117,9 @@ namespace OptionswahlModul
 			this.ResumeLayout(false);
 		}
 		#endregion
-		private WindowsControlLibrary.ZephirRadioButton rbProzent;
-		private WindowsControlLibrary.ZephirRadioButton rbPreis;
-		private WindowsControlLibrary.ZephirDataGrid dgZuschläge;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbProzent;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbPreis;
+		private WindowsControlLibrary.BaseControls.ZephirDataGrid dgZuschläge;
 		private System.Windows.Forms.DataGridTableStyle dgtsZuschläge;
 		private System.Windows.Forms.DataGridTextBoxColumn dgtbcPL;
 		private System.Windows.Forms.DataGridTextBoxColumn dgtbcWert;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace OptionswahlModul
 {

@@ -1,17 +1,18 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using Fenvito.Serializing;
 
 using DatabaseLibrary;
 using WindowsControlLibrary;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace OptionswahlModul
 {

@@ -4,28 +4,28 @@ namespace OptionswahlModul
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 	using ArtikelModul;
 
 	using DatabaseLibrary.Base;
     using DatabaseLibrary.Betriebskalender;
 	using StammdatenModul;
 
-	public class OptionsWertDialog : WindowsControlLibrary.ZephirDialog
+	public class OptionsWertDialog : WindowsControlLibrary.Base.ZephirDialog
 	{
 		private GlobalerWert globalerWert;
 		private System.ComponentModel.IContainer components = null; // Benötigt für den Windows Form-Designer
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirTextBox tbBezeichung;
-		private WindowsControlLibrary.ZephirTextBox tbNummer;
-		private WindowsControlLibrary.ZephirTextBox tbKürzel;
-		private WindowsControlLibrary.ZephirTextBox tbBeschreibung;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.PictureHolder ucPictureHolder;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBezeichung;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbNummer;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbKürzel;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBeschreibung;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.SpecialControls.PictureHolder ucPictureHolder;
 		private OWZuschlägeControl ucZuschläge;
 		private System.Windows.Forms.GroupBox groupBox1;
 
@@ -80,21 +80,21 @@ namespace OptionswahlModul
 			{
 				if ((tbBezeichung.Text == String.Empty) || (tbBezeichung.Text == null))
 				{
-                    WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Bitte geben Sie eine Bezeichnung für den Optionswert an."));
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Bitte geben Sie eine Bezeichnung für den Optionswert an."));
 					e.Cancel = true;
 					return;
 				}
 
 				if ((tbKürzel.Text == String.Empty) || (tbKürzel.Text == null))
 				{
-					WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Bitte geben Sie ein Optionskürzel für den Optionswert an."));
+					WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Bitte geben Sie ein Optionskürzel für den Optionswert an."));
 					e.Cancel = true;
 					return;
 				}
 
 				if ((tbNummer.Text == String.Empty) || (tbNummer.Text == null))
 				{
-					WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Bitte geben Sie eine Nummer für den Optionswert an."));
+					WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Bitte geben Sie eine Nummer für den Optionswert an."));
 					e.Cancel = true;
 					return;
 				}
@@ -137,7 +137,7 @@ namespace OptionswahlModul
 				}
 				catch(ZephirDuplicateEntryException ex)
 				{
-					WindowsControlLibrary.ZephirEvents.Notification(ex);
+					WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
 				}
 			}
 
@@ -164,17 +164,17 @@ namespace OptionswahlModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBezeichung = new WindowsControlLibrary.ZephirTextBox();
-			this.tbNummer = new WindowsControlLibrary.ZephirTextBox();
-			this.tbKürzel = new WindowsControlLibrary.ZephirTextBox();
-			this.tbBeschreibung = new WindowsControlLibrary.ZephirTextBox();
-			this.ucPictureHolder = new WindowsControlLibrary.PictureHolder();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBezeichung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbNummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbKürzel = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbBeschreibung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.ucPictureHolder = new WindowsControlLibrary.SpecialControls.PictureHolder();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucZuschläge = new OptionswahlModul.OWZuschlägeControl();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.groupBox1.SuspendLayout();

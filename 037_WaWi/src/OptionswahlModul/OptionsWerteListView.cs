@@ -1,13 +1,15 @@
 #region Usings
 
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 
 #endregion
 
@@ -117,9 +119,9 @@ namespace OptionswahlModul
             this.chPL4,
             this.chPL5,
             this.chPL6});
-			this.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.OptionsWerteListView_ItemLöschen);
-			this.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.OptionsWerteListView_ItemHinzufügen);
-			this.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.OptionsWerteListView_ItemBearbeiten);
+			this.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.OptionsWerteListView_ItemLöschen);
+			this.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.OptionsWerteListView_ItemHinzufügen);
+			this.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.OptionsWerteListView_ItemBearbeiten);
 			this.ResumeLayout(false);
 
 		}

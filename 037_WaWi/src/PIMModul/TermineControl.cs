@@ -1,12 +1,17 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PIMModul
 {
@@ -598,16 +603,16 @@ namespace PIMModul
             components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources =
                 new System.ComponentModel.ComponentResourceManager(typeof(TermineControl));
-            this.lvTermine = new WindowsControlLibrary.EditableListView();
+            this.lvTermine = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chDatum = new System.Windows.Forms.ColumnHeader();
             this.chUhrzeit = new System.Windows.Forms.ColumnHeader();
             this.chBetreff = new System.Windows.Forms.ColumnHeader();
             this.chUser = new System.Windows.Forms.ColumnHeader();
             this.chDringlichkeit = new System.Windows.Forms.ColumnHeader();
-            this.cbNurNichtErledigt = new WindowsControlLibrary.ZephirCheckBox();
-            this.laZeitraum = new WindowsControlLibrary.ZephirLabel();
-            this.cobZeitraum = new WindowsControlLibrary.ZephirComboBox();
-            this.laVonBis = new WindowsControlLibrary.ZephirLabel();
+            this.cbNurNichtErledigt = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.laZeitraum = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobZeitraum = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.laVonBis = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.imageList = new System.Windows.Forms.ImageList(this.components);
             this.SuspendLayout();
             // 
@@ -630,7 +635,7 @@ namespace PIMModul
             this.lvTermine.FullRowSelect = true;
             this.lvTermine.GridLines = true;
             this.lvTermine.HideSelection = false;
-            this.lvTermine.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+            this.lvTermine.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
             this.lvTermine.Location = new System.Drawing.Point(0, 32);
             this.lvTermine.Name = "lvTermine";
             this.lvTermine.Protected = false;

@@ -1,11 +1,14 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DBI = DatabaseLibrary;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using StammdatenModul;
 using PersonalModul;
 using ProjektModul;
@@ -30,11 +33,11 @@ namespace PostbuchModul
 		private System.ComponentModel.IContainer components;
 
 		private System.Windows.Forms.GroupBox gbSuche;
-		private WindowsControlLibrary.ZephirComboBox cobSuchFelder;
-		private WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirLabel laSuche;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laSuche;
 		private System.Windows.Forms.GroupBox gbBriefe;
-		private WindowsControlLibrary.ZephirVirtualListView lvBriefe;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvBriefe;
 		protected internal System.Windows.Forms.ColumnHeader chEmpfänger;
 		protected internal System.Windows.Forms.ColumnHeader chBetreff;
 		protected internal System.Windows.Forms.ColumnHeader chBearbeiter;
@@ -42,17 +45,17 @@ namespace PostbuchModul
 		protected internal System.Windows.Forms.ColumnHeader chStatus;
 		protected internal System.Windows.Forms.ColumnHeader chErstellt;
 		protected internal System.Windows.Forms.ColumnHeader chGeändert;
-		private WindowsControlLibrary.ZephirButton buErweitern;
+		private WindowsControlLibrary.BaseControls.ZephirButton buErweitern;
 
 		public bool SucheBeimSpeichern = true;
-		private WindowsControlLibrary.ZephirDatePicker dateErstellt;
-		private WindowsControlLibrary.ZephirDatePicker dateGeändert;
-		private WindowsControlLibrary.ZephirLabel laErstellt;
-		private WindowsControlLibrary.ZephirLabel laGeändert;
-		private WindowsControlLibrary.ZephirComboBox cobAdresstyp;
-		private WindowsControlLibrary.EditableComboBox cobTyp;
-		private WindowsControlLibrary.ZephirLabel laTyp;
-		private WindowsControlLibrary.ZephirLabel laAdresstyp;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateErstellt;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateGeändert;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laErstellt;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laGeändert;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobAdresstyp;
+		private WindowsControlLibrary.SpecialControls.EditableComboBox cobTyp;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laTyp;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laAdresstyp;
 		private System.Windows.Forms.CheckBox cbErstellt;
 		private System.Windows.Forms.CheckBox cbGeändert;
 		private System.Windows.Forms.ColumnHeader chFirma;
@@ -440,25 +443,25 @@ namespace PostbuchModul
 
 		private void InitializeComponent()
 		{
-			this.cobTyp = new WindowsControlLibrary.EditableComboBox();
+			this.cobTyp = new WindowsControlLibrary.SpecialControls.EditableComboBox();
 			this.gbSuche = new System.Windows.Forms.GroupBox();
-			this.cbArchiv = new WindowsControlLibrary.ZephirCheckBox();
+			this.cbArchiv = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
 			this.cbGeändert = new System.Windows.Forms.CheckBox();
 			this.cbErstellt = new System.Windows.Forms.CheckBox();
-			this.laAdresstyp = new WindowsControlLibrary.ZephirLabel();
-			this.laTyp = new WindowsControlLibrary.ZephirLabel();
-			this.cobAdresstyp = new WindowsControlLibrary.ZephirComboBox();
-			this.laGeändert = new WindowsControlLibrary.ZephirLabel();
-			this.laErstellt = new WindowsControlLibrary.ZephirLabel();
-			this.dateGeändert = new WindowsControlLibrary.ZephirDatePicker();
-			this.dateErstellt = new WindowsControlLibrary.ZephirDatePicker();
-			this.buErweitern = new WindowsControlLibrary.ZephirButton();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.laSuche = new WindowsControlLibrary.ZephirLabel();
+			this.laAdresstyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laTyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobAdresstyp = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.laGeändert = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laErstellt = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateGeändert = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.dateErstellt = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.buErweitern = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.gbBriefe = new System.Windows.Forms.GroupBox();
-			this.lvBriefe = new WindowsControlLibrary.ZephirVirtualListView();
+			this.lvBriefe = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			this.chNummer = new System.Windows.Forms.ColumnHeader();
 			this.chErstellt = new System.Windows.Forms.ColumnHeader();
 			this.chGeändert = new System.Windows.Forms.ColumnHeader();
@@ -689,7 +692,7 @@ namespace PostbuchModul
 			this.lvBriefe.TabIndex = 0;
 			this.lvBriefe.UseCompatibleStateImageBehavior = false;
 			this.lvBriefe.View = System.Windows.Forms.View.Details;
-			this.lvBriefe.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvBriefe_QueryItem);
+			this.lvBriefe.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvBriefe_QueryItem);
 			this.lvBriefe.HeaderClicked += new EventHandler(this.lvBriefe_HeaderClicked);
 			//
 			// chNummer

@@ -1,17 +1,18 @@
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using WindowsControlLibrary;
 using Zephir.Runtime;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.ComponentModel;
 using DatabaseLibrary.DatabaseStructures;
 using DatabaseLibrary.Interface;
 using WindowsControlLibrary.Grafik;
 using WindowsControlLibrary.InterfaceInfo;
 using Interfaces.InterfaceFunctions;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PostbuchModul
 {
@@ -26,36 +27,36 @@ namespace PostbuchModul
             base.Dispose(disposing);
         }
         private System.ComponentModel.IContainer components = null;
-        private WindowsControlLibrary.ZephirButton buErstellen;
-        private WindowsControlLibrary.ZephirComboBox cobTeilnehmer;
+        private WindowsControlLibrary.BaseControls.ZephirButton buErstellen;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobTeilnehmer;
         private WindowsControlLibrary.BasePicker ucTeilnehmerDummy;
         private WindowsControlLibrary.BasePicker ucTeilnehmer;
-        private WindowsControlLibrary.ZephirCheckBox cbKontakte;
-        private WindowsControlLibrary.ZephirLabel label5;
-        private WindowsControlLibrary.ZephirLabel label1;
-        private WindowsControlLibrary.ZephirTextBox tbAnsprechpartner;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbKontakte;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbAnsprechpartner;
         private System.Windows.Forms.GroupBox gbEmpfänger;
-        private WindowsControlLibrary.ZephirLabel label4;
-        private WindowsControlLibrary.ZephirTextBox tbBetreff;
-        private WindowsControlLibrary.ZephirButton buAbbrechen;
-        private WindowsControlLibrary.ZephirLabel label2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbBetreff;
+        private WindowsControlLibrary.BaseControls.ZephirButton buAbbrechen;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label2;
         
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EmailDialog));
-            buErstellen = new WindowsControlLibrary.ZephirButton();
-            buAbbrechen = new WindowsControlLibrary.ZephirButton();
+            buErstellen = new WindowsControlLibrary.BaseControls.ZephirButton();
+            buAbbrechen = new WindowsControlLibrary.BaseControls.ZephirButton();
             gbEmpfänger = new System.Windows.Forms.GroupBox();
-            label4 = new WindowsControlLibrary.ZephirLabel();
-            tbBetreff = new WindowsControlLibrary.ZephirTextBox();
-            tbAnsprechpartner = new WindowsControlLibrary.ZephirTextBox();
-            label2 = new WindowsControlLibrary.ZephirLabel();
-            label1 = new WindowsControlLibrary.ZephirLabel();
-            label5 = new WindowsControlLibrary.ZephirLabel();
+            label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            tbBetreff = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            tbAnsprechpartner = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             ucTeilnehmerDummy = new WindowsControlLibrary.BasePicker();
             ucTeilnehmer = new WindowsControlLibrary.BasePicker();
-            cobTeilnehmer = new WindowsControlLibrary.ZephirComboBox();
-            cbKontakte = new WindowsControlLibrary.ZephirCheckBox();
+            cobTeilnehmer = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            cbKontakte = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             gbEmpfänger.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -1,9 +1,11 @@
+using WindowsControlLibrary.Base;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using Zephir.Runtime;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.DatabaseStructures;
 using DatabaseLibrary.Interface;
 using WindowsControlLibrary;
@@ -11,7 +13,7 @@ using WindowsControlLibrary.InterfaceInfo;
 using DatabaseLibrary.InterfaceInfo;
 using Interoperabilitaet;
 using Interfaces.InterfaceFunctions;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using AktionenModul;
 
 namespace PostbuchModul

@@ -1,9 +1,12 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using Word = Microsoft.Office.Interop.Word;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Collections.Generic;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace PostbuchModul
 {
@@ -382,9 +385,9 @@ namespace PostbuchModul
 		public static void ErstelleBriefMitEintrag(Word.Application wordApp, Vorlage vorlage, object empfänger, string betreff, string nachricht, string ihrZeichen, string unserZeichen, bool anzeigen)
 		{
 			if(vorlage == null)
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Brief konnte nicht erstellt werden, da die Vorlage fehlt."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Brief konnte nicht erstellt werden, da die Vorlage fehlt."));
 			if(empfänger == null)
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Brief konnte nicht erstellt werden, da kein Empfänger angegeben wurde."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Brief konnte nicht erstellt werden, da kein Empfänger angegeben wurde."));
 
 			string file = "";
 			try
@@ -406,8 +409,8 @@ namespace PostbuchModul
                     speichernPostbuch = false;
 					// Both questions are always asked, in this order, before either answer is
 					// applied.
-					System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Soll ein Eintrag im Postbuch hinterlegt werden?"), Fenvito.Globalization.Sprachtools.Translate("Achtung"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
-					System.Windows.Forms.DialogResult result2 = System.Windows.Forms.MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Soll ein Eintrag unter Kontakte hinterlegt werden?"), Fenvito.Globalization.Sprachtools.Translate("Achtung"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
+					System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Soll ein Eintrag im Postbuch hinterlegt werden?"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
+					System.Windows.Forms.DialogResult result2 = System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Soll ein Eintrag unter Kontakte hinterlegt werden?"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
 
 					if (result2 == System.Windows.Forms.DialogResult.Yes)
 						speichernKontakte = true;
@@ -457,14 +460,14 @@ namespace PostbuchModul
 		public static void ErstelleSerienbriefMitEintrag(Word.Application wordApp, Vorlage vorlage, System.Collections.IList empfänger, string betreff, string nachricht, string ihrZeichen, string unserZeichen, bool anzeigen)
 		{
 			if (vorlage == null)
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da die Vorlage fehlt."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da die Vorlage fehlt."));
 			if (empfänger == null || empfänger.Count == 0)
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da kein Empfänger angegeben wurde."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da kein Empfänger angegeben wurde."));
 
 			string file = "";
 			try
 			{
-				WindowsControlLibrary.ProgressDialog pgd;
+				WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog pgd;
 
 				// The message text reaches the progress thread only through this static field.
 				tmp_nachricht = nachricht;
@@ -477,8 +480,8 @@ namespace PostbuchModul
 
                 // tmp_empfänger holds the same list as empfänger here, because
                 // ErstelleSerienbriefInDatei has just stored it.
-                System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Soll für alle {0} Empfänger ein separater Eintrag im Postbuch hinterlegt werden?", new object[] { tmp_empfänger.Count.ToString() }), Fenvito.Globalization.Sprachtools.Translate("Achtung"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
-                System.Windows.Forms.DialogResult result2 = System.Windows.Forms.MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Soll für alle {0} Empfänger ein separater Eintrag unter Kontakte hinterlegt werden?", new object[] { tmp_empfänger.Count.ToString() }), Fenvito.Globalization.Sprachtools.Translate("Achtung"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
+                System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Soll für alle {0} Empfänger ein separater Eintrag im Postbuch hinterlegt werden?", new object[] { tmp_empfänger.Count.ToString() }), WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
+                System.Windows.Forms.DialogResult result2 = System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Soll für alle {0} Empfänger ein separater Eintrag unter Kontakte hinterlegt werden?", new object[] { tmp_empfänger.Count.ToString() }), WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
 
                 if (result2 == System.Windows.Forms.DialogResult.Yes)
                     speichernKontakte = true;
@@ -490,18 +493,18 @@ namespace PostbuchModul
                 {
                     speichernPostbuch = true;
 
-                    pgd = new WindowsControlLibrary.ProgressDialog();
-                    pgd.Text = Fenvito.Globalization.Sprachtools.Translate("Briefe werden erstellt und im Postbuch hinterlegt");
-                    pgd.StartThread += new WindowsControlLibrary.ProgressDialog.OnStartThread(EinzelneBriefeToPostbuchUndKontakte);
+                    pgd = new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog();
+                    pgd.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Briefe werden erstellt und im Postbuch hinterlegt");
+                    pgd.StartThread += new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog.OnStartThread(EinzelneBriefeToPostbuchUndKontakte);
 
                     pgd.ShowCancelButton = true;
                     pgd.ShowDialog();
 				}
 				else
 				{
-                    pgd = new WindowsControlLibrary.ProgressDialog();
-                    pgd.Text = Fenvito.Globalization.Sprachtools.Translate("Briefe werden erstellt");
-                    pgd.StartThread += new WindowsControlLibrary.ProgressDialog.OnStartThread(EinzelneBriefeToPostbuchUndKontakte);
+                    pgd = new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog();
+                    pgd.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Briefe werden erstellt");
+                    pgd.StartThread += new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog.OnStartThread(EinzelneBriefeToPostbuchUndKontakte);
 
                     pgd.ShowCancelButton = true;
                     pgd.ShowDialog();
@@ -596,7 +599,7 @@ namespace PostbuchModul
 			{
 				// Example: 5 recipients with 3 distinct ones gives loeschanzahl 2.
 				int loeschanzahl = empfänger.Count - newlist.Count;
-				if (System.Windows.Forms.MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Es wurden " + loeschanzahl + " doppelte Empfänger gefunden. Möchten Sie diese ignorieren?"), Fenvito.Globalization.Sprachtools.Translate("Achtung"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+				if (System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es wurden " + loeschanzahl + " doppelte Empfänger gefunden. Möchten Sie diese ignorieren?"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
 					return newlist;
 				else
 					return empfänger;
@@ -640,9 +643,9 @@ namespace PostbuchModul
 		static void EinzelneBriefeToPostbuchUndKontakte(object sender, ProgressDialogStartEvent pdse)
 		{
 			if (tmp_vorlage == null)
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da die Vorlage fehlt."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da die Vorlage fehlt."));
 			if (tmp_empfänger == null || tmp_empfänger.Count == 0)
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da kein Empfänger angegeben wurde."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da kein Empfänger angegeben wurde."));
 
 			if (pdse != null)
 			{
@@ -917,9 +920,9 @@ namespace PostbuchModul
 		public static string ErstelleSerienbriefInDatei(Word.Application wordApp, Vorlage vorlage, System.Collections.IList empfänger, string betreff, string ihrZeichen, string unserZeichen)
 		{
 			if (vorlage == null)
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da die Vorlage fehlt."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da die Vorlage fehlt."));
 			if (empfänger == null || empfänger.Count == 0)
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da kein Empfänger angegeben wurde."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da kein Empfänger angegeben wurde."));
 
 			tmp_wordApp = wordApp;
 			tmp_vorlage = vorlage;
@@ -930,8 +933,8 @@ namespace PostbuchModul
 
 			string brief = empfänger.Count == 1 ? "Brief" : "Serienbrief";
 
-			WindowsControlLibrary.ProgressDialog pgd = new WindowsControlLibrary.ProgressDialog();
-			pgd.Text = Fenvito.Globalization.Sprachtools.Translate("{0} wird erstellt...", brief);
+			WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog pgd = new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog();
+			pgd.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} wird erstellt...", brief);
 			pgd.StartThread += new ProgressDialog.OnStartThread(ProgressErstelleSerienbrief);
 
 			pgd.ShowCancelButton = true;
@@ -981,7 +984,7 @@ namespace PostbuchModul
 			}
 			catch (Exception exp)
 			{
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Ein Worddokument konnte nicht geöffnet werden. Bitte prüfen Sie, ob es tatsächlich vorhanden ist.\n\nFehlerbericht:\n\n{0}", exp.Message));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Ein Worddokument konnte nicht geöffnet werden. Bitte prüfen Sie, ob es tatsächlich vorhanden ist.\n\nFehlerbericht:\n\n{0}", exp.Message));
 			}
 
 			return newname;
@@ -998,18 +1001,18 @@ namespace PostbuchModul
 		public static System.Collections.IList DurchsucheBookmarkInhalt(Word.Application wordApp, string fileName, string[] bookmarkNames, bool ähnlicherName)
 		{
 			if (bookmarkNames == null || bookmarkNames.Length == 0)
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Es wurden keine Bookmarks übergeben, die duchsucht werden könnten."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es wurden keine Bookmarks übergeben, die duchsucht werden könnten."));
 
 			if (!File.Exists(fileName))
-                throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Datei {0} existiert nicht. Sie kann nicht nach Bookmarks durchsucht werden.", fileName));
+                throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Datei {0} existiert nicht. Sie kann nicht nach Bookmarks durchsucht werden.", fileName));
 
 			tmp_wordApp = wordApp;
 			tmp_namesBM = bookmarkNames;
 			tmp_fileBM = fileName;
 			tmp_ähnliche = ähnlicherName;
 
-			WindowsControlLibrary.ProgressDialog pgd = new WindowsControlLibrary.ProgressDialog();
-			pgd.Text = Fenvito.Globalization.Sprachtools.Translate("Bookmarks werden gesucht...");
+			WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog pgd = new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog();
+			pgd.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Bookmarks werden gesucht...");
 			pgd.StartThread += new ProgressDialog.OnStartThread(ProgressDurchsucheBookmarks);
 
 			pgd.ShowCancelButton = false;
@@ -1048,9 +1051,9 @@ namespace PostbuchModul
 		static string ErstelleSerienbrief(ProgressDialogStartEvent pdse, Word.Application wordApp, Vorlage vorlage, System.Collections.IList empfänger, string betreff, string ihrZeichen, string unserZeichen)
 		{
 			if (vorlage == null)
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da die Vorlage fehlt."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da die Vorlage fehlt."));
 			if (empfänger == null || empfänger.Count == 0)
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da kein Empfänger angegeben wurde."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Serienbrief konnte nicht erstellt werden, da kein Empfänger angegeben wurde."));
 
 			string brief = empfänger.Count == 1 ? "Brief" : "Serienbrief";
 
@@ -1109,7 +1112,7 @@ namespace PostbuchModul
 				// recipient and deleted in finally.
 				template = new Vorlage(Benutzerverwaltung.User.Current, vorlage.ID).LoadVorlageIntoFile();
 				if (template == null)
-					throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Vorlage für den Brief konnte nicht geladen werden."));
+					throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Vorlage für den Brief konnte nicht geladen werden."));
 
 				wordDocLetter = InsertEmpfängerdatenInDocument(wordDocLetter, empfänger[empfänger.Count - 1], betreff, ihrZeichen, unserZeichen);
 
@@ -1165,7 +1168,7 @@ namespace PostbuchModul
 				if (File.Exists((string)saveFile))
 					File.Delete((string)saveFile);
 
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Erstellung des {0} wurde manuell abgebrochen.", brief));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Erstellung des {0} wurde manuell abgebrochen.", brief));
 			}
 			catch (Exception)
 			{
@@ -1179,7 +1182,7 @@ namespace PostbuchModul
 				if (File.Exists((string)saveFile))
 					File.Delete((string)saveFile);
 
-                throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der {0} konnte nicht erstellt werden, da ein Fehler aufgetreten ist.", brief));
+                throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der {0} konnte nicht erstellt werden, da ein Fehler aufgetreten ist.", brief));
 			}
 
 			finally
@@ -1203,7 +1206,7 @@ namespace PostbuchModul
 				{
 					// Cleanup failures are reported as a notice instead of hiding the already
 					// created letter.
-					WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Es konnten nicht alle temporären Dateien gelöscht werden. Diese müssen ggf. manuell entfernt werden.", Fenvito.Globalization.Sprachtools.Translate("Hinweis"), System.Windows.Forms.MessageBoxIcon.Asterisk));
+					WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es konnten nicht alle temporären Dateien gelöscht werden. Diese müssen ggf. manuell entfernt werden.", WindowsControlLibrary.Globalization.Sprachtools.Translate("Hinweis"), System.Windows.Forms.MessageBoxIcon.Asterisk));
 				}
 			}
 
@@ -1274,7 +1277,7 @@ namespace PostbuchModul
 			}
 			catch (Exception)
 			{
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Beim Einfügen der Empfängerdaten in ein Worddokument ist ein Fehler aufgetreten. Der Vorgang konnte nicht fortgesetzt werden."));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Beim Einfügen der Empfängerdaten in ein Worddokument ist ein Fehler aufgetreten. Der Vorgang konnte nicht fortgesetzt werden."));
 			}
 			finally
 			{
@@ -1678,7 +1681,7 @@ namespace PostbuchModul
 			}
 			catch (COMException exp)
 			{
-                System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.ZephirBaseForm.MainWindow, Fenvito.Globalization.Sprachtools.Translate("Microsoft Word konnte nicht gestartet werden.\r\n\r\nInterne Fehlermeldung:\r\n") + exp.Message, Fenvito.Globalization.Sprachtools.Translate("Fehler"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.ZephirBaseForm.MainWindow, WindowsControlLibrary.Globalization.Sprachtools.Translate("Microsoft Word konnte nicht gestartet werden.\r\n\r\nInterne Fehlermeldung:\r\n") + exp.Message, WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 			}
 			catch (Exception)
 			{

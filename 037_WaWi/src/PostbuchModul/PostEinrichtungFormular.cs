@@ -1,12 +1,13 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlTypes;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using CallaTia;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 namespace PostbuchModul
 {
@@ -39,7 +40,7 @@ namespace PostbuchModul
 		private WindowsControlLibrary.FenvitoTextBox tbNummer;
 		private WindowsControlLibrary.FenvitoTextBox tbBezeichnung;
 		private Unternehmensstruktur.BereichePicker ucBereichPicker;
-		private WindowsControlLibrary.EditableListView lvUser;
+		private WindowsControlLibrary.SpecialControls.EditableListView lvUser;
 		private System.Windows.Forms.ColumnHeader chUser;
 		private System.Windows.Forms.TabPage tabArchiv;
 		private System.Windows.Forms.GroupBox gbArchivieren;
@@ -157,7 +158,7 @@ namespace PostbuchModul
 			this.laBezeichnung = new WindowsControlLibrary.FenvitoLabel();
 			this.laNummer = new WindowsControlLibrary.FenvitoLabel();
 			this.gbZugang = new System.Windows.Forms.GroupBox();
-			this.lvUser = new WindowsControlLibrary.EditableListView();
+			this.lvUser = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chUser = new System.Windows.Forms.ColumnHeader();
 			this.chRechte = new System.Windows.Forms.ColumnHeader();
 			this.tabArchiv = new System.Windows.Forms.TabPage();
@@ -398,7 +399,7 @@ namespace PostbuchModul
 			this.lvUser.FullRowSelect = true;
 			this.lvUser.GridLines = true;
 			this.lvUser.HideSelection = false;
-			this.lvUser.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+			this.lvUser.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
 			this.lvUser.Location = new System.Drawing.Point(3, 17);
 			this.lvUser.Name = "lvUser";
 			this.lvUser.Protected = false;
@@ -406,8 +407,8 @@ namespace PostbuchModul
 			this.lvUser.TabIndex = 0;
 			this.lvUser.UseCompatibleStateImageBehavior = false;
 			this.lvUser.View = System.Windows.Forms.View.Details;
-			this.lvUser.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvUser_ItemLöschen);
-			this.lvUser.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvUser_ItemHinzufügen);
+			this.lvUser.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvUser_ItemLöschen);
+			this.lvUser.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvUser_ItemHinzufügen);
 			this.lvUser.SelectedIndexChanged += new System.EventHandler(this.lvUser_SelectedIndexChanged);
 			// 
 			// chUser
@@ -1225,7 +1226,7 @@ namespace PostbuchModul
 			}
 		}
 
-		private void lvUser_ItemHinzufügen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvUser_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			// Users can be attached only to a register that is already saved. The pending changes
 			// are saved first, and if that fails nothing is added.
@@ -1268,9 +1269,9 @@ namespace PostbuchModul
 					// warning.
 					if(!this.aktPostbuch.IsPBUser(u))
 					{
-						MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Der User {0} hat nicht die benötigten Rechte oder Rolle um das Postbuch später einsehen zu können. "
+						MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der User {0} hat nicht die benötigten Rechte oder Rolle um das Postbuch später einsehen zu können. "
 							+"Um das zu Ändern geben Sie Ihm zumindest die Rolle Postbuch_User in der Benutzerverwaltung.", u.Username),
-							Fenvito.Globalization.Sprachtools.Translate("Achtung"),MessageBoxButtons.OK,MessageBoxIcon.Information);
+							WindowsControlLibrary.Globalization.Sprachtools.Translate("Achtung"),MessageBoxButtons.OK,MessageBoxIcon.Information);
 					}
 					// The new user is saved at once with no rights. The list is then fetched again
 					// so later index lookups include the new entry.
@@ -1286,7 +1287,7 @@ namespace PostbuchModul
 			}
 		}
 
-		private void lvUser_ItemLöschen(object sender,WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvUser_ItemLöschen(object sender,WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			if(this.lvUser.SelectedItems.Count > 0 && this.lvUser.SelectedItems[0].Tag != null)
 			{

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
@@ -19,14 +20,14 @@ namespace PostbuchModul
         #region GUI Felder
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.GroupBox gbSuche;
-        private WindowsControlLibrary.ZephirLabel laText;
-        private WindowsControlLibrary.ZephirComboBox cobSuchFelder;
-        private WindowsControlLibrary.ZephirLabel laBereich;
-        protected internal WindowsControlLibrary.ZephirTextBox tbSuchText;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laText;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laBereich;
+        protected internal WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
         protected internal Unternehmensstruktur.BereichePicker ucBereichePicker;
-        private WindowsControlLibrary.ZephirLabel laSuche;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laSuche;
         private System.Windows.Forms.GroupBox gbPostbücher;
-        private WindowsControlLibrary.ZephirListView lvPostbuch;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvPostbuch;
         protected internal System.Windows.Forms.ColumnHeader chBezeichnung;
         protected internal System.Windows.Forms.ColumnHeader chNummer;
         protected internal System.Windows.Forms.ColumnHeader chBereich;
@@ -63,14 +64,14 @@ namespace PostbuchModul
         private void InitializeComponent()
             {
             this.gbSuche = new System.Windows.Forms.GroupBox();
-            this.laText = new WindowsControlLibrary.ZephirLabel();
-            this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
-            this.laBereich = new WindowsControlLibrary.ZephirLabel();
-            this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
+            this.laText = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.laBereich = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.ucBereichePicker = new Unternehmensstruktur.BereichePicker();
-            this.laSuche = new WindowsControlLibrary.ZephirLabel();
+            this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbPostbücher = new System.Windows.Forms.GroupBox();
-            this.lvPostbuch = new WindowsControlLibrary.ZephirListView();
+            this.lvPostbuch = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chBereich = new System.Windows.Forms.ColumnHeader();

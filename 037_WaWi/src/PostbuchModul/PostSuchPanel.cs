@@ -1,11 +1,14 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using PersonalModul;
+using WindowsControlLibrary.SpecialControls;
 
 
 namespace PostbuchModul
@@ -434,23 +437,23 @@ namespace PostbuchModul
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PostSuchPanel));
 			this.gbSuche = new System.Windows.Forms.GroupBox();
-			this.cbArchiv = new WindowsControlLibrary.ZephirCheckBox();
-			this.cobAdresstyp = new WindowsControlLibrary.ZephirComboBox();
-			this.laAdresstyp = new WindowsControlLibrary.ZephirLabel();
-			this.laTyp = new WindowsControlLibrary.ZephirLabel();
-			this.cobTyp = new WindowsControlLibrary.EditableComboBox();
-			this.raBeides = new WindowsControlLibrary.ZephirRadioButton();
-			this.raPostausgang = new WindowsControlLibrary.ZephirRadioButton();
-			this.raPosteingang = new WindowsControlLibrary.ZephirRadioButton();
+			this.cbArchiv = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cobAdresstyp = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.laAdresstyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laTyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobTyp = new WindowsControlLibrary.SpecialControls.EditableComboBox();
+			this.raBeides = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.raPostausgang = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.raPosteingang = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
 			this.ucPostbuchPicker = new PostbuchModul.PostbuchPicker();
-			this.buErweitern = new WindowsControlLibrary.ZephirButton();
-			this.laText = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
-			this.laPostbuch = new WindowsControlLibrary.ZephirLabel();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.laSuche = new WindowsControlLibrary.ZephirLabel();
+			this.buErweitern = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.laText = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.laPostbuch = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.gbPostbuch = new System.Windows.Forms.GroupBox();
-			this.lvPostbuch = new WindowsControlLibrary.ZephirVirtualListView();
+			this.lvPostbuch = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			this.chDatum = new System.Windows.Forms.ColumnHeader();
 			this.chFirma = new System.Windows.Forms.ColumnHeader();
 			this.chAnsprechpartner = new System.Windows.Forms.ColumnHeader();
@@ -671,7 +674,7 @@ namespace PostbuchModul
 			this.lvPostbuch.TabIndex = 1;
 			this.lvPostbuch.UseCompatibleStateImageBehavior = false;
 			this.lvPostbuch.View = System.Windows.Forms.View.Details;
-			this.lvPostbuch.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvPostbuch_QueryItem);
+			this.lvPostbuch.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvPostbuch_QueryItem);
 			// 
 			// chDatum
 			// 

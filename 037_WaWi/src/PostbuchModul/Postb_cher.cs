@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 
 using DatabaseLibrary;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 namespace PostbuchModul
 {

@@ -2,12 +2,12 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PostbuchModul
 {
@@ -206,7 +206,7 @@ namespace PostbuchModul
 			
 			// Right "46" gives access to every book, either through any rights letter or through a
 			// default-access role check.
-			if(Rechte2String("46", user) != "" || user.RolePermission("46", default(CallaTia.RoleAccess))) // globale Postbuchbearbeitung
+			if(Rechte2String("46", user) != "" || user.RolePermission("46", default(WindowsControlLibrary.Benutzerverwaltung.RoleAccess))) // globale Postbuchbearbeitung
 				return true;
 
 			IList postbuchUserListe = GetPBUser();
@@ -233,10 +233,10 @@ namespace PostbuchModul
 			// An empty role or a null user gives "".
 			string rights = "";
 			if(rolle != "" && user != null) {
-				rights += user.RolePermission(rolle, CallaTia.RoleAccess.Read) ? "L" : "";
-				rights += user.RolePermission(rolle, CallaTia.RoleAccess.Write) ? "S" : "";
-				rights += user.RolePermission(rolle, CallaTia.RoleAccess.Add) ? "N" : "";
-				rights += user.RolePermission(rolle, CallaTia.RoleAccess.Delete) ? "X" : "";
+				rights += user.RolePermission(rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Read) ? "L" : "";
+				rights += user.RolePermission(rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Write) ? "S" : "";
+				rights += user.RolePermission(rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Add) ? "N" : "";
+				rights += user.RolePermission(rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete) ? "X" : "";
 			}
 			return rights;
 		}

@@ -2,9 +2,9 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using DatabaseLibrary;
 

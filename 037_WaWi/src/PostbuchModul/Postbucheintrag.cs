@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using GeschäftspartnerModul;
@@ -10,9 +10,10 @@ using KundenModul;
 using LieferantenModul;
 using MarketingModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace PostbuchModul

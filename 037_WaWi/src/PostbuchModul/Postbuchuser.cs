@@ -1,10 +1,10 @@
 using System;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using GeschäftspartnerModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace PostbuchModul

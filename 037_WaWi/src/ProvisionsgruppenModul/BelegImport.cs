@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
@@ -9,7 +10,7 @@ using DatabaseLibrary;
 using BelegeModul;
 using Control = System.Windows.Forms.Control;
 using EinkaufsModul.ProvisionsgruppenModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace ProvisionsgruppenModul {

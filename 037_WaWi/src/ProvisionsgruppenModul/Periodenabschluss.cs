@@ -1,6 +1,6 @@
 using System;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using System.Drawing;
 using WindowsControlLibrary;

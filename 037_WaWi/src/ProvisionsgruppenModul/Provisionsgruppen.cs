@@ -2,9 +2,9 @@ using System;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;

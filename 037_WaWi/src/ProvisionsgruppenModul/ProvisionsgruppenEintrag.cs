@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 
 namespace ProvisionsgruppenModul

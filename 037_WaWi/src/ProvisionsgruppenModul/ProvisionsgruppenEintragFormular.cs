@@ -1,14 +1,16 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using System.Collections;
 
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ProvisionsgruppenModul
 {
@@ -19,18 +21,18 @@ namespace ProvisionsgruppenModul
 		private bool editiermodus;
 		public ProvisionsgruppenEintrag provisionsgruppenEintrag;
 		private Provisionsgruppen provisionsgruppen;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.DecimalTextBox tbProvision;
-		private WindowsControlLibrary.ZephirComboBox cobBasis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbProvision;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobBasis;
 		private System.Windows.Forms.Button buAbbrechen;
 		private System.Windows.Forms.Button buOK;
-		private WindowsControlLibrary.DecimalTextBox dtbvon;
-		private WindowsControlLibrary.DecimalTextBox dtbbis;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel label7;
-		private WindowsControlLibrary.ZephirLabel label8;
-		private WindowsControlLibrary.ZephirComboBox cobVerkn;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbvon;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbbis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobVerkn;
 		private System.Windows.Forms.GroupBox grpProSätze;
 		private System.Windows.Forms.ImageList imageList1;
 
@@ -324,16 +326,16 @@ namespace ProvisionsgruppenModul
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProvisionsgruppenEintragFormular));
 			this.grpProSätze = new System.Windows.Forms.GroupBox();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.cobVerkn = new WindowsControlLibrary.ZephirComboBox();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.dtbbis = new WindowsControlLibrary.DecimalTextBox();
-			this.dtbvon = new WindowsControlLibrary.DecimalTextBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.tbProvision = new WindowsControlLibrary.DecimalTextBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.cobBasis = new WindowsControlLibrary.ZephirComboBox();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobVerkn = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dtbbis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.dtbvon = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbProvision = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobBasis = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.buOK = new System.Windows.Forms.Button();
 			this.buAbbrechen = new System.Windows.Forms.Button();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);

@@ -1,13 +1,15 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using CallaTia;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ProvisionsgruppenModul
 {
@@ -25,7 +27,7 @@ namespace ProvisionsgruppenModul
 		private System.Windows.Forms.TabPage tabPage1;
 		private WindowsControlLibrary.FenvitoTabControl tcFormular;
 		private System.Windows.Forms.ImageList imageList1;
-		private WindowsControlLibrary.IntegerTextBox tbNummer;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox tbNummer;
 		private WindowsControlLibrary.FenvitoLabel label1;
 		private WindowsControlLibrary.FenvitoTextBox tbBezeichnung;
 		private WindowsControlLibrary.FenvitoLabel label2;
@@ -37,7 +39,7 @@ namespace ProvisionsgruppenModul
 		private System.Windows.Forms.ColumnHeader chVerkn;
 		private System.Windows.Forms.ColumnHeader chProvision;
 		private ProvisionsgruppenSuchPanel ucSuchPanel;
-		public WindowsControlLibrary.EditableListView lvProvisionsgruppenEintrag;
+		public WindowsControlLibrary.SpecialControls.EditableListView lvProvisionsgruppenEintrag;
 		#endregion
 
 		///<summary>
@@ -752,14 +754,14 @@ namespace ProvisionsgruppenModul
 			this.tcFormular = new WindowsControlLibrary.FenvitoTabControl();
 			this.tabPage1 = new System.Windows.Forms.TabPage();
 			this.grpProvisionsgruppenEintrag = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvProvisionsgruppenEintrag = new WindowsControlLibrary.EditableListView();
+			this.lvProvisionsgruppenEintrag = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chBasis = new System.Windows.Forms.ColumnHeader();
 			this.chvon = new System.Windows.Forms.ColumnHeader();
 			this.chbis = new System.Windows.Forms.ColumnHeader();
 			this.chVerkn = new System.Windows.Forms.ColumnHeader();
 			this.chProvision = new System.Windows.Forms.ColumnHeader();
 			this.grpProvisionsgruppen = new WindowsControlLibrary.FocusableGroupBox();
-			this.tbNummer = new WindowsControlLibrary.IntegerTextBox();
+			this.tbNummer = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.label1 = new WindowsControlLibrary.FenvitoLabel();
 			this.tbBezeichnung = new WindowsControlLibrary.FenvitoTextBox();
 			this.label2 = new WindowsControlLibrary.FenvitoLabel();
@@ -889,7 +891,7 @@ namespace ProvisionsgruppenModul
 			this.lvProvisionsgruppenEintrag.FullRowSelect = true;
 			this.lvProvisionsgruppenEintrag.GridLines = true;
 			this.lvProvisionsgruppenEintrag.HideSelection = false;
-			this.lvProvisionsgruppenEintrag.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+			this.lvProvisionsgruppenEintrag.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
 			this.lvProvisionsgruppenEintrag.Location = new System.Drawing.Point(3, 17);
 			this.lvProvisionsgruppenEintrag.Name = "lvProvisionsgruppenEintrag";
 			this.lvProvisionsgruppenEintrag.Protected = true;
@@ -897,10 +899,10 @@ namespace ProvisionsgruppenModul
 			this.lvProvisionsgruppenEintrag.TabIndex = 0;
 			this.lvProvisionsgruppenEintrag.UseCompatibleStateImageBehavior = false;
 			this.lvProvisionsgruppenEintrag.View = System.Windows.Forms.View.Details;
-			this.lvProvisionsgruppenEintrag.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvProvisionsgruppenEintrag_ItemLöschen);
-			this.lvProvisionsgruppenEintrag.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvProvisionsgruppenEintrag_ItemHinzufügen);
+			this.lvProvisionsgruppenEintrag.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvProvisionsgruppenEintrag_ItemLöschen);
+			this.lvProvisionsgruppenEintrag.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvProvisionsgruppenEintrag_ItemHinzufügen);
 			this.lvProvisionsgruppenEintrag.ItemActivate += new System.EventHandler(this.lvProvisionsgruppenEintrag_ItemActivate);
-			this.lvProvisionsgruppenEintrag.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvProvisionsgruppenEintrag_ItemBearbeiten);
+			this.lvProvisionsgruppenEintrag.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvProvisionsgruppenEintrag_ItemBearbeiten);
 			// 
 			// chBasis
 			// 

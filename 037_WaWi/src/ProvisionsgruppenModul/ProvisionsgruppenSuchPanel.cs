@@ -1,10 +1,12 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace ProvisionsgruppenModul
@@ -50,14 +52,14 @@ namespace ProvisionsgruppenModul
       this.components = new System.ComponentModel.Container();
       this.panel1 = new System.Windows.Forms.Panel();
       this.grpProvisionsgruppen = new WindowsControlLibrary.FocusableGroupBox();
-      this.lvProvisionsgruppe = new WindowsControlLibrary.ZephirListView();
+      this.lvProvisionsgruppe = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
       this.chNummer = new System.Windows.Forms.ColumnHeader();
       this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
       this.groupBox1 = new System.Windows.Forms.GroupBox();
-      this.lbSearchResult = new WindowsControlLibrary.ZephirLabel();
-      this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-      this.label1 = new WindowsControlLibrary.ZephirLabel();
-      this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+      this.lbSearchResult = new WindowsControlLibrary.BaseControls.ZephirLabel();
+      this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+      this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+      this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
       this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
       this.panel1.SuspendLayout();
       this.grpProvisionsgruppen.SuspendLayout();
@@ -197,7 +199,7 @@ namespace ProvisionsgruppenModul
     {
       this.ProvisionsgruppenListView.Focus();
     }
-    public override WindowsControlLibrary.ZephirListView ActiveListView
+    public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
     {
       get { return this.ProvisionsgruppenListView; }
     }

@@ -1,4 +1,5 @@
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Collections;
 using DatabaseLibrary.Base;
@@ -6,9 +7,10 @@ using DatabaseLibrary;
 using Stammdaten;
 using System;
 using Zephir.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Validation;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using GeschäftspartnerModul;
 using DatabaseLibrary.Misc;
 

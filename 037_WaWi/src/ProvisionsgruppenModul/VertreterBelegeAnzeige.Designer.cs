@@ -1,23 +1,24 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ProvisionsgruppenModul
 {
-	public class VertreterBelegeAnzeige : WindowsControlLibrary.ZephirBaseDialog
+	public class VertreterBelegeAnzeige : WindowsControlLibrary.Base.ZephirBaseDialog
 	{
 		public Anteil[] anteil = null;
 		Benutzerverwaltung.User user; 
 		DatabaseLibrary.DB_Connection dbConn;
 		private IContainer components;
 		private GroupBox grpBelege;
-		private WindowsControlLibrary.EditableListView lvBelege;
+		private WindowsControlLibrary.SpecialControls.EditableListView lvBelege;
 		private ColumnHeader chBelegnummer;
 		private ColumnHeader chPositionsnummer;
 		private ColumnHeader chUmsatz;
@@ -114,7 +115,7 @@ namespace ProvisionsgruppenModul
 		private void InitializeComponent()
 		{
 			grpBelege = new System.Windows.Forms.GroupBox();
-			lvBelege = new WindowsControlLibrary.EditableListView();
+			lvBelege = new WindowsControlLibrary.SpecialControls.EditableListView();
 			chBelegnummer = new System.Windows.Forms.ColumnHeader();
 			chPositionsnummer = new System.Windows.Forms.ColumnHeader();
 			chUmsatz = new System.Windows.Forms.ColumnHeader();
@@ -153,7 +154,7 @@ namespace ProvisionsgruppenModul
 			lvBelege.FullRowSelect = true;
 			lvBelege.GridLines = true;
 			lvBelege.HideSelection = false;
-			lvBelege.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+			lvBelege.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
 			lvBelege.Location = new System.Drawing.Point(3, 17);
 			lvBelege.Name = "lvBelege";
 			lvBelege.Protected = false;

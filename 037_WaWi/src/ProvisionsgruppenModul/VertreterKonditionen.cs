@@ -3,8 +3,8 @@ using System.Data;
 using DatabaseLibrary;
 using ProvisionsgruppenModul;
 using System.Data.Common;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using System.Linq;
 
 namespace ProvisionsgruppenModul

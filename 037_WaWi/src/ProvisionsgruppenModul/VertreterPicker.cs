@@ -77,8 +77,8 @@ namespace ProvisionsgruppenModul
         }
         else
         {
-          this.tbNummer.Text = Fenvito.Globalization.Sprachtools.Translate("");
-          this.tbBezeichnung.Text = Fenvito.Globalization.Sprachtools.Translate("");
+          this.tbNummer.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("");
+          this.tbBezeichnung.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("");
         }
         // This fires on every assignment, including clearing and assigning the same representative
         // again.

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.ComponentModel;
 using System.Collections;
@@ -6,7 +7,7 @@ using System.Drawing;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ProvisionsgruppenModul
 {
@@ -18,16 +19,16 @@ namespace ProvisionsgruppenModul
 		private System.ComponentModel.IContainer components = null;
 		
 		private System.Windows.Forms.GroupBox SuchgroupBox;
-		public WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirLabel label1;
-		public WindowsControlLibrary.ZephirComboBox cobSuchFelder;
+		public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		public WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
 		public WindowsControlLibrary.FocusableGroupBox VertretergroupBox;
 		private ZephirListView lvVertreter;
 		public System.Windows.Forms.ColumnHeader chNummer;
 		public System.Windows.Forms.ColumnHeader chName;
 		public System.Windows.Forms.ColumnHeader chAdressart;
-		private WindowsControlLibrary.ZephirLabel lbSearchResult;
-		public WindowsControlLibrary.ZephirCheckBox cbAktiv;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbSearchResult;
+		public WindowsControlLibrary.BaseControls.ZephirCheckBox cbAktiv;
 		public ColumnHeader chStammnummer;
 		private bool showaktiv;
 		private System.IO.Ports.SerialPort serialPort1;
@@ -42,7 +43,7 @@ namespace ProvisionsgruppenModul
 			lvVertreter.Focus();
 		}
 
-		public override WindowsControlLibrary.ZephirListView ActiveListView
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{
@@ -280,13 +281,13 @@ namespace ProvisionsgruppenModul
 		{
 			this.components = new System.ComponentModel.Container();
 			this.SuchgroupBox = new System.Windows.Forms.GroupBox();
-			this.cbAktiv = new WindowsControlLibrary.ZephirCheckBox();
-			this.lbSearchResult = new WindowsControlLibrary.ZephirLabel();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
+			this.cbAktiv = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.lbSearchResult = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.VertretergroupBox = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvVertreter = new WindowsControlLibrary.ZephirListView();
+			this.lvVertreter = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chNummer = new System.Windows.Forms.ColumnHeader();
 			this.chName = new System.Windows.Forms.ColumnHeader();
 			this.chAdressart = new System.Windows.Forms.ColumnHeader();

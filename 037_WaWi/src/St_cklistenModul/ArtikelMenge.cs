@@ -4,10 +4,11 @@ using Stammdaten;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using DatabaseLibrary;
-using Benutzerverwaltung;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using LieferantenkatalogModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace StücklistenModul
 {
@@ -92,7 +93,7 @@ namespace StücklistenModul
         /// </summary>
         private void SetEinheit(string einheit)
         {
-            einheitPPS = Einheiten.GetEinheitByMatchCode(einheit);
+            einheitPPS = EinheitenTabelle.GetEinheitByMatchCode(einheit);
             Einheit basiseinheit = artikel.BasisArtikel.PPSEinheit;
             if (einheitPPS == null)
             {

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Drawing;
 using System.ComponentModel;
@@ -6,10 +7,10 @@ using System.Data.Sql;
 
 using DatabaseLibrary.Base;
 using DatabaseLibrary.CoreData;
-using Zephir.Globalization;
-using Zephir.Änderungsverfolgung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Änderungsverfolgung;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CrystalDecisions.Shared;
 using WindowsControlLibrary;
 using ArtikelModul;
@@ -867,9 +868,9 @@ namespace StücklistenModul
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Edit_Artikel));
-			this.cbLieferantenbeistellung = new WindowsControlLibrary.ZephirCheckBox();
+			this.cbLieferantenbeistellung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.ucArtikel = new ArtikelModul.ArtikelPicker();
-			this.cbKundenbeistellung = new WindowsControlLibrary.ZephirCheckBox();
+			this.cbKundenbeistellung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).BeginInit();
 			this.tabControl1.SuspendLayout();

@@ -6,7 +6,7 @@ using LibraryStuecklisteneditor.ReportControl;
 using Microsoft.Office.Interop.Word;
 using StücklistenModul.Classen;
 using WindowsControlLibrary;
-using Zephir.Änderungsverfolgung;
+using WindowsControlLibrary.Änderungsverfolgung;
 using Font = System.Drawing.Font;
 
 namespace StücklistenModul;

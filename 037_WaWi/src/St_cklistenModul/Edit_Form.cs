@@ -15,7 +15,7 @@ using AdressenModul;
 using LieferantenkatalogModul;
 using FenvitoUtils;
 using Fenvito.Base;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using Benutzerimport.Base;
 using UserDialogs = Fenvito.Utilities.UserDialogs.UserDialogs;
 #if CRYSTAL_NET_1

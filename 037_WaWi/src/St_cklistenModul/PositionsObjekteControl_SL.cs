@@ -6,9 +6,10 @@ using MengenModul;
 using Zephir.Tools.Matching;
 using WindowsControlLibrary;
 using BelegeModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using ArtikelModul;
 using PersonalModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace StücklistenModul
 {
@@ -29,14 +30,14 @@ namespace StücklistenModul
 		/// Erforderliche Designervariable.
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
-		private WindowsControlLibrary.ZephirLabel lbCharge;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbCharge;
         internal BelegeModul.ObjekteListView lvObjekte;
-		internal WindowsControlLibrary.ZephirComboBox cobSerialVorgabe;
-		internal WindowsControlLibrary.ZephirNumericUpDown tbSerialAddonStellen;
-		internal WindowsControlLibrary.ZephirComboBox cobChargenVorgabe;
-		internal WindowsControlLibrary.ZephirNumericUpDown tbChargeAddonStellen;
-		private WindowsControlLibrary.ZephirLabel lbSerial;
-		private WindowsControlLibrary.ZephirLabel lbAutovorgabe;
+		internal WindowsControlLibrary.BaseControls.ZephirComboBox cobSerialVorgabe;
+		internal WindowsControlLibrary.BaseControls.ZephirNumericUpDown tbSerialAddonStellen;
+		internal WindowsControlLibrary.BaseControls.ZephirComboBox cobChargenVorgabe;
+		internal WindowsControlLibrary.BaseControls.ZephirNumericUpDown tbChargeAddonStellen;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbSerial;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbAutovorgabe;
 
 		public PositionsObjekteControl_SL()
 		{
@@ -127,7 +128,7 @@ namespace StücklistenModul
 			// Refuses only on exact equality of the booked and the position quantity.
 			if (pos.GesamtMenge == pos.Menge)
 			{
-				WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Es können keine weiteren Objekte angelegt werden, da sonst die Menge überschritten wird."));
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Es können keine weiteren Objekte angelegt werden, da sonst die Menge überschritten wird."));
 				return;
 			}
 
@@ -360,14 +361,14 @@ namespace StücklistenModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.lbCharge = new WindowsControlLibrary.ZephirLabel();
+			this.lbCharge = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.lvObjekte = new BelegeModul.ObjekteListView();
-			this.tbSerialAddonStellen = new WindowsControlLibrary.ZephirNumericUpDown();
-			this.cobSerialVorgabe = new WindowsControlLibrary.ZephirComboBox();
-			this.lbAutovorgabe = new WindowsControlLibrary.ZephirLabel();
-			this.cobChargenVorgabe = new WindowsControlLibrary.ZephirComboBox();
-			this.tbChargeAddonStellen = new WindowsControlLibrary.ZephirNumericUpDown();
-			this.lbSerial = new WindowsControlLibrary.ZephirLabel();
+			this.tbSerialAddonStellen = new WindowsControlLibrary.BaseControls.ZephirNumericUpDown();
+			this.cobSerialVorgabe = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.lbAutovorgabe = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobChargenVorgabe = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.tbChargeAddonStellen = new WindowsControlLibrary.BaseControls.ZephirNumericUpDown();
+			this.lbSerial = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			((System.ComponentModel.ISupportInitialize)(this.tbSerialAddonStellen)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.tbChargeAddonStellen)).BeginInit();
 			this.SuspendLayout();
@@ -393,7 +394,7 @@ namespace StücklistenModul
 			this.lvObjekte.FullRowSelect = true;
 			this.lvObjekte.GridLines = true;
 			this.lvObjekte.HideSelection = false;
-			this.lvObjekte.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.ÖffneEigenschaftenMenü;
+			this.lvObjekte.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.ÖffneEigenschaftenMenü;
 			this.lvObjekte.Location = new System.Drawing.Point(0, 40);
 			this.lvObjekte.Name = "lvObjekte";
 			this.lvObjekte.PositionsObjekteControl = null;
@@ -402,9 +403,9 @@ namespace StücklistenModul
 			this.lvObjekte.TabIndex = 15;
 			this.lvObjekte.UseCompatibleStateImageBehavior = false;
 			this.lvObjekte.View = System.Windows.Forms.View.Details;
-			this.lvObjekte.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvObjekte_ItemLöschen);
-			this.lvObjekte.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvObjekte_ItemHinzufügen);
-			this.lvObjekte.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvObjekte_ItemBearbeiten);
+			this.lvObjekte.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvObjekte_ItemLöschen);
+			this.lvObjekte.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvObjekte_ItemHinzufügen);
+			this.lvObjekte.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvObjekte_ItemBearbeiten);
 			// 
 			// tbSerialAddonStellen
 			// 

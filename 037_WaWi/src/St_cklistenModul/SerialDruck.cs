@@ -1,11 +1,11 @@
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System;
 using System.Data;
 using System.Linq;
 using System.Text;
 using System.Collections.Generic;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using Textmodul;
 
 namespace StücklistenModul

@@ -1,12 +1,12 @@
 using System.Windows.Forms;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
-using Zephir.Änderungsverfolgung;
+using WindowsControlLibrary.Änderungsverfolgung;
 using Zephir.Base;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace StücklistenModul
 {

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
@@ -11,7 +12,7 @@ using BelegeModul;
 namespace StücklistenModul
 {
     [DesignerCategory("Form")]
-    public class StücklisteEditListView : WindowsControlLibrary.ZephirListView
+    public class StücklisteEditListView : WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView
     {
         const int WM_NOTIFY = 0x004E;
         const int WM_HSCROLL = 0x0114;

@@ -6,7 +6,7 @@ using System.Data;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using ArtikelModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
 using DatabaseLibrary;
 using LagerModul;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
 namespace StücklistenModul
@@ -15,11 +15,11 @@ namespace StücklistenModul
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Panel panel1;
-		private WindowsControlLibrary.ZephirTextBox textBox1;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox textBox1;
 		private System.Windows.Forms.Button button1;
 		private System.Windows.Forms.Button button2;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
 		private string vorschlag;
 		private DB_Connection dbConn;
 	
@@ -47,11 +47,11 @@ namespace StücklistenModul
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StklstNummernwahl));
 			this.panel1 = new System.Windows.Forms.Panel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.button2 = new System.Windows.Forms.Button();
 			this.button1 = new System.Windows.Forms.Button();
-			this.textBox1 = new WindowsControlLibrary.ZephirTextBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
+			this.textBox1 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.panel1.SuspendLayout();
 			this.SuspendLayout();
 			// 

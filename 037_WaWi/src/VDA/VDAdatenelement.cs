@@ -66,7 +66,7 @@ namespace VDA {
         /// vary with the UI language. Persist Id instead.
         /// </summary>
         public override string ToString()
-        {return Fenvito.Globalization.Sprachtools.Translate(this.Bezeichnung);}
+        {return WindowsControlLibrary.Globalization.Sprachtools.Translate(this.Bezeichnung);}
     }
 
     /// <summary>
@@ -106,7 +106,7 @@ namespace VDA {
         }
 
         public override string ToString()
-        { return Fenvito.Globalization.Sprachtools.Translate(this.Bezeichnung); }
+        { return WindowsControlLibrary.Globalization.Sprachtools.Translate(this.Bezeichnung); }
     }
 
     /// <summary>
@@ -150,7 +150,7 @@ namespace VDA {
         { return (VDAtransportmittelschlüssel[])GetValues(typeof(VDAtransportmittelschlüssel)); }
 
         public override string ToString()
-        { return Fenvito.Globalization.Sprachtools.Translate(this.Bezeichnung); }
+        { return WindowsControlLibrary.Globalization.Sprachtools.Translate(this.Bezeichnung); }
     }
 
     /// <summary>
@@ -194,7 +194,7 @@ namespace VDA {
         { return (VDAversandart[])GetValues(typeof(VDAversandart)); }
 
         public override string ToString()
-        { return Fenvito.Globalization.Sprachtools.Translate(this.Bezeichnung); }
+        { return WindowsControlLibrary.Globalization.Sprachtools.Translate(this.Bezeichnung); }
     }
 
     /// <summary>
@@ -229,7 +229,7 @@ namespace VDA {
         { return (VDAdatumSchlüssel[])GetValues(typeof(VDAdatumSchlüssel)); }
 
         public override string ToString()
-        { return Fenvito.Globalization.Sprachtools.Translate(this.Bezeichnung); }
+        { return WindowsControlLibrary.Globalization.Sprachtools.Translate(this.Bezeichnung); }
     }
 
     /// <summary>
@@ -265,7 +265,7 @@ namespace VDA {
         { return (VDAlabelkennung[])GetValues(typeof(VDAlabelkennung)); }
 
         public override string ToString()
-        { return Fenvito.Globalization.Sprachtools.Translate(this.Bezeichnung); }
+        { return WindowsControlLibrary.Globalization.Sprachtools.Translate(this.Bezeichnung); }
     }
 
     /// <summary>
@@ -301,7 +301,7 @@ namespace VDA {
         { return (VDApackkennung[])GetValues(typeof(VDApackkennung)); }
 
         public override string ToString()
-        { return Fenvito.Globalization.Sprachtools.Translate(this.Bezeichnung); }
+        { return WindowsControlLibrary.Globalization.Sprachtools.Translate(this.Bezeichnung); }
     }
 
     /// <summary>
@@ -337,6 +337,6 @@ namespace VDA {
         { return (VDApackmittel[])GetValues(typeof(VDApackmittel)); }
 
         public override string ToString()
-        { return Fenvito.Globalization.Sprachtools.Translate(this.Bezeichnung); }
+        { return WindowsControlLibrary.Globalization.Sprachtools.Translate(this.Bezeichnung); }
     }
 }

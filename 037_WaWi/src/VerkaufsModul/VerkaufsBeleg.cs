@@ -4,7 +4,7 @@ using DatabaseLibrary;
 using BelegeModul;
 using GeschäftspartnerModul;
 using KundenModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace VerkaufsModul {
 	public class VerkaufsBeleg : BelegBase {

@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
@@ -8,7 +10,7 @@ using BelegeModul;
 using DatabaseLibrary;
 using FormularModul;
 using Zephir.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using CallaTia;
 using ZephirUtils;
 using ZephirUtils.Varia;
@@ -307,7 +309,7 @@ namespace WaWiVerbuchen
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        protected override void OnContextMenuAnpassen(WindowsControlLibrary.ZephirListView lv)
+        protected override void OnContextMenuAnpassen(WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lv)
         {
             // The context menu is only rebuilt for a non-empty list; otherwise it keeps whatever
             // items it had.

@@ -8,7 +8,7 @@ using DatabaseLibrary.Database;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Exceptions;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using Stammdaten;
 using LicenseLibrary;
@@ -18,6 +18,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
 using FenvitoExceptions;
+using WindowsControlLibrary.SpecialControls;
 
 namespace WaWiVerbuchen
 {
@@ -129,12 +130,12 @@ namespace WaWiVerbuchen
             this.gbPeriode = new System.Windows.Forms.GroupBox();
             this.tbBezeichnung = new WindowsControlLibrary.FenvitoTextBox();
             this.laBezeichnung = new WindowsControlLibrary.FenvitoLabel();
-            this.tbJahrBis = new WindowsControlLibrary.IntegerTextBox();
-            this.tbMonatBis = new WindowsControlLibrary.IntegerTextBox();
+            this.tbJahrBis = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+            this.tbMonatBis = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
             this.laAuswertungBis = new WindowsControlLibrary.FenvitoLabel();
-            this.tbJahrVon = new WindowsControlLibrary.IntegerTextBox();
+            this.tbJahrVon = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
             this.laVon = new WindowsControlLibrary.FenvitoLabel();
-            this.tbMonatVon = new WindowsControlLibrary.IntegerTextBox();
+            this.tbMonatVon = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
             this.tcPeriode.SuspendLayout();
             this.tabPeriode.SuspendLayout();
             this.gbPeriode.SuspendLayout();

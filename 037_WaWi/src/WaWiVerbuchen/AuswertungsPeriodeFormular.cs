@@ -8,7 +8,7 @@ using DatabaseLibrary.Database;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Exceptions;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using Stammdaten;
 using LicenseLibrary;
@@ -18,7 +18,7 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 
 using FenvitoExceptions;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace WaWiVerbuchen

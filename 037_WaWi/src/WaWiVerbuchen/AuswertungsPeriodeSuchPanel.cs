@@ -1,15 +1,16 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using Zephir.Collections.Generic;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Windows.Forms;
 
 namespace WaWiVerbuchen
@@ -23,7 +24,7 @@ namespace WaWiVerbuchen
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirListView lvPerioden;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvPerioden;
 		private System.Windows.Forms.GroupBox gbPerioden;
 		private System.Windows.Forms.ColumnHeader chBeginn;
 		private System.Windows.Forms.ColumnHeader chEnde;
@@ -123,7 +124,7 @@ namespace WaWiVerbuchen
 		private void InitializeComponent()
 		{
 			this.gbPerioden = new System.Windows.Forms.GroupBox();
-			this.lvPerioden = new WindowsControlLibrary.ZephirListView();
+			this.lvPerioden = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chBeginn = new System.Windows.Forms.ColumnHeader();
 			this.chEnde = new System.Windows.Forms.ColumnHeader();
 			this.chStatus = new System.Windows.Forms.ColumnHeader();

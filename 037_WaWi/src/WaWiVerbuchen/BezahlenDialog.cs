@@ -3,23 +3,23 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Data.SqlClient;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace WaWiVerbuchen
 {
-	public class BezahlenDialog : WindowsControlLibrary.ZephirDialog
+	public class BezahlenDialog : WindowsControlLibrary.Base.ZephirDialog
 	{
 		private System.Windows.Forms.GroupBox gbBezahlen;
-		private WindowsControlLibrary.ZephirLabel laProformabetrag;
-		private WindowsControlLibrary.ZephirLabel laZahlungsbetrag;
-		private WindowsControlLibrary.DecimalTextBox tbGesamtbetrag;
-		private WindowsControlLibrary.DecimalTextBox tbZahlungsbetrag;
-		private WindowsControlLibrary.DecimalTextBox tbRestzahlungsbetrag;
-		private WindowsControlLibrary.ZephirLabel zephirLabel1;
-        private WindowsControlLibrary.ZephirDatePicker dateZahlungsdatum;
-        private WindowsControlLibrary.ZephirLabel zephirLabel2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laProformabetrag;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laZahlungsbetrag;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbGesamtbetrag;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbZahlungsbetrag;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbRestzahlungsbetrag;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker dateZahlungsdatum;
+        private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
  
 		/// <summary> 
 		/// Required designer variable.
@@ -79,7 +79,7 @@ namespace WaWiVerbuchen
 			}
 			catch ( ApplicationException ex )
 			{
-				WindowsControlLibrary.ZephirEvents.Notification( ex, Sprachtools.Translate("Eingabefehler") );
+				WindowsControlLibrary.Misc.ZephirEvents.Notification( ex, Sprachtools.Translate("Eingabefehler") );
 				// Cancelling the close keeps the dialog open for correction.
 				e.Cancel = true;
 			}
@@ -107,14 +107,14 @@ namespace WaWiVerbuchen
 		private void InitializeComponent()
 		{
             this.gbBezahlen = new System.Windows.Forms.GroupBox();
-            this.dateZahlungsdatum = new WindowsControlLibrary.ZephirDatePicker();
-            this.tbZahlungsbetrag = new WindowsControlLibrary.DecimalTextBox();
-            this.tbRestzahlungsbetrag = new WindowsControlLibrary.DecimalTextBox();
-            this.tbGesamtbetrag = new WindowsControlLibrary.DecimalTextBox();
-            this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
-            this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-            this.laZahlungsbetrag = new WindowsControlLibrary.ZephirLabel();
-            this.laProformabetrag = new WindowsControlLibrary.ZephirLabel();
+            this.dateZahlungsdatum = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+            this.tbZahlungsbetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbRestzahlungsbetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbGesamtbetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laZahlungsbetrag = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laProformabetrag = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbBezahlen.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -8,7 +8,7 @@ namespace WaWiVerbuchen
 {
 	public partial class PeriodenSuchPanel
 	{
-		private WindowsControlLibrary.ZephirListView	lvPerioden;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView	lvPerioden;
 		private System.Windows.Forms.GroupBox			gbPerioden;
 		private System.Windows.Forms.ColumnHeader		chBeginn;
 		private System.Windows.Forms.ColumnHeader		chEnde;
@@ -23,7 +23,7 @@ namespace WaWiVerbuchen
 	    private void InitializeComponent()
 	    {
 		    this.gbPerioden = new System.Windows.Forms.GroupBox();
-		    this.lvPerioden = new WindowsControlLibrary.ZephirListView();
+		    this.lvPerioden = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 		    this.chBeginn = new System.Windows.Forms.ColumnHeader();
 		    this.chEnde = new System.Windows.Forms.ColumnHeader();
 		    this.chStatus = new System.Windows.Forms.ColumnHeader();

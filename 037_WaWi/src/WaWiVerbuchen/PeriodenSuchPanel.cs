@@ -5,8 +5,8 @@ using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using BelegeModul;
@@ -29,12 +29,12 @@ namespace WaWiVerbuchen
 
 		#region Properties
 
-		public override WindowsControlLibrary.ZephirListView ActiveListView
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get	{ return this.lvPerioden; }
 		}
 
-		public WindowsControlLibrary.ZephirListView PeriodenListView
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView PeriodenListView
 		{
 			get	{ return this.lvPerioden; }
 		}

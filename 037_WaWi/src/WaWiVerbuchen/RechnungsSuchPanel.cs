@@ -1,4 +1,7 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
@@ -7,7 +10,7 @@ using Zephir.Log;
 using Zephir.Csv;
 using Zephir.Constants;
 using Zephir.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Licensing;
 using Zephir.Speicherdaten;
 using Zephir.Dateien;
@@ -17,9 +20,10 @@ using BelegeModul;
 
 using Stammdaten;
 using Benutzerberechtigung;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Bilder;
+using WindowsControlLibrary.SpecialControls;
 
 namespace WaWiVerbuchen
 {
@@ -49,11 +53,11 @@ namespace WaWiVerbuchen
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.GroupBox gbSuche;
 		private System.Windows.Forms.GroupBox gbRechnungen;
-		private WindowsControlLibrary.ZephirLabel laSuche;
-		private WindowsControlLibrary.ZephirTextBox tbSuchText;
-		private WindowsControlLibrary.ZephirComboBox cobSuchFelder;
-		private WindowsControlLibrary.ZephirLabel laText;
-		private WindowsControlLibrary.ZephirVirtualListView lvRechnungen;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laSuche;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laText;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvRechnungen;
 		private System.Windows.Forms.ColumnHeader chBelegNr;
 		private System.Windows.Forms.ColumnHeader chBelegTyp;
 		private System.Windows.Forms.ColumnHeader chDatum;
@@ -63,7 +67,7 @@ namespace WaWiVerbuchen
 		private System.Windows.Forms.ColumnHeader chBezahlt;
 		private System.Windows.Forms.ColumnHeader chKundenNr;
 		private System.Windows.Forms.CheckBox cbNichtVerbucht;
-		private WindowsControlLibrary.ZephirButton buErweitern;
+		private WindowsControlLibrary.BaseControls.ZephirButton buErweitern;
 		private ImageList imageList;
 		private ColumnHeader chZahldatum;
 		private ColumnHeader chZahlungsart;
@@ -121,7 +125,7 @@ namespace WaWiVerbuchen
                 });
 		}
 
-		public override WindowsControlLibrary.ZephirListView ActiveListView
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{
@@ -482,14 +486,14 @@ namespace WaWiVerbuchen
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RechnungsSuchPanel));
 			this.gbSuche = new System.Windows.Forms.GroupBox();
-			this.buErweitern = new WindowsControlLibrary.ZephirButton();
+			this.buErweitern = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.cbNichtVerbucht = new System.Windows.Forms.CheckBox();
-			this.laText = new WindowsControlLibrary.ZephirLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.laSuche = new WindowsControlLibrary.ZephirLabel();
+			this.laText = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.gbRechnungen = new System.Windows.Forms.GroupBox();
-			this.lvRechnungen = new WindowsControlLibrary.ZephirVirtualListView();
+			this.lvRechnungen = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			this.chBelegNr = new System.Windows.Forms.ColumnHeader();
 			this.chBelegTyp = new System.Windows.Forms.ColumnHeader();
 			this.chDatum = new System.Windows.Forms.ColumnHeader();

@@ -1,11 +1,11 @@
 using System;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using BelegeModul;
 using System.Data;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace WaWiVerbuchen
 {

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data.SqlClient;
 
 using Microsoft.Office.Interop.Word;
@@ -14,7 +15,7 @@ using ZephirBaseObjects;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using BelegeModul;
 
@@ -34,9 +35,10 @@ using WindowsControlLibrary.Base;
 using TextConverter;
 
 using Zephir.Debugging;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using Logistik;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 
 namespace WaWiVerbuchen

@@ -1,4 +1,6 @@
 using GeschäftspartnerModul;
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using DatabaseLibrary;
 using System.Windows.Forms;
 using System;
@@ -126,9 +128,9 @@ namespace WindowsControlLibrary
         private void InitializeComponent()
         {
             this.gbSuche = new System.Windows.Forms.GroupBox();
-            this.cobSuchArt = new WindowsControlLibrary.ZephirComboBox();
-            this.tbSuche = new WindowsControlLibrary.ZephirTextBox();
-            this.laSuche = new WindowsControlLibrary.ZephirLabel();
+            this.cobSuchArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
             this.AnsprechpartnerGroupBox = new FocusableGroupBox();
             this.lvAnsp = new AnsprechpartnerListView();

@@ -5,12 +5,13 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using WindowsControlLibrary.Sonstiges;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using Zephir.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
+using WindowsControlLibrary.SpecialControls;
 
 namespace WindowsControlLibrary
 {

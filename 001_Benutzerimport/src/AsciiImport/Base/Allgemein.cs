@@ -1,6 +1,7 @@
 using System;
 using WindowsControlLibrary.Base;
 using CalteTra;
+using Sprachtools = CalteTra.Sprachtools;
 
 namespace AsciiImport.Base
 {

@@ -18,7 +18,7 @@ public partial class Importdialog : ZephirBaseForm3, IImportDialog
         this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
         this.tcImport = new WindowsControlLibrary.BaseControls.ZephirTabControl();
         this.tpAllgemein = new System.Windows.Forms.TabPage();
-        this.gbSkript = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+        this.gbSkript = new WindowsControlLibrary.FocusableGroupBox();
         this.groupBox5 = new System.Windows.Forms.GroupBox();
         this.cbArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
         this.lblLangtextVerzeichnis = new System.Windows.Forms.Label();
@@ -31,7 +31,7 @@ public partial class Importdialog : ZephirBaseForm3, IImportDialog
         this.tbTransferpfad = new WindowsControlLibrary.BaseControls.ZephirTextBox();
         this.groupBox2 = new System.Windows.Forms.GroupBox();
         this.rtKommentar = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
-        this.gbProfil = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+        this.gbProfil = new WindowsControlLibrary.FocusableGroupBox();
         this.groupBox1 = new System.Windows.Forms.GroupBox();
         this.rtBeschreibung = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
         this.label22 = new System.Windows.Forms.Label();

@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Benutzerimport.Dialoge;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 

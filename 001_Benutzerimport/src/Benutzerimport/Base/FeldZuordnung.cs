@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Benutzerimport.Base
 {

@@ -1,7 +1,7 @@
 namespace Benutzerimport.Base
 {
 	using System;
-	using Fenvito.Globalization;
+	using WindowsControlLibrary.Globalization;
 	using System.Collections;
 	// ************************************************************************
 	public class Funktionen

@@ -1,5 +1,5 @@
 using System;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 namespace Benutzerimport.Base{
   public class Funktionsindex{
     private string startIndex;

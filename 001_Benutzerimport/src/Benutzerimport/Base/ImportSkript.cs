@@ -3,7 +3,7 @@ using System.Collections;
 using Zephir.Base;
 using DatabaseLibrary;
 using WindowsControlLibrary.Dialogs;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Benutzerimport.GeneralForms.Importskriptverwaltung;
 using Fenvito.Dal;
 namespace Benutzerimport.Base

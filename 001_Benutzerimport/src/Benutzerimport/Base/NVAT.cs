@@ -1,9 +1,10 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 namespace Benutzerimport.Base{
   /// <summary>
   /// Result of splitting a raw name into salutation, title, first name and last name, each with its

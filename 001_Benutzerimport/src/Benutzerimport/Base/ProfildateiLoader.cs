@@ -4,7 +4,7 @@ using System.Text;
 using System.Collections;
 using System.Windows.Forms;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Benutzerimport.Base
 {
@@ -210,7 +210,7 @@ namespace Benutzerimport.Base
 			}
 			catch (Exception ex)
 			{
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Skript konnte nicht angelegt werden --> {0}", ex.Message));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Skript konnte nicht angelegt werden --> {0}", ex.Message));
 			}
 			finally
 			{
@@ -238,7 +238,7 @@ namespace Benutzerimport.Base
 			}
 			catch (Exception e)
 			{
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Profil konnte nicht angelegt werden --> {0}", e.Message));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Profil konnte nicht angelegt werden --> {0}", e.Message));
 			}
 		}
 		//********************************************************************************

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 namespace Benutzerimport.Base{
   /// <summary>

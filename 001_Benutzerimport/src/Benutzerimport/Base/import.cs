@@ -10,7 +10,7 @@ using Import.DataSetKlassen.PPS;
 using Import.ImportFactorys;
 using Import.ImportFactorys.PPS;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Benutzerimport.Base
 {

@@ -1,10 +1,12 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace Benutzerimport.Compiler
 {
@@ -409,22 +411,22 @@ namespace Benutzerimport.Compiler
 					{
 						// This replaces typen with the returned list instead of adding to the
 						// cleared one.
-						this.typen = Einheiten.GetEinheitenByKategorie(EinheitKategorie.Zeit);
+						this.typen = EinheitenTabelle.GetEinheitenByKategorie(EinheitKategorie.Zeit);
 					}
 					break;
 				case Base.ImportTyp.Arbeitsgänge:
 					if (typ == "Einheit")
 					{
-						this.typen = Einheiten.GetEinheitenByKategorie(EinheitKategorie.Zeit);
+						this.typen = EinheitenTabelle.GetEinheitenByKategorie(EinheitKategorie.Zeit);
 					}
 					else if (typ == "Ressourcentyp")
 					{
-						this.typen.Add(WindowsControlLibrary.SpecialControls.StrukturTyp.Ressource.ToString());
-						this.typen.Add(WindowsControlLibrary.SpecialControls.StrukturTyp.Werkzeug.ToString());
-						this.typen.Add(WindowsControlLibrary.SpecialControls.StrukturTyp.WerkzeugRaum.ToString());
-						this.typen.Add(WindowsControlLibrary.SpecialControls.StrukturTyp.RessourceGruppe.ToString());
-						this.typen.Add(WindowsControlLibrary.SpecialControls.StrukturTyp.RessourceRaum.ToString());
-						this.typen.Add(WindowsControlLibrary.SpecialControls.StrukturTyp.Bereich.ToString());
+						this.typen.Add(WindowsControlLibrary.Strukturen.StrukturTyp.Ressource.ToString());
+						this.typen.Add(WindowsControlLibrary.Strukturen.StrukturTyp.Werkzeug.ToString());
+						this.typen.Add(WindowsControlLibrary.Strukturen.StrukturTyp.WerkzeugRaum.ToString());
+						this.typen.Add(WindowsControlLibrary.Strukturen.StrukturTyp.RessourceGruppe.ToString());
+						this.typen.Add(WindowsControlLibrary.Strukturen.StrukturTyp.RessourceRaum.ToString());
+						this.typen.Add(WindowsControlLibrary.Strukturen.StrukturTyp.Bereich.ToString());
 					}
 					break;
 			}

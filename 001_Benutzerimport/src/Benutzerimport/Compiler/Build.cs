@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Windows.Forms;
 using Benutzerimport.Base;

@@ -88,25 +88,25 @@ namespace Benutzerimport.Compiler
                 buUebersetzten = new ToolBarButton();
                 // The Insert positions 0 to 3 set the order Übersetzten, Vor, Zurück,
                 // Befehlsübersicht ahead of the base buttons that remain.
-                buUebersetzten.Text = Fenvito.Globalization.Sprachtools.Translate("Übersetzten");
+                buUebersetzten.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Übersetzten");
                 buUebersetzten.ToolTipText = "Übersetzt den Quelltext";
                 buUebersetzten.ImageIndex = 6;
                 toolBar.Buttons.Insert(0, buUebersetzten);
 
                 buVor = new ToolBarButton();
-                buVor.Text = Fenvito.Globalization.Sprachtools.Translate("Vor");
+                buVor.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vor");
                 buVor.ToolTipText = "Zeigt den nächsten Datensatz";
                 buVor.ImageIndex = 0;
                 toolBar.Buttons.Insert(1, buVor);
 
                 buZurueck = new ToolBarButton();
-                buZurueck.Text = Fenvito.Globalization.Sprachtools.Translate("Zurück");
+                buZurueck.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Zurück");
                 buZurueck.ToolTipText = "Zeigt den letzten Datensatz";
                 buZurueck.ImageIndex = 1;
                 toolBar.Buttons.Insert(2, buZurueck);
 
                 buBefehle = new ToolBarButton();
-                buBefehle.Text = Fenvito.Globalization.Sprachtools.Translate("Befehlsübersicht");
+                buBefehle.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Befehlsübersicht");
                 buBefehle.ToolTipText = "Zeigt alle verfügbaren Befehle";
                 buBefehle.ImageIndex = 2;
                 toolBar.Buttons.Insert(3, buBefehle);
@@ -498,7 +498,7 @@ namespace Benutzerimport.Compiler
                     Fehler(skriptbuildr.Fehlerzeile, "Es ist ein Fehler aufgetreten.");
                 else
                 {
-                    lbInfo.Text = Fenvito.Globalization.Sprachtools.Translate("Übersetzung war erfolgreich");
+                    lbInfo.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Übersetzung war erfolgreich");
                     // After a successful compile, modified is set so that Speicherabfrage writes
                     // the text back. Discarding is turned off, so the compiled state is kept.
                     modified = true;
@@ -510,7 +510,7 @@ namespace Benutzerimport.Compiler
 
             private void Fehler( int zeile, string message)
             {
-                lbInfo.Text = Fenvito.Globalization.Sprachtools.Translate("Fehler in Zeile {0}. {1} vergessen", zeile, message);
+                lbInfo.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fehler in Zeile {0}. {1} vergessen", zeile, message);
             }
 
         #endregion

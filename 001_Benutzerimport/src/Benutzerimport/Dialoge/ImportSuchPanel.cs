@@ -1,15 +1,16 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Benutzerimport.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using System.Data;
 using Zephir.Base;
-using static Fenvito.Globalization.Sprachtools;
+using static WindowsControlLibrary.Globalization.Sprachtools;
 
 namespace Benutzerimport.Dialoge
 {

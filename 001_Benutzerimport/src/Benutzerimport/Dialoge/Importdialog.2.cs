@@ -1,8 +1,9 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
 using Zephir.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using Benutzerimport.Base;
 using Benutzerimport.Log;

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -5,7 +7,7 @@ using System.Resources;
 using System.Windows.Forms;
 using Benutzerimport.Base;
 using Zephir.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Tools;
 using Zephir.Tools.Exceptions;
 using WindowsControlLibrary;

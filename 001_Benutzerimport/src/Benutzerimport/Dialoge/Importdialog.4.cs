@@ -5,7 +5,7 @@ using WindowsControlLibrary;
 using Benutzerimport.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using Zephir.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.DatePicker;
 using WindowsControlLibrary.DatePicker.DateTimePicker;
 using WindowsControlLibrary.DatePicker.TimePicker;
@@ -561,7 +561,7 @@ namespace Benutzerimport.Dialoge
 			catch(NullReferenceException)
 			{
 				this.dpDatensatz.Text = Sprachtools.Translate("1");
-				WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Keine ImportDatei vorhanden!"));
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Keine ImportDatei vorhanden!"));
 			}
 		}
 

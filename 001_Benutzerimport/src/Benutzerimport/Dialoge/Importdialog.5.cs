@@ -8,7 +8,7 @@ namespace Benutzerimport.Dialoge
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
 	using LicenseLibrary.Base;
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 	using Zephir.Util;
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.BaseControls;

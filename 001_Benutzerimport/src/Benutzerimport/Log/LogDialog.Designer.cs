@@ -1,4 +1,6 @@
 namespace Benutzerimport.Log {
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
     using System;
     using System.ComponentModel;
     using System.Drawing;
@@ -9,7 +11,7 @@ namespace Benutzerimport.Log {
     using DatabaseLibrary.Filterung;
     using WindowsControlLibrary;
     using Fenvito;
-    using Zephir.Globalization;
+    using WindowsControlLibrary.Globalization;
     using System.Collections.Generic;
     using DatabaseLibrary.Sort;
 

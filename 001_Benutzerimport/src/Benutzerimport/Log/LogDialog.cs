@@ -1,14 +1,16 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using DatabaseLibrary.Base;
 
 using CallaTia;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
 
@@ -35,17 +37,17 @@ namespace Benutzerimport.Log {
         private System.Windows.Forms.ColumnHeader chFunktion;
         private System.Windows.Forms.ColumnHeader chStart;
         private System.Windows.Forms.ColumnHeader chWo;
-        private WindowsControlLibrary.ZephirListView lvArten;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvArten;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label6;
-        private WindowsControlLibrary.ZephirTextBox tbMandant;
-        private WindowsControlLibrary.ZephirTextBox tbStartzeit;
-        private WindowsControlLibrary.ZephirTextBox tbTyp;
-        private WindowsControlLibrary.ZephirTextBox tbDatei;
-        private WindowsControlLibrary.ZephirTextBox tbFehl;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbMandant;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbStartzeit;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbTyp;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbDatei;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbFehl;
         private Label label5;
         private ZephirTextBox lbPfad;
         private ZephirListView lvFehler;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Windows.Forms;
-using Zephir.Globalization; //für Übersetzungen
+using WindowsControlLibrary.Globalization; //für Übersetzungen
 
 namespace Benutzerimport.Log{
   /// <summary>

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -753,7 +754,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz {
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BilanzaufbauFormular));
 			this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabKonten = new System.Windows.Forms.TabPage();
-			this.fgbKonten = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.fgbKonten = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvKonten = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chNummer = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();

@@ -2,6 +2,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 {
     #region Using Directives
     using System;
+    using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;

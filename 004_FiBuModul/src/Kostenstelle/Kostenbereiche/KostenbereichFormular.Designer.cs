@@ -9,7 +9,7 @@ namespace FiBuModul.Kostenstelle.Kostenbereiche
         private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
         private System.Windows.Forms.ColumnHeader chNummer;
         private System.Windows.Forms.ColumnHeader chBezeichnung;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox fgbKonten;
+        private WindowsControlLibrary.FocusableGroupBox fgbKonten;
         private WindowsControlLibrary.SpecialControls.EditableListView lvKostenstellen;
         private System.Windows.Forms.GroupBox gbAllgemein;
         private WindowsControlLibrary.BaseControls.ZephirLabel label1, label2, label5;
@@ -60,7 +60,7 @@ namespace FiBuModul.Kostenstelle.Kostenbereiche
             this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbNummer = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
-            this.fgbKonten = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.fgbKonten = new WindowsControlLibrary.FocusableGroupBox();
             this.lvKostenstellen = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();

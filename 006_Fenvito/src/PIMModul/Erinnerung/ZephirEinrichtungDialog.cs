@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.Data;
 using System.Drawing;
@@ -6,14 +8,14 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 using DatabaseLibrary;
 using CallaTia;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Lizenzen;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using BelegeModul;
 using FiBuModul;
@@ -378,24 +380,24 @@ namespace PIMModul.Erinnerung
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ZephirEinrichtungDialog));
 			this.buOK = new System.Windows.Forms.Button();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.buAbbrechen = new System.Windows.Forms.Button();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.buDokumente = new WindowsControlLibrary.ZephirButton();
-			this.buFiBu = new WindowsControlLibrary.ZephirButton();
-			this.buZephir = new WindowsControlLibrary.ZephirButton();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.buDokumente = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.buFiBu = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.buZephir = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.buPPS = new WindowsControlLibrary.ZephirButton();
-			this.buPersonal = new WindowsControlLibrary.ZephirButton();
-			this.buNummer = new WindowsControlLibrary.ZephirButton();
-			this.buWawi = new WindowsControlLibrary.ZephirButton();
-			this.buMandanten = new WindowsControlLibrary.ZephirButton();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.buPPS = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.buPersonal = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.buNummer = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.buWawi = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.buMandanten = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
-			this.buLizenzen = new WindowsControlLibrary.ZephirButton();
+			this.buLizenzen = new WindowsControlLibrary.BaseControls.ZephirButton();
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
 			this.SuspendLayout();
 			// 

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -423,12 +424,12 @@ namespace EDIFACT.StreamDB
 			this.ucAlbum = new EDIFACT.StreamDB.DistributionAlbumSuchPanel();
 			this.tcAlben = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tpAlben = new TabPage();
-			this.gbZuordnungen = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbZuordnungen = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvRollen = new EDIFACT.StreamDB.RoleListView();
 			this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-			this.gbTitel = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbTitel = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvTitel = new EDIFACT.StreamDB.AlbumTitleListView();
-			this.gbAlbuminformationen = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbAlbuminformationen = new WindowsControlLibrary.FocusableGroupBox();
 			this.laBarcode = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbBarcode = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.tbArtist = new WindowsControlLibrary.BaseControls.ZephirTextBox();

@@ -420,12 +420,12 @@ namespace EDIFACT.StreamDB
             this.ucTitel = new EDIFACT.StreamDB.TitleSuchPanel();
             this.tcTitel = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tpTitel = new System.Windows.Forms.TabPage();
-            this.gbZuordnungen = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbZuordnungen = new WindowsControlLibrary.FocusableGroupBox();
             this.lvRollen = new EDIFACT.StreamDB.RoleListView();
             this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.gbAlben = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbAlben = new WindowsControlLibrary.FocusableGroupBox();
             this.lvAlben = new EDIFACT.StreamDB.TitleAlbumListView();
-            this.gbTitelinformationen = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbTitelinformationen = new WindowsControlLibrary.FocusableGroupBox();
             this.tbArtist = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.laArtist = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbTitel = new WindowsControlLibrary.BaseControls.ZephirTextBox();

@@ -44,7 +44,7 @@ using DatabaseLibrary.Database.Kernel.Queries;
 using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WaWi.Belege.Preisberechnung;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WaWi.Belege.Interfaces;
 using System.IO.Compression;
 using WaWi.Belege.Details;

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Zephir.Base;
@@ -7,9 +8,9 @@ using DatabaseLibrary;
 using ReWeModul;
 using WindowsControlLibrary;
 using StammdatenModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using BuchungModul;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 
 

@@ -16,7 +16,7 @@ using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.FenvitoEinrichtung;
 

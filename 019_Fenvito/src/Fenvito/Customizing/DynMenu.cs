@@ -3,11 +3,11 @@ namespace Fenvito.Customizing
 	using System;
 	using DatabaseLibrary.Base;
 	using System.Collections;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using DatabaseLibrary;
 	using DatabaseLibrary.Reporting;
 	using System.Windows.Forms;
-	using Fenvito.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	/// <summary>
 	/// Database record for one custom menu entry, one row of DynMenu keyed by DynMenuID; editing is
@@ -92,7 +92,7 @@ namespace Fenvito.Customizing
 
 			if(Row==null)
 			{
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Der Datensatz \"{0}\" konnte nicht gefunden werden", DynMenuID));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Datensatz \"{0}\" konnte nicht gefunden werden", DynMenuID));
 			}
 
             this.aMenuPath=Row[0].ToString();
@@ -169,7 +169,7 @@ namespace Fenvito.Customizing
 			catch(Exception)
 			{
 				dbConn.Rollback();
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Synapse kann nicht gelöscht werden sie wird bereits verwendet!"));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Synapse kann nicht gelöscht werden sie wird bereits verwendet!"));
             }
 		}
 
@@ -204,7 +204,7 @@ namespace Fenvito.Customizing
 			}
 			catch(WindowsControlLibrary.EditmodeFailedException e)
 			{
-				throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Synapse kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird", e.User.VollName));
+				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Synapse kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird", e.User.VollName));
 			}
 		}
 		public void LeaveEditmode()

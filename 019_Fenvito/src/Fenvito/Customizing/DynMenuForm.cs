@@ -1,14 +1,15 @@
 #region using
 
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using CallaTia;
 using Fenvito.Customizing.MenuConfig;
 
@@ -45,23 +46,23 @@ namespace Fenvito.Customizing
         private System.ComponentModel.IContainer components = null;
 
         private DynMenuSuchPanel DynMenuSuchPanel1;
-        private WindowsControlLibrary.ZephirTabControl tcFormular;
+        private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
         private System.Windows.Forms.TabPage tcSynapse;
         private System.Windows.Forms.GroupBox groupBox1;
-        private WindowsControlLibrary.ZephirTextBox tbMenuPath;
-        private WindowsControlLibrary.ZephirTextBox tbClass;
-        private WindowsControlLibrary.ZephirTextBox tbText;
-        private WindowsControlLibrary.ZephirTextBox tbDll;
-        private WindowsControlLibrary.ZephirLabel labelMenuPath;
-        private WindowsControlLibrary.ZephirLabel labelUnderneath;
-        private WindowsControlLibrary.ZephirLabel labelClass;
-        private WindowsControlLibrary.ZephirLabel labelDll;
-        private WindowsControlLibrary.ZephirLabel labelText;
-        private WindowsControlLibrary.ZephirRadioButton rbBeyond;
-        private WindowsControlLibrary.ZephirRadioButton rbUnderneath;
-        private WindowsControlLibrary.ZephirButton zephirButtonMenuItemPicker;
-        private WindowsControlLibrary.ZephirButton buttonOpenDll;
-        private WindowsControlLibrary.ZephirButton bClass;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbMenuPath;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbClass;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbText;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbDll;
+        private WindowsControlLibrary.BaseControls.ZephirLabel labelMenuPath;
+        private WindowsControlLibrary.BaseControls.ZephirLabel labelUnderneath;
+        private WindowsControlLibrary.BaseControls.ZephirLabel labelClass;
+        private WindowsControlLibrary.BaseControls.ZephirLabel labelDll;
+        private WindowsControlLibrary.BaseControls.ZephirLabel labelText;
+        private WindowsControlLibrary.BaseControls.ZephirRadioButton rbBeyond;
+        private WindowsControlLibrary.BaseControls.ZephirRadioButton rbUnderneath;
+        private WindowsControlLibrary.BaseControls.ZephirButton zephirButtonMenuItemPicker;
+        private WindowsControlLibrary.BaseControls.ZephirButton buttonOpenDll;
+        private WindowsControlLibrary.BaseControls.ZephirButton bClass;
 
         /// <summary>
         /// Der Konstruktor der Masken-Klasse.
@@ -542,23 +543,23 @@ namespace Fenvito.Customizing
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DynMenuForm));
             this.DynMenuSuchPanel1 = new Fenvito.Customizing.DynMenuSuchPanel();
-            this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+            this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tcSynapse = new System.Windows.Forms.TabPage();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.bClass = new WindowsControlLibrary.ZephirButton();
-            this.buttonOpenDll = new WindowsControlLibrary.ZephirButton();
-            this.zephirButtonMenuItemPicker = new WindowsControlLibrary.ZephirButton();
-            this.rbUnderneath = new WindowsControlLibrary.ZephirRadioButton();
-            this.rbBeyond = new WindowsControlLibrary.ZephirRadioButton();
-            this.labelText = new WindowsControlLibrary.ZephirLabel();
-            this.labelDll = new WindowsControlLibrary.ZephirLabel();
-            this.labelClass = new WindowsControlLibrary.ZephirLabel();
-            this.labelUnderneath = new WindowsControlLibrary.ZephirLabel();
-            this.labelMenuPath = new WindowsControlLibrary.ZephirLabel();
-            this.tbDll = new WindowsControlLibrary.ZephirTextBox();
-            this.tbText = new WindowsControlLibrary.ZephirTextBox();
-            this.tbClass = new WindowsControlLibrary.ZephirTextBox();
-            this.tbMenuPath = new WindowsControlLibrary.ZephirTextBox();
+            this.bClass = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.buttonOpenDll = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.zephirButtonMenuItemPicker = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.rbUnderneath = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.rbBeyond = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.labelText = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.labelDll = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.labelClass = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.labelUnderneath = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.labelMenuPath = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbDll = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbClass = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbMenuPath = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.tcFormular.SuspendLayout();
             this.tcSynapse.SuspendLayout();
             this.groupBox1.SuspendLayout();

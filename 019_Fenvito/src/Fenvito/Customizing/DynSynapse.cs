@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using System.Collections;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 namespace Fenvito.Customizing
 {
     /// <summary>

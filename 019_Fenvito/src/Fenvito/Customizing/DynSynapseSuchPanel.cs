@@ -179,15 +179,15 @@ namespace Fenvito.Customizing
         {
             if (count > this.DisplayMax)
             {
-                this.tbSearchResult.Text = Globalization.Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", this.DisplayMax);
+                this.tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", this.DisplayMax);
             }
             else if (count == 0)
             {
-                this.tbSearchResult.Text = Globalization.Sprachtools.Translate("Keine Datensätze gefunden.");
+                this.tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Keine Datensätze gefunden.");
             }
             else
             {
-                this.tbSearchResult.Text = Globalization.Sprachtools.Translate("Datensätze: {0}", count);
+                this.tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Datensätze: {0}", count);
             }
         }
 
@@ -288,7 +288,7 @@ namespace Fenvito.Customizing
                     //Status anhand der Aktivierung, dem Pfad und der Klasse bestimmen
                     if (rd.GetString("aTyp") != "Button")
                     {
-                        lvi.SubItems[chStatus.Index].Text = Globalization.Sprachtools.Translate("");
+                        lvi.SubItems[chStatus.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("");
                     }
                     else
                     {
@@ -296,9 +296,9 @@ namespace Fenvito.Customizing
                         // are non-empty. Example: enabled, with an empty aPfad, gives
                         // "DEAKTIVIERT". Other types get a blank status.
                         if (rd.GetBoolean("bSynapseEnabled") && rd.GetString("aPfad") != "" && rd.GetString("aKlasse") != "")
-                            lvi.SubItems[chStatus.Index].Text = Globalization.Sprachtools.Translate("Aktiviert");
+                            lvi.SubItems[chStatus.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Aktiviert");
                         else
-                            lvi.SubItems[chStatus.Index].Text = Globalization.Sprachtools.Translate("DEAKTIVIERT");
+                            lvi.SubItems[chStatus.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("DEAKTIVIERT");
                     }
                     lvi.SubItems[chPfad.Index].Text = rd.GetString("aPfad");
                     lvi.SubItems[chKlasse.Index].Text = rd.GetString("aKlasse");

@@ -7,7 +7,7 @@ using System.Reflection;
 using System.IO;
 using Fenvito.Data;
 using Fenvito.Exceptions;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
@@ -60,7 +60,7 @@ namespace Fenvito.Customizing
 			}
 			catch(Exception E)
 			{
-				MessageBox.Show(E.Message, Fenvito.Globalization.Sprachtools.Translate( "" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
+				MessageBox.Show(E.Message, WindowsControlLibrary.Globalization.Sprachtools.Translate( "" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
 			}
 		}
 
@@ -183,7 +183,7 @@ namespace Fenvito.Customizing
 					{
 						// Any other failure while checking one class only warns and skips that
 						// class; the remaining classes still load.
-						MessageBox.Show(E.Message, Fenvito.Globalization.Sprachtools.Translate( "" ), MessageBoxButtons.OK, MessageBoxIcon.Warning );
+						MessageBox.Show(E.Message, WindowsControlLibrary.Globalization.Sprachtools.Translate( "" ), MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					}
 				}
 			}
@@ -208,7 +208,7 @@ namespace Fenvito.Customizing
 			// classes.
 			if(TreeView.SelectedNode == null || !(TreeView.SelectedNode is SynapseTreeNode))
 			{
-				MessageBox.Show(Sprachtools.Translate( "Bitte wählen Sie eine Klasse aus." ), Fenvito.Globalization.Sprachtools.Translate( "" ), MessageBoxButtons.OK, MessageBoxIcon.Information );
+				MessageBox.Show(Sprachtools.Translate( "Bitte wählen Sie eine Klasse aus." ), WindowsControlLibrary.Globalization.Sprachtools.Translate( "" ), MessageBoxButtons.OK, MessageBoxIcon.Information );
 				return;
 			}
 
@@ -265,7 +265,7 @@ namespace Fenvito.Customizing
 			}
 			catch(NotImplementedException N)
 			{
-				MessageBox.Show( N.Message, Fenvito.Globalization.Sprachtools.Translate( "" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
+				MessageBox.Show( N.Message, WindowsControlLibrary.Globalization.Sprachtools.Translate( "" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
 			}
 			// Closing after an unsupported type leaves String null, just as Cancel does.
 			Close();

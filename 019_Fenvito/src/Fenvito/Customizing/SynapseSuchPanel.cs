@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 

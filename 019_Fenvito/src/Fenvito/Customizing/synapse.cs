@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 
 namespace Fenvito.Customizing
@@ -94,7 +94,7 @@ namespace Fenvito.Customizing
 
 			if( aktSynapse == null )
 			{
-				throw new ApplicationException( Fenvito.Globalization.Sprachtools.Translate( "Der Datensatz \"{0}\" konnte nicht gefunden werden", SynapseID) );
+				throw new ApplicationException( WindowsControlLibrary.Globalization.Sprachtools.Translate( "Der Datensatz \"{0}\" konnte nicht gefunden werden", SynapseID) );
 			}
 			else
 			{
@@ -193,7 +193,7 @@ namespace Fenvito.Customizing
 			{
 				dbConn.Rollback();
 				// Any database error is reported as the record still being in use.
-				throw new ApplicationException( Fenvito.Globalization.Sprachtools.Translate( "Die Synapse kann nicht gelöscht werden sie wird bereits verwendet!" ) );
+				throw new ApplicationException( WindowsControlLibrary.Globalization.Sprachtools.Translate( "Die Synapse kann nicht gelöscht werden sie wird bereits verwendet!" ) );
 			}
 		}
 
@@ -223,7 +223,7 @@ namespace Fenvito.Customizing
 			}
 			catch( EditmodeFailedException e )
 			{
-				throw new ApplicationException( Fenvito.Globalization.Sprachtools.Translate( "Die Synapse kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird", e.User.VollName ));
+				throw new ApplicationException( WindowsControlLibrary.Globalization.Sprachtools.Translate( "Die Synapse kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird", e.User.VollName ));
 			}
 		}
 

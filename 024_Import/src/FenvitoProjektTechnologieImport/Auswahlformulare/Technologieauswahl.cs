@@ -1,5 +1,6 @@
 namespace Import.FenvitoProjektTechnologieImport.Auswahlformulare
 {
+using WindowsControlLibrary;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

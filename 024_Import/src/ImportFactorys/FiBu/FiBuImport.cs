@@ -22,7 +22,7 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace Import.ImportFactorys.FiBu
 {

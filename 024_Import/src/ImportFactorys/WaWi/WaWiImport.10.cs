@@ -17,7 +17,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 // Class: WaWiImport  WaWi_WaWiImport
 // Funktion: Import eines DataSets in die Mandantendatenbank

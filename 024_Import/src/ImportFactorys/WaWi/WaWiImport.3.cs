@@ -115,7 +115,7 @@ namespace Import.ImportFactorys.WaWi
                             lagerBevorzugt = "'-1'";
                             if (!Dlg.IsWährungNull())
                             {
-                                WindowsControlLibrary.Währungen.Währung w = WindowsControlLibrary.Währungen.Währung.GetByTag(Dlg.Währung);
+                                WährungsModul.Währung w = WährungsModul.Währung.GetByTag(Dlg.Währung);
                                 if (w != null)
                                 {
                                     währung = w.ID;

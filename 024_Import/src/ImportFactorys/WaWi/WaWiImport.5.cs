@@ -13,7 +13,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace Import.ImportFactorys.WaWi
 {

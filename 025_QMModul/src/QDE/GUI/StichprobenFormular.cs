@@ -38,7 +38,7 @@ namespace QMModul.QDE.GUI
 		private System.Windows.Forms.TabPage tabPage8;
 		private System.Windows.Forms.TabPage tpStatistik;
 		private System.Windows.Forms.TabPage tpAllgemein;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox4;
+		private WindowsControlLibrary.FocusableGroupBox focusableGroupBox4;
 		private PersonalModul.PersonalPicker ucPrüfer;
 		private WindowsControlLibrary.BaseControls.ZephirDatePicker zdpDatum;
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel27;
@@ -47,7 +47,7 @@ namespace QMModul.QDE.GUI
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel24;
 		private WindowsControlLibrary.BaseControls.ZephirTabControl tcStichprobe;
 		private StichprobenSuchPanel ucStichprobe;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox6;
+		private WindowsControlLibrary.FocusableGroupBox focusableGroupBox6;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbCpk;
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel35;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbMaxGesamt;
@@ -70,7 +70,7 @@ namespace QMModul.QDE.GUI
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel43;
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel44;
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel45;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox2;
+		private WindowsControlLibrary.FocusableGroupBox focusableGroupBox2;
 		private WindowsControlLibrary.BaseControls.ZephirTextBox tbSpMwNIO;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbMaximum;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbMinimum;
@@ -87,12 +87,12 @@ namespace QMModul.QDE.GUI
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel21;
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel23;
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel30;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox3;
+		private WindowsControlLibrary.FocusableGroupBox focusableGroupBox3;
 		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvMesswerte;
 		private System.Windows.Forms.ColumnHeader chNummer;
 		private System.Windows.Forms.ColumnHeader chIstwert;
 		private System.Windows.Forms.ColumnHeader chErgebnis;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox1;
+		private WindowsControlLibrary.FocusableGroupBox focusableGroupBox1;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbStdAbw;
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel4;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox decimalTextBox1;
@@ -625,7 +625,7 @@ namespace QMModul.QDE.GUI
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StichprobenFormular));
 			this.tabPage4 = new System.Windows.Forms.TabPage();
-			this.focusableGroupBox1 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.focusableGroupBox1 = new WindowsControlLibrary.FocusableGroupBox();
 			this.dtbStdAbw = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.zephirLabel4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.decimalTextBox1 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
@@ -641,7 +641,7 @@ namespace QMModul.QDE.GUI
 			this.tabPage8 = new System.Windows.Forms.TabPage();
 			this.tabPage6 = new System.Windows.Forms.TabPage();
 			this.tpStatistik = new System.Windows.Forms.TabPage();
-			this.focusableGroupBox6 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.focusableGroupBox6 = new WindowsControlLibrary.FocusableGroupBox();
 			this.dtbCpk = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.zephirLabel35 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.dtbMaxGesamt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
@@ -664,7 +664,7 @@ namespace QMModul.QDE.GUI
 			this.zephirLabel43 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.zephirLabel44 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.zephirLabel45 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.focusableGroupBox2 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.focusableGroupBox2 = new WindowsControlLibrary.FocusableGroupBox();
 			this.tbSpMwNIO = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.dtbMaximum = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.dtbMinimum = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
@@ -682,12 +682,12 @@ namespace QMModul.QDE.GUI
 			this.zephirLabel23 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.zephirLabel30 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tpAllgemein = new System.Windows.Forms.TabPage();
-			this.focusableGroupBox3 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.focusableGroupBox3 = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvMesswerte = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chNummer = new System.Windows.Forms.ColumnHeader();
 			this.chIstwert = new System.Windows.Forms.ColumnHeader();
 			this.chErgebnis = new System.Windows.Forms.ColumnHeader();
-			this.focusableGroupBox4 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.focusableGroupBox4 = new WindowsControlLibrary.FocusableGroupBox();
 			this.ucPrüfer = new PersonalModul.PersonalPicker();
 			this.zdpDatum = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
 			this.zephirLabel27 = new WindowsControlLibrary.BaseControls.ZephirLabel();

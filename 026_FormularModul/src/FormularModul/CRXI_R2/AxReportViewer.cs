@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using MAPI_Support;
 using WindowsControlLibrary.Benutzerverwaltung;
 using System.Diagnostics;
 using CRAXDRT;

@@ -12,7 +12,7 @@ using System.Security.Permissions;
 
 using DatabaseLibrary;
 
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Base;

@@ -9,7 +9,7 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.DetailsControls;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Rechte;
+using CallaTia;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.DocManagement;

@@ -1,15 +1,18 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal.Schema;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 namespace Logistik.Fahrtenbücher {
-	public class ReiseEintragenDlg : WindowsControlLibrary.ZephirDialog {
+	public class ReiseEintragenDlg : WindowsControlLibrary.Base.ZephirDialog {
 		/* Membervariablen */
 		private FahrtenbuchTable ftab = Fenvito.Dal.Schema.Tables.Fahrtenbuch as FahrtenbuchTable;
 		private FahrtenbuchreiseTable reitab = Fenvito.Dal.Schema.Tables.Fahrtenbuchreise as FahrtenbuchreiseTable;

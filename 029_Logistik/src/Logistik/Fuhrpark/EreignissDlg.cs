@@ -5,8 +5,8 @@ namespace Logistik.Fuhrpark
 	using System.ComponentModel;
 	using WindowsControlLibrary;
 	using DatabaseLibrary;
-	using Zephir.Globalization;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Globalization;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using System.Windows.Forms;
 
 
@@ -15,7 +15,7 @@ namespace Logistik.Fuhrpark
 	// <?xml version="1.0" ?>
 	// <Class name="EreignissDlg" package="PriroTo.fuhrpark" visibility="public" xmlns="http://umbrello.kde.org/uml/1.0/">
 	//   <superclasses>
-	//     <interface name="WindowsControlLibrary.ZephirDialog"/>
+	//     <interface name="WindowsControlLibrary.Base.ZephirDialog"/>
 	//   </superclasses>
 	//   <operations>
 	//     <operation name="EreignissDlg" scope="public">
@@ -28,7 +28,7 @@ namespace Logistik.Fuhrpark
 	//   </operations>
 	// </Class>
 	#endregion
-	public class EreignissDlg: WindowsControlLibrary.ZephirDialog
+	public class EreignissDlg: WindowsControlLibrary.Base.ZephirDialog
 	{
 		#region UML Metadata
 
@@ -36,78 +36,78 @@ namespace Logistik.Fuhrpark
 		// <field name="components" visibility="private" type="System.ComponentModel.IContainer" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="pickdatum" visibility="private" type="WindowsControlLibrary.ZephirDateTimePicker" isReadOnly="false" isStatic="false"/>
+		// <field name="pickdatum" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirDateTimePicker" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="label1" visibility="private" type="WindowsControlLibrary.ZephirLabel" isReadOnly="false" isStatic="false"/>
+		// <field name="label1" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirLabel" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="label2" visibility="private" type="WindowsControlLibrary.ZephirLabel" isReadOnly="false" isStatic="false"/>
+		// <field name="label2" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirLabel" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="label3" visibility="private" type="WindowsControlLibrary.ZephirLabel" isReadOnly="false" isStatic="false"/>
+		// <field name="label3" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirLabel" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="label4" visibility="private" type="WindowsControlLibrary.ZephirLabel" isReadOnly="false" isStatic="false"/>
+		// <field name="label4" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirLabel" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="label5" visibility="private" type="WindowsControlLibrary.ZephirLabel" isReadOnly="false" isStatic="false"/>
+		// <field name="label5" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirLabel" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="laWährung" visibility="private" type="WindowsControlLibrary.ZephirLabel" isReadOnly="false" isStatic="false"/>
+		// <field name="laWährung" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirLabel" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="tbBezeichnug" visibility="private" type="WindowsControlLibrary.ZephirTextBox" isReadOnly="false" isStatic="false"/>
+		// <field name="tbBezeichnug" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirTextBox" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="tbBearbeiterVor" visibility="private" type="WindowsControlLibrary.ZephirTextBox" isReadOnly="false" isStatic="false"/>
+		// <field name="tbBearbeiterVor" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirTextBox" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="tbBearbeiterNach" visibility="private" type="WindowsControlLibrary.ZephirTextBox" isReadOnly="false" isStatic="false"/>
+		// <field name="tbBearbeiterNach" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirTextBox" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="tbKosten" visibility="private" type="WindowsControlLibrary.DecimalTextBox" isReadOnly="false" isStatic="false"/>
+		// <field name="tbKosten" visibility="private" type="WindowsControlLibrary.SpecialControls.DecimalTextBox" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="label6" visibility="private" type="WindowsControlLibrary.ZephirLabel" isReadOnly="false" isStatic="false"/>
+		// <field name="label6" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirLabel" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="label7" visibility="private" type="WindowsControlLibrary.ZephirLabel" isReadOnly="false" isStatic="false"/>
+		// <field name="label7" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirLabel" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="tbBelegNr" visibility="private" type="WindowsControlLibrary.ZephirTextBox" isReadOnly="false" isStatic="false"/>
+		// <field name="tbBelegNr" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirTextBox" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="tbUST" visibility="private" type="WindowsControlLibrary.DecimalTextBox" isReadOnly="false" isStatic="false"/>
+		// <field name="tbUST" visibility="private" type="WindowsControlLibrary.SpecialControls.DecimalTextBox" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="label8" visibility="private" type="WindowsControlLibrary.ZephirLabel" isReadOnly="false" isStatic="false"/>
+		// <field name="label8" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirLabel" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
-		// <field name="tbTextfeld" visibility="private" type="WindowsControlLibrary.ZephirTextBox" isReadOnly="false" isStatic="false"/>
+		// <field name="tbTextfeld" visibility="private" type="WindowsControlLibrary.BaseControls.ZephirTextBox" isReadOnly="false" isStatic="false"/>
 
 		// <?xml version="1.0" ?>
 		// <field name="erg" visibility="private" type="Ereigniss" isReadOnly="false" isStatic="false"/>
 		#endregion
 
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirDateTimePicker pickdatum;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel laWährung;
-		private WindowsControlLibrary.ZephirTextBox tbBezeichnug;
-		private WindowsControlLibrary.ZephirTextBox tbBearbeiterVor;
-		private WindowsControlLibrary.ZephirTextBox tbBearbeiterNach;
-		private WindowsControlLibrary.DecimalTextBox tbKosten;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel label7;
-		private WindowsControlLibrary.ZephirTextBox tbBelegNr;
-		private WindowsControlLibrary.DecimalTextBox tbUST;
-		private WindowsControlLibrary.ZephirLabel label8;
-		private WindowsControlLibrary.ZephirTextBox tbTextfeld;
+		private WindowsControlLibrary.BaseControls.ZephirDateTimePicker pickdatum;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laWährung;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBezeichnug;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBearbeiterVor;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBearbeiterNach;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKosten;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBelegNr;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbUST;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbTextfeld;
 		private Ereigniss erg;
 
 		/// <summary>
@@ -131,23 +131,23 @@ namespace Logistik.Fuhrpark
 		/// </summary>
 		private void InitializeComponent ()
 		{
-			this.tbBezeichnug = new WindowsControlLibrary.ZephirTextBox();
-			this.tbBearbeiterVor = new WindowsControlLibrary.ZephirTextBox();
-			this.pickdatum = new WindowsControlLibrary.ZephirDateTimePicker();
-			this.tbBearbeiterNach = new WindowsControlLibrary.ZephirTextBox();
-			this.tbKosten = new WindowsControlLibrary.DecimalTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.laWährung = new WindowsControlLibrary.ZephirLabel();
-			this.tbUST = new WindowsControlLibrary.DecimalTextBox();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBelegNr = new WindowsControlLibrary.ZephirTextBox();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.tbTextfeld = new WindowsControlLibrary.ZephirTextBox();
+			this.tbBezeichnug = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbBearbeiterVor = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.pickdatum = new WindowsControlLibrary.BaseControls.ZephirDateTimePicker();
+			this.tbBearbeiterNach = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.tbKosten = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laWährung = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbUST = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBelegNr = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbTextfeld = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			// Layout stays suspended while the controls are configured, so it is computed only
 			// once, at ResumeLayout.
 			this.SuspendLayout();

@@ -28,7 +28,7 @@ namespace Logistik.Lieferbedingungen
 			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-			this.LieferbedingungGroupBox = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.LieferbedingungGroupBox = new WindowsControlLibrary.FocusableGroupBox();
 			this.LieferbedingungListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chCode = new System.Windows.Forms.ColumnHeader();
 			this.chBeschreibung = new System.Windows.Forms.ColumnHeader();
@@ -173,7 +173,7 @@ namespace Logistik.Lieferbedingungen
 		private System.Windows.Forms.ColumnHeader chSkontoTage;
 		private System.Windows.Forms.ColumnHeader chNettoTage;
 		private System.Windows.Forms.ColumnHeader chSkontoSatz;
-		public WindowsControlLibrary.BaseControls.FocusableGroupBox LieferbedingungGroupBox;
+		public WindowsControlLibrary.FocusableGroupBox LieferbedingungGroupBox;
 		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView LieferbedingungListView;
 		private System.Windows.Forms.ColumnHeader chCode;
 		private System.Windows.Forms.ColumnHeader chBeschreibung;

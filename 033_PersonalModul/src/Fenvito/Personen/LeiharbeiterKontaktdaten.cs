@@ -2,6 +2,7 @@ namespace Fenvito.Personen
 {
     using PersonalModul;
     using WindowsControlLibrary;
+    using WindowsControlLibrary.AnschriftControls;
 
     /// <summary>
     /// Adapter that exposes a Leiharbeiter through the common Kontaktdaten interface. Setters write

@@ -1,4 +1,5 @@
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 
 namespace Fenvito.Personen
 {

@@ -12,8 +12,6 @@ using FormularModul.Editors;
 using Betriebskalender.EinsatzPlanung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Janus.Controls;
-using WindowsControlLibrary.Janus.TreeView;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Media;
 using WindowsControlLibrary.Skins;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -506,7 +507,7 @@ namespace PersonalModul.Arbeitsplatz
             this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.gbArbeitsplatz = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbArbeitsplatz = new WindowsControlLibrary.FocusableGroupBox();
             this.lvArbeitsplatz = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNr = new System.Windows.Forms.ColumnHeader();
             this.chMatch = new System.Windows.Forms.ColumnHeader();

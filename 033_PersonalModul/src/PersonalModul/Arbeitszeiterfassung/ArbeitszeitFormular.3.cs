@@ -17,7 +17,7 @@ using LicenseLibrary.Base;
 using PersonalModul;
 using PersonalModul.PersonalEinrichtung;
 
-using FiBuModul.Mandant;
+using WindowsControlLibrary.Mandanten;
 using FiBuModul.Zeitkonto;
 using FiBuModul.Zeitkonto.Monatsabschluss;
 using FiBuModul.Zeitkonto.Jahresabschluss;

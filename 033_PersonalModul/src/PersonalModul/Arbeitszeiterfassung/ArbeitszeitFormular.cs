@@ -1,5 +1,6 @@
 #region Namespaces
 
+using WindowsControlLibrary;
 using System;
 using System.Data;
 using System.Drawing.Printing;

@@ -36,7 +36,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 
 		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvPrimary;
 
-		public WindowsControlLibrary.BaseControls.FocusableGroupBox PersonalGroupBox;
+		public WindowsControlLibrary.FocusableGroupBox PersonalGroupBox;
 		private ColumnHeader chBeschäftigtSeit;
 		private ColumnHeader chEmailPrivat;
 		private ColumnHeader chTelefonPrivat;
@@ -788,7 +788,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 		private void InitializeComponent()
 		{
 			this.panel1 = new System.Windows.Forms.Panel();
-			this.PersonalGroupBox = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.PersonalGroupBox = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvPrimary = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chArt = new System.Windows.Forms.ColumnHeader();
 			this.chPN = new System.Windows.Forms.ColumnHeader();

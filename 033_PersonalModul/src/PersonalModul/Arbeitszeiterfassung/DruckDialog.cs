@@ -1,5 +1,6 @@
 #region Using Directives
 
+using WindowsControlLibrary;
 using PersonalModul.PersonalEinrichtung.Monatsabschluss;
 
 using System;
@@ -476,16 +477,16 @@ public class DruckDialog : FenvitoBaseDialog
     #region Designervariablen
 
     private IContainer components;
-    private WindowsControlLibrary.BaseControls.FenvitoButton buOk;
-    private WindowsControlLibrary.BaseControls.FenvitoButton buAbbrechen;
+    private WindowsControlLibrary.FenvitoButton buOk;
+    private WindowsControlLibrary.FenvitoButton buAbbrechen;
     private GroupBox groupBox1;
-    private WindowsControlLibrary.BaseControls.FenvitoRadioButton rbAktuellerMonat;
-    private WindowsControlLibrary.BaseControls.FenvitoRadioButton rbMonat;
-    private WindowsControlLibrary.BaseControls.FenvitoComboBox cobMonat;
-    private WindowsControlLibrary.BaseControls.FenvitoComboBox cobJahr;
-    private WindowsControlLibrary.BaseControls.FenvitoComboBox cobBerufsJahr;
-    private WindowsControlLibrary.BaseControls.FenvitoLabel laj;
-    private WindowsControlLibrary.BaseControls.FenvitoLabel laJahr;
+    private WindowsControlLibrary.FenvitoRadioButton rbAktuellerMonat;
+    private WindowsControlLibrary.FenvitoRadioButton rbMonat;
+    private WindowsControlLibrary.FenvitoComboBox cobMonat;
+    private WindowsControlLibrary.FenvitoComboBox cobJahr;
+    private WindowsControlLibrary.FenvitoComboBox cobBerufsJahr;
+    private WindowsControlLibrary.FenvitoLabel laj;
+    private WindowsControlLibrary.FenvitoLabel laJahr;
     private Label laAktuellLable;
 
     #endregion
@@ -498,17 +499,17 @@ public class DruckDialog : FenvitoBaseDialog
 
     private void InitializeComponent()
     {
-        buOk = new WindowsControlLibrary.BaseControls.FenvitoButton();
-        buAbbrechen = new WindowsControlLibrary.BaseControls.FenvitoButton();
+        buOk = new WindowsControlLibrary.FenvitoButton();
+        buAbbrechen = new WindowsControlLibrary.FenvitoButton();
         groupBox1 = new GroupBox();
         laAktuellLable = new Label();
-        cobBerufsJahr = new WindowsControlLibrary.BaseControls.FenvitoComboBox();
-        laJahr = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-        laj = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-        cobJahr = new WindowsControlLibrary.BaseControls.FenvitoComboBox();
-        cobMonat = new WindowsControlLibrary.BaseControls.FenvitoComboBox();
-        rbMonat = new WindowsControlLibrary.BaseControls.FenvitoRadioButton();
-        rbAktuellerMonat = new WindowsControlLibrary.BaseControls.FenvitoRadioButton();
+        cobBerufsJahr = new WindowsControlLibrary.FenvitoComboBox();
+        laJahr = new WindowsControlLibrary.FenvitoLabel();
+        laj = new WindowsControlLibrary.FenvitoLabel();
+        cobJahr = new WindowsControlLibrary.FenvitoComboBox();
+        cobMonat = new WindowsControlLibrary.FenvitoComboBox();
+        rbMonat = new WindowsControlLibrary.FenvitoRadioButton();
+        rbAktuellerMonat = new WindowsControlLibrary.FenvitoRadioButton();
         groupBox1.SuspendLayout();
         SuspendLayout();
         // 

@@ -1,9 +1,11 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

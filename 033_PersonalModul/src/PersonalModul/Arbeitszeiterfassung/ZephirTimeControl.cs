@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using Betriebskalender;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

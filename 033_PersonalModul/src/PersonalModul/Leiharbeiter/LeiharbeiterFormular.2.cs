@@ -17,7 +17,6 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.LVSortier;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SpecialControls.DbGrid;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using WindowsControlLibrary.Styles;
 using WindowsControlLibrary.VerlaufAuswerten;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using ApplicationProvider;
 using Betriebskalender.SchichtModell;
 using DatabaseLibrary.Base;

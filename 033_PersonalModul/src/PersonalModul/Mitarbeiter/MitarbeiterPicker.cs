@@ -102,7 +102,7 @@ namespace PersonalModul.Mitarbeiter
 #pragma warning disable IDE1006 // Benennungsstile
 
         private IContainer components;
-        private WindowsControlLibrary.BaseControls.FenvitoComboBox cobMitarbeiterTyp;
+        private WindowsControlLibrary.FenvitoComboBox cobMitarbeiterTyp;
         private PersonalPicker ucPersonal;
         private LeiharbeiterPicker ucFremdPersonal;
 
@@ -110,7 +110,7 @@ namespace PersonalModul.Mitarbeiter
 
         private void InitializeComponent()
         {
-            this.cobMitarbeiterTyp = new WindowsControlLibrary.BaseControls.FenvitoComboBox();
+            this.cobMitarbeiterTyp = new WindowsControlLibrary.FenvitoComboBox();
             this.ucPersonal = new PersonalModul.Mitarbeiter.PersonalPicker();
             this.ucFremdPersonal = new LeiharbeiterPicker();
             this.SuspendLayout();

@@ -81,18 +81,18 @@ namespace PersonalModul.Projektstunden
 			// Types are stored by each header's Index rather than by position, so reordering the
 			// columns in the designer keeps them correct. Slots not assigned keep the enum's
 			// default value.
-			ListViewControl.ZephirColumnTypes[] typen = new ListViewControl.ZephirColumnTypes[lvRessourcen.Columns.Count];
-			typen[chMAName.Index] = ListViewControl.ZephirColumnTypes.Text;
-			typen[chMAVName.Index] = ListViewControl.ZephirColumnTypes.Text;
-			typen[chMASaldo.Index] = ListViewControl.ZephirColumnTypes.Number;
-			typen[chMAIst.Index] = ListViewControl.ZephirColumnTypes.Number;
-			typen[chMASoll.Index] = ListViewControl.ZephirColumnTypes.Number;
+			WindowsControlLibrary.ZephirColumnTypes[] typen = new WindowsControlLibrary.ZephirColumnTypes[lvRessourcen.Columns.Count];
+			typen[chMAName.Index] = WindowsControlLibrary.ZephirColumnTypes.Text;
+			typen[chMAVName.Index] = WindowsControlLibrary.ZephirColumnTypes.Text;
+			typen[chMASaldo.Index] = WindowsControlLibrary.ZephirColumnTypes.Number;
+			typen[chMAIst.Index] = WindowsControlLibrary.ZephirColumnTypes.Number;
+			typen[chMASoll.Index] = WindowsControlLibrary.ZephirColumnTypes.Number;
 			lvRessourcen.SetColumnTypes(typen);
 
-			typen = new ListViewControl.ZephirColumnTypes[lvProjektstunden.Columns.Count];
-			typen[chStunden.Index] = ListViewControl.ZephirColumnTypes.Number;
-			typen[chBemerkungen.Index] = ListViewControl.ZephirColumnTypes.Text;
-			typen[chDatum.Index] = ListViewControl.ZephirColumnTypes.Date;
+			typen = new WindowsControlLibrary.ZephirColumnTypes[lvProjektstunden.Columns.Count];
+			typen[chStunden.Index] = WindowsControlLibrary.ZephirColumnTypes.Number;
+			typen[chBemerkungen.Index] = WindowsControlLibrary.ZephirColumnTypes.Text;
+			typen[chDatum.Index] = WindowsControlLibrary.ZephirColumnTypes.Date;
 			lvProjektstunden.SetColumnTypes(typen);
 		}
 

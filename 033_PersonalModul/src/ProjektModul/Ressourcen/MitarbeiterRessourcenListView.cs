@@ -1,11 +1,15 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using PersonalModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ProjektModul.Ressourcen
 {
@@ -15,7 +19,7 @@ namespace ProjektModul.Ressourcen
 	public class MitarbeiterRessourcenListView : ZephirUserControl
 	{
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.EditableListView lvRessourcen;
+		private WindowsControlLibrary.SpecialControls.EditableListView lvRessourcen;
 		private System.Windows.Forms.GroupBox groupBox1;
         private ColumnHeader chMASoll;
         private ColumnHeader chMAIst;
@@ -56,19 +60,19 @@ namespace ProjektModul.Ressourcen
 		/// the contents of this method with the code editor.
 		/// </summary>
 		private void InitializeComponent() {
-            this.lvRessourcen = new WindowsControlLibrary.EditableListView();
+            this.lvRessourcen = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chProjektNummer = new System.Windows.Forms.ColumnHeader();
             this.chProjektName = new System.Windows.Forms.ColumnHeader();
             this.chMASoll = new System.Windows.Forms.ColumnHeader();
             this.chMAIst = new System.Windows.Forms.ColumnHeader();
             this.chMASaldo = new System.Windows.Forms.ColumnHeader();
-            this.lvProjektstunden = new WindowsControlLibrary.EditableListView();
+            this.lvProjektstunden = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chStunden = new System.Windows.Forms.ColumnHeader();
             this.chDatum = new System.Windows.Forms.ColumnHeader();
             this.chBemerkungen = new System.Windows.Forms.ColumnHeader();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.splRessourcenUndStunden = new WindowsControlLibrary.ZephirSplitter();
+            this.splRessourcenUndStunden = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.groupBox1.SuspendLayout();
             this.groupBox3.SuspendLayout();
             this.SuspendLayout();
@@ -89,7 +93,7 @@ namespace ProjektModul.Ressourcen
             this.lvRessourcen.FullRowSelect = true;
             this.lvRessourcen.GridLines = true;
             this.lvRessourcen.HideSelection = false;
-            this.lvRessourcen.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+            this.lvRessourcen.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
             this.lvRessourcen.Location = new System.Drawing.Point(3, 17);
             this.lvRessourcen.Name = "lvRessourcen";
             this.lvRessourcen.Protected = false;
@@ -97,9 +101,9 @@ namespace ProjektModul.Ressourcen
             this.lvRessourcen.TabIndex = 1;
             this.lvRessourcen.UseCompatibleStateImageBehavior = false;
             this.lvRessourcen.View = System.Windows.Forms.View.Details;
-            this.lvRessourcen.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvRessourcen_ItemLöschen);
+            this.lvRessourcen.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvRessourcen_ItemLöschen);
             this.lvRessourcen.SelectedIndexChanged += new System.EventHandler(this.lvRessourcen_SelectedIndexChanged);
-            this.lvRessourcen.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvRessourcen_ItemBearbeiten);
+            this.lvRessourcen.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvRessourcen_ItemBearbeiten);
             // 
             // chProjektNummer
             // 
@@ -142,7 +146,7 @@ namespace ProjektModul.Ressourcen
             this.lvProjektstunden.FullRowSelect = true;
             this.lvProjektstunden.GridLines = true;
             this.lvProjektstunden.HideSelection = false;
-            this.lvProjektstunden.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+            this.lvProjektstunden.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
             this.lvProjektstunden.Location = new System.Drawing.Point(3, 17);
             this.lvProjektstunden.Name = "lvProjektstunden";
             this.lvProjektstunden.Protected = false;
@@ -150,9 +154,9 @@ namespace ProjektModul.Ressourcen
             this.lvProjektstunden.TabIndex = 3;
             this.lvProjektstunden.UseCompatibleStateImageBehavior = false;
             this.lvProjektstunden.View = System.Windows.Forms.View.Details;
-            this.lvProjektstunden.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvProjektstunden_ItemLöschen);
-            this.lvProjektstunden.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvProjektstunden_ItemHinzufügen);
-            this.lvProjektstunden.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvProjektstunden_ItemBearbeiten);
+            this.lvProjektstunden.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvProjektstunden_ItemLöschen);
+            this.lvProjektstunden.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvProjektstunden_ItemHinzufügen);
+            this.lvProjektstunden.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvProjektstunden_ItemBearbeiten);
             // 
             // chStunden
             // 

@@ -2,9 +2,9 @@ using System;
 using System.Data;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito.Dal.Schema;
 
 namespace ProjektModul.Ressourcen

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
@@ -7,7 +8,7 @@ using Zephir.Application;
 using Zephir.Base;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ProjektModul.Ressourcen
 {

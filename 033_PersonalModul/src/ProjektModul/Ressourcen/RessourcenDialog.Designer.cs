@@ -1,6 +1,6 @@
 namespace ProjektModul.Ressourcen
 {
-    partial class RessourcenDialog : WindowsControlLibrary.ZephirDialog
+    partial class RessourcenDialog : WindowsControlLibrary.Base.ZephirDialog
     {
         /// <summary>
         /// Erforderliche Designervariable.
@@ -8,13 +8,13 @@ namespace ProjektModul.Ressourcen
         private System.ComponentModel.IContainer components = null;
 
         private System.Windows.Forms.GroupBox gbRessourcen;
-        private WindowsControlLibrary.DecimalTextBox tbSollstunden;
-        private WindowsControlLibrary.ZephirRadioButton raLeiharbeiter;
-        private WindowsControlLibrary.ZephirRadioButton raMitarbeiter;
-        private WindowsControlLibrary.ZephirLabel laSollstunden;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbSollstunden;
+        private WindowsControlLibrary.BaseControls.ZephirRadioButton raLeiharbeiter;
+        private WindowsControlLibrary.BaseControls.ZephirRadioButton raMitarbeiter;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laSollstunden;
         private PersonalModul.LeiharbeiterPicker ucLeiharbeiter;
         private PersonalModul.PersonalPicker ucPersonal;
-        private WindowsControlLibrary.ZephirLabel laMitarbeiter;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laMitarbeiter;
 
         /// <summary>
         /// Die verwendeten Ressourcen bereinigen.
@@ -38,11 +38,11 @@ namespace ProjektModul.Ressourcen
         private void InitializeComponent()
         {
             this.gbRessourcen = new System.Windows.Forms.GroupBox();
-            this.tbSollstunden = new WindowsControlLibrary.DecimalTextBox();
-            this.raLeiharbeiter = new WindowsControlLibrary.ZephirRadioButton();
-            this.raMitarbeiter = new WindowsControlLibrary.ZephirRadioButton();
-            this.laSollstunden = new WindowsControlLibrary.ZephirLabel();
-            this.laMitarbeiter = new WindowsControlLibrary.ZephirLabel();
+            this.tbSollstunden = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.raLeiharbeiter = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.raMitarbeiter = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+            this.laSollstunden = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laMitarbeiter = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucPersonal = new PersonalModul.PersonalPicker();
             this.ucLeiharbeiter = new PersonalModul.LeiharbeiterPicker();
             this.gbRessourcen.SuspendLayout();

@@ -1,10 +1,10 @@
 using System;
 using Zephir.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ProjektModul.Ressourcen
 {
-    public partial class RessourcenDialog : WindowsControlLibrary.ZephirDialog
+    public partial class RessourcenDialog : WindowsControlLibrary.Base.ZephirDialog
     {
         private Ressource ressource;
 
@@ -74,7 +74,7 @@ namespace ProjektModul.Ressourcen
                 catch (Exception ex)
                 {
                     e.Cancel = true;
-                    WindowsControlLibrary.ZephirEvents.Notification(ex);
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
                 }
             }
         }

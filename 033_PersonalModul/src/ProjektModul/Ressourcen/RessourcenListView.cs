@@ -1,9 +1,13 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using ZephirProjektverwaltung;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ProjektModul.Ressourcen
 {
@@ -66,13 +70,13 @@ namespace ProjektModul.Ressourcen
         /// </summary>
         private void InitializeComponent()
         {
-            this.lvRessourcen = new WindowsControlLibrary.EditableListView();
+            this.lvRessourcen = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chMAName = new System.Windows.Forms.ColumnHeader();
             this.chMAVName = new System.Windows.Forms.ColumnHeader();
             this.chMASoll = new System.Windows.Forms.ColumnHeader();
             this.chMAIst = new System.Windows.Forms.ColumnHeader();
             this.chMASaldo = new System.Windows.Forms.ColumnHeader();
-            this.lvProjektstunden = new WindowsControlLibrary.EditableListView();
+            this.lvProjektstunden = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chNachname = new System.Windows.Forms.ColumnHeader();
             this.chVorname = new System.Windows.Forms.ColumnHeader();
             this.chStunden = new System.Windows.Forms.ColumnHeader();
@@ -81,7 +85,7 @@ namespace ProjektModul.Ressourcen
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.splRessourcenUndStunden = new WindowsControlLibrary.ZephirSplitter();
+            this.splRessourcenUndStunden = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.groupBox1.SuspendLayout();
             this.groupBox2.SuspendLayout();
             this.groupBox3.SuspendLayout();
@@ -102,7 +106,7 @@ namespace ProjektModul.Ressourcen
             this.lvRessourcen.FullRowSelect = true;
             this.lvRessourcen.GridLines = true;
             this.lvRessourcen.HideSelection = false;
-            this.lvRessourcen.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.OpenProperties;
+            this.lvRessourcen.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.OpenProperties;
             this.lvRessourcen.Location = new System.Drawing.Point(3, 17);
             this.lvRessourcen.Name = "lvRessourcen";
             this.lvRessourcen.Protected = false;
@@ -110,11 +114,11 @@ namespace ProjektModul.Ressourcen
             this.lvRessourcen.TabIndex = 1;
             this.lvRessourcen.UseCompatibleStateImageBehavior = false;
             this.lvRessourcen.View = System.Windows.Forms.View.Details;
-            this.lvRessourcen.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvRessourcen_ItemLöschen);
-            this.lvRessourcen.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvRessourcen_ItemHinzufügen);
+            this.lvRessourcen.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvRessourcen_ItemLöschen);
+            this.lvRessourcen.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvRessourcen_ItemHinzufügen);
             this.lvRessourcen.MouseClick += new System.Windows.Forms.MouseEventHandler(this.lvRessourcen_gewaehlt);
             this.lvRessourcen.SelectedIndexChanged += new System.EventHandler(this.lvRessourcen_SelectedIndexChanged);
-            this.lvRessourcen.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvRessourcen_ItemBearbeiten);
+            this.lvRessourcen.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvRessourcen_ItemBearbeiten);
             // 
             // chMAName
             // 
@@ -159,7 +163,7 @@ namespace ProjektModul.Ressourcen
             this.lvProjektstunden.FullRowSelect = true;
             this.lvProjektstunden.GridLines = true;
             this.lvProjektstunden.HideSelection = false;
-            this.lvProjektstunden.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.OpenProperties;
+            this.lvProjektstunden.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.OpenProperties;
             this.lvProjektstunden.Location = new System.Drawing.Point(3, 17);
             this.lvProjektstunden.Name = "lvProjektstunden";
             this.lvProjektstunden.Protected = false;
@@ -167,11 +171,11 @@ namespace ProjektModul.Ressourcen
             this.lvProjektstunden.TabIndex = 3;
             this.lvProjektstunden.UseCompatibleStateImageBehavior = false;
             this.lvProjektstunden.View = System.Windows.Forms.View.Details;
-            this.lvProjektstunden.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvProjektstunden_ItemLöschen);
-            this.lvProjektstunden.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvProjektstunden_ItemHinzufügen);
+            this.lvProjektstunden.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvProjektstunden_ItemLöschen);
+            this.lvProjektstunden.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvProjektstunden_ItemHinzufügen);
             this.lvProjektstunden.MouseClick += new System.Windows.Forms.MouseEventHandler(this.lvProjektstunden_gewaehlt);
             this.lvProjektstunden.SelectedIndexChanged += new System.EventHandler(this.lvProjektstunden_SelectedIndexChanged);
-            this.lvProjektstunden.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvProjektstunden_ItemBearbeiten);
+            this.lvProjektstunden.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvProjektstunden_ItemBearbeiten);
             // 
             // chNachname
             // 

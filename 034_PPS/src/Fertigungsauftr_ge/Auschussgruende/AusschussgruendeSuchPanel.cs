@@ -254,7 +254,7 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
 		public System.Windows.Forms.GroupBox groupBox1;
 		private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
-		public WindowsControlLibrary.BaseControls.FocusableGroupBox AuschussgrundGroupBox;
+		public WindowsControlLibrary.FocusableGroupBox AuschussgrundGroupBox;
 		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView AuschussgrundeListView;
 		private System.Windows.Forms.ColumnHeader chCode;
 		private System.Windows.Forms.ColumnHeader chBeschreibung;
@@ -290,7 +290,7 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
             this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-            this.AuschussgrundGroupBox = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.AuschussgrundGroupBox = new WindowsControlLibrary.FocusableGroupBox();
             this.AuschussgrundeListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chCode = new System.Windows.Forms.ColumnHeader();
             this.chBeschreibung = new System.Windows.Forms.ColumnHeader();

@@ -20,9 +20,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Formulare;
 using WindowsControlLibrary.Integration.Print;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SpecialControls.Dimension;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.SpecialControls.Zeiten;
 using WindowsControlLibrary.ZephirEinrichtung;
 
 namespace PPS.Fertigungsaufträge.BDE

@@ -214,15 +214,15 @@ namespace PPS.Fertigungsaufträge.BDE
 		/// </summary>
 		private void  Init()
 		{
-			WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes[] spaltenTypen = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes[lvMeldungen.Columns.Count];
-			spaltenTypen[chPosition.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Int;
-			spaltenTypen[chArbeitsgang.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			spaltenTypen[chMitarbeiter.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			spaltenTypen[chMaschine.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			spaltenTypen[chArt.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			spaltenTypen[chMenge.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Number;
-			spaltenTypen[chDatum.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			spaltenTypen[chBDE.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Hidden;
+			WindowsControlLibrary.ZephirColumnTypes[] spaltenTypen = new WindowsControlLibrary.ZephirColumnTypes[lvMeldungen.Columns.Count];
+			spaltenTypen[chPosition.Index] = WindowsControlLibrary.ZephirColumnTypes.Int;
+			spaltenTypen[chArbeitsgang.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			spaltenTypen[chMitarbeiter.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			spaltenTypen[chMaschine.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			spaltenTypen[chArt.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			spaltenTypen[chMenge.Index] = WindowsControlLibrary.ZephirColumnTypes.Number;
+			spaltenTypen[chDatum.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			spaltenTypen[chBDE.Index] = WindowsControlLibrary.ZephirColumnTypes.Hidden;
 			lvMeldungen.SetColumnTypes(spaltenTypen);
 
 			lvMeldungen.ContextMenu.MenuItems.Clear();

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Drawing;
 using System.Collections.Generic;
@@ -9,7 +10,7 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary;
 using CallaTia;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Data;
 using WaWi;
 using WaWi.Artikelstamm;
@@ -24,6 +25,7 @@ using PPS.Planung;
 using PPS.Planung.Technologien;
 using PPS.Planung.Kapazitäten;
 using PPS.Planung.Nettobedarfsermittlung;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Fertigungsaufträge.Transaktionskomponenten;
@@ -90,10 +92,10 @@ namespace PPS.Fertigungsaufträge.BDE
 			this.components = new System.ComponentModel.Container();
 			TreeListViewItemCollection.TreeListViewItemCollectionComparer listViewComparer1 = new TreeListViewItemCollection.TreeListViewItemCollectionComparer();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BDEKorrekturFormular));
-			this.tcFormular = new WindowsControlLibrary.ZephirTabControl();
+			this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tbErfassung = new System.Windows.Forms.TabPage();
 			this.lvPositionen = new FertigungsauftragListView(components);
-			this.laAuftrag = new WindowsControlLibrary.ZephirLabel();
+			this.laAuftrag = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucAuftrag = new FertigungsauftragPicker();
 			this.ilIcons = new System.Windows.Forms.ImageList(this.components);
 			this.tcFormular.SuspendLayout();
@@ -334,10 +336,10 @@ namespace PPS.Fertigungsaufträge.BDE
 		#endregion
 
 		#region Felder
-		private WindowsControlLibrary.ZephirTabControl tcFormular;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
 		private System.Windows.Forms.TabPage tbErfassung;
 		private FertigungsauftragPicker ucAuftrag;
-		private WindowsControlLibrary.ZephirLabel laAuftrag;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laAuftrag;
 		private FertigungsauftragListView lvPositionen;
 		private System.Windows.Forms.ImageList ilIcons;
 		private System.ComponentModel.IContainer components;

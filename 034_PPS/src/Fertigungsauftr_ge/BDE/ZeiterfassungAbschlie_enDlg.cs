@@ -8,7 +8,6 @@ using System.Data.OleDb;
 using WindowsControlLibrary.DatabaseControls.GridView;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.SpecialControls.XtrasTimePicker;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.DatabaseControls.DropDownKatalog;

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.SpecialControls.Combos;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.Globalization;

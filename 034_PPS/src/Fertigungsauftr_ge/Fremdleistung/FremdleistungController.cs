@@ -814,7 +814,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                 {
                     // A price scale without a currency, and catalog positions, are priced in the
                     // client's own currency.
-                    WindowsControlLibrary.Währungen.Währung w = Rabatt.WährungID == 0 || pt == PositionsTyp.Katalogartikel ?User.Current.Mandant.Währung : WindowsControlLibrary.Währungen.Währung.GetByIDnullSafe(Rabatt.WährungID);
+                    WährungsModul.Währung w = Rabatt.WährungID == 0 || pt == PositionsTyp.Katalogartikel ?User.Current.Mandant.Währung : WährungsModul.Währung.GetByIDnullSafe(Rabatt.WährungID);
                     decimal z = 1;
                     // z converts the scale price to the unit of the created position. For example,
                     // an item with purchase-to-stock factor 10 and a catalog item with factor 2

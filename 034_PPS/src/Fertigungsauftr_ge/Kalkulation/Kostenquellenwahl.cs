@@ -1,4 +1,6 @@
+using WindowsControlLibrary.Base;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -24,34 +26,34 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 		private System.Windows.Forms.ColumnHeader chKostenFix;
 		private System.Windows.Forms.GroupBox groupBox2;
 		private System.Windows.Forms.GroupBox groupBox3;
-		private WindowsControlLibrary.ZephirLabel label9;
-		private WindowsControlLibrary.ZephirLabel lKostenTA;
-		private WindowsControlLibrary.ZephirLabel lKostenTS;
-		private WindowsControlLibrary.DecimalTextBox tbKostenFixManuell;
-		private WindowsControlLibrary.DecimalTextBox tbKostenTAManuell;
-		private WindowsControlLibrary.DecimalTextBox tbKostenTSManuell;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel label7;
-		private WindowsControlLibrary.ZephirLabel label8;
-		private WindowsControlLibrary.ZephirLabel label10;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lKostenTA;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lKostenTS;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenFixManuell;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenTAManuell;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenTSManuell;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label10;
 		/// <summary>
 		/// Erforderliche Designervariable.
 		/// </summary>
 		private System.ComponentModel.IContainer components;
 		// einige Objektrefferenzen
 		private PPS.Planung.Technologien.TechnologiePosition techPos;
-		private WindowsControlLibrary.DecimalTextBox tbKostenFixStamm;
-		private WindowsControlLibrary.DecimalTextBox tbKostenTAStamm;
-		private WindowsControlLibrary.DecimalTextBox tbKostenTSStamm;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenFixStamm;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenTAStamm;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenTSStamm;
 		private System.Windows.Forms.GroupBox groupBox4;
 		private System.Windows.Forms.GroupBox groupBox5;
-		private WindowsControlLibrary.ZephirLabel label11;
-		private WindowsControlLibrary.ZephirLabel labAGundRessource;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label11;
+		private WindowsControlLibrary.BaseControls.ZephirLabel labAGundRessource;
 		// Ressourcenreferenz
 		private PPS.IRessourcenInterface iri;
 		// interne Variablen;
@@ -130,7 +132,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 					return this.tbKostenTSManuell.Value;
 				}
 				// unbekannt
-				else throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Unbekannter Radiobutton gecheckt!"));
+				else throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Unbekannter Radiobutton gecheckt!"));
 			}
 		}
 
@@ -157,7 +159,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 					return this.tbKostenTAManuell.Value;
 				}
 				// unbekannt
-				else throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Unbekannter Radiobutton gecheckt!"));
+				else throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Unbekannter Radiobutton gecheckt!"));
 			}
 		}
 
@@ -184,7 +186,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 					return this.tbKostenFixManuell.Value;
 				}
 				// unbekannt
-				else throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Unbekannter Radiobutton gecheckt!"));
+				else throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Unbekannter Radiobutton gecheckt!"));
 			}
 		}
 
@@ -220,8 +222,8 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			// Anzeige des handeltnden Arbeitsganges
 			this.labAGundRessource.Text = "";
 			// The "\n" splits operation and resource onto two lines of the label.
-			this.labAGundRessource.Text += Fenvito.Globalization.Sprachtools.Translate("Arbeitsgang: {0} - {1}\n",techPos.Arbeitsgang.Nummer, techPos.Arbeitsgang.Bezeichnung);
-			this.labAGundRessource.Text += Fenvito.Globalization.Sprachtools.Translate("Ressource: {0} - {1}",this.iri.Nummer, this.iri.Bezeichnung);
+			this.labAGundRessource.Text += WindowsControlLibrary.Globalization.Sprachtools.Translate("Arbeitsgang: {0} - {1}\n",techPos.Arbeitsgang.Nummer, techPos.Arbeitsgang.Bezeichnung);
+			this.labAGundRessource.Text += WindowsControlLibrary.Globalization.Sprachtools.Translate("Ressource: {0} - {1}",this.iri.Nummer, this.iri.Bezeichnung);
 			// The list is filled from the operation's resources and the master data fields from
 			// iri. Both are filled once, when the dialog is constructed.
 			FillRessourcenView();
@@ -255,14 +257,14 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 				lvi.SubItems[this.chTyp.Index].Text = er.Ressource.StrukturTyp.ToString();
 				// The number of decimals is configurable. With EinzelpreiseNKS_PPS = 2 and a cost
 				// of 12.5, the cell reads "12.50" followed by the currency code.
-				lvi.SubItems[this.chKostenTA.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} {1}",er.KostenTAmin.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS), this.wkz);
+				lvi.SubItems[this.chKostenTA.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} {1}",er.KostenTAmin.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS), this.wkz);
 				// Machine resources show the machine TS rate and human resources show the labour
 				// rate, matching what KostenTS returns.
 				if (!er.Ressource.IsHumanRessource)
 					lvi.SubItems[this.chKostenTS.Index].Text = er.KostenTSminMasch.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " " + this.wkz;
 				else
 					lvi.SubItems[this.chKostenTS.Index].Text = er.KostenTSminLohn.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " " + this.wkz;
-				lvi.SubItems[this.chKostenFix.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} {1}",er.KostenFix.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS), this.wkz);
+				lvi.SubItems[this.chKostenFix.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} {1}",er.KostenFix.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS), this.wkz);
 				// Referenz auf Ressource ablegen
 				lvi.Tag = er;
 				// und eintragen
@@ -334,7 +336,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			// Any close other than OK throws, including the window's close box. This is how the
 			// post-calculation gets aborted, so the caller must expect this exception from the
 			// dialog.
-			if (this.DialogResult != DialogResult.OK) throw new ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Abbruch der Nachkalkulation!"));
+			if (this.DialogResult != DialogResult.OK) throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Abbruch der Nachkalkulation!"));
 		}
 
 		#endregion
@@ -366,27 +368,27 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Kostenquellenwahl));
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.labAGundRessource = new WindowsControlLibrary.ZephirLabel();
-			this.label11 = new WindowsControlLibrary.ZephirLabel();
+			this.labAGundRessource = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
-			this.label10 = new WindowsControlLibrary.ZephirLabel();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.tbKostenFixStamm = new WindowsControlLibrary.DecimalTextBox();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.tbKostenTAStamm = new WindowsControlLibrary.DecimalTextBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.tbKostenTSStamm = new WindowsControlLibrary.DecimalTextBox();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.tbKostenFixManuell = new WindowsControlLibrary.DecimalTextBox();
-			this.lKostenTA = new WindowsControlLibrary.ZephirLabel();
-			this.tbKostenTAManuell = new WindowsControlLibrary.DecimalTextBox();
-			this.lKostenTS = new WindowsControlLibrary.ZephirLabel();
-			this.tbKostenTSManuell = new WindowsControlLibrary.DecimalTextBox();
+			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbKostenFixStamm = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbKostenTAStamm = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbKostenTSStamm = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbKostenFixManuell = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.lKostenTA = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbKostenTAManuell = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.lKostenTS = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbKostenTSManuell = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();

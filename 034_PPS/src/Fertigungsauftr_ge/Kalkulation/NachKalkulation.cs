@@ -7,7 +7,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.SpecialControls.Knoten;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Dialoge;

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
@@ -66,34 +67,34 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 this.Size = new System.Drawing.Size(511, 180);
                 this.MaximumSize = new System.Drawing.Size(511, 180);
 
-                this.Text = (string.IsNullOrEmpty(leo.Charge) ? Fenvito.Globalization.Sprachtools.Translate("Entnahme für {0}", artikel.Nummer) : Fenvito.Globalization.Sprachtools.Translate("Entnahme für {0} Charge {1}", artikel.Nummer, leo.Charge));
+                this.Text = (string.IsNullOrEmpty(leo.Charge) ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Entnahme für {0}", artikel.Nummer) : WindowsControlLibrary.Globalization.Sprachtools.Translate("Entnahme für {0} Charge {1}", artikel.Nummer, leo.Charge));
                 
-                laMenge.Text = (artikel.BasisArtikel.PPSEinheit.MatchCode + " " + Fenvito.Globalization.Sprachtools.Translate("entnehmen"));
+                laMenge.Text = (artikel.BasisArtikel.PPSEinheit.MatchCode + " " + WindowsControlLibrary.Globalization.Sprachtools.Translate("entnehmen"));
 
-                cbKomplett.Text = (string.IsNullOrEmpty(leo.Charge) ? Fenvito.Globalization.Sprachtools.Translate("alle entnehmen") : Fenvito.Globalization.Sprachtools.Translate("komplette Charge entnehmen"));
+                cbKomplett.Text = (string.IsNullOrEmpty(leo.Charge) ? WindowsControlLibrary.Globalization.Sprachtools.Translate("alle entnehmen") : WindowsControlLibrary.Globalization.Sprachtools.Translate("komplette Charge entnehmen"));
 
                 // The number format is "n" plus the configured minimum decimal places. For
                 // example, with 2 the format is "n2" and 1234.5 shows as 1,234.50 in an en-US
                 // culture.
                 laGesamt.Text =
-                    Fenvito.Globalization.Sprachtools.Translate("Welche Menge soll von der " + (string.IsNullOrEmpty(leo.Charge) ? "Zeichnungsnummer" : "Charge") + "{0} entnommen werden?", (string.IsNullOrEmpty(leo.Charge) ? leo.Zeichnungsnummer : leo.Charge))
-                    + "\r\n" + Fenvito.Globalization.Sprachtools.Translate("Die maximale Entnahmemenge beträgt {0}", (artikel.BasisArtikel.VkEinheitZuPpsEinheit(leo.Menge)).ToString("n" + einrichtung.MengenAnzeigeMinNKS)
-                     + " " + artikel.BasisArtikel.PPSEinheit.MatchCode) + "\r\n" + Fenvito.Globalization.Sprachtools.Translate("Lager") + ": " + LpName;
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Welche Menge soll von der " + (string.IsNullOrEmpty(leo.Charge) ? "Zeichnungsnummer" : "Charge") + "{0} entnommen werden?", (string.IsNullOrEmpty(leo.Charge) ? leo.Zeichnungsnummer : leo.Charge))
+                    + "\r\n" + WindowsControlLibrary.Globalization.Sprachtools.Translate("Die maximale Entnahmemenge beträgt {0}", (artikel.BasisArtikel.VkEinheitZuPpsEinheit(leo.Menge)).ToString("n" + einrichtung.MengenAnzeigeMinNKS)
+                     + " " + artikel.BasisArtikel.PPSEinheit.MatchCode) + "\r\n" + WindowsControlLibrary.Globalization.Sprachtools.Translate("Lager") + ": " + LpName;
             }
             else
             {
-                this.Text = (string.IsNullOrEmpty(leo.Charge) ? Fenvito.Globalization.Sprachtools.Translate("Rückgabe für {0}", artikel.Nummer) : Fenvito.Globalization.Sprachtools.Translate("Rückgabe für {0} Charge {1}", artikel.Nummer, leo.Charge));
+                this.Text = (string.IsNullOrEmpty(leo.Charge) ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Rückgabe für {0}", artikel.Nummer) : WindowsControlLibrary.Globalization.Sprachtools.Translate("Rückgabe für {0} Charge {1}", artikel.Nummer, leo.Charge));
 
-                laMenge.Text = (artikel.BasisArtikel.PPSEinheit.MatchCode + " " + Fenvito.Globalization.Sprachtools.Translate("zurückgeben"));
+                laMenge.Text = (artikel.BasisArtikel.PPSEinheit.MatchCode + " " + WindowsControlLibrary.Globalization.Sprachtools.Translate("zurückgeben"));
 
-                cbKomplett.Text = (string.IsNullOrEmpty(leo.Charge) ? Fenvito.Globalization.Sprachtools.Translate("alle zurückgeben") : Fenvito.Globalization.Sprachtools.Translate("komplette Charge zurückgeben"));
+                cbKomplett.Text = (string.IsNullOrEmpty(leo.Charge) ? WindowsControlLibrary.Globalization.Sprachtools.Translate("alle zurückgeben") : WindowsControlLibrary.Globalization.Sprachtools.Translate("komplette Charge zurückgeben"));
 
                 // Unlike the withdrawal text, the question and the maximum are one translation key
                 // here, with a single {0} placeholder for the quantity.
                 laGesamt.Text =
-                    Fenvito.Globalization.Sprachtools.Translate("Welche Menge soll von der " + (string.IsNullOrEmpty(leo.Charge) ? "Zeichnungsnummer" : "Charge") + " zurückgegeben werden?\r\nDie maximale Rückgabemenge beträgt {0}", 
+                    WindowsControlLibrary.Globalization.Sprachtools.Translate("Welche Menge soll von der " + (string.IsNullOrEmpty(leo.Charge) ? "Zeichnungsnummer" : "Charge") + " zurückgegeben werden?\r\nDie maximale Rückgabemenge beträgt {0}", 
                     (artikel.BasisArtikel.VkEinheitZuPpsEinheit(leo.Menge)).ToString("n" + einrichtung.MengenAnzeigeMinNKS) 
-                    + " " + artikel.BasisArtikel.PPSEinheit.MatchCode) + "\r\n" + Fenvito.Globalization.Sprachtools.Translate("Lager") + ": " + LpName;
+                    + " " + artikel.BasisArtikel.PPSEinheit.MatchCode) + "\r\n" + WindowsControlLibrary.Globalization.Sprachtools.Translate("Lager") + ": " + LpName;
 
 
                 lvLeos.BeginUpdate();
@@ -102,7 +103,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 ListViewItem lvi = new ListViewItem(new string[((ListView)lvLeos).Columns.Count]);
                 // Choosing this row means no existing stock object receives the return, and
                 // EinlagerLEO is null.
-                lvi.SubItems[this.chReststücknummer.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Neu");
+                lvi.SubItems[this.chReststücknummer.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Neu");
                 lvi.ForeColor = System.Drawing.Color.Blue;
                 lvLeos.Items.AddOptimiert(lvi);
 
@@ -216,7 +217,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
         private void InitializeComponent()
         {
             this.cbKomplett = new WindowsControlLibrary.FenvitoCheckBox();
-            this.dtbMenge = new WindowsControlLibrary.DecimalTextBox();
+            this.dtbMenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.laMenge = new WindowsControlLibrary.FenvitoLabel();
             this.laGesamt = new WindowsControlLibrary.FenvitoLabel();
             this.groupBox1 = new System.Windows.Forms.GroupBox();

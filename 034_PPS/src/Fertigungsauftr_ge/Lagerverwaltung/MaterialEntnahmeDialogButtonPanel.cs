@@ -1,6 +1,8 @@
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
     // *** verwendete Namespaces ***
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
     using System;
     using System.Collections;
     using System.ComponentModel;
@@ -23,7 +25,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
         private System.Windows.Forms.Button buZurück;
         private System.Windows.Forms.Button buWeiter_Entnahme;
         private System.Windows.Forms.Button buAbbrechen;
-        private WindowsControlLibrary.ZephirButton buExpand;
+        private WindowsControlLibrary.BaseControls.ZephirButton buExpand;
         private System.Windows.Forms.Button buSave_Close;
         private ArrayList Buttons;
         private System.Windows.Forms.Form parentForm;
@@ -49,7 +51,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             this.buZurück = new System.Windows.Forms.Button();
             this.buWeiter_Entnahme = new System.Windows.Forms.Button();
             this.buAbbrechen = new System.Windows.Forms.Button();
-            this.buExpand = new WindowsControlLibrary.ZephirButton();
+            this.buExpand = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.buSave_Close = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 

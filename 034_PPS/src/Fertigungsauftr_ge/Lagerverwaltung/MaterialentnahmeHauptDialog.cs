@@ -1,5 +1,6 @@
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {
+using WindowsControlLibrary;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -88,7 +89,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
         /// </summary>
         private void InitializeComponent()
         {
-            this.gbMaterialposition = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbMaterialposition = new WindowsControlLibrary.FocusableGroupBox();
             this.tbArtikelnummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.laArtikelNr = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbArtikelbezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
@@ -97,7 +98,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             this.tbPositionsnummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.laPositionsbezeichnung = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.laPositionsNr = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.gbEntnahmewerte = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbEntnahmewerte = new WindowsControlLibrary.FocusableGroupBox();
             this.laNochOffeneMenge = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ecNochOffeneMenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
             this.cbBereitsEntnommene = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
@@ -107,13 +108,13 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             this.laBereitsEntnommen = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ecBenötigteMenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
             this.laBenötigteMenge = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.gbDurchzuführendeMaterialbewegungen = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbDurchzuführendeMaterialbewegungen = new WindowsControlLibrary.FocusableGroupBox();
             this.laGeplanteEntnahmemenge = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ecGeplanteEntnahmemenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
             this.lvMaterialbewegungen = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmenListView();
             this.buOK = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.buAbbrechen = new WindowsControlLibrary.BaseControls.ZephirButton();
-            this.gbAuftragsdaten = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbAuftragsdaten = new WindowsControlLibrary.FocusableGroupBox();
             this.tbArbeitsgangNr = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.laArbeitsgangNr = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbArbeitsgangbezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -8,7 +9,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.ZephirEinrichtung;
-using WindowsControlLibrary.SpecialControls.Arrays;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using DatabaseLibrary.Base;

@@ -18,7 +18,6 @@ using WaWi.Definitionen;
 
 using WindowsControlLibrary.Datenobjekte.Kollektionen;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.SpecialControls.ColoredListView;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Base;
 

@@ -26,7 +26,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProduktionsListenForm));
-            this.focusableGroupBox2 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.focusableGroupBox2 = new WindowsControlLibrary.FocusableGroupBox();
             this.cbBgBelege = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbOptMatAusblenden = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbRekursiv = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
@@ -62,7 +62,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
             this.cbDummy3 = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbDummy4 = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbDummy5 = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
-            this.focusableGroupBox1 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.focusableGroupBox1 = new WindowsControlLibrary.FocusableGroupBox();
             this.lvBedarf = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chArtikelnummer = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
@@ -1060,14 +1060,14 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
         private WaWi.Artikel.Artikelstamm.ArtikelPicker ucProduktionsartikel;
         private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
         private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox2;
+        private WindowsControlLibrary.FocusableGroupBox focusableGroupBox2;
         private WaWi.Geschäftspartner.KundenPicker ucKunde;
         private WindowsControlLibrary.BaseControls.ZephirDatePicker dateBis;
         private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel5;
         private WindowsControlLibrary.BaseControls.ZephirLabel lbAnzahlDS;
         private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel3;
         private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVon;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox1;
+        private WindowsControlLibrary.FocusableGroupBox focusableGroupBox1;
         private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl;
         private System.Windows.Forms.TabPage tabPageAngebote;
         private System.Windows.Forms.TabPage tabAufträge;

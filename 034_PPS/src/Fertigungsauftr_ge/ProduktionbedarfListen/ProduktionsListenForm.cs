@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -30,7 +31,6 @@ using WindowsControlLibrary.Belege.DataInterfaces;
 using PPS.Warenbewegungen.Belege;
 using WaWi.Geschäftspartner;
 using Logistik.Sicherheit;
-using Globalization.Datenbasis;
 using CallaTia;
 using Misc = WindowsControlLibrary.Misc;
 

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System.Windows.Forms;
 
 namespace PPS.Fertigungsauftrag.Lagerverwaltung
@@ -31,27 +32,27 @@ namespace PPS.Fertigungsauftrag.Lagerverwaltung
         /// <summary>
         /// EinheitenControl
         /// </summary>
-        private WindowsControlLibrary.EinheitenControl ucAuslagerungsmenge;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucAuslagerungsmenge;
         /// <summary>
         /// EinheitenControl
         /// </summary>
-        private WindowsControlLibrary.EinheitenControl ucBereitsEingelagerteMenge;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucBereitsEingelagerteMenge;
         /// <summary>
         /// EinheitenControl
         /// </summary>
-        private WindowsControlLibrary.EinheitenControl ucGesamtMenge;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucGesamtMenge;
         /// <summary>
         /// EinheitenControl
         /// </summary>
-        private WindowsControlLibrary.EinheitenControl ucMehrMenge;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucMehrMenge;
         /// <summary>
         /// EinheitenControl
         /// </summary>
-        private WindowsControlLibrary.EinheitenControl ucSollMenge;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucSollMenge;
         /// <summary>
         /// EinheitenControl
         /// </summary>
-        private WindowsControlLibrary.EinheitenControl ucZusatzMenge;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucZusatzMenge;
         /// <summary>
         /// FertigungsauftragPicker
         /// </summary>
@@ -75,43 +76,43 @@ namespace PPS.Fertigungsauftrag.Lagerverwaltung
         /// <summary>
         /// Label
         /// </summary>
-        private WindowsControlLibrary.ZephirLabel laAuftrag;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laAuftrag;
         /// <summary>
         /// Label
         /// </summary>
-        private WindowsControlLibrary.ZephirLabel label1;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label1;
         /// <summary>
         /// Label
         /// </summary>
-        private WindowsControlLibrary.ZephirLabel label2;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label2;
         /// <summary>
         /// Label
         /// </summary>
-        private WindowsControlLibrary.ZephirLabel label3;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label3;
         /// <summary>
         /// Label
         /// </summary>
-        private WindowsControlLibrary.ZephirLabel label4;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label4;
         /// <summary>
         /// Label
         /// </summary>
-        private WindowsControlLibrary.ZephirLabel label5;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label5;
         /// <summary>
         /// Label
         /// </summary>
-        private WindowsControlLibrary.ZephirLabel label6;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label6;
         /// <summary>
         /// Label
         /// </summary>
-        private WindowsControlLibrary.ZephirLabel label8;
+        private WindowsControlLibrary.BaseControls.ZephirLabel label8;
         /// <summary>
         /// Label
         /// </summary>
-        private WindowsControlLibrary.ZephirLabel laEinlagerungsmenge;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laEinlagerungsmenge;
         /// <summary>
         /// ZephirListView
         /// </summary>
-        private WindowsControlLibrary.ZephirListView lvAuflistung;
+        private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvAuflistung;
 
         /// <summary>
         /// Verwendete Ressourcen bereinigen.
@@ -136,25 +137,25 @@ namespace PPS.Fertigungsauftrag.Lagerverwaltung
         {
             this.groupBox = new System.Windows.Forms.GroupBox();
             this.groupBoxStreifen = new System.Windows.Forms.GroupBox();
-            this.ucBereitsEingelagerteMenge = new WindowsControlLibrary.EinheitenControl();
-            this.label8 = new WindowsControlLibrary.ZephirLabel();
-            this.ucGesamtMenge = new WindowsControlLibrary.EinheitenControl();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.ucMehrMenge = new WindowsControlLibrary.EinheitenControl();
-            this.ucZusatzMenge = new WindowsControlLibrary.EinheitenControl();
-            this.ucSollMenge = new WindowsControlLibrary.EinheitenControl();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.ucBereitsEingelagerteMenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucGesamtMenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucMehrMenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ucZusatzMenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ucSollMenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucLager = new LagerModul.LagerPicker();
             this.ucTechnologie = new PPS.Planung.Technologien.TechnologiePicker();
-            this.ucAuslagerungsmenge = new WindowsControlLibrary.EinheitenControl();
-            this.laEinlagerungsmenge = new WindowsControlLibrary.ZephirLabel();
+            this.ucAuslagerungsmenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.laEinlagerungsmenge = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucAuftrag = new PPS.Fertigungsaufträge.FertigungsauftragPicker();
-            this.laAuftrag = new WindowsControlLibrary.ZephirLabel();
-            this.lvAuflistung = new WindowsControlLibrary.ZephirListView();
+            this.laAuftrag = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.lvAuflistung = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chPosition = new System.Windows.Forms.ColumnHeader();
             this.chSeriennummer = new System.Windows.Forms.ColumnHeader();
             this.chChargennummer = new System.Windows.Forms.ColumnHeader();

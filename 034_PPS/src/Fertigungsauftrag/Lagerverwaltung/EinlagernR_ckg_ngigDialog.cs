@@ -1,12 +1,16 @@
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using LagerModul;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Fertigungsauftrag.Lagerverwaltung
 {

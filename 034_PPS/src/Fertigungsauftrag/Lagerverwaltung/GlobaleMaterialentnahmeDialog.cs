@@ -1,11 +1,14 @@
 #region
 
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 #endregion
 
@@ -58,10 +61,10 @@ namespace PPS.Fertigungsauftrag.Lagerverwaltung
         private void InitializeComponent ()
         {
             components = new System.ComponentModel.Container();
-            WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer1 = new WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer1 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GlobaleMaterialentnahmeDialog));
             groupBox = new System.Windows.Forms.GroupBox();
-            tlvPositionen = new WindowsControlLibrary.TreeListView();
+            tlvPositionen = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListView();
             chTree = new System.Windows.Forms.ColumnHeader();
             chPos = new System.Windows.Forms.ColumnHeader();
             chBez1 = new System.Windows.Forms.ColumnHeader();
@@ -453,7 +456,7 @@ namespace PPS.Fertigungsauftrag.Lagerverwaltung
                         {
                             // Children with remainder 0 are left unchecked even when their parent
                             // is checked.
-                            childItem.Checked = ((WindowsControlLibrary.WertEinheit)(childItem.SubItems[chEntnahmemenge.Index].Tag)).Wert > 0;
+                            childItem.Checked = ((WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit)(childItem.SubItems[chEntnahmemenge.Index].Tag)).Wert > 0;
                             check |= childItem.Checked;
                         }
 
@@ -463,7 +466,7 @@ namespace PPS.Fertigungsauftrag.Lagerverwaltung
                     {
                         // Child rows always carry a WertEinheit here, since both constructors set
                         // it.
-                        WindowsControlLibrary.WertEinheit weMenge = (WertEinheit)(e.Item.SubItems[chEntnahmemenge.Index].Tag);
+                        WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit weMenge = (WertEinheit)(e.Item.SubItems[chEntnahmemenge.Index].Tag);
 
                         if (weMenge.Wert <= 0)
                         {

@@ -1,8 +1,9 @@
+using WindowsControlLibrary.Base;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Fertigungsaufträge.BDE;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
@@ -10,7 +11,8 @@ using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZu
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Ressourcen;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace LeitstandEinzelfertigung.Datenklassen
 {
@@ -32,7 +34,7 @@ namespace LeitstandEinzelfertigung.Datenklassen
 			this.listeNettoIst = listeNettoIst;
 			this.listeLefz = listeLefz;
 
-			ucMitarbeiter.Typ = WindowsControlLibrary.SpecialControls.StrukturTyp.Arbeitskräfte;
+			ucMitarbeiter.Typ = WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskräfte;
 
 			Text = this.Text + " " + caption + " - " + Sprachtools.Translate("Maschine") + " " + maschine;
 
@@ -110,7 +112,7 @@ namespace LeitstandEinzelfertigung.Datenklassen
 			lv.ContextMenu.MenuItems.Add(new System.Windows.Forms.MenuItem(Sprachtools.Translate("Neu - Bearbeitungszeit"), this.miNeuBearbeiten));
 			lv.ContextMenu.MenuItems.Add(new System.Windows.Forms.MenuItem(Sprachtools.Translate("Löschen"), this.miLöschen));
 
-			sekunde = Einheiten.GetEinheitByID(11);
+			sekunde = EinheitenTabelle.GetEinheitByID(11);
 
 			// Database time rather than the local clock, so durations match what other clients
 			// see.
@@ -492,9 +494,9 @@ namespace LeitstandEinzelfertigung.Datenklassen
 			#region ucWertEinheit neu anlegen falls vorher noch nichts eingegeben wurde wurde(löschen)
 			WertEinheit wertEinheit = ucNettoZeit.WertEinheit;
 			if(wertEinheit == null || wertEinheit.Wert < 0)
-				wertEinheit = new WertEinheit(Einheiten.GetEinheitByID(13)); // Stunde
-			else if(wertEinheit > new WertEinheit(730, Einheiten.GetEinheitByID(14)))
-				wertEinheit = new WertEinheit(730, Einheiten.GetEinheitByID(14));
+				wertEinheit = new WertEinheit(EinheitenTabelle.GetEinheitByID(13)); // Stunde
+			else if(wertEinheit > new WertEinheit(730, EinheitenTabelle.GetEinheitByID(14)))
+				wertEinheit = new WertEinheit(730, EinheitenTabelle.GetEinheitByID(14));
 			#endregion
 
 			uint numSeconds = (uint)wertEinheit.Convert(sekunde).Wert;
@@ -524,7 +526,7 @@ namespace LeitstandEinzelfertigung.Datenklassen
 				rbNettoBerechnen.Protected = true;
 				rbNettoEingeben.Protected = true;//da keine Zeitzeile selektiert ist kann wieder manuell oder automatisch gewählt werden
 
-				ucNettoZeit.WertEinheit = new WertEinheit(Einheiten.GetEinheitByID(13)); // Stunde
+				ucNettoZeit.WertEinheit = new WertEinheit(EinheitenTabelle.GetEinheitByID(13)); // Stunde
 				tbNettoZeit.Text = "";
 				return;
 			}
@@ -546,11 +548,11 @@ namespace LeitstandEinzelfertigung.Datenklassen
 			// hours, and at least 120 s uses minutes, so 7200 s shows as 2 hours and 90 s stays in
 			// seconds. Zero is caught by the first branch, so the later "== 0" tests never match.
 			if(zeitwert.Wert == 0 || zeitwert.Wert >= 1728000)
-				zeitwert.ConvertTo(Einheiten.GetEinheitByID(14));
+				zeitwert.ConvertTo(EinheitenTabelle.GetEinheitByID(14));
 			else if(zeitwert.Wert == 0 || zeitwert.Wert >= 2880)
-				zeitwert.ConvertTo(Einheiten.GetEinheitByID(13)); // Stunde
+				zeitwert.ConvertTo(EinheitenTabelle.GetEinheitByID(13)); // Stunde
 			else if(zeitwert.Wert == 0 || zeitwert.Wert >= 120)
-				zeitwert.ConvertTo(Einheiten.GetEinheitByID(12)); // Minute
+				zeitwert.ConvertTo(EinheitenTabelle.GetEinheitByID(12)); // Minute
 
 			ucNettoZeit.WertEinheit = zeitwert;
 
@@ -566,24 +568,24 @@ namespace LeitstandEinzelfertigung.Datenklassen
 
 				if(zeitwert == null || zeitwert.Wert < 0)
 				{
-					zeitwert = new WertEinheit(Einheiten.GetEinheitByID(13)); // Stunde
+					zeitwert = new WertEinheit(EinheitenTabelle.GetEinheitByID(13)); // Stunde
 					ucNettoZeit.WertEinheit = zeitwert;
 				}
 				else
 				{
 					// Values above 730 of unit 14 are capped. Null or negative input falls back to
 					// an hour value built from the unit alone.
-					if(zeitwert > new WertEinheit(730, Einheiten.GetEinheitByID(14)))
-						zeitwert = new WertEinheit(730, Einheiten.GetEinheitByID(14));
+					if(zeitwert > new WertEinheit(730, EinheitenTabelle.GetEinheitByID(14)))
+						zeitwert = new WertEinheit(730, EinheitenTabelle.GetEinheitByID(14));
 
 					tbNettoZeit.Text = lvNettoZeit.SelectedItems[0].SubItems[chNetto.Index].Text;
 
 					if(zeitwert.Wert == 0 || zeitwert.Wert >= 1728000)
-						zeitwert.ConvertTo(Einheiten.GetEinheitByID(14));
+						zeitwert.ConvertTo(EinheitenTabelle.GetEinheitByID(14));
 					else if(zeitwert.Wert == 0 || zeitwert.Wert >= 2880)
-						zeitwert.ConvertTo(Einheiten.GetEinheitByID(13)); // Stunde
+						zeitwert.ConvertTo(EinheitenTabelle.GetEinheitByID(13)); // Stunde
 					else if(zeitwert.Wert == 0 || zeitwert.Wert >= 120)
-						zeitwert.ConvertTo(Einheiten.GetEinheitByID(12)); // Minute
+						zeitwert.ConvertTo(EinheitenTabelle.GetEinheitByID(12)); // Minute
 
 					ucNettoZeit.WertEinheit = zeitwert;
 				}

@@ -1,18 +1,23 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using PPS.Enumerations;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Drawing;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using LieferantenModul;
 using LagerModul;
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Arbeitsgänge
 {
-	public class AGMaterialDialog : WindowsControlLibrary.ZephirBaseDialog
+	public class AGMaterialDialog : WindowsControlLibrary.Base.ZephirBaseDialog
     {
         #region Membervariable
         
@@ -451,21 +456,21 @@ namespace PPS.Planung.Arbeitsgänge
 	        cbKundenbeistellung.Protected = true;
 	        tbBezeichnung2.Text = "";
 	        if (ucMengeF.WertEinheit == null)
-	            ucMengeF.WertEinheit = new WertEinheit(Einheiten.GetStandardEinheit(EinheitKategorie.Menge));
+	            ucMengeF.WertEinheit = new WertEinheit(EinheitenTabelle.GetStandardEinheit(EinheitKategorie.Menge));
 	        else
 	            ucMengeF.Wert = 0;
 	        if (ucMengeV.WertEinheit == null)
-	            ucMengeV.WertEinheit = new WertEinheit(Einheiten.GetStandardEinheit(EinheitKategorie.Menge));
+	            ucMengeV.WertEinheit = new WertEinheit(EinheitenTabelle.GetStandardEinheit(EinheitKategorie.Menge));
 	        else
 	            ucMengeV.Wert = 0;
 	        tbBemerkung.Text = "";
 	        cbOptional.Checked = false;
 	        cbBezugAufAusbringgröße.Checked = true;
-	        ucLieferzeit.WertEinheit = new WertEinheit(0.0M, Einheiten.GetEinheitByID(14));
+	        ucLieferzeit.WertEinheit = new WertEinheit(0.0M, EinheitenTabelle.GetEinheitByID(14));
 	        lieferantenPicker1.Lieferant = null;
 	        // Selects the standard quantity category only when nothing is selected yet.
-	        if ((cobKategorie.SelectedIndex == -1) && Einheiten.GetStandardEinheit(EinheitKategorie.Menge).ID < cobKategorie.Items.Count)
-	            cobKategorie.SelectedIndex = Einheiten.GetStandardEinheit(EinheitKategorie.Menge).ID - 1;
+	        if ((cobKategorie.SelectedIndex == -1) && EinheitenTabelle.GetStandardEinheit(EinheitKategorie.Menge).ID < cobKategorie.Items.Count)
+	            cobKategorie.SelectedIndex = EinheitenTabelle.GetStandardEinheit(EinheitKategorie.Menge).ID - 1;
 	        tbEKP.Text = "";
 	        tbMaterialFaktor.Wert = 0;
 	        tbMaterialFaktor.Einheit = null;
@@ -1407,7 +1412,7 @@ namespace PPS.Planung.Arbeitsgänge
                 if (art.BasisArtikel.DefaultVariante.VorlaufBestellung != null){
                     ucLieferzeit.WertEinheit = new WertEinheit(art.BasisArtikel.DefaultVariante.VorlaufBestellung);
                 }else{
-                    ucLieferzeit.WertEinheit = new WertEinheit(0.0M, Einheiten.GetStandardEinheit(EinheitKategorie.Zeit));
+                    ucLieferzeit.WertEinheit = new WertEinheit(0.0M, EinheitenTabelle.GetStandardEinheit(EinheitKategorie.Zeit));
                 }
                 // Purchase price follows the article's EKP scheme. Any scheme not listed gives 0.
                 if (art.BasisArtikel.EkpSchema == ArtikelModul.EkpSchema.ImmerLetzter)

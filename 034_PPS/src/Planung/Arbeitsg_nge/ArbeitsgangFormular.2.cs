@@ -1,5 +1,6 @@
 #pragma warning disable IDE1006 // Benennungsstile
 
+using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

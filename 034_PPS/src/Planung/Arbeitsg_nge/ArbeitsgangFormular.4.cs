@@ -21,7 +21,6 @@ using DatabaseLibrary.Base;
 using WaWi.Artikel.Rabatte.Ansichten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using System.Text;
-using WindowsControlLibrary.SpecialControls.Controller;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Planung.Technologien.Dialoge;
 

@@ -65,9 +65,9 @@ namespace PPS.Planung.Arbeitsgänge
 		private PPS.Planung.Technologien.Controls.MaterialienListview lvMaterial;
 		private PPS.Planung.Technologien.Controls.EditableTechnologieTreeView lvBaugruppen;
 		private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucBearbeitungsmenge;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox3;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox4;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbDokumente;
+		private WindowsControlLibrary.FocusableGroupBox focusableGroupBox3;
+		private WindowsControlLibrary.FocusableGroupBox focusableGroupBox4;
+		private WindowsControlLibrary.FocusableGroupBox gbDokumente;
 		private GroupBox arbeitsgangMainBox;
 		private GroupBox beschreibungBox;
 		private GroupBox fakturaBox;

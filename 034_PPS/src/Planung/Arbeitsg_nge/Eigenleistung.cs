@@ -15,7 +15,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Parameter;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.SpecialControls.PointsOfTime;
 
 using WaWi.Geschäftspartner;
 

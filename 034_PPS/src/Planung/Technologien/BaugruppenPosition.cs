@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 
 namespace PPS.Planung.Technologien
@@ -69,7 +70,7 @@ namespace PPS.Planung.Technologien
 			}		
 			set
 			{
-				throw new NotImplementedException(Fenvito.Globalization.Sprachtools.Translate("Einer Baugruppenposition darf keine VariantenID zugewiesen werden!"));
+				throw new NotImplementedException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Einer Baugruppenposition darf keine VariantenID zugewiesen werden!"));
 			}
 		}
 
@@ -174,7 +175,7 @@ namespace PPS.Planung.Technologien
                 }
                 else
                 {
-                    throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die zugewiesen Technologie existiert nicht!"));
+                    throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die zugewiesen Technologie existiert nicht!"));
                 }
             }
             set
@@ -315,7 +316,7 @@ namespace PPS.Planung.Technologien
             MaterialBaugruppenBezug = PPS.Enumerations.MatBgBezug.BezugAufAusbringgröße;
             this.Bemerkung = "";
             this.zdr["fpEntnommen"] = 0;
-            this.zdr["fpEntnommenWE"] = WindowsControlLibrary.Einheiten.GetStandardEinheit(WindowsControlLibrary.EinheitKategorie.Menge).ID;
+            this.zdr["fpEntnommenWE"] = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetStandardEinheit(WindowsControlLibrary.SpecialControls.Einheiten.EinheitKategorie.Menge).ID;
             // New rows turn off the table's save-while-diagnosing flag.
             this.zdr.Table.Fehlerdiagnose_SpeichernErlauben = false;
             this.zdr["bKundenbeistellung"] = 0;
@@ -379,17 +380,17 @@ namespace PPS.Planung.Technologien
                 // hole die mengenEinheit, wenn de nicht vorhanden ist
                 string sql = "SELECT ba.ppseinheitID FROM technologie t JOIN varianten v ON v.aartikelnummer = t.atechnologienummer JOIN basisartikel ba ON v.BasisartikelID = ba.BasisartikelID WHERE t.technologieid = " + this.TechnologieID;
                 // MengeFix is checked first because its value decides the variable default below.
-                if (this.MengeFix == (WindowsControlLibrary.WertEinheit)null)
+                if (this.MengeFix == (WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit)null)
                 {
                     using (DatabaseLibrary.IDataReaderEx reader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(sql, new DatabaseLibrary.Parameter[0]))
                     {
                         if (reader.Read())
                         {
-                            this.MengeFix = new WindowsControlLibrary.WertEinheit(WindowsControlLibrary.Einheiten.GetEinheitByID(reader.GetInt32("ppseinheitID")));
+                            this.MengeFix = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(reader.GetInt32("ppseinheitID")));
                         }
                     }
                 }
-                if (this.GetMengeVar() == (WindowsControlLibrary.WertEinheit)null)
+                if (this.GetMengeVar() == (WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit)null)
                 {
                     using (DatabaseLibrary.IDataReaderEx reader = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(sql, new DatabaseLibrary.Parameter[0]))
                     {
@@ -623,7 +624,7 @@ namespace PPS.Planung.Technologien
 			// (KopieNummer 0) is refused before the table is saved.
 			if(this.IsNew || this.Technologie.KopieNummer == 0)
 			{
-				throw new DatabaseLibrary.ZephirException(Fenvito.Globalization.Sprachtools.Translate("Eine Baugruppe darf keine Stammtechnologie referenzieren"));
+				throw new DatabaseLibrary.ZephirException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Eine Baugruppe darf keine Stammtechnologie referenzieren"));
 			}
 			this.zdr.Table.Update();
 		}
@@ -674,9 +675,9 @@ namespace PPS.Planung.Technologien
     /// </summary>
     public class LightELB
     {
-        internal WindowsControlLibrary.WertEinheit MengeFix;
-        internal WindowsControlLibrary.WertEinheit MengeVar;
-        internal WindowsControlLibrary.WertEinheit EntnommeneMenge;
+        internal WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MengeFix;
+        internal WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MengeVar;
+        internal WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit EntnommeneMenge;
 
         internal bool CanEigen;
         internal bool CanLager;

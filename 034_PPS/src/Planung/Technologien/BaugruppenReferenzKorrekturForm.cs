@@ -1,12 +1,14 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using Kernel = WindowsControlLibrary.ApplicationKernel.Kernel;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace PPS.Planung.Technologien
 {
@@ -171,7 +173,7 @@ namespace PPS.Planung.Technologien
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.lvPositionen = new WindowsControlLibrary.ZephirListView();
+            this.lvPositionen = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chTpmzID = new System.Windows.Forms.ColumnHeader();
             this.chTechID = new System.Windows.Forms.ColumnHeader();
             this.chTechNr = new System.Windows.Forms.ColumnHeader();

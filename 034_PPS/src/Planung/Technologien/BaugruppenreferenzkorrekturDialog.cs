@@ -23,7 +23,7 @@ namespace PPS.Planung.Technologien
     public class BaugruppenreferenzkorrekturDialog : FenvitoBaseForm2
     {
         private System.ComponentModel.IContainer components;
-        private WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView lvPositionen;
+        private WindowsControlLibrary.FenvitoListView lvPositionen;
         private System.Windows.Forms.ColumnHeader chTpmzID;
         private System.Windows.Forms.ColumnHeader chTechID;
         private System.Windows.Forms.ColumnHeader chTechNr;
@@ -199,7 +199,7 @@ namespace PPS.Planung.Technologien
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BaugruppenreferenzkorrekturDialog));
-            this.lvPositionen = new WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView();
+            this.lvPositionen = new WindowsControlLibrary.FenvitoListView();
             this.chTpmzID = new System.Windows.Forms.ColumnHeader();
             this.chTechID = new System.Windows.Forms.ColumnHeader();
             this.chTechNr = new System.Windows.Forms.ColumnHeader();

@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using PPS.Planung.ProduktionsBetriebsmittel;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using Kalender;
 using PPS.Stammdaten;

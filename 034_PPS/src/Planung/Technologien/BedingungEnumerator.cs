@@ -1,7 +1,7 @@
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using PPS.Stammdaten;
 using PPS.Globals;

@@ -1,8 +1,9 @@
 using System;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using Parameter = DatabaseLibrary.Parameter;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 namespace PPS.Planung.Technologien
 {
     public class BedingungPosition
@@ -59,12 +60,12 @@ namespace PPS.Planung.Technologien
                 if(row.GetNullsafeInt("UebergabeMengeWE") != 0)
                 {
                     Übergabemenge = new WertEinheit(row.GetDecimal("UebergabeMenge"),
-                        Einheiten.GetEinheitByID(row.GetNullsafeInt("UebergabeMengeWE")));
+                        EinheitenTabelle.GetEinheitByID(row.GetNullsafeInt("UebergabeMengeWE")));
                 }
                 if(row.GetNullsafeInt("MaxTransportWE") != 0)
                 {
                     MaxTransport = new WertEinheit(row.GetDecimal("MaxTransport"),
-                        Einheiten.GetEinheitByID(row.GetNullsafeInt("MaxTransportWE")));
+                        EinheitenTabelle.GetEinheitByID(row.GetNullsafeInt("MaxTransportWE")));
                 }
             }
         }

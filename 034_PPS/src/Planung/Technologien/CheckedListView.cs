@@ -12,7 +12,7 @@ namespace PPS.Planung.Technologien
 	/// means checked, using the radio-button image list.
 	/// </summary>
 	[System.ComponentModel.DesignerCategory("Form")]
-	public class CheckedListView : WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView
+	public class CheckedListView : WindowsControlLibrary.FenvitoListView
 	{
 		private System.Windows.Forms.MenuItem miAlleMarkieren;
 		private System.Windows.Forms.MenuItem miAlleDemarkieren;

@@ -1,10 +1,12 @@
 using System.Collections;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using Zephir.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;
 using WindowsControlLibrary;
 using ArtikelModul.Rabatte;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien
 {
@@ -59,7 +61,7 @@ namespace PPS.Planung.Technologien
                 {
                     // Starts at 0 in unit 14, so Wert == 0 below means no lead time has been found
                     // so far.
-                    this.vorlaufzeitLieferantenkatalog = new WertEinheit(Einheiten.GetEinheitByID(14));
+                    this.vorlaufzeitLieferantenkatalog = new WertEinheit(EinheitenTabelle.GetEinheitByID(14));
                     Hashtable lieferanten = new Hashtable();
                     Hashtable lieferantenArtikelIDs = new Hashtable();
                     Rabatt[] rabatte = RabattCollection.TechnologiePositionStaffelpreise(techPosID).Rabatte;
@@ -137,7 +139,7 @@ namespace PPS.Planung.Technologien
                 {
                     // Without any lead time, a fresh zero value in unit 14 is returned and not
                     // stored.
-                    return new WertEinheit(Einheiten.GetEinheitByID(14));
+                    return new WertEinheit(EinheitenTabelle.GetEinheitByID(14));
                 }
                 return this.vorlaufzeit;
             }

@@ -3,9 +3,10 @@ using System.Data;
 using ArtikelModul;
 using LagerModul;
 using PPS.Enumerations;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using DatabaseLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien
 {
@@ -293,7 +294,7 @@ namespace PPS.Planung.Technologien
 		{
 			get
 			{
-				return new WertEinheit(zdr.GetDecimal("fpMengeVar"), Einheiten.GetEinheitByID(zdr.GetInt16("fpMengeVarWE")));
+				return new WertEinheit(zdr.GetDecimal("fpMengeVar"), EinheitenTabelle.GetEinheitByID(zdr.GetInt16("fpMengeVarWE")));
 			}
 			set
 			{
@@ -378,7 +379,7 @@ namespace PPS.Planung.Technologien
 				// Unit 0 is what the setter writes for null, and here it is read back as the
 				// standard quantity unit.
 				if (einheit == 0)
-					einheit = Einheiten.GetStandardEinheit(EinheitKategorie.Menge).ID;
+					einheit = EinheitenTabelle.GetStandardEinheit(EinheitKategorie.Menge).ID;
 				return WertEinheit.GetWertEinheit(wert,einheit);
 			}
 			set

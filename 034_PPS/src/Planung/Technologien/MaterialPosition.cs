@@ -1,12 +1,14 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Text;
 using Zephir.Data;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using ArtikelModul;
 using GeschäftspartnerModul;
 using LieferantenModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 using StücklistenModul;
 
 namespace PPS.Planung.Technologien
@@ -102,7 +104,7 @@ namespace PPS.Planung.Technologien
                 }
                 else
                 {
-                    return new WertEinheit(0.0M, Einheiten.GetStandardEinheit(EinheitKategorie.Zeit));
+                    return new WertEinheit(0.0M, EinheitenTabelle.GetStandardEinheit(EinheitKategorie.Zeit));
                 }
             }
         }
@@ -258,7 +260,7 @@ namespace PPS.Planung.Technologien
                 {
                     try
                     {
-                        Einheit e = Einheiten.GetEinheitByID(id);
+                        Einheit e = EinheitenTabelle.GetEinheitByID(id);
                         if (e.Kategorie != EinheitKategorie.Zeit)
                         {
                             id = 14;
@@ -315,7 +317,7 @@ namespace PPS.Planung.Technologien
             zdr["aArtikelbezeichnung"] = "";
             zdr["LieferantID"] = 0;
             zdr["fpLieferzeit"] = 0;
-            zdr["fpLieferzeitWE"] = Einheiten.GetStandardEinheit(EinheitKategorie.Zeit).ID;
+            zdr["fpLieferzeitWE"] = EinheitenTabelle.GetStandardEinheit(EinheitKategorie.Zeit).ID;
             zdr["fpEKP"] = 0;
             zdr["fpEntnommen"] = 0;
             // The withdrawn quantity starts in the same unit as the variable quantity, so that the
@@ -452,7 +454,7 @@ namespace PPS.Planung.Technologien
                     {
                         if (r.Read())
                         {
-                            MengeFix = new WertEinheit(Einheiten.GetEinheitByID(r.GetInt32("ppseinheitID")));
+                            MengeFix = new WertEinheit(EinheitenTabelle.GetEinheitByID(r.GetInt32("ppseinheitID")));
                         }
                     }
                 }

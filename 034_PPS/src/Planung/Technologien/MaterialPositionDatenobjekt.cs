@@ -1,10 +1,11 @@
 using Zephir.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.UserInterface;
 using WindowsControlLibrary;
 using ArtikelModul;
 using GeschäftspartnerModul;
 using LieferantenModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien
 {

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.Collections;
 using System.Text;
@@ -9,6 +11,8 @@ using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
 using LagerModul;
 using PPS.Planung;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace PPS.Planung.Technologien
 {
@@ -186,15 +190,15 @@ namespace PPS.Planung.Technologien
 							// -20 shows "0 %", and 57.6 shows "58 %" via the "n0" format.
 							if (vorhanden <= 100.0M && vorhanden >= 0.0M)
 							{
-								li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} %", new object[] { vorhanden.ToString("n0") });
+								li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} %", new object[] { vorhanden.ToString("n0") });
 							}
 							else if (vorhanden > 100.0M)
 							{
-								li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("100 %");
+								li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("100 %");
 							}
 							else if (vorhanden < 0.0M)
 							{
-								li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("0 %");
+								li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0 %");
 							}
 						}
 					}
@@ -204,20 +208,20 @@ namespace PPS.Planung.Technologien
 						// Non-direct items count as fully available; direct articles show "-" for
 						// availability.
 						li.ImageIndex = mengeKummuliert.Wert > 0.0M ? 2 : -1;
-						li.SubItems[chLagerStandard.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-						li.SubItems[chLagerGesamt.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
+						li.SubItems[chLagerStandard.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+						li.SubItems[chLagerGesamt.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
 						if (mp.IsDirektArtikel)
 						{
-							li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
+							li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
 						}
 						else
 						{
-							li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("100 %");
+							li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("100 %");
 						}
-						li.SubItems[chLagerReserviert.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-						li.SubItems[chLagerVerfügt.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-						li.SubItems[chLagerBestellt.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-						li.SubItems[chLagerLagerBez.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
+						li.SubItems[chLagerReserviert.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+						li.SubItems[chLagerVerfügt.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+						li.SubItems[chLagerBestellt.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+						li.SubItems[chLagerLagerBez.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
 					}
 					if (!mp.IsDirektArtikel && mengeKummuliert.Wert > 0.0m)
 					{
@@ -299,24 +303,24 @@ namespace PPS.Planung.Technologien
 							li.ImageIndex = vorhanden > 100.0m ? 2 : 3;
 							if (vorhanden <= 100.0M && vorhanden >= 0.0M)
 							{
-								li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} %", new object[] { vorhanden.ToString("n0") });
+								li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} %", new object[] { vorhanden.ToString("n0") });
 							}
 							else if (vorhanden > 100.0M)
 							{
-								li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("100 %");
+								li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("100 %");
 							}
 							else if (vorhanden < 0.0M)
 							{
-								li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("0 %");
+								li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0 %");
 							}
 						}
 					}
 					else
 					{
 						li.ImageIndex = 2;
-						li.SubItems[chLagerStandard.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-						li.SubItems[chLagerGesamt.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-						li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("100 %");
+						li.SubItems[chLagerStandard.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+						li.SubItems[chLagerGesamt.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+						li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("100 %");
 					}
 					// Unlike materials, the colouring here depends only on a positive requirement.
 					if (mengeKummuliert.Wert > 0.0m)
@@ -405,24 +409,24 @@ namespace PPS.Planung.Technologien
 						li.ImageIndex = vorhanden > 100.0m ? 2 : 3;
 						if (vorhanden <= 100.0M && vorhanden >= 0.0M)
 						{
-							li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} %", new object[] { vorhanden.ToString("n0") });
+							li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} %", new object[] { vorhanden.ToString("n0") });
 						}
 						else if (vorhanden > 100.0M)
 						{
-							li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("100 %");
+							li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("100 %");
 						}
 						else if (vorhanden < 0.0M)
 						{
-							li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("0 %");
+							li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0 %");
 						}
 					}
 				}
 				else
 				{
 					li.ImageIndex = 2;
-					li.SubItems[chLagerStandard.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-					li.SubItems[chLagerGesamt.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-					li.SubItems[chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("100 %");
+					li.SubItems[chLagerStandard.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+					li.SubItems[chLagerGesamt.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+					li.SubItems[chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("100 %");
 				}
 				// Technology rows are coloured even when nothing is required, using the same
 				// exact-text test for "100 %".

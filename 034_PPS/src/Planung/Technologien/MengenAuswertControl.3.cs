@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections;
 using System.Windows.Forms;
@@ -6,10 +7,11 @@ using PPS.Fertigungsaufträge;
 using PPS.Enumerations;
 using LagerModul;
 using ArtikelModul;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using Fenvito;
 using System.Security.Principal;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien
 {
@@ -27,9 +29,9 @@ namespace PPS.Planung.Technologien
         /// <param name="tlviParent">Elternknoten</param>
         /// <param name="technologie">Die zuständige Technologie</param>
         /// <param name="oberMenge">Menge des Elternknotens</param>
-		private void CreateStrukturStücklistenAnsicht(WindowsControlLibrary.TreeListViewItem tlviParent, Technologie technologie, WertEinheit oberMenge)
+		private void CreateStrukturStücklistenAnsicht(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviParent, Technologie technologie, WertEinheit oberMenge)
         {
-			WindowsControlLibrary.TreeListViewItem tlvi;
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi;
 			TechnologiePosition position;
 			WertEinheit ausschussFix;
 			decimal ausschussVar;
@@ -47,7 +49,7 @@ namespace PPS.Planung.Technologien
                 foreach (MaterialPosition matTemp in position.MaterialCollection)
 				{
 					// TreeListViewItem instanzieren
-					tlvi = new WindowsControlLibrary.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
+					tlvi = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
 					tlvi.Tag = null;
 					tlvi.SubItems[chAusschuss.Index].Text = "";
 					// The scrap column joins a percentage and a fixed amount with " und ". Either
@@ -119,7 +121,7 @@ namespace PPS.Planung.Technologien
 				foreach (BaugruppenPosition baugruppeTemp in position.BaugruppenCollection)
 				{
 					// TreeListViewItem instanzieren
-					tlvi = new WindowsControlLibrary.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
+					tlvi = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
 					tlvi.Tag = null;
 					tlvi.SubItems[chAusschuss.Index].Text = "";
 					if (ausschussVar > 0)
@@ -194,11 +196,11 @@ namespace PPS.Planung.Technologien
 		}
 
 		// die kumulierten Summen zum Baugruppenknoten hinzufügen und anzeigen
-		private void ShowMengenStückliste(WindowsControlLibrary.TreeListViewItem tlviParent)
+		private void ShowMengenStückliste(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviParent)
 		{
 			WertEinheit summe = null;
 			MaterialPosition mat;
-			WindowsControlLibrary.TreeListViewItem tlvi;
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi;
 			string maktx;
 
 			// Both lists are emptied here, so each call consumes what CreateMengenStückliste
@@ -229,7 +231,7 @@ namespace PPS.Planung.Technologien
 						summe += mat.MengeKummuliert;
 					}
 				}
-				tlvi = new WindowsControlLibrary.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
+				tlvi = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
 				tlvi.Tag = null;
 	
 				// Falls die Materialien keiner Artikelnummer zugeordnet sind, kann ein Fehler auftreten! (DirektArtikel)
@@ -287,7 +289,7 @@ namespace PPS.Planung.Technologien
 						summe += bgr.MengeKummuliert;
 					}
 				}
-				tlvi = new WindowsControlLibrary.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
+				tlvi = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
 				tlvi.Tag = null; 
 
 				maktx = "";
@@ -470,7 +472,7 @@ namespace PPS.Planung.Technologien
 		{
 			toolTipTimer.Enabled = false;
 
-			WindowsControlLibrary.TreeListViewItem tlvi = tlvLager.GetItemAt(toolTipMouseX, toolTipMouseY);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = tlvLager.GetItemAt(toolTipMouseX, toolTipMouseY);
 			// The same row under the cursor is skipped, so the tooltip is not rebuilt while the
 			// mouse stays on one row.
 			if (toolTipListViewItem == tlvi)
@@ -576,7 +578,7 @@ namespace PPS.Planung.Technologien
 
 					PPSTreeListViewUtils.FillTreeListViewFromFertigungsauftrag(tlvAnsicht, auftrag, lagerBestand, reservierteMengen, new PPSTreeListViewUtils.FillTreeListViewItem(FillStrukturStückListeItem));
 					
-					foreach (WindowsControlLibrary.TreeListViewItem tlvT in this.tlvAnsicht.Items)
+					foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvT in this.tlvAnsicht.Items)
 					{
 						//sort items
 						SortTreeListViewItems(tlvT);
@@ -606,7 +608,7 @@ namespace PPS.Planung.Technologien
 					}
 					
 					FertigungsauftragPosition auftragPos = auftrag.HauptPosition;
-					WindowsControlLibrary.TreeListViewItem tlvi = new WindowsControlLibrary.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
 
 					// TreeListViewItem instanzieren
 					tlvi.SubItems[chBezeichnung.Index].Text = auftragPos.Bezeichnung;
@@ -618,7 +620,7 @@ namespace PPS.Planung.Technologien
 					// TreeListViewItem an den entsprechenden Baum hängen
 					foreach (MengenStruct msTemp in mengenHelpHT.Values)
 					{
-						WindowsControlLibrary.TreeListViewItem subtlvi = new WindowsControlLibrary.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
+						WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem subtlvi = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
 
 						subtlvi.SubItems[chTyp.Index].Text = msTemp.PosTyp.Bezeichnung;
 						subtlvi.SubItems[chNummer.Index].Text = msTemp.Nummer;
@@ -644,7 +646,7 @@ namespace PPS.Planung.Technologien
 					}
 					foreach (MengenStruct msTemp in hadMengenhelpAL)
 					{
-						WindowsControlLibrary.TreeListViewItem subtlvi = new WindowsControlLibrary.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
+						WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem subtlvi = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
 
 						subtlvi.SubItems[chTyp.Index].Text = msTemp.PosTyp.Bezeichnung;
 						subtlvi.SubItems[chNummer.Index].Text = msTemp.Nummer;
@@ -672,7 +674,7 @@ namespace PPS.Planung.Technologien
 
 					
 					//sort items
-					foreach (WindowsControlLibrary.TreeListViewItem tlvT in this.tlvAnsicht.Items)
+					foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvT in this.tlvAnsicht.Items)
 					{
 						SortTreeListViewItems(tlvT);
 					}
@@ -699,7 +701,7 @@ namespace PPS.Planung.Technologien
 					MaterialLagerÜbersichtinTreeListView();
 					
 					//sort items
-					foreach (WindowsControlLibrary.TreeListViewItem tlvT in this.tlvLager.Items)
+					foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvT in this.tlvLager.Items)
 					{
 						SortTreeListViewItems(tlvT);
 					}
@@ -719,7 +721,7 @@ namespace PPS.Planung.Technologien
 					PPSTreeListViewUtils.FillTreeListViewFromFertigungsauftrag(tlvLager, auftrag, lagerBestand, reservierteMengen, new PPSTreeListViewUtils.FillTreeListViewItem(FillStrukturLagerÜbersichtItem));
 
 					//sort items
-					foreach (WindowsControlLibrary.TreeListViewItem tlvT in this.tlvLager.Items)
+					foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvT in this.tlvLager.Items)
 					{
 						SortTreeListViewItems(tlvT);
 					}

@@ -1,16 +1,19 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using Fenvito;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace PPS.Planung.Technologien
 {
-	public partial class MengenAuswertControl : WindowsControlLibrary.FenvitoUserControl, WindowsControlLibrary.IProtectableControl, WindowsControlLibrary.IEmptyableControl
+	public partial class MengenAuswertControl : WindowsControlLibrary.FenvitoUserControl, WindowsControlLibrary.IProtectableControl, WindowsControlLibrary.BaseControls.IEmptyableControl
 	{
 		#region Kapazität
 

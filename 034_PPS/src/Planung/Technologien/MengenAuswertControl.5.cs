@@ -1,11 +1,14 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using Zephir.Data.Db.Api;
 
@@ -21,8 +24,10 @@ using WaWi.Artikeln;
 using WaWi.Artikeln.Varianten;
 using WaWi.Artikeln.Warengruppen;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Zephir.Kalender;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace PPS.Planung.Technologien
 {

@@ -1,11 +1,13 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 
 using LagerModul;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using System.Data.Common;
 using System.Collections.Generic;
 using System.Collections;
@@ -18,7 +20,9 @@ using PPS.Allgemein;
 using NPlot;
 using System.Drawing.Text;
 using Fenvito;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace PPS.Planung.Technologien
 {
@@ -690,7 +694,7 @@ namespace PPS.Planung.Technologien
         /// categories the value is multiplied by the factor. Example: 3 with factor 2.5 gives 7.5
         /// in the PPS unit.
         /// </summary>
-        private WertEinheit WertEinheitinStandardPPSEinheit(WindowsControlLibrary.Einheit ePPSEinheit, decimal dFaktorVKZuPPS, WertEinheit wePrüfen)
+        private WertEinheit WertEinheitinStandardPPSEinheit(WindowsControlLibrary.SpecialControls.Einheiten.Einheit ePPSEinheit, decimal dFaktorVKZuPPS, WertEinheit wePrüfen)
         {
             if (wePrüfen == null)
             {

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -5,11 +6,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 using PPS.Fertigungsaufträge;
 
 namespace PPS.Planung.Technologien
 {
-	public partial class MengenAuswertControl : WindowsControlLibrary.ZephirUserControl
+	public partial class MengenAuswertControl : WindowsControlLibrary.Base.ZephirUserControl
 		,IProtectableControl, IEmptyableControl
 		{
 
@@ -122,7 +125,7 @@ namespace PPS.Planung.Technologien
 			public WertEinheit erwAusschuss;
 			public WertEinheit weFapSollMenge;
 			public MengenStruct(PositionsTyp PosTyp, string Nummer,string Bezeichnung,
-				string Bezeichnung2, WindowsControlLibrary.WertEinheit varMenge,WindowsControlLibrary.WertEinheit geplantFix, WindowsControlLibrary.WertEinheit erwAusschuss, WertEinheit weFapSollMenge, string Zeichnungsnummer)
+				string Bezeichnung2, WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit varMenge,WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit geplantFix, WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit erwAusschuss, WertEinheit weFapSollMenge, string Zeichnungsnummer)
 			{
 				this.PosTyp = PosTyp;
 				this.Nummer = Nummer;
@@ -573,10 +576,10 @@ namespace PPS.Planung.Technologien
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer1 = new WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer1 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MengenAuswertControl));
-            WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer2 = new WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
-            this.tlvAnsicht = new WindowsControlLibrary.TreeListView();
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer2 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
+            this.tlvAnsicht = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListView();
             this.chEmpty = new System.Windows.Forms.ColumnHeader();
             this.chTyp = new System.Windows.Forms.ColumnHeader();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
@@ -588,7 +591,7 @@ namespace PPS.Planung.Technologien
             this.chMengeKumuliert = new System.Windows.Forms.ColumnHeader();
             this.chZeichnNr = new System.Windows.Forms.ColumnHeader();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.tlvLager = new WindowsControlLibrary.TreeListView();
+            this.tlvLager = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListView();
             this.chLagerRoot = new System.Windows.Forms.ColumnHeader();
             this.chLagerTyp = new System.Windows.Forms.ColumnHeader();
             this.chLagerNummer = new System.Windows.Forms.ColumnHeader();

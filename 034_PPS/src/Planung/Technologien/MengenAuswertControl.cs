@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using System.Drawing;
 using WindowsControlLibrary;
@@ -6,15 +7,15 @@ using PPSEnumerations = PPS.Enumerations;
 
 namespace PPS.Planung.Technologien
 {
-	public partial class MengenAuswertControl : WindowsControlLibrary.ZephirUserControl, WindowsControlLibrary.IProtectableControl, WindowsControlLibrary.IEmptyableControl
+	public partial class MengenAuswertControl : WindowsControlLibrary.Base.ZephirUserControl, WindowsControlLibrary.IProtectableControl, WindowsControlLibrary.BaseControls.IEmptyableControl
 	{
         #region private Membervariablen
         private PPS.Fertigungsaufträge.Fertigungsauftrag aktFertigungsauftrag;
         private Technologie aktTechnologie;
-        private WindowsControlLibrary.WertEinheit oberoberMenge;
+        private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit oberoberMenge;
         private ZephirEinrichtung aktEinrichtung;
         private PPSEinrichtung aktPPSEintrichtung;
-        private WindowsControlLibrary.TreeListViewItem toolTipListViewItem;
+        private WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem toolTipListViewItem;
         private int toolTipMouseX;
         private int toolTipMouseY;
         System.Collections.ArrayList baugruppen = new System.Collections.ArrayList();
@@ -76,7 +77,7 @@ namespace PPS.Planung.Technologien
         /// FertigungsauftragAnzeigen. The fields are set before the null check, so they keep the
         /// new values even when it throws.
         /// </summary>
-        public void InitAuswahl(Technologie technologie, WindowsControlLibrary.WertEinheit oberoberMenge, PPS.Fertigungsaufträge.Fertigungsauftrag fa, PPSEnumerations.MengenAuswertArt auswahl)
+        public void InitAuswahl(Technologie technologie, WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit oberoberMenge, PPS.Fertigungsaufträge.Fertigungsauftrag fa, PPSEnumerations.MengenAuswertArt auswahl)
         {
             this.aktPPSEintrichtung = PPSEinrichtung.GetEinrichtung();
             this.aktFertigungsauftrag = fa;
@@ -85,7 +86,7 @@ namespace PPS.Planung.Technologien
             // A process plan is required in every mode, including the production order path.
             if (this.aktTechnologie == null)
             {
-                throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Die Technologie sollte über die Property Technologie zugewiesen werden!"));
+                throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Technologie sollte über die Property Technologie zugewiesen werden!"));
             }
             // Both lists are emptied on every call, because only one of them is shown and the
             // other must not keep old rows.
@@ -98,7 +99,7 @@ namespace PPS.Planung.Technologien
             }
             if (auswahl == PPSEnumerations.MengenAuswertArt.StrukturStückliste)
             {
-                WindowsControlLibrary.TreeListViewItem tlviAnsicht = new WindowsControlLibrary.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
+                WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviAnsicht = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
                 string text = "";
                 try
                 {
@@ -124,7 +125,7 @@ namespace PPS.Planung.Technologien
                 this.CreateStrukturStücklistenAnsicht(tlviAnsicht, this.aktTechnologie, this.oberoberMenge);
                 // Only the structure view sorts its children; the other modes keep the order in
                 // which they are filled.
-                foreach (WindowsControlLibrary.TreeListViewItem tlvi in tlviAnsicht.Items)
+                foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi in tlviAnsicht.Items)
                 {
                     this.SortTreeListViewItems(tlvi);
                 }
@@ -133,7 +134,7 @@ namespace PPS.Planung.Technologien
             }
             else if (auswahl == PPSEnumerations.MengenAuswertArt.MengenStückliste)
             {
-                WindowsControlLibrary.TreeListViewItem tlviAnsicht = new WindowsControlLibrary.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
+                WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviAnsicht = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[tlvAnsicht.Columns.Count]);
                 string text = "";
                 try
                 {
@@ -165,7 +166,7 @@ namespace PPS.Planung.Technologien
             }
             else if (auswahl == PPSEnumerations.MengenAuswertArt.LagerÜbersicht)
             {
-                WindowsControlLibrary.TreeListViewItem tlviLager = new WindowsControlLibrary.TreeListViewItem(new string[tlvLager.Columns.Count]);
+                WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviLager = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[tlvLager.Columns.Count]);
                 tlviLager.SubItems[this.chLagerBez.Index].Text = this.aktTechnologie.Bezeichnung;
                 try
                 {
@@ -189,7 +190,7 @@ namespace PPS.Planung.Technologien
             }
             else if (auswahl == PPSEnumerations.MengenAuswertArt.LagerStrukturÜbersicht)
             {
-                WindowsControlLibrary.TreeListViewItem tlviLager = new WindowsControlLibrary.TreeListViewItem(new string[tlvLager.Columns.Count]);
+                WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviLager = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[tlvLager.Columns.Count]);
                 string text = "";
                 try
                 {
@@ -259,10 +260,10 @@ namespace PPS.Planung.Technologien
             }
         }
 
-        private void CreateLagerStrukturÜbersicht(WindowsControlLibrary.TreeListViewItem tlviParent, Technologie technologie, WindowsControlLibrary.WertEinheit oberMenge)
+        private void CreateLagerStrukturÜbersicht(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviParent, Technologie technologie, WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit oberMenge)
         {
             // Holds the remaining need of the row being built; it is set again for each position.
-            WindowsControlLibrary.WertEinheit resteKum = null;
+            WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit resteKum = null;
             System.Collections.Hashtable ht_Lagerinfo = new System.Collections.Hashtable();
             // One cache per run: the same article and store are looked up only once, and the stock
             // taken by earlier positions carries over to later ones.
@@ -270,7 +271,7 @@ namespace PPS.Planung.Technologien
             {
                 foreach (MaterialPosition matPos in aktPosition.MaterialCollection)
                 {
-                    WindowsControlLibrary.TreeListViewItem tlviItem = new WindowsControlLibrary.TreeListViewItem(new string[this.tlvLager.Columns.Count]);
+                    WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviItem = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvLager.Columns.Count]);
                     tlviItem.Tag = matPos; ;
                     string bez2 = "";
                     try
@@ -288,7 +289,7 @@ namespace PPS.Planung.Technologien
                     tlviItem.SubItems[this.chLagerBez2.Index].Text = bez2;
                     tlviItem.SubItems[this.chLagerNummer.Index].Text = matPos.PrintNummer;
                     tlviItem.SubItems[this.chLagerTyp.Index].Text = PositionsTyp.Material.Bezeichnung;
-                    WindowsControlLibrary.WertEinheit arVorlaufBest = matPos.Artikel.VorlaufBestellung;
+                    WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit arVorlaufBest = matPos.Artikel.VorlaufBestellung;
                     if (arVorlaufBest != null)
                     {
                         tlviItem.SubItems[this.chLagerWBZ.Index].Text = arVorlaufBest.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
@@ -308,7 +309,7 @@ namespace PPS.Planung.Technologien
                     // plus the fixed quantity. It is written back onto the position object.
                     matPos.MengeKummuliert = this.AddMengen(matPos.GetMengeVar(aktPosition, oberMenge.Wert), matPos.MengeFix, matPos.PrintBezeichnung);
 
-                    WindowsControlLibrary.WertEinheit entnommen = PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo.GetEntnommeneMenge(this.aktFertigungsauftrag, matPos);
+                    WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit entnommen = PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo.GetEntnommeneMenge(this.aktFertigungsauftrag, matPos);
                     // Amounts already withdrawn for the production order are taken off the need.
                     // Without an order the result depends on GetEntnommeneMenge.
                     if (ValidWertEinheiten(entnommen, matPos.MengeKummuliert))
@@ -318,7 +319,7 @@ namespace PPS.Planung.Technologien
                     // When nothing was withdrawn, a zero is shown in the unit of the need, so the
                     // column keeps a unit.
                     tlviItem.SubItems[this.chLagerEntnommen.Index].Text = entnommen != null ? Fenvito.Format.NKSMinAnzeigeWE(entnommen)
-                                                                            : Fenvito.Format.NKSMinAnzeigeWE(new WindowsControlLibrary.WertEinheit(0.0m, matPos.MengeKummuliert.AktEinheit));
+                                                                            : Fenvito.Format.NKSMinAnzeigeWE(new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0.0m, matPos.MengeKummuliert.AktEinheit));
 
                     // Withdrawing more than needed would leave a negative need, so it is held at
                     // zero. Example: need 5, withdrawn 7, shown need 0.
@@ -376,15 +377,15 @@ namespace PPS.Planung.Technologien
                             // shows "0 %", 42.6 shows "43 %".
                             if (prozent <= 100 && prozent >= 0)
                             {
-                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} %", prozent.ToString("n0"));
+                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} %", prozent.ToString("n0"));
                             }
                             else if (prozent > 100)
                             {
-                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("100 %");
+                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("100 %");
                             }
                             else if (prozent < 0)
                             {
-                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("0 %");
+                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0 %");
                             }
                         }
                     }
@@ -394,20 +395,20 @@ namespace PPS.Planung.Technologien
                         // show "-" as percent, while other non-stocked material counts as fully
                         // available.
                         tlviItem.ImageIndex = resteKum.Wert > 0 ? 2 : -1;
-                        tlviItem.SubItems[this.chLagerStandard.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-                        tlviItem.SubItems[this.chLagerGesamt.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
+                        tlviItem.SubItems[this.chLagerStandard.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+                        tlviItem.SubItems[this.chLagerGesamt.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
                         if (matPos.IsDirektArtikel)
                         {
-                            tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
+                            tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
                         }
                         else
                         {
-                            tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("100 %");
+                            tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("100 %");
                         }
-                        tlviItem.SubItems[this.chLagerReserviert.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-                        tlviItem.SubItems[this.chLagerVerfügt.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-                        tlviItem.SubItems[this.chLagerBestellt.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-                        tlviItem.SubItems[this.chLagerLagerBez.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
+                        tlviItem.SubItems[this.chLagerReserviert.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+                        tlviItem.SubItems[this.chLagerVerfügt.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+                        tlviItem.SubItems[this.chLagerBestellt.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+                        tlviItem.SubItems[this.chLagerLagerBez.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
                     }
                     // Red or green follows the shown percent text: anything but "100 %" is red.
                     // Direct articles are never colored.
@@ -427,7 +428,7 @@ namespace PPS.Planung.Technologien
                 }
                 foreach (BaugruppenPosition bgP in aktPosition.BaugruppenCollection)
                 {
-                    WindowsControlLibrary.TreeListViewItem tlviItem = new WindowsControlLibrary.TreeListViewItem(new string[this.tlvLager.Columns.Count]);
+                    WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviItem = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[this.tlvLager.Columns.Count]);
                     tlviItem.Tag = bgP;
                     bgP.MengeKummuliert = this.AddMengen(bgP.GetMengeVar(aktPosition, oberMenge.Wert), bgP.MengeFix, bgP.Bezeichnung);
 
@@ -437,7 +438,7 @@ namespace PPS.Planung.Technologien
                     // Subassembly rows are labeled with the process plan type, since they stand
                     // for a nested process plan.
                     tlviItem.SubItems[this.chLagerTyp.Index].Text = PositionsTyp.Technologie.Bezeichnung;
-                    WindowsControlLibrary.WertEinheit arVorlaufBest = bgP.Technologie.BasisArtikel.DefaultVariante.VorlaufBestellung;
+                    WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit arVorlaufBest = bgP.Technologie.BasisArtikel.DefaultVariante.VorlaufBestellung;
                     if (arVorlaufBest != null)
                     {
                         tlviItem.SubItems[this.chLagerWBZ.Index].Text = arVorlaufBest.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
@@ -448,14 +449,14 @@ namespace PPS.Planung.Technologien
                     tlviItem.SubItems[this.chLagerZeichnNr.Index].Text = bgP.Technologie.BasisArtikel.Zeichnungsnummer;
                     tlviItem.ImageIndex = 0;
 
-                    WindowsControlLibrary.WertEinheit entnommen = PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo.GetEntnommeneMenge(this.aktFertigungsauftrag, bgP);
+                    WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit entnommen = PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo.GetEntnommeneMenge(this.aktFertigungsauftrag, bgP);
 
                     if (ValidWertEinheiten(entnommen, bgP.MengeKummuliert))
                     {
                         bgP.MengeKummuliert = bgP.MengeKummuliert - entnommen;
                     }
                     tlviItem.SubItems[this.chLagerEntnommen.Index].Text = entnommen != null ? Fenvito.Format.NKSMinAnzeigeWE(entnommen)
-                                                                            : Fenvito.Format.NKSMinAnzeigeWE(new WindowsControlLibrary.WertEinheit(0.0m, bgP.MengeKummuliert.AktEinheit));
+                                                                            : Fenvito.Format.NKSMinAnzeigeWE(new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0.0m, bgP.MengeKummuliert.AktEinheit));
 
                     if (bgP.MengeKummuliert.Wert < 0)
                     {
@@ -503,15 +504,15 @@ namespace PPS.Planung.Technologien
 
                             if (prozent <= 100 && prozent >= 0)
                             {
-                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} %", prozent.ToString("n0"));
+                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} %", prozent.ToString("n0"));
                             }
                             else if (prozent > 100)
                             {
-                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("100 %");
+                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("100 %");
                             }
                             else if (prozent < 0)
                             {
-                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("0 %");
+                                tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("0 %");
                             }
                         }
                     }
@@ -520,9 +521,9 @@ namespace PPS.Planung.Technologien
                         // A subassembly without stock keeping always shows icon 2 and counts as
                         // fully available.
                         tlviItem.ImageIndex = 2;
-                        tlviItem.SubItems[this.chLagerStandard.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-                        tlviItem.SubItems[this.chLagerGesamt.Index].Text = Fenvito.Globalization.Sprachtools.Translate("-");
-                        tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = Fenvito.Globalization.Sprachtools.Translate("100 %");
+                        tlviItem.SubItems[this.chLagerStandard.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+                        tlviItem.SubItems[this.chLagerGesamt.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("-");
+                        tlviItem.SubItems[this.chLagerVerfügbarProzent.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("100 %");
                     }
                     // Unlike materials, subassemblies are colored whenever a need remains, even
                     // without stock keeping.
@@ -542,7 +543,7 @@ namespace PPS.Planung.Technologien
                 }
             }
         }
-        private WindowsControlLibrary.TreeListView tlvAnsicht;
+        private WindowsControlLibrary.SpecialControls.TreeListView.TreeListView tlvAnsicht;
         private System.Windows.Forms.ColumnHeader chNummer;
         private System.Windows.Forms.ColumnHeader chBezeichnung;
         private System.Windows.Forms.ImageList imageList1;
@@ -552,7 +553,7 @@ namespace PPS.Planung.Technologien
         private System.Windows.Forms.ColumnHeader chTyp;
         private System.Windows.Forms.ColumnHeader chEmpty;
         private System.Windows.Forms.ColumnHeader chMengeKumuliert;
-        private WindowsControlLibrary.TreeListView tlvLager;
+        private WindowsControlLibrary.SpecialControls.TreeListView.TreeListView tlvLager;
         private System.Windows.Forms.ColumnHeader chLagerRoot;
         private System.Windows.Forms.ColumnHeader chLagerTyp;
         private System.Windows.Forms.ColumnHeader chLagerNummer;

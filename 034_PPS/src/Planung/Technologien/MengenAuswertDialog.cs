@@ -3,16 +3,16 @@ using PPS.Fertigungsaufträge;
 using PPS.Enumerations;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.ComponentModel;
 
 namespace PPS.Planung.Technologien
 {
-    public class MengenAuswertDialog : WindowsControlLibrary.ZephirDialog
+    public class MengenAuswertDialog : WindowsControlLibrary.Base.ZephirDialog
     {
         #region Defines
         private System.ComponentModel.IContainer components;
-        private WindowsControlLibrary.ZephirTabControl tcMengen;
+        private WindowsControlLibrary.BaseControls.ZephirTabControl tcMengen;
         private System.Windows.Forms.TabPage tabStrukturstückliste;
         private System.Windows.Forms.TabPage tabMengenstückliste;
         private System.Windows.Forms.TabPage tabLagerübersicht;
@@ -45,7 +45,7 @@ namespace PPS.Planung.Technologien
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MengenAuswertDialog));
-            this.tcMengen = new WindowsControlLibrary.ZephirTabControl();
+            this.tcMengen = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabStrukturstückliste = new System.Windows.Forms.TabPage();
             this.ucStrukturstückliste = new PPS.Planung.Technologien.MengenAuswertControl();
             this.tabMengenstückliste = new System.Windows.Forms.TabPage();

@@ -3,8 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace PPS.Planung.Technologien
 {

@@ -619,17 +619,17 @@ public partial class TechArbeitsgangAddDlg : WindowsControlLibrary.Base.ZephirBa
 
             // Column types are indexed by each column header's position, so the array needs as
             // many entries as the list has columns.
-            WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes[] ct = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes[this.lvPreisanfragen.Columns.Count];
-            ct[chBelegnummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Nummer;
-            ct[chLieferant.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Text;
-            ct[chMenge.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Menge;
-            ct[chEinzelpreis.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Währung;
-            ct[chRabatt.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Währung;
-            ct[chGesamtpreis.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Währung;
-            ct[chLiefertermin.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Datum;
-            ct[chZahlungsbedingungen.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Text;
-            ct[chBez.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Text;
-            ct[chAngebot.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Text;
+            WindowsControlLibrary.ZephirColumnTypes[] ct = new WindowsControlLibrary.ZephirColumnTypes[this.lvPreisanfragen.Columns.Count];
+            ct[chBelegnummer.Index] = WindowsControlLibrary.ZephirColumnTypes.Nummer;
+            ct[chLieferant.Index] = WindowsControlLibrary.ZephirColumnTypes.Text;
+            ct[chMenge.Index] = WindowsControlLibrary.ZephirColumnTypes.Menge;
+            ct[chEinzelpreis.Index] = WindowsControlLibrary.ZephirColumnTypes.Währung;
+            ct[chRabatt.Index] = WindowsControlLibrary.ZephirColumnTypes.Währung;
+            ct[chGesamtpreis.Index] = WindowsControlLibrary.ZephirColumnTypes.Währung;
+            ct[chLiefertermin.Index] = WindowsControlLibrary.ZephirColumnTypes.Datum;
+            ct[chZahlungsbedingungen.Index] = WindowsControlLibrary.ZephirColumnTypes.Text;
+            ct[chBez.Index] = WindowsControlLibrary.ZephirColumnTypes.Text;
+            ct[chAngebot.Index] = WindowsControlLibrary.ZephirColumnTypes.Text;
             this.lvPreisanfragen.SetColumnTypes(ct);
 
             FillPreisanfragenTab();

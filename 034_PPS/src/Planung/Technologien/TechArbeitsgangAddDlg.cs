@@ -38,7 +38,7 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.TreeListView;
-using WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection;
+using static WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection;
 using WindowsControlLibrary.Texteditor.UserControls;
 using WindowsControlLibrary.ZephirEinrichtung;
 using Fenvito;

@@ -1,34 +1,35 @@
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 namespace PPS.Planung.Technologien
 {
-	public class TechBaugruppenDialog : WindowsControlLibrary.ZephirDialog
+	public class TechBaugruppenDialog : WindowsControlLibrary.Base.ZephirDialog
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.GroupBox gbZuordnung;
-		private WindowsControlLibrary.ZephirLabel lbArt;
-		private WindowsControlLibrary.ZephirLabel lbMenge;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.EinheitenControl ucMengefix;
-		private WindowsControlLibrary.EinheitenControl ucMengeVar;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbArt;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbMenge;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucMengefix;
+		private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucMengeVar;
 		private PPS.Planung.Technologien.TechnologiePicker ucTechnologie;
 		private System.Windows.Forms.ErrorProvider errorProvider1;
-		private WindowsControlLibrary.ZephirCheckBox cbEigenfertigung;
-		private WindowsControlLibrary.ZephirCheckBox cbLager;
-		private WindowsControlLibrary.ZephirCheckBox cbOptional;
-		private WindowsControlLibrary.ZephirRadioButton cbBezugAufAusbringgröße;
-		private WindowsControlLibrary.ZephirRadioButton cbBezugAufDurchführungen;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirTextBox tbBemerkung;
-		private WindowsControlLibrary.DecimalTextBox tbMatFaktor;
-		private WindowsControlLibrary.ZephirLabel laEinheit;
-		private WindowsControlLibrary.ZephirCheckBox cbMatFaktor;
-		private WindowsControlLibrary.EinheitenControl ucMengeVarProAG;
-		private WindowsControlLibrary.ZephirLabel laProAusbring;
-		private WindowsControlLibrary.ZephirLabel laProEinheit;
-		private WindowsControlLibrary.ZephirLabel zephirLabel3;
-		private WindowsControlLibrary.ZephirComboBox cobLager;
-		private WindowsControlLibrary.ZephirLabel zephirLabel1;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbEigenfertigung;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbLager;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbOptional;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton cbBezugAufAusbringgröße;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton cbBezugAufDurchführungen;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBemerkung;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMatFaktor;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laEinheit;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbMatFaktor;
+		private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucMengeVarProAG;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laProAusbring;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laProEinheit;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel3;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobLager;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
 		private LagerModul.LagerPicker ucLager;
 
 		// ReSharper disable once ArrangeStaticMemberQualifier
@@ -64,31 +65,31 @@ namespace PPS.Planung.Technologien
 		{
 			this.components = new System.ComponentModel.Container();
 			this.gbZuordnung = new System.Windows.Forms.GroupBox();
-			this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-			this.zephirLabel3 = new WindowsControlLibrary.ZephirLabel();
-			this.cobLager = new WindowsControlLibrary.ZephirComboBox();
+			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirLabel3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobLager = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.ucLager = new LagerModul.LagerPicker();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.laProAusbring = new WindowsControlLibrary.ZephirLabel();
-			this.laProEinheit = new WindowsControlLibrary.ZephirLabel();
-			this.ucMengeVarProAG = new WindowsControlLibrary.EinheitenControl();
-			this.laEinheit = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBemerkung = new WindowsControlLibrary.ZephirTextBox();
-			this.cbBezugAufAusbringgröße = new WindowsControlLibrary.ZephirRadioButton();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.cbOptional = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbLager = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbEigenfertigung = new WindowsControlLibrary.ZephirCheckBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laProAusbring = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laProEinheit = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.ucMengeVarProAG = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+			this.laEinheit = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBemerkung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.cbBezugAufAusbringgröße = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cbOptional = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbLager = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbEigenfertigung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.ucTechnologie = new PPS.Planung.Technologien.TechnologiePicker();
-			this.ucMengeVar = new WindowsControlLibrary.EinheitenControl();
-			this.ucMengefix = new WindowsControlLibrary.EinheitenControl();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.lbMenge = new WindowsControlLibrary.ZephirLabel();
-			this.lbArt = new WindowsControlLibrary.ZephirLabel();
-			this.cbBezugAufDurchführungen = new WindowsControlLibrary.ZephirRadioButton();
-			this.tbMatFaktor = new WindowsControlLibrary.DecimalTextBox();
-			this.cbMatFaktor = new WindowsControlLibrary.ZephirCheckBox();
+			this.ucMengeVar = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+			this.ucMengefix = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbMenge = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lbArt = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cbBezugAufDurchführungen = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.tbMatFaktor = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.cbMatFaktor = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
 			this.gbZuordnung.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).BeginInit();
@@ -432,8 +433,8 @@ namespace PPS.Planung.Technologien
 			this.techPos = techPos;
 			isnew = true;
 			Init(isFertigungsauftrag);
-			OkButton.Text = Fenvito.Globalization.Sprachtools.Translate("Weiter");
-			AbbrechenButton.Text = Fenvito.Globalization.Sprachtools.Translate("Schließen");
+			OkButton.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Weiter");
+			AbbrechenButton.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Schließen");
 
 			// A null table is replaced so that later ContainsKey calls never fail.
 			this.kollisionenIgnorierenMatZuo = kollisionenIgnorierenMatZuo ?? new System.Collections.Hashtable();
@@ -484,13 +485,13 @@ namespace PPS.Planung.Technologien
 			ucMengeVar.WertEinheit = null;
 			ucMengeVarProAG.WertEinheit = null;
 
-			this.Text = Fenvito.Globalization.Sprachtools.Translate("Baugruppenzuordnung");
+			this.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Baugruppenzuordnung");
 
-			cbOptional.Text = Fenvito.Globalization.Sprachtools.Translate("optionale Baugruppe");
+			cbOptional.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("optionale Baugruppe");
 
 			ucTechnologie.Visible = true;
 			ucTechnologie.Enabled = true;
-			lbArt.Text = Fenvito.Globalization.Sprachtools.Translate("Technologie");
+			lbArt.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Technologie");
 			ucTechnologie.User = Benutzerverwaltung.User.Current;
 
 			cbEigenfertigung.Visible = true;
@@ -542,8 +543,8 @@ namespace PPS.Planung.Technologien
 					if (ucTechnologie.Technologie.BasisArtikel.ArtikelSperre)
 					{
 						System.Windows.Forms.MessageBox.Show(
-							Fenvito.Globalization.Sprachtools.Translate("Die ausgewählte Technologie ist gesperrt und kann deshalb dem Arbeitsgang nicht zugewiesen werden."),
-							Fenvito.Globalization.Sprachtools.Translate("Hinweis"),
+							WindowsControlLibrary.Globalization.Sprachtools.Translate("Die ausgewählte Technologie ist gesperrt und kann deshalb dem Arbeitsgang nicht zugewiesen werden."),
+							WindowsControlLibrary.Globalization.Sprachtools.Translate("Hinweis"),
 							System.Windows.Forms.MessageBoxButtons.OK,
 							System.Windows.Forms.MessageBoxIcon.Warning);
 						e.Cancel = true;
@@ -554,8 +555,8 @@ namespace PPS.Planung.Technologien
 					if (cbEigenfertigung.Checked && ucTechnologie.Technologie.EinheitenkonfliktLosgrößeLetzterAG())
 					{
 						System.Windows.Forms.MessageBox.Show(
-							Fenvito.Globalization.Sprachtools.Translate("Einheiten von Ausbringmenge des letzten Arbeitsganges und der Losgröße der Technologie sind verschieden."),
-							Fenvito.Globalization.Sprachtools.Translate("Hinweis"),
+							WindowsControlLibrary.Globalization.Sprachtools.Translate("Einheiten von Ausbringmenge des letzten Arbeitsganges und der Losgröße der Technologie sind verschieden."),
+							WindowsControlLibrary.Globalization.Sprachtools.Translate("Hinweis"),
 							System.Windows.Forms.MessageBoxButtons.OK,
 							System.Windows.Forms.MessageBoxIcon.Warning);
 						e.Cancel = true;
@@ -586,7 +587,7 @@ namespace PPS.Planung.Technologien
 								{
 									if (!kollisionenIgnorierenMatZuo.ContainsKey(pos.StammtechnologieID))
 									{
-										WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate(
+										WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate(
 											"Diese Baugruppe wurde bereits der Baugruppenliste hinzugefügt!"));
 										return;
 									}
@@ -599,7 +600,7 @@ namespace PPS.Planung.Technologien
 							// The parent is rebuilt from ParentTechnologieID.
 							if (PPS.Planung.Arbeitsgänge.BaugruppenCheck.IsTechInBGTech(new Technologie(techPos.ParentTechnologieID), ucTechnologie.Technologie))
 							{
-								System.Windows.Forms.MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Diese Baugruppe enthält die Technologie '{0}'! Zuordnung nicht möglich!", techPos.Technologie.Bezeichnung));
+								System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Diese Baugruppe enthält die Technologie '{0}'! Zuordnung nicht möglich!", techPos.Technologie.Bezeichnung));
 								return;
 							}
 							if (ignorierteKollision == null)
@@ -640,7 +641,7 @@ namespace PPS.Planung.Technologien
 										{
 											if (!kollisionenIgnorierenMatZuo.ContainsKey(pos.StammtechnologieID))
 											{
-												WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate(
+												WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate(
 													"Diese Baugruppe wurde bereits der Baugruppenliste hinzugefügt!"));
 												return;
 											}
@@ -649,7 +650,7 @@ namespace PPS.Planung.Technologien
 									}
 									if (PPS.Planung.Arbeitsgänge.BaugruppenCheck.IsTechInBGTech(new Technologie(techPosReferenz.ParentTechnologieID), ucTechnologie.Technologie))
 									{
-										System.Windows.Forms.MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate("Diese Baugruppe enthält die Technologie '{0}'! Zuordnung nicht möglich!", techPosReferenz.Technologie.Bezeichnung));
+										System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Diese Baugruppe enthält die Technologie '{0}'! Zuordnung nicht möglich!", techPosReferenz.Technologie.Bezeichnung));
 										// Clears the remembered collision so the caller does not
 										// pick up a position from an assignment that was rejected.
 										ignorierteKollision = null;
@@ -707,7 +708,7 @@ namespace PPS.Planung.Technologien
 				}
 				catch (System.ApplicationException ex)
 				{
-					WindowsControlLibrary.ZephirEvents.Notification(ex);
+					WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
 					e.Cancel = true;
 				}
 			}
@@ -722,16 +723,16 @@ namespace PPS.Planung.Technologien
 		{
 			if (ucTechnologie.Technologie == null)
 			{
-				throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Es wurde keine Technologie/Baugruppe ausgewählt!"));
+				throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Es wurde keine Technologie/Baugruppe ausgewählt!"));
 			}
 			if (ucMengefix.WertEinheit == null && ucMengeVar.WertEinheit == null)
 			{
-				throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate(
+				throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate(
 					"Bitte geben Sie die Zuweisungsmenge an!"));
 			}
 			if (ucMengefix.Wert <= 0 && ucMengeVar.Wert <= 0)
 			{
-				throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate(
+				throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate(
 					"Mindestens die variable Menge oder die fixe Menge muss größer als 0 sein."));
 			}
 			return true;
@@ -754,29 +755,29 @@ namespace PPS.Planung.Technologien
 		{
 			if (ucTechnologie.Technologie == null)
 			{
-				WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate(
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate(
 					"Wählen Sie eine Technologie aus!"));
 				e.Cancel = true;
 				ucTechnologie.Focus();
 			}
 			else if (ucTechnologie.Technologie.Losgröße == null)
 			{
-				WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate(
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate(
 					"Diese Technologie besitzt keine Losgröße."));
 				e.Cancel = true;
 				ucTechnologie.Focus();
 			}
 			else if (ucTechnologie.Technologie.Losgröße.AktEinheit == null)
 			{
-				WindowsControlLibrary.ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate(
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate(
 					"Diese Technologie besitzt keine konsitente Einheit."));
 				e.Cancel = true;
 				ucTechnologie.Focus();
 			}
 			else if (ucTechnologie.Technologie.Status != PPS.Enumerations.TechnologieStatus.Zertifiziert)
 			{
-				System.Windows.Forms.MessageBox.Show(Fenvito.Globalization.Sprachtools.Translate(
-					"Die gewünschte Technologie ist nicht zertifiziert und kann deshalb nicht verwendet werden!"), Fenvito.Globalization.Sprachtools.Translate("Warnung"),
+				System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate(
+					"Die gewünschte Technologie ist nicht zertifiziert und kann deshalb nicht verwendet werden!"), WindowsControlLibrary.Globalization.Sprachtools.Translate("Warnung"),
 				System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 				e.Cancel = true;
 				ucTechnologie.Focus();
@@ -900,12 +901,12 @@ namespace PPS.Planung.Technologien
 		/// New positions start with variable quantity 1 and fix quantity 0 in the batch size unit.
 		/// Existing positions keep their values and only take on the unit.
 		/// </summary>
-		private void SetControlEinheiten(WindowsControlLibrary.Einheit einheitMatTech)
+		private void SetControlEinheiten(WindowsControlLibrary.SpecialControls.Einheiten.Einheit einheitMatTech)
 		{
 			if (isnew)
 			{
-				ucMengeVar.WertEinheit = new WindowsControlLibrary.WertEinheit(1.0m, ucTechnologie.Technologie.Losgröße.AktEinheit);
-				ucMengefix.WertEinheit = new WindowsControlLibrary.WertEinheit(0.0m, ucMengeVar.Einheit);
+				ucMengeVar.WertEinheit = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(1.0m, ucTechnologie.Technologie.Losgröße.AktEinheit);
+				ucMengefix.WertEinheit = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0.0m, ucMengeVar.Einheit);
 			}
 			else
 			{

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PPS.Planung.Technologien
 {
@@ -22,7 +23,7 @@ namespace PPS.Planung.Technologien
         private System.ComponentModel.IContainer components;
 
         private WindowsControlLibrary.FocusableGroupBox gbTätigkeiten;
-        private WindowsControlLibrary.EditableListView lvBereichszuweisung;
+        private WindowsControlLibrary.SpecialControls.EditableListView lvBereichszuweisung;
         private System.Windows.Forms.ImageList iconList;
         private System.Windows.Forms.ColumnHeader chStatus;
         private System.Windows.Forms.ColumnHeader chTaetigkeit;
@@ -85,7 +86,7 @@ namespace PPS.Planung.Technologien
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TechVerantwortungBereich));
             this.gbTätigkeiten = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvBereichszuweisung = new WindowsControlLibrary.EditableListView();
+            this.lvBereichszuweisung = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chStatus = new System.Windows.Forms.ColumnHeader();
             this.chTaetigkeit = new System.Windows.Forms.ColumnHeader();
             this.chBearbeiter = new System.Windows.Forms.ColumnHeader();
@@ -117,7 +118,7 @@ namespace PPS.Planung.Technologien
             this.lvBereichszuweisung.FullRowSelect = true;
             this.lvBereichszuweisung.GridLines = true;
             this.lvBereichszuweisung.HideSelection = false;
-            this.lvBereichszuweisung.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.ItemBearbeiten;
+            this.lvBereichszuweisung.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.ItemBearbeiten;
             this.lvBereichszuweisung.Location = new System.Drawing.Point(3, 17);
             this.lvBereichszuweisung.MultiSelect = true;
             this.lvBereichszuweisung.Name = "lvBereichszuweisung";
@@ -126,9 +127,9 @@ namespace PPS.Planung.Technologien
             this.lvBereichszuweisung.TabIndex = 0;
             this.lvBereichszuweisung.UseCompatibleStateImageBehavior = false;
             this.lvBereichszuweisung.View = System.Windows.Forms.View.Details;
-            this.lvBereichszuweisung.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvBereichszuweisung_ItemLöschen);
-            this.lvBereichszuweisung.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvBereichszuweisung_ItemHinzufügen);
-            this.lvBereichszuweisung.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvBereichszuweisung_ItemBearbeiten);
+            this.lvBereichszuweisung.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvBereichszuweisung_ItemLöschen);
+            this.lvBereichszuweisung.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvBereichszuweisung_ItemHinzufügen);
+            this.lvBereichszuweisung.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvBereichszuweisung_ItemBearbeiten);
             // 
             // chStatus
             // 
@@ -291,7 +292,7 @@ namespace PPS.Planung.Technologien
             // set, else stays empty.
             if (vb.Bearbeiter != null && vb.UnternehmensBereich != null)
             {
-                lvi.SubItems[this.chBearbeiter.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} / {1}", vb.Bearbeiter.VollName, vb.UnternehmensBereich.bezeichnung);
+                lvi.SubItems[this.chBearbeiter.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} / {1}", vb.Bearbeiter.VollName, vb.UnternehmensBereich.bezeichnung);
             }
             else if (vb.Bearbeiter != null)
             {
@@ -331,7 +332,7 @@ namespace PPS.Planung.Technologien
 
             if (vb.Bearbeiter != null && vb.UnternehmensBereich != null)
             {
-                lvi.SubItems[this.chBearbeiter.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} / {1}", vb.Bearbeiter.VollName, vb.UnternehmensBereich.bezeichnung);
+                lvi.SubItems[this.chBearbeiter.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} / {1}", vb.Bearbeiter.VollName, vb.UnternehmensBereich.bezeichnung);
             }
             else if (vb.Bearbeiter != null)
             {

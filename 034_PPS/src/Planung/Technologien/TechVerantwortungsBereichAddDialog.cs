@@ -1,10 +1,11 @@
 using System.Drawing;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using PPS.Planung.Technologien;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Unternehmensstruktur;
 using WindowsControlLibrary;
 

@@ -10,7 +10,7 @@ using PPS.Planung.Technologien.Kalkulation.Datenklassen;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Enumerations;
 
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;

@@ -45,7 +45,6 @@ using WaWi.Dialoge;
 using WindowsControlLibrary.BaseControls.Basedata;
 using WindowsControlLibrary.BaseControls.DateFields;
 using PPS.Werkzeugdatenbank;
-using WindowsControlLibrary.SpecialControls.Druckoptionen;
 using WaWi.MrprpV2.Steuerung;
 using DatabaseLibrary.Enums;
 using WaWi.FiBu.Steuernummer;

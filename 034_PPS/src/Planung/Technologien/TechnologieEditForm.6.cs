@@ -5,7 +5,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.SpecialControls.TickeyTape;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace PPS.Planung.Technologien

@@ -1,11 +1,13 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using Fenvito.Customizing;
 using DatabaseLibrary;
 using Fenvito.Dal;
 using WindowsControlLibrary;
 using Zephir.Interfaces;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien
 {

@@ -6,7 +6,7 @@ namespace PPS.Planung.Technologien
 	/// Spezielles Item für die TechnologieTreeListView. 
 	/// Enthält ein Technologieposition-Objekt.
 	/// </summary>
-	public class TechnologieTreeListViewItem : WindowsControlLibrary.TreeListViewItem
+	public class TechnologieTreeListViewItem : WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem
 	{
 		TechnologiePosition posObjekt = null;
 		PositionsTyp posTyp = PositionsTyp.None;

@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.Base;
 using Zephir.Logging;
 using WindowsControlLibrary.Logging;
@@ -64,7 +65,7 @@ namespace PPS.Planung.Technologien
         /// <summary>
         /// Row labelled "Neu" in blue. Activating it raises ItemHinzufügen instead of editing.
         /// </summary>
-        public readonly WindowsControlLibrary.TreeListViewItem NeuItem;
+        public readonly WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem NeuItem;
         /// <summary>
         /// Consulted only when the right-click menu is built; keyboard commands are gated by
         /// Protected.
@@ -101,9 +102,9 @@ namespace PPS.Planung.Technologien
         /// The accessors keep backing delegates that the menu code tests for null. An entry such as
         /// Neu, Bearbeiten or Löschen appears only while its event has a subscriber.
         /// </summary>
-        private WindowsControlLibrary.ListViewEditEventHandler itemLöschenHandler;
+        private WindowsControlLibrary.SpecialControls.ListViewEditEventHandler itemLöschenHandler;
 
-		public event WindowsControlLibrary.ListViewEditEventHandler ItemLöschen
+		public event WindowsControlLibrary.SpecialControls.ListViewEditEventHandler ItemLöschen
 		{
 			add
 			{
@@ -115,9 +116,9 @@ namespace PPS.Planung.Technologien
 			}
 		}
 
-		private WindowsControlLibrary.ListViewEditEventHandler itemHinzufügenHandler;
+		private WindowsControlLibrary.SpecialControls.ListViewEditEventHandler itemHinzufügenHandler;
 
-		public event WindowsControlLibrary.ListViewEditEventHandler ItemHinzufügen
+		public event WindowsControlLibrary.SpecialControls.ListViewEditEventHandler ItemHinzufügen
 		{
 			add
 			{
@@ -129,9 +130,9 @@ namespace PPS.Planung.Technologien
 			}
 		}
 
-		private WindowsControlLibrary.ListViewEditEventHandler itemBearbeitenHandler;
+		private WindowsControlLibrary.SpecialControls.ListViewEditEventHandler itemBearbeitenHandler;
 
-		public event WindowsControlLibrary.ListViewEditEventHandler ItemBearbeiten
+		public event WindowsControlLibrary.SpecialControls.ListViewEditEventHandler ItemBearbeiten
 		{
 			add
 			{
@@ -143,9 +144,9 @@ namespace PPS.Planung.Technologien
 			}
 		}
 
-        private WindowsControlLibrary.ListViewEditEventHandler itemPosBearbeitenHandler;
+        private WindowsControlLibrary.SpecialControls.ListViewEditEventHandler itemPosBearbeitenHandler;
 
-        public event WindowsControlLibrary.ListViewEditEventHandler ItemPosBearbeiten
+        public event WindowsControlLibrary.SpecialControls.ListViewEditEventHandler ItemPosBearbeiten
         {
             add
             {
@@ -157,9 +158,9 @@ namespace PPS.Planung.Technologien
             }
         }
 
-        private WindowsControlLibrary.ListViewEditEventHandler itemPosBearbeitenStammHandler;
+        private WindowsControlLibrary.SpecialControls.ListViewEditEventHandler itemPosBearbeitenStammHandler;
 
-        public event WindowsControlLibrary.ListViewEditEventHandler ItemPosBearbeitenStamm
+        public event WindowsControlLibrary.SpecialControls.ListViewEditEventHandler ItemPosBearbeitenStamm
         {
             add
             {
@@ -171,9 +172,9 @@ namespace PPS.Planung.Technologien
             }
         }
 
-        private WindowsControlLibrary.ListViewEditEventHandler itemPosBaugruppeSynchronisierenHandler;
+        private WindowsControlLibrary.SpecialControls.ListViewEditEventHandler itemPosBaugruppeSynchronisierenHandler;
 
-        public event WindowsControlLibrary.ListViewEditEventHandler ItemPosBaugruppeSynchronisieren
+        public event WindowsControlLibrary.SpecialControls.ListViewEditEventHandler ItemPosBaugruppeSynchronisieren
         {
             add
             {
@@ -185,9 +186,9 @@ namespace PPS.Planung.Technologien
             }
         }
 
-        private WindowsControlLibrary.ListViewEditEventHandler itemPosKopierenHandler;
+        private WindowsControlLibrary.SpecialControls.ListViewEditEventHandler itemPosKopierenHandler;
 
-		public event WindowsControlLibrary.ListViewEditEventHandler ItemPosKopieren
+		public event WindowsControlLibrary.SpecialControls.ListViewEditEventHandler ItemPosKopieren
 		{
 			add
 			{
@@ -274,7 +275,7 @@ namespace PPS.Planung.Technologien
         public TechnologieTreeView()
 		{
             // NeuItem must exist before Initialize, which styles it.
-            NeuItem = new WindowsControlLibrary.TreeListViewItem("Neu");
+            NeuItem = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem("Neu");
             this.zeitNKS = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().ZeitangabenNKS;
             Initialize();
 			// TechImageList exists only after Initialize, so the image list is assigned here.
@@ -290,7 +291,7 @@ namespace PPS.Planung.Technologien
 
 
 
-            this.BeforeExpand += new WindowsControlLibrary.TreeListViewCancelEventHandler(TechnologieTreeView_BeforeExpand);
+            this.BeforeExpand += new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewCancelEventHandler(TechnologieTreeView_BeforeExpand);
             this.CollapseOnDblClick = false;
 
         }
@@ -412,7 +413,7 @@ namespace PPS.Planung.Technologien
         /// </summary>
         public void RemoveItemByTag(object o)
 		{
-			foreach(WindowsControlLibrary.TreeListViewItem item in this.Items)
+			foreach(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item in this.Items)
 			{
 				if(item.Tag != null && item.Tag.Equals(o))
 				{
@@ -427,7 +428,7 @@ namespace PPS.Planung.Technologien
 		/// </summary>
 		public void RemoveItemByIndex(int index)
 		{
-			foreach(WindowsControlLibrary.TreeListViewItem item in this.Items)
+			foreach(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item in this.Items)
 			{
 				if(item.Tag != null && item.LastChildIndexInListView == index)
 				{
@@ -448,7 +449,7 @@ namespace PPS.Planung.Technologien
 		{
 			if(itemHinzufügenHandler != null)
 			{
-				WindowsControlLibrary.ListViewEditEventArgs lvea = new WindowsControlLibrary.ListViewEditEventArgs();
+				WindowsControlLibrary.SpecialControls.ListViewEditEventArgs lvea = new WindowsControlLibrary.SpecialControls.ListViewEditEventArgs();
 				itemHinzufügenHandler(this,lvea);
 			}
 		}
@@ -499,7 +500,7 @@ namespace PPS.Planung.Technologien
                 return;
             }
 
-            WindowsControlLibrary.TreeListViewItem tlvi = this.SelectedItems[0];
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = this.SelectedItems[0];
             this.Visible = false;
 
 
@@ -521,7 +522,7 @@ namespace PPS.Planung.Technologien
 		{
 			if(itemLöschenHandler != null)
 			{
-				WindowsControlLibrary.ListViewEditEventArgs lvea = new WindowsControlLibrary.ListViewEditEventArgs(this.SelectedItems[0]);
+				WindowsControlLibrary.SpecialControls.ListViewEditEventArgs lvea = new WindowsControlLibrary.SpecialControls.ListViewEditEventArgs(this.SelectedItems[0]);
 				itemLöschenHandler(this,lvea);
 
 				NeuNummerieren();
@@ -537,7 +538,7 @@ namespace PPS.Planung.Technologien
                 {
                     return;
                 }
-                WindowsControlLibrary.ListViewEditEventArgs lvea = new WindowsControlLibrary.ListViewEditEventArgs(this.SelectedItems[0]);
+                WindowsControlLibrary.SpecialControls.ListViewEditEventArgs lvea = new WindowsControlLibrary.SpecialControls.ListViewEditEventArgs(this.SelectedItems[0]);
                 itemBearbeitenHandler(this, lvea);
             }
 		}
@@ -550,7 +551,7 @@ namespace PPS.Planung.Technologien
                 {
                     return;
                 }
-                WindowsControlLibrary.ListViewEditEventArgs lvea = new WindowsControlLibrary.ListViewEditEventArgs(this.SelectedItems[0]);
+                WindowsControlLibrary.SpecialControls.ListViewEditEventArgs lvea = new WindowsControlLibrary.SpecialControls.ListViewEditEventArgs(this.SelectedItems[0]);
                 itemPosBearbeitenStammHandler(this, lvea);
             }
         }
@@ -563,7 +564,7 @@ namespace PPS.Planung.Technologien
                 {
                     return;
                 }
-                WindowsControlLibrary.ListViewEditEventArgs lvea = new WindowsControlLibrary.ListViewEditEventArgs(this.SelectedItems[0]);
+                WindowsControlLibrary.SpecialControls.ListViewEditEventArgs lvea = new WindowsControlLibrary.SpecialControls.ListViewEditEventArgs(this.SelectedItems[0]);
                 itemPosBaugruppeSynchronisierenHandler(this, lvea);
             }
         }
@@ -576,7 +577,7 @@ namespace PPS.Planung.Technologien
                 {
                     return;
                 }
-                WindowsControlLibrary.ListViewEditEventArgs lvea = new WindowsControlLibrary.ListViewEditEventArgs(this.SelectedItems[0]);
+                WindowsControlLibrary.SpecialControls.ListViewEditEventArgs lvea = new WindowsControlLibrary.SpecialControls.ListViewEditEventArgs(this.SelectedItems[0]);
                 itemPosBearbeitenHandler(this, lvea);
 			}
 		}
@@ -589,7 +590,7 @@ namespace PPS.Planung.Technologien
                 {
                     return;
                 }
-                WindowsControlLibrary.ListViewEditEventArgs lvea = new WindowsControlLibrary.ListViewEditEventArgs(this.SelectedItems[0]);
+                WindowsControlLibrary.SpecialControls.ListViewEditEventArgs lvea = new WindowsControlLibrary.SpecialControls.ListViewEditEventArgs(this.SelectedItems[0]);
                 itemPosKopierenHandler(this, lvea);
             }
 		}
@@ -622,7 +623,7 @@ namespace PPS.Planung.Technologien
             }
 
             int selIndex = this.SelectedIndices[0];
-            WindowsControlLibrary.TreeListViewItem tlvi = this.SelectedItems[0];
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = this.SelectedItems[0];
             
             // Deselecting from the end keeps the remaining indexes valid while SelectedItems
             // shrinks.
@@ -669,7 +670,7 @@ namespace PPS.Planung.Technologien
             }
 
             int selIndex = this.SelectedIndices[0];
-            WindowsControlLibrary.TreeListViewItem tlvi = this.SelectedItems[0];
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = this.SelectedItems[0];
 
             for (int i = this.SelectedItems.Count - 1; i >= 0; i--)
             {
@@ -712,7 +713,7 @@ namespace PPS.Planung.Technologien
             // Recreated on every mouse up, of any button.
             menuBearbeiten = new System.Windows.Forms.MenuItem(Sprachtools.Translate("Bearbeiten"), new System.EventHandler(this.OnBearbeiten));         
 
-            WindowsControlLibrary.TreeListViewItem tlvi = this.GetItemAt(e.X,e.Y);
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = this.GetItemAt(e.X,e.Y);
 			if(e.Button == MouseButtons.Right && !Protected)
 			{
 				// Clearing drops the previous row's entries; the shared MenuItem instances are
@@ -947,7 +948,7 @@ namespace PPS.Planung.Technologien
                 // no copy or Stammtechnologie entries.
                 string posType = "";
                 menuBearbeiten = new System.Windows.Forms.MenuItem(Sprachtools.Translate("Bearbeiten"), new System.EventHandler(this.OnBearbeiten));
-                WindowsControlLibrary.TreeListViewItem tlvi = this.FocusedItem;
+                WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = this.FocusedItem;
 
                 if (tlvi != null && !Protected)
 				{
@@ -1132,7 +1133,7 @@ namespace PPS.Planung.Technologien
 				{
 					// The focused row is expanded before editing, which loads its children through
 					// BeforeExpand.
-					WindowsControlLibrary.TreeListViewItem tlvi = this.FocusedItem;
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = this.FocusedItem;
 					if(tlvi != null && !tlvi.IsExpanded)
 					{
 						tlvi.Expand();
@@ -1169,7 +1170,7 @@ namespace PPS.Planung.Technologien
 		/// Widens the structure column by the measured width of tlviUnter's text in it: 120 px plus
 		/// 35 px of text gives 155. The width only grows.
 		/// </summary>
-		private void SpaltengrößenAnpassen(WindowsControlLibrary.TreeListViewItem tlviOber, WindowsControlLibrary.TreeListViewItem tlviUnter)
+		private void SpaltengrößenAnpassen(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviOber, WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviUnter)
 		{
 			System.Drawing.Graphics g = this.CreateGraphics();
 			System.Drawing.Size s = new Size(chEmpty.Width,this.Height);
@@ -1187,7 +1188,7 @@ namespace PPS.Planung.Technologien
         /// <summary>
         /// Kinds not listed stay white. Every sub-item also gets the colour individually.
         /// </summary>
-        private void SetColor(WindowsControlLibrary.TreeListViewItem tlvi, PPSItemKennzeichen kennz)
+        private void SetColor(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi, PPSItemKennzeichen kennz)
         {
 
 
@@ -1286,7 +1287,7 @@ namespace PPS.Planung.Technologien
         {
             int i = 0;
 
-            foreach (WindowsControlLibrary.TreeListViewItem tlvi in this.Items)
+            foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi in this.Items)
             {
                 if ((tlvi.Level == 0) &&
                     (tlvi.SubItems != null && tlvi.SubItems.Count >= chPosition.Index) &&
@@ -1302,11 +1303,11 @@ namespace PPS.Planung.Technologien
         /// Uses the part after the last "-" of each direct child: "30-10" and "30-20" give 30, and
         /// no children give 10. Only children already loaded count.
         /// </summary>
-        public int GetMaxSubPosNumber(WindowsControlLibrary.TreeListViewItem tlviParent)
+        public int GetMaxSubPosNumber(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviParent)
         {
             int i = 0;
             string[] buffer;
-            foreach (WindowsControlLibrary.TreeListViewItem tlvi in tlviParent.Items)
+            foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi in tlviParent.Items)
             {
 
                 if ((tlvi.Level == (tlviParent.Level + 1)) &&
@@ -1433,14 +1434,14 @@ namespace PPS.Planung.Technologien
 			this.SortBy(chPosition.Index,true);
 		}
 
-		public void PositionAnfügen(TechnologiePosition techPos, WindowsControlLibrary.TreeListViewItem insertBefore)
+		public void PositionAnfügen(TechnologiePosition techPos, WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem insertBefore)
 		{
 			// Renumbers the whole top level, which needs technologie set by the other overload.
 			this.Items.InsertBefore(insertBefore,SubItemsFüllen(techPos));
 			this.NewPosNumber();
 		}
 
-		public void PositionAnfügen(WindowsControlLibrary.TreeListViewItem rootItem, TechnologiePosition techPos)
+		public void PositionAnfügen(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem rootItem, TechnologiePosition techPos)
 		{
 			TechnologieTreeListViewItem tlvi = SubItemsFüllen(techPos);
 			rootItem.Items.Add(tlvi);
@@ -1623,7 +1624,7 @@ namespace PPS.Planung.Technologien
             {
                 // A missing article is reported, and the row is still built with those columns
                 // empty.
-                WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Inkonsistenz gefunden:\r\nDer Baugruppe '{0} - {1}' ist kein Artikel zugeordnet.", ebg.Baugruppe.Technologie.TechnologieNummer, ebg.Baugruppe.Technologie.Bezeichnung));
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Inkonsistenz gefunden:\r\nDer Baugruppe '{0} - {1}' ist kein Artikel zugeordnet.", ebg.Baugruppe.Technologie.TechnologieNummer, ebg.Baugruppe.Technologie.Bezeichnung));
             }
 			tlvi.SubItems[chFixeKosten.Index].Text = "";
             tlvi.ImageIndex = IconZuornung(PositionsTyp.Technologie, ebg.BaugruppenBezug, null);
@@ -1722,7 +1723,7 @@ namespace PPS.Planung.Technologien
                     tlvi.Items.Clear();
                     for (k = 0; k < arr.Count; k++)
                     {
-                        tlvi.Items.Add((WindowsControlLibrary.TreeListViewItem)arr[k]);
+                        tlvi.Items.Add((WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem)arr[k]);
                     }
                 }
 
@@ -1732,7 +1733,7 @@ namespace PPS.Planung.Technologien
             }
             catch (Exception ex)
             {
-                WindowsControlLibrary.ZephirEvents.Notification(ex);
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
             }
         }
 
@@ -2139,7 +2140,7 @@ namespace PPS.Planung.Technologien
 				this.Items.Sort(true);
 				this.Sorting = SortOrder.None;
 				int i = 0;
-				foreach (WindowsControlLibrary.TreeListViewItem tlvi in this.Items)
+				foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi in this.Items)
 				{
 					// NeuItem keeps its text and uses up no number.
 					if(tlvi.Tag != this.NeuItemTag) 
@@ -2172,10 +2173,10 @@ namespace PPS.Planung.Technologien
         /// "30-10", "30-20" and their children "30-20-10". Only children already loaded are
         /// touched.
         /// </summary>
-        private void ItemNummerieren(WindowsControlLibrary.TreeListViewItem tlviParent)
+        private void ItemNummerieren(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlviParent)
 		{
             int i = 0;
-			foreach ( WindowsControlLibrary.TreeListViewItem tlvi in tlviParent.Items )
+			foreach ( WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi in tlviParent.Items )
 			{
                 // Placeholder rows added with Items.Add("") have a single sub-item, so they are
                 // skipped and use up no number. Real rows are created with one sub-item per
@@ -2216,7 +2217,7 @@ namespace PPS.Planung.Technologien
             base.OnDragDrop(e);
             // Drag event coordinates are screen coordinates.
             Point me = this.PointToClient(new Point(e.X, e.Y));
-            WindowsControlLibrary.TreeListViewItem item = this.GetItemAt(me.X, me.Y);
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item = this.GetItemAt(me.X, me.Y);
             TechnologieTreeListViewItem tlviDrag = (TechnologieTreeListViewItem)e.Data.GetData(typeof(TechnologieTreeListViewItem));
             if (item != tlviDrag)
             {
@@ -2271,7 +2272,7 @@ namespace PPS.Planung.Technologien
                     } 
                     catch (Exception) 
                     {
-                        WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Unterelemente dürfen nicht verschoben werden!"));
+                        WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Unterelemente dürfen nicht verschoben werden!"));
                         return;
                     }
                 }
@@ -2301,12 +2302,12 @@ namespace PPS.Planung.Technologien
             base.OnDragOver(e);
 		}
 
-		private WindowsControlLibrary.TreeListViewItem _lastDraggedItem;
+		private WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem _lastDraggedItem;
 
 		/// <summary>
 		/// Gets the this.LastDraggedItem property
 		/// </summary>
-		public WindowsControlLibrary.TreeListViewItem LastDraggedItem
+		public WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem LastDraggedItem
 		{
 			get { return _lastDraggedItem; }
 		}
@@ -2319,7 +2320,7 @@ namespace PPS.Planung.Technologien
 		/// </summary>
 		protected override void OnItemDrag(ItemDragEventArgs e)
 		{
-			WindowsControlLibrary.TreeListViewItem tlvi = (e.Item) as WindowsControlLibrary.TreeListViewItem;
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = (e.Item) as WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem;
 			_lastDraggedItem = tlvi;
             if (!this.AllowMoveItem)
             {
@@ -2338,7 +2339,7 @@ namespace PPS.Planung.Technologien
             }
             else
             {
-                WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Unterelemente dürfen nicht verschoben werden!"));
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Unterelemente dürfen nicht verschoben werden!"));
             }
 		}
 
@@ -2350,15 +2351,15 @@ namespace PPS.Planung.Technologien
 		{
 			if(e.Button != 0)
 			{
-				this.DoDragDrop((WindowsControlLibrary.TreeListViewItem)((Label)(sender)).Tag , DragDropEffects.Move);
+				this.DoDragDrop((WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem)((Label)(sender)).Tag , DragDropEffects.Move);
 			}
         }
         #endregion
 
         // Sortieren der Hauptebene oder der Unterebene
-		private void ItemsSortieren(WindowsControlLibrary.TreeListViewItem tlvi)
+		private void ItemsSortieren(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi)
 		{
-            WindowsControlLibrary.TreeListViewItemCollection zitems;
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection zitems;
             if(tlvi == null) {
                 zitems = this.Items;
             } else {
@@ -2378,11 +2379,11 @@ namespace PPS.Planung.Technologien
 		/// and reloaded from the Tag, so the subtree reflects the current data and is renumbered
 		/// each time. The expanded row must be a TechnologieTreeListViewItem.
 		/// </summary>
-		private void TechnologieTreeView_BeforeExpand(object sender, WindowsControlLibrary.TreeListViewCancelEventArgs e)
+		private void TechnologieTreeView_BeforeExpand(object sender, WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewCancelEventArgs e)
 		{
-			if(((WindowsControlLibrary.TreeListViewItem)(e.Item)).Tag != null)
+			if(((WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem)(e.Item)).Tag != null)
 			{
-				WindowsControlLibrary.TreeListViewItem tlvi = e.Item;
+				WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = e.Item;
 				e.Item.Items.Clear();
 				this.UnterpositionAnfügen((TechnologieTreeListViewItem)(tlvi), tlvi.Tag);
 			}
@@ -2397,7 +2398,7 @@ namespace PPS.Planung.Technologien
         /// 30. PosNumber values must parse as int and the rows passed must carry
         /// TechnologiePosition tags, which is why both callers collapse first.
         /// </summary>
-        private bool CheckDelBedingungOnDragDrop(WindowsControlLibrary.TreeListViewItem pos, TechnologieTreeListViewItem item)
+        private bool CheckDelBedingungOnDragDrop(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem pos, TechnologieTreeListViewItem item)
         {
             // A null target, the same row or a missing PosNumber means no conflict.
             if (pos != null && pos != item && pos.PosNumber != null && item.PosNumber != null)
@@ -2416,7 +2417,7 @@ namespace PPS.Planung.Technologien
                 }
                 else
                 {
-                    WindowsControlLibrary.TreeListViewItem tlv = pos;
+                    WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlv = pos;
                     while (int.Parse(tlv.PosNumber) > int.Parse(item.PosNumber))
                     {
                         TechnologiePosition tp = (TechnologiePosition)tlv.Tag;
@@ -2445,7 +2446,7 @@ namespace PPS.Planung.Technologien
         /// Scans the ListView rows upward from item.Index and returns the nearest row with the same
         /// Level, regardless of its parent.
         /// </summary>
-        public WindowsControlLibrary.TreeListViewItem GetPrevSibling(WindowsControlLibrary.TreeListViewItem item)
+        public WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem GetPrevSibling(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item)
         {
             if (item == null) return null;
             int level = item.Level;
@@ -2454,7 +2455,7 @@ namespace PPS.Planung.Technologien
             {
                 for (int i = item.Index - 1; i >= 0; i--)
                 {
-                    WindowsControlLibrary.TreeListViewItem tlvi = (tlv.Items[i] as WindowsControlLibrary.TreeListViewItem);
+                    WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = (tlv.Items[i] as WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem);
                     if (tlvi != null && tlvi.Level == level)
                     {
                         return tlvi;
@@ -2468,7 +2469,7 @@ namespace PPS.Planung.Technologien
         /// <summary>
         /// Same as GetPrevSibling, scanning downward.
         /// </summary>
-        public WindowsControlLibrary.TreeListViewItem GetNextSibling(WindowsControlLibrary.TreeListViewItem item)
+        public WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem GetNextSibling(WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item)
         {
             if (item == null) return null;
             int level = item.Level;
@@ -2477,7 +2478,7 @@ namespace PPS.Planung.Technologien
             {
                 for (int i = item.Index + 1; i < itemsControl.Items.Count; i++)
                 {
-                    WindowsControlLibrary.TreeListViewItem tlvi = (itemsControl.Items[i] as WindowsControlLibrary.TreeListViewItem);
+                    WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem tlvi = (itemsControl.Items[i] as WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem);
                     if (tlvi != null && tlvi.Level == level) return tlvi;
                 }
             }
@@ -2530,7 +2531,7 @@ namespace PPS.Planung.Technologien
 
             // Neuen InsertBeforeItem finden
             bool inserterIsExpanded = false;
-            WindowsControlLibrary.TreeListViewItem inserter;
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem inserter;
             if( bMoveUp ) {
                 // CanMoveUp guarantees a row above. The loop climbs past the child rows of an
                 // expanded neighbour to its level-0 row.
@@ -2758,7 +2759,7 @@ namespace PPS.Planung.Technologien
 		/// "30-20" against "30-10" compares 20 with 10. Rows with a null Tag sort first. Each last
 		/// part must parse as int, and an empty one makes the pair equal.
 		/// </summary>
-		private class TechnologieListViewComparer : WindowsControlLibrary.ITreeListViewItemComparer
+		private class TechnologieListViewComparer : WindowsControlLibrary.SpecialControls.TreeListView.ITreeListViewItemComparer
 		{
 		    private int column;
 
@@ -2780,8 +2781,8 @@ namespace PPS.Planung.Technologien
 
 			public int Compare(object x, object y)
 			{
-				WindowsControlLibrary.TreeListViewItem o1 = x as WindowsControlLibrary.TreeListViewItem;
-				WindowsControlLibrary.TreeListViewItem o2 = y as WindowsControlLibrary.TreeListViewItem;
+				WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem o1 = x as WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem;
+				WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem o2 = y as WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem;
 				if (o1 == null || o2 == null) return 0;
 
 				if(o1.Tag == null) return -1;

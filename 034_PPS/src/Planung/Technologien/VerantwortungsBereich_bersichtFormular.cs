@@ -1,12 +1,15 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using CallaTia;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Technologien
 {
@@ -29,7 +32,7 @@ namespace PPS.Planung.Technologien
 		private ColumnHeader chletzteAenderung;
 		private GroupBox groupBox2;
 		private GroupBox groupBox1;
-		private WindowsControlLibrary.ZephirCheckBox ucAuswahlAlle;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox ucAuswahlAlle;
 		#region Sonstiges
 		private ArrayList verantBereiche;
 		#endregion
@@ -234,7 +237,7 @@ namespace PPS.Planung.Technologien
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(VerantwortungsBereichÜbersichtFormular));
-			this.lvVerantwortBereiche = new WindowsControlLibrary.ZephirListView();
+			this.lvVerantwortBereiche = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chTechnologieNummer = new System.Windows.Forms.ColumnHeader();
 			this.chTechnologieBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chLetzterBearbeiter = new System.Windows.Forms.ColumnHeader();
@@ -244,7 +247,7 @@ namespace PPS.Planung.Technologien
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.ucAuswahlAlle = new WindowsControlLibrary.ZephirCheckBox();
+			this.ucAuswahlAlle = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.groupBox2.SuspendLayout();
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();

@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Technologien
 {

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Strukturen;
 namespace PPS.Ressourcen.Kapazitätsübersicht
 {
     /// <summary>

@@ -12,6 +12,7 @@ using DatabaseLibrary.Base;
 using PPS.Strukturen;
 using PPS.Fertigungsaufträge.Tätigkeitsbericht;
 using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Strukturen;
 
 
 namespace PPS.Ressourcen.Kapazitätsübersicht

@@ -67,7 +67,7 @@ namespace PPS.Ressourcen.Mitarbeiter
             this.gbArbeitskraftAuslastung = new System.Windows.Forms.GroupBox();
             this.ucKapazitätsübersicht = new PPS.Ressourcen.Kapazitätsübersicht.Kapazitätsübersicht();
             this.splPlanungUndArbeitskraftauslastung = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.focusableGroupBox1 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.focusableGroupBox1 = new WindowsControlLibrary.FocusableGroupBox();
             this.lvSchichtModell = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chPos = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.chSchichtmodellNr = new System.Windows.Forms.ColumnHeader();
@@ -993,7 +993,7 @@ namespace PPS.Ressourcen.Mitarbeiter
         private WaWi.Geschäftspartner.LieferantenPicker ucLieferantenPicker;
         private WindowsControlLibrary.BaseControls.ZephirComboBox cobAKArt;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbAKNummer;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox1;
+        private WindowsControlLibrary.FocusableGroupBox focusableGroupBox1;
         public WindowsControlLibrary.SpecialControls.EditableListView lvSchichtModell;
         private System.Windows.Forms.ColumnHeader chPos;
         private System.Windows.Forms.ColumnHeader chSchichtmodellNr;

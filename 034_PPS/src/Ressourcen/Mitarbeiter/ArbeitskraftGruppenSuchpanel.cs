@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -345,13 +346,13 @@ namespace PPS.Ressourcen.Mitarbeiter
             this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
             this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.gbArbeitskraft = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbArbeitskraft = new WindowsControlLibrary.FocusableGroupBox();
             this.lvArbeitskraft = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chANr = new System.Windows.Forms.ColumnHeader();
             this.chAMatchCode = new System.Windows.Forms.ColumnHeader();
             this.chABezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chKostenTS = new System.Windows.Forms.ColumnHeader();
-            this.gbArbeitskraftGruppe = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbArbeitskraftGruppe = new WindowsControlLibrary.FocusableGroupBox();
             this.lvArbeitskraftGruppe = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNr = new System.Windows.Forms.ColumnHeader();
             this.chTMatchCode = new System.Windows.Forms.ColumnHeader();

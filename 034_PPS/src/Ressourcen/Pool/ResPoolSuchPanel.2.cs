@@ -1,13 +1,13 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Data;
 using PPS.Enumerations;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using PPS.Ressourcen;
 
 namespace PPS.Ressourcen.Pool

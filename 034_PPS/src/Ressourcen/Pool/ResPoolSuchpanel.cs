@@ -2,6 +2,7 @@
 
 namespace PPS.Ressourcen.Pool
 {
+using WindowsControlLibrary;
     using System;
     using System.Windows.Forms;
     using System.ComponentModel;
@@ -44,7 +45,7 @@ namespace PPS.Ressourcen.Pool
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbNummerBis;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbNummerVon;
         private ColumnHeader chNr;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbArbeitskraftGruppe;
+        private WindowsControlLibrary.FocusableGroupBox gbArbeitskraftGruppe;
         private PoolTyp pt;
         private ColumnHeader chTMatchCode;
         private ColumnHeader chTBezeichnung;
@@ -140,7 +141,7 @@ namespace PPS.Ressourcen.Pool
             }
         }
 
-        public WindowsControlLibrary.BaseControls.FocusableGroupBox DetailGroupbox
+        public WindowsControlLibrary.FocusableGroupBox DetailGroupbox
         {
             get
             {
@@ -148,7 +149,7 @@ namespace PPS.Ressourcen.Pool
             }
         }
 
-        public WindowsControlLibrary.BaseControls.FocusableGroupBox PoolGroupbox
+        public WindowsControlLibrary.FocusableGroupBox PoolGroupbox
         {
             get
             {
@@ -367,13 +368,13 @@ namespace PPS.Ressourcen.Pool
             this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.gbArbeitskraftGruppe = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbArbeitskraftGruppe = new WindowsControlLibrary.FocusableGroupBox();
             this.lvPoolstamm = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNr = new System.Windows.Forms.ColumnHeader();
             this.chTMatchCode = new System.Windows.Forms.ColumnHeader();
             this.chTBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.gbDetails = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbDetails = new WindowsControlLibrary.FocusableGroupBox();
             this.lvDetails = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chDNr = new System.Windows.Forms.ColumnHeader();
             this.chDMatchCode = new System.Windows.Forms.ColumnHeader();

@@ -1,6 +1,6 @@
 using System;
 using DatabaseLibrary.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 
 namespace WindowsControlLibrary.Logging

@@ -1,6 +1,6 @@
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace WindowsControlLibrary.Logging
 {

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -11,7 +13,7 @@ using Zephir.Data.Wawi;
 using PPS.Konstanten;
 
 using Zephir.Debug;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace WindowsControlLibrary.Logging
 {

@@ -1,11 +1,12 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 
 namespace WindowsControlLibrary.Logging
@@ -13,15 +14,15 @@ namespace WindowsControlLibrary.Logging
 	/// <summary>
 	/// Dialog zum Bereinigen der Historie.
 	/// </summary>
-	public class PPSHistoryBereinigenDialog : WindowsControlLibrary.ZephirDialog
+	public class PPSHistoryBereinigenDialog : WindowsControlLibrary.Base.ZephirDialog
 	{
 		private System.ComponentModel.IContainer components;
 
-		private WindowsControlLibrary.ZephirLabel zephirLabel3;
-		private WindowsControlLibrary.ZephirDatePicker dateDatum;
-		private WindowsControlLibrary.ZephirLabel zephirLabel1;
-		private WindowsControlLibrary.ZephirLabel zephirLabel2;
-		private WindowsControlLibrary.ZephirLabel zephirLabel4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel3;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateDatum;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel4;
 		private HistoryTables table;
 	
 		/// <summary>
@@ -38,11 +39,11 @@ namespace WindowsControlLibrary.Logging
 
 		private void InitializeComponent()
 		{
-			this.zephirLabel3 = new WindowsControlLibrary.ZephirLabel();
-			this.dateDatum = new WindowsControlLibrary.ZephirDatePicker();
-			this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-			this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
-			this.zephirLabel4 = new WindowsControlLibrary.ZephirLabel();
+			this.zephirLabel3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateDatum = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirLabel4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.SuspendLayout();
 			// 
 			// zephirLabel3

@@ -26,21 +26,21 @@ namespace WindowsControlLibrary.Logging
 		private System.Windows.Forms.ToolBarButton buHilfe;
 		private System.Windows.Forms.ToolBarButton buBeenden;
 		private System.Windows.Forms.GroupBox groupBox2;
-		private WindowsControlLibrary.ZephirComboBox cobÄnderung;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobÄnderung;
 		private System.Windows.Forms.Label label1;
-		private WindowsControlLibrary.ZephirLabel zephirLabel1;
-		private WindowsControlLibrary.ZephirDatePicker dateVon;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVon;
 		
 		private Benutzerverwaltung.UserPicker ucBenutzer;
-		private WindowsControlLibrary.ZephirDatePicker dateBis;
-		private WindowsControlLibrary.ZephirLabel zephirLabel2;
-		private WindowsControlLibrary.ZephirLabel zephirLabel3;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateBis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel3;
 		private System.Windows.Forms.GroupBox groupBox1;
 		
 		private LogControl lvHistory;
 		
-		private WindowsControlLibrary.ZephirTextBox tbStart;
-		private WindowsControlLibrary.ZephirLabel zephirLabel4;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbStart;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel4;
 		
 		private HistoryTables histable;
 		#endregion
@@ -71,16 +71,16 @@ namespace WindowsControlLibrary.Logging
 			this.buHilfe = new System.Windows.Forms.ToolBarButton();
 			this.buBeenden = new System.Windows.Forms.ToolBarButton();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.tbStart = new WindowsControlLibrary.ZephirTextBox();
-			this.zephirLabel4 = new WindowsControlLibrary.ZephirLabel();
-			this.cobÄnderung = new WindowsControlLibrary.ZephirComboBox();
+			this.tbStart = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.zephirLabel4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobÄnderung = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.label1 = new System.Windows.Forms.Label();
-			this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
-			this.dateVon = new WindowsControlLibrary.ZephirDatePicker();
+			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
 			this.ucBenutzer = new Benutzerverwaltung.UserPicker();
-			this.dateBis = new WindowsControlLibrary.ZephirDatePicker();
-			this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
-			this.zephirLabel3 = new WindowsControlLibrary.ZephirLabel();
+			this.dateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirLabel3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.lvHistory = new LogControl();
 			this.groupBox2.SuspendLayout();
@@ -250,7 +250,7 @@ namespace WindowsControlLibrary.Logging
 			InitializeComponent();
 			
 			if(!this.DesignMode)
-				throw new System.InvalidOperationException(Fenvito.Globalization.Sprachtools.Translate("designmode only"));
+				throw new System.InvalidOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("designmode only"));
 			
 			Init();
 		}

@@ -1,5 +1,6 @@
 using Fenvito.Interfaces;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 
 namespace Fenvito.Personen
 {

@@ -518,10 +518,10 @@ namespace Stammdaten.Länder
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LänderFormular));
 			tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			tabLand = new System.Windows.Forms.TabPage();
-			grbBundesland = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			grbBundesland = new WindowsControlLibrary.FocusableGroupBox();
 			tbBundesland = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			grbLand = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			grbLand = new WindowsControlLibrary.FocusableGroupBox();
 			label12 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			tbIntrastat = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			phFlagge = new WindowsControlLibrary.SpecialControls.PictureHolder();

@@ -7,10 +7,10 @@ using WindowsControlLibrary;
 using Bool=WindowsControlLibrary.Boolean;
 using QueryPart = System.Collections.Generic.KeyValuePair<string, string>;
 using WaWi.AbcAnalyse;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul.Bestand;
 using ArtikelModul.Artikel;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Controls;
 
 namespace ArtikelModul.AbcAnalyse

@@ -1,15 +1,19 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 using System.Collections;
 using System.Data;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FormularModul;
 using LagerModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using CallaTia;
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace ArtikelModul.AbcAnalyse
 {
@@ -23,7 +27,7 @@ namespace ArtikelModul.AbcAnalyse
 
 		private System.ComponentModel.IContainer components;
 
-		private WindowsControlLibrary.ZephirTabControl tabControl;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl;
 
 		private System.Windows.Forms.TabPage tabPageA;
 
@@ -45,9 +49,9 @@ namespace ArtikelModul.AbcAnalyse
 
 		private ZephirVirtualListView lvArtikelB;
 
-		private WindowsControlLibrary.DecimalTextBox tbAKundenAb;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbAKundenAb;
 
-		private WindowsControlLibrary.ZephirCheckBox cbNurGeänderte;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbNurGeänderte;
 
 		private ColumnHeader columnHeader1;
 
@@ -59,11 +63,11 @@ namespace ArtikelModul.AbcAnalyse
 
 		private ColumnHeader columnHeader5;
 
-		private WindowsControlLibrary.DecimalTextBox tbBKundenAb;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBKundenAb;
 
-		private WindowsControlLibrary.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
 
-		private WindowsControlLibrary.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
 
 		private System.Windows.Forms.GroupBox groupBox1;
 
@@ -79,7 +83,7 @@ namespace ArtikelModul.AbcAnalyse
 
 		private ImageList imageList1;
 
-		private WindowsControlLibrary.ZephirRadioButton raNachUmsatz;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton raNachUmsatz;
 
 		private ColumnHeader chABC;
 
@@ -87,43 +91,43 @@ namespace ArtikelModul.AbcAnalyse
 
 		private ColumnHeader columnHeader12;
 
-		private WindowsControlLibrary.ZephirRadioButton raNachRohertrag;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton raNachRohertrag;
 
-		private WindowsControlLibrary.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
 
 		private System.Windows.Forms.GroupBox groupBox2;
 
-		private WindowsControlLibrary.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
 
 		private System.Windows.Forms.GroupBox groupBox3;
 
 		private System.Windows.Forms.GroupBox groupBox4;
 
-		private WindowsControlLibrary.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
 
 		private System.Windows.Forms.GroupBox groupBox5;
 
-		private WindowsControlLibrary.ZephirLabel laUntergrenzeA;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laUntergrenzeA;
 
-		private WindowsControlLibrary.ZephirLabel laUntergrenzeB;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laUntergrenzeB;
 
 		private WindowsControlLibrary.KategorienPicker ucKategorie;
 
-		private WindowsControlLibrary.ZephirDatePicker dateVon;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVon;
 
-		private WindowsControlLibrary.ZephirDatePicker dateBis;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateBis;
 
 		private System.Windows.Forms.GroupBox groupBox6;
 
-		private WindowsControlLibrary.ZephirRadioButton raProzentGesamt;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton raProzentGesamt;
 
-		private WindowsControlLibrary.ZephirRadioButton raGesamt;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton raGesamt;
 
-		private WindowsControlLibrary.ZephirLabel laEinheit2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laEinheit2;
 
-		private WindowsControlLibrary.ZephirLabel laEinheit1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laEinheit1;
 
-		private WindowsControlLibrary.ZephirRadioButton raAbsolut;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton raAbsolut;
 
 		private ArtikelPicker ucArtikelVon;
 
@@ -520,9 +524,9 @@ namespace ArtikelModul.AbcAnalyse
 		{
 			components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArtikelAbcAnalyseForm));
-			tabControl = new WindowsControlLibrary.ZephirTabControl();
+			tabControl = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			tabPageA = new System.Windows.Forms.TabPage();
-			lvArtikelA = new WindowsControlLibrary.ZephirVirtualListView();
+			lvArtikelA = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			chKundennummer = new System.Windows.Forms.ColumnHeader();
 			chKundenBez = new System.Windows.Forms.ColumnHeader();
 			chAnzBelege = new System.Windows.Forms.ColumnHeader();
@@ -530,7 +534,7 @@ namespace ArtikelModul.AbcAnalyse
 			chRohertrag = new System.Windows.Forms.ColumnHeader();
 			chABC = new System.Windows.Forms.ColumnHeader();
 			tabPageB = new System.Windows.Forms.TabPage();
-			lvArtikelB = new WindowsControlLibrary.ZephirVirtualListView();
+			lvArtikelB = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			columnHeader3 = new System.Windows.Forms.ColumnHeader();
@@ -538,43 +542,43 @@ namespace ArtikelModul.AbcAnalyse
 			columnHeader5 = new System.Windows.Forms.ColumnHeader();
 			columnHeader11 = new System.Windows.Forms.ColumnHeader();
 			tabPageC = new System.Windows.Forms.TabPage();
-			lvArtikelC = new WindowsControlLibrary.ZephirVirtualListView();
+			lvArtikelC = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			columnHeader6 = new System.Windows.Forms.ColumnHeader();
 			columnHeader7 = new System.Windows.Forms.ColumnHeader();
 			columnHeader8 = new System.Windows.Forms.ColumnHeader();
 			columnHeader9 = new System.Windows.Forms.ColumnHeader();
 			columnHeader10 = new System.Windows.Forms.ColumnHeader();
 			columnHeader12 = new System.Windows.Forms.ColumnHeader();
-			laUntergrenzeA = new WindowsControlLibrary.ZephirLabel();
-			tbAKundenAb = new WindowsControlLibrary.DecimalTextBox();
-			cbNurGeänderte = new WindowsControlLibrary.ZephirCheckBox();
-			dateVon = new WindowsControlLibrary.ZephirDatePicker();
-			tbBKundenAb = new WindowsControlLibrary.DecimalTextBox();
-			laUntergrenzeB = new WindowsControlLibrary.ZephirLabel();
-			label3 = new WindowsControlLibrary.ZephirLabel();
-			label4 = new WindowsControlLibrary.ZephirLabel();
-			dateBis = new WindowsControlLibrary.ZephirDatePicker();
+			laUntergrenzeA = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			tbAKundenAb = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			cbNurGeänderte = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			dateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			tbBKundenAb = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			laUntergrenzeB = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			dateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
 			groupBox1 = new System.Windows.Forms.GroupBox();
-			laEinheit2 = new WindowsControlLibrary.ZephirLabel();
-			laEinheit1 = new WindowsControlLibrary.ZephirLabel();
-			raNachRohertrag = new WindowsControlLibrary.ZephirRadioButton();
-			raNachUmsatz = new WindowsControlLibrary.ZephirRadioButton();
-			label5 = new WindowsControlLibrary.ZephirLabel();
+			laEinheit2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			laEinheit1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			raNachRohertrag = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			raNachUmsatz = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			groupBox2 = new System.Windows.Forms.GroupBox();
 			ucArtikelBis = new ArtikelPicker();
 			ucArtikelVon = new ArtikelPicker();
-			label7 = new WindowsControlLibrary.ZephirLabel();
-			label6 = new WindowsControlLibrary.ZephirLabel();
+			label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			ucKategorie = new WindowsControlLibrary.KategorienPicker();
-			cbStücklistenAuflösen = new WindowsControlLibrary.ZephirCheckBox();
+			cbStücklistenAuflösen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			groupBox3 = new System.Windows.Forms.GroupBox();
 			groupBox4 = new System.Windows.Forms.GroupBox();
 			groupBox5 = new System.Windows.Forms.GroupBox();
 			imageList1 = new System.Windows.Forms.ImageList(components);
 			groupBox6 = new System.Windows.Forms.GroupBox();
-			raAbsolut = new WindowsControlLibrary.ZephirRadioButton();
-			raProzentGesamt = new WindowsControlLibrary.ZephirRadioButton();
-			raGesamt = new WindowsControlLibrary.ZephirRadioButton();
+			raAbsolut = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			raProzentGesamt = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			raGesamt = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
 			tabControl.SuspendLayout();
 			tabPageA.SuspendLayout();
 			tabPageB.SuspendLayout();
@@ -662,7 +666,7 @@ namespace ArtikelModul.AbcAnalyse
 			lvArtikelA.TabIndex = 0;
 			lvArtikelA.UseCompatibleStateImageBehavior = false;
 			lvArtikelA.View = System.Windows.Forms.View.Details;
-			lvArtikelA.QueryItem += new WindowsControlLibrary.QueryItemHandler(lvArtikel_QueryItem);
+			lvArtikelA.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(lvArtikel_QueryItem);
 			// 
 			// chKundennummer
 			// 
@@ -725,7 +729,7 @@ namespace ArtikelModul.AbcAnalyse
 			lvArtikelB.TabIndex = 1;
 			lvArtikelB.UseCompatibleStateImageBehavior = false;
 			lvArtikelB.View = System.Windows.Forms.View.Details;
-			lvArtikelB.QueryItem += new WindowsControlLibrary.QueryItemHandler(lvArtikel_QueryItem);
+			lvArtikelB.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(lvArtikel_QueryItem);
 			// 
 			// columnHeader1
 			// 
@@ -788,7 +792,7 @@ namespace ArtikelModul.AbcAnalyse
 			lvArtikelC.TabIndex = 1;
 			lvArtikelC.UseCompatibleStateImageBehavior = false;
 			lvArtikelC.View = System.Windows.Forms.View.Details;
-			lvArtikelC.QueryItem += new WindowsControlLibrary.QueryItemHandler(lvArtikel_QueryItem);
+			lvArtikelC.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(lvArtikel_QueryItem);
 			// 
 			// columnHeader6
 			// 

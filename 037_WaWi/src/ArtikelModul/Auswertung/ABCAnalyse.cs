@@ -3,9 +3,9 @@ using System.Data;
 using System.Windows.Forms;
 using System.Resources;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul.Auswertung
 {

@@ -1,4 +1,5 @@
 using DatabaseLibrary;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 
 namespace ArtikelModul.Auswertung
 {

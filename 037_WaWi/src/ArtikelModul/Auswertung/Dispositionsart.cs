@@ -2,7 +2,7 @@ using System;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using ArtikelModul;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul.Auswertung
 {

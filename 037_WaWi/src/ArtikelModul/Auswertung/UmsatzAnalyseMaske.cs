@@ -3,8 +3,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul.Auswertung
 {
@@ -12,25 +12,25 @@ namespace ArtikelModul.Auswertung
 	{
 		UmsatzAnalyse ua;
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirVirtualListView lvBelege;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirComboBox cobBelegArt;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirDatePicker dateVon;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirDatePicker dateBis;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvBelege;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobBelegArt;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVon;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateBis;
 		private System.Windows.Forms.ColumnHeader chArtikelNummer;
 		private System.Windows.Forms.ColumnHeader chArtkikelbezeichnung;
 		private System.Windows.Forms.ColumnHeader chSumme;
 		private System.Windows.Forms.GroupBox gbUmsatzanalyse;
-		private WindowsControlLibrary.DecimalTextBox tbUmsatzAb;
-		private WindowsControlLibrary.ZephirLabel label1;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbUmsatzAb;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 		private System.Windows.Forms.Button buStarten;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.DecimalTextBox tbUmsatzBis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbUmsatzBis;
 		private ArtikelPicker ucArtikelVon;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
 		private ArtikelPicker ucArtikelBis;
 
 		public UmsatzAnalyse UmsatzAnalyse
@@ -140,21 +140,21 @@ namespace ArtikelModul.Auswertung
 		{
 			this.gbUmsatzanalyse = new System.Windows.Forms.GroupBox();
 			this.ucArtikelBis = new ArtikelModul.Auswertung.ArtikelPicker();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucArtikelVon = new ArtikelModul.Auswertung.ArtikelPicker();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.tbUmsatzBis = new WindowsControlLibrary.DecimalTextBox();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbUmsatzBis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.buStarten = new System.Windows.Forms.Button();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.tbUmsatzAb = new WindowsControlLibrary.DecimalTextBox();
-			this.cobBelegArt = new WindowsControlLibrary.ZephirComboBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.dateVon = new WindowsControlLibrary.ZephirDatePicker();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.dateBis = new WindowsControlLibrary.ZephirDatePicker();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.lvBelege = new WindowsControlLibrary.ZephirVirtualListView();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbUmsatzAb = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.cobBelegArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lvBelege = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			this.chArtikelNummer = new System.Windows.Forms.ColumnHeader();
 			this.chArtkikelbezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chSumme = new System.Windows.Forms.ColumnHeader();
@@ -382,7 +382,7 @@ namespace ArtikelModul.Auswertung
 			this.lvBelege.TabIndex = 3;
 			this.lvBelege.UseCompatibleStateImageBehavior = false;
 			this.lvBelege.View = System.Windows.Forms.View.Details;
-			this.lvBelege.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvBelege_QueryItem);
+			this.lvBelege.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvBelege_QueryItem);
 			this.lvBelege.SelectedIndexChanged += new System.EventHandler(this.lvBelege_SelectedIndexChanged);
 			// 
 			// chArtikelNummer

@@ -2,7 +2,7 @@ namespace ArtikelModul.Auswertung
 {
 	using System.Windows.Forms;
 
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
 	using DatabaseLibrary.Artikel;

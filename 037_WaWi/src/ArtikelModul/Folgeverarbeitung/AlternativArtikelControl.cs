@@ -1,9 +1,11 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ArtikelModul.Folgeverarbeitung {
 	public class AlternativArtikelControl : FolgeverarbeitungsControl {
@@ -37,15 +39,15 @@ namespace ArtikelModul.Folgeverarbeitung {
 		/// </summary>
 		private void InitializeComponent(){
             this.ucArtikel = new ArtikelModul.ArtikelPicker();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.tbMenge = new WindowsControlLibrary.DecimalTextBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.cbImmerAnbieten = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbArtikelNurIndirektLieferbar = new WindowsControlLibrary.ZephirCheckBox();
-            this.cbArtikelNichtLieferbar = new WindowsControlLibrary.ZephirCheckBox();
-            this.lbAnbietenWenn = new WindowsControlLibrary.ZephirLabel();
-            this.cobGültigkeitsbereich = new WindowsControlLibrary.ZephirComboBox();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbMenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cbImmerAnbieten = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbArtikelNurIndirektLieferbar = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.cbArtikelNichtLieferbar = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.lbAnbietenWenn = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cobGültigkeitsbereich = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.SuspendLayout();
             // 
             // ucArtikel

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace ArtikelModul.Folgeverarbeitung
 {

@@ -3,29 +3,29 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using FormsExt=WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul.Folgeverarbeitung
 {
 	public class BeistellArtikelControl : FolgeverarbeitungsControl
 	{
 		private ArtikelPicker ucArtikel;
-		private WindowsControlLibrary.DecimalTextBox tbGesamtpreis;
-		private WindowsControlLibrary.DecimalTextBox tbEinzelpreis;
-		private WindowsControlLibrary.ZephirLabel lbEinzelpreis;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.DecimalTextBox tbMenge;
-		private WindowsControlLibrary.ZephirCheckBox cbSkontierbar;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirComboBox cobGültigkeitsbereich;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirCheckBox cbMengeFixiert;
-		private WindowsControlLibrary.ZephirCheckBox cbListenpreis;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbGesamtpreis;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbEinzelpreis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbEinzelpreis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMenge;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbSkontierbar;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobGültigkeitsbereich;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbMengeFixiert;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbListenpreis;
 		private System.Windows.Forms.GroupBox groupBox;
-		private WindowsControlLibrary.ZephirRadioButton rbManuell;
-		private WindowsControlLibrary.ZephirRadioButton rbNachfrage;
-		private WindowsControlLibrary.ZephirRadioButton rbImmer;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbManuell;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbNachfrage;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbImmer;
 
 		/// <summary> 
 		/// Required designer variable.
@@ -85,23 +85,23 @@ namespace ArtikelModul.Folgeverarbeitung
 		private void InitializeComponent()
 		{
 			this.ucArtikel = new ArtikelModul.Folgeverarbeitung.ArtikelPicker();
-			this.tbGesamtpreis = new WindowsControlLibrary.DecimalTextBox();
-			this.tbEinzelpreis = new WindowsControlLibrary.DecimalTextBox();
-			this.lbEinzelpreis = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.tbMenge = new WindowsControlLibrary.DecimalTextBox();
-			this.cbSkontierbar = new WindowsControlLibrary.ZephirCheckBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.cobGültigkeitsbereich = new WindowsControlLibrary.ZephirComboBox();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.cbMengeFixiert = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbListenpreis = new WindowsControlLibrary.ZephirCheckBox();
+			this.tbGesamtpreis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbEinzelpreis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.lbEinzelpreis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbMenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.cbSkontierbar = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobGültigkeitsbereich = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cbMengeFixiert = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbListenpreis = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.groupBox = new System.Windows.Forms.GroupBox();
-			this.rbImmer = new WindowsControlLibrary.ZephirRadioButton();
-			this.rbNachfrage = new WindowsControlLibrary.ZephirRadioButton();
-			this.rbManuell = new WindowsControlLibrary.ZephirRadioButton();
-			this.rbImmer = new WindowsControlLibrary.ZephirRadioButton();
+			this.rbImmer = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.rbNachfrage = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.rbManuell = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.rbImmer = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
 			this.groupBox.SuspendLayout();
 			this.SuspendLayout();
 			// 

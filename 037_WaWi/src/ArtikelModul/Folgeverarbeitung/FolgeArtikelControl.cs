@@ -1,6 +1,7 @@
 namespace ArtikelModul.Folgeverarbeitung
 {
     using System;
+    using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using System.Collections.Generic;
     using System.Windows.Forms;
     using WindowsControlLibrary;

@@ -3,7 +3,7 @@ using WindowsControlLibrary;
 
 namespace ArtikelModul.Folgeverarbeitung
 {
-	public class FolgeverarbeitungsControl : WindowsControlLibrary.ZephirUserControl
+	public class FolgeverarbeitungsControl : WindowsControlLibrary.Base.ZephirUserControl
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Panel panel1;

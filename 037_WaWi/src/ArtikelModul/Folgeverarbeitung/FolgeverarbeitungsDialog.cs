@@ -1,4 +1,7 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -48,8 +51,8 @@ namespace ArtikelModul.Folgeverarbeitung
 		{
 			this.groupBox = new System.Windows.Forms.GroupBox();
 			this.paEingabefelder = new System.Windows.Forms.Panel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.cobTyp = new WindowsControlLibrary.ZephirComboBox();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobTyp = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.groupBox.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -209,7 +212,7 @@ namespace ArtikelModul.Folgeverarbeitung
             }
 			else
 			{
-				ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("nicht unterstützt"));
+				ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("nicht unterstützt"));
 				return;
 			}
             OkButton.Enabled = true;
@@ -262,7 +265,7 @@ namespace ArtikelModul.Folgeverarbeitung
             }
             else
 			{
-				ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("nicht unterstützt"));
+				ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("nicht unterstützt"));
 				return;
 			}
             OkButton.Enabled = true;

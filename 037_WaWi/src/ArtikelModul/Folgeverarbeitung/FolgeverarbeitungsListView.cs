@@ -1,10 +1,12 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ArtikelModul.Folgeverarbeitung
 {

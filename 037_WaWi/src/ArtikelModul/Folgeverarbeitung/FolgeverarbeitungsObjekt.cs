@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
 namespace ArtikelModul.Folgeverarbeitung

@@ -25,7 +25,7 @@ namespace ArtikelModul.Folgeverarbeitung {
 			this.ucPackplan = new WaWi.Pakete.PackplanPicker();
 			this.label = new System.Windows.Forms.Label();
 			this.label1 = new System.Windows.Forms.Label();
-			this.lvPositionen = new WindowsControlLibrary.ZephirListView();
+			this.lvPositionen = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chPosNum = new System.Windows.Forms.ColumnHeader();
 			this.chPackmittel = new System.Windows.Forms.ColumnHeader();
 			this.chTyp = new System.Windows.Forms.ColumnHeader();
@@ -33,7 +33,7 @@ namespace ArtikelModul.Folgeverarbeitung {
 			this.chPackmittelBez = new System.Windows.Forms.ColumnHeader();
 			this.label2 = new System.Windows.Forms.Label();
 			this.labelMenge = new System.Windows.Forms.Label();
-			this.tbMenge = new WindowsControlLibrary.DecimalTextBox();
+			this.tbMenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.SuspendLayout();
 			// 
 			// ucPackplan
@@ -185,11 +185,11 @@ namespace ArtikelModul.Folgeverarbeitung {
 		#endregion
 
 		private PackplanZuordnung ppz;
-		public WindowsControlLibrary.ZephirButton OkButton;
+		public WindowsControlLibrary.BaseControls.ZephirButton OkButton;
 		private WaWi.Pakete.PackplanPicker ucPackplan;
 		private System.Windows.Forms.Label label;
 		private System.Windows.Forms.Label label1;
-		private WindowsControlLibrary.ZephirListView lvPositionen;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvPositionen;
 		private System.Windows.Forms.ColumnHeader chPosNum;
 		private System.Windows.Forms.ColumnHeader chPackmittel;
 		private System.Windows.Forms.ColumnHeader chTyp;
@@ -197,7 +197,7 @@ namespace ArtikelModul.Folgeverarbeitung {
 		private System.Windows.Forms.ColumnHeader chPackmittelBez;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Label labelMenge;
-		private WindowsControlLibrary.DecimalTextBox tbMenge;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMenge;
 		private string nks;
 	}
 }

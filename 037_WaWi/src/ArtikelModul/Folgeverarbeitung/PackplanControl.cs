@@ -1,10 +1,10 @@
 using System;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WaWi;
 using WaWi.Pakete;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Tools;
 using RenviRo.WaWi.Enumeration;
 

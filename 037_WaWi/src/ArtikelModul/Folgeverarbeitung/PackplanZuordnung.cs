@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Globalization;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WaWi.Pakete;
 
 namespace ArtikelModul.Folgeverarbeitung

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Stammdaten;
 using Stammdaten.Rohstoffpreise;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace ArtikelModul.Folgeverarbeitung
@@ -26,19 +26,19 @@ namespace ArtikelModul.Folgeverarbeitung
 		/// Erforderliche Designervariable.
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
-		private WindowsControlLibrary.ZephirLabel lbEinzelpreis;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.DecimalTextBox tbAnteilBasis;
-		private WindowsControlLibrary.DecimalTextBox tbGewichtsanteil;
-		private WindowsControlLibrary.ZephirComboBox cobRohstoff;
-		private WindowsControlLibrary.ZephirLabel laAktuellerPreis;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel laEuroJeKg;
-		private WindowsControlLibrary.ZephirLabel laKgJeEinheit;
-		private WindowsControlLibrary.DecimalTextBox tbGewichtsmerker;
-		private WindowsControlLibrary.ZephirLabel laEinheit;
-		private WindowsControlLibrary.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbEinzelpreis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbAnteilBasis;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbGewichtsanteil;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobRohstoff;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laAktuellerPreis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laEuroJeKg;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laKgJeEinheit;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbGewichtsmerker;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laEinheit;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
 
 		public RohstoffAufpreisControl()
 		{
@@ -159,19 +159,19 @@ namespace ArtikelModul.Folgeverarbeitung
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.tbAnteilBasis = new WindowsControlLibrary.DecimalTextBox();
-			this.lbEinzelpreis = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.tbGewichtsanteil = new WindowsControlLibrary.DecimalTextBox();
-			this.cobRohstoff = new WindowsControlLibrary.ZephirComboBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.laKgJeEinheit = new WindowsControlLibrary.ZephirLabel();
-			this.laEuroJeKg = new WindowsControlLibrary.ZephirLabel();
-			this.laAktuellerPreis = new WindowsControlLibrary.ZephirLabel();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
-			this.laEinheit = new WindowsControlLibrary.ZephirLabel();
-			this.tbGewichtsmerker = new WindowsControlLibrary.DecimalTextBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
+			this.tbAnteilBasis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.lbEinzelpreis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbGewichtsanteil = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.cobRohstoff = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laKgJeEinheit = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laEuroJeKg = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laAktuellerPreis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laEinheit = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbGewichtsmerker = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.SuspendLayout();
 			// 
 			// tbAnteilBasis

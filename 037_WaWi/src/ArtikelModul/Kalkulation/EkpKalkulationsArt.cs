@@ -1,4 +1,4 @@
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 
 namespace ArtikelModul.Kalkulation

@@ -8,7 +8,7 @@ using CrystalDecisions;
 
 using DatabaseLibrary;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 
@@ -18,10 +18,10 @@ namespace ArtikelModul.Kalkulation
 	/// Shows one row per production-cost quantity tier of an item; each row's Tag holds its
 	/// Fertigungskosten record.
 	/// </summary>
-	public class FertigungspreiseControl : WindowsControlLibrary.ZephirUserControl
+	public class FertigungspreiseControl : WindowsControlLibrary.Base.ZephirUserControl
 	{
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirListView lvFertigungspreise;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvFertigungspreise;
 		private System.Windows.Forms.ColumnHeader chAbMenge;
 		private System.Windows.Forms.ColumnHeader chHerstellungskosten;
 		private System.Windows.Forms.ColumnHeader chHerstellungskostenMaterialSt;
@@ -134,7 +134,7 @@ namespace ArtikelModul.Kalkulation
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.lvFertigungspreise = new WindowsControlLibrary.ZephirListView();
+			this.lvFertigungspreise = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chAbMenge = new System.Windows.Forms.ColumnHeader();
 			this.chSelbstkostenpreis = new System.Windows.Forms.ColumnHeader();
 			this.chHerstellungskosten = new System.Windows.Forms.ColumnHeader();

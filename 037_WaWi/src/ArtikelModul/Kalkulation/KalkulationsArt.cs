@@ -1,4 +1,4 @@
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 namespace ArtikelModul.Kalkulation
 {

@@ -1,11 +1,13 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using Stammdaten;
 using Artikelstamm.Kalkulations;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ArtikelModul.Kalkulation {
     /// <summary>
@@ -216,7 +218,7 @@ namespace ArtikelModul.Kalkulation {
             this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
             this.laPreview = new WindowsControlLibrary.FenvitoLabel();
-            this.lvKalkulationsschemen = new WindowsControlLibrary.EditableListView();
+            this.lvKalkulationsschemen = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chBez = new System.Windows.Forms.ColumnHeader();
             this.chKalkulationsart = new System.Windows.Forms.ColumnHeader();
             this.chPL1 = new System.Windows.Forms.ColumnHeader();
@@ -317,7 +319,7 @@ namespace ArtikelModul.Kalkulation {
             this.lvKalkulationsschemen.FullRowSelect = true;
             this.lvKalkulationsschemen.GridLines = true;
             this.lvKalkulationsschemen.HideSelection = false;
-            this.lvKalkulationsschemen.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.BearbeitenStarten;
+            this.lvKalkulationsschemen.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.BearbeitenStarten;
             this.lvKalkulationsschemen.Location = new System.Drawing.Point(0, 0);
             this.lvKalkulationsschemen.Name = "lvKalkulationsschemen";
             this.lvKalkulationsschemen.Protected = false;
@@ -325,10 +327,10 @@ namespace ArtikelModul.Kalkulation {
             this.lvKalkulationsschemen.TabIndex = 5;
             this.lvKalkulationsschemen.UseCompatibleStateImageBehavior = false;
             this.lvKalkulationsschemen.View = System.Windows.Forms.View.Details;
-            this.lvKalkulationsschemen.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvKalkulationsschemen_ItemLöschen);
-            this.lvKalkulationsschemen.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvKalkulationsschemen_ItemHinzufügen);
+            this.lvKalkulationsschemen.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvKalkulationsschemen_ItemLöschen);
+            this.lvKalkulationsschemen.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvKalkulationsschemen_ItemHinzufügen);
             this.lvKalkulationsschemen.SelectedIndexChanged += new System.EventHandler(this.lvKalkulationsschemen_SelectedIndexChanged);
-            this.lvKalkulationsschemen.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvKalkulationsschemen_ItemBearbeiten);
+            this.lvKalkulationsschemen.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvKalkulationsschemen_ItemBearbeiten);
             // 
             // chBez
             // 

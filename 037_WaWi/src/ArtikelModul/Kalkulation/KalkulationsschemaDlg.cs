@@ -1,10 +1,12 @@
+using WindowsControlLibrary.Base;
 using System.Drawing;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ArtikelModul.Kalkulation;
 using LagerModul;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul.Kalkulation
 {
@@ -15,29 +17,29 @@ namespace ArtikelModul.Kalkulation
 	public class KalkulationsschemaDlg : ZephirDialog
 	{
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirLabel laPL1;
-		private WindowsControlLibrary.DecimalTextBox tbPL1;
-		private WindowsControlLibrary.ZephirLabel laPL2;
-		private WindowsControlLibrary.DecimalTextBox tbPL2;
-		private WindowsControlLibrary.ZephirLabel laPL3;
-		private WindowsControlLibrary.DecimalTextBox tbPL3;
-		private WindowsControlLibrary.ZephirLabel laPL4;
-		private WindowsControlLibrary.DecimalTextBox tbPL4;
-		private WindowsControlLibrary.ZephirLabel laPL5;
-		private WindowsControlLibrary.DecimalTextBox tbPL5;
-		private WindowsControlLibrary.ZephirLabel laPL6;
-		private WindowsControlLibrary.DecimalTextBox tbPL6;
-		private WindowsControlLibrary.ZephirLabel label7;
-		private WindowsControlLibrary.ZephirComboBox cobKalkulationsart;
-		private WindowsControlLibrary.ZephirLabel label8;
-		private WindowsControlLibrary.ZephirTextBox tbBezeichnung;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laPL1;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbPL1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laPL2;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbPL2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laPL3;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbPL3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laPL4;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbPL4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laPL5;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbPL5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laPL6;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbPL6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobKalkulationsart;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBezeichnung;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
 		private Kalkulationsschema schema;
 
 		/// <summary>
@@ -63,29 +65,29 @@ namespace ArtikelModul.Kalkulation
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.laPL1 = new WindowsControlLibrary.ZephirLabel();
-			this.tbPL1 = new WindowsControlLibrary.DecimalTextBox();
-			this.laPL2 = new WindowsControlLibrary.ZephirLabel();
-			this.tbPL2 = new WindowsControlLibrary.DecimalTextBox();
-			this.laPL3 = new WindowsControlLibrary.ZephirLabel();
-			this.tbPL3 = new WindowsControlLibrary.DecimalTextBox();
-			this.laPL4 = new WindowsControlLibrary.ZephirLabel();
-			this.tbPL4 = new WindowsControlLibrary.DecimalTextBox();
-			this.laPL5 = new WindowsControlLibrary.ZephirLabel();
-			this.tbPL5 = new WindowsControlLibrary.DecimalTextBox();
-			this.laPL6 = new WindowsControlLibrary.ZephirLabel();
-			this.tbPL6 = new WindowsControlLibrary.DecimalTextBox();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.cobKalkulationsart = new WindowsControlLibrary.ZephirComboBox();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox();
+			this.laPL1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbPL1 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.laPL2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbPL2 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.laPL3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbPL3 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.laPL4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbPL4 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.laPL5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbPL5 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.laPL6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbPL6 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobKalkulationsart = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();
 			// 

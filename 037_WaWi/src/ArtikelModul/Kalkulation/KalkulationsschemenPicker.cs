@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
 namespace ArtikelModul.Kalkulation

@@ -23,7 +23,7 @@ namespace ArtikelModul.Rabatte
 		Lieferantenkatalog Katalogartikel { get;  set; }
 		Kunden Kunde { get; set; }
 		LieferantenModul.Lieferant Lieferant { get; set; }
-		WindowsControlLibrary.WertEinheit Lieferzeit { get; set; }
+		WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Lieferzeit { get; set; }
 		decimal Menge { get; set; }
 		decimal[] Preisliste { get; }
 		decimal PreisPro { get; }

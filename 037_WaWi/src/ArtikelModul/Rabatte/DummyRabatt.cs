@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
@@ -27,7 +28,7 @@ namespace ArtikelModul.Rabatte
         private int kundenID;
         private Lieferant lieferant;
         private int lieferantID;
-        private WindowsControlLibrary.WertEinheit lieferzeit;
+        private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit lieferzeit;
         private decimal menge;
         private readonly decimal[] preisliste = new decimal[6];
         private RabattTyp rabattTyp = RabattTyp.FestpreisAbMenge;
@@ -179,7 +180,7 @@ namespace ArtikelModul.Rabatte
             }
         }
 
-        public WindowsControlLibrary.WertEinheit Lieferzeit
+        public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Lieferzeit
         {
             get { return lieferzeit; }
             set { lieferzeit = value; }
@@ -326,8 +327,8 @@ namespace ArtikelModul.Rabatte
 		public string EinheitKat = "Stück";
 		public string EinheitEkStamm = "Stück";
 		public string EinheitVkStamm = "Stück";
-        public WindowsControlLibrary.Einheit EinheitPPS = WindowsControlLibrary.Einheiten.GetEinheitByID(32);
-		public WindowsControlLibrary.WertEinheit Lieferzeit = new WindowsControlLibrary.WertEinheit(0,WindowsControlLibrary.Einheiten.GetEinheitByID(14));
+        public WindowsControlLibrary.SpecialControls.Einheiten.Einheit EinheitPPS = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(32);
+		public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Lieferzeit = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0,WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(14));
 		
         private decimal faktorEkZuVkKatZurAnzeige = 1;
 		/// <summary>

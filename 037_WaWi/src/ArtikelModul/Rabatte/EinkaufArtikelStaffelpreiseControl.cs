@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using LVSorter = WindowsControlLibrary.BaseControls.ListViewControl.ColumnSorter; 
-using WindowsControlLibrary.ZephirDataGrid;
 
 namespace ArtikelModul.Rabatte
 {

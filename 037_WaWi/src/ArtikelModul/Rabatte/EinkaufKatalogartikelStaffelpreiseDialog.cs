@@ -1,10 +1,11 @@
+using WindowsControlLibrary.BaseControls;
 using DatabaseLibrary;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Logistik;
 using Projektverwaltung;
 
@@ -70,8 +71,8 @@ namespace ArtikelModul.Rabatte
         /// </summary>
         private void InitializeComponent()
         {
-            this.tbReferenz = new WindowsControlLibrary.ZephirTextBox();
-            this.laReferenz = new WindowsControlLibrary.ZephirLabel();
+            this.tbReferenz = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.laReferenz = new WindowsControlLibrary.BaseControls.ZephirLabel();
 
             this.gbRabatt.SuspendLayout();
             this.gbDaten.SuspendLayout();

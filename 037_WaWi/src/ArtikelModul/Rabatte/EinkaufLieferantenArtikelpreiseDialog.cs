@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Object=System.Object;
 using LieferantenModul;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using ZephirUtils;
 
 namespace ArtikelModul.Rabatte

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -6,8 +7,8 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WährungsModul;
 using Fenvito;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace ArtikelModul.Rabatte
 {

@@ -1,10 +1,13 @@
 #region using
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WährungsModul;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 #endregion
 namespace ArtikelModul.Rabatte
 {
@@ -234,10 +237,10 @@ namespace ArtikelModul.Rabatte
         private void InitializeComponent()
         {
             this.lbBottom = new System.Windows.Forms.Label();
-            this.cbDirektartikel = new WindowsControlLibrary.ZephirCheckBox();
-            this.tbMindestBestellwert = new WindowsControlLibrary.DecimalTextBox();
-            this.laEuroOderProzent2 = new WindowsControlLibrary.ZephirLabel();
-            this.laMindestBestellwert = new WindowsControlLibrary.ZephirLabel();
+            this.cbDirektartikel = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.tbMindestBestellwert = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.laEuroOderProzent2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laMindestBestellwert = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbRabatt.SuspendLayout();
             this.gbDaten.SuspendLayout();
             this.gbArtikel.SuspendLayout();

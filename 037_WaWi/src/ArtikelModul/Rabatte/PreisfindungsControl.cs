@@ -1,4 +1,7 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -10,7 +13,7 @@ using WaWi.Bedarfsliste;
 
 namespace ArtikelModul.Rabatte
 {
-	public class PreisfindungsControl : WindowsControlLibrary.ZephirUserControl, IEmptyableControl, IProtectableControl
+	public class PreisfindungsControl : WindowsControlLibrary.Base.ZephirUserControl, IEmptyableControl, IProtectableControl
 	{
 		private System.EventHandler selectedIndexChanged;
 		public event System.EventHandler SelectedIndexChanged
@@ -26,15 +29,15 @@ namespace ArtikelModul.Rabatte
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Timer timer1;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.DecimalTextBox tbRabatt;
-		private WindowsControlLibrary.ZephirLabel label8;
-		private WindowsControlLibrary.DecimalTextBox tbEinzelpreis;
-		private WindowsControlLibrary.DecimalTextBox tbEndpreis;
-		private WindowsControlLibrary.ZephirLabel label9;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbRabatt;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbEinzelpreis;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbEndpreis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
 		private EinkaufKatalogartikelStaffelpreiseControl lvPreise;
 		private EinkaufKatalogartikelStaffelpreiseControl lvZuschläge;
 		private System.Windows.Forms.ColumnHeader chPreisRabatt;
@@ -46,10 +49,10 @@ namespace ArtikelModul.Rabatte
 		private System.Windows.Forms.ColumnHeader chHersteller;
 		private System.Windows.Forms.ColumnHeader chProjekt;
 		private System.Windows.Forms.GroupBox groupBox2;
-		private WindowsControlLibrary.ZephirSplitter zephirSplitter1;
-		private WindowsControlLibrary.ZephirLabel laRabatt;
-		private WindowsControlLibrary.ZephirLabel laAufschlag;
-		private WindowsControlLibrary.DecimalTextBox tbAufschlag;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter zephirSplitter1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laRabatt;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laAufschlag;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbAufschlag;
 		private WindowsControlLibrary.FocusableGroupBox focusableGroupBox1;
 
 		public PreisfindungsControl()
@@ -77,9 +80,9 @@ namespace ArtikelModul.Rabatte
 		public void Laden( RabattCollection rc, Artikel artikel )
 		{
 			if( rc == null )
-				throw new ArgumentNullException( Fenvito.Globalization.Sprachtools.Translate( "rc" ) );
+				throw new ArgumentNullException( WindowsControlLibrary.Globalization.Sprachtools.Translate( "rc" ) );
 			if( artikel == null )
-				throw new ArgumentNullException( Fenvito.Globalization.Sprachtools.Translate( "artikel" ) );
+				throw new ArgumentNullException( WindowsControlLibrary.Globalization.Sprachtools.Translate( "artikel" ) );
 
 			this.rc = rc;
 			this.artikel = artikel;
@@ -94,9 +97,9 @@ namespace ArtikelModul.Rabatte
 		public void Laden( RabattCollection rc, Artikel artikel, Einkaufsvorschlag vorschlag )
 		{
 			if( rc == null )
-				throw new ArgumentNullException( Fenvito.Globalization.Sprachtools.Translate( "rc" ) );
+				throw new ArgumentNullException( WindowsControlLibrary.Globalization.Sprachtools.Translate( "rc" ) );
 			if( artikel == null )
-				throw new ArgumentNullException( Fenvito.Globalization.Sprachtools.Translate( "artikel" ) );
+				throw new ArgumentNullException( WindowsControlLibrary.Globalization.Sprachtools.Translate( "artikel" ) );
 
 			this.rc = rc;
 			this.artikel = artikel;
@@ -186,7 +189,7 @@ namespace ArtikelModul.Rabatte
 				foreach( Rabatt r in lvZuschläge.AusgewählteRabatte )
 				{
 					if( !DatabaseLibrary.Base.DatensatzToolkit.Vergleich( lvPreise.AusgewählterRabatt.Lieferant, r.Lieferant ) )
-						throw new ZephirIllegalOperationException( Fenvito.Globalization.Sprachtools.Translate( "Sie dürfen nicht Rabatte unterschiedlicher Lieferanten auswählen!" ) );
+						throw new ZephirIllegalOperationException( WindowsControlLibrary.Globalization.Sprachtools.Translate( "Sie dürfen nicht Rabatte unterschiedlicher Lieferanten auswählen!" ) );
 				}
 			}
 		}
@@ -375,18 +378,18 @@ namespace ArtikelModul.Rabatte
 			this.components = new System.ComponentModel.Container();
 			this.timer1 = new System.Windows.Forms.Timer(this.components);
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.laRabatt = new WindowsControlLibrary.ZephirLabel();
-			this.laAufschlag = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.tbRabatt = new WindowsControlLibrary.DecimalTextBox();
-			this.tbAufschlag = new WindowsControlLibrary.DecimalTextBox();
-			this.label8 = new WindowsControlLibrary.ZephirLabel();
-			this.tbEinzelpreis = new WindowsControlLibrary.DecimalTextBox();
-			this.tbEndpreis = new WindowsControlLibrary.DecimalTextBox();
-			this.label9 = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laRabatt = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laAufschlag = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbRabatt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbAufschlag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbEinzelpreis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbEndpreis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.chPreisRabatt = new System.Windows.Forms.ColumnHeader();
 			this.chMenge = new System.Windows.Forms.ColumnHeader();
 			this.chArtikelWarengruppe = new System.Windows.Forms.ColumnHeader();
@@ -397,7 +400,7 @@ namespace ArtikelModul.Rabatte
 			this.chProjekt = new System.Windows.Forms.ColumnHeader();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.lvPreise = new EinkaufKatalogartikelStaffelpreiseControl();
-			this.zephirSplitter1 = new WindowsControlLibrary.ZephirSplitter();
+			this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.focusableGroupBox1 = new WindowsControlLibrary.FocusableGroupBox();
 			this.lvZuschläge = new EinkaufKatalogartikelStaffelpreiseControl();
 			this.groupBox1.SuspendLayout();

@@ -1,4 +1,8 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
@@ -6,6 +10,7 @@ using System.Data;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ArtikelModul.Rabatte
 {
@@ -15,29 +20,29 @@ namespace ArtikelModul.Rabatte
 		private System.Windows.Forms.Panel panel3;
 		private System.Windows.Forms.Panel panel2;
 		private System.Windows.Forms.GroupBox gbFooter;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.DecimalTextBox tbRabatt;
-		private WindowsControlLibrary.DecimalTextBox tbAufschlag;
-		private WindowsControlLibrary.ZephirLabel laAufschlag;
-		private WindowsControlLibrary.DecimalTextBox tbEinzelpreis;
-		private WindowsControlLibrary.ZephirLabel laEndPreis;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel laPreis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbRabatt;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbAufschlag;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laAufschlag;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbEinzelpreis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laEndPreis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laPreis;
 		private RabattCollection rc;
 		private System.Windows.Forms.Panel panel1;
 		private BelegeModul.IArtikelPosition pos;
 		private int AktPreisliste;
 		private WindowsControlLibrary.FocusableGroupBox gbRabatte;
-		private WindowsControlLibrary.EditableListView lvRabatte;
-		private WindowsControlLibrary.ZephirSplitter zephirSplitter3;
+		private WindowsControlLibrary.SpecialControls.EditableListView lvRabatte;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter zephirSplitter3;
 		private WindowsControlLibrary.FocusableGroupBox gbAufschläge;
-		private WindowsControlLibrary.EditableListView lvZuschläge;
-		private WindowsControlLibrary.ZephirSplitter zephirSplitter1;
+		private WindowsControlLibrary.SpecialControls.EditableListView lvZuschläge;
+		private WindowsControlLibrary.BaseControls.ZephirSplitter zephirSplitter1;
 		private WindowsControlLibrary.FocusableGroupBox gbPreise;
-		private WindowsControlLibrary.EditableListView lvPreise;
+		private WindowsControlLibrary.SpecialControls.EditableListView lvPreise;
 		private System.Windows.Forms.ColumnHeader chPreisRabatt;
 		private System.Windows.Forms.ColumnHeader chPreisPro;
 		private System.Windows.Forms.ColumnHeader chEinheit;
@@ -51,8 +56,8 @@ namespace ArtikelModul.Rabatte
 		private System.Windows.Forms.ColumnHeader chBetragRabatt;
 		private System.Windows.Forms.ColumnHeader chBetragAufschlag;
 		private System.Windows.Forms.ColumnHeader chKalkschema;
-		private WindowsControlLibrary.DecimalTextBox tbEndpreis;
-		private WindowsControlLibrary.ZephirLabel laKeinRabattZulässig;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbEndpreis;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laKeinRabattZulässig;
 
 		private static System.Drawing.Font italic;
 
@@ -74,14 +79,14 @@ namespace ArtikelModul.Rabatte
 			this.panel3 = new System.Windows.Forms.Panel();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.gbRabatte = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvRabatte = new WindowsControlLibrary.EditableListView();
-			this.laKeinRabattZulässig = new WindowsControlLibrary.ZephirLabel();
-			this.zephirSplitter3 = new WindowsControlLibrary.ZephirSplitter();
+			this.lvRabatte = new WindowsControlLibrary.SpecialControls.EditableListView();
+			this.laKeinRabattZulässig = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirSplitter3 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.gbAufschläge = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvZuschläge = new WindowsControlLibrary.EditableListView();
-			this.zephirSplitter1 = new WindowsControlLibrary.ZephirSplitter();
+			this.lvZuschläge = new WindowsControlLibrary.SpecialControls.EditableListView();
+			this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.gbPreise = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvPreise = new WindowsControlLibrary.EditableListView();
+			this.lvPreise = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chArtikelWarengruppe = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.chBezeichnung2 = new System.Windows.Forms.ColumnHeader();
@@ -100,23 +105,23 @@ namespace ArtikelModul.Rabatte
 			this.chKalkschema = new System.Windows.Forms.ColumnHeader();
 			this.panel2 = new System.Windows.Forms.Panel();
 			this.gbFooter = new System.Windows.Forms.GroupBox();
-			this.laPreisliste = new WindowsControlLibrary.ZephirLabel();
-			this.cobPreisliste = new WindowsControlLibrary.ZephirComboBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.tbRabatt = new WindowsControlLibrary.DecimalTextBox();
-			this.tbAufschlag = new WindowsControlLibrary.DecimalTextBox();
-			this.laAufschlag = new WindowsControlLibrary.ZephirLabel();
-			this.tbEinzelpreis = new WindowsControlLibrary.DecimalTextBox();
-			this.tbEndpreis = new WindowsControlLibrary.DecimalTextBox();
-			this.laEndPreis = new WindowsControlLibrary.ZephirLabel();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
-			this.laPreis = new WindowsControlLibrary.ZephirLabel();
+			this.laPreisliste = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.cobPreisliste = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbRabatt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbAufschlag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.laAufschlag = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbEinzelpreis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbEndpreis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.laEndPreis = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laPreis = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.chBetragRabatt = new System.Windows.Forms.ColumnHeader();
 			this.chBetragAufschlag = new System.Windows.Forms.ColumnHeader();
-			this.lbEndpreisPro = new WindowsControlLibrary.ZephirLabel();
+			this.lbEndpreisPro = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.panel3.SuspendLayout();
 			this.panel1.SuspendLayout();
 			this.gbRabatte.SuspendLayout();
@@ -175,7 +180,7 @@ namespace ArtikelModul.Rabatte
 			this.lvRabatte.FullRowSelect = true;
 			this.lvRabatte.GridLines = true;
 			this.lvRabatte.HideSelection = false;
-			this.lvRabatte.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.EditIfProtected;
+			this.lvRabatte.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.EditIfProtected;
 			this.lvRabatte.Location = new System.Drawing.Point(3, 17);
 			this.lvRabatte.MultiSelect = true;
 			this.lvRabatte.Name = "lvRabatte";
@@ -184,7 +189,7 @@ namespace ArtikelModul.Rabatte
 			this.lvRabatte.TabIndex = 0;
 			this.lvRabatte.UseCompatibleStateImageBehavior = false;
 			this.lvRabatte.View = System.Windows.Forms.View.Details;
-			this.lvRabatte.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvRabatte_ItemLöschen);
+			this.lvRabatte.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvRabatte_ItemLöschen);
 			this.lvRabatte.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.lvRabatte_ItemChecked);
 			// 
 			// laKeinRabattZulässig
@@ -231,7 +236,7 @@ namespace ArtikelModul.Rabatte
 			this.lvZuschläge.FullRowSelect = true;
 			this.lvZuschläge.GridLines = true;
 			this.lvZuschläge.HideSelection = false;
-			this.lvZuschläge.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.EditIfProtected;
+			this.lvZuschläge.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.EditIfProtected;
 			this.lvZuschläge.Location = new System.Drawing.Point(3, 17);
 			this.lvZuschläge.MultiSelect = true;
 			this.lvZuschläge.Name = "lvZuschläge";
@@ -240,7 +245,7 @@ namespace ArtikelModul.Rabatte
 			this.lvZuschläge.TabIndex = 0;
 			this.lvZuschläge.UseCompatibleStateImageBehavior = false;
 			this.lvZuschläge.View = System.Windows.Forms.View.Details;
-			this.lvZuschläge.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvZuschläge_ItemLöschen);
+			this.lvZuschläge.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvZuschläge_ItemLöschen);
 			this.lvZuschläge.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.lvZuschläge_ItemChecked);
 			// 
 			// zephirSplitter1
@@ -294,7 +299,7 @@ namespace ArtikelModul.Rabatte
 			this.lvPreise.FullRowSelect = true;
 			this.lvPreise.GridLines = true;
 			this.lvPreise.HideSelection = false;
-			this.lvPreise.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.EditIfProtected;
+			this.lvPreise.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.EditIfProtected;
 			this.lvPreise.Location = new System.Drawing.Point(3, 17);
 			this.lvPreise.MultiSelect = true;
 			this.lvPreise.Name = "lvPreise";
@@ -303,7 +308,7 @@ namespace ArtikelModul.Rabatte
 			this.lvPreise.TabIndex = 0;
 			this.lvPreise.UseCompatibleStateImageBehavior = false;
 			this.lvPreise.View = System.Windows.Forms.View.Details;
-			this.lvPreise.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvPreise_ItemLöschen);
+			this.lvPreise.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvPreise_ItemLöschen);
 			this.lvPreise.SelectedIndexChanged += new System.EventHandler(this.lvPreise_SelectedIndexChanged);
 			// 
 			// chArtikelWarengruppe
@@ -697,9 +702,9 @@ namespace ArtikelModul.Rabatte
 
 			if( Benutzerverwaltung.User.Current == null ) return;
 
-			if( rc == null ) throw new ArgumentNullException( Fenvito.Globalization.Sprachtools.Translate( "pos" ), Fenvito.Globalization.Sprachtools.Translate( "Belegposition darf nicht null sein." ) );
+			if( rc == null ) throw new ArgumentNullException( WindowsControlLibrary.Globalization.Sprachtools.Translate( "pos" ), WindowsControlLibrary.Globalization.Sprachtools.Translate( "Belegposition darf nicht null sein." ) );
 
-			lkmbm = Fenvito.Globalization.Sprachtools.Translate( "Lieferantenkatalog - Mindestbestellmenge" );
+			lkmbm = WindowsControlLibrary.Globalization.Sprachtools.Translate( "Lieferantenkatalog - Mindestbestellmenge" );
 			wnks = "n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS;
 			if( lkmbm == "" )
 				lkmbm = "default value";
@@ -806,8 +811,8 @@ namespace ArtikelModul.Rabatte
 				lvZuschläge.Columns.Add( k );
 			}
 
-			lvZuschläge.Columns[ chPreisRabatt.Index ].Text = Fenvito.Globalization.Sprachtools.Translate( "Zuschlag" );
-			lvRabatte.Columns[ chPreisRabatt.Index ].Text = Fenvito.Globalization.Sprachtools.Translate( "Rabatt" );
+			lvZuschläge.Columns[ chPreisRabatt.Index ].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate( "Zuschlag" );
+			lvRabatte.Columns[ chPreisRabatt.Index ].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate( "Rabatt" );
 
 			lvPreise.AutoSaveUserSettings = true;
 			lvRabatte.AutoSaveUserSettings = true;
@@ -976,11 +981,11 @@ namespace ArtikelModul.Rabatte
 			// here.
 			if( this.katalogartikelZuordnung[ lv.SelectedItems[0].Tag ] != null )
 			{
-				ZephirEvents.Notification( Fenvito.Globalization.Sprachtools.Translate( "Achtung! Es handelt sich hierbei um einen Katalogartikel, er kann von hier aus nicht gelöscht werden." ) );
+				ZephirEvents.Notification( WindowsControlLibrary.Globalization.Sprachtools.Translate( "Achtung! Es handelt sich hierbei um einen Katalogartikel, er kann von hier aus nicht gelöscht werden." ) );
 				return;
 			}
 
-			if( MessageBox.Show( Fenvito.Globalization.Sprachtools.Translate( "Soll diese Kondition wirklich gelöscht werden?" ), Fenvito.Globalization.Sprachtools.Translate( "Löschen" ), MessageBoxButtons.OKCancel, MessageBoxIcon.Question ) == DialogResult.OK )
+			if( MessageBox.Show( WindowsControlLibrary.Globalization.Sprachtools.Translate( "Soll diese Kondition wirklich gelöscht werden?" ), WindowsControlLibrary.Globalization.Sprachtools.Translate( "Löschen" ), MessageBoxButtons.OKCancel, MessageBoxIcon.Question ) == DialogResult.OK )
 			{
 				Rabatt r = lv.SelectedItems[0].Tag as Rabatt;
 
@@ -1537,26 +1542,26 @@ namespace ArtikelModul.Rabatte
 						{
 							einheit = this.pos.Artikel.BasisArtikel.EKEinheit;
 							if( pos.Artikel.BasisArtikel.EKEinheit == pos.Artikel.BasisArtikel.VKEinheit )
-								einheit += " " + Fenvito.Globalization.Sprachtools.Translate( "(EK)" );
+								einheit += " " + WindowsControlLibrary.Globalization.Sprachtools.Translate( "(EK)" );
 						}
 						else
 						{
 							einheit = this.pos.Artikel.BasisArtikel.VKEinheit;
 							if( pos.Artikel.BasisArtikel.EKEinheit == pos.Artikel.BasisArtikel.VKEinheit )
-								einheit += " " + Fenvito.Globalization.Sprachtools.Translate( "(VK)" );
+								einheit += " " + WindowsControlLibrary.Globalization.Sprachtools.Translate( "(VK)" );
 						}
-						quelle = Fenvito.Globalization.Sprachtools.Translate( "Stammartikel" );
+						quelle = WindowsControlLibrary.Globalization.Sprachtools.Translate( "Stammartikel" );
 						artikelnummer = pos.Artikel.Artikelnummer;
 					}
 					else
 					{
 						einheit = this.pos.Lieferantenartikel.Einheit;
-						quelle = Fenvito.Globalization.Sprachtools.Translate( "Lieferantenartikel" );
+						quelle = WindowsControlLibrary.Globalization.Sprachtools.Translate( "Lieferantenartikel" );
 						artikelnummer = this.pos.Lieferantenartikel.Bestellnummer;
 					}
 					string wkz = (object)this.währung == null ? Benutzerverwaltung.User.Current.Mandant.Währung.WKZ : this.währung.WKZ;
 					string disp = ((decimal)(add * (endpreis + d) * r1)).ToString( wnks );
-					this.lbEndpreisPro.Text = Fenvito.Globalization.Sprachtools.Translate( "Endpreis pro {0} {1} {2}: {3} {4}", einheit, quelle, artikelnummer, disp, wkz );
+					this.lbEndpreisPro.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate( "Endpreis pro {0} {1} {2}: {3} {4}", einheit, quelle, artikelnummer, disp, wkz );
 					this.lbEndpreisPro.Visible = true;
 				}
 				else
@@ -1583,11 +1588,11 @@ namespace ArtikelModul.Rabatte
 
 		private System.Windows.Forms.ColumnHeader chVon;
 		private System.Windows.Forms.ColumnHeader chBis;
-		private WindowsControlLibrary.ZephirComboBox cobPreisliste;
-		private WindowsControlLibrary.ZephirLabel laPreisliste;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobPreisliste;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laPreisliste;
 		private System.Windows.Forms.ColumnHeader chBezeichnung;
 		private System.Windows.Forms.ColumnHeader chBezeichnung2;
 		private System.Windows.Forms.ColumnHeader chBestellnummer;
-		private WindowsControlLibrary.ZephirLabel lbEndpreisPro;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lbEndpreisPro;
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +11,8 @@ using Fenvito;
 using Fenvito.Dal.Schema;
 using Logistik.Tools;
 using WährungsModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace ArtikelModul.Rabatte
 {
@@ -93,7 +95,7 @@ namespace ArtikelModul.Rabatte
             {
             // A comparison record is not new, so a Save would update and not insert.
             isNew = false;
-            lieferzeit = new WertEinheit(Einheiten.GetEinheitByID(14));
+            lieferzeit = new WertEinheit(EinheitenTabelle.GetEinheitByID(14));
             DateVon = (ZephirDate)Benutzerverwaltung.User.Current.Datenbankverbindung.GetDate();
             }
 
@@ -599,7 +601,7 @@ namespace ArtikelModul.Rabatte
                info.EinheitVkStamm = rd.GetString("EinheitVkStamm");
 
             if (!rd.IsDBNull("ppseinheitid"))
-               info.EinheitPPS = Einheiten.GetEinheitByID(rd.GetInt32("ppseinheitid"));
+               info.EinheitPPS = EinheitenTabelle.GetEinheitByID(rd.GetInt32("ppseinheitid"));
 
             info.Lieferzeit = WE.GetWertEinheit(rd, "fpOffsetBestell");
 

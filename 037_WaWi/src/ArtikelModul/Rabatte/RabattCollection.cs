@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -844,9 +845,9 @@ namespace ArtikelModul.Rabatte
 			// Purchase documents may only be priced as purchasing; the area must be exactly
 			// purchasing or sales because the query filters on one value.
 			if(BelegeModul.BelegTypen.IsEinkaufbeleg(pos.Beleg.BelegTyp) && wawiBereich == WaWiBereich.Verkauf)
-				throw new ArgumentException(Fenvito.Globalization.Sprachtools.Translate("Verkaufspreisberechnung für Einkaufsbelege noch nicht unterstützt."));
+				throw new ArgumentException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Verkaufspreisberechnung für Einkaufsbelege noch nicht unterstützt."));
 			if(wawiBereich == WaWiBereich.EinkaufUndVerkauf || wawiBereich == null)
-				throw new ArgumentException(Fenvito.Globalization.Sprachtools.Translate("Darf nicht null sein und muß entweder Einkauf oder Verkauf sein"), Fenvito.Globalization.Sprachtools.Translate("WaWiBereich"));
+				throw new ArgumentException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Darf nicht null sein und muß entweder Einkauf oder Verkauf sein"), WindowsControlLibrary.Globalization.Sprachtools.Translate("WaWiBereich"));
 
 			Kunden kunde;
 			Lieferant lieferant;

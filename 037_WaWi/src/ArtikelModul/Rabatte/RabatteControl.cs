@@ -1,17 +1,21 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using BelegeModul;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul.Staffeldefinitionen;
+using WindowsControlLibrary.SpecialControls;
 
 
 namespace ArtikelModul.Rabatte
@@ -21,7 +25,7 @@ namespace ArtikelModul.Rabatte
 	/// und verändern. Sollte auch ein Katalogartikel bzw. Artikel übergeben werden, erscheinen auch
 	/// nur die Rabatte von diesem Artikel.
 	/// </summary>
-	public class RabatteControl : WindowsControlLibrary.ZephirUserControl, IEmptyableControl , IProtectableControl
+	public class RabatteControl : WindowsControlLibrary.Base.ZephirUserControl, IEmptyableControl , IProtectableControl
 	{
 
 		/// <summary>
@@ -30,7 +34,7 @@ namespace ArtikelModul.Rabatte
 		/// </summary>
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ImageList stateImageList;
-        protected WindowsControlLibrary.EditableListView lvStaffelpreise;
+        protected WindowsControlLibrary.SpecialControls.EditableListView lvStaffelpreise;
         protected System.Windows.Forms.ColumnHeader chBemerkungen;
         protected System.Windows.Forms.ColumnHeader chDateBis;
         protected System.Windows.Forms.ColumnHeader chDateVon;
@@ -75,7 +79,7 @@ namespace ArtikelModul.Rabatte
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArtikelModul.Rabatte.RabatteControl));
-            this.lvStaffelpreise = new WindowsControlLibrary.EditableListView();
+            this.lvStaffelpreise = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chArtikel = new System.Windows.Forms.ColumnHeader();
             this.chArtikelnummer = new System.Windows.Forms.ColumnHeader();
             this.chZeichnungsnummer = new System.Windows.Forms.ColumnHeader();
@@ -125,7 +129,7 @@ namespace ArtikelModul.Rabatte
             this.lvStaffelpreise.FullRowSelect = true;
             this.lvStaffelpreise.GridLines = true;
             this.lvStaffelpreise.HideSelection = false;
-            this.lvStaffelpreise.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Order;
+            this.lvStaffelpreise.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Order;
             this.lvStaffelpreise.Location = new System.Drawing.Point(0, 0);
             this.lvStaffelpreise.MultiSelect = true;
             this.lvStaffelpreise.Name = "lvStaffelpreise";
@@ -134,11 +138,11 @@ namespace ArtikelModul.Rabatte
             this.lvStaffelpreise.TabIndex = 0;
             this.lvStaffelpreise.UseCompatibleStateImageBehavior = false;
             this.lvStaffelpreise.View = System.Windows.Forms.View.Details;
-            this.lvStaffelpreise.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvStaffelpreise_ItemLöschen);
+            this.lvStaffelpreise.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvStaffelpreise_ItemLöschen);
             this.lvStaffelpreise.RequestToolTip += new WindowsControlLibrary.RequestToolTipEventHandler(this.lvStaffelpreise_RequestToolTip);
             this.lvStaffelpreise.UserSettingsLoading += new System.EventHandler(this.lvStaffelpreise_UserSettingsLoading);
             this.lvStaffelpreise.SelectedIndexChanged += new System.EventHandler(this.lvStaffelpreise_SelectedIndexChanged);
-            this.lvStaffelpreise.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvStaffelpreise_ItemBearbeiten);
+            this.lvStaffelpreise.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvStaffelpreise_ItemBearbeiten);
             // 
             // chArtikel
             // 
@@ -299,7 +303,7 @@ namespace ArtikelModul.Rabatte
 		/// <summary>
 		/// Ref. auf die Liste
 		/// </summary>
-		public WindowsControlLibrary.EditableListView LvStaffelpreise
+		public WindowsControlLibrary.SpecialControls.EditableListView LvStaffelpreise
 		{
 			get
 			{
@@ -859,15 +863,15 @@ namespace ArtikelModul.Rabatte
 			}
 			else if (r.RabattTyp == RabattTyp.RabattAbMenge)
 			{
-				lvi.SubItems[this.chPreisProVK.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Rabatt");
+				lvi.SubItems[this.chPreisProVK.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Rabatt");
 			}
 			else if (r.RabattTyp == RabattTyp.NachlassFestAbMenge)
 			{
-				lvi.SubItems[this.chPreisProVK.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Nachlass");
+				lvi.SubItems[this.chPreisProVK.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Nachlass");
 			}
 			else
 			{
-				lvi.SubItems[this.chPreisProVK.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Zuschlag");
+				lvi.SubItems[this.chPreisProVK.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Zuschlag");
 			}
 
 			// The factors used for this row are kept on the subitem. This is null when no article
@@ -1097,7 +1101,7 @@ namespace ArtikelModul.Rabatte
 				{
 					if (r.DateBis != null && r.DateBis.Date < this.date)
 					{
-						e.SetToolTip(Fenvito.Globalization.Sprachtools.Translate("Dieser Rabatt ist abgelaufen"));
+						e.SetToolTip(WindowsControlLibrary.Globalization.Sprachtools.Translate("Dieser Rabatt ist abgelaufen"));
 					}
 				}
 			}

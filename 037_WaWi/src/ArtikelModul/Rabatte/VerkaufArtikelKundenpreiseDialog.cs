@@ -1,9 +1,10 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Object=System.Object;
 using KundenModul;
 using WindowsControlLibrary;

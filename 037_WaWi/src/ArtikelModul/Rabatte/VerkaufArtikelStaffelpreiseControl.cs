@@ -9,7 +9,7 @@ namespace ArtikelModul.Rabatte
 	using WindowsControlLibrary;
 
 	using Stammdaten;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using ArtikelModul.Kalkulation;
 
 	public class VerkaufArtikelStaffelpreiseControl : ArtikelModul.Rabatte.RabatteControl

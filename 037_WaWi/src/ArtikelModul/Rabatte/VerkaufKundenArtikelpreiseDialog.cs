@@ -1,7 +1,8 @@
 using System.ComponentModel;
+using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace ArtikelModul.Rabatte

@@ -1,4 +1,7 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -11,8 +14,11 @@ using DatabaseLibrary.Base;
 using LagerModul;
 using WindowsControlLibrary;
 using CallaTia;
-using Sprachtools = Zephir.Globalization.Sprachtools;
-using ZephirListView = WindowsControlLibrary.ZephirListView;
+using Sprachtools = WindowsControlLibrary.Globalization.Sprachtools;
+using ZephirListView = WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView;
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace ArtikelModul.Reststückverwaltung
 {
@@ -476,9 +482,9 @@ namespace ArtikelModul.Reststückverwaltung
         /// Initialisiert den ProgessDialog
         /// </summary>
         /// <returns></returns>
-        private WindowsControlLibrary.ProgressDialog3 InitProgressDialog()
+        private WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3 InitProgressDialog()
         {
-            WindowsControlLibrary.ProgressDialog3 pd = new WindowsControlLibrary.ProgressDialog3();
+            WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3 pd = new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3();
             pd.LostFocus += pd_lostfocus;
 
             pd.AutoSize = true;
@@ -892,7 +898,7 @@ namespace ArtikelModul.Reststückverwaltung
             }
             else
             {
-                WindowsControlLibrary.ZephirEvents.Notification(Sprachtools.Translate("Die Zwischenablage enthält keinen Text."));
+                WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Die Zwischenablage enthält keinen Text."));
             }
         }
 
@@ -945,17 +951,17 @@ namespace ArtikelModul.Reststückverwaltung
         private void InitializeComponent()
         {
             this.plBild = new System.Windows.Forms.Panel();
-            this.picReststück = new WindowsControlLibrary.PictureHolder();
+            this.picReststück = new WindowsControlLibrary.SpecialControls.PictureHolder();
             this.plAnzeige = new System.Windows.Forms.Panel();
-            this.ecVariableMenge = new WindowsControlLibrary.EinheitenControl();
-            this.ecSumme = new WindowsControlLibrary.EinheitenControl();
-            this.ecEntnahmeRS = new WindowsControlLibrary.EinheitenControl();
-            this.laSumme = new WindowsControlLibrary.ZephirLabel();
-            this.laEntnahmeMenge = new WindowsControlLibrary.ZephirLabel();
-            this.laMengeVar = new WindowsControlLibrary.ZephirLabel();
+            this.ecVariableMenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ecSumme = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ecEntnahmeRS = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.laSumme = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laEntnahmeMenge = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laMengeVar = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.cbArchiv = new System.Windows.Forms.CheckBox();
             this.plListview = new System.Windows.Forms.Panel();
-            this.lvReststücke = new WindowsControlLibrary.EditableListView();
+            this.lvReststücke = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chReststücknummer = new System.Windows.Forms.ColumnHeader();
             this.chArtikelnummer = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
@@ -1127,7 +1133,7 @@ namespace ArtikelModul.Reststückverwaltung
             this.lvReststücke.FullRowSelect = true;
             this.lvReststücke.GridLines = true;
             this.lvReststücke.HideSelection = false;
-            this.lvReststücke.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Edit;
+            this.lvReststücke.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Edit;
             this.lvReststücke.Location = new System.Drawing.Point(0, 82);
             this.lvReststücke.Name = "lvReststücke";
             this.lvReststücke.Protected = false;

@@ -1,4 +1,6 @@
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Windows.Forms;
 using System.Data;
@@ -6,13 +8,14 @@ using DatabaseLibrary;
 using WindowsControlLibrary;
 using LagerModul;
 using CallaTia;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using FormularModul;
 using Zephir.Mailing;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace ArtikelModul.Reststückverwaltung
 {
-	public class ReststückEditDialog : WindowsControlLibrary.ZephirBaseDialog
+	public class ReststückEditDialog : WindowsControlLibrary.Base.ZephirBaseDialog
 	{
         private Artikel artikel;
         private Reststück rs;
@@ -28,30 +31,30 @@ namespace ArtikelModul.Reststückverwaltung
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.GroupBox gbBeschreibung;
-        private WindowsControlLibrary.ZephirRichTextBox riBeschreibung;
+        private WindowsControlLibrary.BaseControls.ZephirRichTextBox riBeschreibung;
         private System.Windows.Forms.GroupBox gbAngaben;
-        private WindowsControlLibrary.ZephirLabel laLager;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laLager;
         private LagerModul.LagerPicker lpLager;
-        private WindowsControlLibrary.ZephirComboBox cobLagerplatz;
-        private WindowsControlLibrary.ZephirLabel laLagerplatz;
-        private WindowsControlLibrary.ZephirLabel laZeichnungsnummer;
-        private WindowsControlLibrary.ZephirLabel laChargennummer;
-        private WindowsControlLibrary.ZephirLabel laSeriennummer;
-        private WindowsControlLibrary.ZephirTextBox tbZeichnungsnummer;
-        private WindowsControlLibrary.ZephirTextBox tbChargennummer;
-        private WindowsControlLibrary.ZephirTextBox tbSeriennummer;
-        private WindowsControlLibrary.ZephirCheckBox cbArchiv;
-        private WindowsControlLibrary.PictureHolder picReststück;
-        private WindowsControlLibrary.ZephirLabel laMenge;
-        private WindowsControlLibrary.ZephirLabel laMaße;
-        private WindowsControlLibrary.EinheitenControl ucMenge;
-        private WindowsControlLibrary.EinheitenControl ucHöhe;
-        private WindowsControlLibrary.EinheitenControl ucBreite;
-        private WindowsControlLibrary.EinheitenControl ucLänge;
-        private WindowsControlLibrary.ZephirTextBox tbReststücknummer;
-        private WindowsControlLibrary.ZephirTextBox tbBezeichnung;
-        private WindowsControlLibrary.ZephirLabel laReststücknummer;
-        private WindowsControlLibrary.ZephirLabel laBezeichnung;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cobLagerplatz;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laLagerplatz;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laZeichnungsnummer;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laChargennummer;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laSeriennummer;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbZeichnungsnummer;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbChargennummer;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbSeriennummer;
+        private WindowsControlLibrary.BaseControls.ZephirCheckBox cbArchiv;
+        private WindowsControlLibrary.SpecialControls.PictureHolder picReststück;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laMenge;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laMaße;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucMenge;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucHöhe;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucBreite;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucLänge;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbReststücknummer;
+        private WindowsControlLibrary.BaseControls.ZephirTextBox tbBezeichnung;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laReststücknummer;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laBezeichnung;
         private System.Windows.Forms.ToolBar toolBar;
         private System.Windows.Forms.ToolBarButton buBearbeiten;
         private System.Windows.Forms.ToolBarButton buSpeichern;
@@ -60,10 +63,10 @@ namespace ArtikelModul.Reststückverwaltung
         private System.Windows.Forms.ToolBarButton buBeenden;
         private System.Windows.Forms.ToolBarButton buÄnderungen;
         private System.Windows.Forms.ImageList imageList;
-        private WindowsControlLibrary.ZephirLabel laPPS;
-        private WindowsControlLibrary.EinheitenControl ucMengePPS;
-        private WindowsControlLibrary.ZephirButton buOK;
-        private WindowsControlLibrary.ZephirButton buAbbrechen;
+        private WindowsControlLibrary.BaseControls.ZephirLabel laPPS;
+        private WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl ucMengePPS;
+        private WindowsControlLibrary.BaseControls.ZephirButton buOK;
+        private WindowsControlLibrary.BaseControls.ZephirButton buAbbrechen;
 
         public ReststückEditDialog()
 		{
@@ -73,10 +76,10 @@ namespace ArtikelModul.Reststückverwaltung
 			InitializeComponent();
 
             //set zusätzliche Werte für die Einheitencontrols (wegen Subklassifizierung)
-            ucLänge.Einheit = Einheiten.GetEinheitByMatchCode("cm");
-            ucBreite.Einheit = Einheiten.GetEinheitByMatchCode("cm");
-            ucHöhe.Einheit = Einheiten.GetEinheitByMatchCode("cm");
-            ucMenge.Einheit = Einheiten.GetEinheitByMatchCode("Stück");
+            ucLänge.Einheit = EinheitenTabelle.GetEinheitByMatchCode("cm");
+            ucBreite.Einheit = EinheitenTabelle.GetEinheitByMatchCode("cm");
+            ucHöhe.Einheit = EinheitenTabelle.GetEinheitByMatchCode("cm");
+            ucMenge.Einheit = EinheitenTabelle.GetEinheitByMatchCode("Stück");
             ze = ZephirEinrichtung.GetEinrichtung();
             ucLänge.MaxNachkommaStellen = ze.MengenangabenNKS;
             ucHöhe.MaxNachkommaStellen = ze.MengenangabenNKS;
@@ -240,7 +243,7 @@ namespace ArtikelModul.Reststückverwaltung
             this.tbSeriennummer.Text = this.leo.Serial;
             this.tbChargennummer.Text = this.leo.Charge;
             this.tbZeichnungsnummer.Text = this.leo.Zeichnungsnummer;
-            ucMenge.Einheit = Einheiten.GetEinheitByMatchCode(this.artikel.BasisArtikel.VKEinheit);
+            ucMenge.Einheit = EinheitenTabelle.GetEinheitByMatchCode(this.artikel.BasisArtikel.VKEinheit);
             ucMengePPS.Einheit = this.artikel.BasisArtikel.PPSEinheit;
 
             this.Protected = false;
@@ -569,7 +572,7 @@ namespace ArtikelModul.Reststückverwaltung
                                 if (rs.Artikel.BasisArtikel.Lieferant != null)
                                     leo.Lieferant = rs.Artikel.BasisArtikel.Lieferant;
                         //Menge fehlt natürlich noch in BasisEinheit
-                        leo.Menge = rs.Menge.Convert(Einheiten.GetEinheitByID(32)).Wert; //Stueck
+                        leo.Menge = rs.Menge.Convert(EinheitenTabelle.GetEinheitByID(32)).Wert; //Stueck
                         leo.EinkaufsDatum = new ZephirDate(User.Current.Datenbankverbindung.GetDate());
                         leo.SaveInventur();
                         this.rs.Save(this.leo, inventurID);
@@ -657,7 +660,7 @@ namespace ArtikelModul.Reststückverwaltung
                 if (this.artikel.BasisArtikel.FaktorVkZuPPS > 0 && !ucMenge.Protected)
                 {
                     WertEinheit weVKE = ucMenge.WertEinheit;
-                    weVKE.ConvertTo(Einheiten.GetEinheitByID(32)); //Stueck
+                    weVKE.ConvertTo(EinheitenTabelle.GetEinheitByID(32)); //Stueck
                     // Worked example: 3 pieces with FaktorVkZuPPS = 2.5 give 7.5 in the PPS unit.
                     // The factor must be positive; zero or negative skips the conversion entirely
                     // and leaves the PPS field unchanged.
@@ -679,7 +682,7 @@ namespace ArtikelModul.Reststückverwaltung
                     // Inverse of ucMenge_Leave: 7.5 PPS units with factor 2.5 give 3 pieces. The
                     // guard above keeps the divisor above zero, so no division by zero can occur
                     // here.
-                    WertEinheit weVKE = new WertEinheit(wePPE.Wert / artikel.BasisArtikel.FaktorVkZuPPS, Einheiten.GetEinheitByID(32));
+                    WertEinheit weVKE = new WertEinheit(wePPE.Wert / artikel.BasisArtikel.FaktorVkZuPPS, EinheitenTabelle.GetEinheitByID(32));
                     ucMenge.WertEinheit = weVKE;
                 }
             }
@@ -715,32 +718,32 @@ namespace ArtikelModul.Reststückverwaltung
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ReststückEditDialog));
             this.gbBeschreibung = new System.Windows.Forms.GroupBox();
-            this.riBeschreibung = new WindowsControlLibrary.ZephirRichTextBox();
+            this.riBeschreibung = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
             this.gbAngaben = new System.Windows.Forms.GroupBox();
-            this.laPPS = new WindowsControlLibrary.ZephirLabel();
-            this.ucMengePPS = new WindowsControlLibrary.EinheitenControl();
-            this.laLager = new WindowsControlLibrary.ZephirLabel();
+            this.laPPS = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucMengePPS = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.laLager = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.lpLager = new LagerModul.LagerPicker();
-            this.cobLagerplatz = new WindowsControlLibrary.ZephirComboBox();
-            this.laLagerplatz = new WindowsControlLibrary.ZephirLabel();
-            this.laZeichnungsnummer = new WindowsControlLibrary.ZephirLabel();
-            this.laChargennummer = new WindowsControlLibrary.ZephirLabel();
-            this.laSeriennummer = new WindowsControlLibrary.ZephirLabel();
-            this.tbZeichnungsnummer = new WindowsControlLibrary.ZephirTextBox();
-            this.tbChargennummer = new WindowsControlLibrary.ZephirTextBox();
-            this.tbSeriennummer = new WindowsControlLibrary.ZephirTextBox();
-            this.cbArchiv = new WindowsControlLibrary.ZephirCheckBox();
-            this.picReststück = new WindowsControlLibrary.PictureHolder();
-            this.laMenge = new WindowsControlLibrary.ZephirLabel();
-            this.laMaße = new WindowsControlLibrary.ZephirLabel();
-            this.ucMenge = new WindowsControlLibrary.EinheitenControl();
-            this.ucHöhe = new WindowsControlLibrary.EinheitenControl();
-            this.ucBreite = new WindowsControlLibrary.EinheitenControl();
-            this.ucLänge = new WindowsControlLibrary.EinheitenControl();
-            this.tbReststücknummer = new WindowsControlLibrary.ZephirTextBox();
-            this.tbBezeichnung = new WindowsControlLibrary.ZephirTextBox();
-            this.laReststücknummer = new WindowsControlLibrary.ZephirLabel();
-            this.laBezeichnung = new WindowsControlLibrary.ZephirLabel();
+            this.cobLagerplatz = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.laLagerplatz = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laZeichnungsnummer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laChargennummer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laSeriennummer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbZeichnungsnummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbChargennummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbSeriennummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.cbArchiv = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+            this.picReststück = new WindowsControlLibrary.SpecialControls.PictureHolder();
+            this.laMenge = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laMaße = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.ucMenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ucHöhe = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ucBreite = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ucLänge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.tbReststücknummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.laReststücknummer = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.laBezeichnung = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.toolBar = new System.Windows.Forms.ToolBar();
             this.buBearbeiten = new System.Windows.Forms.ToolBarButton();
             this.buSpeichern = new System.Windows.Forms.ToolBarButton();
@@ -749,8 +752,8 @@ namespace ArtikelModul.Reststückverwaltung
             this.buDrucken = new System.Windows.Forms.ToolBarButton();
             this.buBeenden = new System.Windows.Forms.ToolBarButton();
             this.imageList = new System.Windows.Forms.ImageList(this.components);
-            this.buOK = new WindowsControlLibrary.ZephirButton();
-            this.buAbbrechen = new WindowsControlLibrary.ZephirButton();
+            this.buOK = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.buAbbrechen = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.gbBeschreibung.SuspendLayout();
             this.gbAngaben.SuspendLayout();
             this.SuspendLayout();

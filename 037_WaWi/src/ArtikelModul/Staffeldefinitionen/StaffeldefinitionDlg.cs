@@ -2,36 +2,37 @@ using System;
 using System.Windows.Forms;
 using System.Resources;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
 using System.ComponentModel;
 using LagerModul;
+using WindowsControlLibrary.SpecialControls;
 
 namespace ArtikelModul.Staffeldefinitionen
 {
 	/// <summary>
 	/// Dialog für die Anlage/Bearbeitung von Staffeleinträgen
 	/// </summary>
-	public class StaffeldefinitionDlg : WindowsControlLibrary.ZephirBaseDialog
+	public class StaffeldefinitionDlg : WindowsControlLibrary.Base.ZephirBaseDialog
 	{
 		private System.Windows.Forms.GroupBox groupBox1;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel label7;
-		private WindowsControlLibrary.ZephirLabel label6;
-		private WindowsControlLibrary.ZephirLabel label5;
-		private WindowsControlLibrary.ZephirLabel label4;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label9;
-		private WindowsControlLibrary.ZephirButton buAbbrechen;
-		private WindowsControlLibrary.ZephirButton buOK;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
+		private WindowsControlLibrary.BaseControls.ZephirButton buAbbrechen;
+		private WindowsControlLibrary.BaseControls.ZephirButton buOK;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
 
-		private WindowsControlLibrary.DecimalTextBox tbabMenge;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbabMenge;
 		private DecimalTextBox tbRabattVK1;
 		private DecimalTextBox tbRabattVK2;
 		private DecimalTextBox tbRabattVK3;
@@ -64,23 +65,23 @@ namespace ArtikelModul.Staffeldefinitionen
 		private void InitializeComponent()
 		{
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.tbRabattVK6 = new WindowsControlLibrary.DecimalTextBox();
-            this.tbRabattVK5 = new WindowsControlLibrary.DecimalTextBox();
-            this.tbRabattVK4 = new WindowsControlLibrary.DecimalTextBox();
-            this.tbRabattVK3 = new WindowsControlLibrary.DecimalTextBox();
-            this.tbRabattVK2 = new WindowsControlLibrary.DecimalTextBox();
-            this.label9 = new WindowsControlLibrary.ZephirLabel();
-            this.tbRabattVK1 = new WindowsControlLibrary.DecimalTextBox();
-            this.tbabMenge = new WindowsControlLibrary.DecimalTextBox();
-            this.label7 = new WindowsControlLibrary.ZephirLabel();
-            this.label6 = new WindowsControlLibrary.ZephirLabel();
-            this.label5 = new WindowsControlLibrary.ZephirLabel();
-            this.label4 = new WindowsControlLibrary.ZephirLabel();
-            this.label3 = new WindowsControlLibrary.ZephirLabel();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
-            this.buAbbrechen = new WindowsControlLibrary.ZephirButton();
-            this.buOK = new WindowsControlLibrary.ZephirButton();
+            this.tbRabattVK6 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbRabattVK5 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbRabattVK4 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbRabattVK3 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbRabattVK2 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbRabattVK1 = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbabMenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.buAbbrechen = new WindowsControlLibrary.BaseControls.ZephirButton();
+            this.buOK = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
             // 

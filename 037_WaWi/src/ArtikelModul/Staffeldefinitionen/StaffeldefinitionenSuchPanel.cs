@@ -1,8 +1,10 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 
@@ -157,17 +159,17 @@ namespace ArtikelModul.Staffeldefinitionen
 		{
 			if(count > DisplayMax)
 			{
-				tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax);
+				tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Zu viele Datensätze gefunden(" + count + "). Es werden nur die ersten {0} angezeigt.", DisplayMax);
 			}
 			else
 			{
 				if(count == 0)
 				{
-					tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Keine Datensätze gefunden.");
+					tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Keine Datensätze gefunden.");
 				}
 				else
 				{
-					tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("Datensätze: {0}", count);
+					tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Datensätze: {0}", count);
 				}
 			}
 		}
@@ -184,11 +186,11 @@ namespace ArtikelModul.Staffeldefinitionen
 			this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-			this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
-			this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
+			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.LieferbedingungGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-			this.lvStaffeldefinitionen = new WindowsControlLibrary.ZephirListView();
+			this.lvStaffeldefinitionen = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chCode = new System.Windows.Forms.ColumnHeader();
 			this.groupBox1.SuspendLayout();
 			this.LieferbedingungGroupBox.SuspendLayout();
@@ -314,7 +316,7 @@ namespace ArtikelModul.Staffeldefinitionen
 
 		private void tbSuchText_TextChanged(object sender, System.EventArgs e)
 		{
-			tbSearchResult.Text = Fenvito.Globalization.Sprachtools.Translate("");
+			tbSearchResult.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("");
 
 			// The timer is only started when it is idle. Typing more while it runs does not push
 			// the search back, so it runs 500 ms after the first keystroke.

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul.Staffeldefinitionen 
 {

@@ -3,13 +3,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
 using WindowsControlLibrary;
 using ZephirBase.Base;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 #endregion
 

@@ -7,7 +7,8 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.BaseControls.ListViewControl.Utilities;
 using VerwaltungsModul;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 
 namespace BelegeModul.Spezial
 {
@@ -15,7 +16,7 @@ namespace BelegeModul.Spezial
     /// Zusammenfassung für VirtualListView.
     /// </summary>
     [System.ComponentModel.DesignerCategory( "Form" )]
-    public class VirtualListView : WindowsControlLibrary.ZephirListView
+    public class VirtualListView : WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView
     {
         /// <summary>
         /// Only the wide-character form of the display-info notification is intercepted; every

@@ -1,4 +1,6 @@
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -6,21 +8,21 @@ using FiBuModul;
 using Microsoft.Win32;
 using WindowsControlLibrary;
 
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 namespace BelegeModul.Verträge
 {
 	public class WiederkehrendeBelegeDlg : ZephirDialog
 	{
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.ZephirListView lvBelege;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvBelege;
 		private System.Windows.Forms.ColumnHeader chBezeichnung;
 		private System.Windows.Forms.ColumnHeader chFälligkeitsdatum;
 		private System.Windows.Forms.ColumnHeader chWert;
-		private WindowsControlLibrary.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
 		private System.Windows.Forms.ColumnHeader chGeschäftspartner;
-		private WindowsControlLibrary.ZephirCheckBox cbGenerieren;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbGenerieren;
 		private System.Windows.Forms.ColumnHeader chVertragsnummer;
 		
 		public WiederkehrendeBelegeDlg(Vertrag[] offene)
@@ -205,14 +207,14 @@ namespace BelegeModul.Verträge
 
 		private void InitializeComponent()
 		{
-            this.lvBelege = new WindowsControlLibrary.ZephirListView();
+            this.lvBelege = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chVertragsnummer = new System.Windows.Forms.ColumnHeader();
             this.chGeschäftspartner = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chFälligkeitsdatum = new System.Windows.Forms.ColumnHeader();
             this.chWert = new System.Windows.Forms.ColumnHeader();
-            this.label2 = new WindowsControlLibrary.ZephirLabel();
-            this.cbGenerieren = new WindowsControlLibrary.ZephirCheckBox();
+            this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.cbGenerieren = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.SuspendLayout();
             // 
             // lvBelege

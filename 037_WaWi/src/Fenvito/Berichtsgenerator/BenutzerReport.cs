@@ -2,12 +2,14 @@ using System.Data;
 using System.Windows.Forms;
 
 using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Dal;
 
 using Fenvito.Base;
 using Fenvito.Dal.Schema;
 using Fenvito.Userinterface;
 using Fenvito.Userinterface.Reporting;
+using WindowsControlLibrary.Berichtsgenerator;
 
 namespace Fenvito.Berichtsgenerator
 {

@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Berichtsgenerator;
 
 namespace Fenvito.Berichtsgenerator
 {

@@ -4,7 +4,7 @@ using System.Text;
 using DatabaseLibrary.Dal;
 using System.Collections;
 using CallaTia;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using System.Reflection;
 using Fenvito.Dal.Schema;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Berichtsgenerator;
 namespace Fenvito.Berichtsgenerator
 {
 	using System;

@@ -1,10 +1,12 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Text;
 using WindowsControlLibrary;
 using LieferantenkatalogModul;
 using ArtikelModul;
 using BelegeModul;
+using WindowsControlLibrary.Berichtsgenerator;
 
 namespace Fenvito.Berichtsgenerator
 {
@@ -18,7 +20,7 @@ public class FeldTypConverter
     {
         StringBuilder sb;
         if (typeof(EnumWrapper).IsAssignableFrom(type) == false)
-            throw new ArgumentException(Globalization.Sprachtools.Translate("Parameter type muss ein von EnumWrapper abgeleiteter typ sein."));
+            throw new ArgumentException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Parameter type muss ein von EnumWrapper abgeleiteter typ sein."));
         // Uses the static GetValues declared on the given type, as JoinType does; a type without
         // it fails at Invoke.
         System.Reflection.MethodInfo mi = type.GetMethod("GetValues");
@@ -55,7 +57,7 @@ public class FeldTypConverter
         else if (typ == FeldTyp.LieferantenTyp)
             t = typeof(WindowsControlLibrary.LieferantenTyp);
         else if (typ == FeldTyp.Mehrwertsteuerberechnungsart)
-            t = typeof(WindowsControlLibrary.MwStBerechungsart);
+            t = typeof(WindowsControlLibrary.Belege.MwStBerechungsart);
         else if (typ == FeldTyp.Zahlungsart)
             t = typeof(WindowsControlLibrary.ZahlungsArt);
         else if (typ == FeldTyp.SerienNrVerw)
@@ -73,7 +75,7 @@ public class FeldTypConverter
 
         // Guards the mapping above, so CreateEnumCase always receives a type it accepts.
         if (typeof(EnumWrapper).IsAssignableFrom(t) == false)
-            throw new ArgumentException(Globalization.Sprachtools.Translate("Parameter type muss ein von EnumWrapper abgeleiteter typ sein."));
+            throw new ArgumentException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Parameter type muss ein von EnumWrapper abgeleiteter typ sein."));
         return t;
     }
 

@@ -10,7 +10,7 @@ using DatabaseLibrary.Base;
 
 using WindowsControlLibrary;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 #endregion
 

@@ -12,9 +12,10 @@ using DatabaseLibrary.Base;
 using DatabaseLibrary.Collections;
 using DatabaseLibrary.Dal;
 
-using Benutzerverwaltung;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Berichtsgenerator;
 
 namespace Fenvito.Berichtsgenerator
 {

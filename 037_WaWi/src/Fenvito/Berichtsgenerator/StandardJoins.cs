@@ -1,5 +1,6 @@
 using DatabaseLibrary.Dal;
 using Fenvito.Dal.Schema;
+using WindowsControlLibrary.Berichtsgenerator;
 
 namespace Fenvito.Berichtsgenerator
 {

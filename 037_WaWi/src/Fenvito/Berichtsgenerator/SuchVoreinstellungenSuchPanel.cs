@@ -1,12 +1,14 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using Fenvito.Base;
+using WindowsControlLibrary.Berichtsgenerator;
 
 
 namespace Fenvito.Berichtsgenerator

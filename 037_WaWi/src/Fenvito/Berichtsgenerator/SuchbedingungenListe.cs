@@ -1,6 +1,9 @@
+using WindowsControlLibrary.Berichtsgenerator;
+using WindowsControlLibrary.SpecialControls;
 namespace Fenvito.Berichtsgenerator
 {
     using DatabaseLibrary;
+    using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using System;
     using System.Collections;
     using System.ComponentModel;
@@ -9,7 +12,7 @@ namespace Fenvito.Berichtsgenerator
     using System.Drawing;
     using System.Text;
     using System.Windows.Forms;
-    using Fenvito.Globalization;
+    using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary;
 
     public class SuchbedingungenListe : FenvitoUserControl, IContentchangeableControl, IProtectableControl, ICommandableControl

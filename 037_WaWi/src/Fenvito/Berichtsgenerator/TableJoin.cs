@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 
 using Fenvito.Base;
@@ -7,7 +8,7 @@ using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Fenvito.Berichtsgenerator
 {

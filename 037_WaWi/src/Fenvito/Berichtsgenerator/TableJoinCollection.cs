@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Fenvito.Base;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Fenvito.Berichtsgenerator
 {

@@ -3,7 +3,7 @@ using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;

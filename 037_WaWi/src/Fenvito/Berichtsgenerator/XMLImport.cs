@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
@@ -10,6 +10,7 @@ using WindowsControlLibrary;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
+using WindowsControlLibrary.Berichtsgenerator;
 
 namespace Fenvito.Berichtsgenerator
 {

@@ -227,8 +227,8 @@ namespace Fenvito.DatensatzKopieren
                 this.raAlsAnspInDiesenGeschäftspartner.Visible = false;
             }
 
-            this.Text = Fenvito.Globalization.Sprachtools.Translate("{0} kopieren", typeName);
-            laBeschreibung.Text = Fenvito.Globalization.Sprachtools.Translate("Wählen Sie das Ziel aus, wohin dieser {0} kopiert werden soll:", typeName);
+            this.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} kopieren", typeName);
+            laBeschreibung.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Wählen Sie das Ziel aus, wohin dieser {0} kopiert werden soll:", typeName);
         }
 
         /// <summary>
@@ -332,7 +332,7 @@ namespace Fenvito.DatensatzKopieren
                 }
                 catch (NotImplementedException)
                 {
-                    WindowsControlLibrary.FenvitoEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Ausgewählte Konvertierung wird nicht unterstützt."));
+                    WindowsControlLibrary.FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Ausgewählte Konvertierung wird nicht unterstützt."));
                 }
 
                 // Neuer Datensatz speichern

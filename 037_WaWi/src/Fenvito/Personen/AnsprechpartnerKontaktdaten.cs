@@ -1,5 +1,6 @@
 using GeschäftspartnerModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 
 namespace Fenvito.Personen
 {

@@ -21,7 +21,7 @@ namespace Fenvito.Personen
             get { return gp.Nummer.ToString(); }
         }
 
-        public override WindowsControlLibrary.Anschrift Anschrift
+        public override WindowsControlLibrary.AnschriftControls.Anschrift Anschrift
         {
             get { return gp.Anschrift; }
         }

@@ -11,7 +11,7 @@ using WindowsControlLibrary.Interface.Dlls;
 using GeschäftspartnerModul;
 using PersonalModul;
 using Fenvito;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.Events;
 
 namespace Fenvito.Personen

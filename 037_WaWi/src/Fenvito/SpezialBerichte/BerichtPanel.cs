@@ -12,7 +12,7 @@ namespace Fenvito.SpezialBerichte
 	/// Base panel for special reports. Subclasses override the actions, and the base versions do
 	/// nothing.
 	/// </summary>
-	public class BerichtPanel : WindowsControlLibrary.ZephirUserControl
+	public class BerichtPanel : WindowsControlLibrary.Base.ZephirUserControl
 	{
 		protected SpezialBerichteFormular form;
 

@@ -1,7 +1,7 @@
 using System;
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace Fenvito.SpezialBerichte
 {

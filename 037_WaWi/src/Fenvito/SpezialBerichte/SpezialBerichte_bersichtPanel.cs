@@ -1,15 +1,16 @@
 namespace Fenvito.SpezialBerichte
 {
+using WindowsControlLibrary.BaseControls;
     using System;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
     using DatabaseLibrary;
     using DatabaseLibrary.Base;
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using WindowsControlLibrary;
     using Interfaces;
-    using Fenvito.Globalization;
+    using WindowsControlLibrary.Globalization;
 
     public class SpezialBerichteÜbersichtPanel : FenvitoUserControl
     {
@@ -54,7 +55,7 @@ namespace Fenvito.SpezialBerichte
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chDatum = new System.Windows.Forms.ColumnHeader();
             this.chBearbeiter = new System.Windows.Forms.ColumnHeader();
-            this.spl1 = new WindowsControlLibrary.FenvitoSplitter();
+            this.spl1 = new WindowsControlLibrary.BaseControls.FenvitoSplitter();
             this.lvBerichtstypen = new WindowsControlLibrary.FenvitoListView();
             this.chTypen = new System.Windows.Forms.ColumnHeader();
             this.gpLinkesPanel.SuspendLayout();

@@ -1,7 +1,7 @@
 using System;
 using DatabaseLibrary;
-using Zephir.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WaWi.AbcAnalyse;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;

@@ -1,15 +1,17 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using FormularModul;
 using WaWi.AbcAnalyse;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using CallaTia;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace GeschäftspartnerModul.AbcAnalyse
 {
@@ -18,43 +20,43 @@ namespace GeschäftspartnerModul.AbcAnalyse
 	/// </summary>
 	public class GeschäftspartnerAbcAnalyseForm : ZephirBaseForm
 	{
-		private WindowsControlLibrary.ZephirTabControl tabControl;
+		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl;
 		private System.Windows.Forms.TabPage tabPageA;
-		private WindowsControlLibrary.ZephirVirtualListView lvKundenA;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvKundenA;
 		private System.Windows.Forms.ColumnHeader chKundennummer;
 		private System.Windows.Forms.ColumnHeader chKundenBez;
 		private System.Windows.Forms.ColumnHeader chUmsatz;
 		private System.Windows.Forms.ColumnHeader chRohertrag;
 		private System.Windows.Forms.ColumnHeader chAnzBelege;
-		private WindowsControlLibrary.DecimalTextBox tbAKundenAb;
-		private WindowsControlLibrary.ZephirCheckBox cbNurGeänderte;
-		private WindowsControlLibrary.DecimalTextBox tbBKundenAb;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label4;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbAKundenAb;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbNurGeänderte;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBKundenAb;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.TabPage tabPageB;
 		private System.Windows.Forms.TabPage tabPageC;
-		private WindowsControlLibrary.ZephirRadioButton raNachUmsatz;
-		private WindowsControlLibrary.ZephirRadioButton raNachRohertrag;
-		private WindowsControlLibrary.ZephirLabel label5;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton raNachUmsatz;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton raNachRohertrag;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
 		private System.Windows.Forms.GroupBox groupBox2;
-		private WindowsControlLibrary.ZephirLabel label6;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
 		private System.Windows.Forms.GroupBox groupBox3;
 		private System.Windows.Forms.GroupBox groupBox4;
-		private WindowsControlLibrary.ZephirLabel label7;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
 		private System.Windows.Forms.GroupBox groupBox5;
-		private WindowsControlLibrary.ZephirLabel laUntergrenzeA;
-		private WindowsControlLibrary.ZephirLabel laUntergrenzeB;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laUntergrenzeA;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laUntergrenzeB;
 		private WindowsControlLibrary.KategorienPicker ucKategorie;
-		private WindowsControlLibrary.ZephirDatePicker dateVon;
-		private WindowsControlLibrary.ZephirDatePicker dateBis;
-		private WindowsControlLibrary.ZephirVirtualListView lvKundenB;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVon;
+		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateBis;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvKundenB;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
 		private System.Windows.Forms.ColumnHeader columnHeader3;
 		private System.Windows.Forms.ColumnHeader columnHeader4;
 		private System.Windows.Forms.ColumnHeader columnHeader5;
-		private WindowsControlLibrary.ZephirVirtualListView lvKundenC;
+		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvKundenC;
 		private System.Windows.Forms.ColumnHeader columnHeader6;
 		private System.Windows.Forms.ColumnHeader columnHeader7;
 		private System.Windows.Forms.ColumnHeader columnHeader8;
@@ -66,11 +68,11 @@ namespace GeschäftspartnerModul.AbcAnalyse
 		private System.Windows.Forms.ColumnHeader columnHeader11;
 		private System.Windows.Forms.ColumnHeader columnHeader12;
 		private System.Windows.Forms.GroupBox groupBox6;
-		private WindowsControlLibrary.ZephirRadioButton raProzentGesamt;
-		private WindowsControlLibrary.ZephirRadioButton raGesamt;
-		private WindowsControlLibrary.ZephirRadioButton raAbsolut;
-		private WindowsControlLibrary.ZephirLabel laEinheit2;
-		private WindowsControlLibrary.ZephirLabel laEinheit1;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton raProzentGesamt;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton raGesamt;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton raAbsolut;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laEinheit2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laEinheit1;
 		private System.Windows.Forms.ColumnHeader columnHeader10;
 
 		private GeschäftspartnerTyp typ;
@@ -95,9 +97,9 @@ namespace GeschäftspartnerModul.AbcAnalyse
 		{
 			this.components = new System.ComponentModel.Container();
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(GeschäftspartnerAbcAnalyseForm));
-			this.tabControl = new WindowsControlLibrary.ZephirTabControl();
+			this.tabControl = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabPageA = new System.Windows.Forms.TabPage();
-			this.lvKundenA = new WindowsControlLibrary.ZephirVirtualListView();
+			this.lvKundenA = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			this.chKundennummer = new System.Windows.Forms.ColumnHeader();
 			this.chKundenBez = new System.Windows.Forms.ColumnHeader();
 			this.chAnzBelege = new System.Windows.Forms.ColumnHeader();
@@ -105,7 +107,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 			this.chRohertrag = new System.Windows.Forms.ColumnHeader();
 			this.chABC = new System.Windows.Forms.ColumnHeader();
 			this.tabPageB = new System.Windows.Forms.TabPage();
-			this.lvKundenB = new WindowsControlLibrary.ZephirVirtualListView();
+			this.lvKundenB = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
@@ -113,42 +115,42 @@ namespace GeschäftspartnerModul.AbcAnalyse
 			this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader11 = new System.Windows.Forms.ColumnHeader();
 			this.tabPageC = new System.Windows.Forms.TabPage();
-			this.lvKundenC = new WindowsControlLibrary.ZephirVirtualListView();
+			this.lvKundenC = new WindowsControlLibrary.SpecialControls.ZephirVirtualListView();
 			this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader8 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader9 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader10 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader12 = new System.Windows.Forms.ColumnHeader();
-			this.laUntergrenzeA = new WindowsControlLibrary.ZephirLabel();
-			this.tbAKundenAb = new WindowsControlLibrary.DecimalTextBox();
-			this.cbNurGeänderte = new WindowsControlLibrary.ZephirCheckBox();
-			this.dateVon = new WindowsControlLibrary.ZephirDatePicker();
-			this.tbBKundenAb = new WindowsControlLibrary.DecimalTextBox();
-			this.laUntergrenzeB = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.dateBis = new WindowsControlLibrary.ZephirDatePicker();
+			this.laUntergrenzeA = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbAKundenAb = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.cbNurGeänderte = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.dateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
+			this.tbBKundenAb = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.laUntergrenzeB = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.laEinheit2 = new WindowsControlLibrary.ZephirLabel();
-			this.laEinheit1 = new WindowsControlLibrary.ZephirLabel();
-			this.raNachRohertrag = new WindowsControlLibrary.ZephirRadioButton();
-			this.raNachUmsatz = new WindowsControlLibrary.ZephirRadioButton();
-			this.label5 = new WindowsControlLibrary.ZephirLabel();
+			this.laEinheit2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laEinheit1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.raNachRohertrag = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.raNachUmsatz = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.ucKundeBis = new Geschäftspartner.GeschäftspartnerPicker();
 			this.ucKundeVon = new Geschäftspartner.GeschäftspartnerPicker();
-			this.label7 = new WindowsControlLibrary.ZephirLabel();
-			this.label6 = new WindowsControlLibrary.ZephirLabel();
+			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucKategorie = new WindowsControlLibrary.KategorienPicker();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.groupBox6 = new System.Windows.Forms.GroupBox();
-			this.raProzentGesamt = new WindowsControlLibrary.ZephirRadioButton();
-			this.raGesamt = new WindowsControlLibrary.ZephirRadioButton();
-			this.raAbsolut = new WindowsControlLibrary.ZephirRadioButton();
+			this.raProzentGesamt = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.raGesamt = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.raAbsolut = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
 			this.tabControl.SuspendLayout();
 			this.tabPageA.SuspendLayout();
 			this.tabPageB.SuspendLayout();
@@ -249,7 +251,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 			this.lvKundenA.Sorting = System.Windows.Forms.SortOrder.Ascending;
 			this.lvKundenA.TabIndex = 0;
 			this.lvKundenA.View = System.Windows.Forms.View.Details;
-			this.lvKundenA.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvKunden_QueryItem);
+			this.lvKundenA.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvKunden_QueryItem);
 			//
 			// chKundennummer
 			//
@@ -318,7 +320,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 			this.lvKundenB.Sorting = System.Windows.Forms.SortOrder.Ascending;
 			this.lvKundenB.TabIndex = 1;
 			this.lvKundenB.View = System.Windows.Forms.View.Details;
-			this.lvKundenB.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvKunden_QueryItem);
+			this.lvKundenB.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvKunden_QueryItem);
 			//
 			// columnHeader1
 			//
@@ -387,7 +389,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 			this.lvKundenC.Sorting = System.Windows.Forms.SortOrder.Ascending;
 			this.lvKundenC.TabIndex = 1;
 			this.lvKundenC.View = System.Windows.Forms.View.Details;
-			this.lvKundenC.QueryItem += new WindowsControlLibrary.QueryItemHandler(this.lvKunden_QueryItem);
+			this.lvKundenC.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.lvKunden_QueryItem);
 			//
 			// columnHeader6
 			//

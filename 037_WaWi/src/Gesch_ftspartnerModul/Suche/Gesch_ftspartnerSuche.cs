@@ -4,7 +4,7 @@ namespace GeschäftspartnerModul.Suche
     using System.Data.OleDb;
     using DatabaseLibrary.Base;
     using DatabaseLibrary.Dal;
-    using Zephir.Globalization;
+    using WindowsControlLibrary.Globalization;
 
     using WindowsControlLibrary;
 

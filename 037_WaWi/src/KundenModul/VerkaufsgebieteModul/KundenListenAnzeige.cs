@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
@@ -23,7 +24,7 @@ namespace KundenModul.VerkaufsgebieteModul {
 		private bool isProtected;
 
 		public ZephirDataTable zdt;
-		private WindowsControlLibrary.EditableListView lvKunden;
+		private WindowsControlLibrary.SpecialControls.EditableListView lvKunden;
 		private System.Windows.Forms.ColumnHeader chName;
 		/// <summary>
 		/// Required designer variable.
@@ -103,7 +104,7 @@ namespace KundenModul.VerkaufsgebieteModul {
 		/// the contents of this method with the code editor.
 		/// </summary>
 		private void InitializeComponent() {
-			this.lvKunden = new WindowsControlLibrary.EditableListView();
+			this.lvKunden = new WindowsControlLibrary.SpecialControls.EditableListView();
 			this.chName = new System.Windows.Forms.ColumnHeader();
 			this.SuspendLayout();
 			// 
@@ -120,15 +121,15 @@ namespace KundenModul.VerkaufsgebieteModul {
 			this.lvKunden.GridLines = true;
 			this.lvKunden.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
 			this.lvKunden.HideSelection = false;
-			this.lvKunden.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.kopieren;
+			this.lvKunden.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.kopieren;
 			this.lvKunden.Location = new System.Drawing.Point(0, 0);
 			this.lvKunden.Name = "lvKunden";
 			this.lvKunden.Protected = false;
 			this.lvKunden.Size = new System.Drawing.Size(272, 144);
 			this.lvKunden.TabIndex = 0;
 			this.lvKunden.View = System.Windows.Forms.View.Details;
-			this.lvKunden.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvKunden_ItemLöschen);
-			this.lvKunden.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvKunden_ItemHinzufügen);
+			this.lvKunden.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvKunden_ItemLöschen);
+			this.lvKunden.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvKunden_ItemHinzufügen);
 			// 
 			// chName
 			// 
@@ -145,7 +146,7 @@ namespace KundenModul.VerkaufsgebieteModul {
 		}
 		#endregion
 
-		private void lvKunden_ItemHinzufügen(object sender, WindowsControlLibrary.ListViewEditEventArgs e) {
+		private void lvKunden_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e) {
 			KundenFormular f_Kunde = new KundenFormular(true, "");
 			if (f_Kunde.ShowDialog() == DialogResult.OK) {
 				Kunden k_Kunde = f_Kunde.AusgewählterKunde;
@@ -161,7 +162,7 @@ namespace KundenModul.VerkaufsgebieteModul {
 			}
 		}
 
-		private void lvKunden_ItemLöschen(object sender, WindowsControlLibrary.ListViewEditEventArgs e) {
+		private void lvKunden_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e) {
 			if (lvKunden.SelectedItems.Count != 0) {
 				// Only the first selected row is acted on, even when several are selected.
 				Kunden k_Kunde = new Kunden((int)lvKunden.SelectedItems[0].Tag);

@@ -1,8 +1,9 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace KundenModul.VerkaufsgebieteModul
 {

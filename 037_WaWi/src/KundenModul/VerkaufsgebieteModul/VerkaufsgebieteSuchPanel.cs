@@ -1,9 +1,11 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace KundenModul.VerkaufsgebieteModul
 {
@@ -18,7 +20,7 @@ namespace KundenModul.VerkaufsgebieteModul
 		private System.ComponentModel.IContainer components;
 		private WindowsControlLibrary.FocusableGroupBox grpSuche;
 
-		public WindowsControlLibrary.ZephirListView lvVerkaufsgebiete;
+		public WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvVerkaufsgebiete;
 		private WindowsControlLibrary.FocusableGroupBox grpVerkaufsgebiete;
 		private System.Windows.Forms.ColumnHeader chNummer;
 		private System.Windows.Forms.ColumnHeader chBezeichnung;
@@ -213,12 +215,12 @@ namespace KundenModul.VerkaufsgebieteModul
 		{
             this.components = new System.ComponentModel.Container();
             this.grpSuche = new WindowsControlLibrary.FocusableGroupBox();
-            this.lbSearchResult = new WindowsControlLibrary.ZephirLabel();
-            this.tbSuchText = new WindowsControlLibrary.ZephirTextBox();
-            this.cobSuchFelder = new WindowsControlLibrary.ZephirComboBox();
-            this.label1 = new WindowsControlLibrary.ZephirLabel();
+            this.lbSearchResult = new WindowsControlLibrary.BaseControls.ZephirLabel();
+            this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+            this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.grpVerkaufsgebiete = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvVerkaufsgebiete = new WindowsControlLibrary.ZephirListView();
+            this.lvVerkaufsgebiete = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chBeschreibung = new System.Windows.Forms.ColumnHeader();

@@ -1,4 +1,8 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -10,9 +14,10 @@ using WindowsControlLibrary.Interface;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Filter;
-using Benutzerverwaltung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using System.Threading;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace LagerModul.Konsistenzcheck
 {
@@ -116,12 +121,12 @@ namespace LagerModul.Konsistenzcheck
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LagerKonsistenzForm));
-            this.tabControl1 = new WindowsControlLibrary.ZephirTabControl();
+            this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.tabControl = new WindowsControlLibrary.ZephirTabControl();
+            this.tabControl = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabPageLagerwerte = new System.Windows.Forms.TabPage();
-            this.lvAnalyse = new WindowsControlLibrary.ZephirListView();
+            this.lvAnalyse = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chArtikelNummer = new System.Windows.Forms.ColumnHeader();
             this.chArtikelBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chEinlagerungen = new System.Windows.Forms.ColumnHeader();
@@ -133,7 +138,7 @@ namespace LagerModul.Konsistenzcheck
             this.chVariantenID = new System.Windows.Forms.ColumnHeader();
             this.chKey1 = new System.Windows.Forms.ColumnHeader();
             this.tabPageVerfügtBestellt = new System.Windows.Forms.TabPage();
-            this.lvVerfuegtBestellt = new WindowsControlLibrary.ZephirListView();
+            this.lvVerfuegtBestellt = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chArtikelnummer2 = new System.Windows.Forms.ColumnHeader();
             this.chArtikelbezeichnung2 = new System.Windows.Forms.ColumnHeader();
             this.chBestelltSoll = new System.Windows.Forms.ColumnHeader();
@@ -153,7 +158,7 @@ namespace LagerModul.Konsistenzcheck
             this.chLager = new System.Windows.Forms.ColumnHeader();
             this.chKey2 = new System.Windows.Forms.ColumnHeader();
             this.tabPageArtikellagerwerte = new System.Windows.Forms.TabPage();
-            this.lvArtikellagerwerte = new WindowsControlLibrary.ZephirListView();
+            this.lvArtikellagerwerte = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chArtikelnummer3 = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung3 = new System.Windows.Forms.ColumnHeader();
             this.chBestand3 = new System.Windows.Forms.ColumnHeader();
@@ -931,9 +936,9 @@ namespace LagerModul.Konsistenzcheck
         {
             // Details and repair both also require Update access on role permission "40".
             buDetails.Enabled = (lvAnalyse.Items.Count != 0 || lvArtikellagerwerte.Items.Count != 0)
-                && Benutzerverwaltung.User.Current.RolePermission("40", CallaTia.RoleAccess.Update);
+                && Benutzerverwaltung.User.Current.RolePermission("40", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Update);
             buBVReparieren.Enabled = lvVerfuegtBestellt.Items.Count != 0
-                && Benutzerverwaltung.User.Current.RolePermission("40", CallaTia.RoleAccess.Update);
+                && Benutzerverwaltung.User.Current.RolePermission("40", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Update);
         }
         private void LagerabweichungenFinden()
         {

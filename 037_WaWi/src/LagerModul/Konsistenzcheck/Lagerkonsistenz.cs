@@ -1,18 +1,20 @@
 using System.Collections;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Lagerverwaltung;
 using DatabaseLibrary;
 using Auftragsverwaltung;
 using Warenbewegungen;
-using Mandanten;
+using WindowsControlLibrary.Mandanten;
 using Sonstiges;
 using Verwaltung;
 using WindowsControlLibrary;
 using System.Text;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace LagerModul.Konsistenzcheck
 {

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -235,17 +236,17 @@ namespace WaWi.Aktionen
 		{
             this.components = new System.ComponentModel.Container();
             this.gbAktionen = new System.Windows.Forms.GroupBox();
-            this.lvAktionen = new WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView();
+            this.lvAktionen = new WindowsControlLibrary.FenvitoListView();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chTyp = new System.Windows.Forms.ColumnHeader();
-            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.FenvitoComboBox();
-            this.tbSuchText = new WindowsControlLibrary.BaseControls.FenvitoTextBox();
-            this.laSuche = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+            this.cobSuchFelder = new WindowsControlLibrary.FenvitoComboBox();
+            this.tbSuchText = new WindowsControlLibrary.FenvitoTextBox();
+            this.laSuche = new WindowsControlLibrary.FenvitoLabel();
             this.gbSuche = new System.Windows.Forms.GroupBox();
-            this.laAktionstyp = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-            this.cobAktionstyp = new WindowsControlLibrary.BaseControls.FenvitoComboBox();
-            this.buErweitern = new WindowsControlLibrary.BaseControls.FenvitoButton();
-            this.laText = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+            this.laAktionstyp = new WindowsControlLibrary.FenvitoLabel();
+            this.cobAktionstyp = new WindowsControlLibrary.FenvitoComboBox();
+            this.buErweitern = new WindowsControlLibrary.FenvitoButton();
+            this.laText = new WindowsControlLibrary.FenvitoLabel();
             this.suchVerzögerungsTimer = new System.Windows.Forms.Timer(this.components);
             this.gbAktionen.SuspendLayout();
             this.gbSuche.SuspendLayout();

@@ -1,10 +1,11 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using EinkaufsModul;
 using System.Windows.Forms;
 using System.Collections;
-using Fenvito.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
 using LieferantenModul;
 using DatabaseLibrary;

@@ -1,5 +1,6 @@
 namespace WaWi.Bedarfsliste
 {
+using WindowsControlLibrary.Base;
     using System.Windows.Forms;
     using WaWi.ArtikelModul;
     using WindowsControlLibrary;
@@ -84,7 +85,7 @@ namespace WaWi.Bedarfsliste
             // Text is set after InitializeComponent so the designer's empty text does not
             // overwrite it. The template is translated before the article number and description
             // are filled into {0} and {1}.
-            tBMessage.Text = Fenvito.Globalization.Sprachtools.Translate("Dem Artikel wurde kein Lieferant zugeordnet.\r\nArtikelNr:    {0}\r\nArtikelBez.:  {1}\r\n \r\n", iArtikel.Artikelnummer, iArtikel.Bezeichnung);
+            tBMessage.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Dem Artikel wurde kein Lieferant zugeordnet.\r\nArtikelNr:    {0}\r\nArtikelBez.:  {1}\r\n \r\n", iArtikel.Artikelnummer, iArtikel.Bezeichnung);
         }
     }
 }

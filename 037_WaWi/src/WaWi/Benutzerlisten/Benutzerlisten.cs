@@ -42,7 +42,7 @@ namespace WaWi.Benutzerlisten
 		{
 			// An unknown id raises a translated error, so callers get either a FeldTyp or an
 			// exception.
-			if(GetByID(typeof(FeldTyp), val) == null) throw new ZephirIllegalOperationException(Fenvito.Globalization.Sprachtools.Translate("FeldTyp nicht gefunden"));
+			if(GetByID(typeof(FeldTyp), val) == null) throw new ZephirIllegalOperationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("FeldTyp nicht gefunden"));
 
 			return (FeldTyp)GetByID(typeof(FeldTyp), val);
 		}

@@ -55,7 +55,7 @@ namespace WaWi.Berichtsgenerator
 
 		private SuchVoreinstellungenSuchPanel ucSuchPanel;
 
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbSuchparameter;
+		private WindowsControlLibrary.FocusableGroupBox gbSuchparameter;
 
 		private System.Windows.Forms.ImageList imageList1;
 
@@ -1594,7 +1594,7 @@ namespace WaWi.Berichtsgenerator
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BerichtsgeneratorForm));
 			this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabAllgemein = new System.Windows.Forms.TabPage();
-			this.gbSuchparameter = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbSuchparameter = new WindowsControlLibrary.FocusableGroupBox();
 			this.ucSuchbedingungen = new SuchbedingungenListe();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();

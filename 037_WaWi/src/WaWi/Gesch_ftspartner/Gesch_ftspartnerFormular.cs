@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Mandat;
@@ -14,6 +15,7 @@ using WaWi.Einstellungen;
 using WaWi.Geschäftspartner.Ansprechpartner;
 using WaWi.Geschäftspartner.MarketingModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.SpecialControls;
 
@@ -196,7 +198,7 @@ namespace WaWi.Geschäftspartner
         private WindowsControlLibrary.SpecialControls.EditableComboBox cobVersandInfo;
         private WindowsControlLibrary.SpecialControls.EditableComboBox cobVersich;
         private WindowsControlLibrary.SpecialControls.EditableTitelComboBox cobAnspTitel;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox2;
+        private WindowsControlLibrary.FocusableGroupBox focusableGroupBox2;
         protected WaWi.Geschäftspartner.BelegInfoSuchPanel ucBelege;
         private GeschäftspartnerPicker ucLieferungAn;
         private GeschäftspartnerPicker ucZahlungAn;

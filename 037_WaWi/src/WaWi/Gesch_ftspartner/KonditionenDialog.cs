@@ -8,7 +8,7 @@ using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.ZephirEinrichtung;
 
 namespace WaWi.Geschäftspartner

@@ -86,7 +86,7 @@ namespace WaWi.Geschäftspartner
             // currency. WKZ is preferred, with Kurzbez used when WKZ is empty.
             if (DatensatzToolkit.IsValidID(gpaktuell.WaehrungID))
             {
-                var wkz = WindowsControlLibrary.Währungen.Währung.GetByID(gpaktuell.WaehrungID);
+                var wkz = WährungsModul.Währung.GetByID(gpaktuell.WaehrungID);
                 laWährung.Text = wkz.WKZ != "" ? wkz.WKZ : wkz.Kurzbez;
                 wkznachkomma = wkz.Nachkommastellen;
             }

@@ -199,12 +199,12 @@ namespace WaWi.Geschäftspartner
         private WindowsControlLibrary.BaseControls.ZephirLabel label52;
         private WindowsControlLibrary.SpecialControls.IntegerTextBox integerTextBox1;
         private System.Windows.Forms.TabPage tabPageKontakte;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox fgbKontakte;
+        private WindowsControlLibrary.FocusableGroupBox fgbKontakte;
         private WaWi.Geschäftspartner.MarketingModul.KontaktControl ucKontaktControl1;
         private System.Windows.Forms.Panel panel1;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox fgbTermine;
+        private WindowsControlLibrary.FocusableGroupBox fgbTermine;
         private WaWi.Geschäftspartner.TermineControl.TermineControl ucTermine;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox fgbKategorien;
+        private WindowsControlLibrary.FocusableGroupBox fgbKategorien;
         private WindowsControlLibrary.KategorienControls.KategorienListenAnzeige ucKategorienListenAnzeige;
         private System.Windows.Forms.GroupBox groupBox06;
         private WindowsControlLibrary.BaseControls.ZephirLabel label29;

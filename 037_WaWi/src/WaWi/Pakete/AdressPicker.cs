@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using Warenwirtschaft;
 using Interfaces;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using KundenModul;
 using PersonalModul;
 using BelegeModul;
@@ -21,7 +23,7 @@ namespace WaWi.Pakete
         #region Variablen
         private Anschrift anschrift;
         private string empfänger;
-        private WindowsControlLibrary.ZephirComboBox cbKriterium;
+        private WindowsControlLibrary.BaseControls.ZephirComboBox cbKriterium;
         private Benutzerverwaltung.User user;
         #endregion
         #region Initialisierung
@@ -205,7 +207,7 @@ namespace WaWi.Pakete
         /// </summary>
         private void InitializeComponent()
         {
-            this.cbKriterium = new WindowsControlLibrary.ZephirComboBox();
+            this.cbKriterium = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             ((System.ComponentModel.ISupportInitialize)(this.error)).BeginInit();
             this.SuspendLayout();
             // 

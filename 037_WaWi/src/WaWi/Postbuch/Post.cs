@@ -22,7 +22,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Interfaces.Personen;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace WaWi.Postbuch;

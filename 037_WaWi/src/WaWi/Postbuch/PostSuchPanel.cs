@@ -29,14 +29,14 @@ namespace WaWi.Postbuch
 
         private int nDisplayMax;
 
-        public override WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView ActiveListView { get { return lvPostbuch; } }
+        public override WindowsControlLibrary.FenvitoListView ActiveListView { get { return lvPostbuch; } }
         public WindowsControlLibrary.SpecialControls.FenvitoVirtualListView PostbuchListView { get { return lvPostbuch; } }
         public int DisplayMax { get { return nDisplayMax; } set { nDisplayMax = value; } }
 
         #region controls:
         private System.ComponentModel.IContainer components;
 
-        protected internal WindowsControlLibrary.BaseControls.FenvitoTextBox tbSuchText;
+        protected internal WindowsControlLibrary.FenvitoTextBox tbSuchText;
         protected internal PostbuchPicker ucPostbuchPicker;
 
         private System.Windows.Forms.GroupBox gbSuche;
@@ -54,19 +54,19 @@ namespace WaWi.Postbuch
         public ColumnHeader chEmail;
         private System.Windows.Forms.ImageList imageList;
 
-        private WindowsControlLibrary.BaseControls.FenvitoLabel laSuche;
-        private WindowsControlLibrary.BaseControls.FenvitoComboBox cobSuchFelder;
-        private WindowsControlLibrary.BaseControls.FenvitoLabel laText;
-        private WindowsControlLibrary.BaseControls.FenvitoButton buErweitern;
-        private WindowsControlLibrary.BaseControls.FenvitoLabel laPostbuch;
-        private WindowsControlLibrary.BaseControls.FenvitoRadioButton raPosteingang;
-        private WindowsControlLibrary.BaseControls.FenvitoRadioButton raPostausgang;
-        private WindowsControlLibrary.BaseControls.FenvitoRadioButton raBeides;
+        private WindowsControlLibrary.FenvitoLabel laSuche;
+        private WindowsControlLibrary.FenvitoComboBox cobSuchFelder;
+        private WindowsControlLibrary.FenvitoLabel laText;
+        private WindowsControlLibrary.FenvitoButton buErweitern;
+        private WindowsControlLibrary.FenvitoLabel laPostbuch;
+        private WindowsControlLibrary.FenvitoRadioButton raPosteingang;
+        private WindowsControlLibrary.FenvitoRadioButton raPostausgang;
+        private WindowsControlLibrary.FenvitoRadioButton raBeides;
         private WindowsControlLibrary.SpecialControls.EditableComboBox cobTyp;
-        private WindowsControlLibrary.BaseControls.FenvitoLabel laTyp;
-        private WindowsControlLibrary.BaseControls.FenvitoLabel laAdresstyp;
-        private WindowsControlLibrary.BaseControls.FenvitoComboBox cobAdresstyp;
-        private WindowsControlLibrary.BaseControls.FenvitoCheckBox cbArchiv;
+        private WindowsControlLibrary.FenvitoLabel laTyp;
+        private WindowsControlLibrary.FenvitoLabel laAdresstyp;
+        private WindowsControlLibrary.FenvitoComboBox cobAdresstyp;
+        private WindowsControlLibrary.FenvitoCheckBox cbArchiv;
         #endregion
         #endregion
         #region ctors
@@ -321,20 +321,20 @@ namespace WaWi.Postbuch
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PostSuchPanel));
             this.gbSuche = new System.Windows.Forms.GroupBox();
-            this.cbArchiv = new WindowsControlLibrary.BaseControls.FenvitoCheckBox();
-            this.cobAdresstyp = new WindowsControlLibrary.BaseControls.FenvitoComboBox();
-            this.laAdresstyp = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-            this.laTyp = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+            this.cbArchiv = new WindowsControlLibrary.FenvitoCheckBox();
+            this.cobAdresstyp = new WindowsControlLibrary.FenvitoComboBox();
+            this.laAdresstyp = new WindowsControlLibrary.FenvitoLabel();
+            this.laTyp = new WindowsControlLibrary.FenvitoLabel();
             this.cobTyp = new WindowsControlLibrary.SpecialControls.EditableComboBox();
-            this.raBeides = new WindowsControlLibrary.BaseControls.FenvitoRadioButton();
-            this.raPostausgang = new WindowsControlLibrary.BaseControls.FenvitoRadioButton();
-            this.raPosteingang = new WindowsControlLibrary.BaseControls.FenvitoRadioButton();
-            this.buErweitern = new WindowsControlLibrary.BaseControls.FenvitoButton();
-            this.laText = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-            this.cobSuchFelder = new WindowsControlLibrary.BaseControls.FenvitoComboBox();
-            this.laPostbuch = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-            this.tbSuchText = new WindowsControlLibrary.BaseControls.FenvitoTextBox();
-            this.laSuche = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+            this.raBeides = new WindowsControlLibrary.FenvitoRadioButton();
+            this.raPostausgang = new WindowsControlLibrary.FenvitoRadioButton();
+            this.raPosteingang = new WindowsControlLibrary.FenvitoRadioButton();
+            this.buErweitern = new WindowsControlLibrary.FenvitoButton();
+            this.laText = new WindowsControlLibrary.FenvitoLabel();
+            this.cobSuchFelder = new WindowsControlLibrary.FenvitoComboBox();
+            this.laPostbuch = new WindowsControlLibrary.FenvitoLabel();
+            this.tbSuchText = new WindowsControlLibrary.FenvitoTextBox();
+            this.laSuche = new WindowsControlLibrary.FenvitoLabel();
             this.gbPostbuch = new System.Windows.Forms.GroupBox();
             this.lvPostbuch = new WindowsControlLibrary.SpecialControls.FenvitoVirtualListView();
             this.chDatum = new System.Windows.Forms.ColumnHeader();

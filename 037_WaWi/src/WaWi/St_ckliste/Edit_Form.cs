@@ -12,7 +12,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using FiBuModul.Kostenstelle;
 using FiBuModul.Steuerschlüssel;

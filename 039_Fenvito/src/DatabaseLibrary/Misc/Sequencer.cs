@@ -16,7 +16,7 @@ namespace DatabaseLibrary.Misc
                 int Value;
                 while (true)
                 {
-                    var Dummy = DbConn.getSingleRow_Raw("SELECT ID,Value_I32+1 FROM sequencers WHERE Name=" + Misc.DbTools.ValueToDBValue(Key) + " FOR UPDATE");
+                    var Dummy = DbConn.getSingleRow_Raw("SELECT ID,Value_I32+1 FROM sequencers WHERE Name=" + DbTools.ValueToDBValue(Key) + " FOR UPDATE");
                     if (Dummy == null || Dummy.Count == 0)
                     {
                         try
@@ -59,7 +59,7 @@ namespace DatabaseLibrary.Misc
                 long Value;
                 while (true)
                 {
-                    var Dummy = DbConn.getSingleRow_Raw("SELECT ID,Value_I64+1 FROM sequencers WHERE Name=" + Misc.DbTools.ValueToDBValue(Key) + " FOR UPDATE");
+                    var Dummy = DbConn.getSingleRow_Raw("SELECT ID,Value_I64+1 FROM sequencers WHERE Name=" + DbTools.ValueToDBValue(Key) + " FOR UPDATE");
                     if (Dummy == null || Dummy.Count == 0)
                     {
                         try
@@ -94,17 +94,17 @@ namespace DatabaseLibrary.Misc
 
         public static int GetValue_Int32(DB_Connection DbConn, string Key)
         {
-            return Convert.ToInt32(DbConn.getScalar("SELECT Value_I32 FROM sequencers WHERE Name=" + Misc.DbTools.ValueToDBValue(Key)));
+            return Convert.ToInt32(DbConn.getScalar("SELECT Value_I32 FROM sequencers WHERE Name=" + DbTools.ValueToDBValue(Key)));
         }
 
         public static long GetValue_Int64(DB_Connection DbConn, string Key)
         {
-            return Convert.ToInt64(DbConn.getScalar("SELECT Value_I64 FROM sequencers WHERE Name=" + Misc.DbTools.ValueToDBValue(Key)));
+            return Convert.ToInt64(DbConn.getScalar("SELECT Value_I64 FROM sequencers WHERE Name=" + DbTools.ValueToDBValue(Key)));
         }
 
         public static bool HasKey(DB_Connection DbConn, string Key)
         {
-            return Convert.ToInt32(DbConn.getScalar("SELECT ID FROM sequencers WHERE Name=" + Misc.DbTools.ValueToDBValue(Key))) != 0;
+            return Convert.ToInt32(DbConn.getScalar("SELECT ID FROM sequencers WHERE Name=" + DbTools.ValueToDBValue(Key))) != 0;
         }
 
         private static void InsertValue_Int32(DB_Connection DbConn, string Key, int Value)
@@ -132,7 +132,7 @@ namespace DatabaseLibrary.Misc
                 {
                 }
             }
-            return DbConn.nonquery("UPDATE sequencers SET Value_I32=" + Value.ToString() + " WHERE Name=" + Misc.DbTools.ValueToDBValue(Key)) != 0;
+            return DbConn.nonquery("UPDATE sequencers SET Value_I32=" + Value.ToString() + " WHERE Name=" + DbTools.ValueToDBValue(Key)) != 0;
         }
 
         public static bool SetValue_Int64(DB_Connection DbConn, string Key, long Value)
@@ -148,7 +148,7 @@ namespace DatabaseLibrary.Misc
                 {
                 }
             }
-            return DbConn.nonquery("UPDATE sequencers SET Value_I64=" + Value.ToString() + " WHERE Name=" + Misc.DbTools.ValueToDBValue(Key)) != 0;
+            return DbConn.nonquery("UPDATE sequencers SET Value_I64=" + Value.ToString() + " WHERE Name=" + DbTools.ValueToDBValue(Key)) != 0;
         }
     }
 }

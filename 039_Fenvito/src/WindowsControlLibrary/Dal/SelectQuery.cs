@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using DatabaseLibrary.Dal;
+using SortOrder = DatabaseLibrary.Dal.SortOrder;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;
 
@@ -255,8 +256,8 @@ namespace WindowsControlLibrary.Dal
 
                 if (groupFields.Count > 0)
                     sb.Append("\r\nGROUP BY ");
-                foreach (Expression field in groupFields)
-                    sb.Append(field.ExpressionString).Append(',');
+                foreach (Expression @field in groupFields)
+                    sb.Append(@field.ExpressionString).Append(',');
                 // Runs even without GROUP BY; it then overwrites the last character already
                 // emitted, typically the space after WHERE or a join line break.
                 sb[sb.Length - 1] = ' ';

@@ -8,7 +8,6 @@ using FiBuModul;
 using FiBuModul.Base;
 using FiBuModul.Jahresabschluss;
 using FiBuModul.Steuerschlüssel;
-using FiBuModul.Globalization;
 using FiBuModul.Controls.ArtikelTreeListView.Data;
 using WaWi.Belege.Base;
 using WaWi.Belege.Datev;

@@ -15,7 +15,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.LaufendeNummern;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace ReWeModul.Buchung.Data
 {

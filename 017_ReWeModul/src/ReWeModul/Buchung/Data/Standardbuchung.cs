@@ -19,7 +19,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 #endregion
 

@@ -20,7 +20,7 @@ using WaWi.Belege.Base;
 using WaWi.Geschäftspartner;
 using WaWi.MehrwertsteuerUmstellung;
 using rwMdl = ReWeModul.Sitzung;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.Base.Helper;
 using FiBuModul.Sachkonto;
 using WaWi.Belege.Interfaces;

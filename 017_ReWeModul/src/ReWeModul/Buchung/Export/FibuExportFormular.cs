@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Data;
 using System.IO;
@@ -24,8 +25,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Dialogfenster;
 using WindowsControlLibrary.Menueauswahl;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SpecialControls.FileDialogs;
-using WindowsControlLibrary.SpecialControls.FilterListViews;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.BaseControls.TextBoxen;
 using WindowsControlLibrary.BaseControls.ListViewControl;
@@ -67,7 +66,7 @@ namespace ReWeModul.Buchung.Export
         /// Erforderliche Designervariable.
         /// </summary>
         private System.ComponentModel.IContainer components;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbBuchungszeitraum;
+        private WindowsControlLibrary.FocusableGroupBox gbBuchungszeitraum;
         private WindowsControlLibrary.BaseControls.ZephirLabel laZeitraumBis;
         private WindowsControlLibrary.BaseControls.ZephirLabel laZeitraumVon;
         private WindowsControlLibrary.BaseControls.ZephirDatePicker dpZeitraumBis;
@@ -1278,7 +1277,7 @@ namespace ReWeModul.Buchung.Export
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FibuExportFormular));
-            this.gbBuchungszeitraum = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbBuchungszeitraum = new WindowsControlLibrary.FocusableGroupBox();
             this.laZeitraumBis = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.laZeitraumVon = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.dpZeitraumBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
@@ -1363,7 +1362,7 @@ namespace ReWeModul.Buchung.Export
             this.chZahlungenKontonr = new System.Windows.Forms.ColumnHeader();
             this.chZahlungenBLZ = new System.Windows.Forms.ColumnHeader();
             this.chZahlungenFälligAm = new System.Windows.Forms.ColumnHeader();
-            this.gbOptionen = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbOptionen = new WindowsControlLibrary.FocusableGroupBox();
             this.cbBelegpositionen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbSplitbuchungen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbZahlungsvorgänge = new WindowsControlLibrary.BaseControls.ZephirCheckBox();

@@ -1,5 +1,6 @@
 #region
 
+using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -268,7 +269,7 @@ public class OffenePostenSuchPanel : UserControl
     {
         this.components = new System.ComponentModel.Container();
         this.panel1 = new System.Windows.Forms.Panel();
-        this.gbOP = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+        this.gbOP = new WindowsControlLibrary.FocusableGroupBox();
         this.lvOPListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
         this.chBelegNR = new System.Windows.Forms.ColumnHeader();
         this.chBelDatum = new System.Windows.Forms.ColumnHeader();

@@ -21,7 +21,7 @@ using WindowsControlLibrary.Mandantenstammdaten;
 using WindowsControlLibrary.Adressverwaltung;
 using WindowsControlLibrary.Importexport;
 using WindowsControlLibrary.Skonto;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace ReWeModul.Buchung.GUI
 {

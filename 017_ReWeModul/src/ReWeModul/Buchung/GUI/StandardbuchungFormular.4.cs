@@ -21,7 +21,7 @@ using WindowsControlLibrary.Zahlungsverwaltung;
 using WindowsControlLibrary.Base.Timers;
 using WindowsControlLibrary.Zahlungsverwaltung.Data;
 using WindowsControlLibrary.Base.DataTypes.Attributes;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using ReWeModul.Buchung.Data.Buchungsausnahmen;
 using ReWeModul.Sitzung;
 

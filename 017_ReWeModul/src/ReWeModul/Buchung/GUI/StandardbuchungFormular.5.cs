@@ -30,7 +30,7 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Menue;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace ReWeModul.Buchung.GUI
 {

@@ -5,7 +5,7 @@ namespace Fenvito.Customizing.Controls
     using System.ComponentModel;
     using System.Windows.Forms;
     using WindowsControlLibrary;
-    using Fenvito.Globalization;
+    using WindowsControlLibrary.Globalization;
 
     public class ControlDialog : WindowsControlLibrary.FenvitoBaseDialog, WindowsControlLibrary.Interface.IControlDialog
     {

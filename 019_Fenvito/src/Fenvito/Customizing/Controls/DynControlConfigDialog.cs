@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 using System.Drawing.Design;
-using Fenvito.Globalization;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 #endregion
@@ -22,14 +22,14 @@ namespace Fenvito.Customizing.Controls
 		#region Members
 
 		private System.ComponentModel.Container components = null;
-		private WindowsControlLibrary.IntegerTextBox integerTextBox1;
-		private WindowsControlLibrary.IntegerTextBox integerTextBox2;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox integerTextBox1;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox integerTextBox2;
 		private WindowsControlLibrary.FenvitoLabel fenvitoLabel1;
 		private WindowsControlLibrary.FenvitoLabel fenvitoLabel2;
 		private WindowsControlLibrary.FenvitoButton fenvitoButtonOK;
 		private WindowsControlLibrary.FenvitoButton fenvitoButtonCancel;
 		private WindowsControlLibrary.FenvitoLabel fenvitoLabelTabIndex;
-		private WindowsControlLibrary.IntegerTextBox integerTextBoxTabIndex;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox integerTextBoxTabIndex;
 		private System.Windows.Forms.Panel panel;
 		private System.Windows.Forms.Panel panelComboBox;
 		private WindowsControlLibrary.FenvitoCheckBox fenvitoCheckBoxComboBoxType;
@@ -54,14 +54,14 @@ namespace Fenvito.Customizing.Controls
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( DynControlConfigDialog ) );
-			this.integerTextBox1 = new WindowsControlLibrary.IntegerTextBox();
-			this.integerTextBox2 = new WindowsControlLibrary.IntegerTextBox();
+			this.integerTextBox1 = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.integerTextBox2 = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.fenvitoLabel1 = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoLabel2 = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoButtonOK = new WindowsControlLibrary.FenvitoButton();
 			this.fenvitoButtonCancel = new WindowsControlLibrary.FenvitoButton();
 			this.fenvitoLabelTabIndex = new WindowsControlLibrary.FenvitoLabel();
-			this.integerTextBoxTabIndex = new WindowsControlLibrary.IntegerTextBox();
+			this.integerTextBoxTabIndex = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.panel = new System.Windows.Forms.Panel();
 			this.panelComboBox = new System.Windows.Forms.Panel();
 			this.fenvitoCheckBoxComboBoxType = new WindowsControlLibrary.FenvitoCheckBox();
@@ -222,27 +222,27 @@ namespace Fenvito.Customizing.Controls
 				}
 				this.panelComboBox.Visible = true;
 			}
-			else if( control is WindowsControlLibrary.IntegerTextBox )
+			else if( control is WindowsControlLibrary.SpecialControls.IntegerTextBox )
 			{
 				this.panel.Visible = true;
 				this.Text = Sprachtools.Translate("IntegerTextBox");
 				this.fenvitoLabel1.Text = Sprachtools.Translate("Anzahl Stellen");
-				this.integerTextBox1.Text = ((WindowsControlLibrary.IntegerTextBox)this.control).MaxLength.ToString();
+				this.integerTextBox1.Text = ((WindowsControlLibrary.SpecialControls.IntegerTextBox)this.control).MaxLength.ToString();
 				this.fenvitoLabel2.Visible = false;
 				this.integerTextBox2.Visible = false;
 			}
-			else if( control is WindowsControlLibrary.DecimalTextBox )
+			else if( control is WindowsControlLibrary.SpecialControls.DecimalTextBox )
 			{
 				this.panel.Visible = true;
 				// Format is expected to be "n" followed by the number of decimal places, so "n2"
 				// yields 2.
-				int iAfterComma = System.Convert.ToInt32( ((WindowsControlLibrary.DecimalTextBox)this.control).Format.Substring( 1 ) );
+				int iAfterComma = System.Convert.ToInt32( ((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).Format.Substring( 1 ) );
 				this.Text = Sprachtools.Translate("DecimalTextBox");
 				this.fenvitoLabel1.Text = Sprachtools.Translate("Gesamtstellen");
 				// Total digits are the integer-part length of MaxValue's text up to the "," plus
 				// the decimal places. For example, a MaxValue of 999,99 with Format "n2" gives 3 +
 				// 2 = 5. This relies on "," being the decimal separator in MaxValue's text.
-				int iTotal = System.Convert.ToInt32( ((WindowsControlLibrary.DecimalTextBox)this.control).MaxValue.ToString().Substring( 0, ((WindowsControlLibrary.DecimalTextBox)this.control).MaxValue.ToString().IndexOf( "," ) ).Length ) + iAfterComma;
+				int iTotal = System.Convert.ToInt32( ((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MaxValue.ToString().Substring( 0, ((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MaxValue.ToString().IndexOf( "," ) ).Length ) + iAfterComma;
 				this.integerTextBox1.Text = iTotal.ToString();
 				this.fenvitoLabel2.Text = Sprachtools.Translate("Nachkommastellen");
 				this.integerTextBox2.Text = iAfterComma.ToString();
@@ -277,7 +277,7 @@ namespace Fenvito.Customizing.Controls
 		{
 			int iDynSynapseID = ((DynControlTag)this.control.Tag).DynSynapseID;
 			string aDynControlConfig = "";
-			if( control is WindowsControlLibrary.IntegerTextBox )
+			if( control is WindowsControlLibrary.SpecialControls.IntegerTextBox )
 			{
 				if( this.integerTextBox1.Text.Length == 0 )
 				{
@@ -292,9 +292,9 @@ namespace Fenvito.Customizing.Controls
 					return;
 				}
 				aDynControlConfig = this.integerTextBox1.Text;
-				((WindowsControlLibrary.IntegerTextBox)this.control).MaxLength = this.integerTextBox1.Value;
+				((WindowsControlLibrary.SpecialControls.IntegerTextBox)this.control).MaxLength = this.integerTextBox1.Value;
 			}
-			else if( control is WindowsControlLibrary.DecimalTextBox )
+			else if( control is WindowsControlLibrary.SpecialControls.DecimalTextBox )
 			{
 				if( this.integerTextBox1.Text.Length == 0 || this.integerTextBox2.Text.Length == 0 )
 				{
@@ -336,12 +336,12 @@ namespace Fenvito.Customizing.Controls
 				{
 					after += "9";
 				}
-				((WindowsControlLibrary.DecimalTextBox)this.control).MaxValue = System.Convert.ToDecimal( before + "," + after );
-				((WindowsControlLibrary.DecimalTextBox)this.control).MinValue = ((WindowsControlLibrary.DecimalTextBox)this.control).MaxValue * -1;
-				((WindowsControlLibrary.DecimalTextBox)this.control).Format = "n" + this.integerTextBox2.Text;
+				((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MaxValue = System.Convert.ToDecimal( before + "," + after );
+				((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MinValue = ((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MaxValue * -1;
+				((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).Format = "n" + this.integerTextBox2.Text;
 				// The stored config for a decimal box is the MaxValue text. The constructor later
 				// derives the total and decimal counts back from it.
-				aDynControlConfig = ((WindowsControlLibrary.DecimalTextBox)this.control).MaxValue.ToString();
+				aDynControlConfig = ((WindowsControlLibrary.SpecialControls.DecimalTextBox)this.control).MaxValue.ToString();
 			}
 			else if( control is WindowsControlLibrary.FenvitoTextBox )
 			{

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Text.RegularExpressions;
 using System.Collections;
 using System.ComponentModel;
@@ -8,7 +9,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using Fenvito.Berichtsgenerator;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using Fenvito.SerializableContracts;
 
 namespace Fenvito.Customizing.Controls
@@ -32,15 +33,15 @@ namespace Fenvito.Customizing.Controls
 		private WindowsControlLibrary.FenvitoTextBox fenvitoTextBoxName;
 		private WindowsControlLibrary.FenvitoComboBox fenvitoComboBoxType;
 		private System.Windows.Forms.Panel panelDec;
-		private WindowsControlLibrary.IntegerTextBox fenvitoTextBoxDec1;
-		private WindowsControlLibrary.IntegerTextBox fenvitoTextBoxDec2;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox fenvitoTextBoxDec1;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox fenvitoTextBoxDec2;
 		private WindowsControlLibrary.FenvitoLabel fenvitoLabelDec1;
 		private WindowsControlLibrary.FenvitoLabel fenvitoLabelDec2;
 		private WindowsControlLibrary.FenvitoLabel fenvitoLabelDec3;
 		private WindowsControlLibrary.FenvitoLabel fenvitoLabelChar1;
 		private WindowsControlLibrary.FenvitoLabel fenvitoLabelChar2;
 		private System.Windows.Forms.Panel panelChar;
-		private WindowsControlLibrary.IntegerTextBox fenvitoTextBoxChar;
+		private WindowsControlLibrary.SpecialControls.IntegerTextBox fenvitoTextBoxChar;
 		private WindowsControlLibrary.FenvitoCheckBox fenvitoCheckBoxAllowNull;
 		/// <summary>
 		/// The order must match the items in fenvitoComboBoxType, because SelectedIndex is cast to
@@ -528,12 +529,12 @@ namespace Fenvito.Customizing.Controls
 			this.fenvitoLabelDec3 = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoLabelDec2 = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoLabelDec1 = new WindowsControlLibrary.FenvitoLabel();
-			this.fenvitoTextBoxDec2 = new WindowsControlLibrary.IntegerTextBox();
-			this.fenvitoTextBoxDec1 = new WindowsControlLibrary.IntegerTextBox();
+			this.fenvitoTextBoxDec2 = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
+			this.fenvitoTextBoxDec1 = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.panelChar = new System.Windows.Forms.Panel();
 			this.fenvitoLabelChar2 = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoLabelChar1 = new WindowsControlLibrary.FenvitoLabel();
-			this.fenvitoTextBoxChar = new WindowsControlLibrary.IntegerTextBox();
+			this.fenvitoTextBoxChar = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.fenvitoCheckBoxAllowNull = new WindowsControlLibrary.FenvitoCheckBox();
 			this.fenvitoCheckBoxSetDefaultValueOnSave = new WindowsControlLibrary.FenvitoCheckBox();
 			this.fenvitoLabelProperties = new WindowsControlLibrary.FenvitoLabel();

@@ -1,7 +1,8 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Fenvito.Customizing.Controls
 {
@@ -18,7 +19,7 @@ namespace Fenvito.Customizing.Controls
         private System.Windows.Forms.ColumnHeader columnHeaderType;
         private System.Windows.Forms.ColumnHeader columnHeaderAllowNull;
         private System.Windows.Forms.ColumnHeader columnHeaderKey;
-        private WindowsControlLibrary.EditableListView fenvitoListView;
+        private WindowsControlLibrary.SpecialControls.EditableListView fenvitoListView;
         private System.Windows.Forms.Panel panelBottom;
         
         private string[] comboboxTable = new string[] { "*** Eigene Tabelle ***", "varchar(250)", "" };
@@ -43,7 +44,7 @@ namespace Fenvito.Customizing.Controls
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DynControlContentSelectDialog));
-            this.fenvitoListView = new WindowsControlLibrary.EditableListView();
+            this.fenvitoListView = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.columnHeaderColumn = new System.Windows.Forms.ColumnHeader();
             this.columnHeaderType = new System.Windows.Forms.ColumnHeader();
             this.columnHeaderAllowNull = new System.Windows.Forms.ColumnHeader();
@@ -70,7 +71,7 @@ namespace Fenvito.Customizing.Controls
             this.fenvitoListView.FullRowSelect = true;
             this.fenvitoListView.GridLines = true;
             this.fenvitoListView.HideSelection = false;
-            this.fenvitoListView.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.Bearbeiten;
+            this.fenvitoListView.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.Bearbeiten;
             this.fenvitoListView.Location = new System.Drawing.Point(8, 8);
             this.fenvitoListView.Name = "fenvitoListView";
             this.fenvitoListView.Protected = false;
@@ -78,10 +79,10 @@ namespace Fenvito.Customizing.Controls
             this.fenvitoListView.TabIndex = 0;
             this.fenvitoListView.UseCompatibleStateImageBehavior = false;
             this.fenvitoListView.View = System.Windows.Forms.View.Details;
-            this.fenvitoListView.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.fenvitoListView_ItemLöschen);
-            this.fenvitoListView.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.fenvitoListView_ItemHinzufügen);
+            this.fenvitoListView.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.fenvitoListView_ItemLöschen);
+            this.fenvitoListView.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.fenvitoListView_ItemHinzufügen);
             this.fenvitoListView.SelectedIndexChanged += new System.EventHandler(this.fenvitoListView_SelectedIndexChanged);
-            this.fenvitoListView.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.fenvitoListView_ItemBearbeiten);
+            this.fenvitoListView.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.fenvitoListView_ItemBearbeiten);
             // 
             // columnHeaderColumn
             // 
@@ -321,7 +322,7 @@ namespace Fenvito.Customizing.Controls
             Close();
         }
 
-        private void fenvitoListView_ItemBearbeiten(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+        private void fenvitoListView_ItemBearbeiten(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
             fenvitoButtonCancel.Text = Sprachtools.Translate("Schließen");
 
@@ -341,7 +342,7 @@ namespace Fenvito.Customizing.Controls
             }
         }
 
-        private void fenvitoListView_ItemHinzufügen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+        private void fenvitoListView_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
             
         {
             if (fenvitoListView.SelectedItems.Count > 0)
@@ -366,7 +367,7 @@ namespace Fenvito.Customizing.Controls
             }
         }
 
-        private void fenvitoListView_ItemLöschen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+        private void fenvitoListView_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
             DB_Connection conn = Benutzerverwaltung.User.Current.Datenbankverbindung;
 

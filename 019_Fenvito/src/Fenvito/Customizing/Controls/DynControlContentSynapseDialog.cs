@@ -4,9 +4,9 @@ namespace Fenvito.Customizing.Controls
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
 	using DatabaseLibrary;
-	using Fenvito.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	public class DynControlContentSynapseDialog : WindowsControlLibrary.FenvitoBaseDialog
 	{

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
@@ -8,16 +9,16 @@ namespace Fenvito.Customizing.Controls
 	/// <summary>
 	/// Zusammenfassung für DynControlContentTableDialog.
 	/// </summary>
-	public class DynControlContentTableDialog : WindowsControlLibrary.ZephirBaseDialog
+	public class DynControlContentTableDialog : WindowsControlLibrary.Base.ZephirBaseDialog
 	{
 		/// <summary>
 		/// Erforderliche Designervariable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 		private System.Windows.Forms.ColumnHeader columnHeaderTable;
-		private WindowsControlLibrary.ZephirListView zephirListView;
-		private WindowsControlLibrary.ZephirButton zephirButtonOK;
-		private WindowsControlLibrary.ZephirButton zephirButtonCancel;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView zephirListView;
+		private WindowsControlLibrary.BaseControls.ZephirButton zephirButtonOK;
+		private WindowsControlLibrary.BaseControls.ZephirButton zephirButtonCancel;
 
 		public string Table;
 
@@ -42,9 +43,9 @@ namespace Fenvito.Customizing.Controls
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DynControlContentTableDialog));
 			this.columnHeaderTable = new System.Windows.Forms.ColumnHeader();
-			this.zephirListView = new WindowsControlLibrary.ZephirListView();
-			this.zephirButtonOK = new WindowsControlLibrary.ZephirButton();
-			this.zephirButtonCancel = new WindowsControlLibrary.ZephirButton();
+			this.zephirListView = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
+			this.zephirButtonOK = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.zephirButtonCancel = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.SuspendLayout();
 			// 
 			// columnHeaderTable

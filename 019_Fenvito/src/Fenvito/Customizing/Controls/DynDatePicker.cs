@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 using Fenvito;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Fenvito.Customizing.Controls
 {

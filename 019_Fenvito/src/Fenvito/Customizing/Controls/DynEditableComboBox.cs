@@ -1,17 +1,18 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Windows.Forms;
 using System.ComponentModel;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Fenvito.Customizing.Controls
 {
     /// <summary>
     /// Editierbare ComboBox mit Editierfunktion
     /// </summary>
-    public class DynEditableComboBox : WindowsControlLibrary.EditableComboBox
+    public class DynEditableComboBox : WindowsControlLibrary.SpecialControls.EditableComboBox
     {
         private System.ComponentModel.IContainer components = null;
 		private DynamischesFeld dynField;

@@ -1,17 +1,20 @@
+using WindowsControlLibrary.BaseControls;
 using System;
+using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Data;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Interfaces;
+using WindowsControlLibrary.SpecialControls;
 
 namespace Fenvito.Customizing.Controls
 {

@@ -5,11 +5,11 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;
 
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace Fenvito.Customizing.MenuConfig
 {

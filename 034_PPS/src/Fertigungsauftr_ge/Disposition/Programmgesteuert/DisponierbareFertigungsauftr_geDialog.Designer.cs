@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -61,7 +62,7 @@ partial class DisponierbareFertigungsaufträgeDialog
 		this.chFaEnde = new System.Windows.Forms.ColumnHeader();
 		this.chLiefertermin = new System.Windows.Forms.ColumnHeader();
 		this.chBearbeiter = new System.Windows.Forms.ColumnHeader();
-		this.gbAufträge = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+		this.gbAufträge = new WindowsControlLibrary.FocusableGroupBox();
 		this.buAutomatisch = new WindowsControlLibrary.BaseControls.ZephirButton();
 		this.buManuell = new WindowsControlLibrary.BaseControls.ZephirButton();
 		((System.Windows.Forms.Control)this.gbAufträge).SuspendLayout();

@@ -10,18 +10,18 @@ using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Commands;
 using PPS.Planung.Baukasten;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 {
 	/// <summary>
 	/// Zusammenfassung für EntnahmeübersichtDialog.
 	/// </summary>
-	public class EntnahmeübersichtDialog : WindowsControlLibrary.ZephirDialog
+	public class EntnahmeübersichtDialog : WindowsControlLibrary.Base.ZephirDialog
 	{
 		private System.Windows.Forms.ColumnHeader chZeitraumanfang;
 		private System.Windows.Forms.GroupBox gbEntnahme;
-		private WindowsControlLibrary.ZephirListView lvEntnahme;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvEntnahme;
 		private System.Windows.Forms.ColumnHeader chArtNrEntnahme;
 		private System.Windows.Forms.ColumnHeader chLagerBereichEntnahme;
 		private System.Windows.Forms.ColumnHeader chBezEntnahme;
@@ -29,7 +29,7 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 		private System.Windows.Forms.ColumnHeader chArbeitsgang;
 		private System.Windows.Forms.ColumnHeader chZeitraumende;
 		private System.Windows.Forms.GroupBox gbArbeitsgang;
-		private WindowsControlLibrary.ZephirListView lvArbeitsgang;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvArbeitsgang;
 		private System.Windows.Forms.ColumnHeader chArtBezeichnungEntnahme;
 
 		private System.ComponentModel.IContainer components;
@@ -200,7 +200,7 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(EntnahmeübersichtDialog));
 			this.chZeitraumanfang = new System.Windows.Forms.ColumnHeader();
 			this.gbEntnahme = new System.Windows.Forms.GroupBox();
-			this.lvEntnahme = new WindowsControlLibrary.ZephirListView();
+			this.lvEntnahme = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chArtBezeichnungEntnahme = new System.Windows.Forms.ColumnHeader();
 			this.chArtNrEntnahme = new System.Windows.Forms.ColumnHeader();
 			this.chBezEntnahme = new System.Windows.Forms.ColumnHeader();
@@ -209,7 +209,7 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 			this.chArbeitsgang = new System.Windows.Forms.ColumnHeader();
 			this.chZeitraumende = new System.Windows.Forms.ColumnHeader();
 			this.gbArbeitsgang = new System.Windows.Forms.GroupBox();
-			this.lvArbeitsgang = new WindowsControlLibrary.ZephirListView();
+			this.lvArbeitsgang = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chArbeitsgangNummer = new System.Windows.Forms.ColumnHeader();
 			this.gbEntnahme.SuspendLayout();
 			this.gbArbeitsgang.SuspendLayout();

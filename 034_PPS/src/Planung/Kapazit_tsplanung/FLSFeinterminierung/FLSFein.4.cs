@@ -13,7 +13,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BugReporterDialoge;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.SpecialControls.Drucken;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.SpecialControls.TreeListView;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 using PPS.Data;
 using PPS.Data.Functions;
-using NPlot.Drawing2D;
 using NPlot.Windows;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;

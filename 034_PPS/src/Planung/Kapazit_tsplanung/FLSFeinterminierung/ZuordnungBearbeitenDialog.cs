@@ -1,4 +1,5 @@
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
+using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -6,7 +6,6 @@ using DatabaseLibrary;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Arbeitsgänge;
-using WindowsControlLibrary.SpecialControls.fbe;
 using System.Windows.Forms;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.Globalization;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -8,7 +9,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.SpecialControls.Masken;
 using System.Windows.Forms;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung

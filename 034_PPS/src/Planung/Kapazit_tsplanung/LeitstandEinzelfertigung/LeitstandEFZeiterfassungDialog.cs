@@ -1,4 +1,5 @@
 #region Explicit Dependencies
+using WindowsControlLibrary;
 using System;
 using System.Collections;
 using System.Collections.Generic;

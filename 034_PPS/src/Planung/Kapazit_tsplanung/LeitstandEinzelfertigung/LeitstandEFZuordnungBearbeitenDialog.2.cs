@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Collections;
 using System.ComponentModel;
@@ -14,9 +15,11 @@ using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
@@ -37,7 +40,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		private System.Windows.Forms.ColumnHeader chLiefertermin;
 		private ArbeitsgangPicker ucArbeitsgang;
 		private System.Windows.Forms.Label label7;
-		private WindowsControlLibrary.DecimalTextBox tbdBrutto;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbdBrutto;
 		private WindowsControlLibrary.FenvitoDateTimePicker dtEnde;
 		private WindowsControlLibrary.FenvitoDateTimePicker dtStart;
 		private System.Windows.Forms.Label labelEnde;
@@ -49,7 +52,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		private WindowsControlLibrary.FenvitoLabel fenvitoLabel5;
 		private System.Windows.Forms.Label label9;
 		private System.Windows.Forms.Label label8;
-		private WindowsControlLibrary.DecimalTextBox tbdNetto;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbdNetto;
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.ColumnHeader chBrutto;
 		private System.Windows.Forms.ColumnHeader chNetto;
@@ -1251,7 +1254,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			this.label4 = new System.Windows.Forms.Label();
 			this.panelZeiten = new System.Windows.Forms.Panel();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.dtWerktag = new WindowsControlLibrary.DecimalTextBox();
+			this.dtWerktag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.fenvitoLabel9 = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoLabel12 = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoLabel10 = new WindowsControlLibrary.FenvitoLabel();
@@ -1260,9 +1263,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			this.fenvitoLabel4 = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoLabel7 = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoLabel13 = new WindowsControlLibrary.FenvitoLabel();
-			this.dtSonntag = new WindowsControlLibrary.DecimalTextBox();
-			this.dtSamstag = new WindowsControlLibrary.DecimalTextBox();
-			this.dtFeiertag = new WindowsControlLibrary.DecimalTextBox();
+			this.dtSonntag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.dtSamstag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.dtFeiertag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.tbLetzterToolTip = new WindowsControlLibrary.FenvitoTextBox();
 			this.label5 = new System.Windows.Forms.Label();
 			this.tbNettoAG = new WindowsControlLibrary.FenvitoTextBox();
@@ -1270,9 +1273,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			this.label6 = new System.Windows.Forms.Label();
 			this.tbNetto = new WindowsControlLibrary.FenvitoTextBox();
 			this.label9 = new System.Windows.Forms.Label();
-			this.tbdNettoAG = new WindowsControlLibrary.DecimalTextBox();
+			this.tbdNettoAG = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.label8 = new System.Windows.Forms.Label();
-			this.tbdNetto = new WindowsControlLibrary.DecimalTextBox();
+			this.tbdNetto = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.gbNachbarn = new System.Windows.Forms.GroupBox();
 			this.lvWeitere = new WindowsControlLibrary.FenvitoListView();
 			this.chWeitereVon = new System.Windows.Forms.ColumnHeader();
@@ -1280,10 +1283,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			this.chWeitereBrutto = new System.Windows.Forms.ColumnHeader();
 			this.chWeitereNetto = new System.Windows.Forms.ColumnHeader();
 			this.gbTage = new System.Windows.Forms.GroupBox();
-			this.dtEinzeltag = new WindowsControlLibrary.DecimalTextBox();
+			this.dtEinzeltag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.fenvitoLabel14 = new WindowsControlLibrary.FenvitoLabel();
 			this.label14 = new System.Windows.Forms.Label();
-			this.dtTagesNetto = new WindowsControlLibrary.DecimalTextBox();
+			this.dtTagesNetto = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.label13 = new System.Windows.Forms.Label();
 			this.dtTag = new WindowsControlLibrary.FenvitoDatePicker();
 			this.label12 = new System.Windows.Forms.Label();
@@ -1299,7 +1302,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			this.tbBrutto = new WindowsControlLibrary.FenvitoTextBox();
 			this.dtStart = new WindowsControlLibrary.FenvitoDateTimePicker();
 			this.dtEnde = new WindowsControlLibrary.FenvitoDateTimePicker();
-			this.tbdBrutto = new WindowsControlLibrary.DecimalTextBox();
+			this.tbdBrutto = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.label7 = new System.Windows.Forms.Label();
 			this.fenvitoLabel6 = new WindowsControlLibrary.FenvitoLabel();
 			this.tbKommentar = new WindowsControlLibrary.FenvitoTextBox();
@@ -1319,9 +1322,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			this.fenvitoLabel17 = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoLabel16 = new WindowsControlLibrary.FenvitoLabel();
 			this.fenvitoLabel15 = new WindowsControlLibrary.FenvitoLabel();
-			this.dtFLKosten = new WindowsControlLibrary.DecimalTextBox();
+			this.dtFLKosten = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.cobStatus = new WindowsControlLibrary.FenvitoComboBox();
-			this.tbAnzAK = new WindowsControlLibrary.IntegerTextBox();
+			this.tbAnzAK = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.cobBearbTyp = new WindowsControlLibrary.FenvitoComboBox();
 			this.fenvitoLabel3 = new WindowsControlLibrary.FenvitoLabel();
 			this.groupBox6 = new System.Windows.Forms.GroupBox();

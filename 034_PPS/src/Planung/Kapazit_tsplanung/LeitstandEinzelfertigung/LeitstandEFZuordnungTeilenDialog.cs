@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -6,6 +8,7 @@ using WindowsControlLibrary;
 
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 using System.Drawing;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
@@ -52,18 +55,18 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 				// and 4 in the hour unit.
 				if (teil1Days == 0 || teil1Days > 1)
 				{
-					ucTeil1.WertEinheit = new WertEinheit(teil1Days, Einheiten.GetEinheitByID(14));
-					ucTeil2.WertEinheit = new WertEinheit(teil2Days, Einheiten.GetEinheitByID(14));
+					ucTeil1.WertEinheit = new WertEinheit(teil1Days, EinheitenTabelle.GetEinheitByID(14));
+					ucTeil2.WertEinheit = new WertEinheit(teil2Days, EinheitenTabelle.GetEinheitByID(14));
 				}
 				else if (Math.Round(teil1Days * 24, 4) >= 1)
 				{
-					ucTeil1.WertEinheit = new WertEinheit(teil1Days * 24, Einheiten.GetEinheitByID(13));
-					ucTeil2.WertEinheit = new WertEinheit(teil2Days * 24, Einheiten.GetEinheitByID(13));
+					ucTeil1.WertEinheit = new WertEinheit(teil1Days * 24, EinheitenTabelle.GetEinheitByID(13));
+					ucTeil2.WertEinheit = new WertEinheit(teil2Days * 24, EinheitenTabelle.GetEinheitByID(13));
 				}
 				else
 				{
-					ucTeil1.WertEinheit = new WertEinheit(teil1Days * 24 * 60, Einheiten.GetEinheitByID(12));
-					ucTeil2.WertEinheit = new WertEinheit(teil2Days * 24 * 60, Einheiten.GetEinheitByID(12));
+					ucTeil1.WertEinheit = new WertEinheit(teil1Days * 24 * 60, EinheitenTabelle.GetEinheitByID(12));
+					ucTeil2.WertEinheit = new WertEinheit(teil2Days * 24 * 60, EinheitenTabelle.GetEinheitByID(12));
 				}
 
 				// Calling both handlers clamps the initial times to MINDATE/MAXDATE and aligns
@@ -89,8 +92,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			// Both parts are converted to minutes so that Start and Split can be moved back from
 			// the new end while keeping each part's gross duration. A part with no value or no
 			// unit counts as zero.
-			double dRunden1 = ucTeil1.WertEinheit != null && ucTeil1.WertEinheit.AktEinheit != null ? (double)ucTeil1.WertEinheit.Convert(Einheiten.GetEinheitByID(12)).Wert : 0;
-			double dRunden2 = ucTeil2.WertEinheit != null && ucTeil2.WertEinheit.AktEinheit != null ? (double)ucTeil2.WertEinheit.Convert(Einheiten.GetEinheitByID(12)).Wert : 0;
+			double dRunden1 = ucTeil1.WertEinheit != null && ucTeil1.WertEinheit.AktEinheit != null ? (double)ucTeil1.WertEinheit.Convert(EinheitenTabelle.GetEinheitByID(12)).Wert : 0;
+			double dRunden2 = ucTeil2.WertEinheit != null && ucTeil2.WertEinheit.AktEinheit != null ? (double)ucTeil2.WertEinheit.Convert(EinheitenTabelle.GetEinheitByID(12)).Wert : 0;
 
 			if (dtEnde.Value > LeitstandEF.MAXDATE)
 				dtEnde.Value = LeitstandEF.MAXDATE;
@@ -131,8 +134,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 			// The parts are rebuilt in seconds and then converted to the unit each control already
 			// shows, so the user's chosen unit is kept.
-			WertEinheit w = new WertEinheit((decimal)(dtTeilen.Value - dtStart.Value).TotalSeconds, Einheiten.GetEinheitByID(11));
-			WertEinheit w2 = new WertEinheit((decimal)(dtEnde.Value - dtTeilen.Value).TotalSeconds, Einheiten.GetEinheitByID(11));
+			WertEinheit w = new WertEinheit((decimal)(dtTeilen.Value - dtStart.Value).TotalSeconds, EinheitenTabelle.GetEinheitByID(11));
+			WertEinheit w2 = new WertEinheit((decimal)(dtEnde.Value - dtTeilen.Value).TotalSeconds, EinheitenTabelle.GetEinheitByID(11));
 			w.ConvertTo(ucTeil1.WertEinheit.AktEinheit);
 			w2.ConvertTo(ucTeil2.WertEinheit.AktEinheit);
 			ucTeil1.WertEinheit = w;
@@ -146,8 +149,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			if (dtStart.ZephirValue == null)
 				dtStart.Value = lefz.StartZeitUTC.ToLocalTime();
 
-			double dRunden1 = ucTeil1.WertEinheit != null && ucTeil1.WertEinheit.AktEinheit != null ? (double)ucTeil1.WertEinheit.Convert(Einheiten.GetEinheitByID(12)).Wert : 0;
-			double dRunden2 = ucTeil2.WertEinheit != null && ucTeil2.WertEinheit.AktEinheit != null ? (double)ucTeil2.WertEinheit.Convert(Einheiten.GetEinheitByID(12)).Wert : 0;
+			double dRunden1 = ucTeil1.WertEinheit != null && ucTeil1.WertEinheit.AktEinheit != null ? (double)ucTeil1.WertEinheit.Convert(EinheitenTabelle.GetEinheitByID(12)).Wert : 0;
+			double dRunden2 = ucTeil2.WertEinheit != null && ucTeil2.WertEinheit.AktEinheit != null ? (double)ucTeil2.WertEinheit.Convert(EinheitenTabelle.GetEinheitByID(12)).Wert : 0;
 
 			// The latest allowed start is MAXDATE minus both durations, so the derived End stays
 			// within the board's upper limit. For example, parts of 60 and 30 minutes put the
@@ -176,31 +179,31 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		{
 			// A unit other than seconds, minutes or hours, or a missing one, falls back to days.
 			if (ucTeil1.WertEinheit == null || ucTeil1.WertEinheit.AktEinheit == null || (ucTeil1.WertEinheit.AktEinheit.ID != 13 && ucTeil1.WertEinheit.AktEinheit.ID != 12 && ucTeil1.WertEinheit.AktEinheit.ID != 11))
-				ucTeil1.WertEinheit = new WertEinheit((decimal)(dtTeilen.Value.ToUniversalTime() - dtStart.Value.ToUniversalTime()).TotalDays, Einheiten.GetEinheitByID(14));
+				ucTeil1.WertEinheit = new WertEinheit((decimal)(dtTeilen.Value.ToUniversalTime() - dtStart.Value.ToUniversalTime()).TotalDays, EinheitenTabelle.GetEinheitByID(14));
 			else if (ucTeil1.WertEinheit.AktEinheit.ID == 13)
-				ucTeil1.WertEinheit = new WertEinheit((decimal)(dtTeilen.Value.ToUniversalTime() - dtStart.Value.ToUniversalTime()).TotalHours, Einheiten.GetEinheitByID(13));
+				ucTeil1.WertEinheit = new WertEinheit((decimal)(dtTeilen.Value.ToUniversalTime() - dtStart.Value.ToUniversalTime()).TotalHours, EinheitenTabelle.GetEinheitByID(13));
 			else if (ucTeil1.WertEinheit.AktEinheit.ID == 12)
-				ucTeil1.WertEinheit = new WertEinheit((decimal)(dtTeilen.Value.ToUniversalTime() - dtStart.Value.ToUniversalTime()).TotalMinutes, Einheiten.GetEinheitByID(12));
+				ucTeil1.WertEinheit = new WertEinheit((decimal)(dtTeilen.Value.ToUniversalTime() - dtStart.Value.ToUniversalTime()).TotalMinutes, EinheitenTabelle.GetEinheitByID(12));
 			else
-				ucTeil1.WertEinheit = new WertEinheit((decimal)(dtTeilen.Value.ToUniversalTime() - dtStart.Value.ToUniversalTime()).TotalSeconds, Einheiten.GetEinheitByID(11));
+				ucTeil1.WertEinheit = new WertEinheit((decimal)(dtTeilen.Value.ToUniversalTime() - dtStart.Value.ToUniversalTime()).TotalSeconds, EinheitenTabelle.GetEinheitByID(11));
 
 			if (ucTeil2.WertEinheit == null || ucTeil2.WertEinheit.AktEinheit == null || (ucTeil2.WertEinheit.AktEinheit.ID != 13 && ucTeil2.WertEinheit.AktEinheit.ID != 12 && ucTeil2.WertEinheit.AktEinheit.ID != 11))
-				ucTeil2.WertEinheit = new WertEinheit((decimal)(dtEnde.Value.ToUniversalTime() - dtTeilen.Value.ToUniversalTime()).TotalDays, Einheiten.GetEinheitByID(14));
+				ucTeil2.WertEinheit = new WertEinheit((decimal)(dtEnde.Value.ToUniversalTime() - dtTeilen.Value.ToUniversalTime()).TotalDays, EinheitenTabelle.GetEinheitByID(14));
 			else if (ucTeil2.WertEinheit.AktEinheit.ID == 13)
-				ucTeil2.WertEinheit = new WertEinheit((decimal)(dtEnde.Value.ToUniversalTime() - dtTeilen.Value.ToUniversalTime()).TotalHours, Einheiten.GetEinheitByID(13));
+				ucTeil2.WertEinheit = new WertEinheit((decimal)(dtEnde.Value.ToUniversalTime() - dtTeilen.Value.ToUniversalTime()).TotalHours, EinheitenTabelle.GetEinheitByID(13));
 			else if (ucTeil2.WertEinheit.AktEinheit.ID == 12)
-				ucTeil2.WertEinheit = new WertEinheit((decimal)(dtEnde.Value.ToUniversalTime() - dtTeilen.Value.ToUniversalTime()).TotalMinutes, Einheiten.GetEinheitByID(12));
+				ucTeil2.WertEinheit = new WertEinheit((decimal)(dtEnde.Value.ToUniversalTime() - dtTeilen.Value.ToUniversalTime()).TotalMinutes, EinheitenTabelle.GetEinheitByID(12));
 			else
-				ucTeil2.WertEinheit = new WertEinheit((decimal)(dtEnde.Value.ToUniversalTime() - dtTeilen.Value.ToUniversalTime()).TotalSeconds, Einheiten.GetEinheitByID(11));
+				ucTeil2.WertEinheit = new WertEinheit((decimal)(dtEnde.Value.ToUniversalTime() - dtTeilen.Value.ToUniversalTime()).TotalSeconds, EinheitenTabelle.GetEinheitByID(11));
 		}
 
 		private void ucTeil1_Leave(object sender, EventArgs e)
 		{
 			// An emptied part defaults to one minute so that Start and End keep a positive gap.
 			if (ucTeil1.WertEinheit == null)
-				ucTeil1.WertEinheit = new WertEinheit(1, Einheiten.GetEinheitByID(12));
+				ucTeil1.WertEinheit = new WertEinheit(1, EinheitenTabelle.GetEinheitByID(12));
 
-			WertEinheit w = ucTeil1.WertEinheit.GetConverted(Einheiten.GetEinheitByID(12));
+			WertEinheit w = ucTeil1.WertEinheit.GetConverted(EinheitenTabelle.GetEinheitByID(12));
 			// Changing part 1 keeps the split fixed and moves Start. Changing part 2 keeps the
 			// split fixed and moves End.
 			dtStart.Value = dtTeilen.Value.AddMinutes(0 - (double)w.Wert);
@@ -211,9 +214,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		private void ucTeil2_Leave(object sender, EventArgs e)
 		{
 			if (ucTeil2.WertEinheit == null)
-				ucTeil2.WertEinheit = new WertEinheit(1, Einheiten.GetEinheitByID(12));
+				ucTeil2.WertEinheit = new WertEinheit(1, EinheitenTabelle.GetEinheitByID(12));
 
-			WertEinheit w = ucTeil2.WertEinheit.GetConverted(Einheiten.GetEinheitByID(12));
+			WertEinheit w = ucTeil2.WertEinheit.GetConverted(EinheitenTabelle.GetEinheitByID(12));
 			dtEnde.Value = dtTeilen.Value.AddMinutes((double)w.Wert);
 
 			dtEnde_Leave(null, null);
@@ -245,13 +248,13 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			this.label2 = new System.Windows.Forms.Label();
 			this.label3 = new System.Windows.Forms.Label();
 			this.label4 = new System.Windows.Forms.Label();
-			this.dtStart = new WindowsControlLibrary.ZephirDateTimePicker();
-			this.dtTeilen = new WindowsControlLibrary.ZephirDateTimePicker();
-			this.dtEnde = new WindowsControlLibrary.ZephirDateTimePicker();
+			this.dtStart = new WindowsControlLibrary.BaseControls.ZephirDateTimePicker();
+			this.dtTeilen = new WindowsControlLibrary.BaseControls.ZephirDateTimePicker();
+			this.dtEnde = new WindowsControlLibrary.BaseControls.ZephirDateTimePicker();
 			this.label5 = new System.Windows.Forms.Label();
 			this.label6 = new System.Windows.Forms.Label();
-			this.ucTeil1 = new WindowsControlLibrary.EinheitenControl();
-			this.ucTeil2 = new WindowsControlLibrary.EinheitenControl();
+			this.ucTeil1 = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+			this.ucTeil2 = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
 			this.groupBox = new System.Windows.Forms.GroupBox();
 			this.groupBox.SuspendLayout();
 			this.SuspendLayout();

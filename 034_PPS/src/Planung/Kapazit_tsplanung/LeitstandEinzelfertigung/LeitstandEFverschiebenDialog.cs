@@ -1,12 +1,14 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Base;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Dialogs;
 using WindowsControlLibrary.MessageDialog;
@@ -19,10 +21,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 	public class LeitstandEFverschiebenDialog : ZephirDialog
 	{
 		private System.Windows.Forms.GroupBox groupBox;
-		private WindowsControlLibrary.ZephirRadioButton rbStart;
-		private WindowsControlLibrary.ZephirDateTimePicker dtEnde;
-		private WindowsControlLibrary.ZephirDateTimePicker dtStart;
-		private WindowsControlLibrary.ZephirRadioButton rbEnde;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbStart;
+		private WindowsControlLibrary.BaseControls.ZephirDateTimePicker dtEnde;
+		private WindowsControlLibrary.BaseControls.ZephirDateTimePicker dtStart;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbEnde;
 		/// <summary>
 		/// Erforderlicher Designervariable.
 		/// </summary>
@@ -36,7 +38,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.ColumnHeader chZuordnung;
-		private WindowsControlLibrary.ZephirComboBox cobZuo;
+		private WindowsControlLibrary.BaseControls.ZephirComboBox cobZuo;
 		private IList<LEFzuordnung> listeVorwärtsNachEnde;
 		private bool isLoading = true;
 
@@ -445,18 +447,18 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		{
 			this.groupBox = new System.Windows.Forms.GroupBox();
 			this.label2 = new System.Windows.Forms.Label();
-			this.cobZuo = new WindowsControlLibrary.ZephirComboBox();
-			this.lv = new WindowsControlLibrary.ZephirListView();
+			this.cobZuo = new WindowsControlLibrary.BaseControls.ZephirComboBox();
+			this.lv = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chPos = new System.Windows.Forms.ColumnHeader();
 			this.chZeitraumVon = new System.Windows.Forms.ColumnHeader();
 			this.chZeitraumBis = new System.Windows.Forms.ColumnHeader();
 			this.chArbeitsgang = new System.Windows.Forms.ColumnHeader();
 			this.chZuordnung = new System.Windows.Forms.ColumnHeader();
 			this.label1 = new System.Windows.Forms.Label();
-			this.dtEnde = new WindowsControlLibrary.ZephirDateTimePicker();
-			this.dtStart = new WindowsControlLibrary.ZephirDateTimePicker();
-			this.rbEnde = new WindowsControlLibrary.ZephirRadioButton();
-			this.rbStart = new WindowsControlLibrary.ZephirRadioButton();
+			this.dtEnde = new WindowsControlLibrary.BaseControls.ZephirDateTimePicker();
+			this.dtStart = new WindowsControlLibrary.BaseControls.ZephirDateTimePicker();
+			this.rbEnde = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.rbStart = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
 			this.groupBox.SuspendLayout();
 			this.SuspendLayout();
 			// 

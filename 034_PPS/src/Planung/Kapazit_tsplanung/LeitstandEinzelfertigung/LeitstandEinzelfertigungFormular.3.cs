@@ -13,7 +13,7 @@ using WindowsControlLibrary.Arrangement;
 using WindowsControlLibrary.Box;
 using WindowsControlLibrary.Buttons;
 using WindowsControlLibrary.Dialoge;
-using LVCT = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes;
+using LVCT = WindowsControlLibrary.ZephirColumnTypes;
 
 using WaWi;
 using WaWi.Belege.Interfaces;

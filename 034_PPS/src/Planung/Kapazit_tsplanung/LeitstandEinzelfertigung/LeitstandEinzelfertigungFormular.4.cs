@@ -3,7 +3,7 @@ using DatabaseLibrary.Base;
 using PPS.DruckModul.LeitstandEinzelfertigung;
 using PPS.Einrichtung;
 using PPS.Fertigungsaufträge;
-using PPS.Globalization;
+using WindowsControlLibrary.Globalization;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using PPS.Reports.LeitstandEinzelfertigung;
 using System;
@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 

@@ -17,7 +17,6 @@ using WindowsControlLibrary.MessageDialogues;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using DatabaseLibrary;
-using WindowsControlLibrary.SpecialControls.UserControl;
 
 using PPS.Planung.Fertigung;
 using PPS.Planung.Fertigung.Allgemein;
@@ -33,7 +32,6 @@ using WaWi.Warenlager;
 
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using Microsoft.Win32;
-using WindowsControlLibrary.SpecialControls.Dialoge;
 using PPS.Lohn;
 using WindowsControlLibrary.Scripting;
 

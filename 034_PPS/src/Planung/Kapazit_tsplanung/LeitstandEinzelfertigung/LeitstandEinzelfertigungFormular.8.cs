@@ -10,7 +10,6 @@ using System.Drawing.Printing;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.SpecialControls.DrawingTools;
 using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
 using WindowsControlLibrary.Utility;

@@ -14,7 +14,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection;
+using static WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection;
 using WindowsControlLibrary.UtilityClasses.Security;
 using CheckBox = System.Windows.Forms.CheckBox;
 using Control = System.Windows.Forms.Control;

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Drawing;
 
@@ -543,7 +544,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
             // The order in which headings are added fixes the section index used for painting: 0
             // Maschinen, 1 Arbeitskräfte, 2 Ablagen, 3 Fremdleister, 4 Spedition.
-            Add(new ÜberschriftenObjekt(Fenvito.Globalization.Sprachtools.Translate("Maschinen"), colorOddMasch, LEFzuordnungTyp.MASCHINE));
+            Add(new ÜberschriftenObjekt(WindowsControlLibrary.Globalization.Sprachtools.Translate("Maschinen"), colorOddMasch, LEFzuordnungTyp.MASCHINE));
             List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> lzn;
             List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschZeiterfassung> lseN;
             bool odd = true;
@@ -565,14 +566,14 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 odd = !odd;
             }
             aküo = null;
-            Add(new ÜberschriftenObjekt(Fenvito.Globalization.Sprachtools.Translate("Arbeitskräfte"), colorOddAK, LEFzuordnungTyp.ARBEITSKRAFT));
+            Add(new ÜberschriftenObjekt(WindowsControlLibrary.Globalization.Sprachtools.Translate("Arbeitskräfte"), colorOddAK, LEFzuordnungTyp.ARBEITSKRAFT));
             aküo = new ArbeitskraftübersichtObjekt("", colorEvenAK, panel);
             aküo.Akvh = akvh;
             aküo.AkvhPlan = ArbeitskraftVerfügbarkeitHelper.GetIstWerte(zuordnungen, panel.AnzeigeVonLokal, panel.AnzeigeBisLokal);
             Add(aküo);
 
             bool lagerodd = true;
-            ÜberschriftenObjekt lager = new ÜberschriftenObjekt(Fenvito.Globalization.Sprachtools.Translate("Ablagen"), colorOddLager, LEFzuordnungTyp.LAGER);
+            ÜberschriftenObjekt lager = new ÜberschriftenObjekt(WindowsControlLibrary.Globalization.Sprachtools.Translate("Ablagen"), colorOddLager, LEFzuordnungTyp.LAGER);
             // The section heading is shown only once at least one row of its type has been added.
             lager.Visible = false;
             Add(lager);
@@ -596,7 +597,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             }
 
             bool flodd = true;
-            ÜberschriftenObjekt fremdleister = new ÜberschriftenObjekt(Fenvito.Globalization.Sprachtools.Translate("Fremdleister"), colorOddFL, LEFzuordnungTyp.FREMDLEISTER);
+            ÜberschriftenObjekt fremdleister = new ÜberschriftenObjekt(WindowsControlLibrary.Globalization.Sprachtools.Translate("Fremdleister"), colorOddFL, LEFzuordnungTyp.FREMDLEISTER);
             fremdleister.Visible = false;
             Add(fremdleister);
             foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFablage a in lefAblageCol)
@@ -619,7 +620,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             }
 
             bool spedodd = true;
-            ÜberschriftenObjekt spedition = new ÜberschriftenObjekt(Fenvito.Globalization.Sprachtools.Translate("Spedition"), colorOddSped, LEFzuordnungTyp.SPEDITION);
+            ÜberschriftenObjekt spedition = new ÜberschriftenObjekt(WindowsControlLibrary.Globalization.Sprachtools.Translate("Spedition"), colorOddSped, LEFzuordnungTyp.SPEDITION);
             spedition.Visible = false;
             Add(spedition);
             foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFablage a in lefAblageCol)
@@ -887,7 +888,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                             // unchanged.
                                             continue;
                                         }
-                                        s1 = Fenvito.Globalization.Sprachtools.Translate("Maschine")  + " " + m1.MaschNr;
+                                        s1 = WindowsControlLibrary.Globalization.Sprachtools.Translate("Maschine")  + " " + m1.MaschNr;
                                     }
                                     else
                                     {
@@ -895,7 +896,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                         {
                                             continue;
                                         }
-                                        s1 = Fenvito.Globalization.Sprachtools.Translate("FL")  + " " + a1.Bezeichnung;
+                                        s1 = WindowsControlLibrary.Globalization.Sprachtools.Translate("FL")  + " " + a1.Bezeichnung;
                                         // When the basis booking sits on a storage row, the break
                                         // leaves the whole scan of this order, so the later
                                         // bookings of that order are not checked.
@@ -907,7 +908,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                         {
                                             continue;
                                         }
-                                        s2 = Fenvito.Globalization.Sprachtools.Translate("Maschine")  + " " + m1.MaschNr;
+                                        s2 = WindowsControlLibrary.Globalization.Sprachtools.Translate("Maschine")  + " " + m1.MaschNr;
                                     }
                                     else
                                     {
@@ -915,13 +916,13 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                         {
                                             continue;
                                         }
-                                        s2 = Fenvito.Globalization.Sprachtools.Translate("Ablage")  + " " + a1.Bezeichnung;
+                                        s2 = WindowsControlLibrary.Globalization.Sprachtools.Translate("Ablage")  + " " + a1.Bezeichnung;
                                         // The same happens when the current booking is on a
                                         // storage row: the break ends the scan of this order after
                                         // s1 has been set.
                                         break;
                                     }
-                                    konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.MEHRFACH_BELEGUNG, LEFfehlermeldungenTyp.PLANUNG_ELFL, zu.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, zu, Fenvito.Globalization.Sprachtools.Translate("Arbeitsgang mehreren Ressourcen zugewiesen ({0}, {1})", s1, s2), zu.RefBez + " - " + zu.BezeichnungArbeitsgang));
+                                    konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.MEHRFACH_BELEGUNG, LEFfehlermeldungenTyp.PLANUNG_ELFL, zu.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, zu, WindowsControlLibrary.Globalization.Sprachtools.Translate("Arbeitsgang mehreren Ressourcen zugewiesen ({0}, {1})", s1, s2), zu.RefBez + " - " + zu.BezeichnungArbeitsgang));
                                     zu.AlarmFarben = alarmAG;
                                     basis.AlarmFarben = alarmAG;
                                 }
@@ -930,7 +931,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                     // maschinenunabhängige Überlappung wird als Fehler gewertet.
                                     PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung basis1 = basis.StartZeitUTC <= zu.StartZeitUTC ? basis : zu;
                                     PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung basis2 = basis.StartZeitUTC > zu.StartZeitUTC ? basis : zu;
-                                    konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.UEBERLAPPUNG_TECHPOS, LEFfehlermeldungenTyp.PLANUNG_ELFL, basis1.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, basis1, Fenvito.Globalization.Sprachtools.Translate("Reihenfolge Technologiepositionen {0} und {1}", basis.PositionAGinFA, zu.PositionAGinFA), basis1.RefBez + " - " + basis1.BezeichnungArbeitsgang + ", " + basis2.RefBez + " - " + basis2.BezeichnungArbeitsgang));
+                                    konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.UEBERLAPPUNG_TECHPOS, LEFfehlermeldungenTyp.PLANUNG_ELFL, basis1.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, basis1, WindowsControlLibrary.Globalization.Sprachtools.Translate("Reihenfolge Technologiepositionen {0} und {1}", basis.PositionAGinFA, zu.PositionAGinFA), basis1.RefBez + " - " + basis1.BezeichnungArbeitsgang + ", " + basis2.RefBez + " - " + basis2.BezeichnungArbeitsgang));
                                     // Alarm colours are set only when KollidiertMit confirms the
                                     // collision; the conflict message is added either way.
                                     if(zu.KollidiertMit(basis))
@@ -955,14 +956,14 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                             }
                             if(zu.IsEigenleistung && zu.LEFzuordnungTyp == LEFzuordnungTyp.FREMDLEISTER)
                             {
-                                konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.FL_MASCHINE, LEFfehlermeldungenTyp.PLANUNG_ELFL, zu.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Fertigungsauftrag ? LEFfehlermeldungenPriorität.KRITISCH : LEFfehlermeldungenPriorität.WARNUNG, zu, Fenvito.Globalization.Sprachtools.Translate("Arbeitsgang in Eigenleistung ist Fremdleister zugeordnet."), zu.RefBez + " - " + zu.BezeichnungArbeitsgang));
+                                konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.FL_MASCHINE, LEFfehlermeldungenTyp.PLANUNG_ELFL, zu.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Fertigungsauftrag ? LEFfehlermeldungenPriorität.KRITISCH : LEFfehlermeldungenPriorität.WARNUNG, zu, WindowsControlLibrary.Globalization.Sprachtools.Translate("Arbeitsgang in Eigenleistung ist Fremdleister zugeordnet."), zu.RefBez + " - " + zu.BezeichnungArbeitsgang));
                             }
                         }
                     }
                     // bei Beendigung vor Übergabe an Spedition Hinweis einfügen
                     if(faende != null && versand != null && versand.StartZeitUTC < faende.EndeZeitUTC)
                     {
-                        konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.SPED_FAENDE, LEFfehlermeldungenTyp.PLANUNG_ELFL, versand.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, versand, Fenvito.Globalization.Sprachtools.Translate("Übergabe an Spedition {0} vor Fertigungsende {1}", versand.StartZeitUTC.ToLocalTime().ToString(), faende.EndeZeitUTC.ToLocalTime().ToString()), faende.RefBez + " - " + faende.BezeichnungArbeitsgang));
+                        konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.SPED_FAENDE, LEFfehlermeldungenTyp.PLANUNG_ELFL, versand.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, versand, WindowsControlLibrary.Globalization.Sprachtools.Translate("Übergabe an Spedition {0} vor Fertigungsende {1}", versand.StartZeitUTC.ToLocalTime().ToString(), faende.EndeZeitUTC.ToLocalTime().ToString()), faende.RefBez + " - " + faende.BezeichnungArbeitsgang));
                     }
                     if(faende != null && faende.MinLieferTerminAuftrag != DateTime.MinValue)
                     {
@@ -972,7 +973,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         // text changes.
                         if(d.ToUniversalTime() < faende.EndeZeitUTC)
                         {
-                            konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.TERMINUEBERTRETUNG_AF_LT, LEFfehlermeldungenTyp.PLANUNG_ELFL, LEFfehlermeldungenPriorität.WARNUNG, faende, faende.MinLieferTerminAuftrag.Date == faende.EndeZeitUTC.ToLocalTime().Date ? Fenvito.Globalization.Sprachtools.Translate("Auftragsende an Liefertermin {0}", faende.MinLieferTerminAuftrag.Date.ToShortDateString()) : Fenvito.Globalization.Sprachtools.Translate("Auftragsende {0} nach Liefertermin {1}", faende.EndeZeitUTC.ToLocalTime().ToString(), faende.MinLieferTerminAuftrag.Date.ToShortDateString()), faende.RefBez + ", " + faende.MinLieferTerminKunde));
+                            konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.TERMINUEBERTRETUNG_AF_LT, LEFfehlermeldungenTyp.PLANUNG_ELFL, LEFfehlermeldungenPriorität.WARNUNG, faende, faende.MinLieferTerminAuftrag.Date == faende.EndeZeitUTC.ToLocalTime().Date ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Auftragsende an Liefertermin {0}", faende.MinLieferTerminAuftrag.Date.ToShortDateString()) : WindowsControlLibrary.Globalization.Sprachtools.Translate("Auftragsende {0} nach Liefertermin {1}", faende.EndeZeitUTC.ToLocalTime().ToString(), faende.MinLieferTerminAuftrag.Date.ToShortDateString()), faende.RefBez + ", " + faende.MinLieferTerminKunde));
                         }
                     }
                     if(faende != null && faende.FaWunschEnde != DateTime.MinValue && faende.FaWunschEnde != DateTime.MaxValue && faende.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Fertigungsauftrag)
@@ -980,7 +981,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         DateTime d = faende.FaWunschEnde;
                         if(d.ToUniversalTime() < faende.EndeZeitUTC)
                         {
-                            konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.SPED_FAENDE, LEFfehlermeldungenTyp.PLANUNG_ELFL, LEFfehlermeldungenPriorität.KRITISCH, faende, Fenvito.Globalization.Sprachtools.Translate("Arbeitsgangende {0} nach Auftragsende {1}", faende.EndeZeitUTC.ToLocalTime().ToString(), faende.FaWunschEnde.ToString()), faende.RefBez + ", " + faende.MinLieferTerminKunde));
+                            konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.SPED_FAENDE, LEFfehlermeldungenTyp.PLANUNG_ELFL, LEFfehlermeldungenPriorität.KRITISCH, faende, WindowsControlLibrary.Globalization.Sprachtools.Translate("Arbeitsgangende {0} nach Auftragsende {1}", faende.EndeZeitUTC.ToLocalTime().ToString(), faende.FaWunschEnde.ToString()), faende.RefBez + ", " + faende.MinLieferTerminKunde));
                         }
                     }
                     if(versand != null && versand.StartZeitUTC != DateTime.MinValue)
@@ -989,7 +990,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         // tolerated. Only a later calendar day is reported.
                         if(versand.MinLieferTerminAuftrag.ToUniversalTime() < versand.StartZeitUTC && versand.MinLieferTerminAuftrag.Date != versand.StartZeitUTC.ToLocalTime().Date)
                         {
-                            konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.SPED_FAENDE, LEFfehlermeldungenTyp.PLANUNG_ELFL, versand.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.KRITISCH, versand, Fenvito.Globalization.Sprachtools.Translate("Übergabe an Spedition {0} nach festgelegtem Liefertermin {1}", versand.StartZeitUTC.ToLocalTime().ToString(), versand.MinLieferTerminAuftrag.Date.ToShortDateString()), versand.RefBez + ", " + versand.MinLieferTerminKunde));
+                            konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.SPED_FAENDE, LEFfehlermeldungenTyp.PLANUNG_ELFL, versand.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.KRITISCH, versand, WindowsControlLibrary.Globalization.Sprachtools.Translate("Übergabe an Spedition {0} nach festgelegtem Liefertermin {1}", versand.StartZeitUTC.ToLocalTime().ToString(), versand.MinLieferTerminAuftrag.Date.ToShortDateString()), versand.RefBez + ", " + versand.MinLieferTerminKunde));
                         }
                     }
                 }
@@ -1081,7 +1082,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                             mp == LEFfehlermeldungenPriorität.INFO ? LEFfehlermeldungenTyp.WIRT_KONTO_ELFL : LEFfehlermeldungenTyp.KOSTEN_ELFL,
                             mp,
                             lefzFertigungsaufträge[kvp.Key][0],
-                            Fenvito.Globalization.Sprachtools.Translate(s, kvp.Value.PreisPlan.ToString("n2"), kvp.Value.PreisAuftrag.ToString("n2"), wkz, wkz),
+                            WindowsControlLibrary.Globalization.Sprachtools.Translate(s, kvp.Value.PreisPlan.ToString("n2"), kvp.Value.PreisAuftrag.ToString("n2"), wkz, wkz),
                             lefzFertigungsaufträge[kvp.Key][0].FertigungsauftragVolleNummer));
                     }
                 }

@@ -1,9 +1,9 @@
 using System.Drawing;
 using System.Windows.Forms;
 using PPS.Fertigungsaufträge;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Produktion.Menge;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 using System.Collections;

@@ -30,7 +30,7 @@ using Logistik.EinkaufModul;
 
 namespace PPS.Planung.Technologien.Controls
 {
-	public partial class MengenAuswertControl : WindowsControlLibrary.Base.ZephirUserControl, WindowsControlLibrary.BaseControls.IProtectableControl, WindowsControlLibrary.BaseControls.IEmptyableControl
+	public partial class MengenAuswertControl : WindowsControlLibrary.Base.ZephirUserControl, WindowsControlLibrary.IProtectableControl, WindowsControlLibrary.BaseControls.IEmptyableControl
 	{
 		#region Stückliste
 

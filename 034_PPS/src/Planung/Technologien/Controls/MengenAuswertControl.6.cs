@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections;
 using System.Windows.Forms;
@@ -19,7 +20,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PPS.Planung.Technologien.Controls
 {
-	public partial class MengenAuswertControl : ZephirUserControl, WindowsControlLibrary.BaseControls.IProtectableControl, WindowsControlLibrary.BaseControls.IEmptyableControl
+	public partial class MengenAuswertControl : ZephirUserControl, WindowsControlLibrary.IProtectableControl, WindowsControlLibrary.BaseControls.IEmptyableControl
 	{
 		#region private Methoden
 
@@ -639,7 +640,7 @@ namespace PPS.Planung.Technologien.Controls
 			toolTipTimer.Start();
 		}
 
-		private void tlvLager_RequestToolTip(object sender, WindowsControlLibrary.BaseControls.ListViewControl.RequestToolTipEventArgs e)
+		private void tlvLager_RequestToolTip(object sender, WindowsControlLibrary.RequestToolTipEventArgs e)
 		{
 			if (toolTipListViewItem != null && toolTipListViewItem.SubItems[chLagerVerfügbarProzent.Index].Tag != null)
 			{

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections;
 using System.Data.SqlClient;
@@ -27,7 +28,6 @@ using WindowsControlLibrary.MitgeliefertesMaterial;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 using Strings = PPS.Naming;
-using WindowsControlLibrary.SpecialControls.Combobox;
 
 namespace PPS.Planung.Technologien.Controls
 {

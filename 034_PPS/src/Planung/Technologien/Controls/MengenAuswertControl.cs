@@ -46,7 +46,7 @@ using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace PPS.Planung.Technologien.Controls
 {
-	public partial class MengenAuswertControl : WindowsControlLibrary.Base.ZephirUserControl, WindowsControlLibrary.BaseControls.IProtectableControl, WindowsControlLibrary.BaseControls.IEmptyableControl
+	public partial class MengenAuswertControl : WindowsControlLibrary.Base.ZephirUserControl, WindowsControlLibrary.IProtectableControl, WindowsControlLibrary.BaseControls.IEmptyableControl
 	{
 		#region Variablen
 
@@ -128,7 +128,7 @@ namespace PPS.Planung.Technologien.Controls
 
 			toolTip.ShowAlways = true;
 			toolTip.AutoPopDelay = 20000;
-			tlvLager.RequestToolTip += new WindowsControlLibrary.BaseControls.ListViewControl.RequestToolTipEventHandler(this.tlvLager_RequestToolTip);
+			tlvLager.RequestToolTip += new WindowsControlLibrary.RequestToolTipEventHandler(this.tlvLager_RequestToolTip);
 
 			this.miArtikelLager = new System.Windows.Forms.MenuItem(Sprachtools.Translate("Artikel öffnen"),new EventHandler(this.miArtikel_Click));
 			this.miArtikelMengen = new System.Windows.Forms.MenuItem(Sprachtools.Translate("Artikel öffnen"),new EventHandler(this.miArtikel_Click));

@@ -1156,7 +1156,7 @@ namespace PPS.Planung.Technologien.Controls
           this.lvOpt.TabIndex = 3;
           this.lvOpt.UseCompatibleStateImageBehavior = false;
           this.lvOpt.View = System.Windows.Forms.View.Details;
-          this.lvOpt.IsScrolled += new WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView.ScrollEventHandler(this.lvOpt_IsScrolled);
+          this.lvOpt.IsScrolled += new WindowsControlLibrary.FenvitoListView.ScrollEventHandler(this.lvOpt_IsScrolled);
           this.lvOpt.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.lvOpt_ColumnWidthChanging);
           this.lvOpt.MouseUp += new System.Windows.Forms.MouseEventHandler(this.lvOpt_MouseUp);
           // 
@@ -1203,7 +1203,7 @@ namespace PPS.Planung.Technologien.Controls
           this.tvKalkulation.SucheErmöglichen = false;
           this.tvKalkulation.TabIndex = 1;
           this.tvKalkulation.UseCompatibleStateImageBehavior = false;
-          this.tvKalkulation.IsScrolled += new WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView.ScrollEventHandler(this.tvKalkulation_IsScrolled);
+          this.tvKalkulation.IsScrolled += new WindowsControlLibrary.FenvitoListView.ScrollEventHandler(this.tvKalkulation_IsScrolled);
           // 
           // chStruktur
           // 

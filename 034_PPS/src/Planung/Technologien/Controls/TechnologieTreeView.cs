@@ -185,27 +185,27 @@ namespace PPS.Planung.Technologien.Controls
 
 			// One entry per column, 20 in all, matching the columns added in InitializeComponent;
 			// indexing by column Index keeps it independent of the display order.
-			WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes[] columns = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes[20];
-			columns[this.chEmpty.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Empty;
-		    columns[this.chTyp.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Empty;
-		    columns[this.chPosition.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			columns[this.chKalkSperre.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-            columns[this.chNummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			columns[this.chBezeichnung.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			columns[this.chBezeichnung2.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			columns[this.chBauform.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			columns[this.chMengeVar.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.DoubleEinzelpreis;
-			columns[this.chMengeFix.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.DoubleEinzelpreis;
-			columns[this.chFixeKosten.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.DoubleEinzelpreis;
-			columns[this.chTA.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.DoubleEinzelpreis;
-			columns[this.chTSLohn.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.DoubleEinzelpreis;
-			columns[this.chTSMaschine.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.DoubleEinzelpreis;
-			columns[this.chWartezeit.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.DoubleEinzelpreis;
-			columns[this.chUebergangszeit.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.DoubleEinzelpreis;
-			columns[this.chZeichNr.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			columns[this.chVersion.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			columns[this.chBaugruppe.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
-			columns[this.chWerkbereich.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.String;
+			WindowsControlLibrary.ZephirColumnTypes[] columns = new WindowsControlLibrary.ZephirColumnTypes[20];
+			columns[this.chEmpty.Index] = WindowsControlLibrary.ZephirColumnTypes.Empty;
+		    columns[this.chTyp.Index] = WindowsControlLibrary.ZephirColumnTypes.Empty;
+		    columns[this.chPosition.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			columns[this.chKalkSperre.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+            columns[this.chNummer.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			columns[this.chBezeichnung.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			columns[this.chBezeichnung2.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			columns[this.chBauform.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			columns[this.chMengeVar.Index] = WindowsControlLibrary.ZephirColumnTypes.DoubleEinzelpreis;
+			columns[this.chMengeFix.Index] = WindowsControlLibrary.ZephirColumnTypes.DoubleEinzelpreis;
+			columns[this.chFixeKosten.Index] = WindowsControlLibrary.ZephirColumnTypes.DoubleEinzelpreis;
+			columns[this.chTA.Index] = WindowsControlLibrary.ZephirColumnTypes.DoubleEinzelpreis;
+			columns[this.chTSLohn.Index] = WindowsControlLibrary.ZephirColumnTypes.DoubleEinzelpreis;
+			columns[this.chTSMaschine.Index] = WindowsControlLibrary.ZephirColumnTypes.DoubleEinzelpreis;
+			columns[this.chWartezeit.Index] = WindowsControlLibrary.ZephirColumnTypes.DoubleEinzelpreis;
+			columns[this.chUebergangszeit.Index] = WindowsControlLibrary.ZephirColumnTypes.DoubleEinzelpreis;
+			columns[this.chZeichNr.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			columns[this.chVersion.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			columns[this.chBaugruppe.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+			columns[this.chWerkbereich.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
 
 			this.SetColumnTypes(columns);
 		}

@@ -1,7 +1,6 @@
 using System;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.SpecialControls.Suchen;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 using WaWi.Artikel.Optionen;
 using WaWi.Artikel.Artikelstamm;
@@ -13,7 +12,6 @@ using System.Collections.Generic;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.Kalkulation.Controls;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.SpecialControls.ListView;
 
 namespace PPS.Planung.Technologien.Controls
 {

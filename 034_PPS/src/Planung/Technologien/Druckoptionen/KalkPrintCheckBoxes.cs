@@ -8,7 +8,7 @@ using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Technologien.Druckoptionen
 {
-    public partial class KalkPrintCheckBoxes : UserControl, WindowsControlLibrary.BaseControls.IProtectableControl, WindowsControlLibrary.BaseControls.IEmptyableControl
+    public partial class KalkPrintCheckBoxes : UserControl, WindowsControlLibrary.IProtectableControl, WindowsControlLibrary.BaseControls.IEmptyableControl
     {
         public KalkPrintCheckBoxes()
         {

@@ -1,5 +1,6 @@
 #nullable disable
 
+using WindowsControlLibrary;
 using DatabaseLibrary;
 using System;
 using System.Collections;

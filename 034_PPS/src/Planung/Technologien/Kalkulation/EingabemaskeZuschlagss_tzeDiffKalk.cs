@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 using Fenvito;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
 using PPS.Allgemein;
@@ -16,12 +16,12 @@ namespace PPS.Planung.Technologien.Kalkulation
 	/// Modal dialog that edits the surcharge percentage of one cost-area entry; the entry is
 	/// changed only when the dialog closes with OK.
 	/// </summary>
-	public class EingabemaskeZuschlagssätzeDiffKalk : WindowsControlLibrary.ZephirDialog
+	public class EingabemaskeZuschlagssätzeDiffKalk : WindowsControlLibrary.Base.ZephirDialog
 	{
-		private WindowsControlLibrary.ZephirLabel laZuschlagssatz;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laZuschlagssatz;
 		private System.ComponentModel.Container components;
 		private System.Windows.Forms.GroupBox gbZuschlag;
-		internal WindowsControlLibrary.DecimalTextBox dtbZuschlag;
+		internal WindowsControlLibrary.SpecialControls.DecimalTextBox dtbZuschlag;
 		
 		private BereichsItem lvItem;
 
@@ -112,8 +112,8 @@ namespace PPS.Planung.Technologien.Kalkulation
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.dtbZuschlag = new WindowsControlLibrary.DecimalTextBox();
-			this.laZuschlagssatz = new WindowsControlLibrary.ZephirLabel();
+			this.dtbZuschlag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.laZuschlagssatz = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.gbZuschlag = new System.Windows.Forms.GroupBox();
 			this.gbZuschlag.SuspendLayout();
 			this.SuspendLayout();

@@ -517,7 +517,7 @@ namespace PPS.Planung.Technologien.Kalkulation
             this.dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             this.tabControl1 = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabKalk = new System.Windows.Forms.TabPage();
-            this.focusableGroupBox2 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.focusableGroupBox2 = new WindowsControlLibrary.FocusableGroupBox();
             this.dvgMengenstaffel = new WindowsControlLibrary.BaseControls.ZephirDataGridView();
             this.dgMgAb = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dgEinheit = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -826,7 +826,7 @@ namespace PPS.Planung.Technologien.Kalkulation
         private KalkulationSuchPanel kalkulationSuchPanel1;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbBezeichnung;
         private WindowsControlLibrary.SpecialControls.IntegerTextBox tbNummer;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox2;
+        private WindowsControlLibrary.FocusableGroupBox focusableGroupBox2;
         private System.Windows.Forms.ImageList ilGenerator;
         private ToolStripButton tsStaffelGenerator;
         private System.Windows.Forms.ToolStripMenuItem tsmiNeu;

@@ -40,12 +40,12 @@ namespace PPS.Planung.Technologien.Kalkulation {
 
         public static WarteWin WarteWin;
 
-        private IList<WindowsControlLibrary.Währungen.Währung> fremdwährungen;
+        private IList<WährungsModul.Währung> fremdwährungen;
 
         private Kalkulation aktKalkulation;
         private PPS.Einrichtung.PPSEinrichtung ppseinrichtung;
         private Technologie aktTechTemp;
-        private Einheiten.WertEinheit zeigemenge;
+        private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit zeigemenge;
         private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung einrichtung;
         private KalkMengenStaffel kms;
         private bool abbruch;
@@ -123,7 +123,7 @@ namespace PPS.Planung.Technologien.Kalkulation {
         ///     Konstruktor für Winforms
         /// </summary>
         public KalkulationForm(Form Owner, Technologie Technologie,
-            Einheiten.WertEinheit ZeigeMenge, KalkFormModus Optionen, KalkFormAutoNeu AutoNeu)
+            WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit ZeigeMenge, KalkFormModus Optionen, KalkFormAutoNeu AutoNeu)
             : base(CallaTia.LizenzTyp.Mastermodul | CallaTia.LizenzTyp.Technologien, "50") {
             this.Owner = Owner;
 
@@ -203,7 +203,7 @@ namespace PPS.Planung.Technologien.Kalkulation {
         }
 
         /// <summary>Liefert die zu markierende Menge</summary>
-        private Einheiten.WertEinheit ZeigeMenge {
+        private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit ZeigeMenge {
             get { return zeigemenge; }
         }
 
@@ -566,8 +566,8 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
         /// <summary>
         /// Kalkulation eines Grund- oder Kaufartikels mit Suche des besten Lieferanten
         /// </summary>
-        internal LieferantenZuordnung ErmittleBGLieferant(Einheiten.WertEinheit MengeAb,
-            Einheiten.WertEinheit Menge, KalkAGGrundlagen KalkAGGrundl,
+        internal LieferantenZuordnung ErmittleBGLieferant(WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MengeAb,
+            WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Menge, KalkAGGrundlagen KalkAGGrundl,
             Dictionary<int, LieferantenZuordnung> LieferantenListe,
             int VariantenID, decimal Ekp) {
             LieferantenZuordnung lz = new LieferantenZuordnung();
@@ -651,7 +651,7 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
         /// Kalkulation einer Fremdleistung mit Ermittlung des besten Anbieters
         /// </summary>
         internal LieferantenZuordnung
-            ErmittleFremdleistungLieferant(Einheiten.WertEinheit MengeAb, decimal Menge,
+            ErmittleFremdleistungLieferant(WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MengeAb, decimal Menge,
                 KalkAGGrundlagen KalkAGGrundl, Hashtable FLAnbieterListe, Hashtable FLRabatte) {
             LieferantenZuordnung lz = new LieferantenZuordnung();
 
@@ -753,12 +753,12 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
         /// <summary>
         /// Kalkulation eines Materials mit Ermittlung des preiswertesten Lieferanten
         /// </summary>
-        internal LieferantenZuordnung ErmittleMaterialLieferant(KalkMengenStaffel Kms, Einheiten.WertEinheit Menge,
+        internal LieferantenZuordnung ErmittleMaterialLieferant(KalkMengenStaffel Kms, WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Menge,
             KalkAGGrundlagen KalkAGGrundl,
             Dictionary<int, LieferantenZuordnung> LieferantenListe,
             Hashtable MatRabatte, int MatPosID, int VariantenID, string Artikelbez, bool Baugruppe, decimal Ekp,
             bool MitTechnologiePreisenKalkuliert) {
-            Einheiten.WertEinheit MengeAb = Kms.MengeAb;
+            WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MengeAb = Kms.MengeAb;
             LieferantenZuordnung lz = new LieferantenZuordnung();
 
             Artikel MatArt = Artikel.Load(VariantenID);
@@ -894,7 +894,7 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
             return lz;
         }
 
-        private void ErmittleMaterialLieferant(KalkMengenStaffel KMS, Einheiten.WertEinheit Losgroesse,
+        private void ErmittleMaterialLieferant(KalkMengenStaffel KMS, WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Losgroesse,
             KalkulationMatrix KM,
             ArrayList KalkGL, Dictionary<int, LieferantenZuordnung> LieferantenListe, Hashtable FLAnbieterListe,
             Hashtable MatRabatte, Hashtable FLRabatte, PPSEinrichtungKalkSchema KalkulationsSchema, bool MitTechnologiePreisenKalkuliert) {
@@ -920,12 +920,12 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
                             // list. Variants of 1 or less are handled only when technology prices
                             // are used.
                             if (MatVarArtID > 1) {
-                                Einheiten.WertEinheit MatBezug =
+                                WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MatBezug =
                                     KalkMatGrundl.GetMaterialFaktorMitEinheit();
                                 // The material quantity is based either on the output quantity or
                                 // on the target quantity of the work step, as the material
                                 // reference defines.
-                                Einheiten.WertEinheit MatMenge =
+                                WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MatMenge =
                                     KalkMatGrundl.MaterialBezug == MatBgBezug.BezugAufAusbringgröße
                                         ? KalkulationMatrix.BerechneMaterialMenge(KalkAGGrundl.Ausbringmenge,
                                             KalkMatGrundl.MengeVar,
@@ -955,8 +955,8 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
                                 KalkMatGrundl.EK = lz.Ekp;
                                 KalkMatGrundl.Save();
                             } else if (MitTechnologiePreisenKalkuliert) {
-                                Einheiten.WertEinheit MatBezug = KalkMatGrundl.GetMaterialFaktorMitEinheit();
-                                Einheiten.WertEinheit MatMenge =
+                                WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MatBezug = KalkMatGrundl.GetMaterialFaktorMitEinheit();
+                                WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MatMenge =
                                     KalkMatGrundl.MaterialBezug == MatBgBezug.BezugAufAusbringgröße
                                         ? KalkulationMatrix.BerechneMaterialMenge(KalkAGGrundl.Ausbringmenge,
                                             KalkMatGrundl.MengeVar,
@@ -982,11 +982,11 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
                     #region Kaufbaugruppenkosten
 
                     foreach (KalkBgGrundlagen KalkBGGL in KalkAGGrundl.KalkBaugruppen) {
-                        Einheiten.WertEinheit MatMenge;
+                        WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MatMenge;
                         // Assemblies have no material factor, so a zero value in the unit of the
                         // variable quantity is passed in its place.
-                        Einheiten.WertEinheit Zeroval =
-                            new Einheiten.WertEinheit((decimal)0.0, KalkBGGL.MengeVar.AktEinheit);
+                        WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Zeroval =
+                            new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit((decimal)0.0, KalkBGGL.MengeVar.AktEinheit);
                         MatMenge = KalkBGGL.BaugruppenBezug == MatBgBezug.BezugAufAusbringgröße
                             ? KalkulationMatrix.BerechneMaterialMenge(KalkAGGrundl.Ausbringmenge, KalkBGGL.MengeVar,
                                 KalkBGGL.MengeFix, Zeroval)
@@ -1860,7 +1860,7 @@ Möchten Sie die Kalkulation ohne die Baugruppe durchführen?",
             }
         }
 
-        private bool SelectListViewItem(Einheiten.WertEinheit ZeigeMenge) {
+        private bool SelectListViewItem(WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit ZeigeMenge) {
             // This returns false only when there is no quantity or the list is empty. In every
             // other case it returns true, even when no tier matches exactly.
             if (ZeigeMenge == null || ucKalkStaffelErgebnis.ActiveListView.Items.Count == 0) {
@@ -2446,7 +2446,7 @@ Möchten Sie die Kalkulation ohne die Baugruppe durchführen?",
         /// <summary>
         /// Initialisierung der Kalkulation
         /// </summary>
-        public static Kalkulation CreateKalkulation(PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, Einheiten.WertEinheit MengeGesamt, Technologie Technologie,
+        public static Kalkulation CreateKalkulation(PPS.Fertigungsaufträge.Fertigungsauftrag auftrag, WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MengeGesamt, Technologie Technologie,
             bool BAusschussNachProduktionsmenge, System.Text.StringBuilder Error_messages) {
             /* aus dem Dialog Kalkulation */
             if (Technologie == null) {

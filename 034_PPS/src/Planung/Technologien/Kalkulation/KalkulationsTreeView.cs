@@ -1,3 +1,4 @@
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 namespace PPS.Planung.Technologien.Kalkulation{
 	public class KalkulationsTreeView 
 		: WindowsControlLibrary.SpecialControls.PPSComponentTreeView
@@ -94,7 +95,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			{
 				// A null calculation is rejected with a translated message before anything in the
 				// tree is changed.
-				throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Das Kalkulationsobjekt ist nicht korrekt instanziert"));
+				throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Kalkulationsobjekt ist nicht korrekt instanziert"));
 			}
 
 			//Prüfen ob kalkulationK in den konkreten Typen castbar ist
@@ -128,7 +129,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem materialNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			materialNode.Font = font;
-			materialNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Material");
+			materialNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Material");
 			materialNode.SubItems[chBetrag.Index].Font = font;
 			materialNode.SubItems[chBetrag.Index].Text = kalkulationK.Materialkosten.ToString(anzahlNachkommaGeld);
 			// Child lists are also unsorted, so work steps keep the order of Technologiegrößen.
@@ -147,7 +148,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				if(ag.Fremdgefertigt)
 				{
 					agKosten = ag.PreisFremdleistungGesamt;
-					agFremdNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} [ fremdgefertigt ]",ag.StrArbeitsgangBezeichnung);
+					agFremdNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} [ fremdgefertigt ]",ag.StrArbeitsgangBezeichnung);
 					agFremdNode.SubItems[chMenge.Index].Text = ag.MengeFremdfertigungGesamt.ToString(anzahlNachkomma);
 					agFremdNode.SubItems[chBetrag.Index].Text = ag.PreisFremdleistungGesamt.ToString(anzahlNachkommaGeld);
 					agFremdNode.Tag = ag;
@@ -173,7 +174,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				{
 					//AG.Bs - Material-Node
 					System.Windows.Forms.TreeListViewItem materialKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-					materialKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Materialeinzelkosten");
+					materialKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialeinzelkosten");
 					agFremdNode.Items.Add(materialKostenNode);//einhängen
 
 					//alle Materialien einhängen
@@ -192,11 +193,11 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//	MaterialGemeinkostenNode anlegen
 			//
 			System.Windows.Forms.TreeListViewItem materialgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Materialgemeinkosten");
+			materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialgemeinkosten");
 			materialgemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Materialgemeinkosten.ToString(anzahlNachkommaGeld);		
 			// The rate is shown as a percentage with the quantity decimal places. The amount
 			// itself comes ready-made from the calculation object.
-			materialgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Materialgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
+			materialgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Materialgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
 			materialNode.Items.Add(materialgemeinKostenNode);//einhängen
 
 
@@ -205,7 +206,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem fertigungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			fertigungNode.Font = font;
-			fertigungNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigung");
+			fertigungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigung");
 			fertigungNode.SubItems[chBetrag.Index].Font = font;
 			fertigungNode.SubItems[chBetrag.Index].Text = kalkulationK.Fertigungskosten.ToString(anzahlNachkommaGeld);
 			fertigungNode.Items.Sortable = false;
@@ -229,7 +230,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					{
 						//	FertigungNode "Fertigung" anlegen
 						System.Windows.Forms.TreeListViewItem agFertigungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-						agFertigungNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigungseinzelkosten");
+						agFertigungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungseinzelkosten");
 						AGNode.Items.Add(agFertigungNode);//einhängen
 
 						//Alle Fertigungsdaten anhängen
@@ -272,16 +273,16 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//	FertigungsGemeinkosten anlegen
 			//
 			System.Windows.Forms.TreeListViewItem fertigungsgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			fertigungsgemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigungsgemeinkosten");
+			fertigungsgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungsgemeinkosten");
 			fertigungsgemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Fertigungsgemeinkosten.ToString(anzahlNachkommaGeld);
-			fertigungsgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Fertigungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
+			fertigungsgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Fertigungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
 			fertigungNode.Items.Add(fertigungsgemeinKostenNode);//einhängen
 
 			//
 			//	FertigungsSondereinzelNode anlegen
 			//
 			System.Windows.Forms.TreeListViewItem fertigungsSondereinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			fertigungsSondereinzelNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigungssondereinzelkosten");
+			fertigungsSondereinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungssondereinzelkosten");
 			fertigungsSondereinzelNode.SubItems[chBetrag.Index].Text = kalkulationK.Fertigungssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			fertigungNode.Items.Add(fertigungsSondereinzelNode);//einhängen
 
@@ -290,11 +291,11 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem herstellkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			herstellkostenNode.Font = font;
-			herstellkostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Herstellkosten");
+			herstellkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Herstellkosten");
 			herstellkostenNode.SubItems[chBetrag.Index].Font = font_underline;
 			// Totals are prefixed with "= " and underlined to mark them as result rows. The value
 			// is taken from the calculation object and is not summed from the rows above.
-			herstellkostenNode.SubItems[chBetrag.Index].Text = Fenvito.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Herstellkosten.ToString(anzahlNachkommaGeld));
+			herstellkostenNode.SubItems[chBetrag.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Herstellkosten.ToString(anzahlNachkommaGeld));
 			Items.Add(herstellkostenNode);//einhängen
 
 			//
@@ -302,7 +303,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem verwaltungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			verwaltungNode.Font = font;
-			verwaltungNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Verwaltung");
+			verwaltungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltung");
 			verwaltungNode.SubItems[chBetrag.Index].Font = font;
 			verwaltungNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungskosten.ToString(anzahlNachkommaGeld);
 
@@ -310,9 +311,9 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//	VerwaltungsGemeinkosten anlegen
 			//
 			System.Windows.Forms.TreeListViewItem verwaltungGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
+			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
 			verwaltungGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungsgemeinkosten.ToString(anzahlNachkommaGeld);
-			verwaltungGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Verwaltungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));		
+			verwaltungGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Verwaltungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));		
 			verwaltungNode.Items.Add(verwaltungGemeinKostenNode);//einhängen
 			// The child is attached before the parent is added to the list. The visible order of
 			// the top-level rows depends only on when Items.Add is called for them.
@@ -323,7 +324,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem vertriebNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			vertriebNode.Font = font;
-			vertriebNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertrieb");
+			vertriebNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertrieb");
 			vertriebNode.SubItems[chBetrag.Index].Font = font;
 			vertriebNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebskosten.ToString(anzahlNachkommaGeld);
 			vertriebNode.Items.Sortable = false;
@@ -333,16 +334,16 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//	VertriebsGemeinkosten anlegen
 			//
 			System.Windows.Forms.TreeListViewItem vertriebsGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
+			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
 			vertriebsGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebsgemeinkosten.ToString(anzahlNachkommaGeld);
-			vertriebsGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Vertriebsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));		
+			vertriebsGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Vertriebsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));		
 			vertriebNode.Items.Add(vertriebsGemeinKostenNode);//einhängen
 
 			//
 			//	VertriebsSondereinzel anlegen
 			//
 			System.Windows.Forms.TreeListViewItem vertriebsSondereinzelKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
+			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
 			vertriebsSondereinzelKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			vertriebNode.Items.Add(vertriebsSondereinzelKostenNode);//einhängen
 
@@ -351,9 +352,9 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem selbstkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			selbstkostenNode.Font = font;
-			selbstkostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Selbstkosten");
+			selbstkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Selbstkosten");
 			selbstkostenNode.SubItems[chBetrag.Index].Font = font_underline;
-			selbstkostenNode.SubItems[chBetrag.Index].Text = Fenvito.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Selbstkosten.ToString(anzahlNachkommaGeld));		
+			selbstkostenNode.SubItems[chBetrag.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Selbstkosten.ToString(anzahlNachkommaGeld));		
 			Items.Add(selbstkostenNode);//einhängen
 			
 		}
@@ -374,14 +375,14 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem materialNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			materialNode.Font = font;
-			materialNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Material");
+			materialNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Material");
 			materialNode.SubItems[chBetrag.Index].Font = font;
 			materialNode.Items.Sortable = false;
 			Items.Add(materialNode);//einhängen
 
 			//	MaterialGemeinkosten anlegen
 			System.Windows.Forms.TreeListViewItem materialgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Materialgemeinkosten");
+			materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialgemeinkosten");
 			materialNode.Items.Add(materialgemeinKostenNode);//einhängen
 
 
@@ -390,7 +391,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem fertigungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			fertigungNode.Font = font;
-			fertigungNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigung");
+			fertigungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigung");
 			fertigungNode.SubItems[chBetrag.Index].Font = font;
 			fertigungNode.Items.Sortable = false;
 			Items.Add(fertigungNode);//einhängen
@@ -400,7 +401,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//	HerstellkostenNode anlegen
 			System.Windows.Forms.TreeListViewItem herstellkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			herstellkostenNode.Font = font;
-			herstellkostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Herstellkosten");
+			herstellkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Herstellkosten");
 			herstellkostenNode.SubItems[chBetrag.Index].Font = font_underline;
 			Items.Add(herstellkostenNode);//einhängen
 
@@ -409,12 +410,12 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem verwaltungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			verwaltungNode.Font = font;
-			verwaltungNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Verwaltung");
+			verwaltungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltung");
 			verwaltungNode.SubItems[chBetrag.Index].Font = font;
 
 			//	VerwaltungsGemeinkosten anlegen
 			System.Windows.Forms.TreeListViewItem verwaltungGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
+			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
 			verwaltungNode.Items.Add(verwaltungGemeinKostenNode);//einhängen
 			Items.Add(verwaltungNode);//einhängen
 
@@ -423,19 +424,19 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem vertriebNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			vertriebNode.Font = font;
-			vertriebNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertrieb");
+			vertriebNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertrieb");
 			vertriebNode.SubItems[chBetrag.Index].Font = font;
 			vertriebNode.Items.Sortable = false;
 			Items.Add(vertriebNode);//einhängen
 
 			//	VertriebsGemeinkosten anlegen
 			System.Windows.Forms.TreeListViewItem vertriebsGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
+			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
 			vertriebNode.Items.Add(vertriebsGemeinKostenNode);//einhängen
 
 			//	VertriebsSondereinzel anlegen
 			System.Windows.Forms.TreeListViewItem vertriebsSondereinzelKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
+			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
 			vertriebNode.Items.Add(vertriebsSondereinzelKostenNode);//einhängen
 
 			//
@@ -443,7 +444,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem selbstkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			selbstkostenNode.Font = font;
-			selbstkostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Selbstkosten");
+			selbstkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Selbstkosten");
 			selbstkostenNode.SubItems[chBetrag.Index].Font = font_underline;
 			Items.Add(selbstkostenNode);//einhängen
 		}
@@ -457,7 +458,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//Prüfen ob null Referenze
 			if(kalkulationK == null)
 			{
-				throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Das Kalkulationsobjekt ist nicht korrekt instanziert"));
+				throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Kalkulationsobjekt ist nicht korrekt instanziert"));
 			}
 
 			//Prüfen ob kalkulationK in den konkreten Typen castbar ist
@@ -508,7 +509,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				}
 				else if(ag.Fremdgefertigt)
 				{
-					agNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} [ fremdgefertigt ]",ag.StrArbeitsgangBezeichnung);
+					agNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} [ fremdgefertigt ]",ag.StrArbeitsgangBezeichnung);
 					agNode.SubItems[chMenge.Index].Text = ag.MengeFremdfertigungGesamt.ToString(anzahlNachkomma);
 					agNode.SubItems[chBetrag.Index].Text = ag.PreisFremdleistungGesamt.ToString(anzahlNachkommaGeld);
 					// For an externally produced step the external price is its whole cost. It
@@ -524,13 +525,13 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				{
 					System.Windows.Forms.TreeListViewItem agMaterialNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 					agMaterialNode.Items.Sortable = false;
-					agMaterialNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Material");
+					agMaterialNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Material");
 					agNode.Items.Add(agMaterialNode);//einhängen
 
 					//Material 	- MaterialeinzelKosten
 					System.Windows.Forms.TreeListViewItem materialKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 					materialKostenNode.Items.Sortable = false;
-					materialKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Materialeinzelkosten");
+					materialKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialeinzelkosten");
 					agMaterialNode.Items.Add(materialKostenNode);
 
 					//Betrag ITERIEREN
@@ -556,8 +557,8 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					//	MaterialGemeinkosten
 					System.Windows.Forms.TreeListViewItem materialgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);				
 					materialgemeinKostenNode.Items.Sortable = false;
-					materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Materialgemeinkosten");
-					materialgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Materialgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
+					materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialgemeinkosten");
+					materialgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Materialgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
 					// Overhead for this work step is computed here from the step's own direct
 					// material and the global rate, given in percent. Example: 200.00 at 15 %
 					// gives 30.00, so the Material row shows 230.00.
@@ -573,13 +574,13 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				if(!ag.Fremdgefertigt)
 				{
 					System.Windows.Forms.TreeListViewItem agFertigungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-					agFertigungNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigung");
+					agFertigungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigung");
 					agFertigungNode.Items.Sortable = false;
 					agNode.Items.Add(agFertigungNode);//einhängen
 
 					//Fertigung - Fertigungseinzelkosten
 					System.Windows.Forms.TreeListViewItem agFertigungEinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-					agFertigungEinzelNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigungseinzelkosten");
+					agFertigungEinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungseinzelkosten");
 					agFertigungEinzelNode.Items.Sortable = false;
 					agFertigungNode.Items.Add(agFertigungEinzelNode);//einhängen
 
@@ -614,8 +615,8 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					//Fertigung - Fertigungsgemeinkosten
 					System.Windows.Forms.TreeListViewItem agFertigungGkNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 					agFertigungGkNode.Items.Sortable = false;
-					agFertigungGkNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigungsgemeinkosten");
-					agFertigungGkNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Fertigungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
+					agFertigungGkNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungsgemeinkosten");
+					agFertigungGkNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Fertigungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
 					// Same rule for production: 400.00 of direct wages at 120 % gives 480.00
 					// overhead, so the Fertigung row shows 880.00.
 					decimal fertigungsgemeinkostenAG = fertigungsKostenAG*kalkulationK.Fertigungsgemeinkostenzuschlagssatz/100;
@@ -634,7 +635,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//	FertigungsSondereinzelNode anlegen
 			//
 			System.Windows.Forms.TreeListViewItem fertigungsSondereinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			fertigungsSondereinzelNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigungssondereinzelkosten");
+			fertigungsSondereinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungssondereinzelkosten");
 			fertigungsSondereinzelNode.SubItems[chBetrag.Index].Text = kalkulationK.Fertigungssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			fertigungsSondereinzelNode.Items.Sortable = false;
 			// In this view the special direct production costs are a top-level row, because there
@@ -646,9 +647,9 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem herstellkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			herstellkostenNode.Font = font;
-			herstellkostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Herstellkosten");
+			herstellkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Herstellkosten");
 			herstellkostenNode.SubItems[chBetrag.Index].Font = font_underline;
-			herstellkostenNode.SubItems[chBetrag.Index].Text = Fenvito.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Herstellkosten.ToString(anzahlNachkommaGeld));
+			herstellkostenNode.SubItems[chBetrag.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Herstellkosten.ToString(anzahlNachkommaGeld));
 			Items.Add(herstellkostenNode);//einhängen
 
 			//
@@ -656,7 +657,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem verwaltungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			verwaltungNode.Font = font;
-			verwaltungNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Verwaltung");
+			verwaltungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltung");
 			verwaltungNode.SubItems[chBetrag.Index].Font = font;
 			verwaltungNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungskosten.ToString(anzahlNachkommaGeld);
 
@@ -664,9 +665,9 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//	VerwaltungsGemeinkosten anlegen
 			//
 			System.Windows.Forms.TreeListViewItem verwaltungGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
+			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
 			verwaltungGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungskosten.ToString(anzahlNachkommaGeld);
-			verwaltungGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Verwaltungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
+			verwaltungGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Verwaltungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
 			verwaltungNode.Items.Add(verwaltungGemeinKostenNode);//einhängen
 			Items.Add(verwaltungNode);//einhängen
 
@@ -675,7 +676,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem vertriebNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			vertriebNode.Font = font;
-			vertriebNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertrieb");
+			vertriebNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertrieb");
 			vertriebNode.SubItems[chBetrag.Index].Font = font;
 			vertriebNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebskosten.ToString(anzahlNachkommaGeld);
 			vertriebNode.Items.Sortable = false;
@@ -685,16 +686,16 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//	VertriebsGemeinkosten anlegen
 			//
 			System.Windows.Forms.TreeListViewItem vertriebsGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
+			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
 			vertriebsGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebsgemeinkosten.ToString(anzahlNachkommaGeld);
-			vertriebsGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Vertriebsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
+			vertriebsGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Vertriebsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
 			vertriebNode.Items.Add(vertriebsGemeinKostenNode);//einhängen
 
 			//
 			//	VertriebsSondereinzel anlegen
 			//
 			System.Windows.Forms.TreeListViewItem vertriebsSondereinzelKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
+			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
 			vertriebsSondereinzelKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			vertriebNode.Items.Add(vertriebsSondereinzelKostenNode);//einhängen
 
@@ -703,9 +704,9 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem selbstkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			selbstkostenNode.Font = font;
-			selbstkostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Selbstkosten");
+			selbstkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Selbstkosten");
 			selbstkostenNode.SubItems[chBetrag.Index].Font = font_underline;
-			selbstkostenNode.SubItems[chBetrag.Index].Text = Fenvito.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Selbstkosten.ToString(anzahlNachkommaGeld));
+			selbstkostenNode.SubItems[chBetrag.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Selbstkosten.ToString(anzahlNachkommaGeld));
 			Items.Add(selbstkostenNode);//einhängen
 		}
 
@@ -723,13 +724,13 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//Prüfen ob null Referenze
 			if(kalkulationK == null)
 			{
-				throw new System.ApplicationException(Fenvito.Globalization.Sprachtools.Translate("Das Kalkulationsobjekt ist nicht korrekt instanziert"));
+				throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Kalkulationsobjekt ist nicht korrekt instanziert"));
 			}
 
 			// Only this view renames the first two column headers. The other fill methods shown do
 			// not set them back, so the renamed headers remain after switching views.
-			chKostenbereich.Text = Fenvito.Globalization.Sprachtools.Translate("Kostenbereich / Kalkulationsposition");
-			chKalkulationsposition.Text = Fenvito.Globalization.Sprachtools.Translate("Technologieposition");
+			chKostenbereich.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Kostenbereich / Kalkulationsposition");
+			chKalkulationsposition.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Technologieposition");
 
 			if(kalkulationK  is PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente.MehrstufigeZuschlagskalkulationVK)
 			{
@@ -766,7 +767,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem materialNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			materialNode.Font = font;
-			materialNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Material");
+			materialNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Material");
 			materialNode.SubItems[chBetrag.Index].Font = font;
 			materialNode.SubItems[chBetrag.Index].Text = kalkulationK.Materialkosten.ToString(anzahlNachkommaGeld);
 			materialNode.Items.Sortable = false;
@@ -774,7 +775,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 
 			//AG.Bs - Materialeinzelkosten einhängen
 			System.Windows.Forms.TreeListViewItem materialeinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			materialeinzelNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Materialeinzelkosten");
+			materialeinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialeinzelkosten");
 			// The direct-material sum is written into this node only after both loops below have
 			// finished.
 			materialNode.Items.Add(materialeinzelNode);
@@ -824,7 +825,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				else if(ag.Fremdgefertigt)
 				{
 					System.Windows.Forms.TreeListViewItem nodeFremd = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-					nodeFremd.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} [ fremdgefertigt]",ag.StrArbeitsgangBezeichnung);
+					nodeFremd.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} [ fremdgefertigt]",ag.StrArbeitsgangBezeichnung);
 
 					nodeFremd.SubItems[chMenge.Index].Text = ag.MengeFremdfertigungGesamt.ToString(anzahlNachkomma);
 					nodeFremd.SubItems[chBetrag.Index].Text = ag.PreisFremdleistungGesamt.ToString(anzahlNachkommaGeld);
@@ -844,7 +845,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				nodeMaterial.SubItems[chKostenbereich.Index].Text = matDaten.StrMatBezeichnung;
 				materialeinzelNode.Items.Add(nodeMaterial);
 
-				WindowsControlLibrary.WertEinheit summeMengeMaterial = null;
+				WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit summeMengeMaterial = null;
 				decimal summeMaterialeinzelNode = 0;
 
 				// The list holds entries in the order of the work steps, because they were
@@ -874,10 +875,10 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			 */
 			//	MaterialGemeinkosten anlegen
 			System.Windows.Forms.TreeListViewItem materialgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Materialgemeinkosten");
+			materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialgemeinkosten");
 			// Despite its name, this variable holds the overhead rate in percent, not an amount.
 			decimal matGemeinkosten = kalkulationK.Materialgemeinkostenzuschlagssatz;
-			materialgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",matGemeinkosten.ToString(anzahlNachkomma));
+			materialgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",matGemeinkosten.ToString(anzahlNachkomma));
 			materialgemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Materialgemeinkosten.ToString(anzahlNachkommaGeld);
 			materialgemeinKostenNode.Items.Sortable = false;
 			materialNode.Items.Add(materialgemeinKostenNode);//einhängen
@@ -923,7 +924,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			System.Windows.Forms.TreeListViewItem fertigungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			fertigungNode.Font = font;
-			fertigungNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigung");
+			fertigungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigung");
 			fertigungNode.SubItems[chBetrag.Index].Font = font;
 			fertigungNode.SubItems[chBetrag.Index].Text = kalkulationK.Fertigungskosten.ToString(anzahlNachkommaGeld);
 			fertigungNode.Items.Sortable = false;
@@ -931,7 +932,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 
 			//Fertigung - Fertigungseinzelkosten
 			System.Windows.Forms.TreeListViewItem agFertigungEinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			agFertigungEinzelNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigungseinzelkosten");
+			agFertigungEinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungseinzelkosten");
 			fertigungNode.Items.Add(agFertigungEinzelNode);//einhängen
 			// Reused for both employee and wage-pool nodes. Each loop pass assigns a new item
 			// before use.
@@ -947,7 +948,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				nodeMitarbeiter.SubItems[chKostenbereich.Index].Text = kalkFertDaten.StrMitarbeiterName;
 				agFertigungEinzelNode.Items.Add(nodeMitarbeiter);
 
-				WindowsControlLibrary.WertEinheit summeArbeitszeitMitarb = null;
+				WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit summeArbeitszeitMitarb = null;
 				decimal summeFertkostenMitarb = 0;
 				foreach(KalkulationsTreeView.MitarbeiterArbeitsgang kmd in (System.Collections.ArrayList)ht1[kalkFertDaten])
 				{
@@ -1007,7 +1008,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				nodeMitarbeiter.SubItems[chKostenbereich.Index].Text = kalkLohnPoolDaten.StrLohnPoolName;
 				agFertigungEinzelNode.Items.Add(nodeMitarbeiter);
 
-				WindowsControlLibrary.WertEinheit summeArbeitszeitLohnPool = null;
+				WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit summeArbeitszeitLohnPool = null;
 				decimal summeFertkostenLohnPool = 0;
 
 				foreach(KalkulationsTreeView.LohnpoolArbeitsgang kmd in (System.Collections.ArrayList)ht2[kalkLohnPoolDaten])
@@ -1030,9 +1031,9 @@ namespace PPS.Planung.Technologien.Kalkulation{
 
 			//	FertigungsGemeinkosten anlegen
 			System.Windows.Forms.TreeListViewItem fertigungsgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			fertigungsgemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigungsgemeinkosten");
+			fertigungsgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungsgemeinkosten");
 			decimal fertGemeinkostensatz = kalkulationK.Fertigungsgemeinkostenzuschlagssatz;
-			fertigungsgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",fertGemeinkostensatz.ToString(anzahlNachkomma));		
+			fertigungsgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",fertGemeinkostensatz.ToString(anzahlNachkomma));		
 			decimal fertGemeinkosten = kalkulationK.Fertigungsgemeinkosten;
 			fertigungsgemeinKostenNode.SubItems[chBetrag.Index].Text = fertGemeinkosten.ToString(anzahlNachkommaGeld);
 			fertigungsgemeinKostenNode.Items.Sortable = false;
@@ -1040,7 +1041,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 
 			//	FertigungsSondereinzelNode anlegen
 			System.Windows.Forms.TreeListViewItem fertigungsSondereinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			fertigungsSondereinzelNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Fertigungssondereinzelkosten");
+			fertigungsSondereinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungssondereinzelkosten");
 			fertigungsSondereinzelNode.SubItems[chBetrag.Index].Text = kalkulationK.Fertigungssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			fertigungsSondereinzelNode.Items.Sortable = false;
 			fertigungNode.Items.Add(fertigungsSondereinzelNode);//einhängen
@@ -1048,31 +1049,31 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//	HerstellkostenNode anlegen
 			System.Windows.Forms.TreeListViewItem herstellkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			herstellkostenNode.Font = font;
-			herstellkostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Herstellkosten");
+			herstellkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Herstellkosten");
 			herstellkostenNode.SubItems[chBetrag.Index].Font = font_underline;
-			herstellkostenNode.SubItems[chBetrag.Index].Text = Fenvito.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Herstellkosten.ToString(anzahlNachkommaGeld));
+			herstellkostenNode.SubItems[chBetrag.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Herstellkosten.ToString(anzahlNachkommaGeld));
 			Items.Add(herstellkostenNode);//einhängen
 
 			//	VerwaltungNode anlegen
 			System.Windows.Forms.TreeListViewItem verwaltungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			verwaltungNode.Font = font;
-			verwaltungNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Verwaltung");
+			verwaltungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltung");
 			verwaltungNode.SubItems[chBetrag.Index].Font = font;
 			verwaltungNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungskosten.ToString(anzahlNachkommaGeld);
 
 			//	VerwaltungsGemeinkosten anlegen
 			System.Windows.Forms.TreeListViewItem verwaltungGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
+			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
 			verwaltungGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungsgemeinkosten.ToString(anzahlNachkommaGeld);
 			decimal verGemeinkostensatz = kalkulationK.Verwaltungsgemeinkostenzuschlagssatz;
-			verwaltungGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",verGemeinkostensatz.ToString(anzahlNachkomma));		
+			verwaltungGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",verGemeinkostensatz.ToString(anzahlNachkomma));		
 			verwaltungNode.Items.Add(verwaltungGemeinKostenNode);//einhängen
 			Items.Add(verwaltungNode);//einhängen
 
 			//	VertriebNode anlegen
 			System.Windows.Forms.TreeListViewItem vertriebNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			vertriebNode.Font = font;
-			vertriebNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertrieb");
+			vertriebNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertrieb");
 			vertriebNode.SubItems[chBetrag.Index].Font = font;
 			vertriebNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebskosten.ToString(anzahlNachkommaGeld);
 			vertriebNode.Items.Sortable = false;
@@ -1080,24 +1081,24 @@ namespace PPS.Planung.Technologien.Kalkulation{
 
 			//	VertriebsGemeinkosten anlegen
 			System.Windows.Forms.TreeListViewItem vertriebsGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
+			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
 			vertriebsGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebsgemeinkosten.ToString(anzahlNachkommaGeld);
 			decimal vertGemeinkostensatz = kalkulationK.Vertriebsgemeinkostenzuschlagssatz;
-			vertriebsGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0}%",vertGemeinkostensatz.ToString(anzahlNachkomma));		
+			vertriebsGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",vertGemeinkostensatz.ToString(anzahlNachkomma));		
 			vertriebNode.Items.Add(vertriebsGemeinKostenNode);//einhängen
 
 			//	VertriebsSondereinzel anlegen
 			System.Windows.Forms.TreeListViewItem vertriebsSondereinzelKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
-			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
+			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
 			vertriebsSondereinzelKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			vertriebNode.Items.Add(vertriebsSondereinzelKostenNode);//einhängen
 
 			//	SelbstkostenNode anlegen
 			System.Windows.Forms.TreeListViewItem selbstkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
 			selbstkostenNode.Font = font;
-			selbstkostenNode.SubItems[chKostenbereich.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Selbstkosten");
+			selbstkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Selbstkosten");
 			selbstkostenNode.SubItems[chBetrag.Index].Font = font_underline;
-			selbstkostenNode.SubItems[chBetrag.Index].Text = Fenvito.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Selbstkosten.ToString(anzahlNachkommaGeld));		
+			selbstkostenNode.SubItems[chBetrag.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("= {0}",kalkulationK.Selbstkosten.ToString(anzahlNachkommaGeld));		
 			Items.Add(selbstkostenNode);//einhängen
 			
 		}

@@ -1,3 +1,6 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.ComponentModel;
@@ -12,9 +15,11 @@ using PPS.Enumerations;
 using Zephir.Data.Basics;
 using Zephir.Tabs;
 using Zephir.DataGridViewTools;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.ModuleConnection;
 using Zephir.WinControls;
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
 namespace PPS.Planung.Technologien.Kalkulation
@@ -167,18 +172,18 @@ namespace PPS.Planung.Technologien.Kalkulation
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.buOK = new WindowsControlLibrary.ZephirButton();
-			this.buAbbrechen = new WindowsControlLibrary.ZephirButton();
+			this.buOK = new WindowsControlLibrary.BaseControls.ZephirButton();
+			this.buAbbrechen = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.tbMinimalmenge = new WindowsControlLibrary.DecimalTextBox();
-			this.label4 = new WindowsControlLibrary.ZephirLabel();
-			this.tbAnzahlSchritte = new WindowsControlLibrary.DecimalTextBox();
-			this.tbSchrittweite = new WindowsControlLibrary.DecimalTextBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.tbMaximalmenge = new WindowsControlLibrary.DecimalTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.zephirListView1 = new WindowsControlLibrary.ZephirListView();
+			this.tbMinimalmenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbAnzahlSchritte = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.tbSchrittweite = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.tbMaximalmenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.zephirListView1 = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.groupBox1.SuspendLayout();

@@ -3,7 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
 
 namespace PPS.Planung.Technologien.Kalkulation
 {
@@ -69,7 +70,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 		private void InitializeComponent()
 		{
 			this.laMaterial = new WindowsControlLibrary.FenvitoLabel();
-			this.dtbMaterial = new WindowsControlLibrary.DecimalTextBox();
+			this.dtbMaterial = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.gbZuschlagssätze = new System.Windows.Forms.GroupBox();
 			this.gbZuschlagssätze.SuspendLayout();
 			this.SuspendLayout();

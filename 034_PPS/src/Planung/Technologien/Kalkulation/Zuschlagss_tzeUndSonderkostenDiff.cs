@@ -14,17 +14,17 @@ namespace PPS.Planung.Technologien.Kalkulation
 	/// <summary>
 	/// Dialog for surcharge rates and special direct costs in differentiated surcharge costing.
 	/// </summary>
-	public class ZuschlagssätzeUndSonderkostenDifferenziert : WindowsControlLibrary.ZephirDialog
+	public class ZuschlagssätzeUndSonderkostenDifferenziert : WindowsControlLibrary.Base.ZephirDialog
 	{
 
 		#region Controls
 		private System.Windows.Forms.GroupBox gbSondereinzelkosten;
-		internal WindowsControlLibrary.DecimalTextBox dtbVertriebsSEK;
-		internal WindowsControlLibrary.DecimalTextBox dtbFertigungsSEK;
-		internal WindowsControlLibrary.DecimalTextBox dtbMaterialSEK;
-		private WindowsControlLibrary.ZephirLabel label3;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.ZephirLabel laMaterialsondereinzelkosten;
+		internal WindowsControlLibrary.SpecialControls.DecimalTextBox dtbVertriebsSEK;
+		internal WindowsControlLibrary.SpecialControls.DecimalTextBox dtbFertigungsSEK;
+		internal WindowsControlLibrary.SpecialControls.DecimalTextBox dtbMaterialSEK;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.BaseControls.ZephirLabel laMaterialsondereinzelkosten;
 		private System.Windows.Forms.GroupBox groupBox1;
 		/// <summary>
 		/// Required designer variable.
@@ -37,8 +37,8 @@ namespace PPS.Planung.Technologien.Kalkulation
 		private System.Windows.Forms.ColumnHeader chMaschine;
 		private System.Windows.Forms.ColumnHeader chMaschinenstundensatz;
 		private System.Windows.Forms.ColumnHeader chZS_RGK;
-		private WindowsControlLibrary.ZephirRadioButton rbLohnkalkulation;
-		private WindowsControlLibrary.ZephirRadioButton rbMaschStdSatzrechnung;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbLohnkalkulation;
+		private WindowsControlLibrary.BaseControls.ZephirRadioButton rbMaschStdSatzrechnung;
 		private System.Windows.Forms.GroupBox gbVerfahren;
 		#endregion
 
@@ -59,7 +59,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 			// Shows the rate as stored with a " %" suffix. For example, a Zuschlagssatz of 12.5 is
 			// shown as "12.5 %". The pattern goes through the translation helper so it can be
 			// localised.
-			bereichsItem.SubItems[this.chZuschlagssatz.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} %", new object[] {bereichsItem.Zuschlagssatz.ToString()});           
+			bereichsItem.SubItems[this.chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} %", new object[] {bereichsItem.Zuschlagssatz.ToString()});           
 		}
 		#endregion
 
@@ -185,12 +185,12 @@ namespace PPS.Planung.Technologien.Kalkulation
 		private void InitializeComponent()
 		{
 			this.gbSondereinzelkosten = new System.Windows.Forms.GroupBox();
-			this.dtbVertriebsSEK = new WindowsControlLibrary.DecimalTextBox();
-			this.dtbFertigungsSEK = new WindowsControlLibrary.DecimalTextBox();
-			this.dtbMaterialSEK = new WindowsControlLibrary.DecimalTextBox();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.laMaterialsondereinzelkosten = new WindowsControlLibrary.ZephirLabel();
+			this.dtbVertriebsSEK = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.dtbFertigungsSEK = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.dtbMaterialSEK = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.laMaterialsondereinzelkosten = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.LV_Differenzierte_ZK = new WindowsControlLibrary.BaseControls.NonSortableListview();
 			this.chBereich = new System.Windows.Forms.ColumnHeader();
@@ -199,8 +199,8 @@ namespace PPS.Planung.Technologien.Kalkulation
 			this.chMaschine = new System.Windows.Forms.ColumnHeader();
 			this.chMaschinenstundensatz = new System.Windows.Forms.ColumnHeader();
 			this.chZS_RGK = new System.Windows.Forms.ColumnHeader();
-			this.rbLohnkalkulation = new WindowsControlLibrary.ZephirRadioButton();
-			this.rbMaschStdSatzrechnung = new WindowsControlLibrary.ZephirRadioButton();
+			this.rbLohnkalkulation = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
+			this.rbMaschStdSatzrechnung = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
 			this.gbVerfahren = new System.Windows.Forms.GroupBox();
 			this.gbSondereinzelkosten.SuspendLayout();
 			this.groupBox1.SuspendLayout();

@@ -2,10 +2,12 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
 using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien.Kalkulation2
 {
@@ -429,13 +431,13 @@ namespace PPS.Planung.Technologien.Kalkulation2
             this.tbMengeVarGesamt = new WindowsControlLibrary.FenvitoTextBox();
             this.tbMengeFixGesamt = new WindowsControlLibrary.FenvitoTextBox();
             this.tbMengeGesamt = new WindowsControlLibrary.FenvitoTextBox();
-            this.dtbWertVarGesamt = new WindowsControlLibrary.DecimalTextBox();
-            this.dtbWertFixGesamt = new WindowsControlLibrary.DecimalTextBox();
-            this.dtbWertGesamt = new WindowsControlLibrary.DecimalTextBox();
-            this.ecVar = new WindowsControlLibrary.EinheitenControl();
-            this.ecMengeVarGesamt = new WindowsControlLibrary.EinheitenControl();
-            this.ecMengeFixGesamt = new WindowsControlLibrary.EinheitenControl();
-            this.ecMengeGesamt = new WindowsControlLibrary.EinheitenControl();
+            this.dtbWertVarGesamt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.dtbWertFixGesamt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.dtbWertGesamt = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.ecVar = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ecMengeVarGesamt = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ecMengeFixGesamt = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
+            this.ecMengeGesamt = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
             this.SuspendLayout();
             // 
             // laVarGesamt

@@ -1,10 +1,11 @@
 using System.ComponentModel;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Technologien.Kalkulation2.Controls;
 using WindowsControlLibrary;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 
 namespace PPS.Planung.Technologien.Kalkulation2

@@ -1,6 +1,7 @@
 #region
 
 using System.Drawing;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using BaseGUIDatabind;
 using BaseGUIDatabind.Masken.Ausgabe;
@@ -9,7 +10,7 @@ using BaseGUIDatabind.GuiControlCreater.Felder.Button_Link;
 using BaseGUIDatabind.GuiControlCreater.Ueberschriften;
 using DatabaseLibrary;
 using improvGUILib;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 #endregion
 

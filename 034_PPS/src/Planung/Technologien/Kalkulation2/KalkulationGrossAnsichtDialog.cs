@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using FenvitoWindowsControl;
 using System.Data;
 using Rendering;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using PPS.Kalkulation2;
 using System.Drawing;
 using WindowsControlLibrary;
@@ -23,7 +23,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
         KalkMengenStaffel kms = null;
         private System.ComponentModel.IContainer components;
         private PPS.Planung.Technologien.Kalkulation2.Controls.KalkulationStaffelErgebnisControl ucKalkStaffelErgebnis;
-        private WindowsControlLibrary.FenvitoSplitter fenvitoSplitter1;
+        private WindowsControlLibrary.BaseControls.FenvitoSplitter fenvitoSplitter1;
         private System.Windows.Forms.GroupBox groupBox5;
         private PPS.Planung.Technologien.Kalkulation2.Controls.KalkulationErgebnisControl ucKalkulationErgebnis;
         
@@ -128,7 +128,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
         /// </summary>
         private void InitializeComponent()
         {
-            this.fenvitoSplitter1 = new WindowsControlLibrary.FenvitoSplitter();
+            this.fenvitoSplitter1 = new WindowsControlLibrary.BaseControls.FenvitoSplitter();
             this.groupBox5 = new System.Windows.Forms.GroupBox();
             this.ucKalkulationErgebnis = new PPS.Planung.Technologien.Kalkulation2.Controls.KalkulationErgebnisControl();
             this.ucKalkStaffelErgebnis = new PPS.Planung.Technologien.Kalkulation2.Controls.KalkulationStaffelErgebnisControl();

@@ -2,6 +2,7 @@ using System.Collections;
 
 using WindowsControlLibrary;
 using LieferantenkatalogModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien.Kalkulation2 {
 	/// <summary>

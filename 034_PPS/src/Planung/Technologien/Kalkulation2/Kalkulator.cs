@@ -1,6 +1,9 @@
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.Strukturen;
 namespace PPS.Planung.Technologien.Kalkulation2
 {
 	using ArtikelModul;
+	using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 	using ArtikelModul.Rabatte;
 	using GeschäftspartnerModul;
 	using LieferantenkatalogModul;
@@ -18,7 +21,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 	using WährungsModul;
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.SpecialControls;
-	using Zephir.Globalization;
+	using WindowsControlLibrary.Globalization;
 
 	public class Kalkulator
 	{
@@ -169,7 +172,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 				int ppsEinheitID = KalkulationMatrix.GetPPSEinheitID(kalkMaterialien.VariantenID);
 				if (ppsEinheitID != -1)
 				{
-					materialFaktor = new WertEinheit(kalkMaterialien.MaterialFaktor, Einheiten.GetEinheitByID(ppsEinheitID));
+					materialFaktor = new WertEinheit(kalkMaterialien.MaterialFaktor, EinheitenTabelle.GetEinheitByID(ppsEinheitID));
 				}
 				WertEinheit materialMenge = (kalkMaterialien.MaterialBezug == MatBgBezug.BezugAufAusbringgröße ? KalkulationMatrix.BerechneMaterialMenge(kalkAGGrundl.Ausbringmenge, kalkMaterialien.MengeVar, kalkMaterialien.MengeFix, materialFaktor) : KalkulationMatrix.BerechneMaterialMenge(kalkAGGrundl.MengeAGSoll, kalkMaterialien.MengeVar, kalkMaterialien.MengeFix, materialFaktor));
 				KalkEinkaufspreisGrundlagen.KalkEKP kalkEKP = new KalkEinkaufspreisGrundlagen.KalkEKP(kms);
@@ -867,7 +870,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 			{
 				kalkEKP.EK = decimal.MaxValue;
 				// Start at the largest lead time in unit 14, so any real candidate is shorter.
-				WertEinheit lieferzeit = new WertEinheit(decimal.MaxValue, Einheiten.GetEinheitByID(14));
+				WertEinheit lieferzeit = new WertEinheit(decimal.MaxValue, EinheitenTabelle.GetEinheitByID(14));
 				List<Kalkulator.LieferantenData> kandidaten = Kalkulator.FindLieferantenKandidaten(artikel, gesamtMengeEK);
 				foreach (Kalkulator.LieferantenData kandidat in kandidaten)
 				{
@@ -1087,14 +1090,14 @@ namespace PPS.Planung.Technologien.Kalkulation2
 						// summed percentage is applied. Example: 10.00 - 1.00 = 9.00, at 5% =
 						// 8.55, divided by PreisPro 1 = 8.55.
 						staffelKandidaten.Add((preis - nachlassFest) * (1 - rabattProzent / 100) / katalog.PreisPro);
-						staffelKandidaten.Add(lieferzeit == null ? new WertEinheit(Einheiten.GetEinheitByID(14)) : lieferzeit);
+						staffelKandidaten.Add(lieferzeit == null ? new WertEinheit(EinheitenTabelle.GetEinheitByID(14)) : lieferzeit);
 						staffelKandidaten.Add(katalog.Währung);
 					}
 					else
 					{
 						katalogKandidaten.Add(katalog.ID);
 						katalogKandidaten.Add(katalog.Einkaufspreis / katalog.PreisPro * (1 - katalog.Rabattgruppe / 100));
-						katalogKandidaten.Add(lieferzeit == null ? new WertEinheit(Einheiten.GetEinheitByID(14)) : lieferzeit);
+						katalogKandidaten.Add(lieferzeit == null ? new WertEinheit(EinheitenTabelle.GetEinheitByID(14)) : lieferzeit);
 						katalogKandidaten.Add(katalog.Währung);
 					}
 				}
@@ -1437,7 +1440,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 			try
 			{
 				// Set-up time in unit 11; cost rate is per hour, divided by 60 for per minute.
-				decimal rüstzeit = kalkAGGrundl.TA.Convert(Einheiten.GetEinheitByID(11)).Wert;
+				decimal rüstzeit = kalkAGGrundl.TA.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				decimal kostenProMinute = kalkResGrundl.KostenTA / 60;
 				bool lohnKosten = (kalkulation == null ? true : kalkulation.LohnKosten);
 				bool maschinenKosten = (kalkulation == null ? true : kalkulation.MaschinenKosten);
@@ -1491,8 +1494,8 @@ namespace PPS.Planung.Technologien.Kalkulation2
 			{
 				// Processing times are per unit times planned quantity; labour types use the
 				// labour time, machine types the machine time, and the fixed cost is added once.
-				decimal zeitLohn = (mengeAGSoll * kalkAGGrundl.TSLohn.Convert(Einheiten.GetEinheitByID(11)).Wert);
-				decimal zeitMaschine = (mengeAGSoll * kalkAGGrundl.TSMaschine.Convert(Einheiten.GetEinheitByID(11)).Wert);
+				decimal zeitLohn = (mengeAGSoll * kalkAGGrundl.TSLohn.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert);
+				decimal zeitMaschine = (mengeAGSoll * kalkAGGrundl.TSMaschine.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert);
 				decimal kostenProMinute = kalkResGrundl.KostenTS / 60;
 				bool lohnKosten = (kalkulation == null ? true : kalkulation.LohnKosten);
 				bool maschinenKosten = (kalkulation == null ? true : kalkulation.MaschinenKosten);
@@ -1599,7 +1602,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 				int ppsEinheitID = KalkulationMatrix.GetPPSEinheitID(kalkMatGrundl.VariantenID);
 				if (ppsEinheitID != -1)
 				{
-					materialFaktor = new WertEinheit(kalkMatGrundl.MaterialFaktor, Einheiten.GetEinheitByID(ppsEinheitID));
+					materialFaktor = new WertEinheit(kalkMatGrundl.MaterialFaktor, EinheitenTabelle.GetEinheitByID(ppsEinheitID));
 				}
 				WertEinheit gesamtMenge = new WertEinheit(0, kalkMatGrundl.MengeVar.AktEinheit);
 				// Stops at the first unblocked top-level operation whose subtree gives a quantity

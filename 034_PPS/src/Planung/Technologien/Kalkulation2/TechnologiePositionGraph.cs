@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien.Kalkulation2 {
 	/// <summary>
@@ -130,7 +131,7 @@ namespace PPS.Planung.Technologien.Kalkulation2 {
 		/* Berechnet die Dauer in Sekunden für die Eigenleistung */
 		private static uint CalcDuration(uint Menge, WertEinheit TA, WertEinheit TSMasch, WertEinheit TSLohn, WertEinheit Wartezeit, WertEinheit Transportzeit) {
 			// Unit ID 11 is taken as seconds, matching the final conversion below.
-			WertEinheit dauer=new WertEinheit(0.0M, Einheiten.GetEinheitByID(11));
+			WertEinheit dauer=new WertEinheit(0.0M, EinheitenTabelle.GetEinheitByID(11));
 			// Machine time takes precedence; labour time counts only when there is no machine
 			// time.
 			if(TSMasch!=null) dauer+=TSMasch;
@@ -142,7 +143,7 @@ namespace PPS.Planung.Technologien.Kalkulation2 {
 			// Setup time TA is added once, not per unit.
 			if(TA!=null) dauerMenge+=TA;
 			// Konvertieren in die einheit Sekunden
-			dauerMenge.ConvertTo(Einheiten.GetEinheitByID(11));
+			dauerMenge.ConvertTo(EinheitenTabelle.GetEinheitByID(11));
 			// The cast truncates fractional seconds.
 			return (uint)dauerMenge.Wert;
 		}

@@ -28,7 +28,7 @@ namespace PPS.Planung.Technologien.Logging
 
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.ImageList imageList1;
-		private WindowsControlLibrary.BaseControls.ZephirToolBar zephirToolBar2;
+		private WindowsControlLibrary.ZephirToolBar zephirToolBar2;
 		private System.Windows.Forms.ToolBarButton buAktualisieren;
 		private System.Windows.Forms.ToolBarButton buAufräumen;
 		private System.Windows.Forms.ToolBarButton buDrucken;
@@ -327,7 +327,7 @@ namespace PPS.Planung.Technologien.Logging
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PPSÄnderungsübersichtFormular));
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-			this.zephirToolBar2 = new WindowsControlLibrary.BaseControls.ZephirToolBar();
+			this.zephirToolBar2 = new WindowsControlLibrary.ZephirToolBar();
 			this.buAktualisieren = new System.Windows.Forms.ToolBarButton();
 			this.buAufräumen = new System.Windows.Forms.ToolBarButton();
 			this.buDrucken = new System.Windows.Forms.ToolBarButton();

@@ -8,7 +8,7 @@ namespace Fenvito.Berichtsgenerator.GDPdU
     using System.Text;
     using System.Windows.Forms;
     using System.Xml;
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using DatabaseLibrary;
     using FiBuModul;
     using WindowsControlLibrary;
@@ -511,9 +511,9 @@ namespace Fenvito.Berichtsgenerator.GDPdU
                 {
                     DialogResult res =
                         MessageBox.Show(
-                            Fenvito.Globalization.Sprachtools.Translate(
+                            WindowsControlLibrary.Globalization.Sprachtools.Translate(
                                 "Im Verzeichnis '{0}' existiert bereits ein GDPdU-Export.\r\nMöchten Sie diesen überschreiben? (Wählen Sie Nein zum Anfügen)",
-                                pfad), Fenvito.Globalization.Sprachtools.Translate("GDPdU-Export"),
+                                pfad), WindowsControlLibrary.Globalization.Sprachtools.Translate("GDPdU-Export"),
                             MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                     if (res == DialogResult.Yes) oldtabs = null;
                     if (res == DialogResult.Cancel) return " ";
@@ -568,17 +568,17 @@ namespace Fenvito.Berichtsgenerator.GDPdU
                 // The more specific exception types are checked first, because
                 // DirectoryNotFoundException and PathTooLongException derive from IOException.
                 if (ex is UnauthorizedAccessException)
-                    return Fenvito.Globalization.Sprachtools.Translate("'{0}' - Schreibzugriff nicht möglich.",
+                    return WindowsControlLibrary.Globalization.Sprachtools.Translate("'{0}' - Schreibzugriff nicht möglich.",
                                                                       this.lastFileName);
                 if (ex is ArgumentException)
                     return
-                        Fenvito.Globalization.Sprachtools.Translate(
+                        WindowsControlLibrary.Globalization.Sprachtools.Translate(
                             "Pfad ist leer oder enthält Namen eines Systemgerätes.");
                 if (ex is DirectoryNotFoundException)
-                    return Fenvito.Globalization.Sprachtools.Translate("Das Zielverzeichnis '{0}' wurde nicht gefunden.",
+                    return WindowsControlLibrary.Globalization.Sprachtools.Translate("Das Zielverzeichnis '{0}' wurde nicht gefunden.",
                                                                       pfad);
                 if (ex is IOException || ex is PathTooLongException)
-                    return Fenvito.Globalization.Sprachtools.Translate("Pfad '{0}' ist ungültig", pfad);
+                    return WindowsControlLibrary.Globalization.Sprachtools.Translate("Pfad '{0}' ist ungültig", pfad);
                 return ex.Message;
             }
             finally

@@ -1,6 +1,9 @@
 #region Using Directives
 
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
@@ -9,7 +12,7 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using Interfaces;
 
@@ -26,8 +29,8 @@ namespace KundenModul.ProvisionsgruppenModul.VertreterControls
 
 		#region " Felder  "
 		private System.Windows.Forms.Button buAdd;
-		private WindowsControlLibrary.ZephirListView lvVertreter;
-		private WindowsControlLibrary.ZephirListView lvVertreter2;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvVertreter;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvVertreter2;
 		private System.Windows.Forms.Button buRemove;
 		private System.Windows.Forms.Button buOK;
 		private System.Windows.Forms.Button buAbbrechen;
@@ -59,11 +62,11 @@ namespace KundenModul.ProvisionsgruppenModul.VertreterControls
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new ComponentResourceManager(typeof(VertreterEditior));
-			this.lvVertreter = new WindowsControlLibrary.ZephirListView();
+			this.lvVertreter = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chName = new System.Windows.Forms.ColumnHeader();
 			this.buAdd = new System.Windows.Forms.Button();
 			this.buRemove = new System.Windows.Forms.Button();
-			this.lvVertreter2 = new WindowsControlLibrary.ZephirListView();
+			this.lvVertreter2 = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
 			this.chName1 = new System.Windows.Forms.ColumnHeader();
 			this.chProvisionsgruppe = new System.Windows.Forms.ColumnHeader();
 			this.buOK = new System.Windows.Forms.Button();
@@ -255,7 +258,7 @@ namespace KundenModul.ProvisionsgruppenModul.VertreterControls
 				ListViewItem item2 = new ListViewItem(new string[lvVertreter2.Columns.Count]);
 				item2.Tag = ((DataRecordEx)zdtvertreter).GetInt32("vertreterID");				
 				item2.SubItems[chName1.Index].Text = ((DataRecordEx)zdtvertreter).GetString("aName");
-				item2.SubItems[chProvisionsgruppe.Index].Text = Fenvito.Globalization.Sprachtools.Translate( "{0} {1}", ((DataRecordEx)zdt).GetString("Nummer"), ((DataRecordEx)zdt).GetString("aBezeichnung"));
+				item2.SubItems[chProvisionsgruppe.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate( "{0} {1}", ((DataRecordEx)zdt).GetString("Nummer"), ((DataRecordEx)zdt).GetString("aBezeichnung"));
 				lvVertreter2.Items.Add(item2);
 
 				zdtvertreter.Next();

@@ -1,16 +1,18 @@
 namespace KundenModul.ProvisionsgruppenModul.VertreterControls
 {
   using global::ProvisionsgruppenModul;
+using WindowsControlLibrary.BaseControls.ListViewControl;
   using System;
+  using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
   using System.Collections.Generic;
   using System.Text;
   using System.Windows.Forms;
   using System.Data;
   using System.ComponentModel;
-  using Benutzerverwaltung;
+  using WindowsControlLibrary.Benutzerverwaltung;
   using DatabaseLibrary;
   using WindowsControlLibrary;
-  using Zephir.Globalization;
+  using WindowsControlLibrary.Globalization;
 
   public class VertreterListenAnzeige : System.Windows.Forms.UserControl, IProtectableControl
   {
@@ -64,7 +66,7 @@ namespace KundenModul.ProvisionsgruppenModul.VertreterControls
     /// </summary>
     private void InitializeComponent()
     {
-        this.lvVertreter = new WindowsControlLibrary.ZephirListView();
+        this.lvVertreter = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
         this.chName = new System.Windows.Forms.ColumnHeader();
         this.chProvisionsgruppe = new System.Windows.Forms.ColumnHeader();
         this.SuspendLayout();

@@ -15,7 +15,7 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.ZephirEinrichtung;
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 
 using Stammdaten;
 using Stammdaten.Base;
@@ -23,6 +23,7 @@ using Stammdaten.Base;
 using Datenbank;
 
 using WaWi.Artikel.Lagerverwaltung;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace WaWi.Artikel.Artikelstamm {
 

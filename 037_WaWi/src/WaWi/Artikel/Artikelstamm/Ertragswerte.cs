@@ -1,6 +1,6 @@
 using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.ZephirEinrichtung;
 
 namespace WaWi.Artikel.Artikelstamm

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Misc;
 

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Windows.Forms;
 using WindowsControlLibrary.BaseControls.ListViewControl;
@@ -14,7 +15,7 @@ namespace WaWi.Artikel.Artikelstamm
 		private WindowsControlLibrary.Benutzerverwaltung.User user;
 		private Artikel artikel;
 		private DatabaseLibrary.DB_Connection dbConn;
-		private WindowsControlLibrary.Währungen.Währung währung;
+		private WährungsModul.Währung währung;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label16;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label4;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbTendenz;

@@ -31,7 +31,7 @@ namespace WaWi.Artikel.Dienste
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Artikel_Kopierdienst_Form));
             this.btnArtikelKopieren = new System.Windows.Forms.Button();
             this.btnDuplikate = new System.Windows.Forms.Button();
-            this.lvArtikel = new global::WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView();
+            this.lvArtikel = new global::WindowsControlLibrary.FenvitoListView();
             this.chArtikelnummer = new System.Windows.Forms.ColumnHeader();
             this.chArtikelnummer2 = new System.Windows.Forms.ColumnHeader();
             this.chBez1 = new System.Windows.Forms.ColumnHeader();
@@ -379,7 +379,7 @@ namespace WaWi.Artikel.Dienste
         #region Datenfelder
         private System.Windows.Forms.Button btnArtikelKopieren;
         private System.Windows.Forms.Button btnDuplikate;
-        private global::WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView lvArtikel;
+        private global::WindowsControlLibrary.FenvitoListView lvArtikel;
         private System.Windows.Forms.ColumnHeader chKey;
         private System.Windows.Forms.ColumnHeader chArtikelnummer;
         private System.Windows.Forms.ColumnHeader chAnzahl;

@@ -19,13 +19,13 @@ namespace WaWi.Artikel.Gebindeverwaltung
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GebindeObjekteZuordnungsControl));
-            this.gbGebindeObjekte = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbGebindeObjekte = new WindowsControlLibrary.FocusableGroupBox();
             this.itbMenge = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
             this.ctrlGebindeObjekte = new GebindeauswahlControl();
             this.buRemoveGebindeObjekt = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.buAddGebindeObjekt = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.gbZugeordnetePositionsObjekte = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbZugeordnetePositionsObjekte = new WindowsControlLibrary.FocusableGroupBox();
             this.buAutomatischZuweisen = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.ctrlZugeordnetePositionsObjekte = new GebindeauswahlControl();
             this.buRemovePositionsObjekt = new WindowsControlLibrary.BaseControls.ZephirButton();
@@ -187,9 +187,9 @@ namespace WaWi.Artikel.Gebindeverwaltung
 
         #endregion
 
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbGebindeObjekte;
+        private WindowsControlLibrary.FocusableGroupBox gbGebindeObjekte;
         private WindowsControlLibrary.BaseControls.ZephirSplitter zephirSplitter1;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbZugeordnetePositionsObjekte;
+        private WindowsControlLibrary.FocusableGroupBox gbZugeordnetePositionsObjekte;
         private WindowsControlLibrary.BaseControls.ZephirButton buRemoveGebindeObjekt;
         private WindowsControlLibrary.BaseControls.ZephirButton buAddGebindeObjekt;
         private GebindeauswahlControl ctrlGebindeObjekte;

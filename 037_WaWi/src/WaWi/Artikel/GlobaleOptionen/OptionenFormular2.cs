@@ -21,7 +21,7 @@ namespace WaWi.Artikel.GlobaleOptionen
 
 		private GroupBox gbOptionen;
 
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbWerte;
+		private WindowsControlLibrary.FocusableGroupBox gbWerte;
 
 		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
 
@@ -358,7 +358,7 @@ namespace WaWi.Artikel.GlobaleOptionen
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WaWi.Artikel.GlobaleOptionen.OptionenFormular2));
 			this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tabPageOptionen = new System.Windows.Forms.TabPage();
-			this.gbWerte = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbWerte = new WindowsControlLibrary.FocusableGroupBox();
 			this.cbBilder = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.lvOptionsWerte = new WaWi.Artikel.GlobaleOptionen.OptionsWerteListView();
 			this.gbOptionen = new System.Windows.Forms.GroupBox();

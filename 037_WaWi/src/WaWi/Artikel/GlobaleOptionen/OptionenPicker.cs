@@ -162,7 +162,7 @@ namespace WaWi.Artikel.GlobaleOptionen
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.GroupBox gbSuche;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbOptionen;
+		private WindowsControlLibrary.FocusableGroupBox gbOptionen;
         private WindowsControlLibrary.BaseControls.ZephirLabel label1;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
         private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvOptionen;
@@ -460,7 +460,7 @@ namespace WaWi.Artikel.GlobaleOptionen
             this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.cobSuchfelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
-            this.gbOptionen = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbOptionen = new WindowsControlLibrary.FocusableGroupBox();
             this.lvOptionen = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();

@@ -341,7 +341,7 @@ namespace WaWi.Artikel.Inventur
         private System.Windows.Forms.Panel panel1;
         private WindowsControlLibrary.BaseControls.ZephirSplitter splitter1;
         private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvLager;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox groupBox1;
+        private WindowsControlLibrary.FocusableGroupBox groupBox1;
         private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
         private WindowsControlLibrary.BaseControls.ZephirLabel label1;
@@ -351,8 +351,8 @@ namespace WaWi.Artikel.Inventur
         private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
         private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvBereiche;
         private System.Windows.Forms.Timer suchVerzögerungsTimer;
-        public WindowsControlLibrary.BaseControls.FocusableGroupBox BereicheGroupBox;
-        public WindowsControlLibrary.BaseControls.FocusableGroupBox LagerGroupBox;
+        public WindowsControlLibrary.FocusableGroupBox BereicheGroupBox;
+        public WindowsControlLibrary.FocusableGroupBox LagerGroupBox;
         private System.Windows.Forms.ColumnHeader chLagerBereich;
         private System.Windows.Forms.ColumnHeader chLagerBereichNummer;
         private System.Windows.Forms.ColumnHeader chLagerBearbeiter;
@@ -366,19 +366,19 @@ namespace WaWi.Artikel.Inventur
         {
             this.components = new System.ComponentModel.Container();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.BereicheGroupBox = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.BereicheGroupBox = new WindowsControlLibrary.FocusableGroupBox();
             this.lvBereiche = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chLagerBereich = new System.Windows.Forms.ColumnHeader();
             this.chLagerBereichNummer = new System.Windows.Forms.ColumnHeader();
             this.chBemerkung = new System.Windows.Forms.ColumnHeader();
             this.splitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.LagerGroupBox = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.LagerGroupBox = new WindowsControlLibrary.FocusableGroupBox();
             this.lvLager = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chLagerNummer = new System.Windows.Forms.ColumnHeader();
             this.chLagerBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chLagerOrt = new System.Windows.Forms.ColumnHeader();
             this.chLagerBearbeiter = new System.Windows.Forms.ColumnHeader();
-            this.groupBox1 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.groupBox1 = new WindowsControlLibrary.FocusableGroupBox();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
             this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();

@@ -444,8 +444,8 @@ namespace WaWi.Artikel.Inventur
             this.buClose = new System.Windows.Forms.Button();
             this.buUmlagern = new System.Windows.Forms.Button();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
-            this.label3 = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-            this.fenvitoLabel2 = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+            this.label3 = new WindowsControlLibrary.FenvitoLabel();
+            this.fenvitoLabel2 = new WindowsControlLibrary.FenvitoLabel();
             this.ucLagerpickerAusgang = new WaWi.Artikel.Lagerverwaltung.LagerPicker();
             this.ucLagerpickerZiel = new WaWi.Artikel.Lagerverwaltung.LagerPicker();
             this.SuspendLayout();

@@ -153,8 +153,8 @@ namespace WaWi.Artikel.Inventur
         /// </summary>
         private void InitializeComponent()
         {
-            this.label1 = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-            this.tbNameVorgabe = new WindowsControlLibrary.BaseControls.FenvitoTextBox();
+            this.label1 = new WindowsControlLibrary.FenvitoLabel();
+            this.tbNameVorgabe = new WindowsControlLibrary.FenvitoTextBox();
             this.buOK = new System.Windows.Forms.Button();
             this.buAbbrechen = new System.Windows.Forms.Button();
             this.SuspendLayout();

@@ -291,14 +291,14 @@ public class KalkulationsSchemenForm : FenvitoDialog
     /// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
     /// </summary>
     private void InitializeComponent() {
-        this.lvPreview = new WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView();
+        this.lvPreview = new WindowsControlLibrary.FenvitoListView();
         this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
         this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
         this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
         this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
         this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
         this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
-        this.laPreview = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+        this.laPreview = new WindowsControlLibrary.FenvitoLabel();
         this.lvKalkulationsschemen = new WindowsControlLibrary.SpecialControls.EditableListView();
         this.chBez = new System.Windows.Forms.ColumnHeader();
         this.chKalkulationsart = new System.Windows.Forms.ColumnHeader();
@@ -308,7 +308,7 @@ public class KalkulationsSchemenForm : FenvitoDialog
         this.chPL4 = new System.Windows.Forms.ColumnHeader();
         this.chPL5 = new System.Windows.Forms.ColumnHeader();
         this.chPL6 = new System.Windows.Forms.ColumnHeader();
-        this.laGewinnUndRisiko = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+        this.laGewinnUndRisiko = new WindowsControlLibrary.FenvitoLabel();
         this.groupBox1 = new System.Windows.Forms.GroupBox();
         this.panel2 = new System.Windows.Forms.Panel();
         this.fenvitoSplitter1 = new WindowsControlLibrary.BaseControls.FenvitoSplitter();

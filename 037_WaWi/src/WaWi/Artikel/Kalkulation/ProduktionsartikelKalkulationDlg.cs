@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -232,22 +233,22 @@ public class ProduktionsartikelKalkulationDlg : FenvitoDialog
 	{
 		System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(WaWi.Artikel.Kalkulation.ProduktionsartikelKalkulationDlg));
 		this.buGenerieren = new System.Windows.Forms.Button();
-		this.laSelektion = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+		this.laSelektion = new WindowsControlLibrary.FenvitoLabel();
 		this.buAllesAuswählen = new System.Windows.Forms.Button();
 		this.buNichtsAuswählen = new System.Windows.Forms.Button();
 		this.buAuswahlUmkehren = new System.Windows.Forms.Button();
-		this.label1 = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+		this.label1 = new WindowsControlLibrary.FenvitoLabel();
 		this.panelPK = new System.Windows.Forms.Panel();
 		this.ucFertigungspreise = new WaWi.Artikel.Artikelstamm.FertigungspreiseControl();
-		this.laGewinnUndRisiko = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+		this.laGewinnUndRisiko = new WindowsControlLibrary.FenvitoLabel();
 		this.splHerstellkostenUndVerkaufsstaffeln = new WindowsControlLibrary.BaseControls.FenvitoSplitter();
 		this.panelVK = new System.Windows.Forms.Panel();
 		this.ucKunde = new WaWi.Geschäftspartner.KundenPicker();
-		this.laKunde = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-		this.cbKalkschema = new WindowsControlLibrary.BaseControls.FenvitoComboBox();
+		this.laKunde = new WindowsControlLibrary.FenvitoLabel();
+		this.cbKalkschema = new WindowsControlLibrary.FenvitoComboBox();
 		this.ucKalkulationsschema = new WaWi.Artikel.Kalkulation.KalkulationsschemenPicker();
 		this.ucVerkaufArtikelStaffelpreise = new WaWi.Artikel.Rabatte.Ansichten.VerkaufArtikelStaffelpreiseControl();
-		this.laGewinnUndRisikoUnterschritten = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+		this.laGewinnUndRisikoUnterschritten = new WindowsControlLibrary.FenvitoLabel();
 		this.panelPK.SuspendLayout();
 		this.panelVK.SuspendLayout();
 		base.SuspendLayout();

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -380,18 +381,18 @@ namespace WaWi.Artikel.Lagerverwaltung
 		{
             this.components = new System.ComponentModel.Container();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.BereicheGroupBox = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.BereicheGroupBox = new WindowsControlLibrary.FocusableGroupBox();
             this.lvBereiche = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chLagerBereich = new System.Windows.Forms.ColumnHeader();
             this.chBemerkung = new System.Windows.Forms.ColumnHeader();
             this.splitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.LagerGroupBox = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.LagerGroupBox = new WindowsControlLibrary.FocusableGroupBox();
             this.lvLager = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chLagerNummer = new System.Windows.Forms.ColumnHeader();
             this.chLagerBezeichnung = new System.Windows.Forms.ColumnHeader();
             this.chLagerOrt = new System.Windows.Forms.ColumnHeader();
             this.chLagerBearbeiter = new System.Windows.Forms.ColumnHeader();
-            this.groupBox1 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.groupBox1 = new WindowsControlLibrary.FocusableGroupBox();
             this.cbArchivEinbeziehen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
             this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 
 using WaWi.Database.Artikel.LagerverwaltungData.DataSetLagerverwaltungTableAdapters;
 
-using WaWi.Mandant;
+using WindowsControlLibrary.Mandanten;
 using WaWi.Artikel.Artikelstamm;
 
 using WindowsControlLibrary.Base;

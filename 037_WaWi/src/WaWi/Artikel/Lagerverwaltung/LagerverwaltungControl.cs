@@ -17,7 +17,7 @@ namespace WaWi.Artikel.Lagerverwaltung
     /// <summary>
     /// Basis Klasse für steuerung von Lager Varianten
     /// </summary>
-    public partial class LagerverwaltungControl : WindowsControlLibrary.Base.ZephirUserControl, WindowsControlLibrary.BaseControls.IProtectableControl
+    public partial class LagerverwaltungControl : WindowsControlLibrary.Base.ZephirUserControl, WindowsControlLibrary.IProtectableControl
     {
         /// <summary>
         /// Variaben die zeigt ob das Control als Geschützt gilt

@@ -16,7 +16,7 @@ using WindowsControlLibrary.SpecialControls;
 
 namespace WaWi.Artikel.Lieferantenkatalog
 {
-    public class KatalogartikelListView : ZephirUserControl, IEmptyableControl, WindowsControlLibrary.BaseControls.IProtectableControl
+    public class KatalogartikelListView : ZephirUserControl, IEmptyableControl, WindowsControlLibrary.IProtectableControl
     {
         private bool AuftragssperreBeachten;
         private WaWi.Geschäftspartner.Lieferant lieferant;
@@ -469,7 +469,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             this.vlvKatalogartikel.VirtualItemActivateAktion = WindowsControlLibrary.SpecialControls.VirtualItemActivateAktion.Bearbeiten;
             this.vlvKatalogartikel.ZweiteSortierungZulassen = true;
             this.vlvKatalogartikel.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(this.vlvKatalogartikel_QueryItem);
-            this.vlvKatalogartikel.RequestToolTip += new WindowsControlLibrary.BaseControls.ListViewControl.RequestToolTipEventHandler(this.lvKatalogartikel_RequestToolTip);
+            this.vlvKatalogartikel.RequestToolTip += new WindowsControlLibrary.RequestToolTipEventHandler(this.lvKatalogartikel_RequestToolTip);
             this.vlvKatalogartikel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.lvKatalogartikel_MouseMove);
             // 
             // chBezeichnung

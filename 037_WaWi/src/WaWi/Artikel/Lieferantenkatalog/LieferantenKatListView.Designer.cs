@@ -84,7 +84,7 @@ namespace WaWi.Artikel.Lieferantenkatalog {
             this.lvKatalogartikel.TabIndex = 0;
             this.lvKatalogartikel.UseCompatibleStateImageBehavior = false;
             this.lvKatalogartikel.View = System.Windows.Forms.View.Details;
-            this.lvKatalogartikel.RequestToolTip += new WindowsControlLibrary.BaseControls.ListViewControl.RequestToolTipEventHandler(this.lvKatalogartikel_RequestToolTip);
+            this.lvKatalogartikel.RequestToolTip += new WindowsControlLibrary.RequestToolTipEventHandler(this.lvKatalogartikel_RequestToolTip);
             this.lvKatalogartikel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.lvKatalogartikel_MouseMove);
             // 
             // chLieferant

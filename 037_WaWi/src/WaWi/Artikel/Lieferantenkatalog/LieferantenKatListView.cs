@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
@@ -15,7 +16,7 @@ using Misc = WindowsControlLibrary.Misc;
 
 namespace WaWi.Artikel.Lieferantenkatalog
 {
-    public partial class LieferantenKatListView : WindowsControlLibrary.Base.ZephirUserControl, WindowsControlLibrary.BaseControls.IEmptyableControl, WindowsControlLibrary.BaseControls.IProtectableControl
+    public partial class LieferantenKatListView : WindowsControlLibrary.Base.ZephirUserControl, WindowsControlLibrary.BaseControls.IEmptyableControl, WindowsControlLibrary.IProtectableControl
     {
 
         private WaWi.Artikel.Artikelstamm.Artikel artikel = null;
@@ -442,7 +443,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
                     // outside 0..Count-1 and nothing is requested.
                     if (Index > -1 && Index < lvKatalogartikel.Items.Count && Index != indexalt)
                     {
-                        WindowsControlLibrary.BaseControls.ListViewControl.RequestToolTipEventArgs ev = new RequestToolTipEventArgs(lvKatalogartikel.Items[Index]);
+                        WindowsControlLibrary.RequestToolTipEventArgs ev = new RequestToolTipEventArgs(lvKatalogartikel.Items[Index]);
                         lvKatalogartikel_RequestToolTip(helpsender, ev);
                     }
                     // The row is remembered even when it was out of range, so moving back onto the

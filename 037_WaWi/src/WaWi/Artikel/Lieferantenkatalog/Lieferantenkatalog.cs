@@ -31,7 +31,7 @@ using WindowsControlLibrary.Preislisten;
 using WindowsControlLibrary.Projektverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Verlinkungen;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.ZephirEinrichtung;
 using CallaTia;
 using System.Linq;

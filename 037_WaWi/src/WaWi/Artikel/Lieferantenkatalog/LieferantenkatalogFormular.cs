@@ -1009,13 +1009,13 @@ namespace WaWi.Artikel.Lieferantenkatalog
 
       try
       {
-        WindowsControlLibrary.Währungen.Währung alteWährung;
+        WährungsModul.Währung alteWährung;
         // A record without a currency counts as being in the client currency, so the comparison
         // below never sees null.
         alteWährung = katalogartikel.Währung == null ? WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.Währung : katalogartikel.Währung;
 
-        WindowsControlLibrary.Währungen.Währung neueWährung;
-        neueWährung = WindowsControlLibrary.Währungen.Währung.GetByID(cobWährung.SelectedID);
+        WährungsModul.Währung neueWährung;
+        neueWährung = WährungsModul.Währung.GetByID(cobWährung.SelectedID);
         
         if (neueWährung == null)
             neueWährung = WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.Währung;
@@ -1252,9 +1252,9 @@ namespace WaWi.Artikel.Lieferantenkatalog
 
       if (this.editiermodus && this.cobWährung.SelectedID >= 0)
       {
-        WindowsControlLibrary.Währungen.Währung nw;
+        WährungsModul.Währung nw;
 
-        nw = WindowsControlLibrary.Währungen.Währung.GetByID(this.cobWährung.SelectedID);
+        nw = WährungsModul.Währung.GetByID(this.cobWährung.SelectedID);
 
         if (nw == null)
           nw = WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.Währung;

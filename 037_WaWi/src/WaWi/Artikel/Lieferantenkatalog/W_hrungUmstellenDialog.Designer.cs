@@ -31,8 +31,8 @@ namespace WaWi.Artikel.Lieferantenkatalog
         /// </summary>
         private void InitializeComponent()
         {
-            this.label1 = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-            this.cb = new WindowsControlLibrary.BaseControls.FenvitoCheckBox();
+            this.label1 = new WindowsControlLibrary.FenvitoLabel();
+            this.cb = new WindowsControlLibrary.FenvitoCheckBox();
             this.buttonPanel.SuspendLayout();
             this.SuspendLayout();
             //
@@ -90,7 +90,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
 
         #endregion
 
-        private WindowsControlLibrary.BaseControls.FenvitoLabel label1;
-        private WindowsControlLibrary.BaseControls.FenvitoCheckBox cb;
+        private WindowsControlLibrary.FenvitoLabel label1;
+        private WindowsControlLibrary.FenvitoCheckBox cb;
     }
 }

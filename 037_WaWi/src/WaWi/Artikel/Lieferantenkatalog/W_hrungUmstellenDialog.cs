@@ -2,7 +2,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
 {
     using System.Windows.Forms;
 
-    public partial class WährungUmstellenDialog : WindowsControlLibrary.Base.FenvitoDialog
+    public partial class WährungUmstellenDialog : WindowsControlLibrary.FenvitoDialog
     {
         /// <summary>
         /// The dialog only asks; the caller decides what to save and whether to convert the tiered

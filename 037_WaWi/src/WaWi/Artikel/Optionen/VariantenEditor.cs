@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Data;
 using System.Drawing;
@@ -14,8 +15,8 @@ using WindowsControlLibrary.Globalization;
 
 namespace WaWi.Artikel.Optionen
 {
-	public class VariantenEditor : System.Windows.Forms.UserControl, WindowsControlLibrary.BaseControls.IZephirControl, 
-									WindowsControlLibrary.BaseControls.IProtectableControl, WindowsControlLibrary.BaseControls.IContentchangeableControl, WindowsControlLibrary.BaseControls.IValidatableControl,
+	public class VariantenEditor : System.Windows.Forms.UserControl, WindowsControlLibrary.IZephirControl, 
+									WindowsControlLibrary.IProtectableControl, WindowsControlLibrary.IContentchangeableControl, WindowsControlLibrary.IValidatableControl,
                                     WindowsControlLibrary.BaseControls.IEmptyableControl
 	{
         public delegate void BeforeVarianteChangedEventHandler(Object sender, VarianteChangedEventArgs eventArgs);
@@ -226,11 +227,11 @@ namespace WaWi.Artikel.Optionen
 			// Controls rekursiv schreibschützen
 			foreach (System.Windows.Forms.Control c in C.Controls)
 			{
-				if(c is WindowsControlLibrary.BaseControls.IProtectableControl) // Control ändert Bearbeitungsstatus, veränderung in Bearbeitungsstatus wird gesichert
+				if(c is WindowsControlLibrary.IProtectableControl) // Control ändert Bearbeitungsstatus, veränderung in Bearbeitungsstatus wird gesichert
 				{
 					// tbAddon is skipped, so it keeps the read-only state set in the designer
 					// whether the editor is protected or not.
-					if(c!=tbAddon)((WindowsControlLibrary.BaseControls.IProtectableControl)c).Protected = !Editable; // !!!tbAddon nicht editierbar !!!!
+					if(c!=tbAddon)((WindowsControlLibrary.IProtectableControl)c).Protected = !Editable; // !!!tbAddon nicht editierbar !!!!
 				}
 				SetEditable(c, Editable);
 			}

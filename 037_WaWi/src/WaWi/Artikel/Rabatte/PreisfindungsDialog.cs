@@ -1,3 +1,5 @@
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -35,13 +37,13 @@ namespace WaWi.Artikel.Rabatte
         private WindowsControlLibrary.BaseControls.ZephirLabel laEndPreis;
         private WindowsControlLibrary.BaseControls.ZephirLabel label5;
         private WindowsControlLibrary.BaseControls.ZephirLabel laPreis;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbRabatte;
+        private WindowsControlLibrary.FocusableGroupBox gbRabatte;
         private WindowsControlLibrary.SpecialControls.EditableListView lvRabatte;
         private WindowsControlLibrary.BaseControls.ZephirSplitter zephirSplitter3;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbAufschläge;
+        private WindowsControlLibrary.FocusableGroupBox gbAufschläge;
         private WindowsControlLibrary.SpecialControls.EditableListView lvZuschläge;
         private WindowsControlLibrary.BaseControls.ZephirSplitter zephirSplitter1;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbPreise;
+        private WindowsControlLibrary.FocusableGroupBox gbPreise;
         private WindowsControlLibrary.SpecialControls.EditableListView lvPreise;
         private ColumnHeader chPreisRabatt;
         private ColumnHeader chPreisPro;
@@ -90,7 +92,7 @@ namespace WaWi.Artikel.Rabatte
         private decimal mengeProPreis;
 
         // Currency
-        private WindowsControlLibrary.Währungen.Währung währung;
+        private WährungsModul.Währung währung;
         string wnks = "n2";
 
         // Winner listviewitem
@@ -120,7 +122,7 @@ namespace WaWi.Artikel.Rabatte
 
         // Die Belegwährung.
         // Aus der wird ggf. ein Preis gewählt
-        private WindowsControlLibrary.Währungen.Währung belegwährung;
+        private WährungsModul.Währung belegwährung;
 
         // Die aktuelle Preisliste
         private int preisliste;
@@ -179,7 +181,7 @@ namespace WaWi.Artikel.Rabatte
                           WaWi.Belege.Interfaces.IArtikelPosition Pos,
                           decimal Menge,
                           bool IstVerkaufsbelegeAufrufer,
-                          WindowsControlLibrary.Währungen.Währung Belegwährung,
+                          WährungsModul.Währung Belegwährung,
                           bool Folgeartikel,
                           bool AlleRabatte,
                           WaWi.Belege.Bedarfsliste.Einkaufsvorschlag Vorschlag
@@ -596,7 +598,7 @@ namespace WaWi.Artikel.Rabatte
         /// Welche Preisliste ist eben aktuell?
         /// </summary>
         private int AktPreisliste;
-        public WindowsControlLibrary.Währungen.Währung Währung
+        public WährungsModul.Währung Währung
         {
             get { return währung; }
         }
@@ -871,7 +873,7 @@ namespace WaWi.Artikel.Rabatte
 
                         if (r.WährungID != 0 && r.WährungID != WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.WährungID)
                         {
-                            WindowsControlLibrary.Währungen.Währung währung = WindowsControlLibrary.Währungen.Währung.GetByIDnullSafe(r.WährungID);
+                            WährungsModul.Währung währung = WährungsModul.Währung.GetByIDnullSafe(r.WährungID);
                             if (währung != null)
                                 val /= währung.FremdwährungsKurs;
                         }
@@ -1018,7 +1020,7 @@ namespace WaWi.Artikel.Rabatte
                 // A catalogue entry set on the condition takes precedence over the one in the map.
                 gewählteStaffel = r.Katalogartikel == null ? zugeordneterKatalogartikel : r.Katalogartikel;
                 // aktuelle währung ermitteln.
-                währung = WindowsControlLibrary.Währungen.Währung.GetByIDnullSafe(r.WährungID);
+                währung = WährungsModul.Währung.GetByIDnullSafe(r.WährungID);
 
                 // Umrechnungsfaktorunterschiede zw. dem Preis und der position berechnen (variabler einkaufspreis anstatt des pos-lieferantenartikels zB.), falls wir es eh schon nicht mit dem benötigten artikel bzw la zu tun haben
                 if (r.lieferantenartikelID != this.lieferantenartikelID)
@@ -1057,7 +1059,7 @@ namespace WaWi.Artikel.Rabatte
                 // only the unit factor is applied; for example, 3 × 1 / 2 gives 1.5.
                 if (r.RabattTyp == RabattTyp.AufschlagFestBisMenge)
                 {
-                    WindowsControlLibrary.Währungen.Währung rw = WindowsControlLibrary.Währungen.Währung.GetByIDnullSafe(r.WährungID);
+                    WährungsModul.Währung rw = WährungsModul.Währung.GetByIDnullSafe(r.WährungID);
 
                     if (r.lieferantenartikelID > 0)
                         aufschlaegeBasis = Lieferantenkatalog.Lieferantenkatalog.GetFaktorEkZuLager(r.lieferantenartikelID);
@@ -1117,7 +1119,7 @@ namespace WaWi.Artikel.Rabatte
                     // on FestbetragDifferenz.
                     if (r.RabattTyp == RabattTyp.NachlassFestAbMenge)
                     {
-                        WindowsControlLibrary.Währungen.Währung rw = WindowsControlLibrary.Währungen.Währung.GetByIDnullSafe(r.WährungID);
+                        WährungsModul.Währung rw = WährungsModul.Währung.GetByIDnullSafe(r.WährungID);
                         if (r.lieferantenartikelID > 0)
                             aufschlaegeBasis = Lieferantenkatalog.Lieferantenkatalog.GetFaktorEkZuLager(r.lieferantenartikelID);
                         else
@@ -1435,14 +1437,14 @@ namespace WaWi.Artikel.Rabatte
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PreisfindungsDialog));
             this.panel3 = new System.Windows.Forms.Panel();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.gbRabatte = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbRabatte = new WindowsControlLibrary.FocusableGroupBox();
             this.lvRabatte = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.laKeinRabattZulässig = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.zephirSplitter3 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.gbAufschläge = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbAufschläge = new WindowsControlLibrary.FocusableGroupBox();
             this.lvZuschläge = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.gbPreise = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbPreise = new WindowsControlLibrary.FocusableGroupBox();
             this.lvPreise = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chArtikelWarengruppe = new System.Windows.Forms.ColumnHeader();
             this.chBezeichnung = new System.Windows.Forms.ColumnHeader();

@@ -11,7 +11,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 namespace WaWi.Artikel.Rabatte
 {
 	public class Rabatt : IRabatt, IDatabaseRow

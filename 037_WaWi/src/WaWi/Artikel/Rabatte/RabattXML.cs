@@ -2,7 +2,7 @@
 using System;
 using System.Linq;
 using WindowsControlLibrary.Belege;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using FiBuModul.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;

@@ -7,7 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Belege;
@@ -23,7 +23,7 @@ using WaWi.Exception;
 
 namespace WaWi.Artikel.Rabatte
 {
-  public class RabatteControl : WindowsControlLibrary.Base.FenvitoUserControl, WindowsControlLibrary.BaseControls.IEmptyableControl, WindowsControlLibrary.BaseControls.IProtectableControl
+  public class RabatteControl : WindowsControlLibrary.FenvitoUserControl, WindowsControlLibrary.BaseControls.IEmptyableControl, WindowsControlLibrary.IProtectableControl
   {
     private IContainer components;
 
@@ -95,7 +95,7 @@ namespace WaWi.Artikel.Rabatte
       // This view defines its own column types, so the generic setup is skipped.
       if (!(this is Ansichten.VerkaufArtikelKundenpreiseControl))
       {
-        WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes[] columns;
+        WindowsControlLibrary.FenvitoColumnTypes[] columns;
         this.GetFenvitoColumnTypes(out columns);
         this.lvStaffelpreise.SetColumnTypes(columns);
         this.lvStaffelpreise.Load_CustomSortColumn(WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung);
@@ -320,28 +320,28 @@ namespace WaWi.Artikel.Rabatte
     /// Unlike the public overload, this one assumes every column is present, since it indexes
     /// without checking for -1.
     /// </summary>
-    protected void GetFenvitoColumnTypes(out WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes[] columns)
+    protected void GetFenvitoColumnTypes(out WindowsControlLibrary.FenvitoColumnTypes[] columns)
     {
-      columns = new WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes[this.lvStaffelpreise.Columns.Count];
-      columns[this.chArtikel.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chArtikelnummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chZeichnungsnummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chMenge.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Decimal;
-      columns[this.chPreisPro.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chPreisRabatt.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Currency;
-      columns[this.chPreisProVK.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chLieferzeit.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chBemerkungen.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chDateVon.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Date;
-      columns[this.chDateBis.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Date;
-      columns[this.chPreisQuelle.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Number;
-      columns[this.chQuellBelegTyp.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chKunde.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chLieferant.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chHersteller.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chProjekt.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chEinheit.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
-      columns[this.chAngebot.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+      columns = new WindowsControlLibrary.FenvitoColumnTypes[this.lvStaffelpreise.Columns.Count];
+      columns[this.chArtikel.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chArtikelnummer.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chZeichnungsnummer.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chMenge.Index] = WindowsControlLibrary.FenvitoColumnTypes.Decimal;
+      columns[this.chPreisPro.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chPreisRabatt.Index] = WindowsControlLibrary.FenvitoColumnTypes.Currency;
+      columns[this.chPreisProVK.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chLieferzeit.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chBemerkungen.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chDateVon.Index] = WindowsControlLibrary.FenvitoColumnTypes.Date;
+      columns[this.chDateBis.Index] = WindowsControlLibrary.FenvitoColumnTypes.Date;
+      columns[this.chPreisQuelle.Index] = WindowsControlLibrary.FenvitoColumnTypes.Number;
+      columns[this.chQuellBelegTyp.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chKunde.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chLieferant.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chHersteller.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chProjekt.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chEinheit.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
+      columns[this.chAngebot.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
     }
 
     /// <summary>
@@ -383,47 +383,47 @@ namespace WaWi.Artikel.Rabatte
       return (RabattDialogBase) null;
     }
 
-    public WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes[] GetFenvitoColumnTypes()
+    public WindowsControlLibrary.FenvitoColumnTypes[] GetFenvitoColumnTypes()
     {
-      WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes[] fenvitoColumnTypesArray = new WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes[this.lvStaffelpreise.Columns.Count];
+      WindowsControlLibrary.FenvitoColumnTypes[] fenvitoColumnTypesArray = new WindowsControlLibrary.FenvitoColumnTypes[this.lvStaffelpreise.Columns.Count];
       if (this.chArtikel.Index >= 0)
-        fenvitoColumnTypesArray[this.chArtikel.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chArtikel.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chArtikelnummer.Index >= 0)
-        fenvitoColumnTypesArray[this.chArtikelnummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chArtikelnummer.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chBemerkungen.Index >= 0)
-        fenvitoColumnTypesArray[this.chBemerkungen.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chBemerkungen.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chDateBis.Index >= 0)
-        fenvitoColumnTypesArray[this.chDateBis.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Date;
+        fenvitoColumnTypesArray[this.chDateBis.Index] = WindowsControlLibrary.FenvitoColumnTypes.Date;
       if (this.chDateVon.Index >= 0)
-        fenvitoColumnTypesArray[this.chDateVon.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Date;
+        fenvitoColumnTypesArray[this.chDateVon.Index] = WindowsControlLibrary.FenvitoColumnTypes.Date;
       if (this.chEinheit.Index >= 0)
-        fenvitoColumnTypesArray[this.chEinheit.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chEinheit.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chHersteller.Index >= 0)
-        fenvitoColumnTypesArray[this.chHersteller.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chHersteller.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chKunde.Index >= 0)
-        fenvitoColumnTypesArray[this.chKunde.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chKunde.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chLieferant.Index >= 0)
-        fenvitoColumnTypesArray[this.chLieferant.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chLieferant.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chLieferzeit.Index >= 0)
-        fenvitoColumnTypesArray[this.chLieferzeit.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chLieferzeit.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chMenge.Index >= 0)
-        fenvitoColumnTypesArray[this.chMenge.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Decimal;
+        fenvitoColumnTypesArray[this.chMenge.Index] = WindowsControlLibrary.FenvitoColumnTypes.Decimal;
       if (this.chPreisPro.Index >= 0)
-        fenvitoColumnTypesArray[this.chPreisPro.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chPreisPro.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chPreisProVK.Index >= 0)
-        fenvitoColumnTypesArray[this.chPreisProVK.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chPreisProVK.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chPreisQuelle.Index >= 0)
-        fenvitoColumnTypesArray[this.chPreisQuelle.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Number;
+        fenvitoColumnTypesArray[this.chPreisQuelle.Index] = WindowsControlLibrary.FenvitoColumnTypes.Number;
       if (this.chPreisRabatt.Index >= 0)
-        fenvitoColumnTypesArray[this.chPreisRabatt.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chPreisRabatt.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chProjekt.Index >= 0)
-        fenvitoColumnTypesArray[this.chProjekt.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chProjekt.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chQuellBelegTyp.Index >= 0)
-        fenvitoColumnTypesArray[this.chQuellBelegTyp.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chQuellBelegTyp.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chZeichnungsnummer.Index >= 0)
-        fenvitoColumnTypesArray[this.chZeichnungsnummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chZeichnungsnummer.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       if (this.chAngebot.Index >= 0)
-        fenvitoColumnTypesArray[this.chAngebot.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.String;
+        fenvitoColumnTypesArray[this.chAngebot.Index] = WindowsControlLibrary.FenvitoColumnTypes.String;
       return fenvitoColumnTypesArray;
     }
 
@@ -909,7 +909,7 @@ namespace WaWi.Artikel.Rabatte
       }
     }
 
-    private void lvStaffelpreise_RequestToolTip(object sender, WindowsControlLibrary.BaseControls.ListViewControl.RequestToolTipEventArgs e)
+    private void lvStaffelpreise_RequestToolTip(object sender, WindowsControlLibrary.RequestToolTipEventArgs e)
     {
       ListViewItem item = e.Item;
       if (item == null)
@@ -1092,7 +1092,7 @@ namespace WaWi.Artikel.Rabatte
       this.lvStaffelpreise.View = System.Windows.Forms.View.Details;
       this.lvStaffelpreise.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvStaffelpreise_ItemLöschen);
       this.lvStaffelpreise.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvStaffelpreise_ItemBearbeiten);
-      this.lvStaffelpreise.RequestToolTip += new WindowsControlLibrary.BaseControls.ListViewControl.RequestToolTipEventHandler(this.lvStaffelpreise_RequestToolTip);
+      this.lvStaffelpreise.RequestToolTip += new WindowsControlLibrary.RequestToolTipEventHandler(this.lvStaffelpreise_RequestToolTip);
       this.lvStaffelpreise.UserSettingsLoading += new System.EventHandler(this.lvStaffelpreise_UserSettingsLoading);
       this.lvStaffelpreise.SelectedIndexChanged += new System.EventHandler(this.lvStaffelpreise_SelectedIndexChanged);
       this.chArtikel.Text = "Artikel";

@@ -210,20 +210,20 @@ namespace WaWi.Artikel.Reststückverwaltung
 
             // The type array is indexed by column index, so it has to be filled after AddRange has
             // assigned those indexes. It sets how each column is sorted.
-            WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes[] listFenvitoColTypes = new WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes[this.Columns.Count];
-            listFenvitoColTypes[chReststücknummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.AlphaNumerics;
-            listFenvitoColTypes[chBezeichnung.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Strings;
-            listFenvitoColTypes[chMenge.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Decimals;
-            listFenvitoColTypes[chMengeLagerPPS.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Decimals;
-            listFenvitoColTypes[chLänge.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Decimals;
-            listFenvitoColTypes[chBreite.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Decimals;
-            listFenvitoColTypes[chHöhe.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Decimals;
-            listFenvitoColTypes[chTyp.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Strings;
-            listFenvitoColTypes[chSeriennummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.AlphaNumerics;
-            listFenvitoColTypes[chChargennummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.AlphaNumerics;
-            listFenvitoColTypes[chZeichnungsnummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.AlphaNumerics;
-            listFenvitoColTypes[chLagerNummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Strings;
-            listFenvitoColTypes[chLagerBezeichnung.Index] = WindowsControlLibrary.BaseControls.ListViewControl.FenvitoColumnTypes.Strings;
+            WindowsControlLibrary.FenvitoColumnTypes[] listFenvitoColTypes = new WindowsControlLibrary.FenvitoColumnTypes[this.Columns.Count];
+            listFenvitoColTypes[chReststücknummer.Index] = WindowsControlLibrary.FenvitoColumnTypes.AlphaNumerics;
+            listFenvitoColTypes[chBezeichnung.Index] = WindowsControlLibrary.FenvitoColumnTypes.Strings;
+            listFenvitoColTypes[chMenge.Index] = WindowsControlLibrary.FenvitoColumnTypes.Decimals;
+            listFenvitoColTypes[chMengeLagerPPS.Index] = WindowsControlLibrary.FenvitoColumnTypes.Decimals;
+            listFenvitoColTypes[chLänge.Index] = WindowsControlLibrary.FenvitoColumnTypes.Decimals;
+            listFenvitoColTypes[chBreite.Index] = WindowsControlLibrary.FenvitoColumnTypes.Decimals;
+            listFenvitoColTypes[chHöhe.Index] = WindowsControlLibrary.FenvitoColumnTypes.Decimals;
+            listFenvitoColTypes[chTyp.Index] = WindowsControlLibrary.FenvitoColumnTypes.Strings;
+            listFenvitoColTypes[chSeriennummer.Index] = WindowsControlLibrary.FenvitoColumnTypes.AlphaNumerics;
+            listFenvitoColTypes[chChargennummer.Index] = WindowsControlLibrary.FenvitoColumnTypes.AlphaNumerics;
+            listFenvitoColTypes[chZeichnungsnummer.Index] = WindowsControlLibrary.FenvitoColumnTypes.AlphaNumerics;
+            listFenvitoColTypes[chLagerNummer.Index] = WindowsControlLibrary.FenvitoColumnTypes.Strings;
+            listFenvitoColTypes[chLagerBezeichnung.Index] = WindowsControlLibrary.FenvitoColumnTypes.Strings;
             this.SetColumnTypes(listFenvitoColTypes);
 
             base.SetListViewColumns();

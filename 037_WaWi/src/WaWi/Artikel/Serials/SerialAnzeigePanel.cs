@@ -167,16 +167,16 @@ namespace WaWi.Artikel.Serials
 			{
 				foreach(Control akt in Controls[0].Controls)
 				{
-					if(!CheckIfExclude(akt, exclude) && akt is WindowsControlLibrary.BaseControls.IProtectableControl)
-						(akt as WindowsControlLibrary.BaseControls.IProtectableControl).Protected=mode;
+					if(!CheckIfExclude(akt, exclude) && akt is WindowsControlLibrary.IProtectableControl)
+						(akt as WindowsControlLibrary.IProtectableControl).Protected=mode;
 				}
 			}
 			else
 			{
 				foreach(Control akt in Controls[0].Controls)
 				{
-					if(akt is WindowsControlLibrary.BaseControls.IProtectableControl)
-						(akt as WindowsControlLibrary.BaseControls.IProtectableControl).Protected=mode;
+					if(akt is WindowsControlLibrary.IProtectableControl)
+						(akt as WindowsControlLibrary.IProtectableControl).Protected=mode;
 				}
 			}
 

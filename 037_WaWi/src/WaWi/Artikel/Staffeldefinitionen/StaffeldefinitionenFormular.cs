@@ -1,5 +1,6 @@
 #region
 
+using WindowsControlLibrary;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -392,7 +393,7 @@ namespace WaWi.Artikel.Staffeldefinitionen {
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StaffeldefinitionenFormular));
          this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
          this.tabPage1 = new System.Windows.Forms.TabPage();
-         this.grpEinträgeliste = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+         this.grpEinträgeliste = new WindowsControlLibrary.FocusableGroupBox();
          this.lvStaffeldefinitionen = new WindowsControlLibrary.SpecialControls.EditableListView();
          this.chAbMenge = new System.Windows.Forms.ColumnHeader();
          this.chPL1 = new System.Windows.Forms.ColumnHeader();
@@ -401,9 +402,9 @@ namespace WaWi.Artikel.Staffeldefinitionen {
          this.chPL4 = new System.Windows.Forms.ColumnHeader();
          this.chPL5 = new System.Windows.Forms.ColumnHeader();
          this.chPL6 = new System.Windows.Forms.ColumnHeader();
-         this.focusableGroupBox1 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+         this.focusableGroupBox1 = new WindowsControlLibrary.FocusableGroupBox();
          this.kategorienListenAnzeige1 = new WindowsControlLibrary.KategorienControls.KategorienListenAnzeige();
-         this.AllgemeinGroupBox = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+         this.AllgemeinGroupBox = new WindowsControlLibrary.FocusableGroupBox();
          this.tbCode = new WindowsControlLibrary.BaseControls.ZephirTextBox();
          this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
          this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();

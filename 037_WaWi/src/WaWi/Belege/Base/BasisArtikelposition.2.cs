@@ -38,7 +38,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Maske;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.SpecialControls.DataGrids;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.TabellenEingabe;
 using WaWi.Belege.BaseGUI;

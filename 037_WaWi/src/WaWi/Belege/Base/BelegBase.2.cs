@@ -34,9 +34,7 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.SpecialControls.InfoControls;
-using WindowsControlLibrary.SpecialControls.Linq;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 
 namespace WaWi.Belege.Base

@@ -17,7 +17,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WaWi.Belege.WaWiEinrichtung;
 using FiBuModul.Zahlungsbedingungen;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace WaWi.Belege.Base
 {

@@ -21,7 +21,7 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace WaWi.Belege.Base
 {

@@ -26,9 +26,7 @@ namespace WaWi.Belege.Base
     using WindowsControlLibrary.Literals;
     using WindowsControlLibrary.Misc;
     using WindowsControlLibrary.SpecialControls;
-    using WindowsControlLibrary.SpecialControls.Collections;
     using WindowsControlLibrary.SpecialControls.Einheiten;
-    using WindowsControlLibrary.SpecialControls.FileBrowsers;
 
     public abstract partial class BelegBase : BelegExt, IBeleg, IDatensatzExt, IDatensatz, IDatabaseRow, ILockableDatensatz2, ILockableDatensatz, ILagerbewegung, IDisposable
     {

@@ -53,7 +53,7 @@ using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Positionsprovider;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using WaWi.Banking.Zahlung;

@@ -12,7 +12,7 @@ namespace WaWi.Belege.Base
     using WindowsControlLibrary;
     using WindowsControlLibrary.Belege;
     using WindowsControlLibrary.Misc;
-    using WindowsControlLibrary.Währungen;
+    using WährungsModul;
     using WindowsControlLibrary.ZephirEinrichtung;
 
     public abstract class BelegExt

@@ -30,7 +30,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Änderungsverfolgung;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.Base.Helper;
 
 namespace WaWi.Belege.Base

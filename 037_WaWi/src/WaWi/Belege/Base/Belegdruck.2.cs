@@ -20,7 +20,7 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Stücklisten;
 using WindowsControlLibrary.Preise_Allgemein;
 using WindowsControlLibrary.Kommunikation;
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.KundenLieferanten;

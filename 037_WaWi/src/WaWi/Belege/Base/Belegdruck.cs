@@ -18,7 +18,7 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.ErrorTools;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using CallaTia;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WaWi.Belege.UBLXML;

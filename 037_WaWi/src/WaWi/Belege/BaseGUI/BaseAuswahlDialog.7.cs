@@ -193,11 +193,11 @@ namespace WaWi.Belege.BaseGUI
             buAbbrechen5 = new System.Windows.Forms.Button();
             buOK5 = new WindowsControlLibrary.BaseControls.ZephirButton();
             tabPageGebinde = new System.Windows.Forms.TabPage();
-            gbArtikelObjekte = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            gbArtikelObjekte = new WindowsControlLibrary.FocusableGroupBox();
             ctrlGebindeArtikelObjekte = new WaWi.Artikel.Gebindeverwaltung.GebindeauswahlControl();
             splitterDetails = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             zephirPanel1 = new WindowsControlLibrary.BaseControls.ZephirPanel();
-            gbGebindeObjekte = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            gbGebindeObjekte = new WindowsControlLibrary.FocusableGroupBox();
             ctrlGebindeTrägerObjekte = new WaWi.Artikel.Gebindeverwaltung.GebindeauswahlControl();
             buttonPanel = new WindowsControlLibrary.BaseControls.ZephirPanel();
             buGebindeZuordnungBearbeiten = new WindowsControlLibrary.BaseControls.ZephirButton();

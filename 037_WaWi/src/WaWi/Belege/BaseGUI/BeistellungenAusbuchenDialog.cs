@@ -41,17 +41,17 @@ namespace WaWi.Belege.BaseGUI
 			// The array is indexed by each column header's Index, so it follows the order set in
 			// InitializeComponent, not the order of the fields here; all ten columns must receive
 			// an entry.
-			WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes[] lvct = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes[lv.Columns.Count];
-			lvct[chBeistelllieferschein.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Undefiniert;
-			lvct[chBestellung.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Undefiniert;
-			lvct[chArtikelnummer.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Undefiniert;
-			lvct[chArtikelnummer2.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Undefiniert;
-			lvct[chBezeichnung.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Undefiniert;
-			lvct[chBezeichnung2.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Undefiniert;
-			lvct[chMenge.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Decimal;
-			lvct[chWarenrest.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Decimal;
-			lvct[chEinheit.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Undefiniert;
-			lvct[chLieferdatum.Index] = WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.DateTime;
+			WindowsControlLibrary.ZephirColumnTypes[] lvct = new WindowsControlLibrary.ZephirColumnTypes[lv.Columns.Count];
+			lvct[chBeistelllieferschein.Index] = WindowsControlLibrary.ZephirColumnTypes.Undefiniert;
+			lvct[chBestellung.Index] = WindowsControlLibrary.ZephirColumnTypes.Undefiniert;
+			lvct[chArtikelnummer.Index] = WindowsControlLibrary.ZephirColumnTypes.Undefiniert;
+			lvct[chArtikelnummer2.Index] = WindowsControlLibrary.ZephirColumnTypes.Undefiniert;
+			lvct[chBezeichnung.Index] = WindowsControlLibrary.ZephirColumnTypes.Undefiniert;
+			lvct[chBezeichnung2.Index] = WindowsControlLibrary.ZephirColumnTypes.Undefiniert;
+			lvct[chMenge.Index] = WindowsControlLibrary.ZephirColumnTypes.Decimal;
+			lvct[chWarenrest.Index] = WindowsControlLibrary.ZephirColumnTypes.Decimal;
+			lvct[chEinheit.Index] = WindowsControlLibrary.ZephirColumnTypes.Undefiniert;
+			lvct[chLieferdatum.Index] = WindowsControlLibrary.ZephirColumnTypes.DateTime;
 			lv.SetColumnTypes(lvct);
 
 			// Positions with the same ID are listed only once; the first occurrence wins and later

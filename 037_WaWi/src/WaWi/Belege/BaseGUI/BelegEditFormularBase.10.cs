@@ -11,7 +11,7 @@ using DatabaseLibrary.Userverwaltung;
 using FiBuModul;
 using LicenseLibrary.LicenseKeyClasses;
 using Logistik;
-using PersonalModul.Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Ressourcenverwaltung.ZeitbuchungsGruppen;
 using Stammdaten.Adressdaten;
 using Stammdaten.Bankverbindung;

@@ -9,7 +9,6 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul;
 using FiBuModul.Zahlungsbedingungen;
-using NLog;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;

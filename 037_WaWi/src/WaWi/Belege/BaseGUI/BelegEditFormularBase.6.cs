@@ -16,7 +16,7 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace WaWi.Belege.BaseGUI
 {

@@ -36,7 +36,7 @@ using WindowsControlLibrary.Printing;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Steuern;
 using WindowsControlLibrary.Waehrung;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.Zinseinrichtung;
 
 using FormularModul;
@@ -45,7 +45,6 @@ using FormularModul.FormularErstellen;
 
 using Textmodul.Text;
 
-using Crystal;
 using WaWi.Anfragen.Interfaces;
 using WaWi.Angebote.Alles;
 using WaWi.Artikel.Base;

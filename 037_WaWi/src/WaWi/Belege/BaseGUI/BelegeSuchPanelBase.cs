@@ -1826,10 +1826,10 @@ namespace WaWi.Belege.BaseGUI {
             this.tabPagePreisanfragen = new System.Windows.Forms.TabPage();
             this.lvPreisanfragen = new WaWi.Belege.BaseGUI.BelegeListView();
             this.tabPageBestellungen = new System.Windows.Forms.TabPage();
-            this.gbBestellungen = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbBestellungen = new WindowsControlLibrary.FocusableGroupBox();
             this.lvBestellungen = new WaWi.Belege.BaseGUI.BelegeListView();
             this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.gbFolgeBelege = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbFolgeBelege = new WindowsControlLibrary.FocusableGroupBox();
             this.lvFolgeBelege = new WaWi.Belege.BaseGUI.BelegeListView();
             this.cbAuchÜberführteFolgebelege = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.tabPageBelege = new System.Windows.Forms.TabPage();

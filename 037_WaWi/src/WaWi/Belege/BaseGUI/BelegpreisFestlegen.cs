@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;
@@ -12,10 +13,10 @@ namespace WaWi.Belege.BaseGUI
 	public class BelegpreisFestlegen : FenvitoDialog
 	{
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.BaseControls.FenvitoLabel label1;
-		private WindowsControlLibrary.BaseControls.FenvitoRadioButton raBelegrabatt;
-		private WindowsControlLibrary.BaseControls.FenvitoRadioButton raPositionsrabatt;
-		private WindowsControlLibrary.BaseControls.FenvitoRadioButton raPositionseinzelpreise;
+		private WindowsControlLibrary.FenvitoLabel label1;
+		private WindowsControlLibrary.FenvitoRadioButton raBelegrabatt;
+		private WindowsControlLibrary.FenvitoRadioButton raPositionsrabatt;
+		private WindowsControlLibrary.FenvitoRadioButton raPositionseinzelpreise;
 
 		public BelegpreisFestlegen()
 		{
@@ -69,10 +70,10 @@ namespace WaWi.Belege.BaseGUI
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.label1 = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-			this.raBelegrabatt = new WindowsControlLibrary.BaseControls.FenvitoRadioButton();
-			this.raPositionsrabatt = new WindowsControlLibrary.BaseControls.FenvitoRadioButton();
-			this.raPositionseinzelpreise = new WindowsControlLibrary.BaseControls.FenvitoRadioButton();
+			this.label1 = new WindowsControlLibrary.FenvitoLabel();
+			this.raBelegrabatt = new WindowsControlLibrary.FenvitoRadioButton();
+			this.raPositionsrabatt = new WindowsControlLibrary.FenvitoRadioButton();
+			this.raPositionseinzelpreise = new WindowsControlLibrary.FenvitoRadioButton();
 			this.SuspendLayout();
 			// 
 			// label1

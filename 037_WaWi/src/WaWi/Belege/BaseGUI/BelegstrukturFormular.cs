@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -20,10 +21,10 @@ namespace WaWi.Belege.BaseGUI
         private System.Windows.Forms.ColumnHeader chBez1;
         private System.Windows.Forms.ColumnHeader chQuellbeleg;
         private System.Windows.Forms.ColumnHeader chMenge;
-        private WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView lvQuellbelege;
+        private WindowsControlLibrary.FenvitoListView lvQuellbelege;
         private GroupBox gbVorbelege;
         private GroupBox gbFolgebelege;
-        private WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView lvFolgebelege;
+        private WindowsControlLibrary.FenvitoListView lvFolgebelege;
         private ColumnHeader columnHeader1;
         private ColumnHeader columnHeader2;
         private ColumnHeader columnHeader3;
@@ -167,7 +168,7 @@ namespace WaWi.Belege.BaseGUI
         /// </summary>
         private void InitializeComponent()
         {
-            this.lvQuellbelege = new WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView();
+            this.lvQuellbelege = new WindowsControlLibrary.FenvitoListView();
             this.chPosition = new System.Windows.Forms.ColumnHeader();
             this.chArtNr = new System.Windows.Forms.ColumnHeader();
             this.chBez1 = new System.Windows.Forms.ColumnHeader();
@@ -175,7 +176,7 @@ namespace WaWi.Belege.BaseGUI
             this.chMenge = new System.Windows.Forms.ColumnHeader();
             this.gbVorbelege = new System.Windows.Forms.GroupBox();
             this.gbFolgebelege = new System.Windows.Forms.GroupBox();
-            this.lvFolgebelege = new WindowsControlLibrary.BaseControls.ListViewControl.FenvitoListView();
+            this.lvFolgebelege = new WindowsControlLibrary.FenvitoListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();

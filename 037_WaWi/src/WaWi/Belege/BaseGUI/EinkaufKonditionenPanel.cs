@@ -1,5 +1,6 @@
 #region
 
+using WindowsControlLibrary;
 using System;
 using System.Windows.Forms;
 using WaWi.Artikel.Lieferantenkatalog;
@@ -207,11 +208,11 @@ namespace WaWi.Belege.BaseGUI
         {
             this.tabControlEinkaufspreise = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabKatalogartikel = new System.Windows.Forms.TabPage();
-            this.focusableGroupBox3 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.focusableGroupBox3 = new WindowsControlLibrary.FocusableGroupBox();
             this.laLieferantenkatalogAuswählen = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucEinkaufKatalogartikelStaffelpreise = new WaWi.Artikel.Rabatte.Ansichten.EinkaufKatalogartikelStaffelpreiseControl();
             this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-            this.gbLieferantenPreis = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbLieferantenPreis = new WindowsControlLibrary.FocusableGroupBox();
             this.panel2 = new System.Windows.Forms.Panel();
             this.lvLieferantenpreise = new WaWi.Artikel.Lieferantenkatalog.KatalogartikelListView();
             this.zcbNurArchiv = new WindowsControlLibrary.BaseControls.ZephirCheckBox();

@@ -12,7 +12,7 @@ using WindowsControlLibrary.Globalization;
 namespace WaWi.Belege.BaseGUI
 {
   [ToolboxItem(false)]
-  public class EinkaufLieferantenartikelPreise : WindowsControlLibrary.Base.ZephirUserControl, WindowsControlLibrary.BaseControls.IProtectableControl
+  public class EinkaufLieferantenartikelPreise : WindowsControlLibrary.Base.ZephirUserControl, WindowsControlLibrary.IProtectableControl
   {
     #region -------------  Deklarationen --------------------
     private WaWi.Artikel.Artikelstamm.Artikel artikel;
@@ -22,15 +22,15 @@ namespace WaWi.Belege.BaseGUI
     private System.ComponentModel.IContainer components;
 		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControlEinkaufspreise;
     private System.Windows.Forms.TabPage tabKatalogartikel;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox groupBox1;
+		private WindowsControlLibrary.FocusableGroupBox groupBox1;
 		private WindowsControlLibrary.BaseControls.ZephirLabel laLieferantenkatalogAuswählen;
 		private EinkaufKatalogartikelStaffelpreiseControl ucEinkaufKatalogartikelStaffelpreise;
 		private WindowsControlLibrary.BaseControls.ZephirSplitter zephirSplitter1;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbLieferantenPreis;
+		private WindowsControlLibrary.FocusableGroupBox gbLieferantenPreis;
 		private LieferantenKatListView lvLieferantenpreise;
 		private System.Windows.Forms.TabPage tabStaffelpreiseUndRabatte;
     public EinkaufArtikelStaffelpreiseControl ucEinkaufStaffelpreise;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox focusableGroupBox2;
+		private WindowsControlLibrary.FocusableGroupBox focusableGroupBox2;
     private GroupBox groupBox3;
     private LieferantenKatListView ucAktuellerKatalogartikel;
     private Panel panel1;
@@ -168,14 +168,14 @@ namespace WaWi.Belege.BaseGUI
     {
       this.tabControlEinkaufspreise = new WindowsControlLibrary.BaseControls.ZephirTabControl();
       this.tabKatalogartikel = new System.Windows.Forms.TabPage();
-      this.groupBox1 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+      this.groupBox1 = new WindowsControlLibrary.FocusableGroupBox();
       this.laLieferantenkatalogAuswählen = new WindowsControlLibrary.BaseControls.ZephirLabel();
       this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
-      this.gbLieferantenPreis = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+      this.gbLieferantenPreis = new WindowsControlLibrary.FocusableGroupBox();
       this.panel1 = new System.Windows.Forms.Panel();
       this.cbArchiviert = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
       this.tabStaffelpreiseUndRabatte = new System.Windows.Forms.TabPage();
-      this.focusableGroupBox2 = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+      this.focusableGroupBox2 = new WindowsControlLibrary.FocusableGroupBox();
       this.groupBox3 = new System.Windows.Forms.GroupBox();
       this.ucEinkaufKatalogartikelStaffelpreise = new WaWi.Artikel.Rabatte.Ansichten.EinkaufKatalogartikelStaffelpreiseControl();
       this.lvLieferantenpreise = new WaWi.Artikel.Lieferantenkatalog.LieferantenKatListView();

@@ -13,7 +13,6 @@ using WindowsControlLibrary.BaseControls.TabelLink;
 using WindowsControlLibrary.PopUpFenster;
 using WindowsControlLibrary.Statics;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.SpecialControls.Auswahlfenster;
 using WindowsControlLibrary.Basistypen;
 using DatabaseLibrary.DatenConnector;
 using WaWi.Belege.Allgemein;
@@ -48,7 +47,7 @@ namespace WaWi.Belege.BaseGUI
         private ColumnHeader chName;
         private ColumnHeader chLiefertermin;
         private ColumnHeader chVersandInfo;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbLieferanschriften;
+        private WindowsControlLibrary.FocusableGroupBox gbLieferanschriften;
         private ColumnHeader chStraße;
         private ColumnHeader chOrt;
         private ColumnHeader chTransportdienst;
@@ -178,7 +177,7 @@ namespace WaWi.Belege.BaseGUI
         /// </summary>
         private void InitializeComponent()
         {
-            this.gbLieferanschriften = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbLieferanschriften = new WindowsControlLibrary.FocusableGroupBox();
             this.lvLieferanschriften = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chAnsprechpartner = new System.Windows.Forms.ColumnHeader();

@@ -22,7 +22,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace WaWi.Belege.BaseGUI
 {

@@ -25,7 +25,6 @@ using WindowsControlLibrary.Helper;
 using WindowsControlLibrary.OfflineMessage;
 using WindowsControlLibrary.Options;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SpecialControls.Dynamic1;
 using WindowsControlLibrary.Statistic;
 using FormularModul.CRXI_R2.Special;
 using System.Text;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul.Base;
@@ -22,7 +23,7 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using CallaTia;
 
 namespace WaWi.Belege.Bedarfsliste

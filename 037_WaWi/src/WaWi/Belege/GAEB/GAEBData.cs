@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using WaWi.Belege.Interfaces;
 using WaWi.Belege.Positionen;
 using DatabaseLibrary;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace WaWi.Belege.GAEB

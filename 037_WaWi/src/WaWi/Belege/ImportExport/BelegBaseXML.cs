@@ -9,7 +9,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace WaWi.Belege.ImportExport
 {

@@ -9,7 +9,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 
 using DatabaseLibrary;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Adressen;
 using FiBuModul.Zahlungsbedingungen;

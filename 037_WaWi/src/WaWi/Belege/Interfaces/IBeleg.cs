@@ -22,7 +22,7 @@ using WaWi.Geschäftspartner.ProvisionsgruppenModul;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace WaWi.Belege.Interfaces
 {

@@ -28,15 +28,15 @@ namespace WaWi.Belege.Kommissionierlisten
 
 		private Kommissionierliste aktKommissionierliste;
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbKommissionierliste;
+		private WindowsControlLibrary.FocusableGroupBox gbKommissionierliste;
 		private KommissionierListView lvKommissionierliste;
 		private WindowsControlLibrary.BaseControls.ZephirLabel laDatumBis;
 		private WindowsControlLibrary.BaseControls.ZephirLabel laDatumVon;
 		private WindowsControlLibrary.BaseControls.ZephirDatePicker pdDatumBis;
 		private WindowsControlLibrary.BaseControls.ZephirDatePicker pdDatumVon;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbArtikelNr;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbKundenNr;
-		private WindowsControlLibrary.BaseControls.FocusableGroupBox gbDatum;
+		private WindowsControlLibrary.FocusableGroupBox gbArtikelNr;
+		private WindowsControlLibrary.FocusableGroupBox gbKundenNr;
+		private WindowsControlLibrary.FocusableGroupBox gbDatum;
 		private KundenPicker pickKunde;
 		private ArtikelPicker pickArtikel;
 		private System.Windows.Forms.ToolStripSplitButton tsÜberführen;
@@ -526,16 +526,16 @@ namespace WaWi.Belege.Kommissionierlisten
 		private void InitializeComponent()
         {
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KommissionierlisteFormular));
-			this.gbKommissionierliste = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbKommissionierliste = new WindowsControlLibrary.FocusableGroupBox();
 			this.gbMeldungen = new System.Windows.Forms.GroupBox();
 			this.tbMeldungen = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			this.lvKommissionierliste = new KommissionierListView();
-			this.gbArtikelNr = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbArtikelNr = new WindowsControlLibrary.FocusableGroupBox();
 			this.pickArtikel = new WaWi.Artikel.Artikelstamm.ArtikelPicker();
-			this.gbKundenNr = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbKundenNr = new WindowsControlLibrary.FocusableGroupBox();
 			this.pickKunde = new WaWi.Geschäftspartner.KundenPicker();
-			this.gbDatum = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+			this.gbDatum = new WindowsControlLibrary.FocusableGroupBox();
 			this.laDatumVon = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.pdDatumBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
 			this.laDatumBis = new WindowsControlLibrary.BaseControls.ZephirLabel();

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -589,7 +590,7 @@ namespace WaWi.Belege.Konsignation
             this.artikelPickerVerkauf = new WaWi.Artikel.Artikelstamm.ArtikelPicker();
             this.lArtikelVerkauf = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.lKunde = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.gbLieferscheinliste = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbLieferscheinliste = new WindowsControlLibrary.FocusableGroupBox();
             this.gbMeldungen = new System.Windows.Forms.GroupBox();
             this.tbMeldungenVerkauf = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.zephirSplitter1 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
@@ -602,7 +603,7 @@ namespace WaWi.Belege.Konsignation
             this.lArtikelEinkauf = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.lLieferant = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.lieferantenPicker = new WaWi.Geschäftspartner.LieferantenPicker();
-            this.gbKonsignationslisteEinkauf = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbKonsignationslisteEinkauf = new WindowsControlLibrary.FocusableGroupBox();
             this.gbMeldungenEinkauf = new System.Windows.Forms.GroupBox();
             this.tbMeldungenEinkauf = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.zephirSplitter2 = new WindowsControlLibrary.BaseControls.ZephirSplitter();

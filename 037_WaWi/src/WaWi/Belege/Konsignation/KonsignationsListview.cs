@@ -1,5 +1,6 @@
 #region Imports
 
+using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.JSON;

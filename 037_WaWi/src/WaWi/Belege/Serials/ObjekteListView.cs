@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using DatabaseLibrary;
 using System;
 using System.ComponentModel;
@@ -21,7 +22,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.ZephirEinrichtung;
 
 #nullable disable

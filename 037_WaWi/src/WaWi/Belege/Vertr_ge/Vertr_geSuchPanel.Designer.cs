@@ -18,7 +18,7 @@ namespace WaWi.Belege.Verträge
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(VerträgeSuchPanel));
             this.panel1 = new System.Windows.Forms.Panel();
-            this.gbVerträge = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.gbVerträge = new WindowsControlLibrary.FocusableGroupBox();
             this.lvVerträge = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
             this.chGeschäftspartner = new System.Windows.Forms.ColumnHeader();
@@ -214,7 +214,7 @@ namespace WaWi.Belege.Verträge
         private System.Windows.Forms.ColumnHeader chNummer;
         private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchort;
         private System.Windows.Forms.ImageList imageList1;
-        private WindowsControlLibrary.BaseControls.FocusableGroupBox gbVerträge;
+        private WindowsControlLibrary.FocusableGroupBox gbVerträge;
         private System.Windows.Forms.Button buErweitern;
         private WindowsControlLibrary.BaseControls.ZephirCheckBox cbNurAktiv;
         private WindowsControlLibrary.BaseControls.ZephirLabel laDatensätze;

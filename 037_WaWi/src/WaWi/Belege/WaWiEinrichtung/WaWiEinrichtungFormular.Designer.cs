@@ -36,7 +36,7 @@ namespace WaWi.Belege.WaWiEinrichtung {
 			this.cballeMarkieren = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.rbArchivAufheb = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
 			this.rbArchivTrue = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
-			this.clbBelegTypen = new WindowsControlLibrary.BaseControls.ZephirCheckedListBox();
+			this.clbBelegTypen = new WindowsControlLibrary.ZephirCheckedListBox();
 			this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.dateAbschlussBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
 			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();

@@ -42,7 +42,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
         public WindowsControlLibrary.BaseControls.ZephirTextBox tbSuche;
         private WindowsControlLibrary.BaseControls.ZephirLabel laSuche;
         private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
-        public WindowsControlLibrary.BaseControls.FocusableGroupBox AnsprechpartnerGroupBox;
+        public WindowsControlLibrary.FocusableGroupBox AnsprechpartnerGroupBox;
         private AnsprechpartnerListView lvAnsp;
 
         public AnsprSuchPanel()
@@ -140,7 +140,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
             this.tbSuche = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
-            this.AnsprechpartnerGroupBox = new WindowsControlLibrary.BaseControls.FocusableGroupBox();
+            this.AnsprechpartnerGroupBox = new WindowsControlLibrary.FocusableGroupBox();
             this.lvAnsp = new WaWi.Geschäftspartner.Ansprechpartner.AnsprechpartnerListView();
             this.gbSuche.SuspendLayout();
             this.AnsprechpartnerGroupBox.SuspendLayout();

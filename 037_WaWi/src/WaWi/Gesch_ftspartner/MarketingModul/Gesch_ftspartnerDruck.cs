@@ -15,7 +15,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.SmtpMail;
+using Fenvito.Mailing;
 using PersonalModul;
 using FormularModul;
 using WindowsControlLibrary.KategorienControls;

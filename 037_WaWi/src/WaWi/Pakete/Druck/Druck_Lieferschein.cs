@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using Interfaces;
 using DatabaseLibrary;
@@ -6,6 +7,7 @@ using System.Data;
 using WindowsControlLibrary;
 using Stammdaten;
 using FormularModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace WaWi.Pakete.Druck
 {
@@ -165,7 +167,7 @@ namespace WaWi.Pakete.Druck
                         dlsp.PosNr = ++e;
                         dlsp.Menge = 0;
                         if (position.Artikel != null)
-                            dlsp.MengenEinheit = VDA.VDAhelper.Einheit2Kurzzeichen(Einheiten.GetEinheitByMatchCode(position.Artikel.BasisArtikel.VKEinheit));
+                            dlsp.MengenEinheit = VDA.VDAhelper.Einheit2Kurzzeichen(EinheitenTabelle.GetEinheitByMatchCode(position.Artikel.BasisArtikel.VKEinheit));
                         else
                             dlsp.MengenEinheit = "ST";
                         dlsp.ID = ++j;

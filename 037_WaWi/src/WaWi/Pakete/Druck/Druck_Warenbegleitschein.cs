@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Windows.Forms;
 using PersonalModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WaWi.Kisten;
 using FormularModul;
 using Stammdaten;

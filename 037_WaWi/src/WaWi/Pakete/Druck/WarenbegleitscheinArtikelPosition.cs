@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using VDA;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
 namespace WaWi.Pakete.Druck {
@@ -40,7 +41,7 @@ namespace WaWi.Pakete.Druck {
             // all positions.
             if (!WarenbegleitscheinArtikelPosition.Einheiten_.TryGetValue(vpp.Artikel.BasisArtikel.VKEinheit, out Einheit_)) {
                 Einheit_ = VDAhelper.Einheit2Kurzzeichen(
-                    Einheiten.GetEinheitByMatchCode(vpp.Artikel.BasisArtikel.VKEinheit));
+                    EinheitenTabelle.GetEinheitByMatchCode(vpp.Artikel.BasisArtikel.VKEinheit));
                 Einheiten_.Add(vpp.Artikel.BasisArtikel.VKEinheit, Einheit_);
             }
 

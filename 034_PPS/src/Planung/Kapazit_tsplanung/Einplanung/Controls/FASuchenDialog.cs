@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -97,7 +98,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 
             // The array is sized from lvPlanung but indexed by the lvProduktion headers. Both
             // lists get the same column type array.
-            WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes[] list = new ZephirColumnTypes[this.lvPlanung.Columns.Count];
+            WindowsControlLibrary.ZephirColumnTypes[] list = new ZephirColumnTypes[this.lvPlanung.Columns.Count];
             list[this.chNummer.Index] = ZephirColumnTypes.Text;
             list[this.chTyp.Index] = ZephirColumnTypes.Text;
             list[this.chTech.Index] = ZephirColumnTypes.Text;

@@ -25,6 +25,7 @@ using PPS.Planung.Arbeitsgänge;
 using WaWi.Artikel.Artikelstamm;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using CalteTra;
+using Sprachtools = CalteTra.Sprachtools;
 
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using Basisklassen;
 using LocalDatabaseClientServerLib;
 using ThreadLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ProjektModul.ProjektDataSetTableAdapters;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;

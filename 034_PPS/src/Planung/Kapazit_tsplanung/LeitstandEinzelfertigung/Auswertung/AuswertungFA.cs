@@ -18,7 +18,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
         /// <summary>
         /// Without an order this returns an empty value in the unit with ID 32.
         /// </summary>
-        public WindowsControlLibrary.WertEinheit SollUndMehrmenge => lwfa != null ? lwfa.SollmengePlusMehrarbeit : new WindowsControlLibrary.WertEinheit(WindowsControlLibrary.Einheiten.GetEinheitByID(32));
+        public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit SollUndMehrmenge => lwfa != null ? lwfa.SollmengePlusMehrarbeit : new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(32));
 
         public decimal Plankosten => plankosten;
 

@@ -1,4 +1,4 @@
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using System.Collections.Generic;
 

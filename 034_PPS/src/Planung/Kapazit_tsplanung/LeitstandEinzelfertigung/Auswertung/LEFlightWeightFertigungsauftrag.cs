@@ -1,7 +1,7 @@
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
 using WaWi.Wirtschaftsdaten.Einkauf.CapBedarf;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
@@ -11,6 +11,7 @@ using PPS.Planung.Technologien;
 using PPS;
 using PPS.Abwicklung.Werkpakete;
 using PPS.Planung.Arbeitsplatz.Arbeitsplaetze;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using PPS.Data;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;
@@ -6,7 +7,6 @@ using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Artikelstamm.Enums;
 using WaWi.Artikel.Lieferantenkatalog;
-using WindowsControlLibrary.SpecialControls.Windows;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls
 {

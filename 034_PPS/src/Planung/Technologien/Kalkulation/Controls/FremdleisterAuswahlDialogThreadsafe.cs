@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using PPS.Data;
 using System.Collections;
 using System.Windows.Forms;
@@ -7,7 +8,6 @@ using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Artikelstamm.Enums;
 using WaWi.Artikel.Lieferantenkatalog;
-using WindowsControlLibrary.SpecialControls.Windows;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls
 {

@@ -43,7 +43,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 		private System.ComponentModel.IContainer components;
 		private static Font fontBold= new Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Pixel); 
 		private static Font fontRegular = new Font("Arial", 12F, FontStyle.Regular, GraphicsUnit.Pixel);
-		private SortedList<int, WindowsControlLibrary.Währungen.Währung> währungen = new SortedList<int, Währungen.Währung>();
+		private SortedList<int, WährungsModul.Währung> währungen = new SortedList<int, Währungen.Währung>();
 		private System.Windows.Forms.MenuItem miAgFett;
 		private System.Windows.Forms.Label label1;
 		private bool arbeitsgängeInFettdruck = true;

@@ -72,23 +72,23 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 			// There is one type per column, in the order the columns are added in
 			// InitializeComponent, not the order the fields are declared. Any column that is
 			// added, removed or moved needs a matching change here.
-			this.lvStaffelung.SetColumnTypes(new WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes[]
+			this.lvStaffelung.SetColumnTypes(new WindowsControlLibrary.ZephirColumnTypes[]
 			{
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Time,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Time,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Time,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double,
-				WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes.Double
+				WindowsControlLibrary.ZephirColumnTypes.Double,
+				WindowsControlLibrary.ZephirColumnTypes.Double,
+				WindowsControlLibrary.ZephirColumnTypes.Double,
+				WindowsControlLibrary.ZephirColumnTypes.Double,
+				WindowsControlLibrary.ZephirColumnTypes.Double,
+				WindowsControlLibrary.ZephirColumnTypes.Double,
+				WindowsControlLibrary.ZephirColumnTypes.Double,
+				WindowsControlLibrary.ZephirColumnTypes.Double,
+				WindowsControlLibrary.ZephirColumnTypes.Double,
+				WindowsControlLibrary.ZephirColumnTypes.Time,
+				WindowsControlLibrary.ZephirColumnTypes.Time,
+				WindowsControlLibrary.ZephirColumnTypes.Time,
+				WindowsControlLibrary.ZephirColumnTypes.Double,
+				WindowsControlLibrary.ZephirColumnTypes.Double,
+				WindowsControlLibrary.ZephirColumnTypes.Double
 			});
 		}
 

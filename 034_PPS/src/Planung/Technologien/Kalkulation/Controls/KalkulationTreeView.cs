@@ -3,7 +3,6 @@ using System.ComponentModel;
 
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls.TreeListView;
-using WindowsControlLibrary.SpecialControls.Bildarchiv.Controls;
 
 using PPS.Kontrakte;
 using PPS.Einrichtung;

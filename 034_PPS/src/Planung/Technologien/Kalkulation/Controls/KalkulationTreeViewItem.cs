@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using WindowsControlLibrary.SpecialControls.TreeListView;
-using WindowsControlLibrary.SpecialControls.Bildarchiv.Controls;
 
 using PPS.Basics.Rechte;
 using PPS.Kontrakte;

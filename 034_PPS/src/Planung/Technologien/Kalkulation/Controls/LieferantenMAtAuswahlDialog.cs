@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +11,7 @@ using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Artikel.Rabatte;
 using WaWi.Geschäftspartner;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using DatabaseLibrary;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.Misc;

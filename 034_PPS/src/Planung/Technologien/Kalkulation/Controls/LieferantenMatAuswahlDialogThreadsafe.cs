@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using PPS.Data;
 using System.Collections;
 using System.Windows.Forms;

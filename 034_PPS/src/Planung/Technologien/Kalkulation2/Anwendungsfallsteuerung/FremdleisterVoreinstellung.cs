@@ -1,6 +1,6 @@
 using DatabaseLibrary;
 
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Anwendungsfallsteuerung
 {

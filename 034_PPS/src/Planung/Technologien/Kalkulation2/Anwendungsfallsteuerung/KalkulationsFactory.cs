@@ -1,7 +1,7 @@
 using System;
 using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
 using PPS.Enumerations;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Anwendungsfallsteuerung
 {

@@ -3,13 +3,14 @@ using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
 using PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
 
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Exceptions;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.Statistik;
-using PPS.Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
 namespace PPS.Planung.Technologien.Kalkulation2.Anwendungsfallsteuerung

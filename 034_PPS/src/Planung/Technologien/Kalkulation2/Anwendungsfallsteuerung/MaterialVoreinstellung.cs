@@ -1,5 +1,6 @@
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Anwendungsfallsteuerung
 {

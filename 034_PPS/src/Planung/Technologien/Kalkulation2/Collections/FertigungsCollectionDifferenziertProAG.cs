@@ -1,5 +1,6 @@
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 namespace PPS.Planung.Technologien.Kalkulation2.Collections
 {
 	/// <summary>

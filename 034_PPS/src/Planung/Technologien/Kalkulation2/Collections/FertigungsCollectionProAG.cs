@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using PPS.Planung.Technologien.Kalkulation;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Collections
 {

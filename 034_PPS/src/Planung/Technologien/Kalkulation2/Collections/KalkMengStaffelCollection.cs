@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using WindowsControlLibrary;
 using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Collections
 {

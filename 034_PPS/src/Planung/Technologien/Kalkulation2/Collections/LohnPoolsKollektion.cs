@@ -1,4 +1,5 @@
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
 namespace PPS.Planung.Technologien.Kalkulation2.Collections

@@ -1,7 +1,8 @@
 using System;
 using System.Collections;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 namespace PPS.Planung.Technologien.Kalkulation2.Collections
 {
 	/// <summary>

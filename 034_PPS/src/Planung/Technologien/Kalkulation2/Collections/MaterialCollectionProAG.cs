@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Collections
 {

@@ -27,6 +27,7 @@ using PPS.Planung.Technologien.Kalkulation2.Zeitobjekte;
 using PPS.Planung.Technologien.Kalkulation2.Strukturelement;
 using PPS.Planung.Technologien.Kalkulation2.Exporter;
 using PPS.Planung.Technologien.Kalkulation2.KostenKalk;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
 {
@@ -198,7 +199,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
 						{
 							// A single worker counts as one person. No AnzahlRessourcen factor is
 							// applied here.
-							if(eigenres.Ressource.StrukturTyp==WindowsControlLibrary.SpecialControls.StrukturTyp.Arbeitskraft)
+							if(eigenres.Ressource.StrukturTyp==WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskraft)
 							{
                                         
                                         
@@ -216,36 +217,36 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
 								// gives 50.
 								if(eigenres.Einrichter && eigenres.Bearbeiter)
 								{                                    
-									Bearbeitungszeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12));
-									Rüstzeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12));
+									Bearbeitungszeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12));
+									Rüstzeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12));
                                             
-									WertEinheit dummyA = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12));
-									WertEinheit dummyA1 = (position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12))) * AnzahlDurchlauefe;
+									WertEinheit dummyA = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12));
+									WertEinheit dummyA1 = (position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12))) * AnzahlDurchlauefe;
 									ArbeitsstundenGesamt = dummyA + dummyA1;
                                             
 									// Set-up is costed with KostenTAmin and processing with
 									// KostenTSminLohn, so the two can differ.
-									WertEinheit dummyB = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12)) * eigenres.KostenTAmin;
-									WertEinheit dummyB1 = (position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12))) * eigenres.KostenTSminLohn;
+									WertEinheit dummyB = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12)) * eigenres.KostenTAmin;
+									WertEinheit dummyB1 = (position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12))) * eigenres.KostenTSminLohn;
 									WertEinheit dummyB2 = (dummyB1) * AnzahlDurchlauefe;
 									GesamtkostenMitarbeiter = dummyB + dummyB2;
 								}
 								else if(eigenres.Einrichter)
 								{
-									Rüstzeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12));
+									Rüstzeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12));
 
-									ArbeitsstundenGesamt = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12));
+									ArbeitsstundenGesamt = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12));
 
-									GesamtkostenMitarbeiter = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12))*eigenres.KostenTAmin;
+									GesamtkostenMitarbeiter = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12))*eigenres.KostenTAmin;
 
 								}
 								else if(eigenres.Bearbeiter)
 								{
-									Bearbeitungszeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12));
+									Bearbeitungszeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12));
 
-									ArbeitsstundenGesamt = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12))*AnzahlDurchlauefe;
+									ArbeitsstundenGesamt = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12))*AnzahlDurchlauefe;
 
-									WertEinheit dummyB = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12))*eigenres.KostenTSminLohn;
+									WertEinheit dummyB = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12))*eigenres.KostenTSminLohn;
 									GesamtkostenMitarbeiter = dummyB*AnzahlDurchlauefe;
 								}
                                         
@@ -267,8 +268,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
 
 							// Pools and person groups are multiplied by the number of resources
 							// used, unlike single workers.
-							if(eigenres.Ressource.StrukturTyp == WindowsControlLibrary.SpecialControls.StrukturTyp.Personalpool
-								|| eigenres.Ressource.StrukturTyp == WindowsControlLibrary.SpecialControls.StrukturTyp.Personengruppe)
+							if(eigenres.Ressource.StrukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.Personalpool
+								|| eigenres.Ressource.StrukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.Personengruppe)
 							{
 								//Lohnpoolwerte
 								int LohnpoolID = ((IDatabaseRow)eigenres.Ressource).ID;
@@ -276,7 +277,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
 								int AnzahlEingesetzteMitarbeiter = eigenres.AnzahlRessourcen;
 								AnzahlArbeitsgangeLP = AnzahlDurchlauefe;
                                         
-								if(eigenres.Ressource.StrukturTyp == WindowsControlLibrary.SpecialControls.StrukturTyp.Personengruppe)
+								if(eigenres.Ressource.StrukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.Personengruppe)
 								{
 									// In a gang the wage rate is split among the members. For
 									// example, 1.2 with 3 members gives 0.4 each. A team keeps the
@@ -304,32 +305,32 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
 								// for single workers, times AnzahlRessourcen.
 								if(eigenres.Einrichter && eigenres.Bearbeiter)
 								{
-									Bearbeitungszeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12));
-									Rüstzeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12));
+									Bearbeitungszeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12));
+									Rüstzeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12));
 
-									WertEinheit dummyA = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12)) * eigenres.AnzahlRessourcen;
-									WertEinheit dummyA1 = (position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12)) * AnzahlDurchlauefe) * eigenres.AnzahlRessourcen;
+									WertEinheit dummyA = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12)) * eigenres.AnzahlRessourcen;
+									WertEinheit dummyA1 = (position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12)) * AnzahlDurchlauefe) * eigenres.AnzahlRessourcen;
 									ArbeitsstundenGesamtFert = dummyA + dummyA1;
 
-									WertEinheit dummyB = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12)) * dummyLohnminutensatz * eigenres.AnzahlRessourcen;
-									WertEinheit dummyB1 = (position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12)) * dummyLohnminutensatz * eigenres.AnzahlRessourcen);
+									WertEinheit dummyB = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12)) * dummyLohnminutensatz * eigenres.AnzahlRessourcen;
+									WertEinheit dummyB1 = (position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12)) * dummyLohnminutensatz * eigenres.AnzahlRessourcen);
 									WertEinheit dummyB2 = (dummyB1)*AnzahlDurchlauefe;
 									LohnGesamtFert = dummyB + dummyB2;
 								}
 								else if(eigenres.Einrichter)
 								{
-									Rüstzeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12));
-									ArbeitsstundenGesamtFert = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12))*eigenres.AnzahlRessourcen;
+									Rüstzeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12));
+									ArbeitsstundenGesamtFert = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12))*eigenres.AnzahlRessourcen;
 
-									LohnGesamtFert = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(Einheiten.GetEinheitByID(12))*dummyLohnminutensatz*eigenres.AnzahlRessourcen;
+									LohnGesamtFert = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.GetConverted(EinheitenTabelle.GetEinheitByID(12))*dummyLohnminutensatz*eigenres.AnzahlRessourcen;
 								}
 								else if(eigenres.Bearbeiter)
 								{
-									Bearbeitungszeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12));
+									Bearbeitungszeit = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12));
 
-									ArbeitsstundenGesamtFert = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12))*AnzahlDurchlauefe*eigenres.AnzahlRessourcen;
+									ArbeitsstundenGesamtFert = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12))*AnzahlDurchlauefe*eigenres.AnzahlRessourcen;
 
-									WertEinheit dummyB = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(Einheiten.GetEinheitByID(12))*dummyLohnminutensatz*eigenres.AnzahlRessourcen;
+									WertEinheit dummyB = position.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.GetConverted(EinheitenTabelle.GetEinheitByID(12))*dummyLohnminutensatz*eigenres.AnzahlRessourcen;
 									LohnGesamtFert = dummyB*AnzahlDurchlauefe;
 								}                                        
 
@@ -347,13 +348,13 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
 
 								// For a pool the head count is AnzahlRessourcen. For a group it is
 								// the group's member count.
-								if(eigenres.Ressource.StrukturTyp == WindowsControlLibrary.SpecialControls.StrukturTyp.Personalpool)
+								if(eigenres.Ressource.StrukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.Personalpool)
 								{
 									l_daten.AnzahlEingesetzteMitarbeiter= AnzahlEingesetzteMitarbeiter;
 
 									l_daten.PoolTyp=poolTyp.Personalpool;
 								}
-								else if(eigenres.Ressource.StrukturTyp == WindowsControlLibrary.SpecialControls.StrukturTyp.Personengruppe)
+								else if(eigenres.Ressource.StrukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.Personengruppe)
 								{
 									l_daten.AnzahlEingesetzteMitarbeiter = ((ArbeitskraftGruppe)eigenres.Ressource).ArbeitskraftListe.Count;
 

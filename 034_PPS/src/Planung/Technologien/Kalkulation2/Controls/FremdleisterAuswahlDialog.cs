@@ -5,9 +5,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 	using System.Collections;
 	using System.Windows.Forms;
 	using DatabaseLibrary;
-	using Fenvito.Globalization;
+	using WindowsControlLibrary.Globalization;
 	using WindowsControlLibrary;
-	using Benutzerverwaltung;
+	using WindowsControlLibrary.Benutzerverwaltung;
     using ArtikelModul.Rabatte;
     using GeschäftspartnerModul;
     using LieferantenModul;

@@ -7,9 +7,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
     using System.Windows.Forms;
     using WindowsControlLibrary;
     using WindowsControlLibrary.BaseControls.ListViewControl;
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using Controls;
-    using Fenvito.Globalization;
+    using WindowsControlLibrary.Globalization;
 
     public class FremdwährungenAnzeigenDialog : FenvitoDialog
     {

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -6,24 +7,26 @@ using System.Data.SqlClient;
 using WindowsControlLibrary;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
 	/// <summary>
 	/// Zusammenfassung für KalkStaffelGenerator.
 	/// </summary>
-	public class KalkStaffelGenerator : WindowsControlLibrary.ZephirDialog 
+	public class KalkStaffelGenerator : WindowsControlLibrary.Base.ZephirDialog 
 	{
 		private PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation;
 
 		private System.ComponentModel.Container components;
 		private System.Windows.Forms.GroupBox groupBox1;
-		private WindowsControlLibrary.ZephirLabel label1;
-		private WindowsControlLibrary.ZephirLabel label2;
-		private WindowsControlLibrary.DecimalTextBox dtbVon;
-		private WindowsControlLibrary.DecimalTextBox dtbBis;
-		private WindowsControlLibrary.DecimalTextBox dtbSW;
-		private WindowsControlLibrary.ZephirLabel label3;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbVon;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbBis;
+		private WindowsControlLibrary.SpecialControls.DecimalTextBox dtbSW;
+		private WindowsControlLibrary.BaseControls.ZephirLabel label3;
 
 		public KalkStaffelGenerator(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation)
 		{
@@ -40,20 +43,20 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                 // so the user can correct the input.
                 if (dtbVon.Value < 0.0M)
                 {
-                    ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Der 'von - Wert' muss größer oder gleich '0' sein!"));
+                    ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der 'von - Wert' muss größer oder gleich '0' sein!"));
                     e.Cancel = true;
                     return;
                 }
                 if (dtbVon.Value >= dtbBis.Value)
                 {
-                    ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Der 'bis - Wert' muss größer als der 'von - Wert' sein!"));
+                    ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der 'bis - Wert' muss größer als der 'von - Wert' sein!"));
                     e.Cancel = true;
                     return;
                 }
                 // A step of 0 or less would make the generation loop never reach the end value.
                 if (dtbSW.Value <= 0.0M)
                 {
-                    ZephirEvents.Notification(Fenvito.Globalization.Sprachtools.Translate("Die Schrittweite muss größer als 0 sein!"));
+                    ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Schrittweite muss größer als 0 sein!"));
                     e.Cancel = true;
                     return;
                 }
@@ -76,7 +79,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			// value or until an exception.
 			ProgressDialog3 pd = new ProgressDialog3();
 
-			pd.Text = Fenvito.Globalization.Sprachtools.Translate("Kalkulationsmengenstaffeln werden generiert!");
+			pd.Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Kalkulationsmengenstaffeln werden generiert!");
 			pd.ShowCancelButton = false;
 			pd.Show();
 
@@ -106,7 +109,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 					if (staffel > 0.0M)
 					{
 						KalkMengenStaffel kms = new KalkMengenStaffel(kalkulation.KalkulationCollection, kalkulation);
-						kms.MengeAb = new WertEinheit(staffel, Einheiten.GetEinheitByID(Einheiten.EinheitenEnum.Stück));
+						kms.MengeAb = new WertEinheit(staffel, EinheitenTabelle.GetEinheitByID(Einheiten.EinheitenEnum.Stück));
 						kms.Save();
 	
 						pd.Increment(1);
@@ -146,12 +149,12 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		private void InitializeComponent()
 		{
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.dtbVon = new WindowsControlLibrary.DecimalTextBox();
-			this.dtbBis = new WindowsControlLibrary.DecimalTextBox();
-			this.label1 = new WindowsControlLibrary.ZephirLabel();
-			this.label2 = new WindowsControlLibrary.ZephirLabel();
-			this.label3 = new WindowsControlLibrary.ZephirLabel();
-			this.dtbSW = new WindowsControlLibrary.DecimalTextBox();
+			this.dtbVon = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.dtbBis = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.dtbSW = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();
 			// 

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -8,7 +9,10 @@ using WindowsControlLibrary;
 using ArtikelModul;
 using WindowsControlLibrary.SpecialControls;
 using WährungsModul;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.TreeListView;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
@@ -68,7 +72,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer1 = new WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer1 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
 			this.label1 = new System.Windows.Forms.Label();
 			this.tlvErgebnis = new PPS.Planung.Technologien.Kalkulation2.Controls.KalkulationErgebnisTreeView();
 			this.chTree = new System.Windows.Forms.ColumnHeader();
@@ -436,25 +440,25 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			{
 				// An outsourced operation has no in-house processing time; its lead time is the
 				// supplier's delivery time, or zero seconds if none is given.
-				wzDuDByAG = new WertEinheit(0M, Einheiten.GetEinheitByID(EinheitSekunde));
+				wzDuDByAG = new WertEinheit(0M, EinheitenTabelle.GetEinheitByID(EinheitSekunde));
 
 				if (kalkAGGrundl.KalkFremdleistung.Lieferzeit != null)
 				{
 					TA = kalkAGGrundl.KalkFremdleistung.Lieferzeit;
 				}
-				else TA = new WertEinheit(0M, Einheiten.GetEinheitByID(EinheitSekunde));
+				else TA = new WertEinheit(0M, EinheitenTabelle.GetEinheitByID(EinheitSekunde));
 			}
 			// streckenzeit is a copy, so converting it to seconds and dividing it leaves TA as it
 			// was for the lead time column.
 			WertEinheit streckenzeit = new WertEinheit(TA);
-			streckenzeit.ConvertTo(Einheiten.GetEinheitByID(EinheitSekunde));
+			streckenzeit.ConvertTo(EinheitenTabelle.GetEinheitByID(EinheitSekunde));
 			// Stückzeit is the lead time in seconds divided by the quantity from the parent
 			// position; a zero quantity counts as 1 to avoid dividing by zero. Example: 3600 s for
 			// a quantity of 20 gives 180 s per piece.
 			streckenzeit.Wert /= ((oberMenge.Wert == 0M) ? 1M : oberMenge.Wert);
 
-			tlvItemAG.SubItems[chDurchlaufzeit.Index].Text = (TA.Wert > 0) ? WertEinheit.Time2String(TA.Convert(Einheiten.GetEinheitByID(EinheitSekunde)), PPSEinrichtung.GetEinrichtung().MaxZeitEinheit) : "";
-			tlvItemAG.SubItems[chBearbZeit.Index].Text = (wzDuDByAG.Wert > 0) ? WertEinheit.Time2String(wzDuDByAG.Convert(Einheiten.GetEinheitByID(EinheitSekunde)), PPSEinrichtung.GetEinrichtung().MaxZeitEinheit) : "";
+			tlvItemAG.SubItems[chDurchlaufzeit.Index].Text = (TA.Wert > 0) ? WertEinheit.Time2String(TA.Convert(EinheitenTabelle.GetEinheitByID(EinheitSekunde)), PPSEinrichtung.GetEinrichtung().MaxZeitEinheit) : "";
+			tlvItemAG.SubItems[chBearbZeit.Index].Text = (wzDuDByAG.Wert > 0) ? WertEinheit.Time2String(wzDuDByAG.Convert(EinheitenTabelle.GetEinheitByID(EinheitSekunde)), PPSEinrichtung.GetEinrichtung().MaxZeitEinheit) : "";
 			tlvItemAG.SubItems[chStückzeit.Index].Text = (streckenzeit.Wert > 0) ? WertEinheit.Time2String(streckenzeit, PPSEinrichtung.GetEinrichtung().MaxZeitEinheit) : "";
 
 			tlvItemAG.SubItems[chBeschreibung.Index].Text = kalkAGGrundl +
@@ -655,7 +659,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				// A return of -1 means there is no unit for the variant, so the material's own
 				// variable-quantity unit with value 0 is kept.
 				if (iEinheitID != -1)
-					einheit = new WertEinheit(kalkMatGrundl.MaterialFaktor, Einheiten.GetEinheitByID(iEinheitID));
+					einheit = new WertEinheit(kalkMatGrundl.MaterialFaktor, EinheitenTabelle.GetEinheitByID(iEinheitID));
 			}
 			// For quantities based on the output quantity, an output quantity of zero falls back
 			// to the parent quantity; otherwise the quantity comes from the number of runs of the
@@ -905,7 +909,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		/// <param name="bKalkuliert">gibt an, ob die Kosten kalkuliert werden</param>
 		/// <param name="WKZ">Währungskennzeichen</param>
 		/// <returns>die Beschreibung</returns>
-		public static string CreateDescription(WindowsControlLibrary.WertEinheit taORts, bool rüst,
+		public static string CreateDescription(WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit taORts, bool rüst,
 			decimal mengeAGSoll, decimal kostenTATS, decimal kostenFix, bool bKalkuliert, string WKZ)
 		{
 			if (!bKalkuliert)
@@ -925,9 +929,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			{
 				// in h sprechen TA u. TS
 				return rüst ?
-					Sprachtools.Translate("Kosten TA") + ": " + taORts.Convert(Einheiten.GetEinheitByID(EinheitStunde)).
+					Sprachtools.Translate("Kosten TA") + ": " + taORts.Convert(EinheitenTabelle.GetEinheitByID(EinheitStunde)).
 					ToString("n4") + " * " + print_currency_value(kostenTATS * 60M) + " " + WKZ + "/h" :
-					Sprachtools.Translate("Kosten TS") + ": " + taORts.Convert(Einheiten.GetEinheitByID(EinheitStunde)).
+					Sprachtools.Translate("Kosten TS") + ": " + taORts.Convert(EinheitenTabelle.GetEinheitByID(EinheitStunde)).
 					ToString("n4") + " * " + print_currency_value(kostenTATS * 60M) + " " + WKZ + "/h" +
 					" * " + mengeAGSoll.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + " " +
 					Sprachtools.Translate("Durchläufe") + " + " + kostenFix.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " " + WKZ;
@@ -936,9 +940,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			{
 				// in min sprechen TA u. TS
 				return rüst ?
-					Sprachtools.Translate("Kosten TA") + ": " + taORts.Convert(Einheiten.GetEinheitByID(EinheitMinute)).
+					Sprachtools.Translate("Kosten TA") + ": " + taORts.Convert(EinheitenTabelle.GetEinheitByID(EinheitMinute)).
 					ToString("n4") + " * " + print_currency_value(kostenTATS) + " " + WKZ + "/min" :
-					Sprachtools.Translate("Kosten TS") + ": " + taORts.Convert(Einheiten.GetEinheitByID(EinheitMinute)).
+					Sprachtools.Translate("Kosten TS") + ": " + taORts.Convert(EinheitenTabelle.GetEinheitByID(EinheitMinute)).
 					ToString("n4") + " * " + print_currency_value(kostenTATS) + " " + WKZ + "/min" +
 					" * " + mengeAGSoll.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + " " +
 					Sprachtools.Translate("Durchläufe") + " + " + kostenFix.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " " + WKZ;
@@ -947,9 +951,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			{
 				// in s sprechen TA u. TS
 				return rüst ?
-					Sprachtools.Translate("Kosten TA") + ": " + taORts.Convert(Einheiten.GetEinheitByID(EinheitSekunde)).
+					Sprachtools.Translate("Kosten TA") + ": " + taORts.Convert(EinheitenTabelle.GetEinheitByID(EinheitSekunde)).
 					ToString("n4") + " * " + print_currency_value(kostenTATS / 60) + " " + WKZ + "/s" :
-					Sprachtools.Translate("Kosten TS") + ": " + taORts.Convert(Einheiten.GetEinheitByID(EinheitSekunde)).
+					Sprachtools.Translate("Kosten TS") + ": " + taORts.Convert(EinheitenTabelle.GetEinheitByID(EinheitSekunde)).
 					ToString("n4") + " * " + print_currency_value(kostenTATS / 60) + " " + WKZ + "/s" +
 					" * " + mengeAGSoll.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + " " +
 					Sprachtools.Translate("Durchläufe") + " + " + kostenFix.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " " + WKZ;

@@ -1,10 +1,11 @@
 #region
 
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using BaseGUIDatabind.GuiControlCreater.Ueberschriften;
 using BaseGUIDatabind.Masken.Eingabe;
 using BaseGUIDatabind.Masken.Eingabe.Technologien;
@@ -16,7 +17,7 @@ using DatabaseLibrary;
 using LogFile;
 using Database.DynamicQuerys;
 using NPlot;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.Drawing.Drawing2D;
 using PPS.Planung.Technologien.Kalkulation;
 

@@ -1,7 +1,8 @@
+using WindowsControlLibrary.SpecialControls.TreeListView;
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
     using WindowsControlLibrary;
-    using TreeListViewItem = WindowsControlLibrary.TreeListViewItem;
+    using TreeListViewItem = WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem;
     using PPS.Enumerations;
     using PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGrundlagen;
     using System.Windows.Forms;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Fenvito.Globalization;  using PPS.Planung.Technologien.Kalkulation;
+using WindowsControlLibrary.Globalization;  using PPS.Planung.Technologien.Kalkulation;
 using PPS.Einrichtung;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
@@ -31,10 +31,10 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		private WindowsControlLibrary.FenvitoLabel label30;
 		private WindowsControlLibrary.FenvitoLabel label29;
         private WindowsControlLibrary.FenvitoLabel label28;
-        private WindowsControlLibrary.DecimalTextBox tbZuschlagMaterial;
-        private WindowsControlLibrary.DecimalTextBox tbZuschlagFL;
-        private WindowsControlLibrary.DecimalTextBox tbZuschlagLohn;
-        private WindowsControlLibrary.DecimalTextBox tbZuschlagMaschine;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbZuschlagMaterial;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbZuschlagFL;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbZuschlagLohn;
+        private WindowsControlLibrary.SpecialControls.DecimalTextBox tbZuschlagMaschine;
         private WindowsControlLibrary.FenvitoLabel label27;
         private WindowsControlLibrary.FenvitoLabel label26;
         private WindowsControlLibrary.FenvitoLabel label25;
@@ -46,7 +46,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
         private WindowsControlLibrary.FenvitoCheckBox cbMaterial;
         private Technologien.Kalkulation2.Controls.KalkSchemaPicker ucKalkSchema;
         private System.Windows.Forms.GroupBox gbStaffeln;
-        private WindowsControlLibrary.EditableListView lvStaffelung;
+        private WindowsControlLibrary.SpecialControls.EditableListView lvStaffelung;
         private System.Windows.Forms.ColumnHeader chMengeKalkulierte;
         private WindowsControlLibrary.FenvitoCheckBox cbStaffelFL;
         private WindowsControlLibrary.FenvitoCheckBox cbStaffelMat;
@@ -54,7 +54,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.RadioButton rbAusBezProdmenge;
         private System.Windows.Forms.RadioButton rbAusBezGutmenge;
-        private WindowsControlLibrary.WertEinheit sollmenge;
+        private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit sollmenge;
         private System.Windows.Forms.GroupBox gbStaffelpreise;
         private WindowsControlLibrary.FenvitoCheckBox cbKalkEinstellungenSpeichern;
         private System.Windows.Forms.GroupBox gbKalkulationsStrategie;
@@ -83,7 +83,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		{
             this.gbStaffeln = new System.Windows.Forms.GroupBox();
             this.ucKalkSchema = new KalkSchemaPicker();
-            this.lvStaffelung = new WindowsControlLibrary.EditableListView();
+            this.lvStaffelung = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chMengeKalkulierte = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.cobKalkulationsSchema = new WindowsControlLibrary.FenvitoComboBox();
             this.cbStaffelFL = new WindowsControlLibrary.FenvitoCheckBox();
@@ -93,10 +93,10 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
             this.label30 = new WindowsControlLibrary.FenvitoLabel();
             this.label29 = new WindowsControlLibrary.FenvitoLabel();
             this.label28 = new WindowsControlLibrary.FenvitoLabel();
-            this.tbZuschlagMaterial = new WindowsControlLibrary.DecimalTextBox();
-            this.tbZuschlagFL = new WindowsControlLibrary.DecimalTextBox();
-            this.tbZuschlagLohn = new WindowsControlLibrary.DecimalTextBox();
-            this.tbZuschlagMaschine = new WindowsControlLibrary.DecimalTextBox();
+            this.tbZuschlagMaterial = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbZuschlagFL = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbZuschlagLohn = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
+            this.tbZuschlagMaschine = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.label27 = new WindowsControlLibrary.FenvitoLabel();
             this.label26 = new WindowsControlLibrary.FenvitoLabel();
             this.label25 = new WindowsControlLibrary.FenvitoLabel();
@@ -154,7 +154,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
             this.lvStaffelung.FullRowSelect = true;
             this.lvStaffelung.GridLines = true;
             this.lvStaffelung.HideSelection = false;
-            this.lvStaffelung.ItemActivateAktion = WindowsControlLibrary.ItemActivateAktion.ItemBearbeiten;
+            this.lvStaffelung.ItemActivateAktion = WindowsControlLibrary.SpecialControls.ItemActivateAktion.ItemBearbeiten;
             this.lvStaffelung.Location = new System.Drawing.Point(6, 41);
             this.lvStaffelung.Name = "lvStaffelung";
             this.lvStaffelung.Protected = false;
@@ -162,9 +162,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
             this.lvStaffelung.TabIndex = 43;
             this.lvStaffelung.UseCompatibleStateImageBehavior = false;
             this.lvStaffelung.View = System.Windows.Forms.View.Details;
-            this.lvStaffelung.ItemLöschen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvStaffelung_ItemLöschen);
-            this.lvStaffelung.ItemHinzufügen += new WindowsControlLibrary.ListViewEditEventHandler(this.lvStaffelung_ItemHinzufügen);
-            this.lvStaffelung.ItemBearbeiten += new WindowsControlLibrary.ListViewEditEventHandler(this.lvStaffelung_ItemBearbeiten);
+            this.lvStaffelung.ItemLöschen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvStaffelung_ItemLöschen);
+            this.lvStaffelung.ItemHinzufügen += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvStaffelung_ItemHinzufügen);
+            this.lvStaffelung.ItemBearbeiten += new WindowsControlLibrary.SpecialControls.ListViewEditEventHandler(this.lvStaffelung_ItemBearbeiten);
             // 
             // chMengeKalkulierte
             // 
@@ -613,7 +613,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                 return PPSEinrichtungKalkSchema.Unbekannt;
         }
 
-        public KalkulationStaffelDialog(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation, WindowsControlLibrary.WertEinheit sollmenge)
+        public KalkulationStaffelDialog(PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation, WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit sollmenge)
 		{
 			InitializeComponent();
 
@@ -842,7 +842,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			cbMaterial.Checked = einrichtung.MaterialKosten;
 		}
 
-		private void lvStaffelung_ItemHinzufügen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvStaffelung_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
             PPS.Planung.Technologien.Kalkulation.MengenStaffelZuoDlg dlg = new PPS.Planung.Technologien.Kalkulation.MengenStaffelZuoDlg(null, kalkulation);
 
@@ -855,7 +855,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			}
 		}
 
-		private void lvStaffelung_ItemBearbeiten(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvStaffelung_ItemBearbeiten(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			if (lvStaffelung.SelectedItems.Count > 0)
 			{
@@ -866,7 +866,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			}
 		}
 
-		private void lvStaffelung_ItemLöschen(object sender, WindowsControlLibrary.ListViewEditEventArgs e)
+		private void lvStaffelung_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
 			if (lvStaffelung.SelectedItems.Count > 0)
 			{

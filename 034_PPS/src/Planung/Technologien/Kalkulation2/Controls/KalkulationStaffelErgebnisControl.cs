@@ -1,9 +1,12 @@
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using WindowsControlLibrary;
 using PPS.Planung.Technologien.Kalkulation;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
@@ -21,7 +24,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		/// <summary>Die kalkulierte Staffelung der Kalkulation</summary>
 		private PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation;
 		private System.ComponentModel.IContainer				components;
-		private WindowsControlLibrary.ZephirListView lvStaffelung;
+		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvStaffelung;
 		private System.Windows.Forms.ColumnHeader chMengeKalkulierte;
 		private System.Windows.Forms.ColumnHeader chKostenStückOhne;
 		private System.Windows.Forms.ColumnHeader chKostenGesamtOhne;
@@ -93,7 +96,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 
 		private void SetToolTip()
 		{
-			this.toolTip.SetToolTip(this.lvStaffelung, Fenvito.Globalization.Sprachtools.Translate("Mehrfachauswahl ist möglich"));
+			this.toolTip.SetToolTip(this.lvStaffelung, WindowsControlLibrary.Globalization.Sprachtools.Translate("Mehrfachauswahl ist möglich"));
 		}
 		#endregion
 		#region public Routinen
@@ -130,31 +133,31 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				lvItem.SubItems[chMengeKalkulierte.Index].Text				= Fenvito.Format.NKSMinAnzeige(staffel.MengeAb.Wert);
 
 				// Kosten Gesamt ohne Zuschläge
-				lvItem.SubItems[chKostenGesamtOhne.Index].Text				= Fenvito.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.Selbstkosten));
+				lvItem.SubItems[chKostenGesamtOhne.Index].Text				= WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.Selbstkosten));
 
 				// Kosten Gesamt mit Zuschläge
-				lvItem.SubItems[chKostenGesamtMit.Index].Text				= Fenvito.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.SelbstkostenMitZuschlag));
+				lvItem.SubItems[chKostenGesamtMit.Index].Text				= WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.SelbstkostenMitZuschlag));
 
 				// Kosten Stück ohne Zuschläge
-				lvItem.SubItems[chKostenStückOhne.Index].Text				= Fenvito.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.Selbstkosten/factor));
+				lvItem.SubItems[chKostenStückOhne.Index].Text				= WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.Selbstkosten/factor));
 
 				// Kosten Stück mit Zuschläge
-				lvItem.SubItems[chKostenStückMit.Index].Text				= Fenvito.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.SelbstkostenMitZuschlag/factor));
+				lvItem.SubItems[chKostenStückMit.Index].Text				= WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.SelbstkostenMitZuschlag/factor));
 
 				// Material Gesamtkosten ohne Zuschläge
-				lvItem.SubItems[chKostenMaterialGesamtOhne.Index].Text		= Fenvito.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.GesamtKostenMaterial));
+				lvItem.SubItems[chKostenMaterialGesamtOhne.Index].Text		= WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.GesamtKostenMaterial));
 
 				// Lohn Gesamtkosten ohne Zuschläge
-				lvItem.SubItems[chKostenLohnGesamtOhne.Index].Text			= Fenvito.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.GesamtKostenLohn));
+				lvItem.SubItems[chKostenLohnGesamtOhne.Index].Text			= WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.GesamtKostenLohn));
 
 				// Maschine Gesamtkosten ohne Zuschläge
-				lvItem.SubItems[chKostenMaschineGesamtOhne.Index].Text		= Fenvito.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.GesamtKostenMaschine));
+				lvItem.SubItems[chKostenMaschineGesamtOhne.Index].Text		= WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.GesamtKostenMaschine));
 
 				// Fremdleistung Gesamtkosten ohne Zuschläge
-				lvItem.SubItems[chKostenFremdleistungGesamtOhne.Index].Text	= Fenvito.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.GesamtKostenFremdleistung));
+				lvItem.SubItems[chKostenFremdleistungGesamtOhne.Index].Text	= WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} €", Fenvito.Format.NKSMinAnzeige(staffel.GesamtKostenFremdleistung));
 
 				// Durchlaufzeit
-				dlzBrutto = new WertEinheit((decimal) staffel.GesamtDurchlaufzeit, Einheiten.GetEinheitByID(EinheitMinute));
+				dlzBrutto = new WertEinheit((decimal) staffel.GesamtDurchlaufzeit, EinheitenTabelle.GetEinheitByID(EinheitMinute));
 				// A lead time of zero or less shows a dash.
 				lvItem.SubItems[chDurchlaufzeit.Index].Text					= (staffel.GesamtDurchlaufzeit > 0 ? WertEinheit.Time2String(dlzBrutto, PPSEinrichtung.GetEinrichtung().MaxZeitEinheit) : "-" );
 
@@ -178,7 +181,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				}
 
 				// Stückzeit netto
-				dlzBrutto = new WertEinheit((decimal) staffel.GesamtDurchlaufzeitNetto, Einheiten.GetEinheitByID(EinheitMinute));
+				dlzBrutto = new WertEinheit((decimal) staffel.GesamtDurchlaufzeitNetto, EinheitenTabelle.GetEinheitByID(EinheitMinute));
 				// dlzBrutto is reused for the net time. Net time has no fixed share and is simply
 				// divided by the quantity: 300 min at 10 pieces gives 30 min.
 				if(dlzBrutto.Wert > 0 && staffel.MengeAb.Wert > 0)
@@ -215,7 +218,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		private void InitializeComponent()
 		{
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.lvStaffelung = new WindowsControlLibrary.ZephirListView();
+            this.lvStaffelung = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chMengeKalkulierte = new System.Windows.Forms.ColumnHeader();
             this.chKostenStückOhne = new System.Windows.Forms.ColumnHeader();
             this.chKostenStückMit = new System.Windows.Forms.ColumnHeader();

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
@@ -63,8 +64,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
             //
             // KalkulationTreeView
             //
-            this.BeforeExpand += new WindowsControlLibrary.TreeListViewCancelEventHandler(this.KalkulationTreeView_BeforeExpand);
-            this.BeforeCollapse += new WindowsControlLibrary.TreeListViewCancelEventHandler(this.KalkulationTreeView_BeforeCollapse);
+            this.BeforeExpand += new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewCancelEventHandler(this.KalkulationTreeView_BeforeExpand);
+            this.BeforeCollapse += new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewCancelEventHandler(this.KalkulationTreeView_BeforeCollapse);
             this.ResumeLayout(false);
         }
         #endregion

@@ -8,7 +8,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
     /// <summary>
     /// Summary description for KalkulationTreeViewItem.
     /// </summary>
-    public class KalkulationTreeViewItem : WindowsControlLibrary.TreeListViewItem
+    public class KalkulationTreeViewItem : WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem
     {
         /// <summary>
         /// The calculation status is kept on the tree item itself, so it can be read for each node

@@ -1,10 +1,11 @@
 using System;
 using System.Windows.Forms;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
 
 using PPS.Enumerations;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
@@ -1039,8 +1040,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer1 = new WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
-            WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer2 = new WindowsControlLibrary.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer1 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
+            WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer treeListViewItemCollectionComparer2 = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection.TreeListViewItemCollectionComparer();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(KalkulationsChoozer));
             this.tlvKalkulation = new KalkulationTreeView();
             this.chTree = new System.Windows.Forms.ColumnHeader();

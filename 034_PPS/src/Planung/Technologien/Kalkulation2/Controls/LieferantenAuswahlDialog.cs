@@ -1,17 +1,20 @@
+using WindowsControlLibrary.Base;
 using System;
-using Zephir.Globalization;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using ArtikelModul;
 using ArtikelModul.Rabatte;
 using LieferantenModul;
 using LieferantenkatalogModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
@@ -36,11 +39,11 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		private System.Windows.Forms.ColumnHeader chrVon;
 		private ZephirRadioListView rlvLieferanten;
 		private ZephirRadioListView rlvRabatte;
-		private WindowsControlLibrary.ZephirCheckBox cbFesterLieferant;
-		private WindowsControlLibrary.ZephirCheckBox cbPreiseEinzeln;
-		private WindowsControlLibrary.ZephirLabel lMaterialbezeichnung;
-		private WindowsControlLibrary.ZephirLabel zephirLabel1;
-		private WindowsControlLibrary.ZephirLabel zephirLabel2;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbFesterLieferant;
+		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbPreiseEinzeln;
+		private WindowsControlLibrary.BaseControls.ZephirLabel lMaterialbezeichnung;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
+		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel2;
 		#endregion
 
 		private Artikel artikel;
@@ -69,7 +72,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.zephirLabel1 = new WindowsControlLibrary.ZephirLabel();
+			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.rlvLieferanten = new WindowsControlLibrary.BaseControls.ZephirRadioListView();
 			this.chLieferant = new System.Windows.Forms.ColumnHeader();
 			this.rlvRabatte = new WindowsControlLibrary.BaseControls.ZephirRadioListView();
@@ -84,11 +87,11 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 			this.chrBis = new System.Windows.Forms.ColumnHeader();
 			this.chrBemerkungen = new System.Windows.Forms.ColumnHeader();
 			this.chrKatalogartikel = new System.Windows.Forms.ColumnHeader();
-			this.zephirLabel2 = new WindowsControlLibrary.ZephirLabel();
-			this.lMaterialbezeichnung = new WindowsControlLibrary.ZephirLabel();
+			this.zephirLabel2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
+			this.lMaterialbezeichnung = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.artikelLieferantenPicker1 = new LieferantenAuswahlDialog.ArtikelMaterialPicker();
-			this.cbFesterLieferant = new WindowsControlLibrary.ZephirCheckBox();
-			this.cbPreiseEinzeln = new WindowsControlLibrary.ZephirCheckBox();
+			this.cbFesterLieferant = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
+			this.cbPreiseEinzeln = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.SuspendLayout();
 			// 
 			// zephirLabel1
@@ -406,11 +409,11 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				ListViewItem li;
 				li = new ListViewItem(new string[this.rlvRabatte.Columns.Count]);
 				li.SubItems[chrLieferant.Index].Text = "EKP manuell";
-				li.SubItems[chrBemerkungen.Index].Text = Fenvito.Globalization.Sprachtools.Translate("manueller EKP aus Artikelstamm");
-				li.SubItems[chrMengeEK.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Standardpreis");
+				li.SubItems[chrBemerkungen.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("manueller EKP aus Artikelstamm");
+				li.SubItems[chrMengeEK.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Standardpreis");
 
-				li.SubItems[chrPreis.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} {1}", this.artikel.EKPmanuell.ToString(curnks), WKZ);
-				li.SubItems[chrPreisProPPS.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} {1}", (this.artikel.EKPmanuell / FaktorEkZuPPS).ToString(curnks), WKZ);
+				li.SubItems[chrPreis.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} {1}", this.artikel.EKPmanuell.ToString(curnks), WKZ);
+				li.SubItems[chrPreisProPPS.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} {1}", (this.artikel.EKPmanuell / FaktorEkZuPPS).ToString(curnks), WKZ);
 
 				li.SubItems[chrMengePPS.Index].Text = (this.ekmengeWert * FaktorEkZuPPS).ToString(nkspps) + " " + this.ppsMengeWE.AktEinheit.ToString();
 
@@ -445,8 +448,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 						//Lieferanten
 						automatischItem = new ListViewItem(new string[this.rlvRabatte.Columns.Count]);
 						automatischItem.SubItems[chrLieferant.Index].Text = katalogEintrag.Lieferant.FirmBez1;
-						automatischItem.SubItems[chrBemerkungen.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Staffel automatisch wählen");
-						automatischItem.SubItems[chrMengeEK.Index].Text = Fenvito.Globalization.Sprachtools.Translate("automatisch");
+						automatischItem.SubItems[chrBemerkungen.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Staffel automatisch wählen");
+						automatischItem.SubItems[chrMengeEK.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("automatisch");
 						// Catalogue and tier ID 0 mean that the tier is chosen automatically.
 						automatischItem.Tag = new LieferantenZuordnung(katalogEintrag.Lieferant.ID, 0, 0);//<-wird zur ermitteln von menge,Lieferzeit und preis benutzt (FertigungsTyp)
 						automatischItem.ImageIndex = 0;
@@ -471,11 +474,11 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 					{
 						item = new ListViewItem(new string[this.rlvRabatte.Columns.Count]);
 						item.SubItems[chrLieferant.Index].Text = katalogEintrag.Lieferant.FirmBez1;
-						item.SubItems[chrPreis.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} {1}", katalogEintrag.Einkaufspreis.ToString(curnks), wkzLieferant);
-						item.SubItems[chrPreisProPPS.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} {1}", (katalogEintrag.Einkaufspreis / (dblKatFaktorPPSEK * preisPro)).ToString(curnks), wkzLieferant);
+						item.SubItems[chrPreis.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} {1}", katalogEintrag.Einkaufspreis.ToString(curnks), wkzLieferant);
+						item.SubItems[chrPreisProPPS.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} {1}", (katalogEintrag.Einkaufspreis / (dblKatFaktorPPSEK * preisPro)).ToString(curnks), wkzLieferant);
 						item.SubItems[chrPro.Index].Text = katalogEintrag.PreisPro.ToString(nks);
-						item.SubItems[chrMengeEK.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Standardpreis");
-						item.SubItems[chrBemerkungen.Index].Text = Fenvito.Globalization.Sprachtools.Translate("Standardpreis des Lieferanten");
+						item.SubItems[chrMengeEK.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Standardpreis");
+						item.SubItems[chrBemerkungen.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Standardpreis des Lieferanten");
 						item.SubItems[chrLieferzeit.Index].Text = WertEinheit.MinimierteZeitEinheit(katalogEintrag.Lieferzeit).ToString(nks);
 						item.SubItems[chrMengePPS.Index].Text = (ekmengeEK * dblKatFaktorPPSEK).ToString(nkspps) + " " + this.ppsMengeWE.AktEinheit.ToString();
 						item.SubItems[chrKatalogartikel.Index].Text = katalogEintrag.Bezeichnung1.Trim() != "" ? katalogEintrag.Bestellnummer + " - " + katalogEintrag.Bezeichnung1 : katalogEintrag.Bestellnummer;
@@ -499,8 +502,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 					{
 						item = new ListViewItem(new string[this.rlvRabatte.Columns.Count]);
 						item.SubItems[chrLieferant.Index].Text = katalogEintrag.Lieferant.FirmBez1;
-						item.SubItems[chrPreis.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} {1}", rabatt.Preisliste[0].ToString(curnks), wkzLieferant);
-						item.SubItems[chrPreisProPPS.Index].Text = Fenvito.Globalization.Sprachtools.Translate("{0} {1}", (rabatt.Preisliste[0] / (dblKatFaktorPPSEK * preisPro)).ToString(curnks), wkzLieferant);
+						item.SubItems[chrPreis.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} {1}", rabatt.Preisliste[0].ToString(curnks), wkzLieferant);
+						item.SubItems[chrPreisProPPS.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} {1}", (rabatt.Preisliste[0] / (dblKatFaktorPPSEK * preisPro)).ToString(curnks), wkzLieferant);
 						item.SubItems[chrPro.Index].Text = rabatt.PreisPro.ToString(nks);
 						item.SubItems[chrMengeEK.Index].Text = (Rabatt.MengeFormat(rabatt.Menge, rabatt.RabattTyp)) + " " + rabatt.Einheit;
 						item.SubItems[chrBemerkungen.Index].Text = rabatt.Bemerkung;
@@ -738,8 +741,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		private void cbPreiseEinzeln_CheckedChanged(object sender, EventArgs e)
 		{
 			cbFesterLieferant.Text = cbPreiseEinzeln.Checked ?
-				Fenvito.Globalization.Sprachtools.Translate("Diesen Preis für das selbe Material in allen Staffeln verwenden") :
-				Fenvito.Globalization.Sprachtools.Translate("Diesen Lieferanten für das selbe Material in allen Staffeln verwenden");
+				WindowsControlLibrary.Globalization.Sprachtools.Translate("Diesen Preis für das selbe Material in allen Staffeln verwenden") :
+				WindowsControlLibrary.Globalization.Sprachtools.Translate("Diesen Lieferanten für das selbe Material in allen Staffeln verwenden");
 
 			User.Current.SetBoolValue(this.GetType(), "PreiseEinzeln", cbPreiseEinzeln.Checked);
 			rlvLieferanten.Visible = !cbPreiseEinzeln.Checked;

@@ -1,6 +1,8 @@
 using PPS.Planung.Technologien.Kalkulation2.Controls;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls

@@ -1,10 +1,12 @@
+using WindowsControlLibrary.Base;
 using System;
+using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using ArtikelModul;
 using ArtikelModul.Rabatte;
@@ -14,6 +16,9 @@ using PPS.Planung.Angebote;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
+using WindowsControlLibrary.SpecialControls.TreeListView;
 
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
@@ -26,7 +31,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.GroupBox gbChoozer;
         private KalkulationsChoozer ucKalkulationsChoozer;
-        private WindowsControlLibrary.ZephirLabel labelStatus;
+        private WindowsControlLibrary.BaseControls.ZephirLabel labelStatus;
         #region Variablen
         private PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation;
         private Technologie tech;
@@ -76,7 +81,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
         {
 			this.gbChoozer = new System.Windows.Forms.GroupBox();
 			this.ucKalkulationsChoozer = new PPS.Planung.Technologien.Kalkulation2.Controls.KalkulationsChoozer();
-			this.labelStatus = new WindowsControlLibrary.ZephirLabel();
+			this.labelStatus = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.gbChoozer.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -451,43 +456,43 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                         // 11, so the stored values share one unit.
                         if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA != null)
                         {
-                            grundlagen.TA = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.Convert(Einheiten.GetEinheitByID(11));
+                            grundlagen.TA = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.Convert(EinheitenTabelle.GetEinheitByID(11));
                         }
                         else
                         {
-                            grundlagen.TA = new WertEinheit(0M, Einheiten.GetEinheitByID(11));
+                            grundlagen.TA = new WertEinheit(0M, EinheitenTabelle.GetEinheitByID(11));
                         }
                         if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn != null)
                         {
-                            grundlagen.TSLohn = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.Convert(Einheiten.GetEinheitByID(11));
+                            grundlagen.TSLohn = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.Convert(EinheitenTabelle.GetEinheitByID(11));
                         }
                         else
                         {
-                            grundlagen.TSLohn = new WertEinheit(0M, Einheiten.GetEinheitByID(11));
+                            grundlagen.TSLohn = new WertEinheit(0M, EinheitenTabelle.GetEinheitByID(11));
                         }
                         if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch != null)
                         {
-                            grundlagen.TSMaschine = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch.Convert(Einheiten.GetEinheitByID(11));
+                            grundlagen.TSMaschine = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch.Convert(EinheitenTabelle.GetEinheitByID(11));
                         }
                         else
                         {
-                            grundlagen.TSMaschine = new WertEinheit(0M, Einheiten.GetEinheitByID(11));
+                            grundlagen.TSMaschine = new WertEinheit(0M, EinheitenTabelle.GetEinheitByID(11));
                         }
                         if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Wartezeit != null)
                         {
-                            grundlagen.Wartezeit = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Wartezeit.Convert(Einheiten.GetEinheitByID(11));
+                            grundlagen.Wartezeit = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Wartezeit.Convert(EinheitenTabelle.GetEinheitByID(11));
                         }
                         else
                         {
-                            grundlagen.Wartezeit = new WertEinheit(0M, Einheiten.GetEinheitByID(11));
+                            grundlagen.Wartezeit = new WertEinheit(0M, EinheitenTabelle.GetEinheitByID(11));
                         }
                         if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Transportzeit != null)
                         {
-                            grundlagen.Transportzeit = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Transportzeit.Convert(Einheiten.GetEinheitByID(11));
+                            grundlagen.Transportzeit = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Transportzeit.Convert(EinheitenTabelle.GetEinheitByID(11));
                         }
                         else
                         {
-                            grundlagen.Transportzeit = new WertEinheit(0M, Einheiten.GetEinheitByID(11));
+                            grundlagen.Transportzeit = new WertEinheit(0M, EinheitenTabelle.GetEinheitByID(11));
                         }
                         // Saved before the children, because the resource and child records below
                         // need grundlagen.ID as their parent key.

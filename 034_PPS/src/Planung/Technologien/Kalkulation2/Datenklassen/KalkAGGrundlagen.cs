@@ -2,12 +2,13 @@ using System;
 using System.Collections;
 using DatabaseLibrary;
 using PPS.Planung.Technologien.Kalkulation;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Data;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using Zephir.Base;
 using WindowsControlLibrary;
 using ArtikelModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 {
@@ -19,12 +20,12 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 		private int techPosID;
 		private string bezeichnung = "";
 		private string nummer = "";
-        private WindowsControlLibrary.WertEinheit ta;       //Rüstzeit
-        private WindowsControlLibrary.WertEinheit tsLohn;       //Lohnabhängige ts
-        private WindowsControlLibrary.WertEinheit tsMaschine;       //Maschinenabhängige ts
-        private WindowsControlLibrary.WertEinheit wartezeit;
-        private WindowsControlLibrary.WertEinheit transportzeit;
-        private WindowsControlLibrary.WertEinheit ausschuss;
+        private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit ta;       //Rüstzeit
+        private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit tsLohn;       //Lohnabhängige ts
+        private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit tsMaschine;       //Maschinenabhängige ts
+        private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit wartezeit;
+        private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit transportzeit;
+        private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit ausschuss;
         private decimal ausschussquote;
         private decimal mengeVar;
         private decimal mengeFix;
@@ -264,7 +265,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 			}
 		}
 
-        public WindowsControlLibrary.WertEinheit TA
+        public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit TA
         {
             get
             {
@@ -285,7 +286,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
             }
          }
 
-        public WindowsControlLibrary.WertEinheit TSLohn
+        public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit TSLohn
         {
             get
             {
@@ -304,7 +305,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
             }
         }
 
-        public WindowsControlLibrary.WertEinheit TSMaschine
+        public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit TSMaschine
         {
             get
             {
@@ -323,7 +324,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
             }
         }
 
-        public WindowsControlLibrary.WertEinheit Wartezeit
+        public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Wartezeit
         {
             get
             {
@@ -342,7 +343,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
             }
         }
 
-        public WindowsControlLibrary.WertEinheit Transportzeit
+        public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Transportzeit
         {
                 get
                 {
@@ -361,7 +362,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
                 }
         }
 
-        public WindowsControlLibrary.WertEinheit Ausschuss
+        public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Ausschuss
         {
             get
             {

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Collections.Generic;
 
@@ -6,6 +7,7 @@ using DatabaseLibrary;
 using Zephir.Base;
 using ArtikelModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 {
@@ -199,14 +201,14 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 		/// </summary>
 		public string ToString(decimal mengeAGSoll)
 		{
-			string text =   Fenvito.Globalization.Sprachtools.Translate("Lieferant") + ": " 
+			string text =   WindowsControlLibrary.Globalization.Sprachtools.Translate("Lieferant") + ": " 
 							+ this.Lieferant + " - " 
 							+ mengeAGSoll.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + " * " 
 							+ this.EK.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " €";
 			
 			if(EKP != null && this.kosten <= EKP.MindestBestellwert)
 				text += " (" 
-						+ Fenvito.Globalization.Sprachtools.Translate("Mindestbestellwert:") + " "
+						+ WindowsControlLibrary.Globalization.Sprachtools.Translate("Mindestbestellwert:") + " "
 						+ EKP.MindestBestellwert.ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK)
 						+ " €)";
 			

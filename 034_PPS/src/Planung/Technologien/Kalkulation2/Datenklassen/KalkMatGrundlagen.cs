@@ -1,6 +1,7 @@
+using WindowsControlLibrary.SpecialControls.Einheiten;
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 {
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using DatabaseLibrary;
     using DatabaseLibrary.Dal;
     using DatabaseLibrary.DataAccessWrapper;
@@ -11,7 +12,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
     using WindowsControlLibrary;
     using Fenvito.Base;
     using Fenvito.Dal;
-    using Fenvito.Globalization;
+    using WindowsControlLibrary.Globalization;
 
     public class KalkMatGrundlagen : FenvitoDatenklasse
     {

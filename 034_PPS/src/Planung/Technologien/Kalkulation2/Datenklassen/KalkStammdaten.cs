@@ -6,14 +6,16 @@ using PPS.Enumerations;
 using DatabaseLibrary;
 using Fenvito.Dal.SQL;
 using Fenvito.Base;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 using Fenvito.Dal;
 using Fenvito.Extensions;
 using Fenvito.SDFiles.Common.Druckvorlagen;
 using PPS.Datenbank;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 {
@@ -192,9 +194,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
       // The time is converted to the unit with ID 11, and the stored rate is divided by 60 for the
       // €/s label. For example, a KostenTA of 30 prints as 0.5000 €/s.
       if (rüst)
-        return "Kosten TA: " + taORts.Convert(Einheiten.GetEinheitByID(11)).ToString("n4") + " * " + print_currency_value(kostenTA / 60) + " €/s";
+        return "Kosten TA: " + taORts.Convert(EinheitenTabelle.GetEinheitByID(11)).ToString("n4") + " * " + print_currency_value(kostenTA / 60) + " €/s";
       else
-        return "Kosten TS: " + taORts.Convert(Einheiten.GetEinheitByID(11)).ToString("n4") + " * " + print_currency_value(KostenTS / 60) + " €/s * " + mengeAGSoll.ToString("n" + FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + " Durchläufe + " + KostenFix.ToString("n" + FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " €";
+        return "Kosten TS: " + taORts.Convert(EinheitenTabelle.GetEinheitByID(11)).ToString("n4") + " * " + print_currency_value(KostenTS / 60) + " €/s * " + mengeAGSoll.ToString("n" + FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + " Durchläufe + " + KostenFix.ToString("n" + FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " €";
     }
 
     #endregion

@@ -1,5 +1,5 @@
 using System;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 using System.Collections;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung

@@ -5,6 +5,7 @@ using ArtikelModul;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente
 {

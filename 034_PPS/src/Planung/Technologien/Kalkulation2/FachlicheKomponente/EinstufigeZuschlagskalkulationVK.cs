@@ -1,5 +1,5 @@
 using PPS.Planung.Technologien.Kalkulation2.Collections;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 namespace PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente
 {
 	/// <summary>

@@ -10,9 +10,9 @@ namespace PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente
 		private decimal selbstkosten;
 		private Auswahldaten auswahldaten;
 
-		private WindowsControlLibrary.WertEinheit mengeAb;
+		private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit mengeAb;
 		private int erzeugnisID;
-		private WindowsControlLibrary.WertEinheit erzeugnisEinheit;
+		private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit erzeugnisEinheit;
 
 		/// <summary>
 		///  Liefert die endgültigen Selbstkosten für dieses Obj.
@@ -32,7 +32,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente
 		/// <summary>
 		/// Die Menge, ab der die Kalkulation zu einem Erzeugnis gilt.
 		/// </summary>
-		public WindowsControlLibrary.WertEinheit MengeAb
+		public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit MengeAb
 		{
 			get { return mengeAb;}
 			set { mengeAb = value;}
@@ -50,7 +50,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente
 		/// <summary>
 		/// Die für die Kalkulationsbasis gewählte Erzeugniseinheit.
 		/// </summary>
-		public WindowsControlLibrary.WertEinheit ErzeugnisEinheit
+		public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit ErzeugnisEinheit
 		{
 			get { return erzeugnisEinheit;}
 			set { erzeugnisEinheit = value;}

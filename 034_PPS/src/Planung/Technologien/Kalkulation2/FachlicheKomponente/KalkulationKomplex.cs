@@ -1,4 +1,4 @@
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 namespace PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente
 {
 	/// <summary>

@@ -1,4 +1,4 @@
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
 namespace PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 namespace PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente
 {
 	/// <summary>

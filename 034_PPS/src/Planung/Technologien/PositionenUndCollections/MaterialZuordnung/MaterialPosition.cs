@@ -1,3 +1,4 @@
+using WindowsControlLibrary.BaseControls;
 using System;
 
 using WindowsControlLibrary.SpecialControls.Einheiten;

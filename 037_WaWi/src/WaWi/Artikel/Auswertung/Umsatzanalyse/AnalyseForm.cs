@@ -16,7 +16,7 @@ namespace WaWi.Artikel.Auswertung.Umsatzanalyse
     public class AnalyseForm : WindowsControlLibrary.Base.ZephirBaseWindow
     {
         private WindowsControlLibrary.Benutzerverwaltung.User user;
-        private WindowsControlLibrary.BaseControls.ZephirToolBar zephirToolBar2;
+        private WindowsControlLibrary.ZephirToolBar zephirToolBar2;
         private System.Windows.Forms.ToolBarButton buAktualisieren;
         private System.Windows.Forms.ToolBarButton buDrucken;
         private System.Windows.Forms.ToolBarButton buHilfe;
@@ -152,7 +152,7 @@ namespace WaWi.Artikel.Auswertung.Umsatzanalyse
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AnalyseForm));
-            this.zephirToolBar2 = new WindowsControlLibrary.BaseControls.ZephirToolBar();
+            this.zephirToolBar2 = new WindowsControlLibrary.ZephirToolBar();
             this.buAktualisieren = new System.Windows.Forms.ToolBarButton();
             this.buDrucken = new System.Windows.Forms.ToolBarButton();
             this.buHilfe = new System.Windows.Forms.ToolBarButton();

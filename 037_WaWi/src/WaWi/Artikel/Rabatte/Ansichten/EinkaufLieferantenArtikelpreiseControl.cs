@@ -7,7 +7,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WaWi.Geschäftspartner;
 

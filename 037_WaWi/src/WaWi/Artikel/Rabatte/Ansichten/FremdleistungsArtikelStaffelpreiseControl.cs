@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -7,7 +8,7 @@ using DatabaseLibrary.Base;
 using WaWi.Artikel.Artikelstamm;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.ZephirEinrichtung;
@@ -55,7 +56,7 @@ namespace WaWi.Artikel.Rabatte.Ansichten
             this.lvStaffelpreise.ContextMenu.MenuItems.Add(0, this.miAktualisieren);
             this.lvStaffelpreise.ContextMenu.MenuItems.Add(1, this.miSeparator2);
             // The three added columns are typed as Decimal, presumably so they sort numerically.
-            WindowsControlLibrary.BaseControls.ListViewControl.ZephirColumnTypes[] types = this.GetZephirColumnTypes();
+            WindowsControlLibrary.ZephirColumnTypes[] types = this.GetZephirColumnTypes();
             types[chMengePPSE.Index] = ZephirColumnTypes.Decimal;
             types[chPreisProPPSE.Index] = ZephirColumnTypes.Decimal;
             types[chMinBestellwert.Index] = ZephirColumnTypes.Decimal;

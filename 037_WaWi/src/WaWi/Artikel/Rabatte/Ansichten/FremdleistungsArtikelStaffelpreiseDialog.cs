@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -10,7 +11,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 using WindowsControlLibrary.FenvitoEinrichtung;
 
 namespace WaWi.Artikel.Rabatte.Ansichten
@@ -33,9 +34,9 @@ namespace WaWi.Artikel.Rabatte.Ansichten
 		private IContainer components;
 		private Label lbBottom;
 		private FenvitoCheckBox cbDirektartikel;
-		private WindowsControlLibrary.BaseControls.FenvitoLabel laMindestBestellwert;
+		private WindowsControlLibrary.FenvitoLabel laMindestBestellwert;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbMindestBestellwert;
-		private WindowsControlLibrary.BaseControls.FenvitoLabel laEuroOderProzent2;
+		private WindowsControlLibrary.FenvitoLabel laEuroOderProzent2;
 
 		public FremdleistungsArtikelStaffelpreiseDialog(Rabatt R, AnzeigeFilter AnzeigeFilter, WaWi.Artikel.Artikelstamm.Artikel FLArtikel) : base(R, AnzeigeFilter)
 		{
@@ -212,10 +213,10 @@ namespace WaWi.Artikel.Rabatte.Ansichten
 		private void InitializeComponent()
 		{
 			this.lbBottom = new System.Windows.Forms.Label();
-			this.cbDirektartikel = new WindowsControlLibrary.BaseControls.FenvitoCheckBox();
+			this.cbDirektartikel = new WindowsControlLibrary.FenvitoCheckBox();
 			this.tbMindestBestellwert = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
-			this.laEuroOderProzent2 = new WindowsControlLibrary.BaseControls.FenvitoLabel();
-			this.laMindestBestellwert = new WindowsControlLibrary.BaseControls.FenvitoLabel();
+			this.laEuroOderProzent2 = new WindowsControlLibrary.FenvitoLabel();
+			this.laMindestBestellwert = new WindowsControlLibrary.FenvitoLabel();
 			this.gbDaten.SuspendLayout();
 			this.gbArtikel.SuspendLayout();
 			this.gbKunden.SuspendLayout();

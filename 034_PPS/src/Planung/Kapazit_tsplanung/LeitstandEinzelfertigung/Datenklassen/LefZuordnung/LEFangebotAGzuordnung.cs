@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using PPS.Planung.Termine;
 using WindowsControlLibrary;
@@ -7,7 +8,8 @@ using PPS.Ressourcen;
 using PPS.Ressourcen.Pool;
 using PPS.Ressourcen.Referenzen;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {
@@ -24,12 +26,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 		/// <summary>
 		/// Rüstzeit
 		/// </summary>
-		public WertEinheit RüstZeit = new WertEinheit(Einheiten.GetEinheitByID(14));
+		public WertEinheit RüstZeit = new WertEinheit(EinheitenTabelle.GetEinheitByID(14));
 
 		/// <summary>
 		/// Bearbeitungszeit
 		/// </summary>
-		public WertEinheit BearbeitungsZeit = new WertEinheit(Einheiten.GetEinheitByID(14));
+		public WertEinheit BearbeitungsZeit = new WertEinheit(EinheitenTabelle.GetEinheitByID(14));
 
 		/// <summary>
 		/// zeitlicher Maschinenanteil bei Nachtarbeit in Stunden pro Tag
@@ -115,7 +117,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 			{
 				// Unit 12 is the minute unit. The cast to int drops the fraction, so 2.9 minutes
 				// gives 2.
-				WertEinheit Minuten = this.RüstZeit.GetConverted(Einheiten.GetEinheitByID(12));
+				WertEinheit Minuten = this.RüstZeit.GetConverted(EinheitenTabelle.GetEinheitByID(12));
 				return (int)Minuten.Wert;
 			}
 		}
@@ -127,7 +129,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 		{
 			get
 			{
-				WertEinheit Minuten = this.BearbeitungsZeit.GetConverted(Einheiten.GetEinheitByID(12));
+				WertEinheit Minuten = this.BearbeitungsZeit.GetConverted(EinheitenTabelle.GetEinheitByID(12));
 				return (int)Minuten.Wert;
 			}
 		}
@@ -222,21 +224,21 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 				{
 					if (lef.BearbTyp == ArbeitsgangTyp.Rüstvorgang)
 					{
-						lefgzo.RüstZeit += new WertEinheit(lef.NettoMinuten, Einheiten.GetEinheitByID(12));
+						lefgzo.RüstZeit += new WertEinheit(lef.NettoMinuten, EinheitenTabelle.GetEinheitByID(12));
 						// The staff count is the maximum over the group, not the sum. Time, by
 						// contrast, is summed.
 						if (lefgzo.AnzahlAKTA < lef.AnzahlMitarbeiter) lefgzo.AnzahlAKTA = lef.AnzahlMitarbeiter;
 					}
 					else
 					{//TV
-						lefgzo.BearbeitungsZeit += new WertEinheit(lef.NettoMinuten, Einheiten.GetEinheitByID(12));
+						lefgzo.BearbeitungsZeit += new WertEinheit(lef.NettoMinuten, EinheitenTabelle.GetEinheitByID(12));
 						if (lefgzo.AnzahlAKTS < lef.AnzahlMitarbeiter) lefgzo.AnzahlAKTS = lef.AnzahlMitarbeiter;
 					}
 				}
 				else
 				{//Fremdleistung
 					// For outside work, all minutes go into RüstZeit regardless of the step type.
-					lefgzo.RüstZeit += new WertEinheit(lef.NettoMinuten, Einheiten.GetEinheitByID(12));
+					lefgzo.RüstZeit += new WertEinheit(lef.NettoMinuten, EinheitenTabelle.GetEinheitByID(12));
 				}
 			}
 
@@ -245,24 +247,24 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 				// Display units: a value of at least 1 of unit 14, or exactly zero, is shown in
 				// unit 14. A value of at least 1 of unit 13 is shown in unit 13. Anything smaller
 				// stays in minutes.
-				if (lefag.RüstZeit >= new WertEinheit(1, Einheiten.GetEinheitByID(14)) ||
+				if (lefag.RüstZeit >= new WertEinheit(1, EinheitenTabelle.GetEinheitByID(14)) ||
 					lefag.RüstZeit.Wert==0)//wenn nichts ist, dann auch als Tage anzeigen.
 				{
-					lefag.RüstZeit.ConvertTo(Einheiten.GetEinheitByID(14));
+					lefag.RüstZeit.ConvertTo(EinheitenTabelle.GetEinheitByID(14));
 				}
-				else if (lefag.RüstZeit >= new WertEinheit(1, Einheiten.GetEinheitByID(13)))
+				else if (lefag.RüstZeit >= new WertEinheit(1, EinheitenTabelle.GetEinheitByID(13)))
 				{
-					lefag.RüstZeit.ConvertTo(Einheiten.GetEinheitByID(13));
+					lefag.RüstZeit.ConvertTo(EinheitenTabelle.GetEinheitByID(13));
 				}
 
-				if (lefag.BearbeitungsZeit >= new WertEinheit(1, Einheiten.GetEinheitByID(14)) ||
+				if (lefag.BearbeitungsZeit >= new WertEinheit(1, EinheitenTabelle.GetEinheitByID(14)) ||
 					lefag.BearbeitungsZeit.Wert==0)
 				{
-					lefag.BearbeitungsZeit.ConvertTo(Einheiten.GetEinheitByID(14));
+					lefag.BearbeitungsZeit.ConvertTo(EinheitenTabelle.GetEinheitByID(14));
 				}
-				else if (lefag.BearbeitungsZeit >= new WertEinheit(1, Einheiten.GetEinheitByID(13)))
+				else if (lefag.BearbeitungsZeit >= new WertEinheit(1, EinheitenTabelle.GetEinheitByID(13)))
 				{
-					lefag.BearbeitungsZeit.ConvertTo(Einheiten.GetEinheitByID(13));
+					lefag.BearbeitungsZeit.ConvertTo(EinheitenTabelle.GetEinheitByID(13));
 				}
 
 			}
@@ -371,7 +373,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
 						}
 						else
 						{//kein Lieferant hinterlegt
-							lef.RüstZeit = new WertEinheit(48, Einheiten.GetEinheitByID(13));
+							lef.RüstZeit = new WertEinheit(48, EinheitenTabelle.GetEinheitByID(13));
 						}
 					}
 					returnlist.Add(lef);

@@ -1,11 +1,12 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using PPS.Planung.Termine;
 using WindowsControlLibrary;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Fertigungen;
 using DatabaseLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {

@@ -4,7 +4,7 @@ using System.Data;
 using System.Collections;
 using System.Collections.Generic;
 using PPS.Animation;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using PPS.Betriebsdaten;
 using PPS.Ablage;

@@ -1,6 +1,6 @@
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
     using System;
     using System.Collections;
     using System.Collections.Generic;

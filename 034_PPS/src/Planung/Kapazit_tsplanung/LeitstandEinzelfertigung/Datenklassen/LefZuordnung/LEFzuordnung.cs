@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
@@ -7,7 +8,7 @@ using DatabaseLibrary.Base;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-using Fenvito.Globalization;
+using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 

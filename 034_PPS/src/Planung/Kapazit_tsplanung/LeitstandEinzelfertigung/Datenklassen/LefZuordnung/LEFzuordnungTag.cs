@@ -1,6 +1,7 @@
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {
-    using Benutzerverwaltung;
+    using WindowsControlLibrary.Benutzerverwaltung;
+    using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using DatabaseLibrary;
     using System;
     using System.Runtime.CompilerServices;

@@ -6,9 +6,9 @@ using System.Linq;
 
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
 
 using BelegeModul;
 
@@ -18,6 +18,7 @@ using PPS.Fertigungsaufträge.Enum;
 using PPS.Rohstoffmanagement;
 using PPS.Planung.Kapazitätsplanung.Berechnung;
 using PositionsServices.Enum;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 #pragma warning disable 1591                        // Kein xml-Kommentar für öffentlichen Typ oder Element
 
@@ -245,7 +246,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                                 // sales-to-production factor. Example: 120 + 30 = 150 at factor 10
                                 // gives 15. Conversion failures leave the value unset.
                                 WertEinheit we = (WE.GetWertEinheit(rReaderZ, "fasoll") + WE.GetWertEinheit(rReaderZ, "fazusatz"));
-                                we.ConvertTo(Einheiten.GetEinheitByID(rReaderZ.GetInt32("ppseinheitid")));
+                                we.ConvertTo(EinheitenTabelle.GetEinheitByID(rReaderZ.GetInt32("ppseinheitid")));
                                 if (rReaderZ.GetDecimal("fpFaktorVKzuPPS") > 0)
                                     cloneZuordnung.prodMengeVKE = we.Wert / rReaderZ.GetDecimal("fpFaktorVKzuPPS");
                             }

@@ -1,4 +1,5 @@
 using System;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -14,11 +15,12 @@ using PPS.Ressourcen;
 using PPS.Schichtkalender;
 using ProjektModul;
 using WindowsControlLibrary;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using BelegeModul;
 using ArtikelModul.Rabatte;
-using Zephir.Globalization;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Interfaces;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Arbeitsgänge;
@@ -123,7 +125,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                             // It is not multiplied by the quantity, so each setup entry carries
                             // the full setup time once.
                             var einrichter = new WertEinheit(eigenleistung.Zeitobjekt.NullsafeTA);
-                            einrichter.ConvertTo(Einheiten.GetEinheitByID(12));
+                            einrichter.ConvertTo(EinheitenTabelle.GetEinheitByID(12));
                             if (r.Einrichter && einrichter.Wert > 0)
                             {
                                 // One setup entry per machine. A pool with AnzahlRessourcen = 3
@@ -184,7 +186,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                                 messages += Sprachtools.Translate("Position {0} ist keine Rüstzeit hinterlegt.", new[] { posTech.PositionsNummer + " - \"" + ag.Bezeichnung + "\"" }) + "\r\n";
                             }
                             var bearbeiter = new WertEinheit(eigenleistung.Zeitobjekt.NullsafeTSMasch);
-                            bearbeiter.ConvertTo(Einheiten.GetEinheitByID(12));
+                            bearbeiter.ConvertTo(EinheitenTabelle.GetEinheitByID(12));
                             if (r.Bearbeiter && bearbeiter.Wert > 0)
                             {
                                 for (int i = 0; i < anzRessource; i++)
@@ -278,7 +280,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                                     wert = new WertEinheit(eigenleistung.Zeitobjekt.NullsafeTSLohn);
                                     mengeAG = posTech.MengeAGSoll;
                                 }
-                                wert.ConvertTo(Einheiten.GetEinheitByID(12));
+                                wert.ConvertTo(EinheitenTabelle.GetEinheitByID(12));
                                 if (wert.Wert > 0)
                                 {
                                     var fe = new LEFzuordnung(faGetter, nutzerEinstellungen);
@@ -467,7 +469,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.L
                                 // int.
                                 if (lastValid.Lieferzeit != null)
                                 {
-                                    lastValid.Lieferzeit.ConvertTo(Einheiten.GetEinheitByID(12));
+                                    lastValid.Lieferzeit.ConvertTo(EinheitenTabelle.GetEinheitByID(12));
                                     lieferZeit = (int)lastValid.Lieferzeit.Wert;
                                 }
                                 messages += Sprachtools.Translate("Position {0}: Keine Kalkulation gefunden. Preisstaffel {1} von Lieferant {2} verwendet ({3} {4}).", new[] { posTech.PositionsNummer + " - \"" + ag.Bezeichnung + "\"", Rabatt.MengeFormat(lastValid.Menge, lastValid.RabattTyp), lastValid.Lieferantenbezeichnung, preis.ToString("n2"), Benutzerverwaltung.User.Current.Mandant.Währung.WKZ }) + "\r\n";

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {

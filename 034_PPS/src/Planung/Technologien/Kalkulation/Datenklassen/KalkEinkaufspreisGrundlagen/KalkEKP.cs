@@ -4,14 +4,13 @@ using System.Windows.Forms;
 using System.Text;
 using DatabaseLibrary;
 using Fenvito.Dal.Schema;
-using WindowsControlLibrary.SpecialControls.Preisstaffel;
 using WaWi.Artikel.Rabatte;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WaWi.Artikel.Lieferantenkatalog;
-using WindowsControlLibrary.Währungen;
+using WährungsModul;
 
 namespace PPS.Planung.Technologien.Kalkulation.Datenklassen.KalkEinkaufspreisGrundlagen
 {
@@ -222,7 +221,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen.KalkEinkaufspreisGru
                     returnValue.EKPinMandantWährung = rd.GetDecimal("fpek");
                     // The currency ID goes through GetNullsafeInt, so a NULL currency column
                     // becomes ID 0 before the lookup.
-                    returnValue.Währung = WindowsControlLibrary.Währungen.Währung.GetByIDnullSafe(rd.GetNullsafeInt("waehrungid"));
+                    returnValue.Währung = WährungsModul.Währung.GetByIDnullSafe(rd.GetNullsafeInt("waehrungid"));
 
                     //Kataloagtikel laden und Lieferant setzen
                     int katalogartikelID = rd.GetNullsafeInt("katalogartikelid");

@@ -1,4 +1,5 @@
 using DatabaseLibrary;
+using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Collections.Enumerable;
 using DatabaseLibrary.Dal;
@@ -11,6 +12,7 @@ using ArtikelModul.Rabatte;
 using WährungsModul;
 using LieferantenModul;
 using LieferantenkatalogModul;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGrundlagen
 {
@@ -31,7 +33,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGr
 		/// <summary>
 		/// The default delivery time is 0.1 in unit 13 until a loaded or set value replaces it.
 		/// </summary>
-		WertEinheit lieferzeit = new WertEinheit(0.1M,Einheiten.GetEinheitByID(13));
+		WertEinheit lieferzeit = new WertEinheit(0.1M,EinheitenTabelle.GetEinheitByID(13));
 		#endregion
 		#region Properties
 		
@@ -255,7 +257,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGr
 	public class KalkEKPfremdleistung
 	{
 		public ArtikelModul.Rabatte.Rabatt Rabatt;
-		public WindowsControlLibrary.WertEinheit Lieferzeit;
+		public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Lieferzeit;
 		public decimal EKPinRabattWährung;
 		public decimal EKPinMandantWährung;
 		public WährungsModul.Währung Währung;

@@ -2,7 +2,7 @@ using System.Collections;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
-using Benutzerverwaltung;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Zephir.Base;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGrundlagen {
