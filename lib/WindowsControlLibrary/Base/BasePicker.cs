@@ -1,0 +1,337 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Misc;
+
+namespace WindowsControlLibrary.Base
+{
+	/// <summary>
+	/// Grundlage der Auswahlfelder (…Picker): links das Feld für die Nummer, daneben der
+	/// Suchknopf, rechts die Bezeichnung des gewählten Datensatzes. Wird eine Nummer eingegeben,
+	/// lädt PickerValidating() den Datensatz; der Suchknopf öffnet mit Suchen() die Suchmaske.
+	/// Die abgeleitete Klasse meldet eine neue Auswahl mit OnAuswahlGeändert().
+	/// </summary>
+	public class BasePicker : UserControl
+	{
+		protected ZephirTextBox tbNummer;
+		protected ZephirTextBox tbBezeichnung;
+		protected ZephirTextBox tbCode;
+		protected Button buSuchen;
+		protected ErrorProvider error;
+		protected ToolTip toolTip;
+		private IContainer components;
+
+		private readonly bool componentEnabled;
+		private bool isProtected;
+		private bool allowEmpty = true;
+		private bool ohneNummerneingabe;
+		private bool validierungLäuft;
+		private string letzteNummer = "";
+		private User user;
+
+		/// <summary>
+		/// Wird ausgelöst, wenn ein anderer Datensatz gewählt wurde.
+		/// </summary>
+		public event EventHandler AuswahlGeändert;
+
+		/// <summary>
+		/// Wird ausgelöst, wenn der Benutzer den Inhalt geändert hat.
+		/// </summary>
+		public event EventHandler ContentChanged;
+
+		public BasePicker() : this(true)
+		{
+		}
+
+		/// <summary>
+		/// "ComponentEnabled": ob der Suchknopf angeboten wird.
+		/// </summary>
+		public BasePicker(bool ComponentEnabled)
+		{
+			componentEnabled = ComponentEnabled;
+			InitializeComponent();
+			buSuchen.Visible = componentEnabled;
+		}
+
+		private void InitializeComponent()
+		{
+			components = new Container();
+			tbNummer = new ZephirTextBox();
+			buSuchen = new Button();
+			tbBezeichnung = new ZephirTextBox();
+			error = new ErrorProvider(components);
+			toolTip = new ToolTip(components);
+			((ISupportInitialize)error).BeginInit();
+			SuspendLayout();
+
+			tbNummer.Location = new Point(0, 0);
+			tbNummer.Name = "tbNummer";
+			tbNummer.Size = new Size(48, 21);
+			tbNummer.TabIndex = 0;
+			tbNummer.Validating += new CancelEventHandler(tbNummer_Validating);
+			tbNummer.TextChanged += new EventHandler(tbNummer_TextChanged);
+
+			buSuchen.Location = new Point(48, 0);
+			buSuchen.Name = "buSuchen";
+			buSuchen.Size = new Size(19, 20);
+			buSuchen.TabIndex = 1;
+			buSuchen.TabStop = false;
+			buSuchen.Text = "...";
+			buSuchen.UseVisualStyleBackColor = true;
+			buSuchen.Click += new EventHandler(buSuchen_Click);
+
+			tbBezeichnung.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+			tbBezeichnung.Location = new Point(68, 0);
+			tbBezeichnung.Name = "tbBezeichnung";
+			tbBezeichnung.Size = new Size(180, 21);
+			tbBezeichnung.TabIndex = 2;
+			tbBezeichnung.TabStop = false;
+			tbBezeichnung.Protected = true;
+
+			error.ContainerControl = this;
+
+			Controls.Add(tbBezeichnung);
+			Controls.Add(buSuchen);
+			Controls.Add(tbNummer);
+			Name = "BasePicker";
+			Size = new Size(248, 21);
+			((ISupportInitialize)error).EndInit();
+			ResumeLayout(false);
+			PerformLayout();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+				components.Dispose();
+			base.Dispose(disposing);
+		}
+
+		#region Eigenschaften
+
+		/// <summary>
+		/// Der Benutzer, mit dessen Verbindung die Datensätze geladen werden (ohne Angabe der
+		/// angemeldete Benutzer).
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual User User
+		{
+			get { return user ?? User.Current; }
+			set { user = value; }
+		}
+
+		/// <summary>
+		/// Schreibgeschützt: Nummer und Suchknopf sind gesperrt.
+		/// </summary>
+		[DefaultValue(false)]
+		public virtual bool Protected
+		{
+			get { return isProtected; }
+			set
+			{
+				isProtected = value;
+				tbNummer.Protected = value || ohneNummerneingabe;
+				buSuchen.Enabled = !value;
+				TabStop = !value;
+			}
+		}
+
+		/// <summary>
+		/// Die ID des gewählten Datensatzes, -1 wenn keiner gewählt ist.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual int DatensatzID
+		{
+			get { return -1; }
+			set { }
+		}
+
+		/// <summary>
+		/// Die angezeigte Nummer.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual string Nummer
+		{
+			get { return tbNummer.Text; }
+			set { tbNummer.Text = value ?? ""; letzteNummer = tbNummer.Text; }
+		}
+
+		/// <summary>
+		/// Die angezeigte Bezeichnung.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual string Bezeichnung
+		{
+			get { return tbBezeichnung.Text; }
+			set { tbBezeichnung.Text = value ?? ""; }
+		}
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public override string Text
+		{
+			get { return tbNummer.Text; }
+			set { Nummer = value; }
+		}
+
+		/// <summary>
+		/// Ob die Bezeichnung angezeigt wird; ohne sie nimmt das Nummernfeld die Breite ein.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool BezeichnungVisible
+		{
+			get { return tbBezeichnung.Visible; }
+			set
+			{
+				tbBezeichnung.Visible = value;
+				if (!value)
+				{
+					tbNummer.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+					buSuchen.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+				}
+				else
+				{
+					tbNummer.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+					buSuchen.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+				}
+			}
+		}
+
+		/// <summary>
+		/// false: eine leere Nummer ist ein Fehler.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool AllowEmpty
+		{
+			get { return allowEmpty; }
+			set { allowEmpty = value; }
+		}
+
+		/// <summary>
+		/// true: die Nummer kann nicht eingetippt werden, gewählt wird nur über den Suchknopf.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool OhneNummerneingabe
+		{
+			get { return ohneNummerneingabe; }
+			set
+			{
+				ohneNummerneingabe = value;
+				tbNummer.Protected = value || isProtected;
+			}
+		}
+
+		#endregion
+
+		/// <summary>
+		/// Setzt die Breite des Nummernfeldes; Suchknopf und Bezeichnung rücken nach.
+		/// </summary>
+		public void SetTextboxNummerSize(int breite)
+		{
+			int alt = tbNummer.Width;
+			tbNummer.Width = breite;
+			int diff = breite - alt;
+			buSuchen.Left += diff;
+			tbBezeichnung.Left += diff;
+			tbBezeichnung.Width = Math.Max(0, tbBezeichnung.Width - diff);
+		}
+
+		/// <summary>
+		/// Lädt den Datensatz zur eingegebenen Nummer; wirft eine Ausnahme, wenn es ihn nicht gibt.
+		/// </summary>
+		protected virtual void PickerValidating()
+		{
+		}
+
+		/// <summary>
+		/// Öffnet die Suche; true, wenn ein Datensatz gewählt wurde.
+		/// </summary>
+		protected virtual bool Suchen()
+		{
+			return false;
+		}
+
+		protected virtual void OnAuswahlGeändert()
+		{
+			letzteNummer = tbNummer.Text;
+			error.SetError(tbNummer, "");
+			if (AuswahlGeändert != null)
+				AuswahlGeändert(this, EventArgs.Empty);
+		}
+
+		protected virtual void OnContentChanged()
+		{
+			if (ContentChanged != null)
+				ContentChanged(this, EventArgs.Empty);
+		}
+
+		private void tbNummer_TextChanged(object sender, EventArgs e)
+		{
+			if (!validierungLäuft && tbNummer.Focused)
+				OnContentChanged();
+		}
+
+		private void tbNummer_Validating(object sender, CancelEventArgs e)
+		{
+			if (validierungLäuft || isProtected)
+				return;
+			if (tbNummer.Text == letzteNummer && error.GetError(tbNummer) == "")
+				return;
+			validierungLäuft = true;
+			try
+			{
+				if (!allowEmpty && tbNummer.Text.Trim().Length == 0)
+					throw new ApplicationException("Bitte einen Eintrag wählen.");
+				PickerValidating();
+				letzteNummer = tbNummer.Text;
+				error.SetError(tbNummer, "");
+			}
+			catch (Exception ex)
+			{
+				error.SetError(tbNummer, ex.Message);
+				e.Cancel = true;
+			}
+			finally
+			{
+				validierungLäuft = false;
+			}
+		}
+
+		private void buSuchen_Click(object sender, EventArgs e)
+		{
+			SucheAusführen();
+		}
+
+		private void SucheAusführen()
+		{
+			if (isProtected)
+				return;
+			try
+			{
+				if (Suchen())
+				{
+					letzteNummer = tbNummer.Text;
+					error.SetError(tbNummer, "");
+					OnContentChanged();
+				}
+			}
+			catch (Exception ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+		}
+
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (componentEnabled && !isProtected && tbNummer.Focused
+				&& (keyData == Keys.F4 || keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.PickerÖffnen)))
+			{
+				SucheAusführen();
+				return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+	}
+}
