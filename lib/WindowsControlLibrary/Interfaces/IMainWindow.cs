@@ -1,0 +1,9 @@
+namespace WindowsControlLibrary.Interfaces
+{
+	/// <summary>
+	/// Kennzeichnet das Hauptfenster des Programms.
+	/// </summary>
+	public interface IMainWindow
+	{
+	}
+}
