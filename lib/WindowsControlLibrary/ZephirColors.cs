@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace WindowsControlLibrary.Misc
+namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// Die Farben der Eingabefelder: schreibgeschützte Felder haben einen grauen Hintergrund.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-namespace WindowsControlLibrary.Misc
+namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// Baut die WHERE-Bedingung der Suchpanels: der Suchtext wird in Wörter zerlegt, jedes Wort

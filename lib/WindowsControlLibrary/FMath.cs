@@ -1,6 +1,6 @@
 using System;
 
-namespace WindowsControlLibrary.Misc
+namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// Rechenfunktionen für Beträge, Prozente und Steuern. Ohne Angabe wird kaufmännisch auf

@@ -1,7 +1,7 @@
 using System;
 using WindowsControlLibrary.Benutzerverwaltung;
 
-namespace WindowsControlLibrary.Base
+namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// Wird geworfen, wenn ein Datensatz nicht in den Bearbeitungsmodus gesetzt werden kann,

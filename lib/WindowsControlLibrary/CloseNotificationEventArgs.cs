@@ -1,6 +1,6 @@
 using System;
 
-namespace WindowsControlLibrary.Base
+namespace WindowsControlLibrary
 {
 	/// <summary>
 	/// Meldet, dass ein Formular geschlossen wurde, das mit der Kennung "Guid" geöffnet wurde;
