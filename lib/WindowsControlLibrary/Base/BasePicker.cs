@@ -14,7 +14,7 @@ namespace WindowsControlLibrary.Base
 	/// lädt PickerValidating() den Datensatz; der Suchknopf öffnet mit Suchen() die Suchmaske.
 	/// Die abgeleitete Klasse meldet eine neue Auswahl mit OnAuswahlGeändert().
 	/// </summary>
-	public class BasePicker : UserControl
+	public class BasePicker : UserControl, WindowsControlLibrary.Interfaces.IBasePicker
 	{
 		protected ZephirTextBox tbNummer;
 		protected ZephirTextBox tbBezeichnung;

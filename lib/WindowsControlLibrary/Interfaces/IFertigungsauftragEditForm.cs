@@ -1,0 +1,9 @@
+namespace WindowsControlLibrary.Interfaces
+{
+	/// <summary>
+	/// Die Bearbeitungsmaske eines Fertigungsauftrags (über ObjectSupport geladen).
+	/// </summary>
+	public interface IFertigungsauftragEditForm
+	{
+	}
+}
