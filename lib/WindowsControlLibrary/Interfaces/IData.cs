@@ -1,0 +1,9 @@
+namespace WindowsControlLibrary.Interfaces
+{
+	/// <summary>
+	/// Die benutzerdefinierten Zusatzfelder eines Datensatzes (ICustomizedRecord.Data).
+	/// </summary>
+	public interface IData
+	{
+	}
+}
