@@ -17,7 +17,7 @@ namespace Betriebskalender
 	/// <summary>
 	/// Auswahl eines Schichtmodells.
 	/// </summary>
-	public class SchichtModellPicker : WindowsControlLibrary.BasePicker
+	public class SchichtModellPicker : WindowsControlLibrary.Base.BasePicker
 	{
 		private System.ComponentModel.Container components = null;
 

@@ -13,7 +13,7 @@ namespace FiBuModul
 	/// <summary>
 	/// BilanzPicker
 	/// </summary>
-	public class BilanzPicker : WindowsControlLibrary.BasePicker
+	public class BilanzPicker : WindowsControlLibrary.Base.BasePicker
 	{
 		private System.ComponentModel.Container components = null;	
 		private Bilanzposition bilanzPosition;

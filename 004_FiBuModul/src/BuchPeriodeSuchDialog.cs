@@ -103,7 +103,7 @@ namespace FiBuModul
 			user = Benutzerverwaltung.User.Current;
 			dbConn = user.Datenbankverbindung;
 			InitializeComponent();
-			HandBuchTyp = WindowsControlLibrary.HandBuchTyp.FiBu;
+			HandBuchTyp = WindowsControlLibrary.Base.Helper.HandBuchTyp.FiBu;
 
 			// The panel needs the user before SucheBeginnen starts the search.
 			ucSuchPanel.User = user;
@@ -155,13 +155,13 @@ namespace FiBuModul
 		{
 			// Keys come from the configurable key mapping; returning true keeps the key from
 			// reaching the controls.
-			if ( keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.ESC ) )
+			if ( keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.ESC ) )
 			{
 				DialogResult = DialogResult.Cancel;
 				Close();
 				return true;
 			}
-			else if ( keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.Listenwechsel ) )
+			else if ( keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.Listenwechsel ) )
 			{
 				ucSuchPanel.Listenwechsel();
 				return true;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.BaseControls;
 using System;
 using WindowsControlLibrary.Misc;

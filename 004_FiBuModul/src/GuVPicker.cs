@@ -15,7 +15,7 @@ using WindowsControlLibrary.BaseControls.TreeViewControl;
 
 namespace FiBuModul
 {
-	public class GuVPicker : WindowsControlLibrary.BasePicker
+	public class GuVPicker : WindowsControlLibrary.Base.BasePicker
 	{
 		#region Variablendeklarationen
 		private System.ComponentModel.IContainer components;

@@ -7,7 +7,7 @@ using WindowsControlLibrary;
 
 namespace FiBuModul
 {
-	public class SachKontoPicker : WindowsControlLibrary.BasePicker
+	public class SachKontoPicker : WindowsControlLibrary.Base.BasePicker
 	{
 		private IKontoInterface konto = null;
 		private bool isProtected = false;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary;
 
 namespace FiBuModul

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary.Misc;
 using System.Drawing;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.SpecialControls;
 namespace AuswertungModul
 {

@@ -207,7 +207,7 @@ namespace AuswertungModul
 					14, 
 					0, formPar, ucSuchPanel.DataSet, emh);
 				frmPreview.Caption = "Summen-und Saldenlisten Sachkonten";
-				WindowsControlLibrary.MdiHelper.AddChild(frmPreview, this);
+				WindowsControlLibrary.Base.MdiHelper.AddChild(frmPreview, this);
 					
 			}
 			catch(ApplicationException ae)
@@ -246,7 +246,7 @@ namespace AuswertungModul
 					15, 
 					0, formPar, ucSuchPanel.DataSet, emh);
 				frmPreview.Caption = "Summen-und Saldenlisten Personenkonten";
-				WindowsControlLibrary.MdiHelper.AddChild(frmPreview, this);
+				WindowsControlLibrary.Base.MdiHelper.AddChild(frmPreview, this);
 					
 			}
 			catch(ApplicationException ae)

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -72,7 +73,7 @@ namespace DublettenModul {
         /// Override that ignores its parameters. It sets up only the record permission set and the
         /// active role, with no search panel or tab control.
         /// </summary>
-        protected override void InitZephirBaseClass (WindowsControlLibrary.Base.SuchPanel SuchPanel, TabControl TabControl, bool Suche) {
+        protected override void InitZephirBaseClass (WindowsControlLibrary.SuchPanel SuchPanel, TabControl TabControl, bool Suche) {
             dsPermSet = new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(Rolle, LizenzTyp, false, this);
             aktRolle = Rolle;
 		}

@@ -176,7 +176,7 @@ namespace PIMModul
             }
         }
 
-        public WindowsControlLibrary.Interfaces.TeilnehmerTyp TeilnehmerTyp
+        public WindowsControlLibrary.TeilnehmerTyp TeilnehmerTyp
         {
             get
             {

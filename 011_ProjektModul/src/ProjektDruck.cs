@@ -1,3 +1,6 @@
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.Base;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -657,7 +660,7 @@ namespace ProjektModul
 			{
 				foreach (Projekt p in projekte)
 				{
-                    ITermin[] termine = (ITermin[])ObjectSupport.InvokeStaticMethod(WindowsControlLibrary.Interface.Dlls.PimModul,
+                    ITermin[] termine = (ITermin[])ObjectSupport.InvokeStaticMethod(WindowsControlLibrary.Interfaces.Dlls.PimModul,
                         "PIMModul.Termin", "ProjektTermine",
                         new object[] { 
                                 p.ID,
@@ -697,7 +700,7 @@ namespace ProjektModul
 			{
 				foreach (Projekt p in projekte)
 				{
-					IKontakt[] kontakte = (IKontakt[])ObjectSupport.InvokeStaticMethod(WindowsControlLibrary.Interface.Dlls.WaWi,  "MarketingModul.Kontakt", "ProjektKontakte",
+					IKontakt[] kontakte = (IKontakt[])ObjectSupport.InvokeStaticMethod(WindowsControlLibrary.Interfaces.Dlls.WaWi,  "MarketingModul.Kontakt", "ProjektKontakte",
                         new object[] { 
                             p,
                             (KontakteVon == DateTime.MinValue ? null : new ZephirDate(KontakteVon)), 
@@ -740,7 +743,7 @@ namespace ProjektModul
 			{
 				foreach (Projekt p in projekte)
 				{
-					string query = (string)ObjectSupport.InvokeStaticMethod(WindowsControlLibrary.Interface.Dlls.WaWi, "BelegeModul.BelegSuche",
+					string query = (string)ObjectSupport.InvokeStaticMethod(WindowsControlLibrary.Interfaces.Dlls.WaWi, "BelegeModul.BelegSuche",
                         "ProjektBelegeLaden",
                         new object[] { p.ID,
 					    (BelegeVon==DateTime.MinValue? null : new ZephirDate(BelegeVon)),

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using System;
 using System.Drawing;
 using System.ComponentModel;
@@ -10,15 +11,15 @@ namespace Textmodul
 	public class ZephirRichTextControl : System.Windows.Forms.UserControl, IProtectableControl, IContentchangeableControl
 	{
 		private bool isProtected=false;
-		private WindowsControlLibrary.ZephirEinrichtung einrichtung = null;
+		private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung einrichtung = null;
 		/// <summary>
 		/// The setup object is fetched on first use and cached after that.
 		/// </summary>
-		private WindowsControlLibrary.ZephirEinrichtung aktEinrichtung
+		private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung aktEinrichtung
 		{
 			get{
 				if(einrichtung==null)
-					einrichtung=WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+					einrichtung=WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
 				return einrichtung;
 			}
 		}
@@ -44,7 +45,7 @@ namespace Textmodul
 		private System.Windows.Forms.Button buLoad;
 		private bool isLoading=false;
 
-		public void FontVorgabe(WindowsControlLibrary.SchriftartVoreinstellungen voreinstellungen)
+		public void FontVorgabe(WindowsControlLibrary.ZephirEinrichtung.SchriftartVoreinstellungen voreinstellungen)
 		{
 			
 			// A value missing from the list is added first, because assigning SelectedItem only

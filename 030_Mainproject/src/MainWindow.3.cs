@@ -264,7 +264,7 @@ namespace Mainproject
                                             // Member der Klasse Technologie
                                             try
                                             {
-                                                WindowsControlLibrary.Base.Helper.DataRowLocker locker = new WindowsControlLibrary.Base.Helper.DataRowLocker(user, "Technologie", "TechnologieID", textid);
+                                                WindowsControlLibrary.DataRowLocker locker = new WindowsControlLibrary.DataRowLocker(user, "Technologie", "TechnologieID", textid);
                                                 locker.QueryEditmode();
                                                 Trace.WriteLine("$$ TECHN " + textid + " " + x);
                                                 // Die Fehldatensätze bekommen neue Einträge die gleichen Texten

@@ -215,7 +215,7 @@ namespace Mainproject {
 		/// This is the untyped interface entry point. It throws InvalidCastException if Leo is not
 		/// a LagerEinzelobjekt.
 		/// </summary>
-		public void SerialSuche(object Leo, Guid CloseNotificationID, EventHandler<WindowsControlLibrary.Base.CloseNotificationEventArgs> CloseNotificationHandler) {
+		public void SerialSuche(object Leo, Guid CloseNotificationID, EventHandler<WindowsControlLibrary.CloseNotificationEventArgs> CloseNotificationHandler) {
 			SerialSuche((LagerEinzelobjekt)Leo, CloseNotificationID, CloseNotificationHandler);
 		}
 

@@ -11,7 +11,7 @@ using WindowsControlLibrary.Globalization;
 
 namespace Mehrsprachigkeit
 {
-    public partial class SprachSuchPanel : WindowsControlLibrary.Base.SuchPanel
+    public partial class SprachSuchPanel : WindowsControlLibrary.SuchPanel
     {
         static System.Text.Encoding ANSI_Latin1 = System.Text.Encoding.GetEncoding(1252);
 

@@ -130,7 +130,7 @@ namespace PeriodenAbschluss
 
             InitializeComponent();
 
-            this.HandBuchTyp = WindowsControlLibrary.HandBuchTyp.Pflege;
+            this.HandBuchTyp = WindowsControlLibrary.Base.Helper.HandBuchTyp.Pflege;
 
             this.ucSuchPanel.UStVoranmeldung = UStVoranmeldung;
             this.ucSuchPanel.IsNew = isNew;
@@ -256,7 +256,7 @@ namespace PeriodenAbschluss
         {
             // The configured closing key cancels the dialog. Returning true stops any further
             // handling of the key.
-            if(keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.Closing))
+            if(keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.Closing))
             {							
                 this.DialogResult = DialogResult.Cancel;
                 Close();

@@ -1,5 +1,6 @@
 namespace PeriodenAbschluss
 {
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.BaseControls;
 	using System;

@@ -19,7 +19,7 @@ namespace PPS
 	/// <summary>
 	/// Zusammenfassung für OrganisationseinheitPicker.
 	/// </summary>
-	public class OrganisationseinheitPicker : WindowsControlLibrary.BasePicker
+	public class OrganisationseinheitPicker : WindowsControlLibrary.Base.BasePicker
 	{
         /// <summary>
         /// When false, assigning null to Organisationseinheit is ignored, and an empty number box

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Strukturen;
 namespace PPS
@@ -761,18 +762,18 @@ Arbeitsgang: [AGNr] [AGBez]\f1\fs20\par
 			return einrichtung;
 		}
 
-		private WindowsControlLibrary.ZephirEinrichtung zEinrichtung = null;
+		private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung zEinrichtung = null;
 
 		/// <summary>
 		/// Loaded lazily on first access and then kept for the lifetime of this instance.
 		/// </summary>
-		private WindowsControlLibrary.ZephirEinrichtung zephirEinrichtung
+		private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung zephirEinrichtung
 		{
 			get
 			{ 
 				if (zEinrichtung != null)
 					return this.zEinrichtung;
-				return zEinrichtung = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+				return zEinrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
 			}
 		}
 

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.BaseControls;
 using System;
 using WindowsControlLibrary.Misc;
@@ -238,8 +239,8 @@ namespace PPS
 			this.isLoading = false;
 
 			this.InitZephirBaseClass(null, this.tabControl1, false);
-            if (HandBuchTyp != WindowsControlLibrary.HandBuchTyp.PPS)
-                HandBuchTyp = WindowsControlLibrary.HandBuchTyp.PPS;
+            if (HandBuchTyp != WindowsControlLibrary.Base.Helper.HandBuchTyp.PPS)
+                HandBuchTyp = WindowsControlLibrary.Base.Helper.HandBuchTyp.PPS;
 		}
 
 		private void Init()

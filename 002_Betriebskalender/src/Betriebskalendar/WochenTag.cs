@@ -3,7 +3,7 @@ namespace Betriebskalender.Betriebskalendar
   /// <summary>
   /// Wochentage als EnumWrapper für die ComboBox-Kontrolle
   /// </summary>
-  public class WochenTag:WindowsControlLibrary.EnumWrapper
+  public class WochenTag:WindowsControlLibrary.Base.EnumWrapper
   {
     /// <summary>
     /// Only the static fields below create instances, so the seven days are the complete set
@@ -20,7 +20,7 @@ namespace Betriebskalender.Betriebskalendar
     {
       // The base class returns the registered wrappers for this type; the cast assumes they are
       // all WochenTag instances.
-      return (WochenTag[])WindowsControlLibrary.EnumWrapper.GetValues(typeof(WochenTag));
+      return (WochenTag[])WindowsControlLibrary.Base.EnumWrapper.GetValues(typeof(WochenTag));
 
     }
 
@@ -32,7 +32,7 @@ namespace Betriebskalender.Betriebskalendar
     /// </summary>
     public static WochenTag GetByID(int val)
     {
-      return (WochenTag)WindowsControlLibrary.EnumWrapper.GetByID(typeof(WochenTag), val);
+      return (WochenTag)WindowsControlLibrary.Base.EnumWrapper.GetByID(typeof(WochenTag), val);
     }
 
     /// <summary>

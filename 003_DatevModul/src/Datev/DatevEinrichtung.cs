@@ -21,7 +21,7 @@ namespace Datev
 
         private DatabaseLibrary.DB_Connection dbConn;
 
-        private WindowsControlLibrary.Base.Helper.DataRowLocker rowVersionInfo;
+        private WindowsControlLibrary.DataRowLocker rowVersionInfo;
 
         private int beraterNr;
 
@@ -311,9 +311,9 @@ namespace Datev
             return;
         }
 
-        private WindowsControlLibrary.Base.Helper.DataRowLocker CreateDataRowLocker()
+        private WindowsControlLibrary.DataRowLocker CreateDataRowLocker()
         {
-            return new WindowsControlLibrary.Base.Helper.DataRowLocker(this.user, "DatevEinrichtung", "DatevEinrichtungID", this.id);
+            return new WindowsControlLibrary.DataRowLocker(this.user, "DatevEinrichtung", "DatevEinrichtungID", this.id);
         }
 
         public void Delete()
@@ -424,7 +424,7 @@ namespace Datev
                 }
                 return false;
             }
-            catch (WindowsControlLibrary.Base.EditmodeFailedException e)
+            catch (WindowsControlLibrary.EditmodeFailedException e)
             {
                 // A lock held by another user is turned into a message naming that user.
                 throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Diese Einrichtung kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird.", e.User.VollName));

@@ -1,5 +1,6 @@
 #region Using
 
+using WindowsControlLibrary.Base.Helper;
 using System;
 using WindowsControlLibrary.Misc;
 using System.IO;

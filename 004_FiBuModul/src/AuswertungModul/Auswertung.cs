@@ -3,7 +3,7 @@ namespace AuswertungModul
 	/// <summary>
 	/// Report types. The IDs start at 0 and are how a choice is looked up again with GetByID.
 	/// </summary>
-	public class AuswertungsArt : WindowsControlLibrary.EnumWrapper
+	public class AuswertungsArt : WindowsControlLibrary.Base.EnumWrapper
     {
         private AuswertungsArt(int id, string bez) : base(id, bez)
         {
@@ -19,7 +19,7 @@ namespace AuswertungModul
     /// <summary>
     /// Which bookings a report covers: everything, only the posting journal, or a single batch.
     /// </summary>
-    public class AuswertungsBereich : WindowsControlLibrary.EnumWrapper
+    public class AuswertungsBereich : WindowsControlLibrary.Base.EnumWrapper
     {
         private AuswertungsBereich(int id, string bez) : base(id, bez)
         {

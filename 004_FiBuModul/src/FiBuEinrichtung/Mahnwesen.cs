@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -205,7 +206,7 @@ namespace FiBuModul.FiBuEinrichtung
 				}
 				return false;
 			}
-			catch(WindowsControlLibrary.Base.EditmodeFailedException e)
+			catch(WindowsControlLibrary.EditmodeFailedException e)
 			{
 				// Converts the lock failure into a message that names the user who holds the lock.
 				throw new FormFailedException(e.User);

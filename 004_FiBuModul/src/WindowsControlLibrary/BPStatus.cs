@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 namespace WindowsControlLibrary
 {
     /// <summary>

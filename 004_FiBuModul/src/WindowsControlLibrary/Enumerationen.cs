@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System;
 using DatabaseLibrary.Base;
 using FiBuModul;

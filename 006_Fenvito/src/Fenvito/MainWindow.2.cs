@@ -1,5 +1,7 @@
 namespace Fenvito
 {
+	using WindowsControlLibrary.Interfaces;
+	using WindowsControlLibrary.Base;
 	using System;
 	using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 	using System.Security;

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.Base.Helper;
 using System;
 using System.ComponentModel;
 using System.IO;

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary.Misc;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
@@ -503,7 +505,7 @@ namespace Fenvito
 				// The program path comes from the stored setup. Any failure, such as an empty or
 				// wrong path, is caught below and shown as a translated message that includes the
 				// exception text. The exception is not rethrown.
-				System.Diagnostics.Process.Start(WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().FernsteuerungsExecutable);
+				System.Diagnostics.Process.Start(WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().FernsteuerungsExecutable);
 			}
 			catch(Exception ex)
 			{

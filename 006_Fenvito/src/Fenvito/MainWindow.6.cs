@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System;
 using System.Threading;
 using System.Diagnostics;
@@ -21,8 +22,8 @@ using Fenvito.Berichtsgenerator;
 
 namespace Fenvito
 {
-    public partial class MainWindow : System.Windows.Forms.Form, WindowsControlLibrary.Interface.ISerienSuche, WindowsControlLibrary.Interface.IDetailLagerkonsistenz,
-        WindowsControlLibrary.Interface.IInventurStarter
+    public partial class MainWindow : System.Windows.Forms.Form, WindowsControlLibrary.Interfaces.ISerienSuche, WindowsControlLibrary.Interfaces.IDetailLagerkonsistenz,
+        WindowsControlLibrary.Interfaces.IInventurStarter
     {
         private void miSystemzeit_Click(object sender, System.EventArgs e)
         {

@@ -57,9 +57,9 @@ using WindowsControlLibrary.SpecialControls;
 namespace Fenvito
 {
     public partial class MainWindow : System.Windows.Forms.Form, 
-                              WindowsControlLibrary.Interface.ISerienSuche,
-                              WindowsControlLibrary.Interface.IDetailLagerkonsistenz,
-                              WindowsControlLibrary.Interface.IInventurStarter
+                              WindowsControlLibrary.Interfaces.ISerienSuche,
+                              WindowsControlLibrary.Interfaces.IDetailLagerkonsistenz,
+                              WindowsControlLibrary.Interfaces.IInventurStarter
     {
         // Benutzer
         public Benutzerverwaltung.User user;
@@ -685,17 +685,17 @@ namespace Fenvito
             {
                 // BeginAddChild returns false when the form should not be opened again, for
                 // example when it is already open.
-                if (!WindowsControlLibrary.MdiHelper.BeginAddChild(typeof(Stammdaten.Länder.LänderFormular)))
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(Stammdaten.Länder.LänderFormular)))
                     return;
 
                 Stammdaten.Länder.LänderFormular dlg = new Stammdaten.Länder.LänderFormular();
-                WindowsControlLibrary.MdiHelper.EndAddChild(dlg);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(dlg);
             }
             catch(Exception exc)
             {
                 // EndAddChild(null) closes the pending add started by BeginAddChild, so a failed
                 // open does not leave it half done.
-                WindowsControlLibrary.MdiHelper.EndAddChild(null);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
                 // License errors end quietly here; all other exceptions go on to the thread
                 // exception handler.
                 if(!(exc is CallaTia.LicenseException))
@@ -707,15 +707,15 @@ namespace Fenvito
         {
             try
             {
-                if (!WindowsControlLibrary.MdiHelper.BeginAddChild(typeof(WährungsModul.WährungsFormular)))
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(WährungsModul.WährungsFormular)))
                     return;
 
                 WährungsModul.WährungsFormular dlg = new WährungsModul.WährungsFormular(user);
-                WindowsControlLibrary.MdiHelper.EndAddChild(dlg);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(dlg);
             }
             catch(Exception exc)
             {
-                WindowsControlLibrary.MdiHelper.EndAddChild(null);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
                 if(!(exc is CallaTia.LicenseException))
                     throw;
             }
@@ -731,20 +731,20 @@ namespace Fenvito
             try
             {
                 // The second argument true is passed only for this posting form.
-                if (!WindowsControlLibrary.MdiHelper.BeginAddChild(typeof(BuchungModul.StandardbuchungFormular), true))
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(BuchungModul.StandardbuchungFormular), true))
                     return;
 
                 // The main window is maximized first so the posting form gets the full area.
                 WindowState = FormWindowState.Maximized;
 
                     BuchungModul.StandardbuchungFormular dlg = new BuchungModul.StandardbuchungFormular(user, 0, null);
-                    WindowsControlLibrary.MdiHelper.EndAddChild(dlg);
+                    WindowsControlLibrary.Base.MdiHelper.EndAddChild(dlg);
                     dlg.FocusSetzen();
 
             }
             catch(Exception ex)
             {
-                WindowsControlLibrary.MdiHelper.EndAddChild(null);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
                 if(!(ex is CallaTia.LicenseException))
                     throw;
             }

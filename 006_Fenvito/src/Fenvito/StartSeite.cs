@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using System;
 using WindowsControlLibrary.BugReporterDialoge;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;

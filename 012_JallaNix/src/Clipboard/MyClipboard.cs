@@ -1,5 +1,6 @@
 namespace JallaNix.Clipboard
 {
+	using WindowsControlLibrary;
 	using System;
 	using System.Data;
 	using System.Collections.Generic;

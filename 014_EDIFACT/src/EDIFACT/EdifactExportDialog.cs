@@ -43,7 +43,7 @@ namespace EDIFACT
 			// Diese(r/s) Aufruf(e) ist/sind für den Windows Form-Designer erforderlich.
 			InitializeComponent();
 
-			this.HandBuchTyp = WindowsControlLibrary.HandBuchTyp.Einkauf;
+			this.HandBuchTyp = WindowsControlLibrary.Base.Helper.HandBuchTyp.Einkauf;
 			this.ButtonHinzufügen();
 
 			profilPicker1.ProfilTyp = "rahmen";

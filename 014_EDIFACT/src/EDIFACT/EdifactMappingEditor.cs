@@ -136,7 +136,7 @@ namespace EDIFACT
 			// Erforderlich für die Windows Form-Designerunterstützung
 			//
 			InitializeComponent();
-            HandBuchTyp = WindowsControlLibrary.HandBuchTyp.ProfilEditor;
+            HandBuchTyp = WindowsControlLibrary.Base.Helper.HandBuchTyp.ProfilEditor;
             this.beleg = null;
             this.InitTVEdifactstruktur();
 

@@ -11,7 +11,7 @@ namespace EDIFACT {
     /// Picker for a stored exchange profile: the search dialog fills name, ID and type, and the two
     /// text boxes show name and number.
     /// </summary>
-    public class ProfilPicker : WindowsControlLibrary.BasePicker {	
+    public class ProfilPicker : WindowsControlLibrary.Base.BasePicker {	
 		
 		private System.ComponentModel.IContainer components;
 

@@ -34,7 +34,7 @@ namespace EDIFACT {
 			//
 			InitializeComponent();
 
-			this.HandBuchTyp = WindowsControlLibrary.HandBuchTyp.Lohn3Funktionen;
+			this.HandBuchTyp = WindowsControlLibrary.Base.Helper.HandBuchTyp.Lohn3Funktionen;
 			initObjekte();
 		}
 

@@ -1,5 +1,6 @@
 #region using
 
+using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary;

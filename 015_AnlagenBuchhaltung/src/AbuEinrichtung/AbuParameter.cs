@@ -28,7 +28,7 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 
 		private DB_Connection dbConn = null;
 		private User user;
-		private WindowsControlLibrary.Base.Helper.DataRowLocker rowVersionInfo = null;
+		private WindowsControlLibrary.DataRowLocker rowVersionInfo = null;
 
 		/// <summary>
 		/// Befindet sich der Datensatz im Editiermodus?
@@ -138,9 +138,9 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 			}
 		}
 
-        private WindowsControlLibrary.Base.Helper.DataRowLocker CreateRowVersionInfo()
+        private WindowsControlLibrary.DataRowLocker CreateRowVersionInfo()
         {
-            return new WindowsControlLibrary.Base.Helper.DataRowLocker(this.user, "AbuParameter", "AbuParameterID", this.ID);
+            return new WindowsControlLibrary.DataRowLocker(this.user, "AbuParameter", "AbuParameterID", this.ID);
         }
 
         public void Delete()

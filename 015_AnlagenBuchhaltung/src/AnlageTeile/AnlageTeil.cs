@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using AnlagenBuchhaltung.AnlagenGüter;
 using DatabaseLibrary;
@@ -436,7 +437,7 @@ Parameter ein Anlagengut spezifiziert werden. */
                 }
 
             }
-            catch (WindowsControlLibrary.Base.EditmodeFailedException e)
+            catch (WindowsControlLibrary.EditmodeFailedException e)
             {
                 // A lock held by another user surfaces as an ApplicationException naming that
                 // user, so callers only need to handle one exception type.

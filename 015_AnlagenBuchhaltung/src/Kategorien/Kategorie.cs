@@ -43,7 +43,7 @@ namespace AnlagenBuchhaltung.Kategorien
 		private IList anlagegüter;
 		private DB_Connection dbConn;
 		private User user;
-		private WindowsControlLibrary.Base.Helper.DataRowLocker rowVersionInfo;
+		private WindowsControlLibrary.DataRowLocker rowVersionInfo;
 
 
 		/// <summary>
@@ -266,9 +266,9 @@ namespace AnlagenBuchhaltung.Kategorien
 			}
 		}
 
-		private WindowsControlLibrary.Base.Helper.DataRowLocker CreateDataRowLocker()
+		private WindowsControlLibrary.DataRowLocker CreateDataRowLocker()
 		{
-			return new WindowsControlLibrary.Base.Helper.DataRowLocker(WindowsControlLibrary.Benutzerverwaltung.User.Current, "AnlagenKategorien", "KategorieID", this.ID);
+			return new WindowsControlLibrary.DataRowLocker(WindowsControlLibrary.Benutzerverwaltung.User.Current, "AnlagenKategorien", "KategorieID", this.ID);
 		}
 
 
@@ -424,7 +424,7 @@ namespace AnlagenBuchhaltung.Kategorien
 				else
 					return false;
 			}
-			catch (WindowsControlLibrary.Base.EditmodeFailedException e)
+			catch (WindowsControlLibrary.EditmodeFailedException e)
 			{
 				throw(new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Kategorie kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird",e.User.VollName)));
 			}

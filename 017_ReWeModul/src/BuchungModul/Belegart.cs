@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary;
 
 namespace BuchungModul
@@ -5,7 +6,7 @@ namespace BuchungModul
 	/// <summary>
 	/// Summary description for Belegart.
 	/// </summary>
-	public class Belegart:WindowsControlLibrary.EnumWrapper
+	public class Belegart:WindowsControlLibrary.Base.EnumWrapper
 	{
 		public readonly string Nummer;
 

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary;
 
 namespace BuchungModul
@@ -5,7 +6,7 @@ namespace BuchungModul
 	/// <summary>
 	/// Summary description for Kostenverrechnung.
 	/// </summary>
-	public class Kostenverrechnung:WindowsControlLibrary.EnumWrapper
+	public class Kostenverrechnung:WindowsControlLibrary.Base.EnumWrapper
 	{
 		public readonly string Nummer;
 

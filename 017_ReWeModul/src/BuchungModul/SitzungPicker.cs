@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System.Drawing;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;

@@ -9,7 +9,7 @@ namespace BuchungModul
 	/// <summary>
 	/// Summary description for Weisungsschlüssel.
 	/// </summary>
-	public class Weisungsschlüssel:WindowsControlLibrary.EnumWrapper
+	public class Weisungsschlüssel:WindowsControlLibrary.Base.EnumWrapper
 	{
 		public readonly string Nummer;
 
@@ -47,12 +47,12 @@ namespace BuchungModul
 
 		public static Weisungsschlüssel GetByID(int val)
 		{
-			return (Weisungsschlüssel)WindowsControlLibrary.EnumWrapper.GetByID(typeof(Weisungsschlüssel),val);
+			return (Weisungsschlüssel)WindowsControlLibrary.Base.EnumWrapper.GetByID(typeof(Weisungsschlüssel),val);
 		}
 
 		public static Weisungsschlüssel[] GetValues()
 		{
-			return (Weisungsschlüssel[])WindowsControlLibrary.EnumWrapper.GetValues(typeof(Weisungsschlüssel));
+			return (Weisungsschlüssel[])WindowsControlLibrary.Base.EnumWrapper.GetValues(typeof(Weisungsschlüssel));
 		}
 		
 		/// <summary>

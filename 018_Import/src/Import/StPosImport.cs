@@ -139,7 +139,7 @@ namespace Import
                         {
                             // Überschrift
                             g = 30;
-                            rtf = WindowsControlLibrary.Converter.ConvertTextToRtf(list[i, 10]);
+                            rtf = WindowsControlLibrary.Misc.Converter.ConvertTextToRtf(list[i, 10]);
                             artt = DatabaseLibrary.DbTools.Escape(list[i, 10]);
                             // A heading has no article or stored key, only RTF and plain text.
                             aid = "NULL";

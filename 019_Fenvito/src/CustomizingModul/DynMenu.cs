@@ -18,10 +18,10 @@ namespace CustomizingModul
 
 		public int DynMenuID;
 
-		private WindowsControlLibrary.Base.Helper.DataRowLocker rowVersionInfo;
-		private WindowsControlLibrary.Base.Helper.DataRowLocker CreateRowVersionInfo()
+		private WindowsControlLibrary.DataRowLocker rowVersionInfo;
+		private WindowsControlLibrary.DataRowLocker CreateRowVersionInfo()
 		{
-			return new WindowsControlLibrary.Base.Helper.DataRowLocker(user,"DynMenu","DynMenuID",this.ID);
+			return new WindowsControlLibrary.DataRowLocker(user,"DynMenu","DynMenuID",this.ID);
 		}
 		
 public string aMenuPath="";
@@ -218,7 +218,7 @@ public string aClass="";
 				} 
 				return false;
 			}
-			catch(WindowsControlLibrary.Base.EditmodeFailedException exc)
+			catch(WindowsControlLibrary.EditmodeFailedException exc)
 			{
 				throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Synapse kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird",exc.User.VollName));
 			}

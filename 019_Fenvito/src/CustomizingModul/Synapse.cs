@@ -276,7 +276,7 @@ namespace CustomizingModul
                 }
                 return false;
             }
-            catch (WindowsControlLibrary.Base.EditmodeFailedException ex)
+            catch (WindowsControlLibrary.EditmodeFailedException ex)
             {
                 throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Synapse kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird", ex.User.VollName));
             }

@@ -64,7 +64,7 @@ namespace Import.ImportFactorys
                     tech.Losgröße = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(losgroesse, einheit);
                     tech.Bearbeiter = User.Current;
                     tech.Status = PPS.Enumerations.TechnologieStatus.Zertifiziert;
-                    tech.BeschreibungRTF = WindowsControlLibrary.Converter.ConvertToRtfIfNot( techRow.Bemerkung );
+                    tech.BeschreibungRTF = WindowsControlLibrary.Misc.Converter.ConvertToRtfIfNot( techRow.Bemerkung );
                     tech.Save();
                     // Operations are added only after the routing is saved. A missing master
                     // operation throws, which rolls back the whole routing.

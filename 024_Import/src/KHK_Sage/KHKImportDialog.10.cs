@@ -1,5 +1,6 @@
 namespace Import.KHK_Sage
 {
+    using WindowsControlLibrary;
     using DatabaseLibrary;
     using FiBuModul.Steuerschlüssel;
     using Import.KHK_Sage;

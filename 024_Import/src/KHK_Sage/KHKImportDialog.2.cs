@@ -1,5 +1,6 @@
 namespace Import.KHK_Sage
 {
+	using WindowsControlLibrary;
 	using System;
 	using System.Data;
 	using System.Windows.Forms;

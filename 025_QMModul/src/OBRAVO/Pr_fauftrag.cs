@@ -293,7 +293,7 @@ namespace QMModul.OBRAVO
 			}
 		}
 
-		public override WindowsControlLibrary.Base.Helper.DataRowLocker CreateDataRowLocker()
+		public override WindowsControlLibrary.DataRowLocker CreateDataRowLocker()
 		{
 			return new DataRowLocker( User.Current, "Pruefauftrag", "pruefauftragID", id );
 		}

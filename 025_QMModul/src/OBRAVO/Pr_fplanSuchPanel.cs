@@ -16,7 +16,7 @@ namespace QMModul.OBRAVO
 	/// <summary>
 	/// Summary description for PrüfplanSuchPanel.
 	/// </summary>
-	public class PrüfplanSuchPanel : WindowsControlLibrary.Base.SuchPanel
+	public class PrüfplanSuchPanel : WindowsControlLibrary.SuchPanel
 	{
 		#region Variablen
 		private string AlleFelder;

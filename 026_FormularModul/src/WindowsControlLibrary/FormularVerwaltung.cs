@@ -1,3 +1,6 @@
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.Base.Helper;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections.Generic;
@@ -274,7 +277,7 @@ namespace WindowsControlLibrary
                         string typ = datensatz.GetType().FullName;
                         var param = new object[] { datensatz.ID };
                         object objobj = Activator.CreateInstance(datensatz.GetType(), param);
-                        var contactObject = (IKontaktObjekt)Interface.ObjectSupport.ObjectLoader(Interface.Dlls.WaWi, "AktionenModul.KontaktObjekt");
+                        var contactObject = (IKontaktObjekt)WindowsControlLibrary.Interfaces.ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.WaWi, "AktionenModul.KontaktObjekt");
 
                         var anschriftIdProperty = objobj.GetType().GetProperty("AnschriftID");
                         contactObject.AnschriftID = (anschriftIdProperty == null) ? -1 : (int)anschriftIdProperty.GetValue(objobj, null);

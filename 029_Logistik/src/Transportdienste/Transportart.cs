@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Base.Helper;
+using WindowsControlLibrary.Base;
 using System.Data;
 using System.Windows.Forms;
 using WindowsControlLibrary;

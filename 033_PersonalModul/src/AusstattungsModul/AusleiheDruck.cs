@@ -1,4 +1,5 @@
 namespace AusstattungsModul {
+	using WindowsControlLibrary.Base;
 	using System;
 	using System.Data;
 	using System.Collections;

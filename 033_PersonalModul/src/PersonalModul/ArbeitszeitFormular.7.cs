@@ -230,7 +230,7 @@ namespace PersonalModul
                     // 3 absence, 4 time account for own staff, and 5 and 6 for agency workers.
                     FormularModul.PreviewForm pvForm = new FormularModul.PreviewForm(user, 12, 1, 1, 0, pparams);
                     pvForm.Caption = "Zeitwirtschaft/Anwesenheiten : " + personal.Nummer + " " + personal.VollName;
-                    WindowsControlLibrary.MdiHelper.AddChild(pvForm, this);
+                    WindowsControlLibrary.Base.MdiHelper.AddChild(pvForm, this);
                 }
                 #endregion
                 #region Urlaubsliste
@@ -282,7 +282,7 @@ namespace PersonalModul
 
                     FormularModul.PreviewForm pvForm = new FormularModul.PreviewForm(user, 12, 1, 2, 0, pparams);
                     pvForm.Caption = "Zeitwirtschaft/Urlaub : " + personal.Nummer + " " + personal.VollName;
-                    WindowsControlLibrary.MdiHelper.AddChild(pvForm, this);                    
+                    WindowsControlLibrary.Base.MdiHelper.AddChild(pvForm, this);                    
                 }
                 #endregion
                 #region Fehlzeitliste
@@ -297,7 +297,7 @@ namespace PersonalModul
                     pparams.Add(new FormularModul.FormParam("PersNummer", this.personal.Nummer));
                     FormularModul.PreviewForm pvForm = new FormularModul.PreviewForm(user, 12, 1, 3, 0, pparams);
                     pvForm.Caption = "Zeitwirtschaft/Fehlzeiten : " + personal.Nummer + " " + personal.VollName; 
-                    WindowsControlLibrary.MdiHelper.AddChild(pvForm, this);
+                    WindowsControlLibrary.Base.MdiHelper.AddChild(pvForm, this);
                 }
                 #endregion
                 #region  Ausdruck Zeitkonto
@@ -318,7 +318,7 @@ namespace PersonalModul
                     pparams.Add(new FormularModul.FormParam("fehljahr", PersonalModul.Arbeitszeiterfassung.Zeitkonto.StringToStunden(this.tbFehlJahr.Text)));
                     FormularModul.PreviewForm pvForm = new FormularModul.PreviewForm(user, 12, 1, 4, 0, pparams);
                     pvForm.Caption = "Zeitwirtschaft/Zeitkonto : " + personal.Nummer + " " + personal.VollName;
-                    WindowsControlLibrary.MdiHelper.AddChild(pvForm, this);
+                    WindowsControlLibrary.Base.MdiHelper.AddChild(pvForm, this);
                 }
                 #endregion                               
             }
@@ -344,7 +344,7 @@ namespace PersonalModul
                     pparams.Add(new FormularModul.FormParam("Leihnummer", this.leiharbeiter.Nummer));
                     FormularModul.PreviewForm pvForm = new FormularModul.PreviewForm(user, 12, 1, 5, 0, pparams);
                     pvForm.Caption = "Zeitwirtschaft/Anwesenheiten : " + leiharbeiter.Nummer + " " + leiharbeiter.VollName;
-                    WindowsControlLibrary.MdiHelper.AddChild(pvForm, this);                    
+                    WindowsControlLibrary.Base.MdiHelper.AddChild(pvForm, this);                    
                 }
                 #endregion
                 #region Ausdruck Zeitkonto
@@ -365,7 +365,7 @@ namespace PersonalModul
                     pparams.Add(new FormularModul.FormParam("istjahr", PersonalModul.Arbeitszeiterfassung.Zeitkonto.StringToStunden(this.tbIstJahr.Text)));
                     FormularModul.PreviewForm pvForm = new FormularModul.PreviewForm(user, 12, 1, 6, 0, pparams);
                     pvForm.Caption = "Zeitwirtschaft/Zeitkonto : " + leiharbeiter.Nummer + " " + leiharbeiter.VollName;
-                    WindowsControlLibrary.MdiHelper.AddChild(pvForm, this);
+                    WindowsControlLibrary.Base.MdiHelper.AddChild(pvForm, this);
                 }
                 #endregion
                 #region Urlaubsliste

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System;
 using System.Collections;
 using System.Windows.Forms;

@@ -1,4 +1,6 @@
 namespace PersonalModul {
+    using WindowsControlLibrary.Interfaces;
+    using WindowsControlLibrary.Base;
     using System;
     using WindowsControlLibrary.Misc;
     using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;

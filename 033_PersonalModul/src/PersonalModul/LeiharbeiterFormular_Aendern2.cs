@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary.Misc;

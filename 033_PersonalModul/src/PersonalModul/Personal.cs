@@ -874,7 +874,7 @@ namespace PersonalModul
 				}
 				return false;
 			}
-			catch (WindowsControlLibrary.Base.EditmodeFailedException emfex)
+			catch (WindowsControlLibrary.EditmodeFailedException emfex)
 			{
 				throw new ApplicationException(Sprachtools.Translate("Der Mitarbeiter kann nicht bearbeitet werden da er bereits von {0} bearbeitet wird.", emfex.User.VollName));
 			}

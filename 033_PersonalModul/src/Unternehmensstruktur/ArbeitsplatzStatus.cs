@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary;
 
@@ -8,7 +9,7 @@ namespace Unternehmensstruktur
 	/// through GetByID.
 	/// </summary>
 	[Serializable()]
-	public class ArbeitsplatzStatus : WindowsControlLibrary.EnumWrapper
+	public class ArbeitsplatzStatus : WindowsControlLibrary.Base.EnumWrapper
 	{
         public static ArbeitsplatzStatus Frei = new ArbeitsplatzStatus(0, "Frei");
         public static ArbeitsplatzStatus Gesperrt = new ArbeitsplatzStatus(1, "Gesperrt");

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;

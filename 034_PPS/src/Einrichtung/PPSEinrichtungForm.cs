@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base.Helper;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;

@@ -2,6 +2,7 @@
 namespace PPS.Enumerations
 {
     // *** verwendete Namespaces ***
+    using WindowsControlLibrary.Base;
     using System;
     using WindowsControlLibrary;
     using WindowsControlLibrary.Globalization;

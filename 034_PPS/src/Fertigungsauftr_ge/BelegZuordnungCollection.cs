@@ -68,8 +68,8 @@ namespace PPS.Fertigungsaufträge
                     // fpMenge, fpMengeZusatz, wawiBelegID, variantenID and FeAuftragID come from
                     // fabz.*. Nummer is the customer number, not the document number.
                     BelegZuordnung bz = new BelegZuordnung(datensatz.GetInt32("bestellungArtikelPositionenID"),
-                        WindowsControlLibrary.WE.GetWertEinheit(datensatz,"fpMenge"),
-                        WindowsControlLibrary.WE.GetWertEinheit(datensatz,"fpMengeZusatz"),
+                        WindowsControlLibrary.Misc.WE.GetWertEinheit(datensatz,"fpMenge"),
+                        WindowsControlLibrary.Misc.WE.GetWertEinheit(datensatz,"fpMengeZusatz"),
                         datensatz.GetInt64("belegnummer"),
                         datensatz.GetInt32("wawiBelegID"),
                         datensatz.GetInt32("variantenID"),

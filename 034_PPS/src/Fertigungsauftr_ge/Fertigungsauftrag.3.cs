@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;

@@ -1,4 +1,5 @@
 #region Using-Direktiven
+using WindowsControlLibrary;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -201,7 +201,7 @@ namespace PPS.Fertigungsaufträge
 				{
 					// The number of passes is only filled for work steps, rounded to the
 					// configured quantity decimals.
-					Row[DCAnzahlDurchgänge] = WindowsControlLibrary.Misc.FMath.Round(FAP.MengeAGSoll,
+					Row[DCAnzahlDurchgänge] = WindowsControlLibrary.FMath.Round(FAP.MengeAGSoll,
 						AktEinrichtungen.MengenAngabenNKS_PPS);
 				}
 			}
@@ -620,7 +620,7 @@ namespace PPS.Fertigungsaufträge
 						{
 							if (DCSollEinheit != null)
 							{
-								Row[DCSoll] = WindowsControlLibrary.Misc.FMath.Round(FAP.SollMenge.Wert,
+								Row[DCSoll] = WindowsControlLibrary.FMath.Round(FAP.SollMenge.Wert,
 									AktEinrichtungen.MengenAngabenNKS_PPS);
 							}
 							else
@@ -633,7 +633,7 @@ namespace PPS.Fertigungsaufträge
 					{
 						if (DCSollEinheit != null)
 						{
-							Row[DCSoll] = WindowsControlLibrary.Misc.FMath.Round(FAP.SollMenge.Wert,
+							Row[DCSoll] = WindowsControlLibrary.FMath.Round(FAP.SollMenge.Wert,
 								AktEinrichtungen.MengenAngabenNKS_PPS);
 						}
 						else
@@ -670,7 +670,7 @@ namespace PPS.Fertigungsaufträge
 					{
 						if (DCIstEinheit != null)
 						{
-							Row[DCIst] = WindowsControlLibrary.Misc.FMath.Round(FAP.IstMenge.Wert,
+							Row[DCIst] = WindowsControlLibrary.FMath.Round(FAP.IstMenge.Wert,
 								AktEinrichtungen.MengenAngabenNKS_PPS);
 						}
 						else
@@ -699,7 +699,7 @@ namespace PPS.Fertigungsaufträge
 					{
 						if (DCDifferenzEinheit != null)
 						{
-							Row[DCDifferenz] = WindowsControlLibrary.Misc.FMath.Round(Diff.Wert,
+							Row[DCDifferenz] = WindowsControlLibrary.FMath.Round(Diff.Wert,
 								AktEinrichtungen.MengenAngabenNKS_PPS);
 						}
 						else
@@ -730,7 +730,7 @@ namespace PPS.Fertigungsaufträge
 					{
 						if (DCAusschussEinheit != null)
 						{
-							Row[DCAusschuss] = WindowsControlLibrary.Misc.FMath.Round(Ausschuss.Wert,
+							Row[DCAusschuss] = WindowsControlLibrary.FMath.Round(Ausschuss.Wert,
 								AktEinrichtungen.MengenAngabenNKS_PPS);
 						}
 						else
@@ -756,7 +756,7 @@ namespace PPS.Fertigungsaufträge
 					{
 						if (DCNacharbeitEinheit != null)
 						{
-							Row[DCNacharbeit] = WindowsControlLibrary.Misc.FMath.Round(FAP.Nacharbeit.Wert,
+							Row[DCNacharbeit] = WindowsControlLibrary.FMath.Round(FAP.Nacharbeit.Wert,
 								AktEinrichtungen.MengenAngabenNKS_PPS);
 						}
 						else
@@ -809,7 +809,7 @@ namespace PPS.Fertigungsaufträge
 						{
 							if (DCMengeVar != null)
 							{
-								Row[DCMengeVar] = WindowsControlLibrary.Misc.FMath.Round(MatPos.MengeVar.Wert,
+								Row[DCMengeVar] = WindowsControlLibrary.FMath.Round(MatPos.MengeVar.Wert,
 									AktEinrichtungen.MengenAngabenNKS_PPS);
 							}
 							if (DCMengeVarWE != null)
@@ -825,7 +825,7 @@ namespace PPS.Fertigungsaufträge
 						{
 							if (DCMengeFix != null)
 							{
-								Row[DCMengeFix] = WindowsControlLibrary.Misc.FMath.Round(MatPos.MengeFix.Wert,
+								Row[DCMengeFix] = WindowsControlLibrary.FMath.Round(MatPos.MengeFix.Wert,
 									AktEinrichtungen.MengenAngabenNKS_PPS);
 							}
 							if (DCMengeFixWE != null)

@@ -374,11 +374,11 @@ namespace PPS.Fertigungsaufträge{
 					throw new System.ArgumentException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Summierte zurückgemeldete Menge kann nicht negativ sein.", new object[]{summe.ToString()}));
 				}
       }
-      private WindowsControlLibrary.Base.Helper.DataRowLocker CreateDataRowLocker(){
-				return new WindowsControlLibrary.Base.Helper.DataRowLocker(WindowsControlLibrary.Benutzerverwaltung.User.Current, "FertigungsauftragsPosition", "PositionID", this.ID);
+      private WindowsControlLibrary.DataRowLocker CreateDataRowLocker(){
+				return new WindowsControlLibrary.DataRowLocker(WindowsControlLibrary.Benutzerverwaltung.User.Current, "FertigungsauftragsPosition", "PositionID", this.ID);
       }
-      private WindowsControlLibrary.Base.Helper.DataRowLocker CreateDataRowLocker(ulong hash){
-				return new WindowsControlLibrary.Base.Helper.DataRowLocker(WindowsControlLibrary.Benutzerverwaltung.User.Current, "FertigungsauftragsPosition", "PositionID", this.ID, hash);
+      private WindowsControlLibrary.DataRowLocker CreateDataRowLocker(ulong hash){
+				return new WindowsControlLibrary.DataRowLocker(WindowsControlLibrary.Benutzerverwaltung.User.Current, "FertigungsauftragsPosition", "PositionID", this.ID, hash);
       }
       public bool QueryEditmode(){
 				try{
@@ -390,7 +390,7 @@ namespace PPS.Fertigungsaufträge{
 					}
 					return false;
 				}
-				catch (WindowsControlLibrary.Base.EditmodeFailedException ex){
+				catch (WindowsControlLibrary.EditmodeFailedException ex){
 					throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Der Bereich kann nicht bearbeitet werden da er bereits von {0} bearbeitet wird", new object[]{ex.User.VollName}));
 				}
       }

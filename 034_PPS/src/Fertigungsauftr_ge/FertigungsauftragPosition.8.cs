@@ -197,7 +197,7 @@ namespace PPS.Fertigungsaufträge
 				ev.ZuEntnehmendeMenge = vorgeschriebeneEntnahmeMenge;
 			}
 			// Rundung auf die max. Anzahl Nachkommastellen gemäß Zephireinstellung
-			ev.ZuEntnehmendeMenge.Wert = WindowsControlLibrary.Misc.FMath.Round(ev.ZuEntnehmendeMenge.Wert, zephirEinrichtung.MengenAngabenMaxNKS);
+			ev.ZuEntnehmendeMenge.Wert = WindowsControlLibrary.FMath.Round(ev.ZuEntnehmendeMenge.Wert, zephirEinrichtung.MengenAngabenMaxNKS);
 
 			if (matBgPos.VariantenID > 1)
 			{

@@ -14,7 +14,7 @@ using FormularModul;
 
 namespace PPS.Fertigungsaufträge
 {
-    public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.Base.SuchPanel
+    public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.SuchPanel
     {
         #region Klassenmethoden
 

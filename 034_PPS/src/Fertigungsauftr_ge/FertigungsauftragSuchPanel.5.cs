@@ -1,6 +1,6 @@
 namespace PPS.Fertigungsaufträge
 {
-    public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.Base.SuchPanel
+    public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.SuchPanel
     {
         /// <summary>
         /// Builds the search panel layout; control order sets docking and z-order.

@@ -16,7 +16,7 @@ using static PPS.Fertigungsaufträge.FertigungsauftragsMultiton;
 namespace PPS.Fertigungsaufträge
 {
 
-    public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.Base.SuchPanel
+    public partial class FertigungsauftragSuchPanel : WindowsControlLibrary.SuchPanel
     {
         /// <summary>
         /// Builds the SQL for the order list from the panel's filters. When a material or bought-in
@@ -381,37 +381,37 @@ namespace PPS.Fertigungsaufträge
                 switch (felder)
                 {
                     case eSuchFelder.TECH_NR:
-                        query.Append(WindowsControlLibrary.Misc.SucheToolkit.GetSuchStringBuilderMitTabs(2,
+                        query.Append(WindowsControlLibrary.SucheToolkit.GetSuchStringBuilderMitTabs(2,
                             new List<StringBuilder> { new StringBuilder().Append("t.aTechnologienummer") },
                             suchSB));
                         break;
 
                     case eSuchFelder.ZEICH_NR:
-                        query.Append(WindowsControlLibrary.Misc.SucheToolkit.GetSuchStringBuilderMitTabs(2,
+                        query.Append(WindowsControlLibrary.SucheToolkit.GetSuchStringBuilderMitTabs(2,
                             new List<StringBuilder> { new StringBuilder().Append("f.aZeichnungsNummer") },
                             suchSB));
                         break;
 
                     case eSuchFelder.BEZ:
-                        query.Append(WindowsControlLibrary.Misc.SucheToolkit.GetSuchStringBuilderMitTabs(2,
+                        query.Append(WindowsControlLibrary.SucheToolkit.GetSuchStringBuilderMitTabs(2,
                             new List<StringBuilder> { new StringBuilder().Append("t.aBezeichnung") },
                             suchSB));
                         break;
 
                     case eSuchFelder.WAWI_AU_NR:
-                        query.Append(WindowsControlLibrary.Misc.SucheToolkit.GetSuchStringBuilderMitTabs(2,
+                        query.Append(WindowsControlLibrary.SucheToolkit.GetSuchStringBuilderMitTabs(2,
                             new List<StringBuilder> { new StringBuilder().Append("eb.belegnummer") },
                             suchSB));
                         break;
 
                     case eSuchFelder.WERKBEREICH:
-                        query.Append(WindowsControlLibrary.Misc.SucheToolkit.GetSuchStringBuilderMitTabs(2,
+                        query.Append(WindowsControlLibrary.SucheToolkit.GetSuchStringBuilderMitTabs(2,
                             new List<StringBuilder> { new StringBuilder().Append("b.aBez") },
                             suchSB));
                         break;
 
                     case eSuchFelder.ARTIKEL_NR_2:
-                        query.Append(WindowsControlLibrary.Misc.SucheToolkit.GetSuchStringBuilderMitTabs(2,
+                        query.Append(WindowsControlLibrary.SucheToolkit.GetSuchStringBuilderMitTabs(2,
                             new List<StringBuilder> { new StringBuilder().Append("v.aArtikelnummer2") },
                             suchSB));
                         break;
@@ -456,7 +456,7 @@ namespace PPS.Fertigungsaufträge
                             {
                                 var li = new List<StringBuilder>();
                                 li.Add(new StringBuilder().Append("f.aAuftragnummer"));
-                                cond.Append(WindowsControlLibrary.Misc.SucheToolkit.GetSuchStringBuilder(li, suchSB));
+                                cond.Append(WindowsControlLibrary.SucheToolkit.GetSuchStringBuilder(li, suchSB));
                             }
                             else
                             {
@@ -468,7 +468,7 @@ namespace PPS.Fertigungsaufträge
                                 li.Add(new StringBuilder().Append("eb.belegnummer"));
                                 li.Add(new StringBuilder().Append("b.aBez"));
                                 li.Add(new StringBuilder().Append("v.aArtikelnummer2"));
-                                cond.Append(WindowsControlLibrary.Misc.SucheToolkit.GetSuchStringBuilderMitTabs(2, li, suchSB));
+                                cond.Append(WindowsControlLibrary.SucheToolkit.GetSuchStringBuilderMitTabs(2, li, suchSB));
                             }
 
                             if (arts < 2)
@@ -476,7 +476,7 @@ namespace PPS.Fertigungsaufträge
                                 var li = new List<StringBuilder>();
                                 li.Add(new StringBuilder().Append("f.aAuftragnummer"));
                                 cond.Append(")OR(")
-                                    .Append(WindowsControlLibrary.Misc.SucheToolkit.GetSuchStringBuilderMitTabs(2, li, auftragcondbuilder.ToString()))
+                                    .Append(WindowsControlLibrary.SucheToolkit.GetSuchStringBuilderMitTabs(2, li, auftragcondbuilder.ToString()))
                                     .Append(auftragcond);
                             }
 
@@ -515,7 +515,7 @@ namespace PPS.Fertigungsaufträge
                     li.Add(new StringBuilder().Append("f.eArt"));
 
                     query.AppendQueryLineMitTabs(2, "AND ")
-                        .Append(WindowsControlLibrary.Misc.SucheToolkit.GetSuchStringBuilder(li, art.ToString()));
+                        .Append(WindowsControlLibrary.SucheToolkit.GetSuchStringBuilder(li, art.ToString()));
                 }
                 // Each unchecked status box removes that status from the result.
                 if (!((cbErstellt.Checked)))

@@ -45,7 +45,7 @@ namespace PPS.Fertigungsaufträge
 	/// </summary>
 	public class BedarfsFormularBase : ZephirBaseForm
 	{
-		private WindowsControlLibrary.ZephirEinrichtung wawiEinrichtung;
+		private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung wawiEinrichtung;
 		protected WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvBedarf;
 		protected System.Windows.Forms.ColumnHeader chArtikelnummer;
 		protected System.Windows.Forms.ColumnHeader chBezeichnung;
@@ -84,7 +84,7 @@ namespace PPS.Fertigungsaufträge
 
 			buRefresh.Visible = true;
 
-			wawiEinrichtung = (WindowsControlLibrary.ZephirEinrichtung)WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+			wawiEinrichtung = (WindowsControlLibrary.ZephirEinrichtung)WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
 
 			// Stays true for the whole setup below and is only reset once the column types have
 			// been assigned.

@@ -1,3 +1,6 @@
+using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using System;
 using WindowsControlLibrary.Misc;

@@ -27,7 +27,7 @@ namespace PPS.Fertigungsaufträge
         #region Member
 
         private ProduktionsvorschlagPPS produktionsVorschlagPPS;
-        private WindowsControlLibrary.ZephirEinrichtung wawieinrichtung;
+        private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung wawieinrichtung;
 
         private ProduktionsvorschlagCollection pvColl;
         private bool isAngebot;
@@ -65,14 +65,14 @@ namespace PPS.Fertigungsaufträge
 		#endregion
 
         #region Properties
-        private WindowsControlLibrary.ZephirEinrichtung waWiEinrichtung
+        private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung waWiEinrichtung
         {
             get
             {
                 // Loaded on first use and kept for the dialog's lifetime.
                 if ( wawieinrichtung == null )
                 {
-                    wawieinrichtung = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+                    wawieinrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
                 }
                 return wawieinrichtung;
             }

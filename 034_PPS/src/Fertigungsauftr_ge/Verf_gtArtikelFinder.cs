@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Collections;

@@ -566,7 +566,7 @@ namespace PPS.PPSUtils
             decimal ausschuss_quote, 
             bool bAusschussNachProduktionsmenge)
         {
-			ausschuss_quote = WindowsControlLibrary.Misc.FMath.TruncateLastDigits(ausschuss_quote, 16);
+			ausschuss_quote = WindowsControlLibrary.FMath.TruncateLastDigits(ausschuss_quote, 16);
             WertEinheit tatsaechlicherAusschuss = null;
             if (ausschuss_quote < decimal.Zero)
             {
@@ -642,7 +642,7 @@ namespace PPS.PPSUtils
 			decimal ausschuss_quote, 
 			bool bAusschussNachProduktionsmenge)
 		{
-			ausschuss_quote = WindowsControlLibrary.Misc.FMath.TruncateLastDigits(ausschuss_quote, 16);
+			ausschuss_quote = WindowsControlLibrary.FMath.TruncateLastDigits(ausschuss_quote, 16);
 			if (ausschuss_quote < decimal.Zero)
 			{
 				ausschuss_quote = decimal.Zero;

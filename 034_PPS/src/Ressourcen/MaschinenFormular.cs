@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.BaseControls;
 using System;
 using WindowsControlLibrary.Misc;
@@ -3481,7 +3482,7 @@ namespace PPS.Ressourcen
         private Maschine aktMaschine;
         private bool inserting, bearbeiten, suche;
         private bool isLoadAufträge;
-        private WindowsControlLibrary.ZephirEinrichtung einrichtung;
+        private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung einrichtung;
         private bool shichtWurdeGewaehlt;
         /// <summary>
         /// default(DateTime) means that no bound is set.

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using WindowsControlLibrary.Misc;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base.Helper;
 using Fenvito.Dal;
 using Zephir.Base;
 using WindowsControlLibrary.Änderungsverfolgung;

@@ -338,7 +338,7 @@ namespace WährungsModul
                     buVerwerfen.Enabled = false;
                     //Währung des Mandanten wurde bearbeitet - Einrichtung neu laden
                     if (User.Current.Mandant.WährungID == this.currency.ID)
-                        WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().Load();
+                        WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().Load();
 
                 }
                 catch (ApplicationException exc)

@@ -221,13 +221,13 @@ namespace Terminal.Steuerelemente
 
             // Searches order number, technology number, technology name and drawing number with
             // the raw input, letters included.
-            sqlSuche += WindowsControlLibrary.Misc.SucheToolkit.GetSuchString(
+            sqlSuche += WindowsControlLibrary.SucheToolkit.GetSuchString(
                     new string[] { "fa.aAuftragnummer", "tech.aTechnologienummer", "tech.aBezeichnung", "fa.aZeichnungsNummer" }, auftrag);
 
             if (artZaehler < 2)
             {
                 sqlSuche += ")OR(" +
-                            WindowsControlLibrary.Misc.SucheToolkit.GetSuchString(new string[] { "fa.aAuftragnummer" }, auftrag2) +
+                            WindowsControlLibrary.SucheToolkit.GetSuchString(new string[] { "fa.aAuftragnummer" }, auftrag2) +
                             artenString;
             }
 

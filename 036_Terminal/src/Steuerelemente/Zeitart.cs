@@ -1,10 +1,11 @@
+using WindowsControlLibrary.Base;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 
 namespace Terminal.Steuerelemente
 {
-    public class Zeitart : WindowsControlLibrary.EnumWrapper
+    public class Zeitart : WindowsControlLibrary.Base.EnumWrapper
     {
         public Zeitart(int val,string bez) : base(val,bez)
         {

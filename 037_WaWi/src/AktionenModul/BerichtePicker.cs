@@ -15,7 +15,7 @@ namespace AktionenModul
 	/// <summary>
 	/// Zusammenfassung für BerichtePicker.
 	/// </summary>
-	public class BerichtePicker : WindowsControlLibrary.BasePicker
+	public class BerichtePicker : WindowsControlLibrary.Base.BasePicker
 	{
 		private System.ComponentModel.IContainer components = null;
 

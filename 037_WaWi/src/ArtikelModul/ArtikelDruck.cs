@@ -296,7 +296,7 @@ namespace ArtikelModul
 					FormularModul.PreviewForm pf = new FormularModul.PreviewForm(Benutzerverwaltung.User.Current,modulID,maskeID,submaskeID,varianteID,true,ds);
 					// The preview opens as an MDI child of parent and the method returns
 					// immediately; printing from it happens later under the user's control.
-					WindowsControlLibrary.MdiHelper.AddChild(pf, parent);
+					WindowsControlLibrary.Base.MdiHelper.AddChild(pf, parent);
 					// The preview is disposed when it closes, since nothing else keeps a reference
 					// to it.
 					pf.FormClosed += new FormClosedEventHandler(pf_FormClosed);

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base.Helper;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

@@ -2,7 +2,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 namespace ArtikelModul
 {
-	partial class ArtikelPicker : WindowsControlLibrary.BasePicker
+	partial class ArtikelPicker : WindowsControlLibrary.Base.BasePicker
 	{
 		/// <summary>
 		/// Required designer variable.

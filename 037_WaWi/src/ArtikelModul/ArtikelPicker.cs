@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using System;
 using WindowsControlLibrary.Globalization;
 using System.Windows.Forms;
@@ -9,7 +10,7 @@ using KundenkatalogModul;
 
 namespace ArtikelModul
 {
-	public partial class ArtikelPicker : WindowsControlLibrary.BasePicker
+	public partial class ArtikelPicker : WindowsControlLibrary.Base.BasePicker
 	{
 		public const int TextBoxStandardWidth = 87;
 
@@ -426,7 +427,7 @@ namespace ArtikelModul
 
 		private void bezeichnungsControl_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.PickerSuche))
+			if (e.KeyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.PickerSuche))
 				Suchen();
 		}
 	}

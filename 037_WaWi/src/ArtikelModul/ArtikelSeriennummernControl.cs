@@ -1,3 +1,5 @@
+using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -85,7 +85,7 @@ namespace ArtikelModul
 			}
 			// Solves Marge = (VK - EK) / VK * 100 for VK: ek 60 per unit with marge 40 gives -6000
 			// / -60 = 100 per unit. A marge of exactly 100 divides by zero and throws.
-			ergebnis.VK = WindowsControlLibrary.FMath.Round( ( -ek * 100  / ekmenge ) / ( marge - 100  ) * vkmenge, WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK );
+			ergebnis.VK = WindowsControlLibrary.FMath.Round( ( -ek * 100  / ekmenge ) / ( marge - 100  ) * vkmenge, WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK );
 			// Gross profit uses the rounded VK, so it matches the price actually shown rather than
 			// the unrounded result.
 			ergebnis.Rohertrag = (ergebnis.VK / vkmenge - ek / ekmenge) * vkmenge;
@@ -114,7 +114,7 @@ namespace ArtikelModul
 			}
 			// Gross profit is given for the whole selling quantity, so it is split per unit before
 			// adding it to the unit purchase price.
-			ergebnis.VK = WindowsControlLibrary.FMath.Round( ( ek / ekmenge + rohertrag / vkmenge  ) * vkmenge, WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK );
+			ergebnis.VK = WindowsControlLibrary.FMath.Round( ( ek / ekmenge + rohertrag / vkmenge  ) * vkmenge, WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK );
 			ergebnis.Marge = WindowsControlLibrary.FMath.Marge(ek / ekmenge, ergebnis.VK / vkmenge);
 			ergebnis.USD =	ergebnis.VK*ergebnis.DollarKurs;
  			if ( ek == 0 )
@@ -141,7 +141,7 @@ namespace ArtikelModul
 			}
 			// Unlike the other factory methods, Aufschlag is not set here; it keeps its default of
 			// 0 rather than echoing the input markup.
-			ergebnis.VK = WindowsControlLibrary.FMath.Round(WindowsControlLibrary.FMath.ProzentAufschlagen(ek / ekmenge,aufschlag) * vkmenge ,WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK);
+			ergebnis.VK = WindowsControlLibrary.FMath.Round(WindowsControlLibrary.FMath.ProzentAufschlagen(ek / ekmenge,aufschlag) * vkmenge ,WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK);
 			ergebnis.Rohertrag = (ergebnis.VK / vkmenge - ek / ekmenge) * vkmenge;
 			ergebnis.Marge = WindowsControlLibrary.FMath.Marge(ek / ekmenge, ergebnis.VK / vkmenge);
 			ergebnis.USD =	ergebnis.VK*ergebnis.DollarKurs;
@@ -161,7 +161,7 @@ namespace ArtikelModul
 			}
 			// Converts by multiplying usd by DollarKurs, the same direction VonPreis uses for VK
 			// to USD, so the two are not inverses of each other.
-			ergebnis.VK = WindowsControlLibrary.FMath.Round( usd * ergebnis.DollarKurs, WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK );
+			ergebnis.VK = WindowsControlLibrary.FMath.Round( usd * ergebnis.DollarKurs, WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_VK );
 			ergebnis.Rohertrag = (ergebnis.VK / vkmenge - ek / ekmenge) * vkmenge;
 			ergebnis.Marge = WindowsControlLibrary.FMath.Marge(ek / ekmenge, ergebnis.VK / vkmenge);
  			if ( ek == 0 )
@@ -220,7 +220,7 @@ namespace ArtikelModul
 		public GarantieZeitEinheit Einheit;
 	}
 
-	public class GarantieZeitEinheit : WindowsControlLibrary.EnumWrapper
+	public class GarantieZeitEinheit : WindowsControlLibrary.Base.EnumWrapper
 	{
 		private GarantieZeitEinheit(int id, string bez) : base(id, bez)
 		{
@@ -285,7 +285,7 @@ namespace ArtikelModul
 		}
 	}
 
-	public class SerienNrVerw : WindowsControlLibrary.EnumWrapper
+	public class SerienNrVerw : WindowsControlLibrary.Base.EnumWrapper
 	{
 		private SerienNrVerw(int id, string bez) : base(id, bez)
 		{
@@ -306,7 +306,7 @@ namespace ArtikelModul
 		}
 	}
 
-	public class ChargenNrVerw : WindowsControlLibrary.EnumWrapper
+	public class ChargenNrVerw : WindowsControlLibrary.Base.EnumWrapper
 	{
 		private ChargenNrVerw(int id, string bez) : base(id, bez)
 		{
@@ -327,7 +327,7 @@ namespace ArtikelModul
 		}
 	}
 
-	public class ZeichnungsNrVerw : WindowsControlLibrary.EnumWrapper
+	public class ZeichnungsNrVerw : WindowsControlLibrary.Base.EnumWrapper
 	{
 		private ZeichnungsNrVerw(int id, string bez) : base(id, bez)
 		{
@@ -348,7 +348,7 @@ namespace ArtikelModul
 		}
 	}
 
-	public class ArtikelTyp : WindowsControlLibrary.EnumWrapper
+	public class ArtikelTyp : WindowsControlLibrary.Base.EnumWrapper
 	{
 		private ArtikelTyp(int id, string bez) : base(id, bez)
 		{
@@ -378,7 +378,7 @@ namespace ArtikelModul
 		}
 	}
 
-	public class EkpSchema : WindowsControlLibrary.EnumWrapper
+	public class EkpSchema : WindowsControlLibrary.Base.EnumWrapper
 	{
 		private EkpSchema(int id, string bez) : base(id, bez)
 		{
@@ -407,7 +407,7 @@ namespace ArtikelModul
 		}
 	}
 
-	public class Kupfermerker : WindowsControlLibrary.EnumWrapper
+	public class Kupfermerker : WindowsControlLibrary.Base.EnumWrapper
 	{
 		private Kupfermerker(int id, string bez) : base(id, bez)
 		{

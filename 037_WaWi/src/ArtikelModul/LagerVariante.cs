@@ -1,3 +1,5 @@
+using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Misc;
 using BelegeModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.FenvitoEinrichtung;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using System;
 using System.Data;
 using System.Data.OleDb;

@@ -58,22 +58,22 @@ namespace ArtikelModul
         public const decimal IgnoreEKP = -1;
     }        
 
-    public class SerialVorgabe:WindowsControlLibrary.EnumWrapper
+    public class SerialVorgabe:WindowsControlLibrary.Base.EnumWrapper
     {
         private SerialVorgabe(int val,string bez):base(val,bez){}
         public static SerialVorgabe Keine =   new SerialVorgabe(0,"Keine");
         public static SerialVorgabe Hochzählen = new SerialVorgabe(1,"Hochzählen");
         public static SerialVorgabe Addon = new SerialVorgabe(2,"Addon");
         public new static SerialVorgabe[] GetValues(){
-            return (SerialVorgabe[])WindowsControlLibrary.EnumWrapper.GetValues(typeof(SerialVorgabe));
+            return (SerialVorgabe[])WindowsControlLibrary.Base.EnumWrapper.GetValues(typeof(SerialVorgabe));
         }
         public new static SerialVorgabe GetByID(int val){
-            return (SerialVorgabe)WindowsControlLibrary.EnumWrapper.GetByID(typeof(SerialVorgabe), val);
+            return (SerialVorgabe)WindowsControlLibrary.Base.EnumWrapper.GetByID(typeof(SerialVorgabe), val);
         }
     }
 
 
-    public class ChargenVorgabe:WindowsControlLibrary.EnumWrapper
+    public class ChargenVorgabe:WindowsControlLibrary.Base.EnumWrapper
     {
         private ChargenVorgabe(int val,string bez):base(val,bez){}
         public static readonly ChargenVorgabe Keine =   new ChargenVorgabe(0,"Keine");
@@ -81,10 +81,10 @@ namespace ArtikelModul
         public static readonly ChargenVorgabe Addon = new ChargenVorgabe(2,"Addon");
         public static readonly ChargenVorgabe Feststellen = new ChargenVorgabe(3,"Feststellen");
         public new static ChargenVorgabe[] GetValues(){
-            return (ChargenVorgabe[])WindowsControlLibrary.EnumWrapper.GetValues(typeof(ChargenVorgabe));
+            return (ChargenVorgabe[])WindowsControlLibrary.Base.EnumWrapper.GetValues(typeof(ChargenVorgabe));
         }
         public new static ChargenVorgabe GetByID(int val){
-            return (ChargenVorgabe)WindowsControlLibrary.EnumWrapper.GetByID(typeof(ChargenVorgabe), val);
+            return (ChargenVorgabe)WindowsControlLibrary.Base.EnumWrapper.GetByID(typeof(ChargenVorgabe), val);
         }
     }
 }

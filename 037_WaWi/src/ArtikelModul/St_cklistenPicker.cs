@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
@@ -16,7 +17,7 @@ namespace ArtikelModul
 	/// <summary>
 	/// Zusammenfassung für StücklistenPicker.
 	/// </summary>
-	public class StücklistenPicker : WindowsControlLibrary.BasePicker
+	public class StücklistenPicker : WindowsControlLibrary.Base.BasePicker
 	{
 		private System.ComponentModel.IContainer components = null;
 		private System.Windows.Forms.Control bezeichnungsControl;

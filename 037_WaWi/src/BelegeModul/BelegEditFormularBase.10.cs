@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary.Misc;
 using System.Collections;
@@ -315,7 +316,7 @@ namespace BelegeModul
 				ArtikelModul.Artikel.CacheDataFromDB = true;
 				try
 				{
-					WindowsControlLibrary.Toolkit.BeginWait();
+					WindowsControlLibrary.Misc.Toolkit.BeginWait();
 
 					// Einstellung "Nur abgeschlossene Belege Überführbar"
 					bool nurAbgeschlosseneBelege = WaWiEinrichtung.GetEinrichtung().NurAbgeschlosseneBelegeÜberführbar;
@@ -329,7 +330,7 @@ namespace BelegeModul
 				finally
 				{
 					ArtikelModul.Artikel.CacheDataFromDB = statisch;
-					WindowsControlLibrary.Toolkit.EndWait();
+					WindowsControlLibrary.Misc.Toolkit.EndWait();
 				}
 
 				if (neuerBeleg != null)

@@ -815,14 +815,14 @@ namespace BelegeModul
             // The third argument depends on whether the document was transferred for further use.
             if (BelegTypen.IsEinkaufbeleg(beleg.BelegTyp))
             {
-                Form frm = WindowsControlLibrary.MdiHelper.CheckFormularInstance_ReturnForm(
+                Form frm = WindowsControlLibrary.Base.MdiHelper.CheckFormularInstance_ReturnForm(
                     typeof(EinkaufsModul.EinkaufsBelegeFormular), "Einkaufsbelege", !this.ueberfuehrtzumweiterverwenden);
                 if (frm != null)
                     ((EinkaufsModul.EinkaufsBelegeFormular)frm).SucheBeginnen();
             }
             else
             {
-                Form frm = WindowsControlLibrary.MdiHelper.CheckFormularInstance_ReturnForm(
+                Form frm = WindowsControlLibrary.Base.MdiHelper.CheckFormularInstance_ReturnForm(
                     typeof(VerkaufsModul.VerkaufsBelegeFormular), "Verkaufsbelege", !this.ueberfuehrtzumweiterverwenden);
                 if (frm != null)
                     ((VerkaufsModul.VerkaufsBelegeFormular)frm).SucheBeginnen();

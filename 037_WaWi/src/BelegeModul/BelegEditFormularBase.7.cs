@@ -219,34 +219,34 @@ namespace BelegeModul
         {
             // Keys come from the user's configurable key map, so the comparisons cannot be a
             // switch; the first match wins and the key is marked handled.
-            if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.NewSomething))
+            if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.NewSomething))
             {
                 Point p = new Point(buNeu.Rectangle.X, buNeu.Rectangle.Y + buNeu.Rectangle.Height + 3);
                 Cursor.Position = PointToScreen(new Point(p.X + 10, p.Y + 10));
                 menuNeu.Show(this, p);
                 return true;
             }
-            if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.Apply))
+            if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.Apply))
             {
                 BelegÜbernahme();
                 return true;
             }
-            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.TransferToNextDoc))
+            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.TransferToNextDoc))
             {
                 ÜberführungsMenuAnzeigen();
                 return true;
             }
-            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.Abschlieszen))
+            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.Abschlieszen))
             {
                 miAbschließen_Click(null, null);
                 return true;
             }
-            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.BelegÖffnen))
+            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.BelegÖffnen))
             {
                 cbAbgeschlossen.Checked = false;
                 return true;
             }
-            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.NavigationInList))
+            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.NavigationInList))
             {
                 this.Listenwechsel();
                 return true;
@@ -256,32 +256,32 @@ namespace BelegeModul
                 Close();
                 return true;
             }
-            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.NeuArtikelPos))
+            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.NeuArtikelPos))
             {
                 this.miArtikel_Click(null, null);
                 return true;
             }
-            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.NewStuecklistenPos))
+            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.NewStuecklistenPos))
             {
                 this.miStückliste_Click(null, null);
                 return true;
             }
-            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.NeuSteuerobjektPos))
+            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.NeuSteuerobjektPos))
             {
                 this.miSteuerobjekt_Click(null, null);
                 return true;
             }
-            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.NeuTextPos))
+            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.NeuTextPos))
             {
                 this.miText_Click(null, null);
                 return true;
             }
-            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.NeuKatalogArtikel))
+            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.NeuKatalogArtikel))
             {
                 this.miKatalogartikel_Click(null, null);
                 return true;
             }
-            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.LieferanschriftAnzeigen))
+            else if (keyData == ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.LieferanschriftAnzeigen))
             {
                 this.LieferanschriftBearbeiten();
                 return true;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Änderungsverfolgung;
 using Zephir.Base;
 using Fenvito.Dal;

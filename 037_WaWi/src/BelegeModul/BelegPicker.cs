@@ -16,7 +16,7 @@ namespace BelegeModul
     /// <summary>
     /// Zur Auswahl von Belegen.
     /// </summary>
-    public class BelegPicker : WindowsControlLibrary.BasePicker
+    public class BelegPicker : WindowsControlLibrary.Base.BasePicker
     {
         private System.ComponentModel.IContainer components = null;
 

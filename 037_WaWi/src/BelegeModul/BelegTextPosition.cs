@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.Base;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
@@ -135,7 +137,7 @@ namespace BelegeModul
 				else
 					s = "";
 
-				string vt = WindowsControlLibrary.Converter.VorschauText(this.rtf);
+				string vt = WindowsControlLibrary.Misc.Converter.VorschauText(this.rtf);
 				if (vt != "" && s != "")
 					s += ", ";
 				return s + vt;

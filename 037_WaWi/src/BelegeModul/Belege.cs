@@ -20,17 +20,17 @@ namespace BelegeModul
 		public const int StSchlCount = 3;
 
         #endregion
-        private static WindowsControlLibrary.ZephirEinrichtung einr = null;
+        private static WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung einr = null;
         private Belege()
         {
         }
-        private static WindowsControlLibrary.ZephirEinrichtung Einrichtung
+        private static WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung Einrichtung
         {
             get
             {
                 if (einr == null)
                 {
-                    einr = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+                    einr = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
                 }
                 return einr;
             }

@@ -296,13 +296,13 @@ namespace BelegeModul
 		  if (BelegTypen.IsEinkaufbeleg(beleg.BelegTyp))
 		  {
 		    EinkaufsBelegEditFormular einkaufEditFormular = new EinkaufsBelegEditFormular(beleg);
-		    WindowsControlLibrary.MdiHelper.AddChild(einkaufEditFormular, this);
+		    WindowsControlLibrary.Base.MdiHelper.AddChild(einkaufEditFormular, this);
         
         return;
       }
 
 		  VerkaufsBelegEditFormular editFormular = new VerkaufsBelegEditFormular(beleg);
-		  WindowsControlLibrary.MdiHelper.AddChild(editFormular, this);
+		  WindowsControlLibrary.Base.MdiHelper.AddChild(editFormular, this);
     }
 	}
 }

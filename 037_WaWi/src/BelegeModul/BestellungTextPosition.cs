@@ -134,7 +134,7 @@ namespace BelegeModul
 				else
 					formattext = "";
 
-				string textvon_rtf = WindowsControlLibrary.Converter.VorschauText(Rtf);
+				string textvon_rtf = WindowsControlLibrary.Misc.Converter.VorschauText(Rtf);
 
 				if (textvon_rtf != "" && formattext != "")
 					formattext += ", ";

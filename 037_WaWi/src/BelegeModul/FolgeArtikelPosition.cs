@@ -1,3 +1,4 @@
+using WindowsControlLibrary.FenvitoEinrichtung;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
@@ -28,7 +29,7 @@ namespace BelegeModul
 	public class FolgeArtikelPosition : IArtikelPosition
 	{
     private const string MengeZuGroß = "Achtung, die abgerufene Menge ist zu groß.";
-    WindowsControlLibrary.FenvitoEinrichtung einr = WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung();
+    WindowsControlLibrary.FenvitoEinrichtung.FenvitoEinrichtung einr = WindowsControlLibrary.FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung();
     private IArtikelPosition quellPos;
     private BasisArtikelPosition bestellPos;
     private User user;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.SpecialControls;
 namespace BelegeModul
 {

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
@@ -73,7 +74,7 @@ namespace BelegeModul
             // Einzelpreis starts hidden. UpdateListViewItem shows it once an object with
             // EKFaktorID > 0 is displayed.
             this.HideColumn( this.chEinzelpreis, true );
-            this.zephireinrichtung = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+            this.zephireinrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
             this.währung = Benutzerverwaltung.User.Current.Mandant.Währung;
 
             // The types are indexed by column Index while all fifteen designer columns are still

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.FenvitoEinrichtung;
 using System;
 using System.Collections.Generic;
 using System.Linq;

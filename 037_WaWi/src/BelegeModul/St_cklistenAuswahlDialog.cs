@@ -1,3 +1,6 @@
+using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.Base;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;

@@ -1,5 +1,7 @@
 namespace BelegeModul
 {
+using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;

@@ -425,7 +425,7 @@ namespace FiBuModul
 			// Mit ZephirBaseClass verknüpfen
 			if(this.DesignMode) return;
 			this.InitZephirBaseClass(null, null, false);
-			this.HandBuchTyp=WindowsControlLibrary.HandBuchTyp.FiBu_Mehrwertsteuerumstellung;
+			this.HandBuchTyp=WindowsControlLibrary.Base.Helper.HandBuchTyp.FiBu_Mehrwertsteuerumstellung;
 			ucStSchlEinkauf.Schlüsselart = SchlüsselArt.Vorsteuer;
 			ucStSchlVerkauf.Schlüsselart= SchlüsselArt.Mehrwertsteuer;
 			LoadDefaultButtons();
@@ -597,7 +597,7 @@ namespace FiBuModul
 
 		protected override bool ProcessCmdKey(ref Message msg, System.Windows.Forms.Keys keyData)
 		{
-			if(keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(ZephirKeyActions.CreateNew))
+			if(keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(ZephirKeyActions.CreateNew))
 			{
 				Ausführen();
 				return true;

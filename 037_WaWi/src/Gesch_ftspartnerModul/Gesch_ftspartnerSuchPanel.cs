@@ -1,6 +1,7 @@
 namespace GeschäftspartnerModul
 {
     #region usings
+    using WindowsControlLibrary.Misc;
     using System;
     using System.ComponentModel;
     using System.Drawing;

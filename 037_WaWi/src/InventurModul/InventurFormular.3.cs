@@ -1,5 +1,6 @@
 namespace InventurModul
 {
+	using WindowsControlLibrary.Misc;
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;

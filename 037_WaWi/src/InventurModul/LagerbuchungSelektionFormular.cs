@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using System;
 using WindowsControlLibrary.Misc;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary;
 
@@ -6,7 +7,7 @@ namespace LagerModul
 	/// <summary>
 	/// Enum, um den Bereich der Lageraktionen zu speichern
 	/// </summary>
-	public class Bewegungsbereich : WindowsControlLibrary.EnumWrapper
+	public class Bewegungsbereich : WindowsControlLibrary.Base.EnumWrapper
 	{
 		/// <summary>
 		/// The private constructor keeps the six static fields below as the only instances, so each

@@ -7,7 +7,7 @@ namespace LagerModul
 	/// <summary>
 	/// Aufzählungstyp für die Suche nach Seriennummern bzw. Chargennummern
 	/// </summary>
-	public class SerialSuchArt : WindowsControlLibrary.EnumWrapper
+	public class SerialSuchArt : WindowsControlLibrary.Base.EnumWrapper
 	{
 		/// <summary>
 		/// Privater Konstruktor
@@ -25,7 +25,7 @@ namespace LagerModul
 		public static new SerialSuchArt[] GetValues()
 		{
 			// Lists only the static instances declared in this class.
-			return (SerialSuchArt[])WindowsControlLibrary.EnumWrapper.GetValues(typeof(SerialSuchArt));
+			return (SerialSuchArt[])WindowsControlLibrary.Base.EnumWrapper.GetValues(typeof(SerialSuchArt));
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace LagerModul
 	/// <summary>
 	/// Aufzählungstyp für den Ort der Seriennummern- bzw. Chargennummernsuche
 	/// </summary>
-	public class SerialSuchOrt : WindowsControlLibrary.EnumWrapper
+	public class SerialSuchOrt : WindowsControlLibrary.Base.EnumWrapper
 	{
 		// Für Ausgabe
 		public readonly string Singular;
@@ -67,7 +67,7 @@ namespace LagerModul
 		/// <returns></returns>
 		public static new SerialSuchOrt[] GetValues()
 		{
-			return (SerialSuchOrt[])WindowsControlLibrary.EnumWrapper.GetValues(typeof(SerialSuchOrt));
+			return (SerialSuchOrt[])WindowsControlLibrary.Base.EnumWrapper.GetValues(typeof(SerialSuchOrt));
 		}
 
 		/// <summary>

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using System;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.BaseControls;
 using System;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
@@ -768,7 +769,7 @@ namespace LagerModul
         }
     }
 
-    public class DruckArt : WindowsControlLibrary.EnumWrapper
+    public class DruckArt : WindowsControlLibrary.Base.EnumWrapper
     {
         private DruckArt(int id, string bez)
             : base(id, bez)
@@ -780,7 +781,7 @@ namespace LagerModul
         /// <returns>DruckArt</returns>
         public static new DruckArt GetByID(int val)
         {
-            return (DruckArt)WindowsControlLibrary.EnumWrapper.GetByID(typeof(DruckArt), val);
+            return (DruckArt)WindowsControlLibrary.Base.EnumWrapper.GetByID(typeof(DruckArt), val);
         }
         /// <summary>
         /// gibt eine Array von Objekten des Typs DruckArt zurück
@@ -788,7 +789,7 @@ namespace LagerModul
         /// <returns>ein Array von DruckArt</returns>
         public static new DruckArt[] GetValues()
         {
-            return (DruckArt[])WindowsControlLibrary.EnumWrapper.GetValues(typeof(DruckArt));
+            return (DruckArt[])WindowsControlLibrary.Base.EnumWrapper.GetValues(typeof(DruckArt));
         }
 
         public static readonly DruckArt Label = new DruckArt(0, "Label");

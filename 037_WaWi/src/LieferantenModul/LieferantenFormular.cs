@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.Base;
 using System;
 using System.Collections;
 using System.Collections.Generic;

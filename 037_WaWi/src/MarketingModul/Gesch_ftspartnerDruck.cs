@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.Collections;
@@ -719,8 +721,8 @@ namespace MarketingModul
                         string daten;
                         // Rich text remarks are converted to plain text before the line limit is
                         // applied.
-                        if (WindowsControlLibrary.Converter.IsRichText(t.Bemerkungen))
-                            daten = WindowsControlLibrary.Converter.ConvertRtfToText(t.Bemerkungen);
+                        if (WindowsControlLibrary.Misc.Converter.IsRichText(t.Bemerkungen))
+                            daten = WindowsControlLibrary.Misc.Converter.ConvertRtfToText(t.Bemerkungen);
                         else
                             daten = t.Bemerkungen;
                         dr[columnDat] = LimitString(daten, TermindatenLimit);
@@ -767,8 +769,8 @@ namespace MarketingModul
                         dr[columnBtr] = k.Betreff;
 
                         string daten;
-                        if (WindowsControlLibrary.Converter.IsRichText(k.Bemerkungen))
-                            daten = WindowsControlLibrary.Converter.ConvertRtfToText(k.Bemerkungen);
+                        if (WindowsControlLibrary.Misc.Converter.IsRichText(k.Bemerkungen))
+                            daten = WindowsControlLibrary.Misc.Converter.ConvertRtfToText(k.Bemerkungen);
                         else
                             daten = k.Bemerkungen;
 
@@ -797,8 +799,8 @@ namespace MarketingModul
                             dr[columnBtr] = k.Betreff;
 
                             string daten;
-                            if (WindowsControlLibrary.Converter.IsRichText(k.Bemerkungen))
-                                daten = WindowsControlLibrary.Converter.ConvertRtfToText(k.Bemerkungen);
+                            if (WindowsControlLibrary.Misc.Converter.IsRichText(k.Bemerkungen))
+                                daten = WindowsControlLibrary.Misc.Converter.ConvertRtfToText(k.Bemerkungen);
                             else
                                 daten = k.Bemerkungen;
                             dr[columnDat] = LimitString(daten, KontaktdatenLimit);

@@ -5,7 +5,7 @@ namespace PIMModul
 	/// <summary>
 	/// Enum-like reporting periods. Each instance registers itself in table under its value.
 	/// </summary>
-	public class Zeitraum: WindowsControlLibrary.EnumWrapper
+	public class Zeitraum: WindowsControlLibrary.Base.EnumWrapper
 	{
 		/// <summary>
 		/// table has to be declared before the instances, because static initializers run in

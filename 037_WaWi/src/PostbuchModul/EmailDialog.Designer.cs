@@ -29,8 +29,8 @@ namespace PostbuchModul
         private System.ComponentModel.IContainer components = null;
         private WindowsControlLibrary.BaseControls.ZephirButton buErstellen;
         private WindowsControlLibrary.BaseControls.ZephirComboBox cobTeilnehmer;
-        private WindowsControlLibrary.BasePicker ucTeilnehmerDummy;
-        private WindowsControlLibrary.BasePicker ucTeilnehmer;
+        private WindowsControlLibrary.Base.BasePicker ucTeilnehmerDummy;
+        private WindowsControlLibrary.Base.BasePicker ucTeilnehmer;
         private WindowsControlLibrary.BaseControls.ZephirCheckBox cbKontakte;
         private WindowsControlLibrary.BaseControls.ZephirLabel label5;
         private WindowsControlLibrary.BaseControls.ZephirLabel label1;
@@ -53,8 +53,8 @@ namespace PostbuchModul
             label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            ucTeilnehmerDummy = new WindowsControlLibrary.BasePicker();
-            ucTeilnehmer = new WindowsControlLibrary.BasePicker();
+            ucTeilnehmerDummy = new WindowsControlLibrary.Base.BasePicker();
+            ucTeilnehmer = new WindowsControlLibrary.Base.BasePicker();
             cobTeilnehmer = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             cbKontakte = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             gbEmpfänger.SuspendLayout();

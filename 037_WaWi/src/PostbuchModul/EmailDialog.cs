@@ -158,12 +158,12 @@ namespace PostbuchModul
 			{
 				// The picker is loaded by type name from another module at run time. A null result
 				// means it could not be created, and the throw leaves the placeholder in place.
-				ucTeilnehmer = (BasePicker)Interface.ObjectSupport.ObjectLoader(Interface.Dlls.WaWi, "GeschäftspartnerModul.GeschäftspartnerPicker");
+				ucTeilnehmer = (BasePicker)WindowsControlLibrary.Interfaces.ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.WaWi, "GeschäftspartnerModul.GeschäftspartnerPicker");
                 if (ucTeilnehmer == null)
                     throw new ApplicationException(Sprachtools.Translate("Der GeschäftspartnerPicker konnte nicht geladen werden."));
 
                 // The loaded picker takes the placeholder's place in the group box.
-                Interface.ObjectSupport.SwapControls(ucTeilnehmerDummy, ucTeilnehmer);
+                WindowsControlLibrary.Interfaces.ObjectSupport.SwapControls(ucTeilnehmerDummy, ucTeilnehmer);
                 // The handler is attached to each newly loaded picker instance.
                 ucTeilnehmer.AuswahlGeändert += new EventHandler(ucTeilnehmer_AuswahlGeändert);
 
@@ -182,11 +182,11 @@ namespace PostbuchModul
             }
             else if ((TeilnehmerTyp)cobTeilnehmer.SelectedItem == TeilnehmerTyp.Leiharbeiter)
             {
-				ucTeilnehmer = (BasePicker)Interface.ObjectSupport.ObjectLoader(Interface.Dlls.PersonalModul, "PersonalModul.LeiharbeiterPicker");
+				ucTeilnehmer = (BasePicker)WindowsControlLibrary.Interfaces.ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.PersonalModul, "PersonalModul.LeiharbeiterPicker");
                 if (ucTeilnehmer == null)
                     throw new ApplicationException(Sprachtools.Translate("Der LeiharbeiterPicker konnte nicht geladen werden."));
 
-                Interface.ObjectSupport.SwapControls(ucTeilnehmerDummy, ucTeilnehmer);
+                WindowsControlLibrary.Interfaces.ObjectSupport.SwapControls(ucTeilnehmerDummy, ucTeilnehmer);
                 ucTeilnehmer.AuswahlGeändert += new EventHandler(ucTeilnehmer_AuswahlGeändert);
 
                 WindowsControlLibrary.ILeiharbeiterPicker lp = (WindowsControlLibrary.ILeiharbeiterPicker)ucTeilnehmer;
@@ -195,11 +195,11 @@ namespace PostbuchModul
             }
             else if ((TeilnehmerTyp)cobTeilnehmer.SelectedItem == TeilnehmerTyp.PersonalBewerber)
             {
-                ucTeilnehmer = (BasePicker)Interface.ObjectSupport.ObjectLoader(Interface.Dlls.PersonalModul, "PersonalModul.PersonalPicker");
+                ucTeilnehmer = (BasePicker)WindowsControlLibrary.Interfaces.ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.PersonalModul, "PersonalModul.PersonalPicker");
                 if (ucTeilnehmer == null)
                     throw new ApplicationException(Sprachtools.Translate("Der LeiharbeiterPicker konnte nicht geladen werden."));
 
-                Interface.ObjectSupport.SwapControls(ucTeilnehmerDummy, ucTeilnehmer);
+                WindowsControlLibrary.Interfaces.ObjectSupport.SwapControls(ucTeilnehmerDummy, ucTeilnehmer);
                 ucTeilnehmer.AuswahlGeändert += new EventHandler(ucTeilnehmer_AuswahlGeändert);
 
                 WindowsControlLibrary.IPersonalPicker lp = (WindowsControlLibrary.IPersonalPicker)ucTeilnehmer;

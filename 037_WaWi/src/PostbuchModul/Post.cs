@@ -137,7 +137,7 @@ namespace PostbuchModul
 		/// recipient goes into the To field. With several, the current user goes into To and every
 		/// recipient goes into BCC.
 		/// </summary>
-		public static string SendMail(System.Collections.Generic.List<WindowsControlLibrary.IKontaktObjekt> empfängerliste, string subject, string body, string attach, WindowsControlLibrary.IKontakt kontakt)
+		public static string SendMail(System.Collections.Generic.List<WindowsControlLibrary.IKontaktObjekt> empfängerliste, string subject, string body, string attach, WindowsControlLibrary.Interfaces.IKontakt kontakt)
 		{
 			if(empfängerliste.Count < 1)
 				return null;
@@ -208,7 +208,7 @@ namespace PostbuchModul
 		/// Same as the overload above, but returns nothing. The results reach Post through
 		/// email_FormClosed and, if one is given, the caller's email_Closed handler.
 		/// </summary>
-		public static void SendMail(System.Collections.Generic.List<WindowsControlLibrary.IKontaktObjekt> empfängerliste, string subject, string body, string attach, WindowsControlLibrary.IKontakt kontakt, System.Windows.Forms.FormClosedEventHandler email_Closed)
+		public static void SendMail(System.Collections.Generic.List<WindowsControlLibrary.IKontaktObjekt> empfängerliste, string subject, string body, string attach, WindowsControlLibrary.Interfaces.IKontakt kontakt, System.Windows.Forms.FormClosedEventHandler email_Closed)
 		{
 			if (empfängerliste.Count < 1)
 				return;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base.Helper;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;

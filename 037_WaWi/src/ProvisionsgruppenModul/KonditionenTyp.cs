@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary;
 using System.Windows.Forms;
 

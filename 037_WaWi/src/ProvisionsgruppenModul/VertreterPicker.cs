@@ -1,5 +1,6 @@
 namespace ProvisionsgruppenModul
 {
+  using WindowsControlLibrary.Base;
   using System.Windows.Forms;
   using System.ComponentModel;
   using WindowsControlLibrary;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Interfaces;
 using System;
 using System.Data;
 using System.Data.OleDb;
@@ -626,7 +627,7 @@ namespace StücklistenModul
 				{
 					lvi = this.stücklisteEditLV.Items[lvi.Index - 1];
 				}
-				lvi.BackColor = stklst.Current.Markiert ? WindowsControlLibrary.FenvitoColors.SelectionColor_A : WindowsControlLibrary.FenvitoColors.DefaultBackColor;
+				lvi.BackColor = stklst.Current.Markiert ? WindowsControlLibrary.Misc.FenvitoColors.SelectionColor_A : WindowsControlLibrary.Misc.FenvitoColors.DefaultBackColor;
 				lvi.SubItems[2].Text = cbSelect.Checked ? "*" : String.Empty;
 				DatensatzWurdeVerändert();
 			}

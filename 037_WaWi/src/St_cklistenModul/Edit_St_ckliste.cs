@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using System;
 using System.Drawing;
 using System.ComponentModel;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -328,7 +329,7 @@ namespace StücklistenModul
 				{
 					return "";
 				}
-				else { return WindowsControlLibrary.Converter.VorschauText(richText); }
+				else { return WindowsControlLibrary.Misc.Converter.VorschauText(richText); }
 			}
 		}
 		public string Beschreibung

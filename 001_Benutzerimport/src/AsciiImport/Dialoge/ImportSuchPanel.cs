@@ -19,7 +19,7 @@ namespace AsciiImport.Dialoge
     /// <summary>
     /// Profilsuchpanel
     /// </summary>
-    public class ImportSuchPanel : WindowsControlLibrary.Base.SuchPanel
+    public class ImportSuchPanel : WindowsControlLibrary.SuchPanel
     {
         #region Deklarationen
 

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Collections;

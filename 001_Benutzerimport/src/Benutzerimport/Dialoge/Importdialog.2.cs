@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Interfaces;
 using System;
 using WindowsControlLibrary.Misc;
 using System.Drawing;

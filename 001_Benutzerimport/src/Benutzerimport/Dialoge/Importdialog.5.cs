@@ -1,5 +1,6 @@
 namespace Benutzerimport.Dialoge
 {
+	using WindowsControlLibrary.Interfaces;
 	using System;
 	using System.Drawing;
 	using System.Windows.Forms;

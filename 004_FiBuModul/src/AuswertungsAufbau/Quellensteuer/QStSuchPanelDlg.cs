@@ -1,6 +1,7 @@
 namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 {
     #region Using Directives
+    using WindowsControlLibrary;
     using System;
     using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using System.Collections;

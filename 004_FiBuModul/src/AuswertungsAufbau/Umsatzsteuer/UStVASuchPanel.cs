@@ -1,4 +1,5 @@
 #region
+using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.JSON;
 using FiBuModul.Base;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using DatabaseLibrary;
 using System;
 using System.Windows.Forms;

@@ -20,7 +20,7 @@ using static WindowsControlLibrary.Globalization.Sprachtools;
 
 namespace ReWeModul.Mahnwesen
 {
-    public class MahnwesenSuchPanel : WindowsControlLibrary.Base.SuchPanel
+    public class MahnwesenSuchPanel : WindowsControlLibrary.SuchPanel
     {
         #region ------------------ Controls ------------------------
         private IContainer components;

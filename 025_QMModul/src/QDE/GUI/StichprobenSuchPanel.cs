@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;

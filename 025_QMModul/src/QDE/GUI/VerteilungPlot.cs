@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Base.Helper;
+using WindowsControlLibrary.Base;
 using Zephir.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 
 using DatabaseLibrary;
@@ -378,7 +379,7 @@ namespace PersonalModul.Arbeitsplatz
 				}
 				return false;
 			}
-			catch(WindowsControlLibrary.Base.EditmodeFailedException ex)
+			catch(WindowsControlLibrary.EditmodeFailedException ex)
 			{
 				throw(new ApplicationException(Sprachtools.Translate("Der Arbeitsplatz kann nicht bearbeitet werden da er bereits von {0} bearbeitet wird",new Object[]{ex.User.VollName})));
 			}

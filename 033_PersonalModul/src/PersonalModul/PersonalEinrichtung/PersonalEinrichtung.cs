@@ -18,7 +18,7 @@ namespace PersonalModul.PersonalEinrichtung
     public class PersonalEinrichtung : ILockableDatensatz
     {
         #region Member
-        private WindowsControlLibrary.Base.Helper.DataRowLocker rowLocker;
+        private WindowsControlLibrary.DataRowLocker rowLocker;
         private static PersonalEinrichtung personaleinrichtung;
         private DB_Connection dbConn;
         public User user;
@@ -130,9 +130,9 @@ namespace PersonalModul.PersonalEinrichtung
             return BenutzerdefFeiertagsListe;
         }
 
-        private WindowsControlLibrary.Base.Helper.DataRowLocker CreateDataRowLocker()
+        private WindowsControlLibrary.DataRowLocker CreateDataRowLocker()
         {
-            return new WindowsControlLibrary.Base.Helper.DataRowLocker(user, "personaleinrichtung", "EinrichtungID", ID);
+            return new WindowsControlLibrary.DataRowLocker(user, "personaleinrichtung", "EinrichtungID", ID);
         }
         /// <summary>
         /// Die Einrichtung kann nicht gelöscht werden.
@@ -258,7 +258,7 @@ namespace PersonalModul.PersonalEinrichtung
                 else
                     return false;
             }
-            catch (WindowsControlLibrary.Base.EditmodeFailedException e)
+            catch (WindowsControlLibrary.EditmodeFailedException e)
             {
                 throw new ApplicationException(Sprachtools.Translate("Die Personal-Einrichtung kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird.", e.User.VollName));
             }

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Base.Helper;
+using WindowsControlLibrary.Base;
 using System;
 using System.Data;
 using DatabaseLibrary;

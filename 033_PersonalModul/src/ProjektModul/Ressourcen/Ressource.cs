@@ -1,3 +1,6 @@
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.Base.Helper;
+using WindowsControlLibrary.Base;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.Interfaces;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;

@@ -1,5 +1,6 @@
 #region
 
+using WindowsControlLibrary.FenvitoEinrichtung;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;

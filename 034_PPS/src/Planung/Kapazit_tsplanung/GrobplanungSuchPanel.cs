@@ -20,7 +20,7 @@ namespace PPS.Planung.Kapazitätsplanung
 	/// <summary>
 	/// Suchpanel für die Grobplanungen eines Fertigungsauftrags.
 	/// </summary>
-	public class GrobplanungSuchPanel : WindowsControlLibrary.Base.SuchPanel
+	public class GrobplanungSuchPanel : WindowsControlLibrary.SuchPanel
 	{
 		#region Wizard Generated Code
 		public System.Windows.Forms.ColumnHeader chErstelltAn;

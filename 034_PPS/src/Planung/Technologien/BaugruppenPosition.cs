@@ -455,7 +455,7 @@ namespace PPS.Planung.Technologien
             }
 			// Quantities use the decimal places from the PPS settings, and loading the routing for
 			// the lot size throws when none is assigned.
-			res += "variable Menge: " + this.GetMengeVar().ToString("n" + WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + "; fixe Menge: " + this.MengeFix.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + "; Losgröße: " + this.Technologie.Losgröße.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
+			res += "variable Menge: " + this.GetMengeVar().ToString("n" + WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + "; fixe Menge: " + this.MengeFix.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + "; Losgröße: " + this.Technologie.Losgröße.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
 			return res;
 		}
         #region Statische Mehtoden

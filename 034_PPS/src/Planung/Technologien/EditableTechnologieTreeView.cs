@@ -50,11 +50,11 @@ namespace PPS.Planung.Technologien
         {
         }
 
-        private WindowsControlLibrary.ZephirEinrichtung aktEinrichtung;
+        private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung aktEinrichtung;
         /// <summary>
         /// Fetched on first access and then reused for the lifetime of the control.
         /// </summary>
-        private WindowsControlLibrary.ZephirEinrichtung Einrichtung
+        private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung Einrichtung
         {
             get
             {
@@ -62,7 +62,7 @@ namespace PPS.Planung.Technologien
                 {
                     return aktEinrichtung;
                 }
-                return aktEinrichtung = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+                return aktEinrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
             }
         }
 

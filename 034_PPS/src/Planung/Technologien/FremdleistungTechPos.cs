@@ -1,3 +1,6 @@
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.Base.Helper;
+using WindowsControlLibrary.Base;
 using System.Collections;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using Zephir.Base;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using System;
 using System.Data;
 using ArtikelModul;

@@ -1,5 +1,6 @@
 namespace PPS.Planung.Technologien
 {
+    using WindowsControlLibrary;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

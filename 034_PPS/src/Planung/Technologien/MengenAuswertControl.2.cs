@@ -123,7 +123,7 @@ namespace PPS.Planung.Technologien
 					li.SubItems[chLagerEntnommen.Index].Text = entnommenKummuliert != null ? Fenvito.Format.NKSMinAnzeigeWE(entnommenKummuliert) : Fenvito.Format.NKSMinAnzeigeWE(new WertEinheit(0.0m, mengeKummuliert.AktEinheit));
 					WertEinheit wbz = mp.Artikel.VorlaufBestellung;
 					if (wbz != null)
-						li.SubItems[chLagerWBZ.Index].Text = wbz.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
+						li.SubItems[chLagerWBZ.Index].Text = wbz.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
 					// default(DateTime) means no confirmed delivery date exists, and the cell is
 					// left blank.
 					DateTime lieferdatum = mp.Artikel.GetNächstenBestätigtenLiefertermin();

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
@@ -394,7 +395,7 @@ namespace PPS.Planung.Technologien
 			WertEinheit wbz = matPos.Artikel.VorlaufBestellung;
 			if (wbz != null)
 			{
-				tlvi.SubItems[chLagerWBZ.Index].Text = wbz.ToString("n" + WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
+				tlvi.SubItems[chLagerWBZ.Index].Text = wbz.ToString("n" + WindowsControlLibrary.FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
 			}
 			DateTime lieferdatum = matPos.Artikel.GetNächstenBestätigtenLiefertermin();
 			if (lieferdatum != default(DateTime))

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
 using System;

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.FenvitoEinrichtung;
 using WindowsControlLibrary.BaseControls;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;

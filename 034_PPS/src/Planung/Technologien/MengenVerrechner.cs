@@ -152,7 +152,7 @@ namespace PPS.Planung.Technologien
 		{
 			// Truncates to 16 digits before use, so the quota written back at the end is a rate
 			// that can be reused.
-			ausschussquoteBerechnet = WindowsControlLibrary.Misc.FMath.TruncateLastDigits(ausschussquoteBerechnet, 16);
+			ausschussquoteBerechnet = WindowsControlLibrary.FMath.TruncateLastDigits(ausschussquoteBerechnet, 16);
 
 			if (TechLosgröße != null && MengeTechnologie != null && AGBearbeitungsmenge != null && AGBenötigteMenge != null)
 			{

@@ -33,14 +33,14 @@ namespace PPS.Planung.Technologien
 		private LagerModul.LagerPicker ucLager;
 
 		// ReSharper disable once ArrangeStaticMemberQualifier
-		private WindowsControlLibrary.ZephirEinrichtung aktEinrichtung => einrichtung ?? (einrichtung = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung());
+		private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung aktEinrichtung => einrichtung ?? (einrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung());
 
 		/// Die zu erfassende Position
 		private TechnologiePosition techPos;
 
 		private TechnologiePosition techPosReferenz;
 		private BaugruppenPosition bgPos;
-		private WindowsControlLibrary.ZephirEinrichtung einrichtung;
+		private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung einrichtung;
 
 		private MatZuordnungBase ignorierteKollision;
 
@@ -740,7 +740,7 @@ namespace PPS.Planung.Technologien
 
 		private void EinrichtenPPS()
 		{
-			var einrichtung = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+			var einrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
 			ucMengefix.MaxNachkommaStellen = einrichtung.MengenAngabenNKS_PPS;
 			ucMengeVar.MaxNachkommaStellen = einrichtung.MengenAngabenNKS_PPS;
 			ucMengeVarProAG.MaxNachkommaStellen = einrichtung.MengenAngabenNKS_PPS;

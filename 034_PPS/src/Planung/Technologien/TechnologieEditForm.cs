@@ -402,7 +402,7 @@ namespace PPS.Planung.Technologien {
                     }
                     this.UpdateButtons();
                 } catch (Exception ex) {
-                    WindowsControlLibrary.Misc.FenvitoEvents.Notification(ex);
+                    WindowsControlLibrary.FenvitoEvents.Notification(ex);
                 }
             }
         }
@@ -480,7 +480,7 @@ namespace PPS.Planung.Technologien {
                     TechnologieDruck.TechDrucken(aktTechnologie, this);
                 }
             } catch (Exception ex) {
-                WindowsControlLibrary.Misc.FenvitoEvents.Notification(ex);
+                WindowsControlLibrary.FenvitoEvents.Notification(ex);
             }
         }
         private Technologie FindTechnologieForTechPos(TechnologiePosition TechPos, Technologie Tech) {

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
@@ -238,11 +239,11 @@ namespace PPS.Planung.Technologien
             }
         }
 
-        WindowsControlLibrary.ZephirEinrichtung zEinrichtung = null;
+        WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung zEinrichtung = null;
         /// <summary>
         /// Loaded on first access and cached, like AktEinrichtung.
         /// </summary>
-        public WindowsControlLibrary.ZephirEinrichtung ZEinrichtung
+        public WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung ZEinrichtung
         {
             get
             {
@@ -252,7 +253,7 @@ namespace PPS.Planung.Technologien
                 }
                 else
                 {
-                    return zEinrichtung = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+                    return zEinrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
                 }
             }
         }
@@ -276,7 +277,7 @@ namespace PPS.Planung.Technologien
 		{
             // NeuItem must exist before Initialize, which styles it.
             NeuItem = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem("Neu");
-            this.zeitNKS = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().ZeitangabenNKS;
+            this.zeitNKS = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().ZeitangabenNKS;
             Initialize();
 			// TechImageList exists only after Initialize, so the image list is assigned here.
 			this.SmallImageList = TechImageList;
@@ -1102,11 +1103,11 @@ namespace PPS.Planung.Technologien
 		/// </summary>
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-            if (keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.ListViewPageDown))
+            if (keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.ListViewPageDown))
             {
                 this.PageDown();
             }
-            else if (keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.ListViewPageUp))
+            else if (keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.ListViewPageUp))
             {
                 this.PageUp();
             }
@@ -1115,21 +1116,21 @@ namespace PPS.Planung.Technologien
 			{
 				// Delete needs a selected row other than NeuItem, which OnLöschen relies on when
 				// it reads SelectedItems[0].
-				if(keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.Loeschen) &&
+				if(keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.Loeschen) &&
                     this.SelectedItems.Count != 0 && 
                     this.SelectedItems[0].Tag != this.NeuItemTag)
 				{
 					OnLöschen(this,new EventArgs());
 					return true;
 				}
-				else if (keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.DatensatzNeu) ||
-                    keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.DatensatzEinfuegen))
+				else if (keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.DatensatzNeu) ||
+                    keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.DatensatzEinfuegen))
 				{
                     OnNeu(this, new EventArgs());
                     return true;
                 }
-                else if (keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.Bearbeiten) ||
-                    keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.DatensatzNeu))
+                else if (keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.Bearbeiten) ||
+                    keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.DatensatzNeu))
 				{
 					// The focused row is expanded before editing, which loads its children through
 					// BeforeExpand.
@@ -1141,15 +1142,15 @@ namespace PPS.Planung.Technologien
 					OnBearbeiten(this,new EventArgs());
 					return true;
 				}
-				else if (keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.TreeListViewMoveItemDown) ||
-                    keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.ListViewMoveDown2))
+				else if (keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.TreeListViewMoveItemDown) ||
+                    keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.ListViewMoveDown2))
 				{
 					// Move keys fall through to base.ProcessCmdKey after moving instead of
 					// returning true.
 					MoveItem(true);
                 }
-                else if (keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.TreeListViewMoveItemUp) ||
-                    keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.ListViewMoveUp2))
+                else if (keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.TreeListViewMoveItemUp) ||
+                    keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.ListViewMoveUp2))
                 {
                     MoveItem(false);
                 }
@@ -1158,7 +1159,7 @@ namespace PPS.Planung.Technologien
             }
             else
             {
-                if (keyData == WindowsControlLibrary.ZephirTastenBelegung.GetKey(WindowsControlLibrary.ZephirKeyActions.DatensatzSchliessen))
+                if (keyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.DatensatzSchliessen))
                 {
                     return base.ProcessCmdKey(ref msg, keyData);
                 }
@@ -1381,7 +1382,7 @@ namespace PPS.Planung.Technologien
             // Zero fixed costs leave the column empty, as do times that are null.
             if (techPos.Arbeitsgang.FixeKosten != 0)
             {
-                tlvi.SubItems[chFixeKosten.Index].Text = techPos.Arbeitsgang.FixeKosten.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS);
+                tlvi.SubItems[chFixeKosten.Index].Text = techPos.Arbeitsgang.FixeKosten.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS);
             }
             if (techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TA != null)
             {
@@ -1498,7 +1499,7 @@ namespace PPS.Planung.Technologien
                 
                 if (techPos.Arbeitsgang.FixeKosten != 0)
                 {
-                    tlvi.SubItems[chFixeKosten.Index].Text = techPos.Arbeitsgang.FixeKosten.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS);
+                    tlvi.SubItems[chFixeKosten.Index].Text = techPos.Arbeitsgang.FixeKosten.ToString("n" + WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS);
                 }
                 if (techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TA != null)
                 {

@@ -23,7 +23,7 @@ namespace PPS.Ressourcen.Mitarbeiter
 	/// <summary>
 	/// Beschreibung für ArbeitskraftSuchPanel.
 	/// </summary>
-	public class ArbeitskraftSuchPanel : WindowsControlLibrary.Base.SuchPanel
+	public class ArbeitskraftSuchPanel : WindowsControlLibrary.SuchPanel
 	{
 		bool nichtzugeordnete;
 		public string query;

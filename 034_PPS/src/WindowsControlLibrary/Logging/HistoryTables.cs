@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;

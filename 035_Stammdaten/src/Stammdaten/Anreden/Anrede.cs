@@ -1,5 +1,6 @@
 namespace Stammdaten.Anreden
 {
+    using WindowsControlLibrary;
     using System;
     using System.Collections;
     

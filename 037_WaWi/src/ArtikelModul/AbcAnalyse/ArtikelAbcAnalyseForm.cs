@@ -1,3 +1,5 @@
+using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using System;
 using WindowsControlLibrary.Misc;

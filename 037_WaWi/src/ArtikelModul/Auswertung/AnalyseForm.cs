@@ -1,5 +1,6 @@
 #region Using Directives
 
+using WindowsControlLibrary.Base.Helper;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;

@@ -9,7 +9,7 @@ namespace ArtikelModul.Auswertung
 	/// <summary>
 	/// Dispositionsart Klasse.
 	/// </summary>
-	public class Dispositionsart : WindowsControlLibrary.EnumWrapper
+	public class Dispositionsart : WindowsControlLibrary.Base.EnumWrapper
 	{
 		/// <summary>
 		/// NichtDefiniert
@@ -40,7 +40,7 @@ namespace ArtikelModul.Auswertung
 		{
 			// The cast relies on the base lookup returning an instance created in this class; the
 			// three static fields above are the only ones, since the constructor is private.
-			return (Dispositionsart) WindowsControlLibrary.EnumWrapper.GetByID(typeof(Dispositionsart), val);
+			return (Dispositionsart) WindowsControlLibrary.Base.EnumWrapper.GetByID(typeof(Dispositionsart), val);
 		}
 		
 		/// <summary>
@@ -50,7 +50,7 @@ namespace ArtikelModul.Auswertung
 		public static Dispositionsart[] GetValues()
 		{
 			// The array cast holds only while the base returns an array typed as Dispositionsart.
-			return (Dispositionsart[]) WindowsControlLibrary.EnumWrapper.GetValues(typeof(Dispositionsart));
+			return (Dispositionsart[]) WindowsControlLibrary.Base.EnumWrapper.GetValues(typeof(Dispositionsart));
 		}
 	}//end of class Dispositionsart
 }

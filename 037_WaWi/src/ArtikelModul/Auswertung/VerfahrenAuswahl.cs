@@ -21,7 +21,7 @@ namespace ArtikelModul.Auswertung
 	/// Selectable stock valuation methods, exposed as fixed wrapper instances rather than a plain
 	/// enum.
 	/// </summary>
-	public class VerfahrenAuswahl : WindowsControlLibrary.EnumWrapper
+	public class VerfahrenAuswahl : WindowsControlLibrary.Base.EnumWrapper
 	{
 		private VerfahrenAuswahl(int id, string bez)
 			: base(id, bez) {}
@@ -31,12 +31,12 @@ namespace ArtikelModul.Auswertung
 		/// </summary>
 		public static VerfahrenAuswahl GetByID(int val)
 		{
-			return (VerfahrenAuswahl)WindowsControlLibrary.EnumWrapper.GetByID(typeof (VerfahrenAuswahl), val);
+			return (VerfahrenAuswahl)WindowsControlLibrary.Base.EnumWrapper.GetByID(typeof (VerfahrenAuswahl), val);
 		}
 
 		public static VerfahrenAuswahl[] GetValues()
 		{
-			return (VerfahrenAuswahl[])WindowsControlLibrary.EnumWrapper.GetValues(typeof (VerfahrenAuswahl));
+			return (VerfahrenAuswahl[])WindowsControlLibrary.Base.EnumWrapper.GetValues(typeof (VerfahrenAuswahl));
 		}
 
 

@@ -44,7 +44,7 @@ namespace ArtikelModul.Folgeverarbeitung
 			// available.
 			if(DesignMode)
 				return;
-			WindowsControlLibrary.ZephirEinrichtung ze=WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+			WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung ze=WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
 			// Format strings such as "n2" use the decimal places configured for quantities and
 			// sales unit prices.
 			this.tbMenge.Format="n"+ze.MengenangabenNKS;

@@ -1,5 +1,6 @@
 namespace ArtikelModul.Folgeverarbeitung
 {
+    using WindowsControlLibrary.ZephirEinrichtung;
     using System;
     using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
     using System.Collections.Generic;

@@ -1,5 +1,6 @@
 namespace ArtikelModul.Folgeverarbeitung
 {
+	using WindowsControlLibrary.Base;
 	using WindowsControlLibrary;
 
 	/// <summary>

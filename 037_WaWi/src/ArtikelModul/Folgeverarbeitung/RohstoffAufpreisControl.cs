@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -49,7 +50,7 @@ namespace ArtikelModul.Folgeverarbeitung
 
 			cobRohstoff.Items.AddRange(Stammdaten.Rohstoffpreise.Rohstoffpreis.GetAll());
 
-			einrichtung = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+			einrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
 			// Nothing is selected yet, so this shows the placeholder texts.
 			UpdateUI();
 		}

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.FenvitoEinrichtung;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 namespace ArtikelModul.Kalkulation

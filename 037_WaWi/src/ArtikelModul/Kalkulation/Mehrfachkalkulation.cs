@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Base.Helper;
+using WindowsControlLibrary.Base;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;

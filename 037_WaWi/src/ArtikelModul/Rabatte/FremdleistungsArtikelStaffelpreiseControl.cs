@@ -1,3 +1,5 @@
+using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.ComponentModel;

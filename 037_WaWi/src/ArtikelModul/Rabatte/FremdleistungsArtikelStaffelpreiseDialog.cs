@@ -1,4 +1,5 @@
 #region using
+using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.BaseControls;
 using System;
 using WindowsControlLibrary.Misc;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
 using System;
@@ -745,7 +746,7 @@ namespace ArtikelModul.Rabatte
 			lvPreise.SetColumnTypes( ct );
 			lvPreise.MultiSelect = false;
 
-			WindowsControlLibrary.ZephirEinrichtung z = ZephirEinrichtung.GetEinrichtung();
+			WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung z = ZephirEinrichtung.GetEinrichtung();
 			tbEinzelpreis.Format = z.EinzelpreiseFormat;
 			tbAufschlag.Format = z.EinzelpreiseFormat;
 			tbRabatt.Format = z.EinzelpreiseFormat;

@@ -6,7 +6,7 @@ namespace ArtikelModul.Rabatte
     /// Discount and surcharge types. IDs 1-3 are "bis" (up to quantity) types, 4-6 "ab" (from
     /// quantity) types; IDs are stored values, so they must not be renumbered.
     /// </summary>
-    public class RabattTyp : WindowsControlLibrary.EnumWrapper
+    public class RabattTyp : WindowsControlLibrary.Base.EnumWrapper
     {
         private RabattTyp(int id, String bez): base(id, bez) { }
 
@@ -19,12 +19,12 @@ namespace ArtikelModul.Rabatte
 
         public static new RabattTyp GetByID(int val)
         {
-            return (RabattTyp)WindowsControlLibrary.EnumWrapper.GetByID(typeof(RabattTyp), val);
+            return (RabattTyp)WindowsControlLibrary.Base.EnumWrapper.GetByID(typeof(RabattTyp), val);
         }
 
         public new static RabattTyp[] GetValues()
         {
-            return (RabattTyp[])WindowsControlLibrary.EnumWrapper.GetValues(typeof(RabattTyp));
+            return (RabattTyp[])WindowsControlLibrary.Base.EnumWrapper.GetValues(typeof(RabattTyp));
         }
 
     }

@@ -250,7 +250,7 @@ namespace ArtikelModul.Rabatte
 			// is kept, so a time of day is dropped.
 			row[coldateVon] 			= rabatt.DateVon == null ? DatabaseLibrary.DbTools.DateTimeToDBValue(DateTime.MinValue) : DatabaseLibrary.DbTools.DateTimeToDBValue(rabatt.DateVon.Date);
 			row[coldateBis] 			= rabatt.DateBis == null ? DatabaseLibrary.DbTools.DateTimeToDBValue(DateTime.MinValue) : DatabaseLibrary.DbTools.DateTimeToDBValue(rabatt.DateBis.Date);
-			row[coleWaWiBereich]		= ((WindowsControlLibrary.EnumWrapper)rabatt.WaWiBereich).ID;
+			row[coleWaWiBereich]		= ((WindowsControlLibrary.Base.EnumWrapper)rabatt.WaWiBereich).ID;
 			row[coleRabattTyp]			= rabatt.RabattTyp.ID;
 			row[colBelegNr] 			= rabatt.PreisQuelle;
 			row[colBelegTyp] 			= (int)rabatt.QuellBelegTyp;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using System;
 using WindowsControlLibrary.Misc;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
@@ -22,7 +23,7 @@ namespace ArtikelModul.Reststückverwaltung
         private LagerModul.LagerEinzelobjekt leo;
         private bool edit = false;
         private bool protect = true;
-        private WindowsControlLibrary.ZephirEinrichtung ze;
+        private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung ze;
         private int inventurID = 0;
         private string rolle;
         private LizenzTyp lizenzTyp;

@@ -9,7 +9,7 @@ namespace ArtikelModul.Staffeldefinitionen
 	/// <summary>
 	/// Allgemeine WaWi Picker Implementierung
 	/// </summary>
-	public class StaffeldefinitionsPicker : WindowsControlLibrary.BasePicker 
+	public class StaffeldefinitionsPicker : WindowsControlLibrary.Base.BasePicker 
 	{	
 		Staffeldefinition staffeldefinition;
 

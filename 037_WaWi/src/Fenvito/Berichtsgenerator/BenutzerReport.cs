@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base.Helper;
 using System.Data;
 using System.Windows.Forms;
 

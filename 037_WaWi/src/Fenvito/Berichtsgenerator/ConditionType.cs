@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
@@ -20,7 +21,7 @@ namespace Fenvito.Berichtsgenerator
         public new static ConditionType GetByID(int val)
         {
             // Returns null for a code that is not defined.
-            return (ConditionType)WindowsControlLibrary.EnumWrapper.GetByID(typeof(ConditionType), val);
+            return (ConditionType)WindowsControlLibrary.Base.EnumWrapper.GetByID(typeof(ConditionType), val);
         }
 
         /// <summary>
@@ -29,7 +30,7 @@ namespace Fenvito.Berichtsgenerator
         /// <returns>Alle verfügbaren Aufzählungswerte</returns>
         public new static ConditionType[] GetValues()
         {
-            return (ConditionType[])WindowsControlLibrary.EnumWrapper.GetValues(typeof(ConditionType));
+            return (ConditionType[])WindowsControlLibrary.Base.EnumWrapper.GetValues(typeof(ConditionType));
         }
 
         /// <summary>

@@ -60,7 +60,7 @@ namespace BelegeModul
         /// <summary>
         /// Starts with an empty RTF document rather than null.
         /// </summary>
-        public string BelegfussRtf = WindowsControlLibrary.Converter.EmptyRtf;
+        public string BelegfussRtf = WindowsControlLibrary.Misc.Converter.EmptyRtf;
         public BelegDruckeinstellungen BelegDruckeinstellungen = BelegDruckeinstellungen.Standard;
         public ArtikelDruckAnsicht ArtikelDruckAnsicht = ArtikelDruckAnsicht.UeberschriftArtikelMenge;
         public ArtikelDruckAnsicht ArtikelDruckAnsichtVorbeleg = ArtikelDruckAnsicht.UeberschriftArtikelMenge;

@@ -348,7 +348,7 @@ namespace Fenvito.DatensatzKopieren
                     if (showChildOnSuccess)
                     {
                         PersonalModul.PersonalFormular f = new PersonalModul.PersonalFormular(false, zielPersonal.Nummer.ToString());
-                        WindowsControlLibrary.MdiHelper.AddChild(f, parent);
+                        WindowsControlLibrary.Base.MdiHelper.AddChild(f, parent);
                     }
                 }
                 else if (zielGeschäftspartner != null)
@@ -386,7 +386,7 @@ namespace Fenvito.DatensatzKopieren
                             // The form asks which contact to preselect; the handler answers with
                             // the new contact.
                             f.AnspVorauswahl += new GeschäftspartnerModul.AnspVorauswahlEventHandler(form_AnspVorauswahl);
-                            WindowsControlLibrary.MdiHelper.AddChild(f, parent);
+                            WindowsControlLibrary.Base.MdiHelper.AddChild(f, parent);
                             if (anspAngezeigt)
                             {
                                 // Focus goes to the contact name field only once the form has been
@@ -407,7 +407,7 @@ namespace Fenvito.DatensatzKopieren
                                 f = new LieferantenModul.LieferantenFormular(LieferantenTyp.Beides, false, zielGeschäftspartner.Nummer.ToString());
                             }
                             f.AnspVorauswahl += new GeschäftspartnerModul.AnspVorauswahlEventHandler(form_AnspVorauswahl);
-                            WindowsControlLibrary.MdiHelper.AddChild(f, parent);
+                            WindowsControlLibrary.Base.MdiHelper.AddChild(f, parent);
                             if (anspAngezeigt)
                             {
                                 f.SelectTbAnspName();
@@ -426,12 +426,12 @@ namespace Fenvito.DatensatzKopieren
                     if (zielGeschäftspartner is KundenModul.Kunden)
                     {
                         KundenModul.KundenFormular f = new KundenModul.KundenFormular(false, "");
-                        WindowsControlLibrary.MdiHelper.AddChild(f, parent);
+                        WindowsControlLibrary.Base.MdiHelper.AddChild(f, parent);
                     }
                     else
                     {
                         LieferantenModul.LieferantenFormular f = new LieferantenModul.LieferantenFormular(LieferantenTyp.Beides, false, "");
-                        WindowsControlLibrary.MdiHelper.AddChild(f, parent);
+                        WindowsControlLibrary.Base.MdiHelper.AddChild(f, parent);
                     }
                     parent.Close();
                 }

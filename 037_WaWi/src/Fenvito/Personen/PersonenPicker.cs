@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.Base;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -59,7 +61,7 @@ namespace Fenvito.Personen
                     return ((PersonalModul.PersonalPicker)ucTeilnehmer).Mitarbeiter;
                 else if (ucTeilnehmer is PersonalModul.LeiharbeiterPicker)
                     return ((PersonalModul.LeiharbeiterPicker)ucTeilnehmer).Leiharbeiter;
-                else if (ucTeilnehmer == null || ucTeilnehmer.GetType() == typeof(WindowsControlLibrary.BasePicker))
+                else if (ucTeilnehmer == null || ucTeilnehmer.GetType() == typeof(WindowsControlLibrary.Base.BasePicker))
                     return null;
                 else
                     throw new FenvitoIllegalOperationException(
@@ -202,7 +204,7 @@ namespace Fenvito.Personen
             {
                 // The picker is created by type name from the WaWi module at run time and takes
                 // the placeholder's place.
-                ucTeilnehmer = (BasePicker)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interface.Dlls.WaWi, "GeschäftspartnerModul.GeschäftspartnerPicker");
+                ucTeilnehmer = (BasePicker)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.WaWi, "GeschäftspartnerModul.GeschäftspartnerPicker");
                 ObjectSupport.SwapControls(ucTeilnehmerDummy, ucTeilnehmer);
                 GeschäftspartnerModul.GeschäftspartnerPicker picker = (GeschäftspartnerModul.GeschäftspartnerPicker)ucTeilnehmer;
                 if ((WindowsControlLibrary.TeilnehmerTyp)this.cobTeilnehmerTyp.SelectedItem == WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller)
@@ -220,14 +222,14 @@ namespace Fenvito.Personen
             }
             else if ((WindowsControlLibrary.TeilnehmerTyp)this.cobTeilnehmerTyp.SelectedItem == WindowsControlLibrary.TeilnehmerTyp.Leiharbeiter)
             {
-                ucTeilnehmer = (BasePicker)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interface.Dlls.PersonalModul, "PersonalModul.LeiharbeiterPicker");
+                ucTeilnehmer = (BasePicker)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.PersonalModul, "PersonalModul.LeiharbeiterPicker");
                 ObjectSupport.SwapControls(ucTeilnehmerDummy, ucTeilnehmer);
                 WindowsControlLibrary.ILeiharbeiterPicker picker = (WindowsControlLibrary.ILeiharbeiterPicker)ucTeilnehmer;
                 picker.DatensatzID = DatensatzID;
             }
             else if ((WindowsControlLibrary.TeilnehmerTyp)this.cobTeilnehmerTyp.SelectedItem == WindowsControlLibrary.TeilnehmerTyp.PersonalBewerber)
             {
-                ucTeilnehmer = (BasePicker)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interface.Dlls.PersonalModul, "PersonalModul.PersonalPicker");
+                ucTeilnehmer = (BasePicker)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.PersonalModul, "PersonalModul.PersonalPicker");
                 ObjectSupport.SwapControls(ucTeilnehmerDummy, ucTeilnehmer);
                 WindowsControlLibrary.IPersonalPicker picker = (WindowsControlLibrary.IPersonalPicker)ucTeilnehmer;
                 picker.DatensatzID = DatensatzID;
@@ -269,7 +271,7 @@ namespace Fenvito.Personen
         private void InitializeComponent()
         {
             this.laOrt = new WindowsControlLibrary.FenvitoLabel();
-            this.ucTeilnehmerDummy = new WindowsControlLibrary.BasePicker();
+            this.ucTeilnehmerDummy = new WindowsControlLibrary.Base.BasePicker();
             this.cobTeilnehmerTyp = new WindowsControlLibrary.FenvitoComboBox();
             this.tbAnsprechpartner = new WindowsControlLibrary.FenvitoTextBox();
             this.label5 = new WindowsControlLibrary.FenvitoLabel();

@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;

@@ -1,3 +1,6 @@
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.FenvitoEinrichtung;
+using WindowsControlLibrary.Base;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;

@@ -114,7 +114,7 @@ namespace WaWi.Berichtsgenerator
 			else if (Typ == FeldTyp.BuchungsperiodenStatus)
 				EnumType = typeof(FiBuModul.Base.BPStatus);
 			else if (Typ == FeldTyp.TeilnehmerTyp)
-				EnumType = typeof(WindowsControlLibrary.Interfaces.TeilnehmerTyp);
+				EnumType = typeof(WindowsControlLibrary.TeilnehmerTyp);
 			else if (Typ == FeldTyp.NiederlassungTyp)
 				EnumType = typeof(WindowsControlLibrary.Belege.NiederlassungsTyp);
 			else if (Typ == FeldTyp.EKPSchema)

@@ -15,7 +15,7 @@ namespace WaWi.Berichtsgenerator;
 /// <summary>
 /// Summary description for SuchVoreinstellungenSuchPanel.
 /// </summary>
-public class SuchVoreinstellungenSuchPanel : WindowsControlLibrary.Base.SuchPanel
+public class SuchVoreinstellungenSuchPanel : WindowsControlLibrary.SuchPanel
 {
     private static string AlleFelder = WindowsControlLibrary.Globalization.Sprachtools.Translate("Alle Felder");
 
@@ -149,11 +149,11 @@ public class SuchVoreinstellungenSuchPanel : WindowsControlLibrary.Base.SuchPane
         // nothing is selected, searches number and description.
         if (searchLocationIdx == 1)
         {
-            from += WindowsControlLibrary.Misc.SucheToolkit.GetSuchString(new string[1] { "sv.BenutzerReportID" }, search);
+            from += WindowsControlLibrary.SucheToolkit.GetSuchString(new string[1] { "sv.BenutzerReportID" }, search);
         }
         else
         {
-            from += WindowsControlLibrary.Misc.SucheToolkit.GetSuchString(new string[2] { "sv.BenutzerReportID", "sv.aBezeichnung" }, search);
+            from += WindowsControlLibrary.SucheToolkit.GetSuchString(new string[2] { "sv.BenutzerReportID", "sv.aBezeichnung" }, search);
         }
         List<ListViewItem> list = new List<ListViewItem>(100);
         using (IDataReaderEx dataReaderEx = dbConn.getResultReaderEx(select + from + " ORDER BY sv.BenutzerReportID ASC", Array.Empty<Parameter>()))

@@ -1,5 +1,6 @@
 namespace WaWi.Geschäftspartner
 {
+    using WindowsControlLibrary;
     using DatabaseLibrary;
     using DatabaseLibrary.Auswertung;
     using DatabaseLibrary.Base;

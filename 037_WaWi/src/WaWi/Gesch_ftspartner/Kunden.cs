@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Data.OleDb;
 using System.Windows.Forms;

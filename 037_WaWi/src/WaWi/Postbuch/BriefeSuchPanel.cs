@@ -19,7 +19,7 @@ namespace WaWi.Postbuch
 	/// <summary>
 	/// Zusammenfassung für BriefeSuchPanel.
 	/// </summary>
-	public class BriefeSuchPanel : WindowsControlLibrary.Base.SuchPanel
+	public class BriefeSuchPanel : WindowsControlLibrary.SuchPanel
 	{
 		private int displayMax = 500;
 		#region Globale Variablen

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
@@ -12,7 +13,7 @@ using WaWi.Geschäftspartner.Ansprechpartner;
 
 namespace WaWi.Postbuch
 {
-    public class PostSuchPanel : WindowsControlLibrary.Base.SuchPanel
+    public class PostSuchPanel : WindowsControlLibrary.SuchPanel
     {
         #region properties
         private string Adresstyp = Sprachtools.Translate("Adresstyp");

@@ -11,7 +11,7 @@ namespace WaWi.Postbuch
 	{
 		public User			user;
 		public DB_Connection dbConn;
-		private WindowsControlLibrary.Base.Helper.DataRowLocker 	rowVersionInfo;
+		private WindowsControlLibrary.DataRowLocker 	rowVersionInfo;
 		private Postbuch			postbuchx;
 		
 
@@ -82,14 +82,14 @@ namespace WaWi.Postbuch
 		#region ILockableDatensatz Member
 		public int ID				{get ; set;}
 
-		private WindowsControlLibrary.Base.Helper.DataRowLocker CreateDataRowLocker()
+		private WindowsControlLibrary.DataRowLocker CreateDataRowLocker()
 		{
-			return new WindowsControlLibrary.Base.Helper.DataRowLocker(user, "postbuchuser", "pbUserID", ID);
+			return new WindowsControlLibrary.DataRowLocker(user, "postbuchuser", "pbUserID", ID);
 		}
 
-		private WindowsControlLibrary.Base.Helper.DataRowLocker CreateRowVersionInfo()
+		private WindowsControlLibrary.DataRowLocker CreateRowVersionInfo()
 		{
-			return new WindowsControlLibrary.Base.Helper.DataRowLocker(user, "postbuchuser", "pbUserID", ID);
+			return new WindowsControlLibrary.DataRowLocker(user, "postbuchuser", "pbUserID", ID);
 		}
 
 		#endregion
@@ -162,7 +162,7 @@ namespace WaWi.Postbuch
 				}
 				
 			}
-			catch(WindowsControlLibrary.Base.EditmodeFailedException Ex)
+			catch(WindowsControlLibrary.EditmodeFailedException Ex)
 			{
 				throw new System.ApplicationException(Sprachtools.Translate("Dieser Postbuchuser kann nicht bearbeitet werden da er bereits von {0} bearbeitet wird", new object[] {Ex.User.VollName}));
 			}

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections;
 using System.Data;
@@ -203,7 +204,7 @@ namespace WaWi.Postbuch
                     Load();
                 return result;
             }
-            catch (WindowsControlLibrary.Base.EditmodeFailedException e)
+            catch (WindowsControlLibrary.EditmodeFailedException e)
             {
                 throw new ApplicationException(Sprachtools.Translate("Diese Vorlage kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird.", new object[] { e.User.VollName }));
             }

@@ -11,7 +11,7 @@ namespace WaWi.Rechnungsbücher
 	/// <summary>
 	/// Zusammenfassende Beschreibung für AuswertungsPeriodeSuchPanel.
 	/// </summary>
-	public class AuswertungsPeriodeSuchPanel : WindowsControlLibrary.Base.SuchPanel
+	public class AuswertungsPeriodeSuchPanel : WindowsControlLibrary.SuchPanel
 	{
 		/// <summary>
 		/// Erforderliche Designervariable.
@@ -89,7 +89,7 @@ namespace WaWi.Rechnungsbücher
 					if (reader.GetBoolean("bAbgeschlossen"))
 					{
 						item.SubItems[chStatus.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Abgeschlossen");
-						item.BackColor = WindowsControlLibrary.Misc.ZephirColors.ProtectedBackColor;
+						item.BackColor = WindowsControlLibrary.ZephirColors.ProtectedBackColor;
 					}
 					// The period ID in Tag is what FindByTag uses below to locate the current
 					// period's row.

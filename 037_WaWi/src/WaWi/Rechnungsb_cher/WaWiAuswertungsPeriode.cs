@@ -10,7 +10,7 @@ namespace WaWi.Rechnungsbücher
 	public class WaWiAuswertungsPeriode : DatabaseLibrary.Base.ILockableDatensatz
 	{
 		// private internal variables
-		private WindowsControlLibrary.Base.Helper.DataRowLocker rowVersionInfo;
+		private WindowsControlLibrary.DataRowLocker rowVersionInfo;
 		private WindowsControlLibrary.Benutzerverwaltung.User user;
 		private DatabaseLibrary.DB_Connection dbConn;
 		private bool abgeschlossen;
@@ -189,8 +189,8 @@ namespace WaWi.Rechnungsbücher
 		/// und liefert es zurück.
 		/// </summary>
 		/// <returns>RowLocker Object für diese Auswertungsperiode</returns>
-		private WindowsControlLibrary.Base.Helper.DataRowLocker CreateDataRowLocker () {
-			return new WindowsControlLibrary.Base.Helper.DataRowLocker (user,
+		private WindowsControlLibrary.DataRowLocker CreateDataRowLocker () {
+			return new WindowsControlLibrary.DataRowLocker (user,
 				"WaWiAuswertungsPeriode", "WaWiAuswertungsPeriodeID", id);
 		}
 
@@ -275,7 +275,7 @@ namespace WaWi.Rechnungsbücher
 					return true;
 				}
 				return false;
-			} catch (WindowsControlLibrary.Base.EditmodeFailedException ex) {
+			} catch (WindowsControlLibrary.EditmodeFailedException ex) {
 				throw new ApplicationException (
 					WindowsControlLibrary.Globalization.Sprachtools.Translate (
 						"Diese AuswertungsPeriode kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird",

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using Stammdaten.Kunden;
 using FormularModul;

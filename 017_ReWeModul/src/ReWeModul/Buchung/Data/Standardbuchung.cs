@@ -1,5 +1,6 @@
 #region
 
+using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;
 using DatabaseLibrary;

@@ -408,7 +408,7 @@ namespace ReWeModul.Buchung.Data
 							// For a foreign transfer in a currency other than the client currency,
 							// the amount is divided by the rate. For example, 1100 at a rate of
 							// 1.1 becomes 1000.
-							this.Betrag = WindowsControlLibrary.Misc.FMath.Round(Betrag / Kurs);
+							this.Betrag = WindowsControlLibrary.FMath.Round(Betrag / Kurs);
 						}
 
 						BuchungVerbuchen();
@@ -605,7 +605,7 @@ namespace ReWeModul.Buchung.Data
 							// The posted amount is the absolute remainder minus the discount. For
 							// example, a remainder of -500 with a discount of 10 gives 490, which
 							// is divided by Kurs when the transfer is a foreign one.
-							aktBuchung.Betrag = WindowsControlLibrary.Misc.FMath.Round((Math.Abs(opBIB.Restbetrag) - opBIB.SkontoAbzug) / Kurs);
+							aktBuchung.Betrag = WindowsControlLibrary.FMath.Round((Math.Abs(opBIB.Restbetrag) - opBIB.SkontoAbzug) / Kurs);
 						}
 						else
 						{

@@ -1,6 +1,7 @@
 #define TRACE
 #define DEBUG
 
+using WindowsControlLibrary;
 using System;
 using System.Data;
 using System.Drawing;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Zahlungsbedingungen;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.BaseControls;
 using System;
 using WindowsControlLibrary.Misc;
@@ -1124,7 +1125,7 @@ namespace Fenvito.Customizing.Controls
 
             try
             {
-                mySteuerelement = WindowsControlLibrary.Interface.ObjectSupport.LoadDLLFromPathWithoutAppDomain(myIc.Path + myIc.Text + ".dll", myIc.Text + "." + myIc.Text);
+                mySteuerelement = WindowsControlLibrary.Interfaces.ObjectSupport.LoadDLLFromPathWithoutAppDomain(myIc.Path + myIc.Text + ".dll", myIc.Text + "." + myIc.Text);
             }
             catch (Exception Exp)
             {

@@ -263,7 +263,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			// Only save when the value differs beyond rounding noise, so leaving the field
 			// unchanged causes no save or recalculation. This applies only in single-machine mode,
 			// because the summed entry is not stored.
-			if (this.lvMaschMonate.SelectedItems.Count > 0 && !this.cbAlleMaschinen.Checked && WindowsControlLibrary.Misc.FMath.TruncateLastDigits((((LEFmaschinenMonat)this.lvMaschMonate.SelectedItems[0].Tag).SollZeit - this.ucSollStunden.WertEinheit).Wert, 28) != 0m)
+			if (this.lvMaschMonate.SelectedItems.Count > 0 && !this.cbAlleMaschinen.Checked && WindowsControlLibrary.FMath.TruncateLastDigits((((LEFmaschinenMonat)this.lvMaschMonate.SelectedItems[0].Tag).SollZeit - this.ucSollStunden.WertEinheit).Wert, 28) != 0m)
 			{
 				((LEFmaschinenMonat)this.lvMaschMonate.SelectedItems[0].Tag).SollZeit = new WertEinheit(this.ucSollStunden.WertEinheit);
 				((LEFmaschinenMonat)this.lvMaschMonate.SelectedItems[0].Tag).Save();

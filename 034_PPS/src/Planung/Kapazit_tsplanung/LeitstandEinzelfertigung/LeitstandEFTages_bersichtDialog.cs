@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base.Helper;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

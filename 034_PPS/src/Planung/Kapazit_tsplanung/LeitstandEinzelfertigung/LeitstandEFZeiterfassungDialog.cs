@@ -1,4 +1,5 @@
 #region Explicit Dependencies
+using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary;
 using System;
 using System.Collections;

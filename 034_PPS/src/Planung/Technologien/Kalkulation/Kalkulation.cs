@@ -88,7 +88,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 		bool deleted=false;
 		bool modified=false;
 		bool isnew=false;
-		WindowsControlLibrary.Base.Helper.DataRowLocker rowLocker=null;
+		WindowsControlLibrary.DataRowLocker rowLocker=null;
 		int kalkID=-1;
 		string bezeichnung=null;
 		int nummer=0;
@@ -908,9 +908,9 @@ namespace PPS.Planung.Technologien.Kalkulation
 		}
 
 
-		WindowsControlLibrary.Base.Helper.DataRowLocker CreateDataRowLocker()
+		WindowsControlLibrary.DataRowLocker CreateDataRowLocker()
 		{
-			return new WindowsControlLibrary.Base.Helper.DataRowLocker(User.Current,"Kalkulation","KalkulationsID",kalkID);
+			return new WindowsControlLibrary.DataRowLocker(User.Current,"Kalkulation","KalkulationsID",kalkID);
 		}
 		/// <summary>
 		/// Setzt einen UserMode in die Tabelle Kalkulation,falls dies noch nicht vorhanden ist.
@@ -927,7 +927,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 				else
 					return false;
 			}
-			catch(WindowsControlLibrary.Base.EditmodeFailedException ex)
+			catch(WindowsControlLibrary.EditmodeFailedException ex)
 			{
 				throw new ApplicationException(Sprachtools.Translate("Die Kalkulation kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird.",ex.User.VollName));
 			}

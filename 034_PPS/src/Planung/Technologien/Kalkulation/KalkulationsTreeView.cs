@@ -11,7 +11,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 		/// <summary>
 		/// Cached settings, filled on first access by aktEinrichtung.
 		/// </summary>
-		private WindowsControlLibrary.ZephirEinrichtung einrichtung;
+		private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung einrichtung;
 		/// <summary>
 		/// Erforderliche Designervariable.
 		/// </summary>
@@ -67,14 +67,14 @@ namespace PPS.Planung.Technologien.Kalkulation{
 		/// Fetches the settings once on first use and caches them for the lifetime of the control.
 		/// Later changes to the settings are not picked up.
 		/// </summary>
-		private WindowsControlLibrary.ZephirEinrichtung aktEinrichtung
+		private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung aktEinrichtung
 		{
 			get
 			{
 				if(einrichtung != null)
 					return einrichtung;
 
-				return einrichtung = WindowsControlLibrary.ZephirEinrichtung.GetEinrichtung();
+				return einrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
 			}
 		}
 		#endregion

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Strukturen;
 namespace PPS.Planung.Technologien.Kalkulation2

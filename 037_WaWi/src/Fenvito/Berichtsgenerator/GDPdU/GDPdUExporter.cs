@@ -1,5 +1,6 @@
 namespace Fenvito.Berichtsgenerator.GDPdU
 {
+    using WindowsControlLibrary.FenvitoEinrichtung;
     using System;
     using System.Collections;
     using System.Data;

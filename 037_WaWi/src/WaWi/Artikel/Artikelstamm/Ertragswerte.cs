@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.Misc;
 using WährungsModul;

@@ -1,5 +1,6 @@
 #region Using Directives
 
+using WindowsControlLibrary;
 using System;
 using System.Data;
 using System.ComponentModel;

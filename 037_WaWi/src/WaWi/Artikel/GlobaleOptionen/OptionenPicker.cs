@@ -148,7 +148,7 @@ namespace WaWi.Artikel.GlobaleOptionen
 		#endregion
 	}
 
-	public class OptionenSuchPanel2 : WindowsControlLibrary.Base.SuchPanel
+	public class OptionenSuchPanel2 : WindowsControlLibrary.SuchPanel
 	{
 
         private static readonly string AlleFelder = WindowsControlLibrary.Globalization.Sprachtools.Translate("Alle Felder");
@@ -269,35 +269,35 @@ namespace WaWi.Artikel.GlobaleOptionen
             // match while the combo items come from the same static strings added in Init.
             if (SearchLocation == AlleFelder)
             {
-                dbWerte += WindowsControlLibrary.Misc.SucheToolkit
+                dbWerte += WindowsControlLibrary.SucheToolkit
                     .GetSuchString(
                     new string[] { "go.aNummer", "go.aBez", "kat.aBez", "k.aFirm1" },
                     Search);
             }
             else if (SearchLocation == Nummer)
             {
-                dbWerte += WindowsControlLibrary.Misc.SucheToolkit
+                dbWerte += WindowsControlLibrary.SucheToolkit
                     .GetSuchString(
                     new string[] { "go.aNummer" },
                     Search);
             }
             else if (SearchLocation == Bezeichnung)
             {
-                dbWerte += WindowsControlLibrary.Misc.SucheToolkit
+                dbWerte += WindowsControlLibrary.SucheToolkit
                     .GetSuchString(
                     new string[] { "go.aBez" },
                     Search);
             }
             else if (SearchLocation == Hersteller)
             {
-                dbWerte += WindowsControlLibrary.Misc.SucheToolkit
+                dbWerte += WindowsControlLibrary.SucheToolkit
                     .GetSuchString(
                     new string[] { "k.aFirm1" },
                     Search);
             }
             else if (SearchLocation == Warengruppe)
             {
-                dbWerte += WindowsControlLibrary.Misc.SucheToolkit
+                dbWerte += WindowsControlLibrary.SucheToolkit
                     .GetSuchString(
                     new string[] { "kat.aBez" },
                     Search);

@@ -13,7 +13,7 @@ using WindowsControlLibrary.SpecialControls;
 
 
 namespace WaWi.Artikel.Inventur {
-    public class InventurSuchPanel : WindowsControlLibrary.Base.SuchPanel {
+    public class InventurSuchPanel : WindowsControlLibrary.SuchPanel {
         #region Konstanten
 
         /// <summary>

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;
@@ -264,7 +265,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             {
                 // Rounded to 2 decimals, e.g. 1234.5678 becomes 1234.57; any query error yields 0
                 // instead of an exception.
-                return WindowsControlLibrary.Misc.FMath.Round(GetAktLagerwert(lagerID), 2); // '* Aus Performance gründen Aktueller Lagerwert (TeileLagerWert())
+                return WindowsControlLibrary.FMath.Round(GetAktLagerwert(lagerID), 2); // '* Aus Performance gründen Aktueller Lagerwert (TeileLagerWert())
             }
         }
         /// <summary>

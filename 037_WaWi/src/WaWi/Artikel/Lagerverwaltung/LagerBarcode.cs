@@ -162,7 +162,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             }
             catch (System.Exception exc)
             {
-                WindowsControlLibrary.Misc.FenvitoEvents.Notification(exc);
+                WindowsControlLibrary.FenvitoEvents.Notification(exc);
             }
         }
         /// <summary>

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base.Helper;
 namespace WaWi.Artikel.Lieferantenkatalog
 {
     public class LieferantenkatalogHistory : WindowsControlLibrary.Änderungsverfolgung.History

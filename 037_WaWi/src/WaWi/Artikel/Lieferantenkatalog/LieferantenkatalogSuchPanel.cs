@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -18,7 +19,7 @@ using WindowsControlLibrary.Globalization;
 
 namespace WaWi.Artikel.Lieferantenkatalog
 {
-	public class LieferantenkatalogSuchPanel : WindowsControlLibrary.Base.SuchPanel
+	public class LieferantenkatalogSuchPanel : WindowsControlLibrary.SuchPanel
 	{
 		#region Fields
 

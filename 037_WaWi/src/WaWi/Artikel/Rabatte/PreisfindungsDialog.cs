@@ -841,7 +841,7 @@ namespace WaWi.Artikel.Rabatte
                 // Rows in a currency other than the document currency and the client currency get
                 // a highlight colour. Currency 0 counts as no foreign currency.
                 if (r.WährungID != belegwährung.ID && r.WährungID != WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.WährungID && r.WährungID != 0)
-                    src.BackColor = WindowsControlLibrary.Misc.ZephirColors.SelectionColor_A;
+                    src.BackColor = WindowsControlLibrary.ZephirColors.SelectionColor_A;
 
                 if (Preisliste > -1)
                     UpdateRabattLVI(src, Preisliste);

@@ -948,7 +948,7 @@ namespace WaWi.Artikel.Rabatte
           Staffeldefinitionen.Staffeldefinition gewählteStaffeldefinition = staffeldefinitionenFormular.GewählteStaffeldefinition;
           if (gewählteStaffeldefinition == null)
           {
-            WindowsControlLibrary.Misc.FenvitoEvents.Notification(Sprachtools.Translate("Es wurde keine Staffeldefinition ausgewählt"));
+            WindowsControlLibrary.FenvitoEvents.Notification(Sprachtools.Translate("Es wurde keine Staffeldefinition ausgewählt"));
           }
           else
           {

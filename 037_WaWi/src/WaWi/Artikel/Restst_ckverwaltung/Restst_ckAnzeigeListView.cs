@@ -579,7 +579,7 @@ namespace WaWi.Artikel.Reststückverwaltung
                 }
             }
             else
-                WindowsControlLibrary.Misc.FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Zwischenablage enthält keinen Text."));
+                WindowsControlLibrary.FenvitoEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Zwischenablage enthält keinen Text."));
         }
 
         private void ContextMenu_Popup(object sender, EventArgs e)

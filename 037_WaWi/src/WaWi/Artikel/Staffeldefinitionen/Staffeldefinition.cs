@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -178,7 +179,7 @@ namespace WaWi.Artikel.Staffeldefinitionen
 
 				return false;
 			}
-			catch (WindowsControlLibrary.Base.EditmodeFailedException ex)
+			catch (WindowsControlLibrary.EditmodeFailedException ex)
 			{
 				throw new System.ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Staffeldefinition kann nicht bearbeitet werden da sie bereits von {0} bearbeitet wird", new object[]{ex.User.VollName}));
 			}

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using System;
 using DatabaseLibrary;
 using WaWi.Artikel.Artikelstamm;

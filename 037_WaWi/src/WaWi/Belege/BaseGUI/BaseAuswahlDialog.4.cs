@@ -246,7 +246,7 @@ namespace WaWi.Belege.BaseGUI
 				dlg.Text = Sprachtools.Translate("Langtext");
 				dlg.LangOderKurzText = true;
                 dlg.Geschützt = buOK.Protected;
-                dlg.FontVorgabe(WindowsControlLibrary.FenvitoEinrichtung.SchriftartVoreinstellungen.ArtikelTexte);
+                dlg.FontVorgabe(WindowsControlLibrary.ZephirEinrichtung.SchriftartVoreinstellungen.ArtikelTexte);
 				
 				// some days the RTF String isn`t valid
 				try

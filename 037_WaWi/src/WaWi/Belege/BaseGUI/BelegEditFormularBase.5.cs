@@ -1,4 +1,5 @@
 namespace WaWi.Belege.BaseGUI {
+    using WindowsControlLibrary;
     using FiBuModul.FiBuEinrichtung;
     using DatabaseLibrary;
     using DatabaseLibrary.Base;

@@ -1,4 +1,5 @@
 #define TRACE
+using WindowsControlLibrary;
 using System;
 using System.ComponentModel;
 using System.Drawing;

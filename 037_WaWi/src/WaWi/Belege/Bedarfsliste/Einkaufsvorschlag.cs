@@ -1,5 +1,6 @@
 namespace WaWi.Belege.Bedarfsliste
 {
+    using WindowsControlLibrary;
     using WaWi.Artikel.Artikelstamm;
     using WaWi.Artikel.Lagerverwaltung;
     using WaWi.Artikel.Lagerverwaltung.Lagerplanung;

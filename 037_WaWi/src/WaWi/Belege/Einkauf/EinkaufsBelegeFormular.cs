@@ -778,7 +778,7 @@ namespace WaWi.Belege.Einkauf
                 {
                     // Only a failed edit-mode request, arriving as an inner exception, turns into
                     // read-only mode. Every other error is rethrown.
-                    if (ex.InnerException is WindowsControlLibrary.Base.EditmodeFailedException)
+                    if (ex.InnerException is WindowsControlLibrary.EditmodeFailedException)
                     {
                         this.lvPositionen.Protected = true;
                         this.buMengeGleichRestmenge.Enabled = false;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary;
 using System;
 using System.ComponentModel;

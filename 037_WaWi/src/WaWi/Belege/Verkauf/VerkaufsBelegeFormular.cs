@@ -922,7 +922,7 @@ namespace WaWi.Belege.Verkauf
 					{
 						// A failed lock arrives wrapped as the inner exception. Only that case
 						// makes the view read-only; every other exception is thrown again.
-						if (ex.InnerException is WindowsControlLibrary.Base.EditmodeFailedException)
+						if (ex.InnerException is WindowsControlLibrary.EditmodeFailedException)
 						{
 							this.lvPositionen.Protected = true;
 							this.buMengeGleichRestmenge.Enabled = false;

@@ -159,8 +159,8 @@ namespace WaWi.Geschäftspartner.MarketingModul
         protected override void OnMaskenLaden()
         {
             // Kontaktcontrol
-            this.LinkAnspEmail.TeilnehmerTyp = (kunde.Typ == FiBuModul.Base.GeschäftspartnerTyp.Kunde) ? WindowsControlLibrary.Interfaces.TeilnehmerTyp.KundeInteressent : WindowsControlLibrary.Interfaces.TeilnehmerTyp.LieferantHersteller;
-            this.LinkEmail.TeilnehmerTyp = (kunde.Typ == GeschäftspartnerTyp.Kunde) ? WindowsControlLibrary.Interfaces.TeilnehmerTyp.KundeInteressent : WindowsControlLibrary.Interfaces.TeilnehmerTyp.LieferantHersteller;
+            this.LinkAnspEmail.TeilnehmerTyp = (kunde.Typ == FiBuModul.Base.GeschäftspartnerTyp.Kunde) ? WindowsControlLibrary.TeilnehmerTyp.KundeInteressent : WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller;
+            this.LinkEmail.TeilnehmerTyp = (kunde.Typ == GeschäftspartnerTyp.Kunde) ? WindowsControlLibrary.TeilnehmerTyp.KundeInteressent : WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller;
 
             this.CobZahlungserfahrung.Text = kunde.Bonitaet.Zahlungserf;
 
@@ -170,8 +170,8 @@ namespace WaWi.Geschäftspartner.MarketingModul
             // already selected at load. On any other tab they keep whatever they held before.
             if (this.tcFormular.SelectedTab == this.tabPageKontakte)
             {
-                this.ucKontaktControl1.TeilnehmerTyp = (kunde.Typ == GeschäftspartnerTyp.Kunde) ? WindowsControlLibrary.Interfaces.TeilnehmerTyp.KundeInteressent : WindowsControlLibrary.Interfaces.TeilnehmerTyp.LieferantHersteller;
-                this.ucTermine.TeilnehmerTyp = (kunde.Typ == GeschäftspartnerTyp.Kunde) ? WindowsControlLibrary.Interfaces.TeilnehmerTyp.KundeInteressent : WindowsControlLibrary.Interfaces.TeilnehmerTyp.LieferantHersteller;
+                this.ucKontaktControl1.TeilnehmerTyp = (kunde.Typ == GeschäftspartnerTyp.Kunde) ? WindowsControlLibrary.TeilnehmerTyp.KundeInteressent : WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller;
+                this.ucTermine.TeilnehmerTyp = (kunde.Typ == GeschäftspartnerTyp.Kunde) ? WindowsControlLibrary.TeilnehmerTyp.KundeInteressent : WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller;
                 this.ucKategorienListenAnzeige.KategorienListe = kunde.KategorienListe;
                 this.ucVertreter.FremdID = kunde.ID;
                 this.ucKontaktControl1.TeilnehmerID = kunde.ID;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.JSON;
@@ -27,7 +28,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			}
 		}
 
-		public WindowsControlLibrary.Interfaces.TeilnehmerTyp TeilnehmerTyp
+		public WindowsControlLibrary.TeilnehmerTyp TeilnehmerTyp
 		{
 			get
 			{
@@ -45,7 +46,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			{
 				if (DatensatzToolkit.IsValidID(this.teilnehmerID))
 				{
-					if (this.teilnehmerTyp == WindowsControlLibrary.Interfaces.TeilnehmerTyp.KundeInteressent || this.teilnehmerTyp == WindowsControlLibrary.Interfaces.TeilnehmerTyp.LieferantHersteller)
+					if (this.teilnehmerTyp == WindowsControlLibrary.TeilnehmerTyp.KundeInteressent || this.teilnehmerTyp == WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller)
 					{
 						return Geschäftspartner.GeschäftspartnerLaden(this.teilnehmerID);
 					}
@@ -374,7 +375,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			kontakt.tsUhrzeit = value.TimeOfDay;
 			this.dauer = "00:00";
 			this.teilnehmerID = 0;
-			this.teilnehmerTyp = WindowsControlLibrary.Interfaces.TeilnehmerTyp.Kein;
+			this.teilnehmerTyp = WindowsControlLibrary.TeilnehmerTyp.Kein;
 			this.firma = "";
 			this.isnew = true;
 			this.modified = true;
@@ -581,7 +582,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 					this.projektID = dbreader.GetNullsafeInt("ProjektID");
 					this.posteintragID = dbreader.GetNullsafeInt("PosteintragID");
 					this.teilnehmerID = dbreader.GetNullsafeInt("teilnehmerID");
-					this.teilnehmerTyp = WindowsControlLibrary.Interfaces.TeilnehmerTyp.GetByID(dbreader.GetInt32("eTeilnehmerTyp"));
+					this.teilnehmerTyp = WindowsControlLibrary.TeilnehmerTyp.GetByID(dbreader.GetInt32("eTeilnehmerTyp"));
 					this.ansprechID = dbreader.GetNullsafeInt("AnsprechID");
 					this.Firma = dbreader.GetString("aFirma");
 					this.Gesendet = dbreader.GetBoolean("bGesendet");
@@ -786,13 +787,13 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			User.Current.Datenbankverbindung.nonquery(string.Concat(new string[]
 			{
 				"UPDATE kontakte SET eTeilnehmerTyp=",
-				WindowsControlLibrary.Interfaces.TeilnehmerTyp.Manuell.ID.ToString(),
+				WindowsControlLibrary.TeilnehmerTyp.Manuell.ID.ToString(),
 				",AnsprechID=NULL,aAnsprechpartner=?",
 				",Teilnehmerid=NULL,aFirma=?",
 				" WHERE eTeilnehmerTyp IN(",
-				WindowsControlLibrary.Interfaces.TeilnehmerTyp.KundeInteressent.ID.ToString(),
+				WindowsControlLibrary.TeilnehmerTyp.KundeInteressent.ID.ToString(),
 				",",
-				WindowsControlLibrary.Interfaces.TeilnehmerTyp.LieferantHersteller.ID.ToString(),
+				WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller.ID.ToString(),
 				") AND KONTAKTID ='",
 				Kontakt.FuncKontaktID(Info.ID).ToString(),
 				"';"
@@ -830,7 +831,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 		{
 			// Only contacts whose participant is a customer or supplier count, since TeilnehmerID
 			// refers to other tables for other participant types.
-			string text = "SELECT KontaktID FROM kontakte k WHERE (eTeilnehmerTyp=" + WindowsControlLibrary.Interfaces.TeilnehmerTyp.KundeInteressent.ID.ToString() + " OR eTeilnehmerTyp=" + WindowsControlLibrary.Interfaces.TeilnehmerTyp.LieferantHersteller.ID.ToString() + ") AND TeilnehmerID=" + GP.ID.ToString();
+			string text = "SELECT KontaktID FROM kontakte k WHERE (eTeilnehmerTyp=" + WindowsControlLibrary.TeilnehmerTyp.KundeInteressent.ID.ToString() + " OR eTeilnehmerTyp=" + WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller.ID.ToString() + ") AND TeilnehmerID=" + GP.ID.ToString();
 			if (Von != null)
 			{
 				text = text + " AND k.dateDatum>=" + DbTools.ValueToDBValue(Von.Date);
@@ -970,6 +971,6 @@ namespace WaWi.Geschäftspartner.MarketingModul
 
 		private string zwischenspKontaktart;
 
-		private WindowsControlLibrary.Interfaces.TeilnehmerTyp teilnehmerTyp;
+		private WindowsControlLibrary.TeilnehmerTyp teilnehmerTyp;
 	}
 }

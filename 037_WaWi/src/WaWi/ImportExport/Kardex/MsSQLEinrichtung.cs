@@ -21,7 +21,7 @@ namespace WaWi.ImportExport.Kardex
 
 		User user;
 		DB_Connection dbConn;
-		WindowsControlLibrary.Base.Helper.DataRowLocker rowVersionInfo;
+		WindowsControlLibrary.DataRowLocker rowVersionInfo;
 		
 
 		TimeSpan abgleichZeit;
@@ -180,11 +180,11 @@ namespace WaWi.ImportExport.Kardex
 		/// Liefert einen Locker anhand der ID.
 		/// </summary>
 		/// <returns>DataRowVersionInfo</returns>
-		private WindowsControlLibrary.Base.Helper.DataRowLocker CreateRowVersionInfo()
+		private WindowsControlLibrary.DataRowLocker CreateRowVersionInfo()
 		{
 			// The lock applies to the same table and key column as Laden and Save, on the row with
 			// MsSQL_EinrichtungID.
-			return new WindowsControlLibrary.Base.Helper.DataRowLocker(user, "postgresqlverbindung", "PostgresqlverbindungID", MsSQL_EinrichtungID);
+			return new WindowsControlLibrary.DataRowLocker(user, "postgresqlverbindung", "PostgresqlverbindungID", MsSQL_EinrichtungID);
 		}
 
 		/// <summary>
@@ -275,7 +275,7 @@ namespace WaWi.ImportExport.Kardex
 				else
 					return false;  // false wenn nix ausgelesen wurde.
 			}
-			catch (WindowsControlLibrary.Base.EditmodeFailedException err)
+			catch (WindowsControlLibrary.EditmodeFailedException err)
 			{
 				// A lock held by someone else is turned into a translated message that names that
 				// user.

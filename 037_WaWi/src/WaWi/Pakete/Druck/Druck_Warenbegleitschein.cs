@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Base;
 using System.Collections.Generic;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Interfaces;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
 using WaWi.Wirtschaftsdaten.Einkauf.CapBedarf;

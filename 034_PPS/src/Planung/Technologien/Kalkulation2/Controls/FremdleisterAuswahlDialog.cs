@@ -1,5 +1,6 @@
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
+	using WindowsControlLibrary.Misc;
 	using System;
 	using System.Drawing;
 	using System.Collections;
@@ -296,8 +297,8 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 
             // Builds numeric format strings such as "n2" from the decimal places configured for
             // prices and quantities.
-            this.curnks = "n" + WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS;
-            this.nks = "n" + WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS;
+            this.curnks = "n" + WindowsControlLibrary.FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS;
+            this.nks = "n" + WindowsControlLibrary.FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS;
             this.ppsMenge = ppsMenge;
 
             // Column types are indexed by each column's position, so sorting keeps working after

@@ -807,7 +807,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				lvStaffelung.Empty();
 				ListViewItem item = new ListViewItem(new string[lvStaffelung.Columns.Count]);
 				// Decimal places come from the setup value MengenAngabenNKS_PPS.
-				item.SubItems[this.chMengeKalkulierte.Index].Text = staffel.MengeAb.ToString("n" + WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
+				item.SubItems[this.chMengeKalkulierte.Index].Text = staffel.MengeAb.ToString("n" + WindowsControlLibrary.FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
 				// The tier object in Tag is what edit and delete act on.
 				item.Tag = staffel;
 				lvStaffelung.Items.Add(item);
@@ -818,7 +818,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				foreach (KalkMengenStaffel staffel in this.kalkulation.KalkulationCollection)
 				{
 					ListViewItem item = new ListViewItem(new string[lvStaffelung.Columns.Count]);
-					item.SubItems[this.chMengeKalkulierte.Index].Text = staffel.MengeAb.ToString("n" + WindowsControlLibrary.FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
+					item.SubItems[this.chMengeKalkulierte.Index].Text = staffel.MengeAb.ToString("n" + WindowsControlLibrary.FenvitoEinrichtung.FenvitoEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS);
 					item.Tag = staffel;
 					lvStaffelung.Items.Add(item);
 				}

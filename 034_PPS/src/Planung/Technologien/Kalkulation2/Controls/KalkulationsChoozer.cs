@@ -1,3 +1,4 @@
+using WindowsControlLibrary.FenvitoEinrichtung;
 using System;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;

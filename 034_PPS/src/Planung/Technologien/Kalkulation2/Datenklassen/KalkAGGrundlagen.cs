@@ -1,3 +1,6 @@
+using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Base.Helper;
+using WindowsControlLibrary.Base;
 using System;
 using System.Collections;
 using DatabaseLibrary;
@@ -524,14 +527,14 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
             TechnologiePositionID = rd.GetInt32("TechPosID");
             Bezeichnung = rd.GetString("aBezeichnung");
             Nummer = rd.GetString("aNummer");
-            TA = WindowsControlLibrary.WE.GetWertEinheit(rd, "ta");
-            TSLohn = WindowsControlLibrary.WE.GetWertEinheit(rd, "tsLohn");
-            TSMaschine = WindowsControlLibrary.WE.GetWertEinheit(rd, "tsMasch");
-            Wartezeit = WindowsControlLibrary.WE.GetWertEinheit(rd, "wartezeit");
-            Transportzeit = WindowsControlLibrary.WE.GetWertEinheit(rd, "transportzeit");
+            TA = WindowsControlLibrary.Misc.WE.GetWertEinheit(rd, "ta");
+            TSLohn = WindowsControlLibrary.Misc.WE.GetWertEinheit(rd, "tsLohn");
+            TSMaschine = WindowsControlLibrary.Misc.WE.GetWertEinheit(rd, "tsMasch");
+            Wartezeit = WindowsControlLibrary.Misc.WE.GetWertEinheit(rd, "wartezeit");
+            Transportzeit = WindowsControlLibrary.Misc.WE.GetWertEinheit(rd, "transportzeit");
             MengeVar = rd.GetDecimal("mengeVar");
             MengeFix = rd.GetDecimal("mengeFix");
-            Ausschuss = WindowsControlLibrary.WE.GetWertEinheit(rd, "ausschuss");
+            Ausschuss = WindowsControlLibrary.Misc.WE.GetWertEinheit(rd, "ausschuss");
             AusschussQuote = rd.GetDecimal("ausschussquote");
             KalkulationID = rd.GetNullsafeInt("kalkulationID");
             KalkulationBgGrundlagenID = rd.GetNullsafeInt("kalkBgGrundlagenID");

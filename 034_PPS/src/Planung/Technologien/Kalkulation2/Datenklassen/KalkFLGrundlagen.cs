@@ -1,3 +1,6 @@
+using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Base.Helper;
+using WindowsControlLibrary.Base;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;

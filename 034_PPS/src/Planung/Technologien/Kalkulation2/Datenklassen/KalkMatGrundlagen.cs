@@ -1,3 +1,6 @@
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.FenvitoEinrichtung;
+using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
 {

@@ -1,3 +1,6 @@
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.FenvitoEinrichtung;
+using WindowsControlLibrary.Base.Helper;
 using System;
 using System.Collections;
 using System.Data;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.ZephirEinrichtung;
 using DatabaseLibrary;
 using WaWi.Pakete;
 using System;

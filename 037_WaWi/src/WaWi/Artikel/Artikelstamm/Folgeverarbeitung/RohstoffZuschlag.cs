@@ -155,14 +155,14 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
 
             // Without procurement costs the plain price is used. Otherwise the price goes through
             // ProzentAufschlagen with the Aufschlag percentage.
-            decimal eff_preis  = Rzsg.rohstoffPreis.Aufschlag == 0.0m ? Rzsg.rohstoffPreis.Wert : WindowsControlLibrary.Misc.FMath.ProzentAufschlagen(Rzsg.rohstoffPreis.Wert, Rzsg.rohstoffPreis.Aufschlag);
+            decimal eff_preis  = Rzsg.rohstoffPreis.Aufschlag == 0.0m ? Rzsg.rohstoffPreis.Wert : WindowsControlLibrary.FMath.ProzentAufschlagen(Rzsg.rohstoffPreis.Wert, Rzsg.rohstoffPreis.Aufschlag);
             // Only the part of the price above the base share is charged. Example: price 840, base
             // 600, weight 0.25, per-kilogram unit 100 gives 0.25 * 240 / 100 = 0.6. At or below
             // the base the surcharge is 0.
             decimal retWert    = eff_preis > Rzsg.anteilBasis ? Gewicht * (eff_preis - Rzsg.anteilBasis) / Rzsg.rohstoffPreis.ProKilogramm : 0.0m;
             // Purchase values are scaled by the article's purchase-to-stock factor, sale values
             // are not. Both are rounded to 2 places.
-            return WindowsControlLibrary.Misc.FMath.Round(Bereich == EinkaufVerkauf.Verkauf ? retWert : retWert * Rzsg.parentArtikel.BasisArtikel.FaktorEkZuLagerZurBerechnung, 2);
+            return WindowsControlLibrary.FMath.Round(Bereich == EinkaufVerkauf.Verkauf ? retWert : retWert * Rzsg.parentArtikel.BasisArtikel.FaktorEkZuLagerZurBerechnung, 2);
         }
     }
 }

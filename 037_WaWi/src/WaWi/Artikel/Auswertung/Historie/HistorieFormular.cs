@@ -96,7 +96,7 @@ namespace WaWi.Artikel.Auswertung.Historie
 			// The saved tab index is clamped to the tabs that can exist. Without a variant or an
 			// outside-services control only 0..1 is allowed, otherwise 0..2. A stored 3 becomes 1
 			// in the first case and 2 in the second.
-			tcFormular.SelectedIndex = variante == null || ucFremdleistung == null ? WindowsControlLibrary.Misc.FMath.Clamp(0, 1, tagPageControlHistory) : WindowsControlLibrary.Misc.FMath.Clamp(0, 2, tagPageControlHistory);
+			tcFormular.SelectedIndex = variante == null || ucFremdleistung == null ? WindowsControlLibrary.FMath.Clamp(0, 1, tagPageControlHistory) : WindowsControlLibrary.FMath.Clamp(0, 2, tagPageControlHistory);
 			tcFormular.OnTabChangedWhenTabHaveAnError += OnTabChangedWithoutProduktionArtikel;
 
 			ucVerkauf.Form = this;

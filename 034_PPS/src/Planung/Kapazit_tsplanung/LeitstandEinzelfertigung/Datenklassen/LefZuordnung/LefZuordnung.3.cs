@@ -1,3 +1,5 @@
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.Interfaces;
 using System;
 using System.Data;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Interfaces;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
