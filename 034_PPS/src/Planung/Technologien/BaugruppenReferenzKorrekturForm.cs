@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.FenvitoEinrichtung;
 using WindowsControlLibrary.Base;
