@@ -54,6 +54,8 @@ namespace DatabaseLibrary
 		private int transactionLevel;
 		private int transactionNumber;
 		private bool exceptionsEnabled;
+		private bool exceptionsSuppressed;
+		private bool lenient;
 		private string lastCommand = "";
 		private string server;
 		private uint port;
@@ -308,8 +310,23 @@ namespace DatabaseLibrary
 		private bool TakeStrict()
 		{
 			bool strict = this.exceptionsEnabled || this.EnableExceptionsPermanent;
+			this.lenient = this.exceptionsSuppressed && !strict;
 			this.exceptionsEnabled = false;
+			this.exceptionsSuppressed = false;
 			return strict;
+		}
+
+		/// <summary>
+		/// For the next statement: Exceptions true throws its error (EnableExceptions), false reports
+		/// it and gives the empty result, whatever ExceptionsStandard says (EnableExceptionsPermanent
+		/// still throws).
+		/// </summary>
+		private void NextExceptions(bool Exceptions)
+		{
+			if (Exceptions)
+				this.exceptionsEnabled = true;
+			else
+				this.exceptionsSuppressed = true;
 		}
 
 		/// <summary>
@@ -317,7 +334,7 @@ namespace DatabaseLibrary
 		/// </summary>
 		private void Fail(ZephirException E, bool Strict, string Query)
 		{
-			if (Strict || this.ExceptionsStandard)
+			if (Strict || this.ExceptionsStandard && !this.lenient)
 				throw E;
 			Trace.WriteLine("SQL-Fehler " + E.nativeError + ": " + E.Message + "\r\n" + Query, "DB_Connection");
 			EventHandler<DatenbankFehlerEventArgs> h = this.DatenbankFehler;
@@ -524,6 +541,15 @@ namespace DatabaseLibrary
 			return this.ExecuteScalarRaw(Query, Parms);
 		}
 
+		/// <summary>
+		/// As getScalar; Exceptions: whether a failing statement throws (true) or gives null (false).
+		/// </summary>
+		public object getScalar(string Query, bool Exceptions, params Parameter[] Parms)
+		{
+			this.NextExceptions(Exceptions);
+			return this.ExecuteScalarRaw(Query, Parms);
+		}
+
 		public object scalar(string Query, params Parameter[] Parms)
 		{
 			return this.ExecuteScalarRaw(Query, Parms);
@@ -589,6 +615,16 @@ namespace DatabaseLibrary
 				while (r.FieldCount == 1 && r.Read())
 					res.Add(r.IsDBNull(0) ? null : DbTools.DBValueToString(r.GetValue(0)));
 			return res;
+		}
+
+		/// <summary>
+		/// As getSingleColumn; Exceptions: whether a failing statement throws (true) or gives an empty
+		/// list (false).
+		/// </summary>
+		public DBStringList getSingleColumn(string Query, bool Exceptions, params Parameter[] Parms)
+		{
+			this.NextExceptions(Exceptions);
+			return this.getSingleColumn(Query, Parms);
 		}
 
 		/// <summary>
@@ -1160,6 +1196,19 @@ namespace DatabaseLibrary
 		{
 			DateTime now = this.ServerZeitVerwenden ? DateTime.Now + this.serverZeitOffset : DateTime.Now;
 			return new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second, now.Kind);
+		}
+
+		/// <summary>
+		/// Now, to the second; VomServer: asks the server for its clock at once (a round trip, which
+		/// also sets the distance GetDateTime() works with anew), else as GetDateTime().
+		/// </summary>
+		public DateTime GetDateTime(bool VomServer)
+		{
+			if (!VomServer)
+				return this.GetDateTime();
+			DateTime dt = this.GetSpecialDateTime();
+			this.serverZeitOffset = dt - DateTime.Now;
+			return new DateTime(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second, dt.Kind);
 		}
 
 		/// <summary>

@@ -285,6 +285,24 @@ namespace DatabaseLibrary
 			int i = this.GetOrdinal(Name);
 			return this.IsDBNull(i) ? DateTime.MinValue : this.GetDateTime(i);
 		}
+
+		/// <summary>
+		/// A quantity with its unit: the value of column Name and the unit ID of column Name + "WE"
+		/// (e.g. fpSollMenge and fpSollMengeWE); NULL gives 0 or no unit.
+		/// </summary>
+		public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit GetWertEinheit(string Name)
+		{
+			return WindowsControlLibrary.Misc.WE.GetWertEinheit(this, Name);
+		}
+
+		/// <summary>
+		/// Moves to the next row; false at the end. Only records that walk rows (a reader, a
+		/// ZephirDataTable) can.
+		/// </summary>
+		public virtual bool Next()
+		{
+			throw new NotSupportedException(ErrMsg.OP_NOT_SUPPORTED);
+		}
 	}
 
 	/// <summary>
@@ -382,7 +400,7 @@ namespace DatabaseLibrary
 		/// <summary>
 		/// Same as Read.
 		/// </summary>
-		public bool Next() => this.Read();
+		public override bool Next() => this.Read();
 
 		public bool NextResult() => false;
 

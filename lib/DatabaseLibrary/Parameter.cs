@@ -19,11 +19,11 @@ namespace DatabaseLibrary
 		private bool hasType;
 		private bool nullable;
 
-		public Parameter(string Name, object Value)
+		public Parameter(string Name, object value)
 		{
 			this.odbcparm = new OdbcParameter();
 			this.odbcparm.ParameterName = Name ?? "";
-			this.odbcparm.Value = Value;
+			this.odbcparm.Value = value;
 		}
 
 		/// <summary>

@@ -263,7 +263,7 @@ namespace DatabaseLibrary
 			this.readStarted = true;
 		}
 
-		public bool Next()
+		public override bool Next()
 		{
 			if (this.cursor < this.table.Count)
 				this.cursor++;
@@ -354,6 +354,11 @@ namespace DatabaseLibrary
 		/// </summary>
 		public bool LocateEx(string[] Columns, object[] Values) => this.LocateFrom(0, Columns, Values);
 
+		/// <summary>
+		/// As LocateEx with one column (the same as Locate).
+		/// </summary>
+		public bool LocateEx(string Column, object Value) => this.LocateFrom(0, new[] { Column }, new[] { Value });
+
 		#endregion
 
 		#region values
@@ -433,6 +438,11 @@ namespace DatabaseLibrary
 		/// True when row Index is new (not yet in the database).
 		/// </summary>
 		public bool IsNew(int Index) => this.table[Index].RowState == DataRowState.Added;
+
+		/// <summary>
+		/// Whether the current row was added and not saved yet.
+		/// </summary>
+		public bool IsNew() => this.IsNew(this.cursor);
 
 		/// <summary>
 		/// Only a diagnostic switch: when set, callers may save although a check reported a problem.
@@ -668,21 +678,23 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
-		/// Writes the changes in its own transaction (nested in a running one).
+		/// Writes the changes in its own transaction (nested in a running one); false when there was
+		/// nothing to write.
 		/// </summary>
-		public void Update()
+		public bool Update()
 		{
-			this.Update(true);
+			return this.Update(true);
 		}
 
 		/// <summary>
 		/// Writes the changes to the table; with Transaktion they go in one transaction (nested in a
-		/// running one), without, each statement on its own (or in the caller's transaction).
+		/// running one), without, each statement on its own (or in the caller's transaction). False
+		/// when there was nothing to write (no row added, changed or deleted).
 		/// </summary>
-		public void Update(bool Transaktion)
+		public bool Update(bool Transaktion)
 		{
 			if (!this.IsTableModified())
-				return;
+				return false;
 			if (string.IsNullOrEmpty(this.tableName) || this.keys.Length == 0)
 				throw new ZephirIllegalOperationException(Misc.Sprachtools2.Translate("Die Tabelle kann ohne Tabellenname und Schlüssel nicht gespeichert werden."));
 			if (Transaktion)
@@ -727,6 +739,7 @@ namespace DatabaseLibrary
 			}
 			this.deletedRows.Clear();
 			this.dataTable.AcceptChanges();
+			return true;
 		}
 
 		private void Insert(DataRow R)

@@ -174,12 +174,12 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
-		/// A yyyyMMdd number as value for a DATE column parameter: 0 gives NULL.
+		/// A yyyyMMdd number split into the parameters of a date: { year, month, day } (0 gives
+		/// { 0, 0, 0 }).
 		/// </summary>
-		public static object IntToZephirDateParameter(int Value)
+		public static int[] IntToZephirDateParameter(int Value)
 		{
-			ZephirDate d = IntToZephirDate(Value);
-			return d == null ? (object)DBNull.Value : d.Date;
+			return new int[] { Value / 10000, Value / 100 % 100, Value % 100 };
 		}
 
 		/// <summary>

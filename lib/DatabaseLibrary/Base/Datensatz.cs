@@ -17,6 +17,7 @@ namespace DatabaseLibrary.Base
 	/// </summary>
 	public interface IDatensatz
 	{
+		int ID { get; }
 		bool IsNew { get; }
 		bool Modified { get; }
 		void Save();
