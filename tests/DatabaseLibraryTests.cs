@@ -1,5 +1,8 @@
 using System;
+using System.Reflection;
 using DatabaseLibrary;
+using DatabaseLibrary.Misc;
+using Fenvito.Dal.Schema;
 using Xunit;
 
 namespace Tests
@@ -19,6 +22,8 @@ namespace Tests
 			Conn = new DB_Connection(Name, "127.0.0.1", 3306, "zephir_test", "zephir_test");
 			Conn.nonquery("CREATE TABLE beleg (BelegID INT AUTO_INCREMENT PRIMARY KEY, aText VARCHAR(100), dateDatum DATE, "
 				+ "datetimeZeit DATETIME, fpBetrag DECIMAL(18,4)) ENGINE=InnoDB");
+			Conn.nonquery("CREATE TABLE perflog (PIdx INT AUTO_INCREMENT PRIMARY KEY, UserID INT, eGroup VARCHAR(50), "
+				+ "dateZeitstempel DATETIME, Milliseconds INT, aText VARCHAR(255), aSpare1 VARCHAR(255), aSpare2 VARCHAR(255)) ENGINE=InnoDB");
 		}
 
 		public void Dispose()
@@ -98,6 +103,67 @@ namespace Tests
 			Assert.True(id1 > 0);
 			Assert.Equal(id1 + 1, id2);
 			Assert.Equal("id", db.gettext("SELECT aText FROM beleg WHERE BelegID=?", new Parameter("BelegID", id2)));
+		}
+
+		[Fact]
+		public void DataTableSavesOnlyWhatChanged()
+		{
+			ZephirDataTable zdt = new ZephirDataTable(db, "beleg", "SELECT * FROM beleg WHERE aText LIKE 'zdt%'", null, "BelegID");
+			zdt.AddRow();
+			zdt["aText"] = "zdt-neu";
+			zdt["fpBetrag"] = 1.5m;
+			Assert.True(zdt.IsNew());
+			Assert.True(zdt.Update());
+			Assert.False(zdt.IsNew());
+			Assert.True(zdt.GetInt32("BelegID") > 0);
+			Assert.False(zdt.Update());
+
+			Assert.True(zdt.LocateEx("aText", "ZDT-NEU"));
+			zdt.DeleteRow();
+			Assert.True(zdt.Update());
+			Assert.Equal(0, Anzahl("zdt-neu"));
+		}
+
+		[Fact]
+		public void ExceptionsSwitchOfOneStatement()
+		{
+			Assert.Null(db.getScalar("SELECT nichtda FROM beleg", false));
+			Assert.Empty(db.getSingleColumn("SELECT nichtda FROM beleg", false));
+			Assert.ThrowsAny<ZephirException>(() => db.getScalar("SELECT nichtda FROM beleg", true));
+			// the switch holds for one statement only; the connection's setting throws again
+			Assert.ThrowsAny<ZephirException>(() => db.getScalar("SELECT nichtda FROM beleg"));
+			Assert.Equal(1L, Convert.ToInt64(db.getScalar("SELECT 1", false)));
+		}
+
+		[Fact]
+		public void ServerTimeOnRequest()
+		{
+			DateTime server = Convert.ToDateTime(db.getScalar("SELECT NOW()"));
+			DateTime t = db.GetDateTime(true);
+			Assert.Equal(0, t.Millisecond);
+			Assert.True(Math.Abs((t - server).TotalSeconds) < 5);
+			Assert.True(Math.Abs((db.GetDateTime() - t).TotalSeconds) < 5);
+		}
+
+		[Fact]
+		public void LogGoesIntoPerflogThroughSchemaTables()
+		{
+			DB_Connection vorher = ConnectionHelper.CurrentDBConnection;
+			try
+			{
+				ConnectionHelper.CurrentDBConnection = db;
+				DateTime zeit = new DateTime(2025, 3, 4, 5, 6, 7, 890);
+				Assert.True(LogHelper.AddDatabaseLog("Test", zeit, "Eintrag", "eins", null));
+				Assert.Equal("eins", db.gettext("SELECT aSpare1 FROM perflog WHERE aText='Eintrag' AND eGroup='Test' AND Milliseconds=890"));
+			}
+			finally
+			{
+				ConnectionHelper.CurrentDBConnection = vorher;
+			}
+			// the report generator finds a table by its name (underscores dropped, any case)
+			FieldInfo f = typeof(Tables).GetField("PERFLOG", BindingFlags.Static | BindingFlags.IgnoreCase | BindingFlags.DeclaredOnly | BindingFlags.Public);
+			Assert.Same(Tables.Perflog, f.GetValue(null));
+			Assert.Equal("perflog", Tables.Perflog.TableName);
 		}
 	}
 }

@@ -68,7 +68,7 @@ namespace DatabaseLibrary
 		/// A value as a whole SQL literal: NULL, a number (invariant), 1/0, a quoted date
 		/// ('yyyy-MM-dd' or 'yyyy-MM-dd HH:mm:ss') or a quoted escaped text.
 		/// </summary>
-		public static string ValueToDBValue(object Value)
+		public static string ValueToDBValue(this object Value)
 		{
 			if (Value == null || Value is DBNull)
 				return "NULL";
@@ -160,12 +160,12 @@ namespace DatabaseLibrary
 		/// <summary>
 		/// A foreign key value: IDs below 1 become NULL.
 		/// </summary>
-		public static object NullSafeID(int ID)
+		public static object NullSafeID(this int ID)
 		{
 			return ID > 0 ? (object)ID : DBNull.Value;
 		}
 
-		public static object NullSafeID(int? ID)
+		public static object NullSafeID(this int? ID)
 		{
 			return ID.HasValue ? NullSafeID(ID.Value) : DBNull.Value;
 		}

@@ -80,7 +80,7 @@ namespace DatabaseLibrary
 		private int cursor;
 		private bool readStarted;
 		internal int ref_count;
-		private bool autoInc;
+		private bool? autoInc;
 
 		public ZephirDataTable(DB_Connection DbConn, string Sql) : this(DbConn, null, Sql, null, null)
 		{
@@ -197,12 +197,36 @@ namespace DatabaseLibrary
 
 		/// <summary>
 		/// True when the (single) key column is AUTO_INCREMENT: Update leaves it out of an INSERT when
-		/// it is empty and puts the new id into it.
+		/// it is empty and puts the new id into it. Unless a caller sets it, the server's table
+		/// definition says so (asked once, when first needed).
 		/// </summary>
 		public bool AutoInc
 		{
-			get { return this.autoInc; }
+			get
+			{
+				if (this.autoInc == null)
+					this.autoInc = this.KeyIsAutoIncrement();
+				return this.autoInc.Value;
+			}
 			set { this.autoInc = value; }
+		}
+
+		private bool KeyIsAutoIncrement()
+		{
+			if (string.IsNullOrEmpty(this.tableName) || this.keys.Length != 1 || this.dbConn == null)
+				return false;
+			string name = this.tableName.Replace("`", "").Trim();
+			string schema = null;
+			int dot = name.LastIndexOf('.');
+			if (dot > 0)
+			{
+				schema = name.Substring(0, dot);
+				name = name.Substring(dot + 1);
+			}
+			object n = this.dbConn.getScalar("SELECT COUNT(*) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA=COALESCE(?, DATABASE())"
+				+ " AND LOWER(TABLE_NAME)=LOWER(?) AND LOWER(COLUMN_NAME)=LOWER(?) AND EXTRA LIKE '%auto_increment%'",
+				new Parameter("TABLE_SCHEMA", schema), new Parameter("TABLE_NAME", name), new Parameter("COLUMN_NAME", this.keys[0]));
+			return n != null && Convert.ToInt64(n, CultureInfo.InvariantCulture) > 0;
 		}
 
 		public string[] PrimaryKey
@@ -745,7 +769,7 @@ namespace DatabaseLibrary
 		private void Insert(DataRow R)
 		{
 			List<Parameter> values = new List<Parameter>();
-			string autoKey = this.autoInc && this.keys.Length == 1 ? this.keys[0] : null;
+			string autoKey = this.keys.Length == 1 && this.AutoInc ? this.keys[0] : null;
 			foreach (DataColumn c in this.dataTable.Columns)
 			{
 				if (!this.Writable(c))
