@@ -12,6 +12,21 @@ namespace WindowsControlLibrary
 		{
 		}
 
+		public FenvitoBaseForm(CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: base(LizenzTyp, Rolle)
+		{
+		}
+
+		public FenvitoBaseForm(Benutzerverwaltung.User User, CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: base(User, LizenzTyp, Rolle)
+		{
+		}
+
+		public FenvitoBaseForm(CallaTia.LizenzTyp[] LizenzTypen, string Rolle)
+			: base(LizenzTypen, Rolle)
+		{
+		}
+
 		protected void InitFenvitoBaseClass(System.Windows.Forms.Control SuchPanel, System.Windows.Forms.TabControl Formular, bool Suche)
 		{
 			this.InitZephirBaseClass(SuchPanel, Formular, Suche);

@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
@@ -72,6 +74,48 @@ namespace WindowsControlLibrary
 
 		public ZephirBaseForm()
 		{
+			this.BasisAufbauen();
+		}
+
+		/// <summary>
+		/// A mask of the product (licence type) LizenzTyp whose rights the user's role Rolle (code "00"…"FF")
+		/// grants: without the right the buttons Neu, Bearbeiten and Löschen stay disabled.
+		/// </summary>
+		public ZephirBaseForm(CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: this(User.Current, LizenzTyp, Rolle)
+		{
+		}
+
+		/// <summary>
+		/// Like ZephirBaseForm(LizenzTyp, Rolle), for the given user (user and dbConn are his).
+		/// </summary>
+		public ZephirBaseForm(User User, CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: this(User, new CallaTia.LizenzTyp[] { LizenzTyp }, Rolle)
+		{
+		}
+
+		/// <summary>
+		/// A mask that belongs to several products (licence types).
+		/// </summary>
+		public ZephirBaseForm(CallaTia.LizenzTyp[] LizenzTypen, string Rolle)
+			: this(User.Current, LizenzTypen, Rolle)
+		{
+		}
+
+		private ZephirBaseForm(User User, CallaTia.LizenzTyp[] LizenzTypen, string Rolle)
+		{
+			this.user = User;
+			this.dbConn = User != null ? User.Datenbankverbindung : null;
+			this.lizenzTypen = LizenzTypen ?? new CallaTia.LizenzTyp[0];
+			this.rolle = Rolle;
+			this.BasisAufbauen();
+			this.RollenRechteAnlegen();
+		}
+
+		partial void RollenRechteAnlegen();
+
+		private void BasisAufbauen()
+		{
 			this.KeyPreview = true;
 			this.imageList = new ImageList();
 			this.imageList.ColorDepth = ColorDepth.Depth32Bit;
@@ -93,6 +137,7 @@ namespace WindowsControlLibrary
 			this.Controls.Add(this.splitterDetails);
 			this.Controls.Add(this.buttonpanel);
 			this.ErstelleLeiste();
+			this.SuchSchaltflächenAnlegen();
 		}
 
 		/// <summary>
@@ -104,6 +149,7 @@ namespace WindowsControlLibrary
 			this.suchPanel = SuchPanel;
 			this.tcBasis = Formular;
 			this.mitSuche = Suche;
+			this.SuchmodusEinrichten(Suche);
 			this.ChangedHandlerInstallieren(Formular != null ? (Control)Formular : this);
 			if (Suche && SuchPanel != null && SuchPanel.CanFocus)
 				SuchPanel.Focus();
@@ -477,7 +523,7 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected virtual void DatensatzWurdeVerändert()
 		{
-			if (!this.editiermodus)
+			if (!this.editiermodus || this.isLoading)
 				return;
 			this.geändert = true;
 			this.UpdateButtons();
@@ -501,12 +547,12 @@ namespace WindowsControlLibrary
 		protected virtual void UpdateButtons()
 		{
 			bool satz = this.HatDatensatz;
-			this.SchaltflächeAktivieren("Neu", !this.editiermodus);
-			this.SchaltflächeAktivieren("Bearbeiten", !this.editiermodus && satz);
+			this.SchaltflächeAktivieren("Neu", !this.editiermodus && this.HatRecht(RoleAccess.New));
+			this.SchaltflächeAktivieren("Bearbeiten", !this.editiermodus && satz && this.HatRecht(RoleAccess.Edit));
 			this.SchaltflächeAktivieren("Speichern", this.editiermodus);
 			this.SchaltflächeAktivieren("Verwerfen", this.editiermodus);
-			this.SchaltflächeAktivieren("Löschen", !this.editiermodus && satz);
-			this.SchaltflächeAktivieren("Kopieren", !this.editiermodus && satz);
+			this.SchaltflächeAktivieren("Löschen", !this.editiermodus && satz && this.HatRecht(RoleAccess.Delete));
+			this.SchaltflächeAktivieren("Kopieren", !this.editiermodus && satz && this.HatRecht(RoleAccess.New));
 			this.SchaltflächeAktivieren("Drucken", !this.editiermodus && satz);
 			this.SchaltflächeAktivieren("Schnelldrucken", !this.editiermodus && satz);
 			this.SchaltflächeAktivieren("Neuladen", !this.editiermodus);

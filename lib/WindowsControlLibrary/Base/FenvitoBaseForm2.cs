@@ -5,5 +5,23 @@ namespace WindowsControlLibrary.Base
 	/// </summary>
 	public class FenvitoBaseForm2 : ZephirBaseForm2
 	{
+		public FenvitoBaseForm2()
+		{
+		}
+
+		public FenvitoBaseForm2(CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: base(LizenzTyp, Rolle)
+		{
+		}
+
+		public FenvitoBaseForm2(Benutzerverwaltung.User User, CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: base(User, LizenzTyp, Rolle)
+		{
+		}
+
+		public FenvitoBaseForm2(CallaTia.LizenzTyp[] LizenzTypen, string Rolle)
+			: base(LizenzTypen, Rolle)
+		{
+		}
 	}
 }

@@ -5,5 +5,23 @@ namespace WindowsControlLibrary.Base
 	/// </summary>
 	public class FenvitoBaseForm4 : ZephirBaseForm4
 	{
+		public FenvitoBaseForm4()
+		{
+		}
+
+		public FenvitoBaseForm4(CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: base(LizenzTyp, Rolle)
+		{
+		}
+
+		public FenvitoBaseForm4(Benutzerverwaltung.User User, CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: base(User, LizenzTyp, Rolle)
+		{
+		}
+
+		public FenvitoBaseForm4(CallaTia.LizenzTyp[] LizenzTypen, string Rolle)
+			: base(LizenzTypen, Rolle)
+		{
+		}
 	}
 }

@@ -28,6 +28,21 @@ namespace WindowsControlLibrary.Base
 		{
 		}
 
+		public ZephirBaseForm2(CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: base(LizenzTyp, Rolle)
+		{
+		}
+
+		public ZephirBaseForm2(Benutzerverwaltung.User User, CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: base(User, LizenzTyp, Rolle)
+		{
+		}
+
+		public ZephirBaseForm2(CallaTia.LizenzTyp[] LizenzTypen, string Rolle)
+			: base(LizenzTypen, Rolle)
+		{
+		}
+
 		protected override void ErstelleLeiste()
 		{
 			this.toolStripBase = new ToolStrip();

@@ -9,5 +9,20 @@ namespace WindowsControlLibrary.Base
 		public ZephirBaseForm3()
 		{
 		}
+
+		public ZephirBaseForm3(CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: base(LizenzTyp, Rolle)
+		{
+		}
+
+		public ZephirBaseForm3(Benutzerverwaltung.User User, CallaTia.LizenzTyp LizenzTyp, string Rolle)
+			: base(User, LizenzTyp, Rolle)
+		{
+		}
+
+		public ZephirBaseForm3(CallaTia.LizenzTyp[] LizenzTypen, string Rolle)
+			: base(LizenzTypen, Rolle)
+		{
+		}
 	}
 }
