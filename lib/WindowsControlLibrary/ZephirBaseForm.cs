@@ -203,6 +203,24 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// Undoes ChangedHandlerInstallieren for the controls below the given one: their changes no longer
+		/// mark the record as modified.
+		/// </summary>
+		protected void ChangedHandlerDeinstallieren(Control Container)
+		{
+			if (Container == null)
+				return;
+			foreach (Control c in Container.Controls)
+			{
+				IContentchangeableControl cc = c as IContentchangeableControl;
+				if (cc != null)
+					cc.ContentChanged -= this.Steuerelement_ContentChanged;
+				if (cc == null || !(c is UserControl))
+					this.ChangedHandlerDeinstallieren(c);
+			}
+		}
+
+		/// <summary>
 		/// Like Speicherabfrage, but answering No keeps the edit as it is (nothing is thrown away); true when
 		/// the mask may go on.
 		/// </summary>

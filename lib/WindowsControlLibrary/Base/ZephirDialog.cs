@@ -46,6 +46,42 @@ namespace WindowsControlLibrary.Base
 			this.Controls.Add(this.buttonPanel);
 		}
 
+		/// <summary>
+		/// A dialog whose help opens the given chapter of the manual.
+		/// </summary>
+		public ZephirDialog(Helper.HandBuchTyp HandBuchTyp)
+			: this()
+		{
+			this.HandBuchTyp = HandBuchTyp;
+		}
+
+		/// <summary>
+		/// The OK and Abbrechen buttons of buttonPanel under the names the designers use.
+		/// </summary>
+		protected ZephirButton buOK
+		{
+			get { return this.OkButton; }
+		}
+
+		protected ZephirButton buAbbrechen
+		{
+			get { return this.AbbrechenButton; }
+		}
+
+		/// <summary>
+		/// True while the dialog fills its controls: change handlers then ignore the changes.
+		/// </summary>
+		protected bool isLoading = false;
+
+		/// <summary>
+		/// Checks every validatable control below the given one; false when one refused its input (it then
+		/// has the focus).
+		/// </summary>
+		protected bool ValidateAllControls(Control Container)
+		{
+			return Misc.ZephirDialogHelper.ValidateAllControls(Container);
+		}
+
 		private void ButtonPanel_Layout(object sender, LayoutEventArgs e)
 		{
 			int x = this.buttonPanel.ClientSize.Width - 8;
