@@ -168,6 +168,30 @@ namespace WindowsControlLibrary.BaseControls
 		}
 
 		/// <summary>
+		/// The date as the start of a period: its day at 00:00 (DateTime.MinValue when the field is empty).
+		/// Setting it shows that day.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public DateTime DateVon
+		{
+			get { return this.leer ? DateTime.MinValue : this.Value.Date; }
+			set { this.SetzeWert(value.Date); }
+		}
+
+		/// <summary>
+		/// The date as the end of a period: the last moment of its day (DateTime.MaxValue when the field is
+		/// empty). Setting it shows that day.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public DateTime DateBis
+		{
+			get { return this.leer ? DateTime.MaxValue : this.Value.Date.AddDays(1).AddTicks(-1); }
+			set { this.SetzeWert(value.Date); }
+		}
+
+		/// <summary>
 		/// Clears the field (shows no date).
 		/// </summary>
 		public void Empty()

@@ -601,6 +601,15 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			// the new DisplayIndex values hold only after the event
 			if (!e.Cancel && this.IsHandleCreated)
 				this.BeginInvoke(new MethodInvoker(this.OnColumnOrderChanged));
+			if (!e.Cancel)
+				this.OnHeaderEndDrag();
+		}
+
+		/// <summary>
+		/// Called when the user dropped a column header he dragged to another place.
+		/// </summary>
+		protected virtual void OnHeaderEndDrag()
+		{
 		}
 
 		/// <summary>
