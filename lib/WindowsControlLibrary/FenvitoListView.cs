@@ -17,10 +17,20 @@ namespace WindowsControlLibrary
 		public void SetColumnTypes(params FenvitoColumnTypes[] Types)
 		{
 			this.fenvitoColumnTypes = Types ?? new FenvitoColumnTypes[0];
-			ZephirColumnTypes[] z = new ZephirColumnTypes[this.fenvitoColumnTypes.Length];
+			base.SetColumnTypes(Spaltentypen(this.fenvitoColumnTypes));
+		}
+
+		/// <summary>
+		/// The column types of the newer lists for the older ones.
+		/// </summary>
+		internal static ZephirColumnTypes[] Spaltentypen(FenvitoColumnTypes[] Types)
+		{
+			if (Types == null)
+				return new ZephirColumnTypes[0];
+			ZephirColumnTypes[] z = new ZephirColumnTypes[Types.Length];
 			for (int i = 0; i < z.Length; i++)
 			{
-				switch (SpaltenartZuordnung.Art(this.fenvitoColumnTypes[i]))
+				switch (SpaltenartZuordnung.Art(Types[i]))
 				{
 					case Spaltenart.Zahl: z[i] = ZephirColumnTypes.Number; break;
 					case Spaltenart.Datum: z[i] = ZephirColumnTypes.Date; break;
@@ -31,7 +41,7 @@ namespace WindowsControlLibrary
 					default: z[i] = ZephirColumnTypes.String; break;
 				}
 			}
-			base.SetColumnTypes(z);
+			return z;
 		}
 	}
 }
