@@ -1,5 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
+using DatabaseLibrary;
+using DatabaseLibrary.Base;
 
 namespace WindowsControlLibrary.Base
 {
@@ -11,6 +13,22 @@ namespace WindowsControlLibrary.Base
 	{
 		public ZephirBaseDialog()
 		{
+		}
+
+		/// <summary>
+		/// The record the dialog edits (null: none).
+		/// </summary>
+		protected virtual IDatensatz Datensatz
+		{
+			get { return null; }
+		}
+
+		/// <summary>
+		/// The database row the dialog shows, to which the customized extra fields belong (null: none).
+		/// </summary>
+		public virtual IDatabaseRow Record
+		{
+			get { return null; }
 		}
 
 		/// <summary>
