@@ -144,19 +144,32 @@ namespace WindowsControlLibrary
 		/// </summary>
 		private void SuchmodusEinrichten(bool Suche)
 		{
-			this.buOK.Visible = Suche;
-			this.buAbbrechen.Visible = Suche;
-			this.buErweitern.Visible = Suche && this.tcBasis != null;
+			// a mask that brings buttons of these names itself keeps them instead
+			this.buOK.Visible = Suche && !this.HatEigeneSchaltfläche(this, "buOK", this.buOK);
+			this.buAbbrechen.Visible = Suche && !this.HatEigeneSchaltfläche(this, "buAbbrechen", this.buAbbrechen);
+			this.buErweitern.Visible = Suche && this.tcBasis != null && !this.HatEigeneSchaltfläche(this, "buErweitern", this.buErweitern);
 			if (Suche)
 			{
 				this.buOK.BringToFront();
 				this.buAbbrechen.BringToFront();
 				this.buErweitern.BringToFront();
-				if (this.AcceptButton == null)
+				if (this.AcceptButton == null && this.buOK.Visible)
 					this.AcceptButton = this.buOK;
-				if (this.CancelButton == null)
+				if (this.CancelButton == null && this.buAbbrechen.Visible)
 					this.CancelButton = this.buAbbrechen;
 			}
+		}
+
+		private bool HatEigeneSchaltfläche(Control Container, string Name, Control Basis)
+		{
+			foreach (Control c in Container.Controls)
+			{
+				if (c != Basis && c.Name == Name)
+					return true;
+				if (c.HasChildren && this.HatEigeneSchaltfläche(c, Name, Basis))
+					return true;
+			}
+			return false;
 		}
 
 		/// <summary>
