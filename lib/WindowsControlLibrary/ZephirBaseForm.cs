@@ -564,17 +564,7 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected virtual void UpdateButtons()
 		{
-			bool satz = this.HatDatensatz;
-			this.SchaltflächeAktivieren("Neu", !this.editiermodus && this.HatRecht(RoleAccess.New));
-			this.SchaltflächeAktivieren("Bearbeiten", !this.editiermodus && satz && this.HatRecht(RoleAccess.Edit));
-			this.SchaltflächeAktivieren("Speichern", this.editiermodus);
-			this.SchaltflächeAktivieren("Verwerfen", this.editiermodus);
-			this.SchaltflächeAktivieren("Löschen", !this.editiermodus && satz && this.HatRecht(RoleAccess.Delete));
-			this.SchaltflächeAktivieren("Kopieren", !this.editiermodus && satz && this.HatRecht(RoleAccess.New));
-			this.SchaltflächeAktivieren("Drucken", !this.editiermodus && satz);
-			this.SchaltflächeAktivieren("Schnelldrucken", !this.editiermodus && satz);
-			this.SchaltflächeAktivieren("Neuladen", !this.editiermodus);
-			this.SchaltflächeAktivieren("Änderungen", !this.editiermodus && satz);
+			this.PrepareButtons(this.mitSuche);
 		}
 
 		/// <summary>
