@@ -100,6 +100,15 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// The (first) licence type of the mask (LizenzTyp.Init when it was given none).
+		/// </summary>
+		[Browsable(false)]
+		public CallaTia.LizenzTyp LizenzTyp
+		{
+			get { return this.lizenzTypen != null && this.lizenzTypen.Length > 0 ? this.lizenzTypen[0] : CallaTia.LizenzTyp.Init; }
+		}
+
+		/// <summary>
 		/// Whether the user of the mask has the right(s) at the mask's role (true when the mask has no role
 		/// or no user is logged in).
 		/// </summary>
