@@ -1,3 +1,4 @@
+using DatabaseLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.BaseControls;
 using System;

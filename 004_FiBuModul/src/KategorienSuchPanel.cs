@@ -63,11 +63,11 @@ namespace FiBuModul {
 		}
 
 		
-		private void Init1(FenvitoTreeView treeView) {
+		private void Init1(WindowsControlLibrary.BaseControls.ZephirTreeView treeView) {
 
 		}
 
-		private void Init(FenvitoTreeView treeView) {
+		private void Init(WindowsControlLibrary.BaseControls.ZephirTreeView treeView) {
 		
 			try {
 				treeView.BeginUpdate();

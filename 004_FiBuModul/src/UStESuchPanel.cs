@@ -1,3 +1,4 @@
+using DatabaseLibrary;
 using System;
 using System.Collections;
 using System.Drawing;

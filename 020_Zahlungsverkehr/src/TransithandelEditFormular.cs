@@ -571,7 +571,7 @@ namespace Zahlungsverkehr
 				datensatz.BezeichnungE = tbWarenbezeichnung.Text;
 				datensatz.BezeichnungV = tbWarenbezVerkauf.Text;
 				datensatz.Länderschlüssel2 = tbLändercodeV.Text;
-				datensatz.Fällig = dateFälligkeit.ZephirValue;
+				datensatz.Fällig = FenvitoDate.From(dateFälligkeit.ZephirValue);
 
 				// Properties are only persisted here. Before this, the record object holds the new
 				// values in memory only.

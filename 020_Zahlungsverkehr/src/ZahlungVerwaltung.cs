@@ -386,7 +386,7 @@ namespace Zahlungsverkehr
             try
             {
 
-                if (!WindowsControlLibrary.ZephirDialogHelper.ValidateAllControls(gbBank) || !WindowsControlLibrary.ZephirDialogHelper.ValidateAllControls(gbZahlungsart))
+                if (!WindowsControlLibrary.Misc.ZephirDialogHelper.ValidateAllControls(gbBank) || !WindowsControlLibrary.Misc.ZephirDialogHelper.ValidateAllControls(gbZahlungsart))
                     return false;
 
                 if (ucBankverbindung.Bankverbindung == null)

@@ -1755,7 +1755,7 @@ namespace XMLExport.Dialoge
 		/// <summary>
 		/// This form exposes no record through the base class.
 		/// </summary>
-		protected override WindowsControlLibrary.IDatensatz Datensatz
+		protected override DatabaseLibrary.Base.IDatensatz Datensatz
 		{
 			get
 			{

@@ -1,3 +1,5 @@
+using DatabaseLibrary.Base;
+using DatabaseLibrary;
 using WindowsControlLibrary.Base;
 using System;
 using System.Collections;
@@ -2104,7 +2106,7 @@ namespace Betriebskalender.Betriebskalender
 
 		private static ArrayList ArrArbTagObjAusfuellung(int ID, ref ArrayList arrHilfsObj, bool personal)
 		{
-			WindowsControlLibrary.DB_Connection dbConn;
+			DatabaseLibrary.DB_Connection dbConn;
 			User user = User.Current;
 			dbConn = user.Datenbankverbindung;
 			ArrayList alArbTagPer = new ArrayList();
@@ -2301,7 +2303,7 @@ namespace Betriebskalender.Betriebskalender
 		/// <returns></returns>
 		public static bool PersonalToSchicht(DateTime Datum, int MitarbeiterID, ref int SchichtID, ref DateTime von, ref DateTime bis, bool bPersonal)
 		{
-			WindowsControlLibrary.DB_Connection dbConn;
+			DatabaseLibrary.DB_Connection dbConn;
 			User user = User.Current;
 			dbConn = user.Datenbankverbindung;
 

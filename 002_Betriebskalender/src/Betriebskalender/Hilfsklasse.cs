@@ -12,7 +12,7 @@ namespace Betriebskalender.Betriebskalender
     public class Hilfsklasse
     {
         private Betriebskalendar aktBetriebskalendar;
-        private WindowsControlLibrary.DB_Connection dbConn;
+        private DatabaseLibrary.DB_Connection dbConn;
         private Benutzerverwaltung.User user;
 
         public Hilfsklasse()

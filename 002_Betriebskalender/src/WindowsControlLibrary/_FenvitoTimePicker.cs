@@ -1,3 +1,4 @@
+using DatabaseLibrary;
 using WindowsControlLibrary.Misc;
 using System;
 using System.Drawing;

@@ -15,7 +15,7 @@ namespace FiBuModul.FiBuEinrichtung
 	/// Dunning settings stored as a single row in MahnwesenEinrichtung, which is why ID is always 1
 	/// and the row can be neither deleted nor new.
 	/// </summary>
-	public class MahnwesenEinrichtung : Base.ILockableDatensatz
+	public class MahnwesenEinrichtung : DatabaseLibrary.Base.ILockableDatensatz
 	{
 		private User user;
 		private DB_Connection dbConn;

@@ -1,3 +1,4 @@
+using DatabaseLibrary;
 using System;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;

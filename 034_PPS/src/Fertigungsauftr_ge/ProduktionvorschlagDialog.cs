@@ -233,7 +233,7 @@ namespace PPS.Fertigungsaufträge
             this.buProduzieren.Enabled = this.lvProduktion.Items.Count > 0;
         }
 
-        private void ListeLadenAufträge( Wa.ZephirListView lv, IList liste )
+        private void ListeLadenAufträge( Wa.BaseControls.ListViewControl.ZephirListView lv, IList liste )
         {
 			lv.Empty();
             ListViewItem lvi; 

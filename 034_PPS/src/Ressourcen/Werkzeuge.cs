@@ -1,3 +1,5 @@
+using DatabaseLibrary.Base;
+using DatabaseLibrary;
 using System;
 using System.Collections;
 using System.Data;

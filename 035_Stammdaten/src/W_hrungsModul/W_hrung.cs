@@ -1,3 +1,5 @@
+using DatabaseLibrary.Base;
+using DatabaseLibrary;
 using System;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -333,13 +335,13 @@ namespace WährungsModul
 					dbConn.nonquery("insert into waehrung (waehrungID) values("+währungID+")");
 				}
 				dbConn.UpdateValues("waehrung","waehrungID="+währungID,
-					new WindowsControlLibrary.Parameter("aWaehrung",      this.Bezeichnung),
-					new WindowsControlLibrary.Parameter("aKuerzel",       this.Kurzbez),
-					new WindowsControlLibrary.Parameter("fpKurs",         this.Kurs),
-					new WindowsControlLibrary.Parameter("NachkommaStellen",this.Nachkommastellen),
-					new WindowsControlLibrary.Parameter("ZwischenRunden", this.ZwischenRunden),
-					new WindowsControlLibrary.Parameter("aWKZ",           this.WKZ),
-					new WindowsControlLibrary.Parameter("dateAktDatum",   this.Stand));
+					new DatabaseLibrary.Parameter("aWaehrung",      this.Bezeichnung),
+					new DatabaseLibrary.Parameter("aKuerzel",       this.Kurzbez),
+					new DatabaseLibrary.Parameter("fpKurs",         this.Kurs),
+					new DatabaseLibrary.Parameter("NachkommaStellen",this.Nachkommastellen),
+					new DatabaseLibrary.Parameter("ZwischenRunden", this.ZwischenRunden),
+					new DatabaseLibrary.Parameter("aWKZ",           this.WKZ),
+					new DatabaseLibrary.Parameter("dateAktDatum",   this.Stand));
 				// Written inside the same transaction, so a rollback discards both the data and
 				// its history together.
 				History.Save();

@@ -1,3 +1,4 @@
+using DatabaseLibrary.Base;
 using System;
 using WindowsControlLibrary.Misc;
 using System.Collections;

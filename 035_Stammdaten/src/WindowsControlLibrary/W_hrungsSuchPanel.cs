@@ -1,3 +1,4 @@
+using DatabaseLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Windows.Forms;

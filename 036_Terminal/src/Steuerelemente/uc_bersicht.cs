@@ -697,7 +697,7 @@ namespace Terminal.Steuerelemente
 		private TerminalRessourcenPicker ucMitarbeiter;
 		private Benutzerverwaltung.User user;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label3;	
-		private WindowsControlLibrary.DB_Connection dbConn;
+		private DatabaseLibrary.DB_Connection dbConn;
 		private Timer timer;
 		PPS.Fertigungsaufträge.BDE.Zeiterfassung zeit;
 		private WertEinheit taSoll;

@@ -1,3 +1,4 @@
+using DatabaseLibrary;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;

@@ -11,7 +11,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using ZephirFormular;
 
 using ArtikelModul;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -1,5 +1,6 @@
 namespace InventurModul
 {
+using DatabaseLibrary;
 using WindowsControlLibrary.Base;
 	using System;
 	using WindowsControlLibrary.Misc;

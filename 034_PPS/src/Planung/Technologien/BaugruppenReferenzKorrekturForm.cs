@@ -1,3 +1,4 @@
+using DatabaseLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;

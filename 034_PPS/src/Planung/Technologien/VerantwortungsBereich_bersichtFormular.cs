@@ -1,3 +1,4 @@
+using DatabaseLibrary.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using WindowsControlLibrary.Misc;

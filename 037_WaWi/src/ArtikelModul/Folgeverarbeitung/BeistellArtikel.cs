@@ -1,3 +1,4 @@
+using DatabaseLibrary;
 using System;
 using System.Data;
 using WindowsControlLibrary;

@@ -8,7 +8,7 @@ using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using static BelegeModul.Beleg;
 using static System.DateTime;
-using TableColumn = Fenvito.Dal.Schema.TableColumn;
+using TableColumn = DatabaseLibrary.Dal.TableColumn;
 
 namespace ArtikelModul.Rabatte
 {

@@ -1,3 +1,4 @@
+using DatabaseLibrary;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;

@@ -1,3 +1,4 @@
+using DatabaseLibrary;
 using System.Collections;
 using WindowsControlLibrary.Misc;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;

@@ -209,7 +209,7 @@ ORDER BY KID,Nummer
                                 if (r == "{}") r = "";
                                 else if (ZJson.IsJSON(r))
                                 {
-                                    ZJson.IsJSON(r, ref JsonDic);
+                                    ZJson.IsJSON(r, out JsonDic);
                                     // Language preference for multilingual JSON text: "ger" first,
                                     // then "eng", else the first value the dictionary enumerates.
                                     // If the dictionary is empty, r keeps the value TryGetValue

@@ -11,7 +11,7 @@ namespace WaWi.Pakete
     {
         void ControlLaden();
 
-        WindowsControlLibrary.IDatensatz aktDatensatz { get; }
+        DatabaseLibrary.Base.IDatensatz aktDatensatz { get; }
         
         void Neu();
         		

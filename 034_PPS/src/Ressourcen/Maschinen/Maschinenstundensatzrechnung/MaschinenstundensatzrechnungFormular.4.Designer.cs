@@ -35,7 +35,7 @@ namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung
 																											 0,
 																											 0});
 			((System.Windows.Forms.Control)this.tbSummeFixeKostenRüstenBilanziellMaschinenstundensatz).Name = "tbSummeFixeKostenRüstenBilanziellMaschinenstundensatz";
-			((WindowsControlLibrary.FenvitoTextBox)this.tbSummeFixeKostenRüstenBilanziellMaschinenstundensatz).Protected = true;
+			((WindowsControlLibrary.BaseControls.ZephirTextBox)this.tbSummeFixeKostenRüstenBilanziellMaschinenstundensatz).Protected = true;
 			((System.Windows.Forms.TextBoxBase)this.tbSummeFixeKostenRüstenBilanziellMaschinenstundensatz).ReadOnly = true;
 			((System.Windows.Forms.Control)this.tbSummeFixeKostenRüstenBilanziellMaschinenstundensatz).Size = new System.Drawing.Size(120, 21);
 			((System.Windows.Forms.Control)this.tbSummeFixeKostenRüstenBilanziellMaschinenstundensatz).TabIndex = 37;
@@ -68,7 +68,7 @@ namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung
 																											 0,
 																											 0});
 			((System.Windows.Forms.Control)this.tbSummeFixeKostenRüstenKalkulatorischMaschinenstundensatz).Name = "tbSummeFixeKostenRüstenKalkulatorischMaschinenstundensatz";
-			((WindowsControlLibrary.FenvitoTextBox)this.tbSummeFixeKostenRüstenKalkulatorischMaschinenstundensatz).Protected = true;
+			((WindowsControlLibrary.BaseControls.ZephirTextBox)this.tbSummeFixeKostenRüstenKalkulatorischMaschinenstundensatz).Protected = true;
 			((System.Windows.Forms.TextBoxBase)this.tbSummeFixeKostenRüstenKalkulatorischMaschinenstundensatz).ReadOnly = true;
 			((System.Windows.Forms.Control)this.tbSummeFixeKostenRüstenKalkulatorischMaschinenstundensatz).Size = new System.Drawing.Size(120, 21);
 			((System.Windows.Forms.Control)this.tbSummeFixeKostenRüstenKalkulatorischMaschinenstundensatz).TabIndex = 35;

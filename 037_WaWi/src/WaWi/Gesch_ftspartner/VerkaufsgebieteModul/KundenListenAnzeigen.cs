@@ -89,7 +89,7 @@ public class KundenListenAnzeigen : UserControl, IProtectableControl
 		// BeginUpdate and EndUpdate bracket the rebuild so the list redraws once, not once per
 		// customer row.
 		lvKunden.BeginUpdate();
-		((FenvitoListView)lvKunden).Empty();
+		((WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView)lvKunden).Empty();
 		string sql = "SELECT KundenID, aFirm1, aFirm2 FROM kunden WHERE verkaufsgebietID = " + verkaufsgebietsID;
 		zdt = new FenvitoDataTable(dbConn, sql);
 		while (!zdt.EOF)
@@ -99,7 +99,7 @@ public class KundenListenAnzeigen : UserControl, IProtectableControl
 			listViewItem.SubItems[chName.Index].Text = Sprachtools.Translate("{0} {1}", zdt.GetString("aFirm1"), zdt.GetString("aFirm2"));
 			// The tag holds the customer ID that removal later reads back with an int cast.
 			listViewItem.Tag = zdt.GetInt32("KundenID");
-			((FenvitoListView)lvKunden).Items.Add(listViewItem);
+			((WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView)lvKunden).Items.Add(listViewItem);
 			((DataRecordEx)zdt).Next();
 		}
 		lvKunden.EndUpdate();
@@ -128,11 +128,11 @@ public class KundenListenAnzeigen : UserControl, IProtectableControl
 	{
 		// Removal acts only on the first selected customer and does nothing when nothing is
 		// selected.
-		if (((FenvitoListView)lvKunden).SelectedItems.Count == 0)
+		if (((WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView)lvKunden).SelectedItems.Count == 0)
 		{
 			return;
 		}
-		Kunden kunden = new Kunden((int)((FenvitoListView)lvKunden).SelectedItems[0].Tag);
+		Kunden kunden = new Kunden((int)((WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView)lvKunden).SelectedItems[0].Tag);
 		if (kunden != null && MessageBox.Show(this, Sprachtools.Translate("Wollen Sie diesen Kunden wirklich aus diesem Verkaufsgebiet entfernen?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 		{
 			kunden.QueryEditmode();

@@ -1,4 +1,3 @@
-using Mainproject.Dal;
 using DatabaseLibrary.Dal;
 
 namespace Fenvito.Dal.Schema {

@@ -1,6 +1,5 @@
 using DatabaseLibrary.Dal;
 using System.Data.Common;
-using DatabaseLibrary.Dal.Exceptions;
 
 namespace Fenvito.Dal.Schema
 {

@@ -1,6 +1,5 @@
 // ReSharper disable All
 using DatabaseLibrary.Dal;
-using DatabaseLibrary.Dal.Attributes;
 
 namespace Fenvito.Dal.Schema
 {

@@ -1,6 +1,5 @@
 namespace Fenvito.Dal.Schema
 {
-    using Zephir.ServiceConnections;
     using DatabaseLibrary.Dal;
 
     /// <summary>

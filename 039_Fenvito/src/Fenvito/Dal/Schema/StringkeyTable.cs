@@ -1,7 +1,6 @@
 namespace Fenvito.Dal.Schema
 {
     using System;
-    using Zephir.ServiceConnections;
     using DatabaseLibrary.Dal;
 
     /// <summary>

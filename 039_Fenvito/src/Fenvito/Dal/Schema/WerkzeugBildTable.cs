@@ -1,6 +1,4 @@
 using DatabaseLibrary.Dal;
-using Mbs3;
-using Mbs3.Dal;
 
 namespace Fenvito.Dal.Schema
 {

@@ -1,7 +1,5 @@
 using System;
 using DatabaseLibrary.Dal;
-using Mbs3;
-using Mbs3.Dal;
 
 namespace Fenvito.Dal.Schema
 {
