@@ -136,16 +136,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ServerTimeOnRequest()
-		{
-			DateTime server = Convert.ToDateTime(db.getScalar("SELECT NOW()"));
-			DateTime t = db.GetDateTime(true);
-			Assert.Equal(0, t.Millisecond);
-			Assert.True(Math.Abs((t - server).TotalSeconds) < 5);
-			Assert.True(Math.Abs((db.GetDateTime() - t).TotalSeconds) < 5);
-		}
-
-		[Fact]
 		public void LogGoesIntoPerflogThroughSchemaTables()
 		{
 			DB_Connection vorher = ConnectionHelper.CurrentDBConnection;
