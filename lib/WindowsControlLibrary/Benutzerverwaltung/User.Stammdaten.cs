@@ -3,8 +3,7 @@ using WindowsControlLibrary.AnschriftControls;
 namespace WindowsControlLibrary.Benutzerverwaltung
 {
 	/// <summary>
-	/// Der Teil des Benutzers, der Klassen anderer Bereiche liefert (Anschrift, Belegvoreinstellungen,
-	/// Barcodescanner); er kommt in den Bau, sobald diese Klassen es tun.
+	/// Der Teil des Benutzers, der Klassen anderer Bereiche liefert (Anschrift, Belegvoreinstellungen).
 	/// </summary>
 	public partial class User
 	{
@@ -48,10 +47,5 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 				return konfig;
 			}
 		}
-
-		/// <summary>
-		/// Der geöffnete Barcodescanner des Arbeitsplatzes (null, solange keiner geöffnet ist).
-		/// </summary>
-		public static WindowsControlLibrary.Interfaces.ICodeScanner_1D_2D BCD_Scanner { get; set; }
 	}
 }

@@ -52,6 +52,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 
 		private Mandant mandant;
 		private Sprache sprache;
+		private ISOcode isoCode;
 		private byte[] rollenRechte;
 		private int verwaltungsRechte;
 		private Rechte rechte;
@@ -467,11 +468,20 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		}
 
 		/// <summary>
-		/// Der ISO-639-2/B-Code der Benutzersprache (z.B. "ger").
+		/// Der ISO-639-2/B-Code der Benutzersprache (z.B. "ger"), der Schlüssel der mehrsprachigen Texte
+		/// (ZJson). Deutsch ist <see cref="ISOcode.GER"/> selbst, sodass ein Vergleich damit greift.
 		/// </summary>
-		public string ISO639_2B
+		public ISOcode ISO639_2B
 		{
-			get { return Sprache.ISO639_2B; }
+			get
+			{
+				string iso = Sprache.ISO639_2B;
+				if (string.IsNullOrWhiteSpace(iso) || string.Equals(iso.Trim(), ISOcode.GER.ToString(), StringComparison.OrdinalIgnoreCase))
+					return ISOcode.GER;
+				if (isoCode == null || isoCode.ToString() != iso.Trim())
+					isoCode = new ISOcode(iso);
+				return isoCode;
+			}
 		}
 
 		/// <summary>

@@ -1,4 +1,3 @@
-using WährungsModul;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.BankenControls.KontenControls;
 using WindowsControlLibrary.Belege;
@@ -8,7 +7,7 @@ namespace WindowsControlLibrary.Mandanten
 {
 	/// <summary>
 	/// Der Teil des Mandanten, der Stammdaten anderer Bereiche liefert (Anschrift, Bankverbindungen,
-	/// Währung, Steuerarten); er kommt in den Bau, sobald diese Klassen es tun.
+	/// Steuerarten).
 	/// </summary>
 	public partial class Mandant
 	{
@@ -45,14 +44,6 @@ namespace WindowsControlLibrary.Mandanten
 					bankverbindungen = new Bankverbindungen(User.Current, bankverbindungenID);
 				return bankverbindungen;
 			}
-		}
-
-		/// <summary>
-		/// Hauswährung des Mandanten.
-		/// </summary>
-		public Währung Währung
-		{
-			get { return Währung.GetByID(währungID); }
 		}
 
 		public Steuerregelung Steuerregelung
