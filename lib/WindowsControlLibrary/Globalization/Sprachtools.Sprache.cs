@@ -31,6 +31,36 @@ namespace WindowsControlLibrary.Globalization
 		}
 
 		/// <summary>
+		/// Übersetzt die Beschriftungen eines Steuerelements (wie <see cref="ControlÜbersetzen(System.Windows.Forms.Control)"/>)
+		/// in die angegebene Sprache; danach gilt wieder die vorher gesetzte. Sprache null: die gesetzte.
+		/// </summary>
+		public static void ControlÜbersetzen(System.Windows.Forms.Control control, Sprache Sprache)
+		{
+			if (Sprache == null)
+			{
+				ControlÜbersetzen(control);
+				return;
+			}
+			Dictionary<string, string> vorher;
+			lock (sperre)
+			{
+				vorher = aktiveTexte;
+				aktiveTexte = Sprache.Texte ?? new Dictionary<string, string>();
+			}
+			try
+			{
+				ControlÜbersetzen(control);
+			}
+			finally
+			{
+				lock (sperre)
+				{
+					aktiveTexte = vorher;
+				}
+			}
+		}
+
+		/// <summary>
 		/// Übersetzt einen Datentext in die angegebene Sprache, unabhängig von der gesetzten.
 		/// </summary>
 		public static string TranslateVar(Sprache Sprache, string Key)
