@@ -80,7 +80,7 @@ namespace DatabaseLibrary
 		private int cursor;
 		private bool readStarted;
 		internal int ref_count;
-		private bool autoInc;
+		private bool? autoInc;
 
 		public ZephirDataTable(DB_Connection DbConn, string Sql) : this(DbConn, null, Sql, null, null)
 		{
@@ -197,12 +197,36 @@ namespace DatabaseLibrary
 
 		/// <summary>
 		/// True when the (single) key column is AUTO_INCREMENT: Update leaves it out of an INSERT when
-		/// it is empty and puts the new id into it.
+		/// it is empty and puts the new id into it. Unless a caller sets it, the server's table
+		/// definition says so (asked once, when first needed).
 		/// </summary>
 		public bool AutoInc
 		{
-			get { return this.autoInc; }
+			get
+			{
+				if (this.autoInc == null)
+					this.autoInc = this.KeyIsAutoIncrement();
+				return this.autoInc.Value;
+			}
 			set { this.autoInc = value; }
+		}
+
+		private bool KeyIsAutoIncrement()
+		{
+			if (string.IsNullOrEmpty(this.tableName) || this.keys.Length != 1 || this.dbConn == null)
+				return false;
+			string name = this.tableName.Replace("`", "").Trim();
+			string schema = null;
+			int dot = name.LastIndexOf('.');
+			if (dot > 0)
+			{
+				schema = name.Substring(0, dot);
+				name = name.Substring(dot + 1);
+			}
+			object n = this.dbConn.getScalar("SELECT COUNT(*) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA=COALESCE(?, DATABASE())"
+				+ " AND LOWER(TABLE_NAME)=LOWER(?) AND LOWER(COLUMN_NAME)=LOWER(?) AND EXTRA LIKE '%auto_increment%'",
+				new Parameter("TABLE_SCHEMA", schema), new Parameter("TABLE_NAME", name), new Parameter("COLUMN_NAME", this.keys[0]));
+			return n != null && Convert.ToInt64(n, CultureInfo.InvariantCulture) > 0;
 		}
 
 		public string[] PrimaryKey
@@ -263,7 +287,7 @@ namespace DatabaseLibrary
 			this.readStarted = true;
 		}
 
-		public bool Next()
+		public override bool Next()
 		{
 			if (this.cursor < this.table.Count)
 				this.cursor++;
@@ -354,6 +378,11 @@ namespace DatabaseLibrary
 		/// </summary>
 		public bool LocateEx(string[] Columns, object[] Values) => this.LocateFrom(0, Columns, Values);
 
+		/// <summary>
+		/// As LocateEx with one column (the same as Locate).
+		/// </summary>
+		public bool LocateEx(string Column, object Value) => this.LocateFrom(0, new[] { Column }, new[] { Value });
+
 		#endregion
 
 		#region values
@@ -433,6 +462,11 @@ namespace DatabaseLibrary
 		/// True when row Index is new (not yet in the database).
 		/// </summary>
 		public bool IsNew(int Index) => this.table[Index].RowState == DataRowState.Added;
+
+		/// <summary>
+		/// Whether the current row was added and not saved yet.
+		/// </summary>
+		public bool IsNew() => this.IsNew(this.cursor);
 
 		/// <summary>
 		/// Only a diagnostic switch: when set, callers may save although a check reported a problem.
@@ -668,21 +702,23 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
-		/// Writes the changes in its own transaction (nested in a running one).
+		/// Writes the changes in its own transaction (nested in a running one); false when there was
+		/// nothing to write.
 		/// </summary>
-		public void Update()
+		public bool Update()
 		{
-			this.Update(true);
+			return this.Update(true);
 		}
 
 		/// <summary>
 		/// Writes the changes to the table; with Transaktion they go in one transaction (nested in a
-		/// running one), without, each statement on its own (or in the caller's transaction).
+		/// running one), without, each statement on its own (or in the caller's transaction). False
+		/// when there was nothing to write (no row added, changed or deleted).
 		/// </summary>
-		public void Update(bool Transaktion)
+		public bool Update(bool Transaktion)
 		{
 			if (!this.IsTableModified())
-				return;
+				return false;
 			if (string.IsNullOrEmpty(this.tableName) || this.keys.Length == 0)
 				throw new ZephirIllegalOperationException(Misc.Sprachtools2.Translate("Die Tabelle kann ohne Tabellenname und Schlüssel nicht gespeichert werden."));
 			if (Transaktion)
@@ -727,12 +763,13 @@ namespace DatabaseLibrary
 			}
 			this.deletedRows.Clear();
 			this.dataTable.AcceptChanges();
+			return true;
 		}
 
 		private void Insert(DataRow R)
 		{
 			List<Parameter> values = new List<Parameter>();
-			string autoKey = this.autoInc && this.keys.Length == 1 ? this.keys[0] : null;
+			string autoKey = this.keys.Length == 1 && this.AutoInc ? this.keys[0] : null;
 			foreach (DataColumn c in this.dataTable.Columns)
 			{
 				if (!this.Writable(c))
