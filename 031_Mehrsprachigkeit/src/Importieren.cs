@@ -107,7 +107,7 @@ namespace Mehrsprachigkeit
             int Version = 0;
 
             ISOcode coden = new ISOcode("ger");
-            String isoSpracheBzw = User.Current.ISO639_2B;
+            String isoSpracheBzw = User.Current.ISO639_2B.ToString();
 
             DB_Connection dbConn = User.Current.Datenbankverbindung;
             this._ReadXMLDatei(Datei);

@@ -213,7 +213,7 @@ namespace PeriodenAbschluss
         /// </summary>
         ListViewItem lastSelectedItem = null;
  
-        private Mandanten.warteWin wawi;
+        private WindowsControlLibrary.Mandanten.warteWin wawi;
 
         /// <summary> 
         /// Clean up any resources being used.

@@ -381,9 +381,9 @@ namespace Fenvito
         {
             try
             {
-                if (!MdiHelper.BeginAddChild(typeof(Mandanten.ZephirEinrichtungFormular)))
+                if (!MdiHelper.BeginAddChild(typeof(WindowsControlLibrary.Mandanten.ZephirEinrichtungFormular)))
                     return;
-                Mandanten.ZephirEinrichtungFormular zephirEinrichtungFormular = new Mandanten.ZephirEinrichtungFormular();
+                WindowsControlLibrary.Mandanten.ZephirEinrichtungFormular zephirEinrichtungFormular = new WindowsControlLibrary.Mandanten.ZephirEinrichtungFormular();
                 MdiHelper.EndAddChild(zephirEinrichtungFormular);
             }
             catch (Exception ex)

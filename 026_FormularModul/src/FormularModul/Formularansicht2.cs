@@ -234,7 +234,7 @@ namespace FormularModul
 		}
 		private void Laden_(Benutzerverwaltung.User user, int ModulID, int MaskeID, int SubMaskeID, int Variante, ArrayList DocParams, DataSet ds, MailMessage EMHeader, bool komplettesDataset, ReportDocumentErzeugtHandler reportDocumentErzeugt, params SubreportDataSource[] parms)
 		{
-			Mandanten.warteWin va = null;
+			WindowsControlLibrary.Mandanten.warteWin va = null;
 			Cursor vaCursor = this.Cursor;
 			// Decided once per load from the global setting; Show and ShowDialog read it later to
 			// close the form without ever displaying it.
@@ -251,7 +251,7 @@ namespace FormularModul
 				{
 					// Only created for the preview; the finally block clears bDenyClosing first,
 					// because the window can only be closed after that.
-					va = new global::Mandanten.warteWin("Die Druckvorschau wird erstellt ...");
+					va = new WindowsControlLibrary.Mandanten.warteWin("Die Druckvorschau wird erstellt ...");
 					va.timer1.Start();
 					if (!System.Diagnostics.Debugger.IsAttached)
 						va.Show();

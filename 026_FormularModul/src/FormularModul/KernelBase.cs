@@ -211,7 +211,7 @@ namespace FormularModul
 				// ActiveX viewer is not available, and any other value throws.
 				string s_typ = key.GetValue("!CrystalViewer (A,N,S)", "N").ToString().ToUpper();
 
-				if(s_typ == "A" && !Mandanten.ZephirEinrichtungFormular.CheckAxCrystal())
+				if(s_typ == "A" && !WindowsControlLibrary.Mandanten.ZephirEinrichtungFormular.CheckAxCrystal())
 					s_typ = "N";
 
 				if(s_typ == "A")

@@ -15,7 +15,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatensatzbasisLib;
 using WindowsControlLibrary.Mandanten;
 using Datenbankabstraktion;
-using Mandanten.Textbausteine;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;

@@ -16,7 +16,6 @@ using Zephir.Verbindungen;
 
 using Zephir.Kernfunktionen;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Benutzerverwaltung.UserExt;
 using Zephir.Mails;
 using WindowsControlLibrary.Globalization;
 

@@ -10,7 +10,6 @@ using Zephir.ServerInterface;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using CallaTia;
-using CallaTia.Encryption;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interface;

@@ -78,7 +78,7 @@ namespace PPS.Ressourcen
                 ZephirColumnTypes.Text,
                 ZephirColumnTypes.Text);
 
-            user = PPS.Benutzerverwaltung.User.Current;
+            user = WindowsControlLibrary.Benutzerverwaltung.User.Current;
         }
 
         public void VorauswahlSetzen(String nummer)

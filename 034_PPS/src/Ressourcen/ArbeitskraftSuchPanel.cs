@@ -13,7 +13,6 @@ using WindowsControlLibrary.CustomizedControls;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using CallaTia.Principal;
 using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Ressourcen

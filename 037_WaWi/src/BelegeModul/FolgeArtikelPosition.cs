@@ -2226,7 +2226,7 @@ namespace BelegeModul
       }
     }
 
-    public Benutzerverwaltung.Lieferanschrift Lieferanschrift
+    public Lieferanschrift Lieferanschrift
     {
       get
       {

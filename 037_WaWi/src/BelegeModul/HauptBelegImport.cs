@@ -160,7 +160,7 @@ namespace BelegeModul
 		bool ek2vk = true;
 		bool importAlsVKBeleg = true;
 		System.Data.DataSet ds = null;
-		WindowsControlLibrary.MandantXML mandantXML = null;
+		WindowsControlLibrary.Mandanten.MandantXML mandantXML = null;
 		BelegBaseXML belegXML = null;
 		FiBuModul.ZahlungsbedingungXML zbedXML = null;
 		SortedList<int, WindowsControlLibrary.AnschriftXML> listAnschriftenXML = new SortedList<int, WindowsControlLibrary.AnschriftXML>();
@@ -218,8 +218,8 @@ namespace BelegeModul
 		{
 			// Reads row 0 directly from the DataSet. LadeMandant removes that row, so after
 			// LadeXML this reads the next mandant row, if one exists.
-			DataTable dt = ds.Tables[WindowsControlLibrary.MandantXML.TableName];
-			object tempObject = dt.Rows[0][dt.Columns[WindowsControlLibrary.MandantXML.ColName_aZephirVersion]]; 
+			DataTable dt = ds.Tables[WindowsControlLibrary.Mandanten.MandantXML.TableName];
+			object tempObject = dt.Rows[0][dt.Columns[WindowsControlLibrary.Mandanten.MandantXML.ColName_aZephirVersion]]; 
 			return tempObject as String;
 		}
 
@@ -775,10 +775,10 @@ namespace BelegeModul
 		}
 		private void LadeMandant()
 		{
-			DataTable dt = ds.Tables[WindowsControlLibrary.MandantXML.TableName];
+			DataTable dt = ds.Tables[WindowsControlLibrary.Mandanten.MandantXML.TableName];
 			if(dt != null && dt.Rows.Count > 0)
 			{
-				mandantXML = new WindowsControlLibrary.MandantXML(dt, 0);
+				mandantXML = new WindowsControlLibrary.Mandanten.MandantXML(dt, 0);
 				dt.Rows.RemoveAt(0);
 			}
 		}

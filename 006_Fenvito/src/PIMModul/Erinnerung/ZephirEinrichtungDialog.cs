@@ -20,7 +20,7 @@ using WindowsControlLibrary.Globalization;
 
 using BelegeModul;
 using FiBuModul;
-using PIMModul.Mandanten;
+using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 
 namespace PIMModul.Erinnerung

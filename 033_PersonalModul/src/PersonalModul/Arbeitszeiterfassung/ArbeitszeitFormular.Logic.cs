@@ -16,7 +16,6 @@ using PersonalModul.PersonalEinrichtung.Monatsabschluss;
 using PersonalModul.Leiharbeiter;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Benutzerverwaltung.Berechtigungen;
 using WindowsControlLibrary.BaseControls;
 
 using Zephir.Kalender;

@@ -12,7 +12,6 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Globalization.SpracheErfassen;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.LVSortier;
 using WindowsControlLibrary.Misc;

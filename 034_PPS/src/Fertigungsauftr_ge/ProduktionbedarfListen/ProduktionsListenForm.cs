@@ -26,7 +26,6 @@ using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Planung.Technologien.Kalkulation.Controls;
 using System.Text;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Globalization.Datenbasis;
 using WindowsControlLibrary.Belege.DataInterfaces;
 using PPS.Warenbewegungen.Belege;
 using WaWi.Geschäftspartner;

@@ -84,7 +84,7 @@ namespace LagerModul.Konsistenzcheck
         private bool ModusBV = false;
         private ToolBarButton buBVAnalyse;
         private ToolBarButton buBVReparieren;
-        internal static Mandanten.warteWin wawi = null;
+        internal static WindowsControlLibrary.Mandanten.warteWin wawi = null;
         public Lagerkonsistenz lko = new Lagerkonsistenz();
         public List<LagerInkonsistenzAnzeigeObjekt> lbw = new List<LagerInkonsistenzAnzeigeObjekt>();
         public List<BezeichnungObjekt> leo = new List<BezeichnungObjekt>();
@@ -969,7 +969,7 @@ namespace LagerModul.Konsistenzcheck
                     // advances it.
                     if (wawi == null)
                     {
-                        wawi = new Mandanten.warteWin("Analyse läuft...");
+                        wawi = new WindowsControlLibrary.Mandanten.warteWin("Analyse läuft...");
                         wawi.progressBar1.Minimum = 0;
                         wawi.progressBar1.Step = 1;
                     }

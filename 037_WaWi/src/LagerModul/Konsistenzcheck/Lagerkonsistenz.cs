@@ -770,7 +770,7 @@ namespace LagerModul.Konsistenzcheck
         }
         #endregion
 
-        internal static Mandanten.warteWin wawi;
+        internal static WindowsControlLibrary.Mandanten.warteWin wawi;
 
         private ZephirDataTable zdtLVDiff;
     }

@@ -44,7 +44,7 @@ namespace WaWi.Geschäftspartner
 			}
 
 			// A null result falls back to the stored column text as it is.
-			Password = CallaTia.PublicCryptoClass.DecryptString2(encrypted);
+			Password = CallaTia.PublicCryptoClass.DecryptString2(encrypted, null, 0x1);
 
 			if (Password == null)
 			{
@@ -67,7 +67,7 @@ namespace WaWi.Geschäftspartner
 					new Parameter("aServer", this.Server),
 					new Parameter("aParameter", this.Parameter),
 					new Parameter("aUser", this.User),
-					new Parameter("aPassword", CallaTia.PublicCryptoClass.CryptString2(this.Password)??""),
+					new Parameter("aPassword", CallaTia.PublicCryptoClass.CryptString2(this.Password, null, 0x1)??""),
 					new Parameter("dateBegin", Begin),
 					new Parameter("dateEnd", End),
 					new Parameter("aTyp", this.Typ)

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Globalization.Dictionaries;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;

@@ -31,7 +31,6 @@ using WindowsControlLibrary.PaintHandles.Colors;
 using WindowsControlLibrary.PaintHandles.Fonts;
 using WindowsControlLibrary.PaintHandles.Icons;
 using static WaWi.WaWiTools;
-using static WindowsControlLibrary.Benutzerverwaltung.CustomPrinterSettings;
 
 namespace WaWi.Artikel.Lieferantenkatalog
 {

@@ -80,7 +80,6 @@ using WaWi.Geschäftspartner.Anlagengeschaeft;
 using WaWi.Logistik;
 using WindowsControlLibrary.Base.Struktur.Kommunikation;
 using WindowsControlLibrary.Belege.BelegTypXMLHandling;
-using WindowsControlLibrary.Globalization.FmS;
 
 namespace WaWi.Belege.Base
 {
