@@ -25,7 +25,7 @@ namespace WindowsControlLibrary
 		protected DB_Connection dbConn;
 		protected bool isLoading = true;
 
-		private bool automatischeSuche = true;
+		protected bool automatischeSuche = true;
 		private bool sucheBeimStart;
 		private bool sucheNachInitialisierung;
 		private bool extended;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace WindowsControlLibrary.Base
 {
@@ -14,14 +13,54 @@ namespace WindowsControlLibrary.Base
 	public class EnumWrapper : IComparable
 	{
 		private static readonly Dictionary<Type, EnumWrapper[]> werte = new Dictionary<Type, EnumWrapper[]>();
+		private static readonly Dictionary<Type, List<EnumWrapper>> registriert = new Dictionary<Type, List<EnumWrapper>>();
 
 		private readonly int id;
 		private readonly string bezeichnung;
 
+		/// <summary>
+		/// Ein Wert der Aufzählung; er wird in die Liste aufgenommen, die GetValues und GetByID
+		/// liefern.
+		/// </summary>
 		protected EnumWrapper(int id, string bezeichnung)
+			: this(id, bezeichnung, true)
+		{
+		}
+
+		/// <summary>
+		/// Ein Wert der Aufzählung; mit autoAdd false (z.B. für einen zusammengesetzten Wert
+		/// einer Bitmaske) bleibt er aus der Liste, die GetValues und GetByID liefern.
+		/// </summary>
+		protected EnumWrapper(int id, string bezeichnung, bool autoAdd)
 		{
 			this.id = id;
 			this.bezeichnung = bezeichnung;
+			if (autoAdd)
+				Registrieren(this);
+		}
+
+		/// <summary>
+		/// Nimmt "wert" in die Liste seines Typs und der Typen darüber (bis EnumWrapper) auf;
+		/// ein zweiter Wert mit derselben ID wird nicht aufgenommen.
+		/// </summary>
+		private static void Registrieren(EnumWrapper wert)
+		{
+			lock (werte)
+			{
+				for (Type type = wert.GetType(); type != null && type != typeof(EnumWrapper); type = type.BaseType)
+				{
+					List<EnumWrapper> liste;
+					if (!registriert.TryGetValue(type, out liste))
+					{
+						liste = new List<EnumWrapper>();
+						registriert[type] = liste;
+					}
+					if (liste.Exists(delegate(EnumWrapper vorhanden) { return vorhanden.id == wert.id; }))
+						continue;
+					liste.Add(wert);
+					werte.Remove(type);
+				}
+			}
 		}
 
 		/// <summary>
@@ -81,8 +120,18 @@ namespace WindowsControlLibrary.Base
 		}
 
 		/// <summary>
-		/// Alle Werte der Aufzählung "type" (die statischen Felder dieses Typs), in der Reihenfolge
-		/// ihrer Deklaration; das Array hat den Elementtyp "type", damit es die Aufrufer auf ihr
+		/// Die ID, z.B. für eine Abfrage ("(int)(EnumWrapper)wert"); null wird 0.
+		/// </summary>
+		public static explicit operator int(EnumWrapper wert)
+		{
+			if (ReferenceEquals(wert, null))
+				return 0;
+			return wert.id;
+		}
+
+		/// <summary>
+		/// Alle Werte der Aufzählung "type" (die mit autoAdd angelegt wurden), in der Reihenfolge,
+		/// in der sie angelegt wurden; das Array hat den Elementtyp "type", damit es die Aufrufer auf ihr
 		/// eigenes Array casten können.
 		/// </summary>
 		public static Array GetValues(Type type)
@@ -92,20 +141,17 @@ namespace WindowsControlLibrary.Base
 			if (!typeof(EnumWrapper).IsAssignableFrom(type))
 				throw new ArgumentException("Der Typ muss ein von EnumWrapper abgeleiteter typ sein.");
 
+			// Die statischen Felder des Typs legen seine Werte an; erst danach ist die Liste voll.
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+
 			EnumWrapper[] liste;
 			lock (werte)
 			{
 				if (!werte.TryGetValue(type, out liste))
 				{
-					List<EnumWrapper> gefunden = new List<EnumWrapper>();
-					foreach (FieldInfo fi in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
-					{
-						if (!fi.IsInitOnly || !type.IsAssignableFrom(fi.FieldType))
-							continue;
-						EnumWrapper wert = fi.GetValue(null) as EnumWrapper;
-						if (!ReferenceEquals(wert, null) && type.IsInstanceOfType(wert) && !gefunden.Contains(wert))
-							gefunden.Add(wert);
-					}
+					List<EnumWrapper> gefunden;
+					if (!registriert.TryGetValue(type, out gefunden))
+						gefunden = new List<EnumWrapper>();
 					liste = gefunden.ToArray();
 					werte[type] = liste;
 				}

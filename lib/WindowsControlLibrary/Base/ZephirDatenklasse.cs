@@ -67,6 +67,56 @@ namespace WindowsControlLibrary.Base
 			LoadFields(rd);
 		}
 
+		#region Spaltenbeschreibung
+
+		/// <summary>
+		/// Wie eine Eigenschaft mit ihrer Spalte verbunden ist.
+		/// </summary>
+		public enum ColumnDescriptorType
+		{
+			/// <summary>Gelesen und gespeichert.</summary>
+			ReadWrite,
+			/// <summary>Nur gelesen (z.B. eine berechnete Spalte).</summary>
+			ReadOnly,
+			/// <summary>Nur gespeichert, nicht aus der Zeile gelesen (z.B. ein Fremdschlüssel, der beim Speichern nachgeschlagen wird).</summary>
+			WriteOnly
+		}
+
+		/// <summary>
+		/// Kennzeichnet eine Eigenschaft der Datenklasse, die in der Spalte "ColumnName" ihrer
+		/// Tabelle steht.
+		/// </summary>
+		[AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false, Inherited = true)]
+		public sealed class StoredInDatabaseAttribute : Attribute
+		{
+			private readonly string columnName;
+			private ColumnDescriptorType columnType = ColumnDescriptorType.ReadWrite;
+
+			public StoredInDatabaseAttribute(string columnName)
+			{
+				this.columnName = columnName;
+			}
+
+			/// <summary>
+			/// Der Name der Spalte.
+			/// </summary>
+			public string ColumnName
+			{
+				get { return columnName; }
+			}
+
+			/// <summary>
+			/// Ob die Spalte gelesen, gespeichert oder beides wird.
+			/// </summary>
+			public ColumnDescriptorType ColumnType
+			{
+				get { return columnType; }
+				set { columnType = value; }
+			}
+		}
+
+		#endregion
+
 		#region Von der abgeleiteten Klasse
 
 		/// <summary>

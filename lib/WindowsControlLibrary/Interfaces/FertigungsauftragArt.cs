@@ -35,7 +35,15 @@ namespace WindowsControlLibrary.Interfaces
 			FertigungsauftragArt art = GetByID(id);
 			if (art == null)
 				return "";
-			return art.Bezeichnung.Length > 0 ? art.Bezeichnung.Substring(0, 1).ToUpper() : "";
+			return art.Kürzel;
+		}
+
+		/// <summary>
+		/// Das Kürzel dieser Art, das vor die Auftragsnummer gestellt wird ("K", "L", "U").
+		/// </summary>
+		public string Kürzel
+		{
+			get { return Bezeichnung.Length > 0 ? Bezeichnung.Substring(0, 1).ToUpper() : ""; }
 		}
 	}
 }

@@ -1,12 +1,22 @@
 namespace WindowsControlLibrary.Interfaces
 {
 	/// <summary>
-	/// Ein Fertigungsauftrag ist ein Produktionsauftrag oder ein Angebot (Spalte bFertigungsauftragTyp).
+	/// Ein Fertigungsauftrag ist ein (verbindlicher) Produktionsauftrag oder ein Angebot
+	/// (Spalte bFertigungsauftragTyp). Die Teile nennen die beiden Werte unterschiedlich; die
+	/// Namen mit demselben Wert bezeichnen dasselbe.
 	/// </summary>
 	public enum FertigungsauftragTyp
 	{
 		Produktion = 0,
 		Auftrag = 0,
-		Angebot = 1
+		Normal = 0,
+		Fertigungsauftrag = 0,
+		FeAuftrag = 0,
+		Produktionsauftrag = 0,
+		VerbindlicherFertigungsauftrag = 0,
+		Angebot = 1,
+		Fertigungsangebot = 1,
+		Ferigungsangebot = 1,
+		FeAngebot = 1
 	}
 }

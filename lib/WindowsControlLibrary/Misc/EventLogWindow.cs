@@ -8,7 +8,7 @@ namespace WindowsControlLibrary.Misc
 {
 	/// <summary>
 	/// Zeigt eine längere Meldung (Protokoll, Liste von Hinweisen) in einem Textfeld an, aus
-	/// dem sie kopiert werden kann; geschlossen wird mit OK.
+	/// dem sie kopiert werden kann; geschlossen wird mit OK (oder mit den Knöpfen einer Frage).
 	/// </summary>
 	public class EventLogWindow : ZephirBaseDialog
 	{
@@ -22,11 +22,94 @@ namespace WindowsControlLibrary.Misc
 		}
 
 		public EventLogWindow(string text, string titel)
+			: this(text, titel, MessageBoxButtons.OK)
+		{
+		}
+
+		/// <summary>
+		/// Die Meldung mit einer Frage: statt OK zeigt das Fenster die Knöpfe "knöpfe" (wie
+		/// MessageBox); ShowDialog liefert das Ergebnis des gedrückten Knopfes.
+		/// </summary>
+		public EventLogWindow(string text, string titel, MessageBoxButtons knöpfe)
 		{
 			InitializeComponent();
 			Text = titel ?? "";
 			textbox.Text = (text ?? "").Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
 			textbox.Select(0, 0);
+			if (knöpfe != MessageBoxButtons.OK)
+				KnöpfeSetzen(knöpfe);
+		}
+
+		/// <summary>
+		/// Ersetzt den OK-Knopf durch die Knöpfe "knöpfe", rechts unten nebeneinander.
+		/// </summary>
+		private void KnöpfeSetzen(MessageBoxButtons knöpfe)
+		{
+			DialogResult[] ergebnisse;
+			switch (knöpfe)
+			{
+				case MessageBoxButtons.OKCancel:
+					ergebnisse = new DialogResult[] { DialogResult.OK, DialogResult.Cancel };
+					break;
+				case MessageBoxButtons.AbortRetryIgnore:
+					ergebnisse = new DialogResult[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore };
+					break;
+				case MessageBoxButtons.YesNoCancel:
+					ergebnisse = new DialogResult[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
+					break;
+				case MessageBoxButtons.YesNo:
+					ergebnisse = new DialogResult[] { DialogResult.Yes, DialogResult.No };
+					break;
+				case MessageBoxButtons.RetryCancel:
+					ergebnisse = new DialogResult[] { DialogResult.Retry, DialogResult.Cancel };
+					break;
+				default:
+					ergebnisse = new DialogResult[] { DialogResult.OK };
+					break;
+			}
+
+			SuspendLayout();
+			Controls.Remove(buOK);
+			buOK.Dispose();
+			AcceptButton = null;
+			CancelButton = null;
+
+			int x = ClientSize.Width - 8;
+			for (int i = ergebnisse.Length - 1; i >= 0; i--)
+			{
+				Button knopf = new Button();
+				knopf.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+				knopf.DialogResult = ergebnisse[i];
+				knopf.Size = new Size(100, 24);
+				x -= knopf.Width;
+				knopf.Location = new Point(x, 316);
+				x -= 8;
+				knopf.Name = "bu" + ergebnisse[i];
+				knopf.TabIndex = 2 + i;
+				knopf.Text = KnopfText(ergebnisse[i]);
+				knopf.UseVisualStyleBackColor = true;
+				Controls.Add(knopf);
+				if (i == 0)
+					AcceptButton = knopf;
+				if (ergebnisse[i] == DialogResult.Cancel || (ergebnisse.Length == 2 && ergebnisse[i] == DialogResult.No))
+					CancelButton = knopf;
+			}
+			ResumeLayout(false);
+			PerformLayout();
+		}
+
+		private static string KnopfText(DialogResult ergebnis)
+		{
+			switch (ergebnis)
+			{
+				case DialogResult.Yes: return Sprachtools.Translate("Ja");
+				case DialogResult.No: return Sprachtools.Translate("Nein");
+				case DialogResult.Cancel: return Sprachtools.Translate("Abbrechen");
+				case DialogResult.Abort: return Sprachtools.Translate("Abbrechen");
+				case DialogResult.Retry: return Sprachtools.Translate("Wiederholen");
+				case DialogResult.Ignore: return Sprachtools.Translate("Ignorieren");
+				default: return Sprachtools.Translate("OK");
+			}
 		}
 
 		private void InitializeComponent()

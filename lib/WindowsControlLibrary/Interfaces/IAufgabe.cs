@@ -1,0 +1,13 @@
+namespace WindowsControlLibrary.Interfaces
+{
+	/// <summary>
+	/// Eine Aufgabe eines Projekts (ProjektModul.Aufgaben.Aufgabe), wie sie Teile ohne Verweis
+	/// auf das Projektmodul anzeigen: laufende Nummer und Bezeichnung.
+	/// </summary>
+	public interface IAufgabe
+	{
+		int Nummer { get; }
+
+		string Bezeichnung { get; }
+	}
+}
