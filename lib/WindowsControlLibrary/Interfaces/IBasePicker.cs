@@ -7,6 +7,6 @@ namespace WindowsControlLibrary.Interfaces
 	{
 		int DatensatzID { get; set; }
 
-		string Bezeichnung { get; set; }
+		string Bezeichnung { get; }
 	}
 }
