@@ -30,6 +30,7 @@ namespace WindowsControlLibrary
 		private bool sucheNachInitialisierung;
 		private bool extended;
 		private bool protectedSperre;
+		private bool noAutoFocus;
 		private readonly Timer suchTimer;
 
 		/// <summary>
@@ -136,6 +137,23 @@ namespace WindowsControlLibrary
 			set { protectedSperre = value; }
 		}
 
+		/// <summary>
+		/// true: die Ergebnisliste nimmt sich den Fokus nicht, wenn die Maus darüber fährt (z.B.
+		/// solange eine Rückfrage offen ist).
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool NoAutoFocus
+		{
+			get { return noAutoFocus; }
+			set
+			{
+				noAutoFocus = value;
+				ZephirListView liste = ActiveListView;
+				if (liste != null)
+					liste.NoAutoFocus = value;
+			}
+		}
+
 		#endregion
 
 		#region Überschreibbare Methoden
@@ -145,6 +163,15 @@ namespace WindowsControlLibrary
 		/// </summary>
 		public virtual void SucheBeginnen()
 		{
+		}
+
+		/// <summary>
+		/// Sucht wie SucheBeginnen, aber einschließlich der Fremdleistungsartikel (nur Panels,
+		/// die Artikel zeigen, unterscheiden das; alle anderen suchen wie sonst).
+		/// </summary>
+		public virtual void SucheBeginnenMitFremdleistungsartikeln()
+		{
+			SucheBeginnen();
 		}
 
 		/// <summary>
