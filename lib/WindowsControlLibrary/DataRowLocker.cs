@@ -296,6 +296,15 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// Nach dem Speichern: erhöht die Version (Modify) und gibt die eigene Sperre frei.
+		/// </summary>
+		public virtual void Modify_and_LeaveEditmode()
+		{
+			Modify();
+			LeaveEditmode();
+		}
+
+		/// <summary>
 		/// 0: der Datensatz ist frei, 1: dieser Benutzer hat ihn gesperrt, -1: ein anderer Benutzer.
 		/// </summary>
 		public sbyte CheckEditmode()
