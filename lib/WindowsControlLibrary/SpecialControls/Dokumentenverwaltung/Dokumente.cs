@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -119,6 +120,81 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 			for (int i = 1; i < spalten.Length; i++)
 				platzhalter.Add("@p" + i);
 			db.nonquery("INSERT INTO " + tabelle + " (" + string.Join(", ", namen.ToArray()) + ") VALUES (" + string.Join(", ", platzhalter.ToArray()) + ")", parameter.ToArray());
+		}
+
+		/// <summary>
+		/// Gibt einem neuen Datensatz (zielID) die Dokumente eines Vorlagedatensatzes (quellID) der
+		/// Dokumententabelle "tabelle" mit. Mit dateienKopieren werden die Dateien in die Ablage des
+		/// neuen Datensatzes kopiert (das Ablageverzeichnis endet mit der ID des Datensatzes), sonst
+		/// verweisen die neuen Zeilen auf die Dateien der Vorlage.
+		/// </summary>
+		public static void DokumenteKopieren(int quellID, int zielID, string tabelle, bool dateienKopieren)
+		{
+			if (string.IsNullOrEmpty(tabelle) || quellID == zielID)
+				return;
+			DB_Connection db = User.Current.Datenbankverbindung;
+			List<object[]> zeilen = new List<object[]>();
+			using (IDataReaderEx dr = db.getResultReaderEx("SELECT * FROM " + tabelle + " WHERE DOKUMENTENID=@id ORDER BY ID",
+				new Parameter[] { new Parameter("@id", quellID) }))
+			{
+				while (dr.Read())
+				{
+					object[] werte = new object[spalten.Length];
+					for (int i = 0; i < spalten.Length; i++)
+					{
+						int index = Spalte(dr, spalten[i]);
+						werte[i] = index < 0 || dr.IsDBNull(index) ? null : dr.GetValue(index);
+					}
+					zeilen.Add(werte);
+				}
+			}
+
+			string quelle = quellID.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			string ziel = zielID.ToString(System.Globalization.CultureInfo.InvariantCulture);
+			foreach (object[] werte in zeilen)
+			{
+				werte[1] = zielID;
+				if (dateienKopieren)
+				{
+					string pfad = Convert.ToString(werte[2]);
+					string verzeichnis = Convert.ToString(werte[4]);
+					string name = Convert.ToString(werte[3]);
+					if (string.IsNullOrEmpty(name) && !string.IsNullOrEmpty(pfad))
+						name = Path.GetFileName(pfad);
+					string zielVerzeichnis = verzeichnis.TrimEnd('\\', '/');
+					if (zielVerzeichnis.EndsWith(quelle, StringComparison.Ordinal))
+						zielVerzeichnis = zielVerzeichnis.Substring(0, zielVerzeichnis.Length - quelle.Length) + ziel;
+					else
+						zielVerzeichnis = Path.Combine(zielVerzeichnis, ziel);
+					string neuerPfad = Path.Combine(zielVerzeichnis, name);
+					if (!string.IsNullOrEmpty(pfad) && File.Exists(pfad))
+					{
+						Directory.CreateDirectory(zielVerzeichnis);
+						File.Copy(pfad, neuerPfad, true);
+					}
+					werte[2] = neuerPfad;
+					werte[4] = zielVerzeichnis;
+					werte[12] = ziel;
+				}
+				List<string> namen = new List<string>();
+				List<string> platzhalter = new List<string>();
+				List<Parameter> parameter = new List<Parameter>();
+				for (int i = 1; i < spalten.Length; i++)
+				{
+					namen.Add(spalten[i]);
+					platzhalter.Add("@p" + i);
+					parameter.Add(new Parameter("@p" + i, werte[i] ?? DBNull.Value));
+				}
+				db.nonquery("INSERT INTO " + tabelle + " (" + string.Join(", ", namen.ToArray()) + ") VALUES (" + string.Join(", ", platzhalter.ToArray()) + ")", parameter.ToArray());
+			}
+		}
+
+		private static int Spalte(IDataRecord dr, string name)
+		{
+			for (int i = 0; i < dr.FieldCount; i++)
+				if (string.Equals(dr.GetName(i), name, StringComparison.OrdinalIgnoreCase))
+					return i;
+			return -1;
 		}
 	}
 }

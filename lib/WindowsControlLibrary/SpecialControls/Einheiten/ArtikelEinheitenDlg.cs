@@ -125,7 +125,7 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			}
 			Einheit bezug = ekEinheit ?? vkEinheit;
 			IEnumerable<Einheit> weitere = bezug != null
-				? (IEnumerable<Einheit>)EinheitenTabelle.GetEinheitenByKategorie(bezug.Kategorie)
+				? EinheitenTabelle.EinheitenDerKategorie(bezug.Kategorie)
 				: EinheitenTabelle.GetAllEinheiten();
 			foreach (Einheit einheit in weitere)
 				if (!einheit.Gesperrt && einheit.ID != 0 && !gezeigt.Contains(einheit))

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace WindowsControlLibrary.SpecialControls.Einheiten
@@ -154,13 +155,21 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			return basis ?? erste;
 		}
 
-		public static Einheit[] GetEinheitenByKategorie(EinheitKategorie kategorie)
+		/// <summary>
+		/// Die Einheiten einer Kategorie als ArrayList (die Aufrufer füllen damit Auswahllisten).
+		/// </summary>
+		public static ArrayList GetEinheitenByKategorie(EinheitKategorie kategorie)
+		{
+			return new ArrayList(EinheitenDerKategorie(kategorie));
+		}
+
+		internal static List<Einheit> EinheitenDerKategorie(EinheitKategorie kategorie)
 		{
 			List<Einheit> liste = new List<Einheit>();
 			foreach (Einheit e in GetEinheiten().einheiten)
 				if (EinheitKategorie.SindGleich(e.Kategorie, kategorie))
 					liste.Add(e);
-			return liste.ToArray();
+			return liste;
 		}
 
 		public static List<Einheit> GetAllEinheiten()
@@ -181,7 +190,7 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 		/// </summary>
 		internal static List<Einheit> Zeiteinheiten()
 		{
-			List<Einheit> liste = new List<Einheit>(GetEinheitenByKategorie(EinheitKategorie.Zeit));
+			List<Einheit> liste = EinheitenDerKategorie(EinheitKategorie.Zeit);
 			liste.Sort((a, b) => a.Faktor.CompareTo(b.Faktor));
 			return liste;
 		}

@@ -257,8 +257,8 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 		{
 			if (we == null || we.aktEinheit == null)
 				return we;
-			Einheit[] einheiten = EinheitenTabelle.GetEinheitenByKategorie(we.aktEinheit.Kategorie);
-			Array.Sort(einheiten, (a, b) => b.Faktor.CompareTo(a.Faktor));
+			List<Einheit> einheiten = EinheitenTabelle.EinheitenDerKategorie(we.aktEinheit.Kategorie);
+			einheiten.Sort((a, b) => b.Faktor.CompareTo(a.Faktor));
 			decimal betrag = Math.Abs(we.wert * we.aktEinheit.Faktor);
 			foreach (Einheit e in einheiten)
 			{
