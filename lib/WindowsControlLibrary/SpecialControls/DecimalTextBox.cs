@@ -12,7 +12,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// (z.B. "n2") in der Kultur des Benutzers. Beim Verlassen wird die Eingabe geprüft und
 	/// formatiert; Tasten, die in keiner Zahl vorkommen, werden verworfen.
 	/// </summary>
-	public class DecimalTextBox : ZephirTextBox, IValidatableControl
+	public class DecimalTextBox : FenvitoTextBox, IValidatableControl
 	{
 		private decimal minValue = decimal.MinValue;
 		private decimal maxValue = decimal.MaxValue;

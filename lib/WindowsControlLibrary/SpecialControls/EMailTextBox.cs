@@ -11,7 +11,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// Eingabefeld für E-Mail-Adressen: prüft beim Verlassen die Form der Adresse und öffnet mit
 	/// Doppelklick das Mailprogramm.
 	/// </summary>
-	public class EMailTextBox : ZephirTextBox, IValidatableControl
+	public class EMailTextBox : FenvitoTextBox, IValidatableControl
 	{
 		private static readonly Regex adresse = new Regex(@"^[^@\s;,]+@[^@\s;,]+\.[^@\s;,]+$", RegexOptions.Compiled);
 		private readonly ErrorProvider errorProvider = new ErrorProvider();

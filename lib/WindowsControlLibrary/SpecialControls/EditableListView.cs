@@ -14,7 +14,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// ItemBearbeiten aus; die Maske ändert dann die Zeilen. Geschützt (Protected) gibt es nur
 	/// noch das Ansehen (ItemActivateAktion.EditIfProtected).
 	/// </summary>
-	public class EditableListView : ZephirListView
+	public class EditableListView : FenvitoListView
 	{
 		public event ListViewEditEventHandler ItemHinzufügen;
 		public event ListViewEditEventHandler ItemBearbeiten;

@@ -9,7 +9,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// <summary>
 	/// Eingabefeld für ganze Zahlen (int): typisierter Wert, Grenzen, Format in der Kultur des Benutzers; nur Ziffern und Vorzeichen werden angenommen.
 	/// </summary>
-	public class IntegerTextBox : ZephirTextBox, IValidatableControl
+	public class IntegerTextBox : FenvitoTextBox, IValidatableControl
 	{
 		private int minValue = int.MinValue;
 		private int maxValue = int.MaxValue;

@@ -9,7 +9,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// <summary>
 	/// Eingabefeld für große ganze Zahlen (long): typisierter Wert, Grenzen, Format in der Kultur des Benutzers.
 	/// </summary>
-	public class LongIntTextBox : ZephirTextBox, IValidatableControl
+	public class LongIntTextBox : FenvitoTextBox, IValidatableControl
 	{
 		private long minValue = long.MinValue;
 		private long maxValue = long.MaxValue;

@@ -76,7 +76,7 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 	/// Unterzeilen, die eingerückt unter ihr stehen und sich auf- und zuklappen lassen (Klick auf
 	/// die Einrückung, Doppelklick bei CollapseOnDblClick, Tasten + - * und Pfeil links/rechts).
 	/// </summary>
-	public class TreeListView : ZephirListView
+	public class TreeListView : FenvitoListView
 	{
 		public event TreeListViewCancelEventHandler BeforeExpand;
 		public event TreeListViewCancelEventHandler BeforeCollapse;
