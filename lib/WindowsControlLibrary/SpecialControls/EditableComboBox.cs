@@ -582,6 +582,32 @@ namespace WindowsControlLibrary.SpecialControls
 			SelectedID = id;
 		}
 
+		/// <summary>
+		/// Die Einträge der Liste (ID, Text), für den Bearbeitungsdialog (ComboContentEdit).
+		/// </summary>
+		internal List<KeyValuePair<long, string>> Einträge()
+		{
+			EnsureInited();
+			List<KeyValuePair<long, string>> liste = new List<KeyValuePair<long, string>>();
+			foreach (object o in Items)
+			{
+				Eintrag e = o as Eintrag;
+				if (e != null)
+					liste.Add(new KeyValuePair<long, string>(e.ID, e.Text));
+			}
+			return liste;
+		}
+
+		/// <summary>
+		/// Löscht den Eintrag "id" aus der Tabelle der Liste (für ComboContentEdit).
+		/// </summary>
+		internal void EintragLöschen(long id)
+		{
+			if (dbConn == null || string.IsNullOrEmpty(tabelle))
+				return;
+			dbConn.nonquery("DELETE FROM " + tabelle + " WHERE " + idSpalte + "=@ID", new Parameter[] { new Parameter("@ID", id) });
+		}
+
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.F2 && e.Modifiers == Keys.None && bearbeitenErlauben && !Protected && !isReadOnly)
