@@ -4,13 +4,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
-namespace WaWi.JALRONO
+namespace WindowsControlLibrary.Misc
 {
 	/// <summary>
-	/// Modaler Fortschrittsdialog, dessen Arbeit (Workerthread) in einem BackgroundWorker läuft:
-	/// ShowDialog startet sie mit dem Argument des Konstruktors, sie meldet über den
-	/// ZephirBackgroundWorker und der Dialog schließt sich an ihrem Ende selbst: OK, wenn sie
-	/// durchlief, Cancel, wenn sie Cancel setzte, der Benutzer abbrach oder ein Fehler kam (Fehler).
+	/// Modaler Fortschrittsdialog, dessen Arbeit (Workerthread) in einem ZephirBackgroundWorker läuft:
+	/// ShowDialog startet sie mit dem Argument des Konstruktors; was sie dem Worker meldet (Text,
+	/// Bereich, Stand, Meldungen), zeigt der Dialog. An ihrem Ende schließt er sich selbst: OK, wenn
+	/// sie durchlief, Cancel, wenn sie Cancel setzte, der Benutzer abbrach oder ein Fehler kam (Fehler).
 	/// Result ist das Ergebnis, das sie in DoWorkEventArgs.Result gab.
 	/// </summary>
 	public class ProgressDialogBGW : ProgressDialogBasis
@@ -37,9 +37,24 @@ namespace WaWi.JALRONO
 		public ProgressDialogBGW(string text, object argument)
 		{
 			this.argument = argument;
-			worker = new ZephirBackgroundWorker(this);
+			worker = new ZephirBackgroundWorker();
 			worker.DoWork += ArbeitAusführen;
 			worker.RunWorkerCompleted += ArbeitBeendet;
+			worker.TextChanged += delegate { SetDescription(worker.Text); };
+			worker.ValueChanged += delegate
+			{
+				int minimum = worker.Minimum;
+				int maximum = Math.Max(minimum, worker.Maximum);
+				int wert = worker.Value;
+				Ausführen(delegate
+				{
+					ProgressBar.Minimum = Math.Min(ProgressBar.Minimum, minimum);
+					ProgressBar.Maximum = maximum;
+					ProgressBar.Minimum = minimum;
+					ProgressBar.Value = Math.Max(minimum, Math.Min(maximum, wert));
+				});
+			};
+			worker.MessageBoxRequested += MeldungZeigen;
 			if (!string.IsNullOrEmpty(text))
 				SetDescription(text);
 		}
@@ -95,6 +110,7 @@ namespace WaWi.JALRONO
 		protected override void Abbrechen()
 		{
 			base.Abbrechen();
+			worker.Aborted = true;
 			if (worker.IsBusy && worker.WorkerSupportsCancellation)
 				worker.CancelAsync();
 		}
@@ -122,28 +138,59 @@ namespace WaWi.JALRONO
 					throw;
 				}
 			}
-			if (worker.Cancel)
-				e.Cancel = true;
 		}
 
 		private void ArbeitBeendet(object sender, RunWorkerCompletedEventArgs e)
 		{
-			bool abgebrochen = worker.Cancel || Aborted;
+			bool abgebrochen = Aborted || worker.Aborted;
 			if (e.Error != null)
 			{
 				fehler = e.Error;
 				abgebrochen = true;
 			}
 			else if (e.Cancelled)
+			{
 				abgebrochen = true;
+				if (worker.DoWorkEventArgs != null)
+					result = worker.DoWorkEventArgs.Result;
+			}
 			else
 				result = e.Result;
-			if (e.Error == null && e.Cancelled && worker.DoWorkEventArgs != null)
-				result = worker.DoWorkEventArgs.Result;
 			if (fehler != null && !IsDisposed)
 				MessageBox.Show(this, fehler.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			if (!IsDisposed)
 				CloseDialog(abgebrochen);
+		}
+
+		/// <summary>
+		/// Zeigt eine Meldung der Arbeit über dem Dialog; die Arbeit wartet, bis sie bestätigt ist.
+		/// </summary>
+		private void MeldungZeigen(object sender, ZephirBackgroundWorkerMessageEventArgs e)
+		{
+			MethodInvoker zeigen = delegate
+			{
+				MessageBox.Show(IsDisposed ? null : this, e.Text, e.Überschrift, MessageBoxButtons.OK, e.Icon);
+			};
+			if (!IsDisposed && IsHandleCreated && InvokeRequired)
+				Invoke(zeigen);
+			else
+				zeigen();
+		}
+
+		/// <summary>
+		/// Führt "aktion" im Thread des Dialogs aus (aus der Arbeit heraus über Invoke).
+		/// </summary>
+		public void InvokeIfRequired(MethodInvoker aktion)
+		{
+			if (aktion == null)
+				return;
+			if (InvokeRequired)
+			{
+				if (!IsDisposed)
+					Invoke(aktion);
+			}
+			else
+				aktion();
 		}
 
 		protected override void Dispose(bool disposing)
