@@ -63,6 +63,7 @@ namespace WindowsControlLibrary.Strukturen
 		public static readonly StrukturTyp AK = Arbeitskraft;
 		public static readonly StrukturTyp Mitarbeiter = Arbeitskraft;
 		public static readonly StrukturTyp Personal = Arbeitskraft;
+		public static readonly StrukturTyp Arbeitskräfte = Arbeitskraft;
 
 		public static readonly StrukturTyp Arbeitskraftpool = new StrukturTyp(5, Sprachtools.Translate("Arbeitskraftpool"));
 		public static readonly StrukturTyp Personalpool = Arbeitskraftpool;

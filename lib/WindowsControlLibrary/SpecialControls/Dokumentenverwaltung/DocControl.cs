@@ -20,7 +20,7 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 	public class DocControl : UserControl, IProtectableControl
 	{
 		/// <summary>
-		/// Die in dieser Sitzung hinzugefügten Dateien (Zielpfade).
+		/// Die in dieser Sitzung hinzugefügten Dateien, paarweise: ID der Zeile in der Dokumententabelle, Zielpfad.
 		/// </summary>
 		public ArrayList arrNeueDateien = new ArrayList();
 
@@ -342,7 +342,9 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 					dok.ZielVerzeichnis = dokumentenID.ToString(CultureInfo.InvariantCulture);
 					dok.SetFileInformations();
 					docDataTable = dok.SetDataTable(Ablage);
-					dok.Add(docDataTable);
+					int neueID = dok.Add(docDataTable);
+					// Paare: ID der neuen Zeile, Pfad der abgelegten Datei (zum Verwerfen).
+					arrNeueDateien.Add(neueID);
 					arrNeueDateien.Add(docDataTable.GetString("APFAD"));
 				}
 				catch (Exception ex)

@@ -95,9 +95,10 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		}
 
 		/// <summary>
-		/// Kopiert die Datei in ihr Zielverzeichnis und trägt sie in die Dokumententabelle ein.
+		/// Kopiert die Datei in ihr Zielverzeichnis und trägt sie in die Dokumententabelle ein;
+		/// liefert die ID der neuen Zeile.
 		/// </summary>
-		public void Add(DataRecordEx satz)
+		public int Add(DataRecordEx satz)
 		{
 			string quelle = satz.GetString("AQUELLE");
 			string ziel = satz.GetString("APFAD");
@@ -110,16 +111,62 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 			}
 			DB_Connection db = User.Current.Datenbankverbindung;
 			List<Parameter> parameter = new List<Parameter>();
-			List<string> namen = new List<string>();
 			for (int i = 1; i < spalten.Length; i++)
+				parameter.Add(new Parameter(spalten[i], satz.GetValue(i)));
+			return db.InsertValues_ID(tabelle, parameter.ToArray());
+		}
+
+		/// <summary>
+		/// Entfernt die Dokumente des Datensatzes "dokumentenID" aus der Dokumententabelle "tabelle"
+		/// und löscht ihre Dateien samt dem Ablageverzeichnis "verzeichnis" des Datensatzes;
+		/// mit nurDatenbank bleiben die Dateien liegen.
+		/// </summary>
+		public static void KillDid(int dokumentenID, string tabelle, string verzeichnis, bool nurDatenbank)
+		{
+			DB_Connection db = User.Current.Datenbankverbindung;
+			List<string> dateien = new List<string>();
+			using (IDataReaderEx dr = db.getResultReaderEx("SELECT APFAD FROM " + tabelle + " WHERE DOKUMENTENID=@id",
+				new Parameter[] { new Parameter("@id", dokumentenID) }))
 			{
-				namen.Add(spalten[i]);
-				parameter.Add(new Parameter("@p" + i, satz.GetValue(i)));
+				while (dr.Read())
+					dateien.Add(dr.GetNullsafeString("APFAD"));
 			}
-			List<string> platzhalter = new List<string>();
-			for (int i = 1; i < spalten.Length; i++)
-				platzhalter.Add("@p" + i);
-			db.nonquery("INSERT INTO " + tabelle + " (" + string.Join(", ", namen.ToArray()) + ") VALUES (" + string.Join(", ", platzhalter.ToArray()) + ")", parameter.ToArray());
+			db.nonquery("DELETE FROM " + tabelle + " WHERE DOKUMENTENID=@id", new Parameter[] { new Parameter("@id", dokumentenID) });
+			if (nurDatenbank)
+				return;
+			foreach (string datei in dateien)
+				KillFile(datei);
+			try
+			{
+				if (!string.IsNullOrEmpty(verzeichnis) && Directory.Exists(verzeichnis))
+					Directory.Delete(verzeichnis, true);
+			}
+			catch (IOException)
+			{
+			}
+			catch (UnauthorizedAccessException)
+			{
+			}
+		}
+
+		/// <summary>
+		/// Löscht die Datei "pfad" (auch schreibgeschützt); eine fehlende Datei ist kein Fehler.
+		/// </summary>
+		public static void KillFile(string pfad)
+		{
+			if (string.IsNullOrEmpty(pfad) || !File.Exists(pfad))
+				return;
+			try
+			{
+				File.SetAttributes(pfad, FileAttributes.Normal);
+				File.Delete(pfad);
+			}
+			catch (IOException)
+			{
+			}
+			catch (UnauthorizedAccessException)
+			{
+			}
 		}
 
 		/// <summary>
