@@ -51,6 +51,28 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			get { return id; }
 		}
 
+		/// <summary>
+		/// Eine fest vergebene Einheit, die das Programm direkt anspricht: Zahl ist ihre ID
+		/// (EinheitenTabelle.GetEinheitByID(Einheit.Std_Zeit.Zahl) ist die Stunde).
+		/// </summary>
+		public sealed class FesteEinheit
+		{
+			private readonly int zahl;
+
+			internal FesteEinheit(EinheitenTabelle.Enun id)
+			{
+				zahl = (int)id;
+			}
+
+			public int Zahl
+			{
+				get { return zahl; }
+			}
+		}
+
+		public static readonly FesteEinheit Sekunden = new FesteEinheit(EinheitenTabelle.Enun.Sekunde);
+		public static readonly FesteEinheit Std_Zeit = new FesteEinheit(EinheitenTabelle.Enun.Stunde);
+
 		public string Bezeichnung
 		{
 			get { return bezeichnung; }
