@@ -9,7 +9,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
 using WindowsControlLibrary.DruckEinstellungen;
 using DatabaseLibrary;
 using Fenvito;

@@ -12,7 +12,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Interface;
 using XMLExport.Komponenten;
 using XMLExport.Verarbeitung;
 using CallaTia;

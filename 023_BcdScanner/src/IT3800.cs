@@ -5,7 +5,7 @@ using System.Text;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 using static WindowsControlLibrary.Globalization.Sprachtools;
-using static WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.Interfaces;
 
 namespace BcdScanner
 {

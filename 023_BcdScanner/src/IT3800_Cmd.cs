@@ -4,7 +4,7 @@ using System.Text;
 using System.Threading;
 
 using static WindowsControlLibrary.Globalization.Sprachtools;
-using static WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.Interfaces;
 
 namespace BcdScanner
 {

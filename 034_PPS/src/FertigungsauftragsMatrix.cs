@@ -340,23 +340,23 @@ namespace PPS
 			/// </summary>
 			/// <param name="strukturTyp">Ressourcenstrukturtyp</param>
 			/// <returns>Positionstyp</returns>
-			public static PositionsTyp RessourcenStrukturTyp2PositionsTyp(SpecialControls.StrukturTyp strukturTyp) {
-				if (strukturTyp == SpecialControls.StrukturTyp.StrukturTypRessourceMaschine) {
+			public static PositionsTyp RessourcenStrukturTyp2PositionsTyp(WindowsControlLibrary.Strukturen.StrukturTyp strukturTyp) {
+				if (strukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.StrukturTypRessourceMaschine) {
 					return PPS.Planung.Technologien.PositionsTyp.Maschine;
 				}
-				if (strukturTyp == SpecialControls.StrukturTyp.StrukturTypRessourceMitarbeiter) {
+				if (strukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.StrukturTypRessourceMitarbeiter) {
 					return PPS.Planung.Technologien.PositionsTyp.Mitarbeiter;
 				}
-				if (strukturTyp == SpecialControls.StrukturTyp.StrukturTypRessourceLohn) {
+				if (strukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.StrukturTypRessourceLohn) {
 					return PPS.Planung.Technologien.PositionsTyp.LohnPool;
 				}
-				if (strukturTyp == SpecialControls.StrukturTyp.StrukturTypRessourceMasch) {
+				if (strukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.StrukturTypRessourceMasch) {
 					return PPS.Planung.Technologien.PositionsTyp.MaschPool;
 				}
-				if (strukturTyp == SpecialControls.StrukturTyp.StrukturTypRessourceWerkzeug) {
+				if (strukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.StrukturTypRessourceWerkzeug) {
 					return PPS.Planung.Technologien.PositionsTyp.Werkzeuge;
 				}
-				if (strukturTyp == SpecialControls.StrukturTyp.StrukturTypRessourceArbeitskraftgruppe) {
+				if (strukturTyp == WindowsControlLibrary.Strukturen.StrukturTyp.StrukturTypRessourceArbeitskraftgruppe) {
 					return PPS.Planung.Technologien.PositionsTyp.Arbeitskraftgruppe;
 				}
 				// Any other structure type is rejected, so every resource position has a known

@@ -25,7 +25,7 @@ namespace PPS
             {
                 switch (strukturTyp)
                 {
-                    case WindowsControlLibrary.Strukturen.StrukturTyp.Material:
+                    case WindowsControlLibrary.Strukturen.StrukturTyp st_ when st_ == WindowsControlLibrary.Strukturen.StrukturTyp.Material:
                         m = new Stammdaten.Material(materialID);
                         break;
                     default:

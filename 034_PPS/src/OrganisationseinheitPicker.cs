@@ -89,7 +89,7 @@ namespace PPS
 						// looked up.
 						switch (aktStrukturTyp)
 						{
-							case StrukturTyp.Werkbereich:
+							case StrukturTyp st_ when st_ == StrukturTyp.Werkbereich:
                                 // Assigning through the property fills the number and description
                                 // boxes; an exception from the lookup lands in the catch below.
                                 this.Organisationseinheit = new PPS.Stammdaten.Werkbereich(organisationseinheitnummer);
@@ -133,7 +133,7 @@ namespace PPS
         }
 
         [System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]  
-        public IOrganisationseinheitInterface Organisationseinheit
+        public WindowsControlLibrary.Interfaces.IOrganisationseinheitInterface Organisationseinheit
         {
             get
             {
@@ -141,7 +141,7 @@ namespace PPS
                 // an object.
                 switch (aktStrukturTyp)
                 {
-                    case StrukturTyp.Werkbereich:
+                    case StrukturTyp st_ when st_ == StrukturTyp.Werkbereich:
                         if (this.tbNummer.Text == "")
                             return null;
                         return this.aktWerkbereich;
@@ -158,7 +158,7 @@ namespace PPS
                 {
                     switch (aktStrukturTyp)
                     {
-                        case StrukturTyp.Werkbereich:
+                        case StrukturTyp st_ when st_ == StrukturTyp.Werkbereich:
                             if (value == null)
                             {
                                 this.aktWerkbereich = null;
@@ -207,7 +207,7 @@ namespace PPS
         {
             switch (aktStrukturTyp)
             {
-                case StrukturTyp.Werkbereich:
+                case StrukturTyp st_ when st_ == StrukturTyp.Werkbereich:
                     PPS.Stammdaten.WerkbereichFormular frmWerkbereich = new PPS.Stammdaten.WerkbereichFormular(true, this.tbNummer.Text);
                     if (frmWerkbereich.ShowDialog() == DialogResult.OK)
                     {

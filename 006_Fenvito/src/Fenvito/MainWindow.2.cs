@@ -9,7 +9,6 @@ namespace Fenvito
 	using System.Windows.Forms;
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.Tickets;
-	using WindowsControlLibrary.Interface;
 
 	using DatabaseAccess;
 	using WindowsControlLibrary.Benutzerverwaltung;
@@ -103,7 +102,6 @@ namespace Fenvito
 	using WinHelper.Dialogs;
 	using Import;
 	using NachrichtenModul;
-	using WindowsControlLibrary.Interface;
 	using Personenverwaltung;
 	using Dublettenmodul;
 	using FormularModul.Formulare;

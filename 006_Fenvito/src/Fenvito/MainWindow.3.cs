@@ -16,7 +16,6 @@ using Helper;
 using CallaTia;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
 using Lizenzen;
 using System.Collections.Generic;
 using Zephir.Mail;

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Interface;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using CallaTia;

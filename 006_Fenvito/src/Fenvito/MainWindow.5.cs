@@ -8,7 +8,6 @@ using System.Security;
 
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
 using DatabaseInteraction;
 using WindowsControlLibrary.Mandanten;
 

@@ -18,7 +18,6 @@ using DatabaseLibrary;
 using CallaTia;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
 using WaWi.Belege;
 using WaWi.Belege.Controls;
 using LieferantenModul;

@@ -75,7 +75,7 @@ namespace Fenvito
 
             try
             {
-                Logger.Log("ThreadException: " + e.Exception,true);
+                WindowsControlLibrary.Misc.Logger.Log("ThreadException: " + e.Exception,true);
 
                 // Win32 error 0xE together with E_FAIL, out-of-memory and external exceptions are
                 // typical signs of running out of window or GDI handles, so the handle count is

@@ -505,7 +505,7 @@ namespace ProjektModul.Aufgaben
 			ValidateBeforeSave();
 		}
 
-		protected override void CreateEntityParameter( Helper.EntityParams Parms )
+		protected override void CreateEntityParameter( WindowsControlLibrary.Base.Helper.EntityParams Parms )
 		{
 			Parms.Tabelle = Tables.Aufgaben;
 			Parms.EntityBezeichnung = "Aufgabe";

@@ -23,7 +23,7 @@ namespace VDA
         /// </summary>
         public string LieferabrufImport(Form parent)
         {
-            PPS.TimeProgress tpWait = null;
+            WindowsControlLibrary.SpecialControls.ProgressDialoge.TimeProgress tpWait = null;
 			try
 			{
             VerkaufsModul.VerkaufsBeleg curBeleg = null;
@@ -39,7 +39,7 @@ namespace VDA
             // nicht existente, alte Positionen
             SortedList<int, BelegeModul.IArtikelPosition> lzuLöschen = new SortedList<int, BelegeModul.IArtikelPosition>();
 
-                tpWait = new PPS.TimeProgress(true, true, false);
+                tpWait = new WindowsControlLibrary.SpecialControls.ProgressDialoge.TimeProgress(true, true, false);
                 tpWait.SetDescription(Sprachtools.Translate("Bitte warten..."));
                 tpWait.SetDetailDescription(Sprachtools.Translate("Importiere Lieferabrufe"));
                 tpWait.SetRange(0, this.vdaReader.DatenSortiertNachWerkUndAuftrag.Count);
@@ -276,7 +276,7 @@ namespace VDA
                 tpWait.Close();
                 // The second progress window is created without the abort option, so saving cannot
                 // be interrupted halfway through.
-                tpWait = new PPS.TimeProgress(false, true, false);
+                tpWait = new WindowsControlLibrary.SpecialControls.ProgressDialoge.TimeProgress(false, true, false);
                 tpWait.SetDescription(Sprachtools.Translate("Bitte warten..."));
                 tpWait.SetDetailDescription(Sprachtools.Translate("Speichere Belege"));
                 tpWait.SetRange(0, belege.Count);

@@ -12,6 +12,7 @@ using WindowsControlLibrary.Globalization;
 using WaWi.Artikel.Artikelstamm;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.ExtraUserControls;
+using IPrüfplanPickerWaWiExt = WaWi.Artikel.Artikelstamm.IPrüfplanPickerWaWiExt;
 
 namespace QMModul.OBRAVO
 {

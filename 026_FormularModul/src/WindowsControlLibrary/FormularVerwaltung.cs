@@ -15,8 +15,8 @@ namespace WindowsControlLibrary
     /// </summary>
     /// <seealso cref="System.Windows.Forms.UserControl" />
     /// <seealso cref="WindowsControlLibrary.IProtectableControl" />
-    /// <seealso cref="WindowsControlLibrary.Interface.IZephirLinkControl" />
-    public class ZephirLinkControl : System.Windows.Forms.UserControl, WindowsControlLibrary.IProtectableControl, WindowsControlLibrary.Interface.IZephirLinkControl
+    /// <seealso cref="WindowsControlLibrary.Interfaces.IZephirLinkControl" />
+    public class ZephirLinkControl : System.Windows.Forms.UserControl, WindowsControlLibrary.IProtectableControl, WindowsControlLibrary.Interfaces.IZephirLinkControl
     {
         #region Membervariablen
         private ZephirTextBox textBox2;

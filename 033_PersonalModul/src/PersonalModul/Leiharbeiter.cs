@@ -15,7 +15,6 @@ namespace PersonalModul {
     using Unternehmensstruktur;
     using WindowsControlLibrary;
     using WindowsControlLibrary.AnschriftControls;
-    using WindowsControlLibrary.Interface;
     using Zephir.Form;
     using WindowsControlLibrary.Globalization;
     using Fenvito.Personen;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
 using Betriebskalender.SchichtModell;
-using WindowsControlLibrary.Interface;
+using WindowsControlLibrary.Interfaces;
 using System.Data;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

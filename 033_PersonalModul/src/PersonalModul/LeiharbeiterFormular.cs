@@ -184,8 +184,8 @@ namespace PersonalModul
 		/// apart from the designer fields above.
 		/// </summary>
 		private Leiharbeiter leiharbeiter;
-		private WindowsControlLibrary.Interface.ITermineControl termine;
-		private WindowsControlLibrary.Interface.IKontaktControl kontakte;
+		private WindowsControlLibrary.Interfaces.ITermineControl termine;
+		private WindowsControlLibrary.Interfaces.IKontaktControl kontakte;
 		private BasePicker ucLieferantenPicker;
 		/// <summary>
 		/// Typed as object, so anything read from it has to be cast before use.

@@ -12,7 +12,6 @@ using DatabaseLibrary.Base;
 using CallaTia;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
 using Betriebskalender;
 using Betriebskalender.Betriebskalendar;
 using FiBuModul;

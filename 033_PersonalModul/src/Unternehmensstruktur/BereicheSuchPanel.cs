@@ -97,7 +97,7 @@ namespace Unternehmensstruktur
             }
             catch(Exception ex)
             {
-                Logger.Log(ex);
+                WindowsControlLibrary.Misc.Logger.Log(ex);
             }
 		}
 

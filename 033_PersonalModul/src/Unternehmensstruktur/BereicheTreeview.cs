@@ -144,7 +144,7 @@ namespace Unternehmensstruktur
             }
             catch(Exception ex)
             {
-                Logger.Log(ex);
+                WindowsControlLibrary.Misc.Logger.Log(ex);
             }
             this.ItemDrag   += new ItemDragEventHandler(this.BereicheTreeView_ItemDrag);
             this.DragOver   += new DragEventHandler(this.BereicheTreeView_DragOver);

@@ -14,7 +14,6 @@ using PPS.Planung;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
-using WaWi.Einheiten;
 using WaWi.Pakete;
 using WaWi.Sachdaten.Adressen;
 using WindowsControlLibrary.Base;

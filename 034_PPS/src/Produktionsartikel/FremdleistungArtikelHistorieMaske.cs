@@ -13,6 +13,7 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
+using IPPSFremdleistungHistorieMaske = WaWi.Artikel.Artikelstamm.IPPSFremdleistungHistorieMaske;
 
 
 namespace PPS.Produktionsartikel

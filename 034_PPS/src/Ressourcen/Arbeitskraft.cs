@@ -13,7 +13,7 @@ using PPS.Planung.Technologien.Logging;
 using PPS.Planung.Technologien.Zeitplanung;
 using PPS.Stammdaten;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
+using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Benutzerverwaltung;

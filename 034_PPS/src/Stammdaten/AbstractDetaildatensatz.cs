@@ -66,8 +66,8 @@ namespace PPS.Stammdaten
         protected int typID;
         protected int untertypID;
 
-        protected SpecialControls.Struktur typ;
-        protected SpecialControls.Struktur untertyp;
+        protected WindowsControlLibrary.Strukturen.Struktur typ;
+        protected WindowsControlLibrary.Strukturen.Struktur untertyp;
 
         protected decimal faktorZuordnung;
 
@@ -208,28 +208,28 @@ namespace PPS.Stammdaten
         /// <summary>
         /// Built on first read from the type ID and cached; an ID of 0 gives null.
         /// </summary>
-        public virtual SpecialControls.Struktur Typ
+        public virtual WindowsControlLibrary.Strukturen.Struktur Typ
         {
             get
             {
                 if (typ != null) return typ;
                 if (typID != 0)
                 {
-                    return typ = new SpecialControls.Struktur((User)Benutzerverwaltung.User.Current, typID);
+                    return typ = new WindowsControlLibrary.Strukturen.Struktur((User)Benutzerverwaltung.User.Current, typID);
                 }
                 return null;
             }
             set { typ = value; }
         }
 
-        public virtual SpecialControls.Struktur UnterTyp
+        public virtual WindowsControlLibrary.Strukturen.Struktur UnterTyp
         {
             get
             {
                 if (untertyp != null) return untertyp;
                 if (untertypID != 0)
                 {
-                    return untertyp = new SpecialControls.Struktur((User)Benutzerverwaltung.User.Current, untertypID);
+                    return untertyp = new WindowsControlLibrary.Strukturen.Struktur((User)Benutzerverwaltung.User.Current, untertypID);
                 }
                 return null;
             }
@@ -668,7 +668,7 @@ namespace PPS.Stammdaten
             set { version = value; }
         }
 
-        public Einheiten Einheiten
+        public EinheitenTabelle Einheiten
         {
             get
             {

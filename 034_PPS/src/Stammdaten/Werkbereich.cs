@@ -18,7 +18,7 @@ namespace PPS.Stammdaten
 	/// Klasse Werkbereich
 	/// Abstraktion eine definierten Werkbereichs
 	/// </summary>
-	public class Werkbereich : AbstractDetaildatensatz, IOrganisationseinheitInterface, DatabaseLibrary.Base.ILockableDatensatz {
+	public class Werkbereich : AbstractDetaildatensatz, WindowsControlLibrary.Interfaces.IOrganisationseinheitInterface, DatabaseLibrary.Base.ILockableDatensatz {
 		
 		#region attribute
 		private User user;

@@ -18,6 +18,7 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.ZephirEinrichtung;
+using IPPSControl = WaWi.Artikel.Artikelstamm.IPPSControl;
 
 namespace PPS.Werkzeugartikel
 {

@@ -16,6 +16,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.TypedControlls;
+using IPPSControl = WaWi.Artikel.Artikelstamm.IPPSControl;
 using Globalization = WindowsControlLibrary.Globalization.Sprachtools;
 
 namespace PPS.Werkzeugartikel

@@ -300,14 +300,14 @@ namespace AnredeModul
 		#endregion
 
 		#region customizing
-		Fenvito.Customizing.Record _customizing;
-		public Fenvito.Customizing.IData Data
+		WindowsControlLibrary.Customizing.Record _customizing;
+		public WindowsControlLibrary.Interfaces.IData Data
 		{
 			get
 			{
 				// Created on first access and kept for the life of the record.
 				if(_customizing == null)			
-					_customizing = new Fenvito.Customizing.Record(this, Fenvito.Dal.Schema.Tables.Anrede);
+					_customizing = new WindowsControlLibrary.Customizing.Record(this, Fenvito.Dal.Schema.Tables.Anrede);
 				return _customizing;
 			}
 		}

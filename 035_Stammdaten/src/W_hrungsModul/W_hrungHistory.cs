@@ -14,7 +14,7 @@ namespace WährungsModul
 		/// Builds a new parameter set on every access, describing the entity as the female-gendered
 		/// "Währung" stored in the Waehrung table.
 		/// </summary>
-		private static Fenvito.Base.EntityParams EntityParams 
+		private static WindowsControlLibrary.Base.Helper.EntityParams EntityParams 
 		{
 			get 
 			{

@@ -430,7 +430,7 @@ namespace AktionenModul
                 
 				Querygenerator query = new Querygenerator(bericht, felder, new List<string>(), 0, System.Windows.Forms.SortOrder.None);
                 string abfrage = query.QueryString;
-				PPS.TimeProgress fortschrittsanzeige = null;
+				WindowsControlLibrary.SpecialControls.ProgressDialoge.TimeProgress fortschrittsanzeige = null;
                 try
                 {
                     using (IDataReaderEx reader = this.dbConn.getResultReaderEx(abfrage))
@@ -439,7 +439,7 @@ namespace AktionenModul
                         // results the loop runs without a way to abort.
                         if (reader.Rows > 100)
                         {
-                            fortschrittsanzeige = new PPS.TimeProgress(true, true, false);
+                            fortschrittsanzeige = new WindowsControlLibrary.SpecialControls.ProgressDialoge.TimeProgress(true, true, false);
                             fortschrittsanzeige.SetDescription("Bitte warten...");
                             fortschrittsanzeige.SetDetailDescription("Analysiere Adressen der Empfänger");
                             fortschrittsanzeige.SetRange(0, reader.Rows);

@@ -22,7 +22,6 @@ using Zephir.Uihelfer;
 using Zephir.Wertetypen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Tree;
-using WindowsControlLibrary.Interface;
 using WindowsControlLibrary.SpecialControls;
 
 namespace ArtikelModul

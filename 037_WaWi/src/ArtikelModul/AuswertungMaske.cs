@@ -49,7 +49,7 @@ namespace ArtikelModul
         /// </summary>
         private bool rohertragErrechnet = false;
         protected bool isArtikel;
-        private SpecialControls.IPPSContainer auswertungFormular;
+        private WindowsControlLibrary.SpecialControls.IPPSContainer auswertungFormular;
         /// <summary>
         /// While true, updateData and updateBelege only set mussNeuLaden, so the filter values that
         /// Init assigns one by one do not each start a query.
@@ -1179,7 +1179,7 @@ namespace ArtikelModul
             }
         }
 
-        public SpecialControls.IPPSContainer AuswertungFormular
+        public WindowsControlLibrary.SpecialControls.IPPSContainer AuswertungFormular
         {
             set { auswertungFormular = value; }
         }

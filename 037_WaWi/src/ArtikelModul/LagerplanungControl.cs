@@ -12,7 +12,6 @@ using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using Fenvito;
-using WindowsControlLibrary.Interface;
 using LagerModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;

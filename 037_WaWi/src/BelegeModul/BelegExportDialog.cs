@@ -4,7 +4,7 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 
 namespace BelegeModul 
 {
-    using WindowsControlLibrary.ImportExport;
+    using WindowsControlLibrary.ZephirEinrichtung.ImportExport;
     using System.Collections.Generic;
 
     /// <summary>

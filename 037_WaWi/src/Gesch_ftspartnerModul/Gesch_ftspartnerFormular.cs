@@ -183,10 +183,10 @@ namespace GeschäftspartnerModul
         private KategorienPicker ucTour;
         protected WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocControl docControl;
         private ZahlungsbedingungenPicker ucZahlungsbedingungen;
-        private Fenvito.Customizing.ZephirCallButton buAnspFestnetz;
-        private Fenvito.Customizing.ZephirCallButton buAnspMobil;
-        private Fenvito.Customizing.ZephirCallButton buFestnetz;
-        private Fenvito.Customizing.ZephirCallButton buMobil;
+        private WindowsControlLibrary.Customizing.ZephirCallButton buAnspFestnetz;
+        private WindowsControlLibrary.Customizing.ZephirCallButton buAnspMobil;
+        private WindowsControlLibrary.Customizing.ZephirCallButton buFestnetz;
+        private WindowsControlLibrary.Customizing.ZephirCallButton buMobil;
         private ZephirButton buMarketing;
         private ZephirButton buOP;
         private ZephirCheckBox cbAnspAngebot;

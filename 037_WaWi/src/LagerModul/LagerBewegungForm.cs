@@ -30,7 +30,6 @@ using BelegeModul;
 
 using ArtikelModul;
 
-using WindowsControlLibrary.Interface;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;

@@ -16,7 +16,7 @@ using KundenModul;
 using LieferantenModul;
 using StücklistenModul;
 using WindowsControlLibrary;
-using WindowsControlLibrary.PPSLagerverwaltung;
+using WindowsControlLibrary.Interfaces.PPSLagerverwaltung;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 

@@ -16,7 +16,6 @@ using BelegeModul;
 using FormularModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using WindowsControlLibrary.Interface;
 using PersonalModul;
 using FiBuModul;
 

@@ -21,7 +21,7 @@ namespace PostbuchModul
 	/// <summary>
 	/// Zusammenfassung für Postbucheintrag.
 	/// </summary>
-	public class Postbucheintrag : ILockableDatensatz, IPostbuchEintrag
+	public class Postbucheintrag : ILockableDatensatz, WindowsControlLibrary.Interfaces.IPostbuchEintrag
 	{
 		public User user;
 		public DB_Connection dbConn;

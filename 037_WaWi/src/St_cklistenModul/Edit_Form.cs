@@ -278,7 +278,7 @@ namespace StücklistenModul
 					UpdateButtons();
 				}
 
-				using (IImportDialog import = (IImportDialog) WindowsControlLibrary.Interface.ObjectSupport.ObjectLoader(WindowsControlLibrary.Interface.Dlls.AsciiImport,
+				using (IImportDialog import = (IImportDialog) WindowsControlLibrary.Interfaces.ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.AsciiImport,
 					"Benutzerimport.Dialoge.Importdialog", ImportModus.StücklistenImport))
 				{
 					import.Stückliste = stklst;

@@ -314,7 +314,7 @@ namespace Benutzerimport.Base
 		/// Creates the entity parameter.
 		/// </summary>
 		/// <param name="parms">The parms.</param>
-		protected override void CreateEntityParameter(Fenvito.Base.EntityParams parms)
+		protected override void CreateEntityParameter(WindowsControlLibrary.Base.Helper.EntityParams parms)
 		{
 			parms.Tabelle = Schema.Tables.Skripte;
 			parms.EntityBezeichnung = "Skript";

@@ -253,7 +253,7 @@ namespace Benutzerimport.Base
 			}
 		}
 
-		protected override void CreateEntityParameter(Fenvito.Base.EntityParams parms)
+		protected override void CreateEntityParameter(WindowsControlLibrary.Base.Helper.EntityParams parms)
 		{
 			parms.Tabelle = Schema.Tables.Profile;
 			parms.EntityBezeichnung = "Profil";

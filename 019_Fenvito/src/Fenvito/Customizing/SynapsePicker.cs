@@ -11,7 +11,6 @@ using Fenvito.Exceptions;
 using WindowsControlLibrary.Globalization;
 using DatabaseModul;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
 using Fenvito.Interfaces;
 
 namespace Fenvito.Customizing

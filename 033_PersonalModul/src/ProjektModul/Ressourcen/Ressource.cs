@@ -6,7 +6,6 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
-using WindowsControlLibrary.Interface;
 using Zephir.Application;
 using Zephir.Base;
 using Fenvito.Dal;

@@ -915,21 +915,21 @@ namespace PPS.Planung.Technologien
 				return this.PosID;
 			}
 		}
-		public Fenvito.Customizing.IData Data
+		public WindowsControlLibrary.Interfaces.IData Data
 		{
 			get
 			{
 				// The customizing record is created on first access and then reused.
 				if (_customizing == null)
 				{
-					_customizing = new Record(this, Schema.Tables.Techposition);
+					_customizing = new WindowsControlLibrary.Customizing.Record(this, Schema.Tables.Techposition);
 				}
 
 				return _customizing;
 			}
 		}
 
-		private Fenvito.Customizing.Record _customizing;
+		private WindowsControlLibrary.Customizing.Record _customizing;
 		#endregion
 
 		#region statische Methoden

@@ -29,6 +29,7 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.ZephirEinrichtung;
 using CallaTia;
+using IPPSControl = WaWi.Artikel.Artikelstamm.IPPSControl;
 
 namespace PPS.Ressourcen.Werkzeug;
 

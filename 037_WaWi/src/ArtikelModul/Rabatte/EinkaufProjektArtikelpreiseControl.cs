@@ -7,7 +7,7 @@ using WindowsControlLibrary;
 
 namespace ArtikelModul.Rabatte
 {
-	public class EinkaufProjektArtikelpreiseControl : RabatteControl , WindowsControlLibrary.Interface.IProjektRabatteControl
+	public class EinkaufProjektArtikelpreiseControl : RabatteControl , WindowsControlLibrary.Interfaces.IProjektRabatteControl
 	{
 		/// <summary> 
 		/// Erforderliche Designervariable.

@@ -21,7 +21,7 @@ namespace ArtikelModul.Rabatte
 	/// <summary>
 	/// Bedienelement für das Anzeigen von Projekt-Preisen
 	/// </summary>
-	public class VerkaufProjektArtikelpreiseControl : RabatteControl, WindowsControlLibrary.Interface.IProjektRabatteControl
+	public class VerkaufProjektArtikelpreiseControl : RabatteControl, WindowsControlLibrary.Interfaces.IProjektRabatteControl
 	{
         /// <summary>
         /// Current project, or null when none is set; the ProjektID and Projekt setters are the

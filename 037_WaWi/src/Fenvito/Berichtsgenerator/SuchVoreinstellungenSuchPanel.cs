@@ -25,7 +25,7 @@ namespace Fenvito.Berichtsgenerator
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.GroupBox groupBox3;
         public System.Windows.Forms.GroupBox groupBox1;
-        private SpecialControls.SuchergebnisLabel tbSearchResult;
+        private WindowsControlLibrary.SpecialControls.SuchergebnisLabel tbSearchResult;
         public FenvitoTextBox tbSuchText;
         private FenvitoLabel label1;
         private FenvitoComboBox cobSuchFelder;

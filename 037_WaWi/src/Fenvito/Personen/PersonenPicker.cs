@@ -8,8 +8,6 @@ using DatabaseLibrary.Base;
 using System.Collections.Generic;
 using System.ComponentModel;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
-using WindowsControlLibrary.Interface.Dlls;
 using GeschäftspartnerModul;
 using PersonalModul;
 using Fenvito;

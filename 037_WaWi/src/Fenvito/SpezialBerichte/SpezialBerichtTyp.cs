@@ -2,7 +2,6 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
 using CallaTia;
 
 namespace Fenvito.SpezialBerichte

@@ -12,7 +12,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZephirForeignTools;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Filter;

@@ -17,7 +17,6 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using LagerModul;
 using LieferantenkatalogModul;
-using WindowsControlLibrary.Interface;
 using GeschäftspartnerModul;
 
 namespace WaWi.Bedarfsliste

@@ -7,7 +7,7 @@ namespace Fenvito.Customizing.Controls
     using WindowsControlLibrary;
     using WindowsControlLibrary.Globalization;
 
-    public class ControlDialog : WindowsControlLibrary.FenvitoBaseDialog, WindowsControlLibrary.Interface.IControlDialog
+    public class ControlDialog : WindowsControlLibrary.FenvitoBaseDialog, WindowsControlLibrary.Interfaces.IControlDialog
     {
         private System.ComponentModel.Container components = null;
         private System.Windows.Forms.TextBox textBoxBezeichnung;
@@ -139,7 +139,7 @@ namespace Fenvito.Customizing.Controls
                 buttonOK.PerformClick();
             }
         }
-        DialogResult WindowsControlLibrary.Interface.IControlDialog.DialogResult
+        DialogResult WindowsControlLibrary.Interfaces.IControlDialog.DialogResult
         {
             get { return base.DialogResult; }
         }

@@ -18,7 +18,7 @@ namespace Fenvito.Customizing.Controls
 	/// <summary>
 	/// Summary description for DynEditableComboBoxEdit.
 	/// </summary>
-	public class DynEditableComboBoxEdit : WindowsControlLibrary.ComboContentEdit
+	public class DynEditableComboBoxEdit : WindowsControlLibrary.SpecialControls.ComboContentEdit
 	{
 		public DynEditableComboBox decob;
 		private System.ComponentModel.IContainer components;

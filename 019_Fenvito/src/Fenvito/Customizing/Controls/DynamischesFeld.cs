@@ -12,7 +12,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
 using WindowsControlLibrary.Globalization;
 using Zephir.Interfaces;
 using WindowsControlLibrary.SpecialControls;

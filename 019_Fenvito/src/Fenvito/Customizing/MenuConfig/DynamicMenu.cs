@@ -9,7 +9,6 @@ using System.Text.RegularExpressions;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Interface;
 
 using WindowsControlLibrary.Globalization;
 

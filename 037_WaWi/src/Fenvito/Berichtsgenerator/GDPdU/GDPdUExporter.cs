@@ -51,7 +51,7 @@ namespace Fenvito.Berichtsgenerator.GDPdU
         /// after the header. Returns KEINEDS before creating any file when nothing matches, and
         /// ABBRUCH when the progress dialog asks to cancel. Lines already written stay in the file.
         /// </summary>
-        private int GDPdUExportBuchungen(GDPdUTabelleBuchungen zeile, PPS.TimeProgress progressDlg, string pfad)
+        private int GDPdUExportBuchungen(GDPdUTabelleBuchungen zeile, WindowsControlLibrary.SpecialControls.ProgressDialoge.TimeProgress progressDlg, string pfad)
         {
             bool abort = false;
             this.lastFileName = zeile.URL;
@@ -193,7 +193,7 @@ namespace Fenvito.Berichtsgenerator.GDPdU
         /// The second pass (initQueryOut, prefix "F") takes positions linked through
         /// einkaufartikelpositionen. Only positions with steuerschluesselid &gt; 0 are included.
         /// </summary>
-        private int GDPdUExportBelegpositionen(GDPdUTabelleBelegpositionen zeile, PPS.TimeProgress progressDlg,
+        private int GDPdUExportBelegpositionen(GDPdUTabelleBelegpositionen zeile, WindowsControlLibrary.SpecialControls.ProgressDialoge.TimeProgress progressDlg,
                                                string pfad)
         {
             bool abort = false;
@@ -528,10 +528,10 @@ namespace Fenvito.Berichtsgenerator.GDPdU
             User.Current.Datenbankverbindung.nonquery("INSERT INTO tempidtable SELECT DISTINCT " + idfield +
                                                       " FROM (" + originalQuery + ") AS temptab");
 
-            PPS.TimeProgress progressDlg = null;
+            WindowsControlLibrary.SpecialControls.ProgressDialoge.TimeProgress progressDlg = null;
             if (progressMsg != "")
             {
-                progressDlg = new PPS.TimeProgress(true, true, false);
+                progressDlg = new WindowsControlLibrary.SpecialControls.ProgressDialoge.TimeProgress(true, true, false);
                 progressDlg.SetDescription(progressMsg);
                 progressDlg.SetDetailDescription(" ");
                 progressDlg.SetRange(0, 100);

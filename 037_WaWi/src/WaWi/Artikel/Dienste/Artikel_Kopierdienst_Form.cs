@@ -19,6 +19,7 @@ using System.Diagnostics;
 using System.Collections;
 using WaWi.Berichtsgenerator.SpezialBerichte;
 using WindowsControlLibrary.Benutzerverwaltung;
+using IPPSControl = WaWi.Artikel.Artikelstamm.IPPSControl;
 
 namespace WaWi.Artikel.Dienste
 {

@@ -226,7 +226,7 @@ public partial class InventurFormular : ZephirBaseForm2
         /// <summary>
         ///Zähllisten werden bestimmt und gespeichert
         /// </summary>
-        public void ZLBestimmen(WaWi.JALRONO.ZephirBackgroundWorker Worker, DoWorkEventArgs e)
+        public void ZLBestimmen(WindowsControlLibrary.Misc.ZephirBackgroundWorker Worker, DoWorkEventArgs e)
         {
             try
             {

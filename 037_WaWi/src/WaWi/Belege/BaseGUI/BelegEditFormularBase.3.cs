@@ -23,7 +23,6 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using ZephirHelpers;
 using CallaTia;
 using ZUGFeRD_XRechnung;
-using static WindowsControlLibrary.SpecialControls.Schriftformatierung.FontShare;
 using static WindowsControlLibrary.Belege.BelegTyp;
 
 namespace WaWi.Belege.BaseGUI

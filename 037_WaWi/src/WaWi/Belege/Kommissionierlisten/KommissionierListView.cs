@@ -28,7 +28,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.ZephirEinrichtung;
-using WindowsControlLibrary.Einheiten;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 using WaWi.Belege.BelegVersand;
 using WindowsControlLibrary.Reports;
 
@@ -1311,7 +1311,7 @@ namespace WaWi.Belege.Kommissionierlisten
     }
     #endregion
 
-    public void PositionenInNeuenLSÜberführen(JALRONO.ZephirBackgroundWorker worker, DoWorkEventArgs e)
+    public void PositionenInNeuenLSÜberführen(WindowsControlLibrary.Misc.ZephirBackgroundWorker worker, DoWorkEventArgs e)
     {
       if (aktKommissionierliste == null)
         return;
@@ -1457,7 +1457,7 @@ namespace WaWi.Belege.Kommissionierlisten
 
     }
 
-    public void PositionenInNeuenRSÜberführen(JALRONO.ZephirBackgroundWorker worker, DoWorkEventArgs e)
+    public void PositionenInNeuenRSÜberführen(WindowsControlLibrary.Misc.ZephirBackgroundWorker worker, DoWorkEventArgs e)
     {
       if (aktKommissionierliste == null)
         return;

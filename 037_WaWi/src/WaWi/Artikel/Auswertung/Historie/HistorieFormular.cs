@@ -14,6 +14,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.JSON;
 using WindowsControlLibrary.Misc;
 using System.ComponentModel;
+using IPPSContainer = WaWi.Artikel.Artikelstamm.IPPSContainer;
 using WaWi.Stückliste;
 
 namespace WaWi.Artikel.Auswertung.Historie

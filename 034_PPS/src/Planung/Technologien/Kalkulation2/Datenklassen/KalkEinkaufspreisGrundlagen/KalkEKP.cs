@@ -116,7 +116,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGr
 			
 		}
 		#endregion
-		protected override void CreateEntityParameter (Fenvito.Base.EntityParams parms)
+		protected override void CreateEntityParameter (WindowsControlLibrary.Base.Helper.EntityParams parms)
 		{
 			parms.Tabelle=Schema.Tables.Kalkekp;
 			parms.EntityBezeichnung="Kalkulationseinkaufpreis";
