@@ -108,6 +108,12 @@ namespace WindowsControlLibrary.KategorienControls
 			return andere != null && andere.root == root && left > andere.left && right < andere.right;
 		}
 
+		/// <summary>Ob diese Kategorie <paramref name="andere"/> selbst ist oder (auch mittelbar) unter ihr steht.</summary>
+		public bool IstGleichOderUnterKategorieVon(Kategorie andere)
+		{
+			return andere != null && (andere.kategorienID == kategorienID || IsChildVon(andere));
+		}
+
 		/// <summary>Legt unter dieser Kategorie eine neue als letztes Kind an.</summary>
 		public Kategorie AddChild(string bezeichnung)
 		{

@@ -27,6 +27,12 @@ namespace WindowsControlLibrary.KategorienControls
 			return GetByID(id);
 		}
 
+		/// <summary>Die ID (die KategorienID des Wurzelknotens), wie sie in der Datenbank steht; null gilt als None (0).</summary>
+		public static explicit operator int(KategorienTyp typ)
+		{
+			return ReferenceEquals(typ, null) ? 0 : typ.ID;
+		}
+
 		public static readonly KategorienTyp None = new KategorienTyp(0, "");
 		public static readonly KategorienTyp ArtikelKategorien = new KategorienTyp(1, "Artikelkategorien");
 		public static readonly KategorienTyp KundenKategorien = new KategorienTyp(2, "Kundenkategorien");
