@@ -339,6 +339,8 @@ namespace WindowsControlLibrary.Belege
 		Zwischenrechnung = 0x00000102,
 		eMail = 0x00000103,
 		kein = 0x00000104,
-		zEinBelegneu = 0x00000105
+		zEinBelegneu = 0x00000105,
+		Einkaufslieferschein = 0x400000D3,
+		Rahmenanfrage = 0x400000D4
 	}
 }

@@ -86,6 +86,8 @@ namespace WindowsControlLibrary.Belege
 		Lieferantenbeistelllager = 78,
 		Kundenbeistelllager = 79,
 		Lieferantenartikelpos = 80,
-		FremdbearbeitungAGsPos = 81
+		FremdbearbeitungAGsPos = 81,
+		Verkaufsposition = 82,
+		Einkaufsposition = 83
 	}
 }

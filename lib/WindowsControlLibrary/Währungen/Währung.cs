@@ -32,6 +32,12 @@ namespace WährungsModul
 		}
 
 		/// <summary>
+		/// Ein Kurs, den ein Aufrufer zu dieser Währung mitführt (z.B. die Kalkulation den Kurs zur Zeit der
+		/// Kalkulation, neben dem aktuellen <see cref="Kurs"/>); wird nicht gespeichert.
+		/// </summary>
+		public decimal Tag { get; set; }
+
+		/// <summary>
 		/// Wie <see cref="GetByID"/>, gibt aber für eine ID 0 oder eine nicht (mehr) vorhandene Währung die
 		/// Mandantenwährung zurück statt einen Fehler zu werfen; null nur, wenn es gar keine Währung gibt.
 		/// </summary>
