@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace WindowsControlLibrary.BankenControls.KontenControls
 {
@@ -16,6 +17,19 @@ namespace WindowsControlLibrary.BankenControls.KontenControls
 		private Bankverbindungen bankverbindungen;
 		private bool mandantenverbindung;
 		private bool lädt;
+		private bool geschützt;
+		private bool komplettGeschützt;
+
+		/// <summary>Der Benutzer des Formulars, in dem der Picker steht.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public User user;
+
+		/// <summary>
+		/// Ob nur die Standardverbindung (<see cref="Bankverbindungen.DefaultKonto"/>) angezeigt wird statt aller
+		/// Verbindungen der Liste; gilt ab dem nächsten Setzen von <see cref="Bankverbindungen"/>.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool standardverbindungenanzeigen;
 
 		/// <summary>Nach jeder Änderung der Auswahl.</summary>
 		public event EventHandler AuswahlGeändert;
@@ -66,6 +80,33 @@ namespace WindowsControlLibrary.BankenControls.KontenControls
 			}
 		}
 
+		/// <summary>Schreibgeschützt: die Auswahl kann nicht geändert werden.</summary>
+		[DefaultValue(false)]
+		public bool Protected
+		{
+			get { return geschützt || komplettGeschützt; }
+			set
+			{
+				geschützt = value;
+				cobBankverbindung.Enabled = !Protected;
+			}
+		}
+
+		/// <summary>
+		/// Dauerhaft schreibgeschützt (z.B. wo Bankdaten nicht bearbeitet werden dürfen): bleibt es auch, wenn das
+		/// Formular <see cref="Protected"/> wieder auf false setzt.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool KomplettProtected
+		{
+			get { return komplettGeschützt; }
+			set
+			{
+				komplettGeschützt = value;
+				cobBankverbindung.Enabled = !Protected;
+			}
+		}
+
 		/// <summary>Ob die Liste die Bankverbindungen des Mandanten (eigene Konten) sind.</summary>
 		[DefaultValue(false)]
 		public bool Mandantenverbindung
@@ -85,7 +126,11 @@ namespace WindowsControlLibrary.BankenControls.KontenControls
 				lädt = true;
 				try {
 					cobBankverbindung.Items.Clear();
-					if (value != null)
+					if (value != null && standardverbindungenanzeigen) {
+						if (value.DefaultKonto != null)
+							cobBankverbindung.Items.Add(value.DefaultKonto);
+					}
+					else if (value != null)
 						foreach (Bankverbindung b in value)
 							cobBankverbindung.Items.Add(b);
 				}
