@@ -114,14 +114,23 @@ namespace WindowsControlLibrary.KategorienControls
 			return andere != null && (andere.kategorienID == kategorienID || IsChildVon(andere));
 		}
 
-		/// <summary>Legt unter dieser Kategorie eine neue als letztes Kind an.</summary>
+		/// <summary>Legt unter dieser Kategorie eine neue als letztes Kind an (im Katalog des Lieferanten dieser Kategorie).</summary>
 		public Kategorie AddChild(string bezeichnung)
+		{
+			return AddChild(bezeichnung, lieferantID);
+		}
+
+		/// <summary>
+		/// Legt unter dieser Kategorie eine neue als letztes Kind an, die zum Katalog des Lieferanten
+		/// <paramref name="lieferantID"/> gehört (-1 oder 0: zu keinem).
+		/// </summary>
+		public Kategorie AddChild(string bezeichnung, int lieferantID)
 		{
 			DB_Connection db = user.Datenbankverbindung;
 			db.nonquery("UPDATE kategorien SET rgt=rgt+2 WHERE root=@root AND rgt>=@rgt", new Parameter("root", root), new Parameter("rgt", right));
 			db.nonquery("UPDATE kategorien SET lft=lft+2 WHERE root=@root AND lft>@rgt", new Parameter("root", root), new Parameter("rgt", right));
 			int id = db.InsertValues_ID("kategorien", new Parameter("aBez", bezeichnung), new Parameter("lft", right),
-				new Parameter("rgt", right + 1), new Parameter("root", root), new Parameter("LieferantID", lieferantID),
+				new Parameter("rgt", right + 1), new Parameter("root", root), new Parameter("LieferantID", lieferantID > 0 ? lieferantID : -1),
 				new Parameter("aFullSubPath", FullPath + " / " + bezeichnung));
 			right += 2;
 			return new Kategorie(user, id);

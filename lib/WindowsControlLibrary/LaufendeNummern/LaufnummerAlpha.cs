@@ -79,6 +79,13 @@ namespace WindowsControlLibrary.LaufendeNummern
 			Save(User.Current.Datenbankverbindung);
 		}
 
+		/// <summary>Wie <see cref="Save()"/>, für die Nummer <paramref name="verwendeteNummer"/>, mit der der Datensatz gespeichert wurde.</summary>
+		public void Save(string verwendeteNummer)
+		{
+			Nummer = verwendeteNummer;
+			Save(User.Current.Datenbankverbindung);
+		}
+
 		public void Save(DB_Connection dbConn)
 		{
 			if (bez == null || string.IsNullOrEmpty(nummer))
