@@ -341,6 +341,8 @@ namespace WindowsControlLibrary.Belege
 		kein = 0x00000104,
 		zEinBelegneu = 0x00000105,
 		Einkaufslieferschein = 0x400000D3,
-		Rahmenanfrage = 0x400000D4
+		Rahmenanfrage = 0x400000D4,
+		FolgeAbo = 0x400000D5,
+		Beistellungsverbrauch = 0x2000008A
 	}
 }

@@ -20,6 +20,11 @@ namespace WindowsControlLibrary.Belege
 		public const BelegTyp LBS = BelegTyp.Bestellung;
 		public const BelegTyp Auftrag = BelegTyp.Auftrag;
 		public const BelegTyp Ausgangslieferschein = BelegTyp.Lieferschein;
+		public const BelegTyp Auftragsbestätigung = BelegTyp.Auftragsbestätigung;
+		/// <summary>Der Lagerbeleg, mit dem beigestelltes Material verbraucht wird.</summary>
+		public const BelegTyp Beistellungsverbrauch = BelegTyp.Beistellungsverbrauch;
+		/// <summary>Der Folgebeleg eines Abonnements (Vertrags).</summary>
+		public const BelegTyp FolgeAbo = BelegTyp.FolgeAbo;
 
 		private static readonly HashSet<BelegTyp> hauptbelege = new HashSet<BelegTyp> {
 			BelegTyp.Angebot, BelegTyp.Auftrag, BelegTyp.Lieferschein, BelegTyp.Rechnung, BelegTyp.Gutschrift,
@@ -64,6 +69,8 @@ namespace WindowsControlLibrary.Belege
 		public static bool IsLagerbeleg(BelegTyp typ) { return ((int)typ & Lager) != 0 && ((int)typ & Einkauf) == 0; }
 		public static bool IsVerkaufbeleg(BelegTyp typ) { return typ != BelegTyp.None && ((int)typ & (Einkauf | Lager)) == 0; }
 		public static bool IsVerkaufBeleg(BelegTyp typ) { return IsVerkaufbeleg(typ); }
+		/// <summary>Ob die beiden Belegtypen zu verschiedenen Bereichen (Einkauf, Verkauf, Lager) gehören.</summary>
+		public static bool VerschiedeneWaWiBereiche(BelegTyp a, BelegTyp b) { return ((int)a & (Einkauf | Lager)) != ((int)b & (Einkauf | Lager)); }
 		public static bool IsHauptbeleg(BelegTyp typ) { return hauptbelege.Contains(Map(typ)); }
 		public static bool IsRechnungsbeleg(BelegTyp typ) { return Name(typ, "rechnung", "rechung", "invoice", "VKR", "EKR", "ER"); }
 		public static bool IsProformarechnung(BelegTyp typ) { return Name(typ, "proforma"); }
