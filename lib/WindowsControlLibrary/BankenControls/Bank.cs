@@ -75,13 +75,18 @@ namespace WindowsControlLibrary.BankenControls
 			return LadenOderErstellen(blz, null, null, null, null, null, null, null, null);
 		}
 
+		/// <summary>Wie <see cref="LoadByBLZ"/>, über die Datenbankverbindung des angemeldeten Benutzers.</summary>
+		public static Bank LadenOderErstellen(string blz, string name, string straße, string plz, string ort, string telefon, string fax, string email, string swift)
+		{
+			return LoadByBLZ(User.Current.Datenbankverbindung, blz, name, straße, plz, ort, telefon, fax, email, swift);
+		}
+
 		/// <summary>
 		/// Sucht die Bank nach Bankleitzahl, sonst nach BIC; gibt es keine, wird sie mit den angegebenen Daten angelegt.
 		/// Nicht angegebene Werte (null) bleiben leer. Ohne Bankleitzahl und BIC gibt es null.
 		/// </summary>
-		public static Bank LadenOderErstellen(string blz, string name, string straße, string plz, string ort, string telefon, string fax, string email, string swift)
+		public static Bank LoadByBLZ(DB_Connection db, string blz, string name, string straße, string plz, string ort, string telefon, string fax, string email, string swift)
 		{
-			DB_Connection db = User.Current.Datenbankverbindung;
 			object id = null;
 			if (!string.IsNullOrEmpty(blz))
 				id = db.getScalar("SELECT BankID FROM bank WHERE aBLZ=@blz ORDER BY BankID LIMIT 1", new Parameter("blz", blz.Trim()));

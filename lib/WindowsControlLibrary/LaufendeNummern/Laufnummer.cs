@@ -123,6 +123,41 @@ namespace WindowsControlLibrary.LaufendeNummern
 			return bez;
 		}
 
+		/// <summary>Setzt den Wert (aWert) des Nummernkreises <paramref name="bez"/> auf <paramref name="wert"/>; fehlt der Kreis, wird er angelegt.</summary>
+		public static void SetNummer(string wert, string bez)
+		{
+			Laufnummer kreis = new Laufnummer(bez);
+			kreis.Nummer = wert;
+			kreis.Save();
+		}
+
+		/// <summary>
+		/// Gibt die Nummer <paramref name="nummer"/> eines gelöschten Datensatzes an den Nummernkreis <paramref name="bez"/>
+		/// zurück: war sie die zuletzt vergebene, wird der Kreis um eins zurückgesetzt, so dass sie wieder vergeben wird.
+		/// Andere Nummern ändern den Kreis nicht (die Lücke bleibt).
+		/// </summary>
+		public static void LöscheNummer(string bez, string nummer)
+		{
+			if (string.IsNullOrEmpty(bez) || string.IsNullOrEmpty(nummer))
+				return;
+			DB_Connection dbConn = User.Current.Datenbankverbindung;
+			object wert = dbConn.getScalar("SELECT aWert FROM laufendenummern WHERE aBez=@bez", new Parameter("bez", bez));
+			if (wert == null || wert is DBNull || wert.ToString() != nummer)
+				return;
+			long n;
+			if (!long.TryParse(nummer, out n) || n <= 0)
+				return;
+			// Führende Nullen bleiben erhalten ("0100" wird "0099").
+			string vorher = nummer.StartsWith("0") ? (n - 1).ToString().PadLeft(nummer.Length, '0') : (n - 1).ToString();
+			dbConn.nonquery("UPDATE laufendenummern SET aWert=@wert WHERE aBez=@bez AND aWert=@alt",
+				new Parameter("wert", vorher), new Parameter("bez", bez), new Parameter("alt", nummer));
+		}
+
+		public static void LöscheNummer(string bez, long nummer)
+		{
+			LöscheNummer(bez, nummer.ToString());
+		}
+
 		/// <summary>
 		/// Zählt eine Nummer um eins hoch: die Ziffern am Ende werden als Zahl erhöht, führende Nullen
 		/// bleiben erhalten ("A0099" wird "A0100"); eine Nummer ohne Ziffern am Ende bekommt eine 1 angehängt,

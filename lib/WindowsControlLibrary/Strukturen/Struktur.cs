@@ -89,6 +89,29 @@ namespace WindowsControlLibrary.Strukturen
 			return kinder;
 		}
 
+		/// <summary>
+		/// Die Knoten des Baums <paramref name="typ"/> auf der Ebene <paramref name="ebene"/> (1 ist die Wurzel, 2 die
+		/// Knoten direkt darunter, ...), nach lft geordnet.
+		/// </summary>
+		public static List<Struktur> GetListe(int ebene, StrukturTyp typ, User user)
+		{
+			List<Struktur> liste = new List<Struktur>();
+			using (IDataReaderEx dr = user.Datenbankverbindung.getResultReaderEx(
+				"SELECT n.* FROM strukturtyp n WHERE n.root=@root AND " +
+				"(SELECT COUNT(*) FROM strukturtyp p WHERE p.root=n.root AND p.lft<=n.lft AND p.rgt>=n.rgt)=@ebene ORDER BY n.lft",
+				new Parameter("root", (int)typ), new Parameter("ebene", ebene))) {
+				while (dr.Read())
+					liste.Add(new Struktur(user, dr));
+			}
+			return liste;
+		}
+
+		/// <summary>Die Knoten direkt unter der Wurzel des Baums <paramref name="typ"/> (Ebene 2), nach lft geordnet.</summary>
+		public static List<Struktur> GetListe(User user, StrukturTyp typ)
+		{
+			return GetListe(2, typ, user);
+		}
+
 		/// <summary>Alle Knoten unter dem Knoten mit lft/rgt im Baum <paramref name="root"/>, nach lft geordnet.</summary>
 		internal static List<Struktur> Unterknoten(User user, int root, int left, int right)
 		{
