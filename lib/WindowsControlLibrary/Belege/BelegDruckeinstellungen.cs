@@ -21,6 +21,8 @@ namespace WindowsControlLibrary.Belege
 		Lieferantennummer = 0x200,
 		LagerDrucken = 0x400,
 		Gesamtgewicht = 0x800,
+		/// <summary>Die zweite Belegnummer an der alternativen Stelle des Formulars.</summary>
+		Belegnummer2Alternativ = 0x1000,
 		/// <summary>Die Vorgabe für neue Belege.</summary>
 		Standard = Belegnummer,
 		/// <summary>Kennzeichen "die vorhandenen Einstellungen nicht ändern" (kein Druckmerkmal).</summary>

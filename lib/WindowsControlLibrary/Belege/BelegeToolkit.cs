@@ -26,6 +26,29 @@ namespace WindowsControlLibrary.Belege
 			{ PositionsTyp.Dienstleistung, "DL" }
 		};
 
+		/// <summary>
+		/// Wie das Fälligkeitsdatum der Positionen eines Belegs mit Artikel heißt: in Einkaufsbelegen "Der Liefertermin",
+		/// in Rechnungen und Gutschriften "Das Fälligkeitsdatum", sonst "Das Lieferdatum".
+		/// </summary>
+		public static string FälligkeitsdatumMitArtikelBez(BelegTyp typ)
+		{
+			if (BelegTypen.IsEinkaufbeleg(typ))
+				return "Der Liefertermin";
+			if (BelegTypen.IsRechnungsbeleg(typ) || BelegTypen.IsGutschriftbeleg(typ))
+				return "Das Fälligkeitsdatum";
+			return "Das Lieferdatum";
+		}
+
+		/// <summary>Die Mehrzahl zu <see cref="FälligkeitsdatumMitArtikelBez"/>: "Liefertermine", "Fälligkeitsdaten" oder "Lieferdaten".</summary>
+		public static string FälligkeitsdatumPluralBez(BelegTyp typ)
+		{
+			if (BelegTypen.IsEinkaufbeleg(typ))
+				return "Liefertermine";
+			if (BelegTypen.IsRechnungsbeleg(typ) || BelegTypen.IsGutschriftbeleg(typ))
+				return "Fälligkeitsdaten";
+			return "Lieferdaten";
+		}
+
 		/// <summary>Das Kurzzeichen des Belegtyps, z.B. "RE" für Rechnung. Typen ohne eigenes Kurzzeichen
 		/// nehmen das des Typs, auf den sie abgebildet werden, sonst die ersten zwei Buchstaben ihres Namens.</summary>
 		public static string BelegTypKurzzeichen(BelegTyp typ)

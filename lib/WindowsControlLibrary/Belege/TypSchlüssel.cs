@@ -61,6 +61,10 @@ namespace WindowsControlLibrary.Belege
 		Konditionstracker = 53,
 		VK_Abschlagsrechnung = 54,
 		VK_Schlussrechnung = 55,
-		VK_Teilschlussrechnung = 56
+		VK_Teilschlussrechnung = 56,
+		Barauftrag = 57,
+		Nachtrag = 58,
+		Hauptbeleg = 59,
+		Bareinkauf = 60
 	}
 }
