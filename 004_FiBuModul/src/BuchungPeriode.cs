@@ -7,6 +7,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

@@ -12,6 +12,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 
 
 namespace FiBuModul {

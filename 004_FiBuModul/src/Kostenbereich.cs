@@ -5,6 +5,7 @@ using DatabaseLibrary;
 using System.Text;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 
 namespace FiBuModul
 {

@@ -7,6 +7,7 @@ using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Benutzerverwaltung;
 using System.Text;
 using WindowsControlLibrary.SpecialControls;

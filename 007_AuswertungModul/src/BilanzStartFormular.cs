@@ -13,6 +13,7 @@ using WindowsControlLibrary;
 using CallaTia;
 using FormularModul;
 using Zephir.Mailing;
+using Fenvito.Mailing;
 using WindowsControlLibrary.Globalization;
 
 namespace AuswertungModul {

@@ -13,6 +13,7 @@ using FormularModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 using Zephir.Mailing;
+using Fenvito.Mailing;
 using CallaTia;
 
 namespace AuswertungModul

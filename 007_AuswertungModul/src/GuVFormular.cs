@@ -22,6 +22,7 @@ using WindowsControlLibrary.BaseControls;
     using FiBuModul;
 
     using Zephir.Mailing;
+    using Fenvito.Mailing;
     using WindowsControlLibrary.Globalization;
 
     using WindowsControlLibrary;

@@ -19,6 +19,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.HistoryControl;
 using Zephir.Mailing;
+using Fenvito.Mailing;
 
 namespace AuswertungModul
 {

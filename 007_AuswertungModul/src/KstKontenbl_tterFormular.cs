@@ -16,6 +16,7 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using Zephir.Data;
 using WindowsControlLibrary.Globalization;
 using Zephir.Mailing;
+using Fenvito.Mailing;
 using CallaTia;
 
 namespace AuswertungModul

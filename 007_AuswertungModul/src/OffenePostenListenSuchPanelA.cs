@@ -7,6 +7,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 
 using FiBuModul;
 using ReWeModul;

@@ -9,12 +9,14 @@ using System.Text;
 using System.Text.RegularExpressions;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.DruckEinstellungen;
 using DatabaseLibrary;
 using Fenvito;
 using FormularModul;
 using BelegeModul;
 using Zephir.Mailing;
+using Fenvito.Mailing;
 using PersonalModul;
 
 namespace ProjektModul

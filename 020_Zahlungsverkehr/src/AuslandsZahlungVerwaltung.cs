@@ -16,7 +16,7 @@ namespace Zahlungsverkehr
 		private System.ComponentModel.IContainer components = null;
 		private WindowsControlLibrary.SpecialControls.EditableComboBox cobWährung2;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
-		private BankenModul.BankverbindungPicker1 ucBankverbindung2;
+		private WindowsControlLibrary.BankenControls.KontenControls.BankverbindungPicker1 ucBankverbindung2;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label10;
 		private System.Windows.Forms.GroupBox gbBankverbindung2;
@@ -44,7 +44,7 @@ namespace Zahlungsverkehr
 		{
 			this.cobWährung2 = new WindowsControlLibrary.SpecialControls.EditableComboBox();
 			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.ucBankverbindung2 = new BankenModul.BankverbindungPicker1();
+			this.ucBankverbindung2 = new WindowsControlLibrary.BankenControls.KontenControls.BankverbindungPicker1();
 			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.gbBankverbindung2 = new System.Windows.Forms.GroupBox();
@@ -243,7 +243,7 @@ namespace Zahlungsverkehr
 			user.Mandant.Save();
 		}
 
-		public BankenModul.Bankverbindung BankverbindungEntgelt
+		public WindowsControlLibrary.BankenControls.KontenControls.Bankverbindung BankverbindungEntgelt
 		{
 			get
 			{

@@ -6,6 +6,8 @@ using System.ComponentModel;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using BankenModul;
+using WindowsControlLibrary.BankenControls;
+using WindowsControlLibrary.BankenControls.KontenControls;
 using BuchhaltungButler;
 using FiBuModul;
 using System.Linq;
@@ -26,7 +28,7 @@ namespace Zahlungsverkehr
 		protected System.Windows.Forms.Button buOK;
 		private System.Windows.Forms.GroupBox gbZahlungsart;
 		private WindowsControlLibrary.BaseControls.ZephirComboBox cobZahlungsart;
-		private BankenModul.BankverbindungPicker1 ucBankverbindung;
+		private WindowsControlLibrary.BankenControls.KontenControls.BankverbindungPicker1 ucBankverbindung;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label19;
 		private WindowsControlLibrary.BaseControls.ZephirTextBox tbMandant;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label5;
@@ -79,7 +81,7 @@ namespace Zahlungsverkehr
             this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.dateFällig = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
-            this.ucBankverbindung = new BankenModul.BankverbindungPicker1();
+            this.ucBankverbindung = new WindowsControlLibrary.BankenControls.KontenControls.BankverbindungPicker1();
             this.tbMandant = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
@@ -466,7 +468,7 @@ namespace Zahlungsverkehr
             get { return dateFällig.Value; }
         }
 
-        public BankenModul.Bankverbindung Bankverbindung
+        public WindowsControlLibrary.BankenControls.KontenControls.Bankverbindung Bankverbindung
         {
             get { return ucBankverbindung.Bankverbindung; }
         }

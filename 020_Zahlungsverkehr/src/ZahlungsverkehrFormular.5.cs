@@ -11,6 +11,8 @@ using BuchungModul;
 using Zephir.Accountancy;
 using DatabaseLibrary;
 using BankenModul;
+using WindowsControlLibrary.BankenControls;
+using WindowsControlLibrary.BankenControls.KontenControls;
 using WindowsControlLibrary.Globalization;
 using Zephir.Core;
 using Stammdaten;

@@ -30,7 +30,7 @@ namespace Zahlungsverkehr
             this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbSkonto = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.label25 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.ucBankverbindung = new BankenModul.BankverbindungPicker1();
+            this.ucBankverbindung = new WindowsControlLibrary.BankenControls.KontenControls.BankverbindungPicker1();
             this.tbVZ4 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.tbVZ3 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.tbVZ2 = new WindowsControlLibrary.BaseControls.ZephirTextBox();

@@ -112,7 +112,7 @@ namespace Zahlungsverkehr
         private WindowsControlLibrary.BaseControls.ZephirLabel label2;
         private WindowsControlLibrary.BaseControls.ZephirLabel label3;
         private System.Windows.Forms.GroupBox gbGesamt;
-        private BankenModul.BankverbindungPicker1 ucBankverbindung;
+        private WindowsControlLibrary.BankenControls.KontenControls.BankverbindungPicker1 ucBankverbindung;
         private FiBuModul.BetragAnzeigePicker ucZahlungsbetragGesamt;
         private WindowsControlLibrary.BaseControls.ZephirCheckBox cbGesperrt;
         private WindowsControlLibrary.SpecialControls.DecimalTextBox tbZahlungsbetrag;

@@ -11,6 +11,7 @@ using System.Xml.Schema;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using XMLExport.Komponenten;
 using XMLExport.Verarbeitung;

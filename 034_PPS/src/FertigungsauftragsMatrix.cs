@@ -2,6 +2,7 @@ using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using System.Collections;

@@ -6,6 +6,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using Betriebskalender.Betriebskalendar;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 

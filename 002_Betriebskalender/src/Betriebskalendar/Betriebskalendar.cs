@@ -3,6 +3,8 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.SpecialControls;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

@@ -15,6 +15,7 @@ using System.Text;
 using CallaTia;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.SpecialControls;
 using System.Diagnostics.CodeAnalysis;
 using WindowsControlLibrary.Globalization;

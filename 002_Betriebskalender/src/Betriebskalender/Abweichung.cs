@@ -10,6 +10,7 @@ using System.Runtime.CompilerServices;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Data;
 using Stammdaten;
 

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Data;
 using WindowsControlLibrary.SpecialControls;
 using Stammdaten.Länder;

@@ -10,6 +10,7 @@ using System.Data;
 using System.Data.OleDb;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using LicenseLibrary;
 using Stammdaten;

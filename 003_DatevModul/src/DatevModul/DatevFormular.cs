@@ -12,6 +12,7 @@ using CallaTia;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using FiBuModul;
 using BuchungModul;
 using BelegeModul;

@@ -19,6 +19,7 @@ using CustomModul;
 using WindowsControlLibrary.Lizenzen;
 using WindowsControlLibrary.Änderungsverfolgung;
 using Fenvito.Berichtsgenerator;
+using WindowsControlLibrary.Berichtsgenerator;
 
 namespace Fenvito
 {

@@ -25,6 +25,7 @@ using ArtikelModul;
 using DatevModul;
 using InventurModul;
 using Fenvito.Berichtsgenerator;
+using WindowsControlLibrary.Berichtsgenerator;
 using WindowsControlLibrary.Globalization;
 using ZephirLibrary;
 using WaWi;

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Collections;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using DatabaseLibrary.Database;
 using DatabaseLibrary.Base;
 using CallaTia;

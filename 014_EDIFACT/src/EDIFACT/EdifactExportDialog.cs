@@ -12,6 +12,8 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using Fenvito.Dal;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using BelegeModul;
@@ -282,7 +284,7 @@ namespace EDIFACT
 						Nachricht[i].Objekt = lvProfildaten.Items[i].SubItems[colNachrichtenZuordnung.Index].Text;
 						Nachricht[i].ProfilID = System.Int32.Parse(lvProfildaten.Items[i].Tag.ToString());
 
-						WindowsControlLibrary.LaufendeNummer ln = new WindowsControlLibrary.LaufendeNummer(dbConn, true, Fenvito.Dal.Schema.Tables.Edifactnachrichten.TableName, Fenvito.Dal.Schema.Tables.Edifactnachrichten.TableName + "." + Fenvito.Dal.Schema.Tables.Edifactnachrichten.Nummer.ColumnName, "1");
+						WindowsControlLibrary.LaufendeNummern.LaufendeNummer ln = new WindowsControlLibrary.LaufendeNummern.LaufendeNummer(dbConn, true, Fenvito.Dal.Schema.Tables.Edifactnachrichten.TableName, Fenvito.Dal.Schema.Tables.Edifactnachrichten.TableName + "." + Fenvito.Dal.Schema.Tables.Edifactnachrichten.Nummer.ColumnName, "1");
 						ln.Save();
 						nachricht[i].Nummer = ln.Nummer;
 						lvProfildaten.Items[i].SubItems[colPDNachrichtenNr.Index].Text = ln.Nummer;
@@ -307,7 +309,7 @@ namespace EDIFACT
 							nachricht[i].Objekt = lvProfildaten.Items[i].SubItems[colNachrichtenZuordnung.Index].Text;
 							nachricht[i].ProfilID = System.Int32.Parse(lvProfildaten.Items[i].Tag.ToString());
 
-							WindowsControlLibrary.LaufendeNummer ln = new WindowsControlLibrary.LaufendeNummer(dbConn, true, Fenvito.Dal.Schema.Tables.Edifactnachrichten.TableName, Fenvito.Dal.Schema.Tables.Edifactnachrichten.TableName + "." + Fenvito.Dal.Schema.Tables.Edifactnachrichten.Nummer.ColumnName, "1");
+							WindowsControlLibrary.LaufendeNummern.LaufendeNummer ln = new WindowsControlLibrary.LaufendeNummern.LaufendeNummer(dbConn, true, Fenvito.Dal.Schema.Tables.Edifactnachrichten.TableName, Fenvito.Dal.Schema.Tables.Edifactnachrichten.TableName + "." + Fenvito.Dal.Schema.Tables.Edifactnachrichten.Nummer.ColumnName, "1");
 							ln.Save();
 							nachricht[i].Nummer = ln.Nummer;
 

@@ -14,6 +14,7 @@ using System.Text;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;

@@ -11,6 +11,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using PPS;

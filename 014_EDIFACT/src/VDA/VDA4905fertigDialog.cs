@@ -4,6 +4,7 @@ using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using System.Windows.Forms;
 using BelegeModul;

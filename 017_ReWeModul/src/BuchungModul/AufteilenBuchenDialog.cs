@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using FiBuModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 
 namespace BuchungModul
 {

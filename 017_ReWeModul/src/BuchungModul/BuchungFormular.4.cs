@@ -7,6 +7,7 @@ using System.Data.SqlClient;
 using Fenvito.Data;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Formulare;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 

@@ -1,5 +1,6 @@
 using FiBuModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using Stammdaten;
 
 namespace BuchungModul
@@ -12,7 +13,7 @@ namespace BuchungModul
 		/// <summary>
 		/// Defaults to net, so Betrag counts as a net amount until BruttoNetto is set.
 		/// </summary>
-		WindowsControlLibrary.BruttoNetto bruttoNetto = WindowsControlLibrary.BruttoNetto.Netto;
+		WindowsControlLibrary.Belege.BruttoNetto bruttoNetto = WindowsControlLibrary.Belege.BruttoNetto.Netto;
 		
 		int id;
 		IKontoInterface konto;
@@ -38,12 +39,12 @@ namespace BuchungModul
 		public decimal NettoBetrag
 		{ get 
 			{
-				if (BruttoNetto == WindowsControlLibrary.BruttoNetto.Netto) 
+				if (BruttoNetto == WindowsControlLibrary.Belege.BruttoNetto.Netto) 
 					return Betrag;
 				return FMath.Round(FMath.BruttoSteuernAbschlagen(Betrag, Steuerschlüssel == null?0M : Steuerschlüssel.Steuersatz));
 			} 
 		}
-		public WindowsControlLibrary.BruttoNetto BruttoNetto
+		public WindowsControlLibrary.Belege.BruttoNetto BruttoNetto
 		{ get {return bruttoNetto;} set{bruttoNetto=value;} }
 		/// <summary>
 		/// Mirror of NettoBetrag: a net Betrag gets the tax key's rate added and is rounded; a
@@ -52,7 +53,7 @@ namespace BuchungModul
 		public decimal BruttoBetrag
 		{ get 
 			{
-				if (BruttoNetto == WindowsControlLibrary.BruttoNetto.Brutto) 
+				if (BruttoNetto == WindowsControlLibrary.Belege.BruttoNetto.Brutto) 
 					return Betrag;
 				return FMath.Round(FMath.NettoSteuernAufschlagen(Betrag, Steuerschlüssel == null?0M : Steuerschlüssel.Steuersatz));
 			} 

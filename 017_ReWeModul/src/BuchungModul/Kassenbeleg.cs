@@ -6,6 +6,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 
 namespace BuchungModul {
 	/// <summary>
@@ -66,7 +67,7 @@ namespace BuchungModul {
 			//Standardwerte
 			DateBelegDatum=new ZephirDate(user.Datenbankverbindung.GetDate());
 			// The running number is scoped to this sheet through the KassenblattID condition.
-			nummer = new WindowsControlLibrary.LaufendeNummer(dbConn, false, "Kassenbeleg", "Nummer", " KassenblattID= "+kassenblattID);
+			nummer = new WindowsControlLibrary.LaufendeNummern.LaufendeNummer(dbConn, false, "Kassenbeleg", "Nummer", " KassenblattID= "+kassenblattID);
 			//In Datenbank speichern
 			kassenbelegID = dbConn.InsertValues_ID("Kassenbeleg",
 				new Parameter("KassenblattID",kassenblattID),

@@ -8,6 +8,8 @@ using FiBuModul;
 using System.Data.SqlClient;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.LaufendeNummern;
 using DatabaseLibrary.Base;
 using LicenseLibrary;
 using Stammdaten;

@@ -24,7 +24,7 @@ namespace BuchungModul
     private int geoeffnetUserID;
     private int abgeschlossenUserID;
     private string bezeichnung;
-    private WindowsControlLibrary.LaufendeNummer nummer;
+    private WindowsControlLibrary.LaufendeNummern.LaufendeNummer nummer;
     private DatabaseLibrary.ZephirDate dateEroeffnet;
     private DatabaseLibrary.ZephirDate dateAbgeschlossen;
     private int kontoID;
@@ -58,7 +58,7 @@ namespace BuchungModul
       this.jahrID = periode.JahrID;
       // Takes the next sequential number across all cash books, since the filter " 1=1" matches
       // every row.
-      this.nummer = new WindowsControlLibrary.LaufendeNummer(this.dbConn, false, "Kassenbuch", "Nummer", " 1=1");
+      this.nummer = new WindowsControlLibrary.LaufendeNummern.LaufendeNummer(this.dbConn, false, "Kassenbuch", "Nummer", " 1=1");
 
       this.kassenbuchID = this.dbConn.InsertValues_ID("Kassenbuch",
         new DatabaseLibrary.Parameter("GeoeffnetUserID", this.user),
@@ -268,7 +268,7 @@ namespace BuchungModul
         if (!reader.Read())
           throw new DatabaseLibrary.Base.ZephirRecordNotFoundException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Kein Kassenbuch gefunden!"));
 
-        nummer = new WindowsControlLibrary.LaufendeNummer(reader["Nummer"].ToString());
+        nummer = new WindowsControlLibrary.LaufendeNummern.LaufendeNummer(reader["Nummer"].ToString());
         bezeichnung = reader.GetString("aBezeichnung");
         anfangsbestand = reader.GetDecimal("fpAnfangsbestand");
         einnahmenBetrag = reader.GetDecimal("fpEinnahme_Betrag");

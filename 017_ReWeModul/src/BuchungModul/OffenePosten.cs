@@ -5,6 +5,7 @@ using WindowsControlLibrary.Globalization;
 using Stammdaten;
 using GeschäftspartnerModul;
 using BankenModul;
+using WindowsControlLibrary.BankenControls.KontenControls;
 using WährungsModul;
 using FiBuModul;
 using DatabaseLibrary;

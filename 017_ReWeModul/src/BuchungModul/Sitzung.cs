@@ -4,6 +4,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Globalization;
 using FiBuModul;
 
@@ -49,7 +50,7 @@ namespace BuchungModul
             aktPeriode = BuchungPeriode.GetAktBuchungsPeriode();
             // The running number is counted only over rows with this user's AnfangBearbeiterID, so
             // numbers repeat across users.
-            nummer = new WindowsControlLibrary.LaufendeNummer(dbConn, false, "Sitzung", "Nummer", "AnfangBearbeiterID=" + user.UserID);
+            nummer = new WindowsControlLibrary.LaufendeNummern.LaufendeNummer(dbConn, false, "Sitzung", "Nummer", "AnfangBearbeiterID=" + user.UserID);
 
             dbConn.InsertValues("Sitzung", new Parameter("SitzungID", SitzungID),
                                            new Parameter("AnfangBearbeiterID", AnfangBearbeiterID),

@@ -9,6 +9,7 @@ using FormularModul;
 using GeschäftspartnerModul;
 using System.Collections.Generic;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using BelegeModul;
 using WährungsModul;
 using WindowsControlLibrary.Globalization;

@@ -6,6 +6,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.DBSpalten;
 using FiBuModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Controls.TolleDB;
 using WindowsControlLibrary.Globalization;

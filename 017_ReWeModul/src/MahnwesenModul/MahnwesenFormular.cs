@@ -24,6 +24,7 @@ using DatabaseLibrary.Base;
 using GeschäftspartnerModul;
 using FormularModul;
 using Zephir.Mailing;
+using Fenvito.Mailing;
 using WindowsControlLibrary.SpecialControls;
 
 

@@ -7,6 +7,7 @@ namespace Import {
     using DatabaseLibrary;
     using System.IO;
     using WindowsControlLibrary;
+    using WindowsControlLibrary.Strukturen;
     using Fenvito.Logfile;
     using KundenModul;
     using LieferantenModul;

@@ -5,6 +5,8 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using System.Text;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
+using WindowsControlLibrary.LaufendeNummern;
 using LagerModul;
 using ArtikelModul;
 

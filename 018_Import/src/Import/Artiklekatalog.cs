@@ -5,6 +5,8 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using System.Collections;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
+using WindowsControlLibrary.KategorienControls;
 
 namespace Import
 {

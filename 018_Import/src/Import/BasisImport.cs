@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Diagnostics;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using DatabaseUpdate;
 using WindowsControlLibrary.Benutzerverwaltung;

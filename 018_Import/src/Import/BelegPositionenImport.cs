@@ -7,6 +7,7 @@ using System.Text;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
 using Steuerschluessel;
 
 

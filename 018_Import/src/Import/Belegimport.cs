@@ -8,6 +8,7 @@ using System.Text;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using BelegeModul;
 

@@ -18,6 +18,7 @@ using WindowsControlLibrary.BaseControls;
     using WindowsControlLibrary.Globalization;
     using CallaTia;
     using WindowsControlLibrary;
+    using WindowsControlLibrary.LaufendeNummern;
 
     /// <summary>
     /// Zusammenfassung für ImportFromulardialog.

@@ -16,7 +16,7 @@ namespace Import {
         /// rootnodes bleibt identisch zum import.
         /// </summary>
         /// <param name="typ">root... -> Kategoriestruktur</param>
-        public static void KategorienUpdate(WindowsControlLibrary.KategorienTyp typ) {
+        public static void KategorienUpdate(WindowsControlLibrary.KategorienControls.KategorienTyp typ) {
             // Gives each node of this tree a provisional interval, e.g. kategorienID 5 gets lft 10
             // and rgt 11.
             string query = "update kategorien set lft = 2 * kategorienID, rgt = 2 * kategorienID + 1 where root=?";

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace Import

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Collections;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
 using DatabaseLibrary;
 
 namespace Import

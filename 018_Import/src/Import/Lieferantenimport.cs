@@ -5,6 +5,7 @@ using System.Data;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
 
 namespace Import
 {

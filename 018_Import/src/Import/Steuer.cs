@@ -2,6 +2,7 @@ namespace Import {
     using WindowsControlLibrary.Benutzerverwaltung;
     using DatabaseLibrary;
     using WindowsControlLibrary;
+    using WindowsControlLibrary.LaufendeNummern;
     using Fenvito.Logfile;
 
     /// <summary>

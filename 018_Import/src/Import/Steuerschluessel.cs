@@ -6,6 +6,7 @@ using System.Collections;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using FiBuModul;
 
 

@@ -5,6 +5,8 @@ using Microsoft.Win32;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
+using WindowsControlLibrary.KategorienControls;
 
 
 namespace Import

@@ -8,6 +8,8 @@ using System.Globalization;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.Base;
 using FiBuModul;
 using FiBuModul.Base;

@@ -22,6 +22,7 @@ using FiBu = FiBuModul;
 using Pers = PersonalModul;
 using Projekt = ProjektModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Projekt;

@@ -15,6 +15,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Data;
 using Zephir.Mailing;
+using Fenvito.Mailing;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Mandanten;
 

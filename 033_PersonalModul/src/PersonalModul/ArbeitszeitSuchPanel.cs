@@ -1,4 +1,5 @@
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;

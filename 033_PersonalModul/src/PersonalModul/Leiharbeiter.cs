@@ -14,6 +14,8 @@ namespace PersonalModul {
     using FiBuModul;
     using Unternehmensstruktur;
     using WindowsControlLibrary;
+    using WindowsControlLibrary.LaufendeNummern;
+    using WindowsControlLibrary.KategorienControls;
     using WindowsControlLibrary.AnschriftControls;
     using Zephir.Form;
     using WindowsControlLibrary.Globalization;

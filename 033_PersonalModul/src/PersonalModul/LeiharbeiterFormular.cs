@@ -8,6 +8,7 @@ using FiBuModul;
 using LicenseLibrary;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.AnschriftControls;
 using Unternehmensstruktur;
 using WindowsControlLibrary.SpecialControls;

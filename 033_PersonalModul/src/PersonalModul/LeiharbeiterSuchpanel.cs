@@ -11,6 +11,7 @@ using System.Data;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Firmenverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
 

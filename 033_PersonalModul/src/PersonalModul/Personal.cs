@@ -19,6 +19,7 @@ using WindowsControlLibrary.BankenControls.KontenControls;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Interfaces.Personen;
+using Fenvito.Personen;
 using WindowsControlLibrary.Globalization;
 
 using PersonalModul.Arbeitszeiterfassung;

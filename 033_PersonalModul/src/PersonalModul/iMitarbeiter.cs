@@ -1,4 +1,5 @@
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using DatabaseLibrary.Base;
 using Fenvito.Personen;
 

@@ -9,6 +9,7 @@ using FormularModul.Formular;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -1,6 +1,7 @@
 using DatabaseLibrary;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using BelegeModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.LaufendeNummern;
 using System.Windows.Forms;
 using System.Collections;
 using System.Text;

@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.LaufendeNummern;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using ArtikelModul;
 using WindowsControlLibrary.Benutzerverwaltung;

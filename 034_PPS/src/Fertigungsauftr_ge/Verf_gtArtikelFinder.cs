@@ -9,6 +9,7 @@ using System.Text;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using ArtikelModul;
 using BelegeModul;
 using GeschäftspartnerModul;

@@ -18,6 +18,7 @@ using DatabaseLibrary.Persistable;
 using LogicLibrary.Transaktionen;
 using Mobile_Maintenance;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.Globalization;
 using CallaTia;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls;
 using Betriebskalender.EinsatzPlanung;

@@ -50,7 +50,7 @@ namespace PPS.Ressourcen {
 		private int werkbereichID;
 
 		//Kosten
-		private WindowsControlLibrary.LaufnummerAlpha lfdnr=null;
+		private WindowsControlLibrary.LaufendeNummern.LaufnummerAlpha lfdnr=null;
 		private WindowsControlLibrary.SpecialControls.MehrsprachenText langBeschr = null;
 
 		// Kostendaten V2
@@ -682,7 +682,7 @@ namespace PPS.Ressourcen {
 				maschinenID = dbConn.InsertValues_ID("Maschine");
 				// The running number is drawn only among headers of type MASCHINE, so machine
 				// numbers are counted separately from other resource types.
-				lfdnr = new WindowsControlLibrary.LaufnummerAlpha(WindowsControlLibrary.NummerTyp.Maschine, "RessourcenHeader", "aNummer", "TypID = " + (int)StrukturTyp.MASCHINE);
+				lfdnr = new WindowsControlLibrary.LaufendeNummern.LaufnummerAlpha(WindowsControlLibrary.LaufendeNummern.NummerTyp.Maschine, "RessourcenHeader", "aNummer", "TypID = " + (int)StrukturTyp.MASCHINE);
 				nummer = lfdnr.Nummer;
 				headerID = dbConn.InsertValues_ID("RessourcenHeader", new Parameter("dateAngelegtAm", AngelegtAm), new Parameter("RessourcenID", maschinenID), new Parameter("aNummer", nummer), new Parameter("TypID", Typ.StrukturID));
 				wartungID = dbConn.InsertValues_ID("Wartungsdaten");

@@ -6,6 +6,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Logging;
 using PPS.Stammdaten;

@@ -9,6 +9,7 @@ using PPS.Meldungen;
 using PPS.Planung.Technologien.Logging;
 using PPS.Stammdaten;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Benutzerverwaltung;

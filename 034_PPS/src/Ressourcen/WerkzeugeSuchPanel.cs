@@ -6,6 +6,7 @@ using System.Data;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung; 
 using WindowsControlLibrary; 
+using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.SpecialControls; 
 using System.Collections.Generic;
 using PPS.Enumerations;

@@ -7,6 +7,8 @@ namespace PPS.Stammdaten {
 	using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary.Benutzerverwaltung;
     using WindowsControlLibrary;
+    using WindowsControlLibrary.Strukturen;
+    using WindowsControlLibrary.KategorienControls;
     using DatabaseLibrary;
     using DatabaseLibrary.Base;
 	

@@ -9,6 +9,7 @@ using PPS.Stammdaten;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
 using ArtikelModul;
 using PPS.Errors;
 using PPS.Auftragsverwaltung;

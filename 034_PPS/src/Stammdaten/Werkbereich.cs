@@ -11,6 +11,7 @@ namespace PPS.Stammdaten
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
 	using WindowsControlLibrary;
+	using WindowsControlLibrary.LaufendeNummern;
 	using PPS.Planung.Technologien.Logging;
 
 

@@ -1,6 +1,5 @@
 using WindowsControlLibrary.Base.Helper;
 using Fenvito.Dal;
-using Zephir.Base;
 using WindowsControlLibrary.Änderungsverfolgung;
 
 namespace WährungsModul
@@ -20,7 +19,7 @@ namespace WährungsModul
 			{
 				EntityParams p = new EntityParams();
 				p.EntityBezeichnung = "Währung";
-				p.Tabelle = Schema.Tables.Waehrung;
+				p.Tabelle = Fenvito.Dal.Schema.Tables.Waehrung;
 				p.EntityGeschlecht= Geschlecht.Female;
 				return p;
 			}
@@ -33,8 +32,8 @@ namespace WährungsModul
 		public WährungHistory(Währung währung) : 
 			base(währung,
 			     EntityParams,
-				 Schema.Tables.Waehrunghistoryzuordnung.WaehrungID,
-				 Schema.Tables.Waehrunghistoryzuordnung.HistoryID)
+				 Fenvito.Dal.Schema.Tables.Waehrunghistoryzuordnung.WaehrungID,
+				 Fenvito.Dal.Schema.Tables.Waehrunghistoryzuordnung.HistoryID)
 		{}
 	}
 }

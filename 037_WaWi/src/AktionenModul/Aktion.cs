@@ -13,6 +13,7 @@ using GeschäftspartnerModul;
 
 using Zephir.Base;
 using Fenvito.Berichtsgenerator;
+using WindowsControlLibrary.Berichtsgenerator;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Globalization;
 

@@ -9,6 +9,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito.Berichtsgenerator;
+using WindowsControlLibrary.Berichtsgenerator;
 
 namespace AktionenModul
 {

@@ -16,6 +16,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 
 using Stammdaten;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.ExtendedControls;
 
 using FiBuModul;

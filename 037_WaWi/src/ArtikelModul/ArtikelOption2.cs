@@ -6,6 +6,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using LieferantenModul;
 using OptionswahlModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 
 namespace ArtikelModul
 {

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using LieferantenModul;
 using WindowsControlLibrary.Globalization;
@@ -84,7 +85,7 @@ namespace ArtikelModul
 		{
 			this.artikelGroupBox = new WindowsControlLibrary.FocusableGroupBox();
 			this.ucDefaultHersteller = new LieferantenModul.LieferantenPicker();
-			this.ucArtikelKategorien = new WindowsControlLibrary.KategorienListenAnzeige();
+			this.ucArtikelKategorien = new WindowsControlLibrary.KategorienControls.KategorienListenAnzeige();
 			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbBez = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();

@@ -14,9 +14,9 @@ namespace ArtikelModul
         protected WindowsControlLibrary.BaseControls.ZephirDatePicker dateBis;
         protected WindowsControlLibrary.BaseControls.ZephirDatePicker dateVon;
         protected WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvBelege;
-        protected WindowsControlLibrary.KategorienPicker ucGruppe;
+        protected WindowsControlLibrary.KategorienControls.KategorienPicker ucGruppe;
         protected ArtikelPicker ucArtikel;
-        protected WindowsControlLibrary.KategorienPicker ucArtGruppe;
+        protected WindowsControlLibrary.KategorienControls.KategorienPicker ucArtGruppe;
         protected System.Windows.Forms.ColumnHeader chDatum;
         protected System.Windows.Forms.ColumnHeader chPosArt;
         protected System.Windows.Forms.ColumnHeader chZeichnungsnummer;
@@ -115,7 +115,7 @@ namespace ArtikelModul
             this.ucProjekt = new ProjektModul.ProjektePicker();
             this.ucGeschäftspartner = new GeschäftspartnerModul.GeschäftspartnerPicker();
             this.lbLieferant = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.ucGruppe = new WindowsControlLibrary.KategorienPicker();
+            this.ucGruppe = new WindowsControlLibrary.KategorienControls.KategorienPicker();
             this.lbLieferantenKat = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.buErweit = new WindowsControlLibrary.BaseControls.ZephirButton();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
@@ -123,7 +123,7 @@ namespace ArtikelModul
             this.lbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucArtikel = new ArtikelPicker();
             this.laArtikelkategorie = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.ucArtGruppe = new WindowsControlLibrary.KategorienPicker();
+            this.ucArtGruppe = new WindowsControlLibrary.KategorienControls.KategorienPicker();
             this.laDatensätze = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.lbBelegart = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.cobBelegArt = new WindowsControlLibrary.BaseControls.ZephirComboBox();

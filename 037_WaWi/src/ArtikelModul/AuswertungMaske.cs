@@ -12,6 +12,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Data;
 
 using WindowsControlLibrary.Mandanten;

@@ -11,6 +11,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using StammDatenModul;
 using ppem = PPS.Fertigungsaufträge.Enum;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using System.Linq;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Data;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul

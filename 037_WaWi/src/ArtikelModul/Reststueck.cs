@@ -5,6 +5,7 @@ using System.Data;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace ArtikelModul

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using StücklistenModul;
 using Fenvito.Data;
 

@@ -8,6 +8,8 @@ using DatabaseLibrary.Base;
 using GeschäftspartnerModul;
 using ProjektModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.KategorienControls;
 
 namespace ArtikelModul
 {

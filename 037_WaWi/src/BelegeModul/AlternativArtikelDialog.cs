@@ -1,5 +1,6 @@
 using WindowsControlLibrary.Misc;
 using System;
+using WindowsControlLibrary.Belege;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Windows.Forms;

@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using ArtikelModul;
 using ArtikelModul.Folgeverarbeitung;
 using ArtikelModul.Kalkulation;

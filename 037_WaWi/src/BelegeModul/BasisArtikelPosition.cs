@@ -6,6 +6,7 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

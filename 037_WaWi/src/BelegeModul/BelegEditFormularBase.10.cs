@@ -33,6 +33,7 @@ using VerkaufsModul;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.GAEB;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Interop;
 using WWWaWiPrintGlobal.Help.CAD2Pos;
 using WWWaWiPrintGlobal.Help.PostenList;

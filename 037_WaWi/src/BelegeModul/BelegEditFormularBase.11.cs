@@ -9,6 +9,7 @@ using WaWi.Belege.Rechnung;
 using WaWi.Belege.Vorkalkulation;
 using WaWi.Related_Dialogs.Steuer_Art;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 
 

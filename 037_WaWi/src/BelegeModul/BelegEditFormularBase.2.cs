@@ -8,6 +8,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using LagerModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WaWi.Pakete;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;

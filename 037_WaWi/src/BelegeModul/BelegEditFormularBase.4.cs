@@ -14,6 +14,7 @@ using LagerModul;
 using Printing.CrystalPrint;
 using ProvisionsgruppenModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.BelegeModul;
 using ZK.WordEngine;
 using WindowsControlLibrary.Globalization;

@@ -7,6 +7,7 @@ using System.Data;
 using System.Windows.Forms;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 
 namespace BelegeModul
 {

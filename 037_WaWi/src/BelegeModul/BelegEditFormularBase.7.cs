@@ -19,6 +19,7 @@ using Projekte;
 using Stammdaten;
 using WaWi.Pakete;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using Zephir.SSystem;
 using WindowsControlLibrary.Benutzerverwaltung;

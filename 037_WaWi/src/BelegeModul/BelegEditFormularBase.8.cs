@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using AnschriftsFeld = WindowsControlLibrary.AnschriftControls.AnschriftsFeld;

@@ -11,6 +11,7 @@ using ProjektModul;
 using FiBuModul;
 using Termine;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using Interfaces;
 using Zephir.Data;

@@ -194,7 +194,7 @@ namespace BelegeModul
         private System.Windows.Forms.Panel paVertreter;
         private System.Windows.Forms.Panel panel3;
         private System.Windows.Forms.Panel panel2;
-        private WindowsControlLibrary.BelegeModul.DruckEinstellungenControl ucDruckEinstellungen;
+        private WindowsControlLibrary.Belege.DruckEinstellungenControl ucDruckEinstellungen;
         private WindowsControlLibrary.FenvitoCheckBox cbDirektlieferung;
         private System.Windows.Forms.GroupBox grpLogistik;
         private System.Windows.Forms.Button buNummerieren;

@@ -73,7 +73,7 @@ namespace BelegeModul
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.grpDruckEinstellungen = new System.Windows.Forms.GroupBox();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.ucDruckEinstellungen = new WindowsControlLibrary.BelegeModul.DruckEinstellungenControl();
+            this.ucDruckEinstellungen = new WindowsControlLibrary.Belege.DruckEinstellungenControl();
             this.tabPageLogistik = new System.Windows.Forms.TabPage();
             this.focusableGroupBox1 = new WindowsControlLibrary.FocusableGroupBox();
             this.lvLieferanschriften = new WindowsControlLibrary.SpecialControls.EditableListView();

@@ -1,5 +1,6 @@
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WährungsModul;
 using BelegeModul.Logic;
 using LogikZeitangabenModul;

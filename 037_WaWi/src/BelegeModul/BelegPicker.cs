@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Belege;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;

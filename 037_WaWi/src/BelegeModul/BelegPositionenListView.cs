@@ -13,6 +13,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using FiBuModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace BelegeModul

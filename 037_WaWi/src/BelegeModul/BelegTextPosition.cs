@@ -92,7 +92,7 @@ namespace BelegeModul
 		public PositionsTyp PositionsTyp
 		{
 			[DebuggerStepThrough]
-			get { return WindowsControlLibrary.PositionsTyp.TextZeile; }
+			get { return WindowsControlLibrary.Belege.PositionsTyp.TextZeile; }
 			set { }
 		}
 

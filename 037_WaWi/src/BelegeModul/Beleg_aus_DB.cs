@@ -7,6 +7,8 @@ using System.Data.SqlClient;
 using WindowsControlLibrary.Änderungsverfolgung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.Belege;
 using GeschäftspartnerModul;
 using PersonalModul;
 using FiBuModul;

@@ -8,6 +8,8 @@ using System.Collections.Generic;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.Belege;
 using Interfaces;
 using Interfaces.Enumerations;
 using Stammdaten;

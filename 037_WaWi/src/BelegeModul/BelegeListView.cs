@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using WindowsControlLibrary.SpecialControls;
 using BelegeModul.Verträge;

@@ -15,6 +15,7 @@ using CrystalDecisions.CrystalReports.Engine;
 using DatabaseLibrary;
 using GeschäftspartnerModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Interop;
 
 namespace BelegeModul

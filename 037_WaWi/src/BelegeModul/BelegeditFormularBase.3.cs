@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CallaTia;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.Base;
 using WährungsModul;

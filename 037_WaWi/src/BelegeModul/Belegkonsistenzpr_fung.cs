@@ -4,6 +4,7 @@ using System.Drawing;
 using WindowsControlLibrary.Globalization;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using System.Threading;

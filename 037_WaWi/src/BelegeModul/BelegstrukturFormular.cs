@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Belege;
 using System.Windows.Forms;
 
 using BelegeModul.VerkaufsModul;

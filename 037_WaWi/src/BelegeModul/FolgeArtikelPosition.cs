@@ -18,6 +18,7 @@ using StücklistenModul;
 using VDA;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using System.Collections.ObjectModel;
 
 namespace BelegeModul
@@ -1905,7 +1906,7 @@ namespace BelegeModul
     {
       get
       {
-        if (Beleg.BruttoNetto != WindowsControlLibrary.BruttoNetto.Netto)
+        if (Beleg.BruttoNetto != WindowsControlLibrary.Belege.BruttoNetto.Netto)
         {
           return (FMath.Round(FMath.BruttoSteuernAbschlagen(EinzelPreis, Steuerschlüssel == null ? 0 : Steuerschlüssel.Steuersatz)));
         }
@@ -1917,7 +1918,7 @@ namespace BelegeModul
     {
       get
       {
-        if (Beleg.BruttoNetto != WindowsControlLibrary.BruttoNetto.Brutto)
+        if (Beleg.BruttoNetto != WindowsControlLibrary.Belege.BruttoNetto.Brutto)
         {
           return (FMath.Round(FMath.NettoSteuernAufschlagen(EinzelPreis, Steuerschlüssel == null ? 0 : Steuerschlüssel.Steuersatz)));
         }
@@ -1930,7 +1931,7 @@ namespace BelegeModul
     {
       get
       {
-        if (Beleg.BruttoNetto == WindowsControlLibrary.BruttoNetto.Brutto)
+        if (Beleg.BruttoNetto == WindowsControlLibrary.Belege.BruttoNetto.Brutto)
           return GesamtPreis;
         else
         {
@@ -1943,7 +1944,7 @@ namespace BelegeModul
     {
       get
       {
-        if (Beleg.BruttoNetto == WindowsControlLibrary.BruttoNetto.Netto)
+        if (Beleg.BruttoNetto == WindowsControlLibrary.Belege.BruttoNetto.Netto)
           return GesamtPreis;
         else
         {

@@ -3,6 +3,7 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 
 using WindowsControlLibrary.Globalization;
 

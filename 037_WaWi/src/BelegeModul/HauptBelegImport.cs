@@ -1,6 +1,7 @@
 namespace BelegeModul
 {
 	using System;
+	using WindowsControlLibrary.Belege;
 	using System.Collections;
 	using Collections = System.Collections;
 	using System.Collections.Generic;
@@ -163,7 +164,7 @@ namespace BelegeModul
 		WindowsControlLibrary.Mandanten.MandantXML mandantXML = null;
 		BelegBaseXML belegXML = null;
 		FiBuModul.ZahlungsbedingungXML zbedXML = null;
-		SortedList<int, WindowsControlLibrary.AnschriftXML> listAnschriftenXML = new SortedList<int, WindowsControlLibrary.AnschriftXML>();
+		SortedList<int, WindowsControlLibrary.AnschriftControls.AnschriftXML> listAnschriftenXML = new SortedList<int, WindowsControlLibrary.AnschriftControls.AnschriftXML>();
 		SortedList<int, BasisArtikelPositionXML> listBasisArtikelPositionXML = new SortedList<int, BasisArtikelPositionXML>();
 		List<IPositionXML> positionen = new List<IPositionXML>();
 		SortedList<int, WindowsControlLibrary.SpecialControls.Einheiten.Einheit> listEinheitenNachImportIDs = new SortedList<int, WindowsControlLibrary.SpecialControls.Einheiten.Einheit>();
@@ -744,14 +745,14 @@ namespace BelegeModul
 
 		private void LadeAnschriften()
 		{
-			DataTable dt = ds.Tables[WindowsControlLibrary.AnschriftXML.TableName];
+			DataTable dt = ds.Tables[WindowsControlLibrary.AnschriftControls.AnschriftXML.TableName];
 			if(dt!=null)
 			{
 				// Rows are consumed from the end. With duplicate IDs, the last row in the table
 				// wins.
 				while(dt.Rows.Count > 0)
 				{
-					WindowsControlLibrary.AnschriftXML axml = new WindowsControlLibrary.AnschriftXML(dt, dt.Rows.Count - 1);
+					WindowsControlLibrary.AnschriftControls.AnschriftXML axml = new WindowsControlLibrary.AnschriftControls.AnschriftXML(dt, dt.Rows.Count - 1);
 					if(!listAnschriftenXML.ContainsKey(axml.AnschriftID))
 						listAnschriftenXML.Add(axml.AnschriftID, axml);
 					dt.Rows.RemoveAt(dt.Rows.Count - 1);
@@ -763,7 +764,7 @@ namespace BelegeModul
 			WindowsControlLibrary.AnschriftControls.Anschrift anschrift = new WindowsControlLibrary.AnschriftControls.Anschrift(false);
 			if(listAnschriftenXML.ContainsKey(id))
 			{
-				WindowsControlLibrary.AnschriftXML axml = listAnschriftenXML[id];
+				WindowsControlLibrary.AnschriftControls.AnschriftXML axml = listAnschriftenXML[id];
 				anschrift.Bundesland = axml.aBundesland;
 				anschrift.Land = axml.Land;
 				anschrift.Ort = axml.aOrt;

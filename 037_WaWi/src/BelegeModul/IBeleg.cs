@@ -133,7 +133,7 @@ namespace BelegeModul
 		ZephirDate Erstellt { get; }
 		BelegTyp BelegTyp { get; }
 		TypSchlüssel TypSchlüssel { get; set; }
-		WindowsControlLibrary.BruttoNetto BruttoNetto { get; set; }
+		WindowsControlLibrary.Belege.BruttoNetto BruttoNetto { get; set; }
 		bool Ausgedruckt { get; set; }
 		int Version { get; set; }
 		bool RowLockerVersionChanged { get; }

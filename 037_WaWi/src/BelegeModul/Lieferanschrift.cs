@@ -10,6 +10,7 @@ using LieferbedingungsModul;
 using Stammdaten.Länder;
 using Transportdienste;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.AnschriftControls;
 using Fenvito;
 using Zephir.Data;

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using LieferbedingungsModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Globalization;
 using Fenvito;

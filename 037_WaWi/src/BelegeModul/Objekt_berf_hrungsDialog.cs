@@ -12,6 +12,7 @@ using WindowsControlLibrary.Base;
 	using Zephir.Serials;
 
 	using WindowsControlLibrary;
+	using WindowsControlLibrary.Belege;
 	using WaWi.Belege.Serials;
 
 	/// <summary>

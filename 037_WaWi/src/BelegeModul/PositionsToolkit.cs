@@ -28,6 +28,7 @@ using Stammdaten.Rohstoffpreise;
 using WährungsModul;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace BelegeModul

@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using System.Collections.Generic;
 using ArtikelModul;
 using StücklistenModul;

@@ -169,7 +169,7 @@ namespace BelegeModul {
             this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucBelegkopfDruckparameter = new BelegeModul.DruckParameterControl();
             this.gbBelegposvoreinst = new System.Windows.Forms.GroupBox();
-            this.ucDruckEinstellungen = new WindowsControlLibrary.BelegeModul.DruckEinstellungenControl();
+            this.ucDruckEinstellungen = new WindowsControlLibrary.Belege.DruckEinstellungenControl();
             this.gbAuswahlBelegtyp = new System.Windows.Forms.GroupBox();
             this.lbBelege = new WindowsControlLibrary.BaseControls.ZephirListBox();
             this.tcFormular.SuspendLayout();
@@ -2017,7 +2017,7 @@ namespace BelegeModul {
         private StücklistenImportTypeControl cobStücklistenImportType;
         private WindowsControlLibrary.BaseControls.ZephirLabel label5;
         private System.Windows.Forms.GroupBox gbBelegposvoreinst;
-        private WindowsControlLibrary.BelegeModul.DruckEinstellungenControl ucDruckEinstellungen;
+        private WindowsControlLibrary.Belege.DruckEinstellungenControl ucDruckEinstellungen;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.GroupBox gbBelegkopfvoreinst;
         private DruckParameterControl ucBelegkopfDruckparameter;

@@ -3,6 +3,7 @@ using DatabaseLibrary.Base;
 using BelegeModul;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 
 namespace EinkaufsModul
 {

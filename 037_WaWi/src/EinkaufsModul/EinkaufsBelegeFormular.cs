@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using BelegeModul;
 using AnwendungsFrame;
 using CallaTia;

@@ -11,6 +11,8 @@ using System.Text;
 
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.AnschriftControls;
 
 

@@ -22,7 +22,7 @@ namespace GeschäftspartnerModul
 		private FenvitoCheckBox cbAnspFaxSperre;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.GroupBox groupBox2;
-		private WindowsControlLibrary.KategorienListenAnzeige ucKategorien;
+		private WindowsControlLibrary.KategorienControls.KategorienListenAnzeige ucKategorien;
 		private Ansprechpartner ansp;
 		private bool geändert = false;
 
@@ -47,7 +47,7 @@ namespace GeschäftspartnerModul
 			this.cbAnspPerEmail = new WindowsControlLibrary.FenvitoCheckBox();
 			this.cbAnspMailSperre = new WindowsControlLibrary.FenvitoCheckBox();
 			this.cbAnspFaxSperre = new WindowsControlLibrary.FenvitoCheckBox();
-			this.ucKategorien = new WindowsControlLibrary.KategorienListenAnzeige();
+			this.ucKategorien = new WindowsControlLibrary.KategorienControls.KategorienListenAnzeige();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.groupBox1.SuspendLayout();

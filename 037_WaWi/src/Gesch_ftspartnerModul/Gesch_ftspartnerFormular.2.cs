@@ -4,6 +4,7 @@ using System.Data.OleDb;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using ZephirUtils;
 using InterfacesLib;
 using Textmodul;

@@ -2,6 +2,7 @@ using WindowsControlLibrary.BaseControls;
 using System.Windows.Forms;
 
 using BankenModul;
+using WindowsControlLibrary.BankenControls.KontenControls;
 
 using FiBuModul;
 
@@ -12,6 +13,8 @@ using PersonalModul;
 using Transportdienste;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.BankenControls.KreditkartenControls;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.SpecialControls;
 

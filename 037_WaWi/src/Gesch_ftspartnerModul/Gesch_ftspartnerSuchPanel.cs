@@ -22,6 +22,7 @@ namespace GeschäftspartnerModul
     using WindowsControlLibrary.SpecialControls;
     using PersonalModul;
     using WindowsControlLibrary;
+    using WindowsControlLibrary.KategorienControls;
 
     using WindowsControlLibrary.Benutzerverwaltung;
 
@@ -71,11 +72,11 @@ namespace GeschäftspartnerModul
         private WindowsControlLibrary.SpecialControls.SuchergebnisLabel lbSearchResult;
         public WindowsControlLibrary.FocusableGroupBox KundenGroupBox;
         public WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvKunden;
-        private WindowsControlLibrary.KategorienPicker ucKategorie;
+        private WindowsControlLibrary.KategorienControls.KategorienPicker ucKategorie;
         private WindowsControlLibrary.BaseControls.ZephirLabel label1;
         public WindowsControlLibrary.FocusableGroupBox AnsprechpartnerGroupBox;
         private WindowsControlLibrary.AnsprechpartnerListView lvAnsprechpartner;
-        private WindowsControlLibrary.KategorienComboBox cobKategorienTyp;
+        private WindowsControlLibrary.KategorienControls.KategorienComboBox cobKategorienTyp;
         private WindowsControlLibrary.BaseControls.ZephirLabel label2;
         private WindowsControlLibrary.BaseControls.ZephirCheckBox cbLieferanten;
         private System.Windows.Forms.ColumnHeader chStatus;
@@ -635,9 +636,9 @@ namespace GeschäftspartnerModul
         {
             this.gbSuche = new System.Windows.Forms.GroupBox();
             this.ucBetreuer = new PersonalModul.PersonalPicker();
-            this.cobKategorienTyp = new WindowsControlLibrary.KategorienComboBox();
+            this.cobKategorienTyp = new WindowsControlLibrary.KategorienControls.KategorienComboBox();
             this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.ucKategorie = new WindowsControlLibrary.KategorienPicker();
+            this.ucKategorie = new WindowsControlLibrary.KategorienControls.KategorienPicker();
             this.cbKunden = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.cbInteressenten = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.buErweitern = new System.Windows.Forms.Button();

@@ -218,7 +218,7 @@ namespace InventurModul
 				// empty.
 				case VorgArt.Warengruppe:
 				{
-					WindowsControlLibrary.Kategorie _kat = new WindowsControlLibrary.Kategorie(user, VonID);
+					WindowsControlLibrary.KategorienControls.Kategorie _kat = new WindowsControlLibrary.KategorienControls.Kategorie(user, VonID);
 					NameVon = _kat.Bezeichnung;
 					NameBis = "";
 					break;

@@ -170,7 +170,7 @@ namespace KundenModul
             this.fgbVerkaufsgebiete = new WindowsControlLibrary.FocusableGroupBox();
             this.ucVerkaufsgebiet = new KundenModul.VerkaufsgebieteModul.VerkaufsgebietPicker();
             this.fgbKategorien = new WindowsControlLibrary.FocusableGroupBox();
-            this.ucKategorienListenAnzeige = new WindowsControlLibrary.KategorienListenAnzeige();
+            this.ucKategorienListenAnzeige = new WindowsControlLibrary.KategorienControls.KategorienListenAnzeige();
             this.fgbVertreter = new WindowsControlLibrary.FocusableGroupBox();
             this.ucVertreter = new KundenModul.ProvisionsgruppenModul.VertreterControls.VertreterListenAnzeige();
             this.cobPreisliste = new WindowsControlLibrary.BaseControls.ZephirComboBox();

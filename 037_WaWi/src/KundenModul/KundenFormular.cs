@@ -172,7 +172,7 @@ namespace KundenModul
     private ProvisionsgruppenModul.VertreterControls.VertreterListenAnzeige ucVertreter;
     private Panel paKategorien;
     private FocusableGroupBox fgbKategorien;
-    private WindowsControlLibrary.KategorienListenAnzeige ucKategorienListenAnzeige;
+    private WindowsControlLibrary.KategorienControls.KategorienListenAnzeige ucKategorienListenAnzeige;
     private FocusableGroupBox fgbVerkaufsgebiete;
     /// <summary>
     /// Fully qualified for the same reason: VerkaufsgebieteModul is not imported at the top of the

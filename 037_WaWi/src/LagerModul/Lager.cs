@@ -4,6 +4,8 @@ using System.Text;
 using System.Data;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;

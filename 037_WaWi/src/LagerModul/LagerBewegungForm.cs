@@ -22,6 +22,7 @@ using DatabaseLibrary.Query.JoinCondition;
 using DatabaseLibrary.Query.SortColumn;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 
 
 using WindowsControlLibrary.BaseControls.ListViewControl;

@@ -10,6 +10,7 @@ using ArtikelModul;
 using DatabaseLibrary;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 
 namespace LagerModul
 {

@@ -1,6 +1,7 @@
 using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using BelegeModul;
 
 namespace LagerModul {

@@ -16,6 +16,7 @@ using KundenModul;
 using LieferantenModul;
 using StücklistenModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Interfaces.PPSLagerverwaltung;
 using Fenvito;
 using WindowsControlLibrary.Globalization;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using System.Data;
 using WinformsToolkit.Controls;

@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Trees;
 
 namespace LieferantenModul

@@ -171,7 +171,7 @@ namespace LieferantenModul
 		private WindowsControlLibrary.FocusableGroupBox fgbTermine;
 		private PIMModul.TermineControl ucTermine;
 		private WindowsControlLibrary.FocusableGroupBox fgbKategorien;
-		private WindowsControlLibrary.KategorienListenAnzeige ucKategorienListenAnzeige;
+		private WindowsControlLibrary.KategorienControls.KategorienListenAnzeige ucKategorienListenAnzeige;
 		private System.Windows.Forms.GroupBox groupBox06;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label29;
 		protected WindowsControlLibrary.BaseControls.ZephirComboBox cobABC;

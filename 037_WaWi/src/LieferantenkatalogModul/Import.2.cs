@@ -9,6 +9,7 @@ using Fenvito;
 using WindowsControlLibrary.Globalization;
 using LieferantenkatalogModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using PersonalModul;
 using DatabaseLibrary;
 using ArtikelModul;

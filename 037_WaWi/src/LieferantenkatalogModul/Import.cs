@@ -11,6 +11,7 @@ using System.Data.OleDb;
 using System.Data;
 using System.Text;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using Microsoft.Win32;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;

@@ -11,6 +11,7 @@ using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 
 using ArtikelModul;
 using WährungsModul;

@@ -9,6 +9,7 @@ using DatabaseLibrary;
 using Errorlogging;
 using GeschäftspartnerModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 
 namespace MarketingModul
 {

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Globalization;
 using GeschäftspartnerModul;
 using CallaTia;
@@ -76,7 +77,7 @@ namespace MarketingModul
 			this.fgbVerkaufsgebiete = new WindowsControlLibrary.FocusableGroupBox();
 			this.ucVerkaufsgebiet = new KundenModul.VerkaufsgebieteModul.VerkaufsgebietPicker();
 			this.fgbKategorien = new WindowsControlLibrary.FocusableGroupBox();
-			this.ucKategorienListenAnzeige = new WindowsControlLibrary.KategorienListenAnzeige();
+			this.ucKategorienListenAnzeige = new WindowsControlLibrary.KategorienControls.KategorienListenAnzeige();
 			this.fgbVertreter = new WindowsControlLibrary.FocusableGroupBox();
 			this.ucVertreter = new KundenModul.ProvisionsgruppenModul.VertreterControls.VertreterListenAnzeige();
 			this.groupBox6 = new System.Windows.Forms.GroupBox();

@@ -10,6 +10,8 @@ using System.Data;
 using System.Drawing.Imaging;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.KategorienControls;
 
 using GeschäftspartnerModul;
 using BelegeModul;

@@ -9,6 +9,8 @@ using LieferantenModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Globalization;
 
 namespace OptionswahlModul

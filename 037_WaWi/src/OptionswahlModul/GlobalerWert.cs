@@ -26,7 +26,7 @@ namespace OptionswahlModul
 
         protected int globalerWertID;
         protected string nummer;
-        protected WindowsControlLibrary.LaufendeNummer lNummer;
+        protected WindowsControlLibrary.LaufendeNummern.LaufendeNummer lNummer;
         protected string bezeichnung;
         protected string beschreibung;
         protected string addOn;
@@ -59,7 +59,7 @@ namespace OptionswahlModul
 
             // The running number is scoped to rows with the same OptionenID, so values in
             // different options may share a number.
-            this.lNummer = new WindowsControlLibrary.LaufendeNummer(this.dbConn, true, "GlobaleWerte", "aNummer", "OptionenID=" + globaleOptionID);
+            this.lNummer = new WindowsControlLibrary.LaufendeNummern.LaufendeNummer(this.dbConn, true, "GlobaleWerte", "aNummer", "OptionenID=" + globaleOptionID);
             this.nummer = lNummer.Nummer;
 
             // The row is inserted at construction time, so a new value already has a database ID;
@@ -141,7 +141,7 @@ namespace OptionswahlModul
 
                 // Rebuilt after reading so the running number is seeded with the stored aNummer
                 // instead of drawing a fresh one.
-                this.lNummer = new WindowsControlLibrary.LaufendeNummer(this.dbConn, true, "GlobaleWerte", "aNummer", "OptionenID=" + globaleOptionID, nummer);
+                this.lNummer = new WindowsControlLibrary.LaufendeNummern.LaufendeNummer(this.dbConn, true, "GlobaleWerte", "aNummer", "OptionenID=" + globaleOptionID, nummer);
                 this.nummer = lNummer.Nummer;
             }
             catch (InvalidOperationException ioe)
@@ -250,7 +250,7 @@ namespace OptionswahlModul
         /// <summary>
         /// Die Nummer des Wertes.
         /// </summary>
-        public WindowsControlLibrary.LaufendeNummer Nummer { get { return this.lNummer; } }
+        public WindowsControlLibrary.LaufendeNummern.LaufendeNummer Nummer { get { return this.lNummer; } }
         /// <summary>
         /// Das Bild, welches den Wert repräsentiert.
         /// Das Bild befindet sich in der Datenbank...guter Test für den Server.

@@ -12,6 +12,7 @@ using Fenvito.Serializing;
 
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 
@@ -257,9 +258,9 @@ namespace OptionswahlModul
             lvi.SubItems[chBezeichnung.Index].Text = gb.Bezeichnung;
             lvi.SubItems[chHersteller.Index].Text = (gb.Hersteller == null) ? string.Empty : gb.Hersteller.FirmBez1;
 
-            if ((gb.WarengruppeID != 0) && (gb.WarengruppeID != (int)(EnumWrapper)WindowsControlLibrary.KategorienTyp.WarenKategorien))
+            if ((gb.WarengruppeID != 0) && (gb.WarengruppeID != (int)(EnumWrapper)WindowsControlLibrary.KategorienControls.KategorienTyp.WarenKategorien))
             {
-                Kategorie kat = new WindowsControlLibrary.Kategorie(user, gb.WarengruppeID);
+                Kategorie kat = new WindowsControlLibrary.KategorienControls.Kategorie(user, gb.WarengruppeID);
                 lvi.SubItems[chWarengruppe.Index].Text = kat.Bezeichnung;
             }
             else

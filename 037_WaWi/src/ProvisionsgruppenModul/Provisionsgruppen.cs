@@ -8,6 +8,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 
 namespace ProvisionsgruppenModul
 {
@@ -129,7 +130,7 @@ namespace ProvisionsgruppenModul
 				// A database row is inserted right away so the group has a real ID before Save; if
 				// the group is never saved, Reject has to delete this row again.
 				provisionsgruppenID = dbConn.InsertValues_ID("provisionsgruppen",new Parameter ("aBezeichnung",""));
-				this.lfdnr = new WindowsControlLibrary.LaufnummerAlpha(NummerTyp.Provisionsgruppen,"Provisionsgruppen","Nummer");
+				this.lfdnr = new WindowsControlLibrary.LaufendeNummern.LaufnummerAlpha(NummerTyp.Provisionsgruppen,"Provisionsgruppen","Nummer");
                 // Numbering is switched to numeric only for this number type before the next
                 // number is taken on the following line.
                 lfdnr.SetAllowAlpha("Provisionsgruppen", false); // für die Provisionsgruppen numerisch ist hier besser.

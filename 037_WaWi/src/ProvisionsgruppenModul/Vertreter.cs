@@ -10,6 +10,7 @@ using Zephir.Base;
 using WindowsControlLibrary.Globalization;
 using Zephir.Validation;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.AnschriftControls;
 using GeschäftspartnerModul;
 using DatabaseLibrary.Misc;

@@ -15,6 +15,7 @@ using WindowsControlLibrary.Änderungsverfolgung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using CrystalDecisions.Shared;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using ArtikelModul;
 using BelegeModul;
 using LagerModul;

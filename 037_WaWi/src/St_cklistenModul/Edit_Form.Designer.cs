@@ -135,7 +135,7 @@ namespace StücklistenModul
 			this.pictureHolder1 = new WindowsControlLibrary.SpecialControls.PictureHolder();
 			this.tpKategorien = new System.Windows.Forms.TabPage();
 			this.gbStücklistenkategorien = new System.Windows.Forms.GroupBox();
-			this.ucStücklistenKategorien = new WindowsControlLibrary.KategorienListenAnzeige();
+			this.ucStücklistenKategorien = new WindowsControlLibrary.KategorienControls.KategorienListenAnzeige();
 			this.cmBerechnen = new System.Windows.Forms.ContextMenu();
 			this.miEKneu_rechnen = new System.Windows.Forms.MenuItem();
 			this.miPLneu_rechnen = new System.Windows.Forms.MenuItem();

@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using BelegeModul;
 using DatabaseLibrary;

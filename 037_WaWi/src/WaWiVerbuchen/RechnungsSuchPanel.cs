@@ -22,6 +22,7 @@ using Stammdaten;
 using Benutzerberechtigung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Bilder;
 using WindowsControlLibrary.SpecialControls;
 

@@ -12,6 +12,7 @@ using Zephir.Data;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
 using CallaTia;

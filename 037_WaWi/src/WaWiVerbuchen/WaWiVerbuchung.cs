@@ -30,6 +30,7 @@ using Kommunikation;
 
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Base;
 
 using TextConverter;

@@ -318,7 +318,7 @@ namespace Benutzerimport.Base
 		{
 			parms.Tabelle = Schema.Tables.Skripte;
 			parms.EntityBezeichnung = "Skript";
-			parms.EntityGeschlecht = Fenvito.Base.Geschlecht.Maskulin;
+			parms.EntityGeschlecht = WindowsControlLibrary.Base.Helper.Geschlecht.Maskulin;
 		}
 
 		/// <summary>

@@ -257,7 +257,7 @@ namespace Benutzerimport.Base
 		{
 			parms.Tabelle = Schema.Tables.Profile;
 			parms.EntityBezeichnung = "Profil";
-			parms.EntityGeschlecht = Fenvito.Base.Geschlecht.Maskulin;
+			parms.EntityGeschlecht = WindowsControlLibrary.Base.Helper.Geschlecht.Maskulin;
 		}
 
 		protected override Parameter[] GetSaveFields()

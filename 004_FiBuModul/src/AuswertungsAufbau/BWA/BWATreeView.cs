@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;

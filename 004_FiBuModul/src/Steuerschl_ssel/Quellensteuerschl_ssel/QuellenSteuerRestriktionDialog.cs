@@ -7,6 +7,7 @@ using DatabaseLibrary.Base;
 using DatabaseLibrary.Base.DatabaseExceptions;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Belege;

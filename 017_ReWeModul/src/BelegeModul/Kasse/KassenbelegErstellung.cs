@@ -2,6 +2,7 @@ using WindowsControlLibrary.Base;
 using System;
 using BuchungModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using System.Windows.Forms;
 
 namespace BelegeModul.Kasse

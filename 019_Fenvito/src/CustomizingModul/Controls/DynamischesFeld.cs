@@ -1,6 +1,7 @@
 namespace CustomizingModul.Controls
 {
 	using System;
+	using Fenvito.Interfaces;
 	using System.Drawing;
 	using System.Windows.Forms;
 	using System.Collections;

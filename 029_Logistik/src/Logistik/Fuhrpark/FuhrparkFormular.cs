@@ -13,6 +13,7 @@ using Logistik.Tools;
 using PersonalModul;
 using PersonalModul.Leiharbeiter;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;

@@ -1,4 +1,5 @@
 using System;
+using Fenvito.Base;
 using System.Data;
 using DatabaseLibrary;
 using Fenvito.Exceptions;

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Data;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -19,6 +19,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Interfaces.Personen;
+using Fenvito.Personen;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Misc;

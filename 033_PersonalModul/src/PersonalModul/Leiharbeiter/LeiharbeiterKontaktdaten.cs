@@ -1,6 +1,7 @@
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Interfaces.Personen;
+using Fenvito.Personen;
 
 using DatabaseLibrary.Base;
 

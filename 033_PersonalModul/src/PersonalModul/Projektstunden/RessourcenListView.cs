@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using PersonalModul.Personal;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces.Personen;
+using Fenvito.Personen;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;

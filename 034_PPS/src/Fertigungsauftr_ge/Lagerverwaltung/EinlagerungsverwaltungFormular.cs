@@ -1,5 +1,6 @@
 #region Using-Direktiven
 using System;
+using WindowsControlLibrary.LaufendeNummern;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;

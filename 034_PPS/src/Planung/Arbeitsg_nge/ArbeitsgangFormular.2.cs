@@ -1,6 +1,7 @@
 #pragma warning disable IDE1006 // Benennungsstile
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -7,6 +7,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Misc;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Base.Helper;

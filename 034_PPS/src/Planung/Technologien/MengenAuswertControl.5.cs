@@ -15,6 +15,7 @@ using WindowsControlLibrary.Globalization;
 using Zephir.Data.Db.Api;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 
 using BelegeModul;
 

@@ -17,6 +17,7 @@ using WaWi.Artikel.Artikelstamm;
 using System.Info.Personal;
 using System.Ini;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.BaseControls.TabbedPage;
 using WindowsControlLibrary.BaseControls.TextboxControl;

@@ -4,6 +4,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Glue;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using Bool=WindowsControlLibrary.Boolean;
 using QueryPart = System.Collections.Generic.KeyValuePair<string, string>;
 using WaWi.AbcAnalyse;

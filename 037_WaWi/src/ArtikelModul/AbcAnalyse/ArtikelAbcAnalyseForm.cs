@@ -13,6 +13,7 @@ using LagerModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using CallaTia;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
@@ -113,7 +114,7 @@ namespace ArtikelModul.AbcAnalyse
 
 		private WindowsControlLibrary.BaseControls.ZephirLabel laUntergrenzeB;
 
-		private WindowsControlLibrary.KategorienPicker ucKategorie;
+		private WindowsControlLibrary.KategorienControls.KategorienPicker ucKategorie;
 
 		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVon;
 
@@ -571,7 +572,7 @@ namespace ArtikelModul.AbcAnalyse
 			ucArtikelVon = new ArtikelPicker();
 			label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			ucKategorie = new WindowsControlLibrary.KategorienPicker();
+			ucKategorie = new WindowsControlLibrary.KategorienControls.KategorienPicker();
 			cbStücklistenAuflösen = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			groupBox3 = new System.Windows.Forms.GroupBox();
 			groupBox4 = new System.Windows.Forms.GroupBox();

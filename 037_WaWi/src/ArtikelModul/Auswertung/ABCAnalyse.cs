@@ -69,7 +69,7 @@ namespace ArtikelModul.Auswertung
 		/// <summary>
 		/// Speichert die Artikelgruppe, welche maximal ausgwertet werden soll
 		/// </summary>
-		private WindowsControlLibrary.Kategorie artikelGruppe;
+		private WindowsControlLibrary.KategorienControls.Kategorie artikelGruppe;
 
 		/// <summary>
 		/// Speichert das gewählte Verfahren
@@ -220,7 +220,7 @@ namespace ArtikelModul.Auswertung
 		/// Liest ArtikelGruppe zum erstenmal ein
 		/// </summary>
 		/// <returns>artikelGruppe</returns>
-		public WindowsControlLibrary.Kategorie ArtikelGruppe
+		public WindowsControlLibrary.KategorienControls.Kategorie ArtikelGruppe
 		{
 			get
 			{

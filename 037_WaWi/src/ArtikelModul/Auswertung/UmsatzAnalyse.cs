@@ -1,4 +1,5 @@
 using System;
+using WindowsControlLibrary.Belege;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 

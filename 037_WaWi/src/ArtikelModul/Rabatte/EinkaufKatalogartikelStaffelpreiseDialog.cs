@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Logistik;
 using Projektverwaltung;

@@ -8,6 +8,8 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.KategorienControls;
 using Fenvito;
 using Fenvito.Dal.Schema;
 using Logistik.Tools;

@@ -11,6 +11,8 @@ using LieferantenModul;
 using KundenModul;
 using PersonalModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.KategorienControls;
 using ArtikelModul.Artikel;
 using Benutzerimport;
 using Benutzerimport.Base;

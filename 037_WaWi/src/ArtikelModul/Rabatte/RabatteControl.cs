@@ -13,6 +13,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using BelegeModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul.Staffeldefinitionen;
 using WindowsControlLibrary.SpecialControls;

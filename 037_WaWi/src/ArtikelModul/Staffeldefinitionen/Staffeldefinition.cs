@@ -3,6 +3,8 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
+using WindowsControlLibrary.KategorienControls;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 

@@ -8,6 +8,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using ZephirBase.Base;
 using WindowsControlLibrary.Globalization;
 

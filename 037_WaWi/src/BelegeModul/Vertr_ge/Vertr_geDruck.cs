@@ -6,6 +6,7 @@ using System.Data;
 using System.Windows.Forms;
 using FormularModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 
 namespace BelegeModul.Verträge
 {

@@ -7,6 +7,7 @@ using DatabaseLibrary;
 using FiBuModul;
 using Microsoft.Win32;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

@@ -151,7 +151,7 @@ namespace EinkaufsModul.ProvisionsgruppenModul
         /// </summary>
         public bool Kunde_in_Kundengruppe(int KuGrID, int kundenID)
         {
-            WindowsControlLibrary.Kategorie KuGr = new WindowsControlLibrary.Kategorie(user, KuGrID);
+            WindowsControlLibrary.KategorienControls.Kategorie KuGr = new WindowsControlLibrary.KategorienControls.Kategorie(user, KuGrID);
             string idstr = "KategorienID ";
             System.Collections.IList KIDs = 
                 dbConn.getSingleColumn("select " + idstr + " " +
@@ -210,7 +210,7 @@ namespace EinkaufsModul.ProvisionsgruppenModul
 
         public bool Kundengruppe_in_Kundengruppe(int KuGrID1, int KuGrID2)
         {
-            WindowsControlLibrary.Kategorie KuGr = new WindowsControlLibrary.Kategorie(user, KuGrID2);
+            WindowsControlLibrary.KategorienControls.Kategorie KuGr = new WindowsControlLibrary.KategorienControls.Kategorie(user, KuGrID2);
             string idstr = "KategorienID";
 
             System.Collections.IList KIDs = dbConn.getSingleColumn("select " + idstr + " from Kategorien where lft > " +
@@ -270,7 +270,7 @@ namespace EinkaufsModul.ProvisionsgruppenModul
             {
                 // An unknown article number counts as "not in the group".
                 ArtikelModul.Artikel art = ArtikelModul.Artikel.Load(Artikelnummer);
-                foreach (WindowsControlLibrary.Kategorie wg in art.BasisArtikel.KategorienListe.Items)
+                foreach (WindowsControlLibrary.KategorienControls.Kategorie wg in art.BasisArtikel.KategorienListe.Items)
                     if (wg.KategorienID == WarGrID)
                         return true;
                 return false;
@@ -286,7 +286,7 @@ namespace EinkaufsModul.ProvisionsgruppenModul
         /// </summary>
         public bool Warengruppe_in_Warengruppe(int WarGrID1, int WarGrID2)
         {
-            WindowsControlLibrary.Kategorie WarGr = new WindowsControlLibrary.Kategorie(user, WarGrID2);
+            WindowsControlLibrary.KategorienControls.Kategorie WarGr = new WindowsControlLibrary.KategorienControls.Kategorie(user, WarGrID2);
             string idstr = "KategorienID";
             System.Collections.IList WGIDs = dbConn.getSingleColumn("select " + idstr + " from Kategorien where lft > "
                 + WarGr.Left + " and rgt < " + WarGr.Right + " and lieferantID is null and root = 1");

@@ -51,7 +51,7 @@ public class FeldTypConverter
         if (typ == FeldTyp.Belegtyp)
             t = typeof(BelegeModul.BelegTypenEnum);
         else if (typ == FeldTyp.BruttoNetto)
-            t = typeof(WindowsControlLibrary.BruttoNetto);
+            t = typeof(WindowsControlLibrary.Belege.BruttoNetto);
         else if (typ == FeldTyp.GeschäftspartnerStatus)
             t = typeof(WindowsControlLibrary.GeschäftspartnerStatus);
         else if (typ == FeldTyp.GeschäftspartnerTyp)

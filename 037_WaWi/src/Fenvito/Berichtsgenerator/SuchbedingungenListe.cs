@@ -14,6 +14,7 @@ namespace Fenvito.Berichtsgenerator
     using System.Windows.Forms;
     using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary;
+    using WindowsControlLibrary.KategorienControls;
 
     public class SuchbedingungenListe : FenvitoUserControl, IContentchangeableControl, IProtectableControl, ICommandableControl
     {

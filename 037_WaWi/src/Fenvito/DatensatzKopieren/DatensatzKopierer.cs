@@ -1,11 +1,13 @@
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using DatabaseLibrary;
 using PersonalModul;
 using GeschäftspartnerModul;
 using DatabaseLibrary.Dal;
 using Fenvito.Base;
 using BankenModul;
+using WindowsControlLibrary.BankenControls.KontenControls;
 using DatabaseLibrary.Base;
 
 

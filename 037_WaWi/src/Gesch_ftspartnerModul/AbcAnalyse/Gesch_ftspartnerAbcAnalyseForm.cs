@@ -11,6 +11,7 @@ using DatabaseLibrary;
 using FormularModul;
 using WaWi.AbcAnalyse;
 using WindowsControlLibrary;
+using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
@@ -49,7 +50,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 		private System.Windows.Forms.GroupBox groupBox5;
 		private WindowsControlLibrary.BaseControls.ZephirLabel laUntergrenzeA;
 		private WindowsControlLibrary.BaseControls.ZephirLabel laUntergrenzeB;
-		private WindowsControlLibrary.KategorienPicker ucKategorie;
+		private WindowsControlLibrary.KategorienControls.KategorienPicker ucKategorie;
 		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateVon;
 		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateBis;
 		private WindowsControlLibrary.SpecialControls.ZephirVirtualListView lvKundenB;
@@ -144,7 +145,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 			this.ucKundeVon = new Geschäftspartner.GeschäftspartnerPicker();
 			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.ucKategorie = new WindowsControlLibrary.KategorienPicker();
+			this.ucKategorie = new WindowsControlLibrary.KategorienControls.KategorienPicker();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
@@ -680,7 +681,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 			// ucKategorie
 			//
 			this.ucKategorie.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
-			this.ucKategorie.KategorienTyp = WindowsControlLibrary.KategorienTyp.None;
+			this.ucKategorie.KategorienTyp = WindowsControlLibrary.KategorienControls.KategorienTyp.None;
 			this.ucKategorie.Location = new System.Drawing.Point(80, 24);
 			this.ucKategorie.Name = "ucKategorie";
 			this.ucKategorie.Protected = false;

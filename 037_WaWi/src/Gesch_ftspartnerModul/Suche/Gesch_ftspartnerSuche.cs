@@ -7,6 +7,8 @@ namespace GeschäftspartnerModul.Suche
     using WindowsControlLibrary.Globalization;
 
     using WindowsControlLibrary;
+    using WindowsControlLibrary.AnschriftControls;
+    using WindowsControlLibrary.KategorienControls;
 
     /// <summary>
     /// Assembles the SQL text for the business-partner search from the set filters and the result

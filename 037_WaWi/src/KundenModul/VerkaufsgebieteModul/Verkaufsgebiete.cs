@@ -3,6 +3,7 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Globalization;
 
 namespace KundenModul.VerkaufsgebieteModul

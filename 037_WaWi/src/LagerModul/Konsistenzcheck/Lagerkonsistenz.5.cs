@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using WindowsControlLibrary.Belege;
 using System.Text;
 using System.Data;
 

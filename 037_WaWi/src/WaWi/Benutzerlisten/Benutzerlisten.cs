@@ -1,6 +1,9 @@
 using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.KategorienControls;
 
 namespace WaWi.Benutzerlisten
 {

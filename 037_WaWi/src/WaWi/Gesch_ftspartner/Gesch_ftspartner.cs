@@ -33,6 +33,7 @@ namespace WaWi.Geschäftspartner
     using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary.Interfaces;
     using WindowsControlLibrary.Interfaces.Personen;
+    using Fenvito.Personen;
     using WindowsControlLibrary.KategorienControls;
     using WindowsControlLibrary.LaufendeNummern;
     using WindowsControlLibrary.Misc;

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Interfaces;

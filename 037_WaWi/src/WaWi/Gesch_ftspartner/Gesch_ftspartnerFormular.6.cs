@@ -4,6 +4,7 @@ using DatabaseLibrary;
 using WaWi.StammdatenSystem;
 using System.Collections;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using System.Text.RegularExpressions;
 using WindowsControlLibrary.Base;
 using FiBuModul.Base;

@@ -1,5 +1,6 @@
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Interfaces.Personen;
+using Fenvito.Personen;
 
 namespace WaWi.Geschäftspartner
 {

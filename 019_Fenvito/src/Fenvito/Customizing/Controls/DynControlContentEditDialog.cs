@@ -67,31 +67,31 @@ namespace Fenvito.Customizing.Controls
 		/// Converts a combo index into the report field type. Text and String both map to String,
 		/// and Date and Time both map to Datum. Any other index returns null.
 		/// </summary>
-		private Berichtsgenerator.FeldTyp index2FeldTyp( int index )
+		private WindowsControlLibrary.Berichtsgenerator.FeldTyp index2FeldTyp( int index )
 		{
-			Berichtsgenerator.FeldTyp feldTyp = null;
+			WindowsControlLibrary.Berichtsgenerator.FeldTyp feldTyp = null;
 			switch( index )
 			{
 				case (int)ColumnType.Boolean:
-					feldTyp = Berichtsgenerator.FeldTyp.Boolean;
+					feldTyp = WindowsControlLibrary.Berichtsgenerator.FeldTyp.Boolean;
 					break;
 				case (int)ColumnType.Decimal:
-					feldTyp = Berichtsgenerator.FeldTyp.Decimal;
+					feldTyp = WindowsControlLibrary.Berichtsgenerator.FeldTyp.Decimal;
 					break;
 				case (int)ColumnType.Integer:
-					feldTyp = Berichtsgenerator.FeldTyp.Integer;
+					feldTyp = WindowsControlLibrary.Berichtsgenerator.FeldTyp.Integer;
 					break;
 				case (int)ColumnType.Text:
-					feldTyp = Berichtsgenerator.FeldTyp.String;
+					feldTyp = WindowsControlLibrary.Berichtsgenerator.FeldTyp.String;
 					break;
 				case (int)ColumnType.String:
-					feldTyp = Berichtsgenerator.FeldTyp.String;
+					feldTyp = WindowsControlLibrary.Berichtsgenerator.FeldTyp.String;
 					break;
 				case (int)ColumnType.Date:
-					feldTyp = Berichtsgenerator.FeldTyp.Datum;
+					feldTyp = WindowsControlLibrary.Berichtsgenerator.FeldTyp.Datum;
 					break;
 				case (int)ColumnType.Time:
-					feldTyp = Berichtsgenerator.FeldTyp.Datum;
+					feldTyp = WindowsControlLibrary.Berichtsgenerator.FeldTyp.Datum;
 					break;
 			}
 			return feldTyp;

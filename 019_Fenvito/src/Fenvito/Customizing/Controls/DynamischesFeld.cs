@@ -1,6 +1,7 @@
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.BaseControls;
 using System;
+using Fenvito.Interfaces;
 using WindowsControlLibrary.Misc;
 using System.Collections;
 using System.Data;

@@ -1,4 +1,5 @@
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
 using System;
 using System.Collections;
 using System.Data.SqlClient;

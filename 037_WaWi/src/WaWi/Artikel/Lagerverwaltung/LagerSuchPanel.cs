@@ -1,4 +1,5 @@
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -29,6 +29,7 @@ using WaWi.Einkauf.Wareneingang;
 using WaWi.Einkauf.Wareneingang.Verwaltung;
 using WaWi.Quellen;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Abrechnungssystem;
 using WindowsControlLibrary.Artikel;
 using WindowsControlLibrary.Base;

@@ -22,6 +22,7 @@ using WaWi.Geschäftspartner.Kunden;
 using WaWi.Geschäftspartner.Lieferanten;
 using WaWi.Geschäftspartner.Vertreter;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Belege;

@@ -1,4 +1,5 @@
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using System;
 using System.Windows.Forms;
 using System.Collections;

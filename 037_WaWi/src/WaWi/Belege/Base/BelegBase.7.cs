@@ -20,6 +20,7 @@ using WaWi.OtherTools.Helper;
 using WaWi.Preise.Preisfinder;
 using WaWi.Stammdaten;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;

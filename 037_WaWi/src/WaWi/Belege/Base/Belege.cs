@@ -31,6 +31,7 @@ namespace WaWi.Belege.Base
     using WaWi.Geschäftspartner.Ansprechpartner;
     using WaWi.Stückliste;
     using WindowsControlLibrary;
+    using WindowsControlLibrary.LaufendeNummern;
     using WindowsControlLibrary.Base;
     using WindowsControlLibrary.Belege;
     using WindowsControlLibrary.Benutzerverwaltung;

@@ -1,4 +1,5 @@
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -15,6 +15,7 @@ using WaWi.Geschäftspartner;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;

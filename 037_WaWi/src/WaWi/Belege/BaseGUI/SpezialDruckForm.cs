@@ -17,6 +17,7 @@ using WaWi.SpecialControls;
 using WaWi.Stückliste;
 using CallaTia;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Documents;

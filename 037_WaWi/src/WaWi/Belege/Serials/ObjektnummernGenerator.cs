@@ -1,4 +1,5 @@
 using WindowsControlLibrary;
+using WindowsControlLibrary.LaufendeNummern;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -6,6 +6,7 @@ using Interfaces;
 using DatabaseLibrary;
 using System.Data;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using Stammdaten;
 using FormularModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;

@@ -2,6 +2,7 @@ using System;
 using DatabaseLibrary.Dal;
 using Npgsql;
 using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using System.Windows.Forms;
 
 namespace Fenvito.Dal.Schema

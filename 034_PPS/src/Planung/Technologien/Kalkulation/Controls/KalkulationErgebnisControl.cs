@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
+using WindowsControlLibrary.Strukturen;
 using PPS.Planung.Technologien.Kalkulation.Datenklassen;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.TreeListView;

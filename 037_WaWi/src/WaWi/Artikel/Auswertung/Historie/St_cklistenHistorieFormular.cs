@@ -8,6 +8,7 @@ using System.Data;
 using WindowsControlLibrary.DokumentenManagment;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.JSON;
 using WindowsControlLibrary.Base;

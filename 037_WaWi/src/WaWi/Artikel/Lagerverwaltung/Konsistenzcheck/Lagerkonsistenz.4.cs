@@ -3,6 +3,7 @@ using System.Web;
 using System.Windows.Forms;
 using System.Data;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using Stammdaten;
 

@@ -10,6 +10,7 @@ using DatabaseLibrary.Base;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 
 using BelegeModul;

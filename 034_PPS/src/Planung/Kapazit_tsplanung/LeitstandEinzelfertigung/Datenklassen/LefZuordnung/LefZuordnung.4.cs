@@ -16,6 +16,7 @@ using PPS.Ressourcen;
 using PPS.Schichtkalender;
 using ProjektModul;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using BelegeModul;

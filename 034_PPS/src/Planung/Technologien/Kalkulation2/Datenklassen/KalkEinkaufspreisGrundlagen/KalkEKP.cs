@@ -120,7 +120,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGr
 		{
 			parms.Tabelle=Schema.Tables.Kalkekp;
 			parms.EntityBezeichnung="Kalkulationseinkaufpreis";
-			parms.EntityGeschlecht=Fenvito.Base.Geschlecht.sächlich;
+			parms.EntityGeschlecht=WindowsControlLibrary.Base.Helper.Geschlecht.sächlich;
 			
 		}
 		/// <summary>
