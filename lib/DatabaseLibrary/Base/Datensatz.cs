@@ -42,8 +42,13 @@ namespace DatabaseLibrary.Base
 	{
 	}
 
+	/// <summary>
+	/// A lockable record that a multi-row locker (DatabaseLibrary.Base.MultiRowLock) can lock together
+	/// with others: while the locker holds the lock, the record may save in temporary edit mode.
+	/// </summary>
 	public interface ILockableDatensatz3 : ILockableDatensatz2
 	{
+		void SetTempEditiermodus(bool Value);
 	}
 
 	/// <summary>

@@ -625,6 +625,15 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		}
 
 		/// <summary>
+		/// Wie RolePermission, liest die Rechte aber vorher neu aus der Datenbank.
+		/// </summary>
+		internal bool RolePermissionServer(string Rolle, RoleAccess Zugriff)
+		{
+			rollenRechte = null;
+			return RolePermission(Rolle, Zugriff);
+		}
+
+		/// <summary>
 		/// Wie RolePermission, wirft aber eine SecurityException, wenn ein Recht fehlt.
 		/// </summary>
 		public void RolePermissionEx(string Rolle, RoleAccess Zugriff)

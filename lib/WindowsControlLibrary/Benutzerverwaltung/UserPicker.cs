@@ -12,7 +12,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 	/// Wählt einen Benutzer (Tabelle user): im Nummernfeld steht der Anmeldename, daneben der volle
 	/// Name; der Suchknopf zeigt die Liste der Benutzer.
 	/// </summary>
-	public class UserPicker : BasePicker
+	public class UserPicker : BasePicker2
 	{
 		private int userID = -1;
 		private int persID;
