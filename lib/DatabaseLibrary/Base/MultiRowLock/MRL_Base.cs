@@ -19,8 +19,8 @@ namespace DatabaseLibrary.Base.MultiRowLock
 
 		/// <summary>
 		/// true, wenn Buchungen ihre Konten mit einem Multi-Row-Locker sperren (statt jedes Konto
-		/// einzeln mit seinem DataRowLocker). Wird aus den allgemeinen Einstellungen gesetzt;
-		/// ohne Einstellung gilt die Einzelsperre.
+		/// einzeln mit seinem DataRowLocker); der Schalter der allgemeinen Einstellungen. Solange
+		/// ihn niemand setzt, gilt die Einzelsperre.
 		/// </summary>
 		public static bool MRLVerwenden { get; set; }
 
