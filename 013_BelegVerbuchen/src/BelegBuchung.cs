@@ -1,3 +1,4 @@
+using DatabaseLibrary.Base.MultiRowLock;
 using WindowsControlLibrary;
 using System;
 using System.Collections;

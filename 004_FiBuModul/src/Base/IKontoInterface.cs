@@ -1,3 +1,4 @@
+using DatabaseLibrary.Base.MultiRowLock;
 using DatabaseLibrary.Base;
 using FiBuModul.Steuerschlüssel;
 using FiBuModul.FiBuEinrichtung;

@@ -1,3 +1,4 @@
+using DatabaseLibrary.Base.MultiRowLock;
 using System;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Globalization;

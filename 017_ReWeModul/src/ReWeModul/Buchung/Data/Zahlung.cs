@@ -1,3 +1,4 @@
+using DatabaseLibrary.Base.MultiRowLock;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using Fenvito.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.FenvitoEinrichtung;
 using WindowsControlLibrary.Base.Helper;
