@@ -10,7 +10,7 @@ namespace GeschäftspartnerModul
 	/// <summary>
 	/// Zusammenfassung für AnsprechpartnerCollection.
 	/// </summary>
-	public class AnsprechpartnerCollection : Fenvito.Base.ZephirBaseCollection
+	public class AnsprechpartnerCollection : WindowsControlLibrary.Base.ZephirBaseCollection
 	{
 		private Geschäftspartner gp;
 
