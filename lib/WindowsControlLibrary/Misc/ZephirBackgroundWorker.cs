@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace WindowsControlLibrary.Misc
 {
@@ -9,14 +10,22 @@ namespace WindowsControlLibrary.Misc
 	/// Text, Bereich und Stand über SetText/SetMinimum/SetMaximum/SetValue/Increment; der Dialog
 	/// hört auf die Ereignisse und zeigt sie im Oberflächen-Thread an. Mit "Abbrechen" im Dialog
 	/// wird Aborted true; die Arbeit setzt dann Cancel und hört auf.
+	/// Als IProgressDialogEx an Arbeiten übergeben, die einen Fortschrittsdialog erwarten: es gibt
+	/// nur einen Balken, Gesamt- und Einzelfortschritt gehen beide auf ihn und den Text.
 	/// </summary>
-	public class ZephirBackgroundWorker : BackgroundWorker
+	public class ZephirBackgroundWorker : BackgroundWorker, IProgressDialogEx
 	{
 		private readonly object sperre = new object();
 		private int minimum;
 		private int maximum = 100;
 		private int wert;
 		private string text = "";
+		private string gesamtText = "";
+		private string einzelText = "";
+		private int gesamtMinimum;
+		private int gesamtMaximum;
+		private int gesamtWert;
+		private int schrittweite = 1;
 		private bool aborted;
 
 		/// <summary>
@@ -33,6 +42,11 @@ namespace WindowsControlLibrary.Misc
 		/// Die Arbeit möchte eine Meldung anzeigen (der Dialog zeigt sie als MessageBox).
 		/// </summary>
 		public event EventHandler<ZephirBackgroundWorkerMessageEventArgs> MessageBoxRequested;
+
+		/// <summary>
+		/// Die Arbeit möchte den Dialog ausblenden (HideMe).
+		/// </summary>
+		public event EventHandler HideRequested;
 
 		public ZephirBackgroundWorker()
 		{
@@ -66,6 +80,19 @@ namespace WindowsControlLibrary.Misc
 					DoWorkEventArgs.Cancel = value;
 				if (value)
 					Aborted = true;
+			}
+		}
+
+		/// <summary>
+		/// Das Ergebnis der Arbeit (DoWorkEventArgs.Result).
+		/// </summary>
+		public object Result
+		{
+			get { return DoWorkEventArgs != null ? DoWorkEventArgs.Result : null; }
+			set
+			{
+				if (DoWorkEventArgs != null)
+					DoWorkEventArgs.Result = value;
 			}
 		}
 
@@ -147,6 +174,127 @@ namespace WindowsControlLibrary.Misc
 			lock (sperre)
 				wert = Math.Min(maximum, wert + schritt);
 			Melden();
+		}
+
+		public void SetStep(int schritt)
+		{
+			lock (sperre)
+				schrittweite = schritt;
+		}
+
+		public void PerformStep()
+		{
+			int schritt;
+			lock (sperre)
+				schritt = schrittweite;
+			Increment(schritt);
+		}
+
+		/// <summary>
+		/// Die Arbeit ist an ihrem Ende: der Balken steht voll (abgebrochen: Cancel). Den Dialog
+		/// schließt er selbst, sobald die Arbeit zurückkehrt.
+		/// </summary>
+		public void CloseDialog(bool abgebrochen)
+		{
+			if (abgebrochen)
+				Cancel = true;
+			else
+				SetValue(Maximum);
+		}
+
+		#region Gesamt und Einzel (ein Balken)
+
+		// Der Balken zeigt den Einzelfortschritt; der Arbeitsschritt (Gesamt) steht vor dem Text.
+
+		public void SetGesamtMinimum(int minimum)
+		{
+			lock (sperre)
+			{
+				gesamtMinimum = minimum;
+				gesamtWert = Math.Max(gesamtWert, minimum);
+			}
+			TextZusammensetzen();
+		}
+
+		public void SetGesamtMaximum(int maximum)
+		{
+			lock (sperre)
+			{
+				gesamtMaximum = maximum;
+				gesamtWert = Math.Min(gesamtWert, maximum);
+			}
+			TextZusammensetzen();
+		}
+
+		public void IncrementGesamt(int wert)
+		{
+			lock (sperre)
+				gesamtWert = Math.Min(gesamtMaximum, gesamtWert + wert);
+			TextZusammensetzen();
+		}
+
+		public void SetGesamtCaption(string text)
+		{
+			lock (sperre)
+				gesamtText = text ?? "";
+			TextZusammensetzen();
+		}
+
+		public void SetEinzelMinimum(int minimum)
+		{
+			SetMinimum(minimum);
+		}
+
+		public void SetEinzelMaximum(int maximum)
+		{
+			SetMaximum(maximum);
+		}
+
+		public void IncrementEinzel(int wert)
+		{
+			Increment(wert);
+		}
+
+		public void SetEinzelCaption(string text)
+		{
+			lock (sperre)
+				einzelText = text ?? "";
+			TextZusammensetzen();
+		}
+
+		public void ResetEinzelProgress()
+		{
+			SetValue(Minimum);
+		}
+
+		/// <summary>
+		/// Text = "Arbeitsschritt (n/m): Einzeltext", soweit gesetzt.
+		/// </summary>
+		private void TextZusammensetzen()
+		{
+			string gesamt;
+			string einzel;
+			lock (sperre)
+			{
+				gesamt = gesamtText;
+				if (gesamtMaximum > gesamtMinimum)
+					gesamt = (gesamt + " (" + gesamtWert + "/" + gesamtMaximum + ")").Trim();
+				einzel = einzelText;
+			}
+			SetText(gesamt.Length == 0 ? einzel : einzel.Length == 0 ? gesamt : gesamt + ": " + einzel);
+		}
+
+		#endregion
+
+		public void HideMe()
+		{
+			if (HideRequested != null)
+				HideRequested(this, EventArgs.Empty);
+		}
+
+		public void ShowMessageBox(string meldung)
+		{
+			ShowMessageBox(meldung, "", MessageBoxIcon.Information);
 		}
 
 		/// <summary>

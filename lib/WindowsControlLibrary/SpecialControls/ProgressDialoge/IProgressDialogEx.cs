@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+
 namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 {
 	/// <summary>
@@ -25,6 +27,21 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		/// Zeigt eine Meldung über dem Dialog und wartet auf ihre Bestätigung.
 		/// </summary>
 		void ShowMessageBox(string meldung);
+
+		/// <summary>
+		/// Wie ShowMessageBox(meldung), mit Überschrift und Symbol.
+		/// </summary>
+		void ShowMessageBox(string meldung, string überschrift, MessageBoxIcon icon);
+
+		/// <summary>
+		/// Von der Arbeit gesetzt, wenn sie ohne Erfolg aufhört: der Dialog endet mit Cancel.
+		/// </summary>
+		bool Cancel { get; set; }
+
+		/// <summary>
+		/// Das Ergebnis, das die Arbeit dem Aufrufer des Dialogs gibt.
+		/// </summary>
+		object Result { get; set; }
 
 		/// <summary>
 		/// Blendet den Dialog aus.

@@ -21,6 +21,8 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		private readonly ProgressBar barGesamt;
 		private Thread arbeit;
 		private Exception fehler;
+		private volatile bool cancel;
+		private object result;
 
 		public ProgressDialog4()
 			: this(1, "")
@@ -114,11 +116,34 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 			Ausführen(delegate { ProgressBar.Value = ProgressBar.Minimum; });
 		}
 
+		/// <summary>
+		/// Von der Arbeit gesetzt, wenn sie ohne Erfolg aufhört: der Dialog endet mit Cancel.
+		/// </summary>
+		public bool Cancel
+		{
+			get { return cancel; }
+			set { cancel = value; }
+		}
+
+		/// <summary>
+		/// Das Ergebnis, das die Arbeit setzt.
+		/// </summary>
+		public object Result
+		{
+			get { return result; }
+			set { result = value; }
+		}
+
 		public void ShowMessageBox(string meldung)
+		{
+			ShowMessageBox(meldung, Text, MessageBoxIcon.Information);
+		}
+
+		public void ShowMessageBox(string meldung, string überschrift, MessageBoxIcon icon)
 		{
 			if (IsDisposed)
 				return;
-			MethodInvoker zeigen = delegate { MessageBox.Show(this, meldung, Text, MessageBoxButtons.OK, MessageBoxIcon.Information); };
+			MethodInvoker zeigen = delegate { MessageBox.Show(this, meldung, überschrift, MessageBoxButtons.OK, icon); };
 			if (InvokeRequired)
 				Invoke(zeigen);
 			else
@@ -174,7 +199,7 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 				}
 				finally
 				{
-					CloseDialog(fehler != null);
+					CloseDialog(fehler != null || cancel);
 				}
 			});
 			arbeit.IsBackground = true;

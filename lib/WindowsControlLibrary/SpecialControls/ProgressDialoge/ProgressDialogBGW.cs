@@ -55,6 +55,8 @@ namespace WindowsControlLibrary.Misc
 				});
 			};
 			worker.MessageBoxRequested += MeldungZeigen;
+			// Ausblenden ohne Hide(): das beendete ShowDialog, während die Arbeit noch läuft.
+			worker.HideRequested += delegate { Ausführen(delegate { Opacity = 0; }); };
 			if (!string.IsNullOrEmpty(text))
 				SetDescription(text);
 		}
