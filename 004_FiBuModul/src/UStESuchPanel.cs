@@ -80,7 +80,7 @@ namespace FiBuModul
 				this.lvUSTDetailliertListView.Items[0].Selected = true;
 		}
 
-		public override FenvitoListView ActiveListView
+		public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get { return this.lvUSTDetailliertListView; }
 		}

@@ -311,7 +311,7 @@ namespace FiBuModul
 		/// <summary>
 		/// Liefert das listView
 		/// </summary>
-		public override WindowsControlLibrary.FenvitoListView ActiveListView
+		public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{

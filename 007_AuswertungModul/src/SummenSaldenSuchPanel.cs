@@ -269,7 +269,7 @@ namespace AuswertungModul
         #region Overrides
 
 
-        public override FenvitoListView ActiveListView
+        public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
         {
             get
             {

@@ -784,7 +784,7 @@ namespace WindowsControlLibrary {
             }
         }
 
-        public override FenvitoListView ActiveListView {
+        public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView {
             get {
                 if(tabVorgang.ContainsFocus) {
                     return lvVorgangListView;

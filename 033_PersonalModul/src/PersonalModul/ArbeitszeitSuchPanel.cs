@@ -154,7 +154,7 @@ namespace PersonalModul
         /// <summary>
         /// Zugriff auf die vom Panel zur Anzeige verwendete FenvitoListView
         /// </summary>
-        public override WindowsControlLibrary.FenvitoListView ActiveListView
+        public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
         {
             get
             {

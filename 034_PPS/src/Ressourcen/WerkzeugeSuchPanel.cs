@@ -393,7 +393,7 @@ namespace PPS.Ressourcen
 			}  					  
 		}
 
-		public override WindowsControlLibrary.FenvitoListView ActiveListView
+		public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get 
 			{

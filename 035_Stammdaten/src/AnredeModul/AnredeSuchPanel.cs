@@ -142,7 +142,7 @@ namespace AnredeModul
 		}
 
 		#region from Control BoilderPlate
-		public override WindowsControlLibrary.FenvitoListView ActiveListView
+		public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get{ 
 				return this.AnredeListView;

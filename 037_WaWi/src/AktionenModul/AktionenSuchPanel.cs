@@ -252,7 +252,7 @@ namespace AktionenModul
 
 		#region Properties
 
-		public override FenvitoListView ActiveListView => lvAktionen;
+		public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView => lvAktionen;
 
 	    public FenvitoListView AktionenListView => lvAktionen;
 

@@ -211,7 +211,7 @@ namespace OptionswahlModul
             Init();
         }
 
-        public override FenvitoListView ActiveListView
+        public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
         {
             get { return lvOptionen; }
         }

@@ -117,7 +117,7 @@ namespace Fenvito.Customizing
 
 
         // INHERITED GET PROPERTY
-		public override FenvitoListView ActiveListView
+		public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{

@@ -163,7 +163,7 @@ namespace Fenvito.Customizing
             get { return this.DynSynapseListView; }
         }
 
-        public override FenvitoListView ActiveListView
+        public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
         {
             get { return this.DynSynapseListView; }
         }

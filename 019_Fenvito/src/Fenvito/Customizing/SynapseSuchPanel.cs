@@ -303,7 +303,7 @@ namespace Fenvito.Customizing
 			}
 		}
 
-		public override FenvitoListView ActiveListView
+		public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{

@@ -40,9 +40,9 @@ namespace PPS.Planung.Kapazitätsplanung
 
       private HScrollBar hScrollBar1;
       private VScrollBar vScrollBar1;
-      private WindowsControlLibrary.Base.DoubleBufferingPanel panelDraw;
-      private WindowsControlLibrary.Base.DoubleBufferingPanel panelRessourcen;
-      private WindowsControlLibrary.Base.DoubleBufferingPanel panelZeit;
+      private DoubleBufferingPanel panelDraw;
+      private DoubleBufferingPanel panelRessourcen;
+      private DoubleBufferingPanel panelZeit;
       private System.Windows.Forms.Panel panel1;
       private System.Windows.Forms.Panel panel2;
       private ToolTip toolTip;
@@ -534,9 +534,9 @@ namespace PPS.Planung.Kapazitätsplanung
          this.components = new System.ComponentModel.Container();
          this.hScrollBar1 = new System.Windows.Forms.HScrollBar();
          this.vScrollBar1 = new System.Windows.Forms.VScrollBar();
-         this.panelDraw = new WindowsControlLibrary.Base.DoubleBufferingPanel();
-         this.panelRessourcen = new WindowsControlLibrary.Base.DoubleBufferingPanel();
-         this.panelZeit = new WindowsControlLibrary.Base.DoubleBufferingPanel();
+         this.panelDraw = new DoubleBufferingPanel();
+         this.panelRessourcen = new DoubleBufferingPanel();
+         this.panelZeit = new DoubleBufferingPanel();
          this.panel1 = new System.Windows.Forms.Panel();
          this.panel2 = new System.Windows.Forms.Panel();
          this.toolTip = new System.Windows.Forms.ToolTip(this.components);

@@ -75,7 +75,7 @@ namespace Fenvito.Berichtsgenerator
             get { return tbSuchText; }
         }
 
-        public override FenvitoListView ActiveListView
+        public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
         {
             get { return BenutzerlistenListView; }
         }

@@ -83,7 +83,7 @@ namespace WaWi.Aktionen
 			tbSuchText.TextChanged +=new EventHandler (tbSuchText_TextChanged);
 		}
 
-		public override FenvitoListView ActiveListView
+		public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get {return lvAktionen;}
 		}

@@ -30,7 +30,7 @@ namespace WaWi.Postbuch
 
         private int nDisplayMax;
 
-        public override WindowsControlLibrary.FenvitoListView ActiveListView { get { return lvPostbuch; } }
+        public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView { get { return lvPostbuch; } }
         public WindowsControlLibrary.SpecialControls.FenvitoVirtualListView PostbuchListView { get { return lvPostbuch; } }
         public int DisplayMax { get { return nDisplayMax; } set { nDisplayMax = value; } }
 

@@ -241,7 +241,7 @@ namespace WaWi.Artikel.Artikelstamm
 
         /******************* Properties *******************/
         #region properties
-        public override FenvitoListView ActiveListView
+        public override global::WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
         {
             get
             {
