@@ -8,6 +8,7 @@ using ArtikelModul.Folgeverarbeitung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
+using FenvitoReadOnlyCollection = BelegeModul.ZephirReadOnlyCollection;
 using FiBuModul;
 using GeschäftspartnerModul;
 using LagerModul;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using DatabaseLibrary.Base;
+using FenvitoReadOnlyCollection = BelegeModul.ZephirReadOnlyCollection;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
