@@ -19,7 +19,6 @@ using Microsoft.Win32;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Data;
 using WindowsControlLibrary.Globalization;
 
 namespace Fenvito
@@ -1433,7 +1432,7 @@ namespace Fenvito
 		}
 
 		#region Variablen
-		private WindowsControlLibrary.Data.ZephirDataTable zdtMandanten;
+		private DatabaseLibrary.ZephirDataTable zdtMandanten;
 		private int iVersion;
 		private System.Data.DataTable dt;
 		private WindowsControlLibrary.BaseControls.ZephirLabel laDatum;

@@ -14,7 +14,7 @@ namespace AnredeModul
 	/// Salutation record; new instances insert their row at construction time, so an unsaved new
 	/// record already exists in the table.
 	/// </summary>
-	public class Anrede : ILockableDatensatz, Fenvito.Interfaces.IAnrede, ICustomizedRecord{
+	public class Anrede : ILockableDatensatz, WindowsControlLibrary.Interfaces.IAnrede, ICustomizedRecord{
 		private DB_Connection dbConn;
 		private User user;
 		private bool isnew = false, deleted = false, modified = false;
