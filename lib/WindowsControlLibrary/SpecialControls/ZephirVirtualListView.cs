@@ -21,7 +21,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// wird über die Abfrage (SetSortingColumn, SekundärSortierung) oder mit einem Klick auf den
 	/// Spaltenkopf nach dem angezeigten Text.
 	/// </summary>
-	public class ZephirVirtualListView : ZephirListView
+	public class ZephirVirtualListView : FenvitoListView
 	{
 		/// <summary>
 		/// Zugriff auf die Zeilen über ihre Nummer (die Zeile wird bei Bedarf gebaut).

@@ -1,14 +1,35 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
 namespace WindowsControlLibrary.BaseControls.ListViewControl
 {
 	/// <summary>
-	/// A list view whose lines are coloured alternately (EnableColorListView on from the start).
+	/// The base of the program's list views (ZephirListView derives from it; the designers set Protected through it).
+	/// A protected list takes no changes: check boxes keep their state and labels cannot be edited.
 	/// </summary>
-	public class ColorListView : ZephirListView
+	public class ColorListView : ListView
 	{
-		public ColorListView()
+		private bool isProtected = false;
+
+		[DefaultValue(false)]
+		public bool Protected
 		{
-			this.ColorBackground = System.Drawing.Color.FromArgb(240, 244, 250);
-			this.EnableColorListView = true;
+			get { return this.isProtected; }
+			set { this.isProtected = value; }
+		}
+
+		protected override void OnItemCheck(ItemCheckEventArgs ice)
+		{
+			if (this.isProtected)
+				ice.NewValue = ice.CurrentValue;
+			base.OnItemCheck(ice);
+		}
+
+		protected override void OnBeforeLabelEdit(LabelEditEventArgs e)
+		{
+			if (this.isProtected)
+				e.CancelEdit = true;
+			base.OnBeforeLabelEdit(e);
 		}
 	}
 }

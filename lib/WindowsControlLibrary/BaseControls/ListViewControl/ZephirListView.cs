@@ -17,7 +17,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 	/// settings file), can fit the last column to the width (SpalteAnpassen) and moves the selection up and
 	/// down. The item tool tips (RequestToolTip) are in ZephirListView.ToolTip.cs.
 	/// </summary>
-	public partial class ZephirListView : ListView, IProtectableControl, IEmptyableControl, IZephirControl
+	public partial class ZephirListView : ColorListView, IProtectableControl, IEmptyableControl, IZephirControl
 	{
 		#region ScrollEvent
 
@@ -48,7 +48,6 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		private const int WM_VSCROLL = 0x115;
 		private const int WM_MOUSEWHEEL = 0x20A;
 
-		private bool isProtected = false;
 		private int[] spaltenGeschützt = new int[0];
 		private bool spalteAnpassen = false;
 		private ZephirColumnTypes[] columnTypes = new ZephirColumnTypes[0];
@@ -81,16 +80,6 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		}
 
 		#region Eigenschaften
-
-		/// <summary>
-		/// A protected list takes no changes: check boxes keep their state and labels cannot be edited.
-		/// </summary>
-		[DefaultValue(false)]
-		public bool Protected
-		{
-			get { return this.isProtected; }
-			set { this.isProtected = value; }
-		}
 
 		/// <summary>
 		/// Indexes of the columns the user may not hide or move.
@@ -1108,20 +1097,6 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 					return;
 				this.Focus();
 			}
-		}
-
-		protected override void OnItemCheck(ItemCheckEventArgs ice)
-		{
-			if (this.isProtected)
-				ice.NewValue = ice.CurrentValue;
-			base.OnItemCheck(ice);
-		}
-
-		protected override void OnBeforeLabelEdit(LabelEditEventArgs e)
-		{
-			if (this.isProtected)
-				e.CancelEdit = true;
-			base.OnBeforeLabelEdit(e);
 		}
 
 		#endregion
