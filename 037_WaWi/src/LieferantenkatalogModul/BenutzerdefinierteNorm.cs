@@ -1064,7 +1064,7 @@ return success;
 		/// Checks the full layout. Exactly one "$$" main record, unique record types, an article
 		/// number in a main record, and links that pair an uppercase "#X" with a lowercase "#x".
 		/// </summary>
-		public override bool TestSatzdefinition(ArrayList sätze, WindowsControlLibrary.BaseControls.FenvitoRichTextBox rt, char trennzeichen, bool satztypenverwenden)
+		public override bool TestSatzdefinition(ArrayList sätze, WindowsControlLibrary.BaseControls.ZephirRichTextBox rt, char trennzeichen, bool satztypenverwenden)
 		{
 			this.trennzeichen = trennzeichen;
 			this.satztypenVerwenden = satztypenverwenden;
@@ -1287,7 +1287,7 @@ return success;
 		/// Checks one definition line. Its errors are accumulated so that all of them can be shown
 		/// at once.
 		/// </summary>
-		public override bool TestSatzdefinition(string zeile, bool vorkommen, WindowsControlLibrary.BaseControls.FenvitoRichTextBox rt, char trennzeichen, bool satztypenverwenden, bool fehlermeldung)
+		public override bool TestSatzdefinition(string zeile, bool vorkommen, WindowsControlLibrary.BaseControls.ZephirRichTextBox rt, char trennzeichen, bool satztypenverwenden, bool fehlermeldung)
 		{
 			this.trennzeichen = trennzeichen;
 			this.satztypenVerwenden = satztypenverwenden;

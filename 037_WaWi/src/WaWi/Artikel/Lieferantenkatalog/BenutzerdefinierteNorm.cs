@@ -1024,7 +1024,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
         /// <param name="Trennzeichen">eventuelle neue Trennzeichen</param>
         /// <param name="Satztypenverwenden">Satztypen verwenden</param>
         /// <returns>true bei Erfolg(sonst false)</returns>
-        public override bool TestSatzdefinition(ArrayList Sätze, FenvitoRichTextBox RT, char Trennzeichen, bool Satztypenverwenden)
+        public override bool TestSatzdefinition(ArrayList Sätze, ZephirRichTextBox RT, char Trennzeichen, bool Satztypenverwenden)
         {
             trennzeichen = Trennzeichen;
             string s_hlp = Sprachtools.Translate("\n\n   Definition Hauptsätze:\n  - Satz muss entweder eine Artikelnummer oder\n     ein Barcode (EAN-Nummer) enthalten\n  - Satz kann entweder keine, oder nur\n     'Verweis auf' Verweise enthalten - also\n     Verweise in Großbuchstaben\n");
@@ -1224,7 +1224,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
         /// <param name="Trennzeichen">benutzerdefiniertes Trennzeichen</param>
         /// <param name="Satztypenverwenden">ist sind Satztypen erlaubt</param>
         /// <returns>wenn OK wird true zurückgegeben ansonsten false</returns>
-        public override bool TestSatzdefinition(string Zeile, bool Vorkommen, FenvitoRichTextBox RT, char Trennzeichen, bool Satztypenverwenden, bool Fehlermeldung)
+        public override bool TestSatzdefinition(string Zeile, bool Vorkommen, ZephirRichTextBox RT, char Trennzeichen, bool Satztypenverwenden, bool Fehlermeldung)
         {
             trennzeichen = Trennzeichen;
             satztypenVerwenden = Satztypenverwenden;
