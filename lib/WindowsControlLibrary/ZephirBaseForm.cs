@@ -548,6 +548,14 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// The same as a change-event handler of the mask's controls (ContentChanged, Load …).
+		/// </summary>
+		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
+		{
+			this.DatensatzWurdeVerändert();
+		}
+
+		/// <summary>
 		/// Switches the edit mode: outside it the mask's controls are protected.
 		/// </summary>
 		protected virtual void Editiermodus(bool Modus)
