@@ -9,7 +9,7 @@ namespace WindowsControlLibrary.Base
 	/// Base of the dialogs that end with OK or Cancel: closing with OK is refused while DialogResultOKAllowed
 	/// is false (the input is not complete), and the controls are validated before.
 	/// </summary>
-	public class ZephirBaseDialog : ZephirDialog
+	public partial class ZephirBaseDialog : ZephirDialog
 	{
 		public ZephirBaseDialog()
 		{
