@@ -12,7 +12,6 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.HilfeFunktionen;
 using PersonalModul.Unternehmensstruktur;
-using WindowsControlLibrary.Customizing.Tabellenansichten;
 using WindowsControlLibrary.CommonControls;
 using WindowsControlLibrary.Dialogs;
 using WindowsControlLibrary.Startup;

@@ -14,6 +14,7 @@ using Fenvito.SerializableContracts;
 
 namespace Fenvito.Customizing.Controls
 {
+	using WindowsControlLibrary.Customizing;
 	/// <summary>
 	/// Dialog that adds a custom column to a table or changes an existing one, then writes the
 	/// field's metadata row in Datenbankfelder. DialogResult is OK only when the database

@@ -6,6 +6,7 @@ using WindowsControlLibrary.Globalization;
 
 namespace Fenvito.Customizing.Controls
 {
+    using WindowsControlLibrary.Customizing;
     /// <summary>
     /// Lists the custom columns of one table; staff can add, edit or drop them, and in the binding
     /// mode pick one as the control's data source or target.

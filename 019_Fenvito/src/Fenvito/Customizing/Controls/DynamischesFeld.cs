@@ -19,6 +19,7 @@ using WindowsControlLibrary.SpecialControls;
 
 namespace Fenvito.Customizing.Controls
 {
+    using WindowsControlLibrary.Customizing;
     /// <summary>
     /// Dynamisches Feld, auf das ein Benutzer Verflechtungselemente platzieren kann.
     /// </summary>
