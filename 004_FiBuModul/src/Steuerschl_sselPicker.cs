@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using DatabaseLibrary;
 using DatabaseLibrary.SQLTools;
-using LicenseLibrary;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 

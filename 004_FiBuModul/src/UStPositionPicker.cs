@@ -7,7 +7,6 @@ using System.ComponentModel;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.SQLTools;
-using LicenseLibrary;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 

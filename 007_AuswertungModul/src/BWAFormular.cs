@@ -9,7 +9,7 @@ using FormularModul;
 using FiBuModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
-using LicenseLibrary; using CallaTia;
+using CallaTia;
 using Fenvito.Mailing;
 
 namespace AuswertungModul {

@@ -10,7 +10,6 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul;
 using FormularModul;
-using LicenseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using Zephir.Data;

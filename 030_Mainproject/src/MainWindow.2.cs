@@ -10,7 +10,6 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 
-using LicenseLibrary;
 
 using Microsoft.Win32;
 
@@ -33,7 +32,7 @@ using WindowsControlLibrary.SpecialControls;
 
 using CallaTia;
 
-namespace Mainproject
+namespace Fenvito
   {
   public partial class MainWindow : Form, WindowsControlLibrary.Interfaces.ISerienSuche, WindowsControlLibrary.Interfaces.IDetailLagerkonsistenz, WindowsControlLibrary.Interfaces.IInventurStarter, WindowsControlLibrary.Mandanten.IMandantenwechsel, WindowsControlLibrary.Interfaces.IMainWindow
     {

@@ -75,7 +75,7 @@ using WindowsControlLibrary.Mandanten;
 using CallaTia;
 using Zahlungsverkehr.Debitorenzahlung;
 
-namespace Mainproject
+namespace Fenvito
 {
    public partial class MainWindow : Form, ISerienSuche, IDetailLagerkonsistenz, IInventurStarter, IMandantenwechsel, IMainWindow
    {

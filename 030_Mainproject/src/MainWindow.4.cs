@@ -33,7 +33,7 @@ using WindowsControlLibrary.ZInterop;
 using CallaTia;
 using WindowsControlLibrary.Themes;
 
-namespace Mainproject {
+namespace Fenvito {
     public partial class MainWindow : Form, ISerienSuche, IDetailLagerkonsistenz, IInventurStarter, IMandantenwechsel, IMainWindow {
 
         /// <summary>

@@ -5,7 +5,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using CallaTia;
 
-namespace Mainproject
+namespace Fenvito
 {
 #pragma warning disable CA1510
 

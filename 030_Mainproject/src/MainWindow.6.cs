@@ -190,7 +190,7 @@ using XMLExport.Dialoge;
 using Zahlungsverkehr.Bearbeiten;
 using Zahlungsverkehr.Verbuchen;
 
-namespace Mainproject
+namespace Fenvito
 {
 	/// <summary>
 	/// Zusammenfassende Beschreibung für MainWindow.

@@ -1,6 +1,6 @@
 #pragma warning disable 109
 
-namespace Mainproject
+namespace Fenvito
 {
     using System;
     using System.Drawing;

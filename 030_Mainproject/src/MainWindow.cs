@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 
-namespace Mainproject
+namespace Fenvito
 {
     public partial class MainWindow : Form, WindowsControlLibrary.Interfaces.ISerienSuche, WindowsControlLibrary.Interfaces.IDetailLagerkonsistenz, WindowsControlLibrary.Interfaces.IInventurStarter, WindowsControlLibrary.Mandanten.IMandantenwechsel, WindowsControlLibrary.Interfaces.IMainWindow
     {

@@ -12,7 +12,6 @@ using System.Data.OleDb;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
-using LicenseLibrary;
 using Stammdaten;
 using FiBuModul;
 using BelegeModul;

@@ -12,7 +12,6 @@ using DatabaseLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls;
 
-using LicenseLibrary;
 
 using FiBuModul;
 

@@ -11,7 +11,6 @@ using WindowsControlLibrary;
 using DatabaseInteraction;
 using WindowsControlLibrary.Mandanten;
 
-using LicenseLibrary;
 using CallaTia;
 using UpdateManager;
 

@@ -14,7 +14,6 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using LicenseLibrary;
 using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using LicenseLibrary;
 using DatabaseLibrary.Dal;
 using Zephir.Base;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -13,7 +13,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 
 using WaWi.Modules.Belege;
 using WaWi.Modules.Stammdaten;
-using LicenseLibrary;
 using FiBuModul;
 using BelegeModul;
 

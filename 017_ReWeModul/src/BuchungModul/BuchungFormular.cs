@@ -16,7 +16,6 @@ using Zephir.Util;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
 using FormularModul;
-using LicenseLibrary;
 using DatabaseLibrary.Querries;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;

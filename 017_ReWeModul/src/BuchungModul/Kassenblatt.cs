@@ -11,7 +11,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.LaufendeNummern;
 using DatabaseLibrary.Base;
-using LicenseLibrary;
 using Stammdaten;
 
 namespace BuchungModul

@@ -11,7 +11,6 @@ using DatevModul;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using FormularModul;
-using LicenseLibrary;
 using Stammdaten;
 using WindowsControlLibrary;
 

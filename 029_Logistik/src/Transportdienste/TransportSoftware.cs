@@ -2,7 +2,6 @@ using PersonalModul;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using PersonalModul.Addressverwaltung;
 using DatabaseLibrary;
-using LicenseLibrary;
 using FormularModul;
 
 namespace Transportdienste

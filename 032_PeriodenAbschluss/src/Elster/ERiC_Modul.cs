@@ -1,4 +1,3 @@
-using LicenseLibrary;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using DatabaseLibrary;
-using LicenseLibrary;
 using PersonalModul.Arbeitszeiterfassung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;

@@ -2,7 +2,6 @@ using System;
 using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using LicenseLibrary;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using Betriebskalender.Betriebskalendar;

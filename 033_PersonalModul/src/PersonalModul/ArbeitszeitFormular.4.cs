@@ -6,7 +6,6 @@ using System.Resources;
 using WindowsControlLibrary;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
-using LicenseLibrary;
 using Betriebskalendar = Betriebskalender.Betriebskalendar.Betriebskalendar;
 using WindowsControlLibrary.SpecialControls;
 

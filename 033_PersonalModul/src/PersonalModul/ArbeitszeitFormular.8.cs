@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FormularModul;
-using LicenseLibrary;
 using WindowsControlLibrary;
 using PersonalModul.Arbeitszeiterfassung;
 

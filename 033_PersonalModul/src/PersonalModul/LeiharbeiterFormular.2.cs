@@ -9,7 +9,6 @@ using Betriebskalender.SchichtModell;
 
 using DatabaseLibrary;
 using FormularModul;
-using LicenseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using Unternehmensstruktur;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using FormularModul;
 using FiBuModul;
-using LicenseLibrary;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.KategorienControls;

@@ -8,8 +8,6 @@ using FormularModul;
 using FormularModul.DataTransfer;
 using FormularModul.Formular;
 using FormularModul.Vorlagen;
-using LicenseLibrary;
-using LicenseLibrary.Modulschalter;
 using NPlot.Windows;
 using PPS.Auswertungsberichte.Forms;
 using PPS.Ressourcen.Pool;

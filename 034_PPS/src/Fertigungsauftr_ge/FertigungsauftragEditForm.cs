@@ -72,7 +72,6 @@ using PPS.Lager;
 using System.Data.SqlClient;
 using WindowsControlLibrary.ZSPExceptions;
 using System.Windows.Forms.VisualStyles;
-using LicenseLibrary;
 using Zephir_SC_SelvaVia__Prototypen;
 using DatabaseLibrary.Base.TableBase.Enums;
 using PPS.Organisationseinheiten;

@@ -6,7 +6,6 @@ using System.Data;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Export;
-using LicenseLibrary;
 using PPS.Fertigungsaufträge.Disposition.CommandTasks;
 using PPS.Fertigungsaufträge.Importe;
 using PPS.Fertigungsaufträge.Lagerverwaltung;

@@ -13,7 +13,6 @@ using Transports;
 using System.Drawing;
 using WaWiRechnungModul;
 using WindowsControlLibrary.Benutzerverwaltung;
-using LicenseLibrary;
 using PPS.Planung.Technologien.Kalkulation2.Controls;
 using DatabaseLibrary;
 using userControlLib.Tabellenmodule;

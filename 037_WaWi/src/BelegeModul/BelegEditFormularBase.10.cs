@@ -21,7 +21,6 @@ using DatabaseLibrary.Base;
 using EinkaufsModul;
 using FiBuModul;
 using FormularModul;
-using LicenseLibrary;
 using Logistik.Warenversand;
 using PersonalModul;
 using PersonalModul.Einstellungen;

@@ -7,7 +7,6 @@ using WindowsControlLibrary.Base;
 	using System.Drawing;
 	using System.Windows.Forms;
 	using System.ComponentModel;
-	using LicenseLibrary;
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.KategorienControls;
 	using WindowsControlLibrary.Globalization;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using PersonalModul;
-using LicenseLibrary;
 
     namespace InventurModul
 {

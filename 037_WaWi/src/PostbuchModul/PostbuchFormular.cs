@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using System.IO;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
-using LicenseLibrary;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
 using DatabaseLibrary;

@@ -11,7 +11,6 @@ using DatabaseLibrary.Exceptions;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 using Stammdaten;
-using LicenseLibrary;
 using CallaTia;
 
 using WindowsControlLibrary;

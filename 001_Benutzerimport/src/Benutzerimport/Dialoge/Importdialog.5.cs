@@ -8,7 +8,6 @@ namespace Benutzerimport.Dialoge
 	using Benutzerimport.Base;
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
-	using LicenseLibrary.Base;
 	using WindowsControlLibrary.Globalization;
 	using Zephir.Util;
 	using WindowsControlLibrary;

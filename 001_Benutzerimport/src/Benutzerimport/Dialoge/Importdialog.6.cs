@@ -13,7 +13,6 @@ using LibraryWaWi;
 using MandantenLibrary;
 using WaWiUserInterface;
 using WindowsControlLibrary;
-using LicenseLibrary;
 
 namespace Benutzerimport.Dialoge
 {

@@ -24,7 +24,6 @@ using FiBuModul.Datenbank.Zuordnungen;
 using WindowsControlLibrary.File;
 using WaWi.WaWiStart;
 using WaWi.WaWiStart.Formulare;
-using LicenseLibrary;
 using DatabaseLibrary.Base.ControlBackends;
 using DatabaseLibrary.Base.BackendControls;
 using DatabaseLibrary.Base.ListViewBackend;

@@ -11,8 +11,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.ScannerWindow;
 using WindowsControlLibrary.Markierung;
 
-using LicenseLibrary;
-using LicenseLibrary.Base;
 
 using PersonalModul;
 using PersonalModul.PersonalEinrichtung;

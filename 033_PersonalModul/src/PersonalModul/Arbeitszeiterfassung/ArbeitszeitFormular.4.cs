@@ -1,7 +1,6 @@
 using DatabaseLibrary;
 using FiBuModul;
 using FormularModul;
-using LicenseLibrary;
 using PersonalModul.Abrechnung;
 using PersonalModul.Arbeitszeiterfassung.Exportassistent;
 using PersonalModul.Leiharbeiter;

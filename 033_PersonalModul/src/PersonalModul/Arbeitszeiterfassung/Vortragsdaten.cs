@@ -1,5 +1,4 @@
 using DatabaseLibrary;
-using LicenseLibrary;
 using PersonalModul.Leiharbeiter;
 using System;
 using System.Collections;

@@ -22,7 +22,6 @@ using WindowsControlLibrary.VerlaufAuswerten;
 using PersonalModul.Personalstamm;
 using PersonalModul.StelleneinsatzPersonalbedarf;
 using PersonalModul.Unternehmensstruktur;
-using LicenseLibrary;
 using WindowsControlLibrary.WarnObserver;
 using System.ComponentModel;
 

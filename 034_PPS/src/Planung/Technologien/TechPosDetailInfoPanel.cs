@@ -13,7 +13,6 @@ namespace PPS.Planung.Technologien
     using WindowsControlLibrary.BaseControls;
     using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary.DatenbankEinrichtung;
-	using LicenseLibrary;
     using PPS;
 
 	/// <summary>

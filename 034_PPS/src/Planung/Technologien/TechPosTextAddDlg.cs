@@ -10,7 +10,6 @@ namespace PPS.Planung.Technologien
     using WindowsControlLibrary.Globalization;
 
     using PPS.Planung.Technologien.PositionenUndCollections;
-	using LicenseLibrary;
     using PPS;
 
 	/// <summary>

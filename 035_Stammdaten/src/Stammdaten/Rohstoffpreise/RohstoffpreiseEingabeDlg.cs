@@ -10,7 +10,6 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base;
-using LicenseLibrary;
 
 
 

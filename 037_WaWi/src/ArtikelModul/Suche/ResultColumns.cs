@@ -16,7 +16,6 @@ using Fenvito.Dal.Schema;
 using Fenvito.Dal.Sql.Functions;
 using StammdatenLibrary;
 using WindowsControlLibrary.Globalization;
-using LicenseLibrary;
 using Fenvito.WindowsControls;
 using Fenvito.WindowsControls.Data;
 using Fenvito.ArtikelModul.Brick;

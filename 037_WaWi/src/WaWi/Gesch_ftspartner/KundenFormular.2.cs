@@ -15,7 +15,6 @@ using FiBuDatenbankLibrary.Logging;
 using FiBuModul.Buchhaltung;
 using FormularModul.LetterControl;
 using FormularModul.Progress;
-using LicenseLibrary.Attribute;
 using WaWi.CallCenter;
 using WaWi.FiBu;
 using WaWi.Forms.Reporting;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Drawing.Design;
 
-using LicenseLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Collections;
 using DatabaseLibrary.DBQuery;

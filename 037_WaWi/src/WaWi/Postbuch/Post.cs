@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using FormularModul;
-using LicenseLibrary;
 using PersonalModul;
 using Stammdaten.Anreden;
 using WaWi.Geschäftspartner;

@@ -28,7 +28,6 @@ using DatabaseLibrary.Base;
 using DatabaseLibrary;
 using FiBuModul.Aufträge;
 using WaWi.Geschäftspartner;
-using LicenseLibrary;
 using WaWi.Auftrag;
 using FiBuModul;
 

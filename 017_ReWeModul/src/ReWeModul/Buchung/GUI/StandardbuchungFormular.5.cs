@@ -7,7 +7,6 @@ using FiBuModul.Base;
 using FiBuModul.Stapel.Data;
 using FiBuModul.Steuerschlüssel;
 using FormularModul.Base;
-using LicenseLibrary;
 using ReWeModul.Buchung.Data;
 using ReWeModul.Buchung.Forms;
 using ReWeModul.Buchung.GUI;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Windows.Forms ;
 using DatabaseLibrary;
-using LicenseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Interfaces;

@@ -15,7 +15,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 
 using DatabaseLibrary;
 
-using LicenseLibrary;
 
 using PPS.Enumerations;
 using PPS.Fertigungsaufträge;

@@ -12,7 +12,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using Logistik.InternMessages;
 using PPS.Planung.Technologien.PositionenUndCollections;
-using LicenseLibrary;
 using PPS;
 
 namespace PPS.Planung.Technologien.Zeitplanung

@@ -10,7 +10,6 @@ namespace WaWi.Artikel.Artikelstamm
 	using WindowsControlLibrary.ZephirEinrichtung;
 	using WindowsControlLibrary.Base;
 	using DatabaseLibrary.Base;
-	using LicenseLibrary;
 
 	public class LagerVariantenDlg : WindowsControlLibrary.Base.ZephirBaseDialog
 	{

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul;
 using FormularModul;
-using LicenseLibrary;
 using WaWi.Enumerations;
 using WaWi.Lagerwesen;
 using WaWi.Tools;

@@ -4,7 +4,6 @@ using Datenlibrary.Masterdaten.WarengruppenHauptgruppenTabelle;
 using Datenlibrary.Masterdaten.WarengruppenKategorien;
 using Datenlibrary.Misc;
 using DatenLibrary.Context;
-using LicenseLibrary;
 using LieferantenkatalogLibrary;
 using LieferantenkatalogLibrary.Artikelstammdaten;
 using Logistik.Datenlibrary;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul.Base;
-using LicenseLibrary;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Rabatte.Ansichten;
 using WaWi.Artikel.Lieferantenkatalog;

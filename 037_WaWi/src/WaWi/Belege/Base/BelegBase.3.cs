@@ -2,8 +2,6 @@ using DatabaseLibrary;
 using DatabaseLibrary.Attributes;
 using DatabaseLibrary.Base;
 using FormularModul;
-using LicenseLibrary.Preiskalkulation;
-using LicenseLibrary.Zeiterfassung;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

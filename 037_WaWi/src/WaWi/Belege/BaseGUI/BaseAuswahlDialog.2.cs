@@ -8,7 +8,6 @@ using System.Web.Services;
 
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;
-using LicenseLibrary;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;

@@ -16,7 +16,6 @@ using FiBuModul.Kostenstelle;
 using FiBuModul.Sachkonto;
 using FiBuModul.Steuerschlüssel;
 using FormularModul.Base;
-using LicenseLibrary;
 using ProjektModul;
 using Stammdaten;
 using WaWi.Belege.BaseCLS;

@@ -9,7 +9,6 @@ using DatabaseLibrary.Parameter;
 using DatabaseLibrary.Tools;
 using DatabaseLibrary.Userverwaltung;
 using FiBuModul;
-using LicenseLibrary.LicenseKeyClasses;
 using Logistik;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Ressourcenverwaltung.ZeitbuchungsGruppen;

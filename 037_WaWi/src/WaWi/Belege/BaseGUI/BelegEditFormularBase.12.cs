@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using Stammdaten;
 using Stammdaten.Rohstoffpreise;
-using LicenseLibrary;
 using WaWi.Artikel;
 using WaWi.Belege.Base;
 using WaWi.Belege.BaseGUI.BelegPrint;

@@ -29,7 +29,6 @@ using Stammdaten.Länder;
 using Stammdaten.Geschäftspartner;
 using Stammdaten.Lager;
 using Stammdaten.Einstellungen;
-using LicenseLibrary;
 
 using WindowsControlLibrary.BaseControls.Webbrowser;
 using WindowsControlLibrary.BaseControls.FullRowSelect;

@@ -15,8 +15,6 @@ using DatabaseLibrary.FtpEx;
 using DatabaseLibrary.Misc;
 using DatabaseLibrary.Server;
 
-using LicenseLibrary.Lizenzen;
-using LicenseLibrary.LizenzLib;
 
 using FiBuModul;
 using FiBuModul.FiBuEinrichtung;

@@ -10,7 +10,6 @@ using DatabaseLibrary;
 using FiBuModul;
 using FiBuModul.Steuerschlüssel;
 using FormularModul.Base;
-using LicenseLibrary;
 using WaWi.Belege.Base;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.ElektronischeRechnung;
