@@ -16,6 +16,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.LaufendeNummern;
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
@@ -28,7 +29,7 @@ namespace WaWi.Artikel.Artikelstamm
 	/// in der Variantenliste ihres Basisartikels an (<see cref="BasisArtikel.AddVariante"/>).
 	/// Gespeichert wird sie mit dem Basisartikel (<see cref="Save"/>).
 	/// </summary>
-	public class Artikel : IDatensatz, IDatabaseRow
+	public class Artikel : IDatensatz, IDatabaseRow, IPrüfling
 	{
 		/// <summary>
 		/// Ein Einkauf der Variante (Wareneingang einer Bestellposition) mit Preis, Menge und dem
@@ -764,6 +765,14 @@ namespace WaWi.Artikel.Artikelstamm
 			return nr == null || nr is DBNull ? "" : nr.ToString();
 		}
 
+		/// <summary>Die Artikelnummer der Variante ("" ohne Treffer).</summary>
+		public static string GetArtikelnummer(int VariantenID)
+		{
+			object nr = User.Current.Datenbankverbindung.getScalar("SELECT aArtikelNummer FROM varianten WHERE VariantenID=@id",
+				new Parameter("id", VariantenID));
+			return nr == null || nr is DBNull ? "" : nr.ToString();
+		}
+
 		/// <summary>Der nächste freie Vorschlag aus dem Nummernkreis der Artikelnummern.</summary>
 		public static LaufnummerAlpha ArtikelNummerVorschlagen()
 		{
@@ -1189,6 +1198,13 @@ namespace WaWi.Artikel.Artikelstamm
 				dbConn.UpdateValues("varianten", "VariantenID=" + variantenID, new Parameter("TechnologieID", DB_Connection.NullsafeInt(technologieID)));
 		}
 
+		/// <summary>Der Prüfplan der Qualitätsprüfung (0: keiner).</summary>
+		public int PrüfplanID
+		{
+			get { return prüfplanID; }
+			set { Ändern("Prüfplan", prüfplanID, value); prüfplanID = value; }
+		}
+
 		public int WerkzeugID
 		{
 			get { return werkzeugID; }
@@ -1319,12 +1335,26 @@ namespace WaWi.Artikel.Artikelstamm
 			}
 		}
 
-		/// <summary>Der Bestand einer Variante auf einem Lagerplatz.</summary>
-		public static decimal GetMengeInLagerAusDB(int VariantenID, int LagerplatzID)
+		/// <summary>Der Bestand einer Variante auf allen Lagerplätzen eines Lagerorts.</summary>
+		public static decimal GetMengeInLagerAusDB(int VariantenID, int LagerOrtID)
 		{
-			object menge = User.Current.Datenbankverbindung.getScalar("SELECT SUM(fpBestand) FROM lagervariante WHERE VariantenID=@v AND LagerplatzID=@lp",
-				new Parameter("v", VariantenID), new Parameter("lp", LagerplatzID));
+			object menge = User.Current.Datenbankverbindung.getScalar("SELECT SUM(lv.fpBestand) FROM lagervariante lv " +
+				"JOIN lagerplatz lp ON lp.LagerplatzID=lv.LagerplatzID JOIN lagerbereich lb ON lb.LagerbereichID=lp.LagerbereichID " +
+				"WHERE lv.VariantenID=@v AND lb.LagerOrtID=@lo",
+				new Parameter("v", VariantenID), new Parameter("lo", LagerOrtID));
 			return menge == null || menge is DBNull ? 0 : Convert.ToDecimal(menge);
+		}
+
+		/// <summary>Der Bestand dieser Variante im Lagerort (als Prüfling der Qualitätsprüfung).</summary>
+		public decimal GetMengeInLager(int lagerOrtID)
+		{
+			return GetMengeInLagerAusDB(variantenID, lagerOrtID);
+		}
+
+		/// <summary>true, wenn Seriennummern der Variante eingelagert sind.</summary>
+		public bool SeriennummernSindVorhanden()
+		{
+			return variantenID > 0 && LagerEinzelobjekt.GetEingelagerteSeriennummern(variantenID).Count > 0;
 		}
 
 		public FolgeverarbeitungsObjekt[] FolgeverarbeitungsObjekte => FolgeverarbeitungsObjekt.GetFolgeverarbeitungsObjekte(this);
