@@ -1007,7 +1007,7 @@ namespace XMLExport.Dialoge
 					if(((string)s).Equals("Artikel"))
 					{
 						dll = Dlls.WaWi;
-						classname ="ArtikelModul.BasisArtikel";
+						classname ="WaWi.Artikel.Artikelstamm.BasisArtikel";
 
 					}else if(((string)s).Equals("Lieferantenkatalog"))
 					{
@@ -1300,7 +1300,7 @@ namespace XMLExport.Dialoge
 		{
 			if (e.Button == buExport)
 			{	/*Baue alle ausgewählten Merkmale in einem XML Dokument zusammen - benötigt eine wohldefinierte Schemastruktur  
-				 * dazu sollten erst einmal die Merkmale z.B. Exportbereich - ArtikelModul.Artikel :: ansSuchworte ausgewählt werden.*/
+				 * dazu sollten erst einmal die Merkmale z.B. Exportbereich - WaWi.Artikel.Artikelstamm.Artikel :: ansSuchworte ausgewählt werden.*/
 				saveFileDialog1.FileName = "";
 				saveFileDialog1.Filter = saveFileDialog1.Filter         = "*.xsd|*.xsd";
 				saveFileDialog1.Title = "Speichert die Struktur des Exports als XML-Schema (*.XSD).";

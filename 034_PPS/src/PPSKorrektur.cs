@@ -491,7 +491,7 @@ namespace PPS
         /// <summary>
         /// Fills the listview that is affected by material reservation problem.
         /// </summary>
-        private void FillMaterialReservierungenListView(ArtikelModul.Artikel artikel, ZephirDate dateVon, ZephirDate dateBis)
+        private void FillMaterialReservierungenListView(WaWi.Artikel.Artikelstamm.Artikel artikel, ZephirDate dateVon, ZephirDate dateBis)
         {
             // Clearing before BeginUpdate leaves the list empty if the query fails.
             lvMaterialReservierungen.Items.Clear();

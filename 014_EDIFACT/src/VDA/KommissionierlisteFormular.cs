@@ -897,8 +897,8 @@ namespace VDA
                                     // Article data is forced to be read from the database during
                                     // the conversion. The previous setting is restored in finally,
                                     // even if the conversion throws.
-                                    bool artikelAusBackup = ArtikelModul.Artikel.CacheDataFromDB;
-                                    ArtikelModul.Artikel.CacheDataFromDB = true; // Vorsichtshalber im Überführen die Artikel neu einlesen
+                                    bool artikelAusBackup = WaWi.Artikel.Artikelstamm.Artikel.CacheDataFromDB;
+                                    WaWi.Artikel.Artikelstamm.Artikel.CacheDataFromDB = true; // Vorsichtshalber im Überführen die Artikel neu einlesen
                                     try
                                     {
                                         Toolkit.BeginWait();
@@ -920,7 +920,7 @@ namespace VDA
                                     }
                                     finally
                                     {
-                                        ArtikelModul.Artikel.CacheDataFromDB = artikelAusBackup;
+                                        WaWi.Artikel.Artikelstamm.Artikel.CacheDataFromDB = artikelAusBackup;
                                         Toolkit.EndWait();
                                     }
                                     Application.DoEvents();

@@ -11,6 +11,7 @@ using BelegeModul;
 using GeschäftspartnerModul;
 using WindowsControlLibrary;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace VDA
 {
     public class VDA4905 : IVDAreader

@@ -6,6 +6,7 @@ using WindowsControlLibrary.Globalization;
 using ArtikelModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace VDA
 {
     #region public VDA4905Ordnungssatz

@@ -224,8 +224,8 @@ namespace VDA
                                 kunde.ID, ipos.ArtikelID, ipos.ID, ad.Satz.MatNr,
                                 ad.Satz.AuftrNr.ToString(),
                                 // NewValue Menge und AlteMenge als kaufm. Einheit wegen Vergleich von NewValue - AlteMenge
-                                alteMengeInBeleg == null ? new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0, ArtikelModul.Artikel.GetVKeinheit(ipos.ArtikelID, ipos.Einheit, 0)) : alteMengeInBeleg,
-                                new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(ipos.Menge, ArtikelModul.Artikel.GetVKeinheit(ipos.ArtikelID, ipos.Einheit, 0)),
+                                alteMengeInBeleg == null ? new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0, WaWi.Artikel.Artikelstamm.Artikel.GetVKeinheit(ipos.ArtikelID, ipos.Einheit, 0)) : alteMengeInBeleg,
+                                new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(ipos.Menge, WaWi.Artikel.Artikelstamm.Artikel.GetVKeinheit(ipos.ArtikelID, ipos.Einheit, 0)),
                                 ipos.FälligkeitsDatum.Date,
                                 Benutzerverwaltung.User.Current.Datenbankverbindung.GetDateTime(),
                                 this.vdaReader.ÜbertragungsdatumNeu,
@@ -340,7 +340,7 @@ namespace VDA
         }
 
         /// <param name="zuLöschen">Position wird bei 0 ans Liste übergeben (erstmal nicht löschen)</param>
-        private BelegeModul.IArtikelPosition ErzeugeOderÄnderePosition(BelegeModul.IBeleg beleg, ArtikelModul.Artikel artikel, IVDAabrufdatum ad,
+        private BelegeModul.IArtikelPosition ErzeugeOderÄnderePosition(BelegeModul.IBeleg beleg, WaWi.Artikel.Artikelstamm.Artikel artikel, IVDAabrufdatum ad,
             BelegeModul.Lieferanschrift la, SortedList<int, BelegeModul.IArtikelPosition> zuLöschen,
             out WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit alteMengeInBeleg, out bool modified, out bool modifiedExisting)
         {
@@ -451,7 +451,7 @@ namespace VDA
             else
             {
                 alteMengeInBeleg = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(basis.Menge,
-                    ArtikelModul.Artikel.GetVKeinheit(basis.ArtikelID, basis.Einheit, 0));
+                    WaWi.Artikel.Artikelstamm.Artikel.GetVKeinheit(basis.ArtikelID, basis.Einheit, 0));
                 // A zero quantity on an existing line does not delete it here: it is queued by ID
                 // and left unmarked, and the caller deletes it after all rows of the order are
                 // processed, unless it has a follow-up position. Adding the same ID twice throws,

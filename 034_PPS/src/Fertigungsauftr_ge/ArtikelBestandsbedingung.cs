@@ -10,6 +10,7 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Fertigungsaufträge
 {
     public class ArtikelBestandsbedingung
@@ -18,7 +19,7 @@ namespace PPS.Fertigungsaufträge
         public int GeschäftspartnerNummer;
         public string GeschäftspartnerToString;
 
-        private ArtikelModul.Artikel artikel;
+        private WaWi.Artikel.Artikelstamm.Artikel artikel;
         private decimal menge;
 
         private WertEinheit mengeProd;
@@ -168,7 +169,7 @@ namespace PPS.Fertigungsaufträge
             }
         }
 
-        public ArtikelModul.Artikel Artikel
+        public WaWi.Artikel.Artikelstamm.Artikel Artikel
         {
             get
             {

@@ -34,9 +34,7 @@ using PPS.Fertigungsaufträge.Lagerverwaltung;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.Maschinentermine;
-using Artikel.Artikelstamm;
 using WindowsControlLibrary.Errorhandling;
-using Artikel;
 using WindowsControlLibrary.Extended;
 
 

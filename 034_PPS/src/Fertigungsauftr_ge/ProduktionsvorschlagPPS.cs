@@ -16,6 +16,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Fertigungsaufträge
 {
 	public class ProduktionsvorschlagPPS : IDatabaseRow
@@ -68,8 +69,8 @@ namespace PPS.Fertigungsaufträge
 		public string Lieferantenbez;
 
 		public int ArtikelID;
-		ArtikelModul.Artikel artikel;
-		public ArtikelModul.Artikel Artikel
+		WaWi.Artikel.Artikelstamm.Artikel artikel;
+		public WaWi.Artikel.Artikelstamm.Artikel Artikel
 		{
 			get
 			{
@@ -77,7 +78,7 @@ namespace PPS.Fertigungsaufträge
 				// needs no separate query.
 				if(DatensatzToolkit.IsValidID(ArtikelID) && artikel == null)
 				{
-					artikel = ArtikelModul.Artikel.Load(ArtikelID);
+					artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(ArtikelID);
                     artikelEinheitGeladen = true;
                     ppsEinheit = artikel.BasisArtikel.PPSEinheit;
                     faktorVkZuPPS = artikel.BasisArtikel.FaktorVkZuPPS;

@@ -19,6 +19,7 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 
 using PPS.Fertigungsaufträge.Enum;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Fertigungsaufträge
 	{
 	public class VerfügtArtikelFinder

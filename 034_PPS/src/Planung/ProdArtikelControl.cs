@@ -20,6 +20,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Planung
 {
 	/// <summary>
@@ -29,12 +30,12 @@ namespace PPS.Planung
 	{
 		#region Membervariable
 		#region BasisArtikel
-		ArtikelModul.BasisArtikel ba; 
+		WaWi.Artikel.Artikelstamm.BasisArtikel ba; 
 		/// <summary>
 		/// der BasisArtikel der nicht nur die Daten für den Artikel selbst zur Verfügung stellt 
 		/// sondern auch Datenbankverbindunsinformationen etc.
 		/// </summary>
-		public ArtikelModul.BasisArtikel BasisArtikel
+		public WaWi.Artikel.Artikelstamm.BasisArtikel BasisArtikel
 		{
 			get {return ba;}
 			set {ba = value;}
@@ -125,7 +126,7 @@ namespace PPS.Planung
 		/// <summary>
 		/// berechnet die Sollmengen eines simulierten Fertigungsauftrags aus der Technologie des Artikels
 		/// </summary>
-		public void DurchlaufzeitErmitteln(ArtikelModul.BasisArtikel basisartikel)
+		public void DurchlaufzeitErmitteln(WaWi.Artikel.Artikelstamm.BasisArtikel basisartikel)
 		{
 			try
 			{
@@ -163,7 +164,7 @@ namespace PPS.Planung
 		/// <param name="basisartikel">BasisArtikel which contains the neccessary Artikel</param>
 		/// <param name="mehrsprachenText">MehrsprachenText value which is to concat with the shorttext of the technology</param>
 		/// <param name="append">boolean value ture when the mehrsprachenText should be concated with the string of the technology</param>
-		public void UpdateTechnologieKurztext(ArtikelModul.BasisArtikel basisartikel, MehrsprachenText mehrsprachenText, bool append)
+		public void UpdateTechnologieKurztext(WaWi.Artikel.Artikelstamm.BasisArtikel basisartikel, MehrsprachenText mehrsprachenText, bool append)
 		{
 			Technologie tech;
 			try
@@ -263,7 +264,7 @@ namespace PPS.Planung
 		/// Füllt die Felder mit den Phyikdaten des Artikels
 		/// </summary>
 		/// <param name="basisartikel">zu ladende Artikel</param>
-		public void LadenProdArtDaten(ArtikelModul.BasisArtikel basisartikel)
+		public void LadenProdArtDaten(WaWi.Artikel.Artikelstamm.BasisArtikel basisartikel)
 		{
 			this.BasisArtikel = basisartikel;
 
@@ -284,7 +285,7 @@ namespace PPS.Planung
         /// Setzt den Artikel und öffnet die Technologie für diesen Artikel.
         /// </summary>
         /// <param name="basisartikel"></param>
-        public void LadenMitTaste(ArtikelModul.BasisArtikel basisartikel)
+        public void LadenMitTaste(WaWi.Artikel.Artikelstamm.BasisArtikel basisartikel)
         {
             this.ba = basisartikel;
             Öffnen();
@@ -365,7 +366,7 @@ namespace PPS.Planung
 		/// legt eine Technologie mit der Artikelnummer an
 		/// </summary>
         /// <returns>"false" wenn dem Artikel schon eine Technologie zugeordnet ist.</returns>
-		public bool TechnologieAnlegen(ArtikelModul.BasisArtikel basisartikel)
+		public bool TechnologieAnlegen(WaWi.Artikel.Artikelstamm.BasisArtikel basisartikel)
 		{
 			if(basisartikel.DefaultVariante.TechnologieID != 0)
 			{
@@ -413,7 +414,7 @@ namespace PPS.Planung
 			}
 		}
 
-		public void UpdateTechnologieKopfdaten(ArtikelModul.BasisArtikel basisartikel)
+		public void UpdateTechnologieKopfdaten(WaWi.Artikel.Artikelstamm.BasisArtikel basisartikel)
 		{
 			return;
 		}
@@ -448,7 +449,7 @@ namespace PPS.Planung
 				{			
 					// The routing gets a freshly loaded BasisArtikel rather than the one shown
 					// here, so the editor works on its own copy of the item.
-					Technologie tech = new Technologie(ba.DefaultVariante.TechnologieID, new ArtikelModul.BasisArtikel(User.Current, ba.ID));
+					Technologie tech = new Technologie(ba.DefaultVariante.TechnologieID, new WaWi.Artikel.Artikelstamm.BasisArtikel(User.Current, ba.ID));
 					if (tech != null)
 					{
 						// Edit mode is requested before the editor opens. An ApplicationException

@@ -24,6 +24,7 @@ using WindowsControlLibrary.Globalization;
 using CallaTia;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Planung
 {
 	/// <summary>

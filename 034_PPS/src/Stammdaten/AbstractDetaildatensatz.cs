@@ -42,6 +42,7 @@ using PPS.BTMs;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Stammdaten
 {
     /// <summary>
@@ -86,7 +87,7 @@ namespace PPS.Stammdaten
 
         // WaWiArtikel
 
-        protected ArtikelModul.Artikel wawiArtikel;
+        protected WaWi.Artikel.Artikelstamm.Artikel wawiArtikel;
         protected int variantenID;
 
         protected BasisArtikel ba;

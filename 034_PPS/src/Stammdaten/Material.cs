@@ -15,6 +15,7 @@ using PPS.Errors;
 using PPS.Auftragsverwaltung;
 using WaWi.StuecklistenModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Stammdaten
 {
     public class Material : AbstractDetaildatensatz, IMaterialInterface, ITechnologiePositionInterface, IDatensatz, IDatabaseRow

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
 	/// <summary>

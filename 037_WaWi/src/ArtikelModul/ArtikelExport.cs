@@ -49,7 +49,7 @@ namespace ArtikelModul
             while (artikelListe.Count > 0)
             {
                 // aktiven Basisartikel vom Ende der Liste holen
-                ArtikelModul.BasisArtikel basisArtikel = artikelListe[artikelListe.Keys[artikelListe.Count-1]];
+                WaWi.Artikel.Artikelstamm.BasisArtikel basisArtikel = artikelListe[artikelListe.Keys[artikelListe.Count-1]];
 
                 // Grunddaten des Artikel hinzufügen
                 BasisArtikelXML.AddBasisArtikel(ds, basisArtikel, fakturahinweis, kurztext, langtext);

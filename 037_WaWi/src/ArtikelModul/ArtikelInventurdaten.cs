@@ -9,6 +9,7 @@ using ArtikelModul;
 using LagerModul;
 using WindowsControlLibrary.Globalization;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
     {
     /// <summary>

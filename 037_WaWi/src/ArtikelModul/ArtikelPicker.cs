@@ -8,6 +8,7 @@ using DatabaseLibrary.Betriebswirtschaft;
 using KundenModul;
 using KundenkatalogModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
 	public partial class ArtikelPicker : WindowsControlLibrary.Base.BasePicker
@@ -279,7 +280,7 @@ namespace ArtikelModul
 			}
 		}
 
-		public ArtikelModul.Artikel Artikel
+		public WaWi.Artikel.Artikelstamm.Artikel Artikel
 		{
 			get { return this.artikel; }
 			set

@@ -24,6 +24,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Tree;
 using WindowsControlLibrary.SpecialControls;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
 	public class ArtikelSeriennummernControl : UserControl

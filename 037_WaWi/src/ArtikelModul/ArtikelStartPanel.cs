@@ -10,6 +10,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using LieferantenModul;
 using WindowsControlLibrary.Globalization;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
 	/// <summary>

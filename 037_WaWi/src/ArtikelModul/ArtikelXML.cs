@@ -8,6 +8,7 @@ using WindowsControlLibrary;
 
 using ArtikelModul.Rabatte;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
 	/// <summary>

@@ -27,6 +27,7 @@ using KundenModul;
 
 using WindowsControlLibrary.SpecialControls;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
     public partial class AuswertungMaske : ZephirUserControl

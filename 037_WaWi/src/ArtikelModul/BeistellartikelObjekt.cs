@@ -8,6 +8,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using LagerModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
     /// <summary>

@@ -5,6 +5,7 @@ using System.Data;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
     /// <summary>

@@ -15,6 +15,7 @@ using WindowsControlLibrary.Belege;
 using System.Linq;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
 	/// <summary>
@@ -262,7 +263,7 @@ namespace ArtikelModul
 						// The passed article is reused only if its ID matches the row; otherwise
 						// the article is loaded separately.
 						l.artikel = ((artikel != null) && (artikel.ID == artikelID)) ?
-							artikel : ArtikelModul.Artikel.Load( artikelID);
+							artikel : WaWi.Artikel.Artikelstamm.Artikel.Load( artikelID);
 						l.basisArtikel = l.artikel.BasisArtikel;
 					}
 					// Loading by ID stops after the first row; a missing row raises an exception,

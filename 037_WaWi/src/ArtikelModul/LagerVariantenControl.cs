@@ -10,6 +10,7 @@ using WindowsControlLibrary.Globalization;
 using Fenvito;
 using LagerModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
 	/// <summary>

@@ -20,6 +20,7 @@ using EinkaufsModul;
 using VerkaufsModul;
 using WindowsControlLibrary.SpecialControls;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
 	/// <summary>

@@ -9,6 +9,7 @@ using DatabaseLibrary;
 using LagerModul;
 using WindowsControlLibrary;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
 /// <summary>

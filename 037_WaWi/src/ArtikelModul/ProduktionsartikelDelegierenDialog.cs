@@ -11,6 +11,7 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using static Fenvito.Data.Sql.Database;
 using WindowsControlLibrary.Globalization;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
     public partial class ProduktionsartikelDelegierenDialog : ZephirBaseDialog

@@ -8,6 +8,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
     namespace Reststückverwaltung

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
 {
 	/// <summary>

@@ -69,7 +69,7 @@ namespace ArtikelModul
                 bedingung = "(b.BelegTyp=" + (int)BelegTyp.EinkaufEingang + " OR b.BelegTyp=" + (int)BelegTyp.VerkaufAusgang + ")";
         }
 
-        public Zusammenfassung(WaWiBereich wawiB, ArtikelModul.Artikel artikel, bool rohertragErrechnet) : this(wawiB)
+        public Zusammenfassung(WaWiBereich wawiB, WaWi.Artikel.Artikelstamm.Artikel artikel, bool rohertragErrechnet) : this(wawiB)
         {
             // Already set by the chained constructor; setting rohertragErrechnet before abfrage
             // matters, since true makes abfrage skip all period queries.

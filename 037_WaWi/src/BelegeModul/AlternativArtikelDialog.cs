@@ -20,6 +20,7 @@ using DatabaseLibrary;
 using ArtikelModul;
 using ArtikelModul.Folgeverarbeitung;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace BelegeModul
 {
 	/// <summary>

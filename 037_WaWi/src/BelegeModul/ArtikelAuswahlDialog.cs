@@ -18,6 +18,7 @@ using Textmodul;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace BelegeModul {
 	
 	public class ArtikelAuswahlDialog : BaseAuswahlDialog {
@@ -349,7 +350,7 @@ namespace BelegeModul {
 		}
 
 		private void cobArtikeltyp_SelectedIndexChanged(object sender, EventArgs e) {
-			if(this.cobArtikeltyp.Text == Standardartikel) ucArtikel.ArtikelNummer = ArtikelModul.Artikel.ArtikelNummerVorschlagen().ToString();
+			if(this.cobArtikeltyp.Text == Standardartikel) ucArtikel.ArtikelNummer = WaWi.Artikel.Artikelstamm.Artikel.ArtikelNummerVorschlagen().ToString();
 		}
 
 		bool letzteEinheitVerkaufseinheit = false;
@@ -535,7 +536,7 @@ namespace BelegeModul {
 		/// eingetragen wurde. In diesem Fall ist vor dem Speichern der Position zu prüfen, ob es bereits Lagerplanungen gibt, weil diese an den Artikel gebunden sind.
 		/// Sie werden ggf rausgeworfen.
 		/// </summary>
-		ArtikelModul.Artikel originalArtikel;
+		WaWi.Artikel.Artikelstamm.Artikel originalArtikel;
 
 		IArtikelPosition HauptartikelPosition {
 			get {
@@ -622,7 +623,7 @@ namespace BelegeModul {
 		/// </summary>
 		private void UpdateControls() {
 			// Einige Bereiche anpassen.
-			ArtikelModul.Artikel artikel = ucArtikel.Artikel;
+			WaWi.Artikel.Artikelstamm.Artikel artikel = ucArtikel.Artikel;
 
 			this.StatusText = string.Empty;
 

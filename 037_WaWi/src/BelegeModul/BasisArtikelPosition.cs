@@ -18,6 +18,7 @@ using PPS.Fertigungsaufträge;
 using System.Data;
 using VDA;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace BelegeModul
 {
 	public class BasisArtikelPosition : IArtikelPosition, IPosition, IDatabaseRow, LagerModul.ILagerplanung
@@ -158,7 +159,7 @@ namespace BelegeModul
 		/// Angelegte Artikelobjekte
 		/// </summary>
 		private BasisPositionsObjektCollection objekte = null;
-		private ArtikelModul.Artikel artikel;
+		private WaWi.Artikel.Artikelstamm.Artikel artikel;
 		private StücklistenModul.Stückliste stückliste;
 		private LieferantenkatalogModul.Lieferantenkatalog lieferantenartikel;
 		private int projektID;
@@ -2820,7 +2821,7 @@ namespace BelegeModul
                     if (!(this.PositionsTyp == PositionsTyp.Stückliste && freieMenge < 0))
                         if (freieMenge < Menge - AbgerufeneMenge)
                         {
-                            ArtikelModul.Artikel artikel = artikelObjekt.Artikel;
+                            WaWi.Artikel.Artikelstamm.Artikel artikel = artikelObjekt.Artikel;
 
                             if (artikel.BasisArtikel.Negativbestandwarnung == true)
                             {
@@ -2909,7 +2910,7 @@ namespace BelegeModul
 						{
 							if (artikelObjekt.Artikel.BasisArtikel.Negativbestandwarnung == true)
 							{
-								ArtikelModul.Artikel artikel = artikelObjekt.Artikel;
+								WaWi.Artikel.Artikelstamm.Artikel artikel = artikelObjekt.Artikel;
 								ZephirEvents.Notification(
 									Sprachtools.Translate("Achtung: Der Lagerbestand des Artikels {0} wird negativ", artikel.Artikelnummer));
 							}

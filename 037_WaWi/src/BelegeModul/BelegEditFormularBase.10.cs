@@ -312,8 +312,8 @@ namespace BelegeModul
 
 				// Article data caching is forced on for the bulk conversion. The earlier setting
 				// is put back in finally, even when the conversion throws.
-				bool statisch = ArtikelModul.Artikel.CacheDataFromDB;
-				ArtikelModul.Artikel.CacheDataFromDB = true;
+				bool statisch = WaWi.Artikel.Artikelstamm.Artikel.CacheDataFromDB;
+				WaWi.Artikel.Artikelstamm.Artikel.CacheDataFromDB = true;
 				try
 				{
 					WindowsControlLibrary.Misc.Toolkit.BeginWait();
@@ -329,7 +329,7 @@ namespace BelegeModul
 				}
 				finally
 				{
-					ArtikelModul.Artikel.CacheDataFromDB = statisch;
+					WaWi.Artikel.Artikelstamm.Artikel.CacheDataFromDB = statisch;
 					WindowsControlLibrary.Misc.Toolkit.EndWait();
 				}
 

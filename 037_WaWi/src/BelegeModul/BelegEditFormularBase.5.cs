@@ -21,6 +21,7 @@ using ArtikelModul.Folgeverarbeitung;
 using GeschäftspartnerModul;
 using GeschäftspartnerModul.Base;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace BelegeModul
 {
     public partial class BelegEditFormularBase : ZephirBaseForm

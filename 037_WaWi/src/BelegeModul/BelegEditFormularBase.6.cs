@@ -75,7 +75,7 @@ namespace BelegeModul
                         }
 
                         if (DatensatzToolkit.IsValidID(slPos.ArtikelID)) // Artikel vorhanden
-                            Belege.ArtikeldatenInPosÜbernehmen(neuPos, ArtikelModul.Artikel.Load(slPos.ArtikelID));
+                            Belege.ArtikeldatenInPosÜbernehmen(neuPos, WaWi.Artikel.Artikelstamm.Artikel.Load(slPos.ArtikelID));
 
                         // A blank item number is replaced by "*", so the line still has a
                         // non-empty number.
@@ -599,9 +599,9 @@ namespace BelegeModul
             {
                 IArtikelPosition pos = listPos[i];
                 decimal ekp = pos.EKP;
-                ArtikelModul.Artikel artikel = null;
+                WaWi.Artikel.Artikelstamm.Artikel artikel = null;
                 if (pos.Artikel != null)
-                    artikel = ArtikelModul.Artikel.Load(pos.Artikel.ID);
+                    artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(pos.Artikel.ID);
                 if (artikel != null)
                 {
                     decimal artikelEK = artikel.EKP;

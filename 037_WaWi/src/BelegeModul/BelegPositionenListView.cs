@@ -16,6 +16,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace BelegeModul
 {
 	[DesignerCategory("Form")]

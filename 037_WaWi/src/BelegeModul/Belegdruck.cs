@@ -769,7 +769,7 @@ namespace BelegeModul
 					IArtikelPosition pos = curPos as IArtikelPosition;
 					if (pos != null) {
 						#region IArtikelPosition
-						ArtikelModul.Artikel artikel = pos.Artikel;
+						WaWi.Artikel.Artikelstamm.Artikel artikel = pos.Artikel;
 						BasisArtikel basisArtikel = null;
 						if (artikel != null) {
 							basisArtikel = artikel.BasisArtikel;

@@ -408,7 +408,7 @@ namespace BelegeModul
                 // Wenn ein Artikel zugewiesen ist
                 if (ArtikelObjekt != null)
                 {
-                    ArtikelModul.Artikel Artikel = (ArtikelModul.Artikel)ArtikelObjekt;
+                    WaWi.Artikel.Artikelstamm.Artikel Artikel = (WaWi.Artikel.Artikelstamm.Artikel)ArtikelObjekt;
 
                     // Viele Positionen ohne EO zulässig, falls NICHT eins zu eins besetzt wird
                     KeineSerials = false;
@@ -670,8 +670,8 @@ namespace BelegeModul
             {
                 return Pos.EinzelPreis;
             }
-            ArtikelModul.Artikel Artikel = Pos.Artikel;
-            ArtikelModul.BasisArtikel BasisArtikel = Artikel.BasisArtikel;
+            WaWi.Artikel.Artikelstamm.Artikel Artikel = Pos.Artikel;
+            WaWi.Artikel.Artikelstamm.BasisArtikel BasisArtikel = Artikel.BasisArtikel;
             // EKP in EkEinheit um die Preisfaktoren bereinigen
             decimal ekp = Pos.EKP * BasisArtikel.EKMenge / BasisArtikel.VKMenge
                 * BasisArtikel.FaktorEkZuVKZurBerechnung;
@@ -812,10 +812,10 @@ namespace BelegeModul
         /// <summary>
         /// Übernimmt die Daten aus Artikel in die Position
         /// </summary>
-        public static void ArtikeldatenInPosÜbernehmen(IArtikelPosition Pos, ArtikelModul.Artikel Artikel)
+        public static void ArtikeldatenInPosÜbernehmen(IArtikelPosition Pos, WaWi.Artikel.Artikelstamm.Artikel Artikel)
         {
 
-            ArtikelModul.BasisArtikel BasisArtikel = Artikel.BasisArtikel;
+            WaWi.Artikel.Artikelstamm.BasisArtikel BasisArtikel = Artikel.BasisArtikel;
 
             Pos.Artikel = Artikel;
             // Purchase documents take unit, account and price quantity from the purchase side.
@@ -875,7 +875,7 @@ namespace BelegeModul
         /// Füllt anhand des Artikels den Steuerschlüssel aus
         /// </summary>
         /// <returns>Neu zugewiesener Steuerschlüssel für den Beleg</returns>
-        public static FiBuModul.Steuerschlüssel SteuerschlüsselZuweisen(IArtikelPosition Pos, ArtikelModul.Artikel Artikel)
+        public static FiBuModul.Steuerschlüssel SteuerschlüsselZuweisen(IArtikelPosition Pos, WaWi.Artikel.Artikelstamm.Artikel Artikel)
         {
             // Vorbereitung
             FiBuModul.Steuerschlüssel StSchl = null;
@@ -1369,8 +1369,8 @@ namespace BelegeModul
                 return true;
             }
             bool OkFlag = true;
-            ArtikelModul.Artikel Artikel = pos.Artikel;
-            ArtikelModul.BasisArtikel BasisArtikel = Artikel.BasisArtikel;
+            WaWi.Artikel.Artikelstamm.Artikel Artikel = pos.Artikel;
+            WaWi.Artikel.Artikelstamm.BasisArtikel BasisArtikel = Artikel.BasisArtikel;
             if (!BasisArtikel.Bestandführung)
             {
                 return true;

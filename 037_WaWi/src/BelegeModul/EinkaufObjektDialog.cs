@@ -13,6 +13,7 @@ using WaWi.Belege.Serials;
 using LieferantenModul;
 
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace BelegeModul {
 	/// <summary>
 	/// Edit dialog for one serial, batch or drawing-number object of a document line. It writes

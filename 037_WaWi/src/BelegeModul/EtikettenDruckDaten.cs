@@ -4,6 +4,7 @@ using ArtikelModul;
 
 #endregion
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace BelegeModul
 {
     /// <summary>

@@ -389,7 +389,7 @@ namespace BelegeModul
         /// </summary>
         private void buDrucken_Click(object sender, EventArgs e)
         {
-            ArtikelModul.Artikel artikel = null;
+            WaWi.Artikel.Artikelstamm.Artikel artikel = null;
             List<EtikettenDruckDaten> daten = new List<EtikettenDruckDaten>();
 
             foreach (DataGridViewRow row in dgvPositionen.Rows)

@@ -1556,7 +1556,7 @@ namespace BelegeModul
       }
     }
 
-    public ArtikelModul.Artikel Artikel
+    public WaWi.Artikel.Artikelstamm.Artikel Artikel
     {
       get
       {
@@ -2570,7 +2570,7 @@ namespace BelegeModul
               Artikel.Inventurwert == 0 &&
               dbConn.getScalar("SELECT InventurVarianteID FROM inventurvariante WHERE VariantenID=" + ArtikelID + " LIMIT 1") == null)
             {
-              ArtikelModul.Artikel art = ArtikelModul.Artikel.LoadNoCache(ArtikelID);
+              WaWi.Artikel.Artikelstamm.Artikel art = WaWi.Artikel.Artikelstamm.Artikel.LoadNoCache(ArtikelID);
               BasisArtikel BA = null;
               try
               {
@@ -2904,7 +2904,7 @@ namespace BelegeModul
               FAP.Artikel.Inventurwert == 0 &&
               DbConn.getScalar("SELECT InventurVarianteID FROM inventurvariante WHERE VariantenID=" + FAP.ArtikelID + " LIMIT 1") == null)
             {
-              ArtikelModul.Artikel art = ArtikelModul.Artikel.LoadNoCache(FAP.ArtikelID);
+              WaWi.Artikel.Artikelstamm.Artikel art = WaWi.Artikel.Artikelstamm.Artikel.LoadNoCache(FAP.ArtikelID);
               BasisArtikel BA = null;
               try
               {

@@ -5,6 +5,7 @@ using LieferantenModul;
 using ArtikelModul;
 using DatabaseLibrary;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace BelegeModul
 {
     public class FolgePositionsObjekt : IPositionsEinzelObjekt_Ex

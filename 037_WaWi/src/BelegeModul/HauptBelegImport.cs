@@ -426,7 +426,7 @@ namespace BelegeModul
 				neu = true;
 			}
 			if(neu)
-				bap.Artikel = ArtikelModul.Artikel.TryLoad(bapXML.aArtikelNummer);
+				bap.Artikel = WaWi.Artikel.Artikelstamm.Artikel.TryLoad(bapXML.aArtikelNummer);
 			if(bap.Artikel == null)
 			{
 				// "*" stands in as the article number when no article with this number exists

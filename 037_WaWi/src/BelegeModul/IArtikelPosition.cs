@@ -162,7 +162,7 @@ namespace BelegeModul
 		bool Lagerbebucht { get; }
 
 
-		ArtikelModul.Artikel Artikel { get; set; }
+		WaWi.Artikel.Artikelstamm.Artikel Artikel { get; set; }
 		int FremdleistungFlag { get; set; }
 		StücklistenModul.Stückliste Stückliste { get; set; }
 		LieferantenkatalogModul.Lieferantenkatalog Lieferantenartikel { get; set; }

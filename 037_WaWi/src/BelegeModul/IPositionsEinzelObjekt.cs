@@ -1,6 +1,7 @@
 using LagerModul;
 using ArtikelModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace BelegeModul
 {
 	/// <summary>

@@ -31,6 +31,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace BelegeModul
 {
 	public class PositionsToolkit

@@ -12,6 +12,7 @@ using LagerModul;
 using LagerModul.Konsistenzcheck;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace InventurModul
 {
         public class InventurAuswahl

@@ -307,7 +307,7 @@ namespace InventurModul
 			// in.
 			this.aktInventur = aktInventur;
 
-			ArtikelModul.Artikel myArtikel = ArtikelModul.Artikel.Load(this.VariantenID);
+			WaWi.Artikel.Artikelstamm.Artikel myArtikel = WaWi.Artikel.Artikelstamm.Artikel.Load(this.VariantenID);
 			LagerModul.LagerPlatz AusgangsLagerOrt = LagerModul.LagerManager.GetLagerPlatz(ausgangsLOPlatzID);
 			LagerModul.LagerEinzelobjekt myLEO = new LagerModul.LagerEinzelobjekt(leoID);
 			string Serial = myLEO.Serial;

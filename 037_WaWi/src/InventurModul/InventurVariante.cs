@@ -15,6 +15,7 @@ using Zephir.RecordTypes;
 
 #endregion
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace InventurModul
 {
     public class InventurVariante

@@ -129,7 +129,7 @@ namespace InventurModul
         /// Appends a planned transfer as a new row. ID -1 marks it as not yet stored, so
         /// SpeichernZuordnung inserts it.
         /// </summary>
-        private void HinzulvZusammenfassungLagerbuchung(ArtikelModul.Artikel variante, UmlagerungLagervariante ausgangslager, UmlagerungLagervariante ziellager, decimal umlagerungsmenge)
+        private void HinzulvZusammenfassungLagerbuchung(WaWi.Artikel.Artikelstamm.Artikel variante, UmlagerungLagervariante ausgangslager, UmlagerungLagervariante ziellager, decimal umlagerungsmenge)
         {
             ListViewItem _alv = new ListViewItem(new string[lvZusammenfassungLagerbuchung.Columns.Count]);
             ZuordnungLagerbuchungselektion _z = new ZuordnungLagerbuchungselektion(user);
@@ -177,7 +177,7 @@ namespace InventurModul
         /// Writes the dialog result back into the selected row's existing object. Its ID stays as
         /// it is, so a stored row is later updated, not inserted again.
         /// </summary>
-        private void AktuallisierelvZusammenfassungLagerbuchung(ArtikelModul.Artikel variante, UmlagerungLagervariante ausgangslager, UmlagerungLagervariante ziellager, decimal umlagerungsmenge)
+        private void AktuallisierelvZusammenfassungLagerbuchung(WaWi.Artikel.Artikelstamm.Artikel variante, UmlagerungLagervariante ausgangslager, UmlagerungLagervariante ziellager, decimal umlagerungsmenge)
         {
             ListViewItem _lvitem = lvZusammenfassungLagerbuchung.SelectedItems[0];
             ZuordnungLagerbuchungselektion _z = (ZuordnungLagerbuchungselektion)_lvitem.Tag;

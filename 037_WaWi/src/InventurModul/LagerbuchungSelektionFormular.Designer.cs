@@ -36,7 +36,7 @@ namespace InventurModul
 
         private Benutzerverwaltung.User user = null;
         private DatabaseLibrary.DB_Connection dbConn = null;
-        public ArtikelModul.Artikel variante = null;
+        public WaWi.Artikel.Artikelstamm.Artikel variante = null;
         public UmlagerungLagervariante ausgangslager;
         public UmlagerungLagervariante ziellager;
         public decimal menge;

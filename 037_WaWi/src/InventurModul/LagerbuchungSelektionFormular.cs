@@ -10,6 +10,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace InventurModul
 {
     public partial class LagerbuchungSelektionFormular : System.Windows.Forms.Form
@@ -59,7 +60,7 @@ namespace InventurModul
 		/// </summary>
 		public LagerbuchungSelektionFormular(Benutzerverwaltung.User user, ZuordnungLagerbuchungselektion selekt, ListView lv) : this(user)
 		{
-            ucArtikelPicker.Artikel = ArtikelModul.Artikel.Load(selekt.artikelID);
+            ucArtikelPicker.Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(selekt.artikelID);
             ausgangslager.lagerortID = selekt.ausgangsLagerOrtID;
 			Lager alager = new Lager(ausgangslager.lagerortID);
 			ausgangslager.lagerbereichID = selekt.ausgangsLOBereichID;

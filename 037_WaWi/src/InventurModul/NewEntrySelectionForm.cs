@@ -15,6 +15,7 @@ using WindowsControlLibrary;
 using CallaTia;
 using WindowsControlLibrary.Benutzerverwaltung;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace InventurModul
 {
     /// <summary>

@@ -178,17 +178,17 @@ namespace InventurModul
 				}
 				case VorgArt.Artikelnummer:
 				{
-					ArtikelModul.Artikel _artikel = ArtikelModul.Artikel.Load(VonID);
+					WaWi.Artikel.Artikelstamm.Artikel _artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(VonID);
 					NameVon = _artikel.Artikelnummer.ToString();
-					_artikel = ArtikelModul.Artikel.Load(BisID);
+					_artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(BisID);
 					NameBis = _artikel.Artikelnummer.ToString();
 					break;
 				}
 				case VorgArt.Bezeichnung:
 				{
-					ArtikelModul.Artikel _artikel = ArtikelModul.Artikel.Load(VonID);
+					WaWi.Artikel.Artikelstamm.Artikel _artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(VonID);
 					NameVon = _artikel.Bezeichnung;
-					_artikel = ArtikelModul.Artikel.Load(BisID);
+					_artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(BisID);
 					NameBis = _artikel.Bezeichnung;
 					break;
 				}

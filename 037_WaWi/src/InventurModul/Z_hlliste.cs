@@ -17,6 +17,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace InventurModul
 {
     /// <summary>

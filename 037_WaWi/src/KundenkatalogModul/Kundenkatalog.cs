@@ -15,6 +15,7 @@ using ArtikelModul;
 
 using KundenModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace KundenkatalogModul
 {
 	/// <summary>
@@ -31,7 +32,7 @@ namespace KundenkatalogModul
 		private DB_Connection dbConn = User.Current.Datenbankverbindung;
 	
 		private int id;
-		private ArtikelModul.Artikel variante;	int variantenID;
+		private WaWi.Artikel.Artikelstamm.Artikel variante;	int variantenID;
 		private Kunden kunde;					int kundenID;
 		private string nummer = string.Empty;
 		private string bezeichnung1 = string.Empty;

@@ -12,6 +12,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace KundenkatalogModul
 {
     /// <summary>

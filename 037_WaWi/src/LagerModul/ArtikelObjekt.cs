@@ -31,7 +31,7 @@ namespace LagerModul
         /// Artikelmodulobjekt für den Artikel zu dem es werden soll.
         /// nimmt interne Restriktionen für die Lagerung mit (LagerDatensatz.ArtikelID)
         /// </summary>
-        private ArtikelModul.Artikel artikel;
+        private WaWi.Artikel.Artikelstamm.Artikel artikel;
         /// <summary>
         /// ArtikelID für den Artikelstamm
         /// </summary>
@@ -139,14 +139,14 @@ namespace LagerModul
             get { return artikelID; }
             set { artikelID = value; }
         }
-        public ArtikelModul.Artikel Artikel
+        public WaWi.Artikel.Artikelstamm.Artikel Artikel
         {
             get {
                 // Lazy load: the article is fetched only once, when nothing is cached and the ID
                 // is valid; with an invalid ID the getter returns null.
                 if (artikel == null && DatensatzToolkit.IsValidID( artikelID))
                 {
-                    artikel = ArtikelModul.Artikel.Load(artikelID);
+                    artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(artikelID);
                 }
                 return artikel; 
             }

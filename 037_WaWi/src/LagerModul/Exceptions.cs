@@ -9,6 +9,7 @@ using DatabaseLibrary.Base;
 
 using ArtikelModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace LagerModul
 {
 	public class LagerbestandWirdNegativException : FenvitoIllegalOperationException

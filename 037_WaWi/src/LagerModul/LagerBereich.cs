@@ -10,6 +10,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace LagerModul
 {
     /// <summary>

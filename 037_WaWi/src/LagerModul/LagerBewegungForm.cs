@@ -666,7 +666,7 @@ namespace LagerModul
       /// <summary>
       /// Used by other screens to open the inquiry already filtered to one article and area.
       /// </summary>
-      public void Suchen(ArtikelModul.Artikel artikel, LagerBereich bereich)
+      public void Suchen(WaWi.Artikel.Artikelstamm.Artikel artikel, LagerBereich bereich)
       {
          ucArtikel.Artikel = artikel;
          ucLager.LagerBereich = bereich;

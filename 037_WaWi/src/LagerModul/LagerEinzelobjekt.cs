@@ -16,6 +16,7 @@ using WindowsControlLibrary.Globalization;
 using ArtikelModul;
 #endregion
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace LagerModul
 {
 	#region -- class LagerEinzelobjekt --
@@ -128,7 +129,7 @@ namespace LagerModul
 			}
 		}
 
-		internal LagerEinzelobjekt(ArtikelModul.Artikel artikel, LagerPlatz lagerPlatz, decimal menge, decimal ekp)
+		internal LagerEinzelobjekt(WaWi.Artikel.Artikelstamm.Artikel artikel, LagerPlatz lagerPlatz, decimal menge, decimal ekp)
 		{
 			dbConn = Benutzerverwaltung.User.Current.Datenbankverbindung;
 			// A bin that is not the default and is already bound to another article refuses the
@@ -179,7 +180,7 @@ namespace LagerModul
 		/// customer partner is kept as providing customer only when the bin lies in a
 		/// customer-provided stock store; any other customer is ignored.
 		/// </summary>
-		internal LagerEinzelobjekt(ArtikelModul.Artikel artikel, LagerPlatz lagerPlatz, decimal menge, decimal ekp, GeschäftspartnerModul.Geschäftspartner gp)
+		internal LagerEinzelobjekt(WaWi.Artikel.Artikelstamm.Artikel artikel, LagerPlatz lagerPlatz, decimal menge, decimal ekp, GeschäftspartnerModul.Geschäftspartner gp)
 		{
 			dbConn = Benutzerverwaltung.User.Current.Datenbankverbindung;
 			if (lagerPlatz.Artikel!=null && !lagerPlatz.IsDefault && lagerPlatz.Artikel.VariantenID != artikel.VariantenID)
@@ -422,13 +423,13 @@ namespace LagerModul
 			return result;
 		}
 
-		public static LEOList Suchen(ArtikelModul.Artikel artikel, string serial, string charge, string zeichnungsnummer, string version, LagerPlatz lagerplatz, ZephirDate ekdate,
+		public static LEOList Suchen(WaWi.Artikel.Artikelstamm.Artikel artikel, string serial, string charge, string zeichnungsnummer, string version, LagerPlatz lagerplatz, ZephirDate ekdate,
 			ZephirDate herstellungdate, ZephirDate verfalldate, decimal ekp, LEOTyp LeoTyp)
 		{
 			return Suchen(artikel, serial, charge, zeichnungsnummer, version, lagerplatz, ekdate, herstellungdate, verfalldate, ekp, 0, false, null, LeoTyp);
 		}
 
-		public static LEOList Suchen(ArtikelModul.Artikel artikel, string serial, string charge, string zeichnungsnummer, string version,
+		public static LEOList Suchen(WaWi.Artikel.Artikelstamm.Artikel artikel, string serial, string charge, string zeichnungsnummer, string version,
 			LagerPlatz lagerplatz, ZephirDate ekdate, ZephirDate herstellungdate, ZephirDate verfalldate, decimal ekp, decimal menge, LEOTyp LeoTyp)
 		{	
 			// A quantity of 0 means the quantity is not checked. Otherwise only records holding at
@@ -436,20 +437,20 @@ namespace LagerModul
 			return Suchen(artikel, serial, charge, zeichnungsnummer, version, lagerplatz, ekdate, herstellungdate, verfalldate, ekp, menge, menge != 0, null, LeoTyp);
 		}
 
-		private static LEOList Suchen(ArtikelModul.Artikel artikel, string serial, string charge, string zeichnungsnummer, string version,
+		private static LEOList Suchen(WaWi.Artikel.Artikelstamm.Artikel artikel, string serial, string charge, string zeichnungsnummer, string version,
 			LagerPlatz lagerplatz, ZephirDate ekdate, ZephirDate herstellungdate, ZephirDate verfalldate, decimal ekp, decimal menge, bool mengeBeachten, LEOTyp LeoTyp)
 		{
 			return Suchen(artikel, serial, charge, zeichnungsnummer, version, lagerplatz, ekdate, herstellungdate, verfalldate, ekp, menge, mengeBeachten, null, LeoTyp);
 		}
 
-		public static LEOList Suchen(ArtikelModul.Artikel artikel, LagerPlatz lagerplatz, decimal menge, bool mengeBeachten, GeschäftspartnerModul.Geschäftspartner gp, LEOTyp LeoTyp)
+		public static LEOList Suchen(WaWi.Artikel.Artikelstamm.Artikel artikel, LagerPlatz lagerplatz, decimal menge, bool mengeBeachten, GeschäftspartnerModul.Geschäftspartner gp, LEOTyp LeoTyp)
 		{	
 			// An ekp of -1 disables the price filter, and the nulls disable the number and date
 			// filters.
 			return Suchen(artikel, null, null, null, null, lagerplatz, null, null, null, -1, menge, mengeBeachten, gp, LeoTyp);
 		}
         #region Mobil
-        private static LEOList Suchen(ArtikelModul.Artikel artikel, string serial, string charge, string zeichnungsnummer, string version,
+        private static LEOList Suchen(WaWi.Artikel.Artikelstamm.Artikel artikel, string serial, string charge, string zeichnungsnummer, string version,
 			LagerPlatz lagerplatz, ZephirDate ekdate, ZephirDate herstellungdate, ZephirDate verfalldate, decimal ekp, decimal menge,
 			bool mengeBeachten, GeschäftspartnerModul.Geschäftspartner gp, LEOTyp LeoTyp)
         {
@@ -825,7 +826,7 @@ namespace LagerModul
 		/// <param name="zeichnungsnummer"></param>
 		/// <param name="version"></param>
 		/// <returns></returns>
-		public static LagerEinzelobjekt Suchen(ArtikelModul.Artikel artikel, string serial, string charge, string zeichnungsnummer, string version)
+		public static LagerEinzelobjekt Suchen(WaWi.Artikel.Artikelstamm.Artikel artikel, string serial, string charge, string zeichnungsnummer, string version)
 		{
 			return Suchen(artikel, null, serial, charge, zeichnungsnummer, version);
 		}
@@ -834,7 +835,7 @@ namespace LagerModul
 		/// Returns only the first matching record, taking the one with the largest quantity because
 		/// of the descending order. Returns null when nothing matches. Empty strings add no filter.
 		/// </summary>
-		public static LagerEinzelobjekt Suchen(ArtikelModul.Artikel artikel, LagerPlatz lagerPlatz, string serial, string charge, string zeichnungsnummer, string version)
+		public static LagerEinzelobjekt Suchen(WaWi.Artikel.Artikelstamm.Artikel artikel, LagerPlatz lagerPlatz, string serial, string charge, string zeichnungsnummer, string version)
 		{
             System.Diagnostics.Trace.WriteLine(">>>>>>>>>> SUCHE 1");
 			StringBuilder query = new StringBuilder("SELECT LagerObjektID FROM lagereinzelobjekte leo JOIN lagerplatz p ON leo.lagerplatzID=p.lagerplatzID JOIN lagerbereich b ON p.LagerbereichID=b.LagerbereichID JOIN lagerort o ON b.LagerortID=o.LagerortID WHERE leo.VariantenID="+artikel.ID);
@@ -887,7 +888,7 @@ namespace LagerModul
             return null;
 		}
 
-		#endregion --- public static LagerEinzelObjekt Suchen(ArtikelModul.Artikel artikel,string serial, string charge, string zeichnungsnummer, string version) ---
+		#endregion --- public static LagerEinzelObjekt Suchen(WaWi.Artikel.Artikelstamm.Artikel artikel,string serial, string charge, string zeichnungsnummer, string version) ---
 
 		#region -- private methods --		
 		/// <summary>

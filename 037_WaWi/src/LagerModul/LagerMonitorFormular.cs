@@ -18,6 +18,7 @@ using ArtikelModul;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace LagerModul {
     public class LagerMonitorFormular : ZephirBaseWindow {
         private IContainer components;

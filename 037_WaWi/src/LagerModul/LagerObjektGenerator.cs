@@ -32,7 +32,7 @@ namespace LagerModul
 		/// wenn der artikel == null ist, wird die suche auf den lagerplatz begrenzt
 		/// wenn beides null ist, mache gleiches wie wenn nur artikel null ist.
 		/// </summary>
-		public LagerObjektGenerator(ArtikelModul.Artikel artikel, LagerBereich lagerBereich, LagerObjekteDarstellung lagerObjekteDarstellung)
+		public LagerObjektGenerator(WaWi.Artikel.Artikelstamm.Artikel artikel, LagerBereich lagerBereich, LagerObjekteDarstellung lagerObjekteDarstellung)
 		{
 			// All result rows are loaded here at construction, so the object is a snapshot of
 			// stock at that moment.
@@ -206,7 +206,7 @@ namespace LagerModul
 		/// wenn der artikel == null ist, wird die suche auf den lagerplatz begrenzt
 		/// wenn beides null ist, mache gleiches wie wenn nur artikel null ist.
 		/// </summary>
-		public LagerObjektGenerator(ArtikelModul.Artikel artikel, LagerPlatz lagerPlatz, LagerObjekteDarstellung lagerObjekteDarstellung)
+		public LagerObjektGenerator(WaWi.Artikel.Artikelstamm.Artikel artikel, LagerPlatz lagerPlatz, LagerObjekteDarstellung lagerObjekteDarstellung)
 		{
 			// Same query as the area constructor, but the filter narrows to one storage place
 			// instead of an area or location.

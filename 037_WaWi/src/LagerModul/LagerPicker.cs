@@ -13,6 +13,7 @@ using DatabaseLibrary.Base;
 using System.ComponentModel;
 using WindowsControlLibrary.Globalization;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace LagerModul
 {
     /// <summary>

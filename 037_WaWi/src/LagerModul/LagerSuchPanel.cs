@@ -12,6 +12,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace LagerModul
 {
     public class LagerSuchPanel : SuchPanel

@@ -23,7 +23,7 @@ namespace LagerModul
         public FenvitoDate DateVon;
         public FenvitoDate DateBis;
         public bool NurAktMon;
-        public ArtikelModul.Artikel Artikel;
+        public WaWi.Artikel.Artikelstamm.Artikel Artikel;
         public bool NurEinlagerung;
         public bool NurAuslagerung;
         public string Objektnr;
@@ -110,7 +110,7 @@ namespace LagerModul
         /// Convenience overload that takes the storage place name and ID and the article number and
         /// variant ID from the objects; neither object may be null.
         /// </summary>
-        public static void LagerBewegungBuchen(DB_Connection dbConn, decimal menge, decimal mengeVorher, LagerPlatz Lagerplatz, Bewegungsobjekt bewegungsobjekt, ArtikelModul.Artikel artikel,
+        public static void LagerBewegungBuchen(DB_Connection dbConn, decimal menge, decimal mengeVorher, LagerPlatz Lagerplatz, Bewegungsobjekt bewegungsobjekt, WaWi.Artikel.Artikelstamm.Artikel artikel,
                                                 string serienNr, string chargenNr, string zeichnungsNr, string version, string reststückNr, bool einlagern)
         {
             LagerBewegungBuchen(dbConn, menge, mengeVorher, Lagerplatz.Bezeichnung, Lagerplatz.ID, bewegungsobjekt, artikel.Artikelnummer, artikel.VariantenID, serienNr, chargenNr, zeichnungsNr, version, reststückNr, einlagern);

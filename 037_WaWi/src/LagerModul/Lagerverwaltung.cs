@@ -21,6 +21,7 @@ using WindowsControlLibrary.Interfaces.PPSLagerverwaltung;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace LagerModul
 {
     /// <summary>

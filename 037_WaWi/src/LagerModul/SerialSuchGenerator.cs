@@ -25,7 +25,7 @@ namespace LagerModul
         private SerialSuchOrt ort;
         private ZephirDate dateVon;
         private ZephirDate dateBis;
-        private ArtikelModul.Artikel artikel;
+        private WaWi.Artikel.Artikelstamm.Artikel artikel;
         private LagerPlatz lagerPlatz;
         private string suchString;
         private SerialSuchArt suchArt;
@@ -493,7 +493,7 @@ namespace LagerModul
         /// The search runs at once in the constructor. Results are ready when the constructor
         /// returns, and any database error surfaces here.
         /// </summary>
-        public SerialSuchGenerator(string suchString, SerialSuchArt suchArt, SerialSuchOrt ort, ZephirDate dateVon, ZephirDate dateBis, ArtikelModul.Artikel artikel, LagerPlatz Lagerplatz)
+        public SerialSuchGenerator(string suchString, SerialSuchArt suchArt, SerialSuchOrt ort, ZephirDate dateVon, ZephirDate dateBis, WaWi.Artikel.Artikelstamm.Artikel artikel, LagerPlatz Lagerplatz)
         {
             this.ort = ort;
             this.dateVon = dateVon;
@@ -510,7 +510,7 @@ namespace LagerModul
         /// Sets no search string, search kind or storage location. Those fields keep their defaults
         /// during the search.
         /// </summary>
-        public SerialSuchGenerator(SerialSuchOrt ort, ZephirDate dateVon, ZephirDate dateBis, ArtikelModul.Artikel artikel)
+        public SerialSuchGenerator(SerialSuchOrt ort, ZephirDate dateVon, ZephirDate dateBis, WaWi.Artikel.Artikelstamm.Artikel artikel)
         {
             this.ort = ort;
             this.dateVon = dateVon;

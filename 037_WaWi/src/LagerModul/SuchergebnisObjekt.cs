@@ -74,11 +74,11 @@ namespace LagerModul
 			}
 		}
 
-		private ArtikelModul.Artikel artikel;
+		private WaWi.Artikel.Artikelstamm.Artikel artikel;
 		/// <summary>
 		/// Der Artikel
 		/// </summary>
-		public ArtikelModul.Artikel Artikel
+		public WaWi.Artikel.Artikelstamm.Artikel Artikel
 		{
 			get
 			{
@@ -94,7 +94,7 @@ namespace LagerModul
                         return null;
                     }
 
-                    artikel = ArtikelModul.Artikel.Load(ArtikelID);
+                    artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(ArtikelID);
                 }
 
 				return artikel;

@@ -14,6 +14,7 @@ using ArtikelModul;
 using LieferantenModul;
 using WindowsControlLibrary.SpecialControls;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace LieferantenkatalogModul
 {
 	/// <summary>

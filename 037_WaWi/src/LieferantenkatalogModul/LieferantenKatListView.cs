@@ -12,6 +12,7 @@ using LieferantenModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace LieferantenkatalogModul
 {
 	public class LieferantenKatListView : WindowsControlLibrary.FenvitoUserControl, WindowsControlLibrary.BaseControls.IEmptyableControl, WindowsControlLibrary.IProtectableControl

@@ -32,7 +32,7 @@ namespace LieferantenkatalogModul
     private bool modified;
     private bool isnew;
     private bool deleted;
-    private ArtikelModul.Artikel artikel;
+    private WaWi.Artikel.Artikelstamm.Artikel artikel;
     private bool bfaktorVkZuEk;
     private decimal einkaufspreis;
     private decimal evp;
@@ -195,7 +195,7 @@ namespace LieferantenkatalogModul
 
     #region Kopieren
 
-    public Lieferantenkatalog CreateCopy(bool staffelpreiseKopieren, string bestellnummer, ArtikelModul.Artikel variante)
+    public Lieferantenkatalog CreateCopy(bool staffelpreiseKopieren, string bestellnummer, WaWi.Artikel.Artikelstamm.Artikel variante)
     {
       return CreateCopy(staffelpreiseKopieren, bestellnummer, variante, Lieferant);
     }
@@ -210,7 +210,7 @@ namespace LieferantenkatalogModul
     /// unique order number, the categories and optionally the tiered prices, and any failure rolls
     /// everything back before rethrowing.
     /// </summary>
-    private Lieferantenkatalog CreateCopy(bool staffelpreiseKopieren, string bestellnummer, ArtikelModul.Artikel variante, LieferantenModul.Lieferant lieferant)
+    private Lieferantenkatalog CreateCopy(bool staffelpreiseKopieren, string bestellnummer, WaWi.Artikel.Artikelstamm.Artikel variante, LieferantenModul.Lieferant lieferant)
     {
       try
       {
@@ -288,14 +288,14 @@ namespace LieferantenkatalogModul
     /// Loads the article on first access when only a valid variant ID is known; otherwise returns
     /// null.
     /// </summary>
-    public ArtikelModul.Artikel Artikel
+    public WaWi.Artikel.Artikelstamm.Artikel Artikel
     {
       get
       {
         if (artikel != null)
           return artikel;
         if (DatensatzToolkit.IsValidID(VariantenID))
-          return artikel = ArtikelModul.Artikel.Load(VariantenID);
+          return artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(VariantenID);
         return null;
       }
       set
@@ -988,7 +988,7 @@ namespace LieferantenkatalogModul
     public BasisArtikel StammartikelAnlegen()
     {
       bool gespeichert = false;
-      string artikelnummer = ArtikelModul.Artikel.ArtikelNummerVorschlagen().Nummer;
+      string artikelnummer = WaWi.Artikel.Artikelstamm.Artikel.ArtikelNummerVorschlagen().Nummer;
 
       try
       {
@@ -1140,7 +1140,7 @@ namespace LieferantenkatalogModul
           sql = sql + "," + (int)eintrag;
       }
       sql += ") AND VariantenID IN (0";
-      foreach (ArtikelModul.Artikel variante in varianten)
+      foreach (WaWi.Artikel.Artikelstamm.Artikel variante in varianten)
         sql = sql + "," + variante.ID;
 
       User.Current.Datenbankverbindung.nonquery(sql + ")", new Parameter[0]);
@@ -1169,7 +1169,7 @@ namespace LieferantenkatalogModul
       if (varianten != null && varianten.Count > 0)
       {
         sql = "UPDATE fremdleistungtechposzuo f JOIN varianten v ON f.aartikelnummer = v.aartikelnummer SET f.aartikelnummer = \"\" WHERE v.variantenid IN (0";
-        foreach (ArtikelModul.Artikel variante in varianten)
+        foreach (WaWi.Artikel.Artikelstamm.Artikel variante in varianten)
           sql = sql + "," + variante.ID;
         User.Current.Datenbankverbindung.nonquery(sql + ")", new Parameter[0]);
       }
@@ -1307,7 +1307,7 @@ namespace LieferantenkatalogModul
       return faktor;
     }
 
-    public static Lieferantenkatalog[] KatalogartikelLaden(LieferantenModul.Lieferant lieferant, ArtikelModul.Artikel artikel)
+    public static Lieferantenkatalog[] KatalogartikelLaden(LieferantenModul.Lieferant lieferant, WaWi.Artikel.Artikelstamm.Artikel artikel)
     {
       return KatalogartikelLaden(lieferant.ID, artikel.ID);
     }

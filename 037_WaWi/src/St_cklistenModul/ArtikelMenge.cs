@@ -10,6 +10,7 @@ using WindowsControlLibrary;
 using LieferantenkatalogModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace StücklistenModul
 {
     /// <summary>

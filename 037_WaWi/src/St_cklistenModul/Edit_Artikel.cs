@@ -20,6 +20,7 @@ using ArtikelModul;
 using BelegeModul;
 using LagerModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace StücklistenModul
 {
 	public class Edit_Artikel : Edit_ArtikelBase

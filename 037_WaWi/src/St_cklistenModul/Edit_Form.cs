@@ -27,6 +27,7 @@ using Formulas = CrystalDecisions.CrystalReports.Engine.Formulas;
 using CrystalDecisions.CrystalReports.Engine;
 #endif
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace StücklistenModul
 {
 	/// <summary>

@@ -12,6 +12,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using WindowsControlLibrary;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace StücklistenModul
 {
 	/// <summary>

@@ -44,7 +44,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
         private FenvitoEinrichtung einrichtung;
         private bool isLoading = true;
         #region Constructor / Destructor...
-		public ChargenmengeDialog(LagerModul.LagerEinzelobjekt leo, ArtikelModul.Artikel artikel, bool entnahme)
+		public ChargenmengeDialog(LagerModul.LagerEinzelobjekt leo, WaWi.Artikel.Artikelstamm.Artikel artikel, bool entnahme)
 			: base()
 		{
 			InitializeComponent();

@@ -215,7 +215,7 @@ namespace PPS.Planung.Arbeitsgänge
 		        }
                 else
                 {
-                    ArtikelModul.Artikel a = ArtikelModul.Artikel.Load(this.eigenMaterial.VariantenID);
+                    WaWi.Artikel.Artikelstamm.Artikel a = WaWi.Artikel.Artikelstamm.Artikel.Load(this.eigenMaterial.VariantenID);
                     if (a != null)
                     {
                         tbBezeichnung2.Text = a.Beschreibung;
@@ -300,7 +300,7 @@ namespace PPS.Planung.Arbeitsgänge
             }
             else
             {
-                ArtikelModul.Artikel a = ArtikelModul.Artikel.Load(matPos.VariantenID);
+                WaWi.Artikel.Artikelstamm.Artikel a = WaWi.Artikel.Artikelstamm.Artikel.Load(matPos.VariantenID);
                 if (a != null)
                 {
                     tbBezeichnung2.Text = a.Beschreibung;
@@ -1403,7 +1403,7 @@ namespace PPS.Planung.Arbeitsgänge
             {
                 tbBezeichnung2.Text = "";
                 PPS.Stammdaten.Material tmpmat = ucMaterialPicker.Material;
-                ArtikelModul.Artikel art = ArtikelModul.Artikel.Load(tmpmat.ID);
+                WaWi.Artikel.Artikelstamm.Artikel art = WaWi.Artikel.Artikelstamm.Artikel.Load(tmpmat.ID);
                 if (art.BasisArtikel.Lieferant != null)
                 {
                     lieferantenPicker1.Lieferant = art.BasisArtikel.Lieferant;

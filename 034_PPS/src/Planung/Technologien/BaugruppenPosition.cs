@@ -148,7 +148,7 @@ namespace PPS.Planung.Technologien
         }
 
 
-        protected override ArtikelModul.Artikel thisArtikel
+        protected override WaWi.Artikel.Artikelstamm.Artikel thisArtikel
         {
             get
             {

@@ -274,7 +274,7 @@ namespace PPS.Planung.Technologien
             this.ArtikelBezeichnung2 = rd.GetNullsafeString("aArtikelBezeichnung2");
             this.ArtikelBemerkung = rd.GetNullsafeString("aArtikelBemerkung");
             this.TechPosID = rd.GetInt32("techPosID");            
-			this.ArtikelZeichnungsnummer = ArtikelModul.Artikel.GetZeichnungsnummer(this.ArtikelNummer);
+			this.ArtikelZeichnungsnummer = WaWi.Artikel.Artikelstamm.Artikel.GetZeichnungsnummer(this.ArtikelNummer);
 
 			this.beistellwert = rd.GetDecimal("Beistellwert");
 		}

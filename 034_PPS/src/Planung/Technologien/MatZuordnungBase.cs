@@ -9,6 +9,7 @@ using WindowsControlLibrary;
 using DatabaseLibrary;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Planung.Technologien
 {
 	public abstract class MatZuordnungBase

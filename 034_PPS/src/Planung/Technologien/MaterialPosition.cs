@@ -12,6 +12,7 @@ using LieferantenModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using StücklistenModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Planung.Technologien
 {
     /// <summary>

@@ -14,6 +14,7 @@ using System.Security.Principal;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Planung.Technologien
 {
 	/// <summary>

@@ -215,7 +215,7 @@ namespace PPS.Planung.Technologien
 
 				// Assemblies take unit and factor from the loaded variant. The method throws if
 				// the variant or its base article is missing.
-				ArtikelModul.Artikel variante = ArtikelModul.Artikel.Load(matPos.VariantenID);
+				WaWi.Artikel.Artikelstamm.Artikel variante = WaWi.Artikel.Artikelstamm.Artikel.Load(matPos.VariantenID);
 				if (variante == null || variante.BasisArtikel == null)
 					throw new Exception(Sprachtools.Translate("Für die Baugruppe {0} wurde kein Stammartikel gefunden!", matPos.Bezeichnung));
 

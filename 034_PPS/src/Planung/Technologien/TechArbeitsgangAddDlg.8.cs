@@ -17,7 +17,6 @@ using DatabaseLibrary;
 using BestellWesen;
 using Kunden;
 using Lieferanten;
-using Artikel;
 using ArtikelKalkulation;
 
 namespace PPS.Planung.Technologien

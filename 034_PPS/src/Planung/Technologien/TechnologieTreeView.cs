@@ -774,9 +774,9 @@ namespace PPS.Planung.Technologien
 						posType2 = Sprachtools.Translate("Baugruppe (Kopie)");
 						stamm = Sprachtools.Translate("Technologie");
 					}
-					else if(tlvi.Tag is ArtikelModul.Artikel)
+					else if(tlvi.Tag is WaWi.Artikel.Artikelstamm.Artikel)
 					{
-						posType = ((ArtikelModul.Artikel)(tlvi.Tag)).Bezeichnung;
+						posType = ((WaWi.Artikel.Artikelstamm.Artikel)(tlvi.Tag)).Bezeichnung;
 						contextMenuWork.MenuItems.Add(new MenuItem(posType));
 
 						posType = Sprachtools.Translate("Material");
@@ -1008,9 +1008,9 @@ namespace PPS.Planung.Technologien
 
 							posType = "Baugruppe";
 						}
-						else if(tlvi.Tag is ArtikelModul.Artikel)
+						else if(tlvi.Tag is WaWi.Artikel.Artikelstamm.Artikel)
 						{
-							posType = ((ArtikelModul.Artikel)(tlvi.Tag)).Bezeichnung;
+							posType = ((WaWi.Artikel.Artikelstamm.Artikel)(tlvi.Tag)).Bezeichnung;
 							contextMenuWork.MenuItems.Add(new MenuItem(posType));
 
 							posType = "Material";
@@ -1877,7 +1877,7 @@ namespace PPS.Planung.Technologien
 				tlvi.SubItems[chBezeichnung.Index].Text = bgPos.Bezeichnung;
 				// Loads the variant article once per subassembly row on every expand; a null
 				// result leaves Bezeichnung 2 empty.
-				ArtikelModul.Artikel item = ArtikelModul.Artikel.Load(bg.VariantenID) ;
+				WaWi.Artikel.Artikelstamm.Artikel item = WaWi.Artikel.Artikelstamm.Artikel.Load(bg.VariantenID) ;
 				if(item != null)
 				{
 					tlvi.SubItems[chBezeichnung2.Index].Text = item.Beschreibung;

@@ -10,7 +10,7 @@ using QueryPart = System.Collections.Generic.KeyValuePair<string, string>;
 using WaWi.AbcAnalyse;
 using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul.Bestand;
-using ArtikelModul.Artikel;
+using WaWi.Artikel.Artikelstamm.Artikel;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Controls;
 

@@ -3,6 +3,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Folgeverarbeitung
 {
     /// <summary>

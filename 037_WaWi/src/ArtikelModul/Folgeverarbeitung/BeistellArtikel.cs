@@ -4,6 +4,7 @@ using System.Data;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Folgeverarbeitung
 {
 	/// <summary>

@@ -7,6 +7,7 @@ using DatabaseLibrary.Base;
 using BelegeModul;
 using System.Windows.Forms;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Folgeverarbeitung
 {
 	public enum SchwellenTyp

@@ -9,6 +9,7 @@ using System.Data.SqlClient;
 using Zephir.Data;
 using WindowsControlLibrary;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Folgeverarbeitung
 {
 	/// <summary>

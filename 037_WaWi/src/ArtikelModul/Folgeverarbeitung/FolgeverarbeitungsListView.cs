@@ -8,6 +8,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Folgeverarbeitung
 {
 	/// <summary>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Folgeverarbeitung
 {
     /// <summary>

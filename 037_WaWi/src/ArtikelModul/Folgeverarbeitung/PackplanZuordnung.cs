@@ -8,6 +8,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WaWi.Pakete;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Folgeverarbeitung
 {
 	/// <summary>

@@ -9,6 +9,7 @@ using Belege = BelegeModul;
 using Stammdaten =  Stammdaten;
 
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Folgeverarbeitung
 {
     /// <summary>

@@ -13,6 +13,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Kalkulation
 {
 	/// <summary>

@@ -17,6 +17,7 @@ using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Globalization;
 using static WindowsControlLibrary.FMath;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Kalkulation
 {
 	/// <summary>

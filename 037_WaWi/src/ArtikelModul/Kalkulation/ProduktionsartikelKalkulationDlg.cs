@@ -12,6 +12,7 @@ using KundenModul;
 using ArtikelModul.Rabatte;
 using LagerModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Kalkulation
 {
   /// <summary>

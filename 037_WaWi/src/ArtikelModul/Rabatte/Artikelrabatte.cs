@@ -10,6 +10,7 @@ using static BelegeModul.Beleg;
 using static System.DateTime;
 using TableColumn = DatabaseLibrary.Dal.TableColumn;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
 {
 	/// <summary>

@@ -11,6 +11,7 @@ using LieferantenModul;
 
 using WindowsControlLibrary;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
 {
 	public class DummyRabatt: IRabatt, DatabaseLibrary.IDatabaseRow

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using LVSorter = WindowsControlLibrary.BaseControls.ListViewControl.ColumnSorter; 
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
 {
 	public class EinkaufArtikelStaffelpreiseControl : RabatteControl

@@ -12,6 +12,7 @@ using Fenvito;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
 {
 	/// <summary>

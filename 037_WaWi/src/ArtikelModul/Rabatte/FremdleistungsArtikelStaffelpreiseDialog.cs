@@ -10,6 +10,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 #endregion
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
 {
     public class FremdleistungsArtikelStaffelpreiseDialog : RabattDialog

@@ -11,6 +11,7 @@ using WindowsControlLibrary;
 
 using WaWi.Bedarfsliste;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
 {
 	public class PreisfindungsControl : WindowsControlLibrary.Base.ZephirUserControl, IEmptyableControl, IProtectableControl

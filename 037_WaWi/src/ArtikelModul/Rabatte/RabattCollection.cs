@@ -13,13 +13,14 @@ using PersonalModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.KategorienControls;
-using ArtikelModul.Artikel;
+using WaWi.Artikel.Artikelstamm.Artikel;
 using Benutzerimport;
 using Benutzerimport.Base;
 using LieferantenkatalogModul;
 using ProjektModul.ProjektRessourcen;
 using ProjektModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
 {
 	public class RabattCollection

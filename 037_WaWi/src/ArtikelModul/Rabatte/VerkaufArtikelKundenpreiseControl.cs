@@ -11,6 +11,7 @@ using KundenModul;
 using WindowsControlLibrary;
 using KundenkatalogModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
 {
 	using System;

@@ -14,6 +14,7 @@ using FormularModul;
 using Zephir.Mailing;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Reststückverwaltung
 {
 	public class ReststückEditDialog : WindowsControlLibrary.Base.ZephirBaseDialog

@@ -269,7 +269,7 @@ namespace EinkaufsModul.ProvisionsgruppenModul
             try
             {
                 // An unknown article number counts as "not in the group".
-                ArtikelModul.Artikel art = ArtikelModul.Artikel.Load(Artikelnummer);
+                WaWi.Artikel.Artikelstamm.Artikel art = WaWi.Artikel.Artikelstamm.Artikel.Load(Artikelnummer);
                 foreach (WindowsControlLibrary.KategorienControls.Kategorie wg in art.BasisArtikel.KategorienListe.Items)
                     if (wg.KategorienID == WarGrID)
                         return true;

@@ -7,7 +7,7 @@ namespace LagerModul.Konsistenzcheck
 	/// </summary>
 	public class LagerVariantenAnzeigeObjekt
 	{
-		public ArtikelModul.Artikel Artikel;
+		public WaWi.Artikel.Artikelstamm.Artikel Artikel;
 		public decimal Menge;
 		public int LagerplatzID;
 		public string Lagerplatzbez = "";

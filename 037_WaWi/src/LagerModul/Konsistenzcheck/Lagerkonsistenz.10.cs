@@ -12,6 +12,7 @@ using Temp_ACC.Tools;
 using LagerModul;
 
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace LagerModul.Konsistenzcheck
 {
 	public partial class Lagerkonsistenz

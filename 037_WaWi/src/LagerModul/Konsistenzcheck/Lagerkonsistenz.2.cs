@@ -627,7 +627,7 @@ or b.fpProduziert!=(select(sum(lv.fpInProduktion))from lagervariante lv,variante
                 foreach(LagerRepairOptions l in il1) {
                     LagerInkonsistenzAnzeigeObjekt il = l.liao;
                     if (CheckIfIncludes(l.lr, Lagerreparaturart.LeoAnpassen)) {
-                        ArtikelModul.Artikel selArtikel = ArtikelModul.Artikel.Load(il.VariantenID);
+                        WaWi.Artikel.Artikelstamm.Artikel selArtikel = WaWi.Artikel.Artikelstamm.Artikel.Load(il.VariantenID);
                         // The number of matching objects decides what happens: several or one open
                         // an edit dialog, and none creates a new object.
                         LEOList leoli = LagerEinzelobjekt.Suchen(selArtikel, null, null, null, null, null, null, null, null, -1, LEOTyp.Bestand);
@@ -679,7 +679,7 @@ or b.fpProduziert!=(select(sum(lv.fpInProduktion))from lagervariante lv,variante
 
                     if (CheckIfIncludes(l.lr, Lagerreparaturart.BasisartikelAnpassen)) {
                         //Das Lager ist vorhanden und korrekt, aber der Basisartikel Bestand muss noch angepasst werden.
-                        ArtikelModul.Artikel selArtikel = ArtikelModul.Artikel.Load(il.VariantenID);
+                        WaWi.Artikel.Artikelstamm.Artikel selArtikel = WaWi.Artikel.Artikelstamm.Artikel.Load(il.VariantenID);
                         GetArtikelZuVariante(il.VariantenID);
                         // The base article total is set from the summed variant stock for this
                         // variant.

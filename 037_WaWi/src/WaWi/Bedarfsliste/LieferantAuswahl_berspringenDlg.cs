@@ -1,5 +1,6 @@
 namespace WaWi.Bedarfsliste
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 using WindowsControlLibrary.Base;
     using System.Windows.Forms;
     using WaWi.ArtikelModul;

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using ArtikelModul;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace WindowsControlLibrary.SpecialControls {
 	/// <summary>
 	/// Das Interface der PPS-Usercontrols, die Artikel- und Technologiedaten anzeigen.

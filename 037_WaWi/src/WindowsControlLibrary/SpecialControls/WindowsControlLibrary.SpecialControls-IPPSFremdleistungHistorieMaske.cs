@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using ArtikelModul;
 
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace WindowsControlLibrary.SpecialControls
 {
 	public interface IPPSFremdleistungHistorieMaske

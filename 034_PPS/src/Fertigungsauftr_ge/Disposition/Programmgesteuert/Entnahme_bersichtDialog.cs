@@ -151,7 +151,7 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 			{
 				ListViewItem lvi = new ListViewItem(new string[this.lvEntnahme.Columns.Count]);
 
-				ArtikelModul.Artikel art = ArtikelModul.Artikel.Load(evs.VarID);
+				WaWi.Artikel.Artikelstamm.Artikel art = WaWi.Artikel.Artikelstamm.Artikel.Load(evs.VarID);
 				lvi.SubItems[this.chArtNrEntnahme.Index].Text = art.Artikelnummer;
 				lvi.SubItems[this.chArtBezeichnungEntnahme.Index].Text = art.Bezeichnung;
 

@@ -1,6 +1,7 @@
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Strukturen;
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Planung.Technologien.Kalkulation2
 {
 	using ArtikelModul;

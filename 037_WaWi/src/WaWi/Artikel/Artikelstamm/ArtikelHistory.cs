@@ -1,6 +1,5 @@
 using DatabaseLibrary.Dal;
 using DatabaseLibrary;
-using DatabaseLibrary.Dal.Schema;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Änderungsverfolgung;

@@ -19,7 +19,6 @@ using WaWi.Artikel.GlobaleOptionen;
 using WaWi.Artikel.Kalkulation;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lieferantenkatalog;
-using WaWi.Artikel.Misc;
 using WaWi.Artikel.Optionen;
 using WaWi.Artikel.Rabatte;
 using WaWi.Geschäftspartner;

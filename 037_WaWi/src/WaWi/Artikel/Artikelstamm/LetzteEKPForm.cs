@@ -215,7 +215,7 @@ namespace WaWi.Artikel.Artikelstamm
 			// The flag keeps tbTendenz_TextChanged from overwriting the stored trend date when the
 			// trend value is filled in below.
 			loading = true;
-			foreach (WaWi.Artikel.Artikel.EkpEintrag eintrag in artikel.GetLetzteEKPs())
+			foreach (Artikel.EkpEintrag eintrag in artikel.GetLetzteEKPs())
 			{
 				decimal Ekp = eintrag.Preis;
 				decimal Menge = eintrag.Menge;

@@ -6,7 +6,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.KategorienControls;
-using ZBase = WaWi.Artikel.Artikel;
 
 namespace WaWi.Artikel.Inventur
 {

@@ -8,7 +8,6 @@ using WaWi.HR;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using ZBase = WaWi.Artikel.Artikel;
 
 namespace WaWi.Artikel.Inventur
 {

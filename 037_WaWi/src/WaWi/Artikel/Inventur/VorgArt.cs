@@ -1,6 +1,5 @@
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
-using ZBase=WaWi.Artikel.Artikel;
 using DatabaseLibrary;
 
 

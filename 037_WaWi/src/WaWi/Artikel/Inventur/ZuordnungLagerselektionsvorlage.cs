@@ -3,7 +3,6 @@ using System;
 using System.Data;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using ZBase = WaWi.Artikel.Artikel;
 
 namespace WaWi.Artikel.Inventur
 {

@@ -1,5 +1,6 @@
 namespace WaWi.Artikel.Lagerverwaltung
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.Windows.Forms;

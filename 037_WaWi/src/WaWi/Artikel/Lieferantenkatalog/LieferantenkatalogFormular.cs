@@ -1,5 +1,6 @@
 namespace WaWi.Artikel.Lieferantenkatalog
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
   public partial class LieferantenkatalogFormular : WindowsControlLibrary.Base.ZephirBaseForm3
   {
     #region Datenmember

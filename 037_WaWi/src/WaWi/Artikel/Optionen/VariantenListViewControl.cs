@@ -7,6 +7,7 @@ using WaWi.Artikel.Lagerverwaltung;
 
 namespace WaWi.Artikel.Optionen
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     using WaWi.Artikel.Artikelstamm;
 
     /// <summary>

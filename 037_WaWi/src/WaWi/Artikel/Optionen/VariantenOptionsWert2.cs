@@ -7,6 +7,7 @@ using DatabaseLibrary.Base;
 
 namespace WaWi.Artikel.Optionen
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     using WaWi.Artikel.Artikelstamm;
 
     /// <summary>

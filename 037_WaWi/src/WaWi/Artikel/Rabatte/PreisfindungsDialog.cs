@@ -15,6 +15,7 @@ using Globalization = WindowsControlLibrary.Globalization;
 
 namespace WaWi.Artikel.Rabatte
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     /// <summary>
     /// Dialog zur Auswahl von Staffelpreisen, Rabatten und Aufschlägen.
     /// </summary>

@@ -1,5 +1,6 @@
 namespace WaWi.Belege.Base
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     using DatabaseLibrary;
     using DatabaseLibrary.Base;
     using DatabaseLibrary.datetime;

@@ -34,6 +34,7 @@ using WaWi.Belege.Positionen.Modell;
 
 namespace WaWi.Belege.Base
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 public partial class FolgeArtikelPosition: IArtikelPosition, IPosition, IDatabaseRow, ILagerplanung, System.IDisposable {
     /// <summary>
     /// Books stock movements and stock planning for this follow-up position inside one database

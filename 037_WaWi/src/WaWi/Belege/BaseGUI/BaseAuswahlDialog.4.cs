@@ -29,6 +29,7 @@ using ZSIntArray = WindowsControlLibrary.Payment.ZSIntArray;
 
 namespace WaWi.Belege.BaseGUI
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 	public partial class BaseAuswahlDialog : FenvitoBaseDialog
 	{
         private void Maskenladen()

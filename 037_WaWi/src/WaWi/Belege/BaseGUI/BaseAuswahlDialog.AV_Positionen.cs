@@ -31,6 +31,7 @@ using WindowsControlLibrary.ZephirEinrichtung;
 
 namespace WaWi.Belege.BaseGUI
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 	/// <summary>
 	/// Eine abgespeckte Version von MDI-Editors.BelegEditFormular
 	/// </summary>

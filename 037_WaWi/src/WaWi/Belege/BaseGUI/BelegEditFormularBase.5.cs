@@ -1,4 +1,5 @@
 namespace WaWi.Belege.BaseGUI {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     using WindowsControlLibrary;
     using FiBuModul.FiBuEinrichtung;
     using DatabaseLibrary;

@@ -61,6 +61,7 @@ using DatabaseLibrary.Properties;
 
 namespace WaWi.Belege.BaseGUI
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     public partial class BaseAuswahlDialog : ZephirBaseDialog
     {
         protected void TestAufNegativenRohertrag()

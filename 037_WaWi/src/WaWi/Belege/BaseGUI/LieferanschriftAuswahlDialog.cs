@@ -17,7 +17,6 @@ using WindowsControlLibrary.Basistypen;
 using DatabaseLibrary.DatenConnector;
 using WaWi.Belege.Allgemein;
 using WaWi.Belege.Interfaces;
-using WaWi.Artikel.Artikel;
 using Stammdaten.AllgemeineStammdaten;
 using Stammdaten;
 using WaWi.Statics;

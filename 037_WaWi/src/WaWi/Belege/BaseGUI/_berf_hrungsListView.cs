@@ -28,6 +28,7 @@ using WindowsControlLibrary.ZephirEinrichtung;
 
 namespace WaWi.Belege.BaseGUI
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 	[DesignerCategory("Form")]
 	public class ÜberführungsListView : BelegPositionenListView 
 	{

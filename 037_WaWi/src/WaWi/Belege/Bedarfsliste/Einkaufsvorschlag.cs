@@ -1,5 +1,6 @@
 namespace WaWi.Belege.Bedarfsliste
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     using WindowsControlLibrary;
     using WaWi.Artikel.Artikelstamm;
     using WaWi.Artikel.Lagerverwaltung;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 namespace WaWi.Belege.Interfaces
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     /// <summary>
     /// One call-off record from a VDA 4905 file, holding the old and new call-off data for one
     /// material.

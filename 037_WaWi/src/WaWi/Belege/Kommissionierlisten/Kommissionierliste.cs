@@ -1,5 +1,6 @@
 namespace WaWi.Belege.Kommissionierlisten
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 	#region Using directives
 
 	using DatabaseLibrary;

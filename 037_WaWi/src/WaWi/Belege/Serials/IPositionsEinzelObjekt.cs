@@ -7,6 +7,7 @@ using WaWi.Artikel.Lagerverwaltung;
 
 namespace WaWi.Belege.Serials
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     /// <summary>
     /// Interface ist ähnlich wie ILagerObjekt ursprünglich mit einigen zusätzen für InventurBeständeArtikelObjekt 
     /// aber um IZephirBusinessObject

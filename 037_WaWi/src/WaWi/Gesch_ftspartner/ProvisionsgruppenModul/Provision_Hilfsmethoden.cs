@@ -14,6 +14,7 @@ using WaWi;
 
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     public class Provision_Hilfsmethoden
     {
         private User user;

@@ -29,6 +29,7 @@ using PPS.Planung.Technologien.Kalkulation2.Exporter;
 using PPS.Planung.Technologien.Kalkulation2.KostenKalk;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen
 {
 	/// <summary>

@@ -672,7 +672,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				kalkMatGrundl.MengeVar, kalkMatGrundl.MengeFix, (WertEinheit)einheit);
 			if (kalkMatGrundl.VariantenID > 1)
 			{
-				ArtikelModul.Artikel tmpA = ArtikelModul.Artikel.Load(kalkMatGrundl.VariantenID);
+				WaWi.Artikel.Artikelstamm.Artikel tmpA = WaWi.Artikel.Artikelstamm.Artikel.Load(kalkMatGrundl.VariantenID);
 				decimal dKatartMenge = Kalkulator.PPS2EKEinheitKatalogartikel(tmpA, weMatBzgAG, kalkMatGrundl.LieferantID,
 					kalkMatGrundl.KatalogartikelID, true);
 				string strEK_Einheit = Kalkulator.GetEinheitKatalogartikel(tmpA, kalkMatGrundl.LieferantID,
@@ -750,7 +750,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 				KalkulationMatrix.BerechneMaterialMenge(kalkAGGrundl.MengeAGSoll, kalkBGGrundl.MengeVar, kalkBGGrundl.MengeFix, null);
 			if (kalkBGGrundl.VariantenID > 1)
 			{
-				ArtikelModul.Artikel tmpA = ArtikelModul.Artikel.Load(kalkBGGrundl.VariantenID);
+				WaWi.Artikel.Artikelstamm.Artikel tmpA = WaWi.Artikel.Artikelstamm.Artikel.Load(kalkBGGrundl.VariantenID);
 				decimal dKatartMenge = Kalkulator.PPS2EKEinheitKatalogartikel(tmpA, weBgBzgAG,
 					kalkBGGrundl.LieferantID, kalkBGGrundl.KatalogartikelID, true);
 				string strEK_Einheit = Kalkulator.GetEinheitKatalogartikel(tmpA, kalkBGGrundl.LieferantID,

@@ -18,6 +18,7 @@ using LieferantenModul;
 using LieferantenkatalogModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
 	public class LieferantenAuswahlDialog : ZephirDialog

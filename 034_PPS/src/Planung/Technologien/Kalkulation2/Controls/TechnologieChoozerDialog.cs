@@ -21,6 +21,7 @@ using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 
 
+using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
     /// <summary>

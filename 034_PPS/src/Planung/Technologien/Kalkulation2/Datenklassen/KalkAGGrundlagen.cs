@@ -76,7 +76,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
             }
         }
 
-        public ArtikelModul.Artikel FLartikelLaden()
+        public WaWi.Artikel.Artikelstamm.Artikel FLartikelLaden()
         {
             string cmd = "";
             cmd = cmd + "SELECT a.fremdleistungArtikelID FROM arbeitsgang a JOIN techposition t ON a.arbeitsgangid=t.komponentid WHERE t.positionid=" + techPosID;
@@ -94,7 +94,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
             {
                 return null;
             }
-            return ArtikelModul.Artikel.Load(artid);
+            return WaWi.Artikel.Artikelstamm.Artikel.Load(artid);
         }
 
         public decimal FixeKosten

@@ -14,7 +14,7 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung {
 	/// ListView zum Anzeigen von FolgeverarbeitungsObjekten.
 	/// </summary>
 	[DesignerCategory("Form")]
-	public class FolgeverarbeitungsListView : WindowsControlLibrary.SpecialControls.EditableListView {
+	public partial class FolgeverarbeitungsListView : WindowsControlLibrary.SpecialControls.EditableListView {
 		private Artikel artikel;
 		private bool gebindeträgeranzeigen;
 

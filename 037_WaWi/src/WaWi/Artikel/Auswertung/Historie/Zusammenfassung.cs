@@ -1,5 +1,6 @@
 namespace WaWi.Artikel.Auswertung.Historie
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     using DatabaseLibrary;
     using DatabaseLibrary.Base;
     using FiBuModul.Base;

@@ -18,6 +18,7 @@ using WaWi.Geschäftspartner;
 
 namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     public partial class Lagerkonsistenz
     {
         /// <summary>
