@@ -20,18 +20,18 @@ namespace DatabaseLibrary.Misc
 }
 namespace DatabaseLibrary.Base
 {
-	public sealed class DatensatzToolkit
+	public static class DatensatzToolkit
 	{
         public const int NullDatensatzID     = 0;
         public const int StandardDatensatzID = 1;
 
 
-        public static int GetNullSafeID(IDatabaseRow Datensatz) => Datensatz == null ? 0 : Datensatz.ID;
+        public static int GetNullSafeID(this IDatabaseRow Datensatz) => Datensatz == null ? 0 : Datensatz.ID;
 
 
-        public static bool IsValidID(int ID) => ID >= StandardDatensatzID;
-        public static bool IsValidID(int? ID) => ID.HasValue && ID.Value >= StandardDatensatzID;
+        public static bool IsValidID(this int ID) => ID >= StandardDatensatzID;
+        public static bool IsValidID(this int? ID) => ID.HasValue && ID.Value >= StandardDatensatzID;
 
-        public static bool Vergleich(IDatabaseRow D1, IDatabaseRow D2) => object.ReferenceEquals(D1, D2) || (D1 != null && D2 != null && D1.ID == D2.ID);
+        public static bool Vergleich(this IDatabaseRow D1, IDatabaseRow D2) => object.ReferenceEquals(D1, D2) || (D1 != null && D2 != null && D1.ID == D2.ID);
     }
 }
