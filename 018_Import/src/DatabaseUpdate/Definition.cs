@@ -194,13 +194,13 @@ namespace DatabaseUpdate
 
 			if( definition.IndexOf("KEY") == 0 )
 			{
-				if( KeyType == KeyType.None )
+				if( KeyType == KeyType.Unknown )
 					KeyType = KeyType.Alternate;
 				definition = definition.Remove( 0, "KEY".Length ).TrimStart();
 			}
 			else if( definition.IndexOf("INDEX") == 0 )
 			{
-				if( KeyType == KeyType.None )
+				if( KeyType == KeyType.Unknown )
 					KeyType = KeyType.Index;
 				definition = definition.Remove( 0, "INDEX".Length ).TrimStart();
 			}
@@ -447,9 +447,9 @@ namespace DatabaseUpdate
 			sb.Append( " REFERENCES `" + RefTable + "` (" );     
 			foreach( string s in referenceKey.Columns ) { sb.Append( '`' ); sb.Append( s ); sb.Append( "`," ); }
 			sb[sb.Length-1] = ')';
-			if( this.Delete != Integrity.NoAction ) 
+			if( this.Delete != Integrity.None ) 
 				sb.Append( " ON DELETE "+ Restriction_Assembler(this.Delete) );
-			if( this.Update != Integrity.NoAction )
+			if( this.Update != Integrity.None )
 				sb.Append( " ON UPDATE "+ Restriction_Assembler(this.Update) );
 			sb.Append( ",\r\n" );
 			return sb.ToString();

@@ -1,7 +1,6 @@
 using Fenvito;
 using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
-using Rechteverwaltung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 

@@ -8,7 +8,6 @@ namespace Import {
     using System.IO;
     using WindowsControlLibrary;
     using WindowsControlLibrary.Strukturen;
-    using Fenvito.Logfile;
     using KundenModul;
     using LieferantenModul;
     using GeschäftspartnerModul;

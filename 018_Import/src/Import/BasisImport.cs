@@ -1184,19 +1184,19 @@ namespace Import
                 if (values == "0")
                 {
                     // Codes 1 and 4 share a payment method, and so do 3 and 5.
-                    s = "'" + ((int)(((EnumWrapper)ZahlungsArt.Kein).ID)) + "'";
+                    s = "'" + ((int)(((EnumWrapper)FiBuModul.Base.ZahlungsArt.Kein).ID)) + "'";
                 }
                 else if (values == "1" || values == "4")
                 {
-                    s = "'" + ((int)(((EnumWrapper)ZahlungsArt.Lastschrift).ID)) + "'";
+                    s = "'" + ((int)(((EnumWrapper)FiBuModul.Base.ZahlungsArt.Lastschrift).ID)) + "'";
                 }
                 else if (values == "2")
                 {
-                    s = "'" + ((int)(((EnumWrapper)ZahlungsArt.Scheck).ID)) + "'";
+                    s = "'" + ((int)(((EnumWrapper)FiBuModul.Base.ZahlungsArt.Scheck).ID)) + "'";
                 }
                 else if (values == "3" || values == "5")
                 {
-                    s = "'" + ((int)(((EnumWrapper)ZahlungsArt.Überweisung).ID)) + "'";
+                    s = "'" + ((int)(((EnumWrapper)FiBuModul.Base.ZahlungsArt.Überweisung).ID)) + "'";
                 }
 
                 else
@@ -1249,13 +1249,13 @@ namespace Import
             string s =null;
             if (nummer == "kunden")
             {
-                s = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + (int)(((EnumWrapper)GeschäftspartnerTyp.Kunde).ID) + "'");
+                s = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + (int)(((EnumWrapper)FiBuModul.Base.GeschäftspartnerTyp.Kunde).ID) + "'");
                
                 
             }
             else if (nummer == "lieferanten")
             {
-                s = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + (int)(((EnumWrapper)GeschäftspartnerTyp.Lieferant).ID) + "'");
+                s = dbConn.gettext("select count(*) from " + tablename + " where etyp='" + (int)(((EnumWrapper)FiBuModul.Base.GeschäftspartnerTyp.Lieferant).ID) + "'");
                 
             }
             else 

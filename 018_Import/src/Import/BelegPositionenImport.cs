@@ -8,7 +8,6 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Strukturen;
-using Steuerschluessel;
 
 
 namespace Import

@@ -104,7 +104,7 @@ namespace Import
 
 			if (bvorein)
 			{
-				GetVoreinstellung("kunden", (int)GeschäftspartnerTyp.Lieferant, 1, "kundenid");
+				GetVoreinstellung("kunden", (int)FiBuModul.Base.GeschäftspartnerTyp.Lieferant, 1, "kundenid");
 			}
 			vorwahl = new SortedList();
 			IDataReaderEx reader = dbConn.getResultReaderEx("select aVorwahl from Handy where Handyid!=0");
@@ -146,7 +146,7 @@ namespace Import
 
                                 do
                                 {
-                                    Nummerdb = dbConn.gettext("select kundenid from kunden where nummer='" + ArNrZ + "' and etyp=" + ((EnumWrapper)GeschäftspartnerTyp.Lieferant).ID);
+                                    Nummerdb = dbConn.gettext("select kundenid from kunden where nummer='" + ArNrZ + "' and etyp=" + ((EnumWrapper)FiBuModul.Base.GeschäftspartnerTyp.Lieferant).ID);
                                     if (Nummerdb != null)
                                         ArNrZ++;
                                 } while (Nummerdb != null);
@@ -302,9 +302,9 @@ namespace Import
 								DatenbankqueryLieferanten.Append("NULL");
 								DatenbankqueryLieferanten.Append(",");
 							}
-							DatenbankqueryLieferanten.Append("'" + ((EnumWrapper)LieferantenTyp.Lieferant).ID + "'");
+							DatenbankqueryLieferanten.Append("'" + ((EnumWrapper)FiBuModul.Base.LieferantenTyp.Lieferant).ID + "'");
 							DatenbankqueryLieferanten.Append(",");
-							DatenbankqueryLieferanten.Append("'" + ((EnumWrapper)GeschäftspartnerTyp.Lieferant).ID + "'");
+							DatenbankqueryLieferanten.Append("'" + ((EnumWrapper)FiBuModul.Base.GeschäftspartnerTyp.Lieferant).ID + "'");
 							DatenbankqueryLieferanten.Append(",");
 
 							artnrNeu = Enum("ZA", list[num, 54]);

@@ -3,7 +3,6 @@ namespace Import {
     using DatabaseLibrary;
     using WindowsControlLibrary;
     using WindowsControlLibrary.LaufendeNummern;
-    using Fenvito.Logfile;
 
     /// <summary>
     /// Dieses Structur enthält alle wesentlichen Informationen die eine Steuer ausmachen.

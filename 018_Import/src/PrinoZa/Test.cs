@@ -14,7 +14,6 @@ using WindowsControlLibrary.Base;
 using FiBuModul;
 using FiBuModul.Base;
 using WindowsControlLibrary.KategorienControls;
-using WindowsControlLibrary.Filter;
 
 namespace PrinoZa
 {

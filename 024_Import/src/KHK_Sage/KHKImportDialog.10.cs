@@ -4,7 +4,6 @@ namespace Import.KHK_Sage
     using DatabaseLibrary;
     using FiBuModul.Steuerschlüssel;
     using Import.KHK_Sage;
-    using Import.Properties;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -14,18 +13,14 @@ namespace Import.KHK_Sage
     using System.Windows.Forms;
     using WaWi.Artikel.Lagerverwaltung;
     using WaWi.Artikel.Lieferantenkatalog;
-    using WaWi.Artikel.Stammdaten;
     using WaWi.Belege.Allgemein;
     using WaWi.Belege.Base;
     using WaWi.Belege.Interfaces;
-    using WaWi.Belege.PP.Additions;
-    using WaWi.Outlook;
     using WindowsControlLibrary.AnschriftControls;
     using WindowsControlLibrary.Base;
     using WindowsControlLibrary.Base.Helper;
     using WindowsControlLibrary.Belege;
     using WindowsControlLibrary.Benutzerverwaltung;
-    using WindowsControlLibrary.DateTimePicker;
     using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary.Misc;
     using WindowsControlLibrary.SpecialControls.Einheiten;

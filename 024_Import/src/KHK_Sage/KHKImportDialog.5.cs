@@ -8,23 +8,16 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BankenControls;
 using WindowsControlLibrary.BankenControls.KontenControls;
-using WindowsControlLibrary.DocumentStuff;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.StringStuff.Name;
 using DatabaseLibrary;
 using FiBuModul.Zahlungsbedingungen;
-using Import.DeltaG;
 using Import.KHK_Sage.hemaDataSetTableAdapters;
 using Logistik;
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Artikel.Warengruppe;
 using WaWi.Artikel;
 using WaWi.Geschäftspartner.Ansprechpartner;
-using WaWi.Geschäftspartner.Projekte;
-using WaWi.Geschäftspartner.Vertreterzuweisung;
 using WaWi.Geschäftspartner;
-using WaWi.Rechnungswesen.Dokumentenanlage;
 using WaWi;
 namespace Import.KHK_Sage
 {

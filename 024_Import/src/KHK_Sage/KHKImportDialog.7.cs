@@ -5,7 +5,6 @@ namespace Import.KHK_Sage
     using FiBuModul.Base;
     using PersonalModul;
     using PPS.Planung.Technologien;
-    using PPS.Technik;
     using ReWeModul;
     using System;
     using System.Collections.Generic;

@@ -7,19 +7,14 @@ using System.Diagnostics.Contracts;
 using System.Text;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using DatabaseLibrary.OracleSupport;
-using WaWi.Stammdaten.Artikel;
 using WaWi.Stückliste;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.ControlDevelopment;
-using WindowsControlLibrary.EngineIntegretion;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Transactions;
 using ZCP32ItemFinder = WindowsControlLibrary.RMEditor.ZCP32ItemFinder;
 
 namespace Import.KHK_Sage

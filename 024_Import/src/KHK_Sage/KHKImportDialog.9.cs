@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 
-using BaseControlLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
@@ -16,21 +15,15 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Debugging;
 
 using DatabaseLibrary;
-using DatabaseLibrary.ZConstants;
-using DatabaseLibrary.ZLog;
 
 using WaWi.Artikel;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Belege;
 using WaWi.Belege.Base;
-using WaWi.Belege.Rechnungswesen;
 using WaWi.Geschäftspartner;
-using WaWi.StammdatenTool;
 
-using ZNotification;
 
 namespace Import.KHK_Sage
 {

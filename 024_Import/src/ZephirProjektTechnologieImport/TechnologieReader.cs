@@ -5,7 +5,6 @@ using System.IO;
 using System.Text;
 using System.Data.OleDb;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Containers;
 
 namespace Import.ZephirProjektTechnologieImport
 {

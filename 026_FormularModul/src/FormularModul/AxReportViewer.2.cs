@@ -2,7 +2,6 @@ using System.Runtime;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Reporting;
 using CRAXDRT;
 using AxCrystalActiveXReportViewerLib11_5;
 

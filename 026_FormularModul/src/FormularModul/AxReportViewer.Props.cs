@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Diagnostics;
-using Reporting;
 using CRAXDRT;
 
 namespace FormularModul

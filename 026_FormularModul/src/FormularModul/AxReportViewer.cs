@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using CRAXDRT;
-using Reporting;
 
 namespace FormularModul
 {

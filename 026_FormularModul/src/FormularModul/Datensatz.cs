@@ -1,11 +1,7 @@
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Datensatz;
-using WindowsControlLibrary.DataSet;
-using WindowsControlLibrary.Maske;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using WindowsControlLibrary.Filter;
 
 
 namespace FormularModul

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.Datensatz;
-using WindowsControlLibrary.Datensatz.Virtual;
-using WindowsControlLibrary.Maske;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary;
 using CrystalDecisions.Shared;

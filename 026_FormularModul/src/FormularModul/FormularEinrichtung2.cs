@@ -9,7 +9,6 @@ using System.Diagnostics;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using WindowsHelper;
 namespace FormularModul {
 	public class FormularEinrichtung2 : WindowsControlLibrary.Base.ZephirBaseDialog {
 		private PrinterSettings		ps_public, ps_curr;

@@ -20,7 +20,6 @@ using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using CrystalDecisions.Windows.Forms;
 using FormularModul.CRXI_R2;
-using Interfaces;
 using WindowsControlLibrary.Globalization;
 
 

@@ -25,7 +25,6 @@ namespace FormularModul {
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.Base;
 	using WindowsControlLibrary.Benutzerverwaltung;
-	using WindowsControlLibrary.Bzip2;
 	using WindowsControlLibrary.Globalization;
 	using WindowsControlLibrary.Misc;
 	using Fenvito.Mailing;

@@ -12,15 +12,11 @@ using System.IO;
 using System.Windows.Forms;
 using System.Text;
 using WindowsControlLibrary.Benutzerverwaltung;
-using DatensatzbasisLib;
 using WindowsControlLibrary.Mandanten;
-using Datenbankabstraktion;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Data;
 using ZephirCR = CrystalDecisions.Shared;
 
-using Mediengestaltung;
 using CrystalDecisions.Windows.Forms;
 using Zephir.Models;
 

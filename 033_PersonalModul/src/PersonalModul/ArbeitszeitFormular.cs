@@ -1,10 +1,8 @@
 using WindowsControlLibrary.BaseControls;
-using ProjektModul.Einstellungen;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Betriebskalender.Basics;
 
 using Zephir.Sprachen;
 using CallaTia;
@@ -22,10 +20,7 @@ using WindowsControlLibrary.Globalization;
 using ProjektModul;
 using DatabaseLibrary.Base;
 using ProjektModul.Ressourcen;
-using ProjektModul.Arbeitszeiten.ControlsNew;
-using DatabaseLibrary.Model.Entities;
 using System.Collections.Generic;
-using ProjektModul.Arbeitszeiten;
 using Zephir.Dialogfunktionen;
 using WindowsControlLibrary.SpecialControls;
 

@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary.Benutzerverwaltung;
-using Kalender;
-using Kalender.Exchange;
 using DatabaseLibrary;
 using FormularModul;
 using FiBuModul;

@@ -12,7 +12,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using Zeiterfassung;
 using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul

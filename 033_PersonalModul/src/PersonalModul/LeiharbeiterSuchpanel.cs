@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Data;
 
 using WindowsControlLibrary.Benutzerverwaltung;
-using Firmenverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Globalization;

@@ -18,15 +18,11 @@ using WindowsControlLibrary.BankenControls;
 using WindowsControlLibrary.BankenControls.KontenControls;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Interfaces.Personen;
 using Fenvito.Personen;
 using WindowsControlLibrary.Globalization;
 
 using PersonalModul.Arbeitszeiterfassung;
-using PersonalModul.PersonalAbteilung;
-using PersonalModul.PersonalDatenAustausch;
 using PersonalModul.PersonalEinrichtung;
-using PersonalModul.PersonalAbwesenheit;
 
 using Betriebskalender.EinsatzPlanung;
 

@@ -3,28 +3,19 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using Betriebskalender.Misc;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Formular;
-using WindowsControlLibrary.ListViewEngine;
-using WindowsControlLibrary.DocM;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Arbeitszeit;
 
 using FiBuModul;
-using Enums;
 
 using DatabaseLibrary;
 using FormularModul;
-using DatabaseLibrary.Exception;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using Betriebskalender.SchichtModell;
 using Betriebskalender.Kalender;
-using WindowsControlLibrary.MailEngine;
-using WindowsControlLibrary.DocM.Backend;
 namespace PersonalModul
 {
     public partial class PersonalFormular : ZephirBaseForm3

@@ -7,12 +7,8 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.PrintEngine;
-using WindowsControlLibrary.Markierungseditor;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
-using DatabaseLibrary.Codegeneratoren;
-using Reportingkomponente;
 
 
 namespace PersonalModul

@@ -8,8 +8,6 @@ using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.BankenControls.KontenControls;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
-using WindowsControlLibrary.UmsatzsteuerID;
-using WindowsControlLibrary.Anhang;
 using BaseControls = WindowsControlLibrary.BaseControls;
 using SpecialControls = WindowsControlLibrary.SpecialControls;
 

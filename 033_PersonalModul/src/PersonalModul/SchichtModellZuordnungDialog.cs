@@ -5,7 +5,6 @@ using System.Collections;
 using System.ComponentModel;
 
 using DatabaseLibrary;
-using DatabaseLibrary.Print;
 using DatabaseLibrary.JSON;
 
 using WindowsControlLibrary;
@@ -13,7 +12,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Toolbox;
 
 using Betriebskalender.Kalender;
 using Betriebskalender.SchichtModell;

@@ -3,7 +3,6 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito.Base;
 using System.Data;
 using ProjektModul;
-using Betriebskalender.Schichten;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

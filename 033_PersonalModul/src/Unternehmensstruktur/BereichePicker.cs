@@ -6,7 +6,6 @@ using WindowsControlLibrary;
 using System.Drawing.Design;
 using System.ComponentModel;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.BaseTypes;
 
 namespace Unternehmensstruktur
 {

@@ -1,4 +1,3 @@
-using AsciiImport.Log;
 using DatabaseLibrary;
 using System;
 using System.Collections.Generic;

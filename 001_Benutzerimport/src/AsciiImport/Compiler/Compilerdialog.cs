@@ -10,7 +10,6 @@ using AsciiImport.Base;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Data;
 using DatabaseLibrary.Misc;
 
 using WindowsControlLibrary;

@@ -1,5 +1,4 @@
 using AsciiImport.Base;
-using DatenbankModul;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -2,7 +2,6 @@ namespace AsciiImport.Dialoge;
 
 using System;
 using System.Windows.Forms;
-using AsciiImport.Controls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Interfaces;
 

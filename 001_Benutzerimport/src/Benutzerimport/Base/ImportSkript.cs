@@ -3,9 +3,7 @@ using System;
 using System.Collections;
 using Zephir.Base;
 using DatabaseLibrary;
-using WindowsControlLibrary.Dialogs;
 using WindowsControlLibrary.Benutzerverwaltung;
-using Benutzerimport.GeneralForms.Importskriptverwaltung;
 using Fenvito.Dal;
 namespace Benutzerimport.Base
 {

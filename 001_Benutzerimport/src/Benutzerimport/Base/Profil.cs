@@ -3,11 +3,9 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
-using Benutzerimport.GeneralForms.Dateiverwaltung;
 using Zephir.Base;
 using Benutzerimport.Log;
 using System;
-using Benutzerimport.Dateiverwaltung;
 using System.Collections;
 using Fenvito.Dal;
 

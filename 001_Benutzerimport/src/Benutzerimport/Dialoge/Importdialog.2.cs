@@ -8,7 +8,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using Benutzerimport.Base;
 using Benutzerimport.Log;
-using Benutzerimport.ControlDatenklasse;
 
 namespace Benutzerimport.Dialoge
 {

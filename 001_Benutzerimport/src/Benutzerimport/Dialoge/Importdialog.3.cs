@@ -15,7 +15,6 @@ using WindowsControlLibrary;
 using DatabaseLibrary;
 using Zephir.MessageLogClient;
 using StücklistenModul;
-using Wa6UITools.Basisklassen;
 
 namespace Benutzerimport.Dialoge
 {

@@ -7,10 +7,6 @@ using Benutzerimport.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using Zephir.Base;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.DatePicker;
-using WindowsControlLibrary.DatePicker.DateTimePicker;
-using WindowsControlLibrary.DatePicker.TimePicker;
-using WindowsControlLibrary.Docking;
 namespace Benutzerimport.Dialoge
 {
 	public partial class Importdialog : WindowsControlLibrary.ZephirBaseForm, IImportDialog

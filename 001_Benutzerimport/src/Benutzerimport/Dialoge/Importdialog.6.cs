@@ -6,12 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Benutzerimport.Base;
-using Benutzerimport.Skript;
-using Benutzerimport.Transfer;
-using Benutzerimport.AsciiVerzeichnis;
-using LibraryWaWi;
-using MandantenLibrary;
-using WaWiUserInterface;
 using WindowsControlLibrary;
 
 namespace Benutzerimport.Dialoge

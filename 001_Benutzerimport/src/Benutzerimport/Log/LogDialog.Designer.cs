@@ -7,13 +7,10 @@ using WindowsControlLibrary.BaseControls;
     using System.Windows.Forms;
     using DatabaseLibrary.Base;
     using DatabaseLibrary;
-    using DatabaseLibrary.Base.TextbausteinErsetzung;
-    using DatabaseLibrary.Filterung;
     using WindowsControlLibrary;
     using Fenvito;
     using WindowsControlLibrary.Globalization;
     using System.Collections.Generic;
-    using DatabaseLibrary.Sort;
 
     /// <summary>
     /// Summary description for LogDialog.

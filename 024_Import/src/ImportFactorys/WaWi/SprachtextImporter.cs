@@ -1,5 +1,4 @@
 using System;
-using FrameworkControls.BusinessControls;
 using System.Data;
 using System.Text;
 using WaWi.Belege;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Stammdaten;
 using WaWi;
 using WaWi.Stückliste;
-using WindowsControlLibrary.Artikelstamm;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -19,9 +18,6 @@ using PPS;
 using PersonalModul;
 using System.Data;
 using DatabaseLibrary;
-using DatabaseLibrary.Codeing;
-using DatabaseLibrary.Collections;
-using DatabaseLibrary.Events;
 using DatabaseLibrary.JSON;
 
 namespace Import.ImportFactorys.WaWi

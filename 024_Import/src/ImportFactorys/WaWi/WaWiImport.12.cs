@@ -1,4 +1,3 @@
-using FrameworkControls.BusinessControls;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,9 +6,7 @@ using System.Windows.Forms;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Belege;
-using WaWi.Belege.Bestellwesen;
 using WaWi.Geschäftspartner;
-using WaWi.Projektverwaltung;
 using WaWi.Stückliste;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;

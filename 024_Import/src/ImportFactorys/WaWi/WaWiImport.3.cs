@@ -8,13 +8,10 @@ using WindowsControlLibrary.Globalization;
 using Import.DataSetKlassen.WaWi;
 using System.Data;
 using DatabaseLibrary.Base;
-using WindowsControlLibrary.Artikel.Preise;
 using FiBuModul.Zahlungsbedingungen;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.Geschäftspartner.GeschäftsBanken;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Belege;
-using Stammdaten.SprachtextControls;
 
 namespace Import.ImportFactorys.WaWi
 {

@@ -6,7 +6,6 @@ using DatabaseLibrary.Base;
 using FiBuModul.Kostenstelle;
 using FiBuModul.Steuerschlüssel;
 using Import.DataSetKlassen.WaWi;
-using PIMModul.Adressen;
 using ProjektModul;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Belege.Base;
@@ -22,7 +21,7 @@ using ApplicationException = System.ApplicationException;
 // ReSharper disable once CheckNamespace
 namespace Import.ImportFactorys.WaWi
 {
-    public class WaWiImport
+    public partial class WaWiImport
     {
         public static String ImportBankverbindungenGP(WaWiDataSet WawiDS)
         {

@@ -2,11 +2,8 @@ using DatabaseLibrary;
 using Import.DataSetKlassen.WaWi;
 using System;
 using System.Windows.Forms;
-using WaWi.Artikel.Katalogartikel;
 using WaWi.Artikel.Lieferantenkatalog;
-using WaWi.Artikel.Preisliste;
 using WaWi.Artikel.Rabatte;
-using WaWi.Bestellungen.Lager;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
@@ -17,7 +14,7 @@ using WährungsModul;
 
 namespace Import.ImportFactorys.WaWi
 {
-    public class WaWiImport
+    public partial class WaWiImport
     {
 
         public static string ImportKatalogartikel(WaWiDataSet WawiDS)

@@ -1,7 +1,5 @@
 using Import.DataSetKlassen.WaWi;
 using WaWi.Artikel.Lieferantenkatalog;
-using WaWi.Artikel.Varianten;
-using WindowsControlLibrary.CloneObjects;
 using DatabaseLibrary;
 using System;
 using System.Collections.Generic;
@@ -10,13 +8,11 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.Base;
-using WaWi.Artikel.Basisartikel;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 using WaWi.Stückliste;
-using WaWi.Papierkorb;
 
 
 namespace Import.ImportFactorys.WaWi

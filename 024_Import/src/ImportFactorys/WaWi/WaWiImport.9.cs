@@ -14,7 +14,7 @@ using WaWi.Artikel.Serials;
 
 namespace Import.ImportFactorys.WaWi
 {
-    public class WaWiImport
+    public partial class WaWiImport
     {
         public static String ImportLager(WaWiDataSet WawiDS)
         {

@@ -5,7 +5,6 @@ using System.Data;
 using Import.DataSetKlassen.WaWi;
 using Stammdaten.Länder;
 using DatabaseLibrary;
-using WaWi.Artikel.Aktionen;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Geschäftspartner;

@@ -13,7 +13,6 @@ using ADODB;
 using CRAXDRT;
 using CrystalDecisions.Windows.Forms;
 
-using ZTools;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;

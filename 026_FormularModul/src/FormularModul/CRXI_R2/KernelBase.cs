@@ -16,11 +16,8 @@ using Fenvito.Mailing;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Zephir;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Bzip2;
-using WindowsControlLibrary.UserData;
 using WindowsControlLibrary.ZephirEinrichtung;
 
 namespace FormularModul.CRXI_R2

@@ -8,31 +8,17 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.ScannerWindow;
-using WindowsControlLibrary.Markierung;
 
 
 using PersonalModul;
 using PersonalModul.PersonalEinrichtung;
 
 using WindowsControlLibrary.Mandanten;
-using FiBuModul.Zeitkonto;
-using FiBuModul.Zeitkonto.Monatsabschluss;
-using FiBuModul.Zeitkonto.Jahresabschluss;
-using FiBuModul.Controlling.Arbeitszeitmodell;
-using FiBuModul.Controlling.Zeitkonto;
-using FiBuModul.Controlling.Kontenplan;
-using FiBuModul.Controlling;
 
 using Betriebskalender.Kalender;
 
 using PersonalModul.Leiharbeiter;
-using PersonalModul.Arbeitszeit;
-using PersonalModul.Arbeitszeit.Controlling;
-using PersonalModul.Arbeitszeit.Anwesenheitstemplate;
-using PersonalModul.Stundensaldo;
 
-using FormularModul.Hauptformular;
 
 namespace PersonalModul.Arbeitszeiterfassung
 {

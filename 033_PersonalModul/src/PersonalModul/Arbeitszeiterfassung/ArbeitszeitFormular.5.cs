@@ -2,12 +2,9 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using DatenbankZugriff;
 
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.BaseControls.ArrayListControl;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.BaseControls.TabControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
@@ -16,7 +13,6 @@ using WindowsControlLibrary.Base;
 using PersonalModul.PersonalEinrichtung;
 using PersonalModul.PersonalEinrichtung.Jahresabschluss;
 using PersonalModul.PersonalEinrichtung.Monatsabschluss;
-using PersonalModul.Reports;
 
 namespace PersonalModul.Arbeitszeiterfassung
 {

@@ -7,14 +7,11 @@ using Betriebskalender.Kalender;
 using DatabaseLibrary;
 using FormularModul;
 using PersonalModul.Leiharbeiter;
-using WindowsControlLibrary.Baseclasses;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Databasehandler;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Messagehandler;
 using Message = WindowsControlLibrary.Base.Message;
 
 namespace PersonalModul.Arbeitszeiterfassung

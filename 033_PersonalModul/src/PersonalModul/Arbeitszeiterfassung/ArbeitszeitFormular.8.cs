@@ -1,9 +1,6 @@
 using DatabaseLibrary.Base;
-using FiBuModul.Buchungen;
 using FormularModul.Formular;
-using PersonalModul.Beschaeftigungsdaten;
 using PersonalModul.Leiharbeiter;
-using PersonalModul.Meldungen.Meldungen;
 using PersonalModul.Projektstunden;
 using System;
 using System.Collections.Generic;
@@ -12,8 +9,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Enums;
-using WindowsControlLibrary.Formulare.InternalPersonenWahl;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;

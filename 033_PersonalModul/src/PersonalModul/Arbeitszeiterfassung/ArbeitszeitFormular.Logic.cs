@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using PersonalModul.Invalidierung;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -8,10 +7,8 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Misc.Colors;
 using WindowsControlLibrary.Globalization;
 
-using PersonalModul.Schicht;
 using PersonalModul.PersonalEinrichtung.Monatsabschluss;
 using PersonalModul.Leiharbeiter;
 using DatabaseLibrary;

@@ -12,17 +12,13 @@ using System.Collections;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Connection;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.UserControls;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Logging;
 
-using WindowsControlLibrary.Modul;
 
 using PersonalModul.Projektstunden;
 using PersonalModul.Leiharbeiter;
@@ -30,7 +26,6 @@ using PersonalModul.Arbeitszeiterfassung;
 using PersonalModul.PersonalEinrichtung;
 using PersonalModul.PersonalEinrichtung.Kalender;
 using PersonalModul.PersonalEinrichtung.Monatsabschluss;
-using PersonalModul.Ressourcenplanung;
 
 using Betriebskalender.Kalender;
 

@@ -10,8 +10,6 @@ using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.FormTools;
-using WindowsControlLibrary.Geschaeftsdaten;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 

@@ -4,10 +4,8 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.FormControls;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.UserControls;
 
 namespace PersonalModul.Arbeitszeiterfassung
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using WindowsControlLibrary.Base.Helfer;
 using WindowsControlLibrary.Globalization;
 using User=WindowsControlLibrary.Benutzerverwaltung.User;
 #pragma warning disable 1591

@@ -4,11 +4,8 @@ using System.Data;
 using System.Windows.Forms;
 using DatabaseLibrary.Base;
 using FormularModul;
-using FormularModul.Datenbankanbindung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.Information;
-using WindowsControlLibrary.Windows;
 
 namespace PersonalModul.Ausstattung
 {

@@ -6,7 +6,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.ToolStrip;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using PersonalModul.Leiharbeiter;

@@ -13,16 +13,10 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.LVSortier;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
-using WindowsControlLibrary.Styles;
-using WindowsControlLibrary.VerlaufAuswerten;
-using PersonalModul.Personalstamm;
-using PersonalModul.StelleneinsatzPersonalbedarf;
 using PersonalModul.Unternehmensstruktur;
-using WindowsControlLibrary.WarnObserver;
 using System.ComponentModel;
 
 namespace PersonalModul.Leiharbeiter

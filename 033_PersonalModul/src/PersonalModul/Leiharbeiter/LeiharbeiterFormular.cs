@@ -1,10 +1,8 @@
 using WindowsControlLibrary;
-using ApplicationProvider;
 using Betriebskalender.SchichtModell;
 using DatabaseLibrary.Base;
 using FiBuModul.Kostenstelle;
 using FormularModul;
-using PersonalModul.Abwesenheiten;
 using PersonalModul.Ausstattung;
 using PersonalModul.Unternehmensstruktur;
 using System;
@@ -17,7 +15,6 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.DatenBankverbindung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.KategorienControls;

@@ -1,6 +1,5 @@
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Interfaces.Personen;
 using Fenvito.Personen;
 
 using DatabaseLibrary.Base;

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using WindowsControlLibrary.Forms;
-using WindowsControlLibrary.Toolkits;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Interfaces;

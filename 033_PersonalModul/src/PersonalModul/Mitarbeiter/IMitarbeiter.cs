@@ -3,7 +3,7 @@
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.AnschriftControls;
-using WindowsControlLibrary.Interfaces.Personen;
+using Fenvito.Personen;
 
 namespace PersonalModul.Mitarbeiter;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using PersonalModul.Personal;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Interfaces.Personen;
 using Fenvito.Personen;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Base;

@@ -3,7 +3,6 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Datafields;
 using WindowsControlLibrary.Globalization;
 
 namespace PersonalModul.Projektstunden

@@ -3,14 +3,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using DatabaseLibrary.Misc.Exceptions;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Interfaces;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Misc;
 using PersonalModul.Unternehmensstruktur;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Event;
 using WindowsControlLibrary.Base;
 
 namespace PersonalModul.Unternehmensstruktur

@@ -4,16 +4,12 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using DatabaseLibrary.Misc.Exceptions;
 using WindowsControlLibrary.Base;
 
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Event;
-using WindowsControlLibrary.Stattdemformular;
 using WindowsControlLibrary.Globalization;
 
-using WindowsControlLibrary.FormEvent;
 
 
 namespace PersonalModul.Unternehmensstruktur {

@@ -6,7 +6,6 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Misc.Persistence;
 using WindowsControlLibrary.Misc;
 using PersonalModul.Leiharbeiter;
 using PersonalModul.Arbeitszeiterfassung;

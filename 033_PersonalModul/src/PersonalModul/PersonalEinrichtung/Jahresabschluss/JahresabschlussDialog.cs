@@ -12,7 +12,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 
 using PersonalModul.Arbeitszeiterfassung;
-using PersonalModul.Personalstamm;
 using PersonalModul.PersonalEinrichtung;
 
 

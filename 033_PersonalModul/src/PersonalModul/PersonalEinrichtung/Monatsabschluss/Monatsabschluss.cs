@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
 using DatabaseLibrary;
-using DatabaseLibrary.Exceptions;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using PersonalModul.Arbeitszeiterfassung;
-using PersonalModul.FremdeFirmen;
 using PersonalModul.Leiharbeiter;
 
 namespace PersonalModul.PersonalEinrichtung.Monatsabschluss

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Text;
 using DatabaseLibrary;
-using DatabaseLibrary.Exceptions;
 using DatabaseLibrary.JSON;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
