@@ -9,7 +9,7 @@ using Betriebskalender.SchichtModell;
 
 // Fenvito
 using Fenvito;
-using Fenvito.Data;
+using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 
 namespace Betriebskalender

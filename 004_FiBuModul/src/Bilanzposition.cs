@@ -7,7 +7,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 using System.Data;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Base.Extended;
 using AuswertungModul;
 
 

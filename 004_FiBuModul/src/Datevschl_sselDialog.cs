@@ -10,7 +10,6 @@ namespace FiBuModul {
    using WindowsControlLibrary.Benutzerverwaltung;
    using DatabaseLibrary;
    using DatabaseLibrary.Base;
-   using DatabaseLibrary.SqlTools;
    using WindowsControlLibrary;
    using ZephirEvents = WindowsControlLibrary.Misc.ZephirEvents;
    using CallaTia;

@@ -10,7 +10,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Data;
+using DatabaseLibrary;
 using CallaTia;
 using WindowsControlLibrary.Globalization;
 

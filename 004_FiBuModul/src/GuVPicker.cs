@@ -6,12 +6,7 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Utilities;
-using DatabaseLibrary.ListViewHelp;
-using DatabaseLibrary.BaseDataset;
 using WindowsControlLibrary;
-using WindowsControlLibrary.DateTimeEingabe;
-using WindowsControlLibrary.BaseControls.TreeViewControl;
 
 namespace FiBuModul
 {

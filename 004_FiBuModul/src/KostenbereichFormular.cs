@@ -12,7 +12,6 @@ using WindowsControlLibrary.BaseControls;
 using Fenvito;
 using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
-using ZephirControls;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 

@@ -3,7 +3,6 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using DatabaseLibrary;
-using DatabaseLibrary.SQLTools;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 

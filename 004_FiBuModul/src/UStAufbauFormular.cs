@@ -10,7 +10,7 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Data;
+using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace FiBuModul

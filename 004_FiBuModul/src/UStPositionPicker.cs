@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.SQLTools;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 

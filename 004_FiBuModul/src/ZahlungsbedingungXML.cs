@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Zephir.BusinessObjects;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;
 

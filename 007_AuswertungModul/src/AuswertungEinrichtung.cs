@@ -9,7 +9,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using DataRowLocker = WindowsControlLibrary.Base.Helper.DataRowLocker;
+using DataRowLocker = WindowsControlLibrary.DataRowLocker;
 
 namespace AuswertungModul;
 

@@ -12,7 +12,6 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using CallaTia;
 using FormularModul;
-using Zephir.Mailing;
 using Fenvito.Mailing;
 using WindowsControlLibrary.Globalization;
 

@@ -12,7 +12,6 @@ using DatabaseLibrary.Base;
 using FormularModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
-using Zephir.Mailing;
 using Fenvito.Mailing;
 using CallaTia;
 

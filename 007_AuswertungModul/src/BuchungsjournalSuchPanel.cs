@@ -5,11 +5,9 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using DatabaseLibrary;
 using System.Windows.Forms;
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
-using Zephir.Windows.Forms;
 using System.Data;
 using FiBuModul;
 using WindowsControlLibrary.SpecialControls;

@@ -21,7 +21,6 @@ using WindowsControlLibrary.BaseControls;
 
     using FiBuModul;
 
-    using Zephir.Mailing;
     using Fenvito.Mailing;
     using WindowsControlLibrary.Globalization;
 

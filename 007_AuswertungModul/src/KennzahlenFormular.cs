@@ -10,15 +10,12 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.DB_VO;
 using FormularModul;
 using ReWeModul;
 using CallaTia;
 using WaWi.Artikel;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.HistoryControl;
-using Zephir.Mailing;
 using Fenvito.Mailing;
 
 namespace AuswertungModul

@@ -9,14 +9,9 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary.Globalization;
 
-using Zephir.ZephirException;
 
-using Zephir.Enums;
-using Zephir.Drawing;
-using Zephir.Interop;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.Constants;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 

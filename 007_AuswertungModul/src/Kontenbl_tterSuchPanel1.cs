@@ -13,8 +13,7 @@ using BuchungModul;
 using FiBuModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Data;
-using WindowsControlLibrary.Data.ADOProvider;
+using DatabaseLibrary;
 using WindowsControlLibrary.Interop;
 
 

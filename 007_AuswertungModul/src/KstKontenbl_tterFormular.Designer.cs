@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using FormularModul;
 using WindowsControlLibrary;
-using WindowsControlLibrary.BaseControls.TreeViewControl;
 
 namespace AuswertungModul
   {

@@ -12,9 +12,7 @@ using FiBuModul;
 using FormularModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
-using Zephir.Mailing;
 using Fenvito.Mailing;
 using CallaTia;
 

@@ -7,12 +7,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
-using Zephir.Collections.Generic;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.Data;
+using DatabaseLibrary;
 using FiBuModul;
 using ReWeModul;
 using WaWi;

@@ -9,7 +9,7 @@ using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Interfaces.Personen;
+using Fenvito.Personen;
 using WindowsControlLibrary.Misc;
 using sp = WindowsControlLibrary.Globalization.Sprachtools;
 using System;

@@ -11,7 +11,7 @@ using WaWi.Personen;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.Interfaces.Personen;
+using Fenvito.Personen;
 using sp = WindowsControlLibrary.Globalization.Sprachtools;
 
 namespace PIMModul

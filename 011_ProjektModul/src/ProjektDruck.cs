@@ -15,7 +15,6 @@ using DatabaseLibrary;
 using Fenvito;
 using FormularModul;
 using BelegeModul;
-using Zephir.Mailing;
 using Fenvito.Mailing;
 using PersonalModul;
 

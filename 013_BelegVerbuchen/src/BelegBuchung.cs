@@ -24,7 +24,6 @@ using WaWi.Belege.Interfaces;
 using WaWi.Geschäftspartner;
 using WaWi.MehrwertsteuerUmstellung;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.Database;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;

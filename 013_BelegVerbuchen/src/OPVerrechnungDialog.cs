@@ -17,7 +17,6 @@ using WindowsControlLibrary.Misc;
 using WaWi.Belege.Interfaces;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Steuerschlüssel;
-using WindowsControlLibrary.Kalender;
 using System.Drawing;
 
 namespace BelegVerbuchen

@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Fenvito.Report;
 using WindowsControlLibrary;
-using Fenvito.Printage;
-using Fenvito.Data;
-using Fenvito.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using GeschäftspartnerModul;

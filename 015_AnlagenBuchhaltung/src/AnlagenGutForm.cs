@@ -22,7 +22,6 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using LieferantenModul;
 using Unternehmensstruktur;
-using Zephir.BasisClassLib;
 
 namespace AnlagenBuchhaltung
 {

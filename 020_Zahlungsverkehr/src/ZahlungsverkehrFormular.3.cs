@@ -10,7 +10,6 @@ using FormularModul;
 using BuchungModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 

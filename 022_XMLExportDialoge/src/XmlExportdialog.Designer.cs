@@ -7,7 +7,6 @@ using XMLExport.Verarbeitung;
 using XMLExport.Komponenten;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Tools;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using CallaTia;

@@ -16,17 +16,11 @@ using Microsoft.Win32;
 using PIMModul.AdresseControls;
 using PIMModul.VertreterAdressaufteilung;
 
-using WaWi_Properties = WindowsControlLibrary.WaWi_Properties;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.ComboBoxes;
-using WindowsControlLibrary.DataControls;
-using WindowsControlLibrary.DataSets;
-using WindowsControlLibrary.DataTables;
-using WindowsControlLibrary.GridViewWrapper;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 

@@ -28,7 +28,6 @@ using FiBuModul.Buchungen;
 using FibuModul.Kontenklassen;
 using FiBuModul.Zahlungsbedingungen;
 using Import.Artikel;
-using Interfaces;
 using LocalisationHelper;
 using Logistik.Banken;
 using Logistik.Lieferbedingungen;

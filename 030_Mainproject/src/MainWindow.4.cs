@@ -15,7 +15,6 @@ using Slusser.Components;
 using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BugReporterDialoge;
-using WindowsControlLibrary.FinanzamtControls;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
@@ -28,10 +27,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Misc.Bluetooth;
-using WindowsControlLibrary.ZInterop;
 using CallaTia;
-using WindowsControlLibrary.Themes;
 
 namespace Fenvito {
     public partial class MainWindow : Form, ISerienSuche, IDetailLagerkonsistenz, IInventurStarter, IMandantenwechsel, IMainWindow {

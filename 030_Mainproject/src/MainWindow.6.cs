@@ -14,9 +14,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Berichtsgenerator;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Listen;
 using WindowsControlLibrary.Mandanten;
-using WindowsControlLibrary.Projekte;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.Interfaces;
 using WährungsModul;
@@ -24,7 +22,6 @@ using WindowsControlLibrary.ZephirEinrichtung;
 
 using CallaTia;
 
-using Interfaces;
 
 using WaWi.Artikel;
 using WaWi.Artikel.Inventur;

@@ -12,8 +12,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.Dateien;
-using WindowsControlLibrary.Bzip2;
 using DatabaseLibrary;
 using DatabaseLibrary.JSON;
 using DatabaseLibrary.Dal;

@@ -1,7 +1,5 @@
 using System;
 using DatabaseLibrary;
-using DatabaseLibrary.DatenBasis;
-using DatabaseLibrary.Columns;
 using FiBuModul.Base;
 using FiBuModul.Buchungen;
 using FiBuModul.Buchungsperiode;
@@ -15,8 +13,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Stammdaten.Auftrag;
-using WindowsControlLibrary.FiBu;
 using ReWeModul.Kassenbuch;
 using ReWeModul.Sitzung;
 using WindowsControlLibrary.Globalization;

@@ -12,7 +12,6 @@ using DatabaseLibrary.Base;
 using CallaTia;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using DatabaseLibrary.Base.Events;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Mandanten;
 using Ring_Menu;

@@ -3,9 +3,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Ressources;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.TraceLogging;
 
 //extern
 using System;

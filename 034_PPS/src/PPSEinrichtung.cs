@@ -19,7 +19,6 @@ namespace PPS
 
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
-	using DatabaseLibrary.Attributes;
 
 	using FormularModul;
 	using Planung.Kapazitätsplanung;

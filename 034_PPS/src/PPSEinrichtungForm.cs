@@ -9,8 +9,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Database;
-using DatabaseLibrary.Database.SqlBuilderClasses;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 using PPS.Planung.Technologien.Kalkulation;

@@ -11,7 +11,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.LaufendeNummern;
-using WindowsControlLibrary.Data;
 using Stammdaten;
 
 namespace Betriebskalender.Betriebskalender

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.LaufendeNummern;
-using WindowsControlLibrary.Data;
 using WindowsControlLibrary.SpecialControls;
 using Stammdaten.Länder;
 using System.Data;

@@ -9,7 +9,6 @@ using DatabaseLibrary.JSON;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
-using DatabaseLibrary.Controls;
 using Betriebskalender.Schichtmodell;
 
 

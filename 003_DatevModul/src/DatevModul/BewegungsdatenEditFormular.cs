@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Zephir.AppGlobal;
 
 namespace DatevModul
 {

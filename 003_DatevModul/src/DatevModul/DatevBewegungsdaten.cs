@@ -3,7 +3,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
-using DatabaseLibrary.Exceptions;
 
 namespace DatevModul
 {

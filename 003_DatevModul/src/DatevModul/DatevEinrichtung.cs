@@ -5,8 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Text;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Common;
-using WindowsControlLibrary.FormHelper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

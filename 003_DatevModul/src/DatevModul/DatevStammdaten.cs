@@ -4,7 +4,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using System.Data;
 using DatabaseLibrary;
-using DatabaseLibrary.Exceptions;
 
 
 namespace DatevModul

@@ -5,7 +5,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Logging;
 using System.Windows.Forms;
 using System.Data;
 using System.Collections;

@@ -15,7 +15,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Dal.Schema;
 using FiBuModul.Base;
 using FiBuModul.Buchungsperiode;
 using FiBuModul.Sachkonto;

@@ -5,8 +5,6 @@ using WindowsControlLibrary.SpecialControls;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul.FiBuEinrichtung;
-using DatabaseLibrary.Base.Export.Database;
-using DatabaseLibrary.Mandanteneinrichtung;
 
 namespace FiBuModul.FiBuEinrichtung
 {

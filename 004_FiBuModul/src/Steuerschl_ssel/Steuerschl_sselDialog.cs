@@ -7,7 +7,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Data;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using CallaTia;

@@ -5,7 +5,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;

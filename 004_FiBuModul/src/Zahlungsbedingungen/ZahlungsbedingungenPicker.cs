@@ -5,7 +5,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using FiBuModul.Lieferungen;
-using WindowsControlLibrary.ExportImport;
 using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul.Zahlungsbedingungen

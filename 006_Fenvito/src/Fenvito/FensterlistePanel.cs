@@ -9,9 +9,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Zephir.BugReports;
 using WindowsControlLibrary.Globalization;
-using Zephir.Support;
 
 namespace Fenvito
 {

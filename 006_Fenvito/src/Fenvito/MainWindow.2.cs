@@ -8,7 +8,6 @@ namespace Fenvito
 	using System.Drawing.Printing;
 	using System.Windows.Forms;
 	using WindowsControlLibrary;
-	using WindowsControlLibrary.Tickets;
 
 	using DatabaseAccess;
 	using WindowsControlLibrary.Benutzerverwaltung;
@@ -105,7 +104,6 @@ namespace Fenvito
 	using Personenverwaltung;
 	using Dublettenmodul;
 	using FormularModul.Formulare;
-	using FenvitoPlugin;
 	using KundenModul.WikiModul;
 
 	/// <summary>

@@ -18,7 +18,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using Lizenzen;
 using System.Collections.Generic;
-using Zephir.Mail;
 
 namespace Fenvito
 {

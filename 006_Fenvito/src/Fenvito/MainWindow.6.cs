@@ -8,15 +8,12 @@ using CallaTia;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using FenvitoDataTypes;
-using FenvitoModulzuordnung;
 using Personal;
 using PIMModul;
 using PPS;
 using Buchungsmanager;
 using CustomizingModul;
 using CustomModul;
-using WindowsControlLibrary.Lizenzen;
 using WindowsControlLibrary.Änderungsverfolgung;
 using Fenvito.Berichtsgenerator;
 using WindowsControlLibrary.Berichtsgenerator;

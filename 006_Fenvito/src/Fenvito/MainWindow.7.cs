@@ -27,21 +27,15 @@ using InventurModul;
 using Fenvito.Berichtsgenerator;
 using WindowsControlLibrary.Berichtsgenerator;
 using WindowsControlLibrary.Globalization;
-using ZephirLibrary;
 using WaWi;
-using WindowsControlLibrary.Template;
-using WindowsControlLibrary.Template.Misc;
 
 using PPS.Fertigungsaufträge;
 
 using Stammdaten;
 
 using AS400;
-using Zephir.RegistryHelper;
 
-using ExceptionClass = Zephir.Ausnahmen.Exceptions;
 using FiBuModul;
-using Zephir.StrukturierteWebseiten;
 
 using QMModul;
 

@@ -29,14 +29,12 @@ using TelefonieModul;
 using CRMModul;
 using ProjektModul;
 using MessageLibrary;
-using Fenvito.Properties;
 using WindowsControlLibrary;
 using System.Diagnostics;
 using AuswertungModul;
 using WindowsControlLibrary.Globalization;
 
 using KD = KapazitätsplanungslisteModul;
-using Fenvito.WaWi;
 using Ressource = FenvitoBackgroundServices.Ressource;
 
 
@@ -51,7 +49,6 @@ using QMModul;
 using PeriodenAbschluss;
 using Import;
 using PersistentLocking;
-using FenvitoBackgroundServices;
 using mitarbeiter = PersonalModul.Mitarbeiter;
 using WindowsControlLibrary.SpecialControls;
 namespace Fenvito

@@ -5,10 +5,8 @@ using System.Collections;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.LaufendeNummern;
-using DatabaseLibrary.Database;
 using DatabaseLibrary.Base;
 using CallaTia;
-using Fenvito.Classes.Utils;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls;

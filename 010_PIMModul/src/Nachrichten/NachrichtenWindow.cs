@@ -14,7 +14,7 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Interfaces.Personen;
+using Fenvito.Personen;
 using WindowsControlLibrary.Misc;
 using WaWi;
 using WaWi.Geschäftspartner;

@@ -1,8 +1,6 @@
 using DatabaseLibrary;
 using System.Collections.Generic;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Module.BaseClasses;
-using WindowsControlLibrary.ProjectPluginInterface;
 using System.Windows.Forms;
 using ProjektModul.ProjektPlan;
 using System.Data;

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
-using Zephir.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using Fenvito.Dal;

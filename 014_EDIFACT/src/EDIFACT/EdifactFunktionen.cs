@@ -9,7 +9,6 @@ using WaWi.Belege.Interfaces;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Messages;
 using WindowsControlLibrary.Misc;
 
 namespace EDIFACT

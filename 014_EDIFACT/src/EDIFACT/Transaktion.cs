@@ -4,7 +4,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal.Schema;
-using Zephir.BusinessRules;
 
 namespace EDIFACT
 {

@@ -5,7 +5,6 @@ using DatabaseLibrary;
 
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.Applicationtools;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;

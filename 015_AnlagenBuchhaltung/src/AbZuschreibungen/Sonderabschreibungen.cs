@@ -1,6 +1,5 @@
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.Applicationtools;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;

@@ -8,7 +8,6 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.Benutzerverwaltung;
 	using WindowsControlLibrary.Base;
-	using WindowsControlLibrary.Base.ZephirControlCollection;
 	using WindowsControlLibrary.BaseControls;
 	using WindowsControlLibrary.BaseControls.ListViewControl;
 	using WindowsControlLibrary.Globalization;

@@ -14,7 +14,6 @@ using WindowsControlLibrary;
 	using WindowsControlLibrary.BaseControls.ListViewControl;
 	using WindowsControlLibrary.Globalization;
 	using WindowsControlLibrary.SpecialControls;
-	using WindowsControlLibrary.Base.ZephirControlCollection;
 	
 	public class GebäudeabschreibungForm : ZephirBaseDialog
 	{

@@ -8,10 +8,8 @@ using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Berechtigungen;
 using WaWi.Geschäftspartner;
 using WaWi.Fibu.Buchungen;
-using DatabaseLibrary.Querying.Base;
 using AnlagenBuchhaltung.AnlageTeile;
 
 namespace AnlagenBuchhaltung.AnlageTeile

@@ -9,7 +9,6 @@ using WindowsControlLibrary;
 using BelegeModul;
 using FiBuModul;
 using WindowsControlLibrary.Globalization;
-using Zephir.Objects;
 
 namespace BuchungModul
 {

@@ -2,20 +2,13 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
-using Fenvito.Error;
 using DatabaseLibrary;
-using Fenvito.Data;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using FiBuModul;
 using FormularModul;
 using BelegeModul;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using Fenvito.Data.Plugin;
-using Fenvito.Data.Builder;
-using Fenvito.Generic;
-using Fenvito.Tools.Datatypes;
-using Fenvito.Util;
 using WaWiModul;
 
 namespace BuchungModul

@@ -4,11 +4,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 
-using Fenvito.Data;
+using DatabaseLibrary.Base;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
-using WindowsControlLibrary.Formulare;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
 using WaWi.Modules.Belege;

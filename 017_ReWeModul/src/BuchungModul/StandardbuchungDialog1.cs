@@ -2,18 +2,12 @@ using System;
 using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 
-using Zephir.Classes;
-using Zephir.Tools;
 using WindowsControlLibrary;
 using FiBuModul;
 using Stammdaten;
-using Zephir.Sal;
 using WindowsControlLibrary.Globalization;
-using Zephir.Common;
 using WaWiModul;
 using System.ComponentModel.Design.Serialization;
-using Zephir.Globalization.Provider;
-using Zephir.Connection;
 using DatabaseLibrary;
 
 

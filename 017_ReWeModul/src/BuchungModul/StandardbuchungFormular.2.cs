@@ -3,7 +3,6 @@ using WindowsControlLibrary.Misc;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DatabaseLibrary.Base;
-using Zephir.BaseControls;
 using FiBuModul;
 using WährungsModul;
 using WindowsControlLibrary.Benutzerverwaltung;

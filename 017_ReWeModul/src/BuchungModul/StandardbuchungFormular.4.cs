@@ -10,7 +10,6 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.LVSort;
 
 
 using Stammdaten;

@@ -3,16 +3,11 @@ using WindowsControlLibrary.Misc;
 using System.Data;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using DatabaseLibrary.DBSpalten;
 using FiBuModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Controls.TolleDB;
 using WindowsControlLibrary.Globalization;
-using Zephir.Text;
-using ZephirCommon.Protokoll;
-using ZephirDialoge;
 using BelegeModul;
 using DatabaseLibrary.Base;
 

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 #region using Fenvito
 
-using Zephir.DataExpress.CustomExpress;
 using CallaTia;
 using WindowsControlLibrary;
 using ReflectionClass;
@@ -17,8 +16,6 @@ using BelegeModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 
-using Zephir.Data;
-using Zephir.Message;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 #endregion

@@ -23,7 +23,6 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using GeschäftspartnerModul;
 using FormularModul;
-using Zephir.Mailing;
 using Fenvito.Mailing;
 using WindowsControlLibrary.SpecialControls;
 

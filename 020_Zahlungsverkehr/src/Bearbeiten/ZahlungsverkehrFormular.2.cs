@@ -2,7 +2,6 @@ using WindowsControlLibrary;
 using System;
 using System.Windows.Forms;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Database;
 using FiBuModul.Base;
 using FiBuModul.Bankverbindungen;
 using FiBuModul.Belege;
@@ -12,10 +11,8 @@ using Stammdaten.Konstanten.Data;
 using Stammdaten.Konstanten.Handling;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Drucksystem;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.PlugIn;
 
 namespace Zahlungsverkehr.Bearbeiten
 {

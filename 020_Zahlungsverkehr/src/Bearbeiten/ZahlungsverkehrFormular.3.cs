@@ -6,10 +6,8 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.DataControl;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.Displayfunktions;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls;
 

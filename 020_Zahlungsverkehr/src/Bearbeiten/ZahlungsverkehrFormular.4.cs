@@ -22,7 +22,6 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Systemsteuerung.Modulreaktion;
 
 namespace Zahlungsverkehr.Bearbeiten
 {

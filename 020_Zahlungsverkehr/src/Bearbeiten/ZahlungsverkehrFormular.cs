@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using DatabaseLibrary;
-using DatabaseLibrary.Extension;
 using ReWeModul.Buchung.Data;
 using FiBuModul;
 using FiBuModul.Base;

@@ -12,7 +12,6 @@ namespace Zahlungsverkehr.Verbuchen
     using WindowsControlLibrary.Misc;
     using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary.Base;
-    using WindowsControlLibrary.Base.BaseClasses;
     using WindowsControlLibrary.Benutzerverwaltung;
 
     /// <summary>

@@ -15,7 +15,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using ZCP32ItemFinder = WindowsControlLibrary.RMEditor.ZCP32ItemFinder;
 
 namespace Import.KHK_Sage
 {

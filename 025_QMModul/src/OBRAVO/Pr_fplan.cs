@@ -6,7 +6,6 @@ using System.Data;
 using System.Collections;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.Interfaces;
 using WindowsControlLibrary.Base.Helper;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

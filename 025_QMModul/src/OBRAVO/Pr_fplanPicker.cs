@@ -11,7 +11,6 @@ using WindowsControlLibrary.Globalization;
 
 using WaWi.Artikel.Artikelstamm;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.ExtraUserControls;
 using IPrüfplanPickerWaWiExt = WaWi.Artikel.Artikelstamm.IPrüfplanPickerWaWiExt;
 
 namespace QMModul.OBRAVO

@@ -4,7 +4,6 @@ using WindowsControlLibrary.BaseControls;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Misc;
-using ZephirCtHelper;
 using System.Collections.Generic;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;

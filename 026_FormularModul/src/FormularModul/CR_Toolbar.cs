@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using KD = KD_Export;
 
 using System.Diagnostics;
-using FenvitoDB = DatabaseLibrary.Database;
 using System.Timers;
 using WindowsControlLibrary.Globalization;
 

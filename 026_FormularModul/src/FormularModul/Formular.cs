@@ -1,7 +1,6 @@
 #region Using directives
 
 using System.Windows.Forms;
-using Tool = WindowsControlLibrary.Tools;
 
 #endregion Using directives
 

@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Base = WindowsControlLibrary.Base;
 using BaseControls = WindowsControlLibrary.BaseControls;
-using Tools = WindowsControlLibrary.Tools;
 using Globalization = WindowsControlLibrary.Globalization;
-using globals = DatabaseLibrary.DatabaseClasses.Globals;
 
 #endregion Using directives
 

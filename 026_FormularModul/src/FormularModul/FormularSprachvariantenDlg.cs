@@ -6,14 +6,10 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Base = WindowsControlLibrary.Base;
-using globals = DatabaseLibrary.DatabaseClasses.Globals;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
-using Cons = WindowsControlLibrary.Constants;
-using Zephir = WindowsControlLibrary.CustomersXL;
 using BaseControls = WindowsControlLibrary.BaseControls;
 using SpecialControls = WindowsControlLibrary.SpecialControls;
 using Misc = WindowsControlLibrary.Misc;
-using Tools = WindowsControlLibrary.Tools;
 using Globalization = WindowsControlLibrary.Globalization;
 using Collections = System.Collections;
 

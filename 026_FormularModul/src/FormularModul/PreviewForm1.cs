@@ -13,7 +13,6 @@ using System.Diagnostics;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using Zephir.Mailing;
 using Fenvito.Mailing;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Mandanten;

@@ -18,7 +18,6 @@ using WindowsControlLibrary;
 using ZephirCR = CrystalDecisions.Shared;
 
 using CrystalDecisions.Windows.Forms;
-using Zephir.Models;
 
 namespace FormularModul
 {

@@ -6,7 +6,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using Fenvito.Dal;
-using Zephir.Base;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 

@@ -10,7 +10,6 @@ using System.Data.Sql;
 using DatabaseLibrary;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Globalization;
-using Zephir.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Benutzerverwaltung;

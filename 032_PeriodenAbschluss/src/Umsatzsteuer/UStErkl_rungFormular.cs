@@ -22,19 +22,12 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.ListViewControl;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.BaseControls.StdIn;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Functional;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Printing;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Tools;
-using WindowsControlLibrary.WebServices;
-using WindowsControlLibrary.WindowsServices;
 
 namespace PeriodenAbschluss.Umsatzsteuer
 {

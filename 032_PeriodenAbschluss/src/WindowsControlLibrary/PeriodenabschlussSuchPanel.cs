@@ -11,7 +11,6 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 
-using WindowsControlLibrary.DataAwareControls;
 using KommonLibrary;
 
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using Zephir.Data;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections;
-using Zephir.Collections;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PersonalModul

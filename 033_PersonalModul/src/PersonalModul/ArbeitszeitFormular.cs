@@ -4,24 +4,18 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Zephir.Sprachen;
 using CallaTia;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 
-using Zephir.Erweiterungen.Konstanten;
-using Zephir.Verbindungen;
 
-using Zephir.Kernfunktionen;
 using WindowsControlLibrary.Benutzerverwaltung;
-using Zephir.Mails;
 using WindowsControlLibrary.Globalization;
 
 using ProjektModul;
 using DatabaseLibrary.Base;
 using ProjektModul.Ressourcen;
 using System.Collections.Generic;
-using Zephir.Dialogfunktionen;
 using WindowsControlLibrary.SpecialControls;
 
 namespace PersonalModul

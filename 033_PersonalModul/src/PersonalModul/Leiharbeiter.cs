@@ -17,10 +17,8 @@ namespace PersonalModul {
     using WindowsControlLibrary.LaufendeNummern;
     using WindowsControlLibrary.KategorienControls;
     using WindowsControlLibrary.AnschriftControls;
-    using Zephir.Form;
     using WindowsControlLibrary.Globalization;
     using Fenvito.Personen;
-    using ZephirBase;
 
     public class Leiharbeiter : IMitarbeiter
 

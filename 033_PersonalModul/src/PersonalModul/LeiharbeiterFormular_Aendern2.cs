@@ -6,7 +6,6 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
-using Zephir.ServerInterface;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using CallaTia;

@@ -32,7 +32,6 @@ using WindowsControlLibrary.Base;
 using PPS.Ressourcen.Maschinen;
 using PPS.Fertigungsaufträge.Kalkulation;
 using PPS.Planung.Technologien.Kalkulation.Datenklassen;
-using WindowsControlLibrary.Conditions;
 using WaWi.Berichtsgenerator.SpezialBerichte;
 using WaWi.Belege.Allgemein;
 using ZephirEinrichtung = WindowsControlLibrary.ZephirEinrichtung;

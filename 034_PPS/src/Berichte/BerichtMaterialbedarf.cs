@@ -13,7 +13,6 @@ namespace PPS.Berichte
     using WindowsControlLibrary;
     using WindowsControlLibrary.Base;
     using WindowsControlLibrary.Benutzerverwaltung;
-    using WindowsControlLibrary.DynamicUI.Datatable;
     using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary.Interfaces;
     using WindowsControlLibrary.Misc;

@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 
 using DatabaseLibrary.Base;
-using DatabaseLibrary.SQLServer;
 
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Berichtsgenerator.SpezialBerichte;
@@ -15,7 +14,6 @@ using WaWi.Definitionen;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Datenobjekte.Kollektionen;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

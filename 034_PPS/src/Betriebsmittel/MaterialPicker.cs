@@ -8,7 +8,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using WaWi.Artikel.Artikelstamm;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.UI;
 using static PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using Globalization = WindowsControlLibrary.Globalization;
 

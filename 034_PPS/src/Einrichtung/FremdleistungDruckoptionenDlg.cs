@@ -7,9 +7,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.Datenbank;
 using DatabaseLibrary;
-using WindowsControlLibrary.Dialoge;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 

@@ -6,10 +6,8 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.Controlling;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Jahreszeiten;
 
 namespace PPS.Fertigungsaufträge
 {

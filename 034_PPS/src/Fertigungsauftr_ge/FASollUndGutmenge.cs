@@ -1,11 +1,8 @@
 using System.Windows.Forms;
 
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.DataComponents;
-using WindowsControlLibrary.Sortierung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.Fibu;
 
 using DatabaseLibrary;
 using PPS.Planung.Technologien;

@@ -11,12 +11,6 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 
-using DatabaseLibrary.BaseClasses;
-using DatabaseLibrary.Search;
-using DatabaseLibrary.Ticks;
-using DatabaseLibrary.Interfaces;
-using DatabaseLibrary.Search.Configuration;
-using DatabaseLibrary.Configuration;
 using DatabaseLibrary;
 
 namespace PPS.Fertigungsaufträge

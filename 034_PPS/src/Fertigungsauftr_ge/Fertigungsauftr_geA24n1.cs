@@ -5,17 +5,10 @@ using PPS.Texttafelverwaltung;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Logging;
-using WindowsControlLibrary.Reporting;
 using WindowsControlLibrary.Interfaces;
 using PPS.BetriebsmittelVerwaltung;
-using WindowsControlLibrary.General;
-using WindowsControlLibrary.Enumerations;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Betriebsdatenerfassung.Mischauftraege;
-using WindowsControlLibrary.Betriebsdatenerfassung.Fertigungsauftraege;
-using WindowsControlLibrary.Betriebsdatenerfassung.Fertigungsauftraege.SubOesen;
 using PPS.ProdStruct;
-using WindowsControlLibrary.Betriebsdatenerfassung.Fertigungsauftraege.Vorhaben;
 
 namespace PPS.Fertigungsaufträge
 {

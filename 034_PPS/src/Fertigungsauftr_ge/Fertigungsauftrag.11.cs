@@ -31,7 +31,6 @@ using PPS.Fertigungsaufträge.Ressourcenbelegung.Planung;
 using System.Security.Cryptography;
 using System.Runtime.Remoting.Lifetime;
 using System.Windows.Forms;
-using TaskExtension = DatabaseLibrary.TaskExtension;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -16,7 +16,6 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Formulare;
 
 using WaWi.Artikel;
 using WaWi.Artikel.Descriptions;

@@ -1,8 +1,6 @@
 using Applications.ArmSupport;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Data.Enumerations;
-using DatabaseLibrary.Data.Rows;
 using Logistik.Basics;
 using Microsoft.VisualBasic;
 using PPS.Bearbeitungslinien;
@@ -33,7 +31,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Experimental;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;

@@ -64,18 +64,11 @@ using WaWi.Bezugsquellen.BestellListe;
 using WaWi.Bezugsquellen.BezugsquellenZuordnung;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.FolderTree;
-using WindowsControlLibrary.FolderTree.ZYObject;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.Tabellenverwaltung;
-using WindowsControlLibrary.Userimplementation.Dialogs;
-using WindowsControlLibrary.Userimplementation.Dialogs.Filter;
-using WindowsControlLibrary.Userimplementation.Events;
-using WindowsControlLibrary.Userimplementation.ListField;
 
 namespace PPS.Fertigungsaufträge
 {

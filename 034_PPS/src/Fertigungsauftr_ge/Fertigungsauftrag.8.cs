@@ -4,7 +4,6 @@ using System.Collections;
 using System.Text;
 using System.Windows.Forms;
 using System.Linq;
-using WindowsControlLibrary.Assistants;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Helper.Extensions;
 using DatabaseLibrary.JSON;
 
 using PPS.Konstanten;

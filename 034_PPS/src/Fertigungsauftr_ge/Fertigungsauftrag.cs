@@ -21,7 +21,6 @@ using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Technologien.Logging;
 using WaWi.Einstellungen;
 using WindowsControlLibrary;
-using WindowsControlLibrary.AdminTools;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;

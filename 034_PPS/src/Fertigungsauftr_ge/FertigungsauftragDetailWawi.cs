@@ -10,7 +10,6 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Formel;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 

@@ -20,7 +20,6 @@ using WaWi.Textmodul;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.DB_Spalten__Standard_DataSet_Namen;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;

@@ -25,7 +25,6 @@ using PPS.Ressourcen.Mitarbeiter;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
 using WaWi.Artikel;
 using WaWi.Artikel.Lagerverwaltung;
-using WindowsControlLibrary.Administration;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

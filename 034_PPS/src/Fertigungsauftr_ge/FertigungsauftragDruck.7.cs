@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using WindowsControlLibrary.Base;
 using DatabaseLibrary;
-using DatabaseLibrary.Server;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
 using WaWi.Finanzbuch;
 using static PPS.Utilities.Dictonary;

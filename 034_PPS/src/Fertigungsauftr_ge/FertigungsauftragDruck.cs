@@ -13,15 +13,12 @@ using PPS.Variable;
 using PPS.Werkzeugverwaltung;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Base.Texteditor;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using Fenvito.Mailing;
-using WindowsControlLibrary.Versandinformationen;
 using WindowsControlLibrary.ZephirEinrichtung;
 using PPS.Operationensteuerung;
-using WindowsControlLibrary.Database;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -17,7 +17,6 @@ using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
 using WaWi.Pakete;
 using WaWi.Sachdaten.Adressen;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.ZephirDataSource;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;

@@ -8,7 +8,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Sperren;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.SpecialControls.TreeListView;

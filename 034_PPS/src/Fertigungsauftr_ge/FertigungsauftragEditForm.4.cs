@@ -6,10 +6,8 @@ using PPS.Kategorien;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Gridlang;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.GridlangControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Base;

@@ -14,8 +14,6 @@ using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.DataControls.SuchPanel;
-using WindowsControlLibrary.FormularLogik;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;

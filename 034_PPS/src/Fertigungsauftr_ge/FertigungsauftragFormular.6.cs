@@ -8,10 +8,7 @@ using DatabaseLibrary;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.DataControls;
-using WindowsControlLibrary.BaseControls.SearchPanel;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Util;
 using WindowsControlLibrary.Misc;
 
 using FormularModul;

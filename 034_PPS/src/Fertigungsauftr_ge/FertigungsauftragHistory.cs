@@ -9,7 +9,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Base.Design;
 using WindowsControlLibrary.Globalization;
 using PPS.Fertigungsaufträge.Enum;
 

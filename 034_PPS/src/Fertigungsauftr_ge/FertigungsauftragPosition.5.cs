@@ -5,7 +5,6 @@ using System.Text;
 using System.Data;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Export;
 using PPS.Fertigungsaufträge.Disposition.CommandTasks;
 using PPS.Fertigungsaufträge.Importe;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
@@ -19,7 +18,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Interfaces.SAPInterface;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS.Fertigungsaufträge

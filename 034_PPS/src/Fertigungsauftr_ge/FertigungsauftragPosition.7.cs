@@ -14,7 +14,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Pflichtenheft;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 using WaWi.Artikel.Artikelstamm;
@@ -22,7 +21,6 @@ using WaWi.Artikel.Lagerverwaltung;
 
 using WindowsControlLibrary.ZephirEinrichtung;
 using PPS.Einrichtung;
-using WindowsControlLibrary.Zugriffsverwaltung;
 using System.Windows.Forms;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;

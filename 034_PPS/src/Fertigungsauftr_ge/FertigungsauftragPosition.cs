@@ -20,22 +20,16 @@ using System.Windows.Forms.SpecialForms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using Planung.Technologien.Maschinentermine;
-using WindowsControlLibrary.Controls.Base;
-using WindowsControlLibrary.Controls.WindowsControlLibraryHelper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using Allgemein.Belege.Base;
 using PPS.Belege.Base;
-using WindowsControlLibrary.Base.Enumerable;
-using WindowsControlLibrary.UserControls.CommonUserControls;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Fremdleistung;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.Maschinentermine;
-using WindowsControlLibrary.Errorhandling;
-using WindowsControlLibrary.Extended;
 
 
 namespace PPS.Fertigungsaufträge

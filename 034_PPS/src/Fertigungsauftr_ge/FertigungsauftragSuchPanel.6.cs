@@ -5,20 +5,11 @@ namespace PPS.Fertigungsaufträge
     using System.Data.SqlClient;
     using System.Windows.Forms;
 
-    using Global = DatabaseLibrary.Global;
     using Sprachtools = WindowsControlLibrary.Globalization.Sprachtools; 
 
     //ZusatzImports{Start}
-    using WindowsControlLibrary.BaseControls.Panel;
     using WindowsControlLibrary.BaseControls.ListViewControl;
-    using WindowsControlLibrary.BaseControls.Suchpanel;
-    using WindowsControlLibrary.BaseControls.Tabs;
-    using WindowsControlLibrary.BaseControls.General;
-    using WindowsControlLibrary.BaseControls.TreeViewControl;
-    using WindowsControlLibrary.BaseControls.FigureControl.Interfaces;
-    using WindowsControlLibrary.BaseControls.FigureControl.FigureAreas; 
 
-    using WindowsControlLibrary.BaseControls.Suchpanel.Filters;
     //ZusatzImports{Ende}
 
     /// <summary>

@@ -8,8 +8,6 @@ using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using Logistik;
-using static WindowsControlLibrary.Misc.Extensions;
-using WawiDBTools = WindowsControlLibrary.Misc.DBTools;
 using static PPS.Fertigungsaufträge.FertigungsauftragsMultiton;
 
 

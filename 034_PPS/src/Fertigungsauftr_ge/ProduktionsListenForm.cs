@@ -20,7 +20,6 @@ using Fenvito;
 using CallaTia;
 using GeschäftspartnerModul;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.DetailControls;
 using PPS.Enum;
 using PPS.Planung.Technologien;
 using PPS.Fertigungsaufträge.Enum;

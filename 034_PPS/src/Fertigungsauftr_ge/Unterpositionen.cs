@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.DataComponents;
-using WindowsControlLibrary.Sortierung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.BaseControls;
 

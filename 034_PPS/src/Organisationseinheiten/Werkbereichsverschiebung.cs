@@ -9,10 +9,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Placeholder;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.Buttons;
-using WindowsControlLibrary.UserControls;
 using PPS.Organisationseinheiten;
 using PPS.Betriebsmittel;
 

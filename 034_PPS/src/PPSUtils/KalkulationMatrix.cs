@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Global;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 

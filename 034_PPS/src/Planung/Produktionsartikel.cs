@@ -14,7 +14,6 @@ using BaseProperties.Events;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Persistable;
 using LogicLibrary.Transaktionen;
 using Mobile_Maintenance;
 using WindowsControlLibrary;

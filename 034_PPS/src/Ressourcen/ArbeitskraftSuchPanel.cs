@@ -8,8 +8,6 @@ using System.Data;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Dialoge;
-using WindowsControlLibrary.CustomizedControls;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

@@ -1,7 +1,6 @@
 using AnlagenBuchhaltung.AnlagenGüter;
 using PPS.Organisationseinheiten;
 using FiBuModul.Kostenstelle;
-using WindowsControlLibrary.LogikClasses;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Planung;
 using PPS.Planung.Technologien.Logging;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Collections;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Enumeration;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.SpecialControls;

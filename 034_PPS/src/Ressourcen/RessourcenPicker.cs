@@ -9,7 +9,6 @@ using PPS.Ressourcen.Pool;
 using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Auswahl;
 using WindowsControlLibrary.Globalization;
 
 namespace PPS.Ressourcen

@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Grids;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Data;
 using WindowsControlLibrary.Globalization;
 
 namespace PPS.Ressourcen

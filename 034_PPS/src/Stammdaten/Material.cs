@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;
-using WindowsControlLibrary.NPlotLib;
 using DatabaseLibrary.Base;
 using PPS.Stammdaten;
 using WindowsControlLibrary.SpecialControls;

@@ -7,7 +7,6 @@ using PPS.Fertigungsaufträge;
 using PPS.Produktionsvorschläge;
 using PPS.Stammdaten.Logistik;
 using WindowsControlLibrary.Globalization;
-using Zephir.UI;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using FiBuModul.Kostenrechnung;

@@ -1,6 +1,5 @@
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using DatabaseLibrary.Exceptions;
 using DatabaseLibrary.Misc;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Meldungen;

@@ -6,7 +6,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Globalization;
 using PPS.Ressourcen.Werkzeug;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;
@@ -15,7 +14,6 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.TypedControlls;
 using IPPSControl = WaWi.Artikel.Artikelstamm.IPPSControl;
 using Globalization = WindowsControlLibrary.Globalization.Sprachtools;
 

@@ -11,7 +11,7 @@ using WindowsControlLibrary;
 
 using GeschäftspartnerModul;
 
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using Fenvito.Berichtsgenerator;
 using WindowsControlLibrary.Berichtsgenerator;
 using Fenvito.Dal.Schema;

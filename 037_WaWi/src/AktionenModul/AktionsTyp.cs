@@ -2,7 +2,6 @@ using WindowsControlLibrary.Base;
 using System.Collections;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using DatabaseLibrary.Communcation;
 using WindowsControlLibrary;
 
 namespace AktionenModul

@@ -3,7 +3,6 @@ using System;
 using Logistik.Basket;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using DatabaseLibrary.WinControl;
 using KundenModul;
 using LieferantenModul;
 using PersonalModul;

@@ -3,21 +3,13 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
-using DatabaseLibrary.DatenbankenInterface.Struktur;
-using DatabaseLibrary.DB_Typoklassen;
-using DatabaseLibrary.SQL;
 using FormularModul;
 using LagerModul;
 using Logistik;
 using Stammdaten;
-using Zephir.BaseTemplates;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
-using Zephir.ExportImport;
-using Zephir.Mathematik;
-using Zephir.Uihelfer;
-using Zephir.Wertetypen;
 
 namespace ArtikelModul
 {

@@ -17,7 +17,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using Stammdaten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
-using WindowsControlLibrary.ExtendedControls;
 
 using FiBuModul;
 

@@ -4,7 +4,6 @@ using WindowsControlLibrary.Globalization;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Betriebswirtschaft;
 using KundenModul;
 using KundenkatalogModul;
 

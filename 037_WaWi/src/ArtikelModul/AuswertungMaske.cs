@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.KategorienControls;
-using WindowsControlLibrary.Data;
 
 using WindowsControlLibrary.Mandanten;
 using Fenvito;

@@ -15,7 +15,6 @@ using WindowsControlLibrary.SpecialControls;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Objects;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.TreeListView;

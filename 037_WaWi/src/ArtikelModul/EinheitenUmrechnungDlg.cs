@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
-using DatabaseLibrary.Connection;
 using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul.Suche;
 using WindowsControlLibrary.SpecialControls;

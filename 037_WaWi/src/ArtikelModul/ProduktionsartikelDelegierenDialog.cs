@@ -6,7 +6,6 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using StammDatenLibrary;
 using WindowsControlLibrary;
-using Zephir.Data.Sql;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using static Fenvito.Data.Sql.Database;
 using WindowsControlLibrary.Globalization;

@@ -8,7 +8,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using StücklistenModul;
-using Fenvito.Data;
+using DatabaseLibrary.Base;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using Stammdaten;

@@ -8,7 +8,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.SqlTypes;
 using WindowsControlLibrary;
 using CallaTia;
 

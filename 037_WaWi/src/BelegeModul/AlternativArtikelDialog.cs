@@ -7,12 +7,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using Fenvito;
-using Fenvito.Application;
-using Fenvito.Debug;
-using Fenvito.Service;
-using Fenvito.UI;
-using Fenvito.UI.Dialogs;
-using Fenvito.Math;
 using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;

@@ -8,9 +8,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.DialogForms;
 using VorlagenModul;
-using Interfaces.BelegInterface;
 
 namespace BelegeModul {
     /// <summary>

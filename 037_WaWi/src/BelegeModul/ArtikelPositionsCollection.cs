@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 
 namespace BelegeModul
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Zephir.Mathematics;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;

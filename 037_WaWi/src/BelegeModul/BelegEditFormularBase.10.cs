@@ -37,16 +37,11 @@ using WindowsControlLibrary.Interop;
 using WWWaWiPrintGlobal.Help.CAD2Pos;
 using WWWaWiPrintGlobal.Help.PostenList;
 using Fenvito;
-using Zephir.Bestellung;
-using Zephir.Buchhaltung.EanGEB;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Änderungsverfolgung;
 using WährungsModul;
 using WWWaWiPrintGlobal.Help.DruckHinweise;
-using BelegToolkit = Zephir.Belege.BelegToolkit;
 using Positionstyp = WWWaWiPrintGlobal.Help.CAD2Pos.Positionstyp;
-using Position = Zephir.Bestellung.Position;
-using Verkaufbeleg = Zephir.Belege.Verkaufbeleg;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace BelegeModul

@@ -15,7 +15,6 @@ using Printing.CrystalPrint;
 using ProvisionsgruppenModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
-using WindowsControlLibrary.BelegeModul;
 using ZK.WordEngine;
 using WindowsControlLibrary.Globalization;
 

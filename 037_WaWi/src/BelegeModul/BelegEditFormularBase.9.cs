@@ -13,10 +13,6 @@ using Termine;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
-using Interfaces;
-using Zephir.Data;
-using Zephir.Data.Base;
-using Zephir.Core.Base;
 using Stammdaten;
 
 

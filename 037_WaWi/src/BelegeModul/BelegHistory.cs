@@ -1,6 +1,6 @@
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Änderungsverfolgung;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using Fenvito.Dal;
 
 namespace BelegeModul

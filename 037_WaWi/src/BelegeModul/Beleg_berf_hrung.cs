@@ -10,8 +10,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Belege;
-using Interfaces;
-using Interfaces.Enumerations;
 using Stammdaten;
 using WindowsControlLibrary.Benutzerverwaltung;
 using GeschäftspartnerModul;
@@ -24,10 +22,8 @@ using LagerModul;
 using BelegeModul.Nebenbelege;
 using BelegeModul.Positionen;
 using BelegeModul.Druck;
-using Interfaces.Tools;
 using BelegeModul.Verträge;
 using BelegeModul.Wartung;
-using Zephir.Tools;
 using LieferantenkatalogModul;
 
 namespace BelegeModul

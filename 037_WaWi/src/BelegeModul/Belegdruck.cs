@@ -23,7 +23,6 @@ using GeschäftspartnerModul;
 using WindowsControlLibrary.Mandanten;
 using Stammdaten.Länder;
 using Fenvito;
-using Zephir.Mailing;
 using Fenvito.Mailing;
 using AktionenModul;
 using BankenModul;

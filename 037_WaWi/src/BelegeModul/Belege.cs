@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Interfaces;
 using LagerModul;
 using PersonalModul;
 namespace BelegeModul

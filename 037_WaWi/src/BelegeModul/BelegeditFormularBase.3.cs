@@ -19,7 +19,6 @@ using BelegeModul;
 using PersonalModul;
 using FormularModul;
 using LagerModul.Dialogs;
-using WindowsControlLibrary.BelegeModul;
 using ProvisionsgruppenModul;
 using WindowsControlLibrary.SpecialControls;
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using BelegeModul;
 using WindowsControlLibrary;
-using Fenvito.Forms;
 using WindowsControlLibrary.Globalization;
 
 

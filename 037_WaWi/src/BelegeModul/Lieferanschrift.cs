@@ -13,7 +13,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.AnschriftControls;
 using Fenvito;
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
 
 namespace BelegeModul

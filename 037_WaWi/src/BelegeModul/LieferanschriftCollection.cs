@@ -1,12 +1,11 @@
 using System;
 
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using FiBuModul;
 
-using Zephir.Mathematics;
 
 namespace BelegeModul
 {

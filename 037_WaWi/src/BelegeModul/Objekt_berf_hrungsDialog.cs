@@ -9,7 +9,6 @@ using WindowsControlLibrary.Base;
 	using System.Drawing;
 	using System.Windows.Forms;
 
-	using Zephir.Serials;
 
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.Belege;

@@ -13,8 +13,6 @@ using WindowsControlLibrary.Globalization;
 using WaWi.Belege;
 using WaWi.Belege.Serials;
 using CoreLibrary.Utilities;
-using WindowsControlLibrary.Menues;
-using Zephir.Types;
 using WindowsControlLibrary.SpecialControls;
 using StücklistenModul;
 

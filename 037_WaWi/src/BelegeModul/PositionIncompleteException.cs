@@ -1,7 +1,6 @@
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using DatabaseLibrary.Base;
 using FiBuModul;
-using Zephir.Mathematics;
 using WindowsControlLibrary.Benutzerverwaltung;
 using System.Resources;
 

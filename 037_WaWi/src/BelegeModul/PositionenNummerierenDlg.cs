@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using Zephir.Mathematics;
 using WindowsControlLibrary.SpecialControls;
 
 namespace BelegeModul 

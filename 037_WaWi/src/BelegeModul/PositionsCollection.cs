@@ -1,7 +1,7 @@
 namespace BelegeModul {
 	using System;
 	using DatabaseLibrary;
-	using Zephir.Base;
+	using WindowsControlLibrary.Base;
 	using System.Collections;
 
 	/// <summary>

@@ -15,7 +15,6 @@ using BelegeModul;
 using ArtikelModul;
 using StammdatenModul;
 using WaWi.AbcAnalyse;
-using WindowsControlLibrary.Code;
 using LagerModul;
 using CallaTia;
 

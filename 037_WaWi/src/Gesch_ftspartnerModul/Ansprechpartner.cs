@@ -1,7 +1,7 @@
 using WindowsControlLibrary.Benutzerverwaltung;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using Fenvito.Personen;
 using DatabaseLibrary.Base;

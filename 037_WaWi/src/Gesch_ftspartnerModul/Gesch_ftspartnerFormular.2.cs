@@ -5,8 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
-using ZephirUtils;
-using InterfacesLib;
 using Textmodul;
 using Stammdaten;
 using PersonalModul;

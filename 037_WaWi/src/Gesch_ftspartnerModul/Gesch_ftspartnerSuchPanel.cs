@@ -10,15 +10,11 @@ namespace GeschäftspartnerModul
     using System.Data;
 
     using Fenvito;
-    using Zephir.Data;
-    using Zephir.Tools;
 
     using DatabaseLibrary;
     using DatabaseLibrary.Dal;
 
-    using WindowsControlLibrary.BaseControls.EditControls;
     using WindowsControlLibrary.BaseControls.ListViewControl;
-    using WindowsControlLibrary.BaseControls.GroupControl;
     using WindowsControlLibrary.SpecialControls;
     using PersonalModul;
     using WindowsControlLibrary;

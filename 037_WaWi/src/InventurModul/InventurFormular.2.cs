@@ -4,14 +4,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Zephir.Data;
-using Zephir.Data.DBextensions;
 using WindowsControlLibrary.Globalization;
 using LagerModul;
 using WindowsControlLibrary;
-using WindowsControlLibrary.ListViewItems;
 using WindowsControlLibrary.Interfaces;
-using Zephir.XML;
 using WindowsControlLibrary.SpecialControls;
 
 namespace InventurModul

@@ -14,7 +14,6 @@ namespace InventurModul
 	using Point = System.Drawing.Point;
 	using Rectangle = System.Drawing.Rectangle;
 	using PersonalModul;
-	using Zephir.Sprachresourcen;
 	using WindowsControlLibrary.Globalization;
 
 	public partial class InventurFormular : ZephirBaseForm

@@ -11,9 +11,7 @@ using LagerModul;
 using PersonalModul;
 using Stammdaten;
 using WindowsControlLibrary;
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
-using Zephir.Globalization.Data;
 using Word=Microsoft.Office.Interop.Word;
 namespace InventurModul {
     public partial class InventurFormular : ZephirBaseForm {

@@ -2,10 +2,10 @@ using WindowsControlLibrary.Base.Helper;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Änderungsverfolgung;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using DatabaseLibrary.Dal;
 using DatabaseLibrary.Base;
-using Geschlecht = Zephir.Base.Geschlecht;
+using Geschlecht = WindowsControlLibrary.Base.Helper.Geschlecht;
 namespace InventurModul
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using Zephir.Data;
 using DBConfigurationLibrary.Modulkonfiguration.FiBu;
 using WindowsControlLibrary.Globalization;
 using Listen;

@@ -11,7 +11,6 @@ using DatabaseLibrary.Base;
 using LagerModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
-using Zephir.RecordTypes;
 
 #endregion
 

@@ -9,11 +9,9 @@ using System.Xml.Serialization;
 using System.Security.Permissions;
 using ZBase;
 using WindowsControlLibrary;
-using DBO = Zephir.Data.DBO;
 using ArtikelModul;
 using ProduktionsModul;
 using LagerModul;
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
 
 

@@ -12,7 +12,7 @@ using WindowsControlLibrary.BaseControls;
     using System.Windows.Forms;
     using WindowsControlLibrary;
     using WindowsControlLibrary.SpecialControls;
-    using Zephir.Base;
+    using WindowsControlLibrary.Base;
 
     public class KundenkatalogSuchPanel : SuchPanel
     {

@@ -1,6 +1,5 @@
 using ArtikelModul;
 using BelegeModul;
-using Zephir.Mathematics;
 
 namespace LagerModul
 {

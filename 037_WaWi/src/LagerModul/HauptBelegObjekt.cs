@@ -2,7 +2,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using BelegeModul;
 using DatabaseLibrary;
-using Zephir.Mathematics;
 
 namespace LagerModul
 {

@@ -2,7 +2,6 @@ using ArtikelModul;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
-using Zephir.Mathematics;
 
 namespace LagerModul
 {

@@ -16,10 +16,6 @@ using Baustatistik;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Query;
-using DatabaseLibrary.Query.ColumnCondition;
-using DatabaseLibrary.Query.JoinCondition;
-using DatabaseLibrary.Query.SortColumn;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;

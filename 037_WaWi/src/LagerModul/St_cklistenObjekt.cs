@@ -1,7 +1,6 @@
 using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using BelegeModul;
-using Zephir.Mathematics;
 
 namespace LagerModul
 {

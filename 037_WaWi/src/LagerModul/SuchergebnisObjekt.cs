@@ -2,7 +2,6 @@ using System;
 using ArtikelModul;
 using BelegeModul;
 using WindowsControlLibrary.Benutzerverwaltung;
-using Zephir.Mathematics;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

@@ -8,7 +8,6 @@ using System.Resources;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.KategorienControls;
-using WindowsControlLibrary.Trees;
 
 namespace LieferantenModul
 {

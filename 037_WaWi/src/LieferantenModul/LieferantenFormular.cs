@@ -2,7 +2,6 @@ using WindowsControlLibrary;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
-using WindowsControlLibrary.DataGridControl;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ProjektModul;
 using WindowsControlLibrary;
 using Microsoft.Win32;
-using Interfaces;
 using LieferantenkatalogModul.Classes;
 using LieferantenkatalogModul.Repository;
 using LieferantenkatalogModul.Delegates;

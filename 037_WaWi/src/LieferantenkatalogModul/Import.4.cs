@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary;
 
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
 
 

@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary.Globalization;
-using Fenvito.Serializing;
 
 using DatabaseLibrary;
 using WindowsControlLibrary;

@@ -8,7 +8,6 @@ namespace OptionswahlModul
 	using ArtikelModul;
 
 	using DatabaseLibrary.Base;
-    using DatabaseLibrary.Betriebskalender;
 	using StammdatenModul;
 
 	public class OptionsWertDialog : WindowsControlLibrary.Base.ZephirDialog

@@ -4,14 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using WindowsControlLibrary;
-using Zephir.Runtime;
 using WindowsControlLibrary.Globalization;
 using System.ComponentModel;
-using DatabaseLibrary.DatabaseStructures;
-using DatabaseLibrary.Interface;
-using WindowsControlLibrary.Grafik;
-using WindowsControlLibrary.InterfaceInfo;
-using Interfaces.InterfaceFunctions;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PostbuchModul

@@ -4,15 +4,9 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
-using Zephir.Runtime;
 using WindowsControlLibrary.Globalization;
-using DatabaseLibrary.DatabaseStructures;
-using DatabaseLibrary.Interface;
 using WindowsControlLibrary;
-using WindowsControlLibrary.InterfaceInfo;
-using DatabaseLibrary.InterfaceInfo;
 using Interoperabilitaet;
-using Interfaces.InterfaceFunctions;
 using WindowsControlLibrary.Benutzerverwaltung;
 using AktionenModul;
 

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Data.Sql;
 
 using DatabaseLibrary.Base;
-using DatabaseLibrary.CoreData;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Änderungsverfolgung;
 

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using Fenvito.SpezialBerichte;
-using WindowsControlLibrary.Dialoge;
 
 namespace StücklistenModul
 {

@@ -15,7 +15,6 @@ using DatabaseLibrary.Base;
 using ArtikelModul;
 using AdressenModul;
 using LieferantenkatalogModul;
-using FenvitoUtils;
 using Fenvito.Base;
 using WindowsControlLibrary.Globalization;
 using Benutzerimport.Base;

@@ -1,9 +1,8 @@
 using System;
 using LagerModul;
-using Zephir.Tools;
+using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 using MengenModul;
-using Zephir.Tools.Matching;
 using WindowsControlLibrary;
 using BelegeModul;
 using WindowsControlLibrary.Globalization;

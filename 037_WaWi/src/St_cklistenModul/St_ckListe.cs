@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 using WindowsControlLibrary.Änderungsverfolgung;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Globalization;

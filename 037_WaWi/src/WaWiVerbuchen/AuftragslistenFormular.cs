@@ -10,14 +10,11 @@ using System.Windows.Forms;
 using BelegeModul;
 using DatabaseLibrary;
 using FormularModul;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
-using ZephirUtils;
-using ZephirUtils.Varia;
 using ReportAdapter;
 using VerkaufsModul;
-using Zephir.ZephirMessageLog;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 

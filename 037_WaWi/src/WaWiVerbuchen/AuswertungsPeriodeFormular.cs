@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data.SqlTypes;
 
-using DatabaseLibrary.Database;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Exceptions;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 
@@ -15,7 +13,6 @@ using Stammdaten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
-using FenvitoExceptions;
 
 using WindowsControlLibrary.Globalization;
 

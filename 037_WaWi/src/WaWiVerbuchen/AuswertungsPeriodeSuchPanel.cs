@@ -9,9 +9,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-using Zephir.Collections.Generic;
 using WindowsControlLibrary.Globalization;
-using Zephir.Windows.Forms;
 
 namespace WaWiVerbuchen
 {

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Data;
+using DatabaseLibrary;
 using BelegeModul;
 #endregion
 

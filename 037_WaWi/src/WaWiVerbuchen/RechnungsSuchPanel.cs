@@ -6,14 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using Zephir.Log;
-using Zephir.Csv;
-using Zephir.Constants;
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
-using Zephir.Licensing;
-using Zephir.Speicherdaten;
-using Zephir.Dateien;
 using DatabaseLibrary;
 
 using BelegeModul;
@@ -23,7 +16,6 @@ using Benutzerberechtigung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
-using WindowsControlLibrary.Bilder;
 using WindowsControlLibrary.SpecialControls;
 
 namespace WaWiVerbuchen

@@ -8,7 +8,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;

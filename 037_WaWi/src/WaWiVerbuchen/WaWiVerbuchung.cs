@@ -10,7 +10,6 @@ using BriefGrussModul;
 using Exportsystem;
 using VorlagenSystem;
 
-using ZephirBaseObjects;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
@@ -35,7 +34,6 @@ using WindowsControlLibrary.Base;
 
 using TextConverter;
 
-using Zephir.Debugging;
 using WindowsControlLibrary.Globalization;
 
 using Logistik;

@@ -1,4 +1,3 @@
-using DatabaseLibrary.Logging;
 using System;
 
 namespace HASP_Sec

@@ -1,7 +1,6 @@
 using WindowsControlLibrary.Base;
 using System;
 using System.Collections;
-using Zephir.Base;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito.Dal;

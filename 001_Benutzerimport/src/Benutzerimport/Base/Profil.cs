@@ -3,7 +3,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
-using Zephir.Base;
 using Benutzerimport.Log;
 using System;
 using System.Collections;

@@ -10,7 +10,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using System.Data;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using static WindowsControlLibrary.Globalization.Sprachtools;
 
 namespace Benutzerimport.Dialoge

@@ -3,7 +3,7 @@ using System;
 using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using Benutzerimport.Base;

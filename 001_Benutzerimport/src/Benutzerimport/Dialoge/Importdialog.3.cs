@@ -7,13 +7,11 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 using Benutzerimport.Base;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
-using Zephir.Tools;
-using Zephir.Tools.Exceptions;
+using WindowsControlLibrary.Misc;
 using WindowsControlLibrary;
 using DatabaseLibrary;
-using Zephir.MessageLogClient;
 using StücklistenModul;
 
 namespace Benutzerimport.Dialoge

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using Benutzerimport.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 namespace Benutzerimport.Dialoge
 {

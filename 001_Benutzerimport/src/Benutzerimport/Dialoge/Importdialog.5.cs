@@ -9,7 +9,6 @@ namespace Benutzerimport.Dialoge
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
 	using WindowsControlLibrary.Globalization;
-	using Zephir.Util;
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.BaseControls;
 

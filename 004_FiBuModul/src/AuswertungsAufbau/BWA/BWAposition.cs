@@ -9,7 +9,6 @@ using FiBuModul.Kostenstelle;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Buchhaltung;
 using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul.AuswertungsAufbau.BWA {

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.SchemaDefinition;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

@@ -8,9 +8,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using WindowsControlLibrary.Dal;
-using WindowsControlLibrary.Licenses;
-using DatabaseLibrary.Reporting;
-using DatabaseLibrary.Filterelemente;
 using DatabaseLibrary.Base;
 
 namespace FiBuModul.AuswertungsAufbau.Kontenkategorien

@@ -5,7 +5,6 @@ using DatabaseLibrary;
 using FiBuModul.FiBuEinrichtung;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Buttons;
 using ZephirCom = WindowsControlLibrary.Misc.ZephirTastenBelegung;
 
 namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer

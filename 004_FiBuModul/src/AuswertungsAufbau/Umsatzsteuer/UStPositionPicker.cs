@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using WindowsControlLibrary.Designer;
-using WindowsControlLibrary.UserManagement;
 
 using DatabaseLibrary.Base;
 using FiBuModul.Base;

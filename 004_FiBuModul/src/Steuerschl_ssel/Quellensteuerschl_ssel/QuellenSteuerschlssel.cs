@@ -13,7 +13,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Restriction;
 
 namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
 {

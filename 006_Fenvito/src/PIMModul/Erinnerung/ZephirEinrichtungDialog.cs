@@ -14,7 +14,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using CallaTia;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Lizenzen;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 

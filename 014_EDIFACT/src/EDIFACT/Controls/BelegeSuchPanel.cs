@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.BaseControls.FilterControl;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Belege;
 using WaWi.Belege.Base;

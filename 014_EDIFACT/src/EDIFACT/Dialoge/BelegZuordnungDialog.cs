@@ -7,27 +7,17 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.ContainerControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using EDIFACT.Controls;
-using WindowsControlLibrary.Base.Interfaces;
 using WindowsControlLibrary.Belege;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Database;
 using WaWi;
 using XMLExport;
-using WindowsControlLibrary.Formulare;
 using FormularModul.Formulardatenbankteil.Mail;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Formulare.Abbuchung;
 using FiBuModul.Datenbank.Zuordnungen;
-using WindowsControlLibrary.File;
 using WaWi.WaWiStart;
 using WaWi.WaWiStart.Formulare;
-using DatabaseLibrary.Base.ControlBackends;
-using DatabaseLibrary.Base.BackendControls;
-using DatabaseLibrary.Base.ListViewBackend;
-using DatabaseLibrary.Base.ListViewBackend.Events;
 
 
 namespace EDIFACT.Dialoge {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Dialogs;
 
 namespace EDIFACT.StreamDB
 {

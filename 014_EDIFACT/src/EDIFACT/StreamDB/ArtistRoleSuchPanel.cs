@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using FormularModul;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Datenbank;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;

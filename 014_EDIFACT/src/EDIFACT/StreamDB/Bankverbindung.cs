@@ -1,5 +1,4 @@
 using DatabaseLibrary;
-using DatabaseLibrary.Standard;
 using System;
 using System.Linq;
 using System.Text;

@@ -1,6 +1,5 @@
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Standard;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,7 +9,6 @@ namespace EDIFACT.StreamDB
     using DatabaseLibrary.Base;
     using WindowsControlLibrary;
     using WindowsControlLibrary.Base;
-    using WindowsControlLibrary.Base.Icons;
     using WindowsControlLibrary.Benutzerverwaltung;
     using WindowsControlLibrary.BaseControls;
     using WindowsControlLibrary.BaseControls.ListViewControl;

@@ -2,7 +2,7 @@ using System;
 using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 
 using DatabaseLibrary;
 using ReWeModul;

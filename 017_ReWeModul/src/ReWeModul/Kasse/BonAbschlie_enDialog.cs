@@ -10,7 +10,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.BaseControls;
 using ReWeModul.Kassenbuch;
-using DatabaseLibrary.Types;
 
 
 namespace ReWeModul.Kasse

@@ -9,7 +9,6 @@ using WindowsControlLibrary.Base;
 using System.Text.RegularExpressions;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.SpecialControls;
-using DatabaseLibrary.Statements;
 
 namespace CustomizingModul.Controls
 {

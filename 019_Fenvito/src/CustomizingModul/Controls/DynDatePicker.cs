@@ -6,7 +6,6 @@ using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Exceptions;
  using CustomizingModul.Controls;
 
 namespace CustomizingModul.Controls {

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Exceptions;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 

@@ -5,7 +5,6 @@ namespace Fenvito.Customizing
 	using System.Collections;
 	using WindowsControlLibrary.Benutzerverwaltung;
 	using DatabaseLibrary;
-	using DatabaseLibrary.Reporting;
 	using System.Windows.Forms;
 	using WindowsControlLibrary.Globalization;
 

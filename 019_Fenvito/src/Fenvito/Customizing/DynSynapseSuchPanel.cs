@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 
-using Interfaces;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;

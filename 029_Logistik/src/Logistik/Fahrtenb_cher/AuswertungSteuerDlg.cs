@@ -7,12 +7,10 @@ using System.Xml.Serialization;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.DetailsControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Belege;
-using WindowsControlLibrary.DocManagement;
 using DatabaseLibrary;
 using System.Collections.Generic;
 

@@ -7,11 +7,9 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Documents;
 using FormularModul;
 using FormularModul.CRXI_R2;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.DocManagement;
 
 #endregion
 

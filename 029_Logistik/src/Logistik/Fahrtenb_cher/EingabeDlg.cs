@@ -10,9 +10,7 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Desktop;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.DetailsControls;
 
 #endregion
 

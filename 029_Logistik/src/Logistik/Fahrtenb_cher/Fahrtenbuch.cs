@@ -7,7 +7,6 @@ using Logistik.Tools;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Logistik;
 using WindowsControlLibrary.Misc;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Base;

@@ -1,6 +1,5 @@
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Base;
-using Zephir.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using Fenvito.Dal;

@@ -14,8 +14,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
-using DatabaseLibrary.DataValues;
-using DatabaseLibrary.DataBinding;
 
 using Fenvito;
 using Fenvito.Dal.Schema;

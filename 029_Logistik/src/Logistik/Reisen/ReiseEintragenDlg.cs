@@ -7,8 +7,6 @@ using System.Drawing;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.Commands.StandardCommands;
-using WindowsControlLibrary.DataControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.Globalization;

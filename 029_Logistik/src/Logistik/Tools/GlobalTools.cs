@@ -7,9 +7,7 @@ namespace Logistik.Tools
 
 	using DatabaseLibrary;
 	using WindowsControlLibrary.Benutzerverwaltung;
-	using WindowsControlLibrary.Datenzugriff;
 	using WindowsControlLibrary.Base;
-	using WindowsControlLibrary.Darstellung;
 	using WindowsControlLibrary.Globalization;
 	using WindowsControlLibrary.Interfaces;
 

@@ -2,7 +2,6 @@ using System;
 using Fenvito.Base;
 using System.Data;
 using DatabaseLibrary;
-using Fenvito.Exceptions;
 using DatabaseLibrary.Dal;
 using Logistik.Transportdienste;
 using WindowsControlLibrary.Base;

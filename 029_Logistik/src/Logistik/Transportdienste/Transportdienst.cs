@@ -4,7 +4,6 @@ using System.Data;
 using System.Collections.Generic;
 using DatabaseLibrary;
 using Fenvito.Dal.Schema;
-using Fenvito.Exceptions;
 using DatabaseLibrary.Dal;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;

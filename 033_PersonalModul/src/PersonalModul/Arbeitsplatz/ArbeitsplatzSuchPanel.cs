@@ -13,7 +13,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using ZephirTMP;
 
 namespace PersonalModul.Arbeitsplatz
 {

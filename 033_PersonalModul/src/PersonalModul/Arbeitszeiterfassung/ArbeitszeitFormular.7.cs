@@ -12,7 +12,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
-using Message = WindowsControlLibrary.Base.Message;
 
 namespace PersonalModul.Arbeitszeiterfassung
 {

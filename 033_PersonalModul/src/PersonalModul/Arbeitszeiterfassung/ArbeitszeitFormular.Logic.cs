@@ -15,8 +15,6 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;
 
-using Zephir.Kalender;
-using Zephir.Kalender.Betriebskalender;
 
 namespace PersonalModul.Arbeitszeiterfassung
 {

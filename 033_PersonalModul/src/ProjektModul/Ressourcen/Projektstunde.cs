@@ -5,7 +5,6 @@ using System.Data;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
-using Zephir.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito.Dal.Schema;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 
 namespace ProjektModul.Ressourcen
 {

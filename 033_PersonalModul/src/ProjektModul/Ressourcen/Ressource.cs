@@ -6,8 +6,6 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
-using Zephir.Application;
-using Zephir.Base;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Globalization;

@@ -1,5 +1,5 @@
 using System;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 
 namespace ProjektModul.Ressourcen

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
-using ZephirProjektverwaltung;
 using WindowsControlLibrary.SpecialControls;
 
 namespace ProjektModul.Ressourcen

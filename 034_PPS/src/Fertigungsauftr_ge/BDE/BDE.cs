@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Drawing;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.CommunicationProtocol;
 
 namespace PPS.Fertigungsaufträge.BDE
 {

@@ -17,8 +17,6 @@ using PPS.Reihenfolge;
 using PPS.Reihenfolge.ZeitenUndLeistung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Formulare;
-using WindowsControlLibrary.Integration.Print;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.ZephirEinrichtung;

@@ -6,12 +6,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Misc;
-using DatabaseLibrary.CommonData;
-using DatabaseLibrary.CommonData.VorgangData;
-using DatabaseLibrary.Fertigung.FertigungsauftragData;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Dialogs;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
@@ -20,7 +16,6 @@ using PPS.Stammdaten;
 using PPS.Arbeitsplan;
 using PPS.Fertigungsaufträge.Rückmeldung;
 using PPS.Fertigungsaufträge.Nacharbeit;
-using WindowsControlLibrary.BaseControls.ZephirDataControl;
 
 #endregion
 

@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using CallaTia;
 using WindowsControlLibrary.Globalization;
-using Zephir.Data;
 using WaWi;
 using WaWi.Artikelstamm;
 using WaWi.Lieferanten;

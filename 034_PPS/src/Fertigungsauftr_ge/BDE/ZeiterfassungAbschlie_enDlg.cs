@@ -5,17 +5,13 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using WindowsControlLibrary.DatabaseControls.GridView;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.DatabaseControls.DropDownKatalog;
 using WindowsControlLibrary;
 using DatenbankZugriff;
 
-using WindowsControlLibrary.Xml;
-using WindowsControlLibrary.Dialogs;
 using WindowsControlLibrary.SpecialControls;
 
 using PPS.Ressourcen.Maschinen;

@@ -5,7 +5,6 @@ using WindowsControlLibrary.BaseControls;
 using System.ComponentModel;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.UIToolkit;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;

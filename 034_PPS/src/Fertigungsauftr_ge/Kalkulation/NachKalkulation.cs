@@ -9,10 +9,8 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Dialoge;
 
 using DatabaseLibrary;
-using DatabaseLibrary.Tabellen;
 
 using PPS;
 using PPS.PPSUtils;

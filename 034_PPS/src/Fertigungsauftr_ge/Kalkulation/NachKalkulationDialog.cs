@@ -29,7 +29,6 @@ using PPS.Fertigungsaufträge.Enum;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Belege.Base;
 using WaWi.Belege.Allgemein;
-using WindowsControlLibrary.Belege.AuswertungsAnsichten;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Fertigungsaufträge.Fremdleistung;
 

@@ -8,7 +8,6 @@ using DatabaseLibrary.Base;
 
 using WaWi.Artikel.Artikelstamm;
 
-using WindowsControlLibrary.Lists;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

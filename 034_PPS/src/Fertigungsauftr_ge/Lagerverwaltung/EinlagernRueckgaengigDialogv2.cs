@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using DatabaseLibrary.Base.DataObjectCollections;
 
 using PPS.Planung.Technologien;
 

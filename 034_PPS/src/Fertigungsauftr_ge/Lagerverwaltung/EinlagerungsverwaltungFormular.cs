@@ -16,7 +16,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Suchabfragen;
 using WindowsControlLibrary.ZephirEinrichtung;
 
 using WaWi.Artikel.Lagerverwaltung;

@@ -8,10 +8,8 @@ using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Dialogs;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.TableControl;
 using WindowsControlLibrary.ZephirEinrichtung;
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Daten;
 using WindowsControlLibrary.Globalization;
 
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;

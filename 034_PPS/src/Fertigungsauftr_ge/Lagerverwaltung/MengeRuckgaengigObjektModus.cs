@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 
 using DatabaseLibrary.Base;
-using DatabaseLibrary.SQLServer;
 
 using PPS.Planung.Kapazitätsplanung;
 using PPS.Enumerations;
@@ -16,7 +15,6 @@ using WaWi.Artikel.Artikelstamm;
 using WaWi.Bibliotheken.ControlArbeiten;
 using WaWi.Definitionen;
 
-using WindowsControlLibrary.Datenobjekte.Kollektionen;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Base;

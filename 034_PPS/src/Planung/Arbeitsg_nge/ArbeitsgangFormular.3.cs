@@ -9,7 +9,6 @@ using DatabaseLibrary.Base;
 using PPS.Organisationseinheiten;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.Dokumentation;
 using PPS.Planung.Technologien.Logging;
 using PPS.Enumerations;
 using PPS.Planung.ArbeitsvorgangLib;
@@ -17,8 +16,6 @@ using WaWi.Artikel;
 using WaWi.Geschäftspartner;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Dialogs;
-using WindowsControlLibrary.Coding;
-using WindowsControlLibrary.NonVisualFilterControls;
 using WindowsControlLibrary.Globalization;
 using System.Data;
 using DatabaseLibrary;
@@ -32,12 +29,9 @@ using PPS.Planung.KapaMaschObjekt;
 using PPS.APRO.KRFC;
 using PPS.Ressourcen.Dokumente;
 using PPS.Planung.Maschinen;
-using WindowsControlLibrary.Icons;
-using WindowsControlLibrary.BaseControls.ListViewControl.DrawableAll;
 using PPS.Planung.Arbeitsgänge.MITBereich;
 using PPS.Ressourcen.Maschinen.Voraussetzungen;
 using PPS.Ressourcen.Mitarbeiter.MitarbeiterQualifikationen.Transfer;
-using WindowsControlLibrary.Diverse;
 
 namespace PPS.Planung.Arbeitsgänge
 {

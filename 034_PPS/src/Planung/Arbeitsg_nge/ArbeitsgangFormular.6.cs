@@ -1,11 +1,7 @@
 using System.Windows.Forms;
-using DatabaseLibrary.Globalization;
 using Common;
-using WindowsControlLibrary.Anwendungskomponenten;
-using WindowsControlLibrary.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Komponenten;
 using DatabaseLibrary.Base;
 
 namespace PPS.Planung.Arbeitsgänge

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using WindowsControlLibrary.Base.ListViewControl.ListViewProvider;
-using WindowsControlLibrary.Other;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
@@ -16,7 +14,6 @@ using WindowsControlLibrary.ZephirEinrichtung;
 using PPS.Planung.Technologien.Logging;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Querverweis;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using PPS.Organisationseinheiten;
 using CallaTia;

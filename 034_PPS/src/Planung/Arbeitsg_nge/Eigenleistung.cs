@@ -13,7 +13,6 @@ using WaWi.Artikel;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Parameter;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 using WaWi.Geschäftspartner;

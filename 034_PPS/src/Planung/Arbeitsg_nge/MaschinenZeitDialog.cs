@@ -5,10 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Application;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Connection.Zs2Connection;
-using WindowsControlLibrary.Connection.ConnectionManager;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Sql;
 using CallaTia;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -14,7 +13,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.ControlTypes;
 
 using PPS.Mitarbeiter;
 using PPS.Lohnarbeit;

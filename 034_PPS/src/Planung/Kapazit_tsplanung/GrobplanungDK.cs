@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.Base;
-using WindowsControlLibrary.GUIBase.ExceptionHandling;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;

@@ -7,7 +7,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.GUIErgänzungen;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

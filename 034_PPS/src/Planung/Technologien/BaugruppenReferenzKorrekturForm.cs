@@ -9,7 +9,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
-using Kernel = WindowsControlLibrary.ApplicationKernel.Kernel;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace PPS.Planung.Technologien

@@ -3,7 +3,6 @@ using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Base;
 using System.Collections;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
-using Zephir.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.ClassEditControls;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.ZephirEinrichtung;
 using PPS.Enumerations;

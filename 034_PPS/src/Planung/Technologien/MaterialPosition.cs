@@ -2,7 +2,6 @@ using WindowsControlLibrary.ZephirEinrichtung;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Text;
-using Zephir.Data;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;

@@ -1,6 +1,4 @@
-using Zephir.Data;
 using WindowsControlLibrary.Globalization;
-using Zephir.UserInterface;
 using WindowsControlLibrary;
 using ArtikelModul;
 using GeschäftspartnerModul;

@@ -9,7 +9,6 @@ namespace PPS.Planung.Technologien
     using System.Windows.Forms;
     using WindowsControlLibrary.BaseControls;
     using WindowsControlLibrary.Misc;
-    using WindowsControlLibrary.Tools;
     using WindowsControlLibrary.Base;
     using WindowsControlLibrary.Globalization;
 

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 
-using Zephir.Data.Db.Api;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
@@ -28,7 +27,6 @@ using WaWi.Artikeln.Varianten;
 using WaWi.Artikeln.Warengruppen;
 
 using WindowsControlLibrary.Benutzerverwaltung;
-using Zephir.Kalender;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 

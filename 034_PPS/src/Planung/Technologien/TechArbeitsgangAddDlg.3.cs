@@ -17,13 +17,11 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Scannen;
 using WaWi.Artikel;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Rabatte;
 using WaWi.Lieferanten;
 using DatabaseLibrary;
-using DatabaseLibrary.Extensions;
 
 using PPS.Planung.Fertigungsauftrag;
 using PPS.Planung.Technologien.PositionenUndCollections;

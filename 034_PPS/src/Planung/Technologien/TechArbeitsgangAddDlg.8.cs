@@ -4,11 +4,6 @@ using System.Windows.Forms;
 using AdressenDLL;
 
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.DataGrid;
-using WindowsControlLibrary.Chart;
-using WindowsControlLibrary.Controls;
-using WindowsControlLibrary.Print;
-using WindowsControlLibrary.DataGrid.Column;
 
 using WaWi;
 

@@ -12,7 +12,6 @@ namespace PPS.Planung.Technologien
     using WindowsControlLibrary.Misc;
     using WindowsControlLibrary.BaseControls;
     using WindowsControlLibrary.Globalization;
-    using WindowsControlLibrary.DatenbankEinrichtung;
     using PPS;
 
 	/// <summary>

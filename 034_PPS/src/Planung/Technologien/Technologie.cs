@@ -20,7 +20,6 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Strukturen;
-using WindowsControlLibrary.Security;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;

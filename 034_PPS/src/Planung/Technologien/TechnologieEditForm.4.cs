@@ -6,7 +6,6 @@ using WindowsControlLibrary.SpecialControls.TreeListView;
 using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Globalization;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Interfaces;
 using PPS.Datenbank;

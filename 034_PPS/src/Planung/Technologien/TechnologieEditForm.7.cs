@@ -1,12 +1,9 @@
 namespace PPS.Planung.Technologien
 {
-    using DatabaseLibrary.Zephir.Database.Helper;
-    using DatabaseLibrary.Zephir.Database.Interfaces;
     using PPS.Lookups;
     using PPS.Planung.Artikelstamm;
     using System.Windows.Forms;
     using WindowsControlLibrary.Base;
-    using WindowsControlLibrary.Helper;
     using WindowsControlLibrary.Interfaces;
 
     public partial class TechnologieEditForm : ZephirBaseForm2, ITechnologieEditForm

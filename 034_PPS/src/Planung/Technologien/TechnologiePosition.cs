@@ -9,7 +9,6 @@ using Fenvito.Customizing;
 using DatabaseLibrary;
 using Fenvito.Dal;
 using WindowsControlLibrary;
-using Zephir.Interfaces;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

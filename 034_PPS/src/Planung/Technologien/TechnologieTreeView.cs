@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.Base;
-using Zephir.Logging;
 using WindowsControlLibrary.Logging;
 
 using PPS.Planung;
@@ -17,9 +16,6 @@ using PPS.Ressourcen.Pool;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
 using PPS.Enumerations;
-using WindowsControlLibrary.EventArgs;
-using Zephir.Performance;
-using Zephir.Trace;
 
 
 namespace PPS.Planung.Technologien

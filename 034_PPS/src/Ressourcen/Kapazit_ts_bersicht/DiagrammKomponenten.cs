@@ -5,7 +5,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
-using DatabaseLibrary.SQLite;
 using DatabaseLibrary.JSON;
 using AnlagenBuchhaltung;
 using AnlagenBuchhaltung.Standort;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using DatabaseLibrary.Sql;
 using WaWi.HelperClasses;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;

@@ -2,8 +2,6 @@ using System.Data.SqlClient;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.DBAbstraction;
-using WindowsControlLibrary.Datenbank;
 
 using DatabaseLibrary;
 

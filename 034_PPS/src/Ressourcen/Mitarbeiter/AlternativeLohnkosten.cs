@@ -2,11 +2,7 @@ using DatabaseLibrary;
 using System.Data.SqlClient;
 
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Datenbank;
-using WindowsControlLibrary.Datum;
-using WindowsControlLibrary.DBAbstraction;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Meldungssystem;
 
 namespace PPS.Ressourcen.Mitarbeiter
 {

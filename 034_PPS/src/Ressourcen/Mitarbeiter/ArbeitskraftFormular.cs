@@ -6,14 +6,12 @@ using System.Data;
 
 using DatabaseLibrary;
 using DatabaseLibrary.JSON;
-using DatabaseLibrary.Linq;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Datenbank.QueryTemplates;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Errorhandling;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Strukturen;

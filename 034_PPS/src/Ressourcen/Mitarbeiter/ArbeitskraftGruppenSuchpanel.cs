@@ -2,7 +2,6 @@ using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using WindowsControlLibrary.BaseControls.ComboBoxControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
@@ -12,7 +11,6 @@ using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Misc.ColorAnpassung;
 
 namespace PPS.Ressourcen.Mitarbeiter
 {

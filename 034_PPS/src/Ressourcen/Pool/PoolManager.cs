@@ -4,10 +4,8 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Ressourcen.Mitarbeiter;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.FunctionMonitoring;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Strukturen;
-using WindowsControlLibrary.DataWrapper.DataManager;
 
 namespace PPS.Ressourcen.Pool
 {

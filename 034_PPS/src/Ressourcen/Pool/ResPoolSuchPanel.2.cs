@@ -6,7 +6,7 @@ using PPS.Data;
 using PPS.Enumerations;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Data;
+using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using PPS.Ressourcen;
 

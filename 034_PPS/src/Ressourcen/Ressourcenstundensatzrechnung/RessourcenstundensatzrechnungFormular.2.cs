@@ -5,7 +5,6 @@ namespace PPS.Ressourcen.Ressourcenstundensatzrechnung
     using WindowsControlLibrary.Base;
     using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary.Misc;
-    using DatabaseLibrary.Globalization;
     using WindowsControlLibrary.BaseControls;
     using WindowsControlLibrary.SpecialControls;
     using System.ComponentModel;

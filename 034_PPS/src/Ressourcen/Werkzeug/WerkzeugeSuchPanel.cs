@@ -13,7 +13,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Base.WCLProgressbar;
 using DatabaseLibrary;
 using DatabaseLibrary.JSON;
 using DatabaseLibrary.Base;

@@ -6,13 +6,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-using Zephir.Datenbank;
-using Zephir.Data.Wawi.Enumerations;
-using Zephir.Data.Wawi;
 
 using PPS.Konstanten;
 
-using Zephir.Debug;
 using WindowsControlLibrary.Globalization;
 
 namespace WindowsControlLibrary.Logging

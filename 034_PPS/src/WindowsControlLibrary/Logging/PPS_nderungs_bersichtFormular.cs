@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using Zephir.Data;
 using DatabaseLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary;

@@ -12,7 +12,6 @@ namespace Stammdaten.Anreden
     using WindowsControlLibrary.Interfaces;
     using WindowsControlLibrary.Base;
 	using WindowsControlLibrary.Base.Helper;
-    using WindowsControlLibrary.Anreden;
     using WindowsControlLibrary.Globalization;
 
     public class Anrede : ILockableDatensatz, WindowsControlLibrary.Interfaces.IAnrede, WindowsControlLibrary.Interfaces.ICustomizedRecord

@@ -7,7 +7,6 @@ using System.Drawing;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
-using WindowsControlLibrary.Interfaces.Personen;
 using Fenvito.Personen;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data;
 using WindowsControlLibrary.BaseControls;
 
-using WindowsControlLibrary.Verwaltung;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

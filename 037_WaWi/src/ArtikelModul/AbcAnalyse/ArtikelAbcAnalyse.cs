@@ -1,18 +1,15 @@
 using System;
 using System.Data.SqlClient;
 using DatabaseLibrary;
-using DatabaseLibrary.Glue;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.KategorienControls;
-using Bool=WindowsControlLibrary.Boolean;
 using QueryPart = System.Collections.Generic.KeyValuePair<string, string>;
 using WaWi.AbcAnalyse;
 using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul.Bestand;
 using WaWi.Artikel.Artikelstamm.Artikel;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Controls;
 
 namespace ArtikelModul.AbcAnalyse
 {

@@ -10,10 +10,8 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using FormularModul;
-using Zephir.Resources;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.TableViews;
 
 #endregion
 

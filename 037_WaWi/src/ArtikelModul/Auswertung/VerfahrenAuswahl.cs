@@ -5,10 +5,7 @@ namespace ArtikelModul.Auswertung
 	using WindowsControlLibrary.Globalization;
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
-	using DatabaseLibrary.Artikel;
-	using DatabaseLibrary.FiBu;
 	using WindowsControlLibrary;
-	using WindowsControlLibrary.ProgressInfo;
 	using FormularModul;
 	using FormularModul.Jahresübersicht;
 	using FormularModul.Monatsübersicht;

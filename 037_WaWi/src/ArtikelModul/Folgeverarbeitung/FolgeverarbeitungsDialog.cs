@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using Zephir.Data;
 using WindowsControlLibrary;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;

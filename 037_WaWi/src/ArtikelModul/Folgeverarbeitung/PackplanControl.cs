@@ -6,7 +6,7 @@ using WindowsControlLibrary;
 using WaWi;
 using WaWi.Pakete;
 using WindowsControlLibrary.Globalization;
-using Zephir.Tools;
+using WindowsControlLibrary.Misc;
 using RenviRo.WaWi.Enumeration;
 
 namespace ArtikelModul.Folgeverarbeitung {

@@ -11,7 +11,6 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
 using LieferantenkatalogModul;
-using Zephir.Base;
 using Fenvito.Berichtsgenerator;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Globalization;

@@ -6,7 +6,6 @@ using Object=System.Object;
 using LieferantenModul;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
-using ZephirUtils;
 
 namespace ArtikelModul.Rabatte
 {

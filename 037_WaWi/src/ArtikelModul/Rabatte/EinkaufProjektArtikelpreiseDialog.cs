@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 using WindowsControlLibrary.Misc;
 using BasisModul;
-using Zephir.Clustering.ErrorHandling;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
-using Zephir.Environment;
 
 namespace ArtikelModul.Rabatte
 {

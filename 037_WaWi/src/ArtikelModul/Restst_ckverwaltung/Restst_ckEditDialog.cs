@@ -11,7 +11,6 @@ using LagerModul;
 using CallaTia;
 using WindowsControlLibrary.Benutzerverwaltung;
 using FormularModul;
-using Zephir.Mailing;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;

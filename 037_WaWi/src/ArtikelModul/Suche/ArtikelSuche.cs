@@ -9,7 +9,6 @@ using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
 using WindowsControlLibrary;
 using WindowsControlLibrary.KategorienControls;
-using ZephirBase.Base;
 using WindowsControlLibrary.Globalization;
 
 #endregion

@@ -3,22 +3,16 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
-using DatabaseLibrary.Connection;
 using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul.Suche;
 using ProjektModul;
 using ProjektModul.Modulschnittstelle;
 using System.Windows.Forms.VisualStyles;
-using Fenvito.Data;
+using DatabaseLibrary.Base;
 using Fenvito.Dal;
-using Fenvito.Dal.Data;
 using Fenvito.Dal.Schema;
-using Fenvito.Dal.Sql.Functions;
 using StammdatenLibrary;
 using WindowsControlLibrary.Globalization;
-using Fenvito.WindowsControls;
-using Fenvito.WindowsControls.Data;
-using Fenvito.ArtikelModul.Brick;
 
 
 namespace ArtikelModul.Suche {

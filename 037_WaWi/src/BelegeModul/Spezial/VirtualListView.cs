@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Diagnostics;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.BaseControls.ListViewControl.Utilities;
 using VerwaltungsModul;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;

@@ -8,8 +8,6 @@ using DatabaseLibrary.Dal;
 
 using Fenvito.Base;
 using Fenvito.Dal.Schema;
-using Fenvito.Userinterface;
-using Fenvito.Userinterface.Reporting;
 using WindowsControlLibrary.Berichtsgenerator;
 
 namespace Fenvito.Berichtsgenerator

@@ -9,7 +9,6 @@ using Fenvito.Dal.Schema;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Collections;
 using DatabaseLibrary.Dal;
 
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -12,7 +12,6 @@ using GeschäftspartnerModul;
 using PersonalModul;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
-using DatabaseLibrary.Events;
 
 namespace Fenvito.Personen
 {

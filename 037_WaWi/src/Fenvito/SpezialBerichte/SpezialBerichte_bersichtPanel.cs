@@ -9,7 +9,6 @@ using WindowsControlLibrary.BaseControls;
     using DatabaseLibrary.Base;
     using WindowsControlLibrary.Benutzerverwaltung;
     using WindowsControlLibrary;
-    using Interfaces;
     using WindowsControlLibrary.Globalization;
 
     public class SpezialBerichteÜbersichtPanel : FenvitoUserControl

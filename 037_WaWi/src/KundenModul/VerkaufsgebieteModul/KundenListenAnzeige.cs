@@ -9,7 +9,6 @@ using System.Data;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.Data;
 
 namespace KundenModul.VerkaufsgebieteModul {
 	/// <summary>

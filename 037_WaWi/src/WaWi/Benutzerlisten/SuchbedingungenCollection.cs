@@ -2,10 +2,8 @@ using DatabaseLibrary;
 using System.Collections;
 using WindowsControlLibrary.Misc;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
-using Interfaces.MandantenbezogeneDaten.Listen;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Data;
 
 namespace WaWi.Benutzerlisten
 {

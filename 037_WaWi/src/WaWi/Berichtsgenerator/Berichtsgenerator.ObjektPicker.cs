@@ -8,7 +8,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.KategorienControls;
-using WindowsControlLibrary.Textsystem;
 using Fenvito.Dal;
 
 namespace WaWi.Berichtsgenerator

@@ -2,7 +2,6 @@ namespace WaWi.Berichtsgenerator
 {
     using Fenvito.Dal;
     using Fenvito.Dal.Schema;
-    using DatabaseLibrary.DatabaseBase;
     using DatabaseLibrary.Dal;
     using WindowsControlLibrary.Base;
     using WindowsControlLibrary.Berichtsgenerator;

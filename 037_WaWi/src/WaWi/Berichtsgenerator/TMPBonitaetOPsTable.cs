@@ -3,7 +3,6 @@ namespace WaWi.Berichtsgenerator
 {
     using DatabaseLibrary;
     using DatabaseLibrary.Dal;
-    using DatabaseLibrary.Exceptions;
 
     /// <summary>
     /// Temporary table with one row per customer: open item amounts, remaining amounts, credit

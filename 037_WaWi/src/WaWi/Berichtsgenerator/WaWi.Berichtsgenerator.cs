@@ -25,8 +25,6 @@ using WindowsControlLibrary.Berichtsgenerator;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
-using Zephir.Berichte;
-using ZephirMDIShell;
 
 namespace WaWi.Berichtsgenerator
 {

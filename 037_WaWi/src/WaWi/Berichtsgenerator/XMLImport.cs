@@ -8,12 +8,9 @@ namespace WaWi.Berichtsgenerator
     using System.Windows.Forms;
 
     using DatabaseLibrary;
-    using DatabaseLibrary.Exceptions;
-    using DatabaseLibrary.Scripting;
 
     using WindowsControlLibrary.Base;
 
-    using ZephirGrid;
 
     /// <summary>
     /// Importieren aus einer XBR-Datei

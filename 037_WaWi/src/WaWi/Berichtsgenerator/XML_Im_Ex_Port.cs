@@ -8,7 +8,6 @@ using System.Data;
 
 using WindowsControlLibrary.Base;
 
-using ZephirGrid;
 
 /// <summary>
 /// Basisclassen für Import und Export

@@ -8,13 +8,11 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Buttons;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Misc;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Datatypes;
 
 using WaWi.Geschäftspartner.Ansprechpartner;
 using WaWi.Geschäftspartner;

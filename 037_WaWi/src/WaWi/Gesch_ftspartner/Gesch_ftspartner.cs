@@ -2,10 +2,8 @@ namespace WaWi.Geschäftspartner
 {
     using WindowsControlLibrary;
     using DatabaseLibrary;
-    using DatabaseLibrary.Auswertung;
     using DatabaseLibrary.Base;
     using DatabaseLibrary.JSON;
-    using DatabaseLibrary.SQL_Converter;
     using FiBuModul.Auswertungen;
     using FiBuModul.Base;
     using FiBuModul.FiBuEinrichtung;
@@ -32,7 +30,6 @@ namespace WaWi.Geschäftspartner
     using WindowsControlLibrary.BankenControls.KreditkartenControls;
     using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary.Interfaces;
-    using WindowsControlLibrary.Interfaces.Personen;
     using Fenvito.Personen;
     using WindowsControlLibrary.KategorienControls;
     using WindowsControlLibrary.LaufendeNummern;

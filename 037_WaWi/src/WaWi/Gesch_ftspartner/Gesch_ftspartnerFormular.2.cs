@@ -19,11 +19,8 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Berechtigungen;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Adresse;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Enums;
 
 using CallaTia;
 using Stammdaten;

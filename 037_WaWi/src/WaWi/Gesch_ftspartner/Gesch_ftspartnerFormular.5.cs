@@ -16,10 +16,6 @@ using ReportAssistantNS;
 using TemplateNS;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.CaptionPageLabel;
-using WindowsControlLibrary.Interfaces.Toolbars;
-using WindowsControlLibrary.Generator;
-using WindowsControlLibrary.Generator.Commands;
 
 namespace WaWi.Geschäftspartner {
     public partial class GeschäftspartnerFormular : ZephirBaseForm3 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using DatabaseLibrary.Standard;
 using DatabaseLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
@@ -11,9 +10,7 @@ using WaWi.Geschäftspartner.Druck;
 using WaWi.Geschäftspartner.MarketingModul;
 using FormularModul.Drucklayouts;
 using FormularModul.Drucklayouts.Common;
-using WindowsControlLibrary.BaseControls.Textboxes;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.BaseControls.Geschaeftspartner;
 using CallaTia;
 
 namespace WaWi.Geschäftspartner

@@ -20,12 +20,9 @@ using WaWi.Pakete.EModus;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.BaseControls.AuswahlBoxen;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Forms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Social_Media;
 
 namespace WaWi.Geschäftspartner;
 

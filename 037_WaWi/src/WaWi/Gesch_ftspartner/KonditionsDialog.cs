@@ -8,25 +8,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.BriefanredeServices;
-using WindowsControlLibrary.BriefanredeWichtigkeitServices;
-using WindowsControlLibrary.Cloud;
-using WindowsControlLibrary.DynamischeAuswahlServices.CFG;
-using WindowsControlLibrary.DynamischeAuswahlServices.Kalender;
-using WindowsControlLibrary.DynamischeAuswahlServices.Permissions;
-using WindowsControlLibrary.DynamischeAuswahlServices.Sammeldialog;
-using WindowsControlLibrary.Einrichtung;
-using WindowsControlLibrary.Extender;
-using WindowsControlLibrary.GMailAPIServices;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.IndividuelleEigenschaften;
-using WindowsControlLibrary.MA_LUT;
-using WindowsControlLibrary.MyHTMLEditor;
-using WindowsControlLibrary.Security;
-using WindowsControlLibrary.Settings;
-using WindowsControlLibrary.Suche;
-using WindowsControlLibrary.SyncServices;
-using WindowsControlLibrary.VertragsartServices;
 using WindowsControlLibrary.ZephirEinrichtung;
 
 namespace WaWi.Geschäftspartner

@@ -36,7 +36,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Tools;
 namespace WaWi.Geschäftspartner
 {
 public partial class KundenFormular : GeschäftspartnerFormular

@@ -5,12 +5,8 @@ using System.Collections.Generic;
 using System.Data;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Dataprovider;
-using WindowsControlLibrary.UI;
-using WindowsControlLibrary.UI_Controls.ABridge;
 using WindowsControlLibrary.Globalization;
 using GJ = WaWi.Gespraechsjournal.Gespraechsjournal;
-using WM = WindowsControlLibrary.Messagebox.Messagebox;
 
 namespace WaWi.Geschäftspartner
 {

@@ -10,10 +10,7 @@ using System.Data;
 using WaWi.Artikel;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Dataprovider;
-using WindowsControlLibrary.UI;
 using WindowsControlLibrary.Globalization;
-using WM = WindowsControlLibrary.Messagebox.Messagebox;
 
 namespace WaWi.Geschäftspartner
 {

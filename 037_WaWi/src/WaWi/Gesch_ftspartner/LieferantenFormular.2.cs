@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Fenvito.WindowsControlLibrary.Database.SQLHelpers;
 using WaWi.Geschäftspartner;
-using static WindowsControlLibrary.Base.ClassBase;
-using static DatabaseLibrary.ClassBase;
 using FiBuModul;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -11,7 +8,6 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using FormularModul.Module;
 using WaWi;
-using static DatabaseLibrary.Database.Databases;
 using WaWi.Geschäftspartner.MarketingModul;
 
 namespace WaWi.Geschäftspartner

@@ -7,8 +7,6 @@ using System.Drawing.Printing;
 using System.Drawing.Design;
 
 using DatabaseLibrary;
-using DatabaseLibrary.Collections;
-using DatabaseLibrary.DBQuery;
 using FiBuModul.Base;
 using Stammdaten;
 using Logistik;
@@ -16,18 +14,9 @@ using Stammdaten.Auswahlformular;
 using Formulare;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Formulare;
-using WindowsControlLibrary.Drawing;
-using WindowsControlLibrary.ZephirCollections;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Startup;
-using WindowsControlLibrary.Reporting;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Datenaustausch.EMailVersand;
-using WindowsControlLibrary.Stammdaten.Logistik_Artikelverwaltung;
-using WindowsControlLibrary.Stammdaten.WaehrungBasisKlassen;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.PropertyForms;
 using WindowsControlLibrary.SpecialControls;
 using WaWi.Artikel.Lagerverwaltung;
 

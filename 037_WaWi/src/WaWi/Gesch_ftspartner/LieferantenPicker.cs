@@ -9,7 +9,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Interfaces.Personen;
+using Fenvito.Personen;
 
 namespace WaWi.Geschäftspartner;
 

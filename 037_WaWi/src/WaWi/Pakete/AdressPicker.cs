@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
 using Warenwirtschaft;
-using Interfaces;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;

@@ -15,7 +15,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using Personal = PersonalModul.Personal;
-using WindowsControlLibrary.Interfaces.Personen;
+using Fenvito.Personen;
 using PersonalModul.Leiharbeiter;
 using SpecialControls = WindowsControlLibrary.SpecialControls;
 

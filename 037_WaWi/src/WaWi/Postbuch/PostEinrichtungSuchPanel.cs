@@ -10,13 +10,8 @@ using DatabaseLibrary;
 using DatabaseLibrary.JSON;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.HilfeFunktionen;
 using PersonalModul.Unternehmensstruktur;
-using WindowsControlLibrary.CommonControls;
-using WindowsControlLibrary.Dialogs;
-using WindowsControlLibrary.Startup;
 using WindowsControlLibrary.Customizing;
-using WindowsControlLibrary.Drawing.ExtensionMethods;
 using WindowsControlLibrary.Globalization;
 
 namespace WaWi.Postbuch

@@ -6,7 +6,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Belege;
-using WindowsControlLibrary.Global;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.Änderungsverfolgung;

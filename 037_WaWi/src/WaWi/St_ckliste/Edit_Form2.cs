@@ -20,8 +20,6 @@ using Wawi.TemplateEngine;
 using WaWi.Artikel;
 using WaWi.Artikel.LieferantenTools;
 using WaWi.Log.Historisierung;
-using WindowsControlLibrary.Dialoge;
-using WindowsControlLibrary.Filterung;
 using System.Linq;
 
 namespace WaWi.Stückliste

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.JSON;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Misc;

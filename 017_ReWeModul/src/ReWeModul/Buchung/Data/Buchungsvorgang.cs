@@ -9,8 +9,6 @@ using System.Data;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
-using WindowsControlLibrary.Base.EventHandling;
-using WindowsControlLibrary.Base.TypeExtensions;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 

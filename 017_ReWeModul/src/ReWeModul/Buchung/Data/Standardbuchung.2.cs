@@ -15,10 +15,7 @@ using WaWi.Belege.Interfaces;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using Stammdaten;
-using WindowsControlLibrary.Controls;
-using WindowsControlLibrary.Dialog.Data;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Textbaustein;
 
 namespace ReWeModul.Buchung.Data{
 	public partial class Standardbuchung: ILockableDatensatz, IStandardbuchung{

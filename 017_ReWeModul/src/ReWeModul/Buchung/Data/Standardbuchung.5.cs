@@ -13,7 +13,6 @@ using WindowsControlLibrary.Misc;
 using FiBuModul;
 using FiBuModul.Base;
 using FiBuModul.Buchhaltung;
-using WindowsControlLibrary.Datenbank;
 using DatensatzToolkit = DatabaseLibrary.Base.DatensatzToolkit;
 
 namespace ReWeModul.Buchung.Data

@@ -12,7 +12,6 @@ namespace ReWeModul.Buchung.Data
 	using System.Data;
 	using System.Data.Odbc;
 	using WindowsControlLibrary.Base;
-	using WindowsControlLibrary.Base.LicenseSystem.License.LicenseLocking;
 	using WindowsControlLibrary.Benutzerverwaltung;
 	using WindowsControlLibrary.Globalization;
 	using WindowsControlLibrary.Interfaces;

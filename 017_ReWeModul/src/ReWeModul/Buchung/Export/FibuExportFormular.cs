@@ -12,27 +12,14 @@ using System.Runtime.InteropServices;
 using CallaTia;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Datenbank;
-using DatabaseLibrary.ExtensionMethods;
 
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.Filter;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Datenbank;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.Datumsangaben;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Dialogfenster;
-using WindowsControlLibrary.Menueauswahl;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.BaseControls.TextBoxen;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.BaseControls.ListViewControl.ColorListViewEventArgs;
-using WindowsControlLibrary.Stellung;
-using WindowsControlLibrary.Belegverwaltung;
-using WindowsControlLibrary.Zahlungsverwaltung;
-using WindowsControlLibrary.EMailVersand;
 
 using Stammdaten;
 using ReWeModul.Textbausteine;

@@ -11,17 +11,10 @@ using ReWeModul.Buchung.Data;
 using ReWeModul.Buchung.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Connections;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Giro;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Menu;
-using WindowsControlLibrary.Mandantenstammdaten;
-using WindowsControlLibrary.Adressverwaltung;
-using WindowsControlLibrary.Importexport;
-using WindowsControlLibrary.Skonto;
 using WährungsModul;
 
 namespace ReWeModul.Buchung.GUI

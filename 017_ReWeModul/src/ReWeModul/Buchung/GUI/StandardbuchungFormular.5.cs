@@ -25,10 +25,8 @@ using WaWi.Vorteilkarte;
 using WaWi.Waren;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.BaseControls.BetragBox;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Menue;
 using WindowsControlLibrary.Misc;
 using WährungsModul;
 

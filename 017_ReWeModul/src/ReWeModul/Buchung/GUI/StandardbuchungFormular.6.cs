@@ -7,7 +7,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.BaseControls.GridControl;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Belege;

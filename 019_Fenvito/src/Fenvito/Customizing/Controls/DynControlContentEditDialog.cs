@@ -10,7 +10,6 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using Fenvito.Berichtsgenerator;
 using WindowsControlLibrary.Globalization;
-using Fenvito.SerializableContracts;
 
 namespace Fenvito.Customizing.Controls
 {

@@ -14,7 +14,6 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
-using Zephir.Interfaces;
 using WindowsControlLibrary.SpecialControls;
 
 namespace Fenvito.Customizing.Controls

@@ -9,7 +9,6 @@ using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Ressourcen;
 using PPS.Einrichtung;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Arbeitskräfte;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Strukturen;

@@ -10,13 +10,11 @@ using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.Events;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.TextHandling.Management.HTML;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 {

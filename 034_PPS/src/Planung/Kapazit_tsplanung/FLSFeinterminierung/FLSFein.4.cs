@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.BaseControls.TabControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BugReporterDialoge;
 using WindowsControlLibrary.Globalization;
@@ -16,7 +15,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.SpecialControls.TreeListView;
-using WindowsControlLibrary.Xml;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 {

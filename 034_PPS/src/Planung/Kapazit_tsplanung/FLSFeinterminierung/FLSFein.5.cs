@@ -8,13 +8,9 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.BugReporterDialoge;
-using WindowsControlLibrary.NPlot;
-using WindowsControlLibrary.Delegates;
 using DatabaseLibrary;
-using DatabaseLibrary.Exceptions;
 using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Constants.Globalization;
-using WindowsControlLibrary.Exceptions;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Tools;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung {
 	/// <summary> 

@@ -10,7 +10,6 @@ using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 using System.Data.SqlClient;
-using WindowsControlLibrary.AccessFindern;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

@@ -11,8 +11,6 @@ using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Dialogs;
-using WindowsControlLibrary.MessageDialog;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

@@ -15,7 +15,6 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
-using WindowsControlLibrary.Base.Events;
 using PPS.Einrichtung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;

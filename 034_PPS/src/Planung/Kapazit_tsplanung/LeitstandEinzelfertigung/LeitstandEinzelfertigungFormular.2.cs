@@ -9,8 +9,6 @@ using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using WaWi.Belege;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.ListViewControl;
-using WindowsControlLibrary.Base.TreeViews;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;

@@ -9,10 +9,6 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Arrangement;
-using WindowsControlLibrary.Box;
-using WindowsControlLibrary.Buttons;
-using WindowsControlLibrary.Dialoge;
 using LVCT = WindowsControlLibrary.ZephirColumnTypes;
 
 using WaWi;

@@ -7,13 +7,9 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.BaseControls.Zeitraumauswahl;
 using WindowsControlLibrary.BugReporterDialoge;
-using WindowsControlLibrary.Datenanzeige;
-using WindowsControlLibrary.Datenanzeige.ExcelExport;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Logging;
-using WindowsControlLibrary.MessageDialogues;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using DatabaseLibrary;
@@ -33,7 +29,6 @@ using WaWi.Warenlager;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using Microsoft.Win32;
 using PPS.Lohn;
-using WindowsControlLibrary.Scripting;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

@@ -13,11 +13,9 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
-using WindowsControlLibrary.Utility;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 using Baugruppen.Controls.Graphviewer;
-using WindowsControlLibrary.Lists;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using WindowsControlLibrary.Globalization;

@@ -15,7 +15,6 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls;
 using static WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItemCollection;
-using WindowsControlLibrary.UtilityClasses.Security;
 using CheckBox = System.Windows.Forms.CheckBox;
 using Control = System.Windows.Forms.Control;
 using ListView = System.Windows.Forms.ListView;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.Enumerations;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.TreeListView;

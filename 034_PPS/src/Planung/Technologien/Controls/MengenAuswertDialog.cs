@@ -5,9 +5,7 @@ namespace PPS.Planung.Technologien.Controls
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using WindowsControlLibrary.Data;
-	using WindowsControlLibrary.Commands;
-	using WindowsControlLibrary.Forms;
+	using DatabaseLibrary;
 	using WindowsControlLibrary.Globalization;
 	using PPS.Archiv;
 	using PPS.Drucken;

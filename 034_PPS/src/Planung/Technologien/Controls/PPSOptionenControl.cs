@@ -13,7 +13,6 @@ using WaWi.Artikel.Optionen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Varianten;
 using WindowsControlLibrary.Globalization;
 using Color=System.Drawing.Color;
 

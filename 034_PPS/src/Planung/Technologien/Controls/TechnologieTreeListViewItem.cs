@@ -8,7 +8,6 @@ using PPS.Artikel;
 using PPS.Ressourcen.Arbeitsplatz;
 using PPS.Einrichtung;
 using DatabaseLibrary;
-using DatabaseLibrary.DAL;
 using PPS.Planung.Technologien.Datastructures;
 using PPS.Planung.Technologien.ParallelTechnologien;
 using PPS.Planung.Kapazitaet.PlanungsItems.ProduktionsPraemisse;

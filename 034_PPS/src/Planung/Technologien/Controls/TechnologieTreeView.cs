@@ -5,7 +5,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Collections;
-using DatabaseLibrary.DataAccessLayer;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using DatabaseLibrary.Misc;
 using DatabaseLibrary.Base;

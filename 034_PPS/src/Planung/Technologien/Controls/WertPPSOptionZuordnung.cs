@@ -5,7 +5,6 @@ using WindowsControlLibrary.SpecialControls.TreeListView;
 using WaWi.Artikel.Optionen;
 using WaWi.Artikel.Artikelstamm;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Textverwaltung;
 using WaWi.Artikel.GlobaleOptionen;
 using DatabaseLibrary;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Util;
 using PPS.Planung.Technologien.Kalkulation.Controls;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Misc;
@@ -14,7 +13,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.ZephirEinrichtung;
 using PPS.Planung.Technologien.Kalkulation;
 using WindowsControlLibrary.Globalization;
-using DatabaseLibrary.Resources;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
 namespace PPS.Planung.Technologien.Kalkulation

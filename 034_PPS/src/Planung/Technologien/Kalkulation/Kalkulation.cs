@@ -11,8 +11,6 @@ using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
-using DatabaseLibrary.Dal.Row;
-using DatabaseLibrary.Dal.Query;
 
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;

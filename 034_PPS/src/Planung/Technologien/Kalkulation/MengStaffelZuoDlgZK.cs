@@ -12,12 +12,7 @@ using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
 using PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
 using PPS.Enumerations;
-using Zephir.Data.Basics;
-using Zephir.Tabs;
-using Zephir.DataGridViewTools;
 using WindowsControlLibrary.Globalization;
-using Zephir.ModuleConnection;
-using Zephir.WinControls;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

@@ -6,7 +6,6 @@ using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using PPS.Planung.Technologien;
-using WindowsControlLibrary.Interface.Bereich;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -1,8 +1,6 @@
 using System;
-using FenvitoToolkit.Helpers.Tools;
 using PPS.Planung.Technologien.Kalkulation;
 using System.Windows.Forms;
-using FenvitoWindowsControl;
 using System.Data;
 using Rendering;
 using WindowsControlLibrary.Globalization;

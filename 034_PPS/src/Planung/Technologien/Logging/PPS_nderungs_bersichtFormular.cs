@@ -7,7 +7,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Data;
+using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 

@@ -2,11 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using DatabaseLibrary;
-using DatabaseLibrary.CommonData;
-using DatabaseLibrary.Dal.Expressions;
-using DatabaseLibrary.Filter;
 using DatabaseLibrary.JSON;
-using DatabaseLibrary.Report.Datasources;
 using PPS.Planung.Fremdlieferanten;
 using WaWi.Artikel.Artikelstamm;
 using WindowsControlLibrary.Base;
@@ -15,9 +11,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using Zephir.AFrontend;
-using Zephir.Localisation;
-using Zephir.TechnologieModul.Technologien;
 namespace PPS.Planung.Technologien.PositionenUndCollections
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using WindowsControlLibrary.PrintManager;
 using WindowsControlLibrary.Globalization;
 using PPS.AnlagenBuchhaltung;
 using PPS.Constants;

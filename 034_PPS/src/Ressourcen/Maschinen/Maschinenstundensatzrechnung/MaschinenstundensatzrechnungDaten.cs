@@ -1,4 +1,3 @@
-using ALBEVO.DataBaseLibrary;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using AnlagenBuchhaltung.AbuEinrichtung;
 using WindowsControlLibrary.Globalization;

@@ -1,6 +1,5 @@
 using System;
 using PPS.Betriebskalender;
-using ALBEVO.DataBaseLibrary;
 using WindowsControlLibrary.Globalization;
 
 namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung

@@ -14,7 +14,6 @@ using System.Drawing.Drawing2D;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using Interfaces;
 
 using WindowsControlLibrary;
 using ProvisionsgruppenModul;

@@ -5,7 +5,6 @@ namespace WaWi.Artikel.Artikelstamm
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using WindowsControlLibrary.Attributes;
     using WindowsControlLibrary.BaseControls;
 
     /// <summary>

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;

@@ -6,7 +6,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Collections;
 using WindowsControlLibrary.Globalization;
 
 namespace WaWi.Artikel.Artikelstamm

@@ -6,7 +6,6 @@ using System.Text;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Messages;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Mandanten;
 using System.Timers;

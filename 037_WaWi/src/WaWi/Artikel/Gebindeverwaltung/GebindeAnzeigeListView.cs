@@ -14,8 +14,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WaWi.Artikel.Lagerverwaltung;
-using DatabaseLibrary.DatenbankKlassen;
-using WindowsControlLibrary.DatenbankKlassen.Einheiten;
 using WaWi.Allgemein.Stammdaten;
 
 namespace WaWi.Artikel.Gebindeverwaltung

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Controls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.LaufendeNummern;

@@ -9,7 +9,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.StaticClasses;
 
 namespace WaWi.Artikel.Gebindeverwaltung
 {

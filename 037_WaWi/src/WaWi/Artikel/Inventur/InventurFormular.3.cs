@@ -14,13 +14,11 @@ using WaWi.Artikel.Inventur.Zusammenfassung;
 using WaWi.Artikel.Inventur.Zuordnung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.BaseControls.SonderControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.ZephirEinrichtung;
-using FormManager = WindowsControlLibrary.FormManager;
 
 namespace WaWi.Artikel.Inventur
 {

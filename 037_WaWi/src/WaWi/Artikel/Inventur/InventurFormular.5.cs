@@ -1,6 +1,5 @@
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.SQL;
 using FiBuModul;
 using System;
 using System.Collections.Generic;

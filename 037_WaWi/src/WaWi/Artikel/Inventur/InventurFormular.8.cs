@@ -10,7 +10,6 @@ using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Buttons;
 using WindowsControlLibrary.Globalization;
 
 namespace WaWi.Artikel.Inventur

@@ -19,21 +19,17 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Printing;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Änderungsverfolgung;
-using WindowsControlLibrary.Base.ZephirSheetContainer;
 using WindowsControlLibrary.Globalization;
 
 using WaWi.JALRONO;
 using WaWi.Artikel.Lagerverwaltung;
 using ProjektModul.Vorgang;
-using Fenvito.Dal.DataAdapters;
 using Fenvito.Dal.Schema;
 using UserTest.Rechte;
 
-using WindowsControlLibrary.Change;
 
 namespace WaWi.Artikel.Inventur
 {

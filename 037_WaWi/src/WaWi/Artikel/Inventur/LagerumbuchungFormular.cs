@@ -16,14 +16,8 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.ControlHelferLib;
-using WindowsControlLibrary.Debitoren;
-using WindowsControlLibrary.Export;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Kreditoren;
-using WindowsControlLibrary.KundenUndArtikelVerwaltung;
 using WindowsControlLibrary.LaufendeNummern;
-using WindowsControlLibrary.Lib_Datenbank.BasisBerechnungen;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
@@ -33,7 +27,6 @@ using Fenvito.Dal.Schema;
 using WaWi.Artikel;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
-using Fenvito.Misc.Lib_Datenbank.BasisDatenbank;
 
 namespace WaWi.Artikel.Inventur
 {

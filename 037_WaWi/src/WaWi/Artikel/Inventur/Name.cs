@@ -13,12 +13,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.LaufendeNummern;
-using WindowsControlLibrary.ControlHelferLib;
-using WindowsControlLibrary.Lib_Datenbank.BasisBerechnungen;
-using WindowsControlLibrary.Debitoren;
-using WindowsControlLibrary.Kreditoren;
-using WindowsControlLibrary.KundenUndArtikelVerwaltung;
-using WindowsControlLibrary.Export;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 using Fenvito.Dal;

@@ -10,10 +10,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WObjects.Artikel.Gemeinsam;
-using WindowsControlLibrary.JahrMonat;
 using WObjects.Artikel.Stammdaten;
-using WindowsControlLibrary.Standardtypen;
-using WindowsControlLibrary.Control.Tools;
 
 namespace WaWi.Artikel.Inventur
 {

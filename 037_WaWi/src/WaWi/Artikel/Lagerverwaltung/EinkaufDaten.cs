@@ -1,5 +1,4 @@
 using DatabaseLibrary;
-using WindowsControlLibrary.Basisdaten;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace WaWi.Artikel.Lagerverwaltung

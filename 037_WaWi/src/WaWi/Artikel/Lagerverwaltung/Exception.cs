@@ -3,7 +3,6 @@ using WaWi.Artikel.Serials;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.UserInfo;
 using WindowsControlLibrary.ZephirEinrichtung;
 
 namespace WaWi.Artikel.Lagerverwaltung

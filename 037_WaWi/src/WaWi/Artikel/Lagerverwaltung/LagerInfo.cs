@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using DatabaseLibrary;
-using DatabaseLibrary.Logger;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

@@ -26,9 +26,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.PaintHandles.Colors;
-using WindowsControlLibrary.PaintHandles.Fonts;
-using WindowsControlLibrary.PaintHandles.Icons;
 using static WaWi.WaWiTools;
 
 namespace WaWi.Artikel.Lieferantenkatalog

@@ -20,20 +20,10 @@ using WaWi._Messagebox__;
 using WaWi.Datenbank;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.BaseControls.TextBox;
-using WindowsControlLibrary.BaseControls.ToolBarControl;
-using WindowsControlLibrary.BaseControls.TreeViewControl;
-using WindowsControlLibrary.CSV;
-using WindowsControlLibrary.Design;
-using WindowsControlLibrary.Farben;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.RigthClickMenue;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.SQMessageBox;
-using WindowsControlLibrary.Timing;
-using WindowsControlLibrary.CSV.CSVText.Delimited;
 using WindowsControlLibrary.SpecialControls;
 
 

@@ -1,6 +1,5 @@
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using WindowsControlLibrary.BaseControls.ProgressControl;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using Stammdaten;
 

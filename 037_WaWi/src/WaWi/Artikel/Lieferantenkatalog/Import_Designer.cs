@@ -16,7 +16,6 @@ using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Addreports.DrawIcons;
 using WindowsControlLibrary.Globalization;
 
 using WaWi.Artikel.Rabatte;

@@ -9,7 +9,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Renderer;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WaWi.Artikel.Artikelstamm;

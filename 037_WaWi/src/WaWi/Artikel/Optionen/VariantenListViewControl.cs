@@ -1,7 +1,6 @@
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
-using DatabaseLibrary.Clients;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WaWi.Artikel.Lagerverwaltung;
 

@@ -6,7 +6,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using DatabaseLibrary.Clients;
 using WaWi.Artikel.Artikelstamm;
 
 namespace WaWi.Artikel.Optionen;

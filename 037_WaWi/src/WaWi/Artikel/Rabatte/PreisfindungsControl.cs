@@ -8,13 +8,10 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WindowsControlLibrary.Dialogs;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Security;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.TableTools.Reporting;
 
 using Stammdaten;
 using Stammdaten.Steuern;

@@ -6,7 +6,6 @@ using WährungsModul;
 using FiBuModul.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
-using DatabaseLibrary.Dal.Querys;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 

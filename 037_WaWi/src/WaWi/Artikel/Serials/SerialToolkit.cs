@@ -9,7 +9,6 @@ using DatabaseLibrary;
 using FormularModul.StandardElements;
 using WaWi.Artikel.Lagerverwaltung;
 using System.Text;
-using WindowsControlLibrary.LocalsPanel;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Einkauf;
 using WaWi.Kundenstamm;

@@ -1,6 +1,4 @@
 using DatabaseLibrary;
-using Zephir.Database.Query;
-using static DatabaseLibrary.ZephirDatabaseCollectionBase;
 
 namespace WaWi.Artikel.Staffeldefinitionen
 {

@@ -7,19 +7,14 @@ using System.Text;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Clone;
-using DatabaseLibrary.Common;
-using DatabaseLibrary.Serializer;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.CustomReports;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WindowsControlLibrary.Tools;
 using WaWi.Artikel.Lagerverwaltung;
 
 namespace WaWi.Artikel.VerkaufStatistik

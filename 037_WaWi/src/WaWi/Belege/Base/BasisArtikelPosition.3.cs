@@ -32,8 +32,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.DB_Controls;
-using WindowsControlLibrary.Formulare;
 using WaWi.Geschäftsprozesse;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;

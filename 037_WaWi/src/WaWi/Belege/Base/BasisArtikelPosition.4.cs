@@ -16,8 +16,6 @@ using FiBuModul.Base;
 using WaWi.Einstellungen;
 using WaWi.BusinessRules;
 using FiBuModul.Base.Constants;
-using WindowsControlLibrary.Exceptions;
-using DatabaseLibrary.Exceptions;
 using WaWi.Belege.Serials.Base;
 using WaWi.Betriebsstellen;
 using WaWi.Foerderung.Lagerverwaltung;

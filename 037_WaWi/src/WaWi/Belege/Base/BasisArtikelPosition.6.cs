@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.ReportSystem.Formatierung;
 using WaWi.Artikel;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
@@ -26,7 +25,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using Buchungssatz = WaWi.Belege.Allgemein.Buchungssatz;
-using FMath = WindowsControlLibrary.Misc.FMath;
+using FMath = WindowsControlLibrary.FMath;
 
 namespace WaWi.Belege.Base;
 

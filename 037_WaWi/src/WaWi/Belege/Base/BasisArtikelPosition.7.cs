@@ -14,8 +14,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.DBCache;
-using WindowsControlLibrary.Dialogs;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.ZephirEinrichtung;

@@ -43,12 +43,10 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.DatenObjekte;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Statusbar;
 // ReSharper disable SuggestBaseTypeForParameter
 
 namespace WaWi.Belege.Base

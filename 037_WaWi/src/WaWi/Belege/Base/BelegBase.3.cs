@@ -1,5 +1,4 @@
 using DatabaseLibrary;
-using DatabaseLibrary.Attributes;
 using DatabaseLibrary.Base;
 using FormularModul;
 using System;

@@ -32,7 +32,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Sicherheit;
 using FiBuModul.Zahlungsbedingungen;
 
 namespace WaWi.Belege.Base

@@ -19,19 +19,11 @@ using WaWi.Belege.Interfaces;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using WindowsControlLibrary.TreeViewExt;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Bundles.Freeware_SerialportLib;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WindowsControlLibrary.Datev.Gemeinsames;
-using WindowsControlLibrary.Datev.Datevmanager;
-using WindowsControlLibrary.Datev.XML;
-using WindowsControlLibrary.Datev.Datevexport;
-using WindowsControlLibrary.StartupLicence;
-using WindowsControlLibrary.LicenceServer.ObjektLizenzierung;
 
 namespace WaWi.Belege.Base
 {

@@ -9,8 +9,6 @@ using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.SimpleDB;
-using DatabaseLibrary.Provider.Oledb;
 using FiBuModul.Objekte;
 using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 using WaWi.Artikel.Lieferantenkatalog;
@@ -27,9 +25,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Artikelverwaltung;
-using WindowsControlLibrary.Preise;
-using WindowsControlLibrary.Quantity;
 using WaWi.Geschäftspartner.Verkäufer;
 using WindowsControlLibrary.Base.Helper;
 

@@ -19,11 +19,8 @@ namespace WaWi.Belege.Base
     using WindowsControlLibrary;
     using WindowsControlLibrary.Belege;
     using WindowsControlLibrary.Benutzerverwaltung;
-    using WindowsControlLibrary.Dialogs;
-    using WindowsControlLibrary.Filtering;
     using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary.Interfaces;
-    using WindowsControlLibrary.Literals;
     using WindowsControlLibrary.Misc;
     using WindowsControlLibrary.SpecialControls;
     using WindowsControlLibrary.SpecialControls.Einheiten;

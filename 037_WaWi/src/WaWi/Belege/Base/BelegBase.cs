@@ -38,20 +38,15 @@ using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.Ansprechpartner;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
 using WindowsControlLibrary;
-using WindowsControlLibrary.AddOn;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.Dal;
-using WindowsControlLibrary.Base.Exceptions;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Änderungsverfolgung;
-using WindowsControlLibrary.Dialogs;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Positionsprovider;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WährungsModul;
 using Fenvito.Dal;
@@ -59,7 +54,6 @@ using Fenvito.Dal.Schema;
 using WaWi.Banking.Zahlung;
 using WaWi.Belege.Exceptions.Übergang;
 using WaWi.Belege.BaseGUI.Controls;
-using DatabaseLibrary.SchemaUtils.Query;
 using FiBuModul.Betrag.Währungen;
 using FiBuModul.MWSt.Erlöskonten;
 using FiBuModul.MWSt.Steuerschlüssel;
@@ -78,8 +72,6 @@ using WaWi.Belege.WaWiEinrichtung.Belegtypen.Abwicklungstabelle;
 using WaWi.Datev;
 using WaWi.Geschäftspartner.Anlagengeschaeft;
 using WaWi.Logistik;
-using WindowsControlLibrary.Base.Struktur.Kommunikation;
-using WindowsControlLibrary.Belege.BelegTypXMLHandling;
 
 namespace WaWi.Belege.Base
 {

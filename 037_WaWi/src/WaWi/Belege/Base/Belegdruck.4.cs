@@ -21,15 +21,10 @@ using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Entitäten;
-using WindowsControlLibrary.Geschäftspartner;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Steuern;
-using WindowsControlLibrary.Steuern.Steuerdefinition;
 using PersonalStammdaten = Stammdaten.Mitarbeiter.Mitarbeiter;
-using static WindowsControlLibrary.Base.Enums;
 using WaWi.Belege.Einkauf;
 using WaWi.Belege;
 

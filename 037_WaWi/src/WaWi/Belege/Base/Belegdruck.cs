@@ -16,7 +16,6 @@ using WaWi.Belege.Zugferd;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.ErrorTools;
 using WindowsControlLibrary.Globalization;
 using WährungsModul;
 using CallaTia;

@@ -3,7 +3,6 @@ namespace WaWi.Belege.Base
 	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     using DatabaseLibrary;
     using DatabaseLibrary.Base;
-    using DatabaseLibrary.datetime;
     using FiBuModul.Base;
     using FiBuModul.Bonitaet;
     using FiBuModul.FiBuEinrichtung;

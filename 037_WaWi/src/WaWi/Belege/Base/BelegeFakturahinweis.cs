@@ -7,10 +7,8 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Lookup;
 
 using DatabaseLibrary;
-using WindowsControlLibrary.Report;
 using WindowsControlLibrary.Belege;
 using WaWi.Belege.Interfaces;
 

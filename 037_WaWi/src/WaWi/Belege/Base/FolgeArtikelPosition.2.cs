@@ -19,13 +19,11 @@ using WaWi.Stückliste;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Forms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Controlling;
 
 using WaWi.Artikel;
 using WaWi.Artikel.Interfaces;

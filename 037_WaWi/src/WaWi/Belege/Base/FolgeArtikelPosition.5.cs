@@ -19,7 +19,6 @@ using WaWi.ObjectPersonalization.ArticleBacklink;
 using WaWi.ObjectPersonalization.Formular;
 using WaWi.Stammdaten.Dokumentenverwaltung;
 using WaWi.Systemmodul.Betriebskalender;
-using WindowsControlLibrary.Allgemein;
 using WaWi.Artikel.Artikelpreise;
 using WaWi.Artikel.Gebindeverwaltung;
 using WaWi.Artikel.Lagerverwaltung;

@@ -2,7 +2,6 @@ using WaWi.Belege.Interfaces;
 using System.Windows.Forms;
 using System.Net.Mail;
 using System.Net.NetworkInformation;
-using DatabaseLibrary.Sprachen;
 using System.Collections.ObjectModel;
 
 namespace WaWi.Belege.Base

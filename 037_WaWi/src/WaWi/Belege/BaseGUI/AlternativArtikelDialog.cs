@@ -7,9 +7,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Benutzeroberfläche;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Stammdaten;
 
 using WaWi.Belege.Interfaces;
 using WaWi.Artikel.Lagerverwaltung;

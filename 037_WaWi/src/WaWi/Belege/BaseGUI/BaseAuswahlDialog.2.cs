@@ -13,7 +13,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Configuration;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
@@ -24,7 +23,6 @@ using ProjektModul.Projekte;
 
 using Stammdaten.Artikel;
 
-using DateTimeTool = WindowsControlLibrary.Misc.DateTimeTool;
 
 using WaWi.Belege.Artikelstamm;
 using WaWi.Belege.Base;

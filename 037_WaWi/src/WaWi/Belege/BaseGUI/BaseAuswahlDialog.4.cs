@@ -18,14 +18,8 @@ using WaWi.Belege.Verkauf;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.DataGridViewControls;
-using WindowsControlLibrary.DataGridViewControls.DataGridViewColumns;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Payment;
-using WindowsControlLibrary.Rundung;
-using WindowsControlLibrary.Units;
-using ZSIntArray = WindowsControlLibrary.Payment.ZSIntArray;
 
 namespace WaWi.Belege.BaseGUI
 {

@@ -28,8 +28,6 @@ using WaWi.Warenkorb;
 using WaWi.Warenkorb.Position;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.DBCombos.Ansichtsdefinition;
-using WindowsControlLibrary.Exceptions;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

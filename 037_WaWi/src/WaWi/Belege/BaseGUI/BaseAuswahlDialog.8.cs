@@ -1,4 +1,3 @@
-using DatabaseLibrary.CodeDatabase;
 using System.Net.Mail;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;

@@ -20,7 +20,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using ZephirHelpers;
 using CallaTia;
 using ZUGFeRD_XRechnung;
 using static WindowsControlLibrary.Belege.BelegTyp;

@@ -11,16 +11,10 @@ using WaWi.Belege.GUI;
 using WaWi.Datanorm.ExportBeleg;
 using WindowsControlLibrary.Base;
 using DatabaseLibrary;
-using DatabaseLibrary.DatenTabelle;
-using DatabaseLibrary.Datenbank;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Tabelle;
-using WindowsControlLibrary.Reporting;
 using WindowsControlLibrary.Belege;
-using WindowsControlLibrary.Butler;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Toolkits;
 using FiBuModul.Steuerschlüssel;
 using FiBuModul.FiBuEinrichtung;
 using Stammdaten.Adressen.AnsprechPartner;
@@ -30,20 +24,11 @@ using Stammdaten.Geschäftspartner;
 using Stammdaten.Lager;
 using Stammdaten.Einstellungen;
 
-using WindowsControlLibrary.BaseControls.Webbrowser;
-using WindowsControlLibrary.BaseControls.FullRowSelect;
-using WindowsControlLibrary.BaseControls.UserNavigation;
-using WindowsControlLibrary.BaseControls.DatabaseComboBox;
-using WindowsControlLibrary.BaseControls.EnumComboBox;
-using WindowsControlLibrary.DateTimePicker;
-using WindowsControlLibrary.BaseControls.TabPagenControl;
-using WindowsControlLibrary.BaseControls.TreeViewControl;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Interop;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.BaseControls.Data;
 
 #endregion
 

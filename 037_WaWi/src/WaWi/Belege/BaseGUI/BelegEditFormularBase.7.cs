@@ -9,11 +9,7 @@ using System.Windows.Forms.VisualStyles;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Collections;
-using DatabaseLibrary.Crypting;
-using DatabaseLibrary.FtpEx;
 using DatabaseLibrary.Misc;
-using DatabaseLibrary.Server;
 
 
 using FiBuModul;
@@ -21,22 +17,14 @@ using FiBuModul.FiBuEinrichtung;
 using FiBuModul.FiBuLib;
 
 using WindowsControlLibrary.AnschriftControls;
-using WindowsControlLibrary.Artikeldaten;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.DokumentenManagementSystem;
-using WindowsControlLibrary.Exports;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.OhneTagShortcuts;
-using WindowsControlLibrary.Printing;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Steuern;
-using WindowsControlLibrary.Waehrung;
 using WährungsModul;
-using WindowsControlLibrary.Zinseinrichtung;
 
 using FormularModul;
 using FormularModul.Drucken;

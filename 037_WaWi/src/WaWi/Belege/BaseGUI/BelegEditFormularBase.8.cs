@@ -13,9 +13,6 @@ using WaWi.Belege.Interfaces;
 using WindowsControlLibrary.Misc;
 using WaWi.Artikel.DetailsGUI;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Positionen.PositionsDialog;
-using WindowsControlLibrary.WordGenerator;
-using WindowsControlLibrary.Schlauches;
 
 
 namespace WaWi.Belege.BaseGUI

@@ -12,13 +12,11 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 using WaWi.Belege.ImportExport;
 using DatabaseLibrary;
-using WindowsControlLibrary.Formulare;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WaWi.Belege.Verkauf;
 using WaWi.Belege.GAEB;
-using WindowsControlLibrary.Printing;
 
 namespace WaWi.Belege.BaseGUI
 {

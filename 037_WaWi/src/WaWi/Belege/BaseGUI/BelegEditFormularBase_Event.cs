@@ -34,16 +34,10 @@ using WaWi.Einkauf;
 using WaWi.RechnungsprüfungUndVerbindlichkeitenbuchung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.BelegeListen.MultiEditHelper;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.DBTools;
-using WindowsControlLibrary.Forms;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Logistik.ListviewItems;
-using WindowsControlLibrary.Logistik.Produktion;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Steuern;
 using Zeiterfassung;
 
 namespace WaWi.Belege.BaseGUI

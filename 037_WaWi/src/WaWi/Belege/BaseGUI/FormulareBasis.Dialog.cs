@@ -57,7 +57,6 @@ using WaWi.Belege.Einkauf.Sammelrechnung;
 using WaWi.Belege.Einkauf.Sammelrechnung.Kolumbien;
 using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.Misc;
-using DatabaseLibrary.Properties;
 
 namespace WaWi.Belege.BaseGUI
 {

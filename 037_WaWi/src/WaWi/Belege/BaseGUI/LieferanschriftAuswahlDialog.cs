@@ -4,17 +4,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using WindowsControlLibrary.BaseControls.Buttons;
-using WindowsControlLibrary.Controlling;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Bilder;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.BaseControls.TabelLink;
-using WindowsControlLibrary.PopUpFenster;
-using WindowsControlLibrary.Statics;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Basistypen;
-using DatabaseLibrary.DatenConnector;
 using WaWi.Belege.Allgemein;
 using WaWi.Belege.Interfaces;
 using Stammdaten.AllgemeineStammdaten;

@@ -5,23 +5,16 @@ using System.Data.SqlClient;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Base.DBtableFieldController;
 using DatabaseLibrary.Parameter;
-using DatabaseLibrary.Res;
-using DatabaseLibrary.Services;
-using DatabaseLibrary.SqlQuery;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Base.Filter;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Controller;
-using WindowsControlLibrary.Persistency;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.ZephirEinrichtung;
 

@@ -12,7 +12,6 @@ using System.Windows;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WaWi;
 using System.Resources;
-using WindowsControlLibrary.Systemproperties;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace WaWi.Belege.GAEB

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using WindowsControlLibrary.Objektverwaltung;
 
 namespace WaWi.Belege.GAEB
 {

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using WindowsControlLibrary.Objektverwaltung;
 
 namespace WaWi.Belege.GAEB
 {

@@ -11,7 +11,6 @@ using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using WährungsModul;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Adressen;
 using FiBuModul.Zahlungsbedingungen;
 
 using WindowsControlLibrary.AnschriftControls;

@@ -22,7 +22,6 @@ using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.Ansprechpartner;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
 using WaWi.Stückliste;
-using WindowsControlLibrary.Artikel;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.JSON;
-using DatabaseLibrary.KDABank;
-using DatabaseLibrary.SQL;
 using CallaTia;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Belege.AbrechnungsModus;
@@ -30,7 +28,6 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WaWi.Belege.BelegVersand;
-using WindowsControlLibrary.Reports;
 
 namespace WaWi.Belege.Kommissionierlisten
 {

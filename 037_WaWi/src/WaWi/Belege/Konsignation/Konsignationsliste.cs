@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Ex;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Steuerschlüssel;
 using ProjektModul.Auftragsverwaltung;

@@ -11,7 +11,6 @@ using WaWi.Belege.Interfaces;
 using WaWi.Textbausteine;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
-using WindowsControlLibrary.Grid;
 using WindowsControlLibrary.Misc;
 using WaWi.WSRechnungErstellen;
 

@@ -25,7 +25,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BugReporterDialoge;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Interfaces.InterfaceTools;
 using WindowsControlLibrary.Misc;
 using Stammdaten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;

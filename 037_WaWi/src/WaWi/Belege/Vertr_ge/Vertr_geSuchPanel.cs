@@ -13,7 +13,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interop;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Validation;
 
 namespace WaWi.Belege.Verträge
 {

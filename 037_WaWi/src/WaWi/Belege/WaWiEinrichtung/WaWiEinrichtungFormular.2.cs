@@ -15,7 +15,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using ZephirTypes;
 
 
 namespace WaWi.Belege.WaWiEinrichtung

@@ -1,5 +1,4 @@
 using WindowsControlLibrary.AnschriftControls;
-using WindowsControlLibrary.Interfaces.Personen;
 using Fenvito.Personen;
 
 namespace WaWi.Geschäftspartner.Ansprechpartner

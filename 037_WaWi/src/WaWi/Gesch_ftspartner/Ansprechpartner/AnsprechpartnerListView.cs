@@ -12,7 +12,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.AnschriftControls.Land;
 using System.Drawing;
 
 namespace WaWi.Geschäftspartner.Ansprechpartner

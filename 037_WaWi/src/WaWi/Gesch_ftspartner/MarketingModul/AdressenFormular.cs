@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.Helpers;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -12,7 +11,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul.Base;
 
 using WaWi.Geschäftspartner.TermineControl;
-using WindowsControlLibrary.Base.BaseControls;
 
 namespace WaWi.Geschäftspartner.MarketingModul
 {

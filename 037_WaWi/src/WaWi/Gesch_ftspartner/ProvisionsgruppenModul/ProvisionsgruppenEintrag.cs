@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Datatypes;
-using WindowsControlLibrary.Dialogs;
 using WindowsControlLibrary.Globalization;
 
 using WaWi.Stammdaten.Währungsmodul;

@@ -10,7 +10,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.BaseForms;
 using System.Data.SqlTypes;
 
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul

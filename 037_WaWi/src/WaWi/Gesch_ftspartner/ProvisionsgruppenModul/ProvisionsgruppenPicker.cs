@@ -6,7 +6,6 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using ZephirUtils;
 
 #endregion Namespaces
 

@@ -1,14 +1,12 @@
 using System;
 using System.Text;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Base.ProzessForms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using WaWi.Kalkulation.ProjektModul;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using WindowsControlLibrary.Base.Druckvorlagenverwaltung;
 
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 {

@@ -6,14 +6,11 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Kontenplan;
 
 using FormularModul.Abrechnung;
 
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Controls;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Dialogs;
 using WindowsControlLibrary.Globalization;
 
 using Stammdaten;

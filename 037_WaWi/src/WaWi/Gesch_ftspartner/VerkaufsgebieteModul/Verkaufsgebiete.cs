@@ -6,7 +6,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.ReportUtils;
 
 namespace WaWi.Geschäftspartner.VerkaufsgebieteModul;
 

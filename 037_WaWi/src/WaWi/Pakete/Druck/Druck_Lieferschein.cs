@@ -2,7 +2,6 @@ using WindowsControlLibrary.Base;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
-using Interfaces;
 using DatabaseLibrary;
 using System.Data;
 using WindowsControlLibrary;

@@ -10,13 +10,9 @@ using DatabaseLibrary.Base;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Nachrichten;
-using WindowsControlLibrary.Ressourcenbereitstellung;
-using WindowsControlLibrary.Ressourcenbereitstellung.RessourcenbelegungVariants;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Base.Planung;
 
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien.PositionenUndCollections;

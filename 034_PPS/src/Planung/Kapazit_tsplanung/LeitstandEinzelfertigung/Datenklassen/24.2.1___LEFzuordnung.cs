@@ -21,7 +21,6 @@ using System.Linq;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Interfaces;
-using WindowsControlLibrary.Kalender;
 using WindowsControlLibrary.Misc;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen

@@ -14,7 +14,6 @@ using PPS.Stammdaten;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Texterstellung;
 using WindowsControlLibrary;
 using TextModul;
 

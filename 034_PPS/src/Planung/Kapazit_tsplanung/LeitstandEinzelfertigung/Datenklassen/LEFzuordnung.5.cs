@@ -1,5 +1,4 @@
 using DatabaseLibrary;
-using DatabaseLibrary.Arbeitszeitmodell.Dataklasses.AZM_Zeitkontierung;
 using DatabaseLibrary.Base;
 using PPS.Betriebskalender.Dataklasses.BK_ErfassungsRaster;
 using PPS.Fertigungsaufträge;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WindowsControlLibrary.Misc.Timing;
 using IDataReader = System.Data.IDataReader;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;

@@ -3,7 +3,6 @@ using System;
 using System.Windows.Forms;
 
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.BaseControls.BaseButtons;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;

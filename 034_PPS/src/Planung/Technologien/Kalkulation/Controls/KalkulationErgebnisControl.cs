@@ -12,7 +12,7 @@ using WindowsControlLibrary.SpecialControls.TreeListView;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using Globalization = WindowsControlLibrary.Globalization;
 using Strukturen = WindowsControlLibrary.Strukturen;
-using Währungen = WindowsControlLibrary.Währungen;
+using Währungen = WährungsModul;
 using FenvitoEinrichtung = WindowsControlLibrary.FenvitoEinrichtung;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls

@@ -4,7 +4,6 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using WindowsControlLibrary.Base;
-	using WindowsControlLibrary.LicenseSystem;
 	using WindowsControlLibrary.Benutzerverwaltung;
 	using WindowsControlLibrary.Globalization;
 

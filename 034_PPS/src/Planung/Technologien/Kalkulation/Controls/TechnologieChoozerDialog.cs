@@ -11,7 +11,6 @@ using WaWi.Artikel.Rabatte;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Datenbank;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using PPS.Einrichtung;
@@ -26,13 +25,11 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using Misc.Verbindungen;
-using String=WindowsControlLibrary.Misc.String;
 using WindowsControlLibrary.SpecialControls;
 using DatenbankStruktur;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 using RelationenVerwaltung;
 using Control = System.Windows.Forms.Control;
-using Timer = WindowsControlLibrary.Misc.Timer;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls
 {

@@ -9,12 +9,10 @@ using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Datenklassen;
 using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Forms;
 
 using PPS.Planung.Technologien.Kalkulation.Datenklassen.KalkEinkaufspreisGrundlagen;
 

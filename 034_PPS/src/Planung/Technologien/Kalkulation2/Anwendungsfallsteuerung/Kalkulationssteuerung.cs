@@ -4,11 +4,9 @@ using PPS.Planung.Technologien.Kalkulation2.Dialogsteuerung;
 using PPS.Planung.Technologien.Kalkulation2.Collections;
 
 using WindowsControlLibrary.Globalization;
-using Zephir.Exceptions;
 
 using WindowsControlLibrary;
-using WindowsControlLibrary.Data;
-using WindowsControlLibrary.Statistik;
+using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

@@ -1,7 +1,7 @@
 using System;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {

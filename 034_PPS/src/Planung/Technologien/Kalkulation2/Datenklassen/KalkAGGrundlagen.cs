@@ -8,7 +8,6 @@ using PPS.Planung.Technologien.Kalkulation;
 using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Data;
 using WindowsControlLibrary.Globalization;
-using Zephir.Base;
 using WindowsControlLibrary;
 using ArtikelModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;

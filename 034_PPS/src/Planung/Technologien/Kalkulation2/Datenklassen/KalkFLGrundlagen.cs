@@ -7,7 +7,6 @@ using System.Data;
 using System.Collections.Generic;
 
 using DatabaseLibrary;
-using Zephir.Base;
 using ArtikelModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls.Einheiten;

@@ -8,7 +8,6 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen
     using WindowsControlLibrary.Benutzerverwaltung;
     using DatabaseLibrary;
     using DatabaseLibrary.Dal;
-    using DatabaseLibrary.DataAccessWrapper;
     using PPS.Enumerations;
     using PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGrundlagen;
     using System;

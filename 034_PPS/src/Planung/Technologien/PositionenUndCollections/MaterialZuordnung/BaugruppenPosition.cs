@@ -1,16 +1,13 @@
 using System;
 using System.Collections;
 using System.Data;
-using Zephir.Data.Setup.Table_Description.Serialisierung;
 using WindowsControlLibrary.Globalization;
-using Appearance = Zephir.Data.Setup.Table_Description.Serialisierung.Appearance;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Enumerations;
-using WindowsControlLibrary.Core.Globalization;
 using WindowsControlLibrary.Interfaces;
 using PPS.Planung.Technologien;
 using PPS.Planung.Arbeitsgänge;

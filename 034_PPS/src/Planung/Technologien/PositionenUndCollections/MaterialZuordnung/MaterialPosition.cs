@@ -7,7 +7,6 @@ using WaWi.Geschäftspartner;
 using WaWi.Stückliste;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using WindowsControlLibrary.Base.EntityFramework;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.ZephirEinrichtung;
 using PPS.Enumerations;

@@ -3,7 +3,6 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Materialbewirtschaftung.Artikelstamm;
 
 namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 {	

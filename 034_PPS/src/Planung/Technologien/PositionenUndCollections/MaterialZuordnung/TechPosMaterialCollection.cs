@@ -2,7 +2,6 @@ using System;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Materialbewirtschaftung.Artikelstamm;
 
 namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 {

@@ -1,5 +1,4 @@
 using System;
-using WindowsControlLibrary.FormControls;
 using FiBuModul.Base;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using System.Data;
-using WindowsControlLibrary.DokumentenManagment;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
-using DatabaseLibrary.Datenbank_Tools;
-using DatabaseLibrary.Ereignisse;
 
 namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 {

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.ZephirVCS;
 
 namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 {

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using DatabaseLibrary.Datenbank_Tools;
-using DatabaseLibrary.Ereignisse;
 
 namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 {

@@ -3,27 +3,11 @@ using System.Data;
 using FrameworkTools;
 using DatabaseLibrary;
 using System.Windows.Forms;
-using WindowsControlLibrary.Stammdaten;
-using WindowsControlLibrary.Stammdaten.Localize;
 using Windows.ucKontakt;
-using WindowsControlLibrary.Ereignisplaner;
-using WindowsControlLibrary.EreignisplanerA;
-using WindowsControlLibrary.Stammdaten.Zip_Code;
-using ZephirEnumeratorLibrary;
-using WindowsControlLibrary.Projektverwaltung.Info;
-using WindowsControlLibrary.Stammdaten.KontaktBankverbindung;
-using WindowsControlLibrary.Stammdaten.LieferantenBankverbindung;
-using WindowsControlLibrary.Stammdaten.MitarbeiterBankverbindung;
 using WaWi.Eigenschaften.ArtikelEigenschaften;
 using WaWi.Artikel.Bestellung.Retourenaufruf;
-using WindowsControlLibrary.Lieferant;
-using WindowsControlLibrary.Stammdaten.Lieferant;
-using WindowsControlLibrary.Zusatzangebot;
 using WaWi.Artikel.Bestellung;
-using WindowsControlLibrary.Projektverwaltung.Aktion;
-using WindowsControlLibrary.Projektverwaltung.Kritischer_Pfad;
 using WaWi.Eigenschaften;
-using ZephirBusinessRules;
 
 
 namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck

@@ -4,14 +4,8 @@ using System.Text;
 using System.Data;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using DatabaseLibrary.DataAccess.Repositories;
-using DatabaseLibrary.Services;
-using ZephirUtils;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
-using WindowsControlLibrary.Dialoge;
-using WindowsControlLibrary.Eingabe;
-using WindowsControlLibrary.Tabellen;
 
 namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 {

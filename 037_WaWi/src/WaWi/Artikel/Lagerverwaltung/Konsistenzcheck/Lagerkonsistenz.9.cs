@@ -13,7 +13,6 @@ using WaWi.Artikel.Lagerverwaltung.Neu;
 using WaWi.Einstellungen;
 using WaWi.Labels.LabelManager;
 using DatabaseLibrary;
-using WindowsControlLibrary.Exception;
 using Label = System.Windows.Forms.Label;
 
 namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck

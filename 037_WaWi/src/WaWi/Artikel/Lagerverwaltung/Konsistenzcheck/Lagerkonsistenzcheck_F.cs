@@ -9,7 +9,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.Tools.Persistence;
 using WaWi.DataObjects;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung.ZephirWrapping;

@@ -3,8 +3,6 @@ using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WindowsControlLibrary.Compatibility;
-using WindowsControlLibrary.Forms;
 using WindowsControlLibrary.Globalization;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;

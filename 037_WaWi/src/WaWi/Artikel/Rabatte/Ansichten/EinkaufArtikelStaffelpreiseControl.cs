@@ -9,7 +9,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WaWi.Stammdaten;
 
-using WindowsControlLibrary.BaseControls.Panels;
 using WindowsControlLibrary.Misc;
 
 namespace WaWi.Artikel.Rabatte.Ansichten

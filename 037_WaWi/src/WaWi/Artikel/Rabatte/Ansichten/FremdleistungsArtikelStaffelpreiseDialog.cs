@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using WaWi.Artikel.Artikelstamm;
 using DatabaseLibrary;
 using FiBuModul.Base;
-using WindowsControlLibrary.Base.Enums;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;

@@ -9,7 +9,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Security;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Kundenkatalog;
 using WindowsControlLibrary.BaseControls.ListViewControl;

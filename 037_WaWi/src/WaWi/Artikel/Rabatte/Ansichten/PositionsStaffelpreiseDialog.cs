@@ -9,8 +9,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Security;
-using AnzeigeFilter=WindowsControlLibrary.BaseControls.AnzeigeFilter;
+using AnzeigeFilter=WaWi.Artikel.Rabatte.AnzeigeFilter;
 using WindowsControlLibrary.Belege;
 namespace WaWi.Artikel.Rabatte.Ansichten {
   public partial class PositionsStaffelpreiseDialog : RabattDialog {

@@ -7,7 +7,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.Security;
 using WaWi.Geschäftspartner;
 using FiBuModul.Base;
 using WaWi.Artikel.Rabatte.DAL;

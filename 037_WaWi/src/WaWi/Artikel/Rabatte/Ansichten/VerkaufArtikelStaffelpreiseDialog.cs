@@ -16,7 +16,6 @@ using WindowsControlLibrary.BaseControls;
 using WaWi.Artikel.Artikelstruktur;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.GeschäftspartnerControls;
 using WindowsControlLibrary.KategorienControls;
 
 namespace WaWi.Artikel.Rabatte.Ansichten

@@ -17,7 +17,6 @@ using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Emun_Interfaces;
 
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.Datenbankverbindung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;

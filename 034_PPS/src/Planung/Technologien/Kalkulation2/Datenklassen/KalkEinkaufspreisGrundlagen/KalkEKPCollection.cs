@@ -3,7 +3,7 @@ using System.Collections;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
 using WindowsControlLibrary.Benutzerverwaltung;
-using Zephir.Base;
+using WindowsControlLibrary.Base;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGrundlagen {
 	/// <summary>
