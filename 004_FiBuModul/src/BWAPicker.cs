@@ -1,4 +1,5 @@
 using WindowsControlLibrary.Base;
+using FiBuModul.AuswertungsAufbau.BWA;
 using System;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary;

@@ -1,4 +1,5 @@
 using System;
+using FiBuModul.AuswertungsAufbau.Bilanz;
 using WindowsControlLibrary.Misc;
 using System.ComponentModel;
 using System.Drawing;
@@ -6,6 +7,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul

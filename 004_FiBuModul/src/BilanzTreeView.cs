@@ -23,7 +23,7 @@ namespace FiBuModul
 		/// AfterEdit all overwrite it.
 		/// </summary>
 		private FiBuModul.Bilanzposition aktPosition;
-		private WindowsControlLibrary.BilanzSeite seite;
+		private FiBuModul.Base.BilanzSeite seite;
 		private System.Windows.Forms.ContextMenu context;
 		private System.Windows.Forms.MenuItem menuNeuerBereich;
 		private System.Windows.Forms.MenuItem menuNeu;
@@ -223,7 +223,7 @@ namespace FiBuModul
 		/// <summary>
 		/// Write-only. The value is passed to every position created by InsertNode.
 		/// </summary>
-		public WindowsControlLibrary.BilanzSeite Seite
+		public FiBuModul.Base.BilanzSeite Seite
 		{ 
 		 set 
 		{

@@ -1,6 +1,8 @@
 using System;
+using FiBuModul.AuswertungsAufbau.Bilanz;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;

@@ -4,6 +4,7 @@ using System.Text;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 using System.Data;
 using DatabaseLibrary.Base;

@@ -25,9 +25,9 @@ namespace FiBuModul
         public Decimal KreditAuskunft;
         public string Liefererf;
         public string Zahlungserf;
-        public WindowsControlLibrary.GeschäftspartnerTyp geschäftspartnerTyp;
+        public FiBuModul.Base.GeschäftspartnerTyp geschäftspartnerTyp;
 
-        public Bonitaet(WindowsControlLibrary.GeschäftspartnerTyp geschäftspartnerTyp)
+        public Bonitaet(FiBuModul.Base.GeschäftspartnerTyp geschäftspartnerTyp)
         {
             user = User.Current;
             dbConn = user.Datenbankverbindung;
@@ -46,9 +46,9 @@ namespace FiBuModul
             // A new customer takes the limit of the record linked to KundenID 1, and a new
             // supplier the one linked to KundenID 2. Any other partner type keeps the decimal
             // default of 0.
-            if (geschäftspartnerTyp == WindowsControlLibrary.GeschäftspartnerTyp.Kunde)
+            if (geschäftspartnerTyp == FiBuModul.Base.GeschäftspartnerTyp.Kunde)
                 Kreditlimit = Convert.ToDecimal(dbConn.gettext("select b.fpKreditlimit from bonitaet b Join kunden k ON k.BoniID = b.BoniID where k.KundenID = 1"));
-            else if (geschäftspartnerTyp == WindowsControlLibrary.GeschäftspartnerTyp.Lieferant)
+            else if (geschäftspartnerTyp == FiBuModul.Base.GeschäftspartnerTyp.Lieferant)
                 Kreditlimit = Convert.ToDecimal(dbConn.gettext("select b.fpKreditlimit from bonitaet b Join kunden k ON k.BoniID = b.BoniID where k.KundenID = 2"));
             KreditAuskunft = new Decimal(0, 0, 0, false, (byte)2);
             UmsatzJahr = "";

@@ -6,6 +6,7 @@ namespace FiBuModul
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using WindowsControlLibrary;
+using FiBuModul.Base;
 	using WindowsControlLibrary.Benutzerverwaltung;
 
 	/// <summary>

@@ -7,6 +7,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -728,7 +729,7 @@ namespace FiBuModul
 						+ fibuParameter.DateBeginnJahr.Month + " AND " + fibuParameter.DateEndeJahr.Month,
 						new Parameter("eStatus",BPStatus.Kein.ID),
 						new Parameter("bGesperrt",true),
-						new Parameter("eJahresabschluss",WindowsControlLibrary.Jahresabschluss.Vorläufig)
+						new Parameter("eJahresabschluss",FiBuModul.Base.Jahresabschluss.Vorläufig)
 						);
 
 					//Erstellen des Folgejahres
@@ -762,7 +763,7 @@ namespace FiBuModul
 				+ jahr.DateBeginn.Year + " AND " + jahr.DateEnde.Year 
 				+ " AND Monat BETWEEN "
 				+ jahr.DateBeginn.Month + " AND " + jahr.DateEnde.Month,
-				new Parameter("eJahresabschluss",WindowsControlLibrary.Jahresabschluss.Endgültig),
+				new Parameter("eJahresabschluss",FiBuModul.Base.Jahresabschluss.Endgültig),
 				new Parameter("bGesperrt",true)
 				);
 

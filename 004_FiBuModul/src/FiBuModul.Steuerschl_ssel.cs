@@ -8,6 +8,7 @@ using System.Data.SqlClient;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.LaufendeNummern;
 
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -3,6 +3,7 @@ using System.Text;
 using WindowsControlLibrary.Globalization;
 using System.Resources;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;

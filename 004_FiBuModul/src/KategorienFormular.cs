@@ -1,4 +1,5 @@
 using System;
+using FiBuModul.FiBuEinrichtung;
 using WindowsControlLibrary.Misc;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
@@ -12,6 +13,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.KategorienControls;
 
 
@@ -28,7 +30,7 @@ namespace FiBuModul {
 
     private KategorienSuchPanel ucSuchPanel;
     private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
-    private WindowsControlLibrary.KontenKategorie aktPosition;
+    private FiBuModul.Base.KontenKategorie aktPosition;
 
 
     //---------------------------------------------------------------------------

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 

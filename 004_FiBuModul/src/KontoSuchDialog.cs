@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
 namespace FiBuModul

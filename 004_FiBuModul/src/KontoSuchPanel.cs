@@ -1,4 +1,5 @@
 using WindowsControlLibrary.BaseControls.ListViewControl;
+using FiBuModul.FiBuEinrichtung;
 using WindowsControlLibrary.BaseControls;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
@@ -10,6 +11,7 @@ using System.Drawing;
 
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.AnschriftControls;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -526,9 +528,9 @@ namespace FiBuModul
 				return;
 
 			if (typ == GeschäftspartnerTyp.Kunde)
-				KontoArt = WindowsControlLibrary.KontoArt.Kunde;
+				KontoArt = FiBuModul.Base.KontoArt.Kunde;
 			else
-				KontoArt = WindowsControlLibrary.KontoArt.Lieferant;
+				KontoArt = FiBuModul.Base.KontoArt.Lieferant;
 
 			string Felder = " select Nummer, aFirm1, aFirm2, aOrt, aPLZ, fpUmsatzSollJahr, fpUmsatzHabenJahr, KundenID ";
 			string qry =

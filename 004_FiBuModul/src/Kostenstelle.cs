@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.LaufendeNummern;
 
 namespace FiBuModul

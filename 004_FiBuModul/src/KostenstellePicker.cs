@@ -1,4 +1,5 @@
 using WindowsControlLibrary.Base;
+using FiBuModul.Kostenstelle;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
@@ -168,7 +169,7 @@ namespace FiBuModul
 			}
 			else
 			{
-				throw new InvalidOperationException("Unbekannter Pickertyp [FiBuModul.KstKtrTyp]");
+				throw new InvalidOperationException("Unbekannter Pickertyp [FiBuModul.Kostenstelle.KstKtrTyp]");
 			}
 
 			if (frmKstKtr.ShowDialog () == System.Windows.Forms.DialogResult.OK)

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using FiBuModul.Kostenstelle;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 

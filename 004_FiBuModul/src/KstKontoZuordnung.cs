@@ -1,7 +1,9 @@
 using System.Windows.Forms;
+using FiBuModul.Buchungsperiode;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using System.Text;

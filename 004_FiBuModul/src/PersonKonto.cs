@@ -1,10 +1,13 @@
 using System;
+using FiBuModul.Zahlungsbedingungen;
+using FiBuModul.Buchungsperiode;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using System.Data;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;

@@ -5,6 +5,7 @@ using System.Text;
 using System.Data;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.LaufendeNummern;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 
 namespace FiBuModul
 {

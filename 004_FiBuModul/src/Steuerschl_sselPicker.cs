@@ -1,4 +1,5 @@
 using WindowsControlLibrary.Base;
+using WindowsControlLibrary.Belege;
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;

@@ -1,4 +1,5 @@
 using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.BaseControls;
 using System;
 using System.Collections;

@@ -1,4 +1,6 @@
 using DatabaseLibrary.Base;
+using FiBuModul.AuswertungsAufbau.Umsatzsteuer;
+using FiBuModul.FiBuEinrichtung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using WindowsControlLibrary.Misc;
@@ -10,6 +12,7 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 

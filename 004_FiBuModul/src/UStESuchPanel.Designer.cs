@@ -134,7 +134,7 @@ namespace FiBuModul
 
 		private WindowsControlLibrary.FenvitoListView lvUSTDetailliertListView;
 		private System.Windows.Forms.ColumnHeader chUSTID;
-		private WindowsControlLibrary.UStVoranmeldungArt typ;
+		private FiBuModul.Base.UStVoranmeldungArt typ;
 		private System.Windows.Forms.ColumnHeader chBereich;
 		private System.Windows.Forms.ColumnHeader chUSTZeile;
 		private System.Windows.Forms.ColumnHeader chUSTSpalte;

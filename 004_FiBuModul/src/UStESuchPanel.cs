@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 

@@ -8,6 +8,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 
 namespace FiBuModul
 {

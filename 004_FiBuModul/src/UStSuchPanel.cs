@@ -1,4 +1,5 @@
 using System;
+using FiBuModul.AuswertungsAufbau.Umsatzsteuer;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.Collections;
@@ -39,7 +40,7 @@ namespace FiBuModul
 		private SuchergebnisLabel tbSearchResult;
 
 		private int displayMax = 5000;
-		private WindowsControlLibrary.UStVoranmeldungArt typ ;
+		private FiBuModul.Base.UStVoranmeldungArt typ ;
 
 
 		public UStSuchPanel()
@@ -312,7 +313,7 @@ namespace FiBuModul
 			get { return lvUSTListView; }
 		}
 
-		public WindowsControlLibrary.UStVoranmeldungArt Typ
+		public FiBuModul.Base.UStVoranmeldungArt Typ
 		{
 			get {return typ;}
 			set 
@@ -320,7 +321,7 @@ namespace FiBuModul
 				typ = value; 
 				// Any type other than Jährliche removes both attachment tabs, and setting
 				// Jährliche later does not add them back.
-				if(typ != null && typ != WindowsControlLibrary.UStVoranmeldungArt.Jährliche)
+				if(typ != null && typ != FiBuModul.Base.UStVoranmeldungArt.Jährliche)
 				{
 					tabControl1.TabPages.Remove(this.tabUN); 
 					tabControl1.TabPages.Remove(this.tabUR); 
@@ -347,7 +348,7 @@ namespace FiBuModul
 					return UStPosition.PositionsTyp.AnlageUN;
 				else if (tabControl1.SelectedTab == this.tabUR)
 					return UStPosition.PositionsTyp.AnlageUR;
-				else if (tabControl1.SelectedTab == this.tabUSt && typ == WindowsControlLibrary.UStVoranmeldungArt.Jährliche)
+				else if (tabControl1.SelectedTab == this.tabUSt && typ == FiBuModul.Base.UStVoranmeldungArt.Jährliche)
 					return UStPosition.PositionsTyp.Erklärung;
 				else
 					return UStPosition.PositionsTyp.Voranmeldung;
@@ -415,7 +416,7 @@ namespace FiBuModul
 				ustEinschr += " where eTyp = " + (int)UStPosition.PositionsTyp.AnlageUN;
 			else if (tabControl1.SelectedTab == this.tabUR)
 				ustEinschr += " where eTyp = " + (int)UStPosition.PositionsTyp.AnlageUR;
-			else if (tabControl1.SelectedTab == this.tabUSt && typ == WindowsControlLibrary.UStVoranmeldungArt.Jährliche)
+			else if (tabControl1.SelectedTab == this.tabUSt && typ == FiBuModul.Base.UStVoranmeldungArt.Jährliche)
 				ustEinschr += " where eTyp = " + (int)UStPosition.PositionsTyp.Erklärung;
 			else
 				ustEinschr += " where eTyp = " + (int)UStPosition.PositionsTyp.Voranmeldung;
@@ -439,7 +440,7 @@ namespace FiBuModul
 					ustEinsch2 += " where eTyp = " + (int)UStPosition.PositionsTyp.AnlageUN;
 				else if (tabControl1.SelectedTab == this.tabUR)
 					ustEinsch2 += " where eTyp = " + (int)UStPosition.PositionsTyp.AnlageUR;
-				else if (tabControl1.SelectedTab == this.tabUSt && typ == WindowsControlLibrary.UStVoranmeldungArt.Jährliche)
+				else if (tabControl1.SelectedTab == this.tabUSt && typ == FiBuModul.Base.UStVoranmeldungArt.Jährliche)
 					ustEinsch2 += " where eTyp = " + (int)UStPosition.PositionsTyp.Erklärung;
 				else
 					ustEinsch2 += " where eTyp = " + (int)UStPosition.PositionsTyp.Voranmeldung;

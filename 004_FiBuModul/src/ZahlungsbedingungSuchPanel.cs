@@ -1,4 +1,5 @@
 using System;
+using FiBuModul.Zahlungsbedingungen;
 using System.Collections;
 using System.ComponentModel;
 using System.Data;

@@ -1,4 +1,5 @@
 using System;
+using FiBuModul.Zahlungsbedingungen;
 using System.Data;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;

@@ -8,6 +8,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using FormularModul;
 using FiBuModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
 using Fenvito.Mailing;

@@ -10,6 +10,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using CallaTia;
 using FormularModul;
 using Fenvito.Mailing;
@@ -75,8 +76,8 @@ namespace AuswertungModul {
 		private System.Windows.Forms.TabPage tabPageDruck;
 		private AuswertungEinrichtung einrichtung;
 		private FiBuModul.BuchungPeriode aktPeriode;
-		private FiBuModul.GeschaeftsJahr jahr;
-		private FiBuModul.GeschaeftsJahr jahrV;
+		private FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahr;
+		private FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahrV;
 		private string zeitraum = "";
 		private string zeitraumV = "";
 		private bool isBilanz;
@@ -478,7 +479,7 @@ namespace AuswertungModul {
 			this.ucAnteilBilanz.BezeichnungVisible = false;
 			this.ucAnteilBilanz.Location = new System.Drawing.Point(184, 120);
 			this.ucAnteilBilanz.Name = "ucAnteilBilanz";
-			this.ucAnteilBilanz.Seite = WindowsControlLibrary.BilanzSeite.Aktiva;
+			this.ucAnteilBilanz.Seite = FiBuModul.Base.BilanzSeite.Aktiva;
 			this.ucAnteilBilanz.Size = new System.Drawing.Size(449, 21);
 			this.ucAnteilBilanz.TabIndex = 8;
 			//

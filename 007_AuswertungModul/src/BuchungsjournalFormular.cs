@@ -11,6 +11,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FormularModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 using Fenvito.Mailing;
 using CallaTia;
@@ -347,8 +348,8 @@ namespace AuswertungModul
 				ArrayList arlParam = new ArrayList();
 
 				arlParam.Add(new FormParam("Mandant", user.Mandant.Firma1 + " " + user.Mandant.Firma2));
-				arlParam.Add(new FormParam("KundenKZ", WindowsControlLibrary.KontoArt.Kunde.Bezeichnung));
-				arlParam.Add(new FormParam("LieferantenKZ", WindowsControlLibrary.KontoArt.Lieferant.Bezeichnung));
+				arlParam.Add(new FormParam("KundenKZ", FiBuModul.Base.KontoArt.Kunde.Bezeichnung));
+				arlParam.Add(new FormParam("LieferantenKZ", FiBuModul.Base.KontoArt.Lieferant.Bezeichnung));
 				arlParam.Add(new FormParam("Druckdatum", einrichtung.Druckdatum));
 				arlParam.Add(new FormParam("Druckzeit", einrichtung.Druckzeit));
 				// The currency label is fixed text. Only the simple journal passes it; the
@@ -437,8 +438,8 @@ namespace AuswertungModul
 				ArrayList arlParam = new ArrayList();
 
 				arlParam.Add(new FormParam("Mandant", user.Mandant.Firma1 + " " + user.Mandant.Firma2));
-				arlParam.Add(new FormParam("KundenKZ", WindowsControlLibrary.KontoArt.Kunde.Bezeichnung));
-				arlParam.Add(new FormParam("LieferantenKZ", WindowsControlLibrary.KontoArt.Lieferant.Bezeichnung));
+				arlParam.Add(new FormParam("KundenKZ", FiBuModul.Base.KontoArt.Kunde.Bezeichnung));
+				arlParam.Add(new FormParam("LieferantenKZ", FiBuModul.Base.KontoArt.Lieferant.Bezeichnung));
 				arlParam.Add(new FormParam("Druckdatum", einrichtung.Druckdatum));
 				arlParam.Add(new FormParam("Druckzeit", einrichtung.Druckzeit));
 				arlParam.Add(new FormParam("Kontrollsumme", decKontrollSumme));			

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using System.Data;
 using FiBuModul;
 using WindowsControlLibrary.SpecialControls;
@@ -766,7 +767,7 @@ namespace AuswertungModul
 																	"left join user us on b.BearbeiterID = us.UserID "+
 
 																	" left join steuerschluessel ss on bv.SteuerschluesselID = ss.SteuerschluesselID "+
-																	"left join kostenstelle kst on kst.KostenstelleID = bv.KostenstelleID and kst.eTyp="+(int)FiBuModul.KstKtrTyp.Kostenstelle+" left join kostenstelle ktr on ktr.KostenstelleID = bv.KostentraegerID and ktr.eTyp="+(int)FiBuModul.KstKtrTyp.Kostenträger+
+																	"left join kostenstelle kst on kst.KostenstelleID = bv.KostenstelleID and kst.eTyp="+(int)FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle+" left join kostenstelle ktr on ktr.KostenstelleID = bv.KostentraegerID and ktr.eTyp="+(int)FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger+
 																	" left join buchungsperiode bp on b.PeriodeID = bp.PeriodeID " +
 																	" left join geschaeftsjahr gj on bp.JahrID = gj.JahrID " +
                                   " where b.eStapelKennzeichen = " + 1 +

@@ -9,6 +9,7 @@ using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using FiBuModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 
 namespace AuswertungModul
 {

@@ -9,6 +9,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.AnschriftControls;
 using FiBuModul;
 using WindowsControlLibrary.SpecialControls;

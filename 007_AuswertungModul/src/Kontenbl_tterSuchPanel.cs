@@ -311,7 +311,7 @@ namespace AuswertungModul
                         oItem.SubItems[this.chMonatJahr.Index].Text = Sprachtools.Translate("{0} / {1}",
                            myReader.GetString("Monat"), myReader.GetString("Jahr"));
                         oItem.SubItems[this.chGegenkonto.Index].Text = Sprachtools.Translate("{0}{1}",
-                            WindowsControlLibrary.KontoArt.GetByID(myReader.GetInt32("eKontoArtGegenKonto")),
+                            FiBuModul.Base.KontoArt.GetByID(myReader.GetInt32("eKontoArtGegenKonto")),
                             myReader.GetString("GegenKonto"));
                         oItem.SubItems[this.chSoll.Index].Text = myReader.GetDecimal("fpUmsatzSoll").ToString("n2");
                         oItem.SubItems[this.chHaben.Index].Text = myReader.GetDecimal("fpUmsatzHaben").ToString("n2");

@@ -12,6 +12,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using BuchungModul;
 using FiBuModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using DatabaseLibrary;
 using WindowsControlLibrary.Interop;
@@ -63,10 +64,10 @@ namespace AuswertungModul
 		private ColumnHeader chBelegDatum;
 		private int displayMax = 5000;
 		private TextBox textBox;
-		private FiBuModul.IKontoInterface kontoVon;
-		private FiBuModul.IKontoInterface kontoBis;
-		private FiBuModul.IKontoInterface konto;
-		private FiBuModul.GeschaeftsJahr jahr;
+		private FiBuModul.Base.IKontoInterface kontoVon;
+		private FiBuModul.Base.IKontoInterface kontoBis;
+		private FiBuModul.Base.IKontoInterface konto;
+		private FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahr;
 		private ListViewItem lastSelectedItem;
 		public FiBuModul.BuchungPeriode PeriodeVon;
 		public FiBuModul.BuchungPeriode PeriodeBis;
@@ -157,25 +158,25 @@ namespace AuswertungModul
 			}
 		}
 
-		public FiBuModul.IKontoInterface KontoVon
+		public FiBuModul.Base.IKontoInterface KontoVon
         {
 			get { return kontoVon; }
 			set { kontoVon = value; }
 		}
 
-		public FiBuModul.IKontoInterface KontoBis
+		public FiBuModul.Base.IKontoInterface KontoBis
 		{
 			get { return kontoBis; }
 			set { kontoBis = value; }
 		}
 
-		public FiBuModul.IKontoInterface Konto
+		public FiBuModul.Base.IKontoInterface Konto
 		{
 			get { return konto; }
 			set { konto = value; }
 		}
 
-		public FiBuModul.GeschaeftsJahr Jahr
+		public FiBuModul.FiBuEinrichtung.GeschaeftsJahr Jahr
 		{
 			get { return jahr; }
 			set { jahr = value; }
@@ -695,7 +696,7 @@ namespace AuswertungModul
 			this.SucheBeginnen( this.konto, this.jahr );
 		}
 
-		private void SucheBeginnen( FiBuModul.IKontoInterface konto, FiBuModul.GeschaeftsJahr jahr)
+		private void SucheBeginnen( FiBuModul.Base.IKontoInterface konto, FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahr)
 		{
 			// Without a user, account, year or both periods the search quietly does nothing, and
 			// the previous contents stay on screen.

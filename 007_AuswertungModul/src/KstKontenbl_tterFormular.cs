@@ -11,6 +11,7 @@ using DatabaseLibrary.Base;
 using FiBuModul;
 using FormularModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
 using Fenvito.Mailing;

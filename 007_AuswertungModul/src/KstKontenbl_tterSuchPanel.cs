@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using FiBuModul;
 
 namespace AuswertungModul

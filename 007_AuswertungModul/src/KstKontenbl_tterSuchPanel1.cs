@@ -10,6 +10,7 @@ using System.Data;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DatabaseLibrary;
 using FiBuModul;
 using ReWeModul;
@@ -76,7 +77,7 @@ namespace AuswertungModul
 		private System.Windows.Forms.ColumnHeader chKstKtr;
 
 		private FiBuModul.Kostenstelle kst = null;
-		private FiBuModul.GeschaeftsJahr jahr = null;
+		private FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahr = null;
 		public BuchungPeriode PeriodeVon = null;
 		public BuchungPeriode PeriodeBis = null;
 
@@ -699,7 +700,7 @@ namespace AuswertungModul
 			SucheBeginnen(this.kst, this.jahr);
 		}
 
-		private void SucheBeginnen(FiBuModul.Kostenstelle kst, FiBuModul.GeschaeftsJahr jahr)
+		private void SucheBeginnen(FiBuModul.Kostenstelle kst, FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahr)
 		{
 			// A missing user ends the search silently, because the evaluation settings are read
 			// per user.

@@ -7,6 +7,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.AnschriftControls;
 
 using FiBuModul;
@@ -51,12 +52,12 @@ namespace AuswertungModul {
             get { return new ZephirDate(dbConn.GetDateTime()); }
         }
 
-        public FiBuModul.IKontoInterface KontoVon {
+        public FiBuModul.Base.IKontoInterface KontoVon {
             get { return ucKontoVon.Konto; }
             set { ucKontoVon.Konto = value; }
         }
 
-        public FiBuModul.IKontoInterface KontoBis {
+        public FiBuModul.Base.IKontoInterface KontoBis {
             get { return ucKontoBis.Konto; }
             set { ucKontoBis.Konto = value; }
         }

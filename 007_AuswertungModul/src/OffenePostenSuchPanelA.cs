@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 
 #endregion

@@ -12,6 +12,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using FormularModul;
 using WindowsControlLibrary.SpecialControls;
 

@@ -7,6 +7,7 @@ namespace AuswertungModul
     using System.Drawing;
     using System.Windows.Forms;
     using WindowsControlLibrary;
+using FiBuModul.Base;
     using WindowsControlLibrary.Mandanten;
 
     using WindowsControlLibrary.Globalization;

@@ -911,7 +911,7 @@ namespace BelegVerbuchen
             this.dateBeleg = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
             this.tbZahlungsbetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.ucPersKonto = new ReWeModul.Buchung.GUI.KontoPicker();
-            this.ucSachkonto = new ReWeModul.Buchung.GUI.SachKontoPicker();
+            this.ucSachkonto = new FiBuModul.Sachkonto.SachKontoPicker();
             this.label42 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label43 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label44 = new WindowsControlLibrary.BaseControls.ZephirLabel();

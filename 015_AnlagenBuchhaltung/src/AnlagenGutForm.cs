@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using CallaTia;
 using DatabaseLibrary;
 using AnlagenBuchhaltung.Abschreibungsplan;

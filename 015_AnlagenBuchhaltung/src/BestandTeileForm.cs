@@ -9,6 +9,7 @@ using System.Data.OleDb;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using LieferantenModul;
 using WindowsControlLibrary.SpecialControls;
 

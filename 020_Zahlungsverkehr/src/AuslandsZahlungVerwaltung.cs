@@ -138,7 +138,7 @@ namespace Zahlungsverkehr
 		{
 		}
 
-		public AuslandsZahlungVerwaltung(Benutzerverwaltung.User user, WindowsControlLibrary.ZahlungsArt zahlungsArt, int anzahl,
+		public AuslandsZahlungVerwaltung(Benutzerverwaltung.User user, FiBuModul.Base.ZahlungsArt zahlungsArt, int anzahl,
 			decimal betrag, WährungsModul.Währung währung)
 			: base(user, zahlungsArt, anzahl, betrag, währung)
 		{

@@ -31,14 +31,14 @@ namespace Zahlungsverkehr
 
             // Only transfer and direct debit are accepted, so the else branch below always means
             // direct debit.
-            if((aktZahlung.ZahlungsArt != WindowsControlLibrary.ZahlungsArt.Überweisung) && (aktZahlung.ZahlungsArt != WindowsControlLibrary.ZahlungsArt.Lastschrift))
+            if((aktZahlung.ZahlungsArt != FiBuModul.Base.ZahlungsArt.Überweisung) && (aktZahlung.ZahlungsArt != FiBuModul.Base.ZahlungsArt.Lastschrift))
             	throw new System.ApplicationException(Sprachtools.Translate("Diese Zahlungsart wird nicht unterstützt"));
 			
             // Fixed leading characters of the record, written before the record type.
             A_Datensatz.Append("0128");
             A_Datensatz.Append(SATZ_ART);
 
-            if(aktZahlung.ZahlungsArt == WindowsControlLibrary.ZahlungsArt.Überweisung)
+            if(aktZahlung.ZahlungsArt == FiBuModul.Base.ZahlungsArt.Überweisung)
                 A_Datensatz.Append(ZAHLUNGSART_ÜBERWEISUNG);
             else
                 A_Datensatz.Append(ZAHLUNGSART_LASTSCHRIFT);

@@ -4,6 +4,7 @@ namespace Zahlungsverkehr
     using System.Text;
     using BuchungModul;
     using WindowsControlLibrary;
+using FiBuModul.Base;
     using WindowsControlLibrary.Globalization;
 
 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 

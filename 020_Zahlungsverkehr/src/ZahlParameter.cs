@@ -7,6 +7,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using BuchungModul;
 using Base = DatabaseLibrary.Base;
 
@@ -397,8 +398,8 @@ namespace Zahlungsverkehr
                         List<string> einzelVerwzweck = new List<string>();
                         if (aktParameter.VZwKundenNr)
                         {
-                            if ((WindowsControlLibrary.GeschäftspartnerTyp.GetByID(dtOffenePosten.GetInt32("eTyp")))
-                                == WindowsControlLibrary.GeschäftspartnerTyp.Kunde)
+                            if ((FiBuModul.Base.GeschäftspartnerTyp.GetByID(dtOffenePosten.GetInt32("eTyp")))
+                                == FiBuModul.Base.GeschäftspartnerTyp.Kunde)
                             {
                                 einzelVerwzweck.Add("KNr." + dtOffenePosten.GetString("Nummer"));
                             }
@@ -410,8 +411,8 @@ namespace Zahlungsverkehr
                         }
                         if (aktParameter.VZwBelegNr)
                         {
-                            if ((WindowsControlLibrary.GeschäftspartnerTyp.GetByID(dtOffenePosten.GetInt32("eTyp")))
-                                == WindowsControlLibrary.GeschäftspartnerTyp.Kunde)
+                            if ((FiBuModul.Base.GeschäftspartnerTyp.GetByID(dtOffenePosten.GetInt32("eTyp")))
+                                == FiBuModul.Base.GeschäftspartnerTyp.Kunde)
                             {
                                 einzelVerwzweck.Add("RNr." + dtOffenePosten.GetString("aBelegNr1"));
                             }

@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.Collections;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 
 

@@ -1,4 +1,5 @@
 using System;
+using FiBuModul.FiBuEinrichtung;
 using WindowsControlLibrary.Misc;
 using System.Drawing;
 using System.Windows.Forms;
@@ -7,6 +8,7 @@ using OleDb = System.Data.OleDb; // syntaktischer Zucker
 using BuchungModul;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using KFFormular;
@@ -14,7 +16,7 @@ namespace Zahlungsverkehr {
 	public class ZahlungVerbuchenVerwaltung : WindowsControlLibrary.Base.ZephirBaseDialog {
 		private DateTime belegdatum;
 		private Sitzung aktSitzung;
-		private FiBuModul.IKontoInterface sammelKonto;
+		private FiBuModul.Base.IKontoInterface sammelKonto;
 		private string belegNr;
 		private FiBuParameter fibuParameter;
 		
@@ -33,7 +35,7 @@ namespace Zahlungsverkehr {
 		private WindowsControlLibrary.BaseControls.ZephirDatePicker tbBelegdatum;
 		
 		private WindowsControlLibrary.BaseControls.ZephirTextBox tbSammelkontoBez;
-		private FiBuModul.SachKontoPicker ucSammelkonto;
+		private FiBuModul.Sachkonto.SachKontoPicker ucSammelkonto;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
 		private FiBuModul.BetragAnzeigePicker ucSaldoSammelkonto;
@@ -236,7 +238,7 @@ namespace Zahlungsverkehr {
 			get{ return this.aktSitzung; }
 		}
 
-		public FiBuModul.IKontoInterface SammelKonto
+		public FiBuModul.Base.IKontoInterface SammelKonto
 		{
 			get {return this.sammelKonto;}
 		}
@@ -283,7 +285,7 @@ namespace Zahlungsverkehr {
 			this.tbBelegNr = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbSammelkontoBez = new WindowsControlLibrary.BaseControls.ZephirTextBox();
-			this.ucSammelkonto = new FiBuModul.SachKontoPicker();
+			this.ucSammelkonto = new FiBuModul.Sachkonto.SachKontoPicker();
 			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucSaldoSammelkonto = new FiBuModul.BetragAnzeigePicker();

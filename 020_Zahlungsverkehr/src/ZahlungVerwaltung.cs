@@ -43,7 +43,7 @@ namespace Zahlungsverkehr
 		private WindowsControlLibrary.BaseControls.ZephirTextBox tbAnzahl;
         private WindowsControlLibrary.SpecialControls.EditableComboBox cobWährung;
         private WindowsControlLibrary.BaseControls.ZephirLabel label2;
-        private WindowsControlLibrary.ZahlungsArt zahlungsArt;
+        private FiBuModul.Base.ZahlungsArt zahlungsArt;
 
 		private User user;
         private WährungsModul.Währung währung;
@@ -327,7 +327,7 @@ namespace Zahlungsverkehr
 			InitializeComponent();
 		}
 
-        public ZahlungVerwaltung(User user, WindowsControlLibrary.ZahlungsArt zahlungsArt, int anzahl, decimal betrag, WährungsModul.Währung währung)            
+        public ZahlungVerwaltung(User user, FiBuModul.Base.ZahlungsArt zahlungsArt, int anzahl, decimal betrag, WährungsModul.Währung währung)            
             :this()
         {
             this.user = user;

@@ -9,6 +9,7 @@ using System.Data;
 using FormularModul;
 using BuchungModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;

@@ -14,6 +14,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using BuchungModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 
 using WindowsControlLibrary.Globalization;
 

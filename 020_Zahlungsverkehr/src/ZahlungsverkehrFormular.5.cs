@@ -7,6 +7,7 @@ using System.IO;
 
 using System.Data.OleDb;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using BuchungModul;
 using DatabaseLibrary;
 using BankenModul;

@@ -9,6 +9,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
@@ -30,7 +31,7 @@ namespace Zahlungsverkehr
 		private const string BelegNummer = "Belegnummer";
 
 		public string belegTypBedingung;
-		private WindowsControlLibrary.ZahlungsArt zahlungsArt;
+		private FiBuModul.Base.ZahlungsArt zahlungsArt;
 		private ZahlParameter aktZahlParameter;
 		#endregion Konstanten und Felder
 
@@ -127,7 +128,7 @@ namespace Zahlungsverkehr
 			}
 		}
 		
-		public WindowsControlLibrary.ZahlungsArt ZahlungsArt
+		public FiBuModul.Base.ZahlungsArt ZahlungsArt
 		{
 			get { return zahlungsArt; }
 			set { zahlungsArt = value; }
@@ -408,7 +409,7 @@ namespace Zahlungsverkehr
 			// conversion.
 			bool ZahlungGesperrt		= rd.GetBoolean("bZahlungGesperrt");
 			int BankverbindungID		= rd.GetNullsafeInt("BankverbindungID");
-			WindowsControlLibrary.ZahlungsArt ZahlungsArt		= WindowsControlLibrary.ZahlungsArt.GetByID( rd.GetInt32("eZahlungsart"));
+			FiBuModul.Base.ZahlungsArt ZahlungsArt		= FiBuModul.Base.ZahlungsArt.GetByID( rd.GetInt32("eZahlungsart"));
 
 			lvi.SubItems[chBelDatum.Index].Text		= rd.GetDateTime("dateBelegDatum").ToShortDateString();
 			lvi.SubItems[chBelegNR.Index].Text		= rd.GetString("aBelegNr1");
@@ -423,7 +424,7 @@ namespace Zahlungsverkehr
 			lvi.SubItems[chSkonto2.Index].Text		= rd.GetDecimal("fpSkontoBetrag2").ToString("n2");
 			lvi.SubItems[chRGNr2.Index].Text		= rd.GetString("aBelegnr2");
 			lvi.SubItems[chSoll.Index].Text			= rd.GetDecimal("fpRestbetragSoll").ToString("n2");
-			if ( ZahlungsArt == WindowsControlLibrary.ZahlungsArt.Kein ) {
+			if ( ZahlungsArt == FiBuModul.Base.ZahlungsArt.Kein ) {
 				lvi.ForeColor = Color.Gray;
 			} else if ( BankverbindungID == 0 || ZahlungGesperrt ) {
 				lvi.Font = new Font(Font, FontStyle.Italic);
@@ -445,7 +446,7 @@ namespace Zahlungsverkehr
 				{
 					bool ZahlungGesperrt		= rd.GetBoolean("bZahlungGesperrt");
 					int BankverbindungID		= rd.GetNullsafeInt("BankverbindungID");
-					WindowsControlLibrary.ZahlungsArt ZahlungsArt		= WindowsControlLibrary.ZahlungsArt.GetByID( rd.GetInt32("eZahlungsart"));
+					FiBuModul.Base.ZahlungsArt ZahlungsArt		= FiBuModul.Base.ZahlungsArt.GetByID( rd.GetInt32("eZahlungsart"));
 					
 					// Each item is created with one empty subitem per column so that the
 					// SubItems[...Index] assignments below never run out of range.
@@ -488,7 +489,7 @@ namespace Zahlungsverkehr
 					// Items with no payment method are grey; otherwise a missing bank connection
 					// (ID 0) or a payment block makes them red italic. Font and colour are reset
 					// first so the rule is applied from a fixed starting point.
-					if ( ZahlungsArt == WindowsControlLibrary.ZahlungsArt.Kein ) {
+					if ( ZahlungsArt == FiBuModul.Base.ZahlungsArt.Kein ) {
 						lvi.ForeColor = Color.Gray;
 					} else if ( BankverbindungID == 0 || ZahlungGesperrt ) {
 						lvi.Font = new Font(Font, FontStyle.Italic);
@@ -532,7 +533,7 @@ namespace Zahlungsverkehr
 
 				lvi.Font = new Font(Font, FontStyle.Regular);
 				lvi.ForeColor = Color.Black;
-				if ( op.ZahlungsArt == WindowsControlLibrary.ZahlungsArt.Kein ) {
+				if ( op.ZahlungsArt == FiBuModul.Base.ZahlungsArt.Kein ) {
 					lvi.ForeColor = Color.Gray;
 				} else if ( op.Bankverbindung == null || op.ZahlungGesperrt ) {
 					lvi.Font = new Font(Font, FontStyle.Italic);

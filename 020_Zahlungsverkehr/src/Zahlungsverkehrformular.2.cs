@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using Zahlungsverkehr;
 using BuchungModul;
 using WindowsControlLibrary.Globalization;

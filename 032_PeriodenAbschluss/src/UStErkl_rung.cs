@@ -5,6 +5,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 
 namespace PeriodenAbschluss
 {

@@ -1,4 +1,5 @@
 using WindowsControlLibrary.BaseControls.ListViewControl;
+using FiBuModul.Buchungsperiode;
 using WindowsControlLibrary.BaseControls;
 using System.Windows.Forms;
 

@@ -1,4 +1,5 @@
 using System;
+using FiBuModul.Buchungsperiode;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
 using System.ComponentModel;
@@ -122,7 +123,7 @@ namespace PeriodenAbschluss
         #endregion
 
         public UStVASuchDialog(Benutzerverwaltung.User user, bool isNew, 
-            WindowsControlLibrary.UStVoranmeldungArt UStVoranmeldung)
+            FiBuModul.Base.UStVoranmeldungArt UStVoranmeldung)
         {
             this.user = user;
             // The user is dereferenced at once, so a null user throws here.

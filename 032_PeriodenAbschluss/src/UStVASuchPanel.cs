@@ -12,6 +12,7 @@ using WindowsControlLibrary.BaseControls;
 	using DatabaseLibrary;
 
 	using WindowsControlLibrary;
+using FiBuModul.Base;
 
 
 	public class UStVASuchPanel:SuchPanel
@@ -27,7 +28,7 @@ using WindowsControlLibrary.BaseControls;
 		private const string Datum = "DatumAbschl";
 
 		private int displayMax=5000;
-		private WindowsControlLibrary.UStVoranmeldungArt uStVoranmeldung;
+		private FiBuModul.Base.UStVoranmeldungArt uStVoranmeldung;
 		private bool isNew;
 		
 		private System.ComponentModel.IContainer components;
@@ -183,7 +184,7 @@ using WindowsControlLibrary.BaseControls;
 			}
 		}
 
-		public void SucheBeginnen(WindowsControlLibrary.UStVoranmeldungArt UStVAArt)
+		public void SucheBeginnen(FiBuModul.Base.UStVoranmeldungArt UStVAArt)
 		{
 			// Without a connection nothing is loaded and the tabs stay as they are.
 			if (dbConn==null)
@@ -191,7 +192,7 @@ using WindowsControlLibrary.BaseControls;
 
 			// A new monthly return shows only the booking period tab and lists months not yet
 			// reported.
-			if (isNew && uStVoranmeldung==WindowsControlLibrary.UStVoranmeldungArt.Monatliche)
+			if (isNew && uStVoranmeldung==FiBuModul.Base.UStVoranmeldungArt.Monatliche)
 			{
 				tabControl1.TabPages.Remove(tabJahr);
 				tabControl1.TabPages.Remove(tabQuartal);
@@ -199,7 +200,7 @@ using WindowsControlLibrary.BaseControls;
 				cbOffene.Visible=true;
 				LadenPeriodeListView(tbSuchText.Text, cobSuchFelder.Text);
 			}
-			else if (isNew && uStVoranmeldung==WindowsControlLibrary.UStVoranmeldungArt.Vierteljährliche)
+			else if (isNew && uStVoranmeldung==FiBuModul.Base.UStVoranmeldungArt.Vierteljährliche)
 			{
 				tabControl1.TabPages.Remove(tabPeriode);
 				tabControl1.TabPages.Remove(tabJahr);
@@ -231,10 +232,10 @@ using WindowsControlLibrary.BaseControls;
 
 			// Yearly returns and advance returns are listed separately. Any kind other than
 			// Jährliche shows every non-yearly return.
-			if (UStVAArt!=WindowsControlLibrary.UStVoranmeldungArt.Jährliche)
-				where+=" where eTyp <> "+((int)WindowsControlLibrary.UStVoranmeldungArt.Jährliche).ToString();
+			if (UStVAArt!=FiBuModul.Base.UStVoranmeldungArt.Jährliche)
+				where+=" where eTyp <> "+((int)FiBuModul.Base.UStVoranmeldungArt.Jährliche).ToString();
 			else
-				where+=" where eTyp = "+((int)WindowsControlLibrary.UStVoranmeldungArt.Jährliche).ToString();
+				where+=" where eTyp = "+((int)FiBuModul.Base.UStVoranmeldungArt.Jährliche).ToString();
 
 			where+=" and ";
 			switch (searchLocation)

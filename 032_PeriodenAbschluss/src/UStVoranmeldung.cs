@@ -130,7 +130,7 @@ namespace PeriodenAbschluss
         /// <summary>
         /// Art/Typ der UStVoranmeldung
         /// </summary>
-        private WindowsControlLibrary.UStVoranmeldungArt typ;
+        private FiBuModul.Base.UStVoranmeldungArt typ;
         /// <summary>
         /// Berichtigung einer Voranmeldung
         /// </summary>
@@ -189,7 +189,7 @@ namespace PeriodenAbschluss
             Jahr = Periode.Jahr;
             // The closing date comes from the database server's clock, not the local machine.
             DatumUStVAAbschluss = new ZephirDate((user.Datenbankverbindung.GetDate()));
-            Typ = WindowsControlLibrary.UStVoranmeldungArt.Monatliche;
+            Typ = FiBuModul.Base.UStVoranmeldungArt.Monatliche;
 
             try
             {
@@ -324,7 +324,7 @@ namespace PeriodenAbschluss
             Periode = Quartal;
             this.Jahr = Jahr;
             DatumUStVAAbschluss = new ZephirDate((user.Datenbankverbindung.GetDate()));
-            Typ = WindowsControlLibrary.UStVoranmeldungArt.Vierteljährliche;
+            Typ = FiBuModul.Base.UStVoranmeldungArt.Vierteljährliche;
 
             try
             {
@@ -526,7 +526,7 @@ namespace PeriodenAbschluss
                 DatumUStVAAbschluss = rdr.GetZephirDate("dateDatum");
                 Anrechnung = rdr.GetDecimal("fpAnrechnung");
                 UStZahllast = rdr.GetDecimal("fpUStZahllast");
-                Typ = WindowsControlLibrary.UStVoranmeldungArt.GetByID(rdr.GetInt32("eTyp"));
+                Typ = FiBuModul.Base.UStVoranmeldungArt.GetByID(rdr.GetInt32("eTyp"));
                 Berichtigt = rdr.GetBoolean("bBerichtigt");
                 Widerruf = rdr.GetBoolean("bWiderrufEinzugerm");
                 Verrechnung = rdr.GetBoolean("bVerrechngErstattgsbetrag");

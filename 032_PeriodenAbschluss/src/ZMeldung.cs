@@ -1,4 +1,5 @@
 using System;
+using FiBuModul.FiBuEinrichtung;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Text;
@@ -7,6 +8,7 @@ using System.Globalization;
 using System.Xml;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary.Benutzerverwaltung;

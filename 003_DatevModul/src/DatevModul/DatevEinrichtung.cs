@@ -5,6 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Text;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

@@ -12,6 +12,7 @@ using CallaTia;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using FiBuModul;
 using BuchungModul;

@@ -1,4 +1,5 @@
 using DatabaseLibrary.Base.MultiRowLock;
+using FiBuModul.Zahlungsbedingungen;
 using DatabaseLibrary.Base;
 using FiBuModul.Steuerschlüssel;
 using FiBuModul.FiBuEinrichtung;

@@ -2,10 +2,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 using FiBuModul.Sachkonto;
-using FiBuModul.RvgSammBuch;
-using FiBuModul.StapelBuchung;
-using FiBuModul.GeneralJournal;
-using FiBuModul.FiBuOffenePosten;
 
 using Stammdaten;
 

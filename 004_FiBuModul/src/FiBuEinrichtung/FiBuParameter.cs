@@ -75,11 +75,11 @@ namespace FiBuModul.FiBuEinrichtung
 		private Abrechnungsintervall					qStintervall;
 		private KennzeichenEinstellung kennzeichenEinstellung;
 		private DatevSchnittstelle						datev;
-		private Steuerschlüssel							qStSchlüsselGewinn;
-		private Steuerschlüssel							qStSchlüsselGwSt;
-		private Steuerschlüssel							qStSchlüsselMwSt;
-		private Steuerschlüssel							steuerschlüsselEinkauf;
-		private Steuerschlüssel							steuerschlüsselVerkauf;
+		private Steuerschlüssel.Steuerschlüssel							qStSchlüsselGewinn;
+		private Steuerschlüssel.Steuerschlüssel							qStSchlüsselGwSt;
+		private Steuerschlüssel.Steuerschlüssel							qStSchlüsselMwSt;
+		private Steuerschlüssel.Steuerschlüssel							steuerschlüsselEinkauf;
+		private Steuerschlüssel.Steuerschlüssel							steuerschlüsselVerkauf;
 
 		private GeschaeftsJahr							jahr					= null;
 		private MahnStufe								mahnStufe0				= null;
@@ -906,14 +906,14 @@ namespace FiBuModul.FiBuEinrichtung
 			}
 		}
 		
-        public Steuerschlüssel QStschlüsselGewinn
+        public Steuerschlüssel.Steuerschlüssel QStschlüsselGewinn
         {
 			get
 			{
 				if(IsValidID(qStSchlüsselGewinnID))
                 {
 					if(qStSchlüsselGewinn == null || (qStSchlüsselGewinn != null && qStSchlüsselGewinnID != qStSchlüsselGewinn.ID))
-						qStSchlüsselGewinn = Steuerschlüssel.LoadSpeicherobjekt(qStSchlüsselGewinnID);
+						qStSchlüsselGewinn = Steuerschlüssel.Steuerschlüssel.LoadSpeicherobjekt(qStSchlüsselGewinnID);
                 }
 
 				return qStSchlüsselGewinn;
@@ -925,14 +925,14 @@ namespace FiBuModul.FiBuEinrichtung
 			}
         }
 
-        public Steuerschlüssel QStschlüsselGwSt
+        public Steuerschlüssel.Steuerschlüssel QStschlüsselGwSt
         {
 			get
 			{
 				if(IsValidID(qStSchlüsselGwStID))
                 {
 					if(qStSchlüsselGwSt == null || (qStSchlüsselGwSt != null && qStSchlüsselGwStID != qStSchlüsselGwSt.ID))
-						qStSchlüsselGwSt = Steuerschlüssel.LoadSpeicherobjekt(qStSchlüsselGwStID);
+						qStSchlüsselGwSt = Steuerschlüssel.Steuerschlüssel.LoadSpeicherobjekt(qStSchlüsselGwStID);
                 }
 
 				return qStSchlüsselGwSt;
@@ -944,14 +944,14 @@ namespace FiBuModul.FiBuEinrichtung
 			}
         }
 
-        public Steuerschlüssel QStschlüsselMwSt
+        public Steuerschlüssel.Steuerschlüssel QStschlüsselMwSt
         {
 			get
 			{
 				if(IsValidID(qStSchlüsselMwStID))
                 {
 					if(qStSchlüsselMwSt == null || (qStSchlüsselMwSt != null && qStSchlüsselMwStID != qStSchlüsselMwSt.ID))
-						qStSchlüsselMwSt = Steuerschlüssel.LoadSpeicherobjekt(qStSchlüsselMwStID);
+						qStSchlüsselMwSt = Steuerschlüssel.Steuerschlüssel.LoadSpeicherobjekt(qStSchlüsselMwStID);
                 }
 
 				return qStSchlüsselMwSt;
@@ -963,7 +963,7 @@ namespace FiBuModul.FiBuEinrichtung
 			}
         }
 
-		public Steuerschlüssel SteuerschlüsselEinkauf
+		public Steuerschlüssel.Steuerschlüssel SteuerschlüsselEinkauf
         {
 			get
 			{
@@ -972,7 +972,7 @@ namespace FiBuModul.FiBuEinrichtung
 				if(IsValidID(stSchlEinkaufID) || stSchlEinkaufID == Steuerschlüssel.SteuerschlüsselLaden(User.Current, Steuerschlüssel.NullSchlüsselNummer).ID)
                 {
 					if(steuerschlüsselEinkauf == null || (steuerschlüsselEinkauf != null && stSchlEinkaufID != steuerschlüsselEinkauf.ID))
-						steuerschlüsselEinkauf = Steuerschlüssel.LoadSpeicherobjekt(stSchlEinkaufID);
+						steuerschlüsselEinkauf = Steuerschlüssel.Steuerschlüssel.LoadSpeicherobjekt(stSchlEinkaufID);
                 }
 
 				return steuerschlüsselEinkauf;
@@ -985,14 +985,14 @@ namespace FiBuModul.FiBuEinrichtung
 			}
         }
 
-        public Steuerschlüssel SteuerschlüsselVerkauf
+        public Steuerschlüssel.Steuerschlüssel SteuerschlüsselVerkauf
         {
 			get
 			{
 				if(IsValidID(stSchlVerkaufID) || stSchlVerkaufID == Steuerschlüssel.SteuerschlüsselLaden(User.Current, Steuerschlüssel.NullSchlüsselNummer).ID)
                 {
 					if(steuerschlüsselVerkauf == null || (steuerschlüsselVerkauf != null && stSchlVerkaufID != steuerschlüsselVerkauf.ID))
-						steuerschlüsselVerkauf = Steuerschlüssel.LoadSpeicherobjekt(stSchlVerkaufID);
+						steuerschlüsselVerkauf = Steuerschlüssel.Steuerschlüssel.LoadSpeicherobjekt(stSchlVerkaufID);
                 }
 
 				return steuerschlüsselVerkauf;
@@ -2564,7 +2564,7 @@ namespace FiBuModul.FiBuEinrichtung
 			catch(ZephirConstraintException)
 			{
 				dbConn.Rollback();
-				throw new ApplicationException(Sprachtools.Translate("Die Kontenrahmenumstellung war nicht erfolgreich,\nda Sachkonten und Steuerschlüssel noch verwendet werden."));
+				throw new ApplicationException(Sprachtools.Translate("Die Kontenrahmenumstellung war nicht erfolgreich,\nda Sachkonten und Steuerschlüssel.Steuerschlüssel noch verwendet werden."));
 			}
 			catch(Exception e)
 			{

@@ -13,7 +13,6 @@ using WindowsControlLibrary.Globalization;
 
 using FiBuModul.Base;
 using FiBuModul.Buchungsperiode;
-using FiBuModul.Firma;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Sachkonto;
 

@@ -1,4 +1,5 @@
 using DatabaseLibrary.Base.MultiRowLock;
+using FiBuModul.AuswertungsAufbau.Bilanz;
 using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;

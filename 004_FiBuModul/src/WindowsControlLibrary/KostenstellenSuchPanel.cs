@@ -1,4 +1,5 @@
 using System;
+using FiBuModul.Kostenstelle;
 using System.Data;
 using System.Drawing;
 using System.Collections;
@@ -30,7 +31,7 @@ namespace WindowsControlLibrary
         private const string AlleKst = "Alle";
         private const string AktKst = "Aktive";
         private const string PasKst = "Passive";
-        private FiBuModul.KstKtrTyp typ;
+        private FiBuModul.Kostenstelle.KstKtrTyp typ;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.TabPage tabPageKST;
         private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchStatus;

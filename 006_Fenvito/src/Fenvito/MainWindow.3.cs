@@ -16,6 +16,7 @@ using Helper;
 using CallaTia;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using Lizenzen;
 using System.Collections.Generic;
 

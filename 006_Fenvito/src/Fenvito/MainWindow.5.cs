@@ -8,6 +8,7 @@ using System.Security;
 
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DatabaseInteraction;
 using WindowsControlLibrary.Mandanten;
 

@@ -6,6 +6,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito.Dal;
 using WindowsControlLibrary.Globalization;

@@ -7,6 +7,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using FiBuModul;
 using WindowsControlLibrary.Globalization;
 

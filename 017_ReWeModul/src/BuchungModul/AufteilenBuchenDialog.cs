@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using FiBuModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 
 namespace BuchungModul
@@ -54,7 +55,7 @@ namespace BuchungModul
         private WindowsControlLibrary.SpecialControls.DecimalTextBox tbBetragAufteilen;
         private WindowsControlLibrary.BaseControls.ZephirLabel label10;
         public FiBuModul.SteuerschlüsselPicker ucStSchl;
-        private FiBuModul.SachKontoPicker ucKonto;
+        private FiBuModul.Sachkonto.SachKontoPicker ucKonto;
         private FiBuModul.KostenstellePicker KTRPicker;
         private FiBuModul.KostenstellePicker KSTPicker;
         private WindowsControlLibrary.BaseControls.ZephirTextBox ztbDiff;
@@ -176,7 +177,7 @@ namespace BuchungModul
             this.tbBetragAufteilen = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucStSchl = new FiBuModul.SteuerschlüsselPicker();
-            this.ucKonto = new FiBuModul.SachKontoPicker();
+            this.ucKonto = new FiBuModul.Sachkonto.SachKontoPicker();
             this.KTRPicker = new FiBuModul.KostenstellePicker();
             this.KSTPicker = new FiBuModul.KostenstellePicker();
             this.gbAusgangswerte = new System.Windows.Forms.GroupBox();

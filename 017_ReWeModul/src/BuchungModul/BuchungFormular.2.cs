@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using BelegeModul;
 using FiBuModul;
 using WindowsControlLibrary.Globalization;

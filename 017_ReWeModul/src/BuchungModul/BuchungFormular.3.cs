@@ -5,6 +5,7 @@ using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using FiBuModul;
 using FormularModul;
 using BelegeModul;

@@ -7,6 +7,7 @@ using System.Data.SqlClient;
 using DatabaseLibrary.Base;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 

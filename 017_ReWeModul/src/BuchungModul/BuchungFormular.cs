@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data.SqlClient;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DatabaseLibrary;
 using NachrichtModul;
 using KursModul;

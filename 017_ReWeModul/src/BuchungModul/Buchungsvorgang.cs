@@ -6,6 +6,7 @@ using System.Text;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Globalization;
 using FiBuModul;

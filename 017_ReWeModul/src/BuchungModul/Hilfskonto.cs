@@ -1,5 +1,6 @@
 using FiBuModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using Stammdaten;
 
@@ -22,7 +23,7 @@ namespace BuchungModul
 		string buchungText;
 		Kostenstelle kostenträger;
 		Kostenstelle kostenstelle;
-		WindowsControlLibrary.KontoSeite kontoSeite;
+		FiBuModul.Base.KontoSeite kontoSeite;
 
 		public IKontoInterface Konto 
 		{ get {return konto;} set{konto=value;} }
@@ -58,7 +59,7 @@ namespace BuchungModul
 				return FMath.Round(FMath.NettoSteuernAufschlagen(Betrag, Steuerschlüssel == null?0M : Steuerschlüssel.Steuersatz));
 			} 
 		}
-		public WindowsControlLibrary.KontoSeite KontoSeite
+		public FiBuModul.Base.KontoSeite KontoSeite
 		{ get {return kontoSeite;} set{kontoSeite=value;} }
 		Steuerschlüssel aktSteuerschlüssel;
 		public Steuerschlüssel Steuerschlüssel

@@ -6,6 +6,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.LaufendeNummern;
 
 namespace BuchungModul {
@@ -142,7 +143,7 @@ namespace BuchungModul {
         /// <summary>
         ///     Gibt das gespeicherte Konto als Kontoobjekt zurück, oder setzt das Gegenkonto in den datenbankfeldern.
         /// </summary>
-        /// <value>Das Konto als FiBuModul.IKontoInterface.</value>
+        /// <value>Das Konto als FiBuModul.Base.IKontoInterface.</value>
         public IKontoInterface Konto {
 			get {
 				// The account object is built lazily and only when both ID and account kind are

@@ -11,6 +11,7 @@ using FiBuModul;
 using WaWi;
 using WaWi.Verkauf;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 using Kd = BuchungModul;
 using WindowsControlLibrary.SpecialControls;
@@ -322,7 +323,7 @@ namespace BuchungModul
 			this.tbEinnahmen = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.tbAnfangsbestand = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.tbkontoBez = new WindowsControlLibrary.BaseControls.ZephirTextBox();
-			this.ucKonto = new FiBuModul.SachKontoPicker();
+			this.ucKonto = new FiBuModul.Sachkonto.SachKontoPicker();
 			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucSaldokonto = new FiBuModul.BetragAnzeigePicker();

@@ -29,10 +29,10 @@ namespace BuchungModul
     private DatabaseLibrary.ZephirDate dateAbgeschlossen;
     private int kontoID;
     private string kontoNr;
-    private FiBuModul.IKontoInterface sachkonto;
-    private FiBuModul.IKontoInterface gegenkonto;
+    private FiBuModul.Base.IKontoInterface sachkonto;
+    private FiBuModul.Base.IKontoInterface gegenkonto;
     private int gegenkontoID;
-    private WindowsControlLibrary.KontoArt gegenkontoArt;
+    private FiBuModul.Base.KontoArt gegenkontoArt;
     private EinnahmeAusgabeTyp einnahmeAusgabeTyp;
     private bool abgeschlossen;
     private int vorlageBelegID;
@@ -113,7 +113,7 @@ namespace BuchungModul
       }
     }
 
-    public FiBuModul.IKontoInterface Sachkonto
+    public FiBuModul.Base.IKontoInterface Sachkonto
     {
       get
       {
@@ -234,7 +234,7 @@ namespace BuchungModul
       set { maxbestand = value; }
     }
 
-    public FiBuModul.IKontoInterface GegenKonto
+    public FiBuModul.Base.IKontoInterface GegenKonto
     {
       get
       {
@@ -283,7 +283,7 @@ namespace BuchungModul
         dateAbgeschlossen = reader.GetZephirDate("dateAbgeschlossen");
         kontoID = reader.GetNullsafeInt("kontoID");
         gegenkontoID = reader.GetNullsafeInt("gegenkontoID");
-        gegenkontoArt = WindowsControlLibrary.KontoArt.GetByID(reader.GetInt32("eGegenkontoTyp"));
+        gegenkontoArt = FiBuModul.Base.KontoArt.GetByID(reader.GetInt32("eGegenkontoTyp"));
         einnahmeAusgabeTyp = EinnahmeAusgabeTyp.GetByID(reader.GetInt32("eEinnahmeAusgabeTyp"));
         jahrID = reader.GetNullsafeInt("jahrID");
         vorlageBelegID =reader.GetNullsafeInt("vorlageBelegID");

@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using FiBuModul;
 using CallaTia;
 using WindowsControlLibrary.Globalization;
@@ -29,7 +30,7 @@ namespace BuchungModul
 		private System.Windows.Forms.ToolBarButton buAbschliessen;
 		private System.Windows.Forms.GroupBox gbKassenbuch;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label13;
-		private FiBuModul.SachKontoPicker ucSachkonto;
+		private FiBuModul.Sachkonto.SachKontoPicker ucSachkonto;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
 		private WindowsControlLibrary.BaseControls.ZephirComboBox cobStatus;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label10;
@@ -837,7 +838,7 @@ namespace BuchungModul
 			{
 				int jahrid = cobJahr.GetSelectedValueDBKey();
 				if (DatabaseLibrary.Base.DatensatzToolkit.IsValidID(jahrid) &&
-					FiBuModul.GeschaeftsJahr.GetJahrStatus(jahrid) == Jahresabschluss.Vorläufig)
+					FiBuModul.FiBuEinrichtung.GeschaeftsJahr.GetJahrStatus(jahrid) == Jahresabschluss.Vorläufig)
 				{
 					ZephirEvents.Notification(Sprachtools.Translate("Wenn Sie bereits eine UStVA abgegeben haben müssen Sie eine " +
 						"'Berichtigte Anmeldung' nachreichen!"),
@@ -888,7 +889,7 @@ namespace BuchungModul
 			this.label18 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.cobJahr = new WindowsControlLibrary.SpecialControls.EditableComboBox();
 			this.label13 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.ucSachkonto = new FiBuModul.SachKontoPicker();
+			this.ucSachkonto = new FiBuModul.Sachkonto.SachKontoPicker();
 			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.cobStatus = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();

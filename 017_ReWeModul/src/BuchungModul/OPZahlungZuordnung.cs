@@ -17,7 +17,7 @@ namespace BuchungModul
 		private int opZahlungID;
 		private int opID;
 		private bool modified;
-		public WindowsControlLibrary.ZahlungsArt ZahlungsArt;
+		public FiBuModul.Base.ZahlungsArt ZahlungsArt;
 		public DateTime DatumBeleg;
 		public decimal ZahlungsBetrag;
 		public decimal SkontoAbzug;

@@ -11,6 +11,7 @@ using FiBuModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 
 
 namespace BuchungModul

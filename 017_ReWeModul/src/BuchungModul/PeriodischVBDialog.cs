@@ -11,6 +11,7 @@ using ReWeModul;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using StammdatenModul;
 using BuchungModul;
 using FiBuModul;

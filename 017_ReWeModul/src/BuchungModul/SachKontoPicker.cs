@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using FiBuModul;
 using DatabaseLibrary.Base;
 

@@ -12,6 +12,7 @@ using WindowsControlLibrary.BaseControls;
 	using DatabaseLibrary.Base;
 	using WindowsControlLibrary.Benutzerverwaltung;
 	using WindowsControlLibrary;
+using FiBuModul.Base;
 	using WindowsControlLibrary.LaufendeNummern;
 	using CallaTia;
 	using Globalization = WindowsControlLibrary.Globalization;

@@ -9,6 +9,7 @@ using FormularModul;
 using GeschäftspartnerModul;
 using System.Collections.Generic;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.LaufendeNummern;
 using BelegeModul;
 using WährungsModul;

@@ -12,6 +12,7 @@ using DatabaseLibrary;
 using FormularModul;
 using Stammdaten;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 
 namespace BuchungModul
 {

@@ -6,6 +6,7 @@ using DatabaseLibrary;
 using FiBuModul;
 using WährungsModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 using static WindowsControlLibrary.Globalization.Sprachtools;
 

@@ -9,6 +9,7 @@ using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
 

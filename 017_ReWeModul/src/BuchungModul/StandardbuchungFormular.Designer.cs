@@ -125,7 +125,7 @@ namespace BuchungModul {
             this.dateBeleg = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
             this.tbZahlungsbetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.ucPersKonto = new FiBuModul.KontoPicker();
-            this.ucSachkonto = new BuchungModul.SachKontoPicker();
+            this.ucSachkonto = new FiBuModul.Sachkonto.SachKontoPicker();
             this.label42 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label44 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label43 = new WindowsControlLibrary.BaseControls.ZephirLabel();

@@ -9,6 +9,7 @@ using System.Data.SqlClient;
 
 using CallaTia;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using ReflectionClass;
 using StartUp;
 using FormularModul;

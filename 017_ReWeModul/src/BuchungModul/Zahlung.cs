@@ -10,6 +10,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.LaufendeNummern;
 using FiBuModul;
 using AdressenModul;

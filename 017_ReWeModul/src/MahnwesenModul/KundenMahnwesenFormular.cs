@@ -18,7 +18,7 @@ namespace MahnwesenModul
         /// lists customers only.
         /// </summary>
         public KundenMahnwesenFormular()
-            : base(Benutzerverwaltung.User.Current, WindowsControlLibrary.GeschäftspartnerTyp.Kunde)
+            : base(Benutzerverwaltung.User.Current, FiBuModul.Base.GeschäftspartnerTyp.Kunde)
         {
             //
             // Erforderlich für die Windows Form-Designerunterstützung

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using System.Security.Permissions;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using BuchungModul;
 
 namespace MahnwesenModul

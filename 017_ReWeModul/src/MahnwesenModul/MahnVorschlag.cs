@@ -349,7 +349,7 @@ namespace MahnwesenModul
 		/// Recomputes the dunning flags and interest of every open item whose status is not 0, for
 		/// partners of the given type.
 		/// </summary>
-		public static void UpdateOP(User user, WindowsControlLibrary.GeschäftspartnerTyp typ)
+		public static void UpdateOP(User user, FiBuModul.Base.GeschäftspartnerTyp typ)
 		{
 			try
 			{
@@ -423,8 +423,8 @@ namespace MahnwesenModul
 					// Items with a dunning block, and customer items paid by direct debit, are
 					// never proposed for dunning.
 					if (mahnen || 
-						(WindowsControlLibrary.GeschäftspartnerTyp.GetByID(liste.GetInt32("eTyp")) == WindowsControlLibrary.GeschäftspartnerTyp.Kunde && 
-						WindowsControlLibrary.ZahlungsArt.GetByID(liste.GetInt32("eZahlungsart")) == WindowsControlLibrary.ZahlungsArt.Lastschrift))
+						(FiBuModul.Base.GeschäftspartnerTyp.GetByID(liste.GetInt32("eTyp")) == FiBuModul.Base.GeschäftspartnerTyp.Kunde && 
+						FiBuModul.Base.ZahlungsArt.GetByID(liste.GetInt32("eZahlungsart")) == FiBuModul.Base.ZahlungsArt.Lastschrift))
 						
 						mahnVorschlag = false;
 					#endregion auf Mahnsperre und Zahlungsart checken

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using CallaTia;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WaehrungModul = WährungsModul.Währung;

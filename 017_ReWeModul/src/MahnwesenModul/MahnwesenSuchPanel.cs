@@ -194,8 +194,8 @@ namespace MahnwesenModul
 			get{return lvRechtsfallOP;}
 		}
 	
-		private WindowsControlLibrary.GeschäftspartnerTyp typ;
-		public WindowsControlLibrary.GeschäftspartnerTyp Typ
+		private FiBuModul.Base.GeschäftspartnerTyp typ;
+		public FiBuModul.Base.GeschäftspartnerTyp Typ
 		{
 			get{return typ;}
 			set
@@ -204,7 +204,7 @@ namespace MahnwesenModul
 				// Rechnungen checked and suppliers Gutschriften, and neither is unchecked here.
 				isLoading = true;
 				typ = value;
-				if(typ == WindowsControlLibrary.GeschäftspartnerTyp.Kunde)
+				if(typ == FiBuModul.Base.GeschäftspartnerTyp.Kunde)
 				{
 					lvErinnerungKunden.IsVerkauf = true;
 					lvErinnerungOP.IsVerkauf = true;
@@ -375,18 +375,18 @@ namespace MahnwesenModul
 			// checkbox. With both unchecked, only items of every other type are listed.
 			if(cbRechnung.Checked)
 			{	if(cbGutschrift.Checked)
-					queryVorschlag += string.Format(" IN ({0},{1},{2})", WindowsControlLibrary.OPTyp.Rechnung.ID, WindowsControlLibrary.OPTyp.ProformaRechnung.ID, WindowsControlLibrary.OPTyp.Gutschrift.ID);
+					queryVorschlag += string.Format(" IN ({0},{1},{2})", FiBuModul.Base.OPTyp.Rechnung.ID, FiBuModul.Base.OPTyp.ProformaRechnung.ID, FiBuModul.Base.OPTyp.Gutschrift.ID);
 				else
-					queryVorschlag += string.Format(" IN ({0},{1})", WindowsControlLibrary.OPTyp.Rechnung.ID, WindowsControlLibrary.OPTyp.ProformaRechnung.ID);
+					queryVorschlag += string.Format(" IN ({0},{1})", FiBuModul.Base.OPTyp.Rechnung.ID, FiBuModul.Base.OPTyp.ProformaRechnung.ID);
 			}
 			else if(cbGutschrift.Checked)
-				queryVorschlag += "=" + WindowsControlLibrary.OPTyp.Gutschrift.ID;
+				queryVorschlag += "=" + FiBuModul.Base.OPTyp.Gutschrift.ID;
 			else
-				queryVorschlag += string.Format(" NOT IN ({0},{1},{2})", WindowsControlLibrary.OPTyp.Gutschrift.ID, WindowsControlLibrary.OPTyp.Rechnung.ID, WindowsControlLibrary.OPTyp.ProformaRechnung.ID);
+				queryVorschlag += string.Format(" NOT IN ({0},{1},{2})", FiBuModul.Base.OPTyp.Gutschrift.ID, FiBuModul.Base.OPTyp.Rechnung.ID, FiBuModul.Base.OPTyp.ProformaRechnung.ID);
 
 			// Direct debit items are excluded unless Lastschriften is checked.
 			if(!cbLastschrift.Checked)
-				queryVorschlag += " AND op.eZahlungsart<>" + WindowsControlLibrary.ZahlungsArt.Lastschrift.ID;
+				queryVorschlag += " AND op.eZahlungsart<>" + FiBuModul.Base.ZahlungsArt.Lastschrift.ID;
 			
 			queryVorschlag += " AND op.WaehrungID="+cobWährung.GetSelectedValueDBKey();
 

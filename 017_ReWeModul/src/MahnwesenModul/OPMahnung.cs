@@ -4,6 +4,7 @@ using System;
 using BuchungModul;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 
 namespace MahnwesenModul
 {

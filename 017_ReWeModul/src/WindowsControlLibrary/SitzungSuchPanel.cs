@@ -1,3 +1,4 @@
+using FiBuModul.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.BaseControls;
 using System;

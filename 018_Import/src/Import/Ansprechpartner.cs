@@ -7,6 +7,7 @@ namespace Import {
     using DatabaseLibrary;
     using System.IO;
     using WindowsControlLibrary;
+using FiBuModul.Base;
     using WindowsControlLibrary.Strukturen;
     using KundenModul;
     using LieferantenModul;

@@ -67,7 +67,7 @@ namespace Import
 					{
 						// Column 9 holds the type. Anything other than a cost centre is treated as
 						// a cost unit.
-						if (int.Parse(this.list[i,9])==(int)FiBuModul.KstKtrTyp.Kostenstelle)
+						if (int.Parse(this.list[i,9])==(int)FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle)
 						{
 							// A match on type, column 12, and column 3 in either turnover field
 							// counts as an existing record, which is then reused.
@@ -76,7 +76,7 @@ namespace Import
 								new Parameter("",this.list[i,3]), new Parameter("",this.list[i,3]));
 							if (id==null) 
 							{
-								kostenstelle = new FiBuModul.Kostenstelle(user,FiBuModul.KstKtrTyp.Kostenstelle);
+								kostenstelle = new FiBuModul.Kostenstelle(user,FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle);
 								this.kostenstelle.Bezeichnung=this.list[i,7];
 								kostenstelle.Save();
 								id=kostenstelle.ID.ToString();
@@ -94,7 +94,7 @@ namespace Import
 									new Parameter("",this.list[i,3]), new Parameter("",this.list[i,3]));
 							if (id==null) 
 							{
-								kostenstelle = new FiBuModul.Kostenstelle(user,FiBuModul.KstKtrTyp.Kostenträger);
+								kostenstelle = new FiBuModul.Kostenstelle(user,FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger);
 								this.kostenstelle.Bezeichnung=this.list[i,7];
 								kostenstelle.Save();
 								id=kostenstelle.ID.ToString();

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Collections;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Strukturen;
 using DatabaseLibrary;
 

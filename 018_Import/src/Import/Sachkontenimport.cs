@@ -2,6 +2,7 @@ using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using FiBuModul;
 using WindowsControlLibrary.Globalization;
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Collections;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Strukturen;
 using Microsoft.Win32;
 using WindowsControlLibrary.Benutzerverwaltung;

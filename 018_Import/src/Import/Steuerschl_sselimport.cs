@@ -121,20 +121,20 @@ namespace Import
 								steuerschlüssel = new FiBuModul.Steuerschlüssel(user);
 								if (this.flag=='M') {
 									steuerschlüssel.StSchlNr=int.Parse(this.list[i,1]);
-									steuerschlüssel.MwStKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,4]),WindowsControlLibrary.KontoArt.Sachkonto);
-									steuerschlüssel.Erlöskonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,5]),WindowsControlLibrary.KontoArt.Sachkonto);
-									steuerschlüssel.MwStNFKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,12]),WindowsControlLibrary.KontoArt.Sachkonto);
+									steuerschlüssel.MwStKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,4]),FiBuModul.Base.KontoArt.Sachkonto);
+									steuerschlüssel.Erlöskonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,5]),FiBuModul.Base.KontoArt.Sachkonto);
+									steuerschlüssel.MwStNFKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,12]),FiBuModul.Base.KontoArt.Sachkonto);
 								} 
 								else if (this.flag=='V')  {
 									steuerschlüssel.StSchlNr=int.Parse(this.list[i,1])+450;
-									steuerschlüssel.VstKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,4]),WindowsControlLibrary.KontoArt.Sachkonto);
-									steuerschlüssel.Kostenkonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,5]),WindowsControlLibrary.KontoArt.Sachkonto);
+									steuerschlüssel.VstKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,4]),FiBuModul.Base.KontoArt.Sachkonto);
+									steuerschlüssel.Kostenkonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,5]),FiBuModul.Base.KontoArt.Sachkonto);
 								}
 								steuerschlüssel.Bezeichnung=this.list[i,8];
 								// The dot is replaced by a comma so a comma-decimal culture can
 								// parse it. For example, "19.00" becomes "19,00", which is 19.
 								steuerschlüssel.Steuersatz=decimal.Parse (this.list[i,2].Replace('.',','));
-								steuerschlüssel.SkontoKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,6]),WindowsControlLibrary.KontoArt.Sachkonto);
+								steuerschlüssel.SkontoKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,6]),FiBuModul.Base.KontoArt.Sachkonto);
 								steuerschlüssel.Datev=int.Parse(this.list[i,11]);
 								steuerschlüssel.SchlüsselCheck();
 								steuerschlüssel.Save();

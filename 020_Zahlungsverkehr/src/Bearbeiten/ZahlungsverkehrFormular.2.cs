@@ -16,7 +16,7 @@ using WindowsControlLibrary.Misc;
 
 namespace Zahlungsverkehr.Bearbeiten
 {
-    public partial class ZahlungsverkehrFormular : ZephirBaseForm3
+    public partial class ZahlungsverkehrFormular : WindowsControlLibrary.Base.FenvitoBaseForm3
     {
         #region AutoLeaveEditmode
         protected override void OnAutoLeaveEditmode()

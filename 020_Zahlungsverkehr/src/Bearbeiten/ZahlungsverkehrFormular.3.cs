@@ -30,7 +30,7 @@ namespace Zahlungsverkehr.Bearbeiten
 		/// <summary>
 		/// Zusammenfassende Beschreibung für ZahlungsverkehrFormular.
 		/// </summary>
-		public partial class ZahlungsverkehrFormular : ZephirBaseForm3
+		public partial class ZahlungsverkehrFormular : WindowsControlLibrary.Base.FenvitoBaseForm3
 		{
 				#region Listview - Ereignisse
 

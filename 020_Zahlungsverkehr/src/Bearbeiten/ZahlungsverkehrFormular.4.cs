@@ -25,7 +25,7 @@ using WindowsControlLibrary.Misc;
 
 namespace Zahlungsverkehr.Bearbeiten
 {
-    public partial class ZahlungsverkehrFormular : ZephirBaseForm3
+    public partial class ZahlungsverkehrFormular : WindowsControlLibrary.Base.FenvitoBaseForm3
     {
         private void miZahlungsavis_Click(object sender, System.EventArgs e)
         {

@@ -10,7 +10,7 @@ using Zahlungsverkehr.Formular;
 
 namespace Zahlungsverkehr.Bearbeiten
 {
-    public partial class ZahlungsverkehrFormular : WindowsControlLibrary.Base.ZephirBaseForm3
+    public partial class ZahlungsverkehrFormular : WindowsControlLibrary.Base.FenvitoBaseForm3
     {
         /// <summary>
         /// Enum members carry no explicit values, so they number from zero in declaration order;

@@ -32,7 +32,7 @@ namespace PeriodenAbschluss.Quellensteuer
     private User user;
     private BerichtigungsArtQStGwSt berichtigungsart;
     private SanktionQStGwSt sanktion;
-    private FiBuEinrichtung.SachKontoRahmen skr;
+    private FiBuModul.FiBuEinrichtung.SachKontoRahmen skr;
     private Stammdaten.Orte.Ort ort;
     private FenvitoDate datumQStAbschluss;
     private FenvitoDate datumQStGesendet;
@@ -110,7 +110,7 @@ namespace PeriodenAbschluss.Quellensteuer
           Spende = dr.GetBoolean("bZusatzbeitrag");
           Sanktion = SanktionQStGwSt.GetByID(dr.GetInt32("eSanktion"));
           Gemeldet = dr.GetBoolean("bGemeldet");
-          skr = FiBuEinrichtung.SachKontoRahmen.GetByID(dr.GetInt32("eSKR"));
+          skr = FiBuModul.FiBuEinrichtung.SachKontoRahmen.GetByID(dr.GetInt32("eSKR"));
 
           // Picks the latest position year not after the return's year, so the line set of an
           // earlier year stays in use until a newer one is stored. Example: positions for 2018 and
@@ -164,7 +164,7 @@ namespace PeriodenAbschluss.Quellensteuer
     /// amounts are read, so any FenvitoException after the insert runs Reject to delete that row
     /// again.
     /// </summary>
-    public QStMeldung(User User, BuchungPeriode Periode, BerichtigungsArtQStGwSt Berichtigungsart, FiBuEinrichtung.SachKontoRahmen SKR, Stammdaten.Orte.Ort Ort)
+    public QStMeldung(User User, BuchungPeriode Periode, BerichtigungsArtQStGwSt Berichtigungsart, FiBuModul.FiBuEinrichtung.SachKontoRahmen SKR, Stammdaten.Orte.Ort Ort)
     {
       user = User;
       skr = SKR;
@@ -238,7 +238,7 @@ namespace PeriodenAbschluss.Quellensteuer
     /// <summary>
     /// Creates a yearly return; the period number is set to the year itself.
     /// </summary>
-    public QStMeldung(User User, int Jahr, BerichtigungsArtQStGwSt Berichtigungsart, FiBuEinrichtung.SachKontoRahmen SKR, Stammdaten.Orte.Ort Ort)
+    public QStMeldung(User User, int Jahr, BerichtigungsArtQStGwSt Berichtigungsart, FiBuModul.FiBuEinrichtung.SachKontoRahmen SKR, Stammdaten.Orte.Ort Ort)
     {
       user = User;
       dbConn = user.Datenbankverbindung;
@@ -313,7 +313,7 @@ namespace PeriodenAbschluss.Quellensteuer
     /// is asked first; answering No throws FenvitoRecordNotFoundException before anything is
     /// inserted, so there is nothing to roll back.
     /// </summary>
-    public QStMeldung(User User, int Quartal, int Jahr, BerichtigungsArtQStGwSt Berichtigungsart, FiBuEinrichtung.SachKontoRahmen SKR, Stammdaten.Orte.Ort Ort)
+    public QStMeldung(User User, int Quartal, int Jahr, BerichtigungsArtQStGwSt Berichtigungsart, FiBuModul.FiBuEinrichtung.SachKontoRahmen SKR, Stammdaten.Orte.Ort Ort)
     {
       user = User;
       dbConn = user.Datenbankverbindung;
@@ -420,7 +420,7 @@ namespace PeriodenAbschluss.Quellensteuer
     /// Creates a return for a two- or four-month interval. The period number is turned into month
     /// numbers by Monatsliste and restricted to the return's year.
     /// </summary>
-    public QStMeldung(User User, int Monatsintervall, int Jahr, BerichtigungsArtQStGwSt Berichtigungsart, FiBuModul.Base.Abrechnungsintervall Intervall, FiBuEinrichtung.SachKontoRahmen SKR, Stammdaten.Orte.Ort Ort)
+    public QStMeldung(User User, int Monatsintervall, int Jahr, BerichtigungsArtQStGwSt Berichtigungsart, FiBuModul.Base.Abrechnungsintervall Intervall, FiBuModul.FiBuEinrichtung.SachKontoRahmen SKR, Stammdaten.Orte.Ort Ort)
     {
       user = User;
       dbConn = user.Datenbankverbindung;

@@ -1,3 +1,4 @@
+using FiBuModul.Base;
 #region Using Directives
 
 using WindowsControlLibrary.BaseControls.ListViewControl;

@@ -178,7 +178,7 @@ using WindowsControlLibrary.BaseControls;
             ucTyp.IsRoot = true;
             ucUntertyp.User = Benutzerverwaltung.User.Current;
             ucKSTPicker.user = Benutzerverwaltung.User.Current;
-            ucKSTPicker.Typ = FiBuModul.KstKtrTyp.Kostenstelle;
+            ucKSTPicker.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle;
 
             ucPersonal.User = Benutzerverwaltung.User.Current;
 

@@ -205,7 +205,7 @@ namespace PPS.Ressourcen
 			this.ucTyp.User = Benutzerverwaltung.User.Current;
 			this.ucUntertyp.User = Benutzerverwaltung.User.Current;
 			this.ucKSTPicker.TextBoxVisible = true;
-			this.ucKSTPicker.Typ = FiBuModul.KstKtrTyp.Kostenstelle;
+			this.ucKSTPicker.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle;
 
 			this.ucVorlaufBereitstellung.EinheitKategorie = EinheitKategorie.Zeit;
 			this.ucVorlaufBestellung.EinheitKategorie = EinheitKategorie.Zeit;

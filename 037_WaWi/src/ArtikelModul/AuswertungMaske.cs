@@ -12,6 +12,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.KategorienControls;
 

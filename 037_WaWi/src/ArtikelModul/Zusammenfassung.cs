@@ -8,6 +8,7 @@ using DatabaseLibrary.Base;
 using GeschäftspartnerModul;
 using ProjektModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.KategorienControls;
 

@@ -80,9 +80,9 @@ namespace BelegeModul
 								{
 									// An entry limited to purchasing or sales applies only to that
 									// kind of document. EinkaufUndVerkauf applies to both.
-									if( (a.GültigkeitsBereich==WindowsControlLibrary.WaWiBereich.Einkauf && BelegeModul.BelegTypen.IsEinkaufbeleg(beleg.BelegTyp) ) ||
-										(a.GültigkeitsBereich==WindowsControlLibrary.WaWiBereich.Verkauf && BelegeModul.BelegTypen.IsVerkaufbeleg(beleg.BelegTyp)) ||
-										a.GültigkeitsBereich == WindowsControlLibrary.WaWiBereich.EinkaufUndVerkauf)
+									if( (a.GültigkeitsBereich==FiBuModul.Base.WaWiBereich.Einkauf && BelegeModul.BelegTypen.IsEinkaufbeleg(beleg.BelegTyp) ) ||
+										(a.GültigkeitsBereich==FiBuModul.Base.WaWiBereich.Verkauf && BelegeModul.BelegTypen.IsVerkaufbeleg(beleg.BelegTyp)) ||
+										a.GültigkeitsBereich == FiBuModul.Base.WaWiBereich.EinkaufUndVerkauf)
 									{
 										decimal mengeIndirekt = 0.0M;	// Indirekt verfügbarer Bestand
 										decimal mengeDirekt = 0.0M;		// Direkt verfügbarer Bestand

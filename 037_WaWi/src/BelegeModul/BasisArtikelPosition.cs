@@ -6,6 +6,7 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.Collections.Generic;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
@@ -67,7 +68,7 @@ namespace BelegeModul
 
 		private bool wirdGelöscht = false;
 
-		private FiBuModul.IKontoInterface fibukonto = null;
+		private FiBuModul.Base.IKontoInterface fibukonto = null;
 		private FiBuModul.Kostenstelle kostenträger = null;
 		private FiBuModul.Kostenstelle kostenstelle = null;
 		private LagerModul.LagerPlatz ausgangslager = null;
@@ -1685,7 +1686,7 @@ namespace BelegeModul
 			}
 			set { kostenträger = value; kostenträgerID = DatensatzToolkit.GetNullSafeID(value); }
 		}
-		public FiBuModul.IKontoInterface FiBuKonto
+		public FiBuModul.Base.IKontoInterface FiBuKonto
 		{
 			get
 			{

@@ -7,6 +7,7 @@ using Fenvito.Dal;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WährungsModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 
 namespace BelegeModul

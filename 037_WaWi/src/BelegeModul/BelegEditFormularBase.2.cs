@@ -8,6 +8,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using LagerModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WaWi.Pakete;
 using WindowsControlLibrary.Globalization;
@@ -180,12 +181,12 @@ namespace BelegeModul
 
 			ucBelegDruckeinstellungen.FillBelegKopfDruckAnsicht(beleg.BelegTyp);
 
-			ucDefaultKostenstelle.Typ = FiBuModul.KstKtrTyp.Kostenstelle;
-			ucDefaultKostenstelle2.Typ = FiBuModul.KstKtrTyp.Kostenstelle;
-			ucDefaultKostenstelle3.Typ = FiBuModul.KstKtrTyp.Kostenstelle;
-			ucDefaultKostenträger.Typ = FiBuModul.KstKtrTyp.Kostenträger;
-			ucDefaultKostenträger2.Typ = FiBuModul.KstKtrTyp.Kostenträger;
-			ucDefaultKostenträger3.Typ = FiBuModul.KstKtrTyp.Kostenträger;
+			ucDefaultKostenstelle.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle;
+			ucDefaultKostenstelle2.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle;
+			ucDefaultKostenstelle3.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle;
+			ucDefaultKostenträger.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger;
+			ucDefaultKostenträger2.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger;
+			ucDefaultKostenträger3.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger;
 			cobBruttoNetto.Items.AddRange( BruttoNetto.GetValues() );
 
 			cobWährung.SetContent("Währung", dbConn, "waehrung", "waehrungID", "aKuerzel");

@@ -9,6 +9,7 @@ using System.Data;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

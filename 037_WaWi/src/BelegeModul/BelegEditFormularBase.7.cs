@@ -18,6 +18,7 @@ using Projekte;
 using Stammdaten;
 using WaWi.Pakete;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -558,7 +559,7 @@ namespace BelegeModul
                 // Only documents other than quotes and deliveries require a real customer; a
                 // prospect there must either be converted to status Standard or the selection is
                 // dropped.
-                if (gp != null && gp.Status == WindowsControlLibrary.GeschäftspartnerStatus.Interessent && beleg.BelegTyp != BelegTyp.Angebot && beleg.BelegTyp != BelegTyp.Lieferung)
+                if (gp != null && gp.Status == FiBuModul.Base.GeschäftspartnerStatus.Interessent && beleg.BelegTyp != BelegTyp.Angebot && beleg.BelegTyp != BelegTyp.Lieferung)
                 {
                     if (
                         MessageBox.Show(this, Sprachtools.Translate("Sie versuchen einen Auftrag für einen Interessenten anzulegen. Möchten Sie den Status von Interessent in Kunde ändern?"),

@@ -8,6 +8,7 @@ using DatabaseLibrary.Base;
 using GeschäftspartnerModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;

@@ -7,6 +7,7 @@ using System.Data.SqlClient;
 using WindowsControlLibrary.Änderungsverfolgung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Belege;
 using GeschäftspartnerModul;

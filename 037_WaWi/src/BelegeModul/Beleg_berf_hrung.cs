@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Belege;
 using Stammdaten;

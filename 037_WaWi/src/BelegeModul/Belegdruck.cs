@@ -9,6 +9,7 @@ using System.Data;
 using System.Text;
 using FormularModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.AnschriftControls;
 using FiBuModul;
@@ -1557,7 +1558,7 @@ namespace BelegeModul
 				if (beleg.BelegTyp == BelegTyp.Rechnung) {
 					belegtypGefunden = beleg.ProformarechnungFinden(out bBez2UmbenennungNeu, out pAnzahlungsBetrag);
 				}
-				if (!belegtypGefunden || (beleg.BelegTyp == BelegTyp.Gutschrift && (beleg.Zahlungsart == WindowsControlLibrary.ZahlungsArt.Kein || beleg.Zahlungsart == WindowsControlLibrary.ZahlungsArt.Überweisung))) {
+				if (!belegtypGefunden || (beleg.BelegTyp == BelegTyp.Gutschrift && (beleg.Zahlungsart == FiBuModul.Base.ZahlungsArt.Kein || beleg.Zahlungsart == FiBuModul.Base.ZahlungsArt.Überweisung))) {
 					Bankverbindung element = gp.Bankverbindungen.DefaultKonto;
 					bankverbindung = element == null ? "" : string.Format("Betrag überweisen an Konto: {0} bei {1} BLZ: {2}", element.Kontonummer, element.Bank.Name, element.Bank.BLZ);
 				}

@@ -983,13 +983,13 @@ namespace BelegeModul
             Pos.Kostenträger = kta;
         }
 
-        public static WindowsControlLibrary.GeschäftspartnerTyp GetGeschäftspartnerTyp(BelegTyp BelegTyp)
+        public static FiBuModul.Base.GeschäftspartnerTyp GetGeschäftspartnerTyp(BelegTyp BelegTyp)
         {
             if (BelegTypen.IsEinkaufbeleg(BelegTyp))
             {
-                return WindowsControlLibrary.GeschäftspartnerTyp.Lieferant;
+                return FiBuModul.Base.GeschäftspartnerTyp.Lieferant;
             }
-            return WindowsControlLibrary.GeschäftspartnerTyp.Kunde;
+            return FiBuModul.Base.GeschäftspartnerTyp.Kunde;
         }
 
         /// <summary>

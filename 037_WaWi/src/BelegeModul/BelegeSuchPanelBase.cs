@@ -628,7 +628,7 @@ namespace BelegeModul
 		private IBeleg überführungsZielbeleg;
 		private int BestellungID;
 		protected bool noTabEvent;
-		protected WindowsControlLibrary.WaWiBereich bereich;
+		protected FiBuModul.Base.WaWiBereich bereich;
 		protected BelegTyp belegTyp;
 		protected BelegToolTip lastToolTip;
 		protected Hashtable lastToolTips;
@@ -1085,7 +1085,7 @@ namespace BelegeModul
 			// For main-document targets the partner type filter is turned off, so partners of any
 			// kind can be picked.
 			if(BelegTypen.IsHauptbeleg(überführungsZielbeleg.BelegTyp))
-				ucGeschäftspartner.GeschäftspartnerTyp = WindowsControlLibrary.GeschäftspartnerTyp.Kein;
+				ucGeschäftspartner.GeschäftspartnerTyp = FiBuModul.Base.GeschäftspartnerTyp.Kein;
 
 			this.überführungsZielbeleg = überführungsZielbeleg;
 			// Belegtyp-ComboBox wieder von Null aufbauen

@@ -514,7 +514,7 @@ namespace BelegeModul
 				beleg.BelegNummer = tbBelegNummer.Value;
 				beleg.BelegNummer2 = tbBelegnummer2.Text;
 
-				beleg.Zahlungsart = (WindowsControlLibrary.ZahlungsArt)cobZahlungsart.SelectedItem;
+				beleg.Zahlungsart = (FiBuModul.Base.ZahlungsArt)cobZahlungsart.SelectedItem;
 				beleg.Fakturahinweis = tbFakturahinweis.Text;
 				beleg.BelegRabatt = tbRabatt.Value;
 				beleg.LieferantenAnsp = tbLieferantAnsp.Text;

@@ -4,6 +4,7 @@ using System.Drawing;
 using WindowsControlLibrary.Globalization;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using ArtikelModul;
 using LagerModul;
 using WaWi.Belege.Serials;

@@ -589,9 +589,9 @@ namespace BelegeModul
 		{
 			#region Vergleich der Schlüsselfelder
 			int ccid = 0;
-			WindowsControlLibrary.GeschäftspartnerTyp gt = 
-				importAlsVKBeleg ?	WindowsControlLibrary.GeschäftspartnerTyp.Kunde : 
-									WindowsControlLibrary.GeschäftspartnerTyp.Lieferant;
+			FiBuModul.Base.GeschäftspartnerTyp gt = 
+				importAlsVKBeleg ?	FiBuModul.Base.GeschäftspartnerTyp.Kunde : 
+									FiBuModul.Base.GeschäftspartnerTyp.Lieferant;
 			// Match by own number first. A later hit on Firm1 overrides it, while VAT ID and tax
 			// number are tried only while nothing has matched. Only the first row counts, and
 			// kundenid>2 excludes the reserved IDs.

@@ -148,7 +148,7 @@ namespace BelegeModul
 		FiBuModul.Kostenstelle Kostenträger { get; set; }
 
 		FiBuModul.Steuerschlüssel Steuerschlüssel { get; set; }
-		FiBuModul.IKontoInterface FiBuKonto { get; set; }
+		FiBuModul.Base.IKontoInterface FiBuKonto { get; set; }
 
 		LagerModul.LagerPlatz ZielLager { get; set; }
 		DatabaseLibrary.ZephirDate FälligkeitsDatum { get; set; }

@@ -194,7 +194,7 @@ namespace BelegeModul
 		decimal RohGesamtWertBrutto { get; }
 		decimal RohGesamtWertNetto { get; }
 		LieferanschriftCollection Lieferanschriften { get; set; }
-		WindowsControlLibrary.ZahlungsArt Zahlungsart { get; set; }
+		FiBuModul.Base.ZahlungsArt Zahlungsart { get; set; }
 		string Fakturahinweis { get; set; }
 		ArtikelDruckAnsicht DefaultArtikelDruckAnsicht { get; set; }
 		ArtikelDruckAnsicht DefaultArtikelDruckAnsichtVorbeleg { get; set; }

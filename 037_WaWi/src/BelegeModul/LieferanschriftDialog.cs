@@ -92,9 +92,9 @@ namespace BelegeModul
 				laGeschäftspartner.Text = "Absender";
 			}
 			if (lieferAnschrift.Beleg.BelegTyp == BelegTyp.EMail || lieferAnschrift.Beleg.BelegTyp == BelegTyp.eMail)
-				ucKunde.GeschäftspartnerTyp = WindowsControlLibrary.GeschäftspartnerTyp.Lieferant;
+				ucKunde.GeschäftspartnerTyp = FiBuModul.Base.GeschäftspartnerTyp.Lieferant;
 			else
-				ucKunde.GeschäftspartnerTyp = WindowsControlLibrary.GeschäftspartnerTyp.Kein;
+				ucKunde.GeschäftspartnerTyp = FiBuModul.Base.GeschäftspartnerTyp.Kein;
 
 			// Purchase documents hide the VDA panel and shrink the client height from 515 to 485
 			// pixels.

@@ -28,6 +28,7 @@ using Stammdaten.Rohstoffpreise;
 using WährungsModul;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 

@@ -56,13 +56,13 @@ namespace BelegeModul {
 				ucKTREK.TextBoxVisible = true;
 				ucKSTVK.TextBoxVisible = true;
 				ucKTRVK.TextBoxVisible = true;
-				ucKSTEK.Typ = FiBuModul.KstKtrTyp.Kostenstelle;
-				ucKSTVK.Typ = FiBuModul.KstKtrTyp.Kostenstelle;
-				ucKTREK.Typ = FiBuModul.KstKtrTyp.Kostenträger;
-				ucKTRVK.Typ = FiBuModul.KstKtrTyp.Kostenträger;
+				ucKSTEK.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle;
+				ucKSTVK.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle;
+				ucKTREK.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger;
+				ucKTRVK.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger;
 
-				cobEKZahlungsart.Items.AddRange(WindowsControlLibrary.ZahlungsArt.GetValues());
-				cobVKZahlungsart.Items.AddRange(WindowsControlLibrary.ZahlungsArt.GetValues());
+				cobEKZahlungsart.Items.AddRange(FiBuModul.Base.ZahlungsArt.GetValues());
+				cobVKZahlungsart.Items.AddRange(FiBuModul.Base.ZahlungsArt.GetValues());
 
 				cobAbrechnungsablauf.Items.AddRange(ProvisionsgruppenModul.Abrechnungsablauf.GetValues());
 
@@ -292,8 +292,8 @@ namespace BelegeModul {
 
 					einrichtung.EKZahlungsbedingung = ucEKZahlungsbedingung.Zahlungsbedingung;
 					einrichtung.VKZahlungsbedingung = ucVKZahlungsbedingung.Zahlungsbedingung;
-					einrichtung.EKZahlungsart = (WindowsControlLibrary.ZahlungsArt) cobEKZahlungsart.SelectedItem;
-					einrichtung.VKZahlungsart = (WindowsControlLibrary.ZahlungsArt) cobVKZahlungsart.SelectedItem;
+					einrichtung.EKZahlungsart = (FiBuModul.Base.ZahlungsArt) cobEKZahlungsart.SelectedItem;
+					einrichtung.VKZahlungsart = (FiBuModul.Base.ZahlungsArt) cobVKZahlungsart.SelectedItem;
 					einrichtung.RüstscheinErzeugen = cbRüstscheinErzeugen.Checked;
 					einrichtung.EinlagerungErzeugen = cbEinlagerungErzeugen.Checked;
 					einrichtung.DefaultKSTEK = ucKSTEK.Kostenstelle;

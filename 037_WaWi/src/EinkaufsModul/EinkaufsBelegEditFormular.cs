@@ -10,6 +10,7 @@ using CallaTia;
 using BelegeModul;
 using FiBuModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 
 namespace EinkaufsModul

@@ -12,9 +12,9 @@ namespace EinkaufsModul
             InitializeComponent();
             this.BeginNoSuche();
             // Nur Lieferant kann gewählt werden.
-            this.ucGeschäftspartner.GeschäftspartnerTyp = WindowsControlLibrary.GeschäftspartnerTyp.Lieferant;
+            this.ucGeschäftspartner.GeschäftspartnerTyp = FiBuModul.Base.GeschäftspartnerTyp.Lieferant;
             // Welcher Bereich in Beziehung mit der Komponente steht.
-            this.bereich = WindowsControlLibrary.WaWiBereich.Einkauf;
+            this.bereich = FiBuModul.Base.WaWiBereich.Einkauf;
             // Belegttyp
             this.AddBelegTyp(BelegeModul.BelegTypenEnum.AlleBelege);
             // "All documents" stays first; only the purchasing types after it are sorted

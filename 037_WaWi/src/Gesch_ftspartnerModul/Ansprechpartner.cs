@@ -11,6 +11,7 @@ using System.Text;
 
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.AnschriftControls;

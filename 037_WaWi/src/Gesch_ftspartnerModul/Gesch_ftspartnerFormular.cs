@@ -13,6 +13,7 @@ using PersonalModul;
 using Transportdienste;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.BankenControls.KreditkartenControls;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.AnschriftControls;

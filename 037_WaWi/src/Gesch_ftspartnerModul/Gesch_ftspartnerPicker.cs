@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DatabaseLibrary.Base;
 using WährungsModul;
 using BankModul;

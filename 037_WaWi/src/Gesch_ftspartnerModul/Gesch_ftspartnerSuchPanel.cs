@@ -18,6 +18,7 @@ namespace GeschäftspartnerModul
     using WindowsControlLibrary.SpecialControls;
     using PersonalModul;
     using WindowsControlLibrary;
+using FiBuModul.Base;
     using WindowsControlLibrary.KategorienControls;
 
     using WindowsControlLibrary.Benutzerverwaltung;

@@ -11,6 +11,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using Fenvito.Personen;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.BankenControls.KreditkartenControls;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.LaufendeNummern;

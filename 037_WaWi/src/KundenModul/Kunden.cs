@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 
@@ -12,9 +13,9 @@ namespace KundenModul
 	/// </summary>
 	public class Kunden : GeschäftspartnerModul.Geschäftspartner
 	{
-        public override WindowsControlLibrary.GeschäftspartnerTyp Typ
+        public override FiBuModul.Base.GeschäftspartnerTyp Typ
         {
-            get { return WindowsControlLibrary.GeschäftspartnerTyp.Kunde; }
+            get { return FiBuModul.Base.GeschäftspartnerTyp.Kunde; }
         }
 
 		public Kunden(int kundenID) : base(kundenID, GeschäftspartnerTyp.Kunde){}

@@ -196,11 +196,11 @@ namespace LagerModul
 			Menge = menge;
 			if(gp!=null)
 			{
-				if(gp.Typ == WindowsControlLibrary.GeschäftspartnerTyp.Lieferant)
+				if(gp.Typ == FiBuModul.Base.GeschäftspartnerTyp.Lieferant)
 				{
 					this.Lieferant = (Lieferant) gp;
 				}
-				else if(gp.Typ == WindowsControlLibrary.GeschäftspartnerTyp.Kunde)
+				else if(gp.Typ == FiBuModul.Base.GeschäftspartnerTyp.Kunde)
 				{
 				   if(lagerPlatz != null &&  lagerPlatz.LagerBereich.LagerTyp == LagerTyp.Kundenbeistelllager)
 				   {

@@ -7,6 +7,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using GeschäftspartnerModul;
 
 namespace LieferantenModul

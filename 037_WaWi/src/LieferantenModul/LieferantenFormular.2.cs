@@ -9,6 +9,7 @@ using GeschäftspartnerModul;
 using LieferantenkatalogModul;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 #endregion
 
 namespace LieferantenModul

@@ -1,4 +1,5 @@
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.ComponentModel;
@@ -208,12 +209,12 @@ namespace LieferantenModul
             InitializeComponent();                        
         }
 
-        public LieferantenFormular(WindowsControlLibrary.LieferantenTyp typ)
+        public LieferantenFormular(FiBuModul.Base.LieferantenTyp typ)
             : this(typ, false, "")
         {
         }
 
-        public LieferantenFormular(WindowsControlLibrary.LieferantenTyp lieferantenTyp, bool suche, string nummer)
+        public LieferantenFormular(FiBuModul.Base.LieferantenTyp lieferantenTyp, bool suche, string nummer)
             : this(lieferantenTyp, suche, nummer, 0)
         {
         }
@@ -223,15 +224,15 @@ namespace LieferantenModul
         /// type uses "08" and "C7". The base constructor receives the same access role chosen by
         /// the same test, so a new partner type has to be handled in both places.
         /// </summary>
-        public LieferantenFormular(WindowsControlLibrary.LieferantenTyp lieferantenTyp, bool suche, string nummer, int AnspDerGesuchtenFirmaPerIDAuswählen)
-			: base(WindowsControlLibrary.GeschäftspartnerTyp.Lieferant, suche, nummer, lieferantenTyp == WindowsControlLibrary.LieferantenTyp.Hersteller ? "09" : "08")
+        public LieferantenFormular(FiBuModul.Base.LieferantenTyp lieferantenTyp, bool suche, string nummer, int AnspDerGesuchtenFirmaPerIDAuswählen)
+			: base(FiBuModul.Base.GeschäftspartnerTyp.Lieferant, suche, nummer, lieferantenTyp == FiBuModul.Base.LieferantenTyp.Hersteller ? "09" : "08")
 		{
             InitializeComponent();
 
             // set access roles
 		    string accessRole;
             string sortRole;
-            if (lieferantenTyp == WindowsControlLibrary.LieferantenTyp.Hersteller)
+            if (lieferantenTyp == FiBuModul.Base.LieferantenTyp.Hersteller)
             {
                 accessRole = "09";
                 sortRole = "C8"; 
@@ -248,16 +249,16 @@ namespace LieferantenModul
 		    // Loading stays true while Typ and LieferantenTyp are set, and is cleared before
 		    // VorauswahlSetzen, so the preselection by number runs against the final type.
 		    ucSuchPanel.Loading = true;
-		    ucSuchPanel.Typ = WindowsControlLibrary.GeschäftspartnerTyp.Lieferant;
+		    ucSuchPanel.Typ = FiBuModul.Base.GeschäftspartnerTyp.Lieferant;
 		    ucSuchPanel.LieferantenTyp = lieferantenTyp;
 		    ucSuchPanel.Loading = false;
 		    ucSuchPanel.VorauswahlSetzen(nummer);
 
             this.lieferantenTyp = lieferantenTyp;
-            if (lieferantenTyp == WindowsControlLibrary.LieferantenTyp.Hersteller)
-                Text = WindowsControlLibrary.LieferantenTyp.Hersteller.ToString();
+            if (lieferantenTyp == FiBuModul.Base.LieferantenTyp.Hersteller)
+                Text = FiBuModul.Base.LieferantenTyp.Hersteller.ToString();
             else
-                Text = WindowsControlLibrary.LieferantenTyp.Lieferant.ToString();
+                Text = FiBuModul.Base.LieferantenTyp.Lieferant.ToString();
 
 			// events
 			tabPageFaktura.Enter += new EventHandler(tabPageFaktura_Enter);
@@ -332,9 +333,9 @@ namespace LieferantenModul
 			this.tabKontakteLoaded = false;			
 
 			LaZahlungAn.Text = Sprachtools.Translate("Zahlung an");
-			UcZahlungAn.GeschäftspartnerTyp = WindowsControlLibrary.GeschäftspartnerTyp.Lieferant;
+			UcZahlungAn.GeschäftspartnerTyp = FiBuModul.Base.GeschäftspartnerTyp.Lieferant;
 			LaLieferungAn.Text = Sprachtools.Translate("Lieferung von");
-			UcLieferungAn.GeschäftspartnerTyp = WindowsControlLibrary.GeschäftspartnerTyp.Lieferant;
+			UcLieferungAn.GeschäftspartnerTyp = FiBuModul.Base.GeschäftspartnerTyp.Lieferant;
 			LaZahlungserfahrung.Text = Sprachtools.Translate("Liefererfahrung");
             LaEigeneNummer.Text = Sprachtools.Translate("Eigene Nr. bei Lieferant");
             LaLiefersperreAbMahnstufe.Text = Sprachtools.Translate("Rückgabesperre ab Mahnstufe");
@@ -374,8 +375,8 @@ namespace LieferantenModul
 
 			// Only the Standard and Einmal statuses can be chosen.
 			this.SetCobStatus(new object[] {
-									 WindowsControlLibrary.GeschäftspartnerStatus.Standard,
-                                     WindowsControlLibrary.GeschäftspartnerStatus.Einmal 
+									 FiBuModul.Base.GeschäftspartnerStatus.Standard,
+                                     FiBuModul.Base.GeschäftspartnerStatus.Einmal 
                                   });
             
         }
@@ -421,8 +422,8 @@ namespace LieferantenModul
 
 
             // Beides ticks both boxes.
-            cbHersteller.Checked = (kunde.LieferantenTyp == WindowsControlLibrary.LieferantenTyp.Hersteller || kunde.LieferantenTyp == WindowsControlLibrary.LieferantenTyp.Beides);
-            cbLieferant.Checked = (kunde.LieferantenTyp == WindowsControlLibrary.LieferantenTyp.Lieferant || kunde.LieferantenTyp == WindowsControlLibrary.LieferantenTyp.Beides);
+            cbHersteller.Checked = (kunde.LieferantenTyp == FiBuModul.Base.LieferantenTyp.Hersteller || kunde.LieferantenTyp == FiBuModul.Base.LieferantenTyp.Beides);
+            cbLieferant.Checked = (kunde.LieferantenTyp == FiBuModul.Base.LieferantenTyp.Lieferant || kunde.LieferantenTyp == FiBuModul.Base.LieferantenTyp.Beides);
 
             CobZahlungserfahrung.Text = kunde.Bonitaet.Liefererf;
 
@@ -448,11 +449,11 @@ namespace LieferantenModul
 
           		
             if (cbHersteller.Checked && cbLieferant.Checked) 
-                kunde.LieferantenTyp = WindowsControlLibrary.LieferantenTyp.Beides;
+                kunde.LieferantenTyp = FiBuModul.Base.LieferantenTyp.Beides;
            else if (cbHersteller.Checked)
-                kunde.LieferantenTyp = WindowsControlLibrary.LieferantenTyp.Hersteller;
+                kunde.LieferantenTyp = FiBuModul.Base.LieferantenTyp.Hersteller;
             else
-                kunde.LieferantenTyp = WindowsControlLibrary.LieferantenTyp.Lieferant;
+                kunde.LieferantenTyp = FiBuModul.Base.LieferantenTyp.Lieferant;
                       
 
 			// The Kontakte page is filled before saving if the user never opened it. Otherwise

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Globalization;
 using GeschäftspartnerModul;
@@ -437,7 +438,7 @@ namespace MarketingModul
 		{
 		}
 
-		public AdressenFormular(bool suche, string nummer): base(WindowsControlLibrary.GeschäftspartnerTyp.Kunde, suche, 
+		public AdressenFormular(bool suche, string nummer): base(FiBuModul.Base.GeschäftspartnerTyp.Kunde, suche, 
 			nummer, CallaTia.LizenzTyp.Basis, "1E")
 		{
 			// 
@@ -454,7 +455,7 @@ namespace MarketingModul
 			// after Loading is cleared, so it works on the final filter combination.
 			ucSuchPanel.Loading = true;
 
-			ucSuchPanel.Typ = WindowsControlLibrary.GeschäftspartnerTyp.Kunde;
+			ucSuchPanel.Typ = FiBuModul.Base.GeschäftspartnerTyp.Kunde;
 			ucSuchPanel.CBInteressenten = interessenten;
 			ucSuchPanel.CBKunden = kunden;
 			ucSuchPanel.CBLieferanten = lieferanten;

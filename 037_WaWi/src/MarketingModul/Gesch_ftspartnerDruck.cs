@@ -10,6 +10,7 @@ using System.Data;
 using System.Drawing.Imaging;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DruckEinstellungen = WindowsControlLibrary.DruckEinstellungen;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.KategorienControls;

@@ -7,6 +7,7 @@ namespace MarketingModul
 	using DatabaseLibrary;
 	using WindowsControlLibrary.Benutzerverwaltung;
 	using WindowsControlLibrary;
+using FiBuModul.Base;
 	using GeschäftspartnerModul;
 
 	public class KontaktSuchPanel : SuchPanel

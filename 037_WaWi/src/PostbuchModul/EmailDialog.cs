@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using Interoperabilitaet;
 using WindowsControlLibrary.Benutzerverwaltung;
 using AktionenModul;

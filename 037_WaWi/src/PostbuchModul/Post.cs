@@ -1,6 +1,7 @@
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.AnschriftControls;
 using Word = Microsoft.Office.Interop.Word;
 using System.Runtime.InteropServices;

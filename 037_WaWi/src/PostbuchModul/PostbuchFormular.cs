@@ -12,6 +12,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Globalization;
 using CallaTia;

@@ -721,8 +721,8 @@ namespace StücklistenModul
 			}
 			
 
-            this.kostenstellePicker.Typ = FiBuModul.KstKtrTyp.Kostenstelle;
-            this.kostenträgerPicker.Typ = FiBuModul.KstKtrTyp.Kostenträger;
+            this.kostenstellePicker.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle;
+            this.kostenträgerPicker.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger;
 
             // -1 means no cost centre or cost unit is set, so the default from daten is used.
             this.kostenstellePicker.KostenstelleID = slpos.KostenstelleID == -1 ? daten.KostenstelleID : slpos.KostenstelleID;

@@ -11,6 +11,7 @@ using LieferantenModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using ArtikelModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace StücklistenModul

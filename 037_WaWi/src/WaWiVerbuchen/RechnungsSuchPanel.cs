@@ -15,6 +15,7 @@ using Stammdaten;
 using Benutzerberechtigung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.SpecialControls;
 

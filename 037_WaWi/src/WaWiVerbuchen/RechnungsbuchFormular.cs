@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;

@@ -1,3 +1,4 @@
+using FiBuModul.Base;
 using System;
 using WindowsControlLibrary.Base;
 

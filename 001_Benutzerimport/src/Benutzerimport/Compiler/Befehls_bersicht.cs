@@ -5,6 +5,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using WindowsControlLibrary.SpecialControls.Einheiten;
@@ -235,8 +236,8 @@ namespace Benutzerimport.Compiler
 				case Base.ImportTyp.Kostenstellen:
 					if (typ == "Typ")
 					{
-						this.typen.Add(FiBuModul.KstKtrTyp.Kostenstelle.Bezeichnung);
-						this.typen.Add(FiBuModul.KstKtrTyp.Kostenträger.Bezeichnung);
+						this.typen.Add(FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle.Bezeichnung);
+						this.typen.Add(FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger.Bezeichnung);
 					}
 					break;
 				case Base.ImportTyp.Steuerschlüssel:
@@ -250,16 +251,16 @@ namespace Benutzerimport.Compiler
 				case Base.ImportTyp.Kunden:
 					if (typ == "Status")
 					{
-						this.typen.Add(WindowsControlLibrary.GeschäftspartnerStatus.Einmal.Bezeichnung);
-						this.typen.Add(WindowsControlLibrary.GeschäftspartnerStatus.Interessent.Bezeichnung);
-						this.typen.Add(WindowsControlLibrary.GeschäftspartnerStatus.Standard.Bezeichnung);
+						this.typen.Add(FiBuModul.Base.GeschäftspartnerStatus.Einmal.Bezeichnung);
+						this.typen.Add(FiBuModul.Base.GeschäftspartnerStatus.Interessent.Bezeichnung);
+						this.typen.Add(FiBuModul.Base.GeschäftspartnerStatus.Standard.Bezeichnung);
 					}
 					break;
 				case Base.ImportTyp.Lieferanten:
 					if (typ == "Status")
 					{
-						this.typen.Add(WindowsControlLibrary.GeschäftspartnerStatus.Einmal.Bezeichnung);
-						this.typen.Add(WindowsControlLibrary.GeschäftspartnerStatus.Standard.Bezeichnung);
+						this.typen.Add(FiBuModul.Base.GeschäftspartnerStatus.Einmal.Bezeichnung);
+						this.typen.Add(FiBuModul.Base.GeschäftspartnerStatus.Standard.Bezeichnung);
 					}
 					break;
 				case Base.ImportTyp.Artikel:
@@ -444,10 +445,10 @@ namespace Benutzerimport.Compiler
 
 					break;
 				case "Zahlungsart":
-					this.typen.Add(WindowsControlLibrary.ZahlungsArt.Kein.Bezeichnung);
-					this.typen.Add(WindowsControlLibrary.ZahlungsArt.Lastschrift.Bezeichnung);
-					this.typen.Add(WindowsControlLibrary.ZahlungsArt.Scheck.Bezeichnung);
-					this.typen.Add(WindowsControlLibrary.ZahlungsArt.Überweisung.Bezeichnung);
+					this.typen.Add(FiBuModul.Base.ZahlungsArt.Kein.Bezeichnung);
+					this.typen.Add(FiBuModul.Base.ZahlungsArt.Lastschrift.Bezeichnung);
+					this.typen.Add(FiBuModul.Base.ZahlungsArt.Scheck.Bezeichnung);
+					this.typen.Add(FiBuModul.Base.ZahlungsArt.Überweisung.Bezeichnung);
 					break;
 
 				case "Anrede":

@@ -1,4 +1,5 @@
 using System;
+using FiBuModul.Kostenstelle;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;

@@ -119,7 +119,7 @@ namespace ReWeModul.Kassenbuch
 		private WindowsControlLibrary.BaseControls.ZephirDatePicker dateBeleg;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbZahlungsbetrag;
 		private ReWeModul.Buchung.GUI.KontoPicker ucPersKonto;
-		private ReWeModul.Buchung.GUI.SachKontoPicker ucSachkonto;
+		private FiBuModul.Sachkonto.SachKontoPicker ucSachkonto;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label42;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label43;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label44;
@@ -286,7 +286,7 @@ namespace ReWeModul.Kassenbuch
             this.dateBeleg = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
             this.tbZahlungsbetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.ucPersKonto = new ReWeModul.Buchung.GUI.KontoPicker();
-            this.ucSachkonto = new ReWeModul.Buchung.GUI.SachKontoPicker();
+            this.ucSachkonto = new FiBuModul.Sachkonto.SachKontoPicker();
             this.label42 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label43 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label44 = new WindowsControlLibrary.BaseControls.ZephirLabel();

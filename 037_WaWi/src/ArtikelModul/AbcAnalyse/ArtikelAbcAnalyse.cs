@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.KategorienControls;
 using QueryPart = System.Collections.Generic.KeyValuePair<string, string>;
 using WaWi.AbcAnalyse;
@@ -257,7 +258,7 @@ namespace ArtikelModul.AbcAnalyse
 			BelegeModul.BelegTyp typ2;
 
 			// Every area other than Verkauf falls into the second document pair.
-			if(wawiBereich==WindowsControlLibrary.WaWiBereich.Verkauf)
+			if(wawiBereich==FiBuModul.Base.WaWiBereich.Verkauf)
 			{
 				typ1=BelegeModul.BelegTyp.Lieferschein;
 				typ2=BelegeModul.BelegTyp.AuftragsRechnung;
@@ -406,7 +407,7 @@ namespace ArtikelModul.AbcAnalyse
 			BelegeModul.BelegTyp typ1;
 			BelegeModul.BelegTyp typ2;
 
-			if(wawiBereich==WindowsControlLibrary.WaWiBereich.Verkauf)
+			if(wawiBereich==FiBuModul.Base.WaWiBereich.Verkauf)
 			{
 				typ1=BelegeModul.BelegTyp.Lieferschein;
 				typ2=BelegeModul.BelegTyp.AuftragsRechnung;

@@ -22,7 +22,7 @@ namespace ArtikelModul.AbcAnalyse
 {
 	public class ArtikelAbcAnalyseForm : ZephirBaseForm
 	{
-		private WindowsControlLibrary.WaWiBereich wawiBereich;
+		private FiBuModul.Base.WaWiBereich wawiBereich;
 
 		private ArtikelABCAnalyse abcAnalyse;
 
@@ -145,8 +145,8 @@ namespace ArtikelModul.AbcAnalyse
 		/// supported: the constructor and Speichern throw InvalidOperationException for any other
 		/// value. The second base argument picks "2D" for Einkauf and "2E" otherwise.
 		/// </summary>
-		public ArtikelAbcAnalyseForm(WindowsControlLibrary.WaWiBereich wawiBereich)
-			: base(LizenzTyp.ZephirProfessional, (wawiBereich == WindowsControlLibrary.WaWiBereich.Einkauf) ? "2D" : "2E")
+		public ArtikelAbcAnalyseForm(FiBuModul.Base.WaWiBereich wawiBereich)
+			: base(LizenzTyp.ZephirProfessional, (wawiBereich == FiBuModul.Base.WaWiBereich.Einkauf) ? "2D" : "2E")
 		{
 			InitializeComponent();
 			buRefresh.Visible = true;
@@ -163,7 +163,7 @@ namespace ArtikelModul.AbcAnalyse
 			// values and not from a cached instance.
 			LagerEinrichtung.GetEinrichtung().Reload();
 			LagerEinrichtung einrichtung = LagerEinrichtung.GetEinrichtung();
-			if (wawiBereich == WindowsControlLibrary.WaWiBereich.Verkauf)
+			if (wawiBereich == FiBuModul.Base.WaWiBereich.Verkauf)
 			{
 				tbAKundenAb.Value = einrichtung.ArtikelUmsatzAbcUntergrenzeA;
 				tbBKundenAb.Value = einrichtung.ArtikelUmsatzAbcUntergrenzeB;
@@ -210,7 +210,7 @@ namespace ArtikelModul.AbcAnalyse
 		/// The Einkauf branch removes the Rohertrag column from all three lists.
 		/// lvArtikel_QueryItem and Drucken check for that column being absent before they fill it.
 		/// </summary>
-		private void InitWaWiBereich(WindowsControlLibrary.WaWiBereich wawiBereich)
+		private void InitWaWiBereich(FiBuModul.Base.WaWiBereich wawiBereich)
 		{
 			this.wawiBereich = wawiBereich;
 			tabPageA.Text = Sprachtools.Translate("Klasse A ");
@@ -220,7 +220,7 @@ namespace ArtikelModul.AbcAnalyse
 			laUntergrenzeA.Text = Sprachtools.Translate("Klasse A ab");
 			laUntergrenzeB.Text = Sprachtools.Translate("Klasse B ab");
 			ucKategorie.KategorienTyp = KategorienTyp.WarenKategorien;
-			if (wawiBereich == WindowsControlLibrary.WaWiBereich.Einkauf)
+			if (wawiBereich == FiBuModul.Base.WaWiBereich.Einkauf)
 			{
 				raNachRohertrag.Visible = false;
 				raNachUmsatz.Checked = true;
@@ -330,7 +330,7 @@ namespace ArtikelModul.AbcAnalyse
 				LagerEinrichtung obj = LagerEinrichtung.GetEinrichtung();
 				obj.QueryEditmode();
 				Wertezuweisen();
-				if (wawiBereich == WindowsControlLibrary.WaWiBereich.Verkauf)
+				if (wawiBereich == FiBuModul.Base.WaWiBereich.Verkauf)
 				{
 					obj.ArtikelUmsatzAbcUntergrenzeA = abcAnalyse.UntergrenzeA;
 					obj.ArtikelUmsatzAbcUntergrenzeB = abcAnalyse.UntergrenzeB;
@@ -360,7 +360,7 @@ namespace ArtikelModul.AbcAnalyse
 		protected override void Drucken()
 		{
 			ArrayList arrayList = new ArrayList();
-			arrayList.Add(new FormParam("isLieferantenAnalyse", (wawiBereich == WindowsControlLibrary.WaWiBereich.Einkauf) ? 1 : 0));
+			arrayList.Add(new FormParam("isLieferantenAnalyse", (wawiBereich == FiBuModul.Base.WaWiBereich.Einkauf) ? 1 : 0));
 			DataSet dataSet = new DataSet("abcanalyse");
 			DataTable table = new DataTable("abcanalyse");
 			table.Columns.Add("nummer", typeof(string));
@@ -394,7 +394,7 @@ namespace ArtikelModul.AbcAnalyse
 					row["umsatz"] = reader.GetDecimal("umsatz");
 					// The Rohertrag field is read only outside Einkauf, matching the column that
 					// was removed there. Otherwise the report cell stays DBNull.
-					if (wawiBereich != WindowsControlLibrary.WaWiBereich.Einkauf)
+					if (wawiBereich != FiBuModul.Base.WaWiBereich.Einkauf)
 					{
 						row["rohertrag"] = reader.GetDecimal("rohgewinn");
 					}

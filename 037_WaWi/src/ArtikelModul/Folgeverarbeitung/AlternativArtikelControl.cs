@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.SpecialControls;
 

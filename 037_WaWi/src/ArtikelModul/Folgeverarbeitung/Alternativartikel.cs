@@ -2,6 +2,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Folgeverarbeitung
@@ -17,7 +18,7 @@ namespace ArtikelModul.Folgeverarbeitung
         /// deliverable.
         /// </summary>
         AlternativartikelAnwendung alternativartikelAnwendung = AlternativartikelAnwendung.WennNichtLieferbar | AlternativartikelAnwendung.WennNurIndirektLieferbar;
-        WindowsControlLibrary.WaWiBereich gültigkeitsBereich = WindowsControlLibrary.WaWiBereich.EinkaufUndVerkauf;
+        FiBuModul.Base.WaWiBereich gültigkeitsBereich = FiBuModul.Base.WaWiBereich.EinkaufUndVerkauf;
         decimal menge = 1.0m;
         int folgeArtikelID;
         Artikel folgeArtikel;

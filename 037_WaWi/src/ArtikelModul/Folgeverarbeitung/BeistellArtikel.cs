@@ -2,6 +2,7 @@ using DatabaseLibrary;
 using System;
 using System.Data;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;

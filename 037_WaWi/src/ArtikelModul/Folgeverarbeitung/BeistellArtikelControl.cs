@@ -50,7 +50,7 @@ namespace ArtikelModul.Folgeverarbeitung
 			this.tbMenge.Format="n"+ze.MengenangabenNKS;
 			this.tbEinzelpreis.Format="n"+ze.EinzelpreiseNKS_VK;
 			this.tbGesamtpreis.Format="n"+ze.EinzelpreiseNKS_VK;
-			cobGültigkeitsbereich.Items.AddRange(WindowsControlLibrary.WaWiBereich.GetValues());
+			cobGültigkeitsbereich.Items.AddRange(FiBuModul.Base.WaWiBereich.GetValues());
 
 			// Both price and quantity feed the total, so either edit recomputes it through the
 			// same handler.

@@ -6,6 +6,7 @@ namespace ArtikelModul.Folgeverarbeitung
     using System.Collections.Generic;
     using System.Windows.Forms;
     using WindowsControlLibrary;
+using FiBuModul.Base;
 
     /// <summary>
     /// Beschreibung für Folgeartikel.

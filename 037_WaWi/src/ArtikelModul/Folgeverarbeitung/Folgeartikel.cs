@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using BelegeModul;

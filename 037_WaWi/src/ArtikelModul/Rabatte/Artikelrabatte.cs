@@ -33,7 +33,7 @@ namespace ArtikelModul.Rabatte
 		int TechnologiePositionsID { get; set; }
 		int VariantenID { set; }
 		int Währung { get; set; }
-		WindowsControlLibrary.WaWiBereich WaWiBereich { get; set; }
+		FiBuModul.Base.WaWiBereich WaWiBereich { get; set; }
 		decimal Wert { get; set; }
 		decimal MindestBestellwert { get; set; }
 		DatabaseLibrary.ZephirDate DateBis { get; set; }

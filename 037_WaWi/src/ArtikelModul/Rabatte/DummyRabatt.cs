@@ -10,6 +10,7 @@ using LieferantenkatalogModul;
 using LieferantenModul;
 
 using WindowsControlLibrary;
+using FiBuModul.Base;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
@@ -257,7 +258,7 @@ namespace ArtikelModul.Rabatte
             set { währungID = value; }
         }
 
-        public WindowsControlLibrary.WaWiBereich WaWiBereich
+        public FiBuModul.Base.WaWiBereich WaWiBereich
         {
             get { return wawiBereich; }
             set { wawiBereich = value; }

@@ -5,6 +5,7 @@ using System;
 using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WährungsModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

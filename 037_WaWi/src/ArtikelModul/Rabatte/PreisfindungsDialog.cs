@@ -1304,7 +1304,7 @@ namespace ArtikelModul.Rabatte
 							{
 								p *= r.Katalogartikel.FaktorEkZuVKZurBerechnung;
 							}
-							else if( r.WaWiBereich == WindowsControlLibrary.WaWiBereich.Verkauf )
+							else if( r.WaWiBereich == FiBuModul.Base.WaWiBereich.Verkauf )
 							{
 								if( r.Artikel != null && r.Artikel.ID > 1 )
 									p *= r.Artikel.BasisArtikel.FaktorEkZuVKZurBerechnung;

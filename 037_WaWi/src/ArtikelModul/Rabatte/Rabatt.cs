@@ -8,6 +8,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.KategorienControls;
 using Fenvito;
@@ -857,7 +858,7 @@ namespace ArtikelModul.Rabatte
       /// <summary>
       /// Bestimmt, ob der Staffelpreis im Einkauf oder Verkauf gültig ist.
       /// </summary>
-      public WindowsControlLibrary.WaWiBereich WaWiBereich
+      public FiBuModul.Base.WaWiBereich WaWiBereich
       {
          get
          {

@@ -11,6 +11,7 @@ using LieferantenModul;
 using KundenModul;
 using PersonalModul;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.KategorienControls;
 using WaWi.Artikel.Artikelstamm.Artikel;

@@ -68,7 +68,7 @@ namespace ArtikelModul.Rabatte
 		/// </summary>
 		public DateTime dateVon = DateTime.MinValue;
 		public DateTime dateBis = DateTime.MinValue;
-		public WindowsControlLibrary.WaWiBereich eWaWiBereich = WindowsControlLibrary.WaWiBereich.Verkauf;
+		public FiBuModul.Base.WaWiBereich eWaWiBereich = FiBuModul.Base.WaWiBereich.Verkauf;
 		public RabattTyp eRabattTyp = RabattTyp.FestpreisAbMenge;
 		public long BelegNr;
 		public BelegeModul.BelegTyp BelegTyp;
@@ -106,7 +106,7 @@ namespace ArtikelModul.Rabatte
             dateVon				= Convert.ToDateTime((string)dt.Rows[index][dt.Columns[ColName_dateVon]]);
 			dateBis				= Convert.ToDateTime((string)dt.Rows[index][dt.Columns[ColName_dateBis]]);
 
-			eWaWiBereich		= WindowsControlLibrary.WaWiBereich.GetByID((int)dt.Rows[index][dt.Columns[ColName_eWaWiBereich]]);
+			eWaWiBereich		= FiBuModul.Base.WaWiBereich.GetByID((int)dt.Rows[index][dt.Columns[ColName_eWaWiBereich]]);
 			eRabattTyp			= RabattTyp.GetByID((int)dt.Rows[index][dt.Columns[ColName_eRabattTyp]]);
 			BelegNr 			= (long)dt.Rows[index][dt.Columns[ColName_BelegNr]];
 			// BelegTyp is kept as its int value and cast back to the enum without a range check.

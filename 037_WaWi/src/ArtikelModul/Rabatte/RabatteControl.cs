@@ -721,7 +721,7 @@ namespace ArtikelModul.Rabatte
                 // For a supplier catalog article, the VK-to-PPS factor comes from the base article
                 // through the variant, with NULL treated as 1. Otherwise it is read directly from
                 // basisartikel.
-                if (DatensatzToolkit.IsValidID(r.KatalogartikelID) && r.WaWiBereich == WindowsControlLibrary.WaWiBereich.Einkauf)
+                if (DatensatzToolkit.IsValidID(r.KatalogartikelID) && r.WaWiBereich == FiBuModul.Base.WaWiBereich.Einkauf)
                 {
                     //bei LieferantenArtikel ist vkzups im Artikel
                     mehrspalten = ",IF (b.fpfaktorvkzupps IS NULL,1,fpfaktorvkzupps) AS fpfaktorvkzupps";
@@ -737,7 +737,7 @@ namespace ArtikelModul.Rabatte
             //die Art die letzten drei Einheiten-Spalten zu bestimmen hängt von Lieferant ab / Kunde ab
 			if (DatensatzToolkit.IsValidID(r.KatalogartikelID))
 			{
-				if (r.WaWiBereich == WindowsControlLibrary.WaWiBereich.Einkauf)
+				if (r.WaWiBereich == FiBuModul.Base.WaWiBereich.Einkauf)
 				{
                     //Lieferant
                     sel = "SELECT f.fpEKMenge AS fpMenge,f.aEKEinheit AS eh,f.fpfaktorekzuvk AS fak, f.bFaktorVkZuEk AS bfakVkZuEk" + mehrspalten + 
@@ -749,7 +749,7 @@ namespace ArtikelModul.Rabatte
                     // article 5 stays 5.
                     iArtikelId = 1- r.KatalogartikelID;
 				}
-				else if (r.WaWiBereich == WindowsControlLibrary.WaWiBereich.Verkauf)
+				else if (r.WaWiBereich == FiBuModul.Base.WaWiBereich.Verkauf)
 				{
 					// A catalog sales tier only queries when ArtikelID is greater than 1.
 					// Otherwise the default unit is shown.
@@ -764,13 +764,13 @@ namespace ArtikelModul.Rabatte
             // sonst Artikel
             else if (DatensatzToolkit.IsValidID(r.ArtikelID))
             {
-                if (r.WaWiBereich == WindowsControlLibrary.WaWiBereich.Einkauf)
+                if (r.WaWiBereich == FiBuModul.Base.WaWiBereich.Einkauf)
                 {
                     sel = "SELECT f.fpEKMenge AS fpMenge,f.aEKEinheit AS eh, f.fpfaktorekzuvk AS fak, f.bFaktorVkZuEk AS bfakVkZuEk" + mehrspalten + 
                         " FROM basisartikel b JOIN varianten v ON v.BasisartikelID=b.BasisartikelID AND v.VariantenID=" + r.ArtikelID + " JOIN einkauffaktor f ON f.EKFaktorID=b.EKFaktorID";
                     iArtikelId= r.ArtikelID;
                 }
-                else if (r.WaWiBereich == WindowsControlLibrary.WaWiBereich.Verkauf)
+                else if (r.WaWiBereich == FiBuModul.Base.WaWiBereich.Verkauf)
                 {
                     sel = "SELECT b.fpVKMenge AS fpMenge, b.aVKEinheit AS eh, 1 AS fak, 0 AS bfakVkZuEk" + mehrspalten + 
                         " FROM basisartikel b JOIN varianten v ON v.BasisartikelID=b.BasisartikelID AND v.VariantenID=" + r.ArtikelID;

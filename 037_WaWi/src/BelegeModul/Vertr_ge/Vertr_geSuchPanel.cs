@@ -5,6 +5,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using System.Text;
 using Betriebskalender;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -304,8 +305,8 @@ namespace BelegeModul.Verträge
 			SucheBeginnen(this.tbSuchText.Text, AlleFelder);
 		}
 
-		WindowsControlLibrary.WaWiBereich bereich;
-		public WindowsControlLibrary.WaWiBereich WaWiBereich
+		FiBuModul.Base.WaWiBereich bereich;
+		public FiBuModul.Base.WaWiBereich WaWiBereich
 		{
 			get { return bereich; }
 			set { bereich = value; }

@@ -53,15 +53,15 @@ public class FeldTypConverter
         else if (typ == FeldTyp.BruttoNetto)
             t = typeof(WindowsControlLibrary.Belege.BruttoNetto);
         else if (typ == FeldTyp.GeschäftspartnerStatus)
-            t = typeof(WindowsControlLibrary.GeschäftspartnerStatus);
+            t = typeof(FiBuModul.Base.GeschäftspartnerStatus);
         else if (typ == FeldTyp.GeschäftspartnerTyp)
-            t = typeof(WindowsControlLibrary.GeschäftspartnerTyp);
+            t = typeof(FiBuModul.Base.GeschäftspartnerTyp);
         else if (typ == FeldTyp.LieferantenTyp)
-            t = typeof(WindowsControlLibrary.LieferantenTyp);
+            t = typeof(FiBuModul.Base.LieferantenTyp);
         else if (typ == FeldTyp.Mehrwertsteuerberechnungsart)
             t = typeof(WindowsControlLibrary.Belege.MwStBerechungsart);
         else if (typ == FeldTyp.Zahlungsart)
-            t = typeof(WindowsControlLibrary.ZahlungsArt);
+            t = typeof(FiBuModul.Base.ZahlungsArt);
         else if (typ == FeldTyp.SerienNrVerw)
             t = typeof(ArtikelModul.SerienNrVerw);
 		else if (typ == FeldTyp.ChargenNrVerw)
@@ -69,7 +69,7 @@ public class FeldTypConverter
 		else if (typ == FeldTyp.ArtikelTyp)
 			t = typeof(ArtikelModul.ArtikelTyp);
 		else if (typ == FeldTyp.BuchungsperiodenStatus)
-            t = typeof(WindowsControlLibrary.BPStatus);
+            t = typeof(FiBuModul.Base.BPStatus);
         else if (typ == FeldTyp.TeilnehmerTyp)
             t = typeof(WindowsControlLibrary.TeilnehmerTyp);
         else
@@ -118,13 +118,13 @@ public class FeldTypConverter
         if (typ == FeldTyp.Benutzer)
             return new Benutzerverwaltung.UserPicker();
         if (typ == FeldTyp.Kostenstelle)
-            return new FiBuModul.KostenstellePicker() { Typ = FiBuModul.KstKtrTyp.Kostenstelle };
+            return new FiBuModul.KostenstellePicker() { Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle };
         if (typ == FeldTyp.Kostenträger)
-            return new FiBuModul.KostenstellePicker() { Typ = FiBuModul.KstKtrTyp.Kostenträger };
+            return new FiBuModul.KostenstellePicker() { Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger };
         if (typ == FeldTyp.Steuerschlüssel)
             return new FiBuModul.SteuerschlüsselPicker() { NullZulässig = true };
         if (typ == FeldTyp.Fibukonto)
-            return new FiBuModul.SachKontoPicker();
+            return new FiBuModul.Sachkonto.SachKontoPicker();
         if (typ == FeldTyp.Projekt)
             return new ProjektModul.ProjektePicker();
         if (typ == FeldTyp.Personal)

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.KategorienControls;
 using DatabaseLibrary;
 using PersonalModul;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using FormularModul;
 using DatabaseLibrary.Base;
 

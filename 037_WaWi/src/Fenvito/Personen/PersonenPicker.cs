@@ -208,11 +208,11 @@ namespace Fenvito.Personen
                 {
                     // Both Lieferant/Hersteller and Kunde/Interessent share one picker. Only its
                     // partner type differs.
-                    picker.GeschäftspartnerTyp = WindowsControlLibrary.GeschäftspartnerTyp.Lieferant;
+                    picker.GeschäftspartnerTyp = FiBuModul.Base.GeschäftspartnerTyp.Lieferant;
                 }
                 else
                 {
-                    picker.GeschäftspartnerTyp = WindowsControlLibrary.GeschäftspartnerTyp.Kunde;
+                    picker.GeschäftspartnerTyp = FiBuModul.Base.GeschäftspartnerTyp.Kunde;
                 }
                 picker.DatensatzID = DatensatzID;
                 picker.Ansprechpartner = Ansprechpartner;

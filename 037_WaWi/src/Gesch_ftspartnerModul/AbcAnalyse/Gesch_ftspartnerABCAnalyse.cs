@@ -5,6 +5,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WaWi.AbcAnalyse;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.KategorienControls;
 
 namespace GeschäftspartnerModul.AbcAnalyse

@@ -11,6 +11,7 @@ using DatabaseLibrary;
 using FormularModul;
 using WaWi.AbcAnalyse;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
@@ -814,7 +815,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 		}
 		#endregion
 
-		public GeschäftspartnerAbcAnalyseForm(WindowsControlLibrary.GeschäftspartnerTyp typ) : 
+		public GeschäftspartnerAbcAnalyseForm(FiBuModul.Base.GeschäftspartnerTyp typ) : 
 			base(LizenzTyp.ABCAnalyse, typ == GeschäftspartnerTyp.Kunde ? "10" : "08")
 		{
 			InitializeComponent();

@@ -7,6 +7,7 @@ namespace GeschäftspartnerModul.Suche
     using WindowsControlLibrary.Globalization;
 
     using WindowsControlLibrary;
+using FiBuModul.Base;
     using WindowsControlLibrary.AnschriftControls;
     using WindowsControlLibrary.KategorienControls;
 

@@ -15,6 +15,7 @@ using LieferantenModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using LagerModul;
 using LieferantenkatalogModul;

@@ -1,6 +1,7 @@
 using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.KategorienControls;

@@ -1,4 +1,5 @@
 using System;
+using FiBuModul.Sachkonto;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;

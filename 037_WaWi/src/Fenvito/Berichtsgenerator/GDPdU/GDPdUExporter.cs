@@ -13,6 +13,7 @@ namespace Fenvito.Berichtsgenerator.GDPdU
     using DatabaseLibrary;
     using FiBuModul;
     using WindowsControlLibrary;
+using FiBuModul.Base;
 
     /// <summary>
     /// Writes one CSV table per call, the DTD and index.xml into a directory, and reports the

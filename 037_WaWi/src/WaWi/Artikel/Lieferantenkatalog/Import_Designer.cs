@@ -10,6 +10,7 @@ using System.Drawing.Drawing2D;
 
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.KategorienControls;
