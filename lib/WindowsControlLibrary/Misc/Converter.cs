@@ -24,7 +24,7 @@ namespace WindowsControlLibrary.Misc
 		/// <summary>
 		/// true, wenn "text" ein RTF-Dokument ist.
 		/// </summary>
-		public static bool IsRichText(string text)
+		public static bool IsRichText(this string text)
 		{
 			return text != null && text.TrimStart().StartsWith(@"{\rtf", StringComparison.Ordinal);
 		}
@@ -93,7 +93,7 @@ namespace WindowsControlLibrary.Misc
 			return IsRichText(text) ? text : ConvertTextToRtf(text);
 		}
 
-		public static string ConvertToTextIfNot(string text)
+		public static string ConvertToTextIfNot(this string text)
 		{
 			return IsRichText(text) ? ConvertRtfToText(text) : (text ?? "");
 		}
