@@ -19,7 +19,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;
 using Fenvito.Dal.Schema;
-using Fenvito.Dal.Schema.Tables;
+using static Fenvito.Dal.Schema.Tables;
 using EDIFACT.Dialoge;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 

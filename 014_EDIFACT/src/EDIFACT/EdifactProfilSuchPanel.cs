@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using Fenvito.Dal.Schema.Tables;
+using static Fenvito.Dal.Schema.Tables;
 using WindowsControlLibrary;
 using System;
 using WindowsControlLibrary.Globalization;

@@ -10,7 +10,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 using AnlagenBuchhaltung.AnlagenGüter;
-using AnlagenBuchhaltung.Anlagenkategorien;
 
 namespace AnlagenBuchhaltung.Abschreibungsplan
 {

@@ -8,7 +8,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using AnlagenBuchhaltung.Print;
 using System.Xml.XPath;
 #endregion
 

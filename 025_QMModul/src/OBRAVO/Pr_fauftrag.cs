@@ -5,7 +5,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.SpecialControls;
-using QMModul.Abfragen;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WaWi.Artikel.Artikelstamm;

@@ -9,7 +9,6 @@ using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Misc;
 
-using QMModul.OBRAVO.Pruefplanung;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

@@ -11,7 +11,6 @@ using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;
 using FormularModul;
 using PersonalModul.Arbeitsplatz;
-using QMModul.General;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -4,7 +4,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
-using Logistik.Datenbank;
 using Logistik.Transportdienste;
 using PersonalModul;
 using DatabaseLibrary.Base;
