@@ -7,7 +7,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using System.Windows.Forms;
 using PPS.Stammdaten;
-using PPS.Globals;
 using Th = System.Convert;
 
 namespace PPS

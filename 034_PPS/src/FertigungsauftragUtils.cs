@@ -6,31 +6,31 @@ namespace PPS
         /// Returns null when there is no technology position or the position type is neither
         /// material nor technology. It also returns null when no entry matches.
         /// </summary>
-        public static PPS.Planung.Technologien.MatZuordnungBase GetMatZuordnungsBase(PPS.Fertigungsaufträge.FertigungsauftragPosition fap)
+        public static PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MatZuordnungBase GetMatZuordnungsBase(PPS.Fertigungsaufträge.FertigungsauftragPosition fap)
         {
             if (fap.TechPosition != null)
             {
                 if (fap.Typ == PPS.Planung.Technologien.PositionsTyp.Material && fap.TechPosition.MaterialCollection.Count > 0)
                 {
-                    foreach (PPS.Planung.Technologien.MaterialPosition item in fap.TechPosition.MaterialCollection)
+                    foreach (PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MaterialPosition item in fap.TechPosition.MaterialCollection)
                     {
                         // Material positions are matched by their assignment ID. The first match
                         // is returned.
                         if (item.MatZuOrdnungID == fap.TechPosMatZuordnungID)
                         {
-                            return item as PPS.Planung.Technologien.MatZuordnungBase;
+                            return item as PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MatZuordnungBase;
                         }
                     }
                 }
                 else if (fap.Typ == PPS.Planung.Technologien.PositionsTyp.Technologie && fap.TechPosition.BaugruppenCollection.Count > 0)
                 {
-                    foreach (PPS.Planung.Technologien.BaugruppenPosition item in fap.TechPosition.BaugruppenCollection)
+                    foreach (PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition item in fap.TechPosition.BaugruppenCollection)
                     {
                         // Assembly positions are matched by the work order position's article
                         // variant. The first match is returned.
                         if (item.VariantenID == fap.WaWiArtikel.VariantenID)
                         {
-                            return item as PPS.Planung.Technologien.MatZuordnungBase;
+                            return item as PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MatZuordnungBase;
                         }
                     }
                 }

@@ -1,3 +1,4 @@
+using PPS.Organisationseinheiten;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;

@@ -19,9 +19,9 @@ public class KalkNode {
   /// Set from elsewhere in the assembly; nothing in this class reads or clears it.
   /// </summary>
   internal bool kalkuliert;
-  private readonly Plan.TechnologiePosition techPos;
+  private readonly Plan.PositionenUndCollections.TechnologiePosition techPos;
   private readonly KalkDaten.KalkAGGrundlagen kalkAgGrundl;
-  private readonly Plan.BaugruppenPosition oberBGPos;
+  private readonly Plan.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition oberBGPos;
   private decimal arbeitsgänge;
   private Wunit sollmenge;
   private uint start_time;
@@ -31,9 +31,9 @@ public class KalkNode {
   /// <summary>
   /// None of the arguments is checked for null; only KalkID guards a missing costing basis.
   /// </summary>
-  public KalkNode(Plan.TechnologiePosition techPos,
+  public KalkNode(Plan.PositionenUndCollections.TechnologiePosition techPos,
 		  KalkDaten.KalkAGGrundlagen kalkAGGrundl, 
-		  Plan.BaugruppenPosition bgPos,
+		  Plan.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition bgPos,
 		  ProduktionsTyp typ) {
     this.techPos = techPos;
     this.kalkAgGrundl = kalkAGGrundl;
@@ -50,13 +50,13 @@ public class KalkNode {
       return this.kalkAgGrundl.ID;
     }
   }
-  public Plan.TechnologiePosition TechPos {
+  public Plan.PositionenUndCollections.TechnologiePosition TechPos {
     get { return this.techPos; }
   }
   public KalkDaten.KalkAGGrundlagen KalkAGGrundlagen {
     get { return this.kalkAgGrundl; }
   }
-  public Plan.BaugruppenPosition OberBGPos {
+  public Plan.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition OberBGPos {
     get { return this.oberBGPos; }
   }
   public ProduktionsTyp Typ {

@@ -129,7 +129,7 @@ namespace PPS
 				CreateMatrixFromKalkAGGrundlagen(kalkAGGrundl, technologie, null, ref index, ref prev_ag_index);
 		}
 
-		protected void CreateMatrixFromKalkAGGrundlagen(Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen kalkAGGrundl, Planung.Technologien.Technologie technologie, Planung.Technologien.BaugruppenPosition oberBGPos, ref int index, ref int prev_ag_index)
+		protected void CreateMatrixFromKalkAGGrundlagen(Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen kalkAGGrundl, Planung.Technologien.Technologie technologie, Planung.Technologien.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition oberBGPos, ref int index, ref int prev_ag_index)
 		{
 			if(kalkAGGrundl == null)
 				return;
@@ -137,7 +137,7 @@ namespace PPS
 			if(technologie == null || technologie.Positioncollection == null)
 				return;
 
-			Planung.Technologien.TechnologiePosition techPos = technologie.Positioncollection.PositionByID(kalkAGGrundl.TechnologiePositionID);
+			Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos = technologie.Positioncollection.PositionByID(kalkAGGrundl.TechnologiePositionID);
             if (techPos == null)
             {
                 string message = Sprachtools.Translate("{0} (ID = {1}): Der Arbeitsgang, dem die Vorstufe (ID: {3}) zugeordnet ist, kann nicht mehr gefunden werden.", this, ID, kalkAGGrundl.TechnologiePositionID);
@@ -150,7 +150,7 @@ namespace PPS
                 ArrayList prevAGIndexs = new System.Collections.ArrayList();
 			    foreach(Planung.Technologien.Kalkulation2.Datenklassen.KalkBgGrundlagen kalkBGGrundl in kalkAGGrundl.KalkBaugruppen)
 			    {
-				    Planung.Technologien.BaugruppenPosition bgPos = GetBaugruppenPosition(techPos.BaugruppenCollection, kalkBGGrundl.TechPosMatZuOrdnungID);
+				    Planung.Technologien.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition bgPos = GetBaugruppenPosition(techPos.BaugruppenCollection, kalkBGGrundl.TechPosMatZuOrdnungID);
 				    // Only sub-assemblies produced as a preceding stage get their own nodes. Stock
 				    // withdrawals and all other kinds are skipped.
 				    if(bgPos == null || kalkBGGrundl.Baugruppenbezugsart == Planung.Technologien.Kalkulation2.Datenklassen.BaugruppenBezugsArt.Lagerentnahme || kalkBGGrundl.Baugruppenbezugsart != Planung.Technologien.Kalkulation2.Datenklassen.BaugruppenBezugsArt.Vorstufe)
@@ -217,9 +217,9 @@ namespace PPS
 		}
 
 
-		protected Planung.Technologien.BaugruppenPosition GetBaugruppenPosition(Planung.Technologien.TechPosBaugruppenCollection coll, int TechPosMatZuordnungID)
+		protected Planung.Technologien.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition GetBaugruppenPosition(Planung.Technologien.PositionenUndCollections.MaterialZuordnung.TechPosBaugruppenCollection coll, int TechPosMatZuordnungID)
 		{
-			foreach(Planung.Technologien.BaugruppenPosition bgPos in coll)
+			foreach(Planung.Technologien.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition bgPos in coll)
 			{
 				if(bgPos.MatZuOrdnungID == TechPosMatZuordnungID)
 					return bgPos;
@@ -399,7 +399,7 @@ namespace PPS
 			return true;
 		}
 
-		protected Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen GetKalkAGGrundlagen(Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen kalkAGGrundl, Planung.Technologien.TechnologiePosition techPos)
+		protected Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen GetKalkAGGrundlagen(Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen kalkAGGrundl, Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos)
 		{
 			Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen result = null;
 			if(kalkAGGrundl.TechnologiePositionID == techPos.ID)
@@ -414,7 +414,7 @@ namespace PPS
 			return null;
 		}
 
-		protected Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen GetKalkAGGrundlagen(Planung.Technologien.Kalkulation.Kalkulation kalkulation, Planung.Technologien.TechnologiePosition techPos)
+		protected Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen GetKalkAGGrundlagen(Planung.Technologien.Kalkulation.Kalkulation kalkulation, Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos)
 		{
 			Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen result = null;
 			foreach(Planung.Technologien.Kalkulation2.Datenklassen.KalkAGGrundlagen nextKalkAGGrundl in kalkulation.KalkulationsGrundlagen)
@@ -434,7 +434,7 @@ namespace PPS
 			if(kn == null || kn.kalkuliert)
 				return;
 
-			Planung.Technologien.TechnologiePosition techPos = kn.TechPos;
+			Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos = kn.TechPos;
 			if(techPos == null)
 				return;
 
@@ -600,7 +600,7 @@ namespace PPS
 		{
 			decimal dauer = 0;
 			KalkNode kn = this[node_index];
-			Planung.Technologien.TechnologiePosition techPos = kn.TechPos;
+			Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos = kn.TechPos;
 			if(kn.Typ == KalkNode.ProduktionsTyp.Eigenfertigung && !techPos.Kalkulationssperre)
 			{
 				WertEinheit ts = techPos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMax;
@@ -623,7 +623,7 @@ namespace PPS
 		protected uint BerechneDurchlaufzeit(int node_index, uint start, uint prev_durchlaufzeit, bool nurFremdleistung)
 		{
 			KalkNode kn = this[node_index];
-			Planung.Technologien.TechnologiePosition techPos = kn.TechPos;
+			Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos = kn.TechPos;
 			decimal bearbeitungszeit = 0;
 
 			decimal tsMasch = 0;

@@ -27,7 +27,7 @@ namespace PPS
         /// </summary>
         public bool AllowNullSelect;
 		string organisationseinheitnummer  = "";
-		PPS.Stammdaten.Werkbereich         aktWerkbereich;
+		PPS.Organisationseinheiten.Werkbereich         aktWerkbereich;
 
 		private StrukturTyp aktStrukturTyp;
         /// <summary>
@@ -92,8 +92,8 @@ namespace PPS
 							case StrukturTyp st_ when st_ == StrukturTyp.Werkbereich:
                                 // Assigning through the property fills the number and description
                                 // boxes; an exception from the lookup lands in the catch below.
-                                this.Organisationseinheit = new PPS.Stammdaten.Werkbereich(organisationseinheitnummer);
-                                bezeichnung = ((PPS.Stammdaten.Werkbereich)Organisationseinheit).Bezeichnung;
+                                this.Organisationseinheit = new PPS.Organisationseinheiten.Werkbereich(organisationseinheitnummer);
+                                bezeichnung = ((PPS.Organisationseinheiten.Werkbereich)Organisationseinheit).Bezeichnung;
                                 break;
                         }
 
@@ -169,7 +169,7 @@ namespace PPS
                             {
                                 // The value must be a Werkbereich; any other implementation fails
                                 // this cast, and that exception is not caught here.
-                                this.aktWerkbereich = (PPS.Stammdaten.Werkbereich)value;
+                                this.aktWerkbereich = (PPS.Organisationseinheiten.Werkbereich)value;
                                 this.tbNummer.Text = this.aktWerkbereich.Nummer;
                                 this.tbBezeichnung.Text = this.aktWerkbereich.Bezeichnung;
                             }
@@ -258,7 +258,7 @@ namespace PPS
             if (!this.tbNummer_ContentChanged_active || ((this.tbNummer.Text == "" && !this.AllowNullSelect) || this.aktStrukturTyp != StrukturTyp.Werkbereich))
                 return;
             // Taken before the lookup overwrites aktWerkbereich.
-            PPS.Stammdaten.Werkbereich tmpWerkbereich = this.AllowNullSelect ? null : this.aktWerkbereich;
+            PPS.Organisationseinheiten.Werkbereich tmpWerkbereich = this.AllowNullSelect ? null : this.aktWerkbereich;
             this.tbNummer_ContentChanged_active = false;
             this.tbNummer.Text = this.tbNummer.Text.Trim();
             if (this.tbNummer.Text == "")
@@ -273,7 +273,7 @@ namespace PPS
             {
                 try
                 {
-                    this.aktWerkbereich = new PPS.Stammdaten.Werkbereich(this.tbNummer.Text);
+                    this.aktWerkbereich = new PPS.Organisationseinheiten.Werkbereich(this.tbNummer.Text);
                 }
                 catch
                 {

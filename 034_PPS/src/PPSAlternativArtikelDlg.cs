@@ -12,9 +12,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 //intern
-using PPS.Arbeitsplan;
-using PPS.Arbeitsplan.MA;
-using PPS.Cockpit;
 using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung.Folgeverarbeitung;

@@ -62,7 +62,7 @@ namespace PPS
 		private TechnologieStatus technologieStartStatus = TechnologieStatus.InEntwicklung;
 		private KalkPrintOptions kalkPrintOptions = KalkPrintOptions.TechnologiePosition;
 		private TechPrintOptions techPrintOptions = TechPrintOptions.TechPosition;
-		private PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen faDruckOptionen = PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen.FALangtext;
+		private PPS.Fertigungsaufträge.Druckoptionen.FADruckOptionen faDruckOptionen = PPS.Fertigungsaufträge.Druckoptionen.FADruckOptionen.FALangtext;
 
 		private const int	MATERIALKOSTEN			=		1;
 		private const int	LOHNKOSTEN				=		2;
@@ -481,7 +481,7 @@ Arbeitsgang: [AGNr] [AGBez]\f1\fs20\par
 					optionen					= odr.GetInt32("Optionen");
 					optionen2					= odr.GetInt32("Optionen2");
 			
-					faDruckOptionen		= (PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen)odr.GetInt32("xFADruckOption"); 
+					faDruckOptionen		= (PPS.Fertigungsaufträge.Druckoptionen.FADruckOptionen)odr.GetInt32("xFADruckOption"); 
 					maxZeitEinheit			= odr.GetInt32("MaxZeitEinheit");
 					// The column eBezugInProdListe packs two values. The tens digit is the "use"
 					// flag and the units digit is the choice (0 to 2). For example, 12 gives
@@ -866,7 +866,7 @@ Arbeitsgang: [AGNr] [AGBez]\f1\fs20\par
 			}
 		}
 
-		public PPS.Fertigungsauftrag.Druckoptionen.FADruckOptionen FAPrintOptions
+		public PPS.Fertigungsaufträge.Druckoptionen.FADruckOptionen FAPrintOptions
 		{
 			get{return faDruckOptionen;}
 			set{faDruckOptionen = value;}

@@ -19,7 +19,7 @@ using CallaTia;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien.Kalkulation2;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
-using PPS.Fertigungsauftrag.Druckoptionen;
+using PPS.Fertigungsaufträge.Druckoptionen;
 using PPS.Planung.Technologien.Druckoptionen;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
@@ -1177,7 +1177,7 @@ namespace PPS
 			this.techPrintCheckBox1 = new PPS.Planung.Technologien.Druckoptionen.TechPrintCheckBox();
 			this.tabFertigungsauftrag = new System.Windows.Forms.TabPage();
 			this.groupBox18 = new System.Windows.Forms.GroupBox();
-			this.ucFADruckOption1 = new PPS.Fertigungsauftrag.Druckoptionen.FertigungsauftragDruckoptionCheckBox();
+			this.ucFADruckOption1 = new PPS.Fertigungsaufträge.Druckoptionen.FertigungsauftragDruckoptionCheckBox();
 			this.gbFAD = new System.Windows.Forms.GroupBox();
 			this.rbFADfa = new System.Windows.Forms.RadioButton();
 			this.rbFADpds = new System.Windows.Forms.RadioButton();

@@ -9,8 +9,6 @@ using DatabaseLibrary.Base;
 
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Berichtsgenerator.SpezialBerichte;
-using WaWi.Bibliotheken.Formen;
-using WaWi.Definitionen;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;

@@ -1,7 +1,6 @@
 using PPS.Planung.Arbeitsgänge;
 using System.Data.SqlClient;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.ServiceLib;
 using WindowsControlLibrary.Base;
 using Globalization = WindowsControlLibrary.Globalization;
 

@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Planung.Arbeitsgänge;
 using System;
 using System.ComponentModel;

@@ -6,7 +6,6 @@ using PPS.Fertigungsaufträge.Druckoptionen;
 using PPS.Planung;
 using PPS.Planung.Kapazitätsplanung;
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung;
-using PPS.Planung.Medien;
 using PPS.Planung.Technologien.Druckoptionen;
 using PPS.Planung.Technologien.Kalkulation;
 using WaWi;

@@ -1,3 +1,4 @@
+using PPS.Ressourcen.Maschinen;
 using WindowsControlLibrary;
 using System;
 using System.Collections;

@@ -1,14 +1,10 @@
 using System;
-using PPS.Produkte;
 using System.Windows.Forms;
-using PPS.Texttafelverwaltung;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.Interfaces;
-using PPS.BetriebsmittelVerwaltung;
 using WindowsControlLibrary.Benutzerverwaltung;
-using PPS.ProdStruct;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -18,7 +18,6 @@ using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
 using WaWi.Artikel.Artikelstamm;
-using PPS.Planung.Kapazitätsplanung.KwTerminierung;
 using PPS.Planung.Kapazitätsplanung.Grobterminierung;
 using WaWi.Artikel.Lagerverwaltung;
 using PPS.Ressourcen;

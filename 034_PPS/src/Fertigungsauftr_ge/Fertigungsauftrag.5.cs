@@ -20,25 +20,17 @@ using WindowsControlLibrary.Globalization;
 using WaWi.Artikel;
 using WaWi.Artikel.Descriptions;
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Common.Interfaces;
-using WaWi.Einkaufsmodul;
-using WaWi.Versand;
 
 using PPS;
 using PPS.Einrichtung;
-using PPS.Lib;
 using PPS.Planung;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
-using PPS.Planung.Ressourcen;
-using PPS.Planung.Technologien.Lagerplatzverwaltung;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Planung.Kapazitätsplanung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.KwTerminierung;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
-using PPS.Fertigungsaufträge.Verwaltung;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
 using PPS.Fertigungsaufträge.Enum;
 

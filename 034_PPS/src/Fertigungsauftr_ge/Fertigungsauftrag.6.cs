@@ -1,21 +1,10 @@
-using Applications.ArmSupport;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using Logistik.Basics;
 using Microsoft.VisualBasic;
-using PPS.Bearbeitungslinien;
-using PPS.Bearbeitungslinien.Tools;
 using PPS.Einrichtung;
-using PPS.Fertigungsaufträge.Tasks;
-using PPS.Fertigungsmanagement.AGManagement;
-using PPS.Fertigungsmanagement.Fertigungsauftrag;
-using PPS.Fertigungsmanagement.Planung;
-using PPS.Personaleinsatzplanung;
 using PPS.Planung.Arbeitsgänge;
 using PPS.PPSUtils;
 using PPS.Ressourcen;
-using PPS.Ressourcen.Anforderungen;
-using PPS.Ressourcen.Anforderungen.Kapazitätsanforderungen;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,7 +25,6 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using Fenvito.Dal.Schema.Tables;
 namespace PPS.Fertigungsaufträge
 {
 	public partial class Fertigungsauftrag : ILockableDatensatz, IDatensatz, ICustomizedRecord, IFertigungsauftrag, IDatabaseRow

@@ -16,10 +16,6 @@ using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Technologien.Logging;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
-using PPS.Planung.Technologien.Produktkalender;
-using PPS.Planung.Technologien.Strukturfilter;
-using PPS.Planung.Technologien.Verpackungen;
-using WaWi.Datenstamm;
 using PPS.Konstanten;
 
 namespace PPS.Fertigungsaufträge

@@ -31,7 +31,6 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Strukturen;
 
-using Fenvito.Dal.Schema.Tables;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -6,20 +6,15 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using PPS.Einrichtung;
-using PPS.Exceptions;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
 using PPS.Organisationseinheiten;
 using PPS.Planung;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Kalkulation.KalkulationsBesonderheiten;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
-using PPS.Planung.Katalogbeziehungen;
-using PPS.Planung.Techkatbeziehungen;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Technologien.Logging;
-using WaWi.Einstellungen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
@@ -116,7 +111,7 @@ namespace PPS.Fertigungsaufträge
         private WertEinheit mAusschuss = new WertEinheit();
         private BelegZuordnungCollection belegZuordnungCollection;
         private BelegZuordnungCollection belegZuordnungCollectionRootauftrag;
-        private Kalkulation vorkalkulation;
+        private PPS.Planung.Technologien.Kalkulation.Kalkulation vorkalkulation;
         private StringBuilder message = new StringBuilder();
         private List<string> history = new List<string>();
         #region Datum
@@ -271,7 +266,7 @@ namespace PPS.Fertigungsaufträge
             }
         }
 
-        public Kalkulation Vorkalkulation
+        public PPS.Planung.Technologien.Kalkulation.Kalkulation Vorkalkulation
         {
             get
             {
@@ -284,7 +279,7 @@ namespace PPS.Fertigungsaufträge
                 {
                     try
                     {
-                        vorkalkulation = new Kalkulation(vorkalkulationID);
+                        vorkalkulation = new PPS.Planung.Technologien.Kalkulation.Kalkulation(vorkalkulationID);
                         return vorkalkulation;
                     }
                     catch (ZephirRecordNotFoundException)

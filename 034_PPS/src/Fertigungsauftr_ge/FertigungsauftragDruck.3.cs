@@ -1,3 +1,5 @@
+using PPS.Ressourcen.Werkzeug;
+using PPS.Ressourcen.Maschinen;
 namespace PPS.Fertigungsaufträge
 {
 	/// <summary>

@@ -3,20 +3,14 @@ using System.Data;
 
 using DatabaseLibrary;
 
-using PPS.Fertigungsaufträge.DatenBanken;
-using PPS.Fertigungsaufträge.DatenBanken.Fertigungsauftrag;
-using PPS.Fertigungsaufträge.DatenBanken.FertigungsauftragPosition;
-using PPS.Fertigungsaufträge.DatenBanken.FertigungsauftragsMaterialPosition;
 using PPS.Fertigungsaufträge.Druckoptionen;
 using PPS.Planung.Technologien.Kalkulation.Datenklassen;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
-using PPS.Planung.Technologien.effektiveNutzung;
 
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Geschäftspartner;
-using WaWi.Textmodul;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;

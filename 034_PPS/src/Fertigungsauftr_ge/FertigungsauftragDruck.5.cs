@@ -8,9 +8,7 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Fertigungsaufträge.Druckoptionen;
-using PPS.Planung.Basis;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-using PPS.Planung.Technologien.Bausteine;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 
 namespace PPS.Fertigungsaufträge

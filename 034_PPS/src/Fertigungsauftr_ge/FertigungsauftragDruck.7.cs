@@ -5,7 +5,6 @@ using System.Data;
 using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
-using WaWi.Finanzbuch;
 using static PPS.Utilities.Dictonary;
 using FormularModul;
 

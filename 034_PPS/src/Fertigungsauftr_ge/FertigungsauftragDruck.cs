@@ -5,12 +5,7 @@ using System.Data;
 using FormularModul;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
-using PPS.Fertigungsaufträge.Timecard.Lohnschein;
 using PPS.Organisationseinheiten;
-using PPS.Personenuebersichten;
-using PPS.Personenuebersichten.Backup;
-using PPS.Variable;
-using PPS.Werkzeugverwaltung;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
@@ -18,7 +13,6 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using Fenvito.Mailing;
 using WindowsControlLibrary.ZephirEinrichtung;
-using PPS.Operationensteuerung;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -15,7 +15,6 @@ using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
 using WaWi.Pakete;
-using WaWi.Sachdaten.Adressen;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

@@ -14,7 +14,6 @@ using WindowsControlLibrary.SpecialControls.TreeListView;
 using CallaTia;
 using Fenvito;
 using Fenvito.Dal;
-using PPS.Mengengerüst;
 using PPS.Planung.Technologien;
 using PPS.Fertigungsaufträge.Druckoptionen;
 using WindowsControlLibrary.ZephirEinrichtung;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using PPS.Kategorien;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
@@ -18,9 +17,7 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using WaWi;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel;
-using WaWi.Anwendungen;
 using PPS.Enumerations;
-using PPS.Misc;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -25,14 +25,8 @@ using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Artikelstamm.Dal;
 
 
-using WaWi.Materialwirtschaft.Logistik;
-using WaWi.Materialwirtschaft.Hilfsmittel;
 
-using PPS.Bestellungen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
-using PPS.Planung.Sachmittel;
-using PPS.Planung.Personalmittel;
-using PPS.Planung.Maschinenmittel;
 using PPS.Ressourcen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 

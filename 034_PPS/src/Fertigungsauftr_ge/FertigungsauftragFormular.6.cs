@@ -13,33 +13,15 @@ using WindowsControlLibrary.Misc;
 
 using FormularModul;
 
-using WaWi.DataControls;
-using WaWi.Articledatabase;
-using WaWi.Kundendatenbank;
 using WaWi.Artikel.Anlage;
 using WaWi.Artikel.ArtDatabase;
-using WaWi.Ausliefern;
-using WaWi.Betriebsmittelverwaltung;
-using WaWi.DatabaseModels.Serienbrief;
-using WaWi.DataForms;
 
 using WaWi.Pakete;
 
-using PPS.Zeiterfassung;
-using PPS.Werkstattsteuerung;
-using PPS.MaterialWirtschaft;
-using PPS.Reports.Foundation;
-using PPS.Reports.View;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
-using PPS.Fertigungsaufträge.ViewControls;
-using PPS.DataControls;
-using PPS.DataForms;
-using PPS.DatabaseModels;
 
 using FiBuModul;
 using FiBuModul.Formulare;
-using Formularmodul;
-using PPS.Misc;
 using PPS.Planung.Kapazitätsplanung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using PPS.Enumerations;

@@ -12,6 +12,7 @@ namespace PPS.Fertigungsaufträge
     /// </summary>
     public partial class FertigungsauftragFormular : WindowsControlLibrary.Base.ZephirBaseForm3, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.IFertigungsauftragGetter
         {
+#if false // FertigungsauftragFormular.cs declares these members
         #region Fields
 
         /// <summary>
@@ -64,6 +65,7 @@ namespace PPS.Fertigungsaufträge
         public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView => ucSuchPanel.ActiveListView;
 
         #endregion Eigene Eigenschaften
+#endif
 
         /// <summary>
         /// Ermittelt die Aktion zur gedrückten Taste.

@@ -1,3 +1,5 @@
+using PPS.Ressourcen.Maschinen;
+using PPS.Ressourcen.Mitarbeiter;
 using System;
 using System.Data;
 using System.Collections;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using PPS.Fertigungsaufträge.Rückmeldungen;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
 using System.Windows.Forms;
 using PPS.Fertigungsaufträge.Fremdleistung;
@@ -11,7 +10,6 @@ using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Planung.Arbeitsgänge;
 using WaWi.Artikel.Lagerverwaltung;
-using PPS.Strukturen;
 using PPS.Betriebsmittel;
 
 

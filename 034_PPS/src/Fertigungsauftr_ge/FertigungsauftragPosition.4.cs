@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using PPS.Fertigungsaufträge;
-using PPS.ProduktionDisposition;
 using PPS.Fertigungsaufträge.Fremdleistung;
 using WindowsControlLibrary.SpecialControls;
 using System.Windows.Forms;
@@ -11,7 +10,6 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using PPS.Fertigungsaufträge.ModelChange;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Planung.Technologien;
@@ -20,9 +18,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base;
 using FormularModul.NativeDrawing;
 using FormularModul.Oberfläche;
-using PPS.Planung.SchichtZuordnung;
 using WindowsControlLibrary;
-using Generics;
 
 namespace PPS.Fertigungsaufträge
 {

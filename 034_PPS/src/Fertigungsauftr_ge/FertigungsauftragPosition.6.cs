@@ -1,3 +1,4 @@
+using PPS.Ressourcen.Werkzeug;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -26,7 +26,6 @@ using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Planung.Technologien;
-using WaWi.KundenArtikel;
 using static PPS.Fertigungsaufträge.Disposition.Programmgesteuert.FAStatiChanger;
 
 namespace PPS.Fertigungsaufträge

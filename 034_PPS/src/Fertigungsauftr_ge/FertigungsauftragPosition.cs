@@ -2,15 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using DBAccess;
-using DBAccess.Base;
-using Planung.Technologien;
-using AllgemeineBasis;
-using ExternDB;
-using Planung.Technologien.PositionenUndCollections;
-using Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
-using BasisObjekte.Einheiten;
-using Allgemein.Belege;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Base;
 using DatabaseLibrary;
@@ -19,17 +10,13 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using System.Windows.Forms.SpecialForms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
-using Planung.Technologien.Maschinentermine;
 using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
-using Allgemein.Belege.Base;
-using PPS.Belege.Base;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Fremdleistung;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections;
-using PPS.Planung.Technologien.Maschinentermine;
 
 
 namespace PPS.Fertigungsaufträge

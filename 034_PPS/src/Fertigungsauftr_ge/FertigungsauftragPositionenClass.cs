@@ -7,7 +7,6 @@ using PPS.Fertigungsaufträge.Disposition;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
-using PPS.Planung.ArbeitsgangPlanung;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using WaWi.Artikel.Artikelstamm;

@@ -11,7 +11,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using FormularModul;
-using PPS.Artikelstamm;
 using PPS.Ressourcen;
 using WindowsControlLibrary.Strukturen;
 

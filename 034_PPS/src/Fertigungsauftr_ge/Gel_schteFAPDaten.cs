@@ -314,7 +314,7 @@ public class GelöschteFAPDaten
 			technologieID = zuLöschendeFAP.StammtechnologieID;
 			mat_IstBaugruppe = true;
 
-			Kalkulation kal = zuLöschendeFAP.FEAuftrag.Vorkalkulation;
+			PPS.Planung.Technologien.Kalkulation.Kalkulation kal = zuLöschendeFAP.FEAuftrag.Vorkalkulation;
 
 			// A price from the preliminary costing takes precedence. If there is no costing, or it
 			// yields 0, the position's cached purchase price is used instead.
@@ -333,7 +333,7 @@ public class GelöschteFAPDaten
 			if (variantenID == 1) {
 				mat_EKPproPPSEinheit = zuLöschendeFAP.KostenCacheEKP;
 			} else {
-				Kalkulation kal = zuLöschendeFAP.FEAuftrag.Vorkalkulation;
+				PPS.Planung.Technologien.Kalkulation.Kalkulation kal = zuLöschendeFAP.FEAuftrag.Vorkalkulation;
 				if (kal != null)
 					mat_EKPproPPSEinheit = kal.GetPreisMaterial(zuLöschendeFAP.OberPosition.TechPosID, variantenID);
 				// Last fallback: the article's purchase price converted from stock units to

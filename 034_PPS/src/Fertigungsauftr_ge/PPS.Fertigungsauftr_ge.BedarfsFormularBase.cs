@@ -8,19 +8,10 @@ using System.ComponentModel;
 using CrystalDecisions.Shared;
 
 using WindowsControlLibrary.Benutzerverwaltung;
-using CollectionTypes;
-using Faktura;
-using LogHandle;
-using ProductionConstructorCommon;
-using Result;
-using Storage;
 using System.Collections.Generic;
-using Wettbewerb;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
-using BaseDataTableModeler;
-using Wettbewerb.Clipboard;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Controls;
 

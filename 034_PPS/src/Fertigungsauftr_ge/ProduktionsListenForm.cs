@@ -20,7 +20,6 @@ using Fenvito;
 using CallaTia;
 using GeschäftspartnerModul;
 using WindowsControlLibrary.Globalization;
-using PPS.Enum;
 using PPS.Planung.Technologien;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Technologien.Kalkulation2.Controls;

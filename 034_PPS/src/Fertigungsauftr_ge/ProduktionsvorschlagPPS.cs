@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
-using Common;
 using DatabaseLibrary;
 using KundenModul;
 using LagerModul;

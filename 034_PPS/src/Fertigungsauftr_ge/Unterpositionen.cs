@@ -5,7 +5,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.BaseControls;
 
 using WindowsControlLibrary.Misc;
-using Logistik.Technologie.DataLayer;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -1,7 +1,6 @@
 using System;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
-using PPS.PPSEnums;
 using Fenvito.Dal;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Base;

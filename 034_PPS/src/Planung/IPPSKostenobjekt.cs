@@ -1,4 +1,3 @@
-using PPS.Planung.Kostenträger;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
 

@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
@@ -9,13 +10,10 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using ArtikelModul;
 using PPS.Planung.Technologien;
-using Transports;
 using System.Drawing;
-using WaWiRechnungModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Planung.Technologien.Kalkulation2.Controls;
 using DatabaseLibrary;
-using userControlLib.Tabellenmodule;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.TreeListView;

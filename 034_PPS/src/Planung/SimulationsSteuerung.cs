@@ -1,3 +1,4 @@
+using PPS.Ressourcen.Maschinen;
 using System;
 using PPS.Planung.Kapazitätsplanung;
 using WindowsControlLibrary.SpecialControls.Einheiten;

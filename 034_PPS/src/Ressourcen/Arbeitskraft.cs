@@ -1,3 +1,4 @@
+using PPS.Organisationseinheiten;
 using System;
 using System.Collections;
 using DatabaseLibrary;

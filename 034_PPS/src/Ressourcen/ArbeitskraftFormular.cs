@@ -279,7 +279,7 @@ using WindowsControlLibrary.BaseControls;
                 aktArbeitskraft.Kostenobjekt.KostenTA = tbLohnkosten.Value;
                 aktArbeitskraft.KST = ucKSTPicker.Kostenstelle;
                 aktArbeitskraft.Team = (ArbeitskraftGruppe)this.ucTeam.Ressource;
-                aktArbeitskraft.Werkbereich = (PPS.Stammdaten.Werkbereich)this.ucWerkbereich.Organisationseinheit;
+                aktArbeitskraft.Werkbereich = (PPS.Organisationseinheiten.Werkbereich)this.ucWerkbereich.Organisationseinheit;
             }
         }
 

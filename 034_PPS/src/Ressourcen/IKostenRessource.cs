@@ -4,7 +4,6 @@ using FiBuModul.Kostenstelle;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Planung;
 using PPS.Planung.Technologien.Logging;
-using PPS.Buchhaltung.Parameter;
 
 namespace PPS.Ressourcen
 {

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using PPS.Organisationseinheiten;
-using PPS.Adressen;
 using PPS.Planung;
 using PPS.Planung.Technologien.Zeitplanung;
 using Betriebskalender.EinsatzPlanung;
 using WindowsControlLibrary.Strukturen;
-using PPS.Materialwirtschaft.FinanzFluss.Order;
-using PPS.Materialwirtschaft.FinanzFluss.Invoices;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 

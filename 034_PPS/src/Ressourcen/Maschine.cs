@@ -20,7 +20,7 @@ namespace PPS.Ressourcen {
 	/// <summary>
 	/// Summary description for Maschine.
 	/// </summary>
-	public class Maschine : PPS.Stammdaten.AbstractDetaildatensatz, IRessourcenInterface, ILockableDatensatz, ITechnologiePositionInterface, IMeldung 
+	public class Maschine : PPS.Betriebsmittel.AbstractDetaildatensatz, IRessourcenInterface, ILockableDatensatz, ITechnologiePositionInterface, IMeldung 
 		{
 		private bool deleted;
 		private bool isnew;
@@ -45,7 +45,7 @@ namespace PPS.Ressourcen {
 		private byte[] imageData;
 		private int langtextID;
 
-		private PPS.Stammdaten.Werkbereich werkbereich;
+		private PPS.Organisationseinheiten.Werkbereich werkbereich;
 		private int werkbereichID;
 
 		//Kosten
@@ -276,13 +276,13 @@ namespace PPS.Ressourcen {
 			get { return false; }
 		}
 
-		public PPS.Stammdaten.Werkbereich Werkbereich
+		public PPS.Organisationseinheiten.Werkbereich Werkbereich
 		{
 			get
 			{
 				if(werkbereich == null && DatensatzToolkit.IsValidID(werkbereichID))
 				{
-					werkbereich = PPS.Stammdaten.Werkbereich.GetWerkbereich(werkbereichID);
+					werkbereich = PPS.Organisationseinheiten.Werkbereich.GetWerkbereich(werkbereichID);
 				}
 				return this.werkbereich;
 			}
@@ -668,7 +668,7 @@ namespace PPS.Ressourcen {
 			flächenBedarfQm = new WertEinheit(0.0m, EinheitenTabelle.GetEinheitByID(23));
 			ressourcenStatus = PPS.Enumerations.RessourcenStatus.Frei;
 			langBeschr = new MehrsprachenText();
-			werkbereich = PPS.Stammdaten.Werkbereich.GetStandardwerkbereich();
+			werkbereich = PPS.Organisationseinheiten.Werkbereich.GetStandardwerkbereich();
 
 			try
 			{

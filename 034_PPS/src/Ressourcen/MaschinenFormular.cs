@@ -1,3 +1,5 @@
+using PPS.Organisationseinheiten;
+using PPS.Ressourcen.Maschinen;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.BaseControls;
 using System;
@@ -22,7 +24,6 @@ using WindowsControlLibrary.SpecialControls;
 using PPS.Planung.Technologien.Logging;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
-using Betriebskalender.Schichten;
 using Betriebskalender;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;

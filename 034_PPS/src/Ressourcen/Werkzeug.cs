@@ -1,3 +1,4 @@
+using PPS.Organisationseinheiten;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

@@ -1,3 +1,4 @@
+using PPS.Organisationseinheiten;
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
 using System;
@@ -5,7 +6,6 @@ using System.Collections;
 using System.Data;
 using PPS.Enumerations;
 using PPS.Ressourcen;
-using PPS.Meldungen;
 using PPS.Planung.Technologien.Logging;
 using PPS.Stammdaten;
 using WindowsControlLibrary;
@@ -37,7 +37,7 @@ namespace PPS.Ressourcen
 		private LaufnummerAlpha lfdnr = null;
 		private DataRowLocker rowLocker;
 		private byte [] imageData;
-		private Stammdaten.Werkbereich werkbereich;
+		private Organisationseinheiten.Werkbereich werkbereich;
 		private bool bildGeladen=false;
 		private HistoryLogHelper histLogHelper;
         #endregion Klassenvariablen
@@ -164,7 +164,7 @@ namespace PPS.Ressourcen
 				wartungID=rd1.GetNullsafeInt("WartungID");
 				kstID=rd1.GetNullsafeInt("KostenstelleID");
 				ktrID=rd1.GetNullsafeInt("KostentraegerID");
-				werkbereich = new Stammdaten.Werkbereich (rd1.GetInt32("werkbereichID"));
+				werkbereich = new Organisationseinheiten.Werkbereich (rd1.GetInt32("werkbereichID"));
 
 				// A unit ID of 0 means no lead time is stored, so the value set earlier is kept.
 				if (rd1.GetNullsafeInt("VORLAUFBEREITSTELLUNGZeitEID")!=0)
@@ -203,7 +203,7 @@ namespace PPS.Ressourcen
 
 		#region Ressourceninterface-Members
 		public bool IsHumanRessource{get {return false;}}
-		public Stammdaten.Werkbereich Werkbereich {get {return werkbereich;}
+		public Organisationseinheiten.Werkbereich Werkbereich {get {return werkbereich;}
 			set 
 			{
 				// The history entry compares the old and new Bezeichnung, so neither the current

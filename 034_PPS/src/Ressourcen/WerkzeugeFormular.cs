@@ -1,3 +1,4 @@
+using PPS.Organisationseinheiten;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;

@@ -11,39 +11,23 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using PPS;
 using PPS.Enumerations;
 using PPS.Ressourcen;
-using PPS.Stammdaten.Transformatoren;
 using PPS.Planung.Technologien.Zeitplanung;
-using PPS.TechnologieUndPlanbäume.KonstruktionsStückliste;
 
-using LogistikModul;
 using ArtikelModul;
 using ProjektModul;
 using BelegeModul;
 using FiBuModul;
 using PersonalModul;
-using PPSDataObjects.Global.StatusAnsicht;
-using PPSLib.TechnologieModule.Technologien;
 using WaWi.Bedarfsliste;
-using WaWi.Produktionsplanung.FertigungsauftragsAnsicht.Toolkit;
 using WindowsControlLibrary.Globalization;
-using PPSLib.TechnologieModule.Toolkit;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using PPS.Fertigungsaufträge.Arbeitsgang;
 using PPS.Fertigungsaufträge;
-using WaWi.Berichte;
-using BaseToolkit;
-using ReportPrinting.Handling;
-using PPS.Stammdaten.Logistik;
-using PPS.Planung.Lagerplanung;
-using PPS.Zeitwirtschaft;
-using PPS.Zeitwirtschaft.PPSDataObject;
-using PPS.BTMs;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
-namespace PPS.Stammdaten
+namespace PPS.Betriebsmittel
 {
     /// <summary>
     /// Base for cost and resource records that pull stock, cost centre and unit data from a linked

@@ -18,7 +18,7 @@ using CallaTia;
 
 namespace PPS.Fertigungsaufträge.Auschussgruende
 {
-    public class AGFormular : ZephirBaseForm2
+    public partial class AGFormular : ZephirBaseForm2
     {
         #region | Felder |
         public Ausschussgrund aktAusschussgrund;

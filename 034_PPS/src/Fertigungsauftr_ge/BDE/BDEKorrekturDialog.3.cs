@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using DatabaseLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
-using PPS.Fertigungsaufträge.StatusAnzeige;
 using PPS.Fertigungsaufträge.Enum;
 using System.Collections;
 using WindowsControlLibrary.Benutzerverwaltung;

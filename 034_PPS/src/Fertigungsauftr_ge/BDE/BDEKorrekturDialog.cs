@@ -13,9 +13,6 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Einrichtung;
 using PPS.Stammdaten;
-using PPS.Arbeitsplan;
-using PPS.Fertigungsaufträge.Rückmeldung;
-using PPS.Fertigungsaufträge.Nacharbeit;
 
 #endregion
 

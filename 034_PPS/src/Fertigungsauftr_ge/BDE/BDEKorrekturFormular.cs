@@ -15,22 +15,11 @@ using WindowsControlLibrary;
 using CallaTia;
 using WindowsControlLibrary.Globalization;
 using WaWi;
-using WaWi.Artikelstamm;
-using WaWi.Lieferanten;
-using WaWi.Tools.Controls;
-using WaWi.Auftragsverwaltung;
-using WaWi.Lagerwirtschaft;
-using WaWi.Leistungserfassung;
-using WaWi.Tools.Transaktionskomponenten;
-using WaWi.Leistungserfassung.Waren;
 using PPS.Planung;
 using PPS.Planung.Technologien;
-using PPS.Planung.Kapazitäten;
-using PPS.Planung.Nettobedarfsermittlung;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
-using PPS.Fertigungsaufträge.Transaktionskomponenten;
 using PPS.Fertigungsaufträge.BDE;
 namespace PPS.Fertigungsaufträge.BDE
 {

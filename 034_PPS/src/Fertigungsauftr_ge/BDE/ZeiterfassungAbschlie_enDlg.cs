@@ -10,7 +10,6 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary;
-using DatenbankZugriff;
 
 using WindowsControlLibrary.SpecialControls;
 

@@ -8,7 +8,6 @@ using Betriebskalender;
 using WaWi.Belege.Allgemein;
 using WaWi.Belege.Base;
 using WaWi.Belege.Bedarfsliste;
-using WaWi.Belege.Helper;
 using WaWi.Belege.Interfaces;
 using Fenvito.Dal;
 using WindowsControlLibrary;

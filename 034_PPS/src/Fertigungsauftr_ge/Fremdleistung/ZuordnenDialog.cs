@@ -11,7 +11,6 @@ using DatabaseLibrary;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
-using WaWi.Belege.Positionen;
 using WaWi.Artikel.Artikelstamm;
 
 namespace PPS.Fertigungsaufträge.Fremdleistung

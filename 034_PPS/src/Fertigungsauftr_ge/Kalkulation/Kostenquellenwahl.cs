@@ -47,7 +47,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 		/// </summary>
 		private System.ComponentModel.IContainer components;
 		// einige Objektrefferenzen
-		private PPS.Planung.Technologien.TechnologiePosition techPos;
+		private PPS.Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenFixStamm;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenTAStamm;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenTSStamm;
@@ -65,7 +65,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 		/// <summary>
 		/// Standardkonstruktor.
 		/// </summary>
-		public Kostenquellenwahl(PPS.Planung.Technologien.TechnologiePosition techPos, PPS.IRessourcenInterface iri)
+		public Kostenquellenwahl(PPS.Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos, PPS.IRessourcenInterface iri)
 		{
 			// The controls are created here. Everything below writes to them, so this call must
 			// come first.

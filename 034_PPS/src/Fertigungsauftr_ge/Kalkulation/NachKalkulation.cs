@@ -15,47 +15,26 @@ using DatabaseLibrary;
 using PPS;
 using PPS.PPSUtils;
 using PPS.Einrichtung;
-using PPS.Einrichtung.Dialoge;
-using PPS.Einrichtung.Controls;
 
-using PPS.Artikelstamm;
-using PPS.Artikelstamm.Controls;
-using PPS.Artikelstamm.Explorer;
-using PPS.Artikelstamm.Stammdaten;
-using PPS.Artikelstamm.Warengruppen;
-using PPS.Artikelstamm.Stammdaten.Controls;
-using PPS.Artikelstamm.Warengruppen.Controls;
 
 using PPS.Ressourcen;
-using PPS.Ressourcen.Controls;
-using PPS.Ressourcen.ExplorerApp;
 
 using PPS.Ressourcen.Mitarbeiter;
-using PPS.Ressourcen.Mitarbeiter.Controls;
 
 using PPS.Ressourcen.Maschinen;
-using PPS.Ressourcen.Maschinen.Controls;
 
 using PPS.Ressourcen.Pool;
-using PPS.Ressourcen.Pool.Controls;
 
 using PPS.Planung.Arbeitsgänge;
 
 using PPS.Planung.Technologien;
-using PPS.Planung.Technologien.Explorer;
 using PPS.Planung.Technologien.PositionenUndCollections;
 
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Technologien.Kalkulation.Controls;
 
-using PPS.Produktion.Fertigungsaufträge.Konkretisierung;
-using PPS.Produktion.Fertigungsaufträge.Konkretisierung.Bestandteile;
 
 using PPS.Fertigungsaufträge;
-using PPS.Fertigungsaufträge.Konkretisierung;
-using PPS.Fertigungsaufträge.Konkretisierung.Controls;
-using PPS.Fertigungsaufträge.Explorer;
-using PPS.Fertigungsaufträge.Controls;
 using PPS.Fertigungsaufträge.Kalkulation;
 
 

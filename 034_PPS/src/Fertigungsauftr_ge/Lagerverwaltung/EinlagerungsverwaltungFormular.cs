@@ -21,7 +21,6 @@ using WindowsControlLibrary.ZephirEinrichtung;
 using WaWi.Artikel.Lagerverwaltung;
 
 using PPS.Planung.Technologien;
-using PPS.Fertigungsaufträge.Inventur;
 using PPS.Einrichtung;
 using CallaTia;
 #endregion

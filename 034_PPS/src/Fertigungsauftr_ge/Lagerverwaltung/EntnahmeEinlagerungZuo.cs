@@ -1,7 +1,6 @@
 #region Using Directives
 
 using DatabaseLibrary;
-using PPS.Basisdaten;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
 using PPS.Planung;
 using PPS.Planung.Technologien;

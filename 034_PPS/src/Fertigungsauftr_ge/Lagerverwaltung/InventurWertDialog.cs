@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge.Kalkulation;
-using PPS.Metadaten;
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.PPSUtils;
 using WindowsControlLibrary;

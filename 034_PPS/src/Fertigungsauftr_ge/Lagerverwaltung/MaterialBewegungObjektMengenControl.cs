@@ -11,7 +11,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
-using WaWi.Fertigungsaufträge;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;

@@ -9,7 +9,6 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using PPS.Einrichtung;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
-using PPS.Fertigungsaufträge.Produktionscontroller;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;

@@ -10,7 +10,6 @@ using DatabaseLibrary.Base;
 using PPS.Einrichtung;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
-using PPS.Fertigungsaufträge.Veredelung;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using WaWi.Artikel.Artikelstamm;

@@ -8,12 +8,9 @@ using DatabaseLibrary.Base;
 using PPS.Planung.Kapazitätsplanung;
 using PPS.Enumerations;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
-using PPS.Globals;
 using PPS.Planung;
 
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Bibliotheken.ControlArbeiten;
-using WaWi.Definitionen;
 
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;

@@ -25,9 +25,7 @@ using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Planung.Technologien.Kalkulation.Controls;
 using System.Text;
 using WindowsControlLibrary.Interfaces;
-using PPS.Warenbewegungen.Belege;
 using WaWi.Geschäftspartner;
-using Logistik.Sicherheit;
 using CallaTia;
 using Misc = WindowsControlLibrary.Misc;
 

@@ -1,3 +1,4 @@
+using PPS.Ressourcen.Mitarbeiter;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Base;
 using System;
@@ -8,7 +9,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Fertigungsaufträge.BDE;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Ressourcen;
 using WindowsControlLibrary;

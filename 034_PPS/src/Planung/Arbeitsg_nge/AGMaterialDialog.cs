@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.BaseControls;
 using System;
@@ -23,7 +24,7 @@ namespace PPS.Planung.Arbeitsgänge
         #region Membervariable
         
         public event AddEigenleistungEventHandler AddEigenleistungHandler;
-        public PPS.Planung.Technologien.TechnologiePosition TechPos;
+        public PPS.Planung.Technologien.PositionenUndCollections.TechnologiePosition TechPos;
 		private Arbeitsgang arbeitsgang;
         private ZephirLabel label4;
         private ZephirLabel label3;
@@ -35,7 +36,7 @@ namespace PPS.Planung.Arbeitsgänge
         private EinheitenControl ucMengeF;
         private MaterialPicker ucMaterialPicker;
         private System.ComponentModel.IContainer components;
-        private PPS.Planung.Technologien.MaterialPosition materialPosition;
+        private PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MaterialPosition materialPosition;
         private EigenleistungMaterial eigenMaterial;
         private Eigenleistung eigenleistung;
         private bool isNew;
@@ -237,7 +238,7 @@ namespace PPS.Planung.Arbeitsgänge
 		}
 
         public AGMaterialDialog(Arbeitsgang arbeitsgang, 
-                                PPS.Planung.Technologien.MaterialPosition matPos, 
+                                PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MaterialPosition matPos, 
                                 Hashtable kollisionenIgnorierenVIDs, 
                                 bool isFertigungsauftrag)
         {
@@ -413,7 +414,7 @@ namespace PPS.Planung.Arbeitsgänge
         /// <summary>
         /// Gibt die Daten vom ausgewählten Material zurück
         /// </summary>
-        public PPS.Stammdaten.Material GewähltesMaterial
+        public PPS.Betriebsmittel.Material GewähltesMaterial
         {
             get { return this.ucMaterialPicker.Material; }
         }
@@ -424,7 +425,7 @@ namespace PPS.Planung.Arbeitsgänge
             get { return this.eigenMaterial; }
         }
 
-        public PPS.Planung.Technologien.MaterialPosition MaterialPosition
+        public PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MaterialPosition MaterialPosition
         {
             get { return this.materialPosition; }
         }
@@ -583,7 +584,7 @@ namespace PPS.Planung.Arbeitsgänge
                         if (this.TechPos != null) //Technologieposition bearbeiten
                         {
                             // alle Material- oder Eigenleistungspositionen durchlaufen
-                            foreach (PPS.Planung.Technologien.MaterialPosition m in this.TechPos.MaterialCollection)
+                            foreach (PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MaterialPosition m in this.TechPos.MaterialCollection)
                                 if (m.Artikel != null && m.Artikel.ID == ucMaterialPicker.Material.ID && (!m.IsDirektArtikel) && !kollisionenIgnorierenVIDs.ContainsKey(m.VariantenID))
                                 {
                                     MessageBox.Show("Das ausgewählte Material ist bereits in der Materialliste vorhanden.", "Hinweis".Translate());
@@ -660,7 +661,7 @@ namespace PPS.Planung.Arbeitsgänge
         /// <param name="matPos">
         /// Die MaterialPosition, die mit den Daten gefüllt wird
         /// </param>
-        private void DatenAusDialog(PPS.Planung.Technologien.MaterialPosition matPos)
+        private void DatenAusDialog(PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.MaterialPosition matPos)
         {
             if (matPos == null)
                 throw new ArgumentNullException();
@@ -721,7 +722,7 @@ namespace PPS.Planung.Arbeitsgänge
 
             matPos.Bemerkung = tbBemerkung.Text;
             matPos.OptionalSelected = cbOptional.Checked ? PPS.Planung.Technologien.OptionalSelected.Optional : PPS.Planung.Technologien.OptionalSelected.NotOptional;
-            PPS.Stammdaten.Material material = ucMaterialPicker.Material;
+            PPS.Betriebsmittel.Material material = ucMaterialPicker.Material;
             matPos.VariantenID = material != null ? material.ID : 1;
             matPos.DirektArtikelBezeichnung = ucMaterialPicker.Bezeichnung;
             matPos.IsDirektArtikel = ucMaterialPicker.DirektArtikel;
@@ -766,7 +767,7 @@ namespace PPS.Planung.Arbeitsgänge
 
             eigMat.Bemerkung = tbBemerkung.Text;
             eigMat.IsOptional = cbOptional.Checked;
-            PPS.Stammdaten.Material material = ucMaterialPicker.Material;
+            PPS.Betriebsmittel.Material material = ucMaterialPicker.Material;
             eigMat.VariantenID = material != null ? material.ID : 1;
             eigMat.DirektArtikelBezeichnung = ucMaterialPicker.Bezeichnung;
             eigMat.IsDirektArtikel = ucMaterialPicker.DirektArtikel;
@@ -1402,7 +1403,7 @@ namespace PPS.Planung.Arbeitsgänge
             if (!ucMaterialPicker.DirektArtikel && materialChanged)
             {
                 tbBezeichnung2.Text = "";
-                PPS.Stammdaten.Material tmpmat = ucMaterialPicker.Material;
+                PPS.Betriebsmittel.Material tmpmat = ucMaterialPicker.Material;
                 WaWi.Artikel.Artikelstamm.Artikel art = WaWi.Artikel.Artikelstamm.Artikel.Load(tmpmat.ID);
                 if (art.BasisArtikel.Lieferant != null)
                 {

@@ -4,14 +4,12 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Ressourcen;
 using WindowsControlLibrary.Base;
-using PPS.Ressourcen.Topologie;
 using DatabaseLibrary.Base;
 using PPS.Organisationseinheiten;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using PPS.Planung.Technologien.Logging;
 using PPS.Enumerations;
-using PPS.Planung.ArbeitsvorgangLib;
 using WaWi.Artikel;
 using WaWi.Geschäftspartner;
 using WaWi.Artikel.Artikelstamm;
@@ -25,13 +23,6 @@ using PPS.Ressourcen.Maschinen;
 using System.Linq;
 using System.ComponentModel;
 using PPS.Planung.Technologien;
-using PPS.Planung.KapaMaschObjekt;
-using PPS.APRO.KRFC;
-using PPS.Ressourcen.Dokumente;
-using PPS.Planung.Maschinen;
-using PPS.Planung.Arbeitsgänge.MITBereich;
-using PPS.Ressourcen.Maschinen.Voraussetzungen;
-using PPS.Ressourcen.Mitarbeiter.MitarbeiterQualifikationen.Transfer;
 
 namespace PPS.Planung.Arbeitsgänge
 {

@@ -22,7 +22,6 @@ using WaWi.Artikel.Rabatte.Ansichten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using System.Text;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using PPS.Planung.Technologien.Dialoge;
 
 namespace PPS.Planung.Arbeitsgänge
 {

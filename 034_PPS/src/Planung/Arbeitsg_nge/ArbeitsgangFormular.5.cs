@@ -1,4 +1,3 @@
-using PPS.Material;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Controls;
 using PPS.Ressourcen.Werkzeug;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Common;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using DatabaseLibrary.Base;

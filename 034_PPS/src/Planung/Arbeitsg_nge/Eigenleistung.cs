@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 using DatabaseLibrary;
-using PPS.Planung.Verarbeitungsstadien;
 using PPS.Ressourcen;
 using PPS.Enumerations;
-using PPS.Planung.BaugruppenVariiante;
 using WaWi.Artikel;
 
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -3,10 +3,7 @@ using System.Collections;
 
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge;
-using PPS.Kapazitäten;
-using PPS.Ressourcen.Massnahmen;
 using PPS.Ressourcen.Mitarbeiter;
-using PPS.Ressourcen.Wartungsmanagement;
 using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung

@@ -14,17 +14,7 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
 
-using PPS.Mitarbeiter;
-using PPS.Lohnarbeit;
-using PPS.Anlagen;
-using PPS.Anlagen.Anlagenstrukturtypen;
-using PPS.Planung.Anlagenplanung;
-using PPS.Artikelstamm;
-using PPS.WerkObjekt;
-using PPS.Auftragsbearbeitung;
 using PPS.Fertigungsaufträge;
-using PPS.Objekte;
-using PPS.Serviceplanung;
 
 namespace PPS.Planung.Kapazitätsplanung
 {

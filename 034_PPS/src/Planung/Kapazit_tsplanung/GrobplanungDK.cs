@@ -13,7 +13,6 @@ using DatabaseLibrary;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections;
-using PPS.Planung.Technologien.Lagertechnologien;
 
 namespace PPS.Planung.Kapazitätsplanung
 {

@@ -13,7 +13,6 @@ using DatabaseLibrary;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections;
-using PPS.Planung.Technologien.Lagertechnologien;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 
 namespace PPS.Planung.Kapazitätsplanung

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using PPS.Fertigungsaufträge;
-using PPS.Net;
 
 namespace PPS.Planung.Kapazitätsplanung
 {

@@ -1,10 +1,10 @@
+using PPS.Planung.Technologien.PositionenUndCollections;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using PPS.Stammdaten;
-using PPS.Globals;
 
 namespace PPS.Planung.Technologien
 {

@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using System;
 using System.Windows.Forms;
 using System.Drawing.Design;

@@ -20,23 +20,13 @@ using WindowsControlLibrary.Globalization;
 using WaWi.Artikel;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Rabatte;
-using WaWi.Lieferanten;
 using DatabaseLibrary;
 
-using PPS.Planung.Fertigungsauftrag;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
-using PPS.Planung.Outsourcing;
 using PPS.Ressourcen;
-using PPS.Ressourcen.Arbeitsplatz;
 using PPS.Ressourcen.Werkzeug;
 using PPS.Enumerations;
-using PPS.Programmdaten;
-using PPS.Ressourcen.Materialnummern;
-using PPS.Starter;
-using PPS.Logistik;
-using PPS.Logistik.FTD;
-using PPS.Tasks.TaskEventArgs;
 
 namespace PPS.Planung.Technologien
 {

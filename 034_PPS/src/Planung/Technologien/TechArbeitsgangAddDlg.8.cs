@@ -1,7 +1,6 @@
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
-using AdressenDLL;
 
 using WindowsControlLibrary.Base;
 
@@ -9,10 +8,6 @@ using WaWi;
 
 using DatabaseLibrary;
 
-using BestellWesen;
-using Kunden;
-using Lieferanten;
-using ArtikelKalkulation;
 
 namespace PPS.Planung.Technologien
 {

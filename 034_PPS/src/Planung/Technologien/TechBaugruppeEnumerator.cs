@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using DatabaseLibrary;
 
 namespace PPS.Planung.Technologien

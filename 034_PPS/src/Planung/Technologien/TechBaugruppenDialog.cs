@@ -1,3 +1,5 @@
+using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
+using PPS.Planung.Technologien.PositionenUndCollections;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 namespace PPS.Planung.Technologien
 {

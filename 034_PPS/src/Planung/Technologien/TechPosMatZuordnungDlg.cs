@@ -1,3 +1,5 @@
+using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
+using PPS.Planung.Technologien.PositionenUndCollections;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;

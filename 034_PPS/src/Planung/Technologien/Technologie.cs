@@ -32,16 +32,13 @@ using PPS.Ressourcen.Maschinen;
 using PPS.Ressourcen.Pool;
 using PPS.Organisationseinheiten;
 using PPS.Einrichtung;
-using PPS.Auftrag;
 using PPS.Planung.Technologien.Verantwortungsbereich;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Warenbewegungen;
 using WaWi.Geschäftspartner;
-using WaWi.Enumerations.VerwaltungSet;
 using PPS.Planung.Technologien.Logging;
 using PPS.Planung.Technologien.Druckoptionen;
 using PPS.Produktionsartikel;
-using WaWi.Enumerations;
 
 namespace PPS.Planung.Technologien
 {

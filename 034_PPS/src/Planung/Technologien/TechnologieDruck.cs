@@ -3,7 +3,6 @@ using System.Collections;
 using PPS.Einrichtung;
 using System.Windows.Forms;
 
-using PPS.Planung.Stammdaten;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Technologien.Kalkulation.Datenklassen;

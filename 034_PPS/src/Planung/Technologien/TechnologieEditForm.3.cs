@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using System;
 using System.Data;
 using System.Windows.Forms;
@@ -12,7 +13,6 @@ using PPS.Planung.Technologien.PositionenUndCollections;
 using DatabaseLibrary;
 using System.Info.Personal;
 using WaWi.Artikel;
-using WaWi.FiBu;
 using WaWi.Artikel.Artikelstamm;
 using System.Info.Personal;
 using System.Ini;
@@ -26,28 +26,14 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 using WaWi;
-using Lager.LagerInventur;
-using WaWi.FiBu.FiBuLogic;
-using WaWi.FiBu.FiBuLogic.FiBuFactory;
-using WaWi.FiBu.InputEmailCheck.Controls;
 using PPS.Planung.Technologien.Kalkulation;
-using Lager.LagerInventur.Logging;
 using PPS.Planung.Technologien.Controls;
 using PPS.Planung.Technologien.Logging;
 using PPS.Planung.Arbeitsgänge;
 using WaWi.Artikel.Artikelstamm.Menüs;
-using PPS.Planung.ArtikelEigenschaften;
-using PPS.Technik.PlanetScan;
-using PPS.Technik.Drucken;
-using WaWi.Dialoge;
-using PPS.Werkzeugdatenbank;
-using WaWi.MrprpV2.Steuerung;
-using WaWi.FiBu.Steuernummer;
 using WaWi.Artikel.Artikelstamm.Fehlerquellen.PositionsMenge0Traveler;
-using PPS.Fertigung.ÜberführungManager;
 using WaWi.Artikel.Artikelstamm.Fehlerquellen.Gf_ArtikelEkpOhneAgNr;
 using PPS.Planung.Technologien;
-using PPS.General.Konstanten;
 
 
 

@@ -8,31 +8,19 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Interfaces;
-using PPS.Datenbank;
 using PPS.Organisationseinheiten;
 using WindowsControlLibrary.BaseControls;
 using Helper = PPS.Datenbank.Helper;
 using PPS.Enumerations;
 using WindowsControlLibrary.Globalization;
-using PPS.Privilegien;
-using PPS.Planung.Artikel;
-using PPS.Artikel;
-using PPS.Verkauf.Dokumente;
-using PPS.Errors.GenerischeFehler;
-using PPS.Planung.Technologien.Setup;
 using PPS.Planung.Technologien.Controls;
 using PPS.Planung.Technologien.PositionenUndCollections;
-using PPS.Verkauf.Schriftverkehr;
-using PPS.Dokumente;
-using PPS.Arbeitsplaene;
 using DatabaseLibrary.Misc;
 using WindowsControlLibrary.Änderungsverfolgung;
-using Aktivitäten;
-using PPS.Versand.Konfigurieren;
 
 namespace PPS.Planung.Technologien
 {
-	public partial class TechnologieEditForm : WindowsControlLibrary.Base.FenvitoBaseForm2, ITechnologieEditForm
+	public partial class TechnologieEditForm : WindowsControlLibrary.Base.ZephirBaseForm2, ITechnologieEditForm
 	{
 		private void PositionLöschen()
 		{

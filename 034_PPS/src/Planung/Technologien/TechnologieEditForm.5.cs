@@ -8,20 +8,11 @@ using DatabaseLibrary.Base;
 using PPS.Enumerations;
 using PPS.Organisationseinheiten;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Auftragsprozess;
-using PPS.Planung.Technologien.Ausbringungsmengen;
-using PPS.Planung.Technologien.Kalkulationsrichtlinien;
 using PPS.Planung.Technologien.Logging;
 using PPS.Planung.Technologien.PositionenUndCollections;
-using PPS.PPSControls.Mengen;
-using PPS.PPSControls.QuickInfo;
-using PPS.PPSControls.SearchDialogs.SuchDialogArten;
-using PPS.PPSControls.TechPosDataVisualisation;
-using PPS.Produktion.Stammdaten.Dokumente;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Maschinen;
 using PPS.Ressourcen.Mitarbeiter;
-using WaWi.Datenbasis.Artikel.Var;
 using WaWi.Geschäftspartner;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
@@ -509,6 +500,7 @@ namespace PPS.Planung.Technologien
         #region Aktiver (sichtbarer) Tab wurde geändert
 
         //Variablen zum Rechnen der Höhe des Gb1 Groupboxes in Stammdatentab
+#if false // TechnologieEditForm.cs declares these fields
         private int höhetclistviewallgemein; //Hangelt sich an der Listview entlang
         private int höhetclistviewsonst;    //Hangelt sich an der Listview entlang
         private int höhegb2allgemein;        //Höhe des Stammdatenreiters weil die anderen Einstellungen nicht simpel übertragbar sind
@@ -518,6 +510,7 @@ namespace PPS.Planung.Technologien
         private bool tabdocmentausgewählt;  //Merkt sich den Tab
         private bool taballgemeinausgewählt; //Merkt sich den Tab
         private bool tabsonstausgewählt;    //Merkt sich den Tab
+#endif
 
         /// <summary>
         /// Anzeige: Höhe der Groupbox und Sichtbarkeit der Listview je nach ausgewähltem Reiter anpassen.

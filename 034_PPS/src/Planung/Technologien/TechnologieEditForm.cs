@@ -21,20 +21,16 @@ using WindowsControlLibrary.Globalization;
 using DatabaseLibrary.Base;
 using FormularModul.Formular;
 using PPS.Enumerations;
-using PPS.Localization;
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Technologien.Controls;
 using CallaTia;
-using GARBEDOR_Textmodul;
 using WaWi.Artikel.Artikelstamm;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Organisationseinheiten;
-using PPS.Kommunikation.Datenaustausch;
 using WindowsControlLibrary.FenvitoEinrichtung;
-using PPS.Personal;
 using WindowsControlLibrary.LaufendeNummern;
 namespace PPS.Planung.Technologien {
-    public partial class TechnologieEditForm : FenvitoBaseForm2, WindowsControlLibrary.Interfaces.ITechnologieEditForm {
+    public partial class TechnologieEditForm : ZephirBaseForm2, WindowsControlLibrary.Interfaces.ITechnologieEditForm {
         #region Felder
 
         private Technologie aktTechnologie;

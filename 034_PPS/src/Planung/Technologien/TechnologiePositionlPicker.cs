@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -6,14 +7,12 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using DatabaseLibrary.Base;
-using PPS.Planung.Technologien.Materialien;
 using PPS.Planung.Arbeitsgänge;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
-using PPS.Planung.FertigungsAuftrag.Output;
 
 namespace PPS.Planung.Technologien
 {

@@ -1,3 +1,8 @@
+using PPS.Ressourcen.Werkzeug;
+using PPS.Ressourcen.Maschinen;
+using PPS.Ressourcen.Mitarbeiter;
+using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
+using PPS.Planung.Technologien.PositionenUndCollections;
 using WindowsControlLibrary.Misc;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
@@ -722,7 +727,7 @@ namespace PPS.Planung.Technologien
 				}
 				else if(tlvi != null &&
                     (tlvi.Tag is PPS.Planung.Arbeitsgänge.EigenleistungBaugruppe ||
-                     tlvi.Tag is PPS.Planung.Technologien.BaugruppenPosition))
+                     tlvi.Tag is PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition))
 				{
                     if (itemHinzufügenHandler != null)
                     {
@@ -754,7 +759,7 @@ namespace PPS.Planung.Technologien
 				{
 					if(tlvi.Tag is TechnologiePosition)
 					{
-                        posType = ((PPS.Planung.Technologien.TechnologiePosition)(tlvi.Tag)).Arbeitsgang.Bezeichnung;
+                        posType = ((PPS.Planung.Technologien.PositionenUndCollections.TechnologiePosition)(tlvi.Tag)).Arbeitsgang.Bezeichnung;
 						contextMenuWork.MenuItems.Add(new MenuItem(posType));
 
 						posType = Sprachtools.Translate("Arbeitsgang");
@@ -962,7 +967,7 @@ namespace PPS.Planung.Technologien
 					}
 					else if(tlvi != null &&
 						(tlvi.Tag is PPS.Planung.Arbeitsgänge.EigenleistungBaugruppe ||
-                         tlvi.Tag is PPS.Planung.Technologien.BaugruppenPosition))
+                         tlvi.Tag is PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung.BaugruppenPosition))
 					{
                         if (itemHinzufügenHandler != null)
                         {
@@ -992,7 +997,7 @@ namespace PPS.Planung.Technologien
 					{
 						if(tlvi.Tag is TechnologiePosition)
 						{
-                            posType = ((PPS.Planung.Technologien.TechnologiePosition)(tlvi.Tag)).Arbeitsgang.Bezeichnung;
+                            posType = ((PPS.Planung.Technologien.PositionenUndCollections.TechnologiePosition)(tlvi.Tag)).Arbeitsgang.Bezeichnung;
                             contextMenuWork.MenuItems.Add(new MenuItem(posType));
 
                             posType = "Arbeitsgang";

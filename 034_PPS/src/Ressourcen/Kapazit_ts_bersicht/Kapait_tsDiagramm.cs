@@ -9,7 +9,6 @@ using PPS.Enumerations;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Strukturen;
 using Betriebskalender.EinsatzPlanung;
-using Formeln;
 
 [assembly: TranslatableMemberAttribute(AspectType.Text)]
 [assembly: TranslatableMemberAttribute(AspectType.ToolTip)]

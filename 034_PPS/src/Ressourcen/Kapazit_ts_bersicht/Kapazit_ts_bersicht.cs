@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using WaWi.HelperClasses;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
 using System.Drawing.Text;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
-using PPS.Strukturen;
-using PPS.Fertigungsaufträge.Tätigkeitsbericht;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Strukturen;
 

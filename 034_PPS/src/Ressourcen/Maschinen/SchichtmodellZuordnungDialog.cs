@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Betriebskalender.SchichtModell;
 using DatabaseLibrary;
-using InfoboxLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;

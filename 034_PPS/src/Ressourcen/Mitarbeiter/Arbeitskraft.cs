@@ -6,7 +6,6 @@ using System.Text;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.JSON;
-using PPS.Allgemein;
 using PPS.Betriebsmittel;
 using PPS.Enumerations;
 using WindowsControlLibrary;

@@ -10,7 +10,6 @@ using PPS.Enumerations;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Logging;
 using PPS.Ressourcen.Pool;
-using WaWi.DR;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;

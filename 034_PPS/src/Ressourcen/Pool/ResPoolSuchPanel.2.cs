@@ -1,8 +1,8 @@
+using PPS.Ressourcen.Maschinen;
 using System;
 using System.Text;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
-using PPS.Data;
 using PPS.Enumerations;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;

@@ -1,10 +1,8 @@
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using PPS.APSServer.Transfer;
 using PPS.Enumerations;
 using PPS.Konstanten;
 using PPS.Organisationseinheiten;
-using PPS.Planung.Aufträge.Terminplanung;
 using PPS.Planung.Technologien.Logging;
 using PPS.Ressourcen.Maschinen;
 using PPS.Ressourcen.Meldungen;

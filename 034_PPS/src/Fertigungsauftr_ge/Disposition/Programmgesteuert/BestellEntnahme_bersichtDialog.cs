@@ -7,7 +7,6 @@ using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 using WaWi.Artikel.Artikelstamm;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections;
-using Selvivo.Zephyr.WaWi.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections;
 using WindowsControlLibrary.ZephirEinrichtung;
 using System;
 using System.Drawing;
@@ -9,8 +10,6 @@ using WindowsControlLibrary;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Commands;
-using PPS.Planung.Baukasten;
 using WindowsControlLibrary.Globalization;
 
 namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
@@ -101,7 +100,7 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
 			}
 			else
 			{
-				foreach (PPS.Planung.Technologien.TechnologiePosition tp in this.auftrag.Technologie.Positioncollection)
+				foreach (PPS.Planung.Technologien.PositionenUndCollections.TechnologiePosition tp in this.auftrag.Technologie.Positioncollection)
 				{
 					PPS.Planung.Arbeitsgänge.Arbeitsgang ag = tp.Arbeitsgang;
 					ListViewItem lvi = new ListViewItem(new string[this.lvArbeitsgang.Columns.Count]);

@@ -1,3 +1,4 @@
+using PPS.Ressourcen.Maschinen;
 using WindowsControlLibrary.ZephirEinrichtung;
 using System;
 using System.Collections;
@@ -22,7 +23,6 @@ using ZephirEinrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinricht
 using Betriebskalender.Kalender;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
-using PPS.Fertigungsaufträge.Exceptions;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
@@ -36,7 +36,6 @@ using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Pool;
-using PPS.Maschinenpark;
 using PPS.Einrichtung;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung

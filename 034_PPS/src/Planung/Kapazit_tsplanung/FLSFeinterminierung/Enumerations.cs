@@ -1,10 +1,7 @@
 using PPS.Organisationseinheiten;
 using PPS.Ressourcen.Maschinen;
 using PPS.Enumerations;
-using PPS.Planung.Technologien.Enumerations;
-using PPS.Allgemein;
 using PPS.Fertigungsaufträge;
-using PPS.GlobaleEinstellungen.ColorRules;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using PPS.Data;
-using PPS.Data.Functions;
 using NPlot.Windows;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
@@ -10,7 +8,6 @@ using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.BugReporterDialoge;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using PPS.Constants.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 {

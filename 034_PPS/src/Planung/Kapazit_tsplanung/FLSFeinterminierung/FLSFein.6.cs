@@ -19,22 +19,13 @@ using WindowsControlLibrary.Belege;
 using LibraryTypen = WaWi.BasisModul.Typen;
 
 using DatabaseLibrary;
-using WaWi.BasisModul;
 using WaWi.Artikel.PlanungsObjekte;
-using WaWi.Einstellungen.TabellenSpeicherung;
 
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls;
-using PPS.Planung.Kapazitätsplanung.Kalender;
-using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Einstellungen;
-using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.zuordnung;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Sicherheiten;
 using WaWi.Artikel;
-using PPSBusinessObjects.Entities;
 
 using static PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.zuordnung.FLSClipboardLVDragHelper;
-using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Funktionsklassen;
-using WaWi.Lernort;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung {
     public partial class FLSFein : ZephirBaseForm2 {
@@ -3612,6 +3603,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung {
 
         }
         #endregion
+#if false // FLSFein.cs declares these fields
 
         private Panel panelAll;
         private Panel panelMain;
@@ -3915,5 +3907,6 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung {
         private IntegerTextBox tbJahr;
         private ZephirLabel laBis;
         private ZephirDatePicker dtBis;
+#endif
     }
 }

@@ -3,8 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LadeSpeicherInterface;
-using Hauptformular;
 using System.Collections.Generic;
 using System.Collections; 
 using WindowsControlLibrary.Base;

@@ -1,12 +1,7 @@
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
-using PPS.GlobaleEinstellungen.ColorRules;
-using PPS.Plugins;
 using System.Windows.Forms;
-using PPS.Planung.PPSKapazitätsplanung;
-using PPS.Allgemein;
-using PPS.Planung.LieferterminPruefungen;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 {

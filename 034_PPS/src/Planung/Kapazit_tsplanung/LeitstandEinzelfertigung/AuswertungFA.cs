@@ -2,30 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 
-using DatabaseAccess;
-using DatabaseAccess.Globals;
-using DatabaseAccess.Optionen;
 
-using WaWi.Einstellungen;
-using WaWi.Auswertungen.KalkulationR2;
-using WaWi.Verwaltung.KalkulationR2Settings;
 
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
-using PPS.MitarbeiterModul;
-using PPS.Verwaltung.VorgabenPPS;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
-using PPS.Modulinterface;
-using PPS.Auswertung.FertigungsauftragsBezogen;
-using PPS.Verwaltung.Artikelbezogen.Fertigung;
-using PPS.Verwaltung.Rohstoffe;
-using PPS.Verwaltung.Arbeitsgang;
-using PPS.AuftragsVerwaltung.Auftrag_AVm;
-using PPS.AuftragsVerwaltung.Einstellungen;
-using PPS.Modulinterface.ClassFertigungsauftrag;
-using PPS.Kalmod2;
 using System.Runtime;
 using System.Linq;
 using System.Collections;

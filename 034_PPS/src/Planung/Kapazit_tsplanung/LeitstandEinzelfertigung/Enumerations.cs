@@ -1,9 +1,6 @@
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObjekte;
 using PPS.Fertigungsaufträge;
-using PPS.GlobaleEinstellungen.ColorRules;
 using PPS.Enumerations;
-using PPS.Allgemein;
-using PPS.Ressourcen.Gemeinkosten.Lohnpools;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

@@ -8,10 +8,8 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WaWi_Archiv;
 using Logistik;
 using DatabaseLibrary;
-using PPS.Allgemein;
 
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung

@@ -1,3 +1,4 @@
+using PPS.Ressourcen.Maschinen;
 #region Explicit Dependencies
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary;

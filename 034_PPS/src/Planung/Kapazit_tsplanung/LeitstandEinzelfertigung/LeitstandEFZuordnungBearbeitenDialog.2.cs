@@ -14,7 +14,6 @@ using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
@@ -131,7 +130,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		/// </summary>
 		/// <param name="lefz">die lefz, die bearbeitet werden soll</param>
 		/// <param name="verwandteLefzLaden">bestimmt, ob auch verwandte lefz (bei durchlaufender Fertigung) geladen werden sollen.</param>
-        public LeitstandEFZuordnungBearbeitenDialog(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lefz, bool verwandteLefzLaden)
+        public LeitstandEFZuordnungBearbeitenDialog(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung lefz, bool verwandteLefzLaden)
 		: base()
 		{
 			isLoading = true;
@@ -2392,7 +2391,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 				// NettoMinutenLautAG zurück
 				lefz.NettoMinutenLautAG = this.nettoMinutenLautAG;
 
-				lefz.SetRaten(this.tsMaschRatioWerktag, this.tsMaschRatioSamstag, this.tsMaschRatioSonntag, this.tsMaschRatioFeiertag, this.nettoMinuten, LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzeitberechnung.ÄNDERE_ENDEZEIT);
+				lefz.SetRaten(this.tsMaschRatioWerktag, this.tsMaschRatioSamstag, this.tsMaschRatioSonntag, this.tsMaschRatioFeiertag, this.nettoMinuten, LeitstandEinzelfertigung.Datenklassen.LEFzeitberechnung.ÄNDERE_ENDEZEIT);
 			}
 		}
 	}

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary;
 
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using System.Drawing;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

@@ -1,3 +1,4 @@
+using PPS.Ressourcen.Maschinen;
 using System;
 using System.Collections.Generic;
 using System.Linq;

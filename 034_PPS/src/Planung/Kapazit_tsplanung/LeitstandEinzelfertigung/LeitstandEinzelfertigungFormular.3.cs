@@ -13,22 +13,12 @@ using LVCT = WindowsControlLibrary.ZephirColumnTypes;
 
 using WaWi;
 using WaWi.Belege.Interfaces;
-using WaWi.Allgemein;
 using WaWi.Artikel;
 using WaWi.Artikel.Pickers;
 using WaWi.Artikel.TechnologischeReihenfolgen;
 using WaWi.Artikel.Interfaces;
 using WaWi.Artikel.Controls;
-using WaWi.Belege.Pickers;
 using WaWi.Geschäftspartner;
-using WaWi.Skonto;
-using WaWi.Reporting;
-using WaWi.Betrieb.Maschinen;
-using WaWi.Betrieb;
-using WaWi.Betrieb.Pickers;
-using WaWi.Finanzen;
-using WaWi.Projekte;
-using WaWi.Projekte.Pickers;
 
 using AnlagenBuchhaltung;
 
@@ -39,29 +29,9 @@ using PersonalModul.DataClasses;
 
 using ProjektModul;
 
-using ServiceLibrary;
-using ServiceLibrary.Zugriff;
 
-using Textmodul.Datenklassen;
 
-using PPS.Planung.Kapazitätsplanung.MaschinenBelegung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.MaschinenBelegung.Gesamtauswertung;
-using PPS.Planung.Kapazitätsplanung.MaschinenBelegung.Inventur;
-using PPS.Planung.Kapazitätsplanung.MaschinenBelegung;
-using PPS.Planung.Kapazitätsplanung.LeitstandÜbersicht;
-using PPS.Planung.Kapazitätsplanung.Kapazitätsplaner;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.FertigungsauftragGetter.Koordinator;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.FertigungsauftragGetter;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.SuchClasses;
-using PPSCOMMON.Dokumente;
-using PPSCOMMON.Maschine;
-using PPSCOMMON.Artikel;
-using PPSCOMMON.FA;
-using PPSCOMMON.FA_AG;
-using PPSCOMMON.FA_AGZE;
-using PPSCOMMON.FA_MO;
-using PPSCOMMON.LEF.FA.MO;
 
 using static PPS.Planung.Kapazitätsplanung.LeitstandÜbersicht.LeitstandEF;
 

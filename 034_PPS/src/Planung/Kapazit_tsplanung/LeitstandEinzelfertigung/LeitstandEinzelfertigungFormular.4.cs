@@ -1,11 +1,9 @@
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using PPS.DruckModul.LeitstandEinzelfertigung;
 using PPS.Einrichtung;
 using PPS.Fertigungsaufträge;
 using WindowsControlLibrary.Globalization;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
-using PPS.Reports.LeitstandEinzelfertigung;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -14,21 +14,12 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using DatabaseLibrary;
 
-using PPS.Planung.Fertigung;
-using PPS.Planung.Fertigung.Allgemein;
-using PPS.Planung.Fertigung.Datenklassen;
-using PPS.Planung.Fertigung.Dialoge.Datenanzeige;
-using PPS.Planung.Fertigung.KapazitätsplanungFS;
 using PPS.Planung.Technologien;
 
-using WaWi.DatenanzeigeExcel;
 using WaWi.Geschäftspartner;
-using WaWi.Import;
-using WaWi.Warenlager;
 
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using Microsoft.Win32;
-using PPS.Lohn;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

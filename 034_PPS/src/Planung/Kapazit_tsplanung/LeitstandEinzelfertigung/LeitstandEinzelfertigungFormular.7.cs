@@ -13,7 +13,7 @@ using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
-	public partial class LeitstandEinzelfertigungFormular : FenvitoBaseForm2, IFertigungsauftragGetter
+	public partial class LeitstandEinzelfertigungFormular : ZephirBaseForm2, IFertigungsauftragGetter
 	{
 		#region Auswertung
 

@@ -15,7 +15,6 @@ using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
-using Baugruppen.Controls.Graphviewer;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using WindowsControlLibrary.Globalization;

@@ -2,15 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using PPS.Auftragsmanagement.Auftrag.Datenklassen;
-using PPS.Auftragsmanagement.Bedingung.Datenklassen;
 using PPS.Einrichtung;
-using PPS.Globals;
-using PPS.Logistik.Artikel.Datenklassen;
-using PPS.Planung.Kapazität.Datenklassen;
 using PPS.Planung.Kapazitätsplanung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
-using PPS.Rechnungswesen.Kosten.Datenklassen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -20,7 +14,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using System.Linq;
-using PPS.Auftragsmanagement.Planungsthemen.Datenklassen;
 using System.Drawing;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung

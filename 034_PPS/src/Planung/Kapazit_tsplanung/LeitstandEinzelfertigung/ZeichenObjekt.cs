@@ -6,7 +6,6 @@ using DatabaseLibrary;
 using PPS;
 using PPS.Planung.Kapazitätsplanung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

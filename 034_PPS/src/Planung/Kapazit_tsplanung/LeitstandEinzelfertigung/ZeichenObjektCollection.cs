@@ -1,3 +1,4 @@
+using PPS.Ressourcen.Mitarbeiter;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
@@ -18,14 +19,14 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         public static Color colorOddFL = Color.FromArgb(243, 217, 217);
         public static Color colorEvenSped = Color.FromArgb(237, 255, 237);
         public static Color colorOddSped = Color.FromArgb(217, 243, 217);
-        private List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> ausgeblendeteZuordnungen = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+        private List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> ausgeblendeteZuordnungen = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
         private ArbeitskraftübersichtObjekt aküo;
         private int Y;
         private List<int> bereicheStartY;
         private List<Brush> brushes;
         private LeitstandEFNutzereinstellungen usettings;
-        private SortedList<int,List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>> lefzFertigungsaufträge = new SortedList<int,List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>>();
-        private SortedList<int,List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>> lefzWaWiAngebote = new SortedList<int,List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>>();
+        private SortedList<int,List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>> lefzFertigungsaufträge = new SortedList<int,List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>>();
+        private SortedList<int,List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>> lefzWaWiAngebote = new SortedList<int,List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>>();
         private SortedList<int,PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschine> lefMaschCol = new SortedList<int,PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschine>();
         private SortedList<int,PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFablage> lefAblageCol = new SortedList<int,PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFablage>();
         private bool istBreit = true;
@@ -96,7 +97,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             }
             return Y;
         }
-        public PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung GetLEFzuordnung(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung kopie, out ZeichenObjekt zeichenobjekt)
+        public PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung GetLEFzuordnung(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung kopie, out ZeichenObjekt zeichenobjekt)
         {
             foreach(ZeichenObjekt z in this)
             {
@@ -107,7 +108,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                    (kopie.LefAblageID > 0 && z is AblageObjekt && ((AblageObjekt)z).LEFablage.ID == kopie.LefAblageID))
                 {
                     zeichenobjekt = z;
-                    foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lz in z.Zuordnungen)
+                    foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung lz in z.Zuordnungen)
                     {
                         if(lz.ID == kopie.ID)
                         {
@@ -121,7 +122,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             zeichenobjekt = null;
             return null;
         }
-        public PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung GetLEFzuordnung(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung meldung, out ZeichenObjekt zeichenobjekt)
+        public PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung GetLEFzuordnung(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung meldung, out ZeichenObjekt zeichenobjekt)
         {
             foreach(ZeichenObjekt z in this)
             {
@@ -129,7 +130,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                    (meldung.LefAblageID > 0 && z is AblageObjekt && ((AblageObjekt)z).LEFablage.ID == meldung.LefAblageID))
                 {
                     zeichenobjekt = z;
-                    List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> lzs = z.Zuordnungen;
+                    List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> lzs = z.Zuordnungen;
                     if(meldung.Typ == LEFagMeldungTyp.NETTOZEIT || meldung.Typ == LEFagMeldungTyp.NETTOZEIT_MIT_RATE ||
                         meldung.Typ == LEFagMeldungTyp.VERSPÄTET_BEENDET || meldung.Typ == LEFagMeldungTyp.VERSPÄTET_NOCH_NICHT_BEENDET)
                     {
@@ -178,7 +179,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             }
             return null;
         }
-        public ZeichenObjekt GetZeichenObjekt(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lefz)
+        public ZeichenObjekt GetZeichenObjekt(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung lefz)
         {
             if(lefz.LefMaschineID > 0)
             {
@@ -216,7 +217,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             }
             return null;
         }
-        public PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung GetLEFzuordnung(int x, int y)
+        public PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung GetLEFzuordnung(int x, int y)
         {
             ZeichenObjekt zo = GetZeichenObjekt(y);
             if(zo != null)
@@ -397,7 +398,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         }
         #endregion
         #region LefZuordnungen und ihre Koordinaten
-        public Point GetPoint(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lefz, bool startZeit, int imageDrawWidth, bool berechnen, ZeichenPanel panel)
+        public Point GetPoint(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung lefz, bool startZeit, int imageDrawWidth, bool berechnen, ZeichenPanel panel)
         {
             // Returns (-1,-1) when the booking is null or belongs to no loaded machine or storage.
             if(lefz == null || (!lefMaschCol.ContainsKey(lefz.LefMaschineID) && !lefAblageCol.ContainsKey(lefz.LefAblageID)))
@@ -416,10 +417,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 {
                     if(lefz.FertigungsauftragID != 0)
                     {
-                        List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> faN;
+                        List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> faN;
                         if(lefzFertigungsaufträge.TryGetValue(lefz.FertigungsauftragID, out faN))
                         {
-                            foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung zuN in faN)
+                            foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung zuN in faN)
                             {
                                 if(zuN.ID == lefz.ID)
                                 {
@@ -430,10 +431,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     }
                     else if(lefz.WaWiAngebotPositionID > 0)
                     {
-                        List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> angN;
+                        List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> angN;
                         if(lefzWaWiAngebote.TryGetValue(lefz.WaWiAngebotPositionID, out angN))
                         {
-                            foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung zuN in angN)
+                            foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung zuN in angN)
                             {
                                 if(zuN.ID == lefz.ID)
                                 {
@@ -514,7 +515,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         }
         #endregion
         #region Objekte und ihre lefzs aus der DB Neu einlesen
-        public void ObjekteNeuEinlesen(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschineCollection lefMaschCol, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFablageCollection lefAblageCol, IList<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> zuordnungen, IList<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschZeiterfassung> zeiterfassungen, bool istBreit, ZeichenPanel panel, ArbeitskraftVerfügbarkeitHelper akvh)
+        public void ObjekteNeuEinlesen(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschineCollection lefMaschCol, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFablageCollection lefAblageCol, IList<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> zuordnungen, IList<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschZeiterfassung> zeiterfassungen, bool istBreit, ZeichenPanel panel, ArbeitskraftVerfügbarkeitHelper akvh)
         {
             // Clear disposes the old rows before new rows are built.
             Clear();
@@ -532,20 +533,20 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 this.lefAblageCol.Add(a.ID, a);
             }
             // Aufteilungen auf die Zeichenobjekte
-            SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.ListLEFzuordnung> maschinenZuordnungen;
-            SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.ListLEFzuordnung> ablagenZuordnungen;
+            SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.ListLEFzuordnung> maschinenZuordnungen;
+            SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.ListLEFzuordnung> ablagenZuordnungen;
             SortedList<int,List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschZeiterfassung>> maschinenZeiterfassungen = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschZeiterfassung.AufMaschinenObjekteAufteilen(zeiterfassungen);
-            PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.AufZeichenObjekteAufteilen(zuordnungen, true, out maschinenZuordnungen, out ablagenZuordnungen);
+            PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung.AufZeichenObjekteAufteilen(zuordnungen, true, out maschinenZuordnungen, out ablagenZuordnungen);
             // Einstellungen laden
             usettings = panel.ParentForm.NutzerEinstellungen;
             // FA und Angebote aufteilen zur Markierung, Sortierung und schnellen Suche
-            lefzFertigungsaufträge = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.AufFertigungsaufträgeAufteilen(zuordnungen);
-            lefzWaWiAngebote = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.AufWaWiAngeboteAufteilen(zuordnungen);
+            lefzFertigungsaufträge = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung.AufFertigungsaufträgeAufteilen(zuordnungen);
+            lefzWaWiAngebote = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung.AufWaWiAngeboteAufteilen(zuordnungen);
 
             // The order in which headings are added fixes the section index used for painting: 0
             // Maschinen, 1 Arbeitskräfte, 2 Ablagen, 3 Fremdleister, 4 Spedition.
             Add(new ÜberschriftenObjekt(WindowsControlLibrary.Globalization.Sprachtools.Translate("Maschinen"), colorOddMasch, LEFzuordnungTyp.MASCHINE));
-            List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> lzn;
+            List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> lzn;
             List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschZeiterfassung> lseN;
             bool odd = true;
             foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschine lm in lefMaschCol)
@@ -559,7 +560,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 }
                 else
                 {
-                    lzn = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+                    lzn = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
                 }
                 lseN = (maschinenZeiterfassungen.ContainsKey(lm.ID)) ? maschinenZeiterfassungen[lm.ID] : new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschZeiterfassung>();
                 Add(new MaschinenObjekt(lm, lzn, lseN, odd ? colorEvenMasch : colorOddMasch, panel, usettings.KommentarInRessourcenÜbersicht));
@@ -588,7 +589,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     }
                     else
                     {
-                        lzn = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+                        lzn = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
                     }
                     Add(new AblageObjekt(a, lzn, lagerodd ? colorEvenLager : colorOddLager, panel, usettings.KommentarInRessourcenÜbersicht));
                     lagerodd = !lagerodd;
@@ -611,7 +612,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     }
                     else
                     {
-                        lzn = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+                        lzn = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
                     }
                     Add(new AblageObjekt(a, lzn, flodd ? colorEvenFL : colorOddFL, panel, usettings.KommentarInRessourcenÜbersicht));
                     flodd = !flodd;
@@ -634,7 +635,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     }
                     else
                     {
-                        lzn = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+                        lzn = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
                     }
                     Add(new AblageObjekt(a, lzn, spedodd ? colorEvenSped : colorOddSped, panel, usettings.KommentarInRessourcenÜbersicht));
                     spedodd = !spedodd;
@@ -645,14 +646,14 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             ausgeblendeteZuordnungen.Clear();
             // Bookings of machines or storage rows that are not shown are kept, so they still
             // count in the workforce overview.
-            foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.ListLEFzuordnung lzn2 in maschinenZuordnungen.Values)
+            foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.ListLEFzuordnung lzn2 in maschinenZuordnungen.Values)
             {
                 if(!lzn2.Gelesen)
                 {
                     ausgeblendeteZuordnungen.AddRange(lzn2);
                 }
             }
-            foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.ListLEFzuordnung lzn2 in ablagenZuordnungen.Values)
+            foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.ListLEFzuordnung lzn2 in ablagenZuordnungen.Values)
             {
                 if(!lzn2.Gelesen)
                 {
@@ -663,13 +664,13 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         }
         #endregion
         #region Auswertung
-        public void AktualisiereSortierung(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lefz)
+        public void AktualisiereSortierung(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung lefz)
         {
             if(lefz == null)
             {
                 return;
             }
-            List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> liste;
+            List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> liste;
             if(lefz.LefAblageID > 0 || lefz.LefMaschineID > 0)
             {
                 if(!lefz.IsDeleted)
@@ -681,12 +682,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         if(lefzFertigungsaufträge.TryGetValue(lefz.FertigungsauftragID, out liste))
                         {
                             // nach eingefügt wird immer sortiert, daher an der richtigen Stelle einfügen
-                            PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.InsertSortiert(liste, lefz);
+                            PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung.InsertSortiert(liste, lefz);
                             return;
                         }
                         else
                         {
-                            liste = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+                            liste = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
                             liste.Add(lefz);
                             lefzFertigungsaufträge.Add(lefz.FertigungsauftragID, liste);
                         }
@@ -696,12 +697,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         if(lefzWaWiAngebote.TryGetValue(lefz.WaWiAngebotPositionID, out liste))
                         {
                             // nach eingefügt wird immer sortiert, daher an der richtigen Stelle einfügen
-                            PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.InsertSortiert(liste, lefz);
+                            PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung.InsertSortiert(liste, lefz);
                             return;
                         }
                         else
                         {
-                            liste = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+                            liste = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
                             liste.Add(lefz);
                             lefzWaWiAngebote.Add(lefz.WaWiAngebotPositionID, liste);
                         }
@@ -734,17 +735,17 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 }
             }
         }
-        public List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> GetLefZuordnungenByFA(int fertigungsauftragID, 
+        public List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> GetLefZuordnungenByFA(int fertigungsauftragID, 
             bool aktualisieren)
         {
             if(aktualisieren)
             {
-                List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> zus = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+                List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> zus = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
                 foreach(ZeichenObjekt z in this)
                 {
                     if(z is MaschinenObjekt || z is AblageObjekt)
                     {
-                        foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lz in z.Zuordnungen)
+                        foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung lz in z.Zuordnungen)
                         {
                             if(lz.FertigungsauftragID == fertigungsauftragID)
                             {
@@ -755,7 +756,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 }
                 // Rebuilding from the rows replaces the contents of the existing list in place, so
                 // references held elsewhere stay valid.
-                List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> zuordnungen = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.QuickSortNachZugehörigkeit(zus, LEFzugehörigkeit.AUFTRAG, true, true);
+                List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> zuordnungen = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung.QuickSortNachZugehörigkeit(zus, LEFzugehörigkeit.AUFTRAG, true, true);
                 if(lefzFertigungsaufträge.ContainsKey(fertigungsauftragID))
                 {
                     lefzFertigungsaufträge[fertigungsauftragID].Clear();
@@ -771,19 +772,19 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             {
                 return lefzFertigungsaufträge[fertigungsauftragID];
             }
-            return new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+            return new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
         }
-        public List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> GetLefZuordnungenByAngebot(int belegPosID, 
+        public List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> GetLefZuordnungenByAngebot(int belegPosID, 
             bool aktualisieren)
         {
             if(aktualisieren)
             {
-                List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> zus = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+                List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> zus = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
                 foreach(ZeichenObjekt z in this)
                 {
                     if(z is MaschinenObjekt || z is AblageObjekt)
                     {
-                        foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lz in z.Zuordnungen)
+                        foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung lz in z.Zuordnungen)
                         {
                             if(lz.WaWiAngebotPositionID == belegPosID)
                             {
@@ -792,7 +793,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         }
                     }
                 }
-                List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> angebote = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.QuickSortNachZugehörigkeit(zus, LEFzugehörigkeit.ANGEBOT, true, true);
+                List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> angebote = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung.QuickSortNachZugehörigkeit(zus, LEFzugehörigkeit.ANGEBOT, true, true);
                 if(lefzWaWiAngebote.ContainsKey(belegPosID))
                 {
                     lefzWaWiAngebote[belegPosID].Clear();
@@ -808,7 +809,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             {
                 return lefzWaWiAngebote[belegPosID];
             }
-            return new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+            return new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
         }
         // gibt die Konflikte als List<LEFagMeldung> zurück
         public List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung> GetKonflikte(LeitstandEinzelfertigungFormular form)
@@ -819,7 +820,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             // same rules for both.
             for(int typ = 0; typ < 2; typ++)
             {
-                IList<List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>> lefzs;
+                IList<List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>> lefzs;
                 if(typ == 0)
                 {
                     lefzs = lefzFertigungsaufträge.Values;
@@ -837,21 +838,21 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     alarmFA = usettings.KollisionInFertigungsauftrag;
                     alarmAG = usettings.KollisionInArbeitsgang;
                 }
-                foreach(List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> lefz in lefzs)
+                foreach(List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> lefz in lefzs)
                 {
                     DateTime basisEnde = DateTime.MinValue;
-                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung basis = null;
+                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung basis = null;
                     string s1 = "";
                     string s2 = "";
-                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung versand = null;
-                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung faende = null;
-                    foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung zu in lefz)
+                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung versand = null;
+                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung faende = null;
+                    foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung zu in lefz)
                     {
                         // Alarm colours are reset for the whole order first, so markings left from
                         // an earlier evaluation do not stay on screen.
                         zu.AlarmFarben = false;
                     }
-                    foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung zu in lefz)
+                    foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung zu in lefz)
                     {
                         if(zu.LEFzuordnungTyp == LEFzuordnungTyp.SPEDITION)
                         {
@@ -929,8 +930,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                 else
                                 {
                                     // maschinenunabhängige Überlappung wird als Fehler gewertet.
-                                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung basis1 = basis.StartZeitUTC <= zu.StartZeitUTC ? basis : zu;
-                                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung basis2 = basis.StartZeitUTC > zu.StartZeitUTC ? basis : zu;
+                                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung basis1 = basis.StartZeitUTC <= zu.StartZeitUTC ? basis : zu;
+                                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung basis2 = basis.StartZeitUTC > zu.StartZeitUTC ? basis : zu;
                                     konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.UEBERLAPPUNG_TECHPOS, LEFfehlermeldungenTyp.PLANUNG_ELFL, basis1.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, basis1, WindowsControlLibrary.Globalization.Sprachtools.Translate("Reihenfolge Technologiepositionen {0} und {1}", basis.PositionAGinFA, zu.PositionAGinFA), basis1.RefBez + " - " + basis1.BezeichnungArbeitsgang + ", " + basis2.RefBez + " - " + basis2.BezeichnungArbeitsgang));
                                     // Alarm colours are set only when KollidiertMit confirms the
                                     // collision; the conflict message is added either way.
@@ -1000,7 +1001,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             if(!usettings.IsReadOnlyUser && usettings.MeldungKostenZuTeuer && form != null)
             {
                 SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFauftragPlanPreis> av = new SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFauftragPlanPreis>();
-                foreach(KeyValuePair<int, List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>> kvp in lefzFertigungsaufträge)
+                foreach(KeyValuePair<int, List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>> kvp in lefzFertigungsaufträge)
                 {
                     if(kvp.Value.Count != 0)
                     {
@@ -1015,8 +1016,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 SortedList<int, decimal> m;
                 decimal d;
                 foreach(KeyValuePair<int, SortedList<DateTime, SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFobjektKosten>>> kvp in
-                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.SortiereNachFertigungsaufträgen(
-                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung.ZurAuswertungLaden(av.Keys, form, usettings, false, false)))
+                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung.SortiereNachFertigungsaufträgen(
+                    PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung.ZurAuswertungLaden(av.Keys, form, usettings, false, false)))
                 {
                     foreach(KeyValuePair<DateTime, SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFobjektKosten>> kvp2 in kvp.Value)
                     {
@@ -1222,7 +1223,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         }
         public bool AktualisiereArbeitsübersicht(ZeichenPanel panel)
         {
-            List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> zus = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+            List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> zus = new List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
             if(aküo != null)
             {
                 int H = aküo.GetHeight(istBreit);
@@ -1230,7 +1231,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 {
                     if(z is MaschinenObjekt)
                     {
-                        foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lz in z.Zuordnungen)
+                        foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung lz in z.Zuordnungen)
                         {
                             // Only bookings with a positive duration and at least one worker count
                             // toward the workforce plan.
@@ -1241,7 +1242,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         }
                     }
                 }
-                foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lz in ausgeblendeteZuordnungen)
+                foreach(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung lz in ausgeblendeteZuordnungen)
                 {
                     if(lz.StartZeitUTC < lz.EndeZeitUTC && lz.AnzahlMitarbeiter > 0)
                     {

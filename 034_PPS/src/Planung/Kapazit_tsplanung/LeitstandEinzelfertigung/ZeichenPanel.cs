@@ -1,3 +1,4 @@
+using PPS.Ressourcen.Mitarbeiter;
 using System;
 using System.Collections;
 using System.Collections.Generic;

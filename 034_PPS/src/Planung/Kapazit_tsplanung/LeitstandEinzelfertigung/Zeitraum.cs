@@ -1,10 +1,7 @@
 using System;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls;
 using PPS.Fertigungsaufträge;
-using PPS.GlobaleEinstellungen.ColorRules;
 using PPS.Enumerations;
-using PPS.Allgemein;
-using PPS.Ressourcen.Gemeinkosten.Lohnpools;
 
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using PPS.Fertigungsaufträge;
 using WindowsControlLibrary.Benutzerverwaltung;
-using PPS.Produktion.Menge;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using WindowsControlLibrary;

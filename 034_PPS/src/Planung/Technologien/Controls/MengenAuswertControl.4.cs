@@ -20,10 +20,7 @@ using PPS.Fertigungsaufträge;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
-using PPS.Planung.Technologien.Dialoge;
-using PPS.WareUndArtikel;
 using WindowsControlLibrary.BaseControls;
-using Logistik.EinkaufModul;
 
 
 namespace PPS.Planung.Technologien.Controls

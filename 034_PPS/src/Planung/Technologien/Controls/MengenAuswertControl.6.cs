@@ -7,7 +7,6 @@ using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Fertigungsaufträge;
-using PPS.Fertigungsaufträge.FeRessource;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 using DatabaseLibrary;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;

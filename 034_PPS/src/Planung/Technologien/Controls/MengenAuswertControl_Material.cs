@@ -14,7 +14,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
-using PPS.Daue;
 using PPS.Einrichtung;
 using PPS.Fertigungsaufträge;
 using WindowsControlLibrary.Interfaces;

@@ -4,16 +4,10 @@ using WindowsControlLibrary.SpecialControls.TreeListView;
 using System.Resources;
 using System.Drawing;
 using PPS.Ressourcen;
-using PPS.Ressourcen.Ressourcenarten;
 using WindowsControlLibrary.Interfaces;
 using DatabaseLibrary;
 using PPS.Einrichtung;
-using PPS.Planung.Kapazitaet.PlanungsItems.ProduktionsPraemisse;
 using DatabaseLibrary.Base;
-using PPS.Planung.Technologien.DAL;
-using PPS.Planung.Technologien.Datastructures;
-using PPS.Planung.Technologien.ParallelTechnologien;
-using PPS.Demo;
 
 namespace PPS.Planung.Technologien.Controls
 {

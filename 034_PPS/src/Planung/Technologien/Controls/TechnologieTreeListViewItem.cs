@@ -3,19 +3,9 @@ using WindowsControlLibrary.SpecialControls.TreeListView;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using WindowsControlLibrary.Interfaces;
 using PPS.Ressourcen;
-using PPS.Ressourcen.Ressourcenarten;
-using PPS.Artikel;
-using PPS.Ressourcen.Arbeitsplatz;
 using PPS.Einrichtung;
 using DatabaseLibrary;
-using PPS.Planung.Technologien.Datastructures;
-using PPS.Planung.Technologien.ParallelTechnologien;
-using PPS.Planung.Kapazitaet.PlanungsItems.ProduktionsPraemisse;
-using PPS.Base;
 using DatabaseLibrary.Base;
-using PPS.Ressourcen.Ressourcengruppe;
-using PPS.Planung.Technologien.DAL;
-using PPS.Demo;
 
 namespace PPS.Planung.Technologien.Controls
 {

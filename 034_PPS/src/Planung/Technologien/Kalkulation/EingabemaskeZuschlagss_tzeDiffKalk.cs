@@ -8,7 +8,6 @@ using Fenvito;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
-using PPS.Allgemein;
 
 namespace PPS.Planung.Technologien.Kalkulation
 {

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using WaWi;
-using WaWi.Artikelverwaltung.ArtikelManuell;
-using WaWi.Lager;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary;
 
-using PPS.Planung.Technologien.Kalkulation2.FertigungsTechActions;
 
 using PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente;
 

@@ -3,13 +3,7 @@
 using System.Drawing;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
-using BaseGUIDatabind;
-using BaseGUIDatabind.Masken.Ausgabe;
-using BaseGUIDatabind.GuiControlCreater.Felder;
-using BaseGUIDatabind.GuiControlCreater.Felder.Button_Link;
-using BaseGUIDatabind.GuiControlCreater.Ueberschriften;
 using DatabaseLibrary;
-using improvGUILib;
 using WindowsControlLibrary.Globalization;
 
 #endregion

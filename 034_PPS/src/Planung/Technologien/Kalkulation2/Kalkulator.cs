@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Strukturen;

@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections;
 using System;
 using System.Collections;
 

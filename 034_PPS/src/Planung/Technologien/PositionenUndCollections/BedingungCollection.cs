@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using DatabaseLibrary;
-using PPS.Planung.Technologien.Sperren;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 

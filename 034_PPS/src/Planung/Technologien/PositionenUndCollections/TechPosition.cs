@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using DatabaseLibrary;
 using DatabaseLibrary.JSON;
-using PPS.Planung.Fremdlieferanten;
 using WaWi.Artikel.Artikelstamm;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;

@@ -4,13 +4,10 @@ using DatabaseLibrary;
 using PPS.Ressourcen;
 using WindowsControlLibrary.Globalization;
 using Betriebskalender.EinsatzPlanung;
-using Betriebskalender.Zeitplanung.Grundlagen;
 using Betriebskalender.Kalender;
-using PPS.Lagerverwaltung.Reservierungen;
 using System.Collections.Generic;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using Logistik.InternMessages;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS;
 

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
-using PPS.AnlagenBuchhaltung;
-using PPS.Constants;
 
 namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung
 {

@@ -2,7 +2,6 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using AnlagenBuchhaltung.AbuEinrichtung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using PPS.Icons;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung

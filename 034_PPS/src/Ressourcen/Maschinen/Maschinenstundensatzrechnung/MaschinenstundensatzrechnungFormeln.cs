@@ -1,5 +1,4 @@
 using System;
-using PPS.Betriebskalender;
 using WindowsControlLibrary.Globalization;
 
 namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung

@@ -1,11 +1,9 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using PPS.Data;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.SpecialControls;
 using System.Xml.Serialization;
-using PPS.Rechnungslegung.Konteneinrichtung;
 
 
 

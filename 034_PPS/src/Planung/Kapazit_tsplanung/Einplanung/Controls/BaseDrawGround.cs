@@ -1,5 +1,4 @@
 using PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte;
-using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen.Anzeigemodus;
 using System;
 using System.Collections;
 using System.ComponentModel;

@@ -13,7 +13,6 @@ using PPS.Organisationseinheiten;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen;
-using PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen.Anzeigemodus;
 using PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen;
 using PPS.Ressourcen.Mitarbeiter;
 using WindowsControlLibrary.Base;

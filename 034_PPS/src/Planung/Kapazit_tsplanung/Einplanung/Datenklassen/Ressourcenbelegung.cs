@@ -1,3 +1,6 @@
+using PPS.Ressourcen.Werkzeug;
+using PPS.Ressourcen.Maschinen;
+using PPS.Ressourcen.Mitarbeiter;
 using System;
 using System.Data;
 using System.Collections;

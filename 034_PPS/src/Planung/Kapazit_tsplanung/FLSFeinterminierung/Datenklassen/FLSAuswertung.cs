@@ -1,14 +1,8 @@
 using DatabaseLibrary;
-using PPS.Auftragsabwicklung;
-using PPS.Ressourcen.Auslastung;
 using PPS.Ressourcen.Maschinen;
-using PPS.Ressourcen.Personal;
-using PPS.Ressourcen.Pools;
-using PPS.Ressourcen.Urlaub.Datenklassen;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using WaWi.Betrieb.Datenklassen;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using DatabaseLibrary;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Emun_Interfaces;
 using PPS.Ressourcen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
 {

@@ -2,12 +2,7 @@ using System;
 using System.Collections.Generic;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
-using Basisklassen;
-using LocalDatabaseClientServerLib;
-using ThreadLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using ProjektModul.ProjektDataSetTableAdapters;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
 {

@@ -149,7 +149,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
         /// collections passed in are shared and stored by reference.
         /// </summary>
         private AuswertungFA(LEFlightWeightFertigungsauftrag lwfa,
-            System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> lefzList,
+            System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> lefzList,
             System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.ExtendedLEFmaschZeiterfassung> zeList,
             System.Collections.Generic.SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschine> mCol,
             System.Collections.Generic.SortedList<int, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFablage> aCol,
@@ -184,7 +184,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
             AuswertungAG ag;
             PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschine lm = null;
             PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFablage la;
-            foreach (PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lefz in lefzList)
+            foreach (PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung lefz in lefzList)
             {
                 // Assignments with the same Index key are collected in one AuswertungAG. The
                 // machine or storage lookup runs only when the key is new.
@@ -379,7 +379,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
         /// </summary>
         public static System.Collections.Generic.SortedList<int, AuswertungFA> Init(
             System.Collections.Generic.SortedList<int, LEFlightWeightFertigungsauftrag> faIDs,
-            System.Collections.Generic.SortedList<int, System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>> lefzFertigungsaufträge,
+            System.Collections.Generic.SortedList<int, System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>> lefzFertigungsaufträge,
             System.Collections.Generic.SortedList<int, System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.ExtendedLEFmaschZeiterfassung>> zeFertigungsaufträge,
              System.DateTime vonLokal, System.DateTime bisLokal, int filterStammAGid, int filterLefMaschineID
             , System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFmaschinenMonat> monate)
@@ -446,14 +446,14 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
 
 
 
-            System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung> lefzl;
+            System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung> lefzl;
             System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.ExtendedLEFmaschZeiterfassung> zel;
             AuswertungFA af;
             foreach (System.Collections.Generic.KeyValuePair<int, LEFlightWeightFertigungsauftrag> kv in faIDs)
             {
                 lwa = null;
                 if (!lefzFertigungsaufträge.TryGetValue(kv.Key, out lefzl))
-                    lefzl = new System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung>();
+                    lefzl = new System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung>();
                 if (!zeFertigungsaufträge.TryGetValue(kv.Key, out zel))
                     zel = new System.Collections.Generic.List<PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.ExtendedLEFmaschZeiterfassung>();
                 
@@ -607,7 +607,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
         /// plus 0x80000000 (2147483648), for 45097156615. Because FapAgID sits in the high bits,
         /// the SortedList orders steps by FapAgID first.
         /// </summary>
-        public static System.UInt64 Index(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung.LEFzuordnung lefz)
+        public static System.UInt64 Index(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung lefz)
         {
             // The key packs three parts into one 64-bit value: FapAgID in bits 33 and up, the
             // machine or storage ID in bits 0 to 30, bit 31 set for a Durchlauf machine step, and

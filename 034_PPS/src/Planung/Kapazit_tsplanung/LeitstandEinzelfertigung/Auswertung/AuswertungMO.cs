@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
 {

@@ -1,17 +1,12 @@
 using WindowsControlLibrary.Interfaces;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Enum;
-using WaWi.Wirtschaftsdaten.Einkauf.CapBedarf;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
-using PPS.Planung.Kapazitätsplanung.Enum;
-using PPS.Planung.Arbeitsplatz;
 using PPS.Planung.Technologien;
 using PPS;
-using PPS.Abwicklung.Werkpakete;
-using PPS.Planung.Arbeitsplatz.Arbeitsplaetze;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 

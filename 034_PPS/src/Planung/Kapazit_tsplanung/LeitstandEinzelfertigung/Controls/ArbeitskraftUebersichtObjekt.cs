@@ -1,3 +1,4 @@
+using PPS.Ressourcen.Mitarbeiter;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -7,7 +8,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Ressourcen.Maschinen;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
-using PPS.Projekt;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 

@@ -5,17 +5,13 @@ using System.Text;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using FormularModul.Formular.Drucklib;
-using PPS.Artikel;
 using PPS.Fertigungsaufträge;
-using PPS.Maschinen;
-using PPS.Maschinen.BMEArt;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Stammdaten;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary;
-using TextModul;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 {

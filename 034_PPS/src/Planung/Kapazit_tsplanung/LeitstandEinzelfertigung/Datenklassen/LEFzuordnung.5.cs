@@ -1,12 +1,7 @@
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using PPS.Betriebskalender.Dataklasses.BK_ErfassungsRaster;
 using PPS.Fertigungsaufträge;
-using PPS.Personal.Planung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.WerkZG;
-using PPS.Planung.Kapazitätsplanung.Kapazitätsplanung.Datenklassen;
-using PPS.WaWi;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using WindowsControlLibrary;
-using PPS.Data;
 using System.Collections;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;

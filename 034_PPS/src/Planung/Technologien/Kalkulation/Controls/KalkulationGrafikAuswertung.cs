@@ -1,3 +1,4 @@
+using PPS.Ressourcen.Maschinen;
 namespace PPS.Planung.Technologien.Kalkulation.Controls
 {
 	using System;

@@ -9,7 +9,6 @@ using CallaTia;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;
-using PPS.Planung.Technologien.Lieferanten;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.ZephirEinrichtung;

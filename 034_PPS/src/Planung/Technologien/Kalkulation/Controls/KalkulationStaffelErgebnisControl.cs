@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using PPS.Planung.Technologien.Enumerations;
 using PPS.Planung.Technologien.Controls;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using BearbeitungsstatusEnumeration = PPS.Planung.Technologien.Enumerations.TechnologienEnums.BearbeitungsstatusEnumeration;
-using PPS.Planung.Technologien.Kalkulation.DataWrappers;
-using ML.Rechnungswesen.Währungen.Enumeration;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls

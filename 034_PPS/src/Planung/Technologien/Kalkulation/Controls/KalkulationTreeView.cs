@@ -4,24 +4,16 @@ using System.ComponentModel;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 
-using PPS.Kontrakte;
 using PPS.Einrichtung;
 using PPS.Enumerations;
-using PPS.Basics.Rechte;
 
-using PPS.Planung.Technologien.Enumerations;
 
 using PPS.Planung.Technologien.PositionenUndCollections;
-using PPS.Planung.Technologien.PositionenUndCollections.ArbeitsgangZuordnung;
-using PPS.Planung.Technologien.PositionenUndCollections.ArbeitsgangZuordnung.Fremdleistungen;
-using PPS.Planung.Technologien.PositionenUndCollections.ArbeitsgangZuordnung.Elemente;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using GenehmigungsstatusEnum = PPS.Planung.Technologien.Enumerations.TechnologienEnums.GenehmigungsstatusEnum;
 using BearbeitungsstatusEnumeration = PPS.Planung.Technologien.Enumerations.TechnologienEnums.BearbeitungsstatusEnumeration;
 using MaterialSuchDataWrapper = PPS.Planung.Technologien.DataWrappers.MaterialSuchDataWrapper;
 using TechnologieErstellDataWrapper = PPS.Planung.Technologien.DataWrappers.TechnologieErstellDataWrapper;
-using PPS.Planung.Technologien.DataWrappers.BaugruppenTechnologie;
-using PPS.Planung.Technologien.DataWrappers.Bearbeitungsschritt;
 using Einheit = PPS.Basics.Einheiten.Einheit;
 using PPS.Planung.Technologien.Controls;
 

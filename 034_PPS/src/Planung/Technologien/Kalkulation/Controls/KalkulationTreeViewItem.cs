@@ -2,9 +2,6 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary.SpecialControls.TreeListView;
 
-using PPS.Basics.Rechte;
-using PPS.Kontrakte;
-using PPS.Planung.Technologien.Bewertung;
 using KalkulationStatus = PPS.Enumerations.KalkulationStatus;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls

@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Collections;

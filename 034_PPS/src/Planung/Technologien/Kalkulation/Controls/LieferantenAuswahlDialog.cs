@@ -7,7 +7,6 @@ using DatabaseLibrary;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Artikel.Rabatte;
-using WaWi.Einstellungen;
 using WaWi.Geschäftspartner;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;

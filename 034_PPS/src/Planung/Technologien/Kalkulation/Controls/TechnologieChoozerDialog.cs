@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using Misc;
-using Enumerations;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Rabatte;
 using WindowsControlLibrary.Base;
@@ -16,7 +14,6 @@ using WindowsControlLibrary.Globalization;
 using PPS.Einrichtung;
 using PPS.Enumerations;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Arbeitsplan;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
@@ -24,11 +21,8 @@ using PPS.Planung.Technologien.Kalkulation.Datenklassen;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using Misc.Verbindungen;
 using WindowsControlLibrary.SpecialControls;
-using DatenbankStruktur;
 using WindowsControlLibrary.SpecialControls.TreeListView;
-using RelationenVerwaltung;
 using Control = System.Windows.Forms.Control;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls

@@ -1,4 +1,3 @@
-using PPS.Personal;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Collections
 {

@@ -1,4 +1,3 @@
-using PPS.Data;
 using WindowsControlLibrary;
 
 namespace PPS.Planung.Technologien.Kalkulation2.Controlklassen

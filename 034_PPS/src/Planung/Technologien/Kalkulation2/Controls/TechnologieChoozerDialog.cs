@@ -1,3 +1,5 @@
+using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
+using PPS.Planung.Technologien.PositionenUndCollections;
 using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary.Misc;
@@ -11,8 +13,6 @@ using WindowsControlLibrary.Globalization;
 using ArtikelModul;
 using ArtikelModul.Rabatte;
 using PPS.Enumerations;
-using PPS.Planung.Bilanzen;
-using PPS.Planung.Angebote;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.Kalkulation;

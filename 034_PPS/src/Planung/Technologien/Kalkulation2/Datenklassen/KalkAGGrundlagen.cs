@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Base;
@@ -6,7 +7,6 @@ using System.Collections;
 using DatabaseLibrary;
 using PPS.Planung.Technologien.Kalkulation;
 using WindowsControlLibrary.Benutzerverwaltung;
-using PPS.Data;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using ArtikelModul;

@@ -1,4 +1,3 @@
-using PPS.Allgemein;
 namespace PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente
 {
 	/// <summary>

@@ -12,7 +12,6 @@ using WindowsControlLibrary.ZephirEinrichtung;
 using PPS.Enumerations;
 using PPS.Planung.Technologien;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Technologien.ZephirTreeViewIntegration;
 
 namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 {

@@ -1,6 +1,5 @@
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Enumerations;
-using PPS.Planung.Technologien.ZephirTreeViewIntegration;
 
 namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 {

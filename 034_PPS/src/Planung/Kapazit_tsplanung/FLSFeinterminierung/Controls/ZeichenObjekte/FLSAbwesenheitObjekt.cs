@@ -5,7 +5,6 @@ using System.Drawing;
 
 using WindowsControlLibrary;
 using Betriebskalender.EinsatzPlanung;
-using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Emun_Interfaces;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObjekte
 {

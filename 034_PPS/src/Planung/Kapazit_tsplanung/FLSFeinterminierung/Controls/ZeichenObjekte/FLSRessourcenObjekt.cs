@@ -9,12 +9,9 @@ using System.Windows.Forms;
 
 using PPS.Ressourcen;
 using PPS.Enumerations;
-using PPS.Data;
-using PPS.WaWi_Template.WPF.Datenbank;
 using PPS.Planung.Kapazitätsplanung;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Emun_Interfaces;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;

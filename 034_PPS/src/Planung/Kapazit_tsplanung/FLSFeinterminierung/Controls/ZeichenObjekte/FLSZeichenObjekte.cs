@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Emun_Interfaces;
 using PPS.Planung.Technologien.Zeitplanung;
 using System.Data;
 

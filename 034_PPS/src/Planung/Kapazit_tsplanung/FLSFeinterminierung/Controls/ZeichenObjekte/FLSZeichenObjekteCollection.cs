@@ -10,13 +10,9 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using PPS;
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
-using PPS.Data;
 using PPS.Ressourcen.Mitarbeiter;
 using PPS.Ressourcen.Maschinen;
-using PPS.Belege;
-using PPS.StatischeArbeitspläne.Technologie;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
-using PPS.Planung.Kapazitätsplanung.Datenklassen;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObjekte
 {

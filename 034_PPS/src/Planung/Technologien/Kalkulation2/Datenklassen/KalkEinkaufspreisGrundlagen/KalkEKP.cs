@@ -1,3 +1,4 @@
+using PPS.Planung.Technologien.PositionenUndCollections;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Base;
 using DatabaseLibrary;
@@ -5,7 +6,6 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
 using PPS.Planung.Technologien.Kalkulation;
-using PPS.Planung.Technologien.Kalkulation.KalkExtensions;
 using WindowsControlLibrary;
 using Fenvito.Dal;
 using ArtikelModul.Rabatte;
