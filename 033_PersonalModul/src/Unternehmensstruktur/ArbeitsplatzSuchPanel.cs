@@ -463,7 +463,7 @@ namespace Unternehmensstruktur
 			// 
 			// dateBis
 			// 
-			this.dateBis.Algorithmus = WindowsControlLibrary.Algorithmus.date;
+			this.dateBis.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
 			this.dateBis.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));
 			this.dateBis.LeftAllign = false;
 			this.dateBis.Location = new System.Drawing.Point(808, 24);
@@ -479,7 +479,7 @@ namespace Unternehmensstruktur
 			// 
 			// dateVon
 			// 
-			this.dateVon.Algorithmus = WindowsControlLibrary.Algorithmus.date;
+			this.dateVon.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
 			this.dateVon.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));
 			this.dateVon.LeftAllign = false;
 			this.dateVon.Location = new System.Drawing.Point(552, 24);

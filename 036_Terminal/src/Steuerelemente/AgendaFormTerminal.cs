@@ -1218,7 +1218,7 @@ namespace Terminal.Steuerelemente
             // 
             // dtBis
             // 
-            this.dtBis.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.ZephirDateTimeVersionen.Version1Algo;
+            this.dtBis.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
             this.dtBis.CustomFormat = "dd.MM.yyyy";
             this.dtBis.Font = new System.Drawing.Font("Arial", 14.25F);
             this.dtBis.LeftAllign = false;
@@ -1234,7 +1234,7 @@ namespace Terminal.Steuerelemente
             // 
             // dtVon
             // 
-            this.dtVon.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.ZephirDateTimeVersionen.Version1Algo;
+            this.dtVon.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
             this.dtVon.CustomFormat = "dd.MM.yyyy";
             this.dtVon.Font = new System.Drawing.Font("Arial", 14.25F);
             this.dtVon.LeftAllign = false;

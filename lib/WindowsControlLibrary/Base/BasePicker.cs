@@ -18,7 +18,7 @@ namespace WindowsControlLibrary.Base
 	{
 		protected ZephirTextBox tbNummer;
 		protected ZephirTextBox tbBezeichnung;
-		protected ZephirTextBox tbCode;
+		protected SpecialControls.IntegerTextBox tbCode;
 		protected Button buSuchen;
 		protected ErrorProvider error;
 		protected ToolTip toolTip;

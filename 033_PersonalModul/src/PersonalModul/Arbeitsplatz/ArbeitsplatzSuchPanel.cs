@@ -556,7 +556,7 @@ namespace PersonalModul.Arbeitsplatz
             // 
             // dateBis
             // 
-            this.dateBis.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.DateAlgorithmus.Leer;
+            this.dateBis.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
             this.dateBis.CustomFormat = null;
             this.dateBis.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.dateBis.LeftAllign = false;
@@ -573,7 +573,7 @@ namespace PersonalModul.Arbeitsplatz
             // 
             // dateVon
             // 
-            this.dateVon.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.DateAlgorithmus.Leer;
+            this.dateVon.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
             this.dateVon.CustomFormat = null;
             this.dateVon.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.dateVon.LeftAllign = false;

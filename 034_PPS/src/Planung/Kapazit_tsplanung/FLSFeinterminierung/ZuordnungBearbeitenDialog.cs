@@ -569,7 +569,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
             // 
             // dtEnde
             // 
-            this.dtEnde.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.Algorithmen.Default;
+            this.dtEnde.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
             this.dtEnde.CustomFormat = null;
             this.dtEnde.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.dtEnde.LeftAllign = false;
@@ -584,7 +584,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
             // 
             // dtBeginn
             // 
-            this.dtBeginn.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.Algorithmen.Default;
+            this.dtBeginn.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
             this.dtBeginn.CustomFormat = null;
             this.dtBeginn.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.dtBeginn.LeftAllign = false;

@@ -126,7 +126,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
             // 
             // dtVon
             // 
-            this.dtVon.Algorithmus = Algorithmus.Datum;
+            this.dtVon.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
             this.dtVon.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.dtVon.LeftAllign = false;
             this.dtVon.Location = new System.Drawing.Point(147, 97);
@@ -140,7 +140,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
             // 
             // dtBis
             // 
-            this.dtBis.Algorithmus = Algorithmus.Datum;
+            this.dtBis.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
             this.dtBis.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.dtBis.LeftAllign = false;
             this.dtBis.Location = new System.Drawing.Point(147, 129);

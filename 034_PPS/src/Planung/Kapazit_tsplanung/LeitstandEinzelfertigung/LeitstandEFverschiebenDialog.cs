@@ -560,7 +560,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			// 
 			// dtEnde
 			// 
-			this.dtEnde.Algorithmus = WindowsControlLibrary.Datum_und_Zeit.DateTimeAlgorithm.GermanDateOnly;
+			this.dtEnde.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
 			this.dtEnde.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
 			this.dtEnde.LeftAllign = false;
 			this.dtEnde.Location = new System.Drawing.Point(224, 44);
@@ -576,7 +576,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			// 
 			// dtStart
 			// 
-			this.dtStart.Algorithmus = WindowsControlLibrary.Datum_und_Zeit.DateTimeAlgorithm.GermanDateOnly;
+			this.dtStart.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
 			this.dtStart.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
 			this.dtStart.LeftAllign = false;
 			this.dtStart.Location = new System.Drawing.Point(224, 16);
