@@ -6,8 +6,6 @@ namespace BelegeModul
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
-		private System.ComponentModel.IContainer components = null;
-
 
 		private void InitializeComponent()
 		{

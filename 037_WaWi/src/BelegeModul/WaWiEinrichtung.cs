@@ -130,7 +130,7 @@ namespace BelegeModul
 		private ProvisionsgruppenModul.Abrechnungsquelle abrechnungsquelle;
 
 		private int aktPeriodeID;
-		private ProvisionsgruppenModul.ProvisionBerechnungPeriode aktBerechnungPeriode;
+		private WaWi.Geschäftspartner.ProvisionsgruppenModul.ProvisionBerechnungPeriode aktBerechnungPeriode;
 		private WaWiVerbuchen.WaWiAuswertungsPeriode aktAuswertungsPeriode;
 		private decimal kundenUntergrenzeB;
 		private decimal kundenUntergrenzeA;

@@ -315,7 +315,7 @@ namespace BelegeModul {
 					}
 
 					if (einrichtung.AktBerechnungPeriode == null) {
-						einrichtung.AktBerechnungPeriode = new ProvisionsgruppenModul.ProvisionBerechnungPeriode(user);
+						einrichtung.AktBerechnungPeriode = new WaWi.Geschäftspartner.ProvisionsgruppenModul.ProvisionBerechnungPeriode(user);
 					}
 
 					einrichtung.AktBerechnungPeriode.MonatAnfang = tbMonatVon.Value;

@@ -7,7 +7,7 @@ using CrystalDecisions.CrystalReports.Engine;
 
 namespace LieferantenkatalogModul
 {
-	public class Import : System.Windows.Forms.Form
+	public partial class Import : System.Windows.Forms.Form
 	{
 		/// <summary>
 		/// Signatures for calls that must run through Invoke on the form's own thread.

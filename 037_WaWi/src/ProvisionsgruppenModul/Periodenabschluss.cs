@@ -7,6 +7,7 @@ using WindowsControlLibrary;
 using GeschäftspartnerModul;
 using Fenvito.SpezialBerichte;
 
+using ProvisionBerechnungPeriode = WaWi.Geschäftspartner.ProvisionsgruppenModul.ProvisionBerechnungPeriode;
 namespace ProvisionsgruppenModul
 {
 	/// <summary>

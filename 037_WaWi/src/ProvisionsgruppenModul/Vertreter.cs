@@ -13,6 +13,7 @@ using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.AnschriftControls;
 using GeschäftspartnerModul;
 using DatabaseLibrary.Misc;
+using VertreterBelege = WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterBelege;
 
 namespace ProvisionsgruppenModul
 {

@@ -9,6 +9,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 
+using ProvisionBerechnungPeriode = WaWi.Geschäftspartner.ProvisionsgruppenModul.ProvisionBerechnungPeriode;
 namespace ProvisionsgruppenModul
 {
 	public class VertreterBelegeAnzeige : WindowsControlLibrary.Base.ZephirBaseDialog

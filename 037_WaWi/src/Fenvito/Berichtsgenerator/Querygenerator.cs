@@ -10,6 +10,7 @@ using Fenvito.Dal.Schema;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

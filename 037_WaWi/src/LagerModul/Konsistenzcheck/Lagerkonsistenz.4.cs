@@ -2,9 +2,8 @@ using DatabaseLibrary;
 
 namespace LagerModul.Konsistenzcheck
 { 
-    public class Lagerkonsistenz
+    public partial class Lagerkonsistenz
     {
-        private DB_Connection dbConn;
 
         #region Hilfsfunktionen zum Update der Reservierungen
         /// <summary>

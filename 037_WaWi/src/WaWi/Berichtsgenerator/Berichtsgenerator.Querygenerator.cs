@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
+using SortOrder = System.Windows.Forms.SortOrder;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Berichtsgenerator;
 using WindowsControlLibrary.Benutzerverwaltung;

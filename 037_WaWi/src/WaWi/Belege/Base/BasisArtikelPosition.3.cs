@@ -25,6 +25,7 @@ using WaWi.Belege.Lieferscheine;
 using WaWi.Belege.Serials;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
+using Vertreter = ProvisionsgruppenModul.Vertreter;
 using WaWi.Geschäftspartner.Zahlungsbedingung;
 using WaWi.Geschäftspartner.Zahlungsweise;
 using WaWi.Stückliste;

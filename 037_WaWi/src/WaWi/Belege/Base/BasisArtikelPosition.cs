@@ -26,6 +26,7 @@ using WaWi.Belege.Serials;
 using WaWi.Belege.WaWiEinrichtung;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
+using Vertreter = ProvisionsgruppenModul.Vertreter;
 using WaWi.Stückliste;
 using WaWi.Artikel.Lieferantenkatalog;
 

@@ -21,6 +21,7 @@ using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.Ansprechpartner;
 using WaWi.Geschäftspartner.Hausmessen;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
+using Vertreter = ProvisionsgruppenModul.Vertreter;
 using WaWi.Logistik.Versandprozess.Paketversand;
 using PersonalModul;
 using WaWi.ProduktionsplanungsModul;

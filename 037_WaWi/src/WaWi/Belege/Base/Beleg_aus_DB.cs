@@ -21,6 +21,7 @@ using WaWi.Belege.BaseGUI;
 using WaWi.Belege.Interfaces;
 using WaWi.Geschäftspartner.Ansprechpartner;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
+using Vertreter = ProvisionsgruppenModul.Vertreter;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;

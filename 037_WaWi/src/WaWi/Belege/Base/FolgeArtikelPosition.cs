@@ -21,6 +21,7 @@ using WaWi.Belege.Serials;
 using WaWi.FibuIF;
 using WaWi.Geschäftspartner.Adressen;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
+using Vertreter = ProvisionsgruppenModul.Vertreter;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -20,6 +20,7 @@ using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Belege.Allgemein;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
+using Vertreter = ProvisionsgruppenModul.Vertreter;
 using WaWi.Stückliste;
 using WaWi.Artikel.Artikelstamm;
 using FiBuModul.Base;

@@ -21,6 +21,7 @@ using WaWi.Belege.Serials;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.Ansprechpartner;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
+using Vertreter = ProvisionsgruppenModul.Vertreter;
 using WaWi.Stückliste;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.SpecialControls.Einheiten;

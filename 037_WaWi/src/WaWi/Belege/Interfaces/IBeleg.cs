@@ -19,6 +19,7 @@ using WaWi.Belege.WaWiEinrichtung;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.Ansprechpartner;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
+using Vertreter = ProvisionsgruppenModul.Vertreter;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.SpecialControls.Einheiten;

@@ -19,6 +19,7 @@ using WindowsControlLibrary.LaufendeNummern;
 
 using WaWi.Artikel;
 using WaWi.Artikel.Auswertung.AbcAnalyse;
+using AuswertungsArt = WaWi.Artikel.Auswertung.AbcAnalyse.AuswertungsArt;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
 using WaWi.Rechnungsbücher;

@@ -7,6 +7,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterControls;
 
+using ProvisionsgruppenModul;
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 {
 	/// <summary>

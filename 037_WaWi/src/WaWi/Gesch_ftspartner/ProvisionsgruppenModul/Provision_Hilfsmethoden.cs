@@ -12,6 +12,7 @@ using WindowsControlLibrary.Base;
 using DatabaseLibrary.Base;
 using WaWi;
 
+using ProvisionsgruppenModul;
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 {
 	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;

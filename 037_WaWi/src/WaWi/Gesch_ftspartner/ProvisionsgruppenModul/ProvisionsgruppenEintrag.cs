@@ -9,6 +9,7 @@ using WindowsControlLibrary.Globalization;
 
 using WaWi.Stammdaten.Währungsmodul;
 
+using ProvisionsgruppenModul;
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 {
 	/// <summary>

@@ -12,6 +12,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.BaseControls;
 using System.Data.SqlTypes;
 
+using ProvisionsgruppenModul;
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 {
 	public class ProvisionsgruppenEintragFormular : System.Windows.Forms.Form

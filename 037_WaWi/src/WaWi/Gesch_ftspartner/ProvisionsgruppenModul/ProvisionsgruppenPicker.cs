@@ -9,6 +9,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 
 #endregion Namespaces
 
+using ProvisionsgruppenModul;
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 {
     public class ProvisionsgruppenPicker : BasePicker

@@ -8,6 +8,7 @@ using WaWi.Kalkulation.ProjektModul;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 
+using ProvisionsgruppenModul;
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 {
     /// <summary>

@@ -21,6 +21,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 
+using ProvisionsgruppenModul;
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 {
 	public partial class VertreterFormular : ZephirBaseForm2

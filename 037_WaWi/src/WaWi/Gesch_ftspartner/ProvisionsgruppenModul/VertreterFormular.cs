@@ -15,6 +15,7 @@ using WindowsControlLibrary.Globalization;
 
 using Stammdaten;
 
+using ProvisionsgruppenModul;
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 {
     public partial class VertreterFormular : WindowsControlLibrary.Base.ZephirBaseForm2

@@ -10,6 +10,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 
+using ProvisionsgruppenModul;
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 {
   /// <summary>
