@@ -4,7 +4,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
-using WaWi.Kalkulation.ProjektModul;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 
