@@ -58,6 +58,9 @@ namespace PersonalModul
 		private string titel;
 		private int anredeID;
 		private int titelID;
+		private int? austrittsGrundID;
+		private int? funktionID;
+		private int? personengruppeID;
 
 		public int Nummer;
 		public string Funktion;
@@ -189,22 +192,28 @@ namespace PersonalModul
 			}
 		}
 
-		/// <summary>ID des Austrittsgrundes zum Text AustrittsGrund (0 = keiner).</summary>
+		/// <summary>
+		/// ID des Austrittsgrundes: die gesetzte (Auswahl im Formular), sonst die zum Text
+		/// AustrittsGrund (0 = keiner).
+		/// </summary>
 		public int AustrittsGrundID
 		{
-			get { return new DataTableMap("austrittsgrund", "AusGrundID", "aAustrittsgrund").GetID(AustrittsGrund); }
+			get { return austrittsGrundID ?? new DataTableMap("austrittsgrund", "AusGrundID", "aAustrittsgrund").GetID(AustrittsGrund); }
+			set { austrittsGrundID = value; }
 		}
 
-		/// <summary>ID der Funktion zum Text Funktion (0 = keine).</summary>
+		/// <summary>ID der Funktion: die gesetzte, sonst die zum Text Funktion (0 = keine).</summary>
 		public int FunktionID
 		{
-			get { return new DataTableMap("funktion", "FunkID", "aFunktion").GetID(Funktion); }
+			get { return funktionID ?? new DataTableMap("funktion", "FunkID", "aFunktion").GetID(Funktion); }
+			set { funktionID = value; }
 		}
 
-		/// <summary>ID der Personengruppe zum Text Personengruppe (0 = keine).</summary>
+		/// <summary>ID der Personengruppe: die gesetzte, sonst die zum Text Personengruppe (0 = keine).</summary>
 		public int PersonengruppeID
 		{
-			get { return new DataTableMap("personengruppe", "PersGrupID", "aPersGrup").GetID(Personengruppe); }
+			get { return personengruppeID ?? new DataTableMap("personengruppe", "PersGrupID", "aPersGrup").GetID(Personengruppe); }
+			set { personengruppeID = value; }
 		}
 
 		/// <summary>
