@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using WindowsControlLibrary;
-using Betriebskalender.Fenster;
 
 using Betriebskalender.SchichtModell;
 
@@ -12,7 +11,7 @@ using Fenvito;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 
-namespace Betriebskalender
+namespace Betriebskalender.SchichtModell
 {
 	/// <summary>
 	/// Auswahl eines Schichtmodells.

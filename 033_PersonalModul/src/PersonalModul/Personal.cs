@@ -548,7 +548,7 @@ namespace PersonalModul
 			return new DataRowLocker( this.user, "personal", "PersID", this.id );
 		}
 
-		public override FenvitoDataTable DataTableLvSchichtModell()
+		public override ZephirDataTable DataTableLvSchichtModell()
 		{
 			string query = "SELECT Personal.PersID, "+
 				   "Personal.SchichtModellSetID, "+

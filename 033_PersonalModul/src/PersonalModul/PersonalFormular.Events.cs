@@ -209,7 +209,7 @@ namespace PersonalModul
             }
             foreach (ZephirDataRow row in res)
             {
-                var bak = new Betriebskalender.Kalender.Betriebskalendar(true);
+                var bak = new Betriebskalender.Betriebskalendar.Betriebskalendar(true);
                 bak.BetriebskalenderID = row.GetInt32("BetriebskalendarID");
                 bak.Bezeichnung = row.GetString("aBezeichnung");
                 cobSchichtArt.Items.Add(bak);

@@ -896,7 +896,7 @@ namespace PPS.Fertigungsaufträge
                     {
                         // The holiday cache is reset so that automatic forward scheduling uses the
                         // current calendar.
-                        Betriebskalender.Kalender.Betriebskalendar.ResetFeiertagsCache();
+                        Betriebskalender.Betriebskalendar.Betriebskalendar.ResetFeiertagsCache();
                         Einplaner einplaner = new Einplaner( ref Auftrag, Planungstyp.vorwärts, PPSEinrichtung.GetEinrichtung().Materialplanungstyp,
                                                              Auftrag.WunschStart.Date, false,
                                                              PPSEinrichtung.GetEinrichtung().UnteraufträgeTerminieren, false, true);

@@ -568,7 +568,7 @@ using WindowsControlLibrary.BaseControls;
 
                 // Alternative rates are editable only for linked personnel of
                 // MitarbeiterTyp.Personal.
-                if (aktArbeitskraft.Personal != null && aktArbeitskraft.Personal.MitarbeiterTyp == PersonalModul.MitarbeiterTyp.Personal) {
+                if (aktArbeitskraft.Personal != null && aktArbeitskraft.Personal.MitarbeiterTyp == PersonalModul.Mitarbeiter.MitarbeiterTyp.Personal) {
                     this.lvAlternativeLohn.Protected = false;
                 } else {
                     this.lvAlternativeLohn.Protected = true;

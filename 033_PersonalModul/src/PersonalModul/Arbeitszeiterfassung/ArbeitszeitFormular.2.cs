@@ -419,18 +419,18 @@ namespace PersonalModul.Arbeitszeiterfassung
 			#region Füllen Fehlzeiten
 			// Bei der massen Abfrage für jede Fehlzeit gibt es sonst ewige Laufzeiten. Damit werden die Daten, die bei der Berechnung durch xxxDialog.UebernahmeButton_Click
 			//gebraucht werden, von Anfang an allokiert, so dass diese Aufrufe dann beim Jahresabschluss nicht mehr gemacht werden müssen.
-			bool Feiertage = Betriebskalender.Kalender.Betriebskalendar.CacheDataFromDB_Feiertage;
+			bool Feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.CacheDataFromDB_Feiertage;
 			// The three calendar cache flags are saved here and restored in the finally block, so
 			// the caching applies only to this load and the previous settings return even if an
 			// exception occurs.
-			bool Betriebskalender_Betriebskalender = Betriebskalender.Kalender.Betriebskalendar.CacheDataFromDB_GetBetriebskalender;
-			bool ArrArbTagObjAusfuellung = Betriebskalender.Kalender.Betriebskalendar.CacheDataFromDB_GetArrArbTagObjAusfuellung;
+			bool Betriebskalender_Betriebskalender = Betriebskalender.Betriebskalendar.Betriebskalendar.CacheDataFromDB_GetBetriebskalender;
+			bool ArrArbTagObjAusfuellung = Betriebskalender.Betriebskalendar.Betriebskalendar.CacheDataFromDB_GetArrArbTagObjAusfuellung;
 			// Caching is switched on before the list is filled so the per-absence calculations
 			// read holidays and the company calendar from memory instead of querying the database
 			// once per absence.
-			Betriebskalender.Kalender.Betriebskalendar.CacheDataFromDB_Feiertage = true;
-			Betriebskalender.Kalender.Betriebskalendar.CacheDataFromDB_GetBetriebskalender = true;
-			Betriebskalender.Kalender.Betriebskalendar.CacheDataFromDB_GetArrArbTagObjAusfuellung = true;
+			Betriebskalender.Betriebskalendar.Betriebskalendar.CacheDataFromDB_Feiertage = true;
+			Betriebskalender.Betriebskalendar.Betriebskalendar.CacheDataFromDB_GetBetriebskalender = true;
+			Betriebskalender.Betriebskalendar.Betriebskalendar.CacheDataFromDB_GetArrArbTagObjAusfuellung = true;
 			lvFehlzeiten.Empty();
 			if (personal != null)
 			{
@@ -457,9 +457,9 @@ namespace PersonalModul.Arbeitszeiterfassung
 				}
 				finally //Restore
 				{
-					Betriebskalender.Kalender.Betriebskalendar.CacheDataFromDB_Feiertage = Feiertage;
-					Betriebskalender.Kalender.Betriebskalendar.CacheDataFromDB_GetBetriebskalender = Betriebskalender_Betriebskalender;
-					Betriebskalender.Kalender.Betriebskalendar.CacheDataFromDB_GetArrArbTagObjAusfuellung = ArrArbTagObjAusfuellung;
+					Betriebskalender.Betriebskalendar.Betriebskalendar.CacheDataFromDB_Feiertage = Feiertage;
+					Betriebskalender.Betriebskalendar.Betriebskalendar.CacheDataFromDB_GetBetriebskalender = Betriebskalender_Betriebskalender;
+					Betriebskalender.Betriebskalendar.Betriebskalendar.CacheDataFromDB_GetArrArbTagObjAusfuellung = ArrArbTagObjAusfuellung;
 				}
 			}
 

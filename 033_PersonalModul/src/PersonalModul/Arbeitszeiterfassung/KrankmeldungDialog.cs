@@ -303,7 +303,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                          (Datum.Date <= this.personal.AustrittsDatum)) &&
                         this.personal.SchichtZugeordnet(Datum.Date, Datum.Date) &&
                         this.personal.Arbeitsstunden(Datum.Date, true) !=TimeSpan.Zero &&
-                        Betriebskalender.Kalender.Betriebskalendar.PersonalToSchicht(Datum.Date, this.personal.ID, ref SchiNr, ref SchKommt,
+                        Betriebskalender.Betriebskalendar.Betriebskalendar.PersonalToSchicht(Datum.Date, this.personal.ID, ref SchiNr, ref SchKommt,
                                                                                ref Schgeht, true, true))
                     {
                         // Existing sick notes on a qualifying day are deleted only after the user

@@ -131,7 +131,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 					return 0;
                 // Counts the working days from DateVon to DateBis inclusive using the company
                 // calendar for this employee; the half-day flags are subtracted afterwards.
-                urlaubstage = Betriebskalender.Kalender.Betriebskalendar.AnzahlArbeitstageImZeitraum(DateVon.Date, DateBis.Date, personal.PersID);
+                urlaubstage = Betriebskalender.Betriebskalendar.Betriebskalendar.AnzahlArbeitstageImZeitraum(DateVon.Date, DateBis.Date, personal.PersID);
 				// One half day at either end takes off 0.5 and half days at both ends take off 1,
 				// so a span of 3 working days with HalbVon set gives 2.5.
 				if (HalbVon&&!HalbBis||(!HalbVon&&HalbBis))

@@ -23,7 +23,7 @@ namespace ProjektModul.Ressourcen
         /// </summary>
         private ProjektressourcenTable t = Tables.Projektressourcen;
 
-        private PersonalModul.IMitarbeiter mitarbeiter;
+        private PersonalModul.Mitarbeiter.IMitarbeiter mitarbeiter;
         private int persID;
         private int leiharbeiterID;
         private decimal sollstunden;
@@ -82,7 +82,7 @@ namespace ProjektModul.Ressourcen
         /// Liefert den Mitarbeiter, der diese Ressource zugeordnet hat.
         /// Kann Personal oder Leiharbeiter sein.
         /// </summary>
-        public PersonalModul.IMitarbeiter Mitarbeiter
+        public PersonalModul.Mitarbeiter.IMitarbeiter Mitarbeiter
         {
             get
             {
@@ -90,7 +90,7 @@ namespace ProjektModul.Ressourcen
                 // already loaded worker is still returned.
                 if (mitarbeiter == null)
                 {
-                    mitarbeiter = PersonalModul.MitarbeiterHelper.Laden(persID, leiharbeiterID);
+                    mitarbeiter = PersonalModul.Mitarbeiter.MitarbeiterHelper.Laden(persID, leiharbeiterID);
                 }
                 return mitarbeiter;
             }
@@ -101,7 +101,7 @@ namespace ProjektModul.Ressourcen
                 // which ID is set, the other is reset to 0; null clears both.
                 if (value != null)
                 {
-                    if (value.MitarbeiterTyp == PersonalModul.MitarbeiterTyp.Personal)
+                    if (value.MitarbeiterTyp == PersonalModul.Mitarbeiter.MitarbeiterTyp.Personal)
                     {
                         persID = DatensatzToolkit.GetNullSafeID(value);
                         leiharbeiterID = 0;

@@ -157,7 +157,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
                     // stops the loop. tmpExtraKapazität is always 0 here.
                     foreach (PPS.Planung.Technologien.Zeitplanung.EinsatzplanungObjekt objekt in zeitmodell.EinsatzplanungCollection)
                     {
-                        Betriebskalender.Kalender.Betriebskalendar cal = objekt.AktSchicht;
+                        Betriebskalender.Betriebskalendar.Betriebskalendar cal = objekt.AktSchicht;
                         cal.Abweichung(objekt.AktSchicht.KnotenID.ToString(), false, objekt.WoTag.ToString(), false, objekt.WoNr);
                         tmpSollkapazität[count] = objekt.AktSchicht.TagKapazitaet((int)tmpdate.DayOfWeek, tmpdate);
                         tmpAbweichung[count] = objekt.AktSchicht.TagSchichtenAbweichung(tmpdate);
@@ -175,7 +175,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
                         WoNr = zeitmodell.AktWoNummer(zeitmodell.AbstandWochen(tmpdate, zeitmodell.Beginn));
                         if (objekt.WoTag == WochenTag)
                         {
-                            Betriebskalender.Kalender.Betriebskalendar cal = objekt.AktSchicht;
+                            Betriebskalender.Betriebskalendar.Betriebskalendar cal = objekt.AktSchicht;
                             // The shift time arrays are 0-based with Monday at 0, so the 1..7
                             // value is shifted down by one.
                             WochenTag--;
@@ -382,7 +382,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
                         if (objekt.WoTag == WochenTag)
                         {
 
-                            Betriebskalender.Kalender.Betriebskalendar cal = objekt.AktSchicht;
+                            Betriebskalender.Betriebskalendar.Betriebskalendar cal = objekt.AktSchicht;
                             return System.Convert.ToDouble(objekt.AktSchicht.PausenzeitBerechnung(cal.P_von1[WochenTag - 1], cal.P_bis1[WochenTag - 1], cal.P_von2[WochenTag - 1], cal.P_bis2[WochenTag - 1], von, bis, false));
                         }
                     }

@@ -813,7 +813,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             unterbrechungObjekte.Clear();
             int x = 0, width = 0;
             // Die Feiertage des aktuellen Zeitfensters holen.
-            feiertage = Betriebskalender.Kalender.Betriebskalendar.FeiertageList(AnzeigeStart, ende, User.Current.Mandant.DefaultBundID);
+            feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(AnzeigeStart, ende, User.Current.Mandant.DefaultBundID);
             feiertage.Sort(new DateTimeComparer(false));
 
             ArrayList zugeordnet = new ArrayList();

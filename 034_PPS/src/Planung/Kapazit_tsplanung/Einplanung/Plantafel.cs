@@ -217,7 +217,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
       InitializeComponent();
       Init();
       // The holiday cache is cleared before planning, so scheduling uses the current calendar.
-      Betriebskalender.Kalender.Betriebskalendar.ResetFeiertagsCache();
+      Betriebskalender.Betriebskalendar.Betriebskalendar.ResetFeiertagsCache();
       EinplanAuftrag = fa;
       try {
         // Planning runs only for orders that are not simulated, unless rescheduling is forced. If

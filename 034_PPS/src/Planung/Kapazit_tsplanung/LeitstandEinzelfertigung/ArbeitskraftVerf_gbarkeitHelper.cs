@@ -98,12 +98,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             int arbeiterCount = alArbeiter.Count;
 
             Technologien.Zeitplanung.Zeitmodell.CacheDataFromDB_EinsatzplanungCollection = true;
-            Betriebskalender.Kalender.Betriebskalendar.CacheDataFromDB_GetBetriebskalender = true;
+            Betriebskalender.Betriebskalendar.Betriebskalendar.CacheDataFromDB_GetBetriebskalender = true;
 
             List<int> alPersonalIDs = new List<int>();
             Hashtable htSKBuilder = new Hashtable();
-            Dictionary<int, Betriebskalender.Kalender.Betriebskalendar> htBetriebskalender = new Dictionary<int, Betriebskalender.Kalender.Betriebskalendar>();
-            List<DateTime> alFeiertage = Betriebskalender.Kalender.Betriebskalendar.FeiertageList(AnzeigeStart.AddDays(-1), AnzeigeEnde.AddDays(1), WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.DefaultBundID);
+            Dictionary<int, Betriebskalender.Betriebskalendar.Betriebskalendar> htBetriebskalender = new Dictionary<int, Betriebskalender.Betriebskalendar.Betriebskalendar>();
+            List<DateTime> alFeiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(AnzeigeStart.AddDays(-1), AnzeigeEnde.AddDays(1), WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.DefaultBundID);
             if (LeitstandEFGlobaleEinstellungen.GetGlobaleEinstellungen().SchichtmodelleLaden)
             {
                 //Das erstellen des SchichtkapazitätsBuilder dauert ziemlich lange,da für jeden Mitarbeiter ein Schichtmodell erstellt wird(mit Datenbankzugriffen).
@@ -254,7 +254,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             // The database caches are only turned on for this calculation; if an exception escapes
             // earlier they remain on.
             Technologien.Zeitplanung.Zeitmodell.CacheDataFromDB_EinsatzplanungCollection = false;
-            Betriebskalender.Kalender.Betriebskalendar.CacheDataFromDB_GetBetriebskalender = false;
+            Betriebskalender.Betriebskalendar.Betriebskalendar.CacheDataFromDB_GetBetriebskalender = false;
 
             Komprimiere(this);
         }
@@ -484,7 +484,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         /// Returns the periods in which the worker given by skb is not working, from the day before
         /// the display up to its end, as input for the change counting.
         /// </summary>
-        private ZeitraumCollection UnterbrechungenErmitteln(DateTime AnzeigeStart, DateTime AnzeigeEnde, List<DateTime> feiertage, List<Betriebskalender.EinsatzPlanung.AbwesenheitObj> Abwesenheiten, Einplanung.SchichtKapazitätBuilder skb, Dictionary<int, Betriebskalender.Kalender.Betriebskalendar> htBetriebskalender)
+        private ZeitraumCollection UnterbrechungenErmitteln(DateTime AnzeigeStart, DateTime AnzeigeEnde, List<DateTime> feiertage, List<Betriebskalender.EinsatzPlanung.AbwesenheitObj> Abwesenheiten, Einplanung.SchichtKapazitätBuilder skb, Dictionary<int, Betriebskalender.Betriebskalendar.Betriebskalendar> htBetriebskalender)
         {
 
             ZeitraumCollection Zeiträume = new ZeitraumCollection();
@@ -548,7 +548,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         Technologien.Zeitplanung.EinsatzplanungObjekt epo = skb.RessSchichtmodellZuordnung[0].sez[i].GetEpo(wochentag, woNr);
                         if (epo != null)
                         {
-                            Betriebskalender.Kalender.Betriebskalendar bk;
+                            Betriebskalender.Betriebskalendar.Betriebskalendar bk;
                             if (!htBetriebskalender.ContainsKey(epo.SchichtID))
                             {
                                 bk = epo.AktSchicht;

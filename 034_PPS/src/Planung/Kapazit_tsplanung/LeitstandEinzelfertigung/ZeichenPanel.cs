@@ -2033,7 +2033,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 			// The holiday list is reloaded for the current range and sorted ascending. The day
 			// builder and ErmittleFreieTage both walk it with a forward-only index and depend on
 			// this order.
-			ParentForm.NutzerEinstellungen.Feiertage = Betriebskalender.Kalender.Betriebskalendar.FeiertageList(anzeigeVonLokal, anzeigeBisLokal, WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.DefaultBundID);
+			ParentForm.NutzerEinstellungen.Feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(anzeigeVonLokal, anzeigeBisLokal, WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.DefaultBundID);
 			ParentForm.NutzerEinstellungen.Feiertage.Sort(new Planung.Kapazitätsplanung.Einplanung.DateTimeComparer(false));
 			ParentForm.NutzerEinstellungen.FeiertageVonLokal = anzeigeVonLokal.Date;
 			ParentForm.NutzerEinstellungen.FeiertageBisLokal = anzeigeBisLokal.Date;

@@ -872,8 +872,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
                     }
                     else
                     {
-                        Betriebskalender.Kalender.Betriebskalendar.ResetFeiertagsCache();
-                        feiertage = Betriebskalender.Kalender.Betriebskalendar.FeiertageList(converter.AnzeigeStart, converter.AnzeigeEnde, User.Current.Mandant.DefaultBundID);
+                        Betriebskalender.Betriebskalendar.Betriebskalendar.ResetFeiertagsCache();
+                        feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(converter.AnzeigeStart, converter.AnzeigeEnde, User.Current.Mandant.DefaultBundID);
                     }
 
                     converter.ConvertTimespan2ZeitObjekten(zeitachsenModus, feiertage);

@@ -1248,7 +1248,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
 
       // The holiday list is reloaded for the exact range and sorted ascending. Both the axis
       // builder and ErmittleFreieTage rely on that order.
-      Nutzereinstellung.Feiertage = Betriebskalender.Kalender.Betriebskalendar.FeiertageList(AnzeigeVonLokal, AnzeigeBisLokal, User.Current.Mandant.DefaultBundID);
+      Nutzereinstellung.Feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(AnzeigeVonLokal, AnzeigeBisLokal, User.Current.Mandant.DefaultBundID);
       Nutzereinstellung.Feiertage.Sort(new PPS.Planung.Kapazitätsplanung.Einplanung.DateTimeComparer(false));
       Nutzereinstellung.FeiertageVonLokal = AnzeigeVonLokal.Date;
       Nutzereinstellung.FeiertageBisLokal = AnzeigeBisLokal.Date;
@@ -1377,7 +1377,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
     /// <returns>true falls die Zeit (Time) in den Schichten der Ressource enthalten ist, andernfalls: false</returns>
     private static bool InSchicht(SchichtKapazitätBuilder SKB, DateTime Time, ref DateTime Schichtende, bool RekursiverAufruf)
     {
-      List<DateTime> Ftage = Betriebskalender.Kalender.Betriebskalendar.FeiertageList(Time, Time, User.Current.Mandant.DefaultBundID);
+      List<DateTime> Ftage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(Time, Time, User.Current.Mandant.DefaultBundID);
       return InSchicht(SKB, Time, ref Schichtende, RekursiverAufruf, Ftage.Count > 0);
     }
 
@@ -1410,7 +1410,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
             EinsatzplanungObjekt epo = SKB.RessSchichtmodellZuordnung[0].sez[j].epo[i];
             if (epo.WoTag == wota && epo.WoNr == awn)
             { // ein Objekt führt zur Zuordnung, nimm das erste heraus
-              Betriebskalender.Kalender.Betriebskalendar bk = epo.AktSchicht;
+              Betriebskalender.Betriebskalendar.Betriebskalendar bk = epo.AktSchicht;
               // On a holiday, an entry that does not allow holiday work ends the check at once
               // with false. No other time model is tried.
               if (!epo.ArbeitAnFeiertage & IstFeiertag)

@@ -1081,7 +1081,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     // The cached holiday range is widened to cover both the requested period and
                     // the range already cached, and the list is reloaded for the tenant's default
                     // federal state. The result is stored in the shared user settings.
-                    nutzerEinstellungen.Feiertage = Betriebskalender.Kalender.Betriebskalendar.FeiertageList(von, bis, User.Current.Mandant.DefaultBundID);
+                    nutzerEinstellungen.Feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(von, bis, User.Current.Mandant.DefaultBundID);
 
                     nutzerEinstellungen.FeiertageVonLokal = von;
 
