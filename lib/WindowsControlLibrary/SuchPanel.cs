@@ -34,6 +34,11 @@ namespace WindowsControlLibrary
 		private readonly Timer suchTimer;
 
 		/// <summary>
+		/// Die Tooltips der Eingabefelder des Panels.
+		/// </summary>
+		protected ToolTip toolTip;
+
+		/// <summary>
 		/// Wird ausgelöst, wenn das Panel erweitert oder verkleinert wurde.
 		/// </summary>
 		public event EventHandler ExtendedChanged;
@@ -43,6 +48,7 @@ namespace WindowsControlLibrary
 			suchTimer = new Timer();
 			suchTimer.Interval = Suchverzögerung;
 			suchTimer.Tick += new EventHandler(suchTimer_Tick);
+			toolTip = new ToolTip();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -51,6 +57,7 @@ namespace WindowsControlLibrary
 			{
 				suchTimer.Stop();
 				suchTimer.Dispose();
+				toolTip.Dispose();
 			}
 			base.Dispose(disposing);
 		}

@@ -25,9 +25,17 @@ namespace WindowsControlLibrary.LaufendeNummern
 		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte, string where)
 			: this(dbConn, alpha, from, spalte, where, false, null) {}
 
+		/// <summary>Wie oben, über alle Zeilen der Tabelle.</summary>
+		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte)
+			: this(dbConn, alpha, from, spalte, null, false, null) {}
+
+		/// <summary>Wie oben, über alle Zeilen der Tabelle.</summary>
+		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte, bool lückenFüllen)
+			: this(dbConn, alpha, from, spalte, null, lückenFüllen, null) {}
+
 		/// <param name="mindestens">Die Nummer liegt über diesem Wert, auch wenn die Spalte kleinere Werte hat
 		/// (z.B. die Nummer, die vorher vergeben wurde).</param>
-		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte, string where, bool lückenFüllen, string mindestens)
+		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte, string where, bool lückenFüllen, string mindestens = null)
 		{
 			string bedingung = string.IsNullOrEmpty(where) || where.Trim().Length == 0 ? "" : " WHERE " + where;
 			if (alpha) {
@@ -54,6 +62,19 @@ namespace WindowsControlLibrary.LaufendeNummern
 				neu = min + 1;
 			nummer = neu.ToString();
 		}
+
+		/// <summary>
+		/// Die nächste Nummer des Nummernkreises <paramref name="bez"/> (Tabelle laufendenummern), die in
+		/// <c>tabelle.spalte</c> noch nicht vorkommt; der Kreis wird gleich weitergezählt.
+		/// </summary>
+		public LaufendeNummer(DB_Connection dbConn, string bez, string tabelle, string spalte)
+		{
+			nummer = Laufnummer.GetLaufendeNummer(dbConn, bez, tabelle, spalte, null);
+		}
+
+		/// <summary>Die schon vergebene Nummer <paramref name="nummer"/> aus dem Nummernkreis <paramref name="bez"/>.</summary>
+		public LaufendeNummer(DB_Connection dbConn, string bez, string tabelle, string spalte, string nummer)
+			: this(nummer) {}
 
 		/// <summary>Die Nummer als Text.</summary>
 		public string Nummer

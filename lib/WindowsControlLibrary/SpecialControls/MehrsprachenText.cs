@@ -29,12 +29,36 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 		}
 
+		/// <summary>
+		/// Lädt den Text mit der ID; ein neuer Text (ID 0) bekommt gleich einen leeren Eintrag in der
+		/// Sprache des Mandanten (Texte[0]), den die Sprachvarianten-Dialoge füllen.
+		/// </summary>
 		public MehrsprachenText(User user, int id)
 		{
 			this.user = user ?? User.Current;
 			this.id = id;
 			if (id > 0)
 				Laden();
+			else
+				MandantenspracheAnlegen();
+		}
+
+		private void MandantenspracheAnlegen()
+		{
+			User u = user ?? User.Current;
+			if (u == null || u.Mandant == null || u.Mandant.SprachID <= 0)
+				return;
+			int sprachID = u.Mandant.SprachID;
+			string sprache = "";
+			DB_Connection db = Verbindung();
+			if (db != null)
+			{
+				object name = db.getScalar("SELECT aSprache FROM sprache WHERE glSprachID=@id", new Parameter[] { new Parameter("@id", sprachID) });
+				if (name != null && !(name is DBNull))
+					sprache = name.ToString();
+			}
+			new SprachText(this, sprachID, sprache);
+			gespeichert = false;
 		}
 
 		/// <summary>

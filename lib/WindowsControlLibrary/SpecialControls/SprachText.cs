@@ -68,6 +68,14 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
+		/// Die ID des Texts, zu dem die Zeile gehört (Spalte TexteID); 0: der Text ist noch nicht gespeichert.
+		/// </summary>
+		public int TexteID
+		{
+			get { return ID; }
+		}
+
+		/// <summary>
 		/// Der Name der Sprache.
 		/// </summary>
 		public string Sprache

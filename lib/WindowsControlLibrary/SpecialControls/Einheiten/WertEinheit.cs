@@ -419,6 +419,18 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			return new WertEinheit(a.wert / divisor, a.aktEinheit);
 		}
 
+		/// <summary>
+		/// Quotient zweier Werte. Lassen sich die Einheiten ineinander umrechnen (z.B. Gutmenge / Sollmenge),
+		/// wird der Nenner in die Einheit des Zählers umgerechnet und das Ergebnis ist ein Verhältnis ohne
+		/// Einheit; sonst (z.B. Zeit / Stückzahl, Nenner ohne Einheit) behält es die Einheit des Zählers.
+		/// </summary>
+		public static WertEinheit operator /(WertEinheit a, WertEinheit b)
+		{
+			if (a.aktEinheit != null && b.aktEinheit != null && a.aktEinheit.IstUmrechenbarIn(b.aktEinheit))
+				return new WertEinheit(a.wert / b.WertIn(a.aktEinheit), null);
+			return new WertEinheit(a.wert / b.wert, a.aktEinheit);
+		}
+
 		public static bool operator <(WertEinheit a, WertEinheit b)
 		{
 			return a.wert < b.WertIn(a.aktEinheit);
