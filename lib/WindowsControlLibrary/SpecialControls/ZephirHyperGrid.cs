@@ -66,6 +66,11 @@ namespace WindowsControlLibrary.SpecialControls
 		/// </summary>
 		public event ListViewEditEventHandler ItemEinfügen;
 
+		/// <summary>
+		/// Eine Zeile wurde kopiert (Strg+C); Item ist die Kopie (KopierteItem).
+		/// </summary>
+		public event ListViewEditEventHandler ItemKopieren;
+
 		private readonly Dictionary<ColumnHeader, Control> editoren = new Dictionary<ColumnHeader, Control>();
 		private readonly Zeilenauswahl listBoxAuswahl;
 		private DrawItemEventHandler drawListViewItem;
@@ -300,6 +305,8 @@ namespace WindowsControlLibrary.SpecialControls
 			if (e.Control && e.KeyCode == Keys.C && SelectedItems.Count > 0 && SelectedItems[0] != NeuItem)
 			{
 				kopierteItem = (ListViewItem)SelectedItems[0].Clone();
+				if (ItemKopieren != null)
+					ItemKopieren(this, new ListViewEditEventArgs(kopierteItem));
 				e.Handled = true;
 				return;
 			}

@@ -70,6 +70,7 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		private readonly List<TreeListViewItem> liste = new List<TreeListViewItem>();
 		private readonly TreeListViewItem besitzerItem;
 		private readonly TreeListView besitzerListe;
+		private bool sortable = true;
 
 		internal TreeListViewItemCollection(TreeListViewItem besitzer)
 		{
@@ -95,6 +96,16 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		public TreeListViewItem Parent
 		{
 			get { return besitzerItem; }
+		}
+
+		/// <summary>
+		/// Ob das Sortieren der Liste diese Zeilen umstellt; false: sie bleiben in der Reihenfolge des
+		/// Einfügens (ihre Unterzeilen folgen deren eigener Einstellung).
+		/// </summary>
+		public bool Sortable
+		{
+			get { return sortable; }
+			set { sortable = value; }
 		}
 
 		public int Count
@@ -231,6 +242,13 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 			ITreeListViewItemComparer tvc = vergleicher as ITreeListViewItemComparer;
 			if (tvc != null && tvc.SortOrder == SortOrder.None)
 				return;
+			if (!sortable)
+			{
+				if (rekursiv)
+					foreach (TreeListViewItem item in liste)
+						item.Items.Sortieren(vergleicher, true);
+				return;
+			}
 			// stabil sortieren: gleiche Zeilen behalten ihre Reihenfolge
 			List<KeyValuePair<int, TreeListViewItem>> mitIndex = new List<KeyValuePair<int, TreeListViewItem>>();
 			for (int i = 0; i < liste.Count; i++)
