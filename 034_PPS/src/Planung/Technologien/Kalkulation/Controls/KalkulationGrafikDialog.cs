@@ -6,6 +6,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 	using WindowsControlLibrary.Base;
 	using WindowsControlLibrary.Benutzerverwaltung;
 	using WindowsControlLibrary.Globalization;
+	using WindowsControlLibrary.Sicherheit;
 
 
 	/// <summary>
