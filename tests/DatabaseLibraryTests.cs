@@ -103,6 +103,16 @@ namespace Tests
 			Assert.True(id1 > 0);
 			Assert.Equal(id1 + 1, id2);
 			Assert.Equal("id", db.gettext("SELECT aText FROM beleg WHERE BelegID=?", new Parameter("BelegID", id2)));
+
+			// A record passed for an ID column (e.g. a Kostenstelle for KostenstelleID) goes in as its ID.
+			db.InsertValues("beleg", new Parameter("BelegID", new Satz(id2 + 10)), new Parameter("aText", "satz"));
+			Assert.Equal("satz", db.gettext("SELECT aText FROM beleg WHERE BelegID=?", new Parameter("BelegID", id2 + 10)));
+		}
+
+		private sealed class Satz : IDatabaseRow
+		{
+			public Satz(int ID) { this.ID = ID; }
+			public int ID { get; }
 		}
 
 		[Fact]
