@@ -228,6 +228,16 @@ namespace WindowsControlLibrary.Base
 		/// <summary>
 		/// Setzt die Breite des Nummernfeldes; Suchknopf und Bezeichnung rücken nach.
 		/// </summary>
+		/// <summary>
+		/// Breite des Nummernfeldes (die Designer der Masken setzen sie).
+		/// </summary>
+		[DefaultValue(48)]
+		public int TextBoxWidth
+		{
+			get { return tbNummer.Width; }
+			set { SetTextboxNummerSize(value); }
+		}
+
 		public void SetTextboxNummerSize(int breite)
 		{
 			int alt = tbNummer.Width;

@@ -64,16 +64,6 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		}
 
 		/// <summary>
-		/// Breite des Nummernfeldes (Anmeldename).
-		/// </summary>
-		[DefaultValue(48)]
-		public int TextBoxWidth
-		{
-			get { return tbNummer.Width; }
-			set { SetTextboxNummerSize(value); }
-		}
-
-		/// <summary>
 		/// true: Benutzer, deren Personaldatensatz ein Bewerber ist (personal.bBewerber), erscheinen
 		/// nicht in der Auswahl.
 		/// </summary>
