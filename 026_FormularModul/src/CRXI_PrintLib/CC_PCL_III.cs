@@ -1,3 +1,4 @@
+using FormularModul.CRXI_PrintLib;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;

@@ -1,3 +1,4 @@
+using FormularModul.CRXI_PrintLib;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.BaseControls;
 using System;

@@ -1,3 +1,4 @@
+using FormularModul.CRXI_PrintLib;
 namespace CRXI_PrintLib
 {
 	public sealed partial class ZFormatEngine

@@ -3,7 +3,6 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using KD = KD_Export;
 
 using System.Diagnostics;
 using System.Timers;

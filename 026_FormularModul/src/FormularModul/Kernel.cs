@@ -36,7 +36,7 @@ namespace FormularModul {
 	using PaperSize = System.Drawing.Printing.PaperSize;
 	using PaperSource = System.Drawing.Printing.PaperSource;
 
-	public class Kernel : CRXI_R2.IKernel {
+	public class Kernel : IKernel {
 		private enum	EC : int {
 			OK = 0,
 			NO_USER = 1,
@@ -296,11 +296,11 @@ namespace FormularModul {
 			return null;
 		}
 
-		public bool CRToWin(CRXI_R2.ReportDocumentHolder RDH, out CRXI_R2.PRINTER_PARAMS2 pp) {
+		public bool CRToWin(ReportDocumentHolder RDH, out PRINTER_PARAMS2 pp) {
 			throw new Exception("The method or operation is not implemented.");
 		}
 
-		internal void CRToWin(CRXI_R2.PRINTER_PARAMS2 pp, ReportDocument docu) {
+		internal void CRToWin(PRINTER_PARAMS2 pp, ReportDocument docu) {
 			PrinterSettings printerset = new PrinterSettings();
 			PageSettings pgset = printerset.DefaultPageSettings;
 			PrintOptions options = docu.PrintOptions;
@@ -423,7 +423,7 @@ namespace FormularModul {
 			return ((dt.Year - 2004) << 26) + (dt.Month << 22) + (dt.Day << 17) + (dt.Hour << 12) + (dt.Minute << 6) + dt.Second;
 		}
 
-		public void DisposeDocument(ref CRXI_R2.ReportDocumentHolder RDH) {
+		public void DisposeDocument(ref ReportDocumentHolder RDH) {
 			Trace.WriteLineIf(logKernelBase, "Kernel::DisposeDocument", "|\\/|");
 			if (RDH != null && RDH.ReportDoc != null) {
 				try {
@@ -564,7 +564,7 @@ namespace FormularModul {
 			}
 		}
 
-		public bool ExportToDisk(CRXI_R2.ReportDocumentHolder RDH, ExportFormatType2 Format, string Filename) {
+		public bool ExportToDisk(ReportDocumentHolder RDH, ExportFormatType2 Format, string Filename) {
 			try {
 				if (RDH != null && RDH.ReportDoc != null) {
 					(RDH.ReportDoc as ReportDocument).ExportToDisk((ExportFormatType)Format, Filename);
@@ -619,7 +619,7 @@ namespace FormularModul {
 			}
 		}
 
-		public string GetKeywordsInReport(CRXI_R2.ReportDocumentHolder RDH) {
+		public string GetKeywordsInReport(ReportDocumentHolder RDH) {
 			Trace.WriteLineIf(logKernelBase, "Kernel::GetKeywordsInReport", "|\\/|");
 			String keywords = null;
 			if (RDH != null && RDH.ReportDoc != null) {
@@ -702,7 +702,7 @@ namespace FormularModul {
 			return bl;
 		}
 
-		public CRXI_R2.ReportDocumentHolder LoadFormular(int FormID, out DateTime TimeStamp) {
+		public ReportDocumentHolder LoadFormular(int FormID, out DateTime TimeStamp) {
 			Trace.WriteLineIf(true, "Kernel::LoadFormular(1)", "|\\/|");
 			byte[] bl = LoadDataFromCacheEx(FormID);
 			if (bl == null || bl.Length == 0) {
@@ -713,7 +713,7 @@ namespace FormularModul {
 			return LoadFormularFromArray(bl, FormID);
 		}
 
-		public CRXI_R2.ReportDocumentHolder LoadFormular(int FormID, DateTime TimeStamp, int Version) {
+		public ReportDocumentHolder LoadFormular(int FormID, DateTime TimeStamp, int Version) {
 			throw new Exception("The method or operation is not implemented.");
 		}
 
@@ -783,11 +783,11 @@ namespace FormularModul {
 			return buffer_out;
 		}
 
-		public CRXI_R2.ReportDocumentHolder LoadFormularFromArray(byte[] buffer_in, int FormID) {
+		public ReportDocumentHolder LoadFormularFromArray(byte[] buffer_in, int FormID) {
 			return new ReportDocumentHolder(CRViewerType.Obsolete_dotNet, LoadFormularFromArray(buffer_in), null, null, FormID);
 		}
 
-		public CRXI_R2.ReportDocumentHolder LoadFormularFromDatei(ref Formulare Formular, string filename, int FormID) {
+		public ReportDocumentHolder LoadFormularFromDatei(ref Formulare Formular, string filename, int FormID) {
 			if (filename == null) {
 				return null;
 			}
@@ -840,7 +840,7 @@ namespace FormularModul {
 			return RDH;
 		}
 
-		public CRXI_R2.ReportDocumentHolder LoadFormularFromDB(ref ZephirDataTable Zdt, int ID, bool Resync) {
+		public ReportDocumentHolder LoadFormularFromDB(ref ZephirDataTable Zdt, int ID, bool Resync) {
 			if (Resync) {
 				Zdt.Resync(query + ID.ToString());
 			}
@@ -856,7 +856,7 @@ namespace FormularModul {
 			throw new Exception("The method or operation is not implemented.");
 		}
 
-		public CRXI_R2.ReportDocumentHolder LoadFormularFromFile(ref ZephirDataTable zdt, bool bNew, string filename, int FormID) {
+		public ReportDocumentHolder LoadFormularFromFile(ref ZephirDataTable zdt, bool bNew, string filename, int FormID) {
 			if (filename == null) {
 				return null;
 			}
@@ -924,13 +924,13 @@ namespace FormularModul {
 			return RDH;
 		}
 
-		public CRXI_R2.ReportDocumentHolder LoadFormularFromFormular(Formulare Formular, int ID) {
+		public ReportDocumentHolder LoadFormularFromFormular(Formulare Formular, int ID) {
 			ReportDocument doc = LoadFormularFromArray(Formular.Bild);
 			return new ReportDocumentHolder(CRViewerType.Obsolete_dotNet, doc, "", "", ID);
 		}
 
-		public CRXI_R2.PRINTER_PARAMS2 LoadPrinterParams(CRXI_R2.ReportDocumentHolder RDH, bool bQuick) {
-			CRXI_R2.PRINTER_PARAMS2 PP;
+		public PRINTER_PARAMS2 LoadPrinterParams(ReportDocumentHolder RDH, bool bQuick) {
+			PRINTER_PARAMS2 PP;
 			// When no stored row applies, the standard printer's parameters are returned instead,
 			// so callers always get a value. QuickPrint detects the failure through an empty
 			// Druckername.
@@ -940,7 +940,7 @@ namespace FormularModul {
 			return PP;
 		}
 
-		public bool LoadPrinterParams(CRXI_R2.ReportDocumentHolder RDH, bool bQuick, out CRXI_R2.PRINTER_PARAMS2 PP) {
+		public bool LoadPrinterParams(ReportDocumentHolder RDH, bool bQuick, out PRINTER_PARAMS2 PP) {
 			PP = new PRINTER_PARAMS2();
 			StringBuilder sql = new StringBuilder("SELECT * FROM DruckerParam WHERE ", 1024);
 			// Quick print settings are shared by a block of form IDs: the mask clears the low ten
@@ -1018,7 +1018,7 @@ namespace FormularModul {
 		/// binds subreport sources and fills parameters. It returns false only when there is no
 		/// document.
 		/// </summary>
-		public bool PrepareReport(CRXI_R2.ReportDocumentHolder RDH, bool DatenbankAnmeldung, bool KomplettesDataset, ReportDocumentErzeugtHandler ReportDocumentErzeugt, DataSet dataSet, SubreportDataSource[] subReportDataSources, ArrayList DocParams, string ReportName) {
+		public bool PrepareReport(ReportDocumentHolder RDH, bool DatenbankAnmeldung, bool KomplettesDataset, ReportDocumentErzeugtHandler ReportDocumentErzeugt, DataSet dataSet, SubreportDataSource[] subReportDataSources, ArrayList DocParams, string ReportName) {
 			Trace.WriteLine("Prepare+");
 			if (RDH == null || RDH.ReportDoc == null) {
 				return false;
@@ -1026,7 +1026,7 @@ namespace FormularModul {
 			ReportDocument reportdoc = (RDH.ReportDoc as ReportDocument);
 			if (ReportDocumentErzeugt != null) {
 				ReportDocumentErzeugtEventArgs args = new ReportDocumentErzeugtEventArgs();
-				args.RDH = new CRXI_R2.ReportDocumentHolder(CRViewerType.Obsolete_dotNet, reportdoc, null, null, 0);
+				args.RDH = new ReportDocumentHolder(CRViewerType.Obsolete_dotNet, reportdoc, null, null, 0);
 				ReportDocumentErzeugt(this, args);
 			}
 
@@ -1481,7 +1481,7 @@ namespace FormularModul {
 			return true;
 		}
 
-		public void SetLogOnInfo(ref CRXI_R2.ReportDocumentHolder RDH, string user, string password) {
+		public void SetLogOnInfo(ref ReportDocumentHolder RDH, string user, string password) {
 			ReportDocument reportdoc = RDH.ReportDoc as ReportDocument;
 			ReportDocument.EnableEventLog(EventLogLevel.LogCQIErrors);
 			string DSN = BuildDSN();
@@ -1718,7 +1718,7 @@ namespace FormularModul {
 			Trace.WriteLine("SP- r,b");
 		}
 
-		public void SetParameter(bool bPrinting, CRXI_R2.ReportDocumentHolder RDH) {
+		public void SetParameter(bool bPrinting, ReportDocumentHolder RDH) {
 			throw new Exception("The method or operation is not implemented.");
 		}
 
@@ -1852,7 +1852,7 @@ namespace FormularModul {
 			Trace.WriteLine("SP- r,b,r,s");
 		}
 
-		public bool StdPrint(CRXI_R2.ReportDocumentHolder RDH, int MaxPage, int CurrPage, bool Fax) {
+		public bool StdPrint(ReportDocumentHolder RDH, int MaxPage, int CurrPage, bool Fax) {
 			if (PrinterSettings.InstalledPrinters.Count == 0 || RDH == null) {
 				return false;
 			}
@@ -1930,7 +1930,7 @@ namespace FormularModul {
 		/// <summary>
 		/// Only the holder, page counts and fax flag are used; the other arguments are ignored.
 		/// </summary>
-		public bool StdPrint(int FormID, string FormParam, CRXI_R2.ReportDocumentHolder RDH, int MaxPage, int CurrPage, System.Collections.ArrayList DocParams, bool DatenbankAnmeldung, bool KomplettesDataset, System.Data.DataSet dataSet, SubreportDataSource[] subReportDataSources, bool Fax) {
+		public bool StdPrint(int FormID, string FormParam, ReportDocumentHolder RDH, int MaxPage, int CurrPage, System.Collections.ArrayList DocParams, bool DatenbankAnmeldung, bool KomplettesDataset, System.Data.DataSet dataSet, SubreportDataSource[] subReportDataSources, bool Fax) {
 			return StdPrint(RDH, MaxPage, CurrPage, Fax);
 		}
 
@@ -1940,18 +1940,18 @@ namespace FormularModul {
 			wawi = null;
 		}
 
-		public bool WinToCR(CRXI_R2.ReportDocumentHolder RDH) {
+		public bool WinToCR(ReportDocumentHolder RDH) {
 			throw new Exception("The method or operation is not implemented.");
 		}
 
-		public bool WinToCR(CRXI_R2.ReportDocumentHolder RDH, CRXI_R2.PRINTER_PARAMS2 pp) {
+		public bool WinToCR(ReportDocumentHolder RDH, PRINTER_PARAMS2 pp) {
 			throw new Exception("The method or operation is not implemented.");
 		}
 
 		internal bool WinToCR(ReportDocument reportdoc, PRINTER_PARAMS2 pp) {
 
 			// Returns false only when the printer from pp is missing or invalid.
-			PrinterSettings printerset = Printers.GetPrinterSettings(pp.Druckername);
+			PrinterSettings printerset = Printers2.GetPrinterSettings(pp.Druckername);
 			if (printerset == null || !printerset.IsValid) {
 				return false;
 			}
@@ -1967,10 +1967,10 @@ namespace FormularModul {
 					options.PrinterDuplex = PrinterDuplex.UseDefault;
 				}
 				options.PaperOrientation = (pp.Querformat ? PaperOrientation.Landscape : PaperOrientation.Portrait);
-				options.PaperSize = Printers.GetPaperSize(printerset, pp.Papiername).Kind;
+				options.PaperSize = Printers2.GetPaperSize(printerset, pp.Papiername).Kind;
 				int k;
 				try {
-					k = Convert.ToInt32(fiPSrcKind.GetValue(Printers.GetPaperSource(printerset, pp.Papierquelle)));
+					k = Convert.ToInt32(fiPSrcKind.GetValue(Printers2.GetPaperSource(printerset, pp.Papierquelle)));
 				}
 				catch {
 					MessageBox.Show(ZephirBaseForm4.MainWindow, Sprachtools.Translate("Der gewünschte Papiereinzug konnte nicht ermittelt werden.\nEs wird der Standardeinzug verwendet. (#RFLPREM)"), Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -2028,8 +2028,8 @@ namespace FormularModul {
 		/// The reverse mapping of CRToWin: paper size and source are kept as enum names, not
 		/// printer paper names.
 		/// </summary>
-		public static CRXI_R2.PRINTER_PARAMS2 GetParamsFromReport(ReportDocument doc) {
-			CRXI_R2.PRINTER_PARAMS2 pp = new PRINTER_PARAMS2();
+		public static PRINTER_PARAMS2 GetParamsFromReport(ReportDocument doc) {
+			PRINTER_PARAMS2 pp = new PRINTER_PARAMS2();
 			PrintOptions o = doc.PrintOptions;
 			pp.Druckername = o.PrinterName;
 			pp.Papiername = o.PaperSize.ToString();

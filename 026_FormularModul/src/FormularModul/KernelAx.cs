@@ -412,7 +412,7 @@ namespace FormularModul
                 {
                     // Table names must be unique without regard to case, or Add throws; each
                     // DataTable is converted to an ADO recordset for the ActiveX engine.
-                    dictTable.Add(table.TableName, AxCrystalHelper.ConvertToADORecordSet(table));
+                    dictTable.Add(table.TableName, CRXI_R2.AxCrystalHelper.ConvertToADORecordSet(table));
                 }
             }
 
@@ -425,7 +425,7 @@ namespace FormularModul
                     if (sub_ds.DataSource is DataTable)
                     {
                         DataTable table = sub_ds.DataSource as DataTable;
-                        subrep_dict.Add(table.TableName, AxCrystalHelper.ConvertToADORecordSet(table));
+                        subrep_dict.Add(table.TableName, CRXI_R2.AxCrystalHelper.ConvertToADORecordSet(table));
                     }
                     else if (sub_ds.DataSource is DataSet)
                     {
@@ -435,7 +435,7 @@ namespace FormularModul
                         if (tdstmp.Tables.Count > 0)
                         {
                             DataTable table = (sub_ds.DataSource as DataSet).Tables[0];
-                            subrep_dict.Add(table.TableName, AxCrystalHelper.ConvertToADORecordSet(table));
+                            subrep_dict.Add(table.TableName, CRXI_R2.AxCrystalHelper.ConvertToADORecordSet(table));
                         }
                     }
                     // Two data sources for the same subreport name, ignoring case, cause Add to
@@ -1224,7 +1224,7 @@ namespace FormularModul
                     FAXString.Filename = System.IO.Path.GetTempPath() + "~T1~" + Guid.NewGuid().ToString().Replace("-", "") + ".tmp";
 
                     PrintToFile(RDH, FAXString.Filename);
-                    CRXI_PrintLib.ZFormatEngine.TobitFAX(FAXString);
+                    global::CRXI_PrintLib.ZFormatEngine.TobitFAX(FAXString);
 
                     return;
                 }

@@ -543,7 +543,7 @@ namespace FormularModul
 				ReportDocument CRDoc = RDH.ReportDoc as ReportDocument;
 				if(CRDoc != null)
 				{
-					CRXI_PrintLib.ZFormatEngine FEng = new CRXI_PrintLib.ZFormatEngine(CRDoc);
+					global::CRXI_PrintLib.ZFormatEngine FEng = new global::CRXI_PrintLib.ZFormatEngine(CRDoc);
 
 					if(FEng == null || FEng.Processor == null)
 						sError = "Es wurde kein passender Steuercode " +
@@ -553,7 +553,7 @@ namespace FormularModul
 					else
 					{
 						ArrayList SupportedPrinters =
-							CRXI_PrintLib.PrinterSupport.GetAvailablePrinters(FEng.Processor);
+							global::CRXI_PrintLib.PrinterSupport.GetAvailablePrinters(FEng.Processor);
 						if(SupportedPrinters.Count > 0)
 						{
 							// Falls back to the first printer that supports the control-code

@@ -476,7 +476,7 @@ namespace FormularModul
 					// and the file is then passed to the fax routine.
 					st.Filename = System.IO.Path.GetTempPath() + "~T1~" + Guid.NewGuid().ToString().Replace("-","") + ".tmp";
 					PrintToFile(RDH, st.Filename);
-					CRXI_PrintLib.ZFormatEngine.TobitFAX(st);
+					global::CRXI_PrintLib.ZFormatEngine.TobitFAX(st);
 					return;
 				}
 			}
@@ -702,7 +702,7 @@ namespace FormularModul
 					{
 						string cErrorMessage = "";
 						DialogResult Erg = DialogResult.Cancel;
-						PrinterSettings PrinSett = Printers.GetPrinterSettings(cPrinterName);
+						PrinterSettings PrinSett = Printers2.GetPrinterSettings(cPrinterName);
 						if(PrinSett == null)
 							cErrorMessage = "Der PDF-Drucker '" + cPrinterName + "' konnte nich gefunden werden.";
 						else

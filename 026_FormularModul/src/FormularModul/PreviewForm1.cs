@@ -628,7 +628,7 @@ namespace FormularModul
 			if (e.KeyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.FunctionF9))
 			{
 				// With no printer installed, F9 falls back to sending the PDF by e-mail.
-				if (Printers.Count == 0)
+				if (Printers2.Count == 0)
 					crToolbar1.Do_EMailPDF();
 				else
 				{
@@ -669,7 +669,7 @@ namespace FormularModul
 			
 			if (str == "tbFax")
 			{
-				System.Drawing.Printing.PrinterSettings ps = Printers.GetPrinterSettings(Benutzerverwaltung.User.Current.Konfig.Faxdrucker);
+				System.Drawing.Printing.PrinterSettings ps = Printers2.GetPrinterSettings(Benutzerverwaltung.User.Current.Konfig.Faxdrucker);
 				if (ps == null)
 					return;
 

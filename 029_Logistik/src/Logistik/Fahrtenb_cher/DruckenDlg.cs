@@ -125,7 +125,7 @@ namespace Logistik.Fahrtenbücher
 			
 			if (tag == "tbDrucken") 
 			{
-                FormularModul.CRXI_R2.IKernel Kernel = KernelBase.CreateKernel(global::WindowsControlLibrary.Benutzerverwaltung.User.Current);
+                FormularModul.IKernel Kernel = KernelBase.CreateKernel(global::WindowsControlLibrary.Benutzerverwaltung.User.Current);
 
                 // Printing uses a new kernel for the current user and the toolbar's current
                 // document and page position; the result is stored in Ausgedruckt.
