@@ -48,8 +48,8 @@ namespace DatabaseLibrary
 		int TryGetOrdinal(string Name);
 		byte[] GetArray(int I);
 		byte[] GetArray(string Name);
-		System.IO.Stream GetStream(int I);
-		System.IO.Stream GetStream(string Name);
+		System.IO.MemoryStream GetStream(int I);
+		System.IO.MemoryStream GetStream(string Name);
 	}
 
 	public interface IDataReaderEx : IDataReader, IDataRecordEx
@@ -209,14 +209,14 @@ namespace DatabaseLibrary
 		/// <summary>
 		/// A blob (or text) column as readable stream; NULL gives an empty stream.
 		/// </summary>
-		public System.IO.Stream GetStream(int I)
+		public System.IO.MemoryStream GetStream(int I)
 		{
 			object o = this.GetValue(I);
 			byte[] data = o as byte[] ?? (o is string s ? System.Text.Encoding.UTF8.GetBytes(s) : new byte[0]);
 			return new System.IO.MemoryStream(data, false);
 		}
 
-		public System.IO.Stream GetStream(string Name) => this.GetStream(this.GetOrdinal(Name));
+		public System.IO.MemoryStream GetStream(string Name) => this.GetStream(this.GetOrdinal(Name));
 
 		public string GetString(string Name) => this.GetString(this.GetOrdinal(Name));
 		public int GetInt32(string Name) => this.GetInt32(this.GetOrdinal(Name));
