@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using FormularModul;
 using WindowsControlLibrary.Benutzerverwaltung;
-using Globals;
 using DatabaseLibrary;
-using FibuModul;
 
 using WindowsControlLibrary.Globalization;
 

@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using DBConfigurationLibrary.Modulkonfiguration.FiBu;
 using WindowsControlLibrary.Globalization;
-using Listen;
 using WindowsControlLibrary;
 
 namespace InventurModul

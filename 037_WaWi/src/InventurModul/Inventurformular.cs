@@ -7,10 +7,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Security.Permissions;
-using ZBase;
 using WindowsControlLibrary;
 using ArtikelModul;
-using ProduktionsModul;
 using LagerModul;
 using WindowsControlLibrary.Globalization;
 

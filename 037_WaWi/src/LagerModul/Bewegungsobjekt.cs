@@ -1,10 +1,7 @@
 using System.Diagnostics;
 
 using BelegeModul;
-using Enums;
-using BaseLibrary;
 using Stammdaten;
-using AuftragModul;
 using DatabaseLibrary;
 using ArtikelModul;
 

@@ -11,7 +11,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 
-using Baustatistik;
 
 
 using DatabaseLibrary;

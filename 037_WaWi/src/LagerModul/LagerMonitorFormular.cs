@@ -10,7 +10,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using KundenkatalogModul;
-using Lagertools;
 using WindowsControlLibrary;
 using Fenvito;
 using WindowsControlLibrary.Base;

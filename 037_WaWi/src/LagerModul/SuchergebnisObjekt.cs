@@ -5,7 +5,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using LagerModul.Lagerbelege;
 
 namespace LagerModul
 {

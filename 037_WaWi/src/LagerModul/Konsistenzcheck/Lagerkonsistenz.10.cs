@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using DatabaseLibrary;
 using ArtikelModul;
 using StammdatenModul;
-using Temp_ACC.Tools;
 using LagerModul;
 
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using ArtikelModul.Preise;
-using LagerModul.Lagermanagement.PrinterOrDesigner;
 
 namespace LagerModul.Konsistenzcheck {
     public partial class Lagerkonsistenz {

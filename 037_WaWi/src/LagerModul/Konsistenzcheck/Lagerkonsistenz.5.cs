@@ -9,7 +9,6 @@ using System.Data;
 using DatabaseLibrary;
 
 
-using LVS;
 using System.Windows.Forms;
 
 

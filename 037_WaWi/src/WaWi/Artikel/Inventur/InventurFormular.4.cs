@@ -13,15 +13,12 @@ using CrystalDecisions.Shared;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
 using static DatabaseLibrary.DbTools;
-using WaWi.Artikel.Textdatensatz;
 using WaWi.JALRONO;
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Artikel.Import;
 using static WindowsControlLibrary.Globalization.Sprachtools;
 using static WaWi.Common.AssemblyInfo;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.ZephirEinrichtung;
-using WaWi.Test;
 
 namespace WaWi.Artikel.Inventur
 {

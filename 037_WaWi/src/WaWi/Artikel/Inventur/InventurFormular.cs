@@ -28,7 +28,6 @@ using WaWi.JALRONO;
 using WaWi.Artikel.Lagerverwaltung;
 using ProjektModul.Vorgang;
 using Fenvito.Dal.Schema;
-using UserTest.Rechte;
 
 
 namespace WaWi.Artikel.Inventur

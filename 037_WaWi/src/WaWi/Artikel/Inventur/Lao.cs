@@ -1,10 +1,8 @@
 using DatabaseLibrary;
 using System;
-using WaWi.Artikel.Etiketten;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Serials;
 using WaWi.Geschäftspartner;
-using WaWi.HR;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

@@ -11,7 +11,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Misc;
-using WaWi.Artikel.Artikelverwaltung;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Geschäftspartner;
 using WaWi.Artikel.Artikelstamm;

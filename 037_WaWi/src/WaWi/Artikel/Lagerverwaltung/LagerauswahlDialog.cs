@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 
 
-using WaWi.Database.Artikel.LagerverwaltungData.DataSetLagerverwaltungTableAdapters;
 
 using WindowsControlLibrary.Mandanten;
 using WaWi.Artikel.Artikelstamm;

@@ -1,7 +1,5 @@
 using WaWi.Artikel;
-using Functions;
 using PersonalModul;
-using Rechnung_Mahnung;
 using System;
 using System.Collections.Generic;
 using System.Data;

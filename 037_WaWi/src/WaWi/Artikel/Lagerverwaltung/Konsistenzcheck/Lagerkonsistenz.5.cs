@@ -1,13 +1,7 @@
 using System.Data;
 
-using FrameworkTools;
 using DatabaseLibrary;
 using System.Windows.Forms;
-using Windows.ucKontakt;
-using WaWi.Eigenschaften.ArtikelEigenschaften;
-using WaWi.Artikel.Bestellung.Retourenaufruf;
-using WaWi.Artikel.Bestellung;
-using WaWi.Eigenschaften;
 
 
 namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck

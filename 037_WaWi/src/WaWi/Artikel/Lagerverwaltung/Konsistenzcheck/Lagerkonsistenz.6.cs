@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using DatabaseLibrary;
-using WaWi_Allgemein;
 using CrystalDecisions.CrystalReports.Engine;
 using Stammdaten;
 using FormularModul;

@@ -8,10 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
-using WaWi.Artikel.Lagerverwaltung.Konfiguration;
-using WaWi.Artikel.Lagerverwaltung.Neu;
-using WaWi.Einstellungen;
-using WaWi.Labels.LabelManager;
 using DatabaseLibrary;
 using Label = System.Windows.Forms.Label;
 

@@ -6,7 +6,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
-using WaWi.Artikel.Lagerverwaltung.Lagerumbuchung;
 using WindowsControlLibrary.Globalization;
 
 

@@ -9,10 +9,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
-using WaWi.DataObjects;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Artikel.Lagerverwaltung.ZephirWrapping;
-using WaWi.DataObjects.Lager;
 using WaWi.Geschäftspartner;
 
 namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck

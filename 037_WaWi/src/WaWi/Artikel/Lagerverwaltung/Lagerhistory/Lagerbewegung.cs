@@ -6,7 +6,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Global;
 
 namespace WaWi.Artikel.Lagerverwaltung.Lagerhistory
 {
