@@ -1103,6 +1103,14 @@ namespace DatabaseLibrary
 				this.ReleaseSavepoint(Sp);
 		}
 
+		/// <summary>
+		/// Undoes everything done since the savepoint and drops it: the caller is done with it.
+		/// </summary>
+		public void RollbackToSavepoint(Savepoint Sp)
+		{
+			this.RollbackToSavepoint(Sp, true);
+		}
+
 		private bool IsLiveSavepoint(Savepoint Sp)
 		{
 			return Sp != null && this.transaction != null && Sp.TransactionNumber == this.transactionNumber && this.savepoints.Contains(Sp);

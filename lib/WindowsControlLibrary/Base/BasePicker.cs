@@ -277,6 +277,14 @@ namespace WindowsControlLibrary.Base
 				ContentChanged(this, EventArgs.Empty);
 		}
 
+		/// <summary>
+		/// The same as a change-event handler of the picker's own fields.
+		/// </summary>
+		protected void OnContentChanged(object sender, EventArgs e)
+		{
+			this.OnContentChanged();
+		}
+
 		private void tbNummer_TextChanged(object sender, EventArgs e)
 		{
 			if (!validierungLäuft && tbNummer.Focused)
