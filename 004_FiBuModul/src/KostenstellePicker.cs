@@ -9,7 +9,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 
-namespace FiBuModul
+namespace FiBuModul.Kostenstelle
 {
 	/// <summary>
 	/// Zusammenfassung für KostenstellePicker.

@@ -4,11 +4,12 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using WindowsControlLibrary;
 using FiBuModul.Base;
+using FiBuModul.Sachkonto;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using System.Text;
 
-namespace FiBuModul
+namespace FiBuModul.Kostenstelle
 {
     /// <summary>
     /// Zuordnung eines Sachkontos zu einer Kostenstelle.

@@ -12,9 +12,9 @@ using System.Data;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 
-namespace FiBuModul
+namespace FiBuModul.Base
 {
-    public class PersonKonto : IKontoInterface, ILockableDatensatz
+    public partial class PersonKonto : IKontoInterface, ILockableDatensatz
     {
         /// <summary>
         /// Partner ids excluded from first and last account lookups. They hold the general cash
@@ -483,7 +483,7 @@ namespace FiBuModul
             }
         }
 
-        public Steuerschlüssel Steuerschlüssel { get { return Steuerschlüssel.SteuerschlüsselLaden(Benutzerverwaltung.User.Current, 0); } set { throw new NotSupportedException(); } }
+        public FiBuModul.Steuerschlüssel.Steuerschlüssel Steuerschlüssel { get { return FiBuModul.Steuerschlüssel.Steuerschlüssel.SteuerschlüsselLaden(Benutzerverwaltung.User.Current, 0); } set { throw new NotSupportedException(); } }
 
         public KontoFunktion Funktion { get { return KontoFunktion.Personkonto; } }
 

@@ -10,23 +10,23 @@ namespace FiBuModul
 	/// Copies one payment term between a Zahlungsbedingung and a row of an upper-case named
 	/// DataTable used for XML exchange.
 	/// </summary>
-	public class ZahlungsbedingungXML
+	public partial class ZahlungsbedingungXML
 	{
 		/// <summary>
 		/// Table and column names are upper-cased so that reading and writing use the same keys in
 		/// the DataSet.
 		/// </summary>
-		public static readonly string TableName = ((Table)Schema.Tables.Zahlungsbedingungen).TableName.ToUpper();
-		public static readonly string ColName_ZBedID = Schema.Tables.Zahlungsbedingungen.ZBedID.ColumnName.ToUpper();
-		public static readonly string ColName_bHidden = Schema.Tables.Zahlungsbedingungen.bHidden.ColumnName.ToUpper();
-		public static readonly string ColName_aMatchcode = Schema.Tables.Zahlungsbedingungen.aMatchcode.ColumnName.ToUpper();
-		public static readonly string ColName_NettoTage = Schema.Tables.Zahlungsbedingungen.NettoTage.ColumnName.ToUpper();
-		public static readonly string ColName_SkontoTage = Schema.Tables.Zahlungsbedingungen.SkontoTage.ColumnName.ToUpper();
-		public static readonly string ColName_fpSkonto = Schema.Tables.Zahlungsbedingungen.fpSkonto.ColumnName.ToUpper();
-		public static readonly string ColName_fpSkonto2 = Schema.Tables.Zahlungsbedingungen.fpSkonto2.ColumnName.ToUpper();
-		public static readonly string ColName_SkontoTage2 = Schema.Tables.Zahlungsbedingungen.SkontoTage2.ColumnName.ToUpper();
-		public static readonly string ColName_aBeschreibung = Schema.Tables.Zahlungsbedingungen.aBeschreibung.ColumnName.ToUpper();
-		public static readonly string ColName_aBezeichnung = Schema.Tables.Zahlungsbedingungen.aBezeichnung.ColumnName.ToUpper();
+		public static readonly string TableName = ((Table)Fenvito.Dal.Schema.Tables.Zahlungsbedingungen).TableName.ToUpper();
+		public static readonly string ColName_ZBedID = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.ZBedID.ColumnName.ToUpper();
+		public static readonly string ColName_bHidden = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.bHidden.ColumnName.ToUpper();
+		public static readonly string ColName_aMatchcode = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.aMatchcode.ColumnName.ToUpper();
+		public static readonly string ColName_NettoTage = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.NettoTage.ColumnName.ToUpper();
+		public static readonly string ColName_SkontoTage = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.SkontoTage.ColumnName.ToUpper();
+		public static readonly string ColName_fpSkonto = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.fpSkonto.ColumnName.ToUpper();
+		public static readonly string ColName_fpSkonto2 = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.fpSkonto2.ColumnName.ToUpper();
+		public static readonly string ColName_SkontoTage2 = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.SkontoTage2.ColumnName.ToUpper();
+		public static readonly string ColName_aBeschreibung = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.aBeschreibung.ColumnName.ToUpper();
+		public static readonly string ColName_aBezeichnung = Fenvito.Dal.Schema.Tables.Zahlungsbedingungen.aBezeichnung.ColumnName.ToUpper();
 
 		public int ZBedID;
 		public bool bHidden;

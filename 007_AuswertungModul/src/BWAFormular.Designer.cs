@@ -47,7 +47,7 @@ namespace AuswertungModul {
             this.raMonat = new WindowsControlLibrary.FenvitoRadioButton();
             this.ucMonat = new FiBuModul.BuchPeriodePicker();
             this.gbAuswertungparameter = new System.Windows.Forms.GroupBox();
-            this.ucKostenstelle = new FiBuModul.KostenstellePicker();
+            this.ucKostenstelle = new FiBuModul.Kostenstelle.KostenstellePicker();
             this.label3 = new WindowsControlLibrary.FenvitoLabel();
             this.laAnteil = new WindowsControlLibrary.FenvitoLabel();
             this.ucAnteilBWA = new FiBuModul.BWAPicker();
@@ -493,7 +493,7 @@ namespace AuswertungModul {
         private WindowsControlLibrary.FenvitoLabel laAnteil;
         private FiBuModul.BWAPicker ucAnteilBWA;
         private WindowsControlLibrary.FenvitoLabel label3;
-        private FiBuModul.KostenstellePicker ucKostenstelle;
+        private FiBuModul.Kostenstelle.KostenstellePicker ucKostenstelle;
         private WindowsControlLibrary.FenvitoLabel laVVon;
                 
 

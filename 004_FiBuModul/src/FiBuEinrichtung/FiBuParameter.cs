@@ -394,7 +394,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(aufwendungenKurskontoID))
+				if(DatensatzToolkit.IsValidID(aufwendungenKurskontoID))
                 {
 					// The cached account is reloaded whenever the stored ID no longer matches it;
 					// an invalid ID returns the last cached object unchanged.
@@ -416,7 +416,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(erlöskontoID))
+				if(DatensatzToolkit.IsValidID(erlöskontoID))
                 {
 					if(erlöskonto == null || (erlöskonto != null && erlöskontoID != erlöskonto.ID))
 						erlöskonto = new SachKonto(erlöskontoID);
@@ -435,7 +435,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(erträgeKurskontoID))
+				if(DatensatzToolkit.IsValidID(erträgeKurskontoID))
                 {
 					if(erträgeKurskonto == null || (erträgeKurskonto != null && erträgeKurskontoID != erträgeKurskonto.ID))
 						erträgeKurskonto = new SachKonto(erträgeKurskontoID);
@@ -454,7 +454,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(forderungenkontoID))
+				if(DatensatzToolkit.IsValidID(forderungenkontoID))
                 {
 					if(forderungenkonto == null || (forderungenkonto != null && forderungenkontoID != forderungenkonto.ID))
 						forderungenkonto = new SachKonto(forderungenkontoID);
@@ -473,7 +473,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(hauptkassekontoID))
+				if(DatensatzToolkit.IsValidID(hauptkassekontoID))
                 {
 					if(hauptkassekonto == null || (hauptkassekonto != null && hauptkassekontoID != hauptkassekonto.ID))
 						hauptkassekonto = new SachKonto(hauptkassekontoID);
@@ -492,7 +492,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(kassekontoID))
+				if(DatensatzToolkit.IsValidID(kassekontoID))
                 {
 					if(kassekonto == null || (kassekonto != null && kassekontoID != kassekonto.ID))
 						kassekonto = new SachKonto(kassekontoID);
@@ -511,7 +511,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(kostenkontoID))
+				if(DatensatzToolkit.IsValidID(kostenkontoID))
                 {
 					if(kostenkonto == null || (kostenkonto != null && kostenkontoID != kostenkonto.ID))
 						kostenkonto = new SachKonto(kostenkontoID);
@@ -530,7 +530,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(kuSkontikontoID))
+				if(DatensatzToolkit.IsValidID(kuSkontikontoID))
                 {
 					if(kuSkontikonto == null || (kuSkontikonto != null && kuSkontikontoID != kuSkontikonto.ID))
 						kuSkontikonto = new SachKonto(kuSkontikontoID);
@@ -549,7 +549,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(kuSkontikontoSrvID))
+				if(DatensatzToolkit.IsValidID(kuSkontikontoSrvID))
                 {
 					if(kuSkontikontoSrv == null || (kuSkontikontoSrv != null && kuSkontikontoSrvID != kuSkontikontoSrv.ID))
 						kuSkontikontoSrv = new SachKonto(kuSkontikontoSrvID);
@@ -568,7 +568,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(liSkontikontoID))
+				if(DatensatzToolkit.IsValidID(liSkontikontoID))
                 {
 					if(liSkontikonto == null || (liSkontikonto != null && liSkontikontoID != liSkontikonto.ID))
 						liSkontikonto = new SachKonto(liSkontikontoID);
@@ -587,7 +587,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(mwStkontoID))
+				if(DatensatzToolkit.IsValidID(mwStkontoID))
                 {
 					if(mwStkonto == null || (mwStkonto != null && mwStkontoID != mwStkonto.ID))
 						mwStkonto = new SachKonto(mwStkontoID);
@@ -606,7 +606,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(mwsteuerkontoSrvID))
+				if(DatensatzToolkit.IsValidID(mwsteuerkontoSrvID))
                 {
 					if(mwsteuerkontoSrv == null || (mwsteuerkontoSrv != null && mwsteuerkontoSrvID != mwsteuerkontoSrv.ID))
 						mwsteuerkontoSrv = new SachKonto(mwsteuerkontoSrvID);
@@ -625,7 +625,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(qStGewinnEinkaufkontoID))
+				if(DatensatzToolkit.IsValidID(qStGewinnEinkaufkontoID))
                 {
 					if(qStGewinnEinkaufkonto == null || (qStGewinnEinkaufkonto != null && qStGewinnEinkaufkontoID != qStGewinnEinkaufkonto.ID))
 						qStGewinnEinkaufkonto = new SachKonto(qStGewinnEinkaufkontoID);
@@ -644,7 +644,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(qStGewinnVerkaufkontoID))
+				if(DatensatzToolkit.IsValidID(qStGewinnVerkaufkontoID))
                 {
 					if(qStGewinnVerkaufkonto == null || (qStGewinnVerkaufkonto != null && qStGewinnVerkaufkontoID != qStGewinnVerkaufkonto.ID))
 						qStGewinnVerkaufkonto = new SachKonto(qStGewinnVerkaufkontoID);
@@ -663,7 +663,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(qStGwStEinkaufkontoID))
+				if(DatensatzToolkit.IsValidID(qStGwStEinkaufkontoID))
                 {
 					if(qStGwStEinkaufkonto == null || (qStGwStEinkaufkonto != null && qStGwStEinkaufkontoID != qStGwStEinkaufkonto.ID))
 						qStGwStEinkaufkonto = new SachKonto(qStGwStEinkaufkontoID);
@@ -682,7 +682,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(qStGwStVerkaufkontoID))
+				if(DatensatzToolkit.IsValidID(qStGwStVerkaufkontoID))
                 {
 					if(qStGwStVerkaufkonto == null || (qStGwStVerkaufkonto != null && qStGwStVerkaufkontoID != qStGwStVerkaufkonto.ID))
 						qStGwStVerkaufkonto = new SachKonto(qStGwStVerkaufkontoID);
@@ -701,7 +701,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(qStMwStEinkaufkontoID))
+				if(DatensatzToolkit.IsValidID(qStMwStEinkaufkontoID))
                 {
 					if(qStMwStEinkaufkonto == null || (qStMwStEinkaufkonto != null && qStMwStEinkaufkontoID != qStMwStEinkaufkonto.ID))
 						qStMwStEinkaufkonto = new SachKonto(qStMwStEinkaufkontoID);
@@ -720,7 +720,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(qStMwStVerkaufkontoID))
+				if(DatensatzToolkit.IsValidID(qStMwStVerkaufkontoID))
                 {
 					if(qStMwStVerkaufkonto == null || (qStMwStVerkaufkonto != null && qStMwStVerkaufkontoID != qStMwStVerkaufkonto.ID))
 						qStMwStVerkaufkonto = new SachKonto(qStMwStVerkaufkontoID);
@@ -739,7 +739,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(postenkontoID))
+				if(DatensatzToolkit.IsValidID(postenkontoID))
                 {
 					if(postenkonto == null || (postenkonto != null && postenkontoID != postenkonto.ID))
 						postenkonto = new SachKonto(postenkontoID);
@@ -758,7 +758,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(postenkontoKasseID))
+				if(DatensatzToolkit.IsValidID(postenkontoKasseID))
                 {
 					if(postenkontoKasse == null || (postenkontoKasse != null && postenkontoKasseID != postenkontoKasse.ID))
 						postenkontoKasse = new SachKonto(postenkontoKasseID);
@@ -777,7 +777,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(saldenvortragKukontoID))
+				if(DatensatzToolkit.IsValidID(saldenvortragKukontoID))
                 {
 					if(saldenvortragKukonto == null || (saldenvortragKukonto != null && saldenvortragKukontoID != saldenvortragKukonto.ID))
 						saldenvortragKukonto = new SachKonto(saldenvortragKukontoID);
@@ -796,7 +796,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(saldenvortragLikontoID))
+				if(DatensatzToolkit.IsValidID(saldenvortragLikontoID))
                 {
 					if(saldenvortragLikonto == null || (saldenvortragLikonto != null && saldenvortragLikontoID != saldenvortragLikonto.ID))
 						saldenvortragLikonto = new SachKonto(saldenvortragLikontoID);
@@ -815,7 +815,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(saldenvortragSKkontoID))
+				if(DatensatzToolkit.IsValidID(saldenvortragSKkontoID))
                 {
 					if(saldenvortragSKkonto == null || (saldenvortragSKkonto != null && saldenvortragSKkontoID != saldenvortragSKkonto.ID))
 						saldenvortragSKkonto = new SachKonto(saldenvortragSKkontoID);
@@ -834,7 +834,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(transitKasseKontoID))
+				if(DatensatzToolkit.IsValidID(transitKasseKontoID))
                 {
 					if(transitKasseKonto == null || (transitKasseKonto != null && transitKasseKontoID != transitKasseKonto.ID))
 						transitKasseKonto = new SachKonto(transitKasseKontoID);
@@ -853,7 +853,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(verbindlichkeitenkontoID))
+				if(DatensatzToolkit.IsValidID(verbindlichkeitenkontoID))
                 {
 					if(verbindlichkeitenkonto == null || (verbindlichkeitenkonto != null && verbindlichkeitenkontoID != verbindlichkeitenkonto.ID))
 						verbindlichkeitenkonto = new SachKonto(verbindlichkeitenkontoID);
@@ -872,7 +872,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(vorsteuerkontoID))
+				if(DatensatzToolkit.IsValidID(vorsteuerkontoID))
                 {
 					if(vorsteuerkonto == null || (vorsteuerkonto != null && vorsteuerkontoID != vorsteuerkonto.ID))
 						vorsteuerkonto = new SachKonto(vorsteuerkontoID);
@@ -891,7 +891,7 @@ namespace FiBuModul.FiBuEinrichtung
 		{
 			get
 			{
-				if(IsValidID(vorsteuerkontoSrvID))
+				if(DatensatzToolkit.IsValidID(vorsteuerkontoSrvID))
                 {
 					if(vorsteuerkontoSrv == null || (vorsteuerkontoSrv != null && vorsteuerkontoSrvID != vorsteuerkontoSrv.ID))
 						vorsteuerkontoSrv = new SachKonto(vorsteuerkontoSrvID);
@@ -910,7 +910,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(qStSchlüsselGewinnID))
+				if(DatensatzToolkit.IsValidID(qStSchlüsselGewinnID))
                 {
 					if(qStSchlüsselGewinn == null || (qStSchlüsselGewinn != null && qStSchlüsselGewinnID != qStSchlüsselGewinn.ID))
 						qStSchlüsselGewinn = Steuerschlüssel.Steuerschlüssel.LoadSpeicherobjekt(qStSchlüsselGewinnID);
@@ -929,7 +929,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(qStSchlüsselGwStID))
+				if(DatensatzToolkit.IsValidID(qStSchlüsselGwStID))
                 {
 					if(qStSchlüsselGwSt == null || (qStSchlüsselGwSt != null && qStSchlüsselGwStID != qStSchlüsselGwSt.ID))
 						qStSchlüsselGwSt = Steuerschlüssel.Steuerschlüssel.LoadSpeicherobjekt(qStSchlüsselGwStID);
@@ -948,7 +948,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(qStSchlüsselMwStID))
+				if(DatensatzToolkit.IsValidID(qStSchlüsselMwStID))
                 {
 					if(qStSchlüsselMwSt == null || (qStSchlüsselMwSt != null && qStSchlüsselMwStID != qStSchlüsselMwSt.ID))
 						qStSchlüsselMwSt = Steuerschlüssel.Steuerschlüssel.LoadSpeicherobjekt(qStSchlüsselMwStID);
@@ -969,7 +969,7 @@ namespace FiBuModul.FiBuEinrichtung
 			{
 				// The null key is also accepted as a valid ID, so it can be loaded even when it
 				// fails IsValidID.
-				if(IsValidID(stSchlEinkaufID) || stSchlEinkaufID == Steuerschlüssel.SteuerschlüsselLaden(User.Current, Steuerschlüssel.NullSchlüsselNummer).ID)
+				if(DatensatzToolkit.IsValidID(stSchlEinkaufID) || stSchlEinkaufID == Steuerschlüssel.Steuerschlüssel.SteuerschlüsselLaden(User.Current, Steuerschlüssel.Steuerschlüssel.NullSchlüsselNummer).ID)
                 {
 					if(steuerschlüsselEinkauf == null || (steuerschlüsselEinkauf != null && stSchlEinkaufID != steuerschlüsselEinkauf.ID))
 						steuerschlüsselEinkauf = Steuerschlüssel.Steuerschlüssel.LoadSpeicherobjekt(stSchlEinkaufID);
@@ -980,7 +980,7 @@ namespace FiBuModul.FiBuEinrichtung
 			set
 			{
 				// Null is stored as the ID of the null key, not as 0.
-				stSchlEinkaufID = value == null ? Steuerschlüssel.SteuerschlüsselLaden(User.Current, Steuerschlüssel.NullSchlüsselNummer).ID : value.ID;
+				stSchlEinkaufID = value == null ? Steuerschlüssel.Steuerschlüssel.SteuerschlüsselLaden(User.Current, Steuerschlüssel.Steuerschlüssel.NullSchlüsselNummer).ID : value.ID;
 				steuerschlüsselEinkauf = value;
 			}
         }
@@ -989,7 +989,7 @@ namespace FiBuModul.FiBuEinrichtung
         {
 			get
 			{
-				if(IsValidID(stSchlVerkaufID) || stSchlVerkaufID == Steuerschlüssel.SteuerschlüsselLaden(User.Current, Steuerschlüssel.NullSchlüsselNummer).ID)
+				if(DatensatzToolkit.IsValidID(stSchlVerkaufID) || stSchlVerkaufID == Steuerschlüssel.Steuerschlüssel.SteuerschlüsselLaden(User.Current, Steuerschlüssel.Steuerschlüssel.NullSchlüsselNummer).ID)
                 {
 					if(steuerschlüsselVerkauf == null || (steuerschlüsselVerkauf != null && stSchlVerkaufID != steuerschlüsselVerkauf.ID))
 						steuerschlüsselVerkauf = Steuerschlüssel.Steuerschlüssel.LoadSpeicherobjekt(stSchlVerkaufID);
@@ -999,7 +999,7 @@ namespace FiBuModul.FiBuEinrichtung
 			}
 			set
 			{
-				stSchlVerkaufID = value == null ? Steuerschlüssel.SteuerschlüsselLaden(User.Current, Steuerschlüssel.NullSchlüsselNummer).ID : value.ID;
+				stSchlVerkaufID = value == null ? Steuerschlüssel.Steuerschlüssel.SteuerschlüsselLaden(User.Current, Steuerschlüssel.Steuerschlüssel.NullSchlüsselNummer).ID : value.ID;
 				steuerschlüsselVerkauf = value;
 			}
         }
@@ -1951,12 +1951,12 @@ namespace FiBuModul.FiBuEinrichtung
 
 					if (fibuID == null)
 					{
-						SteuerschlüsselEinkauf = new Steuerschlüssel(user, -1);
+						SteuerschlüsselEinkauf = new Steuerschlüssel.Steuerschlüssel(user, -1);
 						return;
 					}	
 				}
 				
-				SteuerschlüsselEinkauf = new Steuerschlüssel(user, Convert.ToInt32(fibuID));
+				SteuerschlüsselEinkauf = new Steuerschlüssel.Steuerschlüssel(user, Convert.ToInt32(fibuID));
 			}
 			else
 			{
@@ -1972,12 +1972,12 @@ namespace FiBuModul.FiBuEinrichtung
 
 					if (fibuID == null)
 					{
-						SteuerschlüsselVerkauf = new Steuerschlüssel(user, -1);
+						SteuerschlüsselVerkauf = new Steuerschlüssel.Steuerschlüssel(user, -1);
 						return;
 					}	
 				}
 				
-				SteuerschlüsselVerkauf = new Steuerschlüssel(user, Convert.ToInt32(fibuID));
+				SteuerschlüsselVerkauf = new Steuerschlüssel.Steuerschlüssel(user, Convert.ToInt32(fibuID));
 				
 			}
 		}
@@ -2695,7 +2695,7 @@ namespace FiBuModul.FiBuEinrichtung
 
 				// The previous year becomes the one before it and is made final; all older years
 				// are made final with no type.
-				if (IsValidID(ID))
+				if (DatensatzToolkit.IsValidID(ID))
 				{
 					User.Datenbankverbindung.UpdateValues("GeschaeftsJahr", "JahrID = " + ID,
 						new Parameter("eJahresabschluss", Jahresabschluss.Endgültig),

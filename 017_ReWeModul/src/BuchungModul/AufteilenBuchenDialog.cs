@@ -56,8 +56,8 @@ namespace BuchungModul
         private WindowsControlLibrary.BaseControls.ZephirLabel label10;
         public FiBuModul.SteuerschlüsselPicker ucStSchl;
         private FiBuModul.Sachkonto.SachKontoPicker ucKonto;
-        private FiBuModul.KostenstellePicker KTRPicker;
-        private FiBuModul.KostenstellePicker KSTPicker;
+        private FiBuModul.Kostenstelle.KostenstellePicker KTRPicker;
+        private FiBuModul.Kostenstelle.KostenstellePicker KSTPicker;
         private WindowsControlLibrary.BaseControls.ZephirTextBox ztbDiff;
         private WindowsControlLibrary.BaseControls.ZephirLabel lbDiff;
         private System.Windows.Forms.ColumnHeader chSteuer;
@@ -178,8 +178,8 @@ namespace BuchungModul
             this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucStSchl = new FiBuModul.SteuerschlüsselPicker();
             this.ucKonto = new FiBuModul.Sachkonto.SachKontoPicker();
-            this.KTRPicker = new FiBuModul.KostenstellePicker();
-            this.KSTPicker = new FiBuModul.KostenstellePicker();
+            this.KTRPicker = new FiBuModul.Kostenstelle.KostenstellePicker();
+            this.KSTPicker = new FiBuModul.Kostenstelle.KostenstellePicker();
             this.gbAusgangswerte = new System.Windows.Forms.GroupBox();
             this.ztbDiff = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.lbDiff = new WindowsControlLibrary.BaseControls.ZephirLabel();

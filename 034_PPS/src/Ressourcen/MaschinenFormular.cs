@@ -79,7 +79,7 @@ namespace PPS.Ressourcen
         private GroupBox gbStammdaten;
         private GroupBox gbZeitmeldung;
         private ImageList imageList1;
-        private FiBuModul.KostenstellePicker ucKSTPicker;
+        private FiBuModul.Kostenstelle.KostenstellePicker ucKSTPicker;
         private Label label38;
         private MaschinenSuchPanel ucMaschine;
         private MehrsprachenTextTab tabSprachenLangtext;
@@ -255,7 +255,7 @@ namespace PPS.Ressourcen
             this.dtbSonstKostenProJahr = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.label29 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbKosten = new System.Windows.Forms.GroupBox();
-            this.ucKSTPicker = new FiBuModul.KostenstellePicker();
+            this.ucKSTPicker = new FiBuModul.Kostenstelle.KostenstellePicker();
             this.label14 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbLaufzeit = new System.Windows.Forms.GroupBox();
             this.label15 = new WindowsControlLibrary.BaseControls.ZephirLabel();

@@ -119,7 +119,7 @@ namespace PPS.Ressourcen
 		private WindowsControlLibrary.BaseControls.ZephirRichTextBox rtbBeschrbeibungHistory;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label11;
 		private WindowsControlLibrary.SpecialControls.IntegerTextBox tbVersion;
-		private FiBuModul.KostenstellePicker ucKSTPicker;
+		private FiBuModul.Kostenstelle.KostenstellePicker ucKSTPicker;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label65;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenTS;
 		private WindowsControlLibrary.SpecialControls.DecimalTextBox tbKostenTA;
@@ -901,7 +901,7 @@ namespace PPS.Ressourcen
 			this.ucVorlaufBereitstellung = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
 			this.label39 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox6 = new System.Windows.Forms.GroupBox();
-			this.ucKSTPicker = new FiBuModul.KostenstellePicker();
+			this.ucKSTPicker = new FiBuModul.Kostenstelle.KostenstellePicker();
 			this.label14 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
 			this.label16 = new WindowsControlLibrary.BaseControls.ZephirLabel();

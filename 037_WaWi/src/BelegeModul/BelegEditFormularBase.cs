@@ -37,8 +37,8 @@ namespace BelegeModul
         private WindowsControlLibrary.FenvitoLabel label19;
         private FiBuModul.ZahlungsbedingungenPicker ucZahlungbedingungen;
         private WindowsControlLibrary.FenvitoLabel label31;
-        private FiBuModul.KostenstellePicker ucDefaultKostenstelle;
-        private FiBuModul.KostenstellePicker ucDefaultKostenträger;
+        private FiBuModul.Kostenstelle.KostenstellePicker ucDefaultKostenstelle;
+        private FiBuModul.Kostenstelle.KostenstellePicker ucDefaultKostenträger;
         private WindowsControlLibrary.SpecialControls.EditableListView lvLieferanschriften;
         private System.Windows.Forms.ColumnHeader chOrt;
         private System.Windows.Forms.ColumnHeader chStraße;
@@ -117,10 +117,10 @@ namespace BelegeModul
         private WindowsControlLibrary.FenvitoTextBox tbBemerkungen;
         private System.Windows.Forms.GroupBox grpAllgemein;
         private WindowsControlLibrary.FenvitoLabel label3;
-        private FiBuModul.KostenstellePicker ucDefaultKostenstelle2;
-        private FiBuModul.KostenstellePicker ucDefaultKostenstelle3;
-        private FiBuModul.KostenstellePicker ucDefaultKostenträger2;
-        private FiBuModul.KostenstellePicker ucDefaultKostenträger3;
+        private FiBuModul.Kostenstelle.KostenstellePicker ucDefaultKostenstelle2;
+        private FiBuModul.Kostenstelle.KostenstellePicker ucDefaultKostenstelle3;
+        private FiBuModul.Kostenstelle.KostenstellePicker ucDefaultKostenträger2;
+        private FiBuModul.Kostenstelle.KostenstellePicker ucDefaultKostenträger3;
         private WindowsControlLibrary.SpecialControls.LongIntTextBox tbBelegNummer;
         private WindowsControlLibrary.FenvitoLabel label8;
         private WindowsControlLibrary.FenvitoLabel label15;

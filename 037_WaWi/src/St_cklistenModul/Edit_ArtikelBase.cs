@@ -30,8 +30,8 @@ namespace StücklistenModul
         protected System.Windows.Forms.GroupBox groupBox1;
         protected LagerModul.LagerPicker lagerPicker;
         protected FiBuModul.SteuerschlüsselPicker steuerschlüsselPicker;
-        protected FiBuModul.KostenstellePicker kostenträgerPicker;
-        protected FiBuModul.KostenstellePicker kostenstellePicker;
+        protected FiBuModul.Kostenstelle.KostenstellePicker kostenträgerPicker;
+        protected FiBuModul.Kostenstelle.KostenstellePicker kostenstellePicker;
         protected System.Windows.Forms.Button buErweitert;
         protected System.Windows.Forms.Button buAbbrechen;
         protected System.Windows.Forms.Button buOK;
@@ -107,9 +107,9 @@ namespace StücklistenModul
 			this.label8 = new ZephirLabel();
 			this.steuerschlüsselPicker = new FiBuModul.SteuerschlüsselPicker();
 			this.label17 = new ZephirLabel();
-			this.kostenträgerPicker = new FiBuModul.KostenstellePicker();
+			this.kostenträgerPicker = new FiBuModul.Kostenstelle.KostenstellePicker();
 			this.label18 = new ZephirLabel();
-			this.kostenstellePicker = new FiBuModul.KostenstellePicker();
+			this.kostenstellePicker = new FiBuModul.Kostenstelle.KostenstellePicker();
 			this.label16 = new ZephirLabel();
 			this.tbBemerkungen = new ZephirTextBox();
 			this.buErweitert = new System.Windows.Forms.Button();

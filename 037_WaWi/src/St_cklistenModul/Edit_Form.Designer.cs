@@ -44,8 +44,8 @@ namespace StücklistenModul
 			this.dtbBrutto = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.zcbPreisliste = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.label24 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.kostenträgerPicker = new FiBuModul.KostenstellePicker();
-			this.kostenstellePicker = new FiBuModul.KostenstellePicker();
+			this.kostenträgerPicker = new FiBuModul.Kostenstelle.KostenstellePicker();
+			this.kostenstellePicker = new FiBuModul.Kostenstelle.KostenstellePicker();
 			this.steuerschlüsselPicker1 = new FiBuModul.SteuerschlüsselPicker();
 			this.ztbNummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.ztbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();

@@ -118,9 +118,9 @@ public class FeldTypConverter
         if (typ == FeldTyp.Benutzer)
             return new Benutzerverwaltung.UserPicker();
         if (typ == FeldTyp.Kostenstelle)
-            return new FiBuModul.KostenstellePicker() { Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle };
+            return new FiBuModul.Kostenstelle.KostenstellePicker() { Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle };
         if (typ == FeldTyp.Kostenträger)
-            return new FiBuModul.KostenstellePicker() { Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger };
+            return new FiBuModul.Kostenstelle.KostenstellePicker() { Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger };
         if (typ == FeldTyp.Steuerschlüssel)
             return new FiBuModul.SteuerschlüsselPicker() { NullZulässig = true };
         if (typ == FeldTyp.Fibukonto)
