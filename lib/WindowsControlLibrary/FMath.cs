@@ -60,7 +60,7 @@ namespace WindowsControlLibrary
 		/// <summary>
 		/// Bruttobetrag aus dem Nettobetrag und dem Steuersatz in Prozent.
 		/// </summary>
-		public static decimal NettoSteuernAufschlagen(decimal netto, decimal steuersatz)
+		public static decimal NettoSteuernAufschlagen(this decimal netto, decimal steuersatz)
 		{
 			return netto * (100m + steuersatz) / 100m;
 		}
@@ -68,7 +68,7 @@ namespace WindowsControlLibrary
 		/// <summary>
 		/// Nettobetrag aus dem Bruttobetrag und dem Steuersatz in Prozent.
 		/// </summary>
-		public static decimal BruttoSteuernAbschlagen(decimal brutto, decimal steuersatz)
+		public static decimal BruttoSteuernAbschlagen(this decimal brutto, decimal steuersatz)
 		{
 			if (steuersatz == -100m)
 				return 0m;
