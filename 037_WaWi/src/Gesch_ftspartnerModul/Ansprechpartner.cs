@@ -18,9 +18,9 @@ using WindowsControlLibrary.AnschriftControls;
 
 
 
-namespace GeschäftspartnerModul
+namespace WaWi.Geschäftspartner.Ansprechpartner
 {
-    public class Ansprechpartner : IPerson, IDatensatz, IDatabaseRow
+    public partial class Ansprechpartner : IPerson, IDatensatz, IDatabaseRow
     {
 
         private readonly Benutzerverwaltung.User user;

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Globalization;
-using LieferantenModul;
+using WaWi.Geschäftspartner;
 
 namespace GeschäftspartnerModul
 {

@@ -4,7 +4,6 @@ namespace WaWi.Geschäftspartner
     using DatabaseLibrary;
     using DatabaseLibrary.Base;
     using DatabaseLibrary.JSON;
-    using FiBuModul.Auswertungen;
     using FiBuModul.Base;
     using FiBuModul.FiBuEinrichtung;
     using FiBuModul.Steuerschlüssel;
@@ -19,7 +18,7 @@ namespace WaWi.Geschäftspartner
     using System.Runtime.CompilerServices;
     using WaWi.Artikel.Lieferantenkatalog;
     using WaWi.Berichtsgenerator;
-    using WaWi.Poweradmin;
+    using GeschäftspartnerModul;
     using WindowsControlLibrary.AnschriftControls;
     using WindowsControlLibrary.Änderungsverfolgung;
     using WindowsControlLibrary.Base;
@@ -1717,7 +1716,7 @@ namespace WaWi.Geschäftspartner
             {
                 while (ReaderEx.Read())
                 {
-                    ZephirDate dateAusgang = ReaderEx.GetZephirDate("dateAusgang");
+                    FenvitoDate dateAusgang = ReaderEx.GetFenvitoDate("dateAusgang");
                     decimal fpGesamtwert = ReaderEx.GetDecimal("fpGesamtwert");
                     BelegTyp belegTyp = (BelegTyp)ReaderEx.GetInt32("Belegtyp");
                     if (belegTyp == BelegTyp.Angebot)

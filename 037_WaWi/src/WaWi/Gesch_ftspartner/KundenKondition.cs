@@ -6,7 +6,6 @@ using System.Data;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using GJ = WaWi.Gespraechsjournal.Gespraechsjournal;
 
 namespace WaWi.Geschäftspartner
 {

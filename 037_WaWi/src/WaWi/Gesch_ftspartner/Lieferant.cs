@@ -2,7 +2,6 @@ using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul.Base;
-using FiBuModul.Dokumente;
 using System;
 using System.Collections;
 using System.Collections.Generic;
