@@ -22,7 +22,7 @@ namespace WaWiVerbuchen
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.IContainer components;
-		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvPerioden;
+		private WindowsControlLibrary.FenvitoListView lvPerioden;
 		private System.Windows.Forms.GroupBox gbPerioden;
 		private System.Windows.Forms.ColumnHeader chBeginn;
 		private System.Windows.Forms.ColumnHeader chEnde;
@@ -45,7 +45,7 @@ namespace WaWiVerbuchen
 			get { return lvPerioden; }
 		}
 
-		public ZephirListView PeriodenListView
+		public FenvitoListView PeriodenListView
 		{
 			get { return lvPerioden; }
 		}
@@ -122,7 +122,7 @@ namespace WaWiVerbuchen
 		private void InitializeComponent()
 		{
 			this.gbPerioden = new System.Windows.Forms.GroupBox();
-			this.lvPerioden = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
+			this.lvPerioden = new WindowsControlLibrary.FenvitoListView();
 			this.chBeginn = new System.Windows.Forms.ColumnHeader();
 			this.chEnde = new System.Windows.Forms.ColumnHeader();
 			this.chStatus = new System.Windows.Forms.ColumnHeader();

@@ -19,7 +19,7 @@ namespace WindowsControlLibrary.Base
 		protected ZephirTextBox tbNummer;
 		protected ZephirTextBox tbBezeichnung;
 		protected SpecialControls.IntegerTextBox tbCode;
-		protected Button buSuchen;
+		protected FenvitoButton buSuchen;
 		protected ErrorProvider error;
 		protected ToolTip toolTip;
 		private IContainer components;
@@ -60,7 +60,7 @@ namespace WindowsControlLibrary.Base
 		{
 			components = new Container();
 			tbNummer = new ZephirTextBox();
-			buSuchen = new Button();
+			buSuchen = new FenvitoButton();
 			tbBezeichnung = new ZephirTextBox();
 			error = new ErrorProvider(components);
 			toolTip = new ToolTip(components);

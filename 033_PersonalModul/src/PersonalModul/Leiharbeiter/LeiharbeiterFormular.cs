@@ -410,7 +410,7 @@ namespace PersonalModul.Leiharbeiter
 
 		#region Gemeinsame Funktionen
 
-		public override FenvitoListView ActiveListView
+		public override ZephirListView ActiveListView
 		{
 			get
 			{
