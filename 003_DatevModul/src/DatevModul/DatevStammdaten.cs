@@ -1,4 +1,5 @@
 using System;
+using Datev;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
