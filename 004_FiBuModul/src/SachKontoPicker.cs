@@ -6,7 +6,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary;
 using FiBuModul.Base;
 
-namespace FiBuModul
+namespace FiBuModul.Sachkonto
 {
 	public class SachKontoPicker : WindowsControlLibrary.Base.BasePicker
 	{
