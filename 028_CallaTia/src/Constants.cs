@@ -1,4 +1,4 @@
-namespace CallaTia
+﻿namespace CallaTia
 {
 	/// <summary>
 	/// Soft-Lizenz-Verfuegbarkeit
@@ -28,7 +28,22 @@ namespace CallaTia
 		/// es kann jedoch eine Ausnahme durch eine explizite Nachfrage geklaert werden,
 		/// wenn die betreffende Person gerade eine Aufgabe zu erledigen hat.
 		/// </summary>
-		TempGültig = 2
+		TempGültig = 2,
+
+		/// <summary>
+		/// Kein Feature-Schlüssel vorhanden, Status nicht bestimmbar
+		/// </summary>
+		Unbekannt = -2,
+
+		/// <summary>
+		/// Die Prüfung des Features (-2) war erfolgreich
+		/// </summary>
+		Aktiv = 3,
+
+		/// <summary>
+		/// Die Prüfung des Features mit Warnung (-3) war erfolgreich
+		/// </summary>
+		AktivWarnung = 4
 	}
 
 	/// <summary>
@@ -258,7 +273,17 @@ namespace CallaTia
 		/// <summary>
 		/// Lizenzverwaltung
 		/// </summary>
-		Lizenzverwaltung = 16711792
+		Lizenzverwaltung = 16711792,
+
+		/// <summary>
+		/// Bits der abhängigen Lizenz (0 beim Master)
+		/// </summary>
+		LizMask = 0xFF00,
+
+		/// <summary>
+		/// Erweiterte Lizenz (ohne Dongle-Ping)
+		/// </summary>
+		ExtendedLicense = 0x1000000
 	}
 }
 
