@@ -224,6 +224,16 @@ namespace FiBuModul
                 this.cobSuchFelder.Text = AlleFelder;
             }
         }
+
+        /// <summary>
+        /// Wie oben; mit suchen = true wird die Suche gleich begonnen.
+        /// </summary>
+        public void VorauswahlSetzen(string nummer, bool suchen)
+        {
+            VorauswahlSetzen(nummer);
+            if (suchen)
+                SucheBeginnen();
+        }
 		#endregion
 
 		#region Properties

@@ -276,6 +276,11 @@
 		Lizenzverwaltung = 16711792,
 
 		/// <summary>
+		/// Quellensteuer (Kolumbien)
+		/// </summary>
+		Quellensteuer = 32571505,
+
+		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>
 		LizMask = 0xFF00,

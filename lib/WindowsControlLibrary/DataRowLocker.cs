@@ -40,6 +40,11 @@ namespace WindowsControlLibrary
 		private Token token;
 
 		/// <summary>
+		/// Der Besitzer fragt die Sperre mit seinem TryQueryEditmode an (wiederholt, bis sie frei ist).
+		/// </summary>
+		public bool use_with_TryQueryEditmode;
+
+		/// <summary>
 		/// Ein Locker ohne Datensatz (z.B. für einen neuen, noch nicht gespeicherten Datensatz):
 		/// das Bearbeiten wird immer gewährt.
 		/// </summary>

@@ -29,9 +29,14 @@ namespace WindowsControlLibrary.Belege
 		public static readonly SchlüsselArt NullSchlüssel = new SchlüsselArt(0, "");
 		public static readonly SchlüsselArt Mehrwertsteuer = new SchlüsselArt(1, "Mehrwertsteuer");
 		public static readonly SchlüsselArt Vorsteuer = new SchlüsselArt(2, "Vorsteuer");
-		public static readonly SchlüsselArt QuellensteuerMwSt = new SchlüsselArt(3, "Quellensteuer MwSt");
-		public static readonly SchlüsselArt QuellensteuerGwSt = new SchlüsselArt(4, "Quellensteuer GwSt");
-		public static readonly SchlüsselArt QuellensteuerGewinn = new SchlüsselArt(5, "Quellensteuer Gewinn");
-		public static readonly SchlüsselArt Quellensteuerindex = new SchlüsselArt(6, "Quellensteuerindex");
+		public static readonly SchlüsselArt QuellensteuerGewinn = new SchlüsselArt(3, "Quellensteuer Gewinn");
+		public static readonly SchlüsselArt QuellensteuerMwSt = new SchlüsselArt(4, "Quellensteuer MwSt");
+		public static readonly SchlüsselArt QuellensteuerGwSt = new SchlüsselArt(5, "Quellensteuer GwSt");
+
+		/// <summary>
+		/// Die ID der ersten Quellensteuerart; ID minus Quellensteuerindex ist die Stelle der Art in
+		/// IGeschäftspartner.QStBefreiungsliste (Gewinn, MwSt, GwSt).
+		/// </summary>
+		public const int Quellensteuerindex = 3;
 	}
 }

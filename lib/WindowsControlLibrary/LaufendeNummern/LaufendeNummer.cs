@@ -12,6 +12,12 @@ namespace WindowsControlLibrary.LaufendeNummern
 	{
 		private string nummer;
 
+		/// <summary>
+		/// Solange true, sucht der Konstruktor mit "mindestens" die kleinste freie Nummer über diesem Wert
+		/// (die Tabelle heißt dabei t1, die Bedingung beginnt mit AND).
+		/// </summary>
+		public static bool Minimum;
+
 		/// <summary>Eine schon vergebene Nummer.</summary>
 		public LaufendeNummer(string nummer)
 		{
@@ -37,6 +43,15 @@ namespace WindowsControlLibrary.LaufendeNummern
 		/// (z.B. die Nummer, die vorher vergeben wurde).</param>
 		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte, string where, bool lückenFüllen, string mindestens = null)
 		{
+			long ab;
+			if (Minimum && !alpha && long.TryParse(mindestens, out ab)) {
+				do
+					ab++;
+				while (Convert.ToInt64(dbConn.getScalar("SELECT COUNT(*) FROM " + from + " t1 WHERE CAST(t1." + spalte + " AS SIGNED) = @nr" + where,
+					new Parameter("@nr", ab))) > 0);
+				nummer = ab.ToString();
+				return;
+			}
 			string bedingung = string.IsNullOrEmpty(where) || where.Trim().Length == 0 ? "" : " WHERE " + where;
 			if (alpha) {
 				object max = dbConn.getScalar("SELECT MAX(" + spalte + ") FROM " + from + bedingung);

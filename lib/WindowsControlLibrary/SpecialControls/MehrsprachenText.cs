@@ -33,6 +33,14 @@ namespace WindowsControlLibrary.SpecialControls
 		/// Lädt den Text mit der ID; ein neuer Text (ID 0) bekommt gleich einen leeren Eintrag in der
 		/// Sprache des Mandanten (Texte[0]), den die Sprachvarianten-Dialoge füllen.
 		/// </summary>
+		/// <summary>
+		/// Wie oben; der dritte Wert (false bei allen Aufrufern) ändert hier nichts.
+		/// </summary>
+		public MehrsprachenText(User user, int id, bool formatiert)
+			: this(user, id)
+		{
+		}
+
 		public MehrsprachenText(User user, int id)
 		{
 			this.user = user ?? User.Current;
