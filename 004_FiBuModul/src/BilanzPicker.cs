@@ -41,7 +41,7 @@ namespace FiBuModul
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.error.BeginInit();
+			((System.ComponentModel.ISupportInitialize)this.error).BeginInit();
 			this.SuspendLayout();
 			// 
 			// tbNummer
@@ -67,7 +67,7 @@ namespace FiBuModul
 			// 
 			this.Name = "BilanzPicker";
 			this.Size = new System.Drawing.Size(530, 20);
-			this.error.EndInit();
+			((System.ComponentModel.ISupportInitialize)this.error).EndInit();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

@@ -15,10 +15,10 @@ namespace FiBuModul
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.TabPage tabAktiva;
     private WindowsControlLibrary.FocusableGroupBox gbAktivaPos;
-    private FiBuModul.BilanzTreeView tvAktiva;
+    private FiBuModul.AuswertungsAufbau.Bilanz.BilanzTreeView tvAktiva;
     private System.Windows.Forms.TabPage tabPassiva;
     private WindowsControlLibrary.FocusableGroupBox gbPassivaPos;
-    private FiBuModul.BilanzTreeView tvPassiva;
+    private FiBuModul.AuswertungsAufbau.Bilanz.BilanzTreeView tvPassiva;
     private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl;
     private DatabaseLibrary.ZephirDataTable zdtBilanz;
 
@@ -42,10 +42,10 @@ namespace FiBuModul
       this.tabControl = new WindowsControlLibrary.BaseControls.ZephirTabControl();
       this.tabAktiva = new System.Windows.Forms.TabPage();
       this.gbAktivaPos = new WindowsControlLibrary.FocusableGroupBox();
-      this.tvAktiva = new FiBuModul.BilanzTreeView();
+      this.tvAktiva = new FiBuModul.AuswertungsAufbau.Bilanz.BilanzTreeView();
       this.tabPassiva = new System.Windows.Forms.TabPage();
       this.gbPassivaPos = new WindowsControlLibrary.FocusableGroupBox();
-      this.tvPassiva = new FiBuModul.BilanzTreeView();
+      this.tvPassiva = new FiBuModul.AuswertungsAufbau.Bilanz.BilanzTreeView();
       this.tabControl.SuspendLayout();
       this.tabAktiva.SuspendLayout();
       this.gbAktivaPos.SuspendLayout();

@@ -8,7 +8,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Globalization;
 
-namespace FiBuModul
+namespace FiBuModul.Kostenstelle.Kostenbereiche
 {
 	/// <summary>
 	/// Search panel listing rows of Kostenbereich, filtered on Nummer, aBezeichnung or fpGKF.
@@ -97,6 +97,15 @@ namespace FiBuModul
 		public override void SucheBeginnen()
 		{
 			SucheBeginnen(this.tbSuchText.Text, this.cobSuchFelder.Text);
+		}
+
+		/// <summary>
+		/// Sucht nach der Nummer (leer: nach allen Kostenbereichen).
+		/// </summary>
+		public void VorauswahlSetzen(string nummer)
+		{
+			this.cobSuchFelder.Text = string.IsNullOrEmpty(nummer) ? AlleFelder : Nummer;
+			this.tbSuchText.Text = string.IsNullOrEmpty(nummer) ? "*" : nummer;
 		}
 
 		/// <summary>

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using FiBuModul.Steuerschlüssel;
 
 namespace FiBuModul
 {
@@ -14,7 +15,7 @@ namespace FiBuModul
 	/// </summary>
 	public class SteuerschlüsselPicker : BasePicker
 	{
-		public Steuerschlüssel aktSteuerschlüssel;
+		public Steuerschlüssel.Steuerschlüssel aktSteuerschlüssel;
 		/// <summary>
 		/// NullSchlüssel is the default key type until Schlüsselart is set.
 		/// </summary>
@@ -86,7 +87,7 @@ namespace FiBuModul
 		/// </summary>
 		/// <value>The tax key.</value>
 		[DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Hidden)]
-		public Steuerschlüssel Steuerschlüssel
+		public Steuerschlüssel.Steuerschlüssel Steuerschlüssel
 		{
 			get { return aktSteuerschlüssel; }
 			set 
@@ -132,7 +133,7 @@ namespace FiBuModul
 			set 
 			{ 
 				// -1 clears the key. Any other value is loaded with the current user.
-				this.Steuerschlüssel = value == -1 ? null : new Steuerschlüssel(this.User,value);
+				this.Steuerschlüssel = value == -1 ? null : new Steuerschlüssel.Steuerschlüssel(this.User,value);
 			}
 		}
 
@@ -180,7 +181,7 @@ namespace FiBuModul
 					return;
 				else
 				{
-					this.Steuerschlüssel = Steuerschlüssel.SteuerschlüsselLaden(this.User,this.tbCode.Value);
+					this.Steuerschlüssel = FiBuModul.Steuerschlüssel.Steuerschlüssel.SteuerschlüsselLaden(this.User,this.tbCode.Value);
 					// A key of type NullSchlüssel is accepted for any Schlüsselart. Any other key
 					// must match the picker's key type.
 					if (this.Steuerschlüssel.Schlüsselart != this.Schlüsselart && this.Steuerschlüssel.Schlüsselart != SchlüsselArt.NullSchlüssel) 

@@ -52,6 +52,16 @@ namespace FiBuModul
 		/// </summary>
 		private int displayMax = 5000;
 
+		/// <summary>
+		/// true, solange der Dialog die Vorauswahl setzt (keine Eingabe des Benutzers).
+		/// </summary>
+		public bool laden;
+
+		/// <summary>
+		/// true, wenn der Dialog für die Aktualisierung des Sachkontenrahmens geöffnet wurde.
+		/// </summary>
+		public bool skraktualisierung;
+
 		public SteuerschlüsselSuchPanel()
 		{
 			InitializeComponent();
@@ -226,13 +236,13 @@ namespace FiBuModul
 			ArrayList steuerschlüssel = new ArrayList( 100 );
 			using ( IDataReaderEx data = dbConn.getResultReaderEx( selStr + whereStr + " order by s.Nummer" ) )
 			{
-				Steuerschlüssel tempSchlüssel;
+				Steuerschlüssel.Steuerschlüssel tempSchlüssel;
 
 				while( data.Read() )
 				{
 					// One Steuerschlüssel object is built per row so that its linked accounts can
 					// be resolved. An account that is not set shows as an empty cell.
-					tempSchlüssel = new Steuerschlüssel( user, data.GetInt32( "SteuerschluesselID" ) );
+					tempSchlüssel = new Steuerschlüssel.Steuerschlüssel( user, data.GetInt32( "SteuerschluesselID" ) );
 
 					// The string array is sized to the column count, so every SubItems index
 					// exists before it is set. Cells are addressed by each header's Index, so

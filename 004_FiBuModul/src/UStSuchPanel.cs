@@ -340,7 +340,7 @@ namespace FiBuModul
 		/// Maps the selected tab to the position type. The main tab gives Erklärung only for
 		/// Jährliche, and Voranmeldung otherwise, including when no type has been set.
 		/// </summary>
-		public UStPosition.PositionsTyp PositionsTyp
+		public PositionsTyp PositionsTyp
 		{
 			get
 			{

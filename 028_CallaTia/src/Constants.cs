@@ -281,6 +281,21 @@
 		Quellensteuer = 32571505,
 
 		/// <summary>
+		/// Masken ohne eigenes Produkt (Formular-Rolle): die Demo-/Testlizenz
+		/// </summary>
+		Free = Null,
+
+		/// <summary>
+		/// Masken des Rechnungswesens (FiBu-Einrichtung, Auswertungsaufbau, DATEV, UStVA): das Produkt RW
+		/// </summary>
+		FiBu = RW,
+		Buchhaltung = RW,
+		FIBU_BASIS = RW,
+		UStFormular = RW,
+		OptionalModule9 = RW,
+		ZephirFiBuDatevschluessels = RW,
+
+		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>
 		LizMask = 0xFF00,

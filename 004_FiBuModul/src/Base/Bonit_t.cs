@@ -4,7 +4,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
-using Stammdaten.BasisKlassen;
 using System.Collections.Generic;
 using DatabaseLibrary.JSON;
 

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-
+using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 
 using DatabaseLibrary;
@@ -15,7 +15,7 @@ using WindowsControlLibrary.SpecialControls;
 
 using FiBuModul;
 
-namespace WindowsControlLibrary
+namespace FiBuModul.Kostenstelle
 {
 	/// <summary>
 	/// Search panel for cost centres of one KstKtrTyp: the upper list shows matching cost centres,
@@ -251,7 +251,7 @@ namespace WindowsControlLibrary
             string query = "select distinct sk.sachkontoid, sk.abezeichnung, sk.Nummer " +
                 " from sachkonto sk, " +
                 " buchungsvorgang bv " +
-                " where sk.SKRNummer = "+FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID+" and sk.Nummer = bv.konto and sk.Nummer  <> 0 and " +
+                " where sk.SKRNummer = "+FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID+" and sk.Nummer = bv.konto and sk.Nummer  <> 0 and " +
                 " (bv.kostenstelleID="+kstID+"  or bv.kostentraegerID="+kstID+" ) " +
                 " order by sk.Nummer";
 
@@ -274,7 +274,7 @@ namespace WindowsControlLibrary
             IList result = null;
 
             string query = "select k.sachkontoid, k.abezeichnung , k.Nummer " +
-                " from sachkonto k where k.SKRNummer = " + FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID +
+                " from sachkonto k where k.SKRNummer = " + FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID +
                 " and k.nummer  <> 0 order by k.nummer";
 
             result = dbConn.getmore(query);

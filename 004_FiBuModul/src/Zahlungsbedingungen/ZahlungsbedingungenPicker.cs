@@ -4,7 +4,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using FiBuModul.Lieferungen;
 using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul.Zahlungsbedingungen

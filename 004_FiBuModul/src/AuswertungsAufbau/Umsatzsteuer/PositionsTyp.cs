@@ -5,6 +5,9 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
     /// </summary>
     public enum PositionsTyp
     {
-        Voranmeldung = 0, Erklärung, AnlageUR, AnlageUN, Quellensteuer
+        Voranmeldung = 0, Erklärung, AnlageUR, AnlageUN, Quellensteuer,
+
+        // Names the VAT set-up code uses for the first two kinds
+        Vorsteuer = Voranmeldung, Umsatzsteuererklärung = Erklärung
     }
 }

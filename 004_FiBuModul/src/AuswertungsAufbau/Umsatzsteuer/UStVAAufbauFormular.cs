@@ -15,7 +15,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 
 using FiBuModul.FiBuEinrichtung;
-using FiBuModul.SKR;
 using FiBuModul.Base;
 using FiBuModul.Sachkonto;
 

@@ -4,7 +4,6 @@ using DatabaseLibrary;
 using DatabaseLibrary.JSON;
 using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
-using FiBuModul.OP.FiBu_Tools;
 using Stammdaten;
 using System;
 using System.Collections;

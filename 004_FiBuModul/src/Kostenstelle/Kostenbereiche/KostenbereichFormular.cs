@@ -54,7 +54,7 @@ namespace FiBuModul.Kostenstelle.Kostenbereiche
         /// </summary>
         /// <param name="User">aktueller Benutzer</param>
         public KostenbereichFormular(User User, bool Suche, string Nummer)
-            : base(User, StammdatenLibrary.Lizenz.Sachkonten, "29")
+            : base(User, CallaTia.LizenzTyp.FiBu, "29")
         {
             this.user = User;
 
