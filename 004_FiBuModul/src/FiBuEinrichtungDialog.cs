@@ -214,7 +214,7 @@ namespace FiBuModul
 			cobSKR.Items.AddRange (SachKontoRahmen.GetValues());
 			cobAufteilung.Items.AddRange (AufteilungsTyp.GetValues());
 			cobMaske.Items.AddRange (maskeListe);
-			cobUSTVoranmeldung.Items.AddRange (voranmeldungListe);
+			cobUSTVoranmeldung.Items.AddRange (Abrechnungsintervall.GetValues());
 			cobSollIst.Items.AddRange (SollIstListe);
 			cobEinzelnGesamt.Items.AddRange (EinzelnGesamtListe);
 			cobNachKomma.Items.AddRange (NachKommaListe);
@@ -607,7 +607,7 @@ namespace FiBuModul
 					fibuParameter.DatevSchnittstelle = (DatevSchnittstelle) cobDatev.SelectedItem;
 					fibuParameter.AufteilungBuchung = (AufteilungsTyp) cobAufteilung.SelectedItem;
 					fibuParameter.Maske = (Maske) cobMaske.SelectedIndex;
-					fibuParameter.UStVoranmeldung = UStVoranmeldungArt.GetByID(cobUSTVoranmeldung.SelectedIndex);
+					fibuParameter.UStVoranmeldung = Abrechnungsintervall.GetByID(cobUSTVoranmeldung.SelectedIndex);
 					fibuParameter.KSTRechnung = cbKST.Checked;
 					fibuParameter.KTRRechnung = cbKTR.Checked; 
 					fibuParameter.RumpfJahr = cbRumpf.Checked;
@@ -1012,7 +1012,7 @@ namespace FiBuModul
 						MaskenLaden();
 					// Numbers are lengthened for the whole client at once. The edit lock is taken
 					// just before, and it is released in finally.
-					fibuParameter.NummernkreisErweiterung();
+					fibuParameter.NummernkreisErweiterung(true, 10, fibuParameter.SKR.ID);
 					MaskenLaden();
 					UpdateButtons();
 
@@ -1045,7 +1045,7 @@ namespace FiBuModul
 			this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
 			this.tpAllgemein = new System.Windows.Forms.TabPage();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.ucAktPeriode = new FiBuModul.BuchPeriodePicker();
+			this.ucAktPeriode = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
 			this.label45 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label20 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label44 = new WindowsControlLibrary.BaseControls.ZephirLabel();

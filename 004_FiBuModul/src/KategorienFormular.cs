@@ -1,5 +1,6 @@
 using System;
 using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
 using WindowsControlLibrary.Misc;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;

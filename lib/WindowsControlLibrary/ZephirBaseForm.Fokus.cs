@@ -30,6 +30,23 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// Nimmt ein Bild in die ImageList der Maske auf und gibt seinen Index zurück.
+		/// </summary>
+		protected int AddImageToImageList(System.Drawing.Image Bild)
+		{
+			this.imageList.Images.Add(Bild);
+			return this.imageList.Images.Count - 1;
+		}
+
+		/// <summary>
+		/// Ob die Maske (Details) neben der Suche zu sehen ist; im Suchdialog ohne Erweitern nicht.
+		/// </summary>
+		protected bool Extended
+		{
+			get { return this.tcBasis == null || this.tcBasis.Visible; }
+		}
+
+		/// <summary>
 		/// Zeigt oder verbirgt die Maske (das bei InitZephirBaseClass angegebene TabControl).
 		/// </summary>
 		protected void SetTabControlAnzeigen(bool Anzeigen)

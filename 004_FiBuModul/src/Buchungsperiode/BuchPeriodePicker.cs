@@ -215,7 +215,7 @@ namespace FiBuModul.Buchungsperiode
 
         public bool IsEmpty()
         {
-            if ((tbBuchMonat.Text.IsEmptyOrWhitespace()) || (tbBuchJahr.Text.IsEmptyOrWhitespace()))
+            if (string.IsNullOrWhiteSpace(tbBuchMonat.Text) || string.IsNullOrWhiteSpace(tbBuchJahr.Text))
                 return true;
 
             return false;

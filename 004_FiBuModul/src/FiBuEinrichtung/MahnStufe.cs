@@ -30,6 +30,7 @@ namespace FiBuModul.FiBuEinrichtung
         private int mahnStufeNr;
         private int mahnTextID;
         private int mahnStufenTextID;
+        private string bezeichnung = "";
 
         #endregion
 
@@ -65,6 +66,12 @@ namespace FiBuModul.FiBuEinrichtung
         public bool Modified
         {
             get { return modified; }
+        }
+
+        public string Bezeichnung
+        {
+            get { return bezeichnung; }
+            set { bezeichnung = value ?? ""; }
         }
 
         public decimal Gebühr
@@ -158,7 +165,8 @@ namespace FiBuModul.FiBuEinrichtung
                                                     new Parameter("fpGebuehr", Gebühr),
                                                     new Parameter("fpZinssatz", Zinssatz),
                                                     new Parameter("Kulanztage", Kulanztage),
-                                                    new Parameter("bMaxMahnstufe", maxMahnStufe) });
+                                                    new Parameter("bMaxMahnstufe", maxMahnStufe),
+                                                    new Parameter("aBezeichnung", bezeichnung) });
 
             // The getter loads the text lazily from its ID. Null means the row has no text
             // assigned, and then the column is left out of the update.
@@ -213,6 +221,7 @@ namespace FiBuModul.FiBuEinrichtung
                     mahnStufeID = reader.GetInt32("MahnStufeID");
                     mahnStufenTextID = reader.GetNullsafeInt("MahnstufentextID");
                     mahnTextID = reader.GetNullsafeInt("MahnTextID");
+                    bezeichnung = reader.GetNullsafeString("aBezeichnung");
 
                     zinssatz = reader.GetDecimal("fpZinssatz");
                     gebühr = reader.GetDecimal("fpGebuehr");

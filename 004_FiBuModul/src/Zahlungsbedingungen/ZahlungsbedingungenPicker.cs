@@ -4,6 +4,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
+using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul.Zahlungsbedingungen

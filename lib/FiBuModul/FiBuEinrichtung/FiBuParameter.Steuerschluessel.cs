@@ -5,6 +5,24 @@ namespace FiBuModul.FiBuEinrichtung
 	public partial class FiBuParameter
 	{
 		/// <summary>
+		/// Die Teilnehmernummer für die Zusammenfassende Meldung (Spalte ZMNummer der Parameterzeile); leer: keine.
+		/// </summary>
+		public string ZM_Teilnehmernummer
+		{
+			get
+			{
+				object nr = dbConn.getScalar("SELECT ZMNummer FROM fibuparameter WHERE FiBuParameterID=@id", new Parameter("@id", ID));
+				return nr == null || nr is System.DBNull || nr.ToString() == "0" ? "" : nr.ToString();
+			}
+			set
+			{
+				int nr;
+				dbConn.nonquery("UPDATE fibuparameter SET ZMNummer=@nr WHERE FiBuParameterID=@id",
+					new Parameter("@nr", int.TryParse(value, out nr) ? nr : 0), new Parameter("@id", ID));
+			}
+		}
+
+		/// <summary>
 		/// Beim Wechsel des Kontenrahmens: kopiert die Steuerschlüssel (außer dem Nullschlüssel, Nummer 0) des
 		/// bisherigen Kontenrahmens (this.SKR) in den Kontenrahmen ZielSKR. Die Konten der Kopien bleiben leer,
 		/// da sie zum bisherigen Kontenrahmen gehören; der Aufrufer weist danach die Standardkonten des neuen zu.
