@@ -7,33 +7,24 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// A client database of its own on the test server, with the tables of the user management and one user
+	/// A client database of its own made from schema.sql (Datenbank), with one user
 	/// (the test account) who may only read in role "41".
 	/// </summary>
 	public sealed class MandantFixture : IDisposable
 	{
-		public readonly string Name = "zephir_usertest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		private readonly Datenbank db = new Datenbank("zephir_usertest");
+		public string Name => db.Name;
 
 		public MandantFixture()
 		{
-			using (DB_Connection root = new DB_Connection("", "127.0.0.1", 3306, "zephir_test", "zephir_test"))
-				root.nonquery("CREATE DATABASE " + Name + " CHARACTER SET utf8mb4");
-			using (DB_Connection conn = new DB_Connection(Name, "127.0.0.1", 3306, "zephir_test", "zephir_test"))
-			{
-				BenutzerSchema.Anlegen(conn);
-				byte[] rechte = new byte[0x42];
-				rechte[0x41] = (byte)(RoleAccess.List | RoleAccess.Read);
-				conn.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", rechte));
-			}
+			byte[] rechte = new byte[0x42];
+			rechte[0x41] = (byte)(RoleAccess.List | RoleAccess.Read);
+			db.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", rechte));
 		}
 
 		public User Anmelden() => new User(Name, "127.0.0.1", 3306, "", "zephir_test", "zephir_test");
 
-		public void Dispose()
-		{
-			using (DB_Connection root = new DB_Connection("", "127.0.0.1", 3306, "zephir_test", "zephir_test"))
-				root.nonquery("DROP DATABASE " + Name);
-		}
+		public void Dispose() => db.Dispose();
 	}
 
 	public class BenutzerverwaltungTests : IClassFixture<MandantFixture>

@@ -22,7 +22,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 	/// Rechte je Rolle in blobRollenRechte, ein Byte je Rolle (Rolle "41" ist Byte 0x41, die Bits
 	/// sind RoleAccess), die Verwaltungsrechte (CallaTia.Access) in Rechte_UsrGrpMnd. Die Sprache
 	/// kommt aus dem Profil des Benutzers (profiles.MandSprachID), die Einstellungen des Benutzers
-	/// stehen in usereinstellungen (siehe BenutzerSchema).
+	/// stehen in usereinstellungen (siehe lib/Mainproject/schema.sql).
 	/// </summary>
 	public partial class User : I_User, I_Mandant
 	{

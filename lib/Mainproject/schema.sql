@@ -1,0 +1,8741 @@
+-- The tables of one client ("Mandant") database, in their plainest working form: the tables of
+-- 039_Fenvito/src/Fenvito/Dal/Schema/*Table.cs and the further tables the program's SQL names (user
+-- administration, settings, licences, VAT returns …), with the columns the code names. Types follow the
+-- names: …ID int, b… tinyint(1), date… datetime, e… int, a… varchar, fp… decimal, blob… bytes. No rows.
+-- Not here: temporary tables the code makes itself, and the tables of outside databases (the list of
+-- clients in mandanten.sql, the Sage KHK, Shopware and StreamDB imports, the update database).
+--   mysql -uroot -e "CREATE DATABASE zephir_firma CHARACTER SET utf8mb4"; mysql -uroot zephir_firma < lib/Mainproject/schema.sql
+-- Tables stand in alphabetical order of their names.
+
+
+CREATE TABLE IF NOT EXISTS abteilung (
+	aAbtName VARCHAR(255) DEFAULT '',
+	AbtID INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS abweichung (
+	AbweichungID INT NOT NULL AUTO_INCREMENT,
+	kalenderid INT DEFAULT 0,
+	startzeit DATETIME,
+	knotenID INT DEFAULT 0,
+	ABemerkung VARCHAR(255) DEFAULT '',
+	Enddatum DATETIME,
+	Endzeit DATETIME,
+	Estatus INT DEFAULT 0,
+	Startdatum DATETIME,
+	Type VARCHAR(255) DEFAULT '',
+	aAbweichungNummer VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (AbweichungID)
+);
+
+CREATE TABLE IF NOT EXISTS abzuschreibung (
+	AnlageGutID INT DEFAULT 0,
+	AbZuschrArtID INT DEFAULT 0,
+	abZuschreibungID INT NOT NULL AUTO_INCREMENT,
+	dateAbZuschreibung DATETIME,
+	aAbZuschrGrund VARCHAR(255) DEFAULT '',
+	fpBetrag DECIMAL(18,6) DEFAULT 0,
+	fpProzentsatz DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (abZuschreibungID)
+);
+
+CREATE TABLE IF NOT EXISTS aktionen (
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aktionsID INT NOT NULL AUTO_INCREMENT,
+	eTyp INT DEFAULT 0,
+	PRIMARY KEY (aktionsID)
+);
+
+CREATE TABLE IF NOT EXISTS aktive_lizenzen (
+	Lizenzcode VARCHAR(255) DEFAULT '',
+	UID INT DEFAULT 0,
+	aUser VARCHAR(255) DEFAULT '',
+	dateAktiviert DATETIME,
+	MandConnID INT DEFAULT 0,
+	dateAlive DATETIME,
+	aMandant VARCHAR(255) DEFAULT '',
+	UserID INT DEFAULT 0,
+	Programm VARCHAR(255) DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS alternativelohnkosten (
+	PersID INT DEFAULT 0,
+	ArbeitskraftID INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS angebotablehnungsgrund (
+	AngebotAblehnungsgrundID INT NOT NULL AUTO_INCREMENT,
+	aBez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (AngebotAblehnungsgrundID)
+);
+
+CREATE TABLE IF NOT EXISTS angehoerige (
+	AngehoerID INT NOT NULL,
+	AnschriftID INT DEFAULT 0,
+	PersID INT DEFAULT 0,
+	aVorname VARCHAR(255) DEFAULT '',
+	aNachname VARCHAR(255) DEFAULT '',
+	aTelefon VARCHAR(255) DEFAULT '',
+	aEmail VARCHAR(255) DEFAULT '',
+	dateGebDat DATETIME,
+	aAnmerkungen VARCHAR(255) DEFAULT '',
+	aStatus VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (AngehoerID)
+);
+
+CREATE TABLE IF NOT EXISTS angehoerstatus (
+	AngehoerStatusID INT NOT NULL,
+	aStatus VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (AngehoerStatusID)
+);
+
+CREATE TABLE IF NOT EXISTS anlagegut (
+	AnlagegutID INT NOT NULL AUTO_INCREMENT,
+	KategorieID INT DEFAULT 0,
+	aInventarNr VARCHAR(255) DEFAULT '',
+	aSeriennummer VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	NutzerID INT DEFAULT 0,
+	NutzerTypID INT DEFAULT 0,
+	aNutzer VARCHAR(255) DEFAULT '',
+	aBemerkung VARCHAR(255) DEFAULT '',
+	fpEinkaufspreis DECIMAL(18,6) DEFAULT 0,
+	fpANK DECIMAL(18,6) DEFAULT 0,
+	fpPreisnachlass DECIMAL(18,6) DEFAULT 0,
+	fpAnschaffungskosten DECIMAL(18,6) DEFAULT 0,
+	fpVerkaufspreis DECIMAL(18,6) DEFAULT 0,
+	dateKaufdatum DATETIME,
+	dateVerkaufsdatum DATETIME,
+	Nutzungsdauer INT DEFAULT 0,
+	dateBaubeginn DATETIME,
+	dateBauende DATETIME,
+	bErinnerungswert TINYINT(1) DEFAULT 0,
+	BelegNr VARCHAR(255) DEFAULT '',
+	AbschreibungsmethodeID INT DEFAULT 0,
+	fpRestwert DECIMAL(18,6) DEFAULT 0,
+	fpGesamtleistung DECIMAL(18,6) DEFAULT 0,
+	fpLeistungImJahr DECIMAL(18,6) DEFAULT 0,
+	aRaum VARCHAR(255) DEFAULT '',
+	ArbeitsplatzID INT DEFAULT 0,
+	StandortID INT DEFAULT 0,
+	NutzungsdauerKalkulatorisch INT DEFAULT 0,
+	fpWiederbeschaffungswert DECIMAL(18,6) DEFAULT 0,
+	fpSchrottwert DECIMAL(18,6) DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	aNotizen VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	dateEndeAbschreibung DATETIME,
+	WechseljahrDegNachLin INT DEFAULT 0,
+	fpAfaSatz DECIMAL(18,6) DEFAULT 0,
+	dateAbschreibung DATETIME,
+	bDirekteAbschr TINYINT(1) DEFAULT 0,
+	bGewechselt TINYINT(1) DEFAULT 0,
+	bKalkulatorisch TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (AnlagegutID)
+);
+
+CREATE TABLE IF NOT EXISTS anlagegutbild (
+	AnlagegutBildID INT NOT NULL AUTO_INCREMENT,
+	AnlagegutID INT DEFAULT 0,
+	blobAnlagegutBild LONGBLOB,
+	PRIMARY KEY (AnlagegutBildID)
+);
+
+CREATE TABLE IF NOT EXISTS anlagengutdokumente (
+	Id INT NOT NULL AUTO_INCREMENT,
+	DokumentenId INT DEFAULT 0,
+	aPfad VARCHAR(255) DEFAULT '',
+	aDateiName VARCHAR(255) DEFAULT '',
+	aVerzeichnis VARCHAR(255) DEFAULT '',
+	aTyp VARCHAR(255) DEFAULT '',
+	dateErstellt DATETIME,
+	dateGeaendert DATETIME,
+	fpGroesse DECIMAL(18,6) DEFAULT 0,
+	bMove TINYINT(1) DEFAULT 0,
+	aQuelle VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	dateRunAt DATETIME,
+	dateRunTo DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS anlagenkategorien (
+	KategorieID INT NOT NULL AUTO_INCREMENT,
+	KategorieNr INT DEFAULT 0,
+	aKategorieName VARCHAR(255) DEFAULT '',
+	bDefault TINYINT(1) DEFAULT 0,
+	lft INT DEFAULT 0,
+	rgt INT DEFAULT 0,
+	root INT DEFAULT 0,
+	AnlageKontoID INT DEFAULT 0,
+	AbschrKontoID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (KategorieID)
+);
+
+CREATE TABLE IF NOT EXISTS anlageteile (
+	AnlageTeileID INT NOT NULL AUTO_INCREMENT,
+	AnlagegutID INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	dateKaufdatum DATETIME,
+	dateVerkaufdatum DATETIME,
+	fpEinkaufspreis DECIMAL(18,6) DEFAULT 0,
+	fpVerkaufspreis DECIMAL(18,6) DEFAULT 0,
+	fpANK DECIMAL(18,6) DEFAULT 0,
+	fpPreisnachlass DECIMAL(18,6) DEFAULT 0,
+	lieferantID INT DEFAULT 0,
+	dateBaubeginn DATETIME,
+	dateBauende DATETIME,
+	BelegNr VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	ArtAkVeraenderungID INT DEFAULT 0,
+	PRIMARY KEY (AnlageTeileID)
+);
+
+CREATE TABLE IF NOT EXISTS anrede (
+	AnredeID INT NOT NULL,
+	aAnrede VARCHAR(255) DEFAULT '',
+	eGeschlecht INT DEFAULT 0,
+	aBriefanrede VARCHAR(255) DEFAULT '',
+	aTextanrede VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (AnredeID)
+);
+
+CREATE TABLE IF NOT EXISTS anschrift (
+	AnschriftID INT NOT NULL AUTO_INCREMENT,
+	BundeslandID INT DEFAULT 0,
+	LandID INT DEFAULT 0,
+	aPostfach VARCHAR(64),
+	aStrasse VARCHAR(255) DEFAULT '',
+	aPLZ VARCHAR(16),
+	aOrt VARCHAR(255) DEFAULT '',
+	aBundesland VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (AnschriftID)
+);
+
+CREATE TABLE IF NOT EXISTS ansp_bilder (
+	AnspBildID INT NOT NULL AUTO_INCREMENT,
+	AnspID INT DEFAULT 0,
+	blobBild LONGBLOB,
+	PRIMARY KEY (AnspBildID)
+);
+
+CREATE TABLE IF NOT EXISTS ansprechpartner (
+	AnspID INT NOT NULL AUTO_INCREMENT,
+	KundenID INT DEFAULT 0,
+	SprachID INT DEFAULT 0,
+	AnschriftID INT DEFAULT 0,
+	AnredeID INT DEFAULT 0,
+	TitelID INT DEFAULT 0,
+	PersID INT DEFAULT 0,
+	dateGeburtstag DATETIME,
+	aFirmBez1 VARCHAR(255) DEFAULT '',
+	aFirmBez2 VARCHAR(255) DEFAULT '',
+	aFirmBez3 VARCHAR(255) DEFAULT '',
+	aVName VARCHAR(255) DEFAULT '',
+	aName VARCHAR(255) DEFAULT '',
+	aVorw VARCHAR(255) DEFAULT '',
+	aTelefon VARCHAR(255) DEFAULT '',
+	aHandyVorw VARCHAR(255) DEFAULT '',
+	aHandy VARCHAR(255) DEFAULT '',
+	aFaxVorw VARCHAR(255) DEFAULT '',
+	aFax VARCHAR(255) DEFAULT '',
+	aEMail VARCHAR(255) DEFAULT '',
+	aFunktion VARCHAR(255) DEFAULT '',
+	aNotizen VARCHAR(255) DEFAULT '',
+	bGutschrift TINYINT(1) DEFAULT 0,
+	bBeistellung TINYINT(1) DEFAULT 0,
+	bLieferschein TINYINT(1) DEFAULT 0,
+	bRueckgabe TINYINT(1) DEFAULT 0,
+	bRechnung TINYINT(1) DEFAULT 0,
+	bAngebot TINYINT(1) DEFAULT 0,
+	bAuftrag TINYINT(1) DEFAULT 0,
+	bVersandInfo TINYINT(1) DEFAULT 0,
+	bMahnung TINYINT(1) DEFAULT 0,
+	bPost TINYINT(1) DEFAULT 0,
+	bPostSperre TINYINT(1) DEFAULT 0,
+	bMailSperre TINYINT(1) DEFAULT 0,
+	bFaxSperre TINYINT(1) DEFAULT 0,
+	bPerFax TINYINT(1) DEFAULT 0,
+	bPerEmail TINYINT(1) DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	bEigeneAnschrift TINYINT(1) DEFAULT 0,
+	bArchiviert TINYINT(1) DEFAULT 0,
+	aVDAcode VARCHAR(255) DEFAULT '',
+	aVDAzusatzdaten VARCHAR(255) DEFAULT '',
+	aFrachtPLZ VARCHAR(255) DEFAULT '',
+	aFrachtFPZ VARCHAR(255) DEFAULT '',
+	aFrachtStrasse VARCHAR(255) DEFAULT '',
+	aFrachtHausNr VARCHAR(255) DEFAULT '',
+	eRechnungsversand INT DEFAULT 0,
+	PRIMARY KEY (AnspID)
+);
+
+CREATE TABLE IF NOT EXISTS ansprechpartnerkategorienzuordnung (
+	KategorienID INT NOT NULL,
+	AnspID INT DEFAULT 0,
+	PRIMARY KEY (KategorienID)
+);
+
+CREATE TABLE IF NOT EXISTS anwesenheit (
+	AnwesenheitID INT NOT NULL,
+	PersID INT DEFAULT 0,
+	LeihArbID INT DEFAULT 0,
+	dateDatum DATETIME,
+	timeVon TIME,
+	timeBis TIME,
+	bAusserHaus TINYINT(1) DEFAULT 0,
+	bGebucht TINYINT(1) DEFAULT 0,
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	bFeiertag TINYINT(1) DEFAULT 0,
+	Pause INT DEFAULT 0,
+	PRIMARY KEY (AnwesenheitID)
+);
+
+CREATE TABLE IF NOT EXISTS arbeitsgang (
+	ARBEITSGANGID INT NOT NULL AUTO_INCREMENT,
+	WerkbereichID INT DEFAULT 0,
+	AARBEITSGANGNUMMER VARCHAR(255) DEFAULT '',
+	KopieNummer INT DEFAULT 0,
+	ABEZEICHNUNG VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	BTEILBAR TINYINT(1) DEFAULT 0,
+	BEIGENLEISTBAR TINYINT(1) DEFAULT 0,
+	BFREMD TINYINT(1) DEFAULT 0,
+	BSTATUS VARCHAR(255) DEFAULT '',
+	KATEGORIEID INT DEFAULT 0,
+	UnterTypID INT DEFAULT 0,
+	bWerteAusStamm TINYINT(1) DEFAULT 0,
+	VERSIONHASH BIGINT DEFAULT 0,
+	AGHash VARCHAR(255) DEFAULT '',
+	fpBearbeitungMenge DECIMAL(18,6) DEFAULT 0,
+	fpBearbeitungMengeWE DECIMAL(18,6) DEFAULT 0,
+	StrukturID INT DEFAULT 0,
+	LangtextID INT DEFAULT 0,
+	fremdleistungArtikelID INT DEFAULT 0,
+	fpFixeKosten DECIMAL(18,6) DEFAULT 0,
+	xUeberfuehrungsflag INT DEFAULT 0,
+	eFixVariabel INT DEFAULT 0,
+	wert DECIMAL(18,6) DEFAULT 0,
+	bBerechnen TINYINT(1) DEFAULT 0,
+	bRestriktiveBDE TINYINT(1) DEFAULT 0,
+	aReferenzdaten VARCHAR(255) DEFAULT '',
+	fpDurchschnittDauer DECIMAL(18,6) DEFAULT 0,
+	fpDurchschnittDauerWE DECIMAL(18,6) DEFAULT 0,
+	eFertigungskonzept INT DEFAULT 0,
+	PRIMARY KEY (ARBEITSGANGID)
+);
+
+CREATE TABLE IF NOT EXISTS arbeitsgangbericht (
+	PPSBerichtID INT DEFAULT 0,
+	ArbeitsgangID INT DEFAULT 0,
+	KostenstelleID INT DEFAULT 0,
+	dateVon DATETIME,
+	dateBis DATETIME,
+	eignorefix INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS arbeitsgangberichttabelle (
+	PPSBerichtID INT DEFAULT 0,
+	LaufendeNummer INT DEFAULT 0,
+	Formatierung INT DEFAULT 0,
+	aSpalte1 VARCHAR(255) DEFAULT '',
+	aSpalte2 VARCHAR(255) DEFAULT '',
+	aSpalte3 VARCHAR(255) DEFAULT '',
+	aSpalte4 VARCHAR(255) DEFAULT '',
+	Wert DECIMAL(18,6) DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS arbeitsgangdokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DokumentenID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS arbeitsganghistory (
+	HISTORYID INT NOT NULL AUTO_INCREMENT,
+	ARBEITSGANGID INT DEFAULT 0,
+	USERID INT DEFAULT 0,
+	AMESSAGE VARCHAR(255) DEFAULT '',
+	TIMESTAMP DATETIME,
+	PRIMARY KEY (HISTORYID)
+);
+
+CREATE TABLE IF NOT EXISTS arbeitsgangstatus (
+	ArbeitsgangstatusID INT NOT NULL AUTO_INCREMENT,
+	PositionID INT DEFAULT 0,
+	MaschinenID INT DEFAULT 0,
+	ARBEITSKRAFTID INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	dateEintrag DATETIME,
+	Positionen INT DEFAULT 0,
+	PositionenWE DECIMAL(18,6) DEFAULT 0,
+	Sollmenge DECIMAL(18,6) DEFAULT 0,
+	SollmengeWE DECIMAL(18,6) DEFAULT 0,
+	Istmenge DECIMAL(18,6) DEFAULT 0,
+	IstmengeWE DECIMAL(18,6) DEFAULT 0,
+	Ausschuss DECIMAL(18,6) DEFAULT 0,
+	AusschussWE DECIMAL(18,6) DEFAULT 0,
+	Mehrarbeit DECIMAL(18,6) DEFAULT 0,
+	MehrarbeitWE DECIMAL(18,6) DEFAULT 0,
+	Nacharbeit DECIMAL(18,6) DEFAULT 0,
+	NacharbeitWE DECIMAL(18,6) DEFAULT 0,
+	PoolSize INT DEFAULT 0,
+	bBDEEingabe TINYINT(1) DEFAULT 0,
+	AusschussgrundID INT DEFAULT 0,
+	PRIMARY KEY (ArbeitsgangstatusID)
+);
+
+CREATE TABLE IF NOT EXISTS arbeitshistorie (
+	HistorieID INT NOT NULL AUTO_INCREMENT,
+	dateAustritt DATETIME,
+	dateEintritt DATETIME,
+	PersID INT DEFAULT 0,
+	LeihArbID INT DEFAULT 0,
+	eArt INT DEFAULT 0,
+	PRIMARY KEY (HistorieID)
+);
+
+CREATE TABLE IF NOT EXISTS arbeitskraft (
+	ARBEITSKRAFTID INT NOT NULL AUTO_INCREMENT,
+	PersID INT DEFAULT 0,
+	LeiharbeiterID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	UNTERTYPID INT DEFAULT 0,
+	TEAMID INT DEFAULT 0,
+	EINSATZORTID INT DEFAULT 0,
+	DETAILID INT DEFAULT 0,
+	RessourcenHeaderID INT DEFAULT 0,
+	ABEMERKUNG VARCHAR(255) DEFAULT '',
+	ABEMERKUNGHISTORY VARCHAR(255) DEFAULT '',
+	FPVKFAKTOR DECIMAL(18,6) DEFAULT 0,
+	FPLOHNKOSTEN DECIMAL(18,6) DEFAULT 0,
+	FPVKPREIS DECIMAL(18,6) DEFAULT 0,
+	KOSTENTRAEGERID INT DEFAULT 0,
+	KOSTENSTELLEID INT DEFAULT 0,
+	EinheitLohnID INT DEFAULT 0,
+	bLeitstand TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (ARBEITSKRAFTID)
+);
+
+CREATE TABLE IF NOT EXISTS arbeitskraftgruppe (
+	ARBEITSKRAFTGRUPPENID INT NOT NULL AUTO_INCREMENT,
+	RessourcenHeaderID INT DEFAULT 0,
+	FPPRODUKTIVITAT DECIMAL(18,6) DEFAULT 0,
+	FPSOLLOUTPUT DECIMAL(18,6) DEFAULT 0,
+	FPISTOUTPUT DECIMAL(18,6) DEFAULT 0,
+	ORGANISATIONSEBENEID INT DEFAULT 0,
+	ABEMERKUNG VARCHAR(255) DEFAULT '',
+	ABEMERKUNGHISTORY VARCHAR(255) DEFAULT '',
+	eStatus INT DEFAULT 0,
+	PRIMARY KEY (ARBEITSKRAFTGRUPPENID)
+);
+
+CREATE TABLE IF NOT EXISTS arbeitsplaetze (
+	ArbeitsplatzID INT NOT NULL AUTO_INCREMENT,
+	Nummer INT DEFAULT 0,
+	aMatchCode VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	BereicheID INT DEFAULT 0,
+	aRaum VARCHAR(255) DEFAULT '',
+	eStatus INT DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	bMehrfachBelegbar TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (ArbeitsplatzID)
+);
+
+CREATE TABLE IF NOT EXISTS arbeitszeitkonto (
+	ArbeitszeitkontoID INT NOT NULL,
+	PersID INT DEFAULT 0,
+	LeiharbID INT DEFAULT 0,
+	fpUeberstundenVortrag DECIMAL(18,6) DEFAULT 0,
+	fpSollstundenMonat DECIMAL(18,6) DEFAULT 0,
+	fpIststundenMonat DECIMAL(18,6) DEFAULT 0,
+	fpFehlstundenMonat DECIMAL(18,6) DEFAULT 0,
+	fpStundendifferenz DECIMAL(18,6) DEFAULT 0,
+	Jahr INT DEFAULT 0,
+	Monat VARCHAR(255) DEFAULT '',
+	bJahresabschluss TINYINT(1) DEFAULT 0,
+	Druckversion INT DEFAULT 0,
+	PRIMARY KEY (ArbeitszeitkontoID)
+);
+
+CREATE TABLE IF NOT EXISTS artikeldokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS artikelhistoryzuordnung (
+	HistoryID INT NOT NULL,
+	ArtikelID INT NOT NULL,
+	PRIMARY KEY (HistoryID, ArtikelID)
+);
+
+CREATE TABLE IF NOT EXISTS artikelkategorienzuordnung (
+	KategorienID INT NOT NULL,
+	BasisArtikelID INT DEFAULT 0,
+	bStruktur TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (KategorienID)
+);
+
+CREATE TABLE IF NOT EXISTS artikeloption (
+	ArtikelOptionID INT NOT NULL AUTO_INCREMENT,
+	BasisartikelID INT DEFAULT 0,
+	OptionenID INT DEFAULT 0,
+	Position INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ArtikelOptionID)
+);
+
+CREATE TABLE IF NOT EXISTS artikeloptionswerte (
+	ArtikelOptionsWerteID INT NOT NULL AUTO_INCREMENT,
+	WerteID INT DEFAULT 0,
+	ArtikelOptionID INT DEFAULT 0,
+	fpEK DECIMAL(18,6) DEFAULT 0,
+	fpPL1 DECIMAL(18,6) DEFAULT 0,
+	fpPL2 DECIMAL(18,6) DEFAULT 0,
+	fpPL3 DECIMAL(18,6) DEFAULT 0,
+	fpPL4 DECIMAL(18,6) DEFAULT 0,
+	FPPL5 DECIMAL(18,6) DEFAULT 0,
+	fpPL6 DECIMAL(18,6) DEFAULT 0,
+	AufschlagInProzent TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (ArtikelOptionsWerteID)
+);
+
+CREATE TABLE IF NOT EXISTS aufgaben (
+	AufgabenID INT NOT NULL AUTO_INCREMENT,
+	HauptAufgabenID INT DEFAULT 0,
+	ProjektID INT DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	AuftraggeberID INT DEFAULT 0,
+	AufgabenNummer INT DEFAULT 0,
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	ePrioritaet INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	Fortschritt INT DEFAULT 0,
+	fpStundenSoll DECIMAL(18,6) DEFAULT 0,
+	Versionhash BIGINT DEFAULT 0,
+	dateStart DATETIME,
+	dateAbschluss DATETIME,
+	KategorienID INT DEFAULT 0,
+	dateBestaetigt DATETIME,
+	dateStartGewuenscht DATETIME,
+	dateAbschlussGewuenscht DATETIME,
+	dateStartFruehester DATETIME,
+	dateAbschlussFruehester DATETIME,
+	dateStartSpaetester DATETIME,
+	dateAbschlussSpaetester DATETIME,
+	dateAngelegtAm DATETIME,
+	dateAufgabeErteiltVon DATETIME,
+	PRIMARY KEY (AufgabenID)
+);
+
+CREATE TABLE IF NOT EXISTS aufgabenanhang (
+	AufgabenAnhangID INT NOT NULL AUTO_INCREMENT,
+	AufgabeID INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	ObjektID INT DEFAULT 0,
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	eStatus INT DEFAULT 0,
+	PRIMARY KEY (AufgabenAnhangID)
+);
+
+CREATE TABLE IF NOT EXISTS aufgabenhistoryzuordnung (
+	HistoryID INT NOT NULL,
+	AufgabenID INT NOT NULL,
+	PRIMARY KEY (HistoryID, AufgabenID)
+);
+
+CREATE TABLE IF NOT EXISTS ausleihe (
+	AusleiheID INT NOT NULL,
+	AusstattungsID INT DEFAULT 0,
+	PersID INT DEFAULT 0,
+	LeihArbID INT DEFAULT 0,
+	aNachname VARCHAR(255) DEFAULT '',
+	aVorname VARCHAR(255) DEFAULT '',
+	dateAusleihe DATETIME,
+	dateRueckgabe DATETIME,
+	dateRueckgabefrist DATETIME,
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	fpGesamtmenge DECIMAL(18,6) DEFAULT 0,
+	fpAusgebucht DECIMAL(18,6) DEFAULT 0,
+	fpRestmenge DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (AusleiheID)
+);
+
+CREATE TABLE IF NOT EXISTS ausschussgrund (
+	AusschussgrundID INT NOT NULL AUTO_INCREMENT,
+	aCode VARCHAR(255) DEFAULT '',
+	aBez VARCHAR(255) DEFAULT '',
+	spAGTexteID INT DEFAULT 0,
+	TexteID INT DEFAULT 0,
+	aText VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (AusschussgrundID)
+);
+
+CREATE TABLE IF NOT EXISTS ausstattung (
+	AusstattungID INT NOT NULL,
+	aInventarnummer VARCHAR(255) DEFAULT '',
+	aSeriennummer VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	fpGesamtmenge DECIMAL(18,6) DEFAULT 0,
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	dateKauf DATETIME,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (AusstattungID)
+);
+
+CREATE TABLE IF NOT EXISTS austrittsgrund (
+	AusGrundID INT NOT NULL AUTO_INCREMENT,
+	aAustrittsgrund VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (AusGrundID)
+);
+
+CREATE TABLE IF NOT EXISTS auswertungeinrichtung (
+	AuswertungEinrichtungID INT NOT NULL AUTO_INCREMENT,
+	bDruckdatum TINYINT(1) DEFAULT 0,
+	bDruckzeit TINYINT(1) DEFAULT 0,
+	bNullUnterdruecken TINYINT(1) DEFAULT 0,
+	bFortlaufendeNummern TINYINT(1) DEFAULT 0,
+	eAuswertungsArt INT DEFAULT 0,
+	eAuswertungsBereich INT DEFAULT 0,
+	bSummenSaldenListe TINYINT(1) DEFAULT 0,
+	bOPListe TINYINT(1) DEFAULT 0,
+	bBWA TINYINT(1) DEFAULT 0,
+	bDeckblatt TINYINT(1) DEFAULT 0,
+	bSchlussbemerkung TINYINT(1) DEFAULT 0,
+	bUStVA TINYINT(1) DEFAULT 0,
+	bPersonenkonten TINYINT(1) DEFAULT 0,
+	bKontennachweis TINYINT(1) DEFAULT 0,
+	bBilanz TINYINT(1) DEFAULT 0,
+	bGuV TINYINT(1) DEFAULT 0,
+	bKstKtr TINYINT(1) DEFAULT 0,
+	bKumuliert TINYINT(1) DEFAULT 0,
+	bNullKonten TINYINT(1) DEFAULT 0,
+	bSeiteJeKonto TINYINT(1) DEFAULT 0,
+	bSortiertBelegdatumK TINYINT(1) DEFAULT 0,
+	bSortiertKontenNrK TINYINT(1) DEFAULT 0,
+	bSortiertKontenBezK TINYINT(1) DEFAULT 0,
+	bSeiteJeFirma TINYINT(1) DEFAULT 0,
+	bSortiertBelegdatumOP TINYINT(1) DEFAULT 0,
+	bSortiertKontenNrOP TINYINT(1) DEFAULT 0,
+	bSortiertKontenBezOP TINYINT(1) DEFAULT 0,
+	bBuchungsjournal TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (AuswertungEinrichtungID)
+);
+
+CREATE TABLE IF NOT EXISTS awbereiche (
+	BereichID INT NOT NULL AUTO_INCREMENT,
+	aName VARCHAR(255) DEFAULT '',
+	ModulID INT DEFAULT 0,
+	aEinstiegspunkt VARCHAR(255) DEFAULT '',
+	bIsExport TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (BereichID)
+);
+
+CREATE TABLE IF NOT EXISTS awmodule (
+	ModulID INT NOT NULL AUTO_INCREMENT,
+	aModulName VARCHAR(255) DEFAULT '',
+	aDll VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ModulID)
+);
+
+CREATE TABLE IF NOT EXISTS backgroundpict (
+	BildID INT NOT NULL AUTO_INCREMENT,
+	blobBild LONGBLOB,
+	aName VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BildID)
+);
+
+CREATE TABLE IF NOT EXISTS bank (
+	BankID INT NOT NULL AUTO_INCREMENT,
+	aSWIFT VARCHAR(255) DEFAULT '',
+	aBankname VARCHAR(255) DEFAULT '',
+	aBLZ VARCHAR(255) DEFAULT '',
+	AnschriftID INT DEFAULT 0,
+	aVorwahl VARCHAR(255) DEFAULT '',
+	aTelefon VARCHAR(255) DEFAULT '',
+	aFax VARCHAR(255) DEFAULT '',
+	aEMail VARCHAR(255) DEFAULT '',
+	aWeb VARCHAR(255) DEFAULT '',
+	aNotizen VARCHAR(255) DEFAULT '',
+	aAnsprechpartner VARCHAR(255) DEFAULT '',
+	BBID INT DEFAULT 0,
+	BBFlag INT DEFAULT 0,
+	Status INT DEFAULT 0,
+	YearQrt VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	aNeueBLZ VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BankID)
+);
+
+CREATE TABLE IF NOT EXISTS bank_aktualisierung (
+	PIdx INT NOT NULL AUTO_INCREMENT,
+	YearQrt VARCHAR(255) DEFAULT '',
+	dateAktualisierung DATETIME,
+	PRIMARY KEY (PIdx)
+);
+
+CREATE TABLE IF NOT EXISTS bank_update (
+	BankUpdID INT NOT NULL AUTO_INCREMENT,
+	aBLZ VARCHAR(255) DEFAULT '',
+	aBankname VARCHAR(255) DEFAULT '',
+	aPLZ VARCHAR(255) DEFAULT '',
+	aOrt VARCHAR(255) DEFAULT '',
+	aSWIFT VARCHAR(255) DEFAULT '',
+	aNeueBLZ VARCHAR(255) DEFAULT '',
+	BBID INT DEFAULT 0,
+	BBFlag INT DEFAULT 0,
+	Status INT DEFAULT 0,
+	YearQrt VARCHAR(255) DEFAULT '',
+	aSPARE VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BankUpdID)
+);
+
+CREATE TABLE IF NOT EXISTS bankverbindung (
+	BankVerbindungID INT NOT NULL AUTO_INCREMENT,
+	BankID INT DEFAULT 0,
+	BankVerbindungenID INT DEFAULT 0,
+	aKontonummer VARCHAR(255) DEFAULT '',
+	bStandard TINYINT(1) DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	aIBAN VARCHAR(255) DEFAULT '',
+	aSWIFT VARCHAR(255) DEFAULT '',
+	blobIBAN LONGBLOB,
+	bIBANgeprueft TINYINT(1) DEFAULT 0,
+	bIBANverifiziertOP TINYINT(1) DEFAULT 0,
+	eKontotyp INT DEFAULT 0,
+	PRIMARY KEY (BankVerbindungID)
+);
+
+CREATE TABLE IF NOT EXISTS bankverbindungen (
+	BankVerbindungenID INT NOT NULL AUTO_INCREMENT,
+	PRIMARY KEY (BankVerbindungenID)
+);
+
+CREATE TABLE IF NOT EXISTS barcode (
+	BarcodeID INT NOT NULL AUTO_INCREMENT,
+	BasisartikelID INT DEFAULT 0,
+	KundenID INT DEFAULT 0,
+	Code_Unique VARCHAR(255) DEFAULT '',
+	Code VARCHAR(255) DEFAULT '',
+	eTyp INT DEFAULT 0,
+	Flags INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	HerstellerID INT DEFAULT 0,
+	bMandant TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (BarcodeID)
+);
+
+CREATE TABLE IF NOT EXISTS basisartikel (
+	BasisArtikelID INT NOT NULL AUTO_INCREMENT,
+	DefaultLieferantID INT DEFAULT 0,
+	DefaultHerstellerID INT DEFAULT 0,
+	StSchlVkID INT DEFAULT 0,
+	StSchlEkID INT DEFAULT 0,
+	kostenkontoID INT DEFAULT 0,
+	erloeskontoID INT DEFAULT 0,
+	kostenstelleID INT DEFAULT 0,
+	kostentraegerID INT DEFAULT 0,
+	kurzBeschrID INT DEFAULT 0,
+	langbeschrID INT DEFAULT 0,
+	aMatchCode VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	dateVersionVon DATETIME,
+	fpVKMenge DECIMAL(18,6) DEFAULT 0,
+	fpFaktorVKzuPPS DECIMAL(18,6) DEFAULT 0,
+	bFaktorPPSzuVK TINYINT(1) DEFAULT 0,
+	PPSEinheitID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	eSerienNrVerw INT DEFAULT 0,
+	eChargenNrVerw INT DEFAULT 0,
+	eZeichnungsNrVerw INT DEFAULT 0,
+	eEKPSchema INT DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	bLoeschsperre TINYINT(1) DEFAULT 0,
+	bAendersperre TINYINT(1) DEFAULT 0,
+	bLoeschmarke TINYINT(1) DEFAULT 0,
+	bNegativbestandWarnung TINYINT(1) DEFAULT 0,
+	bNegativbestandZulassen TINYINT(1) DEFAULT 0,
+	bVerfuegtbestandueberschreitenZulassen TINYINT(1) DEFAULT 0,
+	bBestandfuehrung TINYINT(1) DEFAULT 0,
+	bMLFuehrung TINYINT(1) DEFAULT 0,
+	bLagerplatzfuehrung TINYINT(1) DEFAULT 0,
+	eBruttoNetto INT DEFAULT 0,
+	dateAngelegt DATETIME,
+	dateGeaendert DATETIME,
+	dateLtzEinkauf DATETIME,
+	dateLtzVerkauf DATETIME,
+	bArtikelsperreEK TINYINT(1) DEFAULT 0,
+	bArtikelsperreVK TINYINT(1) DEFAULT 0,
+	bProvision TINYINT(1) DEFAULT 0,
+	bPositionsrabatt TINYINT(1) DEFAULT 0,
+	bSkonto TINYINT(1) DEFAULT 0,
+	bBoni TINYINT(1) DEFAULT 0,
+	aFakturahinweis VARCHAR(255) DEFAULT '',
+	GarantieEK INT DEFAULT 0,
+	GarantieVK INT DEFAULT 0,
+	IntraLandID INT DEFAULT 0,
+	IntraRegionID INT DEFAULT 0,
+	aWarenNr VARCHAR(255) DEFAULT '',
+	eArtikelTyp INT DEFAULT 0,
+	aBauform VARCHAR(255) DEFAULT '',
+	aLetztesKalkulationsschema VARCHAR(255) DEFAULT '',
+	aLetztesKalkulationsschemaHerstellkosten VARCHAR(255) DEFAULT '',
+	aLetztesKalkulationsschemaEinkaufsstaffeln VARCHAR(255) DEFAULT '',
+	bKalksperre TINYINT(1) DEFAULT 0,
+	deziLohnminuten DECIMAL(18,6) DEFAULT 0,
+	bWebshop TINYINT(1) DEFAULT 0,
+	aInfofeld VARCHAR(255) DEFAULT '',
+	bLebenslauf TINYINT(1) DEFAULT 0,
+	bVerkaufKonsignation TINYINT(1) DEFAULT 0,
+	bEinkaufKonsignation TINYINT(1) DEFAULT 0,
+	QStGewinnJurPersID INT DEFAULT 0,
+	QStGewinnNatPersID INT DEFAULT 0,
+	SammelkontoEK VARCHAR(255) DEFAULT '',
+	SammelkontoVK VARCHAR(255) DEFAULT '',
+	EKFaktorID INT DEFAULT 0,
+	VkEinheitID INT DEFAULT 0,
+	eEkEinheitModus INT DEFAULT 0,
+	eVkEinheitModus INT DEFAULT 0,
+	fpBestand DECIMAL(18,6) DEFAULT 0,
+	fpBestellt DECIMAL(18,6) DEFAULT 0,
+	fpVerfuegt DECIMAL(18,6) DEFAULT 0,
+	bROHS TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (BasisArtikelID)
+);
+
+CREATE TABLE IF NOT EXISTS basisartikel_bilder (
+	BasisArtikelBildID INT NOT NULL AUTO_INCREMENT,
+	BasisArtikelID INT DEFAULT 0,
+	BLOBBILD LONGBLOB,
+	PRIMARY KEY (BasisArtikelBildID)
+);
+
+CREATE TABLE IF NOT EXISTS bedarfsliste (
+	BedarfslisteID INT NOT NULL,
+	VariantenID INT DEFAULT 0,
+	LieferantenArtikelstammID INT DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	KundenID INT DEFAULT 0,
+	dateLieferfrist DATETIME,
+	aBez1 VARCHAR(255) DEFAULT '',
+	aBez2 VARCHAR(255) DEFAULT '',
+	aEinheit VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpRabatt DECIMAL(18,6) DEFAULT 0,
+	bPreisanfrageErstellt TINYINT(1) DEFAULT 0,
+	fremdleistungfapid INT DEFAULT 0,
+	LagerbereichID INT DEFAULT 0,
+	PRIMARY KEY (BedarfslisteID)
+);
+
+CREATE TABLE IF NOT EXISTS beistellpositionszuo (
+	BestellungArtikelPositionID INT NOT NULL,
+	EinkaufArtikelPositionID INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (BestellungArtikelPositionID)
+);
+
+CREATE TABLE IF NOT EXISTS belegdruckeinstellungen (
+	DruckAnsichtsOptionenID INT NOT NULL AUTO_INCREMENT,
+	BelegTyp INT DEFAULT 0,
+	DruckParameter INT DEFAULT 0,
+	Belegfuss VARCHAR(255) DEFAULT '',
+	ArtikelDruckAnsicht INT DEFAULT 0,
+	ArtikelDruckAnsichtVorbeleg INT DEFAULT 0,
+	Belegdruckbezeichnung VARCHAR(255) DEFAULT '',
+	aAbsenderName VARCHAR(255) DEFAULT '',
+	aAbsenderEMail VARCHAR(255) DEFAULT '',
+	BelegfussTextID INT DEFAULT 0,
+	PRIMARY KEY (DruckAnsichtsOptionenID)
+);
+
+CREATE TABLE IF NOT EXISTS belegfeauftragzuordnung (
+	BelegFEAUZuoID INT NOT NULL AUTO_INCREMENT,
+	BelegID INT DEFAULT 0,
+	FeAUID INT DEFAULT 0,
+	KundenID INT DEFAULT 0,
+	aBelegNr VARCHAR(255) DEFAULT '',
+	aKundenBez VARCHAR(255) DEFAULT '',
+	aKundenNr VARCHAR(255) DEFAULT '',
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpMengeWE DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (BelegFEAUZuoID)
+);
+
+CREATE TABLE IF NOT EXISTS beleghistoryzuordnung (
+	HistoryID INT NOT NULL,
+	BelegID INT NOT NULL,
+	PRIMARY KEY (HistoryID, BelegID)
+);
+
+CREATE TABLE IF NOT EXISTS belegnummern_pool (
+	Belegnummer BIGINT NOT NULL,
+	Belegtyp INT DEFAULT 0,
+	DateAusgang DATETIME,
+	PRIMARY KEY (Belegnummer)
+);
+
+CREATE TABLE IF NOT EXISTS benutzerdefiniertenorm_dateiname (
+	DateinameID INT NOT NULL AUTO_INCREMENT,
+	aDateiname VARCHAR(255) DEFAULT '',
+	aTrennzeichen VARCHAR(255) DEFAULT '',
+	bPreisformat TINYINT(1) DEFAULT 0,
+	bRabattformat TINYINT(1) DEFAULT 0,
+	bSatztypen TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (DateinameID)
+);
+
+CREATE TABLE IF NOT EXISTS benutzerdefiniertenorm_saetze (
+	SatzID INT NOT NULL AUTO_INCREMENT,
+	bVorkommen TINYINT(1) DEFAULT 0,
+	aSatz VARCHAR(255) DEFAULT '',
+	DateinameID INT DEFAULT 0,
+	PRIMARY KEY (SatzID)
+);
+
+CREATE TABLE IF NOT EXISTS benutzerdefiniertenorm_satztypen (
+	SatztypID INT NOT NULL AUTO_INCREMENT,
+	aSatztyp VARCHAR(255) DEFAULT '',
+	aInformation VARCHAR(255) DEFAULT '',
+	DateinameID INT DEFAULT 0,
+	PRIMARY KEY (SatztypID)
+);
+
+CREATE TABLE IF NOT EXISTS benutzerdefiniertenorm_verweise (
+	VerweisID INT NOT NULL AUTO_INCREMENT,
+	aVerweisAuf VARCHAR(255) DEFAULT '',
+	DateinameID INT DEFAULT 0,
+	PRIMARY KEY (VerweisID)
+);
+
+CREATE TABLE IF NOT EXISTS benutzergruppen (
+	GruppenID INT NOT NULL AUTO_INCREMENT,
+	aName VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	blobRollenRechte LONGBLOB,
+	PRIMARY KEY (GruppenID)
+);
+
+CREATE TABLE IF NOT EXISTS benutzergruppenref (
+	RootID INT NOT NULL,
+	NodeID INT DEFAULT 0,
+	blobRef LONGBLOB,
+	PRIMARY KEY (RootID)
+);
+
+CREATE TABLE IF NOT EXISTS benutzerreport (
+	BenutzerReportID INT NOT NULL AUTO_INCREMENT,
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	FormularID INT DEFAULT 0,
+	ModulID INT DEFAULT 0,
+	versionhash BIGINT DEFAULT 0,
+	UserID INT DEFAULT 0,
+	eZugriffsflag INT DEFAULT 0,
+	aBezeichnungSpracheID VARCHAR(255) DEFAULT '',
+	aBemerkungenSpracheID VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BenutzerReportID)
+);
+
+CREATE TABLE IF NOT EXISTS bereiche (
+	BereicheID INT NOT NULL AUTO_INCREMENT,
+	WerkbereichID INT DEFAULT 0,
+	typID INT DEFAULT 0,
+	aBez VARCHAR(255) DEFAULT '',
+	aBemerkung VARCHAR(255) DEFAULT '',
+	lft INT DEFAULT 0,
+	rgt INT DEFAULT 0,
+	root INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	LeiterID INT DEFAULT 0,
+	bDefault TINYINT(1) DEFAULT 0,
+	AnschriftID INT DEFAULT 0,
+	WaehrungID INT DEFAULT 0,
+	fpEnergietarif DECIMAL(18,6) DEFAULT 0,
+	eNiederlassungstyp INT DEFAULT 0,
+	bEigeneAnschrift TINYINT(1) DEFAULT 0,
+	aEmail VARCHAR(255) DEFAULT '',
+	aWeb VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BereicheID)
+);
+
+CREATE TABLE IF NOT EXISTS bereichetyp (
+	BereicheTypID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BereicheTypID)
+);
+
+CREATE TABLE IF NOT EXISTS bestellungartikelobjekt (
+	BestellungArtikelObjektID INT NOT NULL AUTO_INCREMENT,
+	BestellungArtikelPositionenID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	HerstellerID INT DEFAULT 0,
+	aSerial VARCHAR(255) DEFAULT '',
+	aCharge VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	dateHerstellung DATETIME,
+	dateVerfall DATETIME,
+	dateEinkauf DATETIME,
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	EKFaktorID INT DEFAULT 0,
+	EtikettenProCharge INT DEFAULT 0,
+	bRetoureObjekt TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (BestellungArtikelObjektID)
+);
+
+CREATE TABLE IF NOT EXISTS bestellungartikelpositionen (
+	BestellungArtikelPositionenID INT NOT NULL AUTO_INCREMENT,
+	BestellungID INT DEFAULT 0,
+	LieferanschriftID INT DEFAULT 0,
+	steuerschluesselID INT DEFAULT 0,
+	kostenkontoID INT DEFAULT 0,
+	kostenstelleID INT DEFAULT 0,
+	kostentraegerID INT DEFAULT 0,
+	ProjektID INT DEFAULT 0,
+	VertreterID1 INT DEFAULT 0,
+	VertreterID2 INT DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	ArtikelID INT DEFAULT 0,
+	StuecklisteID INT DEFAULT 0,
+	LieferantenArtikelstammID INT DEFAULT 0,
+	KundenArtikelStammID INT DEFAULT 0,
+	aArtikelNummer VARCHAR(255) DEFAULT '',
+	aArtikelNummer2 VARCHAR(255) DEFAULT '',
+	aArtikelbezeichnungSprache VARCHAR(255) DEFAULT '',
+	aArtikelbezeichnung2Sprache VARCHAR(255) DEFAULT '',
+	aKundenartikelnummer VARCHAR(255) DEFAULT '',
+	aBez1 VARCHAR(255) DEFAULT '',
+	aBez2 VARCHAR(255) DEFAULT '',
+	aNotizen VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	fpEinzelPreis DECIMAL(18,6) DEFAULT 0,
+	fpGesamtPreis DECIMAL(18,6) DEFAULT 0,
+	fpRohertrag DECIMAL(18,6) DEFAULT 0,
+	fpRabatt DECIMAL(18,6) DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpAbgerufeneMenge DECIMAL(18,6) DEFAULT 0,
+	fpInRechnung DECIMAL(18,6) DEFAULT 0,
+	fpRetoureMenge DECIMAL(18,6) DEFAULT 0,
+	fpAbschlagMenge DECIMAL(18,6) DEFAULT 0,
+	ProzentFuerVertreter2 INT DEFAULT 0,
+	BelegPosition INT DEFAULT 0,
+	dateLieferfrist DATETIME,
+	dateFaellig2 DATETIME,
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	ePositionsTyp INT DEFAULT 0,
+	eSerienNrVerw INT DEFAULT 0,
+	eChargenNrVerw INT DEFAULT 0,
+	Lieferfertig DECIMAL(18,6) DEFAULT 0,
+	LieferfertigIndirekt DECIMAL(18,6) DEFAULT 0,
+	aFlNotiz VARCHAR(255) DEFAULT '',
+	aKurzText VARCHAR(255) DEFAULT '',
+	aLangText VARCHAR(255) DEFAULT '',
+	xTeilsumme INT DEFAULT 0,
+	xArtikelDruckAnsicht INT DEFAULT 0,
+	xStuecklistenImportType INT DEFAULT 0,
+	xStuecklistenImportObjekte INT DEFAULT 0,
+	bLagerbebucht TINYINT(1) DEFAULT 0,
+	LagerbelegeErzeugen INT DEFAULT 0,
+	bBestandsfuehrung TINYINT(1) DEFAULT 0,
+	bPositionReservieren TINYINT(1) DEFAULT 0,
+	bSkonto TINYINT(1) DEFAULT 0,
+	bProvision TINYINT(1) DEFAULT 0,
+	bDirektlieferung TINYINT(1) DEFAULT 0,
+	VorgaengerArtikelPositionenID INT DEFAULT 0,
+	ZugeordneterGeschaeftspartnerID INT DEFAULT 0,
+	aBelegPositionsNummer VARCHAR(255) DEFAULT '',
+	aBelegPositionsNummerAlternativ VARCHAR(255) DEFAULT '',
+	aKundenpositionsnummer VARCHAR(255) DEFAULT '',
+	aLieferantennummer VARCHAR(255) DEFAULT '',
+	eAlternativPosition INT DEFAULT 0,
+	dateBestLieferfrist DATETIME,
+	AusgangslagerplatzID INT DEFAULT 0,
+	fpAufmass DECIMAL(18,6) DEFAULT 0,
+	FolgeVerarbeitungsParentID INT DEFAULT 0,
+	VorgaengerFolgeVerarbeitungsID INT DEFAULT 0,
+	eFolgeverarbeitungsTyp INT DEFAULT 0,
+	bVerkaufKonsignation TINYINT(1) DEFAULT 0,
+	bEinkaufKonsignation TINYINT(1) DEFAULT 0,
+	eVkEinheitImEk INT DEFAULT 0,
+	bfix TINYINT(1) DEFAULT 0,
+	bRetourePos TINYINT(1) DEFAULT 0,
+	QStGwStID INT DEFAULT 0,
+	QStMwStID INT DEFAULT 0,
+	QStGewinnStID INT DEFAULT 0,
+	OrtID INT DEFAULT 0,
+	fpEinzelGewicht DECIMAL(18,6) DEFAULT 0,
+	fpEinzelGewichtWE DECIMAL(18,6) DEFAULT 0,
+	SammelkontoEK VARCHAR(255) DEFAULT '',
+	SammelkontoVK VARCHAR(255) DEFAULT '',
+	EKFaktorID INT DEFAULT 0,
+	eEinheitModus INT DEFAULT 0,
+	bEinkauf TINYINT(1) DEFAULT 0,
+	VerknuepfteBestellungArtikelPositionID INT DEFAULT 0,
+	PRIMARY KEY (BestellungArtikelPositionenID)
+);
+
+CREATE TABLE IF NOT EXISTS bestellunggebindeobjekt (
+	BestellungGebindeObjektID INT NOT NULL,
+	BestellungGebindePositionenID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	HerstellerID INT DEFAULT 0,
+	aSerial VARCHAR(255) DEFAULT '',
+	aCharge VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	dateHerstellung DATETIME,
+	dateVerfall DATETIME,
+	dateEinkauf DATETIME,
+	fpEkp DECIMAL(18,6) DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	EKFaktorID INT DEFAULT 0,
+	EtikettenProCharge INT DEFAULT 0,
+	bRetoureObjekt TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (BestellungGebindeObjektID)
+);
+
+CREATE TABLE IF NOT EXISTS bestellunglieferanschriften (
+	BestellungLieferanschriftenID INT NOT NULL AUTO_INCREMENT,
+	BelegID INT DEFAULT 0,
+	anschriftID INT DEFAULT 0,
+	TransportartID INT DEFAULT 0,
+	aTransportversicherung VARCHAR(255) DEFAULT '',
+	LieferbedingungID INT DEFAULT 0,
+	KundenID INT DEFAULT 0,
+	AnsprechpartnerID INT DEFAULT 0,
+	dateLieferfrist DATETIME,
+	aBez VARCHAR(255) DEFAULT '',
+	aBez2 VARCHAR(255) DEFAULT '',
+	aBez3 VARCHAR(255) DEFAULT '',
+	aAnsprechpartner VARCHAR(255) DEFAULT '',
+	aTelefon VARCHAR(255) DEFAULT '',
+	aVersandinfo VARCHAR(255) DEFAULT '',
+	aPaketnummer VARCHAR(255) DEFAULT '',
+	aVDAcode VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BestellungLieferanschriftenID)
+);
+
+CREATE TABLE IF NOT EXISTS bestellungtextpositionen (
+	BestellungTextPositionenID INT NOT NULL AUTO_INCREMENT,
+	BestellungID INT DEFAULT 0,
+	QuellBelegID INT DEFAULT 0,
+	BelegPosition INT DEFAULT 0,
+	xDruckAnsicht INT DEFAULT 0,
+	eFormatPositionsTyp INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aText VARCHAR(255) DEFAULT '',
+	TextBausteinID INT DEFAULT 0,
+	eVertragsstatus INT DEFAULT 0,
+	PRIMARY KEY (BestellungTextPositionenID)
+);
+
+CREATE TABLE IF NOT EXISTS betriebskalender (
+	BETRIEBSKALENDARID INT NOT NULL AUTO_INCREMENT,
+	LOHNARTID INT DEFAULT 0,
+	UNTERTYPID INT DEFAULT 0,
+	ABETRIEBSKALENDARNUMMER VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aMatchCode VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATELETZTEAENDERUNG DATETIME,
+	ESTATUS INT DEFAULT 0,
+	1_VON DATETIME,
+	1_BIS DATETIME,
+	2_VON DATETIME,
+	2_BIS DATETIME,
+	3_VON DATETIME,
+	3_BIS DATETIME,
+	4_VON DATETIME,
+	4_BIS DATETIME,
+	5_VON DATETIME,
+	5_BIS DATETIME,
+	6_VON DATETIME,
+	6_BIS DATETIME,
+	7_VON DATETIME,
+	7_BIS DATETIME,
+	1_P_VON1 VARCHAR(255) DEFAULT '',
+	2_P_VON1 VARCHAR(255) DEFAULT '',
+	3_P_VON1 VARCHAR(255) DEFAULT '',
+	4_P_VON1 VARCHAR(255) DEFAULT '',
+	5_P_VON1 VARCHAR(255) DEFAULT '',
+	6_P_VON1 VARCHAR(255) DEFAULT '',
+	7_P_VON1 VARCHAR(255) DEFAULT '',
+	1_P_BIS1 VARCHAR(255) DEFAULT '',
+	2_P_BIS1 VARCHAR(255) DEFAULT '',
+	3_P_BIS1 VARCHAR(255) DEFAULT '',
+	4_P_BIS1 VARCHAR(255) DEFAULT '',
+	5_P_BIS1 VARCHAR(255) DEFAULT '',
+	6_P_BIS1 VARCHAR(255) DEFAULT '',
+	7_P_BIS1 VARCHAR(255) DEFAULT '',
+	1_P_VON2 VARCHAR(255) DEFAULT '',
+	2_P_VON2 VARCHAR(255) DEFAULT '',
+	3_P_VON2 VARCHAR(255) DEFAULT '',
+	4_P_VON2 VARCHAR(255) DEFAULT '',
+	5_P_VON2 VARCHAR(255) DEFAULT '',
+	6_P_VON2 VARCHAR(255) DEFAULT '',
+	7_P_VON2 VARCHAR(255) DEFAULT '',
+	1_P_BIS2 VARCHAR(255) DEFAULT '',
+	2_P_BIS2 VARCHAR(255) DEFAULT '',
+	3_P_BIS2 VARCHAR(255) DEFAULT '',
+	4_P_BIS2 VARCHAR(255) DEFAULT '',
+	5_P_BIS2 VARCHAR(255) DEFAULT '',
+	6_P_BIS2 VARCHAR(255) DEFAULT '',
+	7_P_BIS2 VARCHAR(255) DEFAULT '',
+	1_ARBEITSTAG TINYINT(1) DEFAULT 0,
+	2_ARBEITSTAG TINYINT(1) DEFAULT 0,
+	3_ARBEITSTAG TINYINT(1) DEFAULT 0,
+	4_ARBEITSTAG TINYINT(1) DEFAULT 0,
+	5_ARBEITSTAG TINYINT(1) DEFAULT 0,
+	6_ARBEITSTAG TINYINT(1) DEFAULT 0,
+	7_ARBEITSTAG TINYINT(1) DEFAULT 0,
+	ARBEITFEIERTAG VARCHAR(255) DEFAULT '',
+	Bemerkung VARCHAR(255) DEFAULT '',
+	VERSIONHASH BIGINT DEFAULT 0,
+	PRIMARY KEY (BETRIEBSKALENDARID)
+);
+
+CREATE TABLE IF NOT EXISTS betriebsmittel (
+	BETRIEBSMITTELID INT NOT NULL AUTO_INCREMENT,
+	VariantenID INT DEFAULT 0,
+	TYPID INT DEFAULT 0,
+	RoottypID INT DEFAULT 0,
+	ALTERNATIVEID INT DEFAULT 0,
+	EinheitIDVK INT DEFAULT 0,
+	EINSATZBEREICHID INT DEFAULT 0,
+	ABETRIEBSMITTELNUMMER VARCHAR(255) DEFAULT '',
+	KopieNummer INT DEFAULT 0,
+	ABEZEICHNUNG VARCHAR(255) DEFAULT '',
+	AMATCHCODE VARCHAR(255) DEFAULT '',
+	ABEMERKUNG VARCHAR(255) DEFAULT '',
+	DATEANGELEGTAM DATETIME,
+	DATELETZTEAENDERUNG DATETIME,
+	VERSIONHASH BIGINT DEFAULT 0,
+	ABEMERKUNGHISTORY VARCHAR(255) DEFAULT '',
+	FPFAKTORUMRECHNUNG DECIMAL(18,6) DEFAULT 0,
+	DATEGUELTIGVON DATETIME,
+	DATEGUELTIGBIS DATETIME,
+	BISBAUGRUPPE VARCHAR(255) DEFAULT '',
+	GEWICHTEID INT DEFAULT 0,
+	LAENGEEID INT DEFAULT 0,
+	HOEHEEID INT DEFAULT 0,
+	BREITEEID INT DEFAULT 0,
+	FPGEWICHT DECIMAL(18,6) DEFAULT 0,
+	FPLAENGE DECIMAL(18,6) DEFAULT 0,
+	FPHOEHE DECIMAL(18,6) DEFAULT 0,
+	FPBREITE DECIMAL(18,6) DEFAULT 0,
+	VERSION INT DEFAULT 0,
+	FPKOSTENFIX DECIMAL(18,6) DEFAULT 0,
+	FPKOSTENLAGERUNG DECIMAL(18,6) DEFAULT 0,
+	FPKOSTENNUTZUNG DECIMAL(18,6) DEFAULT 0,
+	FPKOSTENBESCHAFFUNG DECIMAL(18,6) DEFAULT 0,
+	FPVORLAUFBESTELLUNGZEIT DECIMAL(18,6) DEFAULT 0,
+	FPVORLAUFBEREITSTELLUNGZEIT DECIMAL(18,6) DEFAULT 0,
+	FPVORLAUFENTSORGUNGZEIT DECIMAL(18,6) DEFAULT 0,
+	VORLAUFBESTELLUNGZEITEID INT DEFAULT 0,
+	VORLAUFBEREITSTELLUNGZEITEID INT DEFAULT 0,
+	VORLAUFENTSORGUNGZEITEID INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	KostenstelleID INT DEFAULT 0,
+	KostentraegerID INT DEFAULT 0,
+	PRIMARY KEY (BETRIEBSMITTELID)
+);
+
+CREATE TABLE IF NOT EXISTS betriebsmittelzuordnung (
+	ZuordnungID INT NOT NULL AUTO_INCREMENT,
+	MaschinenID INT DEFAULT 0,
+	fpMengeVar DECIMAL(18,6) DEFAULT 0,
+	fpMengeFix DECIMAL(18,6) DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	fpMengeFixWE DECIMAL(18,6) DEFAULT 0,
+	fpMengeVarWE DECIMAL(18,6) DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	PRIMARY KEY (ZuordnungID)
+);
+
+CREATE TABLE IF NOT EXISTS bilanzaufbau (
+	BilanzpositionID INT NOT NULL AUTO_INCREMENT,
+	eSeite INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	Nummer INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	GruppeID0 INT DEFAULT 0,
+	GruppeID1 INT DEFAULT 0,
+	GruppeID2 INT DEFAULT 0,
+	GruppeID3 INT DEFAULT 0,
+	fpWert1 DECIMAL(18,6) DEFAULT 0,
+	fpWert2 DECIMAL(18,6) DEFAULT 0,
+	SKRNummer INT DEFAULT 0,
+	PRIMARY KEY (BilanzpositionID)
+);
+
+CREATE TABLE IF NOT EXISTS bonitaet (
+	BoniID INT NOT NULL AUTO_INCREMENT,
+	ZErfID INT DEFAULT 0,
+	LiefererfahrungID INT DEFAULT 0,
+	dateAnfragedatum DATETIME,
+	MitarbID INT DEFAULT 0,
+	aBoniInfo VARCHAR(255) DEFAULT '',
+	fpKapital DECIMAL(18,6) DEFAULT 0,
+	fpKreditLimit DECIMAL(18,6) DEFAULT 0,
+	fpKreditAuskunft DECIMAL(18,6) DEFAULT 0,
+	aUmsatzJahr VARCHAR(255) DEFAULT '',
+	aBoniIndex VARCHAR(255) DEFAULT '',
+	aHandelsRegNr VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BoniID)
+);
+
+CREATE TABLE IF NOT EXISTS briefdokumente (
+	BriefdokumentID INT NOT NULL AUTO_INCREMENT,
+	dateErstellt DATETIME,
+	dateGeaendert DATETIME,
+	Nummer INT DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	ProjektID INT DEFAULT 0,
+	eRecht INT DEFAULT 0,
+	eAdresstyp INT DEFAULT 0,
+	EmpfaengerID INT DEFAULT 0,
+	AnschriftID INT DEFAULT 0,
+	BrieftypID INT DEFAULT 0,
+	aBetreff VARCHAR(255) DEFAULT '',
+	aUnserZeichen VARCHAR(255) DEFAULT '',
+	aIhrZeichen VARCHAR(255) DEFAULT '',
+	KontaktID INT DEFAULT 0,
+	bKontakte TINYINT(1) DEFAULT 0,
+	PosteintragID INT DEFAULT 0,
+	VorlageID INT DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (BriefdokumentID)
+);
+
+CREATE TABLE IF NOT EXISTS briefdokumenttyp (
+	BriefdokumenttypID INT NOT NULL,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BriefdokumenttypID)
+);
+
+CREATE TABLE IF NOT EXISTS briefe (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS buchung (
+	BuchungID INT NOT NULL AUTO_INCREMENT,
+	EUBuchungID INT DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	UrBelegID INT DEFAULT 0,
+	SteuerschluesselID3 INT DEFAULT 0,
+	SteuerschluesselID2 INT DEFAULT 0,
+	SteuerschluesselID1 INT DEFAULT 0,
+	fpSteuersatz1 DECIMAL(18,6) DEFAULT 0,
+	fpSteuersatz2 DECIMAL(18,6) DEFAULT 0,
+	fpSteuersatz3 DECIMAL(18,6) DEFAULT 0,
+	fpStSchlWert1 DECIMAL(18,6) DEFAULT 0,
+	fpStSchlWert2 DECIMAL(18,6) DEFAULT 0,
+	fpStSchlWert3 DECIMAL(18,6) DEFAULT 0,
+	fpSteuerBetrag1 DECIMAL(18,6) DEFAULT 0,
+	fpSteuerBetrag2 DECIMAL(18,6) DEFAULT 0,
+	fpSteuerBetrag3 DECIMAL(18,6) DEFAULT 0,
+	PeriodeID INT DEFAULT 0,
+	KontoSollID INT DEFAULT 0,
+	KontoSoll INT DEFAULT 0,
+	KontoHabenID INT DEFAULT 0,
+	KontoHaben INT DEFAULT 0,
+	fpBetrag DECIMAL(18,6) DEFAULT 0,
+	dateAktDatum DATETIME,
+	dateBelegDatum DATETIME,
+	aBuchungText VARCHAR(255) DEFAULT '',
+	eHerkunft INT DEFAULT 0,
+	aBelegNr1 VARCHAR(255) DEFAULT '',
+	aUrsprungsBelegNr1 VARCHAR(255) DEFAULT '',
+	aBelegNr2 VARCHAR(255) DEFAULT '',
+	eKontoArtHaben INT DEFAULT 0,
+	eKontoArtSoll INT DEFAULT 0,
+	SitzungID INT DEFAULT 0,
+	eStapelKennzeichen INT DEFAULT 0,
+	bSOLLBesteuerung TINYINT(1) DEFAULT 0,
+	bGedruckt TINYINT(1) DEFAULT 0,
+	bPeriodischVerbuchen TINYINT(1) DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	bDatevAktiv TINYINT(1) DEFAULT 0,
+	bDatevAusgelagert TINYINT(1) DEFAULT 0,
+	Kostenstelle VARCHAR(255) DEFAULT '',
+	Kostentraeger VARCHAR(255) DEFAULT '',
+	DatevSteuerschluessel INT DEFAULT 0,
+	fpSkonto DECIMAL(18,6) DEFAULT 0,
+	WaehrungID INT DEFAULT 0,
+	fpKurs DECIMAL(18,6) DEFAULT 0,
+	KassenbelegID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	fpBetragQStGewinn DECIMAL(18,6) DEFAULT 0,
+	fpBetragQStMwSt DECIMAL(18,6) DEFAULT 0,
+	fpBetragQStGwSt DECIMAL(18,6) DEFAULT 0,
+	SammelkontoEK VARCHAR(255) DEFAULT '',
+	SammelkontoVK VARCHAR(255) DEFAULT '',
+	aFakturaNotizen VARCHAR(255) DEFAULT '',
+	OPBuchungID INT DEFAULT 0,
+	ZahlungID INT DEFAULT 0,
+	PRIMARY KEY (BuchungID)
+);
+
+CREATE TABLE IF NOT EXISTS buchungsnummern_pool (
+	Buchungsnummer INT NOT NULL,
+	Jahr INT DEFAULT 0,
+	PRIMARY KEY (Buchungsnummer)
+);
+
+CREATE TABLE IF NOT EXISTS buchungsperiode (
+	PeriodeID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	Nummer INT DEFAULT 0,
+	Monat VARCHAR(255) DEFAULT '',
+	Jahr INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	eJahresabschluss INT DEFAULT 0,
+	bGesperrt TINYINT(1) DEFAULT 0,
+	dateAbschluss DATETIME,
+	Quartal INT DEFAULT 0,
+	EndeBearbeiterID INT DEFAULT 0,
+	LtzBuchungID INT DEFAULT 0,
+	JahrID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (PeriodeID)
+);
+
+CREATE TABLE IF NOT EXISTS buchungstext (
+	TextID INT NOT NULL AUTO_INCREMENT,
+	aText VARCHAR(255) DEFAULT '',
+	aBemerkung VARCHAR(255) DEFAULT '',
+	bSKR98eingestellt TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (TextID)
+);
+
+CREATE TABLE IF NOT EXISTS buchungsvorgang (
+	BuchungVorgangID INT NOT NULL AUTO_INCREMENT,
+	BuchungID INT DEFAULT 0,
+	KontoID INT DEFAULT 0,
+	Konto INT DEFAULT 0,
+	eKontoArtKonto INT DEFAULT 0,
+	GegenKontoID INT DEFAULT 0,
+	GegenKonto INT DEFAULT 0,
+	eKontoArtGegenKonto INT DEFAULT 0,
+	fpUmsatzSoll DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHaben DECIMAL(18,6) DEFAULT 0,
+	fpSteuerSatz DECIMAL(18,6) DEFAULT 0,
+	KostenstelleID INT DEFAULT 0,
+	KostentraegerID INT DEFAULT 0,
+	aBuchungsText VARCHAR(255) DEFAULT '',
+	SteuerschluesselID INT DEFAULT 0,
+	aBelegNr1 VARCHAR(255) DEFAULT '',
+	aBelegNr2 VARCHAR(255) DEFAULT '',
+	Nummer INT DEFAULT 0,
+	bDatevAusgelagert TINYINT(1) DEFAULT 0,
+	QStGewinnID INT DEFAULT 0,
+	QStMwStID INT DEFAULT 0,
+	QStGwStID INT DEFAULT 0,
+	OrtID INT DEFAULT 0,
+	PRIMARY KEY (BuchungVorgangID)
+);
+
+CREATE TABLE IF NOT EXISTS bundesland (
+	BundID INT NOT NULL AUTO_INCREMENT,
+	LandID INT DEFAULT 0,
+	aBundname VARCHAR(255) DEFAULT '',
+	aBundnameENG VARCHAR(255) DEFAULT '',
+	aBundnameSPA VARCHAR(255) DEFAULT '',
+	aBundnameFRE VARCHAR(255) DEFAULT '',
+	aIntrastatKuerzel VARCHAR(255) DEFAULT '',
+	aISO3166 VARCHAR(255) DEFAULT '',
+	aERechnungKolumbienCode VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BundID)
+);
+
+CREATE TABLE IF NOT EXISTS bundeslandbezeichnung (
+	BundeslandBezeichnungID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnungEinzahl VARCHAR(255) DEFAULT '',
+	aBezeichnungMehrzahl VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BundeslandBezeichnungID)
+);
+
+CREATE TABLE IF NOT EXISTS bwaaufbau (
+	BWApositionID INT NOT NULL AUTO_INCREMENT,
+	eSeite INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	Nummer INT DEFAULT 0,
+	GruppeID1 INT DEFAULT 0,
+	GruppeID2 INT DEFAULT 0,
+	GruppeID3 INT DEFAULT 0,
+	GruppeID4 INT DEFAULT 0,
+	GruppeID5 INT DEFAULT 0,
+	fpWert1 DECIMAL(18,6) DEFAULT 0,
+	fpWert2 DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (BWApositionID)
+);
+
+CREATE TABLE IF NOT EXISTS clipboard (
+	ClipboardID INT NOT NULL AUTO_INCREMENT,
+	Nummer INT DEFAULT 0,
+	dateDatum DATETIME,
+	BearbeiterID INT DEFAULT 0,
+	aBetreff VARCHAR(255) DEFAULT '',
+	aNotiz VARCHAR(255) DEFAULT '',
+	bPrivat TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (ClipboardID)
+);
+
+CREATE TABLE IF NOT EXISTS datagridviewcolumnindices (
+	datagridViewID INT NOT NULL,
+	UserID INT DEFAULT 0,
+	PhysicalIndex INT DEFAULT 0,
+	Virtualindex INT DEFAULT 0,
+	Width INT DEFAULT 0,
+	bVisible TINYINT(1) DEFAULT 0,
+	aName VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (datagridViewID)
+);
+
+CREATE TABLE IF NOT EXISTS datagridviewcolumnsort (
+	datagridViewID INT DEFAULT 0,
+	UserID INT DEFAULT 0,
+	SortColumnIdx INT DEFAULT 0,
+	bAsc TINYINT(1) DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS datagridviews (
+	datagridViewID INT NOT NULL AUTO_INCREMENT,
+	aName VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (datagridViewID)
+);
+
+CREATE TABLE IF NOT EXISTS datenbankfelder (
+	DatenbankfeldID INT NOT NULL AUTO_INCREMENT,
+	TabelleID INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	aFeld VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (DatenbankfeldID)
+);
+
+CREATE TABLE IF NOT EXISTS datevbewegungsdaten (
+	DatevBewegungsdatenID INT NOT NULL AUTO_INCREMENT,
+	aUmsatzKennzeichen VARCHAR(255) DEFAULT '',
+	fpUmsatz DECIMAL(18,6) DEFAULT 0,
+	Buchungsschluessel INT DEFAULT 0,
+	GegenKontoID INT DEFAULT 0,
+	Gegenkonto INT DEFAULT 0,
+	aBelegfeld1 VARCHAR(255) DEFAULT '',
+	aBelegfeld2 VARCHAR(255) DEFAULT '',
+	dateDatum DATETIME,
+	KontoID INT DEFAULT 0,
+	Konto INT DEFAULT 0,
+	KOST1 VARCHAR(255) DEFAULT '',
+	KOST2 VARCHAR(255) DEFAULT '',
+	fpKOSTMenge DECIMAL(18,6) DEFAULT 0,
+	fpSkonto DECIMAL(18,6) DEFAULT 0,
+	aBuchungstext VARCHAR(255) DEFAULT '',
+	aUStIdentifikationsNr VARCHAR(255) DEFAULT '',
+	fpEUSteuersatz DECIMAL(18,6) DEFAULT 0,
+	aWaehrungsKZUmsatz VARCHAR(255) DEFAULT '',
+	fpBasiswaehrungsbetrag DECIMAL(18,6) DEFAULT 0,
+	aWaehrungsKZBasiswaehrung VARCHAR(255) DEFAULT '',
+	fpWaehrungskurs DECIMAL(18,6) DEFAULT 0,
+	eDatenTyp INT DEFAULT 0,
+	bAusgelagert TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	SollHabenKennzeichen DECIMAL(18,6) DEFAULT 0,
+	BelegID INT DEFAULT 0,
+	BuchungID INT DEFAULT 0,
+	eStapelKennzeichen INT DEFAULT 0,
+	eSplitbuchung INT DEFAULT 0,
+	bFestschreibekennzeichen TINYINT(1) DEFAULT 0,
+	BuchungVorgangID INT DEFAULT 0,
+	PeriodeID INT DEFAULT 0,
+	PRIMARY KEY (DatevBewegungsdatenID)
+);
+
+CREATE TABLE IF NOT EXISTS dateveinrichtung (
+	DatevEinrichtungID INT NOT NULL AUTO_INCREMENT,
+	aDFVKennzeichen VARCHAR(255) DEFAULT '',
+	aBeraterName VARCHAR(255) DEFAULT '',
+	BeraterNr INT DEFAULT 0,
+	eKontonummern INT DEFAULT 0,
+	MandantenNr INT DEFAULT 0,
+	dateDatumVon DATETIME,
+	dateDatumBis DATETIME,
+	Jahr INT DEFAULT 0,
+	aDokumentenPfad VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	DatevFormatKz VARCHAR(255) DEFAULT '',
+	VersionsNummer INT DEFAULT 0,
+	FormatVersion VARCHAR(255) DEFAULT '',
+	PeriodeIDVon INT DEFAULT 0,
+	PeriodeIDBis INT DEFAULT 0,
+	PRIMARY KEY (DatevEinrichtungID)
+);
+
+CREATE TABLE IF NOT EXISTS datevstammdaten (
+	DatevStammdatenID INT NOT NULL AUTO_INCREMENT,
+	KontoID INT DEFAULT 0,
+	Kennzeichen BIGINT DEFAULT 0,
+	aKennzeichenBezeichnung VARCHAR(255) DEFAULT '',
+	aWert VARCHAR(255) DEFAULT '',
+	eDatenTyp INT DEFAULT 0,
+	bAusgelagert TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (DatevStammdatenID)
+);
+
+CREATE TABLE IF NOT EXISTS datevsteuerschluessel (
+	DatevStSchlID INT NOT NULL AUTO_INCREMENT,
+	Nummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	fpSteuersatz DECIMAL(18,6) DEFAULT 0,
+	bAktiv TINYINT(1) DEFAULT 0,
+	bBerichtigung TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (DatevStSchlID)
+);
+
+CREATE TABLE IF NOT EXISTS dbverbindungen (
+	ConnID INT NOT NULL AUTO_INCREMENT,
+	UserID INT DEFAULT 0,
+	aUserName VARCHAR(64),
+	ThreadID INT DEFAULT 0,
+	aIP VARCHAR(64),
+	aHost VARCHAR(255) DEFAULT '',
+	Ticks BIGINT DEFAULT 0,
+	dateLogin DATETIME,
+	dateLogout DATETIME,
+	UID VARCHAR(64),
+	aComment VARCHAR(255) DEFAULT '',
+	MandantenspracheID INT DEFAULT 0,
+	PRIMARY KEY (ConnID)
+);
+
+CREATE TABLE IF NOT EXISTS dbwartung (
+	WartungID INT NOT NULL AUTO_INCREMENT,
+	Zeitpunkt VARCHAR(255) DEFAULT '',
+	eTyp INT DEFAULT 0,
+	aVersion VARCHAR(255) DEFAULT '',
+	aBemerkung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (WartungID)
+);
+
+CREATE TABLE IF NOT EXISTS diagrammauswahl (
+	PeriodeID INT DEFAULT 0,
+	dateBeginn DATETIME,
+	dateEnde DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS dokumentenpfade (
+	ID INT NOT NULL AUTO_INCREMENT,
+	Allgemein VARCHAR(255) DEFAULT '',
+	Kunden VARCHAR(255) DEFAULT '',
+	Lieferanten VARCHAR(255) DEFAULT '',
+	Mandanten VARCHAR(255) DEFAULT '',
+	Personal VARCHAR(255) DEFAULT '',
+	Leiharbeiter VARCHAR(255) DEFAULT '',
+	Artikel VARCHAR(255) DEFAULT '',
+	Projekte VARCHAR(255) DEFAULT '',
+	Planung VARCHAR(255) DEFAULT '',
+	Postbuch VARCHAR(255) DEFAULT '',
+	Technologie VARCHAR(255) DEFAULT '',
+	Briefe VARCHAR(255) DEFAULT '',
+	Aktionen VARCHAR(255) DEFAULT '',
+	PPS_Ressourcen VARCHAR(255) DEFAULT '',
+	Import VARCHAR(255) DEFAULT '',
+	PPS_AG VARCHAR(255) DEFAULT '',
+	Anlagengut VARCHAR(255) DEFAULT '',
+	Vertraege_Einkauf VARCHAR(255) DEFAULT '',
+	Vertraege_Verkauf VARCHAR(255) DEFAULT '',
+	PPS_Fertigung VARCHAR(255) DEFAULT '',
+	Pruefauftraege VARCHAR(255) DEFAULT '',
+	Pruefplaene VARCHAR(255) DEFAULT '',
+	Rechnungswesen VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS druckbeleg (
+	DruckBelegSessionID INT DEFAULT 0,
+	BelegPositionsID INT DEFAULT 0,
+	Positionsnummer VARCHAR(255) DEFAULT '',
+	aPositionsnummerAnzeige VARCHAR(255) DEFAULT '',
+	aPositionsTyp VARCHAR(255) DEFAULT '',
+	VariantenID INT DEFAULT 0,
+	aArtikelnummer VARCHAR(255) DEFAULT '',
+	aArtikelnummer1Grafikpfad VARCHAR(255) DEFAULT '',
+	aArtikelnummer2 VARCHAR(255) DEFAULT '',
+	aArtikelnummer2Grafikpfad VARCHAR(255) DEFAULT '',
+	aBezeichnung1 VARCHAR(255) DEFAULT '',
+	aBezeichnung1Grafikpfad VARCHAR(255) DEFAULT '',
+	aBezeichnung2 VARCHAR(255) DEFAULT '',
+	aBezeichnung2Grafikpfad VARCHAR(255) DEFAULT '',
+	aEinheit VARCHAR(255) DEFAULT '',
+	fpEinzelpreis DECIMAL(18,6) DEFAULT 0,
+	fpEinzelpreisPro DECIMAL(18,6) DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpGesamtpreis DECIMAL(18,6) DEFAULT 0,
+	fpRabatt DECIMAL(18,6) DEFAULT 0,
+	aText1 VARCHAR(255) DEFAULT '',
+	aText2 VARCHAR(255) DEFAULT '',
+	aFormatTyp VARCHAR(255) DEFAULT '',
+	xTeilsumme INT DEFAULT 0,
+	bZusammenhalten TINYINT(1) DEFAULT 0,
+	bChargentabelleAnzeigen TINYINT(1) DEFAULT 0,
+	bSkonto TINYINT(1) DEFAULT 0,
+	aBestellnummer VARCHAR(255) DEFAULT '',
+	aBestellnummer4BC VARCHAR(255) DEFAULT '',
+	aBestellnummerGrafikpfad VARCHAR(255) DEFAULT '',
+	aQuellzeile VARCHAR(255) DEFAULT '',
+	aKundenpositionsnummer VARCHAR(255) DEFAULT '',
+	dateFaellig DATETIME,
+	dateFaellig2 DATETIME,
+	aAlternativ VARCHAR(255) DEFAULT '',
+	aLieferanschrift VARCHAR(255) DEFAULT '',
+	aObjekt VARCHAR(255) DEFAULT '',
+	aProjekt VARCHAR(255) DEFAULT '',
+	aBereitsgeliefert VARCHAR(255) DEFAULT '',
+	aAbrufGesamtmenge VARCHAR(255) DEFAULT '',
+	aAbgerufeneMenge VARCHAR(255) DEFAULT '',
+	aLagerbereich VARCHAR(255) DEFAULT '',
+	aLagerplatz VARCHAR(255) DEFAULT '',
+	blobBild LONGBLOB,
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer4BC VARCHAR(255) DEFAULT '',
+	aZeichnungsnummerGrafikpfad VARCHAR(255) DEFAULT '',
+	aZugeordneterGP VARCHAR(255) DEFAULT '',
+	aTransportart VARCHAR(255) DEFAULT '',
+	aTransportdienst VARCHAR(255) DEFAULT '',
+	aLieferbedingung VARCHAR(255) DEFAULT '',
+	aVersandinfo VARCHAR(255) DEFAULT '',
+	aPaketnummer VARCHAR(255) DEFAULT '',
+	aTransportversicherung VARCHAR(255) DEFAULT '',
+	BelegNr2 VARCHAR(255) DEFAULT '',
+	Version INT DEFAULT 0,
+	aVersion VARCHAR(255) DEFAULT '',
+	dateVersionVon DATETIME,
+	aAnschriftTyp VARCHAR(255) DEFAULT '',
+	aIntraLand VARCHAR(255) DEFAULT '',
+	aIntraRegion VARCHAR(255) DEFAULT '',
+	aWarennummer VARCHAR(255) DEFAULT '',
+	fpGesamtgewicht DECIMAL(18,6) DEFAULT 0,
+	aGewichtEinheit VARCHAR(255) DEFAULT '',
+	aAngebotsnummer VARCHAR(255) DEFAULT '',
+	aEntsprichtEinheit VARCHAR(255) DEFAULT '',
+	fpEntsprichtMenge DECIMAL(18,6) DEFAULT 0,
+	fpEntsprichtEinzelpreis DECIMAL(18,6) DEFAULT 0,
+	aEinzelpreisProEinheit VARCHAR(255) DEFAULT '',
+	aKundenartikelnummer VARCHAR(255) DEFAULT '',
+	aAnsprechpartner VARCHAR(255) DEFAULT '',
+	UserID INT DEFAULT 0,
+	aPosSteuerSchluessel VARCHAR(255) DEFAULT '',
+	aFA_Bemerkung VARCHAR(255) DEFAULT '',
+	aBelegnummer1_4BC VARCHAR(255) DEFAULT '',
+	aBelegnummer1_Grafikpfad VARCHAR(255) DEFAULT '',
+	aBelegnummer2_4BC VARCHAR(255) DEFAULT '',
+	aBelegnummer2_Grafikpfad VARCHAR(255) DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS druckbelegstamm (
+	DruckBelegSessionID INT NOT NULL AUTO_INCREMENT,
+	blobBild LONGBLOB,
+	UserID INT DEFAULT 0,
+	PRIMARY KEY (DruckBelegSessionID)
+);
+
+CREATE TABLE IF NOT EXISTS druckerparam (
+	DruckerParamID INT NOT NULL AUTO_INCREMENT,
+	FormularID INT DEFAULT 0,
+	UserID INT DEFAULT 0,
+	aDruckerName VARCHAR(255) DEFAULT '',
+	aPapierQuelle VARCHAR(255) DEFAULT '',
+	aPapierName VARCHAR(255) DEFAULT '',
+	aParamName VARCHAR(255) DEFAULT '',
+	bSortierung TINYINT(1) DEFAULT 0,
+	Kopien INT DEFAULT 0,
+	eDuplex INT DEFAULT 0,
+	bCustomFormat TINYINT(1) DEFAULT 0,
+	bQuerformat TINYINT(1) DEFAULT 0,
+	RandOben INT DEFAULT 0,
+	RandUnten INT DEFAULT 0,
+	RandLinks INT DEFAULT 0,
+	RandRechts INT DEFAULT 0,
+	bQuick TINYINT(1) DEFAULT 0,
+	UID INT DEFAULT 0,
+	PRIMARY KEY (DruckerParamID)
+);
+
+CREATE TABLE IF NOT EXISTS dynkartei (
+	dynKarteiID INT NOT NULL AUTO_INCREMENT,
+	aTabControlGuid VARCHAR(255) DEFAULT '',
+	aKartei VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (dynKarteiID)
+);
+
+CREATE TABLE IF NOT EXISTS dynmenu (
+	DynMenuID INT NOT NULL AUTO_INCREMENT,
+	aClass VARCHAR(255) DEFAULT '',
+	aMenuPath VARCHAR(255) DEFAULT '',
+	aDll VARCHAR(255) DEFAULT '',
+	bUnderneath TINYINT(1) DEFAULT 0,
+	aText VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (DynMenuID)
+);
+
+CREATE TABLE IF NOT EXISTS dynsynapse (
+	DynSynapseID INT NOT NULL AUTO_INCREMENT,
+	aTabControlGuid VARCHAR(255) DEFAULT '',
+	aBeschriftung VARCHAR(255) DEFAULT '',
+	links INT DEFAULT 0,
+	oben INT DEFAULT 0,
+	aTyp VARCHAR(255) DEFAULT '',
+	aName VARCHAR(255) DEFAULT '',
+	aModul VARCHAR(255) DEFAULT '',
+	aFormular VARCHAR(255) DEFAULT '',
+	aKartei VARCHAR(255) DEFAULT '',
+	aDynControlModul VARCHAR(255) DEFAULT '',
+	aDynControlPK VARCHAR(255) DEFAULT '',
+	aDynControlDestination VARCHAR(255) DEFAULT '',
+	aDynControlSource VARCHAR(255) DEFAULT '',
+	aDynControlConfig VARCHAR(255) DEFAULT '',
+	TabIndex INT DEFAULT 0,
+	bSynapseEnabled TINYINT(1) DEFAULT 0,
+	aPfad VARCHAR(255) DEFAULT '',
+	aKlasse VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	ElementFrom VARCHAR(255) DEFAULT '',
+	horizontal INT DEFAULT 0,
+	vertikal INT DEFAULT 0,
+	aSchriftart VARCHAR(255) DEFAULT '',
+	aARGBSchrift VARCHAR(255) DEFAULT '',
+	aARGBHintergrund VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (DynSynapseID)
+);
+
+CREATE TABLE IF NOT EXISTS dynsynapsecombobox (
+	ID INT NOT NULL AUTO_INCREMENT,
+	ComboBoxID INT DEFAULT 0,
+	aContent VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS edifactgruppen (
+	EDIFACTGRUPPENREFERENZNUMMERNID INT NOT NULL AUTO_INCREMENT,
+	NUMMER INT DEFAULT 0,
+	PRIMARY KEY (EDIFACTGRUPPENREFERENZNUMMERNID)
+);
+
+CREATE TABLE IF NOT EXISTS edifactmessage (
+	EDIFACTMESSAGESID INT NOT NULL AUTO_INCREMENT,
+	ATYP VARCHAR(255) DEFAULT '',
+	AVERSION VARCHAR(255) DEFAULT '',
+	BLOBMESSAGE LONGBLOB,
+	PRIMARY KEY (EDIFACTMESSAGESID)
+);
+
+CREATE TABLE IF NOT EXISTS edifactnachrichten (
+	EDIFACTNACHRICHTENID INT NOT NULL AUTO_INCREMENT,
+	PROFIL VARCHAR(255) DEFAULT '',
+	TRANSAKTION VARCHAR(255) DEFAULT '',
+	AOBJEKT VARCHAR(255) DEFAULT '',
+	NUMMER INT DEFAULT 0,
+	GRUPPE VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (EDIFACTNACHRICHTENID)
+);
+
+CREATE TABLE IF NOT EXISTS edifactprofil (
+	EDIFACTPROFILID INT NOT NULL AUTO_INCREMENT,
+	ANAME VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	BLOBPROFIL LONGBLOB,
+	PRIMARY KEY (EDIFACTPROFILID)
+);
+
+CREATE TABLE IF NOT EXISTS edifactqualifier (
+	EDIFACTQUALIFIERID INT NOT NULL AUTO_INCREMENT,
+	AVERSION VARCHAR(255) DEFAULT '',
+	ACODE VARCHAR(255) DEFAULT '',
+	BLOBQUALIFIER LONGBLOB,
+	PRIMARY KEY (EDIFACTQUALIFIERID)
+);
+
+CREATE TABLE IF NOT EXISTS edifactschnittstelle (
+	EDIFACTSCHNITTSTELLEID INT NOT NULL AUTO_INCREMENT,
+	SCHNITTSTELLENID INT DEFAULT 0,
+	ANACHRICHTENTYP VARCHAR(255) DEFAULT '',
+	ANACHRICHTENVERSION VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (EDIFACTSCHNITTSTELLEID)
+);
+
+CREATE TABLE IF NOT EXISTS edifactsegment (
+	EDIFACTSEGMENTSID INT NOT NULL AUTO_INCREMENT,
+	AVERSION VARCHAR(255) DEFAULT '',
+	ATAG VARCHAR(255) DEFAULT '',
+	BLOBSEGMENT LONGBLOB,
+	PRIMARY KEY (EDIFACTSEGMENTSID)
+);
+
+CREATE TABLE IF NOT EXISTS edifacttransaktionen (
+	EDIFACTTRANSAKTIONENID INT NOT NULL AUTO_INCREMENT,
+	ANUMMER VARCHAR(255) DEFAULT '',
+	ABEZEICHNUNG VARCHAR(255) DEFAULT '',
+	DATEERSTELLDATUM DATETIME,
+	PROFIL VARCHAR(255) DEFAULT '',
+	KUNDE VARCHAR(255) DEFAULT '',
+	ASTATUS VARCHAR(255) DEFAULT '',
+	DATEEXPORTDATUM DATETIME,
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	BLOBINTERCHANGE LONGBLOB,
+	ALOG VARCHAR(255) DEFAULT '',
+	VERSIONHASH BIGINT DEFAULT 0,
+	PRIMARY KEY (EDIFACTTRANSAKTIONENID)
+);
+
+CREATE TABLE IF NOT EXISTS eigenleistung (
+	EIGENLEISTUNGID INT NOT NULL AUTO_INCREMENT,
+	ARBEITSGANGID INT DEFAULT 0,
+	fpRuestzeit DECIMAL(18,6) DEFAULT 0,
+	fpRuestzeitWE DECIMAL(18,6) DEFAULT 0,
+	fpDurchlaufzeit DECIMAL(18,6) DEFAULT 0,
+	fpDurchlaufzeitWE DECIMAL(18,6) DEFAULT 0,
+	fpDurchlaufzeitMasch DECIMAL(18,6) DEFAULT 0,
+	fpDurchlaufzeitMaschWE DECIMAL(18,6) DEFAULT 0,
+	fpTransportzeit DECIMAL(18,6) DEFAULT 0,
+	fpTransportzeitWE DECIMAL(18,6) DEFAULT 0,
+	fpLiegezeit DECIMAL(18,6) DEFAULT 0,
+	fpLiegezeitWE DECIMAL(18,6) DEFAULT 0,
+	fpAusschuss DECIMAL(18,6) DEFAULT 0,
+	fpAusschussfaktor DECIMAL(18,6) DEFAULT 0,
+	faktorLohnTS INT DEFAULT 0,
+	bTsMaschNetto TINYINT(1) DEFAULT 0,
+	tsMaschNettoRatioWerktag DECIMAL(18,6) DEFAULT 0,
+	tsMaschNettoRatioSamstag DECIMAL(18,6) DEFAULT 0,
+	tsMaschNettoRatioSonntag DECIMAL(18,6) DEFAULT 0,
+	tsMaschNettoRatioFeiertag DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (EIGENLEISTUNGID)
+);
+
+CREATE TABLE IF NOT EXISTS eigenleistungbgzuo (
+	BaugruppenZuOID INT NOT NULL AUTO_INCREMENT,
+	EigenleistungID INT DEFAULT 0,
+	fpMengeVar DECIMAL(18,6) DEFAULT 0,
+	fpMengeVarWE DECIMAL(18,6) DEFAULT 0,
+	fpMengeFix DECIMAL(18,6) DEFAULT 0,
+	fpMengeFixWE DECIMAL(18,6) DEFAULT 0,
+	technologieID INT DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	eBezug INT DEFAULT 0,
+	bIsOptional TINYINT(1) DEFAULT 0,
+	bEigenfertigung TINYINT(1) DEFAULT 0,
+	bLagerentnahme TINYINT(1) DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	PRIMARY KEY (BaugruppenZuOID)
+);
+
+CREATE TABLE IF NOT EXISTS eigenleistungbmzuo (
+	BetriebsmittelZuOID INT NOT NULL AUTO_INCREMENT,
+	EigenleistungID INT DEFAULT 0,
+	fpMengeVar DECIMAL(18,6) DEFAULT 0,
+	fpMengeFix DECIMAL(18,6) DEFAULT 0,
+	fpMengeFixWE DECIMAL(18,6) DEFAULT 0,
+	fpMengeVarWE DECIMAL(18,6) DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	bIsOptional TINYINT(1) DEFAULT 0,
+	eBezug INT DEFAULT 0,
+	aArtikelbezeichnung VARCHAR(255) DEFAULT '',
+	LieferantID INT DEFAULT 0,
+	fpLieferzeit DECIMAL(18,6) DEFAULT 0,
+	fpLieferzeitWE DECIMAL(18,6) DEFAULT 0,
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	bDirektArtikel TINYINT(1) DEFAULT 0,
+	aArtikelnummer VARCHAR(255) DEFAULT '',
+	KatalogArtikelID INT DEFAULT 0,
+	fpMaterialFaktor DECIMAL(18,6) DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	bKundenbeistellung TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (BetriebsmittelZuOID)
+);
+
+CREATE TABLE IF NOT EXISTS eigenleistungresszuo (
+	EigenLeistZuOID INT NOT NULL AUTO_INCREMENT,
+	EigenleistungID INT DEFAULT 0,
+	RessourcenHeaderID INT DEFAULT 0,
+	aKurztext VARCHAR(255) DEFAULT '',
+	fpKostenTSMasch DECIMAL(18,6) DEFAULT 0,
+	fpKostenTSLohn DECIMAL(18,6) DEFAULT 0,
+	fpKostenTA DECIMAL(18,6) DEFAULT 0,
+	fpKostenFix DECIMAL(18,6) DEFAULT 0,
+	bIsTeam TINYINT(1) DEFAULT 0,
+	eRole INT DEFAULT 0,
+	bEinrichter TINYINT(1) DEFAULT 0,
+	bBearbeiter TINYINT(1) DEFAULT 0,
+	AnzahlRessourcen INT DEFAULT 0,
+	eAttrib INT DEFAULT 0,
+	eVerwendungsart INT DEFAULT 0,
+	PRIMARY KEY (EigenLeistZuOID)
+);
+
+CREATE TABLE IF NOT EXISTS eigenleistungsubresszuo (
+	EigenLeistSubZuOID INT NOT NULL AUTO_INCREMENT,
+	EigenLeistZuOID INT DEFAULT 0,
+	RessourcenHeaderID INT DEFAULT 0,
+	fpKostenTSMasch DECIMAL(18,6) DEFAULT 0,
+	fpKostenTSLohn DECIMAL(18,6) DEFAULT 0,
+	fpKostenTA DECIMAL(18,6) DEFAULT 0,
+	fpKostenFix DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (EigenLeistSubZuOID)
+);
+
+CREATE TABLE IF NOT EXISTS einheit (
+	EinheitID INT NOT NULL AUTO_INCREMENT,
+	aBez VARCHAR(255) DEFAULT '',
+	PpsEinheitID INT DEFAULT 0,
+	eEinheitModus INT DEFAULT 0,
+	PRIMARY KEY (EinheitID)
+);
+
+CREATE TABLE IF NOT EXISTS einheitenumrechnung (
+	EinheitenumrechnungID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	fpMengeEK DECIMAL(18,6) DEFAULT 0,
+	fpMengeVK DECIMAL(18,6) DEFAULT 0,
+	fpFaktor DECIMAL(18,6) DEFAULT 0,
+	bFaktorVkZuEk TINYINT(1) DEFAULT 0,
+	EkEinheitID INT DEFAULT 0,
+	eEkEinheitModus INT DEFAULT 0,
+	VkEinheitID INT DEFAULT 0,
+	eVkEinheitModus INT DEFAULT 0,
+	aEinheitEK VARCHAR(255) DEFAULT '',
+	aEinheitVK VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (EinheitenumrechnungID)
+);
+
+CREATE TABLE IF NOT EXISTS einheithistoryzuordnung (
+	HistoryID INT NOT NULL,
+	EinheitID INT NOT NULL,
+	PRIMARY KEY (HistoryID, EinheitID)
+);
+
+CREATE TABLE IF NOT EXISTS einheitkategorie (
+	KATEGORIEID INT NOT NULL,
+	ABEZEICHNUNG VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KATEGORIEID)
+);
+
+CREATE TABLE IF NOT EXISTS einkaufartikelobjekt (
+	EinkaufArtikelObjektID INT NOT NULL AUTO_INCREMENT,
+	BestellungArtikelObjektID INT DEFAULT 0,
+	VorgaengerArtikelObjektID INT DEFAULT 0,
+	EinkaufArtikelPositionenID INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	PRIMARY KEY (EinkaufArtikelObjektID)
+);
+
+CREATE TABLE IF NOT EXISTS einkaufartikelpositionen (
+	EinkaufArtikelPositionenID INT NOT NULL AUTO_INCREMENT,
+	BestellungArtikelPositionenID INT DEFAULT 0,
+	VorgaengerPositionID INT DEFAULT 0,
+	BelegID INT DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	BelegPosition INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpAbgerufeneMenge DECIMAL(18,6) DEFAULT 0,
+	fpInRechnung DECIMAL(18,6) DEFAULT 0,
+	fpRetoureMenge DECIMAL(18,6) DEFAULT 0,
+	fpAbschlagMenge DECIMAL(18,6) DEFAULT 0,
+	fpMaxMenge DECIMAL(18,6) DEFAULT 0,
+	bLagerbebucht TINYINT(1) DEFAULT 0,
+	xArtikelDruckAnsicht INT DEFAULT 0,
+	aBelegPositionsNummer VARCHAR(255) DEFAULT '',
+	bIntraGemeldet TINYINT(1) DEFAULT 0,
+	fpRabatt DECIMAL(18,6) DEFAULT 0,
+	fpEinzelpreis DECIMAL(18,6) DEFAULT 0,
+	fpRohertrag DECIMAL(18,6) DEFAULT 0,
+	fpGesamtpreis DECIMAL(18,6) DEFAULT 0,
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	aArtikelbezeichnungSprache VARCHAR(255) DEFAULT '',
+	aArtikelbezeichnung2Sprache VARCHAR(255) DEFAULT '',
+	aFlNotiz VARCHAR(255) DEFAULT '',
+	aKurzText VARCHAR(255) DEFAULT '',
+	aLangText VARCHAR(255) DEFAULT '',
+	VertreterID1 INT DEFAULT 0,
+	VertreterID2 INT DEFAULT 0,
+	ProzentfuerVertreter2 INT DEFAULT 0,
+	AusgangslagerPlatzID INT DEFAULT 0,
+	fpAufmass DECIMAL(18,6) DEFAULT 0,
+	bRetourePos TINYINT(1) DEFAULT 0,
+	fpEinzelGewicht DECIMAL(18,6) DEFAULT 0,
+	fpEinzelGewichtWE DECIMAL(18,6) DEFAULT 0,
+	dateFaellig1 DATETIME,
+	dateFaellig2 DATETIME,
+	VerknuepfteEinkaufArtikelPositionID INT DEFAULT 0,
+	SammelkontoEK VARCHAR(255) DEFAULT '',
+	SammelkontoVK VARCHAR(255) DEFAULT '',
+	fpAb2ReMenge DECIMAL(18,6) DEFAULT 0,
+	fpEKRabatt DECIMAL(18,6) DEFAULT 0,
+	fpVKPreis DECIMAL(18,6) DEFAULT 0,
+	kostenkontoID INT DEFAULT 0,
+	steuerschluesselID INT DEFAULT 0,
+	PRIMARY KEY (EinkaufArtikelPositionenID)
+);
+
+CREATE TABLE IF NOT EXISTS einkaufbeleg (
+	BelegID INT NOT NULL AUTO_INCREMENT,
+	AnschriftID INT DEFAULT 0,
+	GeschaeftspartnerID INT DEFAULT 0,
+	StSchlID1 INT DEFAULT 0,
+	StSchlID2 INT DEFAULT 0,
+	StSchlID3 INT DEFAULT 0,
+	DefaultKostenstelleID INT DEFAULT 0,
+	DefaultKostenstelleID2 INT DEFAULT 0,
+	DefaultKostenstelleID3 INT DEFAULT 0,
+	DefaultKostentraegerID INT DEFAULT 0,
+	DefaultKostentraegerID2 INT DEFAULT 0,
+	DefaultKostentraegerID3 INT DEFAULT 0,
+	DefaultProjektID INT DEFAULT 0,
+	DefaultLagerplatzID INT DEFAULT 0,
+	DefaultVertreterID1 INT DEFAULT 0,
+	DefaultVertreterID2 INT DEFAULT 0,
+	ZahlungsBedID INT DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	WaehrungID INT DEFAULT 0,
+	AnspID INT DEFAULT 0,
+	AngebotAblehnungsgrundID INT DEFAULT 0,
+	Chance VARCHAR(255) DEFAULT '',
+	BelegNummer INT DEFAULT 0,
+	BelegNummer2 VARCHAR(255) DEFAULT '',
+	BelegTyp INT DEFAULT 0,
+	fpStSchlWert1 DECIMAL(18,6) DEFAULT 0,
+	fpStSchlWert2 DECIMAL(18,6) DEFAULT 0,
+	fpStSchlWert3 DECIMAL(18,6) DEFAULT 0,
+	fpStSchlSteuerBetrag1 DECIMAL(18,6) DEFAULT 0,
+	fpStSchlSteuerBetrag2 DECIMAL(18,6) DEFAULT 0,
+	fpStSchlSteuerBetrag3 DECIMAL(18,6) DEFAULT 0,
+	fpRabatt DECIMAL(18,6) DEFAULT 0,
+	fpSteuerBetrag DECIMAL(18,6) DEFAULT 0,
+	fpGesamtwert DECIMAL(18,6) DEFAULT 0,
+	fpRohgewinn DECIMAL(18,6) DEFAULT 0,
+	dateAusgang DATETIME,
+	dateFaellig DATETIME,
+	dateFaellig2 DATETIME,
+	dateLetzteAenderung DATETIME,
+	dateErstellung DATETIME,
+	Druckstatus TINYINT(1) DEFAULT 0,
+	Version INT DEFAULT 0,
+	eZahlungsart INT DEFAULT 0,
+	eBruttoNetto INT DEFAULT 0,
+	aNotizen VARCHAR(255) DEFAULT '',
+	aLieferantenBez VARCHAR(255) DEFAULT '',
+	aLieferantenBez2 VARCHAR(255) DEFAULT '',
+	aLieferantenBez3 VARCHAR(255) DEFAULT '',
+	aLieferantenAnsp VARCHAR(255) DEFAULT '',
+	Kundennummer VARCHAR(255) DEFAULT '',
+	aFakturahinweis VARCHAR(255) DEFAULT '',
+	aObjektBez VARCHAR(255) DEFAULT '',
+	ProzentFuerVertreter2 INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	Preisliste INT DEFAULT 0,
+	Positionen INT DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	bGebucht TINYINT(1) DEFAULT 0,
+	bBestaetigt TINYINT(1) DEFAULT 0,
+	bRechnungErhalten TINYINT(1) DEFAULT 0,
+	bWareErhalten TINYINT(1) DEFAULT 0,
+	bVorgangabgeschlossen TINYINT(1) DEFAULT 0,
+	bVerbucht TINYINT(1) DEFAULT 0,
+	bDatevAusgelagert TINYINT(1) DEFAULT 0,
+	bVertreterAbgerechnet TINYINT(1) DEFAULT 0,
+	bLieferfertig TINYINT(1) DEFAULT 0,
+	bLieferfertigIndirekt TINYINT(1) DEFAULT 0,
+	bKomplettlieferung TINYINT(1) DEFAULT 0,
+	bDirektLieferung TINYINT(1) DEFAULT 0,
+	bGeschuetzt TINYINT(1) DEFAULT 0,
+	bBezahlt TINYINT(1) DEFAULT 0,
+	fpProformarechnungsbetrag DECIMAL(18,6) DEFAULT 0,
+	fpBezahlt DECIMAL(18,6) DEFAULT 0,
+	fpRueckgeld DECIMAL(18,6) DEFAULT 0,
+	dateLetzteZahlung DATETIME,
+	xDefaultArtikelDruckAnsichtVorbeleg INT DEFAULT 0,
+	xDefaultArtikelDruckAnsicht INT DEFAULT 0,
+	xBelegdruckeinstellungen INT DEFAULT 0,
+	eChargenVorgabe INT DEFAULT 0,
+	chargenAddon INT DEFAULT 0,
+	eSerialVorgabe INT DEFAULT 0,
+	serialAddon INT DEFAULT 0,
+	StandardlieferanschriftID INT DEFAULT 0,
+	bIsFremdwaehrung TINYINT(1) DEFAULT 0,
+	fpKurs DECIMAL(18,6) DEFAULT 0,
+	dateKursVom DATETIME,
+	dateAUbestAm DATETIME,
+	PositionsnummernSchrittweite INT DEFAULT 0,
+	fpGesamtgewicht DECIMAL(18,6) DEFAULT 0,
+	fpGesamtgewichtWE DECIMAL(18,6) DEFAULT 0,
+	dateBestFaellig DATETIME,
+	BetreuerID INT DEFAULT 0,
+	eTypSchluessel INT DEFAULT 0,
+	VertragID INT DEFAULT 0,
+	Token VARCHAR(255) DEFAULT '',
+	bfix TINYINT(1) DEFAULT 0,
+	bKonsignation TINYINT(1) DEFAULT 0,
+	FixeLieferanschriftID INT DEFAULT 0,
+	fpBetragQStGwSt DECIMAL(18,6) DEFAULT 0,
+	fpBetragQStGewinn DECIMAL(18,6) DEFAULT 0,
+	fpBetragQStMwSt DECIMAL(18,6) DEFAULT 0,
+	OrtID INT DEFAULT 0,
+	eUBLXMLExportstatus INT DEFAULT 0,
+	RechnungGeschaeftspartnerID INT DEFAULT 0,
+	RechnungAnsprechID INT DEFAULT 0,
+	aRechnungAnspBez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (BelegID)
+);
+
+CREATE TABLE IF NOT EXISTS einkauffaktor (
+	EKFaktorID INT NOT NULL AUTO_INCREMENT,
+	fpEKMenge DECIMAL(18,6) DEFAULT 0,
+	fpFaktorEkZuVk DECIMAL(18,6) DEFAULT 0,
+	bFaktorVkZuEk TINYINT(1) DEFAULT 0,
+	EkEinheitID INT DEFAULT 0,
+	PRIMARY KEY (EKFaktorID)
+);
+
+CREATE TABLE IF NOT EXISTS einkaufgebindeobjekt (
+	EinkaufGebindeObjektID INT NOT NULL,
+	BestellungGebindeObjektID INT DEFAULT 0,
+	VorgaengerGebindeObjektID INT DEFAULT 0,
+	EinkaufArtikelPositionenID INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	PRIMARY KEY (EinkaufGebindeObjektID)
+);
+
+CREATE TABLE IF NOT EXISTS einkauftextpositionen (
+	EinkaufTextPositionenID INT NOT NULL AUTO_INCREMENT,
+	BestellungTextPositionenID INT DEFAULT 0,
+	BelegID INT DEFAULT 0,
+	BelegPosition INT DEFAULT 0,
+	xDruckansicht INT DEFAULT 0,
+	eFormatPositionsTyp INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aText VARCHAR(255) DEFAULT '',
+	eFormatLiniePositionsTyp INT DEFAULT 0,
+	PRIMARY KEY (EinkaufTextPositionenID)
+);
+
+CREATE TABLE IF NOT EXISTS elstereinrichtung (
+	ElsterEinrichtungID INT NOT NULL AUTO_INCREMENT,
+	aElsterIP1 VARCHAR(255) DEFAULT '',
+	aElsterIP2 VARCHAR(255) DEFAULT '',
+	aElsterIP3 VARCHAR(255) DEFAULT '',
+	aElsterIP4 VARCHAR(255) DEFAULT '',
+	aElsterIP5 VARCHAR(255) DEFAULT '',
+	aMyIP1 VARCHAR(255) DEFAULT '',
+	ElsterPort1 INT DEFAULT 0,
+	ElsterPort2 INT DEFAULT 0,
+	ElsterPort3 INT DEFAULT 0,
+	ElsterPort4 INT DEFAULT 0,
+	ElsterPort5 INT DEFAULT 0,
+	MyPort1 INT DEFAULT 0,
+	MyPort2 INT DEFAULT 0,
+	MyPort3 INT DEFAULT 0,
+	MyPort4 INT DEFAULT 0,
+	MyPort5 INT DEFAULT 0,
+	bZeitraumMelden TINYINT(1) DEFAULT 0,
+	bIsTestsendung TINYINT(1) DEFAULT 0,
+	bBescheidAbholen TINYINT(1) DEFAULT 0,
+	bSchluesselErzeugen TINYINT(1) DEFAULT 0,
+	aEmail VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (ElsterEinrichtungID)
+);
+
+CREATE TABLE IF NOT EXISTS elsternummern (
+	Zuordnungsnummer INT DEFAULT 0,
+	Beschreibungstext VARCHAR(255) DEFAULT '',
+	Drucktext VARCHAR(255) DEFAULT '',
+	Jahr INT DEFAULT 0,
+	Vordruck VARCHAR(255) DEFAULT '',
+	Zeile VARCHAR(255) DEFAULT '',
+	Feld VARCHAR(255) DEFAULT '',
+	Format VARCHAR(255) DEFAULT '',
+	Stellenzahl_Maximal INT DEFAULT 0,
+	Wiederholungsmoeglichkeit VARCHAR(255) DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS entnahmeeinlagerungzuo (
+	ZuoID INT NOT NULL AUTO_INCREMENT,
+	PositionID INT DEFAULT 0,
+	AuftragID INT DEFAULT 0,
+	MaterialentnahmescheinID INT DEFAULT 0,
+	bEntnahme TINYINT(1) DEFAULT 0,
+	bDurchgefuehrt TINYINT(1) DEFAULT 0,
+	aSeriennummer VARCHAR(255) DEFAULT '',
+	aChargennummer VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpMengeWE DECIMAL(18,6) DEFAULT 0,
+	dateEintrag DATETIME,
+	entnahmeVorschlagID INT DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	dateHerstellung DATETIME,
+	aBearbeiter VARCHAR(255) DEFAULT '',
+	LagerEinzelobjektID INT DEFAULT 0,
+	aGebindenummer VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ZuoID)
+);
+
+CREATE TABLE IF NOT EXISTS entnahmeeinlagerungzuoarchiv (
+	ZuoArchivID INT NOT NULL AUTO_INCREMENT,
+	PositionID INT DEFAULT 0,
+	MaterialentnahmescheinID INT DEFAULT 0,
+	bEntnahme TINYINT(1) DEFAULT 0,
+	bDurchgefuehrt TINYINT(1) DEFAULT 0,
+	aSeriennummer VARCHAR(255) DEFAULT '',
+	aChargennummer VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpMengeWE DECIMAL(18,6) DEFAULT 0,
+	dateEintrag DATETIME,
+	entnahmeVorschlagArchivID INT DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	dateHerstellung DATETIME,
+	aBearbeiter VARCHAR(255) DEFAULT '',
+	LagerEinzelobjektID INT DEFAULT 0,
+	aGebindenummer VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ZuoArchivID)
+);
+
+CREATE TABLE IF NOT EXISTS entnahmevorschlag (
+	ENTNAHMEVORSCHLAGID INT NOT NULL AUTO_INCREMENT,
+	VARID INT DEFAULT 0,
+	FAPID INT DEFAULT 0,
+	FPMENGE DECIMAL(18,6) DEFAULT 0,
+	FPMENGEWE DECIMAL(18,6) DEFAULT 0,
+	ReservID INT DEFAULT 0,
+	MatPosID INT DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	PRIMARY KEY (ENTNAHMEVORSCHLAGID)
+);
+
+CREATE TABLE IF NOT EXISTS entnahmevorschlagarchiv (
+	ENTNAHMEVORSCHLAGArchivID INT NOT NULL AUTO_INCREMENT,
+	ENTNAHMEVORSCHLAGID INT DEFAULT 0,
+	VARID INT DEFAULT 0,
+	FAPID INT DEFAULT 0,
+	FPMENGE DECIMAL(18,6) DEFAULT 0,
+	FPMENGEWE DECIMAL(18,6) DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	LagerplatzID INT DEFAULT 0,
+	PRIMARY KEY (ENTNAHMEVORSCHLAGArchivID)
+);
+
+CREATE TABLE IF NOT EXISTS fahrtenbuch (
+	FahrtenbuchID INT NOT NULL AUTO_INCREMENT,
+	PersID INT DEFAULT 0,
+	LeihArbID INT DEFAULT 0,
+	AnschriftVonID INT DEFAULT 0,
+	AnschriftNachID INT DEFAULT 0,
+	FahrzeugID INT DEFAULT 0,
+	NutzungsID INT DEFAULT 0,
+	ReiseID INT DEFAULT 0,
+	KategorieID INT DEFAULT 0,
+	fpKmStandEnde DECIMAL(18,6) DEFAULT 0,
+	fpKmStandAnfang DECIMAL(18,6) DEFAULT 0,
+	fpEntfernung DECIMAL(18,6) DEFAULT 0,
+	datetimeAbfahrt DATETIME,
+	datetimeAnkunft DATETIME,
+	aVonOrt VARCHAR(255) DEFAULT '',
+	aNachOrt VARCHAR(255) DEFAULT '',
+	aFahrerVorname VARCHAR(255) DEFAULT '',
+	aFahrerName VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	aNutzung VARCHAR(255) DEFAULT '',
+	bStorniert TINYINT(1) DEFAULT 0,
+	bVerbucht TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	FahrzeugRouteID INT DEFAULT 0,
+	PRIMARY KEY (FahrtenbuchID)
+);
+
+CREATE TABLE IF NOT EXISTS fahrtenbuchreise (
+	ReiseID INT NOT NULL AUTO_INCREMENT,
+	aNummer VARCHAR(255) DEFAULT '',
+	aReiseName VARCHAR(255) DEFAULT '',
+	datetimeAufschlag DATETIME,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (ReiseID)
+);
+
+CREATE TABLE IF NOT EXISTS fahrtenbuchreisezuordnung (
+	FahrtenbuchReiseZuordnungID INT NOT NULL AUTO_INCREMENT,
+	ReiseID INT DEFAULT 0,
+	AnschriftVonID INT DEFAULT 0,
+	AnschriftNachID INT DEFAULT 0,
+	NutzungsID INT DEFAULT 0,
+	fpEntfernung DECIMAL(18,6) DEFAULT 0,
+	datetimeFahrtzeit DATETIME,
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	Sequence INT DEFAULT 0,
+	FahrzeugRouteID INT DEFAULT 0,
+	PRIMARY KEY (FahrtenbuchReiseZuordnungID)
+);
+
+CREATE TABLE IF NOT EXISTS fahrzeug (
+	FahrzeugID INT NOT NULL AUTO_INCREMENT,
+	KundenID INT DEFAULT 0,
+	PersID INT DEFAULT 0,
+	LeihArbID INT DEFAULT 0,
+	KategorieID INT DEFAULT 0,
+	AnlagegutID INT DEFAULT 0,
+	LeistungPs DECIMAL(18,6) DEFAULT 0,
+	HubraumCcm DECIMAL(18,6) DEFAULT 0,
+	DauerAfA DECIMAL(18,6) DEFAULT 0,
+	FahrzeugNr VARCHAR(255) DEFAULT '',
+	aMarke VARCHAR(255) DEFAULT '',
+	aTyp VARCHAR(255) DEFAULT '',
+	aKennzeichen VARCHAR(255) DEFAULT '',
+	aHalterName VARCHAR(255) DEFAULT '',
+	HalterAnschriftID INT DEFAULT 0,
+	aVersicherungsnehmer VARCHAR(255) DEFAULT '',
+	aKFZBriefnummer VARCHAR(255) DEFAULT '',
+	aFahrgestellnummer VARCHAR(255) DEFAULT '',
+	aMotornummer VARCHAR(255) DEFAULT '',
+	aReifengroesse VARCHAR(255) DEFAULT '',
+	aDocText VARCHAR(255) DEFAULT '',
+	fpUST DECIMAL(18,6) DEFAULT 0,
+	fpUSTVorabzug DECIMAL(18,6) DEFAULT 0,
+	fpAnfangsKm DECIMAL(18,6) DEFAULT 0,
+	fpListenpreis DECIMAL(18,6) DEFAULT 0,
+	fpAnschaffungspreis DECIMAL(18,6) DEFAULT 0,
+	dateBeginnAfA DATETIME,
+	StdNutzung DECIMAL(18,6) DEFAULT 0,
+	bIsLeasing TINYINT(1) DEFAULT 0,
+	eKraftstoff INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	blobBild LONGBLOB,
+	VersichererID INT DEFAULT 0,
+	PRIMARY KEY (FahrzeugID)
+);
+
+CREATE TABLE IF NOT EXISTS fahrzeugdokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	FahrzeugID INT DEFAULT 0,
+	DokumentenID INT DEFAULT 0,
+	aPfad VARCHAR(255) DEFAULT '',
+	aDateiName VARCHAR(255) DEFAULT '',
+	aVerzeichnis VARCHAR(255) DEFAULT '',
+	aTyp VARCHAR(255) DEFAULT '',
+	dateErstellt DATETIME,
+	dateGeaendert DATETIME,
+	fpGroesse DECIMAL(18,6) DEFAULT 0,
+	bMove TINYINT(1) DEFAULT 0,
+	aQuelle VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	dateRunAt DATETIME,
+	dateRunTo DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS fahrzeugereignisse (
+	FahrzeugEreignisseID INT NOT NULL AUTO_INCREMENT,
+	FahrzeugID INT DEFAULT 0,
+	datetimeDatum DATETIME,
+	fpKosten DECIMAL(18,6) DEFAULT 0,
+	fpUST DECIMAL(18,6) DEFAULT 0,
+	aBelegNr VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBearbeiterName VARCHAR(255) DEFAULT '',
+	aBearbeiterVorname VARCHAR(255) DEFAULT '',
+	aTextfeld VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (FahrzeugEreignisseID)
+);
+
+CREATE TABLE IF NOT EXISTS fahrzeugerinnerung (
+	FahrzeugErinnerungID INT NOT NULL AUTO_INCREMENT,
+	FahrzeugID INT DEFAULT 0,
+	aErinnerung VARCHAR(255) DEFAULT '',
+	dateErinnerungsdatum DATETIME,
+	fpKmStand DECIMAL(18,6) DEFAULT 0,
+	eAnzeigen INT DEFAULT 0,
+	eArt INT DEFAULT 0,
+	PRIMARY KEY (FahrzeugErinnerungID)
+);
+
+CREATE TABLE IF NOT EXISTS fahrzeugroute (
+	FahrzeugRouteID INT NOT NULL AUTO_INCREMENT,
+	fpEntfernung DECIMAL(18,6) DEFAULT 0,
+	aVonOrt VARCHAR(255) DEFAULT '',
+	aVonPLZ VARCHAR(255) DEFAULT '',
+	aNachOrt VARCHAR(255) DEFAULT '',
+	aNachPLZ VARCHAR(255) DEFAULT '',
+	aRoute VARCHAR(255) DEFAULT '',
+	aVonStrasse VARCHAR(255) DEFAULT '',
+	aNachStrasse VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (FahrzeugRouteID)
+);
+
+CREATE TABLE IF NOT EXISTS familienstand (
+	FamID INT NOT NULL,
+	aFamilienstand VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (FamID)
+);
+
+CREATE TABLE IF NOT EXISTS fapgeloescht (
+	PositionID INT NOT NULL AUTO_INCREMENT,
+	AuftragID INT DEFAULT 0,
+	ArbeitsgangID INT DEFAULT 0,
+	RessourcenHeaderID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	TechnologieID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	aNummer VARCHAR(255) DEFAULT '',
+	aBezeichnung1 VARCHAR(255) DEFAULT '',
+	aBezeichnung2 VARCHAR(255) DEFAULT '',
+	EigenleistungTAinSekunden DECIMAL(18,6) DEFAULT 0,
+	EigenleistungTSBearbInSekunden DECIMAL(18,6) DEFAULT 0,
+	EigenleistungTSMaschInSekunden DECIMAL(18,6) DEFAULT 0,
+	EigenleistungTTinSekunden DECIMAL(18,6) DEFAULT 0,
+	EigenleistungTWinSekunden DECIMAL(18,6) DEFAULT 0,
+	ResPoolFaktor DECIMAL(18,6) DEFAULT 0,
+	ReseIstPersonal INT DEFAULT 0,
+	ReseIstEinrichter INT DEFAULT 0,
+	ReseIstBearbeiter INT DEFAULT 0,
+	fpKostenVarBearb DECIMAL(18,6) DEFAULT 0,
+	fpKostenVarRuest DECIMAL(18,6) DEFAULT 0,
+	fpKostenFix DECIMAL(18,6) DEFAULT 0,
+	ageIstEL INT DEFAULT 0,
+	eAttrib INT DEFAULT 0,
+	MatEKPproPPSEinheit INT DEFAULT 0,
+	MateIstBaugruppe INT DEFAULT 0,
+	MatBgBezug INT DEFAULT 0,
+	fpMaterialfaktor DECIMAL(18,6) DEFAULT 0,
+	fpAG DECIMAL(18,6) DEFAULT 0,
+	fpAGWE DECIMAL(18,6) DEFAULT 0,
+	fpAusschuss DECIMAL(18,6) DEFAULT 0,
+	fpAusschussFix DECIMAL(18,6) DEFAULT 0,
+	fpAusschussFixWE DECIMAL(18,6) DEFAULT 0,
+	fpLieferzeit DECIMAL(18,6) DEFAULT 0,
+	fpLieferzeitWE DECIMAL(18,6) DEFAULT 0,
+	fpMengeVar DECIMAL(18,6) DEFAULT 0,
+	fpMengeVarWE DECIMAL(18,6) DEFAULT 0,
+	fpMengeFix DECIMAL(18,6) DEFAULT 0,
+	fpMengeFixWE DECIMAL(18,6) DEFAULT 0,
+	aKurztext VARCHAR(255) DEFAULT '',
+	LagerplatzID INT DEFAULT 0,
+	tsMaschNettoRatioWerktag DECIMAL(18,6) DEFAULT 0,
+	tsMaschNettoRatioSamstag DECIMAL(18,6) DEFAULT 0,
+	tsMaschNettoRatioSonntag DECIMAL(18,6) DEFAULT 0,
+	tsMaschNettoRatioFeiertag DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (PositionID)
+);
+
+CREATE TABLE IF NOT EXISTS farbtabelle (
+	FarbID INT NOT NULL AUTO_INCREMENT,
+	ProfileID INT DEFAULT 0,
+	Farbe INT DEFAULT 0,
+	eBezeichnung INT DEFAULT 0,
+	PRIMARY KEY (FarbID)
+);
+
+CREATE TABLE IF NOT EXISTS feauftragbelegzuordnung (
+	ZuordnungID INT NOT NULL AUTO_INCREMENT,
+	FeAuftragID INT DEFAULT 0,
+	WaWiBelegID INT DEFAULT 0,
+	KundenID INT DEFAULT 0,
+	BestellungArtikelPositionenID INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpmengeWE DECIMAL(18,6) DEFAULT 0,
+	fpMengeZusatz DECIMAL(18,6) DEFAULT 0,
+	fpMengeZusatzWE DECIMAL(18,6) DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	PRIMARY KEY (ZuordnungID)
+);
+
+CREATE TABLE IF NOT EXISTS fehlzeit (
+	FehlzeitID INT NOT NULL,
+	AnschriftID INT DEFAULT 0,
+	PersID INT DEFAULT 0,
+	FArtID INT DEFAULT 0,
+	dateVon DATETIME,
+	dateBis DATETIME,
+	timeVon TIME,
+	timeBis TIME,
+	Buchungsjahr INT DEFAULT 0,
+	aTelefon VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	bGebucht TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (FehlzeitID)
+);
+
+CREATE TABLE IF NOT EXISTS fehlzeitarten (
+	FArtID INT NOT NULL,
+	aName VARCHAR(255) DEFAULT '',
+	bBezahlt TINYINT(1) DEFAULT 0,
+	bEntschuldigt TINYINT(1) DEFAULT 0,
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (FArtID)
+);
+
+CREATE TABLE IF NOT EXISTS feiertage (
+	FeiertagID INT NOT NULL AUTO_INCREMENT,
+	BLandID INT DEFAULT 0,
+	aFeiertage VARCHAR(255) DEFAULT '',
+	dateFeiertag DATETIME,
+	bBenutzerdef TINYINT(1) DEFAULT 0,
+	Tage INT DEFAULT 0,
+	bJaehrlich TINYINT(1) DEFAULT 0,
+	bBasiertauf TINYINT(1) DEFAULT 0,
+	basiertFeiertagID INT DEFAULT 0,
+	basiertBeweglFeiertagID INT DEFAULT 0,
+	BeweglFeiertagID INT DEFAULT 0,
+	eWochentag INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	PRIMARY KEY (FeiertagID)
+);
+
+CREATE TABLE IF NOT EXISTS feldzuordnung (
+	FeldzuordnungsID INT NOT NULL AUTO_INCREMENT,
+	SkriptID INT DEFAULT 0,
+	AQUELLFELDNAME VARCHAR(255) DEFAULT '',
+	AZIELFELDNAME VARCHAR(255) DEFAULT '',
+	QUELLFELDINDEX INT DEFAULT 0,
+	ZIELFELDINDEX INT DEFAULT 0,
+	VERSIONHASH BIGINT DEFAULT 0,
+	PRIMARY KEY (FeldzuordnungsID)
+);
+
+CREATE TABLE IF NOT EXISTS fernwartung (
+	KundenID INT NOT NULL,
+	aTyp VARCHAR(255) DEFAULT '',
+	aServer VARCHAR(255) DEFAULT '',
+	aParameter VARCHAR(255) DEFAULT '',
+	dateBegin DATETIME,
+	dateEnd DATETIME,
+	aUser VARCHAR(255) DEFAULT '',
+	aPassword VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KundenID)
+);
+
+CREATE TABLE IF NOT EXISTS fertigungsauftrag (
+	AuftragID INT NOT NULL AUTO_INCREMENT,
+	WerkbereichID INT DEFAULT 0,
+	TechnologieID INT DEFAULT 0,
+	OriginalTechnologieID INT DEFAULT 0,
+	fpSollmenge DECIMAL(18,6) DEFAULT 0,
+	fpSollmengeWE DECIMAL(18,6) DEFAULT 0,
+	fpZusatzmenge DECIMAL(18,6) DEFAULT 0,
+	fpZusatzmengeWE DECIMAL(18,6) DEFAULT 0,
+	eArt INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	aAuftragNummer VARCHAR(255) DEFAULT '',
+	dateAngelegt DATETIME,
+	dateEinzusteuernBis DATETIME,
+	dateEingesteuert DATETIME,
+	dateFruehester DATETIME,
+	dateSpaetester DATETIME,
+	dateWunschStart DATETIME,
+	dateWunschFertig DATETIME,
+	dateFertiggestellt DATETIME,
+	bLohnschein TINYINT(1) DEFAULT 0,
+	bMaterialschein TINYINT(1) DEFAULT 0,
+	bKooperation TINYINT(1) DEFAULT 0,
+	bDurchlauf TINYINT(1) DEFAULT 0,
+	bPackanweisung TINYINT(1) DEFAULT 0,
+	Bearbeiter INT DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	bFertigungsauftragTyp TINYINT(1) DEFAULT 0,
+	eAuftragsmodus INT DEFAULT 0,
+	root INT DEFAULT 0,
+	lft INT DEFAULT 0,
+	rgt INT DEFAULT 0,
+	aZeichnungsNummer VARCHAR(255) DEFAULT '',
+	vorkalkulationID INT DEFAULT 0,
+	LangtextID INT DEFAULT 0,
+	eAusschussStrategie INT DEFAULT 0,
+	xDruckoption INT DEFAULT 0,
+	fpMinSollmenge DECIMAL(18,6) DEFAULT 0,
+	fpMinSollmengeWE DECIMAL(18,6) DEFAULT 0,
+	ParentFAPID INT DEFAULT 0,
+	ParentFAP VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	dateVersionVon DATETIME,
+	aBez2 VARCHAR(255) DEFAULT '',
+	ErstelltVon INT DEFAULT 0,
+	Optionen INT DEFAULT 0,
+	fpAusschuss DECIMAL(18,6) DEFAULT 0,
+	fpAusschussWE DECIMAL(18,6) DEFAULT 0,
+	PackplanID INT DEFAULT 0,
+	FAZeit VARCHAR(255) DEFAULT '',
+	MaschZeit DECIMAL(18,6) DEFAULT 0,
+	LohnZeit DECIMAL(18,6) DEFAULT 0,
+	bRestriktiveBDE TINYINT(1) DEFAULT 0,
+	bMuster TINYINT(1) DEFAULT 0,
+	bFix TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (AuftragID)
+);
+
+CREATE TABLE IF NOT EXISTS fertigungsauftragbericht (
+	BerichtID INT DEFAULT 0,
+	KundenID INT DEFAULT 0,
+	ArtikelID INT DEFAULT 0,
+	eZeitspanne INT DEFAULT 0,
+	DateVon DATETIME,
+	DateBis DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS fertigungsauftragberichtliste (
+	BerichtID INT DEFAULT 0,
+	AuftragID INT DEFAULT 0,
+	BelegID INT DEFAULT 0,
+	dateAbgabe DATETIME,
+	dateRueckgabe DATETIME,
+	bFremdLeistung TINYINT(1) DEFAULT 0,
+	bTerminEingegeben TINYINT(1) DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS fertigungsauftragbewertungbericht (
+	BerichtID INT NOT NULL,
+	FertigungsauftragID INT DEFAULT 0,
+	MitarbeiterID INT DEFAULT 0,
+	DateVon DATETIME,
+	DateBis DATETIME,
+	PRIMARY KEY (BerichtID)
+);
+
+CREATE TABLE IF NOT EXISTS fertigungsauftragpositionzeiterfassung (
+	FAPZID INT NOT NULL AUTO_INCREMENT,
+	PositionID INT DEFAULT 0,
+	Mitarbeiter VARCHAR(255) DEFAULT '',
+	Maschine VARCHAR(255) DEFAULT '',
+	datetimeStartTA DATETIME,
+	datetimeStartTSLohn DATETIME,
+	datetimeStartTSMaschine DATETIME,
+	bTArunning TINYINT(1) DEFAULT 0,
+	bTSLohnrunning TINYINT(1) DEFAULT 0,
+	bTSMaschinerunning TINYINT(1) DEFAULT 0,
+	TASec DECIMAL(18,6) DEFAULT 0,
+	TSLohnSec DECIMAL(18,6) DEFAULT 0,
+	TSMaschSec DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (FAPZID)
+);
+
+CREATE TABLE IF NOT EXISTS fertigungsauftragsposition (
+	PositionID INT NOT NULL AUTO_INCREMENT,
+	aPositionsNummer VARCHAR(255) DEFAULT '',
+	OberPositionID INT DEFAULT 0,
+	AuftragID INT DEFAULT 0,
+	KomponentenID INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	TechPosID INT DEFAULT 0,
+	LieferantenID INT DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	fpEingelagert DECIMAL(18,6) DEFAULT 0,
+	fpEingelagertWE DECIMAL(18,6) DEFAULT 0,
+	fpEntnahme DECIMAL(18,6) DEFAULT 0,
+	fpEntnahmeWE DECIMAL(18,6) DEFAULT 0,
+	fpMengeAGSoll DECIMAL(18,6) DEFAULT 0,
+	fpSollmenge DECIMAL(18,6) DEFAULT 0,
+	fpSollmengeWE DECIMAL(18,6) DEFAULT 0,
+	fpIstmenge DECIMAL(18,6) DEFAULT 0,
+	fpIstmengeWE DECIMAL(18,6) DEFAULT 0,
+	fpNacharbeit DECIMAL(18,6) DEFAULT 0,
+	fpNacharbeitWE DECIMAL(18,6) DEFAULT 0,
+	fpAusschuss DECIMAL(18,6) DEFAULT 0,
+	fpAusschussWE DECIMAL(18,6) DEFAULT 0,
+	fpMehrarbeit DECIMAL(18,6) DEFAULT 0,
+	fpMehrarbeitWE DECIMAL(18,6) DEFAULT 0,
+	fpRuestzeitIst DECIMAL(18,6) DEFAULT 0,
+	fpRuestzeitIstWE DECIMAL(18,6) DEFAULT 0,
+	fpRuestzeitSoll DECIMAL(18,6) DEFAULT 0,
+	fpRuestzeitSollWE DECIMAL(18,6) DEFAULT 0,
+	fpSollzeit DECIMAL(18,6) DEFAULT 0,
+	fpSollzeitWE DECIMAL(18,6) DEFAULT 0,
+	fpIstzeit DECIMAL(18,6) DEFAULT 0,
+	fpIstzeitWE DECIMAL(18,6) DEFAULT 0,
+	fpSollzeitMaschine DECIMAL(18,6) DEFAULT 0,
+	fpSollzeitMaschineWE DECIMAL(18,6) DEFAULT 0,
+	fpIstzeitMaschine DECIMAL(18,6) DEFAULT 0,
+	fpIstzeitMaschineWE DECIMAL(18,6) DEFAULT 0,
+	fpSollkosten DECIMAL(18,6) DEFAULT 0,
+	fpIstkosten DECIMAL(18,6) DEFAULT 0,
+	fpMengeEF DECIMAL(18,6) DEFAULT 0,
+	fpMengeEFWE DECIMAL(18,6) DEFAULT 0,
+	fpMengeFF DECIMAL(18,6) DEFAULT 0,
+	fpMengeFFWE DECIMAL(18,6) DEFAULT 0,
+	fpMengeLager DECIMAL(18,6) DEFAULT 0,
+	fpMengeLagerWE DECIMAL(18,6) DEFAULT 0,
+	dateBestellung DATETIME,
+	fpSeriennrMenge DECIMAL(18,6) DEFAULT 0,
+	fpSeriennrMengeWE DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	TechPosMatID INT DEFAULT 0,
+	FixeKosten DECIMAL(18,6) DEFAULT 0,
+	fpSollmengeOhneAusschuss DECIMAL(18,6) DEFAULT 0,
+	fpSollmengeOhneAusschussWE DECIMAL(18,6) DEFAULT 0,
+	FAPgeloeschtID INT DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	bFremdleistungAbgeschlossen TINYINT(1) DEFAULT 0,
+	fpFortschritt DECIMAL(18,6) DEFAULT 0,
+	AusschussgrundID INT DEFAULT 0,
+	PRIMARY KEY (PositionID)
+);
+
+CREATE TABLE IF NOT EXISTS fertigungsauftragspositionsrueckmeldung (
+	FAPRID INT NOT NULL AUTO_INCREMENT,
+	RessourcenHeaderID INT DEFAULT 0,
+	RessourcenHeaderIDSoll INT DEFAULT 0,
+	PositionID INT DEFAULT 0,
+	RuckmeldungsDatum DATETIME,
+	Menge DECIMAL(18,6) DEFAULT 0,
+	MengeWE DECIMAL(18,6) DEFAULT 0,
+	Ausschuss DECIMAL(18,6) DEFAULT 0,
+	AusschussWE DECIMAL(18,6) DEFAULT 0,
+	Nacharbeit DECIMAL(18,6) DEFAULT 0,
+	NacharbeitWE DECIMAL(18,6) DEFAULT 0,
+	Mehrarbeit DECIMAL(18,6) DEFAULT 0,
+	MehrarbeitWE DECIMAL(18,6) DEFAULT 0,
+	IstZeit DECIMAL(18,6) DEFAULT 0,
+	IstZeitWE DECIMAL(18,6) DEFAULT 0,
+	IstZeitMaschine DECIMAL(18,6) DEFAULT 0,
+	IstZeitMaschineWE DECIMAL(18,6) DEFAULT 0,
+	Ruestzeit DECIMAL(18,6) DEFAULT 0,
+	RuestzeitWE DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (FAPRID)
+);
+
+CREATE TABLE IF NOT EXISTS fertigungsauftragsucheinstellungen (
+	UserID INT DEFAULT 0,
+	aSuchstring VARCHAR(255) DEFAULT '',
+	aSuchfeld VARCHAR(255) DEFAULT '',
+	artikelID INT DEFAULT 0,
+	kundeID INT DEFAULT 0,
+	erstellt VARCHAR(255) DEFAULT '',
+	terminiert VARCHAR(255) DEFAULT '',
+	disponiert VARCHAR(255) DEFAULT '',
+	eingesteuert VARCHAR(255) DEFAULT '',
+	ausgesteuert VARCHAR(255) DEFAULT '',
+	abgeschlossen VARCHAR(255) DEFAULT '',
+	archiviert VARCHAR(255) DEFAULT '',
+	art INT DEFAULT 0,
+	aMin VARCHAR(255) DEFAULT '',
+	aMax VARCHAR(255) DEFAULT '',
+	dateLiefernbis DATETIME,
+	dateEinsteuernbis DATETIME,
+	dateFertigbis DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS fertigungsdokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS fertigungskosten (
+	FertKostenID INT NOT NULL AUTO_INCREMENT,
+	VariantenID INT DEFAULT 0,
+	fpMengeAb DECIMAL(18,6) DEFAULT 0,
+	fpKostenHerstellungSt DECIMAL(18,6) DEFAULT 0,
+	fpKostenMaterialSt DECIMAL(18,6) DEFAULT 0,
+	fpKostenLohnSt DECIMAL(18,6) DEFAULT 0,
+	fpKostenMaschineSt DECIMAL(18,6) DEFAULT 0,
+	fpKostenFLSt DECIMAL(18,6) DEFAULT 0,
+	dateUeberfuehrt DATETIME,
+	kalkulationsid INT DEFAULT 0,
+	fpFaktor DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (FertKostenID)
+);
+
+CREATE TABLE IF NOT EXISTS feunterauftragzuo (
+	UnterauftragZuoID INT NOT NULL AUTO_INCREMENT,
+	AuftragID INT DEFAULT 0,
+	PositionID INT DEFAULT 0,
+	RootAuftragID INT DEFAULT 0,
+	PRIMARY KEY (UnterauftragZuoID)
+);
+
+CREATE TABLE IF NOT EXISTS fibuparameter (
+	FiBuParameterID INT NOT NULL AUTO_INCREMENT,
+	bKSTRechnung TINYINT(1) DEFAULT 0,
+	bKTRRechnung TINYINT(1) DEFAULT 0,
+	eDatevSchnittstelle INT DEFAULT 0,
+	eMaske INT DEFAULT 0,
+	eAufteilung INT DEFAULT 0,
+	Nachkomma DECIMAL(18,6) DEFAULT 0,
+	eUSTVoranmeldung INT DEFAULT 0,
+	eSKR INT DEFAULT 0,
+	KontoErloese INT DEFAULT 0,
+	KontoForderungen INT DEFAULT 0,
+	KontoHauptkasse INT DEFAULT 0,
+	KontoKasse INT DEFAULT 0,
+	KontoKosten INT DEFAULT 0,
+	KontoKuSkonti INT DEFAULT 0,
+	KontoKuSkontiService INT DEFAULT 0,
+	KontoLiSkonti INT DEFAULT 0,
+	KontoMwSt INT DEFAULT 0,
+	KontoMwStService INT DEFAULT 0,
+	KontoPosten INT DEFAULT 0,
+	KontoVerbindlichkeiten INT DEFAULT 0,
+	KontoVorsteuer INT DEFAULT 0,
+	KontoVorsteuerService INT DEFAULT 0,
+	KontoSaldenvortragKu INT DEFAULT 0,
+	KontoSaldenvortragLi INT DEFAULT 0,
+	KontoSaldenvortragSK INT DEFAULT 0,
+	KontoErtraegeKursdiff INT DEFAULT 0,
+	KontoAufwendungenKursdiff INT DEFAULT 0,
+	dateFristSetzung DATETIME,
+	fpMinBetrag DECIMAL(18,6) DEFAULT 0,
+	MaxMahnStufe INT DEFAULT 0,
+	ZinsenMahnStufe INT DEFAULT 0,
+	MahnRhythmus INT DEFAULT 0,
+	Zahlungsfrist INT DEFAULT 0,
+	bSollbesteuerung TINYINT(1) DEFAULT 0,
+	eBuchungPeriodik INT DEFAULT 0,
+	bBelegeEinzeln TINYINT(1) DEFAULT 0,
+	StSchlVerkaufID INT DEFAULT 0,
+	StSchlEinkaufID INT DEFAULT 0,
+	GeschaeftsJahrID INT DEFAULT 0,
+	eKennzeichen INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	bNullBelegeVerbuchen TINYINT(1) DEFAULT 0,
+	eKontonummern INT DEFAULT 0,
+	bEingerichtet TINYINT(1) DEFAULT 0,
+	KreditlimitJahre INT DEFAULT 0,
+	dateStartFiBu DATETIME,
+	ZMOption VARCHAR(255) DEFAULT '',
+	KontoQStGwStVerkauf INT DEFAULT 0,
+	KontoQStGewinnVerkauf INT DEFAULT 0,
+	KontoQStGewinnEinkauf INT DEFAULT 0,
+	KontoQStMwStVerkauf INT DEFAULT 0,
+	KontoQStMwStEinkauf INT DEFAULT 0,
+	KontoQStGwStEinkauf INT DEFAULT 0,
+	QStSchlMwStID INT DEFAULT 0,
+	QStSchlGewinnID INT DEFAULT 0,
+	QStSchlGwStID INT DEFAULT 0,
+	ePeriodenintervallQSt INT DEFAULT 0,
+	KontoTransitKasse INT DEFAULT 0,
+	KontoPostenKasse INT DEFAULT 0,
+	bVorsteuervortrag TINYINT(1) DEFAULT 0,
+	fpVorsteuervortragBetrag DECIMAL(18,6) DEFAULT 0,
+	ZMNummer INT DEFAULT 0,
+	PRIMARY KEY (FiBuParameterID)
+);
+
+CREATE TABLE IF NOT EXISTS filtercondition (
+	FilterConditionID INT NOT NULL AUTO_INCREMENT,
+	BenutzerReportID INT DEFAULT 0,
+	TableID INT DEFAULT 0,
+	FieldID INT DEFAULT 0,
+	eConditionType INT DEFAULT 0,
+	aWert1 VARCHAR(255) DEFAULT '',
+	aAnzeigeWert1 VARCHAR(255) DEFAULT '',
+	aWert2 VARCHAR(255) DEFAULT '',
+	aAnzeigeWert2 VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (FilterConditionID)
+);
+
+CREATE TABLE IF NOT EXISTS finanzaemter (
+	FinanzamtID INT NOT NULL AUTO_INCREMENT,
+	BUFA_Nr VARCHAR(255) DEFAULT '',
+	Finanzamtsname VARCHAR(255) DEFAULT '',
+	Ergaenzung_FAName VARCHAR(255) DEFAULT '',
+	Strasse VARCHAR(255) DEFAULT '',
+	PLZ VARCHAR(255) DEFAULT '',
+	Ort VARCHAR(255) DEFAULT '',
+	LandID INT DEFAULT 0,
+	Telefon VARCHAR(255) DEFAULT '',
+	FAX VARCHAR(255) DEFAULT '',
+	PLZ_Grosskunden VARCHAR(255) DEFAULT '',
+	PLZ_Postfach VARCHAR(255) DEFAULT '',
+	Postfach_Nr VARCHAR(255) DEFAULT '',
+	BLZ_1 VARCHAR(255) DEFAULT '',
+	Kontonummer_1 VARCHAR(255) DEFAULT '',
+	Bankbezeichnung_1 VARCHAR(255) DEFAULT '',
+	IBAN_1 VARCHAR(255) DEFAULT '',
+	BIC_1 VARCHAR(255) DEFAULT '',
+	Kontoinhaber_1_BUFA_Nr VARCHAR(255) DEFAULT '',
+	BLZ_oertlich VARCHAR(255) DEFAULT '',
+	Kontonummer_oertlich VARCHAR(255) DEFAULT '',
+	Bankbezeichnung_oertlich VARCHAR(255) DEFAULT '',
+	IBAN_oertlich VARCHAR(255) DEFAULT '',
+	BIC_oertlich VARCHAR(255) DEFAULT '',
+	Kontoinhaber_oertlich_BUFA_Nr VARCHAR(255) DEFAULT '',
+	Oeffnungszeiten VARCHAR(255) DEFAULT '',
+	EMAIL_Adresse VARCHAR(255) DEFAULT '',
+	EMAIL_Adresse_neuerDS VARCHAR(255) DEFAULT '',
+	URL VARCHAR(255) DEFAULT '',
+	URL_neuerDS VARCHAR(255) DEFAULT '',
+	Bemerkung VARCHAR(255) DEFAULT '',
+	Hauptstelle_BUFA_Nr VARCHAR(255) DEFAULT '',
+	Hauptstelle_Aussenstellen VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	bSystem TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (FinanzamtID)
+);
+
+CREATE TABLE IF NOT EXISTS flsfarbtabelle (
+	fertigungsauftragid INT NOT NULL,
+	farbwert INT DEFAULT 0,
+	PRIMARY KEY (fertigungsauftragid)
+);
+
+CREATE TABLE IF NOT EXISTS flsfehler (
+	FAPID INT NOT NULL,
+	Options INT DEFAULT 0,
+	FAPagID INT DEFAULT 0,
+	BestellungArtikelPositionID INT DEFAULT 0,
+	optionen INT DEFAULT 0,
+	PRIMARY KEY (FAPID)
+);
+
+CREATE TABLE IF NOT EXISTS flsfeinterminiert (
+	FLSfeinID INT NOT NULL AUTO_INCREMENT,
+	RessBelegungID INT DEFAULT 0,
+	FLSDateVon DATETIME,
+	FLSDateBis DATETIME,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	eStatus INT DEFAULT 0,
+	aKommentar VARCHAR(255) DEFAULT '',
+	dauerNettoAG VARCHAR(255) DEFAULT '',
+	eBearbeitungstyp INT DEFAULT 0,
+	RessourcenheaderID INT DEFAULT 0,
+	PRIMARY KEY (FLSfeinID)
+);
+
+CREATE TABLE IF NOT EXISTS flsfeinzuordnung (
+	FEINID INT NOT NULL,
+	RESSOURCENHEADERID INT DEFAULT 0,
+	PRIMARY KEY (FEINID)
+);
+
+CREATE TABLE IF NOT EXISTS flsmaschzeiterfassung (
+	FLSmaschZeitErfassungID INT NOT NULL AUTO_INCREMENT,
+	FAPosID INT DEFAULT 0,
+	MaschineID INT DEFAULT 0,
+	MitarbeiterID INT DEFAULT 0,
+	bBearbeiTyp TINYINT(1) DEFAULT 0,
+	DateStart DATETIME,
+	DateEnde DATETIME,
+	PRIMARY KEY (FLSmaschZeitErfassungID)
+);
+
+CREATE TABLE IF NOT EXISTS flsnutzereinstellungen (
+	UserID INT NOT NULL,
+	warnmeldungen INT DEFAULT 0,
+	anzeigeoptionen VARCHAR(255) DEFAULT '',
+	scroll INT DEFAULT 0,
+	Timer INT DEFAULT 0,
+	dateVon DATETIME,
+	dateBis DATETIME,
+	Jahr INT DEFAULT 0,
+	Monat VARCHAR(255) DEFAULT '',
+	WerkbereichID INT DEFAULT 0,
+	TimerAn TINYINT(1) DEFAULT 0,
+	MonatJahr TINYINT(1) DEFAULT 0,
+	ZeitanzeigeModus INT DEFAULT 0,
+	RessourceGrossAnsicht TINYINT(1) DEFAULT 0,
+	bLeitstandAnzeigen TINYINT(1) DEFAULT 0,
+	flsnutzereinstellungen VARCHAR(255) DEFAULT '',
+	bSucheBeimStart TINYINT(1) DEFAULT 0,
+	bAutomatischeSuche TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (UserID)
+);
+
+CREATE TABLE IF NOT EXISTS flsplantafel (
+	FlsID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	UserID INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS flsplanungvariante (
+	varianteID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	Von DATETIME,
+	Bis DATETIME,
+	belegung VARCHAR(255) DEFAULT '',
+	Nummer INT DEFAULT 0,
+	PRIMARY KEY (varianteID)
+);
+
+CREATE TABLE IF NOT EXISTS flsressourcenbelegung (
+	FlsRessbelegungID INT NOT NULL AUTO_INCREMENT,
+	FaID INT DEFAULT 0,
+	TechPosID INT DEFAULT 0,
+	NettoMinuten INT DEFAULT 0,
+	aKommentar VARCHAR(255) DEFAULT '',
+	RessourcenbelegungID INT DEFAULT 0,
+	eBearbeitungstyp INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	eZuordnungtyp INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	PRIMARY KEY (FlsRessbelegungID)
+);
+
+CREATE TABLE IF NOT EXISTS folgeartikel (
+	FolgeArtikel INT NOT NULL AUTO_INCREMENT,
+	ArtikelID INT DEFAULT 0,
+	FolgeArtikelID INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpEinzelpreis DECIMAL(18,6) DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	eVorschlagen INT DEFAULT 0,
+	eWaWiBereich INT DEFAULT 0,
+	bSkontierbar TINYINT(1) DEFAULT 0,
+	bMengeFixiert TINYINT(1) DEFAULT 0,
+	bListenpreis TINYINT(1) DEFAULT 0,
+	fpSchwelle DECIMAL(18,6) DEFAULT 0,
+	fpSchwelleBis DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (FolgeArtikel)
+);
+
+CREATE TABLE IF NOT EXISTS folgeartikelbelegzuordnung (
+	bestellposid INT DEFAULT 0,
+	folgeartikelposid INT DEFAULT 0,
+	eparam INT DEFAULT 0,
+	folgeartikelid INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS formular_pref (
+	FormPrefID INT NOT NULL AUTO_INCREMENT,
+	FormularID INT DEFAULT 0,
+	UserID INT DEFAULT 0,
+	aParamName VARCHAR(255) DEFAULT '',
+	SpracheID INT DEFAULT 0,
+	PRIMARY KEY (FormPrefID)
+);
+
+CREATE TABLE IF NOT EXISTS formulare (
+	FormularID INT NOT NULL,
+	FormularGrpID INT DEFAULT 0,
+	aName VARCHAR(255) DEFAULT '',
+	aFilename VARCHAR(255) DEFAULT '',
+	aMatchcode VARCHAR(255) DEFAULT '',
+	aFormcodes VARCHAR(255) DEFAULT '',
+	aFilialdateiXML VARCHAR(255) DEFAULT '',
+	bGesperrt TINYINT(1) DEFAULT 0,
+	blobDaten LONGBLOB,
+	Timestamp DATETIME,
+	Version INT DEFAULT 0,
+	SpracheID INT DEFAULT 0,
+	BereicheID INT DEFAULT 0,
+	PRIMARY KEY (FormularID)
+);
+
+CREATE TABLE IF NOT EXISTS formularparam (
+	FormParamID INT NOT NULL AUTO_INCREMENT,
+	FormMainID INT DEFAULT 0,
+	aParamName VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (FormParamID)
+);
+
+CREATE TABLE IF NOT EXISTS formulartor_obj (
+	ObjectID INT NOT NULL AUTO_INCREMENT,
+	SubRptID INT DEFAULT 0,
+	aName VARCHAR(255) DEFAULT '',
+	ROKind VARCHAR(255) DEFAULT '',
+	blobFormat LONGBLOB,
+	blobDaten LONGBLOB,
+	PRIMARY KEY (ObjectID)
+);
+
+CREATE TABLE IF NOT EXISTS formulartor_subrpt (
+	SubRptID INT NOT NULL AUTO_INCREMENT,
+	aName VARCHAR(255) DEFAULT '',
+	aFilename VARCHAR(255) DEFAULT '',
+	blobDaten LONGBLOB,
+	PRIMARY KEY (SubRptID)
+);
+
+CREATE TABLE IF NOT EXISTS fremdleistercache (
+	UserID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	aFremdleistungID VARCHAR(255) DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS fremdleistung (
+	FLID INT NOT NULL AUTO_INCREMENT,
+	FAPID INT DEFAULT 0,
+	BestellBelegID INT DEFAULT 0,
+	BAPID INT DEFAULT 0,
+	EinkaufvorschlagID INT DEFAULT 0,
+	PRIMARY KEY (FLID)
+);
+
+CREATE TABLE IF NOT EXISTS fremdleistungpreisanfrage (
+	FremdleistungPreisanfrageID INT NOT NULL AUTO_INCREMENT,
+	BAPID INT DEFAULT 0,
+	TechposID INT DEFAULT 0,
+	PRIMARY KEY (FremdleistungPreisanfrageID)
+);
+
+CREATE TABLE IF NOT EXISTS fremdleistungrabattearchiv (
+	RabatteArchivID INT NOT NULL AUTO_INCREMENT,
+	VariantenID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	LieferantenArtikelID INT DEFAULT 0,
+	Lieferzeit INT DEFAULT 0,
+	LieferzeitWE DECIMAL(18,6) DEFAULT 0,
+	fpPreis DECIMAL(18,6) DEFAULT 0,
+	Rabatttyp INT DEFAULT 0,
+	dateVon DATETIME,
+	dateBis DATETIME,
+	FAPID INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	aKurztext VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (RabatteArchivID)
+);
+
+CREATE TABLE IF NOT EXISTS fremdleistungsbeistellungen (
+	positionID INT NOT NULL AUTO_INCREMENT,
+	arbeitsgangID INT DEFAULT 0,
+	variantenID INT DEFAULT 0,
+	artikelnummer2 VARCHAR(255) DEFAULT '',
+	bezeichnung VARCHAR(255) DEFAULT '',
+	ziellagerplatzID INT DEFAULT 0,
+	ausgangslagerplatzID INT DEFAULT 0,
+	menge DECIMAL(18,6) DEFAULT 0,
+	einheit VARCHAR(255) DEFAULT '',
+	Bewertungsgrundlage VARCHAR(255) DEFAULT '',
+	zuschlag DECIMAL(18,6) DEFAULT 0,
+	zuschlageinheit INT DEFAULT 0,
+	etyp INT DEFAULT 0,
+	emengefix INT DEFAULT 0,
+	PRIMARY KEY (positionID)
+);
+
+CREATE TABLE IF NOT EXISTS fremdleistungtechposzuo (
+	zuordnungID INT NOT NULL AUTO_INCREMENT,
+	aArtikelNummer VARCHAR(255) DEFAULT '',
+	aArtikelBezeichnung VARCHAR(255) DEFAULT '',
+	aArtikelBemerkung VARCHAR(255) DEFAULT '',
+	techPosID INT DEFAULT 0,
+	aArtikelBezeichnung2 VARCHAR(255) DEFAULT '',
+	beistellwert DECIMAL(18,6) DEFAULT 0,
+	bTechnologieRabatte TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (zuordnungID)
+);
+
+CREATE TABLE IF NOT EXISTS frequenz (
+	frequenzID INT NOT NULL AUTO_INCREMENT,
+	aBez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (frequenzID)
+);
+
+CREATE TABLE IF NOT EXISTS funktion (
+	FunkID INT NOT NULL,
+	aFunktion VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (FunkID)
+);
+
+CREATE TABLE IF NOT EXISTS gebaeudeafastufe (
+	GebaeudeAfaStufeID INT NOT NULL AUTO_INCREMENT,
+	SonderGebaeudeAfaID INT DEFAULT 0,
+	GebaeudeAfaStufeNr INT DEFAULT 0,
+	fpAfaProzent DECIMAL(18,6) DEFAULT 0,
+	Dauer INT DEFAULT 0,
+	versionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (GebaeudeAfaStufeID)
+);
+
+CREATE TABLE IF NOT EXISTS gebinde (
+	GebindeID INT NOT NULL AUTO_INCREMENT,
+	VariantenID INT DEFAULT 0,
+	LagerPlatzID INT DEFAULT 0,
+	FapID INT DEFAULT 0,
+	aGebindenummer VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	bArchiv TINYINT(1) DEFAULT 0,
+	fpLaenge DECIMAL(18,6) DEFAULT 0,
+	fpLaengeWE DECIMAL(18,6) DEFAULT 0,
+	fpBreite DECIMAL(18,6) DEFAULT 0,
+	fpBreiteWE DECIMAL(18,6) DEFAULT 0,
+	fpHoehe DECIMAL(18,6) DEFAULT 0,
+	fpHoeheWE DECIMAL(18,6) DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpMengeWE DECIMAL(18,6) DEFAULT 0,
+	GebindedefinitionID INT DEFAULT 0,
+	PRIMARY KEY (GebindeID)
+);
+
+CREATE TABLE IF NOT EXISTS gebinde_bilder (
+	GebindebildID INT NOT NULL AUTO_INCREMENT,
+	GebindeID INT DEFAULT 0,
+	blobBild LONGBLOB,
+	PRIMARY KEY (GebindebildID)
+);
+
+CREATE TABLE IF NOT EXISTS gebindebestellungartikelobjektzuordnung (
+	GebindeBestellungArtikelObjektZuordnungID INT NOT NULL,
+	BestellungGebindeObjektID INT DEFAULT 0,
+	BestellungArtikelObjektID INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (GebindeBestellungArtikelObjektZuordnungID)
+);
+
+CREATE TABLE IF NOT EXISTS gebindedefinition (
+	GebindedefinitionID INT NOT NULL AUTO_INCREMENT,
+	FolgeArtikel INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	fpMengeEK DECIMAL(18,6) DEFAULT 0,
+	aEinheitGebinde VARCHAR(255) DEFAULT '',
+	fpMengeVK DECIMAL(18,6) DEFAULT 0,
+	fpKapazitaet DECIMAL(18,6) DEFAULT 0,
+	bUebermenge TINYINT(1) DEFAULT 0,
+	EinheitGebindeID INT DEFAULT 0,
+	eEinheitGebindeModus INT DEFAULT 0,
+	PRIMARY KEY (GebindedefinitionID)
+);
+
+CREATE TABLE IF NOT EXISTS gebindeeinkaufartikelobjektzuordnung (
+	GebindeEinkaufArtikelObjektZuordnungID INT NOT NULL,
+	EinkaufGebindeObjektID INT DEFAULT 0,
+	EinkaufArtikelObjektID INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (GebindeEinkaufArtikelObjektZuordnungID)
+);
+
+CREATE TABLE IF NOT EXISTS gebindelagereinzelobjektzuordnungen (
+	GebindeID INT NOT NULL AUTO_INCREMENT,
+	LagerEinzelObjektID INT DEFAULT 0,
+	PRIMARY KEY (GebindeID)
+);
+
+CREATE TABLE IF NOT EXISTS gedrucktemahn (
+	MahnungID INT NOT NULL AUTO_INCREMENT,
+	KundenID INT DEFAULT 0,
+	MahnungNr VARCHAR(255) DEFAULT '',
+	aFirma VARCHAR(255) DEFAULT '',
+	AnspID INT DEFAULT 0,
+	AnschriftID INT DEFAULT 0,
+	MahnStufe INT DEFAULT 0,
+	AnzahlOP INT DEFAULT 0,
+	dateMahnung DATETIME,
+	dateZahlungsziel DATETIME,
+	dateLtzBuch DATETIME,
+	fpBetragM DECIMAL(18,6) DEFAULT 0,
+	fpGebuehrM DECIMAL(18,6) DEFAULT 0,
+	fpZinsenM DECIMAL(18,6) DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	aText VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	bSeitenumbruch TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (MahnungID)
+);
+
+CREATE TABLE IF NOT EXISTS gehaltsgruppe (
+	GehaltsgruppeID INT NOT NULL,
+	aGehaltsgruppe VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (GehaltsgruppeID)
+);
+
+CREATE TABLE IF NOT EXISTS geschaeftsjahr (
+	JahrID INT NOT NULL AUTO_INCREMENT,
+	dateBeginn DATETIME,
+	dateEnde DATETIME,
+	bRumpfJahr TINYINT(1) DEFAULT 0,
+	eJahresabschluss INT DEFAULT 0,
+	dateAbschluss DATETIME,
+	AbschlussBearbeiterID INT DEFAULT 0,
+	LtzBuchungID INT DEFAULT 0,
+	eJahrTyp INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (JahrID)
+);
+
+CREATE TABLE IF NOT EXISTS geschaeftspartnerhistoriezuordnung (
+	HistoryID INT NOT NULL,
+	GeschaeftspartnerID INT NOT NULL,
+	PRIMARY KEY (HistoryID, GeschaeftspartnerID)
+);
+
+CREATE TABLE IF NOT EXISTS globaleoptionen (
+	OptionenID INT NOT NULL AUTO_INCREMENT,
+	aBez VARCHAR(255) DEFAULT '',
+	aBemerkung VARCHAR(255) DEFAULT '',
+	WarengruppeID INT DEFAULT 0,
+	HerstellerID INT DEFAULT 0,
+	FolgeOptionenID INT DEFAULT 0,
+	aNummer VARCHAR(255) DEFAULT '',
+	position INT DEFAULT 0,
+	stellen INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (OptionenID)
+);
+
+CREATE TABLE IF NOT EXISTS globalewerte (
+	WerteID INT NOT NULL AUTO_INCREMENT,
+	OptionenID INT DEFAULT 0,
+	OptionswertIconID INT DEFAULT 0,
+	FolgeOptionenID INT DEFAULT 0,
+	aWert VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	aKuerzel VARCHAR(255) DEFAULT '',
+	aNummer VARCHAR(255) DEFAULT '',
+	fpEK DECIMAL(18,6) DEFAULT 0,
+	fpPL1 DECIMAL(18,6) DEFAULT 0,
+	fpPL2 DECIMAL(18,6) DEFAULT 0,
+	fpPL3 DECIMAL(18,6) DEFAULT 0,
+	fpPL4 DECIMAL(18,6) DEFAULT 0,
+	fpPL5 DECIMAL(18,6) DEFAULT 0,
+	fpPL6 DECIMAL(18,6) DEFAULT 0,
+	AufschlagInProzent TINYINT(1) DEFAULT 0,
+	bStandard TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (WerteID)
+);
+
+CREATE TABLE IF NOT EXISTS grobplanung (
+	GRPLID INT NOT NULL AUTO_INCREMENT,
+	AUFTRAGID INT DEFAULT 0,
+	DATEERSTELLTAN DATETIME,
+	DATEVON DATETIME,
+	DATEBIS DATETIME,
+	ETYP INT DEFAULT 0,
+	DATEGEANDERTAN DATETIME,
+	PRIMARY KEY (GRPLID)
+);
+
+CREATE TABLE IF NOT EXISTS grobplanungabhaengigepositionen (
+	POSID INT NOT NULL,
+	TECHPOSID INT DEFAULT 0,
+	PRIMARY KEY (POSID)
+);
+
+CREATE TABLE IF NOT EXISTS grobplanungpositionen (
+	POSID INT NOT NULL AUTO_INCREMENT,
+	POSNR INT DEFAULT 0,
+	GRPLID INT DEFAULT 0,
+	DATESTART DATETIME,
+	DATEENDE DATETIME,
+	DATERZENDE DATETIME,
+	DATEDZSTART DATETIME,
+	TECHPOSID INT DEFAULT 0,
+	techPosKomponentenID INT DEFAULT 0,
+	PRIMARY KEY (POSID)
+);
+
+CREATE TABLE IF NOT EXISTS grobplanungressourcen (
+	GRPLREID INT NOT NULL AUTO_INCREMENT,
+	BEZEICHNUNG VARCHAR(255) DEFAULT '',
+	NUMMER INT DEFAULT 0,
+	DATEVON DATETIME,
+	DATEBIS DATETIME,
+	GRPLPOSID INT DEFAULT 0,
+	RessourcenID INT DEFAULT 0,
+	PRIMARY KEY (GRPLREID)
+);
+
+CREATE TABLE IF NOT EXISTS grobplanungressourcenunterbrechungen (
+	GRPLREUNID INT NOT NULL AUTO_INCREMENT,
+	GRPLREID INT DEFAULT 0,
+	DATEVON DATETIME,
+	DATEBIS DATETIME,
+	PRIMARY KEY (GRPLREUNID)
+);
+
+CREATE TABLE IF NOT EXISTS grobplanungunterbrechungen (
+	UNTERBRID INT NOT NULL AUTO_INCREMENT,
+	POSID INT DEFAULT 0,
+	DATESTART DATETIME,
+	DATEENDE DATETIME,
+	PRIMARY KEY (UNTERBRID)
+);
+
+CREATE TABLE IF NOT EXISTS grobterminierungposition (
+	gtPositionID INT NOT NULL AUTO_INCREMENT,
+	DateStart DATETIME,
+	DateEnde DATETIME,
+	fapid INT DEFAULT 0,
+	ArbeitsgangID INT DEFAULT 0,
+	auftragID INT DEFAULT 0,
+	fpDauer DECIMAL(18,6) DEFAULT 0,
+	fpDauerWE DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (gtPositionID)
+);
+
+CREATE TABLE IF NOT EXISTS guv (
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	fpBetrag DECIMAL(18,6) DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS guvpositionen (
+	GuVPositionID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	GuVPosition VARCHAR(255) DEFAULT '',
+	aDetailliert VARCHAR(255) DEFAULT '',
+	aGuVZeile VARCHAR(255) DEFAULT '',
+	GruppeID1 INT DEFAULT 0,
+	GruppeID2 INT DEFAULT 0,
+	GruppeID3 INT DEFAULT 0,
+	GruppeID4 INT DEFAULT 0,
+	GruppeID5 INT DEFAULT 0,
+	fpWert1 DECIMAL(18,6) DEFAULT 0,
+	fpWert2 DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (GuVPositionID)
+);
+
+CREATE TABLE IF NOT EXISTS handy (
+	aVorwahl VARCHAR(255) DEFAULT '',
+	HandyID INT NOT NULL,
+	PRIMARY KEY (HandyID)
+);
+
+CREATE TABLE IF NOT EXISTS history (
+	HistoryID INT NOT NULL AUTO_INCREMENT,
+	UserID INT DEFAULT 0,
+	dateZeit DATETIME,
+	eStatus INT DEFAULT 0,
+	aFeld VARCHAR(255) DEFAULT '',
+	aWert VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (HistoryID)
+);
+
+CREATE TABLE IF NOT EXISTS importexportpfad (
+	ImportExportPfadID INT NOT NULL AUTO_INCREMENT,
+	ePfadTyp INT DEFAULT 0,
+	aPfad VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(128),
+	PRIMARY KEY (ImportExportPfadID)
+);
+
+CREATE TABLE IF NOT EXISTS importiertedateien (
+	ImportierteDateienID INT NOT NULL AUTO_INCREMENT,
+	aDateiname VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ImportierteDateienID)
+);
+
+CREATE TABLE IF NOT EXISTS importsperre (
+	ImportSperreID INT NOT NULL AUTO_INCREMENT,
+	aDateiPfad VARCHAR(255) DEFAULT '',
+	MandConnID INT DEFAULT 0,
+	PRIMARY KEY (ImportSperreID)
+);
+
+CREATE TABLE IF NOT EXISTS intrastatgeschaftsart (
+	IntraGeschArtID INT NOT NULL AUTO_INCREMENT,
+	GeschArtNr VARCHAR(255) DEFAULT '',
+	aGeschArtBeschreibung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (IntraGeschArtID)
+);
+
+CREATE TABLE IF NOT EXISTS intrastatmasseinheit (
+	IntrastatMassEinheitID INT NOT NULL AUTO_INCREMENT,
+	aBez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (IntrastatMassEinheitID)
+);
+
+CREATE TABLE IF NOT EXISTS intrastatmeldungen (
+	IntraMeldungsID INT NOT NULL AUTO_INCREMENT,
+	Datum DATETIME,
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	bAbgeschlossen TINYINT(1) DEFAULT 0,
+	dateMeldungVon DATETIME,
+	dateMeldungBis DATETIME,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (IntraMeldungsID)
+);
+
+CREATE TABLE IF NOT EXISTS intrastatmeldungspositionen (
+	MeldungsPositionenID INT NOT NULL AUTO_INCREMENT,
+	IntraMeldungsID INT DEFAULT 0,
+	aWarenNummer VARCHAR(255) DEFAULT '',
+	aWarenBezeichnung VARCHAR(255) DEFAULT '',
+	VersendungsBestimmungsLandID INT DEFAULT 0,
+	BestimmungsUrsprungsRegionID INT DEFAULT 0,
+	UrsprungsLandID INT DEFAULT 0,
+	GeschaeftsArtID INT DEFAULT 0,
+	Eigenmasse DECIMAL(18,6) DEFAULT 0,
+	Menge DECIMAL(18,6) DEFAULT 0,
+	RechnungsBetrag DECIMAL(18,6) DEFAULT 0,
+	StatistischerWarenwert DECIMAL(18,6) DEFAULT 0,
+	BelegTyp INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	EinkaufArtikelPositionenID INT DEFAULT 0,
+	fpGewicht DECIMAL(18,6) DEFAULT 0,
+	fpGewichtWE DECIMAL(18,6) DEFAULT 0,
+	InventurLagerbuchungID INT DEFAULT 0,
+	PRIMARY KEY (MeldungsPositionenID)
+);
+
+CREATE TABLE IF NOT EXISTS intrastatwarennummern (
+	WarenNummernID INT NOT NULL AUTO_INCREMENT,
+	aWarenNummer VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	bEigenmasse TINYINT(1) DEFAULT 0,
+	aBesMasseinheit VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	dateDatumVon DATETIME,
+	dateDatumBis DATETIME,
+	PRIMARY KEY (WarenNummernID)
+);
+
+CREATE TABLE IF NOT EXISTS inventur (
+	InventurID INT NOT NULL AUTO_INCREMENT,
+	aNummer VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aInfo VARCHAR(255) DEFAULT '',
+	dateStart DATETIME,
+	dateAbschluss DATETIME,
+	BearbeiterID INT DEFAULT 0,
+	StandardLagerplatzID INT DEFAULT 0,
+	fpGesamtwertSoll DECIMAL(18,6) DEFAULT 0,
+	fpGesamtwertIst DECIMAL(18,6) DEFAULT 0,
+	eArt INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	eWertbasis INT DEFAULT 0,
+	eFehlmengenwert INT DEFAULT 0,
+	bSeriennummer TINYINT(1) DEFAULT 0,
+	bChargennummer TINYINT(1) DEFAULT 0,
+	bZeichnungsnummer TINYINT(1) DEFAULT 0,
+	bInventurBeiNull TINYINT(1) DEFAULT 0,
+	bSollvorgabe TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (InventurID)
+);
+
+CREATE TABLE IF NOT EXISTS inventurhistoryzuordnung (
+	HistoryID INT NOT NULL,
+	InventurID INT NOT NULL,
+	PRIMARY KEY (HistoryID, InventurID)
+);
+
+CREATE TABLE IF NOT EXISTS inventurlagerbuchung (
+	InventurLagerbuchungID INT NOT NULL AUTO_INCREMENT,
+	InventurID INT DEFAULT 0,
+	AusgangsLagerOrtID INT DEFAULT 0,
+	ZiellagerOrtID INT DEFAULT 0,
+	AusgangsLOBereichID INT DEFAULT 0,
+	ZielLOBereichID INT DEFAULT 0,
+	AusgangsLOPlatzID INT DEFAULT 0,
+	ZielLOPlatzID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	aAusgangsLagerBezeichnung VARCHAR(255) DEFAULT '',
+	aZielLagerBezeichnung VARCHAR(255) DEFAULT '',
+	aVariantenNummer VARCHAR(255) DEFAULT '',
+	aVariantenBezeichnung VARCHAR(255) DEFAULT '',
+	aVariantenBezeichnung2 VARCHAR(255) DEFAULT '',
+	aSeriennummer VARCHAR(255) DEFAULT '',
+	aChargennummer VARCHAR(255) DEFAULT '',
+	aKommentar VARCHAR(255) DEFAULT '',
+	dateAusgang DATETIME,
+	dateEingang DATETIME,
+	leoID INT DEFAULT 0,
+	bGebucht TINYINT(1) DEFAULT 0,
+	fpMengeAusgangslager DECIMAL(18,6) DEFAULT 0,
+	fpMengeZiellager DECIMAL(18,6) DEFAULT 0,
+	fpUmlagerungsmenge DECIMAL(18,6) DEFAULT 0,
+	bIntraGemeldet TINYINT(1) DEFAULT 0,
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aZeichnungsnummerStamm VARCHAR(255) DEFAULT '',
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (InventurLagerbuchungID)
+);
+
+CREATE TABLE IF NOT EXISTS inventurvariante (
+	InventurVarianteID INT NOT NULL AUTO_INCREMENT,
+	InventurID INT DEFAULT 0,
+	ZaehllisteID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	LagerOrtID INT DEFAULT 0,
+	fpIstWert DECIMAL(18,6) DEFAULT 0,
+	fpSollWert DECIMAL(18,6) DEFAULT 0,
+	fpSollMenge DECIMAL(18,6) DEFAULT 0,
+	fpIstMenge DECIMAL(18,6) DEFAULT 0,
+	aKommentar VARCHAR(255) DEFAULT '',
+	aVariantenBezeichnung VARCHAR(255) DEFAULT '',
+	aVariantenBezeichnung2 VARCHAR(255) DEFAULT '',
+	aLagerortNummer VARCHAR(255) DEFAULT '',
+	aLagerortBezeichnung VARCHAR(255) DEFAULT '',
+	aVariantenNummer VARCHAR(255) DEFAULT '',
+	aLagerbereichNummer VARCHAR(255) DEFAULT '',
+	aLagerbereich VARCHAR(255) DEFAULT '',
+	LagerBereichID INT DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	LagerplatzNummer INT DEFAULT 0,
+	aLagerplatzBezeichnung VARCHAR(255) DEFAULT '',
+	aSeriennummer VARCHAR(255) DEFAULT '',
+	aChargennummer VARCHAR(255) DEFAULT '',
+	LagerObjektID INT DEFAULT 0,
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aZeichnungsnummerStamm VARCHAR(255) DEFAULT '',
+	GebindeID INT DEFAULT 0,
+	GeschaeftspartnerID INT DEFAULT 0,
+	aGeschaefstpartnerBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (InventurVarianteID)
+);
+
+CREATE TABLE IF NOT EXISTS jahresabschluss (
+	JahresabschlussID INT NOT NULL AUTO_INCREMENT,
+	SachKontoID INT DEFAULT 0,
+	JahrID INT DEFAULT 0,
+	fpUmsatzHabenPlan DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollPlan DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenFakt DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollFakt DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (JahresabschlussID)
+);
+
+CREATE TABLE IF NOT EXISTS kalkaggrundlagen (
+	KalkAGGrundlagenID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aNummer VARCHAR(255) DEFAULT '',
+	Ta DECIMAL(18,6) DEFAULT 0,
+	TaWE DECIMAL(18,6) DEFAULT 0,
+	TsLohn DECIMAL(18,6) DEFAULT 0,
+	TsLohnWE DECIMAL(18,6) DEFAULT 0,
+	TsMasch DECIMAL(18,6) DEFAULT 0,
+	TsMaschWE DECIMAL(18,6) DEFAULT 0,
+	MengeVar DECIMAL(18,6) DEFAULT 0,
+	MengeFix DECIMAL(18,6) DEFAULT 0,
+	KalkulationID INT DEFAULT 0,
+	KalkBgGrundlagenID INT DEFAULT 0,
+	fpFixeKosten DECIMAL(18,6) DEFAULT 0,
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	Wartezeit VARCHAR(255) DEFAULT '',
+	WartezeitWE DECIMAL(18,6) DEFAULT 0,
+	Transportzeit DECIMAL(18,6) DEFAULT 0,
+	TransportzeitWE DECIMAL(18,6) DEFAULT 0,
+	Ausschuss DECIMAL(18,6) DEFAULT 0,
+	AusschussWE DECIMAL(18,6) DEFAULT 0,
+	AusschussQuote DECIMAL(18,6) DEFAULT 0,
+	TechPosID INT DEFAULT 0,
+	Kalkulationssperre TINYINT(1) DEFAULT 0,
+	MengeAGSoll DECIMAL(18,6) DEFAULT 0,
+	aPositionsnummer VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KalkAGGrundlagenID)
+);
+
+CREATE TABLE IF NOT EXISTS kalkbggrundlagen (
+	KalkBgGrundlagenID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aNummer VARCHAR(255) DEFAULT '',
+	MengeVar DECIMAL(18,6) DEFAULT 0,
+	MengeVarWE DECIMAL(18,6) DEFAULT 0,
+	MengeFix DECIMAL(18,6) DEFAULT 0,
+	MengeFixWE DECIMAL(18,6) DEFAULT 0,
+	KalkAGGrundlagenID INT DEFAULT 0,
+	eBezugsart INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	losgroesse VARCHAR(255) DEFAULT '',
+	losgroesseWE DECIMAL(18,6) DEFAULT 0,
+	eBezug INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	TechPosMatZuordnungID INT DEFAULT 0,
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	RabattID INT DEFAULT 0,
+	KatalogartikelID INT DEFAULT 0,
+	PPSEinheitID INT DEFAULT 0,
+	KatalogartikelMenge DECIMAL(18,6) DEFAULT 0,
+	KatalogartikelEinheit VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KalkBgGrundlagenID)
+);
+
+CREATE TABLE IF NOT EXISTS kalkekp (
+	kalkEKPID INT NOT NULL AUTO_INCREMENT,
+	kalkMengenStaffelID INT DEFAULT 0,
+	kalkBGGundlagenID INT DEFAULT 0,
+	kalkFLGrundlagenID INT DEFAULT 0,
+	kalkMatGrundlagenID INT DEFAULT 0,
+	fpEK DECIMAL(18,6) DEFAULT 0,
+	aLieferant VARCHAR(255) DEFAULT '',
+	Lieferzeit INT DEFAULT 0,
+	LieferzeitWE DECIMAL(18,6) DEFAULT 0,
+	KatalogartikelID INT DEFAULT 0,
+	fpEKwaehr DECIMAL(18,6) DEFAULT 0,
+	waehrungid INT DEFAULT 0,
+	fpkurs DECIMAL(18,6) DEFAULT 0,
+	fpMinBestellwert DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (kalkEKPID)
+);
+
+CREATE TABLE IF NOT EXISTS kalkflgrundlagen (
+	KalkFLGrundlagenID INT NOT NULL AUTO_INCREMENT,
+	aArtikelnummer VARCHAR(255) DEFAULT '',
+	aArtikelbezeichnung VARCHAR(255) DEFAULT '',
+	KalkAGGrundlagenID INT DEFAULT 0,
+	TechPosID INT DEFAULT 0,
+	LieferantenID INT DEFAULT 0,
+	RabattID INT DEFAULT 0,
+	beistellwert DECIMAL(18,6) DEFAULT 0,
+	fpFaktorZuPPSeinheit DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (KalkFLGrundlagenID)
+);
+
+CREATE TABLE IF NOT EXISTS kalkmatgrundlagen (
+	KalkMatGrundlagenID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aNummer VARCHAR(255) DEFAULT '',
+	MengeVar DECIMAL(18,6) DEFAULT 0,
+	MengeVarWE DECIMAL(18,6) DEFAULT 0,
+	MengeFix DECIMAL(18,6) DEFAULT 0,
+	MengeFixWE DECIMAL(18,6) DEFAULT 0,
+	KalkAGGrundlagenID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	eBezug INT DEFAULT 0,
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	fpMaterialFaktor DECIMAL(18,6) DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	TechPosID INT DEFAULT 0,
+	RabattID INT DEFAULT 0,
+	KatalogartikelID INT DEFAULT 0,
+	PPSEinheitID INT DEFAULT 0,
+	KatalogartikelMenge DECIMAL(18,6) DEFAULT 0,
+	KatalogartikelEinheit VARCHAR(255) DEFAULT '',
+	MatPositionID INT DEFAULT 0,
+	PRIMARY KEY (KalkMatGrundlagenID)
+);
+
+CREATE TABLE IF NOT EXISTS kalkmengenstaffel (
+	KalkMengenStaffelID INT NOT NULL AUTO_INCREMENT,
+	KALKULATIONSID INT DEFAULT 0,
+	TechnologieKalkEinstellungID INT DEFAULT 0,
+	MengeAb DECIMAL(18,6) DEFAULT 0,
+	MengeAbWE DECIMAL(18,6) DEFAULT 0,
+	fpVK DECIMAL(18,6) DEFAULT 0,
+	fpSelbstKosten DECIMAL(18,6) DEFAULT 0,
+	fpKalkVKFaktor DECIMAL(18,6) DEFAULT 0,
+	fpGesamtkostenMaterial DECIMAL(18,6) DEFAULT 0,
+	fpGesamtkostenLohn DECIMAL(18,6) DEFAULT 0,
+	fpGesamtkostenMaschine DECIMAL(18,6) DEFAULT 0,
+	fpGesamtkostenFremdleistung DECIMAL(18,6) DEFAULT 0,
+	fpGesamtDurchlaufzeit DECIMAL(18,6) DEFAULT 0,
+	DurchlaufzeitNurFL INT DEFAULT 0,
+	DurchlaufzeitNetto INT DEFAULT 0,
+	fpFaktor DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (KalkMengenStaffelID)
+);
+
+CREATE TABLE IF NOT EXISTS kalkresgrundlagen (
+	KalkResGrundlagenID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aNummer VARCHAR(255) DEFAULT '',
+	eTyp INT DEFAULT 0,
+	bRuesten TINYINT(1) DEFAULT 0,
+	bBearbeitung TINYINT(1) DEFAULT 0,
+	fpKostenTaMin DECIMAL(18,6) DEFAULT 0,
+	fpKostenTsMin DECIMAL(18,6) DEFAULT 0,
+	fpKostenFix DECIMAL(18,6) DEFAULT 0,
+	KalkAGGrundlagenID INT DEFAULT 0,
+	PRIMARY KEY (KalkResGrundlagenID)
+);
+
+CREATE TABLE IF NOT EXISTS kalkulation (
+	KALKULATIONSID INT NOT NULL AUTO_INCREMENT,
+	TechnologieID INT DEFAULT 0,
+	FPPERSONALFAKTOR DECIMAL(18,6) DEFAULT 0,
+	FPMATERIALFAKTOR DECIMAL(18,6) DEFAULT 0,
+	FPMASCHINENFAKTOR DECIMAL(18,6) DEFAULT 0,
+	FPFREMDFAKTOR DECIMAL(18,6) DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	dateLetzteKalk DATETIME,
+	bDefault TINYINT(1) DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	bAktuell TINYINT(1) DEFAULT 0,
+	dateZuletztInWawI DATETIME,
+	losgroesse VARCHAR(255) DEFAULT '',
+	losgroesseWE DECIMAL(18,6) DEFAULT 0,
+	xDruckoption INT DEFAULT 0,
+	KostenOptionen INT DEFAULT 0,
+	Staffelnummer VARCHAR(255) DEFAULT '',
+	LangTextID INT DEFAULT 0,
+	bMitTechnologiePreisenKalkulkuliert TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (KALKULATIONSID)
+);
+
+CREATE TABLE IF NOT EXISTS kalkulationsschema (
+	KalkulationsschemaID INT NOT NULL AUTO_INCREMENT,
+	KalkulationsartID INT DEFAULT 0,
+	fpPL1Wert DECIMAL(18,6) DEFAULT 0,
+	fpPL2Wert DECIMAL(18,6) DEFAULT 0,
+	fpPL3Wert DECIMAL(18,6) DEFAULT 0,
+	fpPL4Wert DECIMAL(18,6) DEFAULT 0,
+	fpPL5Wert DECIMAL(18,6) DEFAULT 0,
+	fpPL6Wert DECIMAL(18,6) DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KalkulationsschemaID)
+);
+
+CREATE TABLE IF NOT EXISTS kassenbeleg (
+	KassenbelegID INT NOT NULL AUTO_INCREMENT,
+	KassenblattID INT DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	dateBelegDatum DATETIME,
+	fpEinnahmen DECIMAL(18,6) DEFAULT 0,
+	fpAusgaben DECIMAL(18,6) DEFAULT 0,
+	aBuchungstext VARCHAR(255) DEFAULT '',
+	aBelegNr1 VARCHAR(255) DEFAULT '',
+	aBelegNr2 VARCHAR(255) DEFAULT '',
+	GegenkontoID INT DEFAULT 0,
+	eGegenkontoTyp INT DEFAULT 0,
+	aGegenkontoNr VARCHAR(255) DEFAULT '',
+	KostenstelleID INT DEFAULT 0,
+	KostentraegerID INT DEFAULT 0,
+	SteuerschluesselID INT DEFAULT 0,
+	fpSteuerSatz DECIMAL(18,6) DEFAULT 0,
+	fpSteuerBetrag DECIMAL(18,6) DEFAULT 0,
+	bDatevAusgelagert TINYINT(1) DEFAULT 0,
+	DatevSteuerschluessel INT DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	fpBestand DECIMAL(18,6) DEFAULT 0,
+	bVerbucht TINYINT(1) DEFAULT 0,
+	BuchungID INT DEFAULT 0,
+	PRIMARY KEY (KassenbelegID)
+);
+
+CREATE TABLE IF NOT EXISTS kassenblatt (
+	KassenblattID INT NOT NULL AUTO_INCREMENT,
+	KassenbuchID INT DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	KontoID INT DEFAULT 0,
+	aKontoNr VARCHAR(255) DEFAULT '',
+	PeriodeID INT DEFAULT 0,
+	fpAnfangsbestand DECIMAL(18,6) DEFAULT 0,
+	fpEndbestand DECIMAL(18,6) DEFAULT 0,
+	aKommentar VARCHAR(255) DEFAULT '',
+	dateEroeffnet DATETIME,
+	dateVerbucht DATETIME,
+	bAbgeschlossen TINYINT(1) DEFAULT 0,
+	bVerbucht TINYINT(1) DEFAULT 0,
+	fpEinnahme_Betrag DECIMAL(18,6) DEFAULT 0,
+	fpAusgabe_Betrag DECIMAL(18,6) DEFAULT 0,
+	GeoeffnetBearbeiterID INT DEFAULT 0,
+	VerbuchtBearbeiterID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (KassenblattID)
+);
+
+CREATE TABLE IF NOT EXISTS kassenbuch (
+	KassenbuchID INT NOT NULL AUTO_INCREMENT,
+	Nummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	KontoID INT DEFAULT 0,
+	JahrID INT DEFAULT 0,
+	GegenKontoID INT DEFAULT 0,
+	eEinnahmeAusgabeTyp INT DEFAULT 0,
+	eGegenKontoTyp INT DEFAULT 0,
+	fpMaxbestand DECIMAL(18,6) DEFAULT 0,
+	fpMinbestand DECIMAL(18,6) DEFAULT 0,
+	fpAnfangsbestand DECIMAL(18,6) DEFAULT 0,
+	fpEndbestand DECIMAL(18,6) DEFAULT 0,
+	dateEroeffnet DATETIME,
+	dateAbgeschlossen DATETIME,
+	bAbgeschlossen TINYINT(1) DEFAULT 0,
+	fpEinnahme_Betrag DECIMAL(18,6) DEFAULT 0,
+	fpAusgabe_Betrag DECIMAL(18,6) DEFAULT 0,
+	GeoeffnetUserID INT DEFAULT 0,
+	AbgeschlossenUserID INT DEFAULT 0,
+	VorlageBelegID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (KassenbuchID)
+);
+
+CREATE TABLE IF NOT EXISTS kassenbuchuser (
+	KassenbuchUserID INT NOT NULL AUTO_INCREMENT,
+	KassenbuchID INT DEFAULT 0,
+	UserID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (KassenbuchUserID)
+);
+
+CREATE TABLE IF NOT EXISTS kategorien (
+	KategorienID INT NOT NULL AUTO_INCREMENT,
+	aBez VARCHAR(255) DEFAULT '',
+	lft INT DEFAULT 0,
+	rgt INT DEFAULT 0,
+	root INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	aFullSubPath VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KategorienID)
+);
+
+CREATE TABLE IF NOT EXISTS kennzahlen (
+	KZID INT NOT NULL,
+	KZNr VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aDetailliert VARCHAR(255) DEFAULT '',
+	aText VARCHAR(255) DEFAULT '',
+	aTextFRE VARCHAR(255) DEFAULT '',
+	aTextSPA VARCHAR(255) DEFAULT '',
+	aTextENG VARCHAR(255) DEFAULT '',
+	aOperand1 VARCHAR(255) DEFAULT '',
+	aOperand2 VARCHAR(255) DEFAULT '',
+	aOperand3 VARCHAR(255) DEFAULT '',
+	aOperand4 VARCHAR(255) DEFAULT '',
+	eBearbeitungsstatus INT DEFAULT 0,
+	PRIMARY KEY (KZID)
+);
+
+CREATE TABLE IF NOT EXISTS kennzahlen_bilder (
+	KennzahlenBildID INT NOT NULL AUTO_INCREMENT,
+	KZID INT DEFAULT 0,
+	blobBild LONGBLOB,
+	blobBildENG LONGBLOB,
+	blobBildSPA LONGBLOB,
+	blobBildFRE LONGBLOB,
+	PRIMARY KEY (KennzahlenBildID)
+);
+
+CREATE TABLE IF NOT EXISTS kontaktadressen (
+	KontakteID INT NOT NULL AUTO_INCREMENT,
+	AnschriftID INT DEFAULT 0,
+	UserID INT DEFAULT 0,
+	TitelID INT DEFAULT 0,
+	AnredeID INT DEFAULT 0,
+	bPrivat TINYINT(1) DEFAULT 0,
+	aName VARCHAR(255) DEFAULT '',
+	aVorname VARCHAR(255) DEFAULT '',
+	aFirma VARCHAR(255) DEFAULT '',
+	aTelefonVorw VARCHAR(255) DEFAULT '',
+	aTelefon VARCHAR(255) DEFAULT '',
+	aFaxVorw VARCHAR(255) DEFAULT '',
+	aFax VARCHAR(255) DEFAULT '',
+	aMobilVorw VARCHAR(255) DEFAULT '',
+	aMobil VARCHAR(255) DEFAULT '',
+	aEmail VARCHAR(255) DEFAULT '',
+	aWeb VARCHAR(255) DEFAULT '',
+	aNotizen VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	dateGeburtstag DATETIME,
+	PRIMARY KEY (KontakteID)
+);
+
+CREATE TABLE IF NOT EXISTS kontaktadressenbild (
+	KontakteBildID INT NOT NULL AUTO_INCREMENT,
+	KontakteID INT DEFAULT 0,
+	Passbild VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KontakteBildID)
+);
+
+CREATE TABLE IF NOT EXISTS kontaktart (
+	KontaktartID INT NOT NULL AUTO_INCREMENT,
+	aKontaktart VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KontaktartID)
+);
+
+CREATE TABLE IF NOT EXISTS kontakte (
+	KONTAKTID INT NOT NULL AUTO_INCREMENT,
+	KontaktartID INT DEFAULT 0,
+	DATEDATUM DATETIME,
+	DATEUHRZEIT DATETIME,
+	ABELEG VARCHAR(255) DEFAULT '',
+	ABETREFF VARCHAR(255) DEFAULT '',
+	ABEMERKUNGEN VARCHAR(255) DEFAULT '',
+	ANSPRECHID INT DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	timeDauer TIME,
+	eTeilnehmertyp INT DEFAULT 0,
+	TeilnehmerID INT DEFAULT 0,
+	ProjektID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	aFirma VARCHAR(255) DEFAULT '',
+	bGesendet TINYINT(1) DEFAULT 0,
+	aAnhang VARCHAR(255) DEFAULT '',
+	aAnsprechpartner VARCHAR(255) DEFAULT '',
+	posteintragID INT DEFAULT 0,
+	PRIMARY KEY (KONTAKTID)
+);
+
+CREATE TABLE IF NOT EXISTS kontenauswertung (
+	KontenauswertungID INT NOT NULL AUTO_INCREMENT,
+	PositionID INT DEFAULT 0,
+	SachkontoID INT DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	fpWert1 DECIMAL(18,6) DEFAULT 0,
+	fpWert2 DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (KontenauswertungID)
+);
+
+CREATE TABLE IF NOT EXISTS kontenkategorie (
+	KontenkategorieID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	Nummer INT DEFAULT 0,
+	GruppeID0 INT DEFAULT 0,
+	GruppeID1 INT DEFAULT 0,
+	GruppeID2 INT DEFAULT 0,
+	SKRNummer INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (KontenkategorieID)
+);
+
+CREATE TABLE IF NOT EXISTS kontenkategorien (
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	KategorienID INT DEFAULT 0,
+	parentID INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS kostenbereich (
+	KostenbereichID INT NOT NULL AUTO_INCREMENT,
+	Nummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBemerkung VARCHAR(255) DEFAULT '',
+	fpGKF DECIMAL(18,6) DEFAULT 0,
+	bStandard TINYINT(1) DEFAULT 0,
+	bObligatorisch TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (KostenbereichID)
+);
+
+CREATE TABLE IF NOT EXISTS kostenstelle (
+	KostenstelleID INT NOT NULL AUTO_INCREMENT,
+	aName VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	eTyp INT DEFAULT 0,
+	bAktiv TINYINT(1) DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	fpPlanaktJahr DECIMAL(18,6) DEFAULT 0,
+	fpPlanGesamt DECIMAL(18,6) DEFAULT 0,
+	fpPlanVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollAktPeriode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenAktPeriode DECIMAL(18,6) DEFAULT 0,
+	fpSaldo2Vorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollFolgeperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenFolgeperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollVorperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenVorperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollLMVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenLMVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollJahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenJahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenGesamt DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollGesamt DECIMAL(18,6) DEFAULT 0,
+	fpEroeffnungsWert DECIMAL(18,6) DEFAULT 0,
+	fpLohnkostenZuschlagsSatz DECIMAL(18,6) DEFAULT 0,
+	KostenbereichID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (KostenstelleID)
+);
+
+CREATE TABLE IF NOT EXISTS krankenkasse (
+	KrankenkasseID INT NOT NULL AUTO_INCREMENT,
+	aKrankenkasse VARCHAR(255) DEFAULT '',
+	LandID INT DEFAULT 0,
+	PRIMARY KEY (KrankenkasseID)
+);
+
+CREATE TABLE IF NOT EXISTS krankmeldungen (
+	KrankmeldID INT NOT NULL,
+	PersID INT DEFAULT 0,
+	KrankmeldungsartID INT DEFAULT 0,
+	dateKrankVon DATETIME,
+	dateKrankBis DATETIME,
+	jahr INT DEFAULT 0,
+	aArztName VARCHAR(255) DEFAULT '',
+	AnschriftArztID INT DEFAULT 0,
+	aArztVorw VARCHAR(255) DEFAULT '',
+	aArztTel VARCHAR(255) DEFAULT '',
+	aArztVorwFax VARCHAR(255) DEFAULT '',
+	aArztFax VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	bGebucht TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (KrankmeldID)
+);
+
+CREATE TABLE IF NOT EXISTS krankmeldungsart (
+	KrankmeldungsartID INT NOT NULL,
+	Krankmeldungsart VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KrankmeldungsartID)
+);
+
+CREATE TABLE IF NOT EXISTS kreditkarte (
+	KredID INT NOT NULL AUTO_INCREMENT,
+	KreditkartenID INT DEFAULT 0,
+	KredFirmID INT DEFAULT 0,
+	aNummer VARCHAR(255) DEFAULT '',
+	CVV2 VARCHAR(255) DEFAULT '',
+	dateGueltigVon DATETIME,
+	dateGueltigBis DATETIME,
+	aInhaberVName VARCHAR(255) DEFAULT '',
+	aInhaberName VARCHAR(255) DEFAULT '',
+	bStandard TINYINT(1) DEFAULT 0,
+	aKartenart VARCHAR(255) DEFAULT '',
+	aKartennummer VARCHAR(255) DEFAULT '',
+	aInhaber VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KredID)
+);
+
+CREATE TABLE IF NOT EXISTS kreditkarten (
+	KreditkartenID INT NOT NULL AUTO_INCREMENT,
+	PRIMARY KEY (KreditkartenID)
+);
+
+CREATE TABLE IF NOT EXISTS kreditkartenfirma (
+	KredFirmID INT NOT NULL AUTO_INCREMENT,
+	aKredName VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KredFirmID)
+);
+
+CREATE TABLE IF NOT EXISTS kstkontozuordnung (
+	KostenstelleKontoID INT NOT NULL AUTO_INCREMENT,
+	KostenstelleID INT DEFAULT 0,
+	SachKontoID INT DEFAULT 0,
+	fpPlanVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpPlanGesamt DECIMAL(18,6) DEFAULT 0,
+	fpPlanaktJahr DECIMAL(18,6) DEFAULT 0,
+	fpSaldo2Vorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollFolgeperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenFolgeperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollLMVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenLMVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollJahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenJahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollAktPeriode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenAktPeriode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenGesamt DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollGesamt DECIMAL(18,6) DEFAULT 0,
+	fpEroeffnungsWert DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollVorperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenVorperiode DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (KostenstelleKontoID)
+);
+
+CREATE TABLE IF NOT EXISTS kunden (
+	KundenID INT NOT NULL AUTO_INCREMENT,
+	AnschriftID INT DEFAULT 0,
+	BoniID INT DEFAULT 0,
+	KontoID INT DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	eLieferantenTyp INT DEFAULT 0,
+	eZahlungsart INT DEFAULT 0,
+	eRechnungsSchnelldruck INT DEFAULT 0,
+	Angebotsfrist INT DEFAULT 0,
+	Auftragsbestaetigungsfrist INT DEFAULT 0,
+	Lieferzeit INT DEFAULT 0,
+	preisliste INT DEFAULT 0,
+	WaehrungID INT DEFAULT 0,
+	LieferbedingungID INT DEFAULT 0,
+	KreditkartenID INT DEFAULT 0,
+	BankverbindungenID INT DEFAULT 0,
+	KstTraeID INT DEFAULT 0,
+	KstStID INT DEFAULT 0,
+	ZBedID INT DEFAULT 0,
+	TransportartID INT DEFAULT 0,
+	VerkaufsgebietID INT DEFAULT 0,
+	MahnStufeID INT DEFAULT 0,
+	KundenLieferantenID INT DEFAULT 0,
+	ZahlungAnID INT DEFAULT 0,
+	LieferungAnID INT DEFAULT 0,
+	BetreuerID INT DEFAULT 0,
+	KundenZuschussID INT DEFAULT 0,
+	TourID INT DEFAULT 0,
+	eMehrwertsteuerBerechnungsart INT DEFAULT 0,
+	aABC VARCHAR(255) DEFAULT '',
+	aNotizen VARCHAR(255) DEFAULT '',
+	aFakturaNotizen VARCHAR(255) DEFAULT '',
+	aVersandInfo VARCHAR(255) DEFAULT '',
+	aMatchCode VARCHAR(255) DEFAULT '',
+	aWeb VARCHAR(255) DEFAULT '',
+	aEmail VARCHAR(255) DEFAULT '',
+	aMobil VARCHAR(255) DEFAULT '',
+	aMobilVorw VARCHAR(255) DEFAULT '',
+	aTelefon VARCHAR(255) DEFAULT '',
+	aTelefonVorw VARCHAR(255) DEFAULT '',
+	aFax VARCHAR(255) DEFAULT '',
+	aFaxVorw VARCHAR(255) DEFAULT '',
+	aFirm1 VARCHAR(255) DEFAULT '',
+	aFirm2 VARCHAR(255) DEFAULT '',
+	bDirektlieferung TINYINT(1) DEFAULT 0,
+	bNurKomplettlieferung TINYINT(1) DEFAULT 0,
+	aVersicherung VARCHAR(255) DEFAULT '',
+	aEigeneNummer VARCHAR(255) DEFAULT '',
+	DatevNr VARCHAR(255) DEFAULT '',
+	UST VARCHAR(255) DEFAULT '',
+	aSteuernr VARCHAR(255) DEFAULT '',
+	bMahnsperre TINYINT(1) DEFAULT 0,
+	bLiefersperre TINYINT(1) DEFAULT 0,
+	bLiefersperreLimit TINYINT(1) DEFAULT 0,
+	bAuftragssperre TINYINT(1) DEFAULT 0,
+	dateLtzZahlung DATETIME,
+	dateLtzMahnung DATETIME,
+	Kulanztage1 INT DEFAULT 0,
+	Kulanztage2 INT DEFAULT 0,
+	Kulanztage3 INT DEFAULT 0,
+	MahnRhythmus INT DEFAULT 0,
+	LieferMahnSt VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	bDatevAusgelagert TINYINT(1) DEFAULT 0,
+	bKeinePreiseSpeichern TINYINT(1) DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	aVDADateiPrefix VARCHAR(255) DEFAULT '',
+	aVDATransferOrdner VARCHAR(255) DEFAULT '',
+	bVDA4913Einstellung TINYINT(1) DEFAULT 0,
+	eSteuerregelung INT DEFAULT 0,
+	eSteuerzahlerTyp INT DEFAULT 0,
+	eUStIDArt INT DEFAULT 0,
+	eSteuerNrArt INT DEFAULT 0,
+	bQStGewinnBefreit TINYINT(1) DEFAULT 0,
+	bQStMwStBefreit TINYINT(1) DEFAULT 0,
+	bQStGwStBefreit TINYINT(1) DEFAULT 0,
+	StSchlID INT DEFAULT 0,
+	aFirm3 VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (KundenID)
+);
+
+CREATE TABLE IF NOT EXISTS kunden_bilder (
+	BildID INT NOT NULL AUTO_INCREMENT,
+	KundenID INT DEFAULT 0,
+	blobBild LONGBLOB,
+	PRIMARY KEY (BildID)
+);
+
+CREATE TABLE IF NOT EXISTS kundenartikelstamm (
+	KundenartikelStammID INT NOT NULL AUTO_INCREMENT,
+	VariantenID INT DEFAULT 0,
+	KundenID INT DEFAULT 0,
+	aNummer VARCHAR(255) DEFAULT '',
+	aBez1 VARCHAR(255) DEFAULT '',
+	aBez2 VARCHAR(255) DEFAULT '',
+	bVorschlagen TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	bVerkaufKonsignation TINYINT(1) DEFAULT 0,
+	bEinkaufKonsignation TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (KundenartikelStammID)
+);
+
+CREATE TABLE IF NOT EXISTS kundendokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS kundenkategorienzuordnung (
+	KategorienID INT NOT NULL,
+	KundenID INT DEFAULT 0,
+	PRIMARY KEY (KategorienID)
+);
+
+CREATE TABLE IF NOT EXISTS kundenkonditionen (
+	kundenkonditionenID INT NOT NULL AUTO_INCREMENT,
+	PRIMARY KEY (kundenkonditionenID)
+);
+
+CREATE TABLE IF NOT EXISTS kundenzuschuesse (
+	KundenZuschussID INT NOT NULL AUTO_INCREMENT,
+	fpZuschussGeplJahrProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplJahr DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplQuartalProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplQuartal DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplKooperationProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplKooperation DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplWerbekostenProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplWerbekosten DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplSonstige1Proz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplSonstige1 DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplSonstige2Proz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplSonstige2 DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplSkontiProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplSkonti DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplGesamtProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGeplGesamt DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewJahrProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewJahr DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewQuartalProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewQuartal DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewKooperationProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewKooperation DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewWerbekostenProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewWerbekosten DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewSonstige1Proz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewSonstige1 DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewSonstige2Proz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewSonstige2 DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewSkontiProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewSkonti DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewGesamtProz DECIMAL(18,6) DEFAULT 0,
+	fpZuschussGewGesamt DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (KundenZuschussID)
+);
+
+CREATE TABLE IF NOT EXISTS kwterminierungposition (
+	kwPositionID INT NOT NULL AUTO_INCREMENT,
+	auftragID INT DEFAULT 0,
+	fapID INT DEFAULT 0,
+	kw VARCHAR(255) DEFAULT '',
+	DateStart DATETIME,
+	DateEnde DATETIME,
+	bManuell TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (kwPositionID)
+);
+
+CREATE TABLE IF NOT EXISTS lagerbereich (
+	LagerbereichID INT NOT NULL AUTO_INCREMENT,
+	LagerOrtID INT DEFAULT 0,
+	BereichsleiterID INT DEFAULT 0,
+	aNummer VARCHAR(255) DEFAULT '',
+	aBez VARCHAR(255) DEFAULT '',
+	aBemerkung VARCHAR(255) DEFAULT '',
+	fplaenge DECIMAL(18,6) DEFAULT 0,
+	fpbreite DECIMAL(18,6) DEFAULT 0,
+	fphoehe DECIMAL(18,6) DEFAULT 0,
+	tragkraft INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	bDefault TINYINT(1) DEFAULT 0,
+	hoeheWE DECIMAL(18,6) DEFAULT 0,
+	breiteWE DECIMAL(18,6) DEFAULT 0,
+	laengeWE DECIMAL(18,6) DEFAULT 0,
+	bBereichsperre TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (LagerbereichID)
+);
+
+CREATE TABLE IF NOT EXISTS lagerbewegung (
+	LagerbewegungID INT NOT NULL AUTO_INCREMENT,
+	BelegID INT DEFAULT 0,
+	InventurID INT DEFAULT 0,
+	FEAuftragID INT DEFAULT 0,
+	FAPID INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpMengeBefore DECIMAL(18,6) DEFAULT 0,
+	dateBewegDatum DATETIME,
+	bBewegungTyp TINYINT(1) DEFAULT 0,
+	aSeriennummer VARCHAR(255) DEFAULT '',
+	aChargennummer VARCHAR(255) DEFAULT '',
+	aArtikelnummer VARCHAR(255) DEFAULT '',
+	VariantenID INT DEFAULT 0,
+	LagerPlatzID INT DEFAULT 0,
+	aBelegNr VARCHAR(255) DEFAULT '',
+	aLagerBez VARCHAR(255) DEFAULT '',
+	aBelegTyp VARCHAR(255) DEFAULT '',
+	aText VARCHAR(255) DEFAULT '',
+	eBewegungsBereich INT DEFAULT 0,
+	aUserName VARCHAR(255) DEFAULT '',
+	aGebindenummer VARCHAR(255) DEFAULT '',
+	PackmittelID INT DEFAULT 0,
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	aReststuecknummer VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LagerbewegungID)
+);
+
+CREATE TABLE IF NOT EXISTS lagerbuchungselektion (
+	LagerbuchungSelektionID INT NOT NULL AUTO_INCREMENT,
+	aName VARCHAR(255) DEFAULT '',
+	eArt INT DEFAULT 0,
+	eVerknuepfung INT DEFAULT 0,
+	fpVon DECIMAL(18,6) DEFAULT 0,
+	fpBis DECIMAL(18,6) DEFAULT 0,
+	AusgangsLagerOrtID INT DEFAULT 0,
+	AusgangsLOBereichID INT DEFAULT 0,
+	AusgangsLOPlatzID INT DEFAULT 0,
+	ZiellagerOrtID INT DEFAULT 0,
+	ZielLOBereichID INT DEFAULT 0,
+	ZielLOPlatzID INT DEFAULT 0,
+	fpUmlagerungsmenge DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (LagerbuchungSelektionID)
+);
+
+CREATE TABLE IF NOT EXISTS lagereinrichtung (
+	LagerEinrichtungID INT NOT NULL,
+	VersionHash BIGINT DEFAULT 0,
+	InventurLoeschen INT DEFAULT 0,
+	bInvLoeschFlag TINYINT(1) DEFAULT 0,
+	StandardlagerID INT DEFAULT 0,
+	bMLFuehren TINYINT(1) DEFAULT 0,
+	defaultStuecklistenPreislistenID INT DEFAULT 0,
+	fpObergrenzeA DECIMAL(18,6) DEFAULT 0,
+	fpUntergrenzeC DECIMAL(18,6) DEFAULT 0,
+	eDispositionsTypA INT DEFAULT 0,
+	eDispositionsTypB INT DEFAULT 0,
+	eDispositionsTypC INT DEFAULT 0,
+	fpObergrenzeA_zuletztVerw DECIMAL(18,6) DEFAULT 0,
+	fpUntergrenzeC_zuletztVerw DECIMAL(18,6) DEFAULT 0,
+	ArtikelUmsatzAbcUntergrenzeA DECIMAL(18,6) DEFAULT 0,
+	ArtikelUmsatzAbcUntergrenzeB DECIMAL(18,6) DEFAULT 0,
+	ArtikelUmsatzAbcAuswertungsArt INT DEFAULT 0,
+	ArtikelUmsatzAbcBerechnungsArt INT DEFAULT 0,
+	fpGemeinkostenZuschlag DECIMAL(18,6) DEFAULT 0,
+	fpGewinnUndRisikoZuschlag DECIMAL(18,6) DEFAULT 0,
+	fpLohnkostensatz DECIMAL(18,6) DEFAULT 0,
+	KalkulationsschemaVerkauf VARCHAR(255) DEFAULT '',
+	KalkulationsschemaProduktion VARCHAR(255) DEFAULT '',
+	ZweitwaehrungID INT DEFAULT 0,
+	DefaultVariantenBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LagerEinrichtungID)
+);
+
+CREATE TABLE IF NOT EXISTS lagereinzelobjekte (
+	LagerObjektID INT NOT NULL AUTO_INCREMENT,
+	LagerplatzID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	FapID INT DEFAULT 0,
+	aSeriennummer VARCHAR(255) DEFAULT '',
+	aChargenNummer VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	dateHerstellung DATETIME,
+	dateVerfall DATETIME,
+	dateEinkauf DATETIME,
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	LieferantID INT DEFAULT 0,
+	HerstellerID INT DEFAULT 0,
+	xNullMengeFlag INT DEFAULT 0,
+	EKFaktorID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	EinkaufArtikelPositionenID INT DEFAULT 0,
+	EinkaufsBelegID INT DEFAULT 0,
+	GebindeID INT DEFAULT 0,
+	bTowerAusgelagert TINYINT(1) DEFAULT 0,
+	KundenID INT DEFAULT 0,
+	bTowerEingelagert TINYINT(1) DEFAULT 0,
+	LieferantenID INT DEFAULT 0,
+	PRIMARY KEY (LagerObjektID)
+);
+
+CREATE TABLE IF NOT EXISTS lagereinzelobjekte_archiv (
+	LagerObjektID INT NOT NULL AUTO_INCREMENT,
+	LagerplatzID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	FapID INT DEFAULT 0,
+	aSeriennummer VARCHAR(255) DEFAULT '',
+	aChargenNummer VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	dateHerstellung DATETIME,
+	dateVerfall DATETIME,
+	dateEinkauf DATETIME,
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	LieferantID INT DEFAULT 0,
+	HerstellerID INT DEFAULT 0,
+	xNullMengeFlag INT DEFAULT 0,
+	EKFaktorID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (LagerObjektID)
+);
+
+CREATE TABLE IF NOT EXISTS lagerort (
+	LagerOrtID INT NOT NULL AUTO_INCREMENT,
+	PersIDSachbearbeiter INT DEFAULT 0,
+	AnschriftID INT DEFAULT 0,
+	aNummer VARCHAR(255) DEFAULT '',
+	aBez VARCHAR(255) DEFAULT '',
+	aNotizen VARCHAR(255) DEFAULT '',
+	Durchlaufzeit INT DEFAULT 0,
+	letzteLagerBewegung VARCHAR(255) DEFAULT '',
+	angelegtAm DATETIME,
+	bLagerSperre TINYINT(1) DEFAULT 0,
+	LagerWert DECIMAL(18,6) DEFAULT 0,
+	aPostfach VARCHAR(255) DEFAULT '',
+	aEmail VARCHAR(255) DEFAULT '',
+	aFax VARCHAR(255) DEFAULT '',
+	aTel VARCHAR(255) DEFAULT '',
+	aVorw VARCHAR(255) DEFAULT '',
+	aMobil VARCHAR(255) DEFAULT '',
+	aMobilvorw VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	bBedarfsliste TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (LagerOrtID)
+);
+
+CREATE TABLE IF NOT EXISTS lagerplanung (
+	LagerplanungID INT NOT NULL AUTO_INCREMENT,
+	LagerplatzID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	ePlanungstyp INT DEFAULT 0,
+	ePrioritaet INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	dateErstellt DATETIME,
+	dateTermin DATETIME,
+	aGeschaeftspartner VARCHAR(255) DEFAULT '',
+	aBelegnummer VARCHAR(255) DEFAULT '',
+	WaWiBelegID INT DEFAULT 0,
+	WaWiBelegPosID INT DEFAULT 0,
+	StklstPosID INT DEFAULT 0,
+	FertigungsAuftragID INT DEFAULT 0,
+	MatPosID INT DEFAULT 0,
+	CheckTag INT DEFAULT 0,
+	CheckTag2 INT DEFAULT 0,
+	PRIMARY KEY (LagerplanungID)
+);
+
+CREATE TABLE IF NOT EXISTS lagerplatz (
+	LagerplatzID INT NOT NULL AUTO_INCREMENT,
+	LagerbereichID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	LagerortID INT DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	aBez VARCHAR(255) DEFAULT '',
+	kapazitaet INT DEFAULT 0,
+	fpTragkraft DECIMAL(18,6) DEFAULT 0,
+	fpTragkraftWE DECIMAL(18,6) DEFAULT 0,
+	fpLaenge DECIMAL(18,6) DEFAULT 0,
+	fpLaengeWE DECIMAL(18,6) DEFAULT 0,
+	fpBreite DECIMAL(18,6) DEFAULT 0,
+	fpBreiteWE DECIMAL(18,6) DEFAULT 0,
+	fpHoehe DECIMAL(18,6) DEFAULT 0,
+	fpHoeheWE DECIMAL(18,6) DEFAULT 0,
+	bDefault TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (LagerplatzID)
+);
+
+CREATE TABLE IF NOT EXISTS lagervariante (
+	LagerVarianteID INT NOT NULL AUTO_INCREMENT,
+	VariantenID INT DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	fpMinbestand DECIMAL(18,6) DEFAULT 0,
+	fpNormbestand DECIMAL(18,6) DEFAULT 0,
+	fpMaxbestand DECIMAL(18,6) DEFAULT 0,
+	fpBestand DECIMAL(18,6) DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	bInventur TINYINT(1) DEFAULT 0,
+	fpBestellt DECIMAL(18,6) DEFAULT 0,
+	fpVerfuegt DECIMAL(18,6) DEFAULT 0,
+	fpInProduktion DECIMAL(18,6) DEFAULT 0,
+	fpReserviert DECIMAL(18,6) DEFAULT 0,
+	fpRetoureEK DECIMAL(18,6) DEFAULT 0,
+	fpRetoureVK DECIMAL(18,6) DEFAULT 0,
+	bGesperrt TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (LagerVarianteID)
+);
+
+CREATE TABLE IF NOT EXISTS land (
+	LandID INT NOT NULL AUTO_INCREMENT,
+	SprachID INT DEFAULT 0,
+	aLandname VARCHAR(255) DEFAULT '',
+	aLandnameENG VARCHAR(255) DEFAULT '',
+	aLandnameSPA VARCHAR(255) DEFAULT '',
+	aLandnameFRE VARCHAR(255) DEFAULT '',
+	aVorwahl VARCHAR(255) DEFAULT '',
+	aKrzZeichen VARCHAR(255) DEFAULT '',
+	WaehrungID INT DEFAULT 0,
+	LandArtID INT DEFAULT 0,
+	LandRegionID INT DEFAULT 0,
+	BundeslandBezeichnungID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	blobFlagge LONGBLOB,
+	aIntrastatKrzZeichen VARCHAR(255) DEFAULT '',
+	Druckflags VARCHAR(255) DEFAULT '',
+	csvLangTags VARCHAR(255) DEFAULT '',
+	aISO3166_A3 VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LandID)
+);
+
+CREATE TABLE IF NOT EXISTS landart (
+	LandArtID INT NOT NULL,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LandArtID)
+);
+
+CREATE TABLE IF NOT EXISTS landregion (
+	LandRegionID INT NOT NULL,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LandRegionID)
+);
+
+CREATE TABLE IF NOT EXISTS laufendenummern (
+	aBez VARCHAR(191) NOT NULL,
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	aWert VARCHAR(255) DEFAULT '',
+	bAlpha TINYINT(1) DEFAULT 0,
+	bAllowAlpha TINYINT(1) DEFAULT 0,
+	maxlen INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	eKategorie INT DEFAULT 0,
+	nummernindex INT DEFAULT 0,
+	PRIMARY KEY (aBez)
+);
+
+CREATE TABLE IF NOT EXISTS lefablage (
+	LEFablageID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aKommentar VARCHAR(255) DEFAULT '',
+	eTyp INT DEFAULT 0,
+	eSichtbarAdmin INT DEFAULT 0,
+	eSichtbarReadonly INT DEFAULT 0,
+	Position INT DEFAULT 0,
+	PRIMARY KEY (LEFablageID)
+);
+
+CREATE TABLE IF NOT EXISTS lefarbeitskraft (
+	LEFarbeitskraftID INT NOT NULL AUTO_INCREMENT,
+	ArbeitskraftID INT DEFAULT 0,
+	eSichtbar INT DEFAULT 0,
+	PRIMARY KEY (LEFarbeitskraftID)
+);
+
+CREATE TABLE IF NOT EXISTS leffarbtabelle (
+	farbwert INT DEFAULT 0,
+	fertigungsauftragid INT DEFAULT 0,
+	arbeitsgangid INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS leffehler (
+	FAPagID INT DEFAULT 0,
+	BestellungArtikelPositionID INT DEFAULT 0,
+	optionen INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS leffehlerzuwenigak (
+	dateValue DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS lefglobaleeinstellungen (
+	optionen INT DEFAULT 0,
+	timer INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS lefistnettozeiten (
+	LEFistnettozeitenID INT NOT NULL AUTO_INCREMENT,
+	FAPagID INT DEFAULT 0,
+	MaschineID INT DEFAULT 0,
+	bBearbTyp TINYINT(1) DEFAULT 0,
+	dateMonat DATETIME,
+	istzeitSekunden INT DEFAULT 0,
+	PRIMARY KEY (LEFistnettozeitenID)
+);
+
+CREATE TABLE IF NOT EXISTS lefmaschine (
+	LEFmaschineID INT NOT NULL AUTO_INCREMENT,
+	MaschineID INT DEFAULT 0,
+	RessourcenHeaderID INT DEFAULT 0,
+	Position INT DEFAULT 0,
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	eSichtbarAdmin INT DEFAULT 0,
+	eSichtbarReadonly INT DEFAULT 0,
+	PRIMARY KEY (LEFmaschineID)
+);
+
+CREATE TABLE IF NOT EXISTS lefmaschinenmonat (
+	LEFmaschineID INT DEFAULT 0,
+	fpSollzeit DECIMAL(18,6) DEFAULT 0,
+	fpSollzeitWE DECIMAL(18,6) DEFAULT 0,
+	fpSollkosten DECIMAL(18,6) DEFAULT 0,
+	dateMonat DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS lefmaschzeiterfassung (
+	LEFmaschZeiterfassungID INT NOT NULL AUTO_INCREMENT,
+	FAPagID INT DEFAULT 0,
+	MaschineID INT DEFAULT 0,
+	ArbeitskraftID INT DEFAULT 0,
+	bBearbTyp TINYINT(1) DEFAULT 0,
+	dateStartUTC DATETIME,
+	dateEndeUTC DATETIME,
+	PRIMARY KEY (LEFmaschZeiterfassungID)
+);
+
+CREATE TABLE IF NOT EXISTS lefnutzereinstellungen (
+	UserID INT DEFAULT 0,
+	warnmeldungen INT DEFAULT 0,
+	anzeigeoptionen VARCHAR(255) DEFAULT '',
+	scroll INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS lefzeitmodell (
+	LEFzeitmodellID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	dateTag DATETIME,
+	eTyp INT DEFAULT 0,
+	PRIMARY KEY (LEFzeitmodellID)
+);
+
+CREATE TABLE IF NOT EXISTS lefzeitmodelleintrag (
+	LEFzeitmodellID INT DEFAULT 0,
+	anfangMinute INT DEFAULT 0,
+	endeMinute INT DEFAULT 0,
+	anzahl INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS lefzeitmodellgueltigkeit (
+	aLEFzeitmodellBezeichnung VARCHAR(255) DEFAULT '',
+	dateVon DATETIME,
+	dateBis DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS lefzuordnung (
+	LEFzuordnungID INT NOT NULL AUTO_INCREMENT,
+	VariantenID INT DEFAULT 0,
+	FAID INT DEFAULT 0,
+	FAPagID INT DEFAULT 0,
+	ArbeitsgangID INT DEFAULT 0,
+	BestellungArtikelPositionID INT DEFAULT 0,
+	LEFmaschineID INT DEFAULT 0,
+	LEFablageID INT DEFAULT 0,
+	abezeichnung VARCHAR(255) DEFAULT '',
+	akommentar VARCHAR(255) DEFAULT '',
+	bBearbTyp TINYINT(1) DEFAULT 0,
+	bEigenleistung TINYINT(1) DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	anzahlMitarbeiter INT DEFAULT 0,
+	aPositionAGinFA VARCHAR(255) DEFAULT '',
+	dateStartUTC DATETIME,
+	dateEndeUTC DATETIME,
+	dauerNettoVorab INT DEFAULT 0,
+	dauerNettoAGorig INT DEFAULT 0,
+	fppreis DECIMAL(18,6) DEFAULT 0,
+	eZeiterfassungAbgesschossen INT DEFAULT 0,
+	tsMaschNettoRatioWerktag DECIMAL(18,6) DEFAULT 0,
+	tsMaschNettoRatioSamstag DECIMAL(18,6) DEFAULT 0,
+	tsMaschNettoRatioSonntag DECIMAL(18,6) DEFAULT 0,
+	tsMaschNettoRatioFeiertag DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (LEFzuordnungID)
+);
+
+CREATE TABLE IF NOT EXISTS lefzuordnungtag (
+	LEFzuordnungTagID INT NOT NULL AUTO_INCREMENT,
+	LEFzuordnungID INT DEFAULT 0,
+	nettoMinutenProTag INT DEFAULT 0,
+	dateDatum DATETIME,
+	bWarnungAnzeigen TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (LEFzuordnungTagID)
+);
+
+CREATE TABLE IF NOT EXISTS leiharbeiter (
+	LeihArbID INT NOT NULL AUTO_INCREMENT,
+	Nummer INT DEFAULT 0,
+	PersBildID INT DEFAULT 0,
+	TitelID INT DEFAULT 0,
+	AnredeID INT DEFAULT 0,
+	PersGrupID INT DEFAULT 0,
+	AnschriftID INT DEFAULT 0,
+	AusGrundID INT DEFAULT 0,
+	FunkID INT DEFAULT 0,
+	AbtID INT DEFAULT 0,
+	SprachID INT DEFAULT 0,
+	KostenstelleID INT DEFAULT 0,
+	KostentraegerID INT DEFAULT 0,
+	SchichtModellID INT DEFAULT 0,
+	SchichtModellSetID INT DEFAULT 0,
+	BetriebskalenderID INT DEFAULT 0,
+	KSatzEinheitID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	PMonatsabschlussID INT DEFAULT 0,
+	UJahresabschlussID INT DEFAULT 0,
+	aLieferantNummer VARCHAR(255) DEFAULT '',
+	aVName VARCHAR(255) DEFAULT '',
+	aName VARCHAR(255) DEFAULT '',
+	Matchcode VARCHAR(255) DEFAULT '',
+	aVorw VARCHAR(255) DEFAULT '',
+	aTel VARCHAR(255) DEFAULT '',
+	aFaxVorw VARCHAR(255) DEFAULT '',
+	aFax VARCHAR(255) DEFAULT '',
+	aPagerVorw VARCHAR(255) DEFAULT '',
+	aPager VARCHAR(255) DEFAULT '',
+	aHandyVorw VARCHAR(255) DEFAULT '',
+	aHandy VARCHAR(255) DEFAULT '',
+	aEMail VARCHAR(255) DEFAULT '',
+	aWeb VARCHAR(255) DEFAULT '',
+	aPrivTelVorw VARCHAR(255) DEFAULT '',
+	aPrivTel VARCHAR(255) DEFAULT '',
+	aPrivFaxVorw VARCHAR(255) DEFAULT '',
+	aPrivFax VARCHAR(255) DEFAULT '',
+	aPrivHandyVorw VARCHAR(255) DEFAULT '',
+	aPrivHandy VARCHAR(255) DEFAULT '',
+	aPrivPagerVorw VARCHAR(255) DEFAULT '',
+	aPrivPager VARCHAR(255) DEFAULT '',
+	aPrivEMail VARCHAR(255) DEFAULT '',
+	sozialvers_nr VARCHAR(255) DEFAULT '',
+	aText VARCHAR(255) DEFAULT '',
+	dateAustritt DATETIME,
+	dateEintritt DATETIME,
+	fpKostensatz DECIMAL(18,6) DEFAULT 0,
+	fpUeberstunden DECIMAL(18,6) DEFAULT 0,
+	bNochaktiv TINYINT(1) DEFAULT 0,
+	bPPS TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	BereichID INT DEFAULT 0,
+	eDokArt INT DEFAULT 0,
+	DokNr VARCHAR(255) DEFAULT '',
+	SteuerID INT DEFAULT 0,
+	PRIMARY KEY (LeihArbID)
+);
+
+CREATE TABLE IF NOT EXISTS leiharbeiterdokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS lieferantenartikel_bilder (
+	LieferantenartikelBildID INT NOT NULL AUTO_INCREMENT,
+	LieferantenartikelID INT DEFAULT 0,
+	blobBild LONGBLOB,
+	PRIMARY KEY (LieferantenartikelBildID)
+);
+
+CREATE TABLE IF NOT EXISTS lieferantenartikelhistoryzuordnung (
+	HistoryID INT NOT NULL,
+	LieferantenartikelID INT NOT NULL,
+	PRIMARY KEY (HistoryID, LieferantenartikelID)
+);
+
+CREATE TABLE IF NOT EXISTS lieferantenartikelkategorienzuordnung (
+	KategorienID INT NOT NULL,
+	LieferantenArtikelstammID INT DEFAULT 0,
+	PRIMARY KEY (KategorienID)
+);
+
+CREATE TABLE IF NOT EXISTS lieferantenartikelstamm (
+	LieferantenArtikelstammID INT NOT NULL AUTO_INCREMENT,
+	LieferantID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	WarengruppenID INT DEFAULT 0,
+	dateGueltig DATETIME,
+	dateVon DATETIME,
+	dateGeaendert DATETIME,
+	dateLtzEinkauf DATETIME,
+	dateLtzVerkauf DATETIME,
+	bSpezifischerPreis TINYINT(1) DEFAULT 0,
+	fpLieferzeit DECIMAL(18,6) DEFAULT 0,
+	fpLieferzeitWE DECIMAL(18,6) DEFAULT 0,
+	aBezeichnung1 VARCHAR(255) DEFAULT '',
+	aBezeichnung2 VARCHAR(255) DEFAULT '',
+	aLiefMatchcode VARCHAR(255) DEFAULT '',
+	WaehrungID INT DEFAULT 0,
+	aBestellnummer VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	aBarcode VARCHAR(255) DEFAULT '',
+	aHerstellernummer VARCHAR(255) DEFAULT '',
+	aHersteller VARCHAR(255) DEFAULT '',
+	fpPreis DECIMAL(18,6) DEFAULT 0,
+	fpEVP DECIMAL(18,6) DEFAULT 0,
+	fpGebinde DECIMAL(18,6) DEFAULT 0,
+	fpRabatt DECIMAL(18,6) DEFAULT 0,
+	fpGewicht DECIMAL(18,6) DEFAULT 0,
+	fpKupferpreis DECIMAL(18,6) DEFAULT 0,
+	fpKupferzahl DECIMAL(18,6) DEFAULT 0,
+	eKupfermerker INT DEFAULT 0,
+	GarantieEK INT DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	aURL VARCHAR(255) DEFAULT '',
+	fpMinBestellmenge DECIMAL(18,6) DEFAULT 0,
+	deziLohnminuten DECIMAL(18,6) DEFAULT 0,
+	versionhash BIGINT DEFAULT 0,
+	RohstoffID INT DEFAULT 0,
+	EKFaktorID INT DEFAULT 0,
+	bVerkaufKonsignation TINYINT(1) DEFAULT 0,
+	bEinkaufKonsignation TINYINT(1) DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	eEkEinheitModus INT DEFAULT 0,
+	PRIMARY KEY (LieferantenArtikelstammID)
+);
+
+CREATE TABLE IF NOT EXISTS lieferbedingung (
+	LieferbedingungID INT NOT NULL AUTO_INCREMENT,
+	aCode VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	TexteID INT DEFAULT 0,
+	PRIMARY KEY (LieferbedingungID)
+);
+
+CREATE TABLE IF NOT EXISTS liefererfahrung (
+	LiefererfahrungID INT NOT NULL,
+	aBez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LiefererfahrungID)
+);
+
+CREATE TABLE IF NOT EXISTS listenposition (
+	POSITIONID INT NOT NULL AUTO_INCREMENT,
+	WURZELBMID INT DEFAULT 0,
+	BLATTBMID INT DEFAULT 0,
+	FPMENGEFIXBLATT DECIMAL(18,6) DEFAULT 0,
+	FPMENGEFIXBLATTWE DECIMAL(18,6) DEFAULT 0,
+	FPMENGEVARBLATT DECIMAL(18,6) DEFAULT 0,
+	FPMENGEVARBLATTWE DECIMAL(18,6) DEFAULT 0,
+	BKOSTENFIX TINYINT(1) DEFAULT 0,
+	PositionNummer INT DEFAULT 0,
+	Level INT DEFAULT 0,
+	PRIMARY KEY (POSITIONID)
+);
+
+CREATE TABLE IF NOT EXISTS listviewcolumnindices (
+	ListViewID INT NOT NULL,
+	ProfileID INT DEFAULT 0,
+	PhysicalIndex INT DEFAULT 0,
+	Virtualindex INT DEFAULT 0,
+	Width INT DEFAULT 0,
+	bVisible TINYINT(1) DEFAULT 0,
+	aName VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ListViewID)
+);
+
+CREATE TABLE IF NOT EXISTS listviewcolumnsort (
+	ListViewID INT NOT NULL,
+	ProfileID INT DEFAULT 0,
+	SortColumnIdx INT DEFAULT 0,
+	bAsc TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (ListViewID)
+);
+
+CREATE TABLE IF NOT EXISTS listviews (
+	ListViewID INT NOT NULL AUTO_INCREMENT,
+	aName VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ListViewID)
+);
+
+CREATE TABLE IF NOT EXISTS lizenzen (
+	LizenzCode VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	Programm VARCHAR(255) DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS lizenzverwaltung (
+	LizenzID INT NOT NULL AUTO_INCREMENT,
+	KundenID INT DEFAULT 0,
+	WaWi VARCHAR(255) DEFAULT '',
+	WaWi_Pers VARCHAR(255) DEFAULT '',
+	WaWi_CRM VARCHAR(255) DEFAULT '',
+	RW VARCHAR(255) DEFAULT '',
+	RW_AlgBh VARCHAR(255) DEFAULT '',
+	RW_Ctrl VARCHAR(255) DEFAULT '',
+	PPS VARCHAR(255) DEFAULT '',
+	PPS_KpzPln VARCHAR(255) DEFAULT '',
+	Terminal VARCHAR(255) DEFAULT '',
+	aZPVersion VARCHAR(255) DEFAULT '',
+	dateDatum DATETIME,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LizenzID)
+);
+
+CREATE TABLE IF NOT EXISTS lockedtables (
+	LockedTableID INT NOT NULL,
+	aTabelle VARCHAR(255) DEFAULT '',
+	UserID INT DEFAULT 0,
+	Version INT DEFAULT 0,
+	PRIMARY KEY (LockedTableID)
+);
+
+CREATE TABLE IF NOT EXISTS loggingtabelle (
+	LogID INT NOT NULL AUTO_INCREMENT,
+	aUserName VARCHAR(255) DEFAULT '',
+	dateDatum DATETIME,
+	TabellenID INT DEFAULT 0,
+	DatensatzID INT DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LogID)
+);
+
+CREATE TABLE IF NOT EXISTS logistikeinrichtung (
+	TransportDienstID INT DEFAULT 0,
+	TransportArtID INT DEFAULT 0,
+	WrTransportArtID INT DEFAULT 0,
+	PackerID INT DEFAULT 0,
+	aDatenbank VARCHAR(255) DEFAULT '',
+	Direktversand TINYINT(1) DEFAULT 0,
+	aLieferabrufArchivPfad VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS lohnart (
+	LOHNARTID INT NOT NULL AUTO_INCREMENT,
+	AUFSCHLAG VARCHAR(255) DEFAULT '',
+	BEZEICHNUNG VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LOHNARTID)
+);
+
+CREATE TABLE IF NOT EXISTS lohngruppe (
+	LohngruppeID INT NOT NULL,
+	aLohngruppe VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LohngruppeID)
+);
+
+CREATE TABLE IF NOT EXISTS mahnstufe (
+	MahnStufeID INT NOT NULL AUTO_INCREMENT,
+	MahntextID INT DEFAULT 0,
+	KulanzTage INT DEFAULT 0,
+	fpZinssatz DECIMAL(18,6) DEFAULT 0,
+	fpGebuehr DECIMAL(18,6) DEFAULT 0,
+	bMaxMahnStufe TINYINT(1) DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	MahnstufentextID INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (MahnStufeID)
+);
+
+CREATE TABLE IF NOT EXISTS mahnvorschlag (
+	MVorschlagID INT NOT NULL AUTO_INCREMENT,
+	KundenID INT DEFAULT 0,
+	dateAktMahn DATETIME,
+	dateZahlungsziel DATETIME,
+	fpGebuehr DECIMAL(18,6) DEFAULT 0,
+	AnspID INT DEFAULT 0,
+	AnschriftID INT DEFAULT 0,
+	fpBetrag DECIMAL(18,6) DEFAULT 0,
+	fpZinsen DECIMAL(18,6) DEFAULT 0,
+	AnzahlOP INT DEFAULT 0,
+	dateLtzBuch DATETIME,
+	bMahnStatus TINYINT(1) DEFAULT 0,
+	aFirma VARCHAR(255) DEFAULT '',
+	Mahnstufe INT DEFAULT 0,
+	aText VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	bSeitenumbruch TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (MVorschlagID)
+);
+
+CREATE TABLE IF NOT EXISTS mahnweseneinrichtung (
+	EinrichtungID INT NOT NULL AUTO_INCREMENT,
+	bAutomatischArchivieren TINYINT(1) DEFAULT 0,
+	ArchivierenAb INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (EinrichtungID)
+);
+
+CREATE TABLE IF NOT EXISTS mandant (
+	MandID INT NOT NULL,
+	aFirm1 VARCHAR(255) DEFAULT '',
+	aFirm2 VARCHAR(255) DEFAULT '',
+	AnschriftID INT DEFAULT 0,
+	SprachID INT DEFAULT 0,
+	aVorwahl VARCHAR(32),
+	aTelefon VARCHAR(64),
+	aFax VARCHAR(64),
+	aEmail VARCHAR(255) DEFAULT '',
+	aWeb VARCHAR(255) DEFAULT '',
+	aNotizen VARCHAR(255) DEFAULT '',
+	aVorstand1 VARCHAR(255) DEFAULT '',
+	aVorstand2 VARCHAR(255) DEFAULT '',
+	aFirmenkurzbez VARCHAR(64),
+	aUnternehmensart VARCHAR(255) DEFAULT '',
+	aAGB VARCHAR(255) DEFAULT '',
+	aBuchBis VARCHAR(255) DEFAULT '',
+	aBuchVon VARCHAR(255) DEFAULT '',
+	aAuswMnt VARCHAR(255) DEFAULT '',
+	bIstSteuer TINYINT(1) DEFAULT 0,
+	aUmstID VARCHAR(32),
+	aSteuerNr VARCHAR(32),
+	aHandelsregister VARCHAR(255) DEFAULT '',
+	bSperre TINYINT(1) DEFAULT 0,
+	WaehrungID INT DEFAULT 0,
+	KredID INT DEFAULT 0,
+	aTransportversicherung VARCHAR(255) DEFAULT '',
+	fpDollarKurs DECIMAL(18,6) DEFAULT 0,
+	TageskursID INT DEFAULT 0,
+	blBild LONGBLOB,
+	blEmailBild1 LONGBLOB,
+	blEmailBild2 LONGBLOB,
+	aEmailBild1 VARCHAR(255) DEFAULT '',
+	aEmailBild2 VARCHAR(255) DEFAULT '',
+	aZephirVersion VARCHAR(32),
+	VersionHash BIGINT DEFAULT 0,
+	FinanzamtID INT DEFAULT 0,
+	BUFA_Nr VARCHAR(255) DEFAULT '',
+	BankverbindungenID INT DEFAULT 0,
+	Einrichtungsstatus INT DEFAULT 0,
+	fpEnergietarif DECIMAL(18,6) DEFAULT 0,
+	timeOfflineBegin TIME,
+	timeOfflineEnd TIME,
+	fpBackupFaktor DECIMAL(18,6) DEFAULT 0,
+	aSMTP_Server VARCHAR(255) DEFAULT '',
+	SMTP_Port INT DEFAULT 0,
+	SMTP_Auth INT DEFAULT 0,
+	SMTP_maxCopies INT DEFAULT 0,
+	SMTP_Delay INT DEFAULT 0,
+	aGlaeubigerID VARCHAR(64),
+	eSteuerregelung INT DEFAULT 0,
+	bQStGewinnBefreit TINYINT(1) DEFAULT 0,
+	eUStIDArt INT DEFAULT 0,
+	eSteuerNrArt INT DEFAULT 0,
+	eSteuerzahlerTyp INT DEFAULT 0,
+	bQStMwStBefreit TINYINT(1) DEFAULT 0,
+	bQStGwStBefreit TINYINT(1) DEFAULT 0,
+	Wirtschaftstaetigkeit INT DEFAULT 0,
+	PrefProfileID INT DEFAULT 0,
+	BUFANr VARCHAR(16),
+	PRIMARY KEY (MandID)
+);
+
+CREATE TABLE IF NOT EXISTS mandantendokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	dokumentenid INT DEFAULT 0,
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS mandantensprache (
+	MandantenspracheID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung TEXT,
+	SprachID INT DEFAULT 0,
+	Version INT DEFAULT 0,
+	aCultureName VARCHAR(32),
+	ISO639_2B CHAR(3),
+	PRIMARY KEY (MandantenspracheID)
+);
+
+CREATE TABLE IF NOT EXISTS maschine (
+	MASCHINENID INT NOT NULL AUTO_INCREMENT,
+	RessourcenHeaderID INT DEFAULT 0,
+	SchichtModellSetID INT DEFAULT 0,
+	BILDID INT DEFAULT 0,
+	UNTERTYPID INT DEFAULT 0,
+	DETAILID INT DEFAULT 0,
+	WARTUNGID INT DEFAULT 0,
+	KOSTENTRAEGERID INT DEFAULT 0,
+	KOSTENSTELLEID INT DEFAULT 0,
+	ASERIENNUMMER VARCHAR(255) DEFAULT '',
+	ABEMERKUNG VARCHAR(255) DEFAULT '',
+	ABEMERKUNGHISTORY VARCHAR(255) DEFAULT '',
+	LangtextID INT DEFAULT 0,
+	fpLaufzeitTageProJahr DECIMAL(18,6) DEFAULT 0,
+	fpRuestenStundenProTag DECIMAL(18,6) DEFAULT 0,
+	fpBearbeitenStundenProTag DECIMAL(18,6) DEFAULT 0,
+	fpFlaechenBedarf DECIMAL(18,6) DEFAULT 0,
+	fpStromRuesten DECIMAL(18,6) DEFAULT 0,
+	fpStromBearbeiten DECIMAL(18,6) DEFAULT 0,
+	fpSonstKostenStundeRuesten DECIMAL(18,6) DEFAULT 0,
+	fpSonstKostenStundeBearbeiten DECIMAL(18,6) DEFAULT 0,
+	fpSonstKostenJahr DECIMAL(18,6) DEFAULT 0,
+	anlagenGutID INT DEFAULT 0,
+	fpInstandhaltungKostenJahr DECIMAL(18,6) DEFAULT 0,
+	NutzungsdauerKalkulatorisch INT DEFAULT 0,
+	NutzungsdauerBilanziell INT DEFAULT 0,
+	Anschaffungsjahr INT DEFAULT 0,
+	fpAnschaffungskosten DECIMAL(18,6) DEFAULT 0,
+	fpWiederbeschaffungskosten DECIMAL(18,6) DEFAULT 0,
+	fpSchrottwert DECIMAL(18,6) DEFAULT 0,
+	fpZinssatz DECIMAL(18,6) DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	dateStillgelegt DATETIME,
+	bLeitstand TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (MASCHINENID)
+);
+
+CREATE TABLE IF NOT EXISTS maschine_bild (
+	MaschBildID INT NOT NULL AUTO_INCREMENT,
+	MASCHINEID INT DEFAULT 0,
+	blobBild LONGBLOB,
+	PRIMARY KEY (MaschBildID)
+);
+
+CREATE TABLE IF NOT EXISTS maschinenmeldung (
+	MeldungsID INT NOT NULL AUTO_INCREMENT,
+	RessourcenHeaderID INT DEFAULT 0,
+	PersID INT DEFAULT 0,
+	datetimeVon DATETIME,
+	datetimeBis DATETIME,
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	eTyp INT DEFAULT 0,
+	PRIMARY KEY (MeldungsID)
+);
+
+CREATE TABLE IF NOT EXISTS maschinenprotokoll (
+	PROTOKOLLID INT NOT NULL AUTO_INCREMENT,
+	WARTUNGID INT DEFAULT 0,
+	ETYP INT DEFAULT 0,
+	DATEERSTELLTAM DATETIME,
+	DATELETZTEAENDERUNG DATETIME,
+	ATEXT VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (PROTOKOLLID)
+);
+
+CREATE TABLE IF NOT EXISTS materialcache (
+	UserID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS materialentnahmeschein (
+	MaterialentnahmescheinID INT NOT NULL AUTO_INCREMENT,
+	AuftragID INT DEFAULT 0,
+	aMaterialentnahmescheinnummer VARCHAR(255) DEFAULT '',
+	dateAngelegt DATETIME,
+	Bearbeiter INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (MaterialentnahmescheinID)
+);
+
+CREATE TABLE IF NOT EXISTS mehrfachkalkulation (
+	MehrfachkalkulationID INT NOT NULL AUTO_INCREMENT,
+	Bericht VARCHAR(255) DEFAULT '',
+	EkpKalkulationsArt INT DEFAULT 0,
+	EkpKalkulationsWert DECIMAL(18,6) DEFAULT 0,
+	KalkulationsSchema INT DEFAULT 0,
+	KalkulationsAnwendung INT DEFAULT 0,
+	versionhash BIGINT DEFAULT 0,
+	bKatalogArtikel TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (MehrfachkalkulationID)
+);
+
+CREATE TABLE IF NOT EXISTS menuliste (
+	MenuVersID INT NOT NULL AUTO_INCREMENT,
+	Liste VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (MenuVersID)
+);
+
+CREATE TABLE IF NOT EXISTS messwert (
+	messwertID INT NOT NULL AUTO_INCREMENT,
+	stichprobenID INT DEFAULT 0,
+	aNummer VARCHAR(255) DEFAULT '',
+	fpIstVar DECIMAL(18,6) DEFAULT 0,
+	aIstAttr VARCHAR(255) DEFAULT '',
+	eErgebnis INT DEFAULT 0,
+	PRIMARY KEY (messwertID)
+);
+
+CREATE TABLE IF NOT EXISTS mitarbeiterzahl (
+	MitarbeiterzahlID INT NOT NULL,
+	aAnzahl VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (MitarbeiterzahlID)
+);
+
+CREATE TABLE IF NOT EXISTS modellaufbau (
+	MODELLAUFBAUID INT NOT NULL AUTO_INCREMENT,
+	SCHICHTMODELLID INT DEFAULT 0,
+	WOCHENNUMMER INT DEFAULT 0,
+	WOCHENTAG INT DEFAULT 0,
+	SCHICHTID INT DEFAULT 0,
+	PRIMARY KEY (MODELLAUFBAUID)
+);
+
+CREATE TABLE IF NOT EXISTS monatsabschluss (
+	MonatsabschlussID INT NOT NULL AUTO_INCREMENT,
+	SachKontoID INT DEFAULT 0,
+	PeriodeID INT DEFAULT 0,
+	dateLtzBuchung DATETIME,
+	fpUmsatzHabenPlan DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollPlan DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenFakt DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollFakt DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenJahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollJahr DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (MonatsabschlussID)
+);
+
+CREATE TABLE IF NOT EXISTS mrl_pskontos (
+	PIdx INT NOT NULL AUTO_INCREMENT,
+	ID1 INT DEFAULT 0,
+	ID2 INT DEFAULT 0,
+	ID3 INT DEFAULT 0,
+	ID4 INT DEFAULT 0,
+	ID5 INT DEFAULT 0,
+	ID6 INT DEFAULT 0,
+	ID7 INT DEFAULT 0,
+	ID8 INT DEFAULT 0,
+	ID9 INT DEFAULT 0,
+	UserID INT DEFAULT 0,
+	ConnectionID INT DEFAULT 0,
+	State INT DEFAULT 0,
+	Counter INT DEFAULT 0,
+	TsCreated DATETIME,
+	TsLocked DATETIME,
+	LiveTime DATETIME,
+	PRIMARY KEY (PIdx)
+);
+
+CREATE TABLE IF NOT EXISTS mwstumstellung (
+	fpSteuersatzAlt DECIMAL(18,6) DEFAULT 0,
+	fpSteuersatzNeu DECIMAL(18,6) DEFAULT 0,
+	bErmaesigt TINYINT(1) DEFAULT 0,
+	dateUmstellung DATETIME,
+	fpSteuersatzAltBeleg DECIMAL(18,6) DEFAULT 0,
+	fpSteuersatzNeuBeleg DECIMAL(18,6) DEFAULT 0,
+	eSKR INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS mydatabestandsabgleichlog (
+	LoggingID INT NOT NULL AUTO_INCREMENT,
+	ZeitpunktStart DATETIME,
+	ZeitpunktEnde DATETIME,
+	UserID INT DEFAULT 0,
+	etyp INT DEFAULT 0,
+	AnzahlDatensaetze INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	AMeldung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LoggingID)
+);
+
+CREATE TABLE IF NOT EXISTS mydataexportlog (
+	ExportLogID INT NOT NULL AUTO_INCREMENT,
+	VariantenID INT DEFAULT 0,
+	aArtikelNummer VARCHAR(255) DEFAULT '',
+	aChargenNummer VARCHAR(255) DEFAULT '',
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	dateExport DATETIME,
+	BearbeiterID INT DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ExportLogID)
+);
+
+CREATE TABLE IF NOT EXISTS offene_posten (
+	OPID INT NOT NULL AUTO_INCREMENT,
+	BuchungID INT DEFAULT 0,
+	KundenID INT DEFAULT 0,
+	SachKontoID INT DEFAULT 0,
+	eOPTyp INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	eZahlungsart INT DEFAULT 0,
+	eKontoArt INT DEFAULT 0,
+	aBelegNr1 VARCHAR(255) DEFAULT '',
+	aBelegNr2 VARCHAR(255) DEFAULT '',
+	dateBelegDatum DATETIME,
+	dateErzeugt DATETIME,
+	dateAusgleich DATETIME,
+	dateFaelligmitSK2 DATETIME,
+	dateFaelligmitSK1 DATETIME,
+	dateFaelligohneSK DATETIME,
+	fpSkontoBetrag2 DECIMAL(18,6) DEFAULT 0,
+	fpSkontoBetrag1 DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSoll DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHaben DECIMAL(18,6) DEFAULT 0,
+	fpRestbetragSoll DECIMAL(18,6) DEFAULT 0,
+	fpRestbetragHaben DECIMAL(18,6) DEFAULT 0,
+	dateNeuFaellig DATETIME,
+	bMahnStatus TINYINT(1) DEFAULT 0,
+	MahnStufe INT DEFAULT 0,
+	dateLtzMahn DATETIME,
+	fpZinsen DECIMAL(18,6) DEFAULT 0,
+	bMahnVorschlag TINYINT(1) DEFAULT 0,
+	bStunden TINYINT(1) DEFAULT 0,
+	bZVEinzel TINYINT(1) DEFAULT 0,
+	bZVSammel TINYINT(1) DEFAULT 0,
+	fpZahlungsBetrag DECIMAL(18,6) DEFAULT 0,
+	fpSkontoabzug DECIMAL(18,6) DEFAULT 0,
+	bZahlungGesperrt TINYINT(1) DEFAULT 0,
+	bZahlungAusgeblendet TINYINT(1) DEFAULT 0,
+	bZusammenfassen TINYINT(1) DEFAULT 0,
+	BankVerbindungID INT DEFAULT 0,
+	aVerwZweck1 VARCHAR(255) DEFAULT '',
+	aVerwZweck2 VARCHAR(255) DEFAULT '',
+	aVerwZweck3 VARCHAR(255) DEFAULT '',
+	aVerwZweck4 VARCHAR(255) DEFAULT '',
+	fpKurs DECIMAL(18,6) DEFAULT 0,
+	fpZahlungsKurs DECIMAL(18,6) DEFAULT 0,
+	WaehrungID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	SkontoSteuerschluessel VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (OPID)
+);
+
+CREATE TABLE IF NOT EXISTS opauslandszv (
+	OPAuslandsZVID INT NOT NULL AUTO_INCREMENT,
+	OPID INT DEFAULT 0,
+	WeisungsSchluessel INT DEFAULT 0,
+	eKostenverrechnung INT DEFAULT 0,
+	aZusatzInfo VARCHAR(255) DEFAULT '',
+	bAngabenBeschraenken TINYINT(1) DEFAULT 0,
+	bZahlungspflichtig TINYINT(1) DEFAULT 0,
+	aAnsprechpartner VARCHAR(255) DEFAULT '',
+	aBundesland VARCHAR(255) DEFAULT '',
+	aFirmennummer VARCHAR(255) DEFAULT '',
+	aZahlungsartschluessel VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (OPAuslandsZVID)
+);
+
+CREATE TABLE IF NOT EXISTS opmahnungzuordnung (
+	OPMahnungID INT NOT NULL AUTO_INCREMENT,
+	MahnungID INT DEFAULT 0,
+	OPID INT DEFAULT 0,
+	eZahlungsart INT DEFAULT 0,
+	dateBelegDatum DATETIME,
+	aBuchBelegNr VARCHAR(255) DEFAULT '',
+	dateFaelligohneSK DATETIME,
+	eOPTyp INT DEFAULT 0,
+	MahnstufeOP INT DEFAULT 0,
+	dateLtzMahnOP DATETIME,
+	fpBetragOP DECIMAL(18,6) DEFAULT 0,
+	fpZinsenOP DECIMAL(18,6) DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	PRIMARY KEY (OPMahnungID)
+);
+
+CREATE TABLE IF NOT EXISTS opmeldedatensatz (
+	OPMeldedatensatzID INT NOT NULL AUTO_INCREMENT,
+	OPID INT DEFAULT 0,
+	bTransithandel TINYINT(1) DEFAULT 0,
+	aWarenbezeichnungE VARCHAR(255) DEFAULT '',
+	KapitelNrE INT DEFAULT 0,
+	aLand1 VARCHAR(255) DEFAULT '',
+	aLaenderschluessel1 VARCHAR(255) DEFAULT '',
+	fpBetrag DECIMAL(18,6) DEFAULT 0,
+	bVerkaufAnFremde TINYINT(1) DEFAULT 0,
+	bVerkaufAnAnsaessige TINYINT(1) DEFAULT 0,
+	bLagerAusland TINYINT(1) DEFAULT 0,
+	aWarenbezeichnungV VARCHAR(255) DEFAULT '',
+	KapitelNrV INT DEFAULT 0,
+	dateFallig DATETIME,
+	aLand2 VARCHAR(255) DEFAULT '',
+	aLaenderschluessel2 VARCHAR(255) DEFAULT '',
+	fpVerkaufspreis DECIMAL(18,6) DEFAULT 0,
+	aAngaben VARCHAR(255) DEFAULT '',
+	eBelegart INT DEFAULT 0,
+	Kennzahl INT DEFAULT 0,
+	PRIMARY KEY (OPMeldedatensatzID)
+);
+
+CREATE TABLE IF NOT EXISTS optionswerticon (
+	OptionswertIconID INT NOT NULL AUTO_INCREMENT,
+	blobIcon LONGBLOB,
+	PRIMARY KEY (OptionswertIconID)
+);
+
+CREATE TABLE IF NOT EXISTS opzahlungzuordnung (
+	OPZahlungID INT NOT NULL AUTO_INCREMENT,
+	ZahlungspositionID INT DEFAULT 0,
+	OPID INT DEFAULT 0,
+	fpZahlungsBetrag DECIMAL(18,6) DEFAULT 0,
+	fpSkontoabzug DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (OPZahlungID)
+);
+
+CREATE TABLE IF NOT EXISTS ort (
+	OrtID INT NOT NULL AUTO_INCREMENT,
+	BundID INT DEFAULT 0,
+	LandID INT DEFAULT 0,
+	aPLZ VARCHAR(255) DEFAULT '',
+	aOrt VARCHAR(255) DEFAULT '',
+	aVorwahl VARCHAR(255) DEFAULT '',
+	bBenutzerdefiniert TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (OrtID)
+);
+
+CREATE TABLE IF NOT EXISTS packmittellagerentnahme (
+	packmittellagerentnahmeid INT NOT NULL AUTO_INCREMENT,
+	verladungid INT DEFAULT 0,
+	sendung3positionid INT DEFAULT 0,
+	azeichnungsnummer VARCHAR(255) DEFAULT '',
+	fpEKPgesamt DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (packmittellagerentnahmeid)
+);
+
+CREATE TABLE IF NOT EXISTS packstuecknummer (
+	sendung3positionid INT DEFAULT 0,
+	nummer INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS pager (
+	PagerID INT NOT NULL,
+	aVorwahl VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (PagerID)
+);
+
+CREATE TABLE IF NOT EXISTS pakete (
+	PaketID INT NOT NULL AUTO_INCREMENT,
+	SendungID INT DEFAULT 0,
+	PackerID INT DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	TransportArtID INT DEFAULT 0,
+	BelegID INT DEFAULT 0,
+	PersID INT DEFAULT 0,
+	AnschriftID INT DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	aGewicht VARCHAR(255) DEFAULT '',
+	aPaketNummer VARCHAR(255) DEFAULT '',
+	aStatus VARCHAR(255) DEFAULT '',
+	aName VARCHAR(255) DEFAULT '',
+	aEmpfaenger VARCHAR(255) DEFAULT '',
+	aTelefon VARCHAR(255) DEFAULT '',
+	Nummer INT DEFAULT 0,
+	bVersendet TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	ODBCID INT DEFAULT 0,
+	PRIMARY KEY (PaketID)
+);
+
+CREATE TABLE IF NOT EXISTS perflog (
+	PIdx INT NOT NULL AUTO_INCREMENT,
+	UserID INT DEFAULT 0,
+	dateZeitstempel DATETIME,
+	aText VARCHAR(255) DEFAULT '',
+	aSpare1 VARCHAR(255) DEFAULT '',
+	aSpare2 VARCHAR(255) DEFAULT '',
+	Milliseconds INT DEFAULT 0,
+	eGroup VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (PIdx)
+);
+
+CREATE TABLE IF NOT EXISTS pers_bild (
+	PersBildID INT NOT NULL AUTO_INCREMENT,
+	PersID INT DEFAULT 0,
+	LeihArbID INT DEFAULT 0,
+	blobPassbild LONGBLOB,
+	PRIMARY KEY (PersBildID)
+);
+
+CREATE TABLE IF NOT EXISTS personal (
+	PersID INT NOT NULL AUTO_INCREMENT,
+	Nummer INT DEFAULT 0,
+	TitelID INT DEFAULT 0,
+	AnredeID INT DEFAULT 0,
+	PersGrupID INT DEFAULT 0,
+	AnschriftID INT DEFAULT 0,
+	AusGrundID INT DEFAULT 0,
+	FamID INT DEFAULT 0,
+	FunkID INT DEFAULT 0,
+	AbtID INT DEFAULT 0,
+	LohngruppeID INT DEFAULT 0,
+	SteuerklasseID INT DEFAULT 0,
+	GehaltsgruppeID INT DEFAULT 0,
+	KrankenkasseID INT DEFAULT 0,
+	SprachID INT DEFAULT 0,
+	KostenstelleID INT DEFAULT 0,
+	KostentraegerID INT DEFAULT 0,
+	BankVerbindungenID INT DEFAULT 0,
+	SchichtModellID INT DEFAULT 0,
+	SchichtModellSetID INT DEFAULT 0,
+	BetriebskalenderID INT DEFAULT 0,
+	UJahresabschlussID INT DEFAULT 0,
+	PMonatsabschlussID INT DEFAULT 0,
+	PersBildID INT DEFAULT 0,
+	aVName VARCHAR(255) DEFAULT '',
+	aName VARCHAR(255) DEFAULT '',
+	Matchcode VARCHAR(255) DEFAULT '',
+	aVorw VARCHAR(255) DEFAULT '',
+	aTel VARCHAR(255) DEFAULT '',
+	aFaxVorw VARCHAR(255) DEFAULT '',
+	aFax VARCHAR(255) DEFAULT '',
+	aPagerVorw VARCHAR(255) DEFAULT '',
+	aPager VARCHAR(255) DEFAULT '',
+	aHandyVorw VARCHAR(255) DEFAULT '',
+	aHandy VARCHAR(255) DEFAULT '',
+	aEMail VARCHAR(255) DEFAULT '',
+	aWeb VARCHAR(255) DEFAULT '',
+	aPrivTelVorw VARCHAR(255) DEFAULT '',
+	aPrivTel VARCHAR(255) DEFAULT '',
+	aPrivFaxVorw VARCHAR(255) DEFAULT '',
+	aPrivFax VARCHAR(255) DEFAULT '',
+	aPrivHandyVorw VARCHAR(255) DEFAULT '',
+	aPrivHandy VARCHAR(255) DEFAULT '',
+	aPrivPagerVorw VARCHAR(255) DEFAULT '',
+	aPrivPager VARCHAR(255) DEFAULT '',
+	aPrivEMail VARCHAR(255) DEFAULT '',
+	dateAustritt DATETIME,
+	dateEintritt DATETIME,
+	dateGeburtstag DATETIME,
+	RentenNr VARCHAR(255) DEFAULT '',
+	rentenvers_nr VARCHAR(255) DEFAULT '',
+	sozialvers_nr VARCHAR(255) DEFAULT '',
+	stundenlohn DECIMAL(18,6) DEFAULT 0,
+	lohnkosten_min DECIMAL(18,6) DEFAULT 0,
+	faktor_vk_kalk DECIMAL(18,6) DEFAULT 0,
+	vwl_monat DECIMAL(18,6) DEFAULT 0,
+	verrechnung DECIMAL(18,6) DEFAULT 0,
+	aText VARCHAR(255) DEFAULT '',
+	fpUeberstunden DECIMAL(18,6) DEFAULT 0,
+	fpAnzUtage DECIMAL(18,6) DEFAULT 0,
+	fpRestVJ DECIMAL(18,6) DEFAULT 0,
+	fpZusatzurl DECIMAL(18,6) DEFAULT 0,
+	fpVerfallenerUrl DECIMAL(18,6) DEFAULT 0,
+	krankVJ INT DEFAULT 0,
+	krankAkt INT DEFAULT 0,
+	krankVortrag INT DEFAULT 0,
+	bMitarbeiternochaktiv TINYINT(1) DEFAULT 0,
+	bPPS TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	aGefahrtarifstelle VARCHAR(255) DEFAULT '',
+	BereichID INT DEFAULT 0,
+	vwl_monat2 DECIMAL(18,6) DEFAULT 0,
+	bKinderVorhanden TINYINT(1) DEFAULT 0,
+	fpKinderfreibetrag DECIMAL(18,6) DEFAULT 0,
+	bBewerber TINYINT(1) DEFAULT 0,
+	aGeburtsort VARCHAR(255) DEFAULT '',
+	eDokArt INT DEFAULT 0,
+	DokNr VARCHAR(255) DEFAULT '',
+	SteuerID INT DEFAULT 0,
+	PRIMARY KEY (PersID)
+);
+
+CREATE TABLE IF NOT EXISTS personaldokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS personaleinrichtung (
+	EinrichtungID INT NOT NULL,
+	bKuerzung TINYINT(1) DEFAULT 0,
+	bVerfallRest TINYINT(1) DEFAULT 0,
+	bRest TINYINT(1) DEFAULT 0,
+	dateVerfall DATETIME,
+	VersionHash BIGINT DEFAULT 0,
+	bautoloeschen TINYINT(1) DEFAULT 0,
+	alterdaten VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (EinrichtungID)
+);
+
+CREATE TABLE IF NOT EXISTS personalkategorienzuordnung (
+	PersKatZuordID INT NOT NULL AUTO_INCREMENT,
+	KategorienID INT DEFAULT 0,
+	PersID INT DEFAULT 0,
+	LeihArbID INT DEFAULT 0,
+	PRIMARY KEY (PersKatZuordID)
+);
+
+CREATE TABLE IF NOT EXISTS personengruppe (
+	PersGrupID INT NOT NULL,
+	aPersGrup VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (PersGrupID)
+);
+
+CREATE TABLE IF NOT EXISTS personenkonto (
+	PersonenKontoID INT NOT NULL AUTO_INCREMENT,
+	fpUmsatzSollAktPeriode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenAktPeriode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollJahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenJahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHaben2Vorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSoll2Vorjahr DECIMAL(18,6) DEFAULT 0,
+	fpVortrag DECIMAL(18,6) DEFAULT 0,
+	fpVortragVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpVortrag2VorJahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollVorperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenVorperiode DECIMAL(18,6) DEFAULT 0,
+	fpSaldo2Vorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollFolgeperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenFolgeperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollLMVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenLMVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollGesamt DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenGesamt DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (PersonenKontoID)
+);
+
+CREATE TABLE IF NOT EXISTS plandaten (
+	LfdNr INT NOT NULL,
+	PlanNummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	fpWerteSoll DECIMAL(18,6) DEFAULT 0,
+	fpWerteHaben DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (LfdNr)
+);
+
+CREATE TABLE IF NOT EXISTS pmonatsabschluss (
+	PMonatsabschlussID INT NOT NULL,
+	Monat VARCHAR(255) DEFAULT '',
+	Jahr INT DEFAULT 0,
+	PRIMARY KEY (PMonatsabschlussID)
+);
+
+CREATE TABLE IF NOT EXISTS poolressourcen (
+	PoolID INT NOT NULL AUTO_INCREMENT,
+	RessourcenHeaderID INT DEFAULT 0,
+	eFakturierung INT DEFAULT 0,
+	eVerwendung INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	eBerechnung INT DEFAULT 0,
+	ePlanung INT DEFAULT 0,
+	eResTyp INT DEFAULT 0,
+	eResUntertyp INT DEFAULT 0,
+	FarbePlantafel INT DEFAULT 0,
+	PRIMARY KEY (PoolID)
+);
+
+CREATE TABLE IF NOT EXISTS poolzuo (
+	RessourcenHeaderID INT NOT NULL,
+	PoolID INT DEFAULT 0,
+	PRIMARY KEY (RessourcenHeaderID)
+);
+
+CREATE TABLE IF NOT EXISTS postbuchdokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS postbuchuser (
+	PBUserID INT NOT NULL AUTO_INCREMENT,
+	PostbuchID INT DEFAULT 0,
+	UserID INT DEFAULT 0,
+	Leserecht TINYINT(1) DEFAULT 0,
+	Schreibrecht TINYINT(1) DEFAULT 0,
+	Loeschrecht TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (PBUserID)
+);
+
+CREATE TABLE IF NOT EXISTS postbuecher (
+	PostbuchID INT NOT NULL AUTO_INCREMENT,
+	BereichID INT DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	Soforteintrag VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (PostbuchID)
+);
+
+CREATE TABLE IF NOT EXISTS postdokumenttyp (
+	PostdokumenttypID INT NOT NULL,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (PostdokumenttypID)
+);
+
+CREATE TABLE IF NOT EXISTS posteintraege (
+	PosteintragID INT NOT NULL AUTO_INCREMENT,
+	PostbuchID INT DEFAULT 0,
+	bBestaetigt TINYINT(1) DEFAULT 0,
+	ePosttyp INT DEFAULT 0,
+	dateDatum DATETIME,
+	aAnsprechpartner VARCHAR(255) DEFAULT '',
+	eAdresstyp INT DEFAULT 0,
+	aFirma VARCHAR(255) DEFAULT '',
+	AnschriftID INT DEFAULT 0,
+	PostdokumenttypID INT DEFAULT 0,
+	aIhrZeichen VARCHAR(255) DEFAULT '',
+	aUnserZeichen VARCHAR(255) DEFAULT '',
+	aBetreff VARCHAR(255) DEFAULT '',
+	aInhalt VARCHAR(255) DEFAULT '',
+	bArchiv TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	Soforteintrag VARCHAR(255) DEFAULT '',
+	bSichtbar TINYINT(1) DEFAULT 0,
+	aEmail VARCHAR(255) DEFAULT '',
+	KontaktID INT DEFAULT 0,
+	PRIMARY KEY (PosteintragID)
+);
+
+CREATE TABLE IF NOT EXISTS postgresqlverbindung (
+	PostgresqlverbindungID INT NOT NULL AUTO_INCREMENT,
+	aServerIP VARCHAR(255) DEFAULT '',
+	aDatenbank VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	aPasswort VARCHAR(255) DEFAULT '',
+	Port INT DEFAULT 0,
+	aNetzwerkpfad VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	ZeitZephirImport DATETIME,
+	ZeitZephirExport VARCHAR(255) DEFAULT '',
+	bZephirImportAutomatisch TINYINT(1) DEFAULT 0,
+	bZephirExportAutomatisch TINYINT(1) DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	PRIMARY KEY (PostgresqlverbindungID)
+);
+
+CREATE TABLE IF NOT EXISTS ppsbericht (
+	PPSBerichtID INT NOT NULL AUTO_INCREMENT,
+	PPSBerichtTyp INT DEFAULT 0,
+	aBenutzername VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	dateErstellt DATETIME,
+	PRIMARY KEY (PPSBerichtID)
+);
+
+CREATE TABLE IF NOT EXISTS ppseinheit (
+	EinheitID INT NOT NULL AUTO_INCREMENT,
+	KategorieID INT DEFAULT 0,
+	fpFaktor DECIMAL(18,6) DEFAULT 0,
+	bDefault TINYINT(1) DEFAULT 0,
+	bSystem TINYINT(1) DEFAULT 0,
+	aBez VARCHAR(255) DEFAULT '',
+	aBezeichnungMZ VARCHAR(255) DEFAULT '',
+	aEinheitenzeichen VARCHAR(255) DEFAULT '',
+	bGesperrt TINYINT(1) DEFAULT 0,
+	aERechnungKolumbienCode VARCHAR(255) DEFAULT '',
+	aERechnungUNN20N21Code VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (EinheitID)
+);
+
+CREATE TABLE IF NOT EXISTS ppseinrichtung (
+	EinrichtungID INT DEFAULT 0,
+	FarbeMat INT DEFAULT 0,
+	FarbeRes INT DEFAULT 0,
+	FarbeBG INT DEFAULT 0,
+	bAutoeinlagern TINYINT(1) DEFAULT 0,
+	bAutoeinlagernBDE TINYINT(1) DEFAULT 0,
+	greenHigh INT DEFAULT 0,
+	greenMedium INT DEFAULT 0,
+	redMedium INT DEFAULT 0,
+	bTermDel TINYINT(1) DEFAULT 0,
+	bDispoDel TINYINT(1) DEFAULT 0,
+	ablaufAngebot VARCHAR(255) DEFAULT '',
+	ablaufAngebotWE VARCHAR(255) DEFAULT '',
+	ablaufWunschende VARCHAR(255) DEFAULT '',
+	ablaufWunschendeWE VARCHAR(255) DEFAULT '',
+	technologieStartStatus INT DEFAULT 0,
+	produktionslistenAnzeigeStart INT DEFAULT 0,
+	bAutoAuslagern TINYINT(1) DEFAULT 0,
+	xDruckoption INT DEFAULT 0,
+	xTechDruckOption INT DEFAULT 0,
+	fpMaterialZuschlag DECIMAL(18,6) DEFAULT 0,
+	fpMaschineZuschlag DECIMAL(18,6) DEFAULT 0,
+	fpLohnZuschlag DECIMAL(18,6) DEFAULT 0,
+	fpFremdleistungZuschlag DECIMAL(18,6) DEFAULT 0,
+	bArchivToArtikelstamm TINYINT(1) DEFAULT 0,
+	Staffelnummer VARCHAR(255) DEFAULT '',
+	Optionen INT DEFAULT 0,
+	FarbeTech INT DEFAULT 0,
+	FarbeArb INT DEFAULT 0,
+	FarbeEntMat INT DEFAULT 0,
+	xFADruckOption INT DEFAULT 0,
+	MaxZeitEinheit INT DEFAULT 0,
+	eBezugInProdListe INT DEFAULT 0,
+	eTerminierungSchema INT DEFAULT 0,
+	eInventurSchema INT DEFAULT 0,
+	eDispositionSchema INT DEFAULT 0,
+	eFaSchnellDruck INT DEFAULT 0,
+	Optionen2 INT DEFAULT 0,
+	aFLnotiz VARCHAR(255) DEFAULT '',
+	bTeilbestellungen TINYINT(1) DEFAULT 0,
+	bGrobterminierung TINYINT(1) DEFAULT 0,
+	eLagerhaltungsstrategie INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	bKwTerminierung TINYINT(1) DEFAULT 0,
+	kwVorlauf INT DEFAULT 0,
+	bLeitstandAnzeigen TINYINT(1) DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS ppsressourcendokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS preisliste (
+	PreisListeID INT NOT NULL,
+	aBez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (PreisListeID)
+);
+
+CREATE TABLE IF NOT EXISTS prioritaet (
+	PrioritaetID INT NOT NULL,
+	aBez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (PrioritaetID)
+);
+
+CREATE TABLE IF NOT EXISTS produktionsartikelzuordnung (
+	VariantenID INT DEFAULT 0,
+	bPPSArtikelInProduktionsliste TINYINT(1) DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS produktionsartikelzuordnunghistorie (
+	ProduktionsartikelzuordnunghistorieID INT NOT NULL AUTO_INCREMENT,
+	VariantenID INT DEFAULT 0,
+	Position INT DEFAULT 0,
+	aUsername VARCHAR(255) DEFAULT '',
+	aEditiergrund VARCHAR(255) DEFAULT '',
+	dateErstellt DATETIME,
+	fpMinbestand DECIMAL(18,6) DEFAULT 0,
+	fpNormbestand DECIMAL(18,6) DEFAULT 0,
+	fpMaxbestand DECIMAL(18,6) DEFAULT 0,
+	fpBestand DECIMAL(18,6) DEFAULT 0,
+	fpBestellt DECIMAL(18,6) DEFAULT 0,
+	fpVerfuegt DECIMAL(18,6) DEFAULT 0,
+	fpAbrufAuftraege DECIMAL(18,6) DEFAULT 0,
+	fpAbrufBestellungen DECIMAL(18,6) DEFAULT 0,
+	fpInProduktion DECIMAL(18,6) DEFAULT 0,
+	fpReserviert DECIMAL(18,6) DEFAULT 0,
+	aPPSEinheit VARCHAR(255) DEFAULT '',
+	aVKEinheit VARCHAR(255) DEFAULT '',
+	fpFaktorVKzuPPS DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (ProduktionsartikelzuordnunghistorieID)
+);
+
+CREATE TABLE IF NOT EXISTS profile (
+	PROFILID INT NOT NULL AUTO_INCREMENT,
+	ANAME VARCHAR(255) DEFAULT '',
+	DATEDATUM DATETIME,
+	ABEARBEITER VARCHAR(255) DEFAULT '',
+	VERSIONHASH BIGINT DEFAULT 0,
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	bAusProfildatei TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (PROFILID)
+);
+
+CREATE TABLE IF NOT EXISTS profiles (
+	ProfileID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	bProtected TINYINT(1) DEFAULT 0,
+	bDefault TINYINT(1) DEFAULT 0,
+	UserID INT DEFAULT 0,
+	BildID INT DEFAULT 0,
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	MandSprachID INT DEFAULT 0,
+	dateCreated DATETIME,
+	dateModified DATETIME,
+	aAllgText VARCHAR(255) DEFAULT '',
+	aEmailSignatur VARCHAR(255) DEFAULT '',
+	SearchDelay INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (ProfileID)
+);
+
+CREATE TABLE IF NOT EXISTS programmmodul (
+	ProgrammModulID INT NOT NULL AUTO_INCREMENT,
+	aModul VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ProgrammModulID)
+);
+
+CREATE TABLE IF NOT EXISTS projektdokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS projekte (
+	ProjektID INT NOT NULL AUTO_INCREMENT,
+	BearbeiterID INT DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	dateStart DATETIME,
+	dateAbschluss DATETIME,
+	bSperre TINYINT(1) DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	fpSollstunden DECIMAL(18,6) DEFAULT 0,
+	aText VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	aBezeichnungID VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ProjektID)
+);
+
+CREATE TABLE IF NOT EXISTS projekthistoriezuordnung (
+	HistoryID INT NOT NULL,
+	ProjektID INT NOT NULL,
+	PRIMARY KEY (HistoryID, ProjektID)
+);
+
+CREATE TABLE IF NOT EXISTS projektplan (
+	SchrittID INT NOT NULL AUTO_INCREMENT,
+	ProjektPlanID INT DEFAULT 0,
+	Schrittnummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	BearbeiterID INT DEFAULT 0,
+	bBearbeiterTyp TINYINT(1) DEFAULT 0,
+	ZuarbeiterID INT DEFAULT 0,
+	bZuarbeiterTyp TINYINT(1) DEFAULT 0,
+	Start DATETIME,
+	Ende DATETIME,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	Status INT DEFAULT 0,
+	aStatus VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (SchrittID)
+);
+
+CREATE TABLE IF NOT EXISTS projektplanung (
+	ProjektPlanungID INT NOT NULL,
+	ProjektID INT DEFAULT 0,
+	fpMaterialkosten DECIMAL(18,6) DEFAULT 0,
+	fpPersonalkosten DECIMAL(18,6) DEFAULT 0,
+	Jahr INT DEFAULT 0,
+	PRIMARY KEY (ProjektPlanungID)
+);
+
+CREATE TABLE IF NOT EXISTS projektressourcen (
+	ProjektRessourcenID INT NOT NULL AUTO_INCREMENT,
+	PersID INT DEFAULT 0,
+	LeihArbID INT DEFAULT 0,
+	ProjektID INT DEFAULT 0,
+	AufgabenID INT DEFAULT 0,
+	fpSollstunden DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (ProjektRessourcenID)
+);
+
+CREATE TABLE IF NOT EXISTS projektstunden (
+	ProjektstundenID INT NOT NULL AUTO_INCREMENT,
+	ProjektRessourcenID INT DEFAULT 0,
+	fpStunden DECIMAL(18,6) DEFAULT 0,
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	dateDatum DATETIME,
+	bBerechnet TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (ProjektstundenID)
+);
+
+CREATE TABLE IF NOT EXISTS projekttagebucheintrag (
+	ProjektTagebuchEintragID INT NOT NULL AUTO_INCREMENT,
+	ProjektTagebuchEintragTypID INT DEFAULT 0,
+	ProjektID INT DEFAULT 0,
+	UserID INT DEFAULT 0,
+	aName VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	dateDatum DATETIME,
+	PRIMARY KEY (ProjektTagebuchEintragID)
+);
+
+CREATE TABLE IF NOT EXISTS projekttagebucheintragtyp (
+	ProjektTagebuchEintragTypID INT NOT NULL,
+	aTyp VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ProjektTagebuchEintragTypID)
+);
+
+CREATE TABLE IF NOT EXISTS provisionsgruppen (
+	ProvisionsgruppenID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	Nummer INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (ProvisionsgruppenID)
+);
+
+CREATE TABLE IF NOT EXISTS provisionsgruppeneintrag (
+	ProvisionsgruppenEintragID INT NOT NULL AUTO_INCREMENT,
+	ProvisionsgruppenID INT DEFAULT 0,
+	KundengruppenID INT DEFAULT 0,
+	WarengruppeID INT DEFAULT 0,
+	eProvisionBasis INT DEFAULT 0,
+	fpProvisionSatz DECIMAL(18,6) DEFAULT 0,
+	fpBetragvon DECIMAL(18,6) DEFAULT 0,
+	fpBetragbis DECIMAL(18,6) DEFAULT 0,
+	eVerknuepfung INT DEFAULT 0,
+	PRIMARY KEY (ProvisionsgruppenEintragID)
+);
+
+CREATE TABLE IF NOT EXISTS pruefanw_bild (
+	bildID INT NOT NULL AUTO_INCREMENT,
+	blobBild LONGBLOB,
+	pruefAnwID INT DEFAULT 0,
+	PRIMARY KEY (bildID)
+);
+
+CREATE TABLE IF NOT EXISTS pruefanweisung (
+	pruefAnwID INT NOT NULL AUTO_INCREMENT,
+	pruefplanID INT DEFAULT 0,
+	posnummer VARCHAR(255) DEFAULT '',
+	aPruefmerkmal VARCHAR(255) DEFAULT '',
+	einheit VARCHAR(255) DEFAULT '',
+	bAttributiv TINYINT(1) DEFAULT 0,
+	fpPruefUmfang DECIMAL(18,6) DEFAULT 0,
+	fpSollwert DECIMAL(18,6) DEFAULT 0,
+	fpToleranzMin DECIMAL(18,6) DEFAULT 0,
+	fpToleranzMax DECIMAL(18,6) DEFAULT 0,
+	fpUGW DECIMAL(18,6) DEFAULT 0,
+	fpOGW DECIMAL(18,6) DEFAULT 0,
+	frequenz VARCHAR(255) DEFAULT '',
+	pruefmittelID INT DEFAULT 0,
+	dokuArtID INT DEFAULT 0,
+	aSollwertAttr VARCHAR(255) DEFAULT '',
+	pruefortID INT DEFAULT 0,
+	aKurztext VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (pruefAnwID)
+);
+
+CREATE TABLE IF NOT EXISTS pruefauftrag (
+	pruefauftragID INT NOT NULL AUTO_INCREMENT,
+	pruefplanID INT DEFAULT 0,
+	versionhash BIGINT DEFAULT 0,
+	aPruefauftragNummer VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	dateAngelegtAm DATETIME,
+	dateGeaendertAm DATETIME,
+	dateGueltigVon DATETIME,
+	dateGueltigBis DATETIME,
+	eStatus INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	vers INT DEFAULT 0,
+	bearbeiter INT DEFAULT 0,
+	prueflingID INT DEFAULT 0,
+	prueferID INT DEFAULT 0,
+	kurzBeschrID INT DEFAULT 0,
+	PRIMARY KEY (pruefauftragID)
+);
+
+CREATE TABLE IF NOT EXISTS pruefauftragdokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS pruefmittel (
+	PruefmittelID INT NOT NULL AUTO_INCREMENT,
+	Versionhash BIGINT DEFAULT 0,
+	aNummer VARCHAR(255) DEFAULT '',
+	aBez VARCHAR(255) DEFAULT '',
+	aZeichnNummer VARCHAR(255) DEFAULT '',
+	TypID INT DEFAULT 0,
+	RessID INT DEFAULT 0,
+	dateAngelegtAm DATETIME,
+	dateGeaendertAm DATETIME,
+	pruefplanID INT DEFAULT 0,
+	kurzBeschrID INT DEFAULT 0,
+	PRIMARY KEY (PruefmittelID)
+);
+
+CREATE TABLE IF NOT EXISTS pruefmittelereignis (
+	PruefmittelEreignisID INT NOT NULL AUTO_INCREMENT,
+	PruefmittelID INT DEFAULT 0,
+	datetimeDatum DATETIME,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBearbeiterName VARCHAR(255) DEFAULT '',
+	aBearbeiterVorname VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (PruefmittelEreignisID)
+);
+
+CREATE TABLE IF NOT EXISTS pruefmittelerinnerung (
+	PruefmittelErinnerungID INT NOT NULL AUTO_INCREMENT,
+	PruefmittelID INT DEFAULT 0,
+	aErinnerung VARCHAR(255) DEFAULT '',
+	dateErinnerungsdatum DATETIME,
+	bAnzeigen TINYINT(1) DEFAULT 0,
+	eArt INT DEFAULT 0,
+	PRIMARY KEY (PruefmittelErinnerungID)
+);
+
+CREATE TABLE IF NOT EXISTS pruefplan (
+	PruefplanID INT NOT NULL AUTO_INCREMENT,
+	KopienNummer INT DEFAULT 0,
+	Versionhash BIGINT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	dateAngelegtAm DATETIME,
+	dateGeaendertAm DATETIME,
+	dateGueltigVon DATETIME,
+	dateGueltigBis DATETIME,
+	eStatus INT DEFAULT 0,
+	Vers INT DEFAULT 0,
+	Bearbeiter INT DEFAULT 0,
+	aPruefplanNummer VARCHAR(255) DEFAULT '',
+	fpPpmRate DECIMAL(18,6) DEFAULT 0,
+	kurzBeschrID INT DEFAULT 0,
+	PRIMARY KEY (PruefplanID)
+);
+
+CREATE TABLE IF NOT EXISTS pruefplandokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS pvortragsdaten (
+	PVortragsdatenID INT NOT NULL,
+	PersID INT DEFAULT 0,
+	LeihArbID INT DEFAULT 0,
+	fpUrlaubsvortrag DECIMAL(18,6) DEFAULT 0,
+	fpStundenvortrag DECIMAL(18,6) DEFAULT 0,
+	fpKrankvortrag DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (PVortragsdatenID)
+);
+
+CREATE TABLE IF NOT EXISTS qmeinrichtung (
+	einrichtungID INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS qstartikelzuordnung (
+	QStID INT NOT NULL,
+	BasisArtikelID INT DEFAULT 0,
+	PRIMARY KEY (QStID)
+);
+
+CREATE TABLE IF NOT EXISTS qstgwstkontozuordnung (
+	QStID INT NOT NULL,
+	SkID INT DEFAULT 0,
+	PRIMARY KEY (QStID)
+);
+
+CREATE TABLE IF NOT EXISTS qstkontozuordnung (
+	UStID INT NOT NULL,
+	SkID INT DEFAULT 0,
+	PRIMARY KEY (UStID)
+);
+
+CREATE TABLE IF NOT EXISTS qstmeldung (
+	QStMeldungID INT NOT NULL AUTO_INCREMENT,
+	Periode INT DEFAULT 0,
+	Jahr INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	bBerichtigt TINYINT(1) DEFAULT 0,
+	dateDatum DATETIME,
+	fpQStZahllast DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	bGemeldet TINYINT(1) DEFAULT 0,
+	bBerichtigteGemeldet TINYINT(1) DEFAULT 0,
+	dateGesendet DATETIME,
+	eSKR INT DEFAULT 0,
+	OrtID INT DEFAULT 0,
+	bZusatzbeitrag TINYINT(1) DEFAULT 0,
+	eSanktion INT DEFAULT 0,
+	PRIMARY KEY (QStMeldungID)
+);
+
+CREATE TABLE IF NOT EXISTS qstmeldungpositionen (
+	ID INT NOT NULL AUTO_INCREMENT,
+	QStMeldungID INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	fpBetrag DECIMAL(18,6) DEFAULT 0,
+	QStZeile INT DEFAULT 0,
+	QStSpalte INT DEFAULT 0,
+	Kennzahl INT DEFAULT 0,
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS qstpositionen (
+	QStID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	QStZeile INT DEFAULT 0,
+	QStSpalte INT DEFAULT 0,
+	aDetailliert VARCHAR(255) DEFAULT '',
+	QstPosition VARCHAR(255) DEFAULT '',
+	Kennzahl INT DEFAULT 0,
+	Jahr INT DEFAULT 0,
+	Options INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	eSKR INT DEFAULT 0,
+	OrtID INT DEFAULT 0,
+	PRIMARY KEY (QStID)
+);
+
+CREATE TABLE IF NOT EXISTS qualifikation (
+	QualifikationID INT NOT NULL,
+	PersID INT DEFAULT 0,
+	LeihArbID INT DEFAULT 0,
+	aQualifikationsart VARCHAR(255) DEFAULT '',
+	aQualifikationstyp VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aAbschluss VARCHAR(255) DEFAULT '',
+	dateVon DATETIME,
+	dateBis DATETIME,
+	aDauer VARCHAR(255) DEFAULT '',
+	aBewertung VARCHAR(255) DEFAULT '',
+	aBemerkung VARCHAR(255) DEFAULT '',
+	SpracheID INT DEFAULT 0,
+	PRIMARY KEY (QualifikationID)
+);
+
+CREATE TABLE IF NOT EXISTS qualifikationsabschluss (
+	QualiArtID INT DEFAULT 0,
+	QualiAbschlussID INT NOT NULL,
+	aAbschluss VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (QualiAbschlussID)
+);
+
+CREATE TABLE IF NOT EXISTS qualifikationsart (
+	QualiArtID INT NOT NULL,
+	aArt VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (QualiArtID)
+);
+
+CREATE TABLE IF NOT EXISTS qualifikationsbewertung (
+	QualiBewertungID INT NOT NULL,
+	aBewertung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (QualiBewertungID)
+);
+
+CREATE TABLE IF NOT EXISTS qualifikationsbezeichnung (
+	QualiArtID INT DEFAULT 0,
+	QualiBezID INT NOT NULL,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (QualiBezID)
+);
+
+CREATE TABLE IF NOT EXISTS qualifikationstyp (
+	QualiArtID INT DEFAULT 0,
+	QualiTypID INT NOT NULL,
+	aTyp VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (QualiTypID)
+);
+
+CREATE TABLE IF NOT EXISTS quellenkategorien (
+	QuellenkategorieID INT NOT NULL AUTO_INCREMENT,
+	bDienstleistung TINYINT(1) DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	OrtID INT DEFAULT 0,
+	QStID INT DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	ePeriodenintervallQSt INT DEFAULT 0,
+	fpSteuersatz DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (QuellenkategorieID)
+);
+
+CREATE TABLE IF NOT EXISTS rabatte (
+	RabattID INT NOT NULL AUTO_INCREMENT,
+	TechposID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	ArtikelKategorieID INT DEFAULT 0,
+	KundenID INT DEFAULT 0,
+	KundenKategorieID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	LieferantenartikelID INT DEFAULT 0,
+	HerstellerID INT DEFAULT 0,
+	ProjektID INT DEFAULT 0,
+	lieferzeit INT DEFAULT 0,
+	lieferzeitWE DECIMAL(18,6) DEFAULT 0,
+	fpPL1 DECIMAL(18,6) DEFAULT 0,
+	fpPL2 DECIMAL(18,6) DEFAULT 0,
+	fpPL3 DECIMAL(18,6) DEFAULT 0,
+	fpPL4 DECIMAL(18,6) DEFAULT 0,
+	fpPL5 DECIMAL(18,6) DEFAULT 0,
+	fpPL6 DECIMAL(18,6) DEFAULT 0,
+	fpAbMenge DECIMAL(18,6) DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	dateVon DATETIME,
+	dateBis DATETIME,
+	eWaWiBereich INT DEFAULT 0,
+	eRabattTyp INT DEFAULT 0,
+	BelegNr VARCHAR(255) DEFAULT '',
+	BelegTyp INT DEFAULT 0,
+	kalkulationsschemaID INT DEFAULT 0,
+	aKundenArtikelnummer VARCHAR(255) DEFAULT '',
+	WaehrungID INT DEFAULT 0,
+	fpMinBestellwert DECIMAL(18,6) DEFAULT 0,
+	bKalkulationsSperre TINYINT(1) DEFAULT 0,
+	bTechnologiespezifisch TINYINT(1) DEFAULT 0,
+	aAngebotNummer VARCHAR(255) DEFAULT '',
+	MatEigenleistungID INT DEFAULT 0,
+	aArtikelBez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (RabattID)
+);
+
+CREATE TABLE IF NOT EXISTS rabatttexte (
+	RabattTextID INT NOT NULL AUTO_INCREMENT,
+	aRabattText VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (RabattTextID)
+);
+
+CREATE TABLE IF NOT EXISTS raum (
+	RaumID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (RaumID)
+);
+
+CREATE TABLE IF NOT EXISTS rechnungswesendokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS ressourcenbelegung (
+	aLabelbezeichnung VARCHAR(255) DEFAULT '',
+	RESSOURCENBELEGUNGSID INT NOT NULL AUTO_INCREMENT,
+	FEAUID INT DEFAULT 0,
+	POSID INT DEFAULT 0,
+	DATEVON DATETIME,
+	DATEBIS DATETIME,
+	COLOR INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	eBearbeitungstyp INT DEFAULT 0,
+	eFertigungsauftragtyp INT DEFAULT 0,
+	auslastung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (RESSOURCENBELEGUNGSID)
+);
+
+CREATE TABLE IF NOT EXISTS ressourcendetaildatensatz (
+	RESSOURCENDETAILID INT NOT NULL AUTO_INCREMENT,
+	DISPOSITIONSARTID INT DEFAULT 0,
+	ZEICHUNGID INT DEFAULT 0,
+	KOSTENSTELLEID INT DEFAULT 0,
+	KOSTENTRAEGERID INT DEFAULT 0,
+	KOSTENARTID INT DEFAULT 0,
+	FPGEWICHT DECIMAL(18,6) DEFAULT 0,
+	FPLAENGE DECIMAL(18,6) DEFAULT 0,
+	FPHOEHE DECIMAL(18,6) DEFAULT 0,
+	FPBREITE DECIMAL(18,6) DEFAULT 0,
+	FPLOSGROESSEMIN DECIMAL(18,6) DEFAULT 0,
+	FPLOSGROESSEOPT DECIMAL(18,6) DEFAULT 0,
+	FPLOSGROESSEMAX DECIMAL(18,6) DEFAULT 0,
+	DATEGUELTIGVON DATETIME,
+	DATEGUELTIGBIS DATETIME,
+	ATEILVERSION VARCHAR(255) DEFAULT '',
+	FPDAUERTS DECIMAL(18,6) DEFAULT 0,
+	DAUERTSCODE INT DEFAULT 0,
+	FPLIEGEZEIT DECIMAL(18,6) DEFAULT 0,
+	FPRUESTZEIT DECIMAL(18,6) DEFAULT 0,
+	LIEGEZEITCODE INT DEFAULT 0,
+	RUESTZEITCODE INT DEFAULT 0,
+	FPRUESTKOSTEN DECIMAL(18,6) DEFAULT 0,
+	FPSTUECKKOSTEN DECIMAL(18,6) DEFAULT 0,
+	FPLAGERKOSTEN DECIMAL(18,6) DEFAULT 0,
+	FPEINSTANDSPREIS DECIMAL(18,6) DEFAULT 0,
+	FPKOSTENFIX DECIMAL(18,6) DEFAULT 0,
+	ESTATUS INT DEFAULT 0,
+	PRIMARY KEY (RESSOURCENDETAILID)
+);
+
+CREATE TABLE IF NOT EXISTS ressourcenheader (
+	RessourcenHeaderID INT NOT NULL AUTO_INCREMENT,
+	RessourcenID INT DEFAULT 0,
+	TypID INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aNummer VARCHAR(255) DEFAULT '',
+	aMatchCode VARCHAR(255) DEFAULT '',
+	dateAngelegtAm DATETIME,
+	dateLetzteAenderung DATETIME,
+	eStatus INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	WerkbereichID INT DEFAULT 0,
+	PRIMARY KEY (RessourcenHeaderID)
+);
+
+CREATE TABLE IF NOT EXISTS ressourcenzuordnung (
+	RESSOURCENBELEGUNGSID INT NOT NULL,
+	RESSOURCENHEADERID INT DEFAULT 0,
+	PRIMARY KEY (RESSOURCENBELEGUNGSID)
+);
+
+CREATE TABLE IF NOT EXISTS reststuecke (
+	InventurID INT DEFAULT 0,
+	LagerPlatzID INT DEFAULT 0,
+	ReststueckID INT NOT NULL AUTO_INCREMENT,
+	fpMengePPSWE DECIMAL(18,6) DEFAULT 0,
+	LagerObjektID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	aReststuecknummer VARCHAR(255) DEFAULT '',
+	OriginalReststueckID INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpMengePPS DECIMAL(18,6) DEFAULT 0,
+	fpMengeWE DECIMAL(18,6) DEFAULT 0,
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	fpLaenge DECIMAL(18,6) DEFAULT 0,
+	fpLaengeWE DECIMAL(18,6) DEFAULT 0,
+	fpBreite DECIMAL(18,6) DEFAULT 0,
+	fpBreiteWE DECIMAL(18,6) DEFAULT 0,
+	fpHoehe DECIMAL(18,6) DEFAULT 0,
+	fpHoeheWE DECIMAL(18,6) DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (ReststueckID)
+);
+
+CREATE TABLE IF NOT EXISTS rohstoffaufpreis (
+	RohstoffAufpreisID INT NOT NULL AUTO_INCREMENT,
+	RohstoffpreisID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	fpGewichtsanteil DECIMAL(18,6) DEFAULT 0,
+	fpGewichtsmerker DECIMAL(18,6) DEFAULT 0,
+	fpAnteilBasis DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (RohstoffAufpreisID)
+);
+
+CREATE TABLE IF NOT EXISTS rohstoffpreise (
+	RohstoffpreisID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	fpWert DECIMAL(18,6) DEFAULT 0,
+	fpProKilogramm DECIMAL(18,6) DEFAULT 0,
+	dateLetzteAenderung DATETIME,
+	fpAufschlag DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (RohstoffpreisID)
+);
+
+CREATE TABLE IF NOT EXISTS sachkontenrahmennamen (
+	KontenRahmenID INT NOT NULL,
+	KontenKlasse VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	SKRNummer INT DEFAULT 0,
+	PRIMARY KEY (KontenRahmenID)
+);
+
+CREATE TABLE IF NOT EXISTS sachkonto (
+	SachKontoID INT NOT NULL AUTO_INCREMENT,
+	Nummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	eFunktion INT DEFAULT 0,
+	KontoKlasse INT DEFAULT 0,
+	BWA INT DEFAULT 0,
+	GuV INT DEFAULT 0,
+	Bilanz1 DECIMAL(18,6) DEFAULT 0,
+	Bilanz2 DECIMAL(18,6) DEFAULT 0,
+	Bilanz3 DECIMAL(18,6) DEFAULT 0,
+	Bilanz4 DECIMAL(18,6) DEFAULT 0,
+	StSchl VARCHAR(255) DEFAULT '',
+	bDatevsperre TINYINT(1) DEFAULT 0,
+	bSperre TINYINT(1) DEFAULT 0,
+	bKST TINYINT(1) DEFAULT 0,
+	bKassekonto TINYINT(1) DEFAULT 0,
+	bOPKonto TINYINT(1) DEFAULT 0,
+	bSaldouebernahme TINYINT(1) DEFAULT 0,
+	bUSTVA TINYINT(1) DEFAULT 0,
+	fpUmsatzHabenAktPeriode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollAktPeriode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollJahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenJahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHaben2Vorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSoll2Vorjahr DECIMAL(18,6) DEFAULT 0,
+	fpVortrag DECIMAL(18,6) DEFAULT 0,
+	fpVortragVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpVortrag2VorJahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollVorperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenVorperiode DECIMAL(18,6) DEFAULT 0,
+	fpSaldo2Vorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollFolgeperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenFolgeperiode DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzSollLMVorjahr DECIMAL(18,6) DEFAULT 0,
+	fpUmsatzHabenLMVorjahr DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	fpPlanMonat DECIMAL(18,6) DEFAULT 0,
+	fpPlanJahr DECIMAL(18,6) DEFAULT 0,
+	bDatevAusgelagert TINYINT(1) DEFAULT 0,
+	bDatevAutomatikkonto TINYINT(1) DEFAULT 0,
+	SKRNummer INT DEFAULT 0,
+	KategorieID INT DEFAULT 0,
+	Jahr INT DEFAULT 0,
+	SubSachKontoID INT DEFAULT 0,
+	bFolgebuchung TINYINT(1) DEFAULT 0,
+	FolgeVStSachKontoID INT DEFAULT 0,
+	FolgeMwStSachKontoID INT DEFAULT 0,
+	AnlageUN INT DEFAULT 0,
+	AnlageUR INT DEFAULT 0,
+	UStEID INT DEFAULT 0,
+	UStSpalte INT DEFAULT 0,
+	UStZeile INT DEFAULT 0,
+	PRIMARY KEY (SachKontoID)
+);
+
+CREATE TABLE IF NOT EXISTS schichtmodell (
+	SchichtModellID INT NOT NULL AUTO_INCREMENT,
+	aModellNummer VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBemerkung VARCHAR(255) DEFAULT '',
+	aMatchCode VARCHAR(255) DEFAULT '',
+	dateErstelltAm DATETIME,
+	dateLetzteAenderung DATETIME,
+	WoAnzahl INT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	aAlteBezeichnung VARCHAR(255) DEFAULT '',
+	ChangeNummer INT DEFAULT 0,
+	Aktiv TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (SchichtModellID)
+);
+
+CREATE TABLE IF NOT EXISTS schichtmodellhistoryset (
+	SchichtModellHistorySetID INT NOT NULL AUTO_INCREMENT,
+	SchichtModellSetID INT DEFAULT 0,
+	SchichtModellID INT DEFAULT 0,
+	Eintrittsdatum DATETIME,
+	Austrittsdatum DATETIME,
+	DateAenderung DATETIME,
+	AnfangsSchichtID INT DEFAULT 0,
+	ArbeitsplatzID INT DEFAULT 0,
+	Color INT DEFAULT 0,
+	PRIMARY KEY (SchichtModellHistorySetID)
+);
+
+CREATE TABLE IF NOT EXISTS schichtmodellset (
+	SchichtModellSetID INT NOT NULL AUTO_INCREMENT,
+	PRIMARY KEY (SchichtModellSetID)
+);
+
+CREATE TABLE IF NOT EXISTS schnittstellendefinition (
+	SCHNITTSTELLENDEFINITIONID INT NOT NULL AUTO_INCREMENT,
+	ABEZEICHNER VARCHAR(255) DEFAULT '',
+	AINTERNEBEZEICHNUNG VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (SCHNITTSTELLENDEFINITIONID)
+);
+
+CREATE TABLE IF NOT EXISTS schriftarten (
+	FontID INT NOT NULL AUTO_INCREMENT,
+	aFontname VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (FontID)
+);
+
+CREATE TABLE IF NOT EXISTS schriftartvoreinstellungen (
+	SchriftartVoreinstellungsTypID INT NOT NULL,
+	UserID INT NOT NULL,
+	aFontFamily VARCHAR(128),
+	FontSize DECIMAL(6,2),
+	SchriftFarbe INT DEFAULT 0,
+	PRIMARY KEY (SchriftartVoreinstellungsTypID, UserID)
+);
+
+CREATE TABLE IF NOT EXISTS selektionsvorgaben (
+	SELEKTIONSVORGABEID INT NOT NULL AUTO_INCREMENT,
+	aName VARCHAR(255) DEFAULT '',
+	eArt INT DEFAULT 0,
+	aVon VARCHAR(255) DEFAULT '',
+	fpVon DECIMAL(18,6) DEFAULT 0,
+	aBis VARCHAR(255) DEFAULT '',
+	fpBis DECIMAL(18,6) DEFAULT 0,
+	eVerknuepfung INT DEFAULT 0,
+	bAlleLager TINYINT(1) DEFAULT 0,
+	LagerBisID INT DEFAULT 0,
+	LagerVonID INT DEFAULT 0,
+	aLagerBis VARCHAR(255) DEFAULT '',
+	aLagerVon VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (SELEKTIONSVORGABEID)
+);
+
+CREATE TABLE IF NOT EXISTS sendung (
+	SendungID INT NOT NULL AUTO_INCREMENT,
+	SendeNummer INT DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	dateErstelltAm DATETIME,
+	dateUebergebenAm DATETIME,
+	TransportdienstID INT DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	bVersendet TINYINT(1) DEFAULT 0,
+	bImportiert TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (SendungID)
+);
+
+CREATE TABLE IF NOT EXISTS sendung3 (
+	sendung3id INT NOT NULL AUTO_INCREMENT,
+	verladungid INT DEFAULT 0,
+	slbnummerpostfix VARCHAR(255) DEFAULT '',
+	abeschreibung VARCHAR(255) DEFAULT '',
+	afrachtfnr VARCHAR(255) DEFAULT '',
+	dtuebergabe DATETIME,
+	efrankschl INT DEFAULT 0,
+	bdfueschl VARCHAR(255) DEFAULT '',
+	etranspmschl INT DEFAULT 0,
+	dteintreffsoll DATETIME,
+	dtgeaendert DATETIME,
+	position INT DEFAULT 0,
+	atransportmittel VARCHAR(255) DEFAULT '',
+	barchiv TINYINT(1) DEFAULT 0,
+	kundeid INT DEFAULT 0,
+	VersenderadresseID INT DEFAULT 0,
+	PRIMARY KEY (sendung3id)
+);
+
+CREATE TABLE IF NOT EXISTS sendung3ls (
+	sendung3lsid INT NOT NULL AUTO_INCREMENT,
+	sendung3id INT DEFAULT 0,
+	alsnummer VARCHAR(255) DEFAULT '',
+	avdacode VARCHAR(255) DEFAULT '',
+	alagerkunde VARCHAR(255) DEFAULT '',
+	azeichenkunde VARCHAR(255) DEFAULT '',
+	aLandname VARCHAR(255) DEFAULT '',
+	aPostfach VARCHAR(255) DEFAULT '',
+	aStrasse VARCHAR(255) DEFAULT '',
+	aPLZ VARCHAR(255) DEFAULT '',
+	aOrt VARCHAR(255) DEFAULT '',
+	versandart VARCHAR(255) DEFAULT '',
+	azusatz VARCHAR(255) DEFAULT '',
+	egedruckt INT DEFAULT 0,
+	PRIMARY KEY (sendung3lsid)
+);
+
+CREATE TABLE IF NOT EXISTS sendung3position (
+	sendung3positionid INT NOT NULL AUTO_INCREMENT,
+	sendung3id INT DEFAULT 0,
+	parentid INT DEFAULT 0,
+	variantenid INT DEFAULT 0,
+	sendung3lsid INT DEFAULT 0,
+	einkaufartikelpositionenid INT DEFAULT 0,
+	fpmenge DECIMAL(18,6) DEFAULT 0,
+	fpmengeinsendung DECIMAL(18,6) DEFAULT 0,
+	vdaschl VARCHAR(255) DEFAULT '',
+	etyp INT DEFAULT 0,
+	position INT DEFAULT 0,
+	avolleposition VARCHAR(255) DEFAULT '',
+	aartikelnummer VARCHAR(255) DEFAULT '',
+	aartikelnummer2 VARCHAR(255) DEFAULT '',
+	abez1 VARCHAR(255) DEFAULT '',
+	abez2 VARCHAR(255) DEFAULT '',
+	asachnummerbackup VARCHAR(255) DEFAULT '',
+	aBestellnummer VARCHAR(255) DEFAULT '',
+	aaenderung VARCHAR(255) DEFAULT '',
+	psnVon VARCHAR(255) DEFAULT '',
+	psnBis VARCHAR(255) DEFAULT '',
+	barchiv TINYINT(1) DEFAULT 0,
+	lagerplatzid INT DEFAULT 0,
+	elabelkennung VARCHAR(255) DEFAULT '',
+	fpmasse DECIMAL(18,6) DEFAULT 0,
+	datehaltbar DATETIME,
+	akommentar VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (sendung3positionid)
+);
+
+CREATE TABLE IF NOT EXISTS sendung3position2nummer (
+	sendung3positionid INT DEFAULT 0,
+	azeichnungsnummer VARCHAR(255) DEFAULT '',
+	achargennummer VARCHAR(255) DEFAULT '',
+	aseriennummer VARCHAR(255) DEFAULT '',
+	aversionsnummer VARCHAR(255) DEFAULT '',
+	fpmenge DECIMAL(18,6) DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS sendunghistoryzuordnung (
+	HistoryID INT NOT NULL,
+	SendungID INT NOT NULL,
+	PRIMARY KEY (HistoryID, SendungID)
+);
+
+CREATE TABLE IF NOT EXISTS sepamandate (
+	MandatID INT NOT NULL AUTO_INCREMENT,
+	KundenID INT DEFAULT 0,
+	dateUnterschrift DATETIME,
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (MandatID)
+);
+
+CREATE TABLE IF NOT EXISTS sequencers (
+	ID INT NOT NULL AUTO_INCREMENT,
+	Name VARCHAR(255) DEFAULT '',
+	Value_I32 DECIMAL(18,6) DEFAULT 0,
+	Value_I64 DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS settingskey (
+	SettingsKeyID INT NOT NULL AUTO_INCREMENT,
+	aKey VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (SettingsKeyID)
+);
+
+CREATE TABLE IF NOT EXISTS sitzung (
+	SitzungID INT NOT NULL,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	dateAnfang DATETIME,
+	dateEnde DATETIME,
+	bAktiv TINYINT(1) DEFAULT 0,
+	AnfangBearbeiterID INT DEFAULT 0,
+	EndeBearbeiterID INT DEFAULT 0,
+	Nummer INT DEFAULT 0,
+	PeriodeID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (SitzungID)
+);
+
+CREATE TABLE IF NOT EXISTS skraktualisierung (
+	ID INT NOT NULL AUTO_INCREMENT,
+	Bezeichnung VARCHAR(255) DEFAULT '',
+	Jahr INT DEFAULT 0,
+	AktualisierungsDatum DATETIME,
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS skraktualisierung_hinweise (
+	ID INT NOT NULL AUTO_INCREMENT,
+	Name VARCHAR(255) DEFAULT '',
+	Erklaerung VARCHAR(255) DEFAULT '',
+	SkrAktualisierungID INT DEFAULT 0,
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS skraktualisierunghistoryzuordnung (
+	HistoryID INT NOT NULL,
+	SkrAktualisierungID INT DEFAULT 0,
+	PRIMARY KEY (HistoryID)
+);
+
+CREATE TABLE IF NOT EXISTS skripte (
+	SKRIPTID INT NOT NULL AUTO_INCREMENT,
+	PROFILID INT DEFAULT 0,
+	AART VARCHAR(255) DEFAULT '',
+	ACODIERUNG VARCHAR(255) DEFAULT '',
+	AKOMMENTAR VARCHAR(255) DEFAULT '',
+	TRENNZEICHEN VARCHAR(255) DEFAULT '',
+	ZUSATZTRENNZEICHEN VARCHAR(255) DEFAULT '',
+	STARTINDEX INT DEFAULT 0,
+	ADATEITYP VARCHAR(255) DEFAULT '',
+	ATRANSFERPFAD VARCHAR(255) DEFAULT '',
+	ANUMMER VARCHAR(255) DEFAULT '',
+	AFUNKTIONEN VARCHAR(255) DEFAULT '',
+	VERSIONHASH BIGINT DEFAULT 0,
+	bfolgebelegeanlegen TINYINT(1) DEFAULT 0,
+	aLangtextpfad VARCHAR(255) DEFAULT '',
+	bFunktionAktiviert TINYINT(1) DEFAULT 0,
+	bSkriptImportieren TINYINT(1) DEFAULT 0,
+	bTrimmen TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (SKRIPTID)
+);
+
+CREATE TABLE IF NOT EXISTS sondergebaeudeafa (
+	SonderGebaeudeAfaID INT NOT NULL AUTO_INCREMENT,
+	aAfaArt VARCHAR(255) DEFAULT '',
+	dateGueltigVon DATETIME,
+	dateGueltigBis DATETIME,
+	fpSatzMax DECIMAL(18,6) DEFAULT 0,
+	zeitraum VARCHAR(255) DEFAULT '',
+	Mindestverbleib DECIMAL(18,6) DEFAULT 0,
+	aZusatzangaben VARCHAR(255) DEFAULT '',
+	bSonderAfa TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (SonderGebaeudeAfaID)
+);
+
+CREATE TABLE IF NOT EXISTS sortfields (
+	BenutzerReportID INT DEFAULT 0,
+	TableID INT DEFAULT 0,
+	FieldID INT DEFAULT 0,
+	bAscending TINYINT(1) DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS sprache (
+	glSprachID INT NOT NULL AUTO_INCREMENT,
+	aSprache VARCHAR(64),
+	bDefault TINYINT(1) DEFAULT 0,
+	ISO639_2B CHAR(3),
+	csvDefaultCultureNames VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (glSprachID)
+);
+
+CREATE TABLE IF NOT EXISTS sprachstring (
+	SprachStringID INT NOT NULL AUTO_INCREMENT,
+	StringKeyID INT DEFAULT 0,
+	MandantenspracheID INT DEFAULT 0,
+	aText TEXT,
+	aTextupdate INT DEFAULT 0,
+	aComment TEXT,
+	hCRC32 BIGINT DEFAULT 0,
+	PRIMARY KEY (SprachStringID),
+	UNIQUE KEY (StringKeyID,MandantenspracheID)
+);
+
+CREATE TABLE IF NOT EXISTS sprachstring_update (
+	ID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	ISO639_2B VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	blobBZIP_Text LONGBLOB,
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS sprachstringfile (
+	StringKeyID INT NOT NULL,
+	FileID INT DEFAULT 0,
+	PRIMARY KEY (StringKeyID)
+);
+
+CREATE TABLE IF NOT EXISTS sprachtext (
+	TexteID INT NOT NULL,
+	SprachID INT DEFAULT 0,
+	aText VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (TexteID)
+);
+
+CREATE TABLE IF NOT EXISTS staffeldefinition (
+	StaffeldefinitionID INT NOT NULL AUTO_INCREMENT,
+	aNummer VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (StaffeldefinitionID)
+);
+
+CREATE TABLE IF NOT EXISTS staffeldefinitioneneintrag (
+	StaffeldefinitioneneintragID INT NOT NULL AUTO_INCREMENT,
+	StaffeldefinitionID INT DEFAULT 0,
+	fpAbMenge DECIMAL(18,6) DEFAULT 0,
+	fpVK1 DECIMAL(18,6) DEFAULT 0,
+	fpVK2 DECIMAL(18,6) DEFAULT 0,
+	fpVK3 DECIMAL(18,6) DEFAULT 0,
+	fpVK4 DECIMAL(18,6) DEFAULT 0,
+	fpVK5 DECIMAL(18,6) DEFAULT 0,
+	fpVK6 DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (StaffeldefinitioneneintragID)
+);
+
+CREATE TABLE IF NOT EXISTS staffeldefinitionkategorienzuordnung (
+	StaffeldefinitionID INT NOT NULL,
+	KategorienID INT DEFAULT 0,
+	PRIMARY KEY (StaffeldefinitionID)
+);
+
+CREATE TABLE IF NOT EXISTS status (
+	StatusID INT NOT NULL,
+	aStatus VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (StatusID)
+);
+
+CREATE TABLE IF NOT EXISTS steuerbefehle (
+	CCID INT NOT NULL AUTO_INCREMENT,
+	aName VARCHAR(255) DEFAULT '',
+	aBaseCC VARCHAR(255) DEFAULT '',
+	Codepage INT DEFAULT 0,
+	tCodes TEXT,
+	tBeschreibung TEXT,
+	tDruckerzuordnung TEXT,
+	PRIMARY KEY (CCID)
+);
+
+CREATE TABLE IF NOT EXISTS steuerklasse (
+	SteuerklasseID INT NOT NULL,
+	aSteuerklasse VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (SteuerklasseID)
+);
+
+CREATE TABLE IF NOT EXISTS steuerrestriktionen (
+	SteuerrestriktionenID INT NOT NULL AUTO_INCREMENT,
+	eSchluesselart INT DEFAULT 0,
+	eSteuerregelungKunde INT DEFAULT 0,
+	eSteuerregelungLieferant INT DEFAULT 0,
+	bQStBefreitLieferant TINYINT(1) DEFAULT 0,
+	QStSchlID INT DEFAULT 0,
+	PRIMARY KEY (SteuerrestriktionenID)
+);
+
+CREATE TABLE IF NOT EXISTS steuersatz (
+	StSatzID INT NOT NULL AUTO_INCREMENT,
+	fpSatz DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (StSatzID)
+);
+
+CREATE TABLE IF NOT EXISTS steuerschluessel (
+	SteuerschluesselID INT NOT NULL AUTO_INCREMENT,
+	Nummer INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	ErloesKonto INT DEFAULT 0,
+	KostenKonto INT DEFAULT 0,
+	MwStKonto INT DEFAULT 0,
+	VstKonto INT DEFAULT 0,
+	MwStNFKonto INT DEFAULT 0,
+	SkontoKonto INT DEFAULT 0,
+	eKontenrahmenart INT DEFAULT 0,
+	eSchluesselart INT DEFAULT 0,
+	DATEV DATETIME,
+	fpSteuersatz DECIMAL(18,6) DEFAULT 0,
+	bAktiv TINYINT(1) DEFAULT 0,
+	NummerOriginal INT DEFAULT 0,
+	KostenstelleID INT DEFAULT 0,
+	KostentraegerID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	SKRNummer INT DEFAULT 0,
+	SteuerVerkaufskonto INT DEFAULT 0,
+	SteuerEinkaufskonto INT DEFAULT 0,
+	Befreiungskonto INT DEFAULT 0,
+	eBerechnungsbasis INT DEFAULT 0,
+	fpMaxBetrag DECIMAL(18,6) DEFAULT 0,
+	fpMinBetrag DECIMAL(18,6) DEFAULT 0,
+	fpMinBetragsFaktor DECIMAL(18,6) DEFAULT 0,
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	OrtID INT DEFAULT 0,
+	PRIMARY KEY (SteuerschluesselID)
+);
+
+CREATE TABLE IF NOT EXISTS stichprobe (
+	stichprobenID INT NOT NULL AUTO_INCREMENT,
+	anweisungID INT DEFAULT 0,
+	aNummer VARCHAR(255) DEFAULT '',
+	dateDatum DATETIME,
+	prueferID INT DEFAULT 0,
+	PRIMARY KEY (stichprobenID)
+);
+
+CREATE TABLE IF NOT EXISTS stklst_positionen (
+	Stklst_PosID INT NOT NULL AUTO_INCREMENT,
+	StuecklistenID INT DEFAULT 0,
+	Position INT DEFAULT 0,
+	ArtikelID INT DEFAULT 0,
+	aArtikelnummer VARCHAR(255) DEFAULT '',
+	Art INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	fpEPMenge DECIMAL(18,6) DEFAULT 0,
+	fpEK DECIMAL(18,6) DEFAULT 0,
+	fpEinzelpreis DECIMAL(18,6) DEFAULT 0,
+	fpGesamtpreis DECIMAL(18,6) DEFAULT 0,
+	deziLohnminuten DECIMAL(18,6) DEFAULT 0,
+	tRichText TEXT,
+	KostentraegerID INT DEFAULT 0,
+	KostenstelleID INT DEFAULT 0,
+	StSchl_VK VARCHAR(255) DEFAULT '',
+	LagerplatzID INT DEFAULT 0,
+	SerialChargenType VARCHAR(255) DEFAULT '',
+	DSZ INT DEFAULT 0,
+	aZeichnungsNummer VARCHAR(255) DEFAULT '',
+	aZeichnungsVersion VARCHAR(255) DEFAULT '',
+	dateZeichnungsDatum DATETIME,
+	aBeschreibung2 VARCHAR(255) DEFAULT '',
+	EKFaktorID INT DEFAULT 0,
+	EinheitID INT DEFAULT 0,
+	eEinheitModus INT DEFAULT 0,
+	PRIMARY KEY (Stklst_PosID)
+);
+
+CREATE TABLE IF NOT EXISTS stklst_posobj (
+	ObjID INT NOT NULL AUTO_INCREMENT,
+	StklstPosID INT DEFAULT 0,
+	StuecklistenID INT DEFAULT 0,
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aSerial VARCHAR(255) DEFAULT '',
+	aCharge VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	HerstellerID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	dateEinkauf DATETIME,
+	dateHerstellung DATETIME,
+	dateVerfall DATETIME,
+	EKFaktorID INT DEFAULT 0,
+	EtikettenProCharge INT DEFAULT 0,
+	PRIMARY KEY (ObjID)
+);
+
+CREATE TABLE IF NOT EXISTS stklstbild (
+	StklstBildID INT NOT NULL,
+	blBild LONGBLOB,
+	PRIMARY KEY (StklstBildID)
+);
+
+CREATE TABLE IF NOT EXISTS stringkey (
+	StringKeyID INT NOT NULL AUTO_INCREMENT,
+	aKey VARCHAR(255) DEFAULT '',
+	MaxPixelBreite INT DEFAULT 0,
+	Version INT DEFAULT 0,
+	ZpAv_Version VARCHAR(255) DEFAULT '',
+	hCRC32 BIGINT DEFAULT 0,
+	PRIMARY KEY (StringKeyID),
+	KEY (aKey)
+);
+
+CREATE TABLE IF NOT EXISTS stringkeysourcefiles (
+	FileID INT NOT NULL AUTO_INCREMENT,
+	Filepath VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (FileID)
+);
+
+CREATE TABLE IF NOT EXISTS strukturtyp (
+	StrukturTypID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	lft INT DEFAULT 0,
+	rgt INT DEFAULT 0,
+	root INT DEFAULT 0,
+	bLoeschsperre TINYINT(1) DEFAULT 0,
+	aFullSubPath VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (StrukturTypID)
+);
+
+CREATE TABLE IF NOT EXISTS stuecklisten (
+	StuecklistenID INT NOT NULL AUTO_INCREMENT,
+	aNummer VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBemerkung VARCHAR(255) DEFAULT '',
+	dateDatum DATETIME,
+	bNeu TINYINT(1) DEFAULT 0,
+	KostentraegerID INT DEFAULT 0,
+	KostenstelleID INT DEFAULT 0,
+	StSchl_VK VARCHAR(255) DEFAULT '',
+	PreislisteID INT DEFAULT 0,
+	fpEKpreis DECIMAL(18,6) DEFAULT 0,
+	fpNetto DECIMAL(18,6) DEFAULT 0,
+	fpLohnkostensatz DECIMAL(18,6) DEFAULT 0,
+	deziLohnminutenSumme VARCHAR(255) DEFAULT '',
+	fpGesamtlohnkosten DECIMAL(18,6) DEFAULT 0,
+	BaseStklstID INT DEFAULT 0,
+	ImportOptionen VARCHAR(255) DEFAULT '',
+	ImportObjekte VARCHAR(255) DEFAULT '',
+	TexteID INT DEFAULT 0,
+	GruppeID INT DEFAULT 0,
+	ChargenAddon INT DEFAULT 0,
+	SerialAddon INT DEFAULT 0,
+	eChargenVorgabe INT DEFAULT 0,
+	eSerialVorgabe INT DEFAULT 0,
+	aZeichnungsNummer VARCHAR(255) DEFAULT '',
+	aZeichnungsVersion VARCHAR(255) DEFAULT '',
+	dateZeichnungsDatum DATETIME,
+	VersionsNummer INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (StuecklistenID)
+);
+
+CREATE TABLE IF NOT EXISTS stuecklistenhistoryzuordnung (
+	HistoryID INT NOT NULL,
+	StuecklisteID INT NOT NULL,
+	PRIMARY KEY (HistoryID, StuecklisteID)
+);
+
+CREATE TABLE IF NOT EXISTS stuecklistenkategorienzuordnung (
+	KategorienID INT NOT NULL,
+	StuecklistenID INT DEFAULT 0,
+	PRIMARY KEY (KategorienID)
+);
+
+CREATE TABLE IF NOT EXISTS suchbedingungen (
+	suchvoreinstellungID INT NOT NULL AUTO_INCREMENT,
+	PRIMARY KEY (suchvoreinstellungID)
+);
+
+CREATE TABLE IF NOT EXISTS synapse (
+	SynapseID INT NOT NULL AUTO_INCREMENT,
+	aModul VARCHAR(255) DEFAULT '',
+	aFormular VARCHAR(255) DEFAULT '',
+	aMethode VARCHAR(255) DEFAULT '',
+	aPfad VARCHAR(255) DEFAULT '',
+	aKlasse VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	aNecessaryInterface VARCHAR(255) DEFAULT '',
+	bEnabled TINYINT(1) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (SynapseID)
+);
+
+CREATE TABLE IF NOT EXISTS tabcontrolorder (
+	aTabControlGuid VARCHAR(191) NOT NULL,
+	ProfileID INT DEFAULT 0,
+	Tabindex INT DEFAULT 0,
+	aTabPage VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (aTabControlGuid)
+);
+
+CREATE TABLE IF NOT EXISTS tabelle (
+	TabelleID INT NOT NULL AUTO_INCREMENT,
+	aTabellenName VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aAlias VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (TabelleID)
+);
+
+CREATE TABLE IF NOT EXISTS tablechanged (
+	TableName INT NOT NULL,
+	UserID INT DEFAULT 0,
+	nVersion INT DEFAULT 0,
+	datetimeChanged DATETIME,
+	PRIMARY KEY (TableName)
+);
+
+CREATE TABLE IF NOT EXISTS tablejoin (
+	TableJoinID INT NOT NULL AUTO_INCREMENT,
+	BenutzerReportID INT DEFAULT 0,
+	TabelleID INT DEFAULT 0,
+	aAlias VARCHAR(255) DEFAULT '',
+	eJoinType INT DEFAULT 0,
+	JoinTableID INT DEFAULT 0,
+	JoinColumnID INT DEFAULT 0,
+	PRIMARY KEY (TableJoinID)
+);
+
+CREATE TABLE IF NOT EXISTS tage (
+	TagID INT NOT NULL,
+	Tag INT DEFAULT 0,
+	aTagValue VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (TagID)
+);
+
+CREATE TABLE IF NOT EXISTS technologie (
+	TECHNOLOGIEID INT NOT NULL AUTO_INCREMENT,
+	WerkbereichID INT DEFAULT 0,
+	ATECHNOLOGIENUMMER VARCHAR(255) DEFAULT '',
+	KopieNummer INT DEFAULT 0,
+	ABEZEICHNUNG VARCHAR(255) DEFAULT '',
+	ASUCHBEGRIFF VARCHAR(255) DEFAULT '',
+	FPLOSGROESSE DECIMAL(18,6) DEFAULT 0,
+	FPLOSGROESSEWE DECIMAL(18,6) DEFAULT 0,
+	FPKOSTEN DECIMAL(18,6) DEFAULT 0,
+	VERSIONHASH BIGINT DEFAULT 0,
+	eStatus INT DEFAULT 0,
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	Version INT DEFAULT 0,
+	dateGueltigAb DATETIME,
+	dateGueltigBis DATETIME,
+	dateAngelegtAm DATETIME,
+	Bearbeiter INT DEFAULT 0,
+	LangtextID INT DEFAULT 0,
+	bMengeTeilbar TINYINT(1) DEFAULT 0,
+	xDruckoption INT DEFAULT 0,
+	xUeberfuehrungsFlag INT DEFAULT 0,
+	eAusschussStrategie INT DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	dateVeraendertAm DATETIME,
+	KurztextID INT DEFAULT 0,
+	bRestriktiveBDE TINYINT(1) DEFAULT 0,
+	aAddon VARCHAR(255) DEFAULT '',
+	bGehoertZuFA TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (TECHNOLOGIEID)
+);
+
+CREATE TABLE IF NOT EXISTS technologiedokumente (
+	ID INT NOT NULL AUTO_INCREMENT,
+	DOKUMENTENID INT DEFAULT 0,
+	APFAD VARCHAR(255) DEFAULT '',
+	ADATEINAME VARCHAR(255) DEFAULT '',
+	AVERZEICHNIS VARCHAR(255) DEFAULT '',
+	ATYP VARCHAR(255) DEFAULT '',
+	DATEERSTELLT DATETIME,
+	DATEGEAENDERT DATETIME,
+	FPGROESSE DECIMAL(18,6) DEFAULT 0,
+	BMOVE TINYINT(1) DEFAULT 0,
+	AQUELLE VARCHAR(255) DEFAULT '',
+	ABESCHREIBUNG VARCHAR(255) DEFAULT '',
+	DATERUNAT DATETIME,
+	DATERUNTO DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ID)
+);
+
+CREATE TABLE IF NOT EXISTS technologiehistory (
+	HISTORYID INT NOT NULL AUTO_INCREMENT,
+	TECHNOLOGIEID INT DEFAULT 0,
+	USERID INT DEFAULT 0,
+	AMESSAGE VARCHAR(255) DEFAULT '',
+	TIMESTAMP DATETIME,
+	PRIMARY KEY (HISTORYID)
+);
+
+CREATE TABLE IF NOT EXISTS technologiekalkeinstellung (
+	TechnologieKalkEinstellungID INT NOT NULL AUTO_INCREMENT,
+	TechnologieID INT DEFAULT 0,
+	KalkMengenStaffelID INT DEFAULT 0,
+	fpMaterialZuschlag DECIMAL(18,6) DEFAULT 0,
+	fpMaschineZuschlag DECIMAL(18,6) DEFAULT 0,
+	fpLohnZuschlag DECIMAL(18,6) DEFAULT 0,
+	fpFremdleistungZuschlag DECIMAL(18,6) DEFAULT 0,
+	Optionen INT DEFAULT 0,
+	bSpeichern TINYINT(1) DEFAULT 0,
+	bMitTechnologiePreiseKalkulieren TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (TechnologieKalkEinstellungID)
+);
+
+CREATE TABLE IF NOT EXISTS techposition (
+	POSITIONID INT NOT NULL AUTO_INCREMENT,
+	TECHNOLOGIEID INT DEFAULT 0,
+	KomponentID INT DEFAULT 0,
+	FPMENGEVAR DECIMAL(18,6) DEFAULT 0,
+	FPMENGEFIX DECIMAL(18,6) DEFAULT 0,
+	fpBenoetigteMenge DECIMAL(18,6) DEFAULT 0,
+	PosNummer INT DEFAULT 0,
+	Bemerkung VARCHAR(255) DEFAULT '',
+	eOptional INT DEFAULT 0,
+	bKalkSperre TINYINT(1) DEFAULT 0,
+	bCanEigen TINYINT(1) DEFAULT 0,
+	bCanFremd TINYINT(1) DEFAULT 0,
+	xUeberfuehrungsFlag INT DEFAULT 0,
+	xDruckFlag INT DEFAULT 0,
+	PRIMARY KEY (POSITIONID)
+);
+
+CREATE TABLE IF NOT EXISTS techpositionbedienung (
+	TPBedienungID INT NOT NULL AUTO_INCREMENT,
+	AktPositionID INT DEFAULT 0,
+	PositionID INT DEFAULT 0,
+	BedienungWert DECIMAL(18,6) DEFAULT 0,
+	BedienungWertWE DECIMAL(18,6) DEFAULT 0,
+	UebergabeMenge DECIMAL(18,6) DEFAULT 0,
+	UebergabeMengeWE DECIMAL(18,6) DEFAULT 0,
+	MaxTransport DECIMAL(18,6) DEFAULT 0,
+	MaxTransportWE DECIMAL(18,6) DEFAULT 0,
+	eBedienungsTyp INT DEFAULT 0,
+	PRIMARY KEY (TPBedienungID)
+);
+
+CREATE TABLE IF NOT EXISTS techposmatzuordnung (
+	TechPosMatZuordnungID INT NOT NULL AUTO_INCREMENT,
+	OberTechnologieID INT DEFAULT 0,
+	TechnologieID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	TechPosID INT DEFAULT 0,
+	fpMengeVar DECIMAL(18,6) DEFAULT 0,
+	fpMengeVarWE DECIMAL(18,6) DEFAULT 0,
+	fpMengeFix DECIMAL(18,6) DEFAULT 0,
+	fpMengeFixWE DECIMAL(18,6) DEFAULT 0,
+	bEigenfertigung TINYINT(1) DEFAULT 0,
+	bLagerentnahme TINYINT(1) DEFAULT 0,
+	eOptionalSelected INT DEFAULT 0,
+	eBezug INT DEFAULT 0,
+	aBemerkung VARCHAR(255) DEFAULT '',
+	fpMaterialFaktor DECIMAL(18,6) DEFAULT 0,
+	bDirektArtikel TINYINT(1) DEFAULT 0,
+	aArtikelbezeichnung VARCHAR(255) DEFAULT '',
+	LieferantID INT DEFAULT 0,
+	fpLieferzeit DECIMAL(18,6) DEFAULT 0,
+	fpLieferzeitWE DECIMAL(18,6) DEFAULT 0,
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	fpEntnommen DECIMAL(18,6) DEFAULT 0,
+	fpEntnommenWE DECIMAL(18,6) DEFAULT 0,
+	posNum VARCHAR(255) DEFAULT '',
+	LagerplatzID INT DEFAULT 0,
+	bKundenbeistellung TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (TechPosMatZuordnungID)
+);
+
+CREATE TABLE IF NOT EXISTS techpostext (
+	TextID INT NOT NULL AUTO_INCREMENT,
+	PositionID INT DEFAULT 0,
+	aLangtext VARCHAR(255) DEFAULT '',
+	aKurztext VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (TextID)
+);
+
+CREATE TABLE IF NOT EXISTS termine (
+	TerminID INT NOT NULL AUTO_INCREMENT,
+	UserID INT DEFAULT 0,
+	aBetreff VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	dateDatum DATETIME,
+	dateUhrzeit DATETIME,
+	dateUhrzeitEnde DATETIME,
+	dateErinnerungDatum DATETIME,
+	dateErinnerungUhrzeit DATETIME,
+	bErledigt TINYINT(1) DEFAULT 0,
+	bArt TINYINT(1) DEFAULT 0,
+	bErinnerung TINYINT(1) DEFAULT 0,
+	bSound TINYINT(1) DEFAULT 0,
+	bPeriodisch TINYINT(1) DEFAULT 0,
+	Anzahltage INT DEFAULT 0,
+	Dringlichkeit INT DEFAULT 0,
+	ePrioritaet INT DEFAULT 0,
+	bOhneUhrzeit TINYINT(1) DEFAULT 0,
+	bDeleted TINYINT(1) DEFAULT 0,
+	eTeilnehmerTyp INT DEFAULT 0,
+	TeilnehmerID INT DEFAULT 0,
+	AnsprechpartnerID INT DEFAULT 0,
+	ProjektID INT DEFAULT 0,
+	AufgabenID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	AnschriftID INT DEFAULT 0,
+	AbsenderID INT DEFAULT 0,
+	FahrzeugErinnerungID INT DEFAULT 0,
+	PRIMARY KEY (TerminID)
+);
+
+CREATE TABLE IF NOT EXISTS termineversendung (
+	SendeID INT NOT NULL AUTO_INCREMENT,
+	TerminID INT DEFAULT 0,
+	UserID INT DEFAULT 0,
+	AnUserID INT DEFAULT 0,
+	neueTerminID INT DEFAULT 0,
+	bbestatigt TINYINT(1) DEFAULT 0,
+	bangeschaut TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (SendeID)
+);
+
+CREATE TABLE IF NOT EXISTS terminierterag (
+	TerminierterAGID INT NOT NULL AUTO_INCREMENT,
+	auftragid INT DEFAULT 0,
+	fapid INT DEFAULT 0,
+	dateStart DATETIME,
+	dateEnde DATETIME,
+	PRIMARY KEY (TerminierterAGID)
+);
+
+CREATE TABLE IF NOT EXISTS textmodul (
+	GLTEXTMODULID INT NOT NULL AUTO_INCREMENT,
+	ATEXTNR VARCHAR(255) DEFAULT '',
+	ACODE VARCHAR(255) DEFAULT '',
+	ABEZEICHNUNG VARCHAR(255) DEFAULT '',
+	TexteID INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (GLTEXTMODULID)
+);
+
+CREATE TABLE IF NOT EXISTS textzuordnung (
+	TextzuordnungID INT NOT NULL AUTO_INCREMENT,
+	PRIMARY KEY (TextzuordnungID)
+);
+
+CREATE TABLE IF NOT EXISTS titel (
+	TitelID INT NOT NULL,
+	aTitel VARCHAR(255) DEFAULT '',
+	bAnzeigen TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (TitelID)
+);
+
+CREATE TABLE IF NOT EXISTS transportarten (
+	glTransportartenID INT NOT NULL AUTO_INCREMENT,
+	glTransportdienstID INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	zeit INT DEFAULT 0,
+	aMatchCode VARCHAR(255) DEFAULT '',
+	aGewicht VARCHAR(255) DEFAULT '',
+	bWarenrueckgabe TINYINT(1) DEFAULT 0,
+	TextID INT DEFAULT 0,
+	PRIMARY KEY (glTransportartenID)
+);
+
+CREATE TABLE IF NOT EXISTS transportdienste (
+	glTransportdienstID INT NOT NULL AUTO_INCREMENT,
+	glAnschriftID INT DEFAULT 0,
+	TransportSoftwareID INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aNotizen VARCHAR(255) DEFAULT '',
+	aHomepage VARCHAR(255) DEFAULT '',
+	aMatchcode VARCHAR(255) DEFAULT '',
+	aVorw VARCHAR(255) DEFAULT '',
+	aTel VARCHAR(255) DEFAULT '',
+	aEmail VARCHAR(255) DEFAULT '',
+	aFaxVorw VARCHAR(255) DEFAULT '',
+	aFax VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	aPreTrack VARCHAR(255) DEFAULT '',
+	aPostTrack VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (glTransportdienstID)
+);
+
+CREATE TABLE IF NOT EXISTS transportsoftware (
+	TransportSoftwareID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aProgrammPfad VARCHAR(255) DEFAULT '',
+	aImportVerzeichnis VARCHAR(255) DEFAULT '',
+	aTableName VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (TransportSoftwareID)
+);
+
+CREATE TABLE IF NOT EXISTS transportversicherung (
+	TransportversicherungID INT NOT NULL AUTO_INCREMENT,
+	aTransportversicherung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (TransportversicherungID)
+);
+
+CREATE TABLE IF NOT EXISTS ujahresabschluss (
+	UJahresabschlussID INT NOT NULL,
+	Jahr INT DEFAULT 0,
+	bVerfallen TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (UJahresabschlussID)
+);
+
+CREATE TABLE IF NOT EXISTS urlaub (
+	UrlaubID INT NOT NULL AUTO_INCREMENT,
+	PersID INT DEFAULT 0,
+	VertretungID INT DEFAULT 0,
+	UArtID INT DEFAULT 0,
+	Urlaubsjahr INT DEFAULT 0,
+	dateVon DATETIME,
+	dateBis DATETIME,
+	aTelefon VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	AnschriftID INT DEFAULT 0,
+	bHalbVon TINYINT(1) DEFAULT 0,
+	bHalbBis TINYINT(1) DEFAULT 0,
+	bGebucht TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (UrlaubID)
+);
+
+CREATE TABLE IF NOT EXISTS urlaubsarten (
+	UArtID INT NOT NULL AUTO_INCREMENT,
+	aArt VARCHAR(255) DEFAULT '',
+	bAbgezogen TINYINT(1) DEFAULT 0,
+	bBezahlt TINYINT(1) DEFAULT 0,
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (UArtID)
+);
+
+CREATE TABLE IF NOT EXISTS user (
+	UserID INT NOT NULL AUTO_INCREMENT,
+	AnschriftID INT DEFAULT 0,
+	BereicheID INT DEFAULT 0,
+	PersID INT DEFAULT 0,
+	aUserName VARCHAR(64),
+	aUsernummer VARCHAR(32),
+	aName VARCHAR(64),
+	aVName VARCHAR(64),
+	aFunktion VARCHAR(64),
+	aAbteilung VARCHAR(64),
+	aVorTel VARCHAR(16),
+	aTel VARCHAR(32),
+	aFax VARCHAR(32),
+	aVorHandy VARCHAR(16),
+	aHandy VARCHAR(32),
+	aEmail VARCHAR(255) DEFAULT '',
+	dateAngelegt DATETIME,
+	dateLtzAenderung DATETIME,
+	bGesperrt TINYINT(1) DEFAULT 0,
+	CurrentIP VARCHAR(64),
+	CurrentPort INT DEFAULT 0,
+	bEingeloggt TINYINT(1) DEFAULT 0,
+	dateEingeloggt DATETIME,
+	Rechte_UsrGrpMnd INT DEFAULT 0,
+	MenuVersID INT DEFAULT 0,
+	MenuBitArray BLOB,
+	blobRollenRechte BLOB,
+	logins INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	PRIMARY KEY (UserID),
+	UNIQUE KEY (aUserName)
+);
+
+CREATE TABLE IF NOT EXISTS usereinstellungen (
+	UserID INT NOT NULL,
+	aKlasse VARCHAR(191) NOT NULL,
+	aSchluessel VARCHAR(191) NOT NULL,
+	aWert TEXT,
+	PRIMARY KEY (UserID, aKlasse, aSchluessel)
+);
+
+CREATE TABLE IF NOT EXISTS ustkontozuordnung (
+	skid INT DEFAULT 0,
+	ustid INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS ustpositionen (
+	UStID INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	UStZeile INT DEFAULT 0,
+	UStspalte INT DEFAULT 0,
+	Kennzahl INT DEFAULT 0,
+	UstPosition VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aDetailliert VARCHAR(255) DEFAULT '',
+	Options INT DEFAULT 0,
+	elsternummer VARCHAR(255) DEFAULT '',
+	jahr INT DEFAULT 0,
+	eSKR INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS ustva (
+	eSteuerart INT DEFAULT 0,
+	UStVAID INT NOT NULL AUTO_INCREMENT,
+	Periode INT DEFAULT 0,
+	Jahr INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	fpVorsteuervortrag DECIMAL(18,6) DEFAULT 0,
+	bBerichtigt TINYINT(1) DEFAULT 0,
+	bBelegeEingereicht TINYINT(1) DEFAULT 0,
+	bBerichtigteGemeldet TINYINT(1) DEFAULT 0,
+	bGemeldet TINYINT(1) DEFAULT 0,
+	bVerrechngErstattgsbetrag TINYINT(1) DEFAULT 0,
+	bWiderrufEinzugerm TINYINT(1) DEFAULT 0,
+	dateDatum DATETIME,
+	dateGesendet DATETIME,
+	eSKR INT DEFAULT 0,
+	fpAnrechnung DECIMAL(18,6) DEFAULT 0,
+	fpUStZahllast DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (UStVAID)
+);
+
+CREATE TABLE IF NOT EXISTS ustvakontozuordnung (
+	UStID INT DEFAULT 0,
+	SkID INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS ustvapositionen (
+	fpBetrag DECIMAL(18,6) DEFAULT 0,
+	UStZeile INT DEFAULT 0,
+	UStSpalte INT DEFAULT 0,
+	Kennzahl INT DEFAULT 0,
+	UStVAID INT NOT NULL AUTO_INCREMENT,
+	ID INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (UStVAID)
+);
+
+CREATE TABLE IF NOT EXISTS varianten (
+	VariantenID INT NOT NULL AUTO_INCREMENT,
+	BasisArtikelID INT DEFAULT 0,
+	DefaultLagerplatzID INT DEFAULT 0,
+	aArtikelNummer VARCHAR(255) DEFAULT '',
+	aArtikelNummer2 VARCHAR(255) DEFAULT '',
+	ArtikelbezeichnungID INT DEFAULT 0,
+	Artikelbezeichnung2ID INT DEFAULT 0,
+	aHerstellernummer VARCHAR(255) DEFAULT '',
+	aAddon VARCHAR(255) DEFAULT '',
+	aBasisartikelArtikelnummer VARCHAR(255) DEFAULT '',
+	aBez VARCHAR(255) DEFAULT '',
+	aBeschr VARCHAR(255) DEFAULT '',
+	aBarcode VARCHAR(255) DEFAULT '',
+	bLoeschsperre TINYINT(1) DEFAULT 0,
+	fpPL1 DECIMAL(18,6) DEFAULT 0,
+	fpPL2 DECIMAL(18,6) DEFAULT 0,
+	fpPL3 DECIMAL(18,6) DEFAULT 0,
+	fpPL4 DECIMAL(18,6) DEFAULT 0,
+	fpPL5 DECIMAL(18,6) DEFAULT 0,
+	fpPL6 DECIMAL(18,6) DEFAULT 0,
+	fpZuschlag DECIMAL(18,6) DEFAULT 0,
+	fpEP DECIMAL(18,6) DEFAULT 0,
+	fpLetzterEKP DECIMAL(18,6) DEFAULT 0,
+	fpEKPManuell DECIMAL(18,6) DEFAULT 0,
+	fpLetzterEKPHauptlief DECIMAL(18,6) DEFAULT 0,
+	fpGesamtpreis DECIMAL(18,6) DEFAULT 0,
+	fpGesamtmenge DECIMAL(18,6) DEFAULT 0,
+	fpInventurWert DECIMAL(18,6) DEFAULT 0,
+	fpTendenz DECIMAL(18,6) DEFAULT 0,
+	dateTendenz DATETIME,
+	dateSchema DATETIME,
+	dateLetzterEKP DATETIME,
+	fpAktionspreis DECIMAL(18,6) DEFAULT 0,
+	dateAPGueltigVon DATETIME,
+	dateAPGueltigBis DATETIME,
+	fpGewicht DECIMAL(18,6) DEFAULT 0,
+	fpGewichtWE DECIMAL(18,6) DEFAULT 0,
+	fpLaenge DECIMAL(18,6) DEFAULT 0,
+	fpLaengeWE DECIMAL(18,6) DEFAULT 0,
+	fpBreite DECIMAL(18,6) DEFAULT 0,
+	fpBreiteWE DECIMAL(18,6) DEFAULT 0,
+	fpHoehe DECIMAL(18,6) DEFAULT 0,
+	fpHoeheWE DECIMAL(18,6) DEFAULT 0,
+	dateGueltigVon DATETIME,
+	dateGueltigBis DATETIME,
+	fpOffsetBestell DECIMAL(18,6) DEFAULT 0,
+	fpOffsetBestellWE DECIMAL(18,6) DEFAULT 0,
+	eABCTyp INT DEFAULT 0,
+	eDispositionsTyp INT DEFAULT 0,
+	aABC VARCHAR(255) DEFAULT '',
+	technologieID INT DEFAULT 0,
+	bGebinde TINYINT(1) DEFAULT 0,
+	pruefplanID INT DEFAULT 0,
+	optionen INT DEFAULT 0,
+	WerkzeugID INT DEFAULT 0,
+	dateInventurAbschluss DATETIME,
+	fpBestand DECIMAL(18,6) DEFAULT 0,
+	fpBestellt DECIMAL(18,6) DEFAULT 0,
+	fpReserviert DECIMAL(18,6) DEFAULT 0,
+	fpVerfuegt DECIMAL(18,6) DEFAULT 0,
+	fpProduziert DECIMAL(18,6) DEFAULT 0,
+	fpRetoureEK DECIMAL(18,6) DEFAULT 0,
+	fpRetoureVK DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (VariantenID)
+);
+
+CREATE TABLE IF NOT EXISTS variantenoptionswerte (
+	VariantenOptionsWerteID INT NOT NULL AUTO_INCREMENT,
+	VariantenID INT DEFAULT 0,
+	ArtikelOptionsWerteID INT DEFAULT 0,
+	PRIMARY KEY (VariantenOptionsWerteID)
+);
+
+CREATE TABLE IF NOT EXISTS variantenppszuordnung (
+	VariantenPPSZuordnungID INT NOT NULL AUTO_INCREMENT,
+	ArtikelOptionsWerteID INT DEFAULT 0,
+	PPSObjektID INT DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	PRIMARY KEY (VariantenPPSZuordnungID)
+);
+
+CREATE TABLE IF NOT EXISTS vda4905artikelzuordnung (
+	variantenID INT DEFAULT 0,
+	kundenID INT DEFAULT 0,
+	letzterAbruf INT DEFAULT 0,
+	dateLetzterAbruf DATETIME,
+	aSachnummerKunde VARCHAR(255) DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS vda4905gpzuordnung (
+	kundeID INT DEFAULT 0,
+	kundenNr VARCHAR(255) DEFAULT '',
+	lieferantenNr VARCHAR(255) DEFAULT ''
+);
+
+CREATE TABLE IF NOT EXISTS vda4905importhistorie (
+	ImportHistorieID INT NOT NULL AUTO_INCREMENT,
+	KundenID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	BestellungartikelPositionenID INT DEFAULT 0,
+	aSachnummer VARCHAR(255) DEFAULT '',
+	fpMengeNeu DECIMAL(18,6) DEFAULT 0,
+	fpMengeNeuWE DECIMAL(18,6) DEFAULT 0,
+	fpMengeAlt DECIMAL(18,6) DEFAULT 0,
+	fpMengeAltWE DECIMAL(18,6) DEFAULT 0,
+	eTyp INT DEFAULT 0,
+	aBestNr VARCHAR(255) DEFAULT '',
+	dateLiefer DATETIME,
+	dateImport DATETIME,
+	dateDFUe DATETIME,
+	DFUeNr VARCHAR(255) DEFAULT '',
+	aWerk VARCHAR(255) DEFAULT '',
+	aAblst VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ImportHistorieID)
+);
+
+CREATE TABLE IF NOT EXISTS vda4905uenummer (
+	kundeID INT DEFAULT 0,
+	letzteNummer INT DEFAULT 0,
+	dateLetzteNummer DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS vda4913datensatz (
+	vda4913datensatzID INT NOT NULL AUTO_INCREMENT,
+	KundeID INT DEFAULT 0,
+	VerladungID INT DEFAULT 0,
+	aKundenbez VARCHAR(255) DEFAULT '',
+	uEnum INT DEFAULT 0,
+	dtUebertragung DATETIME,
+	aDaten VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (vda4913datensatzID)
+);
+
+CREATE TABLE IF NOT EXISTS vda4913snum (
+	kundeID INT DEFAULT 0,
+	jahr INT DEFAULT 0,
+	sendung INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS vda4913uenum (
+	kundeid INT DEFAULT 0,
+	uenum INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS vdamasterkunde (
+	kundeid INT NOT NULL,
+	masterid INT DEFAULT 0,
+	PRIMARY KEY (kundeid)
+);
+
+CREATE TABLE IF NOT EXISTS vdapackplan (
+	vdapackplanid INT NOT NULL AUTO_INCREMENT,
+	nummer INT DEFAULT 0,
+	versionhash BIGINT DEFAULT 0,
+	abez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (vdapackplanid)
+);
+
+CREATE TABLE IF NOT EXISTS vdapackplanposition (
+	vdapackplanid INT DEFAULT 0,
+	variantenid INT DEFAULT 0,
+	fpmenge DECIMAL(18,6) DEFAULT 0,
+	elabel1 VARCHAR(255) DEFAULT '',
+	elabel2 VARCHAR(255) DEFAULT '',
+	position INT DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS vdapackplanzuordnung (
+	variantenid INT DEFAULT 0,
+	vdapackplanid INT DEFAULT 0,
+	fpmenge DECIMAL(18,6) DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS verantwortungsbereich (
+	VerantwortBereichID INT NOT NULL AUTO_INCREMENT,
+	TechnologieID INT DEFAULT 0,
+	BereicheID INT DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	aTaetigkeit VARCHAR(255) DEFAULT '',
+	eStatus INT DEFAULT 0,
+	eArt INT DEFAULT 0,
+	PRIMARY KEY (VerantwortBereichID)
+);
+
+CREATE TABLE IF NOT EXISTS verbrauchsobjekte (
+	ObjektID INT NOT NULL AUTO_INCREMENT,
+	VerkaufArtikelPositionenID INT DEFAULT 0,
+	VerkaufsBelegID INT DEFAULT 0,
+	EinkaufArtikelPositionenID INT DEFAULT 0,
+	EinkaufsBelegID INT DEFAULT 0,
+	VariantenID INT DEFAULT 0,
+	FapID INT DEFAULT 0,
+	bloschbar TINYINT(1) DEFAULT 0,
+	bMeldungerstellt TINYINT(1) DEFAULT 0,
+	aSeriennummer VARCHAR(255) DEFAULT '',
+	aChargenNummer VARCHAR(255) DEFAULT '',
+	aZeichnungsnummer VARCHAR(255) DEFAULT '',
+	aVersion VARCHAR(255) DEFAULT '',
+	fpMenge DECIMAL(18,6) DEFAULT 0,
+	dateHerstellung DATETIME,
+	dateVerfall DATETIME,
+	dateEinkauf DATETIME,
+	dateLagerbewegung DATETIME,
+	fpEKP DECIMAL(18,6) DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	LieferantID INT DEFAULT 0,
+	HerstellerID INT DEFAULT 0,
+	xNullMengeFlag INT DEFAULT 0,
+	EKFaktorID INT DEFAULT 0,
+	PRIMARY KEY (ObjektID)
+);
+
+CREATE TABLE IF NOT EXISTS verkaufsgebiete (
+	verkaufsgebietID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	Nummer INT DEFAULT 0,
+	PRIMARY KEY (verkaufsgebietID)
+);
+
+CREATE TABLE IF NOT EXISTS verkaufsgebiete_bilder (
+	BildID INT NOT NULL AUTO_INCREMENT,
+	VerkaufsgebietID INT DEFAULT 0,
+	blobBild LONGBLOB,
+	PRIMARY KEY (BildID)
+);
+
+CREATE TABLE IF NOT EXISTS verladung (
+	verladungid INT NOT NULL AUTO_INCREMENT,
+	kundeid INT DEFAULT 0,
+	transportdienstid INT DEFAULT 0,
+	abeschreibung VARCHAR(255) DEFAULT '',
+	nummer INT DEFAULT 0,
+	jahr INT DEFAULT 0,
+	aempfnr VARCHAR(255) DEFAULT '',
+	asendnr VARCHAR(255) DEFAULT '',
+	sendungsnummer VARCHAR(255) DEFAULT '',
+	uebertragungsnummer VARCHAR(255) DEFAULT '',
+	afrachtfnr VARCHAR(255) DEFAULT '',
+	eschluessel INT DEFAULT 0,
+	dtuebertragung DATETIME,
+	dtgeaendert DATETIME,
+	bgeliefert TINYINT(1) DEFAULT 0,
+	bgedruckt TINYINT(1) DEFAULT 0,
+	barchiv TINYINT(1) DEFAULT 0,
+	versionhash BIGINT DEFAULT 0,
+	PRIMARY KEY (verladungid)
+);
+
+CREATE TABLE IF NOT EXISTS versandinfo (
+	VersandInfoID INT NOT NULL,
+	aBez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (VersandInfoID)
+);
+
+CREATE TABLE IF NOT EXISTS versenderadresse (
+	VersenderadresseID INT NOT NULL AUTO_INCREMENT,
+	aStrasse VARCHAR(255) DEFAULT '',
+	aPLZ VARCHAR(255) DEFAULT '',
+	aBeladestelle VARCHAR(255) DEFAULT '',
+	aNummer VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	bStandard TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (VersenderadresseID)
+);
+
+CREATE TABLE IF NOT EXISTS vertraege (
+	VertragID INT NOT NULL AUTO_INCREMENT,
+	VorlageBelegID INT DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	HauptBelegID INT DEFAULT 0,
+	zielBelegTyp INT DEFAULT 0,
+	bNurOffenePostenErstellen TINYINT(1) DEFAULT 0,
+	aNummer VARCHAR(255) DEFAULT '',
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	aBemerkungen VARCHAR(255) DEFAULT '',
+	aInfoText VARCHAR(255) DEFAULT '',
+	anzTageVorherErinnern INT DEFAULT 0,
+	periodenDauer INT DEFAULT 0,
+	eWaWiBereich INT DEFAULT 0,
+	ePeriodenTyp INT DEFAULT 0,
+	aktPeriode INT DEFAULT 0,
+	dateStart DATETIME,
+	dateLetzterTermin DATETIME,
+	dateKuendbarAb DATETIME,
+	dateNaechsterTermin DATETIME,
+	dateNaechsteErinnerung DATETIME,
+	dateEnde DATETIME,
+	bAktivierungAusstehend TINYINT(1) DEFAULT 0,
+	bAktiv TINYINT(1) DEFAULT 0,
+	bBelegeAmPeriodenanfangErstellen TINYINT(1) DEFAULT 0,
+	Versionhash BIGINT DEFAULT 0,
+	SpracheID INT DEFAULT 0,
+	PRIMARY KEY (VertragID)
+);
+
+CREATE TABLE IF NOT EXISTS vertraege_einkauf_dokumente (
+	Id INT NOT NULL AUTO_INCREMENT,
+	DokumentenId INT DEFAULT 0,
+	aPfad VARCHAR(255) DEFAULT '',
+	aDateiName VARCHAR(255) DEFAULT '',
+	aVerzeichnis VARCHAR(255) DEFAULT '',
+	aTyp VARCHAR(255) DEFAULT '',
+	dateErstellt DATETIME,
+	dateGeaendert DATETIME,
+	fpGroesse DECIMAL(18,6) DEFAULT 0,
+	bMove TINYINT(1) DEFAULT 0,
+	aQuelle VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	dateRunAt DATETIME,
+	dateRunTo DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS vertraege_verkauf_dokumente (
+	Id INT NOT NULL AUTO_INCREMENT,
+	DokumentenId INT DEFAULT 0,
+	aPfad VARCHAR(255) DEFAULT '',
+	aDateiName VARCHAR(255) DEFAULT '',
+	aVerzeichnis VARCHAR(255) DEFAULT '',
+	aTyp VARCHAR(255) DEFAULT '',
+	dateErstellt DATETIME,
+	dateGeaendert DATETIME,
+	fpGroesse DECIMAL(18,6) DEFAULT 0,
+	bMove TINYINT(1) DEFAULT 0,
+	aQuelle VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	dateRunAt DATETIME,
+	dateRunTo DATETIME,
+	aZielVerzeichnis VARCHAR(255) DEFAULT '',
+	aPcName VARCHAR(255) DEFAULT '',
+	aUser VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (Id)
+);
+
+CREATE TABLE IF NOT EXISTS vertreter (
+	VertreterID INT NOT NULL AUTO_INCREMENT,
+	aName VARCHAR(255) DEFAULT '',
+	eVertreterTyp INT DEFAULT 0,
+	anschriftID INT DEFAULT 0,
+	fremdID INT DEFAULT 0,
+	aNotiz VARCHAR(255) DEFAULT '',
+	dateEintritt DATETIME,
+	dateAustritt DATETIME,
+	dateBerechnenBis DATETIME,
+	kostenstelleID INT DEFAULT 0,
+	kostentraegerID INT DEFAULT 0,
+	bAktiv TINYINT(1) DEFAULT 0,
+	fpGesamtProvision DECIMAL(18,6) DEFAULT 0,
+	fpGebuchteProvision DECIMAL(18,6) DEFAULT 0,
+	fpProvisionAufRohgewinn DECIMAL(18,6) DEFAULT 0,
+	fpProvisionAufUmsatz DECIMAL(18,6) DEFAULT 0,
+	Direkt_ProvGrID INT DEFAULT 0,
+	aFremdnummer VARCHAR(255) DEFAULT '',
+	Nummer INT DEFAULT 0,
+	fpGesamtUmsatz_Direkt DECIMAL(18,6) DEFAULT 0,
+	fpRohgewinn_Direkt DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (VertreterID)
+);
+
+CREATE TABLE IF NOT EXISTS vertreterbelege (
+	belegeID INT NOT NULL AUTO_INCREMENT,
+	belegnummer BIGINT DEFAULT 0,
+	vertreterID INT DEFAULT 0,
+	positionsnummer VARCHAR(255) DEFAULT '',
+	fpUmsatz DECIMAL(18,6) DEFAULT 0,
+	fpRohgewinn DECIMAL(18,6) DEFAULT 0,
+	ePositionTyp INT DEFAULT 0,
+	aObjekt VARCHAR(255) DEFAULT '',
+	datezahlung DATETIME,
+	datebuchung DATETIME,
+	fremdID INT DEFAULT 0,
+	bVerbucht TINYINT(1) DEFAULT 0,
+	eHerkunft INT DEFAULT 0,
+	Anteil INT DEFAULT 0,
+	bAbgeschlossen TINYINT(1) DEFAULT 0,
+	UrsprBelegID INT DEFAULT 0,
+	vertreterkonditionID INT DEFAULT 0,
+	PRIMARY KEY (belegeID)
+);
+
+CREATE TABLE IF NOT EXISTS vertreterkonditionen (
+	vertreterkonditionID INT NOT NULL AUTO_INCREMENT,
+	vertreterID INT DEFAULT 0,
+	eArt INT DEFAULT 0,
+	ObjektVonID INT DEFAULT 0,
+	ObjektBisID INT DEFAULT 0,
+	eVerknuepfung INT DEFAULT 0,
+	provisionsgruppenID INT DEFAULT 0,
+	aObjektVon VARCHAR(255) DEFAULT '',
+	aObjektBis VARCHAR(255) DEFAULT '',
+	fpGesamtUmsatz DECIMAL(18,6) DEFAULT 0,
+	fpRohgewinn DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	BetreuerID1 INT DEFAULT 0,
+	BetreuerID2 INT DEFAULT 0,
+	UserID1 INT DEFAULT 0,
+	UserID2 INT DEFAULT 0,
+	PRIMARY KEY (vertreterkonditionID)
+);
+
+CREATE TABLE IF NOT EXISTS vertreterprovision (
+	vertreterprovisionID INT NOT NULL AUTO_INCREMENT,
+	vertreterID INT DEFAULT 0,
+	dateBuchung DATETIME,
+	aProGruppe VARCHAR(255) DEFAULT '',
+	eProvisionBasis INT DEFAULT 0,
+	fpBerechnungsbetrag DECIMAL(18,6) DEFAULT 0,
+	fpProvProz DECIMAL(18,6) DEFAULT 0,
+	bVerbucht TINYINT(1) DEFAULT 0,
+	fpProvision DECIMAL(18,6) DEFAULT 0,
+	bAbgeschlossen TINYINT(1) DEFAULT 0,
+	provisionberechnungperiodeID INT DEFAULT 0,
+	aProvisionArt VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (vertreterprovisionID)
+);
+
+CREATE TABLE IF NOT EXISTS vertreterprovisionberechnungperiode (
+	provisionberechnungperiodeID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	MonatAnfang INT DEFAULT 0,
+	MonatEnde INT DEFAULT 0,
+	JahrAnfang INT DEFAULT 0,
+	JahrEnde INT DEFAULT 0,
+	PRIMARY KEY (provisionberechnungperiodeID)
+);
+
+CREATE TABLE IF NOT EXISTS vorlagen (
+	VorlageID INT NOT NULL AUTO_INCREMENT,
+	aName VARCHAR(255) DEFAULT '',
+	aFilename VARCHAR(255) DEFAULT '',
+	Timestamp DATETIME,
+	blobDaten LONGBLOB,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (VorlageID)
+);
+
+CREATE TABLE IF NOT EXISTS waehrung (
+	WaehrungID INT NOT NULL,
+	aWaehrung VARCHAR(255) DEFAULT '',
+	aKuerzel VARCHAR(255) DEFAULT '',
+	fpKurs DECIMAL(18,6) DEFAULT 0,
+	NachkommaStellen DECIMAL(18,6) DEFAULT 0,
+	dateAktDatum DATETIME,
+	dateRefDatum DATETIME,
+	aWKZ VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (WaehrungID)
+);
+
+CREATE TABLE IF NOT EXISTS waehrunghistoryzuordnung (
+	HistoryID INT NOT NULL,
+	WaehrungID INT NOT NULL,
+	PRIMARY KEY (HistoryID, WaehrungID)
+);
+
+CREATE TABLE IF NOT EXISTS wartungsdaten (
+	WARTUNGID INT NOT NULL AUTO_INCREMENT,
+	DATELASTINSPEKTION DATETIME,
+	datelastInspektionBis DATETIME,
+	DATENEXTINSPEKTION DATETIME,
+	DATELASTPRUEFLAUF DATETIME,
+	datelastPrueflaufBis DATETIME,
+	DATENEXTPRUEFLAUF DATETIME,
+	DATELASTWARTUNG DATETIME,
+	datelastWartungBis DATETIME,
+	DATENEXTWARTUNG DATETIME,
+	FPINSPEKTNACHMENGE DECIMAL(18,6) DEFAULT 0,
+	FPINSPEKTNACHWOCHEN DECIMAL(18,6) DEFAULT 0,
+	FPPRUEFNACHMENGE DECIMAL(18,6) DEFAULT 0,
+	FPPRUEFNACHWOCHEN DECIMAL(18,6) DEFAULT 0,
+	FPWARTNACHMENGE DECIMAL(18,6) DEFAULT 0,
+	FPWARTNACHWOCHEN DECIMAL(18,6) DEFAULT 0,
+	ABEANSTANDUNGPRUEFLAUF VARCHAR(255) DEFAULT '',
+	ABEANSTANDUNGINSPEKTION VARCHAR(255) DEFAULT '',
+	AWARTUNGTEXT VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (WARTUNGID)
+);
+
+CREATE TABLE IF NOT EXISTS wawiauswertungsperiode (
+	WaWiAuswertungsPeriodeID INT NOT NULL AUTO_INCREMENT,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	MonatAnfang INT DEFAULT 0,
+	MonatEnde INT DEFAULT 0,
+	JahrAnfang INT DEFAULT 0,
+	JahrEnde INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	bAbgeschlossen TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (WaWiAuswertungsPeriodeID)
+);
+
+CREATE TABLE IF NOT EXISTS wawieinrichtung (
+	WaWiEinrichtungID INT NOT NULL AUTO_INCREMENT,
+	DefaultKSTIDEK INT DEFAULT 0,
+	DefaultKTRIDEK INT DEFAULT 0,
+	DefaultKSTIDVK INT DEFAULT 0,
+	DefaultKTRIDVK INT DEFAULT 0,
+	EKZahlungsbedingungID INT DEFAULT 0,
+	VKZahlungsbedingungID INT DEFAULT 0,
+	WaWiAuswertungsPeriodeID INT DEFAULT 0,
+	AktPeriodeID INT DEFAULT 0,
+	eEKZahlungsart INT DEFAULT 0,
+	eVKZahlungsart INT DEFAULT 0,
+	bGeschaeftspartneranschriftVergleich TINYINT(1) DEFAULT 0,
+	bLagerbewegungBeimAbschliessen TINYINT(1) DEFAULT 0,
+	bBestellungenAutomatischArchivieren TINYINT(1) DEFAULT 0,
+	bRuestscheinErzeugen TINYINT(1) DEFAULT 0,
+	bEinlagerungErzeugen TINYINT(1) DEFAULT 0,
+	DefaultStuecklistenImportOptionen INT DEFAULT 0,
+	DefaultStuecklistenImportObjekte INT DEFAULT 0,
+	bBezahlteBelegeImportieren TINYINT(1) DEFAULT 0,
+	eAbrechnungsablauf INT DEFAULT 0,
+	BelegeArchivierenAb INT DEFAULT 0,
+	AngebotePreisanfragenArchivierenAb INT DEFAULT 0,
+	PositionsnummernSchrittweite INT DEFAULT 0,
+	Auftragsbestaetigungsfrist INT DEFAULT 0,
+	Einlagerungsfrist INT DEFAULT 0,
+	BestellBestaetigungsfrist INT DEFAULT 0,
+	LiefererinnerungVorFrist INT DEFAULT 0,
+	PreisanfrageBestaetigungsfrist INT DEFAULT 0,
+	Angebotsfrist INT DEFAULT 0,
+	Lieferfrist INT DEFAULT 0,
+	Angebotswiedervorlagefrist INT DEFAULT 0,
+	EKLieferfrist INT DEFAULT 0,
+	Liefervorlaufzeit INT DEFAULT 0,
+	Lieferpufferzeit DECIMAL(18,6) DEFAULT 0,
+	KundenUntergrenzeA DECIMAL(18,6) DEFAULT 0,
+	KundenUntergrenzeB DECIMAL(18,6) DEFAULT 0,
+	LieferantenUntergrenzeB DECIMAL(18,6) DEFAULT 0,
+	LieferantenUntergrenzeA DECIMAL(18,6) DEFAULT 0,
+	KundenAuswertungsArt INT DEFAULT 0,
+	LieferantenAuswertungsArt INT DEFAULT 0,
+	KundenBerechnungsArt INT DEFAULT 0,
+	LieferantenBerechnungsArt INT DEFAULT 0,
+	bKeinePreiseSpeichernEK TINYINT(1) DEFAULT 0,
+	bKeinePreiseSpeichernVK TINYINT(1) DEFAULT 0,
+	eRohstoffAufschlaegeAusweisen INT DEFAULT 0,
+	bNurAbgeschlosseneBelegeUeberfuehrbar TINYINT(1) DEFAULT 0,
+	GewichtseinheitID INT DEFAULT 0,
+	PreisanfrageWiedervorlageFrist INT DEFAULT 0,
+	BelegeInKontakteArchivieren INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	bProduktReservieren TINYINT(1) DEFAULT 0,
+	bReparaturlager TINYINT(1) DEFAULT 0,
+	bAutomaticImport TINYINT(1) DEFAULT 0,
+	bChargenNrVorschlag TINYINT(1) DEFAULT 0,
+	bChaotischesLager TINYINT(1) DEFAULT 0,
+	eLagerhaltungsstrategie INT DEFAULT 0,
+	LiefererinnerungVorFristEinkauf INT DEFAULT 0,
+	bZahlungBedAbgleich TINYINT(1) DEFAULT 0,
+	bKundenpreiseOhneAblaufdatumSpeichern TINYINT(1) DEFAULT 0,
+	UBLXMLeVersandart INT DEFAULT 0,
+	UBLXMLaSoftwareNummer INT DEFAULT 0,
+	UBLXMLaLieferantNummer INT DEFAULT 0,
+	UBLXMLaSoftwarePin VARCHAR(255) DEFAULT '',
+	UBLXMLCITec VARCHAR(255) DEFAULT '',
+	UBLXMLBenutzerName VARCHAR(255) DEFAULT '',
+	UBLXMLBenutzerPW VARCHAR(255) DEFAULT '',
+	eNummernvergabe INT DEFAULT 0,
+	eElektronischeRechnungArt INT DEFAULT 0,
+	UBLXMLaLieferantNummerAutho VARCHAR(255) DEFAULT '',
+	UBLXMLPraefixRNr VARCHAR(255) DEFAULT '',
+	ERechnungFormularID INT DEFAULT 0,
+	aDokPfadERechnungExport VARCHAR(255) DEFAULT '',
+	fpEnergieZuschlag DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (WaWiEinrichtungID)
+);
+
+CREATE TABLE IF NOT EXISTS werkbereich (
+	WerkBereichID INT NOT NULL AUTO_INCREMENT,
+	aWerkBereichNummer VARCHAR(255) DEFAULT '',
+	aMatchCode VARCHAR(255) DEFAULT '',
+	KostenstelleID INT DEFAULT 0,
+	KostentraegerID INT DEFAULT 0,
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	dateErstelltAm DATETIME,
+	dateLetzteAenderung DATETIME,
+	fpFlaechenKostenProQm DECIMAL(18,6) DEFAULT 0,
+	bStandardwerkbereich TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (WerkBereichID)
+);
+
+CREATE TABLE IF NOT EXISTS werkzeug (
+	WERKZEUGID INT NOT NULL AUTO_INCREMENT,
+	RessourcenHeaderID INT DEFAULT 0,
+	WARTUNGID INT DEFAULT 0,
+	UNTERTYPID INT DEFAULT 0,
+	DETAILID INT DEFAULT 0,
+	AnlagegutID INT DEFAULT 0,
+	fpInstandhaltungKostenJahr DECIMAL(18,6) DEFAULT 0,
+	NutzungsdauerKalkulatorisch INT DEFAULT 0,
+	NutzungsdauerBilanziell INT DEFAULT 0,
+	Anschaffungsjahr INT DEFAULT 0,
+	fpAnschaffungskosten DECIMAL(18,6) DEFAULT 0,
+	fpZinssatz DECIMAL(18,6) DEFAULT 0,
+	fpAnschaffungsjahr DECIMAL(18,6) DEFAULT 0,
+	fpSchrottwert DECIMAL(18,6) DEFAULT 0,
+	fpBearbeitenStundenProTag DECIMAL(18,6) DEFAULT 0,
+	fpFlaechenBedarf DECIMAL(18,6) DEFAULT 0,
+	fpRuestenStundenProTag DECIMAL(18,6) DEFAULT 0,
+	fpSonstKostenJahr DECIMAL(18,6) DEFAULT 0,
+	fpSonstKostenStundeBearbeiten DECIMAL(18,6) DEFAULT 0,
+	fpSonstKostenStundeRuesten DECIMAL(18,6) DEFAULT 0,
+	fpStromBearbeiten DECIMAL(18,6) DEFAULT 0,
+	fpStromRuesten DECIMAL(18,6) DEFAULT 0,
+	fpLaufzeitTageProJahr DECIMAL(18,6) DEFAULT 0,
+	fpWiederbeschaffungskosten DECIMAL(18,6) DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	ABEMERKUNG VARCHAR(255) DEFAULT '',
+	ABEMERKUNGHISTORY VARCHAR(255) DEFAULT '',
+	ASERIENNUMMER VARCHAR(255) DEFAULT '',
+	VERSION INT DEFAULT 0,
+	VORLAUFBESTELLUNGZEITEID INT DEFAULT 0,
+	VORLAUFBEREITSTELLUNGZEITEID INT DEFAULT 0,
+	FPVORLAUFBESTELLUNGZEIT DECIMAL(18,6) DEFAULT 0,
+	FPVORLAUFBEREITSTELLUNGZEIT DECIMAL(18,6) DEFAULT 0,
+	dateStillgelegt DATETIME,
+	bStillgelegt TINYINT(1) DEFAULT 0,
+	FachZahl INT DEFAULT 0,
+	eVerwendungsart INT DEFAULT 0,
+	PRIMARY KEY (WERKZEUGID)
+);
+
+CREATE TABLE IF NOT EXISTS werkzeug_bild (
+	WerkzeugBildID INT NOT NULL AUTO_INCREMENT,
+	WERKZEUGID INT DEFAULT 0,
+	blobBild LONGBLOB,
+	PRIMARY KEY (WerkzeugBildID)
+);
+
+CREATE TABLE IF NOT EXISTS wiederkehrendebuchung (
+	WiederkehrendeBuchungID INT NOT NULL AUTO_INCREMENT,
+	UrsprungBuchungID INT DEFAULT 0,
+	KontoSollID INT DEFAULT 0,
+	KontoSoll INT DEFAULT 0,
+	KontoHabenID INT DEFAULT 0,
+	KontoHaben INT DEFAULT 0,
+	SteuerschluesselID3 INT DEFAULT 0,
+	SteuerschluesselID2 INT DEFAULT 0,
+	SteuerschluesselID1 INT DEFAULT 0,
+	KostenstelleSollID INT DEFAULT 0,
+	KostenstelleHabenID INT DEFAULT 0,
+	KostentraegerSollID INT DEFAULT 0,
+	KostentraegerHabenID INT DEFAULT 0,
+	ZahlungsbedingungID INT DEFAULT 0,
+	fpSteuersatz1 DECIMAL(18,6) DEFAULT 0,
+	fpSteuersatz2 DECIMAL(18,6) DEFAULT 0,
+	fpSteuersatz3 DECIMAL(18,6) DEFAULT 0,
+	fpSteuerBetrag1 DECIMAL(18,6) DEFAULT 0,
+	fpSteuerBetrag2 DECIMAL(18,6) DEFAULT 0,
+	fpSteuerBetrag3 DECIMAL(18,6) DEFAULT 0,
+	eKontoArtSoll INT DEFAULT 0,
+	eKontoArtHaben INT DEFAULT 0,
+	fpBetrag DECIMAL(18,6) DEFAULT 0,
+	dateAktDatum DATETIME,
+	dateBelegDatum DATETIME,
+	aBuchungText VARCHAR(255) DEFAULT '',
+	eHerkunft INT DEFAULT 0,
+	aBelegnr1 VARCHAR(255) DEFAULT '',
+	aBelegNr2 VARCHAR(255) DEFAULT '',
+	eStapelKennzeichen INT DEFAULT 0,
+	bSOLLBesteuerung TINYINT(1) DEFAULT 0,
+	dateAnfang DATETIME,
+	dateEnde DATETIME,
+	bOhneEnde TINYINT(1) DEFAULT 0,
+	AnzahlWiederholung VARCHAR(255) DEFAULT '',
+	bAufgeteilt TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (WiederkehrendeBuchungID)
+);
+
+CREATE TABLE IF NOT EXISTS wksachkonto (
+	WKSachkontoID INT NOT NULL AUTO_INCREMENT,
+	WKBuchungID INT DEFAULT 0,
+	SachkontoID INT DEFAULT 0,
+	KostenstelleID INT DEFAULT 0,
+	KostentraegerID INT DEFAULT 0,
+	SteuerschluesselID INT DEFAULT 0,
+	fpBetrag DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (WKSachkontoID)
+);
+
+CREATE TABLE IF NOT EXISTS xmlschema (
+	XMLSchemaID INT NOT NULL AUTO_INCREMENT,
+	UserID INT DEFAULT 0,
+	dateSchemaDatum DATETIME,
+	aSchemaName VARCHAR(255) DEFAULT '',
+	aModul VARCHAR(255) DEFAULT '',
+	aArt VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	blobXMLSchema LONGBLOB,
+	bIsExport TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (XMLSchemaID)
+);
+
+CREATE TABLE IF NOT EXISTS zaehlliste (
+	ZaehllisteID INT NOT NULL AUTO_INCREMENT,
+	InventurID INT DEFAULT 0,
+	aNummer VARCHAR(255) DEFAULT '',
+	ZaehlerID INT DEFAULT 0,
+	Auswahlart INT DEFAULT 0,
+	ArtikelID INT DEFAULT 0,
+	LagerID INT DEFAULT 0,
+	LagerbereichID INT DEFAULT 0,
+	LagerplatzID INT DEFAULT 0,
+	dateDatum DATETIME,
+	Positionen INT DEFAULT 0,
+	PRIMARY KEY (ZaehllisteID)
+);
+
+CREATE TABLE IF NOT EXISTS zahlung (
+	ZahlungID INT NOT NULL AUTO_INCREMENT,
+	BuchungID INT DEFAULT 0,
+	SachKontoID INT DEFAULT 0,
+	aDateiname VARCHAR(255) DEFAULT '',
+	LfdNummer INT DEFAULT 0,
+	BearbeiterID INT DEFAULT 0,
+	fpGesamtBetrag DECIMAL(18,6) DEFAULT 0,
+	dateFaellig DATETIME,
+	dateErstellt DATETIME,
+	dateVerbucht DATETIME,
+	eZahlungsart INT DEFAULT 0,
+	bVerbucht TINYINT(1) DEFAULT 0,
+	eHerkunft INT DEFAULT 0,
+	Kontonummer BIGINT DEFAULT 0,
+	BLZ BIGINT DEFAULT 0,
+	AnzahlC INT DEFAULT 0,
+	GesamtBLZ BIGINT DEFAULT 0,
+	GesamtKontoNr INT DEFAULT 0,
+	aFirmenname2 VARCHAR(255) DEFAULT '',
+	aFirmenname VARCHAR(255) DEFAULT '',
+	WaehrungID INT DEFAULT 0,
+	fpZahlungsKurs DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	aIBAN VARCHAR(255) DEFAULT '',
+	aSWIFT VARCHAR(255) DEFAULT '',
+	MsgID INT DEFAULT 0,
+	PRIMARY KEY (ZahlungID)
+);
+
+CREATE TABLE IF NOT EXISTS zahlungsarten (
+	ZahlungsartID INT NOT NULL,
+	aBez VARCHAR(255) DEFAULT '',
+	bStandard TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (ZahlungsartID)
+);
+
+CREATE TABLE IF NOT EXISTS zahlungsartjeland (
+	ZahlungsartID INT NOT NULL,
+	LandID INT DEFAULT 0,
+	PRIMARY KEY (ZahlungsartID)
+);
+
+CREATE TABLE IF NOT EXISTS zahlungsbedingungen (
+	ZBedID INT NOT NULL,
+	bHidden TINYINT(1) DEFAULT 0,
+	aMatchcode VARCHAR(255) DEFAULT '',
+	NettoTage VARCHAR(255) DEFAULT '',
+	SkontoTage VARCHAR(255) DEFAULT '',
+	fpSkonto DECIMAL(18,6) DEFAULT 0,
+	fpSkonto2 DECIMAL(18,6) DEFAULT 0,
+	SkontoTage2 VARCHAR(255) DEFAULT '',
+	aBeschreibung VARCHAR(255) DEFAULT '',
+	TextID INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
+	bFixTermine TINYINT(1) DEFAULT 0,
+	bFolgemonat TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (ZBedID)
+);
+
+CREATE TABLE IF NOT EXISTS zahlungserfahrung (
+	ZahlungserfahrungID INT NOT NULL,
+	aBez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ZahlungserfahrungID)
+);
+
+CREATE TABLE IF NOT EXISTS zahlungsposition (
+	ZahlungspositionID INT NOT NULL AUTO_INCREMENT,
+	ZahlungID INT DEFAULT 0,
+	fpBetrag DECIMAL(18,6) DEFAULT 0,
+	aVerwZweck1 VARCHAR(255) DEFAULT '',
+	aVerwZweck2 VARCHAR(255) DEFAULT '',
+	aVerwZweck3 VARCHAR(255) DEFAULT '',
+	aVerwZweck4 VARCHAR(255) DEFAULT '',
+	Kontonummer BIGINT DEFAULT 0,
+	BLZ BIGINT DEFAULT 0,
+	aFirmenname2 VARCHAR(255) DEFAULT '',
+	aFirmenname VARCHAR(255) DEFAULT '',
+	aKundenNummer VARCHAR(255) DEFAULT '',
+	aOrt VARCHAR(255) DEFAULT '',
+	fpSkonto DECIMAL(18,6) DEFAULT 0,
+	fpOPBetrag DECIMAL(18,6) DEFAULT 0,
+	aIBAN VARCHAR(255) DEFAULT '',
+	aSWIFT VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ZahlungspositionID)
+);
+
+CREATE TABLE IF NOT EXISTS zahlverkehreinrichtung (
+	ZVEinrichtungID INT NOT NULL AUTO_INCREMENT,
+	eZahlvorschlag INT DEFAULT 0,
+	bSkontoabzug TINYINT(1) DEFAULT 0,
+	Zahlrhythmus VARCHAR(255) DEFAULT '',
+	Vorlauftage VARCHAR(255) DEFAULT '',
+	bOPzusammenfassen TINYINT(1) DEFAULT 0,
+	bVZwKundenNr TINYINT(1) DEFAULT 0,
+	bVZweckAutomatisch TINYINT(1) DEFAULT 0,
+	bVZwBelegNr TINYINT(1) DEFAULT 0,
+	bVZwBelegDatum TINYINT(1) DEFAULT 0,
+	bVZwBetrag TINYINT(1) DEFAULT 0,
+	bVZwSkonto TINYINT(1) DEFAULT 0,
+	bAWVMeldung TINYINT(1) DEFAULT 0,
+	fpAWVMeldegrenze DECIMAL(18,6) DEFAULT 0,
+	WaehrungID INT DEFAULT 0,
+	Bundeslandnummer INT DEFAULT 0,
+	Firmennummer INT DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (ZVEinrichtungID)
+);
+
+CREATE TABLE IF NOT EXISTS zephireinrichtung (
+	ZephireinrichtungID INT NOT NULL AUTO_INCREMENT,
+	Versionhash BIGINT DEFAULT 0,
+	MengenangabenNKS INT DEFAULT 0,
+	MengenAnzeigeMinNKS INT DEFAULT 0,
+	EinzelpreiseNKS INT DEFAULT 0,
+	WaehrungsangabenNKS INT DEFAULT 0,
+	aFernsteuerungsExecutable VARCHAR(255) DEFAULT '',
+	UmrechnungsfaktorMengeNKS INT DEFAULT 0,
+	EtikettendruckerDPI INT DEFAULT 0,
+	AlternativSprachID INT DEFAULT 0,
+	PRIMARY KEY (ZephireinrichtungID)
+);
+
+CREATE TABLE IF NOT EXISTS zugewiesene_plandaten (
+	PlanDID INT NOT NULL,
+	SachKontoID INT DEFAULT 0,
+	LfdNr INT DEFAULT 0,
+	PRIMARY KEY (PlanDID)
+);
+
+CREATE TABLE IF NOT EXISTS zuordnunglagerbuchungleo (
+	ZuordnungID INT NOT NULL AUTO_INCREMENT,
+	SelektionsID INT DEFAULT 0,
+	LeoID INT DEFAULT 0,
+	Umlagerungsmenge DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (ZuordnungID)
+);
+
+CREATE TABLE IF NOT EXISTS zuordnunglagerbuchungselektion (
+	ZuordnungLagerbuchungselektionID INT NOT NULL AUTO_INCREMENT,
+	InventurID INT DEFAULT 0,
+	ArtikelID INT DEFAULT 0,
+	AusgangsLagerOrtID INT DEFAULT 0,
+	AusgangsLOBereichID INT DEFAULT 0,
+	AusgangsLOPlatzID INT DEFAULT 0,
+	ZiellagerOrtID INT DEFAULT 0,
+	ZielLOBereichID INT DEFAULT 0,
+	ZielLOPlatzID INT DEFAULT 0,
+	Menge DECIMAL(18,6) DEFAULT 0,
+	Umlagerungsmenge DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (ZuordnungLagerbuchungselektionID)
+);
+
+CREATE TABLE IF NOT EXISTS zuordnunglagerselektion (
+	LagerSelektionsID INT NOT NULL AUTO_INCREMENT,
+	ZuordnungID INT DEFAULT 0,
+	LagerID INT DEFAULT 0,
+	aLagerBez VARCHAR(255) DEFAULT '',
+	LagerBereichID INT DEFAULT 0,
+	aLagerBereichBez VARCHAR(255) DEFAULT '',
+	aLagerBereichLagerplatzBez VARCHAR(255) DEFAULT '',
+	LagerPlatzID INT DEFAULT 0,
+	PRIMARY KEY (LagerSelektionsID)
+);
+
+CREATE TABLE IF NOT EXISTS zuordnunglagerselektionvorlage (
+	LagerSelektionsVorlageID INT NOT NULL AUTO_INCREMENT,
+	SelektionsvorlageID INT DEFAULT 0,
+	LagerID INT DEFAULT 0,
+	aLagerBez VARCHAR(255) DEFAULT '',
+	LagerBereichID INT DEFAULT 0,
+	aLagerBereichBez VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (LagerSelektionsVorlageID)
+);
+
+CREATE TABLE IF NOT EXISTS zuordnungselektionsvorgabe (
+	ZUORDNUNGID INT NOT NULL AUTO_INCREMENT,
+	InventurID INT DEFAULT 0,
+	eArt INT DEFAULT 0,
+	fpVon DECIMAL(18,6) DEFAULT 0,
+	aVon VARCHAR(255) DEFAULT '',
+	fpBis DECIMAL(18,6) DEFAULT 0,
+	aBis VARCHAR(255) DEFAULT '',
+	eVerknuepfung INT DEFAULT 0,
+	bAlleLager TINYINT(1) DEFAULT 0,
+	LagerBisID INT DEFAULT 0,
+	LagerVonID INT DEFAULT 0,
+	aLagerBis VARCHAR(255) DEFAULT '',
+	aLagerVon VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (ZUORDNUNGID)
+);
