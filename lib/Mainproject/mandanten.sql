@@ -18,6 +18,15 @@ CREATE TABLE IF NOT EXISTS mandanten.mandanten (
 	bSperre TINYINT NOT NULL DEFAULT 0,
 	UNIQUE KEY (aName)
 );
+-- The server's soft licences (CallaTia.SoftLizenz, Lizenz), empty: no key is entered here.
+CREATE TABLE IF NOT EXISTS mandanten.seckeytable (
+	Key1 VARCHAR(191) NOT NULL,
+	Key2 INT NOT NULL,
+	aName VARCHAR(255) DEFAULT '',
+	dateValidTo DATETIME,
+	blobLicense LONGBLOB,
+	PRIMARY KEY (Key1, Key2)
+);
 CREATE USER IF NOT EXISTS 'zephir'@'localhost';
 CREATE USER IF NOT EXISTS 'zephir'@'127.0.0.1';
 GRANT SELECT ON mandanten.* TO 'zephir'@'localhost';

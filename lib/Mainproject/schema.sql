@@ -13,6 +13,15 @@ CREATE TABLE IF NOT EXISTS abteilung (
 	AbtID INT DEFAULT 0
 );
 
+CREATE TABLE IF NOT EXISTS abuparameter (
+	AbuParameterID INT NOT NULL AUTO_INCREMENT,
+	bErinnerungswert TINYINT(1) DEFAULT 0,
+	fpAfaDegressiv DECIMAL(18,6) DEFAULT 0,
+	fpBetragGwg DECIMAL(18,6) DEFAULT 0,
+	fpKalkulatorischerZinssatz DECIMAL(18,6) DEFAULT 0,
+	PRIMARY KEY (AbuParameterID)
+);
+
 CREATE TABLE IF NOT EXISTS abweichung (
 	AbweichungID INT NOT NULL AUTO_INCREMENT,
 	kalenderid INT DEFAULT 0,
@@ -47,15 +56,15 @@ CREATE TABLE IF NOT EXISTS aktionen (
 );
 
 CREATE TABLE IF NOT EXISTS aktive_lizenzen (
-	Lizenzcode VARCHAR(255) DEFAULT '',
-	UID INT DEFAULT 0,
-	aUser VARCHAR(255) DEFAULT '',
-	dateAktiviert DATETIME,
-	MandConnID INT DEFAULT 0,
-	dateAlive DATETIME,
+	LizenzCode INT DEFAULT 0,
+	Programm INT DEFAULT 0,
+	UID VARCHAR(255) DEFAULT '',
 	aMandant VARCHAR(255) DEFAULT '',
 	UserID INT DEFAULT 0,
-	Programm VARCHAR(255) DEFAULT ''
+	aUser VARCHAR(255) DEFAULT '',
+	MandConnID INT DEFAULT 0,
+	dateAktiviert DATETIME,
+	dateAlive DATETIME
 );
 
 CREATE TABLE IF NOT EXISTS alternativelohnkosten (
@@ -209,9 +218,9 @@ CREATE TABLE IF NOT EXISTS anschrift (
 	AnschriftID INT NOT NULL AUTO_INCREMENT,
 	BundeslandID INT DEFAULT 0,
 	LandID INT DEFAULT 0,
-	aPostfach VARCHAR(64),
+	aPostfach VARCHAR(64) DEFAULT '',
 	aStrasse VARCHAR(255) DEFAULT '',
-	aPLZ VARCHAR(16),
+	aPLZ VARCHAR(16) DEFAULT '',
 	aOrt VARCHAR(255) DEFAULT '',
 	aBundesland VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (AnschriftID)
@@ -277,8 +286,8 @@ CREATE TABLE IF NOT EXISTS ansprechpartner (
 
 CREATE TABLE IF NOT EXISTS ansprechpartnerkategorienzuordnung (
 	KategorienID INT NOT NULL,
-	AnspID INT DEFAULT 0,
-	PRIMARY KEY (KategorienID)
+	AnspID INT NOT NULL,
+	PRIMARY KEY (KategorienID, AnspID)
 );
 
 CREATE TABLE IF NOT EXISTS anwesenheit (
@@ -509,9 +518,9 @@ CREATE TABLE IF NOT EXISTS artikelhistoryzuordnung (
 
 CREATE TABLE IF NOT EXISTS artikelkategorienzuordnung (
 	KategorienID INT NOT NULL,
-	BasisArtikelID INT DEFAULT 0,
+	BasisArtikelID INT NOT NULL,
 	bStruktur TINYINT(1) DEFAULT 0,
-	PRIMARY KEY (KategorienID)
+	PRIMARY KEY (KategorienID, BasisArtikelID)
 );
 
 CREATE TABLE IF NOT EXISTS artikeloption (
@@ -874,9 +883,9 @@ CREATE TABLE IF NOT EXISTS bedarfsliste (
 
 CREATE TABLE IF NOT EXISTS beistellpositionszuo (
 	BestellungArtikelPositionID INT NOT NULL,
-	EinkaufArtikelPositionID INT DEFAULT 0,
+	EinkaufArtikelPositionID INT NOT NULL,
 	fpMenge DECIMAL(18,6) DEFAULT 0,
-	PRIMARY KEY (BestellungArtikelPositionID)
+	PRIMARY KEY (BestellungArtikelPositionID, EinkaufArtikelPositionID)
 );
 
 CREATE TABLE IF NOT EXISTS belegdruckeinstellungen (
@@ -914,9 +923,9 @@ CREATE TABLE IF NOT EXISTS beleghistoryzuordnung (
 
 CREATE TABLE IF NOT EXISTS belegnummern_pool (
 	Belegnummer BIGINT NOT NULL,
-	Belegtyp INT DEFAULT 0,
+	Belegtyp INT NOT NULL,
 	DateAusgang DATETIME,
-	PRIMARY KEY (Belegnummer)
+	PRIMARY KEY (Belegnummer, Belegtyp)
 );
 
 CREATE TABLE IF NOT EXISTS benutzerdefiniertenorm_dateiname (
@@ -962,9 +971,9 @@ CREATE TABLE IF NOT EXISTS benutzergruppen (
 
 CREATE TABLE IF NOT EXISTS benutzergruppenref (
 	RootID INT NOT NULL,
-	NodeID INT DEFAULT 0,
+	NodeID INT NOT NULL,
 	blobRef LONGBLOB,
-	PRIMARY KEY (RootID)
+	PRIMARY KEY (RootID, NodeID)
 );
 
 CREATE TABLE IF NOT EXISTS benutzerreport (
@@ -1451,8 +1460,8 @@ CREATE TABLE IF NOT EXISTS buchung (
 
 CREATE TABLE IF NOT EXISTS buchungsnummern_pool (
 	Buchungsnummer INT NOT NULL,
-	Jahr INT DEFAULT 0,
-	PRIMARY KEY (Buchungsnummer)
+	Jahr INT NOT NULL,
+	PRIMARY KEY (Buchungsnummer, Jahr)
 );
 
 CREATE TABLE IF NOT EXISTS buchungsperiode (
@@ -1558,13 +1567,13 @@ CREATE TABLE IF NOT EXISTS clipboard (
 
 CREATE TABLE IF NOT EXISTS datagridviewcolumnindices (
 	datagridViewID INT NOT NULL,
-	UserID INT DEFAULT 0,
-	PhysicalIndex INT DEFAULT 0,
+	UserID INT NOT NULL,
+	PhysicalIndex INT NOT NULL,
 	Virtualindex INT DEFAULT 0,
 	Width INT DEFAULT 0,
 	bVisible TINYINT(1) DEFAULT 0,
 	aName VARCHAR(255) DEFAULT '',
-	PRIMARY KEY (datagridViewID)
+	PRIMARY KEY (datagridViewID, UserID, PhysicalIndex)
 );
 
 CREATE TABLE IF NOT EXISTS datagridviewcolumnsort (
@@ -1671,14 +1680,14 @@ CREATE TABLE IF NOT EXISTS datevsteuerschluessel (
 CREATE TABLE IF NOT EXISTS dbverbindungen (
 	ConnID INT NOT NULL AUTO_INCREMENT,
 	UserID INT DEFAULT 0,
-	aUserName VARCHAR(64),
+	aUserName VARCHAR(64) DEFAULT '',
 	ThreadID INT DEFAULT 0,
-	aIP VARCHAR(64),
+	aIP VARCHAR(64) DEFAULT '',
 	aHost VARCHAR(255) DEFAULT '',
 	Ticks BIGINT DEFAULT 0,
 	dateLogin DATETIME,
 	dateLogout DATETIME,
-	UID VARCHAR(64),
+	UID VARCHAR(64) DEFAULT '',
 	aComment VARCHAR(255) DEFAULT '',
 	MandantenspracheID INT DEFAULT 0,
 	PRIMARY KEY (ConnID)
@@ -2957,7 +2966,7 @@ CREATE TABLE IF NOT EXISTS fibuparameter (
 	eDatevSchnittstelle INT DEFAULT 0,
 	eMaske INT DEFAULT 0,
 	eAufteilung INT DEFAULT 0,
-	Nachkomma DECIMAL(18,6) DEFAULT 0,
+	Nachkomma INT DEFAULT 0,
 	eUSTVoranmeldung INT DEFAULT 0,
 	eSKR INT DEFAULT 0,
 	KontoErloese INT DEFAULT 0,
@@ -3100,8 +3109,8 @@ CREATE TABLE IF NOT EXISTS flsfeinterminiert (
 
 CREATE TABLE IF NOT EXISTS flsfeinzuordnung (
 	FEINID INT NOT NULL,
-	RESSOURCENHEADERID INT DEFAULT 0,
-	PRIMARY KEY (FEINID)
+	RESSOURCENHEADERID INT NOT NULL,
+	PRIMARY KEY (FEINID, RESSOURCENHEADERID)
 );
 
 CREATE TABLE IF NOT EXISTS flsmaschzeiterfassung (
@@ -3495,8 +3504,8 @@ CREATE TABLE IF NOT EXISTS grobplanung (
 
 CREATE TABLE IF NOT EXISTS grobplanungabhaengigepositionen (
 	POSID INT NOT NULL,
-	TECHPOSID INT DEFAULT 0,
-	PRIMARY KEY (POSID)
+	TECHPOSID INT NOT NULL,
+	PRIMARY KEY (POSID, TECHPOSID)
 );
 
 CREATE TABLE IF NOT EXISTS grobplanungpositionen (
@@ -3593,7 +3602,7 @@ CREATE TABLE IF NOT EXISTS importexportpfad (
 	ImportExportPfadID INT NOT NULL AUTO_INCREMENT,
 	ePfadTyp INT DEFAULT 0,
 	aPfad VARCHAR(255) DEFAULT '',
-	aBezeichnung VARCHAR(128),
+	aBezeichnung VARCHAR(128) DEFAULT '',
 	PRIMARY KEY (ImportExportPfadID)
 );
 
@@ -4424,12 +4433,18 @@ CREATE TABLE IF NOT EXISTS kundendokumente (
 
 CREATE TABLE IF NOT EXISTS kundenkategorienzuordnung (
 	KategorienID INT NOT NULL,
-	KundenID INT DEFAULT 0,
-	PRIMARY KEY (KategorienID)
+	KundenID INT NOT NULL,
+	PRIMARY KEY (KategorienID, KundenID)
 );
 
 CREATE TABLE IF NOT EXISTS kundenkonditionen (
 	kundenkonditionenID INT NOT NULL AUTO_INCREMENT,
+	KundenID INT DEFAULT 0,
+	LieferantID INT DEFAULT 0,
+	fpEKRabatt DECIMAL(18,6) DEFAULT 0,
+	fpVKRabatt DECIMAL(18,6) DEFAULT 0,
+	ePreislistenTyp INT DEFAULT 0,
+	datePreis DATETIME,
 	PRIMARY KEY (kundenkonditionenID)
 );
 
@@ -4735,7 +4750,7 @@ CREATE TABLE IF NOT EXISTS land (
 	VersionHash BIGINT DEFAULT 0,
 	blobFlagge LONGBLOB,
 	aIntrastatKrzZeichen VARCHAR(255) DEFAULT '',
-	Druckflags VARCHAR(255) DEFAULT '',
+	Druckflags INT DEFAULT 0,
 	csvLangTags VARCHAR(255) DEFAULT '',
 	aISO3166_A3 VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (LandID)
@@ -5007,8 +5022,8 @@ CREATE TABLE IF NOT EXISTS lieferantenartikelhistoryzuordnung (
 
 CREATE TABLE IF NOT EXISTS lieferantenartikelkategorienzuordnung (
 	KategorienID INT NOT NULL,
-	LieferantenArtikelstammID INT DEFAULT 0,
-	PRIMARY KEY (KategorienID)
+	LieferantenArtikelstammID INT NOT NULL,
+	PRIMARY KEY (KategorienID, LieferantenArtikelstammID)
 );
 
 CREATE TABLE IF NOT EXISTS lieferantenartikelstamm (
@@ -5087,21 +5102,21 @@ CREATE TABLE IF NOT EXISTS listenposition (
 
 CREATE TABLE IF NOT EXISTS listviewcolumnindices (
 	ListViewID INT NOT NULL,
-	ProfileID INT DEFAULT 0,
-	PhysicalIndex INT DEFAULT 0,
+	ProfileID INT NOT NULL,
+	PhysicalIndex INT NOT NULL,
 	Virtualindex INT DEFAULT 0,
 	Width INT DEFAULT 0,
 	bVisible TINYINT(1) DEFAULT 0,
 	aName VARCHAR(255) DEFAULT '',
-	PRIMARY KEY (ListViewID)
+	PRIMARY KEY (ListViewID, ProfileID, PhysicalIndex)
 );
 
 CREATE TABLE IF NOT EXISTS listviewcolumnsort (
 	ListViewID INT NOT NULL,
-	ProfileID INT DEFAULT 0,
-	SortColumnIdx INT DEFAULT 0,
+	ProfileID INT NOT NULL,
+	SortColumnIdx INT NOT NULL,
 	bAsc TINYINT(1) DEFAULT 0,
-	PRIMARY KEY (ListViewID)
+	PRIMARY KEY (ListViewID, ProfileID, SortColumnIdx)
 );
 
 CREATE TABLE IF NOT EXISTS listviews (
@@ -5111,9 +5126,11 @@ CREATE TABLE IF NOT EXISTS listviews (
 );
 
 CREATE TABLE IF NOT EXISTS lizenzen (
-	LizenzCode VARCHAR(255) DEFAULT '',
+	LizenzCode INT NOT NULL,
+	Programm INT NOT NULL,
+	Lizenzen INT DEFAULT 0,
 	aBezeichnung VARCHAR(255) DEFAULT '',
-	Programm VARCHAR(255) DEFAULT ''
+	PRIMARY KEY (LizenzCode, Programm)
 );
 
 CREATE TABLE IF NOT EXISTS lizenzverwaltung (
@@ -5224,23 +5241,23 @@ CREATE TABLE IF NOT EXISTS mandant (
 	aFirm2 VARCHAR(255) DEFAULT '',
 	AnschriftID INT DEFAULT 0,
 	SprachID INT DEFAULT 0,
-	aVorwahl VARCHAR(32),
-	aTelefon VARCHAR(64),
-	aFax VARCHAR(64),
+	aVorwahl VARCHAR(32) DEFAULT '',
+	aTelefon VARCHAR(64) DEFAULT '',
+	aFax VARCHAR(64) DEFAULT '',
 	aEmail VARCHAR(255) DEFAULT '',
 	aWeb VARCHAR(255) DEFAULT '',
 	aNotizen VARCHAR(255) DEFAULT '',
 	aVorstand1 VARCHAR(255) DEFAULT '',
 	aVorstand2 VARCHAR(255) DEFAULT '',
-	aFirmenkurzbez VARCHAR(64),
+	aFirmenkurzbez VARCHAR(64) DEFAULT '',
 	aUnternehmensart VARCHAR(255) DEFAULT '',
 	aAGB VARCHAR(255) DEFAULT '',
 	aBuchBis VARCHAR(255) DEFAULT '',
 	aBuchVon VARCHAR(255) DEFAULT '',
 	aAuswMnt VARCHAR(255) DEFAULT '',
 	bIstSteuer TINYINT(1) DEFAULT 0,
-	aUmstID VARCHAR(32),
-	aSteuerNr VARCHAR(32),
+	aUmstID VARCHAR(32) DEFAULT '',
+	aSteuerNr VARCHAR(32) DEFAULT '',
 	aHandelsregister VARCHAR(255) DEFAULT '',
 	bSperre TINYINT(1) DEFAULT 0,
 	WaehrungID INT DEFAULT 0,
@@ -5253,7 +5270,7 @@ CREATE TABLE IF NOT EXISTS mandant (
 	blEmailBild2 LONGBLOB,
 	aEmailBild1 VARCHAR(255) DEFAULT '',
 	aEmailBild2 VARCHAR(255) DEFAULT '',
-	aZephirVersion VARCHAR(32),
+	aZephirVersion VARCHAR(32) DEFAULT '',
 	VersionHash BIGINT DEFAULT 0,
 	FinanzamtID INT DEFAULT 0,
 	BUFA_Nr VARCHAR(255) DEFAULT '',
@@ -5268,7 +5285,7 @@ CREATE TABLE IF NOT EXISTS mandant (
 	SMTP_Auth INT DEFAULT 0,
 	SMTP_maxCopies INT DEFAULT 0,
 	SMTP_Delay INT DEFAULT 0,
-	aGlaeubigerID VARCHAR(64),
+	aGlaeubigerID VARCHAR(64) DEFAULT '',
 	eSteuerregelung INT DEFAULT 0,
 	bQStGewinnBefreit TINYINT(1) DEFAULT 0,
 	eUStIDArt INT DEFAULT 0,
@@ -5278,7 +5295,7 @@ CREATE TABLE IF NOT EXISTS mandant (
 	bQStGwStBefreit TINYINT(1) DEFAULT 0,
 	Wirtschaftstaetigkeit INT DEFAULT 0,
 	PrefProfileID INT DEFAULT 0,
-	BUFANr VARCHAR(16),
+	BUFANr VARCHAR(16) DEFAULT '',
 	PRIMARY KEY (MandID)
 );
 
@@ -5308,8 +5325,8 @@ CREATE TABLE IF NOT EXISTS mandantensprache (
 	aBezeichnung TEXT,
 	SprachID INT DEFAULT 0,
 	Version INT DEFAULT 0,
-	aCultureName VARCHAR(32),
-	ISO639_2B CHAR(3),
+	aCultureName VARCHAR(32) DEFAULT '',
+	ISO639_2B CHAR(3) DEFAULT '',
 	PRIMARY KEY (MandantenspracheID)
 );
 
@@ -5892,8 +5909,8 @@ CREATE TABLE IF NOT EXISTS poolressourcen (
 
 CREATE TABLE IF NOT EXISTS poolzuo (
 	RessourcenHeaderID INT NOT NULL,
-	PoolID INT DEFAULT 0,
-	PRIMARY KEY (RessourcenHeaderID)
+	PoolID INT NOT NULL,
+	PRIMARY KEY (RessourcenHeaderID, PoolID)
 );
 
 CREATE TABLE IF NOT EXISTS postbuchdokumente (
@@ -6437,25 +6454,27 @@ CREATE TABLE IF NOT EXISTS pvortragsdaten (
 );
 
 CREATE TABLE IF NOT EXISTS qmeinrichtung (
-	einrichtungID INT DEFAULT 0
+	einrichtungID INT NOT NULL AUTO_INCREMENT,
+	prueflagerID INT DEFAULT 0,
+	PRIMARY KEY (einrichtungID)
 );
 
 CREATE TABLE IF NOT EXISTS qstartikelzuordnung (
 	QStID INT NOT NULL,
-	BasisArtikelID INT DEFAULT 0,
-	PRIMARY KEY (QStID)
+	BasisArtikelID INT NOT NULL,
+	PRIMARY KEY (QStID, BasisArtikelID)
 );
 
 CREATE TABLE IF NOT EXISTS qstgwstkontozuordnung (
 	QStID INT NOT NULL,
-	SkID INT DEFAULT 0,
-	PRIMARY KEY (QStID)
+	SkID INT NOT NULL,
+	PRIMARY KEY (QStID, SkID)
 );
 
 CREATE TABLE IF NOT EXISTS qstkontozuordnung (
 	UStID INT NOT NULL,
-	SkID INT DEFAULT 0,
-	PRIMARY KEY (UStID)
+	SkID INT NOT NULL,
+	PRIMARY KEY (UStID, SkID)
 );
 
 CREATE TABLE IF NOT EXISTS qstmeldung (
@@ -6702,8 +6721,8 @@ CREATE TABLE IF NOT EXISTS ressourcenheader (
 
 CREATE TABLE IF NOT EXISTS ressourcenzuordnung (
 	RESSOURCENBELEGUNGSID INT NOT NULL,
-	RESSOURCENHEADERID INT DEFAULT 0,
-	PRIMARY KEY (RESSOURCENBELEGUNGSID)
+	RESSOURCENHEADERID INT NOT NULL,
+	PRIMARY KEY (RESSOURCENBELEGUNGSID, RESSOURCENHEADERID)
 );
 
 CREATE TABLE IF NOT EXISTS reststuecke (
@@ -6868,8 +6887,8 @@ CREATE TABLE IF NOT EXISTS schriftarten (
 CREATE TABLE IF NOT EXISTS schriftartvoreinstellungen (
 	SchriftartVoreinstellungsTypID INT NOT NULL,
 	UserID INT NOT NULL,
-	aFontFamily VARCHAR(128),
-	FontSize DECIMAL(6,2),
+	aFontFamily VARCHAR(128) DEFAULT '',
+	FontSize DECIMAL(6,2) DEFAULT 0,
 	SchriftFarbe INT DEFAULT 0,
 	PRIMARY KEY (SchriftartVoreinstellungsTypID, UserID)
 );
@@ -7043,8 +7062,8 @@ CREATE TABLE IF NOT EXISTS skraktualisierung_hinweise (
 
 CREATE TABLE IF NOT EXISTS skraktualisierunghistoryzuordnung (
 	HistoryID INT NOT NULL,
-	SkrAktualisierungID INT DEFAULT 0,
-	PRIMARY KEY (HistoryID)
+	SkrAktualisierungID INT NOT NULL,
+	PRIMARY KEY (HistoryID, SkrAktualisierungID)
 );
 
 CREATE TABLE IF NOT EXISTS skripte (
@@ -7092,9 +7111,9 @@ CREATE TABLE IF NOT EXISTS sortfields (
 
 CREATE TABLE IF NOT EXISTS sprache (
 	glSprachID INT NOT NULL AUTO_INCREMENT,
-	aSprache VARCHAR(64),
+	aSprache VARCHAR(64) DEFAULT '',
 	bDefault TINYINT(1) DEFAULT 0,
-	ISO639_2B CHAR(3),
+	ISO639_2B CHAR(3) DEFAULT '',
 	csvDefaultCultureNames VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (glSprachID)
 );
@@ -7122,15 +7141,15 @@ CREATE TABLE IF NOT EXISTS sprachstring_update (
 
 CREATE TABLE IF NOT EXISTS sprachstringfile (
 	StringKeyID INT NOT NULL,
-	FileID INT DEFAULT 0,
-	PRIMARY KEY (StringKeyID)
+	FileID INT NOT NULL,
+	PRIMARY KEY (StringKeyID, FileID)
 );
 
 CREATE TABLE IF NOT EXISTS sprachtext (
 	TexteID INT NOT NULL,
-	SprachID INT DEFAULT 0,
+	SprachID INT NOT NULL,
 	aText VARCHAR(255) DEFAULT '',
-	PRIMARY KEY (TexteID)
+	PRIMARY KEY (TexteID, SprachID)
 );
 
 CREATE TABLE IF NOT EXISTS staffeldefinition (
@@ -7156,8 +7175,8 @@ CREATE TABLE IF NOT EXISTS staffeldefinitioneneintrag (
 
 CREATE TABLE IF NOT EXISTS staffeldefinitionkategorienzuordnung (
 	StaffeldefinitionID INT NOT NULL,
-	KategorienID INT DEFAULT 0,
-	PRIMARY KEY (StaffeldefinitionID)
+	KategorienID INT NOT NULL,
+	PRIMARY KEY (StaffeldefinitionID, KategorienID)
 );
 
 CREATE TABLE IF NOT EXISTS status (
@@ -7369,13 +7388,22 @@ CREATE TABLE IF NOT EXISTS stuecklistenhistoryzuordnung (
 
 CREATE TABLE IF NOT EXISTS stuecklistenkategorienzuordnung (
 	KategorienID INT NOT NULL,
-	StuecklistenID INT DEFAULT 0,
-	PRIMARY KEY (KategorienID)
+	StuecklistenID INT NOT NULL,
+	PRIMARY KEY (KategorienID, StuecklistenID)
 );
 
 CREATE TABLE IF NOT EXISTS suchbedingungen (
-	suchvoreinstellungID INT NOT NULL AUTO_INCREMENT,
-	PRIMARY KEY (suchvoreinstellungID)
+	SuchbedingungenID INT NOT NULL AUTO_INCREMENT,
+	SuchvoreinstellungID INT DEFAULT 0,
+	DatenbankfeldID INT DEFAULT 0,
+	TabellenModulZuordnungID INT DEFAULT 0,
+	aBezeichnung1 VARCHAR(255) DEFAULT '',
+	aBezeichnung2 VARCHAR(255) DEFAULT '',
+	aWert1 VARCHAR(255) DEFAULT '',
+	aWert2 VARCHAR(255) DEFAULT '',
+	bNot TINYINT(1) DEFAULT 0,
+	bWildcardsAuswerten TINYINT(1) DEFAULT 0,
+	PRIMARY KEY (SuchbedingungenID)
 );
 
 CREATE TABLE IF NOT EXISTS synapse (
@@ -7394,10 +7422,10 @@ CREATE TABLE IF NOT EXISTS synapse (
 
 CREATE TABLE IF NOT EXISTS tabcontrolorder (
 	aTabControlGuid VARCHAR(191) NOT NULL,
-	ProfileID INT DEFAULT 0,
-	Tabindex INT DEFAULT 0,
+	ProfileID INT NOT NULL,
+	Tabindex INT NOT NULL,
 	aTabPage VARCHAR(255) DEFAULT '',
-	PRIMARY KEY (aTabControlGuid)
+	PRIMARY KEY (aTabControlGuid, ProfileID, Tabindex)
 );
 
 CREATE TABLE IF NOT EXISTS tabelle (
@@ -7739,22 +7767,22 @@ CREATE TABLE IF NOT EXISTS user (
 	AnschriftID INT DEFAULT 0,
 	BereicheID INT DEFAULT 0,
 	PersID INT DEFAULT 0,
-	aUserName VARCHAR(64),
-	aUsernummer VARCHAR(32),
-	aName VARCHAR(64),
-	aVName VARCHAR(64),
-	aFunktion VARCHAR(64),
-	aAbteilung VARCHAR(64),
-	aVorTel VARCHAR(16),
-	aTel VARCHAR(32),
-	aFax VARCHAR(32),
-	aVorHandy VARCHAR(16),
-	aHandy VARCHAR(32),
+	aUserName VARCHAR(64) DEFAULT '',
+	aUsernummer VARCHAR(32) DEFAULT '',
+	aName VARCHAR(64) DEFAULT '',
+	aVName VARCHAR(64) DEFAULT '',
+	aFunktion VARCHAR(64) DEFAULT '',
+	aAbteilung VARCHAR(64) DEFAULT '',
+	aVorTel VARCHAR(16) DEFAULT '',
+	aTel VARCHAR(32) DEFAULT '',
+	aFax VARCHAR(32) DEFAULT '',
+	aVorHandy VARCHAR(16) DEFAULT '',
+	aHandy VARCHAR(32) DEFAULT '',
 	aEmail VARCHAR(255) DEFAULT '',
 	dateAngelegt DATETIME,
 	dateLtzAenderung DATETIME,
 	bGesperrt TINYINT(1) DEFAULT 0,
-	CurrentIP VARCHAR(64),
+	CurrentIP VARCHAR(64) DEFAULT '',
 	CurrentPort INT DEFAULT 0,
 	bEingeloggt TINYINT(1) DEFAULT 0,
 	dateEingeloggt DATETIME,
@@ -7764,73 +7792,126 @@ CREATE TABLE IF NOT EXISTS user (
 	blobRollenRechte BLOB,
 	logins INT DEFAULT 0,
 	eTyp INT DEFAULT 0,
+	aSMTP_User VARCHAR(255) DEFAULT '',
+	blobSMTP_Password LONGBLOB,
+	eEmailBilder INT DEFAULT 0,
 	PRIMARY KEY (UserID),
 	UNIQUE KEY (aUserName)
 );
 
+CREATE TABLE IF NOT EXISTS user_gruppen (
+	UserID INT NOT NULL,
+	GruppenID INT NOT NULL,
+	blobRef LONGBLOB,
+	PRIMARY KEY (UserID, GruppenID)
+);
+
+CREATE TABLE IF NOT EXISTS userbild (
+	UserID INT NOT NULL,
+	blobBild LONGBLOB,
+	VersionHash BIGINT DEFAULT 0,
+	PRIMARY KEY (UserID)
+);
+
 CREATE TABLE IF NOT EXISTS usereinstellungen (
+	ProfileID INT DEFAULT 0,
+	SettingsKeyID INT DEFAULT 0,
+	ProgrammModulID INT DEFAULT 0,
+	Value VARCHAR(255) DEFAULT '',
+	aWert TEXT,
 	UserID INT NOT NULL,
 	aKlasse VARCHAR(191) NOT NULL,
 	aSchluessel VARCHAR(191) NOT NULL,
-	aWert TEXT,
 	PRIMARY KEY (UserID, aKlasse, aSchluessel)
 );
 
+CREATE TABLE IF NOT EXISTS userkonfig (
+	UserID INT NOT NULL,
+	DllLoader VARCHAR(255) DEFAULT '',
+	eNeuPositionsTyp INT DEFAULT 0,
+	bImmerletztenPositionsTyp TINYINT(1) DEFAULT 0,
+	eNeuBelegTypEK INT DEFAULT 0,
+	bImmerletztenBelegTypEK TINYINT(1) DEFAULT 0,
+	eNeuBelegTypVK INT DEFAULT 0,
+	bImmerletztenBelegTypVK TINYINT(1) DEFAULT 0,
+	aFaxdrucker VARCHAR(255) DEFAULT '',
+	LetztesFbFahrzeug VARCHAR(255) DEFAULT '',
+	LetzteDokumentBewegung VARCHAR(255) DEFAULT '',
+	PRIMARY KEY (UserID)
+);
+
+CREATE TABLE IF NOT EXISTS userwindows (
+	ProgrammModulID INT NOT NULL,
+	ProfileID INT NOT NULL,
+	SuchDialog INT NOT NULL,
+	XPos VARCHAR(255) DEFAULT '',
+	YPos VARCHAR(255) DEFAULT '',
+	Width INT DEFAULT 0,
+	Height INT DEFAULT 0,
+	WindowState INT DEFAULT 0,
+	PRIMARY KEY (ProgrammModulID, ProfileID, SuchDialog)
+);
+
 CREATE TABLE IF NOT EXISTS ustkontozuordnung (
-	skid INT DEFAULT 0,
-	ustid INT DEFAULT 0
+	UStID INT NOT NULL,
+	SkID INT NOT NULL,
+	PRIMARY KEY (UStID, SkID)
 );
 
 CREATE TABLE IF NOT EXISTS ustpositionen (
-	UStID INT DEFAULT 0,
-	eTyp INT DEFAULT 0,
-	UStZeile INT DEFAULT 0,
-	UStspalte INT DEFAULT 0,
-	Kennzahl INT DEFAULT 0,
-	UstPosition VARCHAR(255) DEFAULT '',
+	UStID INT NOT NULL AUTO_INCREMENT,
 	aBezeichnung VARCHAR(255) DEFAULT '',
+	UStZeile INT DEFAULT 0,
+	UStSpalte INT DEFAULT 0,
 	aDetailliert VARCHAR(255) DEFAULT '',
+	UstPosition VARCHAR(255) DEFAULT '',
+	eTyp INT DEFAULT 0,
+	Kennzahl INT DEFAULT 0,
+	Jahr INT DEFAULT 0,
+	ElsterNummer INT DEFAULT 0,
 	Options INT DEFAULT 0,
-	elsternummer VARCHAR(255) DEFAULT '',
-	jahr INT DEFAULT 0,
-	eSKR INT DEFAULT 0
+	VersionHash BIGINT DEFAULT 0,
+	eSKR INT DEFAULT 0,
+	PRIMARY KEY (UStID)
 );
 
 CREATE TABLE IF NOT EXISTS ustva (
-	eSteuerart INT DEFAULT 0,
 	UStVAID INT NOT NULL AUTO_INCREMENT,
 	Periode INT DEFAULT 0,
 	Jahr INT DEFAULT 0,
 	eTyp INT DEFAULT 0,
-	fpVorsteuervortrag DECIMAL(18,6) DEFAULT 0,
 	bBerichtigt TINYINT(1) DEFAULT 0,
-	bBelegeEingereicht TINYINT(1) DEFAULT 0,
-	bBerichtigteGemeldet TINYINT(1) DEFAULT 0,
-	bGemeldet TINYINT(1) DEFAULT 0,
+	dateDatum DATETIME,
+	fpUStZahllast DECIMAL(18,6) DEFAULT 0,
 	bVerrechngErstattgsbetrag TINYINT(1) DEFAULT 0,
 	bWiderrufEinzugerm TINYINT(1) DEFAULT 0,
-	dateDatum DATETIME,
+	VersionHash BIGINT DEFAULT 0,
+	bGemeldet TINYINT(1) DEFAULT 0,
+	bBerichtigteGemeldet TINYINT(1) DEFAULT 0,
 	dateGesendet DATETIME,
-	eSKR INT DEFAULT 0,
+	bBelegeEingereicht TINYINT(1) DEFAULT 0,
 	fpAnrechnung DECIMAL(18,6) DEFAULT 0,
-	fpUStZahllast DECIMAL(18,6) DEFAULT 0,
+	eSKR INT DEFAULT 0,
+	eSteuerart INT DEFAULT 0,
+	fpVorsteuervortrag DECIMAL(18,6) DEFAULT 0,
 	PRIMARY KEY (UStVAID)
 );
 
 CREATE TABLE IF NOT EXISTS ustvakontozuordnung (
-	UStID INT DEFAULT 0,
-	SkID INT DEFAULT 0
+	UStID INT NOT NULL,
+	SkID INT NOT NULL,
+	PRIMARY KEY (UStID, SkID)
 );
 
 CREATE TABLE IF NOT EXISTS ustvapositionen (
+	ID INT NOT NULL AUTO_INCREMENT,
+	UStVAID INT DEFAULT 0,
+	aBezeichnung VARCHAR(255) DEFAULT '',
 	fpBetrag DECIMAL(18,6) DEFAULT 0,
 	UStZeile INT DEFAULT 0,
 	UStSpalte INT DEFAULT 0,
 	Kennzahl INT DEFAULT 0,
-	UStVAID INT NOT NULL AUTO_INCREMENT,
-	ID INT DEFAULT 0,
-	aBezeichnung VARCHAR(255) DEFAULT '',
-	PRIMARY KEY (UStVAID)
+	PRIMARY KEY (ID)
 );
 
 CREATE TABLE IF NOT EXISTS varianten (
@@ -8281,7 +8362,7 @@ CREATE TABLE IF NOT EXISTS waehrung (
 	aWaehrung VARCHAR(255) DEFAULT '',
 	aKuerzel VARCHAR(255) DEFAULT '',
 	fpKurs DECIMAL(18,6) DEFAULT 0,
-	NachkommaStellen DECIMAL(18,6) DEFAULT 0,
+	NachkommaStellen INT DEFAULT 0,
 	dateAktDatum DATETIME,
 	dateRefDatum DATETIME,
 	aWKZ VARCHAR(255) DEFAULT '',
@@ -8586,8 +8667,8 @@ CREATE TABLE IF NOT EXISTS zahlungsarten (
 
 CREATE TABLE IF NOT EXISTS zahlungsartjeland (
 	ZahlungsartID INT NOT NULL,
-	LandID INT DEFAULT 0,
-	PRIMARY KEY (ZahlungsartID)
+	LandID INT NOT NULL,
+	PRIMARY KEY (ZahlungsartID, LandID)
 );
 
 CREATE TABLE IF NOT EXISTS zahlungsbedingungen (

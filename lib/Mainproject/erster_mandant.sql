@@ -1,0 +1,38 @@
+-- The first client ("Mandant") and its first user, in the client database that schema.sql has just made
+-- (run it in that database; mandanten.sql has made the list of clients):
+--   mysql -uroot zephir_firma < lib/Mainproject/erster_mandant.sql
+-- It enters the database in the list of clients, makes the database account of the first user "admin"
+-- (password "admin") with all rights on this database, and writes the rows the program reads before its
+-- first screen: the client (mandant, its address, country and currency), the languages, the default profile,
+-- the general setup (zephireinrichtung) and the user with all rights in every role (user.blobRollenRechte:
+-- one byte per role code 00..FF, each RoleAccess.FullAccess = 0x3F; Rechte_UsrGrpMnd: users, groups, client).
+-- No licences, keys or modules: those stay as the licence checks find them.
+INSERT INTO mandanten.mandanten (aName, aBeschreibung, aDbName) VALUES (DATABASE(), 'Erster Mandant', DATABASE())
+	ON DUPLICATE KEY UPDATE aDbName = VALUES(aDbName);
+CREATE USER IF NOT EXISTS 'admin'@'localhost' IDENTIFIED BY 'admin';
+CREATE USER IF NOT EXISTS 'admin'@'127.0.0.1' IDENTIFIED BY 'admin';
+SET @recht = CONCAT('GRANT ALL PRIVILEGES ON `', DATABASE(), '`.* TO ''admin''@''localhost'' WITH GRANT OPTION');
+PREPARE recht FROM @recht;
+EXECUTE recht;
+SET @recht = CONCAT('GRANT ALL PRIVILEGES ON `', DATABASE(), '`.* TO ''admin''@''127.0.0.1'' WITH GRANT OPTION');
+PREPARE recht FROM @recht;
+EXECUTE recht;
+DEALLOCATE PREPARE recht;
+
+INSERT INTO sprache (glSprachID, aSprache, bDefault, ISO639_2B, csvDefaultCultureNames) VALUES
+	(1, 'Deutsch', 1, 'ger', 'de-DE,de-AT,de-CH'),
+	(2, 'Englisch', 0, 'eng', 'en-GB,en-US'),
+	(3, 'Spanisch', 0, 'spa', 'es-ES'),
+	(4, 'Französisch', 0, 'fre', 'fr-FR');
+INSERT INTO mandantensprache (MandantenspracheID, aBezeichnung, SprachID, aCultureName, ISO639_2B) VALUES
+	(1, 'Deutsch', 1, 'de-DE', 'ger');
+INSERT INTO waehrung (WaehrungID, aWaehrung, aKuerzel, fpKurs, NachkommaStellen, aWKZ) VALUES (1, 'Euro', '€', 1, 2, 'EUR');
+INSERT INTO land (LandID, SprachID, aLandname, aLandnameENG, aLandnameSPA, aLandnameFRE, aVorwahl, aKrzZeichen, WaehrungID, aISO3166_A3)
+	VALUES (1, 1, 'Deutschland', 'Germany', 'Alemania', 'Allemagne', '+49', 'DE', 1, 'DEU');
+INSERT INTO anschrift (AnschriftID, LandID) VALUES (1, 1);
+INSERT INTO mandant (MandID, aFirm1, aFirmenkurzbez, AnschriftID, SprachID, WaehrungID, Einrichtungsstatus) VALUES (1, 'Meine Firma', 'Firma', 1, 1, 1, 0);
+INSERT INTO zephireinrichtung (ZephireinrichtungID, MengenangabenNKS, MengenAnzeigeMinNKS, EinzelpreiseNKS, WaehrungsangabenNKS, UmrechnungsfaktorMengeNKS, EtikettendruckerDPI)
+	VALUES (1, 2, 0, 2, 2, 4, 203);
+INSERT INTO profiles (ProfileID, aBezeichnung, bDefault, MandSprachID) VALUES (1, 'Standard', 1, 1);
+INSERT INTO user (UserID, aUserName, aName, aFunktion, eTyp, dateAngelegt, Rechte_UsrGrpMnd, blobRollenRechte)
+	VALUES (1, 'admin', 'Administrator', 'Administrator', 0, NOW(), 7, UNHEX(REPEAT('3F', 256)));
