@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -13,8 +13,6 @@ using DatabaseLibrary;
 
 using Microsoft.Win32;
 
-using PIMModul.AdresseControls;
-using PIMModul.VertreterAdressaufteilung;
 
 
 using WindowsControlLibrary;
@@ -275,6 +273,7 @@ namespace Fenvito
       this.fensterliste.ChangeSize(User.Current.Profile.Taskgröße);
       }
 
+#if false // CheckRolePersonal: the fuller copy stands in the other half of MainWindow
     private bool CheckRolePersonal()
       {
       try
@@ -288,6 +287,7 @@ namespace Fenvito
         }
       return true;
       }
+#endif
     private void Create_TransaktionsLog()
       {
       string innodb = "";
@@ -395,6 +395,7 @@ namespace Fenvito
         }
       }
 
+#if false // DatensätzeAuslagern: the fuller copy stands in the other half of MainWindow
     internal void DatensätzeAuslagern()
       {
       try
@@ -454,6 +455,7 @@ namespace Fenvito
         Trace.WriteLine(ex.Message, "AUSLAGERUNG");
         }
       }
+#endif
 
     public void DetailLagerkonsistenz(List<object> AL)
       {

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
@@ -7,64 +7,23 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 
-using Evrario;
 
-using AnlagenBuchhaltung.Anlagen;
-using AnlagenBuchhaltung.Anlagen.Abschreibung;
-using AnlagenBuchhaltung.Anlagen.Bewegungssätze;
-using AnlagenBuchhaltung.Anlagen.Migration;
-using AnlagenBuchhaltung.Meldungen;
-using BelegVerbuchen.Mahnwesen;
-using BelegVerbuchen.Offenpostenabgleich;
-using Datev.Export.ExportBericht;
-using Disposition.Disposition;
-using Disposition.Disposotionsvorschlag;
-using Disposition.Kommissionierung;
-using Disposition.Konsolidierung;
 using DatabaseLibrary;
-using DatabaseUpgrade;
-using DublettenModul.LieferantenDubletten;
-using FiBuModul.Buchungen;
-using FibuModul.Kontenklassen;
 using FiBuModul.Zahlungsbedingungen;
-using Import.Artikel;
-using LocalisationHelper;
-using Logistik.Banken;
 using Logistik.Lieferbedingungen;
 using Mehrsprachigkeit;
 using JallaNix;
 using PersonalModul;
-using PIMModul.ArtikelReferenzen;
-using PIMModul.Ausschluss;
-using PIMModul.ExportConfiguration;
-using PIMModul.Exxponentbestellung;
-using PIMModul.KundenArtikelImport;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Produktionsauftrag;
 using PPS.Ressourcen.Maschinen;
 using ProjektModul.Projekt;
 using ProjektModul.Projekt.Dialog;
-using ProjektModul.Projektbestimmung;
-using ProjektModul.Task;
 using QMModul;
 using Terminal;
-using Terminal.Artikel;
-using Terminal.AuftragSchnelliste;
-using Terminal.Serien;
-using Terminal.TerminalBase;
-using Terminal.TerminalMenu;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Inventur;
-using WaWi.Dienstleistungen;
-using WaWi.Preisgruppen;
-using WaWi.Versandarten;
-using WaWi.Zollliste;
 using XMLExport;
-using WaWi.Stücklisten.Adhocstückliste;
-using WaWi.Artikel.Serien;
-using WaWi.Stückliste.Verwiegeliste;
 using WaWi.Stückliste;
-using Textmodul.Seiten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -72,13 +31,14 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Mandanten;
 using CallaTia;
-using Zahlungsverkehr.Debitorenzahlung;
 
 namespace Fenvito
 {
    public partial class MainWindow : Form, ISerienSuche, IDetailLagerkonsistenz, IInventurStarter, IMandantenwechsel, IMainWindow
    {
+#if false // user: declared in MainWindow.cs
         public User user;
+#endif
 
         private void Fix_Mehrsprachentext()
         {

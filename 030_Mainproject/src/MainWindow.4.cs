@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -18,11 +18,7 @@ using WindowsControlLibrary.BugReporterDialoge;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
-using Mainproject.ActivityCubes;
-using Mainproject.CalendarCubes;
 using DatabaseLibrary;
-using Mainproject.Base;
-using Mainproject.Bluetooth;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Mandanten;
@@ -198,6 +194,7 @@ namespace Fenvito {
 		/// calls do not prompt again. A cancel leaves the flag false, and the next call prompts
 		/// again.
 		/// </summary>
+#if false // PasswortabfrageIntern: the fuller copy stands in the other half of MainWindow
 		private bool PasswortabfrageIntern() {
 			if (passwortEingegeben) return true;
 
@@ -206,6 +203,7 @@ namespace Fenvito {
 				return passwortEingegeben;
 			}
 		}
+#endif
 
 		/// <summary>
 		/// This is the untyped interface entry point. It throws InvalidCastException if Leo is not
@@ -346,17 +344,20 @@ namespace Fenvito {
 		/// are not shown to the user. It throws if TargetSite is null, which can happen for an
 		/// exception that was never thrown.
 		/// </summary>
+#if false // IsVerwerflicheDotNetNullreferenceException: the fuller copy stands in the other half of MainWindow
 		private static bool IsVerwerflicheDotNetNullreferenceException(Exception E) {
 			if (E.TargetSite.DeclaringType.Assembly.FullName.IndexOf("System.Windows.Forms") == -1) return false;
 			if (!(E is NullReferenceException)) return false;
 			return true;
 		}
+#endif
 
         /// <summary>
         /// This one-time data correction is guarded by a dbwartung row with version 2.2.12 and eTyp
         /// 2. The marker row is inserted first, so a failure in the updates that follow is not
         /// retried.
         /// </summary>
+#if false // KorrigiereDB: the fuller copy stands in the other half of MainWindow
         public static void KorrigiereDB() {
             var dbc = User.Current.Datenbankverbindung;
             using (IDataReaderEx drEx = dbc.getResultReaderEx($"SELECT WartungID,aBemerkung FROM dbwartung WHERE aVersion='2.2.12' AND eTyp=2")) {
@@ -377,6 +378,7 @@ namespace Fenvito {
                 }
             }
         }
+#endif
 
 		void alive_Tick(object sender, EventArgs e) {
 			alive_cnt++;
@@ -513,11 +515,13 @@ namespace Fenvito {
 			}
 		}
 
+#if false // form_Closed: the fuller copy stands in the other half of MainWindow
 		void form_Closed(object sender, EventArgs e) {
 			if (sender is WindowsControlLibrary.Mandanten.Mandantenverwaltung || sender is PrinoZa.ImportFormular) {
 				TimerThreadManager.EnableTimer();
 			}
 		}
+#endif
 
 		[System.Diagnostics.DebuggerStepThrough()]
 		void MainWindow_KeyDown(object sender, KeyEventArgs e) {

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
@@ -12,9 +12,11 @@ namespace Fenvito
 
     public partial class MainWindow : Form, WindowsControlLibrary.Interfaces.ISerienSuche, WindowsControlLibrary.Interfaces.IDetailLagerkonsistenz, WindowsControlLibrary.Interfaces.IInventurStarter, WindowsControlLibrary.Mandanten.IMandantenwechsel, WindowsControlLibrary.Interfaces.IMainWindow
     {
+#if false // user, miKundenABCAnalyse: declared in MainWindow.cs
         public User user = null;
 
         MenuItem miKundenABCAnalyse;
+#endif
 
         /// <summary>
         /// Each child-window handler here follows the same pattern: BeginAddChild returns false
@@ -347,6 +349,7 @@ namespace Fenvito
             }
         }
 
+#if false // miKreditlimit_Click: the fuller copy stands in the other half of MainWindow
         private void miKreditlimit_Click(object sender, EventArgs e)
         {
             try
@@ -361,8 +364,10 @@ namespace Fenvito
                 ZephirEvents.Notification(ex);
             }
         }
+#endif
        
 
+#if false // miKundenABCAnalyse_Click: the fuller copy stands in the other half of MainWindow
         private void miKundenABCAnalyse_Click(object sender, EventArgs e)
         {
             try
@@ -382,6 +387,7 @@ namespace Fenvito
                 throw;
             }
         }
+#endif
 
         private void miKundenABCAnalyse2_Click(object sender, EventArgs e)
         {
@@ -432,6 +438,7 @@ namespace Fenvito
             }
         }
 
+#if false // miLänder_Click: the fuller copy stands in the other half of MainWindow
         private void miLänder_Click(object sender, EventArgs e)
         {
             try
@@ -451,6 +458,7 @@ namespace Fenvito
                 throw;
             }
         }
+#endif
 
         private void miLager_Berichtsgenerator_Click(object sender, EventArgs e)
         {
@@ -537,6 +545,7 @@ namespace Fenvito
             }
         }
 
+#if false // miLagerkonsistenzprüf_Click: the fuller copy stands in the other half of MainWindow
         private void miLagerkonsistenzprüf_Click(object sender, EventArgs e)
         {
             try
@@ -556,6 +565,7 @@ namespace Fenvito
                 throw;
             }
         }
+#endif
 
         private void miLagermonitor_Click(object sender, EventArgs e)
         {

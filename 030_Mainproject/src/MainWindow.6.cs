@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Security.Permissions;
@@ -25,61 +25,23 @@ using CallaTia;
 
 using WaWi.Artikel;
 using WaWi.Artikel.Inventur;
-using WaWi.Artikel.Seriennummern;
 using WaWi.Artikel.VerkaufStatistik;
 using WaWi.Aktionen;
-using WaWi.Artikel.Staffelpreise;
-using WaWi.Artikel.Internet;
-using WaWi.Artikel.Konfiguration;
-using WaWi.Artikel.Metallnotierung;
-using WaWi.Artikel.Internet.Export;
-using WaWi.Artikel.Seriennummern.Anbindung;
-using WaWi.Artikel.Staffelpreise.XML;
-using WaWi.Artikel.Trais.Export;
-using WaWi.Artikel.Trais.Import;
 using WaWi.Berichtsgenerator;
 using WaWi.Belege;
 using WaWi.Belege.Base;
-using WaWi.Belege.Eingang;
 using WaWi.Geschäftspartner;
-using WaWi.Lagerkonsistenz;
-using WaWi.Belege.Ausgang;
 using WaWi.Belege.WaWiEinrichtung;
-using WaWi.Belege.Eingang.Stornieren;
-using WaWi.Belege.Eingang.Wareneingang;
-using WaWi.Belege.Eingang.Wareneingang.Offen;
-using WaWi.Belege.Eingang.Wareneingang.Übersicht;
 using WaWi.Belege.Verkauf;
-using WaWi.Belege.Verkauf.Lieferschein;
-using WaWi.Belege.Verkauf.Stornieren;
 using WaWi.Belege.Verträge;
-using WaWi.Einstellungen;
-using WaWi.Etiketten;
-using WaWi.Geschäftspartner.ISOCertificateModul;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
 using WaWi.Geschäftspartner.VerkaufsgebieteModul;
-using WaWi.Geschäftspartner.XML;
-using WaWi.Lagerkonsistenz;
 using WaWi.Pakete;
-using WaWi.Schnittstellen.Arribatec;
-using WaWi.Schnittstellen.ProNova;
-using WaWi.Schnittstellen.SDM;
-using WaWi.Schnittstellen.UstIdMustermann;
 
-using AnlagenBuchhaltung.Anlagegut;
 using AnlagenBuchhaltung.Berichte;
-using AnlagenBuchhaltung.Buchen.Abzüge;
-using AnlagenBuchhaltung.Buchen.Nachsuchung;
-using AnlagenBuchhaltung.Buchen.Schluss;
-using AnlagenBuchhaltung.Buchen.Zugang;
-using AnlagenBuchhaltung.Einrichtung;
-using AnlagenBuchhaltung.Hilfsmittel;
 
 using Datev;
 
-using Disposition.Berichte;
-using Disposition.EDV;
-using Disposition.Optimierung;
 
 using DublettenModul;
 
@@ -87,96 +49,29 @@ using EDIFACT;
 
 using FiBuModul;
 using FiBuModul.Base;
-using FiBuModul.Bilanz;
-using FiBuModul.Bilanz.Abstimmung;
-using FiBuModul.Buchung;
-using FiBuModul.Buchung.Aktionen;
-using FiBuModul.Buchung.BelegeLoeschen;
-using FiBuModul.Buchung.GUI;
-using FiBuModul.Buchung.Manager;
-using FiBuModul.Einrichtung;
-using FiBuModul.GUV.Übersicht;
-using FiBuModul.Kontenblatt.Kontenübersicht;
-using FiBuModul.Kontenblatt.Posten;
-using FiBuModul.Kostenrechnung;
-using FiBuModul.Kostenrechnung.Model;
-using FiBuModul.Kostenrechnung.Platzhaltertabellen;
-using FiBuModul.Kostenrechnung.Platzhalternamen;
-using FiBuModul.Kostenrechnung.TreeCopy;
-using FiBuModul.Kostenstellen;
-using FiBuModul.Kostenträger;
-using FiBuModul.Menge;
-using FiBuModul.Posten;
-using FiBuModul.Umsatzsteuer;
-using FiBuModul.Umsatzsteuer.Nachbearbeiten;
-using FiBuModul.Umsatzsteuer.NachbearbeitungsFelder;
-using FiBuModul.Währung;
 using FiBuModul.Zahlungsbedingungen;
-using FiBuModul.FibuTimer;
 
-using FormularModul.DateFeldReplacer;
 
 using Logistik.Intrastat;
 
-using jallaNix;
 
 using PeriodenAbschluss;
-using PeriodenAbschluss.Kostenrechnung.Index;
 using PeriodenAbschluss.Umsatzsteuer;
-using PeriodenAbschluss.UStVA.Nachbearbeiten;
-using PeriodenAbschluss.UstVA.Neu;
 
 using PIMModul;
-using PIMModul.Adressen;
-using PIMModul.Berichte;
 
 using PPS;
-using PPS.Arbeitsplan;
-using PPS.AuftragGrob.Starten;
-using PPS.EigenUeberg;
-using PPS.Entnahme;
 using PPS.Fertigungsauftrag;
-using PPS.Material;
 using PPS.Ressourcen;
-using PPS.Ressourcen.LVA;
-using PPS.Ressourcen.LVA.TGA;
-using PPS.Ressourcen.Maschine;
-using PPS.Ressourcen.Ressource;
 using PPS.Ressourcen.Werkzeug;
-using PPS.Rueckmelden;
-using PPS.Rueckmelden.Starten;
-using PPS.Stk;
-using PPS.Status;
-using PPS.Technologie;
 
-using Personalauswertung;
 
 using PersonalModul;
-using PersonalModul.Arbeitszeit;
-using PersonalModul.Arbeitszeit.Debug;
-using PersonalModul.Automatisches_Mail;
-using PersonalModul.Berichte;
-using PersonalModul.EntgeltModul;
-using PersonalModul.EntgeltModul.Umwandeln;
-using PersonalModul.Fahrzeugkosten;
-using PersonalModul.Fahrzeugkosten.Anbindung;
-using PersonalModul.Mitarbeitermodul.Unterlagenpruefung;
-using PersonalModul.Personalbestand;
-using PersonalModul.Personalbestand.Übersicht;
-using PersonalModul.Quellensteuer;
 using PersonalModul.Unternehmensstruktur;
 
-using ProjektModul.Nummern;
 
-using Projektverwaltung;
-using Projektverwaltung.Rechnung;
 
-using PPSfoPPS;
 
-using QMModul.AQL;
-using QMModul.Barcode;
-using QMModul.Berichte;
-using QMModul.Chargen;
 
 using ReWeModul.Buchung.GUI;
 
@@ -194,8 +89,10 @@ namespace Fenvito
 	/// </summary>
 	public partial class MainWindow : System.Windows.Forms.Form, ISerienSuche, IDetailLagerkonsistenz, IInventurStarter, IMandantenwechsel, IMainWindow
 	{
+#if false // alive, termine: declared with their timers in the other half of MainWindow
 		private static System.Windows.Forms.Timer alive;
 		private static System.Windows.Forms.Timer termine;
+#endif
 
 		#region Menu-Events
 
@@ -205,6 +102,7 @@ namespace Fenvito
 		/// anything throws, EndAddChild(null) ends the pending add. A LicenseException is
 		/// swallowed, and every other exception is rethrown.
 		/// </summary>
+#if false // miVerkauf_BerichteVerkaufsbelege_Click: the fuller copy stands in the other half of MainWindow
 		private void miVerkauf_BerichteVerkaufsbelege_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -227,11 +125,13 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
 		private void miVerkauf_Popup(object sender, System.EventArgs e)
 		{
 		}
 
+#if false // miVerkaufEinrichtung_Click: the fuller copy stands in the other half of MainWindow
 		private void miVerkaufEinrichtung_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -252,7 +152,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miVerkaufsAufträge_Click: the fuller copy stands in the other half of MainWindow
 		private void miVerkaufsAufträge_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -273,7 +175,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miVerkaufsgebiete_Click: the fuller copy stands in the other half of MainWindow
 		private void miVerkaufsgebiete_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -294,6 +198,7 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
 		private void miVerkaufsstat_Click(object sender, System.EventArgs e)
 		{
@@ -316,6 +221,7 @@ namespace Fenvito
 			}
 		}
 
+#if false // miVerladung_Click: the fuller copy stands in the other half of MainWindow
 		private void miVerladung_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -336,7 +242,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miVerschrottungsliste_Click: the fuller copy stands in the other half of MainWindow
 		private void miVerschrottungsliste_Click(object sender, System.EventArgs e)
 		{
 			using (VerschrottungslisteDruckDialog dlg = new VerschrottungslisteDruckDialog())
@@ -344,7 +252,9 @@ namespace Fenvito
 				dlg.ShowDialog(this);
 			}
 		}
+#endif
 
+#if false // miVerschrottungsprotokoll_Click: the fuller copy stands in the other half of MainWindow
 		private void miVerschrottungsprotokoll_Click(object sender, System.EventArgs e)
 		{
 			using (VerschrottungsprotokollDruckDialog dlg = new VerschrottungsprotokollDruckDialog())
@@ -352,12 +262,14 @@ namespace Fenvito
 				dlg.ShowDialog(this);
 			}
 		}
+#endif
 
 		private void miVertikalTeilen_Click(object sender, System.EventArgs e)
 		{
 			LayoutMdi(System.Windows.Forms.MdiLayout.TileVertical);
 		}
 
+#if false // miVerträgeEK_Click: the fuller copy stands in the other half of MainWindow
 		private void miVerträgeEK_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -380,7 +292,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miVerträgeVK_Click: the fuller copy stands in the other half of MainWindow
 		private void miVerträgeVK_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -401,7 +315,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miVertreter_Click: the fuller copy stands in the other half of MainWindow
 		private void miVertreter_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -422,7 +338,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miVortragsbuchung_Click: the fuller copy stands in the other half of MainWindow
 		private void miVortragsbuchung_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -452,7 +370,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miWährungen_Click: the fuller copy stands in the other half of MainWindow
 		private void miWährungen_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -473,7 +393,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miWarennummern_Click: the fuller copy stands in the other half of MainWindow
 		private void miWarennummern_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -494,11 +416,13 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
 		/// <summary>
 		/// Deletes all purchase and sales documents and clears the collected stock movements. Only
 		/// the user names "boss" and "admin" may run it, and only after the dialog returns Yes.
 		/// </summary>
+#if false // miWaWiBelegeReset_Click: the fuller copy stands in the other half of MainWindow
 		private void miWaWiBelegeReset_Click(object sender, System.EventArgs e)
 		{
 			if ((WindowsControlLibrary.Benutzerverwaltung.User.Current.Username == "boss") || (WindowsControlLibrary.Benutzerverwaltung.User.Current.Username == "admin"))
@@ -524,7 +448,9 @@ namespace Fenvito
 				MessageBox.Show(this, Sprachtools.Translate("Nur die Benutzer 'boss' und 'admin' dürfen diesen Dienst ausführen!"), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 		}
+#endif
 
+#if false // miWerksbereich_Click: the fuller copy stands in the other half of MainWindow
 		private void miWerksbereich_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -545,7 +471,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miWerkzeuge_Click: the fuller copy stands in the other half of MainWindow
 		private void miWerkzeuge_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -566,6 +494,7 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
 		private void miXml_Click(Object sender, System.EventArgs e)
 		{
@@ -573,6 +502,7 @@ namespace Fenvito
 			ZephirEvents.Notification(Sprachtools.Translate("Sie benötigen eine Lizenz um das Modul XML-Export verwenden zu können. Bitte fragen Sie Ihren Händler zu Details."));
 		}
 
+#if false // miXMLImport_Click: the fuller copy stands in the other half of MainWindow
 		private void miXMLImport_Click(Object sender, System.EventArgs e)
 		{
 			// XML import opens only after the internal password check succeeds.
@@ -597,7 +527,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miZahlungsbedingungen_Click: the fuller copy stands in the other half of MainWindow
 		private void miZahlungsbedingungen_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -618,7 +550,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miZephirEinrichtung_Click: the fuller copy stands in the other half of MainWindow
 		private void miZephirEinrichtung_Click(Object sender, System.EventArgs e)
 		{
 			try
@@ -639,7 +573,9 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
+#if false // miZMeldung_Click: the fuller copy stands in the other half of MainWindow
 		private void miZMeldung_Click(Object sender, System.EventArgs e)
 		{
 			try
@@ -660,6 +596,7 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
 		private void miZVBearbeitung_Click(Object sender, System.EventArgs e)
 		{
@@ -688,6 +625,7 @@ namespace Fenvito
 			}
 		}
 
+#if false // miZVVerbuchung_Click: the fuller copy stands in the other half of MainWindow
 		private void miZVVerbuchung_Click(Object sender, System.EventArgs e)
 		{
 			try
@@ -709,6 +647,7 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
 		#endregion
 
@@ -840,6 +779,7 @@ namespace Fenvito
 		/// With no current user it returns before base.OnLoad. So the Load event is never raised
 		/// and the menu is not translated.
 		/// </summary>
+#if false // OnLoad: the fuller copy stands in the other half of MainWindow
 		protected override void OnLoad(EventArgs e)
 		{
 			if (User.Current == null)
@@ -858,6 +798,7 @@ namespace Fenvito
 			}
 			Sprachtools.MenuÜbersetzen(this.Menu);
 		}
+#endif
 
 		/// <summary>
 		/// Turns two kinds of exceptions from message handling into dialogs so they do not end the

@@ -1,4 +1,4 @@
-namespace Fenvito
+﻿namespace Fenvito
 {
 	using WindowsControlLibrary.Interfaces;
 	using WindowsControlLibrary.Base;
@@ -9,46 +9,26 @@ namespace Fenvito
 	using System.Windows.Forms;
 	using WindowsControlLibrary;
 
-	using DatabaseAccess;
 	using WindowsControlLibrary.Benutzerverwaltung;
 	using FormularModul;
 	using ArtikelModul;
-	using ArtikelModul.Export;
-	using ArtikelModul.Mehrfachselektion;
-	using ArtikelModul.Stueckliste;
-	using PreisgruppenModul;
-	using LieferbedingungsModul;
 	using LieferantenkatalogModul;
 	using KundenkatalogModul;
-	using KommunikationsModul;
 	using EinkaufsModul;
-	using Bestellwesen;
 	using Disposition;
-	using DispositionsModul;
-	using AuftragsModul;
 	using BelegeModul;
 	using AnredeModul;
 	using KundenModul;
-	using KundenModul.VertreterModul;
 	using BuchungModul;
 	using ProvisionsgruppenModul;
-	using ReleaseModul;
 	using AnlagenBuchhaltung;
 	using Datev;
-	using talrizo.PIMArtikel;
-	using talrizo.PIMArtikel.eBayModul;
-	using talrizo.PIMArtikel.eBayModul.Marktplaetze;
 	using AusstattungsModul;
-	using GrossHandel.Screen;
-	using GrossHandel;
-	using Bestellvorschlag;
 
 	using WaWi;
-	using WaWi.Texte;
 	using WaWi.Bedarfsliste;
 
 	using FiBuModul;
-	using FiBuModul.Konsolidierung;
 
 	using PersonalModul;
 	using Textmodul;
@@ -60,51 +40,24 @@ namespace Fenvito
 
 	using PPS;
 	using PPS.Stammdaten;
-	using PPS.Stammdaten.Arbeitsplan;
-	using PPS.Stammdaten.BDM;
 	using PPS.Ressourcen;
-	using PPS.Ressourcen.Plan.Planung;
-	using PPS.Ressourcen.Plan.Kalkulation;
-	using PPS.Ressourcen.Stundensätze;
-	using PPS.Material;
-	using PPS.Material.Stueckliste;
 	using PPS.Fertigungsaufträge;
 	using PPS.Fertigungsaufträge.BDE;
 	using PPS.Fertigungsaufträge.Lagerverwaltung;
 	using Datev;
 	
-	using AktionsModul;
-	using AktionsModul.Etiketten;
-	using AktionsModul.Rundschreiben;
-	using AktionsModul.Serienbrief;
-	using AktionsModul.Umfrage;
 
-	using AngebotsModul;
 	using ProjektModul;
 	using AuswertungModul;
-	using Export.Auswertung;
-	using Export.Finanzamt;
 	
 	using MahnwesenModul;
 	using PeriodenAbschluss;
-	using PeriodenAbschluss.Abschluss;
 	using AsciiImport;
-	using AutomatikModul;
-	using TVItemTag;
-	using ArtikelModul.Stueckliste.Produktion.Arbeitsplan;
-	using ProduktionModul;
 	using Mehrsprachigkeit;
 	
-	using Mehrfachselektion;
-	using Export;
 	using EDIFACT;
-	using WinHelper.Dialogs;
 	using Import;
-	using NachrichtenModul;
-	using Personenverwaltung;
-	using Dublettenmodul;
 	using FormularModul.Formulare;
-	using KundenModul.WikiModul;
 
 	/// <summary>
 	/// MainWindow ist die Hauptklasse der Applikation.
@@ -198,6 +151,7 @@ namespace Fenvito
 			}
 		}
 
+#if false // miKostenstellen_Click: the fuller copy stands in the other half of MainWindow
 		private void miKostenstellen_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -226,7 +180,9 @@ namespace Fenvito
 					throw;
 			}
 		}
+#endif
 
+#if false // miKostenträger_Click: the fuller copy stands in the other half of MainWindow
 		private void miKostenträger_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -246,6 +202,7 @@ namespace Fenvito
 					throw;
 			}
 		}
+#endif
 
 		private void miAnreden_Click(object sender, System.EventArgs e)
 		{
@@ -596,6 +553,7 @@ namespace Fenvito
 
 		#region Lieferanten
 
+#if false // miLieferantenkatalog_Click: the fuller copy stands in the other half of MainWindow
 		private void miLieferantenkatalog_Click(object sender, EventArgs e)
 		{
 			try
@@ -614,9 +572,11 @@ namespace Fenvito
 					throw;
 			}
 		}
+#endif
 		#endregion Lieferanten
 
 		#region Kunden
+#if false // miKundenkatalog_Click: the fuller copy stands in the other half of MainWindow
 		private void miKundenkatalog_Click(object sender, EventArgs e)
 		{
 			try
@@ -637,6 +597,7 @@ namespace Fenvito
 					throw;
 			}
 		}
+#endif
 
 		private void miVerkaufsgebiete_Click(object sender, EventArgs e)
 		{

@@ -1,4 +1,4 @@
-using WindowsControlLibrary.Interfaces;
+﻿using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary.Misc;
@@ -9,15 +9,12 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using Appl.Applicationbase;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Mandanten;
-using Helper;
 using CallaTia;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using FiBuModul.Base;
-using Lizenzen;
 using System.Collections.Generic;
 
 namespace Fenvito
@@ -156,6 +153,7 @@ namespace Fenvito
             }
         }
 
+#if false // miKundenstamm_Click: the fuller copy stands in the other half of MainWindow
         private void miKundenstamm_Click(object sender, System.EventArgs e)
         {
             try
@@ -172,6 +170,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         private void miMandanten_Click(object sender, System.EventArgs e)
         {
@@ -199,6 +198,7 @@ namespace Fenvito
             }
         }
 
+#if false // miLagerstammdaten_Click: the fuller copy stands in the other half of MainWindow
         private void miLagerstammdaten_Click(object sender, System.EventArgs e)
         {
             try
@@ -215,6 +215,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         private void miVerkaufsAufträge_Click(object sender, System.EventArgs e)
         {
@@ -250,6 +251,7 @@ namespace Fenvito
             }
         }
 
+#if false // miLagerdaten_Click: the fuller copy stands in the other half of MainWindow
         private void miLagerdaten_Click(object sender, System.EventArgs e)
         {
             try
@@ -266,6 +268,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         private void miArtikelOptionen_Click(object sender, System.EventArgs e)
         {
@@ -464,6 +467,7 @@ namespace Fenvito
             }
         }
 
+#if false // miLieferanten_Click: the fuller copy stands in the other half of MainWindow
         private void miLieferanten_Click(object sender, System.EventArgs e)
         {
             try
@@ -481,6 +485,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         private void miProjekte_Click(object sender, System.EventArgs e)
         {
@@ -516,6 +521,7 @@ namespace Fenvito
             }
         }
 
+#if false // miLagermonitor_Click: the fuller copy stands in the other half of MainWindow
         private void miLagermonitor_Click(object sender, System.EventArgs e)
         {
             try
@@ -532,6 +538,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         /// <summary>
         /// The menu variant opens the serial search without a start location and without a close
@@ -598,6 +605,7 @@ namespace Fenvito
         /// Public entry point for the stock consistency details. The list is passed to the form as
         /// given, and this method never looks at its content, count or null state.
         /// </summary>
+#if false // DetailLagerkonsistenz: the fuller copy stands in the other half of MainWindow
         public void DetailLagerkonsistenz(List<object> al)
         {
             try
@@ -615,10 +623,12 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         /// <summary>
         /// Startet einen Inventurlauf
         /// </summary>
+#if false // InventurStarter: the fuller copy stands in the other half of MainWindow
         public void InventurStarter()
         {
             try
@@ -640,6 +650,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         /// <summary>
         /// Opens the carry-forward posting form, asking BeginAddChild with the extra true argument.
@@ -803,6 +814,7 @@ namespace Fenvito
             }
         }
 
+#if false // miKontenblätter_Click: the fuller copy stands in the other half of MainWindow
         private void miKontenblätter_Click(object sender, System.EventArgs e)
         {
             try
@@ -819,6 +831,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         private void miOffenePostenListen_Click(object sender, System.EventArgs e)
         {
@@ -837,6 +850,7 @@ namespace Fenvito
             }
         }
 
+#if false // miKostenstellenträger_Click: the fuller copy stands in the other half of MainWindow
         private void miKostenstellenträger_Click(object sender, System.EventArgs e)
         {
             try
@@ -853,6 +867,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         private void miBWA_Click(object sender, System.EventArgs e)
         {
@@ -892,6 +907,7 @@ namespace Fenvito
         /// The payment form maximises the main window after BeginAddChild succeeds and before
         /// construction.
         /// </summary>
+#if false // miZVBearbeitung_Click: the fuller copy stands in the other half of MainWindow
         private void miZVBearbeitung_Click(object sender, System.EventArgs e)
         {
             try
@@ -911,6 +927,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
         #endregion 
 
     }

@@ -1,4 +1,4 @@
-using WindowsControlLibrary.Interfaces;
+﻿using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Base.Helper;
 using System;
 using System.ComponentModel;
@@ -11,13 +11,9 @@ using CallaTia;
 using WindowsControlLibrary;
 using System.Diagnostics;
 using System.Xml.Serialization;
-using RemoteUtils;
 using System.Net.NetworkInformation;
-using Datev.Commands;
 using BelegeModul;
-using ZUGFeRDLogistik;
 using WindowsControlLibrary.Benutzerverwaltung;
-using PCD=PlanungControlDatenAnpassung;
 
 namespace Fenvito
 {
@@ -171,6 +167,7 @@ namespace Fenvito
     #region Pim
 
     //Kontakte
+#if false // miKontakte_Click: the fuller copy stands in the other half of MainWindow
     private void miKontakte_Click(object sender, EventArgs e)
     {
       try
@@ -188,6 +185,7 @@ namespace Fenvito
           throw;
       }
     }
+#endif
 
     #endregion
 
@@ -244,6 +242,7 @@ namespace Fenvito
 
     #region PersonalModul
 
+#if false // miLeiharbeiter_Click: the fuller copy stands in the other half of MainWindow
     private void miLeiharbeiter_Click(object sender, EventArgs e)
     {
       if (!CheckRolePersonal())
@@ -271,6 +270,7 @@ namespace Fenvito
           throw;
       }
     }
+#endif
 
     #endregion
 
@@ -833,6 +833,7 @@ namespace Fenvito
       }
     }
 
+#if false // miLagerbewegung_Click: the fuller copy stands in the other half of MainWindow
     private void miLagerbewegung_Click(object sender, EventArgs e)
     {
       try
@@ -850,6 +851,7 @@ namespace Fenvito
           throw;
       }
     }
+#endif
 
     #region HILFE
 

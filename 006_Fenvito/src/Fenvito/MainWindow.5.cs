@@ -1,4 +1,4 @@
-using WindowsControlLibrary.Interfaces;
+﻿using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary.Misc;
@@ -9,11 +9,9 @@ using System.Security;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using FiBuModul.Base;
-using DatabaseInteraction;
 using WindowsControlLibrary.Mandanten;
 
 using CallaTia;
-using UpdateManager;
 
 using ReWeModul;
 using Mehrsprachigkeit;
@@ -231,6 +229,7 @@ namespace Fenvito
             }
 		}
 
+#if false // miLEF_Click: the fuller copy stands in the other half of MainWindow
 		private void miLEF_Click(object sender, System.EventArgs e)
         {
             try
@@ -249,6 +248,7 @@ namespace Fenvito
                     throw;
             }
 		}
+#endif
 
 		private void miABCArtikel_Click(object sender, System.EventArgs e)
 		{
@@ -351,12 +351,14 @@ namespace Fenvito
         /// <summary>
         /// A modal dialog opened outside the child-window pair. Init runs before ShowDialog.
         /// </summary>
+#if false // miLicenseLock_Click: the fuller copy stands in the other half of MainWindow
         private void miLicenseLock_Click(object sender, EventArgs e)
         {
             LicenseLocker llFrm = new LicenseLocker();
             llFrm.Init();
             llFrm.ShowDialog();
         }
+#endif
         
 		private void miBWAAufbau_Click(object sender, System.EventArgs e)
         {
@@ -476,6 +478,7 @@ namespace Fenvito
 			}
         }
 		
+#if false // miLieferantenABCAnalyse_Click: the fuller copy stands in the other half of MainWindow
 		private void miLieferantenABCAnalyse_Click(object sender, System.EventArgs e)
 		{
 			try
@@ -496,6 +499,7 @@ namespace Fenvito
 					throw;
 			}
 		}
+#endif
 
 		private void miFernwartung_Click(object sender, System.EventArgs e)
 		{
@@ -552,6 +556,7 @@ namespace Fenvito
             }
         }
 
+#if false // miKontenkategorien_Click: the fuller copy stands in the other half of MainWindow
         private void miKontenkategorien_Click(object sender, System.EventArgs e)
         {
             try
@@ -569,6 +574,7 @@ namespace Fenvito
                     throw;
             }
 		}
+#endif
 
 		private void miUmsatzAnalyseArtikel_Click(object sender, System.EventArgs e)
 		{
@@ -589,6 +595,7 @@ namespace Fenvito
 			}
 		}
 
+#if false // miKostenbereiche_Click: the fuller copy stands in the other half of MainWindow
 		private void miKostenbereiche_Click(object sender, System.EventArgs e)
         {
             try
@@ -606,6 +613,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         private void miAnlagenbuchhaltungEinrichtung_Click(object sender, System.EventArgs e)
         {
@@ -722,12 +730,14 @@ namespace Fenvito
         /// <summary>
         /// The entry only shows a translated licence notice and opens no window.
         /// </summary>
+#if false // miXml_Click: the fuller copy stands in the other half of MainWindow
         private void miXml_Click(object sender, EventArgs e)
         {
             ZephirEvents.Notification(WindowsControlLibrary.Globalization.Sprachtools.Translate(
                 "Sie benötigen eine Lizenz um das Modul XML-Export verwenden zu können. " +
                 "Bitte fragen Sie Ihren Händler zu Details."));
         }
+#endif
 
 		private void miMSprTextAnalyse_Click(object sender, System.EventArgs e)
 		{
@@ -760,10 +770,12 @@ namespace Fenvito
 			/// <summary>
 			/// Forwards to the customer ABC analysis entry, so both menu points behave identically.
 			/// </summary>
+#if false // miKundenABCAnalyse2_Click: the fuller copy stands in the other half of MainWindow
 			private void miKundenABCAnalyse2_Click(object sender, System.EventArgs e)
 			{
 				miKundenABCAnalyse.PerformClick();
 			}
+#endif
 
 		#endregion Drittansichten
 		       

@@ -1,4 +1,4 @@
-using WindowsControlLibrary.Base;
+﻿using WindowsControlLibrary.Base;
 using System;
 using System.Threading;
 using System.Diagnostics;
@@ -8,12 +8,9 @@ using CallaTia;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using Personal;
 using PIMModul;
 using PPS;
-using Buchungsmanager;
 using CustomizingModul;
-using CustomModul;
 using WindowsControlLibrary.Änderungsverfolgung;
 using Fenvito.Berichtsgenerator;
 using WindowsControlLibrary.Berichtsgenerator;
@@ -217,9 +214,11 @@ namespace Fenvito
             }
         }
 
+#if false // miVerkauf_Popup: the fuller copy stands in the other half of MainWindow
         private void miVerkauf_Popup(object sender, System.EventArgs e)
         {
         }
+#endif
 
         private void miKassensitzungen_Click(object sender, System.EventArgs e)
         {
@@ -360,6 +359,7 @@ namespace Fenvito
         /// however many failures were counted. Example: three failed checks before the loop goes
         /// idle give a single box and the trace line "==&gt; MsgBox NetDongle 3".
         /// </summary>
+#if false // Application_Idle: the fuller copy stands in the other half of MainWindow
         private void Application_Idle(object sender, System.EventArgs e)
         {
             int i = 0;
@@ -378,6 +378,7 @@ namespace Fenvito
                 Interlocked.Exchange(ref ilockCounter, i);
             }// if
         }// end Application_Idle()
+#endif
 
         private void miFakturaTransfer_Click(object sender, EventArgs e)
         {
@@ -706,6 +707,7 @@ namespace Fenvito
             }
         }
 
+#if false // miLager_Berichtsgenerator_Click: the fuller copy stands in the other half of MainWindow
         private void miLager_Berichtsgenerator_Click(object sender, System.EventArgs e)
         {
             try
@@ -727,6 +729,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         private void miBestellobligoliste_Click(object sender, EventArgs e)
         {

@@ -1,4 +1,4 @@
-using WindowsControlLibrary.Interfaces;
+﻿using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Base;
 using System;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -12,14 +12,12 @@ using System.Text;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Datev;
-using Fakturavorlage;
 
 using DatabaseLibrary;
 using CallaTia;
 
 using WindowsControlLibrary;
 using WaWi.Belege;
-using WaWi.Belege.Controls;
 using LieferantenModul;
 using ArtikelModul;
 using DatevModul;
@@ -33,7 +31,6 @@ using PPS.Fertigungsaufträge;
 
 using Stammdaten;
 
-using AS400;
 
 using FiBuModul;
 
@@ -150,6 +147,7 @@ namespace Fenvito
             }
         }
 
+#if false // MainWindow_MdiChildActivate: the fuller copy stands in the other half of MainWindow
         private void MainWindow_MdiChildActivate(object sender, System.EventArgs e)
         {
 
@@ -159,6 +157,7 @@ namespace Fenvito
             if (ActiveMdiChild != null)
                 fensterliste.MdiChildActivate(ActiveMdiChild, e);
         }
+#endif
 
         /// <summary>
         /// RolePermissionEx reports a missing read right on role "30" by throwing a
@@ -187,18 +186,22 @@ namespace Fenvito
             // Throws InvalidCastException if leo is not a LagerModul.LagerEinzelobjekt.
             SerialSuche((LagerModul.LagerEinzelobjekt)leo, CloseNotificationID, CloseNotificationHandler);
         }
+#if false // LagerDetails: the fuller copy stands in the other half of MainWindow
         public void LagerDetails(List<object> al)
         {
             DetailLagerkonsistenz(al);
         }
+#endif
         #endregion
 
         #region IInventurStarter Members
 
+#if false // InventurFormularStarten: the fuller copy stands in the other half of MainWindow
         public void InventurFormularStarten()
         {
             InventurStarter();
         }
+#endif
 
         #endregion
 
@@ -265,6 +268,7 @@ namespace Fenvito
                      Sprachtools.Translate("Fehlendes Benutzerecht"), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
+#if false // miLager_LieferantenkatalogBerichte_Click: the fuller copy stands in the other half of MainWindow
         private void miLager_LieferantenkatalogBerichte_Click(object sender, System.EventArgs e)
         {
             try
@@ -281,6 +285,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         private void miBuchhaltungBerichte_Click(object sender, System.EventArgs e)
         {
@@ -335,6 +340,7 @@ namespace Fenvito
         /// Stock is reset only for "boss" or "admin", and only when the confirmation dialog returns
         /// DialogResult.Yes. Any other result does nothing.
         /// </summary>
+#if false // miLagerReset_Click: the fuller copy stands in the other half of MainWindow
         private void miLagerReset_Click(object sender, System.EventArgs e)
         {
             if (Benutzerverwaltung.User.Current.Username == "boss" 
@@ -355,6 +361,7 @@ namespace Fenvito
                 MessageBox.Show(this, Sprachtools.Translate("Nur die Benutzer 'boss' und 'admin' dürfen diesen Dienst ausführen!"), Sprachtools.Translate("Hinweis"), MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
+#endif
 
         private void miWaWiBelegeReset_Click(object sender, System.EventArgs e)
         {

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using WindowsControlLibrary.BugReporterDialoge;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Drawing;
@@ -12,43 +12,28 @@ using System.Text;
 using System.IO;
 using System.Threading;
 using DatabaseLibrary;
-using LogistikModul;
 using ArtikelModul;
-using BelegVerbuchenModul;
 using FiBuModul;
-using DebitorModul;
-using KreditorenModul;
 using ReWeModul;
 using StücklistenModul;
 using PersonalModul;
 using System.Reflection;
 using System.Resources;
-using AdressenModul;
 using WindowsControlLibrary.Benutzerverwaltung;
-using TelefonieModul;
-using CRMModul;
 using ProjektModul;
-using MessageLibrary;
 using WindowsControlLibrary;
 using System.Diagnostics;
 using AuswertungModul;
 using WindowsControlLibrary.Globalization;
 
-using KD = KapazitätsplanungslisteModul;
-using Ressource = FenvitoBackgroundServices.Ressource;
 
 
-using KundenSucheModul = AdressenModul.SucheBasis;
 using CallaTia;
 using MarketingModul;
-using BetriebskalenderModul;
-using AuthorisierungITP.VersenderAuthorisierung;
-using MarketingModul.Kampagne;
 using CustomizingModul;
 using QMModul;
 using PeriodenAbschluss;
 using Import;
-using PersistentLocking;
 using mitarbeiter = PersonalModul.Mitarbeiter;
 using WindowsControlLibrary.SpecialControls;
 namespace Fenvito
@@ -59,13 +44,18 @@ namespace Fenvito
                               WindowsControlLibrary.Interfaces.IInventurStarter
     {
         // Benutzer
+#if false // user: declared in 030 MainWindow.cs
         public Benutzerverwaltung.User user;
+#endif
 
         #region === WinAPI ===
+#if false // SetForegroundWindow: the fuller copy stands in the other half of MainWindow
         [DllImport("USER32.DLL")]
         private static extern bool SetForegroundWindow(IntPtr hWnd ); 
+#endif
         #endregion
 
+#if false // Application_ThreadException: the fuller copy stands in the other half of MainWindow
         private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
             string strHandleInfo = null;
@@ -152,6 +142,7 @@ namespace Fenvito
                 Environment.Exit( 1 );
             }
         }
+#endif
 
         private static bool IsVerwerflicheDotNetNullreferenceException(Exception e)
         {
@@ -166,6 +157,7 @@ namespace Fenvito
         }
 
         #region === Menüeinträge ===
+#if false // Fix_Mehrsprachentext: the fuller copy stands in the other half of MainWindow
         private void Fix_Mehrsprachentext()
         {
             try
@@ -499,11 +491,13 @@ namespace Fenvito
                 MessageBox.Show("Exc = {0}".Translate(ex.Message));
             }
         }
+#endif
 
         #endregion
 
         #region === KeyEvents ===
 
+#if false // MainWindow_KeyDown: the fuller copy stands in the other half of MainWindow
         [System.Diagnostics.DebuggerStepThrough]
         private void MainWindow_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
@@ -534,6 +528,7 @@ namespace Fenvito
                 this.miMandantenwechsel_Click(sender, EventArgs.Empty);
             }
         }
+#endif
         #endregion
        
         /// <summary>
@@ -541,6 +536,7 @@ namespace Fenvito
         /// zu ermöglichen, obwohl die Runtime SecurityExceptions verbirgt.
         /// </summary>
         /// <param name="m"></param>
+#if false // WndProc: the fuller copy stands in the other half of MainWindow
         protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             try
@@ -590,6 +586,7 @@ namespace Fenvito
                 Cursor = Cursors.Default;
             }
         }
+#endif
 
         private void form_Closed(object sender, System.EventArgs e)
         {
@@ -603,10 +600,12 @@ namespace Fenvito
             }
         }
 
+#if false // MainWindow_Load: the fuller copy stands in the other half of MainWindow
         private void MainWindow_Load(object sender, EventArgs e)
         {
             ThreadErinnerung();
         }
+#endif
 
         protected override void OnLoad(EventArgs e)
         {
@@ -635,10 +634,12 @@ namespace Fenvito
             LayoutMdi(MdiLayout.Cascade);
         }
 
+#if false // miVertikalTeilen_Click: the fuller copy stands in the other half of MainWindow
         private void miVertikalTeilen_Click(object sender, System.EventArgs e)
         {
             LayoutMdi(MdiLayout.TileVertical);
         }
+#endif
 
         private void miHorizontalTeilen_Click(object sender, System.EventArgs e)
         {
