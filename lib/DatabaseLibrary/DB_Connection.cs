@@ -91,8 +91,8 @@ namespace DatabaseLibrary
 			this.user = User ?? "";
 			this.password = Password ?? "";
 			this.Connect();
-			// The first connection of the process (the login's) is the current one for code that has
-			// no connection at hand (SelectQuery, LogHelper) until someone sets another.
+			// The first connection of the process is the current one for code that has no connection at
+			// hand (SelectQuery, LogHelper) until someone sets another (the login sets the user's).
 			if (ConnectionHelper.CurrentDBConnection == null)
 				ConnectionHelper.CurrentDBConnection = this;
 		}

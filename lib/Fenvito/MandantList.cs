@@ -78,9 +78,9 @@ namespace Fenvito
 			}
 			finally
 			{
-				// Die Zeilen sind gelesen; die Verbindung wird nicht mehr gebraucht.
+				// Die Zeilen sind gelesen; die Verbindung wird nicht mehr gebraucht (und ist nicht mehr die aktuelle).
 				if (conn != null)
-					conn.Close();
+					conn.Dispose();
 			}
 		}
 

@@ -9,7 +9,7 @@ namespace WindowsControlLibrary
 	/// </summary>
 	public partial class ZephirBaseForm
 	{
-		private DatensatzPermSet permSet;
+		internal DatensatzPermSet permSet;
 
 		/// <summary>
 		/// The user's rights at the mask's role (a mask without role grants every right).

@@ -9,8 +9,8 @@ using WindowsControlLibrary.Misc;
 namespace WindowsControlLibrary.Base
 {
 	/// <summary>
-	/// Grundlage der Auswahlfelder (…Picker): links das Feld für die Nummer, daneben der
-	/// Suchknopf, rechts die Bezeichnung des gewählten Datensatzes. Wird eine Nummer eingegeben,
+	/// Grundlage der Auswahlfelder (…Picker): links das Feld für die Nummer (tbNummer) oder für
+	/// den Zahlencode (tbCode), daneben der Suchknopf, rechts die Bezeichnung des gewählten Datensatzes. Wird eine Nummer eingegeben,
 	/// lädt PickerValidating() den Datensatz; der Suchknopf öffnet mit Suchen() die Suchmaske.
 	/// Die abgeleitete Klasse meldet eine neue Auswahl mit OnAuswahlGeändert().
 	/// </summary>
@@ -25,6 +25,7 @@ namespace WindowsControlLibrary.Base
 		private IContainer components;
 
 		private readonly bool componentEnabled;
+		private ZephirTextBox feld;
 		private bool isProtected;
 		private bool allowEmpty = true;
 		private bool ohneNummerneingabe;
@@ -47,19 +48,21 @@ namespace WindowsControlLibrary.Base
 		}
 
 		/// <summary>
-		/// "ComponentEnabled": ob der Suchknopf angeboten wird.
+		/// "ComponentEnabled": true das Textfeld tbNummer, false das Zahlenfeld tbCode.
 		/// </summary>
 		public BasePicker(bool ComponentEnabled)
 		{
 			componentEnabled = ComponentEnabled;
 			InitializeComponent();
-			buSuchen.Visible = componentEnabled;
 		}
 
 		private void InitializeComponent()
 		{
 			components = new Container();
-			tbNummer = new ZephirTextBox();
+			if (componentEnabled)
+				feld = tbNummer = new ZephirTextBox();
+			else
+				feld = tbCode = new SpecialControls.IntegerTextBox { Text = "" };
 			buSuchen = new FenvitoButton();
 			tbBezeichnung = new ZephirTextBox();
 			error = new ErrorProvider(components);
@@ -67,12 +70,12 @@ namespace WindowsControlLibrary.Base
 			((ISupportInitialize)error).BeginInit();
 			SuspendLayout();
 
-			tbNummer.Location = new Point(0, 0);
-			tbNummer.Name = "tbNummer";
-			tbNummer.Size = new Size(48, 21);
-			tbNummer.TabIndex = 0;
-			tbNummer.Validating += new CancelEventHandler(tbNummer_Validating);
-			tbNummer.TextChanged += new EventHandler(tbNummer_TextChanged);
+			feld.Location = new Point(0, 0);
+			feld.Name = componentEnabled ? "tbNummer" : "tbCode";
+			feld.Size = new Size(48, 21);
+			feld.TabIndex = 0;
+			feld.Validating += new CancelEventHandler(tbNummer_Validating);
+			feld.TextChanged += new EventHandler(tbNummer_TextChanged);
 
 			buSuchen.Location = new Point(48, 0);
 			buSuchen.Name = "buSuchen";
@@ -95,7 +98,7 @@ namespace WindowsControlLibrary.Base
 
 			Controls.Add(tbBezeichnung);
 			Controls.Add(buSuchen);
-			Controls.Add(tbNummer);
+			Controls.Add(feld);
 			Name = "BasePicker";
 			Size = new Size(248, 21);
 			((ISupportInitialize)error).EndInit();
@@ -133,7 +136,7 @@ namespace WindowsControlLibrary.Base
 			set
 			{
 				isProtected = value;
-				tbNummer.Protected = value || ohneNummerneingabe;
+				feld.Protected = value || ohneNummerneingabe;
 				buSuchen.Enabled = !value;
 				TabStop = !value;
 			}
@@ -155,8 +158,8 @@ namespace WindowsControlLibrary.Base
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public virtual string Nummer
 		{
-			get { return tbNummer.Text; }
-			set { tbNummer.Text = value ?? ""; letzteNummer = tbNummer.Text; }
+			get { return feld.Text; }
+			set { feld.Text = value ?? ""; letzteNummer = feld.Text; }
 		}
 
 		/// <summary>
@@ -172,7 +175,7 @@ namespace WindowsControlLibrary.Base
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public override string Text
 		{
-			get { return tbNummer.Text; }
+			get { return feld.Text; }
 			set { Nummer = value; }
 		}
 
@@ -188,12 +191,12 @@ namespace WindowsControlLibrary.Base
 				tbBezeichnung.Visible = value;
 				if (!value)
 				{
-					tbNummer.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+					feld.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 					buSuchen.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 				}
 				else
 				{
-					tbNummer.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+					feld.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 					buSuchen.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 				}
 			}
@@ -219,7 +222,7 @@ namespace WindowsControlLibrary.Base
 			set
 			{
 				ohneNummerneingabe = value;
-				tbNummer.Protected = value || isProtected;
+				feld.Protected = value || isProtected;
 			}
 		}
 
@@ -234,14 +237,14 @@ namespace WindowsControlLibrary.Base
 		[DefaultValue(48)]
 		public int TextBoxWidth
 		{
-			get { return tbNummer.Width; }
+			get { return feld.Width; }
 			set { SetTextboxNummerSize(value); }
 		}
 
 		public void SetTextboxNummerSize(int breite)
 		{
-			int alt = tbNummer.Width;
-			tbNummer.Width = breite;
+			int alt = feld.Width;
+			feld.Width = breite;
 			int diff = breite - alt;
 			buSuchen.Left += diff;
 			tbBezeichnung.Left += diff;
@@ -265,8 +268,8 @@ namespace WindowsControlLibrary.Base
 
 		protected virtual void OnAuswahlGeändert()
 		{
-			letzteNummer = tbNummer.Text;
-			error.SetError(tbNummer, "");
+			letzteNummer = feld.Text;
+			error.SetError(feld, "");
 			if (AuswahlGeändert != null)
 				AuswahlGeändert(this, EventArgs.Empty);
 		}
@@ -287,7 +290,7 @@ namespace WindowsControlLibrary.Base
 
 		private void tbNummer_TextChanged(object sender, EventArgs e)
 		{
-			if (!validierungLäuft && tbNummer.Focused)
+			if (!validierungLäuft && feld.Focused)
 				OnContentChanged();
 		}
 
@@ -295,20 +298,20 @@ namespace WindowsControlLibrary.Base
 		{
 			if (validierungLäuft || isProtected)
 				return;
-			if (tbNummer.Text == letzteNummer && error.GetError(tbNummer) == "")
+			if (feld.Text == letzteNummer && error.GetError(feld) == "")
 				return;
 			validierungLäuft = true;
 			try
 			{
-				if (!allowEmpty && tbNummer.Text.Trim().Length == 0)
+				if (!allowEmpty && feld.Text.Trim().Length == 0)
 					throw new ApplicationException("Bitte einen Eintrag wählen.");
 				PickerValidating();
-				letzteNummer = tbNummer.Text;
-				error.SetError(tbNummer, "");
+				letzteNummer = feld.Text;
+				error.SetError(feld, "");
 			}
 			catch (Exception ex)
 			{
-				error.SetError(tbNummer, ex.Message);
+				error.SetError(feld, ex.Message);
 				e.Cancel = true;
 			}
 			finally
@@ -330,8 +333,8 @@ namespace WindowsControlLibrary.Base
 			{
 				if (Suchen())
 				{
-					letzteNummer = tbNummer.Text;
-					error.SetError(tbNummer, "");
+					letzteNummer = feld.Text;
+					error.SetError(feld, "");
 					OnContentChanged();
 				}
 			}
@@ -343,7 +346,7 @@ namespace WindowsControlLibrary.Base
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			if (componentEnabled && !isProtected && tbNummer.Focused
+			if (!isProtected && feld.Focused
 				&& (keyData == Keys.F4 || keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.PickerÖffnen)))
 			{
 				SucheAusführen();

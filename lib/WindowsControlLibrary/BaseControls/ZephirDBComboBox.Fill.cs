@@ -8,7 +8,7 @@ namespace WindowsControlLibrary.BaseControls
 	public partial class ZephirDBComboBox
 	{
 		/// <summary>
-		/// Runs Query on the client's database and shows its rows.
+		/// Runs Query on the client's database and shows its rows (texts translated with SprachModus.Ja).
 		/// </summary>
 		public void Fill()
 		{
@@ -32,6 +32,9 @@ namespace WindowsControlLibrary.BaseControls
 						if (d >= int.MinValue && d <= int.MaxValue)
 							werte[0] = (int)d;
 					}
+					// SprachModus.Ja: the texts shown are translated into the user's language
+					if (this.SprachModus == SprachModus.Ja && werte.Length > 1 && werte[1] is string)
+						werte[1] = Globalization.Sprachtools.TranslateVar((string)werte[1]);
 					tabelle.Rows.Add(werte);
 				}
 			}

@@ -11,10 +11,12 @@ namespace WindowsControlLibrary.Belege
 	{
 		/// <summary>Bit der Einkaufsbelege (Tabelle einkaufbeleg).</summary>
 		public const int Einkauf = 0x40000000;
-		/// <summary>Bit der Lager- und Fertigungsbelege.</summary>
-		public const int Lager = 0x20000000;
-		/// <summary>Oberstes Bit: in Suchfiltern "alle Belege dieser Art".</summary>
-		public const int Gruppe = unchecked((int)0x80000000);
+		/// <summary>Bit der Rechnungen (Ausgangs- und Eingangsrechnung, Proformarechnungen).</summary>
+		public const int Rechnung = 0x20000000;
+		/// <summary>Oberstes Bit: Hauptbelege (Angebot, Auftrag, Anfrage, Bestellung, Rahmen- und Rückgabeaufträge).</summary>
+		public const int Hauptbeleg = unchecked((int)0x80000000);
+		/// <summary>Bit der Lagerbelege, deren Wert der Code nicht nennt.</summary>
+		public const int Lager = 0x10000000;
 
 		/// <summary>Bestellung mit Lieferanschriften (Lieferanten-Bestellschein).</summary>
 		public const BelegTyp LBS = BelegTyp.Bestellung;
@@ -26,14 +28,6 @@ namespace WindowsControlLibrary.Belege
 		/// <summary>Der Folgebeleg eines Abonnements (Vertrags).</summary>
 		public const BelegTyp FolgeAbo = BelegTyp.FolgeAbo;
 
-		private static readonly HashSet<BelegTyp> hauptbelege = new HashSet<BelegTyp> {
-			BelegTyp.Angebot, BelegTyp.Auftrag, BelegTyp.Lieferschein, BelegTyp.Rechnung, BelegTyp.Gutschrift,
-			BelegTyp.Proformarechnung, BelegTyp.Anfrage, BelegTyp.Bestellung, BelegTyp.Wareneingang,
-			BelegTyp.Eingangsrechnung, BelegTyp.Lieferantengutschrift, BelegTyp.Rücknahmeauftrag,
-			BelegTyp.Einlagerung, BelegTyp.Umlagerung, BelegTyp.Rüstschein, BelegTyp.Kommissionierung,
-			BelegTyp.Entnahmebeleg
-		};
-
 		private static readonly Dictionary<BelegTyp, BelegTyp> map = new Dictionary<BelegTyp, BelegTyp> {
 			{ BelegTyp.ANGEBOT, BelegTyp.Angebot }, { BelegTyp.AUFTRAG, BelegTyp.Auftrag },
 			{ BelegTyp.LIEFERSCHEIN, BelegTyp.Lieferschein }, { BelegTyp.RECHNUNG, BelegTyp.Rechnung },
@@ -43,7 +37,7 @@ namespace WindowsControlLibrary.Belege
 			{ BelegTyp.LieferantenGutschrift, BelegTyp.Lieferantengutschrift }, { BelegTyp.Kundenauftrag, BelegTyp.Auftrag },
 			{ BelegTyp.Verkaufsauftrag, BelegTyp.Auftrag }, { BelegTyp.VKAngebot, BelegTyp.Angebot },
 			{ BelegTyp.Verkaufangebot, BelegTyp.Angebot }, { BelegTyp.Verkaufrechnung, BelegTyp.Rechnung },
-			{ BelegTyp.Preisanfrage, BelegTyp.Anfrage }, { BelegTyp.Einkaufsrechnung, BelegTyp.Eingangsrechnung },
+			{ BelegTyp.Anfrage, BelegTyp.Preisanfrage }, { BelegTyp.Einkaufsrechnung, BelegTyp.Eingangsrechnung },
 			{ BelegTyp.Lieferantenrechnung, BelegTyp.Eingangsrechnung }, { BelegTyp.Einkaufsgutschrift, BelegTyp.Lieferantengutschrift },
 			{ BelegTyp.Eingangsgutschrift, BelegTyp.Lieferantengutschrift }, { BelegTyp.Wareneingangsschein, BelegTyp.Wareneingang },
 			{ BelegTyp.Wareneinlagerung, BelegTyp.Einlagerung }
@@ -71,8 +65,8 @@ namespace WindowsControlLibrary.Belege
 		public static bool IsVerkaufBeleg(BelegTyp typ) { return IsVerkaufbeleg(typ); }
 		/// <summary>Ob die beiden Belegtypen zu verschiedenen Bereichen (Einkauf, Verkauf, Lager) gehören.</summary>
 		public static bool VerschiedeneWaWiBereiche(BelegTyp a, BelegTyp b) { return ((int)a & (Einkauf | Lager)) != ((int)b & (Einkauf | Lager)); }
-		public static bool IsHauptbeleg(BelegTyp typ) { return hauptbelege.Contains(Map(typ)); }
-		public static bool IsRechnungsbeleg(BelegTyp typ) { return Name(typ, "rechnung", "rechung", "invoice", "VKR", "EKR", "ER"); }
+		public static bool IsHauptbeleg(BelegTyp typ) { return ((int)Map(typ) & Hauptbeleg) != 0; }
+		public static bool IsRechnungsbeleg(BelegTyp typ) { return ((int)typ & Rechnung) != 0 || Map(typ) == BelegTyp.VKR || Map(typ) == BelegTyp.ER || Name(typ, "rechnung", "rechung", "invoice"); }
 		public static bool IsProformarechnung(BelegTyp typ) { return Name(typ, "proforma"); }
 		public static bool IsGutschriftbeleg(BelegTyp typ) { return Name(typ, "gutschrift", "gutschift", "credit"); }
 		public static bool IsLieferschein(BelegTyp typ) { return Name(typ, "lieferschein", "deliverynote"); }

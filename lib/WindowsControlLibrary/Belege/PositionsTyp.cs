@@ -1,12 +1,12 @@
 namespace WindowsControlLibrary.Belege
 {
 	/// <summary>
-	/// Die Art einer Belegposition (Spalte ePositionsTyp).
+	/// Die Art einer Belegposition (Spalte ePositionsTyp): 10 Artikel (varianten), 50 Lieferantenartikel (lieferantenartikelstamm), wie der Code in SQL verknüpft.
 	/// </summary>
 	public enum PositionsTyp
 	{
-		Artikel = 0,
-		Lieferantenartikel = 1,
+		Artikel = 10,
+		Lieferantenartikel = 50,
 		Stückliste = 2,
 		Text = 3,
 		Gebinde = 4,
@@ -15,7 +15,7 @@ namespace WindowsControlLibrary.Belege
 		Katalogartikel = 7,
 		Kundenbeistellung = 8,
 		Lieferantenbeistellung = 9,
-		Versandkosten = 10,
+		Versandkosten = 84,
 		Frachtkosten = 11,
 		Dienstleistung = 12,
 		DirektlieferungObjekt = 13,
@@ -55,7 +55,7 @@ namespace WindowsControlLibrary.Belege
 		Einkauf = 47,
 		Fertigung = 48,
 		Beistellung = 49,
-		Lagerplanung = 50,
+		Lagerplanung = 85,
 		keine_MengenberechnungInStückliste = 51,
 		StücklistenNullpositionsTyp = 52,
 		BasisArtikelPosition = 53,

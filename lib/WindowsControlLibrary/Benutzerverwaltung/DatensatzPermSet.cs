@@ -8,14 +8,15 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 	/// Die Rechte des angemeldeten Benutzers an den Datensätzen einer Rolle (Read, Edit, New,
 	/// Delete), wie User.RolePermission sie gibt. Eine leere Rolle schützt nichts. Mit
 	/// proofServerSide werden die Rechte bei jeder Abfrage neu aus der Datenbank gelesen, sonst
-	/// gelten die beim Benutzer zwischengespeicherten. Das Argument LizenzTyp bleibt unbenutzt: eine
-	/// Lizenz prüft dieser Satz nicht. Ist ein Formular angegeben, wird der
-	/// Satz mit ihm freigegeben; ein freigegebener Satz gewährt kein Recht mehr.
+	/// gelten die beim Benutzer zwischengespeicherten. Ohne Lizenz des LizenzTyps (CallaTia.Lizenzen;
+	/// LizenzTyp.Init: keiner) gewährt der Satz kein Recht, auch ohne Rolle. Ist ein Formular angegeben,
+	/// wird der Satz dessen PermSet und mit ihm freigegeben; ein freigegebener Satz gewährt kein Recht mehr.
 	/// </summary>
 	public class DatensatzPermSet : IDisposable
 	{
 		private readonly string rolle;
 		private readonly bool proofServerSide;
+		private readonly LizenzTyp lizenzTyp;
 		private Form form;
 		private bool disposed;
 
@@ -28,7 +29,10 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		{
 			this.rolle = Rolle ?? "";
 			this.proofServerSide = proofServerSide;
+			this.lizenzTyp = LizenzTyp;
 			this.form = Form;
+			if (this.form is ZephirBaseForm)
+				((ZephirBaseForm)this.form).permSet = this;
 			if (this.form != null)
 				this.form.Disposed += Form_Disposed;
 		}
@@ -83,7 +87,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 
 		private bool Recht(RoleAccess Zugriff)
 		{
-			if (disposed)
+			if (disposed || (lizenzTyp != LizenzTyp.Init && Lizenzen.GetLicenseCount(lizenzTyp) <= 0))
 				return false;
 			if (rolle.Length == 0)
 				return true;

@@ -111,6 +111,8 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			}
 
 			current = this;
+			DatabaseLibrary.Misc.ConnectionHelper.CurrentDBConnection = dbConn;
+			DatabaseLibrary.Misc.ConnectionHelper.CurrentUserID = id;
 			ReloadSprache(Sprache.overrideMandSprachID > 0 ? Sprache.overrideMandSprachID : mandantenspracheID);
 		}
 

@@ -5,12 +5,18 @@ namespace WindowsControlLibrary.LaufendeNummern
 {
 	/// <summary>
 	/// Eine fortlaufende Nummer ohne eigenen Nummernkreis: die nächste Nummer ist der größte Wert der Spalte
-	/// (in den Zeilen, die die Bedingung erfüllen) plus eins. Die Nummer wird mit der Zeile gespeichert, zu
-	/// der sie gehört; <see cref="Save"/> hat daher nichts zu schreiben.
+	/// (in den Zeilen, die die Bedingung erfüllen) plus eins, mindestens eins über der Nummer, die
+	/// <see cref="Save"/> für denselben Kreis schon vergeben hat (laufendenummern, Schlüssel aus Tabelle,
+	/// Spalte und Bedingung).
 	/// </summary>
 	public class LaufendeNummer
 	{
 		private string nummer;
+		private DB_Connection dbConn;
+		private string kreis;
+
+		/// <summary>true: mit "mindestens" wird die erste freie Nummer über diesem Wert vergeben (statt über der größten).</summary>
+		public static bool Minimum;
 
 		/// <summary>Eine schon vergebene Nummer.</summary>
 		public LaufendeNummer(string nummer)
@@ -38,9 +44,20 @@ namespace WindowsControlLibrary.LaufendeNummern
 		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte, string where, bool lückenFüllen, string mindestens = null)
 		{
 			string bedingung = string.IsNullOrEmpty(where) || where.Trim().Length == 0 ? "" : " WHERE " + where;
+			// Eine Bedingung, die das WHERE fortsetzt (" AND t1.…"), nennt die Tabelle t1.
+			if (bedingung.Length > 0 && where.TrimStart().StartsWith("AND ", StringComparison.OrdinalIgnoreCase)) {
+				from += " t1";
+				bedingung = " WHERE 1=1 " + where;
+			}
+			this.dbConn = dbConn;
+			kreis = "#" + BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(
+				System.Text.Encoding.UTF8.GetBytes(from + "|" + spalte + "|" + bedingung))).Replace("-", "").Substring(0, 20);
+			object vergeben = dbConn.getScalar("SELECT aWert FROM laufendenummern WHERE aBez=?", new Parameter("aBez", kreis));
 			if (alpha) {
 				object max = dbConn.getScalar("SELECT MAX(" + spalte + ") FROM " + from + bedingung);
 				string letzte = max == null || max is DBNull ? "" : max.ToString();
+				if (vergeben != null && !(vergeben is DBNull) && string.CompareOrdinal(vergeben.ToString(), letzte) > 0)
+					letzte = vergeben.ToString();
 				if (!string.IsNullOrEmpty(mindestens) && string.CompareOrdinal(mindestens, letzte) > 0)
 					letzte = mindestens;
 				nummer = Laufnummer.Increment(letzte);
@@ -58,8 +75,14 @@ namespace WindowsControlLibrary.LaufendeNummern
 				neu = (max == null || max is DBNull ? 0 : Convert.ToInt64(max)) + 1;
 			}
 			long min;
-			if (!string.IsNullOrEmpty(mindestens) && long.TryParse(mindestens, out min) && neu <= min)
+			if (!lückenFüllen && vergeben != null && long.TryParse(vergeben.ToString(), out min) && neu <= min)
 				neu = min + 1;
+			if (!string.IsNullOrEmpty(mindestens) && long.TryParse(mindestens, out min) && (neu <= min || Minimum)) {
+				neu = min + 1;
+				while (Minimum && Convert.ToInt64(dbConn.getScalar("SELECT COUNT(*) FROM " + from + bedingung + (bedingung.Length == 0 ? " WHERE " : " AND ")
+					+ "CAST(" + spalte + " AS SIGNED)=?", new Parameter("n", neu))) > 0)
+					neu++;
+			}
 			nummer = neu.ToString();
 		}
 
@@ -83,9 +106,14 @@ namespace WindowsControlLibrary.LaufendeNummern
 			set { nummer = value ?? ""; }
 		}
 
-		/// <summary>Die Nummer wird mit ihrer Zeile gespeichert; hier gibt es nichts zu schreiben.</summary>
+		/// <summary>Vergibt die Nummer gleich: die nächste Nummer desselben Kreises liegt darüber, auch wenn ihre Zeile nie gespeichert wird.</summary>
 		public void Save()
 		{
+			if (kreis == null)
+				return;
+			Laufnummer lfd = new Laufnummer(dbConn, kreis);
+			lfd.Nummer = nummer;
+			lfd.Save(dbConn);
 		}
 
 		public override string ToString()

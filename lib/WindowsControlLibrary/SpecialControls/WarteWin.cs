@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace WindowsControlLibrary.SpecialControls
 {
 	/// <summary>
-	/// Kleines "Bitte warten"-Fenster mit Meldung und Fortschrittsbalken. Endlos: timer1 lässt den
-	/// Balken umlaufen; sonst schaltet die Arbeit progressBar1 selbst weiter. Solange bDenyClosing
+	/// Kleines "Bitte warten"-Fenster mit Meldung und Fortschrittsbalken. Startet der Aufrufer timer1, läuft
+	/// der Balken um; sonst schaltet die Arbeit progressBar1 selbst weiter. Solange bDenyClosing
 	/// gesetzt ist, kann der Benutzer es nicht schließen.
 	/// </summary>
 	public class WarteWin : Form
@@ -25,18 +25,18 @@ namespace WindowsControlLibrary.SpecialControls
 		private readonly Label lbMeldung;
 
 		public WarteWin()
-			: this("", true)
+			: this("", false)
 		{
 		}
 
 		public WarteWin(string meldung)
-			: this(meldung, true)
+			: this(meldung, false)
 		{
 		}
 
 		/// <param name="meldung">der angezeigte Text</param>
-		/// <param name="endlos">der Balken läuft mit timer1 um, statt von der Arbeit weitergeschaltet zu werden</param>
-		public WarteWin(string meldung, bool endlos)
+		/// <param name="anzeigen">true: das Fenster wird gleich gezeigt; sonst zeigt der Aufrufer es mit Show()</param>
+		public WarteWin(string meldung, bool anzeigen)
 		{
 			lbMeldung = new Label();
 			progressBar1 = new ProgressBar();
@@ -54,8 +54,6 @@ namespace WindowsControlLibrary.SpecialControls
 					progressBar1.Value = progressBar1.Minimum;
 				progressBar1.PerformStep();
 			};
-			if (endlos)
-				progressBar1.Step = Math.Max(1, (progressBar1.Maximum - progressBar1.Minimum) / 20);
 			Controls.Add(lbMeldung);
 			Controls.Add(progressBar1);
 			ClientSize = new Size(320, 68);
@@ -66,6 +64,11 @@ namespace WindowsControlLibrary.SpecialControls
 			TopMost = true;
 			Text = Texte.T("Bitte warten...");
 			ResumeLayout(false);
+			if (anzeigen)
+			{
+				Show();
+				Update();
+			}
 		}
 
 		/// <summary>

@@ -19,16 +19,11 @@ namespace WährungsModul
 		}
 
 		/// <summary>
-		/// Der Kurs der Mandantenwährung, in dem <see cref="FremdwährungsKurs"/> ausgedrückt ist: der Kurs
-		/// der Währung mit dem Kurs 1 (die Mandantenwährung); ohne eine solche 1.
+		/// Der Kurs andersherum: Einheiten der Mandantenwährung je Einheit dieser Währung (1 / <see cref="FremdwährungsKurs"/>).
 		/// </summary>
 		public decimal KursmandantenWährung
 		{
-			get
-			{
-				Währung mandantenWährung = Mandantenwährung();
-				return mandantenWährung == null ? 1m : mandantenWährung.FremdwährungsKurs;
-			}
+			get { return 1m / FremdwährungsKurs; }
 		}
 
 		/// <summary>

@@ -8,6 +8,7 @@ namespace WindowsControlLibrary.BankenControls.KontenControls
 		public BankverbindungIBANPicker()
 		{
 			Name = "BankverbindungIBANPicker";
+			cobBankverbindung.FormattingEnabled = true;
 			cobBankverbindung.Format += delegate(object sender, ListControlConvertEventArgs e) {
 				Bankverbindung b = e.ListItem as Bankverbindung;
 				if (b != null)

@@ -957,34 +957,32 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		}
 
 		/// <summary>
-		/// Makes the item that shows the given record (or the record with the given ID). The base has no
-		/// columns to fill and answers null; the lists of the masks override it.
+		/// Adds a row for the given record (or the record's ID) to the list: the Tag is the record, the row
+		/// has one empty subitem a column for the caller to fill.
 		/// </summary>
 		public virtual ListViewItem CreateNewItem(object Datensatz)
 		{
-			return null;
+			ListViewItem item = new ListViewItem("") { Tag = Datensatz };
+			while (item.SubItems.Count < this.Columns.Count)
+				item.SubItems.Add("");
+			return this.Items.Add(item);
 		}
 
 		/// <summary>
-		/// Adds the item of a new record (CreateNewItem), selects it and scrolls it into view; an item with
-		/// the same tag is replaced. Null when no item could be made.
+		/// Adds the row of a new record (CreateNewItem), selects it and scrolls it into view; a row with
+		/// the same tag is replaced.
 		/// </summary>
 		public virtual ListViewItem InsertNewItem(object Tag)
 		{
+			ListViewItem alt = this.FindByTag(Tag);
 			ListViewItem item = this.CreateNewItem(Tag);
-			if (item == null)
-				return null;
-			if (item.Tag == null)
-				item.Tag = Tag;
-			ListViewItem alt = this.FindByTag(item.Tag);
 			if (alt != null)
 			{
 				int index = alt.Index;
+				this.Items.Remove(item);
 				this.Items.RemoveAt(index);
 				this.Items.Insert(index, item);
 			}
-			else
-				this.Items.Add(item);
 			this.SelectItem(item);
 			return item;
 		}

@@ -1,0 +1,325 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
+using System.Windows.Forms;
+using CallaTia;
+using DatabaseLibrary;
+using DatabaseLibrary.Misc;
+using WährungsModul;
+using WindowsControlLibrary;
+using WindowsControlLibrary.BankenControls.KontenControls;
+using WindowsControlLibrary.Base;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.LaufendeNummern;
+using WindowsControlLibrary.SpecialControls;
+using Xunit;
+
+// The program keeps the logged-in user, the current connection and the language in static state:
+// tests that log in must not run beside each other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own with the user management tables, one user (rights to read in role "41")
+	/// and the few tables the library classes under test read and write.
+	/// </summary>
+	public sealed class BibliothekFixture : IDisposable
+	{
+		public readonly string Name = "zephir_libtest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		public readonly DB_Connection Conn;
+
+		public BibliothekFixture()
+		{
+			using (DB_Connection root = new DB_Connection("", "127.0.0.1", 3306, "zephir_test", "zephir_test"))
+				root.nonquery("CREATE DATABASE " + Name + " CHARACTER SET utf8mb4");
+			Conn = new DB_Connection(Name, "127.0.0.1", 3306, "zephir_test", "zephir_test");
+			BenutzerSchema.Anlegen(Conn);
+			byte[] rechte = new byte[0x42];
+			rechte[0x41] = (byte)(RoleAccess.List | RoleAccess.Read);
+			Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", rechte));
+			Conn.nonquery("CREATE TABLE perflog (PIdx INT AUTO_INCREMENT PRIMARY KEY, UserID INT, eGroup VARCHAR(50), "
+				+ "dateZeitstempel DATETIME, Milliseconds INT, aText VARCHAR(255), aSpare1 VARCHAR(255), aSpare2 VARCHAR(255))");
+			Conn.nonquery("CREATE TABLE laufendenummern (aBez VARCHAR(50) PRIMARY KEY, aBeschreibung VARCHAR(255), aWert VARCHAR(50), "
+				+ "bAlpha TINYINT, bAllowAlpha TINYINT, maxlen INT, eTyp INT, eKategorie INT, nummernindex INT)");
+			Conn.nonquery("CREATE TABLE sachkonto (KontoID INT AUTO_INCREMENT PRIMARY KEY, Nummer INT, Jahr INT, SKRNummer INT)");
+			Conn.nonquery("CREATE TABLE edifacttransaktionen (ID INT AUTO_INCREMENT PRIMARY KEY, aNummer VARCHAR(20))");
+			Conn.nonquery("CREATE TABLE waehrung (WaehrungID INT PRIMARY KEY, aWaehrung VARCHAR(50), aKuerzel VARCHAR(10), fpKurs DECIMAL(18,8))");
+			Conn.nonquery("CREATE TABLE fehlzeitarten (FArtID INT PRIMARY KEY, aName VARCHAR(50))");
+		}
+
+		public User Anmelden() => new User(Name, "127.0.0.1", 3306, "", "zephir_test", "zephir_test");
+
+		public void Dispose()
+		{
+			Conn.nonquery("DROP DATABASE " + Name);
+			Conn.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// Faults of the libraries written so far, each tested the way the first commit's callers use the class.
+	/// </summary>
+	public class LibraryFaultTests : IClassFixture<BibliothekFixture>
+	{
+		private readonly BibliothekFixture db;
+
+		public LibraryFaultTests(BibliothekFixture Fixture)
+		{
+			db = Fixture;
+		}
+
+		/// <summary>A picker on the code field, built like SteuerschlüsselPicker (base(false), tbCode, Suchen).</summary>
+		private class CodePicker : BasePicker
+		{
+			public int Geladen = -1;
+			public bool Gesucht;
+
+			public CodePicker() : base(false)
+			{
+			}
+
+			public override int DatensatzID
+			{
+				get { return Geladen; }
+				set { Geladen = value; tbCode.Value = value; }
+			}
+
+			public override bool Protected
+			{
+				get { return base.Protected; }
+				set { base.Protected = value; tbCode.Protected = value; }
+			}
+
+			public void Eingeben(string Code)
+			{
+				tbCode.Text = Code;
+				typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(tbCode, new object[] { new CancelEventArgs() });
+			}
+
+			public void SucheKlicken() => buSuchen.PerformClick();
+
+			protected override void PickerValidating() => Geladen = tbCode.Value;
+
+			protected override bool Suchen()
+			{
+				Gesucht = true;
+				return true;
+			}
+		}
+
+		[Fact]
+		public void PickerOnCodeFieldLoadsTypedCodeAndSearches()
+		{
+			using (Form form = new Form())
+			{
+				CodePicker picker = new CodePicker();
+				form.Controls.Add(picker);
+				form.Show();
+
+				picker.DatensatzID = 7;
+				picker.Protected = true;
+				picker.Protected = false;
+				picker.Eingeben("12");
+				picker.SucheKlicken();
+
+				Assert.Equal(12, picker.Geladen);
+				Assert.True(picker.Gesucht);
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void NewListRowCarriesTagAndOneSubitemPerColumn()
+		{
+			ZephirListView lv = new ZephirListView();
+			lv.Columns.Add("Nummer");
+			lv.Columns.Add("Bezeichnung");
+			lv.Columns.Add("Stand");
+
+			ListViewItem zeile = lv.InsertNewItem(42);
+			zeile.SubItems[0].Text = "K-42";
+			ListViewItem zweite = lv.CreateNewItem("Bericht");
+			zweite.SubItems[2].Text = "neu";
+
+			Assert.Equal(2, lv.Items.Count);
+			Assert.Equal(42, lv.Items[0].Tag);
+			Assert.Equal("K-42", lv.Items[0].Text);
+			Assert.Equal(3, lv.Items[0].SubItems.Count);
+			Assert.True(lv.Items[0].Selected);
+			Assert.Same(zweite, lv.FindByTag("Bericht"));
+		}
+
+		[Fact]
+		public void DocumentTypeCodesAreThoseTheCallersWriteIntoSql()
+		{
+			Assert.Equal(BelegTyp.Rechnung, (BelegTyp)536870917);
+			Assert.Equal(BelegTyp.Angebot, (BelegTyp)(-2147483647));
+			Assert.Equal(BelegTyp.Auftrag, (BelegTyp)(-2147483646));
+			Assert.Equal(BelegTyp.Eingangsrechnung, (BelegTyp)1610612741);
+			Assert.Equal(BelegTyp.Lieferschein, (BelegTyp)4);
+			Assert.Equal(BelegTyp.Gutschrift, (BelegTyp)7);
+			Assert.Equal(BelegTyp.Preisanfrage, (BelegTyp)(-1073741823));
+			Assert.Equal(BelegTyp.Bestellung, (BelegTyp)(-1073741822));
+			Assert.True(BelegTypen.IsVerkaufbeleg((BelegTyp)536870917));
+			Assert.True(BelegTypen.IsEinkaufbeleg((BelegTyp)1610612741));
+			Assert.True(BelegTypen.IsHauptbeleg((BelegTyp)(-2147483646)));
+			Assert.False(BelegTypen.IsHauptbeleg((BelegTyp)4));
+		}
+
+		[Fact]
+		public void PositionTypesJoinArticleAndSupplierArticle()
+		{
+			Assert.Equal(10, (int)PositionsTyp.Artikel);
+			Assert.Equal(50, (int)PositionsTyp.Lieferantenartikel);
+		}
+
+		[Fact]
+		public void OnlyInvoicesAreInvoiceDocuments()
+		{
+			foreach (BelegTyp typ in new[] { BelegTyp.Rechnung, BelegTyp.Eingangsrechnung, BelegTyp.Proformarechnung, BelegTyp.VKR, BelegTyp.ER })
+				Assert.True(BelegTypen.IsRechnungsbeleg(typ), typ.ToString());
+			foreach (BelegTyp typ in new[] { BelegTyp.Lieferschein, BelegTyp.Lieferantengutschrift, BelegTyp.Einlagerung, BelegTyp.Umlagerung,
+				BelegTyp.Kommissionierung, BelegTyp.Wareneingang, BelegTyp.Auftrag })
+				Assert.False(BelegTypen.IsRechnungsbeleg(typ), typ.ToString());
+		}
+
+		[Fact]
+		public void RateTowardsClientCurrencyIsTheInverse()
+		{
+			Währung dollar = new Währung(db.Conn);
+			dollar.Kurs = 0.8m;
+
+			Assert.Equal(1.25m, dollar.KursmandantenWährung);
+			Assert.Equal(1m, Math.Round(dollar.KursmandantenWährung * dollar.FremdwährungsKurs, 10));
+		}
+
+		[Fact]
+		public void LoginMakesUsersConnectionCurrentForLogAndReports()
+		{
+			// the login list's connection is opened and done with before the user logs in
+			DB_Connection mandantenliste = new DB_Connection(db.Name, "127.0.0.1", 3306, "zephir_test", "zephir_test");
+			if (ConnectionHelper.CurrentDBConnection == null)
+				ConnectionHelper.CurrentDBConnection = mandantenliste;
+			mandantenliste.Close();
+
+			User user = db.Anmelden();
+
+			Assert.Same(user.Datenbankverbindung, ConnectionHelper.CurrentDBConnection);
+			Assert.True(LogHelper.AddDatabaseLog("Test", DateTime.Now, "Anmeldung", null, null));
+			Assert.Equal(user.ID, Convert.ToInt32(db.Conn.getScalar("SELECT UserID FROM perflog WHERE aText='Anmeldung'")));
+			Assert.NotNull(ZephirDataTable.GetZdt("perflog"));
+		}
+
+		[Fact]
+		public void ProgramVersionSwitchesOnTheCodeWrittenForIt()
+		{
+			User user = db.Anmelden();
+
+			// the highest version the code gates on is 2.2.13 (PPSEinrichtung.NotizInDB: >= 2021300)
+			Assert.True(user.ClientVersion > 2021300);
+			Version v = typeof(User).Assembly.GetName().Version;
+			Assert.Equal("2.2.14", string.Format(WindowsControlLibrary.Mandanten.Mandant.VersionFormatString, v.Major, v.Minor, v.Build));
+		}
+
+		[Fact]
+		public void CopiedAccountTakesNextFreeNumberOfItsChart()
+		{
+			db.Conn.nonquery("INSERT INTO sachkonto (Nummer, SKRNummer) VALUES (1000,3),(1001,3),(1003,3),(5000,3),(1002,4)");
+			LaufendeNummer.Minimum = true;
+			LaufendeNummer kopie = new LaufendeNummer(db.Conn, false, "sachkonto", "Nummer", " AND t1.SKRNummer = 3", false, "1000");
+			LaufendeNummer.Minimum = false;
+			LaufendeNummer neu = new LaufendeNummer(db.Conn, false, "sachkonto", "Nummer", "SKRNummer=3", false);
+
+			Assert.Equal("1002", kopie.Nummer);
+			Assert.Equal("5001", neu.Nummer);
+		}
+
+		[Fact]
+		public void SavedRunningNumberIsUsedUpAtOnce()
+		{
+			LaufendeNummer erste = new LaufendeNummer(db.Conn, true, "edifacttransaktionen", "edifacttransaktionen.aNummer", "1");
+			erste.Save();
+			LaufendeNummer zweite = new LaufendeNummer(db.Conn, true, "edifacttransaktionen", "edifacttransaktionen.aNummer", "1");
+
+			Assert.Equal("1", erste.Nummer);
+			Assert.Equal("2", zweite.Nummer);
+		}
+
+		[Fact]
+		public void PermissionSetAsksForLicenceAndBecomesFormsSet()
+		{
+			db.Anmelden();
+			LizenzTyp konsignation = (LizenzTyp)17003827;
+			using (ZephirBaseForm form = new ZephirBaseForm())
+			{
+				DatensatzPermSet ohneLizenz = new DatensatzPermSet("41", LizenzTyp.Init, false, form);
+
+				Assert.Same(ohneLizenz, form.PermSet);
+				Assert.True(ohneLizenz.Read);
+				Assert.False(ohneLizenz.Edit);
+				// no key here: a set that needs a licence grants nothing, with or without role
+				Assert.False(new DatensatzPermSet("41", konsignation, false, form).Read);
+				Assert.False(new DatensatzPermSet(null, konsignation, false).Edit);
+			}
+		}
+
+		[Fact]
+		public void ComboBoxInLanguageModeShowsTranslatedTexts()
+		{
+			db.Anmelden();
+			db.Conn.nonquery("INSERT INTO fehlzeitarten (FArtID, aName) VALUES (1, 'Urlaub'), (2, 'Krankheit')");
+			MethodInfo setzen = typeof(Sprachtools).GetMethod("BenutzerTexteSetzen", BindingFlags.Static | BindingFlags.NonPublic);
+			setzen.Invoke(null, new object[] { new Dictionary<string, string> { { "Urlaub", "Holiday" } } });
+			try
+			{
+				ZephirDBComboBox cob = new ZephirDBComboBox { SprachModus = SprachModus.Ja, Nulldatensatzzulassen = false };
+				cob.Query = "SELECT FArtID,aName FROM fehlzeitarten ORDER BY FArtID";
+				using (Form form = new Form())
+				{
+					form.Controls.Add(cob);
+					cob.Fill();
+
+					Assert.Equal("Holiday", cob.GetItemText(cob.Items[0]));
+					Assert.Equal("Krankheit", cob.GetItemText(cob.Items[1]));
+				}
+			}
+			finally
+			{
+				setzen.Invoke(null, new object[] { null });
+			}
+		}
+
+		[Fact]
+		public void WaitWindowAskedToShowIsShown()
+		{
+			using (WarteWin gleich = new WarteWin("Bitte warten...", true))
+			using (WarteWin später = new WarteWin("Bitte warten...", false))
+			{
+				Assert.True(gleich.Visible);
+				Assert.False(später.Visible);
+				gleich.bDenyClosing = false;
+				gleich.Close();
+			}
+		}
+
+		[Fact]
+		public void IbanPickerShowsBic()
+		{
+			BankverbindungIBANPicker picker = new BankverbindungIBANPicker();
+			ComboBox cob = (ComboBox)picker.Controls["cobBankverbindung"];
+			Bankverbindung konto = (Bankverbindung)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Bankverbindung));
+			konto.IBAN = "DE02120300000000202051";
+			konto.SWIFT = "BYLADEM1001";
+			cob.Items.Add(konto);
+
+			Assert.Equal("DE02120300000000202051 (BYLADEM1001)", cob.GetItemText(konto));
+		}
+	}
+}
