@@ -4,8 +4,8 @@ using WindowsControlLibrary.Benutzerverwaltung;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// The rights of the mask's role (Rolle) for the records it shows: Read, Edit, New, Delete. Held out of
-	/// the build until DatensatzPermSet (WindowsControlLibrary.Benutzerverwaltung) is written.
+	/// The rights of the mask's role (Rolle) for the records it shows: Read, Edit, New, Delete (none without the
+	/// licence of the mask's LizenzTyp). A DatensatzPermSet made for the mask becomes its PermSet.
 	/// </summary>
 	public partial class ZephirBaseForm
 	{

@@ -15,7 +15,8 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 {
 	/// <summary>
 	/// Ein Benutzer des Programms. Die Anmeldung (StartSeite.TryLogin) öffnet mit dem ersten
-	/// Konstruktor die Verbindung zur Mandantendatenbank und macht den Benutzer zu User.Current;
+	/// Konstruktor die Verbindung zur Mandantendatenbank und macht den Benutzer zu User.Current (seine
+	/// Verbindung und ID zu denen des ConnectionHelper);
 	/// der zweite Konstruktor liest einen anderen Benutzer (z.B. einen Bearbeiter) über die
 	/// Verbindung eines angemeldeten.
 	/// Benutzerdaten und Rechte stehen in der Tabelle user (Spalten wie Fenvito.Dal.Schema): die
