@@ -26,39 +26,26 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// A client database of its own with the user management tables, one user (rights to read in role "41")
-	/// and the few tables the library classes under test read and write.
+	/// A client database of its own made from schema.sql, with one user (rights to read in role "41").
 	/// </summary>
 	public sealed class BibliothekFixture : IDisposable
 	{
-		public readonly string Name = "zephir_libtest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-		public readonly DB_Connection Conn;
+		private readonly Datenbank Datenbank = new Datenbank("zephir_libtest");
+		public string Name => Datenbank.Name;
+		public DB_Connection Conn => Datenbank.Conn;
 
 		public BibliothekFixture()
 		{
-			using (DB_Connection root = new DB_Connection("", "127.0.0.1", 3306, "zephir_test", "zephir_test"))
-				root.nonquery("CREATE DATABASE " + Name + " CHARACTER SET utf8mb4");
-			Conn = new DB_Connection(Name, "127.0.0.1", 3306, "zephir_test", "zephir_test");
-			BenutzerSchema.Anlegen(Conn);
 			byte[] rechte = new byte[0x42];
 			rechte[0x41] = (byte)(RoleAccess.List | RoleAccess.Read);
 			Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", rechte));
-			Conn.nonquery("CREATE TABLE perflog (PIdx INT AUTO_INCREMENT PRIMARY KEY, UserID INT, eGroup VARCHAR(50), "
-				+ "dateZeitstempel DATETIME, Milliseconds INT, aText VARCHAR(255), aSpare1 VARCHAR(255), aSpare2 VARCHAR(255))");
-			Conn.nonquery("CREATE TABLE laufendenummern (aBez VARCHAR(50) PRIMARY KEY, aBeschreibung VARCHAR(255), aWert VARCHAR(50), "
-				+ "bAlpha TINYINT, bAllowAlpha TINYINT, maxlen INT, eTyp INT, eKategorie INT, nummernindex INT)");
-			Conn.nonquery("CREATE TABLE sachkonto (KontoID INT AUTO_INCREMENT PRIMARY KEY, Nummer INT, Jahr INT, SKRNummer INT)");
-			Conn.nonquery("CREATE TABLE edifacttransaktionen (ID INT AUTO_INCREMENT PRIMARY KEY, aNummer VARCHAR(20))");
-			Conn.nonquery("CREATE TABLE waehrung (WaehrungID INT PRIMARY KEY, aWaehrung VARCHAR(50), aKuerzel VARCHAR(10), fpKurs DECIMAL(18,8))");
-			Conn.nonquery("CREATE TABLE fehlzeitarten (FArtID INT PRIMARY KEY, aName VARCHAR(50))");
 		}
 
 		public User Anmelden() => new User(Name, "127.0.0.1", 3306, "", "zephir_test", "zephir_test");
 
 		public void Dispose()
 		{
-			Conn.nonquery("DROP DATABASE " + Name);
-			Conn.Dispose();
+			Datenbank.Dispose();
 		}
 	}
 

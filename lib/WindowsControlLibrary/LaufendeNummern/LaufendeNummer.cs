@@ -18,12 +18,6 @@ namespace WindowsControlLibrary.LaufendeNummern
 		/// <summary>true: mit "mindestens" wird die erste freie Nummer über diesem Wert vergeben (statt über der größten).</summary>
 		public static bool Minimum;
 
-		/// <summary>
-		/// Solange true, sucht der Konstruktor mit "mindestens" die kleinste freie Nummer über diesem Wert
-		/// (die Tabelle heißt dabei t1, die Bedingung beginnt mit AND).
-		/// </summary>
-		public static bool Minimum;
-
 		/// <summary>Eine schon vergebene Nummer.</summary>
 		public LaufendeNummer(string nummer)
 		{
@@ -49,15 +43,6 @@ namespace WindowsControlLibrary.LaufendeNummern
 		/// (z.B. die Nummer, die vorher vergeben wurde).</param>
 		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte, string where, bool lückenFüllen, string mindestens = null)
 		{
-			long ab;
-			if (Minimum && !alpha && long.TryParse(mindestens, out ab)) {
-				do
-					ab++;
-				while (Convert.ToInt64(dbConn.getScalar("SELECT COUNT(*) FROM " + from + " t1 WHERE CAST(t1." + spalte + " AS SIGNED) = @nr" + where,
-					new Parameter("@nr", ab))) > 0);
-				nummer = ab.ToString();
-				return;
-			}
 			string bedingung = string.IsNullOrEmpty(where) || where.Trim().Length == 0 ? "" : " WHERE " + where;
 			// Eine Bedingung, die das WHERE fortsetzt (" AND t1.…"), nennt die Tabelle t1.
 			if (bedingung.Length > 0 && where.TrimStart().StartsWith("AND ", StringComparison.OrdinalIgnoreCase)) {
