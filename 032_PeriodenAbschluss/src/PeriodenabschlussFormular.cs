@@ -1,9 +1,7 @@
 using System;
 using DatabaseLibrary;
 using FiBuModul.Base;
-using FiBuModul.Buchungen;
 using FiBuModul.Buchungsperiode;
-using FiBuModul.Konto;
 using FiBuModul.FiBuEinrichtung;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;

@@ -14,9 +14,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Mandanten;
-using Ring_Menu;
 using FiBuModul;
-using Formular;
 using WindowsControlLibrary.SpecialControls;
 
 #endregion

@@ -15,7 +15,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using Fenvito.Mailing;
-using FiBuModul.BWA;
 using WindowsControlLibrary.Properties;
 
 

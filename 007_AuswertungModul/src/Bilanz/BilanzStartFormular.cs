@@ -13,7 +13,6 @@ using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Sachkonto;
 using FiBuModul.Buchungsperiode;
 using FiBuModul.AuswertungsAufbau.Bilanz;
-using FiBuModul.AuswertungsAufbau.GuV;
 using AuswertungModul.GuV;
 using System.Collections.Generic;
 using WindowsControlLibrary.Misc;
@@ -23,7 +22,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
-using FiBuModul.AuswertungsAufbau.Kapitalfluss;
 using WindowsControlLibrary;
 
 namespace AuswertungModul.Bilanz

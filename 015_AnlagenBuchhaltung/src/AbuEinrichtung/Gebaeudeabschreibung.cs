@@ -7,7 +7,6 @@ using WindowsControlLibrary;
 	using System.Windows.Forms;
 	using DatabaseLibrary;
 	using WindowsControlLibrary.Benutzerverwaltung;
-	using Properties;
 	using WindowsControlLibrary.Base;
 	using WindowsControlLibrary.Misc;
 	using WindowsControlLibrary.BaseControls;

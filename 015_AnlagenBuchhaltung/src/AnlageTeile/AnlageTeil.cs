@@ -3,13 +3,11 @@ using System;
 using AnlagenBuchhaltung.AnlagenGüter;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using WaWi.Fibu.Leistungen;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using WaWi.Geschäftspartner;
-using WaWi.Fibu.Buchungen;
 using AnlagenBuchhaltung.AnlageTeile;
 
 namespace AnlagenBuchhaltung.AnlageTeile

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul.Base;
 using WaWi.Geschäftspartner;
-using WaWi.Warenwirtschaft;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -14,7 +14,6 @@ using WindowsControlLibrary.Misc;
 using FiBuModul.Sachkonto;
 
 using PersonalModul.Arbeitsplatz;
-using PersonalModul.Basisdaten;
 using PersonalModul.Unternehmensstruktur;
 using WaWi.Geschäftspartner;
 using AnlagenBuchhaltung.AbZuschreibungen;

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 
-using Util;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -11,16 +10,11 @@ using WindowsControlLibrary.Misc;
 using DatabaseLibrary.Base;
 
 using FiBuModul;
-using FormularModul.BusinessLogic;
 
-using PersonalModul.Personal;
 
 using WaWi.Geschäftspartner;
-using WaWi.Lager;
-using WaWi.Werkzeuge;
 
 using AnlagenBuchhaltung;
-using AnlagenBuchhaltung.FirmenAnlagenbuch;
 using AnlagenBuchhaltung.AnlageTeile;
 using AnlagenBuchhaltung.AbuEinrichtung;
 using AnlagenBuchhaltung.Abschreibungsplan;

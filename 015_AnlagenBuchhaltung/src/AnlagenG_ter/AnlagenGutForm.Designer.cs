@@ -10,9 +10,6 @@ using WindowsControlLibrary.SpecialControls;
 using DatabaseLibrary;
 using AnlagenBuchhaltung.AbZuschreibungen;
 using AnlagenBuchhaltung.AnlageTeile;
-using AnlagenBuchhaltung.Anlagen;
-using AnlagenBuchhaltung.AnlagenGüter.UserControls;
-using AnlagenBuchhaltung.AnlagenLeasing;
 using AnlagenBuchhaltung.Berichte;
 
 namespace AnlagenBuchhaltung.AnlagenGüter

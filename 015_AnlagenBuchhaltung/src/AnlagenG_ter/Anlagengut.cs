@@ -9,7 +9,6 @@ using AnlagenBuchhaltung.Kategorien;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WaWi.Geschäftspartner;
-using WaWi.Verw_Wirtschaftsgüter;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;

@@ -10,7 +10,6 @@ using FiBuModul;
 using FormularModul;
 using BelegeModul;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WaWiModul;
 
 namespace BuchungModul
 {

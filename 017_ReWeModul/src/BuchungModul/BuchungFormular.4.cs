@@ -11,8 +11,6 @@ using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
-using WaWi.Modules.Belege;
-using WaWi.Modules.Stammdaten;
 using FiBuModul;
 using BelegeModul;
 

@@ -6,10 +6,7 @@ using DatabaseLibrary;
 using WaWi;
 using Stammdaten;
 using BelegeModul;
-using PostenModul;
-using StammdatenModul;
 using FiBuModul;
-using OPBuchungenModul;
 using WindowsControlLibrary;
 
 namespace BuchungModul

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul;
 using WaWi;
-using WaWi.Verkauf;
 using WindowsControlLibrary;
 using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;

@@ -4,7 +4,6 @@ using System.Data;
 using WindowsControlLibrary.Globalization;
 using Stammdaten;
 using GeschäftspartnerModul;
-using BankenModul;
 using WindowsControlLibrary.BankenControls.KontenControls;
 using WährungsModul;
 using FiBuModul;

@@ -12,7 +12,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using FiBuModul.Base;
-using StammdatenModul;
 using BuchungModul;
 using FiBuModul;
 namespace BuchungModul

@@ -6,7 +6,6 @@ using WindowsControlLibrary;
 using FiBuModul;
 using Stammdaten;
 using WindowsControlLibrary.Globalization;
-using WaWiModul;
 using System.ComponentModel.Design.Serialization;
 using DatabaseLibrary;
 

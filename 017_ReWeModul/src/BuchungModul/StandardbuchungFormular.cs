@@ -10,8 +10,6 @@ using System.Data.SqlClient;
 using CallaTia;
 using WindowsControlLibrary;
 using FiBuModul.Base;
-using ReflectionClass;
-using StartUp;
 using FormularModul;
 using BelegeModul;
 using WindowsControlLibrary.Benutzerverwaltung;

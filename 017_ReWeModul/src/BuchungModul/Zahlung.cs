@@ -13,11 +13,9 @@ using WindowsControlLibrary;
 using FiBuModul.Base;
 using WindowsControlLibrary.LaufendeNummern;
 using FiBuModul;
-using AdressenModul;
 using WährungsModul;
 using WaWi;
 using BelegeModul;
-using WaWi.Beleg;
 
 namespace BuchungModul
 {

@@ -12,7 +12,6 @@ using System.Windows.Forms;
 
 using DatabaseLibrary;
 
-using KommonLibrary;
 
 using System.Collections.Generic;
 using System.Linq;

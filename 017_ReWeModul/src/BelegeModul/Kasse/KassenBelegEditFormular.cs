@@ -7,7 +7,6 @@ using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using ReWeModul;
 using WindowsControlLibrary;
-using StammdatenModul;
 using WindowsControlLibrary.Globalization;
 using BuchungModul;
 using WindowsControlLibrary.Benutzerverwaltung;

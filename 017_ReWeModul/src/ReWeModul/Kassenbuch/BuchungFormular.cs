@@ -17,11 +17,7 @@ using WaWi.Belege.Base;
 
 using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
-using FiBuModul.Buchungen.Base;
-using FiBuModul.JahresWechsel;
-using FiBuModul.Berichte;
 using FiBuModul.Steuerschlüssel;
-using FiBuModul.Berichte.Auswertungen;
 using FiBuModul;
 
 using ReWeModul.Buchung.GUI;

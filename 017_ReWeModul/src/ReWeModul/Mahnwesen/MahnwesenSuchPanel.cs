@@ -8,8 +8,6 @@ using DatabaseLibrary;
 using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
 using ReWeModul.Buchung.Data;
-using ReWeModul.Mahnwesen.DruckTool.DataBase;
-using ReWeModul.Mahnwesen.DruckTool.Drucken;
 using WaWi.Geschäftspartner;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;

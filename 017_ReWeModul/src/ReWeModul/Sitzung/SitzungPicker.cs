@@ -8,18 +8,7 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
-using Stammdaten.Adresse;
-using FiBuModul.Universal;
-using ReWeModul.Abschluesse.Geschaeft;
-using ReWeModul.Dienstleistungen;
-using ReWeModul.Folgebeleg;
-using ReWeModul.Reporting;
 using FormularModul;
-using ReWeModul.Reporting.Elemente;
-using ReWeModul.Fakturierung;
-using ReWeModul.Produkte;
-using ReWeModul.Validierung;
-using WaWiModul.tblArtikel;
 //######################## SitzungPicker.cs ############################
 
 namespace ReWeModul.Sitzung

@@ -1,20 +1,12 @@
 using WindowsControlLibrary;
 using System;
-using Stammdaten.Kunden;
 using FormularModul;
-using FormularModul.Formulardruck;
-using FormularModul.Verwaltung;
-using FormularModul.Formulargenerator;
-using ReWeModul.Rechnung;
-using ReWeModul.Buchung.Dialog;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.LaufendeNummern;
 using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
-using FiBuModul.Oberflächen;
-using FiBuModul.Kontenarten;
 using FiBuModul.Buchungsperiode;
 using FiBuModul.Kostenstelle;
 using FiBuModul.Steuerschlüssel;
@@ -24,9 +16,7 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Interfaces;
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
-using FiBuModul.Aufträge;
 using WaWi.Geschäftspartner;
-using WaWi.Auftrag;
 using FiBuModul;
 
 namespace ReWeModul.Buchung.Data

@@ -12,7 +12,6 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using FiBuModul;
 using FiBuModul.Base;
-using FiBuModul.Buchhaltung;
 using DatensatzToolkit = DatabaseLibrary.Base.DatensatzToolkit;
 
 namespace ReWeModul.Buchung.Data

@@ -4,8 +4,6 @@ using System.Data;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WaWi;
-using WaWi.Artikelstamm;
-using WaWi.Finanzbuchhaltung;
 using WaWi.Geschäftspartner;
 using DatabaseLibrary;
 

@@ -22,9 +22,6 @@ using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
 using Stammdaten;
-using ReWeModul.Textbausteine;
-using ReWeModul.Reisekosten;
-using FiBuModul.Lastschrift;
 using FiBuModul.FiBuEinrichtung;
 
 using WaWi;

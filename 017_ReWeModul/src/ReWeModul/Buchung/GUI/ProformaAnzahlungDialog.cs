@@ -11,15 +11,11 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Stammdaten;
-using Stammdaten.Partner;
-using Stammdaten.Partner.Geschäftspartner;
 using FiBuModul;
 using FiBuModul.Base;
 using FiBuModul.Steuerschlüssel;
-using FiBuModul.Vorgang.GUI;
 using WaWi.Belege;
 using WaWi.Belege.BaseGUI;
-using WaWi.Belege.Anzahlung;
 
 
 namespace ReWeModul.Buchung.GUI

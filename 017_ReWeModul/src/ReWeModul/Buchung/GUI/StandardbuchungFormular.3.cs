@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using FiBuModul.Base;
 using ReWeModul.Buchung.Data;
-using ReWeModul.Buchung.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.BaseControls;

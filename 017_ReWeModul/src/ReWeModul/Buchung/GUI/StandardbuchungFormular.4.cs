@@ -5,18 +5,14 @@ using System.Linq;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul.Base;
-using FiBuModul.Basisdaten.Data;
-using ReWeModul.Artikelverwaltung.Data;
 using ReWeModul.Buchung.Data;
 using Stammdaten;
-using WaWi.Data;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WährungsModul;
-using ReWeModul.Buchung.Data.Buchungsausnahmen;
 using ReWeModul.Sitzung;
 
 namespace ReWeModul.Buchung.GUI

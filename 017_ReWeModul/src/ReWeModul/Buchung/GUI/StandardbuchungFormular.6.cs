@@ -13,7 +13,6 @@ using WindowsControlLibrary.Belege;
 
 using FiBuModul.Base;
 using FiBuModul.Steuerschlüssel;
-using FiBuModul.Blatt;
 using FiBuModul.Steuerschlüssel.Quellensteuerschlüssel;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Sachkonto;
