@@ -155,6 +155,10 @@ namespace DatabaseLibrary
 					v = Convert.ToInt32(v);
 				else if (v is IDatabaseRow row)
 					v = row.ID;
+				else if (v is WindowsControlLibrary.Base.EnumWrapper wert)
+					v = wert.ID;
+				else if (v is WindowsControlLibrary.LaufendeNummern.LaufendeNummer nr)
+					v = nr.Nummer;
 				if (nullable && !(v is DBNull) && !(v is string) && IsZero(v))
 					return DBNull.Value;
 				if (v is DBNull || !hasType)

@@ -69,12 +69,15 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Wie oben; "versionHash" ist der Wert, mit dem der Datensatz geladen wurde.
+		/// Wie oben; "versionHash" ist der Wert, mit dem der Datensatz geladen wurde. Hält dieser Benutzer
+		/// darin schon die Sperre (der Datensatz wurde nach QueryEditmode neu geladen), ist der Locker im
+		/// Bearbeitungsmodus.
 		/// </summary>
 		public DataRowLocker(User user, string tabelle, string idSpalte, int id, ulong versionHash)
 			: this(user, tabelle, idSpalte, id)
 		{
 			SetVersionHash(versionHash);
+			realEditiermodus = user != null && HatDatensatz && (int)(versionHash >> UserShift) == user.ID;
 		}
 
 		#region Eigenschaften

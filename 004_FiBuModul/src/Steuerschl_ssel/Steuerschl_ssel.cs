@@ -113,7 +113,7 @@ namespace FiBuModul.Steuerschlüssel
 				minBetragsFaktor = reader.GetDecimal("fpMinBetragsFaktor");
 				maxBetrag = reader.GetDecimal("fpMaxBetrag");
 				schlüsselart = SchlüsselArt.GetByID(reader.GetInt32("eSchluesselart"));
-				berechnungsbasis = Berechnungsbasis.GetByID(reader.GetInt32("eBerechnungsbasis"));
+				berechnungsbasis = Berechnungsbasis.GetByID(reader.GetNullsafeInt("eBerechnungsbasis"));
 
 				erlöskontoID = reader.GetNullsafeInt("Erloeskonto");
 				mwStKontoID = reader.GetNullsafeInt("MwStKonto");

@@ -119,7 +119,7 @@ namespace FiBuModul.Zahlungsbedingungen
 		private void DatenÜbernehmenInBedingung()
 		{
 			aktBedingung.Matchcode = tbMatchcode.Text;
-			aktBedingung.Bezeichnung = tbBezeichnung.Text;
+			aktBedingung.Bezeichnung_Text = tbBezeichnung.Text;
 			aktBedingung.Beschreibung = tbBeschreibung.Text;
 			aktBedingung.NettoTage = tbNettoTage.Value;
 			aktBedingung.SkontoTage = tbSkontoTage.Value;

@@ -1,0 +1,242 @@
+using System;
+using System.Reflection;
+using DatabaseLibrary;
+using DatabaseLibrary.Base;
+using FiBuModul.Base;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Kostenstelle;
+using FiBuModul.Sachkonto;
+using FiBuModul.Steuerschlüssel;
+using FiBuModul.Steuerschlüssel.Quellensteuerschlüssel;
+using FiBuModul.Zahlungsbedingungen;
+using WindowsControlLibrary.Base;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own (Datenbank, from schema.sql) with one user and the FiBu parameter row of
+	/// a client with chart SKR 03 and business year 2026; the user is logged in (User.Current) and the
+	/// cached parameters and periods of an earlier database are dropped.
+	/// </summary>
+	public sealed class FiBuMandant : IDisposable
+	{
+		public readonly Datenbank Db = new Datenbank("zephir_fibutest");
+		public readonly User User;
+
+		public FiBuMandant()
+		{
+			// The program names some tables in mixed case (it was written for a server that ignores the case of
+			// table names); on this server such a name reaches the lowercase table through a view.
+			foreach (string name in new[] { "MahnwesenEinrichtung", "Zahlungsbedingungen" })
+				Db.Conn.nonquery("CREATE VIEW " + name + " AS SELECT * FROM " + name.ToLowerInvariant());
+			Db.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", new byte[0x100]));
+			int jahrID = Db.Conn.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)),
+				new Parameter("dateEnde", new DateTime(2026, 12, 31)));
+			Db.Conn.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", SachKontoRahmen.SKR03.ID),
+				new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2));
+			Db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "FiBu-Test"));
+			Db.Conn.InsertValues("steuerschluessel", new Parameter("Nummer", 0), new Parameter("aBezeichnung", "Nullschlüssel"),
+				new Parameter("eSchluesselart", SchlüsselArt.NullSchlüssel.ID), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(Steuerschlüssel), typeof(MahnwesenEinrichtung) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			User = new User(Db.Name, "127.0.0.1", 3306, "", "zephir_test", "zephir_test");
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			Db.Dispose();
+		}
+	}
+
+	public class FiBuTests
+	{
+		// Jobs: Rechnungswesen > Einrichtung > …
+
+		[Fact]
+		public void LedgerAccountSavedIsFoundByNumber()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				SachKonto konto = new SachKonto();
+				konto.KontoNr = 1200;
+				konto.Bezeichnung = "Bank";
+				konto.Funktion = KontoFunktion.Geldkonto;
+				konto.OPKonto = true;
+				konto.Save_and_LeaveEditmode();
+
+				SachKonto gefunden = SachKonto.SachKontoLaden(1200);
+
+				Assert.Equal(konto.ID, gefunden.ID);
+				Assert.Equal("Bank", gefunden.Bezeichnung);
+				Assert.Equal(KontoFunktion.Geldkonto, gefunden.Funktion);
+				Assert.True(gefunden.OPKonto);
+				Assert.Equal(SachKontoRahmen.SKR03.ID, gefunden.SKRNummer);
+				Assert.Throws<ApplicationException>(() => SachKonto.SachKontoLaden(1300));
+			}
+		}
+
+		[Fact]
+		public void TaxKeyRateAppliedToAmount()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Steuerschlüssel schlüssel = new Steuerschlüssel(m.User);
+				schlüssel.StSchlNr = 7;
+				schlüssel.Schlüsselart = SchlüsselArt.Mehrwertsteuer;
+				schlüssel.Bezeichnung = "MwSt 19 %";
+				schlüssel.Steuersatz = 19;
+				schlüssel.MaxBetrag = 1000000;
+				schlüssel.Save();
+
+				Steuerschlüssel geladen = Steuerschlüssel.SteuerschlüsselLaden(m.User, 7);
+
+				Assert.Equal("MwSt 19 %", geladen.Bezeichnung);
+				Assert.Equal(38.00m, QuellenSteuerschlüsselRestriktion.Steuerbetragausgeben(200m, geladen));
+				Assert.Equal(2.47m, QuellenSteuerschlüsselRestriktion.Steuerbetragausgeben(12.99m, geladen));
+			}
+		}
+
+		[Fact]
+		public void PaymentTermSavedIsFoundByNumber()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Zahlungsbedingung neu = new Zahlungsbedingung(m.User);
+				neu.Bezeichnung_Text = "14 Tage 2 %, 30 Tage netto";
+				neu.NettoTage = 30;
+				neu.SkontoTage = 14;
+				neu.SkontoSatz = 2;
+				neu.Save();
+
+				Zahlungsbedingung gefunden = new Zahlungsbedingung(m.User, neu.Matchcode);
+
+				Assert.Equal(neu.ID, gefunden.ID);
+				Assert.Equal(30, gefunden.NettoTage);
+				Assert.Equal(14, gefunden.SkontoTage);
+				Assert.Equal(2m, gefunden.SkontoSatz);
+			}
+		}
+
+		[Fact]
+		public void CostCentreSavedIsFoundByNumberAndKind()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Kostenstelle kst = new Kostenstelle(m.User, KstKtrTyp.Kostenstelle);
+				kst.Nummer = 100;
+				kst.Bezeichnung = "Verwaltung";
+				kst.Save();
+
+				Kostenstelle gefunden = Kostenstelle.KostenstelleLaden(m.User, 100, KstKtrTyp.Kostenstelle);
+
+				Assert.Equal(kst.ID, gefunden.ID);
+				Assert.Equal("Verwaltung", gefunden.Bezeichnung);
+				Assert.True(gefunden.Aktiv);
+				Assert.ThrowsAny<Exception>(() => Kostenstelle.KostenstelleLaden(m.User, 100, KstKtrTyp.Kostenträger));
+			}
+		}
+
+		// Rules: tax and discount arithmetic
+
+		[Fact]
+		public void WithholdingTaxNeedsMinimumBaseAndIsCappedAtMaximum()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Steuerschlüssel schlüssel = new Steuerschlüssel { Steuersatz = 10, MinBetrag = 100, MinBetragsFaktor = 1, MaxBetrag = 50 };
+
+				Assert.Equal(0m, QuellenSteuerschlüsselRestriktion.Steuerbetragausgeben(99.99m, schlüssel));
+				Assert.Equal(10m, QuellenSteuerschlüsselRestriktion.Steuerbetragausgeben(100m, schlüssel));
+				Assert.Equal(50m, QuellenSteuerschlüsselRestriktion.Steuerbetragausgeben(800m, schlüssel));
+				Assert.Equal(0m, QuellenSteuerschlüsselRestriktion.Steuerbetragausgeben(800m, null));
+			}
+		}
+
+		[Fact]
+		public void WithholdingBaseTakesDiscountThenSurchargeAndTheKeysBasis()
+		{
+			Steuerschlüssel netto = new Steuerschlüssel { Berechnungsbasis = Berechnungsbasis.Nettobetrag };
+			Steuerschlüssel brutto = new Steuerschlüssel { Berechnungsbasis = Berechnungsbasis.Bruttobetrag };
+			Steuerschlüssel steuer = new Steuerschlüssel { Berechnungsbasis = Berechnungsbasis.Steuerbetrag };
+
+			Assert.Equal(94.5m, QuellenSteuerschlüsselRestriktion.BasisbetragAusgeben(netto, 100m, BruttoNetto.Netto, 10, 5, 19, 2));
+			Assert.Equal(112.46m, QuellenSteuerschlüsselRestriktion.BasisbetragAusgeben(brutto, 100m, BruttoNetto.Netto, 10, 5, 19, 2));
+			Assert.Equal(19m, QuellenSteuerschlüsselRestriktion.BasisbetragAusgeben(steuer, 119m, BruttoNetto.Brutto, 0, 0, 19, 2));
+			Assert.Equal(0m, QuellenSteuerschlüsselRestriktion.BasisbetragAusgeben(null, 119m, BruttoNetto.Brutto, 0, 0, 19, 2));
+		}
+
+		[Fact]
+		public void DueDateByDaysOrFixedDayOfMonth()
+		{
+			ZephirDate märz20 = new ZephirDate(new DateTime(2026, 3, 20));
+
+			Assert.Equal(new DateTime(2026, 4, 19), Zahlungsbedingung.Fälligkeitsdatumausrechnen(märz20, 30, false, false).Date);
+			Assert.Equal(new DateTime(2026, 4, 15), Zahlungsbedingung.Fälligkeitsdatumausrechnen(märz20, 15, true, false).Date);
+			Assert.Equal(new DateTime(2026, 3, 25), Zahlungsbedingung.Fälligkeitsdatumausrechnen(märz20, 25, true, false).Date);
+			Assert.Equal(new DateTime(2026, 4, 25), Zahlungsbedingung.Fälligkeitsdatumausrechnen(märz20, 25, true, true).Date);
+			Assert.Equal(new DateTime(2026, 2, 28), Zahlungsbedingung.Fälligkeitsdatumausrechnen(new ZephirDate(new DateTime(2026, 2, 10)), 30, true, false).Date);
+			Assert.Equal(märz20.Date, Zahlungsbedingung.Fälligkeitsdatumausrechnen(märz20, 0, true, true).Date);
+		}
+
+		// Rules: error paths of the tax keys
+
+		[Fact]
+		public void TaxKeyWhoseNumberDoesNotFitItsKindIsNotSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Steuerschlüssel schlüssel = new Steuerschlüssel(m.User);
+				schlüssel.StSchlNr = 520;
+				schlüssel.Schlüsselart = SchlüsselArt.Mehrwertsteuer;
+				schlüssel.Steuersatz = 7;
+
+				Assert.Throws<ZephirIllegalOperationException>(() => schlüssel.Save());
+			}
+		}
+
+		// Rules: period checks
+
+		[Fact]
+		public void BookingKindFollowsPeriodStatusLockAndYearEnd()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int Periode(int monat, BPStatus status, bool gesperrt, Jahresabschluss abschluss) =>
+					m.Db.Conn.InsertValues_ID("buchungsperiode", new Parameter("Monat", monat), new Parameter("Jahr", 2026),
+						new Parameter("Nummer", monat), new Parameter("eStatus", status.ID), new Parameter("bGesperrt", gesperrt),
+						new Parameter("eJahresabschluss", abschluss.ID));
+
+				Assert.Equal(BuchungsArt.alleBuchungen, new BuchungPeriode(m.User, Periode(3, BPStatus.Aktuell, false, Jahresabschluss.Kein)).BuchungsArt);
+				Assert.Equal(BuchungsArt.JahresabschlussErforderlich, new BuchungPeriode(m.User, Periode(4, BPStatus.Folgeperiode, true, Jahresabschluss.Kein)).BuchungsArt);
+				Assert.Equal(BuchungsArt.nurUmbuchung, new BuchungPeriode(m.User, Periode(1, BPStatus.Vorperiode, true, Jahresabschluss.Vorläufig)).BuchungsArt);
+				Assert.Equal(BuchungsArt.keineBuchung, new BuchungPeriode(m.User, Periode(2, BPStatus.Vorperiode, false, Jahresabschluss.Endgültig)).BuchungsArt);
+			}
+		}
+
+		[Fact]
+		public void FollowUpPeriodOfDecemberIsJanuaryLockedPastTheYearEnd()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("buchungsperiode", new Parameter("Monat", 12), new Parameter("Jahr", 2026), new Parameter("Nummer", 12),
+					new Parameter("eStatus", BPStatus.Aktuell.ID), new Parameter("bGesperrt", false));
+
+				BuchungPeriode.GetAktBuchungsPeriode().SetFolgePeriode();
+				BuchungPeriode folge = new BuchungPeriode(m.User, BPStatus.Folgeperiode);
+
+				Assert.Equal(1, folge.Monat);
+				Assert.Equal(2027, folge.Jahr);
+				Assert.Equal(1, folge.Quartal);
+				Assert.True(folge.Gesperrt);
+				Assert.Equal(BuchungsArt.JahresabschlussErforderlich, folge.BuchungsArt);
+			}
+		}
+	}
+}
