@@ -29,10 +29,6 @@ namespace Tests
 
 		public FiBuMandant()
 		{
-			// The program names some tables in mixed case (it was written for a server that ignores the case of
-			// table names); on this server such a name reaches the lowercase table through a view.
-			foreach (string name in new[] { "MahnwesenEinrichtung", "Zahlungsbedingungen" })
-				Db.Conn.nonquery("CREATE VIEW " + name + " AS SELECT * FROM " + name.ToLowerInvariant());
 			Db.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", new byte[0x100]));
 			int jahrID = Db.Conn.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)),
 				new Parameter("dateEnde", new DateTime(2026, 12, 31)));
@@ -142,6 +138,63 @@ namespace Tests
 				Assert.ThrowsAny<Exception>(() => Kostenstelle.KostenstelleLaden(m.User, 100, KstKtrTyp.Kostenträger));
 			}
 		}
+
+		[Fact]
+		public void LedgerAccountEnteredInAccountScreenIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (SachKontoFormular form = new SachKontoFormular(m.User))
+			{
+				Maske(form, "Neu");
+				((WindowsControlLibrary.SpecialControls.IntegerTextBox)Feld(form, "tbNummer")).Value = 8400;
+				Feld(form, "tbBezeichnung").Text = "Erlöse 19 %";
+				Assert.True((bool)Maske(form, "Speichern"));
+
+				Assert.Equal("Erlöse 19 %", SachKonto.SachKontoLaden(8400).Bezeichnung);
+				Assert.Equal(8400, form.AusgewähltesSachKonto.KontoNr);
+			}
+		}
+
+		[Fact]
+		public void BankEnteredInBankScreenIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (BankenModul.BankenFormular form = new BankenModul.BankenFormular())
+			{
+				Maske(form, "Neu");
+				Feld(form, "tbBLZ").Text = "37040044";
+				Feld(form, "tbName").Text = "Commerzbank Köln";
+				Feld(form, "tbSWIFT").Text = "COBADEFFXXX";
+				Assert.True((bool)Maske(form, "Speichern"));
+
+				Assert.Equal("Commerzbank Köln", m.Db.Conn.getScalar("SELECT aBankname FROM bank WHERE aBLZ='37040044'"));
+				Assert.Equal(form.Bank.ID, new WindowsControlLibrary.BankenControls.Bank(form.Bank.ID).ID);
+			}
+		}
+
+		[Fact]
+		public void TaxOfficeEnteredInTaxOfficeScreenIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (FiBuModul.FinanzamtFormular form = new FiBuModul.FinanzamtFormular())
+			{
+				Maske(form, "Neu");
+				Feld(form, "tbBUFA_Nr").Text = "5214";
+				Feld(form, "tbFinanzamtsname").Text = "Köln-Altstadt";
+				Feld(form, "tbOrt").Text = "Köln";
+				Assert.True((bool)Maske(form, "Speichern"));
+
+				Assert.Equal("Köln-Altstadt", m.Db.Conn.getScalar("SELECT Finanzamtsname FROM finanzaemter WHERE FinanzamtID=@id",
+					new Parameter("@id", form.FinanzamtID)));
+			}
+		}
+
+		/// <summary>Runs a protected action of a mask (Neu, Speichern …), as its toolbar button does.</summary>
+		private static object Maske(System.Windows.Forms.Form form, string aktion) =>
+			form.GetType().GetMethod(aktion, BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(form, null);
+
+		private static System.Windows.Forms.Control Feld(System.Windows.Forms.Form form, string name) =>
+			form.Controls.Find(name, true)[0];
 
 		// Rules: tax and discount arithmetic
 

@@ -184,6 +184,9 @@ namespace BankenModul
 			this.tbBLZ = new ZephirTextBox();
 			this.tbName = new ZephirTextBox();
 			this.tbSWIFT = new ZephirTextBox();
+			this.tbBLZ.Name = "tbBLZ";
+			this.tbName.Name = "tbName";
+			this.tbSWIFT.Name = "tbSWIFT";
 			this.SuspendLayout();
 
 			this.lvBanken.View = View.Details;
