@@ -1,14 +1,15 @@
 -- The first client ("Mandant") and its first user, in the client database that schema.sql has just made
 -- (run it in that database; mandanten.sql has made the list of clients):
 --   mysql -uroot zephir_firma < lib/Mainproject/erster_mandant.sql
--- It enters the database in the list of clients, makes the database account of the first user "admin"
+-- It enters the database in the list of clients (with the program's version, 2.2.14), makes the database account of the first user "admin"
 -- (password "admin") with all rights on this database, and writes the rows the program reads before its
 -- first screen: the client (mandant, its address, country and currency), the languages, the default profile,
 -- the general setup (zephireinrichtung) and the user with all rights in every role (user.blobRollenRechte:
 -- one byte per role code 00..FF, each RoleAccess.FullAccess = 0x3F; Rechte_UsrGrpMnd: users, groups, client).
 -- No licences, keys or modules: those stay as the licence checks find them.
-INSERT INTO mandanten.mandanten (aName, aBeschreibung, aDbName) VALUES (DATABASE(), 'Erster Mandant', DATABASE())
-	ON DUPLICATE KEY UPDATE aDbName = VALUES(aDbName);
+INSERT INTO mandanten.mandanten (aName, aBeschreibung, aDbName, aZephirVersion, aClientVersion)
+	VALUES (DATABASE(), 'Erster Mandant', DATABASE(), '2.2.14', '2.2.14')
+	ON DUPLICATE KEY UPDATE aDbName = VALUES(aDbName), aZephirVersion = VALUES(aZephirVersion), aClientVersion = VALUES(aClientVersion);
 CREATE USER IF NOT EXISTS 'admin'@'localhost' IDENTIFIED BY 'admin';
 CREATE USER IF NOT EXISTS 'admin'@'127.0.0.1' IDENTIFIED BY 'admin';
 SET @recht = CONCAT('GRANT ALL PRIVILEGES ON `', DATABASE(), '`.* TO ''admin''@''localhost'' WITH GRANT OPTION');
