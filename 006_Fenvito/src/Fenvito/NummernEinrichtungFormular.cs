@@ -652,7 +652,7 @@ namespace Fenvito {
         /// <summary>
         /// Konstruktor der Klasse.
         /// </summary>
-		public NummernEinrichtungFormular(User user) : base(LizenzTyp.WaWiFibu, "40")
+		public NummernEinrichtungFormular(User user) : base(new LizenzTyp[] { LizenzTyp.WaWi, LizenzTyp.RW }, "40")
 		{
 			this.InitializeComponent();
             this.InitFenvitoBaseClass(null, this.tcFormular, false);

@@ -10,10 +10,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary.Benutzerverwaltung;
-using DatenbankZugriff;
 
 using CallaTia;
-using Global;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Änderungsverfolgung;
 using WindowsControlLibrary.Globalization;

@@ -2,7 +2,6 @@ using DatabaseLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Windows.Forms;
-using Zephyr.Datenbank;
 using System.Collections;
 using WindowsControlLibrary;
 

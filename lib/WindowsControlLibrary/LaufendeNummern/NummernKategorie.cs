@@ -14,6 +14,6 @@ namespace WindowsControlLibrary.LaufendeNummern
 		WaWiBuchungen = 5,
 		WaWiFakturaAktiv = 6,
 		PPSArtikel = 7,
-		LogistikLadungstr = 8
+		LogistikLadungsträger = 8
 	}
 }

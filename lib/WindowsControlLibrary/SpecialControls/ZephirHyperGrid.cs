@@ -18,7 +18,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// (SetColumnControl), das über der Zelle der ausgewählten Zeile erscheint; Änderungen im Feld
 	/// gehen sofort in die Zelle und werden mit UpdateItem gemeldet.
 	/// </summary>
-	public class ZephirHyperGrid : EditableListView
+	public partial class ZephirHyperGrid : EditableListView
 	{
 		/// <summary>
 		/// Die Auswahl der Zeile über ihre Nummer.
