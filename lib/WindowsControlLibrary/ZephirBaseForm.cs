@@ -544,6 +544,8 @@ namespace WindowsControlLibrary
 			if (!this.editiermodus || this.isLoading)
 				return;
 			this.geändert = true;
+			if (this.Datensatz != null)
+				this.Datensatz.SetModified();
 			this.UpdateButtons();
 		}
 

@@ -1,0 +1,213 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using CallaTia;
+using DatabaseLibrary;
+using DatabaseLibrary.Base;
+using Fenvito.Dal.Schema;
+using WindowsControlLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.LaufendeNummern;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using Xunit;
+
+// the screens work on the logged-in user (User.Current, one for the whole program): test classes run one after another
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>
+	/// The administration and master-data screens (Datei > Benutzer, Gruppen, Administration, Stammdaten; the
+	/// licence screens), each on a client database of its own made from schema.sql, logged in as the test account.
+	/// </summary>
+	public class AdminTests : IDisposable
+	{
+		private readonly Datenbank db = new Datenbank("zephir_admin");
+		private readonly User user;
+
+		public AdminTests()
+		{
+			db.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer));
+			user = new User(db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			EinheitenTabelle.Neuladen();
+		}
+
+		public void Dispose()
+		{
+			user.Datenbankverbindung.Close();
+			EinheitenTabelle.Neuladen();
+			db.Dispose();
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		private static void Aufrufen(object form, string name)
+		{
+			form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
+		}
+
+		// --- Datei > Benutzer / Gruppen ---------------------------------------------------------------
+
+		[Fact]
+		public void UserCreatedInUserAdministrationLogsIn()
+		{
+			string name = "zt_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			try
+			{
+				using (BenutzerverwaltungsFormular form = new BenutzerverwaltungsFormular(user))
+				{
+					Feld<TextBox>(form, "tbBenutzername").Text = name;
+					Feld<TextBox>(form, "tbKennwort").Text = "Kennwort1";
+					Feld<TextBox>(form, "tbName").Text = "Berg";
+					form.Speichern();
+					}
+
+				User neu = new User(db.Name, Datenbank.Server, Datenbank.Port, "", name, "Kennwort1");
+				Assert.Equal(name, neu.Username);
+				Assert.Equal("Berg", neu.Nachname);
+				neu.Datenbankverbindung.Close();
+			}
+			finally
+			{
+				db.Conn.nonquery("DROP USER IF EXISTS " + "'" + name + "'");
+			}
+		}
+
+		[Fact]
+		public void GroupRightsGivenToAUserGrantExactlyThoseRoles()
+		{
+			using (GruppenverwaltungsFormular form = new GruppenverwaltungsFormular(user))
+			{
+				Feld<TextBox>(form, "tbName").Text = "Einkauf";
+				Feld<RollenRechteListe>(form, "ucRechte").SetRecht("08", RoleAccess.Read, true);
+				Feld<RollenRechteListe>(form, "ucRechte").SetRecht("08", RoleAccess.Write, true);
+				form.Speichern();
+				Assert.Equal("Einkauf", Feld<ListView>(form, "lvGruppen").Items[0].Text);
+			}
+			string name = "zt_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			try
+			{
+				using (BenutzerverwaltungsFormular form = new BenutzerverwaltungsFormular(user))
+				{
+					Feld<TextBox>(form, "tbBenutzername").Text = name;
+					Feld<TextBox>(form, "tbKennwort").Text = "Kennwort1";
+					Feld<ComboBox>(form, "cobGruppe").SelectedIndex = 0;
+					Aufrufen(form, "GruppenrechteÜbernehmen");
+					form.Speichern();
+				}
+			}
+			finally
+			{
+				db.Conn.nonquery("DROP USER IF EXISTS " + "'" + name + "'");
+			}
+			User mitGruppe = new User(user, Convert.ToInt32(db.Conn.getScalar("SELECT UserID FROM user WHERE aUserName=?", new Parameter("aUserName", name))));
+
+			Assert.True(mitGruppe.RolePermission("08", RoleAccess.ReadWrite));
+			Assert.False(mitGruppe.RolePermission("08", RoleAccess.Delete));
+			Assert.False(mitGruppe.RolePermission("09", RoleAccess.Read));
+		}
+
+		[Theory]
+		[InlineData("", "Kennwort1")]
+		[InlineData("mit Leerzeichen", "Kennwort1")]
+		[InlineData("x'; DROP USER x", "Kennwort1")]
+		[InlineData("ohneKennwort", "")]
+		public void UserWithoutValidNameOrPasswordIsRefused(string name, string kennwort)
+		{
+			Benutzer b = new Benutzer(db.Conn) { Benutzername = name, Kennwort = kennwort };
+
+			Assert.Throws<ZephirIllegalOperationException>(() => b.Save());
+			Assert.Equal(1, Convert.ToInt32(db.Conn.getScalar("SELECT COUNT(*) FROM user")));
+		}
+
+		[Fact]
+		public void UserNameTakenTwiceIsRefused()
+		{
+			Benutzer b = new Benutzer(db.Conn) { Benutzername = Datenbank.Benutzer, Kennwort = "x" };
+
+			Assert.Throws<ZephirIllegalOperationException>(() => b.Save());
+		}
+
+		// --- Datei > Stammdaten > Einheiten -------------------------------------------------------------
+
+		[Fact]
+		public void UnitSavedInUnitsDialogIsReadBack()
+		{
+			using (EinheitenEditDialog form = new EinheitenEditDialog())
+			{
+				form.Neu();
+				Feld<TextBox>(form, "tbBezeichnung").Text = "Palette";
+				Feld<TextBox>(form, "tbZeichen").Text = "Pal";
+				Feld<TextBox>(form, "tbFaktor").Text = (2.5m).ToString();
+				Feld<ComboBox>(form, "cobKategorie").SelectedItem = EinheitKategorie.Menge;
+				form.Speichern();
+			}
+			EinheitenTabelle.Neuladen();
+
+			Einheit e = EinheitenTabelle.GetEinheitByBezeichnung("Palette");
+			Assert.NotNull(e);
+			Assert.True(e.ID > 0);
+			Assert.Equal("Pal", e.Einheitenzeichen);
+			Assert.Equal(2.5m, e.Faktor);
+			Assert.Same(EinheitKategorie.Menge, e.Kategorie);
+		}
+
+		[Theory]
+		[InlineData("", "1")]
+		[InlineData("Kiste", "0")]
+		[InlineData("Kiste", "abc")]
+		public void UnitWithoutNameOrPositiveFactorIsNotSaved(string bezeichnung, string faktor)
+		{
+			using (EinheitenEditDialog form = new EinheitenEditDialog())
+			{
+				Feld<TextBox>(form, "tbBezeichnung").Text = bezeichnung;
+				Feld<TextBox>(form, "tbFaktor").Text = faktor;
+				Assert.Throws<ZephirIllegalOperationException>(() => form.Speichern());
+			}
+			Assert.Equal(0, Convert.ToInt32(db.Conn.getScalar("SELECT COUNT(*) FROM ppseinheit")));
+		}
+
+		// --- Datei > Administration > Nummernkreise -----------------------------------------------------
+
+		[Fact]
+		public void NumberRangeSetInSetupHandsOutTheNextNumber()
+		{
+			db.Conn.InsertValues("laufendenummern", new Parameter("aBez", "Bestellung"), new Parameter("aBeschreibung", "Bestellungen"),
+				new Parameter("aWert", "7"), new Parameter("eKategorie", (int)NummernKategorie.Einkauf));
+			// the setup's data class (the form itself needs the images of its image list, which are missing)
+			Fenvito.StammEinrichtung einrichtung = Fenvito.StammEinrichtung.GetAktuelleEinrichtung();
+			Laufnummer kreis = Array.Find(einrichtung.LaufendeNummern, l => l.Bezeichnung == "Bestellung");
+			Assert.Equal("7", kreis.Nummer);
+			Assert.True(einrichtung.QueryEditmode());
+			kreis.Nummer = "500";
+			einrichtung.SetModified();
+			einrichtung.Save();
+			Assert.False(einrichtung.Modified);
+
+			Assert.Equal("501", Laufnummer.GetLaufendeNummer("Bestellung", Tables.Kontaktadressen, Tables.Kontaktadressen.aName));
+			Assert.Equal("502", Laufnummer.GetLaufendeNummer("Bestellung", Tables.Kontaktadressen, Tables.Kontaktadressen.aName));
+		}
+
+		// --- Lizenzen, Lizenzdatei, Info ----------------------------------------------------------------
+
+		[Fact]
+		public void LicenceScreensReportNoLicenceWithoutKey()
+		{
+			using (LizenzForm form = new LizenzForm(null))
+				Assert.Equal("keine Lizenz", LizenzForm.Angaben(null)[0][1]);
+			using (LizenzManagement form = new LizenzManagement(null))
+				Assert.Empty(form.LizenzenListView.Items);
+			using (LicenseLocker form = new LicenseLocker())
+			{
+				form.Init();
+				Assert.Empty(form.LizenzenListView.Items);
+			}
+			Assert.True(Lizenzen.GetLicenseLock((int)LizenzTyp.WaWi));
+			using (Fenvito.AboutDialog about = new Fenvito.AboutDialog("", Lizenzen.LizenzNr, ""))
+				Assert.Contains("Version", about.Info);
+		}
+	}
+}
