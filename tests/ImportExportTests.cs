@@ -52,48 +52,22 @@ namespace Tests
 			db = fixture.Conn;
 		}
 
-		private DistributionItem Zeile(string isrc, string barcode, string track, int menge)
-		{
-			DistributionItem item = new DistributionItem(db);
-			item.ReportDate = new ZephirDate(2024, 3, 31);
-			item.SalesDate = new ZephirDate(2024, 3, 12);
-			item.Quantity = menge;
-			item.Price = 0.99M;
-			item.Subtotal = menge * 0.99M;
-			item.Isrc = isrc;
-			item.Barcode = barcode;
-			item.AlbumName = "Nachtfahrt";
-			item.ArtistName = "Die Kurven";
-			item.TrackName = track;
-			item.PartnerName = "Shop";
-			item.TransactionType = "Download";
-			item.DeliveryCountry = "DE";
-			return item;
-		}
-
 		private int Anzahl(string tabelle) => Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM " + tabelle));
 
-		// Datei > Import > StreamDB: a distribution list is saved against the central lists; each
-		// title and album is stored once and the titles are assigned to the album of their barcode.
+		// Datei > Import > StreamDB (the import of TitleFormular/DistributionAlbumFormular): a distribution
+		// list file is read and saved; each title and album is stored once and the titles are
+		// assigned to the album of their barcode.
 		[Fact]
 		public void DistributionListImportStoresTitlesAlbumAndAssignments()
 		{
-			DistributionItemList zentral = new DistributionItemList(db);
-			zentral.Load();
-			DistributionTitleList titel = new DistributionTitleList(db);
-			titel.Load();
-			DistributionAlbumList alben = new DistributionAlbumList(db);
-			alben.Load();
-
-			DistributionItemList liste = new DistributionItemList(db);
-			liste.Items.Add(-1, Zeile("DEX120000001", "4012345000011", "Auffahrt", 3));
-			liste.Items.Add(-2, Zeile("DEX120000002", "4012345000011", "Kehre", 1));
-			liste.Items.Add(-3, Zeile("DEX120000001", "4012345000011", "Auffahrt", 2));
-			liste.Save(zentral, titel, alben);
+			string datei = StreamDbFixture.Quelle("tests/Data/Import/distributionsliste.csv");
+			DistributionItemList liste = DistributionListImportFormular.Einlesen(datei, db);
+			DistributionListImportFormular.Importieren(liste, db);
 
 			Assert.Equal(3, Anzahl("distributionlist"));
 			Assert.Equal(2, Anzahl("titles"));
 			Assert.Equal(1, Anzahl("albums"));
+			Assert.Equal(5.94M, Convert.ToDecimal(db.getScalar("SELECT SUM(Subtotal) FROM distributionlist")));
 			DistributionAlbum album = DistributionAlbum.Load("4012345000011");
 			Assert.Equal("Nachtfahrt", album.AlbumName);
 			Assert.Equal(2, album.AlbumTitel.Count);
@@ -101,11 +75,11 @@ namespace Tests
 			Assert.Equal("Kehre", kehre.Title);
 			Assert.Contains(album.AlbumTitel.Values, z => z.TitleID == kehre.ID);
 
-			// The same list imported again: its rows equal stored ones and are skipped.
-			zentral = new DistributionItemList(db);
-			zentral.Load();
-			liste.Save(zentral, titel, alben);
-			Assert.Equal(3, Anzahl("distributionlist"));
+			// Imported again: the titles and the album are found in the central lists, not stored twice.
+			DistributionListImportFormular.Importieren(DistributionListImportFormular.Einlesen(datei, db), db);
+			Assert.Equal(2, Anzahl("titles"));
+			Assert.Equal(1, Anzahl("albums"));
+			Assert.Equal(2, Anzahl("albumtitlezuordnungen"));
 		}
 	}
 }

@@ -48,7 +48,7 @@ namespace EDIFACT.StreamDB
         private ZephirTextBox tbTitel;
         private ZephirLabel laTitel;
         public TitleFormular()
-            : base(LizenzTyp.Testversion, "")
+            : base(default(CallaTia.LizenzTyp), "")
         {
             this.InitializeComponent();
         }
