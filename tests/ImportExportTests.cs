@@ -4,6 +4,9 @@ using DatabaseLibrary;
 using EDIFACT.StreamDB;
 using Xunit;
 
+// The logged-in user (User.Current) is one for the process: tests that log in must not run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
 	/// <summary>
@@ -80,6 +83,49 @@ namespace Tests
 			Assert.Equal(2, Anzahl("titles"));
 			Assert.Equal(1, Anzahl("albums"));
 			Assert.Equal(2, Anzahl("albumtitlezuordnungen"));
+		}
+	}
+}
+
+namespace Tests
+{
+	public class VdaHistorieTests : IClassFixture<MandantFixture>
+	{
+		private readonly MandantFixture mandant;
+
+		public VdaHistorieTests(MandantFixture mandant)
+		{
+			this.mandant = mandant;
+		}
+
+		// Datei > Import > Lieferabrufe VDA4905 Historie: the rows a call-off import stores are listed
+		// for the chosen import period, newest first.
+		[Fact]
+		public void CallOffHistoryScreenListsTheImportedRowsOfThePeriod()
+		{
+			WindowsControlLibrary.Benutzerverwaltung.User user = mandant.Anmelden();
+			DB_Connection db = user.Datenbankverbindung;
+			db.nonquery("CREATE TABLE IF NOT EXISTS vda4905importhistorie (ImportHistorieID INT AUTO_INCREMENT PRIMARY KEY, KundenID INT NOT NULL DEFAULT 0, "
+				+ "VariantenID INT NOT NULL DEFAULT 0, BestellungartikelPositionenID INT NOT NULL DEFAULT 0, aSachnummer VARCHAR(50) NOT NULL DEFAULT '', "
+				+ "fpMengeNeu DECIMAL(18,4) NOT NULL DEFAULT 0, fpMengeNeuWE INT NOT NULL DEFAULT 0, fpMengeAlt DECIMAL(18,4) NOT NULL DEFAULT 0, "
+				+ "fpMengeAltWE INT NOT NULL DEFAULT 0, eTyp INT NOT NULL DEFAULT 0, aBestNr VARCHAR(50) NOT NULL DEFAULT '', dateLiefer DATETIME NULL, "
+				+ "dateImport DATETIME NULL, dateDFUe DATETIME NULL, DFUeNr INT NOT NULL DEFAULT 0, aWerk VARCHAR(50) NOT NULL DEFAULT '', aAblst VARCHAR(50) NOT NULL DEFAULT '')");
+			DateTime heute = DateTime.Today;
+			VDA.VDA4905ImportHistorie.Save(new System.Collections.Generic.List<VDA.VDA4905ImportHistorie> {
+				new VDA.VDA4905ImportHistorie(7, 11, 101, "A-4711", "5500123", null, null, heute.AddDays(40), heute.AddDays(-90), heute.AddDays(-91), 17, false, "W1", "T3"),
+				new VDA.VDA4905ImportHistorie(7, 11, 101, "A-4711", "5500123", null, null, heute.AddDays(14), heute.AddHours(8), heute.AddDays(-1), 18, true, "W1", "T3"),
+				new VDA.VDA4905ImportHistorie(7, 12, 102, "A-4712", "5500123", null, null, heute.AddDays(21), heute.AddHours(7), heute.AddDays(-1), 18, false, "W1", "T3") });
+
+			using (VDA.ImportHistorieFormular f = new VDA.ImportHistorieFormular())
+			{
+				f.Anzeigen();
+				Assert.Equal(2, f.Liste.Items.Count);
+				VDA.VDA4905ImportHistorie neueste = (VDA.VDA4905ImportHistorie)f.Liste.Items[0].Tag;
+				Assert.Equal("A-4711", neueste.Sachnummer);
+				Assert.True(neueste.Geändert);
+				Assert.Equal(18, neueste.DFÜNummer);
+				Assert.Equal(heute.AddDays(14), neueste.Lieferdatum);
+			}
 		}
 	}
 }

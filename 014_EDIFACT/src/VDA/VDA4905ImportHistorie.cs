@@ -4,7 +4,7 @@ namespace VDA
 	/// <summary>
 	/// History of imported and skipped VDA4905Ordnungssatz (Cache)
 	/// </summary>
-	public class VDA4905ImportHistorie
+	public partial class VDA4905ImportHistorie
 	{
 		/// <summary>
 		/// Static, so every instance and every import shares one list for the lifetime of the
