@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DatabaseLibrary;
 using EDIFACT.StreamDB;
 using Xunit;
@@ -126,6 +127,63 @@ namespace Tests
 				Assert.Equal(18, neueste.DFÜNummer);
 				Assert.Equal(heute.AddDays(14), neueste.Lieferdatum);
 			}
+		}
+	}
+}
+
+namespace Tests
+{
+	public class AsciiImportRegelTests : IClassFixture<MandantFixture>
+	{
+		private readonly MandantFixture mandant;
+
+		public AsciiImportRegelTests(MandantFixture mandant)
+		{
+			this.mandant = mandant;
+		}
+
+		// Datei > Import > ASCII: a rule set (script) of an import profile is stored with its field
+		// mappings and read back (a second mapping to the same target field replaces the first), and
+		// Check names what a script still lacks.
+		[Fact]
+		public void ImportScriptKeepsItsFieldMappingsAndNamesWhatIsMissing()
+		{
+			DB_Connection db = mandant.Anmelden().Datenbankverbindung;
+			db.nonquery("CREATE TABLE IF NOT EXISTS skripte (SKRIPTID INT AUTO_INCREMENT PRIMARY KEY, PROFILID INT NOT NULL DEFAULT 0, AART SMALLINT NOT NULL DEFAULT 0, "
+				+ "ACODIERUNG SMALLINT NOT NULL DEFAULT 0, AKOMMENTAR VARCHAR(255) NULL, TRENNZEICHEN INT NOT NULL DEFAULT -1, ZUSATZTRENNZEICHEN INT NOT NULL DEFAULT -1, "
+				+ "STARTINDEX INT NOT NULL DEFAULT 0, ADATEITYP SMALLINT NOT NULL DEFAULT 0, ATRANSFERPFAD VARCHAR(255) NULL, ANUMMER VARCHAR(50) NULL, "
+				+ "AFUNKTIONEN TEXT, VERSIONHASH BIGINT UNSIGNED NOT NULL DEFAULT 0, bfolgebelegeanlegen TINYINT(1) NOT NULL DEFAULT 0, aLangtextpfad VARCHAR(255) NULL, "
+				+ "bFunktionAktiviert TINYINT(1) NOT NULL DEFAULT 0, bSkriptImportieren TINYINT(1) NOT NULL DEFAULT 0, bTrimmen TINYINT(1) NOT NULL DEFAULT 1)");
+			db.nonquery("CREATE TABLE IF NOT EXISTS feldzuordnung (FeldzuordnungsID INT AUTO_INCREMENT PRIMARY KEY, SkriptID INT NOT NULL DEFAULT 0, "
+				+ "AQUELLFELDNAME VARCHAR(255) NULL, AZIELFELDNAME VARCHAR(255) NULL, QUELLFELDINDEX INT NOT NULL DEFAULT 0, "
+				+ "ZIELFELDINDEX INT NOT NULL DEFAULT 0, VERSIONHASH BIGINT UNSIGNED NOT NULL DEFAULT 0)");
+			// The mappings are read back as FELDZUORDNUNG: the code expects a server that ignores the case of
+			// table names, which this one (lower_case_table_names=0) does not.
+			db.nonquery("CREATE VIEW FELDZUORDNUNG AS SELECT * FROM feldzuordnung");
+
+			Benutzerimport.Base.ImportSkript skript = new Benutzerimport.Base.ImportSkript();
+			skript.Importtyp = Benutzerimport.Base.ImportTyp.Orte;
+			skript.TransferdateiPfad = StreamDbFixture.Quelle("tests/Data/Import/orte.csv");
+			skript.Trennzeichen = ';';
+			skript.Codierung = Benutzerimport.Base.Codierung.ANSI;
+			skript.Speichern();
+			skript.NeueFeldzuordnung(0, "Ort", 0, "Ortsname");
+			skript.NeueFeldzuordnung(1, "PLZ", 1, "Postleitzahl");
+			skript.NeueFeldzuordnung(3, "PLZ neu", 1, "Postleitzahl");
+			skript.FeldZuordnungSpeichern();
+
+			Benutzerimport.Base.ImportSkript gelesen = new Benutzerimport.Base.ImportSkript(skript.SkriptID);
+			Assert.Equal(Benutzerimport.Base.ImportTyp.Orte, gelesen.Importtyp);
+			Assert.Equal(';', (char)gelesen.Trennzeichen);
+			Assert.Equal(2, gelesen.Feldzuordnung.Count);
+			Assert.Contains(gelesen.Feldzuordnung.Cast<Benutzerimport.Base.FeldZuordnung>(), f => f.Zielfeldnamen == "Postleitzahl" && f.Quellfeldindex == 3);
+			gelesen.Check();
+			Assert.All(gelesen.Pflichtfelder, p => Assert.Equal("OK", p));
+
+			Benutzerimport.Base.ImportSkript leer = new Benutzerimport.Base.ImportSkript();
+			leer.Check();
+			Assert.Equal(new[] { "Keine Art ausgewählt.", "Keine Transferdatei ausgewählt.", "Kein Trennungszeichen ausgewählt.",
+				"Keine Codierung ausgewählt.", "Keine Feldzuordnung vorhanden." }, leer.Pflichtfelder);
 		}
 	}
 }

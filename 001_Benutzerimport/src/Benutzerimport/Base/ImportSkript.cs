@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 namespace Benutzerimport.Base
 {
 	/// <summary>
@@ -375,7 +375,7 @@ namespace Benutzerimport.Base
 			// Each call replaces the array, which always has five slots in a fixed order: type,
 			// file, separator, encoding, mappings. A slot holds "OK" or a message.
 			pflichtfelder = new string[5];
-			if(importtyp == ImportTyp.NichtZugeordnet)
+			if(importtyp == ImportTyp.Null)
 			{
 				pflichtfelder[0] = "Keine Art ausgewählt.";
 			}
@@ -400,7 +400,7 @@ namespace Benutzerimport.Base
 				pflichtfelder[2] = "OK";
 			}
             
-            if (codierung == Codierung.NichtCodiert)
+            if (codierung == Benutzerimport.Base.Codierung.NULL)
 			{
 				pflichtfelder[3] = "Keine Codierung ausgewählt.";
 			}

@@ -6,7 +6,7 @@ using DatabaseLibrary.Dal;
 using Benutzerimport.Log;
 using System;
 using System.Collections;
-using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 
 namespace Benutzerimport.Base
 {
