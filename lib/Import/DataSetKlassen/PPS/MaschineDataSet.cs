@@ -4,7 +4,7 @@ using System.Data;
 namespace Import.DataSetKlassen.PPS
 {
 	/// <summary>
-	/// Typed data set of the import: the records read for the tables below.
+	/// The machines read from a project export, which Import.ImportFactorys.PPS.MaschineImport writes to the machine master data.
 	/// </summary>
 	public class MaschineDataSet : DataSet
 	{
@@ -24,7 +24,7 @@ namespace Import.DataSetKlassen.PPS
 		public class MaschineDataTable : ImportTabelle<MaschineRow>
 		{
 			public MaschineDataTable()
-				: base("Maschine", b => new MaschineRow(b))
+				: base("Maschine", b => new MaschineRow(b), "Nummer", typeof(string), "Bezeichnung", typeof(string), "_Kosten_Bearbeiten__TMP_", typeof(decimal), "_Kosten_Rüsten__TS__", typeof(decimal), "Fixe_Kosten", typeof(decimal), "Seriennummer", typeof(string), "Matchcode", typeof(string))
 			{
 			}
 
@@ -39,6 +39,48 @@ namespace Import.DataSetKlassen.PPS
 			internal MaschineRow(DataRowBuilder builder)
 				: base(builder)
 			{
+			}
+
+			public string Nummer
+			{
+				get { return Wert<string>("Nummer"); }
+				set { this["Nummer"] = (object)value ?? DBNull.Value; }
+			}
+
+			public string Bezeichnung
+			{
+				get { return Wert<string>("Bezeichnung"); }
+				set { this["Bezeichnung"] = (object)value ?? DBNull.Value; }
+			}
+
+			public decimal _Kosten_Bearbeiten__TMP_
+			{
+				get { return Wert<decimal>("_Kosten_Bearbeiten__TMP_"); }
+				set { this["_Kosten_Bearbeiten__TMP_"] = value; }
+			}
+
+			public decimal _Kosten_Rüsten__TS__
+			{
+				get { return Wert<decimal>("_Kosten_Rüsten__TS__"); }
+				set { this["_Kosten_Rüsten__TS__"] = value; }
+			}
+
+			public decimal Fixe_Kosten
+			{
+				get { return Wert<decimal>("Fixe_Kosten"); }
+				set { this["Fixe_Kosten"] = value; }
+			}
+
+			public string Seriennummer
+			{
+				get { return Wert<string>("Seriennummer"); }
+				set { this["Seriennummer"] = (object)value ?? DBNull.Value; }
+			}
+
+			public string Matchcode
+			{
+				get { return Wert<string>("Matchcode"); }
+				set { this["Matchcode"] = (object)value ?? DBNull.Value; }
 			}
 		}
 	}

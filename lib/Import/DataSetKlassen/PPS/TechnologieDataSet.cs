@@ -4,7 +4,7 @@ using System.Data;
 namespace Import.DataSetKlassen.PPS
 {
 	/// <summary>
-	/// Typed data set of the import: the records read for the tables below.
+	/// The technologies read from a project export (TechnologieReader, TechImportController), which Import.ImportFactorys.PPS.TechnologieImport writes to the technology tables.
 	/// </summary>
 	public class TechnologieDataSet : DataSet
 	{
@@ -31,7 +31,7 @@ namespace Import.DataSetKlassen.PPS
 		public class TechnologieDataTable : ImportTabelle<TechnologieRow>
 		{
 			public TechnologieDataTable()
-				: base("Technologie", b => new TechnologieRow(b))
+				: base("Technologie", b => new TechnologieRow(b), "Nummer", typeof(string), "Matchcode", typeof(string), "Bezeichnung", typeof(string), "Losgröße_Einheit", typeof(string), "Bearbeiternummer", typeof(string), "Bemerkung", typeof(string))
 			{
 			}
 
@@ -47,12 +47,48 @@ namespace Import.DataSetKlassen.PPS
 				: base(builder)
 			{
 			}
+
+			public string Nummer
+			{
+				get { return Wert<string>("Nummer"); }
+				set { this["Nummer"] = (object)value ?? DBNull.Value; }
+			}
+
+			public string Matchcode
+			{
+				get { return Wert<string>("Matchcode"); }
+				set { this["Matchcode"] = (object)value ?? DBNull.Value; }
+			}
+
+			public string Bezeichnung
+			{
+				get { return Wert<string>("Bezeichnung"); }
+				set { this["Bezeichnung"] = (object)value ?? DBNull.Value; }
+			}
+
+			public string Losgröße_Einheit
+			{
+				get { return Wert<string>("Losgröße_Einheit"); }
+				set { this["Losgröße_Einheit"] = (object)value ?? DBNull.Value; }
+			}
+
+			public string Bearbeiternummer
+			{
+				get { return Wert<string>("Bearbeiternummer"); }
+				set { this["Bearbeiternummer"] = (object)value ?? DBNull.Value; }
+			}
+
+			public string Bemerkung
+			{
+				get { return Wert<string>("Bemerkung"); }
+				set { this["Bemerkung"] = (object)value ?? DBNull.Value; }
+			}
 		}
 
 		public class TechnologiePositionDataTable : ImportTabelle<TechnologiePositionRow>
 		{
 			public TechnologiePositionDataTable()
-				: base("TechnologiePosition", b => new TechnologiePositionRow(b))
+				: base("TechnologiePosition", b => new TechnologiePositionRow(b), "Technologienummer", typeof(string), "Menge", typeof(decimal), "Nummer", typeof(string), "Bezeichnung", typeof(string), "Einheit", typeof(string), "Bemerkung", typeof(string))
 			{
 			}
 
@@ -67,6 +103,42 @@ namespace Import.DataSetKlassen.PPS
 			internal TechnologiePositionRow(DataRowBuilder builder)
 				: base(builder)
 			{
+			}
+
+			public string Technologienummer
+			{
+				get { return Wert<string>("Technologienummer"); }
+				set { this["Technologienummer"] = (object)value ?? DBNull.Value; }
+			}
+
+			public decimal Menge
+			{
+				get { return Wert<decimal>("Menge"); }
+				set { this["Menge"] = value; }
+			}
+
+			public string Nummer
+			{
+				get { return Wert<string>("Nummer"); }
+				set { this["Nummer"] = (object)value ?? DBNull.Value; }
+			}
+
+			public string Bezeichnung
+			{
+				get { return Wert<string>("Bezeichnung"); }
+				set { this["Bezeichnung"] = (object)value ?? DBNull.Value; }
+			}
+
+			public string Einheit
+			{
+				get { return Wert<string>("Einheit"); }
+				set { this["Einheit"] = (object)value ?? DBNull.Value; }
+			}
+
+			public string Bemerkung
+			{
+				get { return Wert<string>("Bemerkung"); }
+				set { this["Bemerkung"] = (object)value ?? DBNull.Value; }
 			}
 		}
 	}

@@ -4,7 +4,7 @@ using System.Data;
 namespace Import.DataSetKlassen.PPS
 {
 	/// <summary>
-	/// Typed data set of the import: the records read for the tables below.
+	/// The tools read from a project export, which Import.ImportFactorys.PPS.WerkzeugImport writes to the tool master data.
 	/// </summary>
 	public class WerkzeugDataSet : DataSet
 	{
@@ -24,13 +24,18 @@ namespace Import.DataSetKlassen.PPS
 		public class WerkzeugDataTable : ImportTabelle<WerkzeugRow>
 		{
 			public WerkzeugDataTable()
-				: base("Werkzeug", b => new WerkzeugRow(b))
+				: base("Werkzeug", b => new WerkzeugRow(b), "Nummer", typeof(string), "Bezeichnung", typeof(string), "Kosten", typeof(decimal), "Notiz", typeof(string))
 			{
 			}
 
 			public WerkzeugRow NewWerkzeugRow()
 			{
 				return NeueZeile();
+			}
+
+			public void AddWerkzeugRow(WerkzeugRow row)
+			{
+				Rows.Add(row);
 			}
 		}
 
@@ -39,6 +44,30 @@ namespace Import.DataSetKlassen.PPS
 			internal WerkzeugRow(DataRowBuilder builder)
 				: base(builder)
 			{
+			}
+
+			public string Nummer
+			{
+				get { return Wert<string>("Nummer"); }
+				set { this["Nummer"] = (object)value ?? DBNull.Value; }
+			}
+
+			public string Bezeichnung
+			{
+				get { return Wert<string>("Bezeichnung"); }
+				set { this["Bezeichnung"] = (object)value ?? DBNull.Value; }
+			}
+
+			public decimal Kosten
+			{
+				get { return Wert<decimal>("Kosten"); }
+				set { this["Kosten"] = value; }
+			}
+
+			public string Notiz
+			{
+				get { return Wert<string>("Notiz"); }
+				set { this["Notiz"] = (object)value ?? DBNull.Value; }
 			}
 		}
 	}
