@@ -1268,7 +1268,7 @@ namespace Betriebskalender.Betriebskalendar
 		/// </summary>
 		/// <param name="user">Aktueller Benutzer</param>
 
-		public BetriebskalendarFormular( Benutzerverwaltung.User user ): base( user, LizenzTyp.Industrie,"B8" )
+		public BetriebskalendarFormular( Benutzerverwaltung.User user ): base( user, LizenzTyp.PPS,"B8" )
 		{
 			InitializeComponent();
 			RolleBeimStartFestlegen("B8", "BB", "BC", "BD", null, null, null);
@@ -1796,7 +1796,7 @@ namespace Betriebskalender.Betriebskalendar
 					tbBezeichnung.Text = aktBetriebskalender.Bezeichnung;
 					tbNummer.Text = aktBetriebskalender.Betriebskalendarnummer;
 					dateAngelegtAm.Value = aktBetriebskalender.AngelegtAm;
-					dateLetzteÄnderung.FenvitoValue = aktBetriebskalender.LetzteÄnderung;
+					dateLetzteÄnderung.FenvitoValue = FenvitoDate.From(aktBetriebskalender.LetzteÄnderung);
 					rtbBemerkung.Text = aktBetriebskalender.Bemerkung;
 					cbArbeitAnFeiertage.Checked = aktBetriebskalender.ArbeitAnFeiertage;
 
@@ -2008,7 +2008,7 @@ namespace Betriebskalender.Betriebskalendar
 			abweichungArrayPruefungUeberschneidung.Clear();
 			FenvitoDataTable dt = Abweichung.Datatable_Abweichung_Laden(user, kalenderID, knotenID, all, parent_knotenID);
 			ListViewItem lvi;
-			foreach (FenvitoDataRow dr in dt)
+			foreach (ZephirDataRow dr in dt)
 			{
 				lvi = new ListViewItem(new string[lvAbweichungen.Columns.Count]);
 				// The row Tag holds the deviation ID. Selection, lookup and deletion find rows
@@ -2661,7 +2661,7 @@ namespace Betriebskalender.Betriebskalendar
 
 		private void StrukturAnzeigeTreeView_KeyDown(object sender, KeyEventArgs e)
 		{
-            if (e.KeyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.EintragLöschen))
+            if (e.KeyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.Löschen))
             {
                 if (betriebskalendarSuchPanel1.StrukturenAnzeigeTreeView != null 
                         && betriebskalendarSuchPanel1.StrukturenAnzeigeTreeView.Focused)
@@ -2707,20 +2707,20 @@ namespace Betriebskalender.Betriebskalendar
 			// KopierteItem is indexed by position: 0 is the working-day flag, and 2 to 7 are
 			// start, end and the two breaks. Column 1, the weekday, is not copied. Each time text
 			// must be parseable by DateTime.Parse.
-			if (lvZeitplan.KopierteItem[0].Text != "")
+			if (lvZeitplan.KopierteItem.SubItems[0].Text != "")
 			{
-				checkBox1.Checked = bool.Parse(lvZeitplan.KopierteItem[0].Text);
+				checkBox1.Checked = bool.Parse(lvZeitplan.KopierteItem.SubItems[0].Text);
 			}
 			else
 			{
 				checkBox1.Checked = false;
 			}
-			dateTimePicker1.Value = DateTime.Parse(lvZeitplan.KopierteItem[2].Text);
-			dateTimePicker2.Value = DateTime.Parse(lvZeitplan.KopierteItem[3].Text);
-			dateTimePicker3.Value = DateTime.Parse(lvZeitplan.KopierteItem[4].Text);
-			dateTimePicker4.Value = DateTime.Parse(lvZeitplan.KopierteItem[5].Text);
-			dateTimePicker5.Value = DateTime.Parse(lvZeitplan.KopierteItem[6].Text);
-			dateTimePicker6.Value = DateTime.Parse(lvZeitplan.KopierteItem[7].Text);
+			dateTimePicker1.Value = DateTime.Parse(lvZeitplan.KopierteItem.SubItems[2].Text);
+			dateTimePicker2.Value = DateTime.Parse(lvZeitplan.KopierteItem.SubItems[3].Text);
+			dateTimePicker3.Value = DateTime.Parse(lvZeitplan.KopierteItem.SubItems[4].Text);
+			dateTimePicker4.Value = DateTime.Parse(lvZeitplan.KopierteItem.SubItems[5].Text);
+			dateTimePicker5.Value = DateTime.Parse(lvZeitplan.KopierteItem.SubItems[6].Text);
+			dateTimePicker6.Value = DateTime.Parse(lvZeitplan.KopierteItem.SubItems[7].Text);
 
 			lvZeitplan.Refresh();
 			PausenzeitAnzeigen();
