@@ -114,7 +114,7 @@ namespace PersonalModul
 			if(User.Current.Demo)
 			{
 				if(PersonalFormular.CheckDemoConstraints())
-					throw new FenvitoDemoException();
+					throw new ZephirDemoException();
 			}
 
 			try
@@ -520,7 +520,7 @@ namespace PersonalModul
 				else
 				{
 					dbConn.BeginTransaction();
-					foreach (FenvitoDataRow row in tbl)
+					foreach (ZephirDataRow row in tbl)
 					{
 						// Every copied row starts today with no end date. Only dateAenderung and
 						// the IDs are taken from the template rows.

@@ -185,8 +185,8 @@ namespace PersonalModul
         private System.Windows.Forms.ColumnHeader chAnmerkungen;
         private BaseControls.ZephirLabel label6;
         private SpecialControls.DecimalTextBox tbÜberstunden;
-        private FormularModul.ZephirLinkControl linkEmailPriv;
-        private FormularModul.ZephirLinkControl linkWeb;
+        private WindowsControlLibrary.ZephirLinkControl linkEmailPriv;
+        private WindowsControlLibrary.ZephirLinkControl linkWeb;
         private BaseControls.ZephirTextBox tbWeb;
         private BaseControls.ZephirTextBox tbGefahrtarifstelle;
         private BaseControls.ZephirLabel label7;

@@ -9,7 +9,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 
-namespace Unternehmensstruktur
+namespace PersonalModul.Unternehmensstruktur
 {
     /// <summary>
     /// Zusammenfassung für BereicheTreeView.

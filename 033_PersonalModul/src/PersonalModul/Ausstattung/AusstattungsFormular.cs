@@ -9,6 +9,7 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using PersonalModul.Leiharbeiter;
+using AusstattungsModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 

@@ -21,7 +21,7 @@ using System.ComponentModel;
 
 namespace PersonalModul.Leiharbeiter
 {
-    public partial class LeiharbeiterFormular:ZephirBaseForm3
+    public partial class LeiharbeiterFormular
     {
         /// <summary>
         /// Recomputes every toolbar button from the current record, the edit mode and which group

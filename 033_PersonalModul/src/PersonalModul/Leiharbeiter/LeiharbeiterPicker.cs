@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Interfaces;

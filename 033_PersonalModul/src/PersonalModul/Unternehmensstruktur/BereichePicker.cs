@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using WindowsControlLibrary;
 using DatabaseLibrary;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Interfaces;
