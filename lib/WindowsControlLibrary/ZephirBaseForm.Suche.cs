@@ -94,7 +94,7 @@ namespace WindowsControlLibrary
 		/// The role (rights code) of the mask, null when none.
 		/// </summary>
 		[Browsable(false)]
-		public string Rolle
+		public Rolle Rolle
 		{
 			get { return this.rolle; }
 		}

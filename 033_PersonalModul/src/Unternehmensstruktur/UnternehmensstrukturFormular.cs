@@ -10,6 +10,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using PersonalModul;
+using PersonalModul.Unternehmensstruktur;
 using WindowsControlLibrary.SpecialControls;
 namespace Unternehmensstruktur
 {
