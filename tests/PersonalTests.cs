@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using Betriebskalender;
+using Betriebskalender.Betriebskalendar;
+using DatabaseLibrary;
+using JallaNix.Clipboard;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database made from schema.sql, with the client (address in Bavaria, Bundesland 2), one user
+	/// (the test account, all rights) logged in as User.Current.
+	/// </summary>
+	public sealed class PersonalMandant : IDisposable
+	{
+		public readonly Datenbank Db = new Datenbank("zephir_personal");
+		public readonly User User;
+
+		public PersonalMandant()
+		{
+			// The program names these tables in mixed case, as a server with lower_case_table_names=1 takes
+			// them; the test server compares table names case-sensitively, so they get those names here too.
+			foreach (string tabelle in new[] { "Clipboard", "Personal", "SchichtModellHistorySet", "SchichtModell", "ModellAufbau", "Betriebskalender", "Feiertage" })
+				Db.Conn.nonquery("CREATE VIEW " + tabelle + " AS SELECT * FROM " + tabelle.ToLowerInvariant());
+			int anschrift = Db.Conn.InsertValues_ID("anschrift", new Parameter("BundeslandID", 2), new Parameter("aOrt", "München"));
+			Db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testfirma"), new Parameter("AnschriftID", anschrift));
+			byte[] rechte = new byte[0x100];
+			for (int i = 0; i < rechte.Length; i++)
+				rechte[i] = (byte)RoleAccess.FullAccess;
+			Db.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer), new Parameter("blobRollenRechte", rechte));
+			User = new User(Db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			Db.Dispose();
+		}
+	}
+
+	public class PersonalTests : IClassFixture<PersonalMandant>
+	{
+		private readonly PersonalMandant mandant;
+
+		public PersonalTests(PersonalMandant Mandant)
+		{
+			mandant = Mandant;
+		}
+
+		/// <summary>
+		/// An employee working Monday to Friday on a one-week shift model from 1 January 2025 (the model's
+		/// shift starts the week, the shift itself works on holidays not at all).
+		/// </summary>
+		private int MitarbeiterMitSchichtmodell(string Name)
+		{
+			DB_Connection c = mandant.Db.Conn;
+			int schicht = c.InsertValues_ID("betriebskalender", new Parameter("aBezeichnung", "Frühschicht"), new Parameter("ARBEITFEIERTAG", "0"));
+			int modell = c.InsertValues_ID("schichtmodell", new Parameter("aBezeichnung", "Mo-Fr"), new Parameter("WoAnzahl", 1));
+			for (int tag = 1; tag <= 5; tag++)
+				c.InsertValues("modellaufbau", new Parameter("SCHICHTMODELLID", modell), new Parameter("WOCHENNUMMER", 1),
+					new Parameter("WOCHENTAG", tag), new Parameter("SCHICHTID", schicht));
+			int set = c.InsertValues_ID("schichtmodellset");
+			c.InsertValues("schichtmodellhistoryset", new Parameter("SchichtModellSetID", set), new Parameter("SchichtModellID", modell),
+				new Parameter("Eintrittsdatum", new DateTime(2025, 1, 1)), new Parameter("AnfangsSchichtID", schicht));
+			return c.InsertValues_ID("personal", new Parameter("aName", Name), new Parameter("aVName", "Erika"),
+				new Parameter("SchichtModellSetID", set), new Parameter("bMitarbeiternochaktiv", 1));
+		}
+
+		// Job Personal > Schichtplanung > Schichtmodell: the working days of a shift model over a month. April
+		// 2025 has 22 weekdays; Good Friday (18th) and Easter Monday (21st) are holidays in Bavaria.
+		[Fact]
+		public void ShiftModelsWorkingDaysOfAMonthLeaveOutItsHolidays()
+		{
+			int pers = MitarbeiterMitSchichtmodell("Muster");
+
+			Assert.Equal(20, Betriebskalendar.AnzahlArbeitstageImZeitraum(new DateTime(2025, 4, 1), new DateTime(2025, 4, 30), pers));
+			Assert.Equal(21, Betriebskalendar.AnzahlArbeitstageImZeitraum(new DateTime(2025, 3, 1), new DateTime(2025, 3, 31), pers));
+		}
+
+		// Job My Avenue > Notizbuch: a note saved through its data class comes back with subject, text and
+		// the private flag; a private note of another user is not listed.
+		[Fact]
+		public void NoteIsSavedAndReadBack()
+		{
+			MyClipboard notiz = new MyClipboard();
+			notiz.Betreff = "Rückruf";
+			notiz.Notiz = "Herr Muster ruft an";
+			notiz.Privat = true;
+			notiz.Save();
+			notiz.LeaveEditmode();
+			mandant.Db.Conn.InsertValues("clipboard", new Parameter("Nummer", 99), new Parameter("BearbeiterID", mandant.User.ID + 1),
+				new Parameter("aBetreff", "fremd"), new Parameter("bPrivat", 1));
+
+			MyClipboard gelesen = new MyClipboard(notiz.ID);
+			List<MyClipboard> liste = new MyClipboard(0).Static_Load();
+
+			Assert.Equal("Rückruf", gelesen.Betreff);
+			Assert.Contains("Herr Muster ruft an", gelesen.Notiz);
+			Assert.True(gelesen.Privat);
+			Assert.Contains(liste, n => n.ID == notiz.ID);
+			Assert.DoesNotContain(liste, n => n.Betreff == "fremd");
+		}
+
+		// Holiday calendar: the movable holidays follow Easter (2025: 20 April), a stored fixed holiday of the
+		// state holds in every year, a plain weekday is none.
+		[Fact]
+		public void HolidaysFollowEasterAndStoredDatesHoldEveryYear()
+		{
+			mandant.Db.Conn.InsertValues("feiertage", new Parameter("BLandID", 2), new Parameter("aFeiertage", "Heilige Drei Könige"),
+				new Parameter("dateFeiertag", new DateTime(2020, 1, 6)));
+
+			Assert.True(Feiertage.IsFeiertag(new DateTime(2025, 4, 18), 2));
+			Assert.True(Feiertage.IsFeiertag(new DateTime(2025, 6, 9), 2));
+			Assert.True(Feiertage.IsFeiertag(new DateTime(2026, 1, 6), 2));
+			Assert.False(Feiertage.IsFeiertag(new DateTime(2025, 4, 17), 2));
+			Assert.False(Feiertage.IsFeiertag(new DateTime(2026, 1, 6), 3));
+		}
+	}
+}
