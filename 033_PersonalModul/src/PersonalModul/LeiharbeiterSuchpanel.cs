@@ -597,12 +597,12 @@ namespace PersonalModul
                     lvItem.SubItems[chBeschäftigtSeit.Index].Text = reader.GetZephirDate("dateEintritt") != null ? reader.GetZephirDate("dateEintritt").Date.ToShortDateString() : "";
                     lvItem.SubItems[chEmailPrivat.Index].Text = reader.GetString("aPrivEmail");
                     lvItem.SubItems[chFunktion.Index].Text = reader.GetString("aFunktion");
-                    lvItem.SubItems[chMobil.Index].Text = Fenvito.Format.Telefonnummer(reader.GetString("aprivHandyVorw"), reader.GetString("aprivHandy"));
+                    lvItem.SubItems[chMobil.Index].Text = WindowsControlLibrary.Misc.Format.Telefonnummer(reader.GetString("aprivHandyVorw"), reader.GetString("aprivHandy"));
                     lvItem.SubItems[chName.Index].Text = reader.GetString("aName");
                     lvItem.SubItems[chPN.Index].Text = reader.GetString("Nummer");
-                    lvItem.SubItems[chStatus.Index].Text = Leiharbeiter.GetStatus(reader.GetInt32("LeihArbID")).ToString();
+                    lvItem.SubItems[chStatus.Index].Text = Leiharbeiter.Leiharbeiter.GetStatus(reader.GetInt32("LeihArbID")).ToString();
                     lvItem.SubItems[chStraße.Index].Text = reader.GetString("aStrasse");
-                    lvItem.SubItems[chTelefonPrivat.Index].Text = Fenvito.Format.Telefonnummer(reader.GetString("aprivtelvorw"), reader.GetString("aprivtel"));
+                    lvItem.SubItems[chTelefonPrivat.Index].Text = WindowsControlLibrary.Misc.Format.Telefonnummer(reader.GetString("aprivtelvorw"), reader.GetString("aprivtel"));
                     lvItem.SubItems[chVorname.Index].Text = reader.GetString("aVName");
                     lvItem.SubItems[chWohnort.Index].Text = reader.GetString("aOrt");
                     lvItem.SubItems[chAbteilung.Index].Text = reader.GetString("aBez");
@@ -616,7 +616,7 @@ namespace PersonalModul
                         lvItem.ForeColor = Color.Blue;
 
                     //anwesende Personen erhalten eine grüne Hintergrundfarbe
-                    if (Leiharbeiter.GetStatus(reader.GetInt32("LeihArbID")) == PersonalStatus.Anwesend)
+                    if (Leiharbeiter.Leiharbeiter.GetStatus(reader.GetInt32("LeihArbID")) == PersonalStatus.Anwesend)
                         lvItem.BackColor = Color.PaleGreen;
                     alv.Add(lvItem);
                 }

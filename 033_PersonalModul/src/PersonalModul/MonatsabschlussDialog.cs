@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary;
 
-namespace PersonalModul
+namespace PersonalModul.PersonalEinrichtung.Monatsabschluss
 {
 	/// <summary>
 	/// Dialog zur Selektierung des abzuschliessenden Mitarbeiters

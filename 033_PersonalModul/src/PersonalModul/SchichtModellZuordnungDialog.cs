@@ -14,6 +14,7 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 using Betriebskalender.SchichtModell;
 using PersonalModul.Arbeitsplatz;
 using PersonalModul.Leiharbeiter;

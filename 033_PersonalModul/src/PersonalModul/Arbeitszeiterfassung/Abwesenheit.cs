@@ -1,5 +1,6 @@
 using System;
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 using DatabaseLibrary;
 
 namespace PersonalModul.Arbeitszeiterfassung

@@ -1,5 +1,6 @@
 using System;
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using PersonalModul.PersonalEinrichtung.Jahresabschluss;
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

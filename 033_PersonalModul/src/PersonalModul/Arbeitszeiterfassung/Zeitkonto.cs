@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 using DatabaseLibrary;
 using static WindowsControlLibrary.Misc.ZephirEvents;
 using User = WindowsControlLibrary.Benutzerverwaltung.User;

@@ -13,6 +13,7 @@ namespace PersonalModul.Mitarbeiter;
 public interface IMitarbeiter: ILockableDatensatz, IDatabaseRow, IPerson
 {
    MitarbeiterTyp MitarbeiterTyp { get; }
+   new int ID { get; }
    /// <summary>
    /// Die Anschrift
    /// </summary>
