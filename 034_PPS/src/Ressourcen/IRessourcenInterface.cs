@@ -15,7 +15,7 @@ namespace PPS.Ressourcen
     /// </summary>
     public interface IRessourcenInterface : IDatensatz, IDatabaseRow
     {
-
+        new int ID { get; }
         bool IsHumanRessource { get; }
         /// <summary>
         /// This is settable here, but IKostenRessource only reads Werkbereich. One read-write

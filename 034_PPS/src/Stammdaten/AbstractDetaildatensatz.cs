@@ -24,6 +24,11 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using PPS.Fertigungsaufträge;
 using WindowsControlLibrary.SpecialControls.Einheiten;
+using PPS.Planung;
+using System.Collections.Generic;
+using Betriebskalender.EinsatzPlanung;
+using DatabaseLibrary.JSON;
+using PPS.Ressourcen.Meldungen;
 
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
@@ -39,6 +44,8 @@ namespace PPS.Betriebsmittel
         protected string matchCode;
         protected string bezeichnung;
         protected string nummer;
+        protected ZJson zjBezeichnung;
+        protected ZJson zjMatchCode;
 
         protected string beschreibungHistoryRTF;
         protected string beschreibungRTF;
@@ -223,8 +230,8 @@ namespace PPS.Betriebsmittel
 
         public virtual string MatchCode
         {
-            get { return matchCode; }
-            set { matchCode = value; }
+            get { return zjMatchCode != null ? zjMatchCode.GetString() : matchCode; }
+            set { if (zjMatchCode != null) zjMatchCode.SetString(value); else matchCode = value; }
         }
 
         /// <summary>
@@ -245,8 +252,8 @@ namespace PPS.Betriebsmittel
 
         public virtual string Bezeichnung
         {
-            get { return bezeichnung; }
-            set { bezeichnung = value; }
+            get { return zjBezeichnung != null ? zjBezeichnung.GetString() : bezeichnung; }
+            set { if (zjBezeichnung != null) zjBezeichnung.SetString(value); else bezeichnung = value; }
         }
 
         public virtual string Nummer
@@ -444,7 +451,7 @@ namespace PPS.Betriebsmittel
             }
         }
 
-        public virtual ArrayList AbwesenheitListe
+        public virtual List<AbwesenheitObj> AbwesenheitListe
         {
             get
             {
