@@ -77,7 +77,7 @@ namespace PPS.Ressourcen.Mitarbeiter
             this.chAnfangsschicht = new System.Windows.Forms.ColumnHeader();
             this.chArbeitsplatz = new System.Windows.Forms.ColumnHeader();
             this.tabPageAuftraege = new System.Windows.Forms.TabPage();
-            this.ucAuftragsverfolgung = new PPS.Ressourcen.Mitarbeiter.Auftragsverfolgung();
+            this.ucAuftragsverfolgung = new PPS.Ressourcen.Auftragsverfolgung();
             this.tabPageFaktura = new System.Windows.Forms.TabPage();
             this.gbAltLohnsatz = new System.Windows.Forms.GroupBox();
             this.lvAlternativeLohn = new WindowsControlLibrary.SpecialControls.EditableListView();

@@ -1080,7 +1080,7 @@ namespace PPS.Ressourcen.Mitarbeiter
             this.raTeam = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
             this.raKeines = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
             this.tabPageAufträge = new System.Windows.Forms.TabPage();
-            this.ucAuftragsverfolgung = new PPS.Ressourcen.Mitarbeiter.Auftragsverfolgung();
+            this.ucAuftragsverfolgung = new PPS.Ressourcen.Auftragsverfolgung();
             this.tabMitglieder = new System.Windows.Forms.TabPage();
             this.lvMitarbeiter = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chNr = new System.Windows.Forms.ColumnHeader();
