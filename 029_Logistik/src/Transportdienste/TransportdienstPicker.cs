@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using CallaTia;
 using DatabaseLibrary;
 using WindowsControlLibrary;
-namespace Transportdienste
+namespace Logistik.Transportdienste
 {
 	/// <summary>
 	/// Picks a carrier by matchcode in tbNummer and a method through an optional combo. The carrier

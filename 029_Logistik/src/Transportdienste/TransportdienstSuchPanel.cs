@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
-namespace Transportdienste
+namespace Logistik.Transportdienste
 {
 	public class TransportdienstSuchPanel : WindowsControlLibrary.SuchPanel
 	{

@@ -12,8 +12,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
-using MasterForm=FormularModul.MasterForm;
-using Logistik.Stammdaten;
+using Ereignis = Logistik.Fuhrpark.Ereigniss;
 
 namespace Logistik.Fuhrpark
 {

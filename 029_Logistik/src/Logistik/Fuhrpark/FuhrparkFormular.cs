@@ -27,6 +27,7 @@ using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using WindowsControlLibrary.Strukturen;
 using Fenvito.Dal.Schema;
 using CallaTia;
+using Ereignis = Logistik.Fuhrpark.Ereigniss;
 
 namespace Logistik.Fuhrpark
 {

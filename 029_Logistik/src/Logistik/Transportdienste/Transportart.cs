@@ -47,7 +47,7 @@ namespace Logistik.Transportdienste
             MatchCode = Sprachtools.Translate("Std");
             Gewicht = WertEinheit.GetWertEinheit(0m, 19);
             warenrückgabe = false;
-            mehrsprachenText = new MehrsprachenText(true);
+            mehrsprachenText = new MehrsprachenText();
             // Registration happens in the constructor, so creating an instance is enough to make
             // the carrier save it in SaveAdditionalData.
             this.Transportdienst.Transportarten.Add(this);
@@ -203,7 +203,7 @@ namespace Logistik.Transportdienste
             Gewicht = WertEinheit.Parse(RD.GetString("aGewicht"));
             this.warenrückgabe = RD.GetBoolean("bWarenrueckgabe");
             // A null TextID is read null-safe and still produces a MehrsprachenText object.
-            MehrsprachenText = new MehrsprachenText(User.Current, RD.GetNullsafeInt("TextID"), false);
+            MehrsprachenText = new MehrsprachenText(User.Current, RD.GetNullsafeInt("TextID"));
         }
 
         public override string ToString()
