@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using CallaTia;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using Transportdienste;
 namespace Logistik.Transportdienste
 {
 	/// <summary>
