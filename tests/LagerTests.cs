@@ -1,80 +1,46 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using DatabaseLibrary;
 using Logistik.Fahrtenbücher;
 using Logistik.Fuhrpark;
 using Logistik.Tools;
+using Logistik.Transportdienste;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Xunit;
 
-// The data classes work on User.Current (one static user): test classes that log in their own client must not run side by side.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
 	/// <summary>
-	/// A client database of its own for the stock and logistics tests: the user tables and the tables of
-	/// articles, stock and vehicles; the test account is logged in (User.Current).
+	/// A client database of its own for the stock and logistics tests, made from the shipped schema, with the
+	/// test account as its one user, logged in (User.Current).
 	/// </summary>
 	public sealed class LagerFixture : IDisposable
 	{
-		public readonly string Name = "zephir_lagertest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-		public User User { get; private set; }
+		private readonly Datenbank datenbank = new Datenbank("zephir_lagertest");
 
 		public LagerFixture()
 		{
-			using (DB_Connection root = new DB_Connection("", "127.0.0.1", 3306, "zephir_test", "zephir_test"))
-				root.nonquery("CREATE DATABASE " + Name + " CHARACTER SET utf8mb4");
-			using (DB_Connection conn = new DB_Connection(Name, "127.0.0.1", 3306, "zephir_test", "zephir_test"))
-			{
-				BenutzerSchema.Anlegen(conn);
-				foreach (string sql in LagerTabellen.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries))
-					if (sql.Trim().Length > 0)
-						conn.nonquery(sql);
-				conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
-			}
-			User = new User(Name, "127.0.0.1", 3306, "", "zephir_test", "zephir_test");
+			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
+			Anmelden();
 		}
+
+		public User User { get; private set; }
 
 		public DB_Connection Db => User.Datenbankverbindung;
 
 		/// <summary>Makes the test account of this client User.Current again (another test class may have logged in since).</summary>
 		public void Anmelden()
 		{
-			if (User.Current != User)
-				User = new User(Name, "127.0.0.1", 3306, "", "zephir_test", "zephir_test");
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
 		}
 
 		public void Dispose()
 		{
-			using (DB_Connection root = new DB_Connection("", "127.0.0.1", 3306, "zephir_test", "zephir_test"))
-				root.nonquery("DROP DATABASE " + Name);
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
 		}
-
-		private const string LagerTabellen = @"
-CREATE TABLE IF NOT EXISTS fahrtenbuch (FahrtenbuchID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PersID INT NULL, LeihArbID INT NULL,
-  AnschriftVonID INT NOT NULL DEFAULT 0, AnschriftNachID INT NOT NULL DEFAULT 0, FahrzeugID INT NOT NULL DEFAULT 0,
-  NutzungsID INT NOT NULL DEFAULT 0, ReiseID INT NOT NULL DEFAULT -1, KategorieID INT NOT NULL DEFAULT 0, FahrzeugRouteID INT NULL,
-  fpKmStandEnde DECIMAL(15,3) NOT NULL DEFAULT 0, fpKmStandAnfang DECIMAL(15,3) NOT NULL DEFAULT 0, fpEntfernung DECIMAL(15,3) NOT NULL DEFAULT 0,
-  datetimeAbfahrt DATETIME NULL, datetimeAnkunft DATETIME NULL, aVonOrt VARCHAR(255) NOT NULL DEFAULT '', aNachOrt VARCHAR(255) NOT NULL DEFAULT '',
-  aFahrerVorname VARCHAR(64) NOT NULL DEFAULT '', aFahrerName VARCHAR(64) NOT NULL DEFAULT '', aBemerkungen TEXT NULL,
-  aNutzung VARCHAR(255) NOT NULL DEFAULT '', bStorniert TINYINT(1) NOT NULL DEFAULT 0, bVerbucht TINYINT(1) NOT NULL DEFAULT 0,
-  VersionHash BIGINT UNSIGNED NOT NULL DEFAULT 0);
-CREATE TABLE IF NOT EXISTS fahrzeug (FahrzeugID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, KundenID INT NULL, PersID INT NULL, LeihArbID INT NULL,
-  KategorieID INT NULL, AnlagegutID INT NULL, LeistungPs INT NOT NULL DEFAULT 0, HubraumCcm INT NOT NULL DEFAULT 0, DauerAfA INT NOT NULL DEFAULT 0,
-  FahrzeugNr VARCHAR(64) NOT NULL DEFAULT '', aMarke VARCHAR(64) NOT NULL DEFAULT '', aTyp VARCHAR(64) NOT NULL DEFAULT '',
-  aKennzeichen VARCHAR(32) NOT NULL DEFAULT '', aHalterName VARCHAR(255) NOT NULL DEFAULT '', HalterAnschriftID INT NULL,
-  aVersicherungsnehmer VARCHAR(255) NOT NULL DEFAULT '', aKFZBriefnummer VARCHAR(64) NOT NULL DEFAULT '', aFahrgestellnummer VARCHAR(64) NOT NULL DEFAULT '',
-  aMotornummer VARCHAR(64) NOT NULL DEFAULT '', aReifengroesse VARCHAR(64) NOT NULL DEFAULT '', aDocText TEXT NULL,
-  fpUST DECIMAL(15,3) NOT NULL DEFAULT 0, fpUSTVorabzug DECIMAL(15,3) NOT NULL DEFAULT 0, fpAnfangsKm DECIMAL(15,3) NOT NULL DEFAULT 0,
-  fpListenpreis DECIMAL(15,3) NOT NULL DEFAULT 0, fpAnschaffungspreis DECIMAL(15,3) NOT NULL DEFAULT 0, dateBeginnAfA DATE NULL,
-  StdNutzung INT NOT NULL DEFAULT 0, bIsLeasing TINYINT(1) NOT NULL DEFAULT 0, bArchiviert TINYINT(1) NOT NULL DEFAULT 0,
-  eKraftstoff INT NOT NULL DEFAULT 0, VersionHash BIGINT UNSIGNED NOT NULL DEFAULT 0, BlobBild LONGBLOB NULL, VersichererID INT NULL);
-CREATE TABLE IF NOT EXISTS fahrzeugerinnerung (FahrzeugErinnerungID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FahrzeugID INT NOT NULL DEFAULT 0,
-  aErinnerung VARCHAR(255) NOT NULL DEFAULT '', dateErinnerungsdatum DATE NULL, fpKmStand DECIMAL(15,3) NOT NULL DEFAULT 0,
-  eAnzeigen TINYINT(1) NOT NULL DEFAULT 1, eArt SMALLINT NOT NULL DEFAULT 0);
-";
 	}
 
 	[CollectionDefinition("Lager")]
@@ -189,9 +155,9 @@ CREATE TABLE IF NOT EXISTS fahrzeugerinnerung (FahrzeugErinnerungID INT NOT NULL
 			Fahrzeug fz = NeuesFahrzeug("F-5", 29000m);
 			DB_Connection db = mandant.Db;
 			int km = db.InsertValues_ID("fahrzeugerinnerung", new Parameter("FahrzeugID", fz.ID), new Parameter("aErinnerung", "Inspektion"),
-				new Parameter("fpKmStand", 30000m), new Parameter("eArt", 1));
+				new Parameter("fpKmStand", 30000m), new Parameter("eArt", 1), new Parameter("eAnzeigen", 1));
 			int datum = db.InsertValues_ID("fahrzeugerinnerung", new Parameter("FahrzeugID", fz.ID), new Parameter("aErinnerung", "TÜV"),
-				new Parameter("dateErinnerungsdatum", new DateTime(2000, 1, 1)), new Parameter("eArt", 0));
+				new Parameter("dateErinnerungsdatum", new DateTime(2000, 1, 1)), new Parameter("eArt", 0), new Parameter("eAnzeigen", 1));
 			Assert.Equal(new List<int> { datum }, FBToolkit.CheckErinnerung(fz.ID));
 
 			Fahrt(fz, new DateTime(2026, 6, 1, 8, 0, 0), new DateTime(2026, 6, 1, 20, 0, 0), 29000m, 1200m);
@@ -200,6 +166,28 @@ CREATE TABLE IF NOT EXISTS fahrzeugerinnerung (FahrzeugErinnerungID INT NOT NULL
 			FBToolkit.ErinnerungenUpdaten(new List<int> { km }, new List<int> { datum });
 			Assert.Empty(FBToolkit.CheckErinnerung(fz.ID));
 			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM fahrzeugerinnerung WHERE FahrzeugID=" + fz.ID)));
+		}
+
+		// Logistik > Transportdienste: a carrier with a second shipping method, found again by its matchcode.
+		[Fact]
+		public void CarrierWithShippingMethodsIsSavedAndFoundByMatchcode()
+		{
+			Transportdienst td = new Transportdienst();
+			td.MatchCode = "DHL";
+			td.Bezeichnung = "DHL Paket";
+			td.Tel = "0228 1234";
+			Transportart express = new Transportart(td);
+			express.Bezeichnung = "Express";
+			express.MatchCode = "EXP";
+			td.Save();
+
+			Transportdienst gelesen = Transportdienst.LadenFromMatchcode(mandant.User, "DHL");
+			Assert.Equal(td.ID, gelesen.ID);
+			Assert.Equal("DHL Paket", gelesen.Bezeichnung);
+			Assert.Equal("0228 1234", gelesen.Tel);
+			Assert.Equal(new[] { "Standard", "Express" }, gelesen.Transportarten.ConvertAll(a => a.Bezeichnung).ToArray());
+			Assert.Same(gelesen, gelesen.Transportarten[1].Transportdienst);
+			Assert.Null(Transportdienst.LadenFromMatchcode(mandant.User, "UPS"));
 		}
 	}
 }

@@ -2496,6 +2496,7 @@ CREATE TABLE IF NOT EXISTS fahrzeug (
 	dateBeginnAfA DATETIME,
 	StdNutzung DECIMAL(18,6) DEFAULT 0,
 	bIsLeasing TINYINT(1) DEFAULT 0,
+	bArchiviert TINYINT(1) DEFAULT 0,
 	eKraftstoff INT DEFAULT 0,
 	VersionHash BIGINT DEFAULT 0,
 	blobBild LONGBLOB,

@@ -189,7 +189,7 @@ namespace Logistik.Transportdienste
 							     new Parameter("Zeit", this.Zeit),
 							     new Parameter("aMatchCode", this.MatchCode),
 							     new Parameter("glTransportdienstID", this.Transportdienst.ID),
-                                 new Parameter("aGewicht", this.Gewicht),
+                                 new Parameter("aGewicht", this.Gewicht.ToString()),
                                  new Parameter("bWarenrueckgabe", this.Warenrückgabe),
                                  new Parameter("TextID", mehrsprachenText.ID)};
             return para;

@@ -245,7 +245,8 @@ namespace Logistik.Transportdienste
 
         /// <summary>
         /// Each method's text is saved before the method, because the method stores the text ID;
-        /// the address is saved after all methods.
+        /// the address is saved after all methods, and its ID (new for a new address) written to the
+        /// carrier row.
         /// </summary>
         protected override void SaveAdditionalData()
         {
@@ -255,6 +256,7 @@ namespace Logistik.Transportdienste
                 t.Save();
             }
             Anschrift.Save();
+            Db.UpdateValues("transportdienste", "glTransportdienstID=" + ID, new Parameter("glanschriftID", Anschrift.AnschriftID));
         }
 
         public static Transportdienst LadenFromMatchcode(User User, string Matchcode)
