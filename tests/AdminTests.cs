@@ -11,8 +11,6 @@ using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using Xunit;
 
-// the screens work on the logged-in user (User.Current, one for the whole program): test classes run one after another
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {

@@ -3,6 +3,10 @@ using System.IO;
 using System.Text.RegularExpressions;
 using DatabaseLibrary;
 
+// The program keeps the logged-in user, the current connection and the language in static state:
+// test classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
 	/// <summary>

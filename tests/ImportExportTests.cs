@@ -5,8 +5,6 @@ using DatabaseLibrary;
 using EDIFACT.StreamDB;
 using Xunit;
 
-// The logged-in user (User.Current) is one for the process: tests that log in must not run side by side.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {

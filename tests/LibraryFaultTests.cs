@@ -19,9 +19,6 @@ using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.SpecialControls;
 using Xunit;
 
-// The program keeps the logged-in user, the current connection and the language in static state:
-// tests that log in must not run beside each other.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
