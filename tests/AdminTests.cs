@@ -27,6 +27,8 @@ namespace Tests
 
 		public AdminTests()
 		{
+			db.Conn.InsertValues("sprache", new Parameter("glSprachID", 1), new Parameter("aSprache", "Deutsch"), new Parameter("ISO639_2B", "ger"));
+			db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testmandant"), new Parameter("SprachID", 1));
 			db.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer));
 			user = new User(db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
 			EinheitenTabelle.Neuladen();
@@ -189,6 +191,123 @@ namespace Tests
 
 			Assert.Equal("501", Laufnummer.GetLaufendeNummer("Bestellung", Tables.Kontaktadressen, Tables.Kontaktadressen.aName));
 			Assert.Equal("502", Laufnummer.GetLaufendeNummer("Bestellung", Tables.Kontaktadressen, Tables.Kontaktadressen.aName));
+		}
+
+		// --- Datei > Stammdaten > Anreden, Orte, Rohstoffpreise, Textbausteine; My Avenue > MyAdress -------
+
+		[Fact]
+		public void SalutationSavedIsReadBack()
+		{
+			int id;
+			using (AnredeModul.AnredeFormular form = new AnredeModul.AnredeFormular(user))
+			{
+				Feld<TextBox>(form, "tbAnrede").Text = "Frau";
+				Feld<ComboBox>(form, "cobGeschlecht").SelectedItem = Stammdaten.Anreden.Anrede.Geschlechter.Weiblich;
+				Feld<TextBox>(form, "tbBriefanrede").Text = "Sehr geehrte Frau";
+				form.Speichern();
+				id = form.AktuelleID;
+				Assert.Equal("Frau", form.Liste.Items[0].Text);
+			}
+
+			Stammdaten.Anreden.Anrede a = new Stammdaten.Anreden.Anrede(user, id);
+			Assert.Equal("Frau", a.Bezeichnung);
+			Assert.Equal(Stammdaten.Anreden.Anrede.Geschlechter.Weiblich, a.Geschlecht);
+			Assert.Equal("Sehr geehrte Frau", a.Briefanrede);
+		}
+
+		[Fact]
+		public void PlaceSavedIsFoundByTheSelectionOfItsCountry()
+		{
+			db.Conn.InsertValues("land", new Parameter("LandID", 1), new Parameter("aLandname", "Deutschland"));
+			db.Conn.InsertValues("land", new Parameter("LandID", 2), new Parameter("aLandname", "Österreich"));
+			db.Conn.InsertValues("ort", new Parameter("LandID", 2), new Parameter("aOrt", "Linz"), new Parameter("aPLZ", "4020"));
+			using (Stammdaten.Orte.OrteFormular form = new Stammdaten.Orte.OrteFormular())
+			{
+				Feld<TextBox>(form, "tbOrt").Text = "Lindau";
+				Feld<TextBox>(form, "tbPLZ").Text = "88131";
+				Feld<ComboBox>(form, "cobLand").SelectedIndex = 1;
+				form.Speichern();
+			}
+
+			using (Stammdaten.Orte.OrteFormular auswahl = new Stammdaten.Orte.OrteFormular(true, "Lin", 1, -1))
+			{
+				Assert.Single(auswahl.Liste.Items);
+				auswahl.Wählen((int)auswahl.Liste.Items[0].Tag);
+				Assert.Equal("Lindau", auswahl.Ort.Ortsname);
+				Assert.Equal("88131", auswahl.Ort.PLZ);
+				Assert.Equal(1, auswahl.Ort.LandID);
+			}
+			using (Stammdaten.Orte.OrteFormular alle = new Stammdaten.Orte.OrteFormular(true, "", 0, -1))
+				Assert.Equal(2, alle.Liste.Items.Count);
+		}
+
+		[Fact]
+		public void RawMaterialPriceSavedIsReadBackWithDateOfChange()
+		{
+			using (Stammdaten.Rohstoffpreise.RohstoffpreiseForm form = new Stammdaten.Rohstoffpreise.RohstoffpreiseForm())
+			{
+				Feld<TextBox>(form, "tbBezeichnung").Text = "Kupfer";
+				Feld<TextBox>(form, "tbWert").Text = (812.5m).ToString();
+				Feld<TextBox>(form, "tbProKilogramm").Text = "100";
+				Feld<TextBox>(form, "tbAufschlag").Text = (3.456m).ToString();
+				form.Speichern();
+			}
+
+			Stammdaten.Rohstoffpreise.Rohstoffpreis r = new Stammdaten.Rohstoffpreise.Rohstoffpreis("Kupfer");
+			Assert.Equal(812.5m, r.Wert);
+			Assert.Equal(100m, r.ProKilogramm);
+			Assert.Equal(3.46m, r.Aufschlag);
+			Assert.Equal(DateTime.Today, r.LetzteÄnderung.Date);
+		}
+
+		[Fact]
+		public void RawMaterialPriceWithoutNumberIsNotSaved()
+		{
+			using (Stammdaten.Rohstoffpreise.RohstoffpreiseForm form = new Stammdaten.Rohstoffpreise.RohstoffpreiseForm())
+			{
+				Feld<TextBox>(form, "tbBezeichnung").Text = "Zinn";
+				Feld<TextBox>(form, "tbWert").Text = "viel";
+				Assert.Throws<ZephirIllegalOperationException>(() => form.Speichern());
+			}
+			Assert.Equal(0, Convert.ToInt32(db.Conn.getScalar("SELECT COUNT(*) FROM rohstoffpreise")));
+		}
+
+		[Fact]
+		public void TextModuleSavedIsHandedOutByTheSelection()
+		{
+			using (Textmodul.TextModulFormular form = new Textmodul.TextModulFormular(user))
+			{
+				Feld<TextBox>(form, "tbNummer").Text = "10";
+				Feld<TextBox>(form, "tbBezeichnung").Text = "Gruß";
+				Feld<RichTextBox>(form, "riText").Text = "Mit freundlichen Grüßen";
+				form.Speichern();
+			}
+
+			using (Textmodul.TextModulFormular auswahl = new Textmodul.TextModulFormular(user, true))
+			{
+				Assert.Equal("Gruß", auswahl.Liste.Items[0].SubItems[2].Text);
+				auswahl.Wählen((int)auswahl.Liste.Items[0].Tag);
+				Assert.Contains("Mit freundlichen Gr", auswahl.SelectedRtf);
+			}
+		}
+
+		[Fact]
+		public void PrivateContactAddressIsSeenOnlyByItsOwner()
+		{
+			using (Stammdaten.Kontaktadressen.KontaktadressenFormular form = new Stammdaten.Kontaktadressen.KontaktadressenFormular())
+			{
+				Feld<TextBox>(form, "tbName").Text = "Berg";
+				Feld<TextBox>(form, "tbOrt").Text = "Linz";
+				Feld<CheckBox>(form, "cbPrivat").Checked = true;
+				form.Speichern();
+				Assert.Single(form.Liste.Items);
+				Stammdaten.Kontaktadressen.Kontaktadressen k = new Stammdaten.Kontaktadressen.Kontaktadressen(form.AktuelleID);
+				Assert.Equal("Linz", k.Anschrift.Ort);
+				Assert.Equal(user.UserID, k.UserID);
+			}
+			db.Conn.nonquery("UPDATE kontaktadressen SET UserID=UserID+1");
+			using (Stammdaten.Kontaktadressen.KontaktadressenFormular form = new Stammdaten.Kontaktadressen.KontaktadressenFormular())
+				Assert.Empty(form.Liste.Items);
 		}
 
 		// --- Lizenzen, Lizenzdatei, Info ----------------------------------------------------------------
