@@ -18,6 +18,7 @@ namespace Benutzerimport.Dialoge
 		#region Private
 
 		#region Felder
+#if false // the 100 designer fields: Importdialog.cs declares the same fields (and 25 more)
 
 		private ColumnHeader columnHeader1;
 		/// <summary>
@@ -155,6 +156,7 @@ namespace Benutzerimport.Dialoge
 		/// </summary>
 		private ImportSuchPanel ucImportSuchPanel;
 
+#endif
 		#endregion
 
 		#endregion
