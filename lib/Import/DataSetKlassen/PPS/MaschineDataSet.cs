@@ -41,47 +41,13 @@ namespace Import.DataSetKlassen.PPS
 			{
 			}
 
-			public string Nummer
-			{
-				get { return Wert<string>("Nummer"); }
-				set { this["Nummer"] = (object)value ?? DBNull.Value; }
-			}
-
-			public string Bezeichnung
-			{
-				get { return Wert<string>("Bezeichnung"); }
-				set { this["Bezeichnung"] = (object)value ?? DBNull.Value; }
-			}
-
-			public decimal _Kosten_Bearbeiten__TMP_
-			{
-				get { return Wert<decimal>("_Kosten_Bearbeiten__TMP_"); }
-				set { this["_Kosten_Bearbeiten__TMP_"] = value; }
-			}
-
-			public decimal _Kosten_Rüsten__TS__
-			{
-				get { return Wert<decimal>("_Kosten_Rüsten__TS__"); }
-				set { this["_Kosten_Rüsten__TS__"] = value; }
-			}
-
-			public decimal Fixe_Kosten
-			{
-				get { return Wert<decimal>("Fixe_Kosten"); }
-				set { this["Fixe_Kosten"] = value; }
-			}
-
-			public string Seriennummer
-			{
-				get { return Wert<string>("Seriennummer"); }
-				set { this["Seriennummer"] = (object)value ?? DBNull.Value; }
-			}
-
-			public string Matchcode
-			{
-				get { return Wert<string>("Matchcode"); }
-				set { this["Matchcode"] = (object)value ?? DBNull.Value; }
-			}
+			public string Nummer { get { return Wert<string>("Nummer"); } set { this["Nummer"] = (object)value ?? DBNull.Value; } }
+			public string Bezeichnung { get { return Wert<string>("Bezeichnung"); } set { this["Bezeichnung"] = (object)value ?? DBNull.Value; } }
+			public decimal _Kosten_Bearbeiten__TMP_ { get { return Wert<decimal>("_Kosten_Bearbeiten__TMP_"); } set { this["_Kosten_Bearbeiten__TMP_"] = value; } }
+			public decimal _Kosten_Rüsten__TS__ { get { return Wert<decimal>("_Kosten_Rüsten__TS__"); } set { this["_Kosten_Rüsten__TS__"] = value; } }
+			public decimal Fixe_Kosten { get { return Wert<decimal>("Fixe_Kosten"); } set { this["Fixe_Kosten"] = value; } }
+			public string Seriennummer { get { return Wert<string>("Seriennummer"); } set { this["Seriennummer"] = (object)value ?? DBNull.Value; } }
+			public string Matchcode { get { return Wert<string>("Matchcode"); } set { this["Matchcode"] = (object)value ?? DBNull.Value; } }
 		}
 	}
 }

@@ -48,41 +48,12 @@ namespace Import.DataSetKlassen.PPS
 			{
 			}
 
-			public string Nummer
-			{
-				get { return Wert<string>("Nummer"); }
-				set { this["Nummer"] = (object)value ?? DBNull.Value; }
-			}
-
-			public string Matchcode
-			{
-				get { return Wert<string>("Matchcode"); }
-				set { this["Matchcode"] = (object)value ?? DBNull.Value; }
-			}
-
-			public string Bezeichnung
-			{
-				get { return Wert<string>("Bezeichnung"); }
-				set { this["Bezeichnung"] = (object)value ?? DBNull.Value; }
-			}
-
-			public string Losgröße_Einheit
-			{
-				get { return Wert<string>("Losgröße_Einheit"); }
-				set { this["Losgröße_Einheit"] = (object)value ?? DBNull.Value; }
-			}
-
-			public string Bearbeiternummer
-			{
-				get { return Wert<string>("Bearbeiternummer"); }
-				set { this["Bearbeiternummer"] = (object)value ?? DBNull.Value; }
-			}
-
-			public string Bemerkung
-			{
-				get { return Wert<string>("Bemerkung"); }
-				set { this["Bemerkung"] = (object)value ?? DBNull.Value; }
-			}
+			public string Nummer { get { return Wert<string>("Nummer"); } set { this["Nummer"] = (object)value ?? DBNull.Value; } }
+			public string Matchcode { get { return Wert<string>("Matchcode"); } set { this["Matchcode"] = (object)value ?? DBNull.Value; } }
+			public string Bezeichnung { get { return Wert<string>("Bezeichnung"); } set { this["Bezeichnung"] = (object)value ?? DBNull.Value; } }
+			public string Losgröße_Einheit { get { return Wert<string>("Losgröße_Einheit"); } set { this["Losgröße_Einheit"] = (object)value ?? DBNull.Value; } }
+			public string Bearbeiternummer { get { return Wert<string>("Bearbeiternummer"); } set { this["Bearbeiternummer"] = (object)value ?? DBNull.Value; } }
+			public string Bemerkung { get { return Wert<string>("Bemerkung"); } set { this["Bemerkung"] = (object)value ?? DBNull.Value; } }
 		}
 
 		public class TechnologiePositionDataTable : ImportTabelle<TechnologiePositionRow>
@@ -105,41 +76,12 @@ namespace Import.DataSetKlassen.PPS
 			{
 			}
 
-			public string Technologienummer
-			{
-				get { return Wert<string>("Technologienummer"); }
-				set { this["Technologienummer"] = (object)value ?? DBNull.Value; }
-			}
-
-			public decimal Menge
-			{
-				get { return Wert<decimal>("Menge"); }
-				set { this["Menge"] = value; }
-			}
-
-			public string Nummer
-			{
-				get { return Wert<string>("Nummer"); }
-				set { this["Nummer"] = (object)value ?? DBNull.Value; }
-			}
-
-			public string Bezeichnung
-			{
-				get { return Wert<string>("Bezeichnung"); }
-				set { this["Bezeichnung"] = (object)value ?? DBNull.Value; }
-			}
-
-			public string Einheit
-			{
-				get { return Wert<string>("Einheit"); }
-				set { this["Einheit"] = (object)value ?? DBNull.Value; }
-			}
-
-			public string Bemerkung
-			{
-				get { return Wert<string>("Bemerkung"); }
-				set { this["Bemerkung"] = (object)value ?? DBNull.Value; }
-			}
+			public string Technologienummer { get { return Wert<string>("Technologienummer"); } set { this["Technologienummer"] = (object)value ?? DBNull.Value; } }
+			public decimal Menge { get { return Wert<decimal>("Menge"); } set { this["Menge"] = value; } }
+			public string Nummer { get { return Wert<string>("Nummer"); } set { this["Nummer"] = (object)value ?? DBNull.Value; } }
+			public string Bezeichnung { get { return Wert<string>("Bezeichnung"); } set { this["Bezeichnung"] = (object)value ?? DBNull.Value; } }
+			public string Einheit { get { return Wert<string>("Einheit"); } set { this["Einheit"] = (object)value ?? DBNull.Value; } }
+			public string Bemerkung { get { return Wert<string>("Bemerkung"); } set { this["Bemerkung"] = (object)value ?? DBNull.Value; } }
 		}
 	}
 }

@@ -46,29 +46,10 @@ namespace Import.DataSetKlassen.PPS
 			{
 			}
 
-			public string Nummer
-			{
-				get { return Wert<string>("Nummer"); }
-				set { this["Nummer"] = (object)value ?? DBNull.Value; }
-			}
-
-			public string Bezeichnung
-			{
-				get { return Wert<string>("Bezeichnung"); }
-				set { this["Bezeichnung"] = (object)value ?? DBNull.Value; }
-			}
-
-			public decimal Kosten
-			{
-				get { return Wert<decimal>("Kosten"); }
-				set { this["Kosten"] = value; }
-			}
-
-			public string Notiz
-			{
-				get { return Wert<string>("Notiz"); }
-				set { this["Notiz"] = (object)value ?? DBNull.Value; }
-			}
+			public string Nummer { get { return Wert<string>("Nummer"); } set { this["Nummer"] = (object)value ?? DBNull.Value; } }
+			public string Bezeichnung { get { return Wert<string>("Bezeichnung"); } set { this["Bezeichnung"] = (object)value ?? DBNull.Value; } }
+			public decimal Kosten { get { return Wert<decimal>("Kosten"); } set { this["Kosten"] = value; } }
+			public string Notiz { get { return Wert<string>("Notiz"); } set { this["Notiz"] = (object)value ?? DBNull.Value; } }
 		}
 	}
 }
