@@ -4,7 +4,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using FiBuModul.Lieferungen;
+using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 
 namespace FiBuModul.Zahlungsbedingungen

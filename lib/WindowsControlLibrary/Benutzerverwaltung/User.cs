@@ -15,14 +15,15 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 {
 	/// <summary>
 	/// Ein Benutzer des Programms. Die Anmeldung (StartSeite.TryLogin) öffnet mit dem ersten
-	/// Konstruktor die Verbindung zur Mandantendatenbank und macht den Benutzer zu User.Current;
+	/// Konstruktor die Verbindung zur Mandantendatenbank und macht den Benutzer zu User.Current (seine
+	/// Verbindung und ID zu denen des ConnectionHelper);
 	/// der zweite Konstruktor liest einen anderen Benutzer (z.B. einen Bearbeiter) über die
 	/// Verbindung eines angemeldeten.
 	/// Benutzerdaten und Rechte stehen in der Tabelle user (Spalten wie Fenvito.Dal.Schema): die
 	/// Rechte je Rolle in blobRollenRechte, ein Byte je Rolle (Rolle "41" ist Byte 0x41, die Bits
 	/// sind RoleAccess), die Verwaltungsrechte (CallaTia.Access) in Rechte_UsrGrpMnd. Die Sprache
 	/// kommt aus dem Profil des Benutzers (profiles.MandSprachID), die Einstellungen des Benutzers
-	/// stehen in usereinstellungen (siehe BenutzerSchema).
+	/// stehen in usereinstellungen (siehe lib/Mainproject/schema.sql).
 	/// </summary>
 	public partial class User : I_User, I_Mandant
 	{
@@ -111,6 +112,8 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			}
 
 			current = this;
+			DatabaseLibrary.Misc.ConnectionHelper.CurrentDBConnection = dbConn;
+			DatabaseLibrary.Misc.ConnectionHelper.CurrentUserID = id;
 			ReloadSprache(Sprache.overrideMandSprachID > 0 ? Sprache.overrideMandSprachID : mandantenspracheID);
 		}
 
