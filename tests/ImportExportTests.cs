@@ -104,11 +104,6 @@ namespace Tests
 		{
 			WindowsControlLibrary.Benutzerverwaltung.User user = mandant.Anmelden();
 			DB_Connection db = user.Datenbankverbindung;
-			db.nonquery("CREATE TABLE IF NOT EXISTS vda4905importhistorie (ImportHistorieID INT AUTO_INCREMENT PRIMARY KEY, KundenID INT NOT NULL DEFAULT 0, "
-				+ "VariantenID INT NOT NULL DEFAULT 0, BestellungartikelPositionenID INT NOT NULL DEFAULT 0, aSachnummer VARCHAR(50) NOT NULL DEFAULT '', "
-				+ "fpMengeNeu DECIMAL(18,4) NOT NULL DEFAULT 0, fpMengeNeuWE INT NOT NULL DEFAULT 0, fpMengeAlt DECIMAL(18,4) NOT NULL DEFAULT 0, "
-				+ "fpMengeAltWE INT NOT NULL DEFAULT 0, eTyp INT NOT NULL DEFAULT 0, aBestNr VARCHAR(50) NOT NULL DEFAULT '', dateLiefer DATETIME NULL, "
-				+ "dateImport DATETIME NULL, dateDFUe DATETIME NULL, DFUeNr INT NOT NULL DEFAULT 0, aWerk VARCHAR(50) NOT NULL DEFAULT '', aAblst VARCHAR(50) NOT NULL DEFAULT '')");
 			DateTime heute = DateTime.Today;
 			VDA.VDA4905ImportHistorie.Save(new System.Collections.Generic.List<VDA.VDA4905ImportHistorie> {
 				new VDA.VDA4905ImportHistorie(7, 11, 101, "A-4711", "5500123", null, null, heute.AddDays(40), heute.AddDays(-90), heute.AddDays(-91), 17, false, "W1", "T3"),
@@ -147,14 +142,6 @@ namespace Tests
 		public void ImportScriptKeepsItsFieldMappingsAndNamesWhatIsMissing()
 		{
 			DB_Connection db = mandant.Anmelden().Datenbankverbindung;
-			db.nonquery("CREATE TABLE IF NOT EXISTS skripte (SKRIPTID INT AUTO_INCREMENT PRIMARY KEY, PROFILID INT NOT NULL DEFAULT 0, AART SMALLINT NOT NULL DEFAULT 0, "
-				+ "ACODIERUNG SMALLINT NOT NULL DEFAULT 0, AKOMMENTAR VARCHAR(255) NULL, TRENNZEICHEN INT NOT NULL DEFAULT -1, ZUSATZTRENNZEICHEN INT NOT NULL DEFAULT -1, "
-				+ "STARTINDEX INT NOT NULL DEFAULT 0, ADATEITYP SMALLINT NOT NULL DEFAULT 0, ATRANSFERPFAD VARCHAR(255) NULL, ANUMMER VARCHAR(50) NULL, "
-				+ "AFUNKTIONEN TEXT, VERSIONHASH BIGINT UNSIGNED NOT NULL DEFAULT 0, bfolgebelegeanlegen TINYINT(1) NOT NULL DEFAULT 0, aLangtextpfad VARCHAR(255) NULL, "
-				+ "bFunktionAktiviert TINYINT(1) NOT NULL DEFAULT 0, bSkriptImportieren TINYINT(1) NOT NULL DEFAULT 0, bTrimmen TINYINT(1) NOT NULL DEFAULT 1)");
-			db.nonquery("CREATE TABLE IF NOT EXISTS feldzuordnung (FeldzuordnungsID INT AUTO_INCREMENT PRIMARY KEY, SkriptID INT NOT NULL DEFAULT 0, "
-				+ "AQUELLFELDNAME VARCHAR(255) NULL, AZIELFELDNAME VARCHAR(255) NULL, QUELLFELDINDEX INT NOT NULL DEFAULT 0, "
-				+ "ZIELFELDINDEX INT NOT NULL DEFAULT 0, VERSIONHASH BIGINT UNSIGNED NOT NULL DEFAULT 0)");
 			// The mappings are read back as FELDZUORDNUNG: the code expects a server that ignores the case of
 			// table names, which this one (lower_case_table_names=0) does not.
 			db.nonquery("CREATE VIEW FELDZUORDNUNG AS SELECT * FROM feldzuordnung");
