@@ -50,13 +50,23 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// An employee working Monday to Friday on a one-week shift model from 1 January 2025 (the model's
-		/// shift starts the week, the shift itself works on holidays not at all).
+		/// An employee working Monday to Friday 6:00 to 14:30 with a break from 12:00 to 12:30 on a one-week
+		/// shift model from 1 January 2025 (no work on holidays).
 		/// </summary>
 		private int MitarbeiterMitSchichtmodell(string Name)
 		{
 			DB_Connection c = mandant.Db.Conn;
-			int schicht = c.InsertValues_ID("betriebskalender", new Parameter("aBezeichnung", "Frühschicht"), new Parameter("ARBEITFEIERTAG", "0"));
+			int schicht = c.InsertValues_ID("betriebskalender", new Parameter("aBezeichnung", "Frühschicht"), new Parameter("ARBEITFEIERTAG", "0"),
+				new Parameter("DATEERSTELLT", new DateTime(2025, 1, 1)));
+			for (int tag = 1; tag <= 7; tag++)
+			{
+				bool arbeit = tag <= 5;
+				c.nonquery("UPDATE betriebskalender SET " + tag + "_VON=?, " + tag + "_BIS=?, " + tag + "_P_VON1=?, " + tag + "_P_BIS1=?, "
+					+ tag + "_P_VON2='00:00', " + tag + "_P_BIS2='00:00', " + tag + "_ARBEITSTAG=? WHERE BETRIEBSKALENDARID=?",
+					new Parameter("von", arbeit ? "06:00" : "00:00"), new Parameter("bis", arbeit ? "14:30" : "00:00"),
+					new Parameter("pvon", arbeit ? "12:00" : "00:00"), new Parameter("pbis", arbeit ? "12:30" : "00:00"),
+					new Parameter("arbeitstag", arbeit ? 1 : 0), new Parameter("id", schicht));
+			}
 			int modell = c.InsertValues_ID("schichtmodell", new Parameter("aBezeichnung", "Mo-Fr"), new Parameter("WoAnzahl", 1));
 			for (int tag = 1; tag <= 5; tag++)
 				c.InsertValues("modellaufbau", new Parameter("SCHICHTMODELLID", modell), new Parameter("WOCHENNUMMER", 1),
@@ -77,6 +87,19 @@ namespace Tests
 
 			Assert.Equal(20, Betriebskalendar.AnzahlArbeitstageImZeitraum(new DateTime(2025, 4, 1), new DateTime(2025, 4, 30), pers));
 			Assert.Equal(21, Betriebskalendar.AnzahlArbeitstageImZeitraum(new DateTime(2025, 3, 1), new DateTime(2025, 3, 31), pers));
+		}
+
+		// Shift calendar: the capacity of a period is the shifts' time less their breaks, on the working days
+		// of the model that are no holidays (April 2025: 20 days of 8 hours, 30 minutes break each).
+		[Fact]
+		public void ShiftCapacityOfAPeriodIsItsNetWorkingTime()
+		{
+			int pers = MitarbeiterMitSchichtmodell("Beispiel");
+
+			int[] kapazität = Betriebskalendar.KapazitaetZeitraum(new DateTime(2025, 4, 1), new DateTime(2025, 4, 30), pers, true);
+
+			Assert.Equal(20 * 8 * 60, kapazität[0]);
+			Assert.Equal(20 * 30, kapazität[1]);
 		}
 
 		// Job My Avenue > Notizbuch: a note saved through its data class comes back with subject, text and

@@ -19,7 +19,7 @@ namespace Betriebskalender.Betriebskalendar
 	/// array. The static members (holiday list, capacity sums, caches) are shared by all instances,
 	/// so results from one calendar can be overwritten by another.
 	/// </summary>
-	public class Betriebskalendar : ILockableDatensatz
+	public partial class Betriebskalendar : ILockableDatensatz
 	{
 		#region Membervariablen
 		/// <summary>

@@ -105,7 +105,7 @@ namespace PersonalModul
 			user = personal.user;
 			dbConn = user.Datenbankverbindung;
 			Anmerkungen = Angehöriger.Anmerkungen;
-			anschrift = new Anschrift(Angehöriger.anschrift);
+			anschrift = Angehöriger.anschrift.Clone();
 			Email = Angehöriger.Email;
 			Geburtstag = Angehöriger.Geburtstag;
 			Nachname = Angehöriger.Nachname;

@@ -9,6 +9,7 @@ using WindowsControlLibrary;
 
 namespace PersonalModul.PersonalEinrichtung.Monatsabschluss
 {
+	using Leiharbeiter = PersonalModul.Leiharbeiter.Leiharbeiter;
 	/// <summary>
 	/// Dialog zur Selektierung des abzuschliessenden Mitarbeiters
 	/// </summary>

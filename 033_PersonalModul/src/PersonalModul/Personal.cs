@@ -84,7 +84,7 @@ namespace PersonalModul
 		public string Vorw;
 		private string text;
 		public ArrayList UrlaubsList = new ArrayList();
-		private FenvitoDataTable alternativeLohnkostenTabelle;
+		private ZephirDataTable alternativeLohnkostenTabelle;
 		private FreieLaufendeNummer laufnummer;
 		private DokArt dokart;
 		private bool bewerber;
@@ -289,7 +289,7 @@ namespace PersonalModul
 
 		}
 
-		public FenvitoDataTable AlternativeLohnkostenTabelle
+		public ZephirDataTable AlternativeLohnkostenTabelle
 		{
 			get
 			{

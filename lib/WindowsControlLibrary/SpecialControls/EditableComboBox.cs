@@ -37,7 +37,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// Textspalte). Ein eingegebener Text, den es noch nicht gibt, wird nach Rückfrage in die
 	/// Tabelle aufgenommen (oder über das Ereignis NeuerEintrag von der Maske angelegt).
 	/// </summary>
-	public class EditableComboBox : ZephirComboBox, IProtectableControl
+	public partial class EditableComboBox : ZephirComboBox, IProtectableControl
 	{
 		/// <summary>
 		/// Ein neuer Text soll aufgenommen werden; ist das Ereignis belegt, legt der Empfänger den

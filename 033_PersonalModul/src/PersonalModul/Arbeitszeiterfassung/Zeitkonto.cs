@@ -675,7 +675,7 @@ public class Zeitkonto
 		float num = 0f;
 		float num2 = 0f;
 		int num3 = 0;
-		ArrayList arrayList = Fehlzeit.FehlzeitenLaden(pers, null, singleColumn, "order by dateVon,timeVon");
+		ArrayList arrayList = new ArrayList(Fehlzeit.FehlzeitenLaden(pers, null, singleColumn, "order by dateVon,timeVon"));
 		foreach (Fehlzeit item in arrayList)
 		{
 			if (überstunden)

@@ -705,7 +705,7 @@ namespace PersonalModul.Unternehmensstruktur
                 else
                 {
                     if (Niederlassungstyp == NiederlassungsTyp.Unterniederlassung)
-                        this.Anschrift = new Anschrift(Anschrift);
+                        this.Anschrift = Anschrift.Clone();
                     else
                         AnschriftID = Anschrift.AnschriftID;
                 }
