@@ -56,7 +56,7 @@ namespace AusstattungsModul
 		private WindowsControlLibrary.BaseControls.ZephirDatePicker ucdateRückgabefrist;
 		private AusstattungsSuchPanel ucSuchPanel;
 		private PersonalModul.PersonalPicker ucPersonal;
-		private PersonalModul.LeiharbeiterPicker ucLeiharbeiter;
+		private PersonalModul.Leiharbeiter.LeiharbeiterPicker ucLeiharbeiter;
 		private WindowsControlLibrary.BaseControls.ZephirComboBox cobPersLeih;
 		private System.Windows.Forms.ImageList ImageList;
 		#region Konstruktor
@@ -1045,7 +1045,7 @@ namespace AusstattungsModul
 			this.tabAusleihe = new System.Windows.Forms.TabPage ( );
 			this.AusleiheGroupBox = new System.Windows.Forms.GroupBox ( );
             this.cobPersLeih = new WindowsControlLibrary.BaseControls.ZephirComboBox();
-			this.ucLeiharbeiter = new PersonalModul.LeiharbeiterPicker ( );
+			this.ucLeiharbeiter = new PersonalModul.Leiharbeiter.LeiharbeiterPicker ( );
 			this.ucPersonal = new PersonalModul.PersonalPicker ( );
 			this.buRückgabe = new System.Windows.Forms.Button ( );
 			this.buAusbuchen = new System.Windows.Forms.Button ( );

@@ -9,7 +9,6 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using PersonalModul.Leiharbeiter;
-using AusstattungsModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
