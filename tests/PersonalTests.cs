@@ -4,6 +4,7 @@ using Betriebskalender;
 using Betriebskalender.Betriebskalendar;
 using DatabaseLibrary;
 using JallaNix.Clipboard;
+using ProjektModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Xunit;
 
@@ -124,6 +125,31 @@ namespace Tests
 			Assert.True(gelesen.Privat);
 			Assert.Contains(liste, n => n.ID == notiz.ID);
 			Assert.DoesNotContain(liste, n => n.Betreff == "fremd");
+		}
+
+		// Job Management > Projekte: a project saved through its data class comes back with its fields; a
+		// second project under the same number is refused.
+		[Fact]
+		public void ProjectIsSavedAndItsNumberStaysUnique()
+		{
+			Projekt projekt = new Projekt();
+			projekt.Nummer = "100";
+			projekt.Bezeichnung = "Umbau Halle 2";
+			projekt.Start = new ZephirDate(2025, 4, 1);
+			projekt.Sollstunden = 120.5m;
+			projekt.Status = StatusTyp.aktiv;
+			projekt.Save();
+
+			Projekt gelesen = new Projekt(projekt.ID);
+			Projekt doppelt = new Projekt();
+			doppelt.Nummer = "100";
+			doppelt.Bezeichnung = "Zweites";
+
+			Assert.Equal("Umbau Halle 2", gelesen.Bezeichnung);
+			Assert.Equal(new DateTime(2025, 4, 1), gelesen.Start.Date);
+			Assert.Equal(120.5m, gelesen.Sollstunden);
+			Assert.Same(StatusTyp.aktiv, gelesen.Status);
+			Assert.Throws<ApplicationException>(() => doppelt.Save());
 		}
 
 		// Holiday calendar: the movable holidays follow Easter (2025: 20 April), a stored fixed holiday of the

@@ -9,7 +9,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 
-namespace PersonalModul.Unternehmensstruktur
+namespace Unternehmensstruktur
 {
     /// <summary>
     /// Zusammenfassung für BereicheTreeView.

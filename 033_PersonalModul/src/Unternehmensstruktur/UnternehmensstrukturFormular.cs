@@ -10,7 +10,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using PersonalModul;
-using PersonalModul.Unternehmensstruktur;
 using WindowsControlLibrary.SpecialControls;
 namespace Unternehmensstruktur
 {
