@@ -137,7 +137,7 @@ namespace PPS.Einrichtung
 			cbKwTerminieung.Checked = aktEinrichtung.KwTerminierung;
 			ucVorlauf.Value = aktEinrichtung.KwVorlauf;
 			cbLeitsatndAnzeigen.Checked = aktEinrichtung.LeitstandAnzeigenNachTerminierung;
-			cobLagerhaltungsstrategie.SelectedIndex = aktEinrichtung.Lagerhaltungsstrategie;
+			cobLagerhaltungsstrategie.SelectedIndex = (int)aktEinrichtung.Lagerhaltungsstrategie;
 			cbUAFertigstellen.Checked = aktEinrichtung.UnteraufträgeAutoFertig;
 
 			cobEinheit.SelectedItem = EinheitenTabelle.GetEinheitByID(aktEinrichtung.MaxZeitEinheit).Einheitenzeichen;

@@ -16,7 +16,6 @@ using Fenvito.Dal.Schema;
 using WindowsControlLibrary;
 using PPS.Fertigungsaufträge.BDE;
 using PPS.Ressourcen.Pool;
-using PPS.Fertigungsaufträge.Arbeitsplan;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Fertigungsaufträge.Enum;
