@@ -14,7 +14,6 @@ using System.Windows.Forms;
 //intern
 using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Artikel.Lagerverwaltung.Folgeverarbeitung;
 using WaWi.Artikel.Lagerverwaltung;
 
 namespace PPS

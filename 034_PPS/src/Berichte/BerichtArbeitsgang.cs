@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Globalization;
 using DatabaseLibrary;
 using FormularModul;
-using FormularModul.Formular;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary;

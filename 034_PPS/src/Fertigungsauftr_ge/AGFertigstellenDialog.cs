@@ -10,7 +10,6 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WaWi.Artikel.Zeichnungsverwaltung;
 using WaWi.Artikel;
 
 

@@ -18,7 +18,6 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Globalization;
 
 using WaWi.Artikel;
-using WaWi.Artikel.Descriptions;
 using WaWi.Artikel.Lagerverwaltung;
 
 using PPS;

@@ -17,7 +17,6 @@ using PPS.Ressourcen.Maschinen;
 using PPS.Ressourcen.Mitarbeiter;
 using PPS.Ressourcen.Werkzeug;
 
-using WaWi.Artikel.Artikelverwaltung;
 using WaWi.Artikel.Lagerverwaltung;
 
 using WindowsControlLibrary;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using FormularModul;
-using FormularModul.Formular;
-using FormularModul.WarteFormularModul;
 using PPS.Betriebsmittel;
 using PPS.Fertigungsaufträge.Druckoptionen;
 using PPS.Fertigungsaufträge.Lagerverwaltung;

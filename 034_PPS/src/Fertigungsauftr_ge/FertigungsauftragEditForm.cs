@@ -29,7 +29,6 @@ using System.Drawing.Printing;
 using System.Net.Mail;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using FormularModul.Datensätze;
 using System.Data.SqlClient;
 using System.Windows.Forms.VisualStyles;
 using PPS.Organisationseinheiten;

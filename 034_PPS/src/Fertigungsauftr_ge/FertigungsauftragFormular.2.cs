@@ -20,9 +20,7 @@ using Fenvito;
 using DatabaseLibrary;
 using DatabaseLibrary.Misc;
 using DatabaseLibrary.Dal;
-using WaWi.Artikel.Artikelstamm.Wizard;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Artikel.Artikelstamm.Dal;
 
 
 

@@ -7,7 +7,6 @@ using System.Drawing.Printing;
 using System.Media;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using FiBuModul.Finanzbuchhaltung;
 using WindowsControlLibrary.Globalization;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using PPS.Ressourcen.Mitarbeiter;

@@ -13,15 +13,12 @@ using WindowsControlLibrary.Misc;
 
 using FormularModul;
 
-using WaWi.Artikel.Anlage;
-using WaWi.Artikel.ArtDatabase;
 
 using WaWi.Pakete;
 
 using PPS.Fertigungsaufträge.Lagerverwaltung;
 
 using FiBuModul;
-using FiBuModul.Formulare;
 using PPS.Planung.Kapazitätsplanung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using PPS.Enumerations;

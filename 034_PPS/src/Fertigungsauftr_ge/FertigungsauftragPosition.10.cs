@@ -19,7 +19,6 @@ using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
-using WaWi.Artikel.Provision;
 using WaWi.Artikel.Serials;
 using WaWi.Geschäftspartner;
 using WaWi.ImportExport.Kardex;

@@ -16,8 +16,6 @@ using PPS.Planung.Technologien;
 using PPS.Planung.Arbeitsgänge;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base;
-using FormularModul.NativeDrawing;
-using FormularModul.Oberfläche;
 using WindowsControlLibrary;
 
 namespace PPS.Fertigungsaufträge

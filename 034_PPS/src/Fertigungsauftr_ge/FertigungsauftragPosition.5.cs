@@ -8,7 +8,6 @@ using DatabaseLibrary.Base;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
 using PPS.Planung.Technologien.Logging;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Artikel.Lagersuche;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Globalization;

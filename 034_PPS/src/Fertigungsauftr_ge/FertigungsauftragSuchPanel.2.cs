@@ -6,8 +6,6 @@ using DatabaseLibrary;
 using FormularModul;
 using PPS.PPSUtils;
 using WaWi;
-using WaWi.CustomEventArgs;
-using WaWi.Misc.CustomOperators;
 using WaWi.JALRONO;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;

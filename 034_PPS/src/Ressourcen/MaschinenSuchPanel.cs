@@ -10,8 +10,6 @@ using WindowsControlLibrary;
 using CrystalDecisions.Shared;
 using System.Data.SqlClient;
 using System.Drawing;
-using PPS.Allgemein;
-using PPS.Artikel;
 using WindowsControlLibrary.SpecialControls;
 using global::PPS.Maschinenstillstandprotokoll;
 using DatabaseLibrary;

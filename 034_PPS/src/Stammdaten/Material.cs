@@ -10,9 +10,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Strukturen;
 using ArtikelModul;
-using PPS.Errors;
-using PPS.Auftragsverwaltung;
-using WaWi.StuecklistenModul;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace PPS.Stammdaten

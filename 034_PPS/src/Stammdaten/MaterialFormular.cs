@@ -5,13 +5,10 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge;
 using PPS.Produktionsvorschläge;
-using PPS.Stammdaten.Logistik;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
-using FiBuModul.Kostenrechnung;
 using PPS.Ressourcen;
-using PPS.Stammdaten.Arbeitsplätze;
 using ArtikelModul;
 
 

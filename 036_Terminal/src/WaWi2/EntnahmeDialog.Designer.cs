@@ -7,7 +7,6 @@ using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
 using PPS.Einrichtung;
-using PPS.Fertigungsaufträge.TP;
 using WaWi.Artikel.Lagerverwaltung;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using WindowsControlLibrary.Misc;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using PPS.Planung.Technologien;
 
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Artikel.Lagerverwaltung.Enumerations;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;

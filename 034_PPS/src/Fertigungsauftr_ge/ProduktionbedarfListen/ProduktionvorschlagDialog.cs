@@ -6,7 +6,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WaWi.Artikel;
-using WaWi.Artikel.Lagerung;
 using WaWi.Belege.Verkauf;
 using WaWi.Artikel.Artikelstamm;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -13,7 +13,6 @@ using PPS.Enumerations;
 using WaWi.Artikel;
 using WaWi.Geschäftspartner;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Artikel.Dialogs;
 using WindowsControlLibrary.Globalization;
 using System.Data;
 using DatabaseLibrary;

@@ -1,15 +1,12 @@
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections;
-using PPS.Planung.ProduktionsBetriebsmittel;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using Kalender;
 using PPS.Stammdaten;
-using PPS.Globals;
 
 namespace PPS.Planung.Technologien
 {

@@ -22,9 +22,6 @@ using PPS.Fertigungsaufträge;
 
 using LagerModul;
 
-using WaWi.Artikeln;
-using WaWi.Artikeln.Varianten;
-using WaWi.Artikeln.Warengruppen;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;

@@ -14,11 +14,9 @@ using System.Data.Common;
 using System.Collections.Generic;
 using System.Collections;
 
-using PPS.Materialfluß;
 
 using PPS.Fertigungsaufträge;
 
-using PPS.Allgemein;
 using NPlot;
 using System.Drawing.Text;
 using Fenvito;

@@ -23,10 +23,8 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using DatabaseLibrary;
-using WaWi.Artikel.Rabatte.Tools;
 using WaWi.Artikel.Rabatte.Ansichten;
 using PPS.Planung.Technologien.Controls;
-using WaWi.Artikel.Rabatte.Basisklassen;
 
 namespace PPS.Planung.Technologien
 {

@@ -34,7 +34,6 @@ using PPS.Organisationseinheiten;
 using PPS.Einrichtung;
 using PPS.Planung.Technologien.Verantwortungsbereich;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Artikel.Warenbewegungen;
 using WaWi.Geschäftspartner;
 using PPS.Planung.Technologien.Logging;
 using PPS.Planung.Technologien.Druckoptionen;

@@ -21,7 +21,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Interfaces;
 
 using FormularModul;
-using FormularModul.Formular;
 using PPS.Planung.Technologien.Druckoptionen;
 using PPS.Ressourcen.Hilfsklassen;
 using PPS.PPSUtils;

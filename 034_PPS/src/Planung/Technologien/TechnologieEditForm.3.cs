@@ -30,9 +30,6 @@ using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Technologien.Controls;
 using PPS.Planung.Technologien.Logging;
 using PPS.Planung.Arbeitsgänge;
-using WaWi.Artikel.Artikelstamm.Menüs;
-using WaWi.Artikel.Artikelstamm.Fehlerquellen.PositionsMenge0Traveler;
-using WaWi.Artikel.Artikelstamm.Fehlerquellen.Gf_ArtikelEkpOhneAgNr;
 using PPS.Planung.Technologien;
 
 

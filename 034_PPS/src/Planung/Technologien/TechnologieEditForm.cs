@@ -19,7 +19,6 @@ using PPS.Planung.Technologien.Logging;
 using WindowsControlLibrary.Globalization;
 // Fenvito Applikationen
 using DatabaseLibrary.Base;
-using FormularModul.Formular;
 using PPS.Enumerations;
 using PPS.Planung.Technologien.Kalkulation;
 using PPS.Planung.Technologien.Controls;

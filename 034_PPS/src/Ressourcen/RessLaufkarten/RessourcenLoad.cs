@@ -13,7 +13,6 @@ using PPS.Ressourcen;
 using PPS.Ressourcen.Maschinen;
 using PPS.Ressourcen.Mitarbeiter;
 
-using FormularModul.Formular;
 using FormularModul;
 
 namespace PPS.Ressourcen.RessLaufkarten

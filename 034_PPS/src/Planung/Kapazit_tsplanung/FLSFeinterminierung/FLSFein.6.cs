@@ -19,7 +19,6 @@ using WindowsControlLibrary.Belege;
 using LibraryTypen = WaWi.BasisModul.Typen;
 
 using DatabaseLibrary;
-using WaWi.Artikel.PlanungsObjekte;
 
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls;
 using PPS.Planung.Arbeitsgänge;

@@ -14,10 +14,6 @@ using LVCT = WindowsControlLibrary.ZephirColumnTypes;
 using WaWi;
 using WaWi.Belege.Interfaces;
 using WaWi.Artikel;
-using WaWi.Artikel.Pickers;
-using WaWi.Artikel.TechnologischeReihenfolgen;
-using WaWi.Artikel.Interfaces;
-using WaWi.Artikel.Controls;
 using WaWi.Geschäftspartner;
 
 using AnlagenBuchhaltung;
@@ -25,7 +21,6 @@ using AnlagenBuchhaltung;
 using FiBuModul;
 
 using PersonalModul;
-using PersonalModul.DataClasses;
 
 using ProjektModul;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using FormularModul.Formular.Drucklib;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Stammdaten;

@@ -4,7 +4,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Artikel.Artikelstamm.Enums;
 using WaWi.Artikel.Lieferantenkatalog;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls

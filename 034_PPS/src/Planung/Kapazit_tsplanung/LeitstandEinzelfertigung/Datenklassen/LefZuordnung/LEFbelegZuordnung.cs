@@ -1,5 +1,4 @@
 using System;
-using PPS.Planung.Termine;
 using PPS.Planung.Arbeitsgänge;
 using DatabaseLibrary;
 

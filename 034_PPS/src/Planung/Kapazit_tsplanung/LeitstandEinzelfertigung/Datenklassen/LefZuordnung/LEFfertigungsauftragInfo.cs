@@ -1,10 +1,8 @@
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
-using PPS.Planung.Termine;
 using WindowsControlLibrary;
 using PPS.Planung.Arbeitsgänge;
-using PPS.Planung.Fertigungen;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 

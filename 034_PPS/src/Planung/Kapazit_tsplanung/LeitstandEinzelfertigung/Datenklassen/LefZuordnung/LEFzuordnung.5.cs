@@ -10,11 +10,8 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using PPS.Fertigungsaufträge;
-using PPS.Aufträge;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
-using PPS.Artikel.Datenklassen;
-using PPS.Kundenaufträge;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
 {

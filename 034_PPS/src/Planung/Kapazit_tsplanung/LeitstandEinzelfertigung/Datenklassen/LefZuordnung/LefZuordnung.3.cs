@@ -18,9 +18,6 @@ using BelegeModul;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Fertigungsaufträge.Enum;
-using PPS.Rohstoffmanagement;
-using PPS.Planung.Kapazitätsplanung.Berechnung;
-using PositionsServices.Enum;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 #pragma warning disable 1591                        // Kein xml-Kommentar für öffentlichen Typ oder Element
