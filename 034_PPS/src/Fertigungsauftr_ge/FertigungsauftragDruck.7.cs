@@ -12,8 +12,6 @@ namespace PPS.Fertigungsaufträge {
     using WindowsControlLibrary.Globalization;
     using System.Windows.Forms;
     using Einrichtung;
-    using PPS.Basisdaten;
-    using PPS.OfflineVersion;
     using PPS.Planung.Kapazitätsplanung.Einplanung;
     using WindowsControlLibrary.Belege;
     using WindowsControlLibrary.Interfaces;

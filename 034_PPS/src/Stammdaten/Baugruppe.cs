@@ -8,8 +8,6 @@ namespace PPS.Stammdaten {
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
 	using WindowsControlLibrary;
-	using PPS.Stammdaten.Logging;
-	using PPS.Stammdaten.Interfaces;
 	using PPS.Planung.Technologien;
 	using PPS.Planung.Technologien.Logging;
 

@@ -7,7 +7,6 @@ namespace PPS.Stammdaten
 
 	using WindowsControlLibrary.Globalization;
 	using WindowsControlLibrary.Benutzerverwaltung;
-	using PPS.Stammdaten.Logging;
 	using DatabaseLibrary;
 	using DatabaseLibrary.Base;
 	using WindowsControlLibrary;

@@ -16,6 +16,7 @@ using WindowsControlLibrary.Globalization;
 using PPS.Planung.Technologien.Controls;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using DatabaseLibrary.Misc;
+using WindowsControlLibrary.Änderungsverfolgung;
 
 namespace PPS.Planung.Technologien
 {

@@ -1,7 +1,5 @@
 namespace PPS.Planung.Technologien
 {
-    using PPS.Lookups;
-    using PPS.Planung.Artikelstamm;
     using System.Windows.Forms;
     using WindowsControlLibrary.Base;
     using WindowsControlLibrary.Interfaces;

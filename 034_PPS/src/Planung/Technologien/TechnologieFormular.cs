@@ -29,6 +29,7 @@ using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 using WindowsControlLibrary.ZephirEinrichtung;
+using WindowsControlLibrary.Änderungsverfolgung;
 using CallaTia;
 
 namespace PPS.Planung.Technologien;

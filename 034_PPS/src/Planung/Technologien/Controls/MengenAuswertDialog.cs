@@ -7,13 +7,8 @@ namespace PPS.Planung.Technologien.Controls
 	using System.Windows.Forms;
 	using DatabaseLibrary;
 	using WindowsControlLibrary.Globalization;
-	using PPS.Archiv;
-	using PPS.Drucken;
 	using PPS.Fertigungsaufträge;
-	using PPS.Leistungseinheit;
 	using PPS.Enumerations;
-	using PPS.RessourcenPlanung;
-	using PPS.Kalkulation;
 	using WindowsControlLibrary.Base;
 	#endregion
 

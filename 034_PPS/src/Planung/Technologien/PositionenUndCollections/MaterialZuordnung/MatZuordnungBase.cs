@@ -8,11 +8,8 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
  using PPS.Planung.Arbeitsgänge;
  using PPS.Planung.Arbeitsgänge.Interface;
  using PPS.Planung.Technologien;
- using PPS.Planung.Technologien.PositionenUndCollections.BasisOperationenZusatzDaten;
  using WaWi.Artikel.Artikelstamm;
- using WaWi.Artikel.Einrichtungen;
  using WaWi.Artikel.Lagerverwaltung;
- using WaWi.Artikel.Stammdaten;
  using WindowsControlLibrary.Base;
  using WindowsControlLibrary.Globalization;
  using WindowsControlLibrary.Misc;
