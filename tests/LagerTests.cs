@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
 using DatabaseLibrary;
 using Logistik.Fahrtenbücher;
 using Logistik.Fuhrpark;
@@ -188,6 +190,40 @@ namespace Tests
 			Assert.Equal(new[] { "Standard", "Express" }, gelesen.Transportarten.ConvertAll(a => a.Bezeichnung).ToArray());
 			Assert.Same(gelesen, gelesen.Transportarten[1].Transportdienst);
 			Assert.Null(Transportdienst.LadenFromMatchcode(mandant.User, "UPS"));
+		}
+
+		private static T Feld<T>(object Form, string Name) =>
+			(T)Form.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+
+		private static object Aufruf(object Form, string Name) =>
+			Form.GetType().GetMethod(Name, BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(Form, null);
+
+		// Logistik > Fahrtenbuch: the screen lists the vehicle's trips, and a new trip starts at the last one's
+		// destination and odometer reading and is saved into the log book.
+		[Fact]
+		public void LogbookScreenListsTripsAndSavesNewTripFromLastOne()
+		{
+			Fahrzeug fz = NeuesFahrzeug("A-0", 1000m);
+			Fahrt(fz, new DateTime(2026, 2, 2, 8, 0, 0), new DateTime(2026, 2, 2, 9, 0, 0), 1000m, 50m);
+			using (FahrtenbuchFormular form = new FahrtenbuchFormular())
+			{
+				Assert.Equal(fz.ID, Feld<int>(form, "fahrzeugID"));
+				ListView fahrten = Feld<ListView>(form, "lvFahrten");
+				Assert.Single(fahrten.Items);
+
+				Aufruf(form, "Neu");
+				Assert.Equal("Stuttgart", Feld<TextBox>(form, "tbVonOrt").Text);
+				Assert.Equal(1050m, Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbKmAnfang").Value);
+				Feld<TextBox>(form, "tbNachPLZ").Text = "80331";
+				Feld<TextBox>(form, "tbNachOrt").Text = "München";
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbKmEnde").Value = 1280m;
+				Feld<ComboBox>(form, "cobNutzung").SelectedItem = NutzungsArt.Geschäftlich;
+				Assert.True((bool)Aufruf(form, "Speichern"));
+
+				Assert.Equal(2, fahrten.Items.Count);
+			}
+			Assert.Equal(2, FBToolkit.AnzahlDerFahrten(fz.ID));
+			Assert.Equal(1280m, FBToolkit.GetAktuellenKmStand(fz.ID));
 		}
 	}
 }
