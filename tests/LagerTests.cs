@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using Logistik.Fahrtenbücher;
 using Logistik.Fuhrpark;
+using Logistik.Reisen;
 using Logistik.Tools;
 using Logistik.Transportdienste;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -224,6 +225,28 @@ namespace Tests
 			}
 			Assert.Equal(2, FBToolkit.AnzahlDerFahrten(fz.ID));
 			Assert.Equal(1280m, FBToolkit.GetAktuellenKmStand(fz.ID));
+		}
+
+		// Logistik > Reisen: a journey entered on the screen is saved and listed; one without a number is refused.
+		[Fact]
+		public void JourneyEnteredOnScreenIsSavedAndListed()
+		{
+			using (ReiseFormular form = new ReiseFormular())
+			{
+				ListView reisen = Feld<ListView>(form, "lvReisen");
+				int vorher = reisen.Items.Count;
+				Aufruf(form, "Neu");
+				Feld<TextBox>(form, "tbNummer").Text = "R-7";
+				Feld<TextBox>(form, "tbName").Text = "Messe Hannover";
+				Assert.True((bool)Aufruf(form, "Speichern"));
+				Assert.Equal(vorher + 1, reisen.Items.Count);
+				ListViewItem zeile = null;
+				foreach (ListViewItem z in reisen.Items)
+					if (z.Text == "R-7")
+						zeile = z;
+				Assert.Equal("Messe Hannover", new Reise(mandant.User, (int)zeile.Tag).ReiseName);
+			}
+			Assert.Throws<ArgumentException>(() => new Reise(mandant.User).Nummer = "");
 		}
 	}
 }
