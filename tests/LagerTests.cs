@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using Logistik.Fahrtenbücher;
 using Logistik.Fuhrpark;
+using Logistik.Lieferbedingungen;
 using Logistik.Reisen;
 using Logistik.Tools;
 using Logistik.Transportdienste;
@@ -247,6 +248,28 @@ namespace Tests
 				Assert.Equal("Messe Hannover", new Reise(mandant.User, (int)zeile.Tag).ReiseName);
 			}
 			Assert.Throws<ArgumentException>(() => new Reise(mandant.User).Nummer = "");
+		}
+
+		// Logistik > Lieferbedingungen: a delivery term entered on the screen is saved and found by its code;
+		// a second term with the same code is refused.
+		[Fact]
+		public void DeliveryTermEnteredOnScreenIsSavedAndCodeStaysUnique()
+		{
+			using (LieferbedingungsFormular form = new LieferbedingungsFormular(mandant.User, false, null))
+			{
+				Aufruf(form, "Neu");
+				Feld<TextBox>(form, "tbCode").Text = "FH";
+				Feld<TextBox>(form, "tbBeschreibung").Text = "frei Haus";
+				Assert.True((bool)Aufruf(form, "Speichern"));
+			}
+			Lieferbedingung gelesen = Lieferbedingung.LadenFromMatchcode(mandant.User, "FH");
+			Assert.Equal("frei Haus", gelesen.Beschreibung);
+
+			Lieferbedingung doppelt = new Lieferbedingung(mandant.User) { Code = "FH", Beschreibung = "ab Werk" };
+			Assert.Throws<ArgumentException>(() => doppelt.Save());
+			gelesen.Beschreibung = "frei Haus, versichert";
+			gelesen.Save();
+			Assert.Equal("frei Haus, versichert", new Lieferbedingung(mandant.User, gelesen.ID).Beschreibung);
 		}
 	}
 }

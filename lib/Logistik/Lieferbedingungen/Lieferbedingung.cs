@@ -14,10 +14,16 @@ namespace Logistik.Lieferbedingungen
 	public class Lieferbedingung : IDatabaseRow
 	{
 		private readonly User user;
-		private readonly int id;
+		private int id;
 		private string code = "";
 		private string beschreibung = "";
 		private int texteID;
+
+		/// <summary>Eine neue Lieferbedingung (gespeichert mit <see cref="Save"/>).</summary>
+		public Lieferbedingung(User User)
+		{
+			this.user = User ?? WindowsControlLibrary.Benutzerverwaltung.User.Current;
+		}
 
 		/// <summary>Lädt die Lieferbedingung mit der ID; gibt es sie nicht, wirft der Konstruktor.</summary>
 		public Lieferbedingung(User User, int LieferbedingungID)
@@ -40,9 +46,42 @@ namespace Logistik.Lieferbedingungen
 		public int LieferbedingungID => this.id;
 
 		/// <summary>Der Code (Matchcode) der Lieferbedingung, z.B. "FH".</summary>
-		public string Code => this.code;
+		public string Code
+		{
+			get { return this.code; }
+			set { this.code = value ?? ""; }
+		}
 
-		public string Beschreibung => this.beschreibung;
+		public string Beschreibung
+		{
+			get { return this.beschreibung; }
+			set { this.beschreibung = value ?? ""; }
+		}
+
+		public bool IsNew => this.id <= 0;
+
+		/// <summary>Schreibt Code und Beschreibung; eine neue Lieferbedingung bekommt dabei ihre ID. Der Code muss eindeutig sein.</summary>
+		public void Save()
+		{
+			if (this.code.Trim().Length == 0)
+				throw new ArgumentException(Sprachtools.Translate("Die Lieferbedingung braucht einen Code."));
+			Lieferbedingung gleich = LadenFromMatchcode(this.user, this.code);
+			if (gleich != null && gleich.id != this.id)
+				throw new ArgumentException(Sprachtools.Translate("Den Code {0} hat schon eine andere Lieferbedingung.", this.code));
+			Parameter[] werte = { new Parameter("aCode", this.code), new Parameter("aBeschreibung", this.beschreibung) };
+			if (IsNew)
+				this.id = this.user.Datenbankverbindung.InsertValues_ID("lieferbedingung", werte);
+			else
+				this.user.Datenbankverbindung.UpdateValues("lieferbedingung", "LieferbedingungID=" + this.id, werte);
+		}
+
+		/// <summary>Löscht die Lieferbedingung.</summary>
+		public void Delete()
+		{
+			if (!IsNew)
+				this.user.Datenbankverbindung.DeleteRow("lieferbedingung", "LieferbedingungID=" + this.id);
+			this.id = 0;
+		}
 
 		/// <summary>ID des mehrsprachigen Textes der Lieferbedingung.</summary>
 		public int TexteID => this.texteID;
