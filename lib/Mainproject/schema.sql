@@ -8132,7 +8132,7 @@ CREATE TABLE IF NOT EXISTS verkaufsgebiete (
 	verkaufsgebietID INT NOT NULL AUTO_INCREMENT,
 	aBezeichnung VARCHAR(255) DEFAULT '',
 	aBeschreibung TEXT DEFAULT '',
-	Nummer INT DEFAULT 0,
+	Nummer VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (verkaufsgebietID)
 );
 

@@ -1,12 +1,10 @@
 using WindowsControlLibrary.Base;
 using System;
-using Logistik.Basket;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using KundenModul;
 using LieferantenModul;
 using PersonalModul;
-using ProjektModul.Projektverwaltung;
 using FiBuModul;
 using GeschäftspartnerModul;
 

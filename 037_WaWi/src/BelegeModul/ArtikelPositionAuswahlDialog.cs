@@ -1,6 +1,5 @@
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.Base;
-using SystemCache;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -8,7 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using VorlagenModul;
 
 namespace BelegeModul {
     /// <summary>

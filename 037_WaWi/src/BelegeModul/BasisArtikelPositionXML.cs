@@ -3,9 +3,7 @@ using System.Data;
 using System.Collections.Generic;
 using DatabaseLibrary;
 using LagerModul;
-using BaseObjects;
 using ArtikelModul;
-using LieferantenUndHersteller;
 
 namespace BelegeModul
 {

@@ -1,13 +1,5 @@
-using Belege;
 using System;
 using System.Windows.Forms;
-using WaWi.Belege.Angebot;
-using WaWi.Belege.Auftragsbestaetigung;
-using WaWi.Belege.Bestellung;
-using WaWi.Belege.Lieferschein;
-using WaWi.Belege.Rechnung;
-using WaWi.Belege.Vorkalkulation;
-using WaWi.Related_Dialogs.Steuer_Art;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;

@@ -11,11 +11,9 @@ using DatabaseLibrary.Base;
 using FiBuModul;
 using GeschäftspartnerModul;
 using LagerModul;
-using Printing.CrystalPrint;
 using ProvisionsgruppenModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
-using ZK.WordEngine;
 using WindowsControlLibrary.Globalization;
 
 namespace BelegeModul

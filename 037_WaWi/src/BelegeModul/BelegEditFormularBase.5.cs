@@ -20,7 +20,6 @@ using LagerModul;
 using StücklistenModul;
 using ArtikelModul.Folgeverarbeitung;
 using GeschäftspartnerModul;
-using GeschäftspartnerModul.Base;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace BelegeModul

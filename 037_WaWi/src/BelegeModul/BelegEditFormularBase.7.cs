@@ -5,16 +5,10 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using Belege;
 using Betriebskalender;
-using Betriebskalender.Enums;
-using Betriebskalender.Queries;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using GeschäftspartnerModul;
-using GmbhLib;
-using Lagerverwaltung;
-using Projekte;
 using Stammdaten;
 using WaWi.Pakete;
 using WindowsControlLibrary;
@@ -22,11 +16,7 @@ using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
-using Formulare;
 using Gutschrift = Belege.Gutschrift;
-using KostenstellenRechnungswesen;
-using LanguageControl;
-using LanguageControl.DataSets;
 using WindowsControlLibrary.SpecialControls;
 
 namespace BelegeModul

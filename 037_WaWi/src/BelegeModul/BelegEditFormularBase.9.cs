@@ -9,7 +9,6 @@ using LagerModul;
 using GeschäftspartnerModul;
 using ProjektModul;
 using FiBuModul;
-using Termine;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;

@@ -2,12 +2,8 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WährungsModul;
-using BelegeModul.Logic;
-using LogikZeitangabenModul;
 using PersonalModul;
 using KundenModul;
-using VorgangsablaufLib;
-using PapierLib;
 
 namespace BelegeModul
 {

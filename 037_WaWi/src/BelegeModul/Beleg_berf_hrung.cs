@@ -16,15 +16,10 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using GeschäftspartnerModul;
 using PersonalModul;
 using FiBuModul;
-using BelegeModul.Hauptbelege;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using LagerModul;
-using BelegeModul.Nebenbelege;
-using BelegeModul.Positionen;
-using BelegeModul.Druck;
 using BelegeModul.Verträge;
-using BelegeModul.Wartung;
 using LieferantenkatalogModul;
 
 namespace BelegeModul

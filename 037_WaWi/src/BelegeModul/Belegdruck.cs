@@ -26,7 +26,6 @@ using Stammdaten.Länder;
 using Fenvito;
 using Fenvito.Mailing;
 using AktionenModul;
-using BankenModul;
 using WindowsControlLibrary.BankenControls.KontenControls;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;

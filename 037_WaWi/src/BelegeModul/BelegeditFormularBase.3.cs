@@ -18,7 +18,6 @@ using ProjektModul;
 using BelegeModul;
 using PersonalModul;
 using FormularModul;
-using LagerModul.Dialogs;
 using ProvisionsgruppenModul;
 using WindowsControlLibrary.SpecialControls;
 

@@ -2,8 +2,6 @@ using System;
 using WindowsControlLibrary.Belege;
 using System.Windows.Forms;
 
-using BelegeModul.VerkaufsModul;
-using BelegeModul.EinkaufsModul;
 
 
 namespace BelegeModul

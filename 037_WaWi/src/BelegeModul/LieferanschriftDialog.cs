@@ -5,7 +5,6 @@ using System;
 using DatabaseLibrary.Base;
 using System.Drawing;
 using System.Windows.Forms;
-using LieferbedingungsModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;

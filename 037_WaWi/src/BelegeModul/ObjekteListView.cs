@@ -3,7 +3,6 @@ using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using VerwaltungsModul;
 using DatabaseLibrary;
 using BelegeModul.Spezial;
 using ArtikelModul;
@@ -12,7 +11,6 @@ using GeschäftspartnerModul;
 using WindowsControlLibrary.Globalization;
 using WaWi.Belege;
 using WaWi.Belege.Serials;
-using CoreLibrary.Utilities;
 using WindowsControlLibrary.SpecialControls;
 using StücklistenModul;
 

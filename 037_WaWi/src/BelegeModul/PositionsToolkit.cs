@@ -11,17 +11,13 @@ using DatabaseLibrary.Base;
 
 using Stammdaten;
 
-using BelegeModul.Belegfelder;
 
 using ArtikelModul;
-using BestellungenModul;
-using ErloeseModul;
 using FiBuModul;
 using GeschäftspartnerModul;
 using LagerModul;
 using LieferantenkatalogModul;
 using PersonalModul;
-using PreislistenModul;
 using ProjektModul;
 using StücklistenModul;
 using Stammdaten.Rohstoffpreise;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using WindowsForms;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace BelegeModul {

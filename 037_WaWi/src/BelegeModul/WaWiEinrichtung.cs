@@ -14,7 +14,6 @@ using FiBuModul;
 using ProvisionsgruppenModul;
 using BelegeModul;
 using ArtikelModul;
-using StammdatenModul;
 using WaWi.AbcAnalyse;
 using LagerModul;
 using CallaTia;

@@ -11,12 +11,9 @@ using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using BelegeModul;
-using AnwendungsFrame;
 using CallaTia;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Stammdaten;
-using Adresse;
-using STAMMDATEN;
 using WindowsControlLibrary.SpecialControls;
 
 namespace EinkaufsModul

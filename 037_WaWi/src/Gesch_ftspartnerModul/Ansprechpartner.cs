@@ -906,7 +906,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
             Reload();
         }
 
-        public Ansprechpartner(Benutzerverwaltung.User user, int lAnspID) : this(null,lAnspID)
+        public Ansprechpartner(Benutzerverwaltung.User user, int lAnspID) : this((Geschäftspartner)null,lAnspID)
         {
         }
 

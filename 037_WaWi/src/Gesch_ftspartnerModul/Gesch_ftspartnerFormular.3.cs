@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary;
 using FiBuModul;
-using BankenModul;
 using CallaTia;
 
 namespace GeschäftspartnerModul

@@ -1,12 +1,10 @@
 using WindowsControlLibrary.BaseControls;
 using System.Windows.Forms;
 
-using BankenModul;
 using WindowsControlLibrary.BankenControls.KontenControls;
 
 using FiBuModul;
 
-using LieferbedingungsModul;
 
 using PersonalModul;
 

@@ -8,7 +8,6 @@ using WindowsControlLibrary;
 using FiBuModul.Base;
 using DatabaseLibrary.Base;
 using WährungsModul;
-using BankModul;
 using WindowsControlLibrary.Globalization;
 
 namespace GeschäftspartnerModul

@@ -21,10 +21,8 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using KundenModul;
 using LieferantenModul;
-using BankenModul;
 using WindowsControlLibrary.BankenControls.KontenControls;
 using Transportdienste;
-using LieferbedingungsModul;
 using VDA;
 
 namespace GeschäftspartnerModul

@@ -11,8 +11,6 @@ namespace KundenModul
   using PersonalModul;
   using ArtikelModul;
   using ArtikelModul.Rabatte;
-  using BriefManager;
-  using Phone;
   using PIMModul;
   using CrystalDecisions.CrystalReports.Engine;
 

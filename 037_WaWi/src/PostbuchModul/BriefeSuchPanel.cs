@@ -9,7 +9,6 @@ using DBI = DatabaseLibrary;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using StammdatenModul;
 using PersonalModul;
 using ProjektModul;
 

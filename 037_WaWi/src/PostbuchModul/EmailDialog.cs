@@ -7,7 +7,6 @@ using CrystalDecisions.CrystalReports.Engine;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using FiBuModul.Base;
-using Interoperabilitaet;
 using WindowsControlLibrary.Benutzerverwaltung;
 using AktionenModul;
 

@@ -13,7 +13,6 @@ using FormularModul;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
-using ReportAdapter;
 using VerkaufsModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;

@@ -12,7 +12,6 @@ using DatabaseLibrary;
 using BelegeModul;
 
 using Stammdaten;
-using Benutzerberechtigung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using FiBuModul.Base;

@@ -6,9 +6,6 @@ using Microsoft.Office.Interop.Word;
 
 using Betriebskalender;
 
-using BriefGrussModul;
-using Exportsystem;
-using VorlagenSystem;
 
 
 using DatabaseLibrary;
@@ -18,13 +15,11 @@ using WindowsControlLibrary.Benutzerverwaltung;
 
 using BelegeModul;
 
-using MQueries;
 
 using ProjektModul;
 
 using Textmodul;
 
-using Kommunikation;
 
 
 
@@ -32,7 +27,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Base;
 
-using TextConverter;
 
 using WindowsControlLibrary.Globalization;
 

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Diagnostics;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using VerwaltungsModul;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;

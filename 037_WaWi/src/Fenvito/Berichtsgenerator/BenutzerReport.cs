@@ -8,6 +8,7 @@ using DatabaseLibrary.Dal;
 
 using Fenvito.Base;
 using Fenvito.Dal.Schema;
+using WaWi.Berichtsgenerator;
 using WindowsControlLibrary.Berichtsgenerator;
 
 namespace Fenvito.Berichtsgenerator

@@ -9,6 +9,7 @@ using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Berichtsgenerator;
+using WindowsControlLibrary.Dal;
 
 namespace Fenvito.Berichtsgenerator
 {

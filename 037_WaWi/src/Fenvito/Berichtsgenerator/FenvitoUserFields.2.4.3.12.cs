@@ -1,5 +1,6 @@
 using BelegeModul;
 using System;
+using WindowsControlLibrary.Belege;
 using Fenvito.Berichtsgenerator;
 
 namespace Fenvito.Berichtsgenerator

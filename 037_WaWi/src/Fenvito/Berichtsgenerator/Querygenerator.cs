@@ -17,6 +17,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Berichtsgenerator;
+using WaWi.Berichtsgenerator;
 
 namespace Fenvito.Berichtsgenerator
 {

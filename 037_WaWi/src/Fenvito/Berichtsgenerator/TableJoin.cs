@@ -9,6 +9,7 @@ using DatabaseLibrary.Base;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
+using WindowsControlLibrary.Dal;
 using WindowsControlLibrary.Globalization;
 
 namespace Fenvito.Berichtsgenerator
@@ -96,18 +97,18 @@ namespace Fenvito.Berichtsgenerator
 			{
 				if (this.joinColumn == null && this.joinColumnID != 0)
 				{
-					foreach (BoundBenutzerlistenFeld field in BenutzerlistenFeld.ListBoundFields(this))
-						if (field.ID == joinColumnID)
+					foreach (BoundBenutzerlistenFeld @field in BenutzerlistenFeld.ListBoundFields(this))
+						if (@field.ID == joinColumnID)
 						{
-							joinColumn = field;
+							joinColumn = @field;
 							break;
 						}
 					if(this.JoinTabelle != null)
 					{
-						foreach (BoundBenutzerlistenFeld field in BenutzerlistenFeld.ListBoundFields(JoinTabelle))
-							if (field.ID == joinColumnID)
+						foreach (BoundBenutzerlistenFeld @field in BenutzerlistenFeld.ListBoundFields(JoinTabelle))
+							if (@field.ID == joinColumnID)
 							{
-								joinColumn = field;
+								joinColumn = @field;
 								break;
 							}
 					}
@@ -246,7 +247,7 @@ namespace Fenvito.Berichtsgenerator
 		/// </summary>
 		public BoundBenutzerlistenFeld GetBoundBenutzerlistenFeld(TableColumn col)
 		{
-			foreach (BoundBenutzerlistenFeld field in BenutzerlistenFeld.ListBoundFields(this))
+			foreach (BoundBenutzerlistenFeld @field in BenutzerlistenFeld.ListBoundFields(this))
 				if(string.Compare(field.TableColumn.ColumnName, col.ColumnName, true) == 0)
 					return field;
 			return new BoundBenutzerlistenFeld(this, col);

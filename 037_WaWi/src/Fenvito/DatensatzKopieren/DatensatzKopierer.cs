@@ -7,7 +7,6 @@ using PersonalModul;
 using GeschäftspartnerModul;
 using DatabaseLibrary.Dal;
 using Fenvito.Base;
-using BankenModul;
 using WindowsControlLibrary.BankenControls.KontenControls;
 using DatabaseLibrary.Base;
 

@@ -7,7 +7,6 @@ using CallaTia;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
-using StammdatenModul.Stammdaten;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 

@@ -5,7 +5,6 @@ using WaWi.Geschäftspartner.Ansprechpartner;
 using WindowsControlLibrary.Interfaces;
 using Fenvito.Personen;
 using WindowsControlLibrary;
-using WaWi.Lagerwesen;
 using PersonalModul;
 using PersonalModul.Leiharbeiter;
 using static WindowsControlLibrary.Globalization.Sprachtools;

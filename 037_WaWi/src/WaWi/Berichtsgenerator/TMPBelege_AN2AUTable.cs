@@ -1,3 +1,5 @@
+using Fenvito.Dal.Schema;
+
 namespace WaWi.Berichtsgenerator
 {
     /// <summary>

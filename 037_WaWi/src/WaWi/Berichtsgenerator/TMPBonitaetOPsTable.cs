@@ -3,6 +3,7 @@ namespace WaWi.Berichtsgenerator
 {
     using DatabaseLibrary;
     using DatabaseLibrary.Dal;
+    using Fenvito.Dal.Schema;
 
     /// <summary>
     /// Temporary table with one row per customer: open item amounts, remaining amounts, credit

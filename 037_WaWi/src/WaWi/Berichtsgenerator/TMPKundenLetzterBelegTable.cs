@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using Fenvito.Dal.Schema;
 
 namespace WaWi.Berichtsgenerator
 {

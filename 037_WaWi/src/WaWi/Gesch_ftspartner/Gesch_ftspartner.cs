@@ -1653,7 +1653,7 @@ namespace WaWi.Geschäftspartner
             {
                 // Takes the single newest contact by date, then time, over both participant types,
                 // because customers and suppliers share IDs from one table.
-                using (IDataReaderEx ResultReaderEx = this.dbConn.getResultReaderEx("SELECT a.akontaktart,k.dateDatum FROM kontaktart a, kontakte k  WHERE (eTeilnehmerTyp = " + WindowsControlLibrary.Interfaces.TeilnehmerTyp.KundeInteressent.ID.ToString() + " OR eTeilnehmerTyp = " + WindowsControlLibrary.Interfaces.TeilnehmerTyp.LieferantHersteller.ID.ToString() + ") AND TeilnehmerID=" + this.ID.ToString() + " AND k.kontaktartid=a.kontaktartid  ORDER BY k.datedatum DESC,k.dateuhrzeit DESC LIMIT 1"))
+                using (IDataReaderEx ResultReaderEx = this.dbConn.getResultReaderEx("SELECT a.akontaktart,k.dateDatum FROM kontaktart a, kontakte k  WHERE (eTeilnehmerTyp = " + WindowsControlLibrary.TeilnehmerTyp.KundeInteressent.ID.ToString() + " OR eTeilnehmerTyp = " + WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller.ID.ToString() + ") AND TeilnehmerID=" + this.ID.ToString() + " AND k.kontaktartid=a.kontaktartid  ORDER BY k.datedatum DESC,k.dateuhrzeit DESC LIMIT 1"))
                 {
                     if (ResultReaderEx.Read())
                     {
@@ -2119,7 +2119,7 @@ namespace WaWi.Geschäftspartner
 
                 // The mandate's pending operation decides whether it is inserted, overwritten or
                 // deleted.
-                if (this.geschäftspartnerTyp == FiBuModul.Base.GeschäftspartnerTyp.Kunde && this.sepamandat.datenbankoperation != SepaMandate.Datenbankoperation.Keine)
+                if (this.geschäftspartnerTyp == FiBuModul.Base.GeschäftspartnerTyp.Kunde && this.sepamandat.datenbankoperation != SepaMandate.Datenbankoperation.Nichts)
                 {
                     switch (this.sepamandat.datenbankoperation)
                     {

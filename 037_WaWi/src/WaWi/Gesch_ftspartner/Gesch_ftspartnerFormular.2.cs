@@ -29,26 +29,12 @@ using FiBuModul.Base;
 using FormularModul;
 using PersonalModul;
 using ProjektModul;
-using Logistik.Barcode;
-using Logistik.Artikel;
-using WaWi.Belege.Basis;
-using WaWi.BackgroundProcessing;
 using WaWi.Belege.Einkauf;
 using WaWi.Belege.Verkauf;
 using WaWi.Geschäftspartner.Ansprechpartner;
-using WaWi.LogistikModul;
 using WaWi.Belege.BaseGUI;
-using WaWi.Formulare;
-using WaWi.Projekt;
-using WaWi.Projekt.Projekt_Gui;
-using WaWi.Gui;
 using WaWi.Postbuch;
-using WaWi.BuM;
 using WaWi.Geschäftspartner;
-using WaWi.Weiterbildung;
-using WaWi.BuM.Base.BuM;
-using WaWi.BuM.Base.BuM.Forms;
-using WaWi.FileImportProcess;
 
 using System.Linq;
 #endregion

@@ -19,7 +19,6 @@ using WaWi.Geschäftspartner.Ansprechpartner;
 using WaWi.Geschäftspartner.MarketingModul;
 using CallaTia;
 using WaWi;
-using WaWi.Controls;
 
 namespace WaWi.Geschäftspartner
 {

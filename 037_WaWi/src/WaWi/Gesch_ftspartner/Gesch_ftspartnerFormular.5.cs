@@ -3,17 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using AdresseNS;
-using BaseControlsLibrary;
-using BaseToolsLib;
-using BasicsLibrary;
-using BasicsLibrary.FileHandling;
-using BasicsLibrary.Messaging;
 using DatabaseLibrary;
-using FormularModulNS;
-using ProjektierungsModulNS;
-using ReportAssistantNS;
-using TemplateNS;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using DatabaseLibrary;
-using WaWi.StammdatenSystem;
 using System.Collections;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
@@ -16,7 +15,6 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Misc;
 using CallaTia;
 using System.Collections.Generic;
-using WaWi.Geschäftspartner.Export;
 using DatabaseLibrary.Base;
 using WaWi.Pakete;
 using static WindowsControlLibrary.Base.ZephirBaseForm4;

@@ -6,10 +6,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WaWi.Geschäftspartner.Druck;
 using WaWi.Geschäftspartner.MarketingModul;
-using FormularModul.Drucklayouts;
-using FormularModul.Drucklayouts.Common;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using CallaTia;
 

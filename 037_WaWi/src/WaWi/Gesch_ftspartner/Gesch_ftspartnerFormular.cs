@@ -1,8 +1,6 @@
 using WindowsControlLibrary.BaseControls;
 using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
-using FiBuModul.Mandat;
-using FiBuModul.Reports;
 using FiBuModul.Steuerschlüssel;
 using FiBuModul.Zahlungsbedingungen;
 using FormularModul;
@@ -11,7 +9,6 @@ using Logistik.Transportdienste;
 using PersonalModul;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using WaWi.Einstellungen;
 using WaWi.Geschäftspartner.Ansprechpartner;
 using WaWi.Geschäftspartner.MarketingModul;
 using WindowsControlLibrary;

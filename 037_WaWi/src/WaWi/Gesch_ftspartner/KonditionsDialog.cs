@@ -1,5 +1,4 @@
 using FiBuModul.Base;
-using FiBuModul.DatenThemenbereich;
 using System;
 using System.ComponentModel;
 using System.Drawing;

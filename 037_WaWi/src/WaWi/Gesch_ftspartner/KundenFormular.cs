@@ -10,22 +10,18 @@ using DatabaseLibrary;
 
 using FiBuModul;
 using FiBuModul.Base;
-using FiBuModul.QuickInfo;
 
 using PersonalModul;
 
 using ProjektModul;
-using ProjektModul.DbLib.Interfaces;
 
 using Stammdaten;
 
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Geschäftspartner.MarketingModul;
-using WaWi.Geschäftspartner.DbLib;
 using WaWi.Geschäftspartner.TermineControl;
 using WaWi.Geschäftspartner.VerkaufsgebieteModul;
 
-using WaWi.Textverarbeitung;
 
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;

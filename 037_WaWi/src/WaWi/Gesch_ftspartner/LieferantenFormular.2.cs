@@ -6,7 +6,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
-using FormularModul.Module;
 using WaWi;
 using WaWi.Geschäftspartner.MarketingModul;
 

@@ -10,8 +10,6 @@ using DatabaseLibrary;
 using FiBuModul.Base;
 using Stammdaten;
 using Logistik;
-using Stammdaten.Auswahlformular;
-using Formulare;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Interfaces;

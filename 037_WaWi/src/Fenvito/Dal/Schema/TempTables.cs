@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.Text;
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;
+using WaWi.Berichtsgenerator;
+using WindowsControlLibrary.Belege;
 
 namespace Fenvito.Dal.Schema
 {

@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.Text;
 
 using Fenvito.Berichtsgenerator;
+using WaWi.Berichtsgenerator;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Dal;

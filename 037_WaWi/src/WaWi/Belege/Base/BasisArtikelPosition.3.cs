@@ -13,33 +13,20 @@ using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Artikel.Kundenkatalog;
 using WaWi.Belege;
-using WaWi.Belege.Adressen.Aussteller;
-using WaWi.Belege.Angebote;
-using WaWi.Belege.Auftragbestätigung;
-using WaWi.Belege.Ausgangslieferscheine;
-using WaWi.Belege.Ausschusslieferscheine;
-using WaWi.Belege.Einkaufslieferscheine;
-using WaWi.Belege.Entnahmen;
 using WaWi.Belege.Interfaces;
-using WaWi.Belege.Lieferscheine;
 using WaWi.Belege.Serials;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.ProvisionsgruppenModul;
 using Vertreter = ProvisionsgruppenModul.Vertreter;
-using WaWi.Geschäftspartner.Zahlungsbedingung;
-using WaWi.Geschäftspartner.Zahlungsweise;
 using WaWi.Stückliste;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WaWi.Geschäftsprozesse;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 using ProjektModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WaWi.Belege.Adressen;
-using WaWi.Global;
 
 namespace WaWi.Belege.Base
 {

@@ -9,18 +9,9 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WaWi.Artikel.Lieferantenkatalog;
-using WaWi.Belege.Base.Exceptions;
 using WaWi.Artikel.Lagerverwaltung;
 using DatabaseLibrary.Base;
 using FiBuModul.Base;
-using WaWi.Einstellungen;
-using WaWi.BusinessRules;
-using FiBuModul.Base.Constants;
-using WaWi.Belege.Serials.Base;
-using WaWi.Betriebsstellen;
-using WaWi.Foerderung.Lagerverwaltung;
-using WaWi.Einstellungen.Kreditkartenbanken.Types;
-using WaWi.Einstellungen.Bluegateway;
 
 namespace WaWi.Belege.Base
 {

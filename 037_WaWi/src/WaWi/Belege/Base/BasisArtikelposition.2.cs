@@ -10,23 +10,14 @@ using FiBuModul.Base;
 using FiBuModul.Sachkonto;
 using FiBuModul.Steuerschlüssel;
 using FiBuModul.Steuerschlüssel.Quellensteuerschlüssel;
-using FiBuModul.SteuerschlüsselVerwaltung;
 using FormularModul;
 using WaWi.Artikel;
-using WaWi.Artikel.ArtikelKalkulation;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Artikel.Seriennummernverwaltung;
-using WaWi.Artikel.ArtikelKalkulation.WaWi3_5_1;
 using WaWi.Belege.Allgemein;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.Interfaces;
 using WaWi.Belege.WaWiEinrichtung;
-using WaWi.Einkauf.Bestellung;
-using WaWi.Einkauf.Bestellung.Verwaltung;
-using WaWi.Einkauf.Wareneingang;
-using WaWi.Einkauf.Wareneingang.Verwaltung;
-using WaWi.Quellen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;
@@ -38,10 +29,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.Interfaces;
-using WaWi.Einkauf.Bedarfsliste;
-using WaWi.Einkauf.Bedarfsliste.Verwaltung;
-using WaWi.Artikel.Tarif;
-using WaWi.Artikel.Artikelstamm.Menge;
 
 #endregion
 

@@ -7,14 +7,6 @@ using System.Collections.Generic;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Einkauf.Bestellungswesen;
-using WaWi.Bank;
-using WaWi.Kasse;
-using WaWi.Geschaeftspartner;
-using WaWi.Geschaeftspartner.Mitarbeiter;
-using WaWi.Personal.Mitarbeiter;
-using WaWi.Personal.Projekt.Zeitwirtschaft;
-using WaWi.Personal.Zeiterfassungssystem;
 using WaWi.Belege.Interfaces;
 
 using DatabaseLibrary;

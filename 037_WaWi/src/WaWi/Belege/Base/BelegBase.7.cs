@@ -9,14 +9,10 @@ using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using FiBuModul.Objekte;
 using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Belege.Interfaces;
 using WaWi.Geschäftspartner.Ansprechpartner;
-using WaWi.OtherTools.Helper;
-using WaWi.Preise.Preisfinder;
-using WaWi.Stammdaten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;
@@ -25,7 +21,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Misc;
-using WaWi.Geschäftspartner.Verkäufer;
 using WindowsControlLibrary.Base.Helper;
 
 namespace WaWi.Belege.Base

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Artikel.Lagerverwaltung.Beschaffung;
 using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 using WaWi.Belege.Allgemein;

@@ -10,12 +10,8 @@ namespace WaWi.Belege.Base
     using System.Linq;
     using System.Windows.Forms;
     using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
-    using WaWi.Artikel.Lagerverwaltung.Stücklisten;
     using WaWi.Belege.Interfaces;
     using WaWi.Belege.WaWiEinrichtung;
-    using WaWi.Filters;
-    using WaWi.Logistik.Fertigung;
-    using WaWi.Stammdaten;
     using WindowsControlLibrary;
     using WindowsControlLibrary.Belege;
     using WindowsControlLibrary.Benutzerverwaltung;

@@ -18,31 +18,20 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.ZephirEinrichtung;
 
 using WaWi.Pakete;
-using WaWi.Belege.Zugferd;
 using WaWi.Belege.Allgemein;
 using WaWi.Belege.WaWiEinrichtung;
-using WaWi.Projekte;
-using WaWi.Statistik;
-using WaWi.Projekte.Massnahmen;
 using WaWi.Artikel;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.Ansprechpartner;
-using WaWi.Geschäftspartner.GeschäftspartnerLand;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FormularModul;
-using FormularModul_Classes;
 using FormularModul.Formular;
-using FormularModul.Verträge;
 using FormularModul.CRXI_R2;
 
 using FiBuModul.Zahlungsbedingungen;
-using FiBuModul.Währung;
-using FiBuModul.Steuern;
-using FiBuModul.WawiEinrichtung;
 using FiBuModul.Base;
-using FiBuModul.Preise;
 
 using Textmodul;
 

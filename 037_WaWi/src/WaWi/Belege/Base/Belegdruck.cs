@@ -9,10 +9,7 @@ using DatabaseLibrary;
 using FormularModul;
 using Microsoft.Win32;
 using WaWi.Belege.Allgemein;
-using WaWi.Belege.Belege;
 using WaWi.Belege.Interfaces;
-using WaWi.Belege.Rechnungen;
-using WaWi.Belege.Zugferd;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -21,7 +18,6 @@ using WährungsModul;
 using CallaTia;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WaWi.Belege.UBLXML;
-using WaWi.Belege.Konstanten;
 
 namespace WaWi.Belege.Base
 {

@@ -16,13 +16,9 @@ namespace WaWi.Belege.Base
     using WaWi.Artikel.Artikelstamm;
     using WaWi.Artikel.Lagerverwaltung;
     using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
-    using WaWi.Artikel.SerialNumbers.ChargenNummern;
-    using WaWi.Artikel.SerialNumbers.SeriennummernDatenbank;
-    using WaWi.Artikel.SerialNumbers.ZeichnungsNummern;
     using WaWi.Belege;
     using WaWi.Belege.BaseGUI;
     using WaWi.Belege.Einkauf;
-    using WaWi.Belege.FolgeVerarbeitung;
     using WaWi.Belege.Interfaces;
     using WaWi.Belege.Serials;
     using WaWi.Belege.Verkauf;

@@ -8,8 +8,6 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WaWi.Eingangsrechnung.SuperPositionen;
-using WaWi.Eingangsrechnung;
 using System.Diagnostics;
 using WindowsControlLibrary.Globalization;
 using WaWi.Belege.Allgemein;

@@ -5,7 +5,6 @@ using DatabaseLibrary.Base;
 
 using FiBuModul;
 using FiBuModul.Base;
-using FiBuModul.Buchung;
 using FiBuModul.Kostenstelle;
 
 using WaWi.Belege.Allgemein;
@@ -14,7 +13,6 @@ using WaWi.Belege.Interfaces;
 using WaWi.Belege.Serials;
 using WaWi.Belege.WaWiEinrichtung;
 using WaWi.Geschäftspartner;
-using WaWi.Geschäftspartner.Abrechnungsmodell;
 using WaWi.Stückliste;
 
 using WindowsControlLibrary;
@@ -26,7 +24,6 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 using WaWi.Artikel;
-using WaWi.Artikel.Interfaces;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 

@@ -7,29 +7,16 @@ using WaWi.Artikel.Artikelstamm;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using WaWi.Belege.Consumables;
 using WaWi.Belege.Interfaces;
 using WaWi.Belege.Serials;
-using WaWi.Belege.Versandkosten;
-using WaWi.CustomerSalutation;
 using WaWi.Geschäftspartner;
 using WaWi.ImportExport.Kardex;
-using WaWi.Logistik.Arbeitsgerät;
-using WaWi.ObjectPersonalization.ArticleBacklink;
-using WaWi.ObjectPersonalization.Formular;
-using WaWi.Stammdaten.Dokumentenverwaltung;
-using WaWi.Systemmodul.Betriebskalender;
-using WaWi.Artikel.Artikelpreise;
 using WaWi.Artikel.Gebindeverwaltung;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
-using WaWi.Belege.Artikelreservierung;
 using WaWi.Belege.Konsignation;
-using WaWi.Mandanten;
 using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
-using WaWi.Stammdaten.Objektverwaltung;
-using WaWi.Belege.Positionen.Modell;
 
 namespace WaWi.Belege.Base
 {

@@ -8,7 +8,6 @@ using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Steuerschlüssel;
 using FiBuModul.Steuerschlüssel.Quellensteuerschlüssel;
-using Stammdaten.Base;
 using Stammdaten.Rohstoffpreise;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;

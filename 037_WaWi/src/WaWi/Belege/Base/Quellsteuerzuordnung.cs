@@ -1,5 +1,4 @@
 using FiBuModul.Steuerschlüssel;
-using FiBuModul.Kontenplan;
 using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 

@@ -19,24 +19,15 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.ZephirEinrichtung;
 
-using ProjektModul.Projekte;
-
-using Stammdaten.Artikel;
 
 
-using WaWi.Belege.Artikelstamm;
+
 using WaWi.Belege.Base;
-using WaWi.Belege.Druck;
-using WaWi.Belege.GUI;
 using WaWi.Belege.Interfaces;
 using WaWi.Belege.WaWiEinrichtung;
-using WaWi.Projekte;
 using WaWi.Artikel;
 using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
 using WaWi.Artikel.Gebindeverwaltung;
-using WaWi.Artikel.Konditionsverwaltung.GUI;
-using WaWi.Artikel.Konditionsverwaltung.Justage;
-using WaWi.NummernVergabe;
 
 using WdK = WindowsControlLibrary.Belege.ArtikelDruckAnsicht.WertDarstellung;
 

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using FiBuModul.Base;
-using FiBuModul.Belege;
 using FiBuModul.Sachkonto;
-using PersonalModul.Abteilung;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Artikel.Rabatte;
 using WaWi.Belege;

@@ -5,27 +5,14 @@ using System.Windows.Forms;
 using DatabaseLibrary.Base;
 
 using FiBuModul;
-using FiBuModul.Konditionen;
 using FiBuModul.Steuerschlüssel;
 
 using WaWi.Artikel;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Belege;
-using WaWi.Anfragen;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
 using WaWi.Geschäftspartner;
-using WaWi.Geschäftspartner.Filter;
-using WaWi.Geschäftspartner.PartnerGroups;
-using WaWi.Lagerverwaltung;
-using WaWi.Locations;
-using WaWi.Misc;
-using WaWi.Positionen.Base;
-using WaWi.Projekt;
-using WaWi.Projekt.Base;
-using WaWi.Sachkonto;
-using WaWi.Warenkorb;
-using WaWi.Warenkorb.Position;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;

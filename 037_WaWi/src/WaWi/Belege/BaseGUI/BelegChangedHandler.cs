@@ -1,5 +1,4 @@
 using WaWi.Belege.Interfaces;
-using WaWi.Belege.PS;
 
 namespace WaWi.Belege.BaseGUI
 {

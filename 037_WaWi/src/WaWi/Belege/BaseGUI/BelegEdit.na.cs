@@ -13,13 +13,10 @@ using WindowsControlLibrary.BaseControls;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
 using WindowsControlLibrary.Globalization;
-using WaWi.Artikel.Artikelstamm.Maske;
 using WaWi.Artikel.Artikelstamm;
 using System.Collections.Generic;
-using PersonalModul.Stammdaten;
 using WindowsControlLibrary.Interfaces;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
-using WaWi.Belege.Skonto;
 using WaWi.Artikel.Lagerverwaltung;
 
 namespace WaWi.Belege.BaseGUI

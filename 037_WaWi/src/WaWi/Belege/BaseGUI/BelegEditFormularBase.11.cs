@@ -11,22 +11,15 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.ZephirEinrichtung;
 using FiBuModul.Steuerschlüssel;
-using Logistik.StammDaten;
 using WaWi.Belege.Base;
 //
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 //
-using WaWi.Belege.Forms;
-using WaWi.Belege.Druck;
-using WaWi.Bewegung;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.Ansprechpartner;
 using WaWi.Stückliste;
 using WaWi.Artikel;
-using WaWi.Projekt;
-using WaWi.StammDaten;
-using WaWi.Allgemein;
 using WaWi.Belege.Interfaces;
 
 namespace WaWi.Belege.BaseGUI

@@ -19,25 +19,10 @@ using WaWi.Geschäftspartner;
 using WindowsControlLibrary.Belege;
 using WaWi.Belege.WaWiEinrichtung;
 using FiBuModul.FiBuEinrichtung;
-using FiBuModul.Allgemein;
-using WaWi.Belege.Controls;
-using FiBuModul.Kostensätze;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Textmodul;
-using WaWi.Belege.Einkaufsanfragen;
 using WaWi.Belege.BaseGUI;
-using WaWi.Nummernkreise;
-using WaWi.Projekt;
 using WaWi.Belege.Interfaces;
-using WaWi.Belege.Controls.QstController;
-using WaWi.EDI.Base;
-using WaWi.Artikel.Dimensionen;
-using WaWi.DefaultBelegVorlagen;
-using WaWi.Artikel.Arbeitsplatzstamm;
 using WaWi.Artikel.Lagerverwaltung;
-using Archivverwaltung;
-using ArchivInterfaces;
-using WaWi.Artikel.Stückliste;
 
 namespace WaWi.Belege.BaseGUI
 {

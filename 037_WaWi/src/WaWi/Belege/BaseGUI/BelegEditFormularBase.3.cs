@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using BaseControls;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul;
@@ -21,7 +20,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using CallaTia;
-using ZUGFeRD_XRechnung;
 using static WindowsControlLibrary.Belege.BelegTyp;
 
 namespace WaWi.Belege.BaseGUI

@@ -5,10 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using WaWi.Belege.Interfaces;
-using WaWi.Belege.Positionen;
 using WaWi.Belege.Base;
-using WaWi.Belege.GUI;
-using WaWi.Datanorm.ExportBeleg;
 using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
@@ -17,12 +14,7 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using FiBuModul.Steuerschlüssel;
 using FiBuModul.FiBuEinrichtung;
-using Stammdaten.Adressen.AnsprechPartner;
-using Stammdaten.Währungen;
 using Stammdaten.Länder;
-using Stammdaten.Geschäftspartner;
-using Stammdaten.Lager;
-using Stammdaten.Einstellungen;
 
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls;

@@ -8,7 +8,6 @@ namespace WaWi.Belege.BaseGUI {
     using WaWi.Artikel.Lagerverwaltung;
     using WaWi.Artikel.Lieferantenkatalog;
     using WaWi.Belege.Base;
-    using WaWi.Belege.Base.GUI;
     using WaWi.Belege.Einkauf;
     using WaWi.Belege.Interfaces;
     using WaWi.Belege.Serials;

@@ -14,7 +14,6 @@ using DatabaseLibrary.Misc;
 
 using FiBuModul;
 using FiBuModul.FiBuEinrichtung;
-using FiBuModul.FiBuLib;
 
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;
@@ -27,47 +26,14 @@ using WindowsControlLibrary.SpecialControls;
 using WährungsModul;
 
 using FormularModul;
-using FormularModul.Drucken;
-using FormularModul.FormularErstellen;
 
-using Textmodul.Text;
 
-using WaWi.Anfragen.Interfaces;
-using WaWi.Angebote.Alles;
-using WaWi.Artikel.Base;
-using WaWi.Artikel.Base.ArtikelStammClasses;
-using WaWi.Artikel.DataProvider.MyStamm;
-using WaWi.Artikel.Eigenschaften;
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Artikel.OutputWindowsControlBase;
-using WaWi.Artikel.Seitenstamm;
-using WaWi.Artikel.Stammklasse;
-using WaWi.Belege.AGB;
 using WaWi.Belege.Allgemein;
-using WaWi.Belege.A778Helper;
-using WaWi.Belege.Auftragsbestaetigungen;
 using WaWi.Belege.Base;
-using WaWi.Belege.GUI.AGBBearbeiten;
 using WaWi.Belege.Interfaces;
-using WaWi.Belege.Kalkulation.Beleg;
-using WaWi.Belege.Kalkulation.Standard;
-using WaWi.Bestellungen.Alles;
-using WaWi.Bestellungen.Allgemein;
-using WaWi.Dialogs;
-using WaWi.Dokumente;
-using WaWi.FiBu.Konten;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.Ansprechpartner;
-using WaWi.Hilfsmittel;
-using WaWi.Lieferantenanfragen.Alles;
-using WaWi.Lieferscheine.Alles;
-using WaWi.Notizen;
-using WaWi.Preislisten.Artikel;
-using WaWi.Rechnungen.Allgemein;
-using WaWi.Rechnungen.Alles.AnzahlungsRechnungen;
-using WaWi.Textvorlagen;
-using WaWi.Verkaufsbelege.Alles;
-using WaWi.Verkaufsbelege.Dialogs;
 
 namespace WaWi.Belege.BaseGUI
 {

@@ -11,7 +11,6 @@ using FiBuModul.Steuerschlüssel;
 using WindowsControlLibrary.Globalization;
 using WaWi.Belege.Interfaces;
 using WindowsControlLibrary.Misc;
-using WaWi.Artikel.DetailsGUI;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 

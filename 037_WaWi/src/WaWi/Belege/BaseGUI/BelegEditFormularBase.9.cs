@@ -5,7 +5,6 @@ using WaWi.Artikel.Rabatte;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Belege.Interfaces;
 using WaWi.Belege.Base;
-using WaWi.Leihartikel.Artikelstamm;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -12,13 +12,11 @@ using DatabaseLibrary;
 using FiBuModul.Kostenstelle;
 using FiBuModul.Steuerschlüssel;
 
-using Logistik.LagerEinrichtung.LagerEinrichtung;
 
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Belege.Parameters;
 using WaWi.Belege.Serials;
 using WaWi.Belege.WaWiEinrichtung;
 

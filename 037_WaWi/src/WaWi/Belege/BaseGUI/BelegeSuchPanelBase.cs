@@ -9,7 +9,6 @@ using FiBuModul.Base;
 using WaWi.Belege.Allgemein;
 using WaWi.Belege.Einkauf;
 using WaWi.Belege.WaWiEinrichtung;
-using WaWi.Belege.Zugferd;
 using WaWi.Belege.UBLXML;
 using WaWi.Geschäftspartner;
 using WaWi.Belege.Base;

@@ -1,15 +1,7 @@
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Artikel.Seriennummern;
-using WaWi.Artikel.Chargen;
 
-using WaWi.Belege.BaseGUI.DataSets.BelegeTableAdapters;
 
-using WaWi.Database.Artikel.ArtikelstammData;
-using WaWi.Database.Artikel.ArtikelSeriennummerData;
-using WaWi.Database.Artikel.ArtikelChargenData;
-using WaWi.Database.Artikel.ArtikelZeichnungData;
 
-using WaWi.Lookups;
 
 using WindowsControlLibrary.Misc;
 

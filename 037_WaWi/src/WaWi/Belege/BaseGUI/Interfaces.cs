@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WaWi.Belege.Beleg;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Reststückverwaltung;
 

@@ -9,11 +9,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Base;
 using WaWi.Belege.Allgemein;
 using WaWi.Belege.Interfaces;
-using Stammdaten.AllgemeineStammdaten;
 using Stammdaten;
-using WaWi.Statics;
-using FormularModul.Formularpositionen;
-using Logistik.Lagergrundstammdaten;
 using Logistik.Transportdienste;
 using System.Windows.Forms.VisualStyles;
 

@@ -10,9 +10,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FormularModul;
 using FormularModul.CRXI_R2;
-using WaWi.Auftrag;
 using WaWi.Belege.Base;
-using WaWi.SpecialControls;
 using WaWi.Stückliste;
 using CallaTia;
 using WindowsControlLibrary;
@@ -21,7 +19,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
-using FormularModul.CRXI_R2.Special;
 using System.Text;
 using WindowsControlLibrary.BaseControls;
 

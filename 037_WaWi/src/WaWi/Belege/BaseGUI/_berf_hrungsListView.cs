@@ -14,7 +14,6 @@ using WaWi.Belege.Serials;
 using WaWi.Belege.Interfaces;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Pakete;
-using WaWi.Zahlungsziel;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;

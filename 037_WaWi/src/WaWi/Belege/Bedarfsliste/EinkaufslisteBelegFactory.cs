@@ -18,26 +18,19 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.ZephirEinrichtung;
 
-using WaWi.Artikel.Limitbestand;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Artikel;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.Ansprechpartner;
-using WaWi.Geschäftspartner.Bonität;
-using WaWi.Kommunikation;
-using WaWi.SacheDerKalkulation;
 using WaWi.Belege;
 using WaWi.Belege.Allgemein;
 using WaWi.Belege.Base;
 using WaWi.Belege.BaseGUI;
-using WaWi.Belege.Artikel;
-using WaWi.Belege.Stammdaten;
 using WaWi.Belege.Interfaces;
 using WaWi.Belege.Einkauf;
 using WaWi.Belege.Verkauf;
 
-using FiBuModul.Standort;
 using FiBuModul.Steuerschlüssel;
 using FiBuModul.Base;
 

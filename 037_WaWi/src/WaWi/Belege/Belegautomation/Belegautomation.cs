@@ -6,7 +6,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 
 using DatabaseLibrary;
 
-using FormularModul.Base;
 
 using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
@@ -14,7 +13,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
-using WaWi.Belege.Einkauf.Controls;
 
 
 

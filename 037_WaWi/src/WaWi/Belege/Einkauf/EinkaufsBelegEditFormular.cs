@@ -7,7 +7,6 @@ using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
-using WaWi.Misc;
 using WindowsControlLibrary.Misc;
 
 namespace WaWi.Belege.Einkauf

@@ -12,8 +12,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WaWi.ListenView;
-using WaWi.Stammdaten;
 using WaWi.Belege;
 using WaWi.Belege.Base;
 using WaWi.Belege.Einkauf;

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using CrystalDecisions.Shared;
 
 using FiBuModul.Base;
-using FormularModul.Base;
 
-using PersonalModul.Base;
 using DatabaseLibrary;
 
 using WaWi.Belege.Base;

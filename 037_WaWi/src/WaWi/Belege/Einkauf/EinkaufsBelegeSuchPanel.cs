@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using WaWi.Belege.Einkauf.Controls;
 
 using FiBuModul.Base;
 using WindowsControlLibrary.Belege;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using WaWi.Belege.Interfaces;
-using WaWi.Belege.Positionen;
 using DatabaseLibrary;
 using WährungsModul;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using WaWi.Belege.Interfaces;
-using WaWi.Controllers.GAEB;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using static FiBuModul.FiBuEinrichtung;
 

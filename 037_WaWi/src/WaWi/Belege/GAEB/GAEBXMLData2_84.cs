@@ -1,4 +1,3 @@
-using FiBuDatensatz;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -7,7 +6,6 @@ using DatabaseLibrary;
 using System.Xml.Serialization;
 using System.Linq;
 using WaWi.Belege.Interfaces;
-using WaWi.Belege.LageLogik;
 using System.Windows;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WaWi;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using WaWi.Belege.Misc;
 using System.Xml.Serialization;
 using WindowsControlLibrary;
 

@@ -15,8 +15,6 @@ using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Artikel.Serials;
 using WaWi.Belege.Allgemein;
 using WaWi.Belege.Base;
-using WaWi.Belege.Gebinde;
-using WaWi.Belege.Lagerhistory;
 using WaWi.Belege.Serials;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.Ansprechpartner;

@@ -10,7 +10,6 @@ using DatabaseLibrary.Base;
 using DatabaseLibrary.JSON;
 using CallaTia;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Belege.AbrechnungsModus;
 using WaWi.Belege.Base;
 using WaWi.Belege.Verkauf;
 using WaWi.Belege.Interfaces;
@@ -27,7 +26,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using WaWi.Belege.BelegVersand;
 
 namespace WaWi.Belege.Kommissionierlisten
 {

@@ -20,7 +20,6 @@ namespace WaWi.Belege.Kommissionierlisten
 	using WaWi.Belege.Allgemein;
 	using WaWi.Belege.Base;
 	using WaWi.Belege.BaseGUI;
-	using WaWi.Belege.BaseGUI.Suchformularmanagement;
 	using WaWi.Belege.Interfaces;
 	using WaWi.Belege.Verkauf;
 	using WaWi.Belege.WaWiEinrichtung;

@@ -12,8 +12,6 @@ using WaWi.Belege.Interfaces;
 using WaWi.Belege.Kommissionierlisten;
 using WaWi.Belege.Konsignation;
 using WaWi.Geschäftspartner;
-using WaWi.Melder.Base;
-using WaWi.Stammdatenverwaltung;
 using WaWi.Stückliste;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;

@@ -8,7 +8,6 @@ using WaWi.Artikel.Artikelstamm;
 using WaWi.Belege.Base;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.Interfaces;
-using WaWi.Textbausteine;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Misc;

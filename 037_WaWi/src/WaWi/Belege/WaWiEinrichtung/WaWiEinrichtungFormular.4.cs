@@ -2,21 +2,16 @@ using System;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using ArtikelModul;
-using ArtikelModul.Dekl;
 using PersonalModul;
-using StammdatenModul;
 using ProjektModul;
-using LogistikModul;
 using FormularModul;
 using Textmodul;
-using FormularModul.Classes.Char;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Belege;
 using WaWi.Rechnungsbücher;
-using ArtikelModul.WaWi.Artikel;
 
 namespace WaWi.Belege.WaWiEinrichtung
 {

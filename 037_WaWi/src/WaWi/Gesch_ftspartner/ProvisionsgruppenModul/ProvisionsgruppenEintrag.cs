@@ -7,7 +7,6 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 
-using WaWi.Stammdaten.Währungsmodul;
 
 using ProvisionsgruppenModul;
 namespace WaWi.Geschäftspartner.ProvisionsgruppenModul

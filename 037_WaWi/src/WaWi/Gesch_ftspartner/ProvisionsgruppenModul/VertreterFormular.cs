@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
-using FormularModul.Abrechnung;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
