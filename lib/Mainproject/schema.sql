@@ -2496,6 +2496,7 @@ CREATE TABLE IF NOT EXISTS fahrzeug (
 	dateBeginnAfA DATETIME,
 	StdNutzung DECIMAL(18,6) DEFAULT 0,
 	bIsLeasing TINYINT(1) DEFAULT 0,
+	bArchiviert TINYINT(1) DEFAULT 0,
 	eKraftstoff INT DEFAULT 0,
 	VersionHash BIGINT DEFAULT 0,
 	blobBild LONGBLOB,
@@ -8132,7 +8133,7 @@ CREATE TABLE IF NOT EXISTS verkaufsgebiete (
 	verkaufsgebietID INT NOT NULL AUTO_INCREMENT,
 	aBezeichnung VARCHAR(255) DEFAULT '',
 	aBeschreibung TEXT DEFAULT '',
-	Nummer INT DEFAULT 0,
+	Nummer VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (verkaufsgebietID)
 );
 

@@ -7,8 +7,9 @@ using System.Windows.Forms;
 
 using WindowsControlLibrary;
 
-namespace PersonalModul
+namespace PersonalModul.PersonalEinrichtung.Monatsabschluss
 {
+	using Leiharbeiter = PersonalModul.Leiharbeiter.Leiharbeiter;
 	/// <summary>
 	/// Dialog zur Selektierung des abzuschliessenden Mitarbeiters
 	/// </summary>

@@ -84,7 +84,7 @@ namespace PersonalModul
 		public string Vorw;
 		private string text;
 		public ArrayList UrlaubsList = new ArrayList();
-		private FenvitoDataTable alternativeLohnkostenTabelle;
+		private ZephirDataTable alternativeLohnkostenTabelle;
 		private FreieLaufendeNummer laufnummer;
 		private DokArt dokart;
 		private bool bewerber;
@@ -114,7 +114,7 @@ namespace PersonalModul
 			if(User.Current.Demo)
 			{
 				if(PersonalFormular.CheckDemoConstraints())
-					throw new FenvitoDemoException();
+					throw new ZephirDemoException();
 			}
 
 			try
@@ -289,7 +289,7 @@ namespace PersonalModul
 
 		}
 
-		public FenvitoDataTable AlternativeLohnkostenTabelle
+		public ZephirDataTable AlternativeLohnkostenTabelle
 		{
 			get
 			{
@@ -520,7 +520,7 @@ namespace PersonalModul
 				else
 				{
 					dbConn.BeginTransaction();
-					foreach (FenvitoDataRow row in tbl)
+					foreach (ZephirDataRow row in tbl)
 					{
 						// Every copied row starts today with no end date. Only dateAenderung and
 						// the IDs are taken from the template rows.
