@@ -345,13 +345,13 @@ namespace FiBuModul
 			get
 			{
 				if(tabControl1.SelectedTab == this.tabUN)
-					return UStPosition.PositionsTyp.AnlageUN;
+					return PositionsTyp.AnlageUN;
 				else if (tabControl1.SelectedTab == this.tabUR)
-					return UStPosition.PositionsTyp.AnlageUR;
+					return PositionsTyp.AnlageUR;
 				else if (tabControl1.SelectedTab == this.tabUSt && typ == FiBuModul.Base.UStVoranmeldungArt.Jährliche)
-					return UStPosition.PositionsTyp.Erklärung;
+					return PositionsTyp.Erklärung;
 				else
-					return UStPosition.PositionsTyp.Voranmeldung;
+					return PositionsTyp.Voranmeldung;
 			}
 		}
 		#endregion
@@ -413,13 +413,13 @@ namespace FiBuModul
 			IList liUsts=null;
 			string ustEinschr = " from UStPositionen u";
 			if(tabControl1.SelectedTab == this.tabUN)
-				ustEinschr += " where eTyp = " + (int)UStPosition.PositionsTyp.AnlageUN;
+				ustEinschr += " where eTyp = " + (int)PositionsTyp.AnlageUN;
 			else if (tabControl1.SelectedTab == this.tabUR)
-				ustEinschr += " where eTyp = " + (int)UStPosition.PositionsTyp.AnlageUR;
+				ustEinschr += " where eTyp = " + (int)PositionsTyp.AnlageUR;
 			else if (tabControl1.SelectedTab == this.tabUSt && typ == FiBuModul.Base.UStVoranmeldungArt.Jährliche)
-				ustEinschr += " where eTyp = " + (int)UStPosition.PositionsTyp.Erklärung;
+				ustEinschr += " where eTyp = " + (int)PositionsTyp.Erklärung;
 			else
-				ustEinschr += " where eTyp = " + (int)UStPosition.PositionsTyp.Voranmeldung;
+				ustEinschr += " where eTyp = " + (int)PositionsTyp.Voranmeldung;
 			// One row per UstPosition becomes a bold header, and DisplayMax caps the number of
 			// positions, not the number of detail rows beneath them.
 			liUsts = dbConn.getmore(" select u.UstPosition, u.aBezeichnung" + ustEinschr + " group by u.UstPosition "+
@@ -437,13 +437,13 @@ namespace FiBuModul
 				lvUSTListView.Items.Add(item);
 				string ustEinsch2 = " from UStPositionen u";
 				if(tabControl1.SelectedTab == this.tabUN)
-					ustEinsch2 += " where eTyp = " + (int)UStPosition.PositionsTyp.AnlageUN;
+					ustEinsch2 += " where eTyp = " + (int)PositionsTyp.AnlageUN;
 				else if (tabControl1.SelectedTab == this.tabUR)
-					ustEinsch2 += " where eTyp = " + (int)UStPosition.PositionsTyp.AnlageUR;
+					ustEinsch2 += " where eTyp = " + (int)PositionsTyp.AnlageUR;
 				else if (tabControl1.SelectedTab == this.tabUSt && typ == FiBuModul.Base.UStVoranmeldungArt.Jährliche)
-					ustEinsch2 += " where eTyp = " + (int)UStPosition.PositionsTyp.Erklärung;
+					ustEinsch2 += " where eTyp = " + (int)PositionsTyp.Erklärung;
 				else
-					ustEinsch2 += " where eTyp = " + (int)UStPosition.PositionsTyp.Voranmeldung;
+					ustEinsch2 += " where eTyp = " + (int)PositionsTyp.Voranmeldung;
 				
 
 				ustEinsch2 = ustEinsch2 + " and u.UstPosition= "+l[0].ToString();
