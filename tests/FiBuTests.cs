@@ -156,6 +156,31 @@ namespace Tests
 		}
 
 		[Fact]
+		public void WithholdingRestrictionSavedIsListedForItsKind()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("steuerschluessel", new Parameter("Nummer", 901), new Parameter("aBezeichnung", "QSt MwSt 15 %"),
+					new Parameter("eSchluesselart", SchlüsselArt.QuellensteuerMwSt.ID), new Parameter("fpSteuersatz", 15), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				Steuerschlüssel schlüssel = Steuerschlüssel.SteuerschlüsselLaden(m.User, 901);
+				QuellenSteuerschlüsselRestriktion neu = new QuellenSteuerschlüsselRestriktion(SchlüsselArt.QuellensteuerMwSt)
+				{
+					SteuerregelungKunde = Steuerregelung.GroßerSteuerzahler,
+					SteuerregelungLieferant = Steuerregelung.AllgemeineRegelung,
+					Qstschlüssel = schlüssel
+				};
+				neu.Speichern();
+
+				QuellenSteuerschlüsselRestriktion gefunden = Assert.Single(QuellenSteuerschlüsselRestriktion.SteuerrestriktionenLaden(SchlüsselArt.QuellensteuerMwSt));
+
+				Assert.Equal(Steuerregelung.GroßerSteuerzahler, gefunden.SteuerregelungKunde);
+				Assert.Equal(schlüssel.ID, gefunden.QstschlüsselID);
+				Assert.Empty(QuellenSteuerschlüsselRestriktion.SteuerrestriktionenLaden(SchlüsselArt.QuellensteuerGwSt));
+				Assert.True(gefunden.ExistiertDuplikat(Steuerregelung.AllgemeineRegelung, Steuerregelung.GroßerSteuerzahler));
+			}
+		}
+
+		[Fact]
 		public void BankEnteredInBankScreenIsSaved()
 		{
 			using (FiBuMandant m = new FiBuMandant())
