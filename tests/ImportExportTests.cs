@@ -102,8 +102,7 @@ namespace Tests
 		[Fact]
 		public void CallOffHistoryScreenListsTheImportedRowsOfThePeriod()
 		{
-			WindowsControlLibrary.Benutzerverwaltung.User user = mandant.Anmelden();
-			DB_Connection db = user.Datenbankverbindung;
+			mandant.Anmelden();
 			DateTime heute = DateTime.Today;
 			VDA.VDA4905ImportHistorie.Save(new System.Collections.Generic.List<VDA.VDA4905ImportHistorie> {
 				new VDA.VDA4905ImportHistorie(7, 11, 101, "A-4711", "5500123", null, null, heute.AddDays(40), heute.AddDays(-90), heute.AddDays(-91), 17, false, "W1", "T3"),
@@ -141,10 +140,7 @@ namespace Tests
 		[Fact]
 		public void ImportScriptKeepsItsFieldMappingsAndNamesWhatIsMissing()
 		{
-			DB_Connection db = mandant.Anmelden().Datenbankverbindung;
-			// The mappings are read back as FELDZUORDNUNG: the code expects a server that ignores the case of
-			// table names, which this one (lower_case_table_names=0) does not.
-			db.nonquery("CREATE VIEW FELDZUORDNUNG AS SELECT * FROM feldzuordnung");
+			mandant.Anmelden();
 
 			Benutzerimport.Base.ImportSkript skript = new Benutzerimport.Base.ImportSkript();
 			skript.Importtyp = Benutzerimport.Base.ImportTyp.Orte;
@@ -169,6 +165,56 @@ namespace Tests
 			leer.Check();
 			Assert.Equal(new[] { "Keine Art ausgewählt.", "Keine Transferdatei ausgewählt.", "Kein Trennungszeichen ausgewählt.",
 				"Keine Codierung ausgewählt.", "Keine Feldzuordnung vorhanden." }, leer.Pflichtfelder);
+		}
+	}
+}
+
+namespace Tests
+{
+	public class DatevAuslagerungTests : IClassFixture<MandantFixture>
+	{
+		private readonly MandantFixture mandant;
+
+		public DatevAuslagerungTests(MandantFixture mandant)
+		{
+			this.mandant = mandant;
+		}
+
+		// Datei > Export > DATEV: a posting staged for the export is stored with its fields; once
+		// written out it and its source posting count as exported and are not staged again.
+		[Fact]
+		public void StagedPostingIsStoredAndMarkedExportedWithItsPosting()
+		{
+			DB_Connection db = mandant.Anmelden().Datenbankverbindung;
+			int buchungID = db.InsertValues_ID("buchung", new Parameter("bDatevAusgelagert", false));
+
+			Datev.DatevBewegungsdaten bewegung = new Datev.DatevBewegungsdaten();
+			bewegung.Konto = 8400;
+			bewegung.Gegenkonto = 10000;
+			bewegung.Umsatz = 119.00M;
+			bewegung.Buchungsschlüssel = 3;
+			bewegung.Belegfeld1 = "RE-1001";
+			bewegung.Buchungstext = "Rechnung 1001";
+			bewegung.WährungsKZUmsatz = "EUR";
+			bewegung.Datum = new ZephirDate(2024, 3, 15);
+			bewegung.BuchungID = buchungID;
+			Assert.True(Datev.DatevBewegungsdaten.PflichtFelderPrüfen(bewegung));
+			Assert.Equal("", Datev.DatevBewegungsdaten.FelderLängenPrüfen(bewegung));
+			bewegung.Save();
+
+			Datev.DatevBewegungsdaten.Save_Ausgelagert(new System.Collections.Generic.List<Datev.DatevBewegungsdaten> { bewegung });
+
+			Datev.DatevBewegungsdaten gelesen = new Datev.DatevBewegungsdaten(bewegung.ID);
+			Assert.True(gelesen.Ausgelagert);
+			Assert.Equal(119.00M, gelesen.Umsatz);
+			Assert.Equal(8400, gelesen.Konto);
+			Assert.Equal("RE-1001", gelesen.Belegfeld1);
+			Assert.Equal(new ZephirDate(2024, 3, 15), gelesen.Datum);
+			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT bDatevAusgelagert FROM buchung WHERE BuchungID=@ID", new Parameter("ID", buchungID))));
+
+			// A posting without counter account is not complete for DATEV.
+			gelesen.Gegenkonto = 0;
+			Assert.False(Datev.DatevBewegungsdaten.PflichtFelderPrüfen(gelesen));
 		}
 	}
 }

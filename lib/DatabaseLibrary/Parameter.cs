@@ -139,7 +139,7 @@ namespace DatabaseLibrary
 
 		/// <summary>
 		/// The value as the client library takes it: null becomes DBNull, ZephirDate its DateTime, an
-		/// enum its number, a data record (IDatabaseRow, e.g. a Kostenstelle passed for KostenstelleID) its ID,
+		/// enum or an EnumWrapper value (e.g. DatevSchema for eDatenTyp) its number, a data record (IDatabaseRow, e.g. a Kostenstelle passed for KostenstelleID) its ID,
 		/// and an OdbcType given with the parameter is applied.
 		/// </summary>
 		internal object DbValue
@@ -153,6 +153,8 @@ namespace DatabaseLibrary
 					v = zd.IsNull ? (object)DBNull.Value : zd.Date;
 				else if (v is Enum)
 					v = Convert.ToInt32(v);
+				else if (v is WindowsControlLibrary.Base.EnumWrapper ew)
+					v = ew.ID;
 				else if (v is IDatabaseRow row)
 					v = row.ID;
 				if (nullable && !(v is DBNull) && !(v is string) && IsZero(v))

@@ -3,6 +3,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
+using DatevSchema = Datev.DatevSchema;
 
 namespace DatevModul
 {

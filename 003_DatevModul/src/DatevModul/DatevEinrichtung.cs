@@ -8,6 +8,7 @@ using WindowsControlLibrary;
 using FiBuModul.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
+using DatevSchema = Datev.DatevSchema;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 
