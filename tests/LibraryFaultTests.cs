@@ -19,8 +19,6 @@ using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.SpecialControls;
 using Xunit;
 
-// The program keeps the logged-in user, the current connection and the language in static state:
-// tests that log in must not run beside each other (AdminTests.cs turns parallel runs off for the assembly).
 
 namespace Tests
 {
