@@ -9,7 +9,7 @@ namespace Import
 	/// </summary>
 	public class Kostenstellenimport : BasisImport
 	{
-		private FiBuModul.Kostenstelle kostenstelle;
+		private FiBuModul.Kostenstelle.Kostenstelle kostenstelle;
 		private IdZuordnung	idzuordnungKostenstelle;
 		private IdZuordnung	idzuordnungKostentraeger;
 		public int			anzahl;
@@ -76,7 +76,7 @@ namespace Import
 								new Parameter("",this.list[i,3]), new Parameter("",this.list[i,3]));
 							if (id==null) 
 							{
-								kostenstelle = new FiBuModul.Kostenstelle(user,FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle);
+								kostenstelle = new FiBuModul.Kostenstelle.Kostenstelle(user,FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle);
 								this.kostenstelle.Bezeichnung=this.list[i,7];
 								kostenstelle.Save();
 								id=kostenstelle.ID.ToString();
@@ -94,7 +94,7 @@ namespace Import
 									new Parameter("",this.list[i,3]), new Parameter("",this.list[i,3]));
 							if (id==null) 
 							{
-								kostenstelle = new FiBuModul.Kostenstelle(user,FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger);
+								kostenstelle = new FiBuModul.Kostenstelle.Kostenstelle(user,FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger);
 								this.kostenstelle.Bezeichnung=this.list[i,7];
 								kostenstelle.Save();
 								id=kostenstelle.ID.ToString();
