@@ -1,0 +1,129 @@
+using System;
+using DatabaseLibrary;
+using DatabaseLibrary.Base;
+using PPS.Fertigungsaufträge.Auschussgruende;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the production tests, made from the shipped schema, with the
+	/// test account as its one user, logged in (User.Current).
+	/// </summary>
+	public sealed class ProduktionFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_ppstest");
+
+		public ProduktionFixture()
+		{
+			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>Makes the test account of this client User.Current again (another test class may have logged in since).</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	[CollectionDefinition("Produktion")]
+	public class ProduktionCollection : ICollectionFixture<ProduktionFixture>
+	{
+	}
+
+	[Collection("Produktion")]
+	public class ProduktionTests
+	{
+		private readonly ProduktionFixture mandant;
+
+		public ProduktionTests(ProduktionFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		/// <summary>The production order position a terminal booking belongs to (only its ID is read).</summary>
+		private sealed class Position : IDatensatz
+		{
+			public Position(int id) { ID = id; }
+			public int ID { get; }
+			public bool IsNew => false;
+			public bool Modified => false;
+			public void Save() { }
+			public void Delete() { }
+			public void Reject() { }
+			public void SetModified() { }
+		}
+
+		// Produktion > Fertigung > Ausschussgründe: a scrap reason with its code is saved and read back.
+		[Fact]
+		public void ScrapReasonIsSavedAndReadBack()
+		{
+			Ausschussgrund grund = new Ausschussgrund(mandant.User);
+			grund.Code = "K12";
+			grund.Bezeichnung = "Kratzer im Lack";
+			grund.Save();
+
+			Assert.False(grund.IsNew);
+			Ausschussgrund gelesen = new Ausschussgrund(mandant.User, grund.AusschussgrundID);
+			Assert.Equal("K12", gelesen.Code);
+			Assert.Equal("Kratzer im Lack", gelesen.Bezeichnung);
+		}
+
+		// Produktion > Terminal: a worker's setup time on an order position is started and stopped on the
+		// terminal; the booking is stored and read back with its running state and its position.
+		[Fact]
+		public void TerminalBookingStartsAndStopsSetupTime()
+		{
+			Terminal.Zeiterfassung buchung = new Terminal.Zeiterfassung(mandant.User, new Position(501), 7);
+			buchung.StarteTA();
+
+			Terminal.Zeiterfassung laufend = new Terminal.Zeiterfassung(mandant.User, buchung.ID);
+			Assert.True(laufend.TARunning);
+			Assert.False(laufend.TSLohnRunning);
+			Assert.Equal(501, laufend.FertigungsAuftragPosition);
+			Assert.Equal(buchung.ID, Terminal.Zeiterfassung.getID(501, 7));
+
+			laufend.StoppeTA();
+			Terminal.Zeiterfassung gestoppt = new Terminal.Zeiterfassung(mandant.User, buchung.ID);
+			Assert.False(gestoppt.TARunning);
+			Assert.True(gestoppt.TAAktuellint >= 0);
+		}
+
+		// Rule: one measurement per order position and worker; a second one is refused.
+		[Fact]
+		public void SecondBookingOfTheSameWorkerOnAPositionIsRefused()
+		{
+			new Terminal.Zeiterfassung(mandant.User, new Position(502), 8).StarteTSLohn();
+
+			Terminal.Zeiterfassung zweite = new Terminal.Zeiterfassung(mandant.User, new Position(502), 8);
+			Assert.Throws<InvalidOperationException>(() => zweite.StarteTSLohn());
+			mandant.Db.Rollback();
+		}
+
+		// Rule: a watch that runs cannot be started again, one that stands cannot be stopped.
+		[Fact]
+		public void RunningWatchCannotStartAgainAndStoppedWatchCannotStop()
+		{
+			Terminal.Zeiterfassung buchung = new Terminal.Zeiterfassung(mandant.User, new Position(503), 9);
+			Assert.Throws<InvalidOperationException>(() => buchung.StoppeTSMaschine());
+			buchung.StarteTSMaschine();
+			Assert.Throws<InvalidOperationException>(() => buchung.StarteTSMaschine());
+			buchung.StoppeTSMaschine();
+			Assert.False(new Terminal.Zeiterfassung(mandant.User, buchung.ID).TSMaschineRunning);
+		}
+	}
+}
