@@ -125,5 +125,26 @@ namespace Tests
 			buchung.StoppeTSMaschine();
 			Assert.False(new Terminal.Zeiterfassung(mandant.User, buchung.ID).TSMaschineRunning);
 		}
+
+		// QMS: a measured value of a sample (variable, with its result) is saved, corrected and read back.
+		[Fact]
+		public void MeasuredValueOfASampleIsSavedCorrectedAndReadBack()
+		{
+			QMModul.QDE.Messwert wert = new QMModul.QDE.Messwert(3, 12.5m);
+			wert.StichprobenID = 40;
+			wert.Ergebnis = QMModul.QDE.StichprobenErgebnis.OK;
+			wert.Save();
+			Assert.False(wert.IsNew);
+
+			wert.IstWertVariabel = 12.75m;
+			wert.Ergebnis = QMModul.QDE.StichprobenErgebnis.Fehler;
+			wert.Save();
+
+			QMModul.QDE.Messwert gelesen = new QMModul.QDE.Messwert(wert.ID);
+			Assert.Equal(3, gelesen.Nummer);
+			Assert.Equal(12.75m, gelesen.IstWertVariabel);
+			Assert.Equal(QMModul.QDE.StichprobenErgebnis.Fehler, gelesen.Ergebnis);
+			Assert.Equal(40, gelesen.StichprobenID);
+		}
 	}
 }
