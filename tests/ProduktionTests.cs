@@ -146,5 +146,35 @@ namespace Tests
 			Assert.Equal(QMModul.QDE.StichprobenErgebnis.Fehler, gelesen.Ergebnis);
 			Assert.Equal(40, gelesen.StichprobenID);
 		}
+
+		/// <summary>The terminal's worker search, with its two lists open to the test.</summary>
+		private sealed class MitarbeiterSuche : Terminal.Steuerelemente.MitarbeiterSuchDlg
+		{
+			public MitarbeiterSuche(string suchtext) : base(suchtext) { }
+			public int Treffer => vlv.VirtualListSize;
+			public int LaufendeBuchungen(int arbeitskraftID)
+			{
+				LaufendeZeiterfassungenLaden(0, 0, arbeitskraftID);
+				return lvArbeitsgänge.Items.Count;
+			}
+		}
+
+		// Produktion > Terminal: the worker search finds a worker by number and lists the bookings that
+		// run for him.
+		[Fact]
+		public void TerminalWorkerSearchFindsTheWorkerAndHisRunningBooking()
+		{
+			int header = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-17"),
+				new Parameter("aMatchCode", "Huber"), new Parameter("TypID", (int)WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskraft));
+			int arbeitskraft = mandant.Db.InsertValues_ID("arbeitskraft", new Parameter("RessourcenHeaderID", header));
+			new Terminal.Zeiterfassung(mandant.User, new Position(504), arbeitskraft).StarteTA();
+
+			using (MitarbeiterSuche suche = new MitarbeiterSuche("AK-17"))
+			{
+				Assert.Equal(1, suche.Treffer);
+				Assert.Equal(1, suche.LaufendeBuchungen(arbeitskraft));
+				Assert.Equal(0, suche.LaufendeBuchungen(arbeitskraft + 1));
+			}
+		}
 	}
 }
