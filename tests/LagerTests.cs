@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
 using DatabaseLibrary;
 using Logistik.Fahrtenbücher;
 using Logistik.Fuhrpark;
+using Logistik.Lieferbedingungen;
+using Logistik.Reisen;
 using Logistik.Tools;
 using Logistik.Transportdienste;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -188,6 +192,84 @@ namespace Tests
 			Assert.Equal(new[] { "Standard", "Express" }, gelesen.Transportarten.ConvertAll(a => a.Bezeichnung).ToArray());
 			Assert.Same(gelesen, gelesen.Transportarten[1].Transportdienst);
 			Assert.Null(Transportdienst.LadenFromMatchcode(mandant.User, "UPS"));
+		}
+
+		private static T Feld<T>(object Form, string Name) =>
+			(T)Form.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+
+		private static object Aufruf(object Form, string Name) =>
+			Form.GetType().GetMethod(Name, BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(Form, null);
+
+		// Logistik > Fahrtenbuch: the screen lists the vehicle's trips, and a new trip starts at the last one's
+		// destination and odometer reading and is saved into the log book.
+		[Fact]
+		public void LogbookScreenListsTripsAndSavesNewTripFromLastOne()
+		{
+			Fahrzeug fz = NeuesFahrzeug("A-0", 1000m);
+			Fahrt(fz, new DateTime(2026, 2, 2, 8, 0, 0), new DateTime(2026, 2, 2, 9, 0, 0), 1000m, 50m);
+			using (FahrtenbuchFormular form = new FahrtenbuchFormular())
+			{
+				Assert.Equal(fz.ID, Feld<int>(form, "fahrzeugID"));
+				ListView fahrten = Feld<ListView>(form, "lvFahrten");
+				Assert.Single(fahrten.Items);
+
+				Aufruf(form, "Neu");
+				Assert.Equal("Stuttgart", Feld<TextBox>(form, "tbVonOrt").Text);
+				Assert.Equal(1050m, Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbKmAnfang").Value);
+				Feld<TextBox>(form, "tbNachPLZ").Text = "80331";
+				Feld<TextBox>(form, "tbNachOrt").Text = "München";
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbKmEnde").Value = 1280m;
+				Feld<ComboBox>(form, "cobNutzung").SelectedItem = NutzungsArt.Geschäftlich;
+				Assert.True((bool)Aufruf(form, "Speichern"));
+
+				Assert.Equal(2, fahrten.Items.Count);
+			}
+			Assert.Equal(2, FBToolkit.AnzahlDerFahrten(fz.ID));
+			Assert.Equal(1280m, FBToolkit.GetAktuellenKmStand(fz.ID));
+		}
+
+		// Logistik > Reisen: a journey entered on the screen is saved and listed; one without a number is refused.
+		[Fact]
+		public void JourneyEnteredOnScreenIsSavedAndListed()
+		{
+			using (ReiseFormular form = new ReiseFormular())
+			{
+				ListView reisen = Feld<ListView>(form, "lvReisen");
+				int vorher = reisen.Items.Count;
+				Aufruf(form, "Neu");
+				Feld<TextBox>(form, "tbNummer").Text = "R-7";
+				Feld<TextBox>(form, "tbName").Text = "Messe Hannover";
+				Assert.True((bool)Aufruf(form, "Speichern"));
+				Assert.Equal(vorher + 1, reisen.Items.Count);
+				ListViewItem zeile = null;
+				foreach (ListViewItem z in reisen.Items)
+					if (z.Text == "R-7")
+						zeile = z;
+				Assert.Equal("Messe Hannover", new Reise(mandant.User, (int)zeile.Tag).ReiseName);
+			}
+			Assert.Throws<ArgumentException>(() => new Reise(mandant.User).Nummer = "");
+		}
+
+		// Logistik > Lieferbedingungen: a delivery term entered on the screen is saved and found by its code;
+		// a second term with the same code is refused.
+		[Fact]
+		public void DeliveryTermEnteredOnScreenIsSavedAndCodeStaysUnique()
+		{
+			using (LieferbedingungsFormular form = new LieferbedingungsFormular(mandant.User, false, null))
+			{
+				Aufruf(form, "Neu");
+				Feld<TextBox>(form, "tbCode").Text = "FH";
+				Feld<TextBox>(form, "tbBeschreibung").Text = "frei Haus";
+				Assert.True((bool)Aufruf(form, "Speichern"));
+			}
+			Lieferbedingung gelesen = Lieferbedingung.LadenFromMatchcode(mandant.User, "FH");
+			Assert.Equal("frei Haus", gelesen.Beschreibung);
+
+			Lieferbedingung doppelt = new Lieferbedingung(mandant.User) { Code = "FH", Beschreibung = "ab Werk" };
+			Assert.Throws<ArgumentException>(() => doppelt.Save());
+			gelesen.Beschreibung = "frei Haus, versichert";
+			gelesen.Save();
+			Assert.Equal("frei Haus, versichert", new Lieferbedingung(mandant.User, gelesen.ID).Beschreibung);
 		}
 	}
 }
