@@ -107,6 +107,7 @@ namespace Tests
 			fz.IsLeasing = true;
 			fz.Personalid = -1;
 			fz.AnschriftHalter.Ort = "Karlsruhe";
+			fz.Image.ImageData = new byte[] { 1, 2, 3 };
 			fz.Save();
 
 			Fahrtenbuch fahrt = Fahrt(fz, new DateTime(2026, 3, 2, 8, 0, 0), new DateTime(2026, 3, 2, 9, 30, 0), 12000m, 84.5m);
@@ -117,6 +118,7 @@ namespace Tests
 			Assert.True(gelesen.IsLeasing);
 			Assert.Equal(-1, gelesen.Personalid);
 			Assert.Equal("Karlsruhe", gelesen.AnschriftHalter.Ort);
+			Assert.Equal(new byte[] { 1, 2, 3 }, gelesen.Image.ImageData);
 			Fahrtenbuch fahrtGelesen = new Fahrtenbuch(mandant.User, fahrt.ID);
 			Assert.Equal(fz.ID, fahrtGelesen.Fahrzeugid);
 			Assert.Equal("Stuttgart", fahrtGelesen.AnschriftNach.Ort);
@@ -270,6 +272,22 @@ namespace Tests
 			gelesen.Beschreibung = "frei Haus, versichert";
 			gelesen.Save();
 			Assert.Equal("frei Haus, versichert", new Lieferbedingung(mandant.User, gelesen.ID).Beschreibung);
+		}
+
+		// A trip keeps the stored route it was driven on; a route name is taken only once.
+		[Fact]
+		public void TripKeepsItsStoredRoute()
+		{
+			Route route = new Route(mandant.User) { aRoute = "KA-S", VonOrt = "Karlsruhe", VonPLZ = "76131", NachOrt = "Stuttgart", NachPLZ = "70173", Entfernung = 84m };
+			route.Save();
+			Assert.True(Route.RouteVorhanden("KA-S"));
+			Assert.False(Route.RouteVorhanden("KA-M"));
+
+			Fahrzeug fz = NeuesFahrzeug("F-6", 0m);
+			Fahrtenbuch gespeichert = Fahrt(fz, new DateTime(2026, 7, 1, 8, 0, 0), new DateTime(2026, 7, 1, 9, 0, 0), 0m, 84m);
+			gespeichert.RoutenID = route.ID;
+			gespeichert.Save();
+			Assert.Equal("Stuttgart", new Fahrtenbuch(mandant.User, gespeichert.ID).Route.NachOrt);
 		}
 	}
 }

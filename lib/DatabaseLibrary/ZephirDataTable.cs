@@ -427,6 +427,9 @@ namespace DatabaseLibrary
 			set { SetValue(this.CurrentRow, this.GetOrdinal(Name), value); }
 		}
 
+		/// <summary>The value in row Row, column Column (independent of the cursor).</summary>
+		public object this[int Row, int Column] => this.table[Row][Column];
+
 		/// <summary>
 		/// Sets a value, converted to the column's type (null: NULL, ZephirDate: its date, enum: its
 		/// number). The row counts as changed only when the value differs.

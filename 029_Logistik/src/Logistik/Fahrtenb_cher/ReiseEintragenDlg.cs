@@ -11,6 +11,7 @@ using DatabaseLibrary.Dal;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using Logistik.Tools;
 namespace Logistik.Fahrtenbücher {
 	public class ReiseEintragenDlg : WindowsControlLibrary.Base.ZephirDialog {
 		/* Membervariablen */
