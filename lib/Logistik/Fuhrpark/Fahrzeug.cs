@@ -189,7 +189,8 @@ namespace Logistik.Fuhrpark
 			isLeasing = RD.GetBoolean(table.bIsLeasing.ColumnName);
 			archiviert = RD.GetBoolean("bArchiviert");
 			beginnAfA = RD.GetZephirDate(table.dateBeginnAfA.ColumnName);
-			anschriftHalter = new Anschrift(RD.GetNullsafeInt(table.HalterAnschriftID.ColumnName, 0));
+			int halterAnschriftID = RD.GetNullsafeInt(table.HalterAnschriftID.ColumnName, 0);
+			anschriftHalter = halterAnschriftID > 0 ? new Anschrift(halterAnschriftID) : new Anschrift();
 			image = new FahrzeugImage(ID);
 		}
 
