@@ -146,6 +146,11 @@
 		WaWi = 65537,
 
 		/// <summary>
+		/// Provisionsgruppen und Vertreter (Verkauf): das Produkt WaWi
+		/// </summary>
+		ProvisionsgruppenVerwalten = WaWi,
+
+		/// <summary>
 		/// WaWi-Personal
 		/// </summary>
 		WaWi_Personal = 65797,
