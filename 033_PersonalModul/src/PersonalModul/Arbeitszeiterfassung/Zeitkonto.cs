@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 using DatabaseLibrary;
 using static WindowsControlLibrary.Misc.ZephirEvents;
 using User = WindowsControlLibrary.Benutzerverwaltung.User;
@@ -674,7 +675,7 @@ public class Zeitkonto
 		float num = 0f;
 		float num2 = 0f;
 		int num3 = 0;
-		ArrayList arrayList = Fehlzeit.FehlzeitenLaden(pers, null, singleColumn, "order by dateVon,timeVon");
+		ArrayList arrayList = new ArrayList(Fehlzeit.FehlzeitenLaden(pers, null, singleColumn, "order by dateVon,timeVon"));
 		foreach (Fehlzeit item in arrayList)
 		{
 			if (überstunden)

@@ -1,0 +1,174 @@
+using System;
+using System.IO;
+using System.Linq;
+using DatabaseLibrary;
+using EDIFACT.StreamDB;
+using Xunit;
+
+
+namespace Tests
+{
+	/// <summary>
+	/// A streamdb database of its own (lib/EDIFACT/StreamDB/streamdb.sql), set as the connection the
+	/// StreamDB classes share, dropped afterwards.
+	/// </summary>
+	public sealed class StreamDbFixture : IDisposable
+	{
+		public readonly string Name = "zephir_streamdb_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		public readonly DB_Connection Conn;
+
+		public StreamDbFixture()
+		{
+			using (DB_Connection root = new DB_Connection("", "127.0.0.1", 3306, "zephir_test", "zephir_test"))
+				root.nonquery("CREATE DATABASE " + Name + " CHARACTER SET utf8mb4");
+			Conn = new DB_Connection(Name, "127.0.0.1", 3306, "zephir_test", "zephir_test");
+			foreach (string statement in File.ReadAllText(Quelle("lib/EDIFACT/StreamDB/streamdb.sql")).Split(';'))
+				if (statement.Contains("CREATE"))
+					Conn.nonquery(statement.Substring(statement.IndexOf("CREATE")));
+			StreamDBStatic.StreamDbCon = Conn;
+		}
+
+		/// <summary>A file of the checkout, found from the test assembly's folder upwards.</summary>
+		public static string Quelle(string pfad)
+		{
+			for (DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+				if (File.Exists(Path.Combine(d.FullName, pfad)))
+					return Path.Combine(d.FullName, pfad);
+			throw new FileNotFoundException(pfad);
+		}
+
+		public void Dispose()
+		{
+			StreamDBStatic.StreamDbCon = null;
+			Conn.nonquery("DROP DATABASE " + Name);
+			Conn.Dispose();
+		}
+	}
+
+	public class StreamDbImportTests : IClassFixture<StreamDbFixture>
+	{
+		private readonly DB_Connection db;
+
+		public StreamDbImportTests(StreamDbFixture fixture)
+		{
+			db = fixture.Conn;
+		}
+
+		private int Anzahl(string tabelle) => Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM " + tabelle));
+
+		// Datei > Import > StreamDB (the import of TitleFormular/DistributionAlbumFormular): a distribution
+		// list file is read and saved; each title and album is stored once and the titles are
+		// assigned to the album of their barcode.
+		[Fact]
+		public void DistributionListImportStoresTitlesAlbumAndAssignments()
+		{
+			string datei = StreamDbFixture.Quelle("tests/Data/Import/distributionsliste.csv");
+			DistributionItemList liste = DistributionListImportFormular.Einlesen(datei, db);
+			DistributionListImportFormular.Importieren(liste, db);
+
+			Assert.Equal(3, Anzahl("distributionlist"));
+			Assert.Equal(2, Anzahl("titles"));
+			Assert.Equal(1, Anzahl("albums"));
+			Assert.Equal(5.94M, Convert.ToDecimal(db.getScalar("SELECT SUM(Subtotal) FROM distributionlist")));
+			DistributionAlbum album = DistributionAlbum.Load("4012345000011");
+			Assert.Equal("Nachtfahrt", album.AlbumName);
+			Assert.Equal(2, album.AlbumTitel.Count);
+			DistributionTitle kehre = DistributionTitle.Load("DEX120000002");
+			Assert.Equal("Kehre", kehre.Title);
+			Assert.Contains(album.AlbumTitel.Values, z => z.TitleID == kehre.ID);
+
+			// Imported again: the titles and the album are found in the central lists, not stored twice.
+			DistributionListImportFormular.Importieren(DistributionListImportFormular.Einlesen(datei, db), db);
+			Assert.Equal(2, Anzahl("titles"));
+			Assert.Equal(1, Anzahl("albums"));
+			Assert.Equal(2, Anzahl("albumtitlezuordnungen"));
+		}
+	}
+}
+
+namespace Tests
+{
+	public class VdaHistorieTests : IClassFixture<MandantFixture>
+	{
+		private readonly MandantFixture mandant;
+
+		public VdaHistorieTests(MandantFixture mandant)
+		{
+			this.mandant = mandant;
+		}
+
+		// Datei > Import > Lieferabrufe VDA4905 Historie: the rows a call-off import stores are listed
+		// for the chosen import period, newest first.
+		[Fact]
+		public void CallOffHistoryScreenListsTheImportedRowsOfThePeriod()
+		{
+			WindowsControlLibrary.Benutzerverwaltung.User user = mandant.Anmelden();
+			DB_Connection db = user.Datenbankverbindung;
+			DateTime heute = DateTime.Today;
+			VDA.VDA4905ImportHistorie.Save(new System.Collections.Generic.List<VDA.VDA4905ImportHistorie> {
+				new VDA.VDA4905ImportHistorie(7, 11, 101, "A-4711", "5500123", null, null, heute.AddDays(40), heute.AddDays(-90), heute.AddDays(-91), 17, false, "W1", "T3"),
+				new VDA.VDA4905ImportHistorie(7, 11, 101, "A-4711", "5500123", null, null, heute.AddDays(14), heute.AddHours(8), heute.AddDays(-1), 18, true, "W1", "T3"),
+				new VDA.VDA4905ImportHistorie(7, 12, 102, "A-4712", "5500123", null, null, heute.AddDays(21), heute.AddHours(7), heute.AddDays(-1), 18, false, "W1", "T3") });
+
+			using (VDA.ImportHistorieFormular f = new VDA.ImportHistorieFormular())
+			{
+				f.Anzeigen();
+				Assert.Equal(2, f.Liste.Items.Count);
+				VDA.VDA4905ImportHistorie neueste = (VDA.VDA4905ImportHistorie)f.Liste.Items[0].Tag;
+				Assert.Equal("A-4711", neueste.Sachnummer);
+				Assert.True(neueste.Geändert);
+				Assert.Equal(18, neueste.DFÜNummer);
+				Assert.Equal(heute.AddDays(14), neueste.Lieferdatum);
+			}
+		}
+	}
+}
+
+namespace Tests
+{
+	public class AsciiImportRegelTests : IClassFixture<MandantFixture>
+	{
+		private readonly MandantFixture mandant;
+
+		public AsciiImportRegelTests(MandantFixture mandant)
+		{
+			this.mandant = mandant;
+		}
+
+		// Datei > Import > ASCII: a rule set (script) of an import profile is stored with its field
+		// mappings and read back (a second mapping to the same target field replaces the first), and
+		// Check names what a script still lacks.
+		[Fact]
+		public void ImportScriptKeepsItsFieldMappingsAndNamesWhatIsMissing()
+		{
+			DB_Connection db = mandant.Anmelden().Datenbankverbindung;
+			// The mappings are read back as FELDZUORDNUNG: the code expects a server that ignores the case of
+			// table names, which this one (lower_case_table_names=0) does not.
+			db.nonquery("CREATE VIEW FELDZUORDNUNG AS SELECT * FROM feldzuordnung");
+
+			Benutzerimport.Base.ImportSkript skript = new Benutzerimport.Base.ImportSkript();
+			skript.Importtyp = Benutzerimport.Base.ImportTyp.Orte;
+			skript.TransferdateiPfad = StreamDbFixture.Quelle("tests/Data/Import/orte.csv");
+			skript.Trennzeichen = ';';
+			skript.Codierung = Benutzerimport.Base.Codierung.ANSI;
+			skript.Speichern();
+			skript.NeueFeldzuordnung(0, "Ort", 0, "Ortsname");
+			skript.NeueFeldzuordnung(1, "PLZ", 1, "Postleitzahl");
+			skript.NeueFeldzuordnung(3, "PLZ neu", 1, "Postleitzahl");
+			skript.FeldZuordnungSpeichern();
+
+			Benutzerimport.Base.ImportSkript gelesen = new Benutzerimport.Base.ImportSkript(skript.SkriptID);
+			Assert.Equal(Benutzerimport.Base.ImportTyp.Orte, gelesen.Importtyp);
+			Assert.Equal(';', (char)gelesen.Trennzeichen);
+			Assert.Equal(2, gelesen.Feldzuordnung.Count);
+			Assert.Contains(gelesen.Feldzuordnung.Cast<Benutzerimport.Base.FeldZuordnung>(), f => f.Zielfeldnamen == "Postleitzahl" && f.Quellfeldindex == 3);
+			gelesen.Check();
+			Assert.All(gelesen.Pflichtfelder, p => Assert.Equal("OK", p));
+
+			Benutzerimport.Base.ImportSkript leer = new Benutzerimport.Base.ImportSkript();
+			leer.Check();
+			Assert.Equal(new[] { "Keine Art ausgewählt.", "Keine Transferdatei ausgewählt.", "Kein Trennungszeichen ausgewählt.",
+				"Keine Codierung ausgewählt.", "Keine Feldzuordnung vorhanden." }, leer.Pflichtfelder);
+		}
+	}
+}
