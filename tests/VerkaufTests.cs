@@ -102,6 +102,35 @@ namespace Tests
 			}
 		}
 
+		// Einkauf > Berichte > Bestellobligoliste: open purchase orders with their supplier and the sum they bind;
+		// closed, archived and invoiced orders and other documents stay out.
+		[Fact]
+		public void BestellobligolisteZeigtOffeneBestellungen()
+		{
+			DB_Connection db = mandant.Db;
+			int lieferant = db.InsertValues_ID("kunden", new Parameter("Nummer", 70001), new Parameter("eTyp", 2), new Parameter("aFirm1", "Stahl Meier"));
+			int bestellung = (int)WindowsControlLibrary.Belege.BelegTyp.Bestellung;
+			Func<int, decimal, Parameter[]> beleg = (nr, wert) => new[] { new Parameter("GeschaeftspartnerID", lieferant),
+				new Parameter("BelegNummer", nr), new Parameter("BelegTyp", bestellung), new Parameter("fpGesamtwert", wert) };
+			int offen1 = db.InsertValues_ID("einkaufbeleg", beleg(501, 1200.50m));
+			int offen2 = db.InsertValues_ID("einkaufbeleg", beleg(502, 99.50m));
+			int abgeschlossen = db.InsertValues_ID("einkaufbeleg", beleg(503, 5000m));
+			db.nonquery("UPDATE einkaufbeleg SET bVorgangabgeschlossen=1 WHERE BelegID=" + abgeschlossen);
+			int berechnet = db.InsertValues_ID("einkaufbeleg", beleg(504, 7000m));
+			db.nonquery("UPDATE einkaufbeleg SET bRechnungErhalten=1 WHERE BelegID=" + berechnet);
+			db.InsertValues_ID("einkaufbeleg", new Parameter("GeschaeftspartnerID", lieferant), new Parameter("BelegNummer", 505),
+				new Parameter("BelegTyp", (int)WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung), new Parameter("fpGesamtwert", 300m));
+
+			using (WaWi.Bestellobligoliste.BestellobligoForm form = new WaWi.Bestellobligoliste.BestellobligoForm(mandant.User))
+			{
+				Assert.Equal(new[] { offen1, offen2 }, form.Posten.Select(p => p.BelegID).ToArray());
+				Assert.All(form.Posten, p => Assert.Equal("Stahl Meier", p.Lieferant));
+				Assert.Equal("70001", form.Posten[0].LieferantNummer);
+				Assert.Equal(1300m, form.Summe);
+				Assert.Equal(2, Feld<ListView>(form, "lvBestellungen").Items.Count);
+			}
+		}
+
 		// A region started with "Neu" and thrown away leaves no row behind; the next one gets the next number.
 		[Fact]
 		public void VerworfenesNeuesVerkaufsgebietWirdEntfernt()
