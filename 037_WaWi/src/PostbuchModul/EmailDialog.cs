@@ -221,7 +221,7 @@ namespace PostbuchModul
                 tbAnsprechpartner.Text = gp.Ansprechpartner == null ? "" : gp.Ansprechpartner.VollName;
             }
         }
-		private void AnspVorauswahl(object sender, GeschäftspartnerModul.AnspVorauswahlEventArgs e)
+		private void AnspVorauswahl(object sender, WaWi.Geschäftspartner.Ansprechpartner.AnspVorauswahlEventArgs e)
 		{
 				// Fills in the contact person suggested for the chosen company. If there is none,
 				// AnspID is left unchanged.

@@ -114,7 +114,7 @@ namespace KundenModul.VerkaufsgebieteModul
 
             try
             {
-                using (IDataReaderEx reader = dbConn.getResultReaderEx("select * from verkaufsgebiete where verkaufsgebietID =" + verkaufsgebietID))
+                using (IDataReaderEx reader = dbConn.getResultReaderEx("select * from Verkaufsgebiete where verkaufsgebietID =" + verkaufsgebietID))
                 {
                     if (!reader.Read())
                         throw new ZephirRecordNotFoundException(Sprachtools.Translate("Der Datensatz \"{0}\" konnte nicht gefunden werden", verkaufsgebietsnummer));
@@ -140,7 +140,7 @@ namespace KundenModul.VerkaufsgebieteModul
 
             try
             {
-                using (IDataReaderEx reader = dbConn.getResultReaderEx("select * from verkaufsgebiete where nummer = ?",
+                using (IDataReaderEx reader = dbConn.getResultReaderEx("select * from Verkaufsgebiete where nummer = ?",
                     new Parameter("nummer", verkaufsgebietsnummer)))
                 {
                     if (!reader.Read())
