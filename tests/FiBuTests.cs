@@ -29,10 +29,6 @@ namespace Tests
 
 		public FiBuMandant()
 		{
-			// The program names some tables in mixed case (it was written for a server that ignores the case of
-			// table names); on this server such a name reaches the lowercase table through a view.
-			foreach (string name in new[] { "MahnwesenEinrichtung", "Zahlungsbedingungen" })
-				Db.Conn.nonquery("CREATE VIEW " + name + " AS SELECT * FROM " + name.ToLowerInvariant());
 			Db.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", new byte[0x100]));
 			int jahrID = Db.Conn.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)),
 				new Parameter("dateEnde", new DateTime(2026, 12, 31)));

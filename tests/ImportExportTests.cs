@@ -142,9 +142,6 @@ namespace Tests
 		public void ImportScriptKeepsItsFieldMappingsAndNamesWhatIsMissing()
 		{
 			DB_Connection db = mandant.Anmelden().Datenbankverbindung;
-			// The mappings are read back as FELDZUORDNUNG: the code expects a server that ignores the case of
-			// table names, which this one (lower_case_table_names=0) does not.
-			db.nonquery("CREATE VIEW FELDZUORDNUNG AS SELECT * FROM feldzuordnung");
 
 			Benutzerimport.Base.ImportSkript skript = new Benutzerimport.Base.ImportSkript();
 			skript.Importtyp = Benutzerimport.Base.ImportTyp.Orte;

@@ -21,10 +21,6 @@ namespace Tests
 
 		public PersonalMandant()
 		{
-			// The program names these tables in mixed case, as a server with lower_case_table_names=1 takes
-			// them; the test server compares table names case-sensitively, so they get those names here too.
-			foreach (string tabelle in new[] { "Clipboard", "Personal", "SchichtModellHistorySet", "SchichtModell", "ModellAufbau", "Betriebskalender", "Feiertage" })
-				Db.Conn.nonquery("CREATE VIEW " + tabelle + " AS SELECT * FROM " + tabelle.ToLowerInvariant());
 			int anschrift = Db.Conn.InsertValues_ID("anschrift", new Parameter("BundeslandID", 2), new Parameter("aOrt", "München"));
 			Db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testfirma"), new Parameter("AnschriftID", anschrift));
 			byte[] rechte = new byte[0x100];

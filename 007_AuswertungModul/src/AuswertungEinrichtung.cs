@@ -141,7 +141,7 @@ public class AuswertungEinrichtung : IDatensatz
             {
                 // With no stored row, all flags keep their default false, and type and scope use
                 // the ID-0 entries before Save writes them.
-                id = dbConn.InsertValues_ID("WaWiEinrichtung");
+                id = dbConn.InsertValues_ID("AuswertungEinrichtung");
                 AuswertungsArt = AuswertungsArt.GetByID(0);
                 AuswertungsBereich = AuswertungsBereich.GetByID(0);
                 Save();

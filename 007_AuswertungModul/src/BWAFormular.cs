@@ -12,6 +12,8 @@ using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
 using Fenvito.Mailing;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
 
 namespace AuswertungModul {
     /// <summary>

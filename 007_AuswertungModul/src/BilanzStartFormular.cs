@@ -15,6 +15,7 @@ using CallaTia;
 using FormularModul;
 using Fenvito.Mailing;
 using WindowsControlLibrary.Globalization;
+using FiBuModul.Buchungsperiode;
 
 namespace AuswertungModul {
 	/// <summary>
@@ -52,12 +53,12 @@ namespace AuswertungModul {
 		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbDruckdatum;
 		private System.Windows.Forms.GroupBox gbVergleich;
 		private WindowsControlLibrary.BaseControls.ZephirLabel laBis;
-		private FiBuModul.BuchPeriodePicker ucMonat;
+		private FiBuModul.Buchungsperiode.BuchPeriodePicker ucMonat;
 		private ZephirRadioButton raMonat;
 		private ZephirRadioButton raZeitraum;
-		private FiBuModul.BuchPeriodePicker ucMonatVon;
+		private FiBuModul.Buchungsperiode.BuchPeriodePicker ucMonatVon;
 		private ZephirRadioButton raJahr;
-		private FiBuModul.BuchPeriodePicker ucMonatBis;
+		private FiBuModul.Buchungsperiode.BuchPeriodePicker ucMonatBis;
 		private WindowsControlLibrary.SpecialControls.EditableComboBox cobJahr;
 		private WindowsControlLibrary.SpecialControls.EditableComboBox cobVJahr;
 		private WindowsControlLibrary.BaseControls.ZephirLabel laVBis;
@@ -75,7 +76,7 @@ namespace AuswertungModul {
 		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSeite;
 		private System.Windows.Forms.TabPage tabPageDruck;
 		private AuswertungEinrichtung einrichtung;
-		private FiBuModul.BuchungPeriode aktPeriode;
+		private FiBuModul.Buchungsperiode.BuchungPeriode aktPeriode;
 		private FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahr;
 		private FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahrV;
 		private string zeitraum = "";
@@ -102,22 +103,22 @@ namespace AuswertungModul {
 			this.laVVon = new ZephirLabel();
 			this.cobVJahr = new WindowsControlLibrary.SpecialControls.EditableComboBox();
 			this.laVBis = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.ucVMonatBis = new FiBuModul.BuchPeriodePicker();
+			this.ucVMonatBis = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
 			this.raVJahr = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
 			this.raVZeitraum = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
-			this.ucVMonatVon = new FiBuModul.BuchPeriodePicker();
+			this.ucVMonatVon = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
 			this.raVMonat = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
-			this.ucVMonat = new FiBuModul.BuchPeriodePicker();
+			this.ucVMonat = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
 			this.gbZeitraum = new System.Windows.Forms.GroupBox();
 			this.laVon = new ZephirLabel();
 			this.cobJahr = new WindowsControlLibrary.SpecialControls.EditableComboBox();
 			this.laBis = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.ucMonatBis = new FiBuModul.BuchPeriodePicker();
+			this.ucMonatBis = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
 			this.raJahr = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
 			this.raZeitraum = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
-			this.ucMonatVon = new FiBuModul.BuchPeriodePicker();
+			this.ucMonatVon = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
 			this.raMonat = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
-			this.ucMonat = new FiBuModul.BuchPeriodePicker();
+			this.ucMonat = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
 			this.gbAuswertungparameter = new System.Windows.Forms.GroupBox();
 			this.cobSeite = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.ucAnteilGuV = new FiBuModul.GuVPicker();

@@ -27,6 +27,8 @@ using WindowsControlLibrary.BaseControls;
     using WindowsControlLibrary;
 
     using CallaTia;
+    using FiBuModul.Buchungsperiode;
+    using FiBuModul.FiBuEinrichtung;
     
 	#endregion
 

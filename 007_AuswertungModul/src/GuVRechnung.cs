@@ -3,6 +3,9 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using FiBuModul;
 using WindowsControlLibrary.Globalization;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.Sachkonto;
+using FiBuModul.FiBuEinrichtung;
 
 namespace AuswertungModul {
     /// <summary>

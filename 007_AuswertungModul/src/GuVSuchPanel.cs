@@ -10,6 +10,7 @@ using DatabaseLibrary;
 using FiBuModul;
 using WindowsControlLibrary;
 using FiBuModul.Base;
+using FiBuModul.Buchungsperiode;
 
 namespace AuswertungModul
 {
@@ -426,8 +427,8 @@ namespace AuswertungModul
             this.chDatumAbschluss = new System.Windows.Forms.ColumnHeader();
             this.chBearbID = new System.Windows.Forms.ColumnHeader();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.ucPeriodeBis = new FiBuModul.BuchPeriodePicker();
-            this.ucPeriodeVon = new FiBuModul.BuchPeriodePicker();
+            this.ucPeriodeBis = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
+            this.ucPeriodeVon = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
             this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();

@@ -13,6 +13,8 @@ using FiBuModul.Base;
 using WindowsControlLibrary.AnschriftControls;
 using FiBuModul;
 using WindowsControlLibrary.SpecialControls;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.Sachkonto;
 
 namespace AuswertungModul
 {
@@ -69,8 +71,8 @@ namespace AuswertungModul
 
 		private WindowsControlLibrary.BaseControls.ZephirLabel label6;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
-		private FiBuModul.BuchPeriodePicker ucZeitraumVon;
-		private FiBuModul.BuchPeriodePicker ucZeitraumBis;
+		private FiBuModul.Buchungsperiode.BuchPeriodePicker ucZeitraumVon;
+		private FiBuModul.Buchungsperiode.BuchPeriodePicker ucZeitraumBis;
 		private WindowsControlLibrary.BaseControls.ZephirLabel lbDatensätze;
 		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuche;
 		/// <summary>
@@ -302,7 +304,7 @@ namespace AuswertungModul
 			// The SKR number comes from the FiBu parameters, so only accounts of the configured
 			// chart are listed. Account number 0 is always excluded.
 			string query	= "select Nummer, aBezeichnung, fpUmsatzSollJahr, fpUmsatzHabenJahr, SachkontoID" +
-				" from Sachkonto s where s.SKRNummer = " + FiBuModul.FiBuParameter.GetFibuParameter().SKR.ID + " and Nummer <> 0 and "; 
+				" from Sachkonto s where s.SKRNummer = " + FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID + " and Nummer <> 0 and "; 
   
 			// The range filter applies only when both pickers hold an account. With either one
 			// empty, the list is not limited by number.
@@ -545,8 +547,8 @@ namespace AuswertungModul
             this.lbDatensätze = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.ucZeitraumBis = new FiBuModul.BuchPeriodePicker();
-            this.ucZeitraumVon = new FiBuModul.BuchPeriodePicker();
+            this.ucZeitraumBis = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
+            this.ucZeitraumVon = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
             this.ucKontoBis = new FiBuModul.KontoPicker();
             this.ucKontoVon = new FiBuModul.KontoPicker();
             this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();

@@ -19,6 +19,9 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using BuchungModul;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Base;
 
 namespace AuswertungModul
 {

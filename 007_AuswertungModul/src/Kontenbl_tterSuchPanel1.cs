@@ -69,8 +69,8 @@ namespace AuswertungModul
 		private FiBuModul.Base.IKontoInterface konto;
 		private FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahr;
 		private ListViewItem lastSelectedItem;
-		public FiBuModul.BuchungPeriode PeriodeVon;
-		public FiBuModul.BuchungPeriode PeriodeBis;
+		public FiBuModul.Buchungsperiode.BuchungPeriode PeriodeVon;
+		public FiBuModul.Buchungsperiode.BuchungPeriode PeriodeBis;
 		#endregion
 
 		private string head;

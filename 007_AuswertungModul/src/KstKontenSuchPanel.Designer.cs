@@ -24,8 +24,8 @@ namespace AuswertungModul
 			this.columnHeader26 = new System.Windows.Forms.ColumnHeader();
 			this.gbSuche = new System.Windows.Forms.GroupBox();
 			this.lbDatensätze = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.ucZeitraumBis = new FiBuModul.BuchPeriodePicker();
-			this.ucZeitraumVon = new FiBuModul.BuchPeriodePicker();
+			this.ucZeitraumBis = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
+			this.ucZeitraumVon = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
 			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.cobSuche = new WindowsControlLibrary.BaseControls.ZephirComboBox();
@@ -252,8 +252,8 @@ namespace AuswertungModul
 		private System.Windows.Forms.ColumnHeader columnHeader24;
 		private System.Windows.Forms.ColumnHeader columnHeader25;
 		private System.Windows.Forms.ColumnHeader columnHeader26;
-		private FiBuModul.BuchPeriodePicker ucZeitraumVon;
-		private FiBuModul.BuchPeriodePicker ucZeitraumBis;
+		private FiBuModul.Buchungsperiode.BuchPeriodePicker ucZeitraumVon;
+		private FiBuModul.Buchungsperiode.BuchPeriodePicker ucZeitraumBis;
 		private WindowsControlLibrary.BaseControls.ZephirLabel lbDatensätze;
 		private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuche;
 

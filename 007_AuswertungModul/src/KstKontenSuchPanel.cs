@@ -8,6 +8,8 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 	using DatabaseLibrary;
 	using FiBuModul;
 	using WindowsControlLibrary;
+	using FiBuModul.Buchungsperiode;
+	using FiBuModul.Kostenstelle;
 	using static WindowsControlLibrary.SucheToolkit;
 
 	public partial class KstKontenSuchPanel : SuchPanel

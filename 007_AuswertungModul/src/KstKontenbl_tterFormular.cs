@@ -16,6 +16,9 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
 using Fenvito.Mailing;
 using CallaTia;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Kostenstelle;
+using FiBuModul.Sachkonto;
 
 namespace AuswertungModul
 {

@@ -12,6 +12,9 @@ using DatabaseLibrary;
 using WindowsControlLibrary;
 using FiBuModul.Base;
 using FiBuModul;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.Kostenstelle;
+using FiBuModul.FiBuEinrichtung;
 
 namespace AuswertungModul
 {

@@ -15,6 +15,9 @@ using DatabaseLibrary;
 using FiBuModul;
 using ReWeModul;
 using WaWi;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Kostenstelle;
 
 namespace AuswertungModul
 {
@@ -76,7 +79,7 @@ namespace AuswertungModul
 		private System.Windows.Forms.ColumnHeader chKonto;
 		private System.Windows.Forms.ColumnHeader chKstKtr;
 
-		private FiBuModul.Kostenstelle kst = null;
+		private FiBuModul.Kostenstelle.Kostenstelle kst = null;
 		private FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahr = null;
 		public BuchungPeriode PeriodeVon = null;
 		public BuchungPeriode PeriodeBis = null;
@@ -700,7 +703,7 @@ namespace AuswertungModul
 			SucheBeginnen(this.kst, this.jahr);
 		}
 
-		private void SucheBeginnen(FiBuModul.Kostenstelle kst, FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahr)
+		private void SucheBeginnen(FiBuModul.Kostenstelle.Kostenstelle kst, FiBuModul.FiBuEinrichtung.GeschaeftsJahr jahr)
 		{
 			// A missing user ends the search silently, because the evaluation settings are read
 			// per user.

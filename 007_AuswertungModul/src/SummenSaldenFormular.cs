@@ -15,6 +15,9 @@ using WindowsControlLibrary;
 using FiBuModul.Base;
 using FormularModul;
 using WindowsControlLibrary.SpecialControls;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.Sachkonto;
+using FiBuModul.FiBuEinrichtung;
 
 namespace AuswertungModul 
 {

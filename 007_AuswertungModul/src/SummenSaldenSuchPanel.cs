@@ -15,6 +15,8 @@ using FiBuModul.Base;
     using DatabaseLibrary;
     using WindowsControlLibrary.Benutzerverwaltung;
     using FiBuModul;
+    using FiBuModul.Buchungsperiode;
+    using FiBuModul.FiBuEinrichtung;
 
     /// <summary>
     /// Panel zum Suchen von Einzelkonten mit Summen und Saldenlisten
@@ -986,8 +988,8 @@ using FiBuModul.Base;
             this.chSaldoHaben = new System.Windows.Forms.ColumnHeader();
             this.buErweitern = new System.Windows.Forms.Button();
             this.label7 = new WindowsControlLibrary.FenvitoLabel();
-            this.ucZeitraumBis = new FiBuModul.BuchPeriodePicker();
-            this.ucZeitraumVon = new FiBuModul.BuchPeriodePicker();
+            this.ucZeitraumBis = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
+            this.ucZeitraumVon = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
             this.label3 = new WindowsControlLibrary.FenvitoLabel();
             this.label2 = new WindowsControlLibrary.FenvitoLabel();
             this.tabJahre = new System.Windows.Forms.TabPage();

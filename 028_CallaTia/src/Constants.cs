@@ -296,6 +296,22 @@
 		ZephirFiBuDatevschluessels = RW,
 
 		/// <summary>
+		/// Masken der Buchhaltung, Auswertungen, Abschlüsse und Anlagenbuchhaltung: das Produkt RW
+		/// </summary>
+		ReWe = RW,
+		Kassenbuch = RW,
+		Auswertungsmodul = RW,
+		AuswertungModul = RW,
+		Auswertung_Finanzbuchhaltung = RW,
+		Analyse = RW,
+		BWA = RW,
+		Kennzahlen = RW,
+		ModulFiBuBilanz = RW,
+		Perioden = RW,
+		UMSATZSTEUERERKL = RW,
+		AnlagenBuchhaltung = RW,
+
+		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>
 		LizMask = 0xFF00,

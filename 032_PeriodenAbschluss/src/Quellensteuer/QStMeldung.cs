@@ -215,7 +215,7 @@ namespace PeriodenAbschluss.Quellensteuer
                     "  JOIN buchung b ON bv.BuchungID=b.BuchungID " +
                     "  WHERE b.eHerkunft<>" + 4 + 
                     " AND b.PeriodeID=" + Periode.ID +
-                    " AND sk.SKRNummer=" + FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID +
+                    " AND sk.SKRNummer=" + FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID +
                     " AND bv.OrtID" + QStPosition.OrtIDListeAusgeben(ortID) +
                     "  GROUP BY bv.Konto) a ON qk.SkID=a.SachkontoID " +
                     " WHERE qstpos.Jahr=" + qstposJahr +
@@ -287,7 +287,7 @@ namespace PeriodenAbschluss.Quellensteuer
                     "  LEFT JOIN sachkonto sk ON bv.KontoID=sk.SachkontoID AND bv.eKontoArtKonto=" + FiBuModul.Base.KontoArt.Sachkonto.ID +
                     "  LEFT JOIN buchung b ON bv.BuchungID=b.BuchungID" +
                     "  LEFT JOIN buchungsperiode bp ON b.PeriodeID=bp.PeriodeID " +
-                    " WHERE b.eHerkunft<>" + 4 + " AND sk.SKRNummer=" + FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID +
+                    " WHERE b.eHerkunft<>" + 4 + " AND sk.SKRNummer=" + FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID +
                     " AND bp.jahr=" + jahr +
                     " AND bv.OrtID" + QStPosition.OrtIDListeAusgeben(ortID) +
                     "  GROUP BY bv.konto )" +
@@ -394,7 +394,7 @@ namespace PeriodenAbschluss.Quellensteuer
                     "  LEFT JOIN sachkonto sk ON bv.KontoID=sk.SachkontoID AND bv.eKontoArtKonto=" + FiBuModul.Base.KontoArt.Sachkonto.ID +
                     "  LEFT JOIN buchung b ON bv.BuchungID=b.BuchungID" +
                     "  LEFT JOIN buchungsperiode bp ON b.PeriodeID=bp.PeriodeID " +
-                    " WHERE b.eHerkunft<>" + 4 + " AND sk.SKRNummer=" + FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID +
+                    " WHERE b.eHerkunft<>" + 4 + " AND sk.SKRNummer=" + FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID +
                     " AND bp.jahr=" + jahr +
                     " AND bp.Quartal=" + Quartal +
                     " AND bv.OrtID" + QStPosition.OrtIDListeAusgeben(ortID) +
@@ -471,7 +471,7 @@ namespace PeriodenAbschluss.Quellensteuer
                     "  JOIN buchung b ON bv.BuchungID=b.BuchungID" +
                     "  JOIN buchungsperiode bp ON b.PeriodeID=bp.PeriodeID AND bp.Monat IN (" + monate + ") AND bp.Jahr=" +
                     jahr +
-                    "  WHERE b.eHerkunft<>" + 4 + " AND sk.SKRNummer=" + FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID +
+                    "  WHERE b.eHerkunft<>" + 4 + " AND sk.SKRNummer=" + FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().SKR.ID +
                     " AND bv.OrtID" + QStPosition.OrtIDListeAusgeben(ortID) +
                     "  GROUP BY bv.Konto)" +
                     " a ON qk.SkID=a.SachkontoID" +

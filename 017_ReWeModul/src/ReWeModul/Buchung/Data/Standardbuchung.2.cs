@@ -17,6 +17,7 @@ using WindowsControlLibrary.Interfaces;
 namespace ReWeModul.Buchung.Data{
 	public partial class Standardbuchung: ILockableDatensatz, IStandardbuchung{
 		
+#if false // user, dbConn, kontoArtHaben, kontoArtSoll, Herkunft, aktZahlung, aktPosition, opZahlungZuordnung, aufteilen, BuchungID, OPBuchungID, urBelegID, ZahlungID, OPs, ZahlungsArt, AktStSchl: the fuller copies stand in Standardbuchung.cs
 		private User user;
 		private DB_Connection dbConn;
 		private KontoArt kontoArtHaben;
@@ -36,6 +37,7 @@ namespace ReWeModul.Buchung.Data{
 		
 		public ZahlungsArt ZahlungsArt { get; set; }
 		public Steuerschlüssel AktStSchl { get; set; }
+#endif
 		
 		private void OffenePostenLöschen()
 		{

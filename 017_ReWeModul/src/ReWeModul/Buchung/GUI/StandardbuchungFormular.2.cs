@@ -5,6 +5,7 @@ namespace ReWeModul.Buchung.GUI
 	partial class StandardbuchungFormular
 	{
 		// Erstes Kapitel Datenmembers
+#if false // the form's 42 fields (aktOP … ucSammelkonto): the fuller copies stand in StandardbuchungFormular.cs
 		/// <summary> Das aktuell ausgewählte OP </summary>
 		private ReWeModul.Buchung.Data.OffenePosten aktOP;
 		private System.Windows.Forms.ErrorProvider errorProvider1;
@@ -50,6 +51,7 @@ namespace ReWeModul.Buchung.GUI
         private FiBuModul.Steuerschlüssel.Quellensteuerschlüssel.QuellenSteuerschlüsselPicker ucQStGewinn;
         private System.Windows.Forms.Button buQstGwStmanuell;
 		private FiBuModul.Sachkonto.SachKontoPicker ucSammelkonto;
+#endif
 		// Zweites Kapitel private Methoden
 
 		/// <summary> Bearbeiten - Buchung erzeugen oder nicht und verlassen  </summary>
