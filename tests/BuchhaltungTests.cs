@@ -88,6 +88,34 @@ namespace Tests
 			}
 		}
 
+		// Job: Rechnungswesen > Einrichtung > Anlagenbuchhaltung
+
+		[Fact]
+		public void FixedAssetSetupEnteredIsSavedAndChangedLater()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				FieldInfo einmal = typeof(AnlagenBuchhaltung.AbuEinrichtung.AbuParameter).GetField("staticParameter", BindingFlags.Static | BindingFlags.NonPublic);
+				einmal.SetValue(null, null);
+				using (AnlagenBuchhaltung.AbuEinrichtung.AbuEinrichtungDialog dialog = new AnlagenBuchhaltung.AbuEinrichtung.AbuEinrichtungDialog(m.User))
+				{
+					((NumericUpDown)dialog.Controls.Find("nudAfaDegressiv", true)[0]).Value = 25;
+					((NumericUpDown)dialog.Controls.Find("nudBetragGwG", true)[0]).Value = 800;
+					dialog.Speichern();
+					dialog.Bearbeiten();
+					((NumericUpDown)dialog.Controls.Find("nudZinssatz", true)[0]).Value = 6.5m;
+					dialog.Speichern();
+				}
+
+				einmal.SetValue(null, null);
+				AnlagenBuchhaltung.AbuEinrichtung.AbuParameter parameter = AnlagenBuchhaltung.AbuEinrichtung.AbuParameter.GetAbuParameter(m.User);
+				Assert.Equal(25m, parameter.AfaDegressiv);
+				Assert.Equal(800m, parameter.BetragGwG);
+				Assert.Equal(6.5m, parameter.KalkulatorischerZinssatz);
+				einmal.SetValue(null, null);
+			}
+		}
+
 		// Job: Rechnungswesen > Auswertungen > Zusammenfassende Meldung
 
 		[Fact]

@@ -19,6 +19,7 @@ CREATE TABLE IF NOT EXISTS abuparameter (
 	fpAfaDegressiv DECIMAL(18,6) DEFAULT 0,
 	fpBetragGwg DECIMAL(18,6) DEFAULT 0,
 	fpKalkulatorischerZinssatz DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
 	PRIMARY KEY (AbuParameterID)
 );
 
