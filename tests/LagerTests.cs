@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using Logistik.Fahrtenbücher;
 using Logistik.Fuhrpark;
+using Logistik.Intrastat;
 using Logistik.Lieferbedingungen;
 using Logistik.Reisen;
 using Logistik.Tools;
@@ -288,6 +289,34 @@ namespace Tests
 			gespeichert.RoutenID = route.ID;
 			gespeichert.Save();
 			Assert.Equal("Stuttgart", new Fahrtenbuch(mandant.User, gespeichert.ID).Route.NachOrt);
+		}
+
+		// Logistik > Intrastat: a declaration for a month entered on the screen is saved and listed; once closed it
+		// cannot be changed any more.
+		[Fact]
+		public void IntrastatDeclarationEnteredOnScreenIsSavedAndClosedOneStaysAsItIs()
+		{
+			int id;
+			using (IntrastatFormular form = new IntrastatFormular(mandant.User))
+			{
+				ListView meldungen = Feld<ListView>(form, "lvMeldungen");
+				int vorher = meldungen.Items.Count;
+				Aufruf(form, "Neu");
+				Feld<DateTimePicker>(form, "dtVon").Value = new DateTime(2026, 10, 1);
+				Feld<DateTimePicker>(form, "dtBis").Value = new DateTime(2026, 10, 31);
+				Feld<TextBox>(form, "tbBemerkungen").Text = "Oktober";
+				Feld<CheckBox>(form, "cbAbgeschlossen").Checked = true;
+				Assert.True((bool)Aufruf(form, "Speichern"));
+				Assert.Equal(vorher + 1, meldungen.Items.Count);
+				id = Feld<IntraMeldung>(form, "aktMeldung").ID;
+			}
+			IntraMeldung gelesen = new IntraMeldung(id);
+			Assert.Equal(new DateTime(2026, 10, 31), gelesen.MeldungBis.Date);
+			Assert.True(gelesen.Abgeschlossen);
+			gelesen.QueryEditmode();
+			gelesen.Bemerkungen = "geändert";
+			Assert.Throws<ArgumentException>(() => gelesen.Save());
+			Assert.Equal("Oktober", new IntraMeldung(id).Bemerkungen);
 		}
 	}
 }
