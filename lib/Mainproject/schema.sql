@@ -19,6 +19,7 @@ CREATE TABLE IF NOT EXISTS abuparameter (
 	fpAfaDegressiv DECIMAL(18,6) DEFAULT 0,
 	fpBetragGwg DECIMAL(18,6) DEFAULT 0,
 	fpKalkulatorischerZinssatz DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
 	PRIMARY KEY (AbuParameterID)
 );
 
@@ -1607,7 +1608,9 @@ CREATE TABLE IF NOT EXISTS datevbewegungsdaten (
 	Gegenkonto INT DEFAULT 0,
 	aBelegfeld1 VARCHAR(255) DEFAULT '',
 	aBelegfeld2 VARCHAR(255) DEFAULT '',
-	dateDatum DATETIME,
+	dateDatum INT DEFAULT 0,
+	dateLeistungsDatum INT DEFAULT 0,
+	dateSteuerPeriodeDatum INT DEFAULT 0,
 	KontoID INT DEFAULT 0,
 	Konto INT DEFAULT 0,
 	KOST1 VARCHAR(255) DEFAULT '',
@@ -1624,7 +1627,7 @@ CREATE TABLE IF NOT EXISTS datevbewegungsdaten (
 	eDatenTyp INT DEFAULT 0,
 	bAusgelagert TINYINT(1) DEFAULT 0,
 	VersionHash BIGINT DEFAULT 0,
-	SollHabenKennzeichen DECIMAL(18,6) DEFAULT 0,
+	SollHabenKennzeichen VARCHAR(255) DEFAULT '',
 	BelegID INT DEFAULT 0,
 	BuchungID INT DEFAULT 0,
 	eStapelKennzeichen INT DEFAULT 0,
