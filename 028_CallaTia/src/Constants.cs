@@ -296,6 +296,32 @@
 		ZephirFiBuDatevschluessels = RW,
 
 		/// <summary>
+		/// Masken des Personalmoduls (Personalstamm): das Produkt WaWi-Personal
+		/// </summary>
+		PERSONAL_BASIS = WaWi_Personal,
+		PersonalVollversion = WaWi_Personal,
+
+		/// <summary>
+		/// Produkt vor dem Unterstrich von PERSONAL_BASIS (die Lizenzliste sucht den Master so): WaWi, wie bei WaWi_Personal
+		/// </summary>
+		PERSONAL = WaWi,
+
+		/// <summary>
+		/// Personalmaske ohne angegebenes Produkt: die Demo-/Testlizenz
+		/// </summary>
+		Default = Null,
+
+		/// <summary>
+		/// Arbeitsplätze (Maske und Benutzerliste): das Produkt WaWi
+		/// </summary>
+		Arbeitsplatz = WaWi,
+
+		/// <summary>
+		/// Lizenztyp der Leiharbeiter-Maske, wie dort geschrieben (eigener Wert, kein Produkt, ohne Master- und Erweiterungsbits)
+		/// </summary>
+		L17003824 = 240,
+
+		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>
 		LizMask = 0xFF00,
