@@ -146,6 +146,11 @@
 		WaWi = 65537,
 
 		/// <summary>
+		/// Provisionsgruppen und Vertreter (Verkauf): das Produkt WaWi
+		/// </summary>
+		ProvisionsgruppenVerwalten = WaWi,
+
+		/// <summary>
 		/// WaWi-Personal
 		/// </summary>
 		WaWi_Personal = 65797,
@@ -294,6 +299,48 @@
 		UStFormular = RW,
 		OptionalModule9 = RW,
 		ZephirFiBuDatevschluessels = RW,
+
+		/// <summary>
+		/// Masken der Buchhaltung, Auswertungen, Abschlüsse und Anlagenbuchhaltung: das Produkt RW
+		/// </summary>
+		ReWe = RW,
+		Kassenbuch = RW,
+		Auswertungsmodul = RW,
+		AuswertungModul = RW,
+		Auswertung_Finanzbuchhaltung = RW,
+		Analyse = RW,
+		BWA = RW,
+		Kennzahlen = RW,
+		ModulFiBuBilanz = RW,
+		Perioden = RW,
+		UMSATZSTEUERERKL = RW,
+		AnlagenBuchhaltung = RW,
+
+		/// <summary>
+		/// Masken des Personalmoduls (Personalstamm): das Produkt WaWi-Personal
+		/// </summary>
+		PERSONAL_BASIS = WaWi_Personal,
+		PersonalVollversion = WaWi_Personal,
+
+		/// <summary>
+		/// Produkt vor dem Unterstrich von PERSONAL_BASIS (die Lizenzliste sucht den Master so): WaWi, wie bei WaWi_Personal
+		/// </summary>
+		PERSONAL = WaWi,
+
+		/// <summary>
+		/// Personalmaske ohne angegebenes Produkt: die Demo-/Testlizenz
+		/// </summary>
+		Default = Null,
+
+		/// <summary>
+		/// Arbeitsplätze (Maske und Benutzerliste): das Produkt WaWi
+		/// </summary>
+		Arbeitsplatz = WaWi,
+
+		/// <summary>
+		/// Lizenztyp der Leiharbeiter-Maske, wie dort geschrieben (eigener Wert, kein Produkt, ohne Master- und Erweiterungsbits)
+		/// </summary>
+		L17003824 = 240,
 
 		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
