@@ -308,6 +308,66 @@ namespace Tests
 				Assert.Empty(form.Liste.Items);
 		}
 
+		// --- Datei > Administration > Dokumentenpfade; Datei > Stammdaten > Kategorien --------------------------
+
+		[Fact]
+		public void DocumentPathSavedIsUsedForTheArea()
+		{
+			using (WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocPathFormular form = new WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocPathFormular(user))
+			{
+				Feld<System.Collections.Generic.Dictionary<string, TextBox>>(form, "felder")["Kunden"].Text = @"\\server\kunden";
+				form.Speichern();
+			}
+
+			WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocPfad pfad = new WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocPfad(user);
+			Assert.Equal(@"\\server\kunden\", pfad.Kunde);
+			Assert.Equal("", pfad.Lieferanten);
+		}
+
+		[Fact]
+		public void CategoryTreeKeepsChildrenUnderTheirParentAndDeletesThemTogether()
+		{
+			using (KategorienEditDialog form = new KategorienEditDialog(user))
+			{
+				form.Neu("Metall");
+				form.Neu("Schrauben");
+				int schrauben = ((WindowsControlLibrary.KategorienControls.Kategorie)form.Baum.SelectedNode.Tag).ID;
+				Assert.Equal("Metall", form.Baum.SelectedNode.Parent.Text);
+				form.Wählen(((WindowsControlLibrary.KategorienControls.Kategorie)form.Baum.Nodes[0].Tag).ID);
+				form.Neu("Holz");
+				Assert.Equal(2, form.Baum.Nodes[0].Nodes.Count);
+
+				form.Wählen(((WindowsControlLibrary.KategorienControls.Kategorie)form.Baum.Nodes[0].Nodes[0].Tag).ID);
+				form.Löschen();
+				Assert.Single(form.Baum.Nodes[0].Nodes);
+				Assert.Equal("Holz", form.Baum.Nodes[0].Nodes[0].Text);
+				Assert.Null(db.Conn.getScalar("SELECT KategorienID FROM kategorien WHERE KategorienID=?", new Parameter("id", schrauben)));
+			}
+			WindowsControlLibrary.KategorienControls.Kategorie wurzel = new WindowsControlLibrary.KategorienControls.Kategorie(user, 1);
+			Assert.Equal(1, wurzel.Left);
+			Assert.Equal(4, wurzel.Right);
+		}
+
+		// --- Datei > Dienste > Customizing > Synapsen ------------------------------------------------------
+
+		[Fact]
+		public void SynapseSavedIsEnteredForItsFormAndStepAndNeedsAClass()
+		{
+			using (Fenvito.Customizing.SynapseForm form = new Fenvito.Customizing.SynapseForm(user))
+			{
+				Feld<TextBox>(form, "tbFormular").Text = "KundenFormular";
+				Feld<TextBox>(form, "tbMethode").Text = "Speichern";
+				Assert.Throws<ZephirIllegalOperationException>(() => form.Speichern());
+				Feld<TextBox>(form, "tbKlasse").Text = "Plugins.Pruefung";
+				Feld<TextBox>(form, "tbPfad").Text = "Plugins.dll";
+				Feld<CheckBox>(form, "cbEnabled").Checked = false;
+				form.Speichern();
+			}
+
+			Assert.Equal(0, Convert.ToInt32(db.Conn.getScalar("SELECT bEnabled FROM synapse WHERE aFormular='KundenFormular' AND aMethode='Speichern' AND aKlasse='Plugins.Pruefung'")));
+			Assert.Equal(1, Convert.ToInt32(db.Conn.getScalar("SELECT COUNT(*) FROM synapse")));
+		}
+
 		// --- Lizenzen, Lizenzdatei, Info ----------------------------------------------------------------
 
 		[Fact]

@@ -8,7 +8,6 @@ using System.Reflection;
 using System.IO;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
-using DatabaseModul;
 using WindowsControlLibrary;
 using Fenvito.Interfaces;
 

@@ -1,0 +1,73 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using Stammdaten;
+using WindowsControlLibrary.Benutzerverwaltung;
+
+namespace Fenvito.Customizing
+{
+	/// <summary>
+	/// Datei > Dienste > Customizing > Dynamische Steuerelemente: die dynamischen Steuerelemente, die Benutzer auf
+	/// Masken gesetzt haben (Tabelle dynsynapse: Formular, Reiter, Typ, Name), mit Beschriftung und der Synapse, die
+	/// das Steuerelement auslöst (Bibliothek, Klasse, ein- oder ausgeschaltet); gelöscht verschwindet es von der Maske.
+	/// Angelegt werden sie auf der Maske selbst (dynamisches Feld).
+	/// </summary>
+	public class DynSynapseForm : StammdatenListe
+	{
+		private readonly Label lbOrt;
+		private readonly TextBox tbBeschriftung;
+		private readonly TextBox tbPfad;
+		private readonly TextBox tbKlasse;
+		private readonly TextBox tbBeschreibung;
+		private readonly CheckBox cbEnabled;
+
+		public DynSynapseForm(User user) : base("Dynamische Steuerelemente", "Formular", "Reiter", "Name")
+		{
+			lbOrt = Feld("Steuerelement", new Label { AutoSize = false, Height = 36 });
+			tbBeschriftung = Feld("Beschriftung", new TextBox());
+			tbPfad = Feld("Bibliothek", new TextBox());
+			tbKlasse = Feld("Klasse", new TextBox());
+			tbBeschreibung = Feld("Beschreibung", new TextBox { Multiline = true, Height = 60 });
+			cbEnabled = Feld("Synapse eingeschaltet", new CheckBox());
+			Laden();
+		}
+
+		protected override IList Zeilen()
+		{
+			return dbConn.getmore("SELECT DynSynapseID,aFormular,aKartei,aName FROM dynsynapse ORDER BY aFormular,aKartei,TabIndex");
+		}
+
+		protected override void Anzeigen(int ID)
+		{
+			lbOrt.Text = tbBeschriftung.Text = tbPfad.Text = tbKlasse.Text = tbBeschreibung.Text = "";
+			cbEnabled.Checked = false;
+			foreach (IList z in dbConn.getmore("SELECT aModul,aFormular,aKartei,aTyp,aName,aBeschriftung,aPfad,aKlasse,aBeschreibung,bSynapseEnabled FROM dynsynapse WHERE DynSynapseID=?", new Parameter("id", ID)))
+			{
+				lbOrt.Text = z[0] + " / " + z[1] + " / " + z[2] + "\n" + z[3] + " " + z[4];
+				tbBeschriftung.Text = "" + z[5];
+				tbPfad.Text = "" + z[6];
+				tbKlasse.Text = "" + z[7];
+				tbBeschreibung.Text = "" + z[8];
+				cbEnabled.Checked = Convert.ToBoolean(z[9]);
+			}
+		}
+
+		protected override int Übernehmen(int ID)
+		{
+			// neue Steuerelemente entstehen auf der Maske; hier wird nur ein vorhandenes geändert
+			if (ID == 0)
+				return 0;
+			dbConn.UpdateValues("dynsynapse", "DynSynapseID=" + ID,
+				new Parameter("aBeschriftung", tbBeschriftung.Text.Trim()), new Parameter("aPfad", tbPfad.Text.Trim()),
+				new Parameter("aKlasse", tbKlasse.Text.Trim()), new Parameter("aBeschreibung", tbBeschreibung.Text),
+				new Parameter("bSynapseEnabled", cbEnabled.Checked));
+			return ID;
+		}
+
+		protected override void DatensatzLöschen(int ID)
+		{
+			dbConn.nonquery("DELETE FROM dynsynapse WHERE DynSynapseID=?", new Parameter("id", ID));
+		}
+	}
+}
