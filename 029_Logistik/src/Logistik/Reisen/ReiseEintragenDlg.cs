@@ -17,7 +17,6 @@ using DatabaseLibrary.Base;
 using PersonalModul;
 
 using WindowsControlLibrary.Strukturen;
-using TimePicker;
 using PersonalModul.Leiharbeiter;
 
 namespace Logistik.Reisen
