@@ -6753,6 +6753,13 @@ CREATE TABLE IF NOT EXISTS reststuecke (
 	PRIMARY KEY (ReststueckID)
 );
 
+CREATE TABLE IF NOT EXISTS reststuecke_bilder (
+	ReststueckBildID INT NOT NULL AUTO_INCREMENT,
+	ReststueckID INT DEFAULT 0,
+	blobBild LONGBLOB,
+	PRIMARY KEY (ReststueckBildID)
+);
+
 CREATE TABLE IF NOT EXISTS rohstoffaufpreis (
 	RohstoffAufpreisID INT NOT NULL AUTO_INCREMENT,
 	RohstoffpreisID INT DEFAULT 0,

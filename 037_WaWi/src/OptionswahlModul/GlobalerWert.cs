@@ -11,7 +11,7 @@ using DatabaseLibrary.Base;
 
 
 
-namespace OptionswahlModul
+namespace WaWi.Artikel.GlobaleOptionen
 {
     /// <summary>
     /// Diese Klasse enthält einen globalen Wert in den globalen Optionen.

@@ -13,7 +13,7 @@ namespace WindowsControlLibrary.Misc
 	{
 		private readonly string tabelle;
 		private readonly string schlüsselspalte;
-		private readonly int id;
+		private int id;
 		private byte[] imageData;
 		private bool gelesen;
 		private bool geändert;
@@ -27,6 +27,12 @@ namespace WindowsControlLibrary.Misc
 
 		/// <summary>Die ID des Datensatzes, zu dem das Bild gehört.</summary>
 		protected int DatensatzID => id;
+
+		/// <summary>Bindet das Bild an den Datensatz, sobald dieser seine ID hat (vor <see cref="Save"/>).</summary>
+		public void SetID(int ID)
+		{
+			id = ID;
+		}
 
 		/// <summary>Das Bild (null: keins); liest es beim ersten Zugriff.</summary>
 		public byte[] ImageData

@@ -5,9 +5,9 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
 using ArtikelModul;
-using KundenModul;
-using LieferantenkatalogModul;
-using LieferantenModul;
+using WaWi.Geschäftspartner;
+using WaWi.Artikel.Lieferantenkatalog;
+using WaWi.Artikel.Rabatte;
 
 using WindowsControlLibrary;
 using FiBuModul.Base;

@@ -12,7 +12,6 @@ using WindowsControlLibrary.Änderungsverfolgung;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Belege.Serials;
-using WaWi.Formular;
 using WindowsControlLibrary.Globalization;
 using WaWi.Artikel.Serials;
 using DatabaseLibrary;

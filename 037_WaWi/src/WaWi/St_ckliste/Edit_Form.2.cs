@@ -15,14 +15,10 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.ZephirEinrichtung;
 using FiBuModul.Steuerschlüssel;
-using FiBuModul.WaehrungsUmrechnung;
 using Stammdaten;
 using FormularModul;
 using Textmodul;
 using WaWi.Artikel;
-using WaWi.Kasse;
-using WaWi.Projekt;
-using WaWi.Verkaufsklassen;
 
 namespace WaWi.Stückliste
 {

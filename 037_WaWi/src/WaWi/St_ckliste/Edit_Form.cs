@@ -16,7 +16,6 @@ using Fenvito.Mailing;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using FiBuModul.Kostenstelle;
 using FiBuModul.Steuerschlüssel;
-using WaWi.Artikel.Preisliste;
 
 namespace WaWi.Stückliste
 {

@@ -16,10 +16,7 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
-using Wawi.TemplateEngine;
 using WaWi.Artikel;
-using WaWi.Artikel.LieferantenTools;
-using WaWi.Log.Historisierung;
 using System.Linq;
 
 namespace WaWi.Stückliste

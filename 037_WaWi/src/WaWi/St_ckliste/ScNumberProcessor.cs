@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary.Base.Helper;
-using WaWi.ZBGridControlLibrary;
 
 namespace WaWi.Stückliste
 {

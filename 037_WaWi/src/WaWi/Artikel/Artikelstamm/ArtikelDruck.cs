@@ -9,7 +9,6 @@ using WaWi.Belege.BaseGUI;
 using WindowsControlLibrary.Base;
 
 using FormularModul;
-using FormularModul.FormStandard;
 
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -18,9 +17,7 @@ using WindowsControlLibrary.ZephirEinrichtung;
 using Fenvito.Mailing;
 
 using Stammdaten;
-using Stammdaten.Base;
 
-using Datenbank;
 
 using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;

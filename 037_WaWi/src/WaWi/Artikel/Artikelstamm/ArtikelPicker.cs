@@ -8,7 +8,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using WaWi.Stammdaten;
 using WaWi.Artikel.Kundenkatalog;
 using WaWi.Belege.BaseGUI;
 using WaWi.Geschäftspartner;

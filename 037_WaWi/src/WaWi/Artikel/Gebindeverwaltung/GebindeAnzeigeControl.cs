@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WaWi.Arbeitszeiterfassung;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Base;

@@ -14,7 +14,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Allgemein.Stammdaten;
 
 namespace WaWi.Artikel.Gebindeverwaltung
 {

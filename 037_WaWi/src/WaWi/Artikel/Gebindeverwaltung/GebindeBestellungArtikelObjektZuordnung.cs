@@ -12,15 +12,10 @@ using WindowsControlLibrary.LaufendeNummern;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FormularModul;
-using FormularModul.DB;
 using PersonalModul;
-using PersonalModul.DB;
 using ProjektModul;
-using ProjektModul.DB;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Artikel.Artikelstamm.Basisartikel;
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Stammdaten.Fertigungsanlagen;
 using WaWi.Artikel.Gebindeverwaltung;
 
 

@@ -11,8 +11,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using System.Drawing;
 using WaWi.Artikel;
-using Logistik.Lager;
-using WaWi.Artikel.Gebindeverwaltung.BusinessLogic;
 using WaWi.Artikel.Artikelstamm;
 
 namespace WaWi.Artikel.Gebindeverwaltung

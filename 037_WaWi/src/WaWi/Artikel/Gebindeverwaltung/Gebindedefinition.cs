@@ -4,7 +4,6 @@ using System.Data.Common;
 using DatabaseLibrary;
 using Stammdaten;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Lager.Buchungen;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

@@ -4,16 +4,13 @@ using System.Windows.Forms;
 
 
 
-using WaWi.Database.Artikel.KalkulationData.DataSetKalkulationTableAdapters;
 
 using WaWi.Artikel.Artikelstamm;
 
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Base;
 
-using WaWi.Textbausteine;
 
-using WaWi.Database.Textbausteine.TextbausteineData.DataSetTextbausteineTableAdapters;
 
 namespace WaWi.Artikel.Kalkulation
 {

@@ -9,9 +9,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul;
 using FormularModul;
-using WaWi.Enumerations;
-using WaWi.Lagerwesen;
-using WaWi.Tools;
 using WaWi.JALRONO;
 
 using GD = StaticMembers.GeneralDefinitions;
@@ -21,7 +18,6 @@ using Logistik;
 using ProjektModul;
 using Stammdaten;
 using Textmodul;
-using WaWi.Einstellungen;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;

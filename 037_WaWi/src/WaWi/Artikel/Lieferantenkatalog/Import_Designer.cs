@@ -20,9 +20,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
 
 using WaWi.Artikel.Rabatte;
-using WaWi.Projekt;
-using WaWi.Stammdaten;
-using WaWi.Wz;
 
 namespace WaWi.Artikel.Lieferantenkatalog
 {

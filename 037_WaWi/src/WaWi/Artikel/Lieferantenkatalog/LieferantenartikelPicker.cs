@@ -7,9 +7,7 @@ using System.Windows.Forms;
 using DatabaseLibrary.Base;
 using FormularModul;
 
-using WaWi.Bestellabwicklung;
 using WindowsControlLibrary.Base;
-using WaWi.Datenbasis;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

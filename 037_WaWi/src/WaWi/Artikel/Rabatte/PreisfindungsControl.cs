@@ -14,56 +14,21 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 
 using Stammdaten;
-using Stammdaten.Steuern;
 
 using PersonalModul;
-using PersonalModul.Personalverwaltung;
 
 using FiBuModul;
-using FiBuModul.Kostenrechnung1;
 
 using Logistik;
-using Logistik.Lieferrhythmus;
-using Logistik.DocumentFlow;
-using Logistik.Kommissionierung;
-using Logistik.MatrixGrid;
-using Logistik.Kontrakte;
-using Logistik.Warenwirtschaft;
-using Logistik.Zahlungsbedingungenverwaltung;
 
 using FormularModul;
-using FormularModul.DocumentLock;
-using FormularModul.MatrixMenge;
-using FormularModul.Angebotsverwaltung;
-using FormularModul.Auftragsbestätigungverwaltung;
-using FormularModul.BestellungSimpelverwaltung;
-using FormularModul.Dispoliste;
-using FormularModul.Entgegennahmequittungsverwaltung;
-using FormularModul.Fakturierungsworkflow;
-using FormularModul.Kassenbericht;
-using FormularModul.Lieferscheinverwaltung;
-using FormularModul.Mahnassistent;
-using FormularModul.Mahnwesenverwaltung;
-using FormularModul.Positionswahl;
-using FormularModul.Projektverwaltung;
-using FormularModul.Rahmenauftragverwaltung;
-using FormularModul.Rechnungsverwaltung;
-using FormularModul.XRechnungVerwaltung;
-using FormularModul.Bestellung;
-using FormularModul.Wareneingangverwaltung;
-using FormularModul.Warenrechnungsverwaltung;
 
 using Textmodul;
-using Textmodul.Absatzverwaltung;
-using Textmodul.TextAttributes;
-using Textmodul.Textgenerator;
 
 using Betriebskalender;
 
-using ProjektModul.Warenempfangsworkflow;
 
 using WaWi.Artikel.Artikelstamm;
-using WaWi.FlurförderzeugModul;
 
 #endregion
 

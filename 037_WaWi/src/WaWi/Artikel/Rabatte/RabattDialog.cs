@@ -18,7 +18,6 @@ using WindowsControlLibrary.Misc;
 using WährungsModul;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using ProjektModul.Base;
 using Format = WindowsControlLibrary.Misc.Format;
 
 namespace WaWi.Artikel.Rabatte

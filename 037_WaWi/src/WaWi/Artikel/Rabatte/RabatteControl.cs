@@ -16,10 +16,8 @@ using WindowsControlLibrary.Globalization;
 using WaWi;
 using WaWi.Geschäftspartner;
 using WaWi.Artikel.Lieferantenkatalog;
-using WaWi.Belege.Positionen;
 using WaWi.Belege.Interfaces;
 using WaWi.Artikel.Rabatte;
-using WaWi.Exception;
 
 namespace WaWi.Artikel.Rabatte
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Logistik.Lagerplatzverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;

@@ -1,5 +1,4 @@
 using DatabaseLibrary;
-using FormularModul.Invoices;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

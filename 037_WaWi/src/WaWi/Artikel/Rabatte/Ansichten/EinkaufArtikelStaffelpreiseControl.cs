@@ -7,7 +7,6 @@ using WaWi.Artikel.Artikelstamm;
 using DatabaseLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WaWi.Stammdaten;
 
 using WindowsControlLibrary.Misc;
 

@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Base.Text;
 using FiBuModul.Base;
-using WaWi.Geschäftspartner.Rabatte.Ansichten;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;

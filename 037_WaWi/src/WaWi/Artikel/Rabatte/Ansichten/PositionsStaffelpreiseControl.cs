@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using FormularModul.Belege;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.BaseControls.ListViewControl;

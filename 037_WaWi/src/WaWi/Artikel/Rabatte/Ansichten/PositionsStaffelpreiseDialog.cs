@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Base.Text;
 using DatabaseLibrary;
 using FiBuModul.Base;
 using WindowsControlLibrary.Base;

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Base.Text;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -9,7 +8,6 @@ using WindowsControlLibrary.Logging;
 using WindowsControlLibrary.Misc;
 using WaWi.Geschäftspartner;
 using FiBuModul.Base;
-using WaWi.Artikel.Rabatte.DAL;
 
 namespace WaWi.Artikel.Rabatte.Ansichten {
   public partial class VerkaufArtikelKundenpreiseDialog : RabattDialog {

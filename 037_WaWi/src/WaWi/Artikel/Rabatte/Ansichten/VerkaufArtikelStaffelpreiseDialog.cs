@@ -13,7 +13,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul.Base;
 using System.Drawing;
 using WindowsControlLibrary.BaseControls;
-using WaWi.Artikel.Artikelstruktur;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.KategorienControls;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using ProjektModul;
-using ProjektModul.Statusdefinitionen;
 using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
