@@ -203,7 +203,7 @@ namespace Logistik.Transportdienste
             Gewicht = WertEinheit.Parse(RD.GetString("aGewicht"));
             this.warenrückgabe = RD.GetBoolean("bWarenrueckgabe");
             // A null TextID is read null-safe and still produces a MehrsprachenText object.
-            MehrsprachenText = new MehrsprachenText(User.Current, RD.GetNullsafeInt("TextID"));
+            MehrsprachenText = new MehrsprachenText(User.Current, RD.GetNullsafeInt("TextID"), false);
         }
 
         public override string ToString()
