@@ -15,6 +15,15 @@ namespace WindowsControlLibrary
 		protected string aktRolle;
 
 		/// <summary>
+		/// The role of the tab page in use, under the name the masks give it (the same field as aktRolle).
+		/// </summary>
+		protected string AktRolle
+		{
+			get { return aktRolle; }
+			set { aktRolle = value; }
+		}
+
+		/// <summary>
 		/// The role at the start is the first of the page roles (in the order of the pages) that the user
 		/// may see; when he may see none of them (or none is given), the role of the mask.
 		/// </summary>

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul;
+using Kostenstelle = FiBuModul.Kostenstelle;
 using PersonalModul.Ausstattung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;

@@ -5,6 +5,9 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
+using static WindowsControlLibrary.Globalization.Sprachtools;
+using WindowsControlLibrary.Belege;
+using Betriebskalender.Betriebskalendar;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 using FiBuModul;
@@ -193,7 +196,7 @@ namespace PersonalModul
 	
 				mitarbeiter.ArbeitskraftPPS = cbPPS.Checked;
 				mitarbeiter.PPSArbeitskraftAnlegen = cbPPS.Checked;
-				mitarbeiter.KrankenkasseID = cobKrankenkasse.SelectedID;
+				mitarbeiter.KrankenkasseID = (int)cobKrankenkasse.SelectedID;
 
 				// Index 0 means hourly wage and index 1 means salary. The group that is not used
 				// is cleared: GehaltsGruppe becomes null, LohnGruppe becomes "". Any other index
@@ -226,7 +229,7 @@ namespace PersonalModul
 				mitarbeiter.Lohnkosten_min = this.tbLohnkosten_min.Value;
 				mitarbeiter.Verrechnung = this.tbVerrechnung.Value;
 				mitarbeiter.Gefahrtarifstelle = this.tbGefahrtarifstelle.Text;
-                mitarbeiter.Geburtstag = this.dateGeburtstag.ZephirValue;
+                mitarbeiter.Geburtstag = FenvitoDate.From(this.dateGeburtstag.ZephirValue);
                 // The period close is reset only when the entry date moves to another month or
                 // year. For example, 03/05 → 03/20 keeps it, while 03/05 → 04/01 resets it. If
                 // either date is null, the entry date falls back to today's database date and the
@@ -385,7 +388,7 @@ namespace PersonalModul
             if (!User.Current.RolePermission(this.AktRolle, RoleAccess.FullAccess))
             {
                 this.ucTermine.Protected = true;
-                this.objKontakte.Protected = true;
+                this.ucKontakte.Protected = true;
             }
         }
 

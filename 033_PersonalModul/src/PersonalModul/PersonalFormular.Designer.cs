@@ -199,8 +199,8 @@ namespace PersonalModul
             try
             {
                 mitarbeiter.QueryEditmode();
-                PersonalModul.Arbeitszeiterfassung.PersonalStatus status;
-                if ((status = Personal.GetStatus(mitarbeiter.PersID)) == PersonalModul.Arbeitszeiterfassung.PersonalStatus.Urlaub && System.Windows.Forms.MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Der {0} ist zur Zeit im Urlaub.\nWollen Sie wirklich {1}?", new object[]
+                PersonalStatus status;
+                if ((status = Personal.GetStatus(mitarbeiter.PersID)) == PersonalStatus.Urlaub && System.Windows.Forms.MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Der {0} ist zur Zeit im Urlaub.\nWollen Sie wirklich {1}?", new object[]
                 {
                     mitarbeiterText,
                     mitarbeiterText2
@@ -208,7 +208,7 @@ namespace PersonalModul
                 {
                     return;
                 }
-                if (status == PersonalModul.Arbeitszeiterfassung.PersonalStatus.Krank && System.Windows.Forms.MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Der {0} ist zur Zeit krank.\nWollen Sie wirklich {1}?", new object[]
+                if (status == PersonalStatus.Krank && System.Windows.Forms.MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Der {0} ist zur Zeit krank.\nWollen Sie wirklich {1}?", new object[]
                 {
                     mitarbeiterText,
                     mitarbeiterText2
@@ -224,7 +224,7 @@ namespace PersonalModul
                 {
                     return;
                 }
-                PersonalModul.Arbeitszeiterfassung.Urlaubsliste urlaubsliste = new PersonalModul.Arbeitszeiterfassung.Urlaubsliste(mitarbeiter, calendarview: false);
+                PersonalModul.Arbeitszeiterfassung.Urlaubsliste urlaubsliste = new PersonalModul.Arbeitszeiterfassung.Urlaubsliste(mitarbeiter, false);
                 decimal resttage = urlaubsliste.Resttage;
                 decimal vorschussTage = urlaubsliste.Genommen[2];
                 if (resttage > 0m && System.Windows.Forms.MessageBox.Show(this, WindowsControlLibrary.Globalization.Sprachtools.Translate("Der {0} hat noch {1} Urlaubstage zur Verfügung.\nWollen Sie wirklich {1}?", new object[]
@@ -408,7 +408,7 @@ namespace PersonalModul
                 UpdateListViewItem();
                 inserting = false;
                 ResetTabPageFlags();
-                Editiermodus(b: true);
+                Editiermodus(true);
                 SetProtected();
                 cbPPS.Protected = false;
                 MaskenLaden();
@@ -511,7 +511,7 @@ namespace PersonalModul
             }
             if ( !editiermodus )
             {
-                Editiermodus(b: true);
+                Editiermodus(true);
                 SetProtected();
                 MaskenLaden();
             }

@@ -11,6 +11,8 @@ using WindowsControlLibrary.Misc;
 
 
 using WindowsControlLibrary.Globalization;
+using Interfaces = WindowsControlLibrary.Interfaces;
+using CallaTia;
 
 
 namespace PersonalModul

@@ -6,6 +6,7 @@ using System.Data;
 using DatabaseLibrary;
 using Betriebskalender.Betriebskalendar;
 using WindowsControlLibrary.Globalization;
+using Jahresabschluss = PersonalModul.PersonalEinrichtung.Jahresabschluss.Jahresabschluss;
 
 namespace PersonalModul
 {

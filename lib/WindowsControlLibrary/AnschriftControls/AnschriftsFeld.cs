@@ -19,6 +19,22 @@ namespace WindowsControlLibrary.AnschriftControls
 		{
 			/// <summary>Die Telefonvorwahl des gefundenen Orts.</summary>
 			public readonly TextBox Vorwahl = new TextBox();
+			private readonly List<Control> vorwahlFelder = new List<Control>();
+
+			public AnschriftsPopUp()
+			{
+				Vorwahl.TextChanged += delegate
+				{
+					foreach (Control feld in vorwahlFelder)
+						feld.Text = Vorwahl.Text;
+				};
+			}
+
+			/// <summary>Meldet ein Vorwahlfeld an: es folgt der vorgeschlagenen Vorwahl.</summary>
+			public void AddVorwahlField(Control Feld)
+			{
+				vorwahlFelder.Add(Feld);
+			}
 		}
 
 		public TextBox tbStraße;
