@@ -4,17 +4,21 @@ using System.Collections.Generic;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
-using GeschäftspartnerModul;
+using WaWi.Geschäftspartner.Ansprechpartner;
+using WaWi.Belege.Interfaces;
 using Stammdaten.Länder;
 using Transportdienste;
+using Logistik.Transportdienste;
+using Logistik.Lieferbedingungen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.AnschriftControls;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 
-namespace BelegeModul
+namespace WaWi.Belege.Allgemein
 {
+	using Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner;
 	/// <summary>
 	/// Delivery address of a document (Beleg); each instance maps to one row in
 	/// bestellunglieferanschriften and registers itself in the document's Lieferanschriften list.
@@ -347,7 +351,7 @@ namespace BelegeModul
                 if (ansprechpartnerUndAnschriftÜberschreiben)
                 {
                     //an-sprechpartner laden
-                    this.Ansprechpartner = Belege.AnspVorauswahl(BelegTyp.Lieferadresse, geschäftspartner, true);
+                    this.Ansprechpartner = Base.Belege.AnspVorauswahl(BelegTyp.Lieferadresse, geschäftspartner, true);
                     if (this.Ansprechpartner != null)
                     {
                         Anschrift.Übernehmen(Ansprechpartner.Anschrift);

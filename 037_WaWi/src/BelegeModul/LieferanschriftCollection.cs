@@ -7,7 +7,7 @@ using ArtikelModul;
 using FiBuModul;
 
 
-namespace BelegeModul
+namespace WaWi.Belege.Allgemein
 {
     /// <summary>
     /// Contains a collection of Lieferanschrift objects.

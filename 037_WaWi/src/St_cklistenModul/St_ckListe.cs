@@ -7,6 +7,7 @@ using WindowsControlLibrary.Änderungsverfolgung;
 using WindowsControlLibrary.Base;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
+using WaWi.Stückliste;
 using WindowsControlLibrary.Globalization;
 
 namespace StücklistenModul

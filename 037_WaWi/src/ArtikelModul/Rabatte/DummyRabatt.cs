@@ -15,7 +15,7 @@ using FiBuModul.Base;
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
 {
-	public class DummyRabatt: IRabatt, DatabaseLibrary.IDatabaseRow
+	public class DummyRabatt: DatabaseLibrary.IDatabaseRow
 	{
 		#region instance-Attribute
 

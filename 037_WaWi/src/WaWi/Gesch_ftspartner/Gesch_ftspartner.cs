@@ -39,7 +39,7 @@ namespace WaWi.Geschäftspartner
     /// by eTyp. Every tracked setter reports old and new value to History before it stores the
     /// value. Loading turns History off so that stored values are not logged as edits.
     /// </summary>
-    [System.ComponentModel.TypeConverter(typeof(GeschäftspartnerConverter))]
+    [System.ComponentModel.TypeConverter(typeof(GeschäftspartnerModul.GeschäftspartnerConverter))]
     public abstract class Geschäftspartner : ILockableDatensatz, IDatensatz, IDatabaseRow, IPerson, IGeschäftspartner
     {
         /// <summary>

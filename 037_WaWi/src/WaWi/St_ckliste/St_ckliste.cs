@@ -14,6 +14,7 @@ using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Artikel.Serials;
 using WaWi.Belege.WaWiEinrichtung;
+using StücklistenModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;

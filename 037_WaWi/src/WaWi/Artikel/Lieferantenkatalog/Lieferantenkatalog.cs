@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using DatabaseLibrary;
+using ArtikelModul.Rabatte;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.JSON;
 using DatabaseLibrary.Misc;

@@ -1,4 +1,5 @@
 using DatabaseLibrary;
+using ArtikelModul.Rabatte;
 using FiBuModul.Base;
 using WaWi.Geschäftspartner;
 using WindowsControlLibrary;

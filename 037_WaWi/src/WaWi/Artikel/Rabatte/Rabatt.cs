@@ -1,4 +1,5 @@
 using DatabaseLibrary;
+using ArtikelModul.Rabatte;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.JSON;
 using FiBuModul.Base;

@@ -234,7 +234,7 @@ namespace WaWi.Artikel.Serials
         /// Sucht in Ein-/Verkaufsbelegen nach Serien- oder Chargen-Nummern.
         /// </summary>
         /// <returns>Die erweiterte Abfrage</returns>
-        private string SucheInBelegen(Belege.BelegTyp Typ)
+        private string SucheInBelegen(WindowsControlLibrary.Belege.BelegTyp Typ)
         {
             // Each branch inserts " UNION " only when something is already in the query, so the
             // first SELECT has no leading connector.

@@ -19,7 +19,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using Buchungssatz = WaWi.Belege.Allgemein.Buchungssatz;
 using FMath = WindowsControlLibrary.FMath;
 
 namespace WaWi.Belege.Base;

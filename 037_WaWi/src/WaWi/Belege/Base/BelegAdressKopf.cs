@@ -14,7 +14,7 @@ namespace WaWi.Belege.Base
     /// </summary>
     public class BelegAdressKopf
     {
-        public Geschäftspartner Geschäftspartner;
+        public WaWi.Geschäftspartner.Geschäftspartner Geschäftspartner;
         public Anschrift           Anschrift;
         public Ansprechpartner     Ansprechpartner;
 
@@ -35,7 +35,7 @@ namespace WaWi.Belege.Base
         /// Starts from a business partner alone, with no address and no contact; the name fields
         /// are empty strings, not null.
         /// </summary>
-        public BelegAdressKopf( Geschäftspartner Geschäftspartner )
+        public BelegAdressKopf( WaWi.Geschäftspartner.Geschäftspartner Geschäftspartner )
         {
             this.Geschäftspartner = Geschäftspartner;
             this.Ansprechpartner  = null;

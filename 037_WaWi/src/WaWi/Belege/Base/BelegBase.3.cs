@@ -9,7 +9,6 @@ using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 using WaWi.Belege.Interfaces;
 using WaWi.Geschäftspartner;
-using WaWi.Geschäftspartner.Kunden;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base;

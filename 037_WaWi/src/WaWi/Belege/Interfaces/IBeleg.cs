@@ -164,7 +164,7 @@ namespace WaWi.Belege.Interfaces
         /// <summary>
         /// Price basis used when lines are transferred into a follow-up document.
         /// </summary>
-        BaseGUI.Preisbasis PreisbasisÜberführung { get; set; }
+        Preisbasis PreisbasisÜberführung { get; set; }
         BelegTyp BelegTyp { get; }
         TypSchlüssel TypSchlüssel { get; set; }
         BruttoNetto BruttoNetto { get; set; }
