@@ -305,5 +305,22 @@ namespace Tests
 
 			Assert.Equal("DE02120300000000202051 (BYLADEM1001)", cob.GetItemText(konto));
 		}
+
+		[Fact]
+		public void AddressFieldCountryIsChosenAndReadByItsID()
+		{
+			User user = db.Anmelden();
+			int land = db.Conn.InsertValues_ID("land", new Parameter("aLandname", "Österreich"));
+			using (WindowsControlLibrary.AnschriftControls.AnschriftsFeld feld = new WindowsControlLibrary.AnschriftControls.AnschriftsFeld())
+			{
+				feld.User = user;
+				WindowsControlLibrary.AnschriftControls.Anschrift anschrift = new WindowsControlLibrary.AnschriftControls.Anschrift(user);
+				anschrift.LandID = land;
+				feld.Anschrift = anschrift;
+				Assert.Equal(land, feld.cobLand.SelectedID);
+				feld.cobLand.SelectedID = 0;
+				Assert.Equal(0, feld.Anschrift.LandID);
+			}
+		}
 	}
 }

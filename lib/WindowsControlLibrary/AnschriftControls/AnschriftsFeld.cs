@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace WindowsControlLibrary.AnschriftControls
@@ -41,7 +42,7 @@ namespace WindowsControlLibrary.AnschriftControls
 		public TextBox tbPostfach;
 		public TextBox tbPLZ;
 		public TextBox tbOrt;
-		public ComboBox cobLand;
+		public ZephirComboBox cobLand;
 		public ComboBox cobBundesland;
 		private readonly Label laStraße = new Label();
 		private readonly Label laPostfach = new Label();
@@ -68,7 +69,7 @@ namespace WindowsControlLibrary.AnschriftControls
 			tbPostfach = new TextBox();
 			tbPLZ = new TextBox();
 			tbOrt = new TextBox();
-			cobLand = new ComboBox();
+			cobLand = new ZephirComboBox();
 			cobBundesland = new ComboBox();
 			SuspendLayout();
 			laStraße.Text = "Straße";
@@ -179,7 +180,7 @@ namespace WindowsControlLibrary.AnschriftControls
 				tbPostfach.Text = anschrift == null ? "" : anschrift.Postfach;
 				tbPLZ.Text = anschrift == null ? "" : anschrift.Plz;
 				tbOrt.Text = anschrift == null ? "" : anschrift.Ort;
-				Wählen(cobLand, anschrift == null ? 0 : anschrift.LandID);
+				cobLand.SelectedID = anschrift == null ? 0 : anschrift.LandID;
 				BundesländerLaden();
 				Wählen(cobBundesland, anschrift == null ? 0 : anschrift.BundID);
 			}
@@ -197,8 +198,7 @@ namespace WindowsControlLibrary.AnschriftControls
 			anschrift.Postfach = tbPostfach.Text.Trim();
 			anschrift.Plz = tbPLZ.Text.Trim();
 			anschrift.Ort = tbOrt.Text.Trim();
-			Eintrag land = cobLand.SelectedItem as Eintrag;
-			anschrift.LandID = land == null ? 0 : land.ID;
+			anschrift.LandID = cobLand.SelectedID;
 			Eintrag bund = cobBundesland.SelectedItem as Eintrag;
 			anschrift.BundID = bund == null ? 0 : bund.ID;
 		}
@@ -208,10 +208,10 @@ namespace WindowsControlLibrary.AnschriftControls
 			if (DesignMode || User == null)
 				return;
 			cobLand.Items.Clear();
-			cobLand.Items.Add(new Eintrag { ID = 0, Text = "" });
+			cobLand.Items.Add(new ZephirComboBox.Eintrag(0, ""));
 			using (IDataReaderEx dr = User.Datenbankverbindung.getResultReaderEx("SELECT LandID, aLandname FROM land ORDER BY aLandname")) {
 				while (dr.Read())
-					cobLand.Items.Add(new Eintrag { ID = dr.GetInt32("LandID"), Text = dr.GetNullsafeString("aLandname") });
+					cobLand.Items.Add(new ZephirComboBox.Eintrag(dr.GetInt32("LandID"), dr.GetNullsafeString("aLandname")));
 			}
 		}
 
@@ -219,11 +219,11 @@ namespace WindowsControlLibrary.AnschriftControls
 		{
 			cobBundesland.Items.Clear();
 			cobBundesland.Items.Add(new Eintrag { ID = 0, Text = "" });
-			Eintrag land = cobLand.SelectedItem as Eintrag;
-			if (land == null || land.ID == 0 || DesignMode || User == null)
+			int landID = cobLand.SelectedID;
+			if (landID == 0 || DesignMode || User == null)
 				return;
 			using (IDataReaderEx dr = User.Datenbankverbindung.getResultReaderEx("SELECT BundID, aBundname FROM bundesland WHERE LandID=@land ORDER BY aBundname",
-				new Parameter("land", land.ID))) {
+				new Parameter("land", landID))) {
 				while (dr.Read())
 					cobBundesland.Items.Add(new Eintrag { ID = dr.GetInt32("BundID"), Text = dr.GetNullsafeString("aBundname") });
 			}
@@ -250,13 +250,13 @@ namespace WindowsControlLibrary.AnschriftControls
 		{
 			if (geschützt || tbPLZ.Text.Trim().Length == 0 || DesignMode || User == null)
 				return;
-			Eintrag land = cobLand.SelectedItem as Eintrag;
+			int gewählt = cobLand.SelectedID;
 			string sql = "SELECT aOrt, BundID, LandID, aVorwahl FROM ort WHERE aPLZ=@plz";
 			List<Parameter> p = new List<Parameter>();
 			p.Add(new Parameter("plz", tbPLZ.Text.Trim()));
-			if (land != null && land.ID > 0) {
+			if (gewählt > 0) {
 				sql += " AND LandID=@land";
-				p.Add(new Parameter("land", land.ID));
+				p.Add(new Parameter("land", gewählt));
 			}
 			int landID, bundID;
 			using (IDataReaderEx dr = User.Datenbankverbindung.getResultReaderEx(sql + " LIMIT 1", p.ToArray())) {
@@ -268,8 +268,8 @@ namespace WindowsControlLibrary.AnschriftControls
 				landID = dr.GetNullsafeInt("LandID");
 				bundID = dr.GetNullsafeInt("BundID");
 			}
-			if (land == null || land.ID == 0)
-				Wählen(cobLand, landID);
+			if (gewählt == 0)
+				cobLand.SelectedID = landID;
 			Wählen(cobBundesland, bundID);
 		}
 	}

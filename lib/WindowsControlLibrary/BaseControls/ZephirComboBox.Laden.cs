@@ -14,7 +14,7 @@ namespace WindowsControlLibrary.BaseControls
 		/// Anzeigespalte and keeping the column IDSpalte as the entry's ID, sorted by what is shown. With
 		/// LeerEintrag an empty entry (ID 0) comes first. The chosen ID is kept where it is still there.
 		/// </summary>
-		public void Laden(string Anzeigespalte, string IDSpalte, string Tabelle, string Bedingung, bool LeerEintrag = true)
+		public void Laden(string Anzeigespalte, string IDSpalte, string Tabelle, string Bedingung = null, bool LeerEintrag = true)
 		{
 			DB_Connection conn = User.Current != null ? User.Current.Datenbankverbindung : null;
 			if (conn == null)
