@@ -156,6 +156,43 @@ namespace Tests
 		}
 
 		[Fact]
+		public void CostAreaSavedIsFoundByNumber()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				FiBuModul.Kostenbereich bereich = new FiBuModul.Kostenbereich(m.User);
+				bereich.Bezeichnung = "Fertigung";
+				bereich.Gemeinkostenfaktor = 1.25m;
+				bereich.Save();
+
+				FiBuModul.Kostenbereich gefunden = FiBuModul.Kostenbereich.KostenbereichLaden(m.User, bereich.Nummer.ToString());
+
+				Assert.Equal(bereich.ID, gefunden.ID);
+				Assert.Equal("Fertigung", gefunden.Bezeichnung);
+				Assert.Equal(1.25m, gefunden.Gemeinkostenfaktor);
+			}
+		}
+
+		[Fact]
+		public void DatevKeySavedIsFoundByNumber()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				FiBuModul.Datevschlüssel.Datevschlüssel schlüssel = new FiBuModul.Datevschlüssel.Datevschlüssel(m.User)
+				{
+					DstSchlNr = 9, Bezeichnung = "Umsatzsteuer 19 %", Steuersatz = 19
+				};
+				schlüssel.SaveNeu();
+
+				FiBuModul.Datevschlüssel.Datevschlüssel gefunden = FiBuModul.Datevschlüssel.Datevschlüssel.DatevschlüsselLaden(m.User, 9);
+
+				Assert.Equal(schlüssel.ID, gefunden.ID);
+				Assert.Equal(19m, gefunden.Steuersatz);
+				Assert.Throws<ApplicationException>(() => FiBuModul.Datevschlüssel.Datevschlüssel.DatevschlüsselLaden(m.User, 8));
+			}
+		}
+
+		[Fact]
 		public void WithholdingRestrictionSavedIsListedForItsKind()
 		{
 			using (FiBuMandant m = new FiBuMandant())
