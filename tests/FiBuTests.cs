@@ -139,6 +139,88 @@ namespace Tests
 			}
 		}
 
+		[Fact]
+		public void LedgerAccountEnteredInAccountScreenIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (SachKontoFormular form = new SachKontoFormular(m.User))
+			{
+				Maske(form, "Neu");
+				((WindowsControlLibrary.SpecialControls.IntegerTextBox)Feld(form, "tbNummer")).Value = 8400;
+				Feld(form, "tbBezeichnung").Text = "Erlöse 19 %";
+				Assert.True((bool)Maske(form, "Speichern"));
+
+				Assert.Equal("Erlöse 19 %", SachKonto.SachKontoLaden(8400).Bezeichnung);
+				Assert.Equal(8400, form.AusgewähltesSachKonto.KontoNr);
+			}
+		}
+
+		[Fact]
+		public void WithholdingRestrictionSavedIsListedForItsKind()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("steuerschluessel", new Parameter("Nummer", 901), new Parameter("aBezeichnung", "QSt MwSt 15 %"),
+					new Parameter("eSchluesselart", SchlüsselArt.QuellensteuerMwSt.ID), new Parameter("fpSteuersatz", 15), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				Steuerschlüssel schlüssel = Steuerschlüssel.SteuerschlüsselLaden(m.User, 901);
+				QuellenSteuerschlüsselRestriktion neu = new QuellenSteuerschlüsselRestriktion(SchlüsselArt.QuellensteuerMwSt)
+				{
+					SteuerregelungKunde = Steuerregelung.GroßerSteuerzahler,
+					SteuerregelungLieferant = Steuerregelung.AllgemeineRegelung,
+					Qstschlüssel = schlüssel
+				};
+				neu.Speichern();
+
+				QuellenSteuerschlüsselRestriktion gefunden = Assert.Single(QuellenSteuerschlüsselRestriktion.SteuerrestriktionenLaden(SchlüsselArt.QuellensteuerMwSt));
+
+				Assert.Equal(Steuerregelung.GroßerSteuerzahler, gefunden.SteuerregelungKunde);
+				Assert.Equal(schlüssel.ID, gefunden.QstschlüsselID);
+				Assert.Empty(QuellenSteuerschlüsselRestriktion.SteuerrestriktionenLaden(SchlüsselArt.QuellensteuerGwSt));
+				Assert.True(gefunden.ExistiertDuplikat(Steuerregelung.AllgemeineRegelung, Steuerregelung.GroßerSteuerzahler));
+			}
+		}
+
+		[Fact]
+		public void BankEnteredInBankScreenIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (BankenModul.BankenFormular form = new BankenModul.BankenFormular())
+			{
+				Maske(form, "Neu");
+				Feld(form, "tbBLZ").Text = "37040044";
+				Feld(form, "tbName").Text = "Commerzbank Köln";
+				Feld(form, "tbSWIFT").Text = "COBADEFFXXX";
+				Assert.True((bool)Maske(form, "Speichern"));
+
+				Assert.Equal("Commerzbank Köln", m.Db.Conn.getScalar("SELECT aBankname FROM bank WHERE aBLZ='37040044'"));
+				Assert.Equal(form.Bank.ID, new WindowsControlLibrary.BankenControls.Bank(form.Bank.ID).ID);
+			}
+		}
+
+		[Fact]
+		public void TaxOfficeEnteredInTaxOfficeScreenIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (FiBuModul.FinanzamtFormular form = new FiBuModul.FinanzamtFormular())
+			{
+				Maske(form, "Neu");
+				Feld(form, "tbBUFA_Nr").Text = "5214";
+				Feld(form, "tbFinanzamtsname").Text = "Köln-Altstadt";
+				Feld(form, "tbOrt").Text = "Köln";
+				Assert.True((bool)Maske(form, "Speichern"));
+
+				Assert.Equal("Köln-Altstadt", m.Db.Conn.getScalar("SELECT Finanzamtsname FROM finanzaemter WHERE FinanzamtID=@id",
+					new Parameter("@id", form.FinanzamtID)));
+			}
+		}
+
+		/// <summary>Runs a protected action of a mask (Neu, Speichern …), as its toolbar button does.</summary>
+		private static object Maske(System.Windows.Forms.Form form, string aktion) =>
+			form.GetType().GetMethod(aktion, BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(form, null);
+
+		private static System.Windows.Forms.Control Feld(System.Windows.Forms.Form form, string name) =>
+			form.Controls.Find(name, true)[0];
+
 		// Rules: tax and discount arithmetic
 
 		[Fact]

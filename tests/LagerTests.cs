@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using Logistik.Fahrtenbücher;
 using Logistik.Fuhrpark;
+using Logistik.Intrastat;
 using Logistik.Lieferbedingungen;
 using Logistik.Reisen;
 using Logistik.Tools;
@@ -107,6 +108,7 @@ namespace Tests
 			fz.IsLeasing = true;
 			fz.Personalid = -1;
 			fz.AnschriftHalter.Ort = "Karlsruhe";
+			fz.Image.ImageData = new byte[] { 1, 2, 3 };
 			fz.Save();
 
 			Fahrtenbuch fahrt = Fahrt(fz, new DateTime(2026, 3, 2, 8, 0, 0), new DateTime(2026, 3, 2, 9, 30, 0), 12000m, 84.5m);
@@ -117,6 +119,7 @@ namespace Tests
 			Assert.True(gelesen.IsLeasing);
 			Assert.Equal(-1, gelesen.Personalid);
 			Assert.Equal("Karlsruhe", gelesen.AnschriftHalter.Ort);
+			Assert.Equal(new byte[] { 1, 2, 3 }, gelesen.Image.ImageData);
 			Fahrtenbuch fahrtGelesen = new Fahrtenbuch(mandant.User, fahrt.ID);
 			Assert.Equal(fz.ID, fahrtGelesen.Fahrzeugid);
 			Assert.Equal("Stuttgart", fahrtGelesen.AnschriftNach.Ort);
@@ -270,6 +273,50 @@ namespace Tests
 			gelesen.Beschreibung = "frei Haus, versichert";
 			gelesen.Save();
 			Assert.Equal("frei Haus, versichert", new Lieferbedingung(mandant.User, gelesen.ID).Beschreibung);
+		}
+
+		// A trip keeps the stored route it was driven on; a route name is taken only once.
+		[Fact]
+		public void TripKeepsItsStoredRoute()
+		{
+			Route route = new Route(mandant.User) { aRoute = "KA-S", VonOrt = "Karlsruhe", VonPLZ = "76131", NachOrt = "Stuttgart", NachPLZ = "70173", Entfernung = 84m };
+			route.Save();
+			Assert.True(Route.RouteVorhanden("KA-S"));
+			Assert.False(Route.RouteVorhanden("KA-M"));
+
+			Fahrzeug fz = NeuesFahrzeug("F-6", 0m);
+			Fahrtenbuch gespeichert = Fahrt(fz, new DateTime(2026, 7, 1, 8, 0, 0), new DateTime(2026, 7, 1, 9, 0, 0), 0m, 84m);
+			gespeichert.RoutenID = route.ID;
+			gespeichert.Save();
+			Assert.Equal("Stuttgart", new Fahrtenbuch(mandant.User, gespeichert.ID).Route.NachOrt);
+		}
+
+		// Logistik > Intrastat: a declaration for a month entered on the screen is saved and listed; once closed it
+		// cannot be changed any more.
+		[Fact]
+		public void IntrastatDeclarationEnteredOnScreenIsSavedAndClosedOneStaysAsItIs()
+		{
+			int id;
+			using (IntrastatFormular form = new IntrastatFormular(mandant.User))
+			{
+				ListView meldungen = Feld<ListView>(form, "lvMeldungen");
+				int vorher = meldungen.Items.Count;
+				Aufruf(form, "Neu");
+				Feld<DateTimePicker>(form, "dtVon").Value = new DateTime(2026, 10, 1);
+				Feld<DateTimePicker>(form, "dtBis").Value = new DateTime(2026, 10, 31);
+				Feld<TextBox>(form, "tbBemerkungen").Text = "Oktober";
+				Feld<CheckBox>(form, "cbAbgeschlossen").Checked = true;
+				Assert.True((bool)Aufruf(form, "Speichern"));
+				Assert.Equal(vorher + 1, meldungen.Items.Count);
+				id = Feld<IntraMeldung>(form, "aktMeldung").ID;
+			}
+			IntraMeldung gelesen = new IntraMeldung(id);
+			Assert.Equal(new DateTime(2026, 10, 31), gelesen.MeldungBis.Date);
+			Assert.True(gelesen.Abgeschlossen);
+			gelesen.QueryEditmode();
+			gelesen.Bemerkungen = "geändert";
+			Assert.Throws<ArgumentException>(() => gelesen.Save());
+			Assert.Equal("Oktober", new IntraMeldung(id).Bemerkungen);
 		}
 	}
 }

@@ -146,6 +146,11 @@
 		WaWi = 65537,
 
 		/// <summary>
+		/// Provisionsgruppen und Vertreter (Verkauf): das Produkt WaWi
+		/// </summary>
+		ProvisionsgruppenVerwalten = WaWi,
+
+		/// <summary>
 		/// WaWi-Personal
 		/// </summary>
 		WaWi_Personal = 65797,
@@ -294,6 +299,22 @@
 		UStFormular = RW,
 		OptionalModule9 = RW,
 		ZephirFiBuDatevschluessels = RW,
+
+		/// <summary>
+		/// Masken der Buchhaltung, Auswertungen, Abschlüsse und Anlagenbuchhaltung: das Produkt RW
+		/// </summary>
+		ReWe = RW,
+		Kassenbuch = RW,
+		Auswertungsmodul = RW,
+		AuswertungModul = RW,
+		Auswertung_Finanzbuchhaltung = RW,
+		Analyse = RW,
+		BWA = RW,
+		Kennzahlen = RW,
+		ModulFiBuBilanz = RW,
+		Perioden = RW,
+		UMSATZSTEUERERKL = RW,
+		AnlagenBuchhaltung = RW,
 
 		/// <summary>
 		/// Masken des Personalmoduls (Personalstamm): das Produkt WaWi-Personal

@@ -5,9 +5,9 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 
 using ArtikelModul;
-using KundenModul;
-using LieferantenkatalogModul;
-using LieferantenModul;
+using WaWi.Geschäftspartner;
+using WaWi.Artikel.Lieferantenkatalog;
+using WaWi.Artikel.Rabatte;
 
 using WindowsControlLibrary;
 using FiBuModul.Base;
@@ -15,7 +15,7 @@ using FiBuModul.Base;
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul.Rabatte
 {
-	public class DummyRabatt: IRabatt, DatabaseLibrary.IDatabaseRow
+	public class DummyRabatt: DatabaseLibrary.IDatabaseRow
 	{
 		#region instance-Attribute
 

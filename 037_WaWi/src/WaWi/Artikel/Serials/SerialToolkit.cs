@@ -6,15 +6,9 @@ using System.Linq;
 using System.Windows.Forms;
 using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
-using FormularModul.StandardElements;
 using WaWi.Artikel.Lagerverwaltung;
 using System.Text;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Einkauf;
-using WaWi.Kundenstamm;
-using WaWi.Job;
-using WaWi.Hauptmodul.Verwaltung;
-using WaWi.Artikel.Logistik;
 using System.Linq.Expressions;
 using Globalization = WindowsControlLibrary.Globalization;
 using Belege = WindowsControlLibrary.Belege;
@@ -240,7 +234,7 @@ namespace WaWi.Artikel.Serials
         /// Sucht in Ein-/Verkaufsbelegen nach Serien- oder Chargen-Nummern.
         /// </summary>
         /// <returns>Die erweiterte Abfrage</returns>
-        private string SucheInBelegen(Belege.BelegTyp Typ)
+        private string SucheInBelegen(WindowsControlLibrary.Belege.BelegTyp Typ)
         {
             // Each branch inserts " UNION " only when something is already in the query, so the
             // first SELECT has no leading connector.
