@@ -41,7 +41,7 @@ namespace WindowsControlLibrary.AnschriftControls
 		public TextBox tbPostfach;
 		public TextBox tbPLZ;
 		public TextBox tbOrt;
-		public ComboBox cobLand;
+		public BaseControls.ZephirComboBox cobLand;
 		public ComboBox cobBundesland;
 		private readonly Label laStraße = new Label();
 		private readonly Label laPostfach = new Label();
@@ -57,7 +57,7 @@ namespace WindowsControlLibrary.AnschriftControls
 
 		private class Eintrag
 		{
-			public int ID;
+			public int ID { get; set; }
 			public string Text;
 			public override string ToString() { return Text; }
 		}
@@ -68,7 +68,7 @@ namespace WindowsControlLibrary.AnschriftControls
 			tbPostfach = new TextBox();
 			tbPLZ = new TextBox();
 			tbOrt = new TextBox();
-			cobLand = new ComboBox();
+			cobLand = new BaseControls.ZephirComboBox();
 			cobBundesland = new ComboBox();
 			SuspendLayout();
 			laStraße.Text = "Straße";

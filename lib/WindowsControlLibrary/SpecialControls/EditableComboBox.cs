@@ -133,6 +133,18 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
+		/// Lädt die Einträge von tabelle, die bedingung erfüllen; whereSpalte und whereWert wie WhereSpalte und
+		/// WhereWert (ein neuer Eintrag bekommt den Wert in dieser Spalte).
+		/// </summary>
+		public void Laden(string textSpalte, string idSpalte, string tabelle, string bedingung, string whereSpalte, string whereWert)
+		{
+			this.whereSpalte = whereSpalte;
+			this.whereWert = whereWert;
+			SetContent(titel, dbConn ?? (Benutzerverwaltung.User.Current != null ? Benutzerverwaltung.User.Current.Datenbankverbindung : null), tabelle, idSpalte, textSpalte,
+				string.IsNullOrEmpty(bedingung) ? "" : "where " + bedingung);
+		}
+
+		/// <summary>
 		/// Lädt die Einträge, falls das noch nicht geschehen ist (oder Invalid gerufen wurde).
 		/// </summary>
 		public void EnsureInited()
