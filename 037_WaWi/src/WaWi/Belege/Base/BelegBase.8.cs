@@ -24,7 +24,7 @@ using WährungsModul;
 
 namespace WaWi.Belege.Base
 {
-	public abstract partial class BelegBase : Belege.Base.BelegExt, IBeleg, ILockableDatensatz2, ILagerbewegung
+	public abstract partial class BelegBase : WaWi.Belege.Base.BelegExt, IBeleg, ILockableDatensatz2, ILagerbewegung
 	{
 		public void SetTempEditiermodus(IArtikelPosition ReferenzPosition)
 		{

@@ -4,7 +4,6 @@ namespace WaWi.Belege.Base
     using DatabaseLibrary;
     using DatabaseLibrary.Base;
     using FiBuModul.Base;
-    using FiBuModul.Bonitaet;
     using FiBuModul.FiBuEinrichtung;
     using FiBuModul.Kostenstelle;
     using FiBuModul.Steuerschlüssel;

@@ -1,0 +1,86 @@
+using System;
+using System.Collections.ObjectModel;
+using DatabaseLibrary;
+using WaWi.Belege.Base;
+using WindowsControlLibrary.Base;
+using WindowsControlLibrary.Base.Helper;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+
+namespace WaWi.Belege.BaseGUI
+{
+	/// <summary>
+	/// Grundlage der Belegübersichten (Einkaufs- und Verkaufsbelege): hält den angezeigten Beleg, den
+	/// Belegcontroller und den Zustand einer Belegüberführung (Übernahmemodus, Token des Zielbelegs,
+	/// die vom Zielbeleg gesperrten Hauptbelege).
+	/// </summary>
+	public class BelegeFormularBase : ZephirBaseForm2
+	{
+		/// <summary>
+		/// Die im Suchpanel zuletzt gewählte Beleg-ID; die Positionssuche schränkt sich darauf ein.
+		/// </summary>
+		public static int belegidselektiert;
+
+		/// <summary>Der angezeigte Beleg.</summary>
+		protected BelegBase beleg;
+
+		protected BelegController belegController = BelegController.CreateBelegControllerWeak(true);
+
+		protected BelegController belegController4Übernahme;
+
+		/// <summary>Im Übernahmemodus wählt der Anwender Belege zur Überführung in einen Zielbeleg.</summary>
+		protected internal bool belegÜbernahmeModus;
+
+		/// <summary>Das Sperrtoken des Zielbelegs einer Überführung (null: keine Überführung).</summary>
+		protected internal Token überführungsToken;
+
+		/// <summary>Die Hauptbelege, die der Zielbeleg der Überführung gesperrt hält.</summary>
+		protected internal ReadOnlyCollection<int> übfGesperrteHB;
+
+		public BelegeFormularBase()
+		{
+		}
+
+		public BelegBase Beleg
+		{
+			get { return beleg; }
+		}
+
+		public BelegController Belegcontroller
+		{
+			get { return belegController; }
+		}
+
+		/// <summary>
+		/// Gibt die Bearbeitungssperre des angezeigten Belegs frei, außer er gehört zu den Hauptbelegen,
+		/// die der Zielbeleg der Überführung gesperrt hält.
+		/// </summary>
+		protected internal void Unlock_ÜbfBeleg()
+		{
+			if (beleg != null && beleg.Editiermodus && (übfGesperrteHB == null || !übfGesperrteHB.Contains(beleg.ID)))
+				beleg.LeaveEditmode();
+		}
+
+		/// <summary>
+		/// Nach einer Suche ohne gewählten Beleg: kein Beleg mehr angezeigt.
+		/// </summary>
+		protected internal virtual void NachSuche_KeinBelegAusgewählt()
+		{
+			beleg = null;
+			belegidselektiert = 0;
+		}
+
+		/// <summary>
+		/// Zählt die Abschlagsrechnungen, die schon aus dem Hauptbeleg HauptbelegID entstanden sind.
+		/// </summary>
+		public static int Prüfe_ABR_RE(int HauptbelegID)
+		{
+			object anzahl = User.Current.Datenbankverbindung.getScalar(
+				"SELECT COUNT(DISTINCT eb.BelegID) FROM bestellungartikelpositionen bap JOIN einkaufartikelpositionen eap ON eap.BestellungArtikelPositionenID=bap.BestellungArtikelPositionenID " +
+				"JOIN einkaufbeleg eb ON eb.BelegID=eap.BelegID WHERE bap.BestellungID=? AND eb.BelegTyp=?",
+				new Parameter("BestellungID", HauptbelegID),
+				new Parameter("BelegTyp", (int)BelegTyp.Abschlagsrechnung));
+			return anzahl == null || anzahl is DBNull ? 0 : Convert.ToInt32(anzahl);
+		}
+	}
+}
