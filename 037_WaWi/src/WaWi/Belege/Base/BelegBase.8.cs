@@ -679,7 +679,7 @@ namespace WaWi.Belege.Base
 					// Stored totals are compared before they are overwritten below, so the
 					// warnings report the differences that existed before the update.
 					fault = WertÜberprüfen(stats[iChk].StSchlGesamtWert[i], stSchlGesamtWert[i], KonsistenzFehlerTyp.Anderes);
-					if (fault != KonsistenzFehlerTyp.Keiner)
+					if (fault != KonsistenzFehlerTyp.Fehlerfrei)
 					{
 						AddWarning(Sprachtools.Translate("Die Steuerschl.-Gesamtwerte stimmen nicht. " +
 							"Errechnet: ") + stats[iChk].StSchlGesamtWert[i].ToString("n" + NksBelegwährung) +
@@ -690,7 +690,7 @@ namespace WaWi.Belege.Base
 				for (int i = 0; i < stSchl.Length; i++)
 				{
 					fault = WertÜberprüfen(stats[iChk].StSchlSteuerBetrag[i], stSchlSteuerBeträge[i], KonsistenzFehlerTyp.Anderes);
-					if (fault != KonsistenzFehlerTyp.Keiner)
+					if (fault != KonsistenzFehlerTyp.Fehlerfrei)
 					{
 						AddWarning(Sprachtools.Translate("Die Steuerbeträge für Steuerschl. {0} stimmen nicht. " +
 							"Errechnet: ", i + 1) + stats[iChk].StSchlSteuerBetrag[i].ToString("n" + NksBelegwährung) +
@@ -699,7 +699,7 @@ namespace WaWi.Belege.Base
 				}
 				// NettoGesamtwert-Überprüfung
 				fault = WertÜberprüfen(stats[iChk].NettoGesamtWert, nettoGesamtWert, KonsistenzFehlerTyp.Anderes);
-				if (fault != KonsistenzFehlerTyp.Keiner)
+				if (fault != KonsistenzFehlerTyp.Fehlerfrei)
 				{
 					AddWarning(Sprachtools.Translate("Der Nettogesamtwert stimmt nicht. Errechnet: ") +
 						stats[iChk].NettoGesamtWert.ToString("n" + NksBelegwährung) +
@@ -707,7 +707,7 @@ namespace WaWi.Belege.Base
 				}
 				// Steuerbetrag-Überprüfung
 				fault = WertÜberprüfen(stats[iChk].SteuerBetrag, steuerBetrag, KonsistenzFehlerTyp.Anderes);
-				if (fault != KonsistenzFehlerTyp.Keiner)
+				if (fault != KonsistenzFehlerTyp.Fehlerfrei)
 				{
 					AddWarning(Sprachtools.Translate("Der Steuerbetrag stimmt nicht. Errechnet: ") +
 						stats[iChk].SteuerBetrag.ToString("n" + NksBelegwährung) +
@@ -717,7 +717,7 @@ namespace WaWi.Belege.Base
 				if (BelegTypen.IsVerkaufbeleg(BelegTyp))
 				{
 					fault = WertÜberprüfen(stats[iChk].Rohgewinn, rohgewinn, KonsistenzFehlerTyp.Rohgewinn);
-					if (fault != KonsistenzFehlerTyp.Keiner)
+					if (fault != KonsistenzFehlerTyp.Fehlerfrei)
 					{
 						AddWarning(Sprachtools.Translate("Der Rohertrag stimmt nicht. Errechnet: ") +
 							stats[iChk].Rohgewinn.ToString("n" + NksBelegwährung) +

@@ -1967,17 +1967,17 @@ namespace WaWi.Belege.Base
                     for (int j = 0; j < this.Steuerschlüssel.Length; j++)
                     {
                         var res = BelegBase.WertÜberprüfen(stats[i].StSchlGesamtWert[j], SteuerschlüsselGesamtWertFremdwährung[j], KonsistenzFehlerTyp.Anderes);
-                        if (res != KonsistenzFehlerTyp.OK) AddWarning(Sprachtools.Translate("Die Steuerschl.-Gesamtwerte stimmen nicht. Errechnet: ") + stats[i].StSchlGesamtWert[j].ToString("n" + this.NksBelegwährung) + Sprachtools.Translate(" Gefunden: ") + SteuerschlüsselGesamtWertFremdwährung[j].ToString("n" + this.NksBelegwährung), res);
+                        if (res != KonsistenzFehlerTyp.Fehlerfrei) AddWarning(Sprachtools.Translate("Die Steuerschl.-Gesamtwerte stimmen nicht. Errechnet: ") + stats[i].StSchlGesamtWert[j].ToString("n" + this.NksBelegwährung) + Sprachtools.Translate(" Gefunden: ") + SteuerschlüsselGesamtWertFremdwährung[j].ToString("n" + this.NksBelegwährung), res);
                     }
                     for (int j = 0; j < this.Steuerschlüssel.Length; j++)
                     {
                         var res = BelegBase.WertÜberprüfen(stats[i].StSchlSteuerBetrag[j], SteuerschlüsselSteuerBetragFremdwährung[j], KonsistenzFehlerTyp.Anderes);
-                        if (res != KonsistenzFehlerTyp.OK) AddWarning(Sprachtools.Translate("Die Steuerbeträge für Steuerschl. {0} stimmen nicht. Errechnet: ", j + 1) + stats[i].StSchlSteuerBetrag[j].ToString("n" + this.NksBelegwährung) + Sprachtools.Translate(" Gefunden: ") + SteuerschlüsselSteuerBetragFremdwährung[j].ToString("n" + this.NksBelegwährung), res);
+                        if (res != KonsistenzFehlerTyp.Fehlerfrei) AddWarning(Sprachtools.Translate("Die Steuerbeträge für Steuerschl. {0} stimmen nicht. Errechnet: ", j + 1) + stats[i].StSchlSteuerBetrag[j].ToString("n" + this.NksBelegwährung) + Sprachtools.Translate(" Gefunden: ") + SteuerschlüsselSteuerBetragFremdwährung[j].ToString("n" + this.NksBelegwährung), res);
                     }
                     var m = BelegBase.WertÜberprüfen(stats[i].NettoGesamtWert, NettoGesamtWertFremdwährung, KonsistenzFehlerTyp.Anderes);
-                    if (m != KonsistenzFehlerTyp.OK) AddWarning(Sprachtools.Translate("Der Nettogesamtwert stimmt nicht. Errechnet: ") + stats[i].NettoGesamtWert.ToString("n" + this.NksBelegwährung) + Sprachtools.Translate(" Gefunden: ") + NettoGesamtWertFremdwährung.ToString("n" + this.NksBelegwährung), m);
+                    if (m != KonsistenzFehlerTyp.Fehlerfrei) AddWarning(Sprachtools.Translate("Der Nettogesamtwert stimmt nicht. Errechnet: ") + stats[i].NettoGesamtWert.ToString("n" + this.NksBelegwährung) + Sprachtools.Translate(" Gefunden: ") + NettoGesamtWertFremdwährung.ToString("n" + this.NksBelegwährung), m);
                     m = BelegBase.WertÜberprüfen(stats[i].SteuerBetrag, SteuerBetragFremdwährung, KonsistenzFehlerTyp.Anderes);
-                    if (m != KonsistenzFehlerTyp.OK) AddWarning(Sprachtools.Translate("Der Steuerbetrag stimmt nicht. Errechnet: ") + stats[i].SteuerBetrag.ToString("n" + this.NksBelegwährung) + Sprachtools.Translate(" Gefunden: ") + SteuerBetragFremdwährung.ToString("n" + this.NksBelegwährung), m);
+                    if (m != KonsistenzFehlerTyp.Fehlerfrei) AddWarning(Sprachtools.Translate("Der Steuerbetrag stimmt nicht. Errechnet: ") + stats[i].SteuerBetrag.ToString("n" + this.NksBelegwährung) + Sprachtools.Translate(" Gefunden: ") + SteuerBetragFremdwährung.ToString("n" + this.NksBelegwährung), m);
                 }
             } catch ( Exception ex) {
                 throw ex;

@@ -273,7 +273,7 @@ public partial class FolgeArtikelPosition : IArtikelPosition, IPosition, IDataba
     // value read by Load. A mismatch does not stop loading. It only adds a warning to the
     // document.
     var fehler = BelegBase.WertÜberprüfen(GesamtPreis, gesamtpreis, KonsistenzFehlerTyp.Anderes);
-    if (fehler != KonsistenzFehlerTyp.KeinFehler)
+    if (fehler != KonsistenzFehlerTyp.Fehlerfrei)
       beleg.AddWarning(Sprachtools.Translate("Der Gesamtpreis der Position {0} stimmt nicht. Errechnet: ", [belegPositionsNummer]) + GesamtPreis + Sprachtools.Translate(" Gefunden: ") + gesamtpreis, fehler);
     // Gross profit is only checked on sales documents, so purchase lines skip the check.
     if (BelegTypen.IsVerkaufbeleg(beleg.BelegTyp))
@@ -282,7 +282,7 @@ public partial class FolgeArtikelPosition : IArtikelPosition, IPosition, IDataba
       // The stored rohertrag is compared against that converted, rounded value.
       var calcRohertrag = beleg.GUI_zu_MW(Rohertrag, 2, null);
       fehler = BelegBase.WertÜberprüfen(calcRohertrag, rohertrag, KonsistenzFehlerTyp.Rohgewinn);
-      if (fehler != KonsistenzFehlerTyp.KeinFehler)
+      if (fehler != KonsistenzFehlerTyp.Fehlerfrei)
         beleg.AddWarning(Sprachtools.Translate("Der Rohertrag der Position {0} stimmt nicht. Errechnet: ", [belegPositionsNummer]) + calcRohertrag + Sprachtools.Translate(" Gefunden: ") + rohertrag, fehler);
     }
 
