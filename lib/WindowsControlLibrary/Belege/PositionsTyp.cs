@@ -88,6 +88,7 @@ namespace WindowsControlLibrary.Belege
 		Lieferantenartikelpos = 80,
 		FremdbearbeitungAGsPos = 81,
 		Verkaufsposition = 82,
-		Einkaufsposition = 83
+		Einkaufsposition = 83,
+		Passivposition = 86
 	}
 }
