@@ -165,6 +165,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void HandedOverTokenAloneReleasesTheDocumentLock()
+		{
+			DataRowLocker2 locker = new DataRowLocker2(null, null, null, 0);
+			Assert.True(locker.QueryEditmode());
+			WindowsControlLibrary.Base.Helper.Token alt = locker.Token, neu = new WindowsControlLibrary.Base.Helper.Token();
+			Assert.True(locker.SetToken(neu));
+			Assert.False(locker.LeaveEditmode(alt));
+			Assert.True(locker.LeaveEditmode(neu));
+		}
+
+		[Fact]
 		public void OnlyInvoicesAreInvoiceDocuments()
 		{
 			foreach (BelegTyp typ in new[] { BelegTyp.Rechnung, BelegTyp.Eingangsrechnung, BelegTyp.Proformarechnung, BelegTyp.VKR, BelegTyp.ER })

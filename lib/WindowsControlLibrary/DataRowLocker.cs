@@ -159,9 +159,10 @@ namespace WindowsControlLibrary
 
 		#endregion
 
-		public void SetToken(Token token)
+		public bool SetToken(Token token)
 		{
 			this.token = token;
+			return true;
 		}
 
 		/// <summary>

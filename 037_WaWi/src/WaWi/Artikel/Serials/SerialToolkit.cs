@@ -240,7 +240,7 @@ namespace WaWi.Artikel.Serials
             // first SELECT has no leading connector.
             if (!string.IsNullOrEmpty(query))
                 query += " UNION ";
-            query += "SELECT " + (Typ == Belege.BelegTyp.REpWaWiEinkaufsrechnung ? "1" : "2") + " AS Typ, "
+            query += "SELECT " + (Typ == BelegTyp.REpWaWiEinkaufsrechnung ? "1" : "2") + " AS Typ, "
                 + "eb.Belegnummer AS Ort, bap.belegposition AS Lagerplatz, bap.aArtikelnummer AS ArtikelNummer, "
                 + "bap.aBez1 AS Bezeichnung,"
                 + "bap.aBez2 AS Bezeichnung2,"
@@ -270,7 +270,7 @@ namespace WaWi.Artikel.Serials
 
         private string SucheInEinkaufsbelegen()
         {
-            return SucheInBelegen(Belege.BelegTyp.REpWaWiEinkaufsrechnung);
+            return SucheInBelegen(BelegTyp.REpWaWiEinkaufsrechnung);
         }
 
         /// <summary>
@@ -396,7 +396,7 @@ namespace WaWi.Artikel.Serials
 
         private string SucheInVerkaufsbelegen()
         {
-            return SucheInBelegen(Belege.BelegTyp.REpWaWiAuftrag);
+            return SucheInBelegen(BelegTyp.REpWaWiAuftrag);
         }
 
         /// <summary>
