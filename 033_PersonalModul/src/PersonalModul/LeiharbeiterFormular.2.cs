@@ -16,9 +16,9 @@ using WindowsControlLibrary;
 using CallaTia;
 using WindowsControlLibrary.SpecialControls;
 
-namespace PersonalModul
+namespace PersonalModul.Leiharbeiter
 {
-    public partial class LeiharbeiterFormular : ZephirBaseForm
+    public partial class LeiharbeiterFormular
     {
         #region Funktionen / Methoden
 
@@ -194,6 +194,7 @@ namespace PersonalModul
             }
         }
 
+#if false // Verwerfen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         protected override void Verwerfen()
         {
             if (!buVerwerfen.Enabled)
@@ -211,6 +212,7 @@ namespace PersonalModul
             // restored values.
             MaskenLaden();
         }
+#endif
 
         protected override void Drucken()
         {
@@ -221,6 +223,7 @@ namespace PersonalModul
         {
         }
 
+#if false // UpdateButtons: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         protected override void UpdateButtons()
         {
             // Save and discard are offered only for a new or modified record.
@@ -281,7 +284,9 @@ namespace PersonalModul
             PrepareButtons(this.suche);
             ButtonsAnpassen(ucSuchPanel.ActiveListView, buBearbeiten);
         }
+#endif
 
+#if false // UpdateListViewItem: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         private void UpdateListViewItem()
         {
             // The inserting flag stops LeiharbeiterListView_SelectedIndexChanged from reacting
@@ -337,7 +342,9 @@ namespace PersonalModul
 
             inserting = false;
         }
+#endif
 
+#if false // ActiveListView: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         public override ZephirListView ActiveListView
         {
             get
@@ -349,6 +356,7 @@ namespace PersonalModul
                 return ucSuchPanel.LeiharbeiterListView;
             }
         }
+#endif
         #endregion
 
         #region NeuKnopf
@@ -400,6 +408,7 @@ namespace PersonalModul
 
         #region SuchPanel
 
+#if false // SuchPanel_GotFocus: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void SuchPanel_GotFocus(object sender, EventArgs e)
         {
             ucSuchPanel.PersonalGroupBox.Activated = true;
@@ -407,17 +416,23 @@ namespace PersonalModul
             AusleiheGroupBox.Activated = false;
             UpdateButtons();
         }
+#endif
 
+#if false // NurAusgeschiedeneCheckedChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void NurAusgeschiedeneCheckedChanged(object sender, EventArgs e)
         {
             UpdateButtons();
         }
+#endif
 
+#if false // LeiharbeiterListView_ItemActivate: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void LeiharbeiterListView_ItemActivate(object sender, EventArgs e)
         {
             Bearbeiten();
         }
+#endif
 
+#if false // LeiharbeiterListView_SelectedIndexChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void LeiharbeiterListView_SelectedIndexChanged(object sender, EventArgs e)
         {
             try
@@ -457,11 +472,13 @@ namespace PersonalModul
                 ZephirEvents.Notification(ex, Sprachtools.Translate("Fehler beim Laden"));
             }
         }
+#endif
 
         #endregion
 
         #region Maske
 
+#if false // tcFormular_SelectedIndexChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         private void tcFormular_SelectedIndexChanged(object sender, EventArgs e)
         {
             // In the designer there is no data to load, so the handler stops here.
@@ -470,7 +487,9 @@ namespace PersonalModul
             if (leiharbeiter != null)
                 MaskenLaden();
         }
+#endif
 
+#if false // ucBereich_AuswahlGeändert: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void ucBereich_AuswahlGeändert(object sender, EventArgs e)
         {
             try
@@ -495,6 +514,7 @@ namespace PersonalModul
                 laBereich.Text = Sprachtools.Translate("Bereich");
             }
         }
+#endif
         #endregion
 
         #region Qualifikationen
@@ -598,6 +618,7 @@ namespace PersonalModul
             }
         }
 
+#if false // UpdateQualifikationItem: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         public void UpdateQualifikationItem(ListViewItem lvi)
         {
             if (lvi != null)
@@ -617,7 +638,9 @@ namespace PersonalModul
                 lvi.SubItems[chBemerkung.Index].Text = q.Bemerkung;
             }
         }
+#endif
 
+#if false // QualiGroupBox_GotFocus: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void QualiGroupBox_GotFocus(object sender, EventArgs e)
         {
             if (this.leiharbeiter == null)
@@ -632,7 +655,9 @@ namespace PersonalModul
             this.PlanungGroupBox.Activated = false;
             this.UpdateButtons();
         }
+#endif
 
+#if false // QualiGroupBox_LostFocus: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void QualiGroupBox_LostFocus(object sender, EventArgs e)
         {
             if (this.leiharbeiter == null)
@@ -646,29 +671,39 @@ namespace PersonalModul
             this.PlanungGroupBox.Activated = false;
             this.UpdateButtons();
         }
+#endif
 
+#if false // QualifikationListView_SelectedIndexChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         public void QualifikationListView_SelectedIndexChanged(object sender, EventArgs e)
         {
             UpdateButtons();
         }
+#endif
 
+#if false // lvQualifikation_ItemBearbeiten: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         private void lvQualifikation_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
             QualifikationBearbeiten();
         }
+#endif
 
+#if false // lvQualifikation_ItemHinzufügen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         private void lvQualifikation_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
             QualifikationNeu();
         }
+#endif
 
+#if false // lvQualifikation_ItemLöschen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         private void lvQualifikation_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
             QualifikationLöschen();
         }
+#endif
         #endregion
 
         #region Ausleihe
+#if false // AusleiheBearbeiten: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void AusleiheBearbeiten()
         {
             if (lvAusleihe.SelectedItems.Count == 0)
@@ -685,12 +720,15 @@ namespace PersonalModul
             AusstattungsModul.AusstattungsFormular af = new AusstattungsModul.AusstattungsFormular(user, (int)lvAusleihe.SelectedItems[0].Tag);
             af.ShowDialog();
         }
+#endif
 
+#if false // AusleiheNeu: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void AusleiheNeu()
         {
             AusstattungsModul.AusstattungsFormular af = new AusstattungsModul.AusstattungsFormular(user);
             af.ShowDialog();
         }
+#endif
 
         private void AusstattungsListeFüllen()
         {
@@ -726,6 +764,7 @@ namespace PersonalModul
             }
         }
 
+#if false // AusleiheGroupBox_GotFocus: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void AusleiheGroupBox_GotFocus(object sender, EventArgs e)
         {
             if (this.leiharbeiter == null)
@@ -738,7 +777,9 @@ namespace PersonalModul
             this.PlanungGroupBox.Activated = false;
             this.UpdateButtons();
         }
+#endif
 
+#if false // AusleiheGroupBox_LostFocus: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void AusleiheGroupBox_LostFocus(object sender, EventArgs e)
         {
             if (this.leiharbeiter == null)
@@ -751,21 +792,28 @@ namespace PersonalModul
             this.PlanungGroupBox.Activated = false;
             this.UpdateButtons();
         }
+#endif
 
+#if false // AusleiheListView_SelectedIndexChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void AusleiheListView_SelectedIndexChanged(object sender, EventArgs e)
         {
             UpdateButtons();
         }
+#endif
 
+#if false // lvAusleihe_ItemBearbeiten: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         private void lvAusleihe_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
             AusleiheBearbeiten();
         }
+#endif
 
+#if false // lvAusleihe_ItemHinzufügen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         private void lvAusleihe_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
             AusleiheNeu();
         }
+#endif
         #endregion
 
         #endregion

@@ -16,10 +16,10 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using WindowsControlLibrary.SpecialControls;
 
-namespace PersonalModul
+namespace PersonalModul.Leiharbeiter
 {
     /// <inheritdoc />
-    public partial class LeiharbeiterFormular : ZephirBaseForm
+    public partial class LeiharbeiterFormular
     {
         #region Methoden
         #region SchichtmodellLöschen [private]
@@ -72,6 +72,7 @@ namespace PersonalModul
         #endregion
 
         #region ucSM_ContentChanged [private]
+#if false // ucSM_ContentChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         /// <summary>
         /// Refills the shift types whenever the shift model changes in edit mode, using the entry
         /// date as the reference day.
@@ -98,9 +99,11 @@ namespace PersonalModul
                 }
             }
         }
+#endif
         #endregion
 
         #region dateEintritt_ContentChanged [private]
+#if false // dateEintritt_ContentChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         /// <summary>
         /// Refills the shift types for a new entry date, but only while the date field is editable
         /// and both a shift model and a date are set.
@@ -115,6 +118,7 @@ namespace PersonalModul
                         dateEintritt.ZephirValue.Date);
             }
         }
+#endif
 
         #endregion
 
@@ -181,6 +185,7 @@ namespace PersonalModul
         #endregion Laden
 
         #region PlanungGroupBox_GotFocus [private]
+#if false // PlanungGroupBox_GotFocus: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         /// <summary>
         /// While the planning box has focus, it alone is active, so the toolbar buttons act on the
         /// shift-model list rather than the personnel search list.
@@ -195,9 +200,11 @@ namespace PersonalModul
             PlanungGroupBox.Activated = true;
             UpdateButtons();
         }
+#endif
         #endregion
 
         #region PlanungGroupBox_LostFocus [private]
+#if false // PlanungGroupBox_LostFocus: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         /// <summary>
         /// On leaving the planning box, control returns to the personnel search list.
         /// </summary>
@@ -211,45 +218,57 @@ namespace PersonalModul
             PlanungGroupBox.Activated = false;
             UpdateButtons();
         }
+#endif
         #endregion
 
         #region lvSchichtModell_SelectedIndexChanged [private]
+#if false // lvSchichtModell_SelectedIndexChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void lvSchichtModell_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             UpdateButtons();
         }
+#endif
         #endregion
 
         #region lvSchichtModell_ItemHinzufügen [private]
+#if false // lvSchichtModell_ItemHinzufügen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         private void lvSchichtModell_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
             SchichtmodellNeu();
         }
+#endif
         #endregion
 
         #region lvSchichtModell_ItemBearbeiten [private]
+#if false // lvSchichtModell_ItemBearbeiten: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         private void lvSchichtModell_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
             if (!editiermodus)
                 return;
             SchichtmodellBearbeiten();
         }
+#endif
         #endregion
 
         #region lvSchichtModell_ItemLöschen [private]
+#if false // lvSchichtModell_ItemLöschen: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         private void lvSchichtModell_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
             SchichtmodellLöschen();
         }
+#endif
         #endregion
 
         #region cbPPS_CheckedChanged [private]
+#if false // cbPPS_CheckedChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         private void cbPPS_CheckedChanged(object sender, System.EventArgs e)
         {
         }
+#endif
         #endregion
 
         #region ucLieferantenPicker_ContentChanged [private]
+#if false // ucLieferantenPicker_ContentChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         /// <summary>
         /// Marks the worker modified only when the picked supplier differs from the stored one, so
         /// reselecting the same supplier does not flag unsaved changes.
@@ -263,9 +282,11 @@ namespace PersonalModul
                 UpdateButtons();
             }
         }
+#endif
         #endregion
 
         #region ucLieferantenPicker_Validated [private]
+#if false // ucLieferantenPicker_Validated: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         /// <summary>
         /// Repeats the change check on validation, catching a supplier change that raised no
         /// content event.
@@ -279,9 +300,11 @@ namespace PersonalModul
                 UpdateButtons();
             }
         }
+#endif
         #endregion
 
         #region dateEintritt_Validating [private]
+#if false // dateEintritt_Validating: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         /// <summary>
         /// If the entry date falls after the exit date, the entry date just typed is cleared rather
         /// than the exit date; validation is not cancelled, so focus may still move on.
@@ -306,9 +329,11 @@ namespace PersonalModul
                 ZephirEvents.Notification(ex, Sprachtools.Translate("Eingabefehler"));
             }
         }
+#endif
         #endregion
 
         #region dateAustritt_Validating [private]
+#if false // dateAustritt_Validating: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
         /// <summary>
         /// Mirror of the entry check: here the exit date just typed is the one cleared.
         /// </summary>
@@ -332,9 +357,11 @@ namespace PersonalModul
                 ZephirEvents.Notification(ex, Sprachtools.Translate("Eingabefehler"));
             }
         }
+#endif
         #endregion
 
         #region PopUp_ModifiedChanged [private]
+#if false // PopUp_ModifiedChanged: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         /// <summary>
         /// Empty private phone and fax area codes take the area code from the address popup; codes
         /// already entered are kept.
@@ -346,6 +373,7 @@ namespace PersonalModul
             if (cobPrivFaxVorw.Text == "")
                 cobPrivFaxVorw.Text = ucAnschrift.PopUp.Vorwahl.Text;
         }
+#endif
         #endregion
 
         #region Inits
@@ -531,6 +559,7 @@ namespace PersonalModul
         #region TabPages
 
         #region tabPagePersonal_Enter [private]
+#if false // tabPagePersonal_Enter: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         /// <summary>
         /// Each tab sets its own role code before the protection check, because every
         /// write-permission test reads aktRolle.
@@ -540,25 +569,31 @@ namespace PersonalModul
             aktRolle = "A9";
             tabPagePersonalSchreibgeschützt();
         }
+#endif
         #endregion
 
         #region tabPageZeiterfassung_Enter [private]
+#if false // tabPageZeiterfassung_Enter: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void tabPageZeiterfassung_Enter(object sender, EventArgs e)
         {
             aktRolle = "AA"; //Zeiterfassung/Schichtmodell/Multiqualifikation editieren
             tabPageZeiterfassungSchreibgeschützt();
         }
+#endif
         #endregion
 
         #region tabPageKontakte_Enter [private]
+#if false // tabPageKontakte_Enter: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void tabPageKontakte_Enter(object sender, EventArgs e)
         {
             aktRolle = "AC";  //Adressen-/Termindaten editieren
             tabPageKontakteSchreibgeschützt();
         }
+#endif
         #endregion
 
         #region tabPageFakturadaten_Enter [private]
+#if false // tabPageFakturadaten_Enter: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         /// <summary>
         /// Without write permission for this tab's role, its billing fields are locked; fields are
         /// never unlocked here, so protection set once stays for the form's lifetime.
@@ -577,22 +612,27 @@ namespace PersonalModul
                 tbKostensatz.Protected = true;
             }
         }
+#endif
         #endregion
 
         #region tabPageDokumente_Enter [private]
+#if false // tabPageDokumente_Enter: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void tabPageDokumente_Enter(object sender, EventArgs e)
         {
             aktRolle = "AF";
             tabPageDokumenteSchreibgeschützt();
         }
+#endif
         #endregion
 
         #region tabPageVertrauliches_Enter [private]
+#if false // tabPageVertrauliches_Enter: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
         private void tabPageVertrauliches_Enter(object sender, EventArgs e)
         {
             aktRolle = "AD";
             tabPageVertraulichesSchreibgeschützt();
         }
+#endif
         #endregion
 
         #region tabPageVertraulichesSchreibgeschützt

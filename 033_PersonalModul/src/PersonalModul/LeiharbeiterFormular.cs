@@ -12,10 +12,11 @@ using WindowsControlLibrary.AnschriftControls;
 using Unternehmensstruktur;
 using WindowsControlLibrary.SpecialControls;
 
-namespace PersonalModul
+namespace PersonalModul.Leiharbeiter
 {
-	public partial class LeiharbeiterFormular : ZephirBaseForm
+	public partial class LeiharbeiterFormular
 	{
+#if false // the designer fields and the form state: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
 		#region Automatische Variablen
 		private System.ComponentModel.IContainer components;
 		private WindowsControlLibrary.AnschriftControls.InputHelperCombo cobFaxVorw;
@@ -202,11 +203,13 @@ namespace PersonalModul
 		private bool tabPersonalLoaded;
 		private bool tabVertraulichesLoaded;
 		private bool tabZeiterfassungLoaded;
+#endif
 		/// <summary>
 		/// Set once a shift has been picked; it keeps that choice apart from the initial state of
 		/// the shift controls.
 		/// </summary>
 		private bool shichtWurdeGewaehlt;
+#if false // the other fields and Dispose: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
 		/// <summary>
 		/// Marks that the form is creating a new record rather than editing one that already
 		/// exists.
@@ -238,6 +241,7 @@ namespace PersonalModul
 			// base form are released even when components is null.
 			base.Dispose(disposing);
 		}
+#endif
 		
 	}
 }

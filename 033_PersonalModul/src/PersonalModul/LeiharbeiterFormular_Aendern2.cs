@@ -16,29 +16,34 @@ using Betriebskalender.Betriebskalendar;
 using FiBuModul;
 
 
-namespace PersonalModul
+namespace PersonalModul.Leiharbeiter
 {
-	public partial class LeiharbeiterFormular : ZephirBaseForm
+	public partial class LeiharbeiterFormular
 	{
 	
 		#region Ereignisbehandlung
+#if false // tbLohnkosten_min_Validated: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
 		private void tbLohnkosten_min_Validated(object sender, System.EventArgs e)
 		{
 			// The two fields stay in step: this one holds the rate per hour, the other per minute,
 			// e.g. 0.50 per minute becomes 30.00 per hour.
 			this.tbKostensatz.Value = tbLohnkosten_min.Value * 60m;
 		}
+#endif
 
+#if false // tbKostensatz_Validated: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.2.cs
 		private void tbKostensatz_Validated(object sender, System.EventArgs e)
 		{
 			// Reverse of the conversion above, e.g. 30.00 per hour becomes 0.50 per minute;
 			// decimal division keeps the fraction.
 			this.tbLohnkosten_min.Value = tbKostensatz.Value / 60m;
 		}
+#endif
 
 		#endregion
 
 		#region Konstruktoren und Destruktoren
+#if false // LeiharbeiterFormular: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
 		/// <summary>
 		/// Default form for the plain screen: no search mode and an empty search text; the copy
 		/// button is removed again here.
@@ -55,7 +60,9 @@ namespace PersonalModul
 				this.AusgeschiedeneLeiharbeiter();
 			toolBar.Buttons.Remove(buKopieren);
 		}
+#endif
 
+#if false // LeiharbeiterFormular: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
 		/// <summary>
 		/// The main constructor; it returns early without a logged-in user, so the form then keeps
 		/// only its designer state.
@@ -207,19 +214,24 @@ namespace PersonalModul
 			this.TabPagesAnzeigeAnpassen(tcFormular, "A9", "AA", "AB", "AC", "AD", "AF", this.tabPagePersonal, this.tabPageZeiterfassung, this.tabPageFakturadaten, this.tabPageKontakte, this.tabPageVertrauliches, this.tabPageDokumente);
 			ucSuchPanel.SpaltenOhneRechtAusblenden();
 		}
+#endif
 
 		#endregion
 
 		#region Eigenschaften
+#if false // Leiharbeiter: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
 		public Leiharbeiter Leiharbeiter
 		{
 			get { return this.leiharbeiter; }
 		}
+#endif
 
+#if false // Datensatz: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
 		protected override IDatensatz Datensatz
 		{
 			get { return leiharbeiter; }
 		}
+#endif
 		#endregion
 
 		#region Interne Funktionen
@@ -363,6 +375,7 @@ namespace PersonalModul
 			UpdateButtons();
 		}
 
+#if false // AusgeschiedeneLeiharbeiter: the fuller copy stands in PersonalModul/Leiharbeiter/LeiharbeiterFormular.cs
 		/// <summary>
 		/// Asks about each worker in the dismissed list; each Yes runs the dismiss step on the
 		/// current record.
@@ -377,6 +390,7 @@ namespace PersonalModul
 				}
 			}
 		}
+#endif
 
 		/// <summary>
 		/// Dismissing asks twice when loans with open remaining amounts exist. With no exit date

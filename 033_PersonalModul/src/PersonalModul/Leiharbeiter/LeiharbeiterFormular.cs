@@ -251,7 +251,7 @@ namespace PersonalModul.Leiharbeiter
 			tsVerschieben.Visible = false;
 			// The reactivate menu entry is created hidden and calls the method that re-hires a
 			// worker.
-			miVerschieben = new MenuItem(Sprachtools.TranslateDom(Domain.personal, "Reaktivieren"), Fremdarbeiter_Einstellen);
+			miVerschieben = new MenuItem(Sprachtools.TranslateDom(Domain.personal, "Reaktivieren"), delegate { Verschieben(); });
 			miVerschieben.Visible = false;
 
 			// Two handlers are attached to the same checkbox (here and further down); both run on
@@ -474,7 +474,7 @@ namespace PersonalModul.Leiharbeiter
 				{
 					// Benutzer will Leiharbeiter löschen
 					leiharbeiter = FremdArbeiter;
-					LeiharbeiterLöschen(true);
+					LeiharbeiterLöschen();
 					leiharbeiter = null;
 				}
 			}

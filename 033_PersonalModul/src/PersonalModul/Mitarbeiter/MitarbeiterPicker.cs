@@ -111,7 +111,7 @@ namespace PersonalModul.Mitarbeiter
         private void InitializeComponent()
         {
             this.cobMitarbeiterTyp = new WindowsControlLibrary.FenvitoComboBox();
-            this.ucPersonal = new PersonalModul.Mitarbeiter.PersonalPicker();
+            this.ucPersonal = new PersonalModul.PersonalPicker();
             this.ucFremdPersonal = new LeiharbeiterPicker();
             this.SuspendLayout();
             // 
