@@ -151,6 +151,11 @@
 		ProvisionsgruppenVerwalten = WaWi,
 
 		/// <summary>
+		/// Masken der Standardlizenz (Sprachen): das Produkt WaWi
+		/// </summary>
+		Standard = WaWi,
+
+		/// <summary>
 		/// WaWi-Personal
 		/// </summary>
 		WaWi_Personal = 65797,

@@ -94,7 +94,7 @@ namespace Mehrsprachigkeit
             if (lvSprachen.SelectedIndices != null && lvSprachen.SelectedIndices.Count > 0)
                 selektiertesItem = lvSprachen.SelectedIndices[0];
             
-            lvSprachen.Items.Clear();
+            lvSprachen.Empty();
 
             sel1 = "SELECT k.Version,k.aKey,s.aText AS aText,v.aText AS aTextFS,k.StringKeyID,s.SprachStringID,v.SprachStringID,v.aTextupdate ";
             sel2 = " FROM stringkey k LEFT JOIN sprachstring s ON k.StringKeyID=s.StringKeyID LEFT JOIN sprachstring v ON k.StringKeyID=v.StringKeyID";

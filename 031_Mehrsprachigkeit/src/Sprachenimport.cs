@@ -24,6 +24,7 @@ namespace Mehrsprachigkeit
         public int MaxPixelBreite = -1;
     }
 
+#if false // SpracheHelper: the fuller copy (with ToString) stands in SprachModul.cs
     public class SpracheHelper
     {
         public int MandSprachID;
@@ -37,5 +38,6 @@ namespace Mehrsprachigkeit
         /// </summary>
         public DatabaseLibrary.JSON.ZJson zjSprachbezeichnung = new DatabaseLibrary.JSON.ZJson(User.Current.ISO639_2B);
     }
+#endif
 
 }

@@ -194,12 +194,20 @@ namespace WindowsControlLibrary.SpecialControls
 			Anzeigen(neu);
 		}
 
+		/// <summary>
+		/// Bei einer neuen Suche bleibt die oberste sichtbare Zeile stehen, soweit es sie noch gibt.
+		/// </summary>
+		public bool ScrollpositionBeiNeuerSucheMerken { get; set; }
+
 		private void Anzeigen(List<object[]> neu)
 		{
+			int oben = (ScrollpositionBeiNeuerSucheMerken && IsHandleCreated && VirtualListSize > 0 && TopItem != null) ? TopItem.Index : -1;
 			zeilen = neu;
 			cache.Clear();
 			SelectedIndices.Clear();
 			VirtualListSize = zeilen.Count;
+			if (oben >= 0 && zeilen.Count > 0)
+				EnsureVisible(Math.Min(oben, zeilen.Count - 1));
 			Invalidate();
 		}
 
