@@ -8,7 +8,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 
-namespace LagerModul
+namespace WaWi.Artikel.Lagerverwaltung
 {
 
 	/// <summary>
@@ -35,8 +35,8 @@ namespace LagerModul
 
 		decimal lohnkostensatz;
 
-		ArtikelModul.Kalkulation.Kalkulationsschema verkaufsschema;
-		ArtikelModul.Kalkulation.Kalkulationsschema produktionsschema;
+		WaWi.Artikel.Kalkulation.Kalkulationsschema verkaufsschema;
+		WaWi.Artikel.Kalkulation.Kalkulationsschema produktionsschema;
 		int zweitWährungID;
 
 		public bool schemataVorhanden;
@@ -139,13 +139,13 @@ namespace LagerModul
 
 		}
 
-		public	ArtikelModul.Kalkulation.Kalkulationsschema Verkaufsschema
+		public	WaWi.Artikel.Kalkulation.Kalkulationsschema Verkaufsschema
 		{
 			get {return this.verkaufsschema; }
 			set {verkaufsschema = value; }
 		}
 
-		public	ArtikelModul.Kalkulation.Kalkulationsschema Produktionsschema
+		public	WaWi.Artikel.Kalkulation.Kalkulationsschema Produktionsschema
 		{
 			get {return this.produktionsschema; }
 			set {produktionsschema = value; }
@@ -223,7 +223,7 @@ namespace LagerModul
 				{
 					this.schemataVorhanden = true;
 
-					ArtikelModul.Kalkulation.KalkulationsschemenCollection schemen = new ArtikelModul.Kalkulation.KalkulationsschemenCollection();
+					WaWi.Artikel.Kalkulation.KalkulationsschemenCollection schemen = new WaWi.Artikel.Kalkulation.KalkulationsschemenCollection();
 					this.verkaufsschema = schemen.GetByID(dr.GetNullsafeInt("KalkulationsschemaVerkauf"));
 					this.produktionsschema = schemen.GetByID(dr.GetNullsafeInt("KalkulationsschemaProduktion"));
 				}

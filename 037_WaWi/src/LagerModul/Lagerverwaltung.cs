@@ -6,24 +6,28 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using ArtikelModul;
-using BelegeModul;
+using WaWi.Belege.Base;
+using WaWi.Belege.Serials;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using GeschäftspartnerModul;
-using KundenModul;
-using LieferantenModul;
-using StücklistenModul;
+using WaWi.Artikel.Serials;
+using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
+using WaWi.Artikel.Artikelstamm;
+using WaWi.Belege.Interfaces;
+using WaWi.Belege.WaWiEinrichtung;
+using WaWi.Stückliste;
+using WaWi.Geschäftspartner;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Interfaces.PPSLagerverwaltung;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
 
-using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
-namespace LagerModul
+namespace WaWi.Artikel.Lagerverwaltung
 {
+    using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+    using Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner;
     /// <summary>
     /// Static class for managing the inventory.
     /// </summary>
@@ -347,7 +351,7 @@ JOIN lagerplatz pl ON leo.LagerplatzID=pl.LagerplatzID"
 
             // Quantities already delivered are counted from goods-in or store-in documents,
             // depending on the setup.
-            int belegtyp = (WaWiEinrichtung.GetEinrichtung().EinlagerungErzeugen == true) ? BelegTypWrapper.BelegTypAsInt(BelegTyp.Einlagerung) : BelegTypWrapper.BelegTypAsInt(BelegTyp.Wareneingang);
+            int belegtyp = (WaWiEinrichtung.GetEinrichtung().EinlagerungErzeugen == true) ? (int)BelegTyp.Einlagerung : (int)BelegTyp.Wareneingang;
 
             string filterLP = "";
 
@@ -378,14 +382,14 @@ JOIN lagerplatz pl ON leo.LagerplatzID=pl.LagerplatzID"
             if (artikelID == 1) //sonderfall Lieferkosten: wenn im Beleg Artikel 1 und in der Stückliste Artikel 1, dann nur diese mit gleicher Bezeichnung zurückgeben
             {
                 filterArt = @"WHERE (p.artikelid = 1 AND p.aBez1 = '" + DbTools.Escape(artikelBezeichnung) + @"' OR (spos.artikelid = -1 AND spos.art = "
-                + (int)StklStPosArtWrapper.StklStPosArt.Lieferkosten + @" AND spos.aBezeichnung = '" + DbTools.Escape(artikelBezeichnung)
+                + (int)PositionsTyp.Versandkosten + @" AND spos.aBezeichnung = '" + DbTools.Escape(artikelBezeichnung)
                 + @"')) ";
             }
             else
             {
                 filterArt = @"WHERE (p.artikelid = " + artikelID + @" OR (spos.artikelid = " + artikelID
-                + @" AND spos.art = " + (int)StklStPosArtWrapper.StklStPosArt.Lieferkosten + @") OR (spos.art = "
-                + (int)StklStPosArtWrapper.StklStPosArt.Lieferartikel + @" AND spos.artikelid IN 
+                + @" AND spos.art = " + (int)PositionsTyp.Versandkosten + @") OR (spos.art = "
+                + (int)PositionsTyp.Lieferantenartikel + @" AND spos.artikelid IN 
 (SELECT lieferantenartikelstammid FROM lieferantenartikelstamm WHERE variantenid = " + artikelID + @"))) ";
             }
 
@@ -395,7 +399,7 @@ JOIN lagerplatz pl ON leo.LagerplatzID=pl.LagerplatzID"
 (SELECT p.bestellungid, p.bestellungartikelpositionenid, p.LagerplatzID, p.artikelid, p.lieferantenartikelstammid, hb.belegnummer, ekf.fpfaktorekzuvk, ekf.bFaktorVkZuEk, ekf2.fpfaktorekzuvk as faktor2, ekf2.bFaktorVkZuEk AS bFaktorVkZuEk2,p.fpMenge, spos.fpMenge AS fpMengeSL, SUM(e.fpmenge) AS fpMengeAbzug, p.dateLieferfrist, p.dateFaellig2
 FROM bestellungartikelpositionen p 
 JOIN einkaufbeleg hb ON hb.belegid = p.bestellungid AND hb.belegtyp = "
-   + BelegTypWrapper.BelegTypAsInt(BelegTyp.Bestellung) +
+   + (int)BelegTyp.Bestellung +
 @" AND hb.bvorgangabgeschlossen = 0 AND (p.datefaellig2 > "
         + DbTools.DateToDBValue(untereSchranke) + @" OR p.datelieferfrist > "
         + DbTools.DateToDBValue(untereSchranke) +
@@ -407,7 +411,7 @@ JOIN einkaufbeleg hb ON hb.belegid = p.bestellungid AND hb.belegtyp = "
 LEFT JOIN einkaufartikelpositionen e ON e.bestellungartikelpositionenid = p.bestellungartikelpositionenid AND e.belegid IN 
 (SELECT belegid FROM einkaufbeleg WHERE belegtyp = " + belegtyp + @") 
 LEFT JOIN stuecklisten s on p.stuecklisteid = s.stuecklistenid LEFT JOIN stklst_positionen spos ON s.stuecklistenid = spos.stuecklistenid 
-LEFT JOIN lieferantenartikelstamm l ON l.lieferantenartikelstammid = spos.artikelid AND spos.art = " + (int)StklStPosArtWrapper.StklStPosArt.Lieferartikel + @"
+LEFT JOIN lieferantenartikelstamm l ON l.lieferantenartikelstammid = spos.artikelid AND spos.art = " + (int)PositionsTyp.Lieferantenartikel + @"
 LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 "
         + filterArt +
@@ -502,9 +506,9 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                 FolgeArtikelPosition fap = (FolgeArtikelPosition)ap.LagerplanungsObjekt;
                 switch (fap.BestellungsPosition.PositionsTyp)
                 {
-                    case PositionsTyp.KundenbeistellungPosition:
+                    case PositionsTyp.Kundenbeistellung:
                         return LagerManager.GetKBSLagerDefaultPlatz();
-                    case PositionsTyp.LieferantenbeistellungPosition:
+                    case PositionsTyp.Lieferantenbeistellung:
                         return LagerManager.GetLBSLagerDefaultPlatz();
                     default:
                         {
@@ -529,7 +533,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
         /// <returns>Ein neues <see cref="LagerEinzelobjekt"/>.</returns>
         private static LagerEinzelobjekt LagereinzelobjektErzeugen(Artikel artikel, LagerPlatz lagerPlatz, decimal menge, string serial, string charge, string zeichnungsnummer, string version, decimal ekp)
         {
-            LagerEinzelobjekt objekt = new LagerEinzelobjekt(artikel, lagerPlatz, menge, ekp);
+            LagerEinzelobjekt objekt = new LagerEinzelobjekt(artikel, lagerPlatz, menge, ekp, false, false);
             objekt.Serial = serial;
             objekt.Charge = charge;
             objekt.Version = version;
@@ -721,7 +725,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
             {
                 foreach (LagerPlatz l in lb.LagerplätzeFürArtikel(artikel))
                 {
-                    tmpLeoList = LagerEinzelobjekt.Suchen(artikel, l, tmpMenge, false, gp, LEOTyp.Bestand);
+                    tmpLeoList = LagerEinzelobjekt.Suchen(artikel, l, tmpMenge, false, gp, LEOTyp.Bestand, null);
 
                     if (tmpLeoList != null && tmpLeoList.Count > 0)
                     {
@@ -736,7 +740,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                 LEOList lLeos_unused;
                 tmpLeoList = LagerEinzelobjekt.Suchen2_Ext(artikel, null, null, null, null, true,
                         lp, null, null, null, -1, tmpMenge, true, false, Bewegungsobjekt.Einkauf,
-                        GetGeschäftspartner(gp, lp, Bewegungsobjekt.LBBelegTyp, null, PositionsTyp.ArtikelPosition), LEOTyp.Bestand, null, out lLeos_unused, ref lScore);
+                        GetGeschäftspartner(gp, lp, Bewegungsobjekt.ZielBelegTyp, null, PositionsTyp.ArtikelPosition), LEOTyp.Bestand, null, out lLeos_unused, ref lScore, 0, false, false);
             }
 
             // The placeholders are article number, name and partner; later messages add stock,
@@ -938,7 +942,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
             {
                 if (lagerObjekt is SingleObject)
                 {
-                    LEOList tmp = LagerEinzelobjekt.Suchen(artikel, Serial, Charge, null, null, lp, null, null, null, -1, LEOTyp.Bestand);
+                    LEOList tmp = LagerEinzelobjekt.Suchen(artikel, Serial, Charge, null, null, lp, null, null, null, -1, LEOTyp.Bestand, null);
                     if (tmp != null && tmp.Count > 0)
                     {
                         LagerEinzelobjekt lleo = tmp[0];
@@ -1100,7 +1104,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                 else
                 {
                     Lagerbewegung.LagerBewegungBuchen(conn, menge, alterBestand, lagerPlatz, bewegungsobjekt, artikel, zuo.Serial, zuo.Charge,
-                                                  zuo.Zeichnungsnummer, zuo.Version, zuo.Reststücknummer, false);
+                                                  zuo.Zeichnungsnummer, zuo.Version, zuo.Gebindenummer, false);
                 }
                 // Any quantity not covered by existing objects is stored as one new object with a
                 // negative quantity, so the sum of objects matches the adjusted stock.
@@ -1115,7 +1119,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                 // Unused objects are cleaned up except during transfers and stocktaking, where
                 // zero objects may still be needed.
                 if (!bewegungsobjekt.Umlagerung &&  bewegungsobjekt.Bewegungsbereich != Bewegungsbereich.Inventur)
-                    LagerEinzelobjekt.LöscheUnbenutzteObjekte(artikel.ID);
+                    LagerEinzelobjekt.LöscheUnbenutzteObjekte(artikel.ID, artikel.BasisArtikel);
                 trans.Commit();
 			}
 			catch(Exception ex)
@@ -1219,7 +1223,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                     connection.UpdateValues("lagereinzelobjekte", "LagerObjektID=" + lagereinzelobjektID, new Parameter("fpMenge", newMenge));
                 }
                 if (!bewegungsobjekt.Umlagerung && artikel != null && bewegungsobjekt.Bewegungsbereich != Bewegungsbereich.Inventur)
-                    LagerEinzelobjekt.LöscheUnbenutzteObjekte(artikel.ID);
+                    LagerEinzelobjekt.LöscheUnbenutzteObjekte(artikel.ID, artikel.BasisArtikel);
                 transaction.Commit();
                 success = true;
             }
@@ -1370,7 +1374,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 				set p.lieferfertig = 0
 				where p.bestellungID=b.BelegID 
 				and bvorgangabgeschlossen=0 and b.bWareErhalten=0 and b.bgeschuetzt=0  
-				and b.belegtyp=" + BelegTypWrapper.BelegTypAsInt(BelegTyp.Bestellung) + SQLAlso + " and p.fpMenge=p.fpAbgerufeneMenge");
+				and b.belegtyp=" + (int)BelegTyp.Bestellung + SQLAlso + " and p.fpMenge=p.fpAbgerufeneMenge");
 
 
                     // Other positions get the base article stock.
@@ -1381,7 +1385,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 				set p.lieferfertig = ba.fpbestand
 				where p.bestellungID=b.BelegID 
 				and bvorgangabgeschlossen=0 and b.bWareErhalten=0 and b.bgeschuetzt=0  
-				and b.belegtyp=" + BelegTypWrapper.BelegTypAsInt(BelegTyp.Bestellung) + SQLAlso + " and p.fpMenge!=p.fpAbgerufeneMenge");
+				and b.belegtyp=" + (int)BelegTyp.Bestellung + SQLAlso + " and p.fpMenge!=p.fpAbgerufeneMenge");
 
                     // For other-type positions, the number of complete sets the stock allows is
                     // used. Example: components needing 2 and 3 with stocks 9 and 7 give min(9 div
@@ -1398,7 +1402,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 				set p.lieferfertig=(" + sqlPositionsLT30 + @")
 				where p.bestellungID=b.BelegID				
 				and bvorgangabgeschlossen=0 and b.bWareErhalten=0 and b.bgeschuetzt=0 
-				and p.ePositionsTyp=" + (int)PositionsTyp.SonstigePosition + @" and b.belegtyp=" + BelegTypWrapper.BelegTypAsInt(BelegTyp.Bestellung) + SQLAlso + " and p.fpMenge!=p.fpAbgerufeneMenge");
+				and p.ePositionsTyp=" + (int)PositionsTyp.Stückliste + @" and b.belegtyp=" + (int)BelegTyp.Bestellung + SQLAlso + " and p.fpMenge!=p.fpAbgerufeneMenge");
 
                     // Nested bills of materials: the stock is divided by the product of both
                     // quantities. Example: 20 div (2 * 5) = 2.
@@ -1411,7 +1415,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 				set p.lieferfertig = ba.fpbestand div (sp1.fpmenge * sp2.fpmenge)
 				where p.bestellungID=b.BelegID				
 				and bvorgangabgeschlossen=0 and b.bWareErhalten=0 and b.bgeschuetzt=0
-				and b.belegtyp=" + BelegTypWrapper.BelegTypAsInt(BelegTyp.Bestellung) + SQLAlso + " and p.fpMenge!=p.fpAbgerufeneMenge and sp2.StuecklistenID=sp1.artikelID");
+				and b.belegtyp=" + (int)BelegTyp.Bestellung + SQLAlso + " and p.fpMenge!=p.fpAbgerufeneMenge and sp2.StuecklistenID=sp1.artikelID");
                     // The document flag is derived from the positions. Because this is a
                     // multi-table update, which position sets it when several match is not fixed
                     // by the statement.
@@ -1420,7 +1424,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 				set b.bLieferfertig = p.lieferfertig > 0 
 				where p.bestellungID=b.BelegID				
 				and bvorgangabgeschlossen=0 and b.bWareErhalten=0 and b.bgeschuetzt=0
-				and b.belegtyp=" + BelegTypWrapper.BelegTypAsInt(BelegTyp.Bestellung) + SQLAlso);
+				and b.belegtyp=" + (int)BelegTyp.Bestellung + SQLAlso);
 
                     conn.Commit();
                     trying = true;
@@ -1619,12 +1623,12 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                         {
                             if (Beistellung)
                                 ZephirEvents.Notification(Sprachtools.Translate("Achtung: Der Lagerbestand des Artikels {0} reicht nicht aus.", artikel.Artikelnummer));
-                            else if (bewegungsobjekt.Negativwarung)
+                            else if (bewegungsobjekt.Negativwarnung)
                             {
                                 ZephirEvents.Notification(Sprachtools.Translate("Achtung: Der Lagerbestand des Artikels {0} wird negativ.", artikel.Artikelnummer));
                                 // The warning is shown once per movement object, so further checks
                                 // in the same call stay silent.
-                                bewegungsobjekt.Negativwarung = false;
+                                bewegungsobjekt.Negativwarnung = false;
                             }
                         }
                     }
@@ -1632,6 +1636,15 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
             }
             bestandKBS = alterBestand;
             return lagerVariante;
+        }
+
+        /// <summary>
+        /// As with LEOTyp.Bestand. mindAnbruch is the documents' Kardex flag (minimum opening quantity); this class
+        /// books the same way with or without it.
+        /// </summary>
+        public static int Aus_lagern_AO(ArtikelObjekt AO, EinkaufDaten EinkaufDaten, Bewegungsobjekt Bewegungsobjekt, Geschäftspartner Geschäftspartner, Option Option, bool mindAnbruch)
+        {
+            return Aus_lagern_AO(AO, EinkaufDaten, Bewegungsobjekt, Geschäftspartner, Option, LEOTyp.Bestand);
         }
 
         /// <summary>
@@ -1644,7 +1657,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
         /// <param name="Geschäftspartner">Aktueller Geschäftspartner</param>
         /// <param name="Option">Option</param>
         /// <returns>ID des Lagereinzelobjektes.</returns>
-        public static int Aus_lagern_AO(ArtikelObjekt AO, EinkaufDaten EinkaufDaten, Bewegungsobjekt Bewegungsobjekt, Geschäftspartner Geschäftspartner, Option Option)
+        public static int Aus_lagern_AO(ArtikelObjekt AO, EinkaufDaten EinkaufDaten, Bewegungsobjekt Bewegungsobjekt, Geschäftspartner Geschäftspartner, Option Option = Option.Normal)
         {
             return Aus_lagern_AO(AO, EinkaufDaten, Bewegungsobjekt, Geschäftspartner, Option, LEOTyp.Bestand);
         }
@@ -1667,9 +1680,9 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
             LagerPlatz lp;
             ILagerObjekt lo = AO.LagerObjekt;
             // Bei einer Beistellung in Stückliste ist der Lagerplatz der beistellung als lp eingelagert
-            if (lo is StücklistenModul.SingleObject)
+            if (lo is WaWi.Stückliste.SingleObject)
             {
-                lp = ((StücklistenModul.SingleObject)lo).Lagerplatz;
+                lp = ((WaWi.Stückliste.SingleObject)lo).Lagerplatz;
             }
             else if (lo is IPositionsEinzelObjekt_Ex)
             {
@@ -1682,9 +1695,9 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
             if (lp == null)
             {
                 lp = AO.LagerPlatz;
-                if (lp == null && AO.LagerplanungsObjekt is StücklistenModul.StücklistenPosition)
+                if (lp == null && AO.LagerplanungsObjekt is WaWi.Stückliste.StücklistenPosition)
                 {
-                    lp = LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager;
+                    lp = LagerEinrichtung.GetEinrichtung().Standardlager;
                 }
             }
             
@@ -1698,6 +1711,15 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
         }
 
         /// <summary>
+        /// As with LEOTyp.Bestand. mindAnbruch is the documents' Kardex flag (minimum opening quantity); this class
+        /// books the same way with or without it.
+        /// </summary>
+        public static int Um_lagern_AO(ArtikelObjekt AO, EinkaufDaten EinkaufDaten, Bewegungsobjekt Bewegungsobjekt, Geschäftspartner Geschäftspartner, Option Option, bool mindAnbruch)
+        {
+            return Um_lagern_AO(AO, EinkaufDaten, Bewegungsobjekt, Geschäftspartner, Option, LEOTyp.Bestand);
+        }
+
+        /// <summary>
         /// Diese Methode wurde ausschließlich für die Lagerverwaltung eingeführt. Der eigentliche Ansprechpartner für andere Klassen ist das Artikelobjekt. Wer trotzdem damit arbeiten muss,
         /// sollte wissen was er tut.
         /// Umlagert für eine Artikelposition vor einem  Beleg aus
@@ -1708,7 +1730,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
         /// <param name="Geschäftspartner">Aktueller Geschäftspartner</param>
         /// <param name="Option">Option</param>
         /// <returns>ID des Lagereinzelobjektes.</returns>
-        public static int Um_lagern_AO(ArtikelObjekt AO, EinkaufDaten EinkaufDaten, Bewegungsobjekt Bewegungsobjekt, Geschäftspartner Geschäftspartner, Option Option)
+        public static int Um_lagern_AO(ArtikelObjekt AO, EinkaufDaten EinkaufDaten, Bewegungsobjekt Bewegungsobjekt, Geschäftspartner Geschäftspartner, Option Option = Option.Normal)
         {
             return Um_lagern_AO(AO, EinkaufDaten, Bewegungsobjekt, Geschäftspartner, Option, LEOTyp.Bestand);
         }
@@ -1772,7 +1794,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
         {
             if (LP.IsKundenbeistellung)
                 return GP;
-            if (PositionsTyp == PositionsTyp.LieferantenbeistellungPosition || FPO != null && FPO.Position.PositionsTyp == PositionsTyp.LieferantenbeistellungPosition)
+            if (PositionsTyp == PositionsTyp.Lieferantenbeistellung || FPO != null && FPO.Position.PositionsTyp == PositionsTyp.Lieferantenbeistellung)
                 return null;
             bool einkaufbeleg = false;
             // LBBelegTyp is a name string. Names that do not parse as BelegTyp are treated as
@@ -1903,8 +1925,8 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                         LagerObjekt == null ? null : LagerObjekt.VerfallsDatum,
                         LagerObjekt == null ? (EinkaufDaten == null ? -1 : EinkaufDaten.EKP) : LagerObjekt.EKP,
                         Menge, false, true, Bewegungsobjekt.Einkauf,
-                        GetGeschäftspartner(Geschäftspartner, suchPlatz, Bewegungsobjekt.LBBelegTyp, LagerObjekt as FolgePositionsObjekt, PositionsTyp),
-                        LeoTyp, negExc.ToString(), out lLeos_unused, ref ligScores[stage]);
+                        GetGeschäftspartner(Geschäftspartner, suchPlatz, Bewegungsobjekt.ZielBelegTyp, LagerObjekt as FolgePositionsObjekt, PositionsTyp),
+                        LeoTyp, negExc.ToString(), out lLeos_unused, ref ligScores[stage], 0, false, false);
                     foreach (LagerEinzelobjekt cur in liLEOs[stage])
                     {
                         Kummuliert += cur.Menge;
@@ -1968,9 +1990,9 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                                     if (EinkaufDaten != null)
                                     {
                                         inner.AppendLine(Sprachtools.Translate(" • Einkaufsdatum: {0}", EinkaufDaten.EinkaufDatum.Date.ToShortDateString()));
-                                        inner.AppendLine(Sprachtools.Translate(" • EKP: {0}", Fenvito.Format.Einzelpreis(EinkaufDaten.EKP)));
+                                        inner.AppendLine(Sprachtools.Translate(" • EKP: {0}", Format.Einzelpreis(EinkaufDaten.EKP)));
                                     }
-                                    inner.AppendLine(Sprachtools.Translate(" • Soll-Menge: {0}", Fenvito.Format.NKSMinAnzeige(Menge)));
+                                    inner.AppendLine(Sprachtools.Translate(" • Soll-Menge: {0}", Format.NKSMinAnzeige(Menge)));
                                     inner.AppendLine(Sprachtools.Translate(" • Lager: {0}", LagerPlatzQ.FullName));
 
                                     if (inner.Length > 0)
@@ -1981,10 +2003,10 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                                 }
                                 throw new SerialNichtGefundenException(Artikel, LagerObjekt, LagerPlatzQ, Kummuliert);
                             }
-                            if (!LagerbestandsWarnungIgnorieren && baseArticle.Negativbestandwarnung && Bewegungsobjekt.Negativwarung)
+                            if (!LagerbestandsWarnungIgnorieren && baseArticle.Negativbestandwarnung && Bewegungsobjekt.Negativwarnung)
                             {
                                 ZephirEvents.Notification(Sprachtools.Translate("Achtung: Der Lagerbestand des Artikels {0} wird negativ.", Artikel.Artikelnummer));
-                                Bewegungsobjekt.Negativwarung = false; //weitere Warungen in diesem Call nicht anzeigen.
+                                Bewegungsobjekt.Negativwarnung = false; //weitere Warungen in diesem Call nicht anzeigen.
                             }
                         }
                         else
@@ -2094,7 +2116,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                             }
                             // Purchase value taken out, rounded to 4 places per object. Example:
                             // quantity 3, EKP 12.50, EKMenge 10 gives 3 * 12.50 / 10 = 3.75.
-                            kummulierterEKPentnahme += FMath.Round(leo.Menge * leo.EKP / (leo.Einkauffaktor.EKMenge), 4);
+                            kummulierterEKPentnahme += FMath.Round(leo.Menge * leo.EKP / (leo.Einkaufsfaktor.EKMenge), 4);
                             if (einbuchen)
                             {
                                 // Objects tied to a production order position are kept on removal
@@ -2106,16 +2128,16 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                             }
                             else
                             {
-                                if (BelegTypen.IsEinkaufbeleg(BelegTypenEnum.GetByBelegtyp(Bewegungsobjekt.LBBelegTyp).BelegTyp))
+                                if (BelegTypen.IsEinkaufbeleg(BelegTypenEnum.GetByBelegtyp(Bewegungsobjekt.ZielBelegTyp).BelegTyp))
                                     leo.Lieferant = Geschäftspartner as Lieferant;
                                 CheckEinlagernArguments(Artikel, LagerPlatzZ, leo.Menge, Bewegungsobjekt);
-                                leo.LagerplatzID = LagerPlatzZ.ID;
+                                leo.Set_LagerplatzID(LagerPlatzZ.ID);
                                 leo.Save();
                             }
                         }
                         else
                         {
-                            kummulierterEKPentnahme += FMath.Round(rMenge * leo.EKP / (leo.Einkauffaktor.EKMenge), 4);
+                            kummulierterEKPentnahme += FMath.Round(rMenge * leo.EKP / (leo.Einkaufsfaktor.EKMenge), 4);
                             leo.Menge -= rMenge;
                             leo.Save();
                             if (LagerObjekt == null && Bewegungsobjekt.ArtPos != null && Bewegungsobjekt.ArtPos.LebenslaufErzeugen)
@@ -2128,8 +2150,8 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 
                                 leo = new LagerEinzelobjekt(leo);
                                 leo.Menge = rMenge;
-                                leo.LagerplatzID = LagerPlatzZ.ID;
-                                if (BelegTypen.IsEinkaufbeleg(BelegTypenEnum.GetByBelegtyp(Bewegungsobjekt.LBBelegTyp).BelegTyp))
+                                leo.Set_LagerplatzID(LagerPlatzZ.ID);
+                                if (BelegTypen.IsEinkaufbeleg(BelegTypenEnum.GetByBelegtyp(Bewegungsobjekt.ZielBelegTyp).BelegTyp))
                                     leo.Lieferant = Geschäftspartner as Lieferant;
                                 leo.Save();
 
@@ -2165,7 +2187,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                                                     -rMenge, Artikel.EKP, Geschäftspartner);
                         leo.EKFaktorID = Artikel.BasisArtikel.EKFaktorID;
                         leo.Bezeichnung = Artikel.Bezeichnung;
-                        leo.LagerplatzID = LagerPlatzQ.ID;
+                        leo.Set_LagerplatzID(LagerPlatzQ.ID);
                         SetObjectData(Artikel, LagerObjekt, false, 1, ref leo);
                         leo.Save();
                         if (LagerObjekt == null && Bewegungsobjekt.ArtPos != null
@@ -2179,8 +2201,8 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 
                             leo = new LagerEinzelobjekt(leo);
                             leo.Menge = rMenge;
-                            leo.LagerplatzID = LagerPlatzZ.ID;
-                            if (BelegTypen.IsEinkaufbeleg(BelegTypenEnum.GetByBelegtyp(Bewegungsobjekt.LBBelegTyp).BelegTyp))
+                            leo.Set_LagerplatzID(LagerPlatzZ.ID);
+                            if (BelegTypen.IsEinkaufbeleg(BelegTypenEnum.GetByBelegtyp(Bewegungsobjekt.ZielBelegTyp).BelegTyp))
                                 leo.Lieferant = Geschäftspartner as Lieferant;
                             leo.Save();
                         }
@@ -2204,7 +2226,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                 }
 
                 if (Bewegungsobjekt.Bewegungsbereich != Bewegungsbereich.Inventur)
-                    LagerEinzelobjekt.LöscheUnbenutzteObjekte(Artikel.ID);
+                    LagerEinzelobjekt.LöscheUnbenutzteObjekte(Artikel.ID, Artikel.BasisArtikel);
                 if (trans != null)
                     trans.Commit();
                 return IDLeoNeu;
@@ -2414,8 +2436,8 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 				}
 				else
 				{
-					if(LagerObjekt is StücklistenModul.SingleObject)
-						temp = LagerObjekt as StücklistenModul.SingleObject;
+					if(LagerObjekt is WaWi.Stückliste.SingleObject)
+						temp = LagerObjekt as WaWi.Stückliste.SingleObject;
 				}
 			}
 			if(temp == null)
@@ -2487,6 +2509,15 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 
 
         /// <summary>
+        /// As with LEOTyp.Bestand. mindAnbruch is the documents' Kardex flag (minimum opening quantity); this class
+        /// books the same way with or without it.
+        /// </summary>
+        public static int Ein_lagern_AO(ArtikelObjekt AO, EinkaufDaten EinkaufDaten, Bewegungsobjekt Bewegungsobjekt, Geschäftspartner Geschäftspartner, Option Option, bool mindAnbruch)
+        {
+            return Ein_lagern_AO(AO, EinkaufDaten, Bewegungsobjekt, Geschäftspartner, Option, LEOTyp.Bestand);
+        }
+
+        /// <summary>
         /// Diese Methode wurde ausschließlich für die Lagerverwaltung eingeführt. Der eigentliche Ansprechpartner für andere Klassen ist das Artikelobjekt. Wer trotzdem damit arbeiten muss,
         /// sollte wissen was er tut.
         /// Lagert den Artikel in ein bestimmtes Regallager ein.
@@ -2497,7 +2528,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
         /// <param name="Geschäftspartner">Aktueller Geschäftspartner</param>
         /// <param name="Option">Option</param>
         /// <returns>ID des Lagereinzelobjektes.</returns>
-        public static int Ein_lagern_AO(ArtikelObjekt AO, EinkaufDaten EinkaufDaten, Bewegungsobjekt Bewegungsobjekt, Geschäftspartner Geschäftspartner, Option Option)
+        public static int Ein_lagern_AO(ArtikelObjekt AO, EinkaufDaten EinkaufDaten, Bewegungsobjekt Bewegungsobjekt, Geschäftspartner Geschäftspartner, Option Option = Option.Normal)
         {
             return Ein_lagern_AO(AO, EinkaufDaten, Bewegungsobjekt, Geschäftspartner, Option, LEOTyp.Bestand);
         }
@@ -2518,9 +2549,9 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
             LagerPlatz lp;
             ILagerObjekt lo = AO.LagerObjekt;
             // Bei einer Beistellung in Stückliste ist der Lagerplatz der beistellung als lp eingelagert
-            if (lo is StücklistenModul.SingleObject)
+            if (lo is WaWi.Stückliste.SingleObject)
             {
-                lp = ((StücklistenModul.SingleObject)lo).Lagerplatz;
+                lp = ((WaWi.Stückliste.SingleObject)lo).Lagerplatz;
             }
             else
             {
@@ -2583,7 +2614,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
             }
             LEOList Vorhanden = null;
 
-            GeschäftspartnerModul.Geschäftspartner gp = GetGeschäftspartner(Geschäftspartner, LagerPlatzZ, Bewegungsobjekt.LBBelegTyp,
+            Geschäftspartner gp = GetGeschäftspartner(Geschäftspartner, LagerPlatzZ, Bewegungsobjekt.ZielBelegTyp,
                                                                             LagerObjekt as FolgePositionsObjekt, PositionsTyp);
 			LEOList_Score ls = new LEOList_Score();
             LEOList unused1;
@@ -2592,7 +2623,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                                                             Bewegungsobjekt.Stages > 1, LagerPlatzZ,
 															null, null, null,
 															-1, Menge, false, false, Bewegungsobjekt.Einkauf,
-							                                gp, LeoTyp, null, out unused1, ref ls);
+							                                gp, LeoTyp, null, out unused1, ref ls, 0, false, false);
             // Scored near matches are added as merge candidates. Kompatibel still decides below
             // whether one may be used.
             if (ls != null)
@@ -2627,7 +2658,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                         {
                             if (cur.Menge == menge)
                             {
-                                if (cur.Kompatibel(LagerObjekt, Artikel.VariantenID, LagerPlatzZ.ID, EinkaufDaten == null ? ba.EKFaktorID : EinkaufDaten.EKFaktorID))
+                                if (cur.Kompatibel(LagerObjekt, Artikel.VariantenID, LagerPlatzZ.ID, EinkaufDaten == null ? ba.EKFaktorID : EinkaufDaten.EKFaktorID, false, true))
                                 {
                                     leo = cur;
                                     leo.Delete();
@@ -2642,7 +2673,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                             // sorted by ascending quantity. Vorhanden[0] is the object with the
                             // smallest quantity, and a negative object comes first.
                             Vorhanden.Sort(LEO_MengenSorter_DESC);
-                            if (Vorhanden[0].Kompatibel(LagerObjekt, Artikel.VariantenID, LagerPlatzZ.ID, EinkaufDaten == null ? ba.EKFaktorID : EinkaufDaten.EKFaktorID))
+                            if (Vorhanden[0].Kompatibel(LagerObjekt, Artikel.VariantenID, LagerPlatzZ.ID, EinkaufDaten == null ? ba.EKFaktorID : EinkaufDaten.EKFaktorID, false, true))
                             {
                                 leo = Vorhanden[0];
                                 leo.Menge += Menge;
@@ -2655,7 +2686,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                 if (leo == null)
                 {
                     bool neuerbeleg = false;
-                    if (LagerObjekt == null || LagerObjekt is StücklistenModul.SingleObject)
+                    if (LagerObjekt == null || LagerObjekt is WaWi.Stückliste.SingleObject)
                     {
                         leo = new LagerEinzelobjekt(Artikel, LagerPlatzZ, Menge, Artikel.EKP, gp);
                         if (EinkaufDaten != null)
@@ -2673,17 +2704,17 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                     }
                     else
                     {
-                        leo = new LagerEinzelobjekt(Artikel, LagerPlatzZ, Menge, LagerObjekt.EKP, (GeschäftspartnerModul.Geschäftspartner)LagerObjekt.Lieferant);
+                        leo = new LagerEinzelobjekt(Artikel, LagerPlatzZ, Menge, LagerObjekt.EKP, (Geschäftspartner)LagerObjekt.Lieferant);
                     }
 
                     if (leo.BeistellKunde == null && Geschäftspartner != null
-                        && PositionsTyp == PositionsTyp.KundenbeistellungPosition)
+                        && PositionsTyp == PositionsTyp.Kundenbeistellung)
                     {
-                        leo.BeistellKunde = (KundenModul.Kunden)Geschäftspartner;
+                        leo.BeistellKunde = (WaWi.Geschäftspartner.Kunden)Geschäftspartner;
                     }
                     else
                     {
-                        if (BelegTypen.IsEinkaufbeleg(BelegTypenEnum.GetByBelegtyp(Bewegungsobjekt.LBBelegTyp).BelegTyp))
+                        if (BelegTypen.IsEinkaufbeleg(BelegTypenEnum.GetByBelegtyp(Bewegungsobjekt.ZielBelegTyp).BelegTyp))
                             leo.Lieferant = Geschäftspartner as Lieferant;
                     }
                     bool Save = false;

@@ -4,7 +4,7 @@ namespace WindowsControlLibrary.Interfaces.PPSLagerverwaltung
 	/// Die Zuordnung einer Materialentnahme oder Einlagerung zu einem Fertigungsauftrag, die
 	/// die Lagerverwaltung beim Auslagern für die Produktion bekommt: Create legt für jedes
 	/// bebuchte Lagereinzelobjekt (leoID) die entnommene Menge an; Serien-, Chargen-,
-	/// Zeichnungsnummer und Version gehen in die Lagerbewegung.
+	/// Zeichnungsnummer, Version und Gebindenummer gehen in die Lagerbewegung.
 	/// </summary>
 	public interface IEntnahmeEinlagerungZuo
 	{
@@ -17,6 +17,8 @@ namespace WindowsControlLibrary.Interfaces.PPSLagerverwaltung
 		string Zeichnungsnummer { get; }
 
 		string Version { get; }
+
+		string Gebindenummer { get; }
 
 		void Create(int leoID, decimal menge);
 	}

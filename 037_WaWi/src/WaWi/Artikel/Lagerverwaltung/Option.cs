@@ -7,5 +7,9 @@ namespace WaWi.Artikel.Lagerverwaltung
         /// </summary>
         Normal,
         Rückgängig,
+        // No source gives the values of these; next free values (LagerplanungHelper, Stückliste, FolgeArtikelPosition use them).
+        Planen,
+        Neu,
+        SollEinbuchungEK2aBuchen,
     }
 }
