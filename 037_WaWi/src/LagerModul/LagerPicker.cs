@@ -6,16 +6,15 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using ArtikelModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
 using DatabaseLibrary.Base;
 using System.ComponentModel;
 using WindowsControlLibrary.Globalization;
 
-using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
-namespace LagerModul
+namespace WaWi.Artikel.Lagerverwaltung
 {
+    using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
     /// <summary>
     /// Summary description for LagerPicker.
     /// </summary>

@@ -91,7 +91,7 @@ namespace WaWi.Artikel.Lagerverwaltung
                 // The customer is loaded only while the object sits on the customer consignment
                 // place of the inventory and a customer ID is set.
                 if (verkaufskonsignationskunde == null)
-                    if (_lagerplatzID == InventurVariante.Kundenkonsignationslagerplatz.ID)
+                    if (_lagerplatzID == LagerManager.Get_LagerDefaultPlatz(LagerTyp.Kundenkonsignationslager).ID)
                         if (verkaufskonsignationskundeID > 0)
                             verkaufskonsignationskunde = new WaWi.Geschäftspartner.Kunden(verkaufskonsignationskundeID);
 
@@ -101,7 +101,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             set
             {
                 // On any other place the assignment is silently ignored.
-                if (_lagerplatzID == InventurVariante.Kundenkonsignationslagerplatz.ID)
+                if (_lagerplatzID == LagerManager.Get_LagerDefaultPlatz(LagerTyp.Kundenkonsignationslager).ID)
                 {
                     verkaufskonsignationskunde = value;
                     verkaufskonsignationskundeID = DatensatzToolkit.GetNullSafeID(value);
@@ -1479,7 +1479,7 @@ namespace WaWi.Artikel.Lagerverwaltung
                 // IFNULL(LID,0) keeps NULL out of the NOT IN list. A single NULL there would make
                 // NOT IN match no row at all. Failures of this statement are only traced and do
                 // not stop the caller.
-                dbCon.nonquery("DELETE FROM lagereinzelobjekte WHERE fpMenge=0 AND xNullMengeFlag=1" + varanlage + " AND LagerobjektID NOT IN\r\n(SELECT IFNULL(LID,0) FROM\r\n(SELECT LagerEinzelobjektID AS LID FROM entnahmeeinlagerungzuo WHERE LagerEinzelobjektID IS NOT NULL\r\n UNION SELECT v.LagerObjektID AS LID FROM inventurvariante v JOIN inventur i ON i.InventurID=v.InventurID WHERE i.eStatus<>" + ((int)Inventurstatus.Erfassung).ToString() + " AND v.LagerObjektID IS NOT NULL" + varanlage + ") x)");
+                dbCon.nonquery("DELETE FROM lagereinzelobjekte WHERE fpMenge=0 AND xNullMengeFlag=1" + varanlage + " AND LagerobjektID NOT IN\r\n(SELECT IFNULL(LID,0) FROM\r\n(SELECT LagerEinzelobjektID AS LID FROM entnahmeeinlagerungzuo WHERE LagerEinzelobjektID IS NOT NULL\r\n UNION SELECT v.LagerObjektID AS LID FROM inventurvariante v JOIN inventur i ON i.InventurID=v.InventurID WHERE i.eStatus<>" + ((int)StatusTyp.Bearbeitung).ToString() + " AND v.LagerObjektID IS NOT NULL" + varanlage + ") x)");
             }catch(Exception ex)
             {
                 Trace.WriteLine(ex.Message,"LagerEinzelObjekt::LöscheUnbenutzteObjekte");

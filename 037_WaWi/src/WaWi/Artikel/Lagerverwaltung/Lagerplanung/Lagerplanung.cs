@@ -439,7 +439,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
 		#region Statische Funktionen
 
 		/// <summary>Bestand an Einzelobjekten des Artikels, optional auf dem gewählten Lagerplatz.</summary>
-		public static decimal Bestand(int ArtikelID, LagerPlatz LagerPlatz, bool Gesperrte, int[] LieferantIDs, LEOTyp Typ)
+		public static decimal Bestand(int ArtikelID, LagerPlatz LagerPlatz, bool Gesperrte = false, int[] LieferantIDs = null, LEOTyp Typ = LEOTyp.Bestand)
 		{
 			StringBuilder where = new StringBuilder(" WHERE leo.VariantenID=" + ArtikelID);
 
@@ -993,7 +993,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
 		/// <param name="KundenGleicherPrioritätIgnorieren">Verfügungen und Reservierungen gleicher Priorität werden nicht berücksichtigt</param>
 		/// <param name="FilterLagerplanung">Liste von Lagerplanungen, die nicht berücksichtigt werden sollen.</param>
 		/// <param name="LieferantIDs">IDs von Lieferanten zur Filterung des Bestands. Kann Null sein, wenn man keine Filterung benötigt.</param>
-		public static decimal VerfügbarerLagerbestandAnDatum(int ArtikelID, LagerPlatz LagerPlatz, DateTime Termin, int Priorität, bool KundenGleicherPrioritätIgnorieren, IList<Lagerplanung> FilterLagerplanung, int[] LieferantIDs)
+		public static decimal VerfügbarerLagerbestandAnDatum(int ArtikelID, LagerPlatz LagerPlatz, DateTime Termin, int Priorität, bool KundenGleicherPrioritätIgnorieren, IList<Lagerplanung> FilterLagerplanung, int[] LieferantIDs = null)
 		{
 			return VerfügbarerLagerbestandAnDatum(ArtikelID, LagerPlatz, Termin, Priorität, KundenGleicherPrioritätIgnorieren, FilterLagerplanung, LieferantIDs, true, true, true, true);
 		}
