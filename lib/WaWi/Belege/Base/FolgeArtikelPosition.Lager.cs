@@ -1,12 +1,11 @@
 using System.Collections.Generic;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
-using WaWi.Belege.Konsignation;
 
 namespace WaWi.Belege.Base
 {
 	/// <summary>
 	/// Was FolgeArtikelPosition zur Lagerbuchung fragt: ob Einlagerungen bzw. Rüstscheine erzeugt werden
-	/// (Position oder Einrichtung) und die Verbrauchsliste der Konsignation.
+	/// (Position oder Einrichtung) und die eigene Lagerplanung.
 	/// </summary>
 	public partial class FolgeArtikelPosition
 	{
@@ -54,12 +53,6 @@ namespace WaWi.Belege.Base
 					lagerPlanungen = Lagerplanung.GetLagerplanungen2(id, false);
 				return lagerPlanungen;
 			}
-		}
-
-		public VerbrauchsobjektListe Verbrauchsliste
-		{
-			get { return verbrauchsliste; }
-			set { verbrauchsliste = value; }
 		}
 	}
 }
