@@ -274,7 +274,7 @@ namespace WaWi.Artikel.Gebindeverwaltung
 
 			try
 			{
-				gebträgerartikel = WaWi.Artikel.Artikelstamm.Artikel.Load(artikelnummer);
+				gebträgerartikel = WaWi.Artikel.Artikelstamm.Artikel.TryLoad(artikelnummer);
 			}
 			catch (Exception ex)
 			{
