@@ -334,12 +334,12 @@ JOIN lagerplatz pl ON leo.LagerplatzID=pl.LagerplatzID"
         {
             ArrayList coll = new ArrayList();
 
-            // Only orders due from 14 working days back up to 730 working days after the upper
+            // Only orders due from 14 days back up to 730 days after the upper
             // bound (or today) are read. A zero DateTime from the database leaves the bound
             // unchanged.
             DateTime untereSchranke = User.Current.Datenbankverbindung.GetDate();
             if (untereSchranke > DateTime.MinValue)
-                untereSchranke = Util.AddDays_WorkWeek(untereSchranke, -14, true);
+                untereSchranke = Util.AddDays(untereSchranke, -14);
 
             DateTime dateMax;
             if (obereSchranke == DateTime.MinValue)
@@ -347,7 +347,7 @@ JOIN lagerplatz pl ON leo.LagerplatzID=pl.LagerplatzID"
             else
                 dateMax = obereSchranke;
             if (dateMax > DateTime.MinValue)
-                dateMax = Util.AddDays_WorkWeek(dateMax, 730);
+                dateMax = Util.AddDays(dateMax, 730);
 
             // Quantities already delivered are counted from goods-in or store-in documents,
             // depending on the setup.
