@@ -4518,6 +4518,7 @@ CREATE TABLE IF NOT EXISTS lagerbereich (
 	breiteWE DECIMAL(18,6) DEFAULT 0,
 	laengeWE DECIMAL(18,6) DEFAULT 0,
 	bBereichsperre TINYINT(1) DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
 	PRIMARY KEY (LagerbereichID)
 );
 
@@ -4600,7 +4601,7 @@ CREATE TABLE IF NOT EXISTS lagereinzelobjekte (
 	LagerObjektID INT NOT NULL AUTO_INCREMENT,
 	LagerplatzID INT DEFAULT 0,
 	VariantenID INT DEFAULT 0,
-	FapID INT DEFAULT 0,
+	FapID INT DEFAULT NULL,
 	aSeriennummer VARCHAR(255) DEFAULT '',
 	aChargenNummer VARCHAR(255) DEFAULT '',
 	aZeichnungsnummer VARCHAR(255) DEFAULT '',
@@ -4715,6 +4716,8 @@ CREATE TABLE IF NOT EXISTS lagerplatz (
 	fpHoehe DECIMAL(18,6) DEFAULT 0,
 	fpHoeheWE DECIMAL(18,6) DEFAULT 0,
 	bDefault TINYINT(1) DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	bLagerplatzSperre TINYINT(1) DEFAULT 0,
 	PRIMARY KEY (LagerplatzID)
 );
 

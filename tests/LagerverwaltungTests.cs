@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the stock classes of the WaWi core, made from the shipped schema: one
+	/// store (Lager 1) with its default area and place, a second area that tests lock, the store settings row
+	/// and two price lists; the test account logged in.
+	/// </summary>
+	public sealed class LagerverwaltungFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_lagerverwaltung");
+
+		public const int Bereich = 1, GesperrterBereich = 2, Warenausgang = 3;
+		public const int Platz = 1, GesperrterPlatz = 2, WarenausgangPlatz = 3;
+
+		public LagerverwaltungFixture()
+		{
+			DB_Connection db = datenbank.Conn;
+			db.InsertValues("user", new Parameter("aUserName", "zephir_test"));
+			db.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+			db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"),
+				new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", Bereich), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"),
+				new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", LagerTyp.Normal.ID));
+			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", GesperrterBereich), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "2"),
+				new Parameter("aBez", "Quarantäne"), new Parameter("eTyp", LagerTyp.Normal.ID), new Parameter("bBereichsperre", true));
+			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", Warenausgang), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "3"),
+				new Parameter("aBez", "Warenausgang"), new Parameter("eTyp", LagerTyp.Warenausgangslager.ID));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", Platz), new Parameter("LagerbereichID", Bereich), new Parameter("LagerortID", 1),
+				new Parameter("bDefault", true));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", GesperrterPlatz), new Parameter("LagerbereichID", GesperrterBereich),
+				new Parameter("LagerortID", 1), new Parameter("bDefault", true));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", WarenausgangPlatz), new Parameter("LagerbereichID", Warenausgang),
+				new Parameter("LagerortID", 1), new Parameter("bDefault", true));
+			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", Platz));
+			db.InsertValues("preisliste", new Parameter("PreisListeID", 0), new Parameter("aBez", "Endkunden"));
+			db.InsertValues("preisliste", new Parameter("PreisListeID", 1), new Parameter("aBez", "Händler"));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>
+		/// Makes the test account of this client User.Current again; the stock settings and the store cache
+		/// are static, so they are dropped and read anew from this client.
+		/// </summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			typeof(LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			foreach (FieldInfo cache in typeof(LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	[CollectionDefinition("Lagerverwaltung")]
+	public class LagerverwaltungCollection : ICollectionFixture<LagerverwaltungFixture>
+	{
+	}
+
+	[Collection("Lagerverwaltung")]
+	public class LagerverwaltungTests
+	{
+		private readonly LagerverwaltungFixture mandant;
+
+		public LagerverwaltungTests(LagerverwaltungFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		// Lager > Einrichtung: the store settings (one row) saved and read back, with the price list names.
+		[Fact]
+		public void StoreSettingsAreSavedAndReadBack()
+		{
+			LagerEinrichtung einrichtung = LagerEinrichtung.GetEinrichtung();
+			Assert.Equal(new[] { "Endkunden", "Händler" }, einrichtung.Preislisten);
+			Assert.Equal(LagerverwaltungFixture.Platz, einrichtung.Standardlager.ID);
+
+			Assert.True(einrichtung.QueryEditmode());
+			einrichtung.MLFührung = true;
+			einrichtung.GemeinkostenZuschlag = 12.5m;
+			einrichtung.Preislisten[1] = "Großhandel";
+			einrichtung.Save();
+			einrichtung.LeaveEditmode();
+
+			einrichtung.Reload();
+			Assert.True(einrichtung.MLFührung);
+			Assert.Equal(12.5m, einrichtung.GemeinkostenZuschlag);
+			Assert.Equal("Großhandel", einrichtung.Preislisten[1]);
+			Assert.Equal(12.5m, mandant.Db.getScalar("SELECT fpGemeinkostenZuschlag FROM lagereinrichtung WHERE LagerEinrichtungID=1") is object o ? Convert.ToDecimal(o) : 0m);
+		}
+
+		// Lager > Lager: the store tree lists store, areas and places; as picker OK gives the chosen place with its area.
+		[Fact]
+		public void StoreFormListsTheStoreAndPickerReturnsTheChosenArea()
+		{
+			using (LagerFormular form = new LagerFormular(true))
+			{
+				TreeView baum = (TreeView)typeof(LagerFormular).GetField("tvLager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				Assert.Single(baum.Nodes);
+				TreeNode lager = baum.Nodes[0];
+				Assert.Contains("Hauptlager", lager.Text);
+				Assert.Equal(3, lager.Nodes.Count);
+
+				baum.SelectedNode = lager.Nodes[0];
+				form.DialogResult = DialogResult.OK;
+				typeof(Form).GetMethod("OnClosing", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(form, new object[] { new System.ComponentModel.CancelEventArgs() });
+				Assert.Equal(LagerverwaltungFixture.Bereich, form.GewählterLagerBereich.ID);
+				Assert.Null(form.GewählterLagerPlatz);
+			}
+		}
+
+		// Stock level: only unlocked areas count, goods-out areas do not; the sums are per variant.
+		[Fact]
+		public void StockInfoCountsOnlyUnlockedRegularAreas()
+		{
+			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", 501), new Parameter("LagerplatzID", LagerverwaltungFixture.Platz),
+				new Parameter("fpBestand", 7m), new Parameter("fpBestellt", 2m), new Parameter("fpReserviert", 1m));
+			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", 501), new Parameter("LagerplatzID", LagerverwaltungFixture.GesperrterPlatz),
+				new Parameter("fpBestand", 100m));
+			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", 501), new Parameter("LagerplatzID", LagerverwaltungFixture.WarenausgangPlatz),
+				new Parameter("fpBestand", 50m));
+			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", 502), new Parameter("LagerplatzID", LagerverwaltungFixture.Platz),
+				new Parameter("fpBestand", 3m));
+
+			Dictionary<int, LagerInfo> info = Lagerverwaltung.GetLagerInfo("501, 502,x");
+			Assert.Equal(7m, info[501].Bestand);
+			Assert.Equal(2m, info[501].Bestellt);
+			Assert.Equal(1m, info[501].Reserviert);
+			Assert.Equal(3m, info[502].Bestand);
+			Assert.Empty(Lagerverwaltung.GetLagerInfo(""));
+		}
+
+		// Stock level from the single stock objects: locked areas and objects set aside for a production order do not count.
+		[Fact]
+		public void StockOfSingleObjectsLeavesOutLockedAreasAndProductionObjects()
+		{
+			mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", 601), new Parameter("LagerplatzID", LagerverwaltungFixture.Platz), new Parameter("fpMenge", 4m));
+			mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", 601), new Parameter("LagerplatzID", LagerverwaltungFixture.Platz), new Parameter("fpMenge", 6m));
+			mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", 601), new Parameter("LagerplatzID", LagerverwaltungFixture.GesperrterPlatz), new Parameter("fpMenge", 20m));
+			mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", 601), new Parameter("LagerplatzID", LagerverwaltungFixture.Platz), new Parameter("fpMenge", 5m),
+				new Parameter("FapID", 9));
+
+			Assert.Equal(10m, Lagerplanung.Bestand(601, null));
+			Assert.Equal(30m, Lagerplanung.Bestand(601, null, true));
+			Assert.Equal(5m, Lagerplanung.Bestand(601, null, false, null, LEOTyp.EntnahmeFürFA));
+		}
+	}
+}
