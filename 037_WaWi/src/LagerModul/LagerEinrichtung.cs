@@ -213,7 +213,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 				this.GemeinkostenZuschlag = dr.GetDecimal("fpGemeinkostenZuschlag");
 				this.GewinnUndRisikoZuschlag = dr.GetDecimal("fpGewinnUndRisikoZuschlag");
 
-				this.lohnkostensatz = dr.GetDecimal("fpLohnkostensatz");
+				this.lohnkostensatz = dr.GetNullsafeDecimal("fpLohnkostensatz");
 
 				// Exceptions are switched on here so that a failing schema lookup reaches the
 				// catch below instead of passing unnoticed.
