@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Xunit;
@@ -12,8 +13,9 @@ namespace Tests
 {
 	/// <summary>
 	/// A client database of its own for the stock classes of the WaWi core, made from the shipped schema: one
-	/// store (Lager 1) with its default area and place, a second area that tests lock, the store settings row
-	/// and two price lists; the test account logged in.
+	/// store (Lager 1) with its default area and place, a locked area, the goods-out and the supplier/customer
+	/// supply areas, the store settings row, two price lists and the FiBu year an article loads; the test
+	/// account logged in.
 	/// </summary>
 	public sealed class LagerverwaltungFixture : IDisposable
 	{
@@ -41,9 +43,24 @@ namespace Tests
 				new Parameter("LagerortID", 1), new Parameter("bDefault", true));
 			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", WarenausgangPlatz), new Parameter("LagerbereichID", Warenausgang),
 				new Parameter("LagerortID", 1), new Parameter("bDefault", true));
+			int nr = 4;
+			foreach (LagerTyp typ in new[] { LagerTyp.Lieferantenbeistelllager, LagerTyp.Kundenbeistelllager })
+			{
+				db.InsertValues("lagerbereich", new Parameter("LagerbereichID", nr), new Parameter("LagerOrtID", 1), new Parameter("aNummer", nr.ToString()),
+					new Parameter("aBez", typ.ToString()), new Parameter("eTyp", typ.ID));
+				db.InsertValues("lagerplatz", new Parameter("LagerplatzID", nr), new Parameter("LagerbereichID", nr), new Parameter("LagerortID", 1),
+					new Parameter("bDefault", true));
+				nr++;
+			}
 			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", Platz));
 			db.InsertValues("preisliste", new Parameter("PreisListeID", 0), new Parameter("aBez", "Endkunden"));
 			db.InsertValues("preisliste", new Parameter("PreisListeID", 1), new Parameter("aBez", "Händler"));
+			int jahrID = db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)), new Parameter("dateEnde", new DateTime(2026, 12, 31)));
+			db.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID),
+				new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2));
+			foreach (FieldInfo f in typeof(FiBuModul.FiBuEinrichtung.FiBuParameter).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 			Anmelden();
 		}
 
@@ -119,7 +136,7 @@ namespace Tests
 				Assert.Single(baum.Nodes);
 				TreeNode lager = baum.Nodes[0];
 				Assert.Contains("Hauptlager", lager.Text);
-				Assert.Equal(3, lager.Nodes.Count);
+				Assert.Equal(5, lager.Nodes.Count);
 
 				baum.SelectedNode = lager.Nodes[0];
 				form.DialogResult = DialogResult.OK;
@@ -164,6 +181,26 @@ namespace Tests
 			Assert.Equal(10m, Lagerplanung.Bestand(601, null));
 			Assert.Equal(30m, Lagerplanung.Bestand(601, null, true));
 			Assert.Equal(5m, Lagerplanung.Bestand(601, null, false, null, LEOTyp.EntnahmeFürFA));
+		}
+
+		// A stock receipt and an issue change the stock level of the place (Lagerverwaltung, as the documents book).
+		[Fact]
+		public void ReceiptAndIssueChangeTheStockLevel()
+		{
+			mandant.Db.InsertValues("einkauffaktor", new Parameter("EKFaktorID", 7001), new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m));
+			mandant.Db.InsertValues("basisartikel", new Parameter("BasisArtikelID", 701), new Parameter("bBestandfuehrung", true), new Parameter("EKFaktorID", 7001));
+			mandant.Db.InsertValues("varianten", new Parameter("VariantenID", 701), new Parameter("BasisArtikelID", 701), new Parameter("aArtikelNummer", "A-701"));
+			WaWi.Artikel.Artikelstamm.Artikel artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(701);
+			LagerPlatz platz = LagerManager.GetLagerPlatz(LagerverwaltungFixture.Platz);
+			Bewegungsobjekt bewegung = new Bewegungsobjekt("Inventur", "1", 1, 0, Bewegungsbereich.Lagerkorrektur);
+
+			Lagerverwaltung.Ein_lagern(artikel, platz, null, WindowsControlLibrary.Belege.PositionsTyp.Artikel, new EinkaufDaten(2.5m, 0), bewegung, 10m, null, Option.Normal, LEOTyp.Bestand);
+			Assert.Equal(10m, Lagerplanung.Bestand(701, platz));
+
+			decimal ekp;
+			Lagerverwaltung.Aus_Um_lagern(artikel, platz, null, null, null, WindowsControlLibrary.Belege.PositionsTyp.Artikel, bewegung, 4m, null, Option.Normal, out ekp, LEOTyp.Bestand);
+			Assert.Equal(6m, Lagerplanung.Bestand(701, platz));
+			Assert.Equal(2, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM lagerbewegung WHERE VariantenID=701")));
 		}
 	}
 }

@@ -130,11 +130,12 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
-		/// True when the value is SQL text (DBValue, DBDefaultValue) rather than data.
+		/// True when the value is SQL text (DBValue, DBDefaultValue, a Dal expression such as
+		/// Functions.DateAndTime) rather than data.
 		/// </summary>
 		internal bool IsSqlText
 		{
-			get { return value is DBValue || value is DBDefaultValue; }
+			get { return value is DBValue || value is DBDefaultValue || value is Dal.Expression; }
 		}
 
 		/// <summary>
