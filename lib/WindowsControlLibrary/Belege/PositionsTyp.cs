@@ -89,6 +89,33 @@ namespace WindowsControlLibrary.Belege
 		FremdbearbeitungAGsPos = 81,
 		Verkaufsposition = 82,
 		Einkaufsposition = 83,
-		Passivposition = 86
+		Passivposition = 86,
+		AbrufartikelPosition = 87,
+		Akonto = 88,
+		ArbeitszeitPosition = 89,
+		ArtikelHH = 90,
+		AutomatischerVKAufpreis = 91,
+		BauzeitenzuschüsseFL = 92,
+		Beistellposition = 93,
+		Direktlieferung = 94,
+		Fremdleistung = 95,
+		Gebindeträger = 96,
+		Kommentarfeld = 97,
+		Kommissionsposition = 98,
+		Konsignation = 99,
+		Kopierposition = 100,
+		Lagerposition = 101,
+		Produktionsartikel = 102,
+		Rohertrag = 103,
+		RücknahmeartikelPosition = 104,
+		Rüstschein = 105,
+		Sonstige = 106,
+		Textfeld = 107,
+		VKStückliste = 108,
+		Überschrift = 109,
+		// Stücklistenposition eines Lagerartikels (stklst_positionen.Art=10, wie die SQL der Lagerkonsistenz)
+		NormalerArtikel = Artikel,
+		// die Textposition eines Belegs (BelegTextPosition)
+		TextPosition = Textposition
 	}
 }

@@ -396,6 +396,13 @@ namespace ArtikelModul.Rabatte
 			set{faktorVkZuPPS = value;}
 		}
 		
+		// Die neueren Namen (EK zu Lager, Lager zu PPS) derselben Faktoren, wie WaWi.Artikel sie nennt.
+		public decimal FaktorEkZuLagerKatZurAnzeige { get { return FaktorEkZuVkKatZurAnzeige; } set { FaktorEkZuVkKatZurAnzeige = value; } }
+		public decimal FaktorEkZuLagerKatZurBerechnung { get { return FaktorEkZuVkKatZurBerechnung; } set { FaktorEkZuVkKatZurBerechnung = value; } }
+		public decimal FaktorEkZuLagerStammZurAnzeige { get { return FaktorEkZuVkStammZurAnzeige; } set { FaktorEkZuVkStammZurAnzeige = value; } }
+		public decimal FaktorEkZuLagerStammZurBerechnung { get { return FaktorEkZuVkStammZurBerechnung; } set { FaktorEkZuVkStammZurBerechnung = value; } }
+		public decimal FaktorLagerZuPPS { get { return FaktorVkZuPPS; } set { FaktorVkZuPPS = value; } }
+
 		public Decimal PreisEkKatInKW = 0;
         private decimal preisProKat = 1;
 		/// <summary>

@@ -774,6 +774,23 @@ public partial class FolgeArtikelPosition
       }
     }
 
+    /// <summary>
+    /// Die Liste der verbrauchten Objekte (Konsignation), die eine Verbrauchsmeldung überführt.
+    /// </summary>
+    public virtual VerbrauchsobjektListe Verbrauchsliste
+    {
+      get { return verbrauchsliste; }
+      set { verbrauchsliste = value; }
+    }
+
+    /// <summary>
+    /// Mit gewählter Verkaufseinheit wird die Menge vor dem Einkaufspreis in Einkaufseinheiten zurückgerechnet.
+    /// </summary>
+    private decimal GesamtEKP
+    {
+      get { return FMath.Round(Belege.GesamtEkpBerechnen(this.EKP, this.bVerkaufseinheitAusgewählt ? this.Menge / EinheitUmrechnungsFaktorZurBerechnung : this.Menge, MengeProPreis)); }
+    }
+
     public virtual decimal EinzelPreisInEinkaufsEinheitBrutto
     {
       get

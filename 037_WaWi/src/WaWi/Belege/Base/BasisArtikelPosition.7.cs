@@ -676,7 +676,7 @@ namespace WaWi.Belege.Base
         {
             // Raw-material surcharge lines use a purchase factor of the quantity against 1 in the
             // empty unit.
-            ekf = EinkaufsFaktor.GetEinkaufsFaktor(menge, 1, EinheitenTabelle.LeereEinheit.ID);
+            ekf = EinkaufsFaktor.GetEinkaufsFaktor(menge, 1, EinheitenTabelle.LeereEinheit.ID, false);
         }
 
         /// <summary>

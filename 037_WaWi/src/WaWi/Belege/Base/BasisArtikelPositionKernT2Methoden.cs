@@ -76,7 +76,7 @@ namespace WaWi.Belege.Base
             var m = bVerkaufseinheitAusgewählt ? Menge : Menge * FaktorEkZuLagerZurBerechnung;
             m = PositionsToolkit.RundungsMengeEkZuLagerKorrigiert(this, m);
             // Serial-numbered articles are rounded to whole units.
-            if (SerialBehandlung != SerieBehandlung.Keine)
+            if (SerialBehandlung != WaWi.Belege.Serials.SerialBehandlung.Keine)
                 return Math.Round(m);
             return Math.Round(m, einr.MengenangabenNKS);
         }

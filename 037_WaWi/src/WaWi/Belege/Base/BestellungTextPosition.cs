@@ -96,7 +96,7 @@ namespace WaWi.Belege.Base
             this.positionsnummer     = Quellpos.BelegPositionsNummerAlternativ;
             // Keeps the source document's ID so the copy can be traced back.
             this.quellBelegID        = Quellpos.Beleg.ID;
-            this.DruckFlagsAnpassen( Quellpos.ArtikelDruckAnsicht );
+            Belege.DruckFlagsAnpassen( this, Quellpos.ArtikelDruckAnsicht );
             BelegHistoryHelper.ItemHinzugefügt( Beleg, this );
         }
 
@@ -354,8 +354,8 @@ namespace WaWi.Belege.Base
 
 
         /// <summary>
-        /// Sets every line of this document, not just this one, from status ungültig back to normal
-        /// in one transaction.
+        /// Sets every line of this document, not just this one, from status VertragspositionAktuell back
+        /// to VertragspositionNichtAktuell in one transaction (before a new info line becomes the current one).
         /// </summary>
         public void Vertragsstatusaktualisieren()
         {
@@ -364,8 +364,8 @@ namespace WaWi.Belege.Base
                 this.dbConn.BeginTransaction();
 
                 String q = "UPDATE bestellungtextpositionen SET "  
-                        + $"eVertragsstatus={(int)Vertragsstatus.normal}"
-                        + $" WHERE BestellungID={this.beleg.ID} AND eVertragsstatus={(int)Vertragsstatus.ungültig}";
+                        + $"eVertragsstatus={(int)Vertragsstatus.VertragspositionNichtAktuell}"
+                        + $" WHERE BestellungID={this.beleg.ID} AND eVertragsstatus={(int)Vertragsstatus.VertragspositionAktuell}";
                 this.dbConn.nonquery(q);
 
 

@@ -453,7 +453,7 @@ namespace WaWi.Belege.Base
 			//Wenn es eine Proforma ist und die Menge nicht gleich ist, dann ist irgendwas schief gegangen.
 			if (BelegTypen.IsProformarechnung(beleg.BelegTyp)
 				&& menge != VorgängerPosition.Menge
-				&& !this.only4Import_Ignore_ProformaMenge)
+				&& !only4Import_Ignore_ProformaMenge)
 			{
 				throw new ZephirIllegalOperationException(Translate("Proformarechnungen können nur per Komplettüberführung erzeugt werden."));
 			}

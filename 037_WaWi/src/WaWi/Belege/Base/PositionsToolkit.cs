@@ -1675,6 +1675,14 @@ namespace WaWi.Belege.Base
 
     #region KupferpreisNeuberechnung
     /// <summary>
+    /// Korrigiert eine mit dem Faktor EK zu Lager multiplizierte Menge (wie GetArtikelpositionMengeMultipliziert).
+    /// </summary>
+    public static decimal RundungsMengeEkZuLagerKorrigiert(IArtikelPosition Pos, decimal Menge)
+    {
+      return RundungsMengeEkZuLagerKorrigiert(Pos, Menge, false, false);
+    }
+
+    /// <summary>
     /// Spezielle Kupfermengenkalkulationsfunktion. Ermittelt die Menge der Einkaufspositioin
     /// und baut sie entsprechend der Artikelstamm(Lieferant auch)'Lagereinheit-Multiplikator-Konstantektion' in die Rückgabe wieder ein.
     /// </summary>

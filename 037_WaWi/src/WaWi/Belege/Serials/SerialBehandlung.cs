@@ -17,7 +17,8 @@ namespace WaWi.Belege.Serials
     {
         Keine,
         Ja,
-        EingabeErzwingen
+        EingabeErzwingen,
+        Manuell
     }
 
     /// <summary>
