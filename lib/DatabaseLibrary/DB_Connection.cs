@@ -45,7 +45,7 @@ namespace DatabaseLibrary
 	/// ZephirException (ZephirDuplicateEntryException, ZephirConstraintException for those errors);
 	/// see ExceptionsStandard and EnableExceptions.
 	/// </summary>
-	public class DB_Connection : IDisposable
+	public class DB_Connection : IDisposable, IDatabaseConnection
 	{
 		public static readonly CultureInfo DBCulture = CultureInfo.InvariantCulture;
 

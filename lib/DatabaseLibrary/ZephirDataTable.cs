@@ -500,6 +500,21 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
+		/// Inserts an empty row at position Index (0 = first; past the end appends) and moves the
+		/// cursor to it; Update inserts it.
+		/// </summary>
+		public void InsertRow(int Index)
+		{
+			DataRow r = this.dataTable.NewRow();
+			this.dataTable.Rows.Add(r);
+			Index = Math.Max(0, Math.Min(Index, this.table.Count));
+			this.table.Insert(Index, r);
+			this.cursor = Index;
+			this.readStarted = true;
+			this.ref_count++;
+		}
+
+		/// <summary>
 		/// As AddRow; returns the new row.
 		/// </summary>
 		public ZephirDataRow AddDataRow()

@@ -20,6 +20,9 @@ namespace DatabaseLibrary.Dal
 	{
 		public abstract string ExpressionString { get; }
 
+		/// <summary>The SQL of the expression, to be put into a statement (as <see cref="ExpressionString"/>).</summary>
+		public string ExpressionValue => this.ExpressionString;
+
 		public override string ToString()
 		{
 			return this.ExpressionString;

@@ -12,6 +12,17 @@ namespace WindowsControlLibrary.Base
 	{
 		private readonly ArrayList baseList = new ArrayList();
 
+		protected ZephirBaseCollection()
+		{
+		}
+
+		/// <summary>Die Liste beginnt mit den Elementen von "werte" (z.B. IDs, die erst beim Lesen geladen werden).</summary>
+		protected ZephirBaseCollection(ICollection werte)
+		{
+			if (werte != null)
+				baseList.AddRange(werte);
+		}
+
 		/// <summary>
 		/// Die Elemente der Liste.
 		/// </summary>

@@ -85,6 +85,7 @@ namespace WindowsControlLibrary.Belege
 		public static bool IsRetourebelegEK(BelegTyp typ) { return IsRetourebeleg(typ) && IsEinkaufbeleg(typ); }
 		public static bool IsWarenrücknahmerückgabe(BelegTyp typ) { return Name(typ, "warenrücknahme", "warenrückgabe"); }
 		public static bool IstGAEB_Beleg(BelegTyp typ) { return Name(typ, "gaeb"); }
+		public static bool IstGAEB_Beleg(TypSchlüssel typ) { string n = typ.ToString().ToLowerInvariant(); return n.Contains("gaeb") || n.Contains("geab") || typ == TypSchlüssel.Leistungsverzeichnis; }
 		/// <summary>Belege an Kunden werden in der Sprache des Mandanten gedruckt, wenn der Geschäftspartner keine eigene hat.</summary>
 		public static bool IsMandantenSprachBeleg(BelegTyp typ) { return IsVerkaufbeleg(typ) || IsLagerbeleg(typ); }
 	}

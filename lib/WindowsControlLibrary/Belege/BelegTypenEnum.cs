@@ -92,6 +92,23 @@ namespace WindowsControlLibrary.Belege
 			return GetByBelegtyp((BelegTyp)typ);
 		}
 
+		/// <summary>Der Eintrag zum Belegtyp in Textform (Name des Typs oder Bezeichnung); unbekannte Texte geben "Alle Belege".</summary>
+		public static BelegTypenEnum GetByBelegtyp(string typ)
+		{
+			BelegTyp t;
+			if (Enum.TryParse(typ, out t))
+				return GetByBelegtyp(t);
+			foreach (BelegTypenEnum e in (BelegTypenEnum[])EnumWrapper.GetValues(typeof(BelegTypenEnum)))
+				if (string.Equals(e.Bezeichnung, typ, StringComparison.CurrentCultureIgnoreCase))
+					return e;
+			return AlleBelege;
+		}
+
+		public static implicit operator BelegTyp(BelegTypenEnum e)
+		{
+			return e == null ? BelegTyp.None : e.BelegTyp;
+		}
+
 		public static explicit operator BelegTypenEnum(int id)
 		{
 			return GetByID(id);

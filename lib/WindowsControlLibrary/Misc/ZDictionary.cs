@@ -43,5 +43,17 @@ namespace WindowsControlLibrary.Misc
 			}
 			set { base[key] = value; }
 		}
+
+		/// <summary>Fügt den Schlüssel hinzu oder ersetzt seinen Wert.</summary>
+		public void Add_Update(TKey key, TValue value)
+		{
+			base[key] = value;
+		}
+
+		/// <summary>Die Werte als neue Liste (darf beim Durchlaufen geändert werden).</summary>
+		public List<TValue> GetValues()
+		{
+			return new List<TValue>(Values);
+		}
 	}
 }

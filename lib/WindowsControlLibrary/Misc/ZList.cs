@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 
 namespace WindowsControlLibrary.Misc
 {
@@ -43,22 +44,47 @@ namespace WindowsControlLibrary.Misc
 
 	/// <summary>
 	/// Sortierte Menge: Add nimmt einen Wert einmal auf (ein zweites Add desselben Werts ändert
-	/// nichts), Keys liefert die Werte aufsteigend.
+	/// nichts), Keys und foreach liefern die Werte aufsteigend.
 	/// </summary>
 	[Serializable]
-	public class ZSortedList<T> : SortedList<T, T>
+	public class ZSortedList<T> : SortedList<T, T>, IEnumerable<T>
 	{
 		public ZSortedList()
 		{
 		}
 
-		/// <summary>
-		/// Nimmt "wert" auf, wenn er noch nicht enthalten ist.
-		/// </summary>
-		public void Add(T wert)
+		public ZSortedList(IEnumerable<T> werte)
 		{
-			if (!ContainsKey(wert))
-				base.Add(wert, wert);
+			AddRange(werte);
+		}
+
+		/// <summary>
+		/// Nimmt "wert" auf, wenn er noch nicht enthalten ist; true, wenn er aufgenommen wurde.
+		/// </summary>
+		public new bool Add(T wert)
+		{
+			if (ContainsKey(wert))
+				return false;
+			base.Add(wert, wert);
+			return true;
+		}
+
+		public void AddRange(IEnumerable<T> werte)
+		{
+			if (werte == null)
+				return;
+			foreach (T wert in werte)
+				Add(wert);
+		}
+
+		public ReadOnlyCollection<T> AsReadOnly()
+		{
+			return new ReadOnlyCollection<T>(new List<T>(Keys));
+		}
+
+		public new IEnumerator<T> GetEnumerator()
+		{
+			return Keys.GetEnumerator();
 		}
 	}
 }

@@ -163,6 +163,28 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 			Merken(Status.Gelöscht, feld, wert);
 		}
 
+		/// <param name="sofortSpeichern">true: der Eintrag (und alle offenen) wird gleich gespeichert.</param>
+		public void LogItemHinzugefügt(string feld, string wert, bool sofortSpeichern)
+		{
+			LogItemHinzugefügt(feld, wert);
+			if (sofortSpeichern)
+				Save();
+		}
+
+		public void LogItemGeändert(string feld, string wert, bool sofortSpeichern)
+		{
+			LogItemGeändert(feld, wert);
+			if (sofortSpeichern)
+				Save();
+		}
+
+		public void LogItemGelöscht(string feld, string wert, bool sofortSpeichern)
+		{
+			LogItemGelöscht(feld, wert);
+			if (sofortSpeichern)
+				Save();
+		}
+
 		/// <summary>Merkt eine Aktualisierung, die kein einzelnes Feld betrifft.</summary>
 		public void LogUpdate(string text)
 		{

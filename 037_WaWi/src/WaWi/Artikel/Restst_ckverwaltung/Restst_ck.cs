@@ -1,6 +1,7 @@
 using System;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Misc;
+using Misc = WindowsControlLibrary.Misc;
 using WindowsControlLibrary.LaufendeNummern;
 using System.Collections;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -63,7 +63,7 @@ namespace WaWi.Belege.Base
             {
                 // The first contact person whose flag matches the document type is returned. If no
                 // partner is given or nothing matches, the result is null.
-                foreach (var ansp in TempGP.Ansprechpartner)
+                foreach (Ansprechpartner ansp in TempGP.Ansprechpartner)
                 {
                     var result = Belegtyp == BelegTyp.AngebotKunde && ansp.Angebot ||
                                  (Belegtyp == BelegTyp.AuftragKunde && ansp.Auftrag) ||
