@@ -130,6 +130,20 @@ namespace WindowsControlLibrary.Base
 		}
 
 		/// <summary>
+		/// Die Druckeinstellungen eines Belegs (Flag-Enums) als Wert mit ihrem Zahlwert als ID
+		/// (nicht in die Liste aufgenommen), z.B. um zwei Einstellungen über die ID zu vergleichen.
+		/// </summary>
+		public static explicit operator EnumWrapper(Belege.ArtikelDruckAnsicht wert)
+		{
+			return new EnumWrapper((int)wert, wert.ToString(), false);
+		}
+
+		public static explicit operator EnumWrapper(Belege.BelegDruckeinstellungen wert)
+		{
+			return new EnumWrapper((int)wert, wert.ToString(), false);
+		}
+
+		/// <summary>
 		/// Alle Werte der Aufzählung "type" (die mit autoAdd angelegt wurden), in der Reihenfolge,
 		/// in der sie angelegt wurden; das Array hat den Elementtyp "type", damit es die Aufrufer auf ihr
 		/// eigenes Array casten können.

@@ -105,7 +105,7 @@ namespace WaWi.Belege.Base
 							// For down-payment invoices, the open quantity is the line quantity
 							// minus the larger of the down-payment quantity and the already
 							// invoiced quantity.
-							if (BelegExt.IsAbschlagsrechnung(this))
+							if (BelegBase.IsAbschlagsrechnung(this))
 							{
 								decimal d = artikelPosition2.Menge;
 								decimal d2 = Math.Max(artikelPosition2.AbschlagsMenge, artikelPosition2.InRechnung);
@@ -154,7 +154,7 @@ namespace WaWi.Belege.Base
 
 		public bool ProformarechnungFinden(out bool IstBezahlt, out decimal GezahlterBetrag)
 		{
-			return BelegExt.Finde_Proformarechnungen(this, out IstBezahlt, out GezahlterBetrag);
+			return BelegBase.Finde_Proformarechnungen(this, out IstBezahlt, out GezahlterBetrag);
 		}
 
 		/// <summary>

@@ -519,7 +519,7 @@ namespace WaWi.Belege.Base
                 Beleg.WareErhalten=(i_int & i_hnbx);
                 Beleg.QuickSave(QuickSaveEnumBeleg.StatusFlags);
                 if(ed) {
-                    Beleg.LeaveEditmode(false);
+                    Beleg.LeaveEditmode(false, Beleg);
                 }
             }
         }

@@ -206,6 +206,7 @@ namespace WaWi.Belege.Interfaces
         /// check the one that applies.
         /// </summary>
         bool RealEditiermodus { get; }
+        bool Editiermodus { get; }
         bool RechnungErhalten { get; set; }
         bool Rechnungexportiert { get; set; }
         bool Repariert { get; set; }
@@ -246,7 +247,7 @@ namespace WaWi.Belege.Interfaces
         /// PositionsnummernSchrittweite supplies the step size.
         /// </summary>
         string GetNewPosNumber(int einfügenBeiIndex);
-        decimal GUI_zu_BW(decimal wert, int anzNKS, Währung währung);
+        decimal GUI_zu_BW(decimal wert, int anzNKS, Währung währung = null);
         decimal GUI_zu_MW(decimal wert, int anzNKS, Währung währung);
         void HauptBelege_KomplettPrüfung();
         /// <summary>
@@ -308,7 +309,7 @@ namespace WaWi.Belege.Interfaces
         Steuerschlüssel TrySteuerschlüsselHinzufügen(int stSchlID, int variantenid);
         void UpdateStats(bool Verify);
         BelegTyp[] VorgängerBelegTypen();
-        decimal Wert_BW2MW(decimal wert, int anzNKS, Währung währung);
+        decimal Wert_BW2MW(decimal wert, int anzNKS, Währung währung = null);
         decimal Wert_MW2BW(decimal wert, int anzNKS, Währung währung);
         decimal WertAnzeigen(decimal wert);
         decimal WertAnzeigen(decimal wert, int anzNKS);
