@@ -289,6 +289,10 @@
 		/// Quellensteuer (Kolumbien)
 		/// </summary>
 		Quellensteuer = 32571505,
+		/// <summary>
+		/// Lite-Version (eingeschränkte WaWi, eine Variante je Artikel): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		LiteVersion = 32636019,
 
 		/// <summary>
 		/// Masken ohne eigenes Produkt (Formular-Rolle): die Demo-/Testlizenz

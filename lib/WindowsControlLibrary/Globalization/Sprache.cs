@@ -136,6 +136,23 @@ namespace WindowsControlLibrary.Globalization
 		}
 
 		/// <summary>
+		/// Das Datum kurz geschrieben, wie es in dieser Sprache üblich ist (Kultur <see cref="CSVkürzel"/>).
+		/// </summary>
+		public string ToShortDateString(DateTime Datum)
+		{
+			CultureInfo kultur;
+			try
+			{
+				kultur = CultureInfo.GetCultureInfo(cultureName);
+			}
+			catch (CultureNotFoundException)
+			{
+				kultur = CultureInfo.CurrentCulture;
+			}
+			return Datum.ToString("d", kultur);
+		}
+
+		/// <summary>
 		/// Deutscher Name der Sprache (sprache.aSprache).
 		/// </summary>
 		public string BezeichnungDeutsch

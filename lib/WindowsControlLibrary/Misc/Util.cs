@@ -28,6 +28,11 @@ namespace WindowsControlLibrary.Misc
 			return datum.AddDays(tage);
 		}
 
+		public static DateTime AddMonth(this DateTime datum, int monate)
+		{
+			return datum.AddMonths(monate);
+		}
+
 		/// <summary>Teilt die Liste in Stücke von höchstens "größe" Einträgen (z.B. für "IN (…)"-Listen).</summary>
 		public static IEnumerable<List<T>> Split<T>(this IList liste, int größe)
 		{

@@ -1215,7 +1215,7 @@ namespace WaWi.Belege.Base
                     Sprachtools.Translate("Verfügt") + "\t\t" + SumInfo.Verfügt.ToString() + " " + WHEIT + "\r\n" +
                     Sprachtools.Translate("Vorlaufzeit") + " \t" + vorlaufZeit.ToString() + " " + Sprachtools.Translate("Tage") + "\r\n" +
                     Sprachtools.Translate("Maximal bis Lieferfrist lieferbar:") + " \t" + (MengeVerfügbarAnLieferdatum < 0 ? "0" : MengeVerfügbarAnLieferdatum.ToString()) + " " + WHEIT;
-                    using ÜberführungLogDlg Bla = new (NichtLieferbarMsg, Detail);
+                    using BelegeModul.ÜberführungLogDlg Bla = new (NichtLieferbarMsg, Detail);
                     if (Bla.ShowDialog(ZephirBaseForm4.MainWindow) != DialogResult.OK)
                     {
                         return false;

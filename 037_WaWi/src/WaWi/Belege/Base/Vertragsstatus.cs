@@ -6,6 +6,7 @@ namespace WaWi.Belege.Base
         /// Explicit values 0 to 2; KeinVertrag is the default.
         /// </summary>
         KeinVertrag=0,
+        None=KeinVertrag,
         VertragspositionNichtAktuell=1,
         VertragspositionAktuell=2,
     }

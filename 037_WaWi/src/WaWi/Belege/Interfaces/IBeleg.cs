@@ -267,6 +267,7 @@ namespace WaWi.Belege.Interfaces
         /// only they are), which controller is used, and which token is used. Releasing must match
         /// the lock taken by QueryEditmode.
         /// </summary>
+        void LeaveEditmode();
         void LeaveEditmode(bool HauptbelegeEntsperren, IBeleg MasterBeleg);
         void LeaveEditmode(bool HauptbelegeEntsperren, WindowsControlLibrary.Base.Helper.Token Token, IBeleg MasterBeleg);
         void LeaveEditmode(BelegController Belegcontroller, WindowsControlLibrary.Base.Helper.Token Token, IBeleg MasterBeleg);

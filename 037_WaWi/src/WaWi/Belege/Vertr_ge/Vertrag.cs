@@ -6,6 +6,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul.Base;
 using Betriebskalender;
+using Kalender = Betriebskalender.Kalender;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
 using WaWi.Belege.WaWiEinrichtung;

@@ -18,6 +18,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.LaufendeNummern;
 
 using WaWi.Artikel;
+using Artikelstamm = WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Auswertung.AbcAnalyse;
 using AuswertungsArt = WaWi.Artikel.Auswertung.AbcAnalyse.AuswertungsArt;
 using WaWi.Artikel.Lagerverwaltung;
