@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Änderungsverfolgung;
 
 namespace WindowsControlLibrary.AnschriftControls
 {
@@ -22,6 +23,7 @@ namespace WindowsControlLibrary.AnschriftControls
 		private int bundID;
 		private int landID;
 		private bool modified;
+		private readonly History history;
 
 		/// <summary>Eine neue, noch nicht gespeicherte Anschrift.</summary>
 		public Anschrift() : this(User.Current) {}
@@ -38,6 +40,13 @@ namespace WindowsControlLibrary.AnschriftControls
 
 		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>.</summary>
 		public Anschrift(int anschriftID) : this(User.Current, anschriftID) {}
+
+		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>; Änderungen ihrer Felder werden in
+		/// <paramref name="history"/> (der Geschichte ihres Besitzers, z.B. des Belegs) vermerkt.</summary>
+		public Anschrift(int anschriftID, History history) : this(User.Current, anschriftID)
+		{
+			this.history = history;
+		}
 
 		public Anschrift(User user, int anschriftID)
 		{
@@ -160,6 +169,8 @@ namespace WindowsControlLibrary.AnschriftControls
 		{
 			if (feld == wert)
 				return;
+			if (history != null)
+				history.OnUpdateValue("Anschrift", feld, wert);
 			feld = wert;
 			modified = true;
 		}

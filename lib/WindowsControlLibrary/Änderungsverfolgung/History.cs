@@ -241,5 +241,18 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 				" WHERE " + objektSpalte.ColumnName + "=@id)", new Parameter("id", DatensatzID));
 			db.nonquery("DELETE FROM " + zuordnung + " WHERE " + objektSpalte.ColumnName + "=@id", new Parameter("id", DatensatzID));
 		}
+
+		/// <summary>
+		/// Wie <see cref="Delete()"/>; danach bleibt in der Tabelle history (ohne Zuordnung) ein Eintrag, dass der
+		/// Datensatz "bezeichnung" (z.B. Belegkürzel und Nummer) gelöscht wurde.
+		/// </summary>
+		public void Delete(string bezeichnung)
+		{
+			Delete();
+			if (!enabled)
+				return;
+			User.Current.Datenbankverbindung.InsertValues_ID("history", new Parameter("UserID", User.Current.ID), new Parameter("dateZeit", DateTime.Now),
+				new Parameter("eStatus", (int)Status.Gelöscht), new Parameter("aFeld", EntityBezeichnung), new Parameter("aWert", bezeichnung ?? ""));
+		}
 	}
 }
