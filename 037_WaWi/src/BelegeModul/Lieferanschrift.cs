@@ -110,6 +110,54 @@ namespace WaWi.Belege.Allgemein
 
 
 		/// <summary>
+		/// Builds, without saving, the address of the business partner (with its preselected contact)
+		/// or of the given contact; <see cref="insert"/> stores it as a new row of the document.
+		/// </summary>
+		public Lieferanschrift(IBeleg beleg, int geschäftspartnerID, int ansprechpartnerID)
+		{
+			Beleg = beleg;
+			user = User.Current;
+			dbConn = user.Datenbankverbindung;
+			transportversicherung = user.Mandant.Transportversicherung;
+			anschrift = new Anschrift();
+			if (DatensatzToolkit.IsValidID(geschäftspartnerID))
+			{
+				Geschäftspartner gp = Geschäftspartner.GeschäftspartnerLaden(geschäftspartnerID);
+				SetGeschäftspartner(gp, !DatensatzToolkit.IsValidID(ansprechpartnerID));
+				if (DatensatzToolkit.IsValidID(ansprechpartnerID))
+					Ansprechpartner = new Ansprechpartner(gp, ansprechpartnerID);
+				if (Ansprechpartner != null)
+					Anschrift.Übernehmen(Ansprechpartner.Anschrift);
+				else if (gp != null && gp.Anschrift != null)
+					Anschrift.Übernehmen(gp.Anschrift);
+			}
+		}
+
+		/// <summary>
+		/// Stores an address built by the constructor above as a new row of the document, with a
+		/// new Anschrift of its own.
+		/// </summary>
+		public void insert()
+		{
+			try
+			{
+				dbConn.BeginTransaction();
+				Anschrift.Save();
+				id = dbConn.NextAvailableID("BestellungLieferanschriften", "BestellungLieferanschriftenID");
+				dbConn.nonquery("INSERT INTO bestellunglieferanschriften (BestellungLieferanschriftenID,BelegID,AnschriftID) VALUES (@id,@beleg,@anschrift)",
+					new Parameter("id", id), new Parameter("beleg", Beleg.ID), new Parameter("anschrift", Anschrift.AnschriftID));
+				UpdateValues();
+				dbConn.Commit();
+			}
+			catch (Exception)
+			{
+				dbConn.Rollback();
+				throw;
+			}
+			BelegHistoryHelper.ItemHinzugefügt(Beleg, this);
+		}
+
+		/// <summary>
 		/// Loads an existing row; throws ZephirRecordNotFoundException if no row has this ID.
 		/// Transport type and delivery terms are resolved only when their stored ID is not -1.
 		/// </summary>
@@ -432,6 +480,18 @@ namespace WaWi.Belege.Allgemein
 			set { transportversicherung = value; }
 		}
 
+		/// <summary>The transport insurance as it is stored (column aTransportversicherung).</summary>
+		public string TransportversicherungJson
+		{
+			get { return Transportversicherung; }
+		}
+
+		/// <summary>The shipping info as it is stored (column aVersandInfo).</summary>
+		public string VersandInfoJson
+		{
+			get { return VersandInfo; }
+		}
+
 
 		public bool IsDefault
 		{
@@ -670,6 +730,24 @@ namespace WaWi.Belege.Allgemein
         /// </summary>
         /// <param name="zuvergleichendeLieferanschrift">Lieferanschrift, die verglichen werden soll</param>
         /// <returns>true, wenn die beiden Lieferanschriften identisch sind</returns>
+        public bool LieferanschriftenGleich(Lieferanschrift zuvergleichendeLieferanschrift, out string änderungsGrund)
+        {
+            änderungsGrund = "";
+            if (LieferanschriftenGleich(zuvergleichendeLieferanschrift))
+                return true;
+            Lieferanschrift la = zuvergleichendeLieferanschrift;
+            List<string> felder = new List<string>();
+            if (Anschrift.Straße != la.Anschrift.Straße) felder.Add(Sprachtools.Translate("Straße"));
+            if (Anschrift.Plz != la.Anschrift.Plz || Anschrift.Ort != la.Anschrift.Ort) felder.Add(Sprachtools.Translate("PLZ/Ort"));
+            if (Anschrift.LandID != la.Anschrift.LandID || Anschrift.Bundesland != la.Anschrift.Bundesland) felder.Add(Sprachtools.Translate("Land"));
+            if (LangBezeichnung != la.LangBezeichnung) felder.Add(Sprachtools.Translate("Bezeichnung"));
+            if (AnsprechpartnerName != la.AnsprechpartnerName) felder.Add(Sprachtools.Translate("Ansprechpartner"));
+            if (VersandInfo != la.VersandInfo || PaketNummer != la.PaketNummer || Transportversicherung != la.Transportversicherung) felder.Add(Sprachtools.Translate("Versand"));
+            if (felder.Count == 0) felder.Add(Sprachtools.Translate("Transportart"));
+            änderungsGrund = Sprachtools.Translate("Die Lieferanschriften unterscheiden sich: {0}", string.Join(", ", felder));
+            return false;
+        }
+
         public bool LieferanschriftenGleich(Lieferanschrift zuvergleichendeLieferanschrift)
         {
             // Transport types match when both are null or the same instance, or both have the same

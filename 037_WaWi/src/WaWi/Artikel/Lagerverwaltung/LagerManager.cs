@@ -10,6 +10,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
+using DBWartung = WindowsControlLibrary.DBWartung;
 
 namespace WaWi.Artikel.Lagerverwaltung
 {

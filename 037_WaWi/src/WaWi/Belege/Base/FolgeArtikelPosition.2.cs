@@ -6,6 +6,7 @@ using DatabaseLibrary.Base;
 using FiBuModul;
 using FiBuModul.Base;
 using FiBuModul.Kostenstelle;
+using FiBuEinrichtung = FiBuModul.FiBuEinrichtung;
 
 using WaWi.Belege.Allgemein;
 using WaWi.Belege.BaseGUI;

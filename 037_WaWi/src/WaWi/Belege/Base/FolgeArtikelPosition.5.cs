@@ -32,8 +32,8 @@ public partial class FolgeArtikelPosition: IArtikelPosition, IPosition, IDatabas
       if (Artikel is null && Stückliste is null) return;
       bool mindAnAnbruch = false;
 
-      if (ImportExport.Kardex.MsSQLEinrichtung.KardexMöglich) {
-        ImportExport.Kardex.MsSQLEinrichtung _lagerplatzeinst = new ImportExport.Kardex.MsSQLEinrichtung(User.Current);
+      if (MsSQLEinrichtung.KardexMöglich) {
+        MsSQLEinrichtung _lagerplatzeinst = new MsSQLEinrichtung(User.Current);
 
         // Min. Anbrauchmenge für Kardex beachten
         mindAnAnbruch = _lagerplatzeinst.Vollständig;

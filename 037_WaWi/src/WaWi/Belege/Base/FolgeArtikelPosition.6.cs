@@ -23,8 +23,8 @@ namespace WaWi.Belege.Base {
             // A line with neither an article nor a bill of materials has no stock to undo.
             if (Artikel == null && Stückliste == null) { return result; }
             bool KardexLagerplatz_in = false;
-            if (ImportExport.Kardex.MsSQLEinrichtung.KardexMöglich) {
-                var kardex = new ImportExport.Kardex.MsSQLEinrichtung(User.Current);
+            if (MsSQLEinrichtung.KardexMöglich) {
+                var kardex = new MsSQLEinrichtung(User.Current);
                 // Kardex handling applies only when the setup is complete, automatic matching is
                 // on, and one of the line's locations is the Kardex location.
                 if (kardex.Vollständig && kardex.AutomatischerAbgleich && (kardex.Lagerplatz == Ausgangslager || kardex.Lagerplatz == ZielLager || Artikel?.DefaultLager == kardex.Lagerplatz)) {

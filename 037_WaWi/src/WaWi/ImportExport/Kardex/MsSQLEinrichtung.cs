@@ -1,7 +1,6 @@
 using System;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using WaWi.Datenbank.Selects;
 using WaWi.Artikel.Lagerverwaltung;
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
