@@ -159,7 +159,7 @@ namespace WaWi.Belege.Base
 
         public override ArtikelDruckAnsicht ArtikelDruckAnsicht
         {
-            get { return First?.ArtikelDruckAnsicht ?? ArtikelDruckAnsicht.GetByID(0); }
+            get { return First?.ArtikelDruckAnsicht ?? ArtikelDruckAnsicht.Keine; }
         }
 
         public override AlternativPosition AlternativPosition
