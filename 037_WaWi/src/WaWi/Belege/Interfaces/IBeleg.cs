@@ -311,7 +311,7 @@ namespace WaWi.Belege.Interfaces
         void UpdateStats(bool Verify);
         BelegTyp[] VorgängerBelegTypen();
         decimal Wert_BW2MW(decimal wert, int anzNKS, Währung währung = null);
-        decimal Wert_MW2BW(decimal wert, int anzNKS, Währung währung);
+        decimal Wert_MW2BW(decimal wert, int anzNKS, Währung währung = null);
         decimal WertAnzeigen(decimal wert);
         decimal WertAnzeigen(decimal wert, int anzNKS);
         decimal WertAnzeigen(decimal wert, Währung währung);
