@@ -15,9 +15,9 @@ namespace DatabaseLibrary.Base
 	/// A record of the program: it knows whether it is new or changed, saves and deletes itself and
 	/// can throw its changes away.
 	/// </summary>
-	public interface IDatensatz
+	public interface IDatensatz : IDatabaseRow
 	{
-		int ID { get; }
+		new int ID { get; }
 		bool IsNew { get; }
 		bool Modified { get; }
 		void Save();

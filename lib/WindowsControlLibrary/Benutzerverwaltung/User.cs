@@ -25,7 +25,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 	/// kommt aus dem Profil des Benutzers (profiles.MandSprachID), die Einstellungen des Benutzers
 	/// stehen in usereinstellungen (siehe lib/Mainproject/schema.sql).
 	/// </summary>
-	public partial class User : I_User, I_Mandant
+	public partial class User : I_User, I_Mandant, DatabaseLibrary.IDatabaseRow
 	{
 		/// <summary>
 		/// Name der Benutzertabelle.

@@ -10,7 +10,7 @@ namespace WindowsControlLibrary.KategorienControls
 	/// Ein Knoten eines Kategorienbaums: eine Zeile der Tabelle kategorien. Die Bäume sind verschachtelte
 	/// Mengen (lft/rgt); alle Knoten eines Baums tragen in root die ID seines Wurzelknotens (<see cref="KategorienTyp"/>).
 	/// </summary>
-	public class Kategorie
+	public class Kategorie : IDatabaseRow
 	{
 		/// <summary>Der Name, den eine neu angelegte Kategorie bekommt.</summary>
 		public const string NeueKategorie = "Neue Kategorie";

@@ -95,6 +95,10 @@ namespace WindowsControlLibrary.LaufendeNummern
 			nummer = Laufnummer.GetLaufendeNummer(dbConn, bez, tabelle, spalte, null);
 		}
 
+		/// <summary>Die schon vergebene Nummer <paramref name="nummer"/> aus dem Kreis der Spalte (Bedingung <paramref name="where"/>).</summary>
+		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte, string where, string nummer)
+			: this(nummer) {}
+
 		/// <summary>Die schon vergebene Nummer <paramref name="nummer"/> aus dem Nummernkreis <paramref name="bez"/>.</summary>
 		public LaufendeNummer(DB_Connection dbConn, string bez, string tabelle, string spalte, string nummer)
 			: this(nummer) {}

@@ -92,7 +92,7 @@ namespace ArtikelModul.Rabatte
                 // unit, and with neither the unit is an empty string.
                 if(this.Katalogartikel != null)
                 {
-                    return this.lieferantartikel.Einheit;
+                    return this.lieferantartikel.WaWiEinheit.Bezeichnung;
                 }
                 else if(this.Artikel != null)
                 {
@@ -208,7 +208,7 @@ namespace ArtikelModul.Rabatte
                 // including EinkaufUndVerkauf. With nothing loaded the price is taken per 1.
                 if(this.Katalogartikel != null)
                 {
-                    return this.lieferantartikel.PreisPro;
+                    return this.lieferantartikel.MengeProPreis;
                 }
                 else if(this.Artikel != null)
                 {

@@ -593,7 +593,7 @@ namespace WaWi.Belege.Base
             {
                 dbConn.BeginTransaction();
 
-                var newId = WaWi.Stückliste.Stückliste.Duplizieren(user, Stklst.ID, 0, Stklst.SL_Nummer);
+                var newId = WaWi.Stückliste.Stückliste.Duplizieren(user, Stklst.ID, 0, Stklst.SL_Nummer, true, true);
                 var newStklst = new WaWi.Stückliste.Stückliste(user.Datenbankverbindung, newId);
                 newStklst.QueryEditmode();
                 newStklst.HatSeriennummernführung = Stklst.HatSeriennummernführung;

@@ -6,6 +6,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WaWi.Artikel;
 using WaWi.Artikel.Artikelstamm;
+using Folgeverarbeitung = WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 using WaWi.Belege.Allgemein;
@@ -44,7 +45,7 @@ namespace WaWi.Belege.Base
 			while (dataRead1.Read())
 			{
 				Int32 IDStückliste = dataRead1.GetInt32("StuecklistenID");
-				IDataReaderEx dataRead2 = dbConn.getResultReaderEx(String.Format("Select aArtikelnummer,fpMenge from stklst_positionen where StuecklistenID={0} and Art={1} and aArtikelnummer!=''", IDStückliste, (Int32) Stückliste.Stückliste.StücklistenPositionsTyp.Artikel));
+				IDataReaderEx dataRead2 = dbConn.getResultReaderEx(String.Format("Select aArtikelnummer,fpMenge from stklst_positionen where StuecklistenID={0} and Art={1} and aArtikelnummer!=''", IDStückliste, (Int32) PositionsTyp.Artikel));
 				//Alle Artikel der Stückliste
 
 				while (dataRead2.Read())
@@ -277,7 +278,7 @@ namespace WaWi.Belege.Base
 						{
 							// Failure to delete the bill of material is ignored and does not stop
 							// the position delete.
-							Stückliste.Stückliste.Delete(dbConn, null, stücklisteID, 0);
+							WaWi.Stückliste.Stückliste.Delete(dbConn, null, stücklisteID, 0);
 						}
 						catch (ApplicationException)
 						{

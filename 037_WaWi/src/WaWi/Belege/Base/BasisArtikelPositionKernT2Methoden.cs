@@ -6,6 +6,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WaWi.Artikel;
 using WaWi.Artikel.Artikelstamm;
+using Folgeverarbeitung = WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 using WaWi.Belege.Interfaces;
