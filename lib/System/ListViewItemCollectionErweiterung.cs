@@ -28,5 +28,20 @@ namespace System
 			zeilen.Clear();
 			Items.AddRange(neu);
 		}
+
+		/// <summary>Removes every row, also those collected by AddOptimiert and not shown yet.</summary>
+		public static void ClearALL(this ListView.ListViewItemCollection Items)
+		{
+			List<ListViewItem> zeilen;
+			if (gesammelt.TryGetValue(Items, out zeilen))
+				zeilen.Clear();
+			Items.Clear();
+		}
+
+		/// <summary>Deselects every row.</summary>
+		public static void ClearALL(this ListView.SelectedListViewItemCollection Items)
+		{
+			Items.Clear();
+		}
 	}
 }

@@ -129,7 +129,7 @@ namespace WaWi.Stückliste
             {
                 if (this.einheit == null)
                 {
-                    this.einheit = new WaWiEinheit(this.dataRow.GetInt32(Stückliste.iEinheitID), (WaWiEinheitModus)this.dataRow.GetInt32(Stückliste.ieEinheitModus));
+                    this.einheit = new WaWiEinheit(EinheitenTabelle.GetEinheitByID(this.dataRow.GetInt32(Stückliste.iEinheitID)), (WaWiEinheitModus)this.dataRow.GetInt32(Stückliste.ieEinheitModus));
                 }
 
                 return (this.einheit);

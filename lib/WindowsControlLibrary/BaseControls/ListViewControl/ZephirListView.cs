@@ -309,6 +309,11 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			this.SortBy(Spalte, Spalte == this.sortColumn ? this.sortierungAufsteigend : true);
 		}
 
+		public void SortBy(ColumnHeader Spalte, bool Aufsteigend)
+		{
+			this.SortBy(Spalte.Index, Aufsteigend);
+		}
+
 		public void SortBy(int Spalte, bool Aufsteigend)
 		{
 			if (Spalte < 0 || Spalte >= this.Columns.Count)

@@ -6,6 +6,7 @@ namespace WaWi.Artikel.Artikelstamm
     public class ArtikelTyp : EnumWrapper
     {
         private ArtikelTyp(int id, string bez) : base(id, bez) { }
+        private ArtikelTyp(int id, string bez, bool autoAdd) : base(id, bez, autoAdd) { }
 
         public static ArtikelTyp GetByID(int val)
         {
@@ -32,5 +33,7 @@ namespace WaWi.Artikel.Artikelstamm
         public static readonly ArtikelTyp Produktionsartikel = new ArtikelTyp(3, Sprachtools.Translate("Produktionsartikel"));
         public static readonly ArtikelTyp EinmalArtikel = new ArtikelTyp(4, Sprachtools.Translate("Einmalartikel"));
         public static readonly ArtikelTyp Werkzeugartikel = new ArtikelTyp(7, Sprachtools.Translate("Werkzeugartikel"));
+        // Nur beim Import gesetzt, nie gespeichert (BasisArtikel.ArtikelTyp macht einen Warenartikel daraus); 6 ist die ausgediente ID, nicht in GetValues.
+        public static readonly ArtikelTyp Produktionsimport = new ArtikelTyp(6, Sprachtools.Translate("Produktionsimport"), false);
     }
 }

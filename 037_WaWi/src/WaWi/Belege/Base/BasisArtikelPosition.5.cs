@@ -607,7 +607,7 @@ namespace WaWi.Belege.Base
                 // The sum is clamped to the predecessor's quantity and saved under this document's
                 // row lock, then the predecessor's planning is booked again for its new remainder.
                 VorgängerPosition.AbgerufeneMenge = FMath.Clamp(AlteMenge, 0, VorgängerPosition.Menge);
-                VorgängerPosition.QuickSave(BasisArtikelPosition.QuickSaveEnumPos.fpAbgerufeneMenge, this.beleg.RowLockerToken);
+                VorgängerPosition.QuickSave(QuickSaveEnumPos.fpAbgerufeneMenge, this.beleg.RowLockerToken);
                 VorgängerPosition.Lagerplanung_buchen(true);
             }
         }

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace WaWi.Properties
+{
+	/// <summary>
+	/// Die Bilder der Warenwirtschaft für Knöpfe. Die Bilddateien fehlen im Quelltext; jede
+	/// Eigenschaft liefert deshalb einen leeren, durchsichtigen Platzhalter von 16x16 Punkten
+	/// (einmal je Name erzeugt), wie WindowsControlLibrary.Properties.Resources.
+	/// </summary>
+	public static class Resources
+	{
+		private static readonly Dictionary<string, Bitmap> bilder = new Dictionary<string, Bitmap>();
+
+		private static Bitmap Platzhalter(string name)
+		{
+			lock (bilder)
+			{
+				Bitmap bild;
+				if (!bilder.TryGetValue(name, out bild))
+				{
+					bild = new Bitmap(16, 16);
+					using (Graphics g = Graphics.FromImage(bild))
+						g.Clear(Color.Transparent);
+					bilder[name] = bild;
+				}
+				return bild;
+			}
+		}
+
+		/// <summary>Zwei Pfeile gegeneinander (Werte tauschen).</summary>
+		public static Bitmap Xchg
+		{
+			get { return Platzhalter("Xchg"); }
+		}
+	}
+}
