@@ -554,7 +554,7 @@ namespace WaWi.Artikel.Rabatte
             // The stored setting says "hide invalid prices", so the check box shows its negation.
             // The handler is attached only after the value is set, so loading the value does not
             // trigger a refill or the message box.
-            this.chbxAllItems.Checked = !user.GetBoolValue(typeof(PreisfindungsControl), "WaWi/Artikel/Ungueltige Preise ausblenden", true);
+            this.chbxAllItems.Checked = !user.GetBoolValue(typeof(PreisfindungsDialog), "WaWi/Artikel/Ungueltige Preise ausblenden", true);
             this.chbxAllItems.CheckedChanged += new EventHandler(chbxAllItems_CheckedChanged);
         }
         #endregion
@@ -2293,7 +2293,7 @@ namespace WaWi.Artikel.Rabatte
         private void PreisfindungsDialog_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
             // The stored key means "hide", so the negated check box state is saved.
-            user.SetBoolValue(typeof(PreisfindungsControl), "WaWi/Artikel/Ungueltige Preise ausblenden", !this.chbxAllItems.Checked);
+            user.SetBoolValue(typeof(PreisfindungsDialog), "WaWi/Artikel/Ungueltige Preise ausblenden", !this.chbxAllItems.Checked);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
