@@ -899,7 +899,7 @@ namespace WaWi.Belege.WaWiEinrichtung
 				// Collects the one-off articles referenced by purchase documents that are not
 				// archived yet. The IDs are gathered before the transaction starts, so the
 				// archived flags set below cannot hide them from this query.
-				string	einmalartikelSql	=	"select distinct(ba.BasisartikelID),b.bArchiv,b.bVorgangabgeschlossen from EinkaufBeleg b JOIN EinkaufArtikelPositionen eap ON b.BelegID=eap.BelegID JOIN BestellungArtikelPositionen bap ON eap.BestellungArtikelPositionenID=bap.BestellungArtikelPositionenID JOIN Varianten v on v.VariantenID = bap.ArtikelID JOIN Basisartikel ba on ba.BasisartikelID = v.BasisartikelID where ba.eArtikelTyp ="    +   ((int) WaWi.Artikel.Artikelstamm.ArtikelTyp.EinmalArtikel) + " and b.bArchiv=0 ";
+				string	einmalartikelSql	=	"select distinct(ba.BasisartikelID),b.bArchiv,b.bVorgangabgeschlossen from EinkaufBeleg b JOIN EinkaufArtikelPositionen eap ON b.BelegID=eap.BelegID JOIN BestellungArtikelPositionen bap ON eap.BestellungArtikelPositionenID=bap.BestellungArtikelPositionenID JOIN Varianten v on v.VariantenID = bap.ArtikelID JOIN Basisartikel ba on ba.BasisartikelID = v.BasisartikelID where ba.eArtikelTyp ="    +   ((int) Artikelstamm.ArtikelTyp.EinmalArtikel) + " and b.bArchiv=0 ";
 				string	Archiveinter	=	Archiv ? "1" : "0"	;
 				string	sql				=	"UPDATE einkaufbeleg b SET b.bArchiv="+Archiveinter+" WHERE 1=1 ";
 
