@@ -5,6 +5,7 @@ using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.SpecialControls;
 using Fenvito.Dal.Schema;
 
 namespace ProjektModul
@@ -28,6 +29,7 @@ namespace ProjektModul
 		private bool gesperrt;
 		private StatusTyp status = StatusTyp.offen;
 		private int bearbeiterID;
+		private int bezeichnungID;
 
 		/// <summary>
 		/// Ein neues Projekt; es bekommt seine ID beim ersten Speichern.
@@ -137,6 +139,14 @@ namespace ProjektModul
 			set { bearbeiterID = value; SetModified(); }
 		}
 
+		/// <summary>
+		/// Die Übersetzungen der Bezeichnung (projekte.aBezeichnungID); null, wenn es keine gibt.
+		/// </summary>
+		public MehrsprachenText BezeichnungSprachText
+		{
+			get { return bezeichnungID > 0 ? new MehrsprachenText(bezeichnungID) : null; }
+		}
+
 		public override string ToString()
 		{
 			return nummer + " " + bezeichnung;
@@ -163,6 +173,7 @@ namespace ProjektModul
 			gesperrt = rd.GetNullsafeBoolean(table.bSperre.ColumnName);
 			status = StatusTyp.GetByID(rd.GetNullsafeInt(table.eStatus.ColumnName)) ?? StatusTyp.offen;
 			bearbeiterID = rd.GetNullsafeInt(table.BearbeiterID.ColumnName);
+			int.TryParse(rd.GetNullsafeString(table.aBezeichnungID.ColumnName), out bezeichnungID);
 		}
 
 		protected override Parameter[] GetSaveFields()

@@ -970,6 +970,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
                 this.Rueckgabe = idataReaderEx.GetBoolean("bRueckgabe");
                 this.Lieferschein = idataReaderEx.GetBoolean("bLieferschein");
                 this.Gutschrift = idataReaderEx.GetBoolean("bGutschrift");
+                this.Beistellung = idataReaderEx.GetBoolean("bBeistellung");
                 this.Post = idataReaderEx.GetBoolean("bPost");
                 this.VersandInfo = idataReaderEx.GetBoolean("bVersandInfo");
                 this.Mahnung = idataReaderEx.GetBoolean("bMahnung");
@@ -1160,6 +1161,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
                                     new Parameter("bRueckgabe", Rueckgabe),
                                     new Parameter("bLieferschein", Lieferschein),
                                     new Parameter("bGutschrift", Gutschrift),
+                                    new Parameter("bBeistellung", Beistellung),
                                     new Parameter("bVersandInfo", VersandInfo),
                                     new Parameter("bMahnung", Mahnung),
                                     new Parameter("bPerFax", PerFax),

@@ -22,6 +22,7 @@ namespace WindowsControlLibrary.AnschriftControls
 		private int bundID;
 		private int landID;
 		private bool modified;
+		private Änderungsverfolgung.History history;
 
 		/// <summary>Eine neue, noch nicht gespeicherte Anschrift.</summary>
 		public Anschrift() : this(User.Current) {}
@@ -38,6 +39,19 @@ namespace WindowsControlLibrary.AnschriftControls
 
 		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>.</summary>
 		public Anschrift(int anschriftID) : this(User.Current, anschriftID) {}
+
+		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>; ihre Änderungen kommen beim Speichern in
+		/// die Geschichte des Datensatzes, zu dem sie gehört.</summary>
+		public Anschrift(int anschriftID, Änderungsverfolgung.History history) : this(User.Current, anschriftID)
+		{
+			this.history = history;
+		}
+
+		/// <summary>Eine neue, noch nicht gespeicherte Anschrift mit den Feldern der anderen.</summary>
+		public Anschrift(Anschrift andere) : this(User.Current)
+		{
+			Übernehmen(andere);
+		}
 
 		public Anschrift(User user, int anschriftID)
 		{
@@ -142,6 +156,13 @@ namespace WindowsControlLibrary.AnschriftControls
 			}
 		}
 
+		/// <summary>Der Name des Landes, wie <see cref="Landname"/>.</summary>
+		public string Land
+		{
+			get { return Landname; }
+			set { Landname = value; }
+		}
+
 		/// <summary>Das Kurzzeichen des Landes ("D", "A", "CH").</summary>
 		public string Ländercode
 		{
@@ -197,6 +218,8 @@ namespace WindowsControlLibrary.AnschriftControls
 		/// <summary>Schreibt die Anschrift; eine neue bekommt dabei ihre ID.</summary>
 		public void Save()
 		{
+			if (history != null && modified && !IsNew)
+				history.LogItemGeändert("Anschrift", ToString());
 			DB_Connection db = user.Datenbankverbindung;
 			Parameter[] werte = {
 				new Parameter("aStrasse", straße), new Parameter("aPostfach", postfach), new Parameter("aPLZ", plz),

@@ -169,6 +169,12 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 			LogUpdate(text, false);
 		}
 
+		/// <summary>Merkt die Aktualisierung eines Feldes auf den Wert.</summary>
+		public void LogUpdate(string feld, object wert)
+		{
+			Merken(Status.Aktualisiert, feld, Text(wert));
+		}
+
 		/// <param name="sofortSpeichern">true: der Eintrag (und alle offenen) wird gleich gespeichert.</param>
 		public void LogUpdate(string text, bool sofortSpeichern)
 		{

@@ -35,6 +35,7 @@ using WaWi.Belege.Interfaces;
 #region
 
 using BasisArtikelPosition = WaWi.Belege.Base.BasisArtikelPosition;
+using Vertreter = ProvisionsgruppenModul.Vertreter;
 
 #endregion
 

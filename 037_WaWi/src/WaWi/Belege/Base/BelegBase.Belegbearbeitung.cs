@@ -289,7 +289,7 @@ namespace WaWi.Belege.Base {
 					lieferAnschriften = null;
 				}
 				for (int i = 0; i < StSchlIDs.Length; i++) {
-					stSchl[i] = (StSchlIDs[i] == -1 ? null : Steuerschlüssel.LoadSpeicherobjekt(StSchlIDs[i]));
+					stSchl[i] = (StSchlIDs[i] == -1 ? null : FiBuModul.Steuerschlüssel.Steuerschlüssel.LoadSpeicherobjekt(StSchlIDs[i]));
 				}
 				anschrift = new Anschrift(AnschriftID, History);
 
