@@ -22,7 +22,6 @@ namespace WindowsControlLibrary.AnschriftControls
 		private int bundID;
 		private int landID;
 		private bool modified;
-		private Änderungsverfolgung.History history;
 
 		/// <summary>Eine neue, noch nicht gespeicherte Anschrift.</summary>
 		public Anschrift() : this(User.Current) {}
@@ -40,19 +39,6 @@ namespace WindowsControlLibrary.AnschriftControls
 		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>.</summary>
 		public Anschrift(int anschriftID) : this(User.Current, anschriftID) {}
 
-		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>; ihre Änderungen kommen beim Speichern in
-		/// die Geschichte des Datensatzes, zu dem sie gehört.</summary>
-		public Anschrift(int anschriftID, Änderungsverfolgung.History history) : this(User.Current, anschriftID)
-		{
-			this.history = history;
-		}
-
-		/// <summary>Eine neue, noch nicht gespeicherte Anschrift mit den Feldern der anderen.</summary>
-		public Anschrift(Anschrift andere) : this(User.Current)
-		{
-			Übernehmen(andere);
-		}
-
 		public Anschrift(User user, int anschriftID)
 		{
 			this.user = user;
@@ -69,6 +55,12 @@ namespace WindowsControlLibrary.AnschriftControls
 				bundID = dr.GetNullsafeInt("BundeslandID");
 				landID = dr.GetNullsafeInt("LandID");
 			}
+		}
+
+		/// <summary>Eine neue, noch nicht gespeicherte Anschrift mit den Feldern der anderen.</summary>
+		public Anschrift(Anschrift andere) : this(User.Current)
+		{
+			Übernehmen(andere);
 		}
 
 		public int AnschriftID { get { return anschriftID; } }
@@ -218,8 +210,6 @@ namespace WindowsControlLibrary.AnschriftControls
 		/// <summary>Schreibt die Anschrift; eine neue bekommt dabei ihre ID.</summary>
 		public void Save()
 		{
-			if (history != null && modified && !IsNew)
-				history.LogItemGeändert("Anschrift", ToString());
 			DB_Connection db = user.Datenbankverbindung;
 			Parameter[] werte = {
 				new Parameter("aStrasse", straße), new Parameter("aPostfach", postfach), new Parameter("aPLZ", plz),
