@@ -69,6 +69,16 @@ namespace WindowsControlLibrary
 			Bearbeiten.Enabled = this.BearbeitenErlaubt(Liste);
 		}
 
+		/// <summary>
+		/// For masks that edit one record without a list (setup dialogs): Bearbeiten is enabled when the user may
+		/// edit at the role in use.
+		/// </summary>
+		protected void ButtonsAnpassen(ToolStripItem Bearbeiten)
+		{
+			Bearbeiten.Enabled = string.IsNullOrEmpty(this.aktRolle) || User.Current == null
+				|| User.Current.RolePermission(this.aktRolle, RoleAccess.Edit);
+		}
+
 		private bool BearbeitenErlaubt(ListView Liste)
 		{
 			bool gewählt = Liste != null && Liste.SelectedItems.Count > 0;

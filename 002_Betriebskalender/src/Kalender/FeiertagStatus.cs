@@ -9,4 +9,9 @@ public enum FeiertagStatus
     Enabled,
     Disabled,
     Other,
+    /// <summary>The names the staff setup (033) uses: an active holiday is a free day, a deactivated one is blocked.</summary>
+    aktiv = Enabled,
+    deaktiviert = Disabled,
+    Frei = Enabled,
+    Gesperrt = Disabled,
 }

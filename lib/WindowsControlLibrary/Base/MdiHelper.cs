@@ -59,6 +59,14 @@ namespace WindowsControlLibrary.Base
 		}
 
 		/// <summary>
+		/// Wie BeginAddChild(formTyp); der zweite Wert (true bei allen Aufrufern) ändert hier nichts.
+		/// </summary>
+		public static bool BeginAddChild(Type formTyp, bool nachVorneHolen)
+		{
+			return BeginAddChild(formTyp);
+		}
+
+		/// <summary>
 		/// Beendet das mit BeginAddChild begonnene Öffnen: zählt herunter und zeigt "form" an,
 		/// wenn es nicht null ist.
 		/// </summary>

@@ -195,7 +195,7 @@ namespace PersonalModul.PersonalEinrichtung
 
 		private void BenutzerdefFeiertagBearbeiten()
 		{
-			SelectedItemsBase selItems = lvFeiertage.SelectedItems;
+			var selItems = lvFeiertage.SelectedItems;
 			if (selItems.Count > 0 && selItems[0].Tag != null)
 			{
 				string feiertag = selItems[0].Text;
@@ -301,7 +301,7 @@ namespace PersonalModul.PersonalEinrichtung
 				lvFeiertage.Items.Add(LVI);
 				
             }
-			lvFeiertage.SortBy(chDatum, true);
+			lvFeiertage.SortBy(chDatum.Index, true);
         }
 
 		private void BuchungsmonatFestlegen()
@@ -986,7 +986,7 @@ namespace PersonalModul.PersonalEinrichtung
 		{
 			if (lvUrlaubsarten.SelectedItems.Count == 0 || lvUrlaubsarten.SelectedItems[0].Tag == null)
 				return;
-			using (UrlaubsartDialog frm = new UrlaubsartDialog((Urlaubsart.Urlaubsart) lvUrlaubsarten.SelectedItems[0].Tag))
+			using (Urlaubsart.UrlaubsartDialog frm = new Urlaubsart.UrlaubsartDialog((Urlaubsart.Urlaubsart) lvUrlaubsarten.SelectedItems[0].Tag))
 			{
 				frm.ShowDialog(this);
 			}
@@ -1038,7 +1038,7 @@ namespace PersonalModul.PersonalEinrichtung
 				geladen = true;
 			}
             var Neu = new Urlaubsart.Urlaubsart(user);
-			using (UrlaubsartDialog frmNew = new UrlaubsartDialog(Neu))
+			using (Urlaubsart.UrlaubsartDialog frmNew = new Urlaubsart.UrlaubsartDialog(Neu))
 			{
 				if (frmNew.ShowDialog(this) == DialogResult.OK)
 				{
