@@ -4,7 +4,7 @@ namespace WindowsControlLibrary.Interfaces
 	/// Eine Aufgabe eines Projekts (ProjektModul.Aufgaben.Aufgabe), wie sie Teile ohne Verweis
 	/// auf das Projektmodul anzeigen: laufende Nummer und Bezeichnung.
 	/// </summary>
-	public interface IAufgabe
+	public interface IAufgabe : DatabaseLibrary.IDatabaseRow
 	{
 		int Nummer { get; }
 

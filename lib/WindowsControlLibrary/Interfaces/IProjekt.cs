@@ -4,7 +4,7 @@ namespace WindowsControlLibrary.Interfaces
 	/// Ein Projekt (ProjektModul.Projekt), wie es Teile ohne Verweis auf das Projektmodul
 	/// anzeigen: Projektnummer und Bezeichnung.
 	/// </summary>
-	public interface IProjekt
+	public interface IProjekt : DatabaseLibrary.IDatabaseRow
 	{
 		string Nummer { get; }
 
