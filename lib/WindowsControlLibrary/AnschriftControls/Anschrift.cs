@@ -66,6 +66,12 @@ namespace WindowsControlLibrary.AnschriftControls
 			}
 		}
 
+		/// <summary>Eine neue, noch nicht gespeicherte Anschrift mit den Feldern der anderen.</summary>
+		public Anschrift(Anschrift andere) : this(User.Current)
+		{
+			Übernehmen(andere);
+		}
+
 		public int AnschriftID { get { return anschriftID; } }
 
 		public int ID { get { return anschriftID; } }
@@ -149,6 +155,13 @@ namespace WindowsControlLibrary.AnschriftControls
 					new Parameter("name", value));
 				LandID = id == null || id is DBNull ? 0 : Convert.ToInt32(id);
 			}
+		}
+
+		/// <summary>Der Name des Landes, wie <see cref="Landname"/>.</summary>
+		public string Land
+		{
+			get { return Landname; }
+			set { Landname = value; }
 		}
 
 		/// <summary>Das Kurzzeichen des Landes ("D", "A", "CH").</summary>
