@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Änderungsverfolgung;
 
 namespace WindowsControlLibrary.AnschriftControls
 {
@@ -22,6 +23,7 @@ namespace WindowsControlLibrary.AnschriftControls
 		private int bundID;
 		private int landID;
 		private bool modified;
+		private readonly History history;
 
 		/// <summary>Eine neue, noch nicht gespeicherte Anschrift.</summary>
 		public Anschrift() : this(User.Current) {}
@@ -39,6 +41,13 @@ namespace WindowsControlLibrary.AnschriftControls
 		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>.</summary>
 		public Anschrift(int anschriftID) : this(User.Current, anschriftID) {}
 
+		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>; Änderungen ihrer Felder werden in
+		/// <paramref name="history"/> (der Geschichte ihres Besitzers, z.B. des Belegs) vermerkt.</summary>
+		public Anschrift(int anschriftID, History history) : this(User.Current, anschriftID)
+		{
+			this.history = history;
+		}
+
 		public Anschrift(User user, int anschriftID)
 		{
 			this.user = user;
@@ -55,6 +64,12 @@ namespace WindowsControlLibrary.AnschriftControls
 				bundID = dr.GetNullsafeInt("BundeslandID");
 				landID = dr.GetNullsafeInt("LandID");
 			}
+		}
+
+		/// <summary>Eine neue, noch nicht gespeicherte Anschrift mit den Feldern der anderen.</summary>
+		public Anschrift(Anschrift andere) : this(User.Current)
+		{
+			Übernehmen(andere);
 		}
 
 		public int AnschriftID { get { return anschriftID; } }
@@ -142,6 +157,13 @@ namespace WindowsControlLibrary.AnschriftControls
 			}
 		}
 
+		/// <summary>Der Name des Landes, wie <see cref="Landname"/>.</summary>
+		public string Land
+		{
+			get { return Landname; }
+			set { Landname = value; }
+		}
+
 		/// <summary>Das Kurzzeichen des Landes ("D", "A", "CH").</summary>
 		public string Ländercode
 		{
@@ -160,6 +182,8 @@ namespace WindowsControlLibrary.AnschriftControls
 		{
 			if (feld == wert)
 				return;
+			if (history != null)
+				history.OnUpdateValue("Anschrift", feld, wert);
 			feld = wert;
 			modified = true;
 		}

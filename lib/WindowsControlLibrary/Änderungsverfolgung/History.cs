@@ -163,10 +163,38 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 			Merken(Status.Gelöscht, feld, wert);
 		}
 
+		/// <param name="sofortSpeichern">true: der Eintrag (und alle offenen) wird gleich gespeichert.</param>
+		public void LogItemHinzugefügt(string feld, string wert, bool sofortSpeichern)
+		{
+			LogItemHinzugefügt(feld, wert);
+			if (sofortSpeichern)
+				Save();
+		}
+
+		public void LogItemGeändert(string feld, string wert, bool sofortSpeichern)
+		{
+			LogItemGeändert(feld, wert);
+			if (sofortSpeichern)
+				Save();
+		}
+
+		public void LogItemGelöscht(string feld, string wert, bool sofortSpeichern)
+		{
+			LogItemGelöscht(feld, wert);
+			if (sofortSpeichern)
+				Save();
+		}
+
 		/// <summary>Merkt eine Aktualisierung, die kein einzelnes Feld betrifft.</summary>
 		public void LogUpdate(string text)
 		{
 			LogUpdate(text, false);
+		}
+
+		/// <summary>Merkt die Aktualisierung eines Feldes auf den Wert.</summary>
+		public void LogUpdate(string feld, object wert)
+		{
+			Merken(Status.Aktualisiert, feld, Text(wert));
 		}
 
 		/// <param name="sofortSpeichern">true: der Eintrag (und alle offenen) wird gleich gespeichert.</param>
@@ -218,6 +246,19 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 			db.nonquery("DELETE FROM history WHERE HistoryID IN (SELECT " + historySpalte.ColumnName + " FROM " + zuordnung +
 				" WHERE " + objektSpalte.ColumnName + "=@id)", new Parameter("id", DatensatzID));
 			db.nonquery("DELETE FROM " + zuordnung + " WHERE " + objektSpalte.ColumnName + "=@id", new Parameter("id", DatensatzID));
+		}
+
+		/// <summary>
+		/// Wie <see cref="Delete()"/>; danach bleibt in der Tabelle history (ohne Zuordnung) ein Eintrag, dass der
+		/// Datensatz "bezeichnung" (z.B. Belegkürzel und Nummer) gelöscht wurde.
+		/// </summary>
+		public void Delete(string bezeichnung)
+		{
+			Delete();
+			if (!enabled)
+				return;
+			User.Current.Datenbankverbindung.InsertValues_ID("history", new Parameter("UserID", User.Current.ID), new Parameter("dateZeit", DateTime.Now),
+				new Parameter("eStatus", (int)Status.Gelöscht), new Parameter("aFeld", EntityBezeichnung), new Parameter("aWert", bezeichnung ?? ""));
 		}
 	}
 }

@@ -92,7 +92,7 @@ namespace ArtikelModul.Rabatte
                 // unit, and with neither the unit is an empty string.
                 if(this.Katalogartikel != null)
                 {
-                    return this.lieferantartikel.Einheit;
+                    return this.lieferantartikel.WaWiEinheit.Bezeichnung;
                 }
                 else if(this.Artikel != null)
                 {
@@ -208,7 +208,7 @@ namespace ArtikelModul.Rabatte
                 // including EinkaufUndVerkauf. With nothing loaded the price is taken per 1.
                 if(this.Katalogartikel != null)
                 {
-                    return this.lieferantartikel.PreisPro;
+                    return this.lieferantartikel.MengeProPreis;
                 }
                 else if(this.Artikel != null)
                 {
@@ -396,6 +396,13 @@ namespace ArtikelModul.Rabatte
 			set{faktorVkZuPPS = value;}
 		}
 		
+		// Die neueren Namen (EK zu Lager, Lager zu PPS) derselben Faktoren, wie WaWi.Artikel sie nennt.
+		public decimal FaktorEkZuLagerKatZurAnzeige { get { return FaktorEkZuVkKatZurAnzeige; } set { FaktorEkZuVkKatZurAnzeige = value; } }
+		public decimal FaktorEkZuLagerKatZurBerechnung { get { return FaktorEkZuVkKatZurBerechnung; } set { FaktorEkZuVkKatZurBerechnung = value; } }
+		public decimal FaktorEkZuLagerStammZurAnzeige { get { return FaktorEkZuVkStammZurAnzeige; } set { FaktorEkZuVkStammZurAnzeige = value; } }
+		public decimal FaktorEkZuLagerStammZurBerechnung { get { return FaktorEkZuVkStammZurBerechnung; } set { FaktorEkZuVkStammZurBerechnung = value; } }
+		public decimal FaktorLagerZuPPS { get { return FaktorVkZuPPS; } set { FaktorVkZuPPS = value; } }
+
 		public Decimal PreisEkKatInKW = 0;
         private decimal preisProKat = 1;
 		/// <summary>

@@ -593,7 +593,7 @@ namespace WaWi.Belege.Base
             {
                 dbConn.BeginTransaction();
 
-                var newId = WaWi.Stückliste.Stückliste.Duplizieren(user, Stklst.ID, 0, Stklst.SL_Nummer);
+                var newId = WaWi.Stückliste.Stückliste.Duplizieren(user, Stklst.ID, 0, Stklst.SL_Nummer, true, true);
                 var newStklst = new WaWi.Stückliste.Stückliste(user.Datenbankverbindung, newId);
                 newStklst.QueryEditmode();
                 newStklst.HatSeriennummernführung = Stklst.HatSeriennummernführung;
@@ -676,7 +676,7 @@ namespace WaWi.Belege.Base
         {
             // Raw-material surcharge lines use a purchase factor of the quantity against 1 in the
             // empty unit.
-            ekf = EinkaufsFaktor.GetEinkaufsFaktor(menge, 1, EinheitenTabelle.LeereEinheit.ID);
+            ekf = EinkaufsFaktor.GetEinkaufsFaktor(menge, 1, EinheitenTabelle.LeereEinheit.ID, false);
         }
 
         /// <summary>

@@ -206,6 +206,7 @@ namespace WaWi.Belege.Interfaces
         /// check the one that applies.
         /// </summary>
         bool RealEditiermodus { get; }
+        bool Editiermodus { get; }
         bool RechnungErhalten { get; set; }
         bool Rechnungexportiert { get; set; }
         bool Repariert { get; set; }
@@ -246,7 +247,7 @@ namespace WaWi.Belege.Interfaces
         /// PositionsnummernSchrittweite supplies the step size.
         /// </summary>
         string GetNewPosNumber(int einfügenBeiIndex);
-        decimal GUI_zu_BW(decimal wert, int anzNKS, Währung währung);
+        decimal GUI_zu_BW(decimal wert, int anzNKS, Währung währung = null);
         decimal GUI_zu_MW(decimal wert, int anzNKS, Währung währung);
         void HauptBelege_KomplettPrüfung();
         /// <summary>
@@ -266,6 +267,7 @@ namespace WaWi.Belege.Interfaces
         /// only they are), which controller is used, and which token is used. Releasing must match
         /// the lock taken by QueryEditmode.
         /// </summary>
+        void LeaveEditmode();
         void LeaveEditmode(bool HauptbelegeEntsperren, IBeleg MasterBeleg);
         void LeaveEditmode(bool HauptbelegeEntsperren, WindowsControlLibrary.Base.Helper.Token Token, IBeleg MasterBeleg);
         void LeaveEditmode(BelegController Belegcontroller, WindowsControlLibrary.Base.Helper.Token Token, IBeleg MasterBeleg);
@@ -308,8 +310,8 @@ namespace WaWi.Belege.Interfaces
         Steuerschlüssel TrySteuerschlüsselHinzufügen(int stSchlID, int variantenid);
         void UpdateStats(bool Verify);
         BelegTyp[] VorgängerBelegTypen();
-        decimal Wert_BW2MW(decimal wert, int anzNKS, Währung währung);
-        decimal Wert_MW2BW(decimal wert, int anzNKS, Währung währung);
+        decimal Wert_BW2MW(decimal wert, int anzNKS, Währung währung = null);
+        decimal Wert_MW2BW(decimal wert, int anzNKS, Währung währung = null);
         decimal WertAnzeigen(decimal wert);
         decimal WertAnzeigen(decimal wert, int anzNKS);
         decimal WertAnzeigen(decimal wert, Währung währung);
