@@ -13,17 +13,27 @@ using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Belege;
 using Stammdaten;
 using WindowsControlLibrary.Benutzerverwaltung;
-using GeschäftspartnerModul;
+using WaWi.Geschäftspartner;
 using PersonalModul;
 using FiBuModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using LagerModul;
-using BelegeModul.Verträge;
-using LieferantenkatalogModul;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Artikel.Artikelstamm;
+using WaWi.Belege.Verträge;
+using WaWi.Belege.Interfaces;
+using WaWi.Artikel.Lieferantenkatalog;
+using WaWi.Belege.Allgemein;
+using WaWi.Belege.Serials;
+using FiBuModul.FiBuEinrichtung;
+using ÜberführungLogDlg = BelegeModul.ÜberführungLogDlg;
+using WindowsControlLibrary.Base.Helper;
 
-namespace BelegeModul
+namespace WaWi.Belege.Base
 {
+    using WaWiEinrichtung = WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung;
+    using Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner;
+    using Steuerschlüssel = FiBuModul.Steuerschlüssel.Steuerschlüssel;
     /// <summary>
     /// Zusammenfassung für Belegüberführung.
     /// </summary>
@@ -35,6 +45,9 @@ namespace BelegeModul
         private Form parent = null;
         private IBeleg[] überführungsBelege;
         private bool direktLieferung = false;
+        // Controller and token of the caller (the overloads that take them); null: the documents' own.
+        private BelegController belegController;
+        private Token token;
 
         // Hilfsklasse für schnellen Bestandsabgleich
         private class BestandAusbuchbar
@@ -50,6 +63,16 @@ namespace BelegeModul
 
         public Belegüberführung()
         {
+        }
+
+        /// <summary>
+        /// Warns that the credit notes of an order line add up to more than the line still has
+        /// invoiced (e.g. after an invoice line was deleted).
+        /// </summary>
+        public static void GutschriftsWarnung(BelegTyp belegTyp, decimal inRechnung, decimal gutgeschrieben)
+        {
+            ZephirEvents.Notification(Sprachtools.Translate("Die gutgeschriebene Menge ({0}) übersteigt die berechnete Menge ({1}) der Position ({2}).",
+                gutgeschrieben, inRechnung, BelegTypenEnum.GetByBelegtyp(belegTyp).Bezeichnung));
         }
 
         // Stellt Lieferscheine aus den bisher bestellten Direktlieferungspositionen zusammen
@@ -75,12 +98,12 @@ namespace BelegeModul
                     try
                     {
                         lieferscheinZiel = Belege.BelegErzeugen(BelegTyp.Lieferschein);
-                        lieferscheinQuelle = Belege.BelegLaden(lieferscheinID);
+                        lieferscheinQuelle = BelegController.BelegLaden(lieferscheinID);
 
                         lieferscheinQuelle.QueryEditmode();
                         lieferscheinZiel.QueryEditmode();
 
-                        lieferscheinZiel.InitBelegÜberführung(lieferscheinQuelle, lieferscheinQuelle.Geschäftspartner);
+                        lieferscheinZiel.InitBelegÜberführung(lieferscheinQuelle, new BelegAdressKopf(lieferscheinQuelle.Geschäftspartner), null);
 
                         // Hashtable für Quellpositionen aufbauen.
                         Hashtable positionenHashtable = new Hashtable();
@@ -189,7 +212,7 @@ namespace BelegeModul
         private IPosition EinzelPositionsübernahme(ÜberführungsTyp überführungsTyp, IPosition QuellPos, IBeleg zielBeleg, decimal menge)
         {
 
-            BelegeModul.Verträge.Vertrag vertrag;
+            Vertrag vertrag;
             BelegTyp belegTypQuelle;
             BelegTyp belegTypZiel;
             // An article position with quantity zero returns null right away. The later check that
@@ -204,7 +227,7 @@ namespace BelegeModul
 
                 // Testen, ob die Position eine Direktlieferungsposition ist. Solche werden nicht manuell überführt
 
-                vertrag = Vertrag.GetVertragFromHauptBeleg(quellBeleg.ID);
+                vertrag = Vertrag.GetVertragFromHauptBeleg(quellBeleg.ID, belegController, token);
 
                 if (belegTypQuelle == BelegTyp.Auftrag && belegTypZiel == BelegTyp.Lieferschein && quellPos.Direktlieferung)
                     throw new ZephirIllegalOperationException(Sprachtools.Translate(@"Auftragspositionen, die als Direktlieferung markiert sind, dürfen nicht manuell in einen Lieferschein gezogen werden."));
@@ -341,11 +364,11 @@ namespace BelegeModul
             // the first intermediate, not the final target.
             BelegTyp zielTyp = überführungsBelege[0].BelegTyp;
 
-            BelegeModul.Verträge.Vertrag vertrag = BelegeModul.Verträge.Vertrag.GetVertragFromHauptBeleg(quellBeleg.ID);
+            Vertrag vertrag = Vertrag.GetVertragFromHauptBeleg(quellBeleg.ID, belegController, token);
             if (vertrag != null
                 && überführungsTyp == ÜberführungsTyp.Komplettüberführung)
             {
-                Hauptbelege.BestellungTextPosition wartungstextPos = new BestellungTextPosition(vertrag.HauptBeleg);
+                BestellungTextPosition wartungstextPos = new BestellungTextPosition(vertrag.HauptBeleg);
                 if (wartungstextPos != null)
                 {
                     wartungstextPos.Rtf = vertrag.PositionsInfoRtfTextErstellen();
@@ -541,9 +564,16 @@ namespace BelegeModul
         /// when the transfer was refused or the target stayed empty. In both cases the source is
         /// put back into edit mode.
         /// </summary>
+        public BelegBase Komplettüberführung(Form parent, IBeleg quellBeleg, BelegTyp zielTyp, bool belegeAbschließen, bool vertragDurchlaufen, BelegController Belegcontroller, Token Token)
+        {
+            belegController = Belegcontroller;
+            token = Token;
+            return Komplettüberführung(parent, quellBeleg, zielTyp, belegeAbschließen, vertragDurchlaufen) as BelegBase;
+        }
+
         public IBeleg Komplettüberführung(Form parent, IBeleg quellBeleg, BelegTyp zielTyp, bool belegeAbschließen, bool vertragDurchlaufen)
         {
-            IBeleg zielBeleg = Belege.BelegErzeugen(zielTyp);
+            IBeleg zielBeleg = belegController != null ? Belege.BelegErzeugen(zielTyp, belegController) : Belege.BelegErzeugen(zielTyp);
 
             // Stores den Default-Lagerplatz mit, wenn es tatsächlich ein anderer ist.
             // Ein nachträglicher SET des Lagerplatzes auf einen Ungesetzten würde ansonsten den
@@ -810,8 +840,8 @@ namespace BelegeModul
                 // check.
                 if (artPos.Menge - artPos.AbgerufeneMenge != 0 && artPos.PositionsTyp != PositionsTyp.MehrwertSteuerPosition)
                 {
-                    decimal menge = PositionsToolkit.MaxÜberführungsMengeOhneLager(artPos, zielBeleg.BelegTyp);
-                    decimal maxÜberführungsMenge = BelegBase.MaxÜberführungsMenge(quellBeleg.BelegTyp, zielBeleg.BelegTyp, artPos, false);
+                    decimal menge = PositionsToolkit.MaxÜberführungsMenge(artPos, zielBeleg.BelegTyp, zielBeleg.TypSchlüssel, false);
+                    decimal maxÜberführungsMenge = BelegBase.MaxÜberführungsMenge(quellBeleg.BelegTyp, zielBeleg.BelegTyp, zielBeleg.TypSchlüssel, artPos, false);
 
                     // A position that can be fully delivered gets no message unless its article
                     // warns about negative stock, the target moves stock, and direct availability
@@ -884,11 +914,11 @@ namespace BelegeModul
                             {
                                 PositionsEinzelObjekt eo = new PositionsEinzelObjekt(artpos);
                                 decimal bestand = Lagerverwaltung.Bestand(artpos.Artikel.ID, eo.Lagerplatz.Lager);
-                                // Stock of a supplier article is divided by the purchase-to-sales
+                                // Stock of a supplier article is divided by the purchase-to-stock
                                 // factor. Example: 20 in stock with factor 4 gives 5.
                                 if (artpos.LieferantenartikelID > 0)
                                     if (bestand != 0)
-                                        bestand = bestand / Lieferantenkatalog.GetFaktorEKzuVK(artpos.LieferantenartikelID);
+                                        bestand = bestand / artpos.FaktorEkZuLagerZurBerechnung;
                                 bestAB = new BestandAusbuchbar(bestand, 0);
                                 tmpSammlung.Add(artpos.ID, bestAB);
                             }
@@ -963,6 +993,13 @@ namespace BelegeModul
         }
 
         #endregion
+
+        public bool ÜberführungStarten(Form parent, IBeleg quellBeleg, ÜberführungsTyp überführungsTyp, IBeleg zielBeleg, bool belegeAbschließen, bool vertragDurchlaufen, BelegController Belegcontroller, Token Token)
+        {
+            belegController = Belegcontroller;
+            token = Token;
+            return ÜberführungStarten(parent, quellBeleg, überführungsTyp, zielBeleg, belegeAbschließen, vertragDurchlaufen);
+        }
 
         public bool ÜberführungStarten(Form parent, IBeleg quellBeleg, ÜberführungsTyp überführungsTyp, IBeleg zielBeleg, bool belegeAbschließen, bool vertragDurchlaufen)
         {
@@ -1164,7 +1201,7 @@ namespace BelegeModul
 
                         if (belegeAbschließen) zwischenBeleg.Abgeschlossen = true;
 
-                        zwischenBeleg.InitBelegÜberführung(tmpQuellBeleg, geschäftspartner);
+                        zwischenBeleg.InitBelegÜberführung(tmpQuellBeleg, new BelegAdressKopf(geschäftspartner), null);
 
                         // The intermediate is saved right away so it has an ID before the next
                         // document in the chain refers to it.
@@ -1189,7 +1226,7 @@ namespace BelegeModul
                     // Änderungsdatum nicht unnötig verändert wird.
                     ZephirEvents.BeginCacheEvents();
 
-                    zielBeleg.InitBelegÜberführung(tmpQuellBeleg, geschäftspartner);
+                    zielBeleg.InitBelegÜberführung(tmpQuellBeleg, new BelegAdressKopf(geschäftspartner), null);
 
                     String nachricht = "";
                     belegNichtLeer |= BelegEinzelPositionenÜbernahme(überführungsTyp, quellBeleg, überführungsBelege, ref nachricht);
@@ -1224,7 +1261,7 @@ namespace BelegeModul
                     // Every Hauptbeleg of the target gets KomplettPrüfung here, even when the
                     // transfer was aborted, so the complete-delivery flag reflects whatever
                     // positions actually went across.
-                    foreach (IBeleg lockBeleg in zielBeleg.HauptBelege.Values)
+                    foreach (IBeleg lockBeleg in zielBeleg.HauptBelege.Belege)
                         lockBeleg.KomplettPrüfung(); // Wenn alle Positionen überführt wurden, muss das Komplettlieferungskennzeichen an allen Hauptbelegen gesetzt werden.
 
                     // Für den Fall, daß ein Fehler beim End des Caches aufgetaucht ist.
@@ -1248,7 +1285,7 @@ namespace BelegeModul
                         if (mehrwertsteuerPrüfung)
                             MehrwertsteuerPrüfung(quellBeleg, zielBeleg);
 
-                        zielBeleg.Gesamtgewicht = Belege.GetGewicht(zielBeleg, false);
+                        zielBeleg.Gesamtgewicht = BelegBase.BerechneGesamtGewicht(zielBeleg, null);
                         
                         // Anschrift uebernehmen
                         if (zielBeleg.Ansprechpartner == null && quellBeleg.Geschäftspartner.ID == zielBeleg.Geschäftspartner.ID) 
@@ -1311,17 +1348,17 @@ namespace BelegeModul
                         {
                             if (überführungsBelege[i] != null)
                             {
-                                überführungsBelege[i].Gesamtgewicht = Belege.GetGewicht(überführungsBelege[i], false);
+                                überführungsBelege[i].Gesamtgewicht = BelegBase.BerechneGesamtGewicht(überführungsBelege[i], null);
                                 überführungsBelege[i].VorgangAbgeschlossen = true;
                                 überführungsBelege[i].Save();
-                                überführungsBelege[i].LeaveEditmode(false);
+                                überführungsBelege[i].LeaveEditmode(false, überführungsBelege[i]);
 
                                 // Main documents that the target still references keep their edit
                                 // lock; the others are released here.
-                                foreach (int hauptbelegID in überführungsBelege[i].HauptBelege.Keys)
+                                foreach (int hauptbelegID in überführungsBelege[i].HauptBelege.BelegIDs)
                                 {
                                     bool gefunden = false;
-                                    foreach (int zielHauptbelegID in zielBeleg.HauptBelege.Keys)
+                                    foreach (int zielHauptbelegID in zielBeleg.HauptBelege.BelegIDs)
                                     {
                                         if (hauptbelegID == zielHauptbelegID)
                                         {
@@ -1330,7 +1367,7 @@ namespace BelegeModul
                                         }
                                     }
                                     if (!gefunden)
-                                        ((IBeleg)überführungsBelege[i].HauptBelege[hauptbelegID]).LeaveEditmode(false);
+                                        ((IBeleg)überführungsBelege[i].HauptBelege[hauptbelegID]).LeaveEditmode(false, überführungsBelege[i]);
                                 }
 
                                 // Empty intermediates are removed only when the whole transfer
@@ -1416,15 +1453,16 @@ namespace BelegeModul
         {
             // No check before the changeover date, and none when the default tax key still has the
             // old rate.
-            if (zielBeleg.BelegDatum < Mehrwertsteuerumstellung.Umstellungsdatum)
+            // 2007-01-01: FiBuModul.Mehrwertsteuerumstellung.Umstellungsdatum (that class is written on the older FiBu types, not built)
+            if (zielBeleg.BelegDatum < new DateTime(2007, 1, 1))
                 return false;
 
             if (BelegTypen.IsVerkaufbeleg(zielBeleg.BelegTyp)
-                && FiBuModul.FiBuParameter.GetFibuParameter().SteuerschlüsselVerkauf.Steuersatz == 16)
+                && FiBuParameter.GetFibuParameter().SteuerschlüsselVerkauf.Steuersatz == 16)
                 return false;
 
             if (BelegTypen.IsEinkaufbeleg(zielBeleg.BelegTyp)
-                && FiBuModul.FiBuParameter.GetFibuParameter().SteuerschlüsselEinkauf.Steuersatz == 16)
+                && FiBuParameter.GetFibuParameter().SteuerschlüsselEinkauf.Steuersatz == 16)
                 return false;
 
             if ((zielBeleg.BelegTyp == BelegTyp.Fremdreparatur)
@@ -1478,7 +1516,7 @@ namespace BelegeModul
         /// </summary>
         private void MehrwertsteuerPrüfung(IBeleg quellBeleg, IBeleg zielBeleg)
         {
-            FiBuModul.FiBuParameter fiBuParam = FiBuModul.FiBuParameter.GetFibuParameter();
+            FiBuParameter fiBuParam = FiBuParameter.GetFibuParameter();
 
             // The source is put at index 0 ahead of all chain documents so that its positions are
             // corrected too.
@@ -1569,7 +1607,7 @@ namespace BelegeModul
                         }
                         if (BelegTypen.IsHauptbeleg(zielBeleg.BelegTyp) && BelegTypen.IsHauptbeleg(quellBeleg.BelegTyp))
                         {
-                            apos.TempÜberführungsMenge = BelegBase.MaxÜberführungsMenge(apos.Beleg.BelegTyp, zielBeleg.BelegTyp, apos, false);
+                            apos.TempÜberführungsMenge = BelegBase.MaxÜberführungsMenge(apos.Beleg.BelegTyp, zielBeleg.BelegTyp, zielBeleg.TypSchlüssel, apos, false);
                         }
                         else
                         {
@@ -1577,10 +1615,10 @@ namespace BelegeModul
                             apos.TempÜberführungsMenge = PositionsToolkit.GetArtikelpositionMengeDividiert(
                                                                 apos,
                                                                 apos.ZuÜberführendeSeriennummern,
-                                                                apos.FaktorEinheitZuVKZurBerechnung);
+                                                                apos.EinheitUmrechnungsFaktorZurBerechnung);
 
                             if (apos.ZuÜberführendeSeriennummern == 0)
-                                if (PositionsToolkit.GetArtikelpositionMengeDividiert(apos, apos.EinzelObjekte.GesamtMenge, apos.FaktorEinheitZuVKZurBerechnung) != apos.Menge)
+                                if (PositionsToolkit.GetArtikelpositionMengeDividiert(apos, apos.EinzelObjekte.GesamtMenge, apos.EinheitUmrechnungsFaktorZurBerechnung) != apos.Menge)
                                     ZephirEvents.Notification(Sprachtools.Translate("Position {0} kann aufgrund fehlender Serien- Chargen- oder Zeichnungsnummerneingabe nicht überführt werden",apos.BelegPositionsNummer));
                         }
                     }
@@ -1588,11 +1626,11 @@ namespace BelegeModul
                     {
                         if (BelegBase.IsAbschlagsrechnung(zielBeleg))
                         {
-                            apos.TempÜberführungsMenge = BelegBase.MaxAbschlagsMenge(apos.Beleg.BelegTyp, zielBeleg.BelegTyp, apos, false);
+                            apos.TempÜberführungsMenge = BelegBase.MaxAbschlagsMenge(apos.Beleg.BelegTyp, apos.Beleg.TypSchlüssel, zielBeleg.BelegTyp, zielBeleg.TypSchlüssel, apos, false);
                         }
                         else
                         {
-                            apos.TempÜberführungsMenge = BelegBase.MaxÜberführungsMenge(apos.Beleg.BelegTyp, zielBeleg.BelegTyp, apos, false);
+                            apos.TempÜberführungsMenge = BelegBase.MaxÜberführungsMenge(apos.Beleg.BelegTyp, zielBeleg.BelegTyp, zielBeleg.TypSchlüssel, apos, false);
                         }
                     }
                 }

@@ -450,6 +450,10 @@ namespace WindowsControlLibrary.Belege
 		Warenzugang = 0x400000F0,
 		Wochenendeinkauf = 0x400000F1,
 		Zahlungsvorschlag = 0x00000144,
-		ZugangAuslagerung = 0x10000099
+		ZugangAuslagerung = 0x10000099,
+		Kassenquittung = 0x00000145,
+		Anlagerückgabe = 0x00000146,
+		Eigenertragsrechnung = 0x00000147,
+		Wareneingangsrechnung = 0x400000F2
 	}
 }

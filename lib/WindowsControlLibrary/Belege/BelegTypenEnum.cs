@@ -32,6 +32,20 @@ namespace WindowsControlLibrary.Belege
 			get { return plural; }
 		}
 
+		/// <summary>Der unbestimmte Artikel im Akkusativ ("eine Rechnung", "ein Angebot", "einen Lieferschein").</summary>
+		public string EinString
+		{
+			get
+			{
+				string b = Bezeichnung.ToLowerInvariant();
+				if (b.EndsWith("ung") || b.EndsWith("schrift") || b.EndsWith("frage") || b.EndsWith("liste"))
+					return "eine";
+				if (b.EndsWith("angebot"))
+					return "ein";
+				return "einen";
+			}
+		}
+
 		public string Kurzzeichen
 		{
 			get { return BelegeToolkit.BelegTypKurzzeichen(belegTyp); }

@@ -78,6 +78,10 @@ namespace WindowsControlLibrary.Belege
 		VerkaufsArtikel = 70,
 		EinkaufsArtikel = 71,
 		Stücklistenposition = 72,
+		// Werte ohne Quelle (nur die Belegüberführung nennt sie; sie überführt solche Positionen nicht bzw. nur in Gutschriften)
+		Inserat = 110,
+		MehrwertSteuerPosition = 111,
+		Gutschrift = 112,
 		Dokumentenposition = 73,
 		Formelposition = 74,
 		K_Artikel = 75,

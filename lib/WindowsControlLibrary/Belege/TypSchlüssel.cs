@@ -65,6 +65,7 @@ namespace WindowsControlLibrary.Belege
 		Barauftrag = 57,
 		Nachtrag = 58,
 		Hauptbeleg = 59,
-		Bareinkauf = 60
+		Bareinkauf = 60,
+		RechnungsKorrektur = 61
 	}
 }

@@ -291,6 +291,7 @@ namespace WaWi.Belege.Interfaces
         /// Four overloads request edit mode and return whether it was granted. The last one takes
         /// the pool of locked main documents by ref, so the caller's pool can be replaced.
         /// </summary>
+        bool QueryEditmode();
         bool QueryEditmode(bool HauptbelegeSperren);
         bool QueryEditmode(bool HauptbelegeSperren, WindowsControlLibrary.Base.Helper.Token Token);
         bool QueryEditmode(bool HauptbelegeSperren, WindowsControlLibrary.Base.Helper.Token Token, ReadOnlyCollection<int> GesperrteHauptBelegeIDs_List);
