@@ -1277,12 +1277,13 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
-		/// A value read from the database as int: NULL, DBNull and "" give 0.
+		/// A value read from the database as int: NULL and DBNull give -1 (no record: the callers test
+		/// their IDs against -1), "" gives 0.
 		/// </summary>
 		public static int DBToInt(object Value)
 		{
 			if (Value == null || Value is DBNull)
-				return 0;
+				return -1;
 			if (Value is string s)
 			{
 				s = s.Trim();

@@ -2274,6 +2274,8 @@ CREATE TABLE IF NOT EXISTS einkaufbeleg (
 	RechnungGeschaeftspartnerID INT DEFAULT 0,
 	RechnungAnsprechID INT DEFAULT 0,
 	aRechnungAnspBez VARCHAR(255) DEFAULT '',
+	aGaebFormat VARCHAR(255) DEFAULT '',
+	fpEnergieZuschlag DECIMAL(18,6) DEFAULT 0,
 	PRIMARY KEY (BelegID)
 );
 
@@ -8377,6 +8379,7 @@ CREATE TABLE IF NOT EXISTS waehrung (
 	dateAktDatum DATETIME,
 	dateRefDatum DATETIME,
 	aWKZ VARCHAR(255) DEFAULT '',
+	ZwischenRunden VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (WaehrungID)
 );
 

@@ -11,7 +11,7 @@ namespace WindowsControlLibrary.AnschriftControls
 	/// Eine Postanschrift: eine Zeile der Tabelle anschrift (Straße, Postfach, PLZ, Ort, Bundesland, Land).
 	/// Eine neue Anschrift bekommt ihre ID beim ersten <see cref="Save"/>.
 	/// </summary>
-	public class Anschrift
+	public class Anschrift : IDatabaseRow
 	{
 		private readonly User user;
 		private int anschriftID;
@@ -41,16 +41,24 @@ namespace WindowsControlLibrary.AnschriftControls
 		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>.</summary>
 		public Anschrift(int anschriftID) : this(User.Current, anschriftID) {}
 
-		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>; Änderungen ihrer Felder werden in
-		/// <paramref name="history"/> (der Geschichte ihres Besitzers, z.B. des Belegs) vermerkt.</summary>
-		public Anschrift(int anschriftID, History history) : this(User.Current, anschriftID)
+		/// <summary>Liest die Anschrift <paramref name="anschriftID"/> (ohne gültige ID: eine neue, leere, wie sie ein
+		/// neuer Beleg hat, bis er sie speichert); Änderungen ihrer Felder werden in <paramref name="history"/> (der
+		/// Geschichte ihres Besitzers, z.B. des Belegs) vermerkt.</summary>
+		public Anschrift(int anschriftID, History history) : this(User.Current)
 		{
+			if (anschriftID > 0)
+				Laden(anschriftID);
 			this.history = history;
 		}
 
 		public Anschrift(User user, int anschriftID)
 		{
 			this.user = user;
+			Laden(anschriftID);
+		}
+
+		private void Laden(int anschriftID)
+		{
 			using (IDataReaderEx dr = user.Datenbankverbindung.getResultReaderEx("SELECT * FROM anschrift WHERE AnschriftID=@id",
 				new Parameter("id", anschriftID))) {
 				if (!dr.Read())

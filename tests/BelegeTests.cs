@@ -1,0 +1,92 @@
+using System;
+using System.Reflection;
+using DatabaseLibrary;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Belege.Base;
+using WaWi.Belege.Interfaces;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the document core tests, made from the shipped schema, with the
+	/// test account as its one user, logged in (User.Current).
+	/// </summary>
+	public sealed class BelegeFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_belegtest");
+
+		public BelegeFixture()
+		{
+			DB_Connection db = datenbank.Conn;
+			// the test account with every right on every role
+			byte[] rechte = new byte[0x100];
+			for (int i = 0; i < rechte.Length; i++)
+				rechte[i] = 0xFF;
+			db.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", rechte));
+			// what every client has: the settings rows, the standard payment terms (ID 1), a store with
+			// its default place
+			db.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1));
+			db.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 1), new Parameter("aMatchcode", "Standard"),
+				new Parameter("NettoTage", "30"), new Parameter("SkontoTage", "0"), new Parameter("SkontoTage2", "0"), new Parameter("aBezeichnung", "30 Tage netto"));
+			db.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+			db.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2));
+			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testmandant"), new Parameter("SprachID", 1),
+				new Parameter("AnschriftID", 1), new Parameter("WaehrungID", 1));
+			db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"),
+				new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"),
+				new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", LagerTyp.Normal.ID));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1),
+				new Parameter("bDefault", true));
+			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			// the settings are cached statically: read them anew from this client
+			typeof(LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			foreach (FieldInfo cache in typeof(LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	public class BelegeTests : IClassFixture<BelegeFixture>
+	{
+		private readonly BelegeFixture mandant;
+
+		public BelegeTests(BelegeFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		[Fact]
+		public void AuftragWirdGespeichertUndGeladen()
+		{
+			BelegBase auftrag = Belege.BelegErzeugen(BelegTyp.Auftrag);
+			auftrag.Save();
+			int id = auftrag.ID;
+			Assert.True(id > 0);
+			IBeleg geladen = BelegController.BelegLaden(id);
+			Assert.Equal(BelegTyp.Auftrag, geladen.BelegTyp);
+			Assert.Equal(auftrag.BelegNummer, geladen.BelegNummer);
+		}
+	}
+}
