@@ -2274,8 +2274,8 @@ CREATE TABLE IF NOT EXISTS einkaufbeleg (
 	RechnungGeschaeftspartnerID INT DEFAULT 0,
 	RechnungAnsprechID INT DEFAULT 0,
 	aRechnungAnspBez VARCHAR(255) DEFAULT '',
-	aGaebFormat VARCHAR(255) DEFAULT '',
 	fpEnergieZuschlag DECIMAL(18,6) DEFAULT 0,
+	aGaebFormat VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (BelegID)
 );
 
