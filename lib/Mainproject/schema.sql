@@ -8380,6 +8380,7 @@ CREATE TABLE IF NOT EXISTS waehrung (
 	dateAktDatum DATETIME,
 	dateRefDatum DATETIME,
 	aWKZ VARCHAR(255) DEFAULT '',
+	ZwischenRunden VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (WaehrungID)
 );
 

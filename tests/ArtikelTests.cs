@@ -1,0 +1,156 @@
+using System;
+using DatabaseLibrary;
+using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
+using WaWi.Artikel.Artikelstamm;
+using WaWi.Artikel.Kalkulation;
+using WaWi.Artikel.Lieferantenkatalog;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the article tests, made from the shipped schema, with the test
+	/// account as its one user, logged in (User.Current).
+	/// </summary>
+	public sealed class ArtikelFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_artikeltest");
+
+		public ArtikelFixture()
+		{
+			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
+			datenbank.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", new DateTime(2026, 1, 1)));
+			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Artikel-Test"), new Parameter("SprachID", 1),
+				new Parameter("WaehrungID", 1));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>Makes the test account of this client User.Current again (another test class may have logged in since).</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	[CollectionDefinition("Artikel")]
+	public class ArtikelCollection : ICollectionFixture<ArtikelFixture>
+	{
+	}
+
+	[Collection("Artikel")]
+	public class ArtikelTests
+	{
+		private readonly ArtikelFixture mandant;
+
+		public ArtikelTests(ArtikelFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		// Artikel > Folgeverarbeitung > Packplan: the article's assignment to a packing plan is saved and read
+		// back; its total is the fill quantity times every packing level of the plan, a packing aid (no label) counts not.
+		[Fact]
+		public void PackingPlanAssignmentIsSavedAndMultipliesThePackingLevels()
+		{
+			DB_Connection db = mandant.Db;
+			int varianteID = db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "A-100"), new Parameter("aBez", "Schraube"));
+			int planID = db.InsertValues_ID("vdapackplan", new Parameter("nummer", 7), new Parameter("abez", "Karton auf Palette"));
+			db.InsertValues("vdapackplanposition", new Parameter("vdapackplanid", planID), new Parameter("fpmenge", 10m), new Parameter("elabel1", "G"), new Parameter("position", 1));
+			db.InsertValues("vdapackplanposition", new Parameter("vdapackplanid", planID), new Parameter("fpmenge", 4m), new Parameter("elabel1", "M"), new Parameter("position", 2));
+			db.InsertValues("vdapackplanposition", new Parameter("vdapackplanid", planID), new Parameter("fpmenge", 3m), new Parameter("elabel1", ""), new Parameter("position", 3));
+			db.InsertValues("vdapackplanzuordnung", new Parameter("VariantenID", varianteID), new Parameter("VdaPackplanID", planID), new Parameter("fpMenge", 1m));
+
+			PackplanZuordnung ppz = PackplanZuordnung.Load(varianteID, planID);
+			ppz.Menge = 2m;
+			ppz.Save();
+
+			PackplanZuordnung gelesen = PackplanZuordnung.Load(varianteID, planID);
+			Assert.Equal(2m, gelesen.Menge);
+			Assert.Equal("A-100", gelesen.ArtikelNummer);
+			Assert.Equal(80m, gelesen.Gesamtmenge);
+			Assert.Equal("7 - Karton auf Palette", gelesen.Beschreibung);
+			Assert.Single(PackplanZuordnung.Load(gelesen.Packplan));
+		}
+
+		// Lager > Mehrfachkalkulation / Kalkulationsschemen: a calculation scheme (its kind and the values of the six
+		// price lists) is saved with its collection and found again by name in a freshly read one.
+		[Fact]
+		public void CalculationSchemeIsSavedAndFoundByName()
+		{
+			KalkulationsschemenCollection schemen = new KalkulationsschemenCollection();
+			Kalkulationsschema schema = new Kalkulationsschema(schemen);
+			schema.Bezeichnung = "Handel 30";
+			schema.KalkulationsArt = KalkulationsArt.MargeAufEP;
+			schema.Werte[0] = 30m;
+			schema.Werte[5] = 12.5m;
+			schemen.Save();
+
+			Kalkulationsschema gelesen = new KalkulationsschemenCollection().GetByName("Handel 30");
+			Assert.NotNull(gelesen);
+			Assert.True(gelesen.ExistiertInDB());
+			Assert.Equal(KalkulationsArt.MargeAufEP, gelesen.KalkulationsArt);
+			Assert.Equal(30m, gelesen.Werte[0]);
+			Assert.Equal(0m, gelesen.Werte[1]);
+			Assert.Equal(12.5m, gelesen.Werte[5]);
+		}
+
+		// Unit conversion: a purchase factor (purchase quantity, factor between purchase and stock unit, its
+		// direction, the unit) is stored once per parameter set; the reversed direction divides by the factor.
+		[Fact]
+		public void PurchaseFactorIsStoredOncePerParameterSetAndConvertsInItsDirection()
+		{
+			EinkaufsFaktor.Reset();
+			EinkaufsFaktor faktor = EinkaufsFaktor.GetEinkaufsFaktor(10m, 12m, 32, true);
+			Assert.Equal(1m / 12m, faktor.FaktorEkZuLagerZurBerechnung);
+			Assert.Same(faktor, EinkaufsFaktor.GetEinkaufsFaktor(10m, 12.000000001m, 32, true));
+			Assert.Throws<ArgumentException>(() => EinkaufsFaktor.GetEinkaufsFaktor(0m, 12m, 32, true));
+
+			EinkaufsFaktor.Reset();
+			EinkaufsFaktor gelesen = EinkaufsFaktor.GetEinkaufsFaktor(faktor.ID);
+			Assert.Equal(10m, gelesen.EKMenge);
+			Assert.Equal(12m, gelesen.FaktorEkZuLagerZurAnzeige);
+			Assert.True(gelesen.bFaktorLagerZuEk);
+			Assert.Equal(32, gelesen.EkEinheitID);
+			Assert.Equal(faktor.ID, EinkaufsFaktor.GetEinkaufsFaktor(10m, 12m, 32, true).ID);
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM einkauffaktor WHERE fpEKMenge=10")));
+			Assert.Equal(12m, EinkaufsFaktor.GetEinkaufsFaktor(10m, 12m, 32, false).FaktorEkZuLagerZurBerechnung);
+			EinkaufsFaktor.Reset();
+		}
+
+		// Lager > Lieferantenkatalog: a supplier catalogue article with order number, purchase price and price
+		// unit is saved and read back.
+		[Fact]
+		public void SupplierCatalogueArticleIsSavedAndReadBack()
+		{
+			int lieferant = mandant.Db.InsertValues_ID("kunden", new Parameter("Nummer", 70001), new Parameter("eTyp", 2), new Parameter("aFirm1", "Kabelwerk Süd"), new Parameter("DatevNr", 0));
+			Lieferantenkatalog lk = new Lieferantenkatalog();
+			lk.LieferantenID = lieferant;
+			lk.Bestellnummer = "B-4711";
+			lk.Bezeichnung1 = "Kabel NYM 3x1,5";
+			lk.Einkaufspreis = 48.5m;
+			lk.MengeProPreis = 100m;
+			lk.Save();
+
+			Lieferantenkatalog gelesen = new Lieferantenkatalog(lk.ID);
+			Assert.Equal("B-4711", gelesen.Bestellnummer);
+			Assert.Equal("Kabel NYM 3x1,5", gelesen.Bezeichnung1);
+			Assert.Equal(48.5m, gelesen.Einkaufspreis);
+			Assert.Equal(100m, gelesen.MengeProPreis);
+			Assert.Equal(lieferant, gelesen.LieferantenID);
+		}
+	}
+}
