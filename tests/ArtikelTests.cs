@@ -3,6 +3,7 @@ using DatabaseLibrary;
 using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Kalkulation;
+using WaWi.Artikel.GlobaleOptionen;
 using WaWi.Artikel.Lieferantenkatalog;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Xunit;
@@ -151,6 +152,31 @@ namespace Tests
 			Assert.Equal(48.5m, gelesen.Einkaufspreis);
 			Assert.Equal(100m, gelesen.MengeProPreis);
 			Assert.Equal(lieferant, gelesen.LieferantenID);
+		}
+
+		// Lager > Artikeloptionen: the values of an article option draw running numbers within the option; a
+		// saved value keeps its number, name and price when it is read again.
+		[Fact]
+		public void OptionValuesNumberThemselvesAndKeepTheirNumberWhenRead()
+		{
+			GlobaleOption farbe = new GlobaleOption(mandant.User);
+			farbe.Bezeichnung = "Farbe";
+			farbe.Save();
+			Assert.Empty(farbe.OptionsWerte);
+
+			GlobalerWert rot = new GlobalerWert(mandant.User, farbe);
+			rot.Bezeichnung = "Rot";
+			rot.Preisliste[0] = 2.5m;
+			rot.Save();
+			GlobalerWert blau = new GlobalerWert(mandant.User, farbe);
+			blau.Bezeichnung = "Blau";
+			blau.Save();
+			Assert.NotEqual(rot.Nummer.Nummer, blau.Nummer.Nummer);
+
+			GlobalerWert gelesen = new GlobalerWert(mandant.User, farbe, rot.ID);
+			Assert.Equal(rot.Nummer.Nummer, gelesen.Nummer.Nummer);
+			Assert.Equal("Rot", gelesen.Bezeichnung);
+			Assert.Equal(2.5m, gelesen.Preisliste[0]);
 		}
 	}
 }
