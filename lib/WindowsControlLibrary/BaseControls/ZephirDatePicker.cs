@@ -39,6 +39,16 @@ namespace WindowsControlLibrary.BaseControls
 			this.UpdateFormat();
 		}
 
+		/// <summary>
+		/// The latest date that can be chosen; a later value (the masks' designer code sets 1 January 9999) stands for the
+		/// latest date the control supports.
+		/// </summary>
+		public new DateTime MaxDate
+		{
+			get { return base.MaxDate; }
+			set { base.MaxDate = value > DateTimePicker.MaximumDateTime ? DateTimePicker.MaximumDateTime : value; }
+		}
+
 		[DefaultValue(false)]
 		public bool Protected
 		{

@@ -1,0 +1,196 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using PersonalModul.PersonalEinrichtung;
+using ProjektModul;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Misc;
+using Xunit;
+using Ansprechpartner = WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database made from schema.sql: the client (address in Munich, Bundesland 2), two languages,
+	/// two countries, one user (the test account, all rights) logged in as User.Current.
+	/// </summary>
+	public sealed class PartnerMandant : IDisposable
+	{
+		public readonly Datenbank Db = new Datenbank("zephir_partner");
+		public readonly User User;
+
+		public PartnerMandant()
+		{
+			int anschrift = Db.Conn.InsertValues_ID("anschrift", new Parameter("BundeslandID", 2), new Parameter("aOrt", "München"), new Parameter("LandID", 1));
+			Db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testfirma"), new Parameter("AnschriftID", anschrift));
+			Db.Conn.InsertValues("land", new Parameter("LandID", 1), new Parameter("aLandname", "Deutschland"), new Parameter("aKrzZeichen", "D"));
+			Db.Conn.InsertValues("land", new Parameter("LandID", 2), new Parameter("aLandname", "Österreich"), new Parameter("aKrzZeichen", "A"));
+			Db.Conn.InsertValues("sprache", new Parameter("glSprachID", 1), new Parameter("aSprache", "Deutsch"), new Parameter("ISO639_2B", "ger"),
+				new Parameter("csvDefaultCultureNames", "de-DE"));
+			Db.Conn.InsertValues("sprache", new Parameter("glSprachID", 2), new Parameter("aSprache", "Englisch"), new Parameter("ISO639_2B", "eng"),
+				new Parameter("csvDefaultCultureNames", "en-GB,en-US"));
+			byte[] rechte = new byte[0x100];
+			for (int i = 0; i < rechte.Length; i++)
+				rechte[i] = (byte)RoleAccess.FullAccess;
+			Db.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer), new Parameter("blobRollenRechte", rechte));
+			User = new User(Db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			Db.Dispose();
+		}
+	}
+
+	public class PartnerTests : IClassFixture<PartnerMandant>
+	{
+		private readonly PartnerMandant mandant;
+
+		public PartnerTests(PartnerMandant Mandant)
+		{
+			mandant = Mandant;
+		}
+
+		// Job Personal > Einrichtung: the setup dialog opens on the stored settings, and what is entered is saved
+		// (leftover leave expires at a date, records are kept 7 years, leavers are not released by themselves).
+		[Fact]
+		public void StaffSetupIsSavedFromItsDialog()
+		{
+			DB_Connection c = mandant.Db.Conn;
+			c.InsertValues("personaleinrichtung", new Parameter("EinrichtungID", 1), new Parameter("bRest", 1), new Parameter("bautoloeschen", 0),
+				new Parameter("alterdaten", "5"));
+			// The first closings (rows 0) are set: the booking month is no longer asked for.
+			c.InsertValues("pmonatsabschluss", new Parameter("PMonatsabschlussID", 0), new Parameter("Jahr", 2024), new Parameter("Monat", "12"));
+			c.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 0), new Parameter("Jahr", 2024));
+			// The setup is kept once per program run; this client's row is read afresh.
+			typeof(PersonalEinrichtung).GetField("personaleinrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			DateTime verfall = DateTime.Today.AddMonths(3);
+
+			ZephirEvents.BeginCacheEvents();
+			try
+			{
+				using (PersonalEinrichtungDialog dlg = new PersonalEinrichtungDialog(mandant.User, true))
+				{
+					Feld<RadioButton>(dlg, "raVerfall").Checked = true;
+					Feld<ZephirDatePicker>(dlg, "ucdateVerfallen").ZephirValue = new ZephirDate(verfall);
+					Feld<ComboBox>(dlg, "cobAlter").SelectedItem = 7;
+					Feld<CheckBox>(dlg, "cbAusscheiden").Checked = false;
+					Assert.True((bool)typeof(PersonalEinrichtungDialog).GetMethod("Speichern", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, null));
+				}
+				Assert.Equal("", ZephirEvents.Messages);
+			}
+			finally
+			{
+				ZephirEvents.EndCacheEvents(null, false);
+			}
+
+			using (IDataReaderEx dr = c.getResultReaderEx("SELECT * FROM personaleinrichtung WHERE EinrichtungID=1"))
+			{
+				Assert.True(dr.Read());
+				Assert.True(dr.GetBoolean("bVerfallRest"));
+				Assert.False(dr.GetBoolean("bRest"));
+				Assert.Equal(verfall, dr.GetZephirDate("dateVerfall").Date);
+				Assert.Equal("7", dr.GetString("alterdaten"));
+				Assert.Equal(2, dr.GetInt32("bautoloeschen"));
+			}
+		}
+
+		// Contact persons: the flag "responsible for supplies" is read and saved with the contact, and the
+		// codes of his language (ISO 639-2 and culture names) choose the texts of documents.
+		[Fact]
+		public void ContactPersonKeepsItsSupplyFlagAndLanguageCodes()
+		{
+			DB_Connection c = mandant.Db.Conn;
+			c.InsertValues("anrede", new Parameter("AnredeID", 1), new Parameter("aAnrede", "Herr"));
+			c.InsertValues("titel", new Parameter("TitelID", 1), new Parameter("aTitel", ""));
+			int id = c.InsertValues_ID("ansprechpartner", new Parameter("AnredeID", 1), new Parameter("TitelID", 1), new Parameter("SprachID", 2),
+				new Parameter("aVName", "John"), new Parameter("aName", "Smith"), new Parameter("bBeistellung", 1), new Parameter("Nummer", 1));
+
+			Ansprechpartner ansp = new Ansprechpartner(mandant.User, id);
+			Assert.True(ansp.Beistellung);
+			Assert.Equal("eng", ansp.Sprachkürzeliso);
+			Assert.Equal("en-GB,en-US", ansp.Sprachkürzelcsv);
+
+			ansp.Beistellung = false;
+			ansp.Save();
+			Assert.False(new Ansprechpartner(mandant.User, id).Beistellung);
+			Assert.Equal(0, Convert.ToInt32(c.getScalar("SELECT bBeistellung FROM ansprechpartner WHERE AnspID=" + id)));
+		}
+
+		// Addresses: the country is set and compared by its name, and a copy is a new address with the same
+		// fields (delivery addresses are compared that way).
+		[Fact]
+		public void AddressCountryGoesByNameAndACopyIsANewAddress()
+		{
+			Anschrift a = new Anschrift(mandant.User);
+			a.Straße = "Hauptplatz 1";
+			a.Plz = "4020";
+			a.Ort = "Linz";
+			a.Land = "Österreich";
+			a.Save();
+
+			Anschrift gelesen = new Anschrift(a.ID);
+			Anschrift kopie = new Anschrift(gelesen);
+
+			Assert.Equal(2, gelesen.LandID);
+			Assert.Equal("Österreich", gelesen.Land);
+			Assert.True(kopie.IsNew);
+			Assert.True(kopie.IstGleich(gelesen));
+			Assert.Equal(gelesen.Land, kopie.Land);
+		}
+
+		// The branch of the user that withholding tax goes by: the address of the branch above his staff
+		// record's department; without a staff record, his own address (here the client's).
+		[Fact]
+		public void UsersBranchAddressIsThatOfTheBranchAboveHisDepartment()
+		{
+			DB_Connection c = mandant.Db.Conn;
+			int filiale = c.InsertValues_ID("anschrift", new Parameter("aOrt", "Nürnberg"));
+			c.InsertValues("bereiche", new Parameter("aBez", "Niederlassung Nürnberg"), new Parameter("lft", 1), new Parameter("rgt", 4),
+				new Parameter("AnschriftID", filiale), new Parameter("eNiederlassungstyp", 1));
+			int abteilung = c.InsertValues_ID("bereiche", new Parameter("aBez", "Einkauf"), new Parameter("lft", 2), new Parameter("rgt", 3));
+			int pers = c.InsertValues_ID("personal", new Parameter("aName", "Muster"), new Parameter("BereichID", abteilung));
+			// The user's staff record as the login reads it (user.PersID).
+			FieldInfo persID = typeof(User).GetField("persID", BindingFlags.NonPublic | BindingFlags.Instance);
+
+			Assert.Equal("München", mandant.User.Niederlassunganschrift.Ort);
+			persID.SetValue(mandant.User, pers);
+			try
+			{
+				Assert.Equal("Nürnberg", mandant.User.Niederlassunganschrift.Ort);
+			}
+			finally
+			{
+				persID.SetValue(mandant.User, 0);
+			}
+		}
+
+		// Projects: the translations of a project's name (documents show the one in the contact's language);
+		// a project without them has none.
+		[Fact]
+		public void ProjectNameTranslationsAreReadWithTheProject()
+		{
+			DB_Connection c = mandant.Db.Conn;
+			int text = c.InsertValues_ID("textzuordnung");
+			c.InsertValues("sprachtext", new Parameter("TexteID", text), new Parameter("SprachID", 1), new Parameter("aText", "Umbau Halle 2"));
+			c.InsertValues("sprachtext", new Parameter("TexteID", text), new Parameter("SprachID", 2), new Parameter("aText", "Conversion of hall 2"));
+			int mit = c.InsertValues_ID("projekte", new Parameter("Nummer", 7), new Parameter("aBezeichnung", "Umbau Halle 2"), new Parameter("aBezeichnungID", text.ToString()));
+			int ohne = c.InsertValues_ID("projekte", new Parameter("Nummer", 8), new Parameter("aBezeichnung", "Ohne"));
+
+			Projekt projekt = new Projekt(mit);
+
+			Assert.Equal(2, projekt.BezeichnungSprachText.Texte.Count);
+			Assert.Contains(projekt.BezeichnungSprachText.Texte, t => t.SprachID == 2 && t.Text == "Conversion of hall 2");
+			Assert.Null(new Projekt(ohne).BezeichnungSprachText);
+		}
+
+		private static T Feld<T>(object form, string name) where T : class
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+	}
+}
