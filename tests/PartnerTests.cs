@@ -32,6 +32,16 @@ namespace Tests
 				new Parameter("csvDefaultCultureNames", "de-DE"));
 			Db.Conn.InsertValues("sprache", new Parameter("glSprachID", 2), new Parameter("aSprache", "Englisch"), new Parameter("ISO639_2B", "eng"),
 				new Parameter("csvDefaultCultureNames", "en-GB,en-US"));
+			// The first month and year closings (rows 0) of the staff records are set.
+			Db.Conn.InsertValues("pmonatsabschluss", new Parameter("PMonatsabschlussID", 0), new Parameter("Jahr", 2024), new Parameter("Monat", "12"));
+			Db.Conn.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 0), new Parameter("Jahr", 2024));
+			// The template employee (PersID 1) new employees take their pay, leave and shift model from.
+			Db.Conn.InsertValues("schichtmodell", new Parameter("SchichtModellID", 4), new Parameter("aBezeichnung", "Mo-Fr"), new Parameter("WoAnzahl", 1));
+			int set = Db.Conn.InsertValues_ID("schichtmodellset");
+			Db.Conn.InsertValues("schichtmodellhistoryset", new Parameter("SchichtModellSetID", set), new Parameter("SchichtModellID", 4),
+				new Parameter("Eintrittsdatum", new DateTime(2025, 1, 1)), new Parameter("AnfangsSchichtID", 3));
+			Db.Conn.InsertValues("personal", new Parameter("PersID", 1), new Parameter("aName", "Vorlage"), new Parameter("SchichtModellSetID", set),
+				new Parameter("SchichtModellID", 4), new Parameter("stundenlohn", 18.5m), new Parameter("fpAnzUtage", 30));
 			byte[] rechte = new byte[0x100];
 			for (int i = 0; i < rechte.Length; i++)
 				rechte[i] = (byte)RoleAccess.FullAccess;
@@ -63,9 +73,6 @@ namespace Tests
 			DB_Connection c = mandant.Db.Conn;
 			c.InsertValues("personaleinrichtung", new Parameter("EinrichtungID", 1), new Parameter("bRest", 1), new Parameter("bautoloeschen", 0),
 				new Parameter("alterdaten", "5"));
-			// The first closings (rows 0) are set: the booking month is no longer asked for.
-			c.InsertValues("pmonatsabschluss", new Parameter("PMonatsabschlussID", 0), new Parameter("Jahr", 2024), new Parameter("Monat", "12"));
-			c.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 0), new Parameter("Jahr", 2024));
 			// The setup is kept once per program run; this client's row is read afresh.
 			typeof(PersonalEinrichtung).GetField("personaleinrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			DateTime verfall = DateTime.Today.AddMonths(3);
@@ -97,6 +104,28 @@ namespace Tests
 				Assert.Equal("7", dr.GetString("alterdaten"));
 				Assert.Equal(2, dr.GetInt32("bautoloeschen"));
 			}
+		}
+
+		// Job Personal > Mitarbeiter: a new employee gets the next staff number and the template's pay, leave and
+		// shift model (a history of his own from the template's); his name is saved with him.
+		[Fact]
+		public void NewEmployeeTakesTheTemplatesPayLeaveAndShiftModel()
+		{
+			PersonalModul.Personal neu = new PersonalModul.Personal();
+			neu.Name = "Muster";
+			neu.Vorname = "Erika";
+			neu.Save();
+
+			PersonalModul.Personal gelesen = new PersonalModul.Personal(neu.PersID);
+			DB_Connection c = mandant.Db.Conn;
+			object set = c.getScalar("SELECT SchichtModellSetID FROM personal WHERE PersID=" + neu.PersID);
+
+			Assert.Equal("Muster", gelesen.Name);
+			Assert.Equal("Erika", gelesen.Vorname);
+			Assert.True(gelesen.Nummer > 0);
+			Assert.Equal(18.5m, gelesen.StundenLohn);
+			Assert.Equal(30m, gelesen.AnzUtage);
+			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT SchichtModellID FROM schichtmodellhistoryset WHERE SchichtModellSetID=" + set)));
 		}
 
 		// Contact persons: the flag "responsible for supplies" is read and saved with the contact, and the
