@@ -22,7 +22,7 @@ namespace Tests
 		private readonly Datenbank datenbank = new Datenbank("zephir_lagerverwaltung");
 
 		public const int Bereich = 1, GesperrterBereich = 2, Warenausgang = 3;
-		public const int Platz = 1, GesperrterPlatz = 2, WarenausgangPlatz = 3;
+		public const int Platz = 1, GesperrterPlatz = 2, WarenausgangPlatz = 3, Regalfach = 10;
 
 		public LagerverwaltungFixture()
 		{
@@ -43,6 +43,8 @@ namespace Tests
 				new Parameter("LagerortID", 1), new Parameter("bDefault", true));
 			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", WarenausgangPlatz), new Parameter("LagerbereichID", Warenausgang),
 				new Parameter("LagerortID", 1), new Parameter("bDefault", true));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", Regalfach), new Parameter("LagerbereichID", Bereich), new Parameter("LagerortID", 1),
+				new Parameter("Nummer", 10), new Parameter("aBez", "Fach 10"));
 			int nr = 4;
 			foreach (LagerTyp typ in new[] { LagerTyp.Lieferantenbeistelllager, LagerTyp.Kundenbeistelllager })
 			{
@@ -201,6 +203,30 @@ namespace Tests
 			Lagerverwaltung.Aus_Um_lagern(artikel, platz, null, null, null, WindowsControlLibrary.Belege.PositionsTyp.Artikel, bewegung, 4m, null, Option.Normal, out ekp, LEOTyp.Bestand);
 			Assert.Equal(6m, Lagerplanung.Bestand(701, platz));
 			Assert.Equal(2, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM lagerbewegung WHERE VariantenID=701")));
+		}
+		// A transfer of a document line (Um_lagern_AO, as a delivery from stock books it) moves the quantity from its origin to its place.
+		[Fact]
+		public void TransferOfALineMovesTheStockBetweenPlaces()
+		{
+			int ekFaktor = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m));
+			mandant.Db.InsertValues("basisartikel", new Parameter("BasisArtikelID", 702), new Parameter("bBestandfuehrung", true), new Parameter("EKFaktorID", ekFaktor));
+			mandant.Db.InsertValues("varianten", new Parameter("VariantenID", 702), new Parameter("BasisArtikelID", 702), new Parameter("aArtikelNummer", "A-702"));
+			WaWi.Artikel.Artikelstamm.Artikel artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(702);
+			LagerPlatz platz = LagerManager.GetLagerPlatz(LagerverwaltungFixture.Platz);
+			LagerPlatz fach = LagerManager.GetLagerPlatz(LagerverwaltungFixture.Regalfach);
+			Bewegungsobjekt bewegung = new Bewegungsobjekt("Inventur", "2", 2, 0, Bewegungsbereich.Lagerkorrektur);
+			Lagerverwaltung.Ein_lagern(artikel, platz, null, WindowsControlLibrary.Belege.PositionsTyp.Artikel, new EinkaufDaten(1m, 0), bewegung, 8m, null, Option.Normal, LEOTyp.Bestand);
+
+			ArtikelObjekt zeile = new ArtikelObjekt();
+			zeile.Artikel = artikel;
+			zeile.Menge = 3m;
+			zeile.UrsprungsLagerPlatz = platz;
+			zeile.LagerPlatz = fach;
+			Lagerverwaltung.Um_lagern_AO(zeile, null, bewegung, null);
+
+			Assert.Equal(5m, Lagerplanung.Bestand(702, platz));
+			Assert.Equal(3m, Lagerplanung.Bestand(702, fach));
+			Assert.Equal(8m, Lagerplanung.Bestand(702, null));
 		}
 	}
 }
