@@ -60,9 +60,7 @@ namespace Tests
 			int jahrID = db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)), new Parameter("dateEnde", new DateTime(2026, 12, 31)));
 			db.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID),
 				new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2));
-			foreach (FieldInfo f in typeof(FiBuModul.FiBuEinrichtung.FiBuParameter).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly)
-					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			FiBuParameterVergessen();
 			Anmelden();
 		}
 
@@ -83,8 +81,17 @@ namespace Tests
 				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
 		}
 
+		/// <summary>The FiBu parameters are kept statically with the connection they were read on: dropped before and after.</summary>
+		private static void FiBuParameterVergessen()
+		{
+			foreach (FieldInfo f in typeof(FiBuModul.FiBuEinrichtung.FiBuParameter).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
+
 		public void Dispose()
 		{
+			FiBuParameterVergessen();
 			User.Datenbankverbindung.Close();
 			datenbank.Dispose();
 		}
