@@ -1,0 +1,172 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using DatabaseLibrary;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Belege.Base;
+using WaWi.Belege.Interfaces;
+using WaWi.Belege.WaWiEinrichtung;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Steuerschlüssel;
+using FiBuModul.Base;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the document-position tests (text lines, contract info lines, the
+	/// position order of a document): client, currency, tax year and null tax key, store, payment terms, the
+	/// WaWi settings row; the test account with all rights as its one user, logged in.
+	/// </summary>
+	public sealed class BelegpositionenFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_belegpostest");
+
+		public BelegpositionenFixture()
+		{
+			DB_Connection db = datenbank.Conn;
+			// all rights on every role (a document is saved only with the admin right on its role)
+			db.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+			int jahrID = db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)), new Parameter("dateEnde", new DateTime(2026, 12, 31)));
+			db.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", SachKontoRahmen.SKR03.ID), new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2));
+			Steuerschlüssel = db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 0), new Parameter("aBezeichnung", "Nullschlüssel"), new Parameter("eSchluesselart", SchlüsselArt.NullSchlüssel.ID), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+			db.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"), new Parameter("fpKurs", 1), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", DateTime.Today), new Parameter("dateRefDatum", DateTime.Today));
+			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testmandant"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
+			db.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+			db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", LagerTyp.Normal.ID));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1), new Parameter("bDefault", true));
+			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			db.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 1), new Parameter("aMatchcode", "1"), new Parameter("NettoTage", "30"), new Parameter("SkontoTage", "0"), new Parameter("SkontoTage2", "0"));
+			db.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1), new Parameter("EKZahlungsbedingungID", 1), new Parameter("VKZahlungsbedingungID", 1));
+			Anmelden();
+		}
+
+		public readonly int Steuerschlüssel;
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			// The stock, WaWi and bookkeeping settings, the store and tax key caches are static: drop them, so they are read from this client.
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(Steuerschlüssel) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			typeof(LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			typeof(WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			foreach (FieldInfo cache in typeof(LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	[CollectionDefinition("Belegpositionen")]
+	public class BelegpositionenCollection : ICollectionFixture<BelegpositionenFixture>
+	{
+	}
+
+	[Collection("Belegpositionen")]
+	public class BelegpositionenTests
+	{
+		private readonly BelegpositionenFixture mandant;
+
+		public BelegpositionenTests(BelegpositionenFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		/// <summary>
+		/// A sales order, its header row written here (address, payment terms, currency, store, the null tax key in
+		/// its three tax slots), loaded through the document controller and put in edit mode.
+		/// </summary>
+		private BelegBase NeuerAuftrag()
+		{
+			int id = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Auftrag), new Parameter("BelegNummer", 1), new Parameter("AnschriftID", 1), new Parameter("ZahlungsBedID", 1), new Parameter("WaehrungID", 1), new Parameter("DefaultLagerplatzID", 1),
+				new Parameter("StSchlID1", mandant.Steuerschlüssel), new Parameter("StSchlID2", mandant.Steuerschlüssel), new Parameter("StSchlID3", mandant.Steuerschlüssel));
+			BelegBase auftrag = BelegController.BelegLaden(id);
+			Assert.True(auftrag.QueryEditmode());
+			return auftrag;
+		}
+
+		private static BestellungTextPosition Textzeile(BelegBase Beleg, int BelegPosition, string Nummer)
+		{
+			BestellungTextPosition zeile = new BestellungTextPosition(Beleg);
+			zeile.Rtf = "Zeile " + BelegPosition;
+			zeile.BelegPosition = BelegPosition;
+			zeile.BelegPositionsNummerAlternativ = Nummer;
+			Beleg.Positionen.Add(zeile);
+			zeile.Save();
+			return zeile;
+		}
+
+		private int Vertragsstatus(BestellungTextPosition Zeile)
+		{
+			return Convert.ToInt32(mandant.Db.getScalar("SELECT eVertragsstatus FROM bestellungtextpositionen WHERE BestellungTextPositionenID=" + Zeile.ID));
+		}
+
+		[Fact]
+		public void NeueVertragsInfozeileLoestDieBisherigeAb()
+		{
+			BelegBase auftrag = NeuerAuftrag();
+			BestellungTextPosition alt = Textzeile(auftrag, 1, null);
+			alt.VertragsStatus = WaWi.Belege.Base.Vertragsstatus.VertragspositionAktuell;
+			alt.Save();
+
+			// as the contract run does: the new info line first retires the current one, then becomes current itself
+			BestellungTextPosition neu = new BestellungTextPosition(auftrag);
+			neu.Rtf = "Vertrag ausgeführt";
+			neu.Vertragsstatusaktualisieren();
+			neu.VertragsStatus = WaWi.Belege.Base.Vertragsstatus.VertragspositionAktuell;
+			auftrag.Positionen.Add(neu);
+			neu.Save();
+
+			Assert.Equal((int)WaWi.Belege.Base.Vertragsstatus.VertragspositionNichtAktuell, Vertragsstatus(alt));
+			Assert.Equal((int)WaWi.Belege.Base.Vertragsstatus.VertragspositionAktuell, Vertragsstatus(neu));
+		}
+
+		[Fact]
+		public void PositionenFolgenDerBelegpositionOhneManuelleNummern()
+		{
+			BelegBase auftrag = NeuerAuftrag();
+			Textzeile(auftrag, 3, "1.1");
+			Textzeile(auftrag, 1, "1.3");
+			Textzeile(auftrag, 2, "1.2");
+
+			auftrag.SortierePositionen();
+
+			Assert.Equal(new[] { 1, 2, 3 }, auftrag.Positionen.ToCloneArray().Select(p => p.BelegPosition).ToArray());
+		}
+
+		[Fact]
+		public void ManuelleNummernSortierenAbschnittweiseAlsZahl()
+		{
+			BelegBase auftrag = NeuerAuftrag();
+			auftrag.BelegDruckeinstellungen |= BelegDruckeinstellungen.ManuellePositionsnummern;
+			Textzeile(auftrag, 1, "1.10");
+			Textzeile(auftrag, 2, "2");
+			Textzeile(auftrag, 3, "1.9");
+
+			auftrag.SortierePositionen();
+
+			Assert.Equal(new[] { "1.9", "1.10", "2" }, auftrag.Positionen.ToCloneArray().Cast<ITextPosition>().Select(p => p.BelegPositionsNummerAlternativ).ToArray());
+
+			// one line without a number: the standard order by document position applies again
+			Textzeile(auftrag, 0, null);
+			auftrag.SortierePositionen();
+			Assert.Equal(new[] { 0, 1, 2, 3 }, auftrag.Positionen.ToCloneArray().Select(p => p.BelegPosition).ToArray());
+		}
+	}
+}
