@@ -11,6 +11,7 @@ using FiBuModul.Steuerschlüssel;
 using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Interfaces;
 using Xunit;
 
 namespace Tests
@@ -167,6 +168,27 @@ namespace Tests
 			Textzeile(auftrag, 0, null);
 			auftrag.SortierePositionen();
 			Assert.Equal(new[] { 0, 1, 2, 3 }, auftrag.Positionen.ToCloneArray().Select(p => p.BelegPosition).ToArray());
+		}
+
+		[Fact]
+		public void PositionMitFertigungsauftragUndFremdleistungWirdGemeldet()
+		{
+			BelegBase auftrag = NeuerAuftrag();
+			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 32));
+			int position = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", auftrag.ID), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel),
+				new Parameter("fpMenge", 1), new Parameter("BelegPosition", 1), new Parameter("EKFaktorID", ekf));
+			// the line is assigned to customer order K 4711 and is the outsourced work of a position of stock order L 4712
+			int kundenauftrag = mandant.Db.InsertValues_ID("fertigungsauftrag", new Parameter("eArt", FertigungsauftragArt.Kundenauftrag.ID), new Parameter("aAuftragNummer", "4711"));
+			mandant.Db.InsertValues("feauftragbelegzuordnung", new Parameter("FeAuftragID", kundenauftrag), new Parameter("BestellungArtikelPositionenID", position));
+			int lagerauftrag = mandant.Db.InsertValues_ID("fertigungsauftrag", new Parameter("eArt", FertigungsauftragArt.Lagerauftrag.ID), new Parameter("aAuftragNummer", "4712"));
+			int faPosition = mandant.Db.InsertValues_ID("fertigungsauftragsposition", new Parameter("AuftragID", lagerauftrag));
+			mandant.Db.InsertValues("fremdleistung", new Parameter("FAPID", faPosition), new Parameter("BAPID", position));
+
+			var meldungen = BelegBase.GetPPSconstraints(BelegController.BelegLaden(auftrag.ID).ArtikelPositionen.Cast<IArtikelPosition>().ToList());
+
+			Assert.Equal(2, meldungen.Count);
+			Assert.EndsWith("ist Fertigungsauftrag K 4711 zugeordnet.", meldungen[0]);
+			Assert.EndsWith("ist einer Fremdleistung in Fertigungsauftrag L 4712 zugeordnet.", meldungen[1]);
 		}
 	}
 }

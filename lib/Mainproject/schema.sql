@@ -1132,6 +1132,9 @@ CREATE TABLE IF NOT EXISTS bestellungartikelpositionen (
 	eEinheitModus INT DEFAULT 0,
 	bEinkauf TINYINT(1) DEFAULT 0,
 	VerknuepfteBestellungArtikelPositionID INT DEFAULT 0,
+	bKonditionsartikel TINYINT(1) DEFAULT 0,
+	fpEKRabatt DECIMAL(18,6) DEFAULT 0,
+	fpVKPreis DECIMAL(18,6) DEFAULT 0,
 	PRIMARY KEY (BestellungArtikelPositionenID)
 );
 
