@@ -190,5 +190,28 @@ namespace Tests
 			Assert.EndsWith("ist Fertigungsauftrag K 4711 zugeordnet.", meldungen[0]);
 			Assert.EndsWith("ist einer Fremdleistung in Fertigungsauftrag L 4712 zugeordnet.", meldungen[1]);
 		}
+
+		[Fact]
+		public void LieferscheinpositionTraegtNettoAbzueglichEinkaufAlsRohertrag()
+		{
+			// the order line: 3 pieces at 10, purchase price 6 each
+			BelegBase auftrag = NeuerAuftrag();
+			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 32));
+			int position = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", auftrag.ID), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel),
+				new Parameter("fpMenge", 3), new Parameter("BelegPosition", 1), new Parameter("EKFaktorID", ekf), new Parameter("fpEinzelpreis", 10), new Parameter("fpEKP", 6),
+				new Parameter("fpGesamtpreis", 30), new Parameter("SteuerschluesselID", mandant.Steuerschlüssel));
+			// its delivery note with 10 % document discount, and the follow-up line taking the order line over
+			int lieferscheinID = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Lieferschein), new Parameter("BelegNummer", 1), new Parameter("fpRabatt", 10),
+				new Parameter("AnschriftID", 1), new Parameter("ZahlungsBedID", 1), new Parameter("WaehrungID", 1), new Parameter("DefaultLagerplatzID", 1),
+				new Parameter("StSchlID1", mandant.Steuerschlüssel), new Parameter("StSchlID2", mandant.Steuerschlüssel), new Parameter("StSchlID3", mandant.Steuerschlüssel));
+			mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", lieferscheinID), new Parameter("BestellungArtikelPositionenID", position), new Parameter("BelegPosition", 1),
+				new Parameter("fpMenge", 3), new Parameter("fpEinzelpreis", 10), new Parameter("fpEKP", 6), new Parameter("fpGesamtpreis", 30), new Parameter("SteuerschluesselID", mandant.Steuerschlüssel));
+
+			FolgeArtikelPosition zeile = Assert.IsType<FolgeArtikelPosition>(BelegController.BelegLaden(lieferscheinID).ArtikelPositionen.Cast<IArtikelPosition>().Single());
+
+			Assert.Equal(30m, zeile.GesamtPreisNetto);
+			// 30 less 10 % document discount, less 3 x 6 purchase cost
+			Assert.Equal(9m, zeile.Rohertrag);
+		}
 	}
 }

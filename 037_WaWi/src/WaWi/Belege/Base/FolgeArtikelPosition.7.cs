@@ -326,7 +326,7 @@ public partial class FolgeArtikelPosition : IArtikelPosition, ILagerplanung
 								parameter = new Parameter("fpAbgerufeneMenge", vorgängerPosition.AbgerufeneMenge);
 								break;
 							case QuickSaveEnumPos.fpAbschlagsMenge:
-								parameter = new Parameter("fpAbschlagsMenge", DbTools.NullSafeDecimal(vorgängerPosition.AbschlagsMenge));
+								parameter = new Parameter("fpAbschlagMenge", DbTools.NullSafeDecimal(vorgängerPosition.AbschlagsMenge));
 								break;
 							case QuickSaveEnumPos.fpInRechnung:
 								parameter = new Parameter("fpInRechnung", vorgängerPosition.InRechnung);
