@@ -150,6 +150,37 @@ namespace Tests
 			Assert.Equal(0, Convert.ToInt32(c.getScalar("SELECT bBeistellung FROM ansprechpartner WHERE AnspID=" + id)));
 		}
 
+		// Job Verkauf > Kunden: a customer with a contact person is loaded with his address and contacts, and the
+		// contact is found by name within the customer; a changed name is saved.
+		[Fact]
+		public void CustomerWithAContactIsSavedAndFound()
+		{
+			DB_Connection c = mandant.Db.Conn;
+			c.InsertValues("anrede", new Parameter("AnredeID", 2), new Parameter("aAnrede", "Frau"));
+			c.InsertValues("titel", new Parameter("TitelID", 2), new Parameter("aTitel", "Dr."));
+			int anschrift = c.InsertValues_ID("anschrift", new Parameter("aOrt", "Augsburg"), new Parameter("LandID", 1));
+			// Offer, confirmation and delivery times not set (day entry -1).
+			int id = c.InsertValues_ID("kunden", new Parameter("eTyp", 1), new Parameter("Nummer", 10001), new Parameter("aFirm1", "Muster GmbH"),
+				new Parameter("AnschriftID", anschrift), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1),
+				new Parameter("Lieferzeit", -1));
+			c.InsertValues("ansprechpartner", new Parameter("KundenID", id), new Parameter("AnredeID", 2), new Parameter("TitelID", 2),
+				new Parameter("aVName", "Eva"), new Parameter("aName", "Berg"), new Parameter("Nummer", 1));
+
+			WaWi.Geschäftspartner.Kunden kunde = new WaWi.Geschäftspartner.Kunden(id);
+			Ansprechpartner gefunden = Ansprechpartner.Finde("Eva", "Berg", kunde, 2, 2);
+
+			Assert.Equal("Muster GmbH", kunde.Firmenname);
+			Assert.Equal("Augsburg", kunde.Anschrift.Ort);
+			Assert.Equal(1, kunde.Ansprechpartner.Count);
+			Assert.NotNull(gefunden);
+			Assert.Null(Ansprechpartner.Finde("Eva", "Stein", kunde, 2, 2));
+
+			kunde.QueryEditmode();
+			kunde.FirmBez1 = "Muster AG";
+			kunde.Save();
+			Assert.Equal("Muster AG", c.gettext("SELECT aFirm1 FROM kunden WHERE KundenID=" + id));
+		}
+
 		// Addresses: the country is set and compared by its name, and a copy is a new address with the same
 		// fields (delivery addresses are compared that way).
 		[Fact]

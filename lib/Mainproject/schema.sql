@@ -4360,7 +4360,7 @@ CREATE TABLE IF NOT EXISTS kunden (
 	bNurKomplettlieferung TINYINT(1) DEFAULT 0,
 	aVersicherung VARCHAR(255) DEFAULT '',
 	aEigeneNummer VARCHAR(255) DEFAULT '',
-	DatevNr VARCHAR(255) DEFAULT '',
+	DatevNr INT DEFAULT 0,
 	UST VARCHAR(255) DEFAULT '',
 	aSteuernr VARCHAR(255) DEFAULT '',
 	bMahnsperre TINYINT(1) DEFAULT 0,

@@ -10,7 +10,7 @@ namespace WindowsControlLibrary.AnschriftControls
 	/// Eine Postanschrift: eine Zeile der Tabelle anschrift (Straße, Postfach, PLZ, Ort, Bundesland, Land).
 	/// Eine neue Anschrift bekommt ihre ID beim ersten <see cref="Save"/>.
 	/// </summary>
-	public class Anschrift
+	public class Anschrift : IDatabaseRow
 	{
 		private readonly User user;
 		private int anschriftID;
