@@ -2274,6 +2274,8 @@ CREATE TABLE IF NOT EXISTS einkaufbeleg (
 	RechnungGeschaeftspartnerID INT DEFAULT 0,
 	RechnungAnsprechID INT DEFAULT 0,
 	aRechnungAnspBez VARCHAR(255) DEFAULT '',
+	fpEnergieZuschlag DECIMAL(18,6) DEFAULT 0,
+	aGaebFormat VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (BelegID)
 );
 
@@ -4518,6 +4520,7 @@ CREATE TABLE IF NOT EXISTS lagerbereich (
 	breiteWE DECIMAL(18,6) DEFAULT 0,
 	laengeWE DECIMAL(18,6) DEFAULT 0,
 	bBereichsperre TINYINT(1) DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
 	PRIMARY KEY (LagerbereichID)
 );
 
@@ -4600,7 +4603,7 @@ CREATE TABLE IF NOT EXISTS lagereinzelobjekte (
 	LagerObjektID INT NOT NULL AUTO_INCREMENT,
 	LagerplatzID INT DEFAULT 0,
 	VariantenID INT DEFAULT 0,
-	FapID INT DEFAULT 0,
+	FapID INT DEFAULT NULL,
 	aSeriennummer VARCHAR(255) DEFAULT '',
 	aChargenNummer VARCHAR(255) DEFAULT '',
 	aZeichnungsnummer VARCHAR(255) DEFAULT '',
@@ -4715,6 +4718,8 @@ CREATE TABLE IF NOT EXISTS lagerplatz (
 	fpHoehe DECIMAL(18,6) DEFAULT 0,
 	fpHoeheWE DECIMAL(18,6) DEFAULT 0,
 	bDefault TINYINT(1) DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	bLagerplatzSperre TINYINT(1) DEFAULT 0,
 	PRIMARY KEY (LagerplatzID)
 );
 
@@ -8377,6 +8382,7 @@ CREATE TABLE IF NOT EXISTS waehrung (
 	dateAktDatum DATETIME,
 	dateRefDatum DATETIME,
 	aWKZ VARCHAR(255) DEFAULT '',
+	ZwischenRunden VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (WaehrungID)
 );
 

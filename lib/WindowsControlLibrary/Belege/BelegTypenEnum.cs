@@ -32,6 +32,20 @@ namespace WindowsControlLibrary.Belege
 			get { return plural; }
 		}
 
+		/// <summary>Der unbestimmte Artikel im Akkusativ ("eine Rechnung", "ein Angebot", "einen Lieferschein").</summary>
+		public string EinString
+		{
+			get
+			{
+				string b = Bezeichnung.ToLowerInvariant();
+				if (b.EndsWith("ung") || b.EndsWith("schrift") || b.EndsWith("frage") || b.EndsWith("liste"))
+					return "eine";
+				if (b.EndsWith("angebot"))
+					return "ein";
+				return "einen";
+			}
+		}
+
 		public string Kurzzeichen
 		{
 			get { return BelegeToolkit.BelegTypKurzzeichen(belegTyp); }
@@ -90,6 +104,23 @@ namespace WindowsControlLibrary.Belege
 		public static BelegTypenEnum GetByBelegtyp(int typ)
 		{
 			return GetByBelegtyp((BelegTyp)typ);
+		}
+
+		/// <summary>Der Eintrag zum Belegtyp in Textform (Name des Typs oder Bezeichnung); unbekannte Texte geben "Alle Belege".</summary>
+		public static BelegTypenEnum GetByBelegtyp(string typ)
+		{
+			BelegTyp t;
+			if (Enum.TryParse(typ, out t))
+				return GetByBelegtyp(t);
+			foreach (BelegTypenEnum e in (BelegTypenEnum[])EnumWrapper.GetValues(typeof(BelegTypenEnum)))
+				if (string.Equals(e.Bezeichnung, typ, StringComparison.CurrentCultureIgnoreCase))
+					return e;
+			return AlleBelege;
+		}
+
+		public static implicit operator BelegTyp(BelegTypenEnum e)
+		{
+			return e == null ? BelegTyp.None : e.BelegTyp;
 		}
 
 		public static explicit operator BelegTypenEnum(int id)

@@ -6,6 +6,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WaWi.Artikel;
 using WaWi.Artikel.Artikelstamm;
+using Folgeverarbeitung = WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 using WaWi.Belege.Interfaces;
@@ -76,7 +77,7 @@ namespace WaWi.Belege.Base
             var m = bVerkaufseinheitAusgewählt ? Menge : Menge * FaktorEkZuLagerZurBerechnung;
             m = PositionsToolkit.RundungsMengeEkZuLagerKorrigiert(this, m);
             // Serial-numbered articles are rounded to whole units.
-            if (SerialBehandlung != SerieBehandlung.Keine)
+            if (SerialBehandlung != WaWi.Belege.Serials.SerialBehandlung.Keine)
                 return Math.Round(m);
             return Math.Round(m, einr.MengenangabenNKS);
         }

@@ -6,6 +6,7 @@ using DatabaseLibrary.Base;
 using FiBuModul;
 using FiBuModul.Base;
 using FiBuModul.Kostenstelle;
+using FiBuEinrichtung = FiBuModul.FiBuEinrichtung;
 
 using WaWi.Belege.Allgemein;
 using WaWi.Belege.BaseGUI;
@@ -453,7 +454,7 @@ namespace WaWi.Belege.Base
 			//Wenn es eine Proforma ist und die Menge nicht gleich ist, dann ist irgendwas schief gegangen.
 			if (BelegTypen.IsProformarechnung(beleg.BelegTyp)
 				&& menge != VorgängerPosition.Menge
-				&& !this.only4Import_Ignore_ProformaMenge)
+				&& !only4Import_Ignore_ProformaMenge)
 			{
 				throw new ZephirIllegalOperationException(Translate("Proformarechnungen können nur per Komplettüberführung erzeugt werden."));
 			}
