@@ -42,6 +42,12 @@ namespace Tests
 				new Parameter("Eintrittsdatum", new DateTime(2025, 1, 1)), new Parameter("AnfangsSchichtID", 3));
 			Db.Conn.InsertValues("personal", new Parameter("PersID", 1), new Parameter("aName", "Vorlage"), new Parameter("SchichtModellSetID", set),
 				new Parameter("SchichtModellID", 4), new Parameter("stundenlohn", 18.5m), new Parameter("fpAnzUtage", 30));
+			// The template of temporary workers (LeihArbID 1): their agency and shift model.
+			int leihSet = Db.Conn.InsertValues_ID("schichtmodellset");
+			Db.Conn.InsertValues("schichtmodellhistoryset", new Parameter("SchichtModellSetID", leihSet), new Parameter("SchichtModellID", 4),
+				new Parameter("Eintrittsdatum", new DateTime(2025, 1, 1)), new Parameter("AnfangsSchichtID", 3));
+			Db.Conn.InsertValues("leiharbeiter", new Parameter("LeihArbID", 1), new Parameter("aName", "Vorlage"), new Parameter("SchichtModellSetID", leihSet),
+				new Parameter("SchichtModellID", 4), new Parameter("LieferantID", 7));
 			byte[] rechte = new byte[0x100];
 			for (int i = 0; i < rechte.Length; i++)
 				rechte[i] = (byte)RoleAccess.FullAccess;
@@ -125,6 +131,27 @@ namespace Tests
 			Assert.True(gelesen.Nummer > 0);
 			Assert.Equal(18.5m, gelesen.StundenLohn);
 			Assert.Equal(30m, gelesen.AnzUtage);
+			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT SchichtModellID FROM schichtmodellhistoryset WHERE SchichtModellSetID=" + set)));
+		}
+
+		// Job Personal > Fremdpersonal: a new temporary worker gets the next number and the template's agency and
+		// shift model; his name is saved with him.
+		[Fact]
+		public void NewTemporaryWorkerTakesTheTemplatesAgencyAndShiftModel()
+		{
+			PersonalModul.Leiharbeiter.Leiharbeiter neu = new PersonalModul.Leiharbeiter.Leiharbeiter();
+			neu.Name = "Leih";
+			neu.Vorname = "Karl";
+			neu.Save();
+
+			PersonalModul.Leiharbeiter.Leiharbeiter gelesen = new PersonalModul.Leiharbeiter.Leiharbeiter(neu.LeihArbID);
+			DB_Connection c = mandant.Db.Conn;
+			object set = c.getScalar("SELECT SchichtModellSetID FROM leiharbeiter WHERE LeihArbID=" + neu.LeihArbID);
+
+			Assert.Equal("Leih", gelesen.Name);
+			Assert.Equal("Karl", gelesen.Vorname);
+			Assert.True(gelesen.Nummer > 0);
+			Assert.Equal(7, gelesen.LieferantID);
 			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT SchichtModellID FROM schichtmodellhistoryset WHERE SchichtModellSetID=" + set)));
 		}
 

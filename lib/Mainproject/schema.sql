@@ -4956,7 +4956,7 @@ CREATE TABLE IF NOT EXISTS leiharbeiter (
 	LieferantID INT DEFAULT 0,
 	PMonatsabschlussID INT DEFAULT 0,
 	UJahresabschlussID INT DEFAULT 0,
-	aLieferantNummer VARCHAR(255) DEFAULT '',
+	aLieferantNummer INT DEFAULT 0,
 	aVName VARCHAR(255) DEFAULT '',
 	aName VARCHAR(255) DEFAULT '',
 	Matchcode VARCHAR(255) DEFAULT '',
@@ -4991,7 +4991,7 @@ CREATE TABLE IF NOT EXISTS leiharbeiter (
 	BereichID INT DEFAULT 0,
 	eDokArt INT DEFAULT 0,
 	DokNr VARCHAR(255) DEFAULT '',
-	SteuerID INT DEFAULT 0,
+	SteuerID VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (LeihArbID)
 );
 

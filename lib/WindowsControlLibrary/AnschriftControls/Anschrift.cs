@@ -51,10 +51,12 @@ namespace WindowsControlLibrary.AnschriftControls
 			this.history = history;
 		}
 
+		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>; ohne gültige ID (0: keine Anschrift) eine neue, leere.</summary>
 		public Anschrift(User user, int anschriftID)
 		{
 			this.user = user;
-			Laden(anschriftID);
+			if (anschriftID > 0)
+				Laden(anschriftID);
 		}
 
 		private void Laden(int anschriftID)
