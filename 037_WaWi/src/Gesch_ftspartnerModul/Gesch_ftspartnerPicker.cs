@@ -9,8 +9,9 @@ using FiBuModul.Base;
 using DatabaseLibrary.Base;
 using WährungsModul;
 using WindowsControlLibrary.Globalization;
+using WaWi.Geschäftspartner.Ansprechpartner;
 
-namespace GeschäftspartnerModul
+namespace WaWi.Geschäftspartner
 {
     /// <summary>
     /// Dient zum Auswählen von Ansprechpartnern, Adressen, Kunden und Lieferanten
@@ -23,7 +24,7 @@ namespace GeschäftspartnerModul
         public LieferantenTyp lieferantenTyp;
 
         private Geschäftspartner firma;
-        private Ansprechpartner ansp;
+        private Ansprechpartner.Ansprechpartner ansp;
         private GeschäftspartnerTyp geschäftspartnerTyp;
         private bool anspZuweisung;
         private bool flagBestellungOffen;
@@ -158,7 +159,7 @@ namespace GeschäftspartnerModul
         }
 
         [System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public Ansprechpartner Ansprechpartner
+        public Ansprechpartner.Ansprechpartner Ansprechpartner
         {
             get { return ansp; }
 

@@ -1,4 +1,4 @@
-namespace GeschäftspartnerModul
+namespace WaWi.Geschäftspartner
 {
     #region usings
     using WindowsControlLibrary.Misc;
@@ -72,7 +72,7 @@ using FiBuModul.Base;
         private WindowsControlLibrary.KategorienControls.KategorienPicker ucKategorie;
         private WindowsControlLibrary.BaseControls.ZephirLabel label1;
         public WindowsControlLibrary.FocusableGroupBox AnsprechpartnerGroupBox;
-        private WindowsControlLibrary.AnsprechpartnerListView lvAnsprechpartner;
+        private Ansprechpartner.AnsprechpartnerListView lvAnsprechpartner;
         private WindowsControlLibrary.KategorienControls.KategorienComboBox cobKategorienTyp;
         private WindowsControlLibrary.BaseControls.ZephirLabel label2;
         private WindowsControlLibrary.BaseControls.ZephirCheckBox cbLieferanten;
@@ -184,12 +184,12 @@ using FiBuModul.Base;
             get { return this.lieferantenTyp; }
         }
 
-        public List<Ansprechpartner> AnsprechpartnerListe
+        public List<Ansprechpartner.Ansprechpartner> AnsprechpartnerListe
         {
             get { return lvAnsprechpartner.AnsprechpartnerListe; }
         }
 
-        public Ansprechpartner SelectAnsprechpartner(int anspID)
+        public Ansprechpartner.Ansprechpartner SelectAnsprechpartner(int anspID)
         {
             foreach (ListViewItem lvi in lvAnsprechpartner.Items)
             {
@@ -358,12 +358,12 @@ using FiBuModul.Base;
             }
         }
 
-        public WindowsControlLibrary.AnsprechpartnerListView lvAnsp
+        public Ansprechpartner.AnsprechpartnerListView lvAnsp
         {
             get { return this.lvAnsprechpartner;}
         }
 
-        public void UpdateListViewItem(Ansprechpartner ansp)
+        public void UpdateListViewItem(Ansprechpartner.Ansprechpartner ansp)
         {
             this.lvAnsprechpartner.UpdateListView(ansp);
         }
@@ -661,7 +661,7 @@ using FiBuModul.Base;
             this.chStatus = new System.Windows.Forms.ColumnHeader();
             this.splKundenUndAnsprechpartnersplitter = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.AnsprechpartnerGroupBox = new WindowsControlLibrary.FocusableGroupBox();
-            this.lvAnsprechpartner = new WindowsControlLibrary.AnsprechpartnerListView();
+            this.lvAnsprechpartner = new Ansprechpartner.AnsprechpartnerListView();
             this.gbSuche.SuspendLayout();
             this.KundenGroupBox.SuspendLayout();
             this.SuspendLayout();

@@ -22,7 +22,7 @@ using WaWi;
 
 namespace WaWi.Geschäftspartner
 {
-    public partial class GeschäftspartnerFormular : FenvitoBaseForm3
+    public partial class GeschäftspartnerFormular : ZephirBaseForm3
     {
 
         #region Ansprechpartnermasken

@@ -53,7 +53,7 @@ namespace WaWi.Geschäftspartner
         /// </summary>
         private FiBuParameter fibuParameter = FiBuParameter.Instance;
 
-        private FolderBrowserDialog fbDialog;
+        private System.Windows.Forms.FolderBrowserDialog fbDialog;
         /// <summary>
         /// Public and writable from outside the form; it defaults to false until a caller sets it.
         /// </summary>
@@ -376,9 +376,9 @@ namespace WaWi.Geschäftspartner
         private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
         private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel3;
         private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel4;
-        private FormularModul.ZephirLinkControl linkEmail;
-        private FormularModul.ZephirLinkControl linkWeb;
-        private FormularModul.ZephirLinkControl lnkAnspEmail;
+        private WindowsControlLibrary.ZephirLinkControl linkEmail;
+        private WindowsControlLibrary.ZephirLinkControl linkWeb;
+        private WindowsControlLibrary.ZephirLinkControl lnkAnspEmail;
         private WindowsControlLibrary.BaseControls.ZephirSplitter splTextUndDokumente;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbAnspFax;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbAnspFirm1;
@@ -526,7 +526,7 @@ namespace WaWi.Geschäftspartner
         /// <summary>
         /// Protected, so derived forms can reach the tax key picker.
         /// </summary>
-        protected FiBuModul.Steuerschlüssel.SteuerschlüsselPicker ucStSchl;
+        protected FiBuModul.SteuerschlüsselPicker ucStSchl;
         private WindowsControlLibrary.BaseControls.ZephirLabel lFirma3;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbKuFirm3;
 

@@ -1,0 +1,51 @@
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
+
+namespace WaWi.Geschäftspartner
+{
+	/// <summary>
+	/// Die Belege eines Geschäftspartners (Tabelle einkaufbeleg, neueste zuerst); AktuelleBelegID ist der gewählte Beleg.
+	/// </summary>
+	public class BelegInfoSuchPanel : UserControl
+	{
+		private ListView lvBelege;
+
+		public BelegInfoSuchPanel()
+		{
+			lvBelege = new ListView();
+			lvBelege.Dock = DockStyle.Fill;
+			lvBelege.View = View.Details;
+			lvBelege.FullRowSelect = true;
+			lvBelege.MultiSelect = false;
+			lvBelege.Columns.Add("Belegtyp", 100);
+			lvBelege.Columns.Add("Nummer", 100);
+			lvBelege.Columns.Add("Datum", 90);
+			lvBelege.Columns.Add("Gesamtwert", 90, HorizontalAlignment.Right);
+			Controls.Add(lvBelege);
+			Name = "BelegInfoSuchPanel";
+		}
+
+		/// <summary>ID des gewählten Belegs, 0 ohne Auswahl.</summary>
+		public int AktuelleBelegID => lvBelege.SelectedItems.Count == 0 ? 0 : (int)lvBelege.SelectedItems[0].Tag;
+
+		/// <summary>Füllt die Liste mit den Belegen des Geschäftspartners; null leert sie.</summary>
+		public void FillGeschäftspartnerBelege(Geschäftspartner Geschäftspartner)
+		{
+			lvBelege.Items.Clear();
+			if (Geschäftspartner == null)
+				return;
+			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT BelegID,BelegTyp,BelegNummer2,dateAusgang,fpGesamtwert FROM einkaufbeleg WHERE GeschaeftspartnerID=@id ORDER BY dateAusgang DESC",
+				new Parameter("id", Geschäftspartner.ID)))
+				while (rd.Read())
+				{
+					ListViewItem item = new ListViewItem(((WindowsControlLibrary.Belege.BelegTyp)rd.GetInt32("BelegTyp")).ToString());
+					item.SubItems.Add(rd.GetNullsafeString("BelegNummer2"));
+					item.SubItems.Add(rd.GetFenvitoDate("dateAusgang").ToString());
+					item.SubItems.Add(rd.GetDecimal("fpGesamtwert").ToString("N2"));
+					item.Tag = rd.GetInt32("BelegID");
+					lvBelege.Items.Add(item);
+				}
+		}
+	}
+}
