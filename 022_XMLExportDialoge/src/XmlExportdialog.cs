@@ -940,7 +940,7 @@ namespace XMLExport.Dialoge
 
         private void SearchIds(string exportbereich, ExportTreeNode[] subNodes, XMLNeu xmlfile)
         {
-            Dlls db1 = null; 
+            Dlls db1 = Dlls.WaWi;
             string inst = null;
             
             // exportdata alternates a module name string with the ArrayList of its record IDs, so

@@ -296,6 +296,11 @@
 		Free = Null,
 
 		/// <summary>
+		/// Masken, die die Test-/Demolizenz nennen (XML-Export): wie Null
+		/// </summary>
+		Test = Null,
+
+		/// <summary>
 		/// Masken des Rechnungswesens (FiBu-Einrichtung, Auswertungsaufbau, DATEV, UStVA): das Produkt RW
 		/// </summary>
 		FiBu = RW,

@@ -263,6 +263,11 @@ namespace DatabaseLibrary
 			return this.IsDBNull(i) ? (int?)null : this.GetInt32(i);
 		}
 
+		/// <summary>
+		/// Sets Value to the column's value (null for NULL).
+		/// </summary>
+		public void GetNullableInt(string Name, ref int? Value) => Value = this.GetNullableInt(Name);
+
 		public string GetNullsafeString(int I) => this.IsDBNull(I) ? "" : this.GetString(I);
 		public string GetNullsafeString(string Name) => this.GetNullsafeString(this.GetOrdinal(Name));
 		public decimal GetNullsafeDecimal(int I) => this.IsDBNull(I) ? 0m : this.GetDecimal(I);
