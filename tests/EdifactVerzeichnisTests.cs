@@ -1,0 +1,130 @@
+using System;
+using System.IO;
+using System.Xml;
+using DatabaseLibrary;
+using EDIFACT.Tools;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+
+namespace Tests
+{
+	/// <summary>
+	/// Datei > Export > EDIFACT > Verzeichnis-Import (EDIFACT.Tools.VerzeichnisseEintragenDialog): the UN/EDIFACT
+	/// directories of tests/Data/EDIFACT (code lists, segments, the ORDERS segment table) are entered into a client
+	/// database of its own made from schema.sql, logged in as the test account.
+	/// </summary>
+	public class EdifactVerzeichnisTests : IDisposable
+	{
+		private readonly Datenbank db = new Datenbank("zephir_edi");
+		private readonly User user;
+
+		public EdifactVerzeichnisTests()
+		{
+			db.Conn.InsertValues("sprache", new Parameter("glSprachID", 1), new Parameter("aSprache", "Deutsch"), new Parameter("ISO639_2B", "ger"));
+			db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testmandant"), new Parameter("SprachID", 1));
+			db.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer));
+			user = new User(db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			user.Datenbankverbindung.Close();
+			db.Dispose();
+		}
+
+		private XmlDocument Blob(string sql, params Parameter[] parameter)
+		{
+			XmlDocument doc = new XmlDocument();
+			using (DataReaderEx rd = db.Conn.getResultReaderEx(sql, parameter))
+			{
+				Assert.True(rd.Read());
+				doc.LoadXml(System.Text.Encoding.UTF8.GetString((byte[])rd.GetValue(0)));
+			}
+			return doc;
+		}
+
+		private string Anzahl(string tabelle) => db.Conn.gettext("SELECT COUNT(*) FROM " + tabelle);
+
+		// The dialog enters two code lists, two segments and one message of directory D96A; entered again, each
+		// stays once.
+		[Fact]
+		public void DirectoryImportEntersCodeListsSegmentsAndMessage()
+		{
+			string ordner = Path.GetDirectoryName(StreamDbFixture.Quelle("tests/Data/EDIFACT/EDSD.96A"));
+			using (VerzeichnisseEintragenDialog dlg = new VerzeichnisseEintragenDialog(user, ordner))
+			{
+				Verzeichnis v = dlg.Einlesen();
+				Assert.Equal(2, v.Codelisten);
+				Assert.Equal(2, v.Segmente);
+				Assert.Equal(1, v.Nachrichten);
+				Assert.Single(dlg.Protokoll.Items);
+				dlg.Einlesen();
+			}
+			Assert.Equal("2", Anzahl("edifactqualifier"));
+			Assert.Equal("2", Anzahl("edifactsegment"));
+			Assert.Equal("1", Anzahl("edifactmessage"));
+
+			XmlDocument codes = Blob("SELECT BLOBQUALIFIER FROM edifactqualifier WHERE ACODE = @c AND AVERSION = @v", new Parameter("c", "1001"), new Parameter("v", "D96A"));
+			XmlNodeList werte = codes.SelectNodes("/qualifier/values/value");
+			Assert.Equal(2, werte.Count);
+			Assert.Equal("221", werte[1].Attributes["id"].Value);
+			Assert.Equal("Blanket order", werte[1].FirstChild.InnerText);
+		}
+
+		// A segment holds name, version, description, text and its structure: a composite with its components
+		// (a coded element, one with a code list, is a qualifier) and a plain data element with its format.
+		[Fact]
+		public void SegmentStructureKnowsCompositesQualifiersAndFormats()
+		{
+			Verzeichnis v = new Verzeichnis(db.Conn);
+			v.Einlesen(Path.GetDirectoryName(StreamDbFixture.Quelle("tests/Data/EDIFACT/EDSD.96A")));
+
+			XmlDocument bgm = Blob("SELECT BLOBSEGMENT FROM edifactsegment WHERE ATAG = @t AND AVERSION = @v", new Parameter("t", "BGM"), new Parameter("v", "D96A"));
+			XmlNode kopf = bgm.DocumentElement;
+			Assert.Equal("BEGINNING OF MESSAGE", kopf.ChildNodes[2].InnerText);
+			Assert.StartsWith("To indicate the type and function of a message and to transmit", kopf.ChildNodes[3].InnerText);
+			XmlNode struktur = kopf.ChildNodes[4];
+			Assert.Equal("structure", struktur.Name);
+			XmlNode c002 = struktur.ChildNodes[0];
+			Assert.Equal("composite", c002.Name);
+			Assert.Equal("C002", c002.Attributes[0].Value);
+			Assert.Equal(new[] { "C", "1" }, new[] { c002.ChildNodes[1].InnerText, c002.ChildNodes[2].InnerText });
+			Assert.Equal("qualifier", c002.ChildNodes[3].Name);
+			Assert.Equal("field", c002.ChildNodes[4].Name);
+			XmlNode nummer = struktur.ChildNodes[1];
+			Assert.Equal("1004", nummer.Attributes["id"].Value);
+			Assert.Equal(new[] { "C", "1", "an", "1", "35" }, new[] { nummer.ChildNodes[1].InnerText, nummer.ChildNodes[2].InnerText,
+				nummer.ChildNodes[3].InnerText, nummer.ChildNodes[4].InnerText, nummer.ChildNodes[5].InnerText });
+		}
+
+		// The segment table of a message becomes its structure: segment groups nest as the box lines of the table
+		// show, and a line that closes two groups returns to the top level.
+		[Fact]
+		public void MessageSegmentTableNestsSegmentGroups()
+		{
+			new Verzeichnis(db.Conn).Einlesen(Path.GetDirectoryName(StreamDbFixture.Quelle("tests/Data/EDIFACT/EDSD.96A")));
+
+			XmlDocument orders = Blob("SELECT BLOBMESSAGE FROM edifactmessage WHERE ATYP = @t AND AVERSION = @v", new Parameter("t", "ORDERS"), new Parameter("v", "D96A"));
+			Assert.Equal("ORDERS", orders.DocumentElement.ChildNodes[0].ChildNodes[0].Value);
+			Assert.Equal("D96A", orders.DocumentElement.ChildNodes[1].ChildNodes[0].Value);
+			XmlNode struktur = orders.DocumentElement.ChildNodes[4];
+			Assert.Equal("UNH BGM DTM SG1 SG2 UNT", string.Join(" ", Array.ConvertAll(Kinder(struktur), k => k.Attributes[0].Value)));
+			XmlNode sg2 = struktur.ChildNodes[4];
+			Assert.Equal("2", sg2.Attributes["number"].Value);
+			Assert.Equal(new[] { "C", "99" }, new[] { sg2.ChildNodes[0].InnerText, sg2.ChildNodes[1].InnerText });
+			XmlNode sg3 = sg2.ChildNodes[5];
+			Assert.Equal("segmentgroup", sg3.Name);
+			Assert.Equal("CTA COM", string.Join(" ", Array.ConvertAll(Kinder(sg3), k => k.Attributes[0].Value)));
+		}
+
+		private static XmlNode[] Kinder(XmlNode knoten)
+		{
+			System.Collections.Generic.List<XmlNode> kinder = new System.Collections.Generic.List<XmlNode>();
+			foreach (XmlNode k in knoten.ChildNodes)
+				if (k.Name == "segment" || k.Name == "segmentgroup")
+					kinder.Add(k);
+			return kinder.ToArray();
+		}
+	}
+}
