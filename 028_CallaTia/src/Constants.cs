@@ -348,6 +348,16 @@
 		L17003824 = 240,
 
 		/// <summary>
+		/// Faxen aus der Formularansicht (eigener Wert, kein Produkt, ohne Master- und Erweiterungsbits)
+		/// </summary>
+		FormularmodulFax = 241,
+
+		/// <summary>
+		/// Masken der Standardlizenz, wie die Nadeldrucker-Steuercodes sie nennen: das Produkt WaWi
+		/// </summary>
+		Small = WaWi,
+
+		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>
 		LizMask = 0xFF00,

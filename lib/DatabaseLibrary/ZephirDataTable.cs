@@ -105,6 +105,15 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
+		/// As above; AutoInc says whether the key column is AUTO_INCREMENT (see AutoInc) instead of asking the server.
+		/// </summary>
+		public ZephirDataTable(DB_Connection DbConn, string TableName, string Sql, ColumnDescriptor[] ExtraColumns, bool AutoInc, params string[] KeyColumns)
+			: this(DbConn, TableName, Sql, ExtraColumns, KeyColumns)
+		{
+			this.autoInc = AutoInc;
+		}
+
+		/// <summary>
 		/// All rows of a table or view (e.g. "schema.view") on the current connection
 		/// (ConnectionHelper.CurrentDBConnection), or null when there is no connection or no such
 		/// table.

@@ -52,6 +52,11 @@ namespace WindowsControlLibrary
 			return wert < min ? min : (wert > max ? max : wert);
 		}
 
+		public static short Clamp(short wert, short min, short max)
+		{
+			return wert < min ? min : (wert > max ? max : wert);
+		}
+
 		public static double Clamp(double wert, double min, double max)
 		{
 			return wert < min ? min : (wert > max ? max : wert);

@@ -216,6 +216,14 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// Hält die verzögerte Suche an (eine Eingabe, die noch auf ihre Suche wartet, löst keine mehr aus).
+		/// </summary>
+		public void StopTimer()
+		{
+			suchTimer.Stop();
+		}
+
+		/// <summary>
 		/// Für die Ereignisse der Suchfelder: ein Textfeld löst die Suche nach der Verzögerung
 		/// aus, jedes andere Steuerelement sofort; während des Aufbaus (isLoading) und ohne
 		/// AutomatischeSuche nichts.

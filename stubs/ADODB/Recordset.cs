@@ -61,10 +61,10 @@ namespace ADODB
 	/// <summary>Ein Feld des aktuellen Datensatzes.</summary>
 	public class Field
 	{
-		private readonly Recordset recordset;
+		private readonly RecordsetClass recordset;
 		private readonly DataColumn spalte;
 
-		internal Field(Recordset recordset, DataColumn spalte)
+		internal Field(RecordsetClass recordset, DataColumn spalte)
 		{
 			this.recordset = recordset;
 			this.spalte = spalte;
@@ -95,9 +95,9 @@ namespace ADODB
 	/// <summary>Die Felder eines Recordsets.</summary>
 	public class Fields
 	{
-		private readonly Recordset recordset;
+		private readonly RecordsetClass recordset;
 
-		internal Fields(Recordset recordset)
+		internal Fields(RecordsetClass recordset)
 		{
 			this.recordset = recordset;
 		}
@@ -162,14 +162,14 @@ namespace ADODB
 	/// <summary>
 	/// Datensatzmenge im Speicher: Felder anfügen, öffnen, Datensätze hinzufügen und füllen.
 	/// </summary>
-	public class Recordset
+	public class RecordsetClass
 	{
 		internal readonly DataTable Tabelle = new DataTable();
 		private readonly Fields fields;
 		internal bool IstOffen;
 		private int position = -1;
 
-		public Recordset()
+		public RecordsetClass()
 		{
 			fields = new Fields(this);
 		}
@@ -245,8 +245,8 @@ namespace ADODB
 		}
 	}
 
-	/// <summary>Recordset wie es die ältere Berichtsanbindung benennt.</summary>
-	public class RecordsetClass : Recordset
+	/// <summary>Recordset unter dem Namen der Schnittstelle (das COM-Objekt heißt RecordsetClass; beide Namen nehmen es).</summary>
+	public class Recordset : RecordsetClass
 	{
 	}
 }

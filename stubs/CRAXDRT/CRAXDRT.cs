@@ -379,8 +379,13 @@ namespace CRAXDRT
 		string Name { get; }
 	}
 
+	/// <summary>Feld einer Tabelle, wie es die Feldliste der Tabelle aufzählt.</summary>
+	public interface FieldDefinition : IFieldDefinition
+	{
+	}
+
 	/// <summary>Feld einer Tabelle; der Name in der Form {Tabelle.Feld}.</summary>
-	public class DatabaseFieldDefinition : IFieldDefinition
+	public class DatabaseFieldDefinition : FieldDefinition
 	{
 		internal DatabaseFieldDefinition(string name)
 		{
@@ -499,7 +504,7 @@ namespace CRAXDRT
 		/// <summary>Bindet Daten: ein ADODB-Recordset, eine DataTable oder ein DataSet.</summary>
 		public void SetDataSource(object data, object dataTag = null, object tableNumber = null)
 		{
-			ADODB.Recordset rs = data as ADODB.Recordset;
+			ADODB.RecordsetClass rs = data as ADODB.RecordsetClass;
 			if (rs != null)
 			{
 				Daten = rs.AlsDataTable();

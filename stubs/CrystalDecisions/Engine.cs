@@ -147,7 +147,10 @@ namespace CrystalDecisions.CrystalReports.Engine
 		{
 		}
 
-		public bool EnableEventLog { get; set; }
+		/// <summary>Protokoll der Engine: der Stand-in protokolliert nichts.</summary>
+		public static void EnableEventLog(EventLogLevel level)
+		{
+		}
 
 		/// <summary>Unterbericht mit diesem Namen (wird beim ersten Aufruf angelegt).</summary>
 		public ReportDocument OpenSubreport(string subreportName)
@@ -837,6 +840,18 @@ namespace CrystalDecisions.CrystalReports.Engine
 		{
 			get { return Geometrie; }
 		}
+
+		public int Right
+		{
+			get { return Geometrie.Right; }
+			set { Geometrie.Right = value; }
+		}
+
+		public int Bottom
+		{
+			get { return Geometrie.Bottom; }
+			set { Geometrie.Bottom = value; }
+		}
 	}
 
 	/// <summary>Linie.</summary>
@@ -924,10 +939,13 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public PaperKind PaperSize { get; set; } = PaperKind.A4;
 		public CrystalDecisions.Shared.PaperSource PaperSource { get; set; } = CrystalDecisions.Shared.PaperSource.Auto;
 
-		/// <summary>Kein Drucker zugeordnet.</summary>
+		private bool keinDrucker;
+
+		/// <summary>Kein Drucker zugeordnet (gesetzt, oder ohne Druckernamen).</summary>
 		public bool NoPrinter
 		{
-			get { return string.IsNullOrEmpty(PrinterName); }
+			get { return keinDrucker || string.IsNullOrEmpty(PrinterName); }
+			set { keinDrucker = value; }
 		}
 
 		public PageMargins PageMargins

@@ -29,6 +29,14 @@ namespace CrystalDecisions.Shared
 	}
 
 	/// <summary>Ziele eines Exports.</summary>
+	public enum EventLogLevel
+	{
+		LogNoEvents = 0,
+		LogCQIErrors = 1,
+		LogEngineErrors = 2,
+		LogAllEvents = 3
+	}
+
 	public enum ExportDestinationType
 	{
 		NoDestination = 0,

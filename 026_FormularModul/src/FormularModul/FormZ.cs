@@ -10,7 +10,7 @@ namespace FormularModul {
 		public string formCodes;
 		public readonly DateTime timestamp;
 		public ReportDocument doc;
-		public PRINTER_PARAMS pp;
+		public PRINTER_PARAMS2 pp;
 
 		public FormZ(int ID, string Name, string FormCodes, DateTime Timestamp) {
 			id = ID;
@@ -21,7 +21,7 @@ namespace FormularModul {
 			timestamp = Timestamp;
 			// Each template gets its own printer settings object, so changing one template's
 			// settings never affects another.
-			pp = new PRINTER_PARAMS();
+			pp = new PRINTER_PARAMS2();
 		}
 
 		public string Name { get { return name; } }

@@ -9,6 +9,7 @@ using System.Diagnostics;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
+using WindowsControlLibrary.Misc;
 namespace FormularModul {
 	public class FormularEinrichtung2 : WindowsControlLibrary.Base.ZephirBaseDialog {
 		private PrinterSettings		ps_public, ps_curr;

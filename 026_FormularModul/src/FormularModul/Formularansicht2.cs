@@ -679,7 +679,7 @@ namespace FormularModul
 				return;
 			}
 
-			if (e.KeyData == WindowsControlLibrary.FenvitoTastenBelegung.GetKey(WindowsControlLibrary.FenvitoKeyActions.F9_Drucken))
+			if (e.KeyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.F9_Drucken))
 			{
 				// With no printer installed, F9 falls back to PDF by e-mail. Otherwise the user
 				// setting picks the action: 1 fax, 2 PDF/mail, any other value prints.
@@ -700,7 +700,7 @@ namespace FormularModul
 					}
 			}
 
-			if (e.KeyData == WindowsControlLibrary.FenvitoTastenBelegung.GetKey(WindowsControlLibrary.FenvitoKeyActions.F10_DruckeinrichtungAnzeigen))
+			if (e.KeyData == WindowsControlLibrary.Misc.ZephirTastenBelegung.GetKey(WindowsControlLibrary.Misc.ZephirKeyActions.F10_DruckeinrichtungAnzeigen))
 			{
 				this.crToolbar1.Do_PrintSetup();
 			}

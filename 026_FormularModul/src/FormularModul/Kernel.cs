@@ -20,10 +20,11 @@ namespace FormularModul {
 	using CrystalDecisions.CrystalReports.Engine;
 	using CrystalDecisions.Shared;
 
-	using CRXI_PrintLib;
+	using global::CRXI_PrintLib;
 
 	using WindowsControlLibrary;
 	using WindowsControlLibrary.Base;
+	using WindowsControlLibrary.Bzip2;
 	using WindowsControlLibrary.Benutzerverwaltung;
 	using WindowsControlLibrary.Globalization;
 	using WindowsControlLibrary.Misc;

@@ -212,7 +212,7 @@ namespace FormularModul
                 return false;
             }
 
-            pp.Dplx = doc.PrinterDuplex;
+            pp.Dplx = (Duplex)doc.PrinterDuplex;
             pp.Querformat = doc.PaperOrientation == CRAXDRT.CRPaperOrientation.crLandscape;
 
             // A negative margin means the margin is not set; the value is then left as given by
@@ -336,7 +336,7 @@ namespace FormularModul
                 // Druckmodus Einseitig/Duplex
                 try
                 {
-                    doc.PrinterDuplex = PP.Dplx;
+                    doc.PrinterDuplex = (CRPrinterDuplexType)PP.Dplx;
                 }
                 catch
                 {

@@ -17,7 +17,7 @@ namespace FormularModul
 	/// Das FormBase kernel. Liest Formularblobs ein, bearbeitet diese und zeigt
 	/// sie im AxViewer an.
 	/// </summary>
-	public abstract class KernelBase
+	public abstract partial class KernelBase
 	{
 		#region Construction and Destruction
 

@@ -606,7 +606,7 @@ namespace FormularModul
 			if(pp == null)
 				return false;
 			#region CrystalDecisions PrintingContext anwenden
-			pp.Dplx = PrOpt.PrinterDuplex;
+			pp.Dplx = (Duplex)PrOpt.PrinterDuplex;
 			pp.Querformat = PrOpt.PaperOrientation == PaperOrientation.Landscape;
 
 			PageMargins PrintMargins = PrOpt.PageMargins;

@@ -54,6 +54,18 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		/// <summary>Hintergrundfarbe (ARGB) geschützter Einträge.</summary>
 		public int ProtectedColor { get; set; }
 
+		/// <summary>PDF-Dateien des angemeldeten Benutzers über einen PDF-Drucker erzeugen (Einstellung UsePdfDrucker).</summary>
+		public static bool UsePdfDrucker
+		{
+			get { return User.Current != null && User.Current.GetBoolValue(typeof(Konfiguration), "UsePdfDrucker", false); }
+		}
+
+		/// <summary>Name dieses PDF-Druckers (Einstellung PdfDrucker).</summary>
+		public static string PdfDrucker
+		{
+			get { return User.Current == null ? "" : User.Current.GetStringValue(typeof(Konfiguration), "PdfDrucker", ""); }
+		}
+
 		/// <summary>
 		/// Speichert die Voreinstellungen in den Einstellungen des Benutzers.
 		/// </summary>

@@ -125,6 +125,8 @@ namespace WindowsControlLibrary.Misc
 		F3,
 		F4,
 		F7,
+		F10_DruckeinrichtungAnzeigen,
+		F9_Drucken,
 		F_OK,
 		FA_auswählen,
 		FeldInhaltLöschen,

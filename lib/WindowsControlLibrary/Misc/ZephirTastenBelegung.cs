@@ -36,6 +36,8 @@ namespace WindowsControlLibrary.Misc
 			{ ZephirKeyActions.Print, Keys.Control | Keys.P },
 			{ ZephirKeyActions.Ausdrucken, Keys.Control | Keys.P },
 			{ ZephirKeyActions.KeyToolbarPrint, Keys.Control | Keys.P },
+			{ ZephirKeyActions.F9_Drucken, Keys.F9 },
+			{ ZephirKeyActions.F10_DruckeinrichtungAnzeigen, Keys.F10 },
 			{ ZephirKeyActions.Refresh, Keys.F5 },
 			{ ZephirKeyActions.Aktualisieren, Keys.F5 },
 			{ ZephirKeyActions.ListenUpdate, Keys.F5 },

@@ -34,12 +34,19 @@ namespace WindowsControlLibrary.SpecialControls
 		/// Sprache des Mandanten (Texte[0]), den die Sprachvarianten-Dialoge füllen.
 		/// </summary>
 		/// <summary>
-		/// Wie oben; der dritte Wert (false bei allen Aufrufern) ändert hier nichts.
+		/// Wie oben; formatiert: die Texte sind RTF (RtfModus).
 		/// </summary>
 		public MehrsprachenText(User user, int id, bool formatiert)
 			: this(user, id)
 		{
+			RtfModus = formatiert;
 		}
+
+		/// <summary>Die Texte sind formatiert (RTF) statt reiner Text.</summary>
+		public bool RtfModus { get; set; }
+
+		/// <summary>Wie die Sprachvarianten zur Basissprache stehen (Notsynchron: die Basissprache ist gesperrt).</summary>
+		public eMehrsprachenTextModus MehrsprachenTextModus { get; set; }
 
 		public MehrsprachenText(User user, int id)
 		{
@@ -314,5 +321,14 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			return texte.Count > 0 ? texte[0].Text : "";
 		}
+	}
+
+	/// <summary>
+	/// Wie die Sprachvarianten eines MehrsprachenText zur Basissprache stehen: mit ihr abgeglichen oder nicht.
+	/// </summary>
+	public enum eMehrsprachenTextModus
+	{
+		Synchron = 0,
+		Notsynchron = 1
 	}
 }

@@ -13,7 +13,7 @@ namespace Stammdaten.Länder
 	/// <summary>
 	/// Länder/Bundesland-Details
 	/// </summary>
-	public class LänderFormular : ZephirFormular3
+	public partial class LänderFormular : ZephirFormular3
 	{
 		#region Deklarationen
 

@@ -22,6 +22,18 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		private Thread arbeit;
 		private Exception fehler;
 
+		public ProgressDialog()
+		{
+		}
+
+		/// <summary>
+		/// Mit der Beschreibung der Arbeit, die der Dialog über dem Balken zeigt.
+		/// </summary>
+		public ProgressDialog(string Beschreibung)
+		{
+			SetDescription(Beschreibung);
+		}
+
 		/// <summary>
 		/// Der Fehler, mit dem die Arbeit abgebrochen ist (null: keiner).
 		/// </summary>
