@@ -367,6 +367,37 @@
 		Small = WaWi,
 
 		/// <summary>
+		/// Geschäftspartnermaske ohne angegebenes Produkt: die Demo-/Testlizenz
+		/// </summary>
+		Keine = Null,
+
+		/// <summary>
+		/// Geschäftspartnermaske mit den FiBu-Grundfunktionen (Kunden, Lieferanten): das Produkt RW
+		/// </summary>
+		FiBuBasis = RW,
+
+		/// <summary>
+		/// Logistik-Felder der Geschäftspartnermaske (Lieferbedingungen, Transportdienste): das Produkt WaWi_Logistik
+		/// </summary>
+		Logistik = WaWi_Logistik,
+
+		/// <summary>
+		/// VDA-Felder der Ansprechpartner und Lieferabrufe der Geschäftspartnermaske: das Produkt WaWi_VDA
+		/// </summary>
+		VDA = WaWi_VDA,
+		VDALieferabruf = WaWi_VDA,
+
+		/// <summary>
+		/// Planungsseite (Marketing) der Geschäftspartnermaske: das Produkt WaWi_Marketing
+		/// </summary>
+		CRM = WaWi_Marketing,
+
+		/// <summary>
+		/// Kontaktverlauf im Geschäftspartnerdruck des Marketings: das Produkt WaWi_Management
+		/// </summary>
+		PIM = WaWi_Management,
+
+		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>
 		LizMask = 0xFF00,

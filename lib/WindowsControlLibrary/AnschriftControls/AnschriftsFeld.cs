@@ -189,11 +189,11 @@ namespace WindowsControlLibrary.AnschriftControls
 			}
 		}
 
-		/// <summary>Schreibt die Eingaben in die Anschrift (nicht in die Datenbank).</summary>
-		public void ValidateAndAcceptChanges()
+		/// <summary>Schreibt die Eingaben in die Anschrift (nicht in die Datenbank); die Felder sind immer gültig.</summary>
+		public bool ValidateAndAcceptChanges()
 		{
 			if (anschrift == null || geschützt)
-				return;
+				return true;
 			anschrift.Straße = tbStraße.Text.Trim();
 			anschrift.Postfach = tbPostfach.Text.Trim();
 			anschrift.Plz = tbPLZ.Text.Trim();
@@ -201,6 +201,25 @@ namespace WindowsControlLibrary.AnschriftControls
 			anschrift.LandID = cobLand.SelectedID;
 			Eintrag bund = cobBundesland.SelectedItem as Eintrag;
 			anschrift.BundID = bund == null ? 0 : bund.ID;
+			return true;
+		}
+
+		private bool modified;
+
+		/// <summary>Ob die Felder seit dem letzten Zurücksetzen (false) geändert wurden.</summary>
+		[Browsable(false)]
+		public bool Modified
+		{
+			get { return modified || tbStraße.Modified || tbPostfach.Modified || tbPLZ.Modified || tbOrt.Modified; }
+			set { modified = tbStraße.Modified = tbPostfach.Modified = tbPLZ.Modified = tbOrt.Modified = value; }
+		}
+
+		/// <summary>Zeigt die Anschrift auf einer Karte im Browser.</summary>
+		public void buKarte_Click(object sender, EventArgs e)
+		{
+			string adresse = string.Join(" ", tbStraße.Text.Trim(), tbPLZ.Text.Trim(), tbOrt.Text.Trim(), cobLand.Text.Trim()).Trim();
+			if (adresse.Length > 0)
+				System.Diagnostics.Process.Start("https://www.openstreetmap.org/search?query=" + Uri.EscapeDataString(adresse));
 		}
 
 		private void LänderLaden()
@@ -241,8 +260,10 @@ namespace WindowsControlLibrary.AnschriftControls
 
 		private void cobLand_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!lädt)
+			if (!lädt) {
+				modified = true;
 				BundesländerLaden();
+			}
 		}
 
 		/// <summary>Sucht die PLZ in der Tabelle ort und schlägt Ort, Bundesland und Vorwahl vor.</summary>

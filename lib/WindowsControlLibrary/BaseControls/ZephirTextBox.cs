@@ -22,6 +22,56 @@ namespace WindowsControlLibrary.BaseControls
 		}
 
 		/// <summary>
+		/// Edits of the box are reported through ContentChanged (they make the mask dirty); false: they are not.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool FireDirtyOn { get; set; } = true;
+
+		/// <summary>
+		/// NIT mode (tax ID of the type NIT): the box takes only digits and the hyphen before the check digit.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool Nitmodus { get; set; }
+
+		/// <summary>
+		/// The context menu of the box offers the ZusatzMenuItems below cut, copy and paste.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool ContextMenuErweitern
+		{
+			get { return this.ContextMenu != null; }
+			set
+			{
+				if (value == (this.ContextMenu != null))
+					return;
+				this.ContextMenu = value ? new ContextMenu() : null;
+				if (value)
+					this.ContextMenu.Popup += (s, e) =>
+					{
+						this.ContextMenu.MenuItems.Clear();
+						this.ContextMenu.MenuItems.Add("Ausschneiden", (o, a) => this.Cut()).Enabled = !this.ReadOnly && this.SelectionLength > 0;
+						this.ContextMenu.MenuItems.Add("Kopieren", (o, a) => this.Copy()).Enabled = this.SelectionLength > 0;
+						this.ContextMenu.MenuItems.Add("Einfügen", (o, a) => this.Paste()).Enabled = !this.ReadOnly;
+						this.ContextMenu.MenuItems.Add("-");
+						this.ContextMenu.MenuItems.AddRange(this.ZusatzMenuItems.ToArray());
+					};
+			}
+		}
+
+		/// <summary>
+		/// Entries the extended context menu adds (see ContextMenuErweitern).
+		/// </summary>
+		[Browsable(false)]
+		public System.Collections.Generic.List<MenuItem> ZusatzMenuItems { get; } = new System.Collections.Generic.List<MenuItem>();
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			if (this.Nitmodus && !char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && e.KeyChar != '-')
+				e.Handled = true;
+			base.OnKeyPress(e);
+		}
+
+		/// <summary>
 		/// Read-only state of the box. While ProtectedSperre is set the box stays read-only whatever is set here.
 		/// </summary>
 		[DefaultValue(false)]
@@ -88,7 +138,7 @@ namespace WindowsControlLibrary.BaseControls
 		protected override void OnTextChanged(EventArgs e)
 		{
 			base.OnTextChanged(e);
-			if (this.Focused && !this.ReadOnly)
+			if (this.Focused && !this.ReadOnly && this.FireDirtyOn)
 				this.OnContentChanged(EventArgs.Empty);
 		}
 

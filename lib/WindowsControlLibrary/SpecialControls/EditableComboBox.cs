@@ -303,10 +303,18 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
+		/// Gesetzt: GetSelectedValueDBKey nimmt die geladenen Einträge, wie sie sind (Masken setzen es, während sie
+		/// viele Felder füllen); sonst lädt es sie zuvor, falls noch nicht geschehen.
+		/// </summary>
+		public static bool CacheDataFromDB_GetSelectedValueDBKey { get; set; }
+
+		/// <summary>
 		/// Der Schlüssel des ausgewählten Eintrags (wie SelectedID).
 		/// </summary>
 		public int GetSelectedValueDBKey()
 		{
+			if (!CacheDataFromDB_GetSelectedValueDBKey)
+				EnsureInited();
 			return (int)SelectedID;
 		}
 
