@@ -251,7 +251,7 @@ namespace WindowsControlLibrary
 		/// <summary>
 		/// Wählt den ersten Eintrag von "listView", wenn keiner gewählt ist.
 		/// </summary>
-		protected void EnsureListViewSelected(ListView listView)
+		protected internal void EnsureListViewSelected(ListView listView)
 		{
 			if (listView == null || listView.Items.Count == 0 || listView.SelectedItems.Count > 0)
 				return;

@@ -46,7 +46,7 @@ namespace WindowsControlLibrary
 		/// The buttons of the search mode (below the search panel): OK takes the chosen record, Abbrechen
 		/// closes without one, Erweitern shows/hides the details.
 		/// </summary>
-		protected ZephirButton buOK;
+		protected internal ZephirButton buOK;
 		protected ZephirButton buAbbrechen;
 		protected ZephirButton buErweitern;
 

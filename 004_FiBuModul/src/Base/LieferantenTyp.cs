@@ -37,5 +37,9 @@ namespace FiBuModul.Base
         /// Kunden oder Lieferanten oder Hersteller
         /// </summary>
         public readonly static LieferantenTyp Beides = new LieferantenTyp(3, Sprachtools.Translate("Alle"));
+        /// <summary>
+        /// Der gewöhnliche Lieferant (den eine neue Lieferantenmaske anlegt): wie Lieferant
+        /// </summary>
+        public readonly static LieferantenTyp Normal = Lieferant;
     }
 }

@@ -10,7 +10,7 @@ namespace WindowsControlLibrary.BaseControls
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public FenvitoDate FenvitoValue
+		public ZephirDate FenvitoValue
 		{
 			get
 			{

@@ -21,6 +21,15 @@ namespace WindowsControlLibrary.Belege
 		}
 
 		/// <summary>Der Wert zur ID, wie sie in der Datenbank steht.</summary>
+		/// <summary>
+		/// Die Arten mit einer ID ab AbID, ohne die mit der ID AusgenommenID (z. B. die Quellensteuerarten:
+		/// GetValues(NullSchlüssel.ID, Quellensteuerindex)).
+		/// </summary>
+		public static SchlüsselArt[] GetValues(int AusgenommenID, int AbID)
+		{
+			return System.Array.FindAll(GetValues(), a => a.ID >= AbID && a.ID != AusgenommenID);
+		}
+
 		public static explicit operator SchlüsselArt(int id)
 		{
 			return GetByID(id);

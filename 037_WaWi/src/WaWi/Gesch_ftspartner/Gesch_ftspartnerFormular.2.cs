@@ -451,7 +451,7 @@ namespace WaWi.Geschäftspartner
                         }
                     }
 
-                    using (ÜberführungLogDlg dlg = new ÜberführungLogDlg(Sprachtools.Translate("Der Ansprechpartner hat noch Termine. Soll er trotzdem gelöscht werden?\r\nDie zugehörigen Termine und deren Kunden-/Lieferantenzuordnung bleiben dabei erhalten."), Termine))
+                    using (BelegeModul.ÜberführungLogDlg dlg = new BelegeModul.ÜberführungLogDlg(Sprachtools.Translate("Der Ansprechpartner hat noch Termine. Soll er trotzdem gelöscht werden?\r\nDie zugehörigen Termine und deren Kunden-/Lieferantenzuordnung bleiben dabei erhalten."), Termine))
                     {
                         dlg.ShowDialog(this);
 

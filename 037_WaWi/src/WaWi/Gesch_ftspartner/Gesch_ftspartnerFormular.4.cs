@@ -85,7 +85,7 @@ namespace WaWi.Geschäftspartner
 			tbSaldoVortragVorjahr.Betrag = kunde.VortragVorJahr;
 			tbSaldoVortrag2Vorjahr.Betrag = kunde.Vortrag2VorJahr;
 			
-			KundenZuschüsse k = kunde.Zuschüsse;
+			GeschäftspartnerModul.KundenZuschüsse k = kunde.Zuschüsse;
 			tbJahrP.Value = k.ZuschussGeplantJahrProzent;
 			tbJahr.Value = k.ZuschussGeplantJahr;
 			tbQuartalP.Value = k.ZuschussGeplantQuartalProzent;
@@ -386,7 +386,7 @@ namespace WaWi.Geschäftspartner
 					buMandat.Enabled = false;
 					// When the payment method is switched away from direct debit, a stored mandate
 					// is marked for deletion, and an unstored one needs no database operation.
-					kunde.Sepamandat.datenbankoperation = kunde.Sepamandat.ID == 0 ? SepaMandate.Datenbankoperation.Keine : SepaMandate.Datenbankoperation.Löschen;
+					kunde.Sepamandat.datenbankoperation = kunde.Sepamandat.ID == 0 ? SepaMandate.Datenbankoperation.Nichts : SepaMandate.Datenbankoperation.Löschen;
 				}
 				else
 					buMandat.Enabled = false;

@@ -196,8 +196,8 @@ namespace WaWi.Geschäftspartner
 				kunde.ZahlungsArt = (FiBuModul.Base.ZahlungsArt)cobZahlart.SelectedItem;
 				kunde.Zahlungsbedingung = ucZahlungsbedingungen.Zahlungsbedingung;
 
-				kunde.UStIDArt = LabelUStIDArt.SelektiertesItem;
-				kunde.SteuerNrArt = LabelSteuernummerArt.SelektiertesItem;
+				kunde.UStIDArt = (UmsatzsteuerIDArt)LabelUStIDArt.SelektiertesItem;
+				kunde.SteuerNrArt = (SteuerNrArt)LabelSteuernummerArt.SelektiertesItem;
 				kunde.UST = tbUST.Text;
 				kunde.Steuernummer = tbStNr.Text;
 				kunde.Steuerschlüssel = ucStSchl.Steuerschlüssel;

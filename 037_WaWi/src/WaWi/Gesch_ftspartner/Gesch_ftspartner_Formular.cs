@@ -237,7 +237,7 @@ public partial class GeschäftspartnerFormular : ZephirBaseForm3
 			MaskenLaden();
 		}
 		// Edit mode is always left at the end, whichever branch ran.
-		Editiermodus(edit: false);
+		Editiermodus(false);
 	}
 
 	protected void AddNewBezeichnungIfNecessaryToCobBezeichnung()
@@ -369,7 +369,7 @@ public partial class GeschäftspartnerFormular : ZephirBaseForm3
 				}
 				if (willBeUpdated)
 				{
-					kunde.Sepamandat.datenbankoperation = (updated ? Datenbankoperation.UPDATE : Datenbankoperation.INSERT);
+					kunde.Sepamandat.datenbankoperation = (updated ? SepaMandate.Datenbankoperation.Überschreiben : SepaMandate.Datenbankoperation.Einfügen);
 					// For an existing mandate the buttons are refreshed only when the record was
 					// not yet marked modified. A new mandate always refreshes them.
 					if (updated && !kunde.Modified)
@@ -474,7 +474,7 @@ public partial class GeschäftspartnerFormular : ZephirBaseForm3
 			ucAnspAnschrift.tbOrt.Text = ucAnschrift.tbOrt.Text;
 			ucAnspAnschrift.tbPostfach.Text = ucAnschrift.tbPostfach.Text;
 			ucAnspAnschrift.cobLand.SelectedID = ucAnschrift.cobLand.SelectedID;
-			ucAnspAnschrift.cobBundesland.SelectedID = ucAnschrift.cobBundesland.SelectedID;
+			ucAnspAnschrift.cobBundesland.SelectedIndex = ucAnschrift.cobBundesland.SelectedIndex;
 		}
 		UpdateAnschriftProtected();
 	}

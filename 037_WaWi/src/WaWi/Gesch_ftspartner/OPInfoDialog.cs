@@ -51,6 +51,12 @@ public class OPInfoDialog : ZephirBaseDialog
 
 	private ColumnHeader chSammelkonto;
 
+	public OPInfoDialog(int KontoID, bool Einkauf)
+	{
+		InitializeComponent();
+		SucheBeginnen(KontoID, Einkauf);
+	}
+
 	/// <summary>
 	/// Lists the open items of the account whose customer number equals KontoID. With no user or an
 	/// invalid ID, the list is left as it was.

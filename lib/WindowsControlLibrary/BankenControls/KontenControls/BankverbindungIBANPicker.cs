@@ -14,6 +14,13 @@ namespace WindowsControlLibrary.BankenControls.KontenControls
 				if (b != null)
 					e.Value = b.IBAN + (b.SWIFT.Length > 0 ? " (" + b.SWIFT + ")" : "");
 			};
+			AuswahlGeändert += delegate {
+				if (GeschäftspartnerHistory != null && Bankverbindung != null)
+					GeschäftspartnerHistory.LogItemGeändert("Bankverbindung", Bankverbindung.IBAN);
+			};
 		}
+
+		/// <summary>Änderungsverlauf des Geschäftspartners: die Wahl einer anderen Bankverbindung wird dort vermerkt.</summary>
+		public Änderungsverfolgung.History GeschäftspartnerHistory { get; set; }
 	}
 }

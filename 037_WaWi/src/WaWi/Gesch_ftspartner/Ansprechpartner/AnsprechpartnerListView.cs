@@ -45,7 +45,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
         private bool archivierteAnzeigen = false;
 
         private MenuItem miArchivieren;
-        private ZephirBaseForm4 zbf;
+        private ZephirBaseForm3 zbf;
 
         #endregion #region --------------------- Membervariablen ---------------------
 
@@ -68,7 +68,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
 
         #region --------------------- Eigenschaften ---------------------
 
-        public ZephirBaseForm4 BaseForm
+        public ZephirBaseForm3 BaseForm
         {
             get { return zbf; }
             set { zbf = value; }
@@ -224,7 +224,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
             {
                 if (this.SortierreihenfolgeAusDB && this.AllowSorting && this.GetType().Equals(typeof(AnsprechpartnerListView)))
                 {
-                    DataReaderEx reader = this.dbConn.getResultReaderEx("SELECT s.SortColumnIdx,s.bAsc FROM listviews l,listviewcolumnsort s WHERE l.aName='" + this.ListViewName((ListView)this) + "' AND l.ListViewID=s.ListViewID AND s.ProfileID=" + this.user.ProfileID.ToString());
+                    DataReaderEx reader = this.dbConn.getResultReaderEx("SELECT s.SortColumnIdx,s.bAsc FROM listviews l,listviewcolumnsort s WHERE l.aName='" + this.ListViewName((ListView)this) + "' AND l.ListViewID=s.ListViewID AND s.ProfileID=" + this.user.Profile.ID.ToString());
                     try
                     {
                         if (reader.Read())
