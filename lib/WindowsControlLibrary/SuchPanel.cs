@@ -251,6 +251,15 @@ namespace WindowsControlLibrary
 		/// <summary>
 		/// Wählt den ersten Eintrag von "listView", wenn keiner gewählt ist.
 		/// </summary>
+		/// <summary>
+		/// Zeichnet die Zeile neu, damit ihre angepassten Spalten die aktuellen Werte zeigen.
+		/// </summary>
+		protected void RefreshCustomColumns(ListViewItem Zeile)
+		{
+			if (Zeile.ListView != null)
+				Zeile.ListView.RedrawItems(Zeile.Index, Zeile.Index, true);
+		}
+
 		protected internal void EnsureListViewSelected(ListView listView)
 		{
 			if (listView == null || listView.Items.Count == 0 || listView.SelectedItems.Count > 0)

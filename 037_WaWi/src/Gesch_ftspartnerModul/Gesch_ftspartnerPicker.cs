@@ -82,7 +82,7 @@ namespace WaWi.Geschäftspartner
         {
             get { return DatensatzToolkit.GetNullSafeID(this.Geschäftspartner); }
             // IDs that are not valid clear the selection instead of being loaded.
-            set { this.Geschäftspartner = DatensatzToolkit.IsValidID(value) ? GeschäftspartnerModul.Geschäftspartner.GeschäftspartnerLaden(value) : null; }
+            set { this.Geschäftspartner = DatensatzToolkit.IsValidID(value) ? Geschäftspartner.GeschäftspartnerLaden(value) : null; }
         }
 
         [System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -202,7 +202,7 @@ namespace WaWi.Geschäftspartner
                 if (tbNummer.Text == "" && Geschäftspartner == null)
                     val = KundenVorauswahl;
 
-                using (KundenModul.KundenFormular f = new KundenModul.KundenFormular(true, val))
+                using (KundenFormular f = new KundenFormular(true, val))
                 {
                     // The flag is only ever passed on to the search panel of whichever dialog is
                     // opened.
@@ -230,7 +230,7 @@ namespace WaWi.Geschäftspartner
             }
             else if (geschäftspartnerTyp == GeschäftspartnerTyp.Lieferant)
             {
-                using (LieferantenModul.LieferantenFormular f = new LieferantenModul.LieferantenFormular(LieferantenTyp.Lieferant, true, tbNummer.Text))
+                using (LieferantenFormular f = new LieferantenFormular(LieferantenTyp.Lieferant, true, tbNummer.Text))
                 {
                     if (flagBestellungOffen)
                         f.ucSuchPanel.ShowDialogOffen = true;
@@ -336,11 +336,11 @@ namespace WaWi.Geschäftspartner
                 if (GeschäftspartnerÄnderbar)
                 {
                     if (geschäftspartnerTyp == GeschäftspartnerTyp.Lieferant)
-                        Geschäftspartner = LieferantenModul.Lieferant.LieferantLaden(nr);
+                        Geschäftspartner = Lieferant.LieferantLaden(nr);
                     else if (geschäftspartnerTyp == GeschäftspartnerTyp.Kunde)
-                        Geschäftspartner = KundenModul.Kunden.KundeLaden(nr);
+                        Geschäftspartner = Kunden.KundeLaden(nr);
                     else
-                        Geschäftspartner = GeschäftspartnerModul.Geschäftspartner.GeschäftspartnerLaden(tbNummer.Text);
+                        Geschäftspartner = Geschäftspartner.GeschäftspartnerLaden(tbNummer.Text);
                 }
                 else
                 {

@@ -383,6 +383,14 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
+		/// Wählt nur die Zeile aus und setzt den Fokus darauf.
+		/// </summary>
+		public void SetFocusSelection(ListViewItem zeile, bool sichtbarMachen)
+		{
+			SetFocusSelection(zeile.Index, sichtbarMachen);
+		}
+
+		/// <summary>
 		/// Wählt nur die Zeile mit der Nummer aus.
 		/// </summary>
 		public void SetSelection(int index, bool sichtbarMachen)
