@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using DatabaseLibrary;
+using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
@@ -55,21 +56,32 @@ namespace Tests
 		{
 			if (User == null || User.Current != User)
 				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
-			// The stock, WaWi and bookkeeping settings, the store and tax key caches are static: drop them, so they are read from this client.
-			foreach (Type t in new[] { typeof(FiBuParameter), typeof(Steuerschlüssel) })
+			CachesVerwerfen();
+		}
+
+		/// <summary>
+		/// The stock, WaWi and bookkeeping settings, the store, tax key and purchase factor caches are static:
+		/// drop them, so they are read from this client (and, on Dispose, the next client's tests do not meet ours).
+		/// </summary>
+		private static void CachesVerwerfen()
+		{
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(Steuerschlüssel), typeof(EinkaufsFaktor), typeof(LagerManager) })
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-					if (!f.IsLiteral && !f.IsInitOnly)
+				{
+					if (f.GetValue(null) is System.Collections.IDictionary cache)
+						cache.Clear();
+					else if (!f.IsLiteral && !f.IsInitOnly)
 						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				}
 			typeof(LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			typeof(WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			foreach (FieldInfo cache in typeof(LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
 		}
 
 		public void Dispose()
 		{
 			User.Datenbankverbindung.Close();
 			datenbank.Dispose();
+			CachesVerwerfen();
 		}
 	}
 
