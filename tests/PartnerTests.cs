@@ -42,6 +42,12 @@ namespace Tests
 				new Parameter("Eintrittsdatum", new DateTime(2025, 1, 1)), new Parameter("AnfangsSchichtID", 3));
 			Db.Conn.InsertValues("personal", new Parameter("PersID", 1), new Parameter("aName", "Vorlage"), new Parameter("SchichtModellSetID", set),
 				new Parameter("SchichtModellID", 4), new Parameter("stundenlohn", 18.5m), new Parameter("fpAnzUtage", 30));
+			// The template of temporary workers (LeihArbID 1): their agency and shift model.
+			int leihSet = Db.Conn.InsertValues_ID("schichtmodellset");
+			Db.Conn.InsertValues("schichtmodellhistoryset", new Parameter("SchichtModellSetID", leihSet), new Parameter("SchichtModellID", 4),
+				new Parameter("Eintrittsdatum", new DateTime(2025, 1, 1)), new Parameter("AnfangsSchichtID", 3));
+			Db.Conn.InsertValues("leiharbeiter", new Parameter("LeihArbID", 1), new Parameter("aName", "Vorlage"), new Parameter("SchichtModellSetID", leihSet),
+				new Parameter("SchichtModellID", 4), new Parameter("LieferantID", 7));
 			byte[] rechte = new byte[0x100];
 			for (int i = 0; i < rechte.Length; i++)
 				rechte[i] = (byte)RoleAccess.FullAccess;
@@ -128,6 +134,27 @@ namespace Tests
 			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT SchichtModellID FROM schichtmodellhistoryset WHERE SchichtModellSetID=" + set)));
 		}
 
+		// Job Personal > Fremdpersonal: a new temporary worker gets the next number and the template's agency and
+		// shift model; his name is saved with him.
+		[Fact]
+		public void NewTemporaryWorkerTakesTheTemplatesAgencyAndShiftModel()
+		{
+			PersonalModul.Leiharbeiter.Leiharbeiter neu = new PersonalModul.Leiharbeiter.Leiharbeiter();
+			neu.Name = "Leih";
+			neu.Vorname = "Karl";
+			neu.Save();
+
+			PersonalModul.Leiharbeiter.Leiharbeiter gelesen = new PersonalModul.Leiharbeiter.Leiharbeiter(neu.LeihArbID);
+			DB_Connection c = mandant.Db.Conn;
+			object set = c.getScalar("SELECT SchichtModellSetID FROM leiharbeiter WHERE LeihArbID=" + neu.LeihArbID);
+
+			Assert.Equal("Leih", gelesen.Name);
+			Assert.Equal("Karl", gelesen.Vorname);
+			Assert.True(gelesen.Nummer > 0);
+			Assert.Equal(7, gelesen.LieferantID);
+			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT SchichtModellID FROM schichtmodellhistoryset WHERE SchichtModellSetID=" + set)));
+		}
+
 		// Contact persons: the flag "responsible for supplies" is read and saved with the contact, and the
 		// codes of his language (ISO 639-2 and culture names) choose the texts of documents.
 		[Fact]
@@ -148,6 +175,37 @@ namespace Tests
 			ansp.Save();
 			Assert.False(new Ansprechpartner(mandant.User, id).Beistellung);
 			Assert.Equal(0, Convert.ToInt32(c.getScalar("SELECT bBeistellung FROM ansprechpartner WHERE AnspID=" + id)));
+		}
+
+		// Job Verkauf > Kunden: a customer with a contact person is loaded with his address and contacts, and the
+		// contact is found by name within the customer; a changed name is saved.
+		[Fact]
+		public void CustomerWithAContactIsSavedAndFound()
+		{
+			DB_Connection c = mandant.Db.Conn;
+			c.InsertValues("anrede", new Parameter("AnredeID", 2), new Parameter("aAnrede", "Frau"));
+			c.InsertValues("titel", new Parameter("TitelID", 2), new Parameter("aTitel", "Dr."));
+			int anschrift = c.InsertValues_ID("anschrift", new Parameter("aOrt", "Augsburg"), new Parameter("LandID", 1));
+			// Offer, confirmation and delivery times not set (day entry -1).
+			int id = c.InsertValues_ID("kunden", new Parameter("eTyp", 1), new Parameter("Nummer", 10001), new Parameter("aFirm1", "Muster GmbH"),
+				new Parameter("AnschriftID", anschrift), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1),
+				new Parameter("Lieferzeit", -1));
+			c.InsertValues("ansprechpartner", new Parameter("KundenID", id), new Parameter("AnredeID", 2), new Parameter("TitelID", 2),
+				new Parameter("aVName", "Eva"), new Parameter("aName", "Berg"), new Parameter("Nummer", 1));
+
+			WaWi.Geschäftspartner.Kunden kunde = new WaWi.Geschäftspartner.Kunden(id);
+			Ansprechpartner gefunden = Ansprechpartner.Finde("Eva", "Berg", kunde, 2, 2);
+
+			Assert.Equal("Muster GmbH", kunde.Firmenname);
+			Assert.Equal("Augsburg", kunde.Anschrift.Ort);
+			Assert.Equal(1, kunde.Ansprechpartner.Count);
+			Assert.NotNull(gefunden);
+			Assert.Null(Ansprechpartner.Finde("Eva", "Stein", kunde, 2, 2));
+
+			kunde.QueryEditmode();
+			kunde.FirmBez1 = "Muster AG";
+			kunde.Save();
+			Assert.Equal("Muster AG", c.gettext("SELECT aFirm1 FROM kunden WHERE KundenID=" + id));
 		}
 
 		// Addresses: the country is set and compared by its name, and a copy is a new address with the same
