@@ -2,8 +2,11 @@ using System;
 using System.Reflection;
 using DatabaseLibrary;
 using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Belege.Allgemein;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
+using WindowsControlLibrary;
+using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Xunit;
@@ -77,6 +80,7 @@ namespace Tests
 			mandant.Anmelden();
 		}
 
+		// Verkauf > Aufträge: a new order is saved with its number and read back.
 		[Fact]
 		public void AuftragWirdGespeichertUndGeladen()
 		{
@@ -87,6 +91,48 @@ namespace Tests
 			IBeleg geladen = BelegController.BelegLaden(id);
 			Assert.Equal(BelegTyp.Auftrag, geladen.BelegTyp);
 			Assert.Equal(auftrag.BelegNummer, geladen.BelegNummer);
+		}
+
+		// A document's delivery address is stored with its own address and read back.
+		[Fact]
+		public void LieferanschriftDesBelegsWirdGespeichertUndGeladen()
+		{
+			BelegBase bestellung = Belege.BelegErzeugen(BelegTyp.Bestellung);
+			Anschrift anschrift = new Anschrift { Straße = "Hafenstraße 4", Plz = "76187", Ort = "Karlsruhe" };
+			anschrift.Save();
+			Lieferanschrift lieferanschrift = new Lieferanschrift(bestellung, anschrift) { Bezeichnung = "Baustelle Rheinhafen" };
+			lieferanschrift.Save();
+
+			Lieferanschrift geladen = new Lieferanschrift(BelegController.BelegLaden(bestellung.ID), lieferanschrift.ID);
+
+			Assert.Equal("Baustelle Rheinhafen", geladen.Bezeichnung);
+			Assert.Equal("Karlsruhe", geladen.Anschrift.Ort);
+			Assert.True(lieferanschrift.LieferanschriftenGleich(geladen, out string grund), grund);
+		}
+
+		// Document numbers run on per type.
+		[Fact]
+		public void BelegeBekommenFortlaufendeNummern()
+		{
+			BelegBase erster = Belege.BelegErzeugen(BelegTyp.Angebot);
+			BelegBase zweiter = Belege.BelegErzeugen(BelegTyp.Angebot);
+			Assert.Equal(erster.BelegNummer + 1, zweiter.BelegNummer);
+		}
+
+		// A new document stays locked for its editor until he leaves edit mode; then it can be locked again.
+		[Fact]
+		public void BelegsperreWirdFreigegebenUndNeuGesetzt()
+		{
+			BelegBase auftrag = Belege.BelegErzeugen(BelegTyp.Auftrag);
+			Assert.True(auftrag.Editiermodus);
+			Assert.Equal(LockStatus.Locked, auftrag.CheckEditmode(auftrag.ID));
+
+			auftrag.LeaveEditmode();
+			Assert.False(auftrag.Editiermodus);
+			Assert.Equal(LockStatus.Free, auftrag.CheckEditmode(auftrag.ID));
+
+			Assert.True(auftrag.QueryEditmode());
+			Assert.True(auftrag.Editiermodus);
 		}
 	}
 }

@@ -1191,6 +1191,8 @@ CREATE TABLE IF NOT EXISTS bestellungtextpositionen (
 	aText TEXT DEFAULT '',
 	TextBausteinID INT DEFAULT 0,
 	eVertragsstatus INT DEFAULT 0,
+	aPositionsnummer VARCHAR(255) DEFAULT '',
+	eFormatLiniePositionsTyp INT DEFAULT 0,
 	PRIMARY KEY (BestellungTextPositionenID)
 );
 

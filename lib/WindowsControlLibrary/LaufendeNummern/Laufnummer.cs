@@ -221,10 +221,12 @@ namespace WindowsControlLibrary.LaufendeNummern
 		}
 
 		/// <summary>
-		/// Vergibt eine Belegnummer nach der Art der Nummernvergabe <paramref name="nummernvergabe"/> (<see cref="Nummervergabe"/>):
-		/// je Belegtyp zählen nur die Zeilen, in denen <paramref name="filterSpalte"/> den Wert <paramref name="filterWert"/> hat;
+		/// Die Belegnummer, die ein neuer Beleg nach der Art der Nummernvergabe <paramref name="nummernvergabe"/> (<see cref="Nummervergabe"/>)
+		/// bekommt: je Belegtyp zählen nur die Zeilen, in denen <paramref name="filterSpalte"/> den Wert <paramref name="filterWert"/> hat;
 		/// gemeinsam teilen sich alle Belegtypen den Kreis "Belegnummer"; je Jahr beginnt die Nummer mit dem Jahr von
 		/// <paramref name="datum"/> (20250001, ...). Eine unbekannte Art wird zu "je Belegtyp" und so zurückgegeben.
+		/// Für Belege hält der Kreis die nächste zu vergebende Nummer: sie wird hier nur gelesen (die erste freie ab ihr),
+		/// weitergezählt wird beim Speichern des Belegs (SetNummer mit der Nummer + 1).
 		/// </summary>
 		public static string GetLaufendeNummer(string bez, Table tabelle, TableColumn spalte, TableColumn filterSpalte, int filterWert,
 			object datum, ref int nummernvergabe)
@@ -232,20 +234,32 @@ namespace WindowsControlLibrary.LaufendeNummern
 			DB_Connection dbConn = User.Current.Datenbankverbindung;
 			string filter = filterSpalte.ColumnName + "=" + filterWert.ToString();
 			if (nummernvergabe == 1)
-				return GetLaufendeNummer(dbConn, "Belegnummer", tabelle.TableName, spalte.ColumnName, null);
+				return NächsteBelegnummer(dbConn, "Belegnummer", tabelle.TableName, spalte.ColumnName, null);
 			if (nummernvergabe == 2) {
 				int jahr = Jahr(datum);
 				string kreis = bez + "_" + jahr;
 				Laufnummer l = new Laufnummer(dbConn, kreis);
-				long wert, start = jahr * 10000L;
+				long wert, start = jahr * 10000L + 1;
 				if (!long.TryParse(l.Nummer, out wert) || wert < start) {
 					l.Nummer = start.ToString();
 					l.Save(dbConn);
 				}
-				return GetLaufendeNummer(dbConn, kreis, tabelle.TableName, spalte.ColumnName, filter);
+				return NächsteBelegnummer(dbConn, kreis, tabelle.TableName, spalte.ColumnName, filter);
 			}
 			nummernvergabe = 0;
-			return GetLaufendeNummer(dbConn, bez, tabelle.TableName, spalte.ColumnName, filter);
+			return NächsteBelegnummer(dbConn, bez, tabelle.TableName, spalte.ColumnName, filter);
+		}
+
+		/// <summary>Die erste freie Nummer ab dem Wert des Kreises (mindestens 1), ohne den Kreis zu ändern.</summary>
+		private static string NächsteBelegnummer(DB_Connection dbConn, string bez, string tabelle, string spalte, string where)
+		{
+			string wert = new Laufnummer(dbConn, bez).Nummer;
+			long n;
+			if (string.IsNullOrEmpty(wert) || (long.TryParse(wert, out n) && n < 1))
+				wert = "1";
+			while (Vergeben(dbConn, tabelle, spalte, where, wert))
+				wert = Increment(wert);
+			return wert;
 		}
 
 		/// <summary>Das Jahr eines Datums, das als DateTime oder als Datumsobjekt mit einer Eigenschaft Value/Date kommt.</summary>
