@@ -1132,6 +1132,9 @@ CREATE TABLE IF NOT EXISTS bestellungartikelpositionen (
 	eEinheitModus INT DEFAULT 0,
 	bEinkauf TINYINT(1) DEFAULT 0,
 	VerknuepfteBestellungArtikelPositionID INT DEFAULT 0,
+	bKonditionsartikel TINYINT(1) DEFAULT 0,
+	fpEKRabatt DECIMAL(18,6) DEFAULT 0,
+	fpVKPreis DECIMAL(18,6) DEFAULT 0,
 	PRIMARY KEY (BestellungArtikelPositionenID)
 );
 
@@ -4364,7 +4367,7 @@ CREATE TABLE IF NOT EXISTS kunden (
 	bNurKomplettlieferung TINYINT(1) DEFAULT 0,
 	aVersicherung VARCHAR(255) DEFAULT '',
 	aEigeneNummer VARCHAR(255) DEFAULT '',
-	DatevNr VARCHAR(255) DEFAULT '',
+	DatevNr INT DEFAULT 0,
 	UST VARCHAR(255) DEFAULT '',
 	aSteuernr VARCHAR(255) DEFAULT '',
 	bMahnsperre TINYINT(1) DEFAULT 0,
@@ -4522,6 +4525,7 @@ CREATE TABLE IF NOT EXISTS lagerbereich (
 	breiteWE DECIMAL(18,6) DEFAULT 0,
 	laengeWE DECIMAL(18,6) DEFAULT 0,
 	bBereichsperre TINYINT(1) DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
 	PRIMARY KEY (LagerbereichID)
 );
 
@@ -4604,7 +4608,7 @@ CREATE TABLE IF NOT EXISTS lagereinzelobjekte (
 	LagerObjektID INT NOT NULL AUTO_INCREMENT,
 	LagerplatzID INT DEFAULT 0,
 	VariantenID INT DEFAULT 0,
-	FapID INT DEFAULT 0,
+	FapID INT DEFAULT NULL,
 	aSeriennummer VARCHAR(255) DEFAULT '',
 	aChargenNummer VARCHAR(255) DEFAULT '',
 	aZeichnungsnummer VARCHAR(255) DEFAULT '',
@@ -4719,6 +4723,8 @@ CREATE TABLE IF NOT EXISTS lagerplatz (
 	fpHoehe DECIMAL(18,6) DEFAULT 0,
 	fpHoeheWE DECIMAL(18,6) DEFAULT 0,
 	bDefault TINYINT(1) DEFAULT 0,
+	bArchiv TINYINT(1) DEFAULT 0,
+	bLagerplatzSperre TINYINT(1) DEFAULT 0,
 	PRIMARY KEY (LagerplatzID)
 );
 
@@ -4955,7 +4961,7 @@ CREATE TABLE IF NOT EXISTS leiharbeiter (
 	LieferantID INT DEFAULT 0,
 	PMonatsabschlussID INT DEFAULT 0,
 	UJahresabschlussID INT DEFAULT 0,
-	aLieferantNummer VARCHAR(255) DEFAULT '',
+	aLieferantNummer INT DEFAULT 0,
 	aVName VARCHAR(255) DEFAULT '',
 	aName VARCHAR(255) DEFAULT '',
 	Matchcode VARCHAR(255) DEFAULT '',
@@ -4990,7 +4996,7 @@ CREATE TABLE IF NOT EXISTS leiharbeiter (
 	BereichID INT DEFAULT 0,
 	eDokArt INT DEFAULT 0,
 	DokNr VARCHAR(255) DEFAULT '',
-	SteuerID INT DEFAULT 0,
+	SteuerID VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (LeihArbID)
 );
 
@@ -5807,7 +5813,7 @@ CREATE TABLE IF NOT EXISTS personal (
 	aGeburtsort VARCHAR(255) DEFAULT '',
 	eDokArt INT DEFAULT 0,
 	DokNr VARCHAR(255) DEFAULT '',
-	SteuerID INT DEFAULT 0,
+	SteuerID VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (PersID)
 );
 

@@ -51,10 +51,12 @@ namespace WindowsControlLibrary.AnschriftControls
 			this.history = history;
 		}
 
+		/// <summary>Liest die Anschrift <paramref name="anschriftID"/>; ohne gültige ID (0: keine Anschrift) eine neue, leere.</summary>
 		public Anschrift(User user, int anschriftID)
 		{
 			this.user = user;
-			Laden(anschriftID);
+			if (anschriftID > 0)
+				Laden(anschriftID);
 		}
 
 		private void Laden(int anschriftID)
@@ -72,6 +74,12 @@ namespace WindowsControlLibrary.AnschriftControls
 				bundID = dr.GetNullsafeInt("BundeslandID");
 				landID = dr.GetNullsafeInt("LandID");
 			}
+		}
+
+		/// <summary>Eine neue, noch nicht gespeicherte Anschrift mit den Feldern der anderen.</summary>
+		public Anschrift(Anschrift andere) : this(User.Current)
+		{
+			Übernehmen(andere);
 		}
 
 		public int AnschriftID { get { return anschriftID; } }
@@ -157,6 +165,13 @@ namespace WindowsControlLibrary.AnschriftControls
 					new Parameter("name", value));
 				LandID = id == null || id is DBNull ? 0 : Convert.ToInt32(id);
 			}
+		}
+
+		/// <summary>Der Name des Landes, wie <see cref="Landname"/>.</summary>
+		public string Land
+		{
+			get { return Landname; }
+			set { Landname = value; }
 		}
 
 		/// <summary>Das Kurzzeichen des Landes ("D", "A", "CH").</summary>
