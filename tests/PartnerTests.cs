@@ -113,13 +113,14 @@ namespace Tests
 		}
 
 		// Job Personal > Mitarbeiter: a new employee gets the next staff number and the template's pay, leave and
-		// shift model (a history of his own from the template's); his name is saved with him.
+		// shift model (a history of his own from the template's); his name and address are saved with him.
 		[Fact]
 		public void NewEmployeeTakesTheTemplatesPayLeaveAndShiftModel()
 		{
 			PersonalModul.Personal neu = new PersonalModul.Personal();
 			neu.Name = "Muster";
 			neu.Vorname = "Erika";
+			neu.Anschrift.Ort = "Regensburg";
 			neu.Save();
 
 			PersonalModul.Personal gelesen = new PersonalModul.Personal(neu.PersID);
@@ -128,6 +129,7 @@ namespace Tests
 
 			Assert.Equal("Muster", gelesen.Name);
 			Assert.Equal("Erika", gelesen.Vorname);
+			Assert.Equal("Regensburg", gelesen.Anschrift.Ort);
 			Assert.True(gelesen.Nummer > 0);
 			Assert.Equal(18.5m, gelesen.StundenLohn);
 			Assert.Equal(30m, gelesen.AnzUtage);
@@ -135,13 +137,14 @@ namespace Tests
 		}
 
 		// Job Personal > Fremdpersonal: a new temporary worker gets the next number and the template's agency and
-		// shift model; his name is saved with him.
+		// shift model; his name and address are saved with him.
 		[Fact]
 		public void NewTemporaryWorkerTakesTheTemplatesAgencyAndShiftModel()
 		{
 			PersonalModul.Leiharbeiter.Leiharbeiter neu = new PersonalModul.Leiharbeiter.Leiharbeiter();
 			neu.Name = "Leih";
 			neu.Vorname = "Karl";
+			neu.Anschrift.Ort = "Passau";
 			neu.Save();
 
 			PersonalModul.Leiharbeiter.Leiharbeiter gelesen = new PersonalModul.Leiharbeiter.Leiharbeiter(neu.LeihArbID);
@@ -150,6 +153,7 @@ namespace Tests
 
 			Assert.Equal("Leih", gelesen.Name);
 			Assert.Equal("Karl", gelesen.Vorname);
+			Assert.Equal("Passau", gelesen.Anschrift.Ort);
 			Assert.True(gelesen.Nummer > 0);
 			Assert.Equal(7, gelesen.LieferantID);
 			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT SchichtModellID FROM schichtmodellhistoryset WHERE SchichtModellSetID=" + set)));

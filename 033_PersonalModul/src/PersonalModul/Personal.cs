@@ -917,6 +917,7 @@ namespace PersonalModul
 				}
 
 				dbConn.UpdateValues("personal", "PersID=" + this.PersID.ToString(),
+                    new Parameter("AnschriftID", this.Anschrift.ID),
                     new Parameter("BankVerbindungenID", DB_Connection.NullsafeInt(Bankverbindungen.ID)),
                     new Parameter("KostenstelleID", aktKostenstelle),
 					new Parameter("KostentraegerID", aktKostenträger),
