@@ -181,14 +181,19 @@ namespace Tests
 			Assert.Equal(0, Convert.ToInt32(c.getScalar("SELECT bBeistellung FROM ansprechpartner WHERE AnspID=" + id)));
 		}
 
-		// Job Verkauf > Kunden: a customer with a contact person is loaded with his address and contacts, and the
-		// contact is found by name within the customer; a changed name is saved.
+		// Job Verkauf > Kunden: a customer with a contact person is loaded with his address and contacts, the
+		// contact is found by name within the customer, a new contact is saved with the customer's address, and a
+		// changed name is saved.
 		[Fact]
 		public void CustomerWithAContactIsSavedAndFound()
 		{
 			DB_Connection c = mandant.Db.Conn;
 			c.InsertValues("anrede", new Parameter("AnredeID", 2), new Parameter("aAnrede", "Frau"));
 			c.InsertValues("titel", new Parameter("TitelID", 2), new Parameter("aTitel", "Dr."));
+			// The default customer (1) and supplier (2) whose contacts new contacts take their settings from.
+			c.InsertValues("kunden", new Parameter("KundenID", 1), new Parameter("eTyp", 1), new Parameter("aFirm1", "Kundenvorgabe"));
+			c.InsertValues("kunden", new Parameter("KundenID", 2), new Parameter("eTyp", 2), new Parameter("aFirm1", "Lieferantenvorgabe"));
+			c.InsertValues("ansprechpartner", new Parameter("KundenID", 1), new Parameter("AnredeID", 2), new Parameter("TitelID", 2), new Parameter("bRechnung", 1));
 			int anschrift = c.InsertValues_ID("anschrift", new Parameter("aOrt", "Augsburg"), new Parameter("LandID", 1));
 			// Offer, confirmation and delivery times not set (day entry -1).
 			int id = c.InsertValues_ID("kunden", new Parameter("eTyp", 1), new Parameter("Nummer", 10001), new Parameter("aFirm1", "Muster GmbH"),
@@ -205,6 +210,18 @@ namespace Tests
 			Assert.Equal(1, kunde.Ansprechpartner.Count);
 			Assert.NotNull(gefunden);
 			Assert.Null(Ansprechpartner.Finde("Eva", "Stein", kunde, 2, 2));
+
+			// A new contact of the customer takes the default contact's settings and the customer's address.
+			Ansprechpartner neu = new Ansprechpartner(kunde);
+			neu.AnredeID = 2;
+			neu.TitelID = 2;
+			neu.Vorname = "Tom";
+			neu.Nachname = "Klee";
+			neu.Save();
+			Ansprechpartner neuGefunden = Ansprechpartner.Finde("Tom", "Klee", kunde, 2, 2);
+			Assert.NotNull(neuGefunden);
+			Assert.True(neuGefunden.Rechnung);
+			Assert.Equal("Augsburg", neuGefunden.Anschrift.Ort);
 
 			kunde.QueryEditmode();
 			kunde.FirmBez1 = "Muster AG";

@@ -1129,8 +1129,8 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
                 {
                     dbConn.nonquery(vdaCodesLöschen);
                 }
-                // The address ID is read from Anschrift before Anschrift.Save() runs. The cached
-                // anschriftID is only refreshed afterwards.
+                // The address is saved first, so that a new one has its ID for the row.
+                Anschrift.Save();
                 dbConn.UpdateValues("ansprechpartner", "AnspID=" + ID,
                                     new Parameter("AnschriftID", Anschrift.AnschriftID),
                                     new Parameter("AnredeID", DB_Connection.IntToDB(AnredeID)),
@@ -1172,7 +1172,6 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
                                     new Parameter("bEigeneAnschrift", EigeneAnschrift),
                                     new Parameter("aVDAcode", vdaCode)
                     );
-                Anschrift.Save();
                 anschriftID = Anschrift.ID;
                 if (image != null)
                     image.Save();
