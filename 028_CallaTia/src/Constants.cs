@@ -300,6 +300,11 @@
 		Free = Null,
 
 		/// <summary>
+		/// Masken, die die Test-/Demolizenz nennen (XML-Export): wie Null
+		/// </summary>
+		Test = Null,
+
+		/// <summary>
 		/// Masken des Rechnungswesens (FiBu-Einrichtung, Auswertungsaufbau, DATEV, UStVA): das Produkt RW
 		/// </summary>
 		FiBu = RW,
@@ -350,6 +355,16 @@
 		/// Lizenztyp der Leiharbeiter-Maske, wie dort geschrieben (eigener Wert, kein Produkt, ohne Master- und Erweiterungsbits)
 		/// </summary>
 		L17003824 = 240,
+
+		/// <summary>
+		/// Faxen aus der Formularansicht (eigener Wert, kein Produkt, ohne Master- und Erweiterungsbits)
+		/// </summary>
+		FormularmodulFax = 241,
+
+		/// <summary>
+		/// Masken der Standardlizenz, wie die Nadeldrucker-Steuercodes sie nennen: das Produkt WaWi
+		/// </summary>
+		Small = WaWi,
 
 		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
