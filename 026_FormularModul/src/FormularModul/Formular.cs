@@ -37,7 +37,11 @@ namespace FormularModul
             m12,
             m18 = 18,
             m1000 = 1000,
-            m1001 = 1001
+            m1001 = 1001,
+            /// <summary>Geschäftspartnerdruck des Marketings (eigener Wert, keine Quelle)</summary>
+            Geschäftspartner = 1002,
+            /// <summary>Aktionsadressen der Marketingwerkzeuge (eigener Wert, keine Quelle)</summary>
+            Aktionsadressen_für_Marketingtools = 1003
         }
 
         /// <summary>
@@ -92,7 +96,11 @@ namespace FormularModul
             s48 = 48,
             s49,
             s59 = 59,
-            s60
+            s60,
+            /// <summary>Übersicht des Geschäftspartnerdrucks (eigener Wert, keine Quelle)</summary>
+            Geschäftspartner_Übersicht,
+            /// <summary>Liste der Aktionsadressen (eigener Wert, keine Quelle)</summary>
+            Aktionsadressen
         }
 
         #endregion Enumerations

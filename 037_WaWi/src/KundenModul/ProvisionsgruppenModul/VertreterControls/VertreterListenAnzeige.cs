@@ -1,4 +1,4 @@
-namespace KundenModul.ProvisionsgruppenModul.VertreterControls
+namespace WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterControls
 {
   using global::ProvisionsgruppenModul;
 using WindowsControlLibrary.BaseControls.ListViewControl;

@@ -1,3 +1,4 @@
+using KundenModul.VerkaufsgebieteModul;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;
 
