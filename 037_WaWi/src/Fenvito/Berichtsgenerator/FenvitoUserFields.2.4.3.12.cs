@@ -3,7 +3,7 @@ using System;
 using WindowsControlLibrary.Belege;
 using Fenvito.Berichtsgenerator;
 
-namespace Fenvito.Berichtsgenerator
+namespace WaWi.Berichtsgenerator
 {
     public class BoundBenutzerlistenFeld : BenutzerlistenFeld
     {

@@ -1,7 +1,7 @@
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary;
 
-namespace Fenvito.Berichtsgenerator
+namespace WaWi.Berichtsgenerator
 {
 /// <summary>
 /// Values for the join between two report tables; IDs 0 to 2 are what Picto maps to symbols.

@@ -12,6 +12,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.KategorienControls;
 using Fenvito.Dal;
+using Fenvito.Dal.Schema;
 using DbTools = DatabaseLibrary.DbTools;
 
 namespace WaWi.Berichtsgenerator
@@ -40,7 +41,7 @@ namespace WaWi.Berichtsgenerator
       {
          this.resultColumns = ResultColumns;
          this.benutzerreport = Benutzerreport;
-         WindowsControlLibrary.Berichtsgenerator.FilterConditionCollection filterConditions = benutzerreport.Suchbedingungen;
+         FilterConditionCollection filterConditions = benutzerreport.Suchbedingungen;
 
          // Compares the whole value, so only exactly 1 creates temporary tables; a value of 3 sets
          // bit 2 but skips this block.

@@ -81,7 +81,7 @@ namespace WaWi.Berichtsgenerator
 					// If the join or field no longer exists, null is returned and the lookup runs
 					// again on the next access.
 					if (tj != null)
-						foreach (BoundBenutzerlistenFeld f in Fenvito.Berichtsgenerator.BenutzerlistenFeld.ListBoundFields(tj))
+						foreach (BoundBenutzerlistenFeld f in BenutzerlistenFeld.ListBoundFields(tj))
 						{
 							if (f != null && f.ID == filterColumnID)
 							{
@@ -329,9 +329,9 @@ namespace WaWi.Berichtsgenerator
 			ja.Select(aQK.All).
 				From(aQK).
 				Where(aQK.BenutzerReportID == Report.ID).
-				OrderBy(aQK.TableID).
-				OrderBy(aQK.FieldID).
-				OrderBy(aQK.eConditionType);
+				OrderBy(aQK.TableID, DatabaseLibrary.Dal.SortOrder.Ascending).
+				OrderBy(aQK.FieldID, DatabaseLibrary.Dal.SortOrder.Ascending).
+				OrderBy(aQK.eConditionType, DatabaseLibrary.Dal.SortOrder.Ascending);
 
 			using (IDataReaderEx RD = User.Current.Datenbankverbindung.getResultReaderEx(ja.QueryString))
 			{

@@ -131,7 +131,7 @@ namespace Fenvito.Dal.Schema
 					}
 					if (FCL.Count > 0)
 					{
-						Hashtable tables = Querygenerator.BedingungenZusammenfassen(FCL);
+						var tables = Querygenerator.BedingungenZusammenfassen(FCL);
 						Querygenerator.WhereBuilder(tables, ref sb);
 						foreach (FilterCondition fc in FCL)
 						{
@@ -165,7 +165,7 @@ namespace Fenvito.Dal.Schema
 						}
 						if (FCL.Count > 0)
 						{
-							Hashtable tables = Querygenerator.BedingungenZusammenfassen(FCL);
+							var tables = Querygenerator.BedingungenZusammenfassen(FCL);
 							if (i == 0)
 								Querygenerator.WhereBuilder(tables, ref sb);
 							else
