@@ -12,6 +12,14 @@ namespace WaWi.Berichtsgenerator
         {
             this.tableJoin = tableJoin;
         }
+        /// <summary>
+        /// Translates a friendly field name into the user's language, as TableJoin.ToString does for
+        /// table names.
+        /// </summary>
+        public static string Übersetzen(string s)
+        {
+            return WindowsControlLibrary.Globalization.Sprachtools.TranslateVar(s);
+        }
         public static string SafeName(string s)
         {
             s = s.Replace("ä", "ae");

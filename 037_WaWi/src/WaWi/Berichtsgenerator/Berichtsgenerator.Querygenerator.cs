@@ -13,6 +13,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.KategorienControls;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
+using Fenvito.Berichtsgenerator;
 using DbTools = DatabaseLibrary.DbTools;
 
 namespace WaWi.Berichtsgenerator

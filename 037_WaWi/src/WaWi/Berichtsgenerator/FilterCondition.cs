@@ -81,7 +81,7 @@ namespace WaWi.Berichtsgenerator
 					// If the join or field no longer exists, null is returned and the lookup runs
 					// again on the next access.
 					if (tj != null)
-						foreach (BoundBenutzerlistenFeld f in BenutzerlistenFeld.ListBoundFields(tj))
+						foreach (BoundBenutzerlistenFeld f in WaWi.Berichtsgenerator.BenutzerlistenFeld.ListBoundFields(tj))
 						{
 							if (f != null && f.ID == filterColumnID)
 							{

@@ -251,7 +251,7 @@ public class TableJoin : WindowsControlLibrary.Base.ZephirDatenklasse
             List<TableJoin> erg = new List<TableJoin>();
             TablejoinTable tablejoin = Fenvito.Dal.Schema.Tables.Tablejoin;
             WindowsControlLibrary.Dal.SelectQuery query = new WindowsControlLibrary.Dal.SelectQuery();
-            query.Select(new DatabaseLibrary.Dal.TableColumn[1] { ((DatabaseLibrary.Dal.Table)tablejoin).All });
+            query.Select(new DatabaseLibrary.Dal.Expression[1] { ((DatabaseLibrary.Dal.Table)tablejoin).All });
             query.From(new DatabaseLibrary.Dal.Table[1] { tablejoin });
             query.Where((DatabaseLibrary.Dal.Expression)tablejoin.BenutzerReportID == (object)((ZephirDatenklasse)Bericht).ID);
             using (IDataReaderEx RD = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(query.QueryString, Array.Empty<DatabaseLibrary.Parameter>()))

@@ -86,12 +86,12 @@ namespace Fenvito.Dal.Schema
 					"SELECT KundenID,IFNULL(BID1,BID2) AS BelegID,dateErstellung,SUM(CntAN) AS AnzAN,SUM(CntAU) AS AnzAU,SUM(GesamtwertAN) AS GesamtwertAN,SUM(GesamtwertAU) AS GesamtwertAU\r\n" +
 					"FROM (SELECT GeschaeftspartnerID AS KundenID,BelegID AS BID1,NULL AS BID2,dateErstellung,COUNT(*) AS CntAN,0 AS CntAU,SUM(fpGesamtwert) AS GesamtwertAN,0 AS GesamtwertAU\r\n" +
 					" FROM einkaufbeleg\r\n" +
-					" WHERE " + Where + " AND BelegTyp=" + (int)BelegTyp.EABeleg + "\r\n" +
+					" WHERE " + Where + " AND BelegTyp=" + (int)BelegTyp.Angebot + "\r\n" +
 					" GROUP BY GeschaeftspartnerID, BelegTyp\r\n" +
 					" UNION\r\n" +
 					" SELECT GeschaeftspartnerID AS KundenID,NULL AS BID1,BelegID AS BID2,dateErstellung,0 AS CntAN,COUNT(*) AS CntAU,0 AS GesamtwertAN,SUM(fpGesamtwert) AS GesamtwertAU\r\n" +
 					" FROM einkaufbeleg\r\n" +
-					" WHERE " + Where + " AND BelegTyp=" + (int)BelegTyp.EAOrder + "\r\n" +
+					" WHERE " + Where + " AND BelegTyp=" + (int)BelegTyp.Auftrag + "\r\n" +
 					" GROUP BY GeschaeftspartnerID, BelegTyp) a\r\n" +
 					"GROUP BY KundenID ORDER BY 1");
 
