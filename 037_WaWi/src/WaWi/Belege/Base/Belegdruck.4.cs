@@ -22,14 +22,13 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
-using PersonalStammdaten = Stammdaten.Mitarbeiter.Mitarbeiter;
 using WaWi.Belege.Einkauf;
 using WaWi.Belege;
 
 namespace WaWi.Belege.Base
 {
     /// <summary>Klasse Belegdruck</summary>
-    public class Belegdruck
+    public partial class Belegdruck
     {
         public EventHandler Closed = null;
         private class BelegInfo
@@ -818,7 +817,7 @@ namespace WaWi.Belege.Base
 
         #region class ConverterNumberToText
 
-        public class ConverterNumberToText
+        public partial class ConverterNumberToText
         {
             /// <summary>
             /// Spells a non-negative whole number in upper-case German words, with spaces between
