@@ -37,7 +37,9 @@ namespace FormularModul
             m12,
             m18 = 18,
             m1000 = 1000,
-            m1001 = 1001
+            m1001 = 1001,
+            // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
+            Belege = 13
         }
 
         /// <summary>
@@ -92,7 +94,9 @@ namespace FormularModul
             s48 = 48,
             s49,
             s59 = 59,
-            s60
+            s60,
+            // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
+            Listen = 43
         }
 
         #endregion Enumerations

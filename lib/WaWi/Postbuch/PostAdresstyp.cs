@@ -18,5 +18,10 @@ namespace WaWi.Postbuch
 		private PostAdresstyp(int id, string bezeichnung) : base(id, bezeichnung)
 		{
 		}
+
+		public static PostAdresstyp GetByID(int id)
+		{
+			return (PostAdresstyp)GetByID(typeof(PostAdresstyp), id);
+		}
 	}
 }

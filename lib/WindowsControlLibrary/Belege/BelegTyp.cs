@@ -355,6 +355,10 @@ namespace WindowsControlLibrary.Belege
 		Angebot_Einkauf = 0x400000D9,
 		Angebot_VERTRIEB = 0x00000109,
 		Angebotsaufforderung = 0x400000DA,
+		// Werte ohne Quelle (nur der Belegdruck nennt sie)
+		AngebotAnfrage = 0x400000F3,
+		Schlussrechnung = 0x00000148,
+		Teilbestellung = 0x400000F4,
 		Anzahlungsrechnung_Inland = 0x0000010A,
 		Arbeitskarten = 0x1000008C,
 		ArtikelAngebot = 0x0000010B,

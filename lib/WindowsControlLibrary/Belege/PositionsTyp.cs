@@ -82,6 +82,9 @@ namespace WindowsControlLibrary.Belege
 		Inserat = 110,
 		MehrwertSteuerPosition = 111,
 		Gutschrift = 112,
+		// Werte ohne Quelle (nur der Belegdruck nennt sie: Positionsbestätigung bzw. erwartete Lieferung)
+		Korrektur = 113,
+		Lieferung = 114,
 		Dokumentenposition = 73,
 		Formelposition = 74,
 		K_Artikel = 75,

@@ -24,6 +24,7 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WaWi.Belege.Einkauf;
 using WaWi.Belege;
+using WaWi.Postbuch;
 
 namespace WaWi.Belege.Base
 {
@@ -700,7 +701,7 @@ namespace WaWi.Belege.Base
                     {
                         if (Form.Ausgedruckt)
                         {
-                            if (MessageBox.Show((Form.NativeForm == null ? ZephirBaseForm4.MainWindow : Form.NativeForm), Sprachtools.Translate("Ist der Ausdruck in Ordnung?"),
+                            if (MessageBox.Show((((INativeForm)Form).NativeForm == null ? ZephirBaseForm4.MainWindow : ((INativeForm)Form).NativeForm), Sprachtools.Translate("Ist der Ausdruck in Ordnung?"),
                                     Sprachtools.Translate("Druck OK?"), MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
                                 DruckIstSuccessfull();
