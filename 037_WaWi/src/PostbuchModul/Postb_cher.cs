@@ -5,7 +5,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
-namespace PostbuchModul
+namespace WaWi.Postbuch
 {
 	/// <summary>
 	/// Stellt eine Liste mit allen vorhandenen Postbüchern bereit.

@@ -5,5 +5,13 @@ namespace WindowsControlLibrary.Interfaces
 	/// </summary>
 	public interface IKontakt
 	{
+		TeilnehmerTyp TeilnehmerTyp { get; set; }
+		int TeilnehmerID { get; set; }
+		int AnspID { set; }
+		int PosteintragID { get; set; }
+		string Betreff { get; set; }
+		string Bemerkungen { get; set; }
+		string Kontaktart { get; set; }
+		void Save();
 	}
 }

@@ -25,6 +25,7 @@ using WindowsControlLibrary.Misc;
 using WaWi.Belege.Einkauf;
 using WaWi.Belege;
 using WaWi.Postbuch;
+using WindowsControlLibrary;
 
 namespace WaWi.Belege.Base
 {
