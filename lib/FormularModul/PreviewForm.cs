@@ -314,6 +314,11 @@ namespace FormularModul
 			get { return ipvf as Form; }
 		}
 
+		public ToolbarBase ToolbarBase
+		{
+			get { return ipvf.ToolbarBase; }
+		}
+
 		public bool IsEmail
 		{
 			get { return ipvf.IsEmail; }

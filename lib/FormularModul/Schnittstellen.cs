@@ -71,6 +71,8 @@ namespace FormularModul
 		string Parameter { get; set; }
 		Fenvito.Mailing.EMailAdresse EMailAbsender { get; set; }
 		Fenvito.Mailing.EMailAdresse EMailEmpfänger { get; set; }
+		/// <summary>Die Werkzeugleiste des Fensters (null ohne Viewer).</summary>
+		ToolbarBase ToolbarBase { get; }
 
 		void Show();
 		DialogResult ShowDialog();

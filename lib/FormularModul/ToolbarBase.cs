@@ -379,6 +379,18 @@ namespace FormularModul
 			}
 		}
 
+		/// <summary>
+		/// Speichert das Dokument als PDF im Temp-Ordner und gibt den Pfad zurück (null, wenn nichts
+		/// gespeichert wurde); der Belegdruck hängt die Datei an den Postbucheintrag.
+		/// </summary>
+		public string SavePDF()
+		{
+			if (document == null)
+				return null;
+			string datei = Path.Combine(Path.GetTempPath(), "Formular " + (formID != 0 ? formID : document.FormID) + " " + DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf");
+			return ExportToDisk(ExportFormatType.PortableDocFormat, datei) ? datei : null;
+		}
+
 		/// <summary>Druckerauswahl; die Einstellungen gehen in document.PP und über den Kernel in den Bericht.</summary>
 		public void Do_PrintSetup()
 		{

@@ -49,6 +49,14 @@ namespace WindowsControlLibrary
 			return cbNichtMehrAnzeigen.Checked;
 		}
 
+		/// <summary>Legt die Schaltflächen an diese Stelle (statt unten über die ganze Breite).</summary>
+		public void SetButtonLocation(System.Drawing.Point location)
+		{
+			pnButtons.Dock = DockStyle.None;
+			pnButtons.Location = location;
+			pnButtons.Width = ClientSize.Width - location.X;
+		}
+
 		private void AddButton(string text, DialogResult ergebnis)
 		{
 			Button bu = new Button { Text = Sprachtools.Translate(text), DialogResult = ergebnis };

@@ -500,14 +500,14 @@ namespace CrystalDecisions.CrystalReports.Engine
 		}
 
 		/// <summary>Felder der gebundenen Daten.</summary>
-		public List<FieldDefinition> Fields
+		public DatabaseFieldDefinitions Fields
 		{
 			get
 			{
-				List<FieldDefinition> felder = new List<FieldDefinition>();
+				DatabaseFieldDefinitions felder = new DatabaseFieldDefinitions();
 				if (Daten != null)
 					foreach (DataColumn c in Daten.Columns)
-						felder.Add(new FieldDefinition(c.ColumnName, Feldtyp(c.DataType)));
+						felder.Liste.Add(new FieldDefinition(c.ColumnName, Feldtyp(c.DataType)));
 				return felder;
 			}
 		}
@@ -682,6 +682,15 @@ namespace CrystalDecisions.CrystalReports.Engine
 	}
 
 	/// <summary>Sortierfeld.</summary>
+	/// <summary>Die Felder einer Tabelle, nach Nummer oder Name.</summary>
+	public class DatabaseFieldDefinitions : BenannteListe<FieldDefinition>
+	{
+		protected override string NameVon(FieldDefinition e)
+		{
+			return e.Name;
+		}
+	}
+
 	public class SortField
 	{
 		public FieldDefinition Field { get; set; }

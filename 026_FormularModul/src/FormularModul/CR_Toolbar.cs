@@ -34,6 +34,12 @@ namespace FormularModul
 		/// The toolbar is only built when a current user exists; in the designer no user is set and
 		/// the dummy label stays visible.
 		/// </summary>
+		/// <summary>Die eigentliche Werkzeugleiste (null ohne Viewer).</summary>
+		public ToolbarBase ToolbarBase
+		{
+			get { return icrToolbar as ToolbarBase; }
+		}
+
 		public CR_Toolbar()
 		{
 			InitializeComponent();

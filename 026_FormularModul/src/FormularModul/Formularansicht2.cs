@@ -832,6 +832,8 @@ namespace FormularModul
 
 		public Form NativeForm { get { return this; } }
 
+		public ToolbarBase ToolbarBase { get { return crToolbar1; } }
+
 		private void PreviewForm_ResizeEnd(object sender, EventArgs e)
 		{
 			Trace.WriteLine(this.Height + " / " + this.Width, "ENDEEEEEEEEEEEEEEEEEEEEEEEEEE");

@@ -352,6 +352,11 @@ namespace FormularModul
 			}
 			return DialogResult;
 		}
+		public ToolbarBase ToolbarBase
+		{
+			get { return crToolbar1.ToolbarBase; }
+		}
+
 		public Form NativeForm
 		{
 			get

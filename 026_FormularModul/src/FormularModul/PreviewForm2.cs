@@ -1033,6 +1033,11 @@ namespace FormularModul
       get { return this; }
     }
 
+    public ToolbarBase ToolbarBase
+    {
+      get { return crToolbar1; }
+    }
+
     event FormClosedEventHandler IPreviewForm.FormClosed
     {
       add { this.FormClosed += value; }
