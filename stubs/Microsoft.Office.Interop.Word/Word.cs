@@ -177,6 +177,12 @@ namespace Microsoft.Office.Interop.Word
 			Ziel().Anhaengen(new Document(application, File.ReadAllBytes(fileName), fileName));
 		}
 
+		/// <summary>Wie oben, in der Form der Interop-Bibliothek (Argumente als ref).</summary>
+		public void InsertFile(string fileName, ref object range, ref object confirmConversions, ref object link, ref object attachment)
+		{
+			InsertFile(fileName, range, confirmConversions, link, attachment);
+		}
+
 		/// <summary>Fügt einen Seitenumbruch an.</summary>
 		public void InsertBreak(ref object type)
 		{

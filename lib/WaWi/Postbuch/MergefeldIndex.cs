@@ -1,0 +1,63 @@
+namespace WaWi.Postbuch
+{
+	/// <summary>
+	/// Die Stelle eines Seriendruckfelds in <see cref="Post.Bookmarks"/> (und in den Feldwerten eines
+	/// Empfängers); die Reihenfolge ist die der Liste dort.
+	/// </summary>
+	public enum MergefeldIndex
+	{
+		Firma1 = 0,
+		Firma2,
+		Straße,
+		Postfach,
+		PLZ,
+		Ort,
+		Vorname,
+		Nachname,
+		IhrZeichen,
+		UnserZeichen,
+		Datum,
+		Betreff,
+		Anrede,
+		Briefanrede,
+		Titel,
+		UserTelefon,
+		UserVorname,
+		UserNachname,
+		UserFunktion,
+		MandFirma1,
+		MandFirma2,
+		Kundennummer,
+		Lieferantennummer,
+		eigeneNummerBeiLieferant,
+		Geburtstag,
+		Geburtsort,
+		AnspFunktion,
+		AnspStraße,
+		AnspPostfach,
+		AnspPLZ,
+		AnspOrt,
+		AnspEMail,
+		AnspTelefon,
+		AnspFax,
+		Eintrittsdatum,
+		Austrittsdatum,
+		Textanrede,
+		Email,
+		Web,
+		Telefon,
+		Fax,
+		E_MailPrivat,
+		Personengruppe,
+		FirmaAnsp1,
+		FirmaAnsp2,
+		Land,
+		Betreuer,
+		BetreuerAufgabe,
+		BetreuerEmail,
+		BetreuerTelefon,
+		UserEMail,
+		FirmaAnsp3,
+		Firma3
+	}
+}
