@@ -41,7 +41,9 @@ namespace FormularModul
             /// <summary>Geschäftspartnerdruck des Marketings (eigener Wert, keine Quelle)</summary>
             Geschäftspartner = 1002,
             /// <summary>Aktionsadressen der Marketingwerkzeuge (eigener Wert, keine Quelle)</summary>
-            Aktionsadressen_für_Marketingtools = 1003
+            Aktionsadressen_für_Marketingtools = 1003,
+            // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
+            Belege = 13
         }
 
         /// <summary>
@@ -100,7 +102,9 @@ namespace FormularModul
             /// <summary>Übersicht des Geschäftspartnerdrucks (eigener Wert, keine Quelle)</summary>
             Geschäftspartner_Übersicht,
             /// <summary>Liste der Aktionsadressen (eigener Wert, keine Quelle)</summary>
-            Aktionsadressen
+            Aktionsadressen,
+            // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
+            Listen = 43
         }
 
         #endregion Enumerations
