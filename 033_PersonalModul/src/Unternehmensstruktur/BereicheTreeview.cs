@@ -9,7 +9,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 
-namespace Unternehmensstruktur
+namespace PersonalModul.Unternehmensstruktur
 {
     /// <summary>
     /// Zusammenfassung für BereicheTreeView.
@@ -226,10 +226,10 @@ namespace Unternehmensstruktur
                 Bereich parent = new Bereich(parentID);
                 Bereich b;
                 // Before Init has run, new units are created with type 0.
-                if (aktBereich == null)
-                    b = parent.AddChild(bez, 0);
-                else
-                    b = parent.AddChild(bez, aktBereich.typID);
+                // AddChild turns parent into the new child, which takes the parent's currency, tariff and address.
+                b = parent;
+                parent.AddChild(bez, aktBereich == null ? 0 : aktBereich.typID, parent.WährungID, parent.EnergieTarif, false,
+                    WindowsControlLibrary.Belege.NiederlassungsTyp.KeineNiederlassung, parent.Anschrift ?? new WindowsControlLibrary.AnschriftControls.Anschrift(), false, parent.Email, parent.Web);
 
                 TreeNode nd = new TreeNode(bez);
 
@@ -307,7 +307,7 @@ namespace Unternehmensstruktur
                         return i-1;
                     if ( bereich.Level != 1 )
                     {
-                        TreeNode tnd = new TreeNode(bereich.bezeichnung);
+                        TreeNode tnd = new TreeNode(bereich.Bezeichnung);
                         tnd.Tag = bereich.BereichID;
                         // New entries at this level go into tnc, but deeper entries that follow
                         // are added to this node's children.

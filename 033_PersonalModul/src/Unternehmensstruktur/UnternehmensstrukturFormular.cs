@@ -11,8 +11,11 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using PersonalModul;
 using WindowsControlLibrary.SpecialControls;
-namespace Unternehmensstruktur
+namespace PersonalModul.Unternehmensstruktur
 {
+	using PersonalModul.Arbeitsplatz;
+	using Arbeitsplatz = PersonalModul.Arbeitsplatz.Arbeitsplatz;
+
 	/// <summary>
 	/// Zusammenfassende Beschreibung für UnternehmensstrukturFormular.
 	/// </summary>
@@ -69,8 +72,19 @@ namespace Unternehmensstruktur
 			:this(false)
 		{}
 
+		public UnternehmensstrukturFormular(bool suche, bool terminal)
+			:this(suche, false, terminal)
+		{}
+
+		public UnternehmensstrukturFormular(bool suche, bool niederlassungsmodus, bool terminal)
+			:this(suche)
+		{
+			suchPanel.Niederlassungsmodus = niederlassungsmodus;
+			suchPanel.Terminal = terminal;
+		}
+
 		public UnternehmensstrukturFormular(bool suche)
-			:base((LizenzTyp) Module.Unternehmen, "64")
+			:base(LizenzTyp.WaWi, "64")
 		{
 			InitializeComponent();
 
@@ -152,9 +166,9 @@ namespace Unternehmensstruktur
 					{
 						UpdateButtons();
 
-						tbBezeichnung.Text = aktBereich.bezeichnung;
+						tbBezeichnung.Text = aktBereich.Bezeichnung;
 						cbTyp.SetSelectedValueDBKey(aktBereich.typID);
-						rtbBemerkungen.Text = aktBereich.bemerkung;
+						rtbBemerkungen.Text = aktBereich.Bemerkung;
 						personalPicker1.PersID = aktBereich.leiterID;
 
 						UpdateArbeitsplätzeListView();
@@ -370,8 +384,8 @@ namespace Unternehmensstruktur
 						"Bitte geben Sie einen Typ an"));
 				}
 
-				aktBereich.bezeichnung = tbBezeichnung.Text;
-				aktBereich.bemerkung = rtbBemerkungen.Text;
+				aktBereich.Bezeichnung = tbBezeichnung.Text;
+				aktBereich.Bemerkung = rtbBemerkungen.Text;
 				aktBereich.typID = cbTyp.GetSelectedValueDBKey();
 				// Choosing a head also assigns that person to this unit and saves the person right
 				// away, before the unit itself is saved; the staff list is marked for reload.
