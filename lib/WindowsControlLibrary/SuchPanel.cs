@@ -88,6 +88,11 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// Die Ergebnislisten des Panels, die gerade gelten (die abgeleitete Klasse blendet welche ein und aus).
+		/// </summary>
+		protected System.Collections.Generic.List<ZephirListView> ListViews { get; } = new System.Collections.Generic.List<ZephirListView>();
+
+		/// <summary>
 		/// Ob jede Eingabe (nach kurzer Verzögerung) die Suche auslöst.
 		/// </summary>
 		[DefaultValue(true)]

@@ -18,8 +18,8 @@ namespace FormularModul
         #region Enumerations
 
         /// <summary>
-        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 13 to 17 and 19
-        /// to 999 are not members.
+        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 14 to 17 and 19
+        /// to 999 are not members (Ausleihbescheinigung takes 13).
         /// </summary>
         public enum Maske
         {
@@ -36,13 +36,14 @@ namespace FormularModul
             m11,
             m12,
             m18 = 18,
+            Ausleihbescheinigung = 13,
             m1000 = 1000,
             m1001 = 1001
         }
 
         /// <summary>
         /// Numbering starts at 0 and runs without gaps to s42; s48/s49 and s59/s60 are set
-        /// explicitly, so 43 to 47 and 50 to 58 are not members.
+        /// explicitly, so 44 to 47 and 50 to 58 are not members (Master takes 43).
         /// </summary>
         public enum SubMaske
         {
@@ -92,7 +93,8 @@ namespace FormularModul
             s48 = 48,
             s49,
             s59 = 59,
-            s60
+            s60,
+            Master = 43
         }
 
         #endregion Enumerations

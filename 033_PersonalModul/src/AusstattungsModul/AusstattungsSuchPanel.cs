@@ -9,7 +9,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 
-namespace AusstattungsModul
+namespace PersonalModul.Ausstattung
 {
     /// <summary>
     /// Die Klasse AusstattungsSuchPanel ist eine Unterklasse von

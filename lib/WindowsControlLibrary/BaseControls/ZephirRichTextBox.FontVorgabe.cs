@@ -15,6 +15,7 @@ namespace WindowsControlLibrary.BaseControls
 		public SchriftartVoreinstellung Voreinstellung
 		{
 			get { return this.voreinstellung; }
+			set { this.FontVorgabe(value); }
 		}
 
 		/// <summary>

@@ -99,6 +99,7 @@ namespace WindowsControlLibrary.BaseControls
 		public int PreviousTextLenght
 		{
 			get { return this.previousTextLenght; }
+			set { this.previousTextLenght = value; }
 		}
 
 		/// <summary>
