@@ -36,6 +36,7 @@ namespace PersonalModul
 			this.tbSozialversicherungsnummer = new BaseControls.ZephirTextBox();
 			this.grpFinanzbuchhaltung = new GroupBox();
 			this.grpLohndaten = new GroupBox();
+			this.ucBankverbindung = new WindowsControlLibrary.BankenControls.KontenControls.BankverbindungPicker1();
 			this.tcFormular = new BaseControls.ZephirTabControl();
 			this.cobVorw = new InputHelperCombo();
 			this.tabPagePersonal = new TabPage();
@@ -288,8 +289,9 @@ namespace PersonalModul
 			Gruppe(this.fgbTermine, "Termine", this.ucTermineDummy);
 			Gruppe(this.grpKategorien, "Kategorien", this.ucKategorienListe);
 			Gruppe(this.grpText, "Text", this.tbText);
+			Gruppe(this.grpFinanzbuchhaltung, "Finanzbuchhaltung", this.ucBankverbindung);
 			Seite(this.tabPagePersonal, "Personal", this.cobFaxVorw, this.cobVorw, this.tbVorname, this.tbNachname, this.cobAnrede, this.cobTitel, this.cobFunktion, this.tbHandy, this.tbFax, this.tbTel, this.cobPersonenGruppe, this.cobHandyVorw, this.passbild, this.tbPager, this.tbMatchcode, this.tbPersonalNummer, this.grpKategorien, this.cbPPS, this.cobPagerVorw, this.laBereich, this.ucBereich, this.laNummer, this.tbEmail, this.buArbeitshistorie, this.zephirMailButton1, this.zephirCallButton2, this.zephirCallButton1);
-			Seite(this.tabPageFakturadaten, "Fakturadaten", this.tbVerrechnung, this.tbLohnkosten_min, this.tbStundenlohn, this.tbFaktorVKKalk, this.tbVWL_Monat, this.cobGehaltsgruppe, this.cobLohngruppe, this.cobKrankenkasse, this.tbSozialversicherungsnummer, this.tbRentenversicherungsnummer, this.AusleiheGroupBox, this.cobLohnGehalt, this.cobSteuerklasse, this.AlternativeLohnGroupBox, this.tbGefahrtarifstelle, this.ucKstPicker, this.ucKtrPicker, this.tbVWL_Monat2, this.tbKinderfreibetrag, this.cbKinderVorhanden);
+			Seite(this.tabPageFakturadaten, "Fakturadaten", this.tbVerrechnung, this.tbLohnkosten_min, this.tbStundenlohn, this.tbFaktorVKKalk, this.tbVWL_Monat, this.cobGehaltsgruppe, this.cobLohngruppe, this.cobKrankenkasse, this.tbSozialversicherungsnummer, this.tbRentenversicherungsnummer, this.AusleiheGroupBox, this.cobLohnGehalt, this.cobSteuerklasse, this.AlternativeLohnGroupBox, this.tbGefahrtarifstelle, this.ucKstPicker, this.ucKtrPicker, this.tbVWL_Monat2, this.tbKinderfreibetrag, this.cbKinderVorhanden, this.grpFinanzbuchhaltung);
 			Seite(this.tabPageZeiterfassung, "Zeiterfassung", this.ucSM, this.cobSchichtArt, this.tbÜberstunden, this.PlanungGroupBox, this.QualiGroupBox);
 			Seite(this.tabPageVertrauliches, "Vertrauliches", this.AngehörigeGroupBox, this.ucAnschrift, this.tbPrivPager, this.cobPrivFaxVorw, this.cobPrivHandyVorw, this.cobPrivVorw, this.tbPrivFax, this.tbPrivHandy, this.tbPrivTel, this.textBox10, this.comboBox5, this.cobPrivPagerVorw, this.linkEmailPriv, this.linkWeb, this.tbWeb, this.tbPrivEmail, this.LabelDokArt, this.tbDokNr, this.tbGeburtsort, this.cobFamilienstand, this.dateAustritt, this.dateEintritt, this.dateGeburtstag, this.cobAustrittsGrund, this.tbSteuerID);
 			Seite(this.tabPageDokumente, "Dokumente", this.grpText, this.fgbdocControl);
