@@ -205,6 +205,12 @@ namespace PPS
 				}
 			}
 			private PositionsTyp typ;
+			// die Interface-Sicht als FAPositionsTyp: gleichnamige Werte, deren IDs von PositionsTyp abweichen
+			private static readonly object[,] typPaare = { { PositionsTyp.Arbeitsgang, WindowsControlLibrary.Interfaces.FAPositionsTyp.Arbeitsgang }, { PositionsTyp.Technologie, WindowsControlLibrary.Interfaces.FAPositionsTyp.Technologie }, { PositionsTyp.Maschine, WindowsControlLibrary.Interfaces.FAPositionsTyp.Maschine }, { PositionsTyp.Mitarbeiter, WindowsControlLibrary.Interfaces.FAPositionsTyp.Mitarbeiter }, { PositionsTyp.Werkzeuge, WindowsControlLibrary.Interfaces.FAPositionsTyp.Werkzeuge }, { PositionsTyp.Material, WindowsControlLibrary.Interfaces.FAPositionsTyp.Material }, { PositionsTyp.MaschPool, WindowsControlLibrary.Interfaces.FAPositionsTyp.MaschPool }, { PositionsTyp.LohnPool, WindowsControlLibrary.Interfaces.FAPositionsTyp.LohnPool }, { PositionsTyp.Arbeitskraftgruppe, WindowsControlLibrary.Interfaces.FAPositionsTyp.Arbeitskraftgruppe }, { PositionsTyp.Fremdleistung, WindowsControlLibrary.Interfaces.FAPositionsTyp.Fremdleistung }, { PositionsTyp.Textzeile, WindowsControlLibrary.Interfaces.FAPositionsTyp.Textzeile }, { PositionsTyp.Meilenstein, WindowsControlLibrary.Interfaces.FAPositionsTyp.Meilenstein } };
+			WindowsControlLibrary.Interfaces.FAPositionsTyp IFertigungsauftragPositionLight.Typ {
+				get { for (int i = 0; i < typPaare.GetLength(0); i++) if (typPaare[i, 0] == typ) return (WindowsControlLibrary.Interfaces.FAPositionsTyp)typPaare[i, 1]; return null; }
+				set { typ = null; for (int i = 0; i < typPaare.GetLength(0); i++) if (typPaare[i, 1] == value) typ = (PositionsTyp)typPaare[i, 0]; }
+			}
 			/// <summary>
 			/// PositionsTyp
 			/// </summary>

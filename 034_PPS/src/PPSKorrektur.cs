@@ -618,7 +618,7 @@ namespace PPS
         /// Returns the Lagerplanung objects of one production order and variant, loaded by their
         /// IDs.
         /// </summary>
-        public static LagerModul.Lagerplanung[] GetLagerPlanung(int auftragID, int variantenID)
+        public static WaWi.Artikel.Lagerverwaltung.Lagerplanung.Lagerplanung[] GetLagerPlanung(int auftragID, int variantenID)
         {
             List<LagerModul.Lagerplanung> list = new List<LagerModul.Lagerplanung>();
 

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using WaWi.Artikel.Artikelstamm;
 using WindowsControlLibrary.Base;
-using static PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
+using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using Globalization = WindowsControlLibrary.Globalization;
 
 namespace PPS.Betriebsmittel

@@ -11,6 +11,8 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using WaWi.Geschäftspartner;
+using WaWi.Belege.Interfaces;
 namespace PPS.Fertigungsaufträge
 {
     public class ArtikelBestandsbedingung

@@ -4,6 +4,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using BelegeModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;
+using WaWi.Belege.Interfaces;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -15,7 +15,7 @@ namespace PPS.Fertigungsaufträge {
     using PPS.Planung.Kapazitätsplanung.Einplanung;
     using WindowsControlLibrary.Belege;
     using WindowsControlLibrary.Interfaces;
-    using static PPS.Fertigungsaufträge.Druckoptionen;
+    using PPS.Fertigungsaufträge.Druckoptionen;
     using static PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Ressourcenbelegung;
     using static PPS.Utilities.Library;
 

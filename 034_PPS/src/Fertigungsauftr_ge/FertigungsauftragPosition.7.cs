@@ -26,7 +26,7 @@ using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Planung.Technologien;
-using static PPS.Fertigungsaufträge.Disposition.Programmgesteuert.FAStatiChanger;
+using static PPS.Fertigungsaufträge.FAStatiChanger;
 
 namespace PPS.Fertigungsaufträge
 {

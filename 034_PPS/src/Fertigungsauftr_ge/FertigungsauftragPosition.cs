@@ -7,7 +7,6 @@ using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using System.Windows.Forms.SpecialForms;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -24,6 +24,7 @@ using PPS.Planung.Technologien;
 using PPS.Fertigungsaufträge.Enum;
 using PPS.Planung.Technologien.Kalkulation2.Controls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
+using PPS.Fertigungsaufträge.ProduktionbedarfListen;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -12,10 +12,10 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using PersonalModul;
 using PPS.Planung.Technologien;
-using VerkaufsModul;
 using WindowsControlLibrary;
 using Wa = WindowsControlLibrary;
 using BelegeModul;
+using PPS.Fertigungsaufträge.ProduktionbedarfListen;
 
 namespace PPS.Fertigungsaufträge
 {

@@ -19,6 +19,7 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using WaWi.Artikel.Artikelstamm;
 namespace PPS.Planung
 {
 	/// <summary>
@@ -61,7 +62,7 @@ namespace PPS.Planung
 		}
 		#endregion BasisArtikel
 		private bool isinited = false;
-		private ArtikelModul.ArtikelTyp artikelTyp;
+		private WaWi.Artikel.Artikelstamm.ArtikelTyp artikelTyp;
 		#endregion Membervariable
 		
 		#region Ereignisse
@@ -104,7 +105,7 @@ namespace PPS.Planung
 		/// Initialisiert die Klasse
 		/// </summary>
 		/// <param name="artikelTyp"></param>
-		private void Init(ArtikelModul.ArtikelTyp artikelTyp)
+		private void Init(WaWi.Artikel.Artikelstamm.ArtikelTyp artikelTyp)
 		{
 			// A repeated Init adds this handler again, so BeforeExpand gets one more subscription
 			// each time the item type changes.

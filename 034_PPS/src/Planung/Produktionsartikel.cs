@@ -20,6 +20,7 @@ using CallaTia;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using WaWi.Artikel.Artikelstamm;
 namespace PPS.Planung
 {
 	/// <summary>

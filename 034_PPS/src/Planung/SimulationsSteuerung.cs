@@ -648,7 +648,7 @@ namespace PPS.Planung
         /// </summary>
         /// <param name="tag"></param>
         /// <returns></returns>
-        public decimal GetTPmaschNettoRating(LeitstandEinzelfertigung.LEFzeitmodellTyp tag)
+        public decimal GetTPmaschNettoRating(PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.LEFzeitmodellTyp tag)
         {
             // With the net mode off, every day type counts fully.
             if (!this.tsMaschNettoEnabled) return 1;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Artikel.Auswertung.Historie;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Interfaces;

@@ -1,4 +1,4 @@
-using WaWi.Bedarfsliste;
+using WaWi.Belege.Bedarfsliste;
 
 
 namespace PPS.Produktionsvorschläge

@@ -28,6 +28,7 @@ using Betriebskalender;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.Strukturen;
+using PPS.Ressourcen.Meldungen;
 namespace PPS.Ressourcen
 {
     /// <summary>

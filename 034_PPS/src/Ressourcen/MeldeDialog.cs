@@ -10,6 +10,7 @@ using WindowsControlLibrary;
 using PersonalModul;
 using PPS;
 using PPS.Enumerations;
+using PPS.Ressourcen.Meldungen;
 
 namespace PPS.Ressourcen
 {

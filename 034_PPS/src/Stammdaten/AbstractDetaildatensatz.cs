@@ -18,7 +18,6 @@ using ProjektModul;
 using BelegeModul;
 using FiBuModul;
 using PersonalModul;
-using WaWi.Bedarfsliste;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
@@ -32,6 +31,8 @@ using PPS.Ressourcen.Meldungen;
 
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using WaWi.Artikel.Artikelstamm;
+using FiBuModul.Kostenstelle;
 namespace PPS.Betriebsmittel
 {
     /// <summary>
@@ -262,12 +263,12 @@ namespace PPS.Betriebsmittel
             set { nummer = value; }
         }
 
-        public DateTime AngelegtAm
+        public virtual DateTime AngelegtAm
         {
             get { return angelegtAm; }
         }
 
-        public ZephirDate LetzteÄnderung
+        public virtual ZephirDate LetzteÄnderung
         {
             get { return letzteÄnderung; }
         }

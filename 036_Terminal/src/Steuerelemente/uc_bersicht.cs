@@ -19,6 +19,8 @@ using PPS.Ressourcen.Pool;
 using PPS.Planung.Technologien;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Fertigungsaufträge.Enum;
+using PPS.Ressourcen.Mitarbeiter;
+using PPS.Ressourcen.Maschinen;
 
 namespace Terminal.Steuerelemente 
 {

@@ -5,5 +5,7 @@ namespace WindowsControlLibrary.Interfaces
 	/// </summary>
 	public interface IFertigungsauftragEditForm
 	{
+		System.Windows.Forms.DialogResult ShowDialog();
+		System.Windows.Forms.DialogResult ShowDialog(System.Windows.Forms.IWin32Window owner);
 	}
 }

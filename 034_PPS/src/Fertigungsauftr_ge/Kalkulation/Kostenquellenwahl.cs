@@ -56,7 +56,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 		private WindowsControlLibrary.BaseControls.ZephirLabel label11;
 		private WindowsControlLibrary.BaseControls.ZephirLabel labAGundRessource;
 		// Ressourcenreferenz
-		private PPS.IRessourcenInterface iri;
+		private PPS.Ressourcen.IRessourcenInterface iri;
 		// interne Variablen;
 		private string wkz = "€";
 
@@ -65,7 +65,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 		/// <summary>
 		/// Standardkonstruktor.
 		/// </summary>
-		public Kostenquellenwahl(PPS.Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos, PPS.IRessourcenInterface iri)
+		public Kostenquellenwahl(PPS.Planung.Technologien.PositionenUndCollections.TechnologiePosition techPos, PPS.Ressourcen.IRessourcenInterface iri)
 		{
 			// The controls are created here. Everything below writes to them, so this call must
 			// come first.

@@ -39,12 +39,12 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
         private System.Windows.Forms.ColumnHeader chChargennummer;
         private System.Windows.Forms.ColumnHeader chZeichnungsnummer;
         private System.Windows.Forms.ColumnHeader chEinkauf;
-        private LagerModul.LagerEinzelobjekt einlagerLEO;
+        private WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt einlagerLEO;
         
         private FenvitoEinrichtung einrichtung;
         private bool isLoading = true;
         #region Constructor / Destructor...
-		public ChargenmengeDialog(LagerModul.LagerEinzelobjekt leo, WaWi.Artikel.Artikelstamm.Artikel artikel, bool entnahme)
+		public ChargenmengeDialog(WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt leo, WaWi.Artikel.Artikelstamm.Artikel artikel, bool entnahme)
 			: base()
 		{
 			InitializeComponent();
@@ -186,7 +186,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
         /// <summary>
         /// This is null in withdrawal mode and when the "Neu" row is chosen.
         /// </summary>
-        public LagerModul.LagerEinzelobjekt EinlagerLEO
+        public WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt EinlagerLEO
         {
             get
             {

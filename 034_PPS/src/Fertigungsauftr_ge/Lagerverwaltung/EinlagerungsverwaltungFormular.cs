@@ -59,7 +59,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		private System.Windows.Forms.ToolStripButton tsEinlagern;
 		private System.Windows.Forms.GroupBox gbAuftrag;
 		private WindowsControlLibrary.BaseControls.ZephirLabel laAuftrag;
-		private PPS.Fertigungsaufträge.Lagerverwaltung.FertigungsauftragPicker ucAuftrag;
+		private PPS.Fertigungsaufträge.FertigungsauftragPicker ucAuftrag;
 		private WindowsControlLibrary.BaseControls.ZephirLabel laEinlagerungsmenge;
 		private System.Windows.Forms.ImageList ilIcons;
 		private System.Windows.Forms.GroupBox groupBox1;

@@ -477,6 +477,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			}
 		}
 
+		ZephirDate ILagerObjekt.VerfallsDatum { get { return VerfallsDatum; } set { VerfallsDatum = FenvitoDate.From(value); } }
+		ZephirDate ILagerObjekt.HerstellungsDatum { get { return HerstellungsDatum; } set { HerstellungsDatum = FenvitoDate.From(value); } }
+		ZephirDate ILagerObjekt.EinkaufsDatum { get { return EinkaufsDatum; } set { EinkaufsDatum = FenvitoDate.From(value); } }
+
 		public FenvitoDate EinkaufsDatum // nur aus Interface ILagerObjekt => nicht relevant
 		{
 			get { return null; }

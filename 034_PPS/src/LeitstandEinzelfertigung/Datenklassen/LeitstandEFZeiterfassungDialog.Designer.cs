@@ -859,7 +859,7 @@ namespace LeitstandEinzelfertigung.Datenklassen
 		private System.Windows.Forms.GroupBox gbAuswahl;
 		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbLäuft;
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel7;
-		private PPS.RessourcenPicker ucMitarbeiter;
+		private PPS.Ressourcen.RessourcenPicker ucMitarbeiter;
 		private System.Windows.Forms.ColumnHeader chArbeiter;
 		private System.Windows.Forms.ColumnHeader chBeginn;
 		private System.Windows.Forms.ColumnHeader chEnde;

@@ -12,10 +12,10 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Drawing;
 using WindowsControlLibrary.Globalization;
-using LieferantenModul;
 using LagerModul;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
+using PPS.Betriebsmittel;
 
 namespace PPS.Planung.Arbeitsgänge
 {
@@ -69,7 +69,7 @@ namespace PPS.Planung.Arbeitsgänge
         private bool isLoading;
         private ZephirEinrichtung einrichtung;
         private ZephirCheckBox cbKundenbeistellung;
-        private LagerModul.LagerPicker ucLager;
+        private WaWi.Artikel.Lagerverwaltung.LagerPicker ucLager;
         private ZephirLabel zephirLabel7;
         private ZephirComboBox cobLager;
         private ZephirLabel zephirLabel8;

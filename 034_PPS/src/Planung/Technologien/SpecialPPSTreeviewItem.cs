@@ -7,6 +7,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls.TreeListView;
+using PPS.Einrichtung;
 
 namespace PPS.Planung.Technologien
 {

@@ -32,7 +32,7 @@ namespace PPS.Planung.Technologien
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel3;
 		private WindowsControlLibrary.BaseControls.ZephirComboBox cobLager;
 		private WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel1;
-		private LagerModul.LagerPicker ucLager;
+		private WaWi.Artikel.Lagerverwaltung.LagerPicker ucLager;
 
 		// ReSharper disable once ArrangeStaticMemberQualifier
 		private WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung aktEinrichtung => einrichtung ?? (einrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung());

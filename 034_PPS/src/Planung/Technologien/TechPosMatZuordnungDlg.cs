@@ -17,6 +17,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Planung.Arbeitsgänge;
+using PPS.Betriebsmittel;
 
 namespace PPS.Planung.Technologien
 {

@@ -4,6 +4,7 @@ using System.Drawing;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.SpecialControls;
+using PPS.Planung.Technologien.Verantwortungsbereich;
 
 namespace PPS.Planung.Technologien
 {

@@ -8,6 +8,7 @@ using PPS.Planung.Technologien;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Unternehmensstruktur;
 using WindowsControlLibrary;
+using PPS.Planung.Technologien.Verantwortungsbereich;
 
 
 namespace PPS.Planung.Technologien

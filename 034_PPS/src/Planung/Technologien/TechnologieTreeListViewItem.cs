@@ -1,5 +1,6 @@
 using PPS.Planung.Technologien.PositionenUndCollections;
 using WindowsControlLibrary;
+using PPS.Ressourcen;
 
 namespace PPS.Planung.Technologien
 {

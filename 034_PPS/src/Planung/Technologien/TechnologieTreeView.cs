@@ -21,6 +21,7 @@ using PPS.Ressourcen.Pool;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien;
 using PPS.Enumerations;
+using PPS.Einrichtung;
 
 
 namespace PPS.Planung.Technologien

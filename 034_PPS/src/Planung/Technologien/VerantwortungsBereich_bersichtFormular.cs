@@ -11,6 +11,7 @@ using WindowsControlLibrary;
 using CallaTia;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
+using PPS.Planung.Technologien.Verantwortungsbereich;
 
 namespace PPS.Planung.Technologien
 {

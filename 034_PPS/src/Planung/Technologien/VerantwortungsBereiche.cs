@@ -5,6 +5,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
+using PPS.Planung.Technologien.Verantwortungsbereich;
 
 namespace PPS.Planung.Technologien
 {

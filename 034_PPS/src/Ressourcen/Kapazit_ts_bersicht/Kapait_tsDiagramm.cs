@@ -41,7 +41,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 			public System.DateTime Ende;
 		}
 
-		private List<Betriebskalender.EinsatzPlanung.Kapazitätswerte> tmparraylist;
+		private List<PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte> tmparraylist;
 		private System.DateTime tmpWochenbeginn;
 		private int höchsteWochenkapa = 0;
 		private string toolTiptext;
@@ -87,7 +87,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 		/// first day of the week and must be a Monday at midnight, because bars are matched by
 		/// exact equality with dateReferenz.
 		/// </summary>
-		public void InitKapaitätsDiagramm(List<Betriebskalender.EinsatzPlanung.Kapazitätswerte> tmparray, System.DateTime tmpDate, int MaxWoKapa, IRessourcenInterface ressourcenInterface)
+		public void InitKapaitätsDiagramm(List<PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte> tmparray, System.DateTime tmpDate, int MaxWoKapa, IRessourcenInterface ressourcenInterface)
 		{
 			toolTiptext = "Frei".Translate();
 			grafikText = "Frei".Translate();
@@ -602,7 +602,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 			}
 		}
 
-		private int FreieTagesKapa(List<Betriebskalender.EinsatzPlanung.Kapazitätswerte> tmpListe, System.DateTime aktDatum, int tmpMaxTagesKap)
+		private int FreieTagesKapa(List<PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte> tmpListe, System.DateTime aktDatum, int tmpMaxTagesKap)
 		{
 			for (int i = 0; i < tmpListe.Count; i++)
 			{

@@ -2347,7 +2347,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             return dt;
         }
 
-        public static ArrayList PoolAuflösen(Fertigungsauftrag auftrag, PoolBase pool, int dauer_in_minuten, DateTime startOrEnd, TechnologiePosition techPos, Einplanung.Datenklassen.Bearbeitungstyp bearbeitungstyp, PPS.Planung.Kapazitätsplanung.Einplanung.Planungstyp richtung)
+        public static ArrayList PoolAuflösen(Fertigungsauftrag auftrag, PoolBase pool, int dauer_in_minuten, DateTime startOrEnd, TechnologiePosition techPos, Einplanung.Datenklassen.Bearbeitungstyp bearbeitungstyp, PPS.Planung.Kapazitätsplanung.Planungstyp richtung)
         {
             ArrayList list = new ArrayList();
 

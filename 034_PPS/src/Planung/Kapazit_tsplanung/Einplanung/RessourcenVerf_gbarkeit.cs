@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
 {

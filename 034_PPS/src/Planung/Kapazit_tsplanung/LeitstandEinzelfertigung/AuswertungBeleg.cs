@@ -9,6 +9,7 @@ using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Belege;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

@@ -16,6 +16,7 @@ using WindowsControlLibrary.Base;
 using WaWi;
 
 using static PPS.Planung.Control_Einstellungen;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

@@ -3,6 +3,7 @@ using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Drawing;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

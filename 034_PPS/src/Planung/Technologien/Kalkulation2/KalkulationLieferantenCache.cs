@@ -3,6 +3,7 @@ using System.Collections;
 using WindowsControlLibrary;
 using LieferantenkatalogModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;
+using WaWi.Artikel.Lieferantenkatalog;
 
 namespace PPS.Planung.Technologien.Kalkulation2 {
 	/// <summary>

@@ -3,6 +3,9 @@ using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Strukturen;
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using WaWi.Geschäftspartner;
+using WaWi.Artikel.Artikelstamm;
+using PPS.Einrichtung;
 namespace PPS.Planung.Technologien.Kalkulation2
 {
 	using ArtikelModul;
@@ -10,11 +13,11 @@ namespace PPS.Planung.Technologien.Kalkulation2
 	using ArtikelModul.Rabatte;
 	using GeschäftspartnerModul;
 	using LieferantenkatalogModul;
-	using LieferantenModul;
 	using PPS;
 	using PPS.Enumerations;
 	using PPS.Planung.Technologien.Kalkulation;
 	using PPS.Planung.Technologien.Kalkulation2.Datenklassen;
+	using KalkEinkaufspreisGrundlagen = PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGrundlagen;
 	using PPS.Ressourcen.Hilfsklassen;
 	using System;
 	using System.Collections;

@@ -656,7 +656,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 		private System.Windows.Forms.GroupBox groupBox2;
 		private System.Windows.Forms.RadioButton rbAusBezProdmenge;
 		private System.Windows.Forms.RadioButton rbAusBezGutmenge;
-		private PPS.Planung.Technologien.Kalkulation.Controls.KalkSchemaPicker ucKalkSchema;
+		private PPS.Planung.Technologien.Kalkulation.KalkSchemaPicker ucKalkSchema;
 		private WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit sollmenge;
 		private System.Windows.Forms.GroupBox gbStaffelpreise;
 		private ZephirCheckBox cbTechnologiePreise;

@@ -15,7 +15,7 @@ using WaWi.Artikel.Artikelstamm;
 using PPS.PPSUtils;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.ZephirEinrichtung;
-using static PPS.Planung.Technologien.Kalkulation.Datenklassen.KalkEinkaufspreisGrundlagen;
+using PPS.Planung.Technologien.Kalkulation.Datenklassen.KalkEinkaufspreisGrundlagen;
 using PPS.Enumerations;
 using WindowsControlLibrary.Misc;
 

@@ -11,7 +11,6 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 	using WindowsControlLibrary.Benutzerverwaltung;
     using ArtikelModul.Rabatte;
     using GeschäftspartnerModul;
-    using LieferantenModul;
 
 	public class FremdleisterAuswahlDialog : WindowsControlLibrary.FenvitoDialog
 	{

@@ -14,11 +14,11 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using ArtikelModul;
 using ArtikelModul.Rabatte;
-using LieferantenModul;
 using LieferantenkatalogModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using WaWi.Artikel.Lieferantenkatalog;
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
 	public class LieferantenAuswahlDialog : ZephirDialog
@@ -320,7 +320,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		/// <param name="artikel">Artikel für den die Lieferanten bestimmt werden sollen (z.B. Rohmaterial)</param>
 		/// <param name="text">Der anzuzeigene Text...</param>
 		/// <param name="defaultLieferantID">Vorbelegung Lieferant</param>
-		public LieferantenAuswahlDialog(LieferantenkatalogModul.Lieferantenkatalog[] lieferantenKatalog, Artikel artikel, string text, int defaultLieferantID, bool baugruppe, WertEinheit ppsMenge)
+		public LieferantenAuswahlDialog(WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog[] lieferantenKatalog, Artikel artikel, string text, int defaultLieferantID, bool baugruppe, WertEinheit ppsMenge)
 		{
 			// Without a logged-in user (for example in the forms designer) only the controls are
 			// built; settings, units and lists need User.Current and are skipped.

@@ -58,7 +58,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
         }
 
 
-        public DialogResult RunDialog(LieferantenkatalogModul.Lieferantenkatalog[] lieferantenkatalogArray, WaWi.Artikel.Artikelstamm.Artikel artikel, string text, int defaultLieferantID, bool istBaugruppe, WertEinheit ppsMenge)
+        public DialogResult RunDialog(WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog[] lieferantenkatalogArray, WaWi.Artikel.Artikelstamm.Artikel artikel, string text, int defaultLieferantID, bool istBaugruppe, WertEinheit ppsMenge)
         {
             // Windows Forms controls may only be touched on the thread that created them, so calls
             // from other threads are marshalled to the main window's thread.
@@ -89,7 +89,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
         }
 
 
-        private delegate DialogResult RunDialogCallback(LieferantenkatalogModul.Lieferantenkatalog[] lieferantenKatalog, WaWi.Artikel.Artikelstamm.Artikel artikel, string text, int defaultLieferantID, bool istBaugruppe, WertEinheit ppsMenge);
+        private delegate DialogResult RunDialogCallback(WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog[] lieferantenKatalog, WaWi.Artikel.Artikelstamm.Artikel artikel, string text, int defaultLieferantID, bool istBaugruppe, WertEinheit ppsMenge);
 
     }
 }

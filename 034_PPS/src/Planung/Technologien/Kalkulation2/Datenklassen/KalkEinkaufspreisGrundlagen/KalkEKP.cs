@@ -10,7 +10,6 @@ using WindowsControlLibrary;
 using Fenvito.Dal;
 using ArtikelModul.Rabatte;
 using WährungsModul;
-using LieferantenModul;
 using LieferantenkatalogModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
@@ -256,12 +255,12 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGr
 	/// </summary>
 	public class KalkEKPfremdleistung
 	{
-		public ArtikelModul.Rabatte.Rabatt Rabatt;
+		public WaWi.Artikel.Rabatte.Rabatt Rabatt;
 		public WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit Lieferzeit;
 		public decimal EKPinRabattWährung;
 		public decimal EKPinMandantWährung;
 		public WährungsModul.Währung Währung;
-		public LieferantenkatalogModul.Lieferantenkatalog Katalogartikel;
+		public WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog Katalogartikel;
 		public LieferantenModul.Lieferant Lieferant;		
 	}
 	
