@@ -19,6 +19,7 @@ using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
 using WaWi.Artikel.Artikelstamm;
 using PPS.Planung.Kapazitätsplanung.Grobterminierung;
+using PPS.Planung.Kapazitätsplanung;
 using WaWi.Artikel.Lagerverwaltung;
 using PPS.Ressourcen;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;

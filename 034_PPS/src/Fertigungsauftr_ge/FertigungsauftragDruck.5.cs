@@ -27,7 +27,7 @@ namespace PPS.Fertigungsaufträge
         /// <param name="DCZusatzmenge">Spalte in der der Zusatzmengenwert der Belegzuordnung eingetragen werden soll.</param>
         /// <param name="DCIstMenge">Spalte in der der IstMengenwert des Auftrags eingetragen werden soll.</param>
         /// <param name="DCDifferenz">Spalte in der der Unterschied zwischen der MengenWert der Belegzuordnung und dem IstMengenwert des Auftrags eingetragen werden soll.</param>
-        private static void GetKundenmengenUndDifferenz(Fertigungsauftrag FEAuftrag, ProduktionbedarfListen.BelegZuordnung BZuo, DataRow Row,
+        private static void GetKundenmengenUndDifferenz(Fertigungsauftrag FEAuftrag, BelegZuordnung BZuo, DataRow Row,
             DataColumn DCBelegzuordnungsmenge, DataColumn DCZusatzmenge, DataColumn DCIstMenge, DataColumn DCDifferenz)
         {
             #region Prüfungen
@@ -114,7 +114,7 @@ namespace PPS.Fertigungsaufträge
         /// <param name="BZuo">Die Belegzuordnung, aus der die Daten übernommen werden sollen.</param>
         /// <param name="Row">Die Datenzeile, in die die Daten eingetragen werden sollen.</param>
         /// <param name="DCLieferAdresse">Spalte in der das LieferAdressefeld aus der Belegzuordnung eingetragen werden soll.</param>
-        private static void GetKundenLieferAdresse(Fertigungsauftrag FEAuftrag, ProduktionbedarfListen.BelegZuordnung BZuo, DataRow Row, DataColumn DCLieferAdresse)
+        private static void GetKundenLieferAdresse(Fertigungsauftrag FEAuftrag, BelegZuordnung BZuo, DataRow Row, DataColumn DCLieferAdresse)
         {
             #region Prüfungen
 
@@ -148,7 +148,7 @@ namespace PPS.Fertigungsaufträge
         /// <param name="DCKundennr">Spalte in der die Belegzuordnungskundennummer eingetragen werden soll.</param>
         /// <param name="DCKundenBez">Spalte in der die Belegzuordnungskundenbezeichnung eingetragen werden soll.</param>
         /// <param name="DCLiefertermin">Spalte in der der Liefertermin aus der Belegzuordnung eingetragen werden soll.</param>
-        private static void GetKundennummern(ProduktionbedarfListen.BelegZuordnung BZuo, DataRow Row,
+        private static void GetKundennummern(BelegZuordnung BZuo, DataRow Row,
             DataColumn DCKundenbezeichnung, DataColumn DCBelegnummer, DataColumn DCKundennr, DataColumn DCKundenBez, DataColumn DCLiefertermin, DataColumn DCBestellnummer)
         {
             #region Prüfungen
@@ -247,7 +247,7 @@ namespace PPS.Fertigungsaufträge
         /// <param name="BZuo">Die Belegzuordnung, aus der die Daten übernommen werden sollen.</param>
         /// <param name="Row">Die Datenzeile, in die die Daten eingetragen werden sollen.</param>
         /// <param name="DCLieferfrist">Spalte in der die Lieferfrist eingetragen werden soll.</param>
-        private static void GetLieferfristenZeitspanne(ProduktionbedarfListen.BelegZuordnung BZuo, DataRow Row, DataColumn DCLieferfrist)
+        private static void GetLieferfristenZeitspanne(BelegZuordnung BZuo, DataRow Row, DataColumn DCLieferfrist)
         {
             #region Prüfungen
 
@@ -576,7 +576,7 @@ namespace PPS.Fertigungsaufträge
                     // non-null assignments.
                     dr[DCAuftragID] = FEAuftrag.ID;
 
-                    ProduktionbedarfListen.BelegZuordnung BZuo = FEAuftrag.BelegZuordnungCollection[pos];
+                    BelegZuordnung BZuo = FEAuftrag.BelegZuordnungCollection[pos];
 
                     // Null assignments are skipped and produce no row.
                     if (BZuo != null)

@@ -5,7 +5,6 @@ using System.Data;
 using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
-using static PPS.Utilities.Dictonary;
 using FormularModul;
 
 namespace PPS.Fertigungsaufträge {
@@ -17,7 +16,6 @@ namespace PPS.Fertigungsaufträge {
     using WindowsControlLibrary.Interfaces;
     using PPS.Fertigungsaufträge.Druckoptionen;
     using static PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Ressourcenbelegung;
-    using static PPS.Utilities.Library;
 
     #region Druck
 

@@ -8,7 +8,6 @@ using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using Logistik;
-using static PPS.Fertigungsaufträge.FertigungsauftragsMultiton;
 
 
 namespace PPS.Fertigungsaufträge

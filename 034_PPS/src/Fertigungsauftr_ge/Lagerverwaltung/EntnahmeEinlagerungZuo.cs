@@ -808,7 +808,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			dbConn.DeleteRow("EntnahmeEinlagerungZuo", "ZuoID=" + ID.ToString());
 		}
 
-		public static List<EntnahmeEinlagerungZuo> GetEntnommenesMaterial(Lagerverwaltung.Fertigungsauftrag auftrag, MatZuordnungBase matPos)
+		public static List<EntnahmeEinlagerungZuo> GetEntnommenesMaterial(Fertigungsauftrag auftrag, MatZuordnungBase matPos)
 		{
 			return GetEntnommenesMaterial(auftrag, matPos, null);
 		}
@@ -816,7 +816,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		/// <summary>
 		/// With LagerplatzID null, the entries of every storage place are returned.
 		/// </summary>
-		public static List<EntnahmeEinlagerungZuo> GetEntnommenesMaterial(Lagerverwaltung.Fertigungsauftrag auftrag, MatZuordnungBase matPos, int? LagerplatzID)
+		public static List<EntnahmeEinlagerungZuo> GetEntnommenesMaterial(Fertigungsauftrag auftrag, MatZuordnungBase matPos, int? LagerplatzID)
 		{
 			var returnValue = new List<EntnahmeEinlagerungZuo>();
 
@@ -872,12 +872,12 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			return returnValue;
 		}
 
-		public static WertEinheit GetEntnommeneMenge(Lagerverwaltung.Fertigungsauftrag auftrag, MatZuordnungBase matPos)
+		public static WertEinheit GetEntnommeneMenge(Fertigungsauftrag auftrag, MatZuordnungBase matPos)
 		{
 			return GetEntnommeneMenge(auftrag, matPos, null);
 		}
 
-		public static WertEinheit GetEntnommeneMenge(Lagerverwaltung.Fertigungsauftrag auftrag, MatZuordnungBase matPos, int? LagerplatzID)
+		public static WertEinheit GetEntnommeneMenge(Fertigungsauftrag auftrag, MatZuordnungBase matPos, int? LagerplatzID)
 		{
 			var entnahmeEinlagerungZuoList = GetEntnommenesMaterial(auftrag, matPos, LagerplatzID);
 

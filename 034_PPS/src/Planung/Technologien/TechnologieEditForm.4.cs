@@ -10,7 +10,6 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Interfaces;
 using PPS.Organisationseinheiten;
 using WindowsControlLibrary.BaseControls;
-using Helper = PPS.Datenbank.Helper;
 using PPS.Enumerations;
 using WindowsControlLibrary.Globalization;
 using PPS.Planung.Technologien.Controls;

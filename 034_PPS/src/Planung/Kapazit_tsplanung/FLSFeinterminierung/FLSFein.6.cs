@@ -16,7 +16,6 @@ using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Belege;
 
-using LibraryTypen = WaWi.BasisModul.Typen;
 
 using DatabaseLibrary;
 
@@ -24,7 +23,6 @@ using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls;
 using PPS.Planung.Arbeitsgänge;
 using WaWi.Artikel;
 
-using static PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.zuordnung.FLSClipboardLVDragHelper;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung {
     public partial class FLSFein : ZephirBaseForm2 {

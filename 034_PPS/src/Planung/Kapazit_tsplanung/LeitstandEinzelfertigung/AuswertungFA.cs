@@ -15,7 +15,6 @@ using System.Collections;
 using WindowsControlLibrary.Base;
 using WaWi;
 
-using static PPS.Planung.Control_Einstellungen;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung

@@ -28,7 +28,6 @@ using ProjektModul;
 
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 
-using static PPS.Planung.Kapazitätsplanung.LeitstandÜbersicht.LeitstandEF;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

@@ -14,7 +14,6 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.TreeListView;
-using Strings = PPS.Naming;
 
 namespace PPS.Planung.Technologien.Controls
 {

@@ -5,6 +5,7 @@ using PPS.Ressourcen;
 using WindowsControlLibrary.Globalization;
 using Betriebskalender.EinsatzPlanung;
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 using System.Collections.Generic;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;

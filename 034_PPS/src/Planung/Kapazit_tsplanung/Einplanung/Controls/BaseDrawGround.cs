@@ -1,5 +1,6 @@
 using PPS.Planung.Kapazitätsplanung.Einplanung.Controls.Zeichenobjekte;
 using System;
+using static PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen.Anzeigemodus;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,4 +1,5 @@
 using System;
+using static PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen.Anzeigemodus;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using PPS.Planung.Technologien.Controls;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
-using BearbeitungsstatusEnumeration = PPS.Planung.Technologien.Enumerations.TechnologienEnums.BearbeitungsstatusEnumeration;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls

@@ -10,11 +10,6 @@ using PPS.Enumerations;
 
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
-using GenehmigungsstatusEnum = PPS.Planung.Technologien.Enumerations.TechnologienEnums.GenehmigungsstatusEnum;
-using BearbeitungsstatusEnumeration = PPS.Planung.Technologien.Enumerations.TechnologienEnums.BearbeitungsstatusEnumeration;
-using MaterialSuchDataWrapper = PPS.Planung.Technologien.DataWrappers.MaterialSuchDataWrapper;
-using TechnologieErstellDataWrapper = PPS.Planung.Technologien.DataWrappers.TechnologieErstellDataWrapper;
-using Einheit = PPS.Basics.Einheiten.Einheit;
 using PPS.Planung.Technologien.Controls;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls

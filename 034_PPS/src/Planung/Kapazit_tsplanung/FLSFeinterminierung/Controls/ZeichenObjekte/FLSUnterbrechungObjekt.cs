@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Text;
 using Base=WindowsControlLibrary.Base;
-using Einplanung = ValteVan.FLSFeinterminierung.Einplanung;
 using WindowsControlLibrary;
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
 using PPS.Ressourcen;

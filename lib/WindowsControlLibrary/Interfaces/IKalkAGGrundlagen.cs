@@ -1,0 +1,9 @@
+namespace WindowsControlLibrary.Interfaces
+{
+	/// <summary>
+	/// Die Kalkulationsgrundlagen eines Arbeitsgangs (über ObjectSupport geladen).
+	/// </summary>
+	public interface IKalkAGGrundlagen
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace WindowsControlLibrary.Interfaces
+{
+	/// <summary>
+	/// Eine Mengenstaffel einer Kalkulation (über ObjectSupport geladen).
+	/// </summary>
+	public interface IKalkMengenStaffel
+	{
+	}
+}
