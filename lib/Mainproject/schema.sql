@@ -1132,6 +1132,9 @@ CREATE TABLE IF NOT EXISTS bestellungartikelpositionen (
 	eEinheitModus INT DEFAULT 0,
 	bEinkauf TINYINT(1) DEFAULT 0,
 	VerknuepfteBestellungArtikelPositionID INT DEFAULT 0,
+	bKonditionsartikel TINYINT(1) DEFAULT 0,
+	fpEKRabatt DECIMAL(18,6) DEFAULT 0,
+	fpVKPreis DECIMAL(18,6) DEFAULT 0,
 	PRIMARY KEY (BestellungArtikelPositionenID)
 );
 
@@ -1191,6 +1194,8 @@ CREATE TABLE IF NOT EXISTS bestellungtextpositionen (
 	aText TEXT DEFAULT '',
 	TextBausteinID INT DEFAULT 0,
 	eVertragsstatus INT DEFAULT 0,
+	aPositionsnummer VARCHAR(255) DEFAULT '',
+	eFormatLiniePositionsTyp INT DEFAULT 0,
 	PRIMARY KEY (BestellungTextPositionenID)
 );
 
@@ -2274,6 +2279,8 @@ CREATE TABLE IF NOT EXISTS einkaufbeleg (
 	RechnungGeschaeftspartnerID INT DEFAULT 0,
 	RechnungAnsprechID INT DEFAULT 0,
 	aRechnungAnspBez VARCHAR(255) DEFAULT '',
+	fpEnergieZuschlag DECIMAL(18,6) DEFAULT 0,
+	aGaebFormat VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (BelegID)
 );
 
@@ -4360,7 +4367,7 @@ CREATE TABLE IF NOT EXISTS kunden (
 	bNurKomplettlieferung TINYINT(1) DEFAULT 0,
 	aVersicherung VARCHAR(255) DEFAULT '',
 	aEigeneNummer VARCHAR(255) DEFAULT '',
-	DatevNr VARCHAR(255) DEFAULT '',
+	DatevNr INT DEFAULT 0,
 	UST VARCHAR(255) DEFAULT '',
 	aSteuernr VARCHAR(255) DEFAULT '',
 	bMahnsperre TINYINT(1) DEFAULT 0,
@@ -5806,7 +5813,7 @@ CREATE TABLE IF NOT EXISTS personal (
 	aGeburtsort VARCHAR(255) DEFAULT '',
 	eDokArt INT DEFAULT 0,
 	DokNr VARCHAR(255) DEFAULT '',
-	SteuerID INT DEFAULT 0,
+	SteuerID VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (PersID)
 );
 
@@ -8380,6 +8387,7 @@ CREATE TABLE IF NOT EXISTS waehrung (
 	dateAktDatum DATETIME,
 	dateRefDatum DATETIME,
 	aWKZ VARCHAR(255) DEFAULT '',
+	ZwischenRunden VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (WaehrungID)
 );
 
