@@ -31,7 +31,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 		private DataGridViewCellStyle cellStyle3;
 		private ZephirEinrichtung zephirEinrichtung;
 		private PPSEinrichtung ppsEinrichtung;
-		private PPS.Planung.Technologien.WA.BusinessLayer.Kalkulation kalkulation;
+		private PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation;
 		private Technologie technologie;
 		#endregion
 
@@ -127,7 +127,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 			PrepareCellStyles();
 		}
 
-		public KalkulationStaffelDialog(Technologie technologie, PPS.Planung.Technologien.WA.BusinessLayer.Kalkulation kalkulation, WertEinheit sollmenge)
+		public KalkulationStaffelDialog(Technologie technologie, PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation, WertEinheit sollmenge)
 		{
 			InitializeComponent();
 			PrepareCellStyles();

@@ -1,4 +1,5 @@
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
+using MaterialZuordnung = PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using System.Collections;

@@ -19,7 +19,7 @@ namespace PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung
 	/// </summary>
 	[Table("TechPosMatZuordnung",new string[]{"TechPosMatZuordnungID"}, true)]
 	[TableFKReference(new string[]{"TechPosID"},typeof(TechnologiePosition), new string[]{"TechPosID"})]
-	[TableFKReference(new string[]{"BasisartikelID"},typeof(WaWi.Artikel.Artikelstamm.Basisartikel), new string[]{"BasisartikelID"})]
+	[TableFKReference(new string[]{"BasisartikelID"},typeof(WaWi.Artikel.Artikelstamm.BasisArtikel), new string[]{"BasisartikelID"})]
 	[TableFKReference_Readonly(new string[]{"LagerplatzID"},typeof(WaWi.Artikel.Artikelstamm.NvEintrag), new string[]{"ID"}, Where="pfeil_id = 54583")]
 	[TableFKReference_Readonly(new string[]{"TechnologieID"},typeof(PPS.Planung.Technologien.Technologie), new string[]{"TechnologieID"})]
 	public class BaugruppenPosition : MatZuordnungBase, IBaugruppenPosition

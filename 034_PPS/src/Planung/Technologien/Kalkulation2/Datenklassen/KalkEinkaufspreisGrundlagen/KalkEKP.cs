@@ -261,7 +261,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGr
 		public decimal EKPinMandantWährung;
 		public WährungsModul.Währung Währung;
 		public WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog Katalogartikel;
-		public LieferantenModul.Lieferant Lieferant;		
+		public WaWi.Geschäftspartner.Lieferant Lieferant;		
 	}
 	
 }
