@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace PPS.Planung.Technologien
@@ -12,14 +13,37 @@ namespace PPS.Planung.Technologien
 		/// <summary>
 		/// Sortiert nach der zuletzt erreichten einbettenden Technologie (so liest die Suche die Zeilen).
 		/// </summary>
-		public static readonly Comparison<BaugruppenTechnologieEntry> ComparerEinbettendeTechnologie =
-			(a, b) => a.LetzteEinbettendeTechnologie.CompareTo(b.LetzteEinbettendeTechnologie);
+		public static readonly EntryComparer ComparerEinbettendeTechnologie = new EntryComparer(true);
 
 		/// <summary>
 		/// Sortiert das Ergebnis nach der verwendeten Technologie.
 		/// </summary>
-		public static readonly Comparison<BaugruppenTechnologieEntry> Comparer =
-			(a, b) => a.TechnologieID.CompareTo(b.TechnologieID);
+		public static readonly EntryComparer Comparer = new EntryComparer(false);
+
+		/// <summary>
+		/// Vergleicht zwei Einträge (für List&lt;T&gt;.Sort und ArrayList.Sort).
+		/// </summary>
+		public class EntryComparer : IComparer<BaugruppenTechnologieEntry>, IComparer
+		{
+			private readonly bool nachEinbettenderTechnologie;
+
+			internal EntryComparer(bool nachEinbettenderTechnologie)
+			{
+				this.nachEinbettenderTechnologie = nachEinbettenderTechnologie;
+			}
+
+			public int Compare(BaugruppenTechnologieEntry a, BaugruppenTechnologieEntry b)
+			{
+				return nachEinbettenderTechnologie
+					? a.LetzteEinbettendeTechnologie.CompareTo(b.LetzteEinbettendeTechnologie)
+					: a.TechnologieID.CompareTo(b.TechnologieID);
+			}
+
+			public int Compare(object a, object b)
+			{
+				return Compare((BaugruppenTechnologieEntry)a, (BaugruppenTechnologieEntry)b);
+			}
+		}
 
 		public BaugruppenTechnologieEntry(int TechnologieID, DateTime GeändertAm)
 		{
@@ -34,5 +58,9 @@ namespace PPS.Planung.Technologien
 		public DateTime GeändertAm { get; private set; }
 		public int LetzteEinbettendeTechnologie { get; set; }
 		public string Pfad { get; set; }
+		/// <summary>
+		/// Freies Anhängsel des Aufrufers (z.B. die Listenzeile, die der Eintrag füllt).
+		/// </summary>
+		public object Tag { get; set; }
 	}
 }

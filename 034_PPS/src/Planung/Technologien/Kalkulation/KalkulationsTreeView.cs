@@ -127,7 +127,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	MaterialNode "Material" anlegen
 			//
-			System.Windows.Forms.TreeListViewItem materialNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem materialNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			materialNode.Font = font;
 			materialNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Material");
 			materialNode.SubItems[chBetrag.Index].Font = font;
@@ -140,7 +140,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			foreach(PPS.Planung.Technologien.Kalkulation2.FachlicheKomponente.AG_mit_Technologiedaten ag in kalkulationK.Technologiegrößen)
 			{
                 //AG.Bs - AG-Knoten
-                System.Windows.Forms.TreeListViewItem agFremdNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+                WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem agFremdNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 				// Cost of the work step in the material branch. An externally produced step uses
 				// its external price. An in-house step uses the sum of its material amounts, which
 				// is 0 when it has no material.
@@ -173,14 +173,14 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				if(ag.MaterialCollectionProAG.Count > 0 && !ag.Fremdgefertigt)
 				{
 					//AG.Bs - Material-Node
-					System.Windows.Forms.TreeListViewItem materialKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem materialKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 					materialKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialeinzelkosten");
 					agFremdNode.Items.Add(materialKostenNode);//einhängen
 
 					//alle Materialien einhängen
 					foreach(PPS.Planung.Technologien.Kalkulation2.Collections.MaterialDaten material in ag.MaterialCollectionProAG)
 					{
-						System.Windows.Forms.TreeListViewItem matNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);//Knoten anlegen
+						WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem matNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);//Knoten anlegen
 						matNode.SubItems[chKalkulationsposition.Index].Text = material.StrMatBezeichnung;
 						matNode.SubItems[chMenge.Index].Text = material.WertEinh.ToString(anzahlNachkomma);
 						matNode.SubItems[chBetrag.Index].Text = material.DecBetrag.ToString(anzahlNachkommaGeld);
@@ -192,7 +192,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	MaterialGemeinkostenNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem materialgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem materialgemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialgemeinkosten");
 			materialgemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Materialgemeinkosten.ToString(anzahlNachkommaGeld);		
 			// The rate is shown as a percentage with the quantity decimal places. The amount
@@ -204,7 +204,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	FertigungNode "Fertigung" anlegen
 			//
-			System.Windows.Forms.TreeListViewItem fertigungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			fertigungNode.Font = font;
 			fertigungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigung");
 			fertigungNode.SubItems[chBetrag.Index].Font = font;
@@ -220,7 +220,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				if(!ag.Fremdgefertigt)
 				{
 					//AG.Fe - AG-Node anlegen
-					System.Windows.Forms.TreeListViewItem AGNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem AGNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 					AGNode.SubItems[chKostenbereich.Index].Text = ag.StrArbeitsgangBezeichnung;
 					AGNode.Tag = ag;
 					decimal agKostenFer = 0;
@@ -229,7 +229,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					if(ag.FertigungsCollectionProAG.Count > 0 || ag.LohnPoolCollectionProAG.Count > 0)
 					{
 						//	FertigungNode "Fertigung" anlegen
-						System.Windows.Forms.TreeListViewItem agFertigungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+						WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem agFertigungNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 						agFertigungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungseinzelkosten");
 						AGNode.Items.Add(agFertigungNode);//einhängen
 
@@ -242,7 +242,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 							// row.
 							agKostenFer += fertigungsDaten.Lohn.Wert;
 
-							System.Windows.Forms.TreeListViewItem fertigungsposNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+							WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsposNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 							fertigungsposNode.SubItems[chKalkulationsposition.Index].Text = fertigungsDaten.StrMitarbeiterName;
 							fertigungsposNode.SubItems[chMenge.Index].Text = fertigungsDaten.ArbeitsStunden.ToString(anzahlNachkomma);
 							fertigungsposNode.SubItems[chBetrag.Index].Text = fertigungsDaten.Lohn.Wert.ToString(anzahlNachkommaGeld);
@@ -256,7 +256,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 							PPS.Planung.Technologien.Kalkulation2.Collections.LohnPoolDaten lohnpoolDaten = (PPS.Planung.Technologien.Kalkulation2.Collections.LohnPoolDaten)ag.LohnPoolCollectionProAG[f];
 							agKostenFer += lohnpoolDaten.Lohn.Wert;
 
-							System.Windows.Forms.TreeListViewItem fertigungsposNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+							WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsposNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 							fertigungsposNode.SubItems[chKalkulationsposition.Index].Text = lohnpoolDaten.StrLohnPoolName;
 							fertigungsposNode.SubItems[chMenge.Index].Text = lohnpoolDaten.ArbeitsStunden.ToString(anzahlNachkomma);
 							fertigungsposNode.SubItems[chBetrag.Index].Text = lohnpoolDaten.Lohn.Wert.ToString(anzahlNachkommaGeld);
@@ -272,7 +272,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	FertigungsGemeinkosten anlegen
 			//
-			System.Windows.Forms.TreeListViewItem fertigungsgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsgemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			fertigungsgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungsgemeinkosten");
 			fertigungsgemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Fertigungsgemeinkosten.ToString(anzahlNachkommaGeld);
 			fertigungsgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Fertigungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
@@ -281,7 +281,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	FertigungsSondereinzelNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem fertigungsSondereinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsSondereinzelNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			fertigungsSondereinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungssondereinzelkosten");
 			fertigungsSondereinzelNode.SubItems[chBetrag.Index].Text = kalkulationK.Fertigungssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			fertigungNode.Items.Add(fertigungsSondereinzelNode);//einhängen
@@ -289,7 +289,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	HerstellkostenNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem herstellkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem herstellkostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			herstellkostenNode.Font = font;
 			herstellkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Herstellkosten");
 			herstellkostenNode.SubItems[chBetrag.Index].Font = font_underline;
@@ -301,7 +301,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VerwaltungNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem verwaltungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem verwaltungNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			verwaltungNode.Font = font;
 			verwaltungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltung");
 			verwaltungNode.SubItems[chBetrag.Index].Font = font;
@@ -310,7 +310,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VerwaltungsGemeinkosten anlegen
 			//
-			System.Windows.Forms.TreeListViewItem verwaltungGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem verwaltungGemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
 			verwaltungGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungsgemeinkosten.ToString(anzahlNachkommaGeld);
 			verwaltungGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Verwaltungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));		
@@ -322,7 +322,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VertriebNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem vertriebNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebNode.Font = font;
 			vertriebNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertrieb");
 			vertriebNode.SubItems[chBetrag.Index].Font = font;
@@ -333,7 +333,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VertriebsGemeinkosten anlegen
 			//
-			System.Windows.Forms.TreeListViewItem vertriebsGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebsGemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
 			vertriebsGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebsgemeinkosten.ToString(anzahlNachkommaGeld);
 			vertriebsGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Vertriebsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));		
@@ -342,7 +342,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VertriebsSondereinzel anlegen
 			//
-			System.Windows.Forms.TreeListViewItem vertriebsSondereinzelKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebsSondereinzelKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
 			vertriebsSondereinzelKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			vertriebNode.Items.Add(vertriebsSondereinzelKostenNode);//einhängen
@@ -350,7 +350,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	SelbstkostenNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem selbstkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem selbstkostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			selbstkostenNode.Font = font;
 			selbstkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Selbstkosten");
 			selbstkostenNode.SubItems[chBetrag.Index].Font = font_underline;
@@ -373,7 +373,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	MaterialNode "Material" anlegen
 			//
-			System.Windows.Forms.TreeListViewItem materialNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem materialNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			materialNode.Font = font;
 			materialNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Material");
 			materialNode.SubItems[chBetrag.Index].Font = font;
@@ -381,7 +381,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			Items.Add(materialNode);//einhängen
 
 			//	MaterialGemeinkosten anlegen
-			System.Windows.Forms.TreeListViewItem materialgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem materialgemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialgemeinkosten");
 			materialNode.Items.Add(materialgemeinKostenNode);//einhängen
 
@@ -389,7 +389,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	FertigungNode "Fertigung" anlegen
 			//
-			System.Windows.Forms.TreeListViewItem fertigungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			fertigungNode.Font = font;
 			fertigungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigung");
 			fertigungNode.SubItems[chBetrag.Index].Font = font;
@@ -399,7 +399,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//kein Arbeitsgang einrichten weil diese bei der DifferenzeirtenZuschlagsk. nicht gebraucht werden
 
 			//	HerstellkostenNode anlegen
-			System.Windows.Forms.TreeListViewItem herstellkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem herstellkostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			herstellkostenNode.Font = font;
 			herstellkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Herstellkosten");
 			herstellkostenNode.SubItems[chBetrag.Index].Font = font_underline;
@@ -408,13 +408,13 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VerwaltungNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem verwaltungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem verwaltungNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			verwaltungNode.Font = font;
 			verwaltungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltung");
 			verwaltungNode.SubItems[chBetrag.Index].Font = font;
 
 			//	VerwaltungsGemeinkosten anlegen
-			System.Windows.Forms.TreeListViewItem verwaltungGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem verwaltungGemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
 			verwaltungNode.Items.Add(verwaltungGemeinKostenNode);//einhängen
 			Items.Add(verwaltungNode);//einhängen
@@ -422,7 +422,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VertriebNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem vertriebNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebNode.Font = font;
 			vertriebNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertrieb");
 			vertriebNode.SubItems[chBetrag.Index].Font = font;
@@ -430,19 +430,19 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			Items.Add(vertriebNode);//einhängen
 
 			//	VertriebsGemeinkosten anlegen
-			System.Windows.Forms.TreeListViewItem vertriebsGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebsGemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
 			vertriebNode.Items.Add(vertriebsGemeinKostenNode);//einhängen
 
 			//	VertriebsSondereinzel anlegen
-			System.Windows.Forms.TreeListViewItem vertriebsSondereinzelKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebsSondereinzelKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
 			vertriebNode.Items.Add(vertriebsSondereinzelKostenNode);//einhängen
 
 			//
 			//	SelbstkostenNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem selbstkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem selbstkostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			selbstkostenNode.Font = font;
 			selbstkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Selbstkosten");
 			selbstkostenNode.SubItems[chBetrag.Index].Font = font_underline;
@@ -499,7 +499,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				decimal agSummeKosten = 0;
 
 				//AG-Knoten anlegen
-				System.Windows.Forms.TreeListViewItem agNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+				WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem agNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 				agNode.Font = font;
 				agNode.SubItems[chBetrag.Index].Font = font;
 
@@ -523,13 +523,13 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				//AG.Bs - Material
 				if(!ag.Fremdgefertigt)
 				{
-					System.Windows.Forms.TreeListViewItem agMaterialNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem agMaterialNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 					agMaterialNode.Items.Sortable = false;
 					agMaterialNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Material");
 					agNode.Items.Add(agMaterialNode);//einhängen
 
 					//Material 	- MaterialeinzelKosten
-					System.Windows.Forms.TreeListViewItem materialKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem materialKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 					materialKostenNode.Items.Sortable = false;
 					materialKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialeinzelkosten");
 					agMaterialNode.Items.Add(materialKostenNode);
@@ -542,7 +542,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					{
 						PPS.Planung.Technologien.Kalkulation2.Collections.MaterialDaten material = (PPS.Planung.Technologien.Kalkulation2.Collections.MaterialDaten)ag.MaterialCollectionProAG[j];
 							
-						System.Windows.Forms.TreeListViewItem matNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);//Knoten anlegen
+						WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem matNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);//Knoten anlegen
 						matNode.Items.Sortable = false;
 						matNode.SubItems[chKalkulationsposition.Index].Text = material.StrMatBezeichnung;
 						matNode.SubItems[chMenge.Index].Text = material.WertEinh.ToString(anzahlNachkomma);
@@ -555,7 +555,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					materialKostenNode.SubItems[chBetrag.Index].Text = agMatPreis.ToString(anzahlNachkommaGeld);
 
 					//	MaterialGemeinkosten
-					System.Windows.Forms.TreeListViewItem materialgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);				
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem materialgemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);				
 					materialgemeinKostenNode.Items.Sortable = false;
 					materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialgemeinkosten");
 					materialgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Materialgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
@@ -573,13 +573,13 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				//AG.Fe - Fertigung
 				if(!ag.Fremdgefertigt)
 				{
-					System.Windows.Forms.TreeListViewItem agFertigungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem agFertigungNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 					agFertigungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigung");
 					agFertigungNode.Items.Sortable = false;
 					agNode.Items.Add(agFertigungNode);//einhängen
 
 					//Fertigung - Fertigungseinzelkosten
-					System.Windows.Forms.TreeListViewItem agFertigungEinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem agFertigungEinzelNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 					agFertigungEinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungseinzelkosten");
 					agFertigungEinzelNode.Items.Sortable = false;
 					agFertigungNode.Items.Add(agFertigungEinzelNode);//einhängen
@@ -589,7 +589,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					for(int f = 0;f < ag.FertigungsCollectionProAG.Count;f++)
 					{
 						PPS.Planung.Technologien.Kalkulation2.Collections.FertigungsDaten fertigungsDaten = (PPS.Planung.Technologien.Kalkulation2.Collections.FertigungsDaten)ag.FertigungsCollectionProAG[f];
-						System.Windows.Forms.TreeListViewItem fertigungsposNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+						WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsposNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 						fertigungsposNode.Items.Sortable = false;
 						fertigungsposNode.SubItems[chKalkulationsposition.Index].Text = fertigungsDaten.StrMitarbeiterName;
 						fertigungsposNode.SubItems[chMenge.Index].Text = fertigungsDaten.ArbeitsStunden.ToString(anzahlNachkomma);
@@ -601,7 +601,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					for(int f = 0;f < ag.LohnPoolCollectionProAG.Count;f++)
 					{
 						PPS.Planung.Technologien.Kalkulation2.Collections.LohnPoolDaten lohnpoolDaten = (PPS.Planung.Technologien.Kalkulation2.Collections.LohnPoolDaten)ag.LohnPoolCollectionProAG[f];
-						System.Windows.Forms.TreeListViewItem fertigungsposNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+						WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsposNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 						fertigungsposNode.Items.Sortable = false;
 						fertigungsposNode.SubItems[chKalkulationsposition.Index].Text = lohnpoolDaten.StrLohnPoolName;
 						fertigungsposNode.SubItems[chMenge.Index].Text = lohnpoolDaten.ArbeitsStunden.ToString(anzahlNachkomma);
@@ -613,7 +613,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					agFertigungEinzelNode.SubItems[chBetrag.Index].Text = fertigungsKostenAG.ToString(anzahlNachkommaGeld);
 
 					//Fertigung - Fertigungsgemeinkosten
-					System.Windows.Forms.TreeListViewItem agFertigungGkNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem agFertigungGkNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 					agFertigungGkNode.Items.Sortable = false;
 					agFertigungGkNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungsgemeinkosten");
 					agFertigungGkNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Fertigungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
@@ -634,7 +634,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	FertigungsSondereinzelNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem fertigungsSondereinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsSondereinzelNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			fertigungsSondereinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungssondereinzelkosten");
 			fertigungsSondereinzelNode.SubItems[chBetrag.Index].Text = kalkulationK.Fertigungssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			fertigungsSondereinzelNode.Items.Sortable = false;
@@ -645,7 +645,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	HerstellkostenNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem herstellkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem herstellkostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			herstellkostenNode.Font = font;
 			herstellkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Herstellkosten");
 			herstellkostenNode.SubItems[chBetrag.Index].Font = font_underline;
@@ -655,7 +655,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VerwaltungNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem verwaltungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem verwaltungNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			verwaltungNode.Font = font;
 			verwaltungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltung");
 			verwaltungNode.SubItems[chBetrag.Index].Font = font;
@@ -664,7 +664,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VerwaltungsGemeinkosten anlegen
 			//
-			System.Windows.Forms.TreeListViewItem verwaltungGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem verwaltungGemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
 			verwaltungGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungskosten.ToString(anzahlNachkommaGeld);
 			verwaltungGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Verwaltungsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
@@ -674,7 +674,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VertriebNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem vertriebNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebNode.Font = font;
 			vertriebNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertrieb");
 			vertriebNode.SubItems[chBetrag.Index].Font = font;
@@ -685,7 +685,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VertriebsGemeinkosten anlegen
 			//
-			System.Windows.Forms.TreeListViewItem vertriebsGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebsGemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
 			vertriebsGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebsgemeinkosten.ToString(anzahlNachkommaGeld);
 			vertriebsGemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",kalkulationK.Vertriebsgemeinkostenzuschlagssatz.ToString(anzahlNachkomma));
@@ -694,7 +694,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	VertriebsSondereinzel anlegen
 			//
-			System.Windows.Forms.TreeListViewItem vertriebsSondereinzelKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebsSondereinzelKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
 			vertriebsSondereinzelKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			vertriebNode.Items.Add(vertriebsSondereinzelKostenNode);//einhängen
@@ -702,7 +702,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	SelbstkostenNode anlegen
 			//
-			System.Windows.Forms.TreeListViewItem selbstkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem selbstkostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			selbstkostenNode.Font = font;
 			selbstkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Selbstkosten");
 			selbstkostenNode.SubItems[chBetrag.Index].Font = font_underline;
@@ -765,7 +765,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	MaterialNode "Material" anlegen
 			//
-			System.Windows.Forms.TreeListViewItem materialNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem materialNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			materialNode.Font = font;
 			materialNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Material");
 			materialNode.SubItems[chBetrag.Index].Font = font;
@@ -774,7 +774,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			Items.Add(materialNode);//einhängen
 
 			//AG.Bs - Materialeinzelkosten einhängen
-			System.Windows.Forms.TreeListViewItem materialeinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem materialeinzelNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			materialeinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialeinzelkosten");
 			// The direct-material sum is written into this node only after both loops below have
 			// finished.
@@ -824,7 +824,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				}
 				else if(ag.Fremdgefertigt)
 				{
-					System.Windows.Forms.TreeListViewItem nodeFremd = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem nodeFremd = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 					nodeFremd.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0} [ fremdgefertigt]",ag.StrArbeitsgangBezeichnung);
 
 					nodeFremd.SubItems[chMenge.Index].Text = ag.MengeFremdfertigungGesamt.ToString(anzahlNachkomma);
@@ -841,7 +841,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			 */
 			foreach(PPS.Planung.Technologien.Kalkulation2.Collections.MaterialDaten matDaten in ht.Keys)
 			{
-				System.Windows.Forms.TreeListViewItem nodeMaterial = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+				WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem nodeMaterial = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 				nodeMaterial.SubItems[chKostenbereich.Index].Text = matDaten.StrMatBezeichnung;
 				materialeinzelNode.Items.Add(nodeMaterial);
 
@@ -855,7 +855,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 
 					summeMengeMaterial += kmd.kalkMatDaten.WertEinh;
 					summeMaterialeinzelNode += kmd.kalkMatDaten.DecBetrag;
-					System.Windows.Forms.TreeListViewItem nodeAG = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem nodeAG = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 					nodeAG.SubItems[chKalkulationsposition.Index].Text = kmd.ag_mit_Technologiedaten.StrArbeitsgangBezeichnung;
 					nodeAG.SubItems[chMenge.Index].Text = kmd.kalkMatDaten.WertEinh.ToString(anzahlNachkomma);
 					nodeAG.SubItems[chBetrag.Index].Text = kmd.kalkMatDaten.DecBetrag.ToString(anzahlNachkommaGeld);
@@ -874,7 +874,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			 * Ende der Material-Sortierung
 			 */
 			//	MaterialGemeinkosten anlegen
-			System.Windows.Forms.TreeListViewItem materialgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem materialgemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			materialgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Materialgemeinkosten");
 			// Despite its name, this variable holds the overhead rate in percent, not an amount.
 			decimal matGemeinkosten = kalkulationK.Materialgemeinkostenzuschlagssatz;
@@ -922,7 +922,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			//
 			//	FertigungNode "Fertigung" anlegen
 			//
-			System.Windows.Forms.TreeListViewItem fertigungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			fertigungNode.Font = font;
 			fertigungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigung");
 			fertigungNode.SubItems[chBetrag.Index].Font = font;
@@ -931,20 +931,20 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			Items.Add(fertigungNode);//einhängen
 
 			//Fertigung - Fertigungseinzelkosten
-			System.Windows.Forms.TreeListViewItem agFertigungEinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem agFertigungEinzelNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			agFertigungEinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungseinzelkosten");
 			fertigungNode.Items.Add(agFertigungEinzelNode);//einhängen
 			// Reused for both employee and wage-pool nodes. Each loop pass assigns a new item
 			// before use.
-			System.Windows.Forms.TreeListViewItem nodeMitarbeiter;
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem nodeMitarbeiter;
 			//Alle Fertigungsknoten mit FertigungsDaten einrichten
-			System.Windows.Forms.TreeListViewItem nodeAG;
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem nodeAG;
 			decimal dsumme_ges_fert = 0;
 			// Keys come out in hash order, so employees are not sorted by name or ID. As with
 			// materials, their children keep the work-step order.
 			foreach(PPS.Planung.Technologien.Kalkulation2.Collections.FertigungsDaten kalkFertDaten in ht1.Keys)
 			{
-				nodeMitarbeiter = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+				nodeMitarbeiter = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 				nodeMitarbeiter.SubItems[chKostenbereich.Index].Text = kalkFertDaten.StrMitarbeiterName;
 				agFertigungEinzelNode.Items.Add(nodeMitarbeiter);
 
@@ -956,7 +956,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 					// null.
 					summeArbeitszeitMitarb += kmd.kalkFertDaten.ArbeitsStunden;
 					summeFertkostenMitarb += kmd.kalkFertDaten.Lohn.Wert;
-					nodeAG = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+					nodeAG = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 					nodeAG.SubItems[chKalkulationsposition.Index].Text = kmd.ag_mit_Technologiedaten.StrArbeitsgangBezeichnung;
 					nodeAG.SubItems[chMenge.Index].Text = kmd.kalkFertDaten.ArbeitsStunden.ToString(anzahlNachkomma);
 					nodeAG.SubItems[chBetrag.Index].Text = kmd.kalkFertDaten.Lohn.Wert.ToString(anzahlNachkommaGeld);
@@ -1004,7 +1004,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 
 			foreach(PPS.Planung.Technologien.Kalkulation2.Collections.LohnPoolDaten kalkLohnPoolDaten in ht2.Keys)
 			{
-				nodeMitarbeiter = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+				nodeMitarbeiter = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 				nodeMitarbeiter.SubItems[chKostenbereich.Index].Text = kalkLohnPoolDaten.StrLohnPoolName;
 				agFertigungEinzelNode.Items.Add(nodeMitarbeiter);
 
@@ -1015,7 +1015,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 				{
 					summeArbeitszeitLohnPool += kmd.kalkLohnPoolDaten.ArbeitsStunden;
 					summeFertkostenLohnPool += kmd.kalkLohnPoolDaten.Lohn.Wert;
-					nodeAG = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+					nodeAG = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 					nodeAG.SubItems[chKalkulationsposition.Index].Text = kmd.ag_mit_Technologiedaten.StrArbeitsgangBezeichnung;
 					nodeAG.SubItems[chMenge.Index].Text = kmd.kalkLohnPoolDaten.ArbeitsStunden.ToString(anzahlNachkomma);
 					nodeAG.SubItems[chBetrag.Index].Text = kmd.kalkLohnPoolDaten.Lohn.Wert.ToString(anzahlNachkommaGeld);
@@ -1030,7 +1030,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			agFertigungEinzelNode.SubItems[chBetrag.Index].Text = dsumme_ges_fert.ToString(anzahlNachkommaGeld);		
 
 			//	FertigungsGemeinkosten anlegen
-			System.Windows.Forms.TreeListViewItem fertigungsgemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsgemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			fertigungsgemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungsgemeinkosten");
 			decimal fertGemeinkostensatz = kalkulationK.Fertigungsgemeinkostenzuschlagssatz;
 			fertigungsgemeinKostenNode.SubItems[chZuschlagssatz.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("{0}%",fertGemeinkostensatz.ToString(anzahlNachkomma));		
@@ -1040,14 +1040,14 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			fertigungNode.Items.Add(fertigungsgemeinKostenNode);//einhängen
 
 			//	FertigungsSondereinzelNode anlegen
-			System.Windows.Forms.TreeListViewItem fertigungsSondereinzelNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem fertigungsSondereinzelNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			fertigungsSondereinzelNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Fertigungssondereinzelkosten");
 			fertigungsSondereinzelNode.SubItems[chBetrag.Index].Text = kalkulationK.Fertigungssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			fertigungsSondereinzelNode.Items.Sortable = false;
 			fertigungNode.Items.Add(fertigungsSondereinzelNode);//einhängen
 
 			//	HerstellkostenNode anlegen
-			System.Windows.Forms.TreeListViewItem herstellkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem herstellkostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			herstellkostenNode.Font = font;
 			herstellkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Herstellkosten");
 			herstellkostenNode.SubItems[chBetrag.Index].Font = font_underline;
@@ -1055,14 +1055,14 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			Items.Add(herstellkostenNode);//einhängen
 
 			//	VerwaltungNode anlegen
-			System.Windows.Forms.TreeListViewItem verwaltungNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem verwaltungNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			verwaltungNode.Font = font;
 			verwaltungNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltung");
 			verwaltungNode.SubItems[chBetrag.Index].Font = font;
 			verwaltungNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungskosten.ToString(anzahlNachkommaGeld);
 
 			//	VerwaltungsGemeinkosten anlegen
-			System.Windows.Forms.TreeListViewItem verwaltungGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem verwaltungGemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			verwaltungGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Verwaltungsgemeinkosten");
 			verwaltungGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Verwaltungsgemeinkosten.ToString(anzahlNachkommaGeld);
 			decimal verGemeinkostensatz = kalkulationK.Verwaltungsgemeinkostenzuschlagssatz;
@@ -1071,7 +1071,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			Items.Add(verwaltungNode);//einhängen
 
 			//	VertriebNode anlegen
-			System.Windows.Forms.TreeListViewItem vertriebNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebNode.Font = font;
 			vertriebNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertrieb");
 			vertriebNode.SubItems[chBetrag.Index].Font = font;
@@ -1080,7 +1080,7 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			Items.Add(vertriebNode);//einhängen
 
 			//	VertriebsGemeinkosten anlegen
-			System.Windows.Forms.TreeListViewItem vertriebsGemeinKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebsGemeinKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebsGemeinKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebsgemeinkosten");
 			vertriebsGemeinKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebsgemeinkosten.ToString(anzahlNachkommaGeld);
 			decimal vertGemeinkostensatz = kalkulationK.Vertriebsgemeinkostenzuschlagssatz;
@@ -1088,13 +1088,13 @@ namespace PPS.Planung.Technologien.Kalkulation{
 			vertriebNode.Items.Add(vertriebsGemeinKostenNode);//einhängen
 
 			//	VertriebsSondereinzel anlegen
-			System.Windows.Forms.TreeListViewItem vertriebsSondereinzelKostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem vertriebsSondereinzelKostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			vertriebsSondereinzelKostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Vertriebssondereinzelkosten");
 			vertriebsSondereinzelKostenNode.SubItems[chBetrag.Index].Text = kalkulationK.Vertriebssondereinzelkosten.ToString(anzahlNachkommaGeld);
 			vertriebNode.Items.Add(vertriebsSondereinzelKostenNode);//einhängen
 
 			//	SelbstkostenNode anlegen
-			System.Windows.Forms.TreeListViewItem selbstkostenNode = new System.Windows.Forms.TreeListViewItem(new string[Columns.Count]);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem selbstkostenNode = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
 			selbstkostenNode.Font = font;
 			selbstkostenNode.SubItems[chKostenbereich.Index].Text = WindowsControlLibrary.Globalization.Sprachtools.Translate("Selbstkosten");
 			selbstkostenNode.SubItems[chBetrag.Index].Font = font_underline;

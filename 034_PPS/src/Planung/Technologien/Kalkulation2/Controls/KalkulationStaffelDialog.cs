@@ -44,7 +44,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
         private WindowsControlLibrary.FenvitoCheckBox cbLohnkosten;
         private WindowsControlLibrary.FenvitoCheckBox cbFremdleistung;
         private WindowsControlLibrary.FenvitoCheckBox cbMaterial;
-        private Technologien.Kalkulation2.Controls.KalkSchemaPicker ucKalkSchema;
+        private Technologien.Kalkulation.KalkSchemaPicker ucKalkSchema;
         private System.Windows.Forms.GroupBox gbStaffeln;
         private WindowsControlLibrary.SpecialControls.EditableListView lvStaffelung;
         private System.Windows.Forms.ColumnHeader chMengeKalkulierte;
@@ -82,7 +82,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 		private void InitializeComponent()
 		{
             this.gbStaffeln = new System.Windows.Forms.GroupBox();
-            this.ucKalkSchema = new KalkSchemaPicker();
+            this.ucKalkSchema = new Technologien.Kalkulation.KalkSchemaPicker();
             this.lvStaffelung = new WindowsControlLibrary.SpecialControls.EditableListView();
             this.chMengeKalkulierte = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.cobKalkulationsSchema = new WindowsControlLibrary.FenvitoComboBox();
