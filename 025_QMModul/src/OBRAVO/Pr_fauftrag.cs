@@ -273,7 +273,7 @@ namespace QMModul.OBRAVO
 				typ = (PrüfauftragTyp)reader.GetInt32( "eTyp" );
 				// The tested item's type follows the order type: goods in and goods out load an
 				// article, Prüfmittel a gauge; other types load no item.
-				if( typ == PrüfauftragTyp.Eingangsprüfung || typ == PrüfauftragTyp.Warenausgang )
+				if( typ == PrüfauftragTyp.Wareneingang || typ == PrüfauftragTyp.Warenausgang )
 				{
 					if( reader.GetInt32( "prueflingID" ) > 0 )
 						prüfling = Artikel.Load( reader.GetInt32( "prueflingID" ) );

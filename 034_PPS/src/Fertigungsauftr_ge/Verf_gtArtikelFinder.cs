@@ -145,20 +145,20 @@ namespace PPS.Fertigungsaufträge
 
 			if ( angebote )
 				{
-				fromSQL.AppendFormat( "b.Belegtyp={0}", ( Int32 ) BelegeModul.BelegTyp.AngebotVerkauf );
+				fromSQL.AppendFormat( "b.Belegtyp={0}", ( Int32 ) WindowsControlLibrary.Belege.BelegTyp.AngebotVerkauf );
 				}
 			else if ( abrufAufträge )
 				{
-				fromSQL.AppendFormat( "b.Belegtyp IN({0},{1})", ( Int32 ) BelegeModul.BelegTyp.Auftrag, ( Int32 ) BelegeModul.BelegTyp.AbrufAuftragVerkauf );
+				fromSQL.AppendFormat( "b.Belegtyp IN({0},{1})", ( Int32 ) WindowsControlLibrary.Belege.BelegTyp.Auftrag, ( Int32 ) WindowsControlLibrary.Belege.BelegTyp.AbrufAuftragVerkauf );
 				}
 			else
 				{
-				fromSQL.AppendFormat( "b.Belegtyp={0}", ( Int32 ) BelegeModul.BelegTyp.Auftrag );
+				fromSQL.AppendFormat( "b.Belegtyp={0}", ( Int32 ) WindowsControlLibrary.Belege.BelegTyp.Auftrag );
 				}
 			// Stücklistenpositionen ausschließen
 			fromSQL.AppendFormat( " AND p.ePositionsTyp<>{0})", ( Int32 ) BestellungArtikelPositionenTyp.Stückliste );
 			//delegiert
-			fromSQL.AppendFormat( " OR (b.belegtyp={0} AND p.ePositionsTyp={1}))", ( Int32 ) BelegeModul.BelegTyp.Delegationsbeleg, ( Int32 ) BestellungArtikelPositionenTyp.DelegationBestellung );
+			fromSQL.AppendFormat( " OR (b.belegtyp={0} AND p.ePositionsTyp={1}))", ( Int32 ) WindowsControlLibrary.Belege.BelegTyp.Delegationsbeleg, ( Int32 ) BestellungArtikelPositionenTyp.DelegationBestellung );
 
 			if ( ignoreFilters )
 				{
@@ -965,7 +965,7 @@ LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID ";
 								{
 								Int32 fiid = reader.GetInt32( "feauftragid" );
 								String kunde = reader.GetNullsafeString( "alieferantenbez" );
-								String beleg = WindowsControlLibrary.Globalization.Sprachtools.Translate( BelegeModul.BelegeToolkit.BelegTypKurzzeichen( ( BelegeModul.BelegTyp ) reader.GetInt32( "belegtyp" ) ) ) + reader.GetInt64( "belegnummer" );
+								String beleg = WindowsControlLibrary.Globalization.Sprachtools.Translate( WindowsControlLibrary.Belege.BelegeToolkit.BelegTypKurzzeichen( ( WindowsControlLibrary.Belege.BelegTyp ) reader.GetInt32( "belegtyp" ) ) ) + reader.GetInt64( "belegnummer" );
 
 								if ( bgBelegZuordnungen.TryGetValue( fiid, out obj ) )
 									{

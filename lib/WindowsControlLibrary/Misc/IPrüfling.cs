@@ -9,6 +9,11 @@ namespace WindowsControlLibrary.Misc
 
 		bool Modified { get; }
 
+		/// <summary>
+		/// Der zugeordnete Prüfplan (0: keiner); der Prüfplan-Picker setzt ihn.
+		/// </summary>
+		int PrüfplanID { get; set; }
+
 		void Save();
 
 		/// <summary>

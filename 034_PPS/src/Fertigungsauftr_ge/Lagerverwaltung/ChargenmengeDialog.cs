@@ -55,7 +55,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 return;
 
             einrichtung = FenvitoEinrichtung.GetEinrichtung();
-            LagerModul.LagerPlatz Lp = LagerModul.LagerManager.GetLagerPlatz(leo.LagerplatzID);
+            WaWi.Artikel.Lagerverwaltung.LagerPlatz Lp = WaWi.Artikel.Lagerverwaltung.LagerManager.GetLagerPlatz(leo.LagerplatzID);
             string LpName = Lp.FullName;
             if (entnahme)
             {
@@ -109,13 +109,13 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 lvLeos.Items.AddOptimiert(lvi);
 
                 // Lieber alle auffüllen, wenn es welche gibt.
-                foreach (LagerModul.LagerEinzelobjekt lagerEinzelobjekt in LagerModul.LagerEinzelobjekt.GetVerwandteLagereinzelobjekte(leo, LagerModul.LEOTyp.Charge, true))
+                foreach (WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt lagerEinzelobjekt in WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt.GetVerwandteLagereinzelobjekte(leo, LagerModul.LEOTyp.Charge, true))
                 {
                     ListViewItem item = new ListViewItem(new string[((ListView)lvLeos).Columns.Count]);
                     item.Tag = lagerEinzelobjekt;
                     item.SubItems[this.chBezeichnung.Index].Text = lagerEinzelobjekt.Bezeichnung;
-                    item.SubItems[this.chMenge.Index].Text = Fenvito.Format.NKSMinAnzeige(lagerEinzelobjekt.Menge) + " " + artikel.BasisArtikel.VKEinheit;
-                    item.SubItems[this.chMengePPS.Index].Text = Fenvito.Format.NKSMinAnzeige(artikel.BasisArtikel.VkEinheitZuPpsEinheit(lagerEinzelobjekt.Menge)) + " " + artikel.BasisArtikel.PPSEinheit;
+                    item.SubItems[this.chMenge.Index].Text = WindowsControlLibrary.Misc.Format.NKSMinAnzeige(lagerEinzelobjekt.Menge) + " " + artikel.BasisArtikel.VKEinheit;
+                    item.SubItems[this.chMengePPS.Index].Text = WindowsControlLibrary.Misc.Format.NKSMinAnzeige(artikel.BasisArtikel.VkEinheitZuPpsEinheit(lagerEinzelobjekt.Menge)) + " " + artikel.BasisArtikel.PPSEinheit;
                     item.SubItems[this.chSeriennummer.Index].Text = lagerEinzelobjekt.Serial;
                     item.SubItems[this.chChargennummer.Index].Text = lagerEinzelobjekt.Charge;
                     item.SubItems[this.chZeichnungsnummer.Index].Text = lagerEinzelobjekt.Zeichnungsnummer;
@@ -131,15 +131,15 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
                     // When several tracking modes are set, serial number wins over batch, and
                     // batch wins over drawing number. If none matches, the type cell stays empty.
-                    if (artikel.BasisArtikel.SerienNrVerw == ArtikelModul.SerienNrVerw.LagerPlusVerkauf)
+                    if (artikel.BasisArtikel.SerienNrVerw == WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf)
                     {
                         item.SubItems[this.chTyp.Index].Text = "Seriennummer";
                     }
-                    else if (artikel.BasisArtikel.ChargenNrVerw == ArtikelModul.ChargenNrVerw.LagerPlusVerkauf)
+                    else if (artikel.BasisArtikel.ChargenNrVerw == WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf)
                     {
                         item.SubItems[this.chTyp.Index].Text = "Charge";
                     }
-                    else if (artikel.BasisArtikel.ZeichnungsNrVerw == ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf)
+                    else if (artikel.BasisArtikel.ZeichnungsNrVerw == WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf)
                     {
                         item.SubItems[this.chTyp.Index].Text = "Zeichnungsnummer";
                     }
@@ -449,7 +449,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 // This runs before the isLoading check so the preselection made during
                 // construction is recorded. Unchecking a row never clears einlagerLEO, so it keeps
                 // the last checked row's Tag, which is null for "Neu".
-                einlagerLEO = e.Item.Tag as LagerModul.LagerEinzelobjekt;
+                einlagerLEO = e.Item.Tag as WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt;
             }
 
             if (isLoading)

@@ -10,6 +10,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using CallaTia;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
+using DatabaseLibrary;
 
 namespace PPS.Planung.Technologien
 {

@@ -855,11 +855,11 @@ namespace PPS.Planung.Technologien.Kalkulation{
 
 					summeMengeMaterial += kmd.kalkMatDaten.WertEinh;
 					summeMaterialeinzelNode += kmd.kalkMatDaten.DecBetrag;
-					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem nodeAG = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
-					nodeAG.SubItems[chKalkulationsposition.Index].Text = kmd.ag_mit_Technologiedaten.StrArbeitsgangBezeichnung;
-					nodeAG.SubItems[chMenge.Index].Text = kmd.kalkMatDaten.WertEinh.ToString(anzahlNachkomma);
-					nodeAG.SubItems[chBetrag.Index].Text = kmd.kalkMatDaten.DecBetrag.ToString(anzahlNachkommaGeld);
-					nodeMaterial.Items.Add(nodeAG);
+					WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem nodeMatAG = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem(new string[Columns.Count]);
+					nodeMatAG.SubItems[chKalkulationsposition.Index].Text = kmd.ag_mit_Technologiedaten.StrArbeitsgangBezeichnung;
+					nodeMatAG.SubItems[chMenge.Index].Text = kmd.kalkMatDaten.WertEinh.ToString(anzahlNachkomma);
+					nodeMatAG.SubItems[chBetrag.Index].Text = kmd.kalkMatDaten.DecBetrag.ToString(anzahlNachkommaGeld);
+					nodeMaterial.Items.Add(nodeMatAG);
 				}
 				// The grand total of direct material adds these per-material sums to the
 				// externally produced amounts already added above.

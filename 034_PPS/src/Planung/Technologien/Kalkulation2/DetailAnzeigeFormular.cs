@@ -164,11 +164,11 @@ namespace PPS.Planung.Technologien.Kalkulation2
                 tb2.Text = ((FachlicheKomponente.AG_mit_Technologiedaten)lvi.Tag).PreisFremdleistung.ToString(this.anzahlNachkomma);
                 // The unit control is given the quantity decimal places before the value, so the
                 // value is shown with that precision.
-                ecVar.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecVar.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecVar.WertEinheit = ((FachlicheKomponente.AG_mit_Technologiedaten)lvi.Tag).AusbringmengeProAG;
                 tbDurchläufe.Text = Math.Ceiling((double)((FachlicheKomponente.AG_mit_Technologiedaten)lvi.Tag).AnzahlDurchläufe).ToString();                
                 
-                ecMengeVarGesamt.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecMengeVarGesamt.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecMengeVarGesamt.WertEinheit = ((FachlicheKomponente.AG_mit_Technologiedaten)lvi.Tag).MengeFremdfertigungGesamt;
                 dtbWertVarGesamt.Format = anzahlNachkommaGeld;
                 dtbWertVarGesamt.Value = ((FachlicheKomponente.AG_mit_Technologiedaten)lvi.Tag).PreisFremdleistungGesamt;
@@ -215,20 +215,20 @@ namespace PPS.Planung.Technologien.Kalkulation2
                 laFixGesamt.Text = Sprachtools.Translate("Material Fix");
                 laGesamt.Text = Sprachtools.Translate("Material Gesamt");
                 tb2.Text = ((Collections.MaterialDaten)lvi.Tag).Einzelpreis.ToString(anzahlNachkommaGeld);
-                ecVar.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecVar.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecVar.WertEinheit = ((Collections.MaterialDaten)lvi.Tag).MengeVar;
                 tbDurchläufe.Text = ((Collections.MaterialDaten)lvi.Tag).AnzahlArbeitsgänge.ToString(this.anzahlNachkomma);
                 // Variable material is the quantity per work step times the number of work steps.
                 // For example, 2 kg × 3 gives 6 kg.
                 WertEinheit VarGesamt = ((Collections.MaterialDaten)lvi.Tag).MengeVar * ((Collections.MaterialDaten)lvi.Tag).AnzahlArbeitsgänge;
-                ecMengeVarGesamt.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecMengeVarGesamt.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecMengeVarGesamt.WertEinheit = VarGesamt;
                 WertEinheit VarGesamtPreis = ((Collections.MaterialDaten)lvi.Tag).Einzelpreis * VarGesamt;
                 dtbWertVarGesamt.Format = anzahlNachkommaGeld;
                 // The product can be null, so zero is shown instead. The labour cases below read
                 // .Wert without this check and would throw on null.
                 if (VarGesamtPreis == null) dtbWertVarGesamt.Value = 0; else dtbWertVarGesamt.Value = VarGesamtPreis.Wert;
-                ecMengeFixGesamt.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecMengeFixGesamt.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecMengeFixGesamt.WertEinheit = ((Collections.MaterialDaten)lvi.Tag).MengeFix;
                 WertEinheit MatFix = ((Collections.MaterialDaten)lvi.Tag).MengeFix * ((Collections.MaterialDaten)lvi.Tag).Einzelpreis;
                 dtbWertFixGesamt.Format = anzahlNachkommaGeld;
@@ -236,7 +236,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
                 // The quantity total adds the variable total to the fixed amount. The designer
                 // gives every ec* control the same X as the tb* control it replaces.
                 WertEinheit Gesamt = VarGesamt + ((Collections.MaterialDaten)lvi.Tag).MengeFix;
-                ecMengeGesamt.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecMengeGesamt.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecMengeGesamt.WertEinheit = Gesamt;
                 dtbWertGesamt.Format = anzahlNachkommaGeld;
                 // The overall value is taken from DecBetrag, not computed here as variable plus
@@ -276,25 +276,25 @@ namespace PPS.Planung.Technologien.Kalkulation2
                 laFixGesamt.Text = Sprachtools.Translate("Rüsten");
                 laGesamt.Text = Sprachtools.Translate("Gesamt");
                 tb2.Text = ((Collections.FertigungsDaten)lvi.Tag).LohnMinutenSatz.ToString(anzahlNachkommaGeld);
-                ecVar.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecVar.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecVar.WertEinheit = ((Collections.FertigungsDaten)lvi.Tag).Bearbeitungszeit;
                 tbDurchläufe.Text = ((Collections.FertigungsDaten)lvi.Tag).AnzahlArbeitsgänge.ToString();
                 // Processing time per work step times the number of work steps gives the variable
                 // time. For example, 4 min × 5 gives 20 min.
                 WertEinheit VarGesamt = ((Collections.FertigungsDaten)lvi.Tag).Bearbeitungszeit * ((Collections.FertigungsDaten)lvi.Tag).AnzahlArbeitsgänge;
-                ecMengeVarGesamt.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecMengeVarGesamt.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecMengeVarGesamt.WertEinheit = VarGesamt;
                 WertEinheit VarGesamtPreis = ((Collections.FertigungsDaten)lvi.Tag).LohnMinutenSatz * VarGesamt;
                 dtbWertVarGesamt.Format = anzahlNachkommaGeld;
                 dtbWertVarGesamt.Value = VarGesamtPreis.Wert;
-                ecMengeFixGesamt.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecMengeFixGesamt.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecMengeFixGesamt.WertEinheit = ((Collections.FertigungsDaten)lvi.Tag).Rüstzeit;
                 // Setup time multiplied by the rate per minute gives the fixed labour value. For
                 // example, 15 min × 0.80 gives 12.00.
                 WertEinheit MatFix = ((Collections.FertigungsDaten)lvi.Tag).Rüstzeit * ((Collections.FertigungsDaten)lvi.Tag).LohnMinutenSatz;
                 dtbWertFixGesamt.Format = anzahlNachkommaGeld; dtbWertFixGesamt.Value = MatFix.Wert;
                 WertEinheit Gesamt = VarGesamt + ((Collections.FertigungsDaten)lvi.Tag).Rüstzeit;
-                ecMengeGesamt.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecMengeGesamt.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecMengeGesamt.WertEinheit = Gesamt;
                 dtbWertGesamt.Format = anzahlNachkommaGeld; dtbWertGesamt.Value = ((Collections.FertigungsDaten)lvi.Tag).Lohn.Wert;
                 tb1.Visible = la1.Visible = tbVar.Visible = tbMengeVarGesamt.Visible = tbMengeFixGesamt.Visible = tbMengeGesamt.Visible = false;
@@ -333,11 +333,11 @@ namespace PPS.Planung.Technologien.Kalkulation2
                 laFixGesamt.Text = Sprachtools.Translate("Rüsten");
                 laGesamt.Text = Sprachtools.Translate("Gesamt");
                 tb2.Text = ((Collections.LohnPoolDaten)lvi.Tag).LohnMinutenSatz.ToString(anzahlNachkommaGeld);
-                ecVar.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecVar.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecVar.WertEinheit = ((Collections.LohnPoolDaten)lvi.Tag).Bearbeitungszeit;
                 tbDurchläufe.Text = ((Collections.LohnPoolDaten)lvi.Tag).AnzahlArbeitsgänge.ToString();
                 WertEinheit VarGesamt = ((Collections.LohnPoolDaten)lvi.Tag).Bearbeitungszeit * ((Collections.LohnPoolDaten)lvi.Tag).AnzahlArbeitsgänge;
-                ecMengeVarGesamt.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecMengeVarGesamt.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecMengeVarGesamt.WertEinheit = VarGesamt;
                 // Only person pools keep the employee-count row (la1/tb1), so nothing is moved for
                 // them and the form keeps its full height.
@@ -349,13 +349,13 @@ namespace PPS.Planung.Technologien.Kalkulation2
                 WertEinheit VarGesamtPreis = ((Collections.LohnPoolDaten)lvi.Tag).LohnMinutenSatz * VarGesamt;
                 dtbWertVarGesamt.Format = anzahlNachkommaGeld;
                 dtbWertVarGesamt.Value = VarGesamtPreis.Wert;
-                ecMengeFixGesamt.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecMengeFixGesamt.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecMengeFixGesamt.WertEinheit = ((Collections.LohnPoolDaten)lvi.Tag).Rüstzeit;
                 WertEinheit MatFix = ((Collections.LohnPoolDaten)lvi.Tag).Rüstzeit * ((Collections.LohnPoolDaten)lvi.Tag).LohnMinutenSatz;
                 dtbWertFixGesamt.Format = anzahlNachkommaGeld;
                 dtbWertFixGesamt.Value = MatFix.Wert;
                 WertEinheit Gesamt = VarGesamt + ((Collections.LohnPoolDaten)lvi.Tag).Rüstzeit;
-                ecMengeGesamt.MaxNachkommaStellen = (uint)this.aktEinrichtung.MengenAngabenNKS_PPS;
+                ecMengeGesamt.MaxNachkommaStellen = (int)this.aktEinrichtung.MengenAngabenNKS_PPS;
                 ecMengeGesamt.WertEinheit = Gesamt;
                 dtbWertGesamt.Format = anzahlNachkommaGeld;
                 dtbWertGesamt.Value = ((Collections.LohnPoolDaten)lvi.Tag).Lohn.Wert;

@@ -11,6 +11,7 @@ using WindowsControlLibrary.ZephirEinrichtung;
 using WindowsControlLibrary.Globalization;
 using WaWi.Geschäftspartner;
 using WaWi.Artikel.Rabatte;
+using ArtikelModul.Rabatte;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls
 {

@@ -19,6 +19,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
+using ArtikelModul.Rabatte;
 
 namespace PPS.Planung.Technologien.Kalkulation.Controls
 {

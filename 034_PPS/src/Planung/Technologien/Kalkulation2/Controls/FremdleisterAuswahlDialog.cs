@@ -1,3 +1,5 @@
+using WaWi.Geschäftspartner;
+using WaWi.Artikel.Rabatte;
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
 	using WindowsControlLibrary.Misc;
