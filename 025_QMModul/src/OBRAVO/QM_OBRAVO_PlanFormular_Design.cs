@@ -24,7 +24,7 @@ namespace QMModul.OBRAVO
 
         #region Konstruktoren
         public PrüfplanFormular(PlanFensterModus Modus) :
-           base(LizenzTyp.QM_Module, "")
+           base(LizenzTyp.WaWi_QMS, "")
         {
             modus = Modus;
             InitializeComponent();
