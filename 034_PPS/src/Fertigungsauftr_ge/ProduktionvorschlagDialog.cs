@@ -278,7 +278,7 @@ namespace PPS.Fertigungsaufträge
                 // fills the offer-deadline column and Lieferfrist2 fills the delivery date.
                 if(isAngebot && auftrTyp != "Lagerauftrag")
                 {
-                    PPS.PPSEinrichtung ppseinrichtung = PPS.PPSEinrichtung.GetEinrichtung();
+                    PPS.Einrichtung.PPSEinrichtung ppseinrichtung = PPS.Einrichtung.PPSEinrichtung.GetEinrichtung();
                     if ( ppseinrichtung != null )
                         lvi.ImageIndex = ppseinrichtung.GetImageIndexForChance((byte)bed.Chance);
                     if(bed.Lieferfrist != null)
@@ -621,7 +621,7 @@ namespace PPS.Fertigungsaufträge
                     // BedarfInProduktionsliste is on. Zuordnung 0 greys it out, and every other
                     // value clears the flag.
                     if ( zuordnung == 2 )
-                        this.produktionsVorschlagPPS.Ausgegraut = !PPS.PPSEinrichtung.GetEinrichtung().BedarfInProduktionsliste;
+                        this.produktionsVorschlagPPS.Ausgegraut = !PPS.Einrichtung.PPSEinrichtung.GetEinrichtung().BedarfInProduktionsliste;
                     else
                         this.produktionsVorschlagPPS.Ausgegraut = ( zuordnung == 0 );
                     this.AnpassenAnZuständigkeit(this.produktionsVorschlagPPS.Ausgegraut);

@@ -13,7 +13,7 @@ using WindowsControlLibrary.Belege;
 using ArtikelModul;
 using BelegeModul;
 using GeschäftspartnerModul;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
@@ -129,7 +129,7 @@ namespace PPS.Fertigungsaufträge
 			Hashtable htPPSVorschläge = new Hashtable();
 			this.KundenArtikelZuordnungen = new List<KundenArtikelZuordnung>();
 			Boolean anPPS = true;
-			Boolean ppsArtikelInPL_KW = PPS.PPSEinrichtung.GetEinrichtung().BedarfInProduktionsliste;
+			Boolean ppsArtikelInPL_KW = PPS.Einrichtung.PPSEinrichtung.GetEinrichtung().BedarfInProduktionsliste;
 			SortedList<Int32, Int32> SortedListOberFAs = new SortedList<Int32, Int32>();
 			SortedList<Int32, Textdaten> feBelegZuordnungen = new SortedList<Int32, Textdaten>();
 
@@ -624,12 +624,12 @@ LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID ";
 								continue;
 
 							if ( lieferfrist2 == null )
-								lieferfrist2 = ab.Lieferfrist;
+								lieferfrist2 = FenvitoDate.From(ab.Lieferfrist);
 
 							// die kleinere lieferfrist mitnehmen
 							if ( lieferfrist2 != null && ab.Lieferfrist != null &&
 								 ab.Lieferfrist.Date < lieferfrist2.Date )
-								lieferfrist2 = ab.Lieferfrist;
+								lieferfrist2 = FenvitoDate.From(ab.Lieferfrist);
 
 							if ( ab.ProduktionMenge != null )
 								{
