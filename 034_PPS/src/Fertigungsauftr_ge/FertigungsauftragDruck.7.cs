@@ -5,7 +5,6 @@ using System.Data;
 using WindowsControlLibrary.Base;
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
-using static PPS.Utilities.Dictonary;
 using FormularModul;
 
 namespace PPS.Fertigungsaufträge {
@@ -15,9 +14,8 @@ namespace PPS.Fertigungsaufträge {
     using PPS.Planung.Kapazitätsplanung.Einplanung;
     using WindowsControlLibrary.Belege;
     using WindowsControlLibrary.Interfaces;
-    using static PPS.Fertigungsaufträge.Druckoptionen;
+    using PPS.Fertigungsaufträge.Druckoptionen;
     using static PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Ressourcenbelegung;
-    using static PPS.Utilities.Library;
 
     #region Druck
 

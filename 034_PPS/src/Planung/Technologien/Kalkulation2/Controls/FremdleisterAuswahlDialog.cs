@@ -1,3 +1,5 @@
+using WaWi.Geschäftspartner;
+using WaWi.Artikel.Rabatte;
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
 	using WindowsControlLibrary.Misc;
@@ -11,7 +13,6 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
 	using WindowsControlLibrary.Benutzerverwaltung;
     using ArtikelModul.Rabatte;
     using GeschäftspartnerModul;
-    using LieferantenModul;
 
 	public class FremdleisterAuswahlDialog : WindowsControlLibrary.FenvitoDialog
 	{
