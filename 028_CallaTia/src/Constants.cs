@@ -358,6 +358,11 @@
 		Small = WaWi,
 
 		/// <summary>
+		/// Masken der Standardlizenz, wie die Schnelldruck-Einrichtung sie nennt: das Produkt WaWi
+		/// </summary>
+		Advanced = WaWi,
+
+		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>
 		LizMask = 0xFF00,

@@ -10,5 +10,11 @@ namespace WindowsControlLibrary
 		protected const int STAT_BASE = 1;
 		protected const int STAT_SAVE = 2;
 		protected const int STAT_CHANGE = 3;
+
+		/// <summary>
+		/// Sicherheitsstufe, die eine Maske für sich setzt (Schnelldruck-Einrichtung, Fertigungsaufträge: 2);
+		/// die Masken fragen sie selbst ab.
+		/// </summary>
+		public int SecurityLevel { get; set; }
 	}
 }

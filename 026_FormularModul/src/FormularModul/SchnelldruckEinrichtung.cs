@@ -15,6 +15,7 @@ namespace FormularModul
     using WindowsControlLibrary.Globalization;
     using WindowsControlLibrary.SpecialControls;
     using CallaTia;
+    using ListViewControl = WindowsControlLibrary.BaseControls.ListViewControl;
 
     public class SchnelldruckEinrichtung : ZephirBaseForm2
     {

@@ -1,0 +1,163 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FormularModul;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+
+namespace Tests
+{
+	/// <summary>
+	/// Datei > Administration > Formulare, Formulartor, Schnelldruck, Nadeldrucker (026_FormularModul), each on a
+	/// client database of its own made from schema.sql, logged in as the test account.
+	/// </summary>
+	public class FormularTests : IDisposable
+	{
+		private readonly Datenbank db = new Datenbank("zephir_formular");
+		private readonly User user;
+
+		public FormularTests()
+		{
+			db.Conn.InsertValues("sprache", new Parameter("glSprachID", 1), new Parameter("aSprache", "Deutsch"), new Parameter("ISO639_2B", "ger"));
+			db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testmandant"), new Parameter("SprachID", 1));
+			db.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer));
+			user = new User(db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			user.Datenbankverbindung.Close();
+			db.Dispose();
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		// --- Datei > Administration > Formulare ------------------------------------------------------------
+
+		[Fact]
+		public void FormSavedInFormAdministrationIsReadBackUnderItsEncodedID()
+		{
+			int id;
+			using (FormularVerwaltung form = new FormularVerwaltung(user))
+			{
+				Feld<ComboBox>(form, "cobModul").SelectedItem = ModulNummer.WaWiBelegeModul;
+				Feld<NumericUpDown>(form, "nudMaske").Value = 3;
+				Feld<NumericUpDown>(form, "nudSubMaske").Value = 2;
+				Feld<NumericUpDown>(form, "nudVariante").Value = 1;
+				Feld<TextBox>(form, "tbBezeichnung").Text = "Rechnung mit Logo";
+				Feld<TextBox>(form, "tbMatchcode").Text = "RE-LOGO";
+				form.Speichern();
+				id = form.AktuelleID;
+				Assert.Equal("Rechnung mit Logo", form.Liste.Items[0].Text);
+			}
+
+			Assert.Equal(Tools.EncodeID(ModulNummer.WaWiBelegeModul, 3, 2, 1), id);
+			Formulare gelesen = new Formulare(user, id);
+			Assert.Equal("Rechnung mit Logo", gelesen.Bezeichnung);
+			Assert.Equal("RE-LOGO", gelesen.Matchcode);
+		}
+
+		[Fact]
+		public void FormMovedToAnotherVariantLeavesNoRowUnderTheOldID()
+		{
+			Formulare f = new Formulare(user) { ID = Tools.EncodeID(ModulNummer.LagerModul, 1, 0, 0), Bezeichnung = "Lieferschein", Matchcode = "LS" };
+			f.Speichern();
+			using (FormularVerwaltung form = new FormularVerwaltung(user))
+			{
+				form.Wählen(f.ID);
+				Assert.Equal("LS", Feld<TextBox>(form, "tbMatchcode").Text);
+				Feld<NumericUpDown>(form, "nudVariante").Value = 4;
+				form.Speichern();
+			}
+
+			Assert.Equal("0", db.Conn.gettext("SELECT COUNT(*) FROM formulare WHERE FormularID=" + f.ID));
+			Assert.Equal("Lieferschein", new Formulare(user, Tools.EncodeID(ModulNummer.LagerModul, 1, 0, 4)).Bezeichnung);
+		}
+
+		[Fact]
+		public void FormKernelIsRefusedToAProgramWithoutTheVendorsSignature()
+		{
+			Exception e = Assert.ThrowsAny<Exception>(() => KernelBase.CreateKernel(user));
+			Assert.IsType<BadImageFormatException>(e.InnerException);
+		}
+
+		// --- Datei > Administration > Formulartor ----------------------------------------------------------
+
+		[Fact]
+		public void SubreportSavedInFormulartorIsReadBackAndDeletedWithItsObjects()
+		{
+			int id;
+			using (Formulartor form = new Formulartor(user))
+			{
+				Feld<TextBox>(form, "tbName").Text = "Briefkopf";
+				form.Speichern();
+				id = form.AktuelleID;
+				Assert.Equal("Briefkopf", form.Liste.Items[0].Text);
+				Assert.Equal("Briefkopf", db.Conn.gettext("SELECT aName FROM formulartor_subrpt WHERE SubRptID=" + id));
+
+				db.Conn.InsertValues("formulartor_obj", new Parameter("SubRptID", id), new Parameter("aName", "LOGO"), new Parameter("ROKind", "BoxObject"));
+				form.Wählen(id);
+				Assert.Equal("LOGO", form.Objekte.Items[0].Text);
+				form.Löschen();
+			}
+
+			Assert.Equal("0", db.Conn.gettext("SELECT COUNT(*) FROM formulartor_subrpt"));
+			Assert.Equal("0", db.Conn.gettext("SELECT COUNT(*) FROM formulartor_obj"));
+		}
+
+		// --- Datei > Administration > Schnelldruck -----------------------------------------------------------
+
+		[Fact]
+		public void QuickPrintSettingIsListedAndShownWithItsForm()
+		{
+			int formID = Tools.EncodeID(ModulNummer.WaWiBelegeModul, 3, 2, 0);
+			new Formulare(user, 0) { ID = formID, Bezeichnung = "Rechnung", Matchcode = "RE" }.Speichern();
+			db.Conn.InsertValues("druckerparam", new Parameter("FormularID", formID), new Parameter("aDruckerName", "Laser 1"), new Parameter("aParamName", "Kopie"),
+				new Parameter("bQuick", 1), new Parameter("Kopien", 2), new Parameter("RandOben", 125), new Parameter("bQuerformat", 1));
+			db.Conn.InsertValues("druckerparam", new Parameter("FormularID", formID), new Parameter("aDruckerName", "Laser 2"), new Parameter("bQuick", 0));
+
+			using (SchnelldruckEinrichtung form = new SchnelldruckEinrichtung(user))
+			{
+				form.Show();
+				Application.DoEvents();
+				SchnelldruckSuchPanel panel = Feld<SchnelldruckSuchPanel>(form, "ucSchnellDruck");
+				Assert.Single(panel.zephirListView1.Items);
+				ListViewItem item = panel.zephirListView1.Items[0];
+				Assert.Equal(new[] { "Rechnung", "Kopie", "Laser 1" }, new[] { item.SubItems[0].Text, item.SubItems[1].Text, item.SubItems[2].Text });
+				item.Selected = false;
+				item.Selected = true;
+				Assert.Equal(formID, Feld<FormularPicker>(form, "formularPicker").FormularID);
+				Assert.Equal("Rechnung", Feld<FormularPicker>(form, "formularPicker").Bezeichnung);
+				Assert.Equal("Laser 1", Feld<ComboBox>(form, "cbPrinters").Text);
+				Assert.Equal(12.5m, Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "dtbOben").Value);
+				Assert.True(Feld<RadioButton>(form, "rbQuerfmt").Checked);
+			}
+		}
+
+		// --- Datei > Administration > Nadeldrucker -----------------------------------------------------------
+
+		[Fact]
+		public void ControlCodeSetSavedInNeedlePrinterSetupIsListedAgain()
+		{
+			using (CRXI_PrintLib.SteuercodesSetup form = new CRXI_PrintLib.SteuercodesSetup(user))
+			{
+				typeof(CRXI_PrintLib.SteuercodesSetup).GetMethod("Neu", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+				Feld<TextBox>(form, "ztbName").Text = "Nadel Lager";
+				Feld<ComboBox>(form, "cbBaseCC").SelectedIndex = 1;
+				Feld<TextBox>(form, "ztbProlog").Text = "^[@";
+				Assert.True((bool)typeof(CRXI_PrintLib.SteuercodesSetup).GetMethod("Speichern", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+			}
+
+			Assert.Equal("Epson FX/LX", db.Conn.gettext("SELECT aBaseCC FROM steuerbefehle WHERE aName='Nadel Lager'"));
+			Assert.Contains("^[@", db.Conn.gettext("SELECT tCodes FROM steuerbefehle WHERE aName='Nadel Lager'"));
+			using (CRXI_PrintLib.SteuercodesSetup form = new CRXI_PrintLib.SteuercodesSetup(user))
+				Assert.Contains("Nadel Lager", Feld<ListView>(Feld<CRXI_PrintLib.CCSuchPanel>(form, "ccSuchPanel1"), "lvCC").Items.Cast<ListViewItem>().Select(i => i.Text));
+		}
+	}
+}
