@@ -127,6 +127,13 @@ namespace WindowsControlLibrary.Base
 		}
 
 		/// <summary>
+		/// Sperre des Schreibschutzes (z.B. ein fehlendes Recht): solange gesetzt, nehmen Picker, die sie
+		/// beachten (OrtePicker), nur das Aufheben des Schutzes an.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool ProtectedSperre { get; set; }
+
+		/// <summary>
 		/// Schreibgeschützt: Nummer und Suchknopf sind gesperrt.
 		/// </summary>
 		[DefaultValue(false)]
