@@ -93,6 +93,11 @@ namespace FormularModul
 				return ID;
 			}
 			int neueID = Tools.EncodeID((ModulNummer)cobModul.SelectedItem, (int)nudMaske.Value, (int)nudSubMaske.Value, (int)nudVariante.Value);
+			if (neueID != ID && Convert.ToInt32(dbConn.getScalar("SELECT COUNT(*) FROM formulare WHERE FormularID=@id", new Parameter("id", neueID))) > 0)
+			{
+				MessageBox.Show(this, Sprachtools.Translate("Für dieses Modul, diese Maske und Variante steht schon ein Formular."), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return ID;
+			}
 			formular.ID = neueID;
 			formular.Bezeichnung = tbBezeichnung.Text.Trim();
 			formular.Matchcode = tbMatchcode.Text.Trim();
