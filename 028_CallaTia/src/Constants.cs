@@ -136,6 +136,11 @@
 		Init = -1,
 
 		/// <summary>
+		/// Keine Lizenz angegeben (wie Init)
+		/// </summary>
+		Undefiniert = Init,
+
+		/// <summary>
 		/// Test-, Demo-Lizenz
 		/// </summary>
 		Null = 0,
@@ -350,6 +355,11 @@
 		/// Arbeitsplätze (Maske und Benutzerliste): das Produkt WaWi
 		/// </summary>
 		Arbeitsplatz = WaWi,
+
+		/// <summary>
+		/// Einsatzplanung ohne Sperre der gesperrten Ressourcen: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		EINSATZPLANUNGENABLE = 32701555,
 
 		/// <summary>
 		/// Lizenztyp der Leiharbeiter-Maske, wie dort geschrieben (eigener Wert, kein Produkt, ohne Master- und Erweiterungsbits)

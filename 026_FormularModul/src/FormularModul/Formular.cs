@@ -18,8 +18,8 @@ namespace FormularModul
         #region Enumerations
 
         /// <summary>
-        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 14 to 17 and 19
-        /// to 999 are not members (Ausleihbescheinigung takes 13).
+        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 15 to 17 and 19
+        /// to 999 are not members (Ausleihbescheinigung takes 13, EinsatzplandruckMaske 14).
         /// </summary>
         public enum Maske
         {
@@ -37,13 +37,14 @@ namespace FormularModul
             m12,
             m18 = 18,
             Ausleihbescheinigung = 13,
+            EinsatzplandruckMaske = 14,
             m1000 = 1000,
             m1001 = 1001
         }
 
         /// <summary>
         /// Numbering starts at 0 and runs without gaps to s42; s48/s49 and s59/s60 are set
-        /// explicitly, so 44 to 47 and 50 to 58 are not members (Master takes 43).
+        /// explicitly, so 46 to 47 and 50 to 58 are not members (Master takes 43, Einsatzplandruck 44, Formular2 45).
         /// </summary>
         public enum SubMaske
         {
@@ -94,7 +95,9 @@ namespace FormularModul
             s49,
             s59 = 59,
             s60,
-            Master = 43
+            Master = 43,
+            Einsatzplandruck = 44,
+            Formular2 = 45
         }
 
         #endregion Enumerations

@@ -10,10 +10,11 @@ namespace Betriebskalender.EinsatzPlanung
 	/// an einem Tag gilt, in welcher Woche des Modells der Tag liegt und ob das Modell für
 	/// diesen Tag einen Eintrag hat.
 	/// </summary>
-	public class TimeTableControl : UserControl
+	public partial class TimeTableControl : UserControl
 	{
 		public TimeTableControl()
 		{
+			PlanAufbauen();
 		}
 
 		/// <summary>
