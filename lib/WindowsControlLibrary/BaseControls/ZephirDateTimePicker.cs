@@ -109,10 +109,13 @@ namespace WindowsControlLibrary.BaseControls
 			set { this.picker.MinDate = value; }
 		}
 
+		/// <summary>
+		/// Später als DateTimePicker.MaximumDateTime (31.12.9998) gilt als dieses (die Masken setzen 9999).
+		/// </summary>
 		public DateTime MaxDate
 		{
 			get { return this.picker.MaxDate; }
-			set { this.picker.MaxDate = value; }
+			set { this.picker.MaxDate = value > DateTimePicker.MaximumDateTime ? DateTimePicker.MaximumDateTime : value; }
 		}
 
 		[DefaultValue("dd.MM.yyyy HH:mm")]

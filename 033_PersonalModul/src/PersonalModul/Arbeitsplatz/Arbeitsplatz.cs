@@ -375,7 +375,8 @@ namespace PersonalModul.Arbeitsplatz
 				if(this.rowLocker.QueryEditmode())
 				{
 					this.Load(this.ID);
-					return true;
+					// Load makes a new locker: it takes over the lock this user holds now.
+					return this.rowLocker.QueryEditmode();
 				}
 				return false;
 			}
