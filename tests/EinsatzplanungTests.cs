@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Betriebskalender.EinsatzPlanung;
+using Betriebskalender.SchichtModell;
 using DatabaseLibrary;
 using PersonalModul.Arbeitsplatz;
 using Xunit;
@@ -108,6 +109,37 @@ namespace Tests
 			EinsatzplanungListe.SetAuftragColor(set.ToString(), System.Drawing.Color.Teal);
 			zeile = Wochenplan("Urlauber", out kopf).Find(z => z[0, 0].Trim() == "Erika Urlauber");
 			Assert.Equal(System.Drawing.Color.Teal.ToArgb().ToString(), zeile[0, 9]);
+		}
+
+		// Job Schichtplanung > Schichtpläne: the mask opens; a two-week model is saved with its week days and
+		// read back with its layout.
+		[Fact]
+		public void ShiftModelIsSavedWithItsWeekDays()
+		{
+			using (SchichtModellFormular maske = new SchichtModellFormular(mandant.User))
+				maske.Show();
+			int schicht = mandant.Db.Conn.InsertValues_ID("betriebskalender", new Parameter("aBezeichnung", "Spätschicht"));
+			SchichtModell modell = new SchichtModell();
+			modell.Bezeichnung = "Wechsel";
+			modell.WoAnzahl = 2;
+			ArrayList tage = new ArrayList();
+			foreach (int woche in new[] { 1, 2 })
+			{
+				SchichtWoche tag = new SchichtWoche();
+				tag.woNummer = woche;
+				tag.woTag = woche == 1 ? 1 : 3;
+				tag.schichtID = schicht;
+				tage.Add(tag);
+			}
+			modell.ArrInsert = tage;
+			modell.Save();
+
+			SchichtModell gelesen = new SchichtModell(modell.ID);
+			Assert.Equal("Wechsel", gelesen.Bezeichnung);
+			Assert.Equal(2, gelesen.WoAnzahl);
+			ArrayList aufbau = gelesen.ModellAufbauAfterLoad(modell.ID);
+			Assert.Equal(2, aufbau.Count);
+			Assert.Contains(aufbau.ToArray(), t => ((SchichtWoche)t).woNummer == 2 && ((SchichtWoche)t).woTag == 3 && ((SchichtWoche)t).Bezeichnung == "Spätschicht");
 		}
 
 		// Job Personal > Arbeitsplätze: the mask opens; a new workplace takes the next number, is saved with

@@ -562,7 +562,7 @@ namespace Betriebskalender.SchichtModell
 				changeNr         = reader.GetInt32("ChangeNummer");
 				bemerkung        = reader.GetString("aBemerkung");
 				angelegtAm       = reader.GetDateTime("dateErstelltAm");
-                status = Betriebskalender.Schichtmodell.Status.GetByID(reader.GetInt32("eStatus"));
+                status = Betriebskalender.Schichtmodell.Status.GetByID(reader.GetNullsafeInt("eStatus"));
 
 				zjMatchCode       = new ZJson(iso, reader.GetString("aMatchCode"));
 				zjBemerkung       = new ZJson(iso, reader.GetString("aBemerkung"));
