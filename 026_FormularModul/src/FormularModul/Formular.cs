@@ -39,7 +39,11 @@ namespace FormularModul
             Ausleihbescheinigung = 13,
             EinsatzplandruckMaske = 14,
             m1000 = 1000,
-            m1001 = 1001
+            m1001 = 1001,
+            /// <summary>Geschäftspartnerdruck des Marketings (eigener Wert, keine Quelle)</summary>
+            Geschäftspartner = 1002,
+            /// <summary>Aktionsadressen der Marketingwerkzeuge (eigener Wert, keine Quelle)</summary>
+            Aktionsadressen_für_Marketingtools = 1003
         }
 
         /// <summary>
@@ -95,6 +99,10 @@ namespace FormularModul
             s49,
             s59 = 59,
             s60,
+            /// <summary>Übersicht des Geschäftspartnerdrucks (eigener Wert, keine Quelle)</summary>
+            Geschäftspartner_Übersicht,
+            /// <summary>Liste der Aktionsadressen (eigener Wert, keine Quelle)</summary>
+            Aktionsadressen,
             Master = 43,
             Einsatzplandruck = 44,
             Formular2 = 45
