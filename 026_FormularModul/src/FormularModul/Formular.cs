@@ -18,8 +18,8 @@ namespace FormularModul
         #region Enumerations
 
         /// <summary>
-        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 15 to 17 and 19
-        /// to 999 are not members (Ausleihbescheinigung takes 13, EinsatzplandruckMaske 14).
+        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 16 to 17 and 19
+        /// to 999 are not members (Ausleihbescheinigung takes 13, Belege 14, EinsatzplandruckMaske 15).
         /// </summary>
         public enum Maske
         {
@@ -37,18 +37,20 @@ namespace FormularModul
             m12,
             m18 = 18,
             Ausleihbescheinigung = 13,
-            EinsatzplandruckMaske = 14,
+            EinsatzplandruckMaske = 15,
             m1000 = 1000,
             m1001 = 1001,
             /// <summary>Geschäftspartnerdruck des Marketings (eigener Wert, keine Quelle)</summary>
             Geschäftspartner = 1002,
             /// <summary>Aktionsadressen der Marketingwerkzeuge (eigener Wert, keine Quelle)</summary>
-            Aktionsadressen_für_Marketingtools = 1003
+            Aktionsadressen_für_Marketingtools = 1003,
+            // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
+            Belege = 14
         }
 
         /// <summary>
         /// Numbering starts at 0 and runs without gaps to s42; s48/s49 and s59/s60 are set
-        /// explicitly, so 46 to 47 and 50 to 58 are not members (Master takes 43, Einsatzplandruck 44, Formular2 45).
+        /// explicitly, so 47 and 50 to 58 are not members (Master takes 43, Listen 44, Einsatzplandruck 45, Formular2 46).
         /// </summary>
         public enum SubMaske
         {
@@ -103,9 +105,11 @@ namespace FormularModul
             Geschäftspartner_Übersicht,
             /// <summary>Liste der Aktionsadressen (eigener Wert, keine Quelle)</summary>
             Aktionsadressen,
+            // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
+            Listen = 44,
             Master = 43,
-            Einsatzplandruck = 44,
-            Formular2 = 45
+            Einsatzplandruck = 45,
+            Formular2 = 46
         }
 
         #endregion Enumerations

@@ -13,13 +13,14 @@ using WindowsControlLibrary.Belege;
 using ArtikelModul;
 using BelegeModul;
 using GeschäftspartnerModul;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 using PPS.Fertigungsaufträge.Enum;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using WaWi.Geschäftspartner;
 namespace PPS.Fertigungsaufträge
 	{
 	public class VerfügtArtikelFinder
@@ -128,7 +129,7 @@ namespace PPS.Fertigungsaufträge
 			Hashtable htPPSVorschläge = new Hashtable();
 			this.KundenArtikelZuordnungen = new List<KundenArtikelZuordnung>();
 			Boolean anPPS = true;
-			Boolean ppsArtikelInPL_KW = PPS.PPSEinrichtung.GetEinrichtung().BedarfInProduktionsliste;
+			Boolean ppsArtikelInPL_KW = PPS.Einrichtung.PPSEinrichtung.GetEinrichtung().BedarfInProduktionsliste;
 			SortedList<Int32, Int32> SortedListOberFAs = new SortedList<Int32, Int32>();
 			SortedList<Int32, Textdaten> feBelegZuordnungen = new SortedList<Int32, Textdaten>();
 
@@ -144,20 +145,20 @@ namespace PPS.Fertigungsaufträge
 
 			if ( angebote )
 				{
-				fromSQL.AppendFormat( "b.Belegtyp={0}", ( Int32 ) BelegeModul.BelegTyp.AngebotVerkauf );
+				fromSQL.AppendFormat( "b.Belegtyp={0}", ( Int32 ) WindowsControlLibrary.Belege.BelegTyp.AngebotVerkauf );
 				}
 			else if ( abrufAufträge )
 				{
-				fromSQL.AppendFormat( "b.Belegtyp IN({0},{1})", ( Int32 ) BelegeModul.BelegTyp.Auftrag, ( Int32 ) BelegeModul.BelegTyp.AbrufAuftragVerkauf );
+				fromSQL.AppendFormat( "b.Belegtyp IN({0},{1})", ( Int32 ) WindowsControlLibrary.Belege.BelegTyp.Auftrag, ( Int32 ) WindowsControlLibrary.Belege.BelegTyp.AbrufAuftragVerkauf );
 				}
 			else
 				{
-				fromSQL.AppendFormat( "b.Belegtyp={0}", ( Int32 ) BelegeModul.BelegTyp.Auftrag );
+				fromSQL.AppendFormat( "b.Belegtyp={0}", ( Int32 ) WindowsControlLibrary.Belege.BelegTyp.Auftrag );
 				}
 			// Stücklistenpositionen ausschließen
 			fromSQL.AppendFormat( " AND p.ePositionsTyp<>{0})", ( Int32 ) BestellungArtikelPositionenTyp.Stückliste );
 			//delegiert
-			fromSQL.AppendFormat( " OR (b.belegtyp={0} AND p.ePositionsTyp={1}))", ( Int32 ) BelegeModul.BelegTyp.Delegationsbeleg, ( Int32 ) BestellungArtikelPositionenTyp.DelegationBestellung );
+			fromSQL.AppendFormat( " OR (b.belegtyp={0} AND p.ePositionsTyp={1}))", ( Int32 ) WindowsControlLibrary.Belege.BelegTyp.Delegationsbeleg, ( Int32 ) BestellungArtikelPositionenTyp.DelegationBestellung );
 
 			if ( ignoreFilters )
 				{
@@ -623,12 +624,12 @@ LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID ";
 								continue;
 
 							if ( lieferfrist2 == null )
-								lieferfrist2 = ab.Lieferfrist;
+								lieferfrist2 = FenvitoDate.From(ab.Lieferfrist);
 
 							// die kleinere lieferfrist mitnehmen
 							if ( lieferfrist2 != null && ab.Lieferfrist != null &&
 								 ab.Lieferfrist.Date < lieferfrist2.Date )
-								lieferfrist2 = ab.Lieferfrist;
+								lieferfrist2 = FenvitoDate.From(ab.Lieferfrist);
 
 							if ( ab.ProduktionMenge != null )
 								{
@@ -964,7 +965,7 @@ LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID ";
 								{
 								Int32 fiid = reader.GetInt32( "feauftragid" );
 								String kunde = reader.GetNullsafeString( "alieferantenbez" );
-								String beleg = WindowsControlLibrary.Globalization.Sprachtools.Translate( BelegeModul.BelegeToolkit.BelegTypKurzzeichen( ( BelegeModul.BelegTyp ) reader.GetInt32( "belegtyp" ) ) ) + reader.GetInt64( "belegnummer" );
+								String beleg = WindowsControlLibrary.Globalization.Sprachtools.Translate( WindowsControlLibrary.Belege.BelegeToolkit.BelegTypKurzzeichen( ( WindowsControlLibrary.Belege.BelegTyp ) reader.GetInt32( "belegtyp" ) ) ) + reader.GetInt64( "belegnummer" );
 
 								if ( bgBelegZuordnungen.TryGetValue( fiid, out obj ) )
 									{

@@ -3,7 +3,7 @@ using System;
 using WindowsControlLibrary.Belege;
 using Fenvito.Berichtsgenerator;
 
-namespace Fenvito.Berichtsgenerator
+namespace WaWi.Berichtsgenerator
 {
     public class BoundBenutzerlistenFeld : BenutzerlistenFeld
     {
@@ -11,6 +11,14 @@ namespace Fenvito.Berichtsgenerator
         public BoundBenutzerlistenFeld(TableJoin tableJoin)
         {
             this.tableJoin = tableJoin;
+        }
+        /// <summary>
+        /// Translates a friendly field name into the user's language, as TableJoin.ToString does for
+        /// table names.
+        /// </summary>
+        public static string Übersetzen(string s)
+        {
+            return WindowsControlLibrary.Globalization.Sprachtools.TranslateVar(s);
         }
         public static string SafeName(string s)
         {

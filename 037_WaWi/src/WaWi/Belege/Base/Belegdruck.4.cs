@@ -22,14 +22,15 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
-using PersonalStammdaten = Stammdaten.Mitarbeiter.Mitarbeiter;
 using WaWi.Belege.Einkauf;
 using WaWi.Belege;
+using WaWi.Postbuch;
+using WindowsControlLibrary;
 
 namespace WaWi.Belege.Base
 {
     /// <summary>Klasse Belegdruck</summary>
-    public class Belegdruck
+    public partial class Belegdruck
     {
         public EventHandler Closed = null;
         private class BelegInfo
@@ -701,7 +702,7 @@ namespace WaWi.Belege.Base
                     {
                         if (Form.Ausgedruckt)
                         {
-                            if (MessageBox.Show((Form.NativeForm == null ? ZephirBaseForm4.MainWindow : Form.NativeForm), Sprachtools.Translate("Ist der Ausdruck in Ordnung?"),
+                            if (MessageBox.Show((((INativeForm)Form).NativeForm == null ? ZephirBaseForm4.MainWindow : ((INativeForm)Form).NativeForm), Sprachtools.Translate("Ist der Ausdruck in Ordnung?"),
                                     Sprachtools.Translate("Druck OK?"), MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
                                 DruckIstSuccessfull();
@@ -818,7 +819,7 @@ namespace WaWi.Belege.Base
 
         #region class ConverterNumberToText
 
-        public class ConverterNumberToText
+        public partial class ConverterNumberToText
         {
             /// <summary>
             /// Spells a non-negative whole number in upper-case German words, with spaces between
