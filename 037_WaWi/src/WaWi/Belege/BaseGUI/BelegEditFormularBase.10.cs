@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DatabaseLibrary.Parameter;
+using DatabaseLibrary;
 using DatabaseLibrary.Tools;
 using FiBuModul;
 using Logistik;

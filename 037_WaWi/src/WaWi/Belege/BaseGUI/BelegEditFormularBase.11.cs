@@ -10,6 +10,7 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.ZephirEinrichtung;
+using FiBuModul;
 using FiBuModul.Steuerschlüssel;
 using WaWi.Belege.Base;
 //

@@ -18,7 +18,6 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using FiBu = FiBuModul.AccountBalancing;
 using Zahlungen = FiBuModul.Zahlungsbedingungen;
 using Folgeverarbeitung = WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
 #endregion

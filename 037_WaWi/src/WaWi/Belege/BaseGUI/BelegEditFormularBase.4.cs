@@ -12,6 +12,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
+using FiBuModul;
 using FiBuModul.Steuerschlüssel;
 using FiBuModul.FiBuEinrichtung;
 using Stammdaten.Länder;

@@ -21,7 +21,7 @@ using WährungsModul;
 
 namespace WaWi.Belege.BaseGUI
 {
-    public partial class BelegEditFormularBase : WindowsControlLibrary.Base.FenvitoBaseForm2, WaWi.Belege.Interfaces.IBelegFormular
+    public partial class BelegEditFormularBase : WindowsControlLibrary.Base.ZephirBaseForm2, WaWi.Belege.Interfaces.IBelegFormular
     {
         #region Events für Entity Belege (Beleg) -----------------------------------------------
 

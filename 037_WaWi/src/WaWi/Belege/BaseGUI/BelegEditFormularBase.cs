@@ -21,6 +21,7 @@ using WaWi.Geschäftspartner.ProvisionsgruppenModul;
 using CallaTia;
 
 using FiBuModul.Kostenstelle;
+using FiBuModul;
 using FiBuModul.Steuerschlüssel;
 using FiBuModul.Zahlungsbedingungen;
 
@@ -258,10 +259,10 @@ public partial class BelegEditFormularBase : ZephirBaseForm2, IBelegFormular
     private System.Windows.Forms.ToolStripSeparator miSeparator;
     private ZephirLabel laVertreter2;
     private ZephirLabel laAnteilVertreter2;
-    private VertreterPicker ucVertreter2;
+    private ProvisionsgruppenModul.VertreterPicker ucVertreter2;
     private ZephirLabel laVertreter1;
     private IntegerTextBox tbVertreterAnteil2;
-    private VertreterPicker ucVertreter1;
+    private ProvisionsgruppenModul.VertreterPicker ucVertreter1;
     private LagerPicker ucDefaultLager;
     private ZephirLabel label32;
     private ProjektePicker ucProjekt;
@@ -311,6 +312,7 @@ public partial class BelegEditFormularBase : ZephirBaseForm2, IBelegFormular
     private EinheitenControl ucGewichtGesamt;
     private ZephirLabel zephirLabel1;
     WindowsControlLibrary.Base.Helper.Token token;
+    public Token Token { get { return token; } }
     private ZephirLabel labestFällig;
     private ZephirDatePicker datebestFällig;
     private System.Windows.Forms.ToolStripMenuItem miZeileEinfügen;
