@@ -82,5 +82,16 @@ namespace WaWi.Belege.BaseGUI
 				new Parameter("BelegTyp", (int)BelegTyp.Abschlagsrechnung));
 			return anzahl == null || anzahl is DBNull ? 0 : Convert.ToInt32(anzahl);
 		}
+
+		/// <summary>Zeigt nur die Belege, die in den Zielbeleg überführt werden können.</summary>
+		protected virtual void BelegFilterAnwenden(WaWi.Belege.Interfaces.IBeleg ZielBeleg)
+		{
+		}
+
+		/// <summary>Das Bearbeitungsformular zum Beleg (von Einkaufs- und Verkaufsbelegeformular gestellt).</summary>
+		protected virtual BelegEditFormularBase GetBelegEditFormular(BelegBase Beleg, bool ÜbernehmeBelegToken)
+		{
+			throw new InvalidOperationException("Kein Bearbeitungsformular für Belegtyp " + Beleg.BelegTyp);
+		}
 	}
 }

@@ -24,6 +24,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Interop;
 using WindowsControlLibrary.Misc;
+using Suchart = BelegeModul.Suchart;
 
 namespace WaWi.Belege.BaseGUI {
 
