@@ -1,9 +1,14 @@
 using System;
 using System.ComponentModel;
+using System.Windows.Forms;
+using DatabaseLibrary.Base;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
+using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Misc;
 
 namespace WaWi.Belege.BaseGUI
 {
@@ -80,6 +85,60 @@ namespace WaWi.Belege.BaseGUI
 		private void EinfügeindexSetzen(int Index)
 		{
 			einfügeIndex = Index;
+		}
+
+		private bool GeschäftspartnerTest()
+		{
+			// Positions cannot be edited or added until the document has a business partner.
+			if (beleg.Geschäftspartner == null)
+			{
+				MessageBox.Show(this, Sprachtools.Translate("Sie müssen erst einen {0} angeben", beleg.GeschäftspartnerBez));
+				ucGeschäftspartner.Focus();
+				return false;
+			}
+			return true;
+		}
+
+		private bool EinfügeTest(bool first)
+		{
+			// Documents not yet printed can always take a new line; numbering is checked only for
+			// printed ones.
+			if (!beleg.Ausgedruckt)
+				return true;
+
+			bool exc = false;
+			try
+			{
+				// Es wird eine Exception geworfen sobald keine freien Nummern mehr zur Verfügung stehen 
+				// Diese wird hier ausgefangen werden
+				beleg.GetNewPosNumber(einfügeIndex);
+			}
+			catch (ZephirIllegalOperationException)
+			{
+				exc = true;
+			}
+
+			if (exc)
+			{
+				// The renumbering prompt appears only on the first pass of an insert loop, with No
+				// as the default. Later passes that run out of numbers end the loop quietly.
+				if (first && MessageBox.Show(this, Sprachtools.Translate("Die Position kann nicht eingefügt werden, da keine Nummern mehr frei sind. Soll der Druckstatus zurückgesetzt und der Beleg neu nummeriert werden?"), Sprachtools.Translate("Beleg neu nummerieren?"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+				{
+					// Clearing the printed flag frees the numbering. editiermodus is off while the
+					// checkbox is set, so the form does not treat it as a user edit.
+					beleg.Ausgedruckt = false;
+					editiermodus = false;
+					cbAusgedruckt.Checked = false;
+					editiermodus = true;
+
+					return true;
+				}
+				else
+					return false;
+
+			}
+			else
+				return true;
 		}
 	}
 }
