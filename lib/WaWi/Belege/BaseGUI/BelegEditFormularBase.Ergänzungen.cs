@@ -7,6 +7,7 @@ using WaWi.Belege.Interfaces;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 
@@ -18,6 +19,22 @@ namespace WaWi.Belege.BaseGUI
 	/// </summary>
 	public partial class BelegEditFormularBase
 	{
+		// Die Belegtypen, die die Teildateien beim Namen BelegTypX prüfen.
+		private static readonly BelegTyp BelegTypAnfrage = BelegTyp.Anfrage;
+		private static readonly BelegTyp BelegTypAngebot = BelegTyp.Angebot;
+		private static readonly BelegTyp BelegTypAuftragsbestätigung = BelegTyp.Auftragsbestätigung;
+		private static readonly BelegTyp BelegTypBestellung = BelegTyp.Bestellung;
+		private static readonly BelegTyp BelegTypGarantie = BelegTyp.Garantie;
+		private static readonly BelegTyp BelegTypGutschrift = BelegTyp.Gutschrift;
+		private static readonly BelegTyp BelegTypJobticket = BelegTyp.Jobticket;
+		private static readonly BelegTyp BelegTypKombi = BelegTyp.Kombi;
+		private static readonly BelegTyp BelegTypKommission = BelegTyp.Kommission;
+		private static readonly BelegTyp BelegTypKommissionslieferung = BelegTyp.Kommissionslieferung;
+		private static readonly BelegTyp BelegTypLieferantenrechnung = BelegTyp.Lieferantenrechnung;
+		private static readonly BelegTyp BelegTypLieferung = BelegTyp.Lieferung;
+		private static readonly BelegTyp BelegTypProformaRechnungKombi = BelegTyp.ProformaRechnungKombi;
+		private static readonly BelegTyp BelegTypRechnung = BelegTyp.Rechnung;
+
 		/// <summary>Wird gesetzt, solange das Formular schließt.</summary>
 		private bool isClosing;
 
