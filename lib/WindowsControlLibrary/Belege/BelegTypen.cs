@@ -59,9 +59,9 @@ namespace WindowsControlLibrary.Belege
 			return false;
 		}
 
-		public static bool IsEinkaufbeleg(BelegTyp typ) { return typ != BelegTyp.None && ((int)typ & Einkauf) != 0; }
+		public static bool IsEinkaufbeleg(this BelegTyp typ) { return typ != BelegTyp.None && ((int)typ & Einkauf) != 0; }
 		public static bool IsLagerbeleg(BelegTyp typ) { return ((int)typ & Lager) != 0 && ((int)typ & Einkauf) == 0; }
-		public static bool IsVerkaufbeleg(BelegTyp typ) { return typ != BelegTyp.None && ((int)typ & (Einkauf | Lager)) == 0; }
+		public static bool IsVerkaufbeleg(this BelegTyp typ) { return typ != BelegTyp.None && ((int)typ & (Einkauf | Lager)) == 0; }
 		public static bool IsVerkaufBeleg(BelegTyp typ) { return IsVerkaufbeleg(typ); }
 		/// <summary>Ob die beiden Belegtypen zu verschiedenen Bereichen (Einkauf, Verkauf, Lager) gehören.</summary>
 		public static bool VerschiedeneWaWiBereiche(BelegTyp a, BelegTyp b) { return ((int)a & (Einkauf | Lager)) != ((int)b & (Einkauf | Lager)); }

@@ -98,6 +98,12 @@ namespace WaWi.Belege.BaseGUI
 			}
 		}
 
+		/// <summary>Merkt den obersten sichtbaren Eintrag der Positionsliste (EnsureVisible2 stellt ihn wieder her).</summary>
+		private void SaveLVPosition()
+		{
+			aktLVPosition = lvPositionen.TopItem != null ? lvPositionen.TopItem.Index : 0;
+		}
+
 		/// <summary>Setzt den Index, an dem neue Positionen eingefügt werden.</summary>
 		private void EinfügeindexSetzen(int Index)
 		{

@@ -329,6 +329,8 @@ namespace WaWi.Belege.BaseGUI {
   /// Befüllt die ListView anhand eines Belegs
   /// </summary>
 
+  public void FillListview(IBeleg Beleg) { FillListview(Beleg, false); }
+
   public virtual void FillListview(IBeleg Beleg, bool ProzessAnzeigen) {
    FillListview(Beleg, ProzessAnzeigen, false, true);
   }
