@@ -104,6 +104,19 @@ namespace WaWi.Belege.BaseGUI
 			aktLVPosition = lvPositionen.TopItem != null ? lvPositionen.TopItem.Index : 0;
 		}
 
+		/// <summary>
+		/// Meldet den Abonnenten die geänderte Artikelposition (PositionChanged, nur wenn es eine ist)
+		/// und den geänderten Beleg (BelegChanged).
+		/// </summary>
+		private void FireEvents(IPosition Position)
+		{
+			IArtikelPosition artikelPosition = Position as IArtikelPosition;
+			if (artikelPosition != null && PositionChanged != null)
+				PositionChanged(artikelPosition);
+			if (BelegChanged != null)
+				BelegChanged(beleg);
+		}
+
 		/// <summary>Setzt den Index, an dem neue Positionen eingefügt werden.</summary>
 		private void EinfügeindexSetzen(int Index)
 		{

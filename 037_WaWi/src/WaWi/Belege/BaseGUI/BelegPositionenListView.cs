@@ -87,6 +87,7 @@ namespace WaWi.Belege.BaseGUI {
  };
 
   private ToolTip                            posNummer         = new ToolTip();
+  private ToolTip                            toolTip           = new ToolTip();
   protected Control                          lastItem;
   protected int                              iOldIndex         = -1;
   protected string                           strOldtext        = "";
