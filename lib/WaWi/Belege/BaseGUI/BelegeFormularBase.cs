@@ -14,7 +14,7 @@ namespace WaWi.Belege.BaseGUI
 	/// Belegcontroller und den Zustand einer Belegüberführung (Übernahmemodus, Token des Zielbelegs,
 	/// die vom Zielbeleg gesperrten Hauptbelege).
 	/// </summary>
-	public class BelegeFormularBase : ZephirBaseForm2
+	public partial class BelegeFormularBase : ZephirBaseForm2
 	{
 		/// <summary>
 		/// Die im Suchpanel zuletzt gewählte Beleg-ID; die Positionssuche schränkt sich darauf ein.
