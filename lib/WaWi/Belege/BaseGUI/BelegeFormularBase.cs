@@ -14,7 +14,7 @@ namespace WaWi.Belege.BaseGUI
 	/// Belegcontroller und den Zustand einer Belegüberführung (Übernahmemodus, Token des Zielbelegs,
 	/// die vom Zielbeleg gesperrten Hauptbelege).
 	/// </summary>
-	public class BelegeFormularBase : ZephirBaseForm2
+	public partial class BelegeFormularBase : ZephirBaseForm2
 	{
 		/// <summary>
 		/// Die im Suchpanel zuletzt gewählte Beleg-ID; die Positionssuche schränkt sich darauf ein.
@@ -81,6 +81,17 @@ namespace WaWi.Belege.BaseGUI
 				new Parameter("BestellungID", HauptbelegID),
 				new Parameter("BelegTyp", (int)BelegTyp.Abschlagsrechnung));
 			return anzahl == null || anzahl is DBNull ? 0 : Convert.ToInt32(anzahl);
+		}
+
+		/// <summary>Zeigt nur die Belege, die in den Zielbeleg überführt werden können.</summary>
+		protected virtual void BelegFilterAnwenden(WaWi.Belege.Interfaces.IBeleg ZielBeleg)
+		{
+		}
+
+		/// <summary>Das Bearbeitungsformular zum Beleg (von Einkaufs- und Verkaufsbelegeformular gestellt).</summary>
+		protected virtual BelegEditFormularBase GetBelegEditFormular(BelegBase Beleg, bool ÜbernehmeBelegToken)
+		{
+			throw new InvalidOperationException("Kein Bearbeitungsformular für Belegtyp " + Beleg.BelegTyp);
 		}
 	}
 }

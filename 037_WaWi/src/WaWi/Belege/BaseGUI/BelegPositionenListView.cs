@@ -87,6 +87,7 @@ namespace WaWi.Belege.BaseGUI {
  };
 
   private ToolTip                            posNummer         = new ToolTip();
+  private ToolTip                            toolTip           = new ToolTip();
   protected Control                          lastItem;
   protected int                              iOldIndex         = -1;
   protected string                           strOldtext        = "";
@@ -328,6 +329,8 @@ namespace WaWi.Belege.BaseGUI {
   /// <summary>
   /// Befüllt die ListView anhand eines Belegs
   /// </summary>
+
+  public void FillListview(IBeleg Beleg) { FillListview(Beleg, false); }
 
   public virtual void FillListview(IBeleg Beleg, bool ProzessAnzeigen) {
    FillListview(Beleg, ProzessAnzeigen, false, true);

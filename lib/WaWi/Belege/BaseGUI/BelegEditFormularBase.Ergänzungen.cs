@@ -1,0 +1,180 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DatabaseLibrary.Base;
+using WaWi.Belege.Base;
+using WaWi.Belege.Interfaces;
+using WindowsControlLibrary;
+using WindowsControlLibrary.Base;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Misc;
+
+namespace WaWi.Belege.BaseGUI
+{
+	/// <summary>
+	/// Glieder des Bearbeitungsformulars, die die Teildateien nutzen und die nur die ältere Kopie
+	/// (BelegeModul) hält; von dort übernommen.
+	/// </summary>
+	public partial class BelegEditFormularBase
+	{
+		// Die Belegtypen, die die Teildateien beim Namen BelegTypX prüfen.
+		private static readonly BelegTyp BelegTypAnfrage = BelegTyp.Anfrage;
+		private static readonly BelegTyp BelegTypAngebot = BelegTyp.Angebot;
+		private static readonly BelegTyp BelegTypAuftragsbestätigung = BelegTyp.Auftragsbestätigung;
+		private static readonly BelegTyp BelegTypBestellung = BelegTyp.Bestellung;
+		private static readonly BelegTyp BelegTypGarantie = BelegTyp.Garantie;
+		private static readonly BelegTyp BelegTypGutschrift = BelegTyp.Gutschrift;
+		private static readonly BelegTyp BelegTypJobticket = BelegTyp.Jobticket;
+		private static readonly BelegTyp BelegTypKombi = BelegTyp.Kombi;
+		private static readonly BelegTyp BelegTypKommission = BelegTyp.Kommission;
+		private static readonly BelegTyp BelegTypKommissionslieferung = BelegTyp.Kommissionslieferung;
+		private static readonly BelegTyp BelegTypLieferantenrechnung = BelegTyp.Lieferantenrechnung;
+		private static readonly BelegTyp BelegTypLieferung = BelegTyp.Lieferung;
+		private static readonly BelegTyp BelegTypProformaRechnungKombi = BelegTyp.ProformaRechnungKombi;
+		private static readonly BelegTyp BelegTypRechnung = BelegTyp.Rechnung;
+
+		/// <summary>Wird gesetzt, solange das Formular schließt.</summary>
+		private bool isClosing;
+
+		/// <summary>Der bearbeitete Beleg.</summary>
+		public BelegBase Beleg
+		{
+			get { return beleg; }
+		}
+
+		/// <summary>Die Positionsliste (das Formular hat eine).</summary>
+		protected BelegPositionenListView CurrentPositionenListview
+		{
+			get { return lvPositionen; }
+		}
+
+		/// <summary>Kurzbezeichnung der Anzeigewährung: Belegwährung oder Mandantenwährung.</summary>
+		private string WährungAnzeige
+		{
+			get { return (beleg.DruckInBelegwährung ? beleg.Währung.Kurzbez : User.Current.Mandant.Währung.Kurzbez); }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
+		private bool AllowDropPos
+		{
+			get { return lvPositionen.AllowDrop; }
+			set
+			{
+				try
+				{
+					if (lvPositionen.AllowDrop != value)
+						lvPositionen.AllowDrop = value;
+				}
+				catch (Exception e)
+				{
+					ZephirEvents.Notification(e.ToString());
+				}
+			}
+		}
+
+		/// <summary>Die im ListView ausgewählte Position, oder null.</summary>
+		private IPosition AusgewähltePosition
+		{
+			get
+			{
+				if (lvPositionen.SelectedIndices.Count == 0)
+					return null;
+				else
+					return (lvPositionen.Items[lvPositionen.SelectedIndices[0]]).Tag as IPosition;
+			}
+		}
+
+		/// <summary>Die im ListView ausgewählte Artikelposition, oder null.</summary>
+		private IArtikelPosition AusgewählteArtikelPosition
+		{
+			get
+			{
+				if (lvPositionen.SelectedIndices.Count == 0)
+					return null;
+				else
+					return (lvPositionen.Items[lvPositionen.SelectedIndices[0]]).Tag as IArtikelPosition;
+			}
+		}
+
+		/// <summary>Merkt den obersten sichtbaren Eintrag der Positionsliste (EnsureVisible2 stellt ihn wieder her).</summary>
+		private void SaveLVPosition()
+		{
+			aktLVPosition = lvPositionen.TopItem != null ? lvPositionen.TopItem.Index : 0;
+		}
+
+		/// <summary>
+		/// Meldet den Abonnenten die geänderte Artikelposition (PositionChanged, nur wenn es eine ist)
+		/// und den geänderten Beleg (BelegChanged).
+		/// </summary>
+		private void FireEvents(IPosition Position)
+		{
+			IArtikelPosition artikelPosition = Position as IArtikelPosition;
+			if (artikelPosition != null && PositionChanged != null)
+				PositionChanged(artikelPosition);
+			if (BelegChanged != null)
+				BelegChanged(beleg);
+		}
+
+		/// <summary>Setzt den Index, an dem neue Positionen eingefügt werden.</summary>
+		private void EinfügeindexSetzen(int Index)
+		{
+			einfügeIndex = Index;
+		}
+
+		private bool GeschäftspartnerTest()
+		{
+			// Positions cannot be edited or added until the document has a business partner.
+			if (beleg.Geschäftspartner == null)
+			{
+				MessageBox.Show(this, Sprachtools.Translate("Sie müssen erst einen {0} angeben", beleg.GeschäftspartnerBez));
+				ucGeschäftspartner.Focus();
+				return false;
+			}
+			return true;
+		}
+
+		private bool EinfügeTest(bool first)
+		{
+			// Documents not yet printed can always take a new line; numbering is checked only for
+			// printed ones.
+			if (!beleg.Ausgedruckt)
+				return true;
+
+			bool exc = false;
+			try
+			{
+				// Es wird eine Exception geworfen sobald keine freien Nummern mehr zur Verfügung stehen 
+				// Diese wird hier ausgefangen werden
+				beleg.GetNewPosNumber(einfügeIndex);
+			}
+			catch (ZephirIllegalOperationException)
+			{
+				exc = true;
+			}
+
+			if (exc)
+			{
+				// The renumbering prompt appears only on the first pass of an insert loop, with No
+				// as the default. Later passes that run out of numbers end the loop quietly.
+				if (first && MessageBox.Show(this, Sprachtools.Translate("Die Position kann nicht eingefügt werden, da keine Nummern mehr frei sind. Soll der Druckstatus zurückgesetzt und der Beleg neu nummeriert werden?"), Sprachtools.Translate("Beleg neu nummerieren?"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+				{
+					// Clearing the printed flag frees the numbering. editiermodus is off while the
+					// checkbox is set, so the form does not treat it as a user edit.
+					beleg.Ausgedruckt = false;
+					editiermodus = false;
+					cbAusgedruckt.Checked = false;
+					editiermodus = true;
+
+					return true;
+				}
+				else
+					return false;
+
+			}
+			else
+				return true;
+		}
+	}
+}
