@@ -3,7 +3,6 @@ using PersonalModul;
 using ProjektModul;
 using ProjektModul.Aufgaben;
 using WaWi.Geschäftspartner;
-using WaWi.Personen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.BaseControls;

@@ -7,7 +7,6 @@ using DatabaseLibrary;
 using ProjektModul;
 using ProjektModul.Aufgaben;
 using PersonalModul;
-using WaWi.Personen;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;

@@ -18,12 +18,10 @@ using Fenvito.Personen;
 using WindowsControlLibrary.Misc;
 using WaWi;
 using WaWi.Geschäftspartner;
-using WaWi.Personen;
 using FiBuModul.Base;
 using ProjektModul.Aufgaben;
 using PersonalModul;
 using PersonalModul.Leiharbeiter;
-using SendenAn;
 
 namespace PIMModul.Nachrichten
 {

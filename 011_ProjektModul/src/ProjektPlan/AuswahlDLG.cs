@@ -18,7 +18,7 @@ namespace ProjektModul.ProjektPlan
 		private System.ComponentModel.IContainer components;
 		private WindowsControlLibrary.BaseControls.ZephirLabel laText;
 		private PersonalModul.PersonalPicker perspicker;
-		private PersonalModul.LeiharbeiterPicker leihpicker;
+		private PersonalModul.Leiharbeiter.LeiharbeiterPicker leihpicker;
 		private System.Collections.ArrayList selectedid = new ArrayList(2);
 		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbBearbeiter;
 		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbZuarbeiter;
@@ -98,7 +98,7 @@ namespace ProjektModul.ProjektPlan
 			this.cbBearbeiter = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.cbZuarbeiter = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.perspicker = new PersonalModul.PersonalPicker();
-			this.leihpicker = new PersonalModul.LeiharbeiterPicker();
+			this.leihpicker = new PersonalModul.Leiharbeiter.LeiharbeiterPicker();
 			this.SuspendLayout();
 			// 
 			// laText

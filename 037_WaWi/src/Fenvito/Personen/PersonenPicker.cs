@@ -9,6 +9,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using WindowsControlLibrary;
 using GeschäftspartnerModul;
+using WaWi.Geschäftspartner;
+using WaWi.Geschäftspartner.Ansprechpartner;
 using PersonalModul;
 using Fenvito;
 using WindowsControlLibrary.Globalization;
