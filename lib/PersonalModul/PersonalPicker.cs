@@ -15,7 +15,7 @@ namespace PersonalModul
 	/// Auswahl eines Mitarbeiters (Tabelle personal) über die Personalnummer oder die Suche im
 	/// PersonalFormular.
 	/// </summary>
-	public partial class PersonalPicker : BasePicker
+	public partial class PersonalPicker : BasePicker, WindowsControlLibrary.IPersonalPicker
 	{
 		private Personal mitarbeiter = null;
 		private bool bewerberAusblenden = true;

@@ -507,7 +507,7 @@ namespace ProjektModul.Aufgaben
 		{
 			Parms.Tabelle = Tables.Aufgaben;
 			Parms.EntityBezeichnung = "Aufgabe";
-			Parms.EntityGeschlecht = Helper.Geschlecht.Femininum;
+			Parms.EntityGeschlecht = WindowsControlLibrary.Base.Helper.Geschlecht.Femininum;
 		}
 
 		protected override void DeleteImpl()

@@ -16,7 +16,7 @@ public class AufgabenHistory : History
 	/// task ID and history ID columns.
 	/// </summary>
 	public AufgabenHistory(Aufgabe Aufgabe)
-		: base((IDatensatz)Aufgabe, ((ZephirDatenklasse)Aufgabe).EntityParameter, Fenvito.Dal.Schema.Tables.Aufgabenhistoryzuordnung.AufgabenID, Fenvito.Dal.Schema.Tables.Aufgabenhistoryzuordnung.HistoryID)
+		: base((IDatensatz)Aufgabe, ((ZephirDatenklasse)Aufgabe).Entity, Fenvito.Dal.Schema.Tables.Aufgabenhistoryzuordnung.AufgabenID, Fenvito.Dal.Schema.Tables.Aufgabenhistoryzuordnung.HistoryID)
 	{
 	}
 }

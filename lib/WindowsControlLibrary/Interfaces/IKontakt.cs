@@ -12,6 +12,8 @@ namespace WindowsControlLibrary.Interfaces
 		string Betreff { get; set; }
 		string Bemerkungen { get; set; }
 		string Kontaktart { get; set; }
+		DatabaseLibrary.ZephirDate Date { get; }
+		string Uhrzeit { get; }
 		void Save();
 	}
 }

@@ -54,12 +54,12 @@ namespace Fenvito.Personen
             {
                 // The placeholder is a plain BasePicker and yields null; any other picker type
                 // throws.
-                if (ucTeilnehmer is GeschäftspartnerModul.GeschäftspartnerPicker)
-                    return (ucTeilnehmer as GeschäftspartnerModul.GeschäftspartnerPicker).Geschäftspartner;
+                if (ucTeilnehmer is WaWi.Geschäftspartner.GeschäftspartnerPicker)
+                    return (ucTeilnehmer as WaWi.Geschäftspartner.GeschäftspartnerPicker).Geschäftspartner;
                 else if (ucTeilnehmer is PersonalModul.PersonalPicker)
                     return ((PersonalModul.PersonalPicker)ucTeilnehmer).Mitarbeiter;
-                else if (ucTeilnehmer is PersonalModul.LeiharbeiterPicker)
-                    return ((PersonalModul.LeiharbeiterPicker)ucTeilnehmer).Leiharbeiter;
+                else if (ucTeilnehmer is PersonalModul.Leiharbeiter.LeiharbeiterPicker)
+                    return ((PersonalModul.Leiharbeiter.LeiharbeiterPicker)ucTeilnehmer).Leiharbeiter;
                 else if (ucTeilnehmer == null || ucTeilnehmer.GetType() == typeof(WindowsControlLibrary.Base.BasePicker))
                     return null;
                 else
@@ -203,9 +203,9 @@ namespace Fenvito.Personen
             {
                 // The picker is created by type name from the WaWi module at run time and takes
                 // the placeholder's place.
-                ucTeilnehmer = (BasePicker)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.WaWi, "GeschäftspartnerModul.GeschäftspartnerPicker");
+                ucTeilnehmer = (BasePicker)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.WaWi, "WaWi.Geschäftspartner.GeschäftspartnerPicker");
                 ObjectSupport.SwapControls(ucTeilnehmerDummy, ucTeilnehmer);
-                GeschäftspartnerModul.GeschäftspartnerPicker picker = (GeschäftspartnerModul.GeschäftspartnerPicker)ucTeilnehmer;
+                WaWi.Geschäftspartner.GeschäftspartnerPicker picker = (WaWi.Geschäftspartner.GeschäftspartnerPicker)ucTeilnehmer;
                 if ((WindowsControlLibrary.TeilnehmerTyp)this.cobTeilnehmerTyp.SelectedItem == WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller)
                 {
                     // Both Lieferant/Hersteller and Kunde/Interessent share one picker. Only its
@@ -221,7 +221,7 @@ namespace Fenvito.Personen
             }
             else if ((WindowsControlLibrary.TeilnehmerTyp)this.cobTeilnehmerTyp.SelectedItem == WindowsControlLibrary.TeilnehmerTyp.Leiharbeiter)
             {
-                ucTeilnehmer = (BasePicker)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.PersonalModul, "PersonalModul.LeiharbeiterPicker");
+                ucTeilnehmer = (BasePicker)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.PersonalModul, "PersonalModul.Leiharbeiter.LeiharbeiterPicker");
                 ObjectSupport.SwapControls(ucTeilnehmerDummy, ucTeilnehmer);
                 WindowsControlLibrary.ILeiharbeiterPicker picker = (WindowsControlLibrary.ILeiharbeiterPicker)ucTeilnehmer;
                 picker.DatensatzID = DatensatzID;
@@ -243,7 +243,7 @@ namespace Fenvito.Personen
 
         void ucTeilnehmer_AuswahlGeändert(object sender, EventArgs e)
         {
-            if (sender is GeschäftspartnerModul.GeschäftspartnerPicker)
+            if (sender is WaWi.Geschäftspartner.GeschäftspartnerPicker)
             {
                 // A business partner picker also carries a contact person, which is copied here.
                 // That copy raises AuswahlGeändert before the general notification below.
