@@ -33,9 +33,9 @@ namespace PIMModul
             InitializeComponent();
             termin = Term;
 
-            cobPriorität.Items.AddRange(WaWi.Geschäftspartner.TermineControl.Priorität.GetValues());
-            cobPriorität.SelectedItem = WaWi.Geschäftspartner.TermineControl.Priorität.Mittel;
-            riTermineText.FontVorgabe(ZephirEinrichtung.SchriftartVoreinstellungen.Termine);
+            cobPriorität.Items.AddRange(PIMModul.Priorität.GetValues());
+            cobPriorität.SelectedItem = PIMModul.Priorität.Mittel;
+            riTermineText.FontVorgabe(WindowsControlLibrary.ZephirEinrichtung.SchriftartVoreinstellungen.Termine);
 
             cbOhneUhrzeit_CheckedChanged(this, EventArgs.Empty);
             MaskenLaden();
@@ -175,7 +175,7 @@ namespace PIMModul
             termin.TeilnehmerTyp      = ucTeilnehmer.TeilnehmerTyp;
             termin.TeilnehmerID       = ucTeilnehmer.DatensatzID;
             termin.AnsprechpartnerID  = ucTeilnehmer.AnsprechpartnerID;
-            termin.Priorität          = (WaWi.Geschäftspartner.TermineControl.Priorität)cobPriorität.SelectedItem;
+            termin.Priorität          = (PIMModul.Priorität)cobPriorität.SelectedItem;
 
             termin.Save();
             SyncedTermineAngleichen(termin);

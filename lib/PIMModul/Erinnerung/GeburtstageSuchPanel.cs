@@ -75,6 +75,16 @@ namespace PIMModul.Erinnerung
 			DisplayResultStatus(laErgebnis, treffer.Count);
 		}
 
+		/// <summary>
+		/// Die Bedingung (" AND ...") auf dateGeburtstag für Geburtstage von Von bis Bis (Datenbankwerte
+		/// des ins Jahr von Heute verschobenen Fensters, DayOffset Tage verschoben).
+		/// </summary>
+		public static string GetZeitBedingung(string Von, string Bis, DateTime Heute, int DayOffset)
+		{
+			string jahrestag = "DATE_ADD(DATE_ADD(dateGeburtstag, INTERVAL " + Heute.Year.ToString() + "-YEAR(dateGeburtstag) YEAR), INTERVAL " + DayOffset.ToString() + " DAY)";
+			return " AND dateGeburtstag IS NOT NULL AND " + jahrestag + " BETWEEN " + Von + " AND " + Bis;
+		}
+
 		/// <summary>Der nächste Geburtstag ab heute (am 29.2. Geborene in anderen Jahren am 28.2.).</summary>
 		public static DateTime NächsterGeburtstag(DateTime geburtstag, DateTime heute)
 		{

@@ -23,6 +23,15 @@ namespace WindowsControlLibrary.Misc
 			return (int)(uint)(schlüssel >> 32);
 		}
 
+		/// <summary>Der erste der Werte, der gesetzt ist (nicht null, kein leeres Datum); sonst null.</summary>
+		public static DatabaseLibrary.ZephirDate Coalesce(params DatabaseLibrary.ZephirDate[] werte)
+		{
+			foreach (DatabaseLibrary.ZephirDate w in werte)
+				if (w != null && !w.IsNull)
+					return w;
+			return null;
+		}
+
 		public static DateTime AddDays(DateTime datum, double tage)
 		{
 			return datum.AddDays(tage);
