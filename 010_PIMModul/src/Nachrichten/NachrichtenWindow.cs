@@ -197,11 +197,11 @@ namespace PIMModul.Nachrichten
 				lvi.SubItems[this.chBetreff.Index].Text = verpaßt ? Sprachtools.Translate("Verpasst: {0}", termin.Betreff) : termin.Betreff;
 				// Image indices 0 and 1 correspond to the Hoch and Normal constants, and -1 shows
 				// no icon.
-				if (termin.Priorität == TermineControl.Priorität.Hoch)
+				if (termin.Priorität == Priorität.Hoch)
 				{
 					lvi.ImageIndex = 0;
 				}
-				else if (termin.Priorität == TermineControl.Priorität.Mittel)
+				else if (termin.Priorität == Priorität.Mittel)
 				{
 					lvi.ImageIndex = 1;
 				}

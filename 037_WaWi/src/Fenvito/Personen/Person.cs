@@ -1,5 +1,6 @@
 using WindowsControlLibrary;
 using GeschäftspartnerModul;
+using WaWi.Geschäftspartner.Ansprechpartner;
 
 namespace Fenvito.Personen
 {
