@@ -70,6 +70,13 @@ namespace PersonalModul
 			tbSuchText.Focus();
 		}
 
+		/// <summary>Sucht den Mitarbeiter mit der Nummer (leer: alle).</summary>
+		public void VorauswahlSetzen(string nummer)
+		{
+			tbSuchText.Text = string.IsNullOrEmpty(nummer) ? Sprachtools.Translate("*") : nummer;
+			SucheBeginnen();
+		}
+
 		public override void SucheBeginnen()
 		{
 			if (dbConn == null)

@@ -495,6 +495,12 @@ namespace PersonalModul
 
         #region Suchen
 
+        public void VorauswahlSetzen(string nummer)
+        {
+            this.tbSuchText.Text = string.IsNullOrEmpty(nummer) ? WindowsControlLibrary.Globalization.Sprachtools.Translate("*") : nummer;
+            this.SucheBeginnen();
+        }
+
         public override void SucheBeginnen()
         {
             this.SucheBeginnen(tbSuchText.Text, cobSuchFelder.Text);

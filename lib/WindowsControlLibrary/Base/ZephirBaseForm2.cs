@@ -9,6 +9,8 @@ namespace WindowsControlLibrary.Base
 	/// </summary>
 	public class ZephirBaseForm2 : ZephirBaseForm
 	{
+		/// <summary>Markiert das aktive MDI-Fenster, während die Nachrichten ein Fenster zum Anzeigen suchen.</summary>
+		public bool aktiv;
 		protected ToolStrip toolStripBase;
 		protected ToolStripButton tsNeu;
 		protected ToolStripButton tsBearbeiten;
