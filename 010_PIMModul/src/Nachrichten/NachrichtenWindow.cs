@@ -673,18 +673,18 @@ namespace PIMModul.Nachrichten
 					// Bewerber open the applicant form. Unknown types return without a message.
 					switch(termin.TeilnehmerTyp) //Ich überprüfe hier den Typ
 					{
-						case TeilnehmerTyp.Kunde:
+						case var t when t == TeilnehmerTyp.KundeInteressent:
 							FormTyp = typeof(KundenFormular);
 							break;
-						case TeilnehmerTyp.Lieferant:
+						case var t when t == TeilnehmerTyp.LieferantHersteller:
 							FormTyp = typeof(LieferantenFormular);
 							break;
-						case TeilnehmerTyp.Personal:
+						case var t when t == TeilnehmerTyp.PersonalBewerber:
 							FormTyp = typeof(PersonalModul.PersonalFormular);
 							PersonalModul.Personal bewerber = new PersonalModul.Personal(termin.TeilnehmerID);
 							if(bewerber.Bewerber) FormTyp = typeof(BewerberFormular);
 							break;
-						case TeilnehmerTyp.Leiharbeiter:
+						case var t when t == TeilnehmerTyp.Leiharbeiter:
 							FormTyp = typeof(LeiharbeiterFormular);
 							break;
 						default:
@@ -707,7 +707,7 @@ namespace PIMModul.Nachrichten
 					}
 					switch(termin.TeilnehmerTyp) //Ich prüfe den Typ erneut und erstelle/aktiviere entsprechendes fenster
 					{
-						case TeilnehmerTyp.Kunde:
+						case var t when t == TeilnehmerTyp.KundeInteressent:
                             KundenFormular KundenForm = null;
 							Nummer = Convert.ToInt32(User.Current.Datenbankverbindung.getScalar("SELECT Nummer FROM kunden WHERE KundenID="+termin.TeilnehmerID.ToString()));
 
@@ -751,7 +751,7 @@ namespace PIMModul.Nachrichten
                             }
 							break;
 
-						case TeilnehmerTyp.Lieferant:
+						case var t when t == TeilnehmerTyp.LieferantHersteller:
 							LieferantenFormular LieferantenForm = null;
 							Nummer = Convert.ToInt32(User.Current.Datenbankverbindung.getScalar("SELECT Nummer FROM kunden WHERE KundenID="+termin.TeilnehmerID.ToString()));
 
@@ -791,7 +791,7 @@ namespace PIMModul.Nachrichten
                             }
 							break;
 
-						case TeilnehmerTyp.Personal:
+						case var t when t == TeilnehmerTyp.PersonalBewerber:
 							Nummer = Convert.ToInt32(User.Current.Datenbankverbindung.getScalar("SELECT Nummer FROM personal WHERE PersID="+termin.TeilnehmerID.ToString()));
 
 							if (FormTyp == typeof(PersonalModul.PersonalFormular))
@@ -863,7 +863,7 @@ namespace PIMModul.Nachrichten
 
 							break;
 
-						case TeilnehmerTyp.Leiharbeiter:
+						case var t when t == TeilnehmerTyp.Leiharbeiter:
 							LeiharbeiterFormular LeiharbeiterForm = null;
 							Nummer = Convert.ToInt32(User.Current.Datenbankverbindung.getScalar("SELECT Nummer FROM leiharbeiter WHERE LeihArbID="+termin.TeilnehmerID.ToString()));
 
