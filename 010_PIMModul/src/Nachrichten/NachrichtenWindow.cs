@@ -18,12 +18,10 @@ using Fenvito.Personen;
 using WindowsControlLibrary.Misc;
 using WaWi;
 using WaWi.Geschäftspartner;
-using WaWi.Personen;
 using FiBuModul.Base;
 using ProjektModul.Aufgaben;
 using PersonalModul;
 using PersonalModul.Leiharbeiter;
-using SendenAn;
 
 namespace PIMModul.Nachrichten
 {
@@ -199,11 +197,11 @@ namespace PIMModul.Nachrichten
 				lvi.SubItems[this.chBetreff.Index].Text = verpaßt ? Sprachtools.Translate("Verpasst: {0}", termin.Betreff) : termin.Betreff;
 				// Image indices 0 and 1 correspond to the Hoch and Normal constants, and -1 shows
 				// no icon.
-				if (termin.Priorität == TermineControl.Priorität.Hoch)
+				if (termin.Priorität == Priorität.Hoch)
 				{
 					lvi.ImageIndex = 0;
 				}
-				else if (termin.Priorität == TermineControl.Priorität.Mittel)
+				else if (termin.Priorität == Priorität.Mittel)
 				{
 					lvi.ImageIndex = 1;
 				}
@@ -675,18 +673,18 @@ namespace PIMModul.Nachrichten
 					// Bewerber open the applicant form. Unknown types return without a message.
 					switch(termin.TeilnehmerTyp) //Ich überprüfe hier den Typ
 					{
-						case TeilnehmerTyp.Kunde:
+						case var t when t == TeilnehmerTyp.KundeInteressent:
 							FormTyp = typeof(KundenFormular);
 							break;
-						case TeilnehmerTyp.Lieferant:
+						case var t when t == TeilnehmerTyp.LieferantHersteller:
 							FormTyp = typeof(LieferantenFormular);
 							break;
-						case TeilnehmerTyp.Personal:
+						case var t when t == TeilnehmerTyp.PersonalBewerber:
 							FormTyp = typeof(PersonalModul.PersonalFormular);
 							PersonalModul.Personal bewerber = new PersonalModul.Personal(termin.TeilnehmerID);
 							if(bewerber.Bewerber) FormTyp = typeof(BewerberFormular);
 							break;
-						case TeilnehmerTyp.Leiharbeiter:
+						case var t when t == TeilnehmerTyp.Leiharbeiter:
 							FormTyp = typeof(LeiharbeiterFormular);
 							break;
 						default:
@@ -709,7 +707,7 @@ namespace PIMModul.Nachrichten
 					}
 					switch(termin.TeilnehmerTyp) //Ich prüfe den Typ erneut und erstelle/aktiviere entsprechendes fenster
 					{
-						case TeilnehmerTyp.Kunde:
+						case var t when t == TeilnehmerTyp.KundeInteressent:
                             KundenFormular KundenForm = null;
 							Nummer = Convert.ToInt32(User.Current.Datenbankverbindung.getScalar("SELECT Nummer FROM kunden WHERE KundenID="+termin.TeilnehmerID.ToString()));
 
@@ -753,7 +751,7 @@ namespace PIMModul.Nachrichten
                             }
 							break;
 
-						case TeilnehmerTyp.Lieferant:
+						case var t when t == TeilnehmerTyp.LieferantHersteller:
 							LieferantenFormular LieferantenForm = null;
 							Nummer = Convert.ToInt32(User.Current.Datenbankverbindung.getScalar("SELECT Nummer FROM kunden WHERE KundenID="+termin.TeilnehmerID.ToString()));
 
@@ -793,7 +791,7 @@ namespace PIMModul.Nachrichten
                             }
 							break;
 
-						case TeilnehmerTyp.Personal:
+						case var t when t == TeilnehmerTyp.PersonalBewerber:
 							Nummer = Convert.ToInt32(User.Current.Datenbankverbindung.getScalar("SELECT Nummer FROM personal WHERE PersID="+termin.TeilnehmerID.ToString()));
 
 							if (FormTyp == typeof(PersonalModul.PersonalFormular))
@@ -865,7 +863,7 @@ namespace PIMModul.Nachrichten
 
 							break;
 
-						case TeilnehmerTyp.Leiharbeiter:
+						case var t when t == TeilnehmerTyp.Leiharbeiter:
 							LeiharbeiterFormular LeiharbeiterForm = null;
 							Nummer = Convert.ToInt32(User.Current.Datenbankverbindung.getScalar("SELECT Nummer FROM leiharbeiter WHERE LeihArbID="+termin.TeilnehmerID.ToString()));
 
