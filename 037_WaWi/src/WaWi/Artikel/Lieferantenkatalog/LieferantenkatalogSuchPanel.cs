@@ -16,6 +16,7 @@ using WindowsControlLibrary.KategorienControls;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Geschäftspartner;
 using WindowsControlLibrary.Globalization;
+using ListViewControl = WindowsControlLibrary.BaseControls.ListViewControl;
 
 namespace WaWi.Artikel.Lieferantenkatalog
 {

@@ -47,6 +47,9 @@ namespace WaWi.Artikel.Rabatte
 
         public bool IsLieferant { get; set; }
 
+        /// <summary>Zeigt den erweiterten Teil des Dialogs; die abgeleiteten Dialoge klappen ihn auf und zu.</summary>
+        public virtual bool Erweitert { get; set; }
+
         /// <summary>
         /// Releases the designer container only when disposing explicitly, then always lets the
         /// base class clean up.
