@@ -604,6 +604,7 @@ using FiBuModul.Base;
         public bool ArchivEinbeziehen
         {
             get { return this.cbArchivEinbeziehen.Checked; }
+            set { this.cbArchivEinbeziehen.Checked = value; }
         }
 
          public static bool AnsprArchivdrucken()

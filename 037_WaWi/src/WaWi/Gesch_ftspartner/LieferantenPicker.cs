@@ -281,7 +281,7 @@ public class LieferantenPicker : BasePicker, ILieferantenPicker
 
 	protected override bool Suchen()
 	{
-		using LieferantenFormular lieferantenFormular = new LieferantenFormular(typ, nurAktive: true, tbNummer.Text);
+		using LieferantenFormular lieferantenFormular = new LieferantenFormular(typ, true, tbNummer.Text);
 		lieferantenFormular.ucSuchPanel.ShowDialogOffen = true;
 		// Kept after the dialog closes so GetAnsprechpartner and OnAnspVorauswahl can read its
 		// selection.

@@ -652,7 +652,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		/// <summary>
 		/// Lets the next SetListViewColumns/handle creation read the saved column settings again.
 		/// </summary>
-		protected void ResetUserSettingsLoaded()
+		public void ResetUserSettingsLoaded()
 		{
 			this.spaltenGeladen = false;
 		}
