@@ -21,6 +21,7 @@ namespace WindowsControlLibrary.Interfaces
 	public enum KontaktArt
 	{
 		Standard,
-		Empfänger
+		Empfänger,
+		Sonstige
 	}
 }

@@ -325,7 +325,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 
             try
             {
-                using (ZahlungsbedingungUpdateDialog dialog = new ZahlungsbedingungUpdateDialog(user))
+                using (ZahlungsbedinungUpdateDialog dialog = new ZahlungsbedinungUpdateDialog(user))
                     dialog.ShowDialog(this);
             }
             catch { }

@@ -87,7 +87,7 @@ namespace WaWi.Geschäftspartner.VerkaufsgebieteModul
                 {
                     // Only an OK result changes the selection; a cancelled search leaves the
                     // current territory untouched and returns false.
-                    this.Verkaufsgebiet = formular.verkaufsgebiet;
+                    this.Verkaufsgebiet = formular.GewähltesVerkaufsgebiet;
                     return true;
                 }
             }
