@@ -87,6 +87,44 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			Neu();
 		}
 
+		/// <summary>
+		/// Als Auswahl (Suche): die Liste nimmt mehrere Benutzer, "Übernehmen" schließt mit OK; SelectedUserIds gibt
+		/// die IDs der gewählten (z.B. die Empfänger eines Termins).
+		/// </summary>
+		public BenutzerverwaltungsFormular(User user, bool Suche)
+			: this(user)
+		{
+			if (!Suche) return;
+			lvBenutzer.MultiSelect = true;
+			Button buÜbernehmen = new Button { Text = Sprachtools.Translate("Übernehmen"), DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+			Controls.Add(buÜbernehmen);
+			AcceptButton = buÜbernehmen;
+		}
+
+		/// <summary>
+		/// Liest die Benutzerliste neu; Fokussieren setzt den Fokus in die Liste.
+		/// </summary>
+		public void SucheBeginnen(bool Fokussieren)
+		{
+			Laden();
+			if (Fokussieren)
+				ActiveControl = lvBenutzer;
+		}
+
+		/// <summary>
+		/// Die IDs der in der Liste gewählten Benutzer.
+		/// </summary>
+		public int[] SelectedUserIds
+		{
+			get
+			{
+				int[] ids = new int[lvBenutzer.SelectedItems.Count];
+				for (int i = 0; i < ids.Length; i++)
+					ids[i] = (int)lvBenutzer.SelectedItems[i].Tag;
+				return ids;
+			}
+		}
+
 		private void Laden()
 		{
 			lvBenutzer.Items.Clear();

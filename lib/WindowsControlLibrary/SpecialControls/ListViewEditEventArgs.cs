@@ -31,6 +31,11 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
+		/// Ein Objekt, das der Auslöser mitgibt (z.B. die Staffel, deren Kopie die Zeile übernimmt); sonst null.
+		/// </summary>
+		public object Tag { get; set; }
+
+		/// <summary>
 		/// Der Empfänger setzt true, wenn er die Aktion erledigt hat.
 		/// </summary>
 		public bool Fertig

@@ -2,6 +2,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterControls
 {
   using global::ProvisionsgruppenModul;
 using WindowsControlLibrary.BaseControls.ListViewControl;
+  using KundenModul.ProvisionsgruppenModul.VertreterControls;
   using System;
   using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
   using System.Collections.Generic;
