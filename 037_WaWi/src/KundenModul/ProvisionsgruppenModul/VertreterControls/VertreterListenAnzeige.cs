@@ -240,7 +240,7 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
         return;
       // Activating any row, not only the edit row, opens the editor with the table from the last
       // listing.
-      VertreterEditior vertEd = new VertreterEditior(user, zdt, fremdID, typ);
+      VertreterEditior vertEd = new VertreterEditior(user, zdt, fremdID, (global::KundenModul.ProvisionsgruppenModul.VertreterControls.AnzeigeTyp)typ);
       if(vertEd.ShowDialog()==DialogResult.OK)
       {
         VertreterAuflisten(fremdID);

@@ -789,6 +789,19 @@ namespace WaWi.Artikel.Rabatte
 
 		#endregion
 
+		/// <summary>
+		/// Schützt die Steuerelemente der Gruppe (rekursiv) oder gibt sie frei; nur die, die IProtectableControl tragen.
+		/// </summary>
+		protected void SetEditable(Control c, bool editable)
+		{
+			foreach (Control control in c.Controls)
+			{
+				if (control is WindowsControlLibrary.IProtectableControl)
+					((WindowsControlLibrary.IProtectableControl)control).Protected = !editable;
+				SetEditable(control, editable);
+			}
+		}
+
 		#region Eigenschaften
 
         public bool PreisWurdeGeändert { get; set; }
