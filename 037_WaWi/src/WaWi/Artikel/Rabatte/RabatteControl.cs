@@ -315,6 +315,43 @@ namespace WaWi.Artikel.Rabatte
     }
 
     /// <summary>
+    /// Die Spaltentypen der Staffelpreisliste in ZephirColumnTypes (für die Ansichten, die einzelne Spalten
+    /// umtypen); eine entfernte Spalte (Index -1) wird übergangen.
+    /// </summary>
+        public WindowsControlLibrary.ZephirColumnTypes[] GetZephirColumnTypes()
+        {
+            WindowsControlLibrary.ZephirColumnTypes[] types = new WindowsControlLibrary.ZephirColumnTypes[lvStaffelpreise.Columns.Count];
+            // A column removed from the list has Index -1 and is skipped, so the array only covers
+            // present columns.
+            if (chArtikel.Index >= 0) types[chArtikel.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+            if (chArtikelnummer.Index >= 0) types[chArtikelnummer.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+            if (chBemerkungen.Index >= 0) types[chBemerkungen.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+            if (chDateBis.Index >= 0) types[chDateBis.Index] = WindowsControlLibrary.ZephirColumnTypes.Date;
+            if (chDateVon.Index >= 0) types[chDateVon.Index] = WindowsControlLibrary.ZephirColumnTypes.Date;
+            if (chEinheit.Index >= 0) types[chEinheit.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+            if (chHersteller.Index >= 0) types[chHersteller.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+            if (chKunde.Index >= 0) types[chKunde.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+            if (chLieferant.Index >= 0) types[chLieferant.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+            if (chLieferzeit.Index >= 0) types[chLieferzeit.Index] = WindowsControlLibrary.ZephirColumnTypes.Text;
+            if (chMenge.Index >= 0) types[chMenge.Index] = WindowsControlLibrary.ZephirColumnTypes.Float;
+            if (chPreisPro.Index >= 0) types[chPreisPro.Index] = WindowsControlLibrary.ZephirColumnTypes.Float;
+            if (chPreisProVK.Index >= 0) types[chPreisProVK.Index] = WindowsControlLibrary.ZephirColumnTypes.Float;
+            if (chPreisQuelle.Index >= 0) types[chPreisQuelle.Index] = WindowsControlLibrary.ZephirColumnTypes.Integer;
+            if (chPreisRabatt.Index >= 0) types[chPreisRabatt.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+            if (chProjekt.Index >= 0) types[chProjekt.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+            if (chQuellBelegTyp.Index >= 0) types[chQuellBelegTyp.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+            if (chZeichnungsnummer.Index >= 0) types[chZeichnungsnummer.Index] = WindowsControlLibrary.ZephirColumnTypes.String;
+         
+
+            return types;
+        }
+
+    protected void GetZephirColumnTypes(out WindowsControlLibrary.ZephirColumnTypes[] columns)
+    {
+      columns = this.GetZephirColumnTypes();
+    }
+
+    /// <summary>
     /// Unlike the public overload, this one assumes every column is present, since it indexes
     /// without checking for -1.
     /// </summary>
