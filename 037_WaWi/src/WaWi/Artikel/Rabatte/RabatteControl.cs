@@ -1006,7 +1006,7 @@ namespace WaWi.Artikel.Rabatte
                 // again". After that, the last answer applies to all remaining quantities.
                 if (!flag1)
                 {
-                  using (Staffeldefinitionen.StaffelpreiseImportMsgBox importMsgBox = new Staffeldefinitionen.StaffelpreiseImportMsgBox(definitionenEintrag.Menge))
+                  using (global::ArtikelModul.StaffelpreiseImportMsgBox importMsgBox = new global::ArtikelModul.StaffelpreiseImportMsgBox(definitionenEintrag.Menge))
                   {
                     flag2 = importMsgBox.ShowDialog((IWin32Window) this) == DialogResult.Yes;
                     if (importMsgBox.NichtMehrFragen)

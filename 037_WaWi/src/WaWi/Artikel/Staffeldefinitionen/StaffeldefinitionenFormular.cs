@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary.Base;
 using WaWi.Artikel.Lagerverwaltung;
+using ArtikelModul.Staffeldefinitionen;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
@@ -409,7 +410,7 @@ namespace WaWi.Artikel.Staffeldefinitionen {
          this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
          this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
          this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-         this.staffeldefinitionenSuchPanel = new WaWi.Artikel.Staffeldefinitionen.StaffeldefinitionenSuchPanel();
+         this.staffeldefinitionenSuchPanel = new ArtikelModul.Staffeldefinitionen.StaffeldefinitionenSuchPanel();
          this.tcFormular.SuspendLayout();
          this.tabPage1.SuspendLayout();
          this.grpEinträgeliste.SuspendLayout();
