@@ -98,6 +98,12 @@ namespace WindowsControlLibrary.KategorienControls
 			set { protectable = value; }
 		}
 
+		/// <summary>
+		/// Eine Kategorie ist gewählt und es ist nicht die Wurzel des Typs (deren ID der Wert des Typs ist).
+		/// </summary>
+		[Browsable(false)]
+		public bool KategorieIstAusgewählt => Kategorie != null && KategorienID != (int)KategorienTyp;
+
 		/// <summary>Die gewählte Kategorie oder null.</summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public Kategorie Kategorie

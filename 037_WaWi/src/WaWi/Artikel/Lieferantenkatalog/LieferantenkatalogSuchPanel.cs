@@ -246,7 +246,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
 			// KategorienID equal to KategorienTyp means the picker is on its top-level entry, so
 			// no filter applies. Otherwise the nested-set range (lft/rgt within the same root)
 			// keeps the chosen group and all its subgroups.
-			if (ucWarengruppe.Kategorie != null && ucWarengruppe.KategorienID != ucWarengruppe.KategorienTyp)
+			if (ucWarengruppe.Kategorie != null && ucWarengruppe.KategorienID != (int)ucWarengruppe.KategorienTyp)
 			{
 				WHERE += string.Format(" JOIN kategorien kat ON kat.lft>={0} AND kat.rgt<={1} AND kat.root={2} AND las.WarengruppenID=kat.kategorienID ",
 					ucWarengruppe.Kategorie.Left, ucWarengruppe.Kategorie.Right, ucWarengruppe.Kategorie.Root);
@@ -254,7 +254,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
 			// Same nested-set filter as the product group, but reached through the assignment
 			// table. An item assigned to several matching categories can therefore show up more
 			// than once.
-			if (ucArtikelKat.Kategorie != null && ucArtikelKat.KategorienID != ucArtikelKat.KategorienTyp)
+			if (ucArtikelKat.Kategorie != null && ucArtikelKat.KategorienID != (int)ucArtikelKat.KategorienTyp)
 			{
 				WHERE += string.Format(" JOIN lieferantenartikelkategorienzuordnung lkzuo ON las.LieferantenArtikelstammID=lkzuo.LieferantenArtikelstammID JOIN kategorien kat1 ON kat1.lft>={0} AND kat1.rgt<={1} AND kat1.root={2} AND lkzuo.KategorienID=kat1.KategorienID ",
 					ucArtikelKat.Kategorie.Left, ucArtikelKat.Kategorie.Right, ucArtikelKat.Kategorie.Root);
@@ -397,13 +397,13 @@ namespace WaWi.Artikel.Lieferantenkatalog
 				ucWarengruppe.LieferantID = ucLieferant.LieferantID;
 				// Resets to the top-level entry, because a product group from the previous
 				// supplier would not match the new one.
-				ucWarengruppe.KategorienID = ucWarengruppe.KategorienTyp;	//evtl hatten wir noch eine Warengruppe aus einem früheren Lieferanten
+				ucWarengruppe.KategorienID = (int)ucWarengruppe.KategorienTyp;	//evtl hatten wir noch eine Warengruppe aus einem früheren Lieferanten
 				ucWarengruppe.Protected = false;
 			}
 			else
 			{
 				ucWarengruppe.LieferantID = -1;
-				ucWarengruppe.KategorienID = ucWarengruppe.KategorienTyp;
+				ucWarengruppe.KategorienID = (int)ucWarengruppe.KategorienTyp;
 				// Without a supplier the product group cannot be chosen.
 				ucWarengruppe.Protected = true;
 			}
