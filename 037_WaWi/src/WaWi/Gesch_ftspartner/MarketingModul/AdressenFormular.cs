@@ -58,7 +58,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
         /// sales roles listed.
         /// </summary>
         public AdressenFormular(bool Suche, string Nummer)
-            : base(GeschäftspartnerTyp.Kunde, Suche, Nummer, CallaTia.LizenzTyp.Wawi, Rolle.GetValidRole(new Rolle[] { Rolle.WaWi_Einkauf_Lieferanten, Rolle.WaWi_Einkauf_Hersteller, Rolle.WaWi_Verkauf_Kunden }))
+            : base(GeschäftspartnerTyp.Kunde, Suche, Nummer, CallaTia.LizenzTyp.WaWi, Rolle.GetValidRole(new Rolle[] { Rolle.WaWi_Einkauf_Lieferanten, Rolle.WaWi_Einkauf_Hersteller, Rolle.WaWi_Verkauf_Kunden }))
         {
             InitializeComponent();
             // Without a current user, the form keeps its designer state and skips the toolbar
