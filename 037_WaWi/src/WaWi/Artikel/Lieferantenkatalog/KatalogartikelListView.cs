@@ -97,9 +97,14 @@ namespace WaWi.Artikel.Lieferantenkatalog
             }
             set
             {
-                this.vlvKatalogartikel.Protected = value;
+                this.vlvKatalogartikel.Protected = value || ProtectedSperre;
             }
         }
+
+        /// <summary>
+        /// Hält die Liste geschützt, was Protected auch verlangt (z.B. die Anzeige des aktuellen Katalogartikels).
+        /// </summary>
+        public bool ProtectedSperre { get; set; }
 
         public void Empty()
         {
@@ -214,7 +219,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             using (LieferantenkatalogFormular lieferantenkatalogFormular = new LieferantenkatalogFormular(WindowsControlLibrary.Benutzerverwaltung.User.Current, tag))
             {
                 ((Form)lieferantenkatalogFormular).Closed += new EventHandler(this.form_Closed);
-                ((ZephirBaseForm4)lieferantenkatalogFormular).ShowDialog((IWin32Window)this);
+                ((Form)lieferantenkatalogFormular).ShowDialog((IWin32Window)this);
                 ((Form)lieferantenkatalogFormular).Closed -= new EventHandler(this.form_Closed);
             }
         }
@@ -239,7 +244,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
             using (lieferantenkatalogFormular)
             {
                 ((Form)lieferantenkatalogFormular).Closed += new EventHandler(this.form_Closed);
-                ((ZephirBaseForm4)lieferantenkatalogFormular).ShowDialog((IWin32Window)this);
+                ((Form)lieferantenkatalogFormular).ShowDialog((IWin32Window)this);
                 ((Form)lieferantenkatalogFormular).Closed -= new EventHandler(this.form_Closed);
             }
         }
