@@ -529,6 +529,12 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			this.LetzteSpalteAnpassen();
 		}
 
+		public void HideColumns(params ColumnHeader[] Spalten)
+		{
+			foreach (ColumnHeader spalte in Spalten)
+				this.HideColumn(spalte);
+		}
+
 		public void HideColumn(int Spalte)
 		{
 			if (Spalte >= 0 && Spalte < this.Columns.Count)
