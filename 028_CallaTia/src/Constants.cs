@@ -331,6 +331,18 @@
 		AnlagenBuchhaltung = RW,
 
 		/// <summary>
+		/// Anlagengüter der Anlagenbuchhaltung in der Maschinenstundensatzrechnung (PPS): das Produkt RW
+		/// </summary>
+		AbuAnlage = RW,
+
+		/// <summary>
+		/// Masken der Produktion (Technologien, Verantwortungsbereiche, Fertigungsbedarf): das Produkt PPS
+		/// </summary>
+		Planung = PPS,
+		Technologie = PPS,
+		Fertigung = PPS,
+
+		/// <summary>
 		/// Masken des Personalmoduls (Personalstamm): das Produkt WaWi-Personal
 		/// </summary>
 		PERSONAL_BASIS = WaWi_Personal,

@@ -16,7 +16,7 @@ namespace WindowsControlLibrary.Misc
 		/// Eine Menge mit mindestens MengenAnzeigeMinNKS und höchstens MengenangabenNKS
 		/// Nachkommastellen (Nullen am Ende entfallen bis zur Mindestzahl), z.B. "1.250,5".
 		/// </summary>
-		public static string NKSMinAnzeige(decimal wert)
+		public static string NKSMinAnzeige(this decimal wert)
 		{
 			ZE e = ZE.GetEinrichtung();
 			return MinMax(wert, e.MengenAnzeigeMinNKS, e.MengenangabenNKS);

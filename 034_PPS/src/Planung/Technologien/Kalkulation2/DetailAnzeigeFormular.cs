@@ -341,7 +341,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
                 ecMengeVarGesamt.WertEinheit = VarGesamt;
                 // Only person pools keep the employee-count row (la1/tb1), so nothing is moved for
                 // them and the form keeps its full height.
-                if (((Collections.LohnPoolDaten)lvi.Tag).PoolTyp == poolTyp.Person)
+                if (((Collections.LohnPoolDaten)lvi.Tag).PoolTyp == poolTyp.Personalpool)
                 {
                     tb1.Text = ((Collections.LohnPoolDaten)lvi.Tag).AnzahlEingesetzteMitarbeiter.ToString();
                     tbVar.Visible = tbMengeVarGesamt.Visible = tbMengeFixGesamt.Visible = tbMengeGesamt.Visible = false;

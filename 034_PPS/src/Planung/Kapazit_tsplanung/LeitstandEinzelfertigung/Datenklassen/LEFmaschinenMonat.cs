@@ -417,7 +417,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                             }
                         }
 
-                        if (eintrag.BearbTyp == Bearbeitungstyp.Rüsten)
+                        if (eintrag.BearbTyp == Bearbeitungstyp.Rüst)
                         {                           
                             agFAPzeit.bruttoMinPlanRüst += eintrag.BruttoMinutenVonBis(monatVon, monatBis);
                             agFAPzeit.nettoMinPlanRüst += eintrag.NettoMinutenVonBis(monatVon, monatBis);
@@ -446,7 +446,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     agFAPzeit = new AgFAPzeit();
                     planZeitenAgFAP.Add(lesezeiteintrag.FapAgID, agFAPzeit);
                 }
-                if (lesezeiteintrag.Bearbeitungstyp == Bearbeitungstyp.Rüsten)
+                if (lesezeiteintrag.Bearbeitungstyp == Bearbeitungstyp.Rüst)
                     agFAPzeit.bruttoMinIstRüst += Math.Max((lesezeiteintrag.EndeZeitUTC - lesezeiteintrag.StartZeitUTC).TotalSeconds, 0.0);
                 else
                     agFAPzeit.bruttoMinIstBearb += Math.Max((lesezeiteintrag.EndeZeitUTC - lesezeiteintrag.StartZeitUTC).TotalSeconds, 0.0);
