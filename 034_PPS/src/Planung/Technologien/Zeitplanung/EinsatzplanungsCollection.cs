@@ -9,7 +9,6 @@ using Betriebskalender.Betriebskalendar;
 using System.Collections.Generic;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
-using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS;
 
 namespace PPS.Planung.Technologien.Zeitplanung
