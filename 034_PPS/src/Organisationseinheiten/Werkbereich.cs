@@ -18,7 +18,7 @@ namespace PPS.Organisationseinheiten
     /// bereiche and throw when no Bereich points at this area, and the display name comes from that
     /// Bereich.
     /// </summary>
-    public class Werkbereich : AbstractDetaildatensatz, IOrganisationseinheitInterface, IWerkbereich
+    public class Werkbereich : AbstractDetaildatensatz, IOrganisationseinheitInterface, IWerkbereich, IDatensatz
     {
         /// <summary>
         /// Cache of loaded areas by WerkbereichID; null means caching is off. It is never

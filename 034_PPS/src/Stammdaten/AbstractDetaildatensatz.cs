@@ -32,6 +32,7 @@ using PPS.Ressourcen.Meldungen;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 using WaWi.Artikel.Artikelstamm;
+using WaWi.Artikel.Lagerverwaltung;
 using FiBuModul.Kostenstelle;
 namespace PPS.Betriebsmittel
 {
