@@ -3,6 +3,8 @@ using System;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls;
+using FenvitoTastenBelegung = WindowsControlLibrary.Misc.ZephirTastenBelegung;
+using FenvitoKeyActions = WindowsControlLibrary.Misc.ZephirKeyActions;
 
 namespace PPS.Fertigungsaufträge.Lagerverwaltung
 {

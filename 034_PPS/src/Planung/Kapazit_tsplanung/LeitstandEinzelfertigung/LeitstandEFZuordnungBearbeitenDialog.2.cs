@@ -20,6 +20,8 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
+using FenvitoTastenBelegung = WindowsControlLibrary.Misc.ZephirTastenBelegung;
+using FenvitoKeyActions = WindowsControlLibrary.Misc.ZephirKeyActions;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {

@@ -1,5 +1,7 @@
 using WaWi.Geschäftspartner;
 using WaWi.Artikel.Rabatte;
+using FenvitoTastenBelegung = WindowsControlLibrary.Misc.ZephirTastenBelegung;
+using FenvitoKeyActions = WindowsControlLibrary.Misc.ZephirKeyActions;
 namespace PPS.Planung.Technologien.Kalkulation2.Controls
 {
 	using WindowsControlLibrary.Misc;
