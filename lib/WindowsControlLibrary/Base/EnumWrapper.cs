@@ -79,6 +79,14 @@ namespace WindowsControlLibrary.Base
 			get { return bezeichnung; }
 		}
 
+		/// <summary>
+		/// Der angezeigte Text in der Sprache des Benutzers.
+		/// </summary>
+		public string Bezeichnung_Translate
+		{
+			get { return WindowsControlLibrary.Globalization.Sprachtools.Translate(bezeichnung); }
+		}
+
 		public override string ToString()
 		{
 			return bezeichnung;

@@ -23,5 +23,10 @@ namespace WindowsControlLibrary.Base
 			: base(LizenzTypen, Rolle)
 		{
 		}
+
+		protected void InitFenvitoBaseClass(System.Windows.Forms.Control SuchPanel, System.Windows.Forms.TabControl Formular, bool Suche)
+		{
+			this.InitZephirBaseClass(SuchPanel, Formular, Suche);
+		}
 	}
 }
