@@ -12,6 +12,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 using DatabaseLibrary.JSON;
 using System.Data;
 

@@ -58,7 +58,7 @@ namespace PPS.Planung.Technologien.Logging
         {
         }
         public PPSÄnderungsübersichtFormular(HistoryTables table)
-            : base(Helper.HandBuchTyp.PPS_Änderungsübersicht)
+            : base(WindowsControlLibrary.Base.Helper.HandBuchTyp.PPS_Änderungsübersicht)
 		{
 			//
 			// Required for Windows Form Designer support
