@@ -280,7 +280,7 @@ namespace PPS.Planung.Technologien
 					{
 						// The production order id is kept on the type cell's Tag. Selection and
 						// activation use a non-null Tag to tell an order row from a routing row.
-						lvItem.SubItems[chTyp.Index].Text = Interfaces.FertigungsauftragArt.GetAuftragArtKürzel(reader.GetNullsafeInt("eArt")) + reader.GetNullsafeString("aAuftragnummer");
+						lvItem.SubItems[chTyp.Index].Text = WindowsControlLibrary.Interfaces.FertigungsauftragArt.GetAuftragArtKürzel(reader.GetNullsafeInt("eArt")) + reader.GetNullsafeString("aAuftragnummer");
 						lvItem.SubItems[chTyp.Index].Tag = reader.GetInt32("auftragid");
 						tecFA.Add(lvItem);
 					}

@@ -133,6 +133,14 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			}
 		}
 
+		/// <summary>
+		/// Das Einheitenzeichen der Einheit (bei freiem Text der Text).
+		/// </summary>
+		public string Einheitenzeichen
+		{
+			get { return einheit != null ? einheit.MatchCode : text; }
+		}
+
 		public bool IstLeer
 		{
 			get { return einheit == null && text.Length == 0; }

@@ -428,7 +428,7 @@ namespace PPS.Planung.Technologien.Kalkulation2.Controls
                     // rate 1 gives 50 / (100 * 2 * 1) = 0.25. A zero price-per, factor or rate
                     // makes the divisor zero and throws.
                     li2.SubItems[this.chrPreisProPPSE.Index].Text = (einkaufsrabatt.Preisliste[0] / (pPreisProEinheitEm * faktorEkProPPSE * kursEinkauf)).ToString(this.curnks) + " " + cur;
-                    li2.SubItems[this.chrPreisPro.Index].Text = einkaufsrabatt.PreisPro.ToString(this.nks);
+                    li2.SubItems[this.chrPreisPro.Index].Text = einkaufsrabatt.MengeProPreis.ToString(this.nks);
                     li2.SubItems[this.chrMenge.Index].Text = Rabatt.MengeFormat(einkaufsrabatt.Menge, einkaufsrabatt.RabattTyp) + " " + einkaufsrabatt.Einheit; 
                     li2.SubItems[this.chrMengePPSE.Index].Text = Rabatt.MengeFormat(einkaufsrabatt.Menge * faktorEkProPPSE, einkaufsrabatt.RabattTyp) + " " + info.EinheitPPS.MatchCode;
                     li2.SubItems[this.chrBemerkung.Index].Text = einkaufsrabatt.Bemerkung;	
