@@ -218,7 +218,7 @@ namespace PPS.Fertigungsaufträge
                 if (beleg != null)
                     return beleg;
                 if (belegID != 0)
-                    return beleg = Belege.BelegLaden(belegID);
+                    return beleg = WaWi.Belege.Base.BelegController.BelegLaden(belegID);
                 return null;
             }
             set

@@ -20,6 +20,7 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Fertigungsaufträge.Enum;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using ArtikelTyp = WaWi.Artikel.Artikelstamm.ArtikelTyp;
 using WaWi.Geschäftspartner;
 namespace PPS.Fertigungsaufträge
 	{

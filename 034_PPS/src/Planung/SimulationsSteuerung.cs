@@ -1,6 +1,7 @@
 using PPS.Ressourcen.Maschinen;
 using System;
 using PPS.Planung.Kapazitätsplanung;
+using LeitstandEinzelfertigung = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using Globalization = WindowsControlLibrary.Globalization;
 
