@@ -250,6 +250,14 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 		}
 
 		/// <summary>
+		/// Eine Dauer (z.B. eine Lieferzeit) in der größten Zeiteinheit, in der der Wert mindestens 1 ist.
+		/// </summary>
+		public static WertEinheit MinimierteZeitEinheit(WertEinheit zeit)
+		{
+			return UmrechnenGrößereEinheit(zeit);
+		}
+
+		/// <summary>
 		/// Rechnet einen Zeit- oder anderen Wert in die größte Einheit seiner Kategorie um, in der er
 		/// noch mindestens 1 beträgt.
 		/// </summary>
