@@ -131,26 +131,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void NeueVertragsInfozeileLoestDieBisherigeAb()
-		{
-			BelegBase auftrag = NeuerAuftrag();
-			BestellungTextPosition alt = Textzeile(auftrag, 1, null);
-			alt.VertragsStatus = WaWi.Belege.Base.Vertragsstatus.VertragspositionAktuell;
-			alt.Save();
-
-			// as the contract run does: the new info line first retires the current one, then becomes current itself
-			BestellungTextPosition neu = new BestellungTextPosition(auftrag);
-			neu.Rtf = "Vertrag ausgeführt";
-			neu.Vertragsstatusaktualisieren();
-			neu.VertragsStatus = WaWi.Belege.Base.Vertragsstatus.VertragspositionAktuell;
-			auftrag.Positionen.Add(neu);
-			neu.Save();
-
-			Assert.Equal((int)WaWi.Belege.Base.Vertragsstatus.VertragspositionNichtAktuell, Vertragsstatus(alt));
-			Assert.Equal((int)WaWi.Belege.Base.Vertragsstatus.VertragspositionAktuell, Vertragsstatus(neu));
-		}
-
-		[Fact]
 		public void PositionenFolgenDerBelegpositionOhneManuelleNummern()
 		{
 			BelegBase auftrag = NeuerAuftrag();

@@ -354,8 +354,8 @@ namespace WaWi.Belege.Base
 
 
         /// <summary>
-        /// Sets every line of this document, not just this one, from status VertragspositionAktuell back
-        /// to VertragspositionNichtAktuell in one transaction (before a new info line becomes the current one).
+        /// Sets every line of this document, not just this one, from status ungültig back to normal
+        /// in one transaction.
         /// </summary>
         public void Vertragsstatusaktualisieren()
         {
@@ -364,8 +364,8 @@ namespace WaWi.Belege.Base
                 this.dbConn.BeginTransaction();
 
                 String q = "UPDATE bestellungtextpositionen SET "  
-                        + $"eVertragsstatus={(int)Vertragsstatus.VertragspositionNichtAktuell}"
-                        + $" WHERE BestellungID={this.beleg.ID} AND eVertragsstatus={(int)Vertragsstatus.VertragspositionAktuell}";
+                        + $"eVertragsstatus={(int)Vertragsstatus.normal}"
+                        + $" WHERE BestellungID={this.beleg.ID} AND eVertragsstatus={(int)Vertragsstatus.ungültig}";
                 this.dbConn.nonquery(q);
 
 
