@@ -425,6 +425,22 @@
 		Advanced = WaWi,
 
 		/// <summary>
+		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien): das Produkt PPS
+		/// </summary>
+		Professional = PPS,
+		WindowsFormPlus = PPS,
+
+		/// <summary>
+		/// Anlagenbuchhaltung in der Ressourcenstundensatzrechnung (PPS), wie AbuAnlage: das Produkt RW
+		/// </summary>
+		PRITEVIK = RW,
+
+		/// <summary>
+		/// Ausschreibungsimport der Belegmaske: das Produkt GAEB_Belegmanagement
+		/// </summary>
+		GAEB = GAEB_Belegmanagement,
+
+		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>
 		LizMask = 0xFF00,

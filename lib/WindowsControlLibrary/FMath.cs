@@ -62,6 +62,11 @@ namespace WindowsControlLibrary
 			return wert < min ? min : (wert > max ? max : wert);
 		}
 
+		public static T Clamp<T>(T wert, T min, T max) where T : IComparable<T>
+		{
+			return wert.CompareTo(min) < 0 ? min : (wert.CompareTo(max) > 0 ? max : wert);
+		}
+
 		/// <summary>
 		/// Bruttobetrag aus dem Nettobetrag und dem Steuersatz in Prozent.
 		/// </summary>

@@ -43,7 +43,7 @@ namespace WindowsControlLibrary.AnschriftControls
 		public TextBox tbPLZ;
 		public TextBox tbOrt;
 		public ZephirComboBox cobLand;
-		public ComboBox cobBundesland;
+		public ZephirComboBox cobBundesland;
 		private readonly Label laStraße = new Label();
 		private readonly Label laPostfach = new Label();
 		private readonly Label laPLZOrt = new Label();
@@ -58,8 +58,8 @@ namespace WindowsControlLibrary.AnschriftControls
 
 		private class Eintrag
 		{
-			public int ID;
-			public string Text;
+			public int ID { get; set; }
+			public string Text { get; set; }
 			public override string ToString() { return Text; }
 		}
 
@@ -70,7 +70,7 @@ namespace WindowsControlLibrary.AnschriftControls
 			tbPLZ = new TextBox();
 			tbOrt = new TextBox();
 			cobLand = new ZephirComboBox();
-			cobBundesland = new ComboBox();
+			cobBundesland = new ZephirComboBox();
 			SuspendLayout();
 			laStraße.Text = "Straße";
 			laPostfach.Text = "Postfach";

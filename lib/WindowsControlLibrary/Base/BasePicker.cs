@@ -281,6 +281,18 @@ namespace WindowsControlLibrary.Base
 				AuswahlGeändert(this, EventArgs.Empty);
 		}
 
+		private bool benutzerAktion;
+
+		/// <summary>
+		/// true, solange eine Änderung vom Benutzer kommt (Eingabe, Prüfung der Eingabe, Suche), false bei
+		/// Werten, die der Code setzt.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool VonUserGeändert
+		{
+			get { return benutzerAktion || feld.Focused; }
+		}
+
 		protected virtual void OnContentChanged()
 		{
 			if (ContentChanged != null)
@@ -308,6 +320,7 @@ namespace WindowsControlLibrary.Base
 			if (feld.Text == letzteNummer && error.GetError(feld) == "")
 				return;
 			validierungLäuft = true;
+			benutzerAktion = true;
 			try
 			{
 				if (!allowEmpty && feld.Text.Trim().Length == 0)
@@ -324,6 +337,7 @@ namespace WindowsControlLibrary.Base
 			finally
 			{
 				validierungLäuft = false;
+				benutzerAktion = false;
 			}
 		}
 
@@ -336,6 +350,7 @@ namespace WindowsControlLibrary.Base
 		{
 			if (isProtected)
 				return;
+			benutzerAktion = true;
 			try
 			{
 				if (Suchen())
@@ -348,6 +363,10 @@ namespace WindowsControlLibrary.Base
 			catch (Exception ex)
 			{
 				ZephirEvents.Notification(ex);
+			}
+			finally
+			{
+				benutzerAktion = false;
 			}
 		}
 

@@ -27,6 +27,8 @@ namespace WindowsControlLibrary.Belege
 		public const BelegTyp Beistellungsverbrauch = BelegTyp.Beistellungsverbrauch;
 		/// <summary>Der Folgebeleg eines Abonnements (Vertrags).</summary>
 		public const BelegTyp FolgeAbo = BelegTyp.FolgeAbo;
+		public const BelegTyp Bestellung = BelegTyp.Bestellung;
+		public const BelegTyp Wareneingang = BelegTyp.Wareneingang;
 
 		private static readonly Dictionary<BelegTyp, BelegTyp> map = new Dictionary<BelegTyp, BelegTyp> {
 			{ BelegTyp.ANGEBOT, BelegTyp.Angebot }, { BelegTyp.AUFTRAG, BelegTyp.Auftrag },

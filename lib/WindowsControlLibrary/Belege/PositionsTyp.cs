@@ -123,6 +123,21 @@ namespace WindowsControlLibrary.Belege
 		// Stücklistenposition eines Lagerartikels (stklst_positionen.Art=10, wie die SQL der Lagerkonsistenz)
 		NormalerArtikel = Artikel,
 		// die Textposition eines Belegs (BelegTextPosition)
-		TextPosition = Textposition
+		TextPosition = Textposition,
+		// Schreibweisen derselben Typen
+		Stueckliste = Stückliste,
+		TEXT = Text,
+		// Werte ohne Quelle (nächster freier Wert)
+		RohmaterialTausch = 115,
+		Leihgut = 116,
+		Artikelkatalog = 117,
+		VerrechnungsscheckPosition = 118,
+		Textzeile = 119,
+		Materialzugabe = 120,
+		Libeistellung = 121,
+		DirektArtikelLv = 122,
+		Artikelpositionaltern = 123,
+		Teilsumme = 124,
+		Seitenumbruch = 125
 	}
 }

@@ -4,7 +4,7 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
 {
 	/// <summary>
 	/// Der Rest des Ansprechpartners steht in 037_WaWi/src/Gesch_ftspartnerModul/Ansprechpartner.cs; hier nur
-	/// die E-Mail-Adresse, wie Fenvito.Personen.IPerson sie nennt (dieselbe wie <see cref="Ansprechpartner.EMail"/>),
+	/// der Firmenname, die E-Mail-Adresse, wie Fenvito.Personen.IPerson sie nennt (dieselbe wie <see cref="Ansprechpartner.EMail"/>),
 	/// die Beistellungs-Zuständigkeit (ansprechpartner.bBeistellung) und die Kürzel seiner Sprache.
 	/// </summary>
 	public partial class Ansprechpartner
@@ -18,6 +18,12 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
 		{
 			get { return beistellung; }
 			set { beistellung = value; }
+		}
+
+		/// <summary>Der Firmenname des Ansprechpartners aus FirmBez1 und FirmBez2, wie beim Geschäftspartner.</summary>
+		public string Firmenname
+		{
+			get { return (FirmBez1 + " " + FirmBez2).Trim(); }
 		}
 
 		/// <summary>ISO-639-2/B-Code der Sprache (sprache.ISO639_2B); "" ohne Sprache.</summary>

@@ -127,7 +127,7 @@ namespace WaWi.Belege.Base
         /// Divides by the rate when DruckInBelegwährung is off, and returns the value only rounded
         /// when it is on.
         /// </summary>
-        public decimal BW_zu_GUI(decimal Wert, int AnzNKS, Währung Währung)
+        public decimal BW_zu_GUI(decimal Wert, int AnzNKS, Währung Währung = null)
         {
             // Kurs in der Form Fremdwährung = Heimatwährung * Kurs
             decimal kurs;
@@ -252,7 +252,7 @@ namespace WaWi.Belege.Base
         }
 
         /// <param name="Währung">GUIWährung</param>
-        public decimal MW_zu_GUI(decimal Wert, int AnzNKS, Währung Währung)
+        public decimal MW_zu_GUI(decimal Wert, int AnzNKS, Währung Währung = null)
         {
             // Kurs in der Form Fremdwährung = Hauswährung * Kurs
             decimal kurs;

@@ -599,7 +599,7 @@ namespace WaWi.Belege.Base
       return preis;
     }
 
-    public static decimal GetKosten(IArtikelPosition Pos, decimal Menge, WaWi.Geschäftspartner.Geschäftspartner ZugeordneterGeschäftspartner)
+    public static decimal GetKosten(IArtikelPosition Pos, decimal Menge, WaWi.Geschäftspartner.Geschäftspartner ZugeordneterGeschäftspartner = null)
     {
       if (Pos.Artikel == null)
       {

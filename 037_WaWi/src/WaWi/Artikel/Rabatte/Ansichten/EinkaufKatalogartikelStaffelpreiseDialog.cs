@@ -6,6 +6,7 @@ using DatabaseLibrary;
 using WaWi.Geschäftspartner;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Misc;
 
 namespace WaWi.Artikel.Rabatte.Ansichten
