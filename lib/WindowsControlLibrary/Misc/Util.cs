@@ -16,6 +16,12 @@ namespace WindowsControlLibrary.Misc
 			return ((ulong)(uint)hoch << 32) | (uint)niedrig;
 		}
 
+		/// <summary>Die Elemente der Liste als Text, getrennt durch "trenner" (z.B. "1,2,3" für eine IN-Liste).</summary>
+		public static string Tuple2String<T>(IEnumerable<T> liste, string trenner)
+		{
+			return string.Join(trenner, liste);
+		}
+
 		/// <summary>Umkehrung von <see cref="JoinUInt64"/>: gibt die oberen 32 Bit zurück, die unteren in "niedrig".</summary>
 		public static int SplitUInt64(this ulong schlüssel, out int niedrig)
 		{

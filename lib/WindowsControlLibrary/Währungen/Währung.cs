@@ -33,6 +33,14 @@ namespace WährungsModul
 		public decimal Tag { get; set; }
 
 		/// <summary>
+		/// Das Datum, zu dem der Kurs gilt (waehrung.dateAktDatum, wie <see cref="Stand"/>).
+		/// </summary>
+		public DateTime Referenzdatum
+		{
+			get { return Stand; }
+		}
+
+		/// <summary>
 		/// Wie <see cref="GetByID"/>, gibt aber für eine ID 0 oder eine nicht (mehr) vorhandene Währung die
 		/// Mandantenwährung zurück statt einen Fehler zu werfen; null nur, wenn es gar keine Währung gibt.
 		/// </summary>
