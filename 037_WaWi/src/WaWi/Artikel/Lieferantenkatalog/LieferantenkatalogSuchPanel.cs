@@ -20,7 +20,7 @@ using ListViewControl = WindowsControlLibrary.BaseControls.ListViewControl;
 
 namespace WaWi.Artikel.Lieferantenkatalog
 {
-	public class LieferantenkatalogSuchPanel : WindowsControlLibrary.SuchPanel
+	public partial class LieferantenkatalogSuchPanel : WindowsControlLibrary.SuchPanel
 	{
 		#region Fields
 

@@ -1,0 +1,44 @@
+using System;
+using WindowsControlLibrary.Benutzerverwaltung;
+
+namespace WaWi.Artikel.Lieferantenkatalog
+{
+	/// <summary>
+	/// Der Hauptkonstruktor der Lieferantenkatalogmaske (im ersten Stand rufen ihn alle Konstruktoren auf, er steht
+	/// nirgends): Maske aufbauen, Suchpanel einrichten, Ereignisse der Liste, Formate; ein gegebener Katalogartikel
+	/// wird geladen. Seite: true, wenn die Maske von einem Lieferanten aus geöffnet wird (der Datensatz wird beim
+	/// Laden gleich in Bearbeitung genommen).
+	/// </summary>
+	public partial class LieferantenkatalogFormular
+	{
+		private bool pageflag = false;
+
+		public LieferantenkatalogFormular(User User, bool Seite, Lieferantenkatalog LK, int KatalogartikelID)
+			: base(User, CallaTia.LizenzTyp.Standard, WindowsControlLibrary.Benutzerverwaltung.Rolle.WaWi_Lager_Artikel.Code)
+		{
+			InitializeComponent();
+			pageflag = Seite;
+
+			if (User == null || User.Current == null)
+				return;
+
+			InitZephirBaseClass(ucSuchPanel, tcFormular, false);
+			ucSuchPanel.Init(User);
+			ucSuchPanel.LoadUserSettings();
+			ucSuchPanel.lvLfKatArtikel.SelectedIndexChanged += new EventHandler(lvLfKatArtikel_SelectedIndexChanged);
+			ucSuchPanel.lvLfKatArtikel.ItemActivate += new EventHandler(lvLfKatArtikel_ItemActivate);
+			ChangedHandlerInstallieren(tcFormular);
+			InitFormat();
+
+			if (LK != null)
+			{
+				ucSuchPanel.bParentIsLoading = true;
+				ucSuchPanel.Auswählen(LK);
+				ucSuchPanel.bParentIsLoading = false;
+				KatalogartikelLaden(LK.ID, false);
+			}
+			else if (KatalogartikelID > 0)
+				KatalogartikelLaden(KatalogartikelID, false);
+		}
+	}
+}
