@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace WaWi.Artikel.Lieferantenkatalog
@@ -12,6 +13,19 @@ namespace WaWi.Artikel.Lieferantenkatalog
 	public partial class LieferantenkatalogFormular
 	{
 		private bool pageflag = false;
+
+		/// <summary>
+		/// Die Schaltfläche über dem Detailbereich; der Designer der Maske setzt nur ihre Lage.
+		/// </summary>
+		private Button buttonC = new Button();
+
+		/// <summary>
+		/// Eintrag der Änderungen des geladenen Datensatzes in der Werkzeugleiste.
+		/// </summary>
+		private ToolStripItem miDatensatzÄnderungen
+		{
+			get { return tsÄnderungen; }
+		}
 
 		public LieferantenkatalogFormular(User User, bool Seite, Lieferantenkatalog LK, int KatalogartikelID)
 			: base(User, CallaTia.LizenzTyp.Standard, WindowsControlLibrary.Benutzerverwaltung.Rolle.WaWi_Lager_Artikel.Code)
