@@ -117,6 +117,27 @@ namespace WaWi.Belege.BaseGUI
 				BelegChanged(beleg);
 		}
 
+		/// <summary>
+		/// Index für neue Positionen, aus der älteren Kopie: ohne Auswahl am Ende, sonst an der
+		/// ausgewählten Position. Der Schalter (Aufruf nicht aus einem Kontextmenü) ändert daran nichts.
+		/// </summary>
+		private int GetEinfügeIndex(bool NichtAusKontextmenü)
+		{
+			if (lvPositionen.SelectedIndices.Count == 0)
+				return beleg.Positionen.Count;
+			else
+				return lvPositionen.SelectedIndices[0];
+		}
+
+		/// <summary>
+		/// Zeigt das Gesamtgewicht aller Positionen in der eingerichteten Gewichtseinheit (ältere Kopie:
+		/// GesamtGewichtberechnen(true)); die Summe bildet jetzt BelegBase.BerechneGesamtGewicht.
+		/// </summary>
+		private void GesamtGewichtberechnen()
+		{
+			ucGewichtGesamt.WertEinheit = WaWi.Belege.Base.BelegBase.BerechneGesamtGewicht(beleg, null);
+		}
+
 		/// <summary>Setzt den Index, an dem neue Positionen eingefügt werden.</summary>
 		private void EinfügeindexSetzen(int Index)
 		{
