@@ -138,6 +138,49 @@ namespace WaWi.Belege.BaseGUI
 			ucGewichtGesamt.WertEinheit = WaWi.Belege.Base.BelegBase.BerechneGesamtGewicht(beleg, null);
 		}
 
+		/// <summary>
+		/// Übernimmt Belege aus der Belegübersicht in diesen Beleg (ältere Kopie, an die neueren Typen
+		/// angepasst): erst speichern, dann die Übersicht im Übernahmemodus zeigen, danach neu laden.
+		/// </summary>
+		private void BelegÜbernahme()
+		{
+			if (!tsÜbernehmen.Enabled || !tsÜbernehmen.Visible) return;
+			if (!Speichern()) return;
+
+			ucGeschäftspartner.Protected = true;
+			using (BelegeFormularBase objFormular = GetBelegeFormular(ÜberführungsProlog, null))
+			{
+				if (objFormular.ShowDialog(this) == DialogResult.OK)
+				{
+					beleg.SetModified();
+					beleg.Save();
+
+					MaskenLaden();
+					if (beleg.BelegTyp != BelegTyp.Angebot)
+					{
+						lvFakturaHinweis.Items.Clear();
+						foreach (BelegeFakturahinweis item in BelegeFakturahinweis.GetElternBelegFakturahinweise(beleg.ID))
+							lvFakturaHinweis.Items.Add(new ListViewItem(new string[] { item.Bezeichnung, item.FakturaHinweis }));
+					}
+					ucGeschäftspartner.Protected = false;
+					UpdateButtons();
+					if (!beleg.Ausgedruckt)
+					{
+						WaWi.Belege.Base.Belege.PositionenNeuNummerieren(beleg, PosNummerierungsOptionen.Alle);
+						lvPositionen.Refresh();
+					}
+					GesamtGewichtberechnen();
+				}
+				else
+				{
+					beleg.SetModified();
+					MaskenLaden();
+					ucGeschäftspartner.Protected = false;
+					UpdateButtons();
+				}
+			}
+		}
+
 		/// <summary>Setzt den Index, an dem neue Positionen eingefügt werden.</summary>
 		private void EinfügeindexSetzen(int Index)
 		{
