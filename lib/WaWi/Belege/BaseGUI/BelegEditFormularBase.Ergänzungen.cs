@@ -181,6 +181,34 @@ namespace WaWi.Belege.BaseGUI
 			}
 		}
 
+		/// <summary>
+		/// Druckt den Beleg (ältere Kopie, an die neueren Typen angepasst): eine Rechnung wird erst auf
+		/// SRE geprüft, ungespeicherte Änderungen werden gespeichert; Druckbeleg_Closed setzt danach den
+		/// Status. Aufkleber- und elektronischer Druck gehen an den Belegdruck; ein Zugferd-Export wird
+		/// nicht übergeben (alle Aufrufer geben null).
+		/// </summary>
+		private void BelegDrucken(bool Aufkleberdruck, bool Schnelldruck, bool ElekRechnung, object Zugferd)
+		{
+			try
+			{
+				if (beleg.TypSchlüssel == TypSchlüssel.Rechnung)
+					Überprüfe_SRE(beleg, true);
+
+				if (beleg.Editiermodus)
+					Speichern();
+
+				Belegdruck druck = new Belegdruck();
+				druck.Aufkleberdruck = Aufkleberdruck;
+				druck.ElekRechnung = ElekRechnung;
+				druck.Closed += Druckbeleg_Closed;
+				druck.Drucken(this, beleg, Schnelldruck);
+			}
+			catch (ZephirIllegalOperationException ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+		}
+
 		/// <summary>Setzt den Index, an dem neue Positionen eingefügt werden.</summary>
 		private void EinfügeindexSetzen(int Index)
 		{
