@@ -209,6 +209,12 @@ namespace WaWi.Belege.BaseGUI
 			}
 		}
 
+		/// <summary>Fügt eine Position ein und wendet dabei die Folgeartikel an (wie die meisten Aufrufer).</summary>
+		private bool InsertBelegPosition(IPosition Pos)
+		{
+			return InsertBelegPosition(Pos, true);
+		}
+
 		/// <summary>Setzt den Index, an dem neue Positionen eingefügt werden.</summary>
 		private void EinfügeindexSetzen(int Index)
 		{
