@@ -156,7 +156,7 @@ namespace WaWi.Belege.BaseGUI
             // discount, plus the energy surcharge, compared with the new total given in document
             // currency at 2 decimals. The same percentage is then applied to every article
             // position.
-            decimal abzuziehend = FMath.RabattBerechnen(FMath.ProzentAufschlagen(FMath.ProzentAbschlagen(beleg.RohGesamtWert, beleg.BelegRabatt), beleg.EnergiekostenZuschlag), beleg.MW_zu_GUI(NeuerGesamtpreis, 2));
+            decimal abzuziehend = FMath.RabattBerechnen(FMath.ProzentAufschlagen(FMath.ProzentAbschlagen(beleg.RohGesamtWert, beleg.BelegRabatt), beleg.EnergiekostenZuschlag), beleg.MW_zu_GUI(NeuerGesamtpreis, 2, null));
 
             foreach (IArtikelPosition pos in beleg.ArtikelPositionen)
             {
@@ -253,7 +253,7 @@ namespace WaWi.Belege.BaseGUI
             // Index 0 selects the document-currency stats and index 1 the other currency, chosen
             // by DruckInBelegwährung.
             BelegStats bst = beleg.stats[beleg.DruckInBelegwährung ? 0 : 1];
-            tbRohgewinn.Value = beleg.BW_zu_GUI(beleg.Rohgewinn, wnks);
+            tbRohgewinn.Value = beleg.BW_zu_GUI(beleg.Rohgewinn, wnks, null);
             tbMarge.Value = beleg.Marge;
             PositionIstNegativ();
 
@@ -773,7 +773,7 @@ namespace WaWi.Belege.BaseGUI
                         ucGeschäftspartner.BestellungOffen = false;
                         if (beleg.TypSchlüssel == TypSchlüssel.Beschaffung)
                         {
-                            Überprüfe_SRE(beleg);
+                            Überprüfe_SRE(beleg, true);
                         }
                     }
                 }

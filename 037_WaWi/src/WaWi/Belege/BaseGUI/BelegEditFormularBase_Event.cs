@@ -327,7 +327,7 @@ namespace WaWi.Belege.BaseGUI
             // difference below a cent opens no dialog.
             decimal neuerbelegpreis = Math.Round(tbBelegpreis.Value, 2);
 
-            decimal alterbelegpreis = beleg.BW_zu_GUI(beleg.Gesamtwert, 2);
+            decimal alterbelegpreis = beleg.BW_zu_GUI(beleg.Gesamtwert, 2, null);
 
             if (neuerbelegpreis == alterbelegpreis)
                 return;
@@ -341,7 +341,7 @@ namespace WaWi.Belege.BaseGUI
                         // The document discount is derived from the raw total and the wanted
                         // price, and the energy surcharge is cleared so it does not move the
                         // result away from the entered price.
-                        beleg.BelegRabatt = FMath.Round(FMath.RabattBerechnen(beleg.BW_zu_GUI(beleg.RohGesamtWert, 2), neuerbelegpreis), 2);
+                        beleg.BelegRabatt = FMath.Round(FMath.RabattBerechnen(beleg.BW_zu_GUI(beleg.RohGesamtWert, 2, null), neuerbelegpreis), 2);
                         beleg.EnergiekostenZuschlag = 0;
                         beleg.SetModified();
                         tbRabatt.Value = beleg.BelegRabatt;
@@ -364,7 +364,7 @@ namespace WaWi.Belege.BaseGUI
                         else
                             if (bpf.BelegPreisÄnderungsMethode == BelegPreisÄnderungsMethode.PositionseinzelpreiseÄndern)
                             {
-                                tbBelegpreis.Value = beleg.BW_zu_GUI(beleg.WertAnzeigen(NeuerBelegpreisFestlegen(neuerbelegpreis)), 2);
+                                tbBelegpreis.Value = beleg.BW_zu_GUI(beleg.WertAnzeigen(NeuerBelegpreisFestlegen(neuerbelegpreis)), 2, null);
                                 PositionWurdeGeändert();
                                 this.lvPositionen.FillListview(beleg);
                                 return;
