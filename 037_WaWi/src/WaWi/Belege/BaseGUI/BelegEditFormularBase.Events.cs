@@ -442,7 +442,7 @@ namespace WaWi.Belege.BaseGUI
                             newap.EinzelPreis = beleg.WertAnzeigen(newap.EinzelPreis, beleg.NksPreise);
 
                             newap.Menge = rabatt.Menge;
-                            newap.EKP = newap.Artikel.GetSelbstkostenpreis(WaWi.Belege.Base.PositionsToolkit.GetKosten(newap, newap.Menge));
+                            newap.EKP = newap.Artikel.GetSelbstkostenpreis(WaWi.Belege.Base.PositionsToolkit.GetKosten(newap, newap.Menge, null));
                             // Tier lines are marked as alternatives and saved before insertion.
                             newap.AlternativPosition = WaWi.Belege.Base.AlternativPosition.Alternativ;
                             newap.Save();
