@@ -215,6 +215,23 @@ namespace WaWi.Belege.BaseGUI
 			return InsertBelegPosition(Pos, true);
 		}
 
+		/// <summary>
+		/// Übernimmt das Belegdatum und zeigt die daraus berechneten Fälligkeiten (ältere Kopie); bei einer
+		/// Auftragsbestätigung ist die bestätigte Fälligkeit Belegdatum plus Skontotage in Arbeitstagen.
+		/// </summary>
+		private void FälligkeitsDatumAktualisieren()
+		{
+			this.beleg.BelegDatum = this.dateBeleg.ZephirValue;
+			this.beleg.FälligkeitsDatumBerechnen();
+			this.dateFällig.ZephirValue = this.beleg.FälligkeitsDatum;
+			this.dateFällig2.ZephirValue = this.beleg.FälligkeitsDatum2;
+
+			if (this.beleg.BelegTyp == BelegTyp.Auftragsbestätigung)
+				this.datebestFällig.ZephirValue = this.beleg.BelegDatum.AddDays_WorkWeek(this.beleg.Zahlungsbedingung.SkontoTage);
+			else
+				this.datebestFällig.ZephirValue = this.beleg.FälligkeitsDatumBestätigt;
+		}
+
 		/// <summary>Setzt den Index, an dem neue Positionen eingefügt werden.</summary>
 		private void EinfügeindexSetzen(int Index)
 		{
