@@ -117,6 +117,121 @@ namespace WaWi.Belege.BaseGUI
 				BelegChanged(beleg);
 		}
 
+		/// <summary>
+		/// Index für neue Positionen, aus der älteren Kopie: ohne Auswahl am Ende, sonst an der
+		/// ausgewählten Position. Der Schalter (Aufruf nicht aus einem Kontextmenü) ändert daran nichts.
+		/// </summary>
+		private int GetEinfügeIndex(bool NichtAusKontextmenü)
+		{
+			if (lvPositionen.SelectedIndices.Count == 0)
+				return beleg.Positionen.Count;
+			else
+				return lvPositionen.SelectedIndices[0];
+		}
+
+		/// <summary>
+		/// Zeigt das Gesamtgewicht aller Positionen in der eingerichteten Gewichtseinheit (ältere Kopie:
+		/// GesamtGewichtberechnen(true)); die Summe bildet jetzt BelegBase.BerechneGesamtGewicht.
+		/// </summary>
+		private void GesamtGewichtberechnen()
+		{
+			ucGewichtGesamt.WertEinheit = WaWi.Belege.Base.BelegBase.BerechneGesamtGewicht(beleg, null);
+		}
+
+		/// <summary>
+		/// Übernimmt Belege aus der Belegübersicht in diesen Beleg (ältere Kopie, an die neueren Typen
+		/// angepasst): erst speichern, dann die Übersicht im Übernahmemodus zeigen, danach neu laden.
+		/// </summary>
+		private void BelegÜbernahme()
+		{
+			if (!tsÜbernehmen.Enabled || !tsÜbernehmen.Visible) return;
+			if (!Speichern()) return;
+
+			ucGeschäftspartner.Protected = true;
+			using (BelegeFormularBase objFormular = GetBelegeFormular(ÜberführungsProlog, null))
+			{
+				if (objFormular.ShowDialog(this) == DialogResult.OK)
+				{
+					beleg.SetModified();
+					beleg.Save();
+
+					MaskenLaden();
+					if (beleg.BelegTyp != BelegTyp.Angebot)
+					{
+						lvFakturaHinweis.Items.Clear();
+						foreach (BelegeFakturahinweis item in BelegeFakturahinweis.GetElternBelegFakturahinweise(beleg.ID))
+							lvFakturaHinweis.Items.Add(new ListViewItem(new string[] { item.Bezeichnung, item.FakturaHinweis }));
+					}
+					ucGeschäftspartner.Protected = false;
+					UpdateButtons();
+					if (!beleg.Ausgedruckt)
+					{
+						WaWi.Belege.Base.Belege.PositionenNeuNummerieren(beleg, PosNummerierungsOptionen.Alle);
+						lvPositionen.Refresh();
+					}
+					GesamtGewichtberechnen();
+				}
+				else
+				{
+					beleg.SetModified();
+					MaskenLaden();
+					ucGeschäftspartner.Protected = false;
+					UpdateButtons();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Druckt den Beleg (ältere Kopie, an die neueren Typen angepasst): eine Rechnung wird erst auf
+		/// SRE geprüft, ungespeicherte Änderungen werden gespeichert; Druckbeleg_Closed setzt danach den
+		/// Status. Aufkleber- und elektronischer Druck gehen an den Belegdruck; ein Zugferd-Export wird
+		/// nicht übergeben (alle Aufrufer geben null).
+		/// </summary>
+		private void BelegDrucken(bool Aufkleberdruck, bool Schnelldruck, bool ElekRechnung, object Zugferd)
+		{
+			try
+			{
+				if (beleg.TypSchlüssel == TypSchlüssel.Rechnung)
+					Überprüfe_SRE(beleg, true);
+
+				if (beleg.Editiermodus)
+					Speichern();
+
+				Belegdruck druck = new Belegdruck();
+				druck.Aufkleberdruck = Aufkleberdruck;
+				druck.ElekRechnung = ElekRechnung;
+				druck.Closed += Druckbeleg_Closed;
+				druck.Drucken(this, beleg, Schnelldruck);
+			}
+			catch (ZephirIllegalOperationException ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+		}
+
+		/// <summary>Fügt eine Position ein und wendet dabei die Folgeartikel an (wie die meisten Aufrufer).</summary>
+		private bool InsertBelegPosition(IPosition Pos)
+		{
+			return InsertBelegPosition(Pos, true);
+		}
+
+		/// <summary>
+		/// Übernimmt das Belegdatum und zeigt die daraus berechneten Fälligkeiten (ältere Kopie); bei einer
+		/// Auftragsbestätigung ist die bestätigte Fälligkeit Belegdatum plus Skontotage in Arbeitstagen.
+		/// </summary>
+		private void FälligkeitsDatumAktualisieren()
+		{
+			this.beleg.BelegDatum = this.dateBeleg.ZephirValue;
+			this.beleg.FälligkeitsDatumBerechnen();
+			this.dateFällig.ZephirValue = this.beleg.FälligkeitsDatum;
+			this.dateFällig2.ZephirValue = this.beleg.FälligkeitsDatum2;
+
+			if (this.beleg.BelegTyp == BelegTyp.Auftragsbestätigung)
+				this.datebestFällig.ZephirValue = this.beleg.BelegDatum.AddDays_WorkWeek(this.beleg.Zahlungsbedingung.SkontoTage);
+			else
+				this.datebestFällig.ZephirValue = this.beleg.FälligkeitsDatumBestätigt;
+		}
+
 		/// <summary>Setzt den Index, an dem neue Positionen eingefügt werden.</summary>
 		private void EinfügeindexSetzen(int Index)
 		{
