@@ -37,7 +37,6 @@ using WaWi.Artikel.Artikelstamm;
 using WaWi.Geschäftspartner;
 using PPS.Planung.Technologien.Logging;
 using PPS.Planung.Technologien.Druckoptionen;
-using PPS.Produktionsartikel;
 
 namespace PPS.Planung.Technologien
 {
