@@ -261,6 +261,13 @@
 		WaWi_QMS = 16318529,
 
 		/// <summary>
+		/// Masken des QM-Moduls (Prüfaufträge, Prüfpläne), wie sie ihre Lizenz nennen: das Produkt WaWi_QMS
+		/// </summary>
+		QMModul = WaWi_QMS,
+		QmModulPrüfplan = WaWi_QMS,
+		QM_Module = WaWi_QMS,
+
+		/// <summary>
 		/// VDA4948-Anbindung
 		/// </summary>
 		WaWi_VDA = 16384107,

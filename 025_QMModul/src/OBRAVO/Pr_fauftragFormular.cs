@@ -81,7 +81,7 @@ namespace QMModul.OBRAVO
 		/// Parameterless constructor for designer support only; it skips Init, so the window stays
 		/// without handlers or search.
 		/// </summary>
-		private PrüfauftragFormular() : base(LizenzTyp.WaWi_QMS, "")
+		private PrüfauftragFormular() : base(LizenzTyp.QMModul, "")
 		{
 			//
 			// Erforderlich für die Windows Form-Designerunterstützung
@@ -89,7 +89,7 @@ namespace QMModul.OBRAVO
 			InitializeComponent();
 		}
 
-		public PrüfauftragFormular(PlanFensterModus modus): base(LizenzTyp.WaWi_QMS, "")
+		public PrüfauftragFormular(PlanFensterModus modus): base(LizenzTyp.QMModul, "")
 		{
 			this.modus = modus;
 			//

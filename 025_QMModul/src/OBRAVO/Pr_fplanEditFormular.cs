@@ -72,7 +72,7 @@ namespace QMModul.OBRAVO
         private ToolStripMenuItem miText;
         private System.ComponentModel.IContainer components;
 
-        public PrüfplanEditFormular(Prüfplan prüfPlan) : base(CallaTia.LizenzTyp.WaWi_QMS, "")
+        public PrüfplanEditFormular(Prüfplan prüfPlan) : base(CallaTia.LizenzTyp.QmModulPrüfplan, "")
         {
             InitializeComponent();
 

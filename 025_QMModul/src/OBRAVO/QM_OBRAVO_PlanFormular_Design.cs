@@ -24,7 +24,7 @@ namespace QMModul.OBRAVO
 
         #region Konstruktoren
         public PrüfplanFormular(PlanFensterModus Modus) :
-           base(LizenzTyp.WaWi_QMS, "")
+           base(LizenzTyp.QM_Module, "")
         {
             modus = Modus;
             InitializeComponent();
