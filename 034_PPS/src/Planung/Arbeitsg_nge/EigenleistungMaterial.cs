@@ -623,7 +623,7 @@ namespace PPS.Planung.Arbeitsgänge
             // converted from the PPS unit into the sales unit.
             decimal menge = mengeFix + mengeVar;
 
-            foreach (var item in b.FolgeverarbeitungsObjekte)
+            foreach (var item in art.FolgeverarbeitungsObjekte)
             {
                 if (item.FolgeverarbeitungsTyp == FolgeverarbeitungsTyp.FolgeArtikel)
                 {

@@ -96,6 +96,7 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		private bool collapseOnDblClick;
 		private bool inEdit;
 		private bool isSortable = true;
+		private bool showPlusMinus = true;
 
 		public TreeListView()
 		{
@@ -248,6 +249,16 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 			set { isSortable = value; }
 		}
 
+		/// <summary>
+		/// Zeigt vor aufklappbaren Zeilen Plus und Minus (eigene Bilder, wo keine SmallImageList gesetzt ist).
+		/// </summary>
+		[DefaultValue(true)]
+		public bool ShowPlusMinus
+		{
+			get { return showPlusMinus; }
+			set { showPlusMinus = value; }
+		}
+
 		[Browsable(false)]
 		public bool InEdit
 		{
@@ -355,7 +366,7 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		protected override void OnHandleCreated(EventArgs e)
 		{
 			base.OnHandleCreated(e);
-			if (SmallImageList == null)
+			if (SmallImageList == null && showPlusMinus)
 			{
 				eigeneBilder = KlappBilder();
 				SmallImageList = eigeneBilder;

@@ -31,7 +31,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         /// </summary>
         IMMER,
         NICHT_ARCHIVIERT,
-        NIE
+        NIE,
+        ARCHIVIERT
     }
 
     /// <summary>

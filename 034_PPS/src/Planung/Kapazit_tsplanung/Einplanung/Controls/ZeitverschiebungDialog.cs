@@ -90,7 +90,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 			// 
 			// dtVerschiebung
 			// 
-			this.dtVerschiebung.Algorithmus = WindowsControlLibrary.BaseControls.BaseZephirDBInputElement.TextChangeAlgorithms.NoBackground;
+			this.dtVerschiebung.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
 			this.dtVerschiebung.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));
 			this.dtVerschiebung.LeftAllign = false;
 			this.dtVerschiebung.Location = new System.Drawing.Point(16, 16);

@@ -55,7 +55,8 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
         return (DialogResult)ZephirBaseForm.MainWindow.Invoke(enableSelectionChanged, new object[] { rabatte, caption, text, defaultLieferantID, ppsMenge });
       }
 
-      FremdleisterAuswahlDialog dlg = new FremdleisterAuswahlDialog(rabatte, caption, text, defaultLieferantID, ppsMenge);
+      FremdleisterAuswahlDialog dlg = new FremdleisterAuswahlDialog(rabatte, text, defaultLieferantID, ppsMenge);
+      dlg.Text = caption;
 
       try
      {
