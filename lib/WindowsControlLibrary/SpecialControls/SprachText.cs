@@ -27,6 +27,14 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
+		/// Ein leerer Text in der Sprache (ohne Namen der Sprache).
+		/// </summary>
+		public SprachText(MehrsprachenText besitzer, int sprachID)
+			: this(besitzer, sprachID, "")
+		{
+		}
+
+		/// <summary>
 		/// Kopie eines Texts (Sprache und Inhalt) für einen anderen MehrsprachenText.
 		/// </summary>
 		public SprachText(MehrsprachenText besitzer, SprachText vorlage)
@@ -100,6 +108,15 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			get { return OhneFormat(rtf); }
 			set { rtf = value ?? ""; }
+		}
+
+		/// <summary>
+		/// Speichert den Text: die Zeilen des MehrsprachenText in sprachtext, diesen Text eingeschlossen.
+		/// </summary>
+		public void Save()
+		{
+			if (besitzer != null)
+				besitzer.Save();
 		}
 
 		/// <summary>

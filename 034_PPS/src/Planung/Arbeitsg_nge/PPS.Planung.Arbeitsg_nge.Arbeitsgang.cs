@@ -2354,7 +2354,7 @@ namespace PPS.Planung.Arbeitsgänge
 				"JOIN techposition tp ON tp.technologieid = t.technologieid " +
 				"JOIN arbeitsgang ag ON ag.arbeitsgangid = tp.komponentid " +
 				"LEFT JOIN Fertigungsauftrag f ON f.technologieid = t.technologieid " +
-				"WHERE ag.aarbeitsgangnummer = '" + DatabaseLibrary.DbTools.Escape(this.agnummer, false) + "' " +
+				"WHERE ag.aarbeitsgangnummer = '" + DatabaseLibrary.DbTools.Escape(this.agnummer) + "' " +
 				"ORDER BY t.technologieid";
 			using(DatabaseLibrary.IDataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(strStatement, (Parameter[])null))
 			{

@@ -36,6 +36,7 @@ using PPS.Planung.Technologien.Verantwortungsbereich;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Geschäftspartner;
 using PPS.Planung.Technologien.Logging;
+using History = PPS.Planung.Technologien.Logging.History;
 using PPS.Planung.Technologien.Druckoptionen;
 
 namespace PPS.Planung.Technologien

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien.Logging;
+using History = PPS.Planung.Technologien.Logging.History;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using DatabaseLibrary;
 using WindowsControlLibrary.Base;
