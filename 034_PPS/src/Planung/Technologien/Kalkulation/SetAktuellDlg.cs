@@ -21,7 +21,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 	{
 		Technologie tech;
 		bool repair;
-		private PPS.Planung.Technologien.KalkulationSuchPanel ucKalkulationen;
+		private PPS.Planung.Technologien.Kalkulation.KalkulationSuchPanel ucKalkulationen;
 	    /// <summary>
 		/// Erforderliche Designervariable.
 		/// </summary>
@@ -112,7 +112,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.ucKalkulationen = new PPS.Planung.Technologien.KalkulationSuchPanel();
+			this.ucKalkulationen = new PPS.Planung.Technologien.Kalkulation.KalkulationSuchPanel();
 			this.SuspendLayout();
 			// 
 			// ucKalkulationen
