@@ -21,7 +21,7 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 using WaWi.Artikel.Artikelstamm;
-namespace PPS.Planung
+namespace PPS.Produktionsartikel
 {
 	/// <summary>
 	/// Funktionen für Produktionsartikel.
@@ -136,6 +136,20 @@ namespace PPS.Planung
 		}
 
 		/// <summary>
+		/// Lädt die Variante (den Artikel), die die Technologie referenziert (bei mehreren die erste, wie LoadBasisArtikelByTech).
+		/// </summary>
+		public static Artikel LoadVarianteByTech(Technologie tech)
+		{
+			if(tech==null)
+				throw new ApplicationException(Sprachtools.Translate("Technologie nicht initialisiert!"));
+			if(!HasTechVariantenZuO(tech))
+				throw new ApplicationException(Sprachtools.Translate("Technologie wird nicht von einem Basisartikel referenziert!"));
+			string sql = "SELECT v.variantenID FROM varianten v, technologie t WHERE t.kopienummer = 0 AND t.atechnologienummer = ? AND t.technologieID = v.technologieID";
+			System.Collections.IList lst = User.Current.Datenbankverbindung.getSingleColumn(sql, new DatabaseLibrary.Parameter("atechnologienummer", tech.TechnologieNummer));
+			return Artikel.Load(Convert.ToInt32(lst[0]));
+		}
+
+		/// <summary>
 		/// kalkulieren
 		/// </summary>
 		/// <returns>die Kalkulation</returns>
@@ -201,7 +215,7 @@ namespace PPS.Planung
 					// All totals are divided by the first break's quantity to give unit costs,
 					// e.g. cost 250 at quantity 50 gives 5 per unit. A quantity of zero would
 					// throw a division error.
-					result = new Fertigungskosten(kms.MengeAb.Wert, kms.SelbstkostenMitZuschlag / kms.MengeAb.Wert, kms.GesamtKostenMaterialMitZuschlag / kms.MengeAb.Wert, kms.GesamtKostenLohnMitZuschlag / kms.MengeAb.Wert, kms.GesamtKostenMaschineMitZuschlag / kms.MengeAb.Wert, kms.GesamtKostenFremdleistungMitZuschlag / kms.MengeAb.Wert, artikel.DefaultVariante.ID, kalk.ID );
+					result = new Fertigungskosten(kms.MengeAb.Wert, kms.Faktor, kms.SelbstkostenMitZuschlag / kms.MengeAb.Wert, kms.GesamtKostenMaterialMitZuschlag / kms.MengeAb.Wert, kms.GesamtKostenLohnMitZuschlag / kms.MengeAb.Wert, kms.GesamtKostenMaschineMitZuschlag / kms.MengeAb.Wert, kms.GesamtKostenFremdleistungMitZuschlag / kms.MengeAb.Wert, artikel.DefaultVariante.ID, kalk.ID );
 					kalk.SaveDateLastWaWiÜbernahme();
 					kalk.LeaveEditmode();
 					kalk.Delete();
