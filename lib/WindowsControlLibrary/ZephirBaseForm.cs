@@ -196,7 +196,7 @@ namespace WindowsControlLibrary
 		/// Hooks the controls below the given one so that a change of their content marks the record as
 		/// modified (DatensatzWurdeVerändert).
 		/// </summary>
-		protected void ChangedHandlerInstallieren(Control Container)
+		public void ChangedHandlerInstallieren(Control Container)
 		{
 			if (Container != null)
 				this.Verbinden(Container);
@@ -206,7 +206,7 @@ namespace WindowsControlLibrary
 		/// Undoes ChangedHandlerInstallieren for the controls below the given one: their changes no longer
 		/// mark the record as modified.
 		/// </summary>
-		protected void ChangedHandlerDeinstallieren(Control Container)
+		public void ChangedHandlerDeinstallieren(Control Container)
 		{
 			if (Container == null)
 				return;
@@ -552,7 +552,7 @@ namespace WindowsControlLibrary
 		/// <summary>
 		/// The same as a change-event handler of the mask's controls (ContentChanged, Load …).
 		/// </summary>
-		protected void DatensatzWurdeVerändert(object sender, EventArgs e)
+		public void DatensatzWurdeVerändert(object sender, EventArgs e)
 		{
 			this.DatensatzWurdeVerändert();
 		}

@@ -22,7 +22,7 @@ namespace Fenvito.Customizing.Controls
         // Zugriff auf den Text
         public override string Text
         {
-            get { return textBox.Text;}
+            get { return base.Text; }
         }
 
         /// <summary>
