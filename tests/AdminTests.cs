@@ -191,6 +191,25 @@ namespace Tests
 			Assert.Equal("502", Laufnummer.GetLaufendeNummer("Bestellung", Tables.Kontaktadressen, Tables.Kontaktadressen.aName));
 		}
 
+		// --- Datei > Administration > Zephir Einrichtung ---------------------------------------------------
+
+		[Fact]
+		public void DecimalPlacesSetInZephirSetupAreUsedByTheProgram()
+		{
+			using (WindowsControlLibrary.Mandanten.ZephirEinrichtungFormular form = new WindowsControlLibrary.Mandanten.ZephirEinrichtungFormular())
+			{
+				Feld<NumericUpDown>(form, "nudMengen").Value = 3;
+				Feld<NumericUpDown>(form, "nudMengenMin").Value = 1;
+				Feld<NumericUpDown>(form, "nudEinzelpreise").Value = 4;
+				Aufrufen(form, "Speichern");
+			}
+
+			WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung einrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung(user);
+			Assert.Equal(4, einrichtung.EinzelpreiseNKS);
+			Assert.Equal(3, einrichtung.MengenangabenNKS);
+			Assert.Equal(1, Convert.ToInt32(db.Conn.getScalar("SELECT COUNT(*) FROM zephireinrichtung")));
+		}
+
 		// --- Datei > Stammdaten > Anreden, Orte, Rohstoffpreise, Textbausteine; My Avenue > MyAdress -------
 
 		[Fact]
@@ -366,6 +385,36 @@ namespace Tests
 
 			Assert.Equal(0, Convert.ToInt32(db.Conn.getScalar("SELECT bEnabled FROM synapse WHERE aFormular='KundenFormular' AND aMethode='Speichern' AND aKlasse='Plugins.Pruefung'")));
 			Assert.Equal(1, Convert.ToInt32(db.Conn.getScalar("SELECT COUNT(*) FROM synapse")));
+		}
+
+		// --- Datei > Dienste > Registry Exportieren ---------------------------------------------------------
+
+		[Fact]
+		public void SettingsExportedFromTheRegistryCarryTheirSubkeysAndValues()
+		{
+			// Mono keeps key names in lower case
+			string unter = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string datei = System.IO.Path.GetTempFileName();
+			try
+			{
+				using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Fenvito.RegistryHelper.RegistryHelper.Schlüssel + "\\" + unter))
+				{
+					key.SetValue("Drucker", "Lager\\Etiketten");
+					key.SetValue("Kopien", 2, Microsoft.Win32.RegistryValueKind.DWord);
+				}
+				new Fenvito.RegistryHelper.RegistryHelper().Exportieren(datei);
+
+				string text = System.IO.File.ReadAllText(datei, System.Text.Encoding.Default);
+				Assert.StartsWith("REGEDIT4", text);
+				Assert.Contains("[HKEY_CURRENT_USER\\Software\\Valnefen\\ZEPHIR\\" + unter + "]\r\n", text);
+				Assert.Contains("\"Drucker\"=\"Lager\\\\Etiketten\"\r\n", text);
+				Assert.Contains("\"Kopien\"=dword:00000002\r\n", text);
+			}
+			finally
+			{
+				Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(Fenvito.RegistryHelper.RegistryHelper.Schlüssel + "\\" + unter, false);
+				System.IO.File.Delete(datei);
+			}
 		}
 
 		// --- Lizenzen, Lizenzdatei, Info ----------------------------------------------------------------

@@ -77,6 +77,43 @@ namespace Tests
 		}
 
 		[Fact]
+		public void CaptionChangedInTheListOfDynamicControlsIsShownOnTheMask()
+		{
+			db.Conn.InsertValues("dynsynapse", new Parameter("DynSynapseID", 9), new Parameter("aModul", "Tests"), new Parameter("aFormular", "KundenMaske"),
+				new Parameter("aKartei", "Allgemein"), new Parameter("aTyp", "ZephirLabel"), new Parameter("aName", "lbHinweis"), new Parameter("aBeschriftung", "Alt"));
+			using (Fenvito.Customizing.DynSynapseForm liste = new Fenvito.Customizing.DynSynapseForm(user))
+			{
+				Assert.Single(liste.Liste.Items);
+				liste.Wählen(9);
+				Feld<TextBox>(liste, "tbBeschriftung").Text = "Nur Vorkasse";
+				liste.Speichern();
+			}
+
+			using (KundenMaske maske = new KundenMaske())
+			{
+				maske.Feld.InitializeDynamicField();
+				Assert.Equal("Nur Vorkasse", Assert.Single(maske.Feld.Controls.Cast<Control>()).Text);
+			}
+		}
+
+		[Fact]
+		public void CustomColumnAddedForADynamicFieldIsAddedToItsTableAndRecorded()
+		{
+			db.Conn.InsertValues("tabelle", new Parameter("TabelleID", 12), new Parameter("aTabellenName", "anrede"));
+			using (DynControlContentEditDialog dialog = new DynControlContentEditDialog(null, null, "anrede"))
+			{
+				Feld<TextBox>(dialog, "fenvitoTextBoxName").Text = " Farbe Ton!";
+				Feld<ComboBox>(dialog, "fenvitoComboBoxType").SelectedIndex = 5;
+				Feld<TextBox>(dialog, "fenvitoTextBoxChar").Text = "30";
+				dialog.GetType().GetMethod("fenvitoButtonOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+				Assert.Equal(DialogResult.OK, dialog.DialogResult);
+			}
+
+			Assert.Equal("varchar(30)", Convert.ToString(db.Conn.getSingleRow("SHOW COLUMNS FROM anrede LIKE 'cust_farbe_ton'", null)[1]));
+			Assert.Equal(12, Convert.ToInt32(db.Conn.getScalar("SELECT TabelleID FROM datenbankfelder WHERE aFeld='cust_farbe_ton' AND aBezeichnung='farbe_ton'")));
+		}
+
+		[Fact]
 		public void SynapseOfADynamicControlIsSavedToItsRowAndSwitchedOn()
 		{
 			db.Conn.InsertValues("dynsynapse", new Parameter("DynSynapseID", 7), new Parameter("aName", "Knopf"));
