@@ -427,6 +427,11 @@
 		PIM = WaWi_Management,
 
 		/// <summary>
+		/// Zahlungsbedingungen mehrerer Kunden auf einmal setzen (Adressenmaske): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Geschäftspartnerabschluss_32K5 = 32768115,
+
+		/// <summary>
 		/// Masken der Standardlizenz, wie die Schnelldruck-Einrichtung sie nennt: das Produkt WaWi
 		/// </summary>
 		Advanced = WaWi,

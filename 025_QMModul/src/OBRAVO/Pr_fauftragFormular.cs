@@ -21,7 +21,7 @@ namespace QMModul.OBRAVO
 	/// <summary>
 	/// Zusammenfassung für PrüfauftragFormular.
 	/// </summary>
-	public class PrüfauftragFormular : ZephirBaseForm2
+	public partial class PrüfauftragFormular : ZephirBaseForm2
 	{
 		private ZephirTabControl    tcPrüfauftrag;
 		private TabPage				tabPage1;
@@ -319,7 +319,7 @@ namespace QMModul.OBRAVO
 			// Which picker is visible depends on the type: goods receipt and goods issue show an
 			// article, Prüfmittel shows a test device. Other types leave both pickers as they
 			// were.
-			if(aktPrüfauftrag.Typ == PrüfauftragTyp.Warenzugang ||
+			if(aktPrüfauftrag.Typ == PrüfauftragTyp.Wareneingang ||
                aktPrüfauftrag.Typ == PrüfauftragTyp.Warenausgang)
             {
                 ucPrüfmittel.Visible = false;
@@ -567,7 +567,7 @@ namespace QMModul.OBRAVO
             this.zephirLabel11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.zephirLabel9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbPpmRate = new WindowsControlLibrary.BaseControls.ZephirTextBox();
-            this.ucPrüfplan = new QMModul.PrüfplanPicker();
+            this.ucPrüfplan = new QMModul.OBRAVO.PrüfplanPicker();
             this.zephirLabel14 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tabPage3 = new System.Windows.Forms.TabPage();
             this.groupBox5 = new System.Windows.Forms.GroupBox();

@@ -19,7 +19,7 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Globalization;
 namespace QMModul.OBRAVO
 {
-    public class PrüfplanEditFormular : ZephirBaseForm2
+    public partial class PrüfplanEditFormular : ZephirBaseForm2
     {
         private Prüfplan aktPrüfplan;
         private Prüfanweisung aktPrüfanweisung;

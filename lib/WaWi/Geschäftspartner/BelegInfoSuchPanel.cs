@@ -1,15 +1,19 @@
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
+using WaWi.Belege.Base;
+using WaWi.Belege.BaseGUI;
 
 namespace WaWi.Geschäftspartner
 {
 	/// <summary>
-	/// Die Belege eines Geschäftspartners (Tabelle einkaufbeleg, neueste zuerst); AktuelleBelegID ist der gewählte Beleg.
+	/// Die Belege eines Geschäftspartners (Tabelle einkaufbeleg, neueste zuerst); AktuelleBelegID ist der gewählte Beleg,
+	/// dessen Positionen lvPositionen darunter zeigt.
 	/// </summary>
 	public class BelegInfoSuchPanel : UserControl
 	{
 		private ListView lvBelege;
+		public BelegPositionenListView lvPositionen;
 
 		public BelegInfoSuchPanel()
 		{
@@ -22,7 +26,17 @@ namespace WaWi.Geschäftspartner
 			lvBelege.Columns.Add("Nummer", 100);
 			lvBelege.Columns.Add("Datum", 90);
 			lvBelege.Columns.Add("Gesamtwert", 90, HorizontalAlignment.Right);
+			lvBelege.SelectedIndexChanged += (sender, e) =>
+			{
+				lvPositionen.ClearAllItems();
+				if (AktuelleBelegID != 0)
+					lvPositionen.FillListview(BelegController.BelegLaden(AktuelleBelegID));
+			};
+			lvPositionen = new BelegPositionenListView();
+			lvPositionen.Dock = DockStyle.Bottom;
+			lvPositionen.Height = 200;
 			Controls.Add(lvBelege);
+			Controls.Add(lvPositionen);
 			Name = "BelegInfoSuchPanel";
 		}
 
@@ -33,6 +47,7 @@ namespace WaWi.Geschäftspartner
 		public void FillGeschäftspartnerBelege(Geschäftspartner Geschäftspartner)
 		{
 			lvBelege.Items.Clear();
+			lvPositionen.ClearAllItems();
 			if (Geschäftspartner == null)
 				return;
 			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx("SELECT BelegID,BelegTyp,BelegNummer2,dateAusgang,fpGesamtwert FROM einkaufbeleg WHERE GeschaeftspartnerID=@id ORDER BY dateAusgang DESC",

@@ -14,6 +14,11 @@ namespace WindowsControlLibrary.Misc
 		/// </summary>
 		int PrüfplanID { get; set; }
 
+		/// <summary>
+		/// Die Zeichnungsnummer des Prüflings (der Prüfauftrag zeigt sie).
+		/// </summary>
+		string Zeichnungsnummer { get; }
+
 		void Save();
 
 		/// <summary>

@@ -146,7 +146,7 @@ namespace WaWi.Berichtsgenerator
 				return new ArtikelPicker() { Suchmodus = false };
 			
 			else if (Typ == FeldTyp.Vertreter)
-				return new VertreterPicker();
+				return new global::ProvisionsgruppenModul.VertreterPicker();
 			
 			else if (Typ == FeldTyp.Benutzer)
 				return new UserPicker();
@@ -158,7 +158,7 @@ namespace WaWi.Berichtsgenerator
 				return new FiBuModul.Kostenstelle.KostenstellePicker() { Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenträger };
 			
 			else if (Typ == FeldTyp.Steuerschlüssel)
-				return new FiBuModul.Steuerschlüssel.SteuerschlüsselPicker() { NullZulässig = true };
+				return new FiBuModul.SteuerschlüsselPicker() { NullZulässig = true };
 			
 			else if (Typ == FeldTyp.Fibukonto)
 				return new FiBuModul.Sachkonto.SachKontoPicker();

@@ -347,9 +347,9 @@ namespace WaWi.Belege.BaseGUI {
    // Documents with manual position numbers make the position column editable text. All others
    // keep it as an identifier.
    if ((Beleg.BelegDruckeinstellungen & BelegDruckeinstellungen.ManuellePositionsnummern) != 0)
-    types[chPos] = ZephirColumnTypes.TextInput;
+    GetColumnTypes()[chPos.Index] = ZephirColumnTypes.TextInput;
    else
-    types[chPos] = ZephirColumnTypes.Identifier;
+    GetColumnTypes()[chPos.Index] = ZephirColumnTypes.Identifier;
 
    LabelsNichtSchichtbar();
    serienNrLabel.Clear();
