@@ -4,7 +4,7 @@ namespace PersonalModul
 {
 	/// <summary>
 	/// Bewerbermaske (Menü Personal > Bewerber): die Personalmaske, von OnInitBewerber auf die Bewerber
-	/// (personal.bBewerber = 1) umgestellt, mit deren Reitern, Texten und "Einstellen".
+	/// (personal.bBewerber = 1) umgestellt, mit deren Reitern, Texten und "Einstellen"; die Liste zeigt die Bewerber.
 	/// </summary>
 	public class BewerberFormular : PersonalFormular
 	{
@@ -16,6 +16,8 @@ namespace PersonalModul
 			if (User.Current == null)
 				return;
 			OnInitBewerber();
+			// Die Suche der Personalmaske lief schon über die Mitarbeiter; jetzt über die Bewerber.
+			ucSuchPanel.SucheBeginnen();
 		}
 	}
 }
