@@ -81,12 +81,12 @@ namespace PPS.Fertigungsaufträge
 				select BelegID, GeschaeftspartnerID, aLieferantenBez
 				from einkaufbeleg b,bestellungartikelpositionen bap,stklst_positionen spos
 				where spos.StuecklistenID=bap.StuecklisteID and bap.BestellungID=b.BelegID 
-				and spos.art=" + (int)StücklistenArt.Normal + " and spos.lagerplanungID=" + LagerplanungID + @")union(
+				and spos.art=" + (int)WindowsControlLibrary.Belege.PositionsTyp.NormalerArtikel + " and spos.lagerplanungID=" + LagerplanungID + @")union(
 
 				select BelegID, GeschaeftspartnerID, aLieferantenBez
 				from (einkaufbeleg b, bestellungartikelpositionen bap)	
-				join stklst_positionen sp1 on sp1.StuecklistenID=bap.StuecklisteID and sp1.art=" + (int)StücklistenArt.Baukasten + @" 
-				join stklst_positionen sp2 on sp2.StuecklistenID=sp1.artikelID and sp2.art=" + (int)StücklistenArt.Normal + @" 
+				join stklst_positionen sp1 on sp1.StuecklistenID=bap.StuecklisteID and sp1.art=" + (int)WindowsControlLibrary.Belege.PositionsTyp.Stückliste + @" 
+				join stklst_positionen sp2 on sp2.StuecklistenID=sp1.artikelID and sp2.art=" + (int)WindowsControlLibrary.Belege.PositionsTyp.NormalerArtikel + @" 
 				where bap.BestellungID=b.BelegID and sp2.lagerplanungID=" + LagerplanungID + @")union(
 
 				select BelegID, GeschaeftspartnerID, aLieferantenBez from 

@@ -59,6 +59,29 @@ namespace Terminal.WaWi2
         {
         }
 
+        public UmlagernDialog(int ScreenWidth)
+        {
+            this.InitializeComponent();
+            // nur für den VS-Designer beschützen gegen "Object reference not set ..."
+            if (User.Current != null)
+            {
+                this.screenWidth = ScreenWidth;
+                // Screens 460 to 500 pixels wide get 24 px fonts, as in the EinlagernDialog.
+                if (this.screenWidth <= 500 && this.screenWidth >= 460)
+                {
+                    this.fontSize = 24.0F;
+                    this.Font = new Font("Arial", fontSize, GraphicsUnit.Pixel);
+                    fettFont = new Font("Arial", fontSize, FontStyle.Bold, GraphicsUnit.Pixel);
+                }
+                Sprachtools.ControlÜbersetzen(this);
+                this.lbLager.Text = Sprachtools.TranslateDom(Domain.handheld, "Lager");
+                // Each picker fills its combo box of storage places.
+                this.ucSrcLagerPicker.LagerplatzCombo = this.cbxSrcLagerplatz;
+                this.ucDstLagerPicker.LagerplatzCombo = this.cbxDstLagerplatz;
+                this.listView1.SetColumnTypes(ZephirColumnTypes.Text, ZephirColumnTypes.FloatValue, ZephirColumnTypes.FloatValue, ZephirColumnTypes.Text);
+            }
+        }
+
         private void buClose_Click(object sender, EventArgs e)
         {
             this.Close();

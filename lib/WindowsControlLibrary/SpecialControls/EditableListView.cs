@@ -253,7 +253,7 @@ namespace WindowsControlLibrary.SpecialControls
 			OnItemBearbeiten(new ListViewEditEventArgs(zeile));
 		}
 
-		private void Löschen()
+		public void Löschen()
 		{
 			if (Protected)
 				return;

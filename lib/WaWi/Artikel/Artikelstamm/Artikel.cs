@@ -267,6 +267,15 @@ namespace WaWi.Artikel.Artikelstamm
 			return Load(Convert.ToInt32(id));
 		}
 
+		/// <summary>Die Variante zur Artikelnummer; gibt es keine, eine ZephirRecordNotFoundException.</summary>
+		public static Artikel Load(string Artikelnummer)
+		{
+			Artikel artikel = TryLoad(Artikelnummer);
+			if (artikel == null)
+				throw new ZephirRecordNotFoundException(Sprachtools.Translate("Der Artikel {0} existiert nicht.", Artikelnummer));
+			return artikel;
+		}
+
 		/// <summary>
 		/// An: <see cref="Load(int)"/> merkt sich gelesene Varianten und gibt sie wieder heraus (für
 		/// Importe und Überführungen, die dieselben Artikel oft lesen). Aus: der Zwischenspeicher wird

@@ -12,6 +12,9 @@ namespace WaWi.Belege.Base
         /// <summary>Der Beleg wurde Überführt alle Positionen sind geschlossen</summary>
         Komplettüberführung,
         /// <summary>Der Beleg wurde überführt, aber nicht alle Positionen sind geschlossen</summary>
-        Positionsüberführung
+        Positionsüberführung,
+        /// <summary>Überführung des Terminals beim Einlagern (Artikel und Lagerplatz eingescannt); kein Zweig
+        /// der Überführung unterscheidet ihn, der Wert ist der nächste freie</summary>
+        Standardüberführung_ArtikelItemeinlegern__Artikelplatzeinlegern
     }
 }
