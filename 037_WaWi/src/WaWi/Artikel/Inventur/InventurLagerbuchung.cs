@@ -550,7 +550,7 @@ namespace WaWi.Artikel.Inventur
         {
             this.aktInventur = AktInventur;
             WaWi.Artikel.Artikelstamm.Artikel currArtikel = WaWi.Artikel.Artikelstamm.Artikel.Load(this.VariantenID);
-            Lagerhistory.Bewegungsobjekt Bewobjekt = (AktInventur == null ? null : AktInventur.GetBewegungsObjekt(null));
+            Lagerverwaltung.Lagerhistory.Bewegungsobjekt Bewobjekt = (AktInventur == null ? null : AktInventur.GetBewegungsObjekt(null));
             
             LagerPlatz Ausgang = LagerManager.GetLagerPlatz(this.ausgangsLOPlatzID);
             LagerPlatz Ziel = LagerManager.GetLagerPlatz(this.zielLOPlatzID);

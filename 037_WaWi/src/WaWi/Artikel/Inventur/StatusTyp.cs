@@ -10,6 +10,10 @@ namespace WaWi.Artikel.Inventur
         /// <summary>IGs in Bearbeitung und Prüfung</summary>
         Laufend,
         /// <summary>IGs nur in Bearbeitung</summary>
-        Bearbeitung
+        Bearbeitung,
+        /// <summary>Eine offene Lagerbuchung (Terminal): in Bearbeitung</summary>
+        Offen = Bearbeitung,
+        /// <summary>Eine abgeschlossene Lagerbuchung (Terminal): gebucht</summary>
+        Abgeschlossen = Fertig
     }
 }
