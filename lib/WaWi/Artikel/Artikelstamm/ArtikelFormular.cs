@@ -45,6 +45,16 @@ namespace WaWi.Artikel.Artikelstamm
 				Suchen();
 		}
 
+		/// <param name="Suche">Welche PPS-Objekte die Suche zeigen soll; die Liste hier zeigt die Artikel
+		/// (Varianten), wie bei <see cref="Artikelsuche.SuchePPSinWaWi.Alle"/>, was die Aufrufer übergeben.</param>
+		/// <param name="Auswahl">true: das Formular dient der Auswahl eines Artikels.</param>
+		/// <param name="Suchbegriff">Artikelnummer oder Bezeichnung, mit der die Suche beginnt.</param>
+		/// <param name="BasisArtikelID">Größer 0: nur die Varianten dieses Basisartikels.</param>
+		public ArtikelFormular(Artikelsuche.SuchePPSinWaWi Suche, bool Auswahl, string Suchbegriff, int BasisArtikelID = 0)
+			: this(Auswahl, Suchbegriff, "", true, false, BasisArtikelID, null)
+		{
+		}
+
 		/// <summary>Die beim OK markierte Variante; null ohne Auswahl.</summary>
 		public Artikel GewählteVariante
 		{
