@@ -432,6 +432,16 @@
 		Advanced = WaWi,
 
 		/// <summary>
+		/// Einkaufsbelege (Bearbeitungsmaske), wie sie dort genannt werden: das Produkt WaWi
+		/// </summary>
+		EinkaufsBelegeERP = WaWi,
+
+		/// <summary>
+		/// Verkaufsbelege der Projektversion, wie die Einkaufsbelegmaske sie nennt: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		VerkaufsBelegeProjekt = 32767091,
+
+		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien): das Produkt PPS
 		/// </summary>
 		Professional = PPS,

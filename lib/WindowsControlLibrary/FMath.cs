@@ -68,6 +68,16 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// Ein Datenbankwert als T; null und DBNull geben den Standardwert von T.
+		/// </summary>
+		public static T Convert<T>(object wert)
+		{
+			if (wert == null || wert is DBNull)
+				return default(T);
+			return (T)System.Convert.ChangeType(wert, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
 		/// Bruttobetrag aus dem Nettobetrag und dem Steuersatz in Prozent.
 		/// </summary>
 		public static decimal NettoSteuernAufschlagen(this decimal netto, decimal steuersatz)

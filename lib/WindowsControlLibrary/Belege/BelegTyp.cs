@@ -496,6 +496,26 @@ namespace WindowsControlLibrary.Belege
 		Umlagerungsbestätigung = 0x100000A0,
 		Umlagerungsschein = 0x100000A1,
 		Auslagerungsbestätigung = 0x100000A2,
-		Jobticket = 0x100000A3
+		Jobticket = 0x100000A3,
+		Proforma_Rechnung = 0x400000FF,
+		Bestellabruf = 0x40000100,
+		Stornierung = 0x40000101,
+		WarenrückgabeAuftrag = unchecked((int)0xC000000A),
+		Rüstschein_WR = 0x100000A4,
+		Lager_Konsignationsverbrauch_Lieferant = 0x100000A5,
+		StormInvoice = 0x20000009,
+		AufwandKunde = 0x0000015A,
+		BestätigungskontrolleKunde = 0x0000015B,
+		FVaAU = 0x0000015C,
+		Leihanfrage = 0x0000015D,
+		ProformaUmwandlung = 0x0000015E,
+		Retourenanfragebestätigung = 0x0000015F,
+		Gutschriftanfragebestätigung = 0x00000160,
+		Einkaufsanfrage = 0x40000102,
+		FreieLieferantenproformarechnung = 0x40000103,
+		Firmenretoure = 0x40000104,
+		Abgangsmeldung = 0x100000A6,
+		Zugangsmeldung = 0x100000A7,
+		Einlösung = 0x100000A8
 	}
 }

@@ -138,6 +138,9 @@ namespace WindowsControlLibrary.Belege
 		DirektArtikelLv = 122,
 		Artikelpositionaltern = 123,
 		Teilsumme = 124,
-		Seitenumbruch = 125
+		Seitenumbruch = 125,
+		Anzahlung2 = 126,
+		Retourenanfragebestätigung = 127,
+		Autorisierung = 128
 	}
 }

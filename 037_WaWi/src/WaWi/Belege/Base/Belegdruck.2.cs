@@ -27,7 +27,6 @@ using WaWi.Geschäftspartner.Ansprechpartner;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FormularModul;
-using FormularModul.Formular;
 using FormularModul.CRXI_R2;
 
 using FiBuModul.Zahlungsbedingungen;
@@ -39,6 +38,7 @@ using CrystalDecisions.CrystalReports.Engine;
 
 
 using WaWi.Belege.Interfaces;
+using WaWi.Postbuch;
 
 
 

@@ -18,9 +18,6 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using Dokument = BaseLibrary.Formular.Dokument;
-using Projekt = WaWi.Belege.Projektbeleg.Base.Projekt;
-using Schriftfeld = FormularModul.ToeGenerateFax.Schriftfeld;
 
 namespace WaWi.Belege.Base;
 
@@ -384,7 +381,7 @@ public partial class Belegdruck
 			}
 			if (bezeichnung.Trim() == "")
 			{
-				bezeichnung = Sprachtools.TranslateVar(BelegTypenEnumDeutsch.GetByID(Belegtyp).Bezeichnung);
+				bezeichnung = Sprachtools.TranslateVar(BelegTypenEnum.GetByID(Belegtyp).Bezeichnung);
 			}
 			if (User.Current.Datenbankverbindung.Database == "pelsavia" && FürEmailHeader && !string.IsNullOrEmpty(EmpfängerSprache) && EmpfängerSprache != Sprachtools.Translate("Deutsch"))
 			{
@@ -478,7 +475,7 @@ public partial class Belegdruck
 				}
 				if (bezeichnung == "")
 				{
-					bezeichnung = BelegTypenEnumDeutsch.GetByID(Belegtyp).Bezeichnung;
+					bezeichnung = BelegTypenEnum.GetByID(Belegtyp).Bezeichnung;
 				}
 			}
 		}

@@ -32,7 +32,6 @@ namespace WaWi.Belege.Base
     /// <summary>Klasse Belegdruck</summary>
     public partial class Belegdruck
     {
-        public EventHandler Closed = null;
         private class BelegInfo
         {
             public BelegTyp BelegTyp;
@@ -63,21 +62,6 @@ namespace WaWi.Belege.Base
                 this.StSchlNr = StSchlNr;
             }
         }
-
-        private static DB_Connection dbConn;
-        private System.Windows.Forms.Form parent = null;
-        private IBeleg beleg = null;
-        private Lieferanschrift lieferanschriftbelegkopf = null;
-        private bool ausdruckInOrdnung = false;
-        private bool lagerDruck = false;
-        private static bool separaterAnsprechpartner = false;
-        private bool lieferanschriftdrucken = false;
-        private bool mehrereLieferanschriftenvorhanden = false;
-        private int druckBelegID = 0;
-        private int druckBelegStammID = 0;
-        private string belegPDFPfad;
-
-        public bool Ausgedruckt { get { return ausdruckInOrdnung; } }
 
         #region private Methoden
 

@@ -165,7 +165,7 @@ namespace WaWi.Belege.Base
             // bill may list "1. Abschlagsrechnung" next to "1. Teilschlussrechnung".
             while (!dt.EOF)
             {
-                dt["Belegnummer"] = (dt.GetInt32("eTypSchluessel") == (int)EinkaufTypSchluessel.ABR ?
+                dt["Belegnummer"] = (dt.GetInt32("eTypSchluessel") == (int)TypSchlüssel.Abschlagsrechnung ?
                     Sprachtools.Translate("{0}. Abschlagsrechnung ", ++Abfb) :
                     Sprachtools.Translate("{0}. Teilschlussrechnung ", ++Ssfb)) +
                     Sprachtools.Translate("{0} vom {1}", dt.GetString("Belegnummer"), dt.GetDateTime("DateFB").ToShortDateString());
@@ -181,8 +181,8 @@ namespace WaWi.Belege.Base
             dt.Last();
             while (!dt.BOF)
             {
-                if (dt.GetInt32("eTypSchluessel") == (int)EinkaufTypSchluessel.TeilSRE ||
-                    dt.GetInt32("eTypSchluessel") == (int)EinkaufTypSchluessel.SRE)
+                if (dt.GetInt32("eTypSchluessel") == (int)TypSchlüssel.Teilschlußrechnung ||
+                    dt.GetInt32("eTypSchluessel") == (int)TypSchlüssel.Schlußrechnung)
                 {
                     AbrGesehen = true;
                 }

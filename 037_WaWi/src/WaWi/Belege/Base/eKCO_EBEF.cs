@@ -3,8 +3,9 @@ namespace WaWi.Belege.Base
     public enum eKCO_EBEF
     {
         /// <summary>
-        /// Explicit values from 1 to 14 with None = -1; 0 is not a member.
+        /// Explicit values from 1 to 14 with None = -1; e0 = 0 stands for no menu item.
         /// </summary>
+        e0 = 0,
         miPreisanfrage=1,
         miBestellung=2,
         miEinlagerung=3,

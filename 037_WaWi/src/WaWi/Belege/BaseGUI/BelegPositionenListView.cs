@@ -347,9 +347,9 @@ namespace WaWi.Belege.BaseGUI {
    // Documents with manual position numbers make the position column editable text. All others
    // keep it as an identifier.
    if ((Beleg.BelegDruckeinstellungen & BelegDruckeinstellungen.ManuellePositionsnummern) != 0)
-    types[chPos] = ZephirColumnTypes.TextInput;
+    GetColumnTypes()[chPos.Index] = ZephirColumnTypes.TextInput;
    else
-    types[chPos] = ZephirColumnTypes.Identifier;
+    GetColumnTypes()[chPos.Index] = ZephirColumnTypes.Identifier;
 
    LabelsNichtSchichtbar();
    serienNrLabel.Clear();
@@ -757,8 +757,8 @@ namespace WaWi.Belege.BaseGUI {
 
      if (Pos is IArtikelPosition) {
       IArtikelPosition Ap = (IArtikelPosition)Pos;
-      if (Ap.ChargenBehandlung != MehrfachObjektBehandlung.Einfach ||
-          Ap.SerialBehandlung != MehrfachObjektBehandlung.Einfach) {
+      if (Ap.ChargenBehandlung != ChargenBehandlung.Keine ||
+          Ap.SerialBehandlung != SerialBehandlung.Keine) {
        Counter++;
        int ind = positionsCollection.IndexOf(Pos) - ÜberführtePositionen + Counter;
        // The end of the range is widened by Counter because label rows push positions further down
@@ -1445,8 +1445,8 @@ namespace WaWi.Belege.BaseGUI {
      break;
     if (positionsCollection[i] is IArtikelPosition) {
      var ap = positionsCollection[i] as IArtikelPosition;
-     if (ap.ChargenBehandlung != MehrfachObjektBehandlung.Einfach ||
-      ap.SerialBehandlung != MehrfachObjektBehandlung.Einfach) {
+     if (ap.ChargenBehandlung != ChargenBehandlung.Keine ||
+      ap.SerialBehandlung != SerialBehandlung.Keine) {
       Addatindex--;    // Chargen/Serials einfügen die verschoben werden auf der Anzeige irritiert die Neueingabeposition jedesmal um eine Position nach vorne
      }
     }

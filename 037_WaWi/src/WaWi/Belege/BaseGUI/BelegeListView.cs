@@ -126,7 +126,7 @@ namespace WaWi.Belege.BaseGUI
 
 			if (ersterAufruf)
 			{
-				SetSortingColumn(Sortingcolumn, curr_sortDirection);
+				SetSortingColumn(Sortingcolumn, curr_sortDirection >= 0);
 
 				ersterAufruf = true;
 			}
