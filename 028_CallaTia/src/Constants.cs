@@ -442,6 +442,11 @@
 		VerkaufsBelegeProjekt = 32767091,
 
 		/// <summary>
+		/// Daten für den QR-Code der elektronischen Rechnung im Belegdruck, wie er sie nennt: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Zf_Rechnung22 = 32833653,
+
+		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien): das Produkt PPS
 		/// </summary>
 		Professional = PPS,

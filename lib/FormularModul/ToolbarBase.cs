@@ -20,7 +20,7 @@ namespace FormularModul
 	/// "tsDrucken") und als CR_TB_Click (Tag "tbDrucken") an das Formular weitergereicht; Drucken und
 	/// Faxen führt das Formular selbst aus, nur wenn keines zuhört, druckt die Leiste über den Kernel.
 	/// </summary>
-	public class ToolbarBase : UserControl, ICR_Toolbar
+	public partial class ToolbarBase : UserControl, ICR_Toolbar
 	{
 		private ToolStrip toolStrip1;
 		private ToolStripButton tsDrucken, tsFax, tsEMail, tsExport, tsRptExport, tsDruckereinstellung;
@@ -374,6 +374,9 @@ namespace FormularModul
 			{
 				dlg.SetEMailHeader(emailHeader);
 				dlg.Anhang = string.IsNullOrEmpty(dlg.Anhang) ? datei : dlg.Anhang + ";" + datei;
+				string xml = ERechnungAblegen();
+				if (xml != null)
+					dlg.Anhang += ";" + xml;
 				if (dlg.ShowDialog(FindForm()) == DialogResult.OK)
 					ausgedruckt = true;
 			}

@@ -7,5 +7,9 @@ namespace WindowsControlLibrary
 	public interface IPersonalPicker
 	{
 		int DatensatzID { get; set; }
+		int PersID { get; }
+		string Email { get; }
+		string VollerName { get; }
+		AnschriftControls.Anschrift Anschrift { get; }
 	}
 }

@@ -18,8 +18,8 @@ namespace FormularModul
         #region Enumerations
 
         /// <summary>
-        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 16 to 17 and 19
-        /// to 999 are not members (Ausleihbescheinigung takes 13, Belege 14, EinsatzplandruckMaske 15).
+        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 17 and 19
+        /// to 999 are not members (Ausleihbescheinigung takes 13, Belege 14, EinsatzplandruckMaske 15, RechnungForm 16).
         /// </summary>
         public enum Maske
         {
@@ -45,12 +45,15 @@ namespace FormularModul
             /// <summary>Aktionsadressen der Marketingwerkzeuge (eigener Wert, keine Quelle)</summary>
             Aktionsadressen_für_Marketingtools = 1003,
             // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
-            Belege = 14
+            Belege = 14,
+            // ohne Quelle: der Belegdruck des WaWi (Belegdruck.Drucken)
+            RechnungForm = 16
         }
 
         /// <summary>
         /// Numbering starts at 0 and runs without gaps to s42; s48/s49 and s59/s60 are set
-        /// explicitly, so 47 and 50 to 58 are not members (Master takes 43, Listen 44, Einsatzplandruck 45, Formular2 46).
+        /// explicitly, so 52 to 58 are not members (Master takes 43, Listen 44, Einsatzplandruck 45, Formular2 46,
+        /// the WaWi document print 47, 50, 51).
         /// </summary>
         public enum SubMaske
         {
@@ -109,7 +112,11 @@ namespace FormularModul
             Listen = 44,
             Master = 43,
             Einsatzplandruck = 45,
-            Formular2 = 46
+            Formular2 = 46,
+            // ohne Quelle: Beleg, Kassenbon und Aufkleber des WaWi-Belegdrucks (Belegdruck.Drucken)
+            WaWi_XRDruckBeleg = 47,
+            WaWi_XRDruckKassenbeleg = 50,
+            WaWi_XRDruckAufkleber = 51
         }
 
         #endregion Enumerations

@@ -589,14 +589,14 @@ namespace WaWi.Belege.Base
 					Formularansicht2 frmAns2 = previewForm.ipvf as Formularansicht2;
 					if (frmAns2 != null)
 					{
-						frmAns2.crToolbar1.ElektronischeRechnungMöglich = ElektronischeRechnungMöglich;
+						frmAns2.ToolbarBase.ElektronischeRechnungMöglich = ElektronischeRechnungMöglich;
 						frmAns2.NurAnsichtMöglich = (beleg.CheckEditmode() == -1);
 
 						if (ElektronischeRechnungMöglich)
 						{
-							frmAns2.crToolbar1.XML = this.Zugferd.XML;
-							frmAns2.crToolbar1.XMLPDFName = this.Zugferd.PDFName;
-							frmAns2.crToolbar1.DokPfadERechnungExport = this.Zugferd.WE.DokPfadERechnungExport;
+							frmAns2.ToolbarBase.XML = this.Zugferd.XML;
+							frmAns2.ToolbarBase.XMLPDFName = this.Zugferd.PDFName;
+							frmAns2.ToolbarBase.DokPfadERechnungExport = this.Zugferd.WE.DokPfadERechnungExport;
 
 						}
 					}
@@ -619,9 +619,9 @@ namespace WaWi.Belege.Base
 							{
 								// The toolbar is disposed right after sending, because the form is
 								// closed below.
-								ToolbarBase cr = frmAns2.crToolbar1;		//Bei einem schnelldruck ist aber die GUI sichtbar!
+								ToolbarBase cr = frmAns2.ToolbarBase;		//Bei einem schnelldruck ist aber die GUI sichtbar!
 								cr.WaWiSchnelldruck = false;				//Für den Email-Versand vom Einstellungswert abhängig >> wird per befehl angesteuert
-								cr.SendMail();
+								cr.Do_EMailPDF();
 								cr.Dispose();
 							}
 
@@ -632,11 +632,11 @@ namespace WaWi.Belege.Base
 							Formularansicht2 frmAns2 = previewForm.ipvf as Formularansicht2;
 							if (frmAns2 != null)
 							{
-								ToolbarBase cr = frmAns2.crToolbar1;		//Bei einem schnelldruck ist aber die GUI sichtbar!
+								ToolbarBase cr = frmAns2.ToolbarBase;		//Bei einem schnelldruck ist aber die GUI sichtbar!
 								cr.WaWiSchnelldruck = false;		//Für den FAX-Versand vom Einstellungswert abhängig >> wird per befehl angesteuert
-								if (cr.FaxValidierung())
+								if (cr.EmailHeader != null && !string.IsNullOrEmpty(cr.EmailHeader.Fax))
 								{
-									frmAns2.Faxen();
+									cr.Do_Fax();
 								}
 
 								cr.Dispose();

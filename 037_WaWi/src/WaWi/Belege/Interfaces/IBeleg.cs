@@ -287,6 +287,8 @@ namespace WaWi.Belege.Interfaces
         /// </summary>
         bool ProformarechnungFinden(out bool istBezahlt, out decimal gezahlterBetrag);
         bool ProformarechnungFinden(out bool istBezahlt, out decimal gezahlterBetrag, int posID);
+        /// <summary>The lock state of the document (LockStatus: 0 free, 1 locked by this user, -1 locked by another user).</summary>
+        sbyte CheckEditmode();
         /// <summary>
         /// Four overloads request edit mode and return whether it was granted. The last one takes
         /// the pool of locked main documents by ref, so the caller's pool can be replaced.
