@@ -490,7 +490,7 @@ public partial class Belegdruck
 	{
 		string telefon = "";
 		string strVorw = "";
-		if (Betreuer.MitarbeiterTyp == Mitarbeiter.MitarbeiterTyp.Personal)
+		if (Betreuer.MitarbeiterTyp == PersonalModul.Mitarbeiter.MitarbeiterTyp.Personal)
 		{
 			IList daten = dbConn.getSingleRow_Raw("SELECT aVorw,aTel FROM personal WHERE PersID=" + Betreuer.PersID);
 			if (daten != null && daten.Count > 0)
@@ -499,7 +499,7 @@ public partial class Belegdruck
 				telefon = daten[1].ToString();
 			}
 		}
-		else if (Betreuer.MitarbeiterTyp == Mitarbeiter.MitarbeiterTyp.Fremdpersonal)
+		else if (Betreuer.MitarbeiterTyp == PersonalModul.Mitarbeiter.MitarbeiterTyp.Fremdpersonal)
 		{
 			IList datenLeiharbeiter = dbConn.getSingleRow_Raw("SELECT aVorw,aTel FROM leiharbeiter WHERE LeihArbID=" + Betreuer.PersID);
 			if (datenLeiharbeiter != null && datenLeiharbeiter.Count > 0)
