@@ -437,6 +437,21 @@
 		Advanced = WaWi,
 
 		/// <summary>
+		/// Einkaufsbelege (Bearbeitungsmaske), wie sie dort genannt werden: das Produkt WaWi
+		/// </summary>
+		EinkaufsBelegeERP = WaWi,
+
+		/// <summary>
+		/// Verkaufsbelege der Projektversion, wie die Einkaufsbelegmaske sie nennt: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		VerkaufsBelegeProjekt = 32767091,
+
+		/// <summary>
+		/// Daten für den QR-Code der elektronischen Rechnung im Belegdruck, wie er sie nennt: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Zf_Rechnung22 = 32833653,
+
+		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien): das Produkt PPS
 		/// </summary>
 		Professional = PPS,

@@ -18,9 +18,6 @@ using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using Dokument = BaseLibrary.Formular.Dokument;
-using Projekt = WaWi.Belege.Projektbeleg.Base.Projekt;
-using Schriftfeld = FormularModul.ToeGenerateFax.Schriftfeld;
 
 namespace WaWi.Belege.Base;
 
@@ -384,7 +381,7 @@ public partial class Belegdruck
 			}
 			if (bezeichnung.Trim() == "")
 			{
-				bezeichnung = Sprachtools.TranslateVar(BelegTypenEnumDeutsch.GetByID(Belegtyp).Bezeichnung);
+				bezeichnung = Sprachtools.TranslateVar(BelegTypenEnum.GetByID(Belegtyp).Bezeichnung);
 			}
 			if (User.Current.Datenbankverbindung.Database == "pelsavia" && FürEmailHeader && !string.IsNullOrEmpty(EmpfängerSprache) && EmpfängerSprache != Sprachtools.Translate("Deutsch"))
 			{
@@ -478,7 +475,7 @@ public partial class Belegdruck
 				}
 				if (bezeichnung == "")
 				{
-					bezeichnung = BelegTypenEnumDeutsch.GetByID(Belegtyp).Bezeichnung;
+					bezeichnung = BelegTypenEnum.GetByID(Belegtyp).Bezeichnung;
 				}
 			}
 		}
@@ -493,7 +490,7 @@ public partial class Belegdruck
 	{
 		string telefon = "";
 		string strVorw = "";
-		if (Betreuer.MitarbeiterTyp == Mitarbeiter.MitarbeiterTyp.Personal)
+		if (Betreuer.MitarbeiterTyp == PersonalModul.Mitarbeiter.MitarbeiterTyp.Personal)
 		{
 			IList daten = dbConn.getSingleRow_Raw("SELECT aVorw,aTel FROM personal WHERE PersID=" + Betreuer.PersID);
 			if (daten != null && daten.Count > 0)
@@ -502,7 +499,7 @@ public partial class Belegdruck
 				telefon = daten[1].ToString();
 			}
 		}
-		else if (Betreuer.MitarbeiterTyp == Mitarbeiter.MitarbeiterTyp.Fremdpersonal)
+		else if (Betreuer.MitarbeiterTyp == PersonalModul.Mitarbeiter.MitarbeiterTyp.Fremdpersonal)
 		{
 			IList datenLeiharbeiter = dbConn.getSingleRow_Raw("SELECT aVorw,aTel FROM leiharbeiter WHERE LeihArbID=" + Betreuer.PersID);
 			if (datenLeiharbeiter != null && datenLeiharbeiter.Count > 0)
