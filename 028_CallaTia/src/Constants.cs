@@ -307,6 +307,11 @@
 		LiteVersion = 32636019,
 
 		/// <summary>
+		/// Angebotsbewertung (Auftragswahrscheinlichkeit der Belegmaske): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Angebotsbewertung = 32701533,
+
+		/// <summary>
 		/// Masken ohne eigenes Produkt (Formular-Rolle): die Demo-/Testlizenz
 		/// </summary>
 		Free = Null,

@@ -493,6 +493,18 @@ namespace WaWi.Belege.Allgemein
 		}
 
 
+		/// <summary>
+		/// True when a position of the document delivers to this address (it then cannot simply be
+		/// deleted).
+		/// </summary>
+		public bool LieferanschriftenSchonVerwendet()
+		{
+			foreach (IArtikelPosition pos in Beleg.ArtikelPositionen)
+				if (pos.Lieferanschrift != null && pos.Lieferanschrift.ID == id)
+					return true;
+			return false;
+		}
+
 		public bool IsDefault
 		{
 			// Default state is stored on the document, not on this object, so it follows the

@@ -13,8 +13,12 @@ using WindowsControlLibrary.Globalization;
 using Fenvito;
 using WindowsControlLibrary.SpecialControls;
 using GeschäftspartnerModul;
+using Logistik.Lieferbedingungen;
+using WaWi.Belege.Allgemein;
+using WaWi.Geschäftspartner;
+using WaWi.Belege.Interfaces;
 
-namespace BelegeModul
+namespace WaWi.Belege.BaseGUI
 {
 	public class LieferanschriftDialog : ZephirDialog
 	{
@@ -28,7 +32,7 @@ namespace BelegeModul
 		private ZephirLabel label25;
 		private ZephirLabel label34;
 		private AnschriftsFeld ucLieferanschrift;
-		private Transportdienste.TransportdienstPicker ucTransportdienst;
+		private Logistik.Transportdienste.TransportdienstPicker ucTransportdienst;
 		private ZephirLabel label1;
 		private ZephirLabel label2;
 		private ZephirComboBox cobTransportart;
@@ -70,6 +74,15 @@ namespace BelegeModul
 		/// Opens the dialog on the given address. isDefault only matters for purchase documents,
 		/// where it locks the recipient to the company's own data.
 		/// </summary>
+		/// <summary>
+		/// The newer callers also pass whether the document is an LBS with more than one delivery
+		/// address; no copy of the dialog says what it changes, so the dialog opens as with two arguments.
+		/// </summary>
+		public LieferanschriftDialog(Lieferanschrift lieferAnschrift, bool isDefault, bool mehrereLBSAnschriften)
+			: this(lieferAnschrift, isDefault)
+		{
+		}
+
 		public LieferanschriftDialog(Lieferanschrift lieferAnschrift, bool isDefault)
 		{
 			InitializeComponent();
@@ -314,13 +327,13 @@ namespace BelegeModul
 			this.label25 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label34 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucLieferanschrift = new WindowsControlLibrary.AnschriftControls.AnschriftsFeld();
-			this.ucTransportdienst = new Transportdienste.TransportdienstPicker();
+			this.ucTransportdienst = new Logistik.Transportdienste.TransportdienstPicker();
 			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.cobTransportart = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.laGeschäftspartner = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.dateLieferfrist = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
-			this.ucLieferbedingungen = new LieferbedingungsModul.LieferbedingungsPicker();
+			this.ucLieferbedingungen = new Logistik.Lieferbedingungen.LieferbedingungsPicker();
 			this.cobVersandInfo = new WindowsControlLibrary.SpecialControls.EditableComboBox();
 			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.cbStandardAnschrift = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
@@ -342,7 +355,7 @@ namespace BelegeModul
 			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbBezeichnung3 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.tbMandant = new WindowsControlLibrary.BaseControls.ZephirTextBox();
-			this.ucKunde = new GeschäftspartnerModul.GeschäftspartnerPicker();
+			this.ucKunde = new WaWi.Geschäftspartner.GeschäftspartnerPicker();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.laTransportversicherung = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.cobTransportversicherung = new WindowsControlLibrary.SpecialControls.EditableComboBox();

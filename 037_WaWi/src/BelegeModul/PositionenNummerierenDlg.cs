@@ -8,7 +8,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls;
 
-namespace BelegeModul 
+namespace WaWi.Belege.BaseGUI 
 {
 	/// <summary>
 	/// Zeigt einen Dialog an, in dem der Benutzer eine Schrittweite für die
@@ -46,7 +46,7 @@ namespace BelegeModul
 			// Controls must exist before the saved step width can be written into the box.
 			InitializeComponent();
 			
-			WaWiEinrichtung wawi=WaWiEinrichtung.GetEinrichtung();
+			WaWiEinrichtung.WaWiEinrichtung wawi=WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
 
 			// Starts from the step width stored in the settings; the box allows 0 to 10000, at
 			// most 5 digits.

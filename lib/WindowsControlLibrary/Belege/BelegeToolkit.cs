@@ -49,6 +49,20 @@ namespace WindowsControlLibrary.Belege
 			return "Lieferdaten";
 		}
 
+		/// <summary>
+		/// Die Beschriftung des Kopffelds zur Druckeinstellung im Belegtyp: die zweite Belegnummer heißt im
+		/// Angebot "Gültig ab" (dort steht der Gültigkeitsbeginn), sonst "Belegnummer 2"; andere Felder haben
+		/// keine eigene Beschriftung ("": die Maske blendet das Feld aus).
+		/// </summary>
+		public static string BelegSpezifischeBezeichnung(this BelegDruckeinstellungen feld, BelegTyp typ)
+		{
+			if (feld != BelegDruckeinstellungen.Belegnummer2)
+				return "";
+			if (BelegTypen.Map(typ) == BelegTyp.Angebot)
+				return "Gültig ab";
+			return "Belegnummer 2";
+		}
+
 		/// <summary>Das Kurzzeichen des Belegtyps, z.B. "RE" für Rechnung. Typen ohne eigenes Kurzzeichen
 		/// nehmen das des Typs, auf den sie abgebildet werden, sonst die ersten zwei Buchstaben ihres Namens.</summary>
 		public static string BelegTypKurzzeichen(BelegTyp typ)

@@ -252,7 +252,7 @@ namespace WaWi.Belege.BaseGUI
             beleg.UpdateStats(false);
             // Index 0 selects the document-currency stats and index 1 the other currency, chosen
             // by DruckInBelegwährung.
-            BelegStats bst = beleg.stats[beleg.DruckInBelegwährung ? 0 : 1];
+            BelegStatistik bst = beleg.stats[beleg.DruckInBelegwährung ? 0 : 1];
             tbRohgewinn.Value = beleg.BW_zu_GUI(beleg.Rohgewinn, wnks, null);
             tbMarge.Value = beleg.Marge;
             PositionIstNegativ();
@@ -769,7 +769,7 @@ namespace WaWi.Belege.BaseGUI
                     this.Text = MakeWindowTitle(beleg);
                     if (beleg != null)
                     {
-                        Lagerverwaltung.UpdateBelegeLieferbarkeit(beleg);
+                        Lagerverwaltung.UpdateBelegeLieferbarkeit(beleg.ID);
                         ucGeschäftspartner.BestellungOffen = false;
                         if (beleg.TypSchlüssel == TypSchlüssel.Beschaffung)
                         {

@@ -62,7 +62,7 @@ namespace WaWi.Belege.BaseGUI
             BelegnummernEingabeAnpassen();
 
 			// Angebotsklassen
-            if ((Lizenzen.GetLicenseCount(LizenzTyp.Angebotsbewertung) == 0 || Lizenzen.GetLicenseLock(LizenzTyp.Angebotsbewertung)))
+            if ((Lizenzen.GetLicenseCount(LizenzTyp.Angebotsbewertung) == 0 || Lizenzen.GetLicenseLock((int)LizenzTyp.Angebotsbewertung)))
 			{
                 tbAuftragswahrscheinlichkeit.Protected = true;
 				tbAuftragswahrscheinlichkeit.ProtectedSperre = true;
@@ -647,7 +647,7 @@ namespace WaWi.Belege.BaseGUI
                 {
                     if (!belegController.Parent.IsTemporary)
                     {
-                        belegController.TransferAlleBelege(belegController.Parent, true);
+                        belegController.TransferAlleBelege(belegController.Parent, true, false, false, null);
                         return;
                     }
                 }

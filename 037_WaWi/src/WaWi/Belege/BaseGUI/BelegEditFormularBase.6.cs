@@ -306,7 +306,7 @@ namespace WaWi.Belege.BaseGUI
                             break;
                         }
                     }
-                    if (LockState != 1) LockState = vbel.CheckEditmode();
+                    if (LockState != 1) LockState = ((BelegBase)vbel).CheckEditmode();
 
                     if (LockState != 1) vbel.QueryEditmode();
 
@@ -632,7 +632,7 @@ namespace WaWi.Belege.BaseGUI
                 {
                     FenvitoDate bDatum = null;
                     if (Beleg.TypSchlüssel == TypSchlüssel.KOSTENVORANSCHLAG)
-                        bDatum = beleg.Erstellt;
+                        bDatum = (FenvitoDate)beleg.Erstellt;
                     List<DictionaryEntry> dict = Belegdruck.ABR_Belege(beleg, HauptbelegIDs[0], bDatum);
                     foreach (DictionaryEntry entry in dict)
                     {

@@ -417,7 +417,7 @@ namespace WaWi.Belege.BaseGUI
 
                         foreach (WaWi.Artikel.Rabatte.Rabatt rabatt in dlg.AusgewählteRabatte)
                         {
-                            WaWi.Belege.Interfaces.IArtikelPosition newap = new WaWi.Belege.Base.BasisArtikelPosition(beleg, basisap, basisap.Menge, Preisbasis.Automatisch);
+                            WaWi.Belege.Interfaces.IArtikelPosition newap = new WaWi.Belege.Base.BasisArtikelPosition(beleg, basisap, basisap.Menge, WindowsControlLibrary.Belege.Preisbasis.Automatisch);
 
                             // Short and long text are removed from the print view of tier lines,
                             // leaving other print flags set.
@@ -830,7 +830,7 @@ namespace WaWi.Belege.BaseGUI
                 case WaWi.Belege.Base.eIC_BEFB.tsDruckenDropDown:
                     if (tsDruckenDropDown.ButtonPressed)
                     {
-                        base.OnDrucken();
+                        Drucken();
                     }
                     break;
                 case WaWi.Belege.Base.eIC_BEFB.tsNeuDropDown:

@@ -336,7 +336,7 @@ namespace WaWi.Belege.BaseGUI
             {
                 if (bpf.ShowDialog(this) == DialogResult.OK)
                 {
-                    if (bpf.BelegPreisÄnderungsMethode == BelegPreisÄnderungsMethode.BelegLetzerRabattNeuBerechnen)
+                    if (bpf.BelegPreisÄnderungsMethode == BelegPreisÄnderungsMethode.Belegrabatt)
                     {
                         // The document discount is derived from the raw total and the wanted
                         // price, and the energy surcharge is cleared so it does not move the

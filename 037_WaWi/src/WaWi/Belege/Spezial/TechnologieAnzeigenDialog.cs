@@ -37,7 +37,7 @@ namespace WaWi.Belege.Spezial
                 {
                     // If the control cannot be loaded, the placeholder panel stays and the group
                     // box shows empty.
-                    Control c = ObjectSupport.ObjectLoader(Dlls.PPS, "PPS.Produktionsartikel.ProdArtikelControl");
+                    Control c = (Control)ObjectSupport.ObjectLoader(Dlls.PPS, "PPS.Produktionsartikel.ProdArtikelControl");
                     if (c != null)
                     {
                         c.Dock = System.Windows.Forms.DockStyle.Fill;
