@@ -477,6 +477,8 @@ namespace WindowsControlLibrary.Belege
 		Kombi = 0x00000157,
 		Kommissionslieferung = 0x00000158,
 		ProformaRechnungKombi = 0x00000159,
+		Versandkarton = 0x0000015A,
+		eVersandkarton = 0x0000015B,
 		EinkaufAngebot = 0x400000F5,
 		Einkaufauftrag = 0x400000F6,
 		ANFRAGE = 0x400000F7,

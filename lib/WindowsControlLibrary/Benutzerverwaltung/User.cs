@@ -807,6 +807,12 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		private const string FensterKlasse = "$Fenster";
 
 		/// <summary>
+		/// Schlüssel, unter dem die Belegmaske je Beleg (dahinter die BelegID) den Schalter "Konditionsartikel"
+		/// des Benutzers ablegt (SetBoolValue).
+		/// </summary>
+		public const string Konditionsartikel = "Konditionsartikel";
+
+		/// <summary>
 		/// Stellt Lage, Größe und Zustand des Fensters wieder her, die SetWindowValuesEx unter
 		/// dem Namen Fenster gespeichert hat. Größe: auch die Größe übernehmen (sonst nur die Lage).
 		/// Die drei Merker geben die mit SetWindowValuesEx gespeicherten Schalter zurück; ohne

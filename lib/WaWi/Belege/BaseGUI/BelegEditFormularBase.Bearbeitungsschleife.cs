@@ -70,7 +70,7 @@ namespace WaWi.Belege.BaseGUI
 				ITextPosition tp = pos as ITextPosition;
 				if (tp == null)
 					return DialogResult.Cancel;
-				using (PositionsTextDialog dlg = new PositionsTextDialog(tp, false, SprachIDHolen()))
+				using (PositionsTextDialog dlg = new PositionsTextDialog(tp, false, SprachIDHolen(), tp.TextBausteinID, true, buttonzustand))
 					dr = dlg.ShowDialog(this);
 			}
 			else

@@ -29,7 +29,10 @@ namespace WaWi.Belege.BaseGUI
 			// Mit ÜbernehmeBelegToken arbeitet die Maske unter der Sperre, die der Beleg schon hält
 			// (er kommt gesperrt aus einer Überführung), sonst unter einem eigenen Token.
 			token = ÜbernehmeBelegToken && Beleg.RowLockerToken != null ? Beleg.RowLockerToken : new Token();
-			belegController = Beleg.Belegcontroller;
+			// Ein eigener Controller wie im parameterlosen Konstruktor; beim Schließen gehen die Belege, die
+			// er dann noch hält, an den Controller des Belegs zurück (Parent).
+			belegController = BelegController.CreateBelegControllerStrong(true);
+			belegController.Parent = Beleg.Belegcontroller;
 			enableGAEB = Lizenzen.GetLicenseCount(LizenzTyp.GAEB) > 0;
 			we = WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
 			fibuParam = FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter();

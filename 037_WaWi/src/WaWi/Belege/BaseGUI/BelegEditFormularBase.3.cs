@@ -564,7 +564,7 @@ namespace WaWi.Belege.BaseGUI
             tsNeuDropDown.Text = Sprachtools.Translate("Neu");
             ITextPosition tp = new BestellungTextPosition(beleg);
 
-            using (PositionsTextDialog dlg = new PositionsTextDialog(tp, FormattabZeigen, SprachIDHolen()))
+            using (PositionsTextDialog dlg = new PositionsTextDialog(tp, FormattabZeigen, SprachIDHolen(), tp.TextBausteinID, false, VorundZurückzuStände.GeschütztBeides))
             {
                 if (dlg.ShowDialog(this) == DialogResult.OK)
                 {
