@@ -62,7 +62,7 @@ namespace WaWi.Belege.BaseGUI
             BelegnummernEingabeAnpassen();
 
 			// Angebotsklassen
-            if ((Lizenzen.GetLicenseCount(LizenzTyp.Angebotsbewertung) == 0 || Lizenzen.GetLicenseLock(LizenzTyp.Angebotsbewertung)))
+            if ((Lizenzen.GetLicenseCount(LizenzTyp.Angebotsbewertung) == 0 || Lizenzen.GetLicenseLock((int)LizenzTyp.Angebotsbewertung)))
 			{
                 tbAuftragswahrscheinlichkeit.Protected = true;
 				tbAuftragswahrscheinlichkeit.ProtectedSperre = true;
@@ -564,7 +564,7 @@ namespace WaWi.Belege.BaseGUI
             tsNeuDropDown.Text = Sprachtools.Translate("Neu");
             ITextPosition tp = new BestellungTextPosition(beleg);
 
-            using (PositionsTextDialog dlg = new PositionsTextDialog(tp, FormattabZeigen, SprachIDHolen()))
+            using (PositionsTextDialog dlg = new PositionsTextDialog(tp, FormattabZeigen, SprachIDHolen(), tp.TextBausteinID, false, VorundZurückzuStände.GeschütztBeides))
             {
                 if (dlg.ShowDialog(this) == DialogResult.OK)
                 {
@@ -647,7 +647,7 @@ namespace WaWi.Belege.BaseGUI
                 {
                     if (!belegController.Parent.IsTemporary)
                     {
-                        belegController.TransferAlleBelege(belegController.Parent, true);
+                        belegController.TransferAlleBelege(belegController.Parent, true, false, false, null);
                         return;
                     }
                 }
