@@ -140,7 +140,7 @@ namespace DatabaseLibrary
 
 		/// <summary>
 		/// The value as the client library takes it: null becomes DBNull, ZephirDate its DateTime, an
-		/// enum or an EnumWrapper value (e.g. DatevSchema for eDatenTyp) its number, a data record (IDatabaseRow, e.g. a Kostenstelle passed for KostenstelleID) its ID,
+		/// enum or an EnumWrapper value (e.g. DatevSchema for eDatenTyp) its number, a data record (IDatabaseRow, e.g. a Kostenstelle passed for KostenstelleID) or a MehrsprachenText (passed for TextID) its ID,
 		/// and an OdbcType given with the parameter is applied.
 		/// </summary>
 		internal object DbValue
@@ -158,6 +158,8 @@ namespace DatabaseLibrary
 					v = ew.ID;
 				else if (v is IDatabaseRow row)
 					v = row.ID;
+				else if (v is WindowsControlLibrary.SpecialControls.MehrsprachenText text)
+					v = text.ID;
 				else if (v is WindowsControlLibrary.Base.EnumWrapper wert)
 					v = wert.ID;
 				else if (v is WindowsControlLibrary.LaufendeNummern.LaufendeNummer nr)

@@ -13,7 +13,7 @@ namespace Datev
     /// </summary>
     public class DatevEinrichtung : DatabaseLibrary.Base.ILockableDatensatz
     {
-        private static Datev.DatevEinrichtung einrichtung;
+        private static DatevEinrichtung einrichtung;
 
         private FiBuModul.Base.Kontonummern kontoNr;
 

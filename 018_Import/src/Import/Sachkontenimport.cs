@@ -3,7 +3,8 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using FiBuModul.Base;
-using FiBuModul;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
 using WindowsControlLibrary.Globalization;
 
 namespace Import
@@ -73,9 +74,9 @@ namespace Import
                             // throws here, which rolls back the whole run in the catch below.
                             nkonto.KontoNr = Int32.Parse(list[counter, 1]);
                             nkonto.Bezeichnung = list[counter, 2];
-                            nkonto.Bilanz1 = Int32.Parse(list[counter, 3]);  
-                            nkonto.Bilanz2 = Int32.Parse(list[counter, 39]);
-                            nkonto.GuV = 0;                            
+                            nkonto.Bilanz1ID = Int32.Parse(list[counter, 3]);  
+                            nkonto.Bilanz2ID = Int32.Parse(list[counter, 39]);
+                            nkonto.GuVID = 0;                            
                             nkonto.PlanJahr = Decimal.Parse(list[counter, 34]);
                             if (list[counter, 60] == "N")
                             {

@@ -16,7 +16,7 @@ namespace Import
 		/// earlier 'M' run on the same instance.
 		/// </summary>
 		private IdZuordnung		idzuordnung;
-		private FiBuModul.Steuerschlüssel steuerschlüssel;
+		private FiBuModul.Steuerschlüssel.Steuerschlüssel steuerschlüssel;
 		public int				anzahl;
 		/// <summary>
 		/// 'M' or 'V' selects which file pair is read and how key numbers are stored. It is set in
@@ -118,24 +118,24 @@ namespace Import
 							// again. Only new keys raise anzahl.
 							if (id==null)
 							{
-								steuerschlüssel = new FiBuModul.Steuerschlüssel(user);
+								steuerschlüssel = new FiBuModul.Steuerschlüssel.Steuerschlüssel(user);
 								if (this.flag=='M') {
 									steuerschlüssel.StSchlNr=int.Parse(this.list[i,1]);
-									steuerschlüssel.MwStKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,4]),FiBuModul.Base.KontoArt.Sachkonto);
-									steuerschlüssel.Erlöskonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,5]),FiBuModul.Base.KontoArt.Sachkonto);
-									steuerschlüssel.MwStNFKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,12]),FiBuModul.Base.KontoArt.Sachkonto);
+									steuerschlüssel.MwStKonto = FiBuModul.Base.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,4]),FiBuModul.Base.KontoArt.Sachkonto);
+									steuerschlüssel.Erlöskonto = FiBuModul.Base.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,5]),FiBuModul.Base.KontoArt.Sachkonto);
+									steuerschlüssel.MwStNFKonto = FiBuModul.Base.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,12]),FiBuModul.Base.KontoArt.Sachkonto);
 								} 
 								else if (this.flag=='V')  {
 									steuerschlüssel.StSchlNr=int.Parse(this.list[i,1])+450;
-									steuerschlüssel.VstKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,4]),FiBuModul.Base.KontoArt.Sachkonto);
-									steuerschlüssel.Kostenkonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,5]),FiBuModul.Base.KontoArt.Sachkonto);
+									steuerschlüssel.VstKonto = FiBuModul.Base.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,4]),FiBuModul.Base.KontoArt.Sachkonto);
+									steuerschlüssel.Kostenkonto = FiBuModul.Base.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,5]),FiBuModul.Base.KontoArt.Sachkonto);
 								}
 								steuerschlüssel.Bezeichnung=this.list[i,8];
 								// The dot is replaced by a comma so a comma-decimal culture can
 								// parse it. For example, "19.00" becomes "19,00", which is 19.
 								steuerschlüssel.Steuersatz=decimal.Parse (this.list[i,2].Replace('.',','));
-								steuerschlüssel.SkontoKonto = FiBuModul.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,6]),FiBuModul.Base.KontoArt.Sachkonto);
-								steuerschlüssel.Datev=int.Parse(this.list[i,11]);
+								steuerschlüssel.SkontoKonto = FiBuModul.Base.KontoFactory.CreateKonto(this.user,int.Parse(this.list[i,6]),FiBuModul.Base.KontoArt.Sachkonto);
+								steuerschlüssel.DatevID=int.Parse(this.list[i,11]);
 								steuerschlüssel.SchlüsselCheck();
 								steuerschlüssel.Save();
 								id=steuerschlüssel.ID.ToString();

@@ -172,7 +172,7 @@ namespace Import
 		{
 			Steuer n = s;
 
-			FiBuModul.Steuerschlüssel newSt = FiBuModul.Steuerschlüssel.CreateImportSchlüssel(s.ID, aSatz);
+			FiBuModul.Steuerschlüssel.Steuerschlüssel newSt = FiBuModul.Steuerschlüssel.Steuerschlüssel.CreateImportSchlüssel(s.ID, aSatz);
 
 			n.bez = newSt.Bezeichnung;
 			n.ID = newSt.ID;

@@ -57,7 +57,7 @@ namespace Import
 					// In this file, column 9 holds the client number.
 					if(this.list[i,9]==this.MDNr.ToString())
 					{
-                        FiBuModul.Zahlungsbedingung Buchung;
+                        FiBuModul.Zahlungsbedingungen.Zahlungsbedingung Buchung;
 
 						// A payment term is reused only when its description, cash discount days,
 						// net days and discount rate all match.
@@ -66,8 +66,8 @@ namespace Import
 							new Parameter("",this.list[i,5]), new Parameter("",this.list[i,4]));
 						if (id ==null)
 						{
-                            Buchung = new FiBuModul.Zahlungsbedingung(user);
-                            Buchung.Bezeichnung=this.list[i,2];
+                            Buchung = new FiBuModul.Zahlungsbedingungen.Zahlungsbedingung(user);
+                            Buchung.Bezeichnung_Text=this.list[i,2];
                             Buchung.SkontoTage=int.Parse(this.list[i,3]);
                             Buchung.NettoTage=int.Parse(this.list[i,5]);
                             // decimal.Parse uses the current culture, so the decimal separator in

@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using System.Data.OleDb;
 using WindowsControlLibrary.Globalization;
+using Import.FenvitoProjektTechnologieImport;
 
 namespace Import.ZephirProjektTechnologieImport
 {

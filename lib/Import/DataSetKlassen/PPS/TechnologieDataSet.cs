@@ -16,6 +16,9 @@ namespace Import.DataSetKlassen.PPS
 		{
 			Tables.Add(tTechnologie);
 			Tables.Add(tTechnologiePosition);
+			// A position belongs to the head of its technology number: one without head is refused
+			// (InvalidConstraintException, which TechImportController counts as a conflict).
+			Relations.Add("Technologie_TechnologiePosition", tTechnologie.Columns["Nummer"], tTechnologiePosition.Columns["Technologienummer"]);
 		}
 
 		public TechnologieDataTable Technologie
