@@ -443,6 +443,16 @@
 		PRITEVIK = RW,
 
 		/// <summary>
+		/// Anlagengut der Maschine (PPS), wie AbuAnlage: das Produkt RW
+		/// </summary>
+		PPS_BasisModul_Anlagengüter = RW,
+
+		/// <summary>
+		/// Varianten mit Zusatz (aAddon) im Produktionsbedarf: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		MFGallneedAddOn = 32767091,
+
+		/// <summary>
 		/// Ausschreibungsimport der Belegmaske: das Produkt GAEB_Belegmanagement
 		/// </summary>
 		GAEB = GAEB_Belegmanagement,

@@ -517,6 +517,14 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// Registers a list of the mask: it keeps the column widths, order and visibility the user chose.
+		/// </summary>
+		protected void RegisterListView(ZephirListView ListView)
+		{
+			ListView.AutoSaveUserSettings = true;
+		}
+
+		/// <summary>
 		/// Called when the mask left the edit mode on its own (e.g. another record was chosen).
 		/// </summary>
 		protected virtual void OnAutoLeaveEditmode()

@@ -44,6 +44,8 @@ namespace FormularModul
             Geschäftspartner = 1002,
             /// <summary>Aktionsadressen der Marketingwerkzeuge (eigener Wert, keine Quelle)</summary>
             Aktionsadressen_für_Marketingtools = 1003,
+            /// <summary>Laufkarten der Ressourcen (PPS, RessourcenLoad; eigener Wert, keine Quelle)</summary>
+            ZEITLABEL = 1004,
             // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
             Belege = 14
         }

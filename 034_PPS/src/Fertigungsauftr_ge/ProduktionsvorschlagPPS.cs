@@ -79,7 +79,7 @@ namespace PPS.Fertigungsaufträge
 					artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(ArtikelID);
                     artikelEinheitGeladen = true;
                     ppsEinheit = artikel.BasisArtikel.PPSEinheit;
-                    faktorVkZuPPS = artikel.BasisArtikel.FaktorVkZuPPS;
+                    faktorVkZuPPS = artikel.BasisArtikel.FaktorLagerZuPPS;
 				}
 				return artikel;
 			}
@@ -92,7 +92,7 @@ namespace PPS.Fertigungsaufträge
 					Artikelnummer = value.Artikelnummer;
                     artikelEinheitGeladen = true;
                     ppsEinheit = artikel.BasisArtikel.PPSEinheit;
-                    faktorVkZuPPS = artikel.BasisArtikel.FaktorVkZuPPS;
+                    faktorVkZuPPS = artikel.BasisArtikel.FaktorLagerZuPPS;
 				}
                 else
                 {

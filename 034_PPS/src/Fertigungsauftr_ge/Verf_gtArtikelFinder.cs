@@ -22,6 +22,7 @@ using PPS.Fertigungsaufträge.Enum;
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 using ArtikelTyp = WaWi.Artikel.Artikelstamm.ArtikelTyp;
 using WaWi.Geschäftspartner;
+using BestellungArtikelPositionenTyp = WindowsControlLibrary.Belege.PositionsTyp;
 namespace PPS.Fertigungsaufträge
 	{
 	public class VerfügtArtikelFinder
@@ -1055,7 +1056,7 @@ LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID ";
 					{
 					VariantenIDs = VariantenIDs.Substring( 1 );
 
-					Dictionary<Int32, LagerInfo> vlagerInfo = Lagerverwaltung.GetLagerInfo( VariantenIDs );
+					Dictionary<Int32, LagerInfo> vlagerInfo = WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.GetLagerInfo( VariantenIDs );
 
 					// Lagerverwaltung counts call-off documents; their planned amounts are
 					// subtracted here when those types are excluded.

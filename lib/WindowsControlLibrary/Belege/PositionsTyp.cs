@@ -138,6 +138,8 @@ namespace WindowsControlLibrary.Belege
 		DirektArtikelLv = 122,
 		Artikelpositionaltern = 123,
 		Teilsumme = 124,
-		Seitenumbruch = 125
+		Seitenumbruch = 125,
+		// ohne Quelle (nächster freier Wert): die Position eines Delegationsbelegs (Produktionsbedarf)
+		DelegationBestellung = 126
 	}
 }

@@ -111,7 +111,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
                 lvLeos.Items.AddOptimiert(lvi);
 
                 // Lieber alle auffüllen, wenn es welche gibt.
-                foreach (WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt lagerEinzelobjekt in WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt.GetVerwandteLagereinzelobjekte(leo, LagerModul.LEOTyp.Charge, true))
+                foreach (WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt lagerEinzelobjekt in WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt.GetVerwandteLagereinzelobjekte(leo, WaWi.Artikel.Lagerverwaltung.LEOTyp.Charge, true))
                 {
                     ListViewItem item = new ListViewItem(new string[((ListView)lvLeos).Columns.Count]);
                     item.Tag = lagerEinzelobjekt;

@@ -1773,7 +1773,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 					str = str.Substring(1);
 
 					// ARTIKELVARIANTEN
-					Dictionary<int, LagerInfo> ahLIs = Lagerverwaltung.GetLagerInfo(str);
+					Dictionary<int, LagerInfo> ahLIs = WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.GetLagerInfo(str);
 
 					// Leaves call-off orders out of the committed quantity and delivery notes out
 					// of the ordered quantity, depending on the options, before the data is copied

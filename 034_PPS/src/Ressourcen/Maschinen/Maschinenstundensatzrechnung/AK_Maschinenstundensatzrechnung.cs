@@ -8,6 +8,11 @@ namespace PPS.Ressourcen.Maschinen.Maschinenstundensatzrechnung
     public partial class MaschinenstundensatzrechnungFormular : WindowsControlLibrary.Base.ZephirDialog
 	{
 		#region Eigenschaften
+		private MaschinenstundensatzrechnungDaten daten;
+		private bool werteÜbernehmen;
+		private int AktuellesJahr;
+		private bool TextboxZuweisungAufrufFlag;
+		private bool messageboxflag;
 
 		/// <summary>
 		/// alle berechneten Werte

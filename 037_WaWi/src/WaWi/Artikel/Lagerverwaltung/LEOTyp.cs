@@ -6,6 +6,9 @@ namespace WaWi.Artikel.Lagerverwaltung
         /// Implicit values, Bestand = 0.
         /// </summary>
         Bestand,
-        EntnahmeFürFA
+        EntnahmeFürFA,
+        // ohne Quelle (nächste freie Werte): verwandte Objekte derselben Charge bzw. die Lagerobjekte, ohne Bedingung an FapID
+        Charge,
+        Lagern
     }
 }
