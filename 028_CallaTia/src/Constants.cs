@@ -453,6 +453,11 @@
 		MFGallneedAddOn = 32767091,
 
 		/// <summary>
+		/// Arbeitszeiterfassung (Anwesenheitsstatus der Arbeitskräfte im PPS): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Arbeitszeiterfassung = 32832627,
+
+		/// <summary>
 		/// Ausschreibungsimport der Belegmaske: das Produkt GAEB_Belegmanagement
 		/// </summary>
 		GAEB = GAEB_Belegmanagement,

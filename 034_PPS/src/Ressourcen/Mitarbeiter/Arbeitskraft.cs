@@ -29,6 +29,8 @@ using PPS.Planung;
 using PPS.Planung.Kapazitätsplanung.Einplanung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using CallaTia;
+using Kostensatzeinheit = PersonalModul.Leiharbeiter.Kostensatzeinheit;
+using PersonalStatus = PersonalModul.Arbeitszeiterfassung.PersonalStatus;
 
 
 
@@ -701,7 +703,7 @@ namespace PPS.Ressourcen.Mitarbeiter
 					}
 					else // Personal
 					{
-						stat = Personal.GetStatus(Personal.PersID, out AbwVon, out AbwBis);
+						stat = PersonalStatus.GetByID(Personal.GetStatus(Personal.PersID, out AbwVon, out AbwBis).ID);
 					}
 					if(string.IsNullOrEmpty(stat.Bezeichnung))
 					{
