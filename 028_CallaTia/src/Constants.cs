@@ -468,6 +468,21 @@
 		PRITEVIK = RW,
 
 		/// <summary>
+		/// Anlagengut der Maschine (PPS), wie AbuAnlage: das Produkt RW
+		/// </summary>
+		PPS_BasisModul_Anlagengüter = RW,
+
+		/// <summary>
+		/// Varianten mit Zusatz (aAddon) im Produktionsbedarf: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		MFGallneedAddOn = 32899187,
+
+		/// <summary>
+		/// Arbeitszeiterfassung (Anwesenheitsstatus der Arbeitskräfte im PPS): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Arbeitszeiterfassung = 32832627,
+
+		/// <summary>
 		/// Ausschreibungsimport der Belegmaske: das Produkt GAEB_Belegmanagement
 		/// </summary>
 		GAEB = GAEB_Belegmanagement,

@@ -22,6 +22,7 @@ using PPS.Fertigungsaufträge.Enum;
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 using ArtikelTyp = WaWi.Artikel.Artikelstamm.ArtikelTyp;
 using WaWi.Geschäftspartner;
+using BestellungArtikelPositionenTyp = WindowsControlLibrary.Belege.PositionsTyp;
 namespace PPS.Fertigungsaufträge
 	{
 	public class VerfügtArtikelFinder

@@ -141,6 +141,8 @@ namespace WindowsControlLibrary.Belege
 		Seitenumbruch = 125,
 		Anzahlung2 = 126,
 		Retourenanfragebestätigung = 127,
-		Autorisierung = 128
+		Autorisierung = 128,
+		// ohne Quelle (nächster freier Wert): die Position eines Delegationsbelegs (Produktionsbedarf)
+		DelegationBestellung = 129
 	}
 }
