@@ -200,7 +200,7 @@ namespace PersonalModul.Projektstunden
             this.raMitarbeiter = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
             this.laSollstunden = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.laMitarbeiter = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.ucPersonal = new PersonalModul.Projektstunden.PersonalPicker();
+            this.ucPersonal = new PersonalModul.PersonalPicker();
             this.ucLeiharbeiter = new PersonalModul.Leiharbeiter.LeiharbeiterPicker();
             this.dummytextbox = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.buttonPanel.SuspendLayout();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using PersonalModul.Personal;
 using WindowsControlLibrary.Globalization;
 using Fenvito.Personen;
 using WindowsControlLibrary.Misc;
