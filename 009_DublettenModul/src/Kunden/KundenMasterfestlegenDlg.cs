@@ -82,11 +82,11 @@ namespace DublettenModul.Kunden
 			this.master = (ArrayList)master.Clone();
 			foreach (int ID in master)
 			{
-				lvMasters.Items.Add(lviFüllen(new KundenModul.Kunden(ID)));
+				lvMasters.Items.Add(lviFüllen(new WaWi.Geschäftspartner.Kunden(ID)));
 			}
 		}
 
-		private ListViewItem lviFüllen(KundenModul.Kunden k)
+		private ListViewItem lviFüllen(WaWi.Geschäftspartner.Kunden k)
 		{
 			// Creating one empty sub-item per column lets each value be placed by its column's
 			// Index.

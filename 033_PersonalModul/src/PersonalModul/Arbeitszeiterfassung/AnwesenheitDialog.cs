@@ -12,6 +12,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Globalization;
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 
 namespace PersonalModul.Arbeitszeiterfassung
 {

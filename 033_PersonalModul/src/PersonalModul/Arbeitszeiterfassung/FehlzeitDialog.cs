@@ -237,7 +237,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                 int schichtid = 0;
                 if (personal.Arbeitsstunden(ucDateVon.ZephirValue.Date, false) != TimeSpan.Zero)
                 {
-                    Kalender.Betriebskalendar.PersonalToSchicht(ucDateVon.ZephirValue.Date, personal.ID,
+                    Betriebskalender.Betriebskalendar.Betriebskalendar.PersonalToSchicht(ucDateVon.ZephirValue.Date, personal.ID,
                         ref schichtid, ref MarkStart, ref MarkEnde, true, false, false);
                     // Times are compared in whole minutes, so seconds in either value do not cause
                     // a false rejection.
@@ -375,7 +375,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                 throw new ApplicationException(Sprachtools.Translate("Sie können für diesen Tag keine Fehlzeit eintragen.\n" +
                     "Es besteht bereits eine Krankmeldung für dieses Datum.\nLöschen Sie diese bitte gegebenenfalls."));
             }
-            if (Kalender.Betriebskalendar.PersonalToSchicht(tempDatum.Date, personal.ID, ref tempID,
+            if (Betriebskalender.Betriebskalendar.Betriebskalendar.PersonalToSchicht(tempDatum.Date, personal.ID, ref tempID,
                 ref tempVon, ref tempBis, true, false, false))
             {
                 ucUhrzeitVon.Text = tempVon.ToShortTimeString();
@@ -409,7 +409,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                                 Sprachtools.Translate("An diesem Tag existiert bereits eine ganztägige Fehlzeit."),
                                 Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
-                            if (Kalender.Betriebskalendar.PersonalToSchicht(tempDatum.Date, personal.ID, 
+                            if (Betriebskalender.Betriebskalendar.Betriebskalendar.PersonalToSchicht(tempDatum.Date, personal.ID, 
                                 ref tempID, ref tempVon, ref tempBis, true, false, false))
                             {
                                 ucUhrzeitVon.Text = tempVon.ToShortTimeString();
@@ -440,7 +440,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                 // user must enter the times.
                 if (AnwesenheitListe.AnwesenheitVorhanden(ucDateVon.ZephirValue.Date, personal).Count == 0)
                 {
-                    if (Kalender.Betriebskalendar.PersonalToSchicht(tempDatum.Date, personal.ID, 
+                    if (Betriebskalender.Betriebskalendar.Betriebskalendar.PersonalToSchicht(tempDatum.Date, personal.ID, 
                         ref tempID, ref tempVon, ref tempBis, true, false, false))
                     {
                         ucUhrzeitVon.Text = tempVon.ToShortTimeString();
@@ -487,7 +487,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         && (personal.AustrittsDatum == null || time.Date <= personal.AustrittsDatum)
                         && personal.SchichtZugeordnet(time.Date, time.Date)
                         && personal.Arbeitsstunden(time.Date, true) != TimeSpan.Zero
-                        && Kalender.Betriebskalendar.PersonalToSchicht(time.Date, personal.ID, ref schichtid,
+                        && Betriebskalender.Betriebskalendar.Betriebskalendar.PersonalToSchicht(time.Date, personal.ID, ref schichtid,
                         ref uhrzeitvon, ref uhrzeitbis, true, false))
                     {
                         //Prüfung auf andere Fehlzeiten
@@ -822,7 +822,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                 {
                     // A holiday only asks for confirmation, and answering No aborts loading the
                     // defaults.
-                    if (Kalender.Feiertage.IsFeiertag(ucDateVon.ZephirValue.Date,
+                    if (Betriebskalender.Kalender.Feiertage.IsFeiertag(ucDateVon.ZephirValue.Date,
                         User.Current.Mandant.DefaultBundID) == true && MessageBox.
                         Show(this, Sprachtools.Translate("Am angegebenen Tag befindet sich ein Feiertag.\n" +
                         "Diese Anwesenheit würde als Überstunden gewertet werden.\nMöchten Sie fortfahren?"),

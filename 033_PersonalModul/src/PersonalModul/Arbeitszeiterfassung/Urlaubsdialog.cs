@@ -11,6 +11,7 @@ using WindowsControlLibrary.Misc;
 
 namespace PersonalModul.Arbeitszeiterfassung
 {
+    using Urlaubsart = PersonalModul.PersonalEinrichtung.Urlaubsart.Urlaubsart;
     public class Urlaubsdialog : ZephirBaseDialog
     {
         private Urlaub urlaub;
@@ -115,7 +116,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                 // On a half day, another leave is tolerated only if that leave also takes a half
                 // day on this date. Its hours, any open-ended absence hours and this leave's half
                 // day must together fit into the day's working hours.
-                if (dateTime == this.ucdateVon.ZephirValue.Date && this.cbHalbVon.Checked || dateTime == (DateTime)this.ucdateBis.ZephirValue && this.cbHalbBis.Checked)
+                if (dateTime == this.ucdateVon.ZephirValue.Date && this.cbHalbVon.Checked || dateTime == this.ucdateBis.ZephirValue.Date && this.cbHalbBis.Checked)
                 {
                     AbwesenheitenListe abwesenheitenListe = new AbwesenheitenListe(this.personal, dateTime);
                     if (abwesenheitenListe.AbwListe.Count != 0)
@@ -654,7 +655,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             this.cobUrlaubsart.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cobUrlaubsart.Location = new System.Drawing.Point(96, 157);
             this.cobUrlaubsart.Name = "cobUrlaubsart";
-            this.cobUrlaubsart.SelectedID = ((long)(0));
+            this.cobUrlaubsart.SelectedID = 0;
             this.cobUrlaubsart.Size = new System.Drawing.Size(360, 23);
             this.cobUrlaubsart.TabIndex = 5;
             this.cobUrlaubsart.SelectedIndexChanged += new System.EventHandler(this.cobUrlaubsart_SelectedIndexChanged);
