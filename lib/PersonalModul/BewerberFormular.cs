@@ -3,28 +3,21 @@ using WindowsControlLibrary.Benutzerverwaltung;
 namespace PersonalModul
 {
 	/// <summary>
-	/// Die Bewerbermaske (Personal > Bewerber): die Personalmaske, mit OnInitBewerber auf Bewerber gestellt
-	/// (Suchpanel nur Bewerber, Registerkarten nach den Bewerber-Rollen, "Einstellen" übernimmt in den Personalstamm).
+	/// Bewerbermaske (Menü Personal > Bewerber): die Personalmaske, von OnInitBewerber auf die Bewerber
+	/// (personal.bBewerber = 1) umgestellt, mit deren Reitern, Texten und "Einstellen"; die Liste zeigt die Bewerber.
 	/// </summary>
 	public class BewerberFormular : PersonalFormular
 	{
-		/// <summary>
-		/// Rolle der Maske: der Code "E0", den das Hauptfenster vor dem Öffnen prüft.
-		/// </summary>
-		private const string RolleBewerber = "E0";
+		public BewerberFormular() : this(0) { }
 
-		public BewerberFormular() : this(false, "") { }
-
-		/// <summary>
-		/// Öffnet die Maske mit dem Bewerber der Nummer vorausgewählt.
-		/// </summary>
-		public BewerberFormular(int Nummer) : this(false, Nummer.ToString()) { }
-
-		private BewerberFormular(bool Suche, string Searchstring)
-			: base(Suche, Searchstring, CallaTia.LizenzTyp.Default, RolleBewerber)
+		/// <summary>Öffnet die Bewerbermaske mit dem Bewerber der Nummer vorausgewählt (0: keiner).</summary>
+		public BewerberFormular(int Nummer) : base(false, Nummer > 0 ? Nummer.ToString() : "", CallaTia.LizenzTyp.Default, Rolle.Personal_Mitarbeiter)
 		{
-			if (User.Current != null)
-				OnInitBewerber();
+			if (User.Current == null)
+				return;
+			OnInitBewerber();
+			// Die Suche der Personalmaske lief schon über die Mitarbeiter; jetzt über die Bewerber.
+			ucSuchPanel.SucheBeginnen();
 		}
 	}
 }

@@ -1,156 +1,103 @@
-using System;
-using System.Drawing;
+using System.Collections;
 using System.Windows.Forms;
-using DatabaseLibrary;
-using WindowsControlLibrary.Benutzerverwaltung;
+using Stammdaten;
 using WindowsControlLibrary.Globalization;
 
 namespace ProjektModul.Aufgaben
 {
 	/// <summary>
-	/// Die Aufgabenmaske (Management > Aufgaben; als Auswahl vom AufgabenPicker geöffnet): sucht die Aufgaben
-	/// nach Nummer, Bezeichnung oder Beschreibung, zeigt Bezeichnung und Beschreibung der gewählten Aufgabe und
-	/// speichert sie. Als Auswahl (Picker) gibt OK die gewählte Aufgabe zurück.
+	/// Management > Aufgaben: die Aufgaben (Tabelle aufgaben) mit Nummer, Bezeichnung, Beschreibung, Status, Priorität
+	/// und Fortschritt, über die Datenklasse Aufgabe. Als Auswahl (AufgabenPicker) übernimmt ein Doppelklick die
+	/// gewählte Aufgabe (Aufgabe) und schließt mit OK.
 	/// </summary>
-	public class AufgabenFormular : Form
+	public class AufgabenFormular : StammdatenListe
 	{
-		private readonly bool picker;
+		private readonly TextBox tbBezeichnung;
+		private readonly TextBox tbBeschreibung;
+		private readonly ComboBox cobStatus;
+		private readonly ComboBox cobPriorität;
+		private readonly NumericUpDown numFortschritt;
 		private Aufgabe aufgabe;
-		private TextBox tbSuche;
-		private Button buSuchen;
-		private ListView lvAufgaben;
-		private TextBox tbBezeichnung;
-		private TextBox tbBeschreibung;
-		private Button buSpeichern;
-		private Button buOK;
-		private Button buAbbrechen;
 
-		public AufgabenFormular() : this(false) { }
-
-		public AufgabenFormular(bool Picker)
+		public AufgabenFormular() : this(false)
 		{
-			picker = Picker;
-			InitializeComponent();
-			if (User.Current != null)
-				Suchen();
 		}
 
-		/// <summary>
-		/// Die gewählte Aufgabe (null, wenn keine gewählt ist).
-		/// </summary>
-		public Aufgabe Aufgabe
+		public AufgabenFormular(bool Picker) : base("Aufgaben", "Nummer", "Bezeichnung", "Status")
 		{
-			get { return aufgabe; }
+			tbBezeichnung = Feld("Bezeichnung", new TextBox());
+			tbBeschreibung = Feld("Beschreibung", new TextBox { Multiline = true, Height = 80 });
+			cobStatus = Feld("Status", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
+			cobStatus.Items.AddRange(AufgabenStatus.GetValues());
+			cobPriorität = Feld("Priorität", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
+			cobPriorität.Items.AddRange(AufgabenPriorität.GetValues());
+			numFortschritt = Feld("Fortschritt (%)", new NumericUpDown { Maximum = 100 });
+			if (Picker)
+				lvListe.DoubleClick += delegate
+				{
+					if (lvListe.SelectedItems.Count == 1)
+					{
+						DialogResult = DialogResult.OK;
+						Close();
+					}
+				};
+			Laden();
 		}
 
-		/// <summary>
-		/// Sucht nach der Nummer und wählt die Aufgabe mit dieser Nummer aus.
-		/// </summary>
+		/// <summary>Die gewählte (oder zuletzt gespeicherte) Aufgabe.</summary>
+		public Aufgabe Aufgabe => aufgabe;
+
+		/// <summary>Wählt die Aufgabe mit der Nummer in der Liste (leer oder unbekannt: keine).</summary>
 		public void VorauswahlSetzen(string Nummer)
 		{
-			tbSuche.Text = Nummer ?? "";
-			Suchen();
-			foreach (ListViewItem item in lvAufgaben.Items)
-			{
-				if (item.Text == tbSuche.Text)
+			foreach (ListViewItem item in lvListe.Items)
+				if (item.Text == (Nummer ?? "").Trim())
 				{
 					item.Selected = true;
 					item.EnsureVisible();
-					break;
+					return;
 				}
-			}
 		}
 
-		private void Suchen()
+		protected override IList Zeilen()
 		{
-			lvAufgaben.Items.Clear();
-			string muster = "%" + tbSuche.Text.Trim() + "%";
-			using (DataReaderEx rd = User.Current.Datenbankverbindung.getResultReaderEx(
-				"SELECT AufgabenID, AufgabenNummer, aBezeichnung FROM aufgaben WHERE CAST(AufgabenNummer AS CHAR) LIKE ? OR aBezeichnung LIKE ? OR aBeschreibung LIKE ? ORDER BY AufgabenNummer",
-				new Parameter("Nummer", muster), new Parameter("Bezeichnung", muster), new Parameter("Beschreibung", muster)))
-			{
-				while (rd.Read())
-				{
-					ListViewItem item = new ListViewItem(rd.GetInt32("AufgabenNummer").ToString());
-					item.SubItems.Add(rd.IsDBNull(rd.GetOrdinal("aBezeichnung")) ? "" : rd.GetString("aBezeichnung"));
-					item.Tag = rd.GetInt32("AufgabenID");
-					lvAufgaben.Items.Add(item);
-				}
-			}
+			ArrayList zeilen = new ArrayList();
+			foreach (IList z in dbConn.getmore("SELECT AufgabenID,AufgabenNummer,aBezeichnung,eStatus FROM aufgaben ORDER BY AufgabenNummer"))
+				zeilen.Add(new object[] { z[0], z[1], z[2], AufgabenStatus.GetByID(System.Convert.ToInt32(z[3])) });
+			return zeilen;
 		}
 
-		private void lvAufgaben_SelectedIndexChanged(object sender, EventArgs e)
+		protected override void Anzeigen(int ID)
 		{
-			aufgabe = lvAufgaben.SelectedItems.Count == 0 ? null : new Aufgabe((int)lvAufgaben.SelectedItems[0].Tag);
+			aufgabe = ID == 0 ? null : new Aufgabe(ID);
 			tbBezeichnung.Text = aufgabe == null ? "" : aufgabe.Bezeichnung;
 			tbBeschreibung.Text = aufgabe == null ? "" : aufgabe.Beschreibung;
-			buSpeichern.Enabled = aufgabe != null;
-			buOK.Enabled = aufgabe != null;
+			cobStatus.SelectedItem = aufgabe == null ? AufgabenStatus.Neu : aufgabe.Aufgabenstatus;
+			cobPriorität.SelectedItem = aufgabe == null ? AufgabenPriorität.Normal : aufgabe.Aufgabenpriorität;
+			numFortschritt.Value = aufgabe == null ? 0 : aufgabe.Fortschritt;
 		}
 
-		private void buSpeichern_Click(object sender, EventArgs e)
+		protected override int Übernehmen(int ID)
 		{
-			if (aufgabe == null)
-				return;
-			aufgabe.Bezeichnung = tbBezeichnung.Text;
-			aufgabe.Beschreibung = tbBeschreibung.Text;
-			aufgabe.Save();
-			lvAufgaben.SelectedItems[0].SubItems[1].Text = aufgabe.Bezeichnung;
+			Aufgabe a = ID == 0 ? new Aufgabe() : new Aufgabe(ID);
+			if (!a.IsNew)
+				a.QueryEditmode();
+			a.Bezeichnung = tbBezeichnung.Text.Trim();
+			a.Beschreibung = tbBeschreibung.Text;
+			a.Aufgabenstatus = (AufgabenStatus)cobStatus.SelectedItem;
+			a.Aufgabenpriorität = (AufgabenPriorität)cobPriorität.SelectedItem;
+			a.Fortschritt = (int)numFortschritt.Value;
+			a.Save();
+			a.LeaveEditmode();
+			return a.ID;
 		}
 
-		private void InitializeComponent()
+		protected override void DatensatzLöschen(int ID)
 		{
-			this.SuspendLayout();
-			this.tbSuche = new TextBox();
-			this.tbSuche.Location = new Point(12, 12);
-			this.tbSuche.Size = new Size(300, 20);
-			this.tbSuche.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) Suchen(); };
-			this.buSuchen = new Button();
-			this.buSuchen.Location = new Point(320, 10);
-			this.buSuchen.Text = Sprachtools.Translate("Suchen");
-			this.buSuchen.Click += (s, e) => Suchen();
-			this.lvAufgaben = new ListView();
-			this.lvAufgaben.View = View.Details;
-			this.lvAufgaben.FullRowSelect = true;
-			this.lvAufgaben.HideSelection = false;
-			this.lvAufgaben.MultiSelect = false;
-			this.lvAufgaben.Location = new Point(12, 40);
-			this.lvAufgaben.Size = new Size(460, 200);
-			this.lvAufgaben.Columns.Add(Sprachtools.Translate("Nummer"), 80);
-			this.lvAufgaben.Columns.Add(Sprachtools.Translate("Bezeichnung"), 360);
-			this.lvAufgaben.SelectedIndexChanged += new EventHandler(this.lvAufgaben_SelectedIndexChanged);
-			this.lvAufgaben.DoubleClick += (s, e) => { if (picker && aufgabe != null) { DialogResult = DialogResult.OK; Close(); } };
-			this.tbBezeichnung = new TextBox();
-			this.tbBezeichnung.Location = new Point(12, 250);
-			this.tbBezeichnung.Size = new Size(460, 20);
-			this.tbBeschreibung = new TextBox();
-			this.tbBeschreibung.Multiline = true;
-			this.tbBeschreibung.Location = new Point(12, 276);
-			this.tbBeschreibung.Size = new Size(460, 80);
-			this.buSpeichern = new Button();
-			this.buSpeichern.Location = new Point(12, 366);
-			this.buSpeichern.Text = Sprachtools.Translate("Speichern");
-			this.buSpeichern.Enabled = false;
-			this.buSpeichern.Click += new EventHandler(this.buSpeichern_Click);
-			this.buOK = new Button();
-			this.buOK.Location = new Point(316, 366);
-			this.buOK.Text = Sprachtools.Translate("OK");
-			this.buOK.Enabled = false;
-			this.buOK.DialogResult = DialogResult.OK;
-			this.buOK.Visible = picker;
-			this.buAbbrechen = new Button();
-			this.buAbbrechen.Location = new Point(397, 366);
-			this.buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
-			this.buAbbrechen.DialogResult = DialogResult.Cancel;
-			this.buAbbrechen.Visible = picker;
-			this.Controls.AddRange(new Control[] { tbSuche, buSuchen, lvAufgaben, tbBezeichnung, tbBeschreibung, buSpeichern, buOK, buAbbrechen });
-			this.AcceptButton = picker ? buOK : null;
-			this.CancelButton = picker ? buAbbrechen : null;
-			this.ClientSize = new Size(484, 400);
-			this.Name = "AufgabenFormular";
-			this.Text = Sprachtools.Translate("Aufgaben");
-			this.ResumeLayout(false);
-			this.PerformLayout();
+			Aufgabe a = new Aufgabe(ID);
+			a.QueryEditmode();
+			a.Delete();
+			a.LeaveEditmode();
 		}
 	}
 }
