@@ -335,6 +335,12 @@ namespace FormularModul
 			get { return ipvf.Ausgedruckt; }
 		}
 
+		public bool NurAnsichtMöglich
+		{
+			get { return ipvf.NurAnsichtMöglich; }
+			set { ipvf.NurAnsichtMöglich = value; }
+		}
+
 		public string Caption
 		{
 			get { return ipvf.Caption; }

@@ -63,6 +63,8 @@ namespace FormularModul
 		bool IsEmail { get; set; }
 		bool Schnelldruck { get; }
 		bool Ausgedruckt { get; }
+		/// <summary>Nur ansehen (der Datensatz ist anderswo gesperrt): Drucken und Weitergeben gesperrt.</summary>
+		bool NurAnsichtMöglich { get; set; }
 		string Caption { get; set; }
 		Fenvito.Mailing.MailMessage MailMessage { get; set; }
 		DataSet DataSet { get; set; }

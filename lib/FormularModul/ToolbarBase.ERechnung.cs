@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Data;
 using System.IO;
 using System.Text;
 
@@ -30,7 +32,14 @@ namespace FormularModul
 		/// </summary>
 		private string ERechnungAblegen()
 		{
-			if (!ElektronischeRechnungMöglich || string.IsNullOrEmpty(XML))
+			if (!ElektronischeRechnungMöglich)
+				return null;
+			return ERechnungAblegen(XML, XMLPDFName, DokPfadERechnungExport);
+		}
+
+		private static string ERechnungAblegen(string XML, string XMLPDFName, string DokPfadERechnungExport)
+		{
+			if (string.IsNullOrEmpty(XML))
 				return null;
 			string ordner = !string.IsNullOrEmpty(DokPfadERechnungExport) && Directory.Exists(DokPfadERechnungExport) ? DokPfadERechnungExport : Path.GetTempPath();
 			string name = string.IsNullOrEmpty(XMLPDFName) ? "ERechnung" : Path.GetFileNameWithoutExtension(XMLPDFName);
@@ -50,6 +59,25 @@ namespace FormularModul
 			{
 				return null;
 			}
+		}
+
+		/// <summary>
+		/// Ohne Vorschau: füllt das Formular "FormID" wie die Vorschau mit Daten, Unterberichten und Parametern,
+		/// legt das XML der elektronischen Rechnung im Exportverzeichnis ab und das Formular als PDF daneben
+		/// (gleicher Name). false, wenn nichts oder nur das XML abgelegt wurde.
+		/// </summary>
+		public static bool ExportZugferdOhneGUI(string DokPfadERechnungExport, string XMLPDFName, string XML, int FormID, string ReportName,
+			ReportDocumentErzeugtHandler ReportDocumentErzeugt, DataSet Ds, SubreportDataSource[] Subreports, ArrayList DocParams)
+		{
+			string xmlDatei = ERechnungAblegen(XML, XMLPDFName, DokPfadERechnungExport);
+			if (xmlDatei == null)
+				return false;
+			IKernel kernel = KernelBase.CreateKernel(WindowsControlLibrary.Benutzerverwaltung.User.Current);
+			System.DateTime zeit;
+			ReportDocumentHolder rdh = kernel.LoadFormular(FormID, out zeit);
+			if (rdh == null || !kernel.PrepareReport(rdh, true, false, ReportDocumentErzeugt, Ds, Subreports, DocParams, ReportName))
+				return false;
+			return kernel.ExportToDisk(rdh, ExportFormatType2.PortableDocFormat, Path.ChangeExtension(xmlDatei, ".pdf"));
 		}
 	}
 }

@@ -44,6 +44,7 @@ namespace FormularModul
 		private DateTime formDate;
 		private string parameter;
 		private bool ausgedruckt;
+		private bool nurAnsichtMöglich;
 		private bool autoZoom;
 		private short zoom = 100;
 
@@ -179,6 +180,11 @@ namespace FormularModul
 			{
 				// Gesperrte Vorschau: nur drucken, nicht weitergeben.
 				tsEMail.Enabled = tsExport.Enabled = tsRptExport.Enabled = false;
+			}
+			if (nurAnsichtMöglich)
+			{
+				// Der Beleg ist von einem anderen Benutzer gesperrt: nur ansehen, nicht drucken oder weitergeben.
+				tsDrucken.Enabled = tsFax.Enabled = tsEMail.Enabled = tsExport.Enabled = tsRptExport.Enabled = false;
 			}
 			SeiteAnzeigen();
 		}
@@ -625,6 +631,15 @@ namespace FormularModul
 						tsZoom.SelectedIndex = i;
 				}
 			}
+		}
+
+		/// <summary>Nur ansehen: Drucken, Fax, E-Mail und Export sind gesperrt.</summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool NurAnsichtMöglich
+		{
+			get { return nurAnsichtMöglich; }
+			set { nurAnsichtMöglich = value; KnöpfeAnpassen(); }
 		}
 
 		[Browsable(false)]

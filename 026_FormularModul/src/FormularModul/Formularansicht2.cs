@@ -515,6 +515,11 @@ namespace FormularModul
 		{
 			get { return this.crToolbar1.Ausgedruckt; }
 		}
+		public bool NurAnsichtMöglich
+		{
+			get { return this.crToolbar1.NurAnsichtMöglich; }
+			set { this.crToolbar1.NurAnsichtMöglich = value; }
+		}
 		public string Caption
 		{
 			get { return this.caption; }

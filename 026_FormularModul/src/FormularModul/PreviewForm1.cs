@@ -483,6 +483,7 @@ namespace FormularModul
 		// --- öffentliche Methoden --------------------------
 		#region öffentl. Methoden
 		public bool Ausgedruckt { get { return crToolbar1.Ausgedruckt; } }
+		public bool NurAnsichtMöglich { get { return ToolbarBase.NurAnsichtMöglich; } set { ToolbarBase.NurAnsichtMöglich = value; } }
 
 		public string Caption
 		{

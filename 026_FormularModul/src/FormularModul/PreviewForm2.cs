@@ -659,6 +659,12 @@ namespace FormularModul
       get { return crToolbar1.Ausgedruckt; }
     }
 
+    public bool NurAnsichtMöglich
+    {
+      get { return crToolbar1.NurAnsichtMöglich; }
+      set { crToolbar1.NurAnsichtMöglich = value; }
+    }
+
     public string Caption
     {
       get { return caption; }

@@ -42,6 +42,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		private string nachname = "";
 		private string email = "";
 		private string telefon = "";
+		private string fax = "";
 		private string funktion = "";
 		private int persID;
 		private int anschriftID;
@@ -135,7 +136,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			}
 		}
 
-		private const string SelectUser = "SELECT UserID,aUserName,aVName,aName,aEmail,aVorTel,aTel,aFunktion,PersID,AnschriftID,eTyp,bGesperrt,Rechte_UsrGrpMnd FROM user";
+		private const string SelectUser = "SELECT UserID,aUserName,aVName,aName,aEmail,aVorTel,aTel,aFax,aFunktion,PersID,AnschriftID,eTyp,bGesperrt,Rechte_UsrGrpMnd FROM user";
 
 		private void Lesen(DataReaderEx rd)
 		{
@@ -145,6 +146,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			nachname = rd.GetNullsafeString("aName") ?? "";
 			email = rd.GetNullsafeString("aEmail") ?? "";
 			telefon = ((rd.GetNullsafeString("aVorTel") ?? "") + " " + (rd.GetNullsafeString("aTel") ?? "")).Trim();
+			fax = string.IsNullOrEmpty(rd.GetNullsafeString("aFax")) ? "" : ((rd.GetNullsafeString("aVorTel") ?? "") + " " + rd.GetNullsafeString("aFax")).Trim();
 			funktion = rd.GetNullsafeString("aFunktion") ?? "";
 			persID = rd.GetNullsafeInt("PersID");
 			anschriftID = rd.GetNullsafeInt("AnschriftID");
@@ -409,6 +411,14 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		public string Telefon
 		{
 			get { return telefon; }
+		}
+
+		/// <summary>
+		/// Faxnummer mit der Vorwahl des Festnetzes (wie Telefon); leer ohne Faxnummer.
+		/// </summary>
+		public string Fax
+		{
+			get { return fax; }
 		}
 
 		public string Funktion

@@ -575,11 +575,11 @@ namespace WaWi.Belege.Base
 				}
 
 				PreviewForm previewForm = new PreviewForm(user,
-						ModulNummer.WaWiBelegeModul,
-						Formular.Maske.RechnungForm,
-						Kassenbondruck ? Formular.SubMaske.WaWi_XRDruckKassenbeleg : Aufkleberdruck ? Formular.SubMaske.WaWi_XRDruckAufkleber : Formular.SubMaske.WaWi_XRDruckBeleg, 0, formParams4Belegbezeichnung,
+						(int)ModulNummer.WaWiBelegeModul,
+						(int)Formular.Maske.RechnungForm,
+						(int)(Kassenbondruck ? Formular.SubMaske.WaWi_XRDruckKassenbeleg : Aufkleberdruck ? Formular.SubMaske.WaWi_XRDruckAufkleber : Formular.SubMaske.WaWi_XRDruckBeleg), 0, formParams4Belegbezeichnung,
 						belegBezeichnung,
-						serialNumberDataSet, mailMessage, false, false, schnelldruckdurchführen, al, beleg.Bearbeiter.Orte, formularSprache, subrDS);
+						serialNumberDataSet, mailMessage, false, false, schnelldruckdurchführen, al, subrDS);
 
 				if (previewForm.ipvf != null)
 				{

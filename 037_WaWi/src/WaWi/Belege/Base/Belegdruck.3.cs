@@ -296,8 +296,7 @@ public partial class Belegdruck
 		}
 		else
 		{
-			vorwahl = Bearbeiter.VorwahlFestnetz;
-			telefon = Bearbeiter.Telefon;
+			telefon = Bearbeiter.Telefon;   // enthält die Vorwahl schon
 		}
 		if (string.IsNullOrEmpty(telefon))
 		{
@@ -335,8 +334,7 @@ public partial class Belegdruck
 		}
 		else
 		{
-			vorwahl = Bearbeiter.VorwahlFestnetz;
-			fax = Bearbeiter.Fax;
+			fax = Bearbeiter.Fax;   // enthält die Vorwahl schon
 		}
 		if (string.IsNullOrEmpty(fax))
 		{
