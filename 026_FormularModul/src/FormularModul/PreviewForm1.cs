@@ -483,7 +483,7 @@ namespace FormularModul
 		// --- öffentliche Methoden --------------------------
 		#region öffentl. Methoden
 		public bool Ausgedruckt { get { return crToolbar1.Ausgedruckt; } }
-		public bool NurAnsichtMöglich { get { return ToolbarBase.NurAnsichtMöglich; } set { ToolbarBase.NurAnsichtMöglich = value; } }
+		public bool NurAnsichtMöglich { get { return ToolbarBase != null && ToolbarBase.NurAnsichtMöglich; } set { if (ToolbarBase != null) ToolbarBase.NurAnsichtMöglich = value; } }
 
 		public string Caption
 		{
