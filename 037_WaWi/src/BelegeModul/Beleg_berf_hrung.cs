@@ -75,6 +75,68 @@ namespace WaWi.Belege.Base
                 gutgeschrieben, inRechnung, BelegTypenEnum.GetByBelegtyp(belegTyp).Bezeichnung));
         }
 
+        /// <summary>
+        /// Übernimmt den Steuerschlüssel der (schon gespeicherten) Position auf ihre Vorgängerpositionen
+        /// der Belegkette, bis zur Position des Hauptbelegs.
+        /// </summary>
+        public static void MehrwertSteuerBelegkettenübernahme(IArtikelPosition pos)
+        {
+            for (IArtikelPosition vorgänger = pos.VorgängerPosition; vorgänger != null && vorgänger.ID != pos.ID; vorgänger = vorgänger.VorgängerPosition)
+            {
+                if (vorgänger.Steuerschlüssel == pos.Steuerschlüssel)
+                    continue;
+                vorgänger.Steuerschlüssel = pos.Steuerschlüssel;
+                vorgänger.Save();
+            }
+        }
+
+        /// <summary>
+        /// Sucht für einen neu erfassten Artikel eine offene Position eines Abrufbelegs (Abrufauftrag,
+        /// Abrufbestellung) desselben Geschäftspartners und Bereichs mit genug Restmenge. Will der Anwender
+        /// daraus abrufen, wird die Position mit Verweis auf die Abrufposition in den Beleg übernommen
+        /// und true geliefert; der Aufrufer verwirft dann seine neue Position.
+        /// </summary>
+        public static bool AbrufVerknüpfen(Form parent, IBeleg beleg, int geschäftspartnerID, int artikelID, string artikelnummer, decimal menge, BelegController belegController, PositionsTyp positionsTyp)
+        {
+            if (beleg == null || menge <= 0)
+                return false;
+            int abrufBelegID = 0, abrufPosID = 0;
+            string abrufNummer = "";
+            decimal rest = 0;
+            using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(
+                "SELECT b.BelegID, b.BelegTyp, b.BelegNummer, p.BestellungArtikelPositionenID, p.fpMenge-p.fpAbgerufeneMenge AS Rest" +
+                " FROM bestellungartikelpositionen p JOIN einkaufbeleg b ON p.BestellungID=b.BelegID" +
+                " WHERE b.GeschaeftspartnerID=@gp AND b.BelegID<>@beleg AND p.ArtikelID=@artikel AND p.ePositionsTyp=@typ AND p.fpMenge-p.fpAbgerufeneMenge>=@menge" +
+                " ORDER BY b.BelegID, p.BestellungArtikelPositionenID",
+                new Parameter("gp", geschäftspartnerID), new Parameter("beleg", beleg.ID), new Parameter("artikel", artikelID),
+                new Parameter("typ", (int)positionsTyp), new Parameter("menge", menge)))
+            {
+                while (dr.Read())
+                {
+                    BelegTyp typ = (BelegTyp)dr.GetInt32("BelegTyp");
+                    if (!BelegTypen.IsAbrufbeleg(typ) || typ.IsEinkaufbeleg() != beleg.BelegTyp.IsEinkaufbeleg())
+                        continue;
+                    abrufBelegID = dr.GetInt32("BelegID");
+                    abrufPosID = dr.GetInt32("BestellungArtikelPositionenID");
+                    abrufNummer = dr.GetNullsafeInt("BelegNummer").ToString();
+                    rest = dr.GetDecimal("Rest");
+                    break;
+                }
+            }
+            if (abrufPosID == 0)
+                return false;
+            if (MessageBox.Show(parent, Sprachtools.Translate("Der Artikel {0} ist im Abrufbeleg {1} mit einer Restmenge von {2} offen.\r\nSoll die Menge aus diesem Abruf abgerufen werden?", artikelnummer, abrufNummer, rest.ToString("0.##")),
+                Sprachtools.Translate("Abruf"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                return false;
+            BelegBase abruf = BelegController.BelegLaden(abrufBelegID, belegController, true);
+            foreach (IArtikelPosition quellPos in abruf.ArtikelPositionen)
+            {
+                if (quellPos.ID == abrufPosID)
+                    return beleg.ArtikelPositionsÜberführung(quellPos, menge) != null;
+            }
+            return false;
+        }
+
         // Stellt Lieferscheine aus den bisher bestellten Direktlieferungspositionen zusammen
         public void LieferscheinAusDirektlieferungsPositionen(IBeleg bestellung)
         {

@@ -313,6 +313,17 @@ namespace WaWi.Geschäftspartner
 
         private bool geschäftspartnerÄnderbar = true;
 
+        /// <summary>
+        /// ID des Geschäftspartners beim Betreten des Pickers (0: keiner).
+        /// </summary>
+        public int OnEnterGPID { get; private set; }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            OnEnterGPID = DatensatzID;
+            base.OnEnter(e);
+        }
+
         protected override void PickerValidating()
         {
             if (tbNummer.Text == "")

@@ -88,6 +88,10 @@ namespace WindowsControlLibrary.Belege
 		public static bool IsWarenrücknahmerückgabe(BelegTyp typ) { return Name(typ, "warenrücknahme", "warenrückgabe"); }
 		public static bool IstGAEB_Beleg(BelegTyp typ) { return Name(typ, "gaeb"); }
 		public static bool IstGAEB_Beleg(TypSchlüssel typ) { string n = typ.ToString().ToLowerInvariant(); return n.Contains("gaeb") || n.Contains("geab") || typ == TypSchlüssel.Leistungsverzeichnis; }
+		/// <summary>Ob eine Steuerschlüsseländerung an einer Position ohne Konsignation auf die Belegkette übergeht: die Belege, an denen die Überführung den Steuersatz prüft (Hauptbelege, Lieferschein, Wareneingang, Rechnungskorrektur, Erlösrechnung), ohne Reparaturen.</summary>
+		public static bool IsAktualisierungsbelegNichtKonsignation(this BelegTyp typ) { return typ != BelegTyp.Fremdreparatur && typ != BelegTyp.Reparaturauftrag && (IsHauptbeleg(typ) || typ == BelegTyp.Lieferschein || typ == BelegTyp.Wareneingang || typ == BelegTyp.RechnungsKorrektur || typ == BelegTyp.Erlösrechung); }
+		/// <summary>Ob eine Steuerschlüsseländerung an einer Konsignationsposition auf die Belegkette übergeht: Hauptbelege und die Belege, die Konsignationsware bewegen (Lieferschein, Wareneingang); abgerechnet wird Konsignationsware erst über die Konsignationsabrechnung.</summary>
+		public static bool IsAktualisierungsbelegKonsignation(this BelegTyp typ) { return typ != BelegTyp.Fremdreparatur && typ != BelegTyp.Reparaturauftrag && (IsHauptbeleg(typ) || typ == BelegTyp.Lieferschein || typ == BelegTyp.Wareneingang); }
 		/// <summary>Belege an Kunden werden in der Sprache des Mandanten gedruckt, wenn der Geschäftspartner keine eigene hat.</summary>
 		public static bool IsMandantenSprachBeleg(BelegTyp typ) { return IsVerkaufbeleg(typ) || IsLagerbeleg(typ); }
 	}

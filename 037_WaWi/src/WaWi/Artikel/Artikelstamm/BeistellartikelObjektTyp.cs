@@ -12,6 +12,18 @@ namespace WaWi.Artikel.Artikelstamm
         /// <summary>
         /// Hier wird vom Hauptlagerplatz zurück gebucht
         /// </summary>
-        HalbzeugZurück
+        HalbzeugZurück,
+        /// <summary>
+        /// Fremdleistungsbeistellung, die der Lieferant selbst stellt (gespeichert als etyp 0)
+        /// </summary>
+        Werkslieferung = 0,
+        /// <summary>
+        /// Fremdleistungsbeistellung, die selbst gestellt wird (jeder etyp außer 0)
+        /// </summary>
+        Eigenbeistellung = 2,
+        /// <summary>
+        /// Beistellung, deren Wert in die Fremdleistung eingeht
+        /// </summary>
+        Beistellung = Eigenbeistellung
     }
 }
