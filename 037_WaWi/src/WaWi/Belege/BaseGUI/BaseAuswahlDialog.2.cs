@@ -29,10 +29,8 @@ using WaWi.Artikel;
 using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
 using WaWi.Artikel.Gebindeverwaltung;
 
-using WdK = WindowsControlLibrary.Belege.ArtikelDruckAnsicht.WertDarstellung;
 
 using static WindowsControlLibrary.Globalization.Sprachtools;
-using Kontofinden = FiBuModul.Base.Lexikon;
 
 namespace WaWi.Belege.BaseGUI
 {

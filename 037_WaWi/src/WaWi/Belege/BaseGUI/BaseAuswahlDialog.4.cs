@@ -22,7 +22,7 @@ using WindowsControlLibrary.Misc;
 namespace WaWi.Belege.BaseGUI
 {
 	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
-	public partial class BaseAuswahlDialog : FenvitoBaseDialog
+	public partial class BaseAuswahlDialog : ZephirBaseDialog
 	{
         private void Maskenladen()
         {

@@ -50,7 +50,7 @@ namespace WaWi.Belege.BaseGUI
 
         protected FiBuParameter fibuParam;
 
-        private VorundZurückzuStände buttonzustand;
+        private BelegEditFormularBase.VorundZurückzuStände buttonzustand;
 
         private bool _isProtected;
         /// <summary>
