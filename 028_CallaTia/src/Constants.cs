@@ -457,6 +457,11 @@
 		Zf_Rechnung22 = 32833653,
 
 		/// <summary>
+		/// Konsignation (Konsignationslager im Positionsdialog der Lieferantenartikel): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Konsignation = 32899189,
+
+		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien): das Produkt PPS
 		/// </summary>
 		Professional = PPS,

@@ -37,6 +37,9 @@ namespace WaWi.Artikel.Lagerverwaltung
 
         private Artikel artikel;
 
+        /// <summary>False: die Suche zeigt alle Lagerplätze, nicht nur die, die den Artikel aufnehmen können.</summary>
+        public bool Artikellagersuche = true;
+
         private List<LagerTyp> zulässigeLagerTypen = new List<LagerTyp>();
     
         protected override void Dispose( bool disposing )
@@ -270,7 +273,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 
         protected override bool Suchen()
         {
-            LagerFormular lf = new LagerFormular(true, this.Artikel);
+            LagerFormular lf = new LagerFormular(true, Artikellagersuche ? this.Artikel : null);
             if (lf.ShowDialog() == DialogResult.OK)
             {
                 try

@@ -44,6 +44,14 @@ namespace WindowsControlLibrary.Misc
 		}
 
 		/// <summary>
+		/// Eine Zahl mit 0 bis maxNKS Nachkommastellen.
+		/// </summary>
+		public static string AnzeigeMaxNKS(this decimal wert, int maxNKS)
+		{
+			return MinMax(wert, 0, maxNKS);
+		}
+
+		/// <summary>
 		/// Eine Menge mit MengenangabenNKS Nachkommastellen.
 		/// </summary>
 		public static string Menge(decimal wert)

@@ -1062,6 +1062,14 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			return top.Index * this.ItemHeight;
 		}
 
+		/// <summary>
+		/// How far the list is scrolled to the right, in pixels (the items start left of the client area).
+		/// </summary>
+		public int ScrollBarOffsetX()
+		{
+			return this.Items.Count > 0 ? -this.Items[0].Bounds.Left : 0;
+		}
+
 		protected virtual void OnIsScrolled(ScrollEventArgs e)
 		{
 			this.scrolled = true;

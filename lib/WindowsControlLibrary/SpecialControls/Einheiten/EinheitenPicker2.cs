@@ -30,6 +30,8 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 		private readonly ComboBox cobEinheit;
 		private readonly Button buSuchen;
 		private bool geschützt;
+		private bool sperre;
+		private bool lagerModus = true;
 		private bool intern;
 		private WaWiEinheitModus modus = WaWiEinheitModus.Einheitenzeichen;
 
@@ -54,7 +56,7 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 		protected override void OnHandleCreated(EventArgs e)
 		{
 			base.OnHandleCreated(e);
-			if (cobEinheit.Items.Count == 0)
+			if (cobEinheit.Items.Count == 0 && lagerModus)
 				ListeFüllen();
 		}
 
@@ -120,8 +122,53 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			set
 			{
 				geschützt = value;
-				cobEinheit.Enabled = !value;
-				buSuchen.Enabled = !value;
+				cobEinheit.Enabled = !value && !sperre;
+				buSuchen.Enabled = !value && !sperre;
+			}
+		}
+
+		/// <summary>
+		/// Prüft die Eingabe und übernimmt sie ohne Fokuswechsel; true, wenn sie angenommen wurde.
+		/// </summary>
+		public bool ValidateAndAcceptChanges()
+		{
+			CancelEventArgs e = new CancelEventArgs();
+			this.OnValidating(e);
+			if (!e.Cancel)
+				this.OnValidated(EventArgs.Empty);
+			return !e.Cancel;
+		}
+
+		/// <summary>
+		/// Sperrt die Einheit unabhängig von <see cref="Protected"/> (das Schützen der ganzen Maske hebt sie nicht auf).
+		/// </summary>
+		public void ProtectedSperreSetzen(bool Sperre)
+		{
+			sperre = Sperre;
+			Protected = geschützt;
+		}
+
+		/// <summary>
+		/// True: die Liste bietet alle Einheiten der Einheitentabelle; false: nur eingegebener Text und die
+		/// Einheiten des Artikels aus der Einheitenauswahl ("…").
+		/// </summary>
+		[DefaultValue(true)]
+		public bool LagerModus
+		{
+			get { return lagerModus; }
+			set
+			{
+				lagerModus = value;
+				if (value)
+					ListeFüllen();
+				else
+				{
+					string text = cobEinheit.Text;
+					intern = true;
+					cobEinheit.Items.Clear();
+					cobEinheit.Text = text;
+					intern = false;
+				}
 			}
 		}
 

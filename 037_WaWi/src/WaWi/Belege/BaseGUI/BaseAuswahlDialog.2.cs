@@ -48,7 +48,7 @@ namespace WaWi.Belege.BaseGUI
 
                     // Changing protection re-runs SetEditable on the whole form, which overrides
                     // any field-level locking done earlier in the constructor.
-                    SetEditable(this, !value);
+                    ZephirDialogHelper.SetEditable(this, !value);
 
                     buOK.Protected = value;
                     buOK2.Protected = value;
@@ -79,7 +79,7 @@ namespace WaWi.Belege.BaseGUI
         /// True only when purchase and sales units differ and the picker currently holds the sales
         /// unit.
         /// </summary>
-        protected bool VerkaufsEinheitAusgewählt { get { return pos.bEkVkEinheitenUnterschiedlich && ucEinheitenPicker.Einheit.ID == pos.BasisArtikel.VkEinheit.ID; } }
+        protected bool VerkaufsEinheitAusgewählt { get { return pos.bEkVkEinheitenUnterschiedlich && ucEinheitenPicker.WaWiEinheit.ID == pos.BasisArtikel.VkEinheit.ID; } }
 
         public decimal BruttoGesamtwert { get; set; }
         public decimal NettoGesamtwert { get; set; }
@@ -182,17 +182,17 @@ namespace WaWi.Belege.BaseGUI
                 if (IstVerkaufsbelegeAufrufer)
                 {
                     lvQuellensteuer.HideColumn(chEinkaufskonto);
-                    lvQuellensteuer.SpaltenGeschützt[chEinkaufskonto.Index] = true;
+                    lvQuellensteuer.SpaltenGeschützt[chEinkaufskonto.Index] = 1;
                 }
                 else
                 {
                     lvQuellensteuer.HideColumn(chVerkaufskonto);
 
-                    lvQuellensteuer.SpaltenGeschützt[chVerkaufskonto.Index] = true;
+                    lvQuellensteuer.SpaltenGeschützt[chVerkaufskonto.Index] = 1;
 
                     lvQuellensteuer.HideColumn(chBefreiungskonto);
 
-                    lvQuellensteuer.SpaltenGeschützt[chBefreiungskonto.Index] = true;
+                    lvQuellensteuer.SpaltenGeschützt[chBefreiungskonto.Index] = 1;
                 }
             }
             #endregion
@@ -282,14 +282,14 @@ namespace WaWi.Belege.BaseGUI
 
             if (beleg.FakturawerteGeschützt)
             {
-                SetEditable(this, false);
-                SetEditable(groupBox2, beleg.Editiermodus);
+                ZephirDialogHelper.SetEditable(this, false);
+                ZephirDialogHelper.SetEditable(groupBox2, beleg.Editiermodus);
                 dateLieferfrist.Protected = true;
                 dateFällig2.Protected = true;
             }
             else if (pos is FolgeArtikelPosition || pos.PositionsTyp == PositionsTyp.Frachtforderung)
             {
-                SetEditable(tabPageAllgemein, false);
+                ZephirDialogHelper.SetEditable(tabPageAllgemein, false);
 
                 tbKundenposition.Protected = true;
                 tbPosition.Protected = true;
@@ -317,7 +317,7 @@ namespace WaWi.Belege.BaseGUI
             }
             else
             {
-                SetEditable(this, true);
+                ZephirDialogHelper.SetEditable(this, true);
             }
 
             // Partial invoices and the two form types always keep both dates editable. This undoes
@@ -580,7 +580,7 @@ namespace WaWi.Belege.BaseGUI
             // current unit.
             if (pos.Artikel == null && pos.Lieferantenartikel == null) return;
 
-            BasisArtikel a = pos.BasisArtikel;
+            WaWi.Artikel.Artikelstamm.BasisArtikel a = pos.BasisArtikel;
 
             //Auswahl der Einheit wird auf die bezugnehmende Artikeleinheit festgelegt!
             ucEinheitenPicker.SetzeEinheit(pos.WaWiEinheit);

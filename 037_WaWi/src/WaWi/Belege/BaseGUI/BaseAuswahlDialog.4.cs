@@ -65,12 +65,12 @@ namespace WaWi.Belege.BaseGUI
             // with only spaces falls back to Bezeichnung1.
             tbBez1.Text =
                 ((!string.IsNullOrEmpty(artikelbezeichnung)) &&
-                 (artikelbezeichnung.ConvertRtfToText().Trim() != "")) ?
-                    artikelbezeichnung.ConvertRtfToText() : pos.Bezeichnung1;
+                 (Converter.ConvertRtfToText(artikelbezeichnung).Trim() != "")) ?
+                    Converter.ConvertRtfToText(artikelbezeichnung) : pos.Bezeichnung1;
             tbBez2.Text =
                 (!string.IsNullOrEmpty(artikelbezeichnung2) &&
-                 artikelbezeichnung2.ConvertRtfToText().Trim() != "") ?
-                    artikelbezeichnung2.ConvertRtfToText() : pos.Bezeichnung2;
+                 Converter.ConvertRtfToText(artikelbezeichnung2).Trim() != "") ?
+                    Converter.ConvertRtfToText(artikelbezeichnung2) : pos.Bezeichnung2;
 
             tbNotizen.Text = pos.Notizen;
             cobVerwSchl.SelectedItem = pos.VDAverwSchl;
@@ -105,7 +105,7 @@ namespace WaWi.Belege.BaseGUI
             // so later user edits do recalculate.
             herstellerrabattBerechnen = false;
             // Selbstkosten-Preis:
-            tbSelbstkostenPreis.Value = beleg.MW_zu_GUI(pos.EKP, 2);
+            tbSelbstkostenPreis.Value = beleg.MW_zu_GUI(pos.EKP, 2, null);
             herstellerrabattBerechnen = true;
             ucProjekt.Projekt = pos.Projekt;
             cbDirektlieferung.Checked = pos.Direktlieferung;

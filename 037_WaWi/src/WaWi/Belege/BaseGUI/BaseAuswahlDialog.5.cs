@@ -33,7 +33,7 @@ namespace WaWi.Belege.BaseGUI
     {
       if (rabattBerechnet)
         return false;
-      if (!IsValidID(pos.ArtikelID) && !IsValidID(pos.LieferantenartikelID))
+      if (!DatabaseLibrary.Base.DatensatzToolkit.IsValidID(pos.ArtikelID) && !DatabaseLibrary.Base.DatensatzToolkit.IsValidID(pos.LieferantenartikelID))
         return false;
       Cursor cursor = Cursor;
       Cursor = Cursors.WaitCursor;
@@ -103,7 +103,7 @@ namespace WaWi.Belege.BaseGUI
                 decimal num1 = 1M;
                 decimal num2 = 1M;
                 bool flag3 = false;
-                if (((ZephirBaseDialog) preisfindungsDialog).ShowDialog(ParentForm) == DialogResult.OK)
+                if (((ZephirDialog) preisfindungsDialog).ShowDialog(ParentForm) == DialogResult.OK)
                 {
                   decimal num3 = 1M;
                   if (preisfindungsDialog.PreisListview.SelectedItems.Count != 0 && beleg.Währung.ID != preisfindungsDialog.Währung.ID)

@@ -144,8 +144,8 @@ namespace WaWi.Belege.BaseGUI
             ucKostenträger = new FiBuModul.Kostenstelle.KostenstellePicker();
             lbFiBuKonto = new WindowsControlLibrary.BaseControls.ZephirLabel();
             gbVertreter = new System.Windows.Forms.GroupBox();
-            ucVertreter1 = new WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterPicker();
-            ucVertreter2 = new WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterPicker();
+            ucVertreter1 = new ProvisionsgruppenModul.VertreterPicker();
+            ucVertreter2 = new ProvisionsgruppenModul.VertreterPicker();
             tbVertreterAnteil2 = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
             laAnteilVertreter2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             laVertreter2 = new WindowsControlLibrary.BaseControls.ZephirLabel();

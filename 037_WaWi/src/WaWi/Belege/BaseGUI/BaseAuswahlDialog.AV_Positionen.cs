@@ -83,7 +83,7 @@ namespace WaWi.Belege.BaseGUI
 			}
 
 			// BruttoNetto beachten
-			pos.EinzelPreis = beleg.MW_zu_GUI(dec_EK_BasisPreis, 6);
+			pos.EinzelPreis = beleg.MW_zu_GUI(dec_EK_BasisPreis, 6, null);
 		}
 		#endregion
 
@@ -507,7 +507,7 @@ namespace WaWi.Belege.BaseGUI
 					// SKR Kolumbien: enthält ein Beleg mehr als eine Bonpositon, dann soll die Sammelkontoauswahl des Dialogs im Beleg konsistent weitergegeben werden.
 					if (fibuParam.SKRKolumbienEingestellt && beleg.Positionen.Count > 1)
 					{
-						IKontoInterface k;
+						FiBuModul.Base.IKontoInterface k;
 						// With no ledger account, the default payables or receivables account is
 						// used as the reference, depending on whether this is a purchase document.
 						// Bonus positions are left out of the comparison, and a mismatch only
@@ -579,7 +579,7 @@ namespace WaWi.Belege.BaseGUI
 						// The credit limit check runs before saving; its exception cancels the
 						// close with its own message, unlike other exceptions, which are caught by
 						// the outer handler.
-						Belege.KreditlimitTest(beleg, beleg.Geschäftspartner);
+						WaWi.Belege.Base.Belege.KreditlimitTest(beleg, beleg.Geschäftspartner);
 						if (!Speichern(true))
 						{
 							e.Cancel = true;
@@ -723,7 +723,7 @@ namespace WaWi.Belege.BaseGUI
 				EinzelpreisMitRabattberechnen();
 				decimal dec_Einzelpreis = this.tbEinzelpreisRabattiert.Value;
 
-				tbGesamtpreis.Value = Belege.PositionsGesamtpreisBerechnen(dec_Einzelpreis, pos.MengeProPreis,
+				tbGesamtpreis.Value = WaWi.Belege.Base.Belege.PositionsGesamtpreisBerechnen(dec_Einzelpreis, pos.MengeProPreis,
 					gesamt_menge, rabatt, beleg.NksBelegwährung, pos.bVerkaufseinheitAusgewählt);
 				Selbstkostenberechnen();
 
@@ -742,7 +742,7 @@ namespace WaWi.Belege.BaseGUI
 			if (tbEinzelpreis.Protected == false
 			 && ucObjekte.IstEinkauf == true
 			 && PositionsToolkit.HatObjektbehandlung(pos)) // Vom Artikel die ausgewählte Serie mit anpassen
-				ucObjekte.SetEKP(beleg.GUI_zu_MW(tbEinzelpreis.Value, 20));
+				ucObjekte.SetEKP(beleg.GUI_zu_MW(tbEinzelpreis.Value, 20, null));
 		}
 		/// <summary>
 		/// Das Eingabe-Textboxfeld des Einzelpreises wurde verändert.
@@ -793,14 +793,14 @@ namespace WaWi.Belege.BaseGUI
 					|| Math.Abs(gesamtpreis) >= Math.Abs(einzelpreis))
 				{
 					decimal dec;
-					einzelpreis = Belege.PositionsEinzelpreisBerechnen(gesamtpreis, pos.MengeProPreis,
+					einzelpreis = WaWi.Belege.Base.Belege.PositionsEinzelpreisBerechnen(gesamtpreis, pos.MengeProPreis,
 						gesamt_menge, 0, out dec, beleg.NksPreise, pos.bVerkaufseinheitAusgewählt);
 					tbEinzelpreis.Value = einzelpreis;
 					tbRabatt.Value = dec;
 				}
 				else
 				{
-					tbRabatt.Value = Belege.PositionsRabattBerechnen(gesamtpreis, einzelpreis, pos.MengeProPreis, gesamt_menge, VerkaufsEinheitAusgewählt);
+					tbRabatt.Value = WaWi.Belege.Base.Belege.PositionsRabattBerechnen(gesamtpreis, einzelpreis, pos.MengeProPreis, gesamt_menge, VerkaufsEinheitAusgewählt);
 				}
 
 				QuellensteuerlistviewAktualisieren();

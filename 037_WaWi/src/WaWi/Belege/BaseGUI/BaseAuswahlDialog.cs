@@ -13,7 +13,7 @@ using WaWi.Belege.Allgemein;
 using WaWi.Belege.Interfaces;
 using WaWi.Belege.Serials;
 using WaWi.Geschäftspartner;
-using WaWi.Geschäftspartner.ProvisionsgruppenModul;
+using ProvisionsgruppenModul;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Belege;

@@ -175,7 +175,7 @@ namespace WaWi.Belege.BaseGUI
             {
                 // Printing can only be suppressed for zero-value positions. The flag is cleared
                 // and saving is refused so that the user sees the change first.
-                if (((ArtikelDruckAnsicht)ucArtikelDruckParameter.Flags).IsFlagSet(ArtikelDruckAnsicht.DruckUnterdrücken) && tbGesamtpreis.Value != 0)
+                if (((ArtikelDruckAnsicht)ucArtikelDruckParameter.Flags).HasFlag(ArtikelDruckAnsicht.DruckUnterdrücken) && tbGesamtpreis.Value != 0)
                 {
                     MessageBox.Show("Es können nur 0 {0}-Positionen im Druck unterdrückt werden. Die Druckeinstellung <Unterdrücken> wird für diese Position entfernt.".Translate(user.Mandant.Währung.WKZ != "" ? user.Mandant.Währung.WKZ : user.Mandant.Währung.Kurzbez));
                     ucArtikelDruckParameter.Flags &= ~(int)ArtikelDruckAnsicht.DruckUnterdrücken;
@@ -237,7 +237,7 @@ namespace WaWi.Belege.BaseGUI
                         // so the variant takes precedence.
                         if (_ArtikelSprache != null && _ArtikelSprache != tbBez1.Text)
                         {
-                            pos.ArtikelbezeichnungSprachvariante = tbBez1.Text.ConvertTextToRtf();
+                            pos.ArtikelbezeichnungSprachvariante = Converter.ConvertTextToRtf(tbBez1.Text);
                             pos.Bezeichnung1 = "";
                         }
                         else if (_ArtikelSprache == null)
@@ -256,7 +256,7 @@ namespace WaWi.Belege.BaseGUI
                         string _artikel2Sprache = WaWi.Belege.Base.Belege.SprachTextHolen(pos.Artikel.Artikelbezeichnung2Sprachvarianten, s, beleg.Ansprechpartner != null ? beleg.Ansprechpartner.Sprachkürzeliso : "", beleg.Ansprechpartner != null ? beleg.Ansprechpartner.Sprachkürzelcsv : "");
                         if (_artikel2Sprache != null && _artikel2Sprache != tbBez2.Text)
                         {
-                            pos.Artikelbezeichnung2Sprachvariante = tbBez2.Text.ConvertTextToRtf();
+                            pos.Artikelbezeichnung2Sprachvariante = Converter.ConvertTextToRtf(tbBez2.Text);
                             pos.Bezeichnung2 = "";
                         }
                         else if (_artikel2Sprache == null)

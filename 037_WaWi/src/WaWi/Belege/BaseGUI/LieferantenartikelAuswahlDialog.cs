@@ -66,7 +66,7 @@ namespace WaWi.Belege.BaseGUI
 		}
 
 		public LieferantenartikelAuswahlDialog(IArtikelPosition Pos, bool Isnew, BelegEditFormularBase.VorundZurückzuStände Zustand, bool IstVerkaufsbelegeAufrufer, decimal Kurs, bool Konsignation, bool GaebMöglich)
-			: base(Pos, Isnew, Zustand, IstVerkaufsbelegeAufrufer, Kurs, containsFocus: false)
+			: base(Pos, Isnew, Zustand, IstVerkaufsbelegeAufrufer, Kurs, GaebMöglich)
 		{
 			InitializeComponent();
 			// Without a current user no data can be loaded, so the dialog stays as the designer
@@ -355,7 +355,7 @@ namespace WaWi.Belege.BaseGUI
 
 		private void UpdateControls()
 		{
-			SetEditable(tabPageObjekte, PositionsToolkit.HatObjektbehandlung(pos) && !IsProtected);
+			ZephirDialogHelper.SetEditable(tabPageObjekte, PositionsToolkit.HatObjektbehandlung(pos) && !IsProtected);
 			ucEinheitenPicker.ProtectedSperreSetzen(CobEinheitSperren);
 			if (VerkaufseinheitAusgewählt() && !pos.bLieferantenartikelMitBasisartikelVerkauf)
 			{
@@ -512,7 +512,7 @@ namespace WaWi.Belege.BaseGUI
 		{
 			// Only positions whose purchase and sales units differ can convert prices. A unit
 			// equal to the position's current unit needs no work.
-			if (!pos.bEkVkEinheitenUnterschiedlich || ucEinheitenPicker.Einheit.ID == pos.WaWiEinheit.ID)
+			if (!pos.bEkVkEinheitenUnterschiedlich || ucEinheitenPicker.WaWiEinheit.ID == pos.WaWiEinheit.ID)
 			{
 				return;
 			}
@@ -523,7 +523,7 @@ namespace WaWi.Belege.BaseGUI
 				decimal num2 = ((pos.Lieferantenartikel == null) ? pos.EinheitUmrechnungsFaktorZurAnzeige : pos.Lieferantenartikel.FaktorEkZuLagerZurBerechnung);
 				if (pos.Lieferantenartikel != null || pos.BasisArtikel != null)
 				{
-					int iD = ucEinheitenPicker.Einheit.ID;
+					int iD = ucEinheitenPicker.WaWiEinheit.ID;
 					if (iD == ((pos.Lieferantenartikel == null) ? pos.BasisArtikel.EkEinheit : pos.Lieferantenartikel.WaWiEinheit).ID && letzteEinheitVerkaufseinheit)
 					{
 						// Switching back to the purchase unit multiplies the unit price. For
@@ -725,7 +725,7 @@ namespace WaWi.Belege.BaseGUI
 						}
 						if (KonditionsartikelAusgewählt && flag)
 						{
-							HerstellerrabattBerechnen(forceCalculateHerstellerrabatt: true);
+							HerstellerrabattBerechnen(RabattBerechnen: true);
 						}
 						// The quantity is raised to at least the catalogue pack size (Gebinde). A
 						// larger quantity already entered is kept.
