@@ -518,6 +518,16 @@ namespace WindowsControlLibrary.Belege
 		Firmenretoure = 0x40000104,
 		Abgangsmeldung = 0x100000A6,
 		Zugangsmeldung = 0x100000A7,
-		Einlösung = 0x100000A8
+		Einlösung = 0x100000A8,
+		// Werte ohne Quelle (nächster freier Wert mit den Bits der Art; nur der Positionsdialog der Belege nennt sie)
+		GutschriftRechnungskopie = 0x00000163,
+		GutschriftForm = 0x00000164,
+		Form = 0x00000165,
+		ReklamationsrechnungForm = 0x2000000A,
+		Reklamationsrechnung = 0x2000000B,
+		VerbindlichesAngebot = unchecked((int)0x8000000C),
+		Verkauf_Angebot = unchecked((int)0x8000000D),
+		Angebotsbestellung = 0x40000105,
+		Bestellungsbestätigung = 0x40000106
 	}
 }

@@ -141,6 +141,12 @@ namespace WindowsControlLibrary.Belege
 		Seitenumbruch = 125,
 		Anzahlung2 = 126,
 		Retourenanfragebestätigung = 127,
-		Autorisierung = 128
+		Autorisierung = 128,
+		// Werte ohne Quelle (nächster freier Wert; nur der Positionsdialog der Belege nennt sie)
+		Frachtforderung = 129,
+		GebindeZuordnung = 130,
+		ZusatzkostenVorposition = 131,
+		Kalkulationsartikel = 132,
+		Bonusposition = 133
 	}
 }
