@@ -142,7 +142,13 @@ namespace WindowsControlLibrary.Belege
 		Anzahlung2 = 126,
 		Retourenanfragebestätigung = 127,
 		Autorisierung = 128,
+		// Werte ohne Quelle (nächster freier Wert; nur der Positionsdialog der Belege nennt sie)
+		Frachtforderung = 129,
+		GebindeZuordnung = 130,
+		ZusatzkostenVorposition = 131,
+		Kalkulationsartikel = 132,
+		Bonusposition = 133,
 		// ohne Quelle (nächster freier Wert): die Position eines Delegationsbelegs (Produktionsbedarf)
-		DelegationBestellung = 129
+		DelegationBestellung = 134
 	}
 }
