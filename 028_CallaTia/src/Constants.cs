@@ -457,6 +457,11 @@
 		Zf_Rechnung22 = 32833653,
 
 		/// <summary>
+		/// Export der elektronischen Rechnung in der Belegsuche, wie sie ihn nennt: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		FEP_16_RECHNUNGS_EXPORT = 32964729,
+
+		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien): das Produkt PPS
 		/// </summary>
 		Professional = PPS,

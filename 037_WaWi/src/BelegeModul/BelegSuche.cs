@@ -11,11 +11,18 @@ using WindowsControlLibrary;
 using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Globalization;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
+using BelegeModul;
+using WaWi.Belege;
+using WaWi.Belege.Base;
+using WaWi.Belege.Interfaces;
+using BelegTypStatic = WindowsControlLibrary.Belege.BelegTyp;
 
 
-namespace BelegeModul
+namespace WaWi.Belege.Allgemein
 {
+    using Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner;
+    using Ansprechpartner = WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner;
+
     #region Suchfunktionen
     /// <summary>
     /// Summary description for BelegSuche.
@@ -36,7 +43,7 @@ namespace BelegeModul
         {
             // Type 0 means all document types. Purchase and sales, archived, booked and completed
             // documents are all included, and the LEF filter is off.
-            return BelegeLaden("", null, null, null, projektID, von, bis, WaWiBereich.EinkaufUndVerkauf, true, true, true, Suchart.AlleFelder, 0, null, PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.LEFsuchmodus.KeineLEF);
+            return BelegeLaden("", null, null, null, projektID, von, bis, WaWiBereich.EinkaufUndVerkauf, true, true, true, Suchart.AlleFelder, 0, null, LEFsuchmodus.KeineLEF);
         }
 
         /// <summary>
@@ -52,6 +59,20 @@ namespace BelegeModul
             // Passing artikelid 0 turns the article filter off.
             return BelegeLaden(search, überführungsZielbeleg, geschäftspartner, bearbeiter, projektID, dateVon, dateBis, bereich, archivierte, gebuchte, komplette, suchArt, belegTyp, ansprechpartner, 0, false, lefSuchmodus);
 
+        }
+
+        /// <summary>
+        /// Belegsuche des Suchpanels: wie oben; nurAbgeschlossene zeigt nur Belege mit abgeschlossenem Vorgang.
+        /// Export-Suchmodus, Preisanfragen-Reiter und der letzte Schalter schränken die Abfrage nicht weiter ein.
+        /// </summary>
+        public static string BelegeLaden(string search, IBeleg überführungsZielbeleg, Geschäftspartner geschäftspartner, Benutzerverwaltung.User bearbeiter, int projektID,
+                                         ZephirDate dateVon, ZephirDate dateBis, WaWiBereich bereich, bool archivierte, bool gebuchte, bool nurAbgeschlossene, bool komplette, Suchart suchArt, BelegTyp belegTyp, Ansprechpartner ansprechpartner
+            , LEFsuchmodus lefSuchmodus, XMLsuchmodus xmlSuchmodus, bool preisanfragen, bool auchLieferantenartikel)
+        {
+            string query = BelegeLaden(search, überführungsZielbeleg, geschäftspartner, bearbeiter, projektID, dateVon, dateBis, bereich, archivierte, gebuchte || nurAbgeschlossene, komplette, suchArt, belegTyp, ansprechpartner, 0, auchLieferantenartikel, lefSuchmodus);
+            if (nurAbgeschlossene)
+                query = "SELECT * FROM (" + query + ") nurAbgeschlossene WHERE nurAbgeschlossene.bVorgangabgeschlossen=1";
+            return query;
         }
 
         public static string BelegeLaden(string search, IBeleg überführungsZielbeleg, Geschäftspartner geschäftspartner, Benutzerverwaltung.User bearbeiter, int projektID,
@@ -480,7 +501,10 @@ namespace BelegeModul
         }
     }
     #endregion
+}
 
+namespace BelegeModul
+{
     #region Suchart
     /// <summary>
     /// Suchoptionen für die Belegsuche.

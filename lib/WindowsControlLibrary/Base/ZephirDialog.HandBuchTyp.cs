@@ -12,5 +12,13 @@ namespace WindowsControlLibrary.Base
 			get { return this.handBuchTyp; }
 			set { this.handBuchTyp = value; }
 		}
+
+		/// <summary>
+		/// F1: opens the dialog's chapter of the manual at the dialog's type name.
+		/// </summary>
+		protected void Hilfe()
+		{
+			Globalization.HilfeToolkit.HilfeForm(this, this.handBuchTyp, this.GetType().Name);
+		}
 	}
 }

@@ -518,6 +518,13 @@ namespace WindowsControlLibrary.Belege
 		Firmenretoure = 0x40000104,
 		Abgangsmeldung = 0x100000A6,
 		Zugangsmeldung = 0x100000A7,
-		Einlösung = 0x100000A8
+		Einlösung = 0x100000A8,
+		Int = 0x00000163,
+		WareVerkauf = 0x00000164,
+		WareVerkaufAn = 0x00000165,
+		EK_Preisanfrage = 0x40000105,
+		EK_Aviso = 0x40000106,
+		WareEinkauf = 0x40000107,
+		WareEinkaufAn = 0x40000108
 	}
 }

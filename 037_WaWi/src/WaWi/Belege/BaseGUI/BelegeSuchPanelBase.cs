@@ -480,7 +480,7 @@ namespace WaWi.Belege.BaseGUI {
                     else if(cbRechnungexport.CheckState == CheckState.Indeterminate)
                         xMLsuchmodus = XMLsuchmodus.ALLE;
                     else
-                        xMLsuchmodus = XMLsuchmodus.NurNichtExportierte;
+                        xMLsuchmodus = XMLsuchmodus.NichtExportierte;
                 }
                 string Abfrage = BelegSuche.BelegeLaden(Search, überführungsZielbeleg, ucGeschäftspartner.Geschäftspartner,
                     Mitarbeiter, ucProjekt.ProjektID, Von, Bis, bereich, Archivieren, AuchAbgeschlossen, NurAbgeschlossen,
@@ -1225,7 +1225,7 @@ namespace WaWi.Belege.BaseGUI {
                 // Export XML is offered only for an outgoing invoice or a down payment invoice,
                 // recognized by the short code in the type column.
                 if(lvBelege.SelectedItems[0].SubItems[lvBelege.chBelegTyp.Index].Text == BelegeToolkit.BelegTypKurzzeichen(BelegTyp.Ausgangsrechnung)
-                    || lvBelege.SelectedItems[0].SubItems[lvBelege.chBelegTyp.Index].Text == BelegeToolkit.BelegTypKurzzeichen(BelegTyp.AnzahlungsRechnung)) {
+                    || lvBelege.SelectedItems[0].SubItems[lvBelege.chBelegTyp.Index].Text == BelegeToolkit.BelegTypKurzzeichen(BelegTyp.Anzahlungsrechnung)) {
                     lvBelege.ContextMenu.MenuItems.AddRange(new MenuItem[] { menuItem0, miExportXML });
                 }
             }

@@ -67,7 +67,7 @@ namespace WaWi.Belege.Einkauf
                 // Order confirmations share the orders tab, so they also overwrite that tab's
                 // remembered type.
                 case BelegTyp.EK_Bestellung:
-                case BelegTyp.EK_Auftragsbestaetigung:
+                case BelegTyp.EK_Auftragsbestätigung:
                     this.tabControl.SelectedTab = this.tabPageBestellungen;
                     letzterBelegTyp2 = bet;
                     break;
