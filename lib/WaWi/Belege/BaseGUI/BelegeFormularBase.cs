@@ -37,8 +37,50 @@ namespace WaWi.Belege.BaseGUI
 		/// <summary>Die Hauptbelege, die der Zielbeleg der Überführung gesperrt hält.</summary>
 		protected internal ReadOnlyCollection<int> übfGesperrteHB;
 
+		/// <summary>Die Einrichtung der Warenwirtschaft (Belegtypen der Neu-Liste, Rüstschein, Einlagerung, E-Rechnung).</summary>
+		protected WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung we;
+
+		/// <summary>Der zuletzt neu angelegte Belegtyp (None: noch keiner; dann gilt der eingerichtete).</summary>
+		protected BelegTyp letzterBelegTyp = BelegTyp.None;
+
+		/// <summary>Ob die Übersicht ihren Belegcontroller beim Schließen freigibt.</summary>
+		protected bool belegControllerDispose;
+
 		public BelegeFormularBase()
 		{
+			SteuerelementeAnlegen();
+		}
+
+		/// <summary>Die Belegübersicht unter den Lizenzen der Maske (wie die Bearbeitungsmaske).</summary>
+		public BelegeFormularBase(CallaTia.LizenzTyp[] Lizenztypen, string Rolle)
+			: base(Lizenztypen, Rolle)
+		{
+			SteuerelementeAnlegen();
+			if (User.Current != null)
+				we = WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && belegControllerDispose && belegController != null)
+				belegController.Dispose();
+			base.Dispose(disposing);
+		}
+
+		/// <summary>Die Belegübersicht zur Überführung in den Zielbeleg: der Anwender wählt die zu übernehmenden Belege.</summary>
+		public BelegeFormularBase(WaWi.Belege.Interfaces.IBeleg ZielBeleg, CallaTia.LizenzTyp[] Lizenztypen, string Rolle)
+			: this(Lizenztypen, Rolle)
+		{
+			this.zielBeleg = ZielBeleg;
+			this.belegÜbernahmeModus = true;
+		}
+
+		private WaWi.Belege.Interfaces.IBeleg zielBeleg;
+
+		/// <summary>Der Zielbeleg der Überführung (null: keine Überführung).</summary>
+		public WaWi.Belege.Interfaces.IBeleg ZielBeleg
+		{
+			get { return zielBeleg; }
 		}
 
 		public BelegBase Beleg
