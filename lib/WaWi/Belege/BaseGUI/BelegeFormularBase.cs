@@ -125,6 +125,49 @@ namespace WaWi.Belege.BaseGUI
 			return anzahl == null || anzahl is DBNull ? 0 : Convert.ToInt32(anzahl);
 		}
 
+		/// <summary>Ob die Bearbeitungsformulare als Fenster im Hauptfenster (MDI) statt als Dialog öffnen.</summary>
+		public bool BelegEditFormMDI = true;
+
+		/// <summary>Das Sperrtoken der Überführung (null: keine; dann nimmt die Übersicht ein neues).</summary>
+		protected Token Token
+		{
+			get { return überführungsToken; }
+		}
+
+		/// <summary>
+		/// Legt einen Beleg des Typs an (als zuletzt gewählten Typ gemerkt) und öffnet ihn im Bearbeitungsformular.
+		/// </summary>
+		protected void NeuerBeleg(BelegTyp BelegTyp, TypSchlüssel Typschlüssel = default(TypSchlüssel))
+		{
+			letzterBelegTyp = BelegTyp;
+			BelegBase neuerBeleg = belegController.Erzeuge_Beleg(BelegTyp, Token ?? new Token(), Typschlüssel);
+			BelegEditFormularBase formular = GetBelegEditFormular(neuerBeleg, false);
+			if (BelegEditFormMDI && MdiParent != null)
+			{
+				formular.MdiParent = MdiParent;
+				formular.Show();
+			}
+			else
+			{
+				using (formular)
+					formular.ShowDialog(this);
+			}
+		}
+
+		/// <summary>Nach dem Speichern eines Belegs: die Folgebelege im Suchpanel neu lesen.</summary>
+		public void UpdateFolgeBelegListView()
+		{
+			if (SuchPanel != null)
+				SuchPanel.FolgeBelegeFüllen();
+		}
+
+		/// <summary>Nach dem Druck aus der Übersicht: der angezeigte Beleg gilt als ausgedruckt.</summary>
+		public void DruckInOrdnung()
+		{
+			if (beleg != null)
+				beleg.SetGedruckt(true);
+		}
+
 		/// <summary>Zeigt nur die Belege, die in den Zielbeleg überführt werden können.</summary>
 		protected virtual void BelegFilterAnwenden(WaWi.Belege.Interfaces.IBeleg ZielBeleg)
 		{
