@@ -528,6 +528,13 @@ namespace WindowsControlLibrary.Belege
 		VerbindlichesAngebot = unchecked((int)0x8000000C),
 		Verkauf_Angebot = unchecked((int)0x8000000D),
 		Angebotsbestellung = 0x40000105,
-		Bestellungsbestätigung = 0x40000106
+		Bestellungsbestätigung = 0x40000106,
+		Int = 0x00000166,
+		WareVerkauf = 0x00000167,
+		WareVerkaufAn = 0x00000168,
+		EK_Preisanfrage = 0x40000109,
+		EK_Aviso = 0x4000010A,
+		WareEinkauf = 0x40000107,
+		WareEinkaufAn = 0x40000108
 	}
 }

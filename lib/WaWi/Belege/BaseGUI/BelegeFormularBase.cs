@@ -37,8 +37,50 @@ namespace WaWi.Belege.BaseGUI
 		/// <summary>Die Hauptbelege, die der Zielbeleg der Überführung gesperrt hält.</summary>
 		protected internal ReadOnlyCollection<int> übfGesperrteHB;
 
+		/// <summary>Die Einrichtung der Warenwirtschaft (Belegtypen der Neu-Liste, Rüstschein, Einlagerung, E-Rechnung).</summary>
+		protected WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung we;
+
+		/// <summary>Der zuletzt neu angelegte Belegtyp (None: noch keiner; dann gilt der eingerichtete).</summary>
+		protected BelegTyp letzterBelegTyp = BelegTyp.None;
+
+		/// <summary>Ob die Übersicht ihren Belegcontroller beim Schließen freigibt.</summary>
+		protected bool belegControllerDispose;
+
 		public BelegeFormularBase()
 		{
+			SteuerelementeAnlegen();
+		}
+
+		/// <summary>Die Belegübersicht unter den Lizenzen der Maske (wie die Bearbeitungsmaske).</summary>
+		public BelegeFormularBase(CallaTia.LizenzTyp[] Lizenztypen, string Rolle)
+			: base(Lizenztypen, Rolle)
+		{
+			SteuerelementeAnlegen();
+			if (User.Current != null)
+				we = WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && belegControllerDispose && belegController != null)
+				belegController.Dispose();
+			base.Dispose(disposing);
+		}
+
+		/// <summary>Die Belegübersicht zur Überführung in den Zielbeleg: der Anwender wählt die zu übernehmenden Belege.</summary>
+		public BelegeFormularBase(WaWi.Belege.Interfaces.IBeleg ZielBeleg, CallaTia.LizenzTyp[] Lizenztypen, string Rolle)
+			: this(Lizenztypen, Rolle)
+		{
+			this.zielBeleg = ZielBeleg;
+			this.belegÜbernahmeModus = true;
+		}
+
+		private WaWi.Belege.Interfaces.IBeleg zielBeleg;
+
+		/// <summary>Der Zielbeleg der Überführung (null: keine Überführung).</summary>
+		public WaWi.Belege.Interfaces.IBeleg ZielBeleg
+		{
+			get { return zielBeleg; }
 		}
 
 		public BelegBase Beleg
@@ -81,6 +123,49 @@ namespace WaWi.Belege.BaseGUI
 				new Parameter("BestellungID", HauptbelegID),
 				new Parameter("BelegTyp", (int)BelegTyp.Abschlagsrechnung));
 			return anzahl == null || anzahl is DBNull ? 0 : Convert.ToInt32(anzahl);
+		}
+
+		/// <summary>Ob die Bearbeitungsformulare als Fenster im Hauptfenster (MDI) statt als Dialog öffnen.</summary>
+		public bool BelegEditFormMDI = true;
+
+		/// <summary>Das Sperrtoken der Überführung (null: keine; dann nimmt die Übersicht ein neues).</summary>
+		protected Token Token
+		{
+			get { return überführungsToken; }
+		}
+
+		/// <summary>
+		/// Legt einen Beleg des Typs an (als zuletzt gewählten Typ gemerkt) und öffnet ihn im Bearbeitungsformular.
+		/// </summary>
+		protected void NeuerBeleg(BelegTyp BelegTyp, TypSchlüssel Typschlüssel = default(TypSchlüssel))
+		{
+			letzterBelegTyp = BelegTyp;
+			BelegBase neuerBeleg = belegController.Erzeuge_Beleg(BelegTyp, Token ?? new Token(), Typschlüssel);
+			BelegEditFormularBase formular = GetBelegEditFormular(neuerBeleg, false);
+			if (BelegEditFormMDI && MdiParent != null)
+			{
+				formular.MdiParent = MdiParent;
+				formular.Show();
+			}
+			else
+			{
+				using (formular)
+					formular.ShowDialog(this);
+			}
+		}
+
+		/// <summary>Nach dem Speichern eines Belegs: die Folgebelege im Suchpanel neu lesen.</summary>
+		public void UpdateFolgeBelegListView()
+		{
+			if (SuchPanel != null)
+				SuchPanel.FolgeBelegeFüllen();
+		}
+
+		/// <summary>Nach dem Druck aus der Übersicht: der angezeigte Beleg gilt als ausgedruckt.</summary>
+		public void DruckInOrdnung()
+		{
+			if (beleg != null)
+				beleg.SetGedruckt(true);
 		}
 
 		/// <summary>Zeigt nur die Belege, die in den Zielbeleg überführt werden können.</summary>
