@@ -12,19 +12,26 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using ArtikelModul;
 using ArtikelModul.Folgeverarbeitung;
+using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
+using WaWi.Belege.Interfaces;
+using WaWi.Belege.Base;
+using WaWi.Belege.Serials;
+using WaWi.Artikel.Artikelstamm;
+using WaWi.Artikel.Kalkulation;
+using WaWi.Artikel.Lagerverwaltung;
 using ArtikelModul.Kalkulation;
 using KundenModul;
 using Textmodul;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+namespace WaWi.Belege.BaseGUI {
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
-namespace BelegeModul {
 	
 	public class ArtikelAuswahlDialog : BaseAuswahlDialog {
 
 		private System.ComponentModel.IContainer components;
-		private ArtikelModul.ArtikelPicker ucArtikel;
+		private WaWi.Artikel.Artikelstamm.ArtikelPicker ucArtikel;
 		internal WindowsControlLibrary.BaseControls.ZephirComboBox cobArtikeltyp;
 		protected WindowsControlLibrary.BaseControls.ZephirLabel lbArtikeltyp;
 		private WindowsControlLibrary.BaseControls.ZephirButton buKalk;
@@ -45,7 +52,7 @@ namespace BelegeModul {
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArtikelAuswahlDialog));
-			this.ucArtikel = new ArtikelModul.ArtikelPicker();
+			this.ucArtikel = new WaWi.Artikel.Artikelstamm.ArtikelPicker();
 			this.cobArtikeltyp = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.lbArtikeltyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbBestellnummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
@@ -277,7 +284,7 @@ namespace BelegeModul {
 			return "Artikel";
 		}
 		
-		public ArtikelAuswahlDialog(IArtikelPosition pos, bool isnew, bool IstVerkaufsbelegeAufrufer, decimal Kurs) : this(pos, isnew, 0, IstVerkaufsbelegeAufrufer, Kurs) { }
+		public ArtikelAuswahlDialog(IArtikelPosition pos, bool isnew, bool IstVerkaufsbelegeAufrufer, decimal Kurs) : this(pos, isnew, BelegEditFormularBase.VorundZurückzuStände.NichtsGeschützt, IstVerkaufsbelegeAufrufer, Kurs, false, false) { }
 
 		internal String EinmalArtikel = "Einmalartikel"; 
 		internal String Direktartikel = "Direktartikel"; 
@@ -289,8 +296,8 @@ namespace BelegeModul {
 		/// </summary>
 		private bool alternativArtikelAbfrageWegenNichtLieferbarAbgefragt = true;
 
-		public ArtikelAuswahlDialog(IArtikelPosition pos, bool isnew, int einfügenBeiIndex, bool IstVerkaufsbelegeAufrufer, decimal Kurs)
-			: base(pos, isnew, einfügenBeiIndex, IstVerkaufsbelegeAufrufer, Kurs) {
+		public ArtikelAuswahlDialog(IArtikelPosition pos, bool isnew, BelegEditFormularBase.VorundZurückzuStände Zustand, bool IstVerkaufsbelegeAufrufer, decimal Kurs, bool Konsignation, bool GaebMöglich)
+			: base(pos, isnew, Zustand, IstVerkaufsbelegeAufrufer, Kurs, GaebMöglich) {
 			this.InitializeComponent();
 			
 			// Without a current user, setup stops right after InitializeComponent. No handlers are
@@ -318,12 +325,12 @@ namespace BelegeModul {
 				tbBestellnummer.Protected = true;
 			}
 			if(pos is BasisArtikelPosition) {
-				this.cbMitHauptpositionAktualisieren.Checked = (pos as BasisArtikelPosition).GetHauptartikelpositionZuFolgeartikelPosition(out this.hauptartikelPosition);
+				this.cbMitHauptpositionAktualisieren.Checked = (pos as BasisArtikelPosition).GetHauptartikelpositionZuFolgeartikelPosition(ref this.hauptartikelPosition);
 				this.HauptartikelPosition = this.hauptartikelPosition;
 			}
 			if(BelegTypen.IsVerkaufbeleg(pos.Beleg.BelegTyp)) {
-				this.ucArtikel.KundenkatalogVerwenden = KundenkatalogModul.KundenkatalogVerwenden.AlsEingabeZulassen;
-				this.ucArtikel.KundeFürKatalog = pos.Beleg.Geschäftspartner as Kunden;
+				this.ucArtikel.KundenkatalogVerwenden = WaWi.Artikel.Kundenkatalog.KundenkatalogVerwenden.AlsEingabeZulassen;
+				this.ucArtikel.KundeFürKatalog = pos.Beleg.Geschäftspartner as WaWi.Geschäftspartner.Kunden;
 			}
 			try {
 				this.loading = true;
@@ -569,13 +576,13 @@ namespace BelegeModul {
 					BasisArtikelPosition position = pos as BasisArtikelPosition;
 					// Evtl. vorhandene Lagerplanungen der alten Position nun löschen
 					if(originalArtikel != null && originalArtikel != this.ucArtikel.Artikel) {
-						foreach(LagerModul.Lagerplanung lp in pos.Lagerplanungen) lp.Delete();
+						foreach(WaWi.Artikel.Lagerverwaltung.Lagerplanung.Lagerplanung lp in pos.Lagerplanungen) lp.Delete();
 					}
 					position.IsFolgeArtikelPositionAktiv = this.cbMitHauptpositionAktualisieren.Checked;
 					/* Folgeartikel-Bezug muss geprüft werden:
 					 * Während der Änderung an einer Position muss ein (neuer) Bezug hergestellt werden: Es darf aber nicht der alte Bezug bestehen bleiben!
 					 */
-					if(this.HauptartikelPosition != null && ArtikelModul.Folgeverarbeitung.FolgeartikelBelegzuordnung.LoadVariantenIDinFolgeArtikel(position) != (this.ucArtikel.Artikel == null ? 0 : this.ucArtikel.Artikel.ID)) position.LöscheFolgeartikelBezug();
+					if(this.HauptartikelPosition != null && FolgeartikelBelegzuordnung.LoadVariantenIDinFolgeArtikel(position) != (this.ucArtikel.Artikel == null ? 0 : this.ucArtikel.Artikel.ID)) position.LöscheFolgeartikelBezug();
 					// With no article chosen and a type other than Direktartikel, a one-time
 					// article has to be created. If that fails or is cancelled, the dialog stays
 					// open.
@@ -628,7 +635,7 @@ namespace BelegeModul {
 			this.StatusText = string.Empty;
 
 			this.UpdateLagerPicker(artikel);
-			base.SetEditable(this.tabPageObjekte, artikel != null && PositionsToolkit.HatObjektbehandlung(pos));
+			ZephirDialogHelper.SetEditable(this.tabPageObjekte, artikel != null && PositionsToolkit.HatObjektbehandlung(pos));
 
 			if(pos.Beleg.FakturawerteGeschützt) {
 				cobEinheit.Protected = true;
@@ -761,7 +768,7 @@ namespace BelegeModul {
 			if(inArtikelauswahl) return;
 			bool IstFolgeartikelnotwendig=false;
 			Artikel artikel = ucArtikel.Artikel;
-			CobEinheitFestlegen();
+			CobEinheitFestlegen(ucArtikel.Protected);
 			UpdateDialogKundenbeistellung(true);
 			tbBestellnummer.Enabled = true;
 			// die ArtikelID soll erst dann gesetzt werden, wenn die EinheitenconboBox den aktuellen Artikel kennt (Artikel.EKEinheit)
@@ -777,10 +784,10 @@ namespace BelegeModul {
 				tbRabatt.Protected = false;
 			}		
 
-			this.CobEinheitFestlegen();
+			this.CobEinheitFestlegen(ucArtikel.Protected);
 
 			if(!loading) {
-				Belege.SteuerschlüsselZuweisen(pos, artikel);
+				Base.Belege.SteuerschlüsselZuweisen(pos, artikel, out _);
 				SteuerschlüsselComboFüllen();
 				this.ucKostenstelle.Kostenstelle = pos.Kostenstelle;
 				this.ucKostenträger.Kostenstelle = pos.Kostenträger;
@@ -877,7 +884,7 @@ namespace BelegeModul {
 						if(artikel.BasisArtikel.Kostenträger != null) ucKostenträger.Kostenstelle = artikel.BasisArtikel.Kostenträger;
 						if(ucArtikel.Artikel.BasisArtikel.DefaultLager != null) {
 							ucLagerPicker.LagerBereich = artikel.BasisArtikel.DefaultLager.LagerBereich;
-							ucLagerPicker.LagerplatzCombo.SelectedItem = new ArtikelModul.LagerVariante(this.ucArtikel.Artikel, artikel.BasisArtikel.DefaultLager).LagerPlatz;
+							ucLagerPicker.LagerplatzCombo.SelectedItem = new LagerVariante(this.ucArtikel.Artikel, artikel.BasisArtikel.DefaultLager).LagerPlatz;
 						} else {
 							ucLagerPicker.Lagerplatz = pos.Beleg.DefaultLagerplatz;
 						}
@@ -921,7 +928,7 @@ namespace BelegeModul {
 					Kalkulationsschema kalkulationsSchemaHerstellkosten = ucArtikel.Artikel.BasisArtikel.KalkulationsSchemaHerstellkosten;
 					// Without an article-specific schema, the production schema from the stock
 					// settings is the default.
-					if(kalkulationsSchemaHerstellkosten == null) kalkulationsSchemaHerstellkosten = LagerModul.LagerEinrichtung.GetEinrichtung().Produktionsschema;
+					if(kalkulationsSchemaHerstellkosten == null) kalkulationsSchemaHerstellkosten = LagerEinrichtung.GetEinrichtung().Produktionsschema;
 
 					KalkulationsschemaAuswahlDialog ad = new KalkulationsschemaAuswahlDialog();
 					ad.Kalkulationsschema = kalkulationsSchemaHerstellkosten;
@@ -982,8 +989,8 @@ namespace BelegeModul {
 			if(!this.loading 
 				&& this.ucArtikel.Artikel != null 
 				&& this.ucArtikel.Artikel.BasisArtikel != null 
-				&& this.ucArtikel.Artikel.BasisArtikel.ArtikelTyp == ArtikelModul.ArtikelTyp.Produktionsartikel 
-				&& WaWiEinrichtung.GetEinrichtung().ProduktReservieren 
+				&& this.ucArtikel.Artikel.BasisArtikel.ArtikelTyp == ArtikelTyp.Produktionsartikel 
+				&& WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung().ProduktReservieren 
 				&& pos != null 
 				&& pos.Beleg != null 
 				&& pos.Beleg.BelegTyp == BelegTyp.VerkaufLieferschein
