@@ -11,7 +11,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using CallaTia;
 
-namespace ArtikelModul
+namespace WaWi.Stückliste
 {
 	/// <summary>
 	/// Zusammenfassung für StücklistenPicker.
@@ -22,7 +22,7 @@ namespace ArtikelModul
 		private System.Windows.Forms.Control bezeichnungsControl;
 		private bool stklstValidieren = true;
 
-		private StücklistenModul.Stückliste stückliste;
+		private WaWi.Stückliste.Stückliste stückliste;
 
 		/// <summary>
 		/// Konstruktor
@@ -89,7 +89,7 @@ namespace ArtikelModul
 
 		#region Eigenschaften
 
-		public StücklistenModul.Stückliste Stückliste
+		public WaWi.Stückliste.Stückliste Stückliste
 		{
 			set
 			{
@@ -180,7 +180,7 @@ namespace ArtikelModul
 			{
 				// Reloads by number on every validation, and the setter raises AuswahlGeändert
 				// each time.
-				this.Stückliste = StücklistenModul.Stückliste.StücklisteLaden(this.User.Datenbankverbindung, this.tbNummer.Text);
+				this.Stückliste = WaWi.Stückliste.Stückliste.StücklisteLaden(this.User.Datenbankverbindung, this.tbNummer.Text);
 			}
 		}
 

@@ -374,14 +374,14 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 				// per-purchase-unit price. With factor 12 and PreisProMenge 1, 0.50 becomes 6.00.
 				// The flag makes sure a price is converted only once per change of direction.
 				if (cobEinheit.Text == (pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : pos.Artikel.BasisArtikel.EKEinheit) && letzteEinheitVerkaufseinheit) {
-					tbEinzelpreis.Value = FMath.Round(tbEinzelpreis.Value * pos.PreisProMenge * pos.EinheitUmrechnungsFaktorZurBerechnung, pos.Beleg.NksPreise);
+					tbEinzelpreis.Value = FMath.Round(tbEinzelpreis.Value * pos.MengeProPreis * pos.EinheitUmrechnungsFaktorZurBerechnung, pos.Beleg.NksPreise);
 					letzteEinheitVerkaufseinheit = false;
 				}
 				else if (cobEinheit.Text == pos.Artikel.BasisArtikel.VKEinheit && !letzteEinheitVerkaufseinheit) {
 					// This is the reverse step. With factor 12 and PreisProMenge 1, 6.00 per
 					// purchase unit becomes 0.50 per sales unit. Each step is rounded to the
 					// document's price decimals.
-					tbEinzelpreis.Value = FMath.Round(tbEinzelpreis.Value / pos.PreisProMenge / pos.EinheitUmrechnungsFaktorZurBerechnung, pos.Beleg.NksPreise);
+					tbEinzelpreis.Value = FMath.Round(tbEinzelpreis.Value / pos.MengeProPreis / pos.EinheitUmrechnungsFaktorZurBerechnung, pos.Beleg.NksPreise);
 					letzteEinheitVerkaufseinheit = true;
 				}
 			}
@@ -648,27 +648,27 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 				StatusText = Sprachtools.Translate("Einmalartikel wird angelegt");
 			}else if (artikel == null && tbBez1.Text != "" && cobArtikeltyp.Text == Direktartikel) {
 				if(pos.PositionsTyp == PositionsTyp.Zeit) {
-					StatusText = Sprachtools.Translate("Einzelpreis pro") + " " + pos.PreisProMenge.ToString("n2") + " " + Sprachtools.Translate("Stück");
+					StatusText = Sprachtools.Translate("Einzelpreis pro") + " " + pos.MengeProPreis.ToString("n2") + " " + Sprachtools.Translate("Stück");
 				} else {
 					StatusText = Sprachtools.Translate("Direktartikel");
 				}
 				cobEinheit.Protected = ucArtikel.Protected || pos.Beleg.FakturawerteGeschützt || pos.AbgerufeneMenge != 0;
-			}else if (pos.PreisProMenge != 1 && !VerkaufseinheitAusgewählt()) {
-				StatusText = Sprachtools.Translate("Einzelpreis pro") + " " + pos.PreisProMenge.ToString("n2") + 
+			}else if (pos.MengeProPreis != 1 && !VerkaufseinheitAusgewählt()) {
+				StatusText = Sprachtools.Translate("Einzelpreis pro") + " " + pos.MengeProPreis.ToString("n2") + 
 					" " + (pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : artikel.BasisArtikel.EKEinheit);
 			} else if(VerkaufseinheitAusgewählt()) {
 				decimal mengeLabel = 0;
 				// This converts the quantity into purchase units for the status line. For example,
 				// 24 pieces with a factor of 12 gives 2.
 				mengeLabel = FMath.Round(tbMenge.Value / pos.EinheitUmrechnungsFaktorZurBerechnung, einrichtung.MengenangabenNKS);
-				if (pos.PreisProMenge != 1) {
+				if (pos.MengeProPreis != 1) {
 					StatusText = String.Format(
 						Sprachtools.Translate("=> {0} {1} (EzP: {2} {3} / {4} {5})"), 
 						mengeLabel.ToString("#,##0.####"), 
 						pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : pos.Artikel.BasisArtikel.EKEinheit, 
-						FMath.Round((tbEinzelpreis.Value * pos.PreisProMenge * pos.EinheitUmrechnungsFaktorZurBerechnung), beleg.NksPreise),
+						FMath.Round((tbEinzelpreis.Value * pos.MengeProPreis * pos.EinheitUmrechnungsFaktorZurBerechnung), beleg.NksPreise),
 						laWährung.Text,
-						pos.PreisProMenge.ToString("n2"),
+						pos.MengeProPreis.ToString("n2"),
 						pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : pos.Artikel.BasisArtikel.EKEinheit);
 				} else {
 					StatusText = String.Format(
@@ -833,10 +833,10 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 						if(BelegTypen.IsEinkaufbeleg(pos.Beleg.BelegTyp)) {
 							pos.EinheitUmrechnungsFaktor = artikel.BasisArtikel.FaktorEkZuVKZurAnzeige;
 							pos.bFaktorVkZuEk = artikel.BasisArtikel.bFaktorVkZuEk;
-							pos.PreisProMenge = artikel.BasisArtikel.EKMenge;
+							pos.MengeProPreis = artikel.BasisArtikel.EKMenge;
 							// An empty quantity is prefilled with the article's price quantity.
 							if (tbMenge.Value == 0) {
-								tbMenge.Value = pos.PreisProMenge ;
+								tbMenge.Value = pos.MengeProPreis ;
 								tbMengeValue = tbMenge.Value;
 							}
 							cobEinheit.Text = artikel.BasisArtikel.EKEinheit;
@@ -853,11 +853,11 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 							}
 							this.LieferantenpreisZiehen(artikel);
 						} else {
-							pos.PreisProMenge = artikel.BasisArtikel.VKMenge;
+							pos.MengeProPreis = artikel.BasisArtikel.VKMenge;
 							pos.EinheitUmrechnungsFaktor = 1;
 							pos.bFaktorVkZuEk = false;
 							if(tbMenge.Value == 0) {
-                                tbMenge.Value = pos.PreisProMenge;
+                                tbMenge.Value = pos.MengeProPreis;
 								tbMengeValue = tbMenge.Value;
 							}
 							this.VKPreisAusArtikelZiehen(artikel);
@@ -876,7 +876,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 								ucZugeordneterGeschäftspartner.Geschäftspartner = artikel.BasisArtikel.Lieferant;
 							}
 						}
-						tbEKP.Value = beleg.MW_zu_GUI(PositionsToolkit.GetKosten(pos, tbMenge.Value, this.ucZugeordneterGeschäftspartner.Geschäftspartner), beleg.NksPreise, null);
+						tbSelbstkostenPreis.Value = beleg.MW_zu_GUI(PositionsToolkit.GetKosten(pos, tbMenge.Value, this.ucZugeordneterGeschäftspartner.Geschäftspartner), beleg.NksPreise, null);
 
 						tbEinzelpreis.Value = FMath.Round(pos.EinzelPreis, this.beleg.NksPreise);
 						tbRabatt.Value = 0;
@@ -946,7 +946,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 						// Index 1 holds the sales price and index 0 holds the cost, which is
 						// rounded to 2 places.
 						tbEinzelpreis.Value = kalkulationsErgebnisse[1];
-						tbEKP.Value = FMath.Round(kalkulationsErgebnisse[0], 2);
+						tbSelbstkostenPreis.Value = FMath.Round(kalkulationsErgebnisse[0], 2);
 					}
 					// rabattBerechnet is set only when the minimum sales price was hit or the
 					// calculation failed.
@@ -955,7 +955,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 				}
 			} catch(Exception) {
 				tbEinzelpreis.Value = 0;
-				tbEKP.Value = 0;
+				tbSelbstkostenPreis.Value = 0;
 				rabattBerechnet = rabattBerechnetSetzen;
 				ZephirEvents.Notification("VK-Preis-Kalkulation fehlgeschlagen!");
 			} finally {
@@ -1044,7 +1044,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 				if(ucZugeordneterGeschäftspartner.Geschäftspartner == null) {
 					ucZugeordneterGeschäftspartner.Geschäftspartner = ucArtikel.Artikel.BasisArtikel.Lieferant;
 				}
-				tbEKP.Value = beleg.MW_zu_GUI(PositionsToolkit.GetKosten(pos, tbMenge.Value, this.ucZugeordneterGeschäftspartner.Geschäftspartner), beleg.NksPreise, null);
+				tbSelbstkostenPreis.Value = beleg.MW_zu_GUI(PositionsToolkit.GetKosten(pos, tbMenge.Value, this.ucZugeordneterGeschäftspartner.Geschäftspartner), beleg.NksPreise, null);
 			}
 			// When focus left the quantity for the calculation button, the calculation runs here
 			// without setting rabattBerechnet.

@@ -11,10 +11,12 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using System.Collections.Generic;
 using ArtikelModul;
-using StücklistenModul;
+using WaWi.Stückliste;
+using WaWi.Belege.Interfaces;
+using WaWi.Belege.Base;
 using FMath = WindowsControlLibrary.FMath;
 
-namespace BelegeModul
+namespace WaWi.Belege.BaseGUI
 {
     /// <summary>
     /// Summary description for StücklistenAuswahlDialog.
@@ -23,7 +25,7 @@ namespace BelegeModul
     {
         private FenvitoCheckBox cbAufteilen;
         private FenvitoLabel label12;
-        private ArtikelModul.StücklistenPicker ucStückliste;
+        private WaWi.Stückliste.StücklistenPicker ucStückliste;
         /// <summary>
         /// Required designer variable.
         /// </summary>
@@ -55,7 +57,7 @@ namespace BelegeModul
         private void InitializeComponent()
         {
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StücklistenAuswahlDialog));
-            this.ucStückliste = new ArtikelModul.StücklistenPicker();
+            this.ucStückliste = new WaWi.Stückliste.StücklistenPicker();
             this.cbAufteilen = new WindowsControlLibrary.FenvitoCheckBox();
             this.label12 = new WindowsControlLibrary.FenvitoLabel();
             this.tabPageAllgemein.SuspendLayout();
@@ -83,7 +85,7 @@ namespace BelegeModul
             this.tabPageAllgemein.Controls.SetChildIndex(this.tbMenge, 0);
             this.tabPageAllgemein.Controls.SetChildIndex(this.tbRabatt, 0);
             this.tabPageAllgemein.Controls.SetChildIndex(this.buAbbrechen, 0);
-            this.tabPageAllgemein.Controls.SetChildIndex(this.cobEinheit, 0);
+            this.tabPageAllgemein.Controls.SetChildIndex(this.ucEinheitenPicker, 0);
             this.tabPageAllgemein.Controls.SetChildIndex(this.tbArtikelnummer2, 0);
             this.tabPageAllgemein.Controls.SetChildIndex(this.panelExtension, 0);
             this.tabPageAllgemein.Controls.SetChildIndex(this.ucStückliste, 0);
@@ -95,7 +97,7 @@ namespace BelegeModul
             this.toolTip.SetToolTip(this.buLangtext, "Bearbeiten Sie hier den Kurztext der Position - F4");
             this.toolTip.SetToolTip(this.buKurztext, "Bearbeiten Sie hier den Langtext der Position - F5");
             this.toolTip.SetToolTip(this.tbRabatt, "Der für diesen Artikel gewährte Rabatt (nur aktiv, wenn der Positionsrabatt für diesen Artikel nicht deaktiviert wurde).");
-            this.cobEinheit.Size = new System.Drawing.Size(104, 23);
+            this.ucEinheitenPicker.Size = new System.Drawing.Size(104, 23);
             this.cobLagerplatz.Size = new System.Drawing.Size(96, 23);
             this.Bilder.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("Bilder.ImageStream")));
             this.Bilder.Images.SetKeyName(0, "");
@@ -153,13 +155,13 @@ namespace BelegeModul
         #endregion
 
         /// <summary>
-        /// Inserts at index 0.
+        /// Opens with nothing protected.
         /// </summary>
-        public StücklistenAuswahlDialog(IArtikelPosition pos, bool isnew, bool IstVerkaufsbelegeAufrufer) : this(pos, isnew, 0, IstVerkaufsbelegeAufrufer)
+        public StücklistenAuswahlDialog(IArtikelPosition pos, bool isnew, bool IstVerkaufsbelegeAufrufer) : this(pos, isnew, BelegEditFormularBase.VorundZurückzuStände.NichtsGeschützt, IstVerkaufsbelegeAufrufer)
         {
         }
 
-        public StücklistenAuswahlDialog(IArtikelPosition pos, bool isnew, int einfügenBeiIndex, bool IstVerkaufsbelegeAufrufer) : base(pos, isnew, einfügenBeiIndex, IstVerkaufsbelegeAufrufer, new decimal(1))
+        public StücklistenAuswahlDialog(IArtikelPosition pos, bool isnew, BelegEditFormularBase.VorundZurückzuStände Zustand, bool IstVerkaufsbelegeAufrufer) : base(pos, isnew, Zustand, IstVerkaufsbelegeAufrufer, new decimal(1), false)
         {
             //
             // Required for Windows Form Designer support
@@ -247,7 +249,7 @@ namespace BelegeModul
             }
         }
 
-        public StücklistenModul.Stückliste Stückliste
+        public WaWi.Stückliste.Stückliste Stückliste
         {
             get
             {
@@ -288,7 +290,7 @@ namespace BelegeModul
 			return true;
 		}				
 
-		private void KurzTextHolen( StücklistenModul.Stückliste stückliste)
+		private void KurzTextHolen( WaWi.Stückliste.Stückliste stückliste)
 		{
 			WindowsControlLibrary.SpecialControls.MehrsprachenText mehr = new WindowsControlLibrary.SpecialControls.MehrsprachenText(stückliste.SL_LangtextID);
 			this.pos.KurzText = Belege.SprachTextHolen(mehr, this.pos.Beleg.Geschäftspartner, pos.Beleg.Ansprechpartner);
@@ -301,7 +303,7 @@ namespace BelegeModul
             // need the current user.
             if( loading || Benutzerverwaltung.User.Current == null )
                 return;
-            StücklistenModul.Stückliste stückliste = this.ucStückliste.Stückliste;
+            WaWi.Stückliste.Stückliste stückliste = this.ucStückliste.Stückliste;
 
             if( stückliste != null )
             {
@@ -366,41 +368,41 @@ namespace BelegeModul
                 // der Bruttoeinkaufpreis ist nicht das, was der Benutzer sieht. Dafür muss er noch in den für
                 // diesen Geschäftspartner erlaubten MwSt-Satz hochgerechnet werden				
                 if( this.pos.Beleg.BruttoNetto == BruttoNetto.Brutto )
-                    tbEKP.Value = pos.Beleg.MW_zu_GUI( WindowsControlLibrary.FMath.NettoSteuernAufschlagen( stückliste.SL_EkPreis, new FiBuModul.Steuerschlüssel(Benutzerverwaltung.User.Current, stückliste.SL_StSchl_VK).Steuersatz)
-                                                        , this.beleg.NksPreise);
+                    tbSelbstkostenPreis.Value = pos.Beleg.MW_zu_GUI( WindowsControlLibrary.FMath.NettoSteuernAufschlagen( stückliste.SL_EkPreis, new FiBuModul.Steuerschlüssel.Steuerschlüssel(Benutzerverwaltung.User.Current, stückliste.SL_StSchl_VK).Steuersatz)
+                                                        , this.beleg.NksPreise, null);
                 else                
-                    tbEKP.Value = pos.Beleg.MW_zu_GUI( stückliste.SL_EkPreis, this.beleg.NksPreise );
+                    tbSelbstkostenPreis.Value = pos.Beleg.MW_zu_GUI( stückliste.SL_EkPreis, this.beleg.NksPreise, null);
                                 
                 if ( BelegTypen.IsEinkaufbeleg(pos.Beleg.BelegTyp))
                 {
                     // Purchase documents use the list's purchase price as the unit price, never
                     // grossed up. Sales documents use SL_GsNetto and gross it up only on gross
                     // documents.
-                    this.tbEinzelpreis.Value = pos.Beleg.MW_zu_GUI( stückliste.SL_EkPreis, Belege.AnzahlEinzelpreisNKS);
+                    this.tbEinzelpreis.Value = pos.Beleg.MW_zu_GUI( stückliste.SL_EkPreis, Base.Belege.AnzahlEinzelpreisNKS, null);
                     // Einzelpreis is per PreisProMenge units. For example, 12.50 × 4 / 1 = 50.00,
                     // but 12.50 × 4 / 100 = 0.50. PreisProMenge must not be 0, because decimal
                     // division by zero throws.
-                    this.tbGesamtpreis.Value = tbEinzelpreis.Value * this.tbMenge.Value / pos.PreisProMenge;
+                    this.tbGesamtpreis.Value = tbEinzelpreis.Value * this.tbMenge.Value / pos.MengeProPreis;
                 }
                 else
                 {
                     if( this.pos.Beleg.BruttoNetto == BruttoNetto.Brutto )
-                        this.tbEinzelpreis.Value = pos.Beleg.MW_zu_GUI( WindowsControlLibrary.FMath.NettoSteuernAufschlagen(stückliste.SL_GsNetto, new FiBuModul.Steuerschlüssel(Benutzerverwaltung.User.Current, stückliste.SL_StSchl_VK).Steuersatz)
-                                                                            , Belege.AnzahlEinzelpreisNKS);
+                        this.tbEinzelpreis.Value = pos.Beleg.MW_zu_GUI( WindowsControlLibrary.FMath.NettoSteuernAufschlagen(stückliste.SL_GsNetto, new FiBuModul.Steuerschlüssel.Steuerschlüssel(Benutzerverwaltung.User.Current, stückliste.SL_StSchl_VK).Steuersatz)
+                                                                            , Base.Belege.AnzahlEinzelpreisNKS, null);
                     else
-                        this.tbEinzelpreis.Value =pos.Beleg.MW_zu_GUI( stückliste.SL_GsNetto, Belege.AnzahlEinzelpreisNKS);
-                    this.tbGesamtpreis.Value = tbEinzelpreis.Value * this.tbMenge.Value / pos.PreisProMenge;
+                        this.tbEinzelpreis.Value =pos.Beleg.MW_zu_GUI( stückliste.SL_GsNetto, Base.Belege.AnzahlEinzelpreisNKS, null);
+                    this.tbGesamtpreis.Value = tbEinzelpreis.Value * this.tbMenge.Value / pos.MengeProPreis;
 	            }
 	            
                 // Gesamtpreis above was computed with the quantity that was in effect before this
                 // assignment.
-                this.tbMenge.Value = pos.PreisProMenge;
+                this.tbMenge.Value = pos.MengeProPreis;
                     
-                FiBuModul.Steuerschlüssel stst = null;
+                FiBuModul.Steuerschlüssel.Steuerschlüssel stst = null;
                 if ( BelegTypen.IsEinkaufbeleg(pos.Beleg.BelegTyp) )
                 {
                     if (stst == null || stst.ID == 0)
-                        stst = FiBuModul.Steuerschlüssel.GetStandardSchlüsselEK(user);
+                        stst = FiBuModul.Steuerschlüssel.Steuerschlüssel.GetStandardSchlüsselEK(user);
                     
                 }
                 else
@@ -411,9 +413,9 @@ namespace BelegeModul
                     if(pos.Beleg.Geschäftspartner.MwStBerechungsart == MwStBerechungsart.Ohne)
                         stst = pos.Beleg.Steuerschlüssel[0];	// hier wird die Standardsteuer des GP geholt (auf dem Steuerkonto des GP)
                     else
-                        stst = new FiBuModul.Steuerschlüssel( user, stückliste.SL_StSchl_VK);	// durch Selektion wird pos.UST.Steuerkonto geholt, was META.STST_SKTO1 oder META.STST_SKTO2 entspricht
+                        stst = new FiBuModul.Steuerschlüssel.Steuerschlüssel( user, stückliste.SL_StSchl_VK);	// durch Selektion wird pos.UST.Steuerkonto geholt, was META.STST_SKTO1 oder META.STST_SKTO2 entspricht
                     if (stst == null || stst.ID == 0)
-                        stst = FiBuModul.Steuerschlüssel.GetStandardSchlüsselVK(user);
+                        stst = FiBuModul.Steuerschlüssel.Steuerschlüssel.GetStandardSchlüsselVK(user);
                 }
 
                 
@@ -433,7 +435,7 @@ namespace BelegeModul
 
                 // Runs even when the tax key could not be set. The combo is refilled afterwards so
                 // it shows the new key.
-                Belege.SteuerschlüsselGeändert( pos, pos.Steuerschlüssel );
+                Base.Belege.SteuerschlüsselGeändert( pos, pos.Steuerschlüssel );
 
                 SteuerschlüsselComboFüllen();
 
@@ -491,9 +493,9 @@ namespace BelegeModul
                         sb.Append("\r\n");
                         // Serial lines are written only for article rows, when objects are not
                         // taken from the article master and the row has objects.
-                        if(stp.Art == PositionsTyp.Artikel && this.pos.StücklistenImportObjekte != StücklistenModul.StücklistenImportObjekte.Artikelstamm && stp.Objekte != null)
+                        if(stp.Art == PositionsTyp.Artikel && this.pos.StücklistenImportObjekte != WaWi.Stückliste.StücklistenImportObjekte.Artikelstamm && stp.Objekte != null)
                         {
-                            foreach(StücklistenModul.SingleObject so in stp.Objekte)
+                            foreach(WaWi.Stückliste.SingleObject so in stp.Objekte)
                             {
                                 sb.AppendFormat("\tS/N: {0}\t{1}\t{2}\t{3}\r\n",so.Serial,so.Charge,so.Zeichnungsnummer,so.Version);
                             }
@@ -517,7 +519,7 @@ namespace BelegeModul
             if( DialogResult == DialogResult.OK )
             {
                 // Failed validation keeps the dialog open.
-                if( !FenvitoDialogHelper.ValidateAllControls( this ) )
+                if( !ZephirDialogHelper.ValidateAllControls( this ) )
                 {
                     e.Cancel = true;
                     return;
