@@ -814,8 +814,8 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 							EventLogWindow f = new EventLogWindow(artikel.BasisArtikel.Fakturahinweis, Sprachtools.Translate("Fakturahinweis"));
 							f.ShowDialog(this.ParentForm);
 						}
-						this.LangTextGeändert(Belege.SprachTextHolen(artikel.BasisArtikel.LangBeschreibung, pos.Beleg.Geschäftspartner, pos.Beleg.Ansprechpartner));
-						this.KurzTextGeändert(Belege.SprachTextHolen(artikel.BasisArtikel.KurzBeschreibung, pos.Beleg.Geschäftspartner, pos.Beleg.Ansprechpartner));
+						this.LangTextGeändert(Base.Belege.SprachTextHolen(artikel.BasisArtikel.LangBeschreibung, pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.SprachID : 0, pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.Sprachkürzeliso : "", pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.Sprachkürzelcsv : ""));
+						this.KurzTextGeändert(Base.Belege.SprachTextHolen(artikel.BasisArtikel.KurzBeschreibung, pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.SprachID : 0, pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.Sprachkürzeliso : "", pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.Sprachkürzelcsv : ""));
 						cbSkontierbar.Checked = artikel.BasisArtikel.Skonto;
 						cbProvisionierbar.Checked = artikel.BasisArtikel.Provision;
 						tbArtikelnummer2.Text = artikel.Artikelnummer2;

@@ -293,7 +293,7 @@ namespace WaWi.Belege.BaseGUI
 		private void KurzTextHolen( WaWi.Stückliste.Stückliste stückliste)
 		{
 			WindowsControlLibrary.SpecialControls.MehrsprachenText mehr = new WindowsControlLibrary.SpecialControls.MehrsprachenText(stückliste.SL_LangtextID);
-			this.pos.KurzText = Belege.SprachTextHolen(mehr, this.pos.Beleg.Geschäftspartner, pos.Beleg.Ansprechpartner);
+			this.pos.KurzText = Base.Belege.SprachTextHolen(mehr, pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.SprachID : 0, pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.Sprachkürzeliso : "", pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.Sprachkürzelcsv : "");
 		}
 
 
