@@ -12,19 +12,26 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using ArtikelModul;
 using ArtikelModul.Folgeverarbeitung;
+using WaWi.Artikel.Artikelstamm.Folgeverarbeitung;
+using WaWi.Belege.Interfaces;
+using WaWi.Belege.Base;
+using WaWi.Belege.Serials;
+using WaWi.Artikel.Artikelstamm;
+using WaWi.Artikel.Kalkulation;
+using WaWi.Artikel.Lagerverwaltung;
 using ArtikelModul.Kalkulation;
 using KundenModul;
 using Textmodul;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
+namespace WaWi.Belege.BaseGUI {
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
-namespace BelegeModul {
 	
 	public class ArtikelAuswahlDialog : BaseAuswahlDialog {
 
 		private System.ComponentModel.IContainer components;
-		private ArtikelModul.ArtikelPicker ucArtikel;
+		private WaWi.Artikel.Artikelstamm.ArtikelPicker ucArtikel;
 		internal WindowsControlLibrary.BaseControls.ZephirComboBox cobArtikeltyp;
 		protected WindowsControlLibrary.BaseControls.ZephirLabel lbArtikeltyp;
 		private WindowsControlLibrary.BaseControls.ZephirButton buKalk;
@@ -45,7 +52,7 @@ namespace BelegeModul {
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ArtikelAuswahlDialog));
-			this.ucArtikel = new ArtikelModul.ArtikelPicker();
+			this.ucArtikel = new WaWi.Artikel.Artikelstamm.ArtikelPicker();
 			this.cobArtikeltyp = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.lbArtikeltyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbBestellnummer = new WindowsControlLibrary.BaseControls.ZephirTextBox();
@@ -277,7 +284,7 @@ namespace BelegeModul {
 			return "Artikel";
 		}
 		
-		public ArtikelAuswahlDialog(IArtikelPosition pos, bool isnew, bool IstVerkaufsbelegeAufrufer, decimal Kurs) : this(pos, isnew, 0, IstVerkaufsbelegeAufrufer, Kurs) { }
+		public ArtikelAuswahlDialog(IArtikelPosition pos, bool isnew, bool IstVerkaufsbelegeAufrufer, decimal Kurs) : this(pos, isnew, BelegEditFormularBase.VorundZurückzuStände.NichtsGeschützt, IstVerkaufsbelegeAufrufer, Kurs, false, false) { }
 
 		internal String EinmalArtikel = "Einmalartikel"; 
 		internal String Direktartikel = "Direktartikel"; 
@@ -289,8 +296,8 @@ namespace BelegeModul {
 		/// </summary>
 		private bool alternativArtikelAbfrageWegenNichtLieferbarAbgefragt = true;
 
-		public ArtikelAuswahlDialog(IArtikelPosition pos, bool isnew, int einfügenBeiIndex, bool IstVerkaufsbelegeAufrufer, decimal Kurs)
-			: base(pos, isnew, einfügenBeiIndex, IstVerkaufsbelegeAufrufer, Kurs) {
+		public ArtikelAuswahlDialog(IArtikelPosition pos, bool isnew, BelegEditFormularBase.VorundZurückzuStände Zustand, bool IstVerkaufsbelegeAufrufer, decimal Kurs, bool Konsignation, bool GaebMöglich)
+			: base(pos, isnew, Zustand, IstVerkaufsbelegeAufrufer, Kurs, GaebMöglich) {
 			this.InitializeComponent();
 			
 			// Without a current user, setup stops right after InitializeComponent. No handlers are
@@ -318,12 +325,12 @@ namespace BelegeModul {
 				tbBestellnummer.Protected = true;
 			}
 			if(pos is BasisArtikelPosition) {
-				this.cbMitHauptpositionAktualisieren.Checked = (pos as BasisArtikelPosition).GetHauptartikelpositionZuFolgeartikelPosition(out this.hauptartikelPosition);
+				this.cbMitHauptpositionAktualisieren.Checked = (pos as BasisArtikelPosition).GetHauptartikelpositionZuFolgeartikelPosition(ref this.hauptartikelPosition);
 				this.HauptartikelPosition = this.hauptartikelPosition;
 			}
 			if(BelegTypen.IsVerkaufbeleg(pos.Beleg.BelegTyp)) {
-				this.ucArtikel.KundenkatalogVerwenden = KundenkatalogModul.KundenkatalogVerwenden.AlsEingabeZulassen;
-				this.ucArtikel.KundeFürKatalog = pos.Beleg.Geschäftspartner as Kunden;
+				this.ucArtikel.KundenkatalogVerwenden = WaWi.Artikel.Kundenkatalog.KundenkatalogVerwenden.AlsEingabeZulassen;
+				this.ucArtikel.KundeFürKatalog = pos.Beleg.Geschäftspartner as WaWi.Geschäftspartner.Kunden;
 			}
 			try {
 				this.loading = true;
@@ -367,14 +374,14 @@ namespace BelegeModul {
 				// per-purchase-unit price. With factor 12 and PreisProMenge 1, 0.50 becomes 6.00.
 				// The flag makes sure a price is converted only once per change of direction.
 				if (cobEinheit.Text == (pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : pos.Artikel.BasisArtikel.EKEinheit) && letzteEinheitVerkaufseinheit) {
-					tbEinzelpreis.Value = FMath.Round(tbEinzelpreis.Value * pos.PreisProMenge * pos.EinheitUmrechnungsFaktorZurBerechnung, pos.Beleg.NksPreise);
+					tbEinzelpreis.Value = FMath.Round(tbEinzelpreis.Value * pos.MengeProPreis * pos.EinheitUmrechnungsFaktorZurBerechnung, pos.Beleg.NksPreise);
 					letzteEinheitVerkaufseinheit = false;
 				}
 				else if (cobEinheit.Text == pos.Artikel.BasisArtikel.VKEinheit && !letzteEinheitVerkaufseinheit) {
 					// This is the reverse step. With factor 12 and PreisProMenge 1, 6.00 per
 					// purchase unit becomes 0.50 per sales unit. Each step is rounded to the
 					// document's price decimals.
-					tbEinzelpreis.Value = FMath.Round(tbEinzelpreis.Value / pos.PreisProMenge / pos.EinheitUmrechnungsFaktorZurBerechnung, pos.Beleg.NksPreise);
+					tbEinzelpreis.Value = FMath.Round(tbEinzelpreis.Value / pos.MengeProPreis / pos.EinheitUmrechnungsFaktorZurBerechnung, pos.Beleg.NksPreise);
 					letzteEinheitVerkaufseinheit = true;
 				}
 			}
@@ -569,13 +576,13 @@ namespace BelegeModul {
 					BasisArtikelPosition position = pos as BasisArtikelPosition;
 					// Evtl. vorhandene Lagerplanungen der alten Position nun löschen
 					if(originalArtikel != null && originalArtikel != this.ucArtikel.Artikel) {
-						foreach(LagerModul.Lagerplanung lp in pos.Lagerplanungen) lp.Delete();
+						foreach(WaWi.Artikel.Lagerverwaltung.Lagerplanung.Lagerplanung lp in pos.Lagerplanungen) lp.Delete();
 					}
 					position.IsFolgeArtikelPositionAktiv = this.cbMitHauptpositionAktualisieren.Checked;
 					/* Folgeartikel-Bezug muss geprüft werden:
 					 * Während der Änderung an einer Position muss ein (neuer) Bezug hergestellt werden: Es darf aber nicht der alte Bezug bestehen bleiben!
 					 */
-					if(this.HauptartikelPosition != null && ArtikelModul.Folgeverarbeitung.FolgeartikelBelegzuordnung.LoadVariantenIDinFolgeArtikel(position) != (this.ucArtikel.Artikel == null ? 0 : this.ucArtikel.Artikel.ID)) position.LöscheFolgeartikelBezug();
+					if(this.HauptartikelPosition != null && FolgeartikelBelegzuordnung.LoadVariantenIDinFolgeArtikel(position) != (this.ucArtikel.Artikel == null ? 0 : this.ucArtikel.Artikel.ID)) position.LöscheFolgeartikelBezug();
 					// With no article chosen and a type other than Direktartikel, a one-time
 					// article has to be created. If that fails or is cancelled, the dialog stays
 					// open.
@@ -628,7 +635,7 @@ namespace BelegeModul {
 			this.StatusText = string.Empty;
 
 			this.UpdateLagerPicker(artikel);
-			base.SetEditable(this.tabPageObjekte, artikel != null && PositionsToolkit.HatObjektbehandlung(pos));
+			ZephirDialogHelper.SetEditable(this.tabPageObjekte, artikel != null && PositionsToolkit.HatObjektbehandlung(pos));
 
 			if(pos.Beleg.FakturawerteGeschützt) {
 				cobEinheit.Protected = true;
@@ -641,27 +648,27 @@ namespace BelegeModul {
 				StatusText = Sprachtools.Translate("Einmalartikel wird angelegt");
 			}else if (artikel == null && tbBez1.Text != "" && cobArtikeltyp.Text == Direktartikel) {
 				if(pos.PositionsTyp == PositionsTyp.Zeit) {
-					StatusText = Sprachtools.Translate("Einzelpreis pro") + " " + pos.PreisProMenge.ToString("n2") + " " + Sprachtools.Translate("Stück");
+					StatusText = Sprachtools.Translate("Einzelpreis pro") + " " + pos.MengeProPreis.ToString("n2") + " " + Sprachtools.Translate("Stück");
 				} else {
 					StatusText = Sprachtools.Translate("Direktartikel");
 				}
 				cobEinheit.Protected = ucArtikel.Protected || pos.Beleg.FakturawerteGeschützt || pos.AbgerufeneMenge != 0;
-			}else if (pos.PreisProMenge != 1 && !VerkaufseinheitAusgewählt()) {
-				StatusText = Sprachtools.Translate("Einzelpreis pro") + " " + pos.PreisProMenge.ToString("n2") + 
+			}else if (pos.MengeProPreis != 1 && !VerkaufseinheitAusgewählt()) {
+				StatusText = Sprachtools.Translate("Einzelpreis pro") + " " + pos.MengeProPreis.ToString("n2") + 
 					" " + (pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : artikel.BasisArtikel.EKEinheit);
 			} else if(VerkaufseinheitAusgewählt()) {
 				decimal mengeLabel = 0;
 				// This converts the quantity into purchase units for the status line. For example,
 				// 24 pieces with a factor of 12 gives 2.
 				mengeLabel = FMath.Round(tbMenge.Value / pos.EinheitUmrechnungsFaktorZurBerechnung, einrichtung.MengenangabenNKS);
-				if (pos.PreisProMenge != 1) {
+				if (pos.MengeProPreis != 1) {
 					StatusText = String.Format(
 						Sprachtools.Translate("=> {0} {1} (EzP: {2} {3} / {4} {5})"), 
 						mengeLabel.ToString("#,##0.####"), 
 						pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : pos.Artikel.BasisArtikel.EKEinheit, 
-						FMath.Round((tbEinzelpreis.Value * pos.PreisProMenge * pos.EinheitUmrechnungsFaktorZurBerechnung), beleg.NksPreise),
+						FMath.Round((tbEinzelpreis.Value * pos.MengeProPreis * pos.EinheitUmrechnungsFaktorZurBerechnung), beleg.NksPreise),
 						laWährung.Text,
-						pos.PreisProMenge.ToString("n2"),
+						pos.MengeProPreis.ToString("n2"),
 						pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : pos.Artikel.BasisArtikel.EKEinheit);
 				} else {
 					StatusText = String.Format(
@@ -761,7 +768,7 @@ namespace BelegeModul {
 			if(inArtikelauswahl) return;
 			bool IstFolgeartikelnotwendig=false;
 			Artikel artikel = ucArtikel.Artikel;
-			CobEinheitFestlegen();
+			CobEinheitFestlegen(ucArtikel.Protected);
 			UpdateDialogKundenbeistellung(true);
 			tbBestellnummer.Enabled = true;
 			// die ArtikelID soll erst dann gesetzt werden, wenn die EinheitenconboBox den aktuellen Artikel kennt (Artikel.EKEinheit)
@@ -777,10 +784,10 @@ namespace BelegeModul {
 				tbRabatt.Protected = false;
 			}		
 
-			this.CobEinheitFestlegen();
+			this.CobEinheitFestlegen(ucArtikel.Protected);
 
 			if(!loading) {
-				Belege.SteuerschlüsselZuweisen(pos, artikel);
+				Base.Belege.SteuerschlüsselZuweisen(pos, artikel, out _);
 				SteuerschlüsselComboFüllen();
 				this.ucKostenstelle.Kostenstelle = pos.Kostenstelle;
 				this.ucKostenträger.Kostenstelle = pos.Kostenträger;
@@ -807,8 +814,8 @@ namespace BelegeModul {
 							EventLogWindow f = new EventLogWindow(artikel.BasisArtikel.Fakturahinweis, Sprachtools.Translate("Fakturahinweis"));
 							f.ShowDialog(this.ParentForm);
 						}
-						this.LangTextGeändert(Belege.SprachTextHolen(artikel.BasisArtikel.LangBeschreibung, pos.Beleg.Geschäftspartner, pos.Beleg.Ansprechpartner));
-						this.KurzTextGeändert(Belege.SprachTextHolen(artikel.BasisArtikel.KurzBeschreibung, pos.Beleg.Geschäftspartner, pos.Beleg.Ansprechpartner));
+						this.LangTextGeändert(Base.Belege.SprachTextHolen(artikel.BasisArtikel.LangBeschreibung, pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.SprachID : 0, pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.Sprachkürzeliso : "", pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.Sprachkürzelcsv : ""));
+						this.KurzTextGeändert(Base.Belege.SprachTextHolen(artikel.BasisArtikel.KurzBeschreibung, pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.SprachID : 0, pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.Sprachkürzeliso : "", pos.Beleg.Ansprechpartner != null ? pos.Beleg.Ansprechpartner.Sprachkürzelcsv : ""));
 						cbSkontierbar.Checked = artikel.BasisArtikel.Skonto;
 						cbProvisionierbar.Checked = artikel.BasisArtikel.Provision;
 						tbArtikelnummer2.Text = artikel.Artikelnummer2;
@@ -826,10 +833,10 @@ namespace BelegeModul {
 						if(BelegTypen.IsEinkaufbeleg(pos.Beleg.BelegTyp)) {
 							pos.EinheitUmrechnungsFaktor = artikel.BasisArtikel.FaktorEkZuVKZurAnzeige;
 							pos.bFaktorVkZuEk = artikel.BasisArtikel.bFaktorVkZuEk;
-							pos.PreisProMenge = artikel.BasisArtikel.EKMenge;
+							pos.MengeProPreis = artikel.BasisArtikel.EKMenge;
 							// An empty quantity is prefilled with the article's price quantity.
 							if (tbMenge.Value == 0) {
-								tbMenge.Value = pos.PreisProMenge ;
+								tbMenge.Value = pos.MengeProPreis ;
 								tbMengeValue = tbMenge.Value;
 							}
 							cobEinheit.Text = artikel.BasisArtikel.EKEinheit;
@@ -846,11 +853,11 @@ namespace BelegeModul {
 							}
 							this.LieferantenpreisZiehen(artikel);
 						} else {
-							pos.PreisProMenge = artikel.BasisArtikel.VKMenge;
+							pos.MengeProPreis = artikel.BasisArtikel.VKMenge;
 							pos.EinheitUmrechnungsFaktor = 1;
 							pos.bFaktorVkZuEk = false;
 							if(tbMenge.Value == 0) {
-                                tbMenge.Value = pos.PreisProMenge;
+                                tbMenge.Value = pos.MengeProPreis;
 								tbMengeValue = tbMenge.Value;
 							}
 							this.VKPreisAusArtikelZiehen(artikel);
@@ -869,7 +876,7 @@ namespace BelegeModul {
 								ucZugeordneterGeschäftspartner.Geschäftspartner = artikel.BasisArtikel.Lieferant;
 							}
 						}
-						tbEKP.Value = beleg.MW_zu_GUI(PositionsToolkit.GetKosten(pos, tbMenge.Value, this.ucZugeordneterGeschäftspartner.Geschäftspartner), beleg.NksPreise, null);
+						tbSelbstkostenPreis.Value = beleg.MW_zu_GUI(PositionsToolkit.GetKosten(pos, tbMenge.Value, this.ucZugeordneterGeschäftspartner.Geschäftspartner), beleg.NksPreise, null);
 
 						tbEinzelpreis.Value = FMath.Round(pos.EinzelPreis, this.beleg.NksPreise);
 						tbRabatt.Value = 0;
@@ -877,7 +884,7 @@ namespace BelegeModul {
 						if(artikel.BasisArtikel.Kostenträger != null) ucKostenträger.Kostenstelle = artikel.BasisArtikel.Kostenträger;
 						if(ucArtikel.Artikel.BasisArtikel.DefaultLager != null) {
 							ucLagerPicker.LagerBereich = artikel.BasisArtikel.DefaultLager.LagerBereich;
-							ucLagerPicker.LagerplatzCombo.SelectedItem = new ArtikelModul.LagerVariante(this.ucArtikel.Artikel, artikel.BasisArtikel.DefaultLager).LagerPlatz;
+							ucLagerPicker.LagerplatzCombo.SelectedItem = new LagerVariante(this.ucArtikel.Artikel, artikel.BasisArtikel.DefaultLager).LagerPlatz;
 						} else {
 							ucLagerPicker.Lagerplatz = pos.Beleg.DefaultLagerplatz;
 						}
@@ -921,7 +928,7 @@ namespace BelegeModul {
 					Kalkulationsschema kalkulationsSchemaHerstellkosten = ucArtikel.Artikel.BasisArtikel.KalkulationsSchemaHerstellkosten;
 					// Without an article-specific schema, the production schema from the stock
 					// settings is the default.
-					if(kalkulationsSchemaHerstellkosten == null) kalkulationsSchemaHerstellkosten = LagerModul.LagerEinrichtung.GetEinrichtung().Produktionsschema;
+					if(kalkulationsSchemaHerstellkosten == null) kalkulationsSchemaHerstellkosten = LagerEinrichtung.GetEinrichtung().Produktionsschema;
 
 					KalkulationsschemaAuswahlDialog ad = new KalkulationsschemaAuswahlDialog();
 					ad.Kalkulationsschema = kalkulationsSchemaHerstellkosten;
@@ -939,7 +946,7 @@ namespace BelegeModul {
 						// Index 1 holds the sales price and index 0 holds the cost, which is
 						// rounded to 2 places.
 						tbEinzelpreis.Value = kalkulationsErgebnisse[1];
-						tbEKP.Value = FMath.Round(kalkulationsErgebnisse[0], 2);
+						tbSelbstkostenPreis.Value = FMath.Round(kalkulationsErgebnisse[0], 2);
 					}
 					// rabattBerechnet is set only when the minimum sales price was hit or the
 					// calculation failed.
@@ -948,7 +955,7 @@ namespace BelegeModul {
 				}
 			} catch(Exception) {
 				tbEinzelpreis.Value = 0;
-				tbEKP.Value = 0;
+				tbSelbstkostenPreis.Value = 0;
 				rabattBerechnet = rabattBerechnetSetzen;
 				ZephirEvents.Notification("VK-Preis-Kalkulation fehlgeschlagen!");
 			} finally {
@@ -982,8 +989,8 @@ namespace BelegeModul {
 			if(!this.loading 
 				&& this.ucArtikel.Artikel != null 
 				&& this.ucArtikel.Artikel.BasisArtikel != null 
-				&& this.ucArtikel.Artikel.BasisArtikel.ArtikelTyp == ArtikelModul.ArtikelTyp.Produktionsartikel 
-				&& WaWiEinrichtung.GetEinrichtung().ProduktReservieren 
+				&& this.ucArtikel.Artikel.BasisArtikel.ArtikelTyp == ArtikelTyp.Produktionsartikel 
+				&& WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung().ProduktReservieren 
 				&& pos != null 
 				&& pos.Beleg != null 
 				&& pos.Beleg.BelegTyp == BelegTyp.VerkaufLieferschein
@@ -1037,7 +1044,7 @@ namespace BelegeModul {
 				if(ucZugeordneterGeschäftspartner.Geschäftspartner == null) {
 					ucZugeordneterGeschäftspartner.Geschäftspartner = ucArtikel.Artikel.BasisArtikel.Lieferant;
 				}
-				tbEKP.Value = beleg.MW_zu_GUI(PositionsToolkit.GetKosten(pos, tbMenge.Value, this.ucZugeordneterGeschäftspartner.Geschäftspartner), beleg.NksPreise, null);
+				tbSelbstkostenPreis.Value = beleg.MW_zu_GUI(PositionsToolkit.GetKosten(pos, tbMenge.Value, this.ucZugeordneterGeschäftspartner.Geschäftspartner), beleg.NksPreise, null);
 			}
 			// When focus left the quantity for the calculation button, the calculation runs here
 			// without setting rabattBerechnet.
