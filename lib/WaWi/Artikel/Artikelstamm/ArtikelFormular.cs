@@ -55,6 +55,17 @@ namespace WaWi.Artikel.Artikelstamm
 		{
 		}
 
+		/// <summary>
+		/// Zu einem Direkt-/Einmalartikel (Nummern, Bezeichnungen, Texte der Belegposition) den Stammartikel
+		/// wählen: gesucht wird nach der Artikelnummer, sonst der Artikelnummer 2, sonst der Bezeichnung 1.
+		/// Bezeichnung 2, Kurz- und Langtext dienen dem Anlegen eines Artikels, das diese Auswahl nicht kennt;
+		/// Option (false beim Aufruf aus der Belegposition) ist hier ohne Wirkung.
+		/// </summary>
+		public ArtikelFormular(string Artikelnummer, string Artikelnummer2, string Bezeichnung1, string Bezeichnung2, string KurzText, string LangText, bool Option = false)
+			: this(true, Artikelnummer, string.IsNullOrEmpty(Artikelnummer2) ? Bezeichnung1 : Artikelnummer2, true, false, 0, null)
+		{
+		}
+
 		/// <summary>Die beim OK markierte Variante; null ohne Auswahl.</summary>
 		public Artikel GewählteVariante
 		{
