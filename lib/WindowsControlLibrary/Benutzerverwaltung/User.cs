@@ -43,6 +43,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		private string email = "";
 		private string telefon = "";
 		private string fax = "";
+		private string vorwahlFestnetz = "";
 		private string funktion = "";
 		private int persID;
 		private int anschriftID;
@@ -145,8 +146,9 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			vorname = rd.GetNullsafeString("aVName") ?? "";
 			nachname = rd.GetNullsafeString("aName") ?? "";
 			email = rd.GetNullsafeString("aEmail") ?? "";
-			telefon = ((rd.GetNullsafeString("aVorTel") ?? "") + " " + (rd.GetNullsafeString("aTel") ?? "")).Trim();
-			fax = string.IsNullOrEmpty(rd.GetNullsafeString("aFax")) ? "" : ((rd.GetNullsafeString("aVorTel") ?? "") + " " + rd.GetNullsafeString("aFax")).Trim();
+			vorwahlFestnetz = rd.GetNullsafeString("aVorTel") ?? "";
+			telefon = rd.GetNullsafeString("aTel") ?? "";
+			fax = rd.GetNullsafeString("aFax") ?? "";
 			funktion = rd.GetNullsafeString("aFunktion") ?? "";
 			persID = rd.GetNullsafeInt("PersID");
 			anschriftID = rd.GetNullsafeInt("AnschriftID");
@@ -414,8 +416,13 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		}
 
 		/// <summary>
-		/// Faxnummer mit der Vorwahl des Festnetzes (wie Telefon); leer ohne Faxnummer.
+		/// Vorwahl des Festnetzes (zu Telefon und Fax, die ohne sie stehen).
 		/// </summary>
+		public string VorwahlFestnetz
+		{
+			get { return vorwahlFestnetz; }
+		}
+
 		public string Fax
 		{
 			get { return fax; }

@@ -296,7 +296,8 @@ public partial class Belegdruck
 		}
 		else
 		{
-			telefon = Bearbeiter.Telefon;   // enthält die Vorwahl schon
+			vorwahl = Bearbeiter.VorwahlFestnetz;
+			telefon = Bearbeiter.Telefon;
 		}
 		if (string.IsNullOrEmpty(telefon))
 		{
@@ -334,7 +335,8 @@ public partial class Belegdruck
 		}
 		else
 		{
-			fax = Bearbeiter.Fax;   // enthält die Vorwahl schon
+			vorwahl = Bearbeiter.VorwahlFestnetz;
+			fax = Bearbeiter.Fax;
 		}
 		if (string.IsNullOrEmpty(fax))
 		{
