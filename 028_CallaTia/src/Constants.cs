@@ -357,6 +357,12 @@
 		/// </summary>
 		Planung = PPS,
 		Technologie = PPS,
+		Technologien = PPS,
+		PLANUNG_TECHNOLOGIEN = PPS,
+		/// <summary>
+		/// Master-Modul der Kalkulationsmaske (Mastermodul | Technologien): das Produkt PPS
+		/// </summary>
+		Mastermodul = PPS,
 		Fertigung = PPS,
 
 		/// <summary>
@@ -497,6 +503,10 @@
 		/// </summary>
 		GAEB = GAEB_Belegmanagement,
 
+		/// <summary>
+		/// Kalkulationsschemata (Maske der Mengenstaffeln der Kalkulation), wie sie dort genannt werden: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		TlgKalkSchema = 32965747,
 		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>

@@ -1,5 +1,5 @@
 using Plan = PPS.Planung.Technologien;
-using KalkDaten = PPS.Planung.Technologien.Kalkulation2.Datenklassen;
+using KalkDaten = PPS.Planung.Technologien.Kalkulation.Datenklassen;
 using Wunit = WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit;
 using PPS;
 

@@ -102,6 +102,22 @@ namespace FormularModul
 		}
 
 		/// <summary>
+		/// Das bevorzugte Formular (Zeile in formular_pref) unter den Varianten von "FormularID" zum
+		/// Parameternamen: das des angemeldeten Benutzers vor dem für alle (UserID 0); ohne Zeile "FormularID".
+		/// </summary>
+		public static int GetPrefForm(DatabaseLibrary.DB_Connection dbConn, int FormularID, string ParamName)
+		{
+			int min, max;
+			GetMinMaxVariante(FormularID, out min, out max);
+			WindowsControlLibrary.Benutzerverwaltung.User benutzer = WindowsControlLibrary.Benutzerverwaltung.User.Current;
+			object id = dbConn.getScalar("SELECT FormularID FROM formular_pref WHERE FormularID BETWEEN @min AND @max AND aParamName=@param"
+				+ " AND (UserID=@user OR UserID=0) ORDER BY UserID DESC LIMIT 1",
+				new DatabaseLibrary.Parameter("min", min), new DatabaseLibrary.Parameter("max", max),
+				new DatabaseLibrary.Parameter("param", ParamName ?? ""), new DatabaseLibrary.Parameter("user", benutzer != null ? benutzer.ID : 0));
+			return id == null ? FormularID : Convert.ToInt32(id);
+		}
+
+		/// <summary>
 		/// Der ID-Bereich aller Varianten des Formulars von "FormularID" (Variante 1 bis 1023), für
 		/// "FormularID BETWEEN min AND max".
 		/// </summary>

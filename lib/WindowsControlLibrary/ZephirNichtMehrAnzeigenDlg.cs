@@ -49,6 +49,21 @@ namespace WindowsControlLibrary
 			return cbNichtMehrAnzeigen.Checked;
 		}
 
+		/// <summary>Ob das Kästchen "nicht mehr anzeigen" gezeigt wird.</summary>
+		public bool CheckBoxVisible
+		{
+			get { return cbNichtMehrAnzeigen.Visible; }
+			set { cbNichtMehrAnzeigen.Visible = value; }
+		}
+
+		/// <summary>Beschriftet die Schaltfläche mit diesem Ergebnis neu.</summary>
+		public void SetButtonCaption(DialogResult ergebnis, string text)
+		{
+			foreach (Button bu in pnButtons.Controls)
+				if (bu.DialogResult == ergebnis)
+					bu.Text = text;
+		}
+
 		/// <summary>Legt die Schaltflächen an diese Stelle (statt unten über die ganze Breite).</summary>
 		public void SetButtonLocation(System.Drawing.Point location)
 		{

@@ -38,6 +38,8 @@ namespace FormularModul
             m18 = 18,
             Ausleihbescheinigung = 13,
             EinsatzplandruckMaske = 15,
+            /// <summary>Technologie und Kalkulation (PPS; die Kalkulationsmaske archiviert ihren Druck unter Maske 1)</summary>
+            TechnologieStammdatenMaske = m1,
             m1000 = 1000,
             m1001 = 1001,
             /// <summary>Geschäftspartnerdruck des Marketings (eigener Wert, keine Quelle)</summary>
@@ -102,6 +104,10 @@ namespace FormularModul
             s40,
             s41,
             s42,
+            /// <summary>Druck der Kalkulation (PPS; die Kalkulationsmaske archiviert ihn unter Untermaske 2)</summary>
+            PPS_KalkDruck = s2,
+            /// <summary>Druck der Technologie (PPS; eigener Wert vor dem der Kalkulation, keine Quelle)</summary>
+            PPS_TechDruck = s1,
             s48 = 48,
             s49,
             s59 = 59,

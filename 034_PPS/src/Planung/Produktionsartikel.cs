@@ -170,7 +170,7 @@ namespace PPS.Produktionsartikel
 			if (tech.Positioncollection.Count==0)
 				userinfo.Append(Sprachtools.Translate("Technologie hat keine Arbeitsgänge.\r\n"));
 			else
-				kalk = KalkulationForm.CreateKalkulation(wertEinheit, tech, false, userinfo, false);
+				kalk = KalkulationForm.CreateKalkulation(null, wertEinheit, tech, false, userinfo);
 
 			// Warnings let the user continue or cancel; no calculation at all only shows the
 			// errors and returns null.

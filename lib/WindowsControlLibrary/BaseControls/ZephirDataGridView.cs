@@ -15,6 +15,18 @@ namespace WindowsControlLibrary.BaseControls
 		{
 		}
 
+		/// <summary>
+		/// Sortiert die Zeilen neu: nach der zuletzt sortierten Spalte in ihrer Richtung, sonst nach der ersten
+		/// Spalte aufsteigend (ungebunden, über SortCompare).
+		/// </summary>
+		public void SortBy()
+		{
+			DataGridViewColumn spalte = this.SortedColumn ?? (this.Columns.Count > 0 ? this.Columns[0] : null);
+			if (spalte == null || this.DataSource != null)
+				return;
+			this.Sort(spalte, this.SortOrder == SortOrder.Descending ? ListSortDirection.Descending : ListSortDirection.Ascending);
+		}
+
 		[DefaultValue(false)]
 		public bool Protected
 		{

@@ -21,9 +21,11 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Interfaces;
 
 using FormularModul;
+using static FormularModul.Formular;
 using PPS.Planung.Technologien.Druckoptionen;
 using PPS.Ressourcen.Hilfsklassen;
 using PPS.PPSUtils;
+using MaterialZuordnung = PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 
 namespace PPS.Planung.Technologien
 {
@@ -245,7 +247,7 @@ namespace PPS.Planung.Technologien
 			// Alle Kalkulationsstaffeln drucken
 			foreach (KalkMengenStaffel kms in kms2Print)
 			{
-				if (Kalkulator.KalkulierenOptional(kms, kalk, false, calcMatrix, null, true))
+				if (Kalkulation2.Kalkulator.KalkulierenOptional(kms, kalk, false, calcMatrix, null, true))
 				{
 					KalkulationDataSet.KalkulationsStaffelRow kr = kds.KalkulationsStaffel.NewKalkulationsStaffelRow();
 					kr.ID = kms.ID;
@@ -255,7 +257,7 @@ namespace PPS.Planung.Technologien
 					kr.KostenGesamtMitZuschlag = kms.SelbstkostenMitZuschlag;
 					kr.GesamtDurchlaufzeit = WertEinheit.Time2String(kms.GesamtDurchlaufzeit, PPSEinrichtung.GetEinrichtung().MaxZeitEinheit);
 					if ((kalk.DruckFlags & (int)KalkPrintOptions.TechnologieKurztext) != 0)
-						kr.Kurztext = technologie.KurzBeschreibung.DefaultText;
+						kr.Kurztext = technologie.KurzBeschreibung.ToString();
 					else kr.Kurztext = "";
 
 					if (kalk.AusschussNachProduktionsmenge)

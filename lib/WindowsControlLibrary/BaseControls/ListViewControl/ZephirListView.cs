@@ -1070,6 +1070,20 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			return this.Items.Count > 0 ? -this.Items[0].Bounds.Left : 0;
 		}
 
+		/// <summary>
+		/// Scrolls the list by dx/dy pixels (as the list view's own scroll message); vertically in whole rows.
+		/// </summary>
+		public void Scroll(int dx, int dy)
+		{
+			if (this.Items.Count == 0 || this.ItemHeight <= 0)
+				return;
+			int top = this.TopItem != null ? this.TopItem.Index : 0;
+			int ziel = System.Math.Max(0, System.Math.Min(this.Items.Count - 1, top + dy / this.ItemHeight));
+			if (ziel != top)
+				this.TopItem = this.Items[ziel];
+			this.PrüfeBildlauf();
+		}
+
 		protected virtual void OnIsScrolled(ScrollEventArgs e)
 		{
 			this.scrolled = true;

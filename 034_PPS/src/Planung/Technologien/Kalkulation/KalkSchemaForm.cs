@@ -31,7 +31,7 @@ namespace PPS.Planung.Technologien.Kalkulation
             user = WindowsControlLibrary.Benutzerverwaltung.User.Current;
             InitializeComponent();
 
-            InitZephirBaseClass(kalkulationSuchPanel1, tabControl1, suche, null);
+            InitZephirBaseClass(kalkulationSuchPanel1, tabControl1, suche);
             Init(true, suchbegriff);
         }
 
@@ -41,7 +41,7 @@ namespace PPS.Planung.Technologien.Kalkulation
             user = WindowsControlLibrary.Benutzerverwaltung.User.Current;
             InitializeComponent();
 
-            InitZephirBaseClass(kalkulationSuchPanel1, tabControl1, false, null);
+            InitZephirBaseClass(kalkulationSuchPanel1, tabControl1, false);
             Init(false, null);
         }
 
@@ -317,8 +317,8 @@ namespace PPS.Planung.Technologien.Kalkulation
             }
             else
                 if (e.ClickedItem == tsBeenden) Close();
-                else if (e.ClickedItem == tsBearbeiten) OnBearbeiten();
-                else if (e.ClickedItem == tsSpeichern) OnSpeichern();
+                else if (e.ClickedItem == tsBearbeiten) BearbeitenAusführen();
+                else if (e.ClickedItem == tsSpeichern) SpeichernAusführen();
                 else base.OnToolstripItemClick(e);
         }
 

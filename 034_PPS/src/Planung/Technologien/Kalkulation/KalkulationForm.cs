@@ -135,7 +135,7 @@ namespace PPS.Planung.Technologien.Kalkulation {
             }
 
             ucTechnologie.TextBoxWidth = 69;
-            this.InitZephirBaseClass(kalkulationSuchPanel1, tabControl);
+            this.InitZephirBaseClass(kalkulationSuchPanel1, tabControl, false);
             // The supplier cache is emptied when the form opens and again before each calculation,
             // so catalogue data from an earlier session is not reused.
             KalkulationLieferantenCache.ClearCache();
@@ -1388,7 +1388,7 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
 
                         // A false result aborts the whole calculation. The collected messages are
                         // appended after a blank line so the user sees why it failed.
-                        if (!Kalkulator.KalkulierenOptionalMitCache(staffel, Kalkulation, true, KM, Error_messages,
+                        if (!Kalkulation2.Kalkulator.KalkulierenOptionalMitCache(staffel, Kalkulation, true, KM, Error_messages,
                             false)) {
                             throw new Exception(Translate("Fehler bei der Kalkulation.") + "\r\n\r\n" + Error_messages);
                         }
@@ -1552,7 +1552,7 @@ Wollen Sie die Kalkulation ohne die Baugruppe durchführen?",
         protected override void Neu() {
             // The existing list selection is cleared so no old record stays selected while the new
             // one is being created.
-            if (IsEditiermodus && kalkulationSuchPanel1.ActiveListView.Items.Count > 0) {
+            if (IstImEditiermodus && kalkulationSuchPanel1.ActiveListView.Items.Count > 0) {
                 for (int i = 0; i < kalkulationSuchPanel1.ActiveListView.SelectedItems.Count; i++) {
                     if (kalkulationSuchPanel1.ActiveListView.SelectedItems[i].Selected) {
                         kalkulationSuchPanel1.ActiveListView.SelectedItems[i].Selected = false;
@@ -2005,7 +2005,7 @@ Möchten Sie die Kalkulation ohne die Baugruppe durchführen?",
                     ErmittleMaterialLieferant(kms, kalk,
                          KM, LieferantenListe, FLAnbieterListe, MatRabatte, FLRabatte);
 
-                    Kalkulator.KalkulierenOptionalMitCache(kms, kalk, true, KM, Error_messages, false);
+                    Kalkulation2.Kalkulator.KalkulierenOptionalMitCache(kms, kalk, true, KM, Error_messages, false);
                 }
 
                 // Unlike Kalkulieren, a failed tier here does not stop the loop. Only exceptions
@@ -2146,7 +2146,7 @@ Möchten Sie die Kalkulation ohne die Baugruppe durchführen?",
         }
 
         private void buWährungen_Click(object sender, EventArgs e) {
-            using (FremdwährungenAnzeigenDialog FAD = new FremdwährungenAnzeigenDialog(fremdwährungen)) {
+            using (Kalkulation2.Controls.FremdwährungenAnzeigenDialog FAD = new Kalkulation2.Controls.FremdwährungenAnzeigenDialog(fremdwährungen)) {
                 FAD.ShowDialog(this);
             }
         }
@@ -2520,7 +2520,7 @@ Möchten Sie die Kalkulation ohne die Baugruppe durchführen?",
                                 Hashtable FLRabattsatzTemp = new Hashtable();
                                 parent.ErmittleMaterialLieferant(kms, NewKalk, KM, LieferantenListe,
                                     FLAnbieterListe, FLRabattsatzTemp, FLRabatte);
-                                if (!Kalkulator.KalkulierenOptionalMitCache(kms, NewKalk, true, KM, Error_messages,
+                                if (!Kalkulation2.Kalkulator.KalkulierenOptionalMitCache(kms, NewKalk, true, KM, Error_messages,
                                     false)) {
                                     throw new Exception("Fehler bei der Kalkulation.");
                                 }

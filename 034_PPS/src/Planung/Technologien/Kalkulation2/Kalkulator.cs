@@ -13,11 +13,14 @@ namespace PPS.Planung.Technologien.Kalkulation2
 	using ArtikelModul.Rabatte;
 	using GeschäftspartnerModul;
 	using LieferantenkatalogModul;
+	using WaWi.Artikel.Lieferantenkatalog;
+	using WaWi.Artikel.Rabatte;
 	using PPS;
+	using PPS.PPSUtils;
 	using PPS.Enumerations;
 	using PPS.Planung.Technologien.Kalkulation;
-	using PPS.Planung.Technologien.Kalkulation2.Datenklassen;
-	using KalkEinkaufspreisGrundlagen = PPS.Planung.Technologien.Kalkulation2.Datenklassen.KalkEinkaufspreisGrundlagen;
+	using PPS.Planung.Technologien.Kalkulation.Datenklassen;
+	using KalkEinkaufspreisGrundlagen = PPS.Planung.Technologien.Kalkulation.Datenklassen.KalkEinkaufspreisGrundlagen;
 	using PPS.Ressourcen.Hilfsklassen;
 	using System;
 	using System.Collections;
@@ -430,7 +433,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 				bool gefunden = false;
 				// With a stored discount ID that exact discount is loaded; otherwise the tier
 				// prices for MengeAGSoll and the given supplier are read.
-				RabattCollection rabattCollection = (kalkAGGrundl.KalkFremdleistung.RabattID != 0 ? RabattCollection.EinkaufArtikelAnhandVonRabattID(kalkAGGrundl.KalkFremdleistung.RabattID, kalkAGGrundl.KalkFremdleistung.TechPosID) : RabattCollection.EinkaufArtikelStaffelpreiseNachTechpos(kalkAGGrundl.KalkFremdleistung.TechPosID, kalkAGGrundl.MengeAGSoll, MengenBezug.Bezugsgröße, false, kalkAGGrundl.KalkFremdleistung.LieferantenID));
+				RabattCollection rabattCollection = (kalkAGGrundl.KalkFremdleistung.RabattID != 0 ? RabattCollection.EinkaufArtikelAnhandVonRabattID(kalkAGGrundl.KalkFremdleistung.RabattID, kalkAGGrundl.KalkFremdleistung.TechPosID) : RabattCollection.EinkaufArtikelStaffelpreiseNachTechpos(kalkAGGrundl.KalkFremdleistung.TechPosID, kalkAGGrundl.MengeAGSoll, MengenBezug.PPS, false, kalkAGGrundl.KalkFremdleistung.LieferantenID));
 				List<Rabatt> rabatts = new List<Rabatt>();
 				rabatts.AddRange(rabattCollection.Rabatte);
 				KalkEinkaufspreisGrundlagen.KalkEKP flEKP = new KalkEinkaufspreisGrundlagen.KalkEKP(kms);
@@ -564,7 +567,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 						{
 							object[] args = new object[3];
 							args[0] = kalkAGGrundl.Bezeichnung + " - " + bestKatalog.Bestellnummer + " " + bestKatalog.Bezeichnung1;
-							args[1] = (bestKatalog.Einkaufspreis / bestKatalog.PreisPro).ToString("n2");
+							args[1] = (bestKatalog.Einkaufspreis / bestKatalog.MengeProPreis).ToString("n2");
 							args[2] = (bestKatalog.Währung == null ? Kalkulator.WKZ : bestKatalog.Währung.WKZ);
 							error_messages.Append(Sprachtools.Translate("Fremdleistung") + ": " + Sprachtools.Translate("{0}: Einkaufspreis {1} {2} aus Katalogartikel herangezogen", args) + "\r\n");
 							flEKP.Lieferzeit = KalkulationLieferantenCache.GetLieferzeit(bestKatalog.ID);
@@ -601,10 +604,10 @@ namespace PPS.Planung.Technologien.Kalkulation2
 							{
 								continue;
 							}
-							decimal preis = kandidat.EKP / (kandidat.BasisArtikel.EKMenge * kandidat.BasisArtikel.FaktorEkZuVKZurBerechnung * kandidat.BasisArtikel.FaktorVkZuPPS);
+							decimal preis = kandidat.EKP / (kandidat.BasisArtikel.EKMenge * kandidat.BasisArtikel.FaktorEkZuLagerZurBerechnung * kandidat.BasisArtikel.FaktorLagerZuPPS);
 							if (bestArtikel != null)
 							{
-								decimal bestPreis = bestArtikel.EKP / (bestArtikel.BasisArtikel.EKMenge * bestArtikel.BasisArtikel.FaktorEkZuVKZurBerechnung * bestArtikel.BasisArtikel.FaktorVkZuPPS);
+								decimal bestPreis = bestArtikel.EKP / (bestArtikel.BasisArtikel.EKMenge * bestArtikel.BasisArtikel.FaktorEkZuLagerZurBerechnung * bestArtikel.BasisArtikel.FaktorLagerZuPPS);
 								if (bestPreis < preis)
 								{
 									continue;
@@ -622,7 +625,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 						{
 							// The amount passed is MengeAGSoll converted from PPS units to EK
 							// units through the article's factors.
-							Kalkulator.ErmittleEkp(bestArtikel.ID, kalkAGGrundl.MengeAGSoll / (bestArtikel.BasisArtikel.FaktorEkZuVKZurBerechnung * bestArtikel.BasisArtikel.FaktorVkZuPPS), flEKP, error_messages);
+							Kalkulator.ErmittleEkp(bestArtikel.ID, kalkAGGrundl.MengeAGSoll / (bestArtikel.BasisArtikel.FaktorEkZuLagerZurBerechnung * bestArtikel.BasisArtikel.FaktorLagerZuPPS), flEKP, error_messages);
 							object[] args = new object[3];
 							args[0] = kalkAGGrundl.Bezeichnung + " - " + bestArtikel.Bezeichnung;
 							args[1] = Math.Round(flEKP.EK, 2, MidpointRounding.AwayFromZero);
@@ -641,7 +644,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 							// the article's EKP per EK quantity, without surcharge.
 							flEKP.EK = bestArtikel.EKP / bestArtikel.BasisArtikel.EKMenge;
 							kalkAGGrundl.KalkFremdleistung.RabattID = (bestArtikelRabatt == null ? 0 : bestArtikelRabatt.ID);
-							kalkAGGrundl.KalkFremdleistung.FaktorZuPPSeinheit = bestArtikel.BasisArtikel.FaktorEkZuVKZurBerechnung * bestArtikel.BasisArtikel.FaktorVkZuPPS;
+							kalkAGGrundl.KalkFremdleistung.FaktorZuPPSeinheit = bestArtikel.BasisArtikel.FaktorEkZuLagerZurBerechnung * bestArtikel.BasisArtikel.FaktorLagerZuPPS;
 							gefunden = true;
 						}
 					}
@@ -799,7 +802,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 					}
 					// Required quantity in the catalog unit. Example: 100 EK units, article factor
 					// 1, catalog factor 10 gives 10.
-					decimal mengeKatalog = mengeEK * artikel.BasisArtikel.FaktorEkZuVKZurBerechnung / katalog.FaktorEkZuVKZurBerechnung;
+					decimal mengeKatalog = mengeEK * artikel.BasisArtikel.FaktorEkZuLagerZurBerechnung / katalog.FaktorEkZuLagerZurBerechnung;
 					// "From quantity" discounts need at least Menge; "up to quantity" discounts
 					// allow at most Menge.
 					if (rabatt.RabattTypMengeAb && rabatt.Menge > mengeKatalog)
@@ -819,7 +822,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 					lieferantenDatum.Menge = rabatt.Menge;
 					// Price per catalog unit converted back to the article's EK unit and divided
 					// by the price unit.
-					lieferantenDatum.EKPliefWährung = rabatt.Preisliste[0] * artikel.BasisArtikel.FaktorEkZuVKZurBerechnung / katalog.FaktorEkZuVKZurBerechnung / katalog.PreisPro;
+					lieferantenDatum.EKPliefWährung = rabatt.Preisliste[0] * artikel.BasisArtikel.FaktorEkZuLagerZurBerechnung / katalog.FaktorEkZuLagerZurBerechnung / katalog.MengeProPreis;
 					// Rate is taken as foreign units per client unit, so the client price is the
 					// foreign price divided by it.
 					if (katalog.Währung != Kalkulator.währMand)
@@ -851,7 +854,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 				lieferantenDatum.KatalogartikelID = katalog.ID;
 				lieferantenDatum.Menge = 1;
 				// Rabattgruppe is a percentage. Example: 50 per PreisPro 10 at 20% = 4.
-				lieferantenDatum.EKPliefWährung = katalog.Einkaufspreis / katalog.PreisPro * (1 - katalog.Rabattgruppe / 100);
+				lieferantenDatum.EKPliefWährung = katalog.Einkaufspreis / katalog.MengeProPreis * (1 - katalog.Rabattgruppe / 100);
 				if (katalog.Währung != Kalkulator.währMand)
 				{
 					lieferantenDatum.EKPmandWährung = lieferantenDatum.EKPliefWährung / katalog.Währung.Kurs;
@@ -1019,7 +1022,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 					bool festpreis = false;
 					// A missing or zero catalog lead time uses the article's order lead time.
 					WertEinheit lieferzeit = (katalog.Lieferzeit == null || katalog.Lieferzeit.Wert == 0 ? artikel.VorlaufBestellung : katalog.Lieferzeit);
-					decimal mengeKatalog = wawiMengeEK * artikel.BasisArtikel.FaktorEkZuVKZurBerechnung / katalog.FaktorEkZuVKZurBerechnung;
+					decimal mengeKatalog = wawiMengeEK * artikel.BasisArtikel.FaktorEkZuLagerZurBerechnung / katalog.FaktorEkZuLagerZurBerechnung;
 					ArrayList rabatte = new ArrayList();
 					RabattCollection rabattCollection = null;
 					// A stored discount ID wins; tier prices are read only without a fixed catalog
@@ -1095,14 +1098,14 @@ namespace PPS.Planung.Technologien.Kalkulation2
 						// Price per catalog unit: fixed discounts are subtracted first, then the
 						// summed percentage is applied. Example: 10.00 - 1.00 = 9.00, at 5% =
 						// 8.55, divided by PreisPro 1 = 8.55.
-						staffelKandidaten.Add((preis - nachlassFest) * (1 - rabattProzent / 100) / katalog.PreisPro);
+						staffelKandidaten.Add((preis - nachlassFest) * (1 - rabattProzent / 100) / katalog.MengeProPreis);
 						staffelKandidaten.Add(lieferzeit == null ? new WertEinheit(EinheitenTabelle.GetEinheitByID(14)) : lieferzeit);
 						staffelKandidaten.Add(katalog.Währung);
 					}
 					else
 					{
 						katalogKandidaten.Add(katalog.ID);
-						katalogKandidaten.Add(katalog.Einkaufspreis / katalog.PreisPro * (1 - katalog.Rabattgruppe / 100));
+						katalogKandidaten.Add(katalog.Einkaufspreis / katalog.MengeProPreis * (1 - katalog.Rabattgruppe / 100));
 						katalogKandidaten.Add(lieferzeit == null ? new WertEinheit(EinheitenTabelle.GetEinheitByID(14)) : lieferzeit);
 						katalogKandidaten.Add(katalog.Währung);
 					}
@@ -1237,8 +1240,8 @@ namespace PPS.Planung.Technologien.Kalkulation2
 		{
 			// EK per EK unit to per PPS unit: divide by the EK-to-sales factor and EKMenge, then
 			// by the sales-to-PPS factor.
-			decimal ekProVkEinheit = ekInEKEinheit * (1 / ba.FaktorEkZuVKZurBerechnung) / ba.EKMenge;
-			decimal ekProPpsEinheit = ekProVkEinheit / ba.FaktorVkZuPPS;
+			decimal ekProVkEinheit = ekInEKEinheit * (1 / ba.FaktorEkZuLagerZurBerechnung) / ba.EKMenge;
+			decimal ekProPpsEinheit = ekProVkEinheit / ba.FaktorLagerZuPPS;
 			return ekProPpsEinheit;
 		}
 
@@ -1267,7 +1270,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 			}
 			if (lieferantenkatalogArray.Length > 0 && lieferantenkatalogArray[0] != null)
 			{
-				wert = wert * artikel.BasisArtikel.FaktorEkZuVKZurBerechnung / lieferantenkatalogArray[0].FaktorEkZuVKZurBerechnung;
+				wert = wert * artikel.BasisArtikel.FaktorEkZuLagerZurBerechnung / lieferantenkatalogArray[0].FaktorEkZuLagerZurBerechnung;
 			}
 			if (!checkCache)
 			{
@@ -1276,7 +1279,7 @@ namespace PPS.Planung.Technologien.Kalkulation2
 				// is fixed or it is that one.
 				if (kataloge.Length > 0 && (katalogartikelID == 0 || katalogartikelID == kataloge[0].ID))
 				{
-					wert = wert * artikel.BasisArtikel.FaktorEkZuVKZurBerechnung / kataloge[0].FaktorEkZuVKZurBerechnung;
+					wert = wert * artikel.BasisArtikel.FaktorEkZuLagerZurBerechnung / kataloge[0].FaktorEkZuLagerZurBerechnung;
 				}
 			}
 			return wert;
@@ -1294,14 +1297,14 @@ namespace PPS.Planung.Technologien.Kalkulation2
 			}
 			if (lieferantenkatalogArray.Length > 0 && lieferantenkatalogArray[0] != null)
 			{
-				einheit = lieferantenkatalogArray[0].Einheit;
+				einheit = lieferantenkatalogArray[0].WaWiEinheit.Bezeichnung;
 			}
 			if (!checkCache)
 			{
 				Lieferantenkatalog[] kataloge = Lieferantenkatalog.KatalogartikelFürArtikelLaden(artikel.ID, lieferantid);
 				if (kataloge.Length > 0 && (katalogartikelID == 0 || katalogartikelID == kataloge[0].ID))
 				{
-					einheit = kataloge[0].Einheit;
+					einheit = kataloge[0].WaWiEinheit.Bezeichnung;
 				}
 			}
 			return einheit;

@@ -167,7 +167,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 				// earlier call is not reused here.
 				KalkulationLieferantenCache.ClearCache();
 
-				if (!Kalkulator.KalkulierenOptional(kms, kalkulation, false, null, null, true))
+				if (!Kalkulation2.Kalkulator.KalkulierenOptional(kms, kalkulation, false, null, null, true))
 				{
 					this.tlvErgebnis.Visible = false;
 					this.label1.Visible = true;
@@ -697,7 +697,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 					TreeListViewItem tlviBeistell = new TreeListViewItem(new string[this.tlvErgebnis.Columns.Count], false);
 					tlviBeistell.Items.Sortable = false;
 					string Beistellungstext = string.Empty;
-					tlviBeistell.SubItems[chTyp.Index].Text = Beistellung.Typ == WaWi.Artikel.Artikelstamm.BeistellartikelObjektTyp.Beistellungsartikel ? Globalization.Sprachtools.Translate("Beistellung") : Globalization.Sprachtools.Translate("Halbzeug");
+					tlviBeistell.SubItems[chTyp.Index].Text = Beistellung.Typ == WaWi.Artikel.Artikelstamm.BeistellartikelObjektTyp.Beistellung ? Globalization.Sprachtools.Translate("Beistellung") : Globalization.Sprachtools.Translate("Halbzeug");
 					tlviBeistell.SubItems[chNummer.Index].Text = Beistellung.Artikel.Artikelnummer;
 					tlviBeistell.SubItems[chBezeichnung.Index].Text = Globalization.Sprachtools.TranslateVar(Beistellung.Bezeichnung);
 					Beistellungstext =

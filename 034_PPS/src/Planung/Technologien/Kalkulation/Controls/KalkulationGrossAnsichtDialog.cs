@@ -89,7 +89,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 		{
 			if ( (ucKalkStaffelErgebnis.ActiveListView).SelectedItems.Count == 0)
 			{
-				kms = null;
+				this.kms = null;
 				ucKalkulationErgebnis.TreeListView.Empty();
 				return;
 			}

@@ -71,7 +71,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 			this.cbKalkEinstellungenSpeichern = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.gbKalkulationsStrategie = new System.Windows.Forms.GroupBox();
 			this.cbTechnologiePreise = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
-			this.ucKalkSchema = new PPS.Planung.Technologien.Kalkulation.Controls.KalkSchemaPicker();
+			this.ucKalkSchema = new PPS.Planung.Technologien.Kalkulation.KalkSchemaPicker();
 			this.buttonPanel.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.dvgMengenstaffel)).BeginInit();
 			this.ctxMenuStrip.SuspendLayout();

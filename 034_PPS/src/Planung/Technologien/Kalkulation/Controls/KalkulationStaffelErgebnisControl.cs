@@ -23,6 +23,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Controls
 		#region Controls
 
 		private System.ComponentModel.IContainer components;
+		private ToolTip toolTip = new ToolTip();
 		private System.Windows.Forms.GroupBox groupBox1;
 		private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvStaffelung;
 		private ColumnHeader chMengeKalkulierte;

@@ -7,5 +7,10 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
     {
         Eigenfertigung,
         Lagerentnahme,
+        // names of the in-house value under which the costing code tests it (no other value is stored)
+        Technologie = Eigenfertigung,
+        Kalkulationsbaugruppe = Eigenfertigung,
+        Komplexfertigung = Eigenfertigung,
+        Baugruppe = Eigenfertigung,
     }
 }

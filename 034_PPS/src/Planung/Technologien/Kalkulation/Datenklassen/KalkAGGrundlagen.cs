@@ -8,6 +8,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
     using WindowsControlLibrary.Base.Helper;
     using WindowsControlLibrary.Globalization;
     using Fenvito.Dal;
+    using Schema = Fenvito.Dal.Schema;
     using WindowsControlLibrary.Misc;
     using DatabaseLibrary;
     using PPS.Planung.Technologien.PositionenUndCollections;

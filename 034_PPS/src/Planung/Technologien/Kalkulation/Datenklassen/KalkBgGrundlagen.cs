@@ -18,6 +18,7 @@ using WaWi.Artikel.Artikelstamm;
 
 using PPS.Planung.Technologien.Kalkulation.Datenklassen.KalkEinkaufspreisGrundlagen;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 
 using PPS.Enumerations;
 using PPS.PPSUtils;
@@ -104,6 +105,8 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
             set { variantenID = value; }
         }
 
+
+		public readonly BaugruppenBezugsArt[] s_Baugruppenbezugsart = { BaugruppenBezugsArt.Eigenfertigung, BaugruppenBezugsArt.Lagerentnahme };
 
 		public BaugruppenBezugsArt Baugruppenbezugsart
 		{
@@ -466,10 +469,10 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
                 WertEinheit wMengeEinheitPPS = new WertEinheit(1, ppsEinheitGesamt);
                 Artikel artikel = Artikel.Load(VariantenID);
                 //Die EkEinheit hängt von der Einheit des Varianten ab, nicht von der Einheit des Lieferanten!
-                this.katalogartikelMenge = Kalkulator.PPS2EKEinheitKatalogartikel( 
+                this.katalogartikelMenge = Kalkulation2.Kalkulator.PPS2EKEinheitKatalogartikel( 
                         artikel, wMengeEinheitPPS,
                         this.LieferantID, this.KatalogartikelID, true);
-                this.katalogartikelEinheit = Kalkulator.GetEinheitKatalogartikel(artikel, this.LieferantID, this.KatalogartikelID, true);
+                this.katalogartikelEinheit = Kalkulation2.Kalkulator.GetEinheitKatalogartikel(artikel, this.LieferantID, this.KatalogartikelID, true);
 
                 try
                 {

@@ -18,6 +18,7 @@ using PPS.Planung.Technologien.Kalkulation.Datenklassen.KalkEinkaufspreisGrundla
 
 using WaWi.Artikel.Artikelstamm;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 
 namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
 {

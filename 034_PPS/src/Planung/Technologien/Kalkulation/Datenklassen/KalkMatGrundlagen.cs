@@ -8,6 +8,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Base.Helper;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 using WindowsControlLibrary.Base;
 using System.Data;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -208,8 +209,8 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
         {
             bezeichnung = rd.GetString(Schema.Kalkmatgrundlagen.aBezeichnung);
             nummer = rd.GetString(Schema.Kalkmatgrundlagen.aNummer);
-            mengeVar = WE.GetWertEinheit(rd, Schema.Kalkmatgrundlagen.mengeVar.Name);
-            mengeFix = WE.GetWertEinheit(rd, Schema.Kalkmatgrundlagen.mengeFix.Name);
+            mengeVar = WE.GetWertEinheit(rd, Schema.Kalkmatgrundlagen.mengeVar);
+            mengeFix = WE.GetWertEinheit(rd, Schema.Kalkmatgrundlagen.mengeFix);
             kalkAGGrundlagenID = rd.GetInt32(Schema.Kalkmatgrundlagen.kalkAGGrundlagenID);
             variantenID = rd.GetInt32(Schema.Kalkmatgrundlagen.variantenID);
             // The stored reference id is mapped back to the MatBgBezug instance that GetMengeVar
@@ -255,7 +256,7 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
         public WertEinheit GetMengeVar(WertEinheit losgroesse, WertEinheit oberMenge, decimal mengeAGSoll)
         {
             // Assigned but never read.
-            IDbConnectionEx db = User.Current.Datenbankverbindung;
+            DB_Connection db = User.Current.Datenbankverbindung;
             WertEinheit result;
 
             if (materialBezug == MatBgBezug.BezugAufDurchführungen)
@@ -484,8 +485,8 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
                 materialfaktor.Wert = 1;
 
                 Artikel variante = Artikel.Load(this.VariantenID);
-                this.katalogartikelMenge = Kalkulator.PPS2EKEinheitKatalogartikel(variante, materialfaktor, this.LieferantID, this.KatalogartikelID, true);
-                this.katalogartikelEinheit = Kalkulator.GetEinheitKatalogartikel(variante, this.LieferantID, this.KatalogartikelID, true);
+                this.katalogartikelMenge = Kalkulation2.Kalkulator.PPS2EKEinheitKatalogartikel(variante, materialfaktor, this.LieferantID, this.KatalogartikelID, true);
+                this.katalogartikelEinheit = Kalkulation2.Kalkulator.GetEinheitKatalogartikel(variante, this.LieferantID, this.KatalogartikelID, true);
                 // Test ob aktuell ein anderer User diese Kalkulation bearbeitet.
                 try
                 {

@@ -7,6 +7,7 @@ using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Base.Helper;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -237,11 +238,11 @@ namespace PPS.Planung.Technologien.Kalkulation.Datenklassen
             if (rüst)
             {
                 // The setup line shows the KostenTA rate, and the processing line shows KostenTS.
-                return Sprachtools.Translate("Kosten TS: ") + taORts.Convert(EinheitenTabelle.GetEinheitByID((int)Einheiten.Stunde)).ToString("n4") + " * " + print_currency_value(kostenTA / 60) + " " + ((user.Mandant.Währung.WKZ != "") ? user.Mandant.Währung.WKZ : user.Mandant.Währung.Kurzbez) + "/s";
+                return Sprachtools.Translate("Kosten TS: ") + taORts.Convert(EinheitenTabelle.GetEinheitByID((int)EinheitenTabelle.Enun.Stunde)).ToString("n4") + " * " + print_currency_value(kostenTA / 60) + " " + ((user.Mandant.Währung.WKZ != "") ? user.Mandant.Währung.WKZ : user.Mandant.Währung.Kurzbez) + "/s";
             }
             else
             {
-                return Sprachtools.Translate("Kosten TP: ") + taORts.Convert(EinheitenTabelle.GetEinheitByID((int)Einheiten.Stunde)).ToString("n4") + " * " + print_currency_value(this.KostenTS / 60) + " " + (user.Mandant.Währung.WKZ != "" ? user.Mandant.Währung.WKZ : user.Mandant.Währung.Kurzbez) + "/s * " + mengeAGSoll.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + Sprachtools.Translate(" Durchläufe + ") + (this.KostenFix).ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " " + (user.Mandant.Währung.WKZ != "" ? user.Mandant.Währung.WKZ : user.Mandant.Währung.Kurzbez);
+                return Sprachtools.Translate("Kosten TP: ") + taORts.Convert(EinheitenTabelle.GetEinheitByID((int)EinheitenTabelle.Enun.Stunde)).ToString("n4") + " * " + print_currency_value(this.KostenTS / 60) + " " + (user.Mandant.Währung.WKZ != "" ? user.Mandant.Währung.WKZ : user.Mandant.Währung.Kurzbez) + "/s * " + mengeAGSoll.ToString("n" + ZephirEinrichtung.GetEinrichtung().MengenAngabenNKS_PPS) + Sprachtools.Translate(" Durchläufe + ") + (this.KostenFix).ToString("n" + ZephirEinrichtung.GetEinrichtung().EinzelpreiseNKS_PPS) + " " + (user.Mandant.Währung.WKZ != "" ? user.Mandant.Währung.WKZ : user.Mandant.Währung.Kurzbez);
             }
 
         }
