@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -21,10 +22,26 @@ namespace WindowsControlLibrary.SpecialControls
 		private bool neuItemActivated;
 		private bool geändertDurchBenutzer;
 
+		/// <summary>Das Tag der Zeile "Neu", woran die Unterklassen sie unter den Zeilen erkennen.</summary>
+		public readonly object NeuItemTag = new object();
+
+		/// <summary>Zeilen, die hier nicht bearbeitet werden (mit ihren Unterzeilen).</summary>
+		public readonly List<TreeListViewItem> NotEditableNodes = new List<TreeListViewItem>();
+
 		public EditableTreeListView()
 		{
 			neuItem = new TreeListViewItem(Sprachtools.Translate("Neu"));
 			neuItem.ForeColor = SystemColors.GrayText;
+			neuItem.Tag = NeuItemTag;
+		}
+
+		/// <summary>Ob die Zeile oder eine ihrer Oberzeilen zu den nicht bearbeitbaren gehört.</summary>
+		protected bool IsInNotEditableNodes(TreeListViewItem item)
+		{
+			for (TreeListViewItem z = item; z != null; z = z.Parent)
+				if (NotEditableNodes.Contains(z))
+					return true;
+			return false;
 		}
 
 		/// <summary>

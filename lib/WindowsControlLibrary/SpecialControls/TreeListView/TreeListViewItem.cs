@@ -100,6 +100,12 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 				sub.BackColor = farbe;
 		}
 
+		/// <summary>Die Positionsnummer der Zeile (PPS-Bäume: die Nummer des Arbeitsgangs in seiner Ebene).</summary>
+		public string PositionsNummer { get; set; }
+
+		/// <summary>Die ganze Position der Zeile mit denen der Oberzeilen (z.B. "20-10").</summary>
+		public string PositionsString { get; set; }
+
 		/// <summary>
 		/// Die Tiefe: 0 für oberste Zeilen.
 		/// </summary>
@@ -196,6 +202,22 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		public void Collapse()
 		{
 			SetzeAufgeklappt(false);
+		}
+
+		/// <summary>
+		/// Klappt die Zeile und ihre Unterzeilen bis über die Ebene "level" auf (deren Zeilen werden sichtbar),
+		/// Zeilen ab dieser Ebene zu.
+		/// </summary>
+		public void ExpandAllTillLevel(int level)
+		{
+			if (Level >= level)
+			{
+				Collapse();
+				return;
+			}
+			SetzeAufgeklappt(true);
+			foreach (TreeListViewItem item in items)
+				item.ExpandAllTillLevel(level);
 		}
 
 		public void ExpandAll()

@@ -222,10 +222,13 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		/// <summary>
 		/// Sortiert die Zeilen (und auf Wunsch alle Unterzeilen) mit dem Vergleicher der Liste.
 		/// </summary>
+		/// <summary>Der Vergleicher dieser Zeilen; ohne ihn sortiert Sort(bool) mit dem des TreeListView.</summary>
+		public ITreeListViewItemComparer Comparer { get; set; }
+
 		public void Sort(bool rekursiv)
 		{
 			TreeListView tlv = TreeListView;
-			Sortieren(tlv != null ? tlv.Comparer : null, rekursiv);
+			Sortieren(Comparer ?? (tlv != null ? tlv.Comparer : null), rekursiv);
 			Geändert();
 		}
 
