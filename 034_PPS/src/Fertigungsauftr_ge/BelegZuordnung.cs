@@ -61,7 +61,7 @@ namespace PPS.Fertigungsaufträge
                 // null is returned.
                 if (this.beleg == null && belegID != 0)
                 {
-                    return this.beleg = Belege.BelegLaden(belegID);
+                    return this.beleg = WaWi.Belege.Base.BelegController.BelegLaden(belegID);
                 }
                 return this.beleg;
             }
@@ -169,6 +169,11 @@ namespace PPS.Fertigungsaufträge
                 feauID = value;
             }
         }
+
+        /// <summary>
+        /// ID of the row in FeAuftragBelegzuordnung (set on insert and when loaded).
+        /// </summary>
+        public int ZuordnungID { get; set; }
 
         private bool isDummy;
         public bool IsDummy

@@ -5,7 +5,7 @@ using System.Text;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using BelegeModul;
+using WindowsControlLibrary.Belege;
 
 namespace PPS.Fertigungsaufträge
 {
@@ -78,6 +78,7 @@ namespace PPS.Fertigungsaufträge
                         datensatz.GetFenvitoDate("dateLieferfrist"));
                     // The item is marked as already stored because it was read from the database.
                     bz.IsNew = false;
+                    bz.ZuordnungID = datensatz.GetInt32("ZuordnungID");
                     // Add drops an item that Contains already finds, so a repeated row is kept
                     // once.
                     zuordnungsListe.Add(bz);

@@ -837,7 +837,7 @@ namespace PPS.Fertigungsaufträge
 		/// <param name="Belz">Der Belegzuordnung (zu Aufträgen)</param>
 		public void AddBelegZuordnung(BelegZuordnung Belz)
 		{
-			if(BelegZuordnungCollection==null) BelegZuordnungCollection=new ProduktionbedarfListen.BelegZuordnungCollection();
+			if(BelegZuordnungCollection==null) BelegZuordnungCollection=new BelegZuordnungCollection();
             for (int i = BelegZuordnungCollection.Count - 1; i >= 0; i += -1)
             {
                 // A document assignment with the same document and order line is already present;
@@ -1038,7 +1038,7 @@ namespace PPS.Fertigungsaufträge
 		/// </summary>
 		private void AufträgeDispoLöschen()
 		{
-			DispoLöschen.Löschen(this, false, false);
+			Disposition.Programmgesteuert.DispoLöschen.Löschen(this, false, false);
 			foreach (Fertigungsauftrag Auftrag in UnterAufträge)
 			{
 				// Sub-orders already in status Eingesteuert keep their allocations and are not

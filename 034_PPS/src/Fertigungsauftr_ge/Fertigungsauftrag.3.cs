@@ -429,7 +429,7 @@ namespace PPS.Fertigungsaufträge
                     // data is moved to the new ID before the property is overwritten below.
                     if (Synchronisieren && this.technologie != null)
                     {
-                        Kalkulation.ChangeTechID(this.technologie.ID, technologie.ID);
+                        PPS.Planung.Technologien.Kalkulation.Kalkulation.ChangeTechID(this.technologie.ID, technologie.ID);
                     }
 
                     Technologie = technologie;
@@ -625,7 +625,7 @@ namespace PPS.Fertigungsaufträge
                 }
 
                 PPS.Planung.Technologien.Logging.History.SaveLogInfo(FertigungsauftragKonstanten.PROPERTYNAME_FERTIGUNGELÖSCHT + Sprachtools.Translate(" Auftragnr.: ") + VolleNummer, this, HistoryTables.Fertigungsauftrag);
-                DispoLöschen.Löschen(this, true, false);
+                Disposition.Programmgesteuert.DispoLöschen.Löschen(this, true, false);
                 // A released order is first reset to Ausgesteuert before its rows are removed.
                 if (Status == FertigungsauftragStatus.Eingesteuert)
                 {

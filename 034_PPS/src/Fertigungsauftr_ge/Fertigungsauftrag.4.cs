@@ -558,7 +558,7 @@ namespace PPS.Fertigungsaufträge {
 			 * 
 			 *  Disposition Programmgesteuert nur  mit PPS-Lizenz zulässig **/
 			if(!this.Simuliert)
-				if(CallaTia.Lizenzen.GetLicenseCount(Lizenz.Module.fähig_PPS_Lizenz)>0)
+				if(CallaTia.Lizenzen.GetLicenseCount(CallaTia.LizenzTyp.PPS)>0)
 				{
 					if(!PPS.Einrichtung.PPSEinrichtung.GetEinrichtung().FifoStartDate &&
 					!PPS.Einrichtung.PPSEinrichtung.GetEinrichtung().GrobTerminierung &&
@@ -755,7 +755,7 @@ namespace PPS.Fertigungsaufträge {
             // key only once, so Hashtable.Add meets no duplicate, and rows without a date are
             // skipped.
             Hashtable Vergleich = new Hashtable();
-            using (IDataReaderEx Reader = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MIN(datetermin) AS datum, matposid FROM lagerplanung WHERE eplanungstyp=" + Lagerplanung.LagerplanungsTyp.Reserviert.ID + " AND fertigungsauftragid=" + this.ID + " GROUP BY matposid"))
+            using (IDataReaderEx Reader = User.Current.Datenbankverbindung.getResultReaderEx("SELECT MIN(datetermin) AS datum, matposid FROM lagerplanung WHERE eplanungstyp=" + WaWi.Artikel.Lagerverwaltung.Lagerplanung.LagerplanungsTyp.Reserviert.ID + " AND fertigungsauftragid=" + this.ID + " GROUP BY matposid"))
             {
                 while (Reader.Read())
                 {

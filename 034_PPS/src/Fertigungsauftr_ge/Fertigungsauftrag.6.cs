@@ -86,7 +86,7 @@ namespace PPS.Fertigungsaufträge
 											// full required quantity before the sub-order is
 											// created with the quantity confirmed in the dialog.
 											fertigungsauftragPosition.MengeEF = fertigungsauftragPosition.SollMenge;
-											Fertigungsauftrag fertigungsauftrag = this.CreateUnterauftrag(this.ID, fertigungsauftragPosition, pruefBestandDlg.bedarf, baugruppenPosition, this.AusschussNachProduktionsmenge, (int)fertigungsauftragTyp);
+											Fertigungsauftrag fertigungsauftrag = CreateUnterauftrag(this.ID, fertigungsauftragPosition, pruefBestandDlg.bedarf, baugruppenPosition, this.AusschussNachProduktionsmenge, (int)fertigungsauftragTyp);
 											if (fertigungsauftrag != null)
 											{
 												fertigungsauftrag.Druckoptionen = PPSEinrichtung.GetEinrichtung().FAPrintOptions.ID;

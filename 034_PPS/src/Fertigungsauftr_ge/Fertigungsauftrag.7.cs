@@ -19,6 +19,7 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
+using History = PPS.Planung.Technologien.Logging.History;
 
 namespace PPS.Fertigungsaufträge
 {

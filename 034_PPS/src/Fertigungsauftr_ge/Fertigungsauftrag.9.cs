@@ -30,6 +30,7 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.Strukturen;
 
+using History = PPS.Planung.Technologien.Logging.History;
 
 namespace PPS.Fertigungsaufträge
 {
@@ -329,7 +330,7 @@ namespace PPS.Fertigungsaufträge
                 }
                 langText.Save();
                 langtextID = langText.ID;
-                if (!langText.IsSaved())
+                if (!langText.IsSaved)
                 {
                     langText = new MehrsprachenText();
                     langtextID = langText.ID;

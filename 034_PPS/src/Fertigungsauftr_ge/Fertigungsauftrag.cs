@@ -26,6 +26,7 @@ using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
+using History = PPS.Planung.Technologien.Logging.History;
 
 namespace PPS.Fertigungsaufträge
 {

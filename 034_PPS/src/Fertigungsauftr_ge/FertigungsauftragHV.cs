@@ -69,7 +69,7 @@ public partial class Fertigungsauftrag : ILockableDatensatz, ICustomizedRecord, 
 			// themselves and lose only their children, which TechnologieÜbernehmen later rebuilds.
 			for(int i = Ua.HauptPosition.UnterPositionen.Count - 1; i >= 0; i--)
 			{
-				FertigungsauftragPosition fap = Ua.HauptPosition.UnterPositionen[i];
+				FertigungsauftragPosition fap = (FertigungsauftragPosition)Ua.HauptPosition.UnterPositionen[i];
 				if(fap.SynchronisierenMitTechPos == 0)
 				{
 					Ua.PositionLöschen(fap, false);
@@ -78,7 +78,7 @@ public partial class Fertigungsauftrag : ILockableDatensatz, ICustomizedRecord, 
 				{
 					for(int j = fap.UnterPositionen.Count - 1; j >= 0; j--)
 					{
-						Ua.PositionLöschen(fap.UnterPositionen[j], false);
+						Ua.PositionLöschen((FertigungsauftragPosition)fap.UnterPositionen[j], false);
 					}
 				}
 			}
@@ -497,7 +497,7 @@ public partial class Fertigungsauftrag : ILockableDatensatz, ICustomizedRecord, 
 			if(BelegZuordnungCollection != null)
 			{
 				WertEinheit iMenge = IstMenge;
-				foreach(ProduktionbedarfListen.BelegZuordnung bz in BelegZuordnungCollection)
+				foreach(BelegZuordnung bz in BelegZuordnungCollection)
 				{
 					// Spreads IstMenge over the allocations in collection order. Allocations that
 					// are fully covered stay unchanged. The first one only partly covered is cut
@@ -686,7 +686,7 @@ public partial class Fertigungsauftrag : ILockableDatensatz, ICustomizedRecord, 
 		
 		for(int i = HauptPosition.UnterPositionen.Count - 1; i >= 0; i--)
 		{
-			FertigungsauftragPosition fap = HauptPosition.UnterPositionen[i];
+			FertigungsauftragPosition fap = (FertigungsauftragPosition)HauptPosition.UnterPositionen[i];
 			// Only the last operation is seeded with ZuProd. The loop runs backwards, so it must
 			// be the last entry in UnterPositionen, or the earlier entries will be computed from
 			// zero.

@@ -356,14 +356,14 @@ namespace PPS.Fertigungsaufträge
                 {
                     cur_einl_ID = einlagIDs[einlagIDs.Count - 1];
 
-                    foreach (EntnahmeEinlagerungZuo eez in this.FEAuftrag.MaterialEntnahmeSchein.Positionen)
+                    foreach (EntnahmeEinlagerungZuo eezAlt in this.FEAuftrag.MaterialEntnahmeSchein.Positionen)
                     {
-                        if (eez.LagerEinzelobjektID == cur_einl_ID)
+                        if (eezAlt.LagerEinzelobjektID == cur_einl_ID)
                         {
                             // Returns are stored as negative withdrawals. The sum over all entries
                             // of this stock object is therefore the quantity still out, in the
                             // sales unit.
-                            einzulagernd += basisArtikel.PpsEinheitZuVkEinheit(eez.Menge.Convert(basisArtikel.PPSEinheit).Wert);
+                            einzulagernd += basisArtikel.PpsEinheitZuVkEinheit(eezAlt.Menge.Convert(basisArtikel.PPSEinheit).Wert);
                         }
                     }
                     // A stock object with nothing left out gets nothing back. It is dropped and
@@ -439,12 +439,12 @@ namespace PPS.Fertigungsaufträge
                 }
 
                 artikelObjekt.LagerObjekt = lagerEinzelobjekt;
-                using MatZuordnungBase matZuordnung = this.TechPosMatzuordnung;
+                MatZuordnungBase matZuordnung = this.TechPosMatzuordnung;
                 
                 // The return is recorded as a withdrawal entry with negative quantity. Adding it
                 // to IstMenge and Entnahme below lowers both by the returned amount.
                 EntnahmeEinlagerungZuo eez = new EntnahmeEinlagerungZuo(this, this.FEAuftrag.ID, lagerEinzelobjekt.LagerplatzID, new WertEinheit(-basisArtikel.VkEinheitZuPpsEinheit(einzulagernd), basisArtikel.PPSEinheit));
-                eez.Eintrag = new ZephirDate(this.dbConn.GetDateTime());
+                eez.Eintrag = new FenvitoDate(this.dbConn.GetDateTime());
                 // A withdrawal proposal with quantity zero is created only to link this entry to
                 // the material assignment.
                 eez.EntnahmeVorschlagID = new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag(this.WaWiArtikel.ID, eez.LagerplatzID, this.ID, new WertEinheit(0.0M, eez.Menge.AktEinheit), matZuordnung.MatZuOrdnungID).ID;
@@ -521,14 +521,14 @@ namespace PPS.Fertigungsaufträge
                 Fertigungsauftrag fEAuftrag = this.FEAuftrag;
                 this.AuftragID = fEAuftrag.ID;
                 EntnahmeEinlagerungZuo eez = new EntnahmeEinlagerungZuo(this, this.AuftragID, this.lagerPlatzID, menge);
-                eez.Eintrag = new ZephirDate(this.dbConn.GetDateTime());
+                eez.Eintrag = new FenvitoDate(this.dbConn.GetDateTime());
                 eez.Serial = seriennr;
                 eez.Charge = chargennr;
                 eez.Zeichnungsnummer = zeichnnr;
                 eez.Version = version;
                 eez.IstEntnahme = false;
                 eez.WurdeDurchgeführt = true;
-                eez.HerstellungsDatum = new ZephirDate(this.dbConn.GetDateTime());
+                eez.HerstellungsDatum = new FenvitoDate(this.dbConn.GetDateTime());
                 eez.Save();
 
                 PPS.Planung.Technologien.Logging.History.SaveLogInfo(fEAuftrag.VolleNummer + ":" + Sprachtools.Translate(" Eingelagerte Menge: {0} im Lager '{1}'", eez.Menge.ToString(), eez.Lagerplatz.FullName), fEAuftrag, HistoryTables.Fertigungsauftrag);
@@ -614,7 +614,7 @@ namespace PPS.Fertigungsaufträge
                 var tmpob = new Bewegungsobjekt(Bewegungsobjekt.FEAUFTRAG, fEAuftrag.AuftragNummer.ToString(), fEAuftrag.ID, this.ID, Bewegungsbereich.Produktion);
                 // The inventory warning is only raised for the first object of a booking.
                 tmpob.Inventurwarnung = erstesObjekt;
-                WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.Ein_lagern_AO(artikelObjekt, null, tmpob, basisArtikel.Lieferant, Option.Keine);
+                WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.Ein_lagern_AO(artikelObjekt, null, tmpob, basisArtikel.Lieferant, Option.Normal);
 
                 this.Eingelagert += menge;
                 this.SichereLagerstand();

@@ -103,14 +103,14 @@ namespace PPS.Fertigungsaufträge{
 					// The quantity is stored negated and with IstEntnahme = false, which marks the
 					// record as a stock receipt from production rather than a material withdrawal.
 					PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo entnahmeEinlagerungZuo = new PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo(this, this.AuftragID, this.lagerPlatzID, new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(-menge.Wert, menge.AktEinheit));
-					entnahmeEinlagerungZuo.Eintrag = new DatabaseLibrary.ZephirDate(this.dbConn.GetDateTime());
+					entnahmeEinlagerungZuo.Eintrag = new DatabaseLibrary.FenvitoDate(this.dbConn.GetDateTime());
 					entnahmeEinlagerungZuo.Serial = seriennr;
 					entnahmeEinlagerungZuo.Charge = chargennr;
 					entnahmeEinlagerungZuo.Zeichnungsnummer = zeichnnr;
 					entnahmeEinlagerungZuo.Version = versionnr;
 					entnahmeEinlagerungZuo.IstEntnahme = false;
 					entnahmeEinlagerungZuo.WurdeDurchgeführt = true;
-					entnahmeEinlagerungZuo.HerstellungsDatum = dateHerstellung;
+					entnahmeEinlagerungZuo.HerstellungsDatum = DatabaseLibrary.FenvitoDate.From(dateHerstellung);
 					entnahmeEinlagerungZuo.Save();
 					PPS.Planung.Technologien.Logging.History.SaveLogInfo(fertigungsauftrag.VolleNummer + ":" + WindowsControlLibrary.Globalization.Sprachtools.Translate(" Ausgelagerte Menge: {0} vom Lager '{1}'", new object[]{entnahmeEinlagerungZuo.Menge.ToString(), entnahmeEinlagerungZuo.Lagerplatz.FullName}), fertigungsauftrag, PPS.Planung.Technologien.Logging.HistoryTables.Fertigungsauftrag);
 					WaWi.Artikel.Lagerverwaltung.ArtikelObjekt artikelObjekt = new WaWi.Artikel.Lagerverwaltung.ArtikelObjekt();
@@ -213,7 +213,7 @@ namespace PPS.Fertigungsaufträge{
 				// the booking to the material assignment.
 				entnahmeEinlagerungZuo.EntnahmeVorschlagID = new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.Entnahmevorschlag(artikelObjekt.ArtikelID, leo.LagerplatzID, this.ID, new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0m, entnahmeEinlagerungZuo.Menge.AktEinheit), (num == 0) ? materialPosition.MatZuOrdnungID : num).ID;
 				entnahmeEinlagerungZuo.Materialschein = this.FEAuftrag.MaterialEntnahmeSchein;
-				entnahmeEinlagerungZuo.Eintrag = new DatabaseLibrary.ZephirDate(this.dbConn.GetDateTime());
+				entnahmeEinlagerungZuo.Eintrag = new DatabaseLibrary.FenvitoDate(this.dbConn.GetDateTime());
 				entnahmeEinlagerungZuo.Serial = leo.Serial;
 				entnahmeEinlagerungZuo.Charge = leo.Charge;
 				entnahmeEinlagerungZuo.Zeichnungsnummer = leo.Zeichnungsnummer;
@@ -246,7 +246,7 @@ namespace PPS.Fertigungsaufträge{
 				decimal num = this.WaWiArtikel.BasisArtikel.PpsEinheitZuVkEinheit(menge.Convert(this.WaWiArtikel.BasisArtikel.PPSEinheit).Wert);
 				// The stock removal runs before the booking record is saved, and there is no
 				// transaction here, so a failed save leaves the stock already removed.
-				WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.Auslagern_PPS(WaWi.Artikel.Artikelstamm.Artikel.Load(leoEntnahme.VariantenID), WaWi.Artikel.Lagerverwaltung.LagerManager.GetLagerPlatz(leoEntnahme.LagerplatzID), num, bewegungsobjekt, leoEntnahme, LeoTyp);
+				WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.Auslagern_PPS(WaWi.Artikel.Artikelstamm.Artikel.Load(leoEntnahme.VariantenID), WaWi.Artikel.Lagerverwaltung.LagerManager.GetLagerPlatz(leoEntnahme.LagerplatzID), num, bewegungsobjekt, leoEntnahme, null, LeoTyp);
 				PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo entnahmeEinlagerungZuo = new PPS.Fertigungsaufträge.Lagerverwaltung.EntnahmeEinlagerungZuo(this, this.AuftragID, leoEntnahme.LagerplatzID, menge);
 				entnahmeEinlagerungZuo.Serial = leoEntnahme.Serial;
 				entnahmeEinlagerungZuo.Charge = leoEntnahme.Charge;
@@ -254,7 +254,7 @@ namespace PPS.Fertigungsaufträge{
 				entnahmeEinlagerungZuo.Materialschein = ms;
 				entnahmeEinlagerungZuo.WurdeDurchgeführt = true;
 				entnahmeEinlagerungZuo.EntnahmeVorschlagID = entnahmeVorschlagID;
-				entnahmeEinlagerungZuo.Eintrag = (DatabaseLibrary.ZephirDate) this.dbConn.GetDateTime();
+				entnahmeEinlagerungZuo.Eintrag = (DatabaseLibrary.FenvitoDate) this.dbConn.GetDateTime();
 				if (leoLager != null){
 					entnahmeEinlagerungZuo.LagerEinzelobjektID = leoLager.ID;
 				}
@@ -271,12 +271,12 @@ namespace PPS.Fertigungsaufträge{
 					return this.IstMenge.Wert > 0m;
 				}
 				if (this.feAuftrag.HauptPosition == this || this.typ == (WindowsControlLibrary.Base.EnumWrapper) WindowsControlLibrary.Interfaces.FAPositionsTyp.Arbeitsgang){
-					foreach (object obj in (System.Collections.CollectionBase) this.unterPositionen){
+					foreach (object obj in (System.Collections.IEnumerable) this.unterPositionen){
 						if (((FertigungsauftragPosition) obj).MaterialEntnommen()){
 							return true;
 						}
 					}
-					foreach (object obj in (System.Collections.CollectionBase) this.verdeckteUnterPositionen){
+					foreach (object obj in (System.Collections.IEnumerable) this.verdeckteUnterPositionen){
 						if (((FertigungsauftragPosition) obj).MaterialEntnommen()){
 							return true;
 						}

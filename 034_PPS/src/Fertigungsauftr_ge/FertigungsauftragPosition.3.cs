@@ -231,7 +231,7 @@ namespace PPS.Fertigungsaufträge
 
 		public void Save(int FEAID, bool delTechMember, bool lagerPflege)
 		{
-			Save(FEAID, delTechMember, delUntererArbeitsgang: false, oberPositionID, lagerPflege, true);
+			Save(FEAID, delTechMember, false, oberPositionID, lagerPflege, true);
 		}
 
 		/// <summary>
@@ -440,7 +440,7 @@ namespace PPS.Fertigungsaufträge
 										{
 											if (baugruppen.TechnologieID == KomponentenID)
 											{
-												technologiePosition.BaugruppenCollection.Remove(baugruppen, delInDatabase: true);
+												technologiePosition.BaugruppenCollection.Remove(baugruppen, removeDirect: true);
 												break;
 											}
 										}
@@ -455,7 +455,7 @@ namespace PPS.Fertigungsaufträge
 											{
 												if (material.MatZuOrdnungID == TechPosMatZuordnungID)
 												{
-													technologiePosition.MaterialCollection.Remove(material, delInDatabase: true);
+													technologiePosition.MaterialCollection.Remove(material, removeDirect: true);
 													break;
 												}
 											}
@@ -466,7 +466,7 @@ namespace PPS.Fertigungsaufträge
 											{
 												if (material2.VariantenID == KomponentenID)
 												{
-													technologiePosition.MaterialCollection.Remove(material2, delInDatabase: true);
+													technologiePosition.MaterialCollection.Remove(material2, removeDirect: true);
 													break;
 												}
 											}
@@ -632,7 +632,7 @@ namespace PPS.Fertigungsaufträge
 					{
 						num2--;
 					}
-					fertigungsauftragPosition2.Save(FEAID, delTechMember: true, delUntererArbeitsgang: false, ID);
+					fertigungsauftragPosition2.Save(FEAID, delTechMember: true, false, ID);
 				}
 			}
 			catch (Exception ex4)

@@ -490,7 +490,7 @@ namespace PPS.Fertigungsaufträge
 		}
 
 
-		public bool AutoAuslagernBeiBDE(WertEinheit mengeBDE, bool entnahmeErzwingen, bool verbose, int matposID, WertEinheit entnahmeMenge)
+		public bool AutoAuslagernBeiBDE(WertEinheit mengeBDE, bool entnahmeErzwingen = false, bool verbose = true, int matposID = 0, WertEinheit entnahmeMenge = null)
 		{
 			if(!PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE && !entnahmeErzwingen)
 				return true;

@@ -232,7 +232,7 @@ namespace PPS.Fertigungsaufträge
 					// it is resumed afterwards. If the dialog closes with any result other than
 					// OK, Abort or Cancel, dlgResult stays at OK.
 					System.Windows.Forms.Form frmDialog = WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialogAsync.SuspendProgressbar();
-					using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog med = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog(FEAuftrag, fapos, matBgPos, ev))
+					using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog med = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog(FEAuftrag, fapos, matBgPos, ev, null))
 					{
 						switch (med.ShowDialog(WindowsControlLibrary.Base.ZephirBaseForm4.MainWindow))
 						{
@@ -467,7 +467,7 @@ namespace PPS.Fertigungsaufträge
 				string frage = string.Format(WindowsControlLibrary.Globalization.Sprachtools.Translate("Für die automatische Entnahme des Materials {0} - {1} ({2}) ist am disponierten Lagerplatz nicht genügend Bestand.\nMöchten Sie die fehlende Materialmenge manuell zur Entnahme auswählen?"), this.KomponentenNummer, this.Bezeichnung, this.PositionsNummer);
 				if (System.Windows.Forms.MessageBox.Show(WindowsControlLibrary.Base.ZephirBaseForm4.MainWindow, frage, WindowsControlLibrary.Globalization.Sprachtools.S_Achtung, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.Yes)
 				{
-					using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog med = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog(FEAuftrag, this, matzuo))
+					using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog med = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog(FEAuftrag, this, matzuo, null, null))
 					{
 						med.ShowDialog(WindowsControlLibrary.Base.ZephirBaseForm4.MainWindow);
 					}

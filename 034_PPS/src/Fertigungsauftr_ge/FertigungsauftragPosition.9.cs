@@ -82,27 +82,27 @@ public partial class FertigungsauftragPosition : IFertigungsauftragPosition
             {
                 gutmngen.Gutmenge += zurückgemeldet;
                 HistoryeintragAnlegen(arbeitskraft, maschine, ArbeitsgangStatus.Zurückgemeldet, newIst, SollMenge,
-                    gutmngen.Istmenge);
+                    gutmngen.Istmenge, 1, terminal);
             }
 
             if (maDiff.Wert != 0)
             {
                 gutmngen.Gutmenge += maDiff;
                 HistoryeintragAnlegen(arbeitskraft, maschine, ArbeitsgangStatus.Mehrarbeit, maDiff, SollMenge,
-                    IstMenge + newIst + maDiff);
+                    IstMenge + newIst + maDiff, 1, terminal);
             }
 
             if (ausschuss.Wert != 0)
             {
                 gutmngen.Gutmenge += ausschuss;
                 HistoryeintragAnlegen(arbeitskraft, maschine, ArbeitsgangStatus.Ausschuss, ausschuss, SollMenge,
-                    IstMenge + newIst + maDiff - ausschuss, agID);
+                    IstMenge + newIst + maDiff - ausschuss, agID, 1, terminal);
             }
 
             if (nacharbeit.Wert != 0)
             {
                 HistoryeintragAnlegen(arbeitskraft, maschine, ArbeitsgangStatus.Nacharbeit, nacharbeit, SollMenge,
-                    IstMenge + newIst + maDiff - ausschuss);
+                    IstMenge + newIst + maDiff - ausschuss, 1, terminal);
             }
 
             // Stock withdrawal covers good, scrap and extra quantity together. Nacharbeit is not

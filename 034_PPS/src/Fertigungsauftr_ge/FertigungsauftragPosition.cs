@@ -56,7 +56,7 @@ namespace PPS.Fertigungsaufträge
         private GelöschteFAPDaten gelöschteFAPDaten;
 
         private User user;
-        private DatabaseLibrary.DB_Connection dbConn = AppConfiguration.DataBaseConnection;
+        private DatabaseLibrary.DB_Connection dbConn = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung;
 
         #endregion allgemein
 
@@ -651,7 +651,7 @@ namespace PPS.Fertigungsaufträge
             get
             {
                 ArrayList objekte = new ArrayList();
-                WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt[] loArray = WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt.GetLagereinzelobjekteByFAP(ID);
+                WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt[] loArray = WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt.GetLagereinzelobjekteByFAP(ID).ToArray();
 
                 objekte.AddRange(loArray);
 

@@ -77,7 +77,7 @@ namespace PPS.Fertigungsaufträge
 					lviAlt.SubItems[chAGNumAlt.Index].Tag =	PPS.Planung.Arbeitsgänge.Arbeitsgang.GetStammArbeitsgangID(ag.ID);
 					lviAlt.SubItems[chAGBezAlt.Index].Text = ag.Bezeichnung;
 					// GesamtQty is computed here but is not read anywhere in this constructor.
-					int GesamtQty = faposAlt.IstMenge + faposAlt.Mehrarbeit;
+					int GesamtQty = (int)(faposAlt.IstMenge + faposAlt.Mehrarbeit).Wert;
 					string attrib = ((faposAlt.IstFremdfertigung) ? Globalization.Sprachtools.Translate("FL") : Globalization.Sprachtools.Translate("EL")) + " / ";
 					attrib += ((faposAlt.History.Count > 0) ? Globalization.Sprachtools.Translate("ja") : Globalization.Sprachtools.Translate("nein")) + " / ";
 					attrib += (faposAlt.MaterialEntnommen() ? Globalization.Sprachtools.Translate("ja") : Globalization.Sprachtools.Translate("nein"));

@@ -535,6 +535,10 @@ namespace WindowsControlLibrary.Belege
 		EK_Preisanfrage = 0x40000109,
 		EK_Aviso = 0x4000010A,
 		WareEinkauf = 0x40000107,
-		WareEinkaufAn = 0x40000108
+		WareEinkaufAn = 0x40000108,
+		// ohne Quelle (nächste freie Einkaufswerte): Folgebelege einer Fremdleistungsbestellung, die die Fertigungsauftragsposition sucht
+		WareneingangExtern = 0x4000010B,
+		Waren_Ruecksendung = 0x4000010C,
+		Waren_Gutschrift = 0x4000010D
 	}
 }

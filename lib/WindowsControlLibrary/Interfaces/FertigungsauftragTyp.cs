@@ -10,6 +10,8 @@ namespace WindowsControlLibrary.Interfaces
 		Produktion = 0,
 		Auftrag = 0,
 		Normal = 0,
+		normal = 0,
+		Standard = 0,
 		Fertigungsauftrag = 0,
 		FeAuftrag = 0,
 		Produktionsauftrag = 0,
@@ -17,6 +19,8 @@ namespace WindowsControlLibrary.Interfaces
 		Angebot = 1,
 		Fertigungsangebot = 1,
 		Ferigungsangebot = 1,
-		FeAngebot = 1
+		FeAngebot = 1,
+		// ohne Quelle (nächster freier Wert): Planungsauftrag der Disposition
+		Planungsauftrag = 2
 	}
 }

@@ -75,6 +75,20 @@ namespace WindowsControlLibrary.Misc
 
 		/// <summary>
 		/// Beendet einen Sammelblock. Endet damit der äußerste Block, werden die gesammelten
+		/// Meldungen gezeigt (wenn Anzeigen, unter der Überschrift) und verworfen.
+		/// </summary>
+		public static void EndCacheEvents(IWin32Window Owner, bool Anzeigen, string Überschrift)
+		{
+			lock (sperre)
+			{
+				if (cacheTiefe == 1 && !string.IsNullOrEmpty(Überschrift))
+					kontext = Überschrift;
+			}
+			EndCacheEvents(Owner, Anzeigen);
+		}
+
+		/// <summary>
+		/// Beendet einen Sammelblock. Endet damit der äußerste Block, werden die gesammelten
 		/// Meldungen gezeigt (wenn Anzeigen) und verworfen.
 		/// </summary>
 		public static void EndCacheEvents(IWin32Window Owner, bool Anzeigen)

@@ -154,7 +154,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
                 // Limited to follow-up positions of type external goods receipt, unlike
                 // FolgeArtikelPositionen, which searches all follow-up documents of the order.
                 return BestellArtikelPosition == null ? null :
-                    BelegSuche.FolgeBelegPositionenFinden(BestellArtikelPosition.ID, BelegTyp.Bestellung, BelegTyp.WareneingangExtern);
+                    BelegSuche.FolgeBelegPositionenFinden(BestellArtikelPosition.ID, BelegTyp.WareneingangExtern);
             }
         }
 
@@ -163,7 +163,7 @@ namespace PPS.Fertigungsaufträge.Fremdleistung
         #region Überschriebene Methoden
         protected override void CreateEntityParameter(EntityParams parms)
         {
-            parms.Tabelle = Schema.Tables.Fremdleistung;
+            parms.Tabelle = Fenvito.Dal.Schema.Tables.Fremdleistung;
             parms.EntityBezeichnung = "Fremdleistung";
             parms.EntityGeschlecht = Geschlecht.W;
         }

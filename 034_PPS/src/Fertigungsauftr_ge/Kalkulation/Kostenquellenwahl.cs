@@ -123,9 +123,9 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 					// This is the same human/machine choice as in FillAusStamm, so the returned
 					// value matches the TS field shown from the master data.
 					if (!this.iri.IsHumanRessource)
-						return this.iri.Kostenobjekt.KostenTSMasch;
+						return this.iri.Kostenobjekt.KostenTPMasch;
 					else
-						return this.iri.Kostenobjekt.KostenTSLohn;
+						return this.iri.Kostenobjekt.KostenTPLohn;
 				}
 				// manuell
 				else if (this.rbManuell.Checked)
@@ -152,7 +152,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 				// aus Stamm
 				else if (this.rbAusStamm.Checked)
 				{
-					return this.iri.Kostenobjekt.KostenTA;
+					return this.iri.Kostenobjekt.KostenTS;
 				}
 				// manuell
 				else if (this.rbManuell.Checked)
@@ -278,9 +278,9 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 		/// </summary>
 		private void FillAusStamm()
 		{
-			this.tbKostenTAStamm.Value = this.iri.Kostenobjekt.KostenTA;
+			this.tbKostenTAStamm.Value = this.iri.Kostenobjekt.KostenTS;
 			// This is the same choice as the Stamm branch of KostenTS.
-			this.tbKostenTSStamm.Value = this.iri.IsHumanRessource ? this.iri.Kostenobjekt.KostenTSLohn : this.iri.Kostenobjekt.KostenTSMasch;
+			this.tbKostenTSStamm.Value = this.iri.IsHumanRessource ? this.iri.Kostenobjekt.KostenTPLohn : this.iri.Kostenobjekt.KostenTPMasch;
 			this.tbKostenFixStamm.Value = this.iri.Kostenobjekt.KostenFix;
 		}
 

@@ -440,7 +440,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			item.Tag = tempObj;
 
 			item.SubItems[chBezeichnung.Index].Text = aktMatPos is MaterialPosition ? ((MaterialPosition)aktMatPos).PrintBezeichnung : aktMatPos.Bezeichnung;
-			item.SubItems[chMengeLagerPPS.Index].Text = Format.NKSMinAnzeige(tempObj.Menge) + " " + tempObj.Menge.AktEinheit;
+			item.SubItems[chMengeLagerPPS.Index].Text = Format.NKSMinAnzeige(tempObj.Menge.Wert) + " " + tempObj.Menge.AktEinheit;
 			item.SubItems[chMengeBewegung.Index].Text = Format.NKSMinAnzeige(0) + " " + tempObj.Menge.AktEinheit;
 			item.SubItems[chMengeBewegung.Index].BackColor = Color.LightSalmon;
 

@@ -542,7 +542,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				LagerPlatz lpVorg = LagerManager.GetLagerPlatz(aktVorschlag.LagerPlatzID);
 				if ( lpVorg.LagerBereich.LagerTyp == LagerTyp.Kundenbeistelllager != aktFertigungsauftragPosition.IsKundenbeistellung )
 				{
-					lpVorg = LagerManager.GetLagerPlatz(aktFertigungsauftragPosition.GetMatZuordnungsBase().LagerplatzIDVerifizieren());
+					lpVorg = LagerManager.GetLagerPlatz(FertigungsauftragUtils.GetMatZuordnungsBase(aktFertigungsauftragPosition).LagerplatzIDVerifizieren());
 				}
 				if ( lpVorg != null
 					 && artikel   != null )

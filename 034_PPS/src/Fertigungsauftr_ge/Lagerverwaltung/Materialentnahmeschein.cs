@@ -477,7 +477,7 @@ public class Materialentnahmeschein : IDatensatz, IDatabaseRow, ILockableDatensa
                                     ZUO.Auftragsposition.SaveMengen();
                                     ZUO.IstEntnahme = true;
                                     ZUO.WurdeDurchgeführt = true;
-                                    ZUO.Eintrag = new ZephirDate(User.Current.Datenbankverbindung.GetDateTime());
+                                    ZUO.Eintrag = new FenvitoDate(User.Current.Datenbankverbindung.GetDateTime());
                                     ZUO.Bearbeiter = User.Current.ToString();
                                     ZUO.Save();
                                     if (!geänderteArtikel.Contains(ZUO.Auftragsposition.WaWiArtikel)) {
@@ -512,7 +512,7 @@ public class Materialentnahmeschein : IDatensatz, IDatabaseRow, ILockableDatensa
             // The delivery status is recalculated before the commit, so it runs inside the same
             // transaction.
             foreach (Artikel WAWI in geänderteArtikel) {
-                WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.UpdateBelegeLieferbarkeit(WAWI);
+                WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.UpdateBelegeLieferbarkeit();
             }
             // The commit happens only after every position and every article update has succeeded.
             transaction.Commit();
@@ -883,7 +883,7 @@ public class Materialentnahmeschein : IDatensatz, IDatabaseRow, ILockableDatensa
                 new Verbrauchsobjekte(NeuesLEOH, (Bewegungsobjekt)null, false, false);
             }
             EntnommenesMenge = new WertEinheit(ZUO.Menge.Wert, ZUO.Auftragsposition.WaWiArtikel.BasisArtikel.PPSEinheit);
-            ZUO.Auftragsposition.Lagerentnahme(EntnommenesMenge, NeuesLEOH, LEO, this, ZUO.EntnahmeVorschlagID, LEOTyp.Entnahme);
+            ZUO.Auftragsposition.Lagerentnahme(EntnommenesMenge, NeuesLEOH, LEO, this, ZUO.EntnahmeVorschlagID, LEOTyp.EntnahmeFürFA);
             ZUO.Auftragsposition.SaveMengen();
         } else {
             LEO.FertigungsauftragpositionID = ZUO.Auftragsposition.ID;
@@ -892,7 +892,7 @@ public class Materialentnahmeschein : IDatensatz, IDatabaseRow, ILockableDatensa
                 new Verbrauchsobjekte(LEO, (Bewegungsobjekt)null, false, false);
             }
             EntnommenesMenge = new WertEinheit(ZUO.Auftragsposition.WaWiArtikel.BasisArtikel.VkEinheitZuPpsEinheit(LEO.Menge), ZUO.Auftragsposition.WaWiArtikel.BasisArtikel.PPSEinheit);
-            ZUO.Auftragsposition.Lagerentnahme(EntnommenesMenge, LEO, null, this, ZUO.EntnahmeVorschlagID, LEOTyp.Entnahme);
+            ZUO.Auftragsposition.Lagerentnahme(EntnommenesMenge, LEO, null, this, ZUO.EntnahmeVorschlagID, LEOTyp.EntnahmeFürFA);
             ZUO.Auftragsposition.SaveMengen();
         }
     }
@@ -1181,7 +1181,7 @@ public class Materialentnahmeschein : IDatensatz, IDatabaseRow, ILockableDatensa
                         ZUO.Auftragsposition.SaveMengen();
                         ZUO.IstEntnahme = true;
                         ZUO.WurdeDurchgeführt = true;
-                        ZUO.Eintrag = new ZephirDate(User.Current.Datenbankverbindung.GetDateTime());
+                        ZUO.Eintrag = new FenvitoDate(User.Current.Datenbankverbindung.GetDateTime());
                         ZUO.Bearbeiter = User.Current.ToString();
                         ZUO.Save();
                         if (!geänderteArtikel.Contains(ZUO.Auftragsposition.WaWiArtikel)) {
@@ -1195,7 +1195,7 @@ public class Materialentnahmeschein : IDatensatz, IDatabaseRow, ILockableDatensa
                 }
             }
             foreach (Artikel WAWI in geänderteArtikel) {
-                WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.UpdateBelegeLieferbarkeit(WAWI);
+                WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.UpdateBelegeLieferbarkeit();
             }
             User.Current.Datenbankverbindung.Commit();
         } catch (Exception ex) {

@@ -221,6 +221,14 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 		}
 
 		/// <summary>
+		/// Quotient zweier Werte, wahlweise auf die nächste ganze Zahl aufgerundet; ein Nenner 0 ergibt 0.
+		/// </summary>
+		public static decimal Dividieren(WertEinheit zaehler, WertEinheit nenner, bool aufrunden)
+		{
+			return Dividieren(zaehler, nenner, aufrunden, false);
+		}
+
+		/// <summary>
 		/// Quotient zweier Werte. aufrunden: auf die nächste ganze Zahl aufrunden;
 		/// nullAlsFehler: ein Nenner 0 wirft eine DivideByZeroException statt 0 zu liefern.
 		/// </summary>

@@ -90,16 +90,18 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		}
 
 		/// <summary>
-		/// Blendet das Wartefenster aus (z.B. für eine Rückfrage).
+		/// Blendet das Wartefenster aus (z.B. für eine Rückfrage) und gibt es zurück (null, wenn keins
+		/// läuft), damit der Aufrufer es mit ResumeProgressbar wieder einblenden kann.
 		/// </summary>
-		public static void SuspendProgressbar()
+		public static Form SuspendProgressbar()
 		{
 			lock (sperre)
 			{
 				if (fenster == null)
-					return;
+					return null;
 				status = ProgressDialogStatus.suspended;
 				Im(delegate { fenster.Hide(); });
+				return fenster;
 			}
 		}
 
@@ -120,6 +122,15 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 					fenster.Show();
 				});
 			}
+		}
+
+		/// <summary>
+		/// Blendet das Wartefenster wieder ein und zeigt dabei den neuen Text.
+		/// </summary>
+		public static void ResumeProgressbar(Form besitzer, string text)
+		{
+			TextSetzen(text);
+			ResumeProgressbar(besitzer);
 		}
 
 		private static void TextSetzen(string text)

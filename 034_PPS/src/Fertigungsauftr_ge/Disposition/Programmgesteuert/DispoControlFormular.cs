@@ -253,7 +253,7 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert {
 		private void FillMaterial(FertigungsauftragPosition agFap) {
 			foreach(FertigungsauftragPosition fap in agFap.UnterPositionen) {
 				if(fap.Typ == FAPositionsTyp.Material) {
-					MaterialPosition matPos = PPSUtils.FertigungsauftragUtils.GetMatZuordnungsBase(fap) as MaterialPosition;
+					MaterialPosition matPos = FertigungsauftragUtils.GetMatZuordnungsBase(fap) as MaterialPosition;
 
 					if(matPos == null || matPos.Lagerführung == false)
 						continue;
@@ -286,7 +286,7 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert {
 					item.Tag = fap;
 					this.lvMaterial.Items.Add(item);
 				} else if(fap.Typ == FAPositionsTyp.Technologie && fap.IstLagerentnahme) {
-					BaugruppenPosition matPos = PPSUtils.FertigungsauftragUtils.GetMatZuordnungsBase(fap) as BaugruppenPosition;
+					BaugruppenPosition matPos = FertigungsauftragUtils.GetMatZuordnungsBase(fap) as BaugruppenPosition;
 
 					// Only assemblies that can be bought, are not produced in-house, and are
 					// stock-managed are offered for withdrawal.
@@ -871,7 +871,7 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert {
 			this.laAuftragTyp = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbAuftragTyp = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.laAuftrag = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.ucAuftrag = new PPS.Fertigungsaufträge.Disposition.Programmgesteuert.FertigungsauftragPicker();
+			this.ucAuftrag = new PPS.Fertigungsaufträge.FertigungsauftragPicker();
 			this.laArbeitsgang = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbArbeitsgang = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.laVon = new WindowsControlLibrary.BaseControls.ZephirLabel();

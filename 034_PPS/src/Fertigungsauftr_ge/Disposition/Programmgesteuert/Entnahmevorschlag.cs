@@ -362,9 +362,9 @@ namespace PPS.Fertigungsaufträge.Disposition.Programmgesteuert
             if (!rdrEx.IsDBNull("LagerEinzelobjektID"))
               zuo.LagerEinzelobjektID = rdrEx.GetInt32("LagerEinzelobjektID");
             if (!rdrEx.IsDBNull("dateHerstellung"))
-              zuo.HerstellungsDatum = new ZephirDate(rdrEx.GetDateTime("dateHerstellung"));
+              zuo.HerstellungsDatum = new FenvitoDate(rdrEx.GetDateTime("dateHerstellung"));
             if (!rdrEx.IsDBNull("dateEintrag"))
-              zuo.Eintrag = new ZephirDate(rdrEx.GetDateTime("dateEintrag"));
+              zuo.Eintrag = new FenvitoDate(rdrEx.GetDateTime("dateEintrag"));
 
             zuo.Save();
 

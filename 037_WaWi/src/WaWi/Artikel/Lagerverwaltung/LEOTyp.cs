@@ -9,6 +9,9 @@ namespace WaWi.Artikel.Lagerverwaltung
         EntnahmeFürFA,
         // ohne Quelle (nächste freie Werte): verwandte Objekte derselben Charge bzw. die Lagerobjekte, ohne Bedingung an FapID
         Charge,
-        Lagern
+        Lagern,
+        // ohne Quelle (nächste freie Werte): ohne Bedingung an FapID, wie Lagern (Materialentnahme, Disposition)
+        Neutral,
+        Normal
     }
 }

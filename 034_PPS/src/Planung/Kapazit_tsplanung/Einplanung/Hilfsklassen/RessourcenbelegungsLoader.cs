@@ -6,6 +6,7 @@ using System.Collections;
 using DatabaseLibrary;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
 using PPS.Fertigungsaufträge;
+using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
