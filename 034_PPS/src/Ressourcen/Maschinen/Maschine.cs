@@ -798,7 +798,7 @@ namespace PPS.Ressourcen.Maschinen
 
 
 
-		[Obsolete("NDOStyleCaching - function not supported any longer.", true)]
+		[Obsolete("NDOStyleCaching - function not supported any longer.")]
 		public static bool CacheDataFromDB
 		{
 			get

@@ -467,7 +467,7 @@ namespace PPS.Ressourcen.Werkzeug
                 int anlagenGutID = reader.GetNullsafeInt("AnlagegutID");
                 // The asset is loaded only when an asset accounting licence exists. Without one,
                 // anlagengut stays as it was even if an ID is stored.
-                if (anlagenGutID != 0 && CallaTia.Lizenzen.GetLicenseCount(LizenzTyp.Anlagenbuchhaltung) > 0)
+                if (anlagenGutID != 0 && CallaTia.Lizenzen.GetLicenseCount(LizenzTyp.AnlagenBuchhaltung) > 0)
                 {
                     this.anlagengut = new Anlagengut(anlagenGutID);
                 }
