@@ -26,7 +26,7 @@ namespace QMModul.OBRAVO
     /// <summary>
     /// Zusammenfassung für PrüfmittelFormular.
     /// </summary>
-    public class PrüfmittelFormular : ZephirBaseForm2
+    public partial class PrüfmittelFormular : ZephirBaseForm2
     {
         private Prüfmittel aktPrüfmittel;
         private bool isLoading;
@@ -186,6 +186,7 @@ namespace QMModul.OBRAVO
             // The handlers are detached before closing so that control changes during teardown
             // cannot call SetModified or UpdateButtons on a form that is going away.
             ResetModifiedHandler();
+            isClosing = true;
 
             base.OnClosing(e);
         }

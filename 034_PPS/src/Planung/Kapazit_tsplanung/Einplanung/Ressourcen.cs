@@ -389,7 +389,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 		{
 			var returner = new List<EigenleistungRessourcen>();
 
-			if (bearbeitungstyp == Bearbeitungstyp.Rüstauftrag)
+			if (bearbeitungstyp == Bearbeitungstyp.Rüst)
 			{
 				returner.AddRange(ArbeitskräfteZumRüstenExtrahieren(ressourcen));
 				returner.AddRange(MaschinenZumRüstenExtrahieren(ressourcen));
