@@ -465,6 +465,42 @@
 		/// Export der elektronischen Rechnung in der Belegsuche, wie sie ihn nennt: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		FEP_16_RECHNUNGS_EXPORT = 32964729,
+		/// <summary>
+		/// Einkaufsbelege (Übersicht), wie sie dort genannt werden: das Produkt WaWi, wie EinkaufsBelegeERP
+		/// </summary>
+		Einkauf_Bestellungen = WaWi,
+		/// <summary>
+		/// Zweite Lizenz der Einkaufsbelegübersicht (SEPA), wie sie dort genannt wird: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Einkauf_Bestellungen_SEPA = 33030261,
+		/// <summary>
+		/// XML-Export der Einkaufsbelegübersicht, wie sie ihn nennt: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Einkauf_Bericht_XML_Export = 33095797,
+		/// <summary>
+		/// Verkaufsbelege (Übersicht, Rolle "11" wie ihr Bearbeitungsformular, das WaWi nennt): das Produkt WaWi
+		/// </summary>
+		_3eqsc8fbrrav6zsa7q_p6d6g = WaWi,
+		/// <summary>
+		/// Zweite Lizenz der Verkaufsbelegübersicht: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		_3eqsc8fbrraueo4r27tcw51_0 = 33161333,
+		/// <summary>
+		/// GAEB-Rechnungen im Neu-Menü der Verkaufsbelegübersicht: das Produkt GAEB_Belegmanagement
+		/// </summary>
+		_3eqsc8fbrrbkwwxy19xttq6a = GAEB_Belegmanagement,
+		/// <summary>
+		/// VDA4905-Lieferabrufe im Funktionen-Menü der Verkaufsbelegübersicht: das Produkt WaWi_VDA, wie VDALieferabruf
+		/// </summary>
+		_3eqsc8fbrrbkwwxy19xttq6q = WaWi_VDA,
+		/// <summary>
+		/// XML-Import der Verkaufsbelegübersicht: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		_3eqsc8fbrrbkwwxywlq_4 = 33226869,
+		/// <summary>
+		/// Export der elektronischen Rechnungen in der Verkaufsbelegübersicht: wie FEP_16_RECHNUNGS_EXPORT (eigener Wert, den kein Schlüssel hat)
+		/// </summary>
+		_3eqsc8fbrrbkwwxy8ahoe = FEP_16_RECHNUNGS_EXPORT,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien): das Produkt PPS

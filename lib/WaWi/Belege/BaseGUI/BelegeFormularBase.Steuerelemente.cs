@@ -21,6 +21,7 @@ namespace WaWi.Belege.BaseGUI
 		protected ZephirLabel label3;
 		protected ZephirLabel label4;
 		protected ZephirLabel label8;
+		protected ZephirLabel lbGeschäftspartner;
 		protected ZephirLabel zephirLabel1;
 		protected ZephirLabel zephirLabel2;
 		protected ZephirTextBox tbBelegnummer2;
@@ -60,6 +61,7 @@ namespace WaWi.Belege.BaseGUI
 			label3 = new ZephirLabel();
 			label4 = new ZephirLabel();
 			label8 = new ZephirLabel();
+			lbGeschäftspartner = new ZephirLabel();
 			zephirLabel1 = new ZephirLabel();
 			zephirLabel2 = new ZephirLabel();
 			tbBelegnummer2 = new ZephirTextBox();
@@ -83,7 +85,7 @@ namespace WaWi.Belege.BaseGUI
 			tsÜbernehmen = new ToolStripButton("Übernehmen");
 			tsNeuDropDown = new ToolStripSplitButton("Neu");
 
-			grpAllgemein.Controls.AddRange(new Control[] { label3, label4, label8, zephirLabel1, zephirLabel2, tbBelegnummer2, tbLieferant, tbBelegRabatt, tbEnergieZuschlag, cobBruttoNetto });
+			grpAllgemein.Controls.AddRange(new Control[] { label3, label4, label8, lbGeschäftspartner, zephirLabel1, zephirLabel2, tbBelegnummer2, tbLieferant, tbBelegRabatt, tbEnergieZuschlag, cobBruttoNetto });
 			groupBox3.Controls.AddRange(new Control[] { cbArchiv, cbVersendet, cbWareErhalten, cbVerbucht, cbRechnungErhalten, cbDATEVausgelagert, cbBezahlt, cbBestätigt });
 			gbPositionen.Controls.AddRange(new Control[] { buMengeGleichRestmenge, lvPositionen });
 			tabPage1.Controls.AddRange(new Control[] { gbPositionen, groupBox3, grpAllgemein });

@@ -35,7 +35,7 @@ using Artikelstamm = WaWi.Artikel.Artikelstamm;
 namespace WaWi.Belege.BaseGUI {
 
  [DesignerCategory("Form")]
- public class BelegPositionenListView : ZephirListView {
+ public partial class BelegPositionenListView : ZephirListView {
 
   public static readonly string              Marker = "…";
 

@@ -490,14 +490,14 @@ namespace WaWi.Belege.Einkauf
         {
             // In transfer mode the settings are stored under EinkaufsBelegeFormular_ÜM. That way
             // the transfer layout never overwrites the normal screen's layout.
-            base.BenutzereinstellungenLaden(this.überführungsTyp == TransferBelegTyp.Nein ? this.GetType() : typeof(EinkaufsBelegeFormular_ÜM));
+            base.BenutzereinstellungenLaden(this.überführungsTyp == ÜberführungsTyp.Init ? this.GetType() : typeof(EinkaufsBelegeFormular_ÜM));
         }
 
         protected override void BenutzereinstellungenSpeichern()
         {
             // Must use the same type key as BenutzereinstellungenLaden, or saved settings will not
             // be found on the next load.
-            base.BenutzereinstellungenSpeichern(this.überführungsTyp == TransferBelegTyp.Nein ? this.GetType() : typeof(EinkaufsBelegeFormular_ÜM));
+            base.BenutzereinstellungenSpeichern(this.überführungsTyp == ÜberführungsTyp.Init ? this.GetType() : typeof(EinkaufsBelegeFormular_ÜM));
         }
 
         protected override WaWi.Belege.BaseGUI.BelegEditFormularBase GetBelegEditFormular(BelegBase Beleg, bool ÜbernehmeBelegToken)
@@ -884,7 +884,7 @@ namespace WaWi.Belege.Einkauf
         {
             // The check runs again on click, because shortcuts and cloned menus can bypass the
             // Enabled state.
-            if (this.konsigationEnabled == true) this.NeuerBeleg(BelegTyp.Konsignationsverbrauch);
+            if (this.konsigationEnabled == true) this.NeuerBeleg(BelegTyp.Lager_Konsignationsverbrauch_Lieferant);
         }
         private void miVerschrottung_Click(object sender, EventArgs e)
         {

@@ -1160,7 +1160,7 @@ namespace WaWi.Belege.Verkauf
 		{
 			try
 			{
-				MdiHelper.AddChild(new ImportHistorieFormular(), this);
+				MdiHelper.AddChild(new VDA.ImportHistorieFormular(), this);
 			}
 			catch (Exception ex)
 			{
