@@ -28,17 +28,17 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 namespace WaWi.Belege.BaseGUI {
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 	
-	public class ArtikelAuswahlDialog : BaseAuswahlDialog {
+	public partial class ArtikelAuswahlDialog : BaseAuswahlDialog {
 
 		private System.ComponentModel.IContainer components;
-		private WaWi.Artikel.Artikelstamm.ArtikelPicker ucArtikel;
+		protected WaWi.Artikel.Artikelstamm.ArtikelPicker ucArtikel;
 		internal WindowsControlLibrary.BaseControls.ZephirComboBox cobArtikeltyp;
 		protected WindowsControlLibrary.BaseControls.ZephirLabel lbArtikeltyp;
-		private WindowsControlLibrary.BaseControls.ZephirButton buKalk;
-		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbMitHauptpositionAktualisieren;
+		protected WindowsControlLibrary.BaseControls.ZephirButton buKalk;
+		protected WindowsControlLibrary.BaseControls.ZephirCheckBox cbMitHauptpositionAktualisieren;
 		protected WindowsControlLibrary.BaseControls.ZephirLabel zephirLabel5;
-		private WindowsControlLibrary.BaseControls.ZephirButton buKatalogInfo;
-		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBestellnummer;
+		protected WindowsControlLibrary.BaseControls.ZephirButton buKatalogInfo;
+		protected WindowsControlLibrary.BaseControls.ZephirTextBox tbBestellnummer;
 		
 		protected override void Dispose(bool disposing) {
 			if (disposing && (components != null)) {
@@ -87,7 +87,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 			this.tabPageAllgemein.Controls.SetChildIndex(this.tbMenge, 0);
 			this.tabPageAllgemein.Controls.SetChildIndex(this.tbRabatt, 0);
 			this.tabPageAllgemein.Controls.SetChildIndex(this.buAbbrechen, 0);
-			this.tabPageAllgemein.Controls.SetChildIndex(this.cobEinheit, 0);
+			this.tabPageAllgemein.Controls.SetChildIndex(this.ucEinheitenPicker, 0);
 			this.tabPageAllgemein.Controls.SetChildIndex(this.tbArtikelnummer2, 0);
 			this.tabPageAllgemein.Controls.SetChildIndex(this.panelExtension, 0);
 			this.tabPageAllgemein.Controls.SetChildIndex(this.cbMitHauptpositionAktualisieren, 0);
@@ -98,8 +98,8 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 			this.toolTip.SetToolTip(this.buKurztext, "Bearbeiten Sie hier den Kurztext der Position - F5");
 			this.toolTip.SetToolTip(this.tbRabatt, "Der für diesen Artikel gewährte Rabatt (nur aktiv, wenn der Positionsrabatt für diesen Artikel nicht deaktiviert wurde).");
 			this.tbBez2.Size = new System.Drawing.Size(360, 21);
-			this.cobEinheit.Size = new System.Drawing.Size(104, 23);
-			this.cobEinheit.SelectedIndexChanged += new System.EventHandler(this.cobEinheit_SelectedIndexChanged);
+			this.ucEinheitenPicker.Size = new System.Drawing.Size(104, 23);
+			this.ucEinheitenPicker.ContentChanged += new System.EventHandler(this.cobEinheit_SelectedIndexChanged);
 			this.cobLagerplatz.Size = new System.Drawing.Size(232, 23);
 			// 
 			// Bilder
@@ -144,7 +144,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 			this.panelExtension.Controls.SetChildIndex(this.cobLagerplatz, 0);
 			this.panelExtension.Controls.SetChildIndex(this.ucLagerPicker, 0);
 			this.panelExtension.Controls.SetChildIndex(this.cbProvisionierbar, 0);
-			this.panelExtension.Controls.SetChildIndex(this.tbEKP, 0);
+			this.panelExtension.Controls.SetChildIndex(this.tbSelbstkostenPreis, 0);
 			this.panelExtension.Controls.SetChildIndex(this.zephirLabel5, 0);
 			this.panelExtension.Controls.SetChildIndex(this.tbBestellnummer, 0);
 			// 
@@ -299,6 +299,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 		public ArtikelAuswahlDialog(IArtikelPosition pos, bool isnew, BelegEditFormularBase.VorundZurückzuStände Zustand, bool IstVerkaufsbelegeAufrufer, decimal Kurs, bool Konsignation, bool GaebMöglich)
 			: base(pos, isnew, Zustand, IstVerkaufsbelegeAufrufer, Kurs, GaebMöglich) {
 			this.InitializeComponent();
+			this.SteuerelementeErgänzen(Konsignation);
 			
 			// Without a current user, setup stops right after InitializeComponent. No handlers are
 			// attached and no data is loaded.
@@ -315,7 +316,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 				ucArtikel.Protected = true;
 				cobArtikeltyp.Protected = true;
 				tbBestellnummer.Protected=true;
-				cobEinheit.Protected = true;
+				ucEinheitenPicker.Protected = true;
 			}
 			if(pos.HatFolgeposition || pos is FolgeArtikelPosition) {
 				ucArtikel.Protected = true;
@@ -339,7 +340,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 				if(pos.ArtikelNummer == "*") {
 					ucArtikel.ArtikelNummer = "";
 				} else {
-					this.ucArtikel.SetArtikelNummer(pos.ArtikelNummer, pos.ArtikelID);
+					this.ucArtikel.SetArtikelNummer(pos.ArtikelNummer, pos.ArtikelID, pos.Kundenartikel, pos.KundenArtikelstammID);
 				}
 				this.buKatalogInfo.Visible = this.ucArtikel.Kundenkatalog != null;
 				this.tbBestellnummer.Text = pos.Bestellnummer;
@@ -368,16 +369,16 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 			}
 
 			if(!loading) {
-				pos.Einheit = this.cobEinheit.Text;
+				pos.WaWiEinheit = this.ucEinheitenPicker.WaWiEinheit;
 
 				// Switching back to the purchase unit turns the per-sales-unit price into a
 				// per-purchase-unit price. With factor 12 and PreisProMenge 1, 0.50 becomes 6.00.
 				// The flag makes sure a price is converted only once per change of direction.
-				if (cobEinheit.Text == (pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : pos.Artikel.BasisArtikel.EKEinheit) && letzteEinheitVerkaufseinheit) {
+				if (ucEinheitenPicker.EinheitString == (pos.Lieferantenartikel != null ? pos.Lieferantenartikel.WaWiEinheit.Bezeichnung : pos.Artikel.BasisArtikel.EKEinheit) && letzteEinheitVerkaufseinheit) {
 					tbEinzelpreis.Value = FMath.Round(tbEinzelpreis.Value * pos.MengeProPreis * pos.EinheitUmrechnungsFaktorZurBerechnung, pos.Beleg.NksPreise);
 					letzteEinheitVerkaufseinheit = false;
 				}
-				else if (cobEinheit.Text == pos.Artikel.BasisArtikel.VKEinheit && !letzteEinheitVerkaufseinheit) {
+				else if (ucEinheitenPicker.EinheitString == pos.Artikel.BasisArtikel.VKEinheit && !letzteEinheitVerkaufseinheit) {
 					// This is the reverse step. With factor 12 and PreisProMenge 1, 6.00 per
 					// purchase unit becomes 0.50 per sales unit. Each step is rounded to the
 					// document's price decimals.
@@ -508,12 +509,9 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 		/// <returns></returns>
 		private bool VerkaufseinheitAusgewählt() {
 			if (ucArtikel.Artikel == null) return false;
-			// This is true only when the purchase and sales units differ, the combo holds exactly
-			// these two units, and the second entry, the sales unit, is selected.
+			// This is true only when the purchase and sales units differ and the sales unit is selected.
 			return pos.bEkVkEinheitenUnterschiedlich
-				&& cobEinheit.Items.Count == 2
-				&& cobEinheit.Text == ucArtikel.Artikel.BasisArtikel.VKEinheit
-				&& cobEinheit.SelectedIndex == 1
+				&& ucEinheitenPicker.EinheitString == ucArtikel.Artikel.BasisArtikel.VKEinheit
 			;
 		}
 
@@ -534,7 +532,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 				ucArtikel.Protected = value;
 				tbArtikelnummer2.Protected = value;
 				tbMenge.Protected = value;
-				cobEinheit.Protected = value;
+				ucEinheitenPicker.Protected = value;
 			}
 		}
 
@@ -576,7 +574,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 					BasisArtikelPosition position = pos as BasisArtikelPosition;
 					// Evtl. vorhandene Lagerplanungen der alten Position nun löschen
 					if(originalArtikel != null && originalArtikel != this.ucArtikel.Artikel) {
-						foreach(WaWi.Artikel.Lagerverwaltung.Lagerplanung.Lagerplanung lp in pos.Lagerplanungen) lp.Delete();
+						foreach(WaWi.Artikel.Lagerverwaltung.Lagerplanung.Lagerplanung lp in pos.Lagerplanungen) lp.Delete(lp.LagerplanungsTyp);
 					}
 					position.IsFolgeArtikelPositionAktiv = this.cbMitHauptpositionAktualisieren.Checked;
 					/* Folgeartikel-Bezug muss geprüft werden:
@@ -607,7 +605,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 				}
 
 				try {
-					Belege.SerialTest(pos);
+					Base.Belege.SerialTest(pos);
 				} catch(ApplicationException ex) {
 					e.Cancel = true;
 					ZephirEvents.Notification(ex);
@@ -638,7 +636,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 			ZephirDialogHelper.SetEditable(this.tabPageObjekte, artikel != null && PositionsToolkit.HatObjektbehandlung(pos));
 
 			if(pos.Beleg.FakturawerteGeschützt) {
-				cobEinheit.Protected = true;
+				ucEinheitenPicker.Protected = true;
 			}else{
 				// The article type can no longer be changed once an article is chosen.
 				cobArtikeltyp.Protected = artikel != null || this.CobEinheitSperren;
@@ -652,10 +650,10 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 				} else {
 					StatusText = Sprachtools.Translate("Direktartikel");
 				}
-				cobEinheit.Protected = ucArtikel.Protected || pos.Beleg.FakturawerteGeschützt || pos.AbgerufeneMenge != 0;
+				ucEinheitenPicker.Protected = ucArtikel.Protected || pos.Beleg.FakturawerteGeschützt || pos.AbgerufeneMenge != 0;
 			}else if (pos.MengeProPreis != 1 && !VerkaufseinheitAusgewählt()) {
 				StatusText = Sprachtools.Translate("Einzelpreis pro") + " " + pos.MengeProPreis.ToString("n2") + 
-					" " + (pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : artikel.BasisArtikel.EKEinheit);
+					" " + (pos.Lieferantenartikel != null ? pos.Lieferantenartikel.WaWiEinheit.Bezeichnung : artikel.BasisArtikel.EKEinheit);
 			} else if(VerkaufseinheitAusgewählt()) {
 				decimal mengeLabel = 0;
 				// This converts the quantity into purchase units for the status line. For example,
@@ -665,16 +663,16 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 					StatusText = String.Format(
 						Sprachtools.Translate("=> {0} {1} (EzP: {2} {3} / {4} {5})"), 
 						mengeLabel.ToString("#,##0.####"), 
-						pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : pos.Artikel.BasisArtikel.EKEinheit, 
+						pos.Lieferantenartikel != null ? pos.Lieferantenartikel.WaWiEinheit.Bezeichnung : pos.Artikel.BasisArtikel.EKEinheit, 
 						FMath.Round((tbEinzelpreis.Value * pos.MengeProPreis * pos.EinheitUmrechnungsFaktorZurBerechnung), beleg.NksPreise),
 						laWährung.Text,
 						pos.MengeProPreis.ToString("n2"),
-						pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : pos.Artikel.BasisArtikel.EKEinheit);
+						pos.Lieferantenartikel != null ? pos.Lieferantenartikel.WaWiEinheit.Bezeichnung : pos.Artikel.BasisArtikel.EKEinheit);
 				} else {
 					StatusText = String.Format(
 						Sprachtools.Translate("=> {0} {1} (EzP: {2} {3})"), 
 						mengeLabel.ToString("#,##0.####"),
-						pos.Lieferantenartikel != null ? pos.Lieferantenartikel.Einheit : pos.Artikel.BasisArtikel.EKEinheit,
+						pos.Lieferantenartikel != null ? pos.Lieferantenartikel.WaWiEinheit.Bezeichnung : pos.Artikel.BasisArtikel.EKEinheit,
 						FMath.Round(tbEinzelpreis.Value * pos.EinheitUmrechnungsFaktorZurBerechnung, beleg.NksPreise),
 						laWährung.Text);					
 				}
@@ -685,9 +683,9 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 				else cobArtikeltyp.Text = this.Standardartikel;
 
 				if(pos.bEkVkEinheitenUnterschiedlich) {
-					cobEinheit.Protected = CobEinheitSperren;
+					ucEinheitenPicker.Protected = CobEinheitSperren;
 				} else if(artikel.ID > 1 && artikel.BasisArtikel.Bestandführung) {
-					cobEinheit.Protected = true;
+					ucEinheitenPicker.Protected = true;
 				}
 			} else {
 				cobArtikeltyp.Text = Direktartikel;
@@ -761,7 +759,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 			ObjekteLeeren();
 		}
 
-		bool inArtikelauswahl = false;
+		protected bool inArtikelauswahl = false;
 		private void Artikelauswahlgeändert() {
 			// Clearing ArtikelNummer below raises the selection event again. This guard stops that
 			// re-entry.
@@ -831,15 +829,15 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 						pos.Zeichnungsnummer = artikel.BasisArtikel.Zeichnungsnummer;
 						pos.Version = artikel.BasisArtikel.Version;
 						if(BelegTypen.IsEinkaufbeleg(pos.Beleg.BelegTyp)) {
-							pos.EinheitUmrechnungsFaktor = artikel.BasisArtikel.FaktorEkZuVKZurAnzeige;
-							pos.bFaktorVkZuEk = artikel.BasisArtikel.bFaktorVkZuEk;
+							pos.EinheitUmrechnungsFaktor = artikel.BasisArtikel.FaktorEkZuLagerZurAnzeige;
+							pos.bFaktorLagerZuEk = artikel.BasisArtikel.bFaktorLagerZuEk;
 							pos.MengeProPreis = artikel.BasisArtikel.EKMenge;
 							// An empty quantity is prefilled with the article's price quantity.
 							if (tbMenge.Value == 0) {
 								tbMenge.Value = pos.MengeProPreis ;
 								tbMengeValue = tbMenge.Value;
 							}
-							cobEinheit.Text = artikel.BasisArtikel.EKEinheit;
+							ucEinheitenPicker.SetzeEinheit(artikel.BasisArtikel.EkEinheit);
 							// The article's cost account is used only if its tax rate matches the
 							// position's tax key. Otherwise the position's FiBu account is kept.
 							if(
@@ -855,13 +853,13 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 						} else {
 							pos.MengeProPreis = artikel.BasisArtikel.VKMenge;
 							pos.EinheitUmrechnungsFaktor = 1;
-							pos.bFaktorVkZuEk = false;
+							pos.bFaktorLagerZuEk = false;
 							if(tbMenge.Value == 0) {
                                 tbMenge.Value = pos.MengeProPreis;
 								tbMengeValue = tbMenge.Value;
 							}
 							this.VKPreisAusArtikelZiehen(artikel);
-							cobEinheit.Text = artikel.BasisArtikel.VKEinheit;
+							ucEinheitenPicker.SetzeEinheit(artikel.BasisArtikel.VkEinheit);
 							// The same rule applies to the revenue account on sales documents.
 							if(
 								pos.Steuerschlüssel != null && 
@@ -934,11 +932,11 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 					ad.Kalkulationsschema = kalkulationsSchemaHerstellkosten;
 					if(ad.ShowDialog() != DialogResult.OK) return;
 					ZephirBaseForm.MainWindow.Cursor = Cursors.WaitCursor;
-					decimal[] kalkulationsErgebnisse = ucArtikel.Artikel.BasisArtikel.VKPreisNeuKalkFürProdArtikel(tbMenge.Value, pos.Beleg.PreisListe, pos.Beleg.BelegNummer, out IstMindestVKError, ad.Kalkulationsschema);
+					decimal[] kalkulationsErgebnisse = ucArtikel.Artikel.BasisArtikel.VKPreisNeuKalkFürProdArtikel(tbMenge.Value, pos.Beleg.PreisListe, pos.Beleg.BelegNummer, ref IstMindestVKError, ad.Kalkulationsschema);
 					ZephirBaseForm.MainWindow.Cursor = oldcursor;
 
 					try {
-						ucArtikel.Artikel.BasisArtikel.History.LogUpdate("Verkaufspreis wurde im Auftrag " + pos.Beleg.BelegNummer + " neu kalkuliert", true);
+						ucArtikel.Artikel.History.LogUpdate("Verkaufspreis wurde im Auftrag " + pos.Beleg.BelegNummer + " neu kalkuliert", true);
 					} catch(ZephirIllegalOperationException) { /*OK, dann war in der KalkErgebnisListe kein anderer Artikel_FK als der des BelegArtikels*/ }
 					pos.Beleg.History.LogUpdate("Verkaufspreis wurde neu kalkuliert", true);
 					
@@ -982,6 +980,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 		}
 
 		bool keinArtikelWarAusgewählt = false;
+		decimal empfohlenerVerkaufspreis;
 
 		private void ucArtikel_AuswahlGeändert(object sender, EventArgs e) {
 			if(Benutzerverwaltung.User.Current == null) return;
@@ -1001,7 +1000,7 @@ using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 			// The recommended sales price is taken only for real articles, where the ID differs
 			// from 1.
 			if(ucArtikel.Artikel != null && ucArtikel.Artikel.ID != 1 && pos != null && pos.Beleg != null) empfohlenerVerkaufspreis = ucArtikel.Artikel.PreisListe[pos.Beleg.PreisListe];
-			cobEinheit.Protected = ucArtikel.Protected || ((ucArtikel.Artikel != null && ucArtikel.Artikel.ID > 1 && ucArtikel.Artikel.BasisArtikel.Bestandführung)
+			ucEinheitenPicker.Protected = ucArtikel.Protected || ((ucArtikel.Artikel != null && ucArtikel.Artikel.ID > 1 && ucArtikel.Artikel.BasisArtikel.Bestandführung)
 																																																		||(pos != null && pos.AbgerufeneMenge != 0));
 			buKatalogInfo.Visible = ucArtikel.Kundenkatalog != null;
 			// An empty number ends handling here, so no text, price or account is filled in.

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 
-namespace BelegeModul {
+namespace WaWi.Belege.BaseGUI {
 	/// <summary>
 	/// Zusammenfassung für StaffelpositionenErzeugenDialog.
 	/// </summary>
@@ -16,14 +16,14 @@ namespace BelegeModul {
 		private System.Windows.Forms.Button buAllesAuswählen;
 		private System.Windows.Forms.Button buNichtsAuswählen;
 		private System.Windows.Forms.Button buAuswahlUmkehren;
-		private ArtikelModul.Rabatte.PositionsStaffelpreiseControl ucStaffelpreise;
+		private WaWi.Artikel.Rabatte.Ansichten.PositionsStaffelpreiseControl ucStaffelpreise;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 
 		/// <summary>
 		/// pos must not be null, because its assigned business partner is read to select the
 		/// discounts.
 		/// </summary>
-		public StaffelpositionenErzeugenDialog(ArtikelModul.Rabatte.IArtikelPosition pos)	{
+		public StaffelpositionenErzeugenDialog(WaWi.Belege.Interfaces.IArtikelPosition pos, DateTime gültigBis, DatabaseLibrary.ZephirDate gültigAb, WindowsControlLibrary.Belege.BelegTyp belegTyp, string angebot)	{
 			//
 			// Erforderlich für die Windows Form-Designerunterstützung
 			//
@@ -32,17 +32,42 @@ namespace BelegeModul {
 			// The date comes from the database connection rather than the local clock, so which
 			// prices count as valid today follows the database's date.
 			DateTime datum = User.Current.Datenbankverbindung.GetDate();
-			ArtikelModul.Rabatte.RabattCollection rabatte = ArtikelModul.Rabatte.RabattCollection.BelegPositionsrabatte(pos, 0, pos.ZugeordneterGeschäftspartner, datum);
+			WaWi.Artikel.Rabatte.RabattCollection rabatte = WaWi.Artikel.Rabatte.RabattCollection.BelegPositionsrabatte(pos, 0, pos.ZugeordneterGeschäftspartner, datum);
 
 			// Only fixed-price entries are listed, and checkboxes let the user pick tiers.
-			ucStaffelpreise.AnzeigeFilter = ArtikelModul.Rabatte.AnzeigeFilter.Festpreise;
+			ucStaffelpreise.AnzeigeFilter = WaWi.Artikel.Rabatte.AnzeigeFilter.Festpreise;
 			this.ucStaffelpreise.ShowCheckBoxes = true;
 			this.ucStaffelpreise.Rabatte = rabatte;
+			// Validity range, document type and offer number go to the tier dialogs the control opens.
+			ucStaffelpreise.GültigBis = gültigBis;
+			ucStaffelpreise.GültigAb = gültigAb.Date;
+			ucStaffelpreise.BelegTyp = belegTyp;
+			ucStaffelpreise.Angebot = angebot;
+		}
+
+		public bool StaffelnOhneAblaufdatum {
+			get { return ucStaffelpreise.StaffelnOhneAblaufdatum; }
+			set { ucStaffelpreise.StaffelnOhneAblaufdatum = value; }
+		}
+
+		public long BelegNummer {
+			get { return ucStaffelpreise.BelegNummer; }
+			set { ucStaffelpreise.BelegNummer = value; }
+		}
+
+		public bool IsLieferant {
+			get { return ucStaffelpreise.IsLieferant; }
+			set { ucStaffelpreise.IsLieferant = value; }
+		}
+
+		public string BelegNummer2 {
+			get { return ucStaffelpreise.BelegNummer2; }
+			set { ucStaffelpreise.BelegNummer2 = value; }
 		}
 		/// <summary>
 		/// Entries ticked in the control, which callers insert into the document.
 		/// </summary>
-		public ArtikelModul.Rabatte.Rabatt[] AusgewählteRabatte {
+		public WaWi.Artikel.Rabatte.Rabatt[] AusgewählteRabatte {
 			get { return ucStaffelpreise.AusgewählteRabatte;}
 		}
 
@@ -78,7 +103,7 @@ namespace BelegeModul {
 			this.buAllesAuswählen = new System.Windows.Forms.Button();
 			this.buNichtsAuswählen = new System.Windows.Forms.Button();
 			this.buAuswahlUmkehren = new System.Windows.Forms.Button();
-			this.ucStaffelpreise = new ArtikelModul.Rabatte.PositionsStaffelpreiseControl();
+			this.ucStaffelpreise = new WaWi.Artikel.Rabatte.Ansichten.PositionsStaffelpreiseControl();
 			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.SuspendLayout();
 			// 

@@ -535,6 +535,9 @@ namespace WindowsControlLibrary.Belege
 		EK_Preisanfrage = 0x40000109,
 		EK_Aviso = 0x4000010A,
 		WareEinkauf = 0x40000107,
-		WareEinkaufAn = 0x40000108
+		WareEinkaufAn = 0x40000108,
+		// Werte ohne Quelle (nächster freier Wert; nur der ältere Artikelpositionsdialog nennt sie)
+		VerkaufAuftrag = 0x00000169,
+		ProduktionZugang = 0x100000A9
 	}
 }

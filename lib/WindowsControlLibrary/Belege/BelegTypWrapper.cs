@@ -19,6 +19,12 @@ namespace WindowsControlLibrary.Belege
 			get { return belegTyp; }
 		}
 
+		/// <summary>Die Bezeichnung eines Belegtyps ("Rechnung"), wie sie die Auswahllisten zeigen.</summary>
+		public static string GetWrapperBezeichner(BelegTyp belegTyp)
+		{
+			return BelegTypenEnum.GetByBelegtyp(belegTyp).Bezeichnung;
+		}
+
 		public override string ToString()
 		{
 			return bezeichnung;

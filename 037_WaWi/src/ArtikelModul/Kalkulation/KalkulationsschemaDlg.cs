@@ -8,7 +8,7 @@ using LagerModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 
-namespace ArtikelModul.Kalkulation
+namespace WaWi.Artikel.Kalkulation
 {
 	/// <summary>
 	/// Edits a Kalkulationsschema in place: the caller's object changes only when the dialog closes
@@ -448,7 +448,7 @@ namespace ArtikelModul.Kalkulation
 
 			// The labels show the configured price-list names instead of the designer texts PL1 to
 			// PL6.
-			LagerModul.LagerEinrichtung le = LagerEinrichtung.GetEinrichtung();
+			WaWi.Artikel.Lagerverwaltung.LagerEinrichtung le = WaWi.Artikel.Lagerverwaltung.LagerEinrichtung.GetEinrichtung();
 			string[] Preislisten = le.Preislisten;			
 			laPL1.Text=Preislisten[0];
 			laPL2.Text=Preislisten[1];

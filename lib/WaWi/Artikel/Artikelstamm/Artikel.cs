@@ -1207,6 +1207,21 @@ namespace WaWi.Artikel.Artikelstamm
 				dbConn.UpdateValues("varianten", "VariantenID=" + variantenID, new Parameter("TechnologieID", DB_Connection.NullsafeInt(technologieID)));
 		}
 
+		/// <summary>
+		/// Die Mengenstaffeln (kalkmengenstaffel) der Kalkulationen zur Technologie der Variante, die für die
+		/// Menge gelten (MengeAb bis zur Menge). FindOK: die Technologie hat mindestens eine Kalkulation.
+		/// </summary>
+		public int[] GetKalkmengenstaffelIDs(WertEinheit Menge, out bool FindOK)
+		{
+			FindOK = DatensatzToolkit.IsValidID(technologieID) &&
+				dbConn.getSingleColumn_Int("SELECT KALKULATIONSID FROM kalkulation WHERE TechnologieID=@id", new Parameter("id", technologieID)).Count > 0;
+			if (!FindOK)
+				return new int[0];
+			return dbConn.getSingleColumn_Int("SELECT ks.KalkMengenStaffelID FROM kalkmengenstaffel ks JOIN kalkulation k ON k.KALKULATIONSID=ks.KALKULATIONSID" +
+				" WHERE k.TechnologieID=@id AND ks.MengeAb<=@menge ORDER BY ks.MengeAb",
+				new Parameter("id", technologieID), new Parameter("menge", Menge.Wert)).ToArray();
+		}
+
 		/// <summary>Der Prüfplan der Qualitätsprüfung (0: keiner).</summary>
 		public int PrüfplanID
 		{

@@ -56,7 +56,7 @@ public class KalkulationsschemenPicker : BasePicker
         // the current value.
         using (KalkulationsSchemenForm form = new KalkulationsSchemenForm(null))
         {
-            if (((FenvitoBaseDialog)form).ShowDialog(this) == DialogResult.OK)
+            if (((Form)form).ShowDialog(this) == DialogResult.OK)
             {
                 Kalkulationsschema = form.Kalkulationsschema;
                 AktualisiereCombobox();
