@@ -547,6 +547,9 @@ namespace WindowsControlLibrary.Belege
 		// ohne Quelle (nächste freie Einkaufswerte): Folgebelege einer Fremdleistungsbestellung, die die Fertigungsauftragsposition sucht
 		WareneingangExtern = 0x4000010B,
 		Waren_Ruecksendung = 0x4000010C,
-		Waren_Gutschrift = 0x4000010D
+		Waren_Gutschrift = 0x4000010D,
+		// Werte ohne Quelle (nächster freier Wert; nur der ältere Artikelpositionsdialog nennt sie)
+		VerkaufAuftrag = 0x0000016C,
+		ProduktionZugang = 0x100000AC
 	}
 }
