@@ -330,6 +330,7 @@
 		UStFormular = RW,
 		OptionalModule9 = RW,
 		ZephirFiBuDatevschluessels = RW,
+		FinanzenUndControlling = RW,
 
 		/// <summary>
 		/// Masken der Buchhaltung, Auswertungen, Abschlüsse und Anlagenbuchhaltung: das Produkt RW

@@ -1816,6 +1816,29 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
         }
 
         /// <summary>
+        /// Aus_Um_lagern wie unten; display_Error: ein Fehler der Buchung wird gemeldet statt weitergegeben (Ergebnis 0),
+        /// display_Success: die gebuchte Menge wird gemeldet. Ein Los führt diese Buchung nicht, zugehöriges_los_aktualisieren
+        /// bleibt hier ohne Wirkung.
+        /// </summary>
+        public static int Aus_Um_lagern(Artikel Artikel, LagerPlatz LagerPlatzQ, LagerPlatz LagerPlatzZ, ILagerObjekt LagerObjekt, EinkaufDaten EinkaufDaten, PositionsTyp PositionsTyp, Bewegungsobjekt Bewegungsobjekt, decimal Menge, Geschäftspartner Geschäftspartner, Option Option, out decimal kummulierterEKPentnahme, LEOTyp LeoTyp, bool display_Error, bool display_Success, bool zugehöriges_los_aktualisieren)
+        {
+            kummulierterEKPentnahme = 0;
+            int id;
+            try
+            {
+                id = Aus_Um_lagern(Artikel, LagerPlatzQ, LagerPlatzZ, LagerObjekt, EinkaufDaten, PositionsTyp, Bewegungsobjekt, Menge, Geschäftspartner, Option, out kummulierterEKPentnahme, LeoTyp);
+            }
+            catch (Exception ex) when (display_Error)
+            {
+                ZephirEvents.Notification(ex);
+                return 0;
+            }
+            if (display_Success)
+                ZephirEvents.Notification(Sprachtools.Translate("Es wurden {0} des Artikels '{1}' ({2}) gebucht.", Format.NKSMinAnzeige(Menge), Artikel.Bezeichnung, Artikel.Artikelnummer));
+            return id;
+        }
+
+        /// <summary>
         /// Aus und Umlagern von Materialien auf und von Lagerplätzen.
         /// </summary>
         /// <param name="Artikel">Der Artikel</param>

@@ -341,7 +341,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			{
 				// A DateTime.MinValue bound means no date limit, so null is passed for it. The
 				// same rule holds for contacts and appointments.
-				string sql = BelegSuche.BelegeLaden("", null, item, null, 0, (!(BelegeVon == DateTime.MinValue)) ? new ZephirDate(BelegeVon) : null, (!(BelegeBis == DateTime.MinValue)) ? new ZephirDate(BelegeBis) : null, WaWiBereich.EinkaufUndVerkauf, CriteriaAllowed: true, AllowDiscarded: true, only_with_address: true, Suchart.AlleFelder);
+				string sql = BelegSuche.BelegeLaden("", null, item, null, 0, (!(BelegeVon == DateTime.MinValue)) ? new ZephirDate(BelegeVon) : null, (!(BelegeBis == DateTime.MinValue)) ? new ZephirDate(BelegeBis) : null, WaWiBereich.EinkaufUndVerkauf, true, true, true, BelegeModul.Suchart.AlleFelder, 0, null, WaWi.Belege.LEFsuchmodus.KeineLEF);
 				using (IDataReaderEx dataReaderEx = User.Current.Datenbankverbindung.getResultReaderEx(sql))
 				{
 					while (dataReaderEx.Read())
