@@ -95,7 +95,7 @@ namespace ArtikelModul
 				dr[dcBarcode] = artikel.Barcode;
 				// The barcode text is Code 128 encoded first and then escaped for RTF; the plain
 				// value stays in "Barcode" for human-readable text beside the bars.
-				dr[dcBarcodeC] = FormularModul.Misc.Encode4RTF(FormularModul.Code128.Encode(artikel.Barcode));
+				dr[dcBarcodeC] = FormularModul.RtfErweiterungen.Encode4RTF(FormularModul.Code128.Encode(artikel.Barcode));
 			}
 
 			if (artikel.Artikelnummer == null)
@@ -106,7 +106,7 @@ namespace ArtikelModul
 			else
 			{
 				dr[dcArtikelnummer] = artikel.Artikelnummer;
-				dr[dcArtikelnummerC] = FormularModul.Misc.Encode4RTF(FormularModul.Code128.Encode(artikel.Artikelnummer));
+				dr[dcArtikelnummerC] = FormularModul.RtfErweiterungen.Encode4RTF(FormularModul.Code128.Encode(artikel.Artikelnummer));
 			}
 
 			if (artikel.Artikelnummer2 == null)
@@ -117,7 +117,7 @@ namespace ArtikelModul
 			else
 			{
 				dr[dcArtikelnummer2] = artikel.Artikelnummer2;
-				dr[dcArtikelnummer2C] = FormularModul.Misc.Encode4RTF(FormularModul.Code128.Encode(artikel.Artikelnummer2));
+				dr[dcArtikelnummer2C] = FormularModul.RtfErweiterungen.Encode4RTF(FormularModul.Code128.Encode(artikel.Artikelnummer2));
 			}
 
 			#endregion
@@ -126,7 +126,7 @@ namespace ArtikelModul
 			dr[dcHerstellernr]   = artikel.Herstellernummer == null ? "" : artikel.Herstellernummer;
 			// The default storage place is only shown for articles with stock keeping; otherwise
 			// the column stays empty even if TempDefaultLager is set.
-			LagerModul.LagerPlatz lagerPlatz = artikel.BasisArtikel.Bestandführung ? artikel.TempDefaultLager : null;
+			WaWi.Artikel.Lagerverwaltung.LagerPlatz lagerPlatz = artikel.BasisArtikel.Bestandführung ? artikel.TempDefaultLager : null;
 			dr[dcLager]			 = lagerPlatz == null ? "" : lagerPlatz.FullName;
 
 			//Zeile hinzufügen
@@ -204,7 +204,7 @@ namespace ArtikelModul
 				else
 				{
 					dr[dcBarcode] = artikel.Barcode;
-					dr[dcBarcodeC] = FormularModul.Misc.Encode4RTF(FormularModul.Code128.Encode(artikel.Barcode));
+					dr[dcBarcodeC] = FormularModul.RtfErweiterungen.Encode4RTF(FormularModul.Code128.Encode(artikel.Barcode));
 				}
 
 				if (string.IsNullOrEmpty(artikel.Artikelnummer))
@@ -215,7 +215,7 @@ namespace ArtikelModul
 				else
 				{
 					dr[dcArtikelnummer] = artikel.Artikelnummer;
-					dr[dcArtikelnummerC] = FormularModul.Misc.Encode4RTF(FormularModul.Code128.Encode(artikel.Artikelnummer));
+					dr[dcArtikelnummerC] = FormularModul.RtfErweiterungen.Encode4RTF(FormularModul.Code128.Encode(artikel.Artikelnummer));
 				}
 
 				if (string.IsNullOrEmpty(artikel.Artikelnummer2))
@@ -226,7 +226,7 @@ namespace ArtikelModul
 				else
 				{
 					dr[dcArtikelnummer2] = artikel.Artikelnummer2;
-					dr[dcArtikelnummer2C] = FormularModul.Misc.Encode4RTF(FormularModul.Code128.Encode(artikel.Artikelnummer2));
+					dr[dcArtikelnummer2C] = FormularModul.RtfErweiterungen.Encode4RTF(FormularModul.Code128.Encode(artikel.Artikelnummer2));
 				}
 				// Serial and batch numbers come from the print data entry, not from the article,
 				// so two entries for the same article can carry different numbers.
@@ -238,7 +238,7 @@ namespace ArtikelModul
 				else
 				{
 					dr[dcSeriennr] = d.Seriennr;
-					dr[dcSeriennrC] = FormularModul.Misc.Encode4RTF(FormularModul.Code128.Encode(d.Seriennr));
+					dr[dcSeriennrC] = FormularModul.RtfErweiterungen.Encode4RTF(FormularModul.Code128.Encode(d.Seriennr));
 				}
 				if (string.IsNullOrEmpty(d.Chargennr))
 				{
@@ -248,7 +248,7 @@ namespace ArtikelModul
 				else
 				{
 					dr[dcChargennr] = d.Chargennr;
-					dr[dcChargennrC] = FormularModul.Misc.Encode4RTF(FormularModul.Code128.Encode(d.Chargennr));
+					dr[dcChargennrC] = FormularModul.RtfErweiterungen.Encode4RTF(FormularModul.Code128.Encode(d.Chargennr));
 				}
 
 				#endregion
@@ -257,7 +257,7 @@ namespace ArtikelModul
 				dr[dcHerstellernr]   = artikel.Herstellernummer == null ? "" : artikel.Herstellernummer;
 				dr[dcZeichnungsnr]   = d.Zeichnungsnr  == null ? "" : d.Zeichnungsnr;
 				dr[dcVersion]        = d.Version == null ? "" : d.Version;
-				LagerModul.LagerPlatz lagerPlatz = artikel.BasisArtikel.Bestandführung ? artikel.TempDefaultLager : null;
+				WaWi.Artikel.Lagerverwaltung.LagerPlatz lagerPlatz = artikel.BasisArtikel.Bestandführung ? artikel.TempDefaultLager : null;
 				dr[dcLager]			 = lagerPlatz == null ? "" : lagerPlatz.FullName;
 
 				//Zeile hinzufügen
@@ -285,7 +285,7 @@ namespace ArtikelModul
 					// Quick print builds the report ID from the fixed module value 100 rather than
 					// modulID; changing modulID alone only affects the preview path.
 					int ReportID = FormularModul.Tools.EncodeID(100,maskeID,submaskeID,varianteID);
-					FormularModul.KernelBase ki = FormularModul.KernelBase.CreateKernel(Benutzerverwaltung.User.Current);
+					FormularModul.IKernel ki = FormularModul.KernelBase.CreateKernel(Benutzerverwaltung.User.Current);
 					// The empty SubReportDataSets list is passed because these labels have no
 					// subreports.
 					ki.QuickPrint(ReportID, null, SubReportDataSets, true, true , null, ds, null, "");

@@ -4,6 +4,10 @@ using System.Collections.Generic;
 using DatabaseLibrary;
 using LagerModul;
 using ArtikelModul;
+using WindowsControlLibrary.Belege;
+using WaWi.Artikel.Artikelstamm;
+using WaWi.Belege.Base;
+using WaWi.Belege.ImportExport;
 
 namespace BelegeModul
 {
@@ -454,11 +458,11 @@ namespace BelegeModul
             DR[ColaLieferantennummer] = pos.Bestellnummer;
             DR[ColeAlternativPosition] = pos.AlternativPosition.ID;
             DR[ColdateBestLieferfrist] = pos.bestFälligkeitsDatum == null ? DbTools.DateTimeToDBValue(DateTime.MinValue) : DbTools.DateTimeToDBValue(pos.bestFälligkeitsDatum.Date);
-            // FaktorEinheitZuVKZurAnzeige goes into the EKFaktor column, and the constructor reads
+            // EinheitUmrechnungsFaktorZurAnzeige goes into the EKFaktor column, and the constructor reads
             // it back into the EKFaktor field.
-            DR[ColEKFaktor] = pos.FaktorEinheitZuVKZurAnzeige;
-            DR[ColPreisProMenge] = pos.PreisProMenge;
-            DR[ColEinheit] = pos.Einheit;
+            DR[ColEKFaktor] = pos.EinheitUmrechnungsFaktorZurAnzeige;
+            DR[ColPreisProMenge] = pos.MengeProPreis;
+            DR[ColEinheit] = pos.EinheitBezeichnung;
             DR[ColAusgangslagerplatzID] = pos.Ausgangslager == null ? 0 : pos.Ausgangslager.ID;
 
             // One call adds exactly one row. Calling twice for the same position produces a

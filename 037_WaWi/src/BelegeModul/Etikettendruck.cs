@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using ArtikelModul;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using WaWi.Belege.Interfaces;
+using WaWi.Belege.Serials;
+using WaWi.Artikel.Artikelstamm;
 
 namespace BelegeModul
 {

@@ -180,6 +180,56 @@ namespace WindowsControlLibrary.AnschriftControls
 			get { return LandSpalte("aKrzZeichen"); }
 		}
 
+		/// <summary>Das Intrastat-Kürzel des Landes (ISO, "DE", "AT").</summary>
+		public string LändercodeIntrastat
+		{
+			get { return LandSpalte("aIntrastatKrzZeichen"); }
+		}
+
+		/// <summary>Der Ländercode für den Versand (DPD) und die Rechnungsdienste: das ISO-Kürzel wie <see cref="LändercodeIntrastat"/>.</summary>
+		public string LändercodeDPD
+		{
+			get { return LändercodeIntrastat; }
+		}
+
+		/// <summary>Der spanische Name des Landes.</summary>
+		public string LandnameSpanisch
+		{
+			get { return LandSpalte("aLandnameSPA"); }
+		}
+
+		/// <summary>Die Sprache des Landes nach ISO 639-1 ("es"): die ersten zwei Buchstaben der ersten Kultur in land.csvLangTags.</summary>
+		public string SprachCodeISO639_1
+		{
+			get
+			{
+				string kultur = LandSpalte("csvLangTags").Split(',', ';')[0].Trim();
+				return kultur.Length >= 2 ? kultur.Substring(0, 2).ToLower() : kultur.ToLower();
+			}
+		}
+
+		/// <summary>Der Code des Bundeslandes (Departamento) für die elektronische Rechnung in Kolumbien.</summary>
+		public string BundeslandCodeKolumbien
+		{
+			get
+			{
+				if (bundID <= 0)
+					return "";
+				object wert = user.Datenbankverbindung.getScalar("SELECT aERechnungKolumbienCode FROM bundesland WHERE BundID=@id", new Parameter("id", bundID));
+				return wert == null || wert is DBNull ? "" : wert.ToString();
+			}
+		}
+
+		/// <summary>Die Postleitzahl fünfstellig: kürzere vorn mit Nullen aufgefüllt, längere auf die ersten fünf Stellen gekürzt.</summary>
+		public string PLZ5Stellig
+		{
+			get
+			{
+				string p = plz.Trim();
+				return p.Length >= 5 ? p.Substring(0, 5) : p.PadLeft(5, '0');
+			}
+		}
+
 		private string LandSpalte(string spalte)
 		{
 			if (landID <= 0)

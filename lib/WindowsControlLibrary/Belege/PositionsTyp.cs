@@ -149,6 +149,15 @@ namespace WindowsControlLibrary.Belege
 		Kalkulationsartikel = 132,
 		Bonusposition = 133,
 		// ohne Quelle (nächster freier Wert): die Position eines Delegationsbelegs (Produktionsbedarf)
-		DelegationBestellung = 134
+		DelegationBestellung = 134,
+		// ohne Quelle (nächster freier Wert): die Arten der Artikelpositionen, die der Belegexport (XML) ausgibt
+		WareVerkauf = 135,
+		WarenKorbVerkauf = 136,
+		Co_Produkt = 137,
+		Co_Service = 138,
+		Verpackung = 139,
+		Dienstleistungsbestandteil = 140,
+		// ohne Quelle (nächster freier Wert): die Materialposition aus dem GAEB-Import
+		MaterialArtikel = 141
 	}
 }

@@ -129,6 +129,21 @@ namespace WindowsControlLibrary.SpecialControls
 			}
 		}
 
+		/// <summary>
+		/// Der Text in der Sprache des Mandanten, sonst der erste vorhandene; "", wenn es keinen gibt.
+		/// </summary>
+		public string DefaultText
+		{
+			get
+			{
+				User u = user ?? User.Current;
+				string text = (u != null && u.Mandant != null) ? this[u.Mandant.SprachID] : null;
+				if (text == null && texte.Count > 0)
+					text = texte[0].Text;
+				return text ?? "";
+			}
+		}
+
 		internal void Aufnehmen(SprachText st)
 		{
 			SprachText alt = Suchen(st.SprachID);

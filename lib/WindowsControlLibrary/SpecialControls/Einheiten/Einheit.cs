@@ -99,6 +99,26 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 		}
 
 		/// <summary>
+		/// Das Einheitenzeichen, wie es gespeichert ist (alle Schreibweisen, durch ";" getrennt).
+		/// </summary>
+		public string Einheitenzeichen_Raw
+		{
+			get { return einheitenzeichen; }
+		}
+
+		/// <summary>
+		/// Der Code der Einheit für die elektronische Rechnung in Kolumbien (ppseinheit.aERechnungKolumbienCode).
+		/// </summary>
+		public string CodeKolumbien
+		{
+			get
+			{
+				object wert = id <= 0 ? null : Benutzerverwaltung.User.Current.Datenbankverbindung.getScalar("SELECT aERechnungKolumbienCode FROM ppseinheit WHERE EinheitID=@id", new DatabaseLibrary.Parameter("id", id));
+				return wert == null || wert is DBNull ? "" : wert.ToString();
+			}
+		}
+
+		/// <summary>
 		/// Alle Schreibweisen des Einheitenzeichens, die erste ist die angezeigte.
 		/// </summary>
 		public List<string> Einheitenzeichen_Liste

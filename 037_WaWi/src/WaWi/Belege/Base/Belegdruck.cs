@@ -290,7 +290,7 @@ namespace WaWi.Belege.Base
                 if (BelegTypen.IsRechnungsbeleg(beleg.BelegTyp) && Lizenzen.GetLicenseCount(CallaTia.LizenzTyp.Zf_Rechnung22) > 0)
                 {
 
-                    var xml = new UBLXMLExport((beleg as BelegBase), wawiEinrichtung);
+                    var xml = new UBLXML.UBLXMLExport((beleg as BelegBase), wawiEinrichtung);
                     // When the document yields no QR code, the data set stays unchanged and
                     // nothing is written to the database.
                     if (xml.QR == null)

@@ -470,7 +470,7 @@ namespace WaWi.Belege.Base
 			decimal summe = 0m;
 			foreach (int id in BelegIdListe) {
 				BelegBase blg = bc.Lade_Beleg(id);
-				ArrayList al = blg.ArtikelPositionen;
+				var al = blg.ArtikelPositionen;
 				// Every item in ArtikelPositionen is cast to IArtikelPosition, so any other type
 				// there throws.
 				foreach (IArtikelPosition ip in al) {

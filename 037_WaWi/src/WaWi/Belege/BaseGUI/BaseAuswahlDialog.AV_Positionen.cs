@@ -126,7 +126,7 @@ namespace WaWi.Belege.BaseGUI
 		{
 			List<IArtikelPosition> Positionen = new List<IArtikelPosition>(beleg.ArtikelPositionen.Count);
 
-			using (Etikettendruck Dialog = new Etikettendruck())
+			using (BelegeModul.Etikettendruck Dialog = new BelegeModul.Etikettendruck())
 			{
 				// Only a position that has serial objects is handed to label printing; otherwise
 				// the dialog opens with an empty list.

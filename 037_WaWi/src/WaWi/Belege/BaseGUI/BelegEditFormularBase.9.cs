@@ -405,7 +405,7 @@ namespace WaWi.Belege.BaseGUI
         private void miEtikettDrucken_Click(object sender, System.EventArgs e)
         {
             List<IArtikelPosition> artikelpositionen = new List<IArtikelPosition>(beleg.ArtikelPositionen.Count);
-            using (Etikettendruck dlg = new Etikettendruck())
+            using (BelegeModul.Etikettendruck dlg = new BelegeModul.Etikettendruck())
             {
                 foreach (IArtikelPosition ip in beleg.ArtikelPositionen)
                 {

@@ -734,7 +734,7 @@ namespace WaWi.Belege.BaseGUI {
                         //Datei abspeichern
 
                         if(einrichtung.ElektronischeRechnungArt.ID == ElektronischeRechnungArt.UBLXML.ID) {
-                            new UBLXMLExport(user, (BelegBase)Beleg, einrichtung, false);
+                            new UBLXML.UBLXMLExport(user, (BelegBase)Beleg, einrichtung, false);
                         }
                         else {
                             ZugferdXMLExport Zugferd = new ZugferdXMLExport(user, (BelegBase)Beleg, einrichtung, false);

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml;
 using WaWi.Belege.Interfaces;
 using WindowsControlLibrary.SpecialControls.Einheiten;
-using static FiBuModul.FiBuEinrichtung;
+using FiBuModul.FiBuEinrichtung;
 
 namespace WaWi.Belege.GAEB
 {

@@ -19,7 +19,7 @@ namespace WaWi.Belege.GAEB
 	/// deserialize.
 	/// </summary>
 	[XmlRoot(ElementName = "GAEB", Namespace = "http://www.gaeb.de/GAEB_DA_XML/DA84/3.2")]
-	public class GAEBXMLData2_84 : IGAEBImport
+	public partial class GAEBXMLData2_84 : IGAEBImport
 	{
 		[XmlIgnore]
 		Dictionary<string, decimal> preise;

@@ -27,7 +27,7 @@ namespace WaWi.Belege.ImportExport
             WindowsControlLibrary.AnschriftControls.AnschriftXML.AddAnschrift(this.ds, WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.Anschrift);
             WindowsControlLibrary.AnschriftControls.AnschriftXML.AddAnschrift(ds, beleg.Anschrift);
             BelegBaseXML.AddBelegBase(this.ds, beleg, false);
-            FiBuModul.Zahlungsbedingungen.ZahlungsbedingungXML.AddZahlungsbedingung(this.ds, beleg.Zahlungsbedingung);
+            FiBuModul.ZahlungsbedingungXML.AddZahlungsbedingung(this.ds, beleg.Zahlungsbedingung);
             // The weight unit is optional; it is skipped when there is no total weight or no
             // current unit.
             if (beleg.Gesamtgewicht != null && beleg.Gesamtgewicht.AktEinheit != null)
@@ -48,7 +48,7 @@ namespace WaWi.Belege.ImportExport
                         pos.PositionsTyp == WindowsControlLibrary.Belege.PositionsTyp.Dienstleistungsbestandteil)
                     {
                         WaWi.Belege.Base.BasisArtikelPosition posArtikel = pos as WaWi.Belege.Base.BasisArtikelPosition;
-                        BasisArtikelPositionXML.AddBestellungArtikelPosition(this.ds, posArtikel, true, true);
+                        BelegeModul.BasisArtikelPositionXML.AddBestellungArtikelPosition(this.ds, posArtikel, true, true);
                         foreach (WaWi.Belege.Serials.IPositionsEinzelObjekt posEinzelObjekt in posArtikel.EinzelObjekte)
                         {
                             // Serial items of any other implementation are skipped. Each exported

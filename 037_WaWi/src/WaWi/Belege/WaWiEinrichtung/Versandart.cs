@@ -6,6 +6,8 @@ namespace WaWi.Belege.WaWiEinrichtung
     public enum Versandart
     {
         Datei,
-        Webservice
+        Webservice,
+        // die Datei wird im eingestellten Verzeichnis abgelegt (wie Datei)
+        Archivdatei = Datei
     }
 }
