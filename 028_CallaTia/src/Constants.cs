@@ -219,6 +219,8 @@
 		/// Werkzeuge
 		/// </summary>
 		WaWi_Werkzeuge = 15794276,
+		/// <summary>Werkzeugverwaltung (Werkzeugartikel der Artikelsuche): das Produkt Werkzeuge</summary>
+		Werkzeugverwaltung = WaWi_Werkzeuge,
 
 		/// <summary>
 		/// Umrechnungsverwaltung / Verkauf mit Aufmaßeinheiten &amp; Farbtönen

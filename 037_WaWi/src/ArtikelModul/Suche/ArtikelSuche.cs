@@ -13,7 +13,9 @@ using WindowsControlLibrary.Globalization;
 
 #endregion
 
-namespace ArtikelModul.Suche
+using ArtikelModul.Suche;
+
+namespace WaWi.Artikel.Artikelstamm.Artikelsuche
 {
     /// <summary>Höchste Ebene des Artikelsuchsystems, verwaltet die einzelnen Abfragen und entscheidet, welche verwendet werden müssen</summary>
     public class ArtikelSuche
@@ -49,9 +51,9 @@ namespace ArtikelModul.Suche
             set { if (value == null) throw new ArgumentNullException(Sprachtools.Translate("suchText")); suchtext = value; }
         }
 
-        bool archivierteAnzeigen;
-        /// <summary>Grenzt auf archivierte Artikel aus, sofern Wert == true</summary>
-        public bool ArchivierteAnzeigen
+        int archivierteAnzeigen;
+        /// <summary>0: nur nicht archivierte Artikel, 1: nur archivierte, 2: Archivstatus egal (CheckState der Archiv-Checkbox)</summary>
+        public int ArchivierteAnzeigen
         {
             get { return archivierteAnzeigen; }
             set { archivierteAnzeigen = value; }
@@ -108,6 +110,18 @@ namespace ArtikelModul.Suche
             get { return ppsSuchfilter; }
             set { ppsSuchfilter = value; }
         }
+
+        public SuchePPSinWaWi PpsSuchfilter
+        {
+            get { return PPsSuchfilter; }
+            set { PPsSuchfilter = value; }
+        }
+
+        /// <summary>true: die Suche über alle Felder schließt die Kundenartikelnummern ein</summary>
+        public bool KundenArtikelSuchOption { get; set; } = true;
+
+        /// <summary>true: die Artikelnummern sind alphanumerisch (die Suchliste sortiert sie dann als Text)</summary>
+        public static bool alpahnumerischeArtikelnummer;
 
         /// <summary>
         /// Only a category other than the root adds a filter. Null and the root category both leave
@@ -417,14 +431,14 @@ namespace ArtikelModul.Suche
                 throw new ZephirIllegalOperationException(Sprachtools.Translate("Unbekanntes suchfeld: {0}", new object[] { this.ArtikelSuchfelder.ToString() }));
             }
 
-            // The archive flag selects exactly one side: either only non-archived or only archived
-            // articles, never both.
-            if (!this.ArchivierteAnzeigen)
+            // The archive flag selects only non-archived (0) or only archived (1) articles; 2 leaves
+            // the archive status open.
+            if (this.ArchivierteAnzeigen == 0)
             {
                 ordersFromPart += " and a.bArchiv=0";
                 stockFromPart += " and a.bArchiv=0";
             }
-            else
+            else if (this.ArchivierteAnzeigen == 1)
             {
                 ordersFromPart += " and a.bArchiv=1";
                 stockFromPart += " and a.bArchiv=1";
@@ -502,6 +516,12 @@ namespace ArtikelModul.Suche
             // Both selects must have the same column list, so the two strings are built in step
             // throughout.
             return result_ordersPart + ordersFromPart + " UNION " + result_stockPart + stockFromPart;
+        }
+
+        /// <summary>Wie GetQueryString(customColumns); Hersteller und Lieferant sind in der Abfrage immer verbunden.</summary>
+        public String GetQueryString(string customColumns, bool mitHersteller, bool mitLieferant)
+        {
+            return GetQueryString(customColumns);
         }
 
         /// <summary>Liefert den SQL-String zur aktuellen Suchkonfiguration </summary>
@@ -595,7 +615,7 @@ namespace ArtikelModul.Suche
 
             if (this.ArtikelSuchfelder == ArtikelSuchfelder.AlleFelder)
             {
-                fromPart += SucheToolkit.GetSuchString(new String[] { "IFNULL(l.aFirm1,'')", "IFNULL(h.aFirm1,'')", "IFNULL(kka.aNummer,'')", "v.aHERSTELLERNUMMER", "v.aARTIKELNUMMER", "v.aARTIKELNUMMER2", "v.aBEZ", "v.aBeschr", "v.aAddon", "a.aMatchcode", "a.aZeichnungsnummer", "a.aBauform", "v.aBarcode" }, Suchtext);
+                fromPart += SucheToolkit.GetSuchString(new String[] { "IFNULL(l.aFirm1,'')", "IFNULL(h.aFirm1,'')", KundenArtikelSuchOption ? "IFNULL(kka.aNummer,'')" : "''", "v.aHERSTELLERNUMMER", "v.aARTIKELNUMMER", "v.aARTIKELNUMMER2", "v.aBEZ", "v.aBeschr", "v.aAddon", "a.aMatchcode", "a.aZeichnungsnummer", "a.aBauform", "v.aBarcode" }, Suchtext);
 
             }
             else if (this.ArtikelSuchfelder == ArtikelSuchfelder.HerstellerNummer)
@@ -651,11 +671,11 @@ namespace ArtikelModul.Suche
                 throw new ZephirIllegalOperationException(Sprachtools.Translate("Unbekanntes suchfeld: {0}", new object[] { this.ArtikelSuchfelder.ToString() }));
             }
 
-            if (!this.ArchivierteAnzeigen)
+            if (this.ArchivierteAnzeigen == 0)
             {
                 fromPart += " and a.bArchiv=0";
             }
-            else
+            else if (this.ArchivierteAnzeigen == 1)
             {
                 fromPart += " and a.bArchiv=1";
             }

@@ -1,8 +1,9 @@
 using System;
 using System.Drawing;
-using System.Text;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using DatabaseLibrary;
+using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
@@ -12,47 +13,47 @@ using WindowsControlLibrary.Globalization;
 namespace WaWi.Artikel.Artikelstamm
 {
 	/// <summary>
-	/// Artikelauswahl: sucht Varianten (Tabelle varianten) nach Artikelnummer oder Bezeichnung,
-	/// wahlweise nur die eines Basisartikels und nur eines Artikeltyps; OK übernimmt die markierte
-	/// Variante als <see cref="GewählteVariante"/>.
+	/// Artikelauswahl mit der Artikelsuche (ArtikelSuchPanel): die Suche beginnt mit dem Suchbegriff, wahlweise
+	/// nur Artikel eines Typs oder der PPS-Auswahl; ein gewählter Basisartikel zeigt seine Varianten. OK übernimmt
+	/// die markierte Variante (ohne markierte Variante die Standardvariante des Basisartikels) als
+	/// <see cref="GewählteVariante"/>.
 	/// </summary>
 	public class ArtikelFormular : ZephirDialog
 	{
-		private readonly int basisArtikelID;
-		private readonly ArtikelTyp filterTyp;
-		private readonly bool nachBezeichnung;
 		private Artikel gewählteVariante;
-		private ZephirTextBox tbSuche;
-		private ZephirListView lvVarianten;
-		private ColumnHeader chArtikelnummer;
-		private ColumnHeader chBezeichnung;
+		private ArtikelSuchPanel ucSuchPanel;
+		public ZephirButton buErweitern;
+		private int standardButtonsYSpace = 40;
 
 		/// <param name="Auswahl">true: das Formular dient der Auswahl eines Artikels.</param>
 		/// <param name="Suchbegriff">Artikelnummer (oder Bezeichnung), mit der die Suche beginnt.</param>
-		/// <param name="Suchbegriff2">Zweiter Suchbegriff (Artikelnummer 2); leer: keiner.</param>
-		/// <param name="NachBezeichnung">true: der Suchbegriff sucht auch in der Bezeichnung.</param>
+		/// <param name="Suchbegriff2">Zweiter Suchbegriff (Artikelnummer 2), wenn Suchbegriff leer ist.</param>
+		/// <param name="NachBezeichnung">true: die Treffer werden nach der Bezeichnung sortiert.</param>
 		/// <param name="Kopieren">Aus dem Formular darf kopiert werden (hier ohne Wirkung).</param>
-		/// <param name="BasisArtikelID">Größer 0: nur die Varianten dieses Basisartikels.</param>
+		/// <param name="BasisArtikelID">Größer 0: dieser Basisartikel wird nach der Suche markiert.</param>
 		/// <param name="FilterTyp">Nicht null: nur Artikel dieses Typs.</param>
 		public ArtikelFormular(bool Auswahl, string Suchbegriff, string Suchbegriff2, bool NachBezeichnung, bool Kopieren, int BasisArtikelID, ArtikelTyp FilterTyp)
 		{
-			basisArtikelID = BasisArtikelID;
-			filterTyp = FilterTyp;
-			nachBezeichnung = NachBezeichnung;
 			InitializeComponent();
-			tbSuche.Text = string.IsNullOrEmpty(Suchbegriff) ? Suchbegriff2 ?? "" : Suchbegriff;
-			if (User.Current != null)
-				Suchen();
+			if (User.Current == null)
+				return;
+			ucSuchPanel.Init(User.Current);
+			if (FilterTyp != null)
+				ucSuchPanel.FilternNachArtikelTyp = FilterTyp;
+			ucSuchPanel.BasisartikelID = BasisArtikelID;
+			ucSuchPanel.VorauswahlSetzen(string.IsNullOrEmpty(Suchbegriff) ? Suchbegriff2 ?? "" : Suchbegriff, "", NachBezeichnung);
+			ucSuchPanel.SucheNachIntialisierung = true;
 		}
 
-		/// <param name="Suche">Welche PPS-Objekte die Suche zeigen soll; die Liste hier zeigt die Artikel
-		/// (Varianten), wie bei <see cref="Artikelsuche.SuchePPSinWaWi.Alle"/>, was die Aufrufer übergeben.</param>
+		/// <param name="Suche">Welche PPS-Objekte die Suche zeigen soll.</param>
 		/// <param name="Auswahl">true: das Formular dient der Auswahl eines Artikels.</param>
 		/// <param name="Suchbegriff">Artikelnummer oder Bezeichnung, mit der die Suche beginnt.</param>
-		/// <param name="BasisArtikelID">Größer 0: nur die Varianten dieses Basisartikels.</param>
+		/// <param name="BasisArtikelID">Größer 0: dieser Basisartikel wird nach der Suche markiert.</param>
 		public ArtikelFormular(Artikelsuche.SuchePPSinWaWi Suche, bool Auswahl, string Suchbegriff, int BasisArtikelID = 0)
 			: this(Auswahl, Suchbegriff, "", true, false, BasisArtikelID, null)
 		{
+			if (User.Current != null)
+				ucSuchPanel.SucheNurPPSArtikel = Suche;
 		}
 
 		/// <summary>
@@ -72,86 +73,86 @@ namespace WaWi.Artikel.Artikelstamm
 			get { return gewählteVariante; }
 		}
 
-		private void Suchen()
+		/// <summary>Das Suchpanel der Artikelsuche.</summary>
+		public SuchPanel MySuchPanel
 		{
-			StringBuilder sql = new StringBuilder("SELECT v.VariantenID, v.aArtikelNummer, v.aBez FROM varianten v JOIN basisartikel b ON b.BasisArtikelID=v.BasisArtikelID WHERE (v.aArtikelNummer LIKE @such");
-			ParameterArray pA = new ParameterArray();
-			pA.Add(new Parameter("such", tbSuche.Text.Trim() + "%"));
-			if (nachBezeichnung) {
-				sql.Append(" OR v.aBez LIKE @bez");
-				pA.Add(new Parameter("bez", "%" + tbSuche.Text.Trim() + "%"));
-			}
-			sql.Append(")");
-			if (basisArtikelID > 0) {
-				sql.Append(" AND v.BasisArtikelID=@basis");
-				pA.Add(new Parameter("basis", basisArtikelID));
-			}
-			if (filterTyp != null) {
-				sql.Append(" AND b.eArtikelTyp=@typ");
-				pA.Add(new Parameter("typ", filterTyp.ID));
-			}
-			sql.Append(" ORDER BY v.aArtikelNummer");
-			lvVarianten.Items.Clear();
-			using (IDataReaderEx dr = User.Current.Datenbankverbindung.getResultReaderEx(sql.ToString(), pA.ToArray())) {
-				while (dr.Read()) {
-					ListViewItem lvi = new ListViewItem(new string[] { dr.GetString("aArtikelNummer"), dr.IsDBNull("aBez") ? "" : dr.GetString("aBez") });
-					lvi.Tag = dr.GetInt32("VariantenID");
-					lvVarianten.Items.Add(lvi);
-				}
-			}
-			if (lvVarianten.Items.Count > 0)
-				lvVarianten.Items[0].Selected = true;
+			get { return ucSuchPanel; }
 		}
 
-		private void tbSuche_KeyDown(object sender, KeyEventArgs e)
+		/// <summary>Die Auswahl bearbeitet keinen Artikel, sie ist nie im Editiermodus.</summary>
+		public bool IsEditiermodus
 		{
-			if (e.KeyCode == Keys.Enter) {
-				Suchen();
-				e.Handled = true;
-			}
+			get { return false; }
+		}
+
+		/// <summary>Höhe des Bereichs unter dem Suchpanel mit den Schaltflächen (OK, Abbrechen, Erweitern).</summary>
+		public int StandardButtonsYSpace
+		{
+			get { return standardButtonsYSpace; }
+			set { standardButtonsYSpace = value; }
+		}
+
+		/// <summary>Ordnet den Schaltflächenbereich nach StandardButtonsYSpace an.</summary>
+		public void UpdateButtonLocation()
+		{
+			buttonPanel.Height = standardButtonsYSpace;
+			buErweitern.Location = new Point(8, Math.Max(0, (standardButtonsYSpace - buErweitern.Height) / 2));
+			buttonPanel.PerformLayout();
+		}
+
+		/// <summary>Nach einer Suche: OK nur mit Treffern.</summary>
+		public void UpdateButtonsNachSuche()
+		{
+			OkButton.Enabled = ucSuchPanel.ArtikelListView.ItemCount > 0;
+		}
+
+		private void ArtikelListView_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			List<ListViewItem> auswahl = ucSuchPanel.ArtikelListView.SelectedItems;
+			ucSuchPanel.ArtikelVariantenLaden(auswahl.Count == 1 && auswahl[0].Tag is int id ? new BasisArtikel(User.Current, id) : null);
 		}
 
 		private void OkButton_Click(object sender, EventArgs e)
 		{
-			gewählteVariante = lvVarianten.SelectedItems.Count == 0 ? null : Artikel.Load((int)lvVarianten.SelectedItems[0].Tag);
+			gewählteVariante = null;
+			if (ucSuchPanel.VariantenListView.SelectedItems.Count > 0)
+				gewählteVariante = ucSuchPanel.VariantenListView.SelectedItems[0].Tag as Artikel;
+			List<ListViewItem> auswahl = ucSuchPanel.ArtikelListView.SelectedItems;
+			if (gewählteVariante == null && auswahl.Count == 1 && auswahl[0].Tag is int id)
+				gewählteVariante = new BasisArtikel(User.Current, id).DefaultVariante;
 		}
 
-		private void lvVarianten_DoubleClick(object sender, EventArgs e)
+		private void Liste_DoubleClick(object sender, EventArgs e)
 		{
-			if (lvVarianten.SelectedItems.Count == 0)
-				return;
 			OkButton_Click(sender, e);
-			DialogResult = DialogResult.OK;
+			if (gewählteVariante != null)
+				DialogResult = DialogResult.OK;
+		}
+
+		private void buErweitern_Click(object sender, EventArgs e)
+		{
+			ucSuchPanel.gbFilterpanel.Visible = !ucSuchPanel.gbFilterpanel.Visible;
 		}
 
 		private void InitializeComponent()
 		{
-			this.tbSuche = new ZephirTextBox();
-			this.lvVarianten = new ZephirListView();
-			this.chArtikelnummer = new ColumnHeader();
-			this.chBezeichnung = new ColumnHeader();
+			this.ucSuchPanel = new ArtikelSuchPanel();
+			this.buErweitern = new ZephirButton();
 			this.SuspendLayout();
-			this.tbSuche.Location = new Point(6, 6);
-			this.tbSuche.Size = new Size(490, 21);
-			this.tbSuche.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-			this.tbSuche.KeyDown += new KeyEventHandler(this.tbSuche_KeyDown);
-			this.chArtikelnummer.Text = Sprachtools.Translate("Artikelnummer");
-			this.chArtikelnummer.Width = 160;
-			this.chBezeichnung.Text = Sprachtools.Translate("Bezeichnung");
-			this.chBezeichnung.Width = 300;
-			this.lvVarianten.Columns.AddRange(new ColumnHeader[] { this.chArtikelnummer, this.chBezeichnung });
-			this.lvVarianten.FullRowSelect = true;
-			this.lvVarianten.HideSelection = false;
-			this.lvVarianten.MultiSelect = false;
-			this.lvVarianten.View = View.Details;
-			this.lvVarianten.Location = new Point(6, 32);
-			this.lvVarianten.Size = new Size(490, 260);
-			this.lvVarianten.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			this.lvVarianten.DoubleClick += new EventHandler(this.lvVarianten_DoubleClick);
+			this.ucSuchPanel.Location = new Point(0, 0);
+			this.ucSuchPanel.Size = new Size(780, 520);
+			this.ucSuchPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			this.ucSuchPanel.ArtikelListView.SelectedIndexChanged += new EventHandler(this.ArtikelListView_SelectedIndexChanged);
+			this.ucSuchPanel.ArtikelListView.DoubleClick += new EventHandler(this.Liste_DoubleClick);
+			this.ucSuchPanel.VariantenListView.DoubleClick += new EventHandler(this.Liste_DoubleClick);
+			this.buErweitern.Text = Sprachtools.Translate("Erweitern");
+			this.buErweitern.Size = new Size(90, 24);
+			this.buErweitern.Location = new Point(8, 8);
+			this.buErweitern.Click += new EventHandler(this.buErweitern_Click);
+			this.buttonPanel.Controls.Add(this.buErweitern);
 			this.OkButton.Click += new EventHandler(this.OkButton_Click);
-			this.ClientSize = new Size(502, 340);
-			this.Controls.Add(this.tbSuche);
-			this.Controls.Add(this.lvVarianten);
+			this.ClientSize = new Size(780, 560);
+			this.Controls.Add(this.ucSuchPanel);
 			this.Name = "ArtikelFormular";
 			this.Text = Sprachtools.Translate("Artikel auswählen");
 			this.ResumeLayout(false);

@@ -25,11 +25,12 @@ using DatabaseLibrary.Dal;
 using DatabaseLibrary.Base;
 using DatabaseLibrary;
 using WaWi.Artikel.Artikelstamm.Artikelsuche;
+using ArtikelSuchfelder = ArtikelModul.Suche.ArtikelSuchfelder;
 using WaWi.Artikel.Lagerverwaltung;
 
 namespace WaWi.Artikel.Artikelstamm
 {
-    public class ArtikelSuchPanel : SuchPanel
+    public partial class ArtikelSuchPanel : SuchPanel
     {
         public const int ImageIndexG = 0;
         public const int ImageIndexR = 2;
