@@ -505,6 +505,14 @@ namespace WindowsControlLibrary.Belege
 		WarenrückgabeAuftrag = unchecked((int)0xC000000A),
 		Rüstschein_WR = 0x100000A4,
 		Lager_Konsignationsverbrauch_Lieferant = 0x100000A5,
+		// die Neu-Menüs der Belegübersichten (ohne Quelle: nächster freier Wert mit den Bits der Art)
+		Vertragsbestellung = unchecked((int)0xC000000C),
+		Einlagerung_KBS = 0x100000A9,
+		Einlagerung_WN = 0x100000AA,
+		Verbrauchsmeldung_KBS = 0x100000AB,
+		Stornogutschrift = 0x00000169,
+		KundenKonsiABLwertung = 0x0000016A,
+		Beistelleingang = 0x0000016B,
 		StormInvoice = 0x20000009,
 		AufwandKunde = 0x0000015A,
 		BestätigungskontrolleKunde = 0x0000015B,
@@ -535,6 +543,13 @@ namespace WindowsControlLibrary.Belege
 		EK_Preisanfrage = 0x40000109,
 		EK_Aviso = 0x4000010A,
 		WareEinkauf = 0x40000107,
-		WareEinkaufAn = 0x40000108
+		WareEinkaufAn = 0x40000108,
+		// ohne Quelle (nächste freie Einkaufswerte): Folgebelege einer Fremdleistungsbestellung, die die Fertigungsauftragsposition sucht
+		WareneingangExtern = 0x4000010B,
+		Waren_Ruecksendung = 0x4000010C,
+		Waren_Gutschrift = 0x4000010D,
+		// Werte ohne Quelle (nächster freier Wert; nur der ältere Artikelpositionsdialog nennt sie)
+		VerkaufAuftrag = 0x0000016C,
+		ProduktionZugang = 0x100000AC
 	}
 }
