@@ -473,6 +473,25 @@
 		WindowsFormPlus = PPS,
 
 		/// <summary>
+		/// Ressourcenmasken des PPS, wie sie ihre Lizenz nennen (Arbeitskräfte, Pools, Werkzeuge) und die
+		/// Prüfmittel: das Produkt PPS
+		/// </summary>
+		Ressourcenplanung = PPS,
+		procPool = PPS,
+		PPSMaschine = PPS,
+		Pro = PPS,
+
+		/// <summary>
+		/// Feinplanung/Leitstand (Sperrzeiten und Status der Arbeitskräfte): das Produkt PPS_KpzPlanung
+		/// </summary>
+		Feinplanung = PPS_KpzPlanung,
+
+		/// <summary>
+		/// Artikelreiter der Werkzeugmaske: das Produkt WaWi_Werkzeuge
+		/// </summary>
+		PPSWerkzeuge = WaWi_Werkzeuge,
+
+		/// <summary>
 		/// Anlagenbuchhaltung in der Ressourcenstundensatzrechnung (PPS), wie AbuAnlage: das Produkt RW
 		/// </summary>
 		PRITEVIK = RW,

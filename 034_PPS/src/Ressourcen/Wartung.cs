@@ -18,10 +18,13 @@ namespace PPS.Ressourcen
 
         public ZephirDate NächsteInspektion;	// Inspektion nach Datum nächste	
         public ZephirDate LetzteInspektion;	// Inspektion nach Datum letzte
+        public ZephirDate LetzteInspektionBis;
         public ZephirDate NächsterPrüflauf;	// Prüflauf nach Datum nächste
         public ZephirDate LetzterPrüflauf;
+        public ZephirDate LetzterPrüflaufBis;
         public ZephirDate NächsteWartung;
         public ZephirDate LetzteWartung;
+        public ZephirDate LetzteWartungBis;
         public decimal	   PrüflaufNachMenge;	// Prüflauf nach Menge
         public decimal	   InspektionNachMenge;
         public decimal	   WartungNachMenge;
@@ -80,10 +83,13 @@ namespace PPS.Ressourcen
                 }
 
                 LetzteInspektion = dr.GetZephirDate(		"datelastInspektion");
+                LetzteInspektionBis = dr.GetZephirDate(	"datelastInspektionBis");
                 NächsteInspektion = dr.GetZephirDate(		"dateNextInspektion");
                 LetzterPrüflauf = dr.GetZephirDate(		"datelastPrueflauf");
+                LetzterPrüflaufBis = dr.GetZephirDate(	"datelastPrueflaufBis");
                 NächsterPrüflauf = dr.GetZephirDate(		"dateNextPrueflauf");
                 LetzteWartung = dr.GetZephirDate(			"datelastWartung");
+                LetzteWartungBis = dr.GetZephirDate(		"datelastWartungBis");
                 NächsteWartung = dr.GetZephirDate(		"dateNextWartung");
                 InspektionNachMenge = dr.GetDecimal(		"fpInspektNachMenge");
                 InspektionNachWochen = dr.GetInt32(		"fpInspektNachWochen");
@@ -106,10 +112,13 @@ namespace PPS.Ressourcen
             string filter = "WartungID = "+wartungID;
             Parameter[] p =  new Parameter[]{
                                                                 new Parameter("datelastInspektion", LetzteInspektion),
+                                                                new Parameter("datelastInspektionBis", LetzteInspektionBis),
                                                                 new Parameter("dateNextInspektion", NächsteInspektion),
                                                                 new Parameter("datelastPrueflauf", LetzterPrüflauf),
+                                                                new Parameter("datelastPrueflaufBis", LetzterPrüflaufBis),
                                                                 new Parameter("dateNextPrueflauf", NächsterPrüflauf),
                                                                 new Parameter("datelastWartung", LetzteWartung),
+                                                                new Parameter("datelastWartungBis", LetzteWartungBis),
                                                                 new Parameter("dateNextWartung", NächsteWartung),
                                                                 new Parameter("fpInspektNachMenge", InspektionNachMenge),
                                                                 new Parameter("fpInspektNachWochen", InspektionNachWochen),

@@ -119,7 +119,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 
 						// Arbeitszeiten der Maschinen aufsetzen
 						var schichtUnterbrechungs = new Schicht_ung[7];
-						foreach (Betriebskalender.EinsatzPlanung.Kapazitätswerte k in tmparray)
+						foreach (PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte k in tmparray)
 						{
 							if (!(k.schichtbeginn_org == DateTime.MinValue))
 							{
@@ -342,7 +342,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
 								// has FertigungsauftragsNr 0, so it is labelled as blocked, and it
 								// is capped at MaxWoKapa minutes. Example: 90 minutes of reports
 								// with MaxWoKapa 480 gives 90 minutes.
-								Betriebskalender.EinsatzPlanung.Kapazitätswerte tmpWerte = new Kapazitätswerte();
+								PPS.Ressourcen.Kapazitätsübersicht.Kapazitätswerte tmpWerte = new Kapazitätswerte();
 								tmpWerte.Schichtbeginn = tmpTimeDuration.Start;
 								tmpWerte.Schichtende = tmpTimeDuration.Start.Add(tmpTimeDuration.Dauer);
 								tmpWerte.Farbe = System.Drawing.Color.FromArgb(255, 75, 45).ToArgb();

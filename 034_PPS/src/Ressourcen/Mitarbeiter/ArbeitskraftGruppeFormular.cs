@@ -20,7 +20,7 @@ using WindowsControlLibrary.SpecialControls;
 
 namespace PPS.Ressourcen.Mitarbeiter
 {
-    public class ArbeitskraftGruppeFormular : ZephirBaseForm3
+    public partial class ArbeitskraftGruppeFormular : ZephirBaseForm3
     {
         private ArbeitskraftGruppe aktTeam;
 

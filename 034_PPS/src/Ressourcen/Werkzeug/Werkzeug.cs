@@ -34,7 +34,7 @@ namespace PPS.Ressourcen.Werkzeug
     /// <summary>
     /// Diese Klasse stellt ein Werkzeug dar.
     /// </summary>
-    public partial class Werkzeug : AbstractDetaildatensatz, IRessourcenInterface, ITechnologiePositionInterface, IMeldung
+    public partial class Werkzeug : AbstractDetaildatensatz, IRessourcenInterface, ITechnologiePositionInterface, IMeldung, IKostenRessource
     {
         #region Felder
         /// <summary>

@@ -31,7 +31,7 @@ using IPPSControl = WaWi.Artikel.Artikelstamm.IPPSControl;
 
 namespace PPS.Ressourcen.Werkzeug;
 
-public class WerkzeugeFormular : ZephirBaseForm3
+public partial class WerkzeugeFormular : ZephirBaseForm3
 {
     #region Member
 
