@@ -78,6 +78,8 @@ namespace WaWi.Belege.BaseGUI
 			cbBezahlt = new ZephirCheckBox();
 			cbBestätigt = new ZephirCheckBox();
 			buMengeGleichRestmenge = new Button();
+			buMengeGleichRestmenge.Text = "Menge = Restmenge";
+			buMengeGleichRestmenge.AutoSize = true;
 			miExportXML = new ToolStripMenuItem();
 			miImportXML = new ToolStripMenuItem();
 			miVorbelege = new ToolStripMenuItem();

@@ -37,6 +37,7 @@ namespace WaWi.Belege.BaseGUI
 		{
 			InitZephirBaseClass(SuchPanel, tcFormular, Suche);
 			konsigationEnabled = CallaTia.Lizenzen.GetLicenseCount(CallaTia.LizenzTyp.Konsignation) > 0;
+			buMengeGleichRestmenge.Click += buMengeGleichRestmenge_Click;
 			if (SuchPanel == null)
 				return;
 			foreach (ZephirListView lv in new ZephirListView[] { SuchPanel.BelegeListView, SuchPanel.BestellungsListView, SuchPanel.PreisanfrageListView, SuchPanel.FolgeBelegeListView })
@@ -45,6 +46,48 @@ namespace WaWi.Belege.BaseGUI
 					lv.SelectedIndexChanged += delegate(object sender, EventArgs e) { OnBelegAusgewählt(sender); };
 					lv.DoubleClick += delegate { if (!belegÜbernahmeModus) BearbeitenAusführen(); };
 				}
+		}
+
+		/// <summary>Übernehmen (Überführung): der angezeigte Beleg geht in den Zielbeleg.</summary>
+		protected override void OnToolstripItemClick(ToolStripItemClickedEventArgs e)
+		{
+			if (e.ClickedItem == tsÜbernehmen)
+				Übernehmen();
+			else
+				base.OnToolstripItemClick(e);
+		}
+
+		/// <summary>
+		/// Überführt den angezeigten Beleg in den Zielbeleg: Positionen mit eingetragener Überführungsmenge nur mit
+		/// diesen Mengen, sonst komplett; danach schließt die Übersicht mit OK.
+		/// </summary>
+		private void Übernehmen()
+		{
+			if (ZielBeleg == null || beleg == null || !tsÜbernehmen.Enabled)
+				return;
+			bool mitMengen = false;
+			foreach (WaWi.Belege.Interfaces.IPosition pos in beleg.Positionen)
+				if (pos.TempÜberführungsMenge != 0)
+					mitMengen = true;
+			ÜberführungsTyp typ = mitMengen ? ÜberführungsTyp.Positionsüberführung : ÜberführungsTyp.Komplettüberführung;
+			Belegüberführung überführung = new Belegüberführung();
+			if (!überführung.TeillieferungsTest(beleg, ZielBeleg, typ))
+				return;
+			if (überführung.ÜberführungStarten(this, beleg, typ, ZielBeleg, false, false, belegController, Token))
+			{
+				DialogResult = DialogResult.OK;
+				if (!Modal)
+					Close();
+			}
+		}
+
+		/// <summary>Menge = Restmenge: jede Position des angezeigten Belegs wird mit ihrer Restmenge überführt.</summary>
+		private void buMengeGleichRestmenge_Click(object sender, EventArgs e)
+		{
+			if (beleg == null || ZielBeleg == null)
+				return;
+			Belegüberführung.MengeGleichRestMenge(beleg, ZielBeleg, true);
+			lvPositionen.RefreshItems();
 		}
 
 		/// <summary>Setzt die Beschriftung des Geschäftspartners (Kunde oder Lieferant) der Detailseite.</summary>
@@ -122,7 +165,7 @@ namespace WaWi.Belege.BaseGUI
 						if (item is ToolStripSeparator && !Trennlinien)
 							continue;
 						neu.MenuItems[i].Enabled = item.Enabled;
-						neu.MenuItems[i].Visible = item.Available || !(item is ToolStripMenuItem) || item.Owner == null;
+						neu.MenuItems[i].Visible = item.Available;
 						i++;
 					}
 				};
