@@ -151,6 +151,15 @@ namespace WindowsControlLibrary.Belege
 		// ohne Quelle (nächster freier Wert): die Position eines Delegationsbelegs (Produktionsbedarf)
 		DelegationBestellung = 134,
 		// ohne Quelle (nächster freier Wert): Zeitposition (Einzelpreis pro Zeiteinheit), nur der ältere Artikelpositionsdialog nennt sie
-		Zeit = 135
+		Zeit = 135,
+		// ohne Quelle (nächster freier Wert): die Arten der Artikelpositionen, die der Belegexport (XML) ausgibt
+		WareVerkauf = 136,
+		WarenKorbVerkauf = 137,
+		Co_Produkt = 138,
+		Co_Service = 139,
+		Verpackung = 140,
+		Dienstleistungsbestandteil = 141,
+		// ohne Quelle (nächster freier Wert): die Materialposition aus dem GAEB-Import
+		MaterialArtikel = 142
 	}
 }
