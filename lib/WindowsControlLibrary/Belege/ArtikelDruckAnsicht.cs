@@ -27,6 +27,15 @@ namespace WindowsControlLibrary.Belege
 		UeberschriftArtikelMenge = 0x8000,
 		MengeDesGlobalgerätes = 0x10000,
 		Bild = 0x20000,
-		WertDarstellung = 0x40000
+		WertDarstellung = 0x40000,
+		// ohne Quelle (nächste freie Bits; nur der Belegdruck nennt sie)
+		Artikelnummer2 = 0x80000,
+		Teillieferung = 0x100000,
+		Bestellnummer = 0x200000,
+		Objekt = 0x400000,
+		Projekt = 0x800000,
+		Angebotsnummer = 0x1000000,
+		Kundenposition = 0x2000000,
+		Quellzeile = 0x4000000
 	}
 }

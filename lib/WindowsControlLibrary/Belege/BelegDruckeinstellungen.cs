@@ -23,6 +23,10 @@ namespace WindowsControlLibrary.Belege
 		Gesamtgewicht = 0x800,
 		/// <summary>Die zweite Belegnummer an der alternativen Stelle des Formulars.</summary>
 		Belegnummer2Alternativ = 0x1000,
+		// ohne Quelle (nächste freie Bits; nur der Belegdruck nennt sie): die Historie der Abschlagsrechnungen
+		// je Position, die Auftragsadresse im Belegkopf
+		ABRHistorie = 0x2000,
+		AuftragsadresseAnzeigen = 0x4000,
 		/// <summary>Die Vorgabe für neue Belege.</summary>
 		Standard = Belegnummer,
 		/// <summary>Kennzeichen "die vorhandenen Einstellungen nicht ändern" (kein Druckmerkmal).</summary>

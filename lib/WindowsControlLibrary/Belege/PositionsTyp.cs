@@ -158,6 +158,10 @@ namespace WindowsControlLibrary.Belege
 		Verpackung = 139,
 		Dienstleistungsbestandteil = 140,
 		// ohne Quelle (nächster freier Wert): die Materialposition aus dem GAEB-Import
-		MaterialArtikel = 141
+		MaterialArtikel = 141,
+		// ohne Quelle (nächster freier Wert; nur der Belegdruck nennt sie)
+		Zeichnungsposition = 142,
+		Rahmenposition = 143,
+		Leistung = 144
 	}
 }
