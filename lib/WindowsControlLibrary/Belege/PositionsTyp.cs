@@ -160,6 +160,10 @@ namespace WindowsControlLibrary.Belege
 		Verpackung = 140,
 		Dienstleistungsbestandteil = 141,
 		// ohne Quelle (nächster freier Wert): die Materialposition aus dem GAEB-Import
-		MaterialArtikel = 142
+		MaterialArtikel = 142,
+		// ohne Quelle (nächster freier Wert; nur der Belegdruck nennt sie)
+		Zeichnungsposition = 143,
+		Rahmenposition = 144,
+		Leistung = 145
 	}
 }
