@@ -9,11 +9,12 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using BelegeModul;
 using Control = System.Windows.Forms.Control;
-using EinkaufsModul.ProvisionsgruppenModul;
+using PositionsTyp = WindowsControlLibrary.Belege.PositionsTyp;
+using ProvisionsgruppenModul;
 using WindowsControlLibrary.Globalization;
 
 
-namespace ProvisionsgruppenModul {
+namespace WaWi.Geschäftspartner.ProvisionsgruppenModul {
 	/// <summary>
 	/// Assigns imported sales documents to representatives. Use one instance for the whole import
 	/// so the cache, the dialog choices and the cancel flag carry over from document to document.
@@ -121,7 +122,7 @@ namespace ProvisionsgruppenModul {
 
 		public void Kunde_Vertreter_zuordnen(ZephirDataTable zdtVertreter, ZephirDataRow beleg) {
 			try {
-				KundenModul.Kunden Kunde = new KundenModul.Kunden(beleg.GetNullsafeInt("GeschaeftspartnerID"));
+				Kunden Kunde = new Kunden(beleg.GetNullsafeInt("GeschaeftspartnerID"));
 				// The field is replaced on every call, so it only holds the shares of the latest
 				// assignment.
 				anteil = new Anteil[zdtVertreter.RowCount];

@@ -209,8 +209,8 @@ namespace ProvisionsgruppenModul
             }
         }
 
-        VertreterTyp vertretertyp;
-        public VertreterTyp Vertretertyp
+        WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterTyp vertretertyp;
+        public WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterTyp Vertretertyp
         {
             get{return vertretertyp;}
             set{vertretertyp = value;}
@@ -412,7 +412,7 @@ namespace ProvisionsgruppenModul
                 // New representatives are entered as of the server's current date and get the type
                 // Personal.
                 this.dateEintritt = new ZephirDate(user.Datenbankverbindung.GetDate());
-                Vertretertyp = VertreterTyp.Personal;
+                Vertretertyp = WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterTyp.Personal;
                 dbConn.Commit();
                 isnew = true;
                 modified = true;
@@ -446,7 +446,7 @@ namespace ProvisionsgruppenModul
                     }
 
                     this.Name = reader.GetString("aName");
-                    this.vertretertyp = VertreterTyp.GetByID(reader.GetInt32("eVertreterTyp"));
+                    this.vertretertyp = WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterTyp.GetByID(reader.GetInt32("eVertreterTyp"));
                     this.fremdID = reader.GetNullsafeInt("fremdID");
                     this.anschriftID = reader.GetNullsafeInt("anschriftID");
                     this.Notiz = reader.GetString("aNotiz");
@@ -500,7 +500,7 @@ namespace ProvisionsgruppenModul
 
                     this.Name = reader.GetString("aName");
                     this.vertreterID = reader.GetNullsafeInt("vertreterID");
-                    this.vertretertyp = VertreterTyp.GetByID(reader.GetInt32("eVertreterTyp"));
+                    this.vertretertyp = WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterTyp.GetByID(reader.GetInt32("eVertreterTyp"));
                     this.fremdID = reader.GetNullsafeInt("fremdID");
                     this.anschriftID = reader.GetNullsafeInt("anschriftID");
                     this.Notiz = reader.GetString("aNotiz");

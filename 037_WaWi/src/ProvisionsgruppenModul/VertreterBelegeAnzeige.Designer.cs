@@ -10,7 +10,8 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 
 using ProvisionBerechnungPeriode = WaWi.Geschäftspartner.ProvisionsgruppenModul.ProvisionBerechnungPeriode;
-namespace ProvisionsgruppenModul
+using ProvisionsgruppenModul;
+namespace WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterControls
 {
 	public class VertreterBelegeAnzeige : WindowsControlLibrary.Base.ZephirBaseDialog
 	{

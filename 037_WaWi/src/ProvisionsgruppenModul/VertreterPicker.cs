@@ -5,6 +5,7 @@ namespace ProvisionsgruppenModul
   using System.ComponentModel;
   using WindowsControlLibrary;
   using DatabaseLibrary;
+  using WaWi.Geschäftspartner.ProvisionsgruppenModul;
 
   public class VertreterPicker: BasePicker
   {

@@ -50,8 +50,8 @@ namespace ProvisionsgruppenModul
 		//*********************
 		#region Properties
 		//*********************
-		private ProvisionBasis  eProvisionBasis;
-		public ProvisionBasis  ProvisionBasis
+		private WaWi.Geschäftspartner.ProvisionsgruppenModul.ProvisionBasis  eProvisionBasis;
+		public WaWi.Geschäftspartner.ProvisionsgruppenModul.ProvisionBasis  ProvisionBasis
 		{
 			get {return this.eProvisionBasis;}
 			set {this.eProvisionBasis=value;}
@@ -200,7 +200,7 @@ namespace ProvisionsgruppenModul
 						this.aProvisionArt = rd.GetString("aProvisionArt");
 						this.provproz = rd.GetDecimal("fpprovproz");
 						this.verbucht = rd.GetBoolean("bVerbucht");
-						this.eProvisionBasis = ProvisionsgruppenModul.ProvisionBasis.GetByID(rd.GetInt32("eProvisionBasis"));
+						this.eProvisionBasis = WaWi.Geschäftspartner.ProvisionsgruppenModul.ProvisionBasis.GetByID(rd.GetInt32("eProvisionBasis"));
 						this.dateBerechnung = rd.GetFenvitoDate("datebuchung");
 						this.abgeschlossen = rd.GetBoolean("bAbgeschlossen");
 						this.provisionberechnungperiodeID = rd.GetNullsafeInt("provisionberechnungperiodeID");

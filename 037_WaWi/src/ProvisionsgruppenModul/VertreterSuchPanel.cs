@@ -206,7 +206,7 @@ namespace ProvisionsgruppenModul
 			lvVertreter.Items.AddRange((ListViewItem[])lvItems.ToArray(typeof(ListViewItem)));
 			lvVertreter.EndUpdate();
 		}
-		private void DisplayResultStatus(int count)
+		public void DisplayResultStatus(int count)
 		{
 			if(count>DisplayMax)
 			{

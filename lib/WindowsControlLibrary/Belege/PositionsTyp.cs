@@ -149,6 +149,8 @@ namespace WindowsControlLibrary.Belege
 		Kalkulationsartikel = 132,
 		Bonusposition = 133,
 		// ohne Quelle (nächster freier Wert): die Position eines Delegationsbelegs (Produktionsbedarf)
-		DelegationBestellung = 134
+		DelegationBestellung = 134,
+		// ohne Quelle (nächster freier Wert): Beschreibungstext, den der Belegimport der Provisionsabrechnung als Artikel zählt
+		Beschreibungstext = 135
 	}
 }

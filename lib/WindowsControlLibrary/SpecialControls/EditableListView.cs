@@ -98,6 +98,12 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
+		/// Ob vor dem Löschen einer Zeile nachgefragt wird (die Handler von ItemLöschen fragen danach).
+		/// </summary>
+		[DefaultValue(true)]
+		public bool Löschabfrage { get; set; } = true;
+
+		/// <summary>
 		/// Überschrift, wenn die Liste gedruckt wird.
 		/// </summary>
 		[DefaultValue("")]

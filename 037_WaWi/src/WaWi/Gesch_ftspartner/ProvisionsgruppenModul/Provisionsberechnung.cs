@@ -116,7 +116,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 				ProvisionenLöschen(vertreter);
 
 				bool info = false;
-				FenvitoDataTable COZDTVOZergebnis;
+				ZephirDataTable COZDTVOZergebnis;
 
 				DateTime dateLetztePeriode;
 				// The commission period start is the first day of its starting month.
@@ -384,7 +384,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
 
 		//VK1 = Konditionen-Kondition, PG = Provisionsgruppe, ZDTBelege = COZDTVOZergebnis
-		private decimal ProvisionBerechnen(VertreterKonditionen VK1, Provisionsgruppen PG, FenvitoDataTable ZDTBelege)
+		private decimal ProvisionBerechnen(VertreterKonditionen VK1, Provisionsgruppen PG, ZephirDataTable ZDTBelege)
 		{
 			decimal Provision = 0.00M;
 			decimal Gesamtprovision = 0.00M;

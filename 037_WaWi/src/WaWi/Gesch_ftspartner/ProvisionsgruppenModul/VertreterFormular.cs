@@ -42,7 +42,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
                         // group ID.
                         if (DatensatzToolkit.IsValidID(vkond.ProvisionsgruppenID))
                         {
-                            zwischenzeile = new WaWi.Allgemein.Provisionsgruppen(user, vkond.ProvisionsgruppenID).Nummer;
+                            zwischenzeile = new Provisionsgruppen(user, vkond.ProvisionsgruppenID).Nummer;
                             lvItem.SubItems[chProvisionsgr.Index].Text = zwischenzeile;
                         }
 
