@@ -312,6 +312,16 @@
 		Angebotsbewertung = 32701533,
 
 		/// <summary>
+		/// Elektronische Rechnung (XML, Karte der WaWi-Einrichtung): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		XMLRechnung = 32767047,
+
+		/// <summary>
+		/// Erweiterte Provisionsabrechnung (Wahl der Abrechnungsquelle in der WaWi-Einrichtung): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		WawiAbrechnungErweitert = 32832561,
+
+		/// <summary>
 		/// Masken ohne eigenes Produkt (Formular-Rolle): die Demo-/Testlizenz
 		/// </summary>
 		Free = Null,

@@ -49,7 +49,9 @@ namespace FormularModul
             // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
             Belege = 14,
             // ohne Quelle: der Belegdruck des WaWi (Belegdruck.Drucken)
-            RechnungForm = 16
+            RechnungForm = 16,
+            // ohne Quelle (nächster freier Wert): die Formulare der elektronischen Rechnung (WaWi-Einrichtung)
+            FormularMaske = 17
         }
 
         /// <summary>
@@ -118,7 +120,9 @@ namespace FormularModul
             // ohne Quelle: Beleg, Kassenbon und Aufkleber des WaWi-Belegdrucks (Belegdruck.Drucken)
             WaWi_XRDruckBeleg = 47,
             WaWi_XRDruckKassenbeleg = 50,
-            WaWi_XRDruckAufkleber = 51
+            WaWi_XRDruckAufkleber = 51,
+            // ohne Quelle (nächster freier Wert): die Rechnungskopie der elektronischen Rechnung (WaWi-Einrichtung)
+            Rechnungskopie = 52
         }
 
         #endregion Enumerations

@@ -32,6 +32,9 @@ using WindowsControlLibrary.Globalization;
 
 using Logistik;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
+using WaWi.Rechnungsbücher;
+using WaWi.Belege.Interfaces;
+using WindowsControlLibrary.Misc;
 
 
 namespace WaWiVerbuchen
@@ -56,7 +59,16 @@ namespace WaWiVerbuchen
 			this.Periode = periode;
 		}
 
-		public void Verbuchen(BelegeModul.IBeleg beleg)
+		/// <summary>
+		/// Aus der WaWi-Einrichtung (mit dem Token der Maske): die Belege sperrt jeder Schritt einzeln über
+		/// ihr QueryEditmode.
+		/// </summary>
+		public WaWiVerbuchung(Benutzerverwaltung.User user, WaWiAuswertungsPeriode periode, WindowsControlLibrary.Base.Helper.Token token)
+			: this(user, periode)
+		{
+		}
+
+		public void Verbuchen(IBeleg beleg)
 		{
 			try
 			{
@@ -91,7 +103,7 @@ namespace WaWiVerbuchen
 			}
 		}
 		
-		public void ResetVerbucht(BelegeModul.IBeleg beleg)
+		public void ResetVerbucht(IBeleg beleg)
 		{	
 			try
 			{
@@ -232,9 +244,9 @@ namespace WaWiVerbuchen
 					try
 					{
 						if(this.verbuchen)
-							Verbuchen(Belege.BelegLaden(this.rd.GetInt32("belegID")));
+							Verbuchen(WaWi.Belege.Base.BelegController.BelegLaden(this.rd.GetInt32("belegID")));
 						else
-							ResetVerbucht(Belege.BelegLaden(this.rd.GetInt32("belegID")));
+							ResetVerbucht(WaWi.Belege.Base.BelegController.BelegLaden(this.rd.GetInt32("belegID")));
 						
 						pdse.IProgressDialog.SetText(idx+" von "+this.count+" abgeschlossen");
 				
@@ -255,7 +267,7 @@ namespace WaWiVerbuchen
 			finally
 			{
 				pdse.IProgressDialog.CloseDialog(false);
-				WindowsControlLibrary.TimerThreadManager.EnableTimer();
+				TimerThreadManager.EnableTimer();
 			}		
 		}
 

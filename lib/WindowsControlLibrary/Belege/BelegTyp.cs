@@ -535,6 +535,14 @@ namespace WindowsControlLibrary.Belege
 		EK_Preisanfrage = 0x40000109,
 		EK_Aviso = 0x4000010A,
 		WareEinkauf = 0x40000107,
-		WareEinkaufAn = 0x40000108
+		WareEinkaufAn = 0x40000108,
+		// Werte ohne Quelle (nächster freier Wert mit den Bits der Art; nur die WaWi-Einrichtung nennt sie)
+		BestellBestätigungEK = 0x4000010B,
+		LiefererAnfrageEK = 0x4000010C,
+		LiefererAnfrage = 0x4000010D,
+		KursZettelVK = 0x00000169,
+		AufAngebotVK = 0x0000016A,
+		KursZettel = 0x0000016B,
+		BemessungsgrundlagenPruefungsvorstellung = 0x0000016C
 	}
 }

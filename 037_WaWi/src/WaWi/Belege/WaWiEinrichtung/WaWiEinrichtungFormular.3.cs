@@ -14,6 +14,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
+using WaWiVerbuchen;
 
 namespace WaWi.Belege.WaWiEinrichtung
 {

@@ -362,7 +362,7 @@ namespace WaWi.Belege.WaWiEinrichtung {
 			this.cobGewichtseinheiten.FormattingEnabled = true;
 			this.cobGewichtseinheiten.Location = new System.Drawing.Point(242, 20);
 			this.cobGewichtseinheiten.Name = "cobGewichtseinheiten";
-			this.cobGewichtseinheiten.SelectedID = ((long)(0));
+			this.cobGewichtseinheiten.SelectedID = ((int)(0));
 			this.cobGewichtseinheiten.Size = new System.Drawing.Size(74, 23);
 			this.cobGewichtseinheiten.TabIndex = 15;
 			// 
@@ -733,7 +733,7 @@ namespace WaWi.Belege.WaWiEinrichtung {
 			this.cobSoforteintrag.FormattingEnabled = true;
 			this.cobSoforteintrag.Location = new System.Drawing.Point(301, 219);
 			this.cobSoforteintrag.Name = "cobSoforteintrag";
-			this.cobSoforteintrag.SelectedID = ((long)(0));
+			this.cobSoforteintrag.SelectedID = ((int)(0));
 			this.cobSoforteintrag.Size = new System.Drawing.Size(135, 23);
 			this.cobSoforteintrag.TabIndex = 8;
 			// 
@@ -1059,7 +1059,7 @@ namespace WaWi.Belege.WaWiEinrichtung {
 			this.cobLagerhaltungsstrategie.FormattingEnabled = true;
 			this.cobLagerhaltungsstrategie.Location = new System.Drawing.Point(207, 120);
 			this.cobLagerhaltungsstrategie.Name = "cobLagerhaltungsstrategie";
-			this.cobLagerhaltungsstrategie.SelectedID = ((long)(0));
+			this.cobLagerhaltungsstrategie.SelectedID = ((int)(0));
 			this.cobLagerhaltungsstrategie.Size = new System.Drawing.Size(160, 23);
 			this.cobLagerhaltungsstrategie.TabIndex = 9;
 			this.toolTip.SetToolTip(this.cobLagerhaltungsstrategie, "Bei Überführung von Auftrag in Lieferschein oder Rüstschein kann die Entnahmestra" +

@@ -7,7 +7,7 @@ using FiBuModul.Base;
 using FiBuModul.Kostenstelle;
 using FiBuModul.Zahlungsbedingungen;
 using FormularModul;
-using FormularModul.Formular;
+using static FormularModul.Formular;
 using Stammdaten;
 using Textmodul;
 using WaWi.Artikel.Lagerverwaltung;
