@@ -550,6 +550,14 @@ namespace WindowsControlLibrary.Belege
 		Waren_Gutschrift = 0x4000010D,
 		// Werte ohne Quelle (nächster freier Wert; nur der ältere Artikelpositionsdialog nennt sie)
 		VerkaufAuftrag = 0x0000016C,
-		ProduktionZugang = 0x100000AC
+		ProduktionZugang = 0x100000AC,
+		// Werte ohne Quelle (nächster freier Wert mit den Bits der Art; nur die WaWi-Einrichtung nennt sie)
+		BestellBestätigungEK = 0x4000010E,
+		LiefererAnfrageEK = 0x4000010F,
+		LiefererAnfrage = 0x40000110,
+		KursZettelVK = 0x0000016D,
+		AufAngebotVK = 0x0000016E,
+		KursZettel = 0x0000016F,
+		BemessungsgrundlagenPruefungsvorstellung = 0x00000170
 	}
 }

@@ -164,6 +164,8 @@ namespace WindowsControlLibrary.Belege
 		// ohne Quelle (nächster freier Wert; nur der Belegdruck nennt sie)
 		Zeichnungsposition = 143,
 		Rahmenposition = 144,
-		Leistung = 145
+		Leistung = 145,
+		// ohne Quelle (nächster freier Wert): Beschreibungstext, den der Belegimport der Provisionsabrechnung als Artikel zählt
+		Beschreibungstext = 146
 	}
 }
