@@ -306,6 +306,14 @@ namespace PPS.Ressourcen
         #region Methoden
 
         /// <summary>
+        /// True, wenn sich die Zeiträume von1-bis1 und von2-bis2 überschneiden (Grenzen eingeschlossen).
+        /// </summary>
+        public static bool VergleicheDatum(ZephirDate von1, ZephirDate bis1, ZephirDate von2, ZephirDate bis2)
+        {
+            return von1.Date <= bis2.Date && von2.Date <= bis1.Date;
+        }
+
+        /// <summary>
         /// Öffnet den Dialog für eine neue Meldung bei der entsprechenden Ressource.
         /// </summary>
         /// <param name="ressource">die Ressource, die gemeldet werden soll</param>

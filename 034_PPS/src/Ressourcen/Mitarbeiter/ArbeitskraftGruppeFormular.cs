@@ -291,7 +291,7 @@ namespace PPS.Ressourcen.Mitarbeiter
 
         private void InitializeSchriftartRTB()
         {
-            rtbBeschreibung.FontVorgabe(ZephirEinrichtung.SchriftartVoreinstellungen.ArtikelTexte);
+            rtbBeschreibung.FontVorgabe(WindowsControlLibrary.ZephirEinrichtung.SchriftartVoreinstellungen.ArtikelTexte);
         }
 
         /// <summary>

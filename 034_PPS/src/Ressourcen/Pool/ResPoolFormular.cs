@@ -572,7 +572,7 @@ namespace PPS.Ressourcen.Pool
                 // One monthly capacity-usage printout is started for each member, with the month
                 // beginning from today.
                 for (int index = 0; index < this.baseDatensatz.MemberList.ToArray().Length; ++index)
-                    new Kapazitätressourcenauslastung().InitKapazitätMonatauslastung(this.baseDatensatz.MemberList.ToArray()[index], new ZephirDate(DateTime.Now), true);
+                    new Kapazitätressourcenauslastung().InitKapazitätMonatauslastung((IRessourcenInterface)this.baseDatensatz.MemberList.ToArray()[index], new ZephirDate(DateTime.Now), true);
             }
             catch (Exception ex)
             {
@@ -1166,14 +1166,14 @@ namespace PPS.Ressourcen.Pool
             this.ucBilligsteRes.RessourcenNummer = "";
             this.ucBilligsteRes.Size = new Size(385, 22);
             this.ucBilligsteRes.TabIndex = 20;
-            this.ucBilligsteRes.Typ = (IRessourcenTyp)null;
+            this.ucBilligsteRes.Typ = (StrukturTyp)null;
             this.ucTeuersteRes.Location = new Point(214, 24);
             this.ucTeuersteRes.Name = "ucTeuersteRes";
             this.ucTeuersteRes.Ressource = (IRessourcenInterface)null;
             this.ucTeuersteRes.RessourcenNummer = "";
             this.ucTeuersteRes.Size = new Size(385, 22);
             this.ucTeuersteRes.TabIndex = 19;
-            this.ucTeuersteRes.Typ = (IRessourcenTyp)null;
+            this.ucTeuersteRes.Typ = (StrukturTyp)null;
             this.label6.Location = new Point(8, 56);
             this.label6.Name = "label6";
             this.label6.Size = new Size(200, 24);

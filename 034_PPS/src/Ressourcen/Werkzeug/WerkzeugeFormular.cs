@@ -664,7 +664,7 @@ public partial class WerkzeugeFormular : ZephirBaseForm3
                     ucUntertyp!.Tag = null;
                 }
 
-                ucWerkbereich!.Organisationseinheit = (Organisationseinheit)aktWerkzeug.Werkbereich!;
+                ucWerkbereich!.Organisationseinheit = (IOrganisationseinheitInterface)aktWerkzeug.Werkbereich!;
                 ucLagerort!.Lagerplatz = aktWerkzeug.Lagerplatz;
 
                 ucWerkzeugbild!.ImageData = aktWerkzeug.ImageData;

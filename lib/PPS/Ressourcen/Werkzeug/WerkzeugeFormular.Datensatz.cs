@@ -11,5 +11,13 @@ namespace PPS.Ressourcen.Werkzeug
 		{
 			get { return tsÄnderungen; }
 		}
+
+		/// <summary>
+		/// Das Suchpanel der Maske (die Werkzeugliste).
+		/// </summary>
+		private WerkzeugeSuchPanel MySuchPanel
+		{
+			get { return werkzeugeSuchPanel1; }
+		}
 	}
 }
