@@ -150,18 +150,20 @@ namespace WindowsControlLibrary.Belege
 		Bonusposition = 133,
 		// ohne Quelle (nächster freier Wert): die Position eines Delegationsbelegs (Produktionsbedarf)
 		DelegationBestellung = 134,
+		// ohne Quelle (nächster freier Wert): Zeitposition (Einzelpreis pro Zeiteinheit), nur der ältere Artikelpositionsdialog nennt sie
+		Zeit = 135,
 		// ohne Quelle (nächster freier Wert): die Arten der Artikelpositionen, die der Belegexport (XML) ausgibt
-		WareVerkauf = 135,
-		WarenKorbVerkauf = 136,
-		Co_Produkt = 137,
-		Co_Service = 138,
-		Verpackung = 139,
-		Dienstleistungsbestandteil = 140,
+		WareVerkauf = 136,
+		WarenKorbVerkauf = 137,
+		Co_Produkt = 138,
+		Co_Service = 139,
+		Verpackung = 140,
+		Dienstleistungsbestandteil = 141,
 		// ohne Quelle (nächster freier Wert): die Materialposition aus dem GAEB-Import
-		MaterialArtikel = 141,
+		MaterialArtikel = 142,
 		// ohne Quelle (nächster freier Wert; nur der Belegdruck nennt sie)
-		Zeichnungsposition = 142,
-		Rahmenposition = 143,
-		Leistung = 144
+		Zeichnungsposition = 143,
+		Rahmenposition = 144,
+		Leistung = 145
 	}
 }
