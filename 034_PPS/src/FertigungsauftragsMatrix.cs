@@ -785,14 +785,14 @@ namespace PPS
 			if (tp.CanEigenleistung) {
 				kn.MengeEF = kn.SollMenge;
 				kn.MengeFF = new WertEinheit(0.0m, kn.SollMenge.AktEinheit);
-				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn != null) {
-					kn.SollZeit = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn * kn.MengeAGSoll;
+				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TPLohn != null) {
+					kn.SollZeit = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TPLohn * kn.MengeAGSoll;
 				}
-				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch != null) {
-					kn.SollZeitMaschine = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch * kn.MengeAGSoll;
+				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMasch != null) {
+					kn.SollZeitMaschine = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMasch * kn.MengeAGSoll;
 				}
-				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA != null) {
-					kn.RüstzeitSoll = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA;
+				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TS != null) {
+					kn.RüstzeitSoll = tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TS;
 				}
 			} else {
 				kn.MengeFF = kn.SollMenge;
@@ -1406,14 +1406,14 @@ namespace PPS
 			if (ptechpos.CanEigenleistung) {
 				fap.MengeEF = fap.SollMenge;
 				fap.MengeFF = new WertEinheit(0.0m, fap.SollMenge.AktEinheit);
-				if (ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn != null) {
-					fap.SollZeit = ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn * fap.MengeAGSoll;
+				if (ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TPLohn != null) {
+					fap.SollZeit = ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TPLohn * fap.MengeAGSoll;
 				}
-				if (ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch != null) {
-					fap.SollZeitMaschine = ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch * fap.MengeAGSoll;
+				if (ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMasch != null) {
+					fap.SollZeitMaschine = ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMasch * fap.MengeAGSoll;
 				}
-				if (ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TA != null) {
-					fap.RüstzeitSoll = ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TA;
+				if (ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TS != null) {
+					fap.RüstzeitSoll = ptechpos.Arbeitsgang.Eigenleistung.Zeitobjekt.TS;
 				}
 			} else {
 				fap.MengeFF = fap.SollMenge;
@@ -1524,11 +1524,11 @@ namespace PPS
 			uint rüstzeit = 0;
 			uint bearbeitungszeit = 0;
 			if (!kn.TechPosition.CanFremdleistung) {
-				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn != null) {
-					tslohn = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSLohn.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
+				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TPLohn != null) {
+					tslohn = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TPLohn.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				}
-				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch != null) {
-					tsmasch = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TSMasch.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
+				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMasch != null) {
+					tsmasch = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TPMasch.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				}
 				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Wartezeit != null) {
 					wartezeit = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Wartezeit.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
@@ -1536,8 +1536,8 @@ namespace PPS
 				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Transportzeit != null) { 
 					transportzeit = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.Transportzeit.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				}
-				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA != null) {
-					rüstzeit = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TA.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
+				if (tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TS != null) {
+					rüstzeit = (uint)tp.Arbeitsgang.Eigenleistung.Zeitobjekt.TS.Convert(EinheitenTabelle.GetEinheitByID(11)).Wert;
 				}
 				if (tsmasch > 0) {
 					bearbeitungszeit = tsmasch;

@@ -341,6 +341,16 @@ namespace WindowsControlLibrary.Base
 			}
 		}
 
+		/// <summary>
+		/// Prüft die eingegebene Nummer wie beim Verlassen des Feldes; true, wenn sie gültig ist.
+		/// </summary>
+		public bool ValidateAndAcceptChanges()
+		{
+			CancelEventArgs e = new CancelEventArgs();
+			tbNummer_Validating(feld, e);
+			return !e.Cancel;
+		}
+
 		private void buSuchen_Click(object sender, EventArgs e)
 		{
 			SucheAusführen();
