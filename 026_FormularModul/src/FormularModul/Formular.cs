@@ -38,6 +38,8 @@ namespace FormularModul
             m18 = 18,
             Ausleihbescheinigung = 13,
             EinsatzplandruckMaske = 15,
+            /// <summary>Technologie und Kalkulation (PPS; die Kalkulationsmaske archiviert ihren Druck unter Maske 1)</summary>
+            TechnologieStammdatenMaske = m1,
             m1000 = 1000,
             m1001 = 1001,
             /// <summary>Geschäftspartnerdruck des Marketings (eigener Wert, keine Quelle)</summary>
@@ -49,7 +51,9 @@ namespace FormularModul
             // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
             Belege = 14,
             // ohne Quelle: der Belegdruck des WaWi (Belegdruck.Drucken)
-            RechnungForm = 16
+            RechnungForm = 16,
+            // ohne Quelle (nächster freier Wert): die Formulare der elektronischen Rechnung (WaWi-Einrichtung)
+            FormularMaske = 17
         }
 
         /// <summary>
@@ -102,6 +106,10 @@ namespace FormularModul
             s40,
             s41,
             s42,
+            /// <summary>Druck der Kalkulation (PPS; die Kalkulationsmaske archiviert ihn unter Untermaske 2)</summary>
+            PPS_KalkDruck = s2,
+            /// <summary>Druck der Technologie (PPS; eigener Wert vor dem der Kalkulation, keine Quelle)</summary>
+            PPS_TechDruck = s1,
             s48 = 48,
             s49,
             s59 = 59,
@@ -118,7 +126,9 @@ namespace FormularModul
             // ohne Quelle: Beleg, Kassenbon und Aufkleber des WaWi-Belegdrucks (Belegdruck.Drucken)
             WaWi_XRDruckBeleg = 47,
             WaWi_XRDruckKassenbeleg = 50,
-            WaWi_XRDruckAufkleber = 51
+            WaWi_XRDruckAufkleber = 51,
+            // ohne Quelle (nächster freier Wert): die Rechnungskopie der elektronischen Rechnung (WaWi-Einrichtung)
+            Rechnungskopie = 52
         }
 
         #endregion Enumerations

@@ -149,6 +149,23 @@ namespace WindowsControlLibrary.Belege
 		Kalkulationsartikel = 132,
 		Bonusposition = 133,
 		// ohne Quelle (nächster freier Wert): die Position eines Delegationsbelegs (Produktionsbedarf)
-		DelegationBestellung = 134
+		DelegationBestellung = 134,
+		// ohne Quelle (nächster freier Wert): Zeitposition (Einzelpreis pro Zeiteinheit), nur der ältere Artikelpositionsdialog nennt sie
+		Zeit = 135,
+		// ohne Quelle (nächster freier Wert): die Arten der Artikelpositionen, die der Belegexport (XML) ausgibt
+		WareVerkauf = 136,
+		WarenKorbVerkauf = 137,
+		Co_Produkt = 138,
+		Co_Service = 139,
+		Verpackung = 140,
+		Dienstleistungsbestandteil = 141,
+		// ohne Quelle (nächster freier Wert): die Materialposition aus dem GAEB-Import
+		MaterialArtikel = 142,
+		// ohne Quelle (nächster freier Wert; nur der Belegdruck nennt sie)
+		Zeichnungsposition = 143,
+		Rahmenposition = 144,
+		Leistung = 145,
+		// ohne Quelle (nächster freier Wert): Beschreibungstext, den der Belegimport der Provisionsabrechnung als Artikel zählt
+		Beschreibungstext = 146
 	}
 }
