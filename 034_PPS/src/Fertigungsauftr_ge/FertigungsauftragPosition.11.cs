@@ -21,7 +21,7 @@ namespace PPS.Fertigungsaufträge{
 						// The value is written only if there is at least one costing entry, the
 						// optional costing run returns true and at least one costing basis exists.
 						// Otherwise the inventory value stays at zero.
-						if (kalkulation.KalkulationCollection.Count != 0 && PPS.Planung.Technologien.Kalkulation.Kalkulator.KalkulierenOptional(kalkulation.KalkulationCollection[0], kalkulation, false, (PPS.PPSUtils.KalkulationMatrix) null, (System.Text.StringBuilder) null, true) && kalkulation.KalkulationsGrundlagen.Count != 0){
+						if (kalkulation.KalkulationCollection.Count != 0 && PPS.Planung.Technologien.Kalkulation2.Kalkulator.KalkulierenOptional(kalkulation.KalkulationCollection[0], kalkulation, false, (PPS.PPSUtils.KalkulationMatrix) null, (System.Text.StringBuilder) null, true) && kalkulation.KalkulationsGrundlagen.Count != 0){
 							// Divides the costing's total cost including surcharges by its
 							// quantity-from value to get a per-unit value; a quantity of zero is
 							// treated as 1 to avoid division by zero. Example: 250 over a quantity

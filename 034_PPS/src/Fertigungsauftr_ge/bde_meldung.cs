@@ -132,7 +132,7 @@ namespace PPS.Fertigungsaufträge
 
         protected override void CreateEntityParameter(EntityParams parms)
         {
-            parms.Tabelle = Schema.Tables.Fertigungsauftragspositionsrueckmeldung;
+            parms.Tabelle = Fenvito.Dal.Schema.Tables.Fertigungsauftragspositionsrueckmeldung;
             parms.EntityBezeichnung = "BDE - Meldung";
             parms.EntityGeschlecht = Geschlecht.Männlich;
         }

@@ -1285,7 +1285,7 @@ namespace PPS.Fertigungsaufträge.BDE
 				ProgressDialogAsync.DisposeProgressbar();
 
 				//--- reactivating / conditional  AutoFertig-Finishing
-				if (fap == Auftrag.LetztePosition && PPSEinrichtung.GetEinrichtung().PPSEinrichtungFertigstellenStrategie != PPS.Einrichtung.AutoFertistellenStrategie.AUS)
+				if (fap == Auftrag.LetztePosition && PPSEinrichtung.GetEinrichtung().PPSEinrichtungFertigstellenStrategie != PPS.Einrichtung.AutoFertistellenStrategie.MANUELL)
 				{
 
 					// There are three strategies. GUTMENGE needs the good quantity to reach the

@@ -229,7 +229,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 			LabelBezeichnung += Sprachtools.Translate("Auftrag: {0}", Auftrag.ToString()) + "\n";
 			LabelBezeichnung += Sprachtools.Translate("Auftragsposition: {0}", FertigungsauftragPosition.GetAGFAPNummer(TechPos.ID, auftragID)) + "\n";
 			LabelBezeichnung += Sprachtools.Translate("Arbeitsgang: ");
-			if (bearbeitungstyp == Bearbeitungstyp.Ruesten)
+			if (bearbeitungstyp == Bearbeitungstyp.Rüst)
 			{
 				LabelBezeichnung += Sprachtools.Translate("Rüsten für ");
 			}
@@ -273,7 +273,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
 
 
 			balkenbezeichnung = Auftrag.ToString() + " ";
-			if (bearbeitungstyp == Bearbeitungstyp.Ruesten)
+			if (bearbeitungstyp == Bearbeitungstyp.Rüst)
 			{
 				balkenbezeichnung += Sprachtools.Translate("Rüst:") + " ";
 			}
