@@ -38,7 +38,7 @@ namespace PPS.Planung.Technologien
             tcHeader.TabPages.Remove(tabHistory);
             tsÄnderungenButtton.Enabled = true;
             toolStripBase.Items.Insert(toolStripBase.Items.IndexOf(tsÄnderungen), tsÄnderungenButtton);
-            InitZephirBaseClass(null, tcHeader, false, true);
+            InitZephirBaseClass(null, tcHeader, false);
 
             bool überführungVisible = Lizenzen.CheckExtendedFeature(ExtendedQM2Feature.PPSTechnologienÜbernehmen);
             gbÜberführung.Visible = überführungVisible;

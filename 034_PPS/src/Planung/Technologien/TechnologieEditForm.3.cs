@@ -171,7 +171,7 @@ namespace PPS.Planung.Technologien
                                         // values.
                                         aktTechnologie.UpdateKostenEigenleistungRessourcen(true);
                                         using (KalkulationForm form = new KalkulationForm(this, aktTechnologie, aktTechnologie.Losgröße, KalkFormModus.KalkulierenUndStatusänderungErlauben,
-                                            BDefaultKalkulation ? KalkFormAutoNeu.AutoDefaultTechOhneKalkStaffel : KalkFormAutoNeu.Manuell))
+                                            BDefaultKalkulation ? KalkFormAutoNeu.DefaultKalkulation : KalkFormAutoNeu.Nie))
                                         {
                                             if (!form.AbbruchDurchBenutzer)
                                             {

@@ -103,7 +103,7 @@ namespace PPS.Planung.Technologien
                 stamm.LangBeschreibung.Save();
 
                 // Speicherung der Historie
-                History.SaveLogInfo("Synchronisation mit Stammtechnologie", stamm, HistoryTables.Technologie);
+                Logging.History.SaveLogInfo("Synchronisation mit Stammtechnologie", stamm, HistoryTables.Technologie);
 
                 dbConn.Commit();
 
@@ -255,7 +255,7 @@ namespace PPS.Planung.Technologien
                 {
                     if (synchroDialog.ShowDialog(this) == DialogResult.OK)
                     {
-                        History.SaveLogInfo("Synchronisation der Ressourcen wurde ausgeführt.", aktTechnologie, HistoryTables.Technologie);
+                        Logging.History.SaveLogInfo("Synchronisation der Ressourcen wurde ausgeführt.", aktTechnologie, HistoryTables.Technologie);
 
                         // Anzeige updaten
                         aktTechnologie.Positioncollection = null;
@@ -441,13 +441,13 @@ namespace PPS.Planung.Technologien
         {
             // Text is saved on leaving the tab only for a routing that already has a database ID
             // and changed text. During loading nothing is saved.
-            if (!isLoading && aktTechnologie != null && aktTechnologie.ID > 0 && aktTechnologie.KurzBeschreibung.Modified)
+            if (!isLoading && aktTechnologie != null && aktTechnologie.ID > 0 && !aktTechnologie.KurzBeschreibung.IsSaved)
                 tabSprachenKurztext.Speichern();
         }
 
         private void tabSprachenLangtext_Leave(object sender, EventArgs e)
         {
-            if (!isLoading && aktTechnologie != null && aktTechnologie.ID > 0 && aktTechnologie.LangBeschreibung.Modified)
+            if (!isLoading && aktTechnologie != null && aktTechnologie.ID > 0 && !aktTechnologie.LangBeschreibung.IsSaved)
                 tabSprachenLangtext.Speichern();
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using PPS.Einrichtung;
+using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;

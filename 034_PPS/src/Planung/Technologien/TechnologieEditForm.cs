@@ -40,6 +40,7 @@ namespace PPS.Planung.Technologien {
         private bool OnBezugAusschussChanged_Active = true;
 
         bool dokumenteloaded;
+        bool isClosing;
         bool isSaved;
         bool isUBG;
         bool kostenloaded;
@@ -332,7 +333,7 @@ namespace PPS.Planung.Technologien {
                 }
         }
         private bool BaugruppeMitStammSynchronisieren(Technologie OldTech, TechnologiePosition TechPos) {
-            string[] baugruppenInEditMode = OldTech.BaugruppenInEditMode(true);
+            string[] baugruppenInEditMode = OldTech.BaugruppenInEditMode(true, new int[0]);
             // Synchronisation is refused while any sub-assembly is open in an editor. Empty or
             // null numbers are left out of the listed names.
             if (baugruppenInEditMode.Length > 0) {

@@ -450,7 +450,7 @@ public class TechnologieFormular : ZephirBaseForm3
 		suche = Suche;
 		InitializeComponent();
 		InitializeSchriftartRTB();
-		InitZephirBaseClass(technologieSuchPanel, tabControl, suche, null);
+		InitZephirBaseClass(technologieSuchPanel, tabControl, suche);
 		tabSprachenKurztext.User = User.Current;
 		// Without a current user only the base setup runs; the search panel, buttons and fields
 		// stay unset.

@@ -151,7 +151,7 @@ namespace PPS.Planung.Technologien.Controls
         /// </summary>
         private void InitializeComponent()
         {
-            this.ucTechnologie = new PPS.Planung.Technologien.Controls.TechnologiePicker();
+            this.ucTechnologie = new PPS.Planung.Technologien.TechnologiePicker();
             this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.lvTechPos = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
             this.chNummer = new System.Windows.Forms.ColumnHeader();
