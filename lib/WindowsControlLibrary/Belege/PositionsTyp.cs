@@ -161,7 +161,11 @@ namespace WindowsControlLibrary.Belege
 		Dienstleistungsbestandteil = 141,
 		// ohne Quelle (nächster freier Wert): die Materialposition aus dem GAEB-Import
 		MaterialArtikel = 142,
+		// ohne Quelle (nächster freier Wert; nur der Belegdruck nennt sie)
+		Zeichnungsposition = 143,
+		Rahmenposition = 144,
+		Leistung = 145,
 		// ohne Quelle (nächster freier Wert): Beschreibungstext, den der Belegimport der Provisionsabrechnung als Artikel zählt
-		Beschreibungstext = 143
+		Beschreibungstext = 146
 	}
 }

@@ -20,7 +20,7 @@ using WindowsControlLibrary.SpecialControls;
 
 namespace PPS.Ressourcen.Mitarbeiter
 {
-    public class ArbeitskraftGruppeFormular : ZephirBaseForm3
+    public partial class ArbeitskraftGruppeFormular : ZephirBaseForm3
     {
         private ArbeitskraftGruppe aktTeam;
 
@@ -291,7 +291,7 @@ namespace PPS.Ressourcen.Mitarbeiter
 
         private void InitializeSchriftartRTB()
         {
-            rtbBeschreibung.FontVorgabe(ZephirEinrichtung.SchriftartVoreinstellungen.ArtikelTexte);
+            rtbBeschreibung.FontVorgabe(WindowsControlLibrary.ZephirEinrichtung.SchriftartVoreinstellungen.ArtikelTexte);
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ using IPPSControl = WaWi.Artikel.Artikelstamm.IPPSControl;
 
 namespace PPS.Ressourcen.Werkzeug;
 
-public class WerkzeugeFormular : ZephirBaseForm3
+public partial class WerkzeugeFormular : ZephirBaseForm3
 {
     #region Member
 
@@ -664,7 +664,7 @@ public class WerkzeugeFormular : ZephirBaseForm3
                     ucUntertyp!.Tag = null;
                 }
 
-                ucWerkbereich!.Organisationseinheit = (Organisationseinheit)aktWerkzeug.Werkbereich!;
+                ucWerkbereich!.Organisationseinheit = (IOrganisationseinheitInterface)aktWerkzeug.Werkbereich!;
                 ucLagerort!.Lagerplatz = aktWerkzeug.Lagerplatz;
 
                 ucWerkzeugbild!.ImageData = aktWerkzeug.ImageData;
