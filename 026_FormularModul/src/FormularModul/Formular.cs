@@ -18,8 +18,8 @@ namespace FormularModul
         #region Enumerations
 
         /// <summary>
-        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 17 and 19
-        /// to 999 are not members (Ausleihbescheinigung takes 13, Belege 14, EinsatzplandruckMaske 15, RechnungForm 16).
+        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 19
+        /// to 999 are not members (Ausleihbescheinigung takes 13, Belege 14, EinsatzplandruckMaske 15, RechnungForm 16, FormularMaske 17).
         /// </summary>
         public enum Maske
         {
@@ -58,8 +58,8 @@ namespace FormularModul
 
         /// <summary>
         /// Numbering starts at 0 and runs without gaps to s42; s48/s49 and s59/s60 are set
-        /// explicitly, so 52 to 58 are not members (Master takes 43, Listen 44, Einsatzplandruck 45, Formular2 46,
-        /// the WaWi document print 47, 50, 51).
+        /// explicitly, so 53 to 58 are not members (Master takes 43, Listen 44, Einsatzplandruck 45, Formular2 46,
+        /// the WaWi document print 47, 50, 51, Rechnungskopie 52).
         /// </summary>
         public enum SubMaske
         {
