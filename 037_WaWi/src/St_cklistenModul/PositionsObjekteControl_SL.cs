@@ -2,7 +2,6 @@ using System;
 using LagerModul;
 using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
-using MengenModul;
 using WindowsControlLibrary;
 using BelegeModul;
 using WindowsControlLibrary.Globalization;
@@ -10,7 +9,7 @@ using ArtikelModul;
 using PersonalModul;
 using WindowsControlLibrary.SpecialControls;
 
-namespace StücklistenModul
+namespace WaWi.Stückliste
 {
 	/// <summary>
 	/// Zusammenfassung für PositionsObjekteControl_SL.
@@ -21,7 +20,7 @@ namespace StücklistenModul
 		/// Stays null until Laden runs; all handlers read it.
 		/// </summary>
 		private SingleObjects pos = null;
-		private LagerModul.LagerPlatz defaultLagerplatz = null;
+		private WaWi.Artikel.Lagerverwaltung.LagerPlatz defaultLagerplatz = null;
 		private bool isProtected = false;
 
 
@@ -30,7 +29,7 @@ namespace StücklistenModul
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
 		private WindowsControlLibrary.BaseControls.ZephirLabel lbCharge;
-        internal BelegeModul.ObjekteListView lvObjekte;
+        internal WaWi.Belege.Serials.ObjekteListView lvObjekte;
 		internal WindowsControlLibrary.BaseControls.ZephirComboBox cobSerialVorgabe;
 		internal WindowsControlLibrary.BaseControls.ZephirNumericUpDown tbSerialAddonStellen;
 		internal WindowsControlLibrary.BaseControls.ZephirComboBox cobChargenVorgabe;
@@ -48,7 +47,7 @@ namespace StücklistenModul
 			cobSerialVorgabe.Items.AddRange(SerialVorgabe.GetValues());
 		}
 
-		internal LagerModul.LagerPlatz DefaultLagerplatz
+		internal WaWi.Artikel.Lagerverwaltung.LagerPlatz DefaultLagerplatz
 		{
 			get
 			{
@@ -68,7 +67,7 @@ namespace StücklistenModul
 			return pos.Menge;
 		}
 
-        public BelegeModul.ObjekteListView ObjekteListView
+        public WaWi.Belege.Serials.ObjekteListView ObjekteListView
         {
             get { return lvObjekte; }
         }
@@ -361,7 +360,7 @@ namespace StücklistenModul
 		private void InitializeComponent()
 		{
 			this.lbCharge = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.lvObjekte = new BelegeModul.ObjekteListView();
+			this.lvObjekte = new WaWi.Belege.Serials.ObjekteListView();
 			this.tbSerialAddonStellen = new WindowsControlLibrary.BaseControls.ZephirNumericUpDown();
 			this.cobSerialVorgabe = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.lbAutovorgabe = new WindowsControlLibrary.BaseControls.ZephirLabel();

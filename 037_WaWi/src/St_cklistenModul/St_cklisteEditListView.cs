@@ -8,9 +8,9 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interop;
-using BelegeModul;
+using WindowsControlLibrary.Belege;
 
-namespace StücklistenModul
+namespace WaWi.Stückliste
 {
     [DesignerCategory("Form")]
     public class StücklisteEditListView : WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView
@@ -193,14 +193,14 @@ namespace StücklistenModul
             set { autoselect = value;}
         }
 
-        internal unsafe void UpdateControls(ref Message m)
+        internal void UpdateControls(ref Message m)
         {
   
             IntPtr lParam=m.LParam;
             // lParam points at the list view's NMLVCUSTOMDRAW for this notification; only the draw
             // stage is read from it.
-            NMLVCUSTOMDRAW* nmcustomdraw= (NMLVCUSTOMDRAW*)lParam.ToPointer();
-            CustomDrawDrawStateFlags dwDrawState=(CustomDrawDrawStateFlags)nmcustomdraw->nmcd.dwDrawStage;
+            NMLVCUSTOMDRAW nmcustomdraw= (NMLVCUSTOMDRAW)Marshal.PtrToStructure(lParam, typeof(NMLVCUSTOMDRAW));
+            CustomDrawDrawStateFlags dwDrawState=(CustomDrawDrawStateFlags)nmcustomdraw.nmcd.dwDrawStage;
         	lock(this)
         	{
 				// Labels are repositioned once per paint cycle, at the control-wide prepaint
@@ -521,12 +521,12 @@ namespace StücklistenModul
 			li.SubItems.Add(spos._DSZ);
 			switch(spos.Art)
 			{
-				case PositionsTyp.Artikel1 : li.SubItems.Add("A"); break;
-				case PositionsTyp.PZE : li.SubItems.Add("K"); break;
-				case PositionsTyp.Summe : li.SubItems.Add("S"); break;
+				case PositionsTyp.Artikel : li.SubItems.Add("A"); break;
+				case PositionsTyp.K_Artikel : li.SubItems.Add("K"); break;
+				case PositionsTyp.Stückliste : li.SubItems.Add("S"); break;
 				case PositionsTyp.Text : li.SubItems.Add("T"); break;
-				case PositionsTyp.KBS : li.SubItems.Add("KBS"); break;
-				case PositionsTyp.LBS : li.SubItems.Add("LBS"); break;
+				case PositionsTyp.Kundenbeistellung : li.SubItems.Add("KBS"); break;
+				case PositionsTyp.Lieferantenbeistellung : li.SubItems.Add("LBS"); break;
 				default :
 					li.SubItems.Add("");
 					break;
@@ -568,16 +568,16 @@ namespace StücklistenModul
 				li.SubItems.Add(spos.Beschreibung);
 				li.SubItems.Add(spos.ZeichnungsNummer);
 				li.SubItems.Add(spos.ZeichnungsVersion);
-				li.SubItems.Add(Fenvito.Format.NKSMinAnzeige(spos.Menge));
+				li.SubItems.Add(WindowsControlLibrary.Misc.Format.NKSMinAnzeige(spos.Menge));
 				li.SubItems.Add(spos.Einheit);
-				li.SubItems.Add(Fenvito.Format.NKSMinAnzeige(spos.Einzelpreis));
-				li.SubItems.Add(Fenvito.Format.NKSMinAnzeige(spos.Rabatt));
-				li.SubItems.Add(Fenvito.Format.NKSMinAnzeige(spos.Gesamtpreis));
-				li.SubItems.Add(Fenvito.Format.NKSMinAnzeige(spos.SumLohnminuten));
+				li.SubItems.Add(WindowsControlLibrary.Misc.Format.NKSMinAnzeige(spos.Einzelpreis));
+				li.SubItems.Add(WindowsControlLibrary.Misc.Format.NKSMinAnzeige(spos.Rabatt));
+				li.SubItems.Add(WindowsControlLibrary.Misc.Format.NKSMinAnzeige(spos.Gesamtpreis));
+				li.SubItems.Add(WindowsControlLibrary.Misc.Format.NKSMinAnzeige(spos.SumLohnminuten));
 
 				// Only article-like types get an extra serial or charge row, and only when a type
 				// is set or objects exist.
-				if(spos.Art==PositionsTyp.Artikel1 || spos.Art==PositionsTyp.PZE || spos.Art==PositionsTyp.KBS || spos.Art==PositionsTyp.LBS)
+				if(spos.Art==PositionsTyp.Artikel || spos.Art==PositionsTyp.K_Artikel || spos.Art==PositionsTyp.Kundenbeistellung || spos.Art==PositionsTyp.Lieferantenbeistellung)
 				{
 					// Zusatzausgaben
 

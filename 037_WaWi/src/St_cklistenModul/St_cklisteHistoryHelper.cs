@@ -1,7 +1,7 @@
 using System;
-using BelegeModul;
+using WindowsControlLibrary.Belege;
 
-namespace StücklistenModul
+namespace WaWi.Stückliste
 {
 	public class StücklisteHistoryHelper
 	{
@@ -28,7 +28,7 @@ namespace StücklistenModul
 						// identifier.
 						stklst.History.LogItemHinzugefügt("Textposition", "");
 						break;
-					case PositionsTyp.Unterstückliste:
+					case PositionsTyp.Stückliste:
 						// Nested bills of materials are logged by SL_Nummer rather than by
 						// position.
 						stklst.History.LogItemHinzugefügt("Stückliste", pos.Stückliste.SL_Nummer);
@@ -54,7 +54,7 @@ namespace StücklistenModul
 					case PositionsTyp.Text:
 						stklst.History.LogItemGelöscht("Textposition", "");
 						break;
-					case PositionsTyp.Unterstückliste:
+					case PositionsTyp.Stückliste:
 						stklst.History.LogItemGelöscht("Stückliste", pos.Stückliste.SL_Nummer);
 						break;
 					default:
@@ -78,7 +78,7 @@ namespace StücklistenModul
 					case PositionsTyp.Text:
 						stklst.History.LogItemGeändert("Textposition", "");
 						break;
-					case PositionsTyp.Unterstückliste:
+					case PositionsTyp.Stückliste:
 						stklst.History.LogItemGeändert("Stückliste", pos.Stückliste.SL_Nummer);
 						break;
 					default:
@@ -104,7 +104,7 @@ namespace StücklistenModul
 					case PositionsTyp.Artikel:
 						// Test auf temporären Artikel
 						return String.Format("{0} [{1}]", pos.ArtikelID==-1 ? "*": pos.Artikelnummer, pos.Bezeichnung);
-					case PositionsTyp.Unterstückliste:
+					case PositionsTyp.Stückliste:
 						return String.Format("{0} [{1}]", pos.Stückliste.SL_Nummer, pos.Stückliste.SL_Bezeichnung);
 					default:
 						return "";

@@ -780,7 +780,7 @@ namespace WaWi.Stückliste
 				dtbEKPreisValue 	= FMath.Round(skPreis, ep_nks);
 				dtbEKPreis.Value	= dtbEKPreisValue;
 				
-				string pl = daten.PreislisteID;
+				int pl = daten.PreislisteID;
 				dtbEzPreisValue 	= FMath.Round(artikel2.GetVK(artikel2.PreisListe[pl], BruttoNetto.Netto), ep_nks);
 				dtbEzPreis.Value	= dtbEzPreisValue;
 

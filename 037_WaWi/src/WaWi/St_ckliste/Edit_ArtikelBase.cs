@@ -32,7 +32,7 @@ namespace WaWi.Stückliste
         protected TabPage tabPage1;
         protected GroupBox groupBox1;
         protected LagerPicker lagerPicker;
-        protected SteuerschlüsselPicker steuerschlüsselPicker;
+        protected FiBuModul.SteuerschlüsselPicker steuerschlüsselPicker;
         protected FiBuModul.Kostenstelle.KostenstellePicker kostenträgerPicker;
         protected FiBuModul.Kostenstelle.KostenstellePicker kostenstellePicker;
         protected Button buErweitert;
@@ -102,11 +102,11 @@ namespace WaWi.Stückliste
 
             // Supply positions from a customer or supplier may also book to the matching supply
             // warehouse type.
-            if (StklstPos.Art == WindowsControlLibrary.Belege.PositionsTyp.Pos_Kundenbeistellung)
+            if (StklstPos.Art == WindowsControlLibrary.Belege.PositionsTyp.Kundenbeistellung)
             {
                 lagerPicker.ZulässigeLagerTypen.Add(LagerTyp.Kundenbeistelllager);
             }
-            else if (StklstPos.Art == WindowsControlLibrary.Belege.PositionsTyp.Pos_Lieferantenbeistellung)
+            else if (StklstPos.Art == WindowsControlLibrary.Belege.PositionsTyp.Lieferantenbeistellung)
             {
                 lagerPicker.ZulässigeLagerTypen.Add(LagerTyp.Lieferantenbeistelllager);
             }
@@ -391,7 +391,7 @@ namespace WaWi.Stückliste
             this.lagerPicker = new WaWi.Artikel.Lagerverwaltung.LagerPicker();
             this.label12 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.steuerschlüsselPicker = new FiBuModul.Steuerschlüssel.SteuerschlüsselPicker();
+            this.steuerschlüsselPicker = new FiBuModul.SteuerschlüsselPicker();
             this.label17 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.kostenträgerPicker = new FiBuModul.Kostenstelle.KostenstellePicker();
             this.label18 = new WindowsControlLibrary.BaseControls.ZephirLabel();

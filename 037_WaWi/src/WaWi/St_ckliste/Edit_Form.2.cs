@@ -567,7 +567,7 @@ namespace WaWi.Stückliste
           }
         case PositionsTyp.Artikel:
         case PositionsTyp.Dienstleistung:
-        case PositionsTyp.Lohn:
+        case PositionsTyp.Lohnbearbeitung:
           using (Edit_Artikel edit_Artikel = new Edit_Artikel(this.user, this.stklstpos, new Edit_Form.Daten
           {
             KostenstelleID = this.kostenstellePicker.KostenstelleID,

@@ -376,8 +376,8 @@ namespace WaWi.Stückliste
                 BasisArtikel bsa = ucKatalogartikel.Lieferantenartikel.Artikel.BasisArtikel;
                 if (so != null)
                 {
-                    so.ChargenBehandlung = (bsa.ChargenNrVerw == ChargenNrVerw.Keine) ? ChargenBehandlung.Keine : ChargenBehandlung.Chargenbuchhaltung;
-                    so.SerialBehandlung = (bsa.SerienNrVerw == SerienNrVerw.Keine) ? SerialBehandlung.Keine : SerialBehandlung.Seriennummern;
+                    so.ChargenBehandlung = (bsa.ChargenNrVerw == ChargenNrVerw.Keine) ? ChargenBehandlung.Keine : ChargenBehandlung.Ja;
+                    so.SerialBehandlung = (bsa.SerienNrVerw == SerienNrVerw.Keine) ? SerialBehandlung.Keine : SerialBehandlung.Ja;
                 }
                 // The batch setting goes into the upper bits and the serial setting into the low
                 // four bits. Batch 2 and serial 1 give 0x21 = 33. 0 means neither.

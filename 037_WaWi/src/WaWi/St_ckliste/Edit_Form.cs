@@ -314,10 +314,10 @@ namespace WaWi.Stückliste
 				case PositionsTyp.PT_Text:
 					stklst.History.LogItemGelöscht(Sprachtools.Translate("Textposition"), "", false);
 					break;
-				case PositionsTyp.PT_KundenBeistellung:
+				case PositionsTyp.Kundenbeistellung:
 					stklst.History.LogItemGelöscht(Sprachtools.Translate("Kundenbeistellung"), FormatLogString(PositionsTyp.PT_Artikel), false);
 					break;
-				case PositionsTyp.PT_LiefBeistellung:
+				case PositionsTyp.Lieferantenbeistellung:
 					stklst.History.LogItemGelöscht(Sprachtools.Translate("Lieferantenbeistellung"), FormatLogString(PositionsTyp.PT_Artikel), false);
 					break;
 			}
@@ -785,7 +785,7 @@ namespace WaWi.Stückliste
 		/// </remarks>
 		private void Neue_Stückliste(bool Einfügen_art)
 		{
-			using (StücklistenFormular StklstForm = new StücklistenFormular(user, true))
+			using (StücklistenModul.StücklistenFormular StklstForm = new StücklistenModul.StücklistenFormular(user, true))
 			{
 				if (StklstForm.ShowDialog(this) == DialogResult.OK && StklstForm.CopyID > 0)
 				{

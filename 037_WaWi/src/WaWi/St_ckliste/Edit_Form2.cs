@@ -458,7 +458,7 @@ namespace WaWi.Stückliste
 			if (steuerschlüsselPicker1.Steuerschlüssel != null)
 			{
 				//Brutto wird angezeigt, die DB und der Preis wird aber nur mit Netto gespeichert.
-				dtbBrutto.Value = FMath.NettoSteuernAufschlagen(neuNetto, steuerschlüsselPicker1.Steuerschlüssel.Steuersatz).Round_1c();
+				dtbBrutto.Value = FMath.Round_1c(FMath.NettoSteuernAufschlagen(neuNetto, steuerschlüsselPicker1.Steuerschlüssel.Steuersatz));
 			}
 		}
 
@@ -531,7 +531,7 @@ namespace WaWi.Stückliste
 			if (steuerschlüsselPicker1.Steuerschlüssel != null)
 			{
 				//Brutto wird angezeigt, die DB und der Preis wird aber nur mit Netto gespeichert.
-				dtbBrutto.Value = FMath.NettoSteuernAufschlagen(tmpGsPreis, steuerschlüsselPicker1.Steuerschlüssel.Steuersatz).Round_1c();
+				dtbBrutto.Value = FMath.Round_1c(FMath.NettoSteuernAufschlagen(tmpGsPreis, steuerschlüsselPicker1.Steuerschlüssel.Steuersatz));
 			}
 			// The cursor is restored because the summing loop leaves it at EOF.
 			stklst.DataTable.MoveTo(old_Cursor);
@@ -872,8 +872,8 @@ namespace WaWi.Stückliste
 			else
 			{
 				//Da es auch Oberkategorien gibt, wird die letzte Kategorie der Liste verwendet.
-				KategorienCollection umkob = ucStücklistenKategorien.KategorienListe.Items;
-				OnCloseNotification(new XEventArgs(stklst, umkob[umkob.Count - 1].Bezeichnung));
+				System.Collections.ArrayList umkob = ucStücklistenKategorien.KategorienListe.Items;
+				OnCloseNotification(new XEventArgs(stklst, ((WindowsControlLibrary.KategorienControls.Kategorie)umkob[umkob.Count - 1]).Bezeichnung));
 			}
 		}
 

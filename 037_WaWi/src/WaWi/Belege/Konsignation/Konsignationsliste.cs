@@ -68,7 +68,7 @@ namespace WaWi.Belege.Konsignation
     ZephirDate                   datumBis;
     Dictionary<int, KonsignationslistenPosition> positionen;
     KonsignationslistenPosition  aktPosition;
-    WaWiEinrichtung              einrichtung;
+    WaWiEinrichtung.WaWiEinrichtung einrichtung;
     User                         user;
     DB_Connection                dbConn;
     List<IBeleg>                 betroffeneBelege;
@@ -257,7 +257,7 @@ namespace WaWi.Belege.Konsignation
       }
     }
 
-    public WaWiEinrichtung Einrichtung
+    public WaWiEinrichtung.WaWiEinrichtung Einrichtung
     {
       get
       {
