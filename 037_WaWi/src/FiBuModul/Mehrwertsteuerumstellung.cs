@@ -7,7 +7,6 @@ using DatabaseLibrary.Dal;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Globalization;
-using SachKonto = FiBuModul.Sachkonto.SachKonto;
 
 namespace FiBuModul
 {
@@ -49,7 +48,7 @@ namespace FiBuModul
         /// Filled only by ÜbernehmenInFiBu. ÜbernehmenInArtikelstamm reads them, so it must run
         /// afterwards on the same instance.
         /// </summary>
-        private Steuerschlüssel.Steuerschlüssel ssek, ssvk;
+        private Steuerschlüssel ssek, ssvk;
         public Mehrwertsteuerumstellung()
         {
         }

@@ -1,11 +1,11 @@
 using System;
-using LagerModul;
+using WaWi.Artikel.Serials;
 using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
 using WindowsControlLibrary;
-using BelegeModul;
+using WaWi.Belege.Serials;
 using WindowsControlLibrary.Globalization;
-using ArtikelModul;
+using WaWi.Artikel.Artikelstamm;
 using PersonalModul;
 using WindowsControlLibrary.SpecialControls;
 
@@ -53,7 +53,7 @@ namespace WaWi.Stückliste
 			{
 				// Falls back lazily to the standard storage place of the store setup.
 				if (defaultLagerplatz == null)
-					defaultLagerplatz = LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager;
+					defaultLagerplatz = WaWi.Artikel.Lagerverwaltung.LagerEinrichtung.GetEinrichtung().Standardlager;
 				return defaultLagerplatz;
 			}
 			set
@@ -77,7 +77,7 @@ namespace WaWi.Stückliste
 			this.pos = Pos;
 
 			int ausgeblendeterTabs = 0;
-			if (pos.SerialBehandlung == LagerObjektBehandlung.keine)
+			if (pos.SerialBehandlung == SerialBehandlung.Keine)
 			{
 				lbSerial.Visible = false;
 				tbSerialAddonStellen.Visible = false;
@@ -91,7 +91,7 @@ namespace WaWi.Stückliste
 				cobSerialVorgabe.Visible = true;
 			}
 
-			if (pos.ChargenBehandlung == LagerObjektBehandlung.keine)
+			if (pos.ChargenBehandlung == ChargenBehandlung.Keine)
 			{
 				lbCharge.Visible = false;
 				tbChargeAddonStellen.Visible = false;
@@ -115,9 +115,9 @@ namespace WaWi.Stückliste
 
 			// Cleared first so that loading again does not show objects twice.
 			lvObjekte.Empty();
-			foreach (LagerModul.ILagerObjekt o in pos)
+			foreach (ILagerObjekt o in pos)
 			{
-				lvObjekte.InsertItem(o);
+				lvObjekte.InsertItem(o, pos.Artikel);
 			}
 		}
 
@@ -201,7 +201,7 @@ namespace WaWi.Stückliste
 				if (artikel != null)
 					o.EKFaktorID = artikel.BasisArtikel.EKFaktorID;
 
-				lvObjekte.InsertItem(o); // Anzeige aktualisieren
+				lvObjekte.InsertItem(o, artikel); // Anzeige aktualisieren
 			}
 			else
 			{
@@ -243,7 +243,7 @@ namespace WaWi.Stückliste
 					var artikel = o.artikel;
 					if (artikel != null)
 						o.EKFaktorID = artikel.BasisArtikel.EKFaktorID;
-					lvObjekte.UpdateListViewItem(lvi, o); // Anzeige aktualisieren
+					lvObjekte.UpdateListViewItem(lvi, o, artikel); // Anzeige aktualisieren
 				}
 			}
 		}

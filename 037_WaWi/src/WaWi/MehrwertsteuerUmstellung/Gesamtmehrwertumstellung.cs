@@ -37,7 +37,7 @@ namespace WaWi.MehrwertsteuerUmstellung
 
 
 		//Sammlung der Umstellungen
-		public List<FiBuModul.Mehrwertsteuerumstellung> Umstellungen = new List<FiBuModul.Mehrwertsteuerumstellung>();
+		public List<Mehrwertsteuerumstellung> Umstellungen = new List<Mehrwertsteuerumstellung>();
 
 		public Gesamtmehrwertumstellung()
 		{
