@@ -217,11 +217,11 @@ public class ObjekteListView : EditableListView
     public void SpaltenEinUndAusblenden(IArtikelPosition Pos)
     {
         string str = "";
-        if (Pos.ZeichnungsnummerBehandlung != ChargenSerialBehandlung.Keine)
+        if (Pos.ZeichnungsnummerBehandlung != ZeichnungsnummerBehandlung.Keine)
             str += "Zeichnungsnummern";
-        if (Pos.SerialBehandlung != ChargenSerialBehandlung.Keine)
+        if (Pos.SerialBehandlung != SerialBehandlung.Keine)
             str += "Serials";
-        if (Pos.ChargenBehandlung != ChargenSerialBehandlung.Keine)
+        if (Pos.ChargenBehandlung != ChargenBehandlung.Keine)
             str += "Chargen";
         // The control name encodes which kinds of tracking are active, so saved column settings
         // are kept apart per combination. It must be set before AutoSaveUserSettings and
@@ -231,19 +231,19 @@ public class ObjekteListView : EditableListView
         this.Name = str + "ObjekteListView";
         this.AutoSaveUserSettings = true;
         this.SetListViewColumns();
-        if (Pos.ZeichnungsnummerBehandlung == ChargenSerialBehandlung.Keine)
+        if (Pos.ZeichnungsnummerBehandlung == ZeichnungsnummerBehandlung.Keine)
         {
             this.HideColumn(this.chZeichnungsnummer);
             this.HideColumn(this.chVersion);
             this.SpaltenGeschützt[this.chZeichnungsnummer.Index] = (byte) 1;
             this.SpaltenGeschützt[this.chVersion.Index] = (byte) 1;
         }
-        if (Pos.SerialBehandlung == ChargenSerialBehandlung.Keine)
+        if (Pos.SerialBehandlung == SerialBehandlung.Keine)
         {
             this.HideColumn(this.chSerial);
             this.SpaltenGeschützt[this.chSerial.Index] = (byte) 1;
         }
-        if (Pos.ChargenBehandlung == ChargenSerialBehandlung.Keine)
+        if (Pos.ChargenBehandlung == ChargenBehandlung.Keine)
         {
             this.HideColumn(this.chCharge);
             this.HideColumn(this.chEtikettenProCharge);
