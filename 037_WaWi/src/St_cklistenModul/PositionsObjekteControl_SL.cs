@@ -1,16 +1,15 @@
 using System;
-using LagerModul;
+using WaWi.Artikel.Serials;
 using WindowsControlLibrary.Misc;
 using System.Windows.Forms;
-using MengenModul;
 using WindowsControlLibrary;
-using BelegeModul;
+using WaWi.Belege.Serials;
 using WindowsControlLibrary.Globalization;
-using ArtikelModul;
+using WaWi.Artikel.Artikelstamm;
 using PersonalModul;
 using WindowsControlLibrary.SpecialControls;
 
-namespace StücklistenModul
+namespace WaWi.Stückliste
 {
 	/// <summary>
 	/// Zusammenfassung für PositionsObjekteControl_SL.
@@ -21,7 +20,7 @@ namespace StücklistenModul
 		/// Stays null until Laden runs; all handlers read it.
 		/// </summary>
 		private SingleObjects pos = null;
-		private LagerModul.LagerPlatz defaultLagerplatz = null;
+		private WaWi.Artikel.Lagerverwaltung.LagerPlatz defaultLagerplatz = null;
 		private bool isProtected = false;
 
 
@@ -30,7 +29,7 @@ namespace StücklistenModul
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
 		private WindowsControlLibrary.BaseControls.ZephirLabel lbCharge;
-        internal BelegeModul.ObjekteListView lvObjekte;
+        internal WaWi.Belege.Serials.ObjekteListView lvObjekte;
 		internal WindowsControlLibrary.BaseControls.ZephirComboBox cobSerialVorgabe;
 		internal WindowsControlLibrary.BaseControls.ZephirNumericUpDown tbSerialAddonStellen;
 		internal WindowsControlLibrary.BaseControls.ZephirComboBox cobChargenVorgabe;
@@ -48,13 +47,13 @@ namespace StücklistenModul
 			cobSerialVorgabe.Items.AddRange(SerialVorgabe.GetValues());
 		}
 
-		internal LagerModul.LagerPlatz DefaultLagerplatz
+		internal WaWi.Artikel.Lagerverwaltung.LagerPlatz DefaultLagerplatz
 		{
 			get
 			{
 				// Falls back lazily to the standard storage place of the store setup.
 				if (defaultLagerplatz == null)
-					defaultLagerplatz = LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager;
+					defaultLagerplatz = WaWi.Artikel.Lagerverwaltung.LagerEinrichtung.GetEinrichtung().Standardlager;
 				return defaultLagerplatz;
 			}
 			set
@@ -68,7 +67,7 @@ namespace StücklistenModul
 			return pos.Menge;
 		}
 
-        public BelegeModul.ObjekteListView ObjekteListView
+        public WaWi.Belege.Serials.ObjekteListView ObjekteListView
         {
             get { return lvObjekte; }
         }
@@ -78,7 +77,7 @@ namespace StücklistenModul
 			this.pos = Pos;
 
 			int ausgeblendeterTabs = 0;
-			if (pos.SerialBehandlung == LagerObjektBehandlung.keine)
+			if (pos.SerialBehandlung == SerialBehandlung.Keine)
 			{
 				lbSerial.Visible = false;
 				tbSerialAddonStellen.Visible = false;
@@ -92,7 +91,7 @@ namespace StücklistenModul
 				cobSerialVorgabe.Visible = true;
 			}
 
-			if (pos.ChargenBehandlung == LagerObjektBehandlung.keine)
+			if (pos.ChargenBehandlung == ChargenBehandlung.Keine)
 			{
 				lbCharge.Visible = false;
 				tbChargeAddonStellen.Visible = false;
@@ -116,9 +115,9 @@ namespace StücklistenModul
 
 			// Cleared first so that loading again does not show objects twice.
 			lvObjekte.Empty();
-			foreach (LagerModul.ILagerObjekt o in pos)
+			foreach (ILagerObjekt o in pos)
 			{
-				lvObjekte.InsertItem(o);
+				lvObjekte.InsertItem(o, pos.Artikel);
 			}
 		}
 
@@ -202,7 +201,7 @@ namespace StücklistenModul
 				if (artikel != null)
 					o.EKFaktorID = artikel.BasisArtikel.EKFaktorID;
 
-				lvObjekte.InsertItem(o); // Anzeige aktualisieren
+				lvObjekte.InsertItem(o, artikel); // Anzeige aktualisieren
 			}
 			else
 			{
@@ -244,7 +243,7 @@ namespace StücklistenModul
 					var artikel = o.artikel;
 					if (artikel != null)
 						o.EKFaktorID = artikel.BasisArtikel.EKFaktorID;
-					lvObjekte.UpdateListViewItem(lvi, o); // Anzeige aktualisieren
+					lvObjekte.UpdateListViewItem(lvi, o, artikel); // Anzeige aktualisieren
 				}
 			}
 		}
@@ -361,7 +360,7 @@ namespace StücklistenModul
 		private void InitializeComponent()
 		{
 			this.lbCharge = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.lvObjekte = new BelegeModul.ObjekteListView();
+			this.lvObjekte = new WaWi.Belege.Serials.ObjekteListView();
 			this.tbSerialAddonStellen = new WindowsControlLibrary.BaseControls.ZephirNumericUpDown();
 			this.cobSerialVorgabe = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.lbAutovorgabe = new WindowsControlLibrary.BaseControls.ZephirLabel();
