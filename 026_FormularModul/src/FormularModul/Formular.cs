@@ -48,6 +48,8 @@ namespace FormularModul
             Aktionsadressen_für_Marketingtools = 1003,
             /// <summary>Laufkarten der Ressourcen (PPS, RessourcenLoad; eigener Wert, keine Quelle)</summary>
             ZEITLABEL = 1004,
+            /// <summary>Kapazitätsübersicht der Ressourcen (PPS, Kapazitätsdataset; eigener Wert, keine Quelle)</summary>
+            KapazitätsÜbersicht = 1005,
             // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
             Belege = 14,
             // ohne Quelle: der Belegdruck des WaWi (Belegdruck.Drucken)
@@ -110,6 +112,8 @@ namespace FormularModul
             PPS_KalkDruck = s2,
             /// <summary>Druck der Technologie (PPS; eigener Wert vor dem der Kalkulation, keine Quelle)</summary>
             PPS_TechDruck = s1,
+            /// <summary>die einzige Untermaske einer Maske (PPS-Kapazitätsübersicht; die erste Untermaske, keine Quelle)</summary>
+            Standard = s0,
             s48 = 48,
             s49,
             s59 = 59,

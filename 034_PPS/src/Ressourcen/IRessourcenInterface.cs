@@ -35,6 +35,7 @@ namespace PPS.Ressourcen
 
         string Nummer { get; set; }
         string Bezeichnung { get; set; }
+        string MatchCode { get; set; }
 
         Kostenobjekt GetNeueKostenAusStamm();
 

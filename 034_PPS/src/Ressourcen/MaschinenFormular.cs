@@ -202,7 +202,7 @@ namespace PPS.Ressourcen
             this.rtbBeschreibungHistory = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
             this.gbStammdaten = new System.Windows.Forms.GroupBox();
             this.ucMaschinenbild = new WindowsControlLibrary.SpecialControls.PictureHolder();
-            this.ucWerkbereich = new PPS.Ressourcen.OrganisationseinheitPicker();
+            this.ucWerkbereich = new PPS.Organisationseinheiten.OrganisationseinheitPicker();
             this.label16 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.ucUnterTyp = new WindowsControlLibrary.Strukturen.StrukturenPicker();
             this.ucTyp = new WindowsControlLibrary.Strukturen.StrukturenPicker();
@@ -286,7 +286,7 @@ namespace PPS.Ressourcen
             this.gbLangtext = new System.Windows.Forms.GroupBox();
             this.tabSprachenLangtext = new WindowsControlLibrary.SpecialControls.MehrsprachenTextTab();
             this.tabPageInfo = new System.Windows.Forms.TabPage();
-            this.ucMeldungen = new PPS.Ressourcen.MeldungControl();
+            this.ucMeldungen = new PPS.Ressourcen.Meldungen.MeldungControl();
             this.tabPageAuftraege = new System.Windows.Forms.TabPage();
             this.gbZeitmeldung = new System.Windows.Forms.GroupBox();
             this.lbZeitSummiert = new WindowsControlLibrary.BaseControls.ZephirLabel();
@@ -314,7 +314,7 @@ namespace PPS.Ressourcen
             this.chZE = new System.Windows.Forms.ColumnHeader();
             this.ucAuftragsverfolgung = new PPS.Ressourcen.Auftragsverfolgung();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.ucMaschine = new PPS.Ressourcen.MaschinenSuchPanel();
+            this.ucMaschine = new PPS.Ressourcen.Maschinen.MaschinenSuchPanel();
             this.tabControl2.SuspendLayout();
             this.tabPageStammdaten.SuspendLayout();
             this.gbHistorie.SuspendLayout();
@@ -1994,7 +1994,7 @@ namespace PPS.Ressourcen
             ucKSTPicker.user = Benutzerverwaltung.User.Current;
             ucTyp.User = Benutzerverwaltung.User.Current;
             ucUnterTyp.User = Benutzerverwaltung.User.Current;
-            ucKSTPicker.Typ = KstKtrTyp.Kostenstelle;
+            ucKSTPicker.Typ = FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle;
 
             ucTyp.StrukturTyp = StrukturTyp.MaschinenTypen;
             ucUnterTyp.StrukturTyp = StrukturTyp.MaschinenTypen;
@@ -2155,14 +2155,14 @@ namespace PPS.Ressourcen
                     // A cost object is created on demand so the cost fields below always have a
                     // target.
                     if (this.aktMaschine.Kostenobjekt == null)
-                        this.aktMaschine.Kostenobjekt = new Kostenobjekt();
+                        this.aktMaschine.Kostenobjekt = new PPS.Planung.Kostenobjekt();
                     // History entries are written before the fields are overwritten so that the
                     // old and new values are compared.
-                    this.aktMaschine.History.AddEntry(new HistoryCheckEntry(this.aktMaschine.Kostenobjekt.KostenTSMasch, this.tbKostenMinTS.Value, "Kosten TS"));
-                    this.aktMaschine.History.AddEntry(new HistoryCheckEntry(this.aktMaschine.Kostenobjekt.KostenTA, this.tbKostenMinTA.Value, "Kosten TA"));
+                    this.aktMaschine.History.AddEntry(new HistoryCheckEntry(this.aktMaschine.Kostenobjekt.KostenTS, this.tbKostenMinTS.Value, "Kosten TS"));
+                    this.aktMaschine.History.AddEntry(new HistoryCheckEntry(this.aktMaschine.Kostenobjekt.KostenTPMasch, this.tbKostenMinTA.Value, "Kosten TA"));
                     this.aktMaschine.History.AddEntry(new HistoryCheckEntry(this.aktMaschine.Kostenobjekt.KostenFix, this.tbKostenFix.Value, "Fixe Kosten"));
-                    this.aktMaschine.Kostenobjekt.KostenTSMasch = this.tbKostenMinTS.Value;
-                    this.aktMaschine.Kostenobjekt.KostenTA = this.tbKostenMinTA.Value;
+                    this.aktMaschine.Kostenobjekt.KostenTS = this.tbKostenMinTS.Value;
+                    this.aktMaschine.Kostenobjekt.KostenTPMasch = this.tbKostenMinTA.Value;
                     this.aktMaschine.Kostenobjekt.KostenFix = this.tbKostenFix.Value;
                     this.aktMaschine.LaufzeitTageProJahr = this.ucBenutzungZeitJahr.WertEinheit;
                     this.aktMaschine.RüstenStundenProTag = this.ucRüstzeitProTag.WertEinheit;
@@ -2487,7 +2487,7 @@ namespace PPS.Ressourcen
             try
             {
                 Kapazitätressourcenauslastung Ressources = new Kapazitätressourcenauslastung();
-                Ressources.InitKapazitätMonatauslastung(aktMaschine, ucKapazitätsÜbersicht.GetDate);
+                Ressources.InitKapazitätMonatauslastung(aktMaschine, ucKapazitätsÜbersicht.GetDate, false);
             }
             catch (Exception ex)
             {
@@ -2551,7 +2551,7 @@ namespace PPS.Ressourcen
                 {
                     ZephirDate beginn = new ZephirDate(DateTime.Now);
                     ZephirDate ende = null;
-                    ArrayList meldungen = Meldung.GetMeldungen(MeldungsTyp.Inspektion, beginn, ende, aktMaschine.RessourcenHeaderID);
+                    var meldungen = Meldung.GetMeldungen(MeldungsTyp.Inspektion, beginn, ende, aktMaschine.RessourcenHeaderID);
                     if (meldungen.Count > 0)
                     {
                         return false;
@@ -2572,7 +2572,7 @@ namespace PPS.Ressourcen
                 {
                     ZephirDate beginn = new ZephirDate(DateTime.Now);
                     ZephirDate ende = null;
-                    ArrayList meldungen = Meldung.GetMeldungen(MeldungsTyp.Wartung, beginn, ende, aktMaschine.RessourcenHeaderID);
+                    var meldungen = Meldung.GetMeldungen(MeldungsTyp.Wartung, beginn, ende, aktMaschine.RessourcenHeaderID);
                     if (meldungen.Count > 0)
                     {
                         return false;
@@ -2582,6 +2582,17 @@ namespace PPS.Ressourcen
                 else
                     return true;
             }
+        }
+
+        /// <summary>
+        /// Called by the message tab after a message changed: the status is worked out again from the messages.
+        /// </summary>
+        public void StatusAnzeigeAktualisieren()
+        {
+            if (aktMaschine == null)
+                return;
+            aktMaschine.AlleMeldungen = null;
+            cobStatus.SelectedItem = aktMaschine.StatusRessource;
         }
 
         private void lvSchichtModell_GotFocus(object sender, EventArgs e)
@@ -2689,7 +2700,7 @@ namespace PPS.Ressourcen
         {
             if (aktMaschine != null)
             {
-                using (PPSHistoryAnzeigeDialog dialog = new PPSHistoryAnzeigeDialog(HistoryTables.Maschine, aktMaschine.ID, aktMaschine.MaschinenNummer))
+                using (PPS.Planung.Technologien.Logging.PPSHistoryAnzeigeDialog dialog = new PPS.Planung.Technologien.Logging.PPSHistoryAnzeigeDialog(PPS.Planung.Technologien.Logging.HistoryTables.Maschine, aktMaschine.ID, aktMaschine.MaschinenNummer))
                 {
                     dialog.ShowDialog(ZephirBaseForm.MainWindow);
                 }
@@ -2825,8 +2836,8 @@ namespace PPS.Ressourcen
                 if (tabControl2.SelectedTab == tabPageFaktura || bearbeiten)
                 {
                     this.ucKSTPicker.Kostenstelle = this.aktMaschine.KST;
-                    tbKostenMinTS.Value = this.aktMaschine.Kostenobjekt.KostenTSMasch;
-                    tbKostenMinTA.Value = this.aktMaschine.Kostenobjekt.KostenTA;
+                    tbKostenMinTS.Value = this.aktMaschine.Kostenobjekt.KostenTS;
+                    tbKostenMinTA.Value = this.aktMaschine.Kostenobjekt.KostenTPMasch;
                     tbKostenFix.Value = this.aktMaschine.Kostenobjekt.KostenFix;
                     this.ucBenutzungZeitJahr.WertEinheit = this.aktMaschine.LaufzeitTageProJahr;
                     this.ucRüstzeitProTag.WertEinheit = this.aktMaschine.RüstenStundenProTag;

@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+
 namespace WindowsControlLibrary.Base
 {
 	/// <summary>
@@ -6,8 +8,38 @@ namespace WindowsControlLibrary.Base
 	/// </summary>
 	public class ZephirBaseForm3 : ZephirBaseForm2
 	{
+		/// <summary>Standard entries of the lists' context menu (itemMenu); the masks remove or disable them in OnContextMenuAnpassen.</summary>
+		protected MenuItem miNeu;
+		protected MenuItem miSeparator1;
+		protected MenuItem miBearbeiten;
+		protected MenuItem miSeparator2;
+		protected MenuItem miLöschen;
+		protected MenuItem miSeparator3;
+
 		public ZephirBaseForm3()
 		{
+		}
+
+		/// <summary>
+		/// As the three-argument form; StartTab: index of the tab page shown first (null: the first).
+		/// </summary>
+		protected void InitZephirBaseClass(Control SuchPanel, TabControl Formular, bool Suche, int? StartTab)
+		{
+			this.InitZephirBaseClass(SuchPanel, Formular, Suche);
+			if (StartTab.HasValue && Formular != null && StartTab.Value >= 0 && StartTab.Value < Formular.TabPages.Count)
+				Formular.SelectedIndex = StartTab.Value;
+		}
+
+		protected override void ErstelleLeiste()
+		{
+			base.ErstelleLeiste();
+			this.miNeu = new MenuItem(Globalization.Sprachtools.Translate("Neu"), this.miNeu_Click);
+			this.miSeparator1 = new MenuItem("-");
+			this.miBearbeiten = new MenuItem(Globalization.Sprachtools.Translate("Bearbeiten"), delegate { this.BearbeitenAusführen(); });
+			this.miSeparator2 = new MenuItem("-");
+			this.miLöschen = new MenuItem(Globalization.Sprachtools.Translate("Löschen"), delegate { this.Löschen(); });
+			this.miSeparator3 = new MenuItem("-");
+			this.itemMenu.MenuItems.AddRange(new MenuItem[] { this.miNeu, this.miSeparator1, this.miBearbeiten, this.miSeparator2, this.miLöschen, this.miSeparator3 });
 		}
 
 		public ZephirBaseForm3(CallaTia.LizenzTyp LizenzTyp, string Rolle)

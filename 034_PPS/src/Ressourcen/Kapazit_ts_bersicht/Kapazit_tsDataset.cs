@@ -179,8 +179,8 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
                 ArrayList fplist = new ArrayList();
                 fplist.Add(this.fpRessourcentyp);
                 fplist.Add(this.fpRessourcenBezeichnung);
-                WindowsControlLibrary.Base.MdiHelper.AddChild(new FormularModul.PreviewForm(User.Current, ModulNummer.PPSModul,
-                    FormularModul.Formular.Maske.KapazitätsÜbersicht, FormularModul.Formular.SubMaske.Standard, 0, fplist, ds, null, true, null, -1, null));
+                WindowsControlLibrary.Base.MdiHelper.AddChild(new FormularModul.PreviewForm(User.Current, (int)ModulNummer.PPSModul,
+                    (int)FormularModul.Formular.Maske.KapazitätsÜbersicht, (int)FormularModul.Formular.SubMaske.Standard, 0, fplist, ds, null, true, null, -1, null));
             }
         }
         #endregion

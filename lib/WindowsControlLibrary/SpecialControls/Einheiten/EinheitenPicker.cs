@@ -17,6 +17,8 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 		private EinheitKategorie kategorie;
 		private bool geschützt;
 		private bool intern;
+		private bool festeSuche;
+		private bool bezeichnungVisible = true;
 
 		public EinheitenPicker()
 		{
@@ -24,6 +26,7 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			cobEinheit.Dock = DockStyle.Fill;
 			cobEinheit.DropDownStyle = ComboBoxStyle.DropDownList;
 			cobEinheit.SelectedIndexChanged += delegate { if (!intern) OnContentChanged(); };
+			cobEinheit.Format += delegate (object s, ListControlConvertEventArgs e) { if (!bezeichnungVisible && e.ListItem is Einheit) e.Value = ((Einheit)e.ListItem).Einheitenzeichen; };
 			Controls.Add(cobEinheit);
 			Size = new Size(100, 21);
 		}
@@ -48,7 +51,7 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			get { return cobEinheit.SelectedItem as Einheit; }
 			set
 			{
-				if (value != null && (kategorie == null || !EinheitKategorie.SindGleich(kategorie, value.Kategorie)))
+				if (value != null && !festeSuche && (kategorie == null || !EinheitKategorie.SindGleich(kategorie, value.Kategorie)))
 					kategorie = value.Kategorie;
 				Füllen(value);
 			}
@@ -71,6 +74,29 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			finally
 			{
 				intern = false;
+			}
+		}
+
+		/// <summary>
+		/// Fest: only units of the given category are offered, whatever unit is set.
+		/// </summary>
+		public void FesteSuche(bool Fest, EinheitKategorie Kategorie)
+		{
+			festeSuche = Fest;
+			EinheitKategorie = Kategorie;
+		}
+
+		/// <summary>
+		/// False: the list shows the unit signs instead of the names.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool BezeichnungVisible
+		{
+			get { return bezeichnungVisible; }
+			set
+			{
+				bezeichnungVisible = value;
+				Füllen(Einheit);
 			}
 		}
 

@@ -311,6 +311,12 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			return Zeittext(InSekunden(zeit), mitSekunden, maxEinheitID);
 		}
 
+		/// <summary>Eine Dauer in Sekunden als Text, höchstens in Tagen.</summary>
+		public static string Time2String(decimal sekunden)
+		{
+			return Zeittext(sekunden, true, EinheitTag);
+		}
+
 		public static string Time2String(WertEinheit zeit)
 		{
 			return Zeittext(InSekunden(zeit), true, EinheitTag);
