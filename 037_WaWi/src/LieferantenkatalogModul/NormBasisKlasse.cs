@@ -17,6 +17,7 @@ namespace LieferantenkatalogModul
 		protected string	datum = null;						// Datum der Aktualisierung
 		protected string	währung = null;						// Währung
 		protected string	info = null;						// Zusätzliche Informationen
+		public	  string	Rabattdatum;						// Datum TT.MM.JJJJ, ab dem importierte Preise als Rabatt gelten
 		public	  Data		Daten;								// Daten der einzelnen ausgewählten Artikel
 		public	  ArrayList Error = new ArrayList();			// Fehlerarray zum Prüfen des Lieferantenartikelstamms auf Richtigkeit
 		protected	ProgressBar progressbar = new ProgressBar();// Progressbar für den Ladevorgang

@@ -13,7 +13,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
     /// <summary>
     /// Klasse für die Analyse des Lieferantenkataloges mit einer vom Anwender definierten Struktur!
     /// </summary>
-    public class BenutzerdefinierteNorm : NormBasisklasse
+    public class BenutzerdefinierteNorm : LieferantenkatalogModul.NormBasisklasse
     {
         #region --- Zwischenspeicher-Variablen ---
 

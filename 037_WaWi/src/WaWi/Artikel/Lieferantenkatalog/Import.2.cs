@@ -11,7 +11,6 @@ using FiBuModul;
 using FormularModul;
 using WaWi.JALRONO;
 
-using GD = StaticMembers.GeneralDefinitions;
 
 using Logistik;
 
@@ -22,7 +21,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
-using static WaWi.WaWiTools;
 
 namespace WaWi.Artikel.Lieferantenkatalog
 {

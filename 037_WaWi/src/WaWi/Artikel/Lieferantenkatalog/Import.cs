@@ -58,7 +58,7 @@ namespace WaWi.Artikel.Lieferantenkatalog
 			private WindowsControlLibrary.BaseControls.FenvitoRichTextBox rtInfo;
 			private WindowsControlLibrary.BaseControls.FenvitoRichTextBox rtFehler;
 			private System.ComponentModel.IContainer components;
-			private NormBasisklasse DN = new DataNorm();
+			private LieferantenkatalogModul.NormBasisklasse DN = new DataNorm();
 			private System.Windows.Forms.TreeNode ReferenzNode = new TreeNode();
 			private WindowsControlLibrary.FenvitoTextBox tbArtikelnummer;
 			private WindowsControlLibrary.FenvitoTextBox tbMatchcode;

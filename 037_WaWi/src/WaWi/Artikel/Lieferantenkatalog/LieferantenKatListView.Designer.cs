@@ -6,7 +6,6 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
-using Mandant = WaWi.Einstellungen.Mandant;
 
 namespace WaWi.Artikel.Lieferantenkatalog {
       partial class LieferantenKatListView {

@@ -11,7 +11,6 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
-using Mandant = WaWi.Einstellungen.Mandant;
 using Misc = WindowsControlLibrary.Misc;
 
 namespace WaWi.Artikel.Lieferantenkatalog
