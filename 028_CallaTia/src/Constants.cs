@@ -316,7 +316,7 @@
 		/// <summary>
 		/// Elektronische Rechnung (XML, Karte der WaWi-Einrichtung): eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		XMLRechnung = 32767047,
+		XMLRechnung = 33292405,
 
 		/// <summary>
 		/// Erweiterte Provisionsabrechnung (Wahl der Abrechnungsquelle in der WaWi-Einrichtung): eigener Wert, den kein Schlüssel hat
