@@ -321,7 +321,7 @@
 		/// <summary>
 		/// Erweiterte Provisionsabrechnung (Wahl der Abrechnungsquelle in der WaWi-Einrichtung): eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		WawiAbrechnungErweitert = 32832561,
+		WawiAbrechnungErweitert = 33357941,
 
 		/// <summary>
 		/// Masken ohne eigenes Produkt (Formular-Rolle): die Demo-/Testlizenz
