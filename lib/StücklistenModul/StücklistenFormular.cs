@@ -45,6 +45,9 @@ namespace StücklistenModul
 			Suchen();
 		}
 
+		/// <summary>Die ID der gewählten Stückliste (nach OK), sonst 0; der Aufrufer setzt sie nach dem Einfügen zurück.</summary>
+		public int CopyID { get; set; }
+
 		/// <summary>Die gewählte Stückliste (nach OK), sonst null.</summary>
 		public WaWi.Stückliste.Stückliste Stückliste
 		{
@@ -83,8 +86,12 @@ namespace StücklistenModul
 		{
 			base.OnClosing(e);
 			stückliste = null;
+			CopyID = 0;
 			if (!e.Cancel && auswahl && DialogResult == DialogResult.OK && lv.SelectedItems.Count == 1)
-				stückliste = new WaWi.Stückliste.Stückliste(User.Current.Datenbankverbindung, (int)lv.SelectedItems[0].Tag);
+			{
+				CopyID = (int)lv.SelectedItems[0].Tag;
+				stückliste = new WaWi.Stückliste.Stückliste(User.Current.Datenbankverbindung, CopyID);
+			}
 		}
 
 		private void buSuchen_Click(object sender, EventArgs e)

@@ -46,6 +46,8 @@ namespace FormularModul
             Geschäftspartner = 1002,
             /// <summary>Aktionsadressen der Marketingwerkzeuge (eigener Wert, keine Quelle)</summary>
             Aktionsadressen_für_Marketingtools = 1003,
+            /// <summary>Druck der Stückliste (WaWi-Stücklistenformular; eigener Wert, keine Quelle)</summary>
+            StücklistenMaske = 1005,
             /// <summary>Laufkarten der Ressourcen (PPS, RessourcenLoad; eigener Wert, keine Quelle)</summary>
             ZEITLABEL = 1004,
             // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
@@ -110,6 +112,8 @@ namespace FormularModul
             PPS_KalkDruck = s2,
             /// <summary>Druck der Technologie (PPS; eigener Wert vor dem der Kalkulation, keine Quelle)</summary>
             PPS_TechDruck = s1,
+            /// <summary>Die erste Untermaske, wo eine Maske nur eine hat (Stücklistendruck)</summary>
+            DefaultSubMaske = s0,
             s48 = 48,
             s49,
             s59 = 59,

@@ -159,9 +159,18 @@ namespace WindowsControlLibrary.SpecialControls
 				case "löschen":
 				case "delete":
 					return !Protected && AusgewählteZeile() != null;
+				case "paste":
+				case "cutcopypaste":
+				case "einfügen":
+					return !Protected && Enabled;
 				default:
 					return false;
 			}
+		}
+
+		public bool CanExecuteCommand(ControlCommand befehl)
+		{
+			return CanExecuteCommand(befehl.ToString());
 		}
 
 		/// <summary>

@@ -77,7 +77,7 @@ namespace WaWi.Stückliste
 			if (BQuick)
 			{
 				int druckID = FormularModul.Tools.EncodeID(ModulNummer.StücklistenModul, FormularModul.Formular.Maske.StücklistenMaske, FormularModul.Formular.SubMaske.DefaultSubMaske, 0);
-				FormularModul.CRXI_R2.KernelBase.CreateKernel(user).QuickPrint(druckID, null, formParams, true, false, null, null, subreportDS, "");
+				FormularModul.KernelBase.CreateKernel(user).QuickPrint(druckID, null, formParams, true, false, null, null, subreportDS, "");
 			}
 			else
 			{

@@ -67,6 +67,21 @@ namespace WaWi.Belege.Serials
 			}
 		}
 
+		/// <summary>
+		/// Markiert die Objekte, deren Serie oder Charge in der Zwischenablage steht (ein Wert je Zeile,
+		/// Tabulator oder Komma trennen weitere Werte einer Zeile).
+		/// </summary>
+		public void InsertFromClipboard()
+		{
+			if (isProtected || !Clipboard.ContainsText())
+				return;
+			string[] werte = Clipboard.GetText().Replace('\r', '\n').Replace('\t', '\n').Replace(',', '\n').Split('\n');
+			foreach (ListViewItem lvi in lvObjekte.Items)
+				foreach (string wert in werte)
+					if (wert.Trim().Length > 0 && (lvi.SubItems[0].Text == wert.Trim() || lvi.SubItems[1].Text == wert.Trim()))
+						lvi.Selected = true;
+		}
+
 		private static ListViewItem Zeile(ILagerObjekt lo)
 		{
 			ListViewItem lvi = new ListViewItem(lo.Serial ?? "");

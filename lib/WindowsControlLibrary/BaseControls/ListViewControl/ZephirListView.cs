@@ -529,6 +529,26 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			this.LetzteSpalteAnpassen();
 		}
 
+		/// <summary>Verbirgt die Spalte (Verbergen) oder zeigt sie wieder.</summary>
+		public void HideColumn(ColumnHeader Spalte, bool Verbergen)
+		{
+			if (Verbergen)
+				this.HideColumn(Spalte);
+			else
+				this.ShowColumn(Spalte);
+		}
+
+		/// <summary>
+		/// Die Standardanordnung nach dem Laden der Benutzereinstellungen: geschützte Spalten (SpaltenGeschützt)
+		/// bleiben verborgen, auch wenn die gespeicherte Einstellung sie zeigt.
+		/// </summary>
+		public void SetDefaultColumns()
+		{
+			for (int i = 0; i < this.Columns.Count && i < this.SpaltenGeschützt.Length; i++)
+				if (this.SpaltenGeschützt[i] != 0)
+					this.HideColumn(this.Columns[i]);
+		}
+
 		public void HideColumns(params ColumnHeader[] Spalten)
 		{
 			foreach (ColumnHeader spalte in Spalten)

@@ -187,8 +187,8 @@ namespace WaWi.Belege.Kommissionierlisten
 						first	= false;
 						if (lanschrid != pos.LiefAnschrID)
 						{
-							Lieferanschrift										laliste		= new Lieferanschrift(lanschrid);
-							lanew				= new Lieferanschrift(pos.LiefAnschrID);
+							Lieferanschrift										laliste		= new Lieferanschrift(null, lanschrid);
+							lanew				= new Lieferanschrift(null, pos.LiefAnschrID);
 
 							if (laliste.LieferanschriftenGleich(lanew))
 							{
@@ -662,7 +662,7 @@ namespace WaWi.Belege.Kommissionierlisten
 				return Überführungsmenge;
 			}
 
-			maximaleMenge	= Lagerplanung.VerfügbarerLagerbestand(Artikel.ID, LP);
+			maximaleMenge	= Lagerplanung.VerfügbarerLagerbestand(Artikel.ID, LP, null);
 			return maximaleMenge;
 		}
 

@@ -262,7 +262,7 @@ namespace WaWi.Belege.Konsignation
       get
       {
         if (this.einrichtung == null)
-          this.einrichtung = WaWiEinrichtung.GetEinrichtung();
+          this.einrichtung = WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
         return this.einrichtung;
       }
     }
