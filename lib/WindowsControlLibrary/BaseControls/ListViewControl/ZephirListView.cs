@@ -82,11 +82,16 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		#region Eigenschaften
 
 		/// <summary>
-		/// Indexes of the columns the user may not hide or move.
+		/// One flag per column (index = column index): not 0 = the user may not hide or move the column.
 		/// </summary>
 		public int[] SpaltenGeschützt
 		{
-			get { return this.spaltenGeschützt; }
+			get
+			{
+				if (this.spaltenGeschützt.Length < this.Columns.Count)
+					Array.Resize(ref this.spaltenGeschützt, this.Columns.Count);
+				return this.spaltenGeschützt;
+			}
 			set { this.spaltenGeschützt = value ?? new int[0]; }
 		}
 
@@ -610,7 +615,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 
 		private bool IstGeschützt(int Spalte)
 		{
-			return Array.IndexOf(this.spaltenGeschützt, Spalte) >= 0;
+			return Spalte >= 0 && Spalte < this.spaltenGeschützt.Length && this.spaltenGeschützt[Spalte] != 0;
 		}
 
 		protected override void OnColumnReordered(ColumnReorderedEventArgs e)
