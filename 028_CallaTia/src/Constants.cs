@@ -316,12 +316,12 @@
 		/// <summary>
 		/// Elektronische Rechnung (XML, Karte der WaWi-Einrichtung): eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		XMLRechnung = 32767047,
+		XMLRechnung = 33292405,
 
 		/// <summary>
 		/// Erweiterte Provisionsabrechnung (Wahl der Abrechnungsquelle in der WaWi-Einrichtung): eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		WawiAbrechnungErweitert = 32832561,
+		WawiAbrechnungErweitert = 33357941,
 
 		/// <summary>
 		/// Masken ohne eigenes Produkt (Formular-Rolle): die Demo-/Testlizenz

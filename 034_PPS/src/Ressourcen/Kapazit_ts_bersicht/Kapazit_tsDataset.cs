@@ -180,7 +180,7 @@ namespace PPS.Ressourcen.Kapazitätsübersicht
                 fplist.Add(this.fpRessourcentyp);
                 fplist.Add(this.fpRessourcenBezeichnung);
                 WindowsControlLibrary.Base.MdiHelper.AddChild(new FormularModul.PreviewForm(User.Current, (int)ModulNummer.PPSModul,
-                    (int)FormularModul.Formular.Maske.KapazitätsÜbersicht, (int)FormularModul.Formular.SubMaske.Standard, 0, fplist, ds, null, true, null, -1, null));
+                    (int)FormularModul.Formular.Maske.KapazitätsÜbersicht, (int)FormularModul.Formular.SubMaske.DefaultSubMaske, 0, fplist, ds, null, true, null, -1, null));
             }
         }
         #endregion

@@ -82,11 +82,16 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		#region Eigenschaften
 
 		/// <summary>
-		/// Indexes of the columns the user may not hide or move.
+		/// One flag per column (index = column index): not 0 = the user may not hide or move the column.
 		/// </summary>
 		public int[] SpaltenGeschützt
 		{
-			get { return this.spaltenGeschützt; }
+			get
+			{
+				if (this.spaltenGeschützt.Length < this.Columns.Count)
+					Array.Resize(ref this.spaltenGeschützt, this.Columns.Count);
+				return this.spaltenGeschützt;
+			}
 			set { this.spaltenGeschützt = value ?? new int[0]; }
 		}
 
@@ -529,6 +534,26 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			this.LetzteSpalteAnpassen();
 		}
 
+		/// <summary>Verbirgt die Spalte (Verbergen) oder zeigt sie wieder.</summary>
+		public void HideColumn(ColumnHeader Spalte, bool Verbergen)
+		{
+			if (Verbergen)
+				this.HideColumn(Spalte);
+			else
+				this.ShowColumn(Spalte);
+		}
+
+		/// <summary>
+		/// Die Standardanordnung nach dem Laden der Benutzereinstellungen: geschützte Spalten (SpaltenGeschützt)
+		/// bleiben verborgen, auch wenn die gespeicherte Einstellung sie zeigt.
+		/// </summary>
+		public void SetDefaultColumns()
+		{
+			for (int i = 0; i < this.Columns.Count && i < this.SpaltenGeschützt.Length; i++)
+				if (this.SpaltenGeschützt[i] != 0)
+					this.HideColumn(this.Columns[i]);
+		}
+
 		public void HideColumns(params ColumnHeader[] Spalten)
 		{
 			foreach (ColumnHeader spalte in Spalten)
@@ -590,7 +615,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 
 		private bool IstGeschützt(int Spalte)
 		{
-			return Array.IndexOf(this.spaltenGeschützt, Spalte) >= 0;
+			return Spalte >= 0 && Spalte < this.spaltenGeschützt.Length && this.spaltenGeschützt[Spalte] != 0;
 		}
 
 		protected override void OnColumnReordered(ColumnReorderedEventArgs e)
