@@ -120,6 +120,13 @@ namespace WindowsControlLibrary.LaufendeNummern
 			lfd.Save(dbConn);
 		}
 
+		/// <summary>Die höchste Länge der Nummern des Nummernkreises <paramref name="bez"/> (laufendenummern.maxlen), 0: unbegrenzt oder kein solcher Kreis.</summary>
+		public static int MaxLength(string bez)
+		{
+			object max = Benutzerverwaltung.User.Current.Datenbankverbindung.getScalar("SELECT maxlen FROM laufendenummern WHERE aBez=?", new Parameter("aBez", bez));
+			return max == null || max is DBNull ? 0 : Convert.ToInt32(max);
+		}
+
 		public override string ToString()
 		{
 			return nummer;

@@ -16,5 +16,12 @@ namespace WindowsControlLibrary.SpecialControls
 			Size = new Size(21, 21);
 			UseVisualStyleBackColor = true;
 		}
+
+		/// <summary>Geschützt (Maske ohne Datensatz): der Knopf ist gesperrt.</summary>
+		public bool Protected
+		{
+			get { return !Enabled; }
+			set { Enabled = !value; }
+		}
 	}
 }

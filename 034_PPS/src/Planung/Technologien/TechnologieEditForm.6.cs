@@ -47,7 +47,7 @@ namespace PPS.Planung.Technologien
                 using (ZephirNichtMehrAnzeigenDlg dlg =
                         new ZephirNichtMehrAnzeigenDlg(false,
                             Sprachtools.Translate("Es wurde nur die Unterbaugruppen-Technologie bearbeitet.")
-                            + zus, Sprachtools.S_Achtung, false))
+                            + zus, Sprachtools.S_Achtung, MessageBoxButtons.OK))
                 {
                     dlg.ShowDialog(this);
 

@@ -34,7 +34,7 @@ using CallaTia;
 
 namespace PPS.Planung.Technologien;
 
-public class TechnologieFormular : ZephirBaseForm3
+public partial class TechnologieFormular : ZephirBaseForm3
 {
 	private Technologie technologie;
 
@@ -709,7 +709,7 @@ public class TechnologieFormular : ZephirBaseForm3
 		}
 		if (Speicherabfrage())
 		{
-			technologie = new Technologie(neu: true);
+			technologie = new Technologie(true);
 			// An empty number means no record was created, so nothing is inserted into the list.
 			if (technologie.Nummer == "")
 			{
@@ -1048,7 +1048,7 @@ public class TechnologieFormular : ZephirBaseForm3
 		// Opens the article form searched by this routing's number.
 		if (e.ClickedItem == tsWawi && GewaehlteTechnologie != null)
 		{
-			using ArtikelFormular artikelFormular = new ArtikelFormular(SuchePPSinWaWi.IstTechnologieNr, suchetechnologie: true, GewaehlteTechnologie.Nummer);
+			using ArtikelFormular artikelFormular = new ArtikelFormular(SuchePPSinWaWi.nurTechnologie, false, GewaehlteTechnologie.Nummer);
 			artikelFormular.ShowDialog(this);
 		}
 		base.OnToolstripItemClick(e);
