@@ -524,8 +524,8 @@ public partial class TechArbeitsgangAddDlg : ZephirBaseDialog
 				// Every price tier of the outsourced article must have a supplier and must be of
 				// type "fixed price from" or "fixed price up to". The first tier that fails stops
 				// the check.
-				RabattZuordnungCollection coll = RabattCollection.EinkaufArtikelStaffelpreiseNachTechpos(techPos.PosID, new decimal(0, 0, 0, false, 1),
-					MengenBezug.Losmenge, true, 0);
+				RabattCollection coll = RabattCollection.EinkaufArtikelStaffelpreiseNachTechpos(techPos.PosID, new decimal(0, 0, 0, false, 1),
+					MengenBezug.PPS, true, 0);
 				foreach(Rabatt r in coll.Rabatte)
 				{
 					if(r.Lieferant == null)

@@ -121,7 +121,7 @@ namespace PPS.Planung.Technologien
 					}
 
 					// OptionalSelected
-					if (MP.OptionalSelected == OptionalSelected.NotOpt)
+					if (MP.OptionalSelected == OptionalSelected.NonOptional)
 					{
 						lvi.SubItems[chMatOptional.Index].Text = Sprachtools.Translate("nicht optional");
 						// Image index 0 and 1 select the unchecked and checked images of

@@ -35,7 +35,7 @@ namespace PPS.Planung.Technologien
             this.tabEigenleistung.Enabled = cbEigen.Checked;
             // The outsourced tab stays disabled without a license for outsourced production, even
             // when the box is checked.
-            this.tabFremdleistung.Enabled = cbFremd.Checked && Lizenzen.GetLicenseCount(LizenzTyp.Fremdfertigung) > 0;
+            this.tabFremdleistung.Enabled = cbFremd.Checked && Lizenzen.GetLicenseCount(LizenzTyp.PPS_Fremdfertigung) > 0;
 
             // Article fields are editable only while the outsourced tab is active, since the
             // article describes the outsourced service.
@@ -72,7 +72,7 @@ namespace PPS.Planung.Technologien
         {
             // Only warns; the click is not cancelled here, so the check state is still governed by
             // the license test in the change handler.
-            if (Lizenzen.GetLicenseCount(LizenzTyp.Fremdfertigung) == 0)
+            if (Lizenzen.GetLicenseCount(LizenzTyp.PPS_Fremdfertigung) == 0)
             {
                 MessageBox.Show(this, Sprachtools.Translate("Sie haben keine Lizenz für Fremdfertigung erworben.\r\n\r\nBitte wenden Sie sich an Ihren Fachhändler."), Sprachtools.Translate("Lizenzfehler"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -631,7 +631,7 @@ namespace PPS.Planung.Technologien
                     {
                         // A subassembly whose technology has subassemblies in edit mode is not
                         // deleted; the reasons are collected and shown together afterwards.
-                        string[] inEdit = bg.Technologie.BaugruppenInEditMode(true);
+                        string[] inEdit = bg.Technologie.BaugruppenInEditMode(true, new int[0]);
                         if (inEdit.Length != 0)
                         {
                             error += Sprachtools.Translate("Baugruppentechnologie '{0}' kann nicht gelöscht werden.\r\n\r\n", new object[] { bg.Technologie.TechnologieNummer + " - " + bg.Technologie.Bezeichnung });

@@ -478,7 +478,7 @@ public partial class TechArbeitsgangAddDlg : ZephirBaseDialog
 		else
 		{
 			user = User.Current;
-			InitializeCustomizing(Schema.Tables.Techposition);
+			InitializeCustomizing(Fenvito.Dal.Schema.Tables.Techposition);
 			closedByKey = false;
 			techPos = Pos;
 			aktTechnologie = AktTechnologie;
@@ -560,7 +560,7 @@ public partial class TechArbeitsgangAddDlg : ZephirBaseDialog
 			return;
 		}
 		user = User.Current;
-		InitializeCustomizing(Schema.Tables.Techposition);
+		InitializeCustomizing(Fenvito.Dal.Schema.Tables.Techposition);
 		closedByKey = false;
 		techPos = TechPos;
 		aktTechnologie = AktTechnologie;
@@ -639,13 +639,13 @@ public partial class TechArbeitsgangAddDlg : ZephirBaseDialog
 		}
 		foreach (Folgeartikel item in EigenleistungMaterial.FolgeArtikel(Zuo))
 		{
-			if (item.FolgeartikelAnwendung != FolgeartikelAnwendung.NichtVerwenden)
+			if (item.FolgeartikelAnwendung != FolgeartikelAnwendung.NieVorschlagen)
 			{
 				string text = Sprachtools.Translate("Soll der Folgeartikel '{0}' als Material mit in die Technologie übernommen werden?", item.FolgeArtikel.Artikelnummer + " - " + item.FolgeArtikel.Bezeichnung);
 				string caption = Sprachtools.Translate("Folgeartikel für {0}", Zuo.Artikel.Artikelnummer + " - " + Zuo.Artikel.Bezeichnung);
 				// "Vorschlagen" articles are added only when the user answers Yes; any other
 				// setting except "NichtVerwenden" adds them without asking.
-				if (item.FolgeartikelAnwendung != FolgeartikelAnwendung.Vorschlagen || MessageBox.Show(this, text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+				if (item.FolgeartikelAnwendung != FolgeartikelAnwendung.ImmerVorschlagen || MessageBox.Show(this, text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				{
 					EigenleistungMaterial eigenleistungMaterial = EigenleistungMaterial.CreateFolgeartikelEigenleistungMaterial(Zuo, item);
 					EigenleistungMaterialZuMaterialpositionUmwandeln(eigenleistungMaterial, true);
