@@ -680,11 +680,14 @@ namespace WindowsControlLibrary
 			return true;
 		}
 
+		/// <summary>true: Verwerfen lässt die Maske im Editiermodus (Masken, die jede Änderung gleich speichern).</summary>
+		protected bool IgnoreVerwerfenLeaveEditmode { get; set; }
+
 		protected void VerwerfenAusführen()
 		{
 			if (this.editiermodus)
 				this.Verwerfen();
-			if (this.editiermodus)
+			if (this.editiermodus && !this.IgnoreVerwerfenLeaveEditmode)
 				this.Editiermodus(false);
 		}
 
