@@ -18,8 +18,9 @@ namespace FormularModul
         #region Enumerations
 
         /// <summary>
-        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 19
-        /// to 999 are not members (Ausleihbescheinigung takes 13, Belege 14, EinsatzplandruckMaske 15, RechnungForm 16, FormularMaske 17).
+        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 24
+        /// to 999 are not members (Ausleihbescheinigung takes 13, Belege 14, EinsatzplandruckMaske 15, RechnungForm 16, FormularMaske 17;
+        /// the own values 19 to 23 stay below 128, the largest Maske the form ID holds: Tools.EncodeID).
         /// </summary>
         public enum Maske
         {
@@ -43,15 +44,15 @@ namespace FormularModul
             m1000 = 1000,
             m1001 = 1001,
             /// <summary>Geschäftspartnerdruck des Marketings (eigener Wert, keine Quelle)</summary>
-            Geschäftspartner = 1002,
+            Geschäftspartner = 19,
             /// <summary>Aktionsadressen der Marketingwerkzeuge (eigener Wert, keine Quelle)</summary>
-            Aktionsadressen_für_Marketingtools = 1003,
+            Aktionsadressen_für_Marketingtools = 20,
             /// <summary>Druck der Stückliste (WaWi-Stücklistenformular; eigener Wert, keine Quelle)</summary>
-            StücklistenMaske = 1005,
+            StücklistenMaske = 22,
             /// <summary>Laufkarten der Ressourcen (PPS, RessourcenLoad; eigener Wert, keine Quelle)</summary>
-            ZEITLABEL = 1004,
+            ZEITLABEL = 21,
             /// <summary>Kapazitätsübersicht der Ressourcen (PPS, Kapazitätsdataset; eigener Wert, keine Quelle)</summary>
-            KapazitätsÜbersicht = 1006,
+            KapazitätsÜbersicht = 23,
             // ohne Quelle: die Belegliste des WaWi (Belegdruck.BeleglisteDrucken)
             Belege = 14,
             // ohne Quelle: der Belegdruck des WaWi (Belegdruck.Drucken)
