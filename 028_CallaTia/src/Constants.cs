@@ -435,6 +435,11 @@
 		Logistik = WaWi_Logistik,
 
 		/// <summary>
+		/// Details der Lagerkonsistenzprüfung (Reparaturen): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		ExpressMitFibu = 33292405,
+
+		/// <summary>
 		/// VDA-Felder der Ansprechpartner und Lieferabrufe der Geschäftspartnermaske: das Produkt WaWi_VDA
 		/// </summary>
 		VDA = WaWi_VDA,

@@ -38,6 +38,15 @@ namespace WindowsControlLibrary
 			return ids;
 		}
 
+		/// <summary>
+		/// Wie SelectFromTill für eine Spalte; die IDs als Liste für SQL "IN (...)" ("NULL", wenn keine Zeile passt).
+		/// </summary>
+		public static string SelectFromTillAsString(string Tabelle, string Spalte, string IDSpalte, string Bedingung, string Von, string Bis)
+		{
+			List<int> ids = SelectFromTill(Tabelle, new string[] { Spalte }, IDSpalte, Bedingung, new string[] { Von }, new string[] { Bis });
+			return ids.Count == 0 ? "NULL" : string.Join(",", ids);
+		}
+
 		/// <summary>Vergleicht zwei Texte alphanumerisch (Ziffernfolgen nach ihrem Zahlenwert).</summary>
 		public static int Vergleiche(string A, string B)
 		{

@@ -7,8 +7,8 @@ using System.Text;
 using WindowsControlLibrary.Benutzerverwaltung;
 using System.Data;
 using System.Windows.Forms;
-using StammdatenModul;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 
 namespace InventurModul
 {
@@ -285,7 +285,7 @@ namespace InventurModul
         /// <returns></returns>
         internal static decimal FindLEOinLagerbewegungen(DB_Connection dbConn, InventurVariante IV)
         {
-            string q = "SELECT SUM(fpMenge*(bBewegungtyp*2-1)) AS Menge FROM lagerbewegung WHERE VariantenID=" + IV.VariantenID + " AND dateBewegdatum>=" + DbTools.ValueToDBValue(IV.aktInventur.start, System.Data.Odbc.OdbcType.DateTime);
+            string q = "SELECT SUM(fpMenge*(bBewegungtyp*2-1)) AS Menge FROM lagerbewegung WHERE VariantenID=" + IV.VariantenID + " AND dateBewegdatum>=" + DbTools.DateToDBValue(IV.aktInventur.start);
             if (IV.ChargennrVerw)
                 q += " AND aChargenNummer=" + DbTools.ValueToDBValue(IV.Chargennummer);
             if (IV.SeriennrVerw)
@@ -319,7 +319,7 @@ namespace InventurModul
             }
             dbConn.InsertValues("dbwartung",
                 new Parameter("Zeitpunkt", dbConn.GetDateTime()),
-                new Parameter("eTyp", DBWartungTyp.Korrektur),
+                new Parameter("eTyp", WindowsControlLibrary.DBWartung.WartungsTyp.Korrektur),
                 new Parameter("aVersion", u.Mandant.ZephirVersion),
                 new Parameter("aBemerkung", Bemerkung + " / Benutzer: " + username + " / User: " + u.Username + " / Station: " + hostname + " / VerbID: " + u.VerbindungsID));
         }

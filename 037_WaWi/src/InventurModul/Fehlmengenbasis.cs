@@ -1,7 +1,7 @@
 namespace InventurModul
 {
 	/// <summary>
-	/// Same members as PosFehlmengenauswahl but a separate type; a cast between them maps by value.
+	/// Same members as PosFehlmengenauswahl (plus Mindestbestand, which Zählliste reads) but a separate type; a cast between them maps by value.
 	/// </summary>
-	public enum Fehlmengenbasis { KleinsterEKP, GroessterEKP }
+	public enum Fehlmengenbasis { KleinsterEKP, GroessterEKP, Mindestbestand }
 }

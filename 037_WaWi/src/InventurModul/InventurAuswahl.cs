@@ -7,12 +7,14 @@ using WindowsControlLibrary;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
-using ArtikelModul;
-using LagerModul;
+using WaWi.Artikel.Artikelstamm;
+using WaWi.Artikel.Lagerverwaltung;
 using LagerModul.Konsistenzcheck;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using Inventur = WaWi.Artikel.Inventur.Inventur;
+using SelektionsVorgabe = WaWi.Artikel.Inventur.SelektionsVorgabe;
 namespace InventurModul
 {
         public class InventurAuswahl
@@ -68,6 +70,8 @@ namespace InventurModul
         private IList ArtikelIDNullbestandList = new ArrayList();
         private IList LagerVarianteIDList = new ArrayList();
         public Hashtable ArtikelIDList = new Hashtable();
+        // Umlagerungen je VariantenID, darin je ArtikelID die Mengen je Ziel-LagerplatzID (LagerbuchungAuswahl füllt und bucht sie).
+        protected Dictionary<int, Dictionary<int, Dictionary<int, decimal>>> dictVariantenIDDict = new Dictionary<int, Dictionary<int, Dictionary<int, decimal>>>();
         public IList ArtikelOhneLagerplatz = new ArrayList();
         private IList ArtikelOhneLagerplatznot = new ArrayList();
         public bool modified = false;

@@ -4,17 +4,20 @@ using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Data;
-using ArtikelModul;
+using WaWi.Artikel.Artikelstamm;
 using BelegeModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 
 #endregion
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using Inventur = WaWi.Artikel.Inventur.Inventur;
+using Lao = WaWi.Artikel.Inventur.Lao;
+using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 namespace InventurModul
 {
     public class InventurVariante
@@ -134,19 +137,19 @@ namespace InventurModul
             // A copy never takes the serial number over. For articles with serial numbers in stock
             // and sales it gets the empty-object label, otherwise an empty string. Batch and
             // drawing numbers follow the same rule unless copying them is requested.
-            if (SerienNrVerw(user, VariantenID) == ArtikelModul.SerienNrVerw.LagerPlusVerkauf)
+            if (SerienNrVerw(user, VariantenID) == WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf)
                 seriennummer = Inventur.LeerObjektBezeichnung;
             else
                 seriennummer = "";
             if (ChargennummerKopieren)
                 chargennummer = iv.chargennummer;
-            else if (ChargenNrVerw(user, VariantenID) == ArtikelModul.ChargenNrVerw.LagerPlusVerkauf)
+            else if (ChargenNrVerw(user, VariantenID) == WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf)
                 chargennummer = Inventur.LeerObjektBezeichnung;
             else
                 chargennummer = "";
             if (ZeichnungsnummerKopieren)
                 zeichnungsnummer = iv.zeichnungsnummer;
-            else if (ZeichnungsNrVerw(user, VariantenID) == ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf)
+            else if (ZeichnungsNrVerw(user, VariantenID) == WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf)
                 zeichnungsnummer = Inventur.LeerObjektBezeichnung;
             else
                 zeichnungsnummer = "";
@@ -181,7 +184,7 @@ namespace InventurModul
                 using (IDataReaderEx rd = dbConn.getResultReaderEx(sql + variantenID))
                 {
                     if (rd.Read())
-                        return ArtikelModul.SerienNrVerw.GetByID(rd.GetInt32("eSerienNrVerw"));
+                        return WaWi.Artikel.Artikelstamm.SerienNrVerw.GetByID(rd.GetInt32("eSerienNrVerw"));
                 }
             }
             catch (Exception)
@@ -190,7 +193,7 @@ namespace InventurModul
             }
             // No row for the variant means no serial numbering. A database error is reported with
             // a fixed message and the original exception is dropped.
-            return ArtikelModul.SerienNrVerw.Keine;
+            return WaWi.Artikel.Artikelstamm.SerienNrVerw.Keine;
         }
 
         public static ChargenNrVerw ChargenNrVerw(Benutzerverwaltung.User user, int variantenID)
@@ -202,14 +205,14 @@ namespace InventurModul
                 using (IDataReaderEx rd = dbConn.getResultReaderEx(sql + variantenID))
                 {
                     if (rd.Read())
-                        return ArtikelModul.ChargenNrVerw.GetByID(rd.GetInt32("eChargenNrVerw"));
+                        return WaWi.Artikel.Artikelstamm.ChargenNrVerw.GetByID(rd.GetInt32("eChargenNrVerw"));
                 }
             }
             catch (Exception)
             {
                 throw new ApplicationException("Fehler beim Ermitteln der Chargennumernverwaltung aufgetreten.");
             }
-            return ArtikelModul.ChargenNrVerw.Keine;
+            return WaWi.Artikel.Artikelstamm.ChargenNrVerw.Keine;
         }
 
         public static ZeichnungsNrVerw ZeichnungsNrVerw(Benutzerverwaltung.User user, int variantenID)
@@ -221,14 +224,14 @@ namespace InventurModul
                 using (var rd = dbConn.getResultReaderEx(sql + variantenID))
                 {
                     if (rd.Read())
-                        return ArtikelModul.ZeichnungsNrVerw.GetByID(rd.GetInt32("eZeichnungsNrVerw"));
+                        return WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.GetByID(rd.GetInt32("eZeichnungsNrVerw"));
                 }
             }
             catch (Exception)
             {
                 throw new ApplicationException("Fehler beim Ermitteln der Zeichnungsnumernverwaltung aufgetreten.");
             }
-            return ArtikelModul.ZeichnungsNrVerw.Keine;
+            return WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.Keine;
         }
 
 
@@ -322,9 +325,9 @@ namespace InventurModul
                 iv.VKEinheit = rd.GetString("aVKEinheit");
                 // The flags come from the article settings, but an existing stored number also
                 // turns a flag on, so a number already captured is still shown and updated.
-                iv.SeriennrVerw = rd.GetInt32("eSerienNrVerw") == (int)ArtikelModul.SerienNrVerw.LagerPlusVerkauf;
-                iv.ChargennrVerw = rd.GetInt32("eChargenNrVerw") == (int)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf;
-                iv.ZeichnungsnrVerw = rd.GetInt32("eZeichnungsNrVerw") == (int)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf;
+                iv.SeriennrVerw = rd.GetInt32("eSerienNrVerw") == (int)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf;
+                iv.ChargennrVerw = rd.GetInt32("eChargenNrVerw") == (int)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf;
+                iv.ZeichnungsnrVerw = rd.GetInt32("eZeichnungsNrVerw") == (int)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf;
                 iv.preisPro = rd.GetDecimal("fpVkmenge");
                 if (!iv.SeriennrVerw && iv.seriennummer != "")
                 {
@@ -426,7 +429,7 @@ namespace InventurModul
                 // generic error naming the variant.
                 switch (aktInventur.Wertbasis)
                 {
-                    case Wertbasis.Inventurwert:
+                    case WaWi.Artikel.Inventur.Wertbasis.Inventurwert:
                         using (IDataReaderEx rd = dbConn.getResultReaderEx(String.Format(sql, "fpInventurwert")))
                         {
                             if (!rd.Read()) throw new ApplicationException(Sprachtools.Translate("Fehler beim Laden des Inventurwerts zur Variante#'{0}' aufgetreten.", VariantenID));
@@ -435,7 +438,7 @@ namespace InventurModul
                                 getData(rd);
                         }
                         break;
-                    case Wertbasis.EKPmanuell:
+                    case WaWi.Artikel.Inventur.Wertbasis.EKPmanuell:
                         {
                             using (IDataReaderEx rd = dbConn.getResultReaderEx(String.Format(sql, "fpEKPManuell,fpEkmenge,fpFaktorEkZuVk,bFaktorVkZuEk")))
                             {
@@ -463,7 +466,7 @@ namespace InventurModul
                                     getData(rd);
                             }
                         } break;
-                    case Wertbasis.LetzterEKP:
+                    case WaWi.Artikel.Inventur.Wertbasis.LetzterEKP:
                         {
                             using (IDataReaderEx rd = dbConn.getResultReaderEx(String.Format(sql, "fpLetzterEKP,fpEkmenge,fpFaktorEkZuVk,bFaktorVkZuEk")))
                             {
@@ -484,7 +487,7 @@ namespace InventurModul
                                     getData(rd);
                             }
                         } break;
-                    case Wertbasis.DurchEKP:
+                    case WaWi.Artikel.Inventur.Wertbasis.DurchEKP:
                         {
                             Decimal gesMenge = 0;
                             Decimal gesBetrag = 0;
@@ -508,7 +511,7 @@ namespace InventurModul
                             else sollWert = gesBetrag;
                         }
                         break;
-                    case Wertbasis.NiederstwertPrinzip:
+                    case WaWi.Artikel.Inventur.Wertbasis.NiederstwertPrinzip:
                         {
                             using (IDataReaderEx rd = dbConn.getResultReaderEx(String.Format(sql, "fpEKPManuell,fpLetzterEKP,fpPL1,fpPL2,fpPL3,fpPL4,fpPL5,fpPL6,fpinventurwert,fpEkmenge,fpFaktorEkZuVk,bFaktorVkZuEk")))
                             {
@@ -548,7 +551,7 @@ namespace InventurModul
                                 sollWert = minEKPWert;
                             }
                         } break;
-                    case Wertbasis.DurchLager:
+                    case WaWi.Artikel.Inventur.Wertbasis.DurchLager:
                         {
                             sql =
                                 "SELECT {0},v.aBez,v.aArtikelnummer" +
@@ -608,9 +611,9 @@ namespace InventurModul
             Int32 serNrVerw = rd.GetInt32("eSerienNrVerw");
             Int32 charNrVerw = rd.GetInt32("eChargenNrVerw");
             Int32 zeichnungsNrVerw = rd.GetInt32("eZeichnungsNrVerw");
-            SeriennrVerw = serNrVerw == (int)ArtikelModul.SerienNrVerw.LagerPlusVerkauf;
-            ChargennrVerw = charNrVerw == (int)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf;
-            ZeichnungsnrVerw = zeichnungsNrVerw == (int)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf;
+            SeriennrVerw = serNrVerw == (int)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf;
+            ChargennrVerw = charNrVerw == (int)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf;
+            ZeichnungsnrVerw = zeichnungsNrVerw == (int)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf;
         }
 
         private void ErmittleLagerdaten()
@@ -729,9 +732,9 @@ namespace InventurModul
                     zeichnungsnummer = rd.GetString("aZeichnungsnummer");
                     leoID = rd.GetNullsafeInt("LagerObjektID");
                     VKEinheit = rd.IsDBNull("aVKEinheit") ? string.Empty : rd.GetString("aVKEinheit");
-                    SeriennrVerw = rd.GetNullsafeInt("eSerienNrVerw") == (int)ArtikelModul.SerienNrVerw.LagerPlusVerkauf;
-                    ChargennrVerw = rd.GetNullsafeInt("eChargenNrVerw") == (int)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf;
-                    ZeichnungsnrVerw = rd.GetNullsafeInt("eZeichnungsNrVerw") == (int)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf;
+                    SeriennrVerw = rd.GetNullsafeInt("eSerienNrVerw") == (int)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf;
+                    ChargennrVerw = rd.GetNullsafeInt("eChargenNrVerw") == (int)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf;
+                    ZeichnungsnrVerw = rd.GetNullsafeInt("eZeichnungsNrVerw") == (int)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf;
                 }
             }
             catch (Exception)
@@ -892,16 +895,16 @@ namespace InventurModul
             {
                 var art = Artikel.Load(VariantenID);
                 var lp = LagerManager.GetLagerPlatz(LagerplatzID);
-                if (art.BasisArtikel.SerienNrVerw == ArtikelModul.SerienNrVerw.LagerPlusVerkauf ||
-                    art.BasisArtikel.ChargenNrVerw == ArtikelModul.ChargenNrVerw.LagerPlusVerkauf ||
-                    art.BasisArtikel.ZeichnungsNrVerw == ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf)
+                if (art.BasisArtikel.SerienNrVerw == WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf ||
+                    art.BasisArtikel.ChargenNrVerw == WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf ||
+                    art.BasisArtikel.ZeichnungsNrVerw == WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf)
                 {
                     try
                     {
                         // For tracked articles the stock object of this line is booked out. If the
                         // call returns false, the stock object is looked for in the stock
                         // movements.
-                        if (!Lagerverwaltung.Auslagern_Inventur(art, lp, leoID, differenz, aktInventur.GetBewegungsObjekt(),
+                        if (!Lagerverwaltung.Auslagern_Inventur(art, lp, leoID, differenz, aktInventur.GetBewegungsObjekt(Bewegungsbereich.Inventur),
                             true))
                         {
                             FIXIt.FindLEOinLagerbewegungen(dbConn, this);
@@ -915,7 +918,7 @@ namespace InventurModul
                 else
                 {
                     // LEOID nicht bekannt da rückwärts auslagern
-                    Lagerverwaltung.Auslagern_Inv2(art, lp, (aktInventur.Fehlmengenbasis == Fehlmengenbasis.KleinsterEKP ? Lagerhaltungsstrategien.KleinsterEKP : Lagerhaltungsstrategien.FIFO), differenz, aktInventur.GetBewegungsObjekt());
+                    Lagerverwaltung.Auslagern_Inv2(art, lp, (aktInventur.Fehlmengenbasis == WaWi.Artikel.Inventur.Fehlmengenbasis.KleinsterEKP ? Lagerhaltungsstrategien.KleinsterEKP : Lagerhaltungsstrategien.FIFO), differenz, aktInventur.GetBewegungsObjekt(Bewegungsbereich.Inventur));
                 }
             }
             else if (differenz < 0)
@@ -925,14 +928,14 @@ namespace InventurModul
                 BasisArtikel basisArt = art.BasisArtikel;
                 // Soll-Wert is per sales unit; this turns it back into a purchase price. Example:
                 // Soll 5, EKMenge 10, factor 1, VKMenge 1 gives EKP 50. A VKMenge of 0 throws.
-                decimal ekp = (sollWert * basisArt.EKMenge) * basisArt.FaktorEkZuVKZurBerechnung / basisArt.VKMenge;
+                decimal ekp = (sollWert * basisArt.EKMenge) * basisArt.FaktorEkZuLagerZurBerechnung / basisArt.VKMenge;
                 LagerPlatz lp = LagerManager.GetLagerPlatz(LagerplatzID);
                 // The booking calls below fail for an article without a default storage place or
                 // storage variant, so the target place is set as its default first.
                 DefaultLagerCheck(art, lp);
-                if (basisArt.ChargenNrVerw == ArtikelModul.ChargenNrVerw.Keine &&
-                    basisArt.SerienNrVerw == ArtikelModul.SerienNrVerw.Keine &&
-                    basisArt.ZeichnungsNrVerw == ArtikelModul.ZeichnungsNrVerw.Keine)
+                if (basisArt.ChargenNrVerw == WaWi.Artikel.Artikelstamm.ChargenNrVerw.Keine &&
+                    basisArt.SerienNrVerw == WaWi.Artikel.Artikelstamm.SerienNrVerw.Keine &&
+                    basisArt.ZeichnungsNrVerw == WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.Keine)
                 {
                     // Untracked articles are booked in as a quantity with the purchase price;
                     // tracked ones carry their numbers in a Lao object. Both return the new stock
@@ -940,10 +943,10 @@ namespace InventurModul
                     leoID = Lagerverwaltung.Ein_lagern(art,
                         lp,
                         null,
-                        PositionsTyp.InventurAusgleich,
-                        new EinkaufDaten(ekp),
-                        aktInventur.GetBewegungsObjekt(),
-                        decimal.Negate(differenz));
+                        WindowsControlLibrary.Belege.PositionsTyp.Inventur,
+                        new EinkaufDaten(ekp, basisArt.EKFaktorID),
+                        aktInventur.GetBewegungsObjekt(Bewegungsbereich.Inventur),
+                        decimal.Negate(differenz), null, Option.Normal, LEOTyp.Bestand);
                 }
                 else
                 {
@@ -962,10 +965,10 @@ namespace InventurModul
                     leoID = Lagerverwaltung.Ein_lagern(art,
                         lp,
                         lao,
-                        PositionsTyp.InventurAusgleich,
+                        WindowsControlLibrary.Belege.PositionsTyp.Inventur,
                         null,
-                        aktInventur.GetBewegungsObjekt(),
-                        lao.Menge);
+                        aktInventur.GetBewegungsObjekt(Bewegungsbereich.Inventur),
+                        lao.Menge, null, Option.Normal, LEOTyp.Bestand);
                 }
             }
             // Runs after the booking so the numbers go onto the stock object just created or
@@ -1025,7 +1028,7 @@ namespace InventurModul
             {
                 Artikel art = Artikel.Load(VariantenID);
                 LagerPlatz lp = LagerManager.GetLagerPlatz(LagerplatzID);
-                Lagerverwaltung.Auslagern_Inventur(art, lp, leoID, differenz, aktInventur.GetBewegungsObjekt(),
+                Lagerverwaltung.Auslagern_Inventur(art, lp, leoID, differenz, aktInventur.GetBewegungsObjekt(Bewegungsbereich.Inventur),
                     false);
             }
             else if (differenz < 0)
@@ -1035,10 +1038,10 @@ namespace InventurModul
                 leoID = Lagerverwaltung.Ein_lagern(art,
                     LagerManager.GetLagerPlatz(LagerplatzID),
                     null,
-                    PositionsTyp.InventurAusgleich,
-                    new EinkaufDaten((SollWert * basisArt.EKMenge) * basisArt.FaktorEkZuVKZurBerechnung / basisArt.VKMenge),
-                    aktInventur.GetBewegungsObjekt(),
-                    decimal.Negate(differenz));
+                    WindowsControlLibrary.Belege.PositionsTyp.Inventur,
+                    new EinkaufDaten((SollWert * basisArt.EKMenge) * basisArt.FaktorEkZuLagerZurBerechnung / basisArt.VKMenge, basisArt.EKFaktorID),
+                    aktInventur.GetBewegungsObjekt(Bewegungsbereich.Inventur),
+                    decimal.Negate(differenz), null, Option.Normal, LEOTyp.Bestand);
                 SerienChargenNrAktualisieren();
             }
         }
@@ -1093,7 +1096,7 @@ namespace InventurModul
                 // The stock object to book out is picked by the inventory's shortage rule: the one
                 // with the highest EKP, or the one with the lowest. On equal prices the first one
                 // read is kept.
-                if (aktInventur.Fehlmengenbasis == Fehlmengenbasis.GroessterEKP)
+                if (aktInventur.Fehlmengenbasis == WaWi.Artikel.Inventur.Fehlmengenbasis.GroessterEKP)
                 {
                     if (ekp > groessterEKP)
                     {
@@ -1101,7 +1104,7 @@ namespace InventurModul
                         ausleoid = einleoid;
                     }
                 }
-                else if (aktInventur.Fehlmengenbasis == Fehlmengenbasis.KleinsterEKP)
+                else if (aktInventur.Fehlmengenbasis == WaWi.Artikel.Inventur.Fehlmengenbasis.KleinsterEKP)
                 {
                     if (ekp < kleinsterEkp)
                     {
@@ -1114,7 +1117,7 @@ namespace InventurModul
             {
                 Artikel art = Artikel.Load(VariantenID);
                 LagerPlatz lp = LagerManager.GetLagerPlatz(LagerplatzID);
-                Lagerverwaltung.Auslagern_Inventur(art, lp, ausleoid, differenz, aktInventur.GetBewegungsObjekt(),
+                Lagerverwaltung.Auslagern_Inventur(art, lp, ausleoid, differenz, aktInventur.GetBewegungsObjekt(Bewegungsbereich.Inventur),
                     false);
             }
             else if (differenz < 0)
@@ -1124,10 +1127,10 @@ namespace InventurModul
                 leoID = Lagerverwaltung.Ein_lagern(art,
                     LagerManager.GetLagerPlatz(LagerplatzID),
                     null,
-                    PositionsTyp.InventurAusgleich,
-                    new EinkaufDaten((SollWert * basisArt.EKMenge) * basisArt.FaktorEkZuVKZurBerechnung / basisArt.VKMenge),
-                    aktInventur.GetBewegungsObjekt(),
-                    -differenz);
+                    WindowsControlLibrary.Belege.PositionsTyp.Inventur,
+                    new EinkaufDaten((SollWert * basisArt.EKMenge) * basisArt.FaktorEkZuLagerZurBerechnung / basisArt.VKMenge, basisArt.EKFaktorID),
+                    aktInventur.GetBewegungsObjekt(Bewegungsbereich.Inventur),
+                    -differenz, null, Option.Normal, LEOTyp.Bestand);
             }
         }
 

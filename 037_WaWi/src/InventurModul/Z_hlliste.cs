@@ -9,15 +9,16 @@ using System.Text;
 using Stammdaten;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using ArtikelModul;
-using ArtikelModul.Reststückverwaltung;
-using LagerModul;
+using WaWi.Artikel.Artikelstamm;
+using WaWi.Artikel.Reststückverwaltung;
+using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using Inventur = WaWi.Artikel.Inventur.Inventur;
 namespace InventurModul
 {
     /// <summary>
@@ -241,7 +242,7 @@ namespace InventurModul
                     lv.BestandAnpassen(menge);
                 else
                 {
-                    lv.Save();
+                    lv.RahmendatenSpeichern();
                     lv.BestandAnpassen(menge);
                 }
             }
@@ -449,7 +450,7 @@ namespace InventurModul
                     if (InvId == -1)
                     {
                         InvId = iv.InventurID;
-                        string x = iv.aktInventur.InventurNr;
+                        string x = iv.aktInventur.InventurNr.ToString();
                     }
 
                     try

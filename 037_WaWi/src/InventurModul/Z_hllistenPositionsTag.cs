@@ -3,7 +3,7 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using Stammdaten;
 
 namespace InventurModul
@@ -196,7 +196,7 @@ namespace InventurModul
             }
         }
 
-        public LagerModul.LagerPlatz Lagerplatz
+        public LagerPlatz Lagerplatz
         {
             get
             {

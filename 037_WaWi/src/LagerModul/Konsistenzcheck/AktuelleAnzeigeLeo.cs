@@ -1,4 +1,5 @@
 using System.Data; 
+using WaWi.Artikel.Lagerverwaltung;
 using System.Windows.Forms;
 namespace LagerModul.Konsistenzcheck
 {

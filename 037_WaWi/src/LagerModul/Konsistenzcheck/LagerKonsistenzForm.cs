@@ -13,6 +13,8 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Artikel.Lagerverwaltung.Konsistenzcheck;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using System.Threading;
@@ -23,7 +25,7 @@ namespace LagerModul.Konsistenzcheck
     /// <summary>
     /// Summary description for LagerKonsistenzForm.
     /// </summary>
-    public class LagerKonsistenzForm : ZephirBaseForm
+    public class LagerKonsistenzForm : WindowsControlLibrary.Base.ZephirBaseForm2
     {
         private System.ComponentModel.IContainer components;
         private ZephirTabControl tabControl1;
@@ -643,7 +645,7 @@ namespace LagerModul.Konsistenzcheck
         #endregion
 
         public LagerKonsistenzForm( User user )
-            : base( CallaTia.LizenzTyp.LOGISTIK_WS, "19" )
+            : base( CallaTia.LizenzTyp.Logistik, "19" )
         {
             InitializeComponent();
             InitZephirBaseClass( null, this.tabControl1, false );
@@ -1286,7 +1288,7 @@ namespace LagerModul.Konsistenzcheck
             {
                 return this.leo;
             }
-            else if (soil == Lagerkonsistenz.SuchOrtImLager.Lagerobjekt)
+            else if (soil == Lagerkonsistenz.SuchOrtImLager.Lagereinzelobjekt)
             {
                 return this.lv;
             }

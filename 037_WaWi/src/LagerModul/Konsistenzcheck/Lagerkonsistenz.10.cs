@@ -7,8 +7,8 @@ using System.Collections.Generic;
 
 using DatabaseLibrary;
 using ArtikelModul;
-using StammdatenModul;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
@@ -246,7 +246,7 @@ namespace LagerModul.Konsistenzcheck
 		private void KorrigiereBasisartikel(int ID,decimal menge)
 		{
 			// Basisartikel anpassen
-			dbConn.nonquery("UPDATE Basisartikel SET fpBestand="+DbTools.ValueToDBValue(menge,OdbcType.Decimal)+" WHERE BasisartikelID="+ID);
+			dbConn.nonquery("UPDATE Basisartikel SET fpBestand="+DbTools.ValueToDBValue(menge)+" WHERE BasisartikelID="+ID);
 		}
 
 
@@ -346,7 +346,7 @@ namespace LagerModul.Konsistenzcheck
 
 
 					Lagerbewegung.LagerBewegungBuchen(dbConn,anwachs,0M,LagerManager.GetLagerPlatz(lagerplatzID).FullName,lagerplatzID,
-						new Bewegungsobjekt("Lagerkorrektur","",0,0,Bewegungsbereich.Lagerkorrektur),ail.Artikelnummer,ail.VariantenID,
+						new Bewegungsobjekt("Lagerkorrektur","",0,0,WaWi.Artikel.Lagerverwaltung.Lagerhistory.Bewegungsbereich.Lagerkorrektur),ail.Artikelnummer,ail.VariantenID,
 						"","","","","",neg);
 					dt.Next();
 				}

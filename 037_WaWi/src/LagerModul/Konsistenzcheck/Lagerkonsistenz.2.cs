@@ -3,8 +3,9 @@ using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DatabaseLibrary;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Artikel.Lagerverwaltung.Konsistenzcheck;
 using WindowsControlLibrary;
-using ArtikelModul.Preise;
 
 namespace LagerModul.Konsistenzcheck {
     public partial class Lagerkonsistenz {
@@ -629,7 +630,7 @@ or b.fpProduziert!=(select(sum(lv.fpInProduktion))from lagervariante lv,variante
                         WaWi.Artikel.Artikelstamm.Artikel selArtikel = WaWi.Artikel.Artikelstamm.Artikel.Load(il.VariantenID);
                         // The number of matching objects decides what happens: several or one open
                         // an edit dialog, and none creates a new object.
-                        LEOList leoli = LagerEinzelobjekt.Suchen(selArtikel, null, null, null, null, null, null, null, null, -1, LEOTyp.Bestand);
+                        LEOList leoli = LagerEinzelobjekt.Suchen(selArtikel, null, null, null, null, null, null, null, null, -1, WaWi.Artikel.Lagerverwaltung.LEOTyp.Bestand, null);
                         if (leoli.Count > 1) {
                             AuswahlPopup auspo = new AuswahlPopup(leoli, "Lagerobjektauswahl", "Bitte tragen Sie die aktuellen Mengen in die Lagerobjekte ein, die korrigiert werden sollen oder löschen Sie die nicht mehr vorhandenen Lagerobjekte!",
                                 il.MengeLBW.ToString("n4"));
@@ -657,7 +658,7 @@ or b.fpProduziert!=(select(sum(lv.fpInProduktion))from lagervariante lv,variante
                             LagerPlatz lp = selArtikel.DefaultLager;
                             if (lp == null)
                                 lp = LagerEinrichtung.GetEinrichtung().Standardlager;
-                            new LagerEinzelobjekt(selArtikel, lp, il.MengeArtikel, selArtikel.EKP);
+                            new LagerEinzelobjekt(selArtikel, lp, il.MengeArtikel, selArtikel.EKP, false, false);
                         }
                     }
                     

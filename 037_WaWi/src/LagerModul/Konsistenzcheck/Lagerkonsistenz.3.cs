@@ -22,7 +22,7 @@ namespace LagerModul.Konsistenzcheck
             // The filter text is only non-empty when some storage areas are to be ignored. Only
             // then is the lagerbereich join added, so without exclusions no join on storage areas
             // is made.
-            string qs = this.Format_ZuIgnorierendeLager(" AND lb.eTyp NOT IN{0}");
+            string qs = Format_ZuIgnorierendeLager(" AND lb.eTyp NOT IN{0}");
             if (qs != "")
             {
                 qs = " JOIN lagerbereich lb ON lb.LagerbereichID=lp.LagerbereichID" + qs;
@@ -219,7 +219,7 @@ KEY I_RefLagerplanungID (RefLagerplanungID)) ENGINE=MYISAM");
                             + zephirTable.GetInt32("VariantenID").ToString()
                             + " AND fpMenge=" +
                             DbTools.ValueToDBValue(zephirTable.GetDecimal("fpBestellt_Soll"))
-                            + this.Format_LagerplatzID(zephirTable.GetValue("LagerplatzID")) +
+                            + Format_LagerplatzID(zephirTable.GetValue("LagerplatzID")) +
                             " AND WaWiBelegID=" + zephirTable.GetInt32("BestellungID").ToString() +
                             " AND WaWiBelegPosID=" +
                             zephirTable.GetInt32("BestellungArtikelPositionenID").ToString());
@@ -243,7 +243,7 @@ KEY I_RefLagerplanungID (RefLagerplanungID)) ENGINE=MYISAM");
                                   + " AND VariantenID="
                                   + zephirTable.GetInt32("VariantenID").ToString()
                                   + " AND fpMenge=" + DbTools.ValueToDBValue(zephirTable.GetDecimal("fpLeih_Soll"))
-                                  + this.Format_LagerplatzID(zephirTable.GetValue("LagerplatzID")) + " AND WaWiBelegID=" +
+                                  + Format_LagerplatzID(zephirTable.GetValue("LagerplatzID")) + " AND WaWiBelegID=" +
                                   zephirTable.GetInt32("BestellungID").ToString() + " AND WaWiBelegPosID=" +
                                   zephirTable.GetInt32("BestellungArtikelPositionenID").ToString());
                     if (i != null)
@@ -342,7 +342,7 @@ KEY I_RefLagerplanungID (RefLagerplanungID)) ENGINE=MYISAM");
                               + " AND VariantenID="
                               + zephirTable.GetInt32("VariantenID").ToString()
                               + " AND fpMenge=" + DbTools.ValueToDBValue(zephirTable.GetDecimal("fpVerfuegt_Soll"))
-                              + this.Format_LagerplatzID(zephirTable.GetValue("LagerplatzID")) + " AND WaWiBelegID=" +
+                              + Format_LagerplatzID(zephirTable.GetValue("LagerplatzID")) + " AND WaWiBelegID=" +
                               zephirTable.GetInt32("BestellungID").ToString() + " AND WaWiBelegPosID=" +
                               zephirTable.GetInt32("BestellungArtikelPositionenID").ToString());
                 if (i != null)
@@ -487,7 +487,7 @@ KEY I_RefLagerplanungID (RefLagerplanungID)) ENGINE=MYISAM");
                     // Menge=Bestellt_Soll ist das Maximum
                     + "SELECT LagerplanungID FROM lagerplanung WHERE ePlanungsTyp=7"
                     + " AND VariantenID=" + zephirTable.GetInt32("VariantenID").ToString()
-                    + " AND fpMenge=" + DbTools.ValueToDBValue(zephirTable.GetDecimal("fpBestellt_Soll")) + this.Format_LagerplatzID(zephirTable.GetValue("LagerplatzID"))
+                    + " AND fpMenge=" + DbTools.ValueToDBValue(zephirTable.GetDecimal("fpBestellt_Soll")) + Format_LagerplatzID(zephirTable.GetValue("LagerplatzID"))
                     + " AND WaWiBelegID=" + zephirTable.GetInt32("BestellungID").ToString()
                     + " AND WaWiBelegPosID=" + zephirTable.GetInt32("BestellungArtikelPositionenID").ToString());
                 if (retObj != null)
@@ -571,7 +571,7 @@ KEY I_RefLagerplanungID (RefLagerplanungID)) ENGINE=MYISAM");
                     // Menge=Bestellt_Soll ist das Maximum
                     + "SELECT LagerplanungID FROM lagerplanung WHERE ePlanungsTyp=6"
                     + " AND VariantenID=" + zephirTable.GetInt32("VariantenID").ToString()
-                    + " AND fpMenge=" + DbTools.ValueToDBValue(zephirTable.GetDecimal("fpVerfuegt_Soll")) + this.Format_LagerplatzID(zephirTable.GetValue("LagerplatzID"))
+                    + " AND fpMenge=" + DbTools.ValueToDBValue(zephirTable.GetDecimal("fpVerfuegt_Soll")) + Format_LagerplatzID(zephirTable.GetValue("LagerplatzID"))
                     + " AND WaWiBelegID=" + zephirTable.GetInt32("BestellungID").ToString()
                     + " AND WaWiBelegPosID=" + zephirTable.GetInt32("BestellungArtikelPositionenID").ToString());
                 if (retObj != null)

@@ -181,7 +181,7 @@ SELECT COALESCE(so1.LagerplatzID,sp1.LagerplatzID,{3}) AS LagerplatzID,(bap.fpMe
             // location, both in the query (the COALESCE with {3}) and for the reservation row in
             // lplId. Both sides must therefore use the same default, or every row would look
             // moved.
-            int stdLagerpltzId = LagerModul.LagerEinrichtung.GetEinrichtung().Standardlager.ID;
+            int stdLagerpltzId = WaWi.Artikel.Lagerverwaltung.LagerEinrichtung.GetEinrichtung().Standardlager.ID;
             dt_verfuegt = new ZephirDataTable(dbConn, "tmp_verfuegt",
                    "SELECT * FROM tmp_verfuegt WHERE StklstPosID IS NOT NULL AND StklstPosID2 IS NULL",
                    null,

@@ -7,6 +7,7 @@ using System.Data;
 
 
 using DatabaseLibrary;
+using WaWi.Artikel.Lagerverwaltung;
 
 
 using System.Windows.Forms;

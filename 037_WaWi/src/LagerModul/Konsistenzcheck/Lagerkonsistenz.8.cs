@@ -147,7 +147,7 @@ namespace LagerModul.Konsistenzcheck
 			try
 			{
 				int num = zdt.GetInt32("BelegTyp");
-				text = BelegeModul.BelegeToolkit.BelegTypKurzzeichen((BelegeModul.BelegTyp)num) + ' ';
+				text = WindowsControlLibrary.Belege.BelegeToolkit.BelegTypKurzzeichen(num) + ' ';
 			}
 			catch
 			{

@@ -1,4 +1,5 @@
 using System.Collections;
+using WaWi.Artikel.Lagerverwaltung;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System;
 using System.Collections.Generic;
@@ -555,7 +556,7 @@ namespace LagerModul.Konsistenzcheck
                         }
                     }
                 }
-            else if (soil == SuchOrtImLager.LagervarianteSuchen)
+            else if (soil == SuchOrtImLager.Lagervariante)
                 foreach (int id in ail.VariantenIDs)
                 {
                     foreach (BezeichnungObjekt bzTemp in al)

@@ -471,7 +471,7 @@ namespace WaWi.Artikel.Inventur
                throw ex;
             }
             // InventurVariante
-            InventurVariante.AutoDelete(User, i);
+            InventurModul.InventurVariante.AutoDelete(User, i);
             Zuordnungselektionsvorgabe.DeleteZuordnung(User, i);
          }
       }

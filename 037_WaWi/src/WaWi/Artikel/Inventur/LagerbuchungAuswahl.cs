@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using WaWi.Artikel.Lagerverwaltung;
-using WaWi.Artikel.Lagerverwaltung.Konsistenzcheck;
+using LagerModul.Konsistenzcheck;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Base;
@@ -15,7 +15,7 @@ namespace WaWi.Artikel.Inventur
     /// <summary>
     /// Zusammenfassung für LagerbuchungAuswahl.
     /// </summary>
-    public class LagerbuchungAuswahl : InventurAuswahl
+    public class LagerbuchungAuswahl : InventurModul.InventurAuswahl
     {
         public int ausgangsLagerOrtID;
         public int ausgangsLOBereichID;

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
+using LagerModul.Konsistenzcheck;
 
 namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 {
@@ -77,7 +78,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 			this.label3.Text +=  SollCaption;
 			// The actual total is shown with four decimal places ("n4"), for example 12.5 becomes
 			// "12.5000".
-			this.label2.Text += WaWi.Artikel.Lagerverwaltung.Konsistenzcheck.Lagerkonsistenz.GetRightLvMenge(Al).ToString("n4");
+			this.label2.Text += LagerModul.Konsistenzcheck.Lagerkonsistenz.GetRightLvMenge(Al).ToString("n4");
 			LagerVariantenAuswahl(Al);
 			this.dgList.CurrentCellChanged += new EventHandler(dgList_CurrentCellChanged);
 			this.dgList.ContentChanged += new EventHandler(dgList_ContentChanged);
@@ -88,7 +89,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 			this.Text = WindowCaption;
 			this.label1.Text = StringCaption;
 			this.label3.Text +=  SollCaption;
-			this.label2.Text += WaWi.Artikel.Lagerverwaltung.Konsistenzcheck.Lagerkonsistenz.GetRightLeoMenge(Al).ToString();
+			this.label2.Text += LagerModul.Konsistenzcheck.Lagerkonsistenz.GetRightLeoMenge(Al).ToString();
 			LagerObjekteAuswahl(Al);
 			this.dgList.CurrentCellChanged += new EventHandler(dgList_CurrentCellChanged);
 			this.dgList.ContentChanged += new EventHandler(dgList_ContentChanged);

@@ -8,6 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using DatabaseLibrary;
+using LagerModul.Konsistenzcheck;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
@@ -158,11 +159,11 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 					g.RealObjekt = t;
 					aol.Add(g);
 				}
-				else if( t is WaWi.Artikel.Lagerverwaltung.Konsistenzcheck.Lagerkonsistenz.ArtikelLagerwerteAbweichnung)
+				else if( t is Lagerkonsistenz.ArtikelLagerwerteAbweichnung)
 				{
 					WindowsControlLibrary.Misc.AnzeigeObjekt g = new WindowsControlLibrary.Misc.AnzeigeObjekt();
-					g.ArtikelBez = ((WaWi.Artikel.Lagerverwaltung.Konsistenzcheck.Lagerkonsistenz.ArtikelLagerwerteAbweichnung)t).ArtikelBezeichnung;
-					g.ArtikelNr = ((WaWi.Artikel.Lagerverwaltung.Konsistenzcheck.Lagerkonsistenz.ArtikelLagerwerteAbweichnung)t).Artikelnummer;
+					g.ArtikelBez = ((Lagerkonsistenz.ArtikelLagerwerteAbweichnung)t).ArtikelBezeichnung;
+					g.ArtikelNr = ((Lagerkonsistenz.ArtikelLagerwerteAbweichnung)t).Artikelnummer;
 					g.RealObjekt = t;
 					aol.Add(g);
 				}
@@ -519,11 +520,11 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 		/// </summary>
 		private bool CheckIfEntryIsRight(WindowsControlLibrary.Misc.AnzeigeObjekt ao)
 		{
-			if(ao.RealObjekt as WaWi.Artikel.Lagerverwaltung.Konsistenzcheck.LagerInkonsistenzAnzeigeObjekt != null && this.cbLager.Checked)
+			if(ao.RealObjekt as LagerInkonsistenzAnzeigeObjekt != null && this.cbLager.Checked)
 				return true;
-			if(ao.RealObjekt as WaWi.Artikel.Lagerverwaltung.Konsistenzcheck.Lagerkonsistenz.BestelltVerfügtAbweichnung != null && this.cbBestVer.Checked)
+			if(ao.RealObjekt as Lagerkonsistenz.BestelltVerfügtAbweichnung != null && this.cbBestVer.Checked)
 				return true;
-			if(ao.RealObjekt as WaWi.Artikel.Lagerverwaltung.Konsistenzcheck.Lagerkonsistenz.ArtikelLagerwerteAbweichnung != null && this.cbArtikel.Checked)
+			if(ao.RealObjekt as Lagerkonsistenz.ArtikelLagerwerteAbweichnung != null && this.cbArtikel.Checked)
 				return true;
 			return false;
 		}
@@ -595,7 +596,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 
 			if(this.tcDetails.SelectedTab != this.tpReparatur)
 				changeTabSelection = true;
-			if(lvValues.SelectedItems[0].Tag as WaWi.Artikel.Lagerverwaltung.Konsistenzcheck.LagerInkonsistenzAnzeigeObjekt != null)
+			if(lvValues.SelectedItems[0].Tag as LagerInkonsistenzAnzeigeObjekt != null)
 			{
 				this.RemoveTab(this.tcDetails, this.tpDetails);
 				LagerInkonsistenzAnzeigeObjekt liao = (LagerInkonsistenzAnzeigeObjekt)lvValues.SelectedItems[0].Tag;
