@@ -12,6 +12,7 @@ using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Enumerations;
+using PPS.PPSUtils;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 
 namespace PPS
@@ -380,6 +381,8 @@ namespace PPS
 		/// </summary>
 		private const short GLEICHZEITIG = 1;
 		private const short OFFSET = GLEICHZEITIG;
+		// wie in KalkulationMatrix: 101 = Vorgänger zu 100 % fertig (Kette ohne Bedingungen)
+		private const short TWICE_RAMIFIED = 101;
 
 		private readonly Fertigungsauftrag auftrag;
 
@@ -503,7 +506,7 @@ namespace PPS
 								// Condition types other than ProzentFertig and Gleichzeitig leave
 								// 0, which removes the link in prevNodes and nextNodes.
 								short wert = 0;
-								if(bp.BedTyp == Planung.Technologien.BedingungsTyp.ProzentFertig)
+								if(bp.BedTyp == BedingungsTyp.ProzentFertig)
 								{
 									// A ProzentFertig edge stores the percentage plus one, so 0 %
 									// becomes 1 and 50 % becomes 51; this keeps every percentage
@@ -511,7 +514,7 @@ namespace PPS
 									// as a real predecessor link.
 									wert = (short)(bp.BedWertProzent +1);
 								}
-								else if(bp.BedTyp == Planung.Technologien.BedingungsTyp.Gleichzeitig)
+								else if(bp.BedTyp == BedingungsTyp.Gleichzeitig)
 								{
 									wert = GLEICHZEITIG;
 								}
@@ -893,7 +896,7 @@ namespace PPS
 			{
 				throw new System.ApplicationException(
 					Sprachtools.Translate("Technologie {0} - {1}:\n\nDie Einheiten der Ausbringmenge des letzten Arbeitsganges (Kategorie: {2})\r\nund der Losgröße der Technologie (Kategorie: {3}) sind verschieden!"
-					,tc.TechnologieNummer,tc.Bezeichnung,((EnumWrapper)bearbeitungsmenge.AktEinheit.Kategorie).Bezeichnung,((EnumWrapper)Sollmenge.AktEinheit.Kategorie).Bezeichnung));
+					,tc.TechnologieNummer,tc.Bezeichnung,bearbeitungsmenge.AktEinheit.Kategorie.ToString(),Sollmenge.AktEinheit.Kategorie.ToString()));
 			}
 
 			// Number of whole runs of the last step needed for the order; 250 at output 100 gives
@@ -953,7 +956,7 @@ namespace PPS
 			{
 				throw new System.ApplicationException(
 					Sprachtools.Translate("Technologie {0} - {1}:\n\nDie Einheiten der Ausbringmenge des letzten Arbeitsganges (Kategorie: {2})\r\nund der Losgröße der Technologie (Kategorie: {3}) sind verschieden!"
-					,tc.TechnologieNummer,tc.Bezeichnung,((EnumWrapper)bearbeitungsmenge.AktEinheit.Kategorie).Bezeichnung,((EnumWrapper)SollMenge.AktEinheit.Kategorie).Bezeichnung));
+					,tc.TechnologieNummer,tc.Bezeichnung,bearbeitungsmenge.AktEinheit.Kategorie.ToString(),SollMenge.AktEinheit.Kategorie.ToString()));
 			}
 
 			decimal technologiedurchlaufe = Math.Ceiling(WertEinheit.Dividieren(SollMenge,bearbeitungsmenge));

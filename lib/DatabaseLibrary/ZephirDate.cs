@@ -71,6 +71,7 @@ namespace DatabaseLibrary
 
 		public string ToShortDateString() => this.IsNull ? "" : this.date.ToShortDateString();
 		public string ToLongDateString() => this.IsNull ? "" : this.date.ToLongDateString();
+		public string ToLongTimeString() => this.IsNull ? "" : this.date.ToLongTimeString();
 		public override string ToString() => this.ToShortDateString();
 		public string ToString(string Format) => this.IsNull ? "" : this.date.ToString(Format);
 		public string ToString(string Format, IFormatProvider Provider) => this.IsNull ? "" : this.date.ToString(Format, Provider);

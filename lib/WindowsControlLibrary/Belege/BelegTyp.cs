@@ -558,6 +558,8 @@ namespace WindowsControlLibrary.Belege
 		KursZettelVK = 0x0000016D,
 		AufAngebotVK = 0x0000016E,
 		KursZettel = 0x0000016F,
-		BemessungsgrundlagenPruefungsvorstellung = 0x00000170
+		BemessungsgrundlagenPruefungsvorstellung = 0x00000170,
+		// Wert ohne Quelle (nächster freier Einkaufswert): Folgebelege einer Fremdleistungsbestellung, die die Nachkalkulation sucht
+		ReimportFremdleistung = 0x40000111
 	}
 }

@@ -31,6 +31,7 @@ using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections;
 
 using PPS.Planung.Technologien.Kalkulation;
+using PPS.Planung.Technologien.Kalkulation2;
 using PPS.Planung.Technologien.Kalkulation.Controls;
 
 
@@ -558,7 +559,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
 			k.Save();
 			k.LeaveEditmode();
 
-			Kalkulator.KalkulierenOptional(kms, k,true);
+			Kalkulator.KalkulierenOptional(kms, k, true, null, null, false);
 
 			// Linking the order to the new calculation is the last step, so the order is not
 			// pointed at a calculation that failed earlier.

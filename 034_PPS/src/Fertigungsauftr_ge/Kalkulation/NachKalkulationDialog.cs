@@ -18,6 +18,7 @@ using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.Belege;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Technologien.Kalkulation;
+using PPS.Planung.Technologien.Kalkulation2;
 using PPS.Planung.Technologien.Kalkulation.Datenklassen;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge.Kalkulation;
 using PPS.Planung.Technologien.Kalkulation;
+using PPS.Planung.Technologien.Kalkulation2;
 using PPS.PPSUtils;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
@@ -60,7 +61,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung {
 				// calculation succeeds and calculation bases exist; otherwise the cost-estimate
 				// value stays 0.
 				PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation = new PPS.Planung.Technologien.Kalkulation.Kalkulation(Convert.ToInt32(((object[])(object)singleRow_Raw)[1]));
-				if (kalkulation.KalkulationCollection.Count != 0 && Kalkulator.KalkulierenOptional(kalkulation.KalkulationCollection[0], kalkulation, compareWithKalk: false, null, null, calcMatLAB1: true) && kalkulation.KalkulationsGrundlagen.Count != 0) {
+				if (kalkulation.KalkulationCollection.Count != 0 && Kalkulator.KalkulierenOptional(kalkulation.KalkulationCollection[0], kalkulation, false, null, null, true) && kalkulation.KalkulationsGrundlagen.Count != 0) {
 					// A MengeAb of 0 is treated as 1, so the full cost becomes the unit value
 					// instead of dividing by zero; e.g. 250 / 10 = 25, but 250 with MengeAb 0
 					// stays 250.

@@ -72,6 +72,13 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		private readonly TreeListView besitzerListe;
 		private bool sortable = true;
 
+		/// <summary>
+		/// Eine freie Sammlung (ohne Liste und Zeile): Zeilen werden darin gesammelt und mit AddRange übernommen.
+		/// </summary>
+		public TreeListViewItemCollection()
+		{
+		}
+
 		internal TreeListViewItemCollection(TreeListViewItem besitzer)
 		{
 			besitzerItem = besitzer;
@@ -138,6 +145,11 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		public TreeListViewItem Add(string text, int imageIndex)
 		{
 			return Add(new TreeListViewItem(text, imageIndex));
+		}
+
+		public void AddRange(TreeListViewItemCollection items)
+		{
+			AddRange(items.liste.ToArray());
 		}
 
 		public void AddRange(TreeListViewItem[] items)

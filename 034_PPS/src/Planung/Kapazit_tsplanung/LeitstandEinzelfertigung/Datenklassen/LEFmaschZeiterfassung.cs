@@ -5,6 +5,7 @@ using System.Drawing;
 
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls;
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
 
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Interfaces;
