@@ -560,6 +560,8 @@ namespace WindowsControlLibrary.Belege
 		KursZettel = 0x0000016F,
 		BemessungsgrundlagenPruefungsvorstellung = 0x00000170,
 		// Wert ohne Quelle (nächster freier Einkaufswert): Folgebelege einer Fremdleistungsbestellung, die die Nachkalkulation sucht
-		ReimportFremdleistung = 0x40000111
+		ReimportFremdleistung = 0x40000111,
+		// Wert ohne Quelle (nächster freier Lagerwert): das Chargen-Buchungsfenster, das der Chargengenerator ausnimmt
+		Lagerbewegung_Buchung = 0x100000AD
 	}
 }

@@ -6,6 +6,7 @@ using System.Diagnostics;
 
 using DatabaseLibrary;
 using WaWi.Artikel;
+using Artikelstamm = WaWi.Artikel.Artikelstamm;
 using WaWi.Belege.Interfaces;
 using WaWi.Belege.WaWiEinrichtung;
 using WindowsControlLibrary.Benutzerverwaltung;
