@@ -2158,11 +2158,11 @@ namespace PPS.Ressourcen
                         this.aktMaschine.Kostenobjekt = new PPS.Planung.Kostenobjekt();
                     // History entries are written before the fields are overwritten so that the
                     // old and new values are compared.
-                    this.aktMaschine.History.AddEntry(new HistoryCheckEntry(this.aktMaschine.Kostenobjekt.KostenTS, this.tbKostenMinTS.Value, "Kosten TS"));
-                    this.aktMaschine.History.AddEntry(new HistoryCheckEntry(this.aktMaschine.Kostenobjekt.KostenTPMasch, this.tbKostenMinTA.Value, "Kosten TA"));
+                    this.aktMaschine.History.AddEntry(new HistoryCheckEntry(this.aktMaschine.Kostenobjekt.KostenTPMasch, this.tbKostenMinTS.Value, "Kosten TS"));
+                    this.aktMaschine.History.AddEntry(new HistoryCheckEntry(this.aktMaschine.Kostenobjekt.KostenTS, this.tbKostenMinTA.Value, "Kosten TA"));
                     this.aktMaschine.History.AddEntry(new HistoryCheckEntry(this.aktMaschine.Kostenobjekt.KostenFix, this.tbKostenFix.Value, "Fixe Kosten"));
-                    this.aktMaschine.Kostenobjekt.KostenTS = this.tbKostenMinTS.Value;
-                    this.aktMaschine.Kostenobjekt.KostenTPMasch = this.tbKostenMinTA.Value;
+                    this.aktMaschine.Kostenobjekt.KostenTPMasch = this.tbKostenMinTS.Value;
+                    this.aktMaschine.Kostenobjekt.KostenTS = this.tbKostenMinTA.Value;
                     this.aktMaschine.Kostenobjekt.KostenFix = this.tbKostenFix.Value;
                     this.aktMaschine.LaufzeitTageProJahr = this.ucBenutzungZeitJahr.WertEinheit;
                     this.aktMaschine.RüstenStundenProTag = this.ucRüstzeitProTag.WertEinheit;
@@ -2487,7 +2487,7 @@ namespace PPS.Ressourcen
             try
             {
                 Kapazitätressourcenauslastung Ressources = new Kapazitätressourcenauslastung();
-                Ressources.InitKapazitätMonatauslastung(aktMaschine, ucKapazitätsÜbersicht.GetDate, false);
+                Ressources.InitKapazitätMonatauslastung(aktMaschine, ucKapazitätsÜbersicht.GetDate, true);
             }
             catch (Exception ex)
             {
@@ -2836,8 +2836,8 @@ namespace PPS.Ressourcen
                 if (tabControl2.SelectedTab == tabPageFaktura || bearbeiten)
                 {
                     this.ucKSTPicker.Kostenstelle = this.aktMaschine.KST;
-                    tbKostenMinTS.Value = this.aktMaschine.Kostenobjekt.KostenTS;
-                    tbKostenMinTA.Value = this.aktMaschine.Kostenobjekt.KostenTPMasch;
+                    tbKostenMinTS.Value = this.aktMaschine.Kostenobjekt.KostenTPMasch;
+                    tbKostenMinTA.Value = this.aktMaschine.Kostenobjekt.KostenTS;
                     tbKostenFix.Value = this.aktMaschine.Kostenobjekt.KostenFix;
                     this.ucBenutzungZeitJahr.WertEinheit = this.aktMaschine.LaufzeitTageProJahr;
                     this.ucRüstzeitProTag.WertEinheit = this.aktMaschine.RüstenStundenProTag;

@@ -257,7 +257,7 @@ namespace PPS.Planung.Technologien
 					kr.KostenGesamtMitZuschlag = kms.SelbstkostenMitZuschlag;
 					kr.GesamtDurchlaufzeit = WertEinheit.Time2String(kms.GesamtDurchlaufzeit, PPSEinrichtung.GetEinrichtung().MaxZeitEinheit);
 					if ((kalk.DruckFlags & (int)KalkPrintOptions.TechnologieKurztext) != 0)
-						kr.Kurztext = technologie.KurzBeschreibung.ToString();
+						kr.Kurztext = technologie.KurzBeschreibung.DefaultText;
 					else kr.Kurztext = "";
 
 					if (kalk.AusschussNachProduktionsmenge)
