@@ -285,7 +285,7 @@ namespace InventurModul
         /// <returns></returns>
         internal static decimal FindLEOinLagerbewegungen(DB_Connection dbConn, InventurVariante IV)
         {
-            string q = "SELECT SUM(fpMenge*(bBewegungtyp*2-1)) AS Menge FROM lagerbewegung WHERE VariantenID=" + IV.VariantenID + " AND dateBewegdatum>=" + DbTools.DateToDBValue(IV.aktInventur.start);
+            string q = "SELECT SUM(fpMenge*(bBewegungtyp*2-1)) AS Menge FROM lagerbewegung WHERE VariantenID=" + IV.VariantenID + " AND dateBewegdatum>=" + DbTools.DateTimeToDBValueApostr(IV.aktInventur.start);
             if (IV.ChargennrVerw)
                 q += " AND aChargenNummer=" + DbTools.ValueToDBValue(IV.Chargennummer);
             if (IV.SeriennrVerw)

@@ -174,9 +174,6 @@ namespace WaWi.Stückliste
 		private WindowsControlLibrary.KategorienControls.KategorienListenAnzeige ucStücklistenKategorien;
 		private System.Windows.Forms.ToolStripMenuItem miEKneu_rechnen;
 		private System.Windows.Forms.ToolStripMenuItem miPLneu_rechnen;
-		private System.Drawing.Size AutoScaleBaseSize;
-		private System.Drawing.Size ClientSize;
-		private System.Drawing.Font Font;
 		#endregion
 
 		#region Constructors
