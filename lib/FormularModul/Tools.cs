@@ -110,7 +110,7 @@ namespace FormularModul
 			int min, max;
 			GetMinMaxVariante(FormularID, out min, out max);
 			WindowsControlLibrary.Benutzerverwaltung.User benutzer = WindowsControlLibrary.Benutzerverwaltung.User.Current;
-			object id = dbConn.getScalar("SELECT FormularID FROM formular_pref WHERE FormularID BETWEEN @min AND @max AND aParamName=@param"
+			object id = dbConn.getScalar("SELECT FormularID FROM formular_pref WHERE FormularID BETWEEN @min AND @max AND (aParamName=@param OR (@param='' AND aParamName IS NULL))"
 				+ " AND (UserID=@user OR UserID=0) ORDER BY UserID DESC LIMIT 1",
 				new DatabaseLibrary.Parameter("min", min), new DatabaseLibrary.Parameter("max", max),
 				new DatabaseLibrary.Parameter("param", ParamName ?? ""), new DatabaseLibrary.Parameter("user", benutzer != null ? benutzer.ID : 0));

@@ -189,6 +189,7 @@ namespace QMModul.OBRAVO
             isClosing = true;
 
             base.OnClosing(e);
+            if (e.Cancel) isClosing = false;
         }
 
         private void UpdateRessPicker()

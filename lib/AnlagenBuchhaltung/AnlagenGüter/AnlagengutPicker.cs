@@ -26,6 +26,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 		{
 			tbNummer.Text = anlagengut != null ? anlagengut.InventarNr : "";
 			tbBezeichnung.Text = anlagengut != null ? anlagengut.Bezeichnung : "";
+			OnAuswahlGeändert();
 		}
 
 		/// <summary>

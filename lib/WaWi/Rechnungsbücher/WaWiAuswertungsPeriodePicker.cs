@@ -60,9 +60,12 @@ namespace WaWi.Rechnungsbücher
 				f.StartPosition = FormStartPosition.CenterParent;
 				liste.DoubleClick += delegate { f.DialogResult = DialogResult.OK; };
 				if (f.ShowDialog(this) == DialogResult.OK && liste.SelectedIndex >= 0)
+				{
 					Auswertungsperiode = new WaWiAuswertungsPeriode(User, ids[liste.SelectedIndex]);
+					return true;
+				}
 			}
-			return true;
+			return false;
 		}
 
 		protected override void PickerValidating()

@@ -191,7 +191,8 @@ namespace WindowsControlLibrary.SpecialControls
 				case "edit":
 					Bearbeiten(false);
 					break;
-				default:
+				case "löschen":
+				case "delete":
 					Löschen();
 					break;
 			}

@@ -1214,11 +1214,11 @@ namespace WaWi.Artikel.Artikelstamm
 		public int[] GetKalkmengenstaffelIDs(WertEinheit Menge, out bool FindOK)
 		{
 			FindOK = DatensatzToolkit.IsValidID(technologieID) &&
-				dbConn.getSingleColumn_Int("SELECT KALKULATIONSID FROM kalkulation WHERE TechnologieID=@id", new Parameter("id", technologieID)).Count > 0;
+				dbConn.getSingleColumn_Int("SELECT KALKULATIONSID FROM kalkulation WHERE TechnologieID=@id AND baktuell=1", new Parameter("id", technologieID)).Count > 0;
 			if (!FindOK)
 				return new int[0];
 			return dbConn.getSingleColumn_Int("SELECT ks.KalkMengenStaffelID FROM kalkmengenstaffel ks JOIN kalkulation k ON k.KALKULATIONSID=ks.KALKULATIONSID" +
-				" WHERE k.TechnologieID=@id AND ks.MengeAb<=@menge ORDER BY ks.MengeAb",
+				" WHERE k.TechnologieID=@id AND k.baktuell=1 AND ks.MengeAb<=@menge ORDER BY ks.MengeAb",
 				new Parameter("id", technologieID), new Parameter("menge", Menge.Wert)).ToArray();
 		}
 
