@@ -6,6 +6,6 @@ namespace WindowsControlLibrary
 	public static class EditmodeState
 	{
 		/// <summary>Der Datensatz ist frei (niemand hat ihn gesperrt).</summary>
-		public const sbyte EditmodeAvailable = 0;
+		public const sbyte EditmodeAvailable = LockStatus.Free;
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 
 namespace WindowsControlLibrary.BugReporterDialoge
 {
@@ -11,16 +10,7 @@ namespace WindowsControlLibrary.BugReporterDialoge
 	{
 		public static string GetExceptionInfo(Exception e)
 		{
-			StringBuilder text = new StringBuilder();
-			for (Exception a = e; a != null; a = a.InnerException)
-			{
-				if (a != e)
-					text.AppendLine().AppendLine("Innere Ausnahme:");
-				text.AppendLine(a.GetType().FullName + ": " + a.Message);
-				if (a.StackTrace != null)
-					text.AppendLine(a.StackTrace);
-			}
-			return text.ToString();
+			return ErrorDialog.Details(e);
 		}
 	}
 }

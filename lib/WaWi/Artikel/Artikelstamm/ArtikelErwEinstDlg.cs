@@ -1,78 +1,46 @@
 using System.Drawing;
 using System.Windows.Forms;
-using WindowsControlLibrary.Base;
-using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;
 
 namespace WaWi.Artikel.Artikelstamm
 {
 	/// <summary>
-	/// Erweiterte Sucheinstellungen der Artikelsuche: Suche beim Start, automatische Suche bei der Eingabe und
-	/// die Suche in den Kundenartikelnummern. Der Aufrufer setzt die Werte vor dem Öffnen und liest sie danach.
+	/// Erweiterte Sucheinstellungen der Artikelsuche: zu Suche beim Start und automatischer Suche die Suche in den
+	/// Kundenartikelnummern, nach dem Muster von FertigungsauftragErwEinstDlg.
 	/// </summary>
-	public class ArtikelErwEinstDlg : ZephirDialog
+	public class ArtikelErwEinstDlg : WindowsControlLibrary.Base.FormErweiterteEinstellungenDialog
 	{
-		private ZephirCheckBox cbSucheBeimStart;
-		private ZephirCheckBox cbAutomatischeSuche;
-		private ZephirCheckBox cbKundenartikel;
-		private bool sucheBeimStart;
-		private bool automatischeSuche;
-		private bool kundenartikelSuchModus;
+		private CheckBox cbKundenartikel;
 
 		public ArtikelErwEinstDlg()
 		{
 			InitializeComponent();
 		}
 
-		public bool SucheBeimStart
-		{
-			get { return sucheBeimStart; }
-			set { sucheBeimStart = value; cbSucheBeimStart.Checked = value; }
-		}
-
-		public bool AutomatischeSuche
-		{
-			get { return automatischeSuche; }
-			set { automatischeSuche = value; cbAutomatischeSuche.Checked = value; }
-		}
-
+		/// <summary>true: die Suche sucht auch in den Kundenartikelnummern.</summary>
 		public bool KundenartikelSuchModus
 		{
-			get { return kundenartikelSuchModus; }
-			set { kundenartikelSuchModus = value; cbKundenartikel.Checked = value; }
-		}
-
-		private void OkButton_Click(object sender, System.EventArgs e)
-		{
-			sucheBeimStart = cbSucheBeimStart.Checked;
-			automatischeSuche = cbAutomatischeSuche.Checked;
-			kundenartikelSuchModus = cbKundenartikel.Checked;
+			get { return cbKundenartikel.Checked; }
+			set { cbKundenartikel.Checked = value; }
 		}
 
 		private void InitializeComponent()
 		{
-			cbSucheBeimStart = new ZephirCheckBox();
-			cbAutomatischeSuche = new ZephirCheckBox();
-			cbKundenartikel = new ZephirCheckBox();
-			SuspendLayout();
-			cbSucheBeimStart.Location = new Point(12, 12);
-			cbSucheBeimStart.Size = new Size(300, 22);
-			cbSucheBeimStart.Text = Sprachtools.Translate("Suche beim Start");
-			cbAutomatischeSuche.Location = new Point(12, 40);
-			cbAutomatischeSuche.Size = new Size(300, 22);
-			cbAutomatischeSuche.Text = Sprachtools.Translate("Automatische Suche bei der Eingabe");
-			cbKundenartikel.Location = new Point(12, 68);
-			cbKundenartikel.Size = new Size(300, 22);
-			cbKundenartikel.Text = Sprachtools.Translate("In Kundenartikelnummern suchen");
-			OkButton.Click += new System.EventHandler(OkButton_Click);
-			ClientSize = new Size(330, 140);
-			Controls.Add(cbSucheBeimStart);
-			Controls.Add(cbAutomatischeSuche);
-			Controls.Add(cbKundenartikel);
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			Name = "ArtikelErwEinstDlg";
-			Text = Sprachtools.Translate("Erweiterte Sucheinstellungen");
-			ResumeLayout(false);
+			this.cbKundenartikel = new CheckBox();
+			this.groupBox.SuspendLayout();
+			this.SuspendLayout();
+			this.groupBox.Controls.Add(this.cbKundenartikel);
+			this.groupBox.Size = new Size(218, 100);
+			this.cbKundenartikel.AutoSize = true;
+			this.cbKundenartikel.Location = new Point(12, 68);
+			this.cbKundenartikel.Name = "cbKundenartikel";
+			this.cbKundenartikel.Text = Sprachtools.Translate("In Kundenartikelnummern suchen");
+			this.cbKundenartikel.UseVisualStyleBackColor = true;
+			this.ClientSize = new Size(224, 140);
+			this.Name = "ArtikelErwEinstDlg";
+			this.groupBox.ResumeLayout(false);
+			this.groupBox.PerformLayout();
+			this.ResumeLayout(false);
 		}
 	}
 }
