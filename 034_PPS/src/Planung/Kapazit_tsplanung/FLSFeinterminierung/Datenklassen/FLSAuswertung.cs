@@ -165,7 +165,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                             planZeitNettoSek += z.NettoMinuten;
 
                         }
-                        else if (z.BearbTyp == PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp.Ruestung)
+                        else if (z.BearbTyp == PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp.Rüst)
                         {
                             planZeitBruttoSekIntern += z.BruttoMinutenVonBis(beginnMonat, endeMonat);
                             planZeitNettoSekIntern += z.NettoMinuten;
@@ -198,7 +198,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                     // are always equal.
                     istZeitBruttoSek += (int)Math.Round((z.EndeZeit - z.StartZeit).TotalMinutes); //erstmal gleich wegen Rückläufer
                 }
-                else if (z.BarbTyp == PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp.Ruestung)
+                else if (z.BarbTyp == PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp.Rüst)
                 {
                     istZeitNettoSek += (int)Math.Round((z.EndeZeit - z.StartZeit).TotalMinutes);
                 }

@@ -367,7 +367,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                         {
                             if (dr2.Read())
                                 User.Current.Datenbankverbindung.nonquery("UPDATE flsfeinterminiert SET estatus = " +
-                                                    ((int)FSFeinterminierungsStatus.feinterminiert_angefangen).ToString() +
+                                                    ((int)ZuordnungStatus.INBEARBEITUNG).ToString() +
                                                     " WHERE flsfeinid = " + dr2.GetInt32("flsfeinid").ToString());
                         }
                     }
@@ -403,7 +403,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
                         "WHERE  fap.positionid = " + agFapID.ToString() + " AND rb.ebearbeitungstyp = " + eBearbTyp.ToString()))
                     {
                         if (dr2.Read())
-                            User.Current.Datenbankverbindung.nonquery("UPDATE flsfeinterminiert SET estatus = " + ((int)FSFeinterminierungsStatus.feinterminiert_bearbeitet).ToString() + " WHERE flsfeinid = " + dr2.GetInt32("flsfeinid").ToString());
+                            User.Current.Datenbankverbindung.nonquery("UPDATE flsfeinterminiert SET estatus = " + ((int)ZuordnungStatus.ABGESCHLOßEN).ToString() + " WHERE flsfeinid = " + dr2.GetInt32("flsfeinid").ToString());
                     }
                     // The reader is already past the newest open entry, so this loop deletes every
                     // older open entry that matches the same machine, worker, position and type,
@@ -555,7 +555,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
         {
             string q = "SELECT DISTINCT fa.auftragid,fa.eArt,fa.aAuftragNummer,fa.fpSollmenge,fa.fpSollmengeWE,fa.fpZusatzmenge,fa.fpZusatzmengeWE,fa.eStatus AS fastat,fa.azeichnungsnummer FROM FLSmaschZeitErfassung z " +
                 "JOIN fertigungsauftragsposition fap ON fap.positionid=z.FAPosID AND z.bBearbeiTyp<2 " +
-                "JOIN fertigungsauftrag fa ON fap.auftragid=fa.auftragid AND fa.bFertigungsauftragTyp=" + ((int)FertigungauftragsTyp.Normal).ToString() + " ";
+                "JOIN fertigungsauftrag fa ON fap.auftragid=fa.auftragid AND fa.bFertigungsauftragTyp=" + ((int)FertigungsauftragTyp.Normal).ToString() + " ";
             if (fertigungsauftragID != 0)
                 q += "AND fa.auftragid=" + fertigungsauftragID.ToString() + " ";
             if (arbeitsgangID != 0 )

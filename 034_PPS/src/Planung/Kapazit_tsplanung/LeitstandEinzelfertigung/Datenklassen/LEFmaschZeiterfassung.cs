@@ -22,8 +22,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 		protected int arbeitskraftID;
 		protected int fapAgID;
 		protected Bearbeitungstyp bearbTyp = Bearbeitungstyp.Durchlauf;
-		protected DateTime startZeitUTC = LeitstandEF.MINDATE;
-		protected DateTime endeZeitUTC = LeitstandEF.MINDATE;
+		protected DateTime startZeitUTC = FLSFeinterminierung.FSLeitstand.MINDATE;
+		protected DateTime endeZeitUTC = FLSFeinterminierung.FSLeitstand.MINDATE;
 		protected bool läuft;
 		protected int lefMaschineID;
 		public int DrawCoordLeft;
@@ -399,7 +399,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 				return;
 			}
 			gDraw.FillRectangle(drawPen.Brush, leftadjust, topadjust, wws, hws);
-            gDraw.DrawRectangle(ZeichenObjekt.penBlack, leftadjust, topadjust, wws, hws);
+            gDraw.DrawRectangle(Pens.Black, leftadjust, topadjust, wws, hws);
 			// Text is only drawn on bars wider than 20 pixels, and only when an order number is
 			// given.
 			if(wws > 20)
@@ -601,8 +601,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 
 	public class LEFmaschZeiterfassungAGzuordnung : List<LEFmaschZeiterfassung>
 	{
-		private DateTime startZeitUTC = LeitstandEF.MINDATE;
-		private DateTime endeZeitUTC = LeitstandEF.MINDATE;
+		private DateTime startZeitUTC = FLSFeinterminierung.FSLeitstand.MINDATE;
+		private DateTime endeZeitUTC = FLSFeinterminierung.FSLeitstand.MINDATE;
 		private bool läuft;
 
 		public bool KollidiertMit(LEFmaschZeiterfassungAGzuordnung mzeagz)
