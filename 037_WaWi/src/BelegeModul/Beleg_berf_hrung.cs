@@ -37,7 +37,7 @@ namespace WaWi.Belege.Base
     /// <summary>
     /// Zusammenfassung für Belegüberführung.
     /// </summary>
-    public class Belegüberführung
+    public partial class Belegüberführung
     {
         private bool direktüberführungBestellungInRechnungZulassen = false;
         private int nurLetztePositionenÜberführen = 0;

@@ -562,6 +562,11 @@ namespace WindowsControlLibrary.Belege
 		// Wert ohne Quelle (nächster freier Einkaufswert): Folgebelege einer Fremdleistungsbestellung, die die Nachkalkulation sucht
 		ReimportFremdleistung = 0x40000111,
 		// Wert ohne Quelle (nächster freier Lagerwert): das Chargen-Buchungsfenster, das der Chargengenerator ausnimmt
-		Lagerbewegung_Buchung = 0x100000AD
+		Lagerbewegung_Buchung = 0x100000AD,
+		// Werte ohne Quelle (nächster freier Wert im Bereich Verkauf, Einkauf bzw. Lager): die Kommissionier- und Konsignationslisten
+		Verkaufslieferschein = 0x00000171,
+		Einkaufslieferschein_extern = 0x40000112,
+		Rechnung_Eingang = 0x40000113,
+		Kommissionierbeleg = 0x100000AE
 	}
 }
