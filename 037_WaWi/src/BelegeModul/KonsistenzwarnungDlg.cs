@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WaWi.Belege.Interfaces;
 
 namespace BelegeModul
 {

@@ -30,6 +30,15 @@ namespace WaWi.Pakete
 		}
 
 		/// <summary>
+		/// Ob der Beleg schon mit einem Paket versendet ist.
+		/// </summary>
+		public static bool BelegGesendet(int BelegID)
+		{
+			object anzahl = User.Current.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM pakete WHERE BelegID=@beleg AND bVersendet=1", new Parameter("beleg", BelegID));
+			return anzahl != null && Convert.ToInt32(anzahl) > 0;
+		}
+
+		/// <summary>
 		/// Legt für den Beleg eine übergebene Sendung mit einem Paket an, wenn er noch nicht versendet ist.
 		/// </summary>
 		public static void Versenden(IBeleg beleg)

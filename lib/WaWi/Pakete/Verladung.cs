@@ -8,7 +8,7 @@ namespace WaWi.Pakete
 	/// Die Verladung (Tabelle verladung) mit ihren Sendungen (sendung3), deren Lieferscheinen (sendung3ls) und
 	/// Positionen (sendung3position); hier, was der Belegdruck vom VDA-Lieferschein wissen will.
 	/// </summary>
-	public class Verladung
+	public partial class Verladung
 	{
 		/// <summary>
 		/// Die VDA-Daten des Lieferscheins Lieferscheinnummer: Tabelle "Kopf" (Verladung, Sendung und Lieferschein)

@@ -562,6 +562,14 @@ namespace WindowsControlLibrary.Belege
 		// Wert ohne Quelle (nächster freier Einkaufswert): Folgebelege einer Fremdleistungsbestellung, die die Nachkalkulation sucht
 		ReimportFremdleistung = 0x40000111,
 		// Wert ohne Quelle (nächster freier Lagerwert): das Chargen-Buchungsfenster, das der Chargengenerator ausnimmt
-		Lagerbewegung_Buchung = 0x100000AD
+		Lagerbewegung_Buchung = 0x100000AD,
+		// Werte ohne Quelle (nächster freier Wert mit den Bits der Art; nur die Überführungsliste und die Verladung nennen sie)
+		Versandanzeige_mit_Ausgangslager = 0x00000171,
+		Lieferschein_mit_Ausgangslager = 0x00000172,
+		RETURNDISPOSITION = 0x00000173,
+		RETURNINVENTORYLESS = 0x00000174,
+		RECEIPTS = 0x00000175,
+		RETURNINCOMING_GOODS = 0x40000112,
+		INCOMING_GOODSDELIVERYNOTE = 0x40000113
 	}
 }

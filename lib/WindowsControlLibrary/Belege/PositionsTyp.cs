@@ -127,6 +127,9 @@ namespace WindowsControlLibrary.Belege
 		// Schreibweisen derselben Typen
 		Stueckliste = Stückliste,
 		TEXT = Text,
+		// eigener Artikel (varianten) und Lieferantenartikel, wie bei BeistellungEigenArtikel/BeistellungFremdArtikel
+		Eigenartikel = Artikel,
+		Fremdartikel = Lieferantenartikel,
 		// Werte ohne Quelle (nächster freier Wert)
 		RohmaterialTausch = 115,
 		Leihgut = 116,

@@ -299,5 +299,6 @@ namespace WindowsControlLibrary.Misc
 		ZeileLöschen,
 		Überführen,
 		Übernehmen,
+		ÜbernehmeÜberführen,
 	}
 }

@@ -79,6 +79,7 @@ namespace WindowsControlLibrary.Misc
 			{ ZephirKeyActions.Help, Keys.F1 },
 			{ ZephirKeyActions.HandBuch, Keys.F1 },
 			{ ZephirKeyActions.Überführen, Keys.F11 },
+			{ ZephirKeyActions.ÜbernehmeÜberführen, Keys.F11 },
 			{ ZephirKeyActions.Uberfuhren, Keys.F11 },
 			{ ZephirKeyActions.Belegüberführung, Keys.F11 },
 			{ ZephirKeyActions.TransferToNextDoc, Keys.F11 },

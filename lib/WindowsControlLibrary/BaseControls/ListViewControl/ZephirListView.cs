@@ -58,6 +58,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		private bool autoSaveUserSettings = false;
 		private bool noAutoFocus = false;
 		private bool sucheErmöglichen = true;
+		private bool druckenErmöglichen = true;
 		private bool enableColorListView = false;
 		private Color colorBackground = Color.Empty;
 		private Color recoverBackgroundColor = Color.Empty;
@@ -171,6 +172,16 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		{
 			get { return this.sucheErmöglichen; }
 			set { this.sucheErmöglichen = value; }
+		}
+
+		/// <summary>
+		/// When cleared, the list offers no printing: ListenDruck prints nothing.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool DruckenErmöglichen
+		{
+			get { return this.druckenErmöglichen; }
+			set { this.druckenErmöglichen = value; }
 		}
 
 		/// <summary>
@@ -1205,6 +1216,8 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		/// </summary>
 		public void ListenDruck()
 		{
+			if (!this.druckenErmöglichen)
+				return;
 			string[] zeilen = this.AlsText().Replace("\r", "").TrimEnd('\n').Split('\n');
 			int nächste = 1;
 			using (System.Drawing.Printing.PrintDocument doc = new System.Drawing.Printing.PrintDocument())

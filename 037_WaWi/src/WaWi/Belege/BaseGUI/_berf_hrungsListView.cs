@@ -26,6 +26,7 @@ using WindowsControlLibrary.ZephirEinrichtung;
 namespace WaWi.Belege.BaseGUI
 {
 	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+	using ÜberführungLogDlg = BelegeModul.ÜberführungLogDlg;
 	[DesignerCategory("Form")]
 	public class ÜberführungsListView : BelegPositionenListView 
 	{

@@ -23,6 +23,9 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Änderungsverfolgung;
 using DatabaseLibrary.Base;
 using WaWi.Belege.Interfaces;
+using FenvitoKeyActions = WindowsControlLibrary.Misc.ZephirKeyActions;
+using FenvitoTastenBelegung = WindowsControlLibrary.Misc.ZephirTastenBelegung;
+using KonsistenzwarnungDlg = BelegeModul.KonsistenzwarnungDlg;
 
 
 
@@ -269,9 +272,9 @@ namespace WaWi.Belege.Verkauf
             {
                 grpAllgemein.Text = BelegTypenEnum.GetByID(beleg.BelegTyp).Bezeichnung;
 
-                dateAusgang.FenvitoValue = beleg.BelegDatum;
+                dateAusgang.FenvitoValue = (DatabaseLibrary.FenvitoDate)beleg.BelegDatum;
                 lbFällig.Text = beleg.FälligkeitsDatumBez;
-                dateFällig.FenvitoValue = beleg.FälligkeitsDatum;
+                dateFällig.FenvitoValue = (DatabaseLibrary.FenvitoDate)beleg.FälligkeitsDatum;
                 tbBelegNummer.Text = beleg.BelegNummer.ToString();
                 laBelegnummer2.Text = BelegDruckeinstellungen.Belegnummer2.BelegSpezifischeBezeichnung(beleg.BelegTyp);
                 tbBelegnummer2.Text = beleg.BelegNummer2;
@@ -540,7 +543,7 @@ namespace WaWi.Belege.Verkauf
 
         protected override void UpdateButtons()
         {
-            miDatensatzÄnderungen.Enabled = beleg != null;
+            tsÄnderungen.Enabled = beleg != null;
             tsÜbernehmen.Enabled = beleg != null;
         }
 #endregion
@@ -566,7 +569,7 @@ namespace WaWi.Belege.Verkauf
 			if (this.ucSuchPanel.BelegeListView == sender)
 				current = (FenvitoListView)sender;
 			else
-                current = ActiveListView;
+                current = (FenvitoListView)ActiveListView;
 			if (current == null) return;
 			if (current.SelectedItems.Count > 0)
 			{
