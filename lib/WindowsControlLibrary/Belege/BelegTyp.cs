@@ -564,12 +564,12 @@ namespace WindowsControlLibrary.Belege
 		// Wert ohne Quelle (nächster freier Lagerwert): das Chargen-Buchungsfenster, das der Chargengenerator ausnimmt
 		Lagerbewegung_Buchung = 0x100000AD,
 		// Werte ohne Quelle (nächster freier Wert mit den Bits der Art; nur die Überführungsliste und die Verladung nennen sie)
-		Versandanzeige_mit_Ausgangslager = 0x00000171,
-		Lieferschein_mit_Ausgangslager = 0x00000172,
-		RETURNDISPOSITION = 0x00000173,
-		RETURNINVENTORYLESS = 0x00000174,
-		RECEIPTS = 0x00000175,
-		RETURNINCOMING_GOODS = 0x40000112,
-		INCOMING_GOODSDELIVERYNOTE = 0x40000113
+		Versandanzeige_mit_Ausgangslager = 0x00000172,
+		Lieferschein_mit_Ausgangslager = 0x00000173,
+		RETURNDISPOSITION = 0x00000174,
+		RETURNINVENTORYLESS = 0x00000175,
+		RECEIPTS = 0x00000176,
+		RETURNINCOMING_GOODS = 0x40000114,
+		INCOMING_GOODSDELIVERYNOTE = 0x40000115
 	}
 }
