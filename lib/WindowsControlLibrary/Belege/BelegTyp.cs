@@ -563,13 +563,14 @@ namespace WindowsControlLibrary.Belege
 		ReimportFremdleistung = 0x40000111,
 		// Wert ohne Quelle (nächster freier Lagerwert): das Chargen-Buchungsfenster, das der Chargengenerator ausnimmt
 		Lagerbewegung_Buchung = 0x100000AD,
-		// Werte ohne Quelle (nächster freier Wert mit den Bits der Art; nur die Überführungsliste und die Verladung nennen sie)
+		// Werte ohne Quelle (nächster freier Wert mit den Bits der Art; nur die Überführungsliste, die Verladung und der Objektüberführungsdialog nennen sie)
 		Versandanzeige_mit_Ausgangslager = 0x00000172,
 		Lieferschein_mit_Ausgangslager = 0x00000173,
 		RETURNDISPOSITION = 0x00000174,
 		RETURNINVENTORYLESS = 0x00000175,
 		RECEIPTS = 0x00000176,
 		RETURNINCOMING_GOODS = 0x40000114,
-		INCOMING_GOODSDELIVERYNOTE = 0x40000115
+		INCOMING_GOODSDELIVERYNOTE = 0x40000115,
+		BeistellungsanforderungLieferant = 0x40000116
 	}
 }

@@ -23,6 +23,7 @@ using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using Format = WindowsControlLibrary.Misc.Format;
+using Etikettendruck = BelegeModul.Etikettendruck;
 
 namespace WaWi.Belege.Serials
 {
@@ -141,7 +142,7 @@ namespace WaWi.Belege.Serials
             if (artikel != null && (artikel.BasisArtikel.ChargenNrVerw != ChargenNrVerw.Keine || artikel.BasisArtikel.ZeichnungsNrVerw != ZeichnungsNrVerw.Keine) && artikel.BasisArtikel.SerienNrVerw == SerienNrVerw.Keine)
                 benutzeMengenspalte = true;
             else
-                benutzeMengenspalte = pos != null && (pos.ChargenBehandlung != Charge.ChargenBehandlung.Keine || pos.ZeichnungsnummerBehandlung != Zeichnungsnummer.ZeichnungsNrBehandlung.Keine) && pos.SerialBehandlung == SerialBehandlung.Keine;
+                benutzeMengenspalte = pos != null && (pos.ChargenBehandlung != ChargenBehandlung.Keine || pos.ZeichnungsnummerBehandlung != ZeichnungsnummerBehandlung.Keine) && pos.SerialBehandlung == SerialBehandlung.Keine;
             ucObjekte.lvObjekte.ÜberführungsMengespalte = benutzeMengenspalte; 
 
 
