@@ -563,6 +563,11 @@ namespace WindowsControlLibrary.Belege
 		ReimportFremdleistung = 0x40000111,
 		// Wert ohne Quelle (nächster freier Lagerwert): das Chargen-Buchungsfenster, das der Chargengenerator ausnimmt
 		Lagerbewegung_Buchung = 0x100000AD,
+		// Werte ohne Quelle (nächster freier Wert im Bereich Verkauf, Einkauf bzw. Lager): die Kommissionier- und Konsignationslisten
+		Verkaufslieferschein = 0x00000171,
+		Einkaufslieferschein_extern = 0x40000112,
+		Rechnung_Eingang = 0x40000113,
+		Kommissionierbeleg = 0x100000AE,
 		// Werte ohne Quelle (nächster freier Wert mit den Bits der Art; nur die Überführungsliste, die Verladung und der Objektüberführungsdialog nennen sie)
 		Versandanzeige_mit_Ausgangslager = 0x00000172,
 		Lieferschein_mit_Ausgangslager = 0x00000173,
