@@ -1,29 +1,47 @@
+using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
+using DatabaseLibrary;
+using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Serials;
 using WaWi.Belege.Interfaces;
+using WaWi.Belege.Kommissionierlisten;
+using WaWi.Belege.Konsignation;
 using WindowsControlLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
 namespace WaWi.Belege.Serials
 {
 	/// <summary>
 	/// Die Lagerobjekte (Serien/Chargen) einer Belegposition als Liste: eine Zeile je Objekt, das Objekt im Tag.
-	/// Der Positionsdialog summiert daraus die Mengen und gibt im Einkauf den geänderten EK-Preis weiter.
+	/// Der Positionsdialog summiert daraus die Mengen und gibt im Einkauf den geänderten EK-Preis weiter; der
+	/// Objektüberführungsdialog wählt darin die zu überführenden Objekte und zeigt darunter die Überführungsmenge.
+	/// Neue Objekte legt das Control nicht an (die Neu-Zeile der Liste ist aus).
 	/// </summary>
 	public class PositionsObjekteControl : UserControl, IProtectableControl
 	{
-		public ListView lvObjekte;
+		public ObjekteListView lvObjekte;
+		public Label laÜberführungsmenge;
 		private bool isProtected;
+		private WaWi.Artikel.Artikelstamm.Artikel artikel;
 
 		public PositionsObjekteControl()
 		{
-			lvObjekte = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
-			lvObjekte.Columns.Add(Sprachtools.Translate("Serie"), 150);
-			lvObjekte.Columns.Add(Sprachtools.Translate("Charge"), 150);
-			lvObjekte.Columns.Add(Sprachtools.Translate("Menge"), 80, HorizontalAlignment.Right);
-			lvObjekte.Columns.Add(Sprachtools.Translate("EK-Preis"), 80, HorizontalAlignment.Right);
+			lvObjekte = new ObjekteListView { Dock = DockStyle.Fill, AllowNew = false };
+			laÜberführungsmenge = new Label { Dock = DockStyle.Bottom, Height = 20 };
 			Controls.Add(lvObjekte);
+			Controls.Add(laÜberführungsmenge);
+			lvObjekte.PositionsObjekteControl = this;
 		}
+
+		public ObjekteListView ObjekteListView
+		{
+			get { return lvObjekte; }
+		}
+
+		/// <summary>Die in diesem Control neu angelegten Objekte; null, da es keine anlegt.</summary>
+		public List<IPositionsEinzelObjekt> NeueEinzelObjekte { get; private set; }
 
 		/// <summary>Objekte einer Einkaufsposition (ihr EK-Preis folgt dem der Position).</summary>
 		public bool IstEinkauf { get; set; }
@@ -41,19 +59,65 @@ namespace WaWi.Belege.Serials
 		public void Laden(IArtikelPosition pos)
 		{
 			Empty();
+			artikel = pos.Artikel;
+			lvObjekte.SpaltenEinUndAusblenden(pos);
 			if (pos.EinzelObjekte == null)
 				return;
 			foreach (object o in pos.EinzelObjekte)
 			{
 				ILagerObjekt lo = o as ILagerObjekt;
 				if (lo != null)
-					lvObjekte.Items.Add(Zeile(lo));
+					lvObjekte.InsertItem(lo, artikel);
 			}
+		}
+
+		/// <summary>Zeigt die Objekte der Artikelposition einer Konsignationslistenposition.</summary>
+		public void Laden(KonsignationslistenPosition Pos)
+		{
+			Empty();
+			artikel = Pos.Artikelposition.Artikel;
+			lvObjekte.SpaltenEinUndAusblenden(Pos.Artikelposition);
+			if (Pos.Artikelposition.EinzelObjekte != null)
+				foreach (object o in Pos.Artikelposition.EinzelObjekte)
+					if (o is ILagerObjekt)
+						lvObjekte.InsertItemOptimiert((ILagerObjekt)o, Pos, artikel);
+			lvObjekte.Items.ShowAddedListViewItems();
+		}
+
+		/// <summary>Zeigt die Objekte der Artikelposition einer Kommissionierlistenposition.</summary>
+		public void Laden(KommissionierlistenPosition Pos)
+		{
+			Empty();
+			artikel = Pos.Artikelposition.Artikel;
+			lvObjekte.SpaltenEinUndAusblenden(Pos.Artikelposition);
+			if (Pos.Artikelposition.EinzelObjekte != null)
+				foreach (object o in Pos.Artikelposition.EinzelObjekte)
+					if (o is ILagerObjekt)
+						lvObjekte.InsertItemOptimiert((ILagerObjekt)o, Pos, artikel);
+			lvObjekte.Items.ShowAddedListViewItems();
+		}
+
+		/// <summary>Zeigt die Lagerobjekte (Menge nicht 0) des Artikels auf dem Lagerplatz.</summary>
+		public void Laden(WaWi.Artikel.Artikelstamm.Artikel Artikel, LagerPlatz Lagerplatz)
+		{
+			Empty();
+			artikel = Artikel;
+			lvObjekte.SpaltenEinUndAusblenden(Artikel);
+			List<int> ids = new List<int>();
+			using (DataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx(
+				"SELECT LagerObjektID FROM lagereinzelobjekte WHERE VariantenID=? AND LagerplatzID=? AND xNullMengeFlag=0 ORDER BY LagerObjektID",
+				new Parameter("VariantenID", Artikel.VariantenID), new Parameter("LagerplatzID", Lagerplatz.ID)))
+			{
+				while (reader.Read())
+					ids.Add(Convert.ToInt32(reader.GetValue(0)));
+			}
+			foreach (int id in ids)
+				lvObjekte.InsertItem(new LagerEinzelobjekt(id), artikel);
 		}
 
 		public void Empty()
 		{
-			lvObjekte.Items.Clear();
+			lvObjekte.Empty();
 		}
 
 		/// <summary>Setzt den EK-Preis aller Objekte der Liste.</summary>
@@ -62,8 +126,10 @@ namespace WaWi.Belege.Serials
 			foreach (ListViewItem lvi in lvObjekte.Items)
 			{
 				ILagerObjekt lo = (ILagerObjekt)lvi.Tag;
+				if (lo == null)
+					continue;
 				lo.EKP = ekp;
-				lvi.SubItems[3].Text = ekp.ToString();
+				lvObjekte.UpdateListViewItem(lvi, lo, artikel);
 			}
 		}
 
@@ -78,18 +144,8 @@ namespace WaWi.Belege.Serials
 			string[] werte = Clipboard.GetText().Replace('\r', '\n').Replace('\t', '\n').Replace(',', '\n').Split('\n');
 			foreach (ListViewItem lvi in lvObjekte.Items)
 				foreach (string wert in werte)
-					if (wert.Trim().Length > 0 && (lvi.SubItems[0].Text == wert.Trim() || lvi.SubItems[1].Text == wert.Trim()))
+					if (wert.Trim().Length > 0 && lvi.Tag is ILagerObjekt && (((ILagerObjekt)lvi.Tag).Serial == wert.Trim() || ((ILagerObjekt)lvi.Tag).Charge == wert.Trim()))
 						lvi.Selected = true;
-		}
-
-		private static ListViewItem Zeile(ILagerObjekt lo)
-		{
-			ListViewItem lvi = new ListViewItem(lo.Serial ?? "");
-			lvi.SubItems.Add(lo.Charge ?? "");
-			lvi.SubItems.Add(lo.Menge.ToString());
-			lvi.SubItems.Add(lo.EKP.ToString());
-			lvi.Tag = lo;
-			return lvi;
 		}
 	}
 }

@@ -59,6 +59,8 @@ public class ObjekteListView : EditableListView
     private KonsignationslistenPosition konsignationspos;
     private WaWi.Artikel.Artikelstamm.Artikel artikel;
     private bool überführungsMengespalte;
+    // Whether the transfer dialog picks rows by their state image (tick) instead of a typed quantity.
+    public bool benutzecheckboxen;
 
     public event ListViewEditEventHandler ItemAdded;
 
