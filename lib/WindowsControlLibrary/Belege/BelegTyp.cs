@@ -567,6 +567,15 @@ namespace WindowsControlLibrary.Belege
 		Verkaufslieferschein = 0x00000171,
 		Einkaufslieferschein_extern = 0x40000112,
 		Rechnung_Eingang = 0x40000113,
-		Kommissionierbeleg = 0x100000AE
+		Kommissionierbeleg = 0x100000AE,
+		// Werte ohne Quelle (nächster freier Wert mit den Bits der Art; nur die Überführungsliste, die Verladung und der Objektüberführungsdialog nennen sie)
+		Versandanzeige_mit_Ausgangslager = 0x00000172,
+		Lieferschein_mit_Ausgangslager = 0x00000173,
+		RETURNDISPOSITION = 0x00000174,
+		RETURNINVENTORYLESS = 0x00000175,
+		RECEIPTS = 0x00000176,
+		RETURNINCOMING_GOODS = 0x40000114,
+		INCOMING_GOODSDELIVERYNOTE = 0x40000115,
+		BeistellungsanforderungLieferant = 0x40000116
 	}
 }
