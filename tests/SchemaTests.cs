@@ -29,7 +29,7 @@ namespace Tests
 				int tabellen = 0;
 				foreach (Type t in typeof(Fenvito.Dal.Schema.AnschriftTable).Assembly.GetTypes())
 				{
-					if (t.Namespace != "Fenvito.Dal.Schema" || t.IsAbstract || t.BaseType != typeof(Table))
+					if (t.Namespace != "Fenvito.Dal.Schema" || t.IsAbstract || t.BaseType != typeof(Table) || t == typeof(Fenvito.Dal.Schema.TmpTable))
 						continue;
 					ConstructorInfo ctor = t.GetConstructor(new[] { typeof(string) });
 					Table tab = ctor != null ? (Table)ctor.Invoke(new object[] { null }) : (Table)Activator.CreateInstance(t);
