@@ -323,6 +323,30 @@ JOIN lagerplatz pl ON leo.LagerplatzID=pl.LagerplatzID"
         }
 
         /// <summary>
+        /// Bestand, Bestellt und Verfügt des Artikels in den Lagerbereichen der manuellen Lagerwahl
+        /// (chaotische Lagerführung), die GetLagerInfo(int) nicht trennt.
+        /// </summary>
+        public static LagerInfoMAC GetLageInfoImManuLagerwahlLager(int artikelID)
+        {
+            LagerInfoMAC result = new LagerInfoMAC();
+            IList info = User.Current.Datenbankverbindung.getSingleRow_Raw(
+                "SELECT SUM(lv.fpBestand),SUM(lv.fpBestellt),SUM(lv.fpVerfuegt) FROM lagervariante lv"
+                    + " JOIN lagerplatz lp ON lp.LagerplatzID=lv.LagerplatzID"
+                    + " JOIN lagerbereich lb ON lb.LagerbereichID=lp.LagerbereichID"
+                    + " JOIN lagerort lo ON lo.lagerortid=lb.lagerortID"
+                    + " WHERE lv.VariantenID=? AND lb.eTyp=? AND lb.bBereichsperre=0 AND lo.bLagerSperre=0",
+                new Parameter("VariantenID", artikelID), new Parameter("eTyp", LagerTyp.ManuelleLagerwahl.ID));
+            if (info != null && info[0] != null && info[0] != DBNull.Value)
+            {
+                result.Bestand = Convert.ToDecimal(info[0]);
+                result.Bestellt = Convert.ToDecimal(info[1]);
+                result.Verfügt = Convert.ToDecimal(info[2]);
+                result.BestandHypothetisch = result.Bestand;
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Gibt die Artiekel und deren Warenrest lt. Bestellung zurück.
         /// </summary>
         /// <param name="artikelID"></param>

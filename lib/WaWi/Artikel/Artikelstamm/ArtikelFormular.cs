@@ -32,7 +32,7 @@ namespace WaWi.Artikel.Artikelstamm
 		/// <param name="Kopieren">Aus dem Formular darf kopiert werden (hier ohne Wirkung).</param>
 		/// <param name="BasisArtikelID">Größer 0: dieser Basisartikel wird nach der Suche markiert.</param>
 		/// <param name="FilterTyp">Nicht null: nur Artikel dieses Typs.</param>
-		public ArtikelFormular(bool Auswahl, string Suchbegriff, string Suchbegriff2, bool NachBezeichnung, bool Kopieren, int BasisArtikelID, ArtikelTyp FilterTyp)
+		public ArtikelFormular(bool Auswahl, string Suchbegriff, string Suchbegriff2, bool NachBezeichnung, bool Kopieren, int BasisArtikelID, ArtikelTyp FilterTyp = null)
 		{
 			InitializeComponent();
 			if (User.Current == null)

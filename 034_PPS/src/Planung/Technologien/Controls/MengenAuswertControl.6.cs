@@ -142,7 +142,7 @@ namespace PPS.Planung.Technologien.Controls
 				ItemsCol = TLvi.Items;
 				ItemsCol.Comparer = new LagerübersichtListViewComparer();
 				ItemsCol.Comparer.SortOrder = SortOrder.Ascending;
-				ItemsCol.Sort();
+				ItemsCol.Sort(false);
 			}
 		}
 
@@ -157,7 +157,7 @@ namespace PPS.Planung.Technologien.Controls
 			var treeListViewItemCollection = TLvi.Items;
 			treeListViewItemCollection.Comparer = new FertigungsauftragListViewComparer();
 			treeListViewItemCollection.Comparer.SortOrder = SortOrder.Ascending;
-			treeListViewItemCollection.Sort();
+			treeListViewItemCollection.Sort(false);
 		}
 
 		private WertEinheit WertEinheitinStandardPPSEinheit(WindowsControlLibrary.SpecialControls.Einheiten.Einheit EPPSEinheit, decimal DFaktorLagerZuPPS, WertEinheit WEPrüfen)
@@ -291,12 +291,12 @@ namespace PPS.Planung.Technologien.Controls
 			if (!WurdeEigenesPassendesMaterialGefunden)
 			{
 				// Example: LagerMenge 10, consumed 4, EntnahmeMenge 8 gives Min(6, 8) = 6.
-				MengeMerken = Decimal.Min(Bestandmenge, EntnahmeMenge);
+				MengeMerken = Math.Min(Bestandmenge, EntnahmeMenge);
 			}
 			// A zero withdrawal quantity always reports zero availability.
 			if (EntnahmeMenge != 0)
 			{
-				return Decimal.Min(Bestandmenge, EntnahmeMenge);
+				return Math.Min(Bestandmenge, EntnahmeMenge);
 			}
             else
             {
@@ -389,11 +389,11 @@ namespace PPS.Planung.Technologien.Controls
 			Bestand = Bestandmenge - MengeSumme;
 			if (!WurdeEigenesPassendesMaterialGefunden)
 			{
-				Mengenmerken = Decimal.Min(Bestand, Entnahmemenge);
+				Mengenmerken = Math.Min(Bestand, Entnahmemenge);
 			}
 			if (Entnahmemenge != 0)
 			{
-				return Decimal.Min(Bestand, Entnahmemenge);
+				return Math.Min(Bestand, Entnahmemenge);
 			}
             else
             {

@@ -72,6 +72,7 @@ namespace PPS.Planung.Technologien.Controls
             this.chLagerDatum = new ColumnHeader();
             this.chLagerVersion = new ColumnHeader();
             this.toolTipTimer = new Timer(this.components);
+            this.toolTip = new ToolTip(this.components);
             this.chNummer2 = new ColumnHeader();
             this.SuspendLayout();
             //

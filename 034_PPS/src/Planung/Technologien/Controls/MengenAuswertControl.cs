@@ -45,6 +45,7 @@ namespace PPS.Planung.Technologien.Controls
 
 		private System.Windows.Forms.MenuItem miSparator = new System.Windows.Forms.MenuItem("-");
         private System.Windows.Forms.Timer toolTipTimer;
+        private System.Windows.Forms.ToolTip toolTip;
         
         private MaterialClassforTreeListView mattlv;
         private System.Windows.Forms.ColumnHeader chNummer2;
@@ -189,7 +190,7 @@ namespace PPS.Planung.Technologien.Controls
                     eigen = FAP.TechPosition.Arbeitsgang.Eigenleistung;
                 }
 
-                int matAusschussFixPlanung = eigen.AusschussObjekt.AusschussFix;
+                var matAusschussFixPlanung = eigen.AusschussObjekt.AusschussFix;
                 decimal matAusschussProzentPlanung = eigen.AusschussObjekt.AusschussQuote;
 
                 // Direct articles keep the unit of their variable quantity with factor 1. Stock
@@ -233,7 +234,7 @@ namespace PPS.Planung.Technologien.Controls
                     eigen = FAP.TechPosition.Arbeitsgang.Eigenleistung;
                 }
                 
-                int matAusschussFix = eigen.AusschussObjekt.AusschussFix;
+                var matAusschussFix = eigen.AusschussObjekt.AusschussFix;
                 decimal matAusschussProzent = eigen.AusschussObjekt.AusschussQuote;
 
                 WaWi.Artikel.Artikelstamm.Artikel artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(BgP.VariantenID);

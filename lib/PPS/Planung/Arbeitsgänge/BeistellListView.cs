@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using WaWi.Artikel.Artikelstamm;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.SpecialControls;
+
+namespace PPS.Planung.Arbeitsgänge
+{
+	/// <summary>
+	/// Liste der Beistellungen eines Arbeitsgangs (Tabelle fremdleistungsbeistellungen) eines Typs:
+	/// Laden übernimmt aus der Beistellungsliste des Arbeitsgangs die Einträge des Typs der Liste,
+	/// Beistellungen liefert die Einträge der Liste, zuLöschendeLBS die entfernten gespeicherten.
+	/// </summary>
+	public class BeistellListView : EditableListView
+	{
+		private readonly List<BeistellartikelObjekt> beistellungen = new List<BeistellartikelObjekt>();
+		private readonly List<BeistellartikelObjekt> zuLöschende = new List<BeistellartikelObjekt>();
+		private BeistellartikelObjektTyp typ = BeistellartikelObjektTyp.LBS;
+
+		/// <summary>
+		/// Eine Beistellung wurde hinzugefügt, geändert oder entfernt.
+		/// </summary>
+		public event ListViewEditEventHandler ItemChanged;
+
+		public BeistellListView()
+		{
+			Columns.Add(Sprachtools.Translate("Artikelnummer"), 110);
+			Columns.Add(Sprachtools.Translate("Bezeichnung"), 180);
+			Columns.Add(Sprachtools.Translate("Menge"), 70, HorizontalAlignment.Right);
+			Columns.Add(Sprachtools.Translate("Einheit"), 60);
+			Columns.Add(Sprachtools.Translate("fix"), 40);
+			ItemHinzufügen += new ListViewEditEventHandler(BeistellListView_ItemHinzufügen);
+			ItemBearbeiten += new ListViewEditEventHandler(BeistellListView_ItemBearbeiten);
+			ItemLöschen += new ListViewEditEventHandler(BeistellListView_ItemLöschen);
+		}
+
+		/// <summary>
+		/// Der Typ der Beistellungen dieser Liste; neue Einträge bekommen ihn.
+		/// </summary>
+		public BeistellartikelObjektTyp Typ
+		{
+			get { return typ; }
+			set { typ = value; }
+		}
+
+		public List<BeistellartikelObjekt> Beistellungen
+		{
+			get { return beistellungen; }
+		}
+
+		public List<BeistellartikelObjekt> zuLöschendeLBS
+		{
+			get { return zuLöschende; }
+		}
+
+		public void Laden(List<BeistellartikelObjekt> Liste)
+		{
+			beistellungen.Clear();
+			zuLöschende.Clear();
+			if (Liste != null)
+				foreach (BeistellartikelObjekt objekt in Liste)
+					if (objekt.Typ == typ)
+						beistellungen.Add(objekt);
+			ZeilenAufbauen();
+		}
+
+		private void ZeilenAufbauen()
+		{
+			BeginUpdate();
+			Items.Clear();
+			foreach (BeistellartikelObjekt objekt in beistellungen)
+			{
+				ListViewItem zeile = new ListViewItem(objekt.Artikel != null ? objekt.Artikel.Artikelnummer : "");
+				zeile.SubItems.Add(objekt.Bezeichnung);
+				zeile.SubItems.Add(objekt.Menge.ToString("n2"));
+				zeile.SubItems.Add(objekt.Einheit);
+				zeile.SubItems.Add(objekt.MengeFix ? Sprachtools.Translate("ja") : "");
+				zeile.Tag = objekt;
+				Items.Add(zeile);
+			}
+			EndUpdate();
+		}
+
+		private void BeistellListView_ItemHinzufügen(object sender, ListViewEditEventArgs e)
+		{
+		}
+
+		private void BeistellListView_ItemBearbeiten(object sender, ListViewEditEventArgs e)
+		{
+		}
+
+		private void BeistellListView_ItemLöschen(object sender, ListViewEditEventArgs e)
+		{
+			BeistellartikelObjekt objekt = e.Item == null ? null : e.Item.Tag as BeistellartikelObjekt;
+			if (objekt == null)
+				return;
+			beistellungen.Remove(objekt);
+			if (!objekt.IsNew)
+				zuLöschende.Add(objekt);
+			Items.Remove(e.Item);
+			OnItemChanged(e);
+		}
+
+		protected virtual void OnItemChanged(ListViewEditEventArgs e)
+		{
+			if (ItemChanged != null)
+				ItemChanged(this, e);
+		}
+	}
+}
