@@ -527,9 +527,10 @@
 		_3eqsc8fbrrbkwwxy8ahoe = FEP_16_RECHNUNGS_EXPORT,
 
 		/// <summary>
-		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien): das Produkt PPS
+		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS
 		/// </summary>
 		Professional = PPS,
+		PPSArbeitsgang = PPS,
 		WindowsFormPlus = PPS,
 
 		/// <summary>
@@ -545,6 +546,16 @@
 		/// Feinplanung/Leitstand (Sperrzeiten und Status der Arbeitskräfte): das Produkt PPS_KpzPlanung
 		/// </summary>
 		Feinplanung = PPS_KpzPlanung,
+
+		/// <summary>
+		/// Fremdbearbeitung der Arbeitsgänge: das Produkt PPS_Fremdfertigung
+		/// </summary>
+		Fremdbearbeitung = PPS_Fremdfertigung,
+
+		/// <summary>
+		/// Fremdleistungsreiter der Arbeitsgangmaske (Projektwirtschaft im PPS): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		PPSProjektwirtschaft = 33489013,
 
 		/// <summary>
 		/// Artikelreiter der Werkzeugmaske: das Produkt WaWi_Werkzeuge

@@ -171,11 +171,11 @@ namespace PPS.Betriebsmittel
 		protected override bool Suchen()
 		{
 			// The dialog opens with the current box text as its preselection.
-			using (MaterialFormular fMaterial = new MaterialFormular(WaWi.Artikel.Artikelstamm.Artikelsuche.SuchePPSinWaWi.PPS, tbNummer.Text))
+			using (ArtikelFormular fMaterial = new ArtikelFormular(WaWi.Artikel.Artikelstamm.Artikelsuche.SuchePPSinWaWi.nurMaterial, true, tbNummer.Text))
 			{
 				if (fMaterial.ShowDialog(FindForm() ?? FenvitoBaseForm4.MainWindow) == DialogResult.OK)
 				{
-					aktMaterial = fMaterial.GewähltesMaterial;
+					aktMaterial = fMaterial.GewählteVariante != null ? new Material(fMaterial.GewählteVariante) : null;
 					if (aktMaterial != null)
 					{
 						try

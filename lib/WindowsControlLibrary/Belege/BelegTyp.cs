@@ -561,6 +561,10 @@ namespace WindowsControlLibrary.Belege
 		BemessungsgrundlagenPruefungsvorstellung = 0x00000170,
 		// Wert ohne Quelle (nächster freier Einkaufswert): Folgebelege einer Fremdleistungsbestellung, die die Nachkalkulation sucht
 		ReimportFremdleistung = 0x40000111,
+		/// <summary>Preisanfrage einer Fremdleistung, Quelle eines Fremdleistungspreises (eigener Wert, keine Quelle nennt ihn).</summary>
+		FPlanfrage = 0x40000112,
+		/// <summary>Die Bestellung einer Fremdleistung beim Lieferanten.</summary>
+		BestellungEg = Bestellung,
 		// Wert ohne Quelle (nächster freier Lagerwert): das Chargen-Buchungsfenster, das der Chargengenerator ausnimmt
 		Lagerbewegung_Buchung = 0x100000AD
 	}

@@ -29,6 +29,8 @@ namespace WindowsControlLibrary.Belege
 		public const BelegTyp FolgeAbo = BelegTyp.FolgeAbo;
 		public const BelegTyp Bestellung = BelegTyp.Bestellung;
 		public const BelegTyp Wareneingang = BelegTyp.Wareneingang;
+		/// <summary>Die Preisanfrage einer Fremdleistung (Quellbeleg ihrer Preise in Rabatte).</summary>
+		public const BelegTyp Preisanfrage = BelegTyp.FPlanfrage;
 
 		private static readonly Dictionary<BelegTyp, BelegTyp> map = new Dictionary<BelegTyp, BelegTyp> {
 			{ BelegTyp.ANGEBOT, BelegTyp.Angebot }, { BelegTyp.AUFTRAG, BelegTyp.Auftrag },

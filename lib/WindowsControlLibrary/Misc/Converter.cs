@@ -77,7 +77,7 @@ namespace WindowsControlLibrary.Misc
 		/// <summary>
 		/// Der reine Text eines RTF-Dokuments; ein Text, der kein RTF ist, bleibt, wie er ist.
 		/// </summary>
-		public static string ConvertRtfToText(string rtf)
+		public static string ConvertRtfToText(this string rtf)
 		{
 			if (!IsRichText(rtf))
 				return rtf ?? "";
@@ -86,6 +86,15 @@ namespace WindowsControlLibrary.Misc
 			if (text.EndsWith("\n"))
 				text = text.Substring(0, text.Length - 1);
 			return text;
+		}
+
+		/// <summary>
+		/// Der Text als RTF-Bruchstück ohne Kopf (Sonderzeichen maskiert), zum Einsetzen in ein RTF-Dokument.
+		/// </summary>
+		public static string ConvertTextToRtfNoMarkup(this string text)
+		{
+			text = (text ?? "").Replace("\r\n", "\n").Replace('\r', '\n');
+			return Escape(text).Replace("\n", "\\par ").Replace("\t", "\\tab ");
 		}
 
 		public static string ConvertToRtfIfNot(string text)

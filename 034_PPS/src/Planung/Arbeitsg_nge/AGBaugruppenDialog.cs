@@ -218,7 +218,7 @@ namespace PPS.Planung.Arbeitsgänge
                     ucMengeVproAG.WertEinheit = ucMengeV.WertEinheit * ausbringmengeAG.Wert;
                 }
                 ucMengeF.WertEinheit = new WertEinheit(0.0M, ucTechnologie.Technologie.Losgröße.AktEinheit);
-                tbBemerkung.Text = Misc.Converter.ConvertRtfToText(ucTechnologie.Technologie.KurzBeschreibung[WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.SprachID]);
+                tbBemerkung.Text = Converter.ConvertRtfToText(ucTechnologie.Technologie.KurzBeschreibung[WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.SprachID]);
             }
 
             // Runs after every technology change, because the location's protection follows the

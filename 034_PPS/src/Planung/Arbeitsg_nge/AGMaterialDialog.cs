@@ -12,10 +12,11 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using System.Collections.Generic;
 using System.Drawing;
 using WindowsControlLibrary.Globalization;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using PPS.Betriebsmittel;
+using WaWi.Geschäftspartner;
 
 namespace PPS.Planung.Arbeitsgänge
 {
@@ -151,6 +152,12 @@ namespace PPS.Planung.Arbeitsgänge
             UpdateControls();
 		}
 
+		public AGMaterialDialog(Arbeitsgang arbeitsgang, bool isFertigungsauftrag, Hashtable kollisionenIgnorierenVIDs) : this(arbeitsgang, isFertigungsauftrag)
+		{
+			if (kollisionenIgnorierenVIDs != null)
+				this.kollisionenIgnorierenVIDs = kollisionenIgnorierenVIDs;
+		}
+
 		public AGMaterialDialog(Arbeitsgang arbeitsgang, EigenleistungMaterial eigenMaterial)
         {
             if (arbeitsgang != null)
@@ -224,7 +231,7 @@ namespace PPS.Planung.Arbeitsgänge
                     }
                 }
 
-                cbBezugAufDurchführungen.Checked = this.eigenMaterial.MaterialBezug == MatBgBezug.BezugAufDurchführungen;
+                cbBezugAufDurchführungen.Checked = this.eigenMaterial.MaterialBaugruppenBezug == MatBgBezug.BezugAufDurchführungen;
                 cbBezugAufAusbringgröße.Checked = !cbBezugAufDurchführungen.Checked;
                 cbKundenbeistellung.Checked = this.eigenMaterial.IsKundenbeistellung;
 
@@ -277,7 +284,7 @@ namespace PPS.Planung.Arbeitsgänge
 				ucMengeF.WertEinheit = new WertEinheit(matPos.MengeFix.Wert, ucMengeV.WertEinheit.AktEinheit);
 			}
             this.tbBemerkung.Text = matPos.Bemerkung;
-            this.cbOptional.Checked = (matPos.OptionalSelected != PPS.Planung.Technologien.OptionalSelected.NotOptional && cbOptional.Enabled);
+            this.cbOptional.Checked = (matPos.OptionalSelected != PPS.Planung.Technologien.OptionalSelected.NonOptional && cbOptional.Enabled);
             #region Lieferant
             if (matPos.Lieferant != null)
             {
@@ -721,7 +728,7 @@ namespace PPS.Planung.Arbeitsgänge
             }
 
             matPos.Bemerkung = tbBemerkung.Text;
-            matPos.OptionalSelected = cbOptional.Checked ? PPS.Planung.Technologien.OptionalSelected.Optional : PPS.Planung.Technologien.OptionalSelected.NotOptional;
+            matPos.OptionalSelected = cbOptional.Checked ? PPS.Planung.Technologien.OptionalSelected.OptionalAndNonSelected : PPS.Planung.Technologien.OptionalSelected.NonOptional;
             PPS.Betriebsmittel.Material material = ucMaterialPicker.Material;
             matPos.VariantenID = material != null ? material.ID : 1;
             matPos.DirektArtikelBezeichnung = ucMaterialPicker.Bezeichnung;
@@ -754,11 +761,11 @@ namespace PPS.Planung.Arbeitsgänge
             // Bezug auslesen 
             if (cbBezugAufDurchführungen.Checked)
             {
-                eigMat.MaterialBezug = MatBgBezug.BezugAufDurchführungen;
+                eigMat.MaterialBaugruppenBezug = MatBgBezug.BezugAufDurchführungen;
             }
             else if (cbBezugAufAusbringgröße.Checked)
             {
-                eigMat.MaterialBezug = MatBgBezug.BezugAufAusbringgröße;
+                eigMat.MaterialBaugruppenBezug = MatBgBezug.BezugAufAusbringgröße;
             }
             else
             {
@@ -776,7 +783,7 @@ namespace PPS.Planung.Arbeitsgänge
             eigMat.EKP = tbEKP.Value;
             eigMat.MaterialFaktor = tbMaterialFaktor.Wert;
             eigMat.IsKundenbeistellung = cbKundenbeistellung.Checked;
-            eigMat.MaterialBezug = cbBezugAufDurchführungen.Checked ? MatBgBezug.BezugAufDurchführungen : MatBgBezug.BezugAufAusbringgröße;
+            eigMat.MaterialBaugruppenBezug = cbBezugAufDurchführungen.Checked ? MatBgBezug.BezugAufDurchführungen : MatBgBezug.BezugAufAusbringgröße;
 
             int lagerplatzID = ucLager.Lagerplatz == null ? 0 : ucLager.Lagerplatz.ID;
             if (lagerplatzID == 0 || !SetLagerPlatzInGUI(lagerplatzID, !eigMat.IsDirektArtikel))
@@ -848,7 +855,7 @@ namespace PPS.Planung.Arbeitsgänge
             this.zephirLabel8 = new ZephirLabel();
             this.zephirLabel7 = new ZephirLabel();
             this.cobLager = new ZephirComboBox();
-            this.ucLager = new LagerModul.LagerPicker();
+            this.ucLager = new WaWi.Artikel.Lagerverwaltung.LagerPicker();
             this.cbKundenbeistellung = new ZephirCheckBox();
             this.labelProAusbringmenge = new ZephirLabel();
             this.ucMengeVproAG = new EinheitenControl();
@@ -865,7 +872,7 @@ namespace PPS.Planung.Arbeitsgänge
             this.label4 = new ZephirLabel();
             this.tbBemerkung = new ZephirTextBox();
             this.ucMaterialPicker = new MaterialPicker();
-            this.lieferantenPicker1 = new LieferantenModul.LieferantenPicker();
+            this.lieferantenPicker1 = new LieferantenPicker();
             this.zephirLabel2 = new ZephirLabel();
             this.ucLieferzeit = new EinheitenControl();
             this.zephirLabel3 = new ZephirLabel();
@@ -1417,15 +1424,15 @@ namespace PPS.Planung.Arbeitsgänge
                     ucLieferzeit.WertEinheit = new WertEinheit(0.0M, EinheitenTabelle.GetStandardEinheit(EinheitKategorie.Zeit));
                 }
                 // Purchase price follows the article's EKP scheme. Any scheme not listed gives 0.
-                if (art.BasisArtikel.EkpSchema == ArtikelModul.EkpSchema.ImmerLetzter)
+                if (art.BasisArtikel.EkpSchema == WaWi.Artikel.Artikelstamm.EkpSchema.ImmerLetzter)
                     tbEKP.Value = art.LetzterEKP;
-                else if (art.BasisArtikel.EkpSchema == ArtikelModul.EkpSchema.ImmerDurchschnitt)
+                else if (art.BasisArtikel.EkpSchema == WaWi.Artikel.Artikelstamm.EkpSchema.ImmerDurchschnitt)
                     tbEKP.Value = art.DurchschnittEKP;
-                else if (art.BasisArtikel.EkpSchema == ArtikelModul.EkpSchema.ImmerDurchschnittAllerEKP)
+                else if (art.BasisArtikel.EkpSchema == WaWi.Artikel.Artikelstamm.EkpSchema.ImmerDurchschnittAllerEKP)
                     tbEKP.Value = art.DurchschnittAllerEKP;
-                else if (art.BasisArtikel.EkpSchema == ArtikelModul.EkpSchema.EkpManuell)
+                else if (art.BasisArtikel.EkpSchema == WaWi.Artikel.Artikelstamm.EkpSchema.EkpManuell)
                     tbEKP.Value = art.EKPmanuell;
-                else if (art.BasisArtikel.EkpSchema == ArtikelModul.EkpSchema.ImmerEkpHauptlieferant)
+                else if (art.BasisArtikel.EkpSchema == WaWi.Artikel.Artikelstamm.EkpSchema.ImmerEkpHauptlieferant)
                     tbEKP.Value = art.LetzterEKPHauptlief;
                 else
                     tbEKP.Value = 0.00M;

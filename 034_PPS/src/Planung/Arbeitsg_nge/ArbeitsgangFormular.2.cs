@@ -54,7 +54,7 @@ namespace PPS.Planung.Arbeitsgänge
 
             ucFremdleistungArtikel.AllowEmpty = false;
 
-            ucWerkbereich.StrukturTyp = Strukturen.StrukturTyp.Werkbereich;
+            ucWerkbereich.StrukturTyp = WindowsControlLibrary.Strukturen.StrukturTyp.Werkbereich;
             ucWerkbereich.AllowNullSelect = true;
 
             // The label shows the currency code when it is not an empty string, otherwise the
@@ -147,7 +147,7 @@ namespace PPS.Planung.Arbeitsgänge
             ucRessourcen.EditMode = false;
             ucDurchlaufzeit.EditMode = false;
 
-            lvHalbzeug.Typ = Artikelstamm.BeistellartikelObjektTyp.Arbeitsgang;
+            lvHalbzeug.Typ = WaWi.Artikel.Artikelstamm.BeistellartikelObjektTyp.Arbeitsgang;
 
             if (Arbeitsgänge != null)
             {
@@ -183,7 +183,7 @@ namespace PPS.Planung.Arbeitsgänge
             }
 
             ucFremdleistungArtikel.AllowEmpty = false;
-            ucWerkbereich.StrukturTyp = Strukturen.StrukturTyp.Werkbereich;
+            ucWerkbereich.StrukturTyp = WindowsControlLibrary.Strukturen.StrukturTyp.Werkbereich;
             // A work area must always be chosen in this variant.
             ucWerkbereich.AllowNullSelect = false;
 
@@ -270,7 +270,7 @@ namespace PPS.Planung.Arbeitsgänge
             ucAusschuss.EditMode = false;
             ucRessourcen.EditMode = false;
 
-            lvHalbzeug.Typ = Artikelstamm.BeistellartikelObjektTyp.Arbeitsgang;
+            lvHalbzeug.Typ = WaWi.Artikel.Artikelstamm.BeistellartikelObjektTyp.Arbeitsgang;
 
             if (Arbeitsgänge != null)
             {
@@ -278,7 +278,7 @@ namespace PPS.Planung.Arbeitsgänge
             }
             lvTechnologien.Protected = false;
             ucUnterTyp.User = User.Current;
-            ucUnterTyp.StrukturTyp = Strukturen.StrukturTyp.Arbeitsgang;
+            ucUnterTyp.StrukturTyp = WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitsgang;
             ucUnterTyp.BuSuchenVisible = true;
 
             ucRessourcen.herkunft = 0;
@@ -372,7 +372,7 @@ namespace PPS.Planung.Arbeitsgänge
                     UpdateListview(cpy);
                     isLoading = false;
 
-                    History.SaveLogInfo(Translate("Wurde als Kopie von Arbeitsgang Nr. {0} angelegt.", tmpNummer), arbeitsgang, HistoryTables.Arbeitsgang);
+                    Technologien.Logging.History.SaveLogInfo(Translate("Wurde als Kopie von Arbeitsgang Nr. {0} angelegt.", tmpNummer), arbeitsgang, HistoryTables.Arbeitsgang);
                 }
                 catch (Exception ex)
                 {
@@ -395,13 +395,13 @@ namespace PPS.Planung.Arbeitsgänge
             if (tmpBezeichnung != arbeitsgang.Bezeichnung)
             {
                 logInfo = Translate("Bezeichnung wurde auf {0} gesetzt.", arbeitsgang.Bezeichnung);
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                Technologien.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
             if (tmpNummer != arbeitsgang.Nummer)
             {
                 logInfo = Translate("Nummer wurde auf {0} gesetzt.", arbeitsgang.Nummer);
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                Technologien.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
             if (tmpEign != arbeitsgang.CanEigen)
@@ -415,7 +415,7 @@ namespace PPS.Planung.Arbeitsgänge
                     logInfo = Translate("Die Eigenleistungen wurden deaktiviert.");
                 }
 
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                Technologien.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
             if (tmpFremd != arbeitsgang.CanFremd)
@@ -429,7 +429,7 @@ namespace PPS.Planung.Arbeitsgänge
                     logInfo = Translate("Die Fremdleistungen wurden deaktiviert.");
                 }
 
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                Technologien.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
             if (tmpFB != arbeitsgang.Status)
             {
@@ -442,7 +442,7 @@ namespace PPS.Planung.Arbeitsgänge
                     logInfo = Translate("Der Arbeitsgang wurde nicht freigeschaltet.");
                 }
 
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                Technologien.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
             // This logs a category change when both values are set and the structure IDs differ,
@@ -453,12 +453,12 @@ namespace PPS.Planung.Arbeitsgänge
                 || tmpUntertyp is null && arbeitsgang.UnterTyp is not null)
             {
                 logInfo = Translate("Kategorie wurde auf {0} gesetzt.", arbeitsgang.UnterTyp.Bezeichnung);
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                Technologien.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
             else if (arbeitsgang.UnterTyp is null && tmpUntertyp is not null)
             {
                 logInfo = Translate("Kategoriezuweisung {0} wurde entfernt.", tmpUntertyp.Bezeichnung);
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                Technologien.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
             // The work area follows the same rule as the category, but compares the IDs of the
@@ -467,12 +467,12 @@ namespace PPS.Planung.Arbeitsgänge
                 || tmpWerkbereich is null && arbeitsgang.Werkbereich is not null)
             {
                 logInfo = Translate("Werkbereich wurde auf {0} gesetzt.", arbeitsgang.Werkbereich.Bereich.Bezeichnung);
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                Technologien.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
             else if (arbeitsgang.Werkbereich is null && tmpWerkbereich is not null)
             {
                 logInfo = Translate("Werkbereichzuweisung {0} wurde entfernt.", tmpWerkbereich.Bereich.Bezeichnung);
-                History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
+                Technologien.Logging.History.SaveLogInfo(logInfo, arbeitsgang, HistoryTables.Arbeitsgang);
             }
 
             tmpBezeichnung = arbeitsgang.Bezeichnung;
@@ -569,7 +569,7 @@ namespace PPS.Planung.Arbeitsgänge
                         string arbeitsgangNummer = arbeitsgang.ArbeitsgangNummer;
 
                         arbeitsgang.Delete();
-                        History.SaveLogInfo(Translate("Der Arbeitsgang {0} wurde gelöscht.", arbeitsgangNummer), arbeitsgang, HistoryTables.Arbeitsgang);
+                        Technologien.Logging.History.SaveLogInfo(Translate("Der Arbeitsgang {0} wurde gelöscht.", arbeitsgangNummer), arbeitsgang, HistoryTables.Arbeitsgang);
 
                         // The row is removed from the search list only when a row is selected,
                         // using that row's Tag as the key.

@@ -22,6 +22,7 @@ using PPS.Ressourcen.Maschinen;
 using System.Linq;
 using System.ComponentModel;
 using PPS.Planung.Technologien;
+using AGBetriebsmittelDialog = PPS.Planung.Arbeitsgänge.AGMaterialDialog;
 
 namespace PPS.Planung.Arbeitsgänge
 {
@@ -111,7 +112,7 @@ namespace PPS.Planung.Arbeitsgänge
                 ucDurchschnittDauer.WertEinheit = new WertEinheit(0.0m, EinheitenTabelle.GetEinheitByID(14));
                 ucDurchlaufzeit.Init(zeitobjektNeu);
                 isLoading = false;
-                History.SaveLogInfo(Sprachtools.Translate("Der Arbeitsgang wurde angelegt."), arbeitsgang,
+                Technologien.Logging.History.SaveLogInfo(Sprachtools.Translate("Der Arbeitsgang wurde angelegt."), arbeitsgang,
                     HistoryTables.Arbeitsgang);
             }
             catch (Exception ex)
@@ -537,7 +538,7 @@ namespace PPS.Planung.Arbeitsgänge
                         string s=arbeitsgang.ArbeitsgangNummer;
                         arbeitsgang.Reject();
                         beistellungenInitialisiert = false;
-                        History.SaveLogInfo(Sprachtools.Translate("Der Arbeitsgang {0} wurde verworfen.",s), arbeitsgang, HistoryTables.Arbeitsgang);
+                        Technologien.Logging.History.SaveLogInfo(Sprachtools.Translate("Der Arbeitsgang {0} wurde verworfen.",s), arbeitsgang, HistoryTables.Arbeitsgang);
                         Editiermodus(false);
                         ucDurchlaufzeit.EditMode = false;
                         ucAusschuss.EditMode = false;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using WindowsControlLibrary.Strukturen;
 using PPS.Planung.Technologien;
+using AGBetriebsmittelDialog = PPS.Planung.Arbeitsgänge.AGMaterialDialog;
 using PPS.Planung.Technologien.Controls;
 using PPS.Planung.Technologien.Logging;
 using WindowsControlLibrary;
@@ -55,7 +56,7 @@ namespace PPS.Planung.Arbeitsgänge
 				if (arbeitsgang != null && arbeitsgang.Editiermodus)
 				{
 					arbeitsgang.LBSBerechnen = cbBerücksichtigen.Checked;
-					History.SaveLogInfo(
+					Technologien.Logging.History.SaveLogInfo(
 						arbeitsgang.CanFremd ? Sprachtools.Translate("Die Berechnung für Beistellungen wurde aktiviert.") : Sprachtools.Translate("Die Berechnung für Beistellungen wurde deaktiviert."),
 						arbeitsgang,
 						HistoryTables.Arbeitsgang);
@@ -130,7 +131,7 @@ namespace PPS.Planung.Arbeitsgänge
 						message = Sprachtools.Translate("Der Arbeitsgang wurde als teilbar erklärt.");
 					else
 						message = Sprachtools.Translate("Der Arbeitsgang wurde als nicht teilbar erklärt.");
-					History.SaveLogInfo(message, arbeitsgang, HistoryTables.Arbeitsgang);
+					Technologien.Logging.History.SaveLogInfo(message, arbeitsgang, HistoryTables.Arbeitsgang);
 				}
 			}
 			catch (Exception ex)

@@ -17,6 +17,7 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using PPS.Organisationseinheiten;
 using CallaTia;
+using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 
 namespace PPS.Planung.Arbeitsgänge
 {
@@ -268,7 +269,7 @@ namespace PPS.Planung.Arbeitsgänge
 						fa.FolgeArtikel.Artikelnummer + " - " + fa.FolgeArtikel.Bezeichnung);
 					string title = Sprachtools.Translate("Folgeartikel für {0}", Zuo.Artikel.Artikelnummer + " - " + Zuo.Artikel.Bezeichnung);
 
-					if ((fa.FolgeartikelAnwendung == WaWi.Artikel.Artikelstamm.Folgeverarbeitung.FolgeartikelAnwendung.Immer)
+					if ((fa.FolgeartikelAnwendung == WaWi.Artikel.Artikelstamm.Folgeverarbeitung.FolgeartikelAnwendung.ImmerVerwenden)
 						||
 						(MessageBox.Show(this, message, title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
 					{

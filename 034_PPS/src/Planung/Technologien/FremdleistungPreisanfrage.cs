@@ -28,6 +28,8 @@ namespace PPS.Planung.Technologien
 		private DateTime liefertermin;
 		private int zahlungsbedingungenID;
 		private string zahlungsbedingungen;
+		private string angebot;
+		private bool ungültig;
 		#endregion
 		#region Properties
 		public int ID
@@ -149,6 +151,26 @@ namespace PPS.Planung.Technologien
 				return this.zahlungsbedingungen;
 			}
 		}
+		/// <summary>
+		/// Die Angebotsnummer des Lieferanten (Belegnummer 2 der Preisanfrage).
+		/// </summary>
+		public string Angebot
+		{
+			get
+			{
+				return this.angebot;
+			}
+		}
+		/// <summary>
+		/// Das Angebot wurde abgelehnt (die Preisanfrage hat einen Ablehnungsgrund).
+		/// </summary>
+		public bool Ungültig
+		{
+			get
+			{
+				return this.ungültig;
+			}
+		}
 		#endregion
 		#region Konstruktoren
 		private FremdleistungPreisanfrage()
@@ -240,7 +262,7 @@ namespace PPS.Planung.Technologien
                 "SELECT DISTINCT f.fremdleistungpreisanfrageid, f.bapid, f.techposid, " +
                 "k.aekeinheit, b.zahlungsbedid, z.abezeichnung AS zahlungsbedingung, b.belegid, b.belegnummer, " +
                 "b.geschaeftspartnerid, l.afirm1, p.fpeinzelpreis, p.fpgesamtpreis, p.fprabatt, p.fpmenge, " +
-                "p.datelieferfrist, p.artikelid, p.abez1 " +
+                "p.datelieferfrist, p.artikelid, p.abez1, b.belegnummer2, b.angebotablehnungsgrundid " +
                 "FROM fremdleistungpreisanfrage f " +
                 "JOIN bestellungartikelpositionen p ON p.bestellungartikelpositionenid = f.bapid " +
                 "JOIN einkaufbeleg b ON b.belegid = p.bestellungid " +
@@ -273,6 +295,8 @@ namespace PPS.Planung.Technologien
 					fpa.liefertermin = rd.GetDateTime("datelieferfrist");
 					fpa.zahlungsbedingungenID = rd.GetNullsafeInt("zahlungsbedid");
 					fpa.zahlungsbedingungen = rd.GetNullsafeString("zahlungsbedingung");
+					fpa.angebot = rd.GetNullsafeString("belegnummer2");
+					fpa.ungültig = rd.GetNullsafeInt("angebotablehnungsgrundid") != 0;
 					al.Add(fpa);
 				}
 			}

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using PPS.Fertigungsaufträge.Fremdleistung;
 using PPS.Planung.Arbeitsgänge;
+using AGBetriebsmittelDialog = PPS.Planung.Arbeitsgänge.AGMaterialDialog;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using PPS.Ressourcen.Werkzeug;

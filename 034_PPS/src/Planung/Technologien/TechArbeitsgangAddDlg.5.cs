@@ -6,6 +6,7 @@ using System.Data;
 
 using PPS.Organisationseinheiten;
 using PPS.Planung.Arbeitsgänge;
+using AGBetriebsmittelDialog = PPS.Planung.Arbeitsgänge.AGMaterialDialog;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using CallaTia;
@@ -498,7 +499,7 @@ namespace PPS.Planung.Technologien
 
                 int stammtechnologieIDIn = bgp.StammtechnologieID;
 
-                using (TechBaugruppenDialog dlg = new TechBaugruppenDialog(this.techPos, bgp, zuLöschendeTechPositionen, this.isFertigungsauftrag))
+                using (TechBaugruppenDialog dlg = new TechBaugruppenDialog(this.techPos, bgp, new System.Collections.Hashtable(zuLöschendeTechPositionen), this.isFertigungsauftrag))
 
                 {
                     if (dlg.ShowDialog(this) == DialogResult.OK)
@@ -566,7 +567,7 @@ namespace PPS.Planung.Technologien
             // only cancel ends the loop.
             while (true)
             {
-                using (TechBaugruppenDialog dlg = new TechBaugruppenDialog(techPos, zuLöschendeTechPositionen, this.isFertigungsauftrag))
+                using (TechBaugruppenDialog dlg = new TechBaugruppenDialog(techPos, new System.Collections.Hashtable(zuLöschendeTechPositionen), this.isFertigungsauftrag))
                 {
                     dlg.ShowDialog(this);
                     if (dlg.DialogResult == DialogResult.OK)

@@ -70,7 +70,7 @@ namespace PPS.Planung.Technologien
 			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.zephirLabel3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.cobLager = new WindowsControlLibrary.BaseControls.ZephirComboBox();
-			this.ucLager = new LagerModul.LagerPicker();
+			this.ucLager = new WaWi.Artikel.Lagerverwaltung.LagerPicker();
 			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.laProAusbring = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.laProEinheit = new WindowsControlLibrary.BaseControls.ZephirLabel();
@@ -616,10 +616,10 @@ namespace PPS.Planung.Technologien
 								// IgnorierteKollision.
 								bgPos = (BaugruppenPosition)ignorierteKollision;
 								bgPos.TechnologieID = ucTechnologie.Technologie.ID;
-								int lagerplatzID = ucLager.Lagerplatz == null ? 0 : ucLager.Lagerplatz.ID;
-								if (lagerplatzID != 0 && SetLagerPlatzInGUI(lagerplatzID))
+								int kollisionLagerplatzID = ucLager.Lagerplatz == null ? 0 : ucLager.Lagerplatz.ID;
+								if (kollisionLagerplatzID != 0 && SetLagerPlatzInGUI(kollisionLagerplatzID))
 								{
-									bgPos.LagerplatzID = lagerplatzID;
+									bgPos.LagerplatzID = kollisionLagerplatzID;
 								}
 								else
 								{
@@ -862,7 +862,7 @@ namespace PPS.Planung.Technologien
 			}
 			ucLager.Protected = ucTechnologie.Protected;
 			cobLager.Protected = ucTechnologie.Protected;
-			LagerModul.LagerPlatz lp = null;
+			WaWi.Artikel.Lagerverwaltung.LagerPlatz lp = null;
 			if (ucLager.Lagerplatz != null && ucLager.Lagerplatz.ID == lagerplatzID)
 			{
 				lp = ucLager.Lagerplatz;
@@ -871,7 +871,7 @@ namespace PPS.Planung.Technologien
 			{
 				try
 				{
-					lp = LagerModul.LagerManager.GetLagerPlatz(lagerplatzID);
+					lp = WaWi.Artikel.Lagerverwaltung.LagerManager.GetLagerPlatz(lagerplatzID);
 				}
 				catch
 				{

@@ -10,7 +10,9 @@ namespace PPS.Planung.Arbeitsgänge
 	/// <summary>
 	/// Liste der Beistellungen eines Arbeitsgangs (Tabelle fremdleistungsbeistellungen) eines Typs:
 	/// Laden übernimmt aus der Beistellungsliste des Arbeitsgangs die Einträge des Typs der Liste,
-	/// Beistellungen liefert die Einträge der Liste, zuLöschendeLBS die entfernten gespeicherten.
+	/// Beistellungen liefert die Einträge der Liste, zuLöschendeLBS die entfernten gespeicherten. Der Lader
+	/// (GetBeistellartikelZuArbeitsgang) liest jeden etyp außer 0 als Eigenbeistellung: eine Liste eines Typs
+	/// außer LBS (0) nimmt darum alle Einträge außer denen des Typs 0.
 	/// </summary>
 	public class BeistellListView : EditableListView
 	{
@@ -60,7 +62,7 @@ namespace PPS.Planung.Arbeitsgänge
 			zuLöschende.Clear();
 			if (Liste != null)
 				foreach (BeistellartikelObjekt objekt in Liste)
-					if (objekt.Typ == typ)
+					if ((objekt.Typ == BeistellartikelObjektTyp.LBS) == (typ == BeistellartikelObjektTyp.LBS))
 						beistellungen.Add(objekt);
 			ZeilenAufbauen();
 		}

@@ -24,6 +24,14 @@ namespace WaWi.Artikel.Artikelstamm
         /// <summary>
         /// Beistellung, deren Wert in die Fremdleistung eingeht
         /// </summary>
-        Beistellung = Eigenbeistellung
+        Beistellung = Eigenbeistellung,
+        /// <summary>
+        /// Rohteil, das vom Ausgangslagerplatz beigestellt wird (wie LBS)
+        /// </summary>
+        Rohteil = LBS,
+        /// <summary>
+        /// Halbzeug des Arbeitsgangs, das zurück gebucht wird (wie HalbzeugZurück)
+        /// </summary>
+        Arbeitsgang = HalbzeugZurück
     }
 }

@@ -15,6 +15,8 @@ namespace WaWi.Artikel.Artikelstamm.Folgeverarbeitung
         /// <summary>DB-Folge wird immer vorgeschlagen</summary>
         ImmerVorschlagen = 1,
         /// <summary>DB-Folge wird nie vorgeschlagen</summary>
-        NieVorschlagen = 2
+        NieVorschlagen = 2,
+        /// <summary>Als Erzeugnis des Arbeitsgangs, nicht als Material (der letzte Wert, den die Bits 0-1 von eVorschlagen fassen)</summary>
+        AlsErzeugnis = 3
     }
 }
