@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using WaWi.Artikel.Artikelstamm;
+using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 
@@ -12,7 +13,8 @@ namespace PPS.Planung.Arbeitsgänge
 	/// Laden übernimmt aus der Beistellungsliste des Arbeitsgangs die Einträge des Typs der Liste,
 	/// Beistellungen liefert die Einträge der Liste, zuLöschendeLBS die entfernten gespeicherten. Der Lader
 	/// (GetBeistellartikelZuArbeitsgang) liest jeden etyp außer 0 als Eigenbeistellung: eine Liste eines Typs
-	/// außer LBS (0) nimmt darum alle Einträge außer denen des Typs 0.
+	/// außer LBS (0) nimmt darum alle Einträge außer denen des Typs 0. Neu wählt einen Artikel, Bearbeiten ändert
+	/// Menge und "Menge fix", Löschen merkt gespeicherte Einträge in zuLöschendeLBS vor; jede Änderung meldet ItemChanged.
 	/// </summary>
 	public class BeistellListView : EditableListView
 	{
@@ -84,12 +86,73 @@ namespace PPS.Planung.Arbeitsgänge
 			EndUpdate();
 		}
 
+		/// <summary>
+		/// Neue Beistellung: Artikel aus der Artikelauswahl, Menge 1 je Durchführung. Beistellungen (LBS) gehen
+		/// vom Standardlager an den LBS-Lagerplatz, die anderen (Halbzeug) vom LBS-Lagerplatz zurück.
+		/// </summary>
 		private void BeistellListView_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (Protected)
+				return;
+			using (ArtikelFormular auswahl = new ArtikelFormular(true, "", "", false, false, 0))
+			{
+				if (auswahl.ShowDialog(FindForm()) != DialogResult.OK || auswahl.GewählteVariante == null)
+					return;
+				Artikel artikel = auswahl.GewählteVariante;
+				BeistellartikelObjekt objekt = new BeistellartikelObjekt();
+				objekt.Artikel = artikel;
+				objekt.Bezeichnung = artikel.Bezeichnung;
+				objekt.Einheit = artikel.VKeinheit.MatchCode;
+				objekt.Menge = 1;
+				objekt.Typ = typ;
+				bool lbs = typ == BeistellartikelObjektTyp.LBS;
+				objekt.Ausgangslagerplatz = lbs ? LagerManager.GetStandardLagerDefaultPlatz() : LagerManager.GetLBSLagerDefaultPlatz();
+				objekt.Ziellagerplatz = lbs ? LagerManager.GetLBSLagerDefaultPlatz() : LagerManager.GetStandardLagerDefaultPlatz();
+				beistellungen.Add(objekt);
+			}
+			ZeilenAufbauen();
+			OnItemChanged(e);
 		}
 
+		/// <summary>
+		/// Menge und "Menge fix" einer Beistellung ändern.
+		/// </summary>
 		private void BeistellListView_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			BeistellartikelObjekt objekt = e.Item == null ? null : e.Item.Tag as BeistellartikelObjekt;
+			if (objekt == null || Protected)
+				return;
+			using (Form dialog = new Form())
+			{
+				DecimalTextBox tbMenge = new DecimalTextBox();
+				CheckBox cbFix = new CheckBox();
+				Button buOK = new Button();
+				Button buAbbrechen = new Button();
+				dialog.Text = objekt.Bezeichnung;
+				dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+				dialog.StartPosition = FormStartPosition.CenterParent;
+				dialog.ClientSize = new System.Drawing.Size(260, 96);
+				tbMenge.Bounds = new System.Drawing.Rectangle(12, 12, 120, 21);
+				tbMenge.Value = objekt.Menge;
+				cbFix.Bounds = new System.Drawing.Rectangle(140, 12, 110, 21);
+				cbFix.Text = Sprachtools.Translate("Menge fix");
+				cbFix.Checked = objekt.MengeFix;
+				buOK.Bounds = new System.Drawing.Rectangle(92, 60, 75, 24);
+				buOK.Text = "OK";
+				buOK.DialogResult = DialogResult.OK;
+				buAbbrechen.Bounds = new System.Drawing.Rectangle(173, 60, 75, 24);
+				buAbbrechen.Text = Sprachtools.Translate("Abbrechen");
+				buAbbrechen.DialogResult = DialogResult.Cancel;
+				dialog.Controls.AddRange(new Control[] { tbMenge, cbFix, buOK, buAbbrechen });
+				dialog.AcceptButton = buOK;
+				dialog.CancelButton = buAbbrechen;
+				if (dialog.ShowDialog(FindForm()) != DialogResult.OK)
+					return;
+				objekt.Menge = tbMenge.Value;
+				objekt.MengeFix = cbFix.Checked;
+			}
+			ZeilenAufbauen();
+			OnItemChanged(e);
 		}
 
 		private void BeistellListView_ItemLöschen(object sender, ListViewEditEventArgs e)
