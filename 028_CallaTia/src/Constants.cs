@@ -580,6 +580,21 @@
 		/// Kalkulationsschemata (Maske der Mengenstaffeln der Kalkulation), wie sie dort genannt werden: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		TlgKalkSchema = 32965747,
+
+		/// <summary>
+		/// Fuhrpark (Logistik): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		DatProSmart = 0x1FF0075,
+
+		/// <summary>
+		/// Intrastat-Warennummern (Logistik): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		StatistikModul2 = 0x2000075,
+
+		/// <summary>
+		/// Logistik-Einrichtung: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		HandelOrganisation = 0x2010075,
 		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>

@@ -510,9 +510,9 @@ namespace Fenvito
             {
                 // The return value of BeginAddChild is ignored here, so the form is always
                 // constructed and passed to EndAddChild.
-                WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::WaWi.Artikel.Lagerverwaltung.Lagerhistory.LagerBewegungForm), true);
+                WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::LagerModul.LagerBewegungForm), true);
 
-                var form = new global::WaWi.Artikel.Lagerverwaltung.Lagerhistory.LagerBewegungForm(user);
+                var form = new global::LagerModul.LagerBewegungForm(user);
                 WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -571,10 +571,10 @@ namespace Fenvito
         {
             try
             {
-                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::WaWi.Artikel.Lagerverwaltung.LagerMonitorFormular)))
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::LagerModul.LagerMonitorFormular)))
                     return;
 
-                var form = new global::WaWi.Artikel.Lagerverwaltung.LagerMonitorFormular();
+                var form = new global::LagerModul.LagerMonitorFormular();
                 WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)

@@ -156,6 +156,14 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// For masks of one record without search panel and tab control (settings masks).
+		/// </summary>
+		protected void InitZephirBaseClass()
+		{
+			this.InitZephirBaseClass(null, null, false);
+		}
+
+		/// <summary>
 		/// Makes the controls below the given one editable or protected.
 		/// </summary>
 		protected void SetEditable(Control Container, bool Editierbar)

@@ -274,11 +274,11 @@ namespace Fenvito
         {
             try
             {
-                if (!MdiHelper.BeginAddChild(typeof(OptionswahlModul.OptionenFormular2)))
+                if (!MdiHelper.BeginAddChild(typeof(WaWi.Artikel.GlobaleOptionen.OptionenFormular2)))
                     return;
                 // This form takes the window's user field. Others in this region take no argument
                 // at all.
-                OptionswahlModul.OptionenFormular2 form = new OptionswahlModul.OptionenFormular2(user);
+                WaWi.Artikel.GlobaleOptionen.OptionenFormular2 form = new WaWi.Artikel.GlobaleOptionen.OptionenFormular2(user);
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)

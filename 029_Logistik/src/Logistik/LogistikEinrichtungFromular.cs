@@ -8,6 +8,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using PersonalModul;
 using Transportdienste;
+using Logistik.Transportdienste;
 using WindowsControlLibrary;
 using CallaTia;
 

@@ -27,6 +27,7 @@ using BelegeModul;
 using ArtikelModul;
 
 using Fenvito;
+using LagerBereich = WaWi.Artikel.Lagerverwaltung.LagerBereich;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 
@@ -65,8 +66,8 @@ namespace LagerModul
 		private WindowsControlLibrary.BaseControls.ZephirComboBox cobBereich;
 		private System.Windows.Forms.ColumnHeader chArt;
 		private System.Windows.Forms.ColumnHeader chLager;
-		private LagerModul.LagerPicker ucLager;
-		private ArtikelModul.ArtikelPicker ucArtikel;
+		private WaWi.Artikel.Lagerverwaltung.LagerPicker ucLager;
+		private WaWi.Artikel.Artikelstamm.ArtikelPicker ucArtikel;
       private WindowsControlLibrary.BaseControls.ZephirLabel label2;
 		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbEinlagerung;
 		private WindowsControlLibrary.BaseControls.ZephirCheckBox cbAuslagerung;
@@ -135,7 +136,7 @@ namespace LagerModul
 			this.cbAuslagerung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.cbEinlagerung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.ucArtikel = new ArtikelModul.ArtikelPicker();
+			this.ucArtikel = new WaWi.Artikel.Artikelstamm.ArtikelPicker();
 			this.cbAktMon = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
@@ -144,7 +145,7 @@ namespace LagerModul
 			this.cobBereich = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.ucDateBis = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
 			this.ucDateVon = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
-			this.ucLager = new LagerModul.LagerPicker();
+			this.ucLager = new WaWi.Artikel.Lagerverwaltung.LagerPicker();
 			this.chBelegID = new System.Windows.Forms.ColumnHeader();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.tabControl1.SuspendLayout();

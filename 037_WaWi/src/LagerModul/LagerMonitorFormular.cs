@@ -18,6 +18,8 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using ArtikelPicker = WaWi.Artikel.Artikelstamm.ArtikelPicker;
+using LagerPicker = WaWi.Artikel.Lagerverwaltung.LagerPicker;
 namespace LagerModul {
     public class LagerMonitorFormular : ZephirBaseWindow {
         private IContainer components;

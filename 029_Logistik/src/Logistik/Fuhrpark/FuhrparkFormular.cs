@@ -299,7 +299,7 @@ namespace Logistik.Fuhrpark
 					}
 					// The record is switched straight into edit mode and the events tab is shown.
 					fz.QueryEditmode();
-					Editiermodus(On: true);
+					Editiermodus(true);
 					tcfuhrpark.SelectedTab = tpereignisse;
 					lvErinnerung.Focus();
 				}
@@ -662,7 +662,7 @@ namespace Logistik.Fuhrpark
 			if ((fz.Archiviert && !fahrzeugSuchPanel1.ArchivEinbeziehen) || (!fz.Archiviert && fahrzeugSuchPanel1.ArchivEinbeziehen))
 			{
 				fahrzeugSuchPanel1.SucheBeginnen();
-				Editiermodus(On: false);
+				Editiermodus(false);
 			}
 			return num;
 		}
@@ -894,7 +894,7 @@ namespace Logistik.Fuhrpark
 		private void lvEreigniss_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
 			Ereignis ereignis = (Ereignis)EreignissLaden(fz, (int)e.Item.Tag);
-			using (EreignisDialog ereignisDialog = new EreignisDialog(ereignis, Neu: false))
+			using (EreignisDialog ereignisDialog = new EreignisDialog(ereignis, false))
 			{
 				if (ereignisDialog.ShowDialog(this) == DialogResult.OK)
 				{
@@ -913,7 +913,7 @@ namespace Logistik.Fuhrpark
 			// A new event belongs to the current vehicle and starts with the default VAT rate.
 			ereignis.Fahrzeugid = fz.ID;
 			ereignis.UST = FBToolkit.StdUST;
-			using (EreignisDialog ereignisDialog = new EreignisDialog(ereignis, Neu: true))
+			using (EreignisDialog ereignisDialog = new EreignisDialog(ereignis, true))
 			{
 				if (ereignisDialog.ShowDialog(this) == DialogResult.OK)
 				{
@@ -947,7 +947,7 @@ namespace Logistik.Fuhrpark
 		private void lvErinnerung_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
 			Erinnerung erinnerung = ErinnerungLaden(fz, (int)e.Item.Tag);
-			using (ErinnerungsDlg erinnerungsDlg = new ErinnerungsDlg(erinnerung, Neu: false))
+			using (ErinnerungsDlg erinnerungsDlg = new ErinnerungsDlg(erinnerung, false))
 			{
 				if (erinnerungsDlg.ShowDialog(this) == DialogResult.OK)
 				{
@@ -963,7 +963,7 @@ namespace Logistik.Fuhrpark
 			Erinnerung erinnerung = ErinnerungErstellen(fz);
 			// A new reminder is tied to the current vehicle's ID before the dialog opens.
 			erinnerung.fahrzeugID = fz.ID;
-			using (ErinnerungsDlg erinnerungsDlg = new ErinnerungsDlg(erinnerung, Neu: true))
+			using (ErinnerungsDlg erinnerungsDlg = new ErinnerungsDlg(erinnerung, true))
 			{
 				if (erinnerungsDlg.ShowDialog(this) == DialogResult.OK)
 				{

@@ -1,0 +1,100 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The screens of the menus Lager, Einkauf (Bedarfsliste, Disposition) and Logistik, each created as its menu
+	/// handler creates it, for the logged-in test user on the client database of the stock tests.
+	/// </summary>
+	[Collection("Lager")]
+	public class LagerScreensTests
+	{
+		private readonly LagerFixture mandant;
+
+		public LagerScreensTests(LagerFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM mandant")) == 0)
+				mandant.Db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Lager-Test"), new Parameter("SprachID", 1));
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			FieldInfo f = null;
+			while (f == null && t != null)
+			{
+				f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				t = t.BaseType;
+			}
+			return (T)f.GetValue(form);
+		}
+
+		private static object Aufrufen(object form, string name)
+		{
+			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
+		}
+
+		// Logistik > Fuhrpark: a vehicle saved is listed in the fleet mask's search.
+		[Fact]
+		public void VehicleIsListedAndShownInFleetMask()
+		{
+			string nr = "FP-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Logistik.Fuhrpark.Fahrzeug fz = new Logistik.Fuhrpark.Fahrzeug(mandant.User);
+			fz.Fahrzeugnr = nr;
+			fz.Marke = "Opel";
+			fz.AnfangsKm = 1200m;
+			fz.Save();
+			using (Logistik.Fuhrpark.FuhrparkFormular form = new Logistik.Fuhrpark.FuhrparkFormular())
+			{
+				form.Show();
+				WindowsControlLibrary.SuchPanel panel = Feld<WindowsControlLibrary.SuchPanel>(form, "fahrzeugSuchPanel1");
+				panel.SucheBeginnen();
+				ListView liste = (ListView)panel.GetType().GetProperty("ActiveListView").GetValue(panel);
+				Assert.Contains(liste.Items.Cast<ListViewItem>(), i => (int)i.Tag == fz.ID);
+			}
+		}
+
+		// Logistik > Warennummern: the stored commodity codes are listed in the mask with their description.
+		[Fact]
+		public void CommodityCodesAreListed()
+		{
+			string nr = "8471" + new Random().Next(1000, 9999);
+			mandant.Db.InsertValues("intrastatwarennummern", new Parameter("aWarenNummer", nr), new Parameter("aBeschreibung", "Datenverarbeitungsmaschinen"));
+			using (Logistik.Intrastat.IntraWarenNrFormular form = new Logistik.Intrastat.IntraWarenNrFormular(mandant.User))
+			{
+				Logistik.Intrastat.IntraWarenNrSuchPanel panel = Feld<Logistik.Intrastat.IntraWarenNrSuchPanel>(form, "intraWarenNrSuchPanel2");
+				panel.SucheBeginnen();
+				ListViewItem zeile = null;
+				foreach (ListViewItem i in panel.WarenNrListView.Items)
+					if (i.Text == nr)
+						zeile = i;
+				Assert.NotNull(zeile);
+				Assert.Contains(zeile.SubItems.Cast<ListViewItem.ListViewSubItem>(), t => t.Text == "Datenverarbeitungsmaschinen");
+			}
+		}
+
+		// Logistik > Einrichtung: the mask shows the stored shipping setup (carrier, method, database path).
+		[Fact]
+		public void ShippingSetupIsShownInItsMask()
+		{
+			DB_Connection db = mandant.Db;
+			int dienst = db.InsertValues_ID("transportdienste", new Parameter("aBezeichnung", "Spedition Nord"));
+			int art = db.InsertValues_ID("transportarten", new Parameter("glTransportdienstID", dienst), new Parameter("aBezeichnung", "Stückgut"));
+			db.nonquery("DELETE FROM logistikeinrichtung");
+			db.InsertValues("logistikeinrichtung", new Parameter("TransportDienstID", dienst), new Parameter("TransportArtID", art),
+				new Parameter("aDatenbank", "L:\\versand"), new Parameter("Direktversand", 0));
+			using (Logistik.LogistikEinrichtungFromular form = new Logistik.LogistikEinrichtungFromular())
+			{
+				Assert.Equal("L:\\versand", Feld<Control>(form, "tbPfad").Text);
+				Assert.False(Feld<CheckBox>(form, "cbDirektversand").Checked);
+			}
+		}
+	}
+}
