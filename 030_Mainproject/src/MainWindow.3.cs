@@ -16,8 +16,6 @@ using JallaNix;
 using PersonalModul;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Ressourcen.Maschinen;
-using ProjektModul.Projekt;
-using ProjektModul.Projekt.Dialog;
 using QMModul;
 using Terminal;
 using WaWi.Artikel.Artikelstamm;

@@ -61,7 +61,6 @@ using PeriodenAbschluss.Umsatzsteuer;
 using PIMModul;
 
 using PPS;
-using PPS.Fertigungsauftrag;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Werkzeug;
 

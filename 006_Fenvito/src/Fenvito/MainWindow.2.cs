@@ -57,7 +57,16 @@
 	
 	using EDIFACT;
 	using Import;
-	using FormularModul.Formulare;
+	using FiBuModul.Steuerschlüssel;
+	using FiBuModul.Datevschlüssel;
+	using FiBuModul.Zahlungsbedingungen;
+	using Logistik.Lieferbedingungen;
+	using WaWi.Belege.Einkauf;
+	using PersonalModul.Ausstattung;
+	using PersonalModul.PersonalEinrichtung;
+	using FiBuModul.Base;
+	using FiBuModul.Sachkonto;
+	using WaWi.Artikel.Artikelstamm;
 
 	/// <summary>
 	/// MainWindow ist die Hauptklasse der Applikation.
@@ -515,9 +524,9 @@
 			{
 				// The fully qualified name selects the VertreterFormular from
 				// ProvisionsgruppenModul.
-				if (!MdiHelper.BeginAddChild(typeof(ProvisionsgruppenModul.VertreterFormular)))
+				if (!MdiHelper.BeginAddChild(typeof(WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterFormular)))
 					return;
-				ProvisionsgruppenModul.VertreterFormular dia = new ProvisionsgruppenModul.VertreterFormular(user, false, null);
+				WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterFormular dia = new WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterFormular(user, false, null);
 				MdiHelper.EndAddChild(dia);
 			}
 			catch (Exception exp)
@@ -652,9 +661,9 @@
 			{
 				// Purchase and sales setup pass the same type to BeginAddChild and differ only in
 				// the EinkaufVerkauf argument.
-				if (!MdiHelper.BeginAddChild(typeof(BelegeModul.WaWiEinrichtungFormular)))
+				if (!MdiHelper.BeginAddChild(typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular)))
 					return;
-				BelegeModul.WaWiEinrichtungFormular Form = new BelegeModul.WaWiEinrichtungFormular(user, BelegeModul.EinkaufVerkauf.Einkauf);
+				WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular Form = new WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular(user, BelegeModul.EinkaufVerkauf.Einkauf);
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)
@@ -673,9 +682,9 @@
 			{
 				// This uses the same form type as purchase setup, constructed with
 				// EinkaufVerkauf.Verkauf.
-				if (!MdiHelper.BeginAddChild(typeof(BelegeModul.WaWiEinrichtungFormular)))
+				if (!MdiHelper.BeginAddChild(typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular)))
 					return;
-				BelegeModul.WaWiEinrichtungFormular Form = new BelegeModul.WaWiEinrichtungFormular(user, BelegeModul.EinkaufVerkauf.Verkauf);
+				WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular Form = new WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular(user, BelegeModul.EinkaufVerkauf.Verkauf);
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)

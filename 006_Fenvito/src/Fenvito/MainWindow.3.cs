@@ -140,9 +140,9 @@ namespace Fenvito
         {
             try
             {
-                if (!MdiHelper.BeginAddChild(typeof(ArtikelModul.ArtikelFormular)))
+                if (!MdiHelper.BeginAddChild(typeof(WaWi.Artikel.Artikelstamm.ArtikelFormular)))
                     return;
-                ArtikelModul.ArtikelFormular form = new ArtikelModul.ArtikelFormular();
+                WaWi.Artikel.Artikelstamm.ArtikelFormular form = new WaWi.Artikel.Artikelstamm.ArtikelFormular();
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -567,6 +567,7 @@ namespace Fenvito
         /// <param name="leo">Einzelobjekt, das das Startlager bestimmt</param>
         /// <param name="CloseNotificationID">ID, die im HandleEventargs zurückgegeben wird</param>
         /// <param name="CloseNotificationHandler">Handler, der das Suchergebnis behandelt.</param>
+#if false // SerialSuche: the copy in 030 MainWindow.4.cs stands (the WaWi LagerEinzelobjekt its callers pass; LagerModul.LagerEinzelobjekt is the older copy, left out)
         public void SerialSuche(LagerModul.LagerEinzelobjekt leo, Guid CloseNotificationID, EventHandler<CloseNotificationEventArgs> CloseNotificationHandler)
         {
             // Public entry point for other modules. Unlike the menu handlers, it builds the form
@@ -600,6 +601,7 @@ namespace Fenvito
                     throw;
             }
         }
+#endif
 
         /// <summary>
         /// Public entry point for the stock consistency details. The list is passed to the form as

@@ -14,6 +14,8 @@ using System.Xml.Serialization;
 using System.Net.NetworkInformation;
 using BelegeModul;
 using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.Globalization;
 
 namespace Fenvito
 {
@@ -147,11 +149,11 @@ namespace Fenvito
     {
       try
       {
-        if (!MdiHelper.BeginAddChild(typeof(ArtikelModul.Staffeldefinitionen.StaffeldefinitionenFormular)))
+        if (!MdiHelper.BeginAddChild(typeof(WaWi.Artikel.Staffeldefinitionen.StaffeldefinitionenFormular)))
           return;
 
         // User.Current is passed here instead of the user field the other handlers pass.
-        ArtikelModul.Staffeldefinitionen.StaffeldefinitionenFormular f = new ArtikelModul.Staffeldefinitionen.StaffeldefinitionenFormular(User.Current);
+        WaWi.Artikel.Staffeldefinitionen.StaffeldefinitionenFormular f = new WaWi.Artikel.Staffeldefinitionen.StaffeldefinitionenFormular(User.Current);
         MdiHelper.EndAddChild(f);
       }
       catch (Exception ex)
@@ -302,10 +304,10 @@ namespace Fenvito
     {
       try
       {
-        if (!MdiHelper.BeginAddChild(typeof(MarketingModul.AdressenFormular)))
+        if (!MdiHelper.BeginAddChild(typeof(WaWi.Geschäftspartner.MarketingModul.AdressenFormular)))
           return;
 
-        MarketingModul.AdressenFormular f = new MarketingModul.AdressenFormular(user);
+        WaWi.Geschäftspartner.MarketingModul.AdressenFormular f = new WaWi.Geschäftspartner.MarketingModul.AdressenFormular(user);
         MdiHelper.EndAddChild(f);
       }
       catch (Exception ex)
@@ -519,9 +521,9 @@ namespace Fenvito
     {
       try
       {
-        if (!MdiHelper.BeginAddChild(typeof(Unternehmensstruktur.UnternehmensstrukturFormular)))
+        if (!MdiHelper.BeginAddChild(typeof(PersonalModul.Unternehmensstruktur.UnternehmensstrukturFormular)))
           return;
-        Unternehmensstruktur.UnternehmensstrukturFormular f = new Unternehmensstruktur.UnternehmensstrukturFormular();
+        PersonalModul.Unternehmensstruktur.UnternehmensstrukturFormular f = new PersonalModul.Unternehmensstruktur.UnternehmensstrukturFormular();
         MdiHelper.EndAddChild(f);
       }
       catch (Exception ex)

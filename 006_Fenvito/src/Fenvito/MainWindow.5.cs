@@ -12,6 +12,7 @@ using FiBuModul.Base;
 using WindowsControlLibrary.Mandanten;
 
 using CallaTia;
+using LicenseException = CallaTia.LicenseException;
 
 using ReWeModul;
 using Mehrsprachigkeit;
@@ -845,11 +846,11 @@ namespace Fenvito
                 // below therefore only shows the message.
                 Benutzerverwaltung.User.Current.RolePermissionEx("3A", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.ReadOnly);
 
-                if (!MdiHelper.BeginAddChild(typeof(Unternehmensstruktur.ArbeitsplatzFormular)))
+                if (!MdiHelper.BeginAddChild(typeof(PersonalModul.Arbeitsplatz.ArbeitsplatzFormular)))
                     return;
 
-                Unternehmensstruktur.ArbeitsplatzFormular fm
-                    = new Unternehmensstruktur.ArbeitsplatzFormular(user);
+                PersonalModul.Arbeitsplatz.ArbeitsplatzFormular fm
+                    = new PersonalModul.Arbeitsplatz.ArbeitsplatzFormular(user);
                 MdiHelper.EndAddChild(fm);
             }
             catch (SecurityException ex)

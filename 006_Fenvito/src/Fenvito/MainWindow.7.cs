@@ -15,6 +15,7 @@ using Datev;
 
 using DatabaseLibrary;
 using CallaTia;
+using LicenseException = CallaTia.LicenseException;
 
 using WindowsControlLibrary;
 using WaWi.Belege;
@@ -181,11 +182,13 @@ namespace Fenvito
         
         #region ISerienSuche Members
 
+#if false // SerialSuche: the copy in 030 MainWindow.4.cs stands (the WaWi LagerEinzelobjekt its callers pass)
         public void SerialSuche(object leo, Guid CloseNotificationID, EventHandler<CloseNotificationEventArgs> CloseNotificationHandler)
         {
             // Throws InvalidCastException if leo is not a LagerModul.LagerEinzelobjekt.
             SerialSuche((LagerModul.LagerEinzelobjekt)leo, CloseNotificationID, CloseNotificationHandler);
         }
+#endif
 #if false // LagerDetails: the fuller copy stands in the other half of MainWindow
         public void LagerDetails(List<object> al)
         {

@@ -63,7 +63,7 @@ namespace Fenvito
 		private System.Windows.Forms.TextBox tbMandVers;
 
 		#region Steuerelementkonstruktor
-		public StartSeite( bool bAutoLogin, int SplashID )
+		public StartSeite( bool bAutoLogin, int SplashID, bool DEMO = false )
 		{
 			KillSplash( SplashID );
 
@@ -265,7 +265,7 @@ namespace Fenvito
 			}
 		}
 
-		public static User TryLogin( string login, string password, string host, uint port, string iface, string mandant )
+		public static User TryLogin( string login, string password, string host, uint port, string iface, string mandant, bool DEMO = false )
 		{
 			while( user == null )
 			{
