@@ -663,7 +663,7 @@
 				// the EinkaufVerkauf argument.
 				if (!MdiHelper.BeginAddChild(typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular)))
 					return;
-				WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular Form = new WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular(user, BelegeModul.EinkaufVerkauf.Einkauf);
+				WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular Form = new WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular(user, WaWi.Belege.Base.EinkaufVerkauf.Einkauf);
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)
@@ -684,7 +684,7 @@
 				// EinkaufVerkauf.Verkauf.
 				if (!MdiHelper.BeginAddChild(typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular)))
 					return;
-				WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular Form = new WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular(user, BelegeModul.EinkaufVerkauf.Verkauf);
+				WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular Form = new WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular(user, WaWi.Belege.Base.EinkaufVerkauf.Verkauf);
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)

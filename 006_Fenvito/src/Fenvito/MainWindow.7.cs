@@ -582,7 +582,7 @@ namespace Fenvito
                 {
                     // Each reset creates a new Datev instance for the chosen schema and keeps it
                     // in the datev field.
-                    datev = new DatevModul.Datev(DatevSchema.StammDebKred);
+                    datev = new Datev.Datev(DatevSchema.StammDebKred);
                     datev.Reset(DatevSchema.StammDebKred);
                 }
             }
@@ -596,7 +596,7 @@ namespace Fenvito
             {
                 if (MessageBox.Show(Sprachtools.Translate("Damit werden die gesamten Sachkontenbeschriftungen in der DATEV-Auslagerung gelöscht und die Datensätze als 'nicht ausgelagert' gekennzeichnet! \nSind Sie sicher dass Sie fortfahren möchten?"), Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
-                    datev = new DatevModul.Datev(DatevSchema.StammKonten);
+                    datev = new Datev.Datev(DatevSchema.StammKonten);
                     datev.Reset(DatevSchema.StammKonten);
                 }
             }
@@ -610,7 +610,7 @@ namespace Fenvito
             {
                 if (MessageBox.Show(Sprachtools.Translate("Damit werden die gesamten Bewegungsdaten in der DATEV-Auslagerung gelöscht und die Datensätze als 'nicht ausgelagert' gekennzeichnet! \nSind Sie sicher dass Sie fortfahren möchten?"), Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
-                    datev = new DatevModul.Datev(DatevSchema.Bewegungsdaten);
+                    datev = new Datev.Datev(DatevSchema.Bewegungsdaten);
                     datev.Reset(DatevSchema.Bewegungsdaten);
                 }
             }
