@@ -15,6 +15,7 @@ using Datev;
 
 using DatabaseLibrary;
 using CallaTia;
+using LicenseException = CallaTia.LicenseException;
 
 using WindowsControlLibrary;
 using WaWi.Belege;
@@ -181,11 +182,13 @@ namespace Fenvito
         
         #region ISerienSuche Members
 
+#if false // SerialSuche: the copy in 030 MainWindow.4.cs stands (the WaWi LagerEinzelobjekt its callers pass)
         public void SerialSuche(object leo, Guid CloseNotificationID, EventHandler<CloseNotificationEventArgs> CloseNotificationHandler)
         {
             // Throws InvalidCastException if leo is not a LagerModul.LagerEinzelobjekt.
             SerialSuche((LagerModul.LagerEinzelobjekt)leo, CloseNotificationID, CloseNotificationHandler);
         }
+#endif
 #if false // LagerDetails: the fuller copy stands in the other half of MainWindow
         public void LagerDetails(List<object> al)
         {
@@ -579,7 +582,7 @@ namespace Fenvito
                 {
                     // Each reset creates a new Datev instance for the chosen schema and keeps it
                     // in the datev field.
-                    datev = new DatevModul.Datev(DatevSchema.StammDebKred);
+                    datev = new Datev.Datev(DatevSchema.StammDebKred);
                     datev.Reset(DatevSchema.StammDebKred);
                 }
             }
@@ -593,7 +596,7 @@ namespace Fenvito
             {
                 if (MessageBox.Show(Sprachtools.Translate("Damit werden die gesamten Sachkontenbeschriftungen in der DATEV-Auslagerung gelöscht und die Datensätze als 'nicht ausgelagert' gekennzeichnet! \nSind Sie sicher dass Sie fortfahren möchten?"), Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
-                    datev = new DatevModul.Datev(DatevSchema.StammKonten);
+                    datev = new Datev.Datev(DatevSchema.StammKonten);
                     datev.Reset(DatevSchema.StammKonten);
                 }
             }
@@ -607,7 +610,7 @@ namespace Fenvito
             {
                 if (MessageBox.Show(Sprachtools.Translate("Damit werden die gesamten Bewegungsdaten in der DATEV-Auslagerung gelöscht und die Datensätze als 'nicht ausgelagert' gekennzeichnet! \nSind Sie sicher dass Sie fortfahren möchten?"), Sprachtools.Translate("Achtung"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
-                    datev = new DatevModul.Datev(DatevSchema.Bewegungsdaten);
+                    datev = new Datev.Datev(DatevSchema.Bewegungsdaten);
                     datev.Reset(DatevSchema.Bewegungsdaten);
                 }
             }
