@@ -9,6 +9,13 @@ namespace FiBuModul.Base
         /// <summary>
         /// Origin codes for postings; values follow declaration order from 0.
         /// </summary>
-        SB, OP, EK, VK, SV, ZV, KB
+        SB, OP, EK, VK, SV, ZV, KB,
+        // Names of the booking chain (017): carry-forward, payment, cash book and document origins
+        // take the codes above (eHerkunft 4 is the carry-forward the evaluations leave out); the
+        // others the next free values.
+        SALDENVORTRAG = SV, SaldenvortragSK = SV, Zahlung = ZV, Kassabuch = KB, Kasse = KB,
+        Ausgangsbeleg = VK, Eingangsrechnung = EK,
+        Automatik = 7, Bank, Bankbuch, BWA_JA_NV, DatevImport, Eingangsgutschrift, KontoauszüBwandler,
+        Rechnung, Waren, Waren_Gutschrift, WeiterleitungAkonto, ZahlungDirekt
     }
 }

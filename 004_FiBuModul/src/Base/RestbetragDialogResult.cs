@@ -8,6 +8,12 @@ namespace FiBuModul.Base
         OhneRestbetrag=0,
         MitRestbetrag,
         OhneOP,
-        ZusammengefasstOhneRestbetrag
+        ZusammengefasstOhneRestbetrag,
+        // The booking chain's choices (next free values); Option2 books without loading open
+        // items, which only Aufteilung accepts.
+        RestbetragAusbuchen,
+        Aufteilung,
+        Bareinzahlung,
+        Option2 = Aufteilung
     }
 }

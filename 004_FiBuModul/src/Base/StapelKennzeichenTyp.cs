@@ -5,6 +5,8 @@ namespace FiBuModul.Base
         /// <summary>
         /// A batch is either still open or already posted.
         /// </summary>
-        Stapel, Verbucht
+        Stapel, Verbucht,
+        // The booking chain's names: a new single booking is open (0), a printed one closed (1).
+        EINZELBUCHUNG = Stapel, Geschlossen = Verbucht
     }
 }

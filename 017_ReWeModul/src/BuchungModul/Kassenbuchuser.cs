@@ -4,6 +4,7 @@ using System.Data;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
+using ReWeModul.Kassenbuch;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;

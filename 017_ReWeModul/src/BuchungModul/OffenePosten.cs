@@ -11,6 +11,9 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using FiBuModul.Base;
+using FiBuModul.Zahlungsbedingungen;
+using ReWeModul.Buchung.Data;
+using WaWi.Geschäftspartner;
 
 
 namespace BuchungModul

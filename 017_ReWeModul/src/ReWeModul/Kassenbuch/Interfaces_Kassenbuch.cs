@@ -1,3 +1,4 @@
+using BuchungModul;
 using ReWeModul.Buchung.Data;
 using ReWeModul.Sitzung;
 using WindowsControlLibrary.Base.Helper;

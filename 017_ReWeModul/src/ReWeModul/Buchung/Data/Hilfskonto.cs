@@ -14,6 +14,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using CallaTia;
+using KontoBase1 = FiBuModul.KontoBase1;
 
 namespace ReWeModul.Buchung.Data
 {

@@ -4,6 +4,8 @@ namespace ReWeModul.Buchung.Data {
     /// reads as ausgeglichen.
     /// </summary>
     public enum OPStatus {
-        ausgeglichen, offen
+        ausgeglichen, offen,
+        // An empty item (Zahlung.Delete skips it): the next free value.
+        Leer
     }
 }

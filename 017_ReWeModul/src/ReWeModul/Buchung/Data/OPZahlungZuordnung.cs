@@ -1,3 +1,4 @@
+using BuchungModul;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul.Base;

@@ -1,3 +1,4 @@
+using BuchungModul;
 using System;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

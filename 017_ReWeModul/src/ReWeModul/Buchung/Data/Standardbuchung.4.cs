@@ -1,3 +1,4 @@
+using BuchungModul;
 using WindowsControlLibrary;
 using System;
 using FormularModul;

@@ -1,3 +1,4 @@
+using BuchungModul;
 using System;
 
 using System.Diagnostics;

@@ -1,5 +1,6 @@
 #region
 
+using BuchungModul;
 using WindowsControlLibrary;
 using System;
 using System.Collections.Generic;

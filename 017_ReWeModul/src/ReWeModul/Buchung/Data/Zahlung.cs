@@ -1,3 +1,4 @@
+using BuchungModul;
 using DatabaseLibrary.Base.MultiRowLock;
 using System;
 using System.Collections;
@@ -17,6 +18,7 @@ using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Kostenstelle;
 using FiBuModul.Steuerschlüssel;
+using Steuerschlüssel = FiBuModul.Steuerschlüssel;
 using WaWi.Belege.Base;
 using WaWi.Geschäftspartner;
 using WaWi.MehrwertsteuerUmstellung;
