@@ -7,6 +7,8 @@ namespace FiBuModul.Base
         /// </summary>
         Stapel, Verbucht,
         // The booking chain's names: a new single booking is open (0), a printed one closed (1).
-        EINZELBUCHUNG = Stapel, Geschlossen = Verbucht
+        EINZELBUCHUNG = Stapel, Geschlossen = Verbucht,
+        // A recurring booking's template, which no batch posts: the next free value.
+        NichtVerarbeiten = 2
     }
 }

@@ -11,6 +11,7 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using FiBuModul.Base;
+using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Zahlungsbedingungen;
 using ReWeModul.Buchung.Data;
 using WaWi.Geschäftspartner;
@@ -23,7 +24,7 @@ namespace BuchungModul
 	/// QueryEditmode takes the lock and reloads the row, Save writes it, and LeaveEditmode releases
 	/// it.
 	/// </summary>
-	public class OffenePosten : ILockableDatensatz
+	public partial class OffenePosten : ILockableDatensatz
 	{
 		#region Variablen
 
@@ -253,7 +254,7 @@ namespace BuchungModul
 				// details to look it up in. Otherwise this returns null.
 				if (bankverbindung == null && DatensatzToolkit.IsValidID(bankverbindungID) && Geschäftspartner.Bankverbindungen != null)
 				{
-					bankverbindung = new Bankverbindung(Geschäftspartner.Bankverbindungen, bankverbindungID);
+					foreach (Bankverbindung bv in Geschäftspartner.Bankverbindungen) if (bv.ID == bankverbindungID) bankverbindung = bv;
 				}
 				
 					return this.bankverbindung;
@@ -1036,7 +1037,7 @@ namespace BuchungModul
 			// level is then set to the highest level among their items.
 			this.modified = false;
 			this.rowVersionInfo.Modify();
-			this.Geschäftspartner.MahnStufe = this.LtzMahnStufe;
+			this.Geschäftspartner.MahnStufeID = this.LtzMahnStufe;
 			this.Geschäftspartner.SaveLtzMahnung();
 		}
 		

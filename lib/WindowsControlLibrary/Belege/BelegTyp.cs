@@ -567,6 +567,8 @@ namespace WindowsControlLibrary.Belege
 		Verkaufslieferschein = 0x00000171,
 		Einkaufslieferschein_extern = 0x40000112,
 		Rechnung_Eingang = 0x40000113,
-		Kommissionierbeleg = 0x100000AE
+		Kommissionierbeleg = 0x100000AE,
+		// Wert ohne Quelle (nächster freier Verkaufswert): die Vorlage, die ein Kassenbuch für seine Kassenbelege anlegt
+		KassenbelegVorlage = 0x00000172
 	}
 }

@@ -536,7 +536,7 @@ public class Kassenblatt: ILockableDatensatz {
         // If the receipt is already posted, its open item must exist. Otherwise the receipt is
         // posted now through the BelegVerbuchen assembly, and its new open item is used.
         if (Beleg.Verbucht) {
-            var opID = dbConn.getScalar("SELECT OPID FROM offene_posten WHERE eStatus=" + ((int)VerbuchungsStatus.Offen).ToString()
+            var opID = dbConn.getScalar("SELECT OPID FROM offene_posten WHERE eStatus=" + ((int)ReWeModul.Buchung.Data.OPStatus.offen).ToString()
                      + " AND eOPTyp=" + ((Beleg.BelegTyp == BelegTyp.Rechnung) ? (int)OPTyp.Rechnung : (int)OPTyp.Gutschrift) + " AND aBelegNr1=" + Beleg.BelegNummer.ToString() + " LIMIT 1");
             if (opID == null) {
                 var ex = new Exception(Sprachtools.Translate("Der Offene Posten für diese Rechnung konnte nicht gefunden werden.\nDie Zahlung muss seperat gebucht werden!"));
@@ -741,7 +741,7 @@ public class Kassenblatt: ILockableDatensatz {
         Buchung.Zahlungsbedingung = BelegNach.Zahlungsbedingung;
 
         if (Beleg.Verbucht) {
-            var opID = dbConn.getScalar("SELECT OPID FROM offene_posten WHERE eStatus=" + ((int)VerbuchungsStatus.Offen).ToString()
+            var opID = dbConn.getScalar("SELECT OPID FROM offene_posten WHERE eStatus=" + ((int)ReWeModul.Buchung.Data.OPStatus.offen).ToString()
                  + " AND eOPTyp=" + ((Beleg.BelegTyp == BelegTyp.Rechnung) ? (int)OPTyp.Rechnung : (int)OPTyp.Gutschrift) + " AND aBelegNr1=" + Beleg.BelegNummer.ToString() + " LIMIT 1");
             if (opID == null) {
                 var ex = new Exception(Sprachtools.Translate("Der Offene Posten für diese Rechnung konnte nicht gefunden werden.\nDie Zahlung muss seperat gebucht werden!"));

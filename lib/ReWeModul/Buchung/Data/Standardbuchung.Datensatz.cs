@@ -203,13 +203,11 @@ namespace ReWeModul.Buchung.Data
 						bl.LeaveEditmode();
 					}
 				}
-				// Der Kassenbeleg muss aber korrigiert werden
-				string kassenbelegIDText = dbConn.gettext("select kassenbelegID from Kassenbeleg where buchungID =" + ID);
-				if (kassenbelegIDText != null)
+				// Der Kassenbeleg muss aber korrigiert werden (the booking row names it in KassenbelegID)
+				if (kassenbelegID != 0)
 				{
-					Kassenbeleg kb = new Kassenbeleg(user, int.Parse(kassenbelegIDText));
+					Kassenbeleg kb = new Kassenbeleg(user, kassenbelegID);
 					kb.Verbucht = false;
-					kb.BuchungID = 0;
 					kb.Save();
 				}
 

@@ -140,7 +140,7 @@ namespace ReWeModul.Buchung.Data
                         }
                     }
                     VBText = Sprachtools.Translate("QSt Gewinn aus ") + BuchungText + QuellensteuerZusatz;
-                    new Buchungsvorgang(this, HabenKontoVB, KontoGewinn, QStGewinnBetrag, nvSeite, null, null, null, VBText, null, QStSchlüsselGewinn, null, null, OrtID);
+                    new Buchungsvorgang(this, HabenKontoVB, KontoGewinn, QStGewinnBetrag, nvSeite, null, null, null, VBText, null, QStSchlüsselGewinn, null, null, OrtID, 0);
                 }
             }
             if (QStSchlüsselMwSt != null && QStMwStBetrag != 0m)
@@ -183,7 +183,7 @@ namespace ReWeModul.Buchung.Data
                         }
                     }
                     VBText = Sprachtools.Translate("QSt MwSt aus ") + BuchungText + QuellensteuerZusatz;
-                    new Buchungsvorgang(this, HabenKontoVB, KontoGewinn, QStMwStBetrag, nvSeite, null, null, null, VBText, null, null, QStSchlüsselMwSt, null, OrtID);
+                    new Buchungsvorgang(this, HabenKontoVB, KontoGewinn, QStMwStBetrag, nvSeite, null, null, null, VBText, null, null, QStSchlüsselMwSt, null, OrtID, 0);
                 }
             }
             // Only GwSt (trade tax) withholding is posted from here on. The condition is read as

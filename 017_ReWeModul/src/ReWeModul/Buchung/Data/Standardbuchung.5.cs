@@ -474,7 +474,7 @@ namespace ReWeModul.Buchung.Data
                                         {
                                             beleg.Verbucht = false;
                                         }
-                                        beleg.QuickSave(WaWi.Belege.Base.QuickSaveEnumBeleg.BelegQuickSave);
+                                        beleg.QuickSave(WaWi.Belege.Base.QuickSaveEnumBeleg.BereitsBezahlt);
                                     }
                                     catch (System.ApplicationException er)
                                     {

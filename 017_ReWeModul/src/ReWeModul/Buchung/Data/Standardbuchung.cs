@@ -276,7 +276,7 @@ namespace ReWeModul.Buchung.Data
 		    AktStSchl = FiBuModul.Steuerschlüssel.Steuerschlüssel.SteuerschlüsselLaden(User.Current, FiBuModul.Steuerschlüssel.Steuerschlüssel.NullSchlüsselNummer);
             // Reports the follow-up booking to the user with both accounts and the amount;
             // KontoSoll and KontoHaben must be set before this point.
-            this.MeldungFolgebuchungAusgeben(Korrektur ? Sprachtools.Translate("Saldovortrag: Korrektur") : Sprachtools.Translate("Saldovortrag"), KontoSoll.KontoNr.ToString(), KontoSoll.Bezeichnung, KontoHaben.KontoNr.ToString(), KontoHaben.Bezeichnung, Betrag);
+            MeldungFolgebuchungAusgeben(Korrektur ? Sprachtools.Translate("Saldovortrag: Korrektur") : Sprachtools.Translate("Saldovortrag"), KontoSoll.KontoNr.ToString(), KontoSoll.Bezeichnung, KontoHaben.KontoNr.ToString(), KontoHaben.Bezeichnung, Betrag);
 		}
 		public BuchungPeriode AktPeriode
 		{

@@ -660,8 +660,8 @@ namespace ReWeModul.Buchung.Data
                         kontoHaben = Konto;
                         kontoSoll = aktBuchung.KontoHaben is PersonKonto ? aktBuchung.KontoHaben : aktBuchung.KontoSoll;
 
-                        kontoHaben.SetTempEditiermodus(true, -1);
-                        kontoSoll.SetTempEditiermodus(true, -1);
+                        kontoHaben.SetTempEditiermodus(true);
+                        kontoSoll.SetTempEditiermodus(true);
 
                         if (kontoArt == KontoArt.Lieferant)
                         {
@@ -1242,7 +1242,7 @@ namespace ReWeModul.Buchung.Data
                     Beleg_aus_DB urbeleginfo = new Beleg_aus_DB(OP.AktBuchung.UrBelegID);
                     foreach (IArtikelPosition artPosition in urbeleginfo.ArtikelPositionen)
                     {
-                        zahlDatum = Artikel_aus_DB.LeistungsdatumFiltern(urbeleginfo.BelegTyp, artPosition.VorgängerPositionID, BelegTypen.IsEinkaufbeleg(urbeleginfo.BelegTyp) ? artPosition.EinkaufKonsignation : artPosition.VerkaufKonsignation);
+                        zahlDatum = SuperPosition.LeistungsdatumFiltern(urbeleginfo.BelegTyp, artPosition.VorgängerPositionID, BelegTypen.IsEinkaufbeleg(urbeleginfo.BelegTyp) ? artPosition.EinkaufKonsignation : artPosition.VerkaufKonsignation);
                         break;
                     }
                 }
