@@ -29,6 +29,8 @@ namespace WindowsControlLibrary.Belege
 		public const BelegTyp FolgeAbo = BelegTyp.FolgeAbo;
 		public const BelegTyp Bestellung = BelegTyp.Bestellung;
 		public const BelegTyp Wareneingang = BelegTyp.Wareneingang;
+		/// <summary>Die Preisanfrage einer Fremdleistung (Quellbeleg ihrer Preise in Rabatte).</summary>
+		public const BelegTyp Preisanfrage = BelegTyp.FPlanfrage;
 
 		private static readonly Dictionary<BelegTyp, BelegTyp> map = new Dictionary<BelegTyp, BelegTyp> {
 			{ BelegTyp.ANGEBOT, BelegTyp.Angebot }, { BelegTyp.AUFTRAG, BelegTyp.Auftrag },
@@ -68,7 +70,7 @@ namespace WindowsControlLibrary.Belege
 		/// <summary>Ob die beiden Belegtypen zu verschiedenen Bereichen (Einkauf, Verkauf, Lager) gehören.</summary>
 		public static bool VerschiedeneWaWiBereiche(BelegTyp a, BelegTyp b) { return ((int)a & (Einkauf | Lager)) != ((int)b & (Einkauf | Lager)); }
 		public static bool IsHauptbeleg(BelegTyp typ) { return ((int)Map(typ) & Hauptbeleg) != 0; }
-		public static bool IsRechnungsbeleg(BelegTyp typ) { return ((int)typ & Rechnung) != 0 || Map(typ) == BelegTyp.VKR || Map(typ) == BelegTyp.ER || Name(typ, "rechnung", "rechung", "invoice"); }
+		public static bool IsRechnungsbeleg(this BelegTyp typ) { return ((int)typ & Rechnung) != 0 || Map(typ) == BelegTyp.VKR || Map(typ) == BelegTyp.ER || Name(typ, "rechnung", "rechung", "invoice"); }
 		public static bool IsProformarechnung(BelegTyp typ) { return Name(typ, "proforma"); }
 		public static bool IsGutschriftbeleg(BelegTyp typ) { return Name(typ, "gutschrift", "gutschift", "credit"); }
 		public static bool IsLieferschein(BelegTyp typ) { return Name(typ, "lieferschein", "deliverynote"); }
