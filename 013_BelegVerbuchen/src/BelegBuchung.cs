@@ -1,3 +1,4 @@
+using BuchungModul;
 using DatabaseLibrary.Base.MultiRowLock;
 using WindowsControlLibrary;
 using System;

@@ -1,3 +1,4 @@
+using KontoPicker = FiBuModul.KontoPicker;
 using WindowsControlLibrary;
 using System;
 using System.ComponentModel;

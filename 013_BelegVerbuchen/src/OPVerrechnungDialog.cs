@@ -1,3 +1,5 @@
+using SachKontoPicker = FiBuModul.Sachkonto.SachKontoPicker;
+using BuchungModul;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -39,7 +41,7 @@ namespace BelegVerbuchen
 		private ZephirComboBox cobZahlungsart;
 		private OffenePostenSuchPanel opSuchPanel;
 		private GroupBox gbOPInfo;
-		private FiBuModul.Steuerschlüssel.SteuerschlüsselPicker ucStSchl2;
+		private FiBuModul.SteuerschlüsselPicker ucStSchl2;
 		private ZephirLabel label4;
 		private ZephirLabel label56;
 		private ZephirDatePicker dateFällig;
@@ -384,7 +386,7 @@ namespace BelegVerbuchen
 		/// invoice number. Several selected items are summed, and every invoice number is appended
 		/// to the text.
 		/// </summary>
-		private void MaskenLaden(ReWeModul.Buchung.Data.OffenePosten AktOP)
+		private void MaskenLaden(BuchungModul.OffenePosten AktOP)
 		{
 			skonto = 0;
 			opBetrag = 0;
@@ -893,7 +895,7 @@ namespace BelegVerbuchen
             this.cobZahlungsart = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.opSuchPanel = new ReWeModul.Buchung.GUI.OffenePostenSuchPanel();
             this.gbOPInfo = new System.Windows.Forms.GroupBox();
-            this.ucStSchl2 = new FiBuModul.Steuerschlüssel.SteuerschlüsselPicker();
+            this.ucStSchl2 = new FiBuModul.SteuerschlüsselPicker();
             this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label56 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.dateFällig = new WindowsControlLibrary.BaseControls.ZephirDatePicker();

@@ -1,3 +1,4 @@
+using BuchungModul;
 #region
 
 using WindowsControlLibrary;
