@@ -580,6 +580,8 @@ namespace WindowsControlLibrary.Belege
 		RECEIPTS = 0x00000176,
 		RETURNINCOMING_GOODS = 0x40000114,
 		INCOMING_GOODSDELIVERYNOTE = 0x40000115,
-		BeistellungsanforderungLieferant = 0x40000116
+		BeistellungsanforderungLieferant = 0x40000116,
+		// Wert ohne Quelle (nächster freier Verkaufswert): die Vorlage, die ein Kassenbuch für seine Kassenbelege anlegt
+		KassenbelegVorlage = 0x00000177
 	}
 }
