@@ -668,6 +668,7 @@ namespace PPS
 			if (sollMenge > kn.SollMenge) kn.SollMenge = sollMenge;
 			if (kn.SollMenge.Wert < 0) kn.SollMenge.Wert = 0;
 
+			decimal ausschussquoteBerechnet = 0; WertEinheit idealSollmenge = null;
 			decimal mengeAG = MengenVerrechner.ArbeitsgangSollMehrMengeBerechnen(
 				this.auftrag.Technologie.Losgröße,
 				SollMenge,
@@ -676,7 +677,7 @@ namespace PPS
 				tp.MengeFix,
 				einheitAusschussFix,
 				ausschussQuote,
-				true);
+				true, auftrag.Technologie.AusschussNachProduktionsmenge, ref ausschussquoteBerechnet, ref idealSollmenge);
 			if (mengeAG > kn.MengeAGSoll) kn.MengeAGSoll = mengeAG;
 			if (kn.MengeAGSoll < 0) kn.MengeAGSoll = 0;
 
@@ -686,12 +687,12 @@ namespace PPS
 			for (int i = 0; i < prevNodes.Length; i++) {
 				short edge = this[node_index, prevNodes[i]];
 				if (edge != GLEICHZEITIG) {
-					WertEinheit newSollMenge = MengenVerrechner.SollMengeBerechnen(
+					WertEinheit newSollMenge = MengenVerrechner.SollMengeBerechnen(kn,
 						this.auftrag.Technologie.Losgröße, 
 						kn.SollMenge,
-						tp.BenötigteMenge,
+						tp.BenötigteMenge, mengeAG,
 						einheitAusschussFix,
-						ausschussQuote);
+						ausschussQuote, ausschussquoteBerechnet);
 					Backward(prevNodes[i], newSollMenge, auftrag, save);
 				}
 			}

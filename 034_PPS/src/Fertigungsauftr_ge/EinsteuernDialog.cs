@@ -122,7 +122,7 @@ namespace PPS.Fertigungsaufträge
                 DisableTerminierung();
                 toolTip.SetToolTip(gbTerminierung, Sprachtools.Translate("Es wurde schon terminiert"));
             }
-            else if (Lizenzen.GetLicenseCount(LizenzTyp.KAPAPLAN) == 0)
+            else if (Lizenzen.GetLicenseCount(LizenzTyp.PPS_KpzPlanung) == 0)
             {
                 DisableTerminierung();
                 toolTip.SetToolTip(gbTerminierung, Sprachtools.Translate("Keine Lizenz für die Kapazitätsplanung vorhanden"));

@@ -242,7 +242,7 @@ namespace PPS.Fertigungsaufträge
                             // even if the calculation throws. The result is only kept in
                             // MengenFürFAPs and is not stored here.
                             auftrag.IsLoading = true;
-                            PPS.PPSUtils.FertigungsauftragsMatrix fertigungsauftragMatrix = new PPS.PPSUtils.FertigungsauftragsMatrix(auftrag);
+                            PPS.FertigungsauftragsMatrix fertigungsauftragMatrix = new PPS.FertigungsauftragsMatrix(auftrag);
 
                             WertEinheit wEproduziert = new WertEinheit(dtBereitProduziert.Value,
                                 auftrag.LetztePosition.SollMenge.AktEinheit);

@@ -893,7 +893,7 @@ namespace PPS.Fertigungsaufträge
 
                         // Booking runs with inventory messages enabled and inside the transaction
                         // opened above.
-                        WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.Ein_lagern_AO(artikelObjekt, null, newBewegungsobjekt, null, 0, true, true);
+                        WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.Ein_lagern_AO(artikelObjekt, null, newBewegungsobjekt, null, 0, true);
                         
                     }
                 }

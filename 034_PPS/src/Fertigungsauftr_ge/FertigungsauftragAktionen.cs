@@ -61,7 +61,7 @@ namespace PPS.Fertigungsaufträge
                         PPS.Planung.Technologien.Kalkulation.Kalkulation kalk = KalkulationForm.CreateKalkulation( Auftrag,
                                                                                                       Auftrag.MengeGesamt,
                                                                                                       Auftrag.Technologie,
-                                                                                                      Auftrag.AusschussNachProduktionsmenge );
+                                                                                                      Auftrag.AusschussNachProduktionsmenge, new System.Text.StringBuilder() );
 
 
                         if( kalk != null && kalk.ID.IsValidID() )
@@ -509,7 +509,7 @@ namespace PPS.Fertigungsaufträge
                 {
                     PPS.Planung.Technologien.Kalkulation.Kalkulation kalk =
                         KalkulationForm.CreateKalkulation( Auftrag, Auftrag.MengeGesamt, Auftrag.Technologie,
-                                                           Auftrag.AusschussNachProduktionsmenge );
+                                                           Auftrag.AusschussNachProduktionsmenge, new System.Text.StringBuilder() );
 
                     if( kalk != null && kalk.ID.IsValidID() )
                     {
@@ -561,7 +561,7 @@ namespace PPS.Fertigungsaufträge
                             ag.IstSollAbgleich( true, MeldungCollection,
                                                 ( (WertEinheit)soll[ag.ID] ).Wert - ag.Gutmenge.Wert < 0
                                                     ? new WertEinheit( 0, ag.SollMenge.AktEinheit )
-                                                    : (WertEinheit)soll[ag.ID] - ag.Gutmenge, false, false, true, true );
+                                                    : (WertEinheit)soll[ag.ID] - ag.Gutmenge, false, false, true, true, false );
 
                             foreach( FertigungsauftragPosition fap in ag.GetPositionen() )
                             {
@@ -576,7 +576,7 @@ namespace PPS.Fertigungsaufträge
                                         fap.IstSollAbgleich( false, MeldungCollection, ( (WertEinheit)soll[ag.ID] ).Wert - ag.Gutmenge.Wert < 0
                                                                   ? new WertEinheit( 0, ag.SollMenge.AktEinheit )
                                                                   : (WertEinheit)soll[ag.ID] - ag.Gutmenge,
-                                                             PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE, true, false, true );
+                                                             PPSEinrichtung.GetEinrichtung().AutomatischAuslagernBeiBDE, true, false, true, false );
                                     }
                                 }
                             }

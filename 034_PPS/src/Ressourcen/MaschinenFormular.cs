@@ -3120,7 +3120,7 @@ namespace PPS.Ressourcen
                     "ag.aarbeitsgangnummer, ag.abezeichnung AS agbez, fap.positionid, fa.auftragid, fa.eart, 1 " +
                     "FROM fertigungsauftrag fa JOIN fertigungsauftragsposition fap ON fa.auftragid=fap.auftragid AND fap.etyp=1 " +
                     ((cbZeitArchAusblenden.Checked) ? "AND fa.barchiv=0 " : "") +
-                ((cbZeitNurEingesteuerte.Checked) ? "AND fa.estatus=" + PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus.Eingesteuert.ID + " " : "") +
+                ((cbZeitNurEingesteuerte.Checked) ? "AND fa.estatus=" + WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Eingesteuert.ID + " " : "") +
                 "JOIN arbeitsgang ag ON ag.arbeitsgangid=fap.komponentenid AND ag.beigenleistbar=1 AND (" +
                 "fap.positionid IN (SELECT DISTINCT positionid FROM fertigungsauftragpositionzeiterfassung WHERE maschine=" + this.aktMaschine.ID +
                 " AND (" + btTmp + "))" + zeAdd +
@@ -3166,12 +3166,12 @@ namespace PPS.Ressourcen
 
 
             lvi.SubItems[chFA.Index].Text = Sprachtools.Translate("{0}{1}",
-                PPS.Fertigungsaufträge.Enum.FertigungsauftragArt.GetAuftragArtKürzel(dr.GetInt32("eart")),
+                WindowsControlLibrary.Interfaces.FertigungsauftragArt.GetAuftragArtKürzel(dr.GetInt32("eart")),
                 dr.GetString("aauftragnummer"));
             // The order ID is stored here; miZEabschließen_Click and miFAöffnen_Click read it
             // back.
             lvi.SubItems[chFA.Index].Tag = dr.GetInt32("auftragid");
-            lvi.SubItems[chStatus.Index].Text = PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus.GetByID(dr.GetInt32("estatus")).Bezeichnung_Translate;
+            lvi.SubItems[chStatus.Index].Text = WindowsControlLibrary.Interfaces.FertigungsauftragStatus.GetByID(dr.GetInt32("estatus")).Bezeichnung_Translate;
             lvi.SubItems[chTechNr.Index].Text = dr.GetString("atechnologienummer");
             lvi.SubItems[chTechBez.Index].Text = dr.GetString("techbez");
             lvi.SubItems[chAGNr.Index].Text = dr.GetString("aarbeitsgangnummer");

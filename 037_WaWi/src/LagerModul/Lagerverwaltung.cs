@@ -1272,6 +1272,11 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
         public static bool LagersperreAktiv = true;
 
         /// <summary>
+        /// Gibt an, ob beim Buchen auf einen Artikel in der Inventur (Inventursperre) ein Hinweis erscheint.
+        /// </summary>
+        public static bool inventurmeldunganzeigen = true;
+
+        /// <summary>
         /// Ermittelt alle Ids der Kunden, die als Zuständig eines Beistellungsartikels gelten können. Es handelt sich immer um denselben Kunden, es sei denn, es liegt ein Unterauftrag im Fertigungsauftrag
         /// vor, in diesem Fall wird der im Lager vorsehende Beistellartikel auch für andere Kunden freigegeben, die dem Ober-Fertigungsauftrag zugeordnet sind.
         /// </summary>
@@ -1509,7 +1514,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                                                         artikel.Bezeichnung, artikel.Artikelnummer, lagerPlatz.Nummer));
                 }
             }
-            if (lagerVariante.Inventursperre && bewegungsobjekt.Bewegungsbereich != Bewegungsbereich.Inventur)
+            if (lagerVariante.Inventursperre && bewegungsobjekt.Bewegungsbereich != Bewegungsbereich.Inventur && inventurmeldunganzeigen)
             {
                 ZephirEvents.Notification(Sprachtools.Translate("Der Artikel '{0}' (in dem angegebenem Lager) befindet sich gerade in der Inventur. Es kann zu Fehlern bei der Zählung kommen.", artikel.Bezeichnung));
             }
@@ -1579,7 +1584,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                 if (alterBestand - menge < lagerVariante.Min)
                     LetzteWarnung = 1;
 			}
-            if (lagerVariante.Inventursperre && bewegungsobjekt.Bewegungsbereich != Bewegungsbereich.Inventur)
+            if (lagerVariante.Inventursperre && bewegungsobjekt.Bewegungsbereich != Bewegungsbereich.Inventur && inventurmeldunganzeigen)
             {
                 ZephirEvents.Notification(Sprachtools.Translate("Der Artikel '{0}' befindet sich in dem angegebenem Lager gerade in der Inventur. Es kann zu Fehlern bei der Zählung kommen.", artikel.Bezeichnung));
             }

@@ -294,7 +294,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 			// Lagerbelegeliste für den Artikel aktualisieren
 			if (hauptposition != null)
-				WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.UpdateBelegeLieferbarkeit(hauptposition.WaWiArtikel);
+				WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.UpdateBelegeLieferbarkeit();
 		}
 
 		//-----------------------------------------------------------

@@ -21,6 +21,7 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using ZephirEinrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung;
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 using PPS.Fertigungsaufträge;
 using PPS.Fertigungsaufträge.Disposition.Programmgesteuert;
 using PPS.Fertigungsaufträge.ProduktionbedarfListen;
@@ -205,7 +206,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             ArrayList types = new ArrayList();
             types.Add(FAPositionsTyp.Arbeitsgang);
             types.Add(FAPositionsTyp.Technologie);
-            FertigungsauftragPositionen atechpos = auftrag.GetAllePositionen(types);
+            ArrayList atechpos = auftrag.GetAllePositionen(types);
             foreach (FertigungsauftragPosition fapos in atechpos)
             {
                 // The first position with a given TechPosID wins; later duplicates are ignored.
@@ -933,7 +934,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 
             // Material is only planned after every position has its date, because the need date is
             // the start of the scheduled operation.
-            if ((int)this.matTyp != (int)Materialplanungstyp.keine) //Planung von Material hat erst Sinn, wenn alle Zeiten der AGs bekannt sind
+            if ((int)this.matTyp != (int)Materialplanungstyp.aus) //Planung von Material hat erst Sinn, wenn alle Zeiten der AGs bekannt sind
             {
                 for (int i = 0; i < this.tech.Positioncollection.Count; i++)
                 {
@@ -1066,7 +1067,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 
                     // Material can delay the start of this position. It is checked only once, not
                     // again on the repeat pass.
-                    if (matTyp != Materialplanungstyp.keine && techPos.CanEigenleistung && (!hatNachVerteilung))
+                    if (matTyp != Materialplanungstyp.aus && techPos.CanEigenleistung && (!hatNachVerteilung))
 						{
 							MaterialplanungVorwärts(techPos, ref dtLaufend, ref messages);
 						}
@@ -1973,7 +1974,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
         {
             get
             {
-                return matTyp != Materialplanungstyp.keine ? 
+                return matTyp != Materialplanungstyp.aus ? 
                     Sprachtools.Translate("{0}, {1} benötigt bis {2}. Keine Kundenbeistellungen gefunden, angenommene Lieferzeit: {3}") :
                     Sprachtools.Translate("{0}, {1} benötigt bis {2}. Angenommene Lieferzeit: {3}");
             }

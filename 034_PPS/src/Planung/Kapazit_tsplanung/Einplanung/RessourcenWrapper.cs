@@ -53,7 +53,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
         {
             // Forward planning takes the earliest available resource; every other planning type
             // takes the latest one.
-            if (planungstyp == Planungstyp.Vorwärts)
+            if (planungstyp == Planungstyp.vorwärts)
                 methode = RessourcenWrapperComparer.FRÜHESTES_ZUERST;
             else
                 methode = RessourcenWrapperComparer.SPÄTESTES_ZUERST;

@@ -13,6 +13,9 @@ using PPS.Ressourcen.Mitarbeiter;
 using PPS.Planung.Technologien.Zeitplanung;
 
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
+using System.Linq;
+using AbweichungStatus = Betriebskalender.Betriebskalendar.AbweichungStatus;
 using Betriebskalender.EinsatzPlanung;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung
@@ -209,12 +212,12 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
 			}
 			Betriebskalendar Schicht = epo.AktSchicht;
 			// Von_k and Bis_k are indexed 0 to 6, so dayOfWeek must be 1 to 7.
-			schichttage.Add(new Schichttag(Schicht.Von_k[dayOfWeek-1], Schicht.Bis_k[dayOfWeek-1], tag, false, Abweichung.GetAbweichungenSortiert(Schicht.ID)));
+			schichttage.Add(new Schichttag(Schicht.Von_k[dayOfWeek-1], Schicht.Bis_k[dayOfWeek-1], tag, false, Abweichung.GetAbweichungenSortiert(Schicht.ID).Cast<Abweichung>().ToList()));
 			return true;
 		}
 		private bool AbweichendenSchichttagHinzufügen(ArrayList schichttage, DateTime tag, int kalenderID)
 		{
-			List<Abweichung> lsta = Abweichung.GetAbweichungenSortiert(kalenderID);
+			List<Abweichung> lsta = Abweichung.GetAbweichungenSortiert(kalenderID).Cast<Abweichung>().ToList();
 
 			foreach (Abweichung abw in lsta)
 			{

@@ -51,7 +51,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             foreach (Ressourcenbelegung rb in ressourcenbelegungen)
             {
                 Farbe = rb.Farbe;
-                if (rb.BearbeitungsTyp == Bearbeitungstyp.Rüsten)
+                if (rb.BearbeitungsTyp == Bearbeitungstyp.Rüst)
                     AddToDictionary(rb, ht_techPosRüst, ht_rbTechPosRüst);
                 else if (rb.BearbeitungsTyp == Bearbeitungstyp.Durchlauf)
                     AddToDictionary(rb, ht_techPosBearb, ht_rbTechPosBearb);
@@ -62,7 +62,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             : this()
         {
             Farbe = rb.Farbe;
-            if (rb.BearbeitungsTyp == Bearbeitungstyp.Rüsten)
+            if (rb.BearbeitungsTyp == Bearbeitungstyp.Rüst)
                 AddToDictionary(rb, ht_techPosRüst, ht_rbTechPosRüst);
             else if (rb.BearbeitungsTyp == Bearbeitungstyp.Durchlauf)
                 AddToDictionary(rb, ht_techPosBearb, ht_rbTechPosBearb);
