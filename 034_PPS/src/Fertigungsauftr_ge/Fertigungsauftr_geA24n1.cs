@@ -8,7 +8,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace PPS.Fertigungsaufträge
 {
-	public partial class FertigungsauftragEditForm : WindowsControlLibrary.Base.ZephirBaseForm2, WindowsControlLibrary.Interfaces.IFertigungsauftragEditForm
+	public partial class FertigungsauftragEditForm : WindowsControlLibrary.Base.ZephirBaseForm2, WindowsControlLibrary.Interfaces.IFertigungsauftragEditForm, WindowsControlLibrary.SpecialControls.TreeListView.ITreeListViewItemEditForm
 	{
 		
 		/// <summary>

@@ -21,6 +21,8 @@ namespace WindowsControlLibrary.Interfaces
 		Ferigungsangebot = 1,
 		FeAngebot = 1,
 		// ohne Quelle (nächster freier Wert): Planungsauftrag der Disposition
-		Planungsauftrag = 2
+		Planungsauftrag = 2,
+		// ohne Quelle (nächster freier Wert): Abwesenheitsbalken der Einsatzplanung in der Plantafel (Converter)
+		Einsatzplanung = 3
 	}
 }

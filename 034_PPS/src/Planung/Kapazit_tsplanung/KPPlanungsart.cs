@@ -9,7 +9,10 @@ namespace PPS.Planung.Kapazitätsplanung
 		/// vorwärts is 0, so an unset field means vorwärts.
 		/// </summary>
 		vorwärts,
-		rückwärts
+		rückwärts,
+		// ohne Quelle (nächste freie Werte): ohne Datum eingeplant (Plantafel), Umplanung vorwärts ab einem Zielpunkt (Umplaner)
+		keine,
+		ZielpunktVorwärts
 	}
 
 	/// <summary>

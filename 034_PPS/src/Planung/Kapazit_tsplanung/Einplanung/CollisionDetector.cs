@@ -1,4 +1,5 @@
 using PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen;
+using PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen;
 using PPS.Ressourcen;
 using System;
 using System.Collections;

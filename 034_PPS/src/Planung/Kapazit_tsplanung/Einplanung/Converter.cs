@@ -1,6 +1,8 @@
 using DatabaseLibrary;
 using Betriebskalender;
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
+using System.Linq;
 using Betriebskalender.EinsatzPlanung;
 using PPS.Ressourcen.Mitarbeiter;
 using PPS.Planung.Technologien.Zeitplanung;
@@ -595,7 +597,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             // Holidays are loaded and sorted only when the caller passed none.
             if (feiertage == null)
             {
-               feiertage = Betriebskalendar.FeiertageList(start.Date, ende.Date.AddHours(24), User.Current.Mandant.DefaultBundID);
+               feiertage = Betriebskalendar.FeiertageList(start.Date, ende.Date.AddHours(24), User.Current.Mandant.DefaultBundID).Cast<DateTime>().ToList();
                feiertage.Sort(new DateTimeComparer(false));
             }
             for (DateTime t = start; t.Date <= ende.Date; t = t.AddDays(1))
@@ -715,7 +717,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
       {
          // The holiday check uses the client's default federal state and covers only the day of
          // time.
-         List<DateTime> feiertage = Betriebskalendar.FeiertageList(time, time, User.Current.Mandant.DefaultBundID);
+         List<DateTime> feiertage = Betriebskalendar.FeiertageList(time, time, User.Current.Mandant.DefaultBundID).Cast<DateTime>().ToList();
          bool tmpAnFeiertagen = feiertage.Count > 0;
 
          return InSchicht(skb, time, ref Schichtende, rekursiverAufruf, tmpAnFeiertagen);
@@ -813,7 +815,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung
             unterbrechungObjekte.Clear();
             int x = 0, width = 0;
             // Die Feiertage des aktuellen Zeitfensters holen.
-            feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(AnzeigeStart, ende, User.Current.Mandant.DefaultBundID);
+            feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(AnzeigeStart, ende, User.Current.Mandant.DefaultBundID).Cast<DateTime>().ToList();
             feiertage.Sort(new DateTimeComparer(false));
 
             ArrayList zugeordnet = new ArrayList();

@@ -175,7 +175,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
     /// This is the read-only view. Drag and drop and all editing toolbar items are removed, and the
     /// time axis buttons replace the load drop-down.
     /// </summary>
-    public Plantafel (bool OnlyRead) : base(User.Current, LizenzTyp.PPSModul, "53") {
+    public Plantafel (bool OnlyRead) : base(User.Current, CallaTia.LizenzTyp.PPS, "53") {
       InitializeComponent();
       Init();
 
@@ -208,12 +208,12 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
     }
 
     #region Constructor
-    public Plantafel () : base(User.Current, LizenzTyp.PPSModul, "53") {
+    public Plantafel () : base(User.Current, CallaTia.LizenzTyp.PPS, "53") {
       InitializeComponent();
       Init();
     }
 
-    public Plantafel (bool neuTerminieren, ref Fertigungsauftrag fa, Planungstyp pt, Materialplanungstyp mt, ZephirDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) : base(User.Current, LizenzTyp.PPSModul, "53") {
+    public Plantafel (bool neuTerminieren, ref Fertigungsauftrag fa, Planungstyp pt, Materialplanungstyp mt, ZephirDate datum, bool unteraufträgeTerminieren, bool dispositionAktualisieren, bool alteRBZverwenden) : base(User.Current, CallaTia.LizenzTyp.PPS, "53") {
       InitializeComponent();
       Init();
       // The holiday cache is cleared before planning, so scheduling uses the current calendar.
@@ -1349,7 +1349,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
           return;
         }
 
-        System.Collections.Generic.List<FertigungsauftragPositionZusammenfassung> fapzs = FertigungsauftragPositionZusammenfassung.GetZusammenfassungByFA(faID);
+        System.Collections.ArrayList fapzs = FertigungsauftragPositionZusammenfassung.GetZusammenfassungByFA(faID);
         foreach (FertigungsauftragPositionZusammenfassung fapz in fapzs) {
 
           ListViewItem lvi = new ListViewItem(new string[lvArbeitsgänge.Columns.Count]);
@@ -1471,7 +1471,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
         return;
       }
 
-      System.Collections.Generic.List<RessZusammenfassung> rzs = RessZusammenfassung.GetRessZusammenfassung(((FertigungsauftragPositionZusammenfassung)lvArbeitsgänge.SelectedItems[0].Tag).RessourcenbelegungID);
+      System.Collections.ArrayList rzs = RessZusammenfassung.GetRessZusammenfassung(((FertigungsauftragPositionZusammenfassung)lvArbeitsgänge.SelectedItems[0].Tag).RessourcenbelegungID);
 
       foreach (RessZusammenfassung rz in rzs) {
         ListViewItem lvi = new ListViewItem(new string[lvRessourcen.Columns.Count]);

@@ -19,6 +19,7 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.Strukturen;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung;
+using Zeitobjekt = PPS.Planung.Zeitobjekt;
 
 public class RessourcenTauschenDialog : ZephirDialog
 {

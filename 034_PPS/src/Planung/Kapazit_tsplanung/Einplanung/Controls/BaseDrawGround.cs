@@ -270,9 +270,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             this.components = new System.ComponentModel.Container();
             this.panel1 = new System.Windows.Forms.Panel();
             this.vScrollBar = new System.Windows.Forms.VScrollBar();
-            this.panelZeit = new WindowsControlLibrary.Base.DoubleBufferingPanel();
-            this.panelDraw = new WindowsControlLibrary.Base.DoubleBufferingPanel();
-            this.panelRessourcen = new WindowsControlLibrary.Base.DoubleBufferingPanel();
+            this.panelZeit = new PPS.Planung.Kapazitätsplanung.DoubleBufferingPanel();
+            this.panelDraw = new PPS.Planung.Kapazitätsplanung.DoubleBufferingPanel();
+            this.panelRessourcen = new PPS.Planung.Kapazitätsplanung.DoubleBufferingPanel();
             this.panel2 = new System.Windows.Forms.Panel();
             this.hScrollBar = new System.Windows.Forms.HScrollBar();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);

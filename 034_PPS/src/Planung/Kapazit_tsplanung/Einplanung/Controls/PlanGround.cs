@@ -1,5 +1,6 @@
 using System;
 using static PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen.Anzeigemodus;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -705,7 +706,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
 
                 // "Now" is truncated to the unit of the axis, so the initial scroll lands on a
                 // cell boundary. The week view truncates to the day, like the day view.
-                if (this.zeitachsenModus == Art.Stunden)
+                if (this.zeitachsenModus == Art.Stunde)
                     now = new DateTime(now.Year, now.Month, now.Day, now.Hour, 0, 0, 0);
                 else if (zeitachsenModus == Art.Tag)
                     now = new DateTime(now.Year, now.Month, now.Day, 0, 0, 0, 0);
@@ -727,7 +728,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
                     // The time axis uses 80 pixels per hour, per day, or per week (days × 80 / 7).
                     // Example: in the day view, 2.5 days after the display start gives offsetX =
                     // 200.
-                    if (this.zeitachsenModus == Art.Stunden)
+                    if (this.zeitachsenModus == Art.Stunde)
                         offsetX = (int)(differenz.TotalHours * 80);
                     else if (zeitachsenModus == Art.Tag)
                         offsetX = (int)(differenz.TotalDays * 80);
@@ -874,7 +875,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
                     else
                     {
                         Betriebskalender.Betriebskalendar.Betriebskalendar.ResetFeiertagsCache();
-                        feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(converter.AnzeigeStart, converter.AnzeigeEnde, User.Current.Mandant.DefaultBundID);
+                        feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(converter.AnzeigeStart, converter.AnzeigeEnde, User.Current.Mandant.DefaultBundID).Cast<DateTime>().ToList();
                     }
 
                     converter.ConvertTimespan2ZeitObjekten(zeitachsenModus, feiertage);
@@ -931,7 +932,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
             // The order is saved only when planning succeeded.
             if (ausgeplant)
             {
-                fa.Save(false, unteraufträgeTerminieren);
+                fa.Save(false, unteraufträgeTerminieren, true, false);
             }
             return ausgeplant;
         }
@@ -1077,7 +1078,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Controls
                         return;
 
                     TimeSpan differenz = User.Current.Datenbankverbindung.GetDateTime() - converter.AnzeigeStart;
-                    if (this.zeitachsenModus == Art.Stunden)
+                    if (this.zeitachsenModus == Art.Stunde)
                         val = (int)(differenz.TotalHours * 80);
                     else if (zeitachsenModus == Art.Tag)
                         val = (int)(differenz.TotalDays * 80);

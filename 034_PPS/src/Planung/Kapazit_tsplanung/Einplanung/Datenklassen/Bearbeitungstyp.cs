@@ -6,7 +6,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
         /// Rüst is 0 and is therefore the value of an unset Bearbeitungstyp.
         /// </summary>
         Rüst,
-        Durchlauf
+        Durchlauf,
+        // ohne Quelle (nächster freier Wert): Belegung einer Satzfertigung (CollisionDetector)
+        Satzfertigung
     }
     
 }

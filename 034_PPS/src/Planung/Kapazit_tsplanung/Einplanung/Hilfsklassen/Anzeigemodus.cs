@@ -9,7 +9,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
 			Tag, 
 			Woche, 
 			Monat,
-			Jahr
+			Jahr,
+			// ohne Quelle (nächster freier Wert): Stundenachse mit minutengenauer Umrechnung (Converter)
+			StundenGenau
 		};
 
 		#endregion

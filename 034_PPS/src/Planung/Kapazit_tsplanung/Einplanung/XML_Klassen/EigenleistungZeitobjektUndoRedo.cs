@@ -4,6 +4,7 @@ using PPS.Fertigungsaufträge;
 
 namespace PPS.Planung.Kapazitätsplanung.Einplanung.XML_Klassen
 {
+    using Zeitobjekt = PPS.Planung.Zeitobjekt;
   /// <summary>
   /// Swaps the time object of the operation whose KomponentenID matches arbeitsgangID. The flag
   /// allows only alternating Undo and Redo, starting with Undo.
