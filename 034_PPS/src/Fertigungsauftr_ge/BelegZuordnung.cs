@@ -1,3 +1,4 @@
+using System.Linq;
 using DatabaseLibrary;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary;
@@ -142,6 +143,32 @@ namespace PPS.Fertigungsaufträge
             get
             {
                 return kundenBezeichnung;
+            }
+        }
+
+        private string kundenLieferAdresse;
+        /// <summary>
+        /// Lieferanschrift der Belegposition (Bezeichnung, Straße, PLZ Ort); leer, wenn die Position keine Lieferanschrift hat.
+        /// </summary>
+        public string KundenLieferAdresse
+        {
+            get
+            {
+                if (kundenLieferAdresse == null)
+                {
+                    kundenLieferAdresse = "";
+                    using (IDataReaderEx dr = Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx(
+                        "SELECT bla.aBez, a.aStrasse, a.aPLZ, a.aOrt FROM bestellungArtikelPositionen bap " +
+                        "JOIN bestellunglieferanschriften bla ON bla.BestellungLieferanschriftenID = bap.LieferanschriftID " +
+                        "LEFT JOIN Anschrift a ON a.AnschriftID = bla.AnschriftID WHERE bap.BestellungArtikelPositionenID = @id",
+                        new Parameter("id", bestellungArtikelPositionenID)))
+                    {
+                        if (dr.Read())
+                            kundenLieferAdresse = string.Join(", ", new[] { dr.GetNullsafeString("aBez"), dr.GetNullsafeString("aStrasse"),
+                                (dr.GetNullsafeString("aPLZ") + " " + dr.GetNullsafeString("aOrt")).Trim() }.Where(s => !string.IsNullOrEmpty(s)));
+                    }
+                }
+                return kundenLieferAdresse;
             }
         }
 
