@@ -655,8 +655,8 @@ namespace Fenvito {
 
 		private void menuItem51_Click(object sender, EventArgs e) {
 			try {
-				if (!MdiHelper.BeginAddChild(typeof(FinanzamtFormular))) return;
-				MdiHelper.EndAddChild(new FinanzamtFormular());
+				if (!MdiHelper.BeginAddChild(typeof(global::FiBuModul.FinanzamtFormular))) return;
+				MdiHelper.EndAddChild(new global::FiBuModul.FinanzamtFormular());
 			} catch (Exception ex) {
 				MdiHelper.EndAddChild(null);
 				if (!(ex is CallaTia.LicenseException)) {

@@ -132,10 +132,10 @@ namespace Fenvito
         {
             try
             {
-                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::FiBuModul.AuswertungsAufbau.Kontenkategorien.KategorienFormular)))
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::FiBuModul.KategorienFormular)))
                     return;
 
-                var form = new global::FiBuModul.AuswertungsAufbau.Kontenkategorien.KategorienFormular(user);
+                var form = new global::FiBuModul.KategorienFormular(user);
                 WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -281,14 +281,14 @@ namespace Fenvito
                 // runs, so EndAddChild(null) is not needed in that path.
                 User.Current.RolePermissionEx("29", RoleAccess.Read);
 
-                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::FiBuModul.Kostenstelle.KostenstelleForm)))
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::FiBuModul.KostenstelleForm)))
                     return;
 
                 // The main window is maximised only after BeginAddChild has approved opening a new
                 // child.
                 this.WindowState = FormWindowState.Maximized;
 
-                var form = new global::FiBuModul.Kostenstelle.KostenstelleForm();
+                var form = new global::FiBuModul.KostenstelleForm();
                 WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
             }
             catch (System.Security.SecurityException fex)
@@ -329,14 +329,14 @@ namespace Fenvito
         {
             try
             {
-                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::FiBuModul.Kostenstelle.KostenträgerForm)))
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::FiBuModul.KostenträgerForm)))
                     return;
 
                 // The main window is maximised before the child form is added, as for cost
                 // centres.
                 this.WindowState = FormWindowState.Maximized;
 
-                var form = new global::FiBuModul.Kostenstelle.KostenträgerForm();
+                var form = new global::FiBuModul.KostenträgerForm();
                 WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -606,7 +606,7 @@ namespace Fenvito
                 {
                     // The result shown depends only on the boolean returned, so a false return is
                     // reported as a failure, not thrown.
-                    if (global::WaWi.Artikel.Inventur.FIXIt.ResetLagerbestände(User.Current.Datenbankverbindung))
+                    if (global::InventurModul.FIXIt.ResetLagerbestände(User.Current.Datenbankverbindung))
                         MessageBox.Show(this, Sprachtools.Translate("Die Aktion wurde erfolgreich abgeschlossen."), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     else
                         MessageBox.Show(this, Sprachtools.Translate("Die Aktion konnte auf Grund eines Fehlers nicht abgeschlossen werden."), Sprachtools.S_Fehler, MessageBoxButtons.OK, MessageBoxIcon.Hand);
