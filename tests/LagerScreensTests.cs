@@ -41,6 +41,28 @@ namespace Tests
 			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
 		}
 
+		// Lager > Artikeloptionen: an option entered in the mask is saved with its name, number and digits.
+		[Fact]
+		public void ArticleOptionEnteredIsSaved()
+		{
+			string nr = "OP" + new Random().Next(10000, 99999);
+			// a new option lies in the article categories' root (Kategorie 1), which every client has
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM kategorien WHERE KategorienID=1")) == 0)
+				mandant.Db.InsertValues("kategorien", new Parameter("KategorienID", 1), new Parameter("aBez", "Artikel"), new Parameter("lft", 1), new Parameter("rgt", 2), new Parameter("root", 1));
+			using (WaWi.Artikel.GlobaleOptionen.OptionenFormular2 form = new WaWi.Artikel.GlobaleOptionen.OptionenFormular2(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbBezeichnung").Text = "Farbe";
+				Feld<Control>(form, "tbNummer").Text = nr;
+				Feld<Control>(form, "tbStellen").Text = "2";
+				Feld<Control>(form, "tbPosition").Text = "1";
+				Aufrufen(form, "UpdateButtons");
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			Assert.Equal("Farbe", mandant.Db.getScalar("SELECT aBez FROM globaleoptionen WHERE aNummer=?", new Parameter("nr", nr)));
+		}
+
 		// Logistik > Fuhrpark: a vehicle saved is listed in the fleet mask's search.
 		[Fact]
 		public void VehicleIsListedAndShownInFleetMask()

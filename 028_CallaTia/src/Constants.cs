@@ -595,6 +595,11 @@
 		/// Logistik-Einrichtung: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		HandelOrganisation = 0x2010075,
+
+		/// <summary>
+		/// Artikeloptionen (globale Optionen der Artikel): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Artikel = 0x2020075,
 		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>

@@ -49,6 +49,8 @@ namespace WindowsControlLibrary
 			suchTimer.Interval = Suchverzögerung;
 			suchTimer.Tick += new EventHandler(suchTimer_Tick);
 			toolTip = new ToolTip();
+			// searches run on the logged-in user's connection unless User or the panel sets another
+			dbConn = User.Current != null ? User.Current.Datenbankverbindung : null;
 		}
 
 		protected override void Dispose(bool disposing)

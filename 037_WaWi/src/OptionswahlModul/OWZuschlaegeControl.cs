@@ -5,6 +5,7 @@ using System.ComponentModel;
 
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
+using WaWi.Artikel.GlobaleOptionen;
 
 namespace OptionswahlModul
 {

@@ -14,6 +14,8 @@ namespace WindowsControlLibrary.LaufendeNummern
 		private string nummer;
 		private DB_Connection dbConn;
 		private string kreis;
+		private string tabelle;
+		private string spalte;
 
 		/// <summary>true: mit "mindestens" wird die erste freie Nummer über diesem Wert vergeben (statt über der größten).</summary>
 		public static bool Minimum;
@@ -50,6 +52,8 @@ namespace WindowsControlLibrary.LaufendeNummern
 				bedingung = " WHERE 1=1 " + where;
 			}
 			this.dbConn = dbConn;
+			this.tabelle = from + bedingung;
+			this.spalte = spalte;
 			kreis = "#" + BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(
 				System.Text.Encoding.UTF8.GetBytes(from + "|" + spalte + "|" + bedingung))).Replace("-", "").Substring(0, 20);
 			object vergeben = dbConn.getScalar("SELECT aWert FROM laufendenummern WHERE aBez=?", new Parameter("aBez", kreis));
@@ -93,6 +97,9 @@ namespace WindowsControlLibrary.LaufendeNummern
 		public LaufendeNummer(DB_Connection dbConn, string bez, string tabelle, string spalte)
 		{
 			nummer = Laufnummer.GetLaufendeNummer(dbConn, bez, tabelle, spalte, null);
+			this.dbConn = dbConn;
+			this.tabelle = tabelle;
+			this.spalte = spalte;
 		}
 
 		/// <summary>Die schon vergebene Nummer <paramref name="nummer"/> aus dem Kreis der Spalte (Bedingung <paramref name="where"/>).</summary>
@@ -101,13 +108,34 @@ namespace WindowsControlLibrary.LaufendeNummern
 
 		/// <summary>Die schon vergebene Nummer <paramref name="nummer"/> aus dem Nummernkreis <paramref name="bez"/>.</summary>
 		public LaufendeNummer(DB_Connection dbConn, string bez, string tabelle, string spalte, string nummer)
-			: this(nummer) {}
+			: this(nummer)
+		{
+			this.dbConn = dbConn;
+			this.tabelle = tabelle;
+			this.spalte = spalte;
+		}
 
 		/// <summary>Die Nummer als Text.</summary>
 		public string Nummer
 		{
 			get { return nummer; }
 			set { nummer = value ?? ""; }
+		}
+
+		/// <summary>
+		/// Ändert die Nummer in <paramref name="neu"/>, wenn keine Zeile der Tabelle sie schon trägt; false: belegt
+		/// (die Nummer bleibt).
+		/// </summary>
+		public bool VersuchenummerÄnderung(string neu)
+		{
+			neu = neu ?? "";
+			if (neu == nummer)
+				return true;
+			if (dbConn != null && tabelle != null && Convert.ToInt64(dbConn.getScalar("SELECT COUNT(*) FROM " + tabelle
+				+ (tabelle.IndexOf(" WHERE ", StringComparison.OrdinalIgnoreCase) < 0 ? " WHERE " : " AND ") + spalte + "=?", new Parameter("n", neu))) > 0)
+				return false;
+			nummer = neu;
+			return true;
 		}
 
 		/// <summary>Vergibt die Nummer gleich: die nächste Nummer desselben Kreises liegt darüber, auch wenn ihre Zeile nie gespeichert wird.</summary>

@@ -240,7 +240,7 @@ namespace WaWi.Artikel.GlobaleOptionen
         public void SelectItem(System.Windows.Forms.ListViewItem LVI)
         {
             lvOptionen.SelectedItems.Clear();
-            lvOptionen.SelectedItems.Add(LVI);
+            LVI.Selected = true;
         }
 
         public override void SucheBeginnen()

@@ -36,7 +36,7 @@ namespace WaWi.Artikel.GlobaleOptionen
         private WindowsControlLibrary.BaseControls.ZephirLabel label5;
         private WindowsControlLibrary.BaseControls.ZephirLabel label6;
         private WindowsControlLibrary.SpecialControls.PictureHolder ucPictureHolder;
-        private OWZuschlägeControl ucZuschläge;
+        private OptionswahlModul.OWZuschlägeControl ucZuschläge;
         private System.Windows.Forms.GroupBox groupBox1;
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace WaWi.Artikel.GlobaleOptionen
             this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.ucZuschläge = new WaWi.Artikel.GlobaleOptionen.OWZuschlägeControl();
+            this.ucZuschläge = new OptionswahlModul.OWZuschlägeControl();
             this.buttonPanel.SuspendLayout();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
