@@ -595,22 +595,22 @@
 		/// <summary>
 		/// Fuhrpark (Logistik): eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		DatProSmart = 0x1FF0075,
+		DatProSmart = 0x2000075,
 
 		/// <summary>
 		/// Intrastat-Warennummern (Logistik): eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		StatistikModul2 = 0x2000075,
+		StatistikModul2 = 0x2010075,
 
 		/// <summary>
 		/// Logistik-Einrichtung: eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		HandelOrganisation = 0x2010075,
+		HandelOrganisation = 0x2020075,
 
 		/// <summary>
 		/// Artikeloptionen (globale Optionen der Artikel): eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		Artikel = 0x2020075,
+		Artikel = 0x2030075,
 		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>
