@@ -22,7 +22,7 @@ namespace WährungsModul
 	/// <summary>
 	/// Zusammenfassung für WährungsFormular.
     /// </summary>
-    public class WährungsFormular : ZephirBaseForm
+    public partial class WährungsFormular : ZephirBaseForm
     {
         Währung currency;
         bool insertingWährung;

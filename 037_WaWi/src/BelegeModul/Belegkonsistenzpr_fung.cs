@@ -11,6 +11,12 @@ using DatabaseLibrary.Base;
 using System.Threading;
 using System.Collections;
 using WindowsControlLibrary.Benutzerverwaltung;
+using WaWi.Belege.Interfaces;
+using WaWi.Belege.Base;
+using WaWi.Belege.BaseGUI;
+using WindowsControlLibrary.Misc;
+using EinkaufsModul = WaWi.Belege.Einkauf;
+using VerkaufsModul = WaWi.Belege.Verkauf;
 
 namespace BelegeModul
 {
@@ -874,7 +880,7 @@ namespace BelegeModul
 						
 						try
 						{
-							IBeleg beleg = Belege.BelegLaden(id);
+							IBeleg beleg = BelegController.BelegLaden(id);
 							
 							bool druckflags = DruckflagsInPosÜbertragen(beleg);
 							if(druckflags)
@@ -885,7 +891,7 @@ namespace BelegeModul
 							else if(beleg is VerkaufsModul.VerkaufsBeleg)
 								((VerkaufsModul.VerkaufsBeleg)beleg).UpdateStats(true);
 			
-							IPositionen poss = beleg.Positionen;
+							PositionsCollection poss = beleg.Positionen;
 			
 							if((beleg.KonsistenzFehlerTypen & KonsistenzFehlerTyp.Rohgewinn) != 0)
 								rohgewinnfehler++;
@@ -1159,9 +1165,9 @@ namespace BelegeModul
 			IBeleg beleg = (IBeleg)lvBelege.SelectedItems[0].Tag;
 			BelegEditFormularBase bef;
 			if (BelegTypen.IsEinkaufbeleg(beleg.BelegTyp))
-				bef = new EinkaufsModul.EinkaufsBelegEditFormular(beleg);
+				bef = new EinkaufsModul.EinkaufsBelegEditFormular((BelegBase)beleg);
 			else
-				bef = new VerkaufsModul.VerkaufsBelegEditFormular(beleg);
+				bef = new VerkaufsModul.VerkaufsBelegEditFormular((BelegBase)beleg);
 
 			bef.ShowDialog();
 			return;

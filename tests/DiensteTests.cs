@@ -1,0 +1,130 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using BelegeModul;
+using DatabaseLibrary;
+using WaWi.Belege.Base;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WährungsModul;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Datei > Stammdaten > Währungen (WährungsFormular): the screen lists the currencies and saves a changed one, on a
+	/// client database of its own made from schema.sql, logged in as the test account.
+	/// </summary>
+	public class WaehrungenTests : IDisposable
+	{
+		private readonly Datenbank db = new Datenbank("zephir_waehrung");
+		private readonly User user;
+
+		public WaehrungenTests()
+		{
+			db.Conn.InsertValues("sprache", new Parameter("glSprachID", 1), new Parameter("aSprache", "Deutsch"), new Parameter("ISO639_2B", "ger"));
+			db.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", new DateTime(2026, 12, 1)));
+			db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testmandant"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
+			byte[] rechte = new byte[0x100];
+			for (int i = 0; i < rechte.Length; i++)
+				rechte[i] = 0xFF;
+			db.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer), new Parameter("blobRollenRechte", rechte));
+			user = new User(db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			user.Datenbankverbindung.Close();
+			db.Dispose();
+		}
+
+		private static T Feld<T>(Form form, string name) where T : Control
+		{
+			return (T)form.Controls.Find(name, true)[0];
+		}
+
+		private static object Aktion(Form form, string aktion)
+		{
+			return typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod(aktion, BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(form, null);
+		}
+
+		[Fact]
+		public void FormularZeigtWaehrungUndSpeichertAenderung()
+		{
+			using (WährungsFormular form = new WährungsFormular(user))
+			{
+				form.Show();
+				Application.DoEvents();
+				WindowsControlLibrary.WährungsSuchPanel panel = Feld<WindowsControlLibrary.WährungsSuchPanel>(form, "ucSuchPanel");
+				Assert.Equal(1, panel.WährungsListView.Items.Count);
+				panel.WährungsListView.Items[0].Selected = true;
+				Assert.Equal("Euro", Feld<ZephirTextBox>(form, "tbBezeichnung").Text);
+
+				Aktion(form, "BearbeitenAusführen");
+				Feld<ZephirTextBox>(form, "tbBezeichnung").Text = "Euro (EWU)";
+				Feld<ZephirTextBox>(form, "tbWährungKurzBezeich").Text = "EUX";
+				Assert.True((bool)Aktion(form, "SpeichernAusführen"));
+				form.Close();
+			}
+
+			Assert.Equal("EUX", db.Conn.gettext("SELECT aKuerzel FROM waehrung WHERE aWaehrung='Euro (EWU)'"));
+		}
+	}
+
+	/// <summary>
+	/// Datei > Dienste > Beleganalyse (Belegkonsistenzprüfung): the check runs over the client's documents and
+	/// counts them.
+	/// </summary>
+	public class BeleganalyseTests : IClassFixture<BelegeFixture>
+	{
+		private readonly BelegeFixture mandant;
+
+		public BeleganalyseTests(BelegeFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		[Fact]
+		public void PruefungZaehltDieBelege()
+		{
+			int anzahl = Convert.ToInt32(mandant.Db.gettext("SELECT COUNT(*) FROM einkaufbeleg"));
+			BelegBase auftrag = Belege.BelegErzeugen(BelegTyp.Auftrag);
+			auftrag.Save();
+
+			using (Timer schließer = new Timer { Interval = 100 })
+			using (Belegkonsistenzprüfung form = new Belegkonsistenzprüfung(null))
+			{
+				// closes the report the check shows when done (a message box)
+				schließer.Tick += (o, e) =>
+				{
+					foreach (Form offen in Application.OpenForms)
+						if (offen.GetType().Name.Contains("MessageBox"))
+						{
+							offen.Close();
+							return;
+						}
+				};
+				schließer.Start();
+				form.Show();
+				Application.DoEvents();
+				// the check's pass (what the start button's worker thread runs), here on the test's thread
+				typeof(Belegkonsistenzprüfung).GetMethod("InitVars", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+				typeof(Belegkonsistenzprüfung).GetMethod("WorkerStarten", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+				FieldInfo läuft = typeof(Belegkonsistenzprüfung).GetField("prüfungLäuft", BindingFlags.Instance | BindingFlags.NonPublic);
+				Application.DoEvents();
+				Assert.False((bool)läuft.GetValue(form));
+				Assert.Equal((anzahl + 1).ToString(), Feld<ZephirTextBox>(form, "tbGeprüfte").Text);
+				Assert.Equal("0", Feld<ZephirTextBox>(form, "tbInkonsistente").Text);
+				form.Close();
+			}
+		}
+
+		private static T Feld<T>(Form form, string name) where T : Control
+		{
+			return (T)form.Controls.Find(name, true)[0];
+		}
+	}
+}
