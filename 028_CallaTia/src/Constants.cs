@@ -525,11 +525,19 @@
 		/// Export der elektronischen Rechnungen in der Verkaufsbelegübersicht: wie FEP_16_RECHNUNGS_EXPORT (eigener Wert, den kein Schlüssel hat)
 		/// </summary>
 		_3eqsc8fbrrbkwwxy8ahoe = FEP_16_RECHNUNGS_EXPORT,
+		/// <summary>
+		/// ABC-Analyse der Kunden und Lieferanten (Einkauf/Marketing > Berichte): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		ABCAnalyse = 33489013,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien): das Produkt PPS
 		/// </summary>
 		Professional = PPS,
+		/// <summary>
+		/// ABC-Analyse der Artikel nach Verkauf, wie sie ihre Lizenz nennt: das Produkt PPS, wie Professional
+		/// </summary>
+		ZephirProfessional = PPS,
 		WindowsFormPlus = PPS,
 
 		/// <summary>

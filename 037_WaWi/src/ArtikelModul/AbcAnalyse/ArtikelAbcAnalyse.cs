@@ -8,8 +8,7 @@ using WindowsControlLibrary.KategorienControls;
 using QueryPart = System.Collections.Generic.KeyValuePair<string, string>;
 using WaWi.AbcAnalyse;
 using WindowsControlLibrary.Benutzerverwaltung;
-using ArtikelModul.Bestand;
-using WaWi.Artikel.Artikelstamm.Artikel;
+using AuswertungsArt = WaWi.AbcAnalyse.AuswertungsArt;
 using WindowsControlLibrary.Globalization;
 
 namespace ArtikelModul.AbcAnalyse
@@ -254,19 +253,19 @@ namespace ArtikelModul.AbcAnalyse
 			if(stücklistenLevel<0 || stücklistenLevel>2)
 				throw new ArgumentOutOfRangeException(Sprachtools.Translate("stücklistenLevel"));
 
-			BelegeModul.BelegTyp typ1;
-			BelegeModul.BelegTyp typ2;
+			WindowsControlLibrary.Belege.BelegTyp typ1;
+			WindowsControlLibrary.Belege.BelegTyp typ2;
 
 			// Every area other than Verkauf falls into the second document pair.
 			if(wawiBereich==FiBuModul.Base.WaWiBereich.Verkauf)
 			{
-				typ1=BelegeModul.BelegTyp.Lieferschein;
-				typ2=BelegeModul.BelegTyp.AuftragsRechnung;
+				typ1=WindowsControlLibrary.Belege.BelegTyp.Lieferschein;
+				typ2=WindowsControlLibrary.Belege.BelegTyp.Rechnung;
 			}
 			else
 			{
-				typ1=BelegeModul.BelegTyp.Wareneingang;
-				typ2=BelegeModul.BelegTyp.Ausgangsrechnung;
+				typ1=WindowsControlLibrary.Belege.BelegTyp.Wareneingang;
+				typ2=WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung;
 			}
 
 			string where1="and (eb.belegtyp="+(int)typ1+" or eb.belegtyp="+(int)typ2+") "
@@ -404,18 +403,18 @@ namespace ArtikelModul.AbcAnalyse
 		/// </summary>
 		private decimal GesamtwertErrechnen()
 		{
-			BelegeModul.BelegTyp typ1;
-			BelegeModul.BelegTyp typ2;
+			WindowsControlLibrary.Belege.BelegTyp typ1;
+			WindowsControlLibrary.Belege.BelegTyp typ2;
 
 			if(wawiBereich==FiBuModul.Base.WaWiBereich.Verkauf)
 			{
-				typ1=BelegeModul.BelegTyp.Lieferschein;
-				typ2=BelegeModul.BelegTyp.AuftragsRechnung;
+				typ1=WindowsControlLibrary.Belege.BelegTyp.Lieferschein;
+				typ2=WindowsControlLibrary.Belege.BelegTyp.Rechnung;
 			}
 			else
 			{
-				typ1=BelegeModul.BelegTyp.Wareneingang;
-				typ2=BelegeModul.BelegTyp.Ausgangsrechnung;
+				typ1=WindowsControlLibrary.Belege.BelegTyp.Wareneingang;
+				typ2=WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung;
 			}
 
 			string where1="b1.belegtyp="+(int)typ1+" "+BetweenTest("b1.dateausgang", this.DatumVon, this.DatumBis);
@@ -442,7 +441,7 @@ namespace ArtikelModul.AbcAnalyse
 			decimal produktbereichA;
 			decimal produktbereichB;
 
-			if(this.BerechnungsArt == BerechnungsArt.FestenProzentsatz)
+			if(this.BerechnungsArt == BerechnungsArt.ProzentualGesamtumsatz)
 			{
 				produktbereichA=(gesamtWert*UntergrenzeA)/100;
 				produktbereichB=(gesamtWert*UntergrenzeB)/100;

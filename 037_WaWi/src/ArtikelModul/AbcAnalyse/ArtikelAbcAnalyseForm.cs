@@ -15,6 +15,8 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using WindowsControlLibrary.KategorienControls;
 using CallaTia;
+using LagerEinrichtung = WaWi.Artikel.Lagerverwaltung.LagerEinrichtung;
+using ArtikelPicker = WaWi.Artikel.Artikelstamm.ArtikelPicker;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
@@ -174,7 +176,7 @@ namespace ArtikelModul.AbcAnalyse
 				// which is Prozentual Gesamt.
 				switch (einrichtung.ArtikelUmsatzAbcBerechnungsArt)
 				{
-				case WaWi.AbcAnalyse.BerechnungsArt.ProzentuellGesamtsumme:
+				case WaWi.AbcAnalyse.BerechnungsArt.ProzentualGesamtumsatz:
 					raProzentGesamt.Checked = true;
 					break;
 				case WaWi.AbcAnalyse.BerechnungsArt.VomGesamtumsatz:
@@ -417,7 +419,7 @@ namespace ArtikelModul.AbcAnalyse
 			abcAnalyse.NurGeänderte = cbNurGeänderte.Checked;
 			abcAnalyse.WaWiBereich = wawiBereich;
 			abcAnalyse.AuswertungsArt = ((!raNachUmsatz.Checked) ? WaWi.AbcAnalyse.AuswertungsArt.Rohertrag : WaWi.AbcAnalyse.AuswertungsArt.Umsatz);
-			abcAnalyse.BerechnungsArt = ((!raProzentGesamt.Checked) ? (raGesamt.Checked ? WaWi.AbcAnalyse.BerechnungsArt.VomGesamtumsatz : WaWi.AbcAnalyse.BerechnungsArt.EinfacherUmsatzvergleich) : WaWi.AbcAnalyse.BerechnungsArt.ProzentuellGesamtsumme);
+			abcAnalyse.BerechnungsArt = ((!raProzentGesamt.Checked) ? (raGesamt.Checked ? WaWi.AbcAnalyse.BerechnungsArt.VomGesamtumsatz : WaWi.AbcAnalyse.BerechnungsArt.EinfacherUmsatzvergleich) : WaWi.AbcAnalyse.BerechnungsArt.ProzentualGesamtumsatz);
 			abcAnalyse.DatumVon = dateVon.ZephirValue;
 			abcAnalyse.DatumBis = dateBis.ZephirValue;
 			abcAnalyse.NummerVon = ucArtikelVon.Nummer;

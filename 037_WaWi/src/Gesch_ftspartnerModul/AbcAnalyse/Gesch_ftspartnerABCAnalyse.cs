@@ -3,6 +3,8 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WaWi.AbcAnalyse;
+using AuswertungsArt = WaWi.Artikel.Auswertung.AbcAnalyse.AuswertungsArt;
+using BerechnungsArt = WaWi.Artikel.Auswertung.AbcAnalyse.BerechnungsArt;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using FiBuModul.Base;
@@ -189,18 +191,18 @@ namespace GeschäftspartnerModul.AbcAnalyse
             if (UntergrenzeB > UntergrenzeA)
                 throw new ZephirIllegalOperationException(Sprachtools.Translate(QUERY_UNTERGRENZE_B_GRÖßER_A));
 
-            BelegeModul.BelegTyp typPositiv, typNegativ;
+            WindowsControlLibrary.Belege.BelegTyp typPositiv, typNegativ;
             // Any type other than Kunde is treated as a supplier, using incoming invoices and
             // incoming credit notes.
             if (typ == GeschäftspartnerTyp.Kunde)
             {
-                typPositiv = BelegeModul.BelegTyp.Ausgangsrechnung;
-                typNegativ = BelegeModul.BelegTyp.Gutschrift;
+                typPositiv = WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung;
+                typNegativ = WindowsControlLibrary.Belege.BelegTyp.Gutschrift;
             }
             else
             {
-                typPositiv = BelegeModul.BelegTyp.Eingangsrechnung;
-                typNegativ = BelegeModul.BelegTyp.Eingangsgutschift;
+                typPositiv = WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung;
+                typNegativ = WindowsControlLibrary.Belege.BelegTyp.Eingangsgutschrift;
             }
 
             string whereForPositiv = "b1.belegtyp=" + (int)typPositiv + " " + BetweenTest("b1.dateausgang", DatumVon, DatumBis);
@@ -265,16 +267,16 @@ namespace GeschäftspartnerModul.AbcAnalyse
         /// </summary>
         public void AnalyseDurchführen()
         {
-            BelegeModul.BelegTyp typPositiv, typNegativ;
+            WindowsControlLibrary.Belege.BelegTyp typPositiv, typNegativ;
             if (typ == GeschäftspartnerTyp.Kunde)
             {
-                typPositiv = BelegeModul.BelegTyp.Ausgangsrechnung;
-                typNegativ = BelegeModul.BelegTyp.Gutschrift;
+                typPositiv = WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung;
+                typNegativ = WindowsControlLibrary.Belege.BelegTyp.Gutschrift;
             }
             else
             {
-                typPositiv = BelegeModul.BelegTyp.Eingangsrechnung;
-                typNegativ = BelegeModul.BelegTyp.Eingangsgutschift;
+                typPositiv = WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung;
+                typNegativ = WindowsControlLibrary.Belege.BelegTyp.Eingangsgutschrift;
             }
 
             string whereForPositiv = "b1.belegtyp=" + (int)typPositiv + " " + BetweenTest("b1.dateausgang", DatumVon, DatumBis);
@@ -292,7 +294,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 
             decimal UntergrenzeAAbsolut, UntergrenzeBAbsolut;
 
-            if (BerechnungsArt == BerechnungsArt.Pareto)
+            if (BerechnungsArt == BerechnungsArt.ProzentualGesamtumsatz)
             {
                 // In Pareto mode the limits are percentages of the overall total. With a total of
                 // 20000 and UntergrenzeA = 70, the A limit is 14000.

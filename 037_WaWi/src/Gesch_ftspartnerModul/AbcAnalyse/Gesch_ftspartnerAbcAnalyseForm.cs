@@ -10,6 +10,9 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using FormularModul;
 using WaWi.AbcAnalyse;
+using Geschäftspartner = WaWi.Geschäftspartner;
+using AuswertungsArt = WaWi.Artikel.Auswertung.AbcAnalyse.AuswertungsArt;
+using BerechnungsArt = WaWi.Artikel.Auswertung.AbcAnalyse.BerechnungsArt;
 using WindowsControlLibrary;
 using FiBuModul.Base;
 using WindowsControlLibrary.KategorienControls;
@@ -836,7 +839,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 
 			abcAnalyse = new GeschäftspartnerABCAnalyse();
 
-			BelegeModul.WaWiEinrichtung einrichtung = BelegeModul.WaWiEinrichtung.GetEinrichtung();
+			WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung einrichtung = WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
 			if (this.typ == GeschäftspartnerTyp.Kunde)
 			{
 				tbAKundenAb.Value = einrichtung.KundenUntergrenzeA;
@@ -847,7 +850,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 				// selected.
 				raNachRohertrag.Checked = ! (raNachUmsatz.Checked = (einrichtung.KundenAuswertungsArt == AuswertungsArt.Umsatz));
 				
-				if (einrichtung.KundenBerechnungsArt == BerechnungsArt.Prozentual)
+				if (einrichtung.KundenBerechnungsArt == BerechnungsArt.ProzentualGesamtumsatz)
 				{
 					raProzentGesamt.Checked = true;
 				}
@@ -867,7 +870,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 				
 				raNachRohertrag.Checked = ! (raNachUmsatz.Checked = (einrichtung.LieferantenAuswertungsArt == AuswertungsArt.Umsatz));
 
-				if (einrichtung.LieferantenBerechnungsArt == BerechnungsArt.Prozentual)
+				if (einrichtung.LieferantenBerechnungsArt == BerechnungsArt.ProzentualGesamtumsatz)
 				{
 					raProzentGesamt.Checked = true;
 				}
@@ -1025,7 +1028,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 		{
 			try
 			{
-                BelegeModul.WaWiEinrichtung einrichtung = BelegeModul.WaWiEinrichtung.GetEinrichtung();
+                WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung einrichtung = WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
                 einrichtung.QueryEditmode();
 				// The values are copied from the controls only after the setup record is in edit
 				// mode. The thresholds and types then go into both the setup record and the
@@ -1128,7 +1131,7 @@ namespace GeschäftspartnerModul.AbcAnalyse
 			abcAnalyse.AuswertungsArt = raNachUmsatz.Checked ? AuswertungsArt.Umsatz : AuswertungsArt.Rohertrag;
 			// The three radio buttons map to the three calculation types. If neither of the first
 			// two is checked, the simple comparison is used.
-			abcAnalyse.BerechnungsArt = raProzentGesamt.Checked ? BerechnungsArt.Prozentual : (raGesamt.Checked ? BerechnungsArt.VomGesamtumsatz : BerechnungsArt.EinfacherUmsatzvergleich);
+			abcAnalyse.BerechnungsArt = raProzentGesamt.Checked ? BerechnungsArt.ProzentualGesamtumsatz : (raGesamt.Checked ? BerechnungsArt.VomGesamtumsatz : BerechnungsArt.EinfacherUmsatzvergleich);
 			abcAnalyse.DatumVon = dateVon.ZephirValue;
 			abcAnalyse.DatumBis = dateBis.ZephirValue;
 			// An empty number field becomes 0, which is passed on as the range bound. A

@@ -1237,8 +1237,9 @@ namespace WaWi.Belege.WaWiEinrichtung
 				ERechnungFormularID								=	rdr.GetNullsafeInt("ERechnungFormularID");
 			}
 
-			// Created after the row is read so that the lock uses the fixed ID 1.
-			rowVersionInfo	=	CreateRowVersionInfo();
+			// Created after the row is first read so that the lock uses the fixed ID 1; a reload (QueryEditmode) keeps the lock.
+			if (rowVersionInfo == null)
+				rowVersionInfo	=	CreateRowVersionInfo();
 
 			dtBelegDruckeinstellungen	=	new ZephirDataTable(	dbConn, 
 																"belegdruckeinstellungen",	
