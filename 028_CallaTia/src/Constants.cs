@@ -528,17 +528,18 @@
 		/// <summary>
 		/// ABC-Analyse der Kunden und Lieferanten (Einkauf/Marketing > Berichte): eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		ABCAnalyse = 33489013,
+		ABCAnalyse = 0x2020075,
 
 		/// <summary>
-		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien): das Produkt PPS
+		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS
 		/// </summary>
 		Professional = PPS,
+		PPSArbeitsgang = PPS,
+		WindowsFormPlus = PPS,
 		/// <summary>
 		/// ABC-Analyse der Artikel nach Verkauf, wie sie ihre Lizenz nennt: das Produkt PPS, wie Professional
 		/// </summary>
 		ZephirProfessional = PPS,
-		WindowsFormPlus = PPS,
 
 		/// <summary>
 		/// Ressourcenmasken des PPS, wie sie ihre Lizenz nennen (Arbeitskräfte, Pools, Werkzeuge) und die
@@ -553,6 +554,16 @@
 		/// Feinplanung/Leitstand (Sperrzeiten und Status der Arbeitskräfte): das Produkt PPS_KpzPlanung
 		/// </summary>
 		Feinplanung = PPS_KpzPlanung,
+
+		/// <summary>
+		/// Fremdbearbeitung der Arbeitsgänge: das Produkt PPS_Fremdfertigung
+		/// </summary>
+		Fremdbearbeitung = PPS_Fremdfertigung,
+
+		/// <summary>
+		/// Fremdleistungsreiter der Arbeitsgangmaske (Projektwirtschaft im PPS): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		PPSProjektwirtschaft = 33489013,
 
 		/// <summary>
 		/// Artikelreiter der Werkzeugmaske: das Produkt WaWi_Werkzeuge
@@ -588,6 +599,21 @@
 		/// Kalkulationsschemata (Maske der Mengenstaffeln der Kalkulation), wie sie dort genannt werden: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		TlgKalkSchema = 32965747,
+
+		/// <summary>
+		/// Fuhrpark (Logistik): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		DatProSmart = 0x1FF0075,
+
+		/// <summary>
+		/// Intrastat-Warennummern (Logistik): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		StatistikModul2 = 0x2000075,
+
+		/// <summary>
+		/// Logistik-Einrichtung: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		HandelOrganisation = 0x2010075,
 		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>
