@@ -525,6 +525,10 @@
 		/// Export der elektronischen Rechnungen in der Verkaufsbelegübersicht: wie FEP_16_RECHNUNGS_EXPORT (eigener Wert, den kein Schlüssel hat)
 		/// </summary>
 		_3eqsc8fbrrbkwwxy8ahoe = FEP_16_RECHNUNGS_EXPORT,
+		/// <summary>
+		/// ABC-Analyse der Kunden und Lieferanten (Einkauf/Marketing > Berichte): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		ABCAnalyse = 0x2020075,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS
@@ -532,6 +536,10 @@
 		Professional = PPS,
 		PPSArbeitsgang = PPS,
 		WindowsFormPlus = PPS,
+		/// <summary>
+		/// ABC-Analyse der Artikel nach Verkauf, wie sie ihre Lizenz nennt: das Produkt PPS, wie Professional
+		/// </summary>
+		ZephirProfessional = PPS,
 
 		/// <summary>
 		/// Ressourcenmasken des PPS, wie sie ihre Lizenz nennen (Arbeitskräfte, Pools, Werkzeuge) und die
