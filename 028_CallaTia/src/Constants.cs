@@ -528,7 +528,7 @@
 		/// <summary>
 		/// ABC-Analyse der Kunden und Lieferanten (Einkauf/Marketing > Berichte): eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		ABCAnalyse = 0x2020075,
+		ABCAnalyse = 0x2040075,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS
