@@ -9,6 +9,7 @@ namespace MarketingModul
 	using WindowsControlLibrary;
 using FiBuModul.Base;
 	using GeschäftspartnerModul;
+	using WaWi.Geschäftspartner.MarketingModul;
 
 	public class KontaktSuchPanel : SuchPanel
 	{
@@ -653,10 +654,10 @@ using FiBuModul.Base;
 			// record takes the normal join path in later searches.
 			if (rd.GetInt32("eteilnehmerTyp") == 0 && rd.GetNullsafeInt("TeilnehmerID") != 0)
 			{
-				GeschäftspartnerModul.Ansprechpartner ansPartner = null;
+				WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner ansPartner = null;
 				try
 				{
-					ansPartner = new GeschäftspartnerModul.Ansprechpartner(User.Current, rd.GetInt32("TeilnehmerID"));
+					ansPartner = new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner(User.Current, rd.GetInt32("TeilnehmerID"));
 				}
 				catch
 				{

@@ -9,6 +9,8 @@ using WindowsControlLibrary;
 using FiBuModul.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using AktionenModul;
+using WaWi.Aktionen;
+using WaWi.Postbuch;
 
 namespace PostbuchModul
 {
@@ -152,7 +154,7 @@ namespace PostbuchModul
 			{
 				// The picker is loaded by type name from another module at run time. A null result
 				// means it could not be created, and the throw leaves the placeholder in place.
-				ucTeilnehmer = (BasePicker)WindowsControlLibrary.Interfaces.ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.WaWi, "GeschäftspartnerModul.GeschäftspartnerPicker");
+				ucTeilnehmer = (BasePicker)WindowsControlLibrary.Interfaces.ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.WaWi, "WaWi.Geschäftspartner.GeschäftspartnerPicker");
                 if (ucTeilnehmer == null)
                     throw new ApplicationException(Sprachtools.Translate("Der GeschäftspartnerPicker konnte nicht geladen werden."));
 
@@ -161,14 +163,14 @@ namespace PostbuchModul
                 // The handler is attached to each newly loaded picker instance.
                 ucTeilnehmer.AuswahlGeändert += new EventHandler(ucTeilnehmer_AuswahlGeändert);
 
-                GeschäftspartnerModul.GeschäftspartnerPicker gp = (GeschäftspartnerModul.GeschäftspartnerPicker)ucTeilnehmer;
+                WaWi.Geschäftspartner.GeschäftspartnerPicker gp = (WaWi.Geschäftspartner.GeschäftspartnerPicker)ucTeilnehmer;
 
                 if ((TeilnehmerTyp)cobTeilnehmer.SelectedItem == TeilnehmerTyp.LieferantHersteller)
                   gp.GeschäftspartnerTyp =  GeschäftspartnerTyp.Lieferant;
                 else
                   gp.GeschäftspartnerTyp =  GeschäftspartnerTyp.Kunde;
 
-				gp.AnspVorauswahl += new GeschäftspartnerModul.AnspVorauswahlEventHandler(AnspVorauswahl);
+				gp.AnspVorauswahl += new WaWi.Geschäftspartner.Ansprechpartner.AnspVorauswahlEventHandler(AnspVorauswahl);
 				// Starts with no partner and no contact person, so nothing carries over from the
 				// previous type.
 				gp.DatensatzID = 0;
@@ -176,7 +178,7 @@ namespace PostbuchModul
             }
             else if ((TeilnehmerTyp)cobTeilnehmer.SelectedItem == TeilnehmerTyp.Leiharbeiter)
             {
-				ucTeilnehmer = (BasePicker)WindowsControlLibrary.Interfaces.ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.PersonalModul, "PersonalModul.LeiharbeiterPicker");
+				ucTeilnehmer = (BasePicker)WindowsControlLibrary.Interfaces.ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.PersonalModul, "PersonalModul.Leiharbeiter.LeiharbeiterPicker");
                 if (ucTeilnehmer == null)
                     throw new ApplicationException(Sprachtools.Translate("Der LeiharbeiterPicker konnte nicht geladen werden."));
 
@@ -214,7 +216,7 @@ namespace PostbuchModul
             if ((TeilnehmerTyp)cobTeilnehmer.SelectedItem == TeilnehmerTyp.LieferantHersteller
               || (TeilnehmerTyp)cobTeilnehmer.SelectedItem == TeilnehmerTyp.KundeInteressent)
             {
-                GeschäftspartnerModul.GeschäftspartnerPicker gp = (GeschäftspartnerModul.GeschäftspartnerPicker)ucTeilnehmer;
+                WaWi.Geschäftspartner.GeschäftspartnerPicker gp = (WaWi.Geschäftspartner.GeschäftspartnerPicker)ucTeilnehmer;
 
                 // Only customer and supplier pickers carry a contact person. An empty string is
                 // shown when none is set.
@@ -225,7 +227,7 @@ namespace PostbuchModul
 		{
 				// Fills in the contact person suggested for the chosen company. If there is none,
 				// AnspID is left unchanged.
-				GeschäftspartnerModul.Ansprechpartner ansp = Post.AnspVorauswahl(e.Firma);
+				WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner ansp = Post.AnspVorauswahl(e.Firma);
 
 				if (ansp != null)
 					e.AnspID = ansp.ID;

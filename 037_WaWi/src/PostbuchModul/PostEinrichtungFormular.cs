@@ -10,6 +10,7 @@ using DatabaseLibrary;
 using CallaTia;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using WaWi.Postbuch;
 namespace PostbuchModul
 {
 	/// <summary>
@@ -40,7 +41,7 @@ namespace PostbuchModul
 		private WindowsControlLibrary.FenvitoLabel laBereich;
 		private WindowsControlLibrary.FenvitoTextBox tbNummer;
 		private WindowsControlLibrary.FenvitoTextBox tbBezeichnung;
-		private Unternehmensstruktur.BereichePicker ucBereichPicker;
+		private PersonalModul.Unternehmensstruktur.BereichePicker ucBereichPicker;
 		private WindowsControlLibrary.SpecialControls.EditableListView lvUser;
 		private System.Windows.Forms.ColumnHeader chUser;
 		private System.Windows.Forms.TabPage tabArchiv;
@@ -152,7 +153,7 @@ namespace PostbuchModul
 			this.cbLeserecht = new WindowsControlLibrary.FenvitoCheckBox();
 			this.cbLöschrecht = new WindowsControlLibrary.FenvitoCheckBox();
 			this.gbDaten = new System.Windows.Forms.GroupBox();
-			this.ucBereichPicker = new Unternehmensstruktur.BereichePicker();
+			this.ucBereichPicker = new PersonalModul.Unternehmensstruktur.BereichePicker();
 			this.tbBezeichnung = new WindowsControlLibrary.FenvitoTextBox();
 			this.tbNummer = new WindowsControlLibrary.FenvitoTextBox();
 			this.laBereich = new WindowsControlLibrary.FenvitoLabel();

@@ -24,7 +24,7 @@ namespace PostbuchModul
         private WindowsControlLibrary.BaseControls.ZephirComboBox cobSuchFelder;
         private WindowsControlLibrary.BaseControls.ZephirLabel laBereich;
         protected internal WindowsControlLibrary.BaseControls.ZephirTextBox tbSuchText;
-        protected internal Unternehmensstruktur.BereichePicker ucBereichePicker;
+        protected internal PersonalModul.Unternehmensstruktur.BereichePicker ucBereichePicker;
         private WindowsControlLibrary.BaseControls.ZephirLabel laSuche;
         private System.Windows.Forms.GroupBox gbPostbücher;
         private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvPostbuch;
@@ -68,7 +68,7 @@ namespace PostbuchModul
             this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();
             this.laBereich = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbSuchText = new WindowsControlLibrary.BaseControls.ZephirTextBox();
-            this.ucBereichePicker = new Unternehmensstruktur.BereichePicker();
+            this.ucBereichePicker = new PersonalModul.Unternehmensstruktur.BereichePicker();
             this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.gbPostbücher = new System.Windows.Forms.GroupBox();
             this.lvPostbuch = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WaWi.Postbuch;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using PersonalModul;
@@ -445,7 +446,7 @@ namespace PostbuchModul
 			this.raBeides = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
 			this.raPostausgang = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
 			this.raPosteingang = new WindowsControlLibrary.BaseControls.ZephirRadioButton();
-			this.ucPostbuchPicker = new PostbuchModul.PostbuchPicker();
+			this.ucPostbuchPicker = new WaWi.Postbuch.PostbuchPicker();
 			this.buErweitern = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.laText = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.cobSuchFelder = new WindowsControlLibrary.BaseControls.ZephirComboBox();

@@ -19,6 +19,7 @@ using CallaTia;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using MarketingModul;
+using WaWi.Postbuch;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 
@@ -43,7 +44,7 @@ namespace PostbuchModul
 		private MenuItem miWeiterleiten;
 		private MenuItem miVerschieben;
 		private DocPfad dp;
-        private GeschäftspartnerModul.GeschäftspartnerPicker ucGeschäftspartner;
+        private WaWi.Geschäftspartner.GeschäftspartnerPicker ucGeschäftspartner;
         private int lastIndex;
         private Anschrift manuelleAnschrift = null;
 		#endregion
@@ -79,7 +80,7 @@ namespace PostbuchModul
 		private ZephirRadioButton raPostausgang;
 		private System.Windows.Forms.ImageList imageList1;
 		private PersonalModul.PersonalPicker ucPersonal;
-        private PersonalModul.LeiharbeiterPicker ucLeiharbeiter;
+        private PersonalModul.Leiharbeiter.LeiharbeiterPicker ucLeiharbeiter;
         private ZephirSplitter splPostbuch;
         private GroupBox gbAnhänge;
         private DocControl docControl1;
@@ -1627,7 +1628,7 @@ namespace PostbuchModul
         /// </summary>
         private void InitializeGeschäftspartnerPicker()
         {
-            this.ucGeschäftspartner = new GeschäftspartnerModul.GeschäftspartnerPicker();
+            this.ucGeschäftspartner = new WaWi.Geschäftspartner.GeschäftspartnerPicker();
 
             this.gbPost.Controls.Add(this.ucGeschäftspartner);
             this.ucGeschäftspartner.GeschäftspartnerÄnderbar = true;
@@ -1683,7 +1684,7 @@ namespace PostbuchModul
             this.laAnsprechpartner = new ZephirLabel();
             this.laDatum = new ZephirLabel();
             this.tbFirma = new ZephirTextBox();
-            this.ucLeiharbeiter = new PersonalModul.LeiharbeiterPicker();
+            this.ucLeiharbeiter = new PersonalModul.Leiharbeiter.LeiharbeiterPicker();
             this.ucPersonal = new PersonalModul.PersonalPicker();
             this.tabDokument = new TabPage();
             this.gbAnhänge = new GroupBox();

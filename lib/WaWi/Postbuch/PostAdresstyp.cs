@@ -19,6 +19,11 @@ namespace WaWi.Postbuch
 		{
 		}
 
+		public static PostAdresstyp[] GetValues()
+		{
+			return (PostAdresstyp[])GetValues(typeof(PostAdresstyp));
+		}
+
 		public static PostAdresstyp GetByID(int id)
 		{
 			return (PostAdresstyp)GetByID(typeof(PostAdresstyp), id);

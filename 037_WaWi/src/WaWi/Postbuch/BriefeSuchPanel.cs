@@ -13,6 +13,7 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.Interfaces;
 using DatabaseLibrary;
 using WindowsControlLibrary.Änderungsverfolgung;
+using ProjektModul;
 
 namespace WaWi.Postbuch
 {

@@ -1,0 +1,171 @@
+using System;
+using System.Windows.Forms;
+using CallaTia;
+using DatabaseLibrary.Base;
+using WaWi.Postbuch;
+using WindowsControlLibrary;
+using WindowsControlLibrary.Base;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Misc;
+
+namespace PostbuchModul
+{
+	/// <summary>
+	/// Briefdokumente (Tabelle briefdokumente): links die Suche (BriefeSuchPanel), rechts Nummer, Empfänger, Betreff und
+	/// Zeichen des gewählten Briefs. Ein neuer Brief bekommt seine Nummer aus der laufenden Nummer (Briefdokument).
+	/// </summary>
+	public class BriefeFormular : ZephirBaseForm2
+	{
+		private BriefeSuchPanel suchPanel;
+		private TabControl tabControl;
+		private TabPage tpAllgemein;
+		private ZephirTextBox tbNummer, tbEmpfänger, tbBetreff, tbIhrZeichen, tbUnserZeichen;
+		private Briefdokument aktBrief;
+
+		public BriefeFormular(User User)
+			: base(User, LizenzTyp.Professional, "70")
+		{
+			this.user = User;
+			InitializeComponent();
+			suchPanel.User = User;
+			suchPanel.BriefeListView.SelectedIndexChanged += BriefeListView_SelectedIndexChanged;
+			InitZephirBaseClass(suchPanel, tabControl, false);
+			Editiermodus(false);
+			suchPanel.SucheBeginnen();
+		}
+
+		protected override IDatensatz Datensatz => aktBrief;
+
+		/// <summary>Der Brief, den die Maske zeigt.</summary>
+		public Briefdokument GewählterBrief => aktBrief;
+
+		private static ZephirTextBox Feld(Control Container, string Beschriftung, int Zeile)
+		{
+			Label la = new Label();
+			la.Text = Sprachtools.Translate(Beschriftung);
+			la.SetBounds(8, 12 + Zeile * 26, 100, 20);
+			ZephirTextBox tb = new ZephirTextBox();
+			tb.SetBounds(112, 10 + Zeile * 26, 300, 20);
+			Container.Controls.Add(la);
+			Container.Controls.Add(tb);
+			return tb;
+		}
+
+		private void InitializeComponent()
+		{
+			suchPanel = new BriefeSuchPanel();
+			tabControl = new TabControl();
+			tpAllgemein = new TabPage(Sprachtools.Translate("Brief"));
+			tbNummer = Feld(tpAllgemein, "Nummer", 0);
+			tbNummer.ReadOnly = true;
+			tbEmpfänger = Feld(tpAllgemein, "Empfänger", 1);
+			tbBetreff = Feld(tpAllgemein, "Betreff", 2);
+			tbIhrZeichen = Feld(tpAllgemein, "Ihr Zeichen", 3);
+			tbUnserZeichen = Feld(tpAllgemein, "Unser Zeichen", 4);
+			tabControl.TabPages.Add(tpAllgemein);
+			suchPanel.Dock = DockStyle.Left;
+			suchPanel.Width = 520;
+			tabControl.Dock = DockStyle.Fill;
+			Controls.Add(tabControl);
+			Controls.Add(suchPanel);
+			Text = Sprachtools.Translate("Briefdokumente");
+			ClientSize = new System.Drawing.Size(960, 420);
+		}
+
+		private void BriefeListView_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			if (editiermodus || suchPanel.BriefeListView.SelectedItems.Count == 0)
+				return;
+			aktBrief = new Briefdokument(user, (int)suchPanel.BriefeListView.SelectedItems[0].Tag);
+			MaskenLaden();
+			UpdateButtons();
+		}
+
+		protected override void MaskenLaden()
+		{
+			if (aktBrief == null)
+				return;
+			tbNummer.Text = aktBrief.Briefnummer;
+			tbEmpfänger.Text = aktBrief.Empfänger;
+			tbBetreff.Text = aktBrief.Betreff;
+			tbIhrZeichen.Text = aktBrief.IhrZeichen;
+			tbUnserZeichen.Text = aktBrief.UnserZeichen;
+		}
+
+		protected override void Neu()
+		{
+			if (!Speicherabfrage())
+				return;
+			aktBrief = new Briefdokument(user);
+			aktBrief.QueryEditmode();
+			MaskenLaden();
+			base.Neu();
+			tbBetreff.Focus();
+		}
+
+		protected override void Bearbeiten()
+		{
+			if (aktBrief == null || !aktBrief.Editiermodus && !aktBrief.QueryEditmode())
+				return;
+			MaskenLaden();
+			base.Bearbeiten();
+		}
+
+		protected override bool Speichern()
+		{
+			aktBrief.Empfänger = tbEmpfänger.Text;
+			aktBrief.Betreff = tbBetreff.Text;
+			aktBrief.IhrZeichen = tbIhrZeichen.Text;
+			aktBrief.UnserZeichen = tbUnserZeichen.Text;
+			try
+			{
+				aktBrief.Save();
+			}
+			catch (Exception ex)
+			{
+				ZephirEvents.Notification(ex);
+				return false;
+			}
+			suchPanel.SucheBeginnen(aktBrief.ID);
+			return true;
+		}
+
+		protected override void Verwerfen()
+		{
+			if (aktBrief != null)
+			{
+				bool neu = aktBrief.IsNew;
+				aktBrief.Reject();
+				if (neu)
+				{
+					aktBrief = null;
+					LeereMaskeLaden(tabControl);
+				}
+				else
+					aktBrief = new Briefdokument(user, aktBrief.ID);
+			}
+			base.Verwerfen();
+		}
+
+		protected override void Löschen()
+		{
+			if (aktBrief == null || MessageBox.Show(this, Sprachtools.Translate("Diesen Brief wirklich löschen?"),
+				Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+				return;
+			try
+			{
+				aktBrief.Delete();
+				aktBrief = null;
+				LeereMaskeLaden(tabControl);
+				suchPanel.SucheBeginnen();
+			}
+			catch (Exception ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+			UpdateButtons();
+		}
+	}
+}

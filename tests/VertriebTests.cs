@@ -1,0 +1,200 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Reflection;
+using DatabaseLibrary;
+using WindowsControlLibrary;
+using WindowsControlLibrary.Base;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the marketing and mail screens, made from the
+	/// shipped schema, with the test account as its one user, logged in (User.Current).
+	/// </summary>
+	public sealed class VertriebFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_vertriebtest");
+
+		public VertriebFixture()
+		{
+			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testmandant"), new Parameter("SprachID", 1));
+			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>Makes the test account of this client User.Current again (another test class may have logged in since).</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	[CollectionDefinition("Vertrieb")]
+	public class VertriebCollection : ICollectionFixture<VertriebFixture>
+	{
+	}
+
+	[Collection("Vertrieb")]
+	public class VertriebTests
+	{
+		private readonly VertriebFixture mandant;
+
+		public VertriebTests(VertriebFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(Objekt);
+			}
+			throw new MissingFieldException(Objekt.GetType().Name, Name);
+		}
+
+		private static object Aufrufen(object Objekt, string Methode)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(Methode, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				if (m != null)
+					return m.Invoke(Objekt, null);
+			}
+			throw new MissingMethodException(Objekt.GetType().Name, Methode);
+		}
+
+		// Post > Briefdokumente: a new letter gets its running number, is saved with its subject and found by the search.
+		[Fact]
+		public void BriefWirdImFormularAngelegtUndGefunden()
+		{
+			using (PostbuchModul.BriefeFormular form = new PostbuchModul.BriefeFormular(mandant.User))
+			{
+				Aufrufen(form, "NeuAusführen");
+				WaWi.Postbuch.Briefdokument neu = form.GewählterBrief;
+				Assert.True(neu.IsNew);
+				string nummer = Feld<ZephirTextBox>(form, "tbNummer").Text;
+				Assert.NotEqual("", nummer);
+				Feld<ZephirTextBox>(form, "tbBetreff").Text = "Ihre Anfrage";
+				Feld<ZephirTextBox>(form, "tbIhrZeichen").Text = "AB-12";
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+
+				WaWi.Postbuch.Briefdokument gelesen = new WaWi.Postbuch.Briefdokument(mandant.User, neu.ID);
+				Assert.Equal("Ihre Anfrage", gelesen.Betreff);
+				Assert.Equal("AB-12", gelesen.IhrZeichen);
+				Assert.Equal(nummer, gelesen.Briefnummer);
+
+				WaWi.Postbuch.BriefeSuchPanel suche = Feld<WaWi.Postbuch.BriefeSuchPanel>(form, "suchPanel");
+				Feld<ZephirTextBox>(suche, "tbSuchText").Text = "Anfrage";
+				suche.SucheBeginnen();
+				Assert.NotNull(((WindowsControlLibrary.SpecialControls.ZephirVirtualListView)suche.BriefeListView).FindByTag(neu.ID));
+			}
+		}
+
+		// Post > Einrichtung > Vorlagen: a new template with a loaded file is saved with its content and listed by the search.
+		[Fact]
+		public void BriefvorlageWirdImFormularAngelegtUndGefunden()
+		{
+			string datei = Path.Combine(Path.GetTempPath(), "Anschreiben_" + Guid.NewGuid().ToString("N") + ".rtf");
+			File.WriteAllText(datei, "{\\rtf1 Sehr geehrte Damen und Herren}");
+			try
+			{
+				using (PostbuchModul.BriefeEinrichtungFormular form = new PostbuchModul.BriefeEinrichtungFormular(mandant.User))
+				{
+					Aufrufen(form, "NeuAusführen");
+					WaWi.Postbuch.Vorlage neu = form.GewählteVorlage;
+					Assert.True(neu.IsNew);
+					Feld<ZephirTextBox>(form, "tbName").Text = "Anschreiben";
+					form.DateiLaden(datei);
+					Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+
+					WaWi.Postbuch.Vorlage gelesen = new WaWi.Postbuch.Vorlage(mandant.User, neu.ID);
+					Assert.Equal("Anschreiben", gelesen.Name);
+					Assert.Equal(Path.GetFileName(datei), gelesen.Filename);
+					Assert.Equal(File.ReadAllBytes(datei), gelesen.Data);
+
+					WaWi.Postbuch.BriefeEinrichtungSuchPanel suche = Feld<WaWi.Postbuch.BriefeEinrichtungSuchPanel>(form, "suchPanel");
+					Feld<ZephirTextBox>(suche, "tbSuchText").Text = "Anschreiben";
+					suche.SucheBeginnen();
+					Assert.Contains(suche.VorlagenListView.Items.Cast<ListViewItem>(), i => (int)i.Tag == neu.ID && i.SubItems[0].Text == "Anschreiben");
+				}
+			}
+			finally
+			{
+				File.Delete(datei);
+			}
+		}
+
+
+		// Marketing > Kontakte: a new contact with its type, partner and subject is saved and found by the search.
+		[Fact]
+		public void KontaktWirdImFormularAngelegtUndGefunden()
+		{
+			DB_Connection db = mandant.Db;
+			db.InsertValues("kontaktart", new Parameter("aKontaktart", "Telefonat"));
+			int kunde = db.InsertValues_ID("kunden", new Parameter("KundenID", 1001), new Parameter("eTyp", 1), new Parameter("Nummer", 10001), new Parameter("aFirm1", "Muster GmbH"));
+			using (WaWi.Geschäftspartner.MarketingModul.KontaktForm form = new WaWi.Geschäftspartner.MarketingModul.KontaktForm(mandant.User))
+			{
+				Aufrufen(form, "NeuAusführen");
+				WaWi.Geschäftspartner.MarketingModul.Kontakt neu = form.GewählterKontakt;
+				Assert.True(neu.IsNew);
+				Feld<ZephirTextBox>(form, "tbKontaktart").Text = "Telefonat";
+				Feld<ZephirTextBox>(form, "tbBetreff").Text = "Angebot nachgefragt";
+				Feld<WaWi.Geschäftspartner.GeschäftspartnerPicker>(form, "ucGeschäftspartner").Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(kunde);
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+
+				WaWi.Geschäftspartner.MarketingModul.Kontakt gelesen = new WaWi.Geschäftspartner.MarketingModul.Kontakt(mandant.User, neu.ID);
+				Assert.Equal("Telefonat", gelesen.Kontaktart);
+				Assert.Equal("Angebot nachgefragt", gelesen.Betreff);
+				Assert.Same(TeilnehmerTyp.KundeInteressent, gelesen.TeilnehmerTyp);
+				Assert.Equal(kunde, gelesen.TeilnehmerID);
+				Assert.Equal("Muster GmbH", gelesen.Firma);
+
+				MarketingModul.KontaktSuchPanel suche = Feld<MarketingModul.KontaktSuchPanel>(form, "suchPanel");
+				suche.tbSuche.Text = "Muster";
+				suche.SucheBeginnen();
+				Assert.NotNull(suche.MarketingModellListView.FindByTag(neu.ID));
+			}
+		}
+
+		// Post > E-Mail senden: the dialog opens with the partner picker for customers (loaded by its type name),
+		// switches it to suppliers and, for temporary workers, to the worker picker.
+		[Fact]
+		public void EmailDialogLädtDenPickerZumTeilnehmertyp()
+		{
+			using (PostbuchModul.EmailDialog dialog = new PostbuchModul.EmailDialog(mandant.User))
+			{
+				ZephirComboBox typ = Feld<ZephirComboBox>(dialog, "cobTeilnehmer");
+				Assert.Same(TeilnehmerTyp.KundeInteressent, typ.SelectedItem);
+				WaWi.Geschäftspartner.GeschäftspartnerPicker gp = Assert.IsType<WaWi.Geschäftspartner.GeschäftspartnerPicker>(Feld<BasePicker>(dialog, "ucTeilnehmer"));
+				Assert.Equal(FiBuModul.Base.GeschäftspartnerTyp.Kunde, gp.GeschäftspartnerTyp);
+
+				typ.SelectedItem = TeilnehmerTyp.LieferantHersteller;
+				gp = Assert.IsType<WaWi.Geschäftspartner.GeschäftspartnerPicker>(Feld<BasePicker>(dialog, "ucTeilnehmer"));
+				Assert.Equal(FiBuModul.Base.GeschäftspartnerTyp.Lieferant, gp.GeschäftspartnerTyp);
+
+				typ.SelectedItem = TeilnehmerTyp.Leiharbeiter;
+				Assert.IsType<PersonalModul.Leiharbeiter.LeiharbeiterPicker>(Feld<BasePicker>(dialog, "ucTeilnehmer"));
+			}
+		}
+	}
+}
