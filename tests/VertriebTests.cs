@@ -196,5 +196,28 @@ namespace Tests
 				Assert.IsType<PersonalModul.Leiharbeiter.LeiharbeiterPicker>(Feld<BasePicker>(dialog, "ucTeilnehmer"));
 			}
 		}
+		// A letter or contact started with "Neu" already has its row; thrown away, the row is gone again.
+		[Fact]
+		public void VerworfeneNeueBriefeUndKontakteWerdenEntfernt()
+		{
+			using (PostbuchModul.BriefeFormular form = new PostbuchModul.BriefeFormular(mandant.User))
+			{
+				Aufrufen(form, "NeuAusführen");
+				int id = form.GewählterBrief.ID;
+				Assert.Equal(1L, Convert.ToInt64(mandant.Db.getScalar("SELECT COUNT(*) FROM briefdokumente WHERE BriefdokumentID=" + id)));
+				Aufrufen(form, "VerwerfenAusführen");
+				Assert.Null(form.GewählterBrief);
+				Assert.Equal(0L, Convert.ToInt64(mandant.Db.getScalar("SELECT COUNT(*) FROM briefdokumente WHERE BriefdokumentID=" + id)));
+			}
+			using (WaWi.Geschäftspartner.MarketingModul.KontaktForm form = new WaWi.Geschäftspartner.MarketingModul.KontaktForm(mandant.User))
+			{
+				Aufrufen(form, "NeuAusführen");
+				int id = form.GewählterKontakt.ID;
+				Assert.Equal(1L, Convert.ToInt64(mandant.Db.getScalar("SELECT COUNT(*) FROM kontakte WHERE KontaktID=" + id)));
+				Aufrufen(form, "VerwerfenAusführen");
+				Assert.Null(form.GewählterKontakt);
+				Assert.Equal(0L, Convert.ToInt64(mandant.Db.getScalar("SELECT COUNT(*) FROM kontakte WHERE KontaktID=" + id)));
+			}
+		}
 	}
 }
