@@ -102,11 +102,11 @@ namespace Tests
 			int k3 = db.InsertValues_ID("kunden", new Parameter("Nummer", 10003), new Parameter("aFirm1", "Klein"));
 			int k2 = db.InsertValues_ID("kunden", new Parameter("Nummer", 10002), new Parameter("aFirm1", "Mittel"));
 			int k1 = db.InsertValues_ID("kunden", new Parameter("Nummer", 10001), new Parameter("aFirm1", "Groß"), new Parameter("aABC", "C"));
-			Beleg(k1, WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung, 400m);
-			Beleg(k1, WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung, 350m);
+			Beleg(k1, WindowsControlLibrary.Belege.BelegTyp.Rechnung, 400m);
+			Beleg(k1, WindowsControlLibrary.Belege.BelegTyp.Rechnung, 350m);
 			Beleg(k1, WindowsControlLibrary.Belege.BelegTyp.Gutschrift, 50m);
-			Beleg(k2, WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung, 200m);
-			Beleg(k3, WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung, 100m);
+			Beleg(k2, WindowsControlLibrary.Belege.BelegTyp.Rechnung, 200m);
+			Beleg(k3, WindowsControlLibrary.Belege.BelegTyp.Rechnung, 100m);
 			using (GeschäftspartnerAbcAnalyseForm form = new GeschäftspartnerAbcAnalyseForm(GeschäftspartnerTyp.Kunde))
 			{
 				Assert.Equal(80m, Feld<DecimalTextBox>(form, "tbAKundenAb").Value);

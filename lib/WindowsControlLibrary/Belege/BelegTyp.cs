@@ -567,10 +567,10 @@ namespace WindowsControlLibrary.Belege
 		BestellungEg = Bestellung,
 		// Wert ohne Quelle (nächster freier Lagerwert): das Chargen-Buchungsfenster, das der Chargengenerator ausnimmt
 		Lagerbewegung_Buchung = 0x100000AD,
-		// Werte ohne Quelle (nächster freier Wert im Bereich Verkauf, Einkauf bzw. Lager): die Kommissionier- und Konsignationslisten
-		Verkaufslieferschein = 0x00000171,
+		// die Kommissionier- und Konsignationslisten: Verkaufslieferschein und Rechnung_Eingang sind der Lieferschein und die Eingangsrechnung; die anderen ohne Quelle (nächster freier Wert im Bereich Einkauf bzw. Lager)
+		Verkaufslieferschein = Lieferschein,
 		Einkaufslieferschein_extern = 0x40000112,
-		Rechnung_Eingang = 0x40000113,
+		Rechnung_Eingang = Eingangsrechnung,
 		Kommissionierbeleg = 0x100000AE,
 		// Werte ohne Quelle (nächster freier Wert mit den Bits der Art; nur die Überführungsliste, die Verladung und der Objektüberführungsdialog nennen sie)
 		Versandanzeige_mit_Ausgangslager = 0x00000172,

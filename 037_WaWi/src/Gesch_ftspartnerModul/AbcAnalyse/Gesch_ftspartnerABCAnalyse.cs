@@ -196,13 +196,13 @@ namespace GeschäftspartnerModul.AbcAnalyse
             // incoming credit notes.
             if (typ == GeschäftspartnerTyp.Kunde)
             {
-                typPositiv = WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung;
+                typPositiv = WindowsControlLibrary.Belege.BelegTyp.Rechnung;
                 typNegativ = WindowsControlLibrary.Belege.BelegTyp.Gutschrift;
             }
             else
             {
                 typPositiv = WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung;
-                typNegativ = WindowsControlLibrary.Belege.BelegTyp.Eingangsgutschrift;
+                typNegativ = WindowsControlLibrary.Belege.BelegTyp.Lieferantengutschrift;
             }
 
             string whereForPositiv = "b1.belegtyp=" + (int)typPositiv + " " + BetweenTest("b1.dateausgang", DatumVon, DatumBis);
@@ -270,13 +270,13 @@ namespace GeschäftspartnerModul.AbcAnalyse
             WindowsControlLibrary.Belege.BelegTyp typPositiv, typNegativ;
             if (typ == GeschäftspartnerTyp.Kunde)
             {
-                typPositiv = WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung;
+                typPositiv = WindowsControlLibrary.Belege.BelegTyp.Rechnung;
                 typNegativ = WindowsControlLibrary.Belege.BelegTyp.Gutschrift;
             }
             else
             {
                 typPositiv = WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung;
-                typNegativ = WindowsControlLibrary.Belege.BelegTyp.Eingangsgutschrift;
+                typNegativ = WindowsControlLibrary.Belege.BelegTyp.Lieferantengutschrift;
             }
 
             string whereForPositiv = "b1.belegtyp=" + (int)typPositiv + " " + BetweenTest("b1.dateausgang", DatumVon, DatumBis);

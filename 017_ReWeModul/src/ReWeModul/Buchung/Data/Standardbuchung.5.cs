@@ -474,7 +474,7 @@ namespace ReWeModul.Buchung.Data
                                         {
                                             beleg.Verbucht = false;
                                         }
-                                        beleg.QuickSave(WaWi.Belege.Base.QuickSaveEnumBeleg.BereitsBezahlt);
+                                        beleg.QuickSave(WaWi.Belege.Base.QuickSaveEnumBeleg.Bezahlt | WaWi.Belege.Base.QuickSaveEnumBeleg.BereitsBezahlt | WaWi.Belege.Base.QuickSaveEnumBeleg.LetzteZahlung);
                                     }
                                     catch (System.ApplicationException er)
                                     {

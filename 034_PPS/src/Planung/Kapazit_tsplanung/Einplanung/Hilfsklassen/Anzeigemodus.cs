@@ -10,8 +10,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Hilfsklassen
 			Woche, 
 			Monat,
 			Jahr,
-			// ohne Quelle (nächster freier Wert): Stundenachse mit minutengenauer Umrechnung (Converter)
-			StundenGenau
+			// der Name, unter dem der Converter die Stundenachse prüft
+			StundenGenau = Stunde
 		};
 
 		#endregion
