@@ -160,6 +160,7 @@ namespace Tests
 		public void ArticleAbcAnalysisClassesBySalesAndSavesThresholds()
 		{
 			DB_Connection db = mandant.Db;
+			db.nonquery("DELETE FROM einkaufbeleg");
 			int[] varianten = new int[3];
 			decimal[] werte = { 600m, 300m, 100m };
 			for (int i = 0; i < 3; i++)

@@ -32,6 +32,8 @@ namespace Tests
 				rechte[i] = 0xFF;
 			db.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer), new Parameter("blobRollenRechte", rechte));
 			user = new User(db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			// currencies another test cached on its (closed) connection
+			Währung.CacheDataFromDB_Währung = false;
 		}
 
 		public void Dispose()

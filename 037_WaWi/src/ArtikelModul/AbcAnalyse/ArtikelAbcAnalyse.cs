@@ -265,7 +265,7 @@ namespace ArtikelModul.AbcAnalyse
 			else
 			{
 				typ1=WindowsControlLibrary.Belege.BelegTyp.Wareneingang;
-				typ2=WindowsControlLibrary.Belege.BelegTyp.Rechnung;
+				typ2=WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung;
 			}
 
 			string where1="and (eb.belegtyp="+(int)typ1+" or eb.belegtyp="+(int)typ2+") "
@@ -414,7 +414,7 @@ namespace ArtikelModul.AbcAnalyse
 			else
 			{
 				typ1=WindowsControlLibrary.Belege.BelegTyp.Wareneingang;
-				typ2=WindowsControlLibrary.Belege.BelegTyp.Rechnung;
+				typ2=WindowsControlLibrary.Belege.BelegTyp.Ausgangsrechnung;
 			}
 
 			string where1="b1.belegtyp="+(int)typ1+" "+BetweenTest("b1.dateausgang", this.DatumVon, this.DatumBis);
