@@ -104,7 +104,13 @@ namespace WindowsControlLibrary.LaufendeNummern
 
 		/// <summary>Die schon vergebene Nummer <paramref name="nummer"/> aus dem Kreis der Spalte (Bedingung <paramref name="where"/>).</summary>
 		public LaufendeNummer(DB_Connection dbConn, bool alpha, string from, string spalte, string where, string nummer)
-			: this(nummer) {}
+			: this(nummer)
+		{
+			this.dbConn = dbConn;
+			this.tabelle = string.IsNullOrWhiteSpace(where) ? from : where.TrimStart().StartsWith("AND ", StringComparison.OrdinalIgnoreCase)
+				? from + " t1 WHERE 1=1 " + where : from + " WHERE " + where;
+			this.spalte = spalte;
+		}
 
 		/// <summary>Die schon vergebene Nummer <paramref name="nummer"/> aus dem Nummernkreis <paramref name="bez"/>.</summary>
 		public LaufendeNummer(DB_Connection dbConn, string bez, string tabelle, string spalte, string nummer)
