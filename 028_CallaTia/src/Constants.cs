@@ -531,6 +531,11 @@
 		ABCAnalyse = 0x2040075,
 
 		/// <summary>
+		/// Designer-Konstruktor des Berichtsgenerators (wirft, sobald ein Benutzer angemeldet ist): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Grundmodul = 0x20B0075,
+
+		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS
 		/// </summary>
 		Professional = PPS,

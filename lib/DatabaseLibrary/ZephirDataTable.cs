@@ -533,6 +533,18 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
+		/// Appends a row with the values of Row (e.g. a row of this table moved to the end) and moves the
+		/// cursor to it; returns the new row.
+		/// </summary>
+		public ZephirDataRow AddDataRow(ZephirDataRow Row)
+		{
+			object[] werte = Row.Row.ItemArray;
+			this.AddRow();
+			this.CurrentRow.ItemArray = werte;
+			return this.CurrentDataRow;
+		}
+
+		/// <summary>
 		/// Inserts a copy of the current row (as a new row) right after it and moves the cursor to the
 		/// copy.
 		/// </summary>

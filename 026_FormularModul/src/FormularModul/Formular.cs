@@ -135,7 +135,9 @@ namespace FormularModul
             WaWi_XRDruckKassenbeleg = 50,
             WaWi_XRDruckAufkleber = 51,
             // ohne Quelle (nächster freier Wert): die Rechnungskopie der elektronischen Rechnung (WaWi-Einrichtung)
-            Rechnungskopie = 52
+            Rechnungskopie = 52,
+            // ohne Quelle (eigener Wert): alle Formulare einer Maske der Benutzerlisten, die der Berichtsgenerator anbietet
+            generell = 56
         }
 
         #endregion Enumerations

@@ -33,5 +33,11 @@ namespace WaWi.Properties
 		{
 			get { return Platzhalter("Xchg"); }
 		}
+
+		/// <summary>Fernglas (Suchen, GoBD-Export des Berichtsgenerators).</summary>
+		public static Bitmap Fernglas
+		{
+			get { return Platzhalter("Fernglas"); }
+		}
 	}
 }

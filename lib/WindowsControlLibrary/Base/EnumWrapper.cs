@@ -16,7 +16,7 @@ namespace WindowsControlLibrary.Base
 		private static readonly Dictionary<Type, List<EnumWrapper>> registriert = new Dictionary<Type, List<EnumWrapper>>();
 
 		private readonly int id;
-		private readonly string bezeichnung;
+		private string bezeichnung;
 
 		/// <summary>
 		/// Ein Wert der Aufzählung; er wird in die Liste aufgenommen, die GetValues und GetByID
@@ -77,6 +77,7 @@ namespace WindowsControlLibrary.Base
 		public string Bezeichnung
 		{
 			get { return bezeichnung; }
+			set { bezeichnung = value; }
 		}
 
 		/// <summary>

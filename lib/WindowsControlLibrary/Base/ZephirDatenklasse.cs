@@ -210,7 +210,7 @@ namespace WindowsControlLibrary.Base
 		public int ID
 		{
 			get { return id; }
-			protected set { id = value; }
+			set { id = value; }
 		}
 
 		public bool IsNew

@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Text;
 
 namespace WindowsControlLibrary.Benutzerverwaltung
@@ -23,6 +24,21 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			if ((Rechte & (int)RoleAccess.Delete) != 0)
 				sb.Append('X');
 			return sb.ToString();
+		}
+
+		/// <summary>
+		/// Der Anzeigename der Rolle mit dem Code (z.B. "1D"), wie Rolle ihn führt; für eine Rolle ohne Namen
+		/// der Code selbst.
+		/// </summary>
+		public static string GetRoleName(string Code)
+		{
+			foreach (FieldInfo f in typeof(Rolle).GetFields(BindingFlags.Public | BindingFlags.Static))
+			{
+				Rolle r = f.GetValue(null) as Rolle;
+				if (r != null && r.Code == Code)
+					return r.Name;
+			}
+			return Code;
 		}
 	}
 }

@@ -19,6 +19,8 @@ namespace WindowsControlLibrary.BugReporterDialoge
 		private readonly Exception ausnahme;
 		private bool exitOnButtonClick = true;
 
+		public ErrorDialog(Exception ausnahme) : this(ausnahme, "Fehler", null) {}
+
 		public ErrorDialog(Exception ausnahme, string meldung) : this(ausnahme, "Fehler", meldung) {}
 
 		public ErrorDialog(Exception ausnahme, string titel, string meldung)

@@ -198,6 +198,11 @@ namespace WindowsControlLibrary.SpecialControls
 			}
 		}
 
+		public void ExecuteCommand(ControlCommand befehl)
+		{
+			ExecuteCommand(befehl.ToString());
+		}
+
 		/// <summary>
 		/// Löscht die Zeile: übergeben wird die Zeile selbst oder ihr Tag (z.B. die ID des Datensatzes).
 		/// </summary>

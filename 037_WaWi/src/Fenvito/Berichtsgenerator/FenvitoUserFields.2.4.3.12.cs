@@ -60,6 +60,22 @@ namespace WaWi.Berichtsgenerator
         }
         public string Alias2 { get { return TableColumn.Alias; } }
         public string Qualified { get { return TableColumn.QualifiedName; } }
+        /// <summary>
+        /// Alias with the field name in the user's language, for display only (queries use Alias).
+        /// </summary>
+        public string AliasÜbersetzt
+        {
+            get
+            {
+                if (!UseOldAlias)
+                    return tableJoin.Tabelle.Table.Alias + "_" + SafeName(FriendlyNameÜbersetzt);
+                return Alias2;
+            }
+        }
+        /// <summary>
+        /// "Kürzel.Feld" with the field name in the user's language, for display only.
+        /// </summary>
+        public string Qualifiedübersetzt { get { return tableJoin.Tabelle.Table.Alias + "." + FriendlyNameÜbersetzt; } }
     }
 }
 namespace BelegeModul

@@ -7,6 +7,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
+using WindowsControlLibrary.Dal;
 using WindowsControlLibrary;
 
 namespace Fenvito.Berichtsgenerator
@@ -78,7 +79,7 @@ namespace Fenvito.Berichtsgenerator
             // Collects every table that is used either as a join or by a filter condition of this
             // report.
             mySqlSelect.Where(tjt.BenutzerReportID == ReportTableID | fct.BenutzerReportID == ReportTableID);
-            mySqlSelect.OrderBy(tbt.TabelleID);
+            mySqlSelect.OrderBy(tbt.TabelleID, DatabaseLibrary.Dal.SortOrder.Ascending);
             FenvitoDataTable tabellen = new FenvitoDataTable(Dbc, mySqlSelect.QueryString);
             FenvitoDataTable felder = new FenvitoDataTable(Dbc,
                 "(SELECT d.* FROM datenbankfelder d JOIN filtercondition f ON f.FieldID=d.DatenbankfeldID WHERE f.BenutzerReportID=" + ReportTableID +
@@ -132,7 +133,7 @@ namespace Fenvito.Berichtsgenerator
                             if (joins.Cursor > iPos)
                             {   // Reihenfolge vertauschen
                                 joins.MoveTo(iPos);
-                                FenvitoDataRow dr = joins.CurrentDataRow;
+                                ZephirDataRow dr = joins.CurrentDataRow;
                                 // The current row is appended at the end and its old position is
                                 // deleted; the pass then restarts from the top.
                                 joins.AddDataRow(dr);

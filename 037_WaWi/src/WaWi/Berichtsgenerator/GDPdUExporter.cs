@@ -244,7 +244,7 @@ namespace WaWi.Berichtsgenerator {
 							// first query, "F" for rows from the second.
 							Zeile.RowID = (BearbeitungHBeleg ? "H" : "F") + DR.GetInt32("id").ToString();
 							Zeile.RowBearbeiter = DR.GetNullsafeString("Bearbeiter");
-							Zeile.RowBelegTyp = BelegTypWrapper.GetWrapperBezeichner(DR.GetInt32("belegtyp"));
+							Zeile.RowBelegTyp = BelegTypWrapper.GetWrapperBezeichner((WindowsControlLibrary.Belege.BelegTyp)DR.GetInt32("belegtyp"));
 							Zeile.RowBelegnummer = DR.GetInt64("belegnummer").ToString();
 							Zeile.RowBezahlt = (DR.GetInt32("bbezahlt") == 1 ? "J" : "N");
 							Zeile.RowVerbucht =(DR.GetInt32("bverbucht") == 1 ? "J" : "N");

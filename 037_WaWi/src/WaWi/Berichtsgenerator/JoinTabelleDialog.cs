@@ -584,6 +584,7 @@ namespace WaWi.Berichtsgenerator
 		#endregion
 
 	}
+#if false // JoinType: built once, in 037_WaWi/src/Fenvito/Berichtsgenerator/JoinType.cs (same values, ids and Picto)
     public class JoinType : WindowsControlLibrary.Base.EnumWrapper
     {
         public static readonly JoinType Disjoint = new JoinType(0, Sprachtools.Translate("Nicht verknüpft"));
@@ -619,4 +620,5 @@ namespace WaWi.Berichtsgenerator
 			}
 		}
 	}
+#endif
 }

@@ -13,6 +13,7 @@ using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.KategorienControls;
 
 using DatabaseLibrary;
+using Fenvito.Berichtsgenerator;
 using WindowsControlLibrary.Globalization;
 using ComboBox = System.Windows.Forms.ComboBox;
 

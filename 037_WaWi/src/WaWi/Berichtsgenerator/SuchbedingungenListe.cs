@@ -14,6 +14,7 @@ using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using DatabaseLibrary;
+using Fenvito.Berichtsgenerator;
 using System.Data;
 using System.Collections;
 using WindowsControlLibrary.BaseControls.ListViewControl;

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Fenvito.Dal.Schema;
 using DatabaseLibrary;
+using Fenvito.Berichtsgenerator;
 using DatabaseLibrary.JSON;
 using FiBuModul.Base;
 using FormularModul;
@@ -188,6 +189,51 @@ namespace WaWi.Berichtsgenerator
 		}
 
 		/// <summary>
+		/// The list type Modul chooses the saved reports the search panel lists and the forms offered;
+		/// the GoBD types show the export settings of their table set on the Tabellen tab instead of
+		/// the joins. Suche opens the form as a selection dialog (the chosen report is BenutzerReport).
+		/// </summary>
+		public BerichtsgeneratorForm(WindowsControlLibrary.Berichtsgenerator.Modul Modul, bool Suche, CallaTia.LizenzTyp LT, string Role, string Name)
+			: base(LT, Role)
+		{
+			InitializeComponent();
+			modul = Modul;
+			role = Role;
+			Text = Sprachtools.Translate("Berichtsgenerator") + " - " + Sprachtools.TranslateVar(Name);
+			toolStripBase.Items.AddRange(new ToolStripItem[] { tsAnzeigen, tsImport, tsExport });
+			ucSuchPanel.Modul = modul;
+			ucSuchbedingungen.Modul = modul;
+			foreach (WindowsControlLibrary.Berichtsgenerator.Modul m in WindowsControlLibrary.Berichtsgenerator.Modul.GetValues())
+			{
+				cobModul.Items.Add(m);
+			}
+			cobModul.SelectedItem = modul;
+			if (modul == WindowsControlLibrary.Berichtsgenerator.Modul.GDPdUBelege || modul == WindowsControlLibrary.Berichtsgenerator.Modul.GDPdUBuchungen)
+			{
+				gdpduTyp = new GDPdUTyp(modul == WindowsControlLibrary.Berichtsgenerator.Modul.GDPdUBelege ? GDPdUTyp.BELEGPOSITIONEN : GDPdUTyp.BUCHUNGEN);
+				foreach (ListViewItem item in gdpduTyp.Tabellen[0].ListViewItems)
+				{
+					lvGDPdU1.Items.Add(item);
+				}
+				tbFirma.Text = user.Mandant.Firma1;
+				toolStripBase.Items.Add(tsGoBD);
+				lvTabellen.Visible = false;
+			}
+			else
+			{
+				gbGDPdU.Visible = false;
+			}
+			ContextMenu sprachen = new ContextMenu(new MenuItem[] { new MenuItem(Sprachtools.Translate("Sprachvarianten"), miSprachvarianten_Click) });
+			tbBezeichnung.ContextMenu = sprachen;
+			tbBemerkungen.ContextMenu = sprachen;
+			ucSuchPanel.ActiveListView.SelectedIndexChanged += ActiveListView_SelectedIndexChanged;
+			ucSuchPanel.ActiveListView.ItemActivate += ActiveListView_ItemActivate;
+			TabLoader.Add(tabAllgemein, TabAllgemeinLaden);
+			TabLoader.Add(tabTabellen, TabJoinsLaden);
+			InitZephirBaseClass(ucSuchPanel, tcFormular, Suche);
+		}
+
+		/// <summary>
 		/// Typed view of the record currently loaded in the base form; null while no record is
 		/// selected.
 		/// </summary>
@@ -228,7 +274,6 @@ namespace WaWi.Berichtsgenerator
 			tbBezeichnung.Focus();
 			if (FehlendeRollen().Count != 0)
 			{
-				cobModul.Protected = true;
 			}
 			tbErstelltVon.Protected = true;
 		}
@@ -549,7 +594,7 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		private void ExportBericht()
 		{
-			XMLExport xMLExport = new XMLExport();
+			Fenvito.Berichtsgenerator.XMLExport xMLExport = new Fenvito.Berichtsgenerator.XMLExport();
 			if (BenutzerReport == null || BenutzerReport.ID == 0)
 			{
 				return;
@@ -908,7 +953,7 @@ namespace WaWi.Berichtsgenerator
 			}
 			// Only Maske, SubMaske and Variante from the decoded form ID are shown in the
 			// description.
-			Tools.DecodeID(BenutzerReport.FormularID, out var ThisModulNr, out var Maske, out var SubMaske, out var Variante);
+			Tools.DecodeID(BenutzerReport.FormularID, out int ThisModulNr, out int Maske, out int SubMaske, out int Variante);
 			text = dbConn.gettext("SELECT aName FROM formulare WHERE FormularID=" + BenutzerReport.FormularID.ToString());
 			// The stored form name is JSON and is read in the user's language. An empty result
 			// gives an empty name.
@@ -1027,7 +1072,7 @@ namespace WaWi.Berichtsgenerator
 				tbBemerkungen.Text = BenutzerReport.BemerkungenÜbersetzt;
 				if (tbBemerkungen.Text == "" || tbBemerkungen.Text == "")
 				{
-					tbBemerkungen.Font = ZephirEinrichtung.SchriftartVoreinstellungen.ArtikelTexte.Font;
+					tbBemerkungen.Font = WindowsControlLibrary.ZephirEinrichtung.SchriftartVoreinstellungen.ArtikelTexte.Font;
 				}
 				tbErstelltVon.Text = ((BenutzerReport.ErstelltVon != null) ? BenutzerReport.ErstelltVon.VollName : "");
 				ucSuchbedingungen.BenutzerReport = BenutzerReport;
@@ -1502,7 +1547,7 @@ namespace WaWi.Berichtsgenerator
 									text4 = "Datentraegerueberlassung nach GoBD vom " + user.Datenbankverbindung.GetDate().ToString("dd.MM.yyyy") + " durch " + user.Mandant.Firma1;
 								}
 								GDPdUExporter gDPdUExporter = new GDPdUExporter();
-								string text5 = gDPdUExporter.GDPdUExport(text3, querygenerator.QueryString, text2, congType, gdpduTyp, tbVersion.Text, tbFirma.Text, tbAdresse.Text, text4, text, destruct: true, ucDatumVon.ZephirValue, ucDatumBis.ZephirValue);
+								string text5 = gDPdUExporter.GDPdUExport(text3, querygenerator.QueryString, text2, congType, gdpduTyp, tbVersion.Text, tbFirma.Text, tbAdresse.Text, text4, text, BeiKonfliktFragen: true, ucDatumVon.ZephirValue, ucDatumBis.ZephirValue);
 								ZephirBaseForm2.MainWindow.Select();
 								// Exporter results: " " means the user cancelled, "  " means no
 								// records were found, "" means success; any other text is an error
