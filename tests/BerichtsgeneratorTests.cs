@@ -1,0 +1,263 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using DatabaseLibrary.Base;
+using WaWi.Berichtsgenerator;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+using Modul = WindowsControlLibrary.Berichtsgenerator.Modul;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the report generator, made from the shipped schema: the test account with
+	/// every right, the client row, and the generator's catalogue (tabelle, datenbankfelder) of the tables that the
+	/// customer lists join by default (customers, addresses, contacts, categories, salutations, titles, countries).
+	/// </summary>
+	public sealed class BerichtsgeneratorFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_berichtsgen");
+
+		public BerichtsgeneratorFixture()
+		{
+			DB_Connection db = datenbank.Conn;
+			byte[] rechte = new byte[0x100];
+			for (int i = 0; i < rechte.Length; i++)
+				rechte[i] = 0xFF;
+			db.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", rechte));
+			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Bericht-Test GmbH"), new Parameter("SprachID", 1));
+			const int Text = 1, Zahl = 5;
+			Katalog(db, "kunden", "Kunden", "k", ("KundenID", Zahl), ("AnschriftID", Zahl), ("aFirm1", Text), ("eTyp", Zahl));
+			Katalog(db, "anschrift", "Anschrift", "a", ("AnschriftID", Zahl), ("LandID", Zahl), ("aOrt", Text));
+			Katalog(db, "ansprechpartner", "Ansprechpartner", "ap", ("KundenID", Zahl), ("AnschriftID", Zahl), ("AnredeID", Zahl), ("TitelID", Zahl));
+			Katalog(db, "kundenkategorienzuordnung", "Kundenkategorien", "kkz", ("KundenID", Zahl), ("KategorienID", Zahl));
+			Katalog(db, "kategorien", "Kategorien", "kat", ("KategorienID", Zahl), ("aBez", Text));
+			Katalog(db, "ansprechpartnerkategorienzuordnung", "Ansprechpartnerkategorien", "apkz", ("AnspID", Zahl), ("KategorienID", Zahl));
+			Katalog(db, "anrede", "Anrede", "anr", ("AnredeID", Zahl));
+			Katalog(db, "titel", "Titel", "tit", ("TitelID", Zahl));
+			Katalog(db, "land", "Land", "l", ("LandID", Zahl));
+			// the catalogue is cached statically per program run: read it from this client
+			typeof(BenutzerlistenTabelle).GetField("tabellen", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			Anmelden();
+		}
+
+		private static void Katalog(DB_Connection Db, string Tabelle, string Bezeichnung, string Alias, params (string Feld, int Typ)[] Felder)
+		{
+			int id = Db.InsertValues_ID("tabelle", new Parameter("aTabellenName", Tabelle), new Parameter("aBezeichnung", Bezeichnung), new Parameter("aAlias", Alias));
+			foreach (var f in Felder)
+				Db.InsertValues("datenbankfelder", new Parameter("TabelleID", id), new Parameter("eTyp", f.Typ), new Parameter("aFeld", f.Feld), new Parameter("aBezeichnung", f.Feld));
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	public class BerichtsgeneratorTests : IClassFixture<BerichtsgeneratorFixture>
+	{
+		private readonly BerichtsgeneratorFixture mandant;
+
+		public BerichtsgeneratorTests(BerichtsgeneratorFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object Form, string Name) =>
+			(T)Form.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+
+		private static object Aufruf(object Form, string Name)
+		{
+			for (Type t = Form.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				if (m != null)
+					return m.Invoke(Form, null);
+			}
+			throw new MissingMethodException(Name);
+		}
+
+		private static TableJoin Tabelle(BenutzerReport Bericht, string Name, string Alias)
+		{
+			TableJoin tj = new TableJoin(Bericht);
+			tj.Tabelle = Array.Find(BenutzerlistenTabelle.ListTables(false), t => t.Table.TableName == Name).CreateAlias(Alias);
+			return tj;
+		}
+
+		private static BoundBenutzerlistenFeld Spalte(TableJoin Tj, string Feld) =>
+			(BoundBenutzerlistenFeld)Array.Find(BenutzerlistenFeld.ListBoundFields(Tj), f => f.TableColumn.ColumnName == Feld);
+
+		// Verkauf > Berichte > Kunden (and the other list types the menu handlers pass): the report generator opens for
+		// each list type; for the customer lists a new report gets the customer tables joined by default, is saved under
+		// the name entered, listed in the search panel of its list type and read back with its joins.
+		[Fact]
+		public void CustomerReportIsSavedWithDefaultJoinsAndListedForItsType()
+		{
+			foreach (Modul typ in new[] { Modul.GDPdUBelege, Modul.GDPdUBuchungen, Modul.Lieferanten, Modul.Einkaufsbelege, Modul.Verkaufsbelege,
+				Modul.Artikel, Modul.Lieferantenkatalog, Modul.Buchungen, Modul.Produktion })
+				using (BerichtsgeneratorForm f = new BerichtsgeneratorForm(typ, CallaTia.LizenzTyp.Advanced, "2F", typ.Bezeichnung))
+					Assert.Same(typ, Feld<SuchVoreinstellungenSuchPanel>(f, "ucSuchPanel").Modul);
+			mandant.Db.InsertValues("benutzerreport", new Parameter("aBezeichnung", "Artikelliste"), new Parameter("ModulID", Modul.Artikel.ID), new Parameter("UserID", mandant.User.ID));
+
+			int id;
+			using (BerichtsgeneratorForm form = new BerichtsgeneratorForm(Modul.Kunden, CallaTia.LizenzTyp.Advanced, "2E", "Kunden"))
+			{
+				form.Show();
+				Aufruf(form, "Neu");
+				Feld<Control>(form, "tbBezeichnung").Text = "Kunden in Karlsruhe";
+				Assert.True((bool)Aufruf(form, "Speichern"));
+				id = form.BenutzerReport.ID;
+				SuchVoreinstellungenSuchPanel panel = Feld<SuchVoreinstellungenSuchPanel>(form, "ucSuchPanel");
+				panel.tbSuchText.Text = "";
+				panel.SucheBeginnen();
+				List<string> liste = new List<string>();
+				foreach (ListViewItem i in panel.ActiveListView.Items)
+					foreach (ListViewItem.ListViewSubItem s in i.SubItems)
+						liste.Add(s.Text);
+				Assert.Contains("Kunden in Karlsruhe", liste);
+				Assert.DoesNotContain("Artikelliste", liste);
+			}
+			BenutzerReport gelesen = new BenutzerReport(id);
+			Assert.Equal("Kunden in Karlsruhe", gelesen.Bezeichnung);
+			Assert.Same(Modul.Kunden, gelesen.Modul);
+			Assert.Equal(BenutzerReport.PRIVAT, gelesen.Zugriffsrecht);
+			Assert.Equal(11, gelesen.TableJoins.Count);
+			TableJoin anschrift = null;
+			foreach (TableJoin t in gelesen.TableJoins)
+				if (t.Tabelle.Table.Alias == "a")
+					anschrift = t;
+			Assert.Equal("k", anschrift.JoinTabelle.Tabelle.Table.Alias);
+			Assert.Equal("AnschriftID", anschrift.JoinColumn.TableColumn.ColumnName);
+		}
+
+		// The query of a report: its main table, each joined table on its join field, and its search conditions; run on
+		// the client it gives the records of the condition only, with the fields of the joined table.
+		[Fact]
+		public void ReportQueryJoinsItsTablesAndFiltersByItsConditions()
+		{
+			int land = mandant.Db.InsertValues_ID("land", new Parameter("aLandname", "Deutschland"));
+			int a1 = mandant.Db.InsertValues_ID("anschrift", new Parameter("aOrt", "Karlsruhe"), new Parameter("LandID", land));
+			int a2 = mandant.Db.InsertValues_ID("anschrift", new Parameter("aOrt", "Bremen"), new Parameter("LandID", land));
+			mandant.Db.InsertValues("kunden", new Parameter("aFirm1", "Alpha Regale"), new Parameter("AnschriftID", a1));
+			mandant.Db.InsertValues("kunden", new Parameter("aFirm1", "Beta Leitern"), new Parameter("AnschriftID", a2));
+
+			BenutzerReport bericht = new BenutzerReport(Modul.Kunden) { Bezeichnung = "Abfrage" };
+			bericht.Save();
+			TableJoin k = Tabelle(bericht, "kunden", "k");
+			k.Save();
+			TableJoin a = Tabelle(bericht, "anschrift", "a");
+			a.JoinType = JoinType.LeftJoin;
+			a.JoinTabelle = k;
+			a.JoinColumn = k.GetBoundBenutzerlistenFeld(Fenvito.Dal.Schema.Tables.Kunden.AnschriftID);
+			a.Save();
+			FilterCondition bedingung = new FilterCondition(bericht) { BenutzerlistenFeld = Spalte(k, "aFirm1"), ConditionType = Fenvito.Berichtsgenerator.ConditionType.Gleich, Von = "Alpha Regale" };
+			bedingung.Save();
+
+			Querygenerator q = new Querygenerator(bericht, new List<BoundBenutzerlistenFeld> { Spalte(k, "aFirm1"), Spalte(a, "aOrt") }, new List<string>(), 0, SortOrder.None);
+			Assert.Contains("LEFT JOIN anschrift a ON k.AnschriftID=a.AnschriftID", q.QueryString);
+			DataTable t = mandant.Db.getResultReaderEx(q.QueryString).ToDataTable();
+			Assert.Equal(1, t.Rows.Count);
+			Assert.Equal("Karlsruhe", t.Rows[0]["a_aOrt"]);
+		}
+
+		// A report whose tables are all joined has no main table: its query is refused with that reason.
+		[Fact]
+		public void ReportWithoutMainTableIsRefused()
+		{
+			BenutzerReport bericht = new BenutzerReport(Modul.Kunden);
+			bericht.Save();
+			TableJoin k = Tabelle(bericht, "kunden", "k");
+			TableJoin a = Tabelle(bericht, "anschrift", "a");
+			k.JoinType = JoinType.InnerJoin;
+			k.JoinTabelle = a;
+			k.JoinColumn = Spalte(a, "AnschriftID");
+			a.JoinType = JoinType.InnerJoin;
+			a.JoinTabelle = k;
+			a.JoinColumn = Spalte(k, "AnschriftID");
+			bericht.TableJoins.Add(k);
+			bericht.TableJoins.Add(a);
+			ZephirIllegalOperationException e = Assert.Throws<ZephirIllegalOperationException>(() =>
+				new Querygenerator(bericht, new List<BoundBenutzerlistenFeld> { Spalte(k, "aFirm1") }, new List<string>(), 0, SortOrder.None));
+			Assert.Contains("Haupttabelle", e.Message);
+		}
+
+		// Datei > Export > GoBD Buchungen: the export writes the bookings the report selects into the bookings table
+		// (one line per booking with accounts, amounts and tax key), the DTD and an index describing that table and
+		// its columns for the period; a selection without bookings writes nothing.
+		[Fact]
+		public void GoBDBookingExportWritesItsTableAndIndex()
+		{
+			DB_Connection db = mandant.Db;
+			int jahr = db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)), new Parameter("dateEnde", new DateTime(2026, 12, 31)));
+			// the account letters (S for ledger accounts) follow the bookkeeping settings of the client
+			db.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID),
+				new Parameter("GeschaeftsJahrID", jahr), new Parameter("Nachkomma", 2));
+			foreach (FieldInfo f in typeof(FiBuModul.FiBuEinrichtung.FiBuParameter).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			int periode = db.InsertValues_ID("buchungsperiode", new Parameter("aBezeichnung", "März 2026"), new Parameter("Jahr", 2026), new Parameter("Monat", 3), new Parameter("Quartal", 1), new Parameter("JahrID", jahr));
+			int währung = 1;
+			db.InsertValues("waehrung", new Parameter("WaehrungID", währung), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"));
+			int steuer = db.InsertValues_ID("steuerschluessel", new Parameter("aBezeichnung", "USt 19 %"), new Parameter("fpSteuersatz", 19m));
+			int kasse = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1000), new Parameter("aBezeichnung", "Kasse"));
+			int erlöse = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 8400), new Parameter("aBezeichnung", "Erlöse 19 %"));
+			int buchung = db.InsertValues_ID("buchung", new Parameter("PeriodeID", periode), new Parameter("WaehrungID", währung), new Parameter("Nummer", 17),
+				new Parameter("dateBelegDatum", new DateTime(2026, 3, 2)), new Parameter("dateAktDatum", new DateTime(2026, 3, 3)));
+			int vorgang = db.InsertValues_ID("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("KontoID", kasse), new Parameter("Konto", "1000"),
+				new Parameter("eKontoArtKonto", 0), new Parameter("GegenKontoID", erlöse), new Parameter("GegenKonto", "8400"), new Parameter("eKontoArtGegenKonto", 0),
+				new Parameter("fpUmsatzSoll", 119m), new Parameter("fpUmsatzHaben", 0m), new Parameter("SteuerschluesselID", steuer),
+				new Parameter("aBuchungsText", "Barverkauf"), new Parameter("aBelegNr1", "K-17"));
+
+			Type exporterTyp = typeof(BenutzerReport).Assembly.GetType("WaWi.Berichtsgenerator.GDPdUExporter");
+			object exporter = Activator.CreateInstance(exporterTyp, true);
+			MethodInfo export = exporterTyp.GetMethod("GDPdUExport");
+			string pfad = Path.Combine(Path.GetTempPath(), "gobd_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+			Directory.CreateDirectory(pfad);
+			try
+			{
+				GDPdUTyp typ = new GDPdUTyp(GDPdUTyp.BUCHUNGEN);
+				object ergebnis = export.Invoke(exporter, new object[] { pfad, "SELECT BuchungVorgangID AS bv_buchungvorgangID FROM buchungsvorgang WHERE BuchungVorgangID=" + vorgang,
+					"bv_buchungvorgangID", 1, typ, "1", "Bericht-Test GmbH", "Karlsruhe", "Prüfung 2026", "", false, new ZephirDate(2026, 1, 1), new ZephirDate(2026, 12, 31) });
+				Assert.Equal("", ergebnis);
+				string[] zeilen = File.ReadAllLines(pfad + typ.Tabellen[0].URL, System.Text.Encoding.Default);
+				Assert.Equal(2, zeilen.Length);
+				Assert.StartsWith("lfnd. Nummer;Buchungsnummer;", zeilen[0]);
+				Assert.StartsWith("1;17;K-17;02.03.2026;\"Euro\";\"S1000\";\"S8400\";119,00;0,00;\"Barverkauf\";\"USt 19 %\"", zeilen[1]);
+				Assert.True(File.Exists(pfad + "GoBD-01-08-2002.dtd"));
+				GDPdUTabelle[] index = GDPdUXML.LadeXml("index.xml", pfad);
+				Assert.Single(index);
+				Assert.Equal("Buchungen", index[0].Bezeichnung);
+				Assert.Equal(typ.Tabellen[0].URL, index[0].URL);
+				Assert.Equal(typ.Tabellen[0].Header, index[0].Header);
+				Assert.Equal(typ.Tabellen[0].Format, index[0].Format);
+
+				Directory.Delete(pfad, true);
+				Directory.CreateDirectory(pfad);
+				ergebnis = export.Invoke(exporter, new object[] { pfad, "SELECT BuchungVorgangID AS bv_buchungvorgangID FROM buchungsvorgang WHERE BuchungVorgangID=-1",
+					"bv_buchungvorgangID", 1, new GDPdUTyp(GDPdUTyp.BUCHUNGEN), "1", "Bericht-Test GmbH", "Karlsruhe", "", "", false, new ZephirDate(2026, 1, 1), new ZephirDate(2026, 12, 31) });
+				Assert.Equal("  ", ergebnis);
+				Assert.Empty(Directory.GetFiles(pfad));
+			}
+			finally
+			{
+				Directory.Delete(pfad, true);
+			}
+		}
+	}
+}
