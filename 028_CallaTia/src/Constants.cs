@@ -619,6 +619,11 @@
 		/// Artikeloptionen (globale Optionen der Artikel): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		Artikel = 0x2030075,
+
+		/// <summary>
+		/// Verträge (Einkauf, Verkauf): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		FastChange = 0x20D0075,
 		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>

@@ -17,7 +17,7 @@ namespace KundenModul
 		
 		private LizenzSuchPanel ucLizenzSuchPanel;		
 		private WindowsControlLibrary.BaseControls.ZephirTabControl tabControl1;
-		private KundenPicker kundenPicker;
+		private WaWi.Geschäftspartner.KundenPicker kundenPicker;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label1;
 		private System.Windows.Forms.GroupBox groupBox2;
@@ -158,7 +158,7 @@ namespace KundenModul
 			this.zcbZM_CRM = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.zcbWaWi = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.kundenPicker = new KundenModul.KundenPicker();
+			this.kundenPicker = new WaWi.Geschäftspartner.KundenPicker();
 			this.tabPage2 = new System.Windows.Forms.TabPage();
 			this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.zephirTextBox1 = new WindowsControlLibrary.BaseControls.ZephirTextBox();

@@ -58,7 +58,9 @@ namespace FormularModul
             // ohne Quelle: der Belegdruck des WaWi (Belegdruck.Drucken)
             RechnungForm = 16,
             // ohne Quelle (nächster freier Wert): die Formulare der elektronischen Rechnung (WaWi-Einrichtung)
-            FormularMaske = 17
+            FormularMaske = 17,
+            /// <summary>Druck der Verträge (Einkauf/Verkauf, VerträgeDruck; eigener Wert, keine Quelle)</summary>
+            Ansprechpartner = 32
         }
 
         /// <summary>
@@ -135,7 +137,9 @@ namespace FormularModul
             WaWi_XRDruckKassenbeleg = 50,
             WaWi_XRDruckAufkleber = 51,
             // ohne Quelle (nächster freier Wert): die Rechnungskopie der elektronischen Rechnung (WaWi-Einrichtung)
-            Rechnungskopie = 52
+            Rechnungskopie = 52,
+            /// <summary>Die Untermaske des Vertragsdrucks (VerträgeDruck; eigener Wert, keine Quelle)</summary>
+            Allg = 57
         }
 
         #endregion Enumerations

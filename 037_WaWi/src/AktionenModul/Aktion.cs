@@ -9,10 +9,11 @@ using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 
-using GeschäftspartnerModul;
+using WaWi.Geschäftspartner;
+using WaWi.Geschäftspartner.Ansprechpartner;
 
 using WindowsControlLibrary.Base;
-using Fenvito.Berichtsgenerator;
+using WaWi.Berichtsgenerator;
 using WindowsControlLibrary.Berichtsgenerator;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Globalization;
@@ -25,7 +26,7 @@ namespace AktionenModul
 		public DB_Connection dbConn;
         private int id;
         private string bezeichnung;
-        private PostbuchModul.Vorlage vorlage;
+        private WaWi.Postbuch.Vorlage vorlage;
         private BenutzerReport suche;
 		private Geschäftspartner sucheKunde;
 		private Ansprechpartner ansppartner;
@@ -49,7 +50,7 @@ namespace AktionenModul
             set { bezeichnung = value; }
         }
 
-        public PostbuchModul.Vorlage Vorlage
+        public WaWi.Postbuch.Vorlage Vorlage
         {
             get { return vorlage; }
             set { vorlage = value; }
@@ -184,7 +185,7 @@ namespace AktionenModul
 				// person is linked, which mirrors Save writing NULL for null references.
 				if (vorlagenID != 0)
 				{
-					vorlage = new PostbuchModul.Vorlage(user, vorlagenID);
+					vorlage = new WaWi.Postbuch.Vorlage(user, vorlagenID);
 				}
 				else
 				{
@@ -405,7 +406,7 @@ namespace AktionenModul
 			}
 		}
 
-        public void Durchführen(BenutzerReport bericht, object kunde, object ansppartner, AktionsTyp typ, PostbuchModul.Vorlage vorlage, string betreff, string ihrZeichen, string unserZeichen, string anhänge, string nachricht, bool ansprechpartner)
+        public void Durchführen(BenutzerReport bericht, object kunde, object ansppartner, AktionsTyp typ, WaWi.Postbuch.Vorlage vorlage, string betreff, string ihrZeichen, string unserZeichen, string anhänge, string nachricht, bool ansprechpartner)
 		{
 			// Some recipient source (report, customer or the contact person flag) and a type are
 			// required, and letters also need a template.

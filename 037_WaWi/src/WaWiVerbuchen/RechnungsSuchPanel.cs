@@ -10,6 +10,7 @@ using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 
 using BelegeModul;
+using WaWi.Rechnungsbücher;
 
 using Stammdaten;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -15,6 +15,8 @@ using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
+using WaWi.Rechnungsbücher;
+using WaWi.Belege.Interfaces;
 using CallaTia;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;

@@ -10,14 +10,14 @@ namespace WaWi.Geschäftspartner
 	/// Die Belege eines Geschäftspartners (Tabelle einkaufbeleg, neueste zuerst); AktuelleBelegID ist der gewählte Beleg,
 	/// dessen Positionen lvPositionen darunter zeigt.
 	/// </summary>
-	public class BelegInfoSuchPanel : UserControl
+	public partial class BelegInfoSuchPanel : UserControl
 	{
-		private ListView lvBelege;
+		public BelegListView lvBelege;
 		public BelegPositionenListView lvPositionen;
 
 		public BelegInfoSuchPanel()
 		{
-			lvBelege = new ListView();
+			lvBelege = new BelegListView();
 			lvBelege.Dock = DockStyle.Fill;
 			lvBelege.View = View.Details;
 			lvBelege.FullRowSelect = true;

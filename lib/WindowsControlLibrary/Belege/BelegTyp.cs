@@ -582,6 +582,9 @@ namespace WindowsControlLibrary.Belege
 		INCOMING_GOODSDELIVERYNOTE = 0x40000115,
 		BeistellungsanforderungLieferant = 0x40000116,
 		// Wert ohne Quelle (nächster freier Verkaufswert): die Vorlage, die ein Kassenbuch für seine Kassenbelege anlegt
-		KassenbelegVorlage = 0x00000177
+		KassenbelegVorlage = 0x00000177,
+		// Werte ohne Quelle (eigener Wert im Bereich Verkauf bzw. Einkauf): das Ziel eines Vertrags, der je nach Einrichtung Lieferschein oder Rechnung bzw. die Bestellung erzeugt
+		BelegArtLieferung = 0x00000188,
+		BelegArtBestellung = 0x40000128
 	}
 }

@@ -58,6 +58,11 @@ namespace WindowsControlLibrary.Properties
 			get { return Platzhalter("Artikeldaten"); }
 		}
 
+		public static Bitmap beleg
+		{
+			get { return Platzhalter("beleg"); }
+		}
+
 		public static Bitmap berichtigt
 		{
 			get { return Platzhalter("berichtigt"); }

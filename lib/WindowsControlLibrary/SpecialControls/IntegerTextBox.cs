@@ -22,6 +22,25 @@ namespace WindowsControlLibrary.SpecialControls
 			base.Text = FormatWert(0);
 		}
 
+		private ToolTip helperTip;
+
+		/// <summary>
+		/// Text shown when the user clicks the box while it is protected (why it cannot be changed).
+		/// </summary>
+		[DefaultValue(null)]
+		public string ProtectedHelperMessage { get; set; }
+
+		protected override void OnClick(EventArgs e)
+		{
+			if (this.Protected && !string.IsNullOrEmpty(this.ProtectedHelperMessage))
+			{
+				if (this.helperTip == null)
+					this.helperTip = new ToolTip();
+				this.helperTip.Show(this.ProtectedHelperMessage, this, 0, this.Height, 4000);
+			}
+			base.OnClick(e);
+		}
+
 		/// <summary>
 		/// Der eingegebene Wert. Ein leeres oder nicht lesbares Feld liefert 0.
 		/// Beim Setzen wird der Wert auf MinValue/MaxValue begrenzt.

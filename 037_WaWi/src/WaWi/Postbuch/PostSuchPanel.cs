@@ -396,7 +396,7 @@ namespace WaWi.Postbuch
             ""});
             this.cobAdresstyp.Location = new System.Drawing.Point(540, 48);
             this.cobAdresstyp.Name = "cobAdresstyp";
-            this.cobAdresstyp.SelectedID = ((long)(0));
+            this.cobAdresstyp.SelectedID = 0;
             this.cobAdresstyp.Size = new System.Drawing.Size(136, 23);
             this.cobAdresstyp.Sorted = true;
             this.cobAdresstyp.TabIndex = 15;
@@ -480,7 +480,7 @@ namespace WaWi.Postbuch
             ""});
             this.cobSuchFelder.Location = new System.Drawing.Point(264, 16);
             this.cobSuchFelder.Name = "cobSuchFelder";
-            this.cobSuchFelder.SelectedID = ((long)(0));
+            this.cobSuchFelder.SelectedID = 0;
             this.cobSuchFelder.Size = new System.Drawing.Size(96, 23);
             this.cobSuchFelder.TabIndex = 4;
             this.cobSuchFelder.SelectedIndexChanged += new System.EventHandler(this.cobSuchFelder_SelectedIndexChanged);

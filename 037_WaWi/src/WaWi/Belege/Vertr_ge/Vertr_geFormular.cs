@@ -336,7 +336,7 @@ namespace WaWi.Belege.Verträge
             dateKündbarAb.FenvitoValue = vertrag.KündbarAb;
             cbAktiv.Checked = vertrag.Aktiv;
             ucBearbeiter.Mitarbeiter = vertrag.Bearbeiter;
-            this.dateNächsterTermin.FenvitoValue = vertrag.NächsterTermin;
+            this.dateNächsterTermin.ZephirValue = vertrag.NächsterTermin;
             this.isLoading = false;
             this.ucSuchPanel.ActiveListView.Focus();
         }
@@ -429,8 +429,8 @@ namespace WaWi.Belege.Verträge
         {
             if (!this.isLoading)
             {
-                FenvitoDate nächsterTermin = this.vertrag.NächstenTerminBerechnen(this.vertrag.LetzterTermin);
-                this.dateNächsterTermin.FenvitoValue = nächsterTermin;
+                ZephirDate nächsterTermin = this.vertrag.NächstenTerminBerechnen(this.vertrag.LetzterTermin);
+                this.dateNächsterTermin.ZephirValue = nächsterTermin;
             }
         }
 
@@ -464,7 +464,7 @@ namespace WaWi.Belege.Verträge
                 MaskenLaden();
                 // A new contract gets its first date calculated here, because the load path leaves
                 // dateNächsterTermin as stored.
-                this.dateNächsterTermin.FenvitoValue = this.vertrag.NächstenTerminBerechnen(this.vertrag.LetzterTermin);
+                this.dateNächsterTermin.ZephirValue = this.vertrag.NächstenTerminBerechnen(this.vertrag.LetzterTermin);
                 Bearbeiten();
                 // The current period is editable for a new contract even without role 48,
                 // overriding the protection set in Bearbeiten just before.
