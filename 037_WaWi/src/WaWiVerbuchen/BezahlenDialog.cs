@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
+using WaWi.Belege.Interfaces;
 using WindowsControlLibrary.Globalization;
 
 namespace WaWiVerbuchen

@@ -352,17 +352,17 @@ namespace WaWiVerbuchen
 		private void lvRechnungen_QueryItem(ListViewItem lvi, DatabaseLibrary.DataRecordEx dr)
 		{
 			lvi.SubItems[chBelegNr.Index].Text = dr.GetString("BelegNummer");
-			lvi.SubItems[chBelegTyp.Index].Text = BelegeModul.BelegeToolkit.BelegTypKurzzeichen((BelegTyp)dr.GetInt32("BelegTyp"));
-			lvi.SubItems[chDatum.Index].Text = Fenvito.Format.Date(dr.GetZephirDate("dateAusgang"));
+			lvi.SubItems[chBelegTyp.Index].Text = BelegeToolkit.BelegTypKurzzeichen((BelegTyp)dr.GetInt32("BelegTyp"));
+			lvi.SubItems[chDatum.Index].Text = Format.Date(dr.GetZephirDate("dateAusgang"));
 			// Shown amount is gross: stored net plus tax.
-			lvi.SubItems[chBetrag.Index].Text = Fenvito.Format.Währung(dr.GetDecimal("fpGesamtwert") + dr.GetDecimal("fpSteuerBetrag"));
+			lvi.SubItems[chBetrag.Index].Text = Format.Währung(dr.GetDecimal("fpGesamtwert") + dr.GetDecimal("fpSteuerBetrag"));
 			lvi.SubItems[chKunde.Index].Text = dr.GetString("aFirm1");
 			lvi.SubItems[cbAbgeschlossen.Index].Text = dr.GetBoolean("bGebucht") ? "Ja" : "Nein";
 			lvi.SubItems[chBezahlt.Index].Text = dr.GetBoolean("bBezahlt") ? "Ja" : "Nein";
 			lvi.SubItems[chKundenNr.Index].Text = dr.GetString("kundenNummer");
-			lvi.SubItems[chZahldatum.Index].Text = Fenvito.Format.Date(dr.GetZephirDate("dateLetzteZahlung"));
+			lvi.SubItems[chZahldatum.Index].Text = Format.Date(dr.GetZephirDate("dateLetzteZahlung"));
 			lvi.SubItems[chZahlungsart.Index].Text = ZahlungsArt.GetByID(dr.GetInt32("eZahlungsart")).ToString();
-			lvi.SubItems[chZahlbetrag.Index].Text = Fenvito.Format.Währung(dr.GetDecimal("fpBezahlt"));
+			lvi.SubItems[chZahlbetrag.Index].Text = Format.Währung(dr.GetDecimal("fpBezahlt"));
 			// Image 0 marks closed documents, image 1 open ones.
 			if(dr.GetBoolean("bGebucht"))
 				lvi.ImageIndex = verbuchenImageIndex;
@@ -409,7 +409,7 @@ namespace WaWiVerbuchen
 			if( this.lvRechnungen.ItemCount == 0)
 				return;
 				
-			int scrollpos = Interop.Win32.GetScrollPos(this.lvRechnungen.Handle, 1); 
+			int scrollpos = WindowsControlLibrary.Interop.Win32.GetScrollPos(this.lvRechnungen.Handle, 1); 
 			// Row under the cursor is the first visible row plus whole row steps below the header:
 			// with 20 pixels of header and 17 per row, scroll position 10 and Y 71 give 10 + (51 /
 			// 17) = 13. Other header or row heights shift the hit row.

@@ -17,6 +17,9 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using BelegeModul;
 using WaWi.Rechnungsbücher;
 using WaWi.Belege.Interfaces;
+using WaWi.Belege.Base;
+using WaWi.Belege.BaseGUI;
+using WaWi.Belege.WaWiEinrichtung;
 using CallaTia;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
@@ -625,7 +628,7 @@ namespace WaWiVerbuchen
                 using(IDataReaderEx dr = this.dbConn.getResultReaderEx(sql))
 				{
 					while(dr.Read())
-						liste.Add(Belege.BelegLaden(dr.GetInt32("BelegID")));
+						liste.Add(BelegController.BelegLaden(dr.GetInt32("BelegID")));
 				}
 
                 // With no matching documents, the user is told and no dialog or preview follows.
@@ -658,7 +661,7 @@ namespace WaWiVerbuchen
 				tabelle.Columns.Add("Zahlbetrag", typeof(decimal));
 				tabelle.Columns.Add("Datum", typeof(DateTime));
 
-				foreach(BelegeModul.IBeleg beleg in liste)
+				foreach(IBeleg beleg in liste)
 				{
 					// If "fertige ausblenden" is checked, closed documents are skipped. In
 					// zcbBelege, index 0 keeps every document, 1 only paid ones and 2 only unpaid
@@ -680,8 +683,8 @@ namespace WaWiVerbuchen
 							// ER and KG documents are written with a negated sign so they count
 							// against the other types in the printed sums. Netto and the first tax
 							// rate and amount use the same rule.
-							newRow["Brutto"] = (beleg.BelegTyp == (BelegeModul.BelegTyp)BelegTyp.ER || beleg.BelegTyp == (BelegeModul.BelegTyp)BelegTyp.KG) ? -beleg.BruttoGesamtWert : beleg.BruttoGesamtWert;
-							newRow["Netto"] = (beleg.BelegTyp == (BelegeModul.BelegTyp)BelegTyp.ER || beleg.BelegTyp == (BelegeModul.BelegTyp)BelegTyp.KG) ? -beleg.NettoGesamtWert : beleg.NettoGesamtWert;
+							newRow["Brutto"] = (beleg.BelegTyp == BelegTyp.ER || beleg.BelegTyp == BelegTyp.KG) ? -beleg.BruttoGesamtWert : beleg.BruttoGesamtWert;
+							newRow["Netto"] = (beleg.BelegTyp == BelegTyp.ER || beleg.BelegTyp == BelegTyp.KG) ? -beleg.NettoGesamtWert : beleg.NettoGesamtWert;
 							newRow["Abgeschlossen"] = beleg.Abgeschlossen? "Ja" : "Nein";
 							newRow["Bezahlt"] = beleg.Bezahlt? "Ja" : "Nein";
 							newRow["Zahlbetrag"] = beleg.BereitsBezahlt;
@@ -692,8 +695,8 @@ namespace WaWiVerbuchen
 							// document has no first key.
 							if(beleg.Steuerschlüssel[0] != null)
 							{
-								newRow["SL1"] = (beleg.BelegTyp == (BelegeModul.BelegTyp)BelegTyp.ER || beleg.BelegTyp == (BelegeModul.BelegTyp)BelegTyp.KG) ? (-beleg.Steuerschlüssel[0].Steuersatz).ToString("n2") : beleg.Steuerschlüssel[0].Steuersatz.ToString("n2");
-								newRow["SB1"] = (beleg.BelegTyp == (BelegeModul.BelegTyp)BelegTyp.ER || beleg.BelegTyp == (BelegeModul.BelegTyp)BelegTyp.KG) ? (-beleg.SteuerschlüsselSteuerBetrag[0]).ToString("n2") : beleg.SteuerschlüsselSteuerBetrag[0].ToString("n2");
+								newRow["SL1"] = (beleg.BelegTyp == BelegTyp.ER || beleg.BelegTyp == BelegTyp.KG) ? (-beleg.Steuerschlüssel[0].Steuersatz).ToString("n2") : beleg.Steuerschlüssel[0].Steuersatz.ToString("n2");
+								newRow["SB1"] = (beleg.BelegTyp == BelegTyp.ER || beleg.BelegTyp == BelegTyp.KG) ? (-beleg.SteuerschlüsselSteuerBetrag[0]).ToString("n2") : beleg.SteuerschlüsselSteuerBetrag[0].ToString("n2");
 							}
 							tabelle.Rows.Add(newRow);
 						}
@@ -751,7 +754,7 @@ namespace WaWiVerbuchen
 					// With several rows selected, aktBeleg ends up as the last one in
 					// SelectedItems. The detail mask is then cleared, but Bezahlen and Buchen
 					// still act on that document.
-					this.aktBeleg = Belege.BelegLaden((int)item.Tag);
+					this.aktBeleg = BelegController.BelegLaden((int)item.Tag);
 				}
 
 				if(anzahl == 1)

@@ -585,6 +585,11 @@ namespace WindowsControlLibrary.Belege
 		KassenbelegVorlage = 0x00000177,
 		// Werte ohne Quelle (eigener Wert im Bereich Verkauf bzw. Einkauf): das Ziel eines Vertrags, der je nach Einrichtung Lieferschein oder Rechnung bzw. die Bestellung erzeugt
 		BelegArtLieferung = 0x00000188,
-		BelegArtBestellung = 0x40000128
+		BelegArtBestellung = 0x40000128,
+		// die alten Namen der Summen des Rechnungsbuchs (RechnungsSuchPanel): Gutschrift und Bestellung; die beiden Bestellarten ohne Quelle (eigener Wert im Bereich Verkauf bzw. Einkauf)
+		bt_Gutschriftneg = Gutschrift,
+		bt_Bestellung = Bestellung,
+		bt_VKanLBestellen = 0x00000189,
+		bt_EKanLieferantBestellen = 0x40000129
 	}
 }
