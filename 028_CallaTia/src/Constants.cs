@@ -624,6 +624,16 @@
 		/// Verträge (Einkauf, Verkauf): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		FastChange = 0x20D0075,
+
+		/// <summary>
+		/// Postbuch-Einrichtung ohne eigenes Produkt: wie Undefiniert
+		/// </summary>
+		Unbekannt = Undefiniert,
+
+		/// <summary>
+		/// Anlegen von Postbüchern und Bereichsfilter der Postbuch-Einrichtung: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		PZE = 0x20E0075,
 		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>

@@ -33,6 +33,28 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// True while the mask is closing (the older masks set it in OnClosing around their save query).
+		/// </summary>
+		protected bool isClosing;
+
+		/// <summary>
+		/// The search panel given to InitFenvitoBaseClass, or null.
+		/// </summary>
+		protected SuchPanel SuchPanel
+		{
+			get { return this.suchPanel as SuchPanel; }
+		}
+
+		/// <summary>
+		/// Leaves the edit mode without saving or throwing away anything (the older masks have done either before).
+		/// </summary>
+		protected void BearbeitenVerlassen()
+		{
+			if (this.editiermodus)
+				this.Editiermodus(false);
+		}
+
+		/// <summary>
 		/// The list the mask's record is chosen in, or null.
 		/// </summary>
 		public new virtual FenvitoListView ActiveListView

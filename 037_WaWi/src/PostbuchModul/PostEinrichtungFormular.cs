@@ -174,7 +174,7 @@ namespace PostbuchModul
 			this.label10 = new WindowsControlLibrary.FenvitoLabel();
 			this.dateAbschlussVon = new WindowsControlLibrary.FenvitoDatePicker();
 			this.buArchiv = new System.Windows.Forms.Button();
-			this.ucSuchPanel = new PostbuchModul.PostEinrichtungSuchPanel();
+			this.ucSuchPanel = new WaWi.Postbuch.PostEinrichtungSuchPanel();
 			this.tcEinrichtung.SuspendLayout();
 			this.tabEinrichtung.SuspendLayout();
 			this.gbRechte.SuspendLayout();
@@ -585,7 +585,7 @@ namespace PostbuchModul
 		{
 			get
 			{ 
-				return this.ucSuchPanel.PostbücherListView;
+				return (WindowsControlLibrary.FenvitoListView)this.ucSuchPanel.PostbücherListView;
 			}
 		}
 		#endregion
@@ -959,7 +959,7 @@ namespace PostbuchModul
 				}
 				i.SubItems[ucSuchPanel.chBezeichnung.Index].Text = aktPostbuch.Bezeichnung;
 				i.SubItems[ucSuchPanel.chNummer.Index].Text = aktPostbuch.Nummer;
-				i.SubItems[ucSuchPanel.chBereich.Index].Text = aktPostbuch.Bereich.bezeichnung;
+				i.SubItems[ucSuchPanel.chBereich.Index].Text = aktPostbuch.Bereich.Bezeichnung;
 			}
 			this.inserting=false; // wieder eingeschaltet
 		}
@@ -1079,8 +1079,8 @@ namespace PostbuchModul
 		private string PostbuchUserRechteToString(Postbuchuser pbu)
 		{
 			string ret = pbu.Leserecht ? "L":"l";
-			ret += pbu.Schreibecht ? "S":"s";
-			ret += pbu.Schreibecht ? "N":"n"; // m+P
+			ret += pbu.Schreibrecht ? "S":"s";
+			ret += pbu.Schreibrecht ? "N":"n"; // m+P
 			ret += pbu.Löschrecht ? "X":"x";
 			return ret;
 		}
@@ -1327,7 +1327,7 @@ namespace PostbuchModul
 			this.cbLöschrecht.CheckedChanged -= new System.EventHandler(this.cbLöschrecht_CheckedChanged);
 			Postbuchuser pbu = (Postbuchuser)this.aktPostbuchUserListe[this.aktPostbuchUserIndex-1]; // dasselbe wie this.lvUser.SelectedItems[0].Tag
 
-			UpdateGbZugang(pbu.Leserecht,pbu.Schreibecht,pbu.Löschrecht);
+			UpdateGbZugang(pbu.Leserecht,pbu.Schreibrecht,pbu.Löschrecht);
 			UpdateGbZugang(true);
 
 			// Events neu einkoppeln
@@ -1355,7 +1355,7 @@ namespace PostbuchModul
 		private void cbSchreibrecht_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if(!this.editiermodus || this.aktPostbuch == null || this.lvUser.SelectedItems.Count == 0 || this.lvUser.Items[0].Selected) return;
-			((Postbuchuser)this.aktPostbuchUserListe[this.aktPostbuchUserIndex-1]).Schreibecht = this.cbSchreibrecht.Checked;
+			((Postbuchuser)this.aktPostbuchUserListe[this.aktPostbuchUserIndex-1]).Schreibrecht = this.cbSchreibrecht.Checked;
 			((Postbuchuser)this.aktPostbuchUserListe[this.aktPostbuchUserIndex-1]).SetModified();
 			this.aktPostbuchuserModified = true;
 			// Write cannot exist without read, so checking write also checks read.

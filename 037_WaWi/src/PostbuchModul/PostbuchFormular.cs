@@ -19,6 +19,7 @@ using CallaTia;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using MarketingModul;
+using WaWi.Geschäftspartner.MarketingModul;
 using WaWi.Postbuch;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
@@ -320,10 +321,10 @@ namespace PostbuchModul
                            // With a contact person, Firma holds the contact person's ID. The
                            // owning company is then looked up via kundenID to decide between the
                            // customer and supplier participant types.
-                           GeschäftspartnerModul.Ansprechpartner ansp = new GeschäftspartnerModul.Ansprechpartner(user,
+                           WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner ansp = new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner(user,
                   int.Parse(aktEintrag.Firma));
 
-                           GeschäftspartnerModul.Geschäftspartner firma = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(int.Parse(dbConn.gettext(@"SELECT kundenID FROM ansprechpartner WHERE anspID=" + ansp.ID)));
+                           WaWi.Geschäftspartner.Geschäftspartner firma = WaWi.Geschäftspartner.Geschäftspartner.CreateGeschäftspartner(int.Parse(dbConn.gettext(@"SELECT kundenID FROM ansprechpartner WHERE anspID=" + ansp.ID)));
                            ansp.Firma = firma;
 
                            if (firma.Typ == GeschäftspartnerTyp.Kunde)
@@ -676,23 +677,23 @@ namespace PostbuchModul
 				// The copy is marked unconfirmed. The target book counts it among the entries
 				// waiting for confirmation until someone edits and saves it there.
 				eintrag.Bestätigt = false;
-				if (docControl1.DocDataTable != null && docControl1.DocDataTable.RowCount > 0)
+				if (docControl1.DocDataTable is ZephirDataTable anhänge && anhänge.RowCount > 0)
 				{
-					docControl1.DocDataTable.First();
-					while (!docControl1.DocDataTable.EOF)
+					anhänge.First();
+					while (!anhänge.EOF)
 					{
 						try
 						{
 							// Each attachment is copied from the source entry's folder into the
 							// copy's folder. A failure for one file is reported, and the loop
 							// moves on to the next file.
-							this.AddToEmpfänger(new DocPfad(user).Postbuch + this.aktEintrag.ID + @"\" + docControl1.DocDataTable.GetString("aDateiName"), eintrag.ID);
+							this.AddToEmpfänger(new DocPfad(user).Postbuch + this.aktEintrag.ID + @"\" + anhänge.GetString("aDateiName"), eintrag.ID);
 						}
 						catch (Exception e)
 						{
 							ZephirEvents.Notification(e);
 						}
-						docControl1.DocDataTable.Next();
+						anhänge.Next();
 					}
 				}
 				eintrag.Save();
@@ -908,7 +909,7 @@ namespace PostbuchModul
 					{
 						try
 						{
-                            GeschäftspartnerModul.Geschäftspartner firma = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(int.Parse(aktEintrag.Firma));
+                            WaWi.Geschäftspartner.Geschäftspartner firma = WaWi.Geschäftspartner.Geschäftspartner.CreateGeschäftspartner(int.Parse(aktEintrag.Firma));
 							// A partner that is neither customer nor supplier leaves the combo
 							// selection unchanged.
 							if (firma.Typ == GeschäftspartnerTyp.Kunde)
@@ -939,9 +940,9 @@ namespace PostbuchModul
                 {
                     try
                     {
-                        GeschäftspartnerModul.Ansprechpartner ansp = new GeschäftspartnerModul.Ansprechpartner(user, int.Parse(aktEintrag.Firma));
+                        WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner ansp = new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner(user, int.Parse(aktEintrag.Firma));
 
-                        GeschäftspartnerModul.Geschäftspartner firma = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(int.Parse(dbConn.gettext(@"SELECT kundenID FROM ansprechpartner WHERE anspID=" + ansp.ID)));
+                        WaWi.Geschäftspartner.Geschäftspartner firma = WaWi.Geschäftspartner.Geschäftspartner.CreateGeschäftspartner(int.Parse(dbConn.gettext(@"SELECT kundenID FROM ansprechpartner WHERE anspID=" + ansp.ID)));
                         ansp.Firma = firma;
 
                         if (firma.Typ == GeschäftspartnerTyp.Kunde)
@@ -1402,7 +1403,7 @@ namespace PostbuchModul
             
            //MessageboxForNewEntries
             
-            Postbucheinträge liste = new Postbucheinträge(this.aktPostbuch);
+            Postbucheinträge liste = new Postbucheinträge(this.user, this.aktPostbuch);
             // After a book is opened, entries forwarded or moved into it and still unconfirmed are
             // announced.
             IList weitergeleitetListe = liste.WeitergeleitetListe;

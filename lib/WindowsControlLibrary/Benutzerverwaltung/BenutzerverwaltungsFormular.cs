@@ -125,6 +125,18 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			}
 		}
 
+		/// <summary>
+		/// Der in der Liste gewählte Benutzer (der erste, wenn mehrere gewählt sind); null ohne Auswahl.
+		/// </summary>
+		public User AusgewählterUser
+		{
+			get
+			{
+				int[] ids = SelectedUserIds;
+				return ids.Length == 0 ? null : new User(User.Current, ids[0]);
+			}
+		}
+
 		private void Laden()
 		{
 			lvBenutzer.Items.Clear();

@@ -11,7 +11,7 @@ namespace WaWi.Postbuch
     protected internal PersonalModul.Unternehmensstruktur.BereichePicker ucBereichePicker;
     private WindowsControlLibrary.BaseControls.ZephirLabel laSuche;
     private System.Windows.Forms.GroupBox gbPostbücher;
-    private WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView lvPostbuch;
+    private WindowsControlLibrary.FenvitoListView lvPostbuch;
     protected internal System.Windows.Forms.ColumnHeader chBezeichnung;
     protected internal System.Windows.Forms.ColumnHeader chNummer;
     protected internal System.Windows.Forms.ColumnHeader chBereich;
@@ -35,7 +35,7 @@ namespace WaWi.Postbuch
       this.ucBereichePicker = new PersonalModul.Unternehmensstruktur.BereichePicker();
       this.laSuche = new WindowsControlLibrary.BaseControls.ZephirLabel();
       this.gbPostbücher = new System.Windows.Forms.GroupBox();
-      this.lvPostbuch = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView();
+      this.lvPostbuch = new WindowsControlLibrary.FenvitoListView();
       this.chBezeichnung = new System.Windows.Forms.ColumnHeader();
       this.chNummer = new System.Windows.Forms.ColumnHeader();
       this.chBereich = new System.Windows.Forms.ColumnHeader();

@@ -4,8 +4,8 @@ using WindowsControlLibrary.Globalization;
 namespace WindowsControlLibrary
 {
 	/// <summary>
-	/// Der Eintrag „Drucken“, den ältere Masken in das Kontextmenü ihrer Listen setzen (OnContextMenuAnpassen); er ruft
-	/// Drucken der Maske auf.
+	/// Was ältere Masken im Kontextmenü ihrer Listen (OnContextMenuAnpassen) nutzen: den Eintrag „Drucken“, der Drucken
+	/// der Maske aufruft, und die Stelle, an der die eigenen Einträge der Maske stehen.
 	/// </summary>
 	public partial class ZephirBaseForm
 	{
@@ -20,5 +20,8 @@ namespace WindowsControlLibrary
 				return this.menüDrucken;
 			}
 		}
+
+		/// <summary>Stelle der eigenen Einträge der Maske im Kontextmenü: die erste (diese Masken haben keine Standardeinträge).</summary>
+		protected virtual int BenutzerContextMenüItemIndex => 0;
 	}
 }
