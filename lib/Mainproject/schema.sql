@@ -8842,3 +8842,13 @@ CREATE TABLE IF NOT EXISTS zuordnungselektionsvorgabe (
 	aLagerVon VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (ZUORDNUNGID)
 );
+
+-- sales screens: the columns the Aktionen mask (AktionenModul.Aktion) reads and writes, and its row lock
+ALTER TABLE aktionen
+	ADD COLUMN IF NOT EXISTS vorlageID INT DEFAULT 0,
+	ADD COLUMN IF NOT EXISTS BenutzerReportID INT DEFAULT 0,
+	ADD COLUMN IF NOT EXISTS KundeID INT DEFAULT 0,
+	ADD COLUMN IF NOT EXISTS AnspID INT DEFAULT 0,
+	ADD COLUMN IF NOT EXISTS aBemerkung TEXT DEFAULT '',
+	ADD COLUMN IF NOT EXISTS bAnsprechpartner TINYINT(1) DEFAULT 0,
+	ADD COLUMN IF NOT EXISTS VersionHash BIGINT DEFAULT 0;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Collections;
+using System.Linq;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
@@ -14,6 +15,7 @@ using WaWi.Geschäftspartner.Ansprechpartner;
 
 using WindowsControlLibrary.Base;
 using WaWi.Berichtsgenerator;
+using WaWi.Aktionen;
 using WindowsControlLibrary.Berichtsgenerator;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Globalization;
@@ -526,7 +528,7 @@ namespace AktionenModul
 
 				}
 				this.DoppelteEmailEmpfängerEntfernen(ref liste);
-				PostbuchModul.Post.SendMail(liste, betreff, nachricht, anhänge, null, null);
+				WaWi.Postbuch.Post.SendMail(liste, betreff, nachricht, anhänge, null, null);
 			}
 			else if (typ == AktionsTyp.Brief)
 			{
@@ -538,7 +540,7 @@ namespace AktionenModul
                 
 				// Duplicate removal runs on tempListe, so the KontaktObjekt list built just above
 				// is not used for letters.
-				tempListe = PostbuchModul.Post.DoppelteAdressenEliminieren(tempListe);
+				tempListe = WaWi.Postbuch.Post.DoppelteAdressenEliminieren(tempListe.Cast<Fenvito.Personen.IPerson>().ToList());
 				if (tempListe.Count < 1)
 				{
 					System.Windows.Forms.MessageBox.Show("Es sind keine Empfängeradressen vorhanden", "Abbruch",
@@ -549,12 +551,12 @@ namespace AktionenModul
 				// Exactly one recipient yields a single letter; two or more yield a mail merge.
 				if (tempListe.Count == 1)
 				{
-					PostbuchModul.Post.ErstelleBriefMitEintrag(null, vorlage, tempListe[0], betreff,
+					WaWi.Postbuch.Post.ErstelleBriefMitEintrag(null, vorlage, (Fenvito.Personen.IPerson)tempListe[0], betreff,
 					 nachricht, ihrZeichen, unserZeichen, true);
 				}
 				else
 				{
-					PostbuchModul.Post.ErstelleSerienbriefMitEintrag(null, vorlage, tempListe, betreff,
+					WaWi.Postbuch.Post.ErstelleSerienbriefMitEintrag(null, vorlage, (List<Fenvito.Personen.IPerson>)tempListe, betreff,
 						nachricht, ihrZeichen, unserZeichen, true);
 				}
 			}
