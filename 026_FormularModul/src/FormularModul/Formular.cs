@@ -58,7 +58,9 @@ namespace FormularModul
             // ohne Quelle: der Belegdruck des WaWi (Belegdruck.Drucken)
             RechnungForm = 16,
             // ohne Quelle (nächster freier Wert): die Formulare der elektronischen Rechnung (WaWi-Einrichtung)
-            FormularMaske = 17
+            FormularMaske = 17,
+            /// <summary>Druck der Verträge (Einkauf/Verkauf, VerträgeDruck; eigener Wert, keine Quelle)</summary>
+            Ansprechpartner = 32
         }
 
         /// <summary>
@@ -137,7 +139,9 @@ namespace FormularModul
             // ohne Quelle (nächster freier Wert): die Rechnungskopie der elektronischen Rechnung (WaWi-Einrichtung)
             Rechnungskopie = 52,
             // ohne Quelle (eigener Wert): alle Formulare einer Maske der Benutzerlisten, die der Berichtsgenerator anbietet
-            generell = 56
+            generell = 56,
+            /// <summary>Die Untermaske des Vertragsdrucks (VerträgeDruck; eigener Wert, keine Quelle)</summary>
+            Allg = 57
         }
 
         #endregion Enumerations

@@ -4,15 +4,18 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Collections;
+using System.Linq;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 
-using GeschäftspartnerModul;
+using WaWi.Geschäftspartner;
+using WaWi.Geschäftspartner.Ansprechpartner;
 
 using WindowsControlLibrary.Base;
-using Fenvito.Berichtsgenerator;
+using WaWi.Berichtsgenerator;
+using WaWi.Aktionen;
 using WindowsControlLibrary.Berichtsgenerator;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Globalization;
@@ -25,7 +28,7 @@ namespace AktionenModul
 		public DB_Connection dbConn;
         private int id;
         private string bezeichnung;
-        private PostbuchModul.Vorlage vorlage;
+        private WaWi.Postbuch.Vorlage vorlage;
         private BenutzerReport suche;
 		private Geschäftspartner sucheKunde;
 		private Ansprechpartner ansppartner;
@@ -49,7 +52,7 @@ namespace AktionenModul
             set { bezeichnung = value; }
         }
 
-        public PostbuchModul.Vorlage Vorlage
+        public WaWi.Postbuch.Vorlage Vorlage
         {
             get { return vorlage; }
             set { vorlage = value; }
@@ -184,7 +187,7 @@ namespace AktionenModul
 				// person is linked, which mirrors Save writing NULL for null references.
 				if (vorlagenID != 0)
 				{
-					vorlage = new PostbuchModul.Vorlage(user, vorlagenID);
+					vorlage = new WaWi.Postbuch.Vorlage(user, vorlagenID);
 				}
 				else
 				{
@@ -405,7 +408,7 @@ namespace AktionenModul
 			}
 		}
 
-        public void Durchführen(BenutzerReport bericht, object kunde, object ansppartner, AktionsTyp typ, PostbuchModul.Vorlage vorlage, string betreff, string ihrZeichen, string unserZeichen, string anhänge, string nachricht, bool ansprechpartner)
+        public void Durchführen(BenutzerReport bericht, object kunde, object ansppartner, AktionsTyp typ, WaWi.Postbuch.Vorlage vorlage, string betreff, string ihrZeichen, string unserZeichen, string anhänge, string nachricht, bool ansprechpartner)
 		{
 			// Some recipient source (report, customer or the contact person flag) and a type are
 			// required, and letters also need a template.
@@ -525,7 +528,7 @@ namespace AktionenModul
 
 				}
 				this.DoppelteEmailEmpfängerEntfernen(ref liste);
-				PostbuchModul.Post.SendMail(liste, betreff, nachricht, anhänge, null, null);
+				WaWi.Postbuch.Post.SendMail(liste, betreff, nachricht, anhänge, null, null);
 			}
 			else if (typ == AktionsTyp.Brief)
 			{
@@ -537,7 +540,7 @@ namespace AktionenModul
                 
 				// Duplicate removal runs on tempListe, so the KontaktObjekt list built just above
 				// is not used for letters.
-				tempListe = PostbuchModul.Post.DoppelteAdressenEliminieren(tempListe);
+				tempListe = WaWi.Postbuch.Post.DoppelteAdressenEliminieren(tempListe.Cast<Fenvito.Personen.IPerson>().ToList());
 				if (tempListe.Count < 1)
 				{
 					System.Windows.Forms.MessageBox.Show("Es sind keine Empfängeradressen vorhanden", "Abbruch",
@@ -548,12 +551,12 @@ namespace AktionenModul
 				// Exactly one recipient yields a single letter; two or more yield a mail merge.
 				if (tempListe.Count == 1)
 				{
-					PostbuchModul.Post.ErstelleBriefMitEintrag(null, vorlage, tempListe[0], betreff,
+					WaWi.Postbuch.Post.ErstelleBriefMitEintrag(null, vorlage, (Fenvito.Personen.IPerson)tempListe[0], betreff,
 					 nachricht, ihrZeichen, unserZeichen, true);
 				}
 				else
 				{
-					PostbuchModul.Post.ErstelleSerienbriefMitEintrag(null, vorlage, tempListe, betreff,
+					WaWi.Postbuch.Post.ErstelleSerienbriefMitEintrag(null, vorlage, (List<Fenvito.Personen.IPerson>)tempListe, betreff,
 						nachricht, ihrZeichen, unserZeichen, true);
 				}
 			}
