@@ -619,6 +619,26 @@
 		/// Artikeloptionen (globale Optionen der Artikel): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		Artikel = 0x2030075,
+
+		/// <summary>
+		/// Abgeschaltete Maske (Sonderdruck ohne Lizenzangabe): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Deaktiviert = 0x20F0075,
+
+		/// <summary>
+		/// Lagerauskunft (Lagerbewegungen): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Bewegungen = 0x2100075,
+
+		/// <summary>
+		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi
+		/// </summary>
+		StandardLizenz = WaWi,
+
+		/// <summary>
+		/// Masken der Grundlizenz (Barcodes): das Produkt WaWi
+		/// </summary>
+		Basis = WaWi,
 		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>

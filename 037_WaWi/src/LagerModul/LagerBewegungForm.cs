@@ -28,6 +28,13 @@ using ArtikelModul;
 
 using Fenvito;
 using LagerBereich = WaWi.Artikel.Lagerverwaltung.LagerBereich;
+using Lagerbewegung = WaWi.Artikel.Lagerverwaltung.Lagerhistory.Lagerbewegung;
+using Bewegungsobjekt = WaWi.Artikel.Lagerverwaltung.Lagerhistory.Bewegungsobjekt;
+using IBeleg = WaWi.Belege.Base.BelegBase;
+using Belege = WaWi.Belege.Base.BelegController;
+using BelegEditFormularBase = WaWi.Belege.BaseGUI.BelegEditFormularBase;
+using VerkaufsModul = WaWi.Belege.Verkauf;
+using EinkaufsModul = WaWi.Belege.Einkauf;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 
@@ -575,7 +582,7 @@ namespace LagerModul
 			}
 			InitZephirBaseClass(null, tabControl1,  false);
 
-			ucArtikel.KundenkatalogVerwenden = KundenkatalogModul.KundenkatalogVerwenden.NurSuche;
+			ucArtikel.KundenkatalogVerwenden = WaWi.Artikel.Kundenkatalog.KundenkatalogVerwenden.NurSuche;
 
 			vlvBewegung.QueryItem += new QueryItemHandler(vlvBewegung_QueryItem);
 
@@ -599,12 +606,12 @@ namespace LagerModul
 			cobBereich.Items.Clear();
          cobBereich.DropDownStyle = ComboBoxStyle.DropDownList;
 			cobBereich.Items.Add("");
-			cobBereich.Items.AddRange(Bewegungsbereich.GetValues());
+			cobBereich.Items.AddRange(WaWi.Artikel.Lagerverwaltung.Lagerhistory.Bewegungsbereich.GetValues());
 
 			// Customer and supplier consignment stores become selectable in addition to the
 			// picker's default types.
-			this.ucLager.ZulässigeLagerTypen.Add(LagerTyp.Kundenbeistelllager);
-			this.ucLager.ZulässigeLagerTypen.Add(LagerTyp.Lieferantenbeistelllager);
+			this.ucLager.ZulässigeLagerTypen.Add(WaWi.Artikel.Lagerverwaltung.LagerTyp.Kundenbeistelllager);
+			this.ucLager.ZulässigeLagerTypen.Add(WaWi.Artikel.Lagerverwaltung.LagerTyp.Lieferantenbeistelllager);
 
 			LeereMaskeLaden(tabControl1);
 		}
@@ -625,7 +632,7 @@ namespace LagerModul
 
 			// Index 0 is the blank entry added in Init, so it means no area filter.
 			if (cobBereich.SelectedIndex > 0) {
-				dataLB.Bereich = (Bewegungsbereich)cobBereich.SelectedItem;
+				dataLB.Bereich = (WaWi.Artikel.Lagerverwaltung.Lagerhistory.Bewegungsbereich)cobBereich.SelectedItem;
 			}
 
 			dataLB.DateBis = ucDateBis.ZephirValue;
@@ -686,7 +693,7 @@ namespace LagerModul
 			lvi.SubItems[this.chBeleg.Index].Text = dr.GetString("aBelegNr");
 			lvi.SubItems[this.chBeleg.Index].Tag = dr.GetNullsafeInt("LagerbewegungID");
 			// The Tag keeps the raw area ID, which Bearbeiten compares against Versand.
-			lvi.SubItems[this.chBereich.Index].Text = Bewegungsbereich.GetByID(dr.GetInt32("eBewegungsBereich")).Bezeichnung;
+			lvi.SubItems[this.chBereich.Index].Text = WaWi.Artikel.Lagerverwaltung.Lagerhistory.Bewegungsbereich.GetByID(dr.GetInt32("eBewegungsBereich")).Bezeichnung;
 			lvi.SubItems[this.chBereich.Index].Tag = dr.GetInt32("eBewegungsBereich");
 			lvi.SubItems[this.chChargenNr.Index].Text = dr.GetNullsafeString("aChargenNummer");
 			lvi.SubItems[this.chSerienNr.Index].Text = dr.GetNullsafeString("aSerienNummer");
@@ -811,7 +818,7 @@ namespace LagerModul
 				// wenn keine ID vorhanden ist
 				if (vlvBewegung.SelectedItems[0].Tag == null) {
 					// Datensatz wurde gelöscht
-					if ((vlvBewegung.SelectedItems[0].SubItems[this.chBereich.Index].Tag != null) && ((int)vlvBewegung.SelectedItems[0].SubItems[this.chBereich.Index].Tag == Bewegungsbereich.Versand.ID)) {
+					if ((vlvBewegung.SelectedItems[0].SubItems[this.chBereich.Index].Tag != null) && ((int)vlvBewegung.SelectedItems[0].SubItems[this.chBereich.Index].Tag == WaWi.Artikel.Lagerverwaltung.Lagerhistory.Bewegungsbereich.Versand.ID)) {
 						// bei den 'versand'-Nachweisen kann man nicht bearbeiten
 					} else {
 

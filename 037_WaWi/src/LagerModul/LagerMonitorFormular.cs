@@ -20,6 +20,10 @@ using WindowsControlLibrary.SpecialControls;
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 using ArtikelPicker = WaWi.Artikel.Artikelstamm.ArtikelPicker;
 using LagerPicker = WaWi.Artikel.Lagerverwaltung.LagerPicker;
+using KundenkatalogVerwenden = WaWi.Artikel.Kundenkatalog.KundenkatalogVerwenden;
+using LagerObjektGenerator = WaWi.Artikel.Serials.LagerObjektGenerator;
+using SuchergebnisObjekt = WaWi.Artikel.Serials.SuchergebnisObjekt;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 namespace LagerModul {
     public class LagerMonitorFormular : ZephirBaseWindow {
         private IContainer components;
@@ -497,7 +501,7 @@ namespace LagerModul {
 
             // All warehouse types are allowed in the picker, so the monitor is not limited to one
             // kind of warehouse.
-            ucLager.ZulässigeLagerTypen.AddRange(LagerTyp.GetValues());
+            ucLager.ZulässigeLagerTypen.AddRange(WaWi.Artikel.Lagerverwaltung.LagerTyp.GetValues());
             waWiEinrichtung = ZephirEinrichtung.GetEinrichtung();
         }
 
@@ -524,18 +528,18 @@ namespace LagerModul {
             }
 
             lvBestände.Items.Clear();
-            LagerObjekteDarstellung darstellung;
+            WaWi.Artikel.Serials.LagerObjekteDarstellung darstellung;
             if (raArtikelZusammenfassen.Checked) {
-                darstellung = LagerObjekteDarstellung.ArtikelZusammenfassen;
+                darstellung = WaWi.Artikel.Serials.LagerObjekteDarstellung.ArtikelZusammenfassen;
             }
             else if (raLagerbereicheZusammenfassen.Checked) {
-                darstellung = LagerObjekteDarstellung.LagerbereicheZusammenfassen;
+                darstellung = WaWi.Artikel.Serials.LagerObjekteDarstellung.LagerbereicheZusammenfassen;
             }
             else if (raLagerorteZusammenfassen.Checked) {
-                darstellung = LagerObjekteDarstellung.LagerorteZusammenfassen;
+                darstellung = WaWi.Artikel.Serials.LagerObjekteDarstellung.LagerorteZusammenfassen;
             }
             else if (raLagerplätzeEinzeln.Checked) {
-                darstellung = LagerObjekteDarstellung.LagerplätzeEinzeln;
+                darstellung = WaWi.Artikel.Serials.LagerObjekteDarstellung.LagerplätzeEinzeln;
             }
             else {
                 // Only reached when no grouping button is checked. The list has already been
@@ -552,11 +556,11 @@ namespace LagerModul {
                 // counts as no selection.
                 if (ucLager.Lagerplatz != null && !ucLager.Lagerplatz.IsDefault)
                 {
-                    lo = new LagerObjektGenerator(ucArtikel.Artikel, ucLager.Lagerplatz, darstellung);
+                    lo = new LagerObjektGenerator(ucArtikel.Artikel, null, ucLager.Lagerplatz, darstellung, null, false, null, null, null);
                 }
                 else
                 {
-                    lo = new LagerObjektGenerator(ucArtikel.Artikel, ucLager.LagerBereich, darstellung);
+                    lo = new LagerObjektGenerator(ucArtikel.Artikel, null, null, darstellung, null, false, ucLager.LagerBereich, null, null);
                 }
             }
             finally

@@ -54,7 +54,7 @@ namespace WindowsControlLibrary.Misc
 		/// <summary>
 		/// Eine Menge mit MengenangabenNKS Nachkommastellen.
 		/// </summary>
-		public static string Menge(decimal wert)
+		public static string Menge(this decimal wert)
 		{
 			return wert.ToString("N" + ZE.GetEinrichtung().MengenangabenNKS, CultureInfo.CurrentCulture);
 		}

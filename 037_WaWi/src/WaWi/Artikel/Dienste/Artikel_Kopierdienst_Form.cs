@@ -17,7 +17,6 @@ using WaWi.Artikel.Artikelstamm;
 using System.Security.Cryptography;
 using System.Diagnostics;
 using System.Collections;
-using WaWi.Berichtsgenerator.SpezialBerichte;
 using WindowsControlLibrary.Benutzerverwaltung;
 using IPPSControl = WaWi.Artikel.Artikelstamm.IPPSControl;
 

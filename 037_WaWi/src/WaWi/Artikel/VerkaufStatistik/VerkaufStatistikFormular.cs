@@ -361,7 +361,7 @@ namespace WaWi.Artikel.VerkaufStatistik
         private System.Windows.Forms.ColumnHeader chJahr;
         private Artikel.Artikelstamm.ArtikelPicker ucArtikel;
         private System.Windows.Forms.Label laArtikel;
-        private System.Windows.Forms.IContainer components;
+        private System.ComponentModel.IContainer components;
         private ZephirLabel laKategorie;
         private ZephirLabel laJahr;
         private KategorienPicker ucKategorie;
@@ -471,7 +471,7 @@ namespace WaWi.Artikel.VerkaufStatistik
             this.zcbJahr.FormattingEnabled = true;
             this.zcbJahr.Location = new System.Drawing.Point(918, 24);
             this.zcbJahr.Name = "zcbJahr";
-            this.zcbJahr.SelectedID = ((long)(0));
+            this.zcbJahr.SelectedID = ((int)(0));
             this.zcbJahr.Size = new System.Drawing.Size(87, 23);
             this.zcbJahr.TabIndex = 6;
             // 

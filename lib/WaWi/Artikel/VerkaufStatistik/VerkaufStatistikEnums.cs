@@ -1,0 +1,29 @@
+namespace WaWi.Artikel.VerkaufStatistik
+{
+	/// <summary>
+	/// Artikeltypen, wie die Verkaufsstatistik sie in basisartikel.eArtikelTyp vergleicht (die Werte von ArtikelTyp).
+	/// </summary>
+	public enum EArtikelTyp
+	{
+		Warenartikel = 0,
+		DienstleistungOhneArtikel = 1
+	}
+
+	/// <summary>
+	/// Belegtypen, wie die Verkaufsstatistik sie in einkaufbeleg.BelegTyp vergleicht (die gespeicherten BelegTyp-Werte).
+	/// </summary>
+	public enum EBelegtyp
+	{
+		Eingangsrechnung = (int)WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung
+	}
+
+	/// <summary>
+	/// Positionsart in bestellungartikelpositionen.eAlternativPosition (die Werte von AlternativPosition).
+	/// </summary>
+	public enum EAlternativArtikel
+	{
+		Standartartikel = 0,
+		Alternativartikel = 1,
+		Optionalartikel = 2
+	}
+}

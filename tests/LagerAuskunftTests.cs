@@ -1,0 +1,175 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the stock inquiry screens (Lager > Lagerbestände, Berichte > Verkaufsstatistik,
+	/// Dienste > PDF-Export Stücklisten ...), with a store, its default place and the settings rows every client has.
+	/// </summary>
+	public sealed class LagerAuskunftFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_lagerauskunft");
+
+		public LagerAuskunftFixture()
+		{
+			DB_Connection db = datenbank.Conn;
+			byte[] rechte = new byte[1024];
+			for (int i = 0; i < rechte.Length; i++)
+				rechte[i] = 0xFF;
+			db.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", rechte));
+			db.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1));
+			db.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+			db.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2));
+			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Lagermandant"), new Parameter("SprachID", 1),
+				new Parameter("AnschriftID", 1), new Parameter("WaehrungID", 1));
+			db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"),
+				new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"),
+				new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Normal.ID));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1),
+				new Parameter("Nummer", 1), new Parameter("bDefault", true));
+			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		/// <summary>An article (base article, purchase factor, variant) with the given number; returns the variant's ID.</summary>
+		public int Artikel(string nummer, string bez)
+		{
+			int ekf = Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 32));
+			int ba = Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", nummer), new Parameter("eArtikelTyp", 0), new Parameter("EKFaktorID", ekf),
+				new Parameter("fpVKMenge", 1));
+			return Db.InsertValues_ID("varianten", new Parameter("BasisartikelID", ba), new Parameter("aArtikelNummer", nummer), new Parameter("aBez", bez));
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// The stock inquiry and stock service screens, each created as its menu handler creates it, for the logged-in
+	/// test user; then the rules they rest on (stock movements, inventory differences, calculation).
+	/// </summary>
+	public class LagerAuskunftTests : IClassFixture<LagerAuskunftFixture>
+	{
+		private readonly LagerAuskunftFixture mandant;
+
+		public LagerAuskunftTests(LagerAuskunftFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			FieldInfo f = null;
+			while (f == null && t != null)
+			{
+				f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				t = t.BaseType;
+			}
+			return (T)f.GetValue(form);
+		}
+
+		private static object Aufrufen(object form, string name, params object[] args)
+		{
+			Type t = form.GetType();
+			MethodInfo m = null;
+			while (m == null && t != null)
+			{
+				foreach (MethodInfo mi in t.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+					if (mi.Name == name && mi.GetParameters().Length == args.Length)
+						m = mi;
+				t = t.BaseType;
+			}
+			return m.Invoke(form, args);
+		}
+
+		// Lager > Berichte > Verkaufsstatistik: an incoming invoice position of this year is listed with its quantity,
+		// value and average price, the stock before the year from the movements.
+		[Fact]
+		public void SalesStatisticListsInvoicedArticle()
+		{
+			int v = mandant.Artikel("VS-1", "Statistikartikel");
+			int jahr = Convert.ToDateTime(mandant.Db.getScalar("SELECT NOW()")).Year;
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Eingangsrechnung), new Parameter("BelegNummer", 1),
+				new Parameter("dateAusgang", new DateTime(jahr, 1, 15)));
+			int bap = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", v),
+				new Parameter("eAlternativPosition", 0), new Parameter("fpMenge", 4m));
+			mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bap),
+				new Parameter("fpMenge", 4m), new Parameter("fpGesamtPreis", 50m));
+			mandant.Db.InsertValues("lagerbewegung", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 7m),
+				new Parameter("bBewegungtyp", 1), new Parameter("dateBewegdatum", new DateTime(jahr - 2, 3, 1)));
+			using (WaWi.Artikel.VerkaufStatistik.VerkaufStatistikFormular form = new WaWi.Artikel.VerkaufStatistik.VerkaufStatistikFormular())
+			{
+				form.Show();
+				Aufrufen(form, "Neuladen");
+				ListView lv = Feld<ListView>(form, "lvArtikelliste");
+				Assert.Single(lv.Items);
+				ListViewItem item = lv.Items[0];
+				Assert.Equal("VS-1", item.SubItems[Feld<ColumnHeader>(form, "chArtikelNr").Index].Text);
+				Assert.Equal(7m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chBestand").Index].Text));
+				Assert.Equal(50m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chWertlfd").Index].Text));
+				Assert.Equal(12.5m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chPreisGesamt").Index].Text));
+			}
+		}
+		// Lager > Lagerbestände: the stock of an article's single objects is listed per storage place.
+		[Fact]
+		public void StockMonitorListsStockPerPlace()
+		{
+			int v = mandant.Artikel("LM-1", "Monitorartikel");
+			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1));
+			mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 3m));
+			mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 2m));
+			using (LagerModul.LagerMonitorFormular form = new LagerModul.LagerMonitorFormular())
+			{
+				form.Show();
+				Feld<RadioButton>(form, "raLagerplätzeEinzeln").Checked = true;
+				Aufrufen(form, "Anzeigen");
+				ListView lv = Feld<ListView>(form, "lvBestände");
+				ListViewItem item = null;
+				foreach (ListViewItem i in lv.Items)
+					if (i.SubItems[Feld<ColumnHeader>(form, "chBez1Nr").Index].Text == "LM-1")
+						item = i;
+				Assert.NotNull(item);
+				Assert.Equal(5m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chMenge").Index].Text));
+			}
+		}
+
+		// Datei > Dienste > PDF-Export Stücklisten: the orders with a bill of materials are counted for the export.
+		[Fact]
+		public void PdfExportCountsOrdersWithBillOfMaterials()
+		{
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", -2147483646), new Parameter("BelegNummer", 77),
+				new Parameter("dateErstellung", DateTime.Today));
+			mandant.Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("StuecklisteID", 5));
+			using (WaWi.Belege.BaseGUI.SpezialDruckForm form = new WaWi.Belege.BaseGUI.SpezialDruckForm(CallaTia.LizenzTyp.Standard, "18"))
+			{
+				form.Show();
+				Feld<object>(form, "ucGeschäftspartner").GetType().GetProperty("Geschäftspartner").SetValue(Feld<object>(form, "ucGeschäftspartner"), null);
+				Aufrufen(form, "btRefresh_Click", null, null);
+				Assert.Equal("1 Beleg(e) gefunden.", Feld<Control>(form, "zephirLabel6").Text);
+			}
+		}
+	}
+}
