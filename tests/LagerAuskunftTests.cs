@@ -36,6 +36,7 @@ namespace Tests
 			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1),
 				new Parameter("Nummer", 1), new Parameter("bDefault", true));
 			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			db.InsertValues("ppseinheit", new Parameter("EinheitID", 1), new Parameter("aBez", "Stück"), new Parameter("aEinheitenzeichen", "Stk"));
 			Anmelden();
 		}
 
@@ -54,7 +55,7 @@ namespace Tests
 		{
 			int ekf = Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 32));
 			int ba = Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", nummer), new Parameter("eArtikelTyp", 0), new Parameter("EKFaktorID", ekf),
-				new Parameter("fpVKMenge", 1));
+				new Parameter("fpVKMenge", 1), new Parameter("VkEinheitID", 1));
 			return Db.InsertValues_ID("varianten", new Parameter("BasisartikelID", ba), new Parameter("aArtikelNummer", nummer), new Parameter("aBez", bez));
 		}
 
@@ -169,6 +170,28 @@ namespace Tests
 				Feld<object>(form, "ucGeschäftspartner").GetType().GetProperty("Geschäftspartner").SetValue(Feld<object>(form, "ucGeschäftspartner"), null);
 				Aufrufen(form, "btRefresh_Click", null, null);
 				Assert.Equal("1 Beleg(e) gefunden.", Feld<Control>(form, "zephirLabel6").Text);
+			}
+		}
+		// Lager > Lagerauskunft: a stock movement booked for a batch is found by its batch number with quantity and balance.
+		[Fact]
+		public void StockInquiryFindsMovementByBatch()
+		{
+			int v = mandant.Artikel("LB-1", "Bewegungsartikel");
+			string charge = "CH-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			mandant.Db.InsertValues("lagerbewegung", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 6m),
+				new Parameter("fpMengeBefore", 4m), new Parameter("bBewegungTyp", 1), new Parameter("dateBewegDatum", DateTime.Now),
+				new Parameter("aArtikelnummer", "LB-1"), new Parameter("aChargennummer", charge), new Parameter("aBelegTyp", "Lieferschein"),
+				new Parameter("eBewegungsBereich", WaWi.Artikel.Lagerverwaltung.Lagerhistory.Bewegungsbereich.Lagerkorrektur.ID));
+			using (LagerModul.LagerBewegungForm form = new LagerModul.LagerBewegungForm(mandant.User))
+			{
+				form.Show();
+				Feld<Control>(form, "tbObjektnr").Text = charge;
+				Aufrufen(form, "Aktualisieren");
+				WindowsControlLibrary.SpecialControls.ZephirVirtualListView lv = Feld<WindowsControlLibrary.SpecialControls.ZephirVirtualListView>(form, "vlvBewegung");
+				Assert.Equal(1, lv.ItemCount);
+				ListViewItem item = lv.Items[0];
+				Assert.Equal("LB-1", item.SubItems[Feld<ColumnHeader>(form, "chArtikelNr").Index].Text);
+				Assert.Equal(10m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chSaldo").Index].Text));
 			}
 		}
 	}

@@ -71,7 +71,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerhistory
                     + ",bew.aArtikelNummer,v.aBez,bew.fpMenge,IF(bew.bBewegungTyp>0,bew.fpMenge+bew.fpMengeBefore,bew.fpMengeBefore-bew.fpMenge) AS fpSaldo"
                     + ",bew.fpMengeBefore"
                     + ",IFNULL(ELT(ba.eVkEinheitModus,eh.aEinheitenzeichen,eh.aBez,eh.aBezeichnungMZ),eh.aEinheitenzeichen) AS aVkEinheit"
-                    + ",bew.aSeriennummer,bew.aChargenNummer,bew.aZeichnungsNummer,bew.aVersion,bew.aGebindenummer"
+                    + ",bew.aSeriennummer,bew.aChargenNummer,bew.aZeichnungsNummer,bew.aVersion,bew.aGebindenummer,bew.aReststuecknummer"
                     + ",bew.eBewegungsbereich,bew.aUserName,ekb.Belegnummer2,bew.aText,gp.aFirm1,gp.Nummer"
                     + ", bew.InventurID,bew.FEAuftragID,bew.VariantenID,bew.BelegID,bew.LagerbewegungID"
                     + ",lao.LagerortID,lb.LagerBereichID,lp.LagerplatzID";
