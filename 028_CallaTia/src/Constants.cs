@@ -639,6 +639,26 @@
 		/// Anlegen von Postbüchern und Bereichsfilter der Postbuch-Einrichtung: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		PZE = 0x20E0075,
+
+		/// <summary>
+		/// Abgeschaltete Maske (Sonderdruck ohne Lizenzangabe): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Deaktiviert = 0x20F0075,
+
+		/// <summary>
+		/// Lagerauskunft (Lagerbewegungen): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Bewegungen = 0x2100075,
+
+		/// <summary>
+		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi
+		/// </summary>
+		StandardLizenz = WaWi,
+
+		/// <summary>
+		/// Masken der Grundlizenz (Barcodes): das Produkt WaWi
+		/// </summary>
+		Basis = WaWi,
 		/// <summary>
 		/// Bits der abhängigen Lizenz (0 beim Master)
 		/// </summary>
