@@ -20,6 +20,20 @@ namespace Datev
 		}
 
 		/// <summary>
+		/// Datei > Dienste > Belegnummernpool zurücksetzen: nimmt die Rechnungs- und Gutschriftsnummern,
+		/// die gelöschte Belege ab dem Datum (ohne Datum: alle) in den Pool zurückgegeben haben, wieder
+		/// heraus, so dass neue Belege fortlaufend weiter nummeriert werden.
+		/// </summary>
+		public static void RechnungsnummerAktualisierung(string datumvon)
+		{
+			DB_Connection dbConn = User.Current.Datenbankverbindung;
+			if (string.IsNullOrEmpty(datumvon))
+				dbConn.nonquery("DELETE FROM belegnummern_pool");
+			else
+				dbConn.nonquery("DELETE FROM belegnummern_pool WHERE DateAusgang>=@Datum", new Parameter("Datum", datumvon));
+		}
+
+		/// <summary>
 		/// Löscht die zwischengespeicherten DATEV-Sätze der Datenart und kennzeichnet ihre Quellen
 		/// (Kunden, Sachkonten, Buchungen und Einkaufsbelege) als nicht ausgelagert, so dass der
 		/// nächste Export sie wieder aufnimmt.

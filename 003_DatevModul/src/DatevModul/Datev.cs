@@ -18,6 +18,8 @@ using BelegeModul;
 
 namespace DatevModul
 {
+// DatevSchema, KennzifferOPOS and BelegZuordnung stand in 003_DatevModul/src/Datev/ (namespace Datev, the copies the built DATEV classes name); this older copy stays out.
+#if false
         #region Enumerationtypen
 
         /// <summary>
@@ -283,6 +285,7 @@ namespace DatevModul
             }
         }
         #endregion       
+#endif
 
         #region Rechnungsnummern Aktualisieren
 
@@ -318,14 +321,14 @@ namespace DatevModul
                 {
                     // Only the date part is passed, converted to the database string form.
                     this.datumvon = DB_Connection.DateTimeToDBString(this.zdDatum.ZephirValue.Date.Date);
-                    Datev.RechnungsnummerAktualisierung(this.datumvon);
+                    Datev.Datev.RechnungsnummerAktualisierung(this.datumvon);
                 }
                 else
                 {
                     // With no date chosen, datumvon still holds the date from an earlier click on
                     // this dialog instance, or the empty string set in the constructor if there
                     // was none.
-                    Datev.RechnungsnummerAktualisierung(this.datumvon);
+                    Datev.Datev.RechnungsnummerAktualisierung(this.datumvon);
                 }
 
                 MessageBox.Show(WindowsControlLibrary.Globalization.Sprachtools.Translate("Die Aktualisierung war erfolgreich!"),
