@@ -18,6 +18,7 @@ namespace DublettenModul {
         private Fenvito.Dal.Schema.BasisartikelTable batab;
 
         private bool running;
+        private WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet dsPermSet;
 
         /// <summary>
         /// The licence type and the "1E" key are passed to the base form.

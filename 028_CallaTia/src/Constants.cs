@@ -529,6 +529,10 @@
 		/// ABC-Analyse der Kunden und Lieferanten (Einkauf/Marketing > Berichte): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		ABCAnalyse = 0x2040075,
+		/// <summary>
+		/// Duplikatsprüfung (Datei > Dienste): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Duplikatpruefung = 0x2110075,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS
