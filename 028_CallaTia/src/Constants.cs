@@ -533,6 +533,10 @@
 		/// Duplikatsprüfung (Datei > Dienste): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		Duplikatpruefung = 0x2110075,
+		/// <summary>
+		/// Schnittstelleneditor (Datei > Export > EDIFACT > Schnittstelle, allgemeine Schnittstelle): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Datenschnittstellendefinition = 0x2120075,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS

@@ -102,9 +102,9 @@ namespace EDIFACT {
                     // These two member names are expanded with a fixed element type instead of
                     // their declared collection type.
                     if (field.Name.Equals("Lieferanschriften")) {
-                        subInfos = new Metadaten(typeof(BelegeModul.Lieferanschrift), baseTypen);
+                        subInfos = new Metadaten(typeof(WaWi.Belege.Allgemein.Lieferanschrift), baseTypen);
                     } else if (field.Name.Equals("ArtikelPositionen")) {
-                        subInfos =new Metadaten(typeof(BelegeModul.ArtikelPositionsCollection), baseTypen);
+                        subInfos =new Metadaten(typeof(WaWi.Belege.Base.ArtikelPositionsCollection), baseTypen);
                     } else {
                         subInfos = new Metadaten(f.PropertyType, baseTypen);
                     }
@@ -152,9 +152,9 @@ namespace EDIFACT {
                     TreeNode subNode = new TreeNode(field.Name);
                     Metadaten subInfos = null;
                     if (field.Name.Equals("Lieferanschriften")) {
-                        subInfos = new Metadaten(typeof(BelegeModul.Lieferanschrift), baseTypen);
+                        subInfos = new Metadaten(typeof(WaWi.Belege.Allgemein.Lieferanschrift), baseTypen);
                     } else if (field.Name.Equals("ArtikelPositionen")) {
-                        subInfos = new Metadaten(typeof(BelegeModul.IArtikelPosition), baseTypen);
+                        subInfos = new Metadaten(typeof(WaWi.Belege.Interfaces.IArtikelPosition), baseTypen);
                     } else {
                         subInfos = new Metadaten(f.FieldType, baseTypen);
                     }
@@ -269,18 +269,18 @@ namespace EDIFACT {
         private void cbObjekt_SelectedIndexChanged(object sender, EventArgs e) {
             // SelectedItem is null when nothing is selected, which would make this call throw.
             if (cbObjekt.SelectedItem.Equals("EinkaufsBeleg")) {
-                Metadaten infos = new Metadaten(typeof(EinkaufsModul.EinkaufsBeleg),null);
+                Metadaten infos = new Metadaten(typeof(WaWi.Belege.Einkauf.EinkaufsBeleg),null);
                 tvDatenstruktur.Nodes.Clear();
-                tvDatenstruktur.Nodes.Add(typeof(EinkaufsModul.EinkaufsBeleg).Name);
+                tvDatenstruktur.Nodes.Add(typeof(WaWi.Belege.Einkauf.EinkaufsBeleg).Name);
                 // Passing null as parent hangs top-level nodes under Nodes[0], so the root must be
                 // added just before this call.
                 this.ReadFieldInfos(infos, null, 'A');
             } else if (cbObjekt.SelectedItem.Equals("VerkaufsBeleg")) {
                 // The sales branch reads the members of BelegBase, while the root node is labelled
                 // with the name of VerkaufsBeleg.
-                Metadaten infos = new Metadaten(typeof(BelegeModul.BelegBase),null);
+                Metadaten infos = new Metadaten(typeof(WaWi.Belege.Base.BelegBase),null);
                 tvDatenstruktur.Nodes.Clear();
-                tvDatenstruktur.Nodes.Add(typeof(VerkaufsModul.VerkaufsBeleg).Name);
+                tvDatenstruktur.Nodes.Add(typeof(WaWi.Belege.Verkauf.VerkaufsBeleg).Name);
                 this.ReadFieldInfos(infos, null, 'A');
             }
         }

@@ -12,7 +12,13 @@ namespace XMLExport.Komponenten
 		keine,
 		Simple,
 		Complex,
-		Extern
+		Extern,
+		/// <summary>Nur angezeigt, nicht zuzuordnen (Wurzel eines Objekts im Schnittstelleneditor).</summary>
+		ShowOnly,
+		/// <summary>Der Name des Schnittstelleneditors für einen elementaren Wert.</summary>
+		Feld = Simple,
+		/// <summary>Der Name des Schnittstelleneditors für einen zusammengesetzten Typ.</summary>
+		Struct = Complex
 	}
 
 	/// <summary>

@@ -33,5 +33,18 @@ namespace XMLExport.Verarbeitung
 			properties = (PropertyInfo[])props.ToArray(typeof(PropertyInfo));
 			fields = typ.GetFields(BindingFlags.Public | BindingFlags.Instance);
 		}
+
+		/// <summary>
+		/// Die Eigenschaft des Typs mit dem Namen (z.B. Item, die Einträge einer Sammlung); null, wenn keine.
+		/// </summary>
+		public MemberInfo SearchForProperty(string name)
+		{
+			foreach (PropertyInfo p in properties)
+			{
+				if (p.Name == name)
+					return p;
+			}
+			return null;
+		}
 	}
 }
