@@ -529,6 +529,14 @@
 		/// ABC-Analyse der Kunden und Lieferanten (Einkauf/Marketing > Berichte): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		ABCAnalyse = 0x2040075,
+		/// <summary>
+		/// Duplikatsprüfung (Datei > Dienste): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Duplikatpruefung = 0x2110075,
+		/// <summary>
+		/// Schnittstelleneditor (Datei > Export > EDIFACT > Schnittstelle, allgemeine Schnittstelle): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Datenschnittstellendefinition = 0x2120075,
 
 		/// <summary>
 		/// Designer-Konstruktor des Berichtsgenerators (wirft, sobald ein Benutzer angemeldet ist): eigener Wert, den kein Schlüssel hat
