@@ -49,6 +49,16 @@ namespace WindowsControlLibrary.BaseControls
 			set { base.MaxDate = value > DateTimePicker.MaximumDateTime ? DateTimePicker.MaximumDateTime : value; }
 		}
 
+		/// <summary>
+		/// The earliest date that can be chosen; an earlier value (the set-up masks' designer code sets 1 December of
+		/// year 1) stands for the earliest date the control supports.
+		/// </summary>
+		public new DateTime MinDate
+		{
+			get { return base.MinDate; }
+			set { base.MinDate = value < DateTimePicker.MinimumDateTime ? DateTimePicker.MinimumDateTime : value; }
+		}
+
 		[DefaultValue(false)]
 		public bool Protected
 		{

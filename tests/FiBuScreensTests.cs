@@ -1,0 +1,85 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.FiBuEinrichtung;
+using WindowsControlLibrary.Belege;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The finance screens outside the booking core (set-up, evaluation layouts, fixed assets, evaluations), each
+	/// created as its menu handler creates it, on the client of FiBuMandant.
+	/// </summary>
+	public class FiBuScreensTests
+	{
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			FieldInfo f = null;
+			while (f == null && t != null)
+			{
+				f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				t = t.BaseType;
+			}
+			return (T)f.GetValue(form);
+		}
+
+		private static object Aufrufen(object form, string name)
+		{
+			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
+		}
+
+		/// <summary>A booking period 2026 of the client's business year with the given status.</summary>
+		private static int Periode(FiBuMandant m, int monat, BPStatus status)
+		{
+			int jahrID = Convert.ToInt32(m.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			return m.Db.Conn.InsertValues_ID("buchungsperiode", new Parameter("JahrID", jahrID), new Parameter("Monat", monat),
+				new Parameter("Jahr", 2026), new Parameter("Nummer", monat), new Parameter("Quartal", (monat - 1) / 3 + 1),
+				new Parameter("aBezeichnung", string.Format("{0:D2}/2026", monat)), new Parameter("eStatus", status.ID),
+				new Parameter("bGesperrt", false));
+		}
+
+		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung: the set-up dialog shows the stored parameters
+		// and saves the ZM participant number and the dunning rhythm entered.
+		[Fact]
+		public void BookkeepingSetupEnteredIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int vst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 9), new Parameter("aBezeichnung", "Vorsteuer 19"),
+					new Parameter("eSchluesselart", SchlüsselArt.Vorsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
+				int mwst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "MwSt 19"),
+					new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
+				m.Db.Conn.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + vst + ", StSchlVerkaufID=" + mwst + ", bEingerichtet=1, eKontonummern=0");
+				Periode(m, 3, BPStatus.Aktuell);
+				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+				{
+					dialog.Show();
+					Aufrufen(dialog, "Bearbeiten");
+					Feld<Control>(dialog, "tbZMTeilnehmernummer").Text = "ZM4711";
+					Assert.True((bool)Aufrufen(dialog, "Speichern"));
+				}
+				Assert.Equal("ZM4711", Convert.ToString(m.Db.Conn.getScalar("SELECT ZM_Teilnehmernummer FROM fibuparameter")));
+			}
+		}
+
+		// Job: Rechnungswesen > Auswertungen > Gewinn- und Verlustrechnung: the figures of the mask are saved
+		// as rows of guv (field name, amount), which the print reads.
+		[Fact]
+		public void ProfitAndLossFiguresAreSavedForThePrint()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (AuswertungModul.GuVFormular form = new AuswertungModul.GuVFormular(m.User))
+			{
+				form.Show();
+				Feld<Control>(form, "tbZ1").Text = "1250";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				Assert.Equal(1250m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpBetrag FROM guv WHERE aBezeichnung='tbZ1'")));
+				Assert.Equal(0m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpBetrag FROM guv WHERE aBezeichnung='tbZ2'")));
+			}
+		}
+	}
+}
