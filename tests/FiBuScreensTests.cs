@@ -43,7 +43,7 @@ namespace Tests
 		}
 
 		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung: the set-up dialog shows the stored parameters
-		// and saves the ZM participant number and the dunning rhythm entered.
+		// and saves the ZM participant number entered.
 		[Fact]
 		public void BookkeepingSetupEnteredIsSaved()
 		{
@@ -55,14 +55,18 @@ namespace Tests
 					new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
 				m.Db.Conn.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + vst + ", StSchlVerkaufID=" + mwst + ", bEingerichtet=1, eKontonummern=0");
 				Periode(m, 3, BPStatus.Aktuell);
+				Periode(m, 4, BPStatus.Folgeperiode);
+				// the chart's longest account number sets the account-number length shown
+				m.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 1200), new Parameter("aBezeichnung", "Bank"), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
 				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
 				{
 					dialog.Show();
 					Aufrufen(dialog, "Bearbeiten");
-					Feld<Control>(dialog, "tbZMTeilnehmernummer").Text = "ZM4711";
+					Feld<Control>(dialog, "tbZMTeilnehmernummer").Text = "4711";
 					Assert.True((bool)Aufrufen(dialog, "Speichern"));
 				}
-				Assert.Equal("ZM4711", Convert.ToString(m.Db.Conn.getScalar("SELECT ZM_Teilnehmernummer FROM fibuparameter")));
+				Assert.Equal(4711, Convert.ToInt32(m.Db.Conn.getScalar("SELECT ZMNummer FROM fibuparameter")));
+				Assert.Equal(1, Convert.ToInt32(m.Db.Conn.getScalar("SELECT bEingerichtet FROM fibuparameter")));
 			}
 		}
 
