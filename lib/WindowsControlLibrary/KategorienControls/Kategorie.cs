@@ -16,6 +16,10 @@ namespace WindowsControlLibrary.KategorienControls
 		public const string NeueKategorie = "Neue Kategorie";
 		/// <summary>Der Name, den eine neu angelegte Gruppe bekommt.</summary>
 		public const string NeueGruppe = "Neue Gruppe";
+		/// <summary>Der Name, den ein neu angelegter Stamm (oberste Ebene) eines Auswertungsaufbaus bekommt.</summary>
+		public const string NeuerStamm = "Neuer Stamm";
+		/// <summary>Der Name, den eine neu angelegte Position eines Auswertungsaufbaus bekommt.</summary>
+		public const string NeuePosition = "Neue Position";
 
 		private readonly User user;
 		private int kategorienID;
