@@ -85,5 +85,37 @@ namespace Tests
 				Assert.Equal(0m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpBetrag FROM guv WHERE aBezeichnung='tbZ2'")));
 			}
 		}
+
+		// Job: Rechnungswesen > Einrichtung > Auswertungsaufbau > BWA: a position entered under a new root is
+		// stored one level down, an account given to it is saved, and the screen opened again shows the tree.
+		[Fact]
+		public void BusinessEvaluationLayoutPositionAndAccountAreSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 8400), new Parameter("aBezeichnung", "Erlöse 19 %"), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				int kind;
+				using (FiBuModul.BWAaufbauFormular form = new FiBuModul.BWAaufbauFormular(m.User))
+				{
+					form.Show();
+					FiBuModul.AuswertungsAufbau.BWA.BWATreeView baum = Feld<FiBuModul.AuswertungsAufbau.BWA.BWATreeView>(form, "tvBWA");
+					baum.InsertNode("Umsatzerlöse", 0);
+					baum.InsertNode("Erlöse Inland", (int)baum.SelectedNode.Tag);
+					kind = (int)baum.SelectedNode.Tag;
+					Assert.Equal(kind, form.AusgewähltePosition.ID);
+					Feld<TextBox>(form, "tbKonto").Text = "8400";
+					Aufrufen(form, "KontoZuordnen");
+					Assert.Single(Feld<ListView>(form, "lvKonten").Items);
+				}
+				Assert.Equal(kind, Convert.ToInt32(m.Db.Conn.getScalar("SELECT BWA FROM sachkonto WHERE Nummer=8400")));
+				Assert.Equal("1/1", Convert.ToString(m.Db.Conn.getScalar("SELECT CONCAT(GruppeID1,'/',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + kind)));
+				using (FiBuModul.BWAaufbauFormular form = new FiBuModul.BWAaufbauFormular(m.User))
+				{
+					TreeView baum = Feld<TreeView>(form, "tvBWA");
+					Assert.Equal("Umsatzerlöse", baum.Nodes[0].Text);
+					Assert.Equal("Erlöse Inland", baum.Nodes[0].Nodes[0].Text);
+				}
+			}
+		}
 	}
 }
