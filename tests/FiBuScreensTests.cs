@@ -1,0 +1,121 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.FiBuEinrichtung;
+using WindowsControlLibrary.Belege;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The finance screens outside the booking core (set-up, evaluation layouts, fixed assets, evaluations), each
+	/// created as its menu handler creates it, on the client of FiBuMandant.
+	/// </summary>
+	public class FiBuScreensTests
+	{
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			FieldInfo f = null;
+			while (f == null && t != null)
+			{
+				f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				t = t.BaseType;
+			}
+			return (T)f.GetValue(form);
+		}
+
+		private static object Aufrufen(object form, string name)
+		{
+			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
+		}
+
+		/// <summary>A booking period 2026 of the client's business year with the given status.</summary>
+		private static int Periode(FiBuMandant m, int monat, BPStatus status)
+		{
+			int jahrID = Convert.ToInt32(m.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			return m.Db.Conn.InsertValues_ID("buchungsperiode", new Parameter("JahrID", jahrID), new Parameter("Monat", monat),
+				new Parameter("Jahr", 2026), new Parameter("Nummer", monat), new Parameter("Quartal", (monat - 1) / 3 + 1),
+				new Parameter("aBezeichnung", string.Format("{0:D2}/2026", monat)), new Parameter("eStatus", status.ID),
+				new Parameter("bGesperrt", false));
+		}
+
+		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung: the set-up dialog shows the stored parameters
+		// and saves the ZM participant number entered.
+		[Fact]
+		public void BookkeepingSetupEnteredIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int vst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 9), new Parameter("aBezeichnung", "Vorsteuer 19"),
+					new Parameter("eSchluesselart", SchlüsselArt.Vorsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
+				int mwst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "MwSt 19"),
+					new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
+				m.Db.Conn.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + vst + ", StSchlVerkaufID=" + mwst + ", bEingerichtet=1, eKontonummern=0");
+				Periode(m, 3, BPStatus.Aktuell);
+				Periode(m, 4, BPStatus.Folgeperiode);
+				// the chart's longest account number sets the account-number length shown
+				m.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 1200), new Parameter("aBezeichnung", "Bank"), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+				{
+					dialog.Show();
+					Aufrufen(dialog, "Bearbeiten");
+					Feld<Control>(dialog, "tbZMTeilnehmernummer").Text = "4711";
+					Assert.True((bool)Aufrufen(dialog, "Speichern"));
+				}
+				Assert.Equal(4711, Convert.ToInt32(m.Db.Conn.getScalar("SELECT ZMNummer FROM fibuparameter")));
+				Assert.Equal(1, Convert.ToInt32(m.Db.Conn.getScalar("SELECT bEingerichtet FROM fibuparameter")));
+			}
+		}
+
+		// Job: Rechnungswesen > Auswertungen > Gewinn- und Verlustrechnung: the figures of the mask are saved
+		// as rows of guv (field name, amount), which the print reads.
+		[Fact]
+		public void ProfitAndLossFiguresAreSavedForThePrint()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (AuswertungModul.GuVFormular form = new AuswertungModul.GuVFormular(m.User))
+			{
+				form.Show();
+				Feld<Control>(form, "tbZ1").Text = "1250";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				Assert.Equal(1250m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpBetrag FROM guv WHERE aBezeichnung='tbZ1'")));
+				Assert.Equal(0m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpBetrag FROM guv WHERE aBezeichnung='tbZ2'")));
+			}
+		}
+
+		// Job: Rechnungswesen > Einrichtung > Auswertungsaufbau > BWA: a position entered under a new root is
+		// stored one level down, an account given to it is saved, and the screen opened again shows the tree.
+		[Fact]
+		public void BusinessEvaluationLayoutPositionAndAccountAreSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 8400), new Parameter("aBezeichnung", "Erlöse 19 %"), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				int kind;
+				using (FiBuModul.BWAaufbauFormular form = new FiBuModul.BWAaufbauFormular(m.User))
+				{
+					form.Show();
+					FiBuModul.AuswertungsAufbau.BWA.BWATreeView baum = Feld<FiBuModul.AuswertungsAufbau.BWA.BWATreeView>(form, "tvBWA");
+					baum.InsertNode("Umsatzerlöse", 0);
+					baum.InsertNode("Erlöse Inland", (int)baum.SelectedNode.Tag);
+					kind = (int)baum.SelectedNode.Tag;
+					Assert.Equal(kind, form.AusgewähltePosition.ID);
+					Feld<TextBox>(form, "tbKonto").Text = "8400";
+					Aufrufen(form, "KontoZuordnen");
+					Assert.Single(Feld<ListView>(form, "lvKonten").Items);
+				}
+				Assert.Equal(kind, Convert.ToInt32(m.Db.Conn.getScalar("SELECT BWA FROM sachkonto WHERE Nummer=8400")));
+				Assert.Equal("1/1", Convert.ToString(m.Db.Conn.getScalar("SELECT CONCAT(GruppeID1,'/',GruppeID2) FROM bwaaufbau WHERE BWApositionID=" + kind)));
+				using (FiBuModul.BWAaufbauFormular form = new FiBuModul.BWAaufbauFormular(m.User))
+				{
+					TreeView baum = Feld<TreeView>(form, "tvBWA");
+					Assert.Equal("Umsatzerlöse", baum.Nodes[0].Text);
+					Assert.Equal("Erlöse Inland", baum.Nodes[0].Nodes[0].Text);
+				}
+			}
+		}
+	}
+}
