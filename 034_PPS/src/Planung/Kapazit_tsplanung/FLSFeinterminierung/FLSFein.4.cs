@@ -1,4 +1,5 @@
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
+using PPS.Ressourcen.Maschinen;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using System;
 using System.Collections;

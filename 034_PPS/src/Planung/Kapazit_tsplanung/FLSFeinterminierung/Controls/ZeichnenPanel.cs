@@ -16,6 +16,8 @@ using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObjekte
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
 using PPS.Planung.Technologien.Zeitplanung;
 using PPS.Ressourcen;
+using PPS.Ressourcen.Maschinen;
+using PPS.Ressourcen.Mitarbeiter;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
