@@ -29,6 +29,7 @@ namespace Fenvito
 		private System.Windows.Forms.Label buBenutzer;
 		private System.Windows.Forms.Label buReportSenden;
 		private System.Windows.Forms.ImageList imageList1;
+		private System.Windows.Forms.ToolTip toolTip;
 		private TabControl tabControl;
 		private Image terminIcon;
 		private NachrichtenWindow nw;
@@ -56,6 +57,7 @@ namespace Fenvito
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FensterlistePanel));
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
+            this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.buBenutzer = new System.Windows.Forms.Label();
             this.buReportSenden = new System.Windows.Forms.Label();
             this.buTermine = new System.Windows.Forms.Label();
@@ -221,6 +223,24 @@ namespace Fenvito
 
 			// Laden der Termine
 			nw_Änderung( this, System.EventArgs.Empty );
+		}
+
+		/// <summary>
+		/// Höhe der Fensterliste aus dem Benutzerprofil (Taskgröße in Pixeln); 0 lässt die Höhe des Designers.
+		/// </summary>
+		public void ChangeSize( int größe )
+		{
+			if( größe <= 0 ) return;
+			this.Height = größe;
+			tabControl.ItemSize = new Size( tabControl.ItemSize.Width, größe );
+		}
+
+		/// <summary>
+		/// Zeigt den übergebenen Wert (die höchste Zahl der Handles) im Tooltip des Diagnose-Buttons.
+		/// </summary>
+		public void SetProgressValue( int wert )
+		{
+			toolTip.SetToolTip( buDiagnose, Sprachtools.Translate( "Diagnosefenster öffnen ({0} Handles)", wert ) );
 		}
 
 		private void MdiChildAdding( object sender, EventArgs e )

@@ -895,7 +895,7 @@ namespace Fenvito
 			{
 				// The flag is set before Close so that code running during closing can tell a
 				// company switch from a normal exit.
-				this.mandantenwechsel = true;
+				this.mandantenwechsel = 1;
 				this.Close();
 			}
 
