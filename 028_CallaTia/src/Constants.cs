@@ -451,6 +451,26 @@
 		CRM = WaWi_Marketing,
 
 		/// <summary>
+		/// Berichtsgenerator Kunden/Lieferanten/Belege/Produktion (Hauptfenster): das Produkt WaWi_Marketing
+		/// </summary>
+		KundenRelation = WaWi_Marketing,
+
+		/// <summary>
+		/// Rechnungswesen-Dokumente (Hauptfenster): das Produkt RW
+		/// </summary>
+		Rechnungswesen = RW,
+
+		/// <summary>
+		/// Stammartikel-Import (Management/Intercompany, Hauptfenster): das Produkt WaWi_Management
+		/// </summary>
+		Ultimate = WaWi_Management,
+
+		/// <summary>
+		/// Spezialberichte der Produktion (Hauptfenster): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		FeaturePlus = 0x2130075,
+
+		/// <summary>
 		/// Kontaktverlauf im Geschäftspartnerdruck des Marketings: das Produkt WaWi_Management
 		/// </summary>
 		PIM = WaWi_Management,

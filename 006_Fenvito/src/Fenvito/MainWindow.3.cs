@@ -142,7 +142,7 @@ namespace Fenvito
             {
                 if (!MdiHelper.BeginAddChild(typeof(WaWi.Artikel.Artikelstamm.ArtikelFormular)))
                     return;
-                WaWi.Artikel.Artikelstamm.ArtikelFormular form = new WaWi.Artikel.Artikelstamm.ArtikelFormular();
+                WaWi.Artikel.Artikelstamm.ArtikelFormular form = new WaWi.Artikel.Artikelstamm.ArtikelFormular(false, "", "", false, false, 0);
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -548,9 +548,9 @@ namespace Fenvito
         {
             try
             {
-                if (!MdiHelper.BeginAddChild(typeof(LagerModul.SerialSuchFormular)))
+                if (!MdiHelper.BeginAddChild(typeof(WaWi.Artikel.Serials.SerialSuchFormular)))
                     return;
-                LagerModul.SerialSuchFormular form = new LagerModul.SerialSuchFormular(user);
+                WaWi.Artikel.Serials.SerialSuchFormular form = new WaWi.Artikel.Serials.SerialSuchFormular(user, false, false);
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)

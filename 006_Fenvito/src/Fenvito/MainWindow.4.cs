@@ -699,7 +699,7 @@ namespace Fenvito
           return;
 
         // The import mode is fixed, so this menu entry always opens the dialog in that one mode.
-        Benutzerimport.Dialoge.Importdialog f = new Benutzerimport.Dialoge.Importdialog(user, Benutzerimport.Base.ImportModus.Benutzeranden);
+        Benutzerimport.Dialoge.Importdialog f = new Benutzerimport.Dialoge.Importdialog(user, WindowsControlLibrary.Interfaces.ImportModus.Benutzeranden);
         MdiHelper.EndAddChild(f);
       }
       catch (Exception ex)

@@ -122,9 +122,9 @@ namespace Fenvito
 				// GDPdU receipts and GDPdU bookings both open a BerichtsgeneratorForm. They differ
 				// in the Modul value and the last string argument ("01" and "20"), which are
 				// passed on unchanged.
-				if(!MdiHelper.BeginAddChild(typeof(Berichtsgenerator.BerichtsgeneratorForm)))
+				if(!MdiHelper.BeginAddChild(typeof(global::WaWi.Berichtsgenerator.BerichtsgeneratorForm)))
 					return;
-				Berichtsgenerator.BerichtsgeneratorForm f = new Berichtsgenerator.BerichtsgeneratorForm(Berichtsgenerator.Modul.GDPdUBelege,CallaTia.LizenzTyp.Standard,"01");
+				global::WaWi.Berichtsgenerator.BerichtsgeneratorForm f = new global::WaWi.Berichtsgenerator.BerichtsgeneratorForm(WindowsControlLibrary.Berichtsgenerator.Modul.GDPdUBelege,CallaTia.LizenzTyp.Standard,"01");
 				MdiHelper.EndAddChild(f);
 			}
 			catch(Exception ex)
@@ -141,9 +141,9 @@ namespace Fenvito
 			{
 				// Same report form type as miGDPdU_Click, opened here with the bookings module and
 				// "20".
-				if(!MdiHelper.BeginAddChild(typeof(Berichtsgenerator.BerichtsgeneratorForm)))
+				if(!MdiHelper.BeginAddChild(typeof(global::WaWi.Berichtsgenerator.BerichtsgeneratorForm)))
 					return;
-				Berichtsgenerator.BerichtsgeneratorForm f = new Berichtsgenerator.BerichtsgeneratorForm(Berichtsgenerator.Modul.GDPdUBuchungen,CallaTia.LizenzTyp.Standard,"20");
+				global::WaWi.Berichtsgenerator.BerichtsgeneratorForm f = new global::WaWi.Berichtsgenerator.BerichtsgeneratorForm(WindowsControlLibrary.Berichtsgenerator.Modul.GDPdUBuchungen,CallaTia.LizenzTyp.Standard,"20");
 				MdiHelper.EndAddChild(f);
 			}
 			catch(Exception ex)

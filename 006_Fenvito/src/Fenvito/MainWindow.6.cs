@@ -14,6 +14,7 @@ using CustomizingModul;
 using WindowsControlLibrary.Änderungsverfolgung;
 using Fenvito.Berichtsgenerator;
 using WindowsControlLibrary.Berichtsgenerator;
+using WaWi.Berichtsgenerator;
 
 namespace Fenvito
 {

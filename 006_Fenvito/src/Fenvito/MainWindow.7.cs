@@ -16,6 +16,9 @@ using Datev;
 using DatabaseLibrary;
 using CallaTia;
 using LicenseException = CallaTia.LicenseException;
+using LizenzTyp_2 = CallaTia.LizenzTyp;
+using LizenzTyp_3 = CallaTia.LizenzTyp;
+using LizenzTyp_4 = CallaTia.LizenzTyp;
 
 using WindowsControlLibrary;
 using WaWi.Belege;
@@ -25,6 +28,7 @@ using DatevModul;
 using InventurModul;
 using Fenvito.Berichtsgenerator;
 using WindowsControlLibrary.Berichtsgenerator;
+using WaWi.Berichtsgenerator;
 using WindowsControlLibrary.Globalization;
 using WaWi;
 

@@ -591,12 +591,12 @@ namespace Fenvito
         private void form_Closed(object sender, System.EventArgs e)
         {
             // Sonderbehandlung falls Mandantswechsel oder Importformular geschlossen wird
-            if (sender is Mandanten.Mandantenverwaltung ||
+            if (sender is WindowsControlLibrary.Mandanten.Mandantenverwaltung ||
                 sender is ImportFromular)
             {
                 // The timer is switched off while these forms are open and enabled again once they
                 // close.
-                WindowsControlLibrary.TimerThreadManager.EnableTimer();
+                WindowsControlLibrary.Misc.TimerThreadManager.EnableTimer();
             }
         }
 
