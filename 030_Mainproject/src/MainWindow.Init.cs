@@ -11,7 +11,7 @@ namespace Fenvito
 		/// <summary>
 		/// Richtet das Hauptfenster nach der Anmeldung (Konstruktor) für den angemeldeten Benutzer ein:
 		/// Menü und Fensterliste, Fenstertitel, Termin-Erinnerung und Nachrichten, Lizenz-Ping, gespeicherte
-		/// Fensterlage; Terminal-Benutzer bekommen ihr Terminal-Formular. false (ohne Benutzer, die Anmeldung
+		/// Fensterlage; Terminal-Benutzer bekommen beim Anzeigen ihr Terminal-Formular. false (ohne Benutzer, die Anmeldung
 		/// ist gescheitert): der Konstruktor bricht den Programmstart ab.
 		/// </summary>
 		private bool MainWindow_Init(User User, bool DEMO)
@@ -44,7 +44,8 @@ namespace Fenvito
 			bool merker1 = false, merker2 = false, merker3 = false;
 			User.GetWindowValues(this.GetType(), this, ref merker1, ref merker2, ref merker3);
 
-			OpenTerminalOptionenForm();
+			// Terminal-Benutzer: ihr Formular öffnet, sobald das Hauptfenster (der MDI-Container) sichtbar ist.
+			this.Shown += delegate { OpenTerminalOptionenForm(); };
 			return true;
 		}
 	}
