@@ -1001,7 +1001,7 @@
 			{
 				if (!MdiHelper.BeginAddChild(typeof(PrüfplanFormular)))
 					return;
-				PrüfplanFormular Form = new PrüfplanFormular(PlanFensterModus.normal);
+				PrüfplanFormular Form = new PrüfplanFormular(PlanFensterModus.Normal);
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)
@@ -1023,8 +1023,8 @@
 			{
 				if (!MdiHelper.BeginAddChild(typeof(PrüfauftragFormular)))
 					return;
-				// The form opens in PlanFensterModus.normal, like the test plan form.
-				PrüfauftragFormular Form = new PrüfauftragFormular(PlanFensterModus.normal);
+				// The form opens in PlanFensterModus.Normal, like the test plan form.
+				PrüfauftragFormular Form = new PrüfauftragFormular(PlanFensterModus.Normal);
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)

@@ -59,7 +59,7 @@ namespace Fenvito
                 // once BeginAddChild has agreed.
                 this.WindowState = FormWindowState.Maximized;
                 // The PoolTyp argument is the only difference from the machine pool entry.
-                PPS.Ressourcen.Pool.ResPoolFormular form = new PPS.Ressourcen.Pool.ResPoolFormular(PPS.Ressourcen.Pool.PoolTyp.Arbeitskraftpool);
+                PPS.Ressourcen.Pool.ResPoolFormular form = new PPS.Ressourcen.Pool.ResPoolFormular(PPS.Ressourcen.Pool.PoolTyp.LohnPool);
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -78,7 +78,7 @@ namespace Fenvito
                 if (!MdiHelper.BeginAddChild(typeof(PPS.Ressourcen.Pool.ResPoolFormular), true, PPS.Ressourcen.Pool.ResPoolFormular.TextMaschinenpools))
                     return;
                 this.WindowState = FormWindowState.Maximized;
-                PPS.Ressourcen.Pool.ResPoolFormular form = new PPS.Ressourcen.Pool.ResPoolFormular(PPS.Ressourcen.Pool.PoolTyp.Maschinenpool);
+                PPS.Ressourcen.Pool.ResPoolFormular form = new PPS.Ressourcen.Pool.ResPoolFormular(PPS.Ressourcen.Pool.PoolTyp.MaschinenPool);
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)

@@ -680,7 +680,7 @@ namespace Fenvito
           return;
 
         // The empty string and false are passed as they stand to the material form.
-        var f = new PPS.Stammdaten.MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi.Material, "", false);
+        var f = new PPS.Stammdaten.MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi.nurMaterial, "", false);
         MdiHelper.EndAddChild(f);
       }
       catch (Exception ex)
