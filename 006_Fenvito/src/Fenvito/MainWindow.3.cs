@@ -59,7 +59,7 @@ namespace Fenvito
                 // once BeginAddChild has agreed.
                 this.WindowState = FormWindowState.Maximized;
                 // The PoolTyp argument is the only difference from the machine pool entry.
-                PPS.Ressourcen.Pool.ResPoolFormular form = new PPS.Ressourcen.Pool.ResPoolFormular(PPS.Ressourcen.Pool.PoolTyp.Arbeitskraftpool);
+                PPS.Ressourcen.Pool.ResPoolFormular form = new PPS.Ressourcen.Pool.ResPoolFormular(PPS.Ressourcen.Pool.PoolTyp.LohnPool);
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -78,7 +78,7 @@ namespace Fenvito
                 if (!MdiHelper.BeginAddChild(typeof(PPS.Ressourcen.Pool.ResPoolFormular), true, PPS.Ressourcen.Pool.ResPoolFormular.TextMaschinenpools))
                     return;
                 this.WindowState = FormWindowState.Maximized;
-                PPS.Ressourcen.Pool.ResPoolFormular form = new PPS.Ressourcen.Pool.ResPoolFormular(PPS.Ressourcen.Pool.PoolTyp.Maschinenpool);
+                PPS.Ressourcen.Pool.ResPoolFormular form = new PPS.Ressourcen.Pool.ResPoolFormular(PPS.Ressourcen.Pool.PoolTyp.MaschinenPool);
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -142,7 +142,7 @@ namespace Fenvito
             {
                 if (!MdiHelper.BeginAddChild(typeof(WaWi.Artikel.Artikelstamm.ArtikelFormular)))
                     return;
-                WaWi.Artikel.Artikelstamm.ArtikelFormular form = new WaWi.Artikel.Artikelstamm.ArtikelFormular();
+                WaWi.Artikel.Artikelstamm.ArtikelFormular form = new WaWi.Artikel.Artikelstamm.ArtikelFormular(false, "", "", false, false, 0);
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -548,9 +548,9 @@ namespace Fenvito
         {
             try
             {
-                if (!MdiHelper.BeginAddChild(typeof(LagerModul.SerialSuchFormular)))
+                if (!MdiHelper.BeginAddChild(typeof(WaWi.Artikel.Serials.SerialSuchFormular)))
                     return;
-                LagerModul.SerialSuchFormular form = new LagerModul.SerialSuchFormular(user);
+                WaWi.Artikel.Serials.SerialSuchFormular form = new WaWi.Artikel.Serials.SerialSuchFormular(user, false, false);
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
