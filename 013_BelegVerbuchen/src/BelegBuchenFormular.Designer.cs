@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.SpecialControls;
 using WaWi.Belege.BaseGUI;
+using ReWeModul.Buchung.GUI;
 
 #endregion
  // ReSharper disable RedundantUsingDirective

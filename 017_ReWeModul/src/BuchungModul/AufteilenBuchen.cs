@@ -8,10 +8,12 @@ using DatabaseLibrary.Base;
 
 using WindowsControlLibrary;
 using FiBuModul.Base;
-using FiBuModul;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Kostenstelle;
+using FiBuModul.Steuerschlüssel;
 using WindowsControlLibrary.Globalization;
 
-namespace BuchungModul
+namespace ReWeModul.Buchung.Data
 {
     public class AufteilenBuchen : IDatensatz, IDatabaseRow
     {

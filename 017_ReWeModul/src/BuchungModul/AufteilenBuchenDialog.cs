@@ -5,12 +5,14 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using FiBuModul;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Steuerschlüssel;
 using WindowsControlLibrary;
 using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
+using ReWeModul.Buchung.Data;
 
-namespace BuchungModul
+namespace ReWeModul.Buchung.GUI
 {
 	public class AufteilenBuchenDialog : ZephirBaseForm
 	{
@@ -66,14 +68,14 @@ namespace BuchungModul
 		public AufteilenBuchen aktAufteilung;
         private Standardbuchung aktBuchung;
         private Steuerschlüssel aktSteuerschlüssel;
-        private FiBuModul.FiBuParameter aktParameter;
+        private FiBuParameter aktParameter;
 		private Hilfskonto aktHilfskonto;
 		private Font boldFont;
 		private bool bearbeitet = false;
         private decimal summeSoll = 0.00m;
         private decimal summeHaben = 0.00m;
 
-        public AufteilenBuchenDialog(ref Standardbuchung aktBuchung, AufteilenBuchen aktAufteilung, FiBuModul.FiBuParameter aktParameter)
+        public AufteilenBuchenDialog(ref Standardbuchung aktBuchung, AufteilenBuchen aktAufteilung, FiBuParameter aktParameter)
 		: base(Benutzerverwaltung.User.Current, CallaTia.LizenzTyp.Buchhaltung, "21")
 		{
 			//

@@ -14,6 +14,15 @@ using Stammdaten;
 using WindowsControlLibrary;
 using FiBuModul.Base;
 
+using ReWeModul.Buchung.Data;
+using ReWeModul.Buchung.GUI;
+using ReWeModul.Sitzung;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
+using FiBuModul.Steuerschlüssel;
+using FiBuModul.Kostenstelle;
+using WaWi.Belege.BaseGUI;
+using WaWi.Belege.Interfaces;
 namespace BuchungModul
 {
     public partial class StandardbuchungFormular : ZephirBaseForm

@@ -10,6 +10,15 @@ using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
 using static WindowsControlLibrary.Globalization.Sprachtools;
 
+using ReWeModul.Buchung.Data;
+using ReWeModul.Buchung.GUI;
+using ReWeModul.Sitzung;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
+using FiBuModul.Steuerschlüssel;
+using FiBuModul.Kostenstelle;
+using WaWi.Belege.BaseGUI;
+using WaWi.Belege.Interfaces;
 namespace BuchungModul
 {
     public partial class StandardbuchungFormular : WindowsControlLibrary.ZephirBaseForm

@@ -16,6 +16,15 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using Stammdaten;
 using FiBuModul;
 
+using ReWeModul.Buchung.Data;
+using ReWeModul.Buchung.GUI;
+using ReWeModul.Sitzung;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
+using FiBuModul.Steuerschlüssel;
+using FiBuModul.Kostenstelle;
+using WaWi.Belege.BaseGUI;
+using WaWi.Belege.Interfaces;
 namespace BuchungModul
 {
     public partial class StandardbuchungFormular : ZephirBaseForm

@@ -16,6 +16,15 @@ using DatabaseLibrary.Base;
 
 #pragma warning disable 108 // CS0108: Die Methode hides a vererbte Methode ...
 
+using ReWeModul.Buchung.Data;
+using ReWeModul.Buchung.GUI;
+using ReWeModul.Sitzung;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
+using FiBuModul.Steuerschlüssel;
+using FiBuModul.Kostenstelle;
+using WaWi.Belege.BaseGUI;
+using WaWi.Belege.Interfaces;
 namespace BuchungModul
 {
   public partial class StandardbuchungFormular : ZephirBaseForm

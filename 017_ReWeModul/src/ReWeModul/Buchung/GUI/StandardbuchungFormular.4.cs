@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul.Base;
 using ReWeModul.Buchung.Data;
+using OffenePosten = BuchungModul.OffenePosten;
 using Stammdaten;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;

@@ -11,6 +11,7 @@ using FiBuModul.Sachkonto;
 using FiBuModul.Steuerschlüssel;
 using FiBuModul.Steuerschlüssel.Quellensteuerschlüssel;
 using ReWeModul.Buchung.Data;
+using OffenePosten = BuchungModul.OffenePosten;
 using ReWeModul.Sitzung;
 using WaWi.Belege;
 using WaWi.Belege.BaseGUI;
