@@ -35,6 +35,8 @@ using CallaTia;
 // ReSharper restore RedundantUsingDirective
 
 
+using KonsistenzwarnungDlg = BelegeModul.KonsistenzwarnungDlg;
+
 namespace BelegVerbuchen
     {
     //################################################################################################################################

@@ -32,6 +32,8 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 
+using KonsistenzwarnungDlg = BelegeModul.KonsistenzwarnungDlg;
+
 namespace BelegVerbuchen
 {
 	public class BelegBuchung : IBelegBuchung
@@ -949,7 +951,7 @@ namespace BelegVerbuchen
 				aktBuchung.Währung = aktBeleg.Währung;
 				aktBuchung.Kurs = aktBeleg.Kurs;
 				aktBuchung.SitzungID = aktSitzung.ID;
-				aktBuchung.Herkunft = IstEinkaufsbeleg ? Herkunft.EingangsRechnung : Herkunft.AusgangsRechnung;
+				aktBuchung.Herkunft = IstEinkaufsbeleg ? Herkunft.Eingangsrechnung : Herkunft.Ausgangsbeleg;
 				aktBuchung.BuchungDatum = user.Datenbankverbindung.GetDate();
 				aktBuchung.UrBelegID = aktBeleg.ID;
 				aktBuchung.Belegdatum = aktBeleg.BelegDatum.Date;
@@ -1944,7 +1946,7 @@ namespace BelegVerbuchen
 		{
 			// Suchbedingung: alle abgeschlossenen, noch nicht verbuchten Rechnungen, Gutschriften und Proformarechnungen
 			return
-				User.Current.Datenbankverbindung.getSingleColumn("SELECT BelegID FROM EinkaufBeleg WHERE bVerbucht=0 AND bGebucht=1 AND (BelegTyp=" + (int)BelegTyp.Rechnung + " OR BelegTyp=" + (int)BelegTyp.Eingangsrechnung + " OR BelegTyp=" + (int)BelegTyp.Gutschrift + " OR BelegTyp=" + (int)BelegTyp.Eingangsgutschrift + " OR BelegTyp=" + (int)BelegTyp.Proforma + " OR BelegTyp=" + (int)BelegTyp.Eingangsproforma + ")");
+				User.Current.Datenbankverbindung.getSingleColumn("SELECT BelegID FROM EinkaufBeleg WHERE bVerbucht=0 AND bGebucht=1 AND (BelegTyp=" + (int)BelegTyp.Rechnung + " OR BelegTyp=" + (int)BelegTyp.Eingangsrechnung + " OR BelegTyp=" + (int)BelegTyp.Gutschrift + " OR BelegTyp=" + (int)BelegTyp.Eingangsgutschrift + " OR BelegTyp=" + (int)BelegTyp.Proforma + " OR BelegTyp=" + (int)BelegTyp.EingangsProFormaRechnung + ")");
 		}
 
 		/// <summary>

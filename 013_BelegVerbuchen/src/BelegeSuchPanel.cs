@@ -823,8 +823,8 @@ public class BelegeSuchPanel : SuchPanel
 		this.gbSuche = new System.Windows.Forms.GroupBox();
 		this.label1 = new System.Windows.Forms.Label();
 		this.ucBearbeiter = new WindowsControlLibrary.Benutzerverwaltung.UserPicker();
-		this.ucPickerVon = new ReWeModul.Buchung.GUI.KontoPicker();
-		this.ucPickerBis = new ReWeModul.Buchung.GUI.KontoPicker();
+		this.ucPickerVon = new FiBuModul.KontoPicker();
+		this.ucPickerBis = new FiBuModul.KontoPicker();
 		this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
 		this.tbBelegNrBis = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 		this.tbBelegNrVon = new WindowsControlLibrary.BaseControls.ZephirTextBox();

@@ -21,6 +21,8 @@ using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Steuerschlüssel;
 using System.Drawing;
 
+using Misc = WindowsControlLibrary.Misc;
+
 namespace BelegVerbuchen
 {
 	public class OPVerrechnungDialog : ZephirBaseDialog
@@ -278,7 +280,7 @@ namespace BelegVerbuchen
 					aktBuchung.Belegdatum = dateBeleg.ZephirValue.Date;
 				aktBuchung.SitzungID = aktSitzung.SitzungID;
 				aktBuchung.AktSitzung = aktSitzung;
-				aktBuchung.Herkunft = Herkunft.Manuell;
+				aktBuchung.Herkunft = Herkunft.SB;
 				
 				aktBuchung.AktPeriode = aktSitzung.AktPeriode;
 									
@@ -912,7 +914,7 @@ namespace BelegVerbuchen
             this.label38 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.dateBeleg = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
             this.tbZahlungsbetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
-            this.ucPersKonto = new ReWeModul.Buchung.GUI.KontoPicker();
+            this.ucPersKonto = new FiBuModul.KontoPicker();
             this.ucSachkonto = new FiBuModul.Sachkonto.SachKontoPicker();
             this.label42 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label43 = new WindowsControlLibrary.BaseControls.ZephirLabel();

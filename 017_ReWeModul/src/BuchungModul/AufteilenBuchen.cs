@@ -13,6 +13,9 @@ using FiBuModul.Kostenstelle;
 using FiBuModul.Steuerschlüssel;
 using WindowsControlLibrary.Globalization;
 
+using WindowsControlLibrary.Belege;
+using FiBuModul.Zahlungsbedingungen;
+using FiBuModul.Buchungsperiode;
 namespace ReWeModul.Buchung.Data
 {
     public class AufteilenBuchen : IDatensatz, IDatabaseRow

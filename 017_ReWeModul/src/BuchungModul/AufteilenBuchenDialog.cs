@@ -12,6 +12,9 @@ using FiBuModul.Base;
 using WindowsControlLibrary.Belege;
 using ReWeModul.Buchung.Data;
 
+using FiBuModul.Kostenstelle;
+using FiBuModul.Zahlungsbedingungen;
+using FiBuModul.Buchungsperiode;
 namespace ReWeModul.Buchung.GUI
 {
 	public class AufteilenBuchenDialog : ZephirBaseForm

@@ -23,6 +23,9 @@ using FiBuModul.Steuerschlüssel;
 using FiBuModul.Kostenstelle;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.Interfaces;
+using WindowsControlLibrary.Belege;
+using FiBuModul.Zahlungsbedingungen;
+using FiBuModul.Buchungsperiode;
 namespace BuchungModul
 {
     public partial class StandardbuchungFormular : ZephirBaseForm
@@ -120,7 +123,7 @@ namespace BuchungModul
                 // on the open items tab.
                 buSpeichern.Enabled = !aktBuchung.IsNew && aktBuchung.Modified;
                 // Only bookings saved with the normal batch flag can be deleted.
-                buLöschen.Enabled = !aktBuchung.IsNew && aktBuchung.StapelKennzeichen == StapelKennzeichenTyp.Normal;
+                buLöschen.Enabled = !aktBuchung.IsNew && aktBuchung.StapelKennzeichen == StapelKennzeichenTyp.EINZELBUCHUNG;
                 buSitzungEnde.Enabled = aktSitzung != null && aktSitzung.Aktiv && !editiermodus;
                 buSpeichern.Text = aktBuchung.IsNew ? "Buchen-F2" : "Speichern-F2";
 
@@ -229,7 +232,7 @@ namespace BuchungModul
                     tbBelegdatum.Value = aktBuchung.Belegdatum;
                     ucStSchl1.StSchlID = aktBuchung.AktStSchl.ID;
                     cobDatevSchlüssel.SetSelectedValueDBKey(aktBuchung.DatevSchl);
-                    tbBearbeiter.Text = aktBuchung.Bearbeiter;
+                    tbBearbeiter.Text = aktBuchung.Bearbeiter?.VollName;
                     cobWährung.Visible = aktBuchung.IsFremdwährung;
                     cobWährung.SetSelectedValueDBKey(aktBuchung.Währung.ID);
                     laWährung.Visible = aktBuchung.IsFremdwährung;

@@ -19,6 +19,9 @@ using FiBuModul.Steuerschlüssel;
 using FiBuModul.Kostenstelle;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.Interfaces;
+using WindowsControlLibrary.Belege;
+using FiBuModul.Zahlungsbedingungen;
+using FiBuModul.Buchungsperiode;
 namespace BuchungModul
 {
     public partial class StandardbuchungFormular : WindowsControlLibrary.ZephirBaseForm
@@ -696,7 +699,7 @@ namespace BuchungModul
                         aktBuchung.BuchungText = cobBuchText.Text;
                         // Only a Saldenvortrag origin is kept. Any other origin of a standard
                         // entry is posted as Manuell.
-                        aktBuchung.Herkunft = herkunftBuchung == Herkunft.Saldenvortrag ? Herkunft.Saldenvortrag : Herkunft.Manuell;
+                        aktBuchung.Herkunft = herkunftBuchung == Herkunft.SALDENVORTRAG ? Herkunft.SALDENVORTRAG : Herkunft.SB;
                         aktBuchung.AktPeriode = aktSitzung.AktPeriode;
                         aktBuchung.AktStSchl = ucStSchl1.Steuerschlüssel;
 
@@ -758,7 +761,7 @@ namespace BuchungModul
                         aktBuchung.Betrag = aktBuchung.WertEingeben(tbZahlungsbetrag.Value);
                         aktBuchung.AusgangBuchText = cobBuText.Text;
                         aktBuchung.BuchungText = cobBuText.Text;
-                        aktBuchung.Herkunft = Herkunft.OffenerPosten;
+                        aktBuchung.Herkunft = Herkunft.OP;
                         // Cash discount counts as used whenever its value is non-zero, including a
                         // negative value.
                         aktBuchung.SkontoEin = tbSkonto.Value != 0;
@@ -817,8 +820,8 @@ namespace BuchungModul
             // and OPBuchung). Only the posting call for the active tab and origin runs, because
             // the evaluation short-circuits.
             if (tcFormular.SelectedTab == tabStandard
-                && ((aktBuchung.Herkunft == Herkunft.Manuell && aktBuchung.StandardBuchungVerbuchen())
-                || (aktBuchung.Herkunft == Herkunft.Saldenvortrag && aktBuchung.SaldenvortragsBuchung()))
+                && ((aktBuchung.Herkunft == Herkunft.SB && aktBuchung.StandardBuchungVerbuchen())
+                || (aktBuchung.Herkunft == Herkunft.SALDENVORTRAG && aktBuchung.SaldenvortragsBuchung()))
                 || tcFormular.SelectedTab == tabOP
                 && aktBuchung.OPBuchung(opBuchungDialogResult, zahlungsart, aktBuchung.WertEingeben(tbRestbetrag.Betrag), bezahlt))
             {

@@ -25,6 +25,9 @@ using FiBuModul.Steuerschlüssel;
 using FiBuModul.Kostenstelle;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.Interfaces;
+using WindowsControlLibrary.Belege;
+using FiBuModul.Zahlungsbedingungen;
+using FiBuModul.Buchungsperiode;
 namespace BuchungModul
 {
     public partial class StandardbuchungFormular : ZephirBaseForm
@@ -270,7 +273,7 @@ namespace BuchungModul
             // paired with the matching balance-carryforward account from the parameters. Supplier
             // accounts pair with the supplier carryforward account, customer accounts with the
             // customer one.
-            if (herkunftBuchung == Herkunft.AnfangsbestandBuchen)
+            if (herkunftBuchung == Herkunft.SALDENVORTRAG)
             {
                 if (aktBuchung.KontoSoll.KontoArt == KontoArt.Lieferant &&
                     !DatensatzToolkit.Vergleich(aktBuchung.KontoHaben, fibuParameter.SaldenvortragLikonto))
@@ -746,7 +749,7 @@ namespace BuchungModul
                 {
                     // Carryforward accounts are only allowed in opening-balance postings. The
                     // selection is cleared and focus returns to the debit account.
-                    if (herkunftBuchung != Herkunft.AnfangsbestandBuchen && ucKontoSoll.Konto != null && ucKontoSoll.Konto.Saldenvortragkonto)
+                    if (herkunftBuchung != Herkunft.SALDENVORTRAG && ucKontoSoll.Konto != null && ucKontoSoll.Konto.Saldenvortragkonto)
                     {
                         ZephirEvents.Notification(Sprachtools.Translate("Sie befinden sich nicht im Programmpunkt 'Vortragsbuchung'!\n Bitte wählen Sie kein Vortragskonto aus"));
                         ucKontoSoll.Konto = null;
@@ -781,16 +784,16 @@ namespace BuchungModul
                             {
                                 ucStSchl1.Schlüsselart = SchlüsselArt.NullSchlüssel;
                                 ucStSchl1.StSchlID = 0;
-                                cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.Datev);
+                                cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.DatevID);
                                 ucStSchl1.Protected = true;
                             }
                             else
                             {
-                                if (herkunftBuchung == Herkunft.AnfangsbestandBuchen)
+                                if (herkunftBuchung == Herkunft.SALDENVORTRAG)
                                 {
                                     ucStSchl1.Schlüsselart = SchlüsselArt.NullSchlüssel;
                                     ucStSchl1.StSchlID = 0;
-                                    cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.Datev);
+                                    cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.DatevID);
                                 }
                                 else
                                 {
@@ -801,13 +804,13 @@ namespace BuchungModul
                                     if (aktBuchung.KontoSoll.Automatikkonto || aktBuchung.KontoHaben.Automatikkonto)
                                         cobDatevSchlüssel.SetSelectedValueDBKey(0);
                                     else
-                                        cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.Datev);
+                                        cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.DatevID);
                                 }
-                                ucStSchl1.Protected = herkunftBuchung == Herkunft.AnfangsbestandBuchen;
+                                ucStSchl1.Protected = herkunftBuchung == Herkunft.SALDENVORTRAG;
                             }
                             // Opening-balance postings need a carryforward account on at least one
                             // side. Otherwise the credit account is cleared.
-                            if (herkunftBuchung == Herkunft.AnfangsbestandBuchen &&
+                            if (herkunftBuchung == Herkunft.SALDENVORTRAG &&
                                 !aktBuchung.KontoSoll.Saldenvortragkonto && !aktBuchung.KontoHaben.Saldenvortragkonto)
                             {
                                 ZephirEvents.Notification(Sprachtools.Translate("Sie befinden sich im Programmpunkt 'Vortragsbuchung'!\n Bitte wählen Sie ein Vortragskonto aus"));

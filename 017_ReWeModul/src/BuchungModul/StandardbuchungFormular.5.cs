@@ -25,6 +25,8 @@ using FiBuModul.Steuerschlüssel;
 using FiBuModul.Kostenstelle;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.Interfaces;
+using FiBuModul.Zahlungsbedingungen;
+using FiBuModul.Buchungsperiode;
 namespace BuchungModul
 {
   public partial class StandardbuchungFormular : ZephirBaseForm
@@ -35,7 +37,7 @@ namespace BuchungModul
       {
         if (aktBuchung != null && !isLoading)
         {
-          if (herkunftBuchung != Herkunft.Vortrag && ucKontoHaben.Konto != null 
+          if (herkunftBuchung != Herkunft.SALDENVORTRAG && ucKontoHaben.Konto != null 
               && ucKontoHaben.Konto.Saldenvortragkonto)
           {
             ZephirEvents.Notification(
@@ -82,16 +84,16 @@ namespace BuchungModul
             {
               ucStSchl1.Schlüsselart = SchlüsselArt.NullSchlüssel;
               ucStSchl1.StSchlID = 0;
-              cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.Datev);
+              cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.DatevID);
               ucStSchl1.Protected = true;
             }
             else
             {
-              if (herkunftBuchung == Herkunft.Vortrag)
+              if (herkunftBuchung == Herkunft.SALDENVORTRAG)
               {
                 ucStSchl1.Schlüsselart = SchlüsselArt.NullSchlüssel;
                 ucStSchl1.StSchlID = 0;
-                cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.Datev);
+                cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.DatevID);
               }
               else
               {
@@ -102,11 +104,11 @@ namespace BuchungModul
                 if(aktBuchung.KontoSoll.Automatikkonto || aktBuchung.KontoHaben.Automatikkonto)
                      cobDatevSchlüssel.SetSelectedValueDBKey(0);
                 else
-                    cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.Datev);
+                    cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl1.Steuerschlüssel.DatevID);
               }
-              ucStSchl1.Protected = herkunftBuchung == Herkunft.Vortrag;
+              ucStSchl1.Protected = herkunftBuchung == Herkunft.SALDENVORTRAG;
             }
-            if (herkunftBuchung == Herkunft.Vortrag && !aktBuchung.KontoSoll.Saldenvortragkonto && !aktBuchung.KontoHaben.Saldenvortragkonto)
+            if (herkunftBuchung == Herkunft.SALDENVORTRAG && !aktBuchung.KontoSoll.Saldenvortragkonto && !aktBuchung.KontoHaben.Saldenvortragkonto)
             {
               ZephirEvents.Notification(Sprachtools.Translate("Sie befinden sich im Programmpunkt 'Vortragsbuchung'!\n "
                 +"Bitte wählen Sie ein Vortragskonto aus"));
@@ -194,13 +196,13 @@ namespace BuchungModul
           {
             aktBuchung.KontoHaben = ucPersKonto.Konto;
             aktBuchung.KontoSoll = ucSachkonto.Konto;
-            ucProforma.BelegTyp = BelegTyp.Auftrag_2 | BelegTyp.Auftrag_3 | BelegTyp.Rechnung_8;
+            ucProforma.BelegTyp = BelegTyp.Auftrag | BelegTyp.Rechnung | BelegTyp.Proformarechnung;
           }
           else if (ucPersKonto.Konto.KontoArt == KontoArt.Lieferant)
           {
             aktBuchung.KontoSoll = ucPersKonto.Konto;
             aktBuchung.KontoHaben = ucSachkonto.Konto;
-            ucProforma.BelegTyp = BelegTyp.Bestellung | BelegTyp.Lieferantenrechnung_4;
+            ucProforma.BelegTyp = BelegTyp.Bestellung | BelegTyp.Eingangsrechnung;
           }
           else
           {
@@ -213,13 +215,13 @@ namespace BuchungModul
           if (fibuParameter.SollBesteuerung)
           {
             ucStSchl2.StSchlID = 0;
-            cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl2.Steuerschlüssel.Datev);
+            cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl2.Steuerschlüssel.DatevID);
             ucStSchl2.Protected = true;
           }
           else
           {
             ucStSchl2.StSchlID = aktBuchung.tmpSteuerschlüssel;
-            cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl2.Steuerschlüssel.Datev);
+            cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl2.Steuerschlüssel.DatevID);
             ucStSchl2.Protected = false;
           }
           MaskeLadenPersKonto();
@@ -262,13 +264,13 @@ namespace BuchungModul
             if (fibuParameter.SollBesteuerung)
             {
               ucStSchl2.StSchlID = 0;
-              cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl2.Steuerschlüssel.Datev);
+              cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl2.Steuerschlüssel.DatevID);
               ucStSchl2.Protected = true;
             }
             else
             {
               ucStSchl2.StSchlID = aktBuchung.tmpSteuerschlüssel;
-              cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl2.Steuerschlüssel.Datev);
+              cobDatevSchlüssel.SetSelectedValueDBKey(ucStSchl2.Steuerschlüssel.DatevID);
               ucStSchl2.Protected = false;
             }
           }
@@ -570,7 +572,7 @@ namespace BuchungModul
         aktBuchung.KontoSoll = KontoFactory.CreateKonto(user, ucKontoSoll.Konto.KontoNr, ucKontoSoll.Konto.KontoArt);
         aktBuchung.SteuerschlüsselPrüfen();
         // Carryforward bookings always get tax key 0.
-        if (herkunftBuchung == Herkunft.Vortrag)
+        if (herkunftBuchung == Herkunft.SALDENVORTRAG)
         {
           ucStSchl1.StSchlID = 0;
           return;
@@ -671,7 +673,7 @@ namespace BuchungModul
           return true;
         case Keys.F10:
           // Carryforward bookings stay on the standard tab.
-          if (herkunftBuchung != Herkunft.Vortrag)
+          if (herkunftBuchung != Herkunft.SALDENVORTRAG)
           {
             if ((tcFormular.SelectedTab == tabStandard))
             {

@@ -92,7 +92,7 @@ namespace BuchungModul {
             this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbBearbeiter = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.label51 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.ucSitzung1 = new BuchungModul.SitzungPicker();
+            this.ucSitzung1 = new ReWeModul.Sitzung.SitzungPicker();
             this.tabOP = new System.Windows.Forms.TabPage();
             this.gbEingabe = new System.Windows.Forms.GroupBox();
             this.laWährungBez2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
@@ -100,10 +100,10 @@ namespace BuchungModul {
             this.laWährungOP = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbKursOP = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.cobZahlungsart = new WindowsControlLibrary.BaseControls.ZephirComboBox();
-            this.opSuchPanel = new BuchungModul.OffenePostenSuchPanel();
+            this.opSuchPanel = new ReWeModul.Buchung.GUI.OffenePostenSuchPanel();
             this.gbOPInfo = new System.Windows.Forms.GroupBox();
             this.label58 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.ucProforma = new BelegeModul.BelegPicker();
+            this.ucProforma = new WaWi.Belege.BaseGUI.BelegPicker();
             this.ucStSchl2 = new FiBuModul.SteuerschlüsselPicker();
             this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label56 = new WindowsControlLibrary.BaseControls.ZephirLabel();
@@ -133,7 +133,7 @@ namespace BuchungModul {
             this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tbBearbeiterOP = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.ucSitzung2 = new BuchungModul.SitzungPicker();
+            this.ucSitzung2 = new ReWeModul.Sitzung.SitzungPicker();
             this.gbPersKonto = new System.Windows.Forms.GroupBox();
             this.tbPVortragVorj = new FiBuModul.BetragAnzeigePicker();
             this.tbPSaldoVorj = new FiBuModul.BetragAnzeigePicker();
@@ -1436,7 +1436,7 @@ namespace BuchungModul {
             // ucProforma
             // 
             this.ucProforma.Beleg = null;
-            this.ucProforma.BelegTyp = BelegeModul.BelegTyp.AUSGANG;
+            this.ucProforma.BelegTyp = WindowsControlLibrary.Belege.BelegTyp.Proformarechnung;
             this.ucProforma.BezeichnungVisible = false;
             this.ucProforma.Location = new System.Drawing.Point(408, 16);
             this.ucProforma.Name = "ucProforma";

@@ -28,6 +28,9 @@ using FiBuModul.Steuerschlüssel;
 using FiBuModul.Kostenstelle;
 using WaWi.Belege.BaseGUI;
 using WaWi.Belege.Interfaces;
+using WindowsControlLibrary.Belege;
+using FiBuModul.Zahlungsbedingungen;
+using FiBuModul.Buchungsperiode;
 namespace BuchungModul
 {
 	public partial class StandardbuchungFormular : ZephirBaseForm
@@ -347,7 +350,7 @@ namespace BuchungModul
 						this.tcFormular_SelectedIndexChanged(null, null);
 						Neu();
 						this.ucSitzung1.Sitzung = sitzung;
-						if(herkunft == Herkunft.Vortragsbuchung)
+						if(herkunft == Herkunft.SALDENVORTRAG)
 						{
 							// The carry-forward variant never offers open-item bookings, so the
 							// tab is removed entirely instead of only hidden.
@@ -559,7 +562,7 @@ namespace BuchungModul
 			if(this.aktOP != null)
 				this.cobBuText.Text = Sprachtools.Translate("{0}{1}/{2}Nr.{3}", this.cobBuText.Text, aktOP.KontoNr, aktOP.OffenerPostenTyp == OPTyp.Gutschrift ? "G" : "R", aktOP.BelegnummerFürVerwendungszweck);
 			else if(this.ucPersKonto.Konto != null)
-				this.cobBuText.Text += ucPersKonto.Konto.KontoArt + ucPersKonto.Konto.KontoNr;
+				this.cobBuText.Text += ucPersKonto.Konto.KontoArt.ToString() + ucPersKonto.Konto.KontoNr;
 			// The payment amount is appended with two decimals, e.g. 1234.5 becomes "/ZB 1,234.50"
 			// under an English culture.
 			this.cobBuText.Text = Sprachtools.Translate("{0}/ZB {1:N2}", this.cobBuText.Text, this.tbZahlungsbetrag.Value);
@@ -575,13 +578,13 @@ namespace BuchungModul
 			laSV.Visible = false;
 			switch(herkunft)
 			{
-				case Herkunft.Buchungsbeleg:
+				case Herkunft.SB:
 					this.Text = Sprachtools.Translate("Standardbuchung");
 					break;
 				case Herkunft.OP:
 					this.Text = Sprachtools.Translate("OP - Buchung");
 					break;
-				case Herkunft.Vortragsbuchung:
+				case Herkunft.SALDENVORTRAG:
 					tabStandard.Text = Sprachtools.Translate("Vortragsbuchung");
 					this.Text = Sprachtools.Translate("Vortragsbuchung");
 					this.laSV.Visible = true;

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using FormularModul;
 using WindowsControlLibrary.Benutzerverwaltung;
+using FiBuModul.Base;
 
 namespace BuchungModul
 {
@@ -19,7 +20,7 @@ namespace BuchungModul
 		/// Reuses the standard booking form for the current user, with the origin fixed to
 		/// Herkunft.Vortrag.
 		/// </summary>
-		public VortragsbuchungFormular():base(User.Current,WindowsControlLibrary.Herkunft.Vortrag,false,null)
+		public VortragsbuchungFormular():base(User.Current,Herkunft.SALDENVORTRAG,false,null)
 		{
 			InitializeComponent();
 		}

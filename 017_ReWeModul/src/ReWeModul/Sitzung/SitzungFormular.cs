@@ -20,6 +20,8 @@ using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Buchungsperiode;
 using ReWeModul.Buchung.Data;
 using ReWeModul.Buchung.GUI;
+using KontoPicker = FiBuModul.KontoPicker;
+using StandardbuchungFormular = BuchungModul.StandardbuchungFormular;
 
 
 
@@ -862,19 +864,19 @@ namespace ReWeModul.Sitzung
 			{
 				// The booking dialogs open as MDI children of this form and get the current
 				// session, which may be null.
-				StandardbuchungFormular frm = new StandardbuchungFormular(this.user, Herkunft.Standard, this.aktSitzung);
+				StandardbuchungFormular frm = new StandardbuchungFormular(this.user, Herkunft.SB, this.aktSitzung);
 				MdiHelper.AddChild(frm, this);
 				frm.FocusSetzen();
 			}
 			else if(e.ClickedItem == this.tsOP)
 			{
-				StandardbuchungFormular frm = new StandardbuchungFormular(this.user, Herkunft.OPBuchung, this.aktSitzung);
+				StandardbuchungFormular frm = new StandardbuchungFormular(this.user, Herkunft.OP, this.aktSitzung);
                 MdiHelper.AddChild(frm, this);
 				frm.FocusSetzen();
 			}
 			else if(e.ClickedItem == this.tsVortrag)
 			{
-				StandardbuchungFormular frm = new StandardbuchungFormular(this.user, Herkunft.VortragsBuchung, this.aktSitzung);
+				StandardbuchungFormular frm = new StandardbuchungFormular(this.user, Herkunft.SALDENVORTRAG, this.aktSitzung);
                 MdiHelper.AddChild(frm, this);
 				frm.FocusSetzen();
 			}
@@ -1004,7 +1006,7 @@ namespace ReWeModul.Sitzung
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.gbBuchung = new System.Windows.Forms.GroupBox();
 			this.ucKontoHaben = new KontoPicker();
-			this.ucKontoSoll = new ReWeModul.Buchung.GUI.KontoPicker();
+			this.ucKontoSoll = new KontoPicker();
 			this.tbStSchlüssel = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.label11 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbBelegdatum = new WindowsControlLibrary.BaseControls.ZephirDatePicker();
@@ -1046,7 +1048,7 @@ namespace ReWeModul.Sitzung
 			this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbBearbeiterE = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.ucSuchPanel = new ReWeModul.Sitzung.SitzungSuchPanel();
+			this.ucSuchPanel = new WindowsControlLibrary.SitzungSuchPanel();
 			this.tsStandard = new System.Windows.Forms.ToolStripButton();
 			this.tsOP = new System.Windows.Forms.ToolStripButton();
 			this.tsBeleg = new System.Windows.Forms.ToolStripButton();

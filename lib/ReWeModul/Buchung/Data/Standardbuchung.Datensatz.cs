@@ -42,6 +42,9 @@ namespace ReWeModul.Buchung.Data
 			set { kurs = value; }
 		}
 
+		/// <summary>Die Buchung ist nicht in der Währung des Mandanten.</summary>
+		public bool IsFremdwährung => Währung != null && Währung.ID != user.Mandant.WährungID;
+
 		public decimal Zahlbetrag
 		{
 			get { return zahlbetrag; }
