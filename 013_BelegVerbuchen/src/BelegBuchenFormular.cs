@@ -628,7 +628,7 @@ namespace BelegVerbuchen
             if (!Visible) return; // nicht mehr zugänglich
             // Refreshing the search is done by the form itself, because depending on the MDI setup
             // the closing event alone may not refresh the markings.
-            this.MySuchPanel.SucheBeginnen();
+            this.ucSuchPanel.SucheBeginnen();
             KeinBelegAusgewählt();
             BelegInListViewAuswählen(sendingForm.Beleg, ucSuchPanel.BelegeListView);
             }

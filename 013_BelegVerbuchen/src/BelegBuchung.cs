@@ -169,7 +169,7 @@ namespace BelegVerbuchen
 						// qstrundungsdifferenz starts as each key's net total converted to the
 						// mandate currency. The corrections section later subtracts the net
 						// amounts actually posted, leaving the per-key conversion remainder.
-						var wert = aktBeleg.ArtikelPositionen[0].Beleg.Wert_BW2MW(netto);
+						var wert = aktBeleg.ArtikelPositionen[0].Beleg.Wert_BW2MW(netto, 2);
 						qstrundungsdifferenz[i] = wert;
 					}
 				}
@@ -210,7 +210,7 @@ namespace BelegVerbuchen
 						}
 
 						var artnetgrossprice =
-							aktBeleg.Wert_BW2MW(belegPosition.GesamtPreisNetto * abzugGesamt * zuschlagGesamt);
+							aktBeleg.Wert_BW2MW(belegPosition.GesamtPreisNetto * abzugGesamt * zuschlagGesamt, 2);
 						steuerschlüssel = belegPosition.Steuerschlüssel;
 
 						// The tax here is the rounded gross minus the unrounded net. For example,
@@ -667,7 +667,7 @@ namespace BelegVerbuchen
 							if (steuerschlüssel != null)
 							{
 								var netto = sustsum[steuerschlüssel.ID];
-								var wert = beleg.Wert_BW2MW(netto);
+								var wert = beleg.Wert_BW2MW(netto, 2);
 								var wertBrutto = FMath.Round(FMath.NettoSteuernAufschlagen(netto, steuerschlüssel.Steuersatz));
 								var wertBruttowähr = FMath.NettoSteuernAufschlagen(wert, steuerschlüssel.Steuersatz);
 								wertBruttowähr = FMath.Round(wertBruttowähr);
@@ -1119,7 +1119,7 @@ namespace BelegVerbuchen
 			try
 			{
 				new Buchungsvorgang(AktBuchung, KontoSoll, KontoHaben, Betrag, KontoSeite, Kst, Ktr, Stschl, Buchungstext,
-					null, QStGewinn, QStMwSt, QStGwSt, OrtID);
+					null, QStGewinn, QStMwSt, QStGwSt, OrtID, 0);
 			}
 			catch (ApplicationException e)
 			{
@@ -1779,7 +1779,7 @@ namespace BelegVerbuchen
 							{
 								if (stschlselect.Steuerschlüssel != null)
 								{
-									foreach(var item in aktBeleg.Steuerschlüssel)
+									foreach(Steuerschlüssel item in aktBeleg.Steuerschlüssel)
 									{
 										if (item != null && item.ID == stschlselect.Steuerschlüssel.ID)
 										{

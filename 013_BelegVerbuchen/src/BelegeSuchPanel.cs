@@ -322,7 +322,7 @@ public class BelegeSuchPanel : SuchPanel
 		// directly.
 		string qry = GetAlleBelegeQueryString(NurID: false);
 		// The posted list's sorting is set here although only lvBelege is loaded.
-		lvgebuchteBelege.SetSortingColumn("BelegNummer asc,BelegID", value: true);
+		lvgebuchteBelege.SetSortingColumn("BelegNummer asc,BelegID", aufsteigend: true);
 		lvBelege.Init(dbConn, qry, "belegID", 500);
 		tbSearchResult.Text = Sprachtools.Translate("Datensätze: {0}", lvBelege.ItemCount.ToString());
 	}
@@ -635,7 +635,7 @@ public class BelegeSuchPanel : SuchPanel
 		}
 		text2 += ErweiterungAbfragen();
 		// Sorting is set before Init so the first page already loads in this order.
-		lvgebuchteBelege.SetSortingColumn("BelegNummer asc,BelegID", value: true);
+		lvgebuchteBelege.SetSortingColumn("BelegNummer asc,BelegID", aufsteigend: true);
 		// Loads pages of 500 rows keyed by belegID; the count shown next is the total the list
 		// reports after Init.
 		lvgebuchteBelege.Init(dbConn, text + text2, "belegID", 500);
