@@ -322,7 +322,7 @@ public class BelegeSuchPanel : SuchPanel
 		// directly.
 		string qry = GetAlleBelegeQueryString(NurID: false);
 		// The posted list's sorting is set here although only lvBelege is loaded.
-		lvgebuchteBelege.SetSortingColumn("BelegNummer asc,BelegID", value: true);
+		lvgebuchteBelege.SetSortingColumn("BelegNummer asc,BelegID", aufsteigend: true);
 		lvBelege.Init(dbConn, qry, "belegID", 500);
 		tbSearchResult.Text = Sprachtools.Translate("Datensätze: {0}", lvBelege.ItemCount.ToString());
 	}
@@ -635,7 +635,7 @@ public class BelegeSuchPanel : SuchPanel
 		}
 		text2 += ErweiterungAbfragen();
 		// Sorting is set before Init so the first page already loads in this order.
-		lvgebuchteBelege.SetSortingColumn("BelegNummer asc,BelegID", value: true);
+		lvgebuchteBelege.SetSortingColumn("BelegNummer asc,BelegID", aufsteigend: true);
 		// Loads pages of 500 rows keyed by belegID; the count shown next is the total the list
 		// reports after Init.
 		lvgebuchteBelege.Init(dbConn, text + text2, "belegID", 500);
@@ -823,8 +823,8 @@ public class BelegeSuchPanel : SuchPanel
 		this.gbSuche = new System.Windows.Forms.GroupBox();
 		this.label1 = new System.Windows.Forms.Label();
 		this.ucBearbeiter = new WindowsControlLibrary.Benutzerverwaltung.UserPicker();
-		this.ucPickerVon = new ReWeModul.Buchung.GUI.KontoPicker();
-		this.ucPickerBis = new ReWeModul.Buchung.GUI.KontoPicker();
+		this.ucPickerVon = new FiBuModul.KontoPicker();
+		this.ucPickerBis = new FiBuModul.KontoPicker();
 		this.tbSearchResult = new WindowsControlLibrary.SpecialControls.SuchergebnisLabel();
 		this.tbBelegNrBis = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 		this.tbBelegNrVon = new WindowsControlLibrary.BaseControls.ZephirTextBox();

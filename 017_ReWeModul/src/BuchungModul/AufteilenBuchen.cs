@@ -8,10 +8,15 @@ using DatabaseLibrary.Base;
 
 using WindowsControlLibrary;
 using FiBuModul.Base;
-using FiBuModul;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Kostenstelle;
+using FiBuModul.Steuerschlüssel;
 using WindowsControlLibrary.Globalization;
 
-namespace BuchungModul
+using WindowsControlLibrary.Belege;
+using FiBuModul.Zahlungsbedingungen;
+using FiBuModul.Buchungsperiode;
+namespace ReWeModul.Buchung.Data
 {
     public class AufteilenBuchen : IDatensatz, IDatabaseRow
     {
