@@ -109,10 +109,14 @@ namespace Tests
 		[Fact]
 		public void CustomerReportIsSavedWithDefaultJoinsAndListedForItsType()
 		{
-			foreach (Modul typ in new[] { Modul.GDPdUBelege, Modul.GDPdUBuchungen, Modul.Lieferanten, Modul.Einkaufsbelege, Modul.Verkaufsbelege,
-				Modul.Artikel, Modul.Lieferantenkatalog, Modul.Buchungen, Modul.Produktion })
+			foreach (Modul typ in new[] { Modul.Lieferanten, Modul.Einkaufsbelege, Modul.Verkaufsbelege, Modul.Artikel, Modul.Lieferantenkatalog,
+				Modul.Buchungen, Modul.Produktion })
 				using (BerichtsgeneratorForm f = new BerichtsgeneratorForm(typ, CallaTia.LizenzTyp.Advanced, "2F", typ.Bezeichnung))
 					Assert.Same(typ, Feld<SuchVoreinstellungenSuchPanel>(f, "ucSuchPanel").Modul);
+			// the GoBD exports: the columns of their table to choose on the Tabellen tab
+			foreach (Modul typ in new[] { Modul.GDPdUBelege, Modul.GDPdUBuchungen })
+				using (BerichtsgeneratorForm f = new BerichtsgeneratorForm(typ, CallaTia.LizenzTyp.Standard, "01"))
+					Assert.NotEmpty(Feld<ListView>(f, "lvGDPdU1").Items);
 			mandant.Db.InsertValues("benutzerreport", new Parameter("aBezeichnung", "Artikelliste"), new Parameter("ModulID", Modul.Artikel.ID), new Parameter("UserID", mandant.User.ID));
 
 			int id;

@@ -181,6 +181,15 @@ namespace WaWi.Berichtsgenerator
 		}
 
 		/// <summary>
+		/// As the runtime constructor below, titled with the list type (the main window's GoBD and list handlers
+		/// pass no name).
+		/// </summary>
+		public BerichtsgeneratorForm(WindowsControlLibrary.Berichtsgenerator.Modul Modul, CallaTia.LizenzTyp LT, string Role)
+			: this(Modul, false, LT, Role, Modul.Bezeichnung)
+		{
+		}
+
+		/// <summary>
 		/// Runtime constructor; passes false for the second argument of the chained overload.
 		/// </summary>
 		public BerichtsgeneratorForm(WindowsControlLibrary.Berichtsgenerator.Modul Modul, CallaTia.LizenzTyp LT, string Role, string Name)
