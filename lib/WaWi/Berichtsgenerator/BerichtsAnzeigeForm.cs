@@ -1,14 +1,10 @@
-using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using DatabaseLibrary;
 using FormularModul;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Berichtsgenerator;
-using WindowsControlLibrary.Globalization;
-using WindowsControlLibrary.Misc;
 
 namespace WaWi.Berichtsgenerator
 {
