@@ -2,6 +2,8 @@ using System;
 using System.Windows.Forms;
 using WindowsControlLibrary.Misc;
 using CallaTia;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace Fenvito
 {
@@ -140,6 +142,340 @@ namespace Fenvito
         private void miBugsUndAnregungen_Click(object sender, EventArgs e)
         {
             OnSendBugOrSuggestion();
+        }
+
+        /// <summary>
+        /// Datei > Import > KHK Sage: the import of the KHK Sage documents into the client's database.
+        /// </summary>
+        private void miImportKHKSage_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::Import.KHK_Sage.KHKImportDialog)))
+                    return;
+
+                var form = new global::Import.KHK_Sage.KHKImportDialog(user.Datenbankverbindung);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Datei > Import > Rotomat-Datenabgleich: stock and article match with the Rotomat store.
+        /// </summary>
+        private void miRotomat_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::Import.Module.RotomatImporter)))
+                    return;
+
+                var form = new global::Import.Module.RotomatImporter();
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Verkauf > Belegautomation > Kommissionierliste.
+        /// </summary>
+        private void miKommissionierliste_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::WaWi.Belege.Kommissionierlisten.KommissionierlisteFormular)))
+                    return;
+
+                var form = new global::WaWi.Belege.Kommissionierlisten.KommissionierlisteFormular();
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Lager > Gebindemanagement.
+        /// </summary>
+        private void miGebindemanagement_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::WaWi.Artikel.Gebindeverwaltung.GebindeManagementFormular)))
+                    return;
+
+                var form = new global::WaWi.Artikel.Gebindeverwaltung.GebindeManagementFormular(user);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Lager > Bestandsabgleich Kardex > Einrichtung: the connection to the Kardex database.
+        /// </summary>
+        private void miKardexEinrichtung_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::WaWi.ImportExport.Kardex.MsSQLEinrichtungsFormular)))
+                    return;
+
+                var form = new global::WaWi.ImportExport.Kardex.MsSQLEinrichtungsFormular(user);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Lager > Handheld and Produktion > Terminal > Handheld: the scanner form, opened from the main menu.
+        /// </summary>
+        private void miHandheld_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::Terminal.InventurScannerForm)))
+                    return;
+
+                var form = new global::Terminal.InventurScannerForm(true, User.Screen_PrimaryScreen_Bounds.Width);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Rechnungswesen > Auswertungen > Kapitalflussrechnung and Finanzlage: the balance start form in its modes.
+        /// </summary>
+        private void miKapitalflussrechnung_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::AuswertungModul.Bilanz.BilanzStartFormular)))
+                    return;
+
+                var form = new global::AuswertungModul.Bilanz.BilanzStartFormular(user, false, true);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        private void miFinanzlage_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::AuswertungModul.Bilanz.BilanzStartFormular)))
+                    return;
+
+                var form = new global::AuswertungModul.Bilanz.BilanzStartFormular(user, true, false);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Rechnungswesen > Einrichtung > Quellensteuer: the withholding-tax keys and the withholding-tax setup.
+        /// </summary>
+        private void miQuellenSteuerschlüssel_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::FiBuModul.Steuerschlüssel.Quellensteuerschlüssel.QuellenSteuerschlüsselDialog)))
+                    return;
+
+                var form = new global::FiBuModul.Steuerschlüssel.Quellensteuerschlüssel.QuellenSteuerschlüsselDialog(user);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        private void miQuellenSteuerEinrichtung_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::FiBuModul.Steuerschlüssel.Quellensteuerschlüssel.QuellenSteuerRestriktionDialog)))
+                    return;
+
+                var form = new global::FiBuModul.Steuerschlüssel.Quellensteuerschlüssel.QuellenSteuerRestriktionDialog(user);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Rechnungswesen > Einrichtung > Auswertungsaufbau > Umsatzsteuer > Umsatzsteuervoranmeldung.
+        /// </summary>
+        private void miUStVAAufbau_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::FiBuModul.AuswertungsAufbau.Umsatzsteuer.UStVAAufbauFormular)))
+                    return;
+
+                var form = new global::FiBuModul.AuswertungsAufbau.Umsatzsteuer.UStVAAufbauFormular(user, global::FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter());
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Produktion > Planungslisten > Agenda: the open operations of released production orders.
+        /// </summary>
+        private void miAgenda_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::Terminal.Steuerelemente.AgendaFormTerminal)))
+                    return;
+
+                var form = new global::Terminal.Steuerelemente.AgendaFormTerminal();
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is LicenseException)
+                    return;
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Verkauf > Berichte > Auftragsliste: the order list, as the older menu opened it.
+        /// </summary>
+        private void miAuftragsliste_Click(object sender, EventArgs e)
+        {
+            miAuftragslisten_Click(sender, e);
+        }
+
+        /// <summary>
+        /// Produktion > Ressourcen > Maschinen: the machines, as the older menu opened them.
+        /// </summary>
+        private void miMaschinen_Click(object sender, EventArgs e)
+        {
+            mIMaschinen_Click(sender, e);
+        }
+
+        /// <summary>
+        /// Datei > Dienste > Korrektur neg. Lagerobjekte: nets the negative stock objects of all articles
+        /// and tells how many were processed.
+        /// </summary>
+        private void miNegLEOKorrektur_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                string ergebnis = global::WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt.Negativmengen_Collector(0);
+                MessageBox.Show(this, ergebnis, Sprachtools.S_Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (Exception ex)
+            {
+                ZephirEvents.Notification(ex);
+            }
+        }
+
+        /// <summary>
+        /// Datei > Dienste > Standardlager-Korrektur: sets the default location of stock-managed articles.
+        /// </summary>
+        private void miStdLagerKorrektur_SK_Click(object sender, EventArgs e)
+        {
+            global::WaWi.Artikel.Artikelstamm.AlveRio_StdLager_Korrektur.Start(this);
+        }
+
+        /// <summary>
+        /// Logistik > Routen: enters a new route of the log book (table fahrzeugroute) in the route dialog.
+        /// </summary>
+        private void miRouten_Click(object sender, EventArgs e)
+        {
+            using (var dlg = new global::Logistik.Fahrtenbücher.EingabeDlg("", "", "", "", "", ""))
+            {
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+
+                var route = new global::Logistik.Tools.Route(user);
+                route.aRoute = dlg.Route;
+                route.VonOrt = dlg.VonOrt;
+                route.VonPLZ = dlg.VonPLZ;
+                route.VonStrasse = dlg.VonStrasse;
+                route.NachOrt = dlg.NachOrt;
+                route.NachPLZ = dlg.NachPLZ;
+                route.NachStrasse = dlg.NachStrasse;
+                route.Entfernung = dlg.Entfernung;
+                route.Save();
+            }
         }
     }
 }

@@ -26,6 +26,16 @@ namespace WindowsControlLibrary.Base
 		protected ToolStripButton tsHilfe;
 		protected ToolStripButton tsBeenden;
 
+		/// <summary>
+		/// Schreibt einen Zeitpunkt im Leben eines Fensters für die Performance-Anzeige in die
+		/// Ablaufverfolgung (Trace, Kategorie "PerfLogger"): Uhrzeit, Aktion ('O' geöffnet, '#' aktiviert,
+		/// 'C' geschlossen, 'D' freigegeben) und Typ des Fensters.
+		/// </summary>
+		public static void PerfLogger(object Fenster, char Aktion)
+		{
+			System.Diagnostics.Trace.WriteLine(string.Format("{0:HH:mm:ss.fff} {1} {2}", System.DateTime.Now, Aktion, Fenster.GetType().FullName), "PerfLogger");
+		}
+
 		public ZephirBaseForm2()
 		{
 		}
