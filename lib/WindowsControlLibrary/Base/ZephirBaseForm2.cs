@@ -27,13 +27,13 @@ namespace WindowsControlLibrary.Base
 		protected ToolStripButton tsBeenden;
 
 		/// <summary>
-		/// Schreibt einen Zeitpunkt im Leben eines Fensters für die Performance-Anzeige in die
-		/// Ablaufverfolgung (Trace, Kategorie "PerfLogger"): Uhrzeit, Aktion ('O' geöffnet, '#' aktiviert,
-		/// 'C' geschlossen, 'D' freigegeben) und Typ des Fensters.
+		/// Schreibt einen Zeitpunkt im Leben eines Fensters für die Performance-Anzeige in das
+		/// Performance-Protokoll (Tabelle perflog, Gruppe "PerfLogger"): Zeit, Typ des Fensters und Aktion
+		/// ('O' geöffnet, '#' aktiviert, 'C' geschlossen, 'D' freigegeben).
 		/// </summary>
 		public static void PerfLogger(object Fenster, char Aktion)
 		{
-			System.Diagnostics.Trace.WriteLine(string.Format("{0:HH:mm:ss.fff} {1} {2}", System.DateTime.Now, Aktion, Fenster.GetType().FullName), "PerfLogger");
+			DatabaseLibrary.Misc.LogHelper.AddDatabaseLog("PerfLogger", System.DateTime.Now, Fenster.GetType().FullName, Aktion.ToString(), null);
 		}
 
 		public ZephirBaseForm2()
