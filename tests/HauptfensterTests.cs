@@ -61,5 +61,15 @@ namespace Tests
 				Assert.True(Logistik.Tools.Route.RouteVorhanden("KA-HD2"));
 			}
 		}
+
+		// The main window logs the activated window for the performance display: one perflog row with the
+		// window's type and the action.
+		[Fact]
+		public void ActivatedWindowIsLoggedInPerflog()
+		{
+			using (Form fenster = new Form())
+				WindowsControlLibrary.Base.ZephirBaseForm2.PerfLogger(fenster, '#');
+			Assert.Equal("#", user.Datenbankverbindung.gettext("SELECT aSpare1 FROM perflog WHERE eGroup='PerfLogger' AND aText='System.Windows.Forms.Form' AND UserID=" + user.ID));
+		}
 	}
 }
