@@ -26,6 +26,16 @@ namespace WindowsControlLibrary.Base
 		protected ToolStripButton tsHilfe;
 		protected ToolStripButton tsBeenden;
 
+		/// <summary>
+		/// Schreibt einen Zeitpunkt im Leben eines Fensters für die Performance-Anzeige in das
+		/// Performance-Protokoll (Tabelle perflog, Gruppe "PerfLogger"): Zeit, Typ des Fensters und Aktion
+		/// ('O' geöffnet, '#' aktiviert, 'C' geschlossen, 'D' freigegeben).
+		/// </summary>
+		public static void PerfLogger(object Fenster, char Aktion)
+		{
+			DatabaseLibrary.Misc.LogHelper.AddDatabaseLog("PerfLogger", System.DateTime.Now, Fenster.GetType().FullName, Aktion.ToString(), null);
+		}
+
 		public ZephirBaseForm2()
 		{
 		}
