@@ -10,7 +10,6 @@ namespace Import {
 using FiBuModul.Base;
     using WindowsControlLibrary.Strukturen;
     using KundenModul;
-    using LieferantenModul;
     using GeschäftspartnerModul;
 
     /// <summary>

@@ -8,6 +8,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Strukturen;
 using WindowsControlLibrary.LaufendeNummern;
 using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using ArtikelModul;
 
 namespace Import

@@ -73,8 +73,8 @@ namespace Import
         
         string log;
         Info i;
-        Steuerschluessel.Steuerschluessel st;
-        LagerModul.LagerEinrichtung lager;
+        Steuerschluessel st;
+        WaWi.Artikel.Lagerverwaltung.LagerEinrichtung lager;
         /// <summary>
         /// InRechnung and AbgerufeneMenge are set by the dispatch in Datenbanktransaktion before
         /// each builder call, and both article and purchase rows read them.
@@ -93,7 +93,7 @@ namespace Import
             EinkaufArtikelPositionID = 0;
             BestellungsTextPositionenID = 0;
             Belegjahr = j;
-            st = new Steuerschluessel.Steuerschluessel(user, MDNr);
+            st = new Steuerschluessel(user, MDNr);
             error = new ErrorLog("BelegPositionen");
             // The mapping files are loaded before any import step, because every builder resolves
             // source document IDs through them.
@@ -224,7 +224,7 @@ namespace Import
             l1 = DatenbankqueryBestellungArtikel.Length;
             l2 = DatenbankqueryEinkaufArtikelPositionen.Length;
             l3 = DatenbankqueryBestellungTextPositionen.Length;
-            lager =LagerModul.LagerEinrichtung.GetEinrichtung();
+            lager =WaWi.Artikel.Lagerverwaltung.LagerEinrichtung.GetEinrichtung();
             Transferdateilesen();
         }
       

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Benutzerimport.Log;
 using Import.DataSetKlassen.PPS;
 using Import.ImportFactorys;
-using Import.ImportFactorys.PPS;
 
 using WindowsControlLibrary.Globalization;
 
@@ -80,7 +79,7 @@ namespace Benutzerimport.Base
         private int Datensatzidx;
         private bool start = false;
         // Member für die Stückliste
-        public StücklistenModul.Stückliste Stückliste;
+        public WaWi.Stückliste.Stückliste Stückliste;
         private bool zugewiesen;
         private FeldZuordnung feldzuordnung;
         private int anzahlSpalten = 0;

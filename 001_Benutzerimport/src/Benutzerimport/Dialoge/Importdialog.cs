@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using WindowsControlLibrary;
 using Benutzerimport.Base;
 using StücklistenModul;
+using WaWi.Stückliste;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 

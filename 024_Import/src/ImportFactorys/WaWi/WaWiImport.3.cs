@@ -243,7 +243,7 @@ namespace Import.ImportFactorys.WaWi
         /// quantity is reused. Errors are logged and never thrown to the caller.
         /// </summary>
         private static void ImportArtikelVerkaufspreise(global::WaWi.Artikel.Rabatte.RabattCollection Rabatte, global::WaWi.Artikel.Artikelstamm.Artikel Variante,
-            int Preisliste, decimal Staffelpreis, decimal StaffelMenge, Import.Fehlerdatei Fehlerdatei, bool Überschreiben)
+            int Preisliste, decimal Staffelpreis, decimal StaffelMenge, Fehlerdatei Fehlerdatei, bool Überschreiben)
         {
             try
             {

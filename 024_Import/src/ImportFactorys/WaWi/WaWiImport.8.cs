@@ -27,7 +27,6 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using IDataReader = System.Data.IDataReader;
-using Posten = ReWeModul.Posten;
 
 namespace Import.ImportFactorys.WaWi
 {

@@ -9,8 +9,6 @@ using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Geschäftspartner;
 using WaWi.Geschäftspartner.Ansprechpartner;
-using WaWi.Geschäftspartner.Kunden;
-using WaWi.Geschäftspartner.Lieferant;
 using WaWi.Stückliste;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
