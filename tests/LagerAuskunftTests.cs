@@ -194,5 +194,46 @@ namespace Tests
 				Assert.Equal(10m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chSaldo").Index].Text));
 			}
 		}
+		// Logistik > Sendungen und Verladungen: a loading entered in its edit dialog is saved and listed with its number.
+		[Fact]
+		public void LoadingEnteredIsSavedAndListed()
+		{
+			string text = "Tour " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			WaWi.Pakete.Verladung verladung = new WaWi.Pakete.Verladung();
+			using (WaWi.Pakete.VerladungEditForm dlg = new WaWi.Pakete.VerladungEditForm(verladung, true))
+			{
+				Feld<Control>(dlg, "tbBeschreibung").Text = text;
+				Feld<Control>(dlg, "tbSendung").Text = "S-4711";
+				dlg.Speichern();
+			}
+			Assert.Equal("S-4711", mandant.Db.getScalar("SELECT sendungsnummer FROM verladung WHERE abeschreibung=@b", new Parameter("b", text)));
+			using (WaWi.Pakete.VerladungFormular form = new WaWi.Pakete.VerladungFormular(text, false))
+			{
+				form.Show();
+				ListView lv = Feld<ListView>(form, "lvVerladungen");
+				Assert.Single(lv.Items);
+				Assert.Equal(verladung.Nummer + "/" + verladung.Jahr, lv.Items[0].Text);
+			}
+		}
+
+		// Datei > Dienste > Lagerbestände zurücksetzen / Alle Ein-/Verkaufsbelege löschen: the dialog answers Yes only
+		// through its Yes button and carries the text the caller sets; the reset itself is refused to users other than
+		// boss and admin and leaves the stock as it was.
+		[Fact]
+		public void StockResetIsConfirmedAndRefusedToOtherUsers()
+		{
+			using (InventurModul.LagerResetDialog dlg = new InventurModul.LagerResetDialog())
+			{
+				dlg.label2.Text = "Dieser Dienst löscht alle Ein-/Verkaufsbelege";
+				dlg.Show();
+				Assert.Equal(DialogResult.No, ((Button)dlg.CancelButton).DialogResult);
+				Feld<Button>(dlg, "buJa").PerformClick();
+				Assert.Equal(DialogResult.Yes, dlg.DialogResult);
+			}
+			int v = mandant.Artikel("RS-1", "Resetartikel");
+			mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 8m));
+			Assert.False(InventurModul.FIXIt.ResetLagerbestände(mandant.Db));
+			Assert.Equal(8m, Convert.ToDecimal(mandant.Db.getScalar("SELECT SUM(fpMenge) FROM lagereinzelobjekte WHERE VariantenID=@v", new Parameter("v", v))));
+		}
 	}
 }
