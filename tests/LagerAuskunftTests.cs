@@ -48,6 +48,10 @@ namespace Tests
 		{
 			if (User == null || User.Current != User)
 				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			// the settings and stores are cached statically: read them anew from this client
+			typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			foreach (FieldInfo cache in typeof(WaWi.Artikel.Lagerverwaltung.LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
 		}
 
 		/// <summary>An article (base article, purchase factor, variant) with the given number; returns the variant's ID.</summary>
@@ -234,6 +238,21 @@ namespace Tests
 			mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 8m));
 			Assert.False(InventurModul.FIXIt.ResetLagerbestände(mandant.Db));
 			Assert.Equal(8m, Convert.ToDecimal(mandant.Db.getScalar("SELECT SUM(fpMenge) FROM lagereinzelobjekte WHERE VariantenID=@v", new Parameter("v", v))));
+		}
+		// Lager > Einrichtung: the overhead surcharge and the stocktake deletion years entered are saved.
+		[Fact]
+		public void StockSettingsEnteredAreSaved()
+		{
+			using (WaWi.Artikel.Lagerverwaltung.LagereinrichtungFormular form = new WaWi.Artikel.Lagerverwaltung.LagereinrichtungFormular(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Bearbeiten");
+				Feld<Control>(form, "tbGemeinkosten").Text = 12.5m.ToString();
+				Feld<Control>(form, "tbInventurJahre").Text = "3";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			Assert.Equal(12.5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpGemeinkostenZuschlag FROM lagereinrichtung WHERE LagerEinrichtungID=1")));
+			Assert.Equal(3, Convert.ToInt32(mandant.Db.getScalar("SELECT InventurLoeschen FROM lagereinrichtung WHERE LagerEinrichtungID=1")));
 		}
 	}
 }
