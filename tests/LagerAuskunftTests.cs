@@ -254,5 +254,29 @@ namespace Tests
 			Assert.Equal(12.5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpGemeinkostenZuschlag FROM lagereinrichtung WHERE LagerEinrichtungID=1")));
 			Assert.Equal(3, Convert.ToInt32(mandant.Db.getScalar("SELECT InventurLoeschen FROM lagereinrichtung WHERE LagerEinrichtungID=1")));
 		}
+		// Logistik > Packpläne: a packing plan entered with two packaging levels and a packing aid is saved and listed;
+		// its total counts the levels with a label only.
+		[Fact]
+		public void PackingPlanEnteredIsSavedAndListed()
+		{
+			string bez = "Palette " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (WaWi.Pakete.PackplanEditDialog dlg = new WaWi.Pakete.PackplanEditDialog(new WaWi.Pakete.Packplan()))
+			{
+				Feld<Control>(dlg, "tbBezeichnung").Text = bez;
+				DataGridView stufen = Feld<DataGridView>(dlg, "dgvStufen");
+				stufen.Rows.Add("10", "KLT");
+				stufen.Rows.Add("1", "");
+				stufen.Rows.Add("40", "PAL");
+				Assert.True(dlg.Speichern());
+			}
+			using (WaWi.Pakete.PackplanFormular form = new WaWi.Pakete.PackplanFormular(bez, false))
+			{
+				form.Show();
+				ListView lv = Feld<ListView>(form, "lvPackpläne");
+				Assert.Single(lv.Items);
+				Assert.Equal("3", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chStufen").Index].Text);
+				Assert.Equal("50", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chGesamtmenge").Index].Text);
+			}
+		}
 	}
 }

@@ -10,10 +10,16 @@ namespace WaWi.Pakete
 	/// </summary>
 	public class Packplan : IDatabaseRow
 	{
-		private readonly int id;
+		private int id;
 		private int nummer;
 		private string bezeichnung = "";
 		private readonly List<PackplanPosition> positionen = new List<PackplanPosition>();
+
+		/// <summary>Ein neuer Packplan mit der nächsten freien Nummer, noch ohne Positionen.</summary>
+		public Packplan()
+		{
+			nummer = System.Convert.ToInt32(User.Current.Datenbankverbindung.getScalar("SELECT IFNULL(MAX(nummer),0)+1 FROM vdapackplan"));
+		}
 
 		/// <summary>Liest den Packplan <paramref name="PackplanID"/> samt Positionen.</summary>
 		public Packplan(int PackplanID)
@@ -34,9 +40,49 @@ namespace WaWi.Pakete
 		}
 
 		public int ID { get { return id; } }
-		public int Nummer { get { return nummer; } }
-		public string Bezeichnung { get { return bezeichnung; } }
+		public int Nummer { get { return nummer; } set { nummer = value; } }
+		public string Bezeichnung { get { return bezeichnung; } set { bezeichnung = value ?? ""; } }
 		public List<PackplanPosition> Positionen { get { return positionen; } }
+
+		/// <summary>Die Summe der Mengen der Verpackungsstufen (Packhilfsmittel zählen nicht).</summary>
+		public decimal Gesamtmenge
+		{
+			get
+			{
+				decimal summe = 0m;
+				foreach (PackplanPosition p in positionen)
+					if (!p.IstPackhilfsmittel)
+						summe += p.Menge;
+				return summe;
+			}
+		}
+
+		/// <summary>Schreibt den Packplan (neu: legt ihn an) und seine Positionen in ihrer Reihenfolge (position 1, 2, ...).</summary>
+		public void Speichern()
+		{
+			DB_Connection dbConn = User.Current.Datenbankverbindung;
+			if (id == 0)
+				id = dbConn.InsertValues_ID("vdapackplan", new Parameter("nummer", nummer), new Parameter("abez", bezeichnung));
+			else
+				dbConn.UpdateValues("vdapackplan", "vdapackplanid=" + id, new Parameter("nummer", nummer), new Parameter("abez", bezeichnung));
+			dbConn.nonquery("DELETE FROM vdapackplanposition WHERE vdapackplanid=@id", new Parameter("id", id));
+			for (int i = 0; i < positionen.Count; i++)
+				dbConn.InsertValues("vdapackplanposition", new Parameter("vdapackplanid", id), new Parameter("position", i + 1),
+					new Parameter("fpmenge", positionen[i].Menge), new Parameter("elabel1", positionen[i].Label));
+		}
+
+		/// <summary>Löscht den Packplan mit seinen Positionen.</summary>
+		public void Löschen()
+		{
+			DB_Connection dbConn = User.Current.Datenbankverbindung;
+			dbConn.nonquery("DELETE FROM vdapackplanposition WHERE vdapackplanid=@id", new Parameter("id", id));
+			dbConn.nonquery("DELETE FROM vdapackplan WHERE vdapackplanid=@id", new Parameter("id", id));
+		}
+
+		public override string ToString()
+		{
+			return nummer + " " + bezeichnung;
+		}
 	}
 
 	/// <summary>
@@ -55,6 +101,7 @@ namespace WaWi.Pakete
 		}
 
 		public decimal Menge { get { return menge; } }
+		public string Label { get { return label; } }
 		public bool IstPackhilfsmittel { get { return label.Trim().Length == 0; } }
 	}
 }
