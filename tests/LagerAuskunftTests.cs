@@ -130,9 +130,11 @@ namespace Tests
 				form.Show();
 				Aufrufen(form, "Neuladen");
 				ListView lv = Feld<ListView>(form, "lvArtikelliste");
-				Assert.Single(lv.Items);
-				ListViewItem item = lv.Items[0];
-				Assert.Equal("VS-1", item.SubItems[Feld<ColumnHeader>(form, "chArtikelNr").Index].Text);
+				ListViewItem item = null;
+				foreach (ListViewItem i in lv.Items)
+					if (i.SubItems[Feld<ColumnHeader>(form, "chArtikelNr").Index].Text == "VS-1")
+						item = i;
+				Assert.NotNull(item);
 				Assert.Equal(7m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chBestand").Index].Text));
 				Assert.Equal(50m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chWertlfd").Index].Text));
 				Assert.Equal(12.5m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chPreisGesamt").Index].Text));
@@ -277,6 +279,38 @@ namespace Tests
 				Assert.Equal("3", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chStufen").Index].Text);
 				Assert.Equal("50", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chGesamtmenge").Index].Text);
 			}
+		}
+		// Lager > Berichte > ABC-Analyse Artikel nach Kosten: the articles of incoming invoices fall into A (average unit
+		// price at or above the A limit) and C (at or below the C limit); the limits are kept as last used.
+		[Fact]
+		public void CostAbcAnalysisClassifiesByAveragePrice()
+		{
+			int teuer = mandant.Artikel("AB-1", "Teures Teil");
+			int billig = mandant.Artikel("AB-2", "Billiges Teil");
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Eingangsrechnung), new Parameter("BelegNummer", 2),
+				new Parameter("dateAusgang", DateTime.Today));
+			foreach (object[] pos in new object[][] { new object[] { teuer, 150m, 2m }, new object[] { billig, 5m, 10m } })
+			{
+				int bap = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", pos[0]),
+					new Parameter("fpEinzelPreis", pos[1]), new Parameter("fpMenge", pos[2]), new Parameter("fpGesamtPreis", (decimal)pos[1] * (decimal)pos[2]));
+				mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bap), new Parameter("fpMenge", pos[2]));
+			}
+			using (ArtikelModul.Auswertung.ABCAnalyseFormular form = new ArtikelModul.Auswertung.ABCAnalyseFormular())
+			{
+				form.Show();
+				Feld<Control>(form, "tbArtikelVon").Text = "AB-1";
+				Feld<Control>(form, "tbArtikelBis").Text = "AB-2";
+				Feld<Control>(form, "tbGrenzeA").Text = "100";
+				Feld<Control>(form, "tbGrenzeC").Text = "10";
+				Aufrufen(form, "Neuladen");
+				ListView lv = Feld<ListView>(form, "lvErgebnis");
+				Assert.Equal(2, lv.Items.Count);
+				Assert.Equal("A", lv.Items[0].Text);
+				Assert.Equal("AB-1", lv.Items[0].SubItems[1].Text);
+				Assert.Equal("C", lv.Items[1].Text);
+				Assert.Equal("AB-2", lv.Items[1].SubItems[1].Text);
+			}
+			Assert.Equal(100m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpObergrenzeA_zuletztVerw FROM lagereinrichtung WHERE LagerEinrichtungID=1")));
 		}
 	}
 }

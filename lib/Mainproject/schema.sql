@@ -8842,3 +8842,7 @@ CREATE TABLE IF NOT EXISTS zuordnungselektionsvorgabe (
 	aLagerVon VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (ZUORDNUNGID)
 );
+
+-- stock screens
+-- einkauffaktor: the purchase unit as text, which the cost ABC analysis (ArtikelModul.Auswertung.ABCAnalyse) lists.
+ALTER TABLE einkauffaktor ADD COLUMN IF NOT EXISTS aEKEinheit VARCHAR(255) DEFAULT '';

@@ -400,10 +400,10 @@ namespace ArtikelModul.Auswertung
 			}
 			if(zeitraumanfang != null || zeitraumende != null)
 			{
-				// The dates are inserted through their string form. If only one is set, the other
-				// becomes an empty string.
+				// The dates are inserted in the server's form. If only one is set, the other
+				// becomes 0001-01-01.
 				this.query = this.query + "AND b.dateAusgang BETWEEN " +
-					" \"" + zeitraumanfang + "\" AND \"" + zeitraumende + "\"";
+					" \"" + DB_Connection.DateTimeToDBString(zeitraumanfang) + "\" AND \"" + DB_Connection.DateTimeToDBString(zeitraumende) + "\"";
 			}
 
 			// Grouping by the article ID gives one row per variant, and HAVING applies the A, B or

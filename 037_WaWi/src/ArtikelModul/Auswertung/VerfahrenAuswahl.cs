@@ -7,10 +7,7 @@ namespace ArtikelModul.Auswertung
 	using DatabaseLibrary.Base;
 	using WindowsControlLibrary;
 	using FormularModul;
-	using FormularModul.Jahresübersicht;
-	using FormularModul.Monatsübersicht;
 	using ArtikelModul;
-	using StammdatenModul;
 
 	#region Verfahren
 

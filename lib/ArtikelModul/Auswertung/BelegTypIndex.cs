@@ -1,0 +1,11 @@
+namespace ArtikelModul.Auswertung
+{
+	/// <summary>
+	/// Belegtypen, wie die ABC-Analyse nach Kosten sie in einkaufbeleg.BelegTyp sucht: Eingang ist die
+	/// Eingangsrechnung (ihr gespeicherter BelegTyp-Wert).
+	/// </summary>
+	public enum BelegTypIndex
+	{
+		Eingang = (int)WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung
+	}
+}
