@@ -312,5 +312,75 @@ namespace Tests
 			}
 			Assert.Equal(100m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpObergrenzeA_zuletztVerw FROM lagereinrichtung WHERE LagerEinrichtungID=1")));
 		}
+		// Rule (stock movements): with "nur Auslagerungen" the inquiry lists only the outgoing movement of a batch, and the
+		// balance after it is the stock before less the quantity.
+		[Fact]
+		public void StockInquiryListsOnlyOutgoingMovements()
+		{
+			int v = mandant.Artikel("LB-2", "Ein- und Ausgang");
+			string charge = "CH-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			foreach (object[] b in new object[][] { new object[] { 1, 10m, 0m }, new object[] { 0, 3m, 10m } })
+				mandant.Db.InsertValues("lagerbewegung", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("bBewegungTyp", b[0]),
+					new Parameter("fpMenge", b[1]), new Parameter("fpMengeBefore", b[2]), new Parameter("dateBewegDatum", DateTime.Now),
+					new Parameter("aArtikelnummer", "LB-2"), new Parameter("aChargennummer", charge), new Parameter("aBelegTyp", "Lieferschein"));
+			using (LagerModul.LagerBewegungForm form = new LagerModul.LagerBewegungForm(mandant.User))
+			{
+				form.Show();
+				Feld<Control>(form, "tbObjektnr").Text = charge;
+				Feld<CheckBox>(form, "cbAuslagerung").Checked = true;
+				Aufrufen(form, "Aktualisieren");
+				WindowsControlLibrary.SpecialControls.ZephirVirtualListView lv = Feld<WindowsControlLibrary.SpecialControls.ZephirVirtualListView>(form, "vlvBewegung");
+				Assert.Equal(1, lv.ItemCount);
+				Assert.Equal(7m, decimal.Parse(lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chSaldo").Index].Text));
+			}
+		}
+
+		// Rule (stock monitor): "Nullbestände ausblenden" leaves out an article whose single objects hold nothing.
+		[Fact]
+		public void StockMonitorHidesZeroStock()
+		{
+			int v = mandant.Artikel("LM-0", "Leerer Artikel");
+			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1));
+			using (LagerModul.LagerMonitorFormular form = new LagerModul.LagerMonitorFormular())
+			{
+				form.Show();
+				Feld<RadioButton>(form, "raLagerplätzeEinzeln").Checked = true;
+				Feld<CheckBox>(form, "cbNullBestände").Checked = true;
+				Aufrufen(form, "Anzeigen");
+				foreach (ListViewItem i in Feld<ListView>(form, "lvBestände").Items)
+					Assert.NotEqual("LM-0", i.SubItems[Feld<ColumnHeader>(form, "chBez1Nr").Index].Text);
+			}
+		}
+
+		// Rule (calculation): by total value an article bought often and cheaply can be an A article, one bought once
+		// a C article.
+		[Fact]
+		public void CostAbcAnalysisByTotalValue()
+		{
+			int viel = mandant.Artikel("AC-1", "Viel gekauft");
+			int wenig = mandant.Artikel("AC-2", "Einmal gekauft");
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Eingangsrechnung), new Parameter("BelegNummer", 3),
+				new Parameter("dateAusgang", DateTime.Today));
+			foreach (object[] pos in new object[][] { new object[] { viel, 4m, 100m }, new object[] { wenig, 40m, 1m } })
+			{
+				int bap = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", pos[0]),
+					new Parameter("fpEinzelPreis", pos[1]), new Parameter("fpMenge", pos[2]), new Parameter("fpGesamtPreis", (decimal)pos[1] * (decimal)pos[2]));
+				mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bap), new Parameter("fpMenge", pos[2]));
+			}
+			using (ArtikelModul.Auswertung.ABCAnalyseFormular form = new ArtikelModul.Auswertung.ABCAnalyseFormular())
+			{
+				form.Show();
+				Feld<ComboBox>(form, "cobVerfahren").SelectedItem = ArtikelModul.Auswertung.VerfahrenAuswahl.GesamtWert;
+				Feld<Control>(form, "tbArtikelVon").Text = "AC-1";
+				Feld<Control>(form, "tbArtikelBis").Text = "AC-2";
+				Feld<Control>(form, "tbGrenzeA").Text = "300";
+				Feld<Control>(form, "tbGrenzeC").Text = "50";
+				Aufrufen(form, "Neuladen");
+				ListView lv = Feld<ListView>(form, "lvErgebnis");
+				Assert.Equal(2, lv.Items.Count);
+				Assert.Equal(new[] { "A", "AC-1", "400.00" }, new[] { lv.Items[0].Text, lv.Items[0].SubItems[1].Text, lv.Items[0].SubItems[6].Text.Replace(',', '.') });
+				Assert.Equal(new[] { "C", "AC-2" }, new[] { lv.Items[1].Text, lv.Items[1].SubItems[1].Text });
+			}
+		}
 	}
 }
