@@ -382,5 +382,31 @@ namespace Tests
 				Assert.Equal(new[] { "C", "AC-2" }, new[] { lv.Items[1].Text, lv.Items[1].SubItems[1].Text });
 			}
 		}
+		// Lager > Kundenkatalog: an article entered under a customer's own number is saved and found by that number.
+		[Fact]
+		public void CustomerCatalogueEntryIsSavedAndFound()
+		{
+			int v = mandant.Artikel("KK-1", "Katalogartikel");
+			int kunde = mandant.Db.InsertValues_ID("kunden", new Parameter("Nummer", 10077), new Parameter("eTyp", 1), new Parameter("aFirm1", "Kunde Katalog"));
+			string nr = "K-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (WaWi.Artikel.Kundenkatalog.KundenkatalogFormular form = new WaWi.Artikel.Kundenkatalog.KundenkatalogFormular(false, "", null, null))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<WaWi.Geschäftspartner.KundenPicker>(form, "ucKunde").Kunde = new WaWi.Geschäftspartner.Kunden(kunde);
+				Feld<WaWi.Artikel.Artikelstamm.ArtikelPicker>(form, "ucArtikel").Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(v);
+				Feld<Control>(form, "tbNummer").Text = nr;
+				Feld<Control>(form, "tbBez1").Text = "Schraube nach Kundenzeichnung";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			using (WaWi.Artikel.Kundenkatalog.KundenkatalogFormular form = new WaWi.Artikel.Kundenkatalog.KundenkatalogFormular(false, nr, null, null))
+			{
+				form.Show();
+				ListView lv = Feld<ListView>(form, "lvKatalog");
+				Assert.Single(lv.Items);
+				Assert.Equal("KK-1", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chArtikel").Index].Text);
+				Assert.Equal("Schraube nach Kundenzeichnung", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chBez1").Index].Text);
+			}
+		}
 	}
 }
