@@ -408,5 +408,33 @@ namespace Tests
 				Assert.Equal("Schraube nach Kundenzeichnung", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chBez1").Index].Text);
 			}
 		}
+		// Logistik > Versand: a package entered for a delivery note is saved, and once handed over it belongs to a
+		// shipment and the document counts as shipped.
+		[Fact]
+		public void PackageEnteredIsSavedAndShipped()
+		{
+			int nummer = new Random().Next(100000, 999999);
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Lieferschein), new Parameter("BelegNummer", nummer));
+			using (WaWi.Pakete.PaketeFormular form = new WaWi.Pakete.PaketeFormular())
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbBeleg").Text = nummer.ToString();
+				Feld<Control>(form, "tbEmpfänger").Text = "Müller GmbH";
+				Feld<Control>(form, "tbGewicht").Text = "12 kg";
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				Assert.False(WaWi.Pakete.Senden.BelegGesendet(beleg));
+				ListView lv = Feld<ListView>(form, "lvPakete");
+				ListViewItem item = null;
+				foreach (ListViewItem i in lv.Items)
+					if (i.SubItems[Feld<ColumnHeader>(form, "chBeleg").Index].Text == nummer.ToString())
+						item = i;
+				Assert.NotNull(item);
+				item.Selected = true;
+				form.Versenden();
+			}
+			Assert.True(WaWi.Pakete.Senden.BelegGesendet(beleg));
+			Assert.Equal("Müller GmbH", mandant.Db.getScalar("SELECT p.aEmpfaenger FROM pakete p JOIN sendung s ON s.SendungID=p.SendungID WHERE p.BelegID=@b AND s.bVersendet=1", new Parameter("b", beleg)));
+		}
 	}
 }
