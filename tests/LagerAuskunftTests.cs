@@ -48,6 +48,10 @@ namespace Tests
 		{
 			if (User == null || User.Current != User)
 				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			// the settings and stores are cached statically: read them anew from this client
+			typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			foreach (FieldInfo cache in typeof(WaWi.Artikel.Lagerverwaltung.LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
 		}
 
 		/// <summary>An article (base article, purchase factor, variant) with the given number; returns the variant's ID.</summary>
@@ -126,9 +130,11 @@ namespace Tests
 				form.Show();
 				Aufrufen(form, "Neuladen");
 				ListView lv = Feld<ListView>(form, "lvArtikelliste");
-				Assert.Single(lv.Items);
-				ListViewItem item = lv.Items[0];
-				Assert.Equal("VS-1", item.SubItems[Feld<ColumnHeader>(form, "chArtikelNr").Index].Text);
+				ListViewItem item = null;
+				foreach (ListViewItem i in lv.Items)
+					if (i.SubItems[Feld<ColumnHeader>(form, "chArtikelNr").Index].Text == "VS-1")
+						item = i;
+				Assert.NotNull(item);
 				Assert.Equal(7m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chBestand").Index].Text));
 				Assert.Equal(50m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chWertlfd").Index].Text));
 				Assert.Equal(12.5m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chPreisGesamt").Index].Text));
@@ -193,6 +199,242 @@ namespace Tests
 				Assert.Equal("LB-1", item.SubItems[Feld<ColumnHeader>(form, "chArtikelNr").Index].Text);
 				Assert.Equal(10m, decimal.Parse(item.SubItems[Feld<ColumnHeader>(form, "chSaldo").Index].Text));
 			}
+		}
+		// Logistik > Sendungen und Verladungen: a loading entered in its edit dialog is saved and listed with its number.
+		[Fact]
+		public void LoadingEnteredIsSavedAndListed()
+		{
+			string text = "Tour " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			WaWi.Pakete.Verladung verladung = new WaWi.Pakete.Verladung();
+			using (WaWi.Pakete.VerladungEditForm dlg = new WaWi.Pakete.VerladungEditForm(verladung, true))
+			{
+				Feld<Control>(dlg, "tbBeschreibung").Text = text;
+				Feld<Control>(dlg, "tbSendung").Text = "S-4711";
+				dlg.Speichern();
+			}
+			Assert.Equal("S-4711", mandant.Db.getScalar("SELECT sendungsnummer FROM verladung WHERE abeschreibung=@b", new Parameter("b", text)));
+			using (WaWi.Pakete.VerladungFormular form = new WaWi.Pakete.VerladungFormular(text, false))
+			{
+				form.Show();
+				ListView lv = Feld<ListView>(form, "lvVerladungen");
+				Assert.Single(lv.Items);
+				Assert.Equal(verladung.Nummer + "/" + verladung.Jahr, lv.Items[0].Text);
+			}
+		}
+
+		// Datei > Dienste > Lagerbestände zurücksetzen / Alle Ein-/Verkaufsbelege löschen: the dialog answers Yes only
+		// through its Yes button and carries the text the caller sets; the reset itself is refused to users other than
+		// boss and admin and leaves the stock as it was.
+		[Fact]
+		public void StockResetIsConfirmedAndRefusedToOtherUsers()
+		{
+			using (InventurModul.LagerResetDialog dlg = new InventurModul.LagerResetDialog())
+			{
+				dlg.label2.Text = "Dieser Dienst löscht alle Ein-/Verkaufsbelege";
+				dlg.Show();
+				Assert.Equal(DialogResult.No, ((Button)dlg.CancelButton).DialogResult);
+				Feld<Button>(dlg, "buJa").PerformClick();
+				Assert.Equal(DialogResult.Yes, dlg.DialogResult);
+			}
+			int v = mandant.Artikel("RS-1", "Resetartikel");
+			mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 8m));
+			Assert.False(InventurModul.FIXIt.ResetLagerbestände(mandant.Db));
+			Assert.Equal(8m, Convert.ToDecimal(mandant.Db.getScalar("SELECT SUM(fpMenge) FROM lagereinzelobjekte WHERE VariantenID=@v", new Parameter("v", v))));
+		}
+		// Lager > Einrichtung: the overhead surcharge and the stocktake deletion years entered are saved.
+		[Fact]
+		public void StockSettingsEnteredAreSaved()
+		{
+			using (WaWi.Artikel.Lagerverwaltung.LagereinrichtungFormular form = new WaWi.Artikel.Lagerverwaltung.LagereinrichtungFormular(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Bearbeiten");
+				Feld<Control>(form, "tbGemeinkosten").Text = 12.5m.ToString();
+				Feld<Control>(form, "tbInventurJahre").Text = "3";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			Assert.Equal(12.5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpGemeinkostenZuschlag FROM lagereinrichtung WHERE LagerEinrichtungID=1")));
+			Assert.Equal(3, Convert.ToInt32(mandant.Db.getScalar("SELECT InventurLoeschen FROM lagereinrichtung WHERE LagerEinrichtungID=1")));
+		}
+		// Logistik > Packpläne: a packing plan entered with two packaging levels and a packing aid is saved and listed;
+		// its total counts the levels with a label only.
+		[Fact]
+		public void PackingPlanEnteredIsSavedAndListed()
+		{
+			string bez = "Palette " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (WaWi.Pakete.PackplanEditDialog dlg = new WaWi.Pakete.PackplanEditDialog(new WaWi.Pakete.Packplan()))
+			{
+				Feld<Control>(dlg, "tbBezeichnung").Text = bez;
+				DataGridView stufen = Feld<DataGridView>(dlg, "dgvStufen");
+				stufen.Rows.Add("10", "KLT");
+				stufen.Rows.Add("1", "");
+				stufen.Rows.Add("40", "PAL");
+				Assert.True(dlg.Speichern());
+			}
+			using (WaWi.Pakete.PackplanFormular form = new WaWi.Pakete.PackplanFormular(bez, false))
+			{
+				form.Show();
+				ListView lv = Feld<ListView>(form, "lvPackpläne");
+				Assert.Single(lv.Items);
+				Assert.Equal("3", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chStufen").Index].Text);
+				Assert.Equal("50", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chGesamtmenge").Index].Text);
+			}
+		}
+		// Lager > Berichte > ABC-Analyse Artikel nach Kosten: the articles of incoming invoices fall into A (average unit
+		// price at or above the A limit) and C (at or below the C limit); the limits are kept as last used.
+		[Fact]
+		public void CostAbcAnalysisClassifiesByAveragePrice()
+		{
+			int teuer = mandant.Artikel("AB-1", "Teures Teil");
+			int billig = mandant.Artikel("AB-2", "Billiges Teil");
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Eingangsrechnung), new Parameter("BelegNummer", 2),
+				new Parameter("dateAusgang", DateTime.Today));
+			foreach (object[] pos in new object[][] { new object[] { teuer, 150m, 2m }, new object[] { billig, 5m, 10m } })
+			{
+				int bap = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", pos[0]),
+					new Parameter("fpEinzelPreis", pos[1]), new Parameter("fpMenge", pos[2]), new Parameter("fpGesamtPreis", (decimal)pos[1] * (decimal)pos[2]));
+				mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bap), new Parameter("fpMenge", pos[2]));
+			}
+			using (ArtikelModul.Auswertung.ABCAnalyseFormular form = new ArtikelModul.Auswertung.ABCAnalyseFormular())
+			{
+				form.Show();
+				Feld<Control>(form, "tbArtikelVon").Text = "AB-1";
+				Feld<Control>(form, "tbArtikelBis").Text = "AB-2";
+				Feld<Control>(form, "tbGrenzeA").Text = "100";
+				Feld<Control>(form, "tbGrenzeC").Text = "10";
+				Aufrufen(form, "Neuladen");
+				ListView lv = Feld<ListView>(form, "lvErgebnis");
+				Assert.Equal(2, lv.Items.Count);
+				Assert.Equal("A", lv.Items[0].Text);
+				Assert.Equal("AB-1", lv.Items[0].SubItems[1].Text);
+				Assert.Equal("C", lv.Items[1].Text);
+				Assert.Equal("AB-2", lv.Items[1].SubItems[1].Text);
+			}
+			Assert.Equal(100m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpObergrenzeA_zuletztVerw FROM lagereinrichtung WHERE LagerEinrichtungID=1")));
+		}
+		// Rule (stock movements): with "nur Auslagerungen" the inquiry lists only the outgoing movement of a batch, and the
+		// balance after it is the stock before less the quantity.
+		[Fact]
+		public void StockInquiryListsOnlyOutgoingMovements()
+		{
+			int v = mandant.Artikel("LB-2", "Ein- und Ausgang");
+			string charge = "CH-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			foreach (object[] b in new object[][] { new object[] { 1, 10m, 0m }, new object[] { 0, 3m, 10m } })
+				mandant.Db.InsertValues("lagerbewegung", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("bBewegungTyp", b[0]),
+					new Parameter("fpMenge", b[1]), new Parameter("fpMengeBefore", b[2]), new Parameter("dateBewegDatum", DateTime.Now),
+					new Parameter("aArtikelnummer", "LB-2"), new Parameter("aChargennummer", charge), new Parameter("aBelegTyp", "Lieferschein"));
+			using (LagerModul.LagerBewegungForm form = new LagerModul.LagerBewegungForm(mandant.User))
+			{
+				form.Show();
+				Feld<Control>(form, "tbObjektnr").Text = charge;
+				Feld<CheckBox>(form, "cbAuslagerung").Checked = true;
+				Aufrufen(form, "Aktualisieren");
+				WindowsControlLibrary.SpecialControls.ZephirVirtualListView lv = Feld<WindowsControlLibrary.SpecialControls.ZephirVirtualListView>(form, "vlvBewegung");
+				Assert.Equal(1, lv.ItemCount);
+				Assert.Equal(7m, decimal.Parse(lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chSaldo").Index].Text));
+			}
+		}
+
+		// Rule (stock monitor): "Nullbestände ausblenden" leaves out an article whose single objects hold nothing.
+		[Fact]
+		public void StockMonitorHidesZeroStock()
+		{
+			int v = mandant.Artikel("LM-0", "Leerer Artikel");
+			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1));
+			using (LagerModul.LagerMonitorFormular form = new LagerModul.LagerMonitorFormular())
+			{
+				form.Show();
+				Feld<RadioButton>(form, "raLagerplätzeEinzeln").Checked = true;
+				Feld<CheckBox>(form, "cbNullBestände").Checked = true;
+				Aufrufen(form, "Anzeigen");
+				foreach (ListViewItem i in Feld<ListView>(form, "lvBestände").Items)
+					Assert.NotEqual("LM-0", i.SubItems[Feld<ColumnHeader>(form, "chBez1Nr").Index].Text);
+			}
+		}
+
+		// Rule (calculation): by total value an article bought often and cheaply can be an A article, one bought once
+		// a C article.
+		[Fact]
+		public void CostAbcAnalysisByTotalValue()
+		{
+			int viel = mandant.Artikel("AC-1", "Viel gekauft");
+			int wenig = mandant.Artikel("AC-2", "Einmal gekauft");
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Eingangsrechnung), new Parameter("BelegNummer", 3),
+				new Parameter("dateAusgang", DateTime.Today));
+			foreach (object[] pos in new object[][] { new object[] { viel, 4m, 100m }, new object[] { wenig, 40m, 1m } })
+			{
+				int bap = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", pos[0]),
+					new Parameter("fpEinzelPreis", pos[1]), new Parameter("fpMenge", pos[2]), new Parameter("fpGesamtPreis", (decimal)pos[1] * (decimal)pos[2]));
+				mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bap), new Parameter("fpMenge", pos[2]));
+			}
+			using (ArtikelModul.Auswertung.ABCAnalyseFormular form = new ArtikelModul.Auswertung.ABCAnalyseFormular())
+			{
+				form.Show();
+				Feld<ComboBox>(form, "cobVerfahren").SelectedItem = ArtikelModul.Auswertung.VerfahrenAuswahl.GesamtWert;
+				Feld<Control>(form, "tbArtikelVon").Text = "AC-1";
+				Feld<Control>(form, "tbArtikelBis").Text = "AC-2";
+				Feld<Control>(form, "tbGrenzeA").Text = "300";
+				Feld<Control>(form, "tbGrenzeC").Text = "50";
+				Aufrufen(form, "Neuladen");
+				ListView lv = Feld<ListView>(form, "lvErgebnis");
+				Assert.Equal(2, lv.Items.Count);
+				Assert.Equal(new[] { "A", "AC-1", "400.00" }, new[] { lv.Items[0].Text, lv.Items[0].SubItems[1].Text, lv.Items[0].SubItems[6].Text.Replace(',', '.') });
+				Assert.Equal(new[] { "C", "AC-2" }, new[] { lv.Items[1].Text, lv.Items[1].SubItems[1].Text });
+			}
+		}
+		// Lager > Kundenkatalog: an article entered under a customer's own number is saved and found by that number.
+		[Fact]
+		public void CustomerCatalogueEntryIsSavedAndFound()
+		{
+			int v = mandant.Artikel("KK-1", "Katalogartikel");
+			int kunde = mandant.Db.InsertValues_ID("kunden", new Parameter("Nummer", 10077), new Parameter("eTyp", 1), new Parameter("aFirm1", "Kunde Katalog"));
+			string nr = "K-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (WaWi.Artikel.Kundenkatalog.KundenkatalogFormular form = new WaWi.Artikel.Kundenkatalog.KundenkatalogFormular(false, "", null, null))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<WaWi.Geschäftspartner.KundenPicker>(form, "ucKunde").Kunde = new WaWi.Geschäftspartner.Kunden(kunde);
+				Feld<WaWi.Artikel.Artikelstamm.ArtikelPicker>(form, "ucArtikel").Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(v);
+				Feld<Control>(form, "tbNummer").Text = nr;
+				Feld<Control>(form, "tbBez1").Text = "Schraube nach Kundenzeichnung";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			using (WaWi.Artikel.Kundenkatalog.KundenkatalogFormular form = new WaWi.Artikel.Kundenkatalog.KundenkatalogFormular(false, nr, null, null))
+			{
+				form.Show();
+				ListView lv = Feld<ListView>(form, "lvKatalog");
+				Assert.Single(lv.Items);
+				Assert.Equal("KK-1", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chArtikel").Index].Text);
+				Assert.Equal("Schraube nach Kundenzeichnung", lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chBez1").Index].Text);
+			}
+		}
+		// Logistik > Versand: a package entered for a delivery note is saved, and once handed over it belongs to a
+		// shipment and the document counts as shipped.
+		[Fact]
+		public void PackageEnteredIsSavedAndShipped()
+		{
+			int nummer = new Random().Next(100000, 999999);
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Lieferschein), new Parameter("BelegNummer", nummer));
+			using (WaWi.Pakete.PaketeFormular form = new WaWi.Pakete.PaketeFormular())
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbBeleg").Text = nummer.ToString();
+				Feld<Control>(form, "tbEmpfänger").Text = "Müller GmbH";
+				Feld<Control>(form, "tbGewicht").Text = "12 kg";
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				Assert.False(WaWi.Pakete.Senden.BelegGesendet(beleg));
+				ListView lv = Feld<ListView>(form, "lvPakete");
+				ListViewItem item = null;
+				foreach (ListViewItem i in lv.Items)
+					if (i.SubItems[Feld<ColumnHeader>(form, "chBeleg").Index].Text == nummer.ToString())
+						item = i;
+				Assert.NotNull(item);
+				item.Selected = true;
+				form.Versenden();
+			}
+			Assert.True(WaWi.Pakete.Senden.BelegGesendet(beleg));
+			Assert.Equal("Müller GmbH", mandant.Db.getScalar("SELECT p.aEmpfaenger FROM pakete p JOIN sendung s ON s.SendungID=p.SendungID WHERE p.BelegID=@b AND s.bVersendet=1", new Parameter("b", beleg)));
 		}
 	}
 }

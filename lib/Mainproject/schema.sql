@@ -8852,3 +8852,6 @@ ALTER TABLE aktionen
 	ADD COLUMN IF NOT EXISTS aBemerkung TEXT DEFAULT '',
 	ADD COLUMN IF NOT EXISTS bAnsprechpartner TINYINT(1) DEFAULT 0,
 	ADD COLUMN IF NOT EXISTS VersionHash BIGINT DEFAULT 0;
+-- stock screens
+-- einkauffaktor: the purchase unit as text, which the cost ABC analysis (ArtikelModul.Auswertung.ABCAnalyse) lists.
+ALTER TABLE einkauffaktor ADD COLUMN IF NOT EXISTS aEKEinheit VARCHAR(255) DEFAULT '';
