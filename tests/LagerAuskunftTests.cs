@@ -52,6 +52,7 @@ namespace Tests
 			typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			foreach (FieldInfo cache in typeof(WaWi.Artikel.Lagerverwaltung.LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
+			WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
 		}
 
 		/// <summary>An article (base article, purchase factor, variant) with the given number; returns the variant's ID.</summary>
@@ -67,6 +68,8 @@ namespace Tests
 		{
 			User.Datenbankverbindung.Close();
 			datenbank.Dispose();
+			// the unit table of this client is cached statically: later tests read their own
+			WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
 		}
 	}
 

@@ -659,9 +659,9 @@
 		FastChange = 0x20D0075,
 
 		/// <summary>
-		/// Postbuch-Einrichtung ohne eigenes Produkt: wie Undefiniert
+		/// Postbuch-Einrichtung ohne eigenes Produkt: das Produkt des Postbuchs (PostbuchFormular, Rolle "70")
 		/// </summary>
-		Unbekannt = Undefiniert,
+		Unbekannt = Professional,
 
 		/// <summary>
 		/// Anlegen von Postbüchern und Bereichsfilter der Postbuch-Einrichtung: eigener Wert, den kein Schlüssel hat

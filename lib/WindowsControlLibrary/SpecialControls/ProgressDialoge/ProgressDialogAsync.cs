@@ -17,6 +17,8 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		private static Form fenster;
 		private static Label lbText;
 		private static ProgressDialogStatus status = ProgressDialogStatus.DialogNotActive;
+		// Monos WinForms verträgt keinen zweiten Oberflächenthread: dort öffnet sich das Fenster im Thread des Aufrufers.
+		private static readonly bool einThread = Type.GetType("Mono.Runtime") != null;
 
 		public static ProgressDialogStatus Status
 		{
@@ -35,6 +37,14 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 				if (fenster != null && status != ProgressDialogStatus.DialogNotActive)
 				{
 					TextSetzen(text);
+					return;
+				}
+				if (einThread)
+				{
+					fenster = FensterBauen(text, bereich);
+					status = ProgressDialogStatus.running;
+					fenster.Show();
+					fenster.Update();
 					return;
 				}
 				ManualResetEvent bereit = new ManualResetEvent(false);
@@ -143,6 +153,11 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 			Form f = fenster;
 			if (f == null || f.IsDisposed || !f.IsHandleCreated)
 				return;
+			if (!f.InvokeRequired)
+			{
+				aktion();
+				return;
+			}
 			try
 			{
 				f.BeginInvoke(aktion);
