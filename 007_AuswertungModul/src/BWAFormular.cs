@@ -14,6 +14,9 @@ using CallaTia;
 using Fenvito.Mailing;
 using FiBuModul.Buchungsperiode;
 using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Kostenstelle;
+using FiBuModul.Sachkonto;
+using FiBuModul.AuswertungsAufbau.BWA;
 
 namespace AuswertungModul {
     /// <summary>
@@ -213,17 +216,17 @@ namespace AuswertungModul {
                 if (this.raMonat.Checked) {
                     BWAposition.BWA(ucMonat.PeriodeID, ucMonat.PeriodeID,
                                     (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem,
-                                    this.ucKostenstelle.Kostenstelle, false);
+                                    this.ucKostenstelle.Kostenstelle, null, false);
                 } else if (this.raZeitraum.Checked) {
                     BWAposition.BWA(ucMonatVon.PeriodeID, ucMonatBis.PeriodeID,
                                     (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem,
-                                    this.ucKostenstelle.Kostenstelle, false);
+                                    this.ucKostenstelle.Kostenstelle, null, false);
                 } else {
                     // Only the full fiscal year passes true as the last argument. The month and
                     // range variants pass false.
                     BWAposition.BWA(this.jahr.ErstePeriodeID, this.jahr.LetztePeriodeID,
                                    (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem, 
-                                   this.ucKostenstelle.Kostenstelle, true);
+                                   this.ucKostenstelle.Kostenstelle, null, true);
                 }
 
                 list.Add(new FormParam("Mandant", user.Mandant.Firma1 + " " + user.Mandant.Firma2));
@@ -286,17 +289,17 @@ namespace AuswertungModul {
                         BWAposition.BWA(ucMonat.PeriodeID, ucMonat.PeriodeID,
                                         ucVMonat.PeriodeID, ucVMonat.PeriodeID,
                                         (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem, 
-                                        this.ucKostenstelle.Kostenstelle, false);
+                                        this.ucKostenstelle.Kostenstelle, null, false);
                     } else if (this.raVZeitraum.Checked) {
                         BWAposition.BWA(ucMonat.PeriodeID, ucMonat.PeriodeID,
                                         this.ucVMonatVon.PeriodeID, ucVMonatBis.PeriodeID,
                                         (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem, 
-                                        this.ucKostenstelle.Kostenstelle, false);
+                                        this.ucKostenstelle.Kostenstelle, null, false);
                     } else {
                         BWAposition.BWA(ucMonat.PeriodeID, ucMonat.PeriodeID,
                                         this.jahrV.ErstePeriodeID, this.jahrV.LetztePeriodeID,
                                         (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem, 
-                                        this.ucKostenstelle.Kostenstelle, false);
+                                        this.ucKostenstelle.Kostenstelle, null, false);
                     }
                 } else if (this.raZeitraum.Checked) {
                     this.zeitraum = this.ucMonatVon.BuchPeriode.Monat.ToString() + " / " + this.ucMonatVon.BuchPeriode.Jahr.ToString() +
@@ -305,17 +308,17 @@ namespace AuswertungModul {
                         BWAposition.BWA(ucMonatVon.PeriodeID, ucMonatBis.PeriodeID,
                                         this.ucVMonat.PeriodeID, this.ucVMonat.PeriodeID,
                                         (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem,
-                                        this.ucKostenstelle.Kostenstelle, false);
+                                        this.ucKostenstelle.Kostenstelle, null, false);
                     } else if (this.raVZeitraum.Checked) {
                         BWAposition.BWA(ucMonatVon.PeriodeID, ucMonatBis.PeriodeID,
                                         this.ucVMonatVon.PeriodeID, ucVMonatBis.PeriodeID,
                                         (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem,
-                                        this.ucKostenstelle.Kostenstelle, false);
+                                        this.ucKostenstelle.Kostenstelle, null, false);
                     } else {
                         BWAposition.BWA(ucMonatVon.PeriodeID, ucMonatBis.PeriodeID,
                                         this.jahrV.ErstePeriodeID, this.jahrV.LetztePeriodeID,
                                         (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem,
-                                        this.ucKostenstelle.Kostenstelle, false);
+                                        this.ucKostenstelle.Kostenstelle, null, false);
                     }
                 } else {
                     this.jahr = new GeschaeftsJahr(user, this.cobJahr.GetSelectedValueDBKey());
@@ -324,19 +327,19 @@ namespace AuswertungModul {
                         BWAposition.BWA(jahr.ErstePeriodeID, jahr.LetztePeriodeID,
                                         ucVMonat.PeriodeID, ucVMonat.PeriodeID,
                                         (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem,
-                                        this.ucKostenstelle.Kostenstelle, false);
+                                        this.ucKostenstelle.Kostenstelle, null, false);
                     } else if (this.raVZeitraum.Checked) {
                         BWAposition.BWA(jahr.ErstePeriodeID, jahr.LetztePeriodeID,
                                         ucVMonatVon.PeriodeID, ucVMonatBis.PeriodeID,
                                         (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem,
-                                        this.ucKostenstelle.Kostenstelle, false);
+                                        this.ucKostenstelle.Kostenstelle, null, false);
                     } else {
                         // This is the only comparison variant that passes true, when both the main
                         // and the comparison period are whole fiscal years.
                         BWAposition.BWA(jahr.ErstePeriodeID, jahr.LetztePeriodeID,
                                         this.jahrV.ErstePeriodeID, this.jahrV.LetztePeriodeID,
                                         (AuswertungsBereich)this.cobAuswertungsbereich.SelectedItem,
-                                        this.ucKostenstelle.Kostenstelle, true);
+                                        this.ucKostenstelle.Kostenstelle, null, true);
                     }
 
                 }

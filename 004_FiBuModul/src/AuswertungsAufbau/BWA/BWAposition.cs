@@ -6,6 +6,7 @@ using DatabaseLibrary.Base;
 using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Kostenstelle;
+using AuswertungsBereich = AuswertungModul.AuswertungsBereich;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Benutzerverwaltung;
