@@ -117,5 +117,71 @@ namespace Tests
 				}
 			}
 		}
+
+		/// <summary>The revenue account 8400, saved through the ledger account class, in the BWA position.</summary>
+		private static int Erlöskonto(int bwaPosition)
+		{
+			FiBuModul.Sachkonto.SachKonto konto = new FiBuModul.Sachkonto.SachKonto();
+			konto.KontoNr = 8400;
+			konto.Bezeichnung = "Erlöse 19 %";
+			konto.BWAID = bwaPosition;
+			konto.Save_and_LeaveEditmode();
+			return konto.ID;
+		}
+
+		/// <summary>A booking of the period on the ledger account (credit side), with its origin code.</summary>
+		private static void Buchen(FiBuMandant m, int periode, int kontoID, int konto, decimal haben, int herkunft)
+		{
+			int buchung = m.Db.Conn.InsertValues_ID("buchung", new Parameter("PeriodeID", periode), new Parameter("eHerkunft", herkunft),
+				new Parameter("dateBelegDatum", new DateTime(2026, 3, 10)));
+			m.Db.Conn.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("KontoID", kontoID), new Parameter("Konto", konto),
+				new Parameter("eKontoArtKonto", KontoArt.Sachkonto.ID), new Parameter("fpUmsatzHaben", haben));
+		}
+
+		// Job: Rechnungswesen > Auswertungen > Betriebswirtschaftliche Auswertung: the screen opens with its
+		// choices; the evaluation it prints fills each position of the layout with the turnover of its accounts
+		// in the period and lists the accounts.
+		[Fact]
+		public void BusinessEvaluationSumsTheTurnoverOfThePositionsAccounts()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int märz = Periode(m, 3, BPStatus.Aktuell);
+				int position = m.Db.Conn.InsertValues_ID("bwaaufbau", new Parameter("aBezeichnung", "Umsatzerlöse"), new Parameter("GruppeID1", 1));
+				int konto = Erlöskonto(position);
+				Buchen(m, märz, konto, 8400, 1000m, (int)Herkunft.SB);
+				Buchen(m, märz, konto, 8400, 250m, (int)Herkunft.SB);
+				using (AuswertungModul.BWAFormular form = new AuswertungModul.BWAFormular(m.User))
+				{
+					form.Show();
+					Assert.Equal(3, Feld<ComboBox>(form, "cobAuswertungsbereich").Items.Count);
+				}
+
+				FiBuModul.AuswertungsAufbau.BWA.BWAposition.BWA(märz, märz, AuswertungModul.AuswertungsBereich.Alle, null, null, false);
+
+				Assert.Equal(1250m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpWert1 FROM bwaaufbau WHERE BWApositionID=" + position)));
+				Assert.Equal(1250m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpWert1 FROM kontenauswertung WHERE Nummer=8400 AND PositionID=" + position)));
+			}
+		}
+
+		// Rule: the year-end bookings (carry-forwards, origin 4) count in the BWA of the whole year only.
+		[Fact]
+		public void BusinessEvaluationCountsYearEndBookingsOnlyForTheWholeYear()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int märz = Periode(m, 3, BPStatus.Aktuell);
+				int position = m.Db.Conn.InsertValues_ID("bwaaufbau", new Parameter("aBezeichnung", "Umsatzerlöse"), new Parameter("GruppeID1", 1));
+				int konto = Erlöskonto(position);
+				Buchen(m, märz, konto, 8400, 1000m, (int)Herkunft.SB);
+				Buchen(m, märz, konto, 8400, 400m, (int)FiBuModul.FiBuEinrichtung.Buchungsherkunft.Jahresabschlußbuchung);
+
+				FiBuModul.AuswertungsAufbau.BWA.BWAposition.BWA(märz, märz, AuswertungModul.AuswertungsBereich.Alle, null, null, false);
+				Assert.Equal(1000m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpWert1 FROM bwaaufbau WHERE BWApositionID=" + position)));
+
+				FiBuModul.AuswertungsAufbau.BWA.BWAposition.BWA(märz, märz, AuswertungModul.AuswertungsBereich.Alle, null, null, true);
+				Assert.Equal(1400m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpWert1 FROM bwaaufbau WHERE BWApositionID=" + position)));
+			}
+		}
 	}
 }
