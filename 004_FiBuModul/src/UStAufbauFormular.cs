@@ -1,6 +1,7 @@
 using DatabaseLibrary.Base;
 using FiBuModul.AuswertungsAufbau.Umsatzsteuer;
 using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using System;
 using WindowsControlLibrary.Misc;
@@ -178,7 +179,7 @@ namespace FiBuModul
 				}
 				else
 				{
-					aktPosition = new UStPosition(user, ucSuchPanel.PositionsTyp);
+					aktPosition = new UStPosition(user, ucSuchPanel.PositionsTyp, FiBuParameter.GetFibuParameter(user).DateBeginnJahr.Year, FiBuParameter.GetFibuParameter(user).SKR);
 					inserting = true;
 					// The inserting flag mutes UStListView_SelectedIndexChanged while the new row
 					// is inserted; without it that handler would run Speicherabfrage and reload
@@ -368,9 +369,9 @@ namespace FiBuModul
 				// Declaration and both annex types link accounts through a position ID column;
 				// every other type links them through the row and column pair, so changing Zeile
 				// or Spalte changes which accounts are shown.
-				if (ucSuchPanel.PositionsTyp == UStPosition.PositionsTyp.Erklärung ||
-					ucSuchPanel.PositionsTyp == UStPosition.PositionsTyp.AnlageUN ||
-					ucSuchPanel.PositionsTyp == UStPosition.PositionsTyp.AnlageUR)
+				if (ucSuchPanel.PositionsTyp == PositionsTyp.Erklärung ||
+					ucSuchPanel.PositionsTyp == PositionsTyp.AnlageUN ||
+					ucSuchPanel.PositionsTyp == PositionsTyp.AnlageUR)
 				dt = new ZephirDataTable(user.Datenbankverbindung, "select * from " +
 					"sachkonto where SKRNummer = " + FiBuParameter.GetFibuParameter().SKR.ID +
 					" and UStEID =" + aktPosition.ID + " order by nummer");
@@ -411,7 +412,7 @@ namespace FiBuModul
 				{
 					SachKonto sk = skf.AusgewähltesSachKonto;
 					if (sk == null) return;
-					if (ucSuchPanel.PositionsTyp == UStPosition.PositionsTyp.Erklärung)
+					if (ucSuchPanel.PositionsTyp == PositionsTyp.Erklärung)
 					{
 						// The user is asked only when the account already points to a different
 						// position; an account that is unassigned or already on this position is
@@ -433,7 +434,7 @@ namespace FiBuModul
 							sk.Save();
 						}
 					}
-					else if (ucSuchPanel.PositionsTyp == UStPosition.PositionsTyp.AnlageUN)
+					else if (ucSuchPanel.PositionsTyp == PositionsTyp.AnlageUN)
 					{
 						if (DatensatzToolkit.IsValidID(sk.AnlageUN) && (sk.AnlageUN != aktPosition.ID))
 						{
@@ -452,7 +453,7 @@ namespace FiBuModul
 							sk.Save();
 						}
 					}
-					else if (ucSuchPanel.PositionsTyp == UStPosition.PositionsTyp.AnlageUR)
+					else if (ucSuchPanel.PositionsTyp == PositionsTyp.AnlageUR)
 					{
 						if (DatensatzToolkit.IsValidID(sk.AnlageUR) && (sk.AnlageUR != aktPosition.ID))
 						{
@@ -524,11 +525,11 @@ namespace FiBuModul
 					// Setting the link field to 0 clears the assignment, matching the branch that
 					// KontoHinzufügen used to set it; for the row and column types both fields are
 					// cleared.
-					if (ucSuchPanel.PositionsTyp == UStPosition.PositionsTyp.Erklärung)
+					if (ucSuchPanel.PositionsTyp == PositionsTyp.Erklärung)
 						sk.UStEID = 0;
-					else if (ucSuchPanel.PositionsTyp == UStPosition.PositionsTyp.AnlageUN)
+					else if (ucSuchPanel.PositionsTyp == PositionsTyp.AnlageUN)
 						sk.AnlageUN = 0;
-					else if (ucSuchPanel.PositionsTyp == UStPosition.PositionsTyp.AnlageUR)
+					else if (ucSuchPanel.PositionsTyp == PositionsTyp.AnlageUR)
 						sk.AnlageUR = 0;
 					else
 					{

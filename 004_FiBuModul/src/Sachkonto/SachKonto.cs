@@ -28,7 +28,7 @@ namespace FiBuModul.Sachkonto
     /// carry-forward and plan values are tracked as base plus pending difference. Every change goes
     /// through the row lock, or through the multi-row locker when that is enabled.
     /// </summary>
-    public class SachKonto : KontoBase1, IKontoInterface, ILockableDatensatz3, IMultiRowLockerSupport
+    public partial class SachKonto : KontoBase1, IKontoInterface, ILockableDatensatz3, IMultiRowLockerSupport
     {
         private User user;
         private DB_Connection dbConn;
