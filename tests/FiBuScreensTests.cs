@@ -183,5 +183,39 @@ namespace Tests
 				Assert.Equal(1400m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpWert1 FROM bwaaufbau WHERE BWApositionID=" + position)));
 			}
 		}
+
+		// Job: Rechnungswesen > Einrichtung > Auswertungsaufbau > Umsatzsteuer > Umsatzsteuererklärung: a new
+		// position entered in the layout is saved as a position of the yearly return for the business year and
+		// the client's chart of accounts.
+		[Fact]
+		public void VatReturnLayoutPositionEnteredIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int id;
+				using (FiBuModul.UStAufbauFormular form = new FiBuModul.UStAufbauFormular(m.User, UStVoranmeldungArt.Jährliche))
+				{
+					form.Show();
+					Aufrufen(form, "Neu");
+					id = form.AusgewähltePosition.ID;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbKZ").Value = 81;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbZeile").Value = 26;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbSpalte").Value = 1;
+					Feld<Control>(form, "tbBezeichnung").Text = "Steuerpflichtige Umsätze 19 %";
+					Aufrufen(form, "UpdateButtons");
+					Assert.True((bool)Aufrufen(form, "Speichern"));
+				}
+				using (IDataReaderEx dr = m.Db.Conn.getResultReaderEx("SELECT * FROM ustpositionen WHERE UStID=" + id))
+				{
+					Assert.True(dr.Read());
+					Assert.Equal(81, dr.GetInt32("Kennzahl"));
+					Assert.Equal(26, dr.GetInt32("UStZeile"));
+					Assert.Equal((int)FiBuModul.AuswertungsAufbau.Umsatzsteuer.PositionsTyp.Erklärung, dr.GetInt32("eTyp"));
+					Assert.Equal(2026, dr.GetInt32("Jahr"));
+					Assert.Equal(SachKontoRahmen.SKR03.ID, dr.GetInt32("eSKR"));
+				}
+				Assert.Equal("Steuerpflichtige Umsätze 19 %", new FiBuModul.AuswertungsAufbau.Umsatzsteuer.UStPosition(m.User, id).Detailliert);
+			}
+		}
 	}
 }
