@@ -42,6 +42,23 @@ namespace Tests
 				new Parameter("bGesperrt", false));
 		}
 
+		/// <summary>
+		/// A set-up bookkeeping: default tax keys for purchase and sale, the current and the follow-up period, and an
+		/// account of the chart (the chart's longest account number sets the account-number length shown).
+		/// </summary>
+		private static void Eingerichtet(FiBuMandant m)
+		{
+			int vst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 9), new Parameter("aBezeichnung", "Vorsteuer 19"),
+				new Parameter("eSchluesselart", SchlüsselArt.Vorsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
+			int mwst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "MwSt 19"),
+				new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
+			m.Db.Conn.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + vst + ", StSchlVerkaufID=" + mwst + ", bEingerichtet=1, eKontonummern=0");
+			Periode(m, 3, BPStatus.Aktuell);
+			Periode(m, 4, BPStatus.Folgeperiode);
+			// the chart's longest account number sets the account-number length shown
+			m.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 1200), new Parameter("aBezeichnung", "Bank"), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+		}
+
 		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung: the set-up dialog shows the stored parameters
 		// and saves the ZM participant number entered.
 		[Fact]
@@ -49,15 +66,7 @@ namespace Tests
 		{
 			using (FiBuMandant m = new FiBuMandant())
 			{
-				int vst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 9), new Parameter("aBezeichnung", "Vorsteuer 19"),
-					new Parameter("eSchluesselart", SchlüsselArt.Vorsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
-				int mwst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "MwSt 19"),
-					new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
-				m.Db.Conn.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + vst + ", StSchlVerkaufID=" + mwst + ", bEingerichtet=1, eKontonummern=0");
-				Periode(m, 3, BPStatus.Aktuell);
-				Periode(m, 4, BPStatus.Folgeperiode);
-				// the chart's longest account number sets the account-number length shown
-				m.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 1200), new Parameter("aBezeichnung", "Bank"), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				Eingerichtet(m);
 				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
 				{
 					dialog.Show();
@@ -67,6 +76,26 @@ namespace Tests
 				}
 				Assert.Equal(4711, Convert.ToInt32(m.Db.Conn.getScalar("SELECT ZMNummer FROM fibuparameter")));
 				Assert.Equal(1, Convert.ToInt32(m.Db.Conn.getScalar("SELECT bEingerichtet FROM fibuparameter")));
+			}
+		}
+
+		// Rule: the set-up is not saved while a dunning stage's grace days are shorter than the payment term.
+		[Fact]
+		public void BookkeepingSetupWithGraceDaysBelowThePaymentTermIsNotSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Eingerichtet(m);
+				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+				{
+					dialog.Show();
+					Aufrufen(dialog, "Bearbeiten");
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(dialog, "tbZahlungsfrist").Value = 14;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(dialog, "tbKulanz2").Value = 7;
+					Feld<Control>(dialog, "tbZMTeilnehmernummer").Text = "4711";
+					Assert.False((bool)Aufrufen(dialog, "Speichern"));
+				}
+				Assert.Equal(0, Convert.ToInt32(m.Db.Conn.getScalar("SELECT ZMNummer FROM fibuparameter")));
 			}
 		}
 
