@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -244,6 +245,31 @@ namespace Tests
 					Assert.Equal(SachKontoRahmen.SKR03.ID, dr.GetInt32("eSKR"));
 				}
 				Assert.Equal("Steuerpflichtige Umsätze 19 %", new FiBuModul.AuswertungsAufbau.Umsatzsteuer.UStPosition(m.User, id).Detailliert);
+			}
+		}
+
+		// Job: Rechnungswesen > Auswertungen > Kennzahlen: the groups of the key figures are listed, a group shows
+		// its figures, and the figure chosen shows its description and one computed row per period of the range.
+		[Fact]
+		public void KeyFigureChosenShowsItsTextAndAValuePerPeriod()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Periode(m, 3, BPStatus.Aktuell);
+				foreach (var (id, gruppe, name) in new[] { (101, "Ergebnis", "Ordentliches Ergebnis"), (102, "Ergebnis", "Ergebnis nach Steuern"), (201, "Rentabilität", "Eigenkapitalrentabilität") })
+					m.Db.Conn.InsertValues("kennzahlen", new Parameter("KZID", id), new Parameter("KZNr", id.ToString()), new Parameter("aBezeichnung", gruppe),
+						new Parameter("aDetailliert", name), new Parameter("aText", @"{\rtf1 " + name + "}"));
+				using (AuswertungModul.KennzahlenFormular form = new AuswertungModul.KennzahlenFormular(m.User))
+				{
+					form.Show();
+					AuswertungModul.KennzahlenSuchPanel panel = Feld<AuswertungModul.KennzahlenSuchPanel>(form, "ucSuchPanel");
+					Assert.Equal(new[] { "Ergebnis", "Rentabilität" }, panel.KennzahlenListView.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+					panel.KennzahlenListView.Items[0].Selected = true;
+					Assert.Equal(2, panel.KennzahlenDetailliertListView.Items.Count);
+					panel.KennzahlenDetailliertListView.Items[1].Selected = true;
+					Assert.Contains("Ergebnis nach Steuern", Feld<Control>(form, "ucRTF").Text);
+					Assert.Single(Feld<AuswertungModul.FormelSuchPanel>(form, "ucFormelSuchPanel").DataSet.Tables[0].Rows);
+				}
 			}
 		}
 	}

@@ -11,14 +11,13 @@ using System.ComponentModel;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base;
-using AuswertungModul.Kennzahlen;
 
-namespace AuswertungModul.Kennzahlen
+namespace AuswertungModul
 {
     /// <summary>
     /// Panel für das Suchen von Kennzahlen.
     /// </summary>
-    public class FormelSuchPanel : UserControl
+    public partial class FormelSuchPanel : UserControl
     {
         //Allgemeine Elemente
         private IContainer components;

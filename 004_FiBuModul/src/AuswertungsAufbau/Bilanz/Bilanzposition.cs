@@ -9,6 +9,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base.Helper;
 using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
+using AuswertungsBereich = AuswertungModul.AuswertungsBereich;
 using System.Windows.Forms;
 
 namespace FiBuModul.AuswertungsAufbau.Bilanz
