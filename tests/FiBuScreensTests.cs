@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -42,6 +43,23 @@ namespace Tests
 				new Parameter("bGesperrt", false));
 		}
 
+		/// <summary>
+		/// A set-up bookkeeping: default tax keys for purchase and sale, the current and the follow-up period, and an
+		/// account of the chart (the chart's longest account number sets the account-number length shown).
+		/// </summary>
+		private static void Eingerichtet(FiBuMandant m)
+		{
+			int vst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 9), new Parameter("aBezeichnung", "Vorsteuer 19"),
+				new Parameter("eSchluesselart", SchlüsselArt.Vorsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
+			int mwst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "MwSt 19"),
+				new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
+			m.Db.Conn.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + vst + ", StSchlVerkaufID=" + mwst + ", bEingerichtet=1, eKontonummern=0");
+			Periode(m, 3, BPStatus.Aktuell);
+			Periode(m, 4, BPStatus.Folgeperiode);
+			// the chart's longest account number sets the account-number length shown
+			m.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 1200), new Parameter("aBezeichnung", "Bank"), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+		}
+
 		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung: the set-up dialog shows the stored parameters
 		// and saves the ZM participant number entered.
 		[Fact]
@@ -49,15 +67,7 @@ namespace Tests
 		{
 			using (FiBuMandant m = new FiBuMandant())
 			{
-				int vst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 9), new Parameter("aBezeichnung", "Vorsteuer 19"),
-					new Parameter("eSchluesselart", SchlüsselArt.Vorsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
-				int mwst = m.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "MwSt 19"),
-					new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true));
-				m.Db.Conn.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + vst + ", StSchlVerkaufID=" + mwst + ", bEingerichtet=1, eKontonummern=0");
-				Periode(m, 3, BPStatus.Aktuell);
-				Periode(m, 4, BPStatus.Folgeperiode);
-				// the chart's longest account number sets the account-number length shown
-				m.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 1200), new Parameter("aBezeichnung", "Bank"), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				Eingerichtet(m);
 				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
 				{
 					dialog.Show();
@@ -67,6 +77,26 @@ namespace Tests
 				}
 				Assert.Equal(4711, Convert.ToInt32(m.Db.Conn.getScalar("SELECT ZMNummer FROM fibuparameter")));
 				Assert.Equal(1, Convert.ToInt32(m.Db.Conn.getScalar("SELECT bEingerichtet FROM fibuparameter")));
+			}
+		}
+
+		// Rule: the set-up is not saved while a dunning stage's grace days are shorter than the payment term.
+		[Fact]
+		public void BookkeepingSetupWithGraceDaysBelowThePaymentTermIsNotSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Eingerichtet(m);
+				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+				{
+					dialog.Show();
+					Aufrufen(dialog, "Bearbeiten");
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(dialog, "tbZahlungsfrist").Value = 14;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(dialog, "tbKulanz2").Value = 7;
+					Feld<Control>(dialog, "tbZMTeilnehmernummer").Text = "4711";
+					Assert.False((bool)Aufrufen(dialog, "Speichern"));
+				}
+				Assert.Equal(0, Convert.ToInt32(m.Db.Conn.getScalar("SELECT ZMNummer FROM fibuparameter")));
 			}
 		}
 
@@ -114,6 +144,131 @@ namespace Tests
 					TreeView baum = Feld<TreeView>(form, "tvBWA");
 					Assert.Equal("Umsatzerlöse", baum.Nodes[0].Text);
 					Assert.Equal("Erlöse Inland", baum.Nodes[0].Nodes[0].Text);
+				}
+			}
+		}
+
+		/// <summary>The revenue account 8400, saved through the ledger account class, in the BWA position.</summary>
+		private static int Erlöskonto(int bwaPosition)
+		{
+			FiBuModul.Sachkonto.SachKonto konto = new FiBuModul.Sachkonto.SachKonto();
+			konto.KontoNr = 8400;
+			konto.Bezeichnung = "Erlöse 19 %";
+			konto.BWAID = bwaPosition;
+			konto.Save_and_LeaveEditmode();
+			return konto.ID;
+		}
+
+		/// <summary>A booking of the period on the ledger account (credit side), with its origin code.</summary>
+		private static void Buchen(FiBuMandant m, int periode, int kontoID, int konto, decimal haben, int herkunft)
+		{
+			int buchung = m.Db.Conn.InsertValues_ID("buchung", new Parameter("PeriodeID", periode), new Parameter("eHerkunft", herkunft),
+				new Parameter("dateBelegDatum", new DateTime(2026, 3, 10)));
+			m.Db.Conn.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("KontoID", kontoID), new Parameter("Konto", konto),
+				new Parameter("eKontoArtKonto", KontoArt.Sachkonto.ID), new Parameter("fpUmsatzHaben", haben));
+		}
+
+		// Job: Rechnungswesen > Auswertungen > Betriebswirtschaftliche Auswertung: the screen opens with its
+		// choices; the evaluation it prints fills each position of the layout with the turnover of its accounts
+		// in the period and lists the accounts.
+		[Fact]
+		public void BusinessEvaluationSumsTheTurnoverOfThePositionsAccounts()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int märz = Periode(m, 3, BPStatus.Aktuell);
+				int position = m.Db.Conn.InsertValues_ID("bwaaufbau", new Parameter("aBezeichnung", "Umsatzerlöse"), new Parameter("GruppeID1", 1));
+				int konto = Erlöskonto(position);
+				Buchen(m, märz, konto, 8400, 1000m, (int)Herkunft.SB);
+				Buchen(m, märz, konto, 8400, 250m, (int)Herkunft.SB);
+				using (AuswertungModul.BWAFormular form = new AuswertungModul.BWAFormular(m.User))
+				{
+					form.Show();
+					Assert.Equal(3, Feld<ComboBox>(form, "cobAuswertungsbereich").Items.Count);
+				}
+
+				FiBuModul.AuswertungsAufbau.BWA.BWAposition.BWA(märz, märz, AuswertungModul.AuswertungsBereich.Alle, null, null, false);
+
+				Assert.Equal(1250m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpWert1 FROM bwaaufbau WHERE BWApositionID=" + position)));
+				Assert.Equal(1250m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpWert1 FROM kontenauswertung WHERE Nummer=8400 AND PositionID=" + position)));
+			}
+		}
+
+		// Rule: the year-end bookings (carry-forwards, origin 4) count in the BWA of the whole year only.
+		[Fact]
+		public void BusinessEvaluationCountsYearEndBookingsOnlyForTheWholeYear()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int märz = Periode(m, 3, BPStatus.Aktuell);
+				int position = m.Db.Conn.InsertValues_ID("bwaaufbau", new Parameter("aBezeichnung", "Umsatzerlöse"), new Parameter("GruppeID1", 1));
+				int konto = Erlöskonto(position);
+				Buchen(m, märz, konto, 8400, 1000m, (int)Herkunft.SB);
+				Buchen(m, märz, konto, 8400, 400m, (int)FiBuModul.FiBuEinrichtung.Buchungsherkunft.Jahresabschlußbuchung);
+
+				FiBuModul.AuswertungsAufbau.BWA.BWAposition.BWA(märz, märz, AuswertungModul.AuswertungsBereich.Alle, null, null, false);
+				Assert.Equal(1000m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpWert1 FROM bwaaufbau WHERE BWApositionID=" + position)));
+
+				FiBuModul.AuswertungsAufbau.BWA.BWAposition.BWA(märz, märz, AuswertungModul.AuswertungsBereich.Alle, null, null, true);
+				Assert.Equal(1400m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpWert1 FROM bwaaufbau WHERE BWApositionID=" + position)));
+			}
+		}
+
+		// Job: Rechnungswesen > Einrichtung > Auswertungsaufbau > Umsatzsteuer > Umsatzsteuererklärung: a new
+		// position entered in the layout is saved as a position of the yearly return for the business year and
+		// the client's chart of accounts.
+		[Fact]
+		public void VatReturnLayoutPositionEnteredIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int id;
+				using (FiBuModul.UStAufbauFormular form = new FiBuModul.UStAufbauFormular(m.User, UStVoranmeldungArt.Jährliche))
+				{
+					form.Show();
+					Aufrufen(form, "Neu");
+					id = form.AusgewähltePosition.ID;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbKZ").Value = 81;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbZeile").Value = 26;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbSpalte").Value = 1;
+					Feld<Control>(form, "tbBezeichnung").Text = "Steuerpflichtige Umsätze 19 %";
+					Aufrufen(form, "UpdateButtons");
+					Assert.True((bool)Aufrufen(form, "Speichern"));
+				}
+				using (IDataReaderEx dr = m.Db.Conn.getResultReaderEx("SELECT * FROM ustpositionen WHERE UStID=" + id))
+				{
+					Assert.True(dr.Read());
+					Assert.Equal(81, dr.GetInt32("Kennzahl"));
+					Assert.Equal(26, dr.GetInt32("UStZeile"));
+					Assert.Equal((int)FiBuModul.AuswertungsAufbau.Umsatzsteuer.PositionsTyp.Erklärung, dr.GetInt32("eTyp"));
+					Assert.Equal(2026, dr.GetInt32("Jahr"));
+					Assert.Equal(SachKontoRahmen.SKR03.ID, dr.GetInt32("eSKR"));
+				}
+				Assert.Equal("Steuerpflichtige Umsätze 19 %", new FiBuModul.AuswertungsAufbau.Umsatzsteuer.UStPosition(m.User, id).Detailliert);
+			}
+		}
+
+		// Job: Rechnungswesen > Auswertungen > Kennzahlen: the groups of the key figures are listed, a group shows
+		// its figures, and the figure chosen shows its description and one computed row per period of the range.
+		[Fact]
+		public void KeyFigureChosenShowsItsTextAndAValuePerPeriod()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Periode(m, 3, BPStatus.Aktuell);
+				foreach (var (id, gruppe, name) in new[] { (101, "Ergebnis", "Ordentliches Ergebnis"), (102, "Ergebnis", "Ergebnis nach Steuern"), (201, "Rentabilität", "Eigenkapitalrentabilität") })
+					m.Db.Conn.InsertValues("kennzahlen", new Parameter("KZID", id), new Parameter("KZNr", id.ToString()), new Parameter("aBezeichnung", gruppe),
+						new Parameter("aDetailliert", name), new Parameter("aText", @"{\rtf1 " + name + "}"));
+				using (AuswertungModul.KennzahlenFormular form = new AuswertungModul.KennzahlenFormular(m.User))
+				{
+					form.Show();
+					AuswertungModul.KennzahlenSuchPanel panel = Feld<AuswertungModul.KennzahlenSuchPanel>(form, "ucSuchPanel");
+					Assert.Equal(new[] { "Ergebnis", "Rentabilität" }, panel.KennzahlenListView.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+					panel.KennzahlenListView.Items[0].Selected = true;
+					Assert.Equal(2, panel.KennzahlenDetailliertListView.Items.Count);
+					panel.KennzahlenDetailliertListView.Items[1].Selected = true;
+					Assert.Contains("Ergebnis nach Steuern", Feld<Control>(form, "ucRTF").Text);
+					Assert.Single(Feld<AuswertungModul.FormelSuchPanel>(form, "ucFormelSuchPanel").DataSet.Tables[0].Rows);
 				}
 			}
 		}
