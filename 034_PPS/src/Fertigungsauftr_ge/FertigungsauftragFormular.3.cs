@@ -10,6 +10,7 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using PPS.Ressourcen.Mitarbeiter;
+using PPS.Fertigungsaufträge.Enum;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.BaseControls.ListViewControl;
