@@ -217,6 +217,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
         NORESIZE,
         DRAGSTART,
         DRAGEND,
+        // der Name, unter dem die Plantafel (ZeichnenPanel) das Verschieben ohne Größenänderung nennt
+        NORMAL = NORESIZE,
     }
 
 }

@@ -13,7 +13,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
 	/// flsfeinzuordnung den Ressourcen zugeordnet, auf denen er liegt. Die Art des
 	/// Fertigungsauftrags kommt aus dem Auftrag der Belegung (bFertigungsauftragTyp).
 	/// </summary>
-	public class feinzuordnung
+	public partial class feinzuordnung
 	{
 		private const string SELECT = "SELECT ff.*, fa.bFertigungsauftragTyp FROM flsfeinterminiert ff " +
 			"LEFT JOIN flsressourcenbelegung rb ON rb.FlsRessbelegungID = ff.RessBelegungID " +
@@ -26,6 +26,10 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
 		private int nettoMinuten;
 		private Bearbeitungstyp bearbTyp;
 		private FertigungsauftragTyp faTyp;
+		private int ressourcenheaderID;
+		private ZuordnungStatus status;
+		private string bezeichnung = "";
+		private string kommentar = "";
 
 		private feinzuordnung()
 		{
@@ -100,6 +104,10 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
 			this.nettoMinuten = dr.IsDBNull("dauerNettoAG") ? 0 : (int)Math.Round(dr.GetDecimal("dauerNettoAG"));
 			this.bearbTyp = dr.IsDBNull("eBearbeitungstyp") ? Bearbeitungstyp.Rüst : (Bearbeitungstyp)dr.GetInt32("eBearbeitungstyp");
 			this.faTyp = dr.IsDBNull("bFertigungsauftragTyp") ? FertigungsauftragTyp.Fertigungsauftrag : (FertigungsauftragTyp)dr.GetInt32("bFertigungsauftragTyp");
+			this.ressourcenheaderID = dr.IsDBNull("RessourcenheaderID") ? 0 : dr.GetInt32("RessourcenheaderID");
+			this.status = dr.IsDBNull("eStatus") ? ZuordnungStatus.KEINE : (ZuordnungStatus)dr.GetInt32("eStatus");
+			this.bezeichnung = dr.IsDBNull("aBezeichnung") ? "" : dr.GetString("aBezeichnung");
+			this.kommentar = dr.IsDBNull("aKommentar") ? "" : dr.GetString("aKommentar");
 		}
 	}
 }
