@@ -8,7 +8,10 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
         Rüst,
         Durchlauf,
         // ohne Quelle (nächster freier Wert): Belegung einer Satzfertigung (CollisionDetector)
-        Satzfertigung
+        Satzfertigung,
+        // die Namen, unter denen die Feinterminierung (FLS) Rüsten und Bearbeiten nennt
+        Rüsten = Rüst,
+        Bearbeitung = Durchlauf
     }
     
 }

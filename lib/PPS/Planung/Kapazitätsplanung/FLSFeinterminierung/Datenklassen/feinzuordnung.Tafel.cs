@@ -330,6 +330,14 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
 				db.InsertValues("flsfeinzuordnung", new Parameter("FEINID", id), new Parameter("RESSOURCENHEADERID", ressourcenheaderID));
 		}
 
+		/// <summary>
+		/// Speichern aus der automatischen Feinterminierung (FLSFein); der Abschnitt wird wie mit Save geschrieben.
+		/// </summary>
+		public void Save(bool prüfen)
+		{
+			Save();
+		}
+
 		public void Delete()
 		{
 			if (id != 0)
@@ -420,7 +428,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen
 		/// Trägt die Aufträge mit Abschnitten im lokalen Zeitraum in faIDs ein (schon eingetragene bleiben).
 		/// </summary>
 		public static void LadeFaIDs(SortedList<int, FLSlightWeightFertigungsauftrag> faIDs, DateTime vonLokal, DateTime bisLokal, int kundeID,
-			int arbeitsgangID, int variantenID, int fertigungsauftragID, int ressourcenID, IFertigungsauftragGetter faGetter, LeitstandNutzereinstellungen nutzerEinstellungen)
+			int arbeitsgangID, int variantenID, int fertigungsauftragID, int ressourcenID, object aufrufer, LeitstandNutzereinstellungen nutzerEinstellungen)
 		{
 			string sql = "SELECT DISTINCT fa.AuftragID, fa.eArt, fa.aAuftragNummer, fa.fpSollmenge, fa.fpSollmengeWE, fa.fpZusatzmenge, fa.fpZusatzmengeWE, fa.eStatus AS fastat, fa.aZeichnungsnummer " +
 				"FROM flsfeinterminiert ff JOIN flsressourcenbelegung rb ON rb.FlsRessbelegungID = ff.RessBelegungID " +

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Drawing;
 
 using WindowsControlLibrary;
+using Strukturen = WindowsControlLibrary.Strukturen;
 using Betriebskalender.EinsatzPlanung;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObjekte

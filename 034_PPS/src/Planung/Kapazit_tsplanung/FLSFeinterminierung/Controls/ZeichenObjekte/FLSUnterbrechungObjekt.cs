@@ -10,6 +10,7 @@ using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
 using PPS.Ressourcen;
 using PPS.Ressourcen.Mitarbeiter;
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 using Betriebskalender.EinsatzPlanung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
