@@ -529,6 +529,14 @@
 		/// ABC-Analyse der Kunden und Lieferanten (Einkauf/Marketing > Berichte): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		ABCAnalyse = 0x2040075,
+		/// <summary>
+		/// Feinterminierung der Produktion (FLSFein): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		PLANUNG = 0x2050075,
+		/// <summary>
+		/// Plantafel der Feinterminierung (FLSFein): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		PLANUNGVISUELL = 0x2060075,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS

@@ -18,9 +18,9 @@ namespace FormularModul
         #region Enumerations
 
         /// <summary>
-        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 24
+        /// Values 1 to 12 follow on from m1 = 1; the explicit values leave gaps, so 26
         /// to 999 are not members (Ausleihbescheinigung takes 13, Belege 14, EinsatzplandruckMaske 15, RechnungForm 16, FormularMaske 17;
-        /// the own values 19 to 23 stay below 128, the largest Maske the form ID holds: Tools.EncodeID).
+        /// the own values 19 to 25 stay below 128, the largest Maske the form ID holds: Tools.EncodeID).
         /// </summary>
         public enum Maske
         {
@@ -58,7 +58,10 @@ namespace FormularModul
             // ohne Quelle: der Belegdruck des WaWi (Belegdruck.Drucken)
             RechnungForm = 16,
             // ohne Quelle (nächster freier Wert): die Formulare der elektronischen Rechnung (WaWi-Einrichtung)
-            FormularMaske = 17
+            FormularMaske = 17,
+            // ohne Quelle: die Drucke der Fertigungsaufträge (FertigungsauftragDruck) und ihre Liste (FertigungsauftragSuchPanel)
+            Produktionssteuerung = 24,
+            Fertigungsauftrag = 25
         }
 
         /// <summary>
