@@ -679,7 +679,7 @@ ORDER BY Lieferfrist Limit 1";
                 tech.Save();
                 tech.KurzBeschreibung.Save();
                 tech.LangBeschreibung.Save();
-                History.SaveLogInfo("Synchronisation mit Stammtechnologie", tech, HistoryTables.Technologie);
+                Planung.Technologien.Logging.History.SaveLogInfo("Synchronisation mit Stammtechnologie", tech, HistoryTables.Technologie);
                 dbConn.Commit();
                 ProgressDialogAsync.DisposeProgressbar();
                 MessageBox.Show(this, Sprachtools.Translate("Stammtechnologie synchronisiert."), Sprachtools.Translate("Synchronisation"),
