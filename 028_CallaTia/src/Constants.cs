@@ -562,6 +562,14 @@
 		/// Designer-Konstruktor des Berichtsgenerators (wirft, sobald ein Benutzer angemeldet ist): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		Grundmodul = 0x20B0075,
+		/// <summary>
+		/// Feinterminierung der Produktion (FLSFein): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		PLANUNG = 0x2050075,
+		/// <summary>
+		/// Plantafel der Feinterminierung (FLSFein): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		PLANUNGVISUELL = 0x2060075,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS
