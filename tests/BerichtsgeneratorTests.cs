@@ -264,4 +264,72 @@ namespace Tests
 			}
 		}
 	}
+	public class SpezialBerichteTests : IClassFixture<BerichtsgeneratorFixture>
+	{
+		private readonly BerichtsgeneratorFixture mandant;
+
+		public SpezialBerichteTests(BerichtsgeneratorFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private sealed class Bericht : WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht
+		{
+			public Bericht() : base(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.ArbeitsgangBericht) { }
+			protected override void SaveReport() { }
+			protected override void DeleteReport() { }
+		}
+
+		// Produktion > Berichte > Spezialberichte: a report saved under its type is read back into the archive list of
+		// that type; the form opens with every report type (no key: the PPS checks give false, all types show); the
+		// report panels are the production part's (034_PPS), so choosing a type tells that its panel was not found.
+		[Fact]
+		public void SavedReportIsListedForItsTypeAndTheFormListsTheTypes()
+		{
+			var typ = WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.ArbeitsgangBericht;
+			Bericht bericht = new Bericht { Bezeichnung = "Fräsen März" };
+			bericht.Save();
+			Assert.True(bericht.ID > 0);
+			string[] zeile = null;
+			foreach (string[] z in WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht.ListViewLaden(typ))
+				if (z[0] == bericht.ID.ToString())
+					zeile = z;
+			Assert.Equal("Fräsen März", zeile[1]);
+			Assert.Equal(mandant.User.VollName, zeile[3]);
+			Assert.Empty(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht.ListViewLaden(
+				WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.FLBestellungenBericht));
+
+			using (Timer schließer = new Timer { Interval = 100 })
+			{
+				schließer.Tick += (o, e) =>
+				{
+					foreach (Form offen in Application.OpenForms)
+						if (offen.GetType().Name.Contains("MessageBox"))
+						{
+							offen.Close();
+							return;
+						}
+				};
+				schließer.Start();
+				using (var form = new WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichteFormular(CallaTia.LizenzTyp.FeaturePlus, "55"))
+				{
+					var panel = (WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichteÜbersichtPanel)form.GetType()
+						.GetField("ppsBerichteSuchPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+					List<string> typen = new List<string>();
+					foreach (ListViewItem i in panel.LVBerichtstypen.Items)
+						typen.Add(i.Text);
+					Assert.Equal(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.GetValues().Length, typen.Count);
+					Assert.Contains("Arbeitsgang", typen);
+					Assert.Contains("Lieferungen von Fremdleistungsartikeln", typen);
+					form.Show();
+					Application.DoEvents();
+				}
+			}
+
+			bericht.Delete();
+			Assert.Equal(0, bericht.ID);
+			Assert.Empty(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht.ListViewLaden(typ));
+		}
+	}
 }

@@ -9,7 +9,7 @@ namespace CallaTia
 	/// Hilfe > Lizenzdatei: zeigt, was die Lizenz meldet (Lizenznummer, Schlüsseltyp, Inhaber, Schlüsselserver,
 	/// Ablaufdatum, letzter Fehler). Ohne Schlüssel steht dort "keine Lizenz"; der Dialog ändert nichts.
 	/// </summary>
-	public class LizenzForm : ZephirDialog
+	public partial class LizenzForm : ZephirDialog
 	{
 		private readonly ListView lvLizenz = new ListView();
 

@@ -824,14 +824,14 @@ namespace Fenvito
             try
             {
                 // Test ob Dialog (auch in einem anderen Windows) bereits offen ist.
-                if (MdiHelper.BeginAddChild(typeof(Fenvito.SpezialBerichte.SpezialBerichteFormular)) == false)
+                if (MdiHelper.BeginAddChild(typeof(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichteFormular)) == false)
                 {
                     return;
                 }
 
                 // This entry passes LizenzTyp.FeaturePlus instead of the KundenRelation used by
                 // the report generator entries.
-                var dlg = new Fenvito.SpezialBerichte.SpezialBerichteFormular(LizenzTyp.FeaturePlus, "55");
+                var dlg = new WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichteFormular(LizenzTyp.FeaturePlus, "55");
                 MdiHelper.EndAddChild(dlg);
 
                 // This only runs when the form came up maximized. Layout is suspended so the brief

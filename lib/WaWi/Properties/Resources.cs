@@ -39,5 +39,11 @@ namespace WaWi.Properties
 		{
 			get { return Platzhalter("Fernglas"); }
 		}
+
+		/// <summary>Import (Spezialberichtslizenz verwalten).</summary>
+		public static Bitmap import
+		{
+			get { return Platzhalter("import"); }
+		}
 	}
 }

@@ -6,13 +6,13 @@ using DatabaseLibrary.Dal;
 using Fenvito.Dal;
 using WindowsControlLibrary;
 
-namespace Fenvito.SpezialBerichte
+namespace WaWi.Berichtsgenerator.SpezialBerichte
 {
 	/// <summary>
 	/// Base panel for special reports. Subclasses override the actions, and the base versions do
 	/// nothing.
 	/// </summary>
-	public class BerichtPanel : WindowsControlLibrary.Base.ZephirUserControl
+	public partial class BerichtPanel : WindowsControlLibrary.Base.ZephirUserControl
 	{
 		protected SpezialBerichteFormular form;
 

@@ -4,19 +4,19 @@ using System;
 using WindowsControlLibrary;
 using CallaTia;
 
-namespace Fenvito.SpezialBerichte
+namespace WaWi.Berichtsgenerator.SpezialBerichte
 {
 	/// <summary>
 	/// Zusammenfassung für SpezialBerichte.
 	/// </summary>
-	public class SpezialBerichtTyp : EnumWrapper
+	public partial class SpezialBerichtTyp : EnumWrapper
 	{
 		/// <summary>
 		/// Visible unless the PPS module is licensed without ERWEITERUNGEN; the flag is computed
 		/// once when the type is first used, so later licence changes are not seen.
 		/// </summary>
-		public static SpezialBerichtTyp ArbeitsgangBericht = new SpezialBerichtTyp(1, "Arbeitsgang", "{\\rtf1\\ansi\\ansicpg1252\\deff0\\deflang1031{\\fonttbl{\\f0\\froman\\fcharset0 Times New Roman;}{\\f1\\fnil\\fcharset0 Arial;}}{\\colortbl;\\red0\\green128\\blue0;}\\viewkind4\\uc1\\pard\\cf1\\b\\f0\\fs24 Bericht - Arbeitsgang\\cf0\\b0\\par\\par \\f1\\fs20 Der Bericht listet auf, wie oft ein Arbeitsgang in einem bestimmten Zeitraum durchgef\\'fchrt wurde und welche Kosten hieraus entstanden sind. Es werden alle Durchf\\'fchrungen des Arbeitsganges betrachtet, die zu Fertigungsauftr\\'e4gen geh\\'f6ren, welche wiederum im angegebenen Zeitraum abgeschlossen wurden.\\f0\\fs24 \\par \\cf1\\b\\par }", !Lizenzen.CheckExtendedFeature(Lizenzen.ModulIndizies.PPS) || Lizenzen.CheckExtendedFeature(Lizenzen.ModulIndizies.ERWEITERUNGEN));
-		public static SpezialBerichtTyp NullFixkostenAGBericht = new SpezialBerichtTyp(2, "Technologien mit Arbeitsgängen ohne hinterlegte Kosten", "{\\rtf1\\ansi\\ansicpg1252\\deff0\\deflang1031{\\fonttbl{\\f0\\froman\\fcharset0 Times New Roman;}{\\f1\\fnil\\fcharset0 Arial;}}{\\colortbl;\\red0\\green128\\blue0;}\\viewkind4\\uc1\\pard\\cf1\\b\\f0\\fs24 Bericht - Technologien mit Arbeitsg\\'e4ngen ohne hinterlegte Kosten\\cf0\\b0\\par\\par \\f1\\fs20 Es werden alle in Technologien verwendeten Arbeitsg\\'e4nge angezeigt, denen weder Fixkosten noch Lohnkosten zugewiesen sind.\\f0\\fs24 \\par \\cf1\\b\\par }", !Lizenzen.CheckExtendedFeature(Lizenzen.ModulIndizies.PPS) || Lizenzen.CheckExtendedFeature(Lizenzen.ModulIndizies.ERWEITERUNGEN));
+		public static SpezialBerichtTyp ArbeitsgangBericht = new SpezialBerichtTyp(1, "Arbeitsgang", "{\\rtf1\\ansi\\ansicpg1252\\deff0\\deflang1031{\\fonttbl{\\f0\\froman\\fcharset0 Times New Roman;}{\\f1\\fnil\\fcharset0 Arial;}}{\\colortbl;\\red0\\green128\\blue0;}\\viewkind4\\uc1\\pard\\cf1\\b\\f0\\fs24 Bericht - Arbeitsgang\\cf0\\b0\\par\\par \\f1\\fs20 Der Bericht listet auf, wie oft ein Arbeitsgang in einem bestimmten Zeitraum durchgef\\'fchrt wurde und welche Kosten hieraus entstanden sind. Es werden alle Durchf\\'fchrungen des Arbeitsganges betrachtet, die zu Fertigungsauftr\\'e4gen geh\\'f6ren, welche wiederum im angegebenen Zeitraum abgeschlossen wurden.\\f0\\fs24 \\par \\cf1\\b\\par }", !Lizenzen.CheckExtendedFeature(ModulIndizies.PPS) || Lizenzen.CheckExtendedFeature(ModulIndizies.ERWEITERUNGEN));
+		public static SpezialBerichtTyp NullFixkostenAGBericht = new SpezialBerichtTyp(2, "Technologien mit Arbeitsgängen ohne hinterlegte Kosten", "{\\rtf1\\ansi\\ansicpg1252\\deff0\\deflang1031{\\fonttbl{\\f0\\froman\\fcharset0 Times New Roman;}{\\f1\\fnil\\fcharset0 Arial;}}{\\colortbl;\\red0\\green128\\blue0;}\\viewkind4\\uc1\\pard\\cf1\\b\\f0\\fs24 Bericht - Technologien mit Arbeitsg\\'e4ngen ohne hinterlegte Kosten\\cf0\\b0\\par\\par \\f1\\fs20 Es werden alle in Technologien verwendeten Arbeitsg\\'e4nge angezeigt, denen weder Fixkosten noch Lohnkosten zugewiesen sind.\\f0\\fs24 \\par \\cf1\\b\\par }", !Lizenzen.CheckExtendedFeature(ModulIndizies.PPS) || Lizenzen.CheckExtendedFeature(ModulIndizies.ERWEITERUNGEN));
 		/// <summary>
 		/// Always visible, independent of licences.
 		/// </summary>
@@ -46,6 +46,18 @@ namespace Fenvito.SpezialBerichte
 			else if (this.ID == FLBestellungenBericht.ID) 
 			{
 				panel = (BerichtPanel)ObjectSupport.ObjectLoader(Dlls.PPS, "PPS.Berichte.BerichtFLBestellungenPanel");
+			}
+			else if (this.ID == FertigungsaufträgeBericht.ID) 
+			{
+				panel = (BerichtPanel)ObjectSupport.ObjectLoader(Dlls.PPS, "PPS.Berichte.BerichtFertigungsauftragPanel");
+			}
+			else if (this.ID == FertigungsuafträgeBewertungBericht.ID) 
+			{
+				panel = (BerichtPanel)ObjectSupport.ObjectLoader(Dlls.PPS, "PPS.Berichte.BerichtBewertungFertigungsauftragPanel");
+			}
+			else if (this.ID == MaterialbedarfFertigungsaufträge.ID) 
+			{
+				panel = (BerichtPanel)ObjectSupport.ObjectLoader(Dlls.PPS, "PPS.Berichte.BerichtMaterialBedarfPanel");
 			}
 
 			// Also reached when ObjectLoader returns no object for a known type, giving the same

@@ -244,7 +244,7 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
             if (ppsBerichteSuchPanel.LVBerichtstypen.SelectedItems.Count <= 0)
                 return DialogResult.Ignore;
             SpezialBerichtTyp bericht = ppsBerichteSuchPanel.LVBerichtstypen.SelectedItems[0].Tag as SpezialBerichtTyp;
-            if (bericht == null || bericht.LizenzStatus == SoftLizenzStatus.SoftLizenz_missing)
+            if (bericht == null || bericht.LizenzStatus == SoftLizenzStatus.Unbekannt)
                 return DialogResult.Ignore;
 
             using (LizenzForm lizenzdlg = new LizenzForm())
@@ -366,7 +366,7 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
 
                             string txt = "";
                             MessageBoxIcon icon = MessageBoxIcon.Asterisk;
-                            if (lizenz.LizenzStatus == SoftLizenzStatus.SoftLizenz_OK)
+                            if (lizenz.LizenzStatus == SoftLizenzStatus.Aktiv)
                                 txt = Sprachtools.Translate(" und der Spezialbericht aktiviert.");
                             else
                             {
@@ -438,7 +438,7 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
 
                 // Nothing is deleted for a type without a licence record. Afterwards the list
                 // shows the new tag and DateTime.MinValue as the date.
-                if (bericht != null && bericht.LizenzStatus != SoftLizenzStatus.SoftLizenz_missing)
+                if (bericht != null && bericht.LizenzStatus != SoftLizenzStatus.Unbekannt)
                 {
                     bericht.Lizenz.DeleteSoftLicense(dbConn);
                     bericht.RefreshLicense();
@@ -466,8 +466,8 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
         {
             // bValid is true here when the licence is invalid. The menu needs an existing licence,
             // one of the two user names, and either that invalid state or feature 99999.
-            bool bValid = LizenzStatus == SoftLizenzStatus.SoftLizenz_invalid;
-            this.tsLizenzDropDown.Enabled = LizenzStatus != SoftLizenzStatus.SoftLizenz_missing
+            bool bValid = LizenzStatus == SoftLizenzStatus.Ungültig;
+            this.tsLizenzDropDown.Enabled = LizenzStatus != SoftLizenzStatus.Unbekannt
                     && (bValid || Lizenzen.CheckExtendedFeature(99999))
                     && (user.Username == "boss" || user.Username == "admin");
 
@@ -546,9 +546,9 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
                 panelBericht.Controls.RemoveAt(0);
             }
 
-            if (bericht.LizenzStatus == SoftLizenzStatus.SoftLizenz_missing)
+            if (bericht.LizenzStatus == SoftLizenzStatus.Unbekannt)
                 this.tsLizenzDropDown.Enabled = false;
-            else if (bericht.LizenzStatus == SoftLizenzStatus.SoftLizenz_ValidityExceeded)
+            else if (bericht.LizenzStatus == SoftLizenzStatus.AktivWarnung)
             {
                 // An expired status is checked again. The user is warned only when the new check
                 // returns invalid.
@@ -558,7 +558,7 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
                 {
                     lvi.SubItems[1].Text = bericht.LizenzTag;
                     lvi.SubItems[2].Text = bericht.Lizenz.ValidTo.ToShortDateString();
-                    if (soft == SoftLizenzStatus.SoftLizenz_invalid)
+                    if (soft == SoftLizenzStatus.Ungültig)
                         ZephirEvents.Notification(Sprachtools.Translate("Die Lizenz Spezialbericht ist nicht mehr gültig.\r\rBericht : {0}",
                                                           bericht.Bezeichnung),
                                              Sprachtools.S_Achtung, MessageBoxIcon.Exclamation);

@@ -11,7 +11,7 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
     /// <summary>
     /// Visuelle Repräsentation der PPS-Client-Übersichtkomponente
     /// </summary>
-    public class SpezialBerichteÜbersichtPanel : ZephirUserControl
+    public partial class SpezialBerichteÜbersichtPanel : ZephirUserControl
     {
         #region Geerbt
 
