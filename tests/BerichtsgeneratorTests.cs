@@ -332,4 +332,45 @@ namespace Tests
 			Assert.Empty(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht.ListViewLaden(typ));
 		}
 	}
+	public class GebindemanagementTests : IClassFixture<BerichtsgeneratorFixture>
+	{
+		private readonly BerichtsgeneratorFixture mandant;
+
+		public GebindemanagementTests(BerichtsgeneratorFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static object Feld(object Objekt, string Name) =>
+			Objekt.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Objekt);
+
+		// Lager > Gebindemanagement: the screen opens with every packing unit of the client, with its article and
+		// "Kein Lager" where it has no storage place.
+		[Fact]
+		public void ScreenListsThePackingUnitsWithTheirArticle()
+		{
+			int variante = mandant.Db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "KAN-20"), new Parameter("aBez", "Kanister 20 l"));
+			mandant.Db.InsertValues("gebinde", new Parameter("VariantenID", variante), new Parameter("aGebindenummer", "G-0815"),
+				new Parameter("aBezeichnung", "Palette Kanister"), new Parameter("fpMenge", 12m));
+			using (var form = new WaWi.Artikel.Gebindeverwaltung.GebindeManagementFormular(mandant.User))
+			{
+				form.Show();
+				Application.DoEvents();
+				ListView liste = (ListView)Feld(Feld(Feld(form, "ucGebindeObjekteZuordnung"), "ctrlGebindeObjekte"), "lvGebindeAuswahl");
+				ListViewItem zeile = null;
+				foreach (ListViewItem i in liste.Items)
+					if (i.SubItems[0].Text == "KAN-20")
+						zeile = i;
+				List<string> zellen = new List<string>();
+				foreach (ListViewItem.ListViewSubItem z in zeile.SubItems)
+					zellen.Add(z.Text);
+				Assert.Contains("G-0815", zellen);
+				Assert.Contains("Kanister 20 l", zellen);
+				Assert.Contains("Palette Kanister", zellen);
+				Assert.Contains("Kein Lager", zellen);
+				form.Close();
+			}
+		}
+	}
 }

@@ -679,6 +679,11 @@
 		Bewegungen = 0x2100075,
 
 		/// <summary>
+		/// Gebindemanagement (Lager): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Kalkulation = 0x2160075,
+
+		/// <summary>
 		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi
 		/// </summary>
 		StandardLizenz = WaWi,

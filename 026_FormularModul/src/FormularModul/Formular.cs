@@ -60,7 +60,9 @@ namespace FormularModul
             // ohne Quelle (nächster freier Wert): die Formulare der elektronischen Rechnung (WaWi-Einrichtung)
             FormularMaske = 17,
             /// <summary>Druck der Verträge (Einkauf/Verkauf, VerträgeDruck; eigener Wert, keine Quelle)</summary>
-            Ansprechpartner = 32
+            Ansprechpartner = 32,
+            /// <summary>Druck der Gebinde (GebindeEditDialog; eigener Wert, keine Quelle)</summary>
+            Gebinde = 40
         }
 
         /// <summary>
@@ -141,7 +143,9 @@ namespace FormularModul
             // ohne Quelle (eigener Wert): alle Formulare einer Maske der Benutzerlisten, die der Berichtsgenerator anbietet
             generell = 56,
             /// <summary>Die Untermaske des Vertragsdrucks (VerträgeDruck; eigener Wert, keine Quelle)</summary>
-            Allg = 57
+            Allg = 57,
+            /// <summary>Die Untermaske des Gebindedrucks (GebindeEditDialog; eigener Wert, keine Quelle)</summary>
+            Normal = 61
         }
 
         #endregion Enumerations

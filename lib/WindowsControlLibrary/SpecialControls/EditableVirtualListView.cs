@@ -16,6 +16,43 @@ namespace WindowsControlLibrary.SpecialControls
 		public event VirtualListViewEditEventHandler ItemLöschen;
 
 		private VirtualItemActivateAktion aktion = VirtualItemActivateAktion.Bearbeiten;
+		private readonly ListViewItem neuItem = new ListViewItem("Neu");
+
+		/// <summary>
+		/// Die Zeile "Neu", die eine Liste (GebindeAnzeigeListView) vorn einreiht, wenn sie Zeilen hinzufügen darf.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public ListViewItem NeuItem
+		{
+			get { return neuItem; }
+		}
+
+		/// <summary>
+		/// Ob ein Befehl jetzt ausgeführt werden kann: Hinzufügen ungeschützt, Bearbeiten und
+		/// Löschen ungeschützt mit einer gewählten Zeile, wie bei EditableListView.
+		/// </summary>
+		public bool CanExecuteCommand(ControlCommand befehl)
+		{
+			switch (befehl)
+			{
+				case ControlCommand.Hinzufügen:
+					return !Protected && Enabled;
+				case ControlCommand.Bearbeiten:
+				case ControlCommand.Löschen:
+					return !Protected && SelectedIndices.Count > 0;
+				default:
+					return !Protected && Enabled;
+			}
+		}
+
+		/// <summary>
+		/// Die Zeile "Neu" trägt kein Häkchen: ihr Kästchen wird nach dem Einreihen ausgeblendet.
+		/// </summary>
+		protected void UpdateCheckBoxVerdecker()
+		{
+			if (CheckBoxes && neuItem.ListView == this)
+				neuItem.Checked = false;
+		}
 
 		[DefaultValue(VirtualItemActivateAktion.Bearbeiten)]
 		public VirtualItemActivateAktion VirtualItemActivateAktion

@@ -440,7 +440,7 @@ public class GebindeEditDialog : ZephirBaseDialog
 
     private void buGebindedefinition_Click(object sender, EventArgs e)
     {
-        using GebindedefinitionenDialog gebindedefinitionenDialog = new GebindedefinitionenDialog(artikel, clickauswahl: true);
+        using GebindedefinitionenDialog gebindedefinitionenDialog = new GebindedefinitionenDialog(artikel, true);
         // The selection is accepted only when exactly one row is selected and that row carries a
         // Gebindedefinition in its Tag; any other outcome leaves the previous choice in place.
         if (DialogResult.OK == gebindedefinitionenDialog.ShowDialog(this) && gebindedefinitionenDialog.lvGebindedefinitionen.SelectedItems.Count == 1 &&
