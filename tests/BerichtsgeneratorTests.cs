@@ -263,16 +263,6 @@ namespace Tests
 				Directory.Delete(pfad, true);
 			}
 		}
-	}
-	public class SpezialBerichteTests : IClassFixture<BerichtsgeneratorFixture>
-	{
-		private readonly BerichtsgeneratorFixture mandant;
-
-		public SpezialBerichteTests(BerichtsgeneratorFixture Mandant)
-		{
-			mandant = Mandant;
-			mandant.Anmelden();
-		}
 
 		private sealed class Bericht : WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht
 		{
@@ -282,8 +272,8 @@ namespace Tests
 		}
 
 		// Produktion > Berichte > Spezialberichte: a report saved under its type is read back into the archive list of
-		// that type; the form opens with every report type (no key: the PPS checks give false, all types show); the
-		// report panels are the production part's (034_PPS), so choosing a type tells that its panel was not found.
+		// that type; the form opens with every report type (no key: the PPS checks give false, all types show). The
+		// report panels are the production part's (034_PPS): a message that a panel was not found is closed.
 		[Fact]
 		public void SavedReportIsListedForItsTypeAndTheFormListsTheTypes()
 		{
@@ -331,19 +321,6 @@ namespace Tests
 			Assert.Equal(0, bericht.ID);
 			Assert.Empty(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht.ListViewLaden(typ));
 		}
-	}
-	public class GebindemanagementTests : IClassFixture<BerichtsgeneratorFixture>
-	{
-		private readonly BerichtsgeneratorFixture mandant;
-
-		public GebindemanagementTests(BerichtsgeneratorFixture Mandant)
-		{
-			mandant = Mandant;
-			mandant.Anmelden();
-		}
-
-		private static object Feld(object Objekt, string Name) =>
-			Objekt.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Objekt);
 
 		// Lager > Gebindemanagement: the screen opens with every packing unit of the client, with its article and
 		// "Kein Lager" where it has no storage place.
@@ -357,7 +334,7 @@ namespace Tests
 			{
 				form.Show();
 				Application.DoEvents();
-				ListView liste = (ListView)Feld(Feld(Feld(form, "ucGebindeObjekteZuordnung"), "ctrlGebindeObjekte"), "lvGebindeAuswahl");
+				ListView liste = Feld<ListView>(Feld<object>(Feld<object>(form, "ucGebindeObjekteZuordnung"), "ctrlGebindeObjekte"), "lvGebindeAuswahl");
 				ListViewItem zeile = null;
 				foreach (ListViewItem i in liste.Items)
 					if (i.SubItems[0].Text == "KAN-20")
