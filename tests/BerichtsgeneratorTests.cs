@@ -267,6 +267,8 @@ namespace Tests
 		private sealed class Bericht : WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht
 		{
 			public Bericht() : base(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.ArbeitsgangBericht) { }
+			public Bericht(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp Typ) : base(Typ) { }
+			public Bericht(int ID) : base(ID) { }
 			protected override void SaveReport() { }
 			protected override void DeleteReport() { }
 		}
@@ -320,6 +322,25 @@ namespace Tests
 			bericht.Delete();
 			Assert.Equal(0, bericht.ID);
 			Assert.Empty(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht.ListViewLaden(typ));
+		}
+
+		// A special report without a type is refused and writes nothing; a saved one read back by its number has the
+		// same type object, which the form compares with == (licence state, buttons of the production orders report).
+		[Fact]
+		public void ReportWithoutTypeIsRefusedAndALoadedReportKeepsItsType()
+		{
+			int vorher = Convert.ToInt32(mandant.Db.gettext("SELECT COUNT(*) FROM ppsbericht"));
+			Assert.Throws<ApplicationException>(() => new Bericht((WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp)null) { Bezeichnung = "ohne Typ" }.Save());
+			Assert.Equal(vorher, Convert.ToInt32(mandant.Db.gettext("SELECT COUNT(*) FROM ppsbericht")));
+
+			Bericht bericht = new Bericht(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.FertigungsaufträgeBericht) { Bezeichnung = "KW 11" };
+			bericht.Save();
+			Bericht gelesen = new Bericht(bericht.ID);
+			Assert.Equal("KW 11", gelesen.Bezeichnung);
+			Assert.Same(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.FertigungsaufträgeBericht, gelesen.Typ);
+			Assert.False(gelesen.IsNew);
+			Assert.Throws<ApplicationException>(() => new Bericht(bericht.ID + 1000));
+			gelesen.Delete();
 		}
 
 		// Lager > Gebindemanagement: the screen opens with every packing unit of the client, with its article and
