@@ -263,5 +263,112 @@ namespace Tests
 				Directory.Delete(pfad, true);
 			}
 		}
+
+		private sealed class Bericht : WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht
+		{
+			public Bericht() : base(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.ArbeitsgangBericht) { }
+			public Bericht(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp Typ) : base(Typ) { }
+			public Bericht(int ID) : base(ID) { }
+			protected override void SaveReport() { }
+			protected override void DeleteReport() { }
+		}
+
+		// Produktion > Berichte > Spezialberichte: a report saved under its type is read back into the archive list of
+		// that type; the form opens with every report type (no key: the PPS checks give false, all types show). The
+		// report panels are the production part's (034_PPS): a message that a panel was not found is closed.
+		[Fact]
+		public void SavedReportIsListedForItsTypeAndTheFormListsTheTypes()
+		{
+			var typ = WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.ArbeitsgangBericht;
+			Bericht bericht = new Bericht { Bezeichnung = "Fräsen März" };
+			bericht.Save();
+			Assert.True(bericht.ID > 0);
+			string[] zeile = null;
+			foreach (string[] z in WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht.ListViewLaden(typ))
+				if (z[0] == bericht.ID.ToString())
+					zeile = z;
+			Assert.Equal("Fräsen März", zeile[1]);
+			Assert.Equal(mandant.User.VollName, zeile[3]);
+			Assert.Empty(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht.ListViewLaden(
+				WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.FLBestellungenBericht));
+
+			using (Timer schließer = new Timer { Interval = 100 })
+			{
+				schließer.Tick += (o, e) =>
+				{
+					foreach (Form offen in Application.OpenForms)
+						if (offen.GetType().Name.Contains("MessageBox"))
+						{
+							offen.Close();
+							return;
+						}
+				};
+				schließer.Start();
+				using (var form = new WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichteFormular(CallaTia.LizenzTyp.FeaturePlus, "55"))
+				{
+					var panel = (WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichteÜbersichtPanel)form.GetType()
+						.GetField("ppsBerichteSuchPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+					List<string> typen = new List<string>();
+					foreach (ListViewItem i in panel.LVBerichtstypen.Items)
+						typen.Add(i.Text);
+					Assert.Equal(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.GetValues().Length, typen.Count);
+					Assert.Contains("Arbeitsgang", typen);
+					Assert.Contains("Lieferungen von Fremdleistungsartikeln", typen);
+					form.Show();
+					Application.DoEvents();
+				}
+			}
+
+			bericht.Delete();
+			Assert.Equal(0, bericht.ID);
+			Assert.Empty(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht.ListViewLaden(typ));
+		}
+
+		// A special report without a type is refused and writes nothing; a saved one read back by its number has the
+		// same type object, which the form compares with == (licence state, buttons of the production orders report).
+		[Fact]
+		public void ReportWithoutTypeIsRefusedAndALoadedReportKeepsItsType()
+		{
+			int vorher = Convert.ToInt32(mandant.Db.gettext("SELECT COUNT(*) FROM ppsbericht"));
+			Assert.Throws<ApplicationException>(() => new Bericht((WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp)null) { Bezeichnung = "ohne Typ" }.Save());
+			Assert.Equal(vorher, Convert.ToInt32(mandant.Db.gettext("SELECT COUNT(*) FROM ppsbericht")));
+
+			Bericht bericht = new Bericht(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.FertigungsaufträgeBericht) { Bezeichnung = "KW 11" };
+			bericht.Save();
+			Bericht gelesen = new Bericht(bericht.ID);
+			Assert.Equal("KW 11", gelesen.Bezeichnung);
+			Assert.Same(WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichtTyp.FertigungsaufträgeBericht, gelesen.Typ);
+			Assert.False(gelesen.IsNew);
+			Assert.Throws<ApplicationException>(() => new Bericht(bericht.ID + 1000));
+			gelesen.Delete();
+		}
+
+		// Lager > Gebindemanagement: the screen opens with every packing unit of the client, with its article and
+		// "Kein Lager" where it has no storage place.
+		[Fact]
+		public void ScreenListsThePackingUnitsWithTheirArticle()
+		{
+			int variante = mandant.Db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "KAN-20"), new Parameter("aBez", "Kanister 20 l"));
+			mandant.Db.InsertValues("gebinde", new Parameter("VariantenID", variante), new Parameter("aGebindenummer", "G-0815"),
+				new Parameter("aBezeichnung", "Palette Kanister"), new Parameter("fpMenge", 12m));
+			using (var form = new WaWi.Artikel.Gebindeverwaltung.GebindeManagementFormular(mandant.User))
+			{
+				form.Show();
+				Application.DoEvents();
+				ListView liste = Feld<ListView>(Feld<object>(Feld<object>(form, "ucGebindeObjekteZuordnung"), "ctrlGebindeObjekte"), "lvGebindeAuswahl");
+				ListViewItem zeile = null;
+				foreach (ListViewItem i in liste.Items)
+					if (i.SubItems[0].Text == "KAN-20")
+						zeile = i;
+				List<string> zellen = new List<string>();
+				foreach (ListViewItem.ListViewSubItem z in zeile.SubItems)
+					zellen.Add(z.Text);
+				Assert.Contains("G-0815", zellen);
+				Assert.Contains("Kanister 20 l", zellen);
+				Assert.Contains("Palette Kanister", zellen);
+				Assert.Contains("Kein Lager", zellen);
+				form.Close();
+			}
+		}
 	}
 }

@@ -63,7 +63,9 @@ namespace FormularModul
             Ansprechpartner = 32,
             // ohne Quelle: die Drucke der Fertigungsaufträge (FertigungsauftragDruck) und ihre Liste (FertigungsauftragSuchPanel)
             Produktionssteuerung = 24,
-            Fertigungsauftrag = 25
+            Fertigungsauftrag = 25,
+            /// <summary>Druck der Gebinde (GebindeEditDialog; eigener Wert, keine Quelle)</summary>
+            Gebinde = 40
         }
 
         /// <summary>
@@ -144,7 +146,9 @@ namespace FormularModul
             // ohne Quelle (eigener Wert): alle Formulare einer Maske der Benutzerlisten, die der Berichtsgenerator anbietet
             generell = 56,
             /// <summary>Die Untermaske des Vertragsdrucks (VerträgeDruck; eigener Wert, keine Quelle)</summary>
-            Allg = 57
+            Allg = 57,
+            /// <summary>Die Standard-Untermaske (Gebindedruck, Bilanz, GuV, Kapitalflussrechnung), wie DefaultSubMaske</summary>
+            Normal = s0
         }
 
         #endregion Enumerations
