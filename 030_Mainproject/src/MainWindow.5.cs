@@ -598,7 +598,7 @@ namespace Fenvito
                 return;
             }
             
-            using (var frm = new LagerResetDialog())
+            using (var frm = new InventurModul.LagerResetDialog())
             {
                 // Only DialogResult.Yes starts the reset. Closing the dialog or any other result
                 // leaves stock unchanged.
@@ -823,13 +823,13 @@ namespace Fenvito
         {
             try
             {
-                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::WaWi.Geschäftspartner.AbcAnalyse.GeschäftspartnerAbcAnalyseForm)))
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::GeschäftspartnerModul.AbcAnalyse.GeschäftspartnerAbcAnalyseForm)))
                     return;
 
                 // Same form type as the customer analysis, so BeginAddChild also checks the
                 // customer analysis when deciding whether to open a new window. Only the partner
                 // type differs.
-                var form = new global::WaWi.Geschäftspartner.AbcAnalyse.GeschäftspartnerAbcAnalyseForm(global::FiBuModul.Base.GeschäftspartnerTyp.Lieferant);
+                var form = new global::GeschäftspartnerModul.AbcAnalyse.GeschäftspartnerAbcAnalyseForm(global::FiBuModul.Base.GeschäftspartnerTyp.Lieferant);
                 WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)

@@ -38,7 +38,6 @@ using WaWi.Geschäftspartner.ProvisionsgruppenModul;
 using WaWi.Geschäftspartner.VerkaufsgebieteModul;
 using WaWi.Pakete;
 
-using AnlagenBuchhaltung.Berichte;
 
 using Datev;
 
@@ -56,7 +55,6 @@ using Logistik.Intrastat;
 
 
 using PeriodenAbschluss;
-using PeriodenAbschluss.Umsatzsteuer;
 
 using PIMModul;
 

@@ -14,7 +14,6 @@
 	using ArtikelModul;
 	using LieferantenkatalogModul;
 	using KundenkatalogModul;
-	using EinkaufsModul;
 	using Disposition;
 	using BelegeModul;
 	using AnredeModul;
@@ -26,7 +25,6 @@
 	using AusstattungsModul;
 
 	using WaWi;
-	using WaWi.Bedarfsliste;
 
 	using FiBuModul;
 
@@ -42,7 +40,6 @@
 	using PPS.Stammdaten;
 	using PPS.Ressourcen;
 	using PPS.Fertigungsaufträge;
-	using PPS.Fertigungsaufträge.BDE;
 	using PPS.Fertigungsaufträge.Lagerverwaltung;
 	using Datev;
 	
@@ -50,7 +47,6 @@
 	using ProjektModul;
 	using AuswertungModul;
 	
-	using MahnwesenModul;
 	using PeriodenAbschluss;
 	using AsciiImport;
 	using Mehrsprachigkeit;
@@ -334,9 +330,9 @@
 			{
 				// With the extra argument true, BeginAddChild is called in its two-parameter form.
 				// The catch handling stays the same.
-				if (!MdiHelper.BeginAddChild(typeof(FibuEinrichtungDialog), true))
+				if (!MdiHelper.BeginAddChild(typeof(FiBuEinrichtungDialog), true))
 					return;
-				FibuEinrichtungDialog Form = new FibuEinrichtungDialog(user);
+				FiBuEinrichtungDialog Form = new FiBuEinrichtungDialog(user);
 				MdiHelper.EndAddChild(Form);
 			}	
 			catch (Exception exp)

@@ -221,9 +221,9 @@ namespace Fenvito
         {
             try
             {
-                if (!MdiHelper.BeginAddChild(typeof(VerkaufsModul.VerkaufsBelegeFormular)))
+                if (!MdiHelper.BeginAddChild(typeof(WaWi.Belege.Verkauf.VerkaufsBelegeFormular)))
                     return;
-                VerkaufsModul.VerkaufsBelegeFormular form = new VerkaufsModul.VerkaufsBelegeFormular();
+                WaWi.Belege.Verkauf.VerkaufsBelegeFormular form = new WaWi.Belege.Verkauf.VerkaufsBelegeFormular();
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -452,11 +452,11 @@ namespace Fenvito
         {
             try
             {
-                if (!MdiHelper.BeginAddChild(typeof(LieferantenModul.LieferantenFormular)))
+                if (!MdiHelper.BeginAddChild(typeof(WaWi.Geschäftspartner.LieferantenFormular)))
                     return;
                 // Suppliers and manufacturers share one form type. The LieferantenTyp argument is
                 // all that distinguishes the two entries.
-                LieferantenModul.LieferantenFormular form = new LieferantenModul.LieferantenFormular(LieferantenTyp.Hersteller);
+                WaWi.Geschäftspartner.LieferantenFormular form = new WaWi.Geschäftspartner.LieferantenFormular(LieferantenTyp.Hersteller);
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)

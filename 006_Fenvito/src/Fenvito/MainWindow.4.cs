@@ -326,7 +326,7 @@ namespace Fenvito
     {
       // This call has no try or catch here, so licence and other exceptions from the import reach
       // the caller unchanged.
-      VerkaufsModul.VerkaufsBelegeFormular.VDA4905import(this);
+      WaWi.Belege.Verkauf.VerkaufsBelegeFormular.VDA4905import(this);
     }
 
     private void miHistorieVDA4905_Click(object sender, EventArgs e)
@@ -992,7 +992,7 @@ namespace Fenvito
         // Incoming and outgoing invoice books share one form type and differ only in the booking
         // type. BeginAddChild receives the same type for both.
         WaWiVerbuchen.RechnungsbuchFormular f = new WaWiVerbuchen.RechnungsbuchFormular(user,
-                                                                                         WaWiVerbuchen.VerbuchungsTyp.
+                                                                                         WaWi.Rechnungsbücher.VerbuchungsTyp.
                                                                                            REEingang);
         MdiHelper.EndAddChild(f);
       }
@@ -1014,7 +1014,7 @@ namespace Fenvito
         // The same form type as the incoming book is passed, with REAusgang selecting the outgoing
         // book.
         WaWiVerbuchen.RechnungsbuchFormular f = new WaWiVerbuchen.RechnungsbuchFormular(user,
-                                                                                         WaWiVerbuchen.VerbuchungsTyp.
+                                                                                         WaWi.Rechnungsbücher.VerbuchungsTyp.
                                                                                            REAusgang);
         MdiHelper.EndAddChild(f);
       }

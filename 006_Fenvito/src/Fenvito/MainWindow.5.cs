@@ -55,10 +55,10 @@ namespace Fenvito
 		{
 			try
 			{
-				if(!MdiHelper.BeginAddChild(typeof(FiBuModul.UstAufbauFormular)))
+				if(!MdiHelper.BeginAddChild(typeof(FiBuModul.UStAufbauFormular)))
 					return;
 				// The VAT setup opens with the yearly type (UStVoranmeldungArt.Jährliche).
-				FiBuModul.UstAufbauFormular f = new FiBuModul.UstAufbauFormular(user, UStVoranmeldungArt.Jährliche);
+				FiBuModul.UStAufbauFormular f = new FiBuModul.UStAufbauFormular(user, UStVoranmeldungArt.Jährliche);
 				MdiHelper.EndAddChild(f);
 			}
 			catch(Exception ex)
@@ -789,11 +789,11 @@ namespace Fenvito
 				// The purchase and sales contract windows share one form type. The third argument
 				// gives each a separate title ("Verträge Einkauf" / "Verträge Verkauf"), and
 				// WaWiBereich selects the area.
-				if(!MdiHelper.BeginAddChild(typeof(BelegeModul.Verträge.VerträgeFormular), false,"Verträge Einkauf"))
+				if(!MdiHelper.BeginAddChild(typeof(WaWi.Belege.Verträge.VerträgeFormular), false,"Verträge Einkauf"))
 					return;
 
-				BelegeModul.Verträge.VerträgeFormular f
-                    = new BelegeModul.Verträge.VerträgeFormular(WaWiBereich.Einkauf);
+				WaWi.Belege.Verträge.VerträgeFormular f
+                    = new WaWi.Belege.Verträge.VerträgeFormular(WaWiBereich.Einkauf);
 
 				MdiHelper.EndAddChild(f);
 			}
@@ -811,11 +811,11 @@ namespace Fenvito
 			{
 				// Same form type as the purchase contracts, opened here for the sales area
 				// (WaWiBereich.Verkauf).
-				if(!MdiHelper.BeginAddChild(typeof(BelegeModul.Verträge.VerträgeFormular), false,"Verträge Verkauf"))
+				if(!MdiHelper.BeginAddChild(typeof(WaWi.Belege.Verträge.VerträgeFormular), false,"Verträge Verkauf"))
 					return;
 
-				BelegeModul.Verträge.VerträgeFormular f
-                    = new BelegeModul.Verträge.VerträgeFormular(WaWiBereich.Verkauf);
+				WaWi.Belege.Verträge.VerträgeFormular f
+                    = new WaWi.Belege.Verträge.VerträgeFormular(WaWiBereich.Verkauf);
 
 				MdiHelper.EndAddChild(f);
 			}

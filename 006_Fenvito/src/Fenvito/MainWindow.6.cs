@@ -76,10 +76,10 @@ namespace Fenvito
                     // document to the export, and a subclass of either gets the plain dialog. The
                     // next line casts both to BelegEditFormularBase, so both must keep deriving
                     // from it.
-                    if ((this.ActiveMdiChild.GetType() == typeof(EinkaufsModul.EinkaufsBelegEditFormular)) ||
-                        (this.ActiveMdiChild.GetType() == typeof(VerkaufsModul.VerkaufsBelegEditFormular)))
+                    if ((this.ActiveMdiChild.GetType() == typeof(WaWi.Belege.Einkauf.EinkaufsBelegEditFormular)) ||
+                        (this.ActiveMdiChild.GetType() == typeof(WaWi.Belege.Verkauf.VerkaufsBelegEditFormular)))
                     {
-                        EDIFACT.EdifactExportDialog edif = new EDIFACT.EdifactExportDialog(user, ((BelegeModul.BelegEditFormularBase)this.ActiveMdiChild).Beleg);
+                        EDIFACT.EdifactExportDialog edif = new EDIFACT.EdifactExportDialog(user, ((WaWi.Belege.BaseGUI.BelegEditFormularBase)this.ActiveMdiChild).Beleg);
                         MdiHelper.EndAddChild(edif);
                     }
                     else

@@ -22,7 +22,6 @@ using LizenzTyp_4 = CallaTia.LizenzTyp;
 
 using WindowsControlLibrary;
 using WaWi.Belege;
-using LieferantenModul;
 using ArtikelModul;
 using DatevModul;
 using InventurModul;
@@ -516,7 +515,7 @@ namespace Fenvito
 
         private void miPDFExport_StüLi_Click(object sender, System.EventArgs e)
         {
-            var frmSpezialDruck = new SpezialDruckForm(LizenzTyp.Standard, "18");
+            var frmSpezialDruck = new WaWi.Belege.BaseGUI.SpezialDruckForm(LizenzTyp.Standard, "18");
             frmSpezialDruck.ShowDialog(this);
         }
 
