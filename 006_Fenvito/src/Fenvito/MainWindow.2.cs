@@ -540,9 +540,9 @@
 		{
 			try
 			{
-				if (!MdiHelper.BeginAddChild(typeof(SitzungFormular)))
+				if (!MdiHelper.BeginAddChild(typeof(ReWeModul.Sitzung.SitzungFormular)))
 					return;
-				SitzungFormular Form = new SitzungFormular(user);
+				ReWeModul.Sitzung.SitzungFormular Form = new ReWeModul.Sitzung.SitzungFormular(user);
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)
@@ -765,9 +765,9 @@
 		{
 			try
 			{
-				if (!MdiHelper.BeginAddChild(typeof(WerkzeugeFormular)))
+				if (!MdiHelper.BeginAddChild(typeof(PPS.Ressourcen.Werkzeug.WerkzeugeFormular)))
 					return;
-				WerkzeugeFormular Form = new WerkzeugeFormular();
+				PPS.Ressourcen.Werkzeug.WerkzeugeFormular Form = new PPS.Ressourcen.Werkzeug.WerkzeugeFormular();
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)
@@ -824,9 +824,9 @@
 		{
 			try
 			{
-				if (!MdiHelper.BeginAddChild(typeof(ArbeitskraftFormular)))
+				if (!MdiHelper.BeginAddChild(typeof(PPS.Ressourcen.Mitarbeiter.ArbeitskraftFormular)))
 					return;
-				ArbeitskraftFormular Form = new ArbeitskraftFormular();
+				PPS.Ressourcen.Mitarbeiter.ArbeitskraftFormular Form = new PPS.Ressourcen.Mitarbeiter.ArbeitskraftFormular();
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)

@@ -118,9 +118,9 @@ namespace Fenvito
             {
                 // The extra true argument is passed here too, as with the other administration
                 // windows.
-                if (!MdiHelper.BeginAddChild(typeof(PPS.Planung.Technologien.VerantwortungsBereichÜbersicht), true))
+                if (!MdiHelper.BeginAddChild(typeof(PPS.Planung.Technologien.Verantwortungsbereich.VerantwortungsBereichÜbersicht), true))
                     return;
-                PPS.Planung.Technologien.VerantwortungsBereichÜbersicht form = new PPS.Planung.Technologien.VerantwortungsBereichÜbersicht();
+                PPS.Planung.Technologien.Verantwortungsbereich.VerantwortungsBereichÜbersicht form = new PPS.Planung.Technologien.Verantwortungsbereich.VerantwortungsBereichÜbersicht();
                 MdiHelper.EndAddChild(form);
             }
             catch

@@ -196,10 +196,10 @@ namespace Fenvito
         {
             try
             {
-                if (!MdiHelper.BeginAddChild(typeof(PPS.Ressourcen.ArbeitskraftGruppeFormular)))
+                if (!MdiHelper.BeginAddChild(typeof(PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppeFormular)))
                     return;
 
-                PPS.Ressourcen.ArbeitskraftGruppeFormular fm = new PPS.Ressourcen.ArbeitskraftGruppeFormular();
+                PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppeFormular fm = new PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppeFormular();
                 MdiHelper.EndAddChild(fm);
 
             }
