@@ -1153,7 +1153,7 @@ namespace BelegVerbuchen
 			foreach (var positionen in aktBeleg.ArtikelPositionen)
 			{
 				var tax =
-					Artikel_aus_DB.LeistungsdatumFiltern(aktBeleg.BelegTyp,
+					SuperPosition.LeistungsdatumFiltern(aktBeleg.BelegTyp,
 						positionen.VorgängerPositionID,
 						(BelegTypen.IsEinkaufbeleg(aktBeleg.BelegTyp)
 							? positionen.EinkaufKonsignation

@@ -541,7 +541,7 @@ namespace WindowsControlLibrary
 			// Users in role "47" see every session; all others only the sessions they opened
 			// themselves. The "1=1 and" keeps the clause ending in "and" in both branches, so the
 			// search condition can be appended the same way.
-			if ( user.IsInRole( "47" ) )
+			if ( User.IsInRole( "47" ) )
 				sqlquery += " where  1=1 and ";
 			else
 				sqlquery += " where  AnfangBearbeiterID =" + User.UserID + " and ";
