@@ -16,6 +16,8 @@ using CallaTia;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 
+using ReWeModul.Kassenbuch;
+
 namespace BuchungModul
 {
 	public class KassenbuchFormular : ZephirBaseForm
@@ -587,7 +589,7 @@ namespace BuchungModul
 			}
 			// Closing needs all entries posted, all cash sheets closed and all sessions ended,
 			// checked in that order; the first failing check ends the attempt with its message.
-			if (!aktKassenbuch.EinträgeVerbucht)
+			if (!aktKassenbuch.AlleBelegeVerbucht)
 			{
 				ZephirEvents.Notification(Sprachtools.Translate("Buchen Sie bitte zuerst alle Kassenbucheinträge."), Sprachtools.Translate("Achtung"));
 				return;
@@ -791,7 +793,7 @@ namespace BuchungModul
 			{
 				try
 				{
-					Benutzerverwaltung.User auser = userformular.AusgewählterUser;
+					Benutzerverwaltung.User auser = userformular.SelectedUserIds.Length > 0 ? new Benutzerverwaltung.User(this.user, userformular.SelectedUserIds[0]) : null;
 					if (auser == null) return;
 					// A user without the cash book role only gets a warning; the user is still
 					// added and saved.

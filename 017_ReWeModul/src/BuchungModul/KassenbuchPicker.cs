@@ -13,6 +13,8 @@ using GeschäftspartnerModul;
 using FiBuModul;
 
 
+using ReWeModul.Kassenbuch;
+
 namespace BuchungModul
 {
     public partial class KassenbuchPicker : BasePicker
@@ -130,7 +132,7 @@ namespace BuchungModul
                 else
                 {
                     int nummer = int.Parse(tbNummer.Text);
-                    Kassenbuch = BuchungModul.Kassenbuch.KassenbuchLaden(User, nummer);
+                    Kassenbuch = ReWeModul.Kassenbuch.Kassenbuch.KassenbuchLaden(User, nummer);
                 }
             }
             catch (Exception)
