@@ -213,6 +213,8 @@ namespace ReWeModul.Buchung.Data
 					kb.Verbucht = false;
 					kb.Save();
 				}
+				// a cash entry that names this booking in its own BuchungID no longer points at it
+				dbConn.nonquery("UPDATE kassenbeleg SET BuchungID=0 WHERE BuchungID=@id", new Parameter("id", ID));
 
 				dbConn.nonquery("delete from Buchung where BuchungID=" + ID);
 
