@@ -563,6 +563,14 @@
 		/// </summary>
 		Grundmodul = 0x20B0075,
 		/// <summary>
+		/// Belegbuchung (Rechnungswesen > Belegbuchung): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Belegbuchung = 0x2070075,
+		/// <summary>
+		/// Sitzungen mit Fremd-Finanzbuchhaltung (SitzungFormular): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Navision = 0x2080075,
+		/// <summary>
 		/// Feinterminierung der Produktion (FLSFein): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		PLANUNG = 0x2050075,

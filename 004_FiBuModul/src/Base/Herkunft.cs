@@ -16,6 +16,7 @@ namespace FiBuModul.Base
         SALDENVORTRAG = SV, SaldenvortragSK = SV, Zahlung = ZV, Kassabuch = KB, Kasse = KB,
         Ausgangsbeleg = VK, Eingangsrechnung = EK,
         Automatik = 7, Bank, Bankbuch, BWA_JA_NV, DatevImport, Eingangsgutschrift, KontoauszüBwandler,
-        Rechnung, Waren, Waren_Gutschrift, WeiterleitungAkonto, ZahlungDirekt, Sonstiges
+        Rechnung, Waren, Waren_Gutschrift, WeiterleitungAkonto, ZahlungDirekt, Sonstiges,
+        KreditorenDebitoren, Sammelzahlung
     }
 }

@@ -14,6 +14,10 @@ namespace FiBuModul.Base
         RestbetragAusbuchen,
         Aufteilung,
         Bareinzahlung,
+        // Further states of the booking chain's open-item dialogs (next free values); none is no
+        // choice made yet.
+        none, nein, Mitbuchen, OPWurdeAnulliert, RestOpWird, NichtsTun, RestbetragAlsOpWeiterfuehren,
+        keine = none, Undefined = none,
         Option2 = Aufteilung
     }
 }

@@ -11,6 +11,13 @@ namespace FiBuModul.Buchungsperiode
         keineBuchung,
         nurUmbuchung,
         alleBuchungen,
-        JahresabschlussErforderlich
+        JahresabschlussErforderlich,
+        // Names of the booking chain (017) for the same states: a finally closed period takes no
+        // booking, one waiting for the provisional year change needs the year-end close, one of the
+        // closing phase takes transfers only, an open one (VAT perhaps filed, then locked) all.
+        Abgeschlossen = keineBuchung, EndgültigAbgeschlossen = keineBuchung,
+        Vorauswertung = JahresabschlussErforderlich, VorläufigBuchen = JahresabschlussErforderlich,
+        OffenInAbschlussphase = nurUmbuchung,
+        UmsatzsteuerErfasst = alleBuchungen, NachträglicheBuchungen = alleBuchungen
     }
 }

@@ -12,6 +12,9 @@ namespace FiBuModul.FiBuEinrichtung
         alleFelder =0,
         BetragSteuerbetragBelegNr2 = 1,
         BetragSteuerbetragBelegNr2Buchungstext =2,
-        BetragSteuerbetrag = 3
+        BetragSteuerbetrag = 3,
+        // Masks the booking form (017) names (next free values): after saving, Belegdaten and
+        // Nur_Absenderkonto clear every field, BelegdatenBu and Nur_Buchungstext the booking text only.
+        Belegdaten, BelegdatenBu, Nur_Absenderkonto, Nur_Buchungstext
     }
 }
