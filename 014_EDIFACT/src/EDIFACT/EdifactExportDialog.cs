@@ -15,11 +15,11 @@ using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using BelegeModul;
+using WaWi.Belege.Interfaces;
 using System.Xml;
 using System.IO;
 using WindowsControlLibrary.Globalization;
 using GeschäftspartnerModul;
-using EDIFACT.SchnittstellenDefinition;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace EDIFACT

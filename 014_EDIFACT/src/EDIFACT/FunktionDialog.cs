@@ -12,7 +12,6 @@ using Fenvito.Dal;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using KundenModul;
-using LieferantenModul;
 
 
 namespace EDIFACT

@@ -13,11 +13,7 @@ using WindowsControlLibrary.Belege;
 using DatabaseLibrary.Base;
 using WaWi;
 using XMLExport;
-using FormularModul.Formulardatenbankteil.Mail;
 using WindowsControlLibrary;
-using FiBuModul.Datenbank.Zuordnungen;
-using WaWi.WaWiStart;
-using WaWi.WaWiStart.Formulare;
 
 
 namespace EDIFACT.Dialoge {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
-using Constants;
 using DatabaseLibrary;
 using EDIFACT.Controls;
 using EDIFACT.Tools;
