@@ -48,7 +48,7 @@ namespace EDIFACT
 
 			profilPicker1.ProfilTyp = "rahmen";
 
-			this.InitZephirBaseClass(transaktionenSuchPanel1, tabControl1, false, true);
+			this.InitZephirBaseClass(transaktionenSuchPanel1, tabControl1, false);
 			transaktionenSuchPanel1.LvTransaktion.SelectedIndexChanged += new EventHandler(this.ActiveListView_SelectedIndexChanged);
 
 			TabLoader.Add(tabTransaktion, new System.Windows.Forms.MethodInvoker(TabAllgemeinLaden));
@@ -66,7 +66,7 @@ namespace EDIFACT
 
 			profilPicker1.ProfilTyp = "rahmen";
 
-			this.InitZephirBaseClass(transaktionenSuchPanel1, tabControl1, false, true);
+			this.InitZephirBaseClass(transaktionenSuchPanel1, tabControl1, false);
 			transaktionenSuchPanel1.LvTransaktion.SelectedIndexChanged += new EventHandler(this.ActiveListView_SelectedIndexChanged);
 
 			TabLoader.Add(tabTransaktion, new System.Windows.Forms.MethodInvoker(TabAllgemeinLaden));
@@ -236,7 +236,7 @@ namespace EDIFACT
 			string kundenID = "";
 			if (!tbTaEmpfängerNummer.Text.Equals(""))
 			{
-				Geschäftspartner kunde = GeschäftspartnerModul.Geschäftspartner.GeschäftspartnerLaden(this.tbTaEmpfängerNummer.Text);
+				WaWi.Geschäftspartner.Geschäftspartner kunde = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(this.tbTaEmpfängerNummer.Text);
 				kundenID = kunde.ID.ToString();
 			}
 			TA.KundenID = kundenID;

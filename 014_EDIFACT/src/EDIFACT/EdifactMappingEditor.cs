@@ -34,7 +34,7 @@ namespace EDIFACT
         /// Set to null in the parameterless constructor; no other code in this class reads or
         /// writes it.
         /// </summary>
-        protected BelegeModul.IBeleg beleg;
+        protected WaWi.Belege.Interfaces.IBeleg beleg;
         protected System.Type belegArt;
 
         /// <summary>
