@@ -206,5 +206,140 @@ namespace Tests
 			}
 			Assert.Equal("EinkaufsBeleg\\Belegnummer", mandant.Db.getScalar("SELECT AINTERNEBEZEICHNUNG FROM schnittstellendefinition WHERE ABEZEICHNER=@B", new Parameter("B", "BGM")));
 		}
+
+		private static string Feldx(string id, string wert, string typ = "an", int min = 0, int max = 35)
+		{
+			return "<field id=\"" + id + "\"><description/><condition>M</condition><repeatition>1</repeatition><type>" + typ + "</type><minlength>" + min +
+				"</minlength><maxlength>" + max + "</maxlength><mapping>" + System.Security.SecurityElement.Escape(wert) + "</mapping><occurrence/></field>";
+		}
+
+		private static string Gruppe(string id, string felder, string bedingung = "M")
+		{
+			return "<composite id=\"" + id + "\"><description/><condition>" + bedingung + "</condition><repeatition>1</repeatition><occurrence/>" + felder + "</composite>";
+		}
+
+		private static string Segment(string tag, string inhalt, string zuordnung = "", string bedingung = "M")
+		{
+			return "<segment tag=\"" + tag + "\"><description/><condition>" + bedingung + "</condition><repeatition>1</repeatition><mapping>" + zuordnung +
+				"</mapping><occurrence/>" + inhalt + "</segment>";
+		}
+
+		private static string Profil(string wurzel, string name, string version, string struktur)
+		{
+			return "<" + wurzel + "><name>" + name + "</name><version>" + version + "</version><description/><text/><structure>" + struktur + "</structure></" + wurzel + ">";
+		}
+
+		private int ProfilAnlegen(string name, string typ, string xml)
+		{
+			return mandant.Db.InsertValues_ID("edifactprofil", new Parameter("ANAME", name), new Parameter("ATYP", typ),
+				new Parameter("BLOBPROFIL", System.Text.Encoding.UTF8.GetBytes(xml)));
+		}
+
+		private static readonly EDIFACT.TreeListViewColumnIndex Spalten = new EDIFACT.TreeListViewColumnIndex(0, 3, 4, 5, 6, 7, 8, 2, 1);
+
+		// Datei > Export > EDIFACT > Transaktionen: a transaction is listed in the dialog's search panel with its profile and
+		// status; its frame profile with the invoice message inserted gives the interchange, written to its file and kept
+		// (as the dialog stores it) in the transaction, from which it is built again.
+		[Fact]
+		public void EdifactTransactionListedAndInterchangeWritten()
+		{
+			string nachrichtXml = Profil("message", "INVOIC", "D96A",
+				Segment("UNH", Feldx("0062", "1") + Gruppe("S009", Feldx("0065", "INVOIC") + Feldx("0052", "D") + Feldx("0054", "96A") + Feldx("0051", "UN"))) +
+				Segment("BGM", Gruppe("C002", Feldx("1001", "380")) + Feldx("1004", "RE+1")) +
+				Segment("FTX", Feldx("4451", ""), "", "C") +
+				Segment("UNT", Feldx("0074", "3") + Feldx("0062", "1")));
+			int nachricht = ProfilAnlegen("Rechnung", "message", nachrichtXml);
+			string rahmenXml = Profil("rahmen", "", "",
+				Segment("UNA", "") +
+				Segment("UNB", Gruppe("S001", Feldx("0001", "UNOC") + Feldx("0002", "3")) + Gruppe("S002", Feldx("0004", "SENDER")) +
+					Gruppe("S003", Feldx("0010", "4012345000009") + Feldx("0007", "14"))) +
+				Segment("Nachricht", "", nachricht.ToString()) +
+				Segment("UNZ", Feldx("0036", "1") + Feldx("0020", "7")));
+			int rahmen = ProfilAnlegen("Rahmen Rechnung", "rahmen", rahmenXml);
+			int ta = mandant.Db.InsertValues_ID("edifacttransaktionen", new Parameter("ANUMMER", "7"), new Parameter("ABEZEICHNUNG", "Transaktion7"),
+				new Parameter("DATEERSTELLDATUM", DateTime.Today), new Parameter("PROFIL", rahmen.ToString()), new Parameter("ASTATUS", "D"));
+			mandant.Db.InsertValues("edifactnachrichten", new Parameter("PROFIL", nachricht.ToString()), new Parameter("TRANSAKTION", ta.ToString()),
+				new Parameter("AOBJEKT", "beleg3"), new Parameter("NUMMER", 1));
+
+			using (EDIFACT.Controls.TransaktionenSuchPanel panel = new EDIFACT.Controls.TransaktionenSuchPanel())
+			{
+				panel.CreateControl();
+				panel.SucheBeginnen();
+				ListViewItem zeile = null;
+				foreach (ListViewItem lvi in panel.LvTransaktion.Items)
+					if (ta.Equals(lvi.Tag))
+						zeile = lvi;
+				Assert.NotNull(zeile);
+				zeile.Selected = true;
+				Assert.Equal("Entwurf", zeile.SubItems[2].Text);
+				Assert.Equal("Rahmen Rechnung", panel.ProfilName);
+				Assert.Equal(rahmen.ToString(), panel.ProfilID);
+				Assert.Equal(ta.ToString(), panel.TAID);
+			}
+
+			DB_Connection db = mandant.Db;
+			Assert.Equal(new[] { "4012345000009", "14" }, EDIFACT.EdifactParser.GetEmpfängerIdentifikation(db, rahmen.ToString()));
+			Assert.Equal("UNOC", EDIFACT.EdifactParser.GetInterchangeIdentifikation(db, rahmen.ToString())[0]);
+			Assert.Equal(new[] { "beleg3" }, EDIFACT.EdifactParser.GetObjectZuordnung(db, nachricht.ToString(), ta.ToString()));
+			ListViewItem msg = EDIFACT.EdifactParser.GetNachrichtenImProfil(db, rahmen.ToString()).Items[0];
+			Assert.Equal(nachricht.ToString(), msg.Tag);
+			Assert.Equal("INVOIC", msg.SubItems[2].Text);
+
+			System.Xml.XmlDocument doc = EDIFACT.EdifactParser.ProfilLaden(db, rahmen.ToString());
+			doc = EDIFACT.EdifactParser.InsertNachrichtenInProfil(doc, nachricht.ToString(), 0, Spalten);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem baum = EDIFACT.EdifactParser.EdifactStrukturAusProfil(db, doc, Spalten, true, "0");
+			using (WindowsControlLibrary.SpecialControls.TreeListView.TreeListView tlv = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListView())
+			{
+				tlv.Items.Add(baum);
+				EDIFACT.EdifactParser.CleanEdifactStruktur(tlv, Spalten);
+			}
+			char[] tz = new char[] { '+', ':', '.', '?', ' ', '\'' };
+			string text = EDIFACT.EdifactParser.EdifactNachrichtErzeugen("", baum, Spalten, tz);
+			Assert.Equal("UNA:+.? '\nUNB+UNOC:3+SENDER+4012345000009:14'\nUNH+1+INVOIC:D:96A:UN'\nBGM+380+RE?+1'\nUNT+3+1'\nUNZ+1+7'\n", text);
+
+			// exported as Exportieren writes the preview's lines: one run of text without line breaks
+			string datei = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "edifact_" + ta + ".edi");
+			using (System.IO.StreamWriter w = System.IO.File.CreateText(datei))
+				foreach (string zeile in text.Split('\n'))
+					w.Write(zeile);
+			Assert.Equal("UNA:+.? 'UNB+UNOC:3+SENDER+4012345000009:14'UNH+1+INVOIC:D:96A:UN'BGM+380+RE?+1'UNT+3+1'UNZ+1+7'", System.IO.File.ReadAllText(datei));
+			System.IO.File.Delete(datei);
+
+			// the tree kept in the transaction (DatenÜbernehmen) and loaded again (TabEdifactLaden) gives the same interchange
+			mandant.Db.UpdateValues("edifacttransaktionen", "EDIFACTTRANSAKTIONENID=" + ta,
+				new Parameter("BLOBINTERCHANGE", EDIFACT.EdifactParser.XMLProfilErzeugen(db, "transaktion", baum, Spalten)));
+			EDIFACT.Transaktion geladen = new EDIFACT.Transaktion(ta);
+			System.Xml.XmlDocument gespeichert = new System.Xml.XmlDocument();
+			gespeichert.Load(new System.IO.MemoryStream(geladen.Interchange));
+			Assert.Equal(text, EDIFACT.EdifactParser.EdifactNachrichtErzeugen("", EDIFACT.EdifactParser.EdifactStrukturAusProfil(db, gespeichert, Spalten, true, "0"), Spalten, tz));
+			Assert.Equal(new[] { Zahl("SELECT MAX(EDIFACTNACHRICHTENID) FROM edifactnachrichten") }, EDIFACT.EdifactParser.GetNachrichtenIDs(db, ta));
+		}
+
+		// EDIFACT syntax rules of the parser: release character before separators in values, components joined by the
+		// component separator with empty trailing ones dropped, the UNA's own separators, the character set and the
+		// length/numeric checks of a data element.
+		[Fact]
+		public void EdifactParserSyntaxRules()
+		{
+			string xml = Profil("message", "X", "", Segment("UNA", "") +
+				Segment("NAD", Feldx("3035", "BY") + Gruppe("C082", Feldx("3039", "4?0'1") + Feldx("1131", "") + Feldx("3055", "")) +
+					Gruppe("C058", Feldx("3124", "")) + Feldx("3036", "A:B") + Feldx("3042", "")));
+			System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+			doc.LoadXml(xml);
+			WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem baum = EDIFACT.EdifactParser.EdifactStrukturAusProfil(mandant.Db, doc, Spalten, true, "0");
+			Assert.Equal("UNA:+.? '\nNAD+BY+4??0?'1++A?:B'\n", EDIFACT.EdifactParser.EdifactNachrichtErzeugen("", baum, Spalten, new[] { '+', ':', '.', '?', ' ', '\'' }));
+			// other separators (UNA*|,! ~): the release character now guards '*', '|', '!' and '~', no more '+' or ':'
+			Assert.Equal("UNA*|,! ~\nNAD|BY|4?0'1||A:B~\n", EDIFACT.EdifactParser.EdifactNachrichtErzeugen("", baum, Spalten, new[] { '|', '*', ',', '!', ' ', '~' }));
+
+			EDIFACT.EdifactDataTyp n3 = new EDIFACT.EdifactDataTyp("n", 2, 3);
+			Assert.Equal(3, EDIFACT.EdifactParser.DatentypTest("1.25", n3));
+			Assert.Equal(-1, EDIFACT.EdifactParser.DatentypTest("7", n3));
+			Assert.Equal(-2, EDIFACT.EdifactParser.DatentypTest("1234", n3));
+			Assert.Equal(-3, EDIFACT.EdifactParser.DatentypTest("12A", n3));
+			Assert.Equal(new[] { "ü", "a" }, EDIFACT.EdifactParser.SyntaxTest("MüLLa", "UNOA", n3));
+			Assert.Null(EDIFACT.EdifactParser.SyntaxTest("Müller", "UNOC", n3));
+			Assert.Equal("UE", EDIFACT.EdifactParser.ZeichenKonvertierung("ü", "UNOA", n3));
+			Assert.Equal("€", EDIFACT.EdifactParser.ZeichenKonvertierung("€", "UNOC", n3));
+		}
 	}
 }
