@@ -34,13 +34,37 @@ namespace EDIFACT
 			int id;
 			if (!int.TryParse(profilID, out id))
 				return null;
-			using (DataReaderEx rd = dbConn.getResultReaderEx("SELECT " + Edifactprofil.bLobprofil.ColumnName + " FROM " + Edifactprofil.TableName +
-				" WHERE " + Edifactprofil.EdifactprofilID.ColumnName + "=@id", new Parameter("@id", id)))
+			return BlobLaden(dbConn, "SELECT " + Edifactprofil.bLobprofil.ColumnName + " FROM " + Edifactprofil.TableName +
+				" WHERE " + Edifactprofil.EdifactprofilID.ColumnName + "=@id", new Parameter("@id", id));
+		}
+
+		/// <summary>
+		/// Die Verzeichnisdefinition einer Nachricht (Typ und Version, z. B. INVOIC, D96A).
+		/// </summary>
+		public static XmlDocument NachrichtLaden(DB_Connection dbConn, string typ, string version)
+		{
+			return BlobLaden(dbConn, "SELECT " + Edifactmessage.bLobmessage.ColumnName + " FROM " + Edifactmessage.TableName + " WHERE " +
+				Edifactmessage.aTyp.ColumnName + "=@typ AND " + Edifactmessage.aVersion.ColumnName + "=@version",
+				new Parameter("@typ", typ), new Parameter("@version", version));
+		}
+
+		/// <summary>
+		/// Die Definition eines Service-Segments (UNB, UNH, UNT, UNZ …).
+		/// </summary>
+		public static XmlDocument ServiceSegmentLaden(DB_Connection dbConn, string tag)
+		{
+			return BlobLaden(dbConn, "SELECT " + Edifactsegment.bLobsegment.ColumnName + " FROM " + Edifactsegment.TableName + " WHERE " +
+				Edifactsegment.aTag.ColumnName + "=@tag", new Parameter("@tag", tag));
+		}
+
+		private static XmlDocument BlobLaden(DB_Connection dbConn, string sql, params Parameter[] p)
+		{
+			using (DataReaderEx rd = dbConn.getResultReaderEx(sql, p))
 			{
-				if (!rd.Read() || rd.IsDBNull(Edifactprofil.bLobprofil.ColumnName))
+				if (!rd.Read() || rd.IsDBNull(0))
 					return null;
 				MemoryStream ms = new MemoryStream();
-				rd.GetStream(Edifactprofil.bLobprofil.ColumnName).CopyTo(ms);
+				rd.GetStream(0).CopyTo(ms);
 				ms.Position = 0;
 				XmlDocument doc = new XmlDocument();
 				doc.XmlResolver = null;
@@ -122,7 +146,13 @@ namespace EDIFACT
 			if (doc == null)
 				return info;
 			info[0] = Kind(doc.DocumentElement, "name");
-			info[1] = Kind(doc.DocumentElement, "version");
+			// gespeichert sind Version und Release zusammen ("D" + "96A")
+			string version = Kind(doc.DocumentElement, "version");
+			int i = 0;
+			while (i < version.Length && !char.IsDigit(version[i]))
+				i++;
+			info[1] = version.Substring(0, i);
+			info[2] = version.Substring(i);
 			return info;
 		}
 

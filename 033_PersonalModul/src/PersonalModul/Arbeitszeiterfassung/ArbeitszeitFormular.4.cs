@@ -3,7 +3,6 @@ using FiBuModul;
 using FormularModul;
 using PersonalModul.Leiharbeiter;
 using PersonalModul.Projektstunden;
-using PersonalModul.Urlaub;
 using System;
 using System.Data;
 using System.Drawing;

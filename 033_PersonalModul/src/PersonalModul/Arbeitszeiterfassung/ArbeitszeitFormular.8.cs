@@ -1,5 +1,4 @@
 using DatabaseLibrary.Base;
-using FormularModul.Formular;
 using PersonalModul.Leiharbeiter;
 using PersonalModul.Projektstunden;
 using System;

@@ -24,7 +24,6 @@ using PersonalModul.Projektstunden;
 using PersonalModul.Leiharbeiter;
 using PersonalModul.Arbeitszeiterfassung;
 using PersonalModul.PersonalEinrichtung;
-using PersonalModul.PersonalEinrichtung.Kalender;
 using PersonalModul.PersonalEinrichtung.Monatsabschluss;
 
 using Betriebskalender.Kalender;
