@@ -256,8 +256,10 @@ namespace Tests
 				Segment("Nachricht", "", nachricht.ToString()) +
 				Segment("UNZ", Feldx("0036", "1") + Feldx("0020", "7")));
 			int rahmen = ProfilAnlegen("Rahmen Rechnung", "rahmen", rahmenXml);
+			int kunde = mandant.Db.InsertValues_ID("kunden", new Parameter("Nummer", 10077), new Parameter("aFirm1", "Handel GmbH"));
 			int ta = mandant.Db.InsertValues_ID("edifacttransaktionen", new Parameter("ANUMMER", "7"), new Parameter("ABEZEICHNUNG", "Transaktion7"),
-				new Parameter("DATEERSTELLDATUM", DateTime.Today), new Parameter("PROFIL", rahmen.ToString()), new Parameter("ASTATUS", "D"));
+				new Parameter("DATEERSTELLDATUM", DateTime.Today), new Parameter("PROFIL", rahmen.ToString()), new Parameter("KUNDE", kunde.ToString()),
+				new Parameter("ASTATUS", "D"));
 			mandant.Db.InsertValues("edifactnachrichten", new Parameter("PROFIL", nachricht.ToString()), new Parameter("TRANSAKTION", ta.ToString()),
 				new Parameter("AOBJEKT", "beleg3"), new Parameter("NUMMER", 1));
 
@@ -275,6 +277,8 @@ namespace Tests
 				Assert.Equal("Rahmen Rechnung", panel.ProfilName);
 				Assert.Equal(rahmen.ToString(), panel.ProfilID);
 				Assert.Equal(ta.ToString(), panel.TAID);
+				Assert.Equal("10077", panel.KundenNummer);
+				Assert.Equal("Handel GmbH", panel.KundenName);
 			}
 
 			DB_Connection db = mandant.Db;

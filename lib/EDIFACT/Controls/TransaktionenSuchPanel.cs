@@ -27,7 +27,7 @@ namespace EDIFACT.Controls
 		private System.Windows.Forms.ColumnHeader colKunde;
 		private System.Windows.Forms.ColumnHeader colExportDatum;
 		private System.Windows.Forms.ColumnHeader colProfilID;
-		private System.Windows.Forms.ColumnHeader colKundeID;
+		private System.Windows.Forms.ColumnHeader colKundeName;
 
 		protected override void Dispose(bool disposing)
 		{
@@ -54,7 +54,7 @@ namespace EDIFACT.Controls
 			this.colKunde = new System.Windows.Forms.ColumnHeader();
 			this.colExportDatum = new System.Windows.Forms.ColumnHeader();
 			this.colProfilID = new System.Windows.Forms.ColumnHeader();
-			this.colKundeID = new System.Windows.Forms.ColumnHeader();
+			this.colKundeName = new System.Windows.Forms.ColumnHeader();
 			this.grpSearch.SuspendLayout();
 			this.grpTransaktion.SuspendLayout();
 			this.SuspendLayout();
@@ -109,7 +109,7 @@ namespace EDIFACT.Controls
 			this.colKunde,
 			this.colExportDatum,
 			this.colProfilID,
-			this.colKundeID});
+			this.colKundeName});
 			this.lvTransaktion.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.lvTransaktion.FullRowSelect = true;
 			this.lvTransaktion.GridLines = true;
@@ -134,8 +134,8 @@ namespace EDIFACT.Controls
 			this.colExportDatum.Width = 70;
 			this.colProfilID.Text = "";
 			this.colProfilID.Width = 0;
-			this.colKundeID.Text = "";
-			this.colKundeID.Width = 0;
+			this.colKundeName.Text = "Name";
+			this.colKundeName.Width = 100;
 			// 
 			// TransaktionenSuchPanel
 			// 
@@ -190,13 +190,9 @@ namespace EDIFACT.Controls
 			get { return Zelle(colKunde.Index); }
 		}
 
-		/// <summary>
-		/// Der Empfänger ist im Panel über seine Nummer benannt; ohne Namensspalte der Kundentabelle steht
-		/// hier seine ID.
-		/// </summary>
 		public string KundenName
 		{
-			get { return Zelle(colKundeID.Index); }
+			get { return Zelle(colKundeName.Index); }
 		}
 
 		#endregion
@@ -222,17 +218,17 @@ namespace EDIFACT.Controls
 				"kunden.Nummer, " +
 				t + "." + Edifacttransaktionen.dateExportdatum.ColumnName + ", " +
 				t + "." + Edifacttransaktionen.Profil.ColumnName + ", " +
-				t + "." + Edifacttransaktionen.Kunde.ColumnName +
+				"kunden.aFirm1" +
 				" FROM " + t +
 				" LEFT JOIN " + p + " ON " + p + "." + Edifactprofil.EdifactprofilID.ColumnName + " = " + t + "." + Edifacttransaktionen.Profil.ColumnName +
 				" LEFT JOIN kunden ON kunden.KundenID = " + t + "." + Edifacttransaktionen.Kunde.ColumnName;
 			if (tbSearch.Text.Length > 0)
-				sql += " WHERE " + t + "." + Edifacttransaktionen.aBezeichnung.ColumnName + " LIKE '" + tbSearch.Text.Replace("'", "''").Replace("\\", "\\\\") + "%'";
+				sql += " WHERE " + t + "." + Edifacttransaktionen.aBezeichnung.ColumnName + " LIKE @such";
 			sql += " ORDER BY " + t + "." + Edifacttransaktionen.EdifacttransaktionenID.ColumnName;
 
 			lvTransaktion.BeginUpdate();
 			lvTransaktion.Items.Clear();
-			using (DataReaderEx rd = dbConn.getResultReaderEx(sql))
+			using (DataReaderEx rd = dbConn.getResultReaderEx(sql, tbSearch.Text.Length > 0 ? new[] { new Parameter("@such", tbSearch.Text + "%") } : new Parameter[0]))
 			{
 				while (rd.Read())
 				{
