@@ -320,8 +320,8 @@ namespace Tests
 		}
 
 		// EDIFACT syntax rules of the parser: release character before separators in values, components joined by the
-		// component separator with empty trailing ones dropped, the UNA's own separators, the character set and the
-		// length/numeric checks of a data element.
+		// component separator with empty trailing ones dropped, the UNA's own separators, the character set, the
+		// length/numeric checks of a data element and the mapping markers.
 		[Fact]
 		public void EdifactParserSyntaxRules()
 		{
@@ -344,6 +344,14 @@ namespace Tests
 			Assert.Null(EDIFACT.EdifactParser.SyntaxTest("Müller", "UNOC", n3));
 			Assert.Equal("UE", EDIFACT.EdifactParser.ZeichenKonvertierung("ü", "UNOA", n3));
 			Assert.Equal("€", EDIFACT.EdifactParser.ZeichenKonvertierung("€", "UNOC", n3));
+
+			// mappings: a function of EdifactFunktionen replaces its #FS#…#FE# marker, a path its #PS#…#PE# marker; what
+			// cannot be resolved stays as it is (the dialog logs it as an assignment error)
+			EDIFACT.EdifactFunktionen.interchangeReferenceNumber = "42";
+			Assert.Equal("REF42", EDIFACT.EdifactParser.Zuordnung_Funktion(mandant.Db, "REF#FS#InterchangeReferenzNummer()#FE#", null, null));
+			Assert.Equal("#FS#Unbekannt()#FE#", EDIFACT.EdifactParser.Zuordnung_Funktion(mandant.Db, "#FS#Unbekannt()#FE#", null, null));
+			Assert.Equal("Len 7", EDIFACT.EdifactParser.Zuordnung_Pfad(mandant.Db, "Len #PS#String.Length#PE#", "ABCDEFG"));
+			Assert.Equal("#PS#Fehlt#PE#", EDIFACT.EdifactParser.Zuordnung_Pfad(mandant.Db, "#PS#Fehlt#PE#", "ABC"));
 		}
 	}
 }
