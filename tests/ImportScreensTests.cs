@@ -352,6 +352,22 @@ namespace Tests
 			Assert.Equal("#FS#Unbekannt()#FE#", EDIFACT.EdifactParser.Zuordnung_Funktion(mandant.Db, "#FS#Unbekannt()#FE#", null, null));
 			Assert.Equal("Len 7", EDIFACT.EdifactParser.Zuordnung_Pfad(mandant.Db, "Len #PS#String.Length#PE#", "ABCDEFG"));
 			Assert.Equal("#PS#Fehlt#PE#", EDIFACT.EdifactParser.Zuordnung_Pfad(mandant.Db, "#PS#Fehlt#PE#", "ABC"));
+			// a position list repeats its segment once per entry, each copy's paths pointing at its own entry
+			var beleg = new { Positionen = new List<string> { "A1", "B22" } };
+			System.Xml.XmlDocument lin = new System.Xml.XmlDocument();
+			lin.LoadXml(Profil("message", "X", "", Segment("LIN", Feldx("1082", "#PS#Positionen.Length#PE#"), "#LS#Positionen#LE#")));
+			using (WindowsControlLibrary.SpecialControls.TreeListView.TreeListView tlv = new WindowsControlLibrary.SpecialControls.TreeListView.TreeListView())
+			{
+				tlv.Size = new System.Drawing.Size(400, 300);
+				tlv.CreateControl();
+				foreach (WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem item in EDIFACT.EdifactParser.EdifactStrukturAusProfil(mandant.Db, lin, Spalten, true, "0").Items)
+					tlv.Items.Add(item);
+				tlv.Items[0].Focused = true;
+				EDIFACT.EdifactParser.Zuordnung_Liste(mandant.Db, tlv.Items[0].SubItems[Spalten.Zuordnung].Text, beleg, tlv, Spalten);
+				Assert.Equal(2, tlv.Items.Count);
+				Assert.Equal("2", EDIFACT.EdifactParser.Zuordnung_Pfad(mandant.Db, tlv.Items[0].Items[0].SubItems[Spalten.Zuordnung].Text, beleg));
+				Assert.Equal("3", EDIFACT.EdifactParser.Zuordnung_Pfad(mandant.Db, tlv.Items[1].Items[0].SubItems[Spalten.Zuordnung].Text, beleg));
+			}
 		}
 	}
 }

@@ -513,19 +513,55 @@ namespace EDIFACT
 		}
 
 		/// <summary>
-		/// Positionslisten (#LS#Pfad#LE#): der Knoten bekommt je Eintrag der Liste am Objekt eine Kopie, deren
-		/// Pfade auf den Eintrag zeigen (Pfad + "[i]"). Ohne Liste bleibt der Knoten unverändert.
+		/// Positionslisten (#LS#Pfad#LE#): der fokussierte Knoten steht für den ersten Eintrag der Liste am Objekt,
+		/// für jeden weiteren kommt eine Kopie dahinter; in Knoten und Kopien zeigen die Pfade unter der Liste
+		/// (#PS#Pfad.…) auf ihren Eintrag (Pfad[i].…). Ohne Liste bleibt der Knoten unverändert.
 		/// </summary>
 		public static void Zuordnung_Liste(DB_Connection dbConn, string text, object objekt, TreeListView tlv, TreeListViewColumnIndex ci)
 		{
 			int start = text.IndexOf("#LS#");
-			int ende = text.IndexOf("#LE#", start + 4);
-			if (start == -1 || ende == -1)
+			int ende = start == -1 ? -1 : text.IndexOf("#LE#", start + 4);
+			if (ende == -1)
 				return;
-			IList liste = PfadWert(objekt, text.Substring(start + 4, ende - start - 4)) as IList;
-			if (liste == null)
+			string pfad = text.Substring(start + 4, ende - start - 4);
+			IList liste = PfadWert(objekt, pfad) as IList;
+			if (liste == null || liste.Count == 0)
 				return;
-			tlv.FocusedItem.SubItems[ci.Zuordnung].Text = liste.Count.ToString();
+			TreeListViewItem knoten = tlv.FocusedItem;
+			knoten.SubItems[ci.Zuordnung].Text = text.Substring(0, start) + text.Substring(ende + 4);
+			TreeListViewItem vorlage = Kopie(knoten);
+			TreeListViewItem bezug = knoten;
+			for (int i = 1; i < liste.Count; i++)
+			{
+				TreeListViewItem kopie = Kopie(vorlage);
+				PfadeSetzen(kopie, pfad, i, ci);
+				if (knoten.Parent != null)
+					knoten.Parent.Items.InsertBehind(bezug, kopie);
+				else
+					tlv.Items.InsertBehind(bezug, kopie);
+				bezug = kopie;
+			}
+			PfadeSetzen(knoten, pfad, 0, ci);
+		}
+
+		private static TreeListViewItem Kopie(TreeListViewItem item)
+		{
+			string[] texte = new string[item.SubItems.Count];
+			for (int i = 0; i < texte.Length; i++)
+				texte[i] = item.SubItems[i].Text;
+			TreeListViewItem kopie = new TreeListViewItem(texte);
+			kopie.Tag = item.Tag;
+			kopie.Items.Sortable = false;
+			foreach (TreeListViewItem kind in item.Items)
+				kopie.Items.Add(Kopie(kind));
+			return kopie;
+		}
+
+		private static void PfadeSetzen(TreeListViewItem item, string pfad, int index, TreeListViewColumnIndex ci)
+		{
+			item.SubItems[ci.Zuordnung].Text = item.SubItems[ci.Zuordnung].Text.Replace("#PS#" + pfad + ".", "#PS#" + pfad + "[" + index + "].");
+			foreach (TreeListViewItem kind in item.Items)
+				PfadeSetzen(kind, pfad, index, ci);
 		}
 
 		private static object PfadWert(object objekt, string pfad)
@@ -537,14 +573,30 @@ namespace EDIFACT
 			{
 				if (wert == null)
 					return null;
-				PropertyInfo pi = wert.GetType().GetProperty(teil.Trim());
+				string name = teil.Trim();
+				int index = -1;
+				int klammer = name.IndexOf('[');
+				if (klammer > 0 && name.EndsWith("]"))
+				{
+					if (!int.TryParse(name.Substring(klammer + 1, name.Length - klammer - 2), out index))
+						return null;
+					name = name.Substring(0, klammer);
+				}
+				PropertyInfo pi = wert.GetType().GetProperty(name);
 				if (pi == null)
 				{
-					if (wert == objekt && teil.Trim() == objekt.GetType().Name)
+					if (wert == objekt && name == objekt.GetType().Name && index < 0)
 						continue;
 					return null;
 				}
 				wert = pi.GetValue(wert, null);
+				if (index >= 0)
+				{
+					IList liste = wert as IList;
+					if (liste == null || index >= liste.Count)
+						return null;
+					wert = liste[index];
+				}
 			}
 			return wert;
 		}
