@@ -42,7 +42,8 @@ namespace Tests
 
 	/// <summary>
 	/// Datei > Dienste (Belegnummernpool zurücksetzen, Duplikatsprüfung), Management > Dokumente and
-	/// Datei > Export > EDIFACT > Schnittstelle (general interface), each created as its menu handler creates it.
+	/// Datei > Export > EDIFACT > Schnittstelle (general interface), each created as its menu handler creates it; of
+	/// Datei > Export > EDIFACT > Transaktionen the transactions' search panel and the parser the dialog builds on.
 	/// </summary>
 	public class ImportScreensTests : IClassFixture<ImportScreensFixture>
 	{
