@@ -75,7 +75,8 @@ namespace WindowsControlLibrary
 			}
 
 			suche = suche == null ? "" : suche.Trim();
-			if (felderListe.Count == 0 || suche.Length == 0)
+			// "*" alone (what the older search panels pass for an empty search) finds everything
+			if (felderListe.Count == 0 || suche.Length == 0 || suche == "*")
 				return "1=1";
 
 			string[] wörter = alsGanzes

@@ -308,6 +308,9 @@ namespace WaWi.Belege.Verträge
         /// </summary>
         private void LadeTabAllgemein()
         {
+            // The page becomes visible when the empty form opens, before any contract is shown.
+            if (vertrag == null)
+                return;
             this.isLoading = true;
             tbNummer.Text = vertrag.Vertragsnummer;
             tbBezeichnung.Text = vertrag.Bezeichnung;
