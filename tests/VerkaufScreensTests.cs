@@ -251,6 +251,41 @@ namespace Tests
 			Assert.Contains("Einkauf Nord", (string)mandant.Db.getScalar("SELECT aBezeichnung FROM postbuecher WHERE PostbuchID=@id", new Parameter("id", id)));
 		}
 
+		// Lizenzverwaltung: more terminal licences than WaWi licences are refused, and the terminal field is marked.
+		[Fact]
+		public void MoreTerminalThanWaWiLicencesAreRefused()
+		{
+			using (KundenModul.Lizenzverwaltung form = new KundenModul.Lizenzverwaltung(mandant.User))
+			{
+				form.Show();
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "itbHP_WaWi").Value = 5;
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "itbHP_Terminal").Value = 7;
+				Assert.False((bool)Aufrufen(form, "CheckLizenzen"));
+				Assert.NotEqual("", Feld<ErrorProvider>(form, "errorProvider1").GetError(Feld<Control>(form, "itbHP_Terminal")));
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "itbHP_Terminal").Value = 5;
+				Assert.True((bool)Aufrufen(form, "CheckLizenzen"));
+			}
+		}
+
+		// Post > Einrichtung > Postbuch: a second post book in an area that has one is refused.
+		[Fact]
+		public void SecondPostBookInAreaIsRefused()
+		{
+			Postbuch1();
+			int id = mandant.Db.InsertValues_ID("postbuecher", new Parameter("BereichID", 1), new Parameter("aBezeichnung", "Zweites"), new Parameter("Nummer", 3));
+			using (PostbuchModul.PostEinrichtungFormular form = new PostbuchModul.PostEinrichtungFormular(mandant.User))
+			{
+				form.Show();
+				ListView lv = Feld<WaWi.Postbuch.PostEinrichtungSuchPanel>(form, "ucSuchPanel").PostbücherListView;
+				System.Linq.Enumerable.First(System.Linq.Enumerable.Cast<ListViewItem>(lv.Items), i => (int)i.Tag == id).Selected = true;
+				Aufrufen(form, "Bearbeiten");
+				Feld<Control>(form, "tbBezeichnung").Text = "Zweites Postbuch";
+				Aufrufen(form, "DatensatzWurdeVerändert");
+				Assert.False((bool)Aufrufen(form, "Speichern"));
+			}
+			Assert.Equal("Zweites", mandant.Db.getScalar("SELECT aBezeichnung FROM postbuecher WHERE PostbuchID=@id", new Parameter("id", id)));
+		}
+
 		/// <summary>The general post book (ID 1, all rights for every user) in area 1, and the document type letter.</summary>
 		private void Postbuch1()
 		{
