@@ -439,5 +439,37 @@ namespace Tests
 			Assert.True(WaWi.Pakete.Senden.BelegGesendet(beleg));
 			Assert.Equal("Müller GmbH", mandant.Db.getScalar("SELECT p.aEmpfaenger FROM pakete p JOIN sendung s ON s.SendungID=p.SendungID WHERE p.BelegID=@b AND s.bVersendet=1", new Parameter("b", beleg)));
 		}
+
+		// Logistik > Barcodes: a GTIN-13 saved for an article is found by the screen's search.
+		[Fact]
+		public void BarcodeSavedIsListedWithItsType()
+		{
+			WaWi.Artikel.Artikelstamm.Barcode barcode = new WaWi.Artikel.Artikelstamm.Barcode();
+			barcode.BarcodeTyp = FormularModul.BarcodeTyp.GTIN_13;
+			barcode.Code = "4006381333931";
+			barcode.Save();
+			Assert.Equal(FormularModul.BarcodeTyp.GTIN_13.ID, Convert.ToInt32(mandant.Db.getScalar("SELECT eTyp FROM barcode WHERE Code_Unique=@c", new Parameter("c", "4006381333931"))));
+			using (WaWi.Artikel.Artikelstamm.BarcodeForm form = new WaWi.Artikel.Artikelstamm.BarcodeForm(true, "4006381333931"))
+			{
+				form.Show();
+				Assert.Equal(1, Feld<WaWi.Artikel.Artikelstamm.BarcodeSuchePanel>(form, "bcSuchePanel").vlvBarcode.ItemCount);
+			}
+		}
+
+		// EAN/GTIN check digits (weights 3 and 1 from the right, modulo 10): a known EAN-13, EAN-8 and UPC-A get their
+		// digit; a barcode with a wrong last digit is refused on save.
+		[Fact]
+		public void EanCheckDigitIsComputedAndWrongCodeRefused()
+		{
+			Assert.Equal("4006381333931", FormularModul.EAN13.CalcChecksum("400638133393"));
+			Assert.Equal("4006381333931", FormularModul.EAN13.CalcChecksum("4006381333931"));
+			Assert.Equal("96385074", FormularModul.EAN8.CalcChecksum("9638507"));
+			Assert.Equal("036000291452", FormularModul.EAN12.CalcChecksum("03600029145"));
+			WaWi.Artikel.Artikelstamm.Barcode falsch = new WaWi.Artikel.Artikelstamm.Barcode();
+			falsch.BarcodeTyp = FormularModul.BarcodeTyp.GTIN_13;
+			falsch.Code = "4006381333932";
+			Assert.Throws<ApplicationException>(() => falsch.Save());
+			Assert.Null(mandant.Db.getScalar("SELECT BarcodeID FROM barcode WHERE Code_Unique=@c", new Parameter("c", "4006381333932")));
+		}
 	}
 }

@@ -17,7 +17,7 @@ using FormularModul;
 
 namespace WaWi.Artikel.Artikelstamm
 {
-    public class BarcodeSuchePanel : SuchPanel
+    public partial class BarcodeSuchePanel : SuchPanel
     {
      
         private bool initializing;
@@ -196,7 +196,7 @@ namespace WaWi.Artikel.Artikelstamm
                 {
                     // Only a single hit is selected automatically, and never while the parent form
                     // is in edit mode, so an edit in progress is not replaced.
-                    if (vlvBarcode.ItemCount == 1 && !f.IsEditiermodus)
+                    if (vlvBarcode.ItemCount == 1 && !f.IstImEditiermodus)
                     {
                         vlvBarcode.SetSelection(vlvBarcode.Items2[0].Index, true);
                     }
