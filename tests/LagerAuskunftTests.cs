@@ -471,5 +471,32 @@ namespace Tests
 			Assert.Throws<ApplicationException>(() => falsch.Save());
 			Assert.Null(mandant.Db.getScalar("SELECT BarcodeID FROM barcode WHERE Code_Unique=@c", new Parameter("c", "4006381333932")));
 		}
+
+		// Lager > Artikelauskunft: the purchase tab lists the article's incoming invoice position and sums its quantity.
+		[Fact]
+		public void ArticleInquiryListsPurchaseInvoice()
+		{
+			int v = mandant.Artikel("AH-1", "Auskunftsartikel");
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Eingangsrechnung), new Parameter("BelegNummer", 4711),
+				new Parameter("dateAusgang", DateTime.Today));
+			int bap = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", v),
+				new Parameter("aArtikelNummer", "AH-1"), new Parameter("eAlternativPosition", 0), new Parameter("fpMenge", 4m));
+			mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bap),
+				new Parameter("fpMenge", 4m), new Parameter("fpEinzelpreis", 12.5m), new Parameter("fpGesamtpreis", 50m));
+			// opened as the menu opens it, the article chosen in the tab's picker
+			using (WaWi.Artikel.Auswertung.Historie.ArtikelHistorieFormular form = new WaWi.Artikel.Auswertung.Historie.ArtikelHistorieFormular())
+			{
+				form.Show();
+				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tabEinkauf");
+				WaWi.Artikel.Auswertung.Historie.HistorieMaske einkauf = Feld<WaWi.Artikel.Auswertung.Historie.HistorieMaske>(form, "ucEinkauf");
+				einkauf.UcArtikel.Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(v);
+				einkauf.NurOffene = false;
+				Aufrufen(form, "Suchen");
+				Assert.Single(einkauf.BelegeListView.Items);
+				Assert.Equal("4711", einkauf.BelegeListView.Items[0].SubItems[1].Text);
+				Assert.Equal(4m, decimal.Parse(einkauf.tbMengeGes.Text));
+				Assert.Equal(50m, decimal.Parse(einkauf.tbWertGes.Text));
+			}
+		}
 	}
 }

@@ -687,6 +687,11 @@
 		Bewegungen = 0x2100075,
 
 		/// <summary>
+		/// Produktion in der Artikel-/Stücklistenauskunft (Reiter Produktion, Fremdleistungen): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Stellteufelchen = 0x21E0075,
+
+		/// <summary>
 		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi
 		/// </summary>
 		StandardLizenz = WaWi,

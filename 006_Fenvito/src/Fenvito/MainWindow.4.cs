@@ -224,12 +224,12 @@ namespace Fenvito
     {
       try
       {
-        if (!MdiHelper.BeginAddChild(typeof(ArtikelModul.ArtikelHistorieFormular)))
+        if (!MdiHelper.BeginAddChild(typeof(WaWi.Artikel.Auswertung.Historie.ArtikelHistorieFormular)))
           return;
 
         // This form is built without a user argument. Access depends only on what BeginAddChild
         // checks.
-        ArtikelModul.ArtikelHistorieFormular f = new ArtikelModul.ArtikelHistorieFormular();
+        WaWi.Artikel.Auswertung.Historie.ArtikelHistorieFormular f = new WaWi.Artikel.Auswertung.Historie.ArtikelHistorieFormular();
         MdiHelper.EndAddChild(f);
       }
       catch (Exception ex)
@@ -605,10 +605,10 @@ namespace Fenvito
     {
       try
       {
-        if (!MdiHelper.BeginAddChild(typeof(ArtikelModul.StücklistenHistorieFormular)))
+        if (!MdiHelper.BeginAddChild(typeof(WaWi.Artikel.Auswertung.Historie.StücklistenHistorieFormular)))
           return;
 
-        ArtikelModul.StücklistenHistorieFormular f = new ArtikelModul.StücklistenHistorieFormular();
+        WaWi.Artikel.Auswertung.Historie.StücklistenHistorieFormular f = new WaWi.Artikel.Auswertung.Historie.StücklistenHistorieFormular();
         MdiHelper.EndAddChild(f);
       }
       catch (Exception ex)

@@ -63,7 +63,11 @@ namespace FormularModul
             Ansprechpartner = 32,
             // ohne Quelle: die Drucke der Fertigungsaufträge (FertigungsauftragDruck) und ihre Liste (FertigungsauftragSuchPanel)
             Produktionssteuerung = 24,
-            Fertigungsauftrag = 25
+            Fertigungsauftrag = 25,
+            /// <summary>Druck der Artikel-/Stücklistenauskunft (HistorieFormular; eigener Wert, keine Quelle)</summary>
+            LagerbewegungMaske = 34,
+            /// <summary>Druck der Stücklistenauskunft (StücklistenHistorieFormular; eigener Wert, keine Quelle)</summary>
+            Auswertungen = 35
         }
 
         /// <summary>
@@ -144,7 +148,11 @@ namespace FormularModul
             // ohne Quelle (eigener Wert): alle Formulare einer Maske der Benutzerlisten, die der Berichtsgenerator anbietet
             generell = 56,
             /// <summary>Die Untermaske des Vertragsdrucks (VerträgeDruck; eigener Wert, keine Quelle)</summary>
-            Allg = 57
+            Allg = 57,
+            /// <summary>Druck der Artikel-/Stücklistenauskunft (HistorieFormular, StücklistenHistorieFormular; eigener Wert, keine Quelle)</summary>
+            Historie = 58,
+            /// <summary>Die Artikelauskunft druckt in dieselbe Untermaske wie die Stücklistenauskunft</summary>
+            Vorschau = Historie
         }
 
         #endregion Enumerations

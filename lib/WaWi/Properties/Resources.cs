@@ -39,5 +39,29 @@ namespace WaWi.Properties
 		{
 			get { return Platzhalter("Fernglas"); }
 		}
+
+		/// <summary>Neu laden (Artikel-/Stücklistenauskunft).</summary>
+		public static Bitmap reload
+		{
+			get { return Platzhalter("reload"); }
+		}
+
+		/// <summary>Drucken (Artikel-/Stücklistenauskunft).</summary>
+		public static Bitmap drucker
+		{
+			get { return Platzhalter("drucker"); }
+		}
+
+		/// <summary>Hilfe (Artikel-/Stücklistenauskunft).</summary>
+		public static Bitmap help
+		{
+			get { return Platzhalter("help"); }
+		}
+
+		/// <summary>Beenden (Artikel-/Stücklistenauskunft).</summary>
+		public static Bitmap exit
+		{
+			get { return Platzhalter("exit"); }
+		}
 	}
 }

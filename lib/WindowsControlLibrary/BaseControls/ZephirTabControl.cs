@@ -18,6 +18,17 @@ namespace WindowsControlLibrary.BaseControls
 		{
 		}
 
+		/// <summary>
+		/// Raised by CallOnTabChangedWhenTabHaveAnError: a change of tab was refused (e.g. no record chosen yet).
+		/// </summary>
+		public event EventHandler OnTabChangedWhenTabHaveAnError;
+
+		public void CallOnTabChangedWhenTabHaveAnError()
+		{
+			if (this.OnTabChangedWhenTabHaveAnError != null)
+				this.OnTabChangedWhenTabHaveAnError(this, EventArgs.Empty);
+		}
+
 		public Guid ControlGuid
 		{
 			get { return this.controlGuid; }

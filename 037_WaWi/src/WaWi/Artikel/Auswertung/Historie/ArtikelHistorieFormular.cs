@@ -28,7 +28,7 @@ namespace WaWi.Artikel.Auswertung.Historie
 			// Erforderlich für die Windows Form-Designerunterstützung
 			//
 			InitializeComponent();
-			DatabaseLibrary.User user = WindowsControlLibrary.Benutzerverwaltung.User.Current;
+			WindowsControlLibrary.Benutzerverwaltung.User user = WindowsControlLibrary.Benutzerverwaltung.User.Current;
 		}
 
 		/// <summary>

@@ -27,7 +27,7 @@ namespace WaWi.Artikel.Auswertung.Historie
 		private DatabaseLibrary.DB_Connection dbConn;
 		private WaWi.Artikel.Artikelstamm.IPPSFremdleistungHistorieMaske ucFremdleistung;
 
-		private WaWi.Artikel.Lagerverwaltung.Lagerhistory.LagerBewegungForm lagerbewegungFormular;
+		private LagerModul.LagerBewegungForm lagerbewegungFormular;
 		private WaWi.Artikel.Artikelstamm.Artikel variante;
 		public Stückliste.Stückliste stückliste;
 		private bool isartikel;
@@ -365,7 +365,7 @@ namespace WaWi.Artikel.Auswertung.Historie
 				return;
 			}
 
-			lagerbewegungFormular = new LagerBewegungForm(WindowsControlLibrary.Benutzerverwaltung.User.Current);
+			lagerbewegungFormular = new LagerModul.LagerBewegungForm(WindowsControlLibrary.Benutzerverwaltung.User.Current);
 
 			#region eigene Funktion EcLagerbewegungen
 			// Every tab other than Einkauf searches with the sales mask's article.
