@@ -698,6 +698,10 @@
 		/// Gebindemanagement (Lager): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		Kalkulation = 0x2160075,
+		/// <summary>
+		/// Produktion in der Artikel-/Stücklistenauskunft (Reiter Produktion, Fremdleistungen): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Stellteufelchen = 0x21E0075,
 
 		/// <summary>
 		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi
