@@ -262,7 +262,7 @@ namespace AuswertungModul
 					{
 						// This runs after both previews have been closed, so the status is set
 						// only after the user has seen the output.
-						BuchungModul.Standardbuchung.DruckStatusSetzen();
+						ReWeModul.Buchung.Data.Standardbuchung.DruckStatusSetzen();
 						ucSuchPanel.SuchfeldFokussieren();
 					}
 				}

@@ -19,6 +19,8 @@ using CallaTia;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Kostenstelle;
 using FiBuModul.Sachkonto;
+using FiBuModul.Buchungsperiode;
+using ReWeModul.Sitzung;
 
 namespace AuswertungModul
 {

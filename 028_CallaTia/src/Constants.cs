@@ -700,6 +700,11 @@
 		Kalkulation = 0x2160075,
 
 		/// <summary>
+		/// Kostenstellen-Kontenblätter (Auswertungen): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Kostenrechnung = 0x2220075,
+
+		/// <summary>
 		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi
 		/// </summary>
 		StandardLizenz = WaWi,
