@@ -162,6 +162,7 @@ namespace AuswertungModul
 			// The year list is filled before the empty mask loads and before the selection handler
 			// is attached. If the search panel raises AuswahlGeändert while the list fills, that
 			// event does not reach this form.
+			ucSuchPanel.User = user;
 			ucSuchPanel.CobJahrFüllen();
 
 			LeereMaskeLaden(tcFormular);

@@ -1,0 +1,134 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Steuerschlüssel;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The evaluations on the booking chain (journal, cost-centre sheets), each screen created as its menu handler
+	/// creates it, on a client with a set-up bookkeeping (fibuparameter row; the FiBu statics reset before and after,
+	/// so no set-up message box pops up).
+	/// </summary>
+	public sealed class AuswertungMandant : IDisposable
+	{
+		public readonly FiBuMandant M = new FiBuMandant();
+		public readonly int JahrID;
+		public readonly int PeriodeID;
+		public readonly int SitzungID;
+
+		public AuswertungMandant()
+		{
+			JahrID = Convert.ToInt32(M.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			M.Db.Conn.nonquery("UPDATE fibuparameter SET bEingerichtet=1");
+			M.Db.Conn.nonquery("UPDATE geschaeftsjahr SET eJahrTyp=" + JahrTyp.Aktuell.ID);
+			PeriodeID = M.Db.Conn.InsertValues_ID("buchungsperiode", new Parameter("JahrID", JahrID), new Parameter("Monat", 3),
+				new Parameter("Jahr", 2026), new Parameter("Nummer", 3), new Parameter("Quartal", 1),
+				new Parameter("aBezeichnung", "03/2026"), new Parameter("eStatus", BPStatus.Aktuell.ID), new Parameter("bGesperrt", false));
+			SitzungID = 1;
+			M.Db.Conn.InsertValues("sitzung", new Parameter("SitzungID", SitzungID), new Parameter("Nummer", 1),
+				new Parameter("PeriodeID", PeriodeID), new Parameter("aBezeichnung", "Sitzung 1"));
+			Zurücksetzen();
+		}
+
+		/// <summary>The cached parameters, periods and tax keys of the FiBu classes are dropped.</summary>
+		public static void Zurücksetzen()
+		{
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(Steuerschlüssel) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
+
+		/// <summary>A posted booking (batch mark 1, not printed) of the session, with its one booking line.</summary>
+		public int Buchung(int nummer, int soll, int haben, decimal betrag, int kostenstelleID = 0)
+		{
+			int id = M.Db.Conn.InsertValues_ID("buchung", new Parameter("Nummer", nummer), new Parameter("KontoSoll", soll),
+				new Parameter("KontoHaben", haben), new Parameter("fpBetrag", betrag), new Parameter("SitzungID", SitzungID),
+				new Parameter("PeriodeID", PeriodeID), new Parameter("eStapelKennzeichen", 1), new Parameter("bGedruckt", false),
+				new Parameter("dateAktDatum", new DateTime(2026, 3, 10)), new Parameter("dateBelegDatum", new DateTime(2026, 3, 9)),
+				new Parameter("aBuchungText", "Buchung " + nummer), new Parameter("SteuerschluesselID1", 1));
+			M.Db.Conn.InsertValues("buchungsvorgang", new Parameter("BuchungID", id), new Parameter("Nummer", nummer),
+				new Parameter("Konto", soll), new Parameter("GegenKonto", haben), new Parameter("fpUmsatzSoll", betrag),
+				new Parameter("aBuchungsText", "Buchung " + nummer), new Parameter("SteuerschluesselID", 1),
+				new Parameter("KostenstelleID", kostenstelleID));
+			return id;
+		}
+
+		public void Dispose()
+		{
+			M.Dispose();
+			Zurücksetzen();
+		}
+	}
+
+	public class AuswertungTests
+	{
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			FieldInfo f = null;
+			while (f == null && t != null)
+			{
+				f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				t = t.BaseType;
+			}
+			return (T)f.GetValue(form);
+		}
+
+		// Job: Rechnungswesen > Auswertungen > Buchungsjournal: the journal of the business year lists the two
+		// posted bookings not yet printed, line by line with their amounts.
+		[Fact]
+		public void JournalListsThePostedBookings()
+		{
+			using (AuswertungMandant a = new AuswertungMandant())
+			{
+				a.Buchung(1, 1200, 8400, 119m);
+				a.Buchung(2, 4400, 1200, 50m);
+				using (AuswertungModul.BuchungsjournalFormular form = new AuswertungModul.BuchungsjournalFormular(a.M.User))
+				{
+					form.Show();
+					AuswertungModul.BuchungsjournalSuchPanel panel = Feld<AuswertungModul.BuchungsjournalSuchPanel>(form, "ucSuchPanel");
+					// the year is chosen as the user chooses it
+					Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(panel, "cobJahr").SetSelectedValueDBKey(a.JahrID);
+					panel.SucheBeginnen();
+					ListView liste = panel.DetailBuchungListView;
+					Assert.Equal(2, liste.Items.Count);
+					Assert.Equal("119.00", liste.Items[0].SubItems[Feld<ColumnHeader>(panel, "chUmsatzSoll").Index].Text.Replace(",", "."));
+				}
+			}
+		}
+			// Job: Rechnungswesen > Auswertungen > Kostenstellen und -träger: choosing a cost centre lists its bookings
+		// of the current period and totals their debit turnover.
+		[Fact]
+		public void CostCentreSheetListsItsBookingsAndTotal()
+		{
+			using (AuswertungMandant a = new AuswertungMandant())
+			{
+				a.M.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 4400), new Parameter("aBezeichnung", "Bürobedarf"),
+					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				int kst = a.M.Db.Conn.InsertValues_ID("kostenstelle", new Parameter("Nummer", 100), new Parameter("aName", "Verwaltung"),
+					new Parameter("eTyp", FiBuModul.Kostenstelle.KstKtrTyp.Kostenstelle.ID), new Parameter("bAktiv", true));
+				a.Buchung(1, 4400, 1200, 80m, kst);
+				a.Buchung(2, 4400, 1200, 20m, kst);
+				a.Buchung(3, 4400, 1200, 500m);
+				using (AuswertungModul.KstKontenblätterFormular form = new AuswertungModul.KstKontenblätterFormular(a.M.User))
+				{
+					form.Show();
+					AuswertungModul.KstKontenSuchPanel suche = Feld<AuswertungModul.KstKontenSuchPanel>(form, "ucSuchPanel");
+					suche.SucheBeginnen();
+					Assert.Single(suche.KostenstelleListView.Items);
+					suche.KostenstelleListView.Items[0].Selected = true;
+					AuswertungModul.KstKontenblätterSuchPanel blatt = Feld<AuswertungModul.KstKontenblätterSuchPanel>(form, "ucKontenblätterSuchPanel");
+					Assert.Equal(2, Feld<ListView>(blatt, "lvKontenblätterListView").Items.Count);
+					Assert.Equal(-100m, Feld<FiBuModul.BetragAnzeigePicker>(blatt, "tbUSAP").Betrag);
+				}
+			}
+		}
+	}
+}
