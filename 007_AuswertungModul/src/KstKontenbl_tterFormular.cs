@@ -65,6 +65,7 @@ namespace AuswertungModul
 
       // Zuweisung User zu den Controlls 
       ucKontenblätterSuchPanel.User = user;
+      ucSuchPanel.User = user;
 
       // The change handlers are installed on every tab before the empty mask is loaded.
       foreach (TabPage seite in tcFormular.TabPages)

@@ -118,7 +118,7 @@ namespace AuswertungModul
 				AuswertungEinrichtung einrichtung = AuswertungEinrichtung.GetEinrichtung( user );
 
 				laStatus.Text = Sprachtools.Translate( "Auswertungsbereich: {0}", einrichtung.AuswertungsBereich.Bezeichnung );
-				string sqlSelect = "select BuchungvorgangID, eHerkunft, bv.Nummer as Nummer, Monat, Jahr, eKontoArtKonto, Konto, eKontoArtGegenKonto, GegenKonto, fpUmsatzSoll, fpUmsatzHaben, dateAktDatum, bv.aBuchungsText as text, dateBelegDatum, bv.aBelegNr1, bv.aBelegNr2, ss.Nummer as stSchl, kst.Nummer as kst, ktr.Nummer as ktr, b.dateaktDatum, us.aVName as VName, us.aName as Name, bv.fpSteuersatz as Steuersatz";
+				string sqlSelect = "select BuchungvorgangID, eHerkunft, bv.Nummer as Nummer, Monat, bp.Jahr, eKontoArtKonto, Konto, eKontoArtGegenKonto, GegenKonto, fpUmsatzSoll, fpUmsatzHaben, dateAktDatum, bv.aBuchungsText as text, dateBelegDatum, bv.aBelegNr1, bv.aBelegNr2, ss.Nummer as stSchl, kst.Nummer as kst, ktr.Nummer as ktr, b.dateaktDatum, us.aVName as VName, us.aName as Name, bv.fpSteuersatz as Steuersatz";
 				string sqlFrom = " from Buchungsvorgang bv "+
 					" left join buchung b on b.BuchungID=bv.BuchungID"+
 					" left join user us on b.BearbeiterID=us.UserID "+
