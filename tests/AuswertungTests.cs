@@ -46,11 +46,11 @@ namespace Tests
 		}
 
 		/// <summary>A posted booking (batch mark 1, not printed) of the session, with its one booking line.</summary>
-		public int Buchung(int nummer, int soll, int haben, decimal betrag, int kostenstelleID = 0)
+		public int Buchung(int nummer, int soll, int haben, decimal betrag, int kostenstelleID = 0, int herkunft = 0, bool gedruckt = false)
 		{
-			int id = M.Db.Conn.InsertValues_ID("buchung", new Parameter("Nummer", nummer), new Parameter("KontoSoll", soll),
+			int id = M.Db.Conn.InsertValues_ID("buchung", new Parameter("Nummer", nummer), new Parameter("eHerkunft", herkunft), new Parameter("KontoSoll", soll),
 				new Parameter("KontoHaben", haben), new Parameter("fpBetrag", betrag), new Parameter("SitzungID", SitzungID),
-				new Parameter("PeriodeID", PeriodeID), new Parameter("eStapelKennzeichen", 1), new Parameter("bGedruckt", false),
+				new Parameter("PeriodeID", PeriodeID), new Parameter("eStapelKennzeichen", 1), new Parameter("bGedruckt", gedruckt),
 				new Parameter("dateAktDatum", new DateTime(2026, 3, 10)), new Parameter("dateBelegDatum", new DateTime(2026, 3, 9)),
 				new Parameter("aBuchungText", "Buchung " + nummer), new Parameter("SteuerschluesselID1", 1));
 			M.Db.Conn.InsertValues("buchungsvorgang", new Parameter("BuchungID", id), new Parameter("Nummer", nummer),
@@ -127,6 +127,86 @@ namespace Tests
 					AuswertungModul.KstKontenblätterSuchPanel blatt = Feld<AuswertungModul.KstKontenblätterSuchPanel>(form, "ucKontenblätterSuchPanel");
 					Assert.Equal(2, Feld<ListView>(blatt, "lvKontenblätterListView").Items.Count);
 					Assert.Equal(-100m, Feld<FiBuModul.BetragAnzeigePicker>(blatt, "tbUSAP").Betrag);
+				}
+			}
+		}
+			// Job: Rechnungswesen > Auswertungen > Kontenblätter: choosing a ledger account shows its account sheet, the
+		// bookings of the period, and the period's debit turnover.
+		[Fact]
+		public void AccountSheetShowsTheAccountsBookingsAndTurnover()
+		{
+			using (AuswertungMandant a = new AuswertungMandant())
+			{
+				a.M.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 4400), new Parameter("aBezeichnung", "Bürobedarf"),
+					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				a.Buchung(1, 4400, 1200, 80m);
+				a.Buchung(2, 4400, 1200, 20m);
+				a.Buchung(3, 4500, 1200, 500m);
+				using (AuswertungModul.KontenblätterFormular form = new AuswertungModul.KontenblätterFormular(a.M.User))
+				{
+					form.Show();
+					AuswertungModul.KontenblätterSuchPanel blatt = Konto(form, 4400);
+					Assert.Equal(2, blatt.KontenblätterListView.Items.Count);
+					Assert.Equal(-100m, Feld<FiBuModul.BetragAnzeigePicker>(blatt, "tbUSAP").Betrag);
+				}
+			}
+		}
+
+		/// <summary>The account of the given number is chosen in the account search, as the user chooses it.</summary>
+		private static AuswertungModul.KontenblätterSuchPanel Konto(AuswertungModul.KontenblätterFormular form, int nummer)
+		{
+			AuswertungModul.KontenSuchPanel suche = Feld<AuswertungModul.KontenSuchPanel>(form, "ucSuchPanel");
+			suche.SucheBeginnen();
+			ListView konten = suche.SachKontoListView;
+			for (int i = 0; i < konten.VirtualListSize; i++)
+				if (konten.Items[i].Text == nummer.ToString())
+					konten.Items[i].Selected = true;
+			return Feld<AuswertungModul.KontenblätterSuchPanel>(form, "ucKontenblätterSuchPanel");
+		}
+
+		// Rule: the carry-forward (origin 4) stands on the account sheet but is left out of the period turnover.
+		[Fact]
+		public void AccountSheetTurnoverLeavesOutTheCarryForward()
+		{
+			using (AuswertungMandant a = new AuswertungMandant())
+			{
+				a.M.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 4400), new Parameter("aBezeichnung", "Bürobedarf"),
+					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				a.Buchung(1, 4400, 9000, 1000m, herkunft: (int)Herkunft.SV);
+				a.Buchung(2, 4400, 1200, 30m);
+				using (AuswertungModul.KontenblätterFormular form = new AuswertungModul.KontenblätterFormular(a.M.User))
+				{
+					form.Show();
+					AuswertungModul.KontenblätterSuchPanel blatt = Konto(form, 4400);
+					Assert.Equal(2, blatt.KontenblätterListView.Items.Count);
+					Assert.Equal(-30m, Feld<FiBuModul.BetragAnzeigePicker>(blatt, "tbUSAP").Betrag);
+				}
+			}
+		}
+
+		// Rule: the journal lists only bookings not yet printed; a printed one comes again only through the number range.
+		[Fact]
+		public void JournalLeavesOutPrintedBookingsUnlessTheirNumbersAreChosen()
+		{
+			using (AuswertungMandant a = new AuswertungMandant())
+			{
+				a.Buchung(1, 1200, 8400, 119m, gedruckt: true);
+				a.Buchung(2, 4400, 1200, 50m);
+				using (AuswertungModul.BuchungsjournalFormular form = new AuswertungModul.BuchungsjournalFormular(a.M.User))
+				{
+					form.Show();
+					AuswertungModul.BuchungsjournalSuchPanel panel = Feld<AuswertungModul.BuchungsjournalSuchPanel>(form, "ucSuchPanel");
+					Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(panel, "cobJahr").SetSelectedValueDBKey(a.JahrID);
+					panel.SucheBeginnen();
+					Assert.Single(panel.DetailBuchungListView.Items);
+					Assert.Equal("2", panel.DetailBuchungListView.Items[0].SubItems[Feld<ColumnHeader>(panel, "chNummer").Index].Text);
+
+					Feld<CheckBox>(panel, "cbWiederholung").Checked = true;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(panel, "tbVon").Value = 1;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(panel, "tbBis").Value = 1;
+					panel.SucheBeginnen();
+					Assert.Single(panel.DetailBuchungListView.Items);
+					Assert.Equal("1", panel.DetailBuchungListView.Items[0].SubItems[Feld<ColumnHeader>(panel, "chNummer").Index].Text);
 				}
 			}
 		}

@@ -22,6 +22,8 @@ using BuchungModul;
 using FiBuModul.Buchungsperiode;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Base;
+using FiBuModul.Kostenstelle;
+using ReWeModul.Buchung.Data;
 
 namespace AuswertungModul
 {
@@ -259,7 +261,7 @@ namespace AuswertungModul
                 // account number can exist in several charts.
                 int tSKR = FiBuParameter.GetFibuParameter().SKR.ID;
 
-                this.head = " select BuchungvorgangID, eHerkunft, bv.Nummer as Nummer, Monat, Jahr, eKontoArtKonto, " +
+                this.head = " select BuchungvorgangID, eHerkunft, bv.Nummer as Nummer, Monat, bp.Jahr, eKontoArtKonto, " +
                     "Konto, eKontoArtGegenKonto, GegenKonto, fpUmsatzSoll, fpUmsatzHaben,dateAktDatum,  bv.aBuchungsText as text, " +
                     " dateBelegDatum, bv.aBelegNr1, bv.aBelegNr2, ss.Nummer as stSchl, kst.Nummer as kst, ktr.Nummer as ktr, b.dateaktDatum,   us.aVName as VName, us.aName as Name, bv.fpSteuersatz as Steuersatz";
 
@@ -414,7 +416,7 @@ namespace AuswertungModul
             {
                 // Saves to the database first and updates the cell only afterwards, so a failed
                 // save leaves the old text in the list.
-                Buchungsvorgang v = (BuchungModul.Buchungsvorgang)this.lastSelectedItem.Tag;
+                Buchungsvorgang v = (ReWeModul.Buchung.Data.Buchungsvorgang)this.lastSelectedItem.Tag;
                 v.SpeichernBuchungstext(this.textBox.Text);
                 this.lastSelectedItem.SubItems[this.chBuchungText.Index].Text = this.textBox.Text;
                 this.textBox.Hide();
@@ -481,9 +483,9 @@ namespace AuswertungModul
         {
             try
             {
-                object tag = (BuchungModul.Buchungsvorgang)this.lvKontenblätterListView.SelectedItems[0].Tag;
+                object tag = (ReWeModul.Buchung.Data.Buchungsvorgang)this.lvKontenblätterListView.SelectedItems[0].Tag;
 
-                if (!(tag is BuchungModul.Buchungsvorgang))
+                if (!(tag is ReWeModul.Buchung.Data.Buchungsvorgang))
                     return;
 
                 // Adds the box to the list again so it is a child of the list view before it is

@@ -1,0 +1,154 @@
+using System;
+using System.Windows.Forms;
+using CallaTia;
+using FiBuModul.Base;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
+using WindowsControlLibrary;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Misc;
+
+namespace AuswertungModul
+{
+	/// <summary>
+	/// Die Kontenblätter: links die Kontensuche (KontenSuchPanel, Sachkonten mit Perioden von/bis), rechts das
+	/// Kontenblatt des gewählten Sachkontos (KontenblätterSuchPanel: seine Buchungen der Perioden, Umsätze und
+	/// Salden), wie die Kostenstellen-Kontenblätter (KstKontenblätterFormular) aufgebaut.
+	/// </summary>
+	public class KontenblätterFormular : ZephirBaseForm
+	{
+		private KontenSuchPanel ucSuchPanel;
+		private ZephirTabControl tcFormular;
+		private TabPage tabEinzel;
+		private KontenblätterSuchPanel ucKontenblätterSuchPanel;
+		private GeschaeftsJahr jahr;
+		private SachKonto konto;
+
+		public KontenblätterFormular(User user)
+			: this(user, false)
+		{
+		}
+
+		public KontenblätterFormular(User user, bool suche)
+			: base(user, (LizenzTyp)131093, "26")
+		{
+			this.Text = Sprachtools.Translate("Kontenblätter");
+			ucSuchPanel = new KontenSuchPanel { Name = "ucSuchPanel", Dock = DockStyle.Left, Width = 440 };
+			ucKontenblätterSuchPanel = new KontenblätterSuchPanel { Name = "ucKontenblätterSuchPanel", Dock = DockStyle.Fill };
+			tabEinzel = new TabPage(Sprachtools.Translate("Einzelkontennachweis")) { Name = "tabEinzel" };
+			tabEinzel.Controls.Add(ucKontenblätterSuchPanel);
+			tcFormular = new ZephirTabControl { Name = "tcFormular", Dock = DockStyle.Fill };
+			tcFormular.TabPages.Add(tabEinzel);
+			this.Controls.Add(tcFormular);
+			this.Controls.Add(ucSuchPanel);
+
+			InitZephirBaseClass(ucSuchPanel, tcFormular, suche);
+			WindowState = FormWindowState.Maximized;
+
+			ucSuchPanel.User = user;
+			ucKontenblätterSuchPanel.User = user;
+
+			buNeu.Visible = false;
+			buBearbeiten.Visible = false;
+			buSpeichern.Visible = false;
+			buVerwerfen.Visible = false;
+			buLöschen.Visible = false;
+			buKopieren.Visible = false;
+
+			ucSuchPanel.SachKontoListView.SelectedIndexChanged += SachKontoListView_SelectedIndexChanged;
+			ucSuchPanel.PeriodeVon.AuswahlGeändert += Zeitraum_AuswahlGeändert;
+			ucSuchPanel.PeriodeBis.AuswahlGeändert += Zeitraum_AuswahlGeändert;
+			try
+			{
+				BuchungPeriode aktPeriode = BuchungPeriode.GetAktBuchungsPeriode();
+				ucSuchPanel.PeriodeVon.BuchPeriode = aktPeriode;
+				ucSuchPanel.PeriodeBis.BuchPeriode = aktPeriode;
+			}
+			catch (ApplicationException ex)
+			{
+				// ohne aktuelle Buchungsperiode öffnet die Maske mit leeren Perioden
+				MessageBox.Show(ex.Message, Sprachtools.Translate("Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+			}
+			ucSuchPanel.SucheBeginnen();
+			ucSuchPanel.SuchfeldFokussieren();
+		}
+
+		/// <summary>
+		/// Das gewählte Sachkonto wird geladen und sein Kontenblatt gezeigt.
+		/// </summary>
+		private void SachKontoListView_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				if (ucSuchPanel.SachKontoListView.SelectedItems.Count == 0)
+					return;
+				konto = SachKonto.SachKontoLaden(Convert.ToInt32(ucSuchPanel.SachKontoListView.SelectedItems[0].Text));
+				ucKontenblätterSuchPanel.Konto = konto;
+				ucKontenblätterSuchPanel.Jahr = jahr;
+				ucKontenblätterSuchPanel.SucheBeginnen();
+			}
+			catch (ApplicationException ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+		}
+
+		/// <summary>
+		/// Die Perioden von/bis werden dem Kontenblatt gegeben (nur innerhalb eines Geschäftsjahres).
+		/// </summary>
+		private void Zeitraum_AuswahlGeändert(object sender, EventArgs e)
+		{
+			if (ucSuchPanel.PeriodeVon.BuchPeriode == null || ucSuchPanel.PeriodeBis.BuchPeriode == null)
+				return;
+			if (ucSuchPanel.PeriodeVon.BuchPeriode.JahrID != ucSuchPanel.PeriodeBis.BuchPeriode.JahrID)
+			{
+				MessageBox.Show(Sprachtools.Translate("Die Auswertung ist nur innerhalb eines Geschäftsjahres möglich."));
+				ucSuchPanel.PeriodeVon.Focus();
+				return;
+			}
+			ucKontenblätterSuchPanel.PeriodeVon = ucSuchPanel.PeriodeVon.BuchPeriode;
+			ucKontenblätterSuchPanel.PeriodeBis = ucSuchPanel.PeriodeBis.BuchPeriode;
+			jahr = new GeschaeftsJahr(User.Current, ucSuchPanel.PeriodeVon.BuchPeriode.JahrID);
+			ucKontenblätterSuchPanel.Konto = konto;
+			ucKontenblätterSuchPanel.Jahr = jahr;
+			ucKontenblätterSuchPanel.SucheBeginnen();
+		}
+
+		protected override DatabaseLibrary.Base.IDatensatz Datensatz
+		{
+			get { return null; }
+		}
+
+		protected override void UpdateButtons()
+		{
+		}
+
+		protected override void Neu()
+		{
+		}
+
+		protected override void Bearbeiten()
+		{
+		}
+
+		protected override bool Speichern()
+		{
+			return true;
+		}
+
+		protected override void Verwerfen()
+		{
+		}
+
+		protected override void Löschen()
+		{
+		}
+
+		protected override void Kopieren()
+		{
+		}
+	}
+}
