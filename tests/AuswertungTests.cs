@@ -60,6 +60,15 @@ namespace Tests
 			return id;
 		}
 
+		/// <summary>A ledger account of the chart, saved through the program's SachKonto.</summary>
+		public void Sachkonto(int nummer, string bezeichnung)
+		{
+			FiBuModul.Sachkonto.SachKonto konto = new FiBuModul.Sachkonto.SachKonto();
+			konto.KontoNr = nummer;
+			konto.Bezeichnung = bezeichnung;
+			konto.Save_and_LeaveEditmode();
+		}
+
 		public void Dispose()
 		{
 			M.Dispose();
@@ -137,8 +146,7 @@ namespace Tests
 		{
 			using (AuswertungMandant a = new AuswertungMandant())
 			{
-				a.M.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 4400), new Parameter("aBezeichnung", "Bürobedarf"),
-					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				a.Sachkonto(4400, "Bürobedarf");
 				a.Buchung(1, 4400, 1200, 80m);
 				a.Buchung(2, 4400, 1200, 20m);
 				a.Buchung(3, 4500, 1200, 500m);
@@ -170,8 +178,7 @@ namespace Tests
 		{
 			using (AuswertungMandant a = new AuswertungMandant())
 			{
-				a.M.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 4400), new Parameter("aBezeichnung", "Bürobedarf"),
-					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				a.Sachkonto(4400, "Bürobedarf");
 				a.Buchung(1, 4400, 9000, 1000m, herkunft: (int)Herkunft.SV);
 				a.Buchung(2, 4400, 1200, 30m);
 				using (AuswertungModul.KontenblätterFormular form = new AuswertungModul.KontenblätterFormular(a.M.User))
