@@ -19,6 +19,8 @@ using CallaTia;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Kostenstelle;
 using FiBuModul.Sachkonto;
+using FiBuModul.Buchungsperiode;
+using ReWeModul.Sitzung;
 
 namespace AuswertungModul
 {
@@ -63,6 +65,7 @@ namespace AuswertungModul
 
       // Zuweisung User zu den Controlls 
       ucKontenblätterSuchPanel.User = user;
+      ucSuchPanel.User = user;
 
       // The change handlers are installed on every tab before the empty mask is loaded.
       foreach (TabPage seite in tcFormular.TabPages)

@@ -704,6 +704,11 @@
 		Stellteufelchen = 0x21E0075,
 
 		/// <summary>
+		/// Kostenstellen-Kontenblätter (Auswertungen): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Kostenrechnung = 0x2220075,
+
+		/// <summary>
 		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi
 		/// </summary>
 		StandardLizenz = WaWi,
