@@ -8,6 +8,7 @@ using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using Logistik;
+using WindowsControlLibrary.Misc;
 
 
 namespace PPS.Fertigungsaufträge

@@ -15,6 +15,11 @@ namespace WindowsControlLibrary.Base
 		protected MenuItem miSeparator2;
 		protected MenuItem miLöschen;
 		protected MenuItem miSeparator3;
+		/// <summary>Further entries the masks put into their context menu themselves (Kopieren, Datensatzänderungen).</summary>
+		protected MenuItem miKopieren;
+		protected MenuItem miDatensatzÄnderungen;
+		/// <summary>Set by masks opened only to show or choose a record.</summary>
+		protected bool anzeigen;
 
 		public ZephirBaseForm3()
 		{
@@ -39,7 +44,15 @@ namespace WindowsControlLibrary.Base
 			this.miSeparator2 = new MenuItem("-");
 			this.miLöschen = new MenuItem(Globalization.Sprachtools.Translate("Löschen"), delegate { this.Löschen(); });
 			this.miSeparator3 = new MenuItem("-");
+			this.miKopieren = new MenuItem(Globalization.Sprachtools.Translate("Kopieren"), delegate { this.Kopieren(); });
+			this.miDatensatzÄnderungen = new MenuItem(Globalization.Sprachtools.Translate("Datensatzänderungen"), delegate { this.ÄnderungsÜbersicht(); });
 			this.itemMenu.MenuItems.AddRange(new MenuItem[] { this.miNeu, this.miSeparator1, this.miBearbeiten, this.miSeparator2, this.miLöschen, this.miSeparator3 });
+		}
+
+		/// <summary>Print step of the tool strip's print button (the drop-down's button part).</summary>
+		protected virtual void OnDrucken()
+		{
+			this.Drucken();
 		}
 
 		public ZephirBaseForm3(CallaTia.LizenzTyp LizenzTyp, string Rolle)

@@ -263,6 +263,7 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		public bool InEdit
 		{
 			get { return inEdit; }
+			set { inEdit = value; }
 		}
 
 		/// <summary>
@@ -272,6 +273,7 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		public bool HasMarquee
 		{
 			get { return false; }
+			set { } // die Designer schreiben false; ein Auswahlrechteck gibt es nicht
 		}
 
 		/// <summary>
@@ -281,6 +283,13 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 		public bool Updating
 		{
 			get { return updateZähler > 0; }
+			set
+			{
+				if (value && !Updating)
+					BeginUpdate();
+				else if (!value && Updating)
+					EndUpdate();
+			}
 		}
 
 		#endregion
