@@ -570,6 +570,10 @@
 		/// Plantafel der Feinterminierung (FLSFein): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		PLANUNGVISUELL = 0x2060075,
+		/// <summary>
+		/// Zusatzfeld (Addon) der Fertigungsauftragsmaske: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		RENTEVIA_POS = 0x21B0075,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS

@@ -144,7 +144,13 @@ namespace FormularModul
             // ohne Quelle (eigener Wert): alle Formulare einer Maske der Benutzerlisten, die der Berichtsgenerator anbietet
             generell = 56,
             /// <summary>Die Untermaske des Vertragsdrucks (VerträgeDruck; eigener Wert, keine Quelle)</summary>
-            Allg = 57
+            Allg = 57,
+            /// <summary>Liste der Fertigungsaufträge (Suchpanel): die Listen-Untermaske</summary>
+            Liste = Listen,
+            /// <summary>BDE-Erfassungsbogen der Arbeitsgänge (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
+            AG_BDEErfassung = 53,
+            /// <summary>Lohnkalkulation (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
+            LohnKalkulation = 63
         }
 
         #endregion Enumerations

@@ -16,6 +16,8 @@ namespace WindowsControlLibrary.Interfaces
 		FeAuftrag = 0,
 		Produktionsauftrag = 0,
 		VerbindlicherFertigungsauftrag = 0,
+		// der Lagerauftrag (Art Lagerauftrag) ist ein verbindlicher Produktionsauftrag
+		LagerAuftrag = 0,
 		Angebot = 1,
 		Fertigungsangebot = 1,
 		Ferigungsangebot = 1,
@@ -23,6 +25,10 @@ namespace WindowsControlLibrary.Interfaces
 		// ohne Quelle (nächster freier Wert): Planungsauftrag der Disposition
 		Planungsauftrag = 2,
 		// ohne Quelle (nächster freier Wert): Abwesenheitsbalken der Einsatzplanung in der Plantafel (Converter)
-		Einsatzplanung = 3
+		Einsatzplanung = 3,
+		// ohne Quelle (nächster freier Wert): Simulation einer Variante (kann nicht eingesteuert werden)
+		Variantionssimulation = 4,
+		// ohne Quelle: Zuordnung der Plantafel ohne Auftragstyp
+		None = -1
 	}
 }

@@ -311,6 +311,15 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			return Zeittext(InSekunden(zeit), mitSekunden, maxEinheitID);
 		}
 
+		/// <summary>
+		/// Wie Time2String(sekunden, maxEinheitID); Sekunden stehen im Text, wenn die kleinste Einheit
+		/// minEinheitID höchstens die Sekunde ist (0: keine kleinste Einheit).
+		/// </summary>
+		public static string Time2String(decimal sekunden, int minEinheitID, int maxEinheitID)
+		{
+			return Zeittext(sekunden, minEinheitID <= EinheitSekunde, maxEinheitID);
+		}
+
 		/// <summary>Eine Dauer in Sekunden als Text, höchstens in Tagen.</summary>
 		public static string Time2String(decimal sekunden)
 		{

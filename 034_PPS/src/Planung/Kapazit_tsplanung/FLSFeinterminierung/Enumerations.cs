@@ -139,6 +139,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
         /// </summary>
         WARNUNG,
         KRITISCH,
+        // ein Hinweis (Arbeitsgangende nach Wunschende): die Info-Priorität
+        NOTIZ = INFO,
     }
     /// <summary>
     /// FLS Meldungstypen kategorisiert die zu erwartenden Fehler.
@@ -157,6 +159,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
         KOSTEN_ZU_TEUER,
         KOSTEN_GERINGER = 17,
         KOSTEN_MASCHAUSLASTUNG,
+        // Auftragsende am/nach dem Liefertermin: das Lieferdatum
+        LIEFERTERMIN = TERMINE_LIEFERDATUM,
     }
 
     /// <summary>

@@ -124,8 +124,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
 			{
 				// Division is unrounded so the percentage keeps its precision. For example 120
 				// planned net hours against 160 target hours gives 100 × 0.75 = 75.
-				tbPlanAuslastung.Value = new System.Decimal(100) * WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit.Dividieren(ucPlanStundenNetto.WertEinheit, sollzeit, runden: false);
-				tbIstAuslastung.Value = new System.Decimal(100) * WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit.Dividieren(ucIstStundenNetto.WertEinheit, sollzeit, runden: false);
+				tbPlanAuslastung.Value = new System.Decimal(100) * WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit.Dividieren(ucPlanStundenNetto.WertEinheit, sollzeit, aufrunden: false);
+				tbIstAuslastung.Value = new System.Decimal(100) * WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit.Dividieren(ucIstStundenNetto.WertEinheit, sollzeit, aufrunden: false);
 			}
 			else
 			{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
@@ -1250,7 +1251,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
 
       // The holiday list is reloaded for the exact range and sorted ascending. Both the axis
       // builder and ErmittleFreieTage rely on that order.
-      Nutzereinstellung.Feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(AnzeigeVonLokal, AnzeigeBisLokal, User.Current.Mandant.DefaultBundID);
+      Nutzereinstellung.Feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(AnzeigeVonLokal, AnzeigeBisLokal, User.Current.Mandant.DefaultBundID).Cast<DateTime>().ToList();
       Nutzereinstellung.Feiertage.Sort(new PPS.Planung.Kapazitätsplanung.Einplanung.DateTimeComparer(false));
       Nutzereinstellung.FeiertageVonLokal = AnzeigeVonLokal.Date;
       Nutzereinstellung.FeiertageBisLokal = AnzeigeBisLokal.Date;
@@ -1379,7 +1380,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
     /// <returns>true falls die Zeit (Time) in den Schichten der Ressource enthalten ist, andernfalls: false</returns>
     private static bool InSchicht(SchichtKapazitätBuilder SKB, DateTime Time, ref DateTime Schichtende, bool RekursiverAufruf)
     {
-      List<DateTime> Ftage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(Time, Time, User.Current.Mandant.DefaultBundID);
+      List<DateTime> Ftage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(Time, Time, User.Current.Mandant.DefaultBundID).Cast<DateTime>().ToList();
       return InSchicht(SKB, Time, ref Schichtende, RekursiverAufruf, Ftage.Count > 0);
     }
 

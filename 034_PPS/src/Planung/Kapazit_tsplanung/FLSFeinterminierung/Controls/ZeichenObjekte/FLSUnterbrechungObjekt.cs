@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Collections;
 using System.Windows.Forms;
 using System.Drawing;
@@ -218,7 +219,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 
 				// Holidays are fetched once for the whole range and sorted, so the inner loop can
 				// walk them with a forward-only index.
-				List<DateTime> feiertage = Betriebskalendar.FeiertageList(vonLokal, bisLokal, User.Current.Mandant.DefaultBundID);
+				List<DateTime> feiertage = Betriebskalendar.FeiertageList(vonLokal, bisLokal, User.Current.Mandant.DefaultBundID).Cast<DateTime>().ToList();
 				feiertage.Sort(new DateTimeComparer(false));
 				
 				ArrayList resis = new ArrayList();
@@ -527,7 +528,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 		private static bool InSchicht(SchichtKapazitätBuilder skb, DateTime time, ref DateTime Schichtende, bool rekursiverAufruf) {
 			// Holidays are looked up just for the single day being checked; callers that already
 			// know this pass istFeiertag to the public overload and avoid the database query.
-			List<DateTime> feiertage = Betriebskalendar.FeiertageList(time, time, User.Current.Mandant.DefaultBundID);
+			List<DateTime> feiertage = Betriebskalendar.FeiertageList(time, time, User.Current.Mandant.DefaultBundID).Cast<DateTime>().ToList();
 			return InSchicht(skb,time,ref Schichtende,rekursiverAufruf,feiertage.Count > 0);
 		}
 
