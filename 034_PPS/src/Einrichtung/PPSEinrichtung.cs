@@ -1325,7 +1325,7 @@ namespace PPS.Einrichtung
             MANUAL = 1,
             QUERY = 2;
 
-        public static int
+        public const int
             FAD_LETZTES = 0,
             FAD_ML = 1,
             FAD_LS = 2,

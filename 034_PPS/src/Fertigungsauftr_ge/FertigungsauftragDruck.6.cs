@@ -124,7 +124,7 @@ namespace PPS.Fertigungsaufträge
 				String fawerkbereichzuordnung = "";
 
 				//Hinzufügen der Belegnummern.
-				foreach (String belegnummer in ProduktionbedarfListen.BelegZuordnungCollection.BelegNummern(FEAuftrag.ID))
+				foreach (String belegnummer in BelegZuordnungCollection.BelegNummern(FEAuftrag.ID))
 				{
 					// Each document number is followed by ", ". The trailing separator is cut off
 					// below.

@@ -192,7 +192,7 @@ namespace PPS.Fertigungsaufträge {
                 string ABC = "";
 
                 for (int zähler = 0; zähler < BelegZuoColl.Count; zähler++) {
-                    PPS.Fertigungsaufträge.ProduktionbedarfListen.BelegZuordnung row = BelegZuoColl[zähler];
+                    PPS.Fertigungsaufträge.BelegZuordnung row = BelegZuoColl[zähler];
                     string bestellnummer2 = "";
 
                     Row[DCAuftragKundennr] = Row[DCAuftragKundennr]?.ToString() + row.KundenNummer.ToString();

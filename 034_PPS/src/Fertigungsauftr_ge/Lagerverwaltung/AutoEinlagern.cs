@@ -29,7 +29,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             excFEPTypfilter.Add(WindowsControlLibrary.Interfaces.FAPositionsTyp.Technologie);
 
             List<WaWi.Artikel.Artikelstamm.Artikel> ArtikelList = new List<WaWi.Artikel.Artikelstamm.Artikel>();
-            ZephirList allePositionen = aktAuftrag.GetAllePositionen(excFEPTypfilter);
+            ArrayList allePositionen = aktAuftrag.GetAllePositionen(excFEPTypfilter);
             foreach (FertigungsauftragPosition fap in allePositionen)
             {
                 fap.AuftragID = aktAuftrag.ID;
@@ -119,7 +119,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             ArrayList excFEPTypfilter = new ArrayList();
             excFEPTypfilter.Add(WindowsControlLibrary.Interfaces.FAPositionsTyp.Technologie);
 
-            ZephirList allePositionen = aktAuftrag.GetAllePositionen(excFEPTypfilter);
+            ArrayList allePositionen = aktAuftrag.GetAllePositionen(excFEPTypfilter);
             foreach (FertigungsauftragPosition fap in allePositionen)
             {
                 if (fap.IstHauptPosition && (fap.SollMenge + aktAuftrag.Mehrmenge - fap.Eingelagert).Wert > 0)                
