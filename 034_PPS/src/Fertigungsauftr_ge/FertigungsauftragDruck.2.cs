@@ -346,7 +346,7 @@ namespace PPS.Fertigungsaufträge
                 // with LIMIT 1 keeps only the earliest one.
                 string sqlQueryBestellung = "SELECT e.BelegNummer, e.aLieferantenBez, IF(b.dateFaellig2 IS NULL,b.dateLieferfrist, b.dateFaellig2) AS Lieferfrist, e.aObjektBez FROM einkaufbeleg"
                                             + " e JOIN bestellungartikelpositionen b ON b.BestellungID=e.BelegID AND b.artikelid=" + material.VariantenID.ToString()
-                                            + " WHERE e.BelegTyp = " + ((int)PPS.Misc.Belegtyp_enum.Bestellung).ToString()
+                                            + " WHERE e.BelegTyp = " + ((int)WindowsControlLibrary.Belege.BelegTyp.Bestellung).ToString()
                                             + " AND e.aObjektBez LIKE '%" + fertigungsauftrag.BelegZuordnungCollection[0].BelegNummer.ToString()
                                             + "%' ORDER BY Lieferfrist LIMIT 1";
 
@@ -387,7 +387,7 @@ namespace PPS.Fertigungsaufträge
                 // instead of a text match.
                 string sqlQueryKundenbestellung = "SELECT b.dateLieferfrist FROM einkaufbeleg"
                     + " e JOIN bestellungartikelpositionen b ON b.BestellungID=e.BelegID AND b.artikelid=" + material.VariantenID.ToString()
-                    + " WHERE e.BelegTyp = " + ((int)PPS.Misc.Belegtyp_enum.Kundenbestellung).ToString()
+                    + " WHERE e.BelegTyp = " + ((int)WindowsControlLibrary.Belege.BelegTyp.Auftrag).ToString()
                     + " AND e.BelegID=" + fertigungsauftrag.BelegZuordnungCollection[0].BelegID.ToString();
                 // The flag is set to true before the query runs, so the component shows as
                 // customer-supplied even when no delivery date is found.

@@ -466,9 +466,9 @@ WHERE fa.root = {rsUAufträgeAlt.GetInt32("AuftragID")}";
         {
             if (this.panelErgebnisse.Height < 100)
             {
-                this.gbAngeschlosseneAuftraege.Height = this.tabStruktur.Height - zephirSplitter1.Height - 100;
-                this.zephirSplitter1.Location = new System.Drawing.Point(0, 100);
-                this.gbAngeschlosseneAuftraege.Location = new System.Drawing.Point(0, 100 + zephirSplitter1.Height);
+                this.gbAngeschlosseneAuftraege.Height = this.tabStruktur.Height - fenvitoSplitter1.Height - 100;
+                this.fenvitoSplitter1.Location = new System.Drawing.Point(0, 100);
+                this.gbAngeschlosseneAuftraege.Location = new System.Drawing.Point(0, 100 + fenvitoSplitter1.Height);
                 this.panelErgebnisse.Height = 100;
                 this.panelErgebnisse.Location = new System.Drawing.Point(0, 0);
             }

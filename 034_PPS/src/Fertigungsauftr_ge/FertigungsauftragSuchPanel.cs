@@ -226,7 +226,7 @@ namespace PPS.Fertigungsaufträge
                         .AppendQueryLineMitTabs(2, "AND bapfl.fpAbgerufeneMenge>0")
                         .AppendQueryLine("JOIN einkaufartikelpositionen eap ON eap.BestellungArtikelPositionenID=bapfl.BestellungArtikelPositionenID ")
                         .AppendQueryLine("JOIN einkaufbeleg feb ON feb.BelegID=eap.BelegID ")
-                        .AppendQueryLineMitTabs(2, "AND feb.BelegTyp=").Append((int)EinkaufsBelegTyp.Bestellung);
+                        .AppendQueryLineMitTabs(2, "AND feb.BelegTyp=").Append((int)WindowsControlLibrary.Belege.BelegTyp.Bestellung);
 
 
                 }

@@ -14,6 +14,21 @@ namespace PPS.Fertigungsaufträge
 		/// </summary>
 		public bool contextmenushow = true;
 
+		/// <summary>The production set-up whose colours the sub-order list uses.</summary>
+		private PPS.Einrichtung.PPSEinrichtung ppsEinrichtung
+		{
+			get { return PPS.Einrichtung.PPSEinrichtung.GetEinrichtung(); }
+		}
+
+		/// <summary>
+		/// Additional (customised) columns of the order query, with a leading comma; the set-up names none,
+		/// so the query reads only its own columns.
+		/// </summary>
+		private string CustomColumns
+		{
+			get { return ""; }
+		}
+
 		public ToolTipVirtualListView AufträgeListView
 		{
 			get { return vlvSearchResults; }
