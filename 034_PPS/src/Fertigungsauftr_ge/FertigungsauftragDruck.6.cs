@@ -5,6 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using FormularModul;
+using static FormularModul.Formular;
 using NPlot.Windows;
 using PPS.Ressourcen.Pool;
 using PPS.Organisationseinheiten;

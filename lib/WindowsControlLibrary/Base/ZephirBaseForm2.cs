@@ -110,6 +110,12 @@ namespace WindowsControlLibrary.Base
 				this.ÄnderungsHistorie();
 		}
 
+		/// <summary>Save step of the tool strip's save button (masks call it from their own menu entries).</summary>
+		protected virtual void OnSpeichern()
+		{
+			this.SpeichernAusführen();
+		}
+
 		/// <summary>
 		/// Runs the step of the clicked item. Subclasses handle their own items and call the base.
 		/// </summary>
