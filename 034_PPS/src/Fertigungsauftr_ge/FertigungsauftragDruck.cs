@@ -509,7 +509,7 @@ namespace PPS.Fertigungsaufträge
                 new FormParam("MengeProEtikett", Mengepro),
                 new FormParam("AnzahlEtiketten", AnzahlEtiketten),
                 new FormParam("MandantKurzBez", User.Current.Mandant.Firmenkurzbez),
-                new FormParam(FormParam.SpecialParam.Kopien, "Kopien", AnzahlEtiketten)
+                new FormParam(FormParam.SpecialParam.Copies, "Kopien", AnzahlEtiketten)
             };
 
             try
