@@ -29,6 +29,12 @@ namespace PPS.Fertigungsaufträge
 			get { return ""; }
 		}
 
+		/// <summary>Redraws the found orders so that their customised columns show the current values.</summary>
+		public void RefreshCustomColumns()
+		{
+			vlvSearchResults.Invalidate();
+		}
+
 		public ToolTipVirtualListView AufträgeListView
 		{
 			get { return vlvSearchResults; }
