@@ -43,6 +43,7 @@ namespace DatabaseLibrary
 		double GetNullsafeDouble(string Name);
 		bool GetNullsafeBoolean(string Name);
 		DateTime GetNullsafeDateTime(string Name);
+		DateTime GetNullsafeDateTime(string Name, DateTime Default);
 		byte[] GetBytes(string Name);
 		bool HasField(string Name);
 		int TryGetOrdinal(string Name);
@@ -289,6 +290,13 @@ namespace DatabaseLibrary
 		{
 			int i = this.GetOrdinal(Name);
 			return this.IsDBNull(i) ? DateTime.MinValue : this.GetDateTime(i);
+		}
+
+		/// <summary>The date of column Name, or Default where it is NULL.</summary>
+		public DateTime GetNullsafeDateTime(string Name, DateTime Default)
+		{
+			int i = this.GetOrdinal(Name);
+			return this.IsDBNull(i) ? Default : this.GetDateTime(i);
 		}
 
 		/// <summary>

@@ -468,7 +468,7 @@ namespace PPS.Fertigungsaufträge
 									Item.SubItems[this.chEreignis.Index].Text = ("-");
 									Item.SubItems[this.chEingetragenAm.Index].Text = ("-");
 
-									FertigungsauftragPosition[] allepos = (i == 0) ? aktAuftrag.HauptPosition.UnterPositionen : aktAuftrag.HauptPosition.VerdeckteUnterPositionen;
+									ArrayList allepos = (i == 0) ? aktAuftrag.HauptPosition.UnterPositionen : aktAuftrag.HauptPosition.VerdeckteUnterPositionen;
 									foreach (FertigungsauftragPosition falPos in allepos)
 									{
 										if (falPos.Typ == FAPositionsTyp.Arbeitsgang && falPos.ID == item.FapID)

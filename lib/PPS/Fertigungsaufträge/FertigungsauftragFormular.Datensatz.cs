@@ -20,5 +20,11 @@ namespace PPS.Fertigungsaufträge
 		{
 			return Sprachtools.Translate(text);
 		}
+
+		/// <summary>Wie Lang(text), die Platzhalter {0}, {1}, … durch die Werte ersetzt.</summary>
+		private static string Lang(string text, params object[] Variablen)
+		{
+			return Sprachtools.Translate(text, Variablen);
+		}
 	}
 }
