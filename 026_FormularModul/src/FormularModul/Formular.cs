@@ -156,7 +156,13 @@ namespace FormularModul
             /// <summary>Druck der Artikel-/Stücklistenauskunft (HistorieFormular, StücklistenHistorieFormular; eigener Wert, keine Quelle)</summary>
             Historie = 58,
             /// <summary>Die Artikelauskunft druckt in dieselbe Untermaske wie die Stücklistenauskunft</summary>
-            Vorschau = Historie
+            Vorschau = Historie,
+            /// <summary>Liste der Fertigungsaufträge (Suchpanel): die Listen-Untermaske</summary>
+            Liste = Listen,
+            /// <summary>BDE-Erfassungsbogen der Arbeitsgänge (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
+            AG_BDEErfassung = 53,
+            /// <summary>Lohnkalkulation (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
+            LohnKalkulation = 63
         }
 
         #endregion Enumerations

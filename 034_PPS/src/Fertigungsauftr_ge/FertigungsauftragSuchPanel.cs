@@ -8,6 +8,7 @@ using PPS.Fertigungsaufträge;
 using PPS.Planung.Technologien;
 using PPS.Planung.Technologien.PositionenUndCollections.MaterialZuordnung;
 using Logistik;
+using WindowsControlLibrary.Misc;
 
 
 namespace PPS.Fertigungsaufträge
@@ -225,7 +226,7 @@ namespace PPS.Fertigungsaufträge
                         .AppendQueryLineMitTabs(2, "AND bapfl.fpAbgerufeneMenge>0")
                         .AppendQueryLine("JOIN einkaufartikelpositionen eap ON eap.BestellungArtikelPositionenID=bapfl.BestellungArtikelPositionenID ")
                         .AppendQueryLine("JOIN einkaufbeleg feb ON feb.BelegID=eap.BelegID ")
-                        .AppendQueryLineMitTabs(2, "AND feb.BelegTyp=").Append((int)EinkaufsBelegTyp.Bestellung);
+                        .AppendQueryLineMitTabs(2, "AND feb.BelegTyp=").Append((int)WindowsControlLibrary.Belege.BelegTyp.Bestellung);
 
 
                 }
