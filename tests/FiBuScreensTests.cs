@@ -272,5 +272,29 @@ namespace Tests
 				}
 			}
 		}
-	}
+			// Job: Rechnungswesen > Einrichtung > Auswertungsaufbau > Bilanz: a new position is stored on the side of
+		// the tab chosen (Aktiva, Passiva) for the client's chart, and the screen opened again shows it in its tree.
+		[Fact]
+		public void BalanceSheetLayoutPositionIsStoredOnTheSideChosen()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				using (FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular form = new FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular(m.User))
+				{
+					form.Show();
+					Aufrufen(form, "Neu");
+					FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauSuchPanel panel = Feld<FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauSuchPanel>(form, "ucSuchPanel");
+					panel.Seite = BilanzSeite.Passiva;
+					Aufrufen(form, "Neu");
+				}
+				Assert.Equal("0,1", Convert.ToString(m.Db.Conn.getScalar("SELECT GROUP_CONCAT(eSeite ORDER BY eSeite) FROM bilanzaufbau WHERE SKRNummer=" + SachKontoRahmen.SKR03.ID)));
+				using (FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular form = new FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular(m.User, false, BilanzSeite.Passiva))
+				{
+					FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauSuchPanel panel = Feld<FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauSuchPanel>(form, "ucSuchPanel");
+					Assert.Single(panel.TreeViewPassiva.Nodes);
+					Assert.True(panel.TreeViewPassiva.Nodes[0].Tag is int);
+				}
+			}
+		}
+}
 }

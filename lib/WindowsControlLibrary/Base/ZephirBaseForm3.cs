@@ -15,6 +15,8 @@ namespace WindowsControlLibrary.Base
 		protected MenuItem miSeparator2;
 		protected MenuItem miLöschen;
 		protected MenuItem miSeparator3;
+		/// <summary>Die Maske löscht selbst (ihr Löschen reicht an Baum oder Liste weiter); der Löschen-Knopf ruft stets das Löschen der Maske.</summary>
+		protected bool löschenPassthrough;
 
 		public ZephirBaseForm3()
 		{

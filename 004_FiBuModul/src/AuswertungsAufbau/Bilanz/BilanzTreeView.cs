@@ -21,7 +21,7 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz
     /// Tree editor for balance sheet positions; each node's Tag holds the position's database ID as
     /// an int, and every edit is written through a Bilanzposition.
     /// </summary>
-    public class BilanzTreeView : ZephirTreeView
+    public partial class BilanzTreeView : ZephirTreeView
     {
         private Bilanzposition      aktPosition;
         private FiBuModul.Base.BilanzSeite          seite;
