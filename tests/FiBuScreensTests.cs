@@ -296,5 +296,35 @@ namespace Tests
 				}
 			}
 		}
+		// Job: Datei > Dienste > Mehrwertsteuerumstellung: the changeover 19 -> 16 % entered is stored (mwstumstellung)
+		// and, with the bookkeeping set up, gives new default tax keys of 16 % for purchase and sale.
+		[Fact]
+		public void VatChangeoverEnteredGivesNewDefaultTaxKeys()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Eingerichtet(m);
+				m.Db.Conn.nonquery("UPDATE steuerschluessel SET SKRNummer=" + SachKontoRahmen.SKR03.ID);
+				using (WaWi.MehrwertsteuerUmstellung.FakturaTransferFormular form = new WaWi.MehrwertsteuerUmstellung.FakturaTransferFormular(m.User))
+				{
+					form.Show();
+					Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "dpUmstellungsdatum").ZephirValue = new ZephirDate(new DateTime(2026, 1, 1));
+					Feld<Control>(form, "cobStSatzNormalAlt").Text = "19";
+					Feld<Control>(form, "cobStSatzNormalNeu").Text = "16";
+					Feld<Control>(form, "cobStSatzErmäßigtAlt").Text = "7";
+					Feld<Control>(form, "cobStSatzErmäßigtNeu").Text = "5";
+					Feld<CheckBox>(form, "cbErmäßigung").Checked = false;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbStSchlNeuVKNormal").Value = 4;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbStSchlNeuEKNormal").Value = 8;
+					int konto = 1000;
+					foreach (FieldInfo f in form.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.Name.EndsWith("Normal") && f.FieldType == typeof(WindowsControlLibrary.SpecialControls.IntegerTextBox) && !f.Name.StartsWith("tbStSchl")))
+						((WindowsControlLibrary.SpecialControls.IntegerTextBox)f.GetValue(form)).Value = ++konto;
+					form.Ausführen();
+				}
+				Assert.Equal("19/16", Convert.ToString(m.Db.Conn.getScalar("SELECT CONCAT(CAST(fpSteuersatzAlt AS SIGNED),'/',CAST(fpSteuersatzNeu AS SIGNED)) FROM mwstumstellung WHERE bErmaesigt=0")));
+				Assert.Equal(16m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT s.fpSteuersatz FROM fibuparameter p JOIN steuerschluessel s ON s.SteuerschluesselID=p.StSchlVerkaufID")));
+				Assert.Equal(16m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT s.fpSteuersatz FROM fibuparameter p JOIN steuerschluessel s ON s.SteuerschluesselID=p.StSchlEinkaufID")));
+			}
+		}
 }
 }

@@ -8855,3 +8855,7 @@ ALTER TABLE aktionen
 -- stock screens
 -- einkauffaktor: the purchase unit as text, which the cost ABC analysis (ArtikelModul.Auswertung.ABCAnalyse) lists.
 ALTER TABLE einkauffaktor ADD COLUMN IF NOT EXISTS aEKEinheit VARCHAR(255) DEFAULT '';
+-- finance screens 2
+-- sachkonto.StSchl: the ID of the account's tax key (SachKonto reads it as int; the VAT changeover and the key
+-- deletion compare it with key IDs).
+ALTER TABLE sachkonto MODIFY StSchl INT DEFAULT 0;

@@ -15,8 +15,8 @@ namespace WaWi.MehrwertsteuerUmstellung
             tbStSchlNeuVKNormal = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
             label43 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             label42 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            ucStSchlVerkaufAltNormal = new FiBuModul.Steuerschlüssel.SteuerschlüsselPicker();
-            ucStSchlEinkaufAltNormal = new FiBuModul.Steuerschlüssel.SteuerschlüsselPicker();
+            ucStSchlVerkaufAltNormal = new FiBuModul.SteuerschlüsselPicker();
+            ucStSchlEinkaufAltNormal = new FiBuModul.SteuerschlüsselPicker();
             riInfo = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
             gbSachkontenNormal = new System.Windows.Forms.GroupBox();
             zephirLabel43 = new WindowsControlLibrary.BaseControls.ZephirLabel();
@@ -147,8 +147,8 @@ namespace WaWi.MehrwertsteuerUmstellung
             tbStSchlNeuVKErmäßigt = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
             zephirLabel35 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             zephirLabel36 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            ucStSchlVerkaufAltErmäßigt = new FiBuModul.Steuerschlüssel.SteuerschlüsselPicker();
-            ucStSchlEinkaufAltErmäßigt = new FiBuModul.Steuerschlüssel.SteuerschlüsselPicker();
+            ucStSchlVerkaufAltErmäßigt = new FiBuModul.SteuerschlüsselPicker();
+            ucStSchlEinkaufAltErmäßigt = new FiBuModul.SteuerschlüsselPicker();
             miBelegAktivieren = new System.Windows.Forms.ToolStripMenuItem();
             miBelegDeAktivieren = new System.Windows.Forms.ToolStripMenuItem();
             gbSteuerschlüsselNormal.SuspendLayout();
