@@ -326,5 +326,70 @@ namespace Tests
 				Assert.Equal(16m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT s.fpSteuersatz FROM fibuparameter p JOIN steuerschluessel s ON s.SteuerschluesselID=p.StSchlEinkaufID")));
 			}
 		}
+		/// <summary>An asset bought on the given day, depreciated by the given method over the given years.</summary>
+		private static AnlagenBuchhaltung.AnlagenGüter.Anlagengut Anlagegut(DateTime kauf, decimal preis, int jahre, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode methode, decimal schrottwert)
+		{
+			AnlagenBuchhaltung.AnlagenGüter.Anlagengut gut = new AnlagenBuchhaltung.AnlagenGüter.Anlagengut();
+			gut.Bezeichnung = "Maschine";
+			gut.DateKaufdatum = new ZephirDate(kauf);
+			gut.Einkaufspreis = preis;
+			gut.Nutzungsdauer = jahre;
+			gut.AbschreibungsMethode = methode;
+			gut.Schrottwert = schrottwert;
+			return gut;
+		}
+
+		private static decimal[] Jahresbeträge(AnlagenBuchhaltung.AnlagenGüter.Anlagengut gut)
+		{
+			return new AnlagenBuchhaltung.Abschreibungsplan.AbschreibungsplanListe(gut, AnlagenBuchhaltung.Abschreibungsplan.PeriodenTyp.Jährlich)
+				.AbschreibungsPerioden.Select(p => p.Abschreibungsbetrag).ToArray();
+		}
+
+		// Rule (depreciation schedule of the fixed-asset screens): straight-line from April over three years is
+		// pro rata by months in the first year, the yearly amounts sum to the cost less the residual value, and the
+		// book value ends at the residual value.
+		[Fact]
+		public void StraightLinePlanIsProRataAndSumsToCostLessResidualValue()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				var gut = Anlagegut(new DateTime(2024, 4, 15), 12000m, 3, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.linear, 1200m);
+				Assert.Equal(new[] { 2700m, 3600m, 3600m, 900m }, Jahresbeträge(gut));
+				var monate = new AnlagenBuchhaltung.Abschreibungsplan.AbschreibungsplanListe(gut, AnlagenBuchhaltung.Abschreibungsplan.PeriodenTyp.Monatlich).AbschreibungsPerioden;
+				Assert.Equal(36, monate.Length);
+				Assert.Equal(1200m, monate.Last().Buchwert);
+				Assert.Equal(4, monate.First().Monat);
+			}
+		}
+
+		// Rule: declining balance takes the rate on the book value at the start of each year and changes to
+		// straight-line on the remaining value in the switch year; the whole cost is written off by the end.
+		[Fact]
+		public void DecliningBalancePlanSwitchesToStraightLineInTheSwitchYear()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				var gut = Anlagegut(new DateTime(2010, 1, 10), 9600m, 10, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.degressiv, 0m);
+				gut.WechseljahrDegNachLin = 2013;
+				var jahre = new AnlagenBuchhaltung.Abschreibungsplan.AbschreibungsplanListe(gut, AnlagenBuchhaltung.Abschreibungsplan.PeriodenTyp.Jährlich).AbschreibungsPerioden;
+				Assert.Equal(new[] { 2400m, 1800m, 1350m }, jahre.Take(3).Select(p => p.Abschreibungsbetrag).ToArray());
+				Assert.Equal(AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.degressiv, jahre[2].Methode);
+				Assert.Equal(AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.linear, jahre[3].Methode);
+				Assert.InRange(jahre[3].Abschreibungsbetrag, 4050m / 7 - 0.10m, 4050m / 7 + 0.10m);
+				Assert.Equal(9600m, jahre.Sum(p => p.Abschreibungsbetrag));
+				Assert.Equal(0m, jahre.Last().Buchwert);
+			}
+		}
+
+		// Rule: an immediate write-off of a low-value asset takes the whole cost in the first month.
+		[Fact]
+		public void LowValueAssetIsWrittenOffInTheFirstMonth()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				var gut = Anlagegut(new DateTime(2024, 6, 3), 640m, 3, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.SofortabschreibungGWG, 0m);
+				Assert.Equal(new[] { 640m, 0m, 0m, 0m }, Jahresbeträge(gut));
+			}
+		}
 }
 }
