@@ -391,5 +391,30 @@ namespace Tests
 				Assert.Equal(new[] { 640m, 0m, 0m, 0m }, Jahresbeträge(gut));
 			}
 		}
+		// Rule: a special write-down lowers the straight-line amounts of the remaining months, and a sale ends the
+		// plan in its month with the remaining book value as disposal.
+		[Fact]
+		public void SpecialWriteDownAndSaleChangeTheRestOfThePlan()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				var gut = Anlagegut(new DateTime(2024, 1, 5), 10800m, 3, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.linear, 0m);
+				foreach (var (art, tag, betrag) in new[] { (AnlagenBuchhaltung.AnlagenGüter.AbZuschreibungsArt.Sonderabschreibung, new DateTime(2025, 1, 31), 1200m),
+					(AnlagenBuchhaltung.AnlagenGüter.AbZuschreibungsArt.Verkauf, new DateTime(2026, 6, 30), 2500m) })
+				{
+					var abzu = new AnlagenBuchhaltung.AbZuschreibungen.AbZuschreibung(gut);
+					abzu.AbZuschrArt = art;
+					abzu.AbZuschrBetrag = betrag;
+					abzu.dateAbZuschr = new ZephirDate(tag);
+					gut.AbZuschreibungen.Add(abzu);
+				}
+				var jahre = new AnlagenBuchhaltung.Abschreibungsplan.AbschreibungsplanListe(gut, AnlagenBuchhaltung.Abschreibungsplan.PeriodenTyp.Jährlich).AbschreibungsPerioden;
+				Assert.Equal(new[] { 3600m, 3000m, 1500m }, jahre.Select(p => p.Abschreibungsbetrag).ToArray());
+				Assert.Equal(1200m, jahre[1].Sonderabschreibungen);
+				Assert.Equal(1500m, jahre[2].Abgänge);
+				Assert.Equal(2500m, jahre[2].Verkauf);
+				Assert.Equal(0m, jahre[2].Buchwert);
+			}
+		}
 }
 }
