@@ -20,6 +20,8 @@ namespace WindowsControlLibrary.Base
 		protected MenuItem miDatensatzÄnderungen;
 		/// <summary>Set by masks opened only to show or choose a record.</summary>
 		protected bool anzeigen;
+		/// <summary>Die Maske löscht selbst (ihr Löschen reicht an Baum oder Liste weiter); der Löschen-Knopf ruft stets das Löschen der Maske.</summary>
+		protected bool löschenPassthrough;
 
 		public ZephirBaseForm3()
 		{
