@@ -88,6 +88,24 @@ namespace Tests
 			throw new MissingMethodException(form.GetType().Name, name);
 		}
 
+		/// <summary>Counts and closes every message box shown (a save prompt would otherwise wait for an answer).</summary>
+		private static Timer MeldungenSchließen(Action gezählt)
+		{
+			Timer schließer = new Timer { Interval = 100 };
+			schließer.Tick += (o, e) =>
+			{
+				foreach (Form offen in Application.OpenForms)
+					if (offen.GetType().Name.Contains("MessageBox"))
+					{
+						gezählt();
+						offen.Close();
+						return;
+					}
+			};
+			schließer.Start();
+			return schließer;
+		}
+
 		private int KundeMitBonität(int typ, decimal limit)
 		{
 			int boni = mandant.Db.InsertValues_ID("bonitaet", new Parameter("fpKreditLimit", limit));
@@ -206,29 +224,55 @@ namespace Tests
 			}
 		}
 
-		// Post > Postbücher: the mask opens on the general post book and lists an entry saved through its data class.
+		// Post > Postbücher: a new entry entered in the mask is saved (toolbar path, no second "save?" prompt), read back
+		// and listed by the search panel.
 		[Fact]
-		public void PostEntrySavedIsListedInPostBook()
+		public void PostEntryEnteredInMaskIsSavedAndListed()
 		{
 			Postbuch1();
 			string betreff = "Anfrage " + Guid.NewGuid().ToString("N").Substring(0, 6);
-			WaWi.Postbuch.Postbucheintrag eintrag = new WaWi.Postbuch.Postbucheintrag(mandant.User);
-			eintrag.Postbuch = new WaWi.Postbuch.Postbuch(mandant.User, 1);
-			eintrag.Adresstyp = WaWi.Postbuch.PostAdresstyp.Sonstige;
-			eintrag.Dokumenttyp = 1;
-			eintrag.Firma = "Muster GmbH";
-			eintrag.Betreff = betreff;
-			eintrag.Bestätigt = true;
-			eintrag.Save();
-			Assert.Equal("Muster GmbH", mandant.Db.getScalar("SELECT aFirma FROM posteintraege WHERE aBetreff=@b", new Parameter("b", betreff)));
+			int meldungen = 0;
+			using (Timer schließer = MeldungenSchließen(() => meldungen++))
 			using (PostbuchModul.PostbuchFormular form = new PostbuchModul.PostbuchFormular(mandant.User))
 			{
 				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<ComboBox>(form, "cobAdresstyp").SelectedItem = WaWi.Postbuch.PostAdresstyp.Sonstige;
+				Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(form, "cobDokumenttyp").SetSelectedValueDBKey(1);
+				Feld<Control>(form, "tbFirma").Text = "Muster GmbH";
+				Feld<Control>(form, "tbBetreff").Text = betreff;
+				Aufrufen(form, "DatensatzWurdeVerändert");
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				Assert.Equal(0, meldungen);
+				Assert.False(Feld<bool>(form, "editiermodus"));
 				WaWi.Postbuch.PostSuchPanel panel = Feld<WaWi.Postbuch.PostSuchPanel>(form, "ucSuchPanel");
-				Feld<WaWi.Postbuch.PostbuchPicker>(panel, "ucPostbuchPicker").Postbuch = new WaWi.Postbuch.Postbuch(mandant.User, 1);
-				panel.SucheBeginnen();
-				Assert.NotNull(panel.PostbuchListView.FindByTag(eintrag.ID));
+				int id = Convert.ToInt32(mandant.Db.getScalar("SELECT PosteintragID FROM posteintraege WHERE aBetreff=@b", new Parameter("b", betreff)));
+				Assert.Equal(betreff, panel.PostbuchListView.FindByTag(id).SubItems[5].Text);
 			}
+			Assert.Equal("Muster GmbH", mandant.Db.getScalar("SELECT aFirma FROM posteintraege WHERE aBetreff=@b", new Parameter("b", betreff)));
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT postbuchID FROM posteintraege WHERE aBetreff=@b", new Parameter("b", betreff))));
+		}
+
+		// Post > Postbücher: a new entry thrown away in the mask takes its reserved row out of the table and the list.
+		[Fact]
+		public void NewPostEntryDiscardedLeavesNoRow()
+		{
+			Postbuch1();
+			int meldungen = 0;
+			using (Timer schließer = MeldungenSchließen(() => meldungen++))
+			using (PostbuchModul.PostbuchFormular form = new PostbuchModul.PostbuchFormular(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				int id = Feld<WaWi.Postbuch.Postbucheintrag>(form, "aktEintrag").ID;
+				Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM posteintraege WHERE PosteintragID=@id", new Parameter("id", id))));
+				WaWi.Postbuch.PostSuchPanel panel = Feld<WaWi.Postbuch.PostSuchPanel>(form, "ucSuchPanel");
+				Assert.NotNull(panel.PostbuchListView.FindByTag(id));
+				Aufrufen(form, "VerwerfenAusführen");
+				Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM posteintraege WHERE PosteintragID=@id", new Parameter("id", id))));
+				Assert.Null(panel.PostbuchListView.FindByTag(id));
+			}
+			Assert.Equal(0, meldungen);
 		}
 
 		// Post > Einrichtung > Postbuch: a post book's name changed in the set-up mask is saved.

@@ -409,11 +409,10 @@ namespace PostbuchModul
                 
                 }
 
-                // The search rebuilds the list. Setting inserting keeps the selection handler from
-                // reloading or prompting while that happens.
+                // The search rebuilds the list and the saved entry's row is selected again. Setting
+                // inserting keeps the selection handler from reloading or prompting while that happens.
                 inserting = true;
                 ucSuchPanel.SucheBeginnen();
-				inserting = false;
 				MaskenLaden();
 				
                 ListViewItem lvItem = ucSuchPanel.PostbuchListView.FindByTag(aktEintrag.ID);
@@ -454,6 +453,7 @@ namespace PostbuchModul
                 lvItem.SubItems[8].Text = aktEintrag.Posttyp.Abkürzung;               
                 
 				EintragInListViewAuswählen();
+				inserting = false;
 				UpdateButtons();
             }
             catch (System.ApplicationException ex)

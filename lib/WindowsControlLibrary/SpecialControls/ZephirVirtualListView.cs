@@ -75,6 +75,7 @@ namespace WindowsControlLibrary.SpecialControls
 		private bool sortierungNachZahlen;
 		private bool[] sortable;
 		private int klickSpalte = -1;
+		private object[] platzhalter;
 		private bool klickAufsteigend = true;
 
 		public ZephirVirtualListView()
@@ -279,7 +280,7 @@ namespace WindowsControlLibrary.SpecialControls
 					lvi.Tag = wert;
 				}
 			}
-			if (QueryItem != null)
+			if (QueryItem != null && werte != platzhalter)
 			{
 				DataReaderEx datensatz = new DataReaderEx(namen, typen, new object[][] { werte });
 				datensatz.Read();
@@ -330,15 +331,41 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
-		/// Nach dem Anlegen eines Datensatzes: führt die Abfrage neu aus und wählt seine Zeile.
+		/// Nach dem Anlegen eines Datensatzes: führt die Abfrage neu aus und wählt seine Zeile; liefert
+		/// die Abfrage ihn (noch) nicht, steht eine leere Platzhalterzeile mit seiner ID am Ende.
 		/// </summary>
 		public ListViewItem InsertNewItem(int id)
 		{
 			Neuladen();
 			ListViewItem lvi = FindByTag(id);
-			if (lvi != null)
-				SetFocusSelection(lvi.Index, true);
+			if (lvi == null)
+			{
+				object[] werte = new object[namen.Length];
+				if (SpaltenIndex(schlüssel) >= 0)
+					werte[SpaltenIndex(schlüssel)] = id;
+				platzhalter = werte;
+				zeilen.Add(werte);
+				VirtualListSize = zeilen.Count;
+				lvi = Sichtbar(zeilen.Count - 1);
+				lvi.Tag = id;
+			}
+			SetFocusSelection(lvi.Index, true);
 			return lvi;
+		}
+
+		/// <summary>
+		/// Nimmt die Zeile mit dem Tag aus der Liste (z.B. die Platzhalterzeile eines verworfenen
+		/// Datensatzes); false, wenn keine ihn hat.
+		/// </summary>
+		public override bool DeleteItem(object Tag)
+		{
+			ListViewItem lvi = Tag as ListViewItem ?? FindByTag(Tag);
+			if (lvi == null)
+				return false;
+			zeilen.RemoveAt(lvi.Index);
+			cache.Clear();
+			VirtualListSize = zeilen.Count;
+			return true;
 		}
 
 		/// <summary>
