@@ -275,6 +275,35 @@ namespace Tests
 			Assert.Equal(0, meldungen);
 		}
 
+		// Post > Postbücher, Weiterleiten: with the entry loaded for forwarding, the mask's document control holds all of
+		// the entry's attachments (the forward copies each of them), not only the one selected.
+		[Fact]
+		public void PostEntryLoadedForForwardingHoldsAllAttachments()
+		{
+			Postbuch1();
+			WaWi.Postbuch.Postbucheintrag eintrag = new WaWi.Postbuch.Postbucheintrag(mandant.User);
+			eintrag.Postbuch = new WaWi.Postbuch.Postbuch(mandant.User, 1);
+			eintrag.Dokumenttyp = 1;
+			eintrag.Firma = "Muster GmbH";
+			eintrag.Betreff = "Anhänge";
+			eintrag.Save();
+			foreach (string datei in new[] { "Angebot.pdf", "Plan.dwg" })
+				mandant.Db.InsertValues("postbuchdokumente", new Parameter("DOKUMENTENID", eintrag.ID), new Parameter("ADATEINAME", datei), new Parameter("APFAD", datei));
+			using (Timer schließer = MeldungenSchließen(() => { }))
+			using (PostbuchModul.PostbuchFormular form = new PostbuchModul.PostbuchFormular(mandant.User))
+			{
+				form.Show();
+				WaWi.Postbuch.PostSuchPanel panel = Feld<WaWi.Postbuch.PostSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				panel.PostbuchListView.SetFocusSelection(panel.PostbuchListView.FindByTag(eintrag.ID), true);
+				// what Weiterleiten does before it copies the attachments
+				typeof(PostbuchModul.PostbuchFormular).GetField("bearbeiten", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, true);
+				Aufrufen(form, "MaskenLaden");
+				DatabaseLibrary.ZephirDataTable anhänge = Assert.IsAssignableFrom<DatabaseLibrary.ZephirDataTable>(Feld<WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocControl>(form, "docControl1").DocDataTable);
+				Assert.Equal(2, anhänge.RowCount);
+			}
+		}
+
 		// Post > Einrichtung > Postbuch: a post book's name changed in the set-up mask is saved.
 		[Fact]
 		public void PostBookRenamedInSetupIsSaved()

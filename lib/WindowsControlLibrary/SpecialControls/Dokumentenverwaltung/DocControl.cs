@@ -155,7 +155,8 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		}
 
 		/// <summary>
-		/// Der Datensatz des ausgewählten Dokuments (oder des zuletzt abgelegten).
+		/// Die Dokumente des Datensatzes (ZephirDataTable, eine Zeile je Dokument; der Zeiger steht auf
+		/// dem ausgewählten), nach dem Ablegen bis zum Neuladen der Satz der abgelegten Datei.
 		/// </summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public DataRecordEx DocDataTable
@@ -266,22 +267,19 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 				if (!activated || string.IsNullOrEmpty(tableName) || user == null || user.Datenbankverbindung == null)
 					return;
 				string unterordner = tvOrdner.Visible && tvOrdner.SelectedNode != null ? tvOrdner.SelectedNode.Tag as string : null;
-				using (IDataReaderEx dr = user.Datenbankverbindung.getResultReaderEx(
-					"SELECT * FROM " + tableName + " WHERE DOKUMENTENID=@id ORDER BY ADATEINAME",
-					new Parameter[] { new Parameter("@id", dokumentenID) }))
+				ZephirDataTable dr = new ZephirDataTable(user.Datenbankverbindung, "SELECT * FROM " + tableName + " WHERE DOKUMENTENID=" + dokumentenID.ToString(CultureInfo.InvariantCulture) + " ORDER BY ADATEINAME");
+				docDataTable = dr;
+				for (dr.First(); !dr.EOF; dr.Next())
 				{
-					while (dr.Read())
-					{
-						string ordner = dr.GetNullsafeString("aZielVerzeichnis");
-						if (!string.IsNullOrEmpty(unterordner) && !ordner.EndsWith(unterordner, StringComparison.OrdinalIgnoreCase))
-							continue;
-						ListViewItem lvi = new ListViewItem(dr.GetNullsafeString("ADATEINAME"));
-						lvi.SubItems.Add(dr.GetNullsafeString("ABESCHREIBUNG"));
-						lvi.SubItems.Add(dr.IsDBNull("FPGROESSE") ? "" : (dr.GetDecimal("FPGROESSE") / 1024m).ToString("n0", CultureInfo.CurrentCulture) + " KB");
-						lvi.SubItems.Add(dr.IsDBNull("DATEGEAENDERT") ? "" : dr.GetDateTime("DATEGEAENDERT").ToString("g", CultureInfo.CurrentCulture));
-						lvi.Tag = new object[] { dr.GetInt32("ID"), dr.GetNullsafeString("APFAD") };
-						lvDateien.Items.Add(lvi);
-					}
+					string ordner = dr.GetNullsafeString("aZielVerzeichnis");
+					if (!string.IsNullOrEmpty(unterordner) && !ordner.EndsWith(unterordner, StringComparison.OrdinalIgnoreCase))
+						continue;
+					ListViewItem lvi = new ListViewItem(dr.GetNullsafeString("ADATEINAME"));
+					lvi.SubItems.Add(dr.GetNullsafeString("ABESCHREIBUNG"));
+					lvi.SubItems.Add(dr.IsDBNull("FPGROESSE") ? "" : (dr.GetDecimal("FPGROESSE") / 1024m).ToString("n0", CultureInfo.CurrentCulture) + " KB");
+					lvi.SubItems.Add(dr.IsDBNull("DATEGEAENDERT") ? "" : dr.GetDateTime("DATEGEAENDERT").ToString("g", CultureInfo.CurrentCulture));
+					lvi.Tag = new object[] { dr.GetInt32("ID"), dr.GetNullsafeString("APFAD") };
+					lvDateien.Items.Add(lvi);
 				}
 			}
 			finally
@@ -295,12 +293,9 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 			if (lvDateien.SelectedItems.Count == 0 || string.IsNullOrEmpty(tableName))
 				return;
 			object[] tag = (object[])lvDateien.SelectedItems[0].Tag;
-			User user = User.Current;
-			if (user == null || user.Datenbankverbindung == null)
-				return;
-			DataReaderEx satz = user.Datenbankverbindung.getResultReaderEx("SELECT * FROM " + tableName + " WHERE ID=@id",
-				new Parameter[] { new Parameter("@id", tag[0]) });
-			docDataTable = satz.Read() ? satz : null;
+			ZephirDataTable tabelle = docDataTable as ZephirDataTable;
+			if (tabelle != null)
+				tabelle.Locate("ID", tag[0]);
 		}
 
 		/// <summary>
