@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
-using DatabaseLibrary.Parameter;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
