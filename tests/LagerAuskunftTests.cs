@@ -68,7 +68,10 @@ namespace Tests
 		{
 			User.Datenbankverbindung.Close();
 			datenbank.Dispose();
-			// the unit table of this client is cached statically: later tests read their own
+			// the units, stock settings and stores of this client are cached statically: later tests read their own
+			typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			foreach (FieldInfo cache in typeof(WaWi.Artikel.Lagerverwaltung.LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
 			WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
 		}
 	}

@@ -46,6 +46,8 @@ namespace Tests
 		{
 			User.Datenbankverbindung.Close();
 			datenbank.Dispose();
+			// the document settings are cached statically: later tests read their own client's
+			typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		}
 	}
 

@@ -679,9 +679,9 @@
 		FastChange = 0x20D0075,
 
 		/// <summary>
-		/// Postbuch-Einrichtung ohne eigenes Produkt: das Produkt des Postbuchs (PostbuchFormular, Rolle "70")
+		/// Postbuch-Einrichtung: eigener Wert, den kein Schlüssel hat (kein Produkt nennt die Einrichtung)
 		/// </summary>
-		Unbekannt = Professional,
+		Unbekannt = 0x2250075,
 
 		/// <summary>
 		/// Anlegen von Postbüchern und Bereichsfilter der Postbuch-Einrichtung: eigener Wert, den kein Schlüssel hat

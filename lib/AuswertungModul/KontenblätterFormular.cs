@@ -111,7 +111,7 @@ namespace AuswertungModul
 			}
 			ucKontenblätterSuchPanel.PeriodeVon = ucSuchPanel.PeriodeVon.BuchPeriode;
 			ucKontenblätterSuchPanel.PeriodeBis = ucSuchPanel.PeriodeBis.BuchPeriode;
-			jahr = new GeschaeftsJahr(User.Current, ucSuchPanel.PeriodeVon.BuchPeriode.JahrID);
+			jahr = new GeschaeftsJahr(user, ucSuchPanel.PeriodeVon.BuchPeriode.JahrID);
 			ucKontenblätterSuchPanel.Konto = konto;
 			ucKontenblätterSuchPanel.Jahr = jahr;
 			ucKontenblätterSuchPanel.SucheBeginnen();

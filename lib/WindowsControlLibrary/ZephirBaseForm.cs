@@ -102,7 +102,7 @@ namespace WindowsControlLibrary
 		{
 		}
 
-		private ZephirBaseForm(User User, CallaTia.LizenzTyp[] LizenzTypen, string Rolle)
+		protected ZephirBaseForm(User User, CallaTia.LizenzTyp[] LizenzTypen, string Rolle)
 		{
 			this.user = User;
 			this.dbConn = User != null ? User.Datenbankverbindung : null;

@@ -107,7 +107,7 @@ namespace WaWi.Pakete
 		{
 			if (paket == null)
 			{
-				object beleg = dbConn.getScalar("SELECT BelegID FROM einkaufbeleg WHERE BelegNummer=@nr ORDER BY BelegID DESC LIMIT 1", new Parameter("nr", tbBeleg.Text.Trim()));
+				object beleg = dbConn.getScalar("SELECT BelegID FROM einkaufbeleg WHERE BelegNummer=@nr AND BelegTyp=@typ ORDER BY BelegID DESC LIMIT 1", new Parameter("nr", tbBeleg.Text.Trim()), new Parameter("typ", (int)WindowsControlLibrary.Belege.BelegTyp.Lieferschein));
 				if (beleg == null || beleg == DBNull.Value)
 				{
 					MessageBox.Show(this, Sprachtools.Translate("Der Beleg wurde nicht gefunden."), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Warning);

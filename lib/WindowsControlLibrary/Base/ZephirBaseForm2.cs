@@ -55,6 +55,11 @@ namespace WindowsControlLibrary.Base
 		{
 		}
 
+		public ZephirBaseForm2(Benutzerverwaltung.User User, CallaTia.LizenzTyp[] LizenzTypen, string Rolle)
+			: base(User, LizenzTypen, Rolle)
+		{
+		}
+
 		protected override void ErstelleLeiste()
 		{
 			this.toolStripBase = new ToolStrip();

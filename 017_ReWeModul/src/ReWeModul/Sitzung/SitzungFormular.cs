@@ -105,7 +105,7 @@ namespace ReWeModul.Sitzung
 		}
 
         public SitzungFormular(User User, bool Suche)
-            : base(new CallaTia.LizenzTyp[] { CallaTia.LizenzTyp.ReWe, CallaTia.LizenzTyp.Navision }, "7D")
+            : base(User, new CallaTia.LizenzTyp[] { CallaTia.LizenzTyp.ReWe, CallaTia.LizenzTyp.Navision }, "7D")
         {
 			InitializeComponent();
 

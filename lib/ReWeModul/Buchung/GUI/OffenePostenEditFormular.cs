@@ -55,9 +55,17 @@ namespace ReWeModul.Buchung.GUI
 				this.aktOP.MahnStufe = (int)this.nudMahnStufe.Value;
 				this.aktOP.Mahnen = this.cbMahnen.Checked;
 				this.aktOP.ZahlungGesperrt = this.cbZahlungGesperrt.Checked;
-				this.aktOP.Save();
+				try
+				{
+					this.aktOP.Save();
+				}
+				finally
+				{
+					this.aktOP.LeaveEditmode();
+				}
 			}
-			this.aktOP.LeaveEditmode();
+			else
+				this.aktOP.LeaveEditmode();
 			base.OnClosed(e);
 		}
 

@@ -5,8 +5,8 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
 {
 	/// <summary>
 	/// Die Berichtstypen der Fertigungsaufträge (034_PPS/src/Berichte) und die Lizenzangaben, die
-	/// SpezialBerichteFormular und SpezialBerichteÜbersichtPanel lesen. Für keinen Berichtstyp ist
-	/// eine Softlizenz hinterlegt: Lizenz ist null, der Status UNDEFINIERT.
+	/// SpezialBerichteFormular und SpezialBerichteÜbersichtPanel lesen. Jeder Berichtstyp hat seine
+	/// Softlizenz (Schlüssel "Fenvito.SpezialBerichte", die ID und die Bezeichnung des Typs), beim ersten Zugriff gelesen.
 	/// </summary>
 	public partial class SpezialBerichtTyp
 	{
@@ -22,31 +22,31 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
 			public const SoftLizenzStatus UNDEFINIERT = SoftLizenzStatus.Unbekannt;
 		}
 
-		private SoftLizenz lizenz = null;
+		private SoftLizenz lizenz;
 
 		public SoftLizenz Lizenz
 		{
-			get { return lizenz; }
+			get { return lizenz ?? (lizenz = new SoftLizenz("Fenvito.SpezialBerichte", ID, Bezeichnung)); }
 		}
 
 		public SoftLizenzStatus LizenzStatus
 		{
-			get { return lizenz == null ? LizenzStatusKlasse.UNDEFINIERT : lizenz.LizenzStatus; }
+			get { return Lizenz.LizenzStatus; }
 		}
 
 		public string LizenzTag
 		{
-			get { return lizenz == null ? "" : lizenz.LizenzStatus.ToString(); }
+			get { return Lizenz.LizenzStatus.ToString(); }
 		}
 
 		public DateTime Lizenz_ValidTo
 		{
-			get { return lizenz == null ? DateTime.MaxValue : lizenz.ValidTo; }
+			get { return Lizenz.ValidTo; }
 		}
 
 		public SoftLizenzStatus RefreshLicense()
 		{
-			return lizenz == null ? LizenzStatusKlasse.UNDEFINIERT : lizenz.RefreshLicense();
+			return Lizenz.RefreshLicense();
 		}
 	}
 }
