@@ -272,5 +272,149 @@ namespace Tests
 				}
 			}
 		}
-	}
+			// Job: Rechnungswesen > Einrichtung > Auswertungsaufbau > Bilanz: a new position is stored on the side of
+		// the tab chosen (Aktiva, Passiva) for the client's chart, and the screen opened again shows it in its tree.
+		[Fact]
+		public void BalanceSheetLayoutPositionIsStoredOnTheSideChosen()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				using (FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular form = new FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular(m.User))
+				{
+					form.Show();
+					Aufrufen(form, "Neu");
+					FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauSuchPanel panel = Feld<FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauSuchPanel>(form, "ucSuchPanel");
+					panel.Seite = BilanzSeite.Passiva;
+					Aufrufen(form, "Neu");
+				}
+				Assert.Equal("0,1", Convert.ToString(m.Db.Conn.getScalar("SELECT GROUP_CONCAT(eSeite ORDER BY eSeite) FROM bilanzaufbau WHERE SKRNummer=" + SachKontoRahmen.SKR03.ID)));
+				using (FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular form = new FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular(m.User, false, BilanzSeite.Passiva))
+				{
+					FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauSuchPanel panel = Feld<FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauSuchPanel>(form, "ucSuchPanel");
+					Assert.Single(panel.TreeViewPassiva.Nodes);
+					Assert.True(panel.TreeViewPassiva.Nodes[0].Tag is int);
+				}
+			}
+		}
+		// Job: Datei > Dienste > Mehrwertsteuerumstellung: the changeover 19 -> 16 % entered is stored (mwstumstellung)
+		// and, with the bookkeeping set up, gives new default tax keys of 16 % for purchase and sale.
+		[Fact]
+		public void VatChangeoverEnteredGivesNewDefaultTaxKeys()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Eingerichtet(m);
+				m.Db.Conn.nonquery("UPDATE steuerschluessel SET SKRNummer=" + SachKontoRahmen.SKR03.ID);
+				using (WaWi.MehrwertsteuerUmstellung.FakturaTransferFormular form = new WaWi.MehrwertsteuerUmstellung.FakturaTransferFormular(m.User))
+				{
+					form.Show();
+					Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "dpUmstellungsdatum").ZephirValue = new ZephirDate(new DateTime(2026, 1, 1));
+					Feld<Control>(form, "cobStSatzNormalAlt").Text = "19";
+					Feld<Control>(form, "cobStSatzNormalNeu").Text = "16";
+					Feld<Control>(form, "cobStSatzErmäßigtAlt").Text = "7";
+					Feld<Control>(form, "cobStSatzErmäßigtNeu").Text = "5";
+					Feld<CheckBox>(form, "cbErmäßigung").Checked = false;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbStSchlNeuVKNormal").Value = 4;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbStSchlNeuEKNormal").Value = 8;
+					int konto = 1000;
+					foreach (FieldInfo f in form.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.Name.EndsWith("Normal") && f.FieldType == typeof(WindowsControlLibrary.SpecialControls.IntegerTextBox) && !f.Name.StartsWith("tbStSchl")))
+						((WindowsControlLibrary.SpecialControls.IntegerTextBox)f.GetValue(form)).Value = ++konto;
+					form.Ausführen();
+				}
+				Assert.Equal("19/16", Convert.ToString(m.Db.Conn.getScalar("SELECT CONCAT(CAST(fpSteuersatzAlt AS SIGNED),'/',CAST(fpSteuersatzNeu AS SIGNED)) FROM mwstumstellung WHERE bErmaesigt=0")));
+				Assert.Equal(16m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT s.fpSteuersatz FROM fibuparameter p JOIN steuerschluessel s ON s.SteuerschluesselID=p.StSchlVerkaufID")));
+				Assert.Equal(16m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT s.fpSteuersatz FROM fibuparameter p JOIN steuerschluessel s ON s.SteuerschluesselID=p.StSchlEinkaufID")));
+			}
+		}
+		/// <summary>An asset bought on the given day, depreciated by the given method over the given years.</summary>
+		private static AnlagenBuchhaltung.AnlagenGüter.Anlagengut Anlagegut(DateTime kauf, decimal preis, int jahre, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode methode, decimal schrottwert)
+		{
+			AnlagenBuchhaltung.AnlagenGüter.Anlagengut gut = new AnlagenBuchhaltung.AnlagenGüter.Anlagengut();
+			gut.Bezeichnung = "Maschine";
+			gut.DateKaufdatum = new ZephirDate(kauf);
+			gut.Einkaufspreis = preis;
+			gut.Nutzungsdauer = jahre;
+			gut.AbschreibungsMethode = methode;
+			gut.Schrottwert = schrottwert;
+			return gut;
+		}
+
+		private static decimal[] Jahresbeträge(AnlagenBuchhaltung.AnlagenGüter.Anlagengut gut)
+		{
+			return new AnlagenBuchhaltung.Abschreibungsplan.AbschreibungsplanListe(gut, AnlagenBuchhaltung.Abschreibungsplan.PeriodenTyp.Jährlich)
+				.AbschreibungsPerioden.Select(p => p.Abschreibungsbetrag).ToArray();
+		}
+
+		// Rule (depreciation schedule of the fixed-asset screens): straight-line from April over three years is
+		// pro rata by months in the first year, the yearly amounts sum to the cost less the residual value, and the
+		// book value ends at the residual value.
+		[Fact]
+		public void StraightLinePlanIsProRataAndSumsToCostLessResidualValue()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				var gut = Anlagegut(new DateTime(2024, 4, 15), 12000m, 3, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.linear, 1200m);
+				Assert.Equal(new[] { 2700m, 3600m, 3600m, 900m }, Jahresbeträge(gut));
+				var monate = new AnlagenBuchhaltung.Abschreibungsplan.AbschreibungsplanListe(gut, AnlagenBuchhaltung.Abschreibungsplan.PeriodenTyp.Monatlich).AbschreibungsPerioden;
+				Assert.Equal(36, monate.Length);
+				Assert.Equal(1200m, monate.Last().Buchwert);
+				Assert.Equal(4, monate.First().Monat);
+			}
+		}
+
+		// Rule: declining balance takes the rate on the book value at the start of each year and changes to
+		// straight-line on the remaining value in the switch year; the whole cost is written off by the end.
+		[Fact]
+		public void DecliningBalancePlanSwitchesToStraightLineInTheSwitchYear()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				var gut = Anlagegut(new DateTime(2010, 1, 10), 9600m, 10, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.degressiv, 0m);
+				gut.WechseljahrDegNachLin = 2013;
+				var jahre = new AnlagenBuchhaltung.Abschreibungsplan.AbschreibungsplanListe(gut, AnlagenBuchhaltung.Abschreibungsplan.PeriodenTyp.Jährlich).AbschreibungsPerioden;
+				Assert.Equal(new[] { 2400m, 1800m, 1350m }, jahre.Take(3).Select(p => p.Abschreibungsbetrag).ToArray());
+				Assert.Equal(AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.degressiv, jahre[2].Methode);
+				Assert.Equal(AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.linear, jahre[3].Methode);
+				Assert.InRange(jahre[3].Abschreibungsbetrag, 4050m / 7 - 0.10m, 4050m / 7 + 0.10m);
+				Assert.Equal(9600m, jahre.Sum(p => p.Abschreibungsbetrag));
+				Assert.Equal(0m, jahre.Last().Buchwert);
+			}
+		}
+
+		// Rule: an immediate write-off of a low-value asset takes the whole cost in the first month.
+		[Fact]
+		public void LowValueAssetIsWrittenOffInTheFirstMonth()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				var gut = Anlagegut(new DateTime(2024, 6, 3), 640m, 3, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.SofortabschreibungGWG, 0m);
+				Assert.Equal(new[] { 640m, 0m, 0m, 0m }, Jahresbeträge(gut));
+			}
+		}
+		// Rule: a special write-down lowers the straight-line amounts of the remaining months, and a sale ends the
+		// plan in its month with the remaining book value as disposal.
+		[Fact]
+		public void SpecialWriteDownAndSaleChangeTheRestOfThePlan()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				var gut = Anlagegut(new DateTime(2024, 1, 5), 10800m, 3, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode.linear, 0m);
+				foreach (var (art, tag, betrag) in new[] { (AnlagenBuchhaltung.AnlagenGüter.AbZuschreibungsArt.Sonderabschreibung, new DateTime(2025, 1, 31), 1200m),
+					(AnlagenBuchhaltung.AnlagenGüter.AbZuschreibungsArt.Verkauf, new DateTime(2026, 6, 30), 2500m) })
+				{
+					var abzu = new AnlagenBuchhaltung.AbZuschreibungen.AbZuschreibung(gut);
+					abzu.AbZuschrArt = art;
+					abzu.AbZuschrBetrag = betrag;
+					abzu.dateAbZuschr = new ZephirDate(tag);
+					gut.AbZuschreibungen.Add(abzu);
+				}
+				var jahre = new AnlagenBuchhaltung.Abschreibungsplan.AbschreibungsplanListe(gut, AnlagenBuchhaltung.Abschreibungsplan.PeriodenTyp.Jährlich).AbschreibungsPerioden;
+				Assert.Equal(new[] { 3600m, 3000m, 1500m }, jahre.Select(p => p.Abschreibungsbetrag).ToArray());
+				Assert.Equal(1200m, jahre[1].Sonderabschreibungen);
+				Assert.Equal(1500m, jahre[2].Abgänge);
+				Assert.Equal(2500m, jahre[2].Verkauf);
+				Assert.Equal(0m, jahre[2].Buchwert);
+			}
+		}
+}
 }

@@ -563,6 +563,14 @@
 		/// </summary>
 		Grundmodul = 0x20B0075,
 		/// <summary>
+		/// Belegbuchung (Rechnungswesen > Belegbuchung): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Belegbuchung = 0x2070075,
+		/// <summary>
+		/// Sitzungen mit Fremd-Finanzbuchhaltung (SitzungFormular): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Navision = 0x2080075,
+		/// <summary>
 		/// Feinterminierung der Produktion (FLSFein): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		PLANUNG = 0x2050075,
@@ -570,6 +578,10 @@
 		/// Plantafel der Feinterminierung (FLSFein): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		PLANUNGVISUELL = 0x2060075,
+		/// <summary>
+		/// Zusatzfeld (Addon) der Fertigungsauftragsmaske: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		RENTEVIA_POS = 0x21B0075,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS
@@ -667,9 +679,9 @@
 		FastChange = 0x20D0075,
 
 		/// <summary>
-		/// Postbuch-Einrichtung ohne eigenes Produkt: das Produkt des Postbuchs (PostbuchFormular, Rolle "70")
+		/// Postbuch-Einrichtung: eigener Wert, den kein Schlüssel hat (kein Produkt nennt die Einrichtung)
 		/// </summary>
-		Unbekannt = Professional,
+		Unbekannt = 0x2250075,
 
 		/// <summary>
 		/// Anlegen von Postbüchern und Bereichsfilter der Postbuch-Einrichtung: eigener Wert, den kein Schlüssel hat
@@ -690,6 +702,15 @@
 		/// Gebindemanagement (Lager): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		Kalkulation = 0x2160075,
+		/// <summary>
+		/// Produktion in der Artikel-/Stücklistenauskunft (Reiter Produktion, Fremdleistungen): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Stellteufelchen = 0x21E0075,
+
+		/// <summary>
+		/// Kostenstellen-Kontenblätter (Auswertungen): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Kostenrechnung = 0x2220075,
 
 		/// <summary>
 		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi

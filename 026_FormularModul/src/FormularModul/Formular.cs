@@ -65,7 +65,11 @@ namespace FormularModul
             Produktionssteuerung = 24,
             Fertigungsauftrag = 25,
             /// <summary>Druck der Gebinde (GebindeEditDialog; eigener Wert, keine Quelle)</summary>
-            Gebinde = 40
+            Gebinde = 40,
+            /// <summary>Druck der Artikel-/Stücklistenauskunft (HistorieFormular; eigener Wert, keine Quelle)</summary>
+            LagerbewegungMaske = 34,
+            /// <summary>Druck der Stücklistenauskunft (StücklistenHistorieFormular; eigener Wert, keine Quelle)</summary>
+            Auswertungen = 35
         }
 
         /// <summary>
@@ -148,7 +152,17 @@ namespace FormularModul
             /// <summary>Die Untermaske des Vertragsdrucks (VerträgeDruck; eigener Wert, keine Quelle)</summary>
             Allg = 57,
             /// <summary>Die Standard-Untermaske (Gebindedruck, Bilanz, GuV, Kapitalflussrechnung), wie DefaultSubMaske</summary>
-            Normal = s0
+            Normal = s0,
+            /// <summary>Druck der Artikel-/Stücklistenauskunft (HistorieFormular, StücklistenHistorieFormular; eigener Wert, keine Quelle)</summary>
+            Historie = 58,
+            /// <summary>Die Artikelauskunft druckt in dieselbe Untermaske wie die Stücklistenauskunft</summary>
+            Vorschau = Historie,
+            /// <summary>Liste der Fertigungsaufträge (Suchpanel): die Listen-Untermaske</summary>
+            Liste = Listen,
+            /// <summary>BDE-Erfassungsbogen der Arbeitsgänge (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
+            AG_BDEErfassung = 53,
+            /// <summary>Lohnkalkulation (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
+            LohnKalkulation = 63
         }
 
         #endregion Enumerations

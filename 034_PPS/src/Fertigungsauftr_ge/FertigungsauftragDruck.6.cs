@@ -5,6 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using FormularModul;
+using static FormularModul.Formular;
 using NPlot.Windows;
 using PPS.Ressourcen.Pool;
 using PPS.Organisationseinheiten;
@@ -124,7 +125,7 @@ namespace PPS.Fertigungsaufträge
 				String fawerkbereichzuordnung = "";
 
 				//Hinzufügen der Belegnummern.
-				foreach (String belegnummer in ProduktionbedarfListen.BelegZuordnungCollection.BelegNummern(FEAuftrag.ID))
+				foreach (String belegnummer in BelegZuordnungCollection.BelegNummern(FEAuftrag.ID))
 				{
 					// Each document number is followed by ", ". The trailing separator is cut off
 					// below.

@@ -55,6 +55,11 @@ namespace WindowsControlLibrary.Base
 		{
 		}
 
+		public ZephirBaseForm2(Benutzerverwaltung.User User, CallaTia.LizenzTyp[] LizenzTypen, string Rolle)
+			: base(User, LizenzTypen, Rolle)
+		{
+		}
+
 		protected override void ErstelleLeiste()
 		{
 			this.toolStripBase = new ToolStrip();
@@ -108,6 +113,12 @@ namespace WindowsControlLibrary.Base
 				this.ÄnderungsÜbersicht();
 			else if (e.ClickedItem == this.tsÄnderungsHistorie)
 				this.ÄnderungsHistorie();
+		}
+
+		/// <summary>Save step of the tool strip's save button (masks call it from their own menu entries).</summary>
+		protected virtual void OnSpeichern()
+		{
+			this.SpeichernAusführen();
 		}
 
 		/// <summary>
