@@ -112,10 +112,10 @@ namespace Fenvito
         {
             try
             {
-                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::AuswertungModul.KontenBlätter.KontenblätterFormular)))
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::AuswertungModul.KontenblätterFormular)))
                     return;
 
-                var form = new global::AuswertungModul.KontenBlätter.KontenblätterFormular(user);
+                var form = new global::AuswertungModul.KontenblätterFormular(user);
                 WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -309,10 +309,10 @@ namespace Fenvito
         {
             try
             {
-                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::AuswertungModul.KostenStellenTräger.KstKontenblätterFormular)))
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::AuswertungModul.KstKontenblätterFormular)))
                     return;
 
-                var form = new global::AuswertungModul.KostenStellenTräger.KstKontenblätterFormular(user);
+                var form = new global::AuswertungModul.KstKontenblätterFormular(user);
                 WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)

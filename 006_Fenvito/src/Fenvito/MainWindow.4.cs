@@ -732,10 +732,10 @@ namespace Fenvito
     {
       try
       {
-        if (!MdiHelper.BeginAddChild(typeof(FiBuModul.BilanzaufbauFormular)))
+        if (!MdiHelper.BeginAddChild(typeof(FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular)))
           return;
 
-        FiBuModul.BilanzaufbauFormular f = new FiBuModul.BilanzaufbauFormular(user);
+        FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular f = new FiBuModul.AuswertungsAufbau.Bilanz.BilanzaufbauFormular(user);
         MdiHelper.EndAddChild(f);
       }
       catch (Exception ex)

@@ -387,9 +387,9 @@ namespace Fenvito
             {
                 // Same reversed condition as the licence management entry. The form receives
                 // User.Current rather than the user field.
-                if (MdiHelper.BeginAddChild(typeof(FiBuModul.FakturaTransferFormular), true))
+                if (MdiHelper.BeginAddChild(typeof(WaWi.MehrwertsteuerUmstellung.FakturaTransferFormular), true))
                 {
-                    FiBuModul.FakturaTransferFormular llum = new FiBuModul.FakturaTransferFormular(User.Current);
+                    WaWi.MehrwertsteuerUmstellung.FakturaTransferFormular llum = new WaWi.MehrwertsteuerUmstellung.FakturaTransferFormular(User.Current);
 
                     MdiHelper.EndAddChild(llum);
                 }
