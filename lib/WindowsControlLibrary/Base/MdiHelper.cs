@@ -67,6 +67,22 @@ namespace WindowsControlLibrary.Base
 		}
 
 		/// <summary>
+		/// Wie BeginAddChild(formTyp), für Formulare eines Typs, die mehrfach offen sein können:
+		/// nur eines mit dem Titel "text" gilt als schon offen.
+		/// </summary>
+		public static bool BeginAddChild(Type formTyp, bool nachVorneHolen, string text)
+		{
+			Form offen = FindeFormular(formTyp, text);
+			if (offen != null)
+			{
+				Aktivieren(offen);
+				return false;
+			}
+			formCounter++;
+			return true;
+		}
+
+		/// <summary>
 		/// Beendet das mit BeginAddChild begonnene Öffnen: zählt herunter und zeigt "form" an,
 		/// wenn es nicht null ist.
 		/// </summary>
