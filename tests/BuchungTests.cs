@@ -1,0 +1,156 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
+using FiBuModul.Steuerschlüssel;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The booking chain of 017/013 (Rechnungswesen > Standardbuchung, Vortragsbuchung, OP-Buchung, Einrichtung >
+	/// Sitzungen/Kassenbücher, the FIBU export, Belegbuchung) on a set-up client of FiBuMandant.
+	/// </summary>
+	public class BuchungTests
+	{
+		/// <summary>
+		/// A set-up bookkeeping on the client of FiBuMandant: tax keys, the periods 03/2026 (current) and 04/2026
+		/// (follow-up), bank/revenue/customer accounts; the FiBu statics are reset on creation and again on Dispose.
+		/// </summary>
+		private sealed class Buchhaltung : IDisposable
+		{
+			public readonly FiBuMandant M = new FiBuMandant();
+			public readonly User User;
+			public int März, April, Vst, MwSt;
+
+			public Buchhaltung()
+			{
+				Vst = M.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 9), new Parameter("aBezeichnung", "Vorsteuer 19"),
+					new Parameter("eSchluesselart", SchlüsselArt.Vorsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true),
+					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				MwSt = M.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "MwSt 19"),
+					new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true),
+					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				M.Db.Conn.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + Vst + ", StSchlVerkaufID=" + MwSt + ", bEingerichtet=1, eKontonummern=0");
+				M.Db.Conn.nonquery("UPDATE geschaeftsjahr SET eJahrTyp=" + JahrTyp.Aktuell.ID);
+				int jahrID = Convert.ToInt32(M.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+				int Periode(int monat, BPStatus status) =>
+					M.Db.Conn.InsertValues_ID("buchungsperiode", new Parameter("JahrID", jahrID), new Parameter("Monat", monat),
+						new Parameter("Jahr", 2026), new Parameter("Nummer", monat), new Parameter("Quartal", (monat - 1) / 3 + 1),
+						new Parameter("aBezeichnung", string.Format("{0:D2}/2026", monat)), new Parameter("eStatus", status.ID),
+						new Parameter("bGesperrt", false));
+				März = Periode(3, BPStatus.Aktuell);
+				April = Periode(4, BPStatus.Folgeperiode);
+				foreach (var (nummer, bezeichnung) in new[] { (1200, "Bank"), (8400, "Erlöse 19 % USt"), (4900, "Sonstige Kosten") })
+					M.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", nummer), new Parameter("aBezeichnung", bezeichnung),
+						new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID), new Parameter("KontoKlasse", nummer / 1000));
+				M.Db.Conn.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 1), new Parameter("aMatchcode", "1"), new Parameter("NettoTage", "30"), new Parameter("SkontoTage", "0"), new Parameter("SkontoTage2", "0"));
+				M.Db.Conn.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1), new Parameter("EKZahlungsbedingungID", 1), new Parameter("VKZahlungsbedingungID", 1));
+				M.Db.Conn.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+				M.Db.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+					new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2));
+				M.Db.Conn.nonquery("UPDATE mandant SET AnschriftID=1, WaehrungID=1, SprachID=1");
+				M.Db.Conn.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"),
+					new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+				M.Db.Conn.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"),
+					new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", 0));
+				M.Db.Conn.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1),
+					new Parameter("bDefault", true));
+				M.Db.Conn.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+				// all role rights (cash books, bookings) for the test user, who logs in again with them
+				M.Db.Conn.nonquery("UPDATE user SET blobRollenRechte=?", new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+				M.User.Datenbankverbindung.Close();
+				User = new User(M.Db.Name, "127.0.0.1", 3306, "", "zephir_test", "zephir_test");
+				Zurücksetzen();
+			}
+
+			public static void Zurücksetzen()
+			{
+				foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(Steuerschlüssel), typeof(MahnwesenEinrichtung),
+					typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung), typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung) })
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+						if (!f.IsLiteral && !f.IsInitOnly)
+							f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			}
+
+			public void Dispose()
+			{
+				Zurücksetzen();
+				User.Datenbankverbindung.Close();
+				M.Dispose();
+			}
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			FieldInfo f = null;
+			while (f == null && t != null)
+			{
+				f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				t = t.BaseType;
+			}
+			return (T)f.GetValue(form);
+		}
+
+		private static object Aufrufen(object form, string name)
+		{
+			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
+		}
+
+		// Job: Rechnungswesen > Einrichtung > Sitzungen: a new session entered in the mask is saved with its number
+		// and description in the current period.
+		[Fact]
+		public void SessionEnteredIsSaved()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			using (ReWeModul.Sitzung.SitzungFormular form = new ReWeModul.Sitzung.SitzungFormular(b.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbSitzung").Text = "17";
+				Feld<Control>(form, "tbSitzungBez").Text = "Bankauszüge März";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				Assert.Equal("Bankauszüge März", Convert.ToString(b.M.Db.Conn.getScalar("SELECT aBezeichnung FROM sitzung WHERE Nummer='17'")));
+				Assert.Equal(b.März, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT PeriodeID FROM sitzung WHERE Nummer='17'")));
+			}
+		}
+
+		// Job: Rechnungswesen > Einrichtung > Kassenbücher: a new cash book on a cash account is saved with its
+		// number, name, account and opening balance.
+		[Fact]
+		public void CashBookEnteredIsSaved()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				SachKonto kasse = new SachKonto();
+				kasse.KontoNr = 1000;
+				kasse.Bezeichnung = "Kasse";
+				kasse.Funktion = KontoFunktion.Geldkonto;
+				kasse.Save_and_LeaveEditmode();
+				int jahrID = Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+				using (BuchungModul.KassenbuchFormular form = new BuchungModul.KassenbuchFormular(b.User))
+				{
+					form.Show();
+					Aufrufen(form, "Neu");
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbKassenbuch").Value = 5;
+					Feld<Control>(form, "tbKassenbuchBez").Text = "Hauptkasse";
+					Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucSachkonto").Konto = SachKonto.SachKontoLaden(1000);
+					Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(form, "cobJahr").SetSelectedValueDBKey(jahrID);
+					Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbAnfangsbestand").Value = 500m;
+					Assert.True((bool)Aufrufen(form, "Speichern"));
+				}
+				Assert.Equal("Hauptkasse", Convert.ToString(b.M.Db.Conn.getScalar("SELECT aBezeichnung FROM kassenbuch WHERE Nummer=5")));
+				Assert.Equal(kasse.ID, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT KontoID FROM kassenbuch WHERE Nummer=5")));
+				Assert.Equal(500m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT fpAnfangsbestand FROM kassenbuch WHERE Nummer=5")));
+			}
+		}
+	}
+}
