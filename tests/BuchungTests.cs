@@ -38,6 +38,8 @@ namespace Tests
 				MwSt = M.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "MwSt 19"),
 					new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true),
 					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				// the booking chain takes the null tax key as the one of ID 0 (AktStSchl.ID == 0)
+				M.Db.Conn.nonquery("UPDATE steuerschluessel SET SteuerschluesselID=0 WHERE Nummer=0");
 				M.Db.Conn.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + Vst + ", StSchlVerkaufID=" + MwSt + ", bEingerichtet=1, eKontonummern=0");
 				M.Db.Conn.nonquery("UPDATE geschaeftsjahr SET eJahrTyp=" + JahrTyp.Aktuell.ID);
 				int jahrID = Convert.ToInt32(M.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
@@ -48,9 +50,6 @@ namespace Tests
 						new Parameter("bGesperrt", false));
 				März = Periode(3, BPStatus.Aktuell);
 				April = Periode(4, BPStatus.Folgeperiode);
-				foreach (var (nummer, bezeichnung) in new[] { (1200, "Bank"), (8400, "Erlöse 19 % USt"), (4900, "Sonstige Kosten") })
-					M.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", nummer), new Parameter("aBezeichnung", bezeichnung),
-						new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID), new Parameter("KontoKlasse", nummer / 1000));
 				M.Db.Conn.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 1), new Parameter("aMatchcode", "1"), new Parameter("NettoTage", "30"), new Parameter("SkontoTage", "0"), new Parameter("SkontoTage2", "0"));
 				M.Db.Conn.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1), new Parameter("EKZahlungsbedingungID", 1), new Parameter("VKZahlungsbedingungID", 1));
 				M.Db.Conn.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
@@ -69,6 +68,23 @@ namespace Tests
 				M.User.Datenbankverbindung.Close();
 				User = new User(M.Db.Name, "127.0.0.1", 3306, "", "zephir_test", "zephir_test");
 				Zurücksetzen();
+				Konto(1200, "Bank", KontoFunktion.Geldkonto);
+				Konto(8400, "Erlöse 19 % USt", KontoFunktion.KeineUmsatzbuchung);
+				Konto(4900, "Sonstige Kosten", KontoFunktion.KeineUmsatzbuchung);
+				// the tax keys post their tax to the input-tax and VAT accounts
+				M.Db.Conn.nonquery("UPDATE steuerschluessel SET VstKonto=" + Konto(1576, "Vorsteuer 19 %", KontoFunktion.KeineUmsatzbuchung).ID + " WHERE SteuerschluesselID=" + Vst);
+				M.Db.Conn.nonquery("UPDATE steuerschluessel SET MwStKonto=" + Konto(1776, "Umsatzsteuer 19 %", KontoFunktion.KeineUmsatzbuchung).ID + " WHERE SteuerschluesselID=" + MwSt);
+			}
+
+			/// <summary>A ledger account of the chart, saved as the account screen saves it.</summary>
+			public static SachKonto Konto(int nummer, string bezeichnung, KontoFunktion funktion)
+			{
+				SachKonto konto = new SachKonto();
+				konto.KontoNr = nummer;
+				konto.Bezeichnung = bezeichnung;
+				konto.Funktion = funktion;
+				konto.Save_and_LeaveEditmode();
+				return konto;
 			}
 
 			public static void Zurücksetzen()
@@ -130,11 +146,7 @@ namespace Tests
 		{
 			using (Buchhaltung b = new Buchhaltung())
 			{
-				SachKonto kasse = new SachKonto();
-				kasse.KontoNr = 1000;
-				kasse.Bezeichnung = "Kasse";
-				kasse.Funktion = KontoFunktion.Geldkonto;
-				kasse.Save_and_LeaveEditmode();
+				SachKonto kasse = Buchhaltung.Konto(1000, "Kasse", KontoFunktion.Geldkonto);
 				int jahrID = Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
 				using (BuchungModul.KassenbuchFormular form = new BuchungModul.KassenbuchFormular(b.User))
 				{
@@ -150,6 +162,36 @@ namespace Tests
 				Assert.Equal("Hauptkasse", Convert.ToString(b.M.Db.Conn.getScalar("SELECT aBezeichnung FROM kassenbuch WHERE Nummer=5")));
 				Assert.Equal(kasse.ID, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT KontoID FROM kassenbuch WHERE Nummer=5")));
 				Assert.Equal(500m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT fpAnfangsbestand FROM kassenbuch WHERE Nummer=5")));
+			}
+		}
+
+		// Job: Rechnungswesen > Standardbuchung: an expense paid from the bank, entered in the mask and booked
+		// (the form's checks and its posting, after the confirmation), is stored as a booking of the session with
+		// its debit and credit lines.
+		[Fact]
+		public void StandardBookingEnteredIsBooked()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				// an open session of the current period (its row is written when it is made)
+				ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
+				using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(b.User, 0, null))
+				{
+					form.Show();
+					Aufrufen(form, "Neu");
+					Feld<FiBuModul.KontoPicker>(form, "ucKontoSoll").Konto = SachKonto.SachKontoLaden(4900);
+					Feld<FiBuModul.KontoPicker>(form, "ucKontoHaben").Konto = SachKonto.SachKontoLaden(1200);
+					Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag").Value = 250m;
+					Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "tbBelegdatum").Value = new DateTime(2026, 3, 10);
+					Feld<Control>(form, "tbBelegNr1").Text = "RE-4711";
+					Feld<Control>(form, "cobBuchText").Text = "Porto";
+					Feld<ReWeModul.Sitzung.SitzungPicker>(form, "ucSitzung1").Sitzung = sitzung;
+					Assert.True((bool)Aufrufen(form, "FeldCheck"));
+					Assert.True((bool)Aufrufen(form, "Verbuchen"));
+				}
+				Assert.Equal(sitzung.ID, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT SitzungID FROM buchung WHERE aBelegnr1='RE-4711'")));
+				Assert.Equal(250m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=4900")));
+				Assert.Equal(250m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1200")));
 			}
 		}
 	}

@@ -835,7 +835,7 @@ namespace WindowsControlLibrary {
             //Einschränkung der Buchungperiode durch Sitzungen
 
             if(this.SitzungID > 0 && searchLocation != SitzungNr) query += " and b.SitzungID =" + this.SitzungID;
-            if(this.user.IsInRole("47")) query += " ";
+            if(this.User.IsInRole("47")) query += " ";
             else query = query + " and b.BearbeiterID =" + this.user.ID;
 
             // Anzahl der Datensätze ermitteln

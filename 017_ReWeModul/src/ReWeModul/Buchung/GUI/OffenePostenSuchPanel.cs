@@ -46,6 +46,13 @@ public class OffenePostenSuchPanel : UserControl
     private ColumnHeader chzahlArt;
     private ColumnHeader chKtoNr;
     private ColumnHeader chOPBetrag;
+    public OffenePostenSuchPanel()
+    {
+        InitializeComponent();
+        lvOPListView.MultiSelect = true;
+        AutoScroll = true;
+    }
+
     public IKontoInterface Konto
     {
         get => konto;
