@@ -118,7 +118,14 @@ namespace Tests
 
 		private static object Aufrufen(object form, string name)
 		{
-			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
+			Type t = form.GetType();
+			MethodInfo m = null;
+			while (m == null && t != null)
+			{
+				m = t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				t = t.BaseType;
+			}
+			return m.Invoke(form, null);
 		}
 
 		// Job: Rechnungswesen > Einrichtung > Sitzungen: a new session entered in the mask is saved with its number
@@ -165,9 +172,27 @@ namespace Tests
 			}
 		}
 
-		// Job: Rechnungswesen > Standardbuchung: an expense paid from the bank, entered in the mask and booked
-		// (the form's checks and its posting, after the confirmation), is stored as a booking of the session with
-		// its debit and credit lines.
+		/// <summary>
+		/// Enters a booking in the mask of the booking form (debit and credit account, amount, document date and
+		/// number, text, session) and runs its field check and its posting (the step after the confirmation).
+		/// </summary>
+		private static bool Buchen(BuchungModul.StandardbuchungFormular form, ReWeModul.Sitzung.Sitzung sitzung, int soll, int haben, decimal betrag, string belegNr)
+		{
+			form.Show();
+			Aufrufen(form, "Neu");
+			Feld<FiBuModul.KontoPicker>(form, "ucKontoSoll").Konto = SachKonto.SachKontoLaden(soll);
+			Feld<FiBuModul.KontoPicker>(form, "ucKontoHaben").Konto = SachKonto.SachKontoLaden(haben);
+			Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag").Value = betrag;
+			Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "tbBelegdatum").Value = new DateTime(2026, 3, 10);
+			Feld<Control>(form, "tbBelegNr1").Text = belegNr;
+			Feld<Control>(form, "cobBuchText").Text = "Porto";
+			Feld<ReWeModul.Sitzung.SitzungPicker>(form, "ucSitzung1").Sitzung = sitzung;
+			Assert.True((bool)Aufrufen(form, "FeldCheck"));
+			return (bool)Aufrufen(form, "Verbuchen");
+		}
+
+		// Job: Rechnungswesen > Standardbuchung: an expense paid from the bank, entered in the mask and booked, is
+		// stored as a booking of the session with its debit and credit lines, which balance.
 		[Fact]
 		public void StandardBookingEnteredIsBooked()
 		{
@@ -176,22 +201,34 @@ namespace Tests
 				// an open session of the current period (its row is written when it is made)
 				ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
 				using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(b.User, 0, null))
-				{
-					form.Show();
-					Aufrufen(form, "Neu");
-					Feld<FiBuModul.KontoPicker>(form, "ucKontoSoll").Konto = SachKonto.SachKontoLaden(4900);
-					Feld<FiBuModul.KontoPicker>(form, "ucKontoHaben").Konto = SachKonto.SachKontoLaden(1200);
-					Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag").Value = 250m;
-					Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "tbBelegdatum").Value = new DateTime(2026, 3, 10);
-					Feld<Control>(form, "tbBelegNr1").Text = "RE-4711";
-					Feld<Control>(form, "cobBuchText").Text = "Porto";
-					Feld<ReWeModul.Sitzung.SitzungPicker>(form, "ucSitzung1").Sitzung = sitzung;
-					Assert.True((bool)Aufrufen(form, "FeldCheck"));
-					Assert.True((bool)Aufrufen(form, "Verbuchen"));
-				}
+					Assert.True(Buchen(form, sitzung, 4900, 1200, 250m, "RE-4711"));
 				Assert.Equal(sitzung.ID, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT SitzungID FROM buchung WHERE aBelegnr1='RE-4711'")));
 				Assert.Equal(250m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=4900")));
 				Assert.Equal(250m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1200")));
+				// debit and credit of the booking balance
+				Assert.Equal(Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang")),
+					Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang")));
+			}
+		}
+
+		// Job: Rechnungswesen > Vortragsbuchung: the opening balance of the bank booked against the carry-forward
+		// account is stored as a carry-forward booking.
+		[Fact]
+		public void CarryForwardBookingIsBooked()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				// the carry-forward accounts of the set-up (ledger, customers, suppliers)
+				b.M.Db.Conn.nonquery("UPDATE fibuparameter SET KontoSaldenvortragSK=" + Buchhaltung.Konto(9000, "Saldenvorträge Sachkonten", KontoFunktion.KeineUmsatzbuchung).ID
+					+ ", KontoSaldenvortragKu=" + Buchhaltung.Konto(9008, "Saldenvorträge Debitoren", KontoFunktion.KeineUmsatzbuchung).ID
+					+ ", KontoSaldenvortragLi=" + Buchhaltung.Konto(9009, "Saldenvorträge Kreditoren", KontoFunktion.KeineUmsatzbuchung).ID);
+				Buchhaltung.Zurücksetzen();
+				ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
+				using (BuchungModul.VortragsbuchungFormular form = new BuchungModul.VortragsbuchungFormular())
+					Assert.True(Buchen(form, sitzung, 1200, 9000, 1000m, "EB-1"));
+				Assert.Equal((int)Herkunft.SALDENVORTRAG, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT eHerkunft FROM buchung WHERE aBelegnr1='EB-1'")));
+				Assert.Equal(1000m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200")));
+				Assert.Equal(1000m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=9000")));
 			}
 		}
 	}
