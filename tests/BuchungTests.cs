@@ -231,5 +231,25 @@ namespace Tests
 				Assert.Equal(1000m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=9000")));
 			}
 		}
+
+		// Job: Datei > Export > FIBU Datenexport > Export FIBU-Daten: the bookings of the period are read and written
+		// as the CSV text the export saves (the file name is asked in a save dialog).
+		[Fact]
+		public void BookingsAreExportedAsCsv()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
+				using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(b.User, 0, null))
+					Assert.True(Buchen(form, sitzung, 4900, 1200, 250m, "RE-4713"));
+				ReWeModul.Buchung.Export.FibuExport export = new ReWeModul.Buchung.Export.FibuExport(false, false, false, true, false, false, false, false,
+					new ZephirDate(new DateTime(2026, 3, 1)), new ZephirDate(new DateTime(2026, 3, 31)));
+				export.AuslesenInitialisierung(null);
+				Assert.Single(export.ListeBuchungen);
+				string csv = export.ExportCSV(new WindowsControlLibrary.Misc.ZephirBackgroundWorker(), new System.Text.StringBuilder()).ToString();
+				Assert.Contains("*-BUCHUNGEN-*", csv);
+				Assert.Contains("RE-4713", csv);
+			}
+		}
 	}
 }
