@@ -251,5 +251,25 @@ namespace Tests
 				Assert.Contains("RE-4713", csv);
 			}
 		}
+
+		// Job: Rechnungswesen > OP-Buchung: an open item of a customer settled in full has no rest left and is
+		// marked balanced on the settling date.
+		[Fact]
+		public void OpenItemSettledHasNoRest()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				int kunde = b.M.Db.Conn.InsertValues_ID("kunden", new Parameter("Nummer", 10001), new Parameter("aFirm1", "Müller KG"), new Parameter("AnschriftID", 1),
+					new Parameter("eTyp", GeschäftspartnerTyp.Kunde.ID));
+				int opID = b.M.Db.Conn.InsertValues_ID("offene_posten", new Parameter("KundenID", kunde), new Parameter("eKontoArt", KontoArt.Kunde.ID),
+					new Parameter("aBelegNr1", "AR-1001"), new Parameter("fpUmsatzSoll", 119m), new Parameter("fpRestbetragSoll", 119m),
+					new Parameter("eStatus", (int)ReWeModul.Buchung.Data.OPStatus.offen), new Parameter("dateBelegDatum", new DateTime(2026, 3, 10)));
+				BuchungModul.OffenePosten op = new BuchungModul.OffenePosten(b.User, opID);
+				op.OPAusbuchen(new ZephirDate(new DateTime(2026, 3, 20)));
+				Assert.Equal((int)ReWeModul.Buchung.Data.OPStatus.ausgeglichen, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT eStatus FROM offene_posten WHERE OPID=" + opID)));
+				Assert.Equal(0m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT fpRestbetragSoll FROM offene_posten WHERE OPID=" + opID)));
+				Assert.Equal(new DateTime(2026, 3, 20), Convert.ToDateTime(b.M.Db.Conn.getScalar("SELECT dateAusgleich FROM offene_posten WHERE OPID=" + opID)));
+			}
+		}
 	}
 }

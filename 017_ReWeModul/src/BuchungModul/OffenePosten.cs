@@ -164,6 +164,9 @@ namespace BuchungModul
 			this.dbConn = user.Datenbankverbindung;
 			this.opID = opID;
 			Load();
+			// The locker needs the ID; it is made once here, so the reload in QueryEditmode keeps
+			// the edit mode it has just entered.
+			rowVersionInfo = CreateRowVersionInfo();
 		}
 		#endregion
 
@@ -637,9 +640,6 @@ namespace BuchungModul
 
 				this.währungID = rec.GetInt32("waehrungID");
 			}
-			// The locker needs the ID. It is recreated on every load so that it reflects the row
-			// version just read.
-			rowVersionInfo = CreateRowVersionInfo(); 
 		}
 
         /// <summary>
