@@ -271,5 +271,22 @@ namespace Tests
 				Assert.Equal(new DateTime(2026, 3, 20), Convert.ToDateTime(b.M.Db.Conn.getScalar("SELECT dateAusgleich FROM offene_posten WHERE OPID=" + opID)));
 			}
 		}
+
+		// Rule: a cash book is kept only on a cash account; on another account it is not saved.
+		[Fact]
+		public void CashBookOnANonCashAccountIsNotSaved()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			using (BuchungModul.KassenbuchFormular form = new BuchungModul.KassenbuchFormular(b.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbKassenbuch").Value = 6;
+				Feld<Control>(form, "tbKassenbuchBez").Text = "Nebenkasse";
+				Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucSachkonto").Konto = SachKonto.SachKontoLaden(4900);
+				Assert.False((bool)Aufrufen(form, "Speichern"));
+				Assert.Null(b.M.Db.Conn.getScalar("SELECT aBezeichnung FROM kassenbuch WHERE Nummer=6"));
+			}
+		}
 	}
 }
