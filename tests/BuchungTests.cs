@@ -1,0 +1,292 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
+using FiBuModul.Steuerschlüssel;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The booking chain of 017/013 (Rechnungswesen > Standardbuchung, Vortragsbuchung, OP-Buchung, Einrichtung >
+	/// Sitzungen/Kassenbücher, the FIBU export, Belegbuchung) on a set-up client of FiBuMandant.
+	/// </summary>
+	public class BuchungTests
+	{
+		/// <summary>
+		/// A set-up bookkeeping on the client of FiBuMandant: tax keys, the periods 03/2026 (current) and 04/2026
+		/// (follow-up), bank/revenue/customer accounts; the FiBu statics are reset on creation and again on Dispose.
+		/// </summary>
+		private sealed class Buchhaltung : IDisposable
+		{
+			public readonly FiBuMandant M = new FiBuMandant();
+			public readonly User User;
+			public int März, April, Vst, MwSt;
+
+			public Buchhaltung()
+			{
+				Vst = M.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 9), new Parameter("aBezeichnung", "Vorsteuer 19"),
+					new Parameter("eSchluesselart", SchlüsselArt.Vorsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true),
+					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				MwSt = M.Db.Conn.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "MwSt 19"),
+					new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("fpSteuersatz", 19m), new Parameter("bAktiv", true),
+					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+				// the booking chain takes the null tax key as the one of ID 0 (AktStSchl.ID == 0)
+				M.Db.Conn.nonquery("UPDATE steuerschluessel SET SteuerschluesselID=0 WHERE Nummer=0");
+				M.Db.Conn.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + Vst + ", StSchlVerkaufID=" + MwSt + ", bEingerichtet=1, eKontonummern=0");
+				M.Db.Conn.nonquery("UPDATE geschaeftsjahr SET eJahrTyp=" + JahrTyp.Aktuell.ID);
+				int jahrID = Convert.ToInt32(M.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+				int Periode(int monat, BPStatus status) =>
+					M.Db.Conn.InsertValues_ID("buchungsperiode", new Parameter("JahrID", jahrID), new Parameter("Monat", monat),
+						new Parameter("Jahr", 2026), new Parameter("Nummer", monat), new Parameter("Quartal", (monat - 1) / 3 + 1),
+						new Parameter("aBezeichnung", string.Format("{0:D2}/2026", monat)), new Parameter("eStatus", status.ID),
+						new Parameter("bGesperrt", false));
+				März = Periode(3, BPStatus.Aktuell);
+				April = Periode(4, BPStatus.Folgeperiode);
+				M.Db.Conn.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 1), new Parameter("aMatchcode", "1"), new Parameter("NettoTage", "30"), new Parameter("SkontoTage", "0"), new Parameter("SkontoTage2", "0"));
+				M.Db.Conn.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1), new Parameter("EKZahlungsbedingungID", 1), new Parameter("VKZahlungsbedingungID", 1));
+				M.Db.Conn.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+				M.Db.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+					new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2));
+				M.Db.Conn.nonquery("UPDATE mandant SET AnschriftID=1, WaehrungID=1, SprachID=1");
+				M.Db.Conn.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"),
+					new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+				M.Db.Conn.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"),
+					new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", 0));
+				M.Db.Conn.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1),
+					new Parameter("bDefault", true));
+				M.Db.Conn.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+				// all role rights (cash books, bookings) for the test user, who logs in again with them
+				M.Db.Conn.nonquery("UPDATE user SET blobRollenRechte=?", new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+				M.User.Datenbankverbindung.Close();
+				User = new User(M.Db.Name, "127.0.0.1", 3306, "", "zephir_test", "zephir_test");
+				Zurücksetzen();
+				Konto(1200, "Bank", KontoFunktion.Geldkonto);
+				Konto(8400, "Erlöse 19 % USt", KontoFunktion.KeineUmsatzbuchung);
+				Konto(4900, "Sonstige Kosten", KontoFunktion.KeineUmsatzbuchung);
+				// the tax keys post their tax to the input-tax and VAT accounts
+				M.Db.Conn.nonquery("UPDATE steuerschluessel SET VstKonto=" + Konto(1576, "Vorsteuer 19 %", KontoFunktion.KeineUmsatzbuchung).ID + " WHERE SteuerschluesselID=" + Vst);
+				M.Db.Conn.nonquery("UPDATE steuerschluessel SET MwStKonto=" + Konto(1776, "Umsatzsteuer 19 %", KontoFunktion.KeineUmsatzbuchung).ID + " WHERE SteuerschluesselID=" + MwSt);
+			}
+
+			/// <summary>A ledger account of the chart, saved as the account screen saves it.</summary>
+			public static SachKonto Konto(int nummer, string bezeichnung, KontoFunktion funktion)
+			{
+				SachKonto konto = new SachKonto();
+				konto.KontoNr = nummer;
+				konto.Bezeichnung = bezeichnung;
+				konto.Funktion = funktion;
+				konto.Save_and_LeaveEditmode();
+				return konto;
+			}
+
+			public static void Zurücksetzen()
+			{
+				foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(Steuerschlüssel), typeof(MahnwesenEinrichtung),
+					typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung), typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung) })
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+						if (!f.IsLiteral && !f.IsInitOnly)
+							f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			}
+
+			public void Dispose()
+			{
+				Zurücksetzen();
+				User.Datenbankverbindung.Close();
+				M.Dispose();
+			}
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			FieldInfo f = null;
+			while (f == null && t != null)
+			{
+				f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				t = t.BaseType;
+			}
+			return (T)f.GetValue(form);
+		}
+
+		private static object Aufrufen(object form, string name)
+		{
+			Type t = form.GetType();
+			MethodInfo m = null;
+			while (m == null && t != null)
+			{
+				m = t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				t = t.BaseType;
+			}
+			return m.Invoke(form, null);
+		}
+
+		// Job: Rechnungswesen > Einrichtung > Sitzungen: a new session entered in the mask is saved with its number
+		// and description in the current period.
+		[Fact]
+		public void SessionEnteredIsSaved()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			using (ReWeModul.Sitzung.SitzungFormular form = new ReWeModul.Sitzung.SitzungFormular(b.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbSitzung").Text = "17";
+				Feld<Control>(form, "tbSitzungBez").Text = "Bankauszüge März";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				Assert.Equal("Bankauszüge März", Convert.ToString(b.M.Db.Conn.getScalar("SELECT aBezeichnung FROM sitzung WHERE Nummer='17'")));
+				Assert.Equal(b.März, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT PeriodeID FROM sitzung WHERE Nummer='17'")));
+			}
+		}
+
+		// Job: Rechnungswesen > Einrichtung > Kassenbücher: a new cash book on a cash account is saved with its
+		// number, name, account and opening balance.
+		[Fact]
+		public void CashBookEnteredIsSaved()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				SachKonto kasse = Buchhaltung.Konto(1000, "Kasse", KontoFunktion.Geldkonto);
+				int jahrID = Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+				using (BuchungModul.KassenbuchFormular form = new BuchungModul.KassenbuchFormular(b.User))
+				{
+					form.Show();
+					Aufrufen(form, "Neu");
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbKassenbuch").Value = 5;
+					Feld<Control>(form, "tbKassenbuchBez").Text = "Hauptkasse";
+					Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucSachkonto").Konto = SachKonto.SachKontoLaden(1000);
+					Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(form, "cobJahr").SetSelectedValueDBKey(jahrID);
+					Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbAnfangsbestand").Value = 500m;
+					Assert.True((bool)Aufrufen(form, "Speichern"));
+				}
+				Assert.Equal("Hauptkasse", Convert.ToString(b.M.Db.Conn.getScalar("SELECT aBezeichnung FROM kassenbuch WHERE Nummer=5")));
+				Assert.Equal(kasse.ID, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT KontoID FROM kassenbuch WHERE Nummer=5")));
+				Assert.Equal(500m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT fpAnfangsbestand FROM kassenbuch WHERE Nummer=5")));
+			}
+		}
+
+		/// <summary>
+		/// Enters a booking in the mask of the booking form (debit and credit account, amount, document date and
+		/// number, text, session) and runs its field check and its posting (the step after the confirmation).
+		/// </summary>
+		private static bool Buchen(BuchungModul.StandardbuchungFormular form, ReWeModul.Sitzung.Sitzung sitzung, int soll, int haben, decimal betrag, string belegNr)
+		{
+			form.Show();
+			Aufrufen(form, "Neu");
+			Feld<FiBuModul.KontoPicker>(form, "ucKontoSoll").Konto = SachKonto.SachKontoLaden(soll);
+			Feld<FiBuModul.KontoPicker>(form, "ucKontoHaben").Konto = SachKonto.SachKontoLaden(haben);
+			Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag").Value = betrag;
+			Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "tbBelegdatum").Value = new DateTime(2026, 3, 10);
+			Feld<Control>(form, "tbBelegNr1").Text = belegNr;
+			Feld<Control>(form, "cobBuchText").Text = "Porto";
+			Feld<ReWeModul.Sitzung.SitzungPicker>(form, "ucSitzung1").Sitzung = sitzung;
+			Assert.True((bool)Aufrufen(form, "FeldCheck"));
+			return (bool)Aufrufen(form, "Verbuchen");
+		}
+
+		// Job: Rechnungswesen > Standardbuchung: an expense paid from the bank, entered in the mask and booked, is
+		// stored as a booking of the session with its debit and credit lines, which balance.
+		[Fact]
+		public void StandardBookingEnteredIsBooked()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				// an open session of the current period (its row is written when it is made)
+				ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
+				using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(b.User, 0, null))
+					Assert.True(Buchen(form, sitzung, 4900, 1200, 250m, "RE-4711"));
+				Assert.Equal(sitzung.ID, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT SitzungID FROM buchung WHERE aBelegnr1='RE-4711'")));
+				Assert.Equal(250m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=4900")));
+				Assert.Equal(250m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=1200")));
+				// debit and credit of the booking balance
+				Assert.Equal(Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang")),
+					Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang")));
+			}
+		}
+
+		// Job: Rechnungswesen > Vortragsbuchung: the opening balance of the bank booked against the carry-forward
+		// account is stored as a carry-forward booking.
+		[Fact]
+		public void CarryForwardBookingIsBooked()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				// the carry-forward accounts of the set-up (ledger, customers, suppliers)
+				b.M.Db.Conn.nonquery("UPDATE fibuparameter SET KontoSaldenvortragSK=" + Buchhaltung.Konto(9000, "Saldenvorträge Sachkonten", KontoFunktion.KeineUmsatzbuchung).ID
+					+ ", KontoSaldenvortragKu=" + Buchhaltung.Konto(9008, "Saldenvorträge Debitoren", KontoFunktion.KeineUmsatzbuchung).ID
+					+ ", KontoSaldenvortragLi=" + Buchhaltung.Konto(9009, "Saldenvorträge Kreditoren", KontoFunktion.KeineUmsatzbuchung).ID);
+				Buchhaltung.Zurücksetzen();
+				ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
+				using (BuchungModul.VortragsbuchungFormular form = new BuchungModul.VortragsbuchungFormular())
+					Assert.True(Buchen(form, sitzung, 1200, 9000, 1000m, "EB-1"));
+				Assert.Equal((int)Herkunft.SALDENVORTRAG, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT eHerkunft FROM buchung WHERE aBelegnr1='EB-1'")));
+				Assert.Equal(1000m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzSoll) FROM buchungsvorgang WHERE Konto=1200")));
+				Assert.Equal(1000m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT SUM(fpUmsatzHaben) FROM buchungsvorgang WHERE Konto=9000")));
+			}
+		}
+
+		// Job: Datei > Export > FIBU Datenexport > Export FIBU-Daten: the bookings of the period are read and written
+		// as the CSV text the export saves (the file name is asked in a save dialog).
+		[Fact]
+		public void BookingsAreExportedAsCsv()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
+				using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(b.User, 0, null))
+					Assert.True(Buchen(form, sitzung, 4900, 1200, 250m, "RE-4713"));
+				ReWeModul.Buchung.Export.FibuExport export = new ReWeModul.Buchung.Export.FibuExport(false, false, false, true, false, false, false, false,
+					new ZephirDate(new DateTime(2026, 3, 1)), new ZephirDate(new DateTime(2026, 3, 31)));
+				export.AuslesenInitialisierung(null);
+				Assert.Single(export.ListeBuchungen);
+				string csv = export.ExportCSV(new WindowsControlLibrary.Misc.ZephirBackgroundWorker(), new System.Text.StringBuilder()).ToString();
+				Assert.Contains("*-BUCHUNGEN-*", csv);
+				Assert.Contains("RE-4713", csv);
+			}
+		}
+
+		// Job: Rechnungswesen > OP-Buchung: an open item of a customer settled in full has no rest left and is
+		// marked balanced on the settling date.
+		[Fact]
+		public void OpenItemSettledHasNoRest()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				int kunde = b.M.Db.Conn.InsertValues_ID("kunden", new Parameter("Nummer", 10001), new Parameter("aFirm1", "Müller KG"), new Parameter("AnschriftID", 1),
+					new Parameter("eTyp", GeschäftspartnerTyp.Kunde.ID));
+				int opID = b.M.Db.Conn.InsertValues_ID("offene_posten", new Parameter("KundenID", kunde), new Parameter("eKontoArt", KontoArt.Kunde.ID),
+					new Parameter("aBelegNr1", "AR-1001"), new Parameter("fpUmsatzSoll", 119m), new Parameter("fpRestbetragSoll", 119m),
+					new Parameter("eStatus", (int)ReWeModul.Buchung.Data.OPStatus.offen), new Parameter("dateBelegDatum", new DateTime(2026, 3, 10)));
+				BuchungModul.OffenePosten op = new BuchungModul.OffenePosten(b.User, opID);
+				op.OPAusbuchen(new ZephirDate(new DateTime(2026, 3, 20)));
+				Assert.Equal((int)ReWeModul.Buchung.Data.OPStatus.ausgeglichen, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT eStatus FROM offene_posten WHERE OPID=" + opID)));
+				Assert.Equal(0m, Convert.ToDecimal(b.M.Db.Conn.getScalar("SELECT fpRestbetragSoll FROM offene_posten WHERE OPID=" + opID)));
+				Assert.Equal(new DateTime(2026, 3, 20), Convert.ToDateTime(b.M.Db.Conn.getScalar("SELECT dateAusgleich FROM offene_posten WHERE OPID=" + opID)));
+			}
+		}
+
+		// Rule: a cash book is kept only on a cash account; on another account it is not saved.
+		[Fact]
+		public void CashBookOnANonCashAccountIsNotSaved()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			using (BuchungModul.KassenbuchFormular form = new BuchungModul.KassenbuchFormular(b.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbKassenbuch").Value = 6;
+				Feld<Control>(form, "tbKassenbuchBez").Text = "Nebenkasse";
+				Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucSachkonto").Konto = SachKonto.SachKontoLaden(4900);
+				Assert.False((bool)Aufrufen(form, "Speichern"));
+				Assert.Null(b.M.Db.Conn.getScalar("SELECT aBezeichnung FROM kassenbuch WHERE Nummer=6"));
+			}
+		}
+	}
+}
