@@ -128,6 +128,32 @@ namespace Tests
 			return m.Invoke(form, null);
 		}
 
+		// Jobs: Rechnungswesen > Belegbuchung > Ausgangsbelege / Eingangsbelege: the form the menu opens lists the
+		// customer's unbooked invoice of today (issued after midnight: the day's upper bound) among the outgoing
+		// documents, and not among the incoming ones.
+		[Fact]
+		public void UnbookedInvoiceIsListedForDocumentBookingOfItsSide()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				int kunde = b.M.Db.Conn.InsertValues_ID("kunden", new Parameter("eTyp", (int)GeschäftspartnerTyp.Kunde), new Parameter("Nummer", "10001"),
+					new Parameter("aFirm1", "Kunde GmbH"));
+				b.M.Db.Conn.InsertValues("einkaufbeleg", new Parameter("BelegTyp", 7), new Parameter("BelegNummer", 4711), new Parameter("GeschaeftspartnerID", kunde),
+					new Parameter("fpGesamtwert", 100m), new Parameter("fpSteuerBetrag", 19m), new Parameter("bVerbucht", false),
+					new Parameter("dateAusgang", DateTime.Today.AddHours(10)));
+				using (BelegVerbuchen.VerkaufbelegverbuchenForm verkauf = new BelegVerbuchen.VerkaufbelegverbuchenForm())
+				using (BelegVerbuchen.EinkaufbelegverbuchenForm einkauf = new BelegVerbuchen.EinkaufbelegverbuchenForm())
+				{
+					BelegVerbuchen.BelegeSuchPanel ausgang = Feld<BelegVerbuchen.BelegeSuchPanel>(verkauf, "ucSuchPanel");
+					BelegVerbuchen.BelegeSuchPanel eingang = Feld<BelegVerbuchen.BelegeSuchPanel>(einkauf, "ucSuchPanel");
+					ausgang.BelegeLaden("", "");
+					eingang.BelegeLaden("", "");
+					Assert.Equal(1, ausgang.BelegeListView.ItemCount);
+					Assert.Equal(0, eingang.BelegeListView.ItemCount);
+				}
+			}
+		}
+
 		// Job: Rechnungswesen > Einrichtung > Sitzungen: a new session entered in the mask is saved with its number
 		// and description in the current period.
 		[Fact]

@@ -1297,10 +1297,13 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
-		/// "yyyy-MM-dd HH:mm:ss", the server's form of a DATETIME (without quotes).
+		/// "yyyy-MM-dd HH:mm:ss", the server's form of a DATETIME (without quotes); a value at midnight (a
+		/// date) as "yyyy-MM-dd", to which callers append the end of the day (" 23:59:59").
 		/// </summary>
 		public static string DateTimeToDBString(DateTime Value)
 		{
+			if (Value.TimeOfDay == TimeSpan.Zero)
+				return DateToDBString(Value);
 			return Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 		}
 
