@@ -33,7 +33,7 @@ namespace WindowsControlLibrary
 		public static string GetSuchString(params string[] felderUndSuche)
 		{
 			if (felderUndSuche == null || felderUndSuche.Length == 0)
-				return "1=1";
+				return "(1=1)";
 			string[] felder = new string[felderUndSuche.Length - 1];
 			Array.Copy(felderUndSuche, felder, felder.Length);
 			return GetSuchString(felder, felderUndSuche[felderUndSuche.Length - 1]);
@@ -77,7 +77,7 @@ namespace WindowsControlLibrary
 			suche = suche == null ? "" : suche.Trim();
 			// "*" alone (what the older search panels pass for an empty search) finds everything
 			if (felderListe.Count == 0 || suche.Length == 0 || suche == "*")
-				return "1=1";
+				return "(1=1)";
 
 			string[] wörter = alsGanzes
 				? new string[] { suche }
