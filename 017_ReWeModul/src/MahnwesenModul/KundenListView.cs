@@ -11,6 +11,8 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using GeschäftspartnerModul;
 using DatabaseLibrary;
+using FiBuModul.FiBuEinrichtung;
+using WaWi.Geschäftspartner;
 
 namespace MahnwesenModul
 {
@@ -191,7 +193,7 @@ namespace MahnwesenModul
         public void FillListView(Benutzerverwaltung.User user, string query)
         {
             int zahlungsfrist = FiBuParameter.GetFibuParameter().Zahlungsfrist;
-            int maxMahnstufe = FiBuModul.FiBuParameter.GetFibuParameter().MaxMahnStufe;
+            int maxMahnstufe = FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().MaxMahnStufe;
             List<ListViewItem> items = new List<ListViewItem>(1000);
             using (IDataReaderEx rs = user.Datenbankverbindung.getResultReaderEx("SELECT op.KundenID,ku.Nummer" + query + " GROUP BY op.KundenID ORDER BY ku.Nummer "))
             {
@@ -291,7 +293,7 @@ namespace MahnwesenModul
         /// </summary>
         public void UpdateKundenListView(Geschäftspartner aktFirma, MahnVorschlag mvorschlag)
         {
-            int maxMahnstufe = FiBuModul.FiBuParameter.GetFibuParameter().MaxMahnStufe;
+            int maxMahnstufe = FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().MaxMahnStufe;
             ListViewItem item = FindByTag(aktFirma.ID);
             if (item != null)
             {

@@ -13,6 +13,10 @@ using WindowsControlLibrary;
 using FiBuModul.Base;
 using BuchungModul;
 
+using WaWi.Geschäftspartner;
+using WaWi.Geschäftspartner.Ansprechpartner;
+using FiBuModul.FiBuEinrichtung;
+
 namespace MahnwesenModul
 {
 	/// <summary>

@@ -9,6 +9,10 @@ using BuchungModul;
 using GeschäftspartnerModul;
 using WährungsModul;
 
+using WaWi.Geschäftspartner;
+using WaWi.Geschäftspartner.Ansprechpartner;
+using FiBuModul.FiBuEinrichtung;
+
 namespace MahnwesenModul
 {
 	/// <summary>

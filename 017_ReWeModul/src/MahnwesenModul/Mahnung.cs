@@ -1,3 +1,7 @@
+using WaWi.Geschäftspartner;
+using WaWi.Geschäftspartner.Ansprechpartner;
+using FiBuModul.FiBuEinrichtung;
+
 namespace MahnwesenModul
 {
 	using System;
@@ -162,7 +166,7 @@ namespace MahnwesenModul
 				dbConn.BeginTransaction();				
 
 				Anschrift.Delete();				
-				FiBuModul.FiBuParameter fibuparam = FiBuModul.FiBuParameter.GetFibuParameter(user);
+				FiBuModul.FiBuEinrichtung.FiBuParameter fibuparam = FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter(user);
 				int kulanzInTagen = fibuparam.MahnStufe1.Kulanztage;
 				foreach (string opMahnID in OPMahnIDList)
 				{

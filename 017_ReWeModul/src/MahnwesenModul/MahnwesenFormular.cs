@@ -26,7 +26,12 @@ using GeschäftspartnerModul;
 using FormularModul;
 using Fenvito.Mailing;
 using WindowsControlLibrary.SpecialControls;
+using WaWi.Geschäftspartner.Ansprechpartner;
 
+
+using WaWi.Geschäftspartner;
+using WaWi.Geschäftspartner.Ansprechpartner;
+using FiBuModul.FiBuEinrichtung;
 
 namespace MahnwesenModul
 {
@@ -70,11 +75,11 @@ namespace MahnwesenModul
 		private MenuItem miListe;
 		private GroupBox gbOP;
 		private FiBuModul.MahnwesenEinrichtung aktEinrichtung;
-		private GeschäftspartnerModul.Geschäftspartner aktFirma;
+		private WaWi.Geschäftspartner.Geschäftspartner aktFirma;
 		private MahnVorschlag aktVorschlag;
 		private Mahnung aktMahnung;
 		private OPMahnung opMahnung;
-		private FiBuModul.MahnStufe aktMahnStufe;
+		private FiBuModul.FiBuEinrichtung.MahnStufe aktMahnStufe;
 		private ZephirLabel label10;
 		private ZephirLabel label11;
 		private ZephirLabel label15;
@@ -203,7 +208,7 @@ namespace MahnwesenModul
 			this.label44 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbTelefon = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.tbFax = new WindowsControlLibrary.BaseControls.ZephirTextBox();
-			this.ucAnsprechpartner = new WindowsControlLibrary.AnsprechpartnerPicker();
+			this.ucAnsprechpartner = new WaWi.Geschäftspartner.Ansprechpartner.AnsprechpartnerPicker();
 			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbMahn2 = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
 			this.tbMahn3 = new WindowsControlLibrary.SpecialControls.IntegerTextBox();
@@ -977,7 +982,7 @@ namespace MahnwesenModul
 			// 
 			this.ucAnsprechpartner.AnspID = 0;
 			this.ucAnsprechpartner.Ansprechpartner = null;
-			this.ucAnsprechpartner.BelegArt = GeschäftspartnerModul.BelegArt.Forderung;
+			this.ucAnsprechpartner.BelegArt = BelegArt.Mahnung;
 			this.ucAnsprechpartner.Firma = null;
 			this.ucAnsprechpartner.Location = new System.Drawing.Point(96, 48);
 			this.ucAnsprechpartner.Name = "ucAnsprechpartner";
@@ -1271,7 +1276,7 @@ namespace MahnwesenModul
 		/// Erzeugt ein neues MahnwesenFormular.
 		/// </summary>
 		public MahnwesenFormular(User user, bool suche, GeschäftspartnerTyp typ)
-			: base(user, LizenzTyp.Read | LizenzTyp.Edit | LizenzTyp.Print | LizenzTyp.LizenzStandard, "24")
+			: base(user, LizenzTyp.RW, "24")
 		{
 			// Controls must exist before the base class receives the search panel and the tab
 			// control.
@@ -1279,7 +1284,7 @@ namespace MahnwesenModul
 			InitZephirBaseClass(ucSuchPanel, tcFormular, suche);
 			this.typ = typ;
 			ucAnsprechpartner.User = user;
-			ucAnsprechpartner.BelegArt = BelegArt.Forderung;
+			ucAnsprechpartner.BelegArt = BelegArt.Mahnung;
 			ucSuchPanel.User = user;
 			ucSuchPanel.Typ = typ;
 			ucAnschrift.User = user;
@@ -1298,7 +1303,7 @@ namespace MahnwesenModul
 			{
 				// A FormFailedException is shown as a user-limit message. Every
 				// ApplicationException is rethrown, so the form is not created.
-				if (ex is FormFailedException)
+				if (ex is FiBuModul.FormFailedException)
 				{
 					System.Windows.Forms.MessageBox.Show(ex.Message, Sprachtools.Translate("Benutzerlimit"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
@@ -1488,7 +1493,7 @@ namespace MahnwesenModul
 						// back to the values stored with that letter.
 						aktMahnung.Delete(true);
 						aktFirma.MahnungDate = aktMahnung.DatumLtzMahn;
-						aktFirma.MahnStufe = aktMahnung.LtzMahnStufe;
+						aktFirma.MahnStufeID = aktMahnung.LtzMahnStufe;
 						aktFirma.SaveLtzMahnung();
 						ucSuchPanel.GedruckteMahnListView.DeleteItem(aktMahnung.MahnungID);
 						ucSuchPanel.TabLoadedReset();
@@ -1642,7 +1647,7 @@ namespace MahnwesenModul
 				KeinOPAusgewählt();
 				if (aktVorschlag != null)
 					KeinMahnVorschlagAusgewählt();
-				aktFirma = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(kontoID);
+				aktFirma = WaWi.Geschäftspartner.Geschäftspartner.CreateGeschäftspartner(kontoID);
 				ucAnsprechpartner.Firma = aktFirma;
 				// A new proposal object is built for every selection.
 				aktVorschlag = new MahnVorschlag(user, aktFirma);
@@ -1723,7 +1728,7 @@ namespace MahnwesenModul
 			{
 				KeinOPAusgewählt();
 				aktMahnung = new Mahnung(user, mahnungID);
-				aktFirma = GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(aktMahnung.KundenID);
+				aktFirma = WaWi.Geschäftspartner.Geschäftspartner.CreateGeschäftspartner(aktMahnung.KundenID);
 				ucSuchPanel.FillListViewOP(mahnungID);
 				MaskeLadenMahnung(aktMahnung);
 				UpdateButtons();
@@ -1887,7 +1892,7 @@ namespace MahnwesenModul
 			laStund.Text = Sprachtools.Translate("Zahlungsziel");
 			isLoading = false;
 		}
-		private void MaskeLadenFirma(GeschäftspartnerModul.Geschäftspartner aktFirma)
+		private void MaskeLadenFirma(WaWi.Geschäftspartner.Geschäftspartner aktFirma)
 		{
 			if ( aktFirma != null)
 			{
@@ -1967,7 +1972,7 @@ namespace MahnwesenModul
 		}
 		private void MahnParameterDialogStarten()
 		{
-			FiBuModul.FibuEinrichtungDialog dlg = new FiBuModul.FibuEinrichtungDialog(user, true);
+			FiBuModul.FiBuEinrichtungDialog dlg = new FiBuModul.FiBuEinrichtungDialog(user, true);
 			dlg.ShowDialog();
 			ucSuchPanel.SucheBeginnen();
 		}
@@ -1992,7 +1997,7 @@ namespace MahnwesenModul
 			}
 			else
 			{
-				GeschäftspartnerModul.Geschäftspartner Firma =  GeschäftspartnerModul.Geschäftspartner.CreateGeschäftspartner(Mahnung.KundenID);
+				WaWi.Geschäftspartner.Geschäftspartner Firma =  WaWi.Geschäftspartner.Geschäftspartner.CreateGeschäftspartner(Mahnung.KundenID);
 				msg.EmpfängerMail = Firma.Email;
 				Kontakt.EmpfängerTyp = Firma.Typ == GeschäftspartnerTyp.Lieferant ? empfängerTyp.Lieferant:empfängerTyp.Kunde;
 				Kontakt.AnschriftID = Firma.AnschriftID;
@@ -2247,7 +2252,7 @@ namespace MahnwesenModul
 				ucSuchPanel.SucheBeginnen();
 			}
 		}
-		private void UpdateKundeOP(GeschäftspartnerModul.Geschäftspartner Firma, Mahnung Mahnung)
+		private void UpdateKundeOP(WaWi.Geschäftspartner.Geschäftspartner Firma, Mahnung Mahnung)
 		{
 			IDbTransaction transaction = null;
 			try
@@ -2269,11 +2274,11 @@ namespace MahnwesenModul
 				System.Collections.IList values = dbConn.getSingleRow_Raw("SELECT MAX(Mahnstufe),MAX(dateLtzMahn) FROM offene_posten WHERE KundenID=" + Convert.ToInt32(Firma.ID) + " AND eStatus=" + 1 );
 				if (values != null && values.Count > 0)
 				{
-					Firma.MahnStufe = Convert.ToInt32(values[0]);
+					Firma.MahnStufeID = Convert.ToInt32(values[0]);
 					Firma.MahnungDate = new DatabaseLibrary.ZephirDate(Convert.ToDateTime(values[1]));
 				}
 				else
-					Firma.MahnStufe = 0;
+					Firma.MahnStufeID = 0;
 				Firma.SaveLtzMahnung();
 				if (ucSuchPanel.TabControl.SelectedTab == ucSuchPanel.tabVorschlag)
 				{

@@ -17,6 +17,10 @@ using FiBuModul;
 
 using WindowsControlLibrary.Mandanten;
 
+using WaWi.Geschäftspartner;
+using WaWi.Geschäftspartner.Ansprechpartner;
+using FiBuModul.FiBuEinrichtung;
+
 namespace MahnwesenModul
 {
 	public class MahnwesenSuchPanel : WindowsControlLibrary.SuchPanel
@@ -468,7 +472,7 @@ namespace MahnwesenModul
 			// Legal cases are letters at or above the maximum dunning level from the FiBu
 			// parameters.
 			if(tabControl1.SelectedTab == tabRechtsfall)
-				queryMahnung += " ma.MahnStufe>="+FiBuModul.FiBuParameter.GetFibuParameter().MaxMahnStufe+" AND ";
+				queryMahnung += " ma.MahnStufe>="+FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().MaxMahnStufe+" AND ";
 			// The archive filter applies only to the printed letters tab. Legal cases include
 			// archived letters whether or not Archiv is checked.
 			if(tabControl1.SelectedTab != tabRechtsfall&&!cbAchiv.Checked)

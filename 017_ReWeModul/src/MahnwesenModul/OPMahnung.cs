@@ -6,6 +6,10 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 using FiBuModul.Base;
 
+using WaWi.Geschäftspartner;
+using WaWi.Geschäftspartner.Ansprechpartner;
+using FiBuModul.FiBuEinrichtung;
+
 namespace MahnwesenModul
 {
 	/// <summary>
