@@ -83,7 +83,7 @@ namespace MahnwesenModul
 			                    new Parameter("dateLtzMahnOP", op.DatumLtzMahn),
 			                    new Parameter("MahnStufeOP", op.MahnStufe),
 			                    new Parameter("fpZinsenOP", FMath.Round(op.Zinsen * op.Kurs)),
-			                    new Parameter("fpBetragOP ", FMath.Round(-op.Restbetrag * op.Kurs))
+			                    new Parameter("fpBetragOP", FMath.Round(-op.Restbetrag * op.Kurs))
 			                   );
 		}
 		/// <summary>
