@@ -25,7 +25,7 @@ namespace Tests
 			public readonly User User;
 			public readonly int KundenID, OPID;
 
-			public Mahnmandant(bool vorschlag)
+			public Mahnmandant(bool vorschlag, GeschäftspartnerTyp typ = null)
 			{
 				M.Db.Conn.nonquery("UPDATE fibuparameter SET bEingerichtet=1, MaxMahnStufe=3");
 				M.Db.Conn.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
@@ -34,8 +34,8 @@ namespace Tests
 				M.Db.Conn.nonquery("UPDATE mandant SET AnschriftID=1, WaehrungID=1, SprachID=1");
 				M.Db.Conn.nonquery("UPDATE user SET blobRollenRechte=?", new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
 				KundenID = M.Db.Conn.InsertValues_ID("kunden", new Parameter("Nummer", 10001), new Parameter("aFirm1", "Säumig GmbH"),
-					new Parameter("eTyp", GeschäftspartnerTyp.Kunde.ID), new Parameter("eStatus", 1), new Parameter("AnschriftID", 1), new Parameter("WaehrungID", 1));
-				OPID = M.Db.Conn.InsertValues_ID("offene_posten", new Parameter("KundenID", KundenID), new Parameter("eOPTyp", OPTyp.Rechnung.ID),
+					new Parameter("eTyp", (typ ?? GeschäftspartnerTyp.Kunde).ID), new Parameter("eStatus", 1), new Parameter("AnschriftID", 1), new Parameter("WaehrungID", 1));
+				OPID = M.Db.Conn.InsertValues_ID("offene_posten", new Parameter("KundenID", KundenID), new Parameter("eOPTyp", (typ == GeschäftspartnerTyp.Lieferant ? OPTyp.Gutschrift : OPTyp.Rechnung).ID),
 					new Parameter("eStatus", 1), new Parameter("eZahlungsart", 0), new Parameter("aBelegNr1", "RE-4711"),
 					new Parameter("dateBelegDatum", DateTime.Today.AddDays(-60)), new Parameter("dateFaelligohneSK", DateTime.Today.AddDays(-30)),
 					new Parameter("fpUmsatzSoll", 119m), new Parameter("fpRestbetragSoll", 119m), new Parameter("fpKurs", 1m), new Parameter("WaehrungID", 1),
@@ -105,10 +105,31 @@ namespace Tests
 				form.Show();
 				Application.DoEvents();
 				ListView kunden = PanelFeld<ListView>(form, "lvMahnvorschlagKunden");
-				Assert.Contains(kunden.Items.Cast<ListViewItem>(), i => Convert.ToInt32(i.Tag) == m.KundenID);
+				Assert.Contains(kunden.Items.Cast<ListViewItem>(), i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(t => t.Text == "Säumig GmbH"));
 				Aufrufen(form, "MahnVorschlagAusgewählt", m.KundenID);
 				ListView ops = PanelFeld<ListView>(form, "VorschlagOPListView");
 				Assert.Contains(ops.Items.Cast<ListViewItem>(), i => Convert.ToInt32(i.Tag) == m.OPID);
+			}
+		}
+
+		// Job: Rechnungswesen > Mahnwesen > Lieferanten: the supplier form lists the supplier of an overdue credit note
+		// and no customer.
+		[Fact]
+		public void SupplierFormListsSuppliersOnly()
+		{
+			using (Mahnmandant m = new Mahnmandant(false, GeschäftspartnerTyp.Lieferant))
+			using (MahnwesenModul.LieferantenMahnwesenFormular form = new MahnwesenModul.LieferantenMahnwesenFormular())
+			{
+				form.Show();
+				Application.DoEvents();
+				Assert.Contains(PanelFeld<ListView>(form, "lvMahnvorschlagKunden").Items.Cast<ListViewItem>(), i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(t => t.Text == "Säumig GmbH"));
+			}
+			using (Mahnmandant m = new Mahnmandant(false))
+			using (MahnwesenModul.LieferantenMahnwesenFormular form = new MahnwesenModul.LieferantenMahnwesenFormular())
+			{
+				form.Show();
+				Application.DoEvents();
+				Assert.Empty(PanelFeld<ListView>(form, "lvMahnvorschlagKunden").Items);
 			}
 		}
 
@@ -124,7 +145,7 @@ namespace Tests
 				TabControl reiter = PanelFeld<TabControl>(form, "tabControl1");
 				reiter.SelectedTab = PanelFeld<TabPage>(form, "tabVorschlag");
 				Application.DoEvents();
-				Assert.Contains(PanelFeld<ListView>(form, "lvMahnvorschlagKunden").Items.Cast<ListViewItem>(), i => Convert.ToInt32(i.Tag) == m.KundenID);
+				Assert.Contains(PanelFeld<ListView>(form, "lvMahnvorschlagKunden").Items.Cast<ListViewItem>(), i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(t => t.Text == "Säumig GmbH"));
 				Aufrufen(form, "MahnVorschlagAusgewählt", m.KundenID);
 				object vorschlag = Feld<object>(form, "aktVorschlag");
 				object panel = Feld<object>(form, "ucSuchPanel");
