@@ -11,6 +11,7 @@
 
 	using WindowsControlLibrary.Benutzerverwaltung;
 	using FormularModul;
+	using MahnwesenModul;
 	using ArtikelModul;
 	using LieferantenkatalogModul;
 	using KundenkatalogModul;
