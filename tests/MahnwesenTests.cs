@@ -133,6 +133,23 @@ namespace Tests
 			}
 		}
 
+		// An item not yet due is not proposed: the customer stays off the list and the item keeps level 0.
+		[Fact]
+		public void ItemNotYetDueIsNotProposed()
+		{
+			using (Mahnmandant m = new Mahnmandant(false))
+			{
+				m.M.Db.Conn.UpdateValues("offene_posten", "OPID=" + m.OPID, new Parameter("dateFaelligohneSK", DateTime.Today.AddDays(10)));
+				using (MahnwesenModul.MahnwesenFormular form = new MahnwesenModul.MahnwesenFormular(m.User, GeschäftspartnerTyp.Kunde))
+				{
+					form.Show();
+					Application.DoEvents();
+					Assert.Empty(PanelFeld<ListView>(form, "lvMahnvorschlagKunden").Items);
+				}
+				Assert.Equal(0, Convert.ToInt32(m.M.Db.Conn.getScalar("SELECT MahnStufe FROM offene_posten WHERE OPID=" + m.OPID)));
+			}
+		}
+
 		// Job: Rechnungswesen > Mahnwesen > Kunden: the dunning run on the proposal tab makes the letter for the
 		// customer and raises the level of its items by one (the step after the printed letter is confirmed).
 		[Fact]
