@@ -11,7 +11,8 @@ using WindowsControlLibrary;
 using FiBuModul.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
-using KFFormular;
+using FiBuModul.Buchungsperiode;
+using Sitzung = ReWeModul.Sitzung.Sitzung;
 namespace Zahlungsverkehr {
 	public class ZahlungVerbuchenVerwaltung : WindowsControlLibrary.Base.ZephirBaseDialog {
 		private DateTime belegdatum;
@@ -30,7 +31,7 @@ namespace Zahlungsverkehr {
 		private System.Windows.Forms.GroupBox gbSitzung1;
 		private WindowsControlLibrary.BaseControls.ZephirTextBox tbBearbeiter;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label51;
-		private BuchungModul.SitzungPicker ucSitzung1;
+		private ReWeModul.Sitzung.SitzungPicker ucSitzung1;
 		private System.Windows.Forms.GroupBox gbBuchung;
 		private WindowsControlLibrary.BaseControls.ZephirDatePicker tbBelegdatum;
 		
@@ -295,7 +296,7 @@ namespace Zahlungsverkehr {
 			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.tbBearbeiter = new WindowsControlLibrary.BaseControls.ZephirTextBox();
 			this.label51 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.ucSitzung1 = new BuchungModul.SitzungPicker();
+			this.ucSitzung1 = new ReWeModul.Sitzung.SitzungPicker();
 			this.gbBuchung.SuspendLayout();
 			this.gbSitzung1.SuspendLayout();
 			this.SuspendLayout();

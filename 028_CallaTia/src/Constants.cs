@@ -713,6 +713,11 @@
 		Kostenrechnung = 0x2220075,
 
 		/// <summary>
+		/// Buchung des Zahlungsverkehrs (Rechnungswesen): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		ZahlungsverkehrVerbuchung = 0x2260075,
+
+		/// <summary>
 		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi
 		/// </summary>
 		StandardLizenz = WaWi,

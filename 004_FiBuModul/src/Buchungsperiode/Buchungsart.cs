@@ -18,6 +18,8 @@ namespace FiBuModul.Buchungsperiode
         Abgeschlossen = keineBuchung, EndgültigAbgeschlossen = keineBuchung,
         Vorauswertung = JahresabschlussErforderlich, VorläufigBuchen = JahresabschlussErforderlich,
         OffenInAbschlussphase = nurUmbuchung,
-        UmsatzsteuerErfasst = alleBuchungen, NachträglicheBuchungen = alleBuchungen
+        UmsatzsteuerErfasst = alleBuchungen, NachträglicheBuchungen = alleBuchungen,
+        // Names of the payment posting (020): finally closed, waiting for the year change, closing phase.
+        Festgeschrieben = keineBuchung, Jahreswechsel = JahresabschlussErforderlich, Gebucht = nurUmbuchung
     }
 }

@@ -5,8 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary.Base;
 using DatabaseLibrary.Misc;
+using static FormularModul.Formular;
 using FormularModul;
-using FormularModul.Formular;
 using FiBuModul.Base;
 using ReWeModul.Buchung.Data;
 using Stammdaten;
@@ -34,7 +34,7 @@ namespace Zahlungsverkehr.Verbuchen
 
 		private System.ComponentModel.IContainer components;
 		private WindowsControlLibrary.BaseControls.ZephirTabControl tcFormular;
-		private Verbuchen.ZahlungSuchPanel ucSuchPanel;
+		private Zahlungsverkehr.ZahlungSuchPanel ucSuchPanel;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label15;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label13;
 		private System.Windows.Forms.TabPage tabZahlung;
@@ -218,7 +218,7 @@ namespace Zahlungsverkehr.Verbuchen
 			{
 				try
 				{
-					OffenePosten aktOffenePosten = new OffenePosten(User.Current, (int)opSuchPanel.OPListView.SelectedItems[0].Tag);
+					BuchungModul.OffenePosten aktOffenePosten = new BuchungModul.OffenePosten(User.Current, (int)opSuchPanel.OPListView.SelectedItems[0].Tag);
 
 					aktOffenePosten.QueryEditmode();
 					using (var dlg = new KursDialog(aktOffenePosten.Kurs))
@@ -261,7 +261,7 @@ namespace Zahlungsverkehr.Verbuchen
 
 							if (MessageBox.Show(this, Sprachtools.Translate("Sollen die Änderungen für jeden offenen Posten der Zahlung übernommen werden?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 							{
-								foreach (OffenePosten op in aktZahlung.OPListe)
+								foreach (BuchungModul.OffenePosten op in aktZahlung.OPListe)
 								{
 									op.QueryEditmode();
 									// Every open item takes over the payment's new rate. Each item
@@ -682,7 +682,7 @@ namespace Zahlungsverkehr.Verbuchen
 			this.tbGesamtbetrag = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
 			this.imageList2 = new System.Windows.Forms.ImageList(this.components);
 			this.tsKurs = new System.Windows.Forms.ToolStripButton();
-			this.ucSuchPanel = new Verbuchen.ZahlungSuchPanel();
+			this.ucSuchPanel = new Zahlungsverkehr.ZahlungSuchPanel();
 			this.panelDetails.SuspendLayout();
 			this.splitterDetails.SuspendLayout();
 			this.buttonpanel.SuspendLayout();

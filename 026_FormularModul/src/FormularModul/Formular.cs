@@ -41,6 +41,8 @@ namespace FormularModul
             EinsatzplandruckMaske = 15,
             /// <summary>Technologie und Kalkulation (PPS; die Kalkulationsmaske archiviert ihren Druck unter Maske 1)</summary>
             TechnologieStammdatenMaske = m1,
+            /// <summary>Protokoll des Zahlungsverkehrs (ZahlungVerbuchenFormular): Modul 11, Maske 1, Untermaske 1 wie der Protokolldruck des älteren ZahlungsverkehrFormular</summary>
+            AnsprechpartnerFormular = m1,
             m1000 = 1000,
             m1001 = 1001,
             /// <summary>Geschäftspartnerdruck des Marketings (eigener Wert, keine Quelle)</summary>
@@ -126,6 +128,8 @@ namespace FormularModul
             PPS_KalkDruck = s2,
             /// <summary>Druck der Technologie (PPS; eigener Wert vor dem der Kalkulation, keine Quelle)</summary>
             PPS_TechDruck = s1,
+            /// <summary>Protokoll des Zahlungsverkehrs (ZahlungVerbuchenFormular), Untermaske 1 wie im älteren ZahlungsverkehrFormular</summary>
+            Detail = s1,
             /// <summary>Die erste Untermaske, wo eine Maske nur eine hat (Stücklistendruck)</summary>
             DefaultSubMaske = s0,
             s48 = 48,
