@@ -34,14 +34,14 @@ namespace Fenvito
       {
         // The order must stay BeginAddChild, then build, then EndAddChild. A false result ends the
         // handler before any form is constructed.
-        if (!MdiHelper.BeginAddChild(typeof(Zahlungsverkehr.ZahlungVerbuchenFormular), true))
+        if (!MdiHelper.BeginAddChild(typeof(Zahlungsverkehr.Verbuchen.ZahlungVerbuchenFormular), true))
           return;
 
         // The main window is maximized before the payment form is built, so the child opens inside
         // the enlarged frame.
         WindowState = FormWindowState.Maximized;
 
-        Zahlungsverkehr.ZahlungVerbuchenFormular f = new Zahlungsverkehr.ZahlungVerbuchenFormular(this.user);
+        Zahlungsverkehr.Verbuchen.ZahlungVerbuchenFormular f = new Zahlungsverkehr.Verbuchen.ZahlungVerbuchenFormular(this.user);
         MdiHelper.EndAddChild(f);
       }
       catch (Exception ex)
