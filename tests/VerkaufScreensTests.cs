@@ -40,6 +40,13 @@ namespace Tests
 		{
 			if (User == null || User.Current != User)
 				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			// the FiBu parameters, periods and tax keys a new document reads are cached statically with the
+			// connection of the test class that loaded them first: read them anew from this client
+			foreach (Type t in new[] { typeof(FiBuModul.FiBuEinrichtung.FiBuParameter), typeof(FiBuModul.Buchungsperiode.BuchungPeriode),
+				typeof(FiBuModul.Steuerschlüssel.Steuerschlüssel) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		}
 
 		public void Dispose()
