@@ -197,8 +197,9 @@ namespace EDIFACT
 		}
 
 		/// <summary>
-		/// Das Objekt hinter einem Zuordnungscode ("beleg" + Belegtyp + ID, vom BelegZuordnungDialog). Die
-		/// Belegklassen (WaWi-Kern) stehen nicht im Build: es bleibt null, Pfade darauf werden als
+		/// Das Objekt hinter einem Zuordnungscode ("beleg" + erste Spalte der Belegliste + ID, vom
+		/// BelegZuordnungDialog). Die Spalte (der Belegtyp als Zahl) und die ID stehen ohne Trennzeichen
+		/// hintereinander und lassen sich nicht sicher trennen: es bleibt null, Pfade darauf werden als
 		/// Zuordnungsfehler protokolliert, Funktionen ohne Beleg (Referenznummern, Datum, Zähler) gehen.
 		/// </summary>
 		public static object GetObjektFromCode(WindowsControlLibrary.Benutzerverwaltung.User user, string code)

@@ -30,7 +30,6 @@ using WaWi.Geschäftspartner.Ansprechpartner;
 
 
 using WaWi.Geschäftspartner;
-using WaWi.Geschäftspartner.Ansprechpartner;
 using FiBuModul.FiBuEinrichtung;
 
 namespace MahnwesenModul
