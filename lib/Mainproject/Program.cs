@@ -11,8 +11,8 @@ namespace Mainproject
 	/// 006_Fenvito) runs the login itself: its constructor (User, DEMO) reads the command line (-u -p -h -P
 	/// -i -m -S -O -L), logs in automatically or shows the login (Fenvito.StartSeite) and then sets the
 	/// window up for the logged-in user. The login sets MainWindow.ClientVersion, so it is built together
-	/// with the main window. While the main window is not part of the build yet, this start finds it
-	/// missing and says so.
+	/// with the main window (-p:Hauptfenster=true defines HAUPTFENSTER); there the start creates it directly.
+	/// While the main window is not part of the build, this start finds it missing and says so.
 	/// </summary>
 	internal static class Program
 	{
@@ -27,6 +27,11 @@ namespace Mainproject
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault( false );
 
+			Form hauptfenster;
+#if HAUPTFENSTER
+			// Without a user the constructor logs in; DEMO false is the full (not the demo) program.
+			hauptfenster = new Fenvito.MainWindow( null, false );
+#else
 			Type typ = typeof( Program ).Assembly.GetType( Hauptfenster, false );
 			if( typ == null )
 			{
@@ -36,7 +41,6 @@ namespace Mainproject
 				return;
 			}
 
-			Form hauptfenster;
 			try
 			{
 				// Without a user the constructor logs in; DEMO false is the full (not the demo) program.
@@ -48,6 +52,7 @@ namespace Mainproject
 				MessageBox.Show( ex.InnerException.Message, "Mainproject", MessageBoxButtons.OK, MessageBoxIcon.Stop );
 				return;
 			}
+#endif
 
 			// A cancelled login leaves no current user: then the program ends here.
 			if( User.Current == null || hauptfenster.IsDisposed )

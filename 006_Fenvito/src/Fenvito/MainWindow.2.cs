@@ -807,8 +807,8 @@
 				if (!MdiHelper.BeginAddChild(typeof(ArtikelFormular)))
 					return;
 
-				// The article form is opened with SuchePPSinWaWi.wawi, false and an empty string.
-				ArtikelFormular Form = new ArtikelFormular( Suche.SuchePPSinWaWi.wawi , false, "");
+				// The article form is opened with SuchePPSinWaWi.Alle (the default), false and an empty string.
+				ArtikelFormular Form = new ArtikelFormular( WaWi.Artikel.Artikelstamm.Artikelsuche.SuchePPSinWaWi.Alle , false, "");
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)

@@ -535,7 +535,7 @@ namespace Fenvito
                     MessageBox.Show("Sie haben keine Lizenz für das Modul Managemengent/Intercompany erworben.\r\n\r\nBitte wenden Sie sich an ihren Fachhändler.", @"Lizenzfehler", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
-                ArtikelFormular.StammartikelImportXML(this, string.Empty);
+                WaWi.Artikel.Artikelstamm.ArtikelFormular.StammartikelImportXML(this, string.Empty);
             }
             catch (System.Security.SecurityException ex)
             {
