@@ -8,7 +8,7 @@ namespace CallaTia
     /// <summary>
     /// Öffentliche Verschluesselungs-Klasse zur
     /// </summary>
-	public sealed class PublicCryptoClass
+	public sealed partial class PublicCryptoClass
     {
 		#region Schluesselgenerierung und Dummies
 
