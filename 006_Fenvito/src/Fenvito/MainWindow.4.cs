@@ -430,10 +430,10 @@ namespace Fenvito
         // the form is begun.
         User.Current.RolePermissionEx("33", RoleAccess.Read);
         
-        if (!MdiHelper.BeginAddChild(typeof(PersonalModul.ArbeitszeitFormular)))
+        if (!MdiHelper.BeginAddChild(typeof(PersonalModul.Arbeitszeiterfassung.ArbeitszeitFormular)))
           return;
 
-        PersonalModul.ArbeitszeitFormular f = new PersonalModul.ArbeitszeitFormular();
+        PersonalModul.Arbeitszeiterfassung.ArbeitszeitFormular f = new PersonalModul.Arbeitszeiterfassung.ArbeitszeitFormular();
         MdiHelper.EndAddChild(f);
       }
       catch (System.Security.SecurityException ex)

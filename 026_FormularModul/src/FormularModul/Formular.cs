@@ -71,7 +71,14 @@ namespace FormularModul
             /// <summary>Druck der Artikel-/Stücklistenauskunft (HistorieFormular; eigener Wert, keine Quelle)</summary>
             LagerbewegungMaske = 34,
             /// <summary>Druck der Stücklistenauskunft (StücklistenHistorieFormular; eigener Wert, keine Quelle)</summary>
-            Auswertungen = 35
+            Auswertungen = 35,
+            /// <summary>Drucke der Zeitwirtschaft (ArbeitszeitFormular): die ältere Kopie druckt sie alle unter Modul 12, Maske 1</summary>
+            Personal = m1,
+            Mitarbeiter = m1,
+            ARBEITSZEITERFASSUNG = m1,
+            /// <summary>Arbeitsplanungszeiten aller Mitarbeiter und Krankentage der Zeitwirtschaft (eigene Werte 0x78/0x79, keine Quelle; die Maske hat 7 Bits)</summary>
+            PersonalModul = 0x78,
+            fmLeer = 0x79
         }
 
         /// <summary>
@@ -166,7 +173,25 @@ namespace FormularModul
             /// <summary>BDE-Erfassungsbogen der Arbeitsgänge (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
             AG_BDEErfassung = 53,
             /// <summary>Lohnkalkulation (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
-            LohnKalkulation = 63
+            LohnKalkulation = 63,
+            /// <summary>Drucke der Zeitwirtschaft unter Maske 1 (Personal/Mitarbeiter/ARBEITSZEITERFASSUNG): Untermasken 1 bis 12 wie in der älteren Kopie (PreviewForm(user, 12, 1, n))</summary>
+            PersonalAnwesenheitswerte = s1,
+            PersonalUrlaub = s2,
+            PersonalFehlzeitliste = s3,
+            PersonalZeitkonto = s4,
+            PersonalLeiharbeiteranwesenheiten = s5,
+            PersonalLeiharbeiterZeitkonto = s6,
+            GesamtArbeitszeiterfassungUrlaub = s7,
+            GesamtArbeitszeiterfassungAnwesenheit = s8,
+            GesamtZeitKontoMonat = s9,
+            ARBEITSZEITERFASSUNG_ANWESENHEITEN_GESAMT = s10,
+            ARBEITSZEITERFASSUNG_ZEITKONTO_GESAMT = s11,
+            BerufsgenossenschaftsListe = s12,
+            /// <summary>Jahreszeitkonto aller Mitarbeiter (die ältere Kopie kennt es nicht; eigener Wert, keine Quelle)</summary>
+            GesamtZeitKontoJahr = s13,
+            /// <summary>Einzige Untermaske der eigenen Masken PersonalModul und fmLeer (eigener Wert)</summary>
+            Personal_Arbeitsplanung_Zeiten = s1,
+            ssDlg_Preview_Krankentage = s1
         }
 
         #endregion Enumerations

@@ -16,6 +16,7 @@ using PersonalModul.PersonalEinrichtung;
 using WindowsControlLibrary.Mandanten;
 
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 
 using PersonalModul.Leiharbeiter;
 

@@ -436,7 +436,7 @@ public partial class ArbeitszeitFormular : ZephirBaseForm2
 		}
 		else
 		{
-			status = Personal.GetStatus(personal.PersID, out gültigAb, out gültigBis);
+			status = PersonalStatus.GetByID(Personal.GetStatus(personal.PersID, out gültigAb, out gültigBis).ID);
 		}
 
 		tbStatus.Text = status.ToString();

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 using DatabaseLibrary;
 using FormularModul;
 using PersonalModul.Leiharbeiter;

@@ -228,7 +228,7 @@ namespace PersonalModul.Arbeitszeiterfassung
             // preview gets only the DataSet.
             ds.Tables.Add(tab);
             //Preview anzeigen
-            MdiHelper.AddChild(new FormularModul.PreviewForm(user, FormularModul.ModulNummer.PersonalModul, Maske.fmLeer, SubMaske.ssDlg_Preview_Krankentage, 0, null, null, -1, ds)
+            MdiHelper.AddChild(new FormularModul.PreviewForm(user, FormularModul.ModulNummer.PersonalModul, FormularModul.Formular.Maske.fmLeer, FormularModul.Formular.SubMaske.ssDlg_Preview_Krankentage, 0, null, null, -1, ds)
             {
                 Caption = "Zeitwirtschaft/Krankentage : Alle".Translate()
             }, this);

@@ -27,6 +27,7 @@ using PersonalModul.PersonalEinrichtung;
 using PersonalModul.PersonalEinrichtung.Monatsabschluss;
 
 using Betriebskalender.Kalender;
+using Betriebskalender.Betriebskalendar;
 
 #endregion
 
