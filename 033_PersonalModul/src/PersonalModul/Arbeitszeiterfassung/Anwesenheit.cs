@@ -85,8 +85,8 @@ namespace PersonalModul.Arbeitszeiterfassung
 					Datum = reader.GetZephirDate("dateDatum");
 					// Only the time of day is taken from the stored value and placed on the
 					// entry's own date, so a stored 08:15 becomes 08:15 on Datum.
-					UhrzeitVon = Datum.Date.AddMinutes(((DateTime) reader["timeVon"]).TimeOfDay.TotalMinutes);
-					UhrzeitBis = Datum.Date.AddMinutes(((DateTime) reader["timeBis"]).TimeOfDay.TotalMinutes);
+					UhrzeitVon = Datum.Date.AddMinutes(reader.GetDateTime("timeVon").TimeOfDay.TotalMinutes);
+					UhrzeitBis = Datum.Date.AddMinutes(reader.GetDateTime("timeBis").TimeOfDay.TotalMinutes);
 					AußerHaus = reader.GetBoolean("bAusserHaus");
 					Bemerkungen = (string) reader["aBemerkungen"];
 					Gebucht = reader.GetBoolean("bGebucht");
@@ -123,8 +123,8 @@ namespace PersonalModul.Arbeitszeiterfassung
 					// The owner stored in the row replaces the value taken from Leih.
 					LeihArbID = DB_Connection.DBToInt(reader["LeihArbID"]);
 					Datum = reader.GetZephirDate("dateDatum");
-					UhrzeitVon = Datum.Date.AddMinutes(((DateTime) reader["timeVon"]).TimeOfDay.TotalMinutes);
-					UhrzeitBis = Datum.Date.AddMinutes(((DateTime) reader["timeBis"]).TimeOfDay.TotalMinutes);
+					UhrzeitVon = Datum.Date.AddMinutes(reader.GetDateTime("timeVon").TimeOfDay.TotalMinutes);
+					UhrzeitBis = Datum.Date.AddMinutes(reader.GetDateTime("timeBis").TimeOfDay.TotalMinutes);
 					AußerHaus = reader.GetBoolean("bAusserHaus");
 					Bemerkungen = (string) reader["aBemerkungen"];
 					Gebucht = reader.GetBoolean("bGebucht");
@@ -271,8 +271,8 @@ namespace PersonalModul.Arbeitszeiterfassung
 				anw.PersID = Pers.PersID;
 				anw.PersID = DB_Connection.DBToInt(reader["PersID"]);
 				anw.Datum = reader.GetZephirDate("dateDatum");
-				anw.UhrzeitVon = anw.Datum.Date.AddMinutes(((DateTime) reader["timeVon"]).TimeOfDay.TotalMinutes);
-				anw.UhrzeitBis = anw.Datum.Date.AddMinutes(((DateTime) reader["timeBis"]).TimeOfDay.TotalMinutes);
+				anw.UhrzeitVon = anw.Datum.Date.AddMinutes(reader.GetDateTime("timeVon").TimeOfDay.TotalMinutes);
+				anw.UhrzeitBis = anw.Datum.Date.AddMinutes(reader.GetDateTime("timeBis").TimeOfDay.TotalMinutes);
 				anw.AußerHaus = reader.GetBoolean("bAusserHaus");
 				anw.Bemerkungen = (string) reader["aBemerkungen"];
 				anw.Gebucht = reader.GetBoolean("bGebucht");

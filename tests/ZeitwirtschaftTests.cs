@@ -1,0 +1,223 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Betriebskalender.Kalender;
+using DatabaseLibrary;
+using PersonalModul;
+using PersonalModul.Arbeitszeiterfassung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of the time recording: the client (address in Bavaria), the test user with all rights
+	/// logged in, the staff settings (no expiry of remaining leave), a year closing for last year and a month
+	/// closing for the month before the server's date, so that the booking month is the current one.
+	/// </summary>
+	public sealed class ZeitMandant : IDisposable
+	{
+		public readonly Datenbank Db = new Datenbank("zephir_zeit");
+		public readonly User User;
+		public readonly DateTime Buchungsmonat;
+
+		public ZeitMandant()
+		{
+			int anschrift = Db.Conn.InsertValues_ID("anschrift", new Parameter("BundeslandID", 2), new Parameter("aOrt", "München"));
+			Db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Zeitfirma"), new Parameter("AnschriftID", anschrift));
+			byte[] rechte = new byte[0x100];
+			for (int i = 0; i < rechte.Length; i++)
+				rechte[i] = (byte)RoleAccess.FullAccess;
+			Db.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer), new Parameter("blobRollenRechte", rechte));
+			Db.Conn.InsertValues("personaleinrichtung", new Parameter("EinrichtungID", 1));
+			DateTime heute = Db.Conn.GetDate();
+			Buchungsmonat = new DateTime(heute.Year, heute.Month, 1);
+			DateTime vormonat = Buchungsmonat.AddMonths(-1);
+			// row 0 holds the first closing (set: jahr+monat not 0), row 1 the last one
+			for (int id = 0; id <= 1; id++)
+				Db.Conn.InsertValues("pmonatsabschluss", new Parameter("PMonatsabschlussID", id), new Parameter("Monat", vormonat.Month.ToString()),
+					new Parameter("Jahr", vormonat.Year));
+			Db.Conn.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 1), new Parameter("Jahr", Buchungsmonat.Year - 1));
+			User = new User(Db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			// the staff settings are kept in a static of the first loader: this client's are read anew
+			typeof(PersonalModul.PersonalEinrichtung.PersonalEinrichtung).GetField("personaleinrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			Db.Dispose();
+		}
+	}
+
+	public class ZeitwirtschaftTests : IClassFixture<ZeitMandant>, IDisposable
+	{
+		private readonly ZeitMandant mandant;
+		private readonly CultureInfo kultur = Thread.CurrentThread.CurrentCulture;
+
+		public ZeitwirtschaftTests(ZeitMandant Mandant)
+		{
+			mandant = Mandant;
+			// hours.minutes are split at the German decimal comma (Zeitkonto.Differenz/Summe), as the program runs
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+		}
+
+		public void Dispose()
+		{
+			Thread.CurrentThread.CurrentCulture = kultur;
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			FieldInfo f = null;
+			while (f == null && t != null)
+			{
+				f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				t = t.BaseType;
+			}
+			return (T)f.GetValue(form);
+		}
+
+		private static object Aufrufen(object form, string name)
+		{
+			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
+		}
+
+		/// <summary>
+		/// An employee working Monday to Friday 6:00 to 14:30 with a break from 12:00 to 12:30 (a one-week shift
+		/// model from 1 January 2025).
+		/// </summary>
+		private int MitarbeiterMitSchichtmodell(string Name)
+		{
+			DB_Connection c = mandant.Db.Conn;
+			int schicht = c.InsertValues_ID("betriebskalender", new Parameter("aBezeichnung", "Frühschicht"), new Parameter("ARBEITFEIERTAG", "0"),
+				new Parameter("DATEERSTELLT", new DateTime(2025, 1, 1)));
+			for (int tag = 1; tag <= 7; tag++)
+			{
+				bool arbeit = tag <= 5;
+				c.nonquery("UPDATE betriebskalender SET " + tag + "_VON=?, " + tag + "_BIS=?, " + tag + "_P_VON1=?, " + tag + "_P_BIS1=?, "
+					+ tag + "_P_VON2='00:00', " + tag + "_P_BIS2='00:00', " + tag + "_ARBEITSTAG=? WHERE BETRIEBSKALENDARID=?",
+					new Parameter("von", arbeit ? "06:00" : "00:00"), new Parameter("bis", arbeit ? "14:30" : "00:00"),
+					new Parameter("pvon", arbeit ? "12:00" : "00:00"), new Parameter("pbis", arbeit ? "12:30" : "00:00"),
+					new Parameter("arbeitstag", arbeit ? 1 : 0), new Parameter("id", schicht));
+			}
+			int modell = c.InsertValues_ID("schichtmodell", new Parameter("aBezeichnung", "Mo-Fr"), new Parameter("WoAnzahl", 1));
+			for (int tag = 1; tag <= 5; tag++)
+				c.InsertValues("modellaufbau", new Parameter("SCHICHTMODELLID", modell), new Parameter("WOCHENNUMMER", 1),
+					new Parameter("WOCHENTAG", tag), new Parameter("SCHICHTID", schicht));
+			int set = c.InsertValues_ID("schichtmodellset");
+			c.InsertValues("schichtmodellhistoryset", new Parameter("SchichtModellSetID", set), new Parameter("SchichtModellID", modell),
+				new Parameter("Eintrittsdatum", new DateTime(2025, 1, 1)), new Parameter("AnfangsSchichtID", schicht));
+			return c.InsertValues_ID("personal", new Parameter("aName", Name), new Parameter("aVName", "Erika"),
+				new Parameter("SchichtModellSetID", set), new Parameter("bMitarbeiternochaktiv", 1),
+				new Parameter("UJahresabschlussID", 1), new Parameter("PMonatsabschlussID", 1));
+		}
+
+		/// <summary>The n-th working day (Monday to Friday, no holiday in Bavaria) of the booking month.</summary>
+		private DateTime Arbeitstag(int n)
+		{
+			for (DateTime tag = mandant.Buchungsmonat; ; tag = tag.AddDays(1))
+				if (tag.DayOfWeek != DayOfWeek.Saturday && tag.DayOfWeek != DayOfWeek.Sunday && !Feiertage.IsFeiertag(tag, 2) && --n == 0)
+					return tag;
+		}
+
+		private static Anwesenheit Buchen(Personal Personal, DateTime Tag, int VonStunde, int VonMinute, int BisStunde, int BisMinute)
+		{
+			Anwesenheit anwesenheit = new Anwesenheit(Personal);
+			anwesenheit.Datum = new ZephirDate(Tag);
+			anwesenheit.UhrzeitVon = Tag.AddHours(VonStunde).AddMinutes(VonMinute);
+			anwesenheit.UhrzeitBis = Tag.AddHours(BisStunde).AddMinutes(BisMinute);
+			anwesenheit.Bemerkungen = "";
+			anwesenheit.Save();
+			return anwesenheit;
+		}
+
+		// Job Personal > Zeitwirtschaft: a time booking saved through its data class (as the attendance dialog
+		// saves it) is listed by the mask opened for the employee and summed into the month's actual hours
+		// (7:00 to 16:15 less the shift's 30 minutes break: 8:45).
+		[Fact]
+		public void TimeBookingIsSavedListedAndSummedIntoActualHours()
+		{
+			int id = MitarbeiterMitSchichtmodell("Zeitmann");
+			Personal personal = new Personal(id);
+			DateTime tag = Arbeitstag(1);
+			Anwesenheit anwesenheit = Buchen(personal, tag, 7, 0, 16, 15);
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.Conn.getScalar("SELECT COUNT(*) FROM anwesenheit WHERE PersID=?", new Parameter("id", id))));
+
+			using (ArbeitszeitFormular form = new ArbeitszeitFormular())
+			{
+				form.Show();
+				PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel panel = Feld<PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				ListViewItem eintrag = null;
+				foreach (ListViewItem item in panel.ArbeitszeitListView.Items)
+					if (item.Tag is int && (int)item.Tag == id)
+						eintrag = item;
+				Assert.NotNull(eintrag);
+				eintrag.Selected = true;
+
+				ListView liste = Feld<ListView>(form, "lvAnwesenheiten");
+				Assert.Contains(liste.Items.Cast<ListViewItem>(), i => i.Tag is Anwesenheit && ((Anwesenheit)i.Tag).AnwesenheitsID == anwesenheit.AnwesenheitsID);
+				Aufrufen(form, "ZeitkontoLaden");
+				Assert.Equal("8:45", Feld<Control>(form, "tbIst").Text);
+			}
+		}
+
+		// Actual hours: the bookings of a period are summed in hours.minutes less each booked day's shift break;
+		// a booking past midnight counts the hours on both sides of it; bookings outside the period do not count.
+		[Fact]
+		public void ActualHoursSumTheBookingsLessTheShiftBreaks()
+		{
+			Personal personal = new Personal(MitarbeiterMitSchichtmodell("Summe"));
+			DateTime tag1 = Arbeitstag(2), tag2 = Arbeitstag(3), tag3 = Arbeitstag(4);
+			Buchen(personal, tag1, 7, 0, 16, 15);
+			Buchen(personal, tag2, 6, 0, 14, 30);
+			Buchen(personal, tag3, 22, 0, 2, 0);
+			Buchen(personal, mandant.Buchungsmonat.AddMonths(1).AddDays(7), 6, 0, 14, 30);
+
+			float ist = Zeitkonto.Iststunden(personal, mandant.Buchungsmonat, mandant.Buchungsmonat.AddMonths(1).AddDays(-1), false);
+
+			// 9:15 + 8:30 + 4:00 = 21:45, less three breaks of 0:30 = 20:15
+			Assert.Equal(20.15m, Math.Round((decimal)ist, 2));
+		}
+
+		// Overtime arithmetic: hours.minutes values are added and subtracted through whole minutes, a shortfall
+		// is negative and keeps its sign below one hour.
+		[Fact]
+		public void HoursAndMinutesAreAddedAndSubtractedThroughMinutes()
+		{
+			Assert.Equal(6.45m, Zeitkonto.Differenz(8.30m, 1.45m));
+			Assert.Equal(8.15m, Zeitkonto.Summe(7.45m, 0.30m));
+			Assert.Equal(-1.30m, Zeitkonto.Differenz(1.00m, 2.30m));
+			Assert.Equal(-0.30m, Zeitkonto.Differenz(8.00m, 8.30m));
+			Assert.Equal("8:15", Zeitkonto.StundenToString(8.15m));
+			Assert.Equal(8.15m, Zeitkonto.StringToStunden("8:15"));
+		}
+
+		// Absence: a sick note covering today outranks an absence booked for the same day; with the absence
+		// alone the employee is absent for that reason, with neither he is not recorded.
+		[Fact]
+		public void SickNoteOutranksAnAbsenceOfTheSameDay()
+		{
+			int id = MitarbeiterMitSchichtmodell("Abwesend");
+			DateTime heute = mandant.Db.Conn.GetDate();
+			Assert.Same(PersonalModul.PersonalStatus.NichtErfaßt, Personal.GetStatus(id));
+
+			mandant.Db.Conn.InsertValues("fehlzeit", new Parameter("FehlzeitID", 9000 + id), new Parameter("PersID", id),
+				new Parameter("dateVon", heute.AddDays(-1)), new Parameter("dateBis", heute.AddDays(1)));
+			Assert.Same(PersonalModul.PersonalStatus.Fehlzeit, Personal.GetStatus(id));
+
+			mandant.Db.Conn.InsertValues("krankmeldungen", new Parameter("KrankmeldID", 9000 + id), new Parameter("PersID", id),
+				new Parameter("dateKrankVon", heute), new Parameter("dateKrankBis", heute.AddDays(2)));
+			DateTime von, bis;
+			PersonalModul.PersonalStatus status = Personal.GetStatus(id, out von, out bis);
+			Assert.Same(PersonalModul.PersonalStatus.Krank, status);
+			Assert.Equal(heute.AddDays(2), bis.Date);
+			Assert.Same(PersonalModul.Arbeitszeiterfassung.PersonalStatus.Krank, PersonalModul.Arbeitszeiterfassung.PersonalStatus.GetByID(status.ID));
+		}
+	}
+}
