@@ -465,6 +465,9 @@ namespace PersonalModul.Arbeitszeiterfassung
 			this.KrankmeldGroupBox.LostFocus += this.KrankmeldGroupBox_LostFocus;
 			this.UrlaubGroupBox.GotFocus += this.UrlaubGroupBox_GotFocus;
 			this.UrlaubGroupBox.LostFocus += this.UrlaubGroupBox_LostFocus;
+			// the project hours have no group box of their own (AnzeigeProjektstundenGroupBox): their list takes its handlers
+			this.ucMitarbeiterRessourcen.GotFocus += this.AnzeigeProjektstundenGroupBox_GotFocus;
+			this.ucMitarbeiterRessourcen.LostFocus += this.AnzeigeProjektstundenGroupBox_LostFocus;
 			this.lvAnwesenheiten.ItemHinzufügen += this.lvAnwesenheiten_ItemHinzufügen;
 			this.lvAnwesenheiten.ItemBearbeiten += this.lvAnwesenheiten_ItemBearbeiten;
 			this.lvAnwesenheiten.ItemLöschen += this.lvAnwesenheiten_ItemLöschen;
