@@ -201,7 +201,7 @@ namespace Terminal.Steuerelemente
                 // from loading or the status check lands in the catch below.
                 Fertigungsauftrag = new PPS.Fertigungsaufträge.Fertigungsauftrag(Parse(sTemp), false);
 
-                if (Fertigungsauftrag.Status != PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus.Eingesteuert)
+                if (Fertigungsauftrag.Status != WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Eingesteuert)
                 {
                     string message = "Der Fertigungsauftrag hat den Status {0}. Er muss aber Eingesteuert sein.";
                     throw new ArgumentException(

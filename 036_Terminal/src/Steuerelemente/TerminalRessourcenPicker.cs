@@ -558,7 +558,7 @@ namespace Terminal.Steuerelemente
 			}
 			else if (typ == StrukturTyp.Arbeitskraftpool)
 			{
-                using (ResPoolFormular frm = new ResPoolFormular(true, tbNummer.Text, PoolTyp.Lohnpool))
+                using (ResPoolFormular frm = new ResPoolFormular(true, tbNummer.Text, PoolTyp.LohnPool))
 				{
                     frm.ActiveListView.Font = new System.Drawing.Font(Font, System.Drawing.FontStyle.Regular);
                     frm.Size = new System.Drawing.Size(1000, 700);
@@ -572,7 +572,7 @@ namespace Terminal.Steuerelemente
 			}
 			else if (typ == StrukturTyp.Maschinenpool)
 			{
-                using (ResPoolFormular frm = new ResPoolFormular(true, tbNummer.Text, PoolTyp.Maschinenpool))
+                using (ResPoolFormular frm = new ResPoolFormular(true, tbNummer.Text, PoolTyp.MaschinenPool))
 				{
                     frm.ActiveListView.Font = new System.Drawing.Font(Font, System.Drawing.FontStyle.Regular);
                     frm.Size = new System.Drawing.Size(1000, 700);
