@@ -24,6 +24,7 @@ using PPS.Ressourcen.Maschinen;
 
 namespace Terminal.Steuerelemente 
 {
+	using Zeiterfassung = PPS.Fertigungsaufträge.BDE.Zeiterfassung;
 	public class ucÜbersicht : BaseForm.TerminalDialog
 	{
 		public event EventHandler WerteVorhanden;
@@ -879,7 +880,7 @@ namespace Terminal.Steuerelemente
 				// Looks up an existing time record for this operation, worker and machine; a
 				// machine ID of 0 stands for no machine. Only a found record starts the timer,
 				// because a freshly created one has nothing running yet.
-				int zeitid = Zeiterfassung.GetID( (int)fap.ID, (int)(ucMitarbeiter.Ressource).ID, (WindowsControlLibrary.IDatabaseRow)ucMaschine.Ressource == null ? 0 : ucMaschine.Ressource.ID );
+				int zeitid = Zeiterfassung.GetID( (int)fap.ID, (int)(ucMitarbeiter.Ressource).ID, (DatabaseLibrary.IDatabaseRow)ucMaschine.Ressource == null ? 0 : ucMaschine.Ressource.ID );
 				if(zeitid != 0)
 				{
 					zeit = new Zeiterfassung(zeitid);
@@ -888,7 +889,7 @@ namespace Terminal.Steuerelemente
 				else
 				{
 					zeit = new Zeiterfassung(fap, (int)(ucMitarbeiter.Ressource).ID, 
-						(WindowsControlLibrary.IDatabaseRow)ucMaschine.Ressource == null ? 0 : ucMaschine.Ressource.ID );
+						(DatabaseLibrary.IDatabaseRow)ucMaschine.Ressource == null ? 0 : ucMaschine.Ressource.ID );
 				}
 				cbTA.Checked = zeit.TARunning;
 				cbTSL.Checked = zeit.TSLohnRunning;
@@ -939,8 +940,8 @@ namespace Terminal.Steuerelemente
 							lavorgänger.FAArt.Kürzel+ lavorgänger.FANummer,
 							lavorgänger.FAPNummer + " '" + lavorgänger.AGNummer +" " + lavorgänger.AGBezeichung
 							+ "'" );
-						ZephirNichtMehrAnzeigenDialog vorgängerKonflikt = 
-							new ZephirNichtMehrAnzeigenDialog(
+						ZephirNichtMehrAnzeigenDlg vorgängerKonflikt = 
+							new ZephirNichtMehrAnzeigenDlg(
 								true, arbeitsgang, 
 								Sprachtools.Translate(rüsten ? "Rüstzeiterfassung" : "Zeiterfassung"), 
 								MessageBoxButtons.YesNoCancel);
@@ -1049,8 +1050,8 @@ namespace Terminal.Steuerelemente
 							conflictAk.Bezeichnung,
 							ta ? zeiterfassung.StartTSMasch.ToString() : zeiterfassung.StartTA.ToString() );
 					}
-					ZephirNichtMehrAnzeigenDialog nachdialog = 
-						new ZephirNichtMehrAnzeigenDialog(
+					ZephirNichtMehrAnzeigenDlg nachdialog = 
+						new ZephirNichtMehrAnzeigenDlg(
 							true, nachricht, 
 							Sprachtools.Translate(rüsten ? "Rüstzeiterfassung" : "Zeiterfassung"), 
 							MessageBoxButtons.YesNoCancel);
@@ -1224,7 +1225,7 @@ namespace Terminal.Steuerelemente
 			{
 				// Data may only be captured for orders with the released status; any other order
 				// is rejected and focus goes back to the order field.
-				if(ucAuftrag.Fertigungsauftrag.Status != PPS.Fertigungsaufträge.Enum.FertigungsauftragStatus.Eingesteuert)
+				if(ucAuftrag.Fertigungsauftrag.Status != WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Eingesteuert)
 				{
 					Notification = "Für diesen Auftrag können keine Daten erfasst werden, da er noch nicht eingesteuert wurde.";
 					ucAuftrag.Fertigungsauftrag = null;
