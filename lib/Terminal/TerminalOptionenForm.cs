@@ -15,7 +15,7 @@ namespace Terminal
 	/// (Rüsten, Bearbeitung Lohn, Bearbeitung Maschine) über Terminal.Zeiterfassung; dazu Einlagern und
 	/// Umlagern. Bedient wird es mit Tastatur und Maus.
 	/// </summary>
-	public class TerminalOptionenForm : Form
+	public partial class TerminalOptionenForm : Form
 	{
 		private ZephirLabel laMitarbeiter;
 		private ZephirTextBox tbMitarbeiter;
@@ -56,7 +56,11 @@ namespace Terminal
 		{
 			ausHauptmenü = AusHauptmenü;
 			InitializeComponent();
+			BetriebsdatenerfassungErgänzen();
 		}
+
+		/// <summary>Fügt die Betriebsdatenerfassung an (mit den Fertigungsauftragsklassen, TerminalOptionenForm.BDE.cs).</summary>
+		partial void BetriebsdatenerfassungErgänzen();
 
 		private void InitializeComponent()
 		{
