@@ -99,6 +99,8 @@ namespace Tests
 		public void CustomerAbcAnalysisClassesByShareOfTurnoverAndSavesThresholds()
 		{
 			DB_Connection db = mandant.Db;
+			// the shares are of all invoices of the period: only this test's documents count
+			db.nonquery("DELETE FROM einkaufbeleg");
 			int k3 = db.InsertValues_ID("kunden", new Parameter("Nummer", 10003), new Parameter("aFirm1", "Klein"));
 			int k2 = db.InsertValues_ID("kunden", new Parameter("Nummer", 10002), new Parameter("aFirm1", "Mittel"));
 			int k1 = db.InsertValues_ID("kunden", new Parameter("Nummer", 10001), new Parameter("aFirm1", "Groß"), new Parameter("aABC", "C"));

@@ -1,14 +1,33 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using DatabaseLibrary;
 
 // The program keeps the logged-in user, the current connection and the language in static state:
 // test classes run one after another.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+// xunit's own order hangs on the assembly's path, so a clone elsewhere ran the classes in another order:
+// by name, every checkout runs them alike.
+[assembly: Xunit.TestCollectionOrderer("Tests.NachNamen", "Tests")]
+[assembly: Xunit.TestCaseOrderer("Tests.NachNamen", "Tests")]
 
 namespace Tests
 {
+	public sealed class NachNamen : Xunit.ITestCollectionOrderer, Xunit.Sdk.ITestCaseOrderer
+	{
+		public IEnumerable<Xunit.Abstractions.ITestCollection> OrderTestCollections(IEnumerable<Xunit.Abstractions.ITestCollection> Sammlungen)
+		{
+			return Sammlungen.OrderBy(s => s.DisplayName, StringComparer.Ordinal);
+		}
+
+		public IEnumerable<T> OrderTestCases<T>(IEnumerable<T> Tests) where T : Xunit.Abstractions.ITestCase
+		{
+			return Tests.OrderBy(t => t.DisplayName, StringComparer.Ordinal);
+		}
+	}
+
 	/// <summary>
 	/// A client database of its own on the test server (tests/run starts it), made from the shipped
 	/// lib/Mainproject/schema.sql under a unique name, and dropped again on Dispose. Usable as an xunit
