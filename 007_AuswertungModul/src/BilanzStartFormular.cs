@@ -16,6 +16,9 @@ using FormularModul;
 using Fenvito.Mailing;
 using WindowsControlLibrary.Globalization;
 using FiBuModul.Buchungsperiode;
+using FiBuModul.AuswertungsAufbau.Bilanz;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
 
 namespace AuswertungModul {
 	/// <summary>

@@ -357,6 +357,7 @@
 		Kennzahlen = RW,
 		ModulFiBuBilanz = RW,
 		Perioden = RW,
+		Freerewe_Periodenabschluss = RW,
 		UMSATZSTEUERERKL = RW,
 		AnlagenBuchhaltung = RW,
 

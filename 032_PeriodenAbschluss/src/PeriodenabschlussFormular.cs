@@ -3,6 +3,7 @@ using DatabaseLibrary;
 using FiBuModul.Base;
 using FiBuModul.Buchungsperiode;
 using FiBuModul.FiBuEinrichtung;
+using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -624,7 +625,7 @@ namespace PeriodenAbschluss
       this.tsAktuell = new System.Windows.Forms.ToolStripButton();
       this.tsBerichtigt = new System.Windows.Forms.ToolStripButton();
       this.tsVorperiode = new System.Windows.Forms.ToolStripButton();
-      this.ucSuchPanel = new PeriodenAbschluss.PeriodenabschlussSuchPanel();
+      this.ucSuchPanel = new WindowsControlLibrary.PeriodenabschlussSuchPanel();
       ((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).BeginInit();
       this.tcFormular.SuspendLayout();
       this.tabPeriode.SuspendLayout();

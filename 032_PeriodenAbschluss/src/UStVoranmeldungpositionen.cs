@@ -99,6 +99,22 @@ namespace PeriodenAbschluss
             get { return deleted; }
             set { deleted = value; }
         }
+        /// <summary>
+        /// Optionen der Umsatzsteuerposition (ustpositionen.Options), wie die Berechnung der Voranmeldung sie liest.
+        /// </summary>
+        public int Options;
+        /// <summary>
+        /// Eine berechnete Position der Voranmeldung UStID (Zeile, Spalte, Betrag, Kennzahl, Optionen der Position).
+        /// </summary>
+        public UStVoranmeldungpositionen(int UStID, int UStZeile, int UStSpalte, decimal Betrag, int Kennzahl, int Options)
+            : this(UStID)
+        {
+            this.UStZeile = UStZeile;
+            this.UStSpalte = UStSpalte;
+            this.Betrag = Betrag;
+            this.Kennzahl = Kennzahl;
+            this.Options = Options;
+        }
        /// <summary>
        /// Konstruktor new
        /// </summary>

@@ -17,6 +17,8 @@ namespace FiBuModul.Base
         Ausgangsbeleg = VK, Eingangsrechnung = EK,
         Automatik = 7, Bank, Bankbuch, BWA_JA_NV, DatevImport, Eingangsgutschrift, KontoauszüBwandler,
         Rechnung, Waren, Waren_Gutschrift, WeiterleitungAkonto, ZahlungDirekt, Sonstiges,
-        KreditorenDebitoren, Sammelzahlung
+        KreditorenDebitoren, Sammelzahlung,
+        // Name of the VAT return (032): summary postings it leaves out; an own value no booking has yet.
+        Summenbuchung = 7300
     }
 }

@@ -20,6 +20,8 @@ namespace FiBuModul.Buchungsperiode
         OffenInAbschlussphase = nurUmbuchung,
         UmsatzsteuerErfasst = alleBuchungen, NachträglicheBuchungen = alleBuchungen,
         // Names of the payment posting (020): finally closed, waiting for the year change, closing phase.
-        Festgeschrieben = keineBuchung, Jahreswechsel = JahresabschlussErforderlich, Gebucht = nurUmbuchung
+        Festgeschrieben = keineBuchung, Jahreswechsel = JahresabschlussErforderlich, Gebucht = nurUmbuchung,
+        // Names of the period close (032): finally closed, waiting for the year change, and the two that may be unlocked.
+        Archiviert = keineBuchung, Vorperiode = JahresabschlussErforderlich, Jahresanfang = nurUmbuchung, Storno = alleBuchungen
     }
 }

@@ -247,6 +247,8 @@ namespace FiBuModul.FiBuEinrichtung
 			}
 		}
 
+		public int ZahlungenAll { get { return this.Anzahl("SELECT COUNT(z.ZahlungID) FROM zahlung z JOIN geschaeftsjahr gj ON z.dateFaellig BETWEEN gj.dateBeginn AND gj.dateEnde WHERE z.bVerbucht=0 AND gj.JahrID=?"); } }
+
 		private int UngebuchteBelege(bool NurAndere)
 		{
 			if (this.dbConn == null)
