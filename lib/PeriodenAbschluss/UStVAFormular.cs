@@ -1,0 +1,172 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using PeriodenAbschluss.Umsatzsteuer;
+using WindowsControlLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Misc;
+
+namespace PeriodenAbschluss
+{
+	/// <summary>
+	/// Die Umsatzsteuer-Voranmeldung: Buchungsperiode wählen, die Meldung berechnen (UStVoranmeldung summiert die
+	/// Umsätze der UStVA-Konten je Kennzahl) und speichern (ustva, ustvapositionen); die gespeicherten Meldungen
+	/// stehen in der Liste oben.
+	/// </summary>
+	public class UStVAFormular : ZephirBaseForm
+	{
+		private ComboBox cobPeriode;
+		private CheckBox cbBerichtigung;
+		private Button buBerechnen;
+		private Button buSpeichern;
+		private ListView lvMeldungen;
+		private DataGridView dgvPositionen;
+		private UStVoranmeldung aktMeldung;
+
+		public UStVAFormular(User User)
+			: base(User, CallaTia.LizenzTyp.UStFormular, "20")
+		{
+			this.Text = Sprachtools.Translate("Umsatzsteuer - Voranmeldung");
+			cobPeriode = new ComboBox { Name = "cobPeriode", DropDownStyle = ComboBoxStyle.DropDownList, Left = 8, Top = 8, Width = 180 };
+			cbBerichtigung = new CheckBox { Name = "cbBerichtigung", Text = Sprachtools.Translate("Berichtigung"), Left = 196, Top = 8, Width = 100 };
+			buBerechnen = new Button { Name = "buBerechnen", Text = Sprachtools.Translate("Berechnen"), Left = 304, Top = 6, Width = 90 };
+			buSpeichern = new Button { Name = "buSpeichern", Text = Sprachtools.Translate("Speichern"), Left = 402, Top = 6, Width = 90, Enabled = false };
+			buBerechnen.Click += delegate { Ausführen(Berechnen); };
+			buSpeichern.Click += delegate { Ausführen(Speichern); };
+			Panel kopf = new Panel { Dock = DockStyle.Top, Height = 36 };
+			kopf.Controls.AddRange(new Control[] { cobPeriode, cbBerichtigung, buBerechnen, buSpeichern });
+			lvMeldungen = new ListView { Name = "lvMeldungen", View = View.Details, FullRowSelect = true, Dock = DockStyle.Top, Height = 120 };
+			lvMeldungen.Columns.Add(Sprachtools.Translate("Jahr"), 60);
+			lvMeldungen.Columns.Add(Sprachtools.Translate("Periode"), 60);
+			lvMeldungen.Columns.Add(Sprachtools.Translate("Datum"), 90);
+			lvMeldungen.Columns.Add(Sprachtools.Translate("Zahllast"), 100);
+			lvMeldungen.Columns.Add(Sprachtools.Translate("Berichtigt"), 70);
+			dgvPositionen = new DataGridView { Name = "dgvPositionen", Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
+			this.Controls.Add(dgvPositionen);
+			this.Controls.Add(lvMeldungen);
+			this.Controls.Add(kopf);
+			this.ClientSize = new System.Drawing.Size(640, 480);
+			using (IDataReaderEx r = User.Datenbankverbindung.getResultReaderEx("SELECT PeriodeID, aBezeichnung FROM buchungsperiode ORDER BY Jahr, Monat"))
+			{
+				while (r.Read())
+					cobPeriode.Items.Add(new IntStringPair(r.GetInt32("PeriodeID"), r.GetString("aBezeichnung")));
+			}
+			if (cobPeriode.Items.Count > 0)
+				cobPeriode.SelectedIndex = cobPeriode.Items.Count - 1;
+			MeldungenLaden();
+		}
+
+		/// <summary>Die zuletzt berechnete Meldung (null: noch keine).</summary>
+		public UStVoranmeldung Meldung
+		{
+			get { return aktMeldung; }
+		}
+
+		/// <summary>Wählt die Buchungsperiode der Meldung.</summary>
+		public int PeriodeID
+		{
+			get { return cobPeriode.SelectedItem == null ? -1 : ((IntStringPair)cobPeriode.SelectedItem).ID; }
+			set
+			{
+				foreach (IntStringPair p in cobPeriode.Items)
+					if (p.ID == value)
+						cobPeriode.SelectedItem = p;
+			}
+		}
+
+		/// <summary>Liest die gespeicherten Umsatzsteuer-Voranmeldungen in die Liste (Tag: UStVAID).</summary>
+		public void MeldungenLaden()
+		{
+			lvMeldungen.Items.Clear();
+			using (IDataReaderEx r = user.Datenbankverbindung.getResultReaderEx("SELECT UStVAID, Jahr, Periode, dateDatum, fpUStZahllast, bBerichtigt FROM ustva WHERE eSteuerart=@eSteuerart ORDER BY Jahr, Periode, UStVAID",
+				new Parameter("eSteuerart", UStVoranmeldungSteuerart.Umsatzsteuer.ID)))
+			{
+				while (r.Read())
+				{
+					ListViewItem lvi = new ListViewItem(r.GetInt32("Jahr").ToString());
+					lvi.SubItems.Add(r.GetInt32("Periode").ToString());
+					lvi.SubItems.Add(Convert.ToString(r.GetZephirDate("dateDatum")));
+					lvi.SubItems.Add(r.GetDecimal("fpUStZahllast").ToString("N2"));
+					lvi.SubItems.Add(r.GetBoolean("bBerichtigt") ? Sprachtools.Translate("ja") : "");
+					lvi.Tag = r.GetInt32("UStVAID");
+					lvMeldungen.Items.Add(lvi);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Berechnet die Meldung der gewählten Periode und zeigt ihre Positionen; eine zuvor berechnete, nicht
+		/// gespeicherte Meldung wird verworfen.
+		/// </summary>
+		public void Berechnen()
+		{
+			if (PeriodeID < 0)
+				throw new ZephirException(Sprachtools.Translate("Bitte wählen Sie eine Buchungsperiode aus!"));
+			if (aktMeldung != null && aktMeldung.IsNew)
+				aktMeldung.Reject();
+			aktMeldung = new UStVoranmeldung(user, new BuchungPeriode(user, PeriodeID), cbBerichtigung.Checked ? BerichtigungsArt.Berichtigung : BerichtigungsArt.Keine,
+				FiBuParameter.GetFibuParameter(), UStVoranmeldungSteuerart.Umsatzsteuer, null);
+			DataTable positionen = new DataTable("Positionen");
+			positionen.Columns.Add(Sprachtools.Translate("Kennzahl"), typeof(int));
+			positionen.Columns.Add(Sprachtools.Translate("Zeile"), typeof(int));
+			positionen.Columns.Add(Sprachtools.Translate("Spalte"), typeof(int));
+			positionen.Columns.Add(Sprachtools.Translate("Betrag"), typeof(decimal));
+			foreach (UStVoranmeldungpositionen p in aktMeldung.UstVAListPos)
+				positionen.Rows.Add(p.Kennzahl, p.UStZeile, p.UStSpalte, p.Betrag);
+			dgvPositionen.DataSource = positionen;
+			buSpeichern.Enabled = true;
+		}
+
+		/// <summary>Speichert die berechnete Meldung mit ihren Positionen.</summary>
+		public void Speichern()
+		{
+			if (aktMeldung == null)
+				return;
+			aktMeldung.Save();
+			buSpeichern.Enabled = false;
+			MeldungenLaden();
+		}
+
+		private void Ausführen(Action Aktion)
+		{
+			try
+			{
+				Aktion();
+			}
+			catch (Exception ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+		}
+
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			// Der Kopfsatz einer berechneten, nicht gespeicherten Meldung wird wieder gelöscht.
+			if (aktMeldung != null && aktMeldung.IsNew)
+				aktMeldung.Reject();
+			base.OnFormClosed(e);
+		}
+
+		private class IntStringPair
+		{
+			public readonly int ID;
+			private readonly string text;
+
+			public IntStringPair(int ID, string Text)
+			{
+				this.ID = ID;
+				this.text = Text;
+			}
+
+			public override string ToString()
+			{
+				return text;
+			}
+		}
+	}
+}
