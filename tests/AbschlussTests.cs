@@ -43,6 +43,7 @@ namespace Tests
 				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2));
 			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Abschluss-Test"), new Parameter("AnschriftID", 1),
 				new Parameter("WaehrungID", 1), new Parameter("SprachID", 1), new Parameter("BUFANr", "2613"));
+			db.InsertValues("kunden", new Parameter("KundenID", 1), new Parameter("Nummer", 1), new Parameter("aFirm1", "Barverkauf"), new Parameter("eTyp", GeschäftspartnerTyp.Kunde.ID));
 			db.InsertValues("finanzaemter", new Parameter("BUFA_Nr", "2613"), new Parameter("Finanzamtsname", "Karlsruhe-Stadt"));
 		}
 
@@ -57,8 +58,10 @@ namespace Tests
 		public int[] Neu(params (int Monat, BPStatus Status)[] perioden)
 		{
 			foreach (string tabelle in new[] { "buchungsperiode", "sachkonto", "buchung", "buchungsvorgang", "sitzung", "ustva", "ustvapositionen",
-				"ustpositionen", "ustvakontozuordnung", "bilanzaufbau", "kontenauswertung", "kassenblatt", "zahlung", "offene_posten" })
+				"ustpositionen", "ustvakontozuordnung", "bilanzaufbau", "kontenauswertung", "kassenblatt", "zahlung", "offene_posten", "personenkonto" })
 				Db.nonquery("DELETE FROM " + tabelle);
+			// the cash customer (ID 1) stays: the account ranges leave him out
+			Db.nonquery("DELETE FROM kunden WHERE KundenID<>1");
 			Db.nonquery("UPDATE geschaeftsjahr SET eJahresabschluss=0");
 			Db.nonquery("UPDATE fibuparameter SET GeschaeftsJahrID=" + JahrID + ", KontoSaldenvortragSK=0");
 			int[] ids = perioden.Select(p => Periode(2026, p.Monat, p.Status)).ToArray();
@@ -296,6 +299,79 @@ namespace Tests
 			}
 			Assert.Equal(3, Convert.ToInt32(m.Db.getScalar("SELECT Periode FROM ustva")));
 			Assert.Equal(190m, Convert.ToDecimal(m.Db.getScalar("SELECT fpBetrag FROM ustvapositionen WHERE UStZeile=20 AND UStSpalte=2")));
+		}
+
+		/// <summary>A customer with his personal account.</summary>
+		private int Kunde(int nummer, string firma)
+		{
+			int konto = m.Db.InsertValues_ID("personenkonto", new Parameter("fpUmsatzSollJahr", 0m));
+			return m.Db.InsertValues_ID("kunden", new Parameter("Nummer", nummer), new Parameter("aFirm1", firma), new Parameter("AnschriftID", 1),
+				new Parameter("eTyp", GeschäftspartnerTyp.Kunde.ID), new Parameter("KontoID", konto));
+		}
+
+		/// <summary>An open item of the customer from a booking of the period (debit: an invoice not yet paid).</summary>
+		private int OffenerPosten(int kunde, int periode, string belegNr, decimal betrag, DateTime belegdatum)
+		{
+			int buchung = m.Db.InsertValues_ID("buchung", new Parameter("PeriodeID", periode), new Parameter("aBuchungText", "Rechnung " + belegNr));
+			return m.Db.InsertValues_ID("offene_posten", new Parameter("KundenID", kunde), new Parameter("BuchungID", buchung), new Parameter("eKontoArt", KontoArt.Kunde.ID),
+				new Parameter("aBelegNr1", belegNr), new Parameter("fpUmsatzSoll", betrag), new Parameter("fpRestbetragSoll", betrag), new Parameter("eStatus", 1),
+				new Parameter("dateBelegDatum", belegdatum), new Parameter("bMahnStatus", true));
+		}
+
+		private static string[] Belege(ListView liste, int spalte)
+		{
+			return liste.Items.Cast<ListViewItem>().Select(i => i.SubItems[spalte].Text).OrderBy(t => t).ToArray();
+		}
+
+		// Job: Rechnungswesen > Auswertungen > Offene Posten Listen: the customer with open items is listed, the list
+		// shows his open items, narrowed to the items booked in the periods chosen; the customer chosen shows his.
+		[Fact]
+		public void OpenItemListShowsTheItemsOfThePeriodsChosen()
+		{
+			int[] p = m.Neu((3, BPStatus.Aktuell), (4, BPStatus.Folgeperiode));
+			int kunde = Kunde(10001, "Müller KG");
+			OffenerPosten(kunde, p[0], "AR-1", 119m, new DateTime(2026, 3, 10));
+			OffenerPosten(kunde, p[1], "AR-2", 238m, new DateTime(2026, 4, 10));
+			using (AuswertungModul.OffenePostenListenFormularA form = new AuswertungModul.OffenePostenListenFormularA(m.User))
+			{
+				form.Show();
+				AuswertungModul.OffenePostenListenSuchPanelA suche = Feld<AuswertungModul.OffenePostenListenSuchPanelA>(form, "ucSuchPanel");
+				AuswertungModul.OffenePostenSuchPanelA liste = Feld<AuswertungModul.OffenePostenSuchPanelA>(form, "ucoffenePostenSuchPanel");
+				ListView posten = liste.OPListView;
+				suche.SucheBeginnen();
+				Assert.Equal(1, suche.KundenKontoListView.ItemCount);
+				int beleg = Feld<ColumnHeader>(liste, "chBelegNR").Index;
+				Assert.Equal(new[] { "AR-1", "AR-2" }, Belege(posten, beleg));
+				suche.PeriodeVon = new BuchungPeriode(m.User, p[0]);
+				suche.PeriodeBis = new BuchungPeriode(m.User, p[0]);
+				suche.SucheBeginnen();
+				Assert.Equal(new[] { "AR-1" }, Belege(posten, beleg));
+				suche.KundenKontoListView.Items[0].Selected = true;
+				Assert.Single(Feld<AuswertungModul.OffenePostenSuchPanelEinzelA>(form, "ucoffenePostenSuchPanelEinzel").OPListView.Items);
+			}
+		}
+
+		// Rule: at a key date in the past an item settled after it is still open with its full amount; today it
+		// is not listed.
+		[Fact]
+		public void ItemSettledAfterTheKeyDateIsOpenAtIt()
+		{
+			int[] p = m.Neu((3, BPStatus.Aktuell), (4, BPStatus.Folgeperiode));
+			int kunde = Kunde(10001, "Müller KG");
+			int op = OffenerPosten(kunde, p[0], "AR-1", 119m, new DateTime(2026, 3, 10));
+			m.Db.nonquery("UPDATE offene_posten SET fpRestbetragSoll=0, dateAusgleich=@d WHERE OPID=" + op, new Parameter("d", new DateTime(2026, 3, 20)));
+			using (AuswertungModul.OffenePostenListenFormularA form = new AuswertungModul.OffenePostenListenFormularA(m.User))
+			{
+				form.Show();
+				AuswertungModul.OffenePostenListenSuchPanelA suche = Feld<AuswertungModul.OffenePostenListenSuchPanelA>(form, "ucSuchPanel");
+				AuswertungModul.OffenePostenSuchPanelA liste = Feld<AuswertungModul.OffenePostenSuchPanelA>(form, "ucoffenePostenSuchPanel");
+				suche.SucheBeginnen();
+				Assert.Empty(liste.OPListView.Items);
+				suche.AuswertungsdatumVergangenheit = new ZephirDate(new DateTime(2026, 3, 15));
+				suche.SucheBeginnen();
+				ListViewItem posten = Assert.Single(liste.OPListView.Items.Cast<ListViewItem>());
+				Assert.Equal((-119m).ToString("n2"), posten.SubItems[Feld<ColumnHeader>(liste, "chOP").Index].Text);
+			}
 		}
 
 		// Job: Rechnungswesen > Auswertungen > Bilanz: the screen opens on the current period; the balance sheet of

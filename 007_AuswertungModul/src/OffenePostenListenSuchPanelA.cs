@@ -24,10 +24,21 @@ namespace AuswertungModul {
         const string KontoNr = "Kontonummer";
         const string Bezeichnung = "Bezeichnung";
         public bool nurPersonKonto;
+        /// <summary>
+        /// Wahr, solange eine Suche der Benutzer ausgelöst hat; das Formular setzt es nach dem Aufbau zurück.
+        /// </summary>
+        public bool suchen;
+
+        private GroupBox gbZeitraum;
+        private FiBuModul.Buchungsperiode.BuchPeriodePicker ucPeriodeVon;
+        private FiBuModul.Buchungsperiode.BuchPeriodePicker ucPeriodeBis;
+        private CheckBox cbVergangenheit;
+        private WindowsControlLibrary.BaseControls.ZephirDatePicker dtVergangenheit;
 
         #region public
         public OffenePostenListenSuchPanelA() {
             InitializeComponent();
+            ZeitraumAnlegen();
 
             cobSuche.Items.Add(AlleFelder);
             cobSuche.Items.Add(KontoNr);
@@ -50,6 +61,30 @@ namespace AuswertungModul {
         public ZephirDate DateAuswertung {
             // Each read takes a new date from the database connection.
             get { return new ZephirDate(dbConn.GetDateTime()); }
+        }
+
+        /// <summary>Erste Buchungsperiode der Auswertung (null: ohne Untergrenze).</summary>
+        public FiBuModul.Buchungsperiode.BuchungPeriode PeriodeVon {
+            get { return ucPeriodeVon.BuchPeriode; }
+            set { ucPeriodeVon.BuchPeriode = value; }
+        }
+
+        /// <summary>Letzte Buchungsperiode der Auswertung (null: ohne Obergrenze).</summary>
+        public FiBuModul.Buchungsperiode.BuchungPeriode PeriodeBis {
+            get { return ucPeriodeBis.BuchPeriode; }
+            set { ucPeriodeBis.BuchPeriode = value; }
+        }
+
+        /// <summary>
+        /// Stichtag in der Vergangenheit, zu dem die Posten ausgewertet werden (null: heute, ohne Stichtag).
+        /// </summary>
+        public ZephirDate AuswertungsdatumVergangenheit {
+            get { return cbVergangenheit.Checked ? dtVergangenheit.ZephirValue : null; }
+            set {
+                cbVergangenheit.Checked = value != null;
+                if (value != null)
+                    dtVergangenheit.ZephirValue = value;
+            }
         }
 
         public FiBuModul.Base.IKontoInterface KontoVon {
@@ -126,6 +161,8 @@ namespace AuswertungModul {
                 user = value;
                 ucKontoVon.user = user;
                 ucKontoBis.user = user;
+                ucPeriodeVon.User = user;
+                ucPeriodeBis.User = user;
 
                 // The database connection is taken from the user. The pickers are limited to
                 // personal accounts only when a user is set.
@@ -150,6 +187,22 @@ namespace AuswertungModul {
         #endregion
 
         #region private
+
+        /// <summary>
+        /// Die Zeitraumauswahl über den Listen: Buchungsperioden von/bis und ein Stichtag in der Vergangenheit.
+        /// </summary>
+        private void ZeitraumAnlegen() {
+            gbZeitraum = new GroupBox { Name = "gbZeitraum", Text = Sprachtools.Translate("Zeitraum"), Dock = DockStyle.Top, Height = 76 };
+            Label laVon = new Label { Text = Sprachtools.Translate("Periode von"), Left = 8, Top = 20, Width = 80 };
+            ucPeriodeVon = new FiBuModul.Buchungsperiode.BuchPeriodePicker { Name = "ucPeriodeVon", Left = 90, Top = 16, Width = 150 };
+            Label laBis = new Label { Text = Sprachtools.Translate("bis"), Left = 246, Top = 20, Width = 30 };
+            ucPeriodeBis = new FiBuModul.Buchungsperiode.BuchPeriodePicker { Name = "ucPeriodeBis", Left = 278, Top = 16, Width = 150 };
+            cbVergangenheit = new CheckBox { Name = "cbVergangenheit", Text = Sprachtools.Translate("Stichtag"), Left = 8, Top = 46, Width = 80 };
+            dtVergangenheit = new WindowsControlLibrary.BaseControls.ZephirDatePicker { Name = "dtVergangenheit", Left = 90, Top = 44, Width = 150 };
+            gbZeitraum.Controls.AddRange(new Control[] { laVon, ucPeriodeVon, laBis, ucPeriodeBis, cbVergangenheit, dtVergangenheit });
+            panel1.Controls.Add(gbZeitraum);
+            tcFormular.BringToFront();
+        }
 
         private void SucheBeginnen(string search, string searchLocation, GeschäftspartnerTyp typ) {
             // Without a connection, the search does nothing and no AuswahlGeändert event is

@@ -59,6 +59,10 @@ namespace AuswertungModul
         private ColumnHeader chLtzMahn;
         private int displayMax = 5000;
 
+        /// <summary>Buchungsperioden der Posten von/bis (null: ohne Grenze) und Stichtag (null: heute).</summary>
+        public FiBuModul.Buchungsperiode.BuchungPeriode PeriodeVon, PeriodeBis;
+        public ZephirDate Auswertungsdatum;
+
         #endregion
 
         /// <summary>
@@ -157,7 +161,7 @@ namespace AuswertungModul
             if (user == null) return;
             AuswertungEinrichtung e = AuswertungEinrichtung.GetEinrichtung(user);
             head =
-                "select k.Nummer as Nummer,k.aFirm1, k.aFirm2, op.*, b.aBuchungText as text,  op.fpUmsatzHaben as UmsatzHaben, op.fpUmsatzSoll as UmsatzSoll,  (op.fpRestbetragHaben - op.fpRestbetragSoll) as restbetrag";
+                "select k.Nummer as Nummer,k.aFirm1, k.aFirm2, op.*, b.aBuchungText as text,  op.fpUmsatzHaben as UmsatzHaben, op.fpUmsatzSoll as UmsatzSoll,  " + OffenePostenZeitraum.Restbetrag(Auswertungsdatum) + " as restbetrag";
 
             // The where clause on k.eTyp drops open items with no matching Kunden row, because
             // eTyp is null for them despite the left join.
@@ -191,10 +195,13 @@ namespace AuswertungModul
                 query += " and k.Nummer >=" + KontoVon.KontoNr + " and k.Nummer <=" + KontoBis.KontoNr;
             }
 
+            System.Collections.Generic.List<Parameter> zeitraum = new System.Collections.Generic.List<Parameter>();
+            query += OffenePostenZeitraum.Bedingung(PeriodeVon, PeriodeBis, Auswertungsdatum, zeitraum);
+
             ArrayList items = new ArrayList(1000);
             // The order clause has to stay last, after the optional range condition that was
             // appended to query.
-            using (IDataReaderEx reader = dbConn.getResultReaderEx(head + query + @order))
+            using (IDataReaderEx reader = dbConn.getResultReaderEx(head + query + @order, zeitraum.ToArray()))
             {
                 while (reader.Read())
                 {

@@ -51,6 +51,13 @@ namespace AuswertungModul
         /// </summary>
         public int KontoID = 0;
 
+        /// <summary>Buchungsperioden der Posten von/bis (null: ohne Grenze) und Stichtag (null: heute).</summary>
+        public FiBuModul.Buchungsperiode.BuchungPeriode PeriodeVon, PeriodeBis;
+        public ZephirDate Auswertungsdatum;
+
+        /// <summary>Wahr: das Konto ist ein Lieferantenkonto (Einkauf), sonst ein Kundenkonto.</summary>
+        public bool Einkauf;
+
         /// <summary>
         /// Benutzte Ressourcen bereinigen.
         /// </summary>
@@ -347,16 +354,19 @@ namespace AuswertungModul
                 "select k.Nummer as Nummer,"+
                 "op.*, b.aBuchungText as text,  " + 
                 "op.fpUmsatzHaben - op.fpUmsatzSoll as opbetrag, " +
-                "op.fpRestbetragHaben - op.fpRestbetragSoll as restbetrag";
+                OffenePostenZeitraum.Restbetrag(Auswertungsdatum) + " as restbetrag";
 
             string queryFrom =
                 " from offene_Posten op" +
                 " left join Kunden k on op.KundenID = k.KundenID " +                
                 " left join Buchung b on op.BuchungID = b.BuchungID" +
                 " where k.Nummer = " + kontoID;
+            System.Collections.Generic.List<Parameter> zeitraum = new System.Collections.Generic.List<Parameter>();
+            queryFrom += " and k.eTyp = @eTyp" + OffenePostenZeitraum.Bedingung(PeriodeVon, PeriodeBis, Auswertungsdatum, zeitraum);
+            zeitraum.Add(new Parameter("eTyp", (Einkauf ? FiBuModul.Base.GeschäftspartnerTyp.Lieferant : FiBuModul.Base.GeschäftspartnerTyp.Kunde).ID));
 
             ArrayList items = new ArrayList(1000);
-			using (IDataReaderEx readerEx = dbConn.getResultReaderEx(queryStr + queryFrom)) {
+			using (IDataReaderEx readerEx = dbConn.getResultReaderEx(queryStr + queryFrom, zeitraum.ToArray())) {
 
             while (readerEx.Read()) {
                 // The remaining amount is Haben minus Soll, so a debit-side open item shows as

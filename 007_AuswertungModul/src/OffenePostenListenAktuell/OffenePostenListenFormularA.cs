@@ -18,7 +18,7 @@ using WindowsControlLibrary.Globalization;
 using FormularModul;
 using CallaTia;
 
-namespace AuswertungModul.OffenePostenListenAktuell
+namespace AuswertungModul
 {
 	/// <summary>
 	/// Zeigt die offenen Postenlisten an
@@ -276,7 +276,7 @@ namespace AuswertungModul.OffenePostenListenAktuell
 
             // The preview is opened as an MDI child of this form and gets the shared mail object,
             // so the subject and attachment name set above go with it.
-            PreviewForm pfd = new PreviewForm(this.user, ModulNummer.AuswertungsModul, Formular.Maske.OPListen, Formular.SubMaske.OPListe, 0, formParams, null, this.emh);
+            PreviewForm pfd = new PreviewForm(this.user, ModulNummer.AuswertungsModul.ID, (int)Formular.Maske.OPListen, (int)Formular.SubMaske.OPListe, 0, formParams, null, this.emh);
             pfd.Caption = Sprachtools.Translate("Offene Posten Liste : ") + this.geschäftspartner.KontoNr.ToString();
 
             MdiHelper.AddChild(pfd, this);
@@ -360,7 +360,7 @@ namespace AuswertungModul.OffenePostenListenAktuell
                 formParams.Add(new FormParam("Währung", this.user.Mandant.Währung.WKZ != "" ? this.user.Mandant.Währung.WKZ : this.user.Mandant.Währung.Kurzbez));
                 formParams.Add(new FormParam("iso_sprache", this.user.Sprache.ISO639_2B));
 
-                PreviewForm pfd = new PreviewForm(this.user, ModulNummer.AuswertungsModul, Formular.Maske.OPListen, Formular.SubMaske.OPListe, 0, formParams, null, this.emh);
+                PreviewForm pfd = new PreviewForm(this.user, ModulNummer.AuswertungsModul.ID, (int)Formular.Maske.OPListen, (int)Formular.SubMaske.OPListe, 0, formParams, null, this.emh);
                 pfd.Caption = Sprachtools.Translate("Offene Posten Liste : ") + this.ucSuchPanel.KontoVon.KontoNr.ToString() + " - " + this.ucSuchPanel.KontoBis.KontoNr.ToString();
 
                 MdiHelper.AddChild(pfd, this);
@@ -446,7 +446,7 @@ namespace AuswertungModul.OffenePostenListenAktuell
                 formParams.Add(new FormParam("Währung", this.user.Mandant.Währung.WKZ != "" ? this.user.Mandant.Währung.WKZ : this.user.Mandant.Währung.Kurzbez));
                 formParams.Add(new FormParam("iso_sprache", this.user.Sprache.ISO639_2B));
 
-                PreviewForm pfd = new PreviewForm(this.user, ModulNummer.AuswertungsModul, Formular.Maske.OPListen, Formular.SubMaske.Fälligkeitsliste, 0, formParams, null, this.emh);
+                PreviewForm pfd = new PreviewForm(this.user, ModulNummer.AuswertungsModul.ID, (int)Formular.Maske.OPListen, (int)Formular.SubMaske.Fälligkeitsliste, 0, formParams, null, this.emh);
                 pfd.Caption = Sprachtools.Translate("Einzelfälligkeitsliste : ") + this.ucSuchPanel.KontoVon.KontoNr.ToString() + " - " + this.ucSuchPanel.KontoBis.KontoNr.ToString();
 
                 MdiHelper.AddChild(pfd, this);
@@ -528,7 +528,7 @@ namespace AuswertungModul.OffenePostenListenAktuell
                 formParams.Add(new FormParam("Währung", this.user.Mandant.Währung.WKZ != "" ? this.user.Mandant.Währung.WKZ : this.user.Mandant.Währung.Kurzbez));
                 formParams.Add(new FormParam("iso_sprache", this.user.Sprache.ISO639_2B));
 
-                PreviewForm pfd = new PreviewForm(this.user, ModulNummer.AuswertungsModul, Formular.Maske.OPListen, Formular.SubMaske.Fälligkeitslistegesamt, 0, formParams, null, this.emh);
+                PreviewForm pfd = new PreviewForm(this.user, ModulNummer.AuswertungsModul.ID, (int)Formular.Maske.OPListen, (int)Formular.SubMaske.Fälligkeitslistegesamt, 0, formParams, null, this.emh);
                 pfd.Caption = Sprachtools.Translate("Gesamtfälligkeitsliste : ") + this.ucSuchPanel.KontoVon.KontoNr.ToString() + " - " + this.ucSuchPanel.KontoBis.KontoNr.ToString();
 
                 MdiHelper.AddChild(pfd, this);
@@ -614,7 +614,7 @@ namespace AuswertungModul.OffenePostenListenAktuell
 
             this.ucoffenePostenSuchPanel.KontoVon = this.ucSuchPanel.KontoVon;
             this.ucoffenePostenSuchPanel.KontoBis = this.ucSuchPanel.KontoBis;
-            this.ucoffenePostenSuchPanel.DatumBis = this.ucSuchPanel.DateAuswertung;
+            this.ucoffenePostenSuchPanel.DatumBis = new FenvitoDate(this.ucSuchPanel.DateAuswertung);
             this.ucoffenePostenSuchPanel.Auswertungsdatum = this.ucSuchPanel.AuswertungsdatumVergangenheit;
             this.ucoffenePostenSuchPanel.PeriodeVon = this.ucSuchPanel.PeriodeVon;
             this.ucoffenePostenSuchPanel.PeriodeBis = this.ucSuchPanel.PeriodeBis;
@@ -776,7 +776,7 @@ namespace AuswertungModul.OffenePostenListenAktuell
 
             this.ucoffenePostenSuchPanel.KontoVon = this.ucSuchPanel.KontoVon;
             this.ucoffenePostenSuchPanel.KontoBis = this.ucSuchPanel.KontoBis;
-            this.ucoffenePostenSuchPanel.DatumBis = this.ucSuchPanel.DateAuswertung;
+            this.ucoffenePostenSuchPanel.DatumBis = new FenvitoDate(this.ucSuchPanel.DateAuswertung);
             this.ucoffenePostenSuchPanel.Auswertungsdatum = this.ucSuchPanel.AuswertungsdatumVergangenheit;
             this.ucoffenePostenSuchPanel.PeriodeVon = this.ucSuchPanel.PeriodeVon;
             this.ucoffenePostenSuchPanel.PeriodeBis = this.ucSuchPanel.PeriodeBis;
@@ -833,7 +833,7 @@ namespace AuswertungModul.OffenePostenListenAktuell
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OffenePostenListenFormularA));
             this.tcFormular = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabEinzel = new System.Windows.Forms.TabPage();
-            this.ucoffenePostenSuchPanelEinzel = new AuswertungModul.OffenePostenListenAktuell.OffenePostenSuchPanelEinzelA();
+            this.ucoffenePostenSuchPanelEinzel = new AuswertungModul.OffenePostenSuchPanelEinzelA();
             this.gbGeschäftspartner = new System.Windows.Forms.GroupBox();
             this.tbEmail = new WindowsControlLibrary.SpecialControls.EMailTextBox();
             this.tbTelVorwahl = new WindowsControlLibrary.BaseControls.ZephirTextBox();
@@ -848,7 +848,7 @@ namespace AuswertungModul.OffenePostenListenAktuell
             this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label6 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tabListe = new System.Windows.Forms.TabPage();
-            this.ucoffenePostenSuchPanel = new AuswertungModul.OffenePostenListenAktuell.OffenePostenSuchPanelA();
+            this.ucoffenePostenSuchPanel = new AuswertungModul.OffenePostenSuchPanelA();
             this.ihcobTelefon = new WindowsControlLibrary.AnschriftControls.InputHelperCombo();
             this.tbTelefon = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.laFax = new WindowsControlLibrary.BaseControls.ZephirLabel();
@@ -865,7 +865,7 @@ namespace AuswertungModul.OffenePostenListenAktuell
             this.tsFälligDropDown = new System.Windows.Forms.ToolStripSplitButton();
             this.miFälligkeitEinzel = new System.Windows.Forms.ToolStripMenuItem();
             this.miFälligkeitGesamt = new System.Windows.Forms.ToolStripMenuItem();
-            this.ucSuchPanel = new AuswertungModul.OffenePostenListenAktuell.OffenePostenListenSuchPanelA();
+            this.ucSuchPanel = new AuswertungModul.OffenePostenListenSuchPanelA();
             this.tsDruckenDropDown = new System.Windows.Forms.ToolStripSplitButton();
             this.miEinzel = new System.Windows.Forms.ToolStripMenuItem();
             this.miOPListe = new System.Windows.Forms.ToolStripMenuItem();

@@ -71,7 +71,9 @@ namespace FormularModul
             /// <summary>Druck der Artikel-/Stücklistenauskunft (HistorieFormular; eigener Wert, keine Quelle)</summary>
             LagerbewegungMaske = 34,
             /// <summary>Druck der Stücklistenauskunft (StücklistenHistorieFormular; eigener Wert, keine Quelle)</summary>
-            Auswertungen = 35
+            Auswertungen = 35,
+            // ohne Quelle (eigener Wert): die Offene-Posten-Listen der Auswertungen (OffenePostenListenFormularA)
+            OPListen = 7300
         }
 
         /// <summary>
@@ -166,7 +168,9 @@ namespace FormularModul
             /// <summary>BDE-Erfassungsbogen der Arbeitsgänge (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
             AG_BDEErfassung = 53,
             /// <summary>Lohnkalkulation (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
-            LohnKalkulation = 63
+            LohnKalkulation = 63,
+            /// <summary>Offene-Posten-Liste, Fälligkeitsliste eines Kontos / aller Konten (Auswertungen; eigene Werte, keine Quelle)</summary>
+            OPListe = 7300, Fälligkeitsliste = 7301, Fälligkeitslistegesamt = 7302
         }
 
         #endregion Enumerations
