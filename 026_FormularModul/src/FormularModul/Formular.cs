@@ -78,7 +78,9 @@ namespace FormularModul
             ARBEITSZEITERFASSUNG = m1,
             /// <summary>Arbeitsplanungszeiten aller Mitarbeiter und Krankentage der Zeitwirtschaft (eigene Werte 0x78/0x79, keine Quelle; die Maske hat 7 Bits)</summary>
             PersonalModul = 0x78,
-            fmLeer = 0x79
+            fmLeer = 0x79,
+            // ohne Quelle (eigener Wert; die Maske hat 7 Bits): die Offene-Posten-Listen der Auswertungen (OffenePostenListenFormularA)
+            OPListen = 0x7A
         }
 
         /// <summary>
@@ -191,7 +193,9 @@ namespace FormularModul
             GesamtZeitKontoJahr = s13,
             /// <summary>Einzige Untermaske der eigenen Masken PersonalModul und fmLeer (eigener Wert)</summary>
             Personal_Arbeitsplanung_Zeiten = s1,
-            ssDlg_Preview_Krankentage = s1
+            ssDlg_Preview_Krankentage = s1,
+            /// <summary>Offene-Posten-Liste, Fälligkeitsliste eines Kontos / aller Konten unter der eigenen Maske OPListen (Auswertungen; eigene Werte, keine Quelle)</summary>
+            OPListe = s1, Fälligkeitsliste = s2, Fälligkeitslistegesamt = s3
         }
 
         #endregion Enumerations
