@@ -734,7 +734,20 @@
 		/// <summary>
 		/// Erweiterte Lizenz (ohne Dongle-Ping)
 		/// </summary>
-		ExtendedLicense = 0x1000000
+		ExtendedLicense = 0x1000000,
+
+		/// <summary>
+		/// Hilfsdienste für Artikel (Kopierdienst): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Serie = 0x7F000075,
+		/// <summary>
+		/// Bedarfsliste (Einkauf): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Einkauf = 0x7F010075,
+		/// <summary>
+		/// PPS-Daten der Bestellvorschläge: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		PPS_Data = 0x7F020075
 	}
 }
 

@@ -28,6 +28,12 @@ namespace WaWi.Properties
 			}
 		}
 
+		/// <summary>Programmsymbol der Hilfsdienste für Artikel: die Bilddatei fehlt, die Maske behält das Standardsymbol.</summary>
+		public static Icon Logo_32_32
+		{
+			get { return null; }
+		}
+
 		/// <summary>Zwei Pfeile gegeneinander (Werte tauschen).</summary>
 		public static Bitmap Xchg
 		{

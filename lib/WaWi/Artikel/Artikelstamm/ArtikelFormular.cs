@@ -67,6 +67,20 @@ namespace WaWi.Artikel.Artikelstamm
 		{
 		}
 
+		/// <summary>
+		/// Artikelsuche ohne Suchbegriff (die Hilfsdienste für Artikel setzen den Suchtext und beginnen die Suche).
+		/// </summary>
+		public ArtikelFormular()
+			: this(false, "", "", false, false, 0, null)
+		{
+		}
+
+		/// <summary>Das Suchpanel der Artikelsuche mit Suchtext und Suchfeldern.</summary>
+		public ArtikelSuchPanel Suchpanel
+		{
+			get { return ucSuchPanel; }
+		}
+
 		/// <summary>Die beim OK markierte Variante; null ohne Auswahl.</summary>
 		public Artikel GewählteVariante
 		{

@@ -305,7 +305,7 @@ namespace WaWi.Artikel.Dienste
 				if (dlg.ShowDialog(this) != DialogResult.OK)
 					return DialogResult.Cancel;
 
-				FenvitoDate zd = dlg.datePicker1.FenvitoValue;
+				ZephirDate zd = dlg.datePicker1.FenvitoValue;
 				DateTime dt = zd == null ? DateTime.MaxValue : zd.Date;
 
 				// The key ID text must be at least five characters long, since Substring(5) throws

@@ -16,6 +16,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
+using ArtikelModul.Kalkulation;
 
 namespace WaWi.Artikel.Kalkulation
 {
@@ -155,13 +156,13 @@ namespace WaWi.Artikel.Kalkulation
 				LieferantenartikelstammTable ladaten = new LieferantenartikelstammTable("las");
 				// The variant ID is added to the field list even though it is not read in this
 				// branch.
-				BoundBenutzerlistenFeld felditem=bericht.TableJoins[variantendaten.JoinAlias].GetBoundBenutzerlistenFeld(variantendaten.VariantenID );
+				BoundBenutzerlistenFeld felditem=bericht.TableJoins[variantendaten.Alias].GetBoundBenutzerlistenFeld(variantendaten.VariantenID );
 
-				BoundBenutzerlistenFeld uebersetz=bericht.TableJoins[ladaten.JoinAlias].GetBoundBenutzerlistenFeld(ladaten.aBezeichnung1 );
+				BoundBenutzerlistenFeld uebersetz=bericht.TableJoins[ladaten.Alias].GetBoundBenutzerlistenFeld(ladaten.aBezeichnung1 );
 
-				BoundBenutzerlistenFeld felditem2=bericht.TableJoins[ladaten.JoinAlias].GetBoundBenutzerlistenFeld(ladaten.LieferantenArtikelstammID );
+				BoundBenutzerlistenFeld felditem2=bericht.TableJoins[ladaten.Alias].GetBoundBenutzerlistenFeld(ladaten.LieferantenArtikelstammID );
 
-				BoundBenutzerlistenFeld ablaufzeit3=bericht.TableJoins[ladaten.JoinAlias].GetBoundBenutzerlistenFeld(ladaten.fpPreis );
+				BoundBenutzerlistenFeld ablaufzeit3=bericht.TableJoins[ladaten.Alias].GetBoundBenutzerlistenFeld(ladaten.fpPreis );
 				feldliste.Add(felditem);
 				feldliste.Add(uebersetz);
 				feldliste.Add(ablaufzeit3);
@@ -218,19 +219,19 @@ namespace WaWi.Artikel.Kalkulation
 			{
 				BasisartikelTable bData = new BasisartikelTable("ba");
 				
-				BoundBenutzerlistenFeld  felditem=bericht.TableJoins[variantendaten.JoinAlias].GetBoundBenutzerlistenFeld(variantendaten.VariantenID );
+				BoundBenutzerlistenFeld  felditem=bericht.TableJoins[variantendaten.Alias].GetBoundBenutzerlistenFeld(variantendaten.VariantenID );
 
-				BoundBenutzerlistenFeld  uebersetz=bericht.TableJoins[variantendaten.JoinAlias].GetBoundBenutzerlistenFeld(variantendaten.aBez );
+				BoundBenutzerlistenFeld  uebersetz=bericht.TableJoins[variantendaten.Alias].GetBoundBenutzerlistenFeld(variantendaten.aBez );
 				
-				BoundBenutzerlistenFeld  ablaufzeit3=bericht.TableJoins[variantendaten.JoinAlias].GetBoundBenutzerlistenFeld(variantendaten.fpEKPManuell );
+				BoundBenutzerlistenFeld  ablaufzeit3=bericht.TableJoins[variantendaten.Alias].GetBoundBenutzerlistenFeld(variantendaten.fpEKPManuell );
 
-				BoundBenutzerlistenFeld ablaufzeit4=bericht.TableJoins[variantendaten.JoinAlias].GetBoundBenutzerlistenFeld(variantendaten.fpLetzterEKP );
+				BoundBenutzerlistenFeld ablaufzeit4=bericht.TableJoins[variantendaten.Alias].GetBoundBenutzerlistenFeld(variantendaten.fpLetzterEKP );
 
-				BoundBenutzerlistenFeld ablaufzeit5=bericht.TableJoins[variantendaten.JoinAlias].GetBoundBenutzerlistenFeld(variantendaten.fpLetzterEKPHauptlief );
+				BoundBenutzerlistenFeld ablaufzeit5=bericht.TableJoins[variantendaten.Alias].GetBoundBenutzerlistenFeld(variantendaten.fpLetzterEKPHauptlief );
 
-				BoundBenutzerlistenFeld ablaufzeit40=bericht.TableJoins[bData.JoinAlias].GetBoundBenutzerlistenFeld( bData.eEKPSchema );
+				BoundBenutzerlistenFeld ablaufzeit40=bericht.TableJoins[bData.Alias].GetBoundBenutzerlistenFeld( bData.eEKPSchema );
 
-				BoundBenutzerlistenFeld ablaufzeit41=bericht.TableJoins[bData.JoinAlias].GetBoundBenutzerlistenFeld( bData.aLetztesKalkulationsschema );
+				BoundBenutzerlistenFeld ablaufzeit41=bericht.TableJoins[bData.Alias].GetBoundBenutzerlistenFeld( bData.aLetztesKalkulationsschema );
 			
 				feldliste.Add(felditem);
 				feldliste.Add(uebersetz);
