@@ -18,6 +18,7 @@ using WindowsControlLibrary.KategorienControls;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
 using CallaTia;
+using EinheitID = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Enun;
 
 namespace WaWi.Belege.Bedarfsliste {
 	public class Bestellvorschläge {
@@ -126,7 +127,7 @@ namespace WaWi.Belege.Bedarfsliste {
 				}
 			}
 
-			ExtendedLagerInfo[] extInfos = Lagerverwaltung.GetLagerInfo(artikelIDs.ToArray());
+			List<ExtendedLagerInfo> extInfos = Lagerverwaltung.GetLagerInfo(artikelIDs.ToArray());
 
 
 			foreach(ExtendedLagerInfo extInfo in extInfos) {
@@ -296,7 +297,7 @@ namespace WaWi.Belege.Bedarfsliste {
 							"sp2.Art AS PositionsTyp, sp2.ArtikelID AS katalogartikelID " +
 							AuswahlPartA +
 							"JOIN stklst_positionen sp1 ON sp1.StuecklistenID=p.StuecklisteID AND " +
-							"sp1.art=" + ((int)PositionsTyp.Baugruppe).ToString() + " " +
+							"sp1.art=" + ((int)ArtikelModul.Stücklistenelementtyp.Stückliste).ToString() + " " +
 							"JOIN stklst_positionen sp2 ON sp2.StuecklistenID=sp1.artikelID AND " +
 							"sp2.art=" + ((int)PositionsTyp.Artikel).ToString() + " " +
 							"JOIN einkauffaktor ekf ON ekf.EkFaktorID=sp2.EkFaktorID " +
@@ -643,7 +644,7 @@ namespace WaWi.Belege.Bedarfsliste {
 
 						int artikelID = reader.GetInt32("VariantenID");
 						Einkaufsvorschlag vorschlag = ArtikelLagerVorschläge[artikelID] == null ? null : ArtikelLagerVorschläge[artikelID][lagersplitten ? LagerID : lagerplatzdummy];
-						PositionsTyp typ = PositionsTyp.None;
+						PositionsTyp typ = default(PositionsTyp);
 						typ = (PositionsTyp)reader.GetNullsafeInt("ePositionsTyp");
 
 						// Stock-movement positions are never merged into an existing proposal.
