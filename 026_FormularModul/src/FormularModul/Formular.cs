@@ -71,7 +71,9 @@ namespace FormularModul
             /// <summary>Druck der Artikel-/Stücklistenauskunft (HistorieFormular; eigener Wert, keine Quelle)</summary>
             LagerbewegungMaske = 34,
             /// <summary>Druck der Stücklistenauskunft (StücklistenHistorieFormular; eigener Wert, keine Quelle)</summary>
-            Auswertungen = 35
+            Auswertungen = 35,
+            /// <summary>Druck der Bedarfsliste (BedarfsFormular; eigener Wert, keine Quelle)</summary>
+            Einkaufsliste = 7600
         }
 
         /// <summary>
@@ -166,7 +168,9 @@ namespace FormularModul
             /// <summary>BDE-Erfassungsbogen der Arbeitsgänge (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
             AG_BDEErfassung = 53,
             /// <summary>Lohnkalkulation (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
-            LohnKalkulation = 63
+            LohnKalkulation = 63,
+            /// <summary>Einkaufsliste der Bedarfsliste (BedarfsFormular; eigener Wert, keine Quelle)</summary>
+            BedarfEinkaufsliste = 7601
         }
 
         #endregion Enumerations

@@ -4,13 +4,12 @@ using WindowsControlLibrary.Base;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
-using StammDatenLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
-using static Fenvito.Data.Sql.Database;
 using WindowsControlLibrary.Globalization;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using WaWi.Artikel.Artikelstamm;
 namespace ArtikelModul
 {
     public partial class ProduktionsartikelDelegierenDialog : ZephirBaseDialog
@@ -122,12 +121,12 @@ namespace ArtikelModul
         private void FormFüllen()
         {
             // Quantities are stored in the sales unit and multiplied only for the PPS unit. For
-            // example, with FaktorVkZuPPS 12 a stock of 3 shows as 36; the sales unit keeps factor
+            // example, with FaktorLagerZuPPS 12 a stock of 3 shows as 36; the sales unit keeps factor
             // 1.
             decimal mult = new decimal(1);
             if (cobEinheit.SelectedIndex == 0)
             {
-                mult = produktionsArtikel.BasisArtikel.FaktorVkZuPPS;
+                mult = produktionsArtikel.BasisArtikel.FaktorLagerZuPPS;
                 tbEinheit.Text = produktionsArtikel.BasisArtikel.PPSEinheit.ToString();
             }
             else
@@ -280,7 +279,7 @@ namespace ArtikelModul
             info.Begründung = tbGrund1.Text;
             info.PPSEinheitString = produktionsArtikel.BasisArtikel.PPSEinheit.ToString();
             info.VKEinheitString = produktionsArtikel.BasisArtikel.VKEinheit.ToString();
-            info.FaktorVkZuPPS = produktionsArtikel.BasisArtikel.FaktorVkZuPPS;
+            info.FaktorLagerZuPPS = produktionsArtikel.BasisArtikel.FaktorLagerZuPPS;
 
             // The mapping must match GetZuordnung and the history labels: 1 is production, 0 is
             // purchasing, and anything else is default.

@@ -1280,6 +1280,59 @@ namespace WaWi.Artikel.Artikelstamm
 			return Convert.ToBoolean(wert) ? 1 : 0;
 		}
 
+		/// <summary>
+		/// Setzt die Zuordnung des Produktionsartikels (Info.Zuordnung: 0 Einkauf, 1 Produktionsliste, 2 keine eigene)
+		/// und schreibt den Stand mit Nutzer und Grund in die Historie (produktionsartikelzuordnunghistorie; Position ist
+		/// die Zuordnung).
+		/// </summary>
+		public void SetZuordung(ProduktionsartikelLagerInfo Info)
+		{
+			dbConn.nonquery("DELETE FROM produktionsartikelzuordnung WHERE VariantenID=@id", new Parameter("id", variantenID));
+			if (Info.Zuordnung != 2)
+				dbConn.InsertValues("produktionsartikelzuordnung", new Parameter("VariantenID", variantenID),
+					new Parameter("bPPSArtikelInProduktionsliste", Info.Zuordnung == 1));
+			dbConn.InsertValues("produktionsartikelzuordnunghistorie", new Parameter("VariantenID", variantenID), new Parameter("Position", Info.Zuordnung),
+				new Parameter("aUsername", Info.Nutzer ?? ""), new Parameter("aEditiergrund", Info.Begründung ?? ""), new Parameter("dateErstellt", dbConn.GetDateTime()),
+				new Parameter("fpMinbestand", Info.Min), new Parameter("fpNormbestand", Info.Norm), new Parameter("fpMaxbestand", Info.Max),
+				new Parameter("fpBestand", Info.Bestand), new Parameter("fpBestellt", Info.Bestellt), new Parameter("fpVerfuegt", Info.Verfügt),
+				new Parameter("fpAbrufAuftraege", Info.VerfügtAbruf), new Parameter("fpAbrufBestellungen", Info.BestelltAbruf),
+				new Parameter("fpInProduktion", Info.InProduktionGesamt), new Parameter("fpReserviert", Info.Reserviert),
+				new Parameter("aPPSEinheit", Info.PPSEinheitString ?? ""), new Parameter("aVKEinheit", Info.VKEinheitString ?? ""),
+				new Parameter("fpFaktorVKzuPPS", Info.FaktorLagerZuPPS));
+		}
+
+		/// <summary>Die bisherigen Zuordnungen des Produktionsartikels, die neueste zuerst.</summary>
+		public ProduktionsartikelLagerInfos GetZuordnungshistorie()
+		{
+			ProduktionsartikelLagerInfos liste = new ProduktionsartikelLagerInfos();
+			using (IDataReaderEx dr = dbConn.getResultReaderEx("SELECT * FROM produktionsartikelzuordnunghistorie WHERE VariantenID=@id ORDER BY ProduktionsartikelzuordnunghistorieID DESC",
+				new Parameter("id", variantenID)))
+			{
+				while (dr.Read())
+					liste.Add(new ProduktionsartikelLagerInfo
+					{
+						Zuordnung = dr.GetInt32("Position"),
+						Nutzer = dr.GetString("aUsername"),
+						Begründung = dr.GetString("aEditiergrund"),
+						DateErstellt = dr.GetDateTime("dateErstellt"),
+						Min = dr.GetDecimal("fpMinbestand"),
+						Norm = dr.GetDecimal("fpNormbestand"),
+						Max = dr.GetDecimal("fpMaxbestand"),
+						Bestand = dr.GetDecimal("fpBestand"),
+						Bestellt = dr.GetDecimal("fpBestellt"),
+						Verfügt = dr.GetDecimal("fpVerfuegt"),
+						VerfügtAbruf = dr.GetDecimal("fpAbrufAuftraege"),
+						BestelltAbruf = dr.GetDecimal("fpAbrufBestellungen"),
+						InProduktionGesamt = dr.GetDecimal("fpInProduktion"),
+						Reserviert = dr.GetDecimal("fpReserviert"),
+						PPSEinheitString = dr.GetString("aPPSEinheit"),
+						VKEinheitString = dr.GetString("aVKEinheit"),
+						FaktorLagerZuPPS = dr.GetDecimal("fpFaktorVKzuPPS")
+					});
+			}
+			return liste;
+		}
+
 		/// <summary>Die Vorgabe der PPS-Einrichtung: Bedarf von Produktionsartikeln in die Produktionsliste.</summary>
 		public static bool PPSEinrichtungProduktionsartikelInProduktionsliste()
 		{

@@ -207,7 +207,7 @@ namespace WaWi.Belege.Bedarfsliste
                         {
                             // The document is loaded fresh by its ID and shown modally; the list
                             // is not reloaded afterwards.
-                            using (WaWi.Belege.Verkauf.VerkaufsBelegEditFormular beForm = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular((WaWi.Belege.Base.BelegKopf)WaWi.Belege.Base.BelegController.BelegLaden(bedingung.BelegID)))
+                            using (WaWi.Belege.Verkauf.VerkaufsBelegEditFormular beForm = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(WaWi.Belege.Base.BelegController.BelegLaden(bedingung.BelegID)))
                             {
                                 beForm.ShowDialog(this);
                             }
@@ -261,7 +261,7 @@ namespace WaWi.Belege.Bedarfsliste
                         lv.Items[0].Focused = true;
                     }
                 }
-                else if (aktiv is TextBox && (!(aktiv is WindowsControlLibrary.BaseControls.ITextBox) || (aktiv as WindowsControlLibrary.BaseControls.ITextBox).SucheNachÄnderung))
+                else if (aktiv is TextBox && (!(aktiv is WindowsControlLibrary.FenvitoTextBox) || (aktiv as WindowsControlLibrary.FenvitoTextBox).SucheNachÄnderung))
                 {
                     // Stopping the timer first prevents a second, identical reload when the
                     // pending tick fires.

@@ -193,7 +193,7 @@ namespace WaWi.Belege.Bedarfsliste
 			}
 			if (EinkaufVorschlag.ArtikelID > 0)
 			{
-				ICollection collection = new Bestellvorschläge().BestellvorschlägeLaden((ArtikelBedarfsAlgorithmus)((ComboBox)cobAuswertungsart).SelectedItem, ((CheckBox)cbMitAbrufaufträgen).Checked, ((CheckBox)cbMitAbrufbestellungen).Checked, usePPSLicence: true, ((CheckBox)cbDirektartikelAnzeigen).Checked, ((CheckBox)cbAuchOhneLagerpflege).Checked, ((CheckBox)cbProduktionsartikelAnzeigen).Checked, ((CheckBox)cbLBSAnzeigen).Checked, ShowDelegatedArticles: false, ((CheckBox)cbMitBestandslimit).Checked, ((CheckBox)cbNurCARtikel).Checked, ucArtikelkategorie.Kategorie, ((CheckBox)cbNurArtikelBisDatum).Checked ? ((DateTimePicker)dateBenötigtBis).Value.Subtract(dbConn.GetDate()).Days : (-1), EinkaufVorschlag.ArtikelID, EinkaufVorschlag.postyp == PositionsTyp.Lagerbestellung, EinkaufVorschlag.lagerplanungid, "", ((CheckBox)cbLagersplitten).Checked);
+				ICollection collection = new Bestellvorschläge().BestellvorschlägeLaden((ArtikelBedarfsAlgorithmus)((ComboBox)cobAuswertungsart).SelectedItem, ((CheckBox)cbMitAbrufaufträgen).Checked, ((CheckBox)cbMitAbrufbestellungen).Checked, true, ((CheckBox)cbDirektartikelAnzeigen).Checked, ((CheckBox)cbAuchOhneLagerpflege).Checked, ((CheckBox)cbProduktionsartikelAnzeigen).Checked, ((CheckBox)cbLBSAnzeigen).Checked, false, ((CheckBox)cbMitBestandslimit).Checked, ((CheckBox)cbNurCARtikel).Checked, ucArtikelkategorie.Kategorie, ((CheckBox)cbNurArtikelBisDatum).Checked ? ((DateTimePicker)dateBenötigtBis).Value.Subtract(dbConn.GetDate()).Days : (-1), EinkaufVorschlag.ArtikelID, EinkaufVorschlag.postyp == PositionsTyp.Lagerbestellung, EinkaufVorschlag.lagerplanungid, "", ((CheckBox)cbLagersplitten).Checked);
 				if (collection.Count == 0)
 				{
 					lvBedarf.Items.Remove(LVI);
@@ -481,7 +481,7 @@ namespace WaWi.Belege.Bedarfsliste
 			foreach (ListViewItem lvi in array)
 			{
 				Einkaufsvorschlag einkaufsvorschlag = (Einkaufsvorschlag)lvi.Tag;
-				if (MitNullSchranke && einkaufsvorschlag.MengeVK < einkaufsvorschlag.BestellMengenVorschlagBerechnen(pps: true, kein_rundungsversand: true))
+				if (MitNullSchranke && einkaufsvorschlag.MengeVK < einkaufsvorschlag.BestellMengenVorschlagBerechnen(true, true))
 				{
 					einkaufsvorschlag.MengeVK = einkaufsvorschlag.MengeVKMitSchranke;
 				}
@@ -506,7 +506,7 @@ namespace WaWi.Belege.Bedarfsliste
 							((Form)zephirNichtMehrAnzeigenDlg).ShowDialog(this);
 							if (((Form)zephirNichtMehrAnzeigenDlg).DialogResult == DialogResult.Yes)
 							{
-								using (LieferantenFormular lieferantenFormular = new LieferantenFormular(LieferantenTyp.Lieferant, select: true, ""))
+								using (LieferantenFormular lieferantenFormular = new LieferantenFormular(LieferantenTyp.Lieferant, true, ""))
 								{
 									if (lieferantenFormular.ShowDialog(this) == DialogResult.OK)
 									{
@@ -678,7 +678,7 @@ namespace WaWi.Belege.Bedarfsliste
 				return;
 			}
 			Einkaufsvorschlag einkaufsvorschlag = (Einkaufsvorschlag)produktionsartikelItem.Tag;
-			using (ProduktionsartikelDelegierenDialog produktionsartikelDelegierenDialog = new ProduktionsartikelDelegierenDialog(einkaufsvorschlag.Artikel, false))
+			using (ArtikelModul.ProduktionsartikelDelegierenDialog produktionsartikelDelegierenDialog = new ArtikelModul.ProduktionsartikelDelegierenDialog(einkaufsvorschlag.Artikel, false))
 			{
 				if (((Form)produktionsartikelDelegierenDialog).DialogResult != DialogResult.Cancel && produktionsartikelDelegierenDialog.ShowDialog(this) == DialogResult.OK)
 				{
@@ -779,7 +779,7 @@ namespace WaWi.Belege.Bedarfsliste
 				DataTable sortierteTabelle = view.ToTable("Bedarfsliste");
 				dataSet.Tables.RemoveAt(0);
 				dataSet.Tables.Add(sortierteTabelle);
-				MdiHelper.AddChild(new PreviewForm(User.Current, ModulNummer.WaWiBelegeModul, Formular.Maske.Einkaufsliste, Formular.SubMaske.BedarfEinkaufsliste, 0, (ArrayList)null, (List<int>)null, -1, dataSet), this);
+				MdiHelper.AddChild(new PreviewForm(User.Current, (int)ModulNummer.WaWiBelegeModul, (int)Formular.Maske.Einkaufsliste, (int)Formular.SubMaske.BedarfEinkaufsliste, 0, (ArrayList)null, dataSet), this);
 			}
 			catch (ApplicationException ex)
 			{
@@ -851,7 +851,7 @@ namespace WaWi.Belege.Bedarfsliste
 
 		protected override void Neu()
 		{
-			Einkaufsvorschlag einkaufsvorschlag = new Einkaufsvorschlag(auffüllvorschlagNeuAnlegen: true, ((CheckBox)cbLagersplitten).Checked);
+			Einkaufsvorschlag einkaufsvorschlag = new Einkaufsvorschlag(true, ((CheckBox)cbLagersplitten).Checked);
 			using (BestellvorschlagDialog bestellvorschlagDialog = new BestellvorschlagDialog(einkaufsvorschlag))
 			{
 				if (((ZephirBaseDialog)bestellvorschlagDialog).ShowDialog(this) == DialogResult.OK)
@@ -917,9 +917,9 @@ namespace WaWi.Belege.Bedarfsliste
 					}
 					else
 					{
-						using (PreisfindungsDialog preisfindungsDialog = new PreisfindungsDialog(rabattCollection, null, einkaufsvorschlag.MengeVK / einkaufsvorschlag.FaktorEkZuLagerZurBerechnung, uebernahmeControl: false, User.Current.Mandant.Währung, valuta: false, !user.GetBoolValue(typeof(PreisfindungsControl), "WaWi/Artikel/Ungueltige Preise ausblenden", true), einkaufsvorschlag))
+						using (PreisfindungsDialog preisfindungsDialog = new PreisfindungsDialog(rabattCollection, null, einkaufsvorschlag.MengeVK / einkaufsvorschlag.FaktorEkZuLagerZurBerechnung, false, User.Current.Mandant.Währung, false, !user.GetBoolValue(typeof(PreisfindungsControl), "WaWi/Artikel/Ungueltige Preise ausblenden", true), einkaufsvorschlag))
 						{
-							if (((ZephirBaseDialog)preisfindungsDialog).ShowDialog(this) == DialogResult.OK)
+							if (preisfindungsDialog.ShowDialog(this) == DialogResult.OK)
 							{
 								decimal mengeProPreis = 0m;
 								decimal faktor = 0m;
@@ -1173,7 +1173,7 @@ namespace WaWi.Belege.Bedarfsliste
 			bool nurCArtikelAnzeigen = ((CheckBox)cbNurCARtikel).Checked;
 			Kategorie artikelkategorie = ucArtikelkategorie.Kategorie;
 			int tageVorDatum = ((CheckBox)cbNurArtikelBisDatum).Checked ? ((DateTimePicker)dateBenötigtBis).Value.Subtract(dbConn.GetDate()).Days : (-1);
-			ICollection list = bestellvorschläge.BestellvorschlägeLaden(algorithmus, mitAbrufaufträgen, mitAbrufbestellungen, usePPSLicence, direktartikelAnzeigen, artikelOhneLagerführungAnzeigen, produktionsartikelAnzeigen, lbsAnzeigen, showDelegatedArticles, bestandslimit, nurCArtikelAnzeigen, artikelkategorie, tageVorDatum, 0, speziallistePPS: false, 0, ((Control)tbSuche).Text, ((CheckBox)cbLagersplitten).Checked);
+			ICollection list = bestellvorschläge.BestellvorschlägeLaden(algorithmus, mitAbrufaufträgen, mitAbrufbestellungen, usePPSLicence, direktartikelAnzeigen, artikelOhneLagerführungAnzeigen, produktionsartikelAnzeigen, lbsAnzeigen, showDelegatedArticles, bestandslimit, nurCArtikelAnzeigen, artikelkategorie, tageVorDatum, 0, false, 0, ((Control)tbSuche).Text, ((CheckBox)cbLagersplitten).Checked);
 			dictLieferanten.Clear();
 			lieferantenIDs.Clear();
 			foreach (Einkaufsvorschlag item in list)
@@ -1221,7 +1221,7 @@ namespace WaWi.Belege.Bedarfsliste
 				{
 					ProgressDialogAsync.DisposeProgressbar();
 				}
-				if (((ZephirBaseDialog)auftragSuchListeDlg).ShowDialog(this) == DialogResult.OK)
+				if (auftragSuchListeDlg.ShowDialog(this) == DialogResult.OK)
 				{
 					((Control)tbAuftrag).Tag = auftragSuchListeDlg.Auftrag;
 					((Control)tbAuftrag).Text = ((auftragSuchListeDlg.Auftrag == null || auftragSuchListeDlg.Auftrag.Count == 0) ? "" : (auftragSuchListeDlg.Auftragsnummer + " " + auftragSuchListeDlg.Geschäftspartner));
@@ -1248,7 +1248,7 @@ namespace WaWi.Belege.Bedarfsliste
 			{
 				if (MessageBox.Show(this, Sprachtools.Translate("Die gefilterte Liste der Lieferanten steht noch nicht zur Verfügung, da noch nicht nach Artikeln gesucht wurde.\nklicken Sie auf 'OK', wenn Sie stattdessen einen Lieferanten aus der globalen Liste auswählen möchten."), Sprachtools.S_Achtung, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
 				{
-					using (LieferantenFormular lieferantenFormular = new LieferantenFormular(LieferantenTyp.Lieferant, select: true, ""))
+					using (LieferantenFormular lieferantenFormular = new LieferantenFormular(LieferantenTyp.Lieferant, true, ""))
 					{
 						if (lieferantenFormular.ShowDialog(this) == DialogResult.OK && lieferantenFormular.AusgewählterLieferant != null)
 						{
@@ -1290,7 +1290,7 @@ namespace WaWi.Belege.Bedarfsliste
 				{
 					ProgressDialogAsync.DisposeProgressbar();
 				}
-				if (((ZephirBaseDialog)lieferantenSuchListeDlg).ShowDialog(this) == DialogResult.OK)
+				if (lieferantenSuchListeDlg.ShowDialog(this) == DialogResult.OK)
 				{
 					((Control)tbLieferant).Tag = lieferantenSuchListeDlg.Lieferant;
 					((Control)tbLieferant).Text = ((lieferantenSuchListeDlg.Lieferant == null) ? "" : (lieferantenSuchListeDlg.Lieferant.Nummer + " " + lieferantenSuchListeDlg.Lieferant.Firmenname));
@@ -1497,7 +1497,7 @@ namespace WaWi.Belege.Bedarfsliste
 				Lieferant lieferant = null;
 				if (einkaufsvorschlag.Lieferant == null)
 				{
-					using (LieferantenFormular lieferantenFormular = new LieferantenFormular(LieferantenTyp.Lieferant, select: true, ""))
+					using (LieferantenFormular lieferantenFormular = new LieferantenFormular(LieferantenTyp.Lieferant, true, ""))
 					{
 						if (lieferantenFormular.ShowDialog(this) == DialogResult.OK)
 						{
@@ -1559,7 +1559,7 @@ namespace WaWi.Belege.Bedarfsliste
 					Aktualisiere(einkaufsvorschlag, lvi, Warnen: true);
 					if (einkaufsvorschlag.ArtikelID > 1)
 					{
-						using (ArtikelFormular artikelFormular = new ArtikelFormular(edit: false, einkaufsvorschlag.Artikel.Artikelnummer, "", consultation: false, copy: true, einkaufsvorschlag.Artikel.BasisArtikel.ID, (ArtikelTyp)null))
+						using (ArtikelFormular artikelFormular = new ArtikelFormular(false, einkaufsvorschlag.Artikel.Artikelnummer, "", false, true, einkaufsvorschlag.Artikel.BasisArtikel.ID, (ArtikelTyp)null))
 						{
 							artikelFormular.ShowDialog(this);
 							Aktualisiere(einkaufsvorschlag, lvi, Warnen: true);

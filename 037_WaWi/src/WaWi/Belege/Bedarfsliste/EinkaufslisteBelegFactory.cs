@@ -349,7 +349,7 @@ namespace WaWi.Belege.Bedarfsliste
                     Lieferant Lief = new Lieferant(LFID);
                     if (Lief != null)
                     {
-                        string strSuche = BelegSuche.BelegeLaden("*", null, Lief, null, 0, null, null, WaWiBereich.Einkauf, false, false, false, Suchart.AlleFelder, BelegTyp, null, LEFsuchmodus.LEF, XMLsuchmodus.ALLE, false, false).Trim();
+                        string strSuche = BelegSuche.BelegeLaden("*", null, Lief, null, 0, null, null, WaWiBereich.Einkauf, false, false, false, false, BelegeModul.Suchart.AlleFelder, BelegTyp, null, LEFsuchmodus.LEF, XMLsuchmodus.ALLE, false, false).Trim();
                         // Rewrites the search statement into a count: the first 7 characters
                         // ("SELECT ") are kept, everything up to " FROM " is replaced by COUNT(*).
                         // This relies on the search text starting with a 7-character select
@@ -423,7 +423,7 @@ namespace WaWi.Belege.Bedarfsliste
                             }
                             if (NeuerBeleg.Fakturahinweis.Trim() != "")
                             {
-                                belegtexte = belegtexte + NeuerBeleg.BelegTyp.BelegTypKurzzeichen() + " " + NeuerBeleg.BelegNummer + ":\r\n" +
+                                belegtexte = belegtexte + BelegeToolkit.BelegTypKurzzeichen(NeuerBeleg.BelegTyp) + " " + NeuerBeleg.BelegNummer + ":\r\n" +
                                                 NeuerBeleg.Fakturahinweis + "\r\n\r\n";
                             }
 
