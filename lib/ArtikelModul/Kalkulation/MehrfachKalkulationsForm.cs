@@ -67,8 +67,8 @@ namespace ArtikelModul.Kalkulation
 				cobSchema.Items.Add(s);
 			cobSchema.SelectedIndex = 0;
 			cobAnwendung.Items.AddRange(KalkulationsSchemaAnwendung.GetValues());
-			cobAnwendung.SelectedItem = KalkulationsSchemaAnwendung.NurVorgabeWennKeinEigenes;
 			// Katalogartikel haben kein Kalkulationsschema: nur der Einkaufspreis ändert sich
+			cobAnwendung.SelectedItem = katalog ? KalkulationsSchemaAnwendung.NichtAnwenden : KalkulationsSchemaAnwendung.NurVorgabeWennKeinEigenes;
 			cobSchema.Enabled = cobAnwendung.Enabled = !katalog;
 		}
 
@@ -101,8 +101,7 @@ namespace ArtikelModul.Kalkulation
 			mk.EkpKalkulationsArt = (EkpKalkulationsArt)cobKalkulationsart.SelectedItem;
 			mk.EkpKalkulationsWert = tbWert.Value;
 			mk.Kalkulationsschema = cobSchema.SelectedItem as Kalkulationsschema;
-			if (!katalog)
-				mk.KalkulationsSchemaAnwendung = (KalkulationsSchemaAnwendung)cobAnwendung.SelectedItem;
+			mk.KalkulationsSchemaAnwendung = (KalkulationsSchemaAnwendung)cobAnwendung.SelectedItem;
 			return mk;
 		}
 

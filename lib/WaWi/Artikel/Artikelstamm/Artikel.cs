@@ -1336,7 +1336,16 @@ namespace WaWi.Artikel.Artikelstamm
 		/// <summary>Die Vorgabe der PPS-Einrichtung: Bedarf von Produktionsartikeln in die Produktionsliste.</summary>
 		public static bool PPSEinrichtungProduktionsartikelInProduktionsliste()
 		{
-			object einrichtung = ObjectSupport.InvokeStaticMethod(Dlls.PPS, "PPS.Einrichtung.PPSEinrichtung", "GetEinrichtung");
+			object einrichtung;
+			try
+			{
+				einrichtung = ObjectSupport.InvokeStaticMethod(Dlls.PPS, "PPS.Einrichtung.PPSEinrichtung", "GetEinrichtung");
+			}
+			catch (TypeLoadException)
+			{
+				// ohne den Programmteil PPS gibt es keine PPS-Einrichtung (wie null)
+				einrichtung = null;
+			}
 			PropertyInfo p = einrichtung?.GetType().GetProperty("BedarfInProduktionsliste");
 			return p != null && (bool)p.GetValue(einrichtung, null);
 		}

@@ -163,14 +163,14 @@ namespace WaWi.Belege.Bedarfsliste
 					toolTip.SetToolTip(cbNurCARtikel, Sprachtools.Translate("Nur C-Artikel anzeigen"));
 					miKatalogartikel = new MenuItem(Sprachtools.Translate("Katalogartikel anlegen"), miKatalogartikelAnlegen_Click);
 					miStammartikelBearbeiten = new MenuItem(Sprachtools.Translate("Stammartikel bearbeiten"), miStammartikelBearbeiten_Click);
-					((Control)lvBedarf).ContextMenu.MenuItems.Add("-");
-					((Control)lvBedarf).ContextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Bestellen"), miBestellen_Click));
-					((Control)lvBedarf).ContextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Bestellen mit Bestandslimit"), miBestellenSchranke_Click));
-					((Control)lvBedarf).ContextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Preisanfrage"), miPreisanfrage_Click));
-					((Control)lvBedarf).ContextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Preisanfrage mit Bestandslimit"), miPreisanfrageSchranke_Click));
-					((Control)lvBedarf).ContextMenu.MenuItems.Add(miKatalogartikel);
-					((Control)lvBedarf).ContextMenu.MenuItems.Add(miStammartikelBearbeiten);
-					((Control)lvBedarf).ContextMenu.MenuItems.Add("-");
+					lvBedarf.contextMenu.MenuItems.Add("-");
+					lvBedarf.contextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Bestellen"), miBestellen_Click));
+					lvBedarf.contextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Bestellen mit Bestandslimit"), miBestellenSchranke_Click));
+					lvBedarf.contextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Preisanfrage"), miPreisanfrage_Click));
+					lvBedarf.contextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Preisanfrage mit Bestandslimit"), miPreisanfrageSchranke_Click));
+					lvBedarf.contextMenu.MenuItems.Add(miKatalogartikel);
+					lvBedarf.contextMenu.MenuItems.Add(miStammartikelBearbeiten);
+					lvBedarf.contextMenu.MenuItems.Add("-");
 					isLoading = false;
 					if (sucheBeimStart)
 					{
