@@ -3,7 +3,6 @@ namespace WaWi.Bedarfsliste
 	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 using WindowsControlLibrary.Base;
     using System.Windows.Forms;
-    using WaWi.ArtikelModul;
     using WindowsControlLibrary;
 
     /// <summary>
