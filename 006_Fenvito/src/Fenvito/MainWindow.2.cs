@@ -306,9 +306,9 @@
 		{
 			try
 			{
-				if (!MdiHelper.BeginAddChild(typeof(BedarfsFormular)))
+				if (!MdiHelper.BeginAddChild(typeof(WaWi.Belege.Bedarfsliste.BedarfsFormular)))
 					return;
-				BedarfsFormular Form = new BedarfsFormular(user);
+				WaWi.Belege.Bedarfsliste.BedarfsFormular Form = new WaWi.Belege.Bedarfsliste.BedarfsFormular(user);
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)
