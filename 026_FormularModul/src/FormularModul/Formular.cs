@@ -80,7 +80,9 @@ namespace FormularModul
             PersonalModul = 0x78,
             fmLeer = 0x79,
             // ohne Quelle (eigener Wert; die Maske hat 7 Bits): die Offene-Posten-Listen der Auswertungen (OffenePostenListenFormularA)
-            OPListen = 0x7A
+            OPListen = 0x7A,
+            /// <summary>Druck der Bedarfsliste (BedarfsFormular; eigener Wert, keine Quelle)</summary>
+            Einkaufsliste = 0x7B
         }
 
         /// <summary>
@@ -195,7 +197,9 @@ namespace FormularModul
             Personal_Arbeitsplanung_Zeiten = s1,
             ssDlg_Preview_Krankentage = s1,
             /// <summary>Offene-Posten-Liste, Fälligkeitsliste eines Kontos / aller Konten unter der eigenen Maske OPListen (Auswertungen; eigene Werte, keine Quelle)</summary>
-            OPListe = s1, Fälligkeitsliste = s2, Fälligkeitslistegesamt = s3
+            OPListe = s1, Fälligkeitsliste = s2, Fälligkeitslistegesamt = s3,
+            /// <summary>Einkaufsliste der Bedarfsliste unter der eigenen Maske Einkaufsliste (BedarfsFormular; eigener Wert, keine Quelle)</summary>
+            BedarfEinkaufsliste = s1
         }
 
         #endregion Enumerations
