@@ -718,6 +718,31 @@
 		ZahlungsverkehrVerbuchung = 0x2260075,
 
 		/// <summary>
+		/// EDIFACT-Transaktionen (Datei > Export > EDIFACT > Transaktionen), Auswertungsansicht: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Statistik = 0x7E00,
+		/// <summary>
+		/// EDIFACT-Transaktionen zu einem Beleg: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Beleg = 0x7E01,
+		/// <summary>
+		/// Zuordnung der Belege zu EDIFACT-Transaktionen: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		EDI = 0x7E02,
+		/// <summary>
+		/// EDIFACT-Zuordnungseditor (Nachrichtenmanager): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Edifactdevelopeditor = 0x7E03,
+		/// <summary>
+		/// EDIFACT-Profildialog: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		EDIFACTDialog = 0x7E04,
+		/// <summary>
+		/// EDIFACT-Profildialog für einen Profiltyp: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		EDIFACTProfilAllgemein = 0x7E05,
+
+		/// <summary>
 		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi
 		/// </summary>
 		StandardLizenz = WaWi,

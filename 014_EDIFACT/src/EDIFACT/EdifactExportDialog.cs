@@ -523,7 +523,7 @@ namespace EDIFACT
 
 		private void button2_Click(object sender, EventArgs e)
 		{
-			using (EdifactMappingEditor mapping = new EdifactMappingEditor(user, EdifactEnums.Bearbeitungstyp.nachricht))
+			using (Dialoge.EdifactMappingEditor mapping = new Dialoge.EdifactMappingEditor(user, EdifactEnums.Bearbeitungstyp.nachricht))
 			{
 				// Checked before ShowDialog, so this tests the DialogResult set by the editor's
 				// constructor.
@@ -827,7 +827,7 @@ namespace EDIFACT
 						if (tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text.Equals(temp))
 						{
 							tbFehler.Text +=
-								"Zuordnungsfehler: " + temp + "   (" + tlvEdifactStruktur.FocusedItem.FullPath + ")\n";
+								"Zuordnungsfehler: " + temp + "   (" + FullPath(tlvEdifactStruktur.FocusedItem) + ")\n";
 						}
 						else
 						{
@@ -842,7 +842,7 @@ namespace EDIFACT
 						if (tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text.Equals(temp))
 						{
 							tbFehler.Text +=
-								"Zuordnungsfehler: " + temp + "   (" + tlvEdifactStruktur.FocusedItem.FullPath + ")\n";
+								"Zuordnungsfehler: " + temp + "   (" + FullPath(tlvEdifactStruktur.FocusedItem) + ")\n";
 						}
 						else
 						{
@@ -908,7 +908,7 @@ namespace EDIFACT
 										{
 											tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text =
 												tlvEdifactStruktur.FocusedItem.SubItems[tlvColInd.Zuordnung].Text.Replace(s, newSX);
-											tbFehler.Text += "Ersetzung: " + s + "-->" + newSX + "   (" + tlvEdifactStruktur.FocusedItem.FullPath + ")\n";
+											tbFehler.Text += "Ersetzung: " + s + "-->" + newSX + "   (" + FullPath(tlvEdifactStruktur.FocusedItem) + ")\n";
 										}
 										else
 										{
@@ -946,7 +946,7 @@ namespace EDIFACT
 										break;
 								}
 								tbFehler.Text += NeuerProtokollAbschnitt();
-								tbFehler.Text += fehler + "   (" + tlvEdifactStruktur.FocusedItem.FullPath + ")\n";
+								tbFehler.Text += fehler + "   (" + FullPath(tlvEdifactStruktur.FocusedItem) + ")\n";
 							}
 						}
 					}
@@ -1160,6 +1160,19 @@ namespace EDIFACT
 				MessageBox.Show(Sprachtools.Translate("Der Exportvorgang war nicht erfolgreich.\nFehler: {0}",ex.Message), Sprachtools.Translate("Exportvorgang"));
 			}
 		}
+
+		/// <summary>
+		/// Pfad einer Zeile des Strukturbaums: die Texte der Zeile und ihrer Oberzeilen, von oben durch "\" getrennt
+		/// (wie TreeNode.FullPath).
+		/// </summary>
+		private static string FullPath(TreeListViewItem item)
+		{
+			string pfad = item.Text;
+			for (TreeListViewItem p = item.Parent; p != null; p = p.Parent)
+				pfad = p.Text + "\\" + pfad;
+			return pfad;
+		}
+
 		#endregion
 	}
 }

@@ -12,6 +12,7 @@ using Fenvito.Dal;
 using WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
 using KundenModul;
+using WaWi.Geschäftspartner;
 
 
 namespace EDIFACT
@@ -244,7 +245,7 @@ namespace EDIFACT
 					this.cbQualifierAuswahl.Items.Clear();
 					qualifierListe = new StringDictionary();
 		
-					string[] bezeichnungen = System.Enum.GetNames(typeof(BelegeModul.BelegTyp));
+					string[] bezeichnungen = System.Enum.GetNames(typeof(WindowsControlLibrary.Belege.BelegTyp));
 
 					foreach(string s in bezeichnungen)
 					{		

@@ -27,6 +27,8 @@ namespace EDIFACT.Dialoge
     private System.ComponentModel.IContainer components;
     private ZephirTabControl tabControl2;
     private EdifactProfilSuchPanel edifactProfilSuchPanel1;
+    // Menüpunkte, deren Text und Tastenkürzel der Designer setzt (ZephirFormular2 hat sie nicht)
+    private MenuItem miNeu = new MenuItem(), miBearbeiten = new MenuItem(), miKopieren = new MenuItem(), miLöschen = new MenuItem();
     private TreeListView tlvEdifactStruktur;
     private ColumnHeader colStruktur;
     private ColumnHeader colZuordnung;
@@ -97,7 +99,7 @@ namespace EDIFACT.Dialoge
     /// This overload leaves the panel's profile type at the designer value and does not fill the
     /// fields; they are filled on the first selection change.
     /// </summary>
-    public EdifactProfilDialog(User user) : base(LizenzTypen.EDIFACTDialog, "43")
+    public EdifactProfilDialog(User user) : base(CallaTia.LizenzTyp.EDIFACTDialog, "43")
     {
       //
       // Required for Windows Form Designer support
@@ -113,7 +115,7 @@ namespace EDIFACT.Dialoge
       LvProfil.SelectedIndexChanged += LvProfil_SelectedIndexChanged;
     }
 
-    public EdifactProfilDialog(User user, string profilTyp) : base(LizenzTypen.EDIFACTProfilAllgemein, "43")
+    public EdifactProfilDialog(User user, string profilTyp) : base(CallaTia.LizenzTyp.EDIFACTProfilAllgemein, "43")
     {
       //
       // Required for Windows Form Designer support
@@ -235,7 +237,7 @@ namespace EDIFACT.Dialoge
 
     private void buSchnittstellenDef_Click(object sender, EventArgs e)
     {
-      using (EdifactSchnittstellenDialog esd = new Tools.EdifactSchnittstellenDialog())
+      using (EdifactSchnittstellenDialog esd = new EDIFACT.EdifactSchnittstellenDialog())
       {
         esd.ShowDialog(this);
       }
@@ -437,7 +439,7 @@ namespace EDIFACT.Dialoge
       this.colStruktur = new System.Windows.Forms.ColumnHeader();
       this.colZuordnung = new System.Windows.Forms.ColumnHeader();
       this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-      this.edifactProfilSuchPanel1 = new EDIFACT.Controls.EdifactProfilSuchPanel();
+      this.edifactProfilSuchPanel1 = new EDIFACT.EdifactProfilSuchPanel();
       this.tabControl2.SuspendLayout();
       this.tabAllgemein.SuspendLayout();
       this.gbNachrichtenInfo.SuspendLayout();
