@@ -739,7 +739,8 @@ namespace EDIFACT
 			Application.DoEvents();
 			TreeListViewItem lvc = new TreeListViewItem(new string[tlvEdifactStruktur.Columns.Count]);
 			lvc.Items.Sortable = false;
-			lvc.Items.AddRange(tlvEdifactStruktur.Items);
+			// The items are not handed to lvc: a tree item taken into another collection leaves the structure tree, which the
+			// line below reads (lvc itself is not read).
 			tbEdifactNachricht.Text = EdifactParser.EdifactNachrichtErzeugen("", tlvEdifactStruktur.Items[0], tlvColInd,
 							EdifactParser.Trennzeichen);
 		}

@@ -202,7 +202,8 @@ namespace EDIFACT
 				new Parameter(table.aDateiname, DateiName),
 				new Parameter(table.bLobinterchange, Interchange),
 				new Parameter(table.aLog, Log),
-				new Parameter(table.Versionhash, table.GetHashCode()),
+				// VersionHash is not written here: it holds the record's lock and version (DataRowLocker); the table's hash
+				// code written there took the lock away and, when negative, made the version update overflow the column.
 			};
 		}
 
