@@ -342,6 +342,7 @@
 		UStFormular = RW,
 		OptionalModule9 = RW,
 		ZephirFiBuDatevschluessels = RW,
+		Datev = RW,
 		FinanzenUndControlling = RW,
 
 		/// <summary>

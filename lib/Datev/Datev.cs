@@ -9,7 +9,7 @@ namespace Datev
 	/// Buchungsstapel): die Dienste "DATEV zurücksetzen" des Hauptfensters und das DATEV-Formular
 	/// halten sie im Feld datev.
 	/// </summary>
-	public class Datev
+	public partial class Datev
 	{
 		/// <summary>Die Datenart, deren Sätze das Formular sucht.</summary>
 		public DatevSchema typ;

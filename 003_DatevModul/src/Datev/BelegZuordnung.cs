@@ -75,7 +75,7 @@ namespace Datev
                 this.Steuerschlüssel = ArtikelPosition.Steuerschlüssel;
                 if (ArtikelPosition.Beleg.BruttoNetto == BruttoNetto.Netto)
                 {
-                    this.GesamtNettoWert = ArtikelPosition.Beleg.Wert_BW2MW(ArtikelPosition.GesamtPreisNetto);
+                    this.GesamtNettoWert = ArtikelPosition.Beleg.Wert_BW2MW(ArtikelPosition.GesamtPreisNetto, 2);
                     // Tax is the rounded gross minus the net, so net plus tax always equals the
                     // rounded gross, with no second rounding. A missing tax key counts as a rate
                     // of 0, so the tax comes out as zero.

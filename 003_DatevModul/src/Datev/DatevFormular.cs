@@ -25,6 +25,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using static DatabaseLibrary.Parameter;
+using DatevModul;
 
 namespace Datev
 {
@@ -36,6 +37,50 @@ namespace Datev
             StammdatenGeschäftspartner,
             StammdatenSachkonten
         }
+
+        #region Konstruktor
+
+        /// <summary>
+        /// Datei > Export > DATEV. Die Datenarten, die Kontonummernlängen und die Datumsauswahl (nach Buchungsperiode nur
+        /// mit Rechnungswesen) werden gefüllt, die DATEV-Einrichtung und die FiBu-Parameter geladen; die Auswahl der
+        /// Datenart legt die Auslagerung (datev) an.
+        /// (No source holds this constructor; it is written after the older copy in DatevModul/DatevFormular.cs.)
+        /// </summary>
+        public DatevFormular(Form parent) : base(CallaTia.LizenzTyp.Datev, "48")
+        {
+            InitializeComponent();
+
+            InitZephirBaseClass(null, tabControl, false);
+
+            if (User.Current == null)
+                return;
+
+            HandBuchTyp = WindowsControlLibrary.Base.Helper.HandBuchTyp.Datev_Auslagerung;
+
+            user = User.Current;
+            dbConn = User.Current.Datenbankverbindung;
+
+            fibuParameter = FiBuParameter.GetFibuParameter();
+            einrichtung = DatevEinrichtung.GetEinrichtung();
+
+            rechnungswesenlizenz = CallaTia.Lizenzen.GetLicenseCount(CallaTia.LizenzTyp.Rechnungswesen) > 0;
+            buchungsperiodeauswählbar = rechnungswesenlizenz;
+
+            DatumAuswahl = new string[] { Sprachtools.Translate("Belegdatum"), Sprachtools.Translate("Buchungsmonat"), Sprachtools.Translate("Buchungsperiode") };
+            DatumAuswahlOhneBuchungsperiode = new string[] { Sprachtools.Translate("Belegdatum"), Sprachtools.Translate("Buchungsmonat") };
+
+            cobDatenart.Items.AddRange(DatevSchema.GetValues());
+            cobKontonummern.Items.AddRange(Kontonummern.GetValues());
+            cobDatumAuswahl.Items.AddRange(buchungsperiodeauswählbar ? DatumAuswahl : DatumAuswahlOhneBuchungsperiode);
+
+            lvStamm.MultiSelect = false;
+            lvBewegung.MultiSelect = false;
+
+            LoadDefaultButtons();
+            MaskenLaden();
+        }
+
+        #endregion
 
         #region Variablen
 

@@ -16,7 +16,7 @@ namespace DatevModul
 	/// </summary>
 	public class BewegungsdatenEditFormular : WindowsControlLibrary.Base.ZephirBaseDialog
 	{
-		DatevBewegungsdaten bewegung;
+		Datev.DatevBewegungsdaten bewegung; // die Bewegungssätze des DATEV-Formulars (Datev.DatevFormular)
 		DB_Connection dbConn;
 		Benutzerverwaltung.User user;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label2;
@@ -74,7 +74,7 @@ namespace DatevModul
 		/// <summary>
 		/// Keeps the reference passed in, so edits and Save act on the caller's object.
 		/// </summary>
-		public BewegungsdatenEditFormular(Benutzerverwaltung.User user,ref DatevBewegungsdaten bewegung)
+		public BewegungsdatenEditFormular(Benutzerverwaltung.User user,ref Datev.DatevBewegungsdaten bewegung)
 		{
 			InitializeComponent();
 			this.bewegung = bewegung;
@@ -165,21 +165,16 @@ namespace DatevModul
 				bewegung.KOSTMenge = tbKostMenge.Value;
 				bewegung.Währungskurs = tbKurs.Value;
 				bewegung.Skonto = tbSkonto.Value;
-				bewegung.Sollhabenkennzeichen = tbsollhabenkennzeichen.Text;
+				// Soll/Haben- und Umsatzkennzeichen folgen in Datev.DatevBewegungsdaten dem Vorzeichen des Umsatzes (Setter von Umsatz).
 				bewegung.EuSteuersatz = tbSteuersatz.Value;
 				bewegung.Buchungstext = tbBuchungstext.Text;
 				bewegung.Umsatz = tbUmsatz.Value;
-				//GetUmsatzKZ
-				if(tbUmsatz.Value < 0)
-				bewegung.Umsatzkennzeichen = "-"; 
-				else
-				bewegung.Umsatzkennzeichen = "+";
 				bewegung.UStIDNummer = tbUStID.Text;
 				bewegung.WährungsKZUmsatz = cobWKZUmsatz.Text;
 				bewegung.WährungsKZBasiswährung = cobWKZBasis.Text;
 					
 					// Pflichtfelder prüfen
-				if (!DatevBewegungsdaten.PflichtFelderPrüfen(bewegung))
+				if (!Datev.DatevBewegungsdaten.PflichtFelderPrüfen(bewegung))
 				{
 					ZephirEvents.Notification(Sprachtools.Translate("Es sind nicht alle benötigten Felder richtig ausgefüllt!"));
 					tbKonto.Focus();
@@ -187,7 +182,7 @@ namespace DatevModul
 				}
 					
 				// Feldlängen prüfen
-				string sErrText = DatevBewegungsdaten.FelderLängenPrüfen(bewegung);
+				string sErrText = Datev.DatevBewegungsdaten.FelderLängenPrüfen(bewegung);
 				// An empty string means every length is within limits. Otherwise the user may
 				// still choose to save the over-long values.
 				if (sErrText != "")

@@ -21,6 +21,7 @@ namespace DatevModul
 		private long		kz;
 		private string		kzBezeichnung;
 		private string		wert;
+		private int			kontoID;
 		private DatevSchema typ;
 		private bool		ausgelagert;
 		// infrastructure
@@ -52,6 +53,14 @@ namespace DatevModul
 		{
 			get{ return wert; }
 			set {  wert = value; }
+		}
+		/// <summary>
+		/// Das Sachkonto des Satzes (Kontenbeschriftungen): nach dem Export wird es als ausgelagert gekennzeichnet.
+		/// </summary>
+		public int KontoID
+		{
+			get{ return kontoID; }
+			set{ kontoID = value; }
 		}
 		
 		public bool IsNew
@@ -112,7 +121,8 @@ namespace DatevModul
 									   new Parameter("aKennzeichenBezeichnung", kzBezeichnung),
 									   new Parameter("aWert", wert),
 									   new Parameter("bAusgelagert", ausgelagert),
-									   new Parameter("eDatenTyp", typ)
+									   new Parameter("eDatenTyp", typ),
+									   new Parameter("KontoID", kontoID)
 								};
 				
 				if(isNew)
@@ -196,6 +206,7 @@ namespace DatevModul
 				kz = rdr.GetInt64("Kennzeichen");
 				typ = DatevSchema.GetByID(rdr.GetInt32("eDatenTyp"));
 				wert = rdr.GetString("aWert");
+				kontoID = rdr.GetInt32("KontoID");
 				ausgelagert = rdr.GetBoolean("bAusgelagert");
 				kzBezeichnung = rdr.GetString("aKennzeichenBezeichnung");
 			}

@@ -17,6 +17,8 @@ namespace FiBuModul.Base
         Ausgangsbeleg = VK, Eingangsrechnung = EK,
         Automatik = 7, Bank, Bankbuch, BWA_JA_NV, DatevImport, Eingangsgutschrift, KontoauszüBwandler,
         Rechnung, Waren, Waren_Gutschrift, WeiterleitungAkonto, ZahlungDirekt, Sonstiges,
-        KreditorenDebitoren, Sammelzahlung
+        KreditorenDebitoren, Sammelzahlung,
+        // Abschlussbuchungen der Bestandskonten (die DATEV-Auslagerung lässt sie aus): kein Code nennt ihren Wert.
+        AbschlussBestandskonten = 7500
     }
 }

@@ -101,10 +101,10 @@ namespace Fenvito
 		{
 			try
 			{
-				if(!MdiHelper.BeginAddChild(typeof(DatevModul.DatevFormular)))
+				if(!MdiHelper.BeginAddChild(typeof(Datev.DatevFormular)))
 					return;
 				// The main window passes itself to this form, while most others get the user.
-				DatevModul.DatevFormular f = new DatevModul.DatevFormular(this);
+				Datev.DatevFormular f = new Datev.DatevFormular(this);
 				MdiHelper.EndAddChild(f);
 			}
 			catch(Exception ex)
