@@ -19,6 +19,13 @@ namespace Tests
 		{
 			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
 			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Import-Test"), new Parameter("SprachID", 1));
+			// the FiBu set-up the DATEV screen loads: fiscal year, parameters (SKR 03) and the null tax key (ID 0)
+			int jahrID = datenbank.Conn.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)), new Parameter("dateEnde", new DateTime(2026, 12, 31)));
+			datenbank.Conn.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID),
+				new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2));
+			datenbank.Conn.InsertValues("steuerschluessel", new Parameter("Nummer", 0), new Parameter("aBezeichnung", "Nullschlüssel"),
+				new Parameter("eSchluesselart", WindowsControlLibrary.Belege.SchlüsselArt.NullSchlüssel.ID), new Parameter("SKRNummer", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID));
+			datenbank.Conn.nonquery("UPDATE steuerschluessel SET SteuerschluesselID=0 WHERE Nummer=0");
 			Anmelden();
 		}
 
@@ -30,6 +37,13 @@ namespace Tests
 		{
 			if (User == null || User.Current != User)
 				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			// the FiBu parameters, periods, tax keys and the DATEV set-up are cached statically with the connection of the
+			// test class that loaded them first: read them anew from this client
+			foreach (Type t in new[] { typeof(FiBuModul.FiBuEinrichtung.FiBuParameter), typeof(FiBuModul.Buchungsperiode.BuchungPeriode),
+				typeof(FiBuModul.Steuerschlüssel.Steuerschlüssel), typeof(Datev.DatevEinrichtung) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		}
 
 		public void Dispose()
@@ -166,6 +180,63 @@ namespace Tests
 			Assert.Equal("UNB+UNOC:3+ICH+4000000000001:14'UNH+1+ORDRSP:D:96A:UN'BGM+231+AB-5'UNT+3+1'UNZ+1+9'", File.ReadAllText(datei));
 			File.Delete(datei);
 			Assert.Equal("E", mandant.Db.getScalar("SELECT ASTATUS FROM edifacttransaktionen WHERE EDIFACTTRANSAKTIONENID=@I", new Parameter("I", ta)).ToString());
+		}
+
+		#endregion
+
+		#region DATEV
+
+		// Datei > Export > DATEV: a booking of the period becomes a staging record (the form's DATEV export), the form's
+		// export worker writes the booking batch (header with adviser and client, column titles, one line a record),
+		// which is saved as the form saves it, and the record and the booking are then marked exported.
+		[Fact]
+		public void DatevBookingBatchWritten()
+		{
+			mandant.Db.nonquery("DELETE FROM dateveinrichtung");
+			mandant.Db.InsertValues("dateveinrichtung", new Parameter("DatevEinrichtungID", 1), new Parameter("BeraterNr", 1001), new Parameter("MandantenNr", 42),
+				new Parameter("eKontonummern", 4), new Parameter("dateDatumVon", 20260101), new Parameter("dateDatumBis", 20261231),
+				new Parameter("Jahr", 20260101), new Parameter("aDokumentenPfad", Path.GetTempPath()), new Parameter("DatevFormatKz", "EXTF"), new Parameter("VersionsNummer", 700));
+			int periode = mandant.Db.InsertValues_ID("buchungsperiode", new Parameter("Monat", 3), new Parameter("Jahr", 2026), new Parameter("Nummer", 3),
+				new Parameter("aBezeichnung", "03/2026"));
+			mandant.Db.nonquery("DELETE FROM sitzung WHERE SitzungID=7");
+			mandant.Db.InsertValues("sitzung", new Parameter("SitzungID", 7), new Parameter("aBezeichnung", "DATEV"), new Parameter("dateAnfang", new DateTime(2026, 3, 5)));
+			int buchung = mandant.Db.InsertValues_ID("buchung", new Parameter("PeriodeID", periode), new Parameter("SitzungID", 7), new Parameter("KontoSoll", 10000), new Parameter("KontoHaben", 8400), new Parameter("fpBetrag", 119m),
+				new Parameter("dateBelegDatum", new DateTime(2026, 3, 5)), new Parameter("aBelegNr1", "RE-1"), new Parameter("aBuchungText", "Rechnung 1"), new Parameter("bDatevAktiv", 1));
+			mandant.Db.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("Konto", 10000), new Parameter("GegenKonto", 8400),
+				new Parameter("fpUmsatzSoll", 119m), new Parameter("Nummer", 1));
+
+			string datei = Path.Combine(Path.GetTempPath(), "EXTF_Buchungen_" + buchung + ".csv");
+			using (Datev.DatevFormular form = new Datev.DatevFormular(null))
+			{
+				form.Show();
+				Feld<ComboBox>(form, "cobDatenart").SelectedItem = Datev.DatevSchema.Bewegungsdaten;
+				Datev.Datev datev = Feld<Datev.Datev>(form, "datev");
+				System.Collections.IList sätze = datev.CreateBewegung(new ReWeModul.Buchung.Data.Standardbuchung(mandant.User, buchung), 0, false);
+				Assert.Single(sätze);
+
+				DatevModul.ThreadSteuerelementDaten daten = new DatevModul.ThreadSteuerelementDaten
+				{
+					datenart = Datev.DatevFormular.datenart.Bewegungsdaten, datenartzahl = Datev.DatevSchema.Bewegungsdaten.ID, gebucht = 1, splitbuchungen = 1,
+					datumvon = new ZephirDate(2026, 1, 1), datumbis = new ZephirDate(2026, 12, 31), anzahldaten = 1
+				};
+				System.ComponentModel.DoWorkEventArgs e = new System.ComponentModel.DoWorkEventArgs(daten);
+				Aufruf(form, "BewegungsdatenAuslagern", new WindowsControlLibrary.Misc.ZephirBackgroundWorker(), e);
+				daten = (DatevModul.ThreadSteuerelementDaten)e.Result;
+				Assert.False(daten.fehler, string.Join("\n", daten.meldungen));
+
+				// written as savefiledialogAufrufen writes it
+				File.WriteAllText(datei, daten.dateiinhalt[0].ToString(), System.Text.Encoding.Default);
+				Datev.DatevBewegungsdaten.Save_Ausgelagert(daten.bewegungsdaten);
+			}
+			string[] zeilen = File.ReadAllText(datei, System.Text.Encoding.Default).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+			File.Delete(datei);
+			Assert.Equal(3, zeilen.Length);
+			Assert.StartsWith("\"EXTF\";700;21;\"Buchungsstapel\";13;", zeilen[0]);
+			Assert.Contains(";1001;42;20260101;4;20260101;20261231;", zeilen[0]);
+			Assert.StartsWith("Umsatz (ohne Soll/Haben-Kz);Soll/Haben-Kennzeichen;", zeilen[1]);
+			Assert.Equal("119,00;\"S\";\"\";;;\"\";10000;8400;;0503;\"RE-1\";\"\";;\"Rechnung 1\";\"\";\"\";;\"\";;", zeilen[2]);
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bAusgelagert FROM datevbewegungsdaten WHERE BuchungID=@B", new Parameter("B", buchung))));
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bDatevAusgelagert FROM buchung WHERE BuchungID=@B", new Parameter("B", buchung))));
 		}
 
 		#endregion

@@ -8859,3 +8859,7 @@ ALTER TABLE einkauffaktor ADD COLUMN IF NOT EXISTS aEKEinheit VARCHAR(255) DEFAU
 -- sachkonto.StSchl: the ID of the account's tax key (SachKonto reads it as int; the VAT changeover and the key
 -- deletion compare it with key IDs).
 ALTER TABLE sachkonto MODIFY StSchl INT DEFAULT 0;
+
+-- Import/export (Datei > Import, Datei > Export > DATEV): the DATEV set-up keeps its period bounds as date numbers
+-- yyyyMMdd (DatevEinrichtung reads and writes dateDatumVon/dateDatumBis as integers, like Jahr).
+ALTER TABLE dateveinrichtung MODIFY dateDatumVon INT DEFAULT 0, MODIFY dateDatumBis INT DEFAULT 0;
