@@ -186,6 +186,22 @@ namespace Tests
 
 		#region DATEV
 
+		/// <summary>A booking of the client with its period and session (as Standardbuchung loads it).</summary>
+		private int Buchung(DateTime datum, string belegNr, string text)
+		{
+			int periode = mandant.Db.InsertValues_ID("buchungsperiode", new Parameter("Monat", datum.Month), new Parameter("Jahr", datum.Year), new Parameter("Nummer", datum.Month),
+				new Parameter("aBezeichnung", datum.ToString("MM/yyyy")));
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM sitzung WHERE SitzungID=7")) == 0)
+				mandant.Db.InsertValues("sitzung", new Parameter("SitzungID", 7), new Parameter("aBezeichnung", "DATEV"), new Parameter("dateAnfang", datum));
+			return mandant.Db.InsertValues_ID("buchung", new Parameter("PeriodeID", periode), new Parameter("SitzungID", 7), new Parameter("dateBelegDatum", datum),
+				new Parameter("aBelegNr1", belegNr), new Parameter("aBuchungText", text), new Parameter("bDatevAktiv", 1));
+		}
+
+		private static Datev.Datev Auslagerung()
+		{
+			return new Datev.Datev(Datev.DatevSchema.Bewegungsdaten, FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter());
+		}
+
 		// Datei > Export > DATEV: a booking of the period becomes a staging record (the form's DATEV export), the form's
 		// export worker writes the booking batch (header with adviser and client, column titles, one line a record),
 		// which is saved as the form saves it, and the record and the booking are then marked exported.
@@ -196,12 +212,7 @@ namespace Tests
 			mandant.Db.InsertValues("dateveinrichtung", new Parameter("DatevEinrichtungID", 1), new Parameter("BeraterNr", 1001), new Parameter("MandantenNr", 42),
 				new Parameter("eKontonummern", 4), new Parameter("dateDatumVon", 20260101), new Parameter("dateDatumBis", 20261231),
 				new Parameter("Jahr", 20260101), new Parameter("aDokumentenPfad", Path.GetTempPath()), new Parameter("DatevFormatKz", "EXTF"), new Parameter("VersionsNummer", 700));
-			int periode = mandant.Db.InsertValues_ID("buchungsperiode", new Parameter("Monat", 3), new Parameter("Jahr", 2026), new Parameter("Nummer", 3),
-				new Parameter("aBezeichnung", "03/2026"));
-			mandant.Db.nonquery("DELETE FROM sitzung WHERE SitzungID=7");
-			mandant.Db.InsertValues("sitzung", new Parameter("SitzungID", 7), new Parameter("aBezeichnung", "DATEV"), new Parameter("dateAnfang", new DateTime(2026, 3, 5)));
-			int buchung = mandant.Db.InsertValues_ID("buchung", new Parameter("PeriodeID", periode), new Parameter("SitzungID", 7), new Parameter("KontoSoll", 10000), new Parameter("KontoHaben", 8400), new Parameter("fpBetrag", 119m),
-				new Parameter("dateBelegDatum", new DateTime(2026, 3, 5)), new Parameter("aBelegNr1", "RE-1"), new Parameter("aBuchungText", "Rechnung 1"), new Parameter("bDatevAktiv", 1));
+			int buchung = Buchung(new DateTime(2026, 3, 5), "RE-1", "Rechnung 1");
 			mandant.Db.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("Konto", 10000), new Parameter("GegenKonto", 8400),
 				new Parameter("fpUmsatzSoll", 119m), new Parameter("Nummer", 1));
 
@@ -230,13 +241,73 @@ namespace Tests
 			}
 			string[] zeilen = File.ReadAllText(datei, System.Text.Encoding.Default).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 			File.Delete(datei);
-			Assert.Equal(3, zeilen.Length);
+			// header, column titles and the records of the year staged so far (other tests of the class stage theirs too)
+			Assert.True(zeilen.Length >= 3);
 			Assert.StartsWith("\"EXTF\";700;21;\"Buchungsstapel\";13;", zeilen[0]);
 			Assert.Contains(";1001;42;20260101;4;20260101;20261231;", zeilen[0]);
 			Assert.StartsWith("Umsatz (ohne Soll/Haben-Kz);Soll/Haben-Kennzeichen;", zeilen[1]);
-			Assert.Equal("119,00;\"S\";\"\";;;\"\";10000;8400;;0503;\"RE-1\";\"\";;\"Rechnung 1\";\"\";\"\";;\"\";;", zeilen[2]);
+			Assert.Contains("119,00;\"S\";\"\";;;\"\";10000;8400;;0503;\"RE-1\";\"\";;\"Rechnung 1\";\"\";\"\";;\"\";;", zeilen);
 			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bAusgelagert FROM datevbewegungsdaten WHERE BuchungID=@B", new Parameter("B", buchung))));
 			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bDatevAusgelagert FROM buchung WHERE BuchungID=@B", new Parameter("B", buchung))));
+		}
+
+		// A line booked on the credit side of its account gives a negative turnover with "H"; a split line (no counter
+		// account) is left to CreateSplitbuchung, which takes it with the split flag.
+		[Fact]
+		public void DatevCreditLineAndSplitLineAreStagedApart()
+		{
+			int buchung = Buchung(new DateTime(2026, 4, 9), "ER-7", "Eingangsrechnung 7");
+			mandant.Db.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("Konto", 70001), new Parameter("GegenKonto", 3400),
+				new Parameter("fpUmsatzHaben", 80m), new Parameter("Nummer", 1));
+			mandant.Db.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("Konto", 1576), new Parameter("GegenKonto", 0),
+				new Parameter("fpUmsatzSoll", 30m), new Parameter("Nummer", 2));
+			ReWeModul.Buchung.Data.Standardbuchung sb = new ReWeModul.Buchung.Data.Standardbuchung(mandant.User, buchung);
+			Datev.Datev datev = Auslagerung();
+
+			Datev.DatevBewegungsdaten haben = (Datev.DatevBewegungsdaten)Assert.Single(datev.CreateBewegung(sb, 0, false));
+			Assert.Equal(-80m, haben.Umsatz);
+			Assert.Equal("H", haben.Sollhabenkennzeichen);
+			Assert.Equal(0, haben.Splitbuchung);
+			Assert.StartsWith("80,00;\"H\";\"\";;;\"\";70001;3400;;0904;\"ER-7\";", datev.BuchungsStapeldatensatzzeile(new Datev.DatevBewegungsdaten(haben.ID)).ToString());
+
+			Datev.DatevBewegungsdaten split = (Datev.DatevBewegungsdaten)Assert.Single(datev.CreateSplitbuchung(sb, 0));
+			Assert.Equal(30m, split.Umsatz);
+			Assert.Equal(1576, split.Konto);
+			Assert.Equal(1, split.Splitbuchung);
+		}
+
+		// Staging anew (AuslagerungLöschen) takes out only the records of the range not yet exported; exported ones and
+		// those of other dates stay.
+		[Fact]
+		public void DatevRestagingKeepsExportedAndOtherRecords()
+		{
+			int Satz(int datum, bool ausgelagert) => mandant.Db.InsertValues_ID("datevbewegungsdaten", new Parameter("dateDatum", datum), new Parameter("Konto", 1200),
+				new Parameter("Gegenkonto", 8400), new Parameter("fpUmsatz", 10m), new Parameter("bAusgelagert", ausgelagert), new Parameter("eDatenTyp", Datev.DatevSchema.Bewegungsdaten.ID));
+			int offen = Satz(20250110, false), exportiert = Satz(20250111, true), später = Satz(20250210, false);
+			Datev.Datev datev = Auslagerung();
+
+			Assert.Equal(1, datev.GetCount(Datev.DatevSchema.Bewegungsdaten, 20250101, 20250131, 0, 0));
+			datev.AuslagerungLöschen(Datev.DatevSchema.Bewegungsdaten, 20250101, 20250131, 0, 0);
+
+			int Da(int id) => Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM datevbewegungsdaten WHERE DatevBewegungsdatenID=@I", new Parameter("I", id)));
+			Assert.Equal(0, Da(offen));
+			Assert.Equal(1, Da(exportiert));
+			Assert.Equal(1, Da(später));
+		}
+
+		// The checks of the record editor: a record needs account, counter account, date, amount and currency; a document
+		// number longer than the 12 places of the field is reported.
+		[Fact]
+		public void DatevRecordChecksRefuseMissingAndOverlongFields()
+		{
+			Datev.DatevBewegungsdaten b = new Datev.DatevBewegungsdaten { Konto = 1200, Gegenkonto = 8400, Datum = new ZephirDate(2026, 5, 2), Umsatz = 5m,
+				Belegfeld1 = "RE-2026-000001", Belegfeld2 = "", Buchungstext = "", KOST1 = "", KOST2 = "", UStIDNummer = "", WährungsKZBasiswährung = "", WährungsKZUmsatz = "" };
+			Assert.False(Datev.DatevBewegungsdaten.PflichtFelderPrüfen(b));
+			b.WährungsKZUmsatz = "EUR";
+			Assert.True(Datev.DatevBewegungsdaten.PflichtFelderPrüfen(b));
+			Assert.Contains("Die Rechnungsnummer ist zu lang (max. 12 - stellig).", Datev.DatevBewegungsdaten.FelderLängenPrüfen(b));
+			b.Belegfeld1 = "RE-1";
+			Assert.Equal("", Datev.DatevBewegungsdaten.FelderLängenPrüfen(b));
 		}
 
 		#endregion
