@@ -18,7 +18,10 @@ namespace Tests
 		public ImportJobsFixture()
 		{
 			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
-			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Import-Test"), new Parameter("SprachID", 1));
+			datenbank.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", new DateTime(2026, 1, 1)));
+			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Import-Test"), new Parameter("SprachID", 1),
+				new Parameter("WaehrungID", 1));
 			// the FiBu set-up the DATEV screen loads: fiscal year, parameters (SKR 03) and the null tax key (ID 0)
 			int jahrID = datenbank.Conn.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)), new Parameter("dateEnde", new DateTime(2026, 12, 31)));
 			datenbank.Conn.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID),
@@ -180,6 +183,88 @@ namespace Tests
 			Assert.Equal("UNB+UNOC:3+ICH+4000000000001:14'UNH+1+ORDRSP:D:96A:UN'BGM+231+AB-5'UNT+3+1'UNZ+1+9'", File.ReadAllText(datei));
 			File.Delete(datei);
 			Assert.Equal("E", mandant.Db.getScalar("SELECT ASTATUS FROM edifacttransaktionen WHERE EDIFACTTRANSAKTIONENID=@I", new Parameter("I", ta)).ToString());
+		}
+
+		#endregion
+
+		#region XML
+
+		private static string Quelle(string pfad)
+		{
+			for (DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+				if (File.Exists(Path.Combine(d.FullName, pfad)))
+					return Path.Combine(d.FullName, pfad);
+			throw new FileNotFoundException(pfad);
+		}
+
+		/// <summary>A member node of the mapping tree with the external element dropped on it (as the dialog's drag and drop leaves it).</summary>
+		/// <summary>The supplier the catalogue files name (ID 9001).</summary>
+		private void Lieferant()
+		{
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM kunden WHERE KundenID=9001")) == 0)
+				mandant.Db.InsertValues("kunden", new Parameter("KundenID", 9001), new Parameter("Nummer", 70009), new Parameter("eTyp", 2), new Parameter("aFirm1", "Schraubenhandel"), new Parameter("DatevNr", 0));
+		}
+
+		private static XMLExport.Komponenten.ExportTreeNode Zuordnung(string member, Type typ, string element)
+		{
+			XMLExport.Komponenten.ExportTreeNode knoten = new XMLExport.Komponenten.ExportTreeNode(member, typ, XMLExport.Komponenten.Datentypart.Simple, false) { Tag = member };
+			knoten.Nodes.Add(new XMLExport.Komponenten.ExportTreeNode(element, typ, XMLExport.Komponenten.Datentypart.Extern, false) { Tag = element });
+			return knoten;
+		}
+
+		// Datei > Import > XML > XML-Import: the XML file is loaded into the dialog's data tree, and each of its records
+		// becomes a supplier catalogue article through the mapping of its elements onto the article's members (what the
+		// dialog's "Speichern > Daten" does after its warning).
+		[Fact]
+		public void XmlCatalogueImported()
+		{
+			Lieferant();
+			System.Collections.Generic.List<object> angelegt = new System.Collections.Generic.List<object>();
+			using (XMLExport.Dialoge.XMLImportDialog form = new XMLExport.Dialoge.XMLImportDialog(mandant.User))
+			{
+				form.Show();
+				TreeView modul = Feld<TreeView>(form, "trvModul");
+				modul.Nodes.Clear();
+				modul.Nodes.Add(Zuordnung("Bestellnummer", typeof(string), "bestellnummer"));
+				modul.Nodes.Add(Zuordnung("Bezeichnung1", typeof(string), "text"));
+				modul.Nodes.Add(Zuordnung("Einkaufspreis", typeof(decimal), "preis"));
+				modul.Nodes.Add(Zuordnung("LieferantenID", typeof(int), "lieferant"));
+
+				form.ShowDocument(new XMLExport.Verarbeitung.XMLNeu(Quelle("tests/Data/Import/lieferantenkatalog.xml")).XmlDokument);
+				TreeView daten = Feld<TreeView>(form, "trvImportDaten");
+				Assert.Equal(2, daten.Nodes[0].Nodes.Count);
+				foreach (XMLExport.Komponenten.ExportTreeNode satz in daten.Nodes[0].Nodes)
+					angelegt.Add(new XMLExport.Verarbeitung.ObjektErsteller("Lieferantenkatalog", modul.Nodes, satz, mandant.User).Objekt);
+			}
+			WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog zweiter = new WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog(((DatabaseLibrary.Base.IDatensatz)angelegt[1]).ID);
+			Assert.Equal("XB-101", zweiter.Bestellnummer);
+			Assert.Equal("Mutter M6", zweiter.Bezeichnung1);
+			Assert.Equal(0.12m, zweiter.Einkaufspreis);
+			Assert.Equal(9001, zweiter.LieferantenID);
+		}
+
+		// A record without the mapped element leaves the member as it is; an art the dialog does not offer is refused.
+		[Fact]
+		public void XmlImportSkipsMissingElementsAndRefusesUnknownArt()
+		{
+			System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+			doc.LoadXml("<katalog><artikel><bestellnummer>XB-200</bestellnummer><lieferant>9001</lieferant></artikel></katalog>");
+			Lieferant();
+			using (XMLExport.Dialoge.XMLImportDialog form = new XMLExport.Dialoge.XMLImportDialog(mandant.User))
+			{
+				form.Show();
+				form.ShowDocument(doc);
+				TreeNode satz = Feld<TreeView>(form, "trvImportDaten").Nodes[0].Nodes[0];
+				TreeView modul = new TreeView();
+				modul.Nodes.Add(Zuordnung("Bestellnummer", typeof(string), "bestellnummer"));
+				modul.Nodes.Add(Zuordnung("Bezeichnung1", typeof(string), "text"));
+				modul.Nodes.Add(Zuordnung("LieferantenID", typeof(int), "lieferant"));
+				WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog lk = (WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog)
+					new XMLExport.Verarbeitung.ObjektErsteller("Lieferantenkatalog", modul.Nodes, (XMLExport.Komponenten.ExportTreeNode)satz, mandant.User).Objekt;
+				Assert.Equal("XB-200", new WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog(lk.ID).Bestellnummer);
+				Assert.Equal(new WaWi.Artikel.Lieferantenkatalog.Lieferantenkatalog().Bezeichnung1, lk.Bezeichnung1);
+				Assert.Throws<ArgumentException>(() => new XMLExport.Verarbeitung.ObjektErsteller("Rechnung", modul.Nodes, (XMLExport.Komponenten.ExportTreeNode)satz, mandant.User));
+			}
 		}
 
 		#endregion
