@@ -40,19 +40,29 @@ namespace Tests
 		{
 			if (User == null || User.Current != User)
 				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
-			// the FiBu parameters, periods, tax keys and the DATEV set-up are cached statically with the connection of the
-			// test class that loaded them first: read them anew from this client
+			Zurücksetzen();
+		}
+
+		/// <summary>
+		/// The FiBu parameters, periods, tax keys, the DATEV set-up and the purchase factors are cached statically with the
+		/// connection of the test class that loaded them first: they are read anew from the client logged in.
+		/// </summary>
+		private static void Zurücksetzen()
+		{
 			foreach (Type t in new[] { typeof(FiBuModul.FiBuEinrichtung.FiBuParameter), typeof(FiBuModul.Buchungsperiode.BuchungPeriode),
 				typeof(FiBuModul.Steuerschlüssel.Steuerschlüssel), typeof(Datev.DatevEinrichtung) })
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 					if (!f.IsLiteral && !f.IsInitOnly)
 						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			WaWi.Artikel.Artikelstamm.EinkaufsFaktor.Reset();
 		}
 
 		public void Dispose()
 		{
 			User.Datenbankverbindung.Close();
 			datenbank.Dispose();
+			// later classes read them from their own client
+			Zurücksetzen();
 		}
 	}
 
