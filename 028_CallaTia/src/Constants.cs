@@ -342,6 +342,7 @@
 		UStFormular = RW,
 		OptionalModule9 = RW,
 		ZephirFiBuDatevschluessels = RW,
+		Datev = RW,
 		FinanzenUndControlling = RW,
 
 		/// <summary>
@@ -717,6 +718,31 @@
 		/// Buchung des Zahlungsverkehrs (Rechnungswesen): eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		ZahlungsverkehrVerbuchung = 0x2260075,
+
+		/// <summary>
+		/// EDIFACT-Transaktionen (Datei > Export > EDIFACT > Transaktionen), Auswertungsansicht: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Statistik = 0x2270075,
+		/// <summary>
+		/// EDIFACT-Transaktionen zu einem Beleg: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Beleg = 0x2280075,
+		/// <summary>
+		/// Zuordnung der Belege zu EDIFACT-Transaktionen: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		EDI = 0x2290075,
+		/// <summary>
+		/// EDIFACT-Zuordnungseditor (Nachrichtenmanager): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Edifactdevelopeditor = 0x22A0075,
+		/// <summary>
+		/// EDIFACT-Profildialog: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		EDIFACTDialog = 0x22B0075,
+		/// <summary>
+		/// EDIFACT-Profildialog für einen Profiltyp: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		EDIFACTProfilAllgemein = 0x22C0075,
 
 		/// <summary>
 		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi

@@ -19,6 +19,8 @@ namespace FiBuModul.Base
         Rechnung, Waren, Waren_Gutschrift, WeiterleitungAkonto, ZahlungDirekt, Sonstiges,
         KreditorenDebitoren, Sammelzahlung,
         // Name of the VAT return (032): summary postings it leaves out; an own value no booking has yet.
-        Summenbuchung = 7300
+        Summenbuchung = 7300,
+        // Abschlussbuchungen der Bestandskonten (die DATEV-Auslagerung lässt sie aus): kein Code nennt ihren Wert.
+        AbschlussBestandskonten = 7500
     }
 }
