@@ -79,7 +79,7 @@ namespace AnlagenBuchhaltung.AbZuschreibungen
             cobBetragProzent.Items.AddRange(AnlagenGüter.Abschrsatz.GetValues());
             cobArt.Items.AddRange(AnlagenGüter.AbZuschreibungsArt.GetValues());
 
-            SetEditable(gbAnlagegut, false);
+            ZephirDialogHelper.SetEditable(gbAnlagegut, false);
             MaskenLaden();
             Bearbeiten();
         }
@@ -99,8 +99,8 @@ namespace AnlagenBuchhaltung.AbZuschreibungen
         /// </summary>
         public void Bearbeiten()
         {
-            Editiermodus(true);
-            SetEditable(gbAnlagegut, false);
+            ZephirDialogHelper.SetEditable(this, true);
+            ZephirDialogHelper.SetEditable(gbAnlagegut, false);
             if (aktAbZuschreibung.QueryEditmode())
             {
                 //editieren der Daten

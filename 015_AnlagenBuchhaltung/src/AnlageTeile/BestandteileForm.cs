@@ -126,7 +126,7 @@ namespace AnlagenBuchhaltung.AnlageTeile
         public void Bearbeiten()
         {
             tbBelegNr.Focus();
-            Editiermodus(true);
+            ZephirDialogHelper.SetEditable(this, true);
 
             // The mask is loaded a second time when QueryEditmode returns true, so the fields show
             // the state current for editing.

@@ -71,7 +71,12 @@ namespace FormularModul
             /// <summary>Druck der Artikel-/Stücklistenauskunft (HistorieFormular; eigener Wert, keine Quelle)</summary>
             LagerbewegungMaske = 34,
             /// <summary>Druck der Stücklistenauskunft (StücklistenHistorieFormular; eigener Wert, keine Quelle)</summary>
-            Auswertungen = 35
+            Auswertungen = 35,
+            /// <summary>Drucke der Anlagenbuchhaltung (Anlagegut, Liste, Abschreibungsplan, Anlagespiegel, Zugänge, Verschrottung; eigene Werte, keine Quelle)</summary>
+            Anlagenbuchhaltung = 7400,
+            ANLAGENBUCHHALTUNG = Anlagenbuchhaltung,
+            Anlagenspiegel = 7401,
+            AfaÜbersicht = 7402
         }
 
         /// <summary>
@@ -166,7 +171,16 @@ namespace FormularModul
             /// <summary>BDE-Erfassungsbogen der Arbeitsgänge (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
             AG_BDEErfassung = 53,
             /// <summary>Lohnkalkulation (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
-            LohnKalkulation = 63
+            LohnKalkulation = 63,
+            /// <summary>Untermasken der Anlagenbuchhaltung (eigene Werte, keine Quelle)</summary>
+            Abschreibungsplan_Monatlich = 7400,
+            Abschreibungsplan_Jhrlich = 7401,
+            AnlagenSpiegel = 7402,
+            ANLAGENBUCHHALTUNG_LISTE = 7403,
+            ANLAGENBUCHHALTUNG_EINZEL = 7404,
+            Zugänge = 7405,
+            Verschrottungsliste = 7406,
+            Verschrottungsprotokoll = 7407
         }
 
         #endregion Enumerations

@@ -58,6 +58,16 @@ namespace WindowsControlLibrary.Properties
 			get { return Platzhalter("Artikeldaten"); }
 		}
 
+		public static Bitmap Bericht
+		{
+			get { return Platzhalter("Bericht"); }
+		}
+
+		public static Bitmap Grafik
+		{
+			get { return Platzhalter("Grafik"); }
+		}
+
 		public static Bitmap beleg
 		{
 			get { return Platzhalter("beleg"); }

@@ -1,0 +1,433 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using AnlagenBuchhaltung.AbuEinrichtung;
+using AnlagenBuchhaltung.Abschreibungsplan;
+using AnlagenBuchhaltung.AnlageTeile;
+using DatabaseLibrary;
+using DatabaseLibrary.Base;
+using FiBuModul.Sachkonto;
+using PersonalModul;
+using PersonalModul.Arbeitsplatz;
+using PersonalModul.Leiharbeiter;
+using PersonalModul.Unternehmensstruktur;
+using WaWi.Geschäftspartner;
+using WindowsControlLibrary;
+using WindowsControlLibrary.Base;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.Properties;
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
+
+namespace AnlagenBuchhaltung.AnlagenGüter
+{
+	/// <summary>
+	/// Hauptkonstruktor und Designer-Teil der Anlagengutmaske (im ersten Stand fehlen beide), nach dem Konstruktor
+	/// der flachen Kopie (AnlagenBuchhaltung.AnlagenGutForm): Felder der Karten im Fluss untereinander.
+	/// </summary>
+	public partial class AnlagenGutForm
+	{
+		/// <summary>
+		/// Nummer wählt im Suchpanel vor, die Suche beginnt sofort. Lizenz und Rolle wie die Kategorienmaske (die flache
+		/// Kopie nennt ein LizenzTyp.AnlagenVerwaltung, das nirgends steht).
+		/// </summary>
+		public AnlagenGutForm(User User, bool Suche, string Nummer) : base(User, CallaTia.LizenzTyp.AnlagenBuchhaltung, "2B")
+		{
+			InitializeComponent();
+			InitZephirBaseClass(ucSuchPanel, tcFormular, Suche);
+			this.user = User;
+			InitForm();
+			cobNutzer.Items.AddRange(NutzerTyp.GetValues());
+			cobRaum.SetContent("aBezeichnung", User.Current.Datenbankverbindung, "Raum", "RaumID", "aBezeichnung");
+
+			DocPfad docPath = new DocPfad(User);
+			docControl1.Initialize("anlagengutdokumente", 1, docPath.Anlagengut);
+
+			Editiermodus(false);
+			ucGeschäftspartner.Visible = false;
+			ucBenutzer.Visible = false;
+			ucPersonal.Visible = false;
+			ucLeiharbeiter.Visible = false;
+
+			ucSuchPanel.VorauswahlSetzen(Nummer);
+			ucSuchPanel.SucheBeginnen();
+
+			ucLieferant.Typ = FiBuModul.Base.LieferantenTyp.Lieferant;
+
+			lvBestandteile.SetColumnTypes(new ZephirColumnTypes[]{ZephirColumnTypes.Text,ZephirColumnTypes.Text,ZephirColumnTypes.DateTime,ZephirColumnTypes.Money,ZephirColumnTypes.DateTime,ZephirColumnTypes.Money});
+			lvAKVeränderungen.SetColumnTypes(new ZephirColumnTypes[]{ZephirColumnTypes.DateTime,ZephirColumnTypes.Text,ZephirColumnTypes.Text,ZephirColumnTypes.Money,ZephirColumnTypes.Text});
+			lvAbZuschreibung.SetColumnTypes(new ZephirColumnTypes[]{ZephirColumnTypes.DateTime,ZephirColumnTypes.Text,ZephirColumnTypes.Money,ZephirColumnTypes.Text});
+			lvBestandteile.SortBy(2, true);
+			lvAbZuschreibung.SortBy(0, true);
+			lvAKVeränderungen.SortBy(0, true);
+		}
+
+		private void InitializeComponent()
+		{
+			this.components = new Container();
+			this.cmDrucken = new ContextMenu();
+			this.ucLieferant = new LieferantenPicker();
+			this.label8 = new ZephirLabel();
+			this.tabKalkulatorisch = new TabPage();
+			this.groupBox1 = new GroupBox();
+			this.tbNutzungsdauerKalkul = new IntegerTextBox();
+			this.label7 = new ZephirLabel();
+			this.tbSchrottwert = new DecimalTextBox();
+			this.label6 = new ZephirLabel();
+			this.tbWBW = new DecimalTextBox();
+			this.label2 = new ZephirLabel();
+			this.label9 = new ZephirLabel();
+			this.zephirButton1 = new ZephirButton();
+			this.gbAkVeränderungen = new FocusableGroupBox();
+			this.lvAKVeränderungen = new EditableListView();
+			this.chDatum = new ColumnHeader();
+			this.chBezeichnNAK = new ColumnHeader();
+			this.chArtAkVeraenderung = new ColumnHeader();
+			this.chEinkaufspreisHK = new ColumnHeader();
+			this.chBelegNr = new ColumnHeader();
+			this.label10 = new ZephirLabel();
+			this.tbSeriennummer = new ZephirTextBox();
+			this.label11 = new ZephirLabel();
+			this.ucSuchPanel = new AnlagenGutSuchPanel();
+			this.tabAllgemein = new TabPage();
+			this.tabAbschreibung = new TabPage();
+			this.tabSonderabschr = new TabPage();
+			this.tabFaktura = new TabPage();
+			this.tbBelegNr = new ZephirTextBox();
+			this.laBelegNr = new ZephirLabel();
+			this.laKaufdatum = new ZephirLabel();
+			this.laANK = new ZephirLabel();
+			this.laVerkaufspreis = new ZephirLabel();
+			this.laEinkaufspreis = new ZephirLabel();
+			this.laVerkaufsdatum = new ZephirLabel();
+			this.laHersteller = new ZephirLabel();
+			this.laPreisnachlass = new ZephirLabel();
+			this.label1 = new ZephirLabel();
+			this.gbStammdaten = new GroupBox();
+			this.laNutzer = new ZephirLabel();
+			this.laKategorie = new ZephirLabel();
+			this.laKonto = new ZephirLabel();
+			this.laBemerkung = new ZephirLabel();
+			this.laStandort = new ZephirLabel();
+			this.laBezeichnung = new ZephirLabel();
+			this.laInventarNr = new ZephirLabel();
+			this.tbBemerkung = new ZephirTextBox();
+			this.tbBezeichnung = new ZephirTextBox();
+			this.tbInventarNr = new ZephirTextBox();
+			this.gbKaufdaten = new GroupBox();
+			this.cmBerichte = new ContextMenu();
+			this.gbAbschr = new FocusableGroupBox();
+			this.DateKaufdatum = new ZephirDatePicker();
+			this.DateVerkaufsdatum = new ZephirDatePicker();
+			this.cobKategorie = new EditableComboBox();
+			this.tcFormular = new ZephirTabControl();
+			this.tbEinkaufspreis = new DecimalTextBox();
+			this.tbANK = new DecimalTextBox();
+			this.tbVerkaufspreis = new DecimalTextBox();
+			this.tabDokumente = new TabPage();
+			this.tbPreisnachlassProzent = new DecimalTextBox();
+			this.tbPreisnachlassBetrag = new DecimalTextBox();
+			this.label3 = new ZephirLabel();
+			this.laGWG = new ZephirLabel();
+			this.foto = new PictureHolder();
+			this.gbDokumente = new FocusableGroupBox();
+			this.docControl1 = new DocControl();
+			this.gbBestandteile = new FocusableGroupBox();
+			this.lvBestandteile = new ZephirListView();
+			this.chBezeichnung2 = new ColumnHeader();
+			this.chHersteller2 = new ColumnHeader();
+			this.chKaufdatum2 = new ColumnHeader();
+			this.chEinkaufspreis2 = new ColumnHeader();
+			this.chVerkaufsdatum2 = new ColumnHeader();
+			this.chVerkaufspreis2 = new ColumnHeader();
+			this.lvAbZuschreibung = new EditableListView();
+			this.chArtAbZu = new ColumnHeader();
+			this.chDatumAbZu = new ColumnHeader();
+			this.chBetragAbZu = new ColumnHeader();
+			this.chGrund = new ColumnHeader();
+			this.cobNutzer = new ZephirComboBox();
+			this.ucGeschäftspartner = new GeschäftspartnerPicker();
+			this.ucLeiharbeiter = new LeiharbeiterPicker();
+			this.ucPersonal = new PersonalPicker();
+			this.ucBenutzer = new UserPicker();
+			this.raGrafisch = new ZephirRadioButton();
+			this.raTabellarisch = new ZephirRadioButton();
+			this.gbAbschrPlanDarst = new GroupBox();
+			this.cobRaum = new EditableComboBox();
+			this.label4 = new ZephirLabel();
+			this.ucAnlagenkonto = new SachKontoPicker();
+			this.gbAbschreibung = new GroupBox();
+			this.tbAK = new DecimalTextBox();
+			this.dateAbschrDatum = new ZephirDatePicker();
+			this.laAbschrDatum = new ZephirLabel();
+			this.laAK = new ZephirLabel();
+			this.tbLeistungJahr = new DecimalTextBox();
+			this.tbGesamtleistung = new DecimalTextBox();
+			this.laLeistungJahr = new ZephirLabel();
+			this.laGesamtleistung = new ZephirLabel();
+			this.laAfaSatz = new ZephirLabel();
+			this.raLinear = new ZephirRadioButton();
+			this.raDegressiv = new ZephirRadioButton();
+			this.raLeistung = new ZephirRadioButton();
+			this.laAbschrMethode1 = new ZephirLabel();
+			this.cbRWRedBemessung = new ZephirCheckBox();
+			this.tbErinnerungsRestwert = new DecimalTextBox();
+			this.laErinnerungsRestwert = new ZephirLabel();
+			this.ucAbschreibungskonto = new SachKontoPicker();
+			this.laAbschrKonto = new ZephirLabel();
+			this.tbNutzungsd = new IntegerTextBox();
+			this.laNutzungsd = new ZephirLabel();
+			this.buAfA_Tabelle = new ZephirButton();
+			this.bereichePicker1 = new BereichePicker();
+			this.label5 = new ZephirLabel();
+			this.ucArbeitsplatz = new ArbeitplatzPicker();
+			this.dateFertiggestellt = new ZephirDatePicker();
+			this.dateBegonnen = new ZephirDatePicker();
+			this.laBegonnen = new ZephirLabel();
+			this.gbAbschrPlan = new GroupBox();
+			this.grafikAbschreibung = new GrafikAbschreibung();
+			this.ucAbschreibungsplan = new AbschreibungsplanControl();
+			this.splNotizenUndDokumente = new ZephirSplitter();
+			this.gbText = new GroupBox();
+			this.tbNotizen = new ZephirTextBox();
+			this.paAbschreibungsmethode = new Panel();
+			this.tbAfaSatzLinear = new DecimalTextBox();
+			this.paLeistung = new Panel();
+			this.zephirLabel1 = new ZephirLabel();
+			this.tbAfaSatzDegressiv = new DecimalTextBox();
+			this.zephirLabel2 = new ZephirLabel();
+			this.paAfaSätze = new Panel();
+			this.raKeineAbschreibung = new ZephirRadioButton();
+			this.raSofortabschreibungGWG = new ZephirRadioButton();
+			this.zephirLabel3 = new ZephirLabel();
+			this.tbWechselJahr = new IntegerTextBox();
+			this.laFertiggestellt = new ZephirLabel();
+			this.tsBuchen = new ToolStripButton();
+			this.tsAnlagespiegel = new ToolStripButton();
+			this.tsBerichte = new ToolStripSplitButton();
+			this.tsDruckenDropDown = new ToolStripSplitButton();
+			this.miVerschrottungsliste = new ToolStripMenuItem();
+			this.miVerschrottungsprotokoll = new ToolStripMenuItem();
+			this.miZugänge = new ToolStripMenuItem();
+			this.miDruckenDatensatz = new ToolStripMenuItem();
+			this.miDruckenListe = new ToolStripMenuItem();
+			this.miAbschreibungsplanJ = new ToolStripMenuItem();
+			this.miAbschreibungsplanM = new ToolStripMenuItem();
+			this.raGWGseit2008 = new ZephirRadioButton();
+			this.laAbschrMethode2 = new ZephirLabel();
+
+			this.SuspendLayout();
+			this.tsBuchen.Text = Sprachtools.Translate("Buchen");
+			this.tsAnlagespiegel.Text = Sprachtools.Translate("Anlagespiegel");
+			this.tsBerichte.Text = Sprachtools.Translate("Berichte");
+			this.tsDruckenDropDown.Text = Sprachtools.Translate("Drucken");
+			this.miVerschrottungsliste.Text = Sprachtools.Translate("Verschrottungsliste");
+			this.miVerschrottungsprotokoll.Text = Sprachtools.Translate("Verschrottungsprotokoll");
+			this.miZugänge.Text = Sprachtools.Translate("Zugänge");
+			this.miDruckenDatensatz.Text = Sprachtools.Translate("Datensatz");
+			this.miDruckenListe.Text = Sprachtools.Translate("Liste");
+			this.miAbschreibungsplanJ.Text = Sprachtools.Translate("Abschreibungsplan jährlich");
+			this.miAbschreibungsplanM.Text = Sprachtools.Translate("Abschreibungsplan monatlich");
+			this.tsBerichte.DropDownItems.AddRange(new ToolStripItem[] { this.miAbschreibungsplanJ, this.miAbschreibungsplanM, this.miZugänge, this.miVerschrottungsliste, this.miVerschrottungsprotokoll });
+			this.tsDruckenDropDown.DropDownItems.AddRange(new ToolStripItem[] { this.miDruckenDatensatz, this.miDruckenListe });
+			this.chDatum.Text = Sprachtools.Translate("Datum");
+			this.chDatum.Width = 100;
+			this.chBezeichnNAK.Text = Sprachtools.Translate("Bezeichnung");
+			this.chBezeichnNAK.Width = 100;
+			this.chArtAkVeraenderung.Text = Sprachtools.Translate("Art");
+			this.chArtAkVeraenderung.Width = 100;
+			this.chEinkaufspreisHK.Text = Sprachtools.Translate("Betrag");
+			this.chEinkaufspreisHK.Width = 100;
+			this.chBelegNr.Text = Sprachtools.Translate("Beleg-Nr.");
+			this.chBelegNr.Width = 100;
+			this.lvAKVeränderungen.Columns.AddRange(new ColumnHeader[] { this.chDatum, this.chBezeichnNAK, this.chArtAkVeraenderung, this.chEinkaufspreisHK, this.chBelegNr });
+			this.lvAKVeränderungen.View = View.Details;
+			this.lvAKVeränderungen.FullRowSelect = true;
+			this.lvAKVeränderungen.Size = new Size(640, 200);
+			this.chBezeichnung2.Text = Sprachtools.Translate("Bezeichnung");
+			this.chBezeichnung2.Width = 100;
+			this.chHersteller2.Text = Sprachtools.Translate("Hersteller");
+			this.chHersteller2.Width = 100;
+			this.chKaufdatum2.Text = Sprachtools.Translate("Kaufdatum");
+			this.chKaufdatum2.Width = 100;
+			this.chEinkaufspreis2.Text = Sprachtools.Translate("Einkaufspreis");
+			this.chEinkaufspreis2.Width = 100;
+			this.chVerkaufsdatum2.Text = Sprachtools.Translate("Verkaufsdatum");
+			this.chVerkaufsdatum2.Width = 100;
+			this.chVerkaufspreis2.Text = Sprachtools.Translate("Verkaufspreis");
+			this.chVerkaufspreis2.Width = 100;
+			this.lvBestandteile.Columns.AddRange(new ColumnHeader[] { this.chBezeichnung2, this.chHersteller2, this.chKaufdatum2, this.chEinkaufspreis2, this.chVerkaufsdatum2, this.chVerkaufspreis2 });
+			this.lvBestandteile.View = View.Details;
+			this.lvBestandteile.FullRowSelect = true;
+			this.lvBestandteile.Size = new Size(640, 200);
+			this.chDatumAbZu.Text = Sprachtools.Translate("Datum");
+			this.chDatumAbZu.Width = 100;
+			this.chArtAbZu.Text = Sprachtools.Translate("Art");
+			this.chArtAbZu.Width = 100;
+			this.chBetragAbZu.Text = Sprachtools.Translate("Betrag");
+			this.chBetragAbZu.Width = 100;
+			this.chGrund.Text = Sprachtools.Translate("Grund");
+			this.chGrund.Width = 100;
+			this.lvAbZuschreibung.Columns.AddRange(new ColumnHeader[] { this.chDatumAbZu, this.chArtAbZu, this.chBetragAbZu, this.chGrund });
+			this.lvAbZuschreibung.View = View.Details;
+			this.lvAbZuschreibung.FullRowSelect = true;
+			this.lvAbZuschreibung.Size = new Size(640, 200);
+			this.raLinear.Text = Sprachtools.Translate("linear");
+			this.raDegressiv.Text = Sprachtools.Translate("degressiv");
+			this.raLeistung.Text = Sprachtools.Translate("nach Leistung");
+			this.raKeineAbschreibung.Text = Sprachtools.Translate("keine Abschreibung");
+			this.raSofortabschreibungGWG.Text = Sprachtools.Translate("Sofortabschreibung GWG");
+			this.raGWGseit2008.Text = Sprachtools.Translate("GWG seit 2008");
+			this.raGrafisch.Text = Sprachtools.Translate("grafisch");
+			this.raTabellarisch.Text = Sprachtools.Translate("tabellarisch");
+			this.cbRWRedBemessung.Text = Sprachtools.Translate("Restwert reduziert Bemessung");
+			this.buAfA_Tabelle.Text = Sprachtools.Translate("AfA-Tabelle");
+			this.zephirButton1.Text = Sprachtools.Translate("Berechnen");
+			this.laBelegNr.Text = Sprachtools.Translate("BelegNr");
+			this.laKaufdatum.Text = Sprachtools.Translate("Kaufdatum");
+			this.laANK.Text = Sprachtools.Translate("ANK");
+			this.laVerkaufspreis.Text = Sprachtools.Translate("Verkaufspreis");
+			this.laEinkaufspreis.Text = Sprachtools.Translate("Einkaufspreis");
+			this.laVerkaufsdatum.Text = Sprachtools.Translate("Verkaufsdatum");
+			this.laHersteller.Text = Sprachtools.Translate("Hersteller");
+			this.laPreisnachlass.Text = Sprachtools.Translate("Preisnachlass");
+			this.laNutzer.Text = Sprachtools.Translate("Nutzer");
+			this.laKategorie.Text = Sprachtools.Translate("Kategorie");
+			this.laKonto.Text = Sprachtools.Translate("Konto");
+			this.laBemerkung.Text = Sprachtools.Translate("Bemerkung");
+			this.laStandort.Text = Sprachtools.Translate("Standort");
+			this.laBezeichnung.Text = Sprachtools.Translate("Bezeichnung");
+			this.laInventarNr.Text = Sprachtools.Translate("InventarNr");
+			this.laGWG.Text = Sprachtools.Translate("GWG");
+			this.laAbschrDatum.Text = Sprachtools.Translate("AbschrDatum");
+			this.laAK.Text = Sprachtools.Translate("AK");
+			this.laLeistungJahr.Text = Sprachtools.Translate("LeistungJahr");
+			this.laGesamtleistung.Text = Sprachtools.Translate("Gesamtleistung");
+			this.laAfaSatz.Text = Sprachtools.Translate("AfaSatz");
+			this.laAbschrMethode1.Text = Sprachtools.Translate("AbschrMethode");
+			this.laErinnerungsRestwert.Text = Sprachtools.Translate("ErinnerungsRestwert");
+			this.laAbschrKonto.Text = Sprachtools.Translate("AbschrKonto");
+			this.laNutzungsd.Text = Sprachtools.Translate("Nutzungsd");
+			this.laBegonnen.Text = Sprachtools.Translate("Begonnen");
+			this.laFertiggestellt.Text = Sprachtools.Translate("Fertiggestellt");
+			this.laAbschrMethode2.Text = Sprachtools.Translate("AbschrMethode");
+			this.gbStammdaten.Text = Sprachtools.Translate("Stammdaten");
+			this.gbKaufdaten.Text = Sprachtools.Translate("Kaufdaten");
+			this.gbBestandteile.Text = Sprachtools.Translate("Bestandteile");
+			this.gbAkVeränderungen.Text = Sprachtools.Translate("AK-Veränderungen");
+			this.gbAbschreibung.Text = Sprachtools.Translate("Abschreibung");
+			this.gbAbschrPlanDarst.Text = Sprachtools.Translate("Darstellung");
+			this.gbAbschrPlan.Text = Sprachtools.Translate("Abschreibungsplan");
+			this.gbAbschr.Text = Sprachtools.Translate("Ab-/Zuschreibungen");
+			this.groupBox1.Text = Sprachtools.Translate("Kalkulatorische Abschreibung");
+			this.gbText.Text = Sprachtools.Translate("Notizen");
+			this.gbDokumente.Text = Sprachtools.Translate("Dokumente");
+			Seite(this.tabAllgemein, "Allgemein", this.gbStammdaten);
+			Gruppe(this.gbStammdaten, this.laInventarNr, this.tbInventarNr, this.laBezeichnung, this.tbBezeichnung, this.laKategorie, this.cobKategorie, this.label10, this.tbSeriennummer, this.laStandort, this.cobRaum, this.laNutzer, this.cobNutzer, this.ucGeschäftspartner, this.ucBenutzer, this.ucPersonal, this.ucLeiharbeiter, this.label5, this.ucArbeitsplatz, this.bereichePicker1, this.label4, this.ucAnlagenkonto, this.laKonto, this.laBemerkung, this.tbBemerkung, this.label1, this.foto);
+			Seite(this.tabFaktura, "Kaufdaten", this.gbKaufdaten, this.gbBestandteile, this.gbAkVeränderungen);
+			Gruppe(this.gbKaufdaten, this.laHersteller, this.ucLieferant, this.label8, this.laBelegNr, this.tbBelegNr, this.laKaufdatum, this.DateKaufdatum, this.laEinkaufspreis, this.tbEinkaufspreis, this.laANK, this.tbANK, this.laPreisnachlass, this.tbPreisnachlassProzent, this.tbPreisnachlassBetrag, this.label3, this.laGWG, this.laVerkaufsdatum, this.DateVerkaufsdatum, this.laVerkaufspreis, this.tbVerkaufspreis, this.laBegonnen, this.dateBegonnen, this.laFertiggestellt, this.dateFertiggestellt);
+			Gruppe(this.gbBestandteile, this.lvBestandteile);
+			Gruppe(this.gbAkVeränderungen, this.lvAKVeränderungen);
+			Seite(this.tabAbschreibung, "Abschreibung", this.gbAbschreibung, this.gbAbschrPlanDarst, this.gbAbschrPlan);
+			Gruppe(this.gbAbschreibung, this.laAK, this.tbAK, this.laAbschrDatum, this.dateAbschrDatum, this.laAbschrKonto, this.ucAbschreibungskonto, this.laNutzungsd, this.tbNutzungsd, this.buAfA_Tabelle, this.laErinnerungsRestwert, this.tbErinnerungsRestwert, this.cbRWRedBemessung, this.laAbschrMethode1, this.paAbschreibungsmethode, this.laAbschrMethode2, this.paAfaSätze, this.paLeistung);
+			Gruppe(this.paAbschreibungsmethode, this.raLinear, this.raDegressiv, this.raLeistung, this.raKeineAbschreibung, this.raSofortabschreibungGWG, this.raGWGseit2008);
+			Gruppe(this.paAfaSätze, this.laAfaSatz, this.tbAfaSatzLinear, this.zephirLabel1, this.tbAfaSatzDegressiv, this.zephirLabel2, this.zephirLabel3, this.tbWechselJahr);
+			Gruppe(this.paLeistung, this.laLeistungJahr, this.tbLeistungJahr, this.laGesamtleistung, this.tbGesamtleistung);
+			Gruppe(this.gbAbschrPlanDarst, this.raGrafisch, this.raTabellarisch);
+			Gruppe(this.gbAbschrPlan, this.grafikAbschreibung, this.ucAbschreibungsplan);
+			Seite(this.tabSonderabschr, "Ab-/Zuschreibungen", this.gbAbschr);
+			Gruppe(this.gbAbschr, this.lvAbZuschreibung);
+			Seite(this.tabKalkulatorisch, "Kalkulatorisch", this.groupBox1);
+			Gruppe(this.groupBox1, this.label7, this.tbNutzungsdauerKalkul, this.label6, this.tbSchrottwert, this.label2, this.tbWBW, this.label9, this.zephirButton1, this.label11);
+			Seite(this.tabDokumente, "Dokumente", this.gbText, this.splNotizenUndDokumente, this.gbDokumente);
+			Gruppe(this.gbText, this.tbNotizen);
+			Gruppe(this.gbDokumente, this.docControl1);
+			this.gbAbschrPlan.Size = new Size(680, 300);
+			this.grafikAbschreibung.Size = new Size(640, 260);
+			this.ucAbschreibungsplan.Size = new Size(640, 260);
+			this.tbNotizen.Multiline = true;
+			this.tbNotizen.Size = new Size(640, 120);
+			this.docControl1.Size = new Size(640, 260);
+			this.tcFormular.TabPages.AddRange(new TabPage[] { this.tabAllgemein, this.tabFaktura, this.tabAbschreibung, this.tabSonderabschr, this.tabKalkulatorisch, this.tabDokumente });
+			this.tcFormular.Dock = DockStyle.Fill;
+			this.ucSuchPanel.Dock = DockStyle.Left;
+			this.ucSuchPanel.Width = 300;
+			this.tbPreisnachlassBetrag.TextChanged += this.tbPreisnachlassBetrag_TextChanged;
+			this.tbPreisnachlassProzent.TextChanged += this.tbPreisnachlassProzent_TextChanged;
+			this.tcFormular.SelectedIndexChanged += this.tcFormular_SelectedIndexChanged;
+			this.ucArbeitsplatz.AuswahlGeändert += this.ucArbeitsplatz_AuswahlGeändert;
+			this.bereichePicker1.AuswahlGeändert += this.bereichePicker1_AuswahlGeändert;
+			this.buAfA_Tabelle.Click += this.buAfA_Tabelle_Click;
+			this.cobKategorie.SelectedIndexChanged += this.cobKategorie_SelectedIndexChanged;
+			this.cobNutzer.SelectedIndexChanged += this.cobNutzer_SelectedIndexChanged;
+			this.dateFertiggestellt.Validated += this.dateFertiggestellt_Validated;
+			this.DateKaufdatum.Validated += this.DateKaufdatum_Validated;
+			this.lvAbZuschreibung.ItemBearbeiten += this.lvAbZuschreibung_ItemBearbeiten;
+			this.lvAbZuschreibung.ItemHinzufügen += this.lvAbZuschreibung_ItemHinzufügen;
+			this.lvAbZuschreibung.ItemLöschen += this.lvAbZuschreibung_ItemLöschen;
+			this.lvAKVeränderungen.ItemBearbeiten += this.lvAKVeränderungen_ItemBearbeiten;
+			this.lvAKVeränderungen.ItemHinzufügen += this.lvAKVeränderungen_ItemHinzufügen;
+			this.lvAKVeränderungen.ItemLöschen += this.lvAKVeränderungen_ItemLöschen;
+			this.miAbschreibungsplanJ.Click += this.miAbschreibungsplanJ_Click;
+			this.miAbschreibungsplanM.Click += this.miAbschreibungsplanM_Click;
+			this.miDruckenDatensatz.Click += this.miDruckenDatensatz_Click;
+			this.miDruckenListe.Click += this.miDruckenListe_Click;
+			this.miVerschrottungsliste.Click += this.miVerschrottungsliste_Click;
+			this.miVerschrottungsprotokoll.Click += this.miVerschrottungsprotokoll_Click;
+			this.miZugänge.Click += this.miZugänge_Click;
+			this.raDegressiv.CheckedChanged += this.raDegressiv_CheckedChanged;
+			this.raGWGseit2008.CheckedChanged += this.raGWGseit2008_CheckedChanged;
+			this.raKeineAbschreibung.CheckedChanged += this.raKeineAbschreibung_CheckedChanged;
+			this.raLeistung.CheckedChanged += this.raLeistung_CheckedChanged;
+			this.raLinear.CheckedChanged += this.raLinear_CheckedChanged;
+			this.raSofortabschreibungGWG.CheckedChanged += this.raSofortabschreibungGWG_CheckedChanged;
+			this.raTabellarisch.CheckedChanged += this.raTabellarisch_CheckedChanged;
+			this.tbANK.Validated += this.tbANK_Validated;
+			this.tbEinkaufspreis.TextChanged += this.tbEinkaufspreis_TextChanged;
+			this.tbGesamtleistung.Validated += this.tbGesamtleistung_Validated;
+			this.tbNutzungsd.Validated += this.tbNutzungsd_Validated;
+			this.tbAfaSatzLinear.Validated += this.tbAfaSatz_Validated;
+			this.tbAfaSatzDegressiv.Validated += this.tbAfaSatz_Validated;
+			this.Controls.Add(this.tcFormular);
+			this.Controls.Add(this.ucSuchPanel);
+			this.ClientSize = new Size(1000, 700);
+			this.Text = Sprachtools.Translate("Anlagenbuchhaltung");
+			this.ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// Registerkarte mit ihrer Beschriftung; die Gruppen stehen im Fluss untereinander.
+		/// </summary>
+		private static void Seite(TabPage Seite, string Text, params Control[] Felder)
+		{
+			Seite.Text = Sprachtools.Translate(Text);
+			FlowLayoutPanel fluss = new FlowLayoutPanel();
+			fluss.Dock = DockStyle.Fill;
+			fluss.AutoScroll = true;
+			fluss.FlowDirection = FlowDirection.TopDown;
+			fluss.WrapContents = false;
+			fluss.Controls.AddRange(Felder);
+			Seite.Controls.Add(fluss);
+		}
+
+		/// <summary>
+		/// Gruppe (oder Feld) mit ihren Feldern im Fluss, von links nach rechts umbrechend.
+		/// </summary>
+		private static void Gruppe(Control Gruppe, params Control[] Felder)
+		{
+			FlowLayoutPanel fluss = new FlowLayoutPanel();
+			fluss.Dock = DockStyle.Fill;
+			fluss.FlowDirection = FlowDirection.LeftToRight;
+			fluss.Controls.AddRange(Felder);
+			Gruppe.Controls.Add(fluss);
+			Gruppe.Size = new Size(700, 40 + 32 * ((Felder.Length + 3) / 4));
+		}
+	}
+}

@@ -1,0 +1,140 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AnlagenBuchhaltung.Abschreibungsplan;
+using AnlagenBuchhaltung.AnlagenGüter;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
+using FiBuModul.Steuerschlüssel;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The client of FiBuMandant set up for bookkeeping (periods 03/04 2026, currency, all role rights), logged in
+	/// again by each test (the FiBu statics are read anew from this client).
+	/// </summary>
+	public sealed class RechnungswesenFixture : IDisposable
+	{
+		public readonly FiBuMandant M = new FiBuMandant();
+		public User User { get; private set; }
+		public int März;
+
+		public RechnungswesenFixture()
+		{
+			M.Db.Conn.nonquery("UPDATE steuerschluessel SET SteuerschluesselID=0 WHERE Nummer=0");
+			M.Db.Conn.nonquery("UPDATE fibuparameter SET bEingerichtet=1, eKontonummern=0");
+			M.Db.Conn.nonquery("UPDATE geschaeftsjahr SET eJahrTyp=" + JahrTyp.Aktuell.ID);
+			int jahrID = Convert.ToInt32(M.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			März = M.Db.Conn.InsertValues_ID("buchungsperiode", new Parameter("JahrID", jahrID), new Parameter("Monat", 3), new Parameter("Jahr", 2026),
+				new Parameter("Nummer", 3), new Parameter("Quartal", 1), new Parameter("aBezeichnung", "03/2026"),
+				new Parameter("eStatus", BPStatus.Aktuell.ID), new Parameter("bGesperrt", false));
+			M.Db.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2));
+			M.Db.Conn.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+			M.Db.Conn.nonquery("UPDATE mandant SET AnschriftID=1, WaehrungID=1, SprachID=1");
+			M.Db.Conn.nonquery("UPDATE user SET blobRollenRechte=?", new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+			M.User.Datenbankverbindung.Close();
+			Anmelden();
+		}
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>Makes this client's test account User.Current again and drops the FiBu statics of earlier clients.</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(M.Db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(Steuerschlüssel), typeof(MahnwesenEinrichtung) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
+
+		/// <summary>A ledger account of the chart, saved as the account screen saves it.</summary>
+		public SachKonto Konto(int nummer, string bezeichnung, KontoFunktion funktion)
+		{
+			SachKonto konto = new SachKonto();
+			konto.KontoNr = nummer;
+			konto.Bezeichnung = bezeichnung;
+			konto.Funktion = funktion;
+			konto.Save_and_LeaveEditmode();
+			return konto;
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			M.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// Rechnungswesen > Anlagenbuchhaltung, Einrichtung > Anlagekategorien, Zahlungsverkehr > Bearbeitung,
+	/// Kassenbuchung and Verkauf > Kasse: each screen created as its menu handler creates it, then the rules they rest on.
+	/// </summary>
+	public class RechnungswesenJobsTests : IClassFixture<RechnungswesenFixture>
+	{
+		private readonly RechnungswesenFixture mandant;
+
+		public RechnungswesenJobsTests(RechnungswesenFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			for (Type t = form.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(form);
+			}
+			throw new MissingFieldException(form.GetType().Name, name);
+		}
+
+		private static object Aufrufen(object form, string name)
+		{
+			for (Type t = form.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				if (m != null)
+					return m.Invoke(form, null);
+			}
+			throw new MissingMethodException(form.GetType().Name, name);
+		}
+
+		// Job: Rechnungswesen > Anlagenbuchhaltung: an asset entered in the mask (straight-line over 4 years) is saved
+		// and its depreciation plan writes it off in yearly amounts from the start month.
+		[Fact]
+		public void AssetEnteredIsSavedWithItsDepreciation()
+		{
+			int id;
+			using (AnlagenGutForm form = new AnlagenGutForm(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbInventarNr").Text = "A-100";
+				Feld<Control>(form, "tbBezeichnung").Text = "Gabelstapler";
+				Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "DateKaufdatum").ZephirValue = new ZephirDate(new DateTime(2026, 1, 10));
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbEinkaufspreis").Value = 12000m;
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbNutzungsd").Value = 4;
+				Feld<RadioButton>(form, "raLinear").Checked = true;
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				id = form.AktAnlagengut.ID;
+			}
+			Assert.Equal("Gabelstapler", Convert.ToString(mandant.Db.getScalar("SELECT aBezeichnung FROM anlagegut WHERE AnlagegutID=" + id)));
+			Anlagengut gut = new Anlagengut(id);
+			Assert.Equal(12000m, gut.AnschaffungskostenBerechnen());
+			AbschreibungsPeriode[] jahre = new AbschreibungsplanListe(gut, PeriodenTyp.Jährlich).AbschreibungsPerioden;
+			Assert.Equal(3000m, jahre.First(p => p.Jahr == 2026).Abschreibungsbetrag);
+			Assert.Equal(12000m, jahre.Sum(p => p.Abschreibungsbetrag));
+		}
+	}
+}
