@@ -38,9 +38,18 @@ namespace Tests
 				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2));
 			M.Db.Conn.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
 			M.Db.Conn.nonquery("UPDATE mandant SET AnschriftID=1, WaehrungID=1, SprachID=1");
+			// the fixed-asset set-up: GWG limit 800; the category tree's root (ID 1, not offered) and one category
+			M.Db.Conn.InsertValues("anlagenkategorien", new Parameter("KategorieID", 1), new Parameter("KategorieNr", 0), new Parameter("aKategorieName", "Anlagen"),
+				new Parameter("lft", 1), new Parameter("rgt", 4), new Parameter("root", 1));
+			M.Db.Conn.InsertValues("anlagenkategorien", new Parameter("KategorieID", 2), new Parameter("KategorieNr", 1), new Parameter("aKategorieName", "Fuhrpark"),
+				new Parameter("lft", 2), new Parameter("rgt", 3), new Parameter("root", 1));
+			M.Db.Conn.InsertValues("abuparameter", new Parameter("AbuParameterID", 1), new Parameter("fpBetragGwg", 800m), new Parameter("fpAfaDegressiv", 25m));
 			M.Db.Conn.nonquery("UPDATE user SET blobRollenRechte=?", new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
 			M.User.Datenbankverbindung.Close();
 			Anmelden();
+			// the category's asset and depreciation accounts
+			M.Db.Conn.nonquery("UPDATE anlagenkategorien SET AnlageKontoID=" + Konto(440, "Fuhrpark", KontoFunktion.KeineUmsatzbuchung).ID
+				+ ", AbschrKontoID=" + Konto(4830, "Abschreibungen auf Sachanlagen", KontoFunktion.KeineUmsatzbuchung).ID + " WHERE KategorieID=2");
 		}
 
 		public DB_Connection Db => User.Datenbankverbindung;
@@ -50,7 +59,8 @@ namespace Tests
 		{
 			if (User == null || User.Current != User)
 				User = new User(M.Db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
-			foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(Steuerschlüssel), typeof(MahnwesenEinrichtung) })
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(Steuerschlüssel), typeof(MahnwesenEinrichtung),
+				typeof(AnlagenBuchhaltung.AbuEinrichtung.AbuParameter) })
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 					if (!f.IsLiteral && !f.IsInitOnly)
 						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
@@ -110,6 +120,20 @@ namespace Tests
 			throw new MissingMethodException(form.GetType().Name, name);
 		}
 
+		/// <summary>A timer that closes the modal notice windows (EventLogWindow) the screens open.</summary>
+		private static Timer HinweiseSchließen()
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+					if (f.Modal && f.GetType().Name == "EventLogWindow")
+						f.Close();
+			};
+			timer.Start();
+			return timer;
+		}
+
 		// Job: Rechnungswesen > Anlagenbuchhaltung: an asset entered in the mask (straight-line over 4 years) is saved
 		// and its depreciation plan writes it off in yearly amounts from the start month.
 		[Fact]
@@ -119,7 +143,11 @@ namespace Tests
 			using (AnlagenGutForm form = new AnlagenGutForm(mandant.User))
 			{
 				form.Show();
-				Aufrufen(form, "Neu");
+				// a new asset has no useful life yet: the plan's notices open a modal window, closed here as a user would
+				using (Timer schließen = HinweiseSchließen())
+					Aufrufen(form, "Neu");
+				Feld<ComboBox>(form, "cobNutzer").SelectedItem = NutzerTyp.Benutzer;
+				Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(form, "cobKategorie").SetSelectedValueDBKey(2);
 				Feld<Control>(form, "tbInventarNr").Text = "A-100";
 				Feld<Control>(form, "tbBezeichnung").Text = "Gabelstapler";
 				Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "DateKaufdatum").ZephirValue = new ZephirDate(new DateTime(2026, 1, 10));

@@ -572,7 +572,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 
                 // Same insert guard as in Kopieren, around adding the new list entry.
                 inserting = true;
-                ucSuchPanel.ActiveListView.InsertNewItem(aktAnlagengut.ID);
+                ucSuchPanel.AnlageGutListView.InsertNewItem(aktAnlagengut.ID);
                 inserting = false;
                 LeereMaskeLaden(tcFormular);
                 Editiermodus(true);

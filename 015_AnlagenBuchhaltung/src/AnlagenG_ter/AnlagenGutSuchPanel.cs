@@ -137,7 +137,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
         public override ZephirListView ActiveListView => lvAnlageGut;
 
 
-        public ZephirListView	AnlageGutListView	{ get{ return lvAnlageGut; } }
+        public WindowsControlLibrary.SpecialControls.ZephirVirtualListView	AnlageGutListView	{ get{ return lvAnlageGut; } }
 
 		/// <summary>
 		/// Setting the user also caches its database connection. Setting null keeps the previous

@@ -1168,10 +1168,10 @@ namespace AnlagenBuchhaltung.AnlagenGüter
             if (this.Kategorie == null)
                 throw new ZephirIllegalOperationException(Sprachtools.Translate("Bitte wählen Sie eine Kategorie aus."));
 
-            if (this.DateBaubeginn > this.DateBauende)
+            if (this.DateBauende != null && this.DateBaubeginn > this.DateBauende)
                 throw new ZephirIllegalOperationException(Sprachtools.Translate("Bauende darf nicht vor Baubeginn liegen."));
 
-            if (this.DateKaufdatum > this.DateVerkaufsdatum)
+            if (this.DateVerkaufsdatum != null && this.DateKaufdatum > this.DateVerkaufsdatum)
                 throw new ZephirIllegalOperationException(Sprachtools.Translate("Verkaufsdatum darf nicht vor Kaufdatum liegen."));
 
             if (this.abschreibungsMethode == AbschreibungsMethode.nachLeistung && this.gesamtleistung == 0)
