@@ -34,6 +34,9 @@ namespace Tests
 			März = M.Db.Conn.InsertValues_ID("buchungsperiode", new Parameter("JahrID", jahrID), new Parameter("Monat", 3), new Parameter("Jahr", 2026),
 				new Parameter("Nummer", 3), new Parameter("Quartal", 1), new Parameter("aBezeichnung", "03/2026"),
 				new Parameter("eStatus", BPStatus.Aktuell.ID), new Parameter("bGesperrt", false));
+			M.Db.Conn.InsertValues("buchungsperiode", new Parameter("JahrID", jahrID), new Parameter("Monat", 4), new Parameter("Jahr", 2026),
+				new Parameter("Nummer", 4), new Parameter("Quartal", 2), new Parameter("aBezeichnung", "04/2026"),
+				new Parameter("eStatus", BPStatus.Folgeperiode.ID), new Parameter("bGesperrt", false));
 			M.Db.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
 				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2));
 			M.Db.Conn.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
@@ -163,6 +166,56 @@ namespace Tests
 			AbschreibungsPeriode[] jahre = new AbschreibungsplanListe(gut, PeriodenTyp.Jährlich).AbschreibungsPerioden;
 			Assert.Equal(3000m, jahre.First(p => p.Jahr == 2026).Abschreibungsbetrag);
 			Assert.Equal(12000m, jahre.Sum(p => p.Abschreibungsbetrag));
+		}
+	
+		// Job: Rechnungswesen > Einrichtung > Anlagekategorien: a new category entered with its accounts is saved.
+		[Fact]
+		public void AssetCategoryEnteredIsSaved()
+		{
+			using (AnlagenBuchhaltung.Kategorien.KategorienForm form = new AnlagenBuchhaltung.Kategorien.KategorienForm(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbNummer").Value = 7;
+				Feld<Control>(form, "tbKategorieBez").Text = "Betriebsausstattung";
+				Feld<SachKontoPicker>(form, "ucAnlagekonto").Konto = SachKonto.SachKontoLaden(440);
+				Feld<SachKontoPicker>(form, "ucAbschreibungskonto").Konto = SachKonto.SachKontoLaden(4830);
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			Assert.Equal(7, Convert.ToInt32(mandant.Db.getScalar("SELECT KategorieNr FROM anlagenkategorien WHERE aKategorieName LIKE '%Betriebsausstattung%'")));
+		}
+
+		// Job: Rechnungswesen > Kassenbuchung: a new cash sheet of a cash book takes an income and an expense, and is
+		// booked with its closing balance.
+		[Fact]
+		public void CashSheetEnteredIsBooked()
+		{
+			SachKonto kasse = mandant.Konto(1000, "Kasse", KontoFunktion.Geldkonto);
+			int jahrID = Convert.ToInt32(mandant.Db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			int buchID = mandant.Db.InsertValues_ID("kassenbuch", new Parameter("Nummer", 1), new Parameter("aBezeichnung", "Hauptkasse"),
+				new Parameter("KontoID", kasse.ID), new Parameter("JahrID", jahrID), new Parameter("fpAnfangsbestand", 100m), new Parameter("fpEndbestand", 100m));
+			using (BuchungModul.KassenblattFormular form = new BuchungModul.KassenblattFormular(mandant.User))
+			{
+				form.Show();
+				form.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buchID);
+				Aufrufen(form, "Neu");
+				Assert.NotNull(form.AktKassenblatt);
+				Feld<Control>(form, "tbBezeichnung").Text = "März";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				mandant.Konto(8400, "Erlöse", KontoFunktion.KeineUmsatzbuchung);
+				Feld<SachKontoPicker>(form, "ucGegenkonto").Konto = SachKonto.SachKontoLaden(8400);
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag").Value = 250m;
+				Assert.True((bool)Aufrufen(form, "BelegErfassen"));
+				Feld<ComboBox>(form, "cobEinnahmeAusgabe").SelectedItem = ReWeModul.Kassenbuch.EinnahmeAusgabeTyp.Ausgabe;
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag").Value = 40m;
+				Assert.True((bool)Aufrufen(form, "BelegErfassen"));
+				Assert.True((bool)Aufrufen(form, "Verbuchen"));
+				int blatt = form.AktKassenblatt.ID;
+				Assert.Equal(310m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + blatt)));
+				Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bVerbucht FROM kassenblatt WHERE KassenblattID=" + blatt)));
+				Assert.Equal("März", Convert.ToString(mandant.Db.getScalar("SELECT aBezeichnung FROM kassenblatt WHERE KassenblattID=" + blatt)));
+				Assert.Equal(2, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM kassenbeleg WHERE KassenblattID=" + blatt)));
+			}
 		}
 	}
 }

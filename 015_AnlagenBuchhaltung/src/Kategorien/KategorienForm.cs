@@ -292,8 +292,8 @@ namespace AnlagenBuchhaltung.Kategorien
 
           tbNummer.Value = aktKategorie.KategorieNr;
           tbKategorieBez.Text = aktKategorie.KategorieName;
-          ucAnlagekonto.DatensatzID = aktKategorie.AnlagenkontoID;
-          ucAbschreibungskonto.DatensatzID = aktKategorie.AbschreibKontoID;
+          ucAnlagekonto.DatensatzID = aktKategorie.AnlagenkontoID > 0 ? aktKategorie.AnlagenkontoID : -1;
+          ucAbschreibungskonto.DatensatzID = aktKategorie.AbschreibKontoID > 0 ? aktKategorie.AbschreibKontoID : -1;
 
           AnlagegüterFüllen();
 

@@ -1,0 +1,291 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using CallaTia;
+using DatabaseLibrary;
+using ReWeModul.Kassenbuch;
+using WindowsControlLibrary;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.SpecialControls;
+
+namespace BuchungModul
+{
+	/// <summary>
+	/// Kassenbuchung (Rechnungswesen > Kassenbuchung; stand nirgends): die Kassenblätter eines Kassenbuchs, die Belege
+	/// des gewählten Blattes, ein neues Blatt (ReWeModul.Kassenbuch.Kassenblatt), Einnahmen und Ausgaben als Kassenbelege
+	/// erfassen und das Blatt verbuchen. Lizenz und Rolle wie die Kassenbuchmaske (KassenbuchFormular).
+	/// </summary>
+	public class KassenblattFormular : ZephirBaseForm
+	{
+		private Kassenblatt aktKassenblatt;
+		private KassenbuchPicker ucKassenbuch;
+		private ZephirListView lvKassenblätter;
+		private ZephirListView lvBelege;
+		private ZephirTextBox tbBezeichnung;
+		private ZephirTextBox tbKommentar;
+		private ZephirLabel laBestand;
+		private ZephirDatePicker dateBeleg;
+		private ZephirTextBox tbBuchungstext;
+		private ZephirTextBox tbBelegNr;
+		private ZephirComboBox cobEinnahmeAusgabe;
+		private DecimalTextBox tbBetrag;
+		private FiBuModul.Sachkonto.SachKontoPicker ucGegenkonto;
+		private ZephirButton buNeu;
+		private ZephirButton buSpeichern;
+		private ZephirButton buBelegErfassen;
+		private ZephirButton buVerbuchen;
+
+		public KassenblattFormular(User user) : this(user, false) { }
+
+		public KassenblattFormular(User user, bool suche) : base(user, (LizenzTyp)131093, "2A")
+		{
+			InitializeComponent();
+			if (User.Current == null) return;
+			cobEinnahmeAusgabe.Items.AddRange(EinnahmeAusgabeTyp.GetValues());
+			cobEinnahmeAusgabe.SelectedItem = EinnahmeAusgabeTyp.Einnahme;
+			dateBeleg.ZephirValue = new ZephirDate(DateTime.Today);
+			ucGegenkonto.User = User.Current;
+			ucKassenbuch.AuswahlGeändert += (s, e) => KassenblätterLaden();
+			lvKassenblätter.SelectedIndexChanged += (s, e) =>
+			{
+				if (lvKassenblätter.SelectedItems.Count > 0)
+				{
+					aktKassenblatt = new Kassenblatt(this.user, (int)lvKassenblätter.SelectedItems[0].Tag);
+					MaskenLaden();
+				}
+			};
+			buNeu.Click += (s, e) => Neu();
+			buSpeichern.Click += (s, e) => Speichern();
+			buBelegErfassen.Click += (s, e) => BelegErfassen();
+			buVerbuchen.Click += (s, e) => Verbuchen();
+		}
+
+		/// <summary>Das gewählte Kassenbuch (die Blätter werden neu gelesen).</summary>
+		public Kassenbuch Kassenbuch
+		{
+			get { return ucKassenbuch.Kassenbuch; }
+			set { ucKassenbuch.Kassenbuch = value; KassenblätterLaden(); }
+		}
+
+		public Kassenblatt AktKassenblatt
+		{
+			get { return aktKassenblatt; }
+		}
+
+		private void KassenblätterLaden()
+		{
+			lvKassenblätter.Items.Clear();
+			if (Kassenbuch == null)
+				return;
+			foreach (Kassenblatt blatt in Kassenbuch.Kassenblätter())
+			{
+				ListViewItem item = new ListViewItem(new string[] { blatt.Nummer.ToString(), blatt.Bezeichnung,
+					blatt.Anfangsbestand.ToString("N2"), blatt.EinnahmenBetrag.ToString("N2"), blatt.AusgabenBetrag.ToString("N2"),
+					blatt.Endbestand.ToString("N2"), blatt.Verbucht ? Sprachtools.Translate("verbucht") : Sprachtools.Translate("offen") });
+				item.Tag = blatt.ID;
+				lvKassenblätter.Items.Add(item);
+			}
+		}
+
+		protected override void MaskenLaden()
+		{
+			lvBelege.Items.Clear();
+			if (aktKassenblatt == null)
+				return;
+			tbBezeichnung.Text = aktKassenblatt.Bezeichnung;
+			tbKommentar.Text = aktKassenblatt.Kommentar;
+			laBestand.Text = string.Format(Sprachtools.Translate("Anfangsbestand {0:N2}  Einnahmen {1:N2}  Ausgaben {2:N2}  Endbestand {3:N2}"),
+				aktKassenblatt.Anfangsbestand, aktKassenblatt.EinnahmenBetrag, aktKassenblatt.AusgabenBetrag, aktKassenblatt.Endbestand);
+			foreach (Kassenbeleg beleg in aktKassenblatt.Kassenbelege())
+			{
+				ListViewItem item = new ListViewItem(new string[] { beleg.Nummer.ToString(), beleg.DateBelegDatum == null ? "" : beleg.DateBelegDatum.Date.ToShortDateString(),
+					beleg.BelegNr1, beleg.BuchungsText, beleg.BetragEinnahme.ToString("N2"), beleg.BetragAusgabe.ToString("N2"), beleg.Bestand.ToString("N2") });
+				item.Tag = beleg.ID;
+				lvBelege.Items.Add(item);
+			}
+			SetEditable(gbEingabe, !aktKassenblatt.Verbucht);
+		}
+
+		/// <summary>Legt im gewählten Kassenbuch ein neues Kassenblatt an (das Blatt prüft, ob eines offen ist).</summary>
+		protected override void Neu()
+		{
+			if (Kassenbuch == null)
+			{
+				ZephirEvents.Notification(Sprachtools.Translate("Bitte wählen Sie ein Kassenbuch."));
+				return;
+			}
+			try
+			{
+				aktKassenblatt = new Kassenblatt(this.user, Kassenbuch);
+				KassenblätterLaden();
+				MaskenLaden();
+			}
+			catch (ApplicationException ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+		}
+
+		protected override bool Speichern()
+		{
+			if (aktKassenblatt == null)
+				return false;
+			try
+			{
+				aktKassenblatt.QueryEditmode();
+				aktKassenblatt.Bezeichnung = tbBezeichnung.Text;
+				aktKassenblatt.Kommentar = tbKommentar.Text;
+				aktKassenblatt.Save(true);
+				aktKassenblatt.LeaveEditmode();
+				KassenblätterLaden();
+				return true;
+			}
+			catch (ApplicationException ex)
+			{
+				ZephirEvents.Notification(ex);
+				return false;
+			}
+		}
+
+		/// <summary>Erfasst eine Einnahme oder Ausgabe als Kassenbeleg des Blattes und rechnet die Bestände neu.</summary>
+		private bool BelegErfassen()
+		{
+			if (aktKassenblatt == null || aktKassenblatt.Verbucht || tbBetrag.Value <= 0)
+				return false;
+			if (ucGegenkonto.Konto == null)
+			{
+				ZephirEvents.Notification(Sprachtools.Translate("Bitte geben Sie das Gegenkonto an."));
+				return false;
+			}
+			try
+			{
+				Kassenbeleg beleg = new Kassenbeleg(this.user, aktKassenblatt);
+				beleg.DateBelegDatum = dateBeleg.ZephirValue;
+				beleg.BuchungsText = tbBuchungstext.Text;
+				beleg.BelegNr1 = tbBelegNr.Text;
+				beleg.Konto = ucGegenkonto.Konto;
+				if (cobEinnahmeAusgabe.SelectedItem == EinnahmeAusgabeTyp.Ausgabe)
+					beleg.BetragAusgabe = tbBetrag.Value;
+				else
+					beleg.BetragEinnahme = tbBetrag.Value;
+				beleg.Save();
+				aktKassenblatt.BeständeAktualisieren();
+				aktKassenblatt.Ausrechnen_Kassenblatt();
+				tbBetrag.Value = 0;
+				tbBuchungstext.Text = string.Empty;
+				tbBelegNr.Text = string.Empty;
+				MaskenLaden();
+				return true;
+			}
+			catch (ApplicationException ex)
+			{
+				ZephirEvents.Notification(ex);
+				return false;
+			}
+		}
+
+		/// <summary>Verbucht das Blatt, wenn der Bestand nach keinem Beleg negativ wird.</summary>
+		private bool Verbuchen()
+		{
+			if (aktKassenblatt == null || aktKassenblatt.Verbucht)
+				return false;
+			if (!aktKassenblatt.BeständePrüfen())
+			{
+				ZephirEvents.Notification(Sprachtools.Translate("Der Kassenbestand wird negativ, das Kassenblatt kann nicht verbucht werden."));
+				return false;
+			}
+			aktKassenblatt.Ausrechnen_Kassenblatt();
+			aktKassenblatt.Verbuchen();
+			KassenblätterLaden();
+			MaskenLaden();
+			return aktKassenblatt.Verbucht;
+		}
+
+		private GroupBox gbEingabe;
+
+		private void InitializeComponent()
+		{
+			ucKassenbuch = new KassenbuchPicker();
+			lvKassenblätter = new ZephirListView();
+			lvBelege = new ZephirListView();
+			tbBezeichnung = new ZephirTextBox();
+			tbKommentar = new ZephirTextBox();
+			laBestand = new ZephirLabel();
+			dateBeleg = new ZephirDatePicker();
+			tbBuchungstext = new ZephirTextBox();
+			tbBelegNr = new ZephirTextBox();
+			cobEinnahmeAusgabe = new ZephirComboBox();
+			tbBetrag = new DecimalTextBox();
+			ucGegenkonto = new FiBuModul.Sachkonto.SachKontoPicker();
+			buNeu = new ZephirButton();
+			buSpeichern = new ZephirButton();
+			buBelegErfassen = new ZephirButton();
+			buVerbuchen = new ZephirButton();
+			gbEingabe = new GroupBox();
+			SuspendLayout();
+
+			Spalten(lvKassenblätter, "Nr.", "Bezeichnung", "Anfangsbestand", "Einnahmen", "Ausgaben", "Endbestand", "Status");
+			Spalten(lvBelege, "Nr.", "Datum", "Beleg-Nr.", "Buchungstext", "Einnahme", "Ausgabe", "Bestand");
+			cobEinnahmeAusgabe.DropDownStyle = ComboBoxStyle.DropDownList;
+			buNeu.Text = Sprachtools.Translate("Neues Kassenblatt");
+			buSpeichern.Text = Sprachtools.Translate("Speichern");
+			buBelegErfassen.Text = Sprachtools.Translate("Beleg erfassen");
+			buVerbuchen.Text = Sprachtools.Translate("Verbuchen");
+			laBestand.AutoSize = true;
+			gbEingabe.Text = Sprachtools.Translate("Kassenbeleg");
+
+			FlowLayoutPanel eingabe = Fluss(FlowDirection.LeftToRight);
+			eingabe.Controls.AddRange(new Control[] { Beschriftung("Datum"), dateBeleg, Beschriftung("Beleg-Nr."), tbBelegNr,
+				Beschriftung("Buchungstext"), tbBuchungstext, Beschriftung("Gegenkonto"), ucGegenkonto, cobEinnahmeAusgabe, Beschriftung("Betrag"), tbBetrag, buBelegErfassen });
+			gbEingabe.Controls.Add(eingabe);
+			gbEingabe.Size = new Size(900, 80);
+
+			FlowLayoutPanel kopf = Fluss(FlowDirection.LeftToRight);
+			kopf.Dock = DockStyle.Top;
+			kopf.Height = 70;
+			kopf.Controls.AddRange(new Control[] { Beschriftung("Kassenbuch"), ucKassenbuch, buNeu, Beschriftung("Bezeichnung"), tbBezeichnung,
+				Beschriftung("Kommentar"), tbKommentar, buSpeichern, buVerbuchen });
+
+			FlowLayoutPanel seite = Fluss(FlowDirection.TopDown);
+			seite.WrapContents = false;
+			lvKassenblätter.Size = new Size(900, 160);
+			lvBelege.Size = new Size(900, 260);
+			seite.Controls.AddRange(new Control[] { lvKassenblätter, laBestand, lvBelege, gbEingabe });
+
+			Controls.Add(seite);
+			Controls.Add(kopf);
+			ClientSize = new Size(940, 680);
+			Text = Sprachtools.Translate("Kassenbuchung");
+			ResumeLayout(false);
+		}
+
+		private static FlowLayoutPanel Fluss(FlowDirection Richtung)
+		{
+			FlowLayoutPanel fluss = new FlowLayoutPanel();
+			fluss.Dock = DockStyle.Fill;
+			fluss.AutoScroll = true;
+			fluss.FlowDirection = Richtung;
+			return fluss;
+		}
+
+		private static ZephirLabel Beschriftung(string Text)
+		{
+			ZephirLabel label = new ZephirLabel();
+			label.Text = Sprachtools.Translate(Text);
+			label.AutoSize = true;
+			return label;
+		}
+
+		private static void Spalten(ZephirListView Liste, params string[] Titel)
+		{
+			Liste.View = View.Details;
+			Liste.FullRowSelect = true;
+			foreach (string t in Titel)
+				Liste.Columns.Add(Sprachtools.Translate(t), 110);
+		}
+	}
+}
