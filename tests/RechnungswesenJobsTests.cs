@@ -217,5 +217,57 @@ namespace Tests
 				Assert.Equal(2, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM kassenbeleg WHERE KassenblattID=" + blatt)));
 			}
 		}
+	
+		/// <summary>An asset kept in memory (not saved), as the plan reads it.</summary>
+		private static Anlagengut Anlagegut(DateTime kaufdatum, decimal preis, int jahre, AbschreibungsMethode methode)
+		{
+			Anlagengut gut = new Anlagengut();
+			gut.DateKaufdatum = new ZephirDate(kaufdatum);
+			gut.Einkaufspreis = preis;
+			gut.Nutzungsdauer = jahre;
+			gut.AbschreibungsMethode = methode;
+			return gut;
+		}
+
+		// Rule: straight-line depreciation starts in the purchase month, so the first and the last year take the
+		// remaining months (July: 6 of 12) and the plan writes off the whole cost.
+		[Fact]
+		public void StraightLineDepreciationIsProRataByMonth()
+		{
+			AbschreibungsPeriode[] jahre = new AbschreibungsplanListe(Anlagegut(new DateTime(2026, 7, 15), 12000m, 4, AbschreibungsMethode.linear),
+				PeriodenTyp.Jährlich).AbschreibungsPerioden;
+			Assert.Equal(1500m, jahre.Single(p => p.Jahr == 2026).Abschreibungsbetrag);
+			Assert.Equal(3000m, jahre.Single(p => p.Jahr == 2027).Abschreibungsbetrag);
+			Assert.Equal(1500m, jahre.Single(p => p.Jahr == 2030).Abschreibungsbetrag);
+			Assert.Equal(12000m, jahre.Sum(p => p.Abschreibungsbetrag));
+		}
+
+		// Rule: a low-value asset (GWG) written off at once leaves no book value after its purchase month.
+		[Fact]
+		public void LowValueAssetIsWrittenOffAtOnce()
+		{
+			AbschreibungsPeriode[] monate = new AbschreibungsplanListe(Anlagegut(new DateTime(2026, 3, 2), 600m, 3, AbschreibungsMethode.SofortabschreibungGWG),
+				PeriodenTyp.Monatlich).AbschreibungsPerioden;
+			Assert.Equal(600m, monate[0].Abschreibungsbetrag);
+			Assert.Equal(0m, monate[0].Buchwert);
+		}
+
+		// Rule: an open item's discount dates count the payment terms' discount days from the document date; a second
+		// discount without a rate falls back to the net due date.
+		[Fact]
+		public void DiscountDatesFollowThePaymentTerms()
+		{
+			FiBuModul.Zahlungsbedingungen.Zahlungsbedingung zb = new FiBuModul.Zahlungsbedingungen.Zahlungsbedingung(mandant.User);
+			zb.SkontoTage = 10;
+			zb.SkontoSatz = 2m;
+			zb.SkontoTage2 = 20;
+			zb.SkontoSatz2 = 0m;
+			zb.NettoTage = 30;
+			BuchungModul.OffenePosten op = (BuchungModul.OffenePosten)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(BuchungModul.OffenePosten));
+			op.TageBerechnen(zb, new DateTime(2026, 3, 5));
+			Assert.Equal(new DateTime(2026, 3, 15), op.DatumMitSkonto1.Date);
+			Assert.Equal(new DateTime(2026, 4, 4), op.DatumMitSkonto2.Date);
+			Assert.Equal(new DateTime(2026, 4, 4), op.DatumOhneSkonto.Date);
+		}
 	}
 }
