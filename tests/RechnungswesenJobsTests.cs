@@ -218,6 +218,32 @@ namespace Tests
 			}
 		}
 	
+		// Job: Verkauf > Kasse: the till session of a cash book is a new cash sheet; opened again, the session goes on
+		// in the same unbooked sheet.
+		[Fact]
+		public void TillSessionIsOpenedAndContinued()
+		{
+			SachKonto kasse = mandant.Konto(1010, "Ladenkasse", KontoFunktion.Geldkonto);
+			int jahrID = Convert.ToInt32(mandant.Db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			int buchID = mandant.Db.InsertValues_ID("kassenbuch", new Parameter("Nummer", 2), new Parameter("aBezeichnung", "Ladenkasse"),
+				new Parameter("KontoID", kasse.ID), new Parameter("JahrID", jahrID), new Parameter("fpAnfangsbestand", 50m), new Parameter("fpEndbestand", 50m));
+			int sitzung;
+			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
+			{
+				dlg.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buchID);
+				Assert.True(dlg.SitzungEröffnen());
+				sitzung = dlg.Kassensitzung.ID;
+				Assert.Equal(50m, dlg.Kassensitzung.Anfangsbestand);
+			}
+			Assert.Equal(buchID, Convert.ToInt32(mandant.Db.getScalar("SELECT KassenbuchID FROM kassenblatt WHERE KassenblattID=" + sitzung)));
+			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
+			{
+				dlg.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buchID);
+				Assert.True(dlg.SitzungEröffnen());
+				Assert.Equal(sitzung, dlg.Kassensitzung.ID);
+			}
+		}
+
 		/// <summary>An asset kept in memory (not saved), as the plan reads it.</summary>
 		private static Anlagengut Anlagegut(DateTime kaufdatum, decimal preis, int jahre, AbschreibungsMethode methode)
 		{
