@@ -244,6 +244,20 @@ namespace Tests
 			}
 		}
 
+		// Job: Rechnungswesen > Dokumente: the screen lists the documents filed for accounting.
+		[Fact]
+		public void AccountingDocumentsAreListed()
+		{
+			mandant.Db.InsertValues("rechnungswesendokumente", new Parameter("DOKUMENTENID", ReWeModul.Rechnungswesendokumente.DokumentenID),
+				new Parameter("ADATEINAME", "Jahresabschluss 2025.pdf"), new Parameter("ABESCHREIBUNG", "Bilanz"));
+			using (ReWeModul.Rechnungswesendokumente form = new ReWeModul.Rechnungswesendokumente(mandant.User, CallaTia.LizenzTyp.Rechnungswesen, "4E"))
+			{
+				form.Show();
+				ListView dateien = Feld<ListView>(Feld<object>(form, "docControl1"), "lvDateien");
+				Assert.Equal(new[] { "Jahresabschluss 2025.pdf" }, dateien.Items.Cast<ListViewItem>().Select(i => i.Text));
+			}
+		}
+
 		/// <summary>An asset kept in memory (not saved), as the plan reads it.</summary>
 		private static Anlagengut Anlagegut(DateTime kaufdatum, decimal preis, int jahre, AbschreibungsMethode methode)
 		{
