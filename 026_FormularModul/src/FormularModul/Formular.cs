@@ -82,7 +82,12 @@ namespace FormularModul
             // ohne Quelle (eigener Wert; die Maske hat 7 Bits): die Offene-Posten-Listen der Auswertungen (OffenePostenListenFormularA)
             OPListen = 0x7A,
             /// <summary>Druck der Bedarfsliste (BedarfsFormular; eigener Wert, keine Quelle)</summary>
-            Einkaufsliste = 0x7B
+            Einkaufsliste = 0x7B,
+            /// <summary>Drucke der Anlagenbuchhaltung (Anlagegut, Liste, Abschreibungsplan, Anlagespiegel, Zugänge, Verschrottung; eigene Werte, keine Quelle; die Maske hat 7 Bits)</summary>
+            Anlagenbuchhaltung = 0x7D,
+            ANLAGENBUCHHALTUNG = Anlagenbuchhaltung,
+            Anlagenspiegel = 0x7E,
+            AfaÜbersicht = 0x7F
         }
 
         /// <summary>
@@ -199,7 +204,16 @@ namespace FormularModul
             /// <summary>Offene-Posten-Liste, Fälligkeitsliste eines Kontos / aller Konten unter der eigenen Maske OPListen (Auswertungen; eigene Werte, keine Quelle)</summary>
             OPListe = s1, Fälligkeitsliste = s2, Fälligkeitslistegesamt = s3,
             /// <summary>Einkaufsliste der Bedarfsliste unter der eigenen Maske Einkaufsliste (BedarfsFormular; eigener Wert, keine Quelle)</summary>
-            BedarfEinkaufsliste = s1
+            BedarfEinkaufsliste = s1,
+            /// <summary>Untermasken der Anlagenbuchhaltung unter ihren eigenen Masken (eigene Werte, keine Quelle; die Untermaske hat 6 Bits)</summary>
+            Abschreibungsplan_Monatlich = s1,
+            Abschreibungsplan_Jhrlich = s2,
+            AnlagenSpiegel = s3,
+            ANLAGENBUCHHALTUNG_LISTE = s4,
+            ANLAGENBUCHHALTUNG_EINZEL = s5,
+            Zugänge = s6,
+            Verschrottungsliste = s7,
+            Verschrottungsprotokoll = s8
         }
 
         #endregion Enumerations

@@ -1,0 +1,313 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AnlagenBuchhaltung.Abschreibungsplan;
+using AnlagenBuchhaltung.AnlagenGüter;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
+using FiBuModul.Steuerschlüssel;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The client of FiBuMandant set up for bookkeeping (periods 03/04 2026, currency, all role rights), logged in
+	/// again by each test (the FiBu statics are read anew from this client).
+	/// </summary>
+	public sealed class RechnungswesenFixture : IDisposable
+	{
+		public readonly FiBuMandant M = new FiBuMandant();
+		public User User { get; private set; }
+		public int März;
+
+		public RechnungswesenFixture()
+		{
+			M.Db.Conn.nonquery("UPDATE steuerschluessel SET SteuerschluesselID=0 WHERE Nummer=0");
+			M.Db.Conn.nonquery("UPDATE fibuparameter SET bEingerichtet=1, eKontonummern=0");
+			M.Db.Conn.nonquery("UPDATE geschaeftsjahr SET eJahrTyp=" + JahrTyp.Aktuell.ID);
+			int jahrID = Convert.ToInt32(M.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			März = M.Db.Conn.InsertValues_ID("buchungsperiode", new Parameter("JahrID", jahrID), new Parameter("Monat", 3), new Parameter("Jahr", 2026),
+				new Parameter("Nummer", 3), new Parameter("Quartal", 1), new Parameter("aBezeichnung", "03/2026"),
+				new Parameter("eStatus", BPStatus.Aktuell.ID), new Parameter("bGesperrt", false));
+			M.Db.Conn.InsertValues("buchungsperiode", new Parameter("JahrID", jahrID), new Parameter("Monat", 4), new Parameter("Jahr", 2026),
+				new Parameter("Nummer", 4), new Parameter("Quartal", 2), new Parameter("aBezeichnung", "04/2026"),
+				new Parameter("eStatus", BPStatus.Folgeperiode.ID), new Parameter("bGesperrt", false));
+			M.Db.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2));
+			M.Db.Conn.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+			M.Db.Conn.nonquery("UPDATE mandant SET AnschriftID=1, WaehrungID=1, SprachID=1");
+			// the fixed-asset set-up: GWG limit 800; the category tree's root (ID 1, not offered) and one category
+			M.Db.Conn.InsertValues("anlagenkategorien", new Parameter("KategorieID", 1), new Parameter("KategorieNr", 0), new Parameter("aKategorieName", "Anlagen"),
+				new Parameter("lft", 1), new Parameter("rgt", 4), new Parameter("root", 1));
+			M.Db.Conn.InsertValues("anlagenkategorien", new Parameter("KategorieID", 2), new Parameter("KategorieNr", 1), new Parameter("aKategorieName", "Fuhrpark"),
+				new Parameter("lft", 2), new Parameter("rgt", 3), new Parameter("root", 1));
+			M.Db.Conn.InsertValues("abuparameter", new Parameter("AbuParameterID", 1), new Parameter("fpBetragGwg", 800m), new Parameter("fpAfaDegressiv", 25m));
+			M.Db.Conn.nonquery("UPDATE user SET blobRollenRechte=?", new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+			M.User.Datenbankverbindung.Close();
+			Anmelden();
+			// the category's asset and depreciation accounts
+			M.Db.Conn.nonquery("UPDATE anlagenkategorien SET AnlageKontoID=" + Konto(440, "Fuhrpark", KontoFunktion.KeineUmsatzbuchung).ID
+				+ ", AbschrKontoID=" + Konto(4830, "Abschreibungen auf Sachanlagen", KontoFunktion.KeineUmsatzbuchung).ID + " WHERE KategorieID=2");
+		}
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>Makes this client's test account User.Current again and drops the FiBu statics of earlier clients.</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(M.Db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(Steuerschlüssel), typeof(MahnwesenEinrichtung),
+				typeof(AnlagenBuchhaltung.AbuEinrichtung.AbuParameter) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
+
+		/// <summary>A ledger account of the chart, saved as the account screen saves it.</summary>
+		public SachKonto Konto(int nummer, string bezeichnung, KontoFunktion funktion)
+		{
+			SachKonto konto = new SachKonto();
+			konto.KontoNr = nummer;
+			konto.Bezeichnung = bezeichnung;
+			konto.Funktion = funktion;
+			konto.Save_and_LeaveEditmode();
+			return konto;
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			M.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// Rechnungswesen > Anlagenbuchhaltung, Einrichtung > Anlagekategorien, Zahlungsverkehr > Bearbeitung,
+	/// Kassenbuchung and Verkauf > Kasse: each screen created as its menu handler creates it, then the rules they rest on.
+	/// </summary>
+	public class RechnungswesenJobsTests : IClassFixture<RechnungswesenFixture>
+	{
+		private readonly RechnungswesenFixture mandant;
+
+		public RechnungswesenJobsTests(RechnungswesenFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			for (Type t = form.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(form);
+			}
+			throw new MissingFieldException(form.GetType().Name, name);
+		}
+
+		private static object Aufrufen(object form, string name)
+		{
+			for (Type t = form.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				if (m != null)
+					return m.Invoke(form, null);
+			}
+			throw new MissingMethodException(form.GetType().Name, name);
+		}
+
+		/// <summary>A timer that closes the modal notice windows (EventLogWindow) the screens open.</summary>
+		private static Timer HinweiseSchließen()
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+					if (f.Modal && f.GetType().Name == "EventLogWindow")
+						f.Close();
+			};
+			timer.Start();
+			return timer;
+		}
+
+		// Job: Rechnungswesen > Anlagenbuchhaltung: an asset entered in the mask (straight-line over 4 years) is saved
+		// and its depreciation plan writes it off in yearly amounts from the start month.
+		[Fact]
+		public void AssetEnteredIsSavedWithItsDepreciation()
+		{
+			int id;
+			using (AnlagenGutForm form = new AnlagenGutForm(mandant.User))
+			{
+				form.Show();
+				// a new asset has no useful life yet: the plan's notices open a modal window, closed here as a user would
+				using (Timer schließen = HinweiseSchließen())
+					Aufrufen(form, "Neu");
+				Feld<ComboBox>(form, "cobNutzer").SelectedItem = NutzerTyp.Benutzer;
+				Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(form, "cobKategorie").SetSelectedValueDBKey(2);
+				Feld<Control>(form, "tbInventarNr").Text = "A-100";
+				Feld<Control>(form, "tbBezeichnung").Text = "Gabelstapler";
+				Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "DateKaufdatum").ZephirValue = new ZephirDate(new DateTime(2026, 1, 10));
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbEinkaufspreis").Value = 12000m;
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbNutzungsd").Value = 4;
+				Feld<RadioButton>(form, "raLinear").Checked = true;
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				id = form.AktAnlagengut.ID;
+			}
+			Assert.Equal("Gabelstapler", Convert.ToString(mandant.Db.getScalar("SELECT aBezeichnung FROM anlagegut WHERE AnlagegutID=" + id)));
+			Anlagengut gut = new Anlagengut(id);
+			Assert.Equal(12000m, gut.AnschaffungskostenBerechnen());
+			AbschreibungsPeriode[] jahre = new AbschreibungsplanListe(gut, PeriodenTyp.Jährlich).AbschreibungsPerioden;
+			Assert.Equal(3000m, jahre.First(p => p.Jahr == 2026).Abschreibungsbetrag);
+			Assert.Equal(12000m, jahre.Sum(p => p.Abschreibungsbetrag));
+		}
+	
+		// Job: Rechnungswesen > Einrichtung > Anlagekategorien: a new category entered with its accounts is saved.
+		[Fact]
+		public void AssetCategoryEnteredIsSaved()
+		{
+			using (AnlagenBuchhaltung.Kategorien.KategorienForm form = new AnlagenBuchhaltung.Kategorien.KategorienForm(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbNummer").Value = 7;
+				Feld<Control>(form, "tbKategorieBez").Text = "Betriebsausstattung";
+				Feld<SachKontoPicker>(form, "ucAnlagekonto").Konto = SachKonto.SachKontoLaden(440);
+				Feld<SachKontoPicker>(form, "ucAbschreibungskonto").Konto = SachKonto.SachKontoLaden(4830);
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			Assert.Equal(7, Convert.ToInt32(mandant.Db.getScalar("SELECT KategorieNr FROM anlagenkategorien WHERE aKategorieName LIKE '%Betriebsausstattung%'")));
+		}
+
+		// Job: Rechnungswesen > Kassenbuchung: a new cash sheet of a cash book takes an income and an expense, and is
+		// booked with its closing balance.
+		[Fact]
+		public void CashSheetEnteredIsBooked()
+		{
+			SachKonto kasse = mandant.Konto(1000, "Kasse", KontoFunktion.Geldkonto);
+			int jahrID = Convert.ToInt32(mandant.Db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			int buchID = mandant.Db.InsertValues_ID("kassenbuch", new Parameter("Nummer", 1), new Parameter("aBezeichnung", "Hauptkasse"),
+				new Parameter("KontoID", kasse.ID), new Parameter("JahrID", jahrID), new Parameter("fpAnfangsbestand", 100m), new Parameter("fpEndbestand", 100m));
+			using (BuchungModul.KassenblattFormular form = new BuchungModul.KassenblattFormular(mandant.User))
+			{
+				form.Show();
+				form.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buchID);
+				Aufrufen(form, "Neu");
+				Assert.NotNull(form.AktKassenblatt);
+				Feld<Control>(form, "tbBezeichnung").Text = "März";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				mandant.Konto(8400, "Erlöse", KontoFunktion.KeineUmsatzbuchung);
+				Feld<SachKontoPicker>(form, "ucGegenkonto").Konto = SachKonto.SachKontoLaden(8400);
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag").Value = 250m;
+				Assert.True((bool)Aufrufen(form, "BelegErfassen"));
+				Feld<ComboBox>(form, "cobEinnahmeAusgabe").SelectedItem = ReWeModul.Kassenbuch.EinnahmeAusgabeTyp.Ausgabe;
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag").Value = 40m;
+				Assert.True((bool)Aufrufen(form, "BelegErfassen"));
+				Assert.True((bool)Aufrufen(form, "Verbuchen"));
+				int blatt = form.AktKassenblatt.ID;
+				Assert.Equal(310m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + blatt)));
+				Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bVerbucht FROM kassenblatt WHERE KassenblattID=" + blatt)));
+				Assert.Equal("März", Convert.ToString(mandant.Db.getScalar("SELECT aBezeichnung FROM kassenblatt WHERE KassenblattID=" + blatt)));
+				Assert.Equal(2, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM kassenbeleg WHERE KassenblattID=" + blatt)));
+			}
+		}
+	
+		// Job: Verkauf > Kasse: the till session of a cash book is a new cash sheet; opened again, the session goes on
+		// in the same unbooked sheet.
+		[Fact]
+		public void TillSessionIsOpenedAndContinued()
+		{
+			SachKonto kasse = mandant.Konto(1010, "Ladenkasse", KontoFunktion.Geldkonto);
+			int jahrID = Convert.ToInt32(mandant.Db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			int buchID = mandant.Db.InsertValues_ID("kassenbuch", new Parameter("Nummer", 2), new Parameter("aBezeichnung", "Ladenkasse"),
+				new Parameter("KontoID", kasse.ID), new Parameter("JahrID", jahrID), new Parameter("fpAnfangsbestand", 50m), new Parameter("fpEndbestand", 50m));
+			int sitzung;
+			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
+			{
+				dlg.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buchID);
+				Assert.True(dlg.SitzungEröffnen());
+				sitzung = dlg.Kassensitzung.ID;
+				Assert.Equal(50m, dlg.Kassensitzung.Anfangsbestand);
+			}
+			Assert.Equal(buchID, Convert.ToInt32(mandant.Db.getScalar("SELECT KassenbuchID FROM kassenblatt WHERE KassenblattID=" + sitzung)));
+			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
+			{
+				dlg.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buchID);
+				Assert.True(dlg.SitzungEröffnen());
+				Assert.Equal(sitzung, dlg.Kassensitzung.ID);
+			}
+		}
+
+		// Job: Rechnungswesen > Dokumente: the screen lists the documents filed for accounting.
+		[Fact]
+		public void AccountingDocumentsAreListed()
+		{
+			mandant.Db.InsertValues("rechnungswesendokumente", new Parameter("DOKUMENTENID", ReWeModul.Rechnungswesendokumente.DokumentenID),
+				new Parameter("ADATEINAME", "Jahresabschluss 2025.pdf"), new Parameter("ABESCHREIBUNG", "Bilanz"));
+			using (ReWeModul.Rechnungswesendokumente form = new ReWeModul.Rechnungswesendokumente(mandant.User, CallaTia.LizenzTyp.Rechnungswesen, "4E"))
+			{
+				form.Show();
+				ListView dateien = Feld<ListView>(Feld<object>(form, "docControl1"), "lvDateien");
+				Assert.Equal(new[] { "Jahresabschluss 2025.pdf" }, dateien.Items.Cast<ListViewItem>().Select(i => i.Text));
+			}
+		}
+
+		/// <summary>An asset kept in memory (not saved), as the plan reads it.</summary>
+		private static Anlagengut Anlagegut(DateTime kaufdatum, decimal preis, int jahre, AbschreibungsMethode methode)
+		{
+			Anlagengut gut = new Anlagengut();
+			gut.DateKaufdatum = new ZephirDate(kaufdatum);
+			gut.Einkaufspreis = preis;
+			gut.Nutzungsdauer = jahre;
+			gut.AbschreibungsMethode = methode;
+			return gut;
+		}
+
+		// Rule: straight-line depreciation starts in the purchase month, so the first and the last year take the
+		// remaining months (July: 6 of 12) and the plan writes off the whole cost.
+		[Fact]
+		public void StraightLineDepreciationIsProRataByMonth()
+		{
+			AbschreibungsPeriode[] jahre = new AbschreibungsplanListe(Anlagegut(new DateTime(2026, 7, 15), 12000m, 4, AbschreibungsMethode.linear),
+				PeriodenTyp.Jährlich).AbschreibungsPerioden;
+			Assert.Equal(1500m, jahre.Single(p => p.Jahr == 2026).Abschreibungsbetrag);
+			Assert.Equal(3000m, jahre.Single(p => p.Jahr == 2027).Abschreibungsbetrag);
+			Assert.Equal(1500m, jahre.Single(p => p.Jahr == 2030).Abschreibungsbetrag);
+			Assert.Equal(12000m, jahre.Sum(p => p.Abschreibungsbetrag));
+		}
+
+		// Rule: a low-value asset (GWG) written off at once leaves no book value after its purchase month.
+		[Fact]
+		public void LowValueAssetIsWrittenOffAtOnce()
+		{
+			AbschreibungsPeriode[] monate = new AbschreibungsplanListe(Anlagegut(new DateTime(2026, 3, 2), 600m, 3, AbschreibungsMethode.SofortabschreibungGWG),
+				PeriodenTyp.Monatlich).AbschreibungsPerioden;
+			Assert.Equal(600m, monate[0].Abschreibungsbetrag);
+			Assert.Equal(0m, monate[0].Buchwert);
+		}
+
+		// Rule: an open item's discount dates count the payment terms' discount days from the document date; a second
+		// discount without a rate falls back to the net due date.
+		[Fact]
+		public void DiscountDatesFollowThePaymentTerms()
+		{
+			FiBuModul.Zahlungsbedingungen.Zahlungsbedingung zb = new FiBuModul.Zahlungsbedingungen.Zahlungsbedingung(mandant.User);
+			zb.SkontoTage = 10;
+			zb.SkontoSatz = 2m;
+			zb.SkontoTage2 = 20;
+			zb.SkontoSatz2 = 0m;
+			zb.NettoTage = 30;
+			BuchungModul.OffenePosten op = (BuchungModul.OffenePosten)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(BuchungModul.OffenePosten));
+			op.TageBerechnen(zb, new DateTime(2026, 3, 5));
+			Assert.Equal(new DateTime(2026, 3, 15), op.DatumMitSkonto1.Date);
+			Assert.Equal(new DateTime(2026, 4, 4), op.DatumMitSkonto2.Date);
+			Assert.Equal(new DateTime(2026, 4, 4), op.DatumOhneSkonto.Date);
+		}
+	}
+}
