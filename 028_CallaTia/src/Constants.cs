@@ -582,6 +582,10 @@
 		/// Zusatzfeld (Addon) der Fertigungsauftragsmaske: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		RENTEVIA_POS = 0x21B0075,
+		/// <summary>
+		/// 2D-Barcodes (Kürzelfeld der Fertigungsauftragsmaske): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Barcodes2DTypen = 0x7A00,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS

@@ -66,6 +66,8 @@ namespace FormularModul
             // ohne Quelle: die Drucke der Fertigungsaufträge (FertigungsauftragDruck) und ihre Liste (FertigungsauftragSuchPanel)
             Produktionssteuerung = 24,
             Fertigungsauftrag = 25,
+            // ohne Quelle: die Hauptmaske der Fertigungsauftragsdrucke (FertigungsauftragDruckTischDrucker), wie Produktionssteuerung
+            PPS_HauptMaske = Produktionssteuerung,
             /// <summary>Druck der Gebinde (GebindeEditDialog; eigener Wert, keine Quelle)</summary>
             Gebinde = 40,
             /// <summary>Druck der Artikel-/Stücklistenauskunft (HistorieFormular; eigener Wert, keine Quelle)</summary>
@@ -166,7 +168,18 @@ namespace FormularModul
             /// <summary>BDE-Erfassungsbogen der Arbeitsgänge (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
             AG_BDEErfassung = 53,
             /// <summary>Lohnkalkulation (Produktionssteuerung; eigener Wert, keine Quelle)</summary>
-            LohnKalkulation = 63
+            LohnKalkulation = 63,
+            // ohne Quelle (eigene Werte 7100-7109): die Drucke der Fertigungsaufträge (FertigungsauftragDruck, FertigungsauftragDruckTischDrucker)
+            Etikettendruck = 7100,
+            FehlerSammelKarte = 7101,
+            LohnschneinNachWerkbereich = 7102,
+            Materialentnahmeschein = 7103,
+            Material_Arbeitspanung_Stk = 7104,
+            Materialliste = 7105,
+            PPS_PD_Packanweisung = 7106,
+            PPS_PD_PDSchein = 7107,
+            PPS_PDSchein_Nach_Werkbeich = 7108,
+            PPS_Qualitaetskontrolle = 7109
         }
 
         #endregion Enumerations

@@ -468,7 +468,7 @@ namespace PPS.Fertigungsaufträge
                     // The form ID is always built with the PPS module, whatever ModulID is.
                     // ModulID is used only by the preview path.
                     int formID = Tools.EncodeID(ModulNummer.PPSModul, MaskeID, SubmaskeID, VarianteID);
-                    FormularModul.CRXI_R2.KernelBase.CreateKernel(User.Current).QuickPrint(formID, null, DP, true, true, null, DS, null, "");
+                    FormularModul.KernelBase.CreateKernel(User.Current).QuickPrint(formID, null, DP, true, true, null, DS, null, "");
                 }
                 else
                 {

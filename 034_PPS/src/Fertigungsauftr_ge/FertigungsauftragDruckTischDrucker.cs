@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using FormularModul;
+using static FormularModul.Formular;
 using PPS.Betriebsmittel;
 using PPS.Fertigungsaufträge.Druckoptionen;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
@@ -378,7 +379,7 @@ namespace PPS.Fertigungsaufträge
 								// order number column. Null entries in the collection are skipped.
 								for (int i = 0; i < FEAuftrag.BelegZuordnungCollection.Count; i++)
 								{
-									PPS.Fertigungsaufträge.ProduktionbedarfListen.BelegZuordnung BDEZO = FEAuftrag.BelegZuordnungCollection[i];
+									PPS.Fertigungsaufträge.BelegZuordnung BDEZO = FEAuftrag.BelegZuordnungCollection[i];
 									if (BDEZO != null)
 									{
 										GetKundennummern(BDEZO, DrAuftragskopf, null, clBestellungNr, null, null, null, null);

@@ -30,7 +30,7 @@ namespace PPS.Fertigungsaufträge {
 
         public FertigungsauftragEditForm(Fertigungsauftrag aktAuftrag)
           : base(LizenzTyp.PPS, "50") {
-            InitializeCustomizing(Schema.Tables.Fertigungsauftrag);
+            InitializeCustomizing(Fenvito.Dal.Schema.Tables.Fertigungsauftrag);
             InitializeComponent();
             InitializeSchriftartRTB();
             lvPositionen.ExpandAndCollapseOnDoubleClickAndEnter = false;

@@ -646,7 +646,7 @@ ORDER BY Lieferfrist Limit 1";
 
             // Synchronisation is refused while the routing or any of its assemblies is being
             // edited elsewhere; empty names are left out of the list.
-            string[] onBaugruppen = tech.BaugruppenInEditMode(true);
+            string[] onBaugruppen = tech.BaugruppenInEditMode(true, new int[0]);
             if (onBaugruppen.Length > 0)
             {
                 string s = Sprachtools.Translate("Die Technologie oder Baugruppen werden momentan bearbeitet. Synchronisation abgebrochen.\r\n\r\n");

@@ -418,7 +418,7 @@ namespace PPS.Fertigungsaufträge
             }
             // Without a 2D barcode license the short code field is hidden, and the second
             // description box is widened to fill its space.
-            if (Lizenzen.GetLicenseCount(Lizenzen.Barcodes2DTypen) == 0)
+            if (Lizenzen.GetLicenseCount(LizenzTyp.Barcodes2DTypen) == 0)
             {
                 tbKürzel.Visible = false;
                 label6.Visible = false;

@@ -255,7 +255,7 @@ WHERE fa.AuftragID = {root}";
                     // selected order is itself the root, its own row is omitted and its children
                     // go straight to the top level of the list.
                     if (root != auftragID)
-                        this.lvUnterauftraege.Items.Add((object) treeListViewItem);
+                        this.lvUnterauftraege.Items.Add(treeListViewItem);
 
                     // Children are the orders whose root column points at this order.
                     sql =

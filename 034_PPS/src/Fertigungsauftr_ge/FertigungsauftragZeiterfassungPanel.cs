@@ -21,6 +21,9 @@ namespace PPS.Fertigungsaufträge
 {
     public class FertigungsauftragZeiterfassungPanel : WindowsControlLibrary.Base.ZephirUserControl
     {
+        /// <summary>Set by the order list's designer: the panel stays locked while the list shows an order.</summary>
+        public bool ProtectedSperre { get; set; }
+
         #region DesignerCode
         private Fertigungsauftrag aktAuftrag;
         private FertigungsauftragEditForm parent;

@@ -1,6 +1,14 @@
 using System.Windows.Forms;
 using WindowsControlLibrary.SpecialControls;
 
+namespace WindowsControlLibrary.SpecialControls
+{
+	/// <summary>
+	/// Adds to a row of a ToolTipVirtualListView what its own columns do not show (colour, marks) from the row's record.
+	/// </summary>
+	public delegate void QueryAdditionalDataHandler(ListViewItem lvi, DatabaseLibrary.DataRecordEx dr);
+}
+
 namespace PPS.Fertigungsaufträge
 {
 	/// <summary>
@@ -12,6 +20,15 @@ namespace PPS.Fertigungsaufträge
 		public delegate void QueryTooltipTextHandler(ListViewItem lvi, out string text);
 
 		public event QueryTooltipTextHandler QueryTooltipText;
+
+		/// <summary>
+		/// Called for each row built, with its record, beside QueryItem (in the order the handlers were added).
+		/// </summary>
+		public event QueryAdditionalDataHandler QueryAdditionalData
+		{
+			add { QueryItem += new QueryItemHandler(value); }
+			remove { QueryItem -= new QueryItemHandler(value); }
+		}
 
 		private readonly ToolTip toolTip = new ToolTip();
 		private ListViewItem toolTipItem;

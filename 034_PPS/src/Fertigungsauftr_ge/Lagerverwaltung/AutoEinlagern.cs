@@ -106,7 +106,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             // Runs after all bookings, so availability reflects the final stock.
             foreach (WaWi.Artikel.Artikelstamm.Artikel art in ArtikelList)
             {
-                WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.UpdateBelegeLieferbarkeit(art);
+                WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.UpdateBelegeLieferbarkeit();
             } 
         }
 
