@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.JSON;
+using ArbeitsgangStatus = PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus;
 using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Einrichtung;
 using PPS.Fertigungsaufträge.Lagerverwaltung;
@@ -27,6 +28,9 @@ namespace PPS.Fertigungsaufträge
 	/// </summary>
 	public partial class FertigungsauftragEditForm
 	{
+		/// <summary>Minutes within which BDE entries of a worker are grouped into one line of the history (as in the order list).</summary>
+		private const int CONSTRAINT = 15;
+
         /// <summary>
         /// Eine Funktion zum laden der Ausschussgrund daten.
         /// </summary>
@@ -125,6 +129,158 @@ namespace PPS.Fertigungsaufträge
 
 
         }
+
+		/// <summary>
+		/// Die arrNachDate-Tabelle wird von Problemen wie eigene Eingaben und eigenen Jobs repariert.
+		/// </summary>
+		/// <param name="ArrNachDate"></param>
+		/// <returns></returns>
+		public List<FertigungsauftragHistory> repairArrNachDate(System.Collections.Generic.List<FertigungsauftragHistory> ArrNachDate)
+		{
+			// returnValue is the same list object as the argument, so removals change the caller's
+			// list too.
+			List<FertigungsauftragHistory> returnValue = ArrNachDate;
+
+			int ZeitErfassung = 0;
+
+			int Switch = 0;
+
+			for (int i = 0; i < ArrNachDate.Count; i++)
+			{
+				if(ArrNachDate[i].Status == ArbeitsgangStatus.Zeiterfassung)
+					ZeitErfassung++;
+			}
+			
+			// With at most one time-tracking entry the list is returned unchanged.
+			if(ZeitErfassung > 1)
+			{
+				// The array has room for every time-tracking entry, but only those with a staff
+				// member ID fill it. Switch counts the filled slots and is the bound for the
+				// comparison below.
+				DateTime[] ZeitErfassungDates = new DateTime[ZeitErfassung];
+				for (int i = 0; i < ArrNachDate.Count; i++)
+				{
+					FertigungsauftragHistory aktEintrag = ArrNachDate[i];
+					if(aktEintrag.Status == ArbeitsgangStatus.Zeiterfassung)
+					{
+						if(aktEintrag.ArbeitskraftID != 0)
+						{
+							ZeitErfassungDates[Switch] = aktEintrag.EingetragenAm.Date;
+							Switch++;
+						}
+					}
+				}
+				for (int i = 0; i < ArrNachDate.Count; i++)
+				{
+					FertigungsauftragHistory aktEintrag = ArrNachDate[i];
+					if(aktEintrag.ArbeitskraftID == 0)
+					{
+						for (int j = 0; j < Switch; j++)
+						{
+							DateTime aktuellesDate = aktEintrag.EingetragenAm.Date;
+							if(aktuellesDate != ZeitErfassungDates[j])
+							{
+								TimeSpan diff = aktuellesDate - ZeitErfassungDates[j];
+								// Only the seconds, minutes and hours parts of the difference are
+								// tested. Both values are plain dates, so these parts are always
+								// zero and whole-day differences never match.
+								if(Math.Abs(diff.Seconds) >= CONSTRAINT || Math.Abs(diff.Minutes) > 0 || Math.Abs(diff.Hours) > 0)
+								{
+									returnValue.RemoveAt(i);
+								}
+							}
+						}
+					}
+				}
+				return returnValue;
+			}
+			else return ArrNachDate;
+
+		}
+
+		/// <summary>
+		/// Die Rüstzeit wird zuerst angezeigt.
+		/// </summary>
+		/// <param name="ArrayToSort"></param>
+		/// <returns></returns>
+		public List<FertigungsauftragHistory> repairSortOfZeitErfassung(System.Collections.Generic.List<FertigungsauftragHistory> ArrayToSort)
+		{
+			// Moves set-up time and time-tracking entries inside each run of such entries, working
+			// through the list in place and returning the same list.
+			bool switcher = true;
+
+			int  OldEnd = 0 ,RetValue = 0 ,ZeiterfassungEnd = 0  ,count = ArrayToSort.Count;
+
+			while(switcher)
+			{
+				switcher = false;
+
+				for(int i = OldEnd; i < count-1; i++)
+				{
+					FertigungsauftragHistory looper = ArrayToSort[i] as FertigungsauftragHistory;
+					if((looper.Status == ArbeitsgangStatus.Rüstzeit)||(looper.Status == ArbeitsgangStatus.Zeiterfassung)) 
+					{
+						// ZeiterfassungEnd is the index of a set-up or time-tracking entry, and
+						// RetValue becomes the last index of the run that starts there.
+						ZeiterfassungEnd = i;
+						switcher = true;
+					}
+
+					if(switcher == false) break;
+
+					switcher = false;
+
+					for(int j = ZeiterfassungEnd; j < count-1; j++)
+					{
+						FertigungsauftragHistory looper2 = ArrayToSort[j] as FertigungsauftragHistory;
+						if(!((looper2.Status == ArbeitsgangStatus.Rüstzeit)||(looper2.Status == ArbeitsgangStatus.Zeiterfassung)))
+						{
+							RetValue = j-1;
+							OldEnd = RetValue;
+							switcher = true;
+							break;
+						}
+					}
+					// When no entry of another status follows, the run reaches the end of the
+					// list.
+					if(ZeiterfassungEnd > RetValue)
+					{
+						RetValue = count-1;
+						OldEnd = RetValue;
+						switcher = true;
+					}
+					if(switcher == true)
+						break;
+				}
+				if(switcher == true)
+				{
+					for(int i = ZeiterfassungEnd; i < RetValue+1; i++)
+					{
+						if(!(ArrayToSort[ZeiterfassungEnd].Status == ArbeitsgangStatus.Rüstzeit ))
+						{
+							FertigungsauftragHistory Temp1 = (FertigungsauftragHistory) ArrayToSort[RetValue];
+							FertigungsauftragHistory Temp2 = (FertigungsauftragHistory) ArrayToSort[ZeiterfassungEnd+1];
+							for (int j = ZeiterfassungEnd; j < RetValue-1; j++)
+							{
+								ArrayToSort[j+1] = ArrayToSort[j] ;
+								ArrayToSort[j+2] = Temp2 ;
+							}
+							ArrayToSort[ZeiterfassungEnd] = Temp1 ;
+							switcher = true;
+							break;
+						}
+					}
+				}
+				else switcher = true;
+
+				// The outer loop stops once OldEnd reaches the length of the list.
+				if(OldEnd >= count)
+					switcher = false;
+
+				OldEnd++;
+			}
+			return ArrayToSort;
+		}
 
 		/// <summary>
 		/// Builds the history tree node for one order step, with one child per staff member that
