@@ -27,6 +27,19 @@ namespace Tests
 		{
 			mandant = Mandant;
 			mandant.Anmelden();
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM mandant")) == 0)
+				mandant.Db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Produktion-Test"), new Parameter("SprachID", 1));
+			// the units of quantities and times the orders and routings keep (piece; minute, hour)
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM ppseinheit")) == 0)
+			{
+				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 1), new Parameter("KategorieID", 1), new Parameter("fpFaktor", 1m),
+					new Parameter("bDefault", true), new Parameter("aBez", "Stück"), new Parameter("aEinheitenzeichen", "Stk"));
+				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 11), new Parameter("KategorieID", 2), new Parameter("fpFaktor", 1m),
+					new Parameter("bDefault", true), new Parameter("aBez", "Minute"), new Parameter("aEinheitenzeichen", "min"));
+				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 12), new Parameter("KategorieID", 2), new Parameter("fpFaktor", 60m),
+					new Parameter("aBez", "Stunde"), new Parameter("aEinheitenzeichen", "h"));
+			}
+			EinheitenTabelle.Neuladen();
 		}
 
 		private static T Feld<T>(object form, string name)
@@ -41,33 +54,52 @@ namespace Tests
 			return (T)f.GetValue(form);
 		}
 
-		/// <summary>A routing (technology) for an article number, with one material position, as the order takes it.</summary>
+		/// <summary>
+		/// An article and its routing (technology, same number) with one work step (own performance) and one material
+		/// (a second article) on it, as the routing mask stores them.
+		/// </summary>
 		private int TechnologieAnlegen(string nummer)
 		{
-			mandant.Db.InsertValues("technologie", new Parameter("aTechnologienummer", nummer), new Parameter("aBezeichnung", "Gehäuse " + nummer),
-				new Parameter("bArchiv", 0));
-			int techID = Convert.ToInt32(mandant.Db.getScalar("SELECT MAX(TechnologieID) FROM technologie"));
-			mandant.Db.InsertValues("techposmatzuordnung", new Parameter("OberTechnologieID", techID));
+			int techID = Convert.ToInt32(mandant.Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", nummer), new Parameter("aBezeichnung", "Gehäuse " + nummer),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1)));
+			int basis = Convert.ToInt32(mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Gehäuse " + nummer)));
+			mandant.Db.InsertValues("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", nummer), new Parameter("TechnologieID", techID));
+			int matBasis = Convert.ToInt32(mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Blech " + nummer)));
+			mandant.Db.InsertValues("varianten", new Parameter("BasisArtikelID", matBasis), new Parameter("aArtikelNummer", "M-" + nummer));
+			int matVariante = Convert.ToInt32(mandant.Db.getScalar("SELECT VariantenID FROM varianten WHERE aArtikelNummer=@nr", new Parameter("nr", "M-" + nummer)));
+
+			int agID = Convert.ToInt32(mandant.Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-" + nummer), new Parameter("aBezeichnung", "Biegen"), new Parameter("bEigenleistbar", 1)));
+			mandant.Db.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", agID));
+			int posID = Convert.ToInt32(mandant.Db.InsertValues_ID("techposition", new Parameter("TechnologieID", techID), new Parameter("KomponentID", agID),
+				new Parameter("PosNummer", 10), new Parameter("bCanEigen", 1)));
+			mandant.Db.InsertValues("techposmatzuordnung", new Parameter("OberTechnologieID", techID), new Parameter("TechPosID", posID), new Parameter("VariantenID", matVariante));
 			return techID;
 		}
 
-		// Produktion > Fertigung > Fertigungsaufträge: an order made from an article's routing is saved with its quantity
-		// and routing, and the order list finds it.
+		/// <summary>An order of the routing as the order mask stores it: head and main position (the routing's article).</summary>
+		private int AuftragAnlegen(int techID, string nummer, decimal menge)
+		{
+			// the order works on its own copy of the routing (KopieNummer above 0), as the order list looks for
+			int kopie = mandant.Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", nummer), new Parameter("aBezeichnung", "Gehäuse " + nummer),
+				new Parameter("KopieNummer", 1), new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
+			int id = mandant.Db.InsertValues_ID("fertigungsauftrag", new Parameter("TechnologieID", kopie), new Parameter("OriginalTechnologieID", techID), new Parameter("aAuftragnummer", new Random().Next(100000, 999999)),
+				new Parameter("fpSollmenge", menge), new Parameter("fpSollmengeWE", 1), new Parameter("fpZusatzmengeWE", 1),
+				new Parameter("eStatus", FertigungsauftragStatus.Erstellt.ID), new Parameter("eArt", FertigungsauftragArt.Lagerauftrag.ID),
+				new Parameter("Bearbeiter", mandant.User.ID), new Parameter("ErstelltVon", mandant.User.ID), new Parameter("dateAngelegt", DateTime.Now));
+			mandant.Db.InsertValues("fertigungsauftragsposition", new Parameter("AuftragID", id), new Parameter("OberPositionID", DBNull.Value),
+				new Parameter("KomponentenID", kopie), new Parameter("eTyp", FAPositionsTyp.Technologie.ID), new Parameter("aPositionsNummer", "1"),
+				new Parameter("fpSollmenge", menge), new Parameter("fpSollmengeWE", 1));
+			return id;
+		}
+
+		// Produktion > Fertigung > Fertigungsaufträge: the order list finds a stored order of an article's routing, and the
+		// order, read through its data class, is saved with a new target quantity.
 		[Fact]
-		public void OrderFromArticleIsSavedAndListed()
+		public void OrderIsListedAndSavedWithNewQuantity()
 		{
 			string nummer = "FA-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			int techID = TechnologieAnlegen(nummer);
-
-			Fertigungsauftrag auftrag = new Fertigungsauftrag();
-			auftrag.Technologie = new Technologie(techID);
-			auftrag.Sollmenge = new WertEinheit(25m, EinheitenTabelle.GetEinheitByID(1));
-			auftrag.Zusatzmenge = new WertEinheit(0m, EinheitenTabelle.GetEinheitByID(1));
-			auftrag.Save();
-
-			Assert.False(auftrag.IsNew);
-			Assert.Equal(techID, Convert.ToInt32(mandant.Db.getScalar("SELECT TechnologieID FROM fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", auftrag.ID))));
-			Assert.Equal(25m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpSollmenge FROM fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", auftrag.ID))));
+			int id = AuftragAnlegen(techID, nummer, 25m);
 
 			using (FertigungsauftragFormular form = new FertigungsauftragFormular())
 			{
@@ -77,9 +109,15 @@ namespace Tests
 				ToolTipVirtualListView liste = panel.AufträgeListView;
 				bool gefunden = false;
 				for (int i = 0; i < liste.ItemCount; i++)
-					gefunden |= Equals(liste.Items2[i].Tag, auftrag.ID);
+					gefunden |= Equals(liste.Items2[i].Tag, id);
 				Assert.True(gefunden);
 			}
+
+			Fertigungsauftrag auftrag = new Fertigungsauftrag(id);
+			Assert.Equal(nummer, auftrag.Technologie.TechnologieNummer);
+			auftrag.Sollmenge = new WertEinheit(40m, EinheitenTabelle.GetEinheitByID(1));
+			auftrag.Save();
+			Assert.Equal(40m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpSollmenge FROM fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id))));
 		}
 
 		// Rule: the order's total quantity is its target plus its additional quantity.

@@ -583,9 +583,14 @@
 		/// </summary>
 		RENTEVIA_POS = 0x21B0075,
 		/// <summary>
-		/// 2D-Barcodes (Kürzelfeld der Fertigungsauftragsmaske): eigener Wert, den kein Schlüssel hat
+		/// 2D-Barcodes (Kürzelfeld der Fertigungsauftragsmaske): eigener Wert, den kein Schlüssel hat (unteres Byte über der
+		/// Tabelle der Lizenzplätze, wie bei den anderen eigenen Werten)
 		/// </summary>
-		Barcodes2DTypen = 0x7A00,
+		Barcodes2DTypen = 0x7AF0,
+		/// <summary>
+		/// Grobplanung der Produktion: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		ProduktionKapaGrobplanung = 0x7AF1,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS

@@ -140,7 +140,7 @@ namespace DatabaseLibrary
 
 		/// <summary>
 		/// The value as the client library takes it: null becomes DBNull, ZephirDate its DateTime, an
-		/// enum or an EnumWrapper value (e.g. DatevSchema for eDatenTyp) its number, a data record (IDatabaseRow, e.g. a Kostenstelle passed for KostenstelleID) or a MehrsprachenText (passed for TextID) its ID,
+		/// enum or an EnumWrapper value (e.g. DatevSchema for eDatenTyp) its number, a data record (IDatabaseRow, e.g. a Kostenstelle passed for KostenstelleID) a MehrsprachenText (passed for TextID) or a unit (Einheit, passed for …WE/…EID) its ID,
 		/// and an OdbcType given with the parameter is applied.
 		/// </summary>
 		internal object DbValue
@@ -160,6 +160,8 @@ namespace DatabaseLibrary
 					v = row.ID;
 				else if (v is WindowsControlLibrary.SpecialControls.MehrsprachenText text)
 					v = text.ID;
+				else if (v is WindowsControlLibrary.SpecialControls.Einheiten.Einheit einheit)
+					v = einheit.ID;
 				else if (v is WindowsControlLibrary.Base.EnumWrapper wert)
 					v = wert.ID;
 				else if (v is WindowsControlLibrary.LaufendeNummern.LaufendeNummer nr)

@@ -261,6 +261,7 @@ namespace PPS.Fertigungsaufträge
 			this.tcGanzUnten = new System.Windows.Forms.TabControl();
 			this.tpStruktur = new System.Windows.Forms.TabPage();
 			this.ucStruktur = new PPS.Planung.Technologien.Controls.MengenAuswertControl();
+			this.tabPage5 = new System.Windows.Forms.TabPage();
 			this.ucMengen = new PPS.Planung.Technologien.Controls.MengenAuswertControl();
 			this.tpLager = new System.Windows.Forms.TabPage();
 			this.ucLager = new PPS.Planung.Technologien.Controls.MengenAuswertControl();
@@ -539,7 +540,6 @@ namespace PPS.Fertigungsaufträge
 			this.lvHistory.FullRowSelect = true;
 			this.lvHistory.Size = new System.Drawing.Size(900, 220);
 			this.lvPositionen.Size = new System.Drawing.Size(900, 260);
-			this.lvHistory.ContextMenu = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] { new System.Windows.Forms.MenuItem("-"), new System.Windows.Forms.MenuItem("-") });
 			this.laAuftragsnummer.Text = "Nummer";
 			this.laAuftragsnummer.AutoSize = true;
 			this.laStatus.Text = "Status";

@@ -32,6 +32,9 @@ namespace PPS.Fertigungsaufträge
 			cobArt.Items.Add(Sprachtools.Translate("Alle"));
 			cobArt.Items.AddRange(FertigungsauftragArt.GetValues());
 			cobArt.SelectedIndex = 0;
+			// no completion filter until the user enters one
+			tbFertiggestelltZuMin.Text = "";
+			tbFertiggestelltZuMax.Text = "";
 			isLoading = false;
 		}
 
@@ -94,8 +97,8 @@ namespace PPS.Fertigungsaufträge
 		}
 
 		/// <summary>
-		/// Loads the user's saved filters (the check box "save settings" and, when it is on, the states and the dates
-		/// "deliver by", "release by" and "finished by"); laden=false keeps the panel as it is.
+		/// Loads the user's saved filters: the dates "deliver by", "release by" and "finished by" start empty; the check
+		/// box "save settings" and, when it is on, the states and those dates as saved; laden=false keeps the panel as it is.
 		/// </summary>
 		public void ladeDatumLiefernEinsteuernFertigBis(bool laden)
 		{
@@ -103,6 +106,9 @@ namespace PPS.Fertigungsaufträge
 				return;
 			bool alt = isLoading;
 			isLoading = true;
+			ucLiefernBis.ZephirValue = null;
+			ucEinzusteuern.ZephirValue = null;
+			ucFertig.ZephirValue = null;
 			cbEinstellungenSpeichern.Checked = User.Current.GetBoolValue(GetType(), "FilterSpeichern", false);
 			if (cbEinstellungenSpeichern.Checked)
 			{

@@ -11,6 +11,7 @@ namespace WindowsControlLibrary.BaseControls
 	public class ZephirSplitter : Splitter
 	{
 		private bool balkenZeichnen = true;
+		private int offset;
 
 		public ZephirSplitter()
 		{
@@ -28,13 +29,25 @@ namespace WindowsControlLibrary.BaseControls
 			}
 		}
 
+		/// <summary>How far (pixels) the grip is drawn beside the middle of the splitter (negative: left or up).</summary>
+		[DefaultValue(0)]
+		public int Offset
+		{
+			get { return this.offset; }
+			set
+			{
+				this.offset = value;
+				this.Invalidate();
+			}
+		}
+
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
 			if (!this.balkenZeichnen)
 				return;
 			bool waagerecht = this.Dock == DockStyle.Top || this.Dock == DockStyle.Bottom;
-			int mitteX = this.Width / 2, mitteY = this.Height / 2;
+			int mitteX = this.Width / 2 + (waagerecht ? this.offset : 0), mitteY = this.Height / 2 + (waagerecht ? 0 : this.offset);
 			for (int i = -2; i <= 2; i++)
 			{
 				Rectangle r = waagerecht

@@ -86,7 +86,7 @@ namespace PPS.Fertigungsaufträge.BDE
                     // aktIstMenge and the running sums start from zero in the unit of the position
                     // and are rebuilt from the kept history entries.
                     WertEinheit aktIstMenge = new WertEinheit(0, fap.IstMenge.AktEinheit);
-                    LaufendeSummen summenSpeicher = new PPS.Fertigungsaufträge.LaufendeSummen(fap.IstMenge.AktEinheit);
+                    LaufendeSummen summenSpeicher = new LaufendeSummen(fap.IstMenge.AktEinheit);
 
                     for (int i = 0; i < pos.History.Count; i++)
                     {
@@ -633,7 +633,7 @@ namespace PPS.Fertigungsaufträge.BDE
             lvItem.SubItems[chMitarbeiter.Index].Text = fah.ArbeitskraftName;
             lvItem.SubItems[chMaschine.Index].Text = new ZJson(User.Current.ISO639_2B, fah.Maschinenbezeichung).GetString();
             lvItem.SubItems[chArt.Index].Text = fah.Status.ToString();
-            lvItem.SubItems[chMenge.Index].Text = Format.NKSMinAnzeige(fah.Wert);
+            lvItem.SubItems[chMenge.Index].Text = Format.NKSMinAnzeige(fah.Wert.Wert);
             lvItem.SubItems[chBDE.Index].Text = fah.BDEEingabe ? Sprachtools.Translate("manuell") : Sprachtools.Translate("autom.");
             // A reason ID of 0 means no scrap reason, and the code column is left empty.
             if (fah.AusschussgrundID != 0)
@@ -672,7 +672,7 @@ namespace PPS.Fertigungsaufträge.BDE
         {
             foreach (ListViewItem lvItem in lvMeldungen.Items)
             {
-                lvItem.SubItems[chMenge.Index].Text = Format.NKSMinAnzeige(((FertigungsauftragHistory)lvItem.Tag).Wert);
+                lvItem.SubItems[chMenge.Index].Text = Format.NKSMinAnzeige(((FertigungsauftragHistory)lvItem.Tag).Wert.Wert);
             }
         }
     }

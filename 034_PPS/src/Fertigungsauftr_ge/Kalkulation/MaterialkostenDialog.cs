@@ -132,9 +132,9 @@ namespace PPS.Fertigungsaufträge.Kalkulation
                             sql2 = "SELECT li.aFirm1 AS Lieferantennummer" +
                                 ",eb.dateausgang AS Liefertermin,eb.BelegID AS BelegID, pos.fpEinzelPreis AS EKP," +
                                 @"eb.BelegNummer AS Belegnummer, IF(ekf.fpEKMenge = 0 OR ekf.fpEKMenge IS NULL, 1, ekf.fpEKMenge) AS EKMenge," +
-                                "IF(pos.ePositionsTyp =" + ((int)ZephirDocumentFactory.ZephirDocumentTyp.ZAlternativArtikel).ToString() + ", pos.aArtikelNummer, '') AS KatNummer " +
+                                "IF(pos.ePositionsTyp =" + ((int)WindowsControlLibrary.Belege.PositionsTyp.Katalogartikel).ToString() + ", pos.aArtikelNummer, '') AS KatNummer " +
                                 "FROM varianten v1 " + "LEFT JOIN bestellungartikelpositionen pos ON v1.variantenid=pos.ArtikelID " +
-                                 "JOIN einkaufbeleg eb ON eb.BelegID = pos.BestellungID  AND eb.BelegTyp=" + ((int)ZephirDocumentFactory.ZephirDocumentTyp.ZEinkaufEinkaufAuftragBestellung).ToString() +
+                                 "JOIN einkaufbeleg eb ON eb.BelegID = pos.BestellungID  AND eb.BelegTyp=" + ((int)WindowsControlLibrary.Belege.BelegTyp.Bestellung).ToString() +
                                 " JOIN kunden li ON li.KundenID = eb.GeschaeftspartnerID " + "JOIN einkauffaktor ekf ON ekf.EKFaktorID = pos.EKFaktorID " +
                                 "WHERE v1.variantenid=" + reader.GetInt32("ID").ToString() +
                                 " " + "ORDER BY Liefertermin DESC LIMIT 1";
@@ -143,11 +143,11 @@ namespace PPS.Fertigungsaufträge.Kalkulation
                             sql2 = "SELECT li.aFirm1 AS Lieferantennummer" +
                                 ",eb.dateausgang AS Liefertermin,eb.BelegID AS BelegID, pos.fpEinzelPreis AS EKP," +
                                @"eb.BelegNummer AS Belegnummer,IF(ekf.fpEKMenge = 0 OR ekf.fpEKMenge IS NULL, 1, ekf.fpEKMenge) AS EKMenge," +
-                                "IF(bap.ePositionsTyp =" + ((int)ZephirDocumentFactory.ZephirDocumentTyp.ZAlternativArtikel).ToString() + ", bap.aArtikelNummer, '') AS KatNummer " +
+                                "IF(bap.ePositionsTyp =" + ((int)WindowsControlLibrary.Belege.PositionsTyp.Katalogartikel).ToString() + ", bap.aArtikelNummer, '') AS KatNummer " +
                                 "FROM varianten v1 " + "LEFT JOIN bestellungartikelpositionen bap ON v1.variantenid=bap.ArtikelID " +
                                 "LEFT JOIN einkaufartikelpositionen pos ON pos.BestellungArtikelPositionenID = bap.BestellungArtikelPositionenID " +
                                 "JOIN einkaufbeleg eb ON eb.BelegID = pos.BelegID  " +
-                                "AND eb.BelegTyp=" + ((int)ZephirDocumentFactory.ZephirDocumentTyp.ZEinkaufRechnungswesenRechnung).ToString() +
+                                "AND eb.BelegTyp=" + ((int)WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung).ToString() +
                                 " JOIN kunden li ON li.KundenID = eb.GeschaeftspartnerID " + "JOIN einkauffaktor ekf ON ekf.EKFaktorID = bap.EKFaktorID " +
                                 "WHERE v1.variantenid=" + reader.GetInt32("ID").ToString() +
                                 " " +

@@ -69,7 +69,7 @@ namespace PPS.Planung.Kapazitätsplanung
     /// Erstellt eine neue Instanz einer <see cref="Grobplanung"/> Form.
     /// </summary>
     public Grobplanung()
-      :base(User.Current, LicenseList.Produktion_Kapa_Grobplanung, "53")
+      :base(User.Current, LizenzTyp.ProduktionKapaGrobplanung, "53")
     {
       InitializeComponent();
       Init();
@@ -79,7 +79,7 @@ namespace PPS.Planung.Kapazitätsplanung
     /// </summary>
     /// <param name="fa">Der <see cref="Fertigungsauftrag"/>, welcher beim Start ausgewählt wird</param>
     public Grobplanung(Fertigungsauftrag fa)
-      : base(User.Current, LicenseList.Produktion_Kapa_Grobplanung, "53")
+      : base(User.Current, LizenzTyp.ProduktionKapaGrobplanung, "53")
     {
       InitializeComponent();
       Init();
@@ -113,7 +113,7 @@ namespace PPS.Planung.Kapazitätsplanung
     /// </summary>
     private void Init()
     {
-      base.InitZephirBaseClass(this.suchPanel, this.tcFormular);
+      base.InitZephirBaseClass(this.suchPanel, this.tcFormular, true);
 
       this.suchPanel.GrobplanungListView.SelectedIndexChanged += new EventHandler(GrobplanungListView_SelectedIndexChanged);
       this.suchPanel.ucAufträge.AuswahlGeändert += new EventHandler(ucAufträge_AuswahlGeändert);

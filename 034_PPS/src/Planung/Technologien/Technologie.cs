@@ -3242,7 +3242,7 @@ namespace PPS.Planung.Technologien
                     new Parameter("ASUCHBEGRIFF", suchbegriff),
                     new Parameter("ABESCHREIBUNG", beschreibungRTF),
                     new Parameter("ABEZEICHNUNG", bezeichnung),
-                    new Parameter("FPLOSGROESSE", losgröße),
+                    new Parameter("FPLOSGROESSE", losgröße.Wert),
                     new Parameter("WerkbereichID", DbTools.NullSafeID(werkbereichID)),
                     new Parameter("bRestriktiveBDE", restriktiveBDE),
                     new Parameter("fpLosgroesseWE", losgröße.AktEinheit),

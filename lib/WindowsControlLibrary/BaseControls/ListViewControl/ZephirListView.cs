@@ -78,6 +78,9 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			this.FullRowSelect = true;
 			this.HideSelection = false;
 			this.DoubleBuffered = true;
+			// the list's context menu offers fitting the columns; the masks add their entries to it in their constructors
+			// (ContextMenu.MenuItems.Add, also at positions behind this entry)
+			this.ContextMenu = new ContextMenu(new MenuItem[] { new MenuItem(WindowsControlLibrary.Globalization.Sprachtools.Translate("Spalten anpassen"), this.Spalten_Anpassen) });
 		}
 
 		#region Eigenschaften

@@ -1775,7 +1775,7 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
       // 
       // dtGoto
       // 
-      this.dtGoto.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.AlgorithmusArt.wie97;
+      this.dtGoto.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
       this.dtGoto.CustomFormat = null;
       this.dtGoto.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
       this.dtGoto.LeftAllign = false;

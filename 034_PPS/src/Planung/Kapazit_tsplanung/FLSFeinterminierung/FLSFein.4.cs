@@ -621,7 +621,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
                 {
                     // Setup assignments take the setup window of the job; all others take its run
                     // window. Both are marked as finely scheduled.
-                    if (r1.Ressourcenbelegung.BearbTyp == enBearbTyp.Rüsten)
+                    if (r1.Ressourcenbelegung.BearbTyp == Einplanung.Datenklassen.Bearbeitungstyp.Rüst)
                     {
                         
                         r1.StartZeit = jb.rüsten.start;

@@ -546,7 +546,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
                 return;
             buAuswerten.Enabled = false;
 
-            Fertigungsaufträge.Arbeitsgang ag = ucArbeitsgang.Arbeitsgang;
+            Planung.Arbeitsgänge.Arbeitsgang ag = ucArbeitsgang.Arbeitsgang;
             int agID = 0;
             if (ag != null)
                 agID = ag.ID;
@@ -556,12 +556,12 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
             if (fa != null)
                 faID = ucFerigungsauftrag.AuftragID;
 
-            WaWi.Belege.BaseGUI.Beleg beleg = ucBeleg.Beleg;
+            WaWi.Belege.Interfaces.IBeleg beleg = ucBeleg.Beleg;
             int belegID = 0;
             if ((object)beleg != null)
                 belegID = ((IDatabaseRow)beleg).ID;
 
-            WaWi.Geschäftspartner.Kunde k = ucKunde.Kunde;
+            WaWi.Geschäftspartner.Kunden k = ucKunde.Kunde;
             int kundeID = 0;
             if ((object)k != null)
                 kundeID = ucKunde.KundenID;
@@ -574,7 +574,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 
             // Artikelvariante
             int teilVarID = 0;
-            Planung.Technologien.Datenklassen.TechnologieGenericConstruct teil = ucTechnologie.Technologie;
+            Planung.Technologien.Technologie teil = ucTechnologie.Technologie;
             if (teil != null)
             {
                 // The article variant used is the default variant of the technology's base

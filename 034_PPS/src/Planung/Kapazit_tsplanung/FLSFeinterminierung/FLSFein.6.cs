@@ -963,7 +963,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung {
             // 
             // dtGoto
             // 
-            this.dtGoto.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.AlgorithmusEnum.AbsolutMitSekunden;
+            this.dtGoto.Algorithmus = WindowsControlLibrary.BaseControls.ZephirDateTimePicker.NORMAL;
             this.dtGoto.CustomFormat = null;
             this.dtGoto.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.dtGoto.LeftAllign = false;
@@ -2343,7 +2343,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung {
             // ucBeleg
             // 
             this.ucBeleg.Beleg = null;
-            this.ucBeleg.BelegTyp = WindowsControlLibrary.Belege.BelegTyp.undefiniert;
+            this.ucBeleg.BelegTyp = WindowsControlLibrary.Belege.BelegTyp.Undefiniert;
             this.ucBeleg.BezeichnungVisible = false;
             this.ucBeleg.Location = new System.Drawing.Point(469, 49);
             this.ucBeleg.Name = "ucBeleg";

@@ -12,7 +12,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 	public partial class FLSFein : ZephirBaseForm2
 	{	
 		private Datenklassen.FLShilfsklasse plantafel = null;
-		private Planungmodus planungsmodus = null;
+		private Planungmodus planungsmodus;
 		private FLSAnzeigeObjekte anzeigeobjekte;
         private PPS.Fertigungsaufträge.Fertigungsauftrag einplanAuftrag;
         private PPS.Fertigungsaufträge.Fertigungsauftrag aktAuftrag;

@@ -520,7 +520,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
                     }
                   }
                 }
-                bool x = lefz.Ressourcenbelegung.BearbTyp == BearbTyp.Rüsten ? true : false;
+                bool x = lefz.Ressourcenbelegung.BearbTyp == Einplanung.Datenklassen.Bearbeitungstyp.Rüst ? true : false;
 
                 toolTipCaption = toolTipCaption + ((x) ? Sprachtools.Translate("gemeldete Rüstzeit")
                   : Sprachtools.Translate("gemeldete Bearbeitungszeit"))
@@ -2159,7 +2159,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls
                   = zo.ItemDrop(ldI, e.X, e.Y,
                   this.offsetX, this.offsetY, this.imageTafel.Width, this.imageTafel.Height, this.maxOffsetX,
                   e.Button == MouseButtons.Left,
-                  parentForm.Planungsmodus,
+                  parentForm.Planungsmodus == Planungmodus.Simulation ? ZeichenObjekte.Planungmodus.Simulation : ZeichenObjekte.Planungmodus.Normal,
                   ref parentForm.zuordungensimuliert,
                   out scroll);
               if (changedZuo != null)

@@ -80,7 +80,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Controls.ZeichenObj
 			int height = zeichenObjekt.GetCurrentHeight();
             if (zeichenObjekt is FLSRessourcenObjekt)
             {
-                IRessource r = (zeichenObjekt as FLSRessourcenObjekt).Ressource;
+                PPS.Ressourcen.IRessourcenInterface r = (zeichenObjekt as FLSRessourcenObjekt).Ressource;
             }
 
             if (height == 0)
