@@ -40,6 +40,17 @@ namespace Tests
 					new Parameter("aBez", "Stunde"), new Parameter("aEinheitenzeichen", "h"));
 			}
 			EinheitenTabelle.Neuladen();
+			// the order mask reads the article's book-keeping settings: a business year and the FiBu parameters of this
+			// client (cached statically with the connection that loaded them first: read anew)
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fibuparameter")) == 0)
+			{
+				int jahrID = mandant.Db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(DateTime.Today.Year, 1, 1)), new Parameter("dateEnde", new DateTime(DateTime.Today.Year, 12, 31)));
+				mandant.Db.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID), new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2));
+			}
+			foreach (Type t in new[] { typeof(FiBuModul.FiBuEinrichtung.FiBuParameter), typeof(FiBuModul.Buchungsperiode.BuchungPeriode), typeof(FiBuModul.Steuerschlüssel.Steuerschlüssel) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		}
 
 		private static T Feld<T>(object form, string name)
@@ -54,6 +65,11 @@ namespace Tests
 			return (T)f.GetValue(form);
 		}
 
+		private static object Aufrufen(object form, string name)
+		{
+			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
+		}
+
 		/// <summary>
 		/// An article and its routing (technology, same number) with one work step (own performance) and one material
 		/// (a second article) on it, as the routing mask stores them.
@@ -62,9 +78,10 @@ namespace Tests
 		{
 			int techID = Convert.ToInt32(mandant.Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", nummer), new Parameter("aBezeichnung", "Gehäuse " + nummer),
 				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1)));
-			int basis = Convert.ToInt32(mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Gehäuse " + nummer)));
+			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 1));
+			int basis = Convert.ToInt32(mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Gehäuse " + nummer), new Parameter("EKFaktorID", ekf)));
 			mandant.Db.InsertValues("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", nummer), new Parameter("TechnologieID", techID));
-			int matBasis = Convert.ToInt32(mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Blech " + nummer)));
+			int matBasis = Convert.ToInt32(mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Blech " + nummer), new Parameter("EKFaktorID", ekf)));
 			mandant.Db.InsertValues("varianten", new Parameter("BasisArtikelID", matBasis), new Parameter("aArtikelNummer", "M-" + nummer));
 			int matVariante = Convert.ToInt32(mandant.Db.getScalar("SELECT VariantenID FROM varianten WHERE aArtikelNummer=@nr", new Parameter("nr", "M-" + nummer)));
 
@@ -84,11 +101,16 @@ namespace Tests
 				new Parameter("KopieNummer", 1), new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
 			int id = mandant.Db.InsertValues_ID("fertigungsauftrag", new Parameter("TechnologieID", kopie), new Parameter("OriginalTechnologieID", techID), new Parameter("aAuftragnummer", new Random().Next(100000, 999999)),
 				new Parameter("fpSollmenge", menge), new Parameter("fpSollmengeWE", 1), new Parameter("fpZusatzmengeWE", 1),
+				new Parameter("fpMinSollmengeWE", 1), new Parameter("fpAusschussWE", 1),
 				new Parameter("eStatus", FertigungsauftragStatus.Erstellt.ID), new Parameter("eArt", FertigungsauftragArt.Lagerauftrag.ID),
 				new Parameter("Bearbeiter", mandant.User.ID), new Parameter("ErstelltVon", mandant.User.ID), new Parameter("dateAngelegt", DateTime.Now));
 			mandant.Db.InsertValues("fertigungsauftragsposition", new Parameter("AuftragID", id), new Parameter("OberPositionID", DBNull.Value),
 				new Parameter("KomponentenID", kopie), new Parameter("eTyp", FAPositionsTyp.Technologie.ID), new Parameter("aPositionsNummer", "1"),
-				new Parameter("fpSollmenge", menge), new Parameter("fpSollmengeWE", 1));
+				new Parameter("fpSollmenge", menge), new Parameter("fpSollmengeWE", 1), new Parameter("fpIstmengeWE", 1), new Parameter("fpMehrarbeitWE", 1),
+				new Parameter("fpNacharbeitWE", 1), new Parameter("fpAusschussWE", 1), new Parameter("fpEingelagertWE", 1), new Parameter("fpEntnahmeWE", 1),
+				new Parameter("fpMengeEFWE", 1), new Parameter("fpMengeFFWE", 1), new Parameter("fpMengeLagerWE", 1), new Parameter("fpSeriennrMengeWE", 1),
+				new Parameter("fpSollmengeOhneAusschussWE", 1), new Parameter("fpRuestzeitIstWE", 11), new Parameter("fpRuestzeitSollWE", 11),
+				new Parameter("fpSollzeitWE", 11), new Parameter("fpIstzeitWE", 11), new Parameter("fpSollzeitMaschineWE", 11), new Parameter("fpIstzeitMaschineWE", 11));
 			return id;
 		}
 
@@ -115,8 +137,20 @@ namespace Tests
 
 			Fertigungsauftrag auftrag = new Fertigungsauftrag(id);
 			Assert.Equal(nummer, auftrag.Technologie.TechnologieNummer);
-			auftrag.Sollmenge = new WertEinheit(40m, EinheitenTabelle.GetEinheitByID(1));
-			auftrag.Save();
+			// the order mask (opened from the list) shows the order; a new target quantity entered is saved
+			using (FertigungsauftragEditForm edit = new FertigungsauftragEditForm(auftrag))
+			{
+				edit.Show();
+				Assert.Equal(auftrag.VolleNummer, Feld<Control>(edit, "tbAuftragsnummer").Text);
+				EinheitenControl soll = Feld<EinheitenControl>(edit, "ucSollmenge");
+				Assert.Equal(25m, soll.Wert);
+				soll.Wert = 40m;
+				Aufrufen(edit, "DatenUebernehmen");
+				auftrag.SetModified();
+				Aufrufen(edit, "UpdateButtons");
+				Assert.True((bool)Aufrufen(edit, "Speichern"));
+			}
+			auftrag.LeaveEditmode();
 			Assert.Equal(40m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpSollmenge FROM fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id))));
 		}
 

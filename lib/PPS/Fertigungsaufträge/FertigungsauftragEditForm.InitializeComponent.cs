@@ -776,6 +776,7 @@ namespace PPS.Fertigungsaufträge
 			this.ucBGLager.AuswahlGeändert += new System.EventHandler(this.ucUnterBGLager_AuswahlGeändert);
 			this.ucFilterPersonal.AuswahlGeändert += new System.EventHandler(this.ucFilterPersonal_AuswahlGeändert);
 			this.ucHistoryMaschine.AuswahlGeändert += new System.EventHandler(this.ucHistoryMaschine_AuswahlGeändert);
+			this.ucTechnologie.AuswahlGeändert += new System.EventHandler(this.ucTechnologie_AuswahlGeändert);
 			this.cbArchiviert.CheckedChanged += new System.EventHandler(this.cbArchiviert_CheckedChanged);
 			this.miAussteuern.Click += new System.EventHandler(this.miAussteuern_Click);
 			this.miEinsteuern.Click += new System.EventHandler(this.miEinsteuern_Click);

@@ -6,6 +6,7 @@ using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls.Einheiten;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WindowsControlLibrary.SpecialControls.TreeListView;
 
 namespace PPS.Fertigungsaufträge
@@ -269,6 +270,28 @@ namespace PPS.Fertigungsaufträge
 
 		private void lvPositionen_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			UpdateButtons();
+		}
+
+		/// <summary>
+		/// A routing chosen for a new order: the order is built from it (its work steps and material list become the
+		/// order's positions, Fertigungsauftrag.CreateFertigungsauftrag) and the mask shows them.
+		/// </summary>
+		private void ucTechnologie_AuswahlGeändert(object sender, EventArgs e)
+		{
+			if (isLoading || aktAuftrag == null || !aktAuftrag.IsNew || ucTechnologie.Technologie == null)
+				return;
+			try
+			{
+				aktAuftrag.CreateFertigungsauftrag(ucTechnologie.Technologie, true, false, false);
+				aktAuftrag.SetModified();
+				MaskenLaden(true);
+			}
+			catch (ApplicationException ex)
+			{
+				ProgressDialogAsync.DisposeProgressbar();
+				ZephirEvents.Notification(ex);
+			}
 			UpdateButtons();
 		}
 
