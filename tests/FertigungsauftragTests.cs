@@ -40,6 +40,16 @@ namespace Tests
 					new Parameter("aBez", "Stunde"), new Parameter("aEinheitenzeichen", "h"));
 			}
 			EinheitenTabelle.Neuladen();
+			// the stock an order books its product into (store, area, place and the stock set-up naming them)
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM lagereinrichtung")) == 0)
+			{
+				mandant.Db.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+				mandant.Db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+				mandant.Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Regal"),
+					new Parameter("bDefault", true), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Normal.ID));
+				mandant.Db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1), new Parameter("Nummer", 1), new Parameter("bDefault", true));
+				mandant.Db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			}
 			// the order mask reads the article's book-keeping settings: a business year and the FiBu parameters of this
 			// client (cached statically with the connection that loaded them first: read anew)
 			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fibuparameter")) == 0)
@@ -76,6 +86,12 @@ namespace Tests
 		/// </summary>
 		private int TechnologieAnlegen(string nummer)
 		{
+			int material;
+			return TechnologieAnlegen(nummer, out material);
+		}
+
+		private int TechnologieAnlegen(string nummer, out int matVariante)
+		{
 			int techID = Convert.ToInt32(mandant.Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", nummer), new Parameter("aBezeichnung", "Gehäuse " + nummer),
 				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1)));
 			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 1));
@@ -83,13 +99,17 @@ namespace Tests
 			mandant.Db.InsertValues("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", nummer), new Parameter("TechnologieID", techID));
 			int matBasis = Convert.ToInt32(mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Blech " + nummer), new Parameter("EKFaktorID", ekf)));
 			mandant.Db.InsertValues("varianten", new Parameter("BasisArtikelID", matBasis), new Parameter("aArtikelNummer", "M-" + nummer));
-			int matVariante = Convert.ToInt32(mandant.Db.getScalar("SELECT VariantenID FROM varianten WHERE aArtikelNummer=@nr", new Parameter("nr", "M-" + nummer)));
+			matVariante = Convert.ToInt32(mandant.Db.getScalar("SELECT VariantenID FROM varianten WHERE aArtikelNummer=@nr", new Parameter("nr", "M-" + nummer)));
 
-			int agID = Convert.ToInt32(mandant.Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-" + nummer), new Parameter("aBezeichnung", "Biegen"), new Parameter("bEigenleistbar", 1)));
-			mandant.Db.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", agID));
+			int agID = Convert.ToInt32(mandant.Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-" + nummer), new Parameter("aBezeichnung", "Biegen"),
+				new Parameter("bEigenleistbar", 1), new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 1), new Parameter("fpDurchschnittDauerWE", 11)));
+			mandant.Db.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", agID), new Parameter("fpRuestzeit", 10), new Parameter("fpRuestzeitWE", 11),
+				new Parameter("fpDurchlaufzeit", 5), new Parameter("fpDurchlaufzeitWE", 11), new Parameter("fpDurchlaufzeitMaschWE", 11),
+				new Parameter("fpTransportzeitWE", 11), new Parameter("fpLiegezeitWE", 11));
 			int posID = Convert.ToInt32(mandant.Db.InsertValues_ID("techposition", new Parameter("TechnologieID", techID), new Parameter("KomponentID", agID),
 				new Parameter("PosNummer", 10), new Parameter("bCanEigen", 1)));
-			mandant.Db.InsertValues("techposmatzuordnung", new Parameter("OberTechnologieID", techID), new Parameter("TechPosID", posID), new Parameter("VariantenID", matVariante));
+			mandant.Db.InsertValues("techposmatzuordnung", new Parameter("OberTechnologieID", techID), new Parameter("TechnologieID", DBNull.Value), new Parameter("TechPosID", posID), new Parameter("VariantenID", matVariante),
+				new Parameter("fpMengeVar", 2), new Parameter("fpMengeVarWE", 1), new Parameter("fpMengeFixWE", 1), new Parameter("fpLieferzeitWE", 11), new Parameter("fpEntnommenWE", 1));
 			return techID;
 		}
 
@@ -152,6 +172,30 @@ namespace Tests
 			}
 			auftrag.LeaveEditmode();
 			Assert.Equal(40m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpSollmenge FROM fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id))));
+		}
+
+		// Produktion > Fertigung > Fertigungsaufträge, "Neu": an order made from an article's routing takes over its work
+		// step and material list (as the order mask does when a routing is chosen) and is saved with them.
+		[Fact]
+		public void OrderFromArticleRoutingIsSavedWithItsMaterial()
+		{
+			string nummer = "FN-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int material;
+			int techID = TechnologieAnlegen(nummer, out material);
+
+			Fertigungsauftrag auftrag = new Fertigungsauftrag();
+			auftrag.Bearbeiter = mandant.User;
+			auftrag.Sollmenge = new WertEinheit(25m, EinheitenTabelle.GetEinheitByID(1));
+			auftrag.Zusatzmenge = new WertEinheit(0m, EinheitenTabelle.GetEinheitByID(1));
+			auftrag.CreateFertigungsauftrag(new Technologie(techID), false, false, false);
+			auftrag.Save();
+
+			Assert.False(auftrag.IsNew);
+			Assert.Equal(25m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpSollmenge FROM fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", auftrag.ID))));
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fertigungsauftragsposition WHERE AuftragID=@id AND eTyp=@typ",
+				new Parameter("id", auftrag.ID), new Parameter("typ", FAPositionsTyp.Arbeitsgang.ID))));
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fertigungsauftragsposition WHERE AuftragID=@id AND eTyp=@typ AND KomponentenID=@mat",
+				new Parameter("id", auftrag.ID), new Parameter("typ", FAPositionsTyp.Material.ID), new Parameter("mat", material))));
 		}
 
 		// Rule: the order's total quantity is its target plus its additional quantity.

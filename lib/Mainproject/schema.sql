@@ -8859,3 +8859,7 @@ ALTER TABLE einkauffaktor ADD COLUMN IF NOT EXISTS aEKEinheit VARCHAR(255) DEFAU
 -- sachkonto.StSchl: the ID of the account's tax key (SachKonto reads it as int; the VAT changeover and the key
 -- deletion compare it with key IDs).
 ALTER TABLE sachkonto MODIFY StSchl INT DEFAULT 0;
+-- production orders (issue 19, Produktion > Fertigung > Fertigungsaufträge)
+-- techposmatzuordnung.TechnologieID: the sub-routing of an assembly line; a material line has none (NULL), as the routing's
+-- material list reads it (TechPosMaterialCollection: TechnologieID IS NULL) and its copy for an order writes it (column left out).
+ALTER TABLE techposmatzuordnung MODIFY TechnologieID INT DEFAULT NULL;

@@ -1223,7 +1223,9 @@ namespace PPS.Planung.Arbeitsgänge
 				// current database state.
 				if(rowLocker.QueryEditmode())
 				{
-					Load(arbeitsgangId);
+					// a new record (the constructor takes its lock right after inserting it) has nothing newer to read
+					if(!this.isNew)
+						Load(arbeitsgangId);
 					return true;
 				}
 				return false;
