@@ -584,6 +584,15 @@
 		/// Zusatzfeld (Addon) der Fertigungsauftragsmaske: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		RENTEVIA_POS = 0x21B0075,
+		/// <summary>
+		/// 2D-Barcodes (Kürzelfeld der Fertigungsauftragsmaske): eigener Wert, den kein Schlüssel hat (unteres Byte 0x75
+		/// wie bei den anderen eigenen Werten)
+		/// </summary>
+		Barcodes2DTypen = 0x22D0075,
+		/// <summary>
+		/// Grobplanung der Produktion: eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		ProduktionKapaGrobplanung = 0x22E0075,
 
 		/// <summary>
 		/// Masken der Produktion (Ausschussgründe, Fremdleistungskorrektur der Technologien, Arbeitsgänge): das Produkt PPS

@@ -66,6 +66,8 @@ namespace FormularModul
             // ohne Quelle: die Drucke der Fertigungsaufträge (FertigungsauftragDruck) und ihre Liste (FertigungsauftragSuchPanel)
             Produktionssteuerung = 24,
             Fertigungsauftrag = 25,
+            // ohne Quelle: die Hauptmaske der Fertigungsauftragsdrucke (FertigungsauftragDruckTischDrucker), wie Produktionssteuerung
+            PPS_HauptMaske = Produktionssteuerung,
             /// <summary>Druck der Gebinde (GebindeEditDialog; eigener Wert, keine Quelle)</summary>
             Gebinde = 40,
             /// <summary>Druck der Artikel-/Stücklistenauskunft (HistorieFormular; eigener Wert, keine Quelle)</summary>
@@ -213,7 +215,20 @@ namespace FormularModul
             ANLAGENBUCHHALTUNG_EINZEL = s5,
             Zugänge = s6,
             Verschrottungsliste = s7,
-            Verschrottungsprotokoll = s8
+            Verschrottungsprotokoll = s8,
+            // ohne Quelle (eigene Werte; die Untermaske hat 6 Bits): die Drucke der Fertigungsaufträge (FertigungsauftragDruck,
+            // FertigungsauftragDruckTischDrucker), unter der Maske Produktionssteuerung …
+            Etikettendruck = s1,
+            FehlerSammelKarte = s2,
+            PPS_PD_Packanweisung = s3,
+            PPS_PD_PDSchein = s4,
+            PPS_PDSchein_Nach_Werkbeich = s5,
+            PPS_Qualitaetskontrolle = s6,
+            // … und unter der Maske Fertigungsauftrag
+            LohnschneinNachWerkbereich = s1,
+            Materialentnahmeschein = s2,
+            Material_Arbeitspanung_Stk = s3,
+            Materialliste = s4
         }
 
         #endregion Enumerations

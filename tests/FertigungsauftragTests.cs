@@ -1,0 +1,222 @@
+// The production-order screens stand in 034's item group pps-fa-form (built with -p:WaWiKern=true -p:PPSFA=true
+// -p:PPSFAForm=true); these tests compile only with them: build the tests with -p:DefineConstants=PPSFAFORM and the
+// three properties. This guard goes when the group is folded into the default build.
+#if PPSFAFORM
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using PPS.Fertigungsaufträge;
+using PPS.Planung.Technologien;
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.SpecialControls.Einheiten;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Produktion > Fertigung > Fertigungsaufträge: the order list (FertigungsauftragFormular) and the order data class,
+	/// on the production tests' client database.
+	/// </summary>
+	[Collection("Produktion")]
+	public class FertigungsauftragTests
+	{
+		private readonly ProduktionFixture mandant;
+
+		public FertigungsauftragTests(ProduktionFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM mandant")) == 0)
+				mandant.Db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Produktion-Test"), new Parameter("SprachID", 1));
+			// the units of quantities and times the orders and routings keep (piece; minute, hour)
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM ppseinheit")) == 0)
+			{
+				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 1), new Parameter("KategorieID", 1), new Parameter("fpFaktor", 1m),
+					new Parameter("bDefault", true), new Parameter("aBez", "Stück"), new Parameter("aEinheitenzeichen", "Stk"));
+				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 11), new Parameter("KategorieID", 2), new Parameter("fpFaktor", 1m),
+					new Parameter("bDefault", true), new Parameter("aBez", "Minute"), new Parameter("aEinheitenzeichen", "min"));
+				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 12), new Parameter("KategorieID", 2), new Parameter("fpFaktor", 60m),
+					new Parameter("aBez", "Stunde"), new Parameter("aEinheitenzeichen", "h"));
+			}
+			EinheitenTabelle.Neuladen();
+			// the stock an order books its product into (store, area, place and the stock set-up naming them)
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM lagereinrichtung")) == 0)
+			{
+				mandant.Db.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+				mandant.Db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+				mandant.Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Regal"),
+					new Parameter("bDefault", true), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Normal.ID));
+				mandant.Db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1), new Parameter("Nummer", 1), new Parameter("bDefault", true));
+				mandant.Db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			}
+			// the order mask reads the article's book-keeping settings: a business year and the FiBu parameters of this
+			// client (cached statically with the connection that loaded them first: read anew)
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fibuparameter")) == 0)
+			{
+				int jahrID = mandant.Db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(DateTime.Today.Year, 1, 1)), new Parameter("dateEnde", new DateTime(DateTime.Today.Year, 12, 31)));
+				mandant.Db.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID), new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2));
+			}
+			foreach (Type t in new[] { typeof(FiBuModul.FiBuEinrichtung.FiBuParameter), typeof(FiBuModul.Buchungsperiode.BuchungPeriode), typeof(FiBuModul.Steuerschlüssel.Steuerschlüssel) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			FieldInfo f = null;
+			while (f == null && t != null)
+			{
+				f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				t = t.BaseType;
+			}
+			return (T)f.GetValue(form);
+		}
+
+		private static object Aufrufen(object form, string name)
+		{
+			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
+		}
+
+		/// <summary>
+		/// An article and its routing (technology, same number) with one work step (own performance) and one material
+		/// (a second article) on it, as the routing mask stores them.
+		/// </summary>
+		private int TechnologieAnlegen(string nummer)
+		{
+			int material;
+			return TechnologieAnlegen(nummer, out material);
+		}
+
+		private int TechnologieAnlegen(string nummer, out int matVariante)
+		{
+			int techID = Convert.ToInt32(mandant.Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", nummer), new Parameter("aBezeichnung", "Gehäuse " + nummer),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1)));
+			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 1));
+			int basis = Convert.ToInt32(mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Gehäuse " + nummer), new Parameter("EKFaktorID", ekf)));
+			mandant.Db.InsertValues("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", nummer), new Parameter("TechnologieID", techID));
+			int matBasis = Convert.ToInt32(mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Blech " + nummer), new Parameter("EKFaktorID", ekf)));
+			mandant.Db.InsertValues("varianten", new Parameter("BasisArtikelID", matBasis), new Parameter("aArtikelNummer", "M-" + nummer));
+			matVariante = Convert.ToInt32(mandant.Db.getScalar("SELECT VariantenID FROM varianten WHERE aArtikelNummer=@nr", new Parameter("nr", "M-" + nummer)));
+
+			int agID = Convert.ToInt32(mandant.Db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-" + nummer), new Parameter("aBezeichnung", "Biegen"),
+				new Parameter("bEigenleistbar", 1), new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 1), new Parameter("fpDurchschnittDauerWE", 11)));
+			mandant.Db.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", agID), new Parameter("fpRuestzeit", 10), new Parameter("fpRuestzeitWE", 11),
+				new Parameter("fpDurchlaufzeit", 5), new Parameter("fpDurchlaufzeitWE", 11), new Parameter("fpDurchlaufzeitMaschWE", 11),
+				new Parameter("fpTransportzeitWE", 11), new Parameter("fpLiegezeitWE", 11));
+			int posID = Convert.ToInt32(mandant.Db.InsertValues_ID("techposition", new Parameter("TechnologieID", techID), new Parameter("KomponentID", agID),
+				new Parameter("PosNummer", 10), new Parameter("bCanEigen", 1)));
+			mandant.Db.InsertValues("techposmatzuordnung", new Parameter("OberTechnologieID", techID), new Parameter("TechnologieID", DBNull.Value), new Parameter("TechPosID", posID), new Parameter("VariantenID", matVariante),
+				new Parameter("fpMengeVar", 2), new Parameter("fpMengeVarWE", 1), new Parameter("fpMengeFixWE", 1), new Parameter("fpLieferzeitWE", 11), new Parameter("fpEntnommenWE", 1));
+			return techID;
+		}
+
+		/// <summary>An order of the routing as the order mask stores it: head and main position (the routing's article).</summary>
+		private int AuftragAnlegen(int techID, string nummer, decimal menge)
+		{
+			// the order works on its own copy of the routing (KopieNummer above 0), as the order list looks for
+			int kopie = mandant.Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", nummer), new Parameter("aBezeichnung", "Gehäuse " + nummer),
+				new Parameter("KopieNummer", 1), new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
+			int id = mandant.Db.InsertValues_ID("fertigungsauftrag", new Parameter("TechnologieID", kopie), new Parameter("OriginalTechnologieID", techID), new Parameter("aAuftragnummer", new Random().Next(100000, 999999)),
+				new Parameter("fpSollmenge", menge), new Parameter("fpSollmengeWE", 1), new Parameter("fpZusatzmengeWE", 1),
+				new Parameter("fpMinSollmengeWE", 1), new Parameter("fpAusschussWE", 1),
+				new Parameter("eStatus", FertigungsauftragStatus.Erstellt.ID), new Parameter("eArt", FertigungsauftragArt.Lagerauftrag.ID),
+				new Parameter("Bearbeiter", mandant.User.ID), new Parameter("ErstelltVon", mandant.User.ID), new Parameter("dateAngelegt", DateTime.Now));
+			mandant.Db.InsertValues("fertigungsauftragsposition", new Parameter("AuftragID", id), new Parameter("OberPositionID", DBNull.Value),
+				new Parameter("KomponentenID", kopie), new Parameter("eTyp", FAPositionsTyp.Technologie.ID), new Parameter("aPositionsNummer", "1"),
+				new Parameter("fpSollmenge", menge), new Parameter("fpSollmengeWE", 1), new Parameter("fpIstmengeWE", 1), new Parameter("fpMehrarbeitWE", 1),
+				new Parameter("fpNacharbeitWE", 1), new Parameter("fpAusschussWE", 1), new Parameter("fpEingelagertWE", 1), new Parameter("fpEntnahmeWE", 1),
+				new Parameter("fpMengeEFWE", 1), new Parameter("fpMengeFFWE", 1), new Parameter("fpMengeLagerWE", 1), new Parameter("fpSeriennrMengeWE", 1),
+				new Parameter("fpSollmengeOhneAusschussWE", 1), new Parameter("fpRuestzeitIstWE", 11), new Parameter("fpRuestzeitSollWE", 11),
+				new Parameter("fpSollzeitWE", 11), new Parameter("fpIstzeitWE", 11), new Parameter("fpSollzeitMaschineWE", 11), new Parameter("fpIstzeitMaschineWE", 11));
+			return id;
+		}
+
+		// Produktion > Fertigung > Fertigungsaufträge: the order list finds a stored order of an article's routing, and the
+		// order, read through its data class, is saved with a new target quantity.
+		[Fact]
+		public void OrderIsListedAndSavedWithNewQuantity()
+		{
+			string nummer = "FA-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int techID = TechnologieAnlegen(nummer);
+			int id = AuftragAnlegen(techID, nummer, 25m);
+
+			using (FertigungsauftragFormular form = new FertigungsauftragFormular())
+			{
+				form.Show();
+				FertigungsauftragSuchPanel panel = Feld<FertigungsauftragSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				ToolTipVirtualListView liste = panel.AufträgeListView;
+				bool gefunden = false;
+				for (int i = 0; i < liste.ItemCount; i++)
+					gefunden |= Equals(liste.Items2[i].Tag, id);
+				Assert.True(gefunden);
+			}
+
+			Fertigungsauftrag auftrag = new Fertigungsauftrag(id);
+			Assert.Equal(nummer, auftrag.Technologie.TechnologieNummer);
+			// the order mask (opened from the list) shows the order; a new target quantity entered is saved
+			using (FertigungsauftragEditForm edit = new FertigungsauftragEditForm(auftrag))
+			{
+				edit.Show();
+				Assert.Equal(auftrag.VolleNummer, Feld<Control>(edit, "tbAuftragsnummer").Text);
+				EinheitenControl soll = Feld<EinheitenControl>(edit, "ucSollmenge");
+				Assert.Equal(25m, soll.Wert);
+				soll.Wert = 40m;
+				Aufrufen(edit, "DatenUebernehmen");
+				auftrag.SetModified();
+				Aufrufen(edit, "UpdateButtons");
+				Assert.True((bool)Aufrufen(edit, "Speichern"));
+			}
+			auftrag.LeaveEditmode();
+			Assert.Equal(40m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpSollmenge FROM fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", id))));
+		}
+
+		// Produktion > Fertigung > Fertigungsaufträge, "Neu": an order made from an article's routing takes over its work
+		// step and material list (as the order mask does when a routing is chosen) and is saved with them.
+		[Fact]
+		public void OrderFromArticleRoutingIsSavedWithItsMaterial()
+		{
+			string nummer = "FN-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int material;
+			int techID = TechnologieAnlegen(nummer, out material);
+
+			Fertigungsauftrag auftrag = new Fertigungsauftrag();
+			auftrag.Bearbeiter = mandant.User;
+			auftrag.Sollmenge = new WertEinheit(25m, EinheitenTabelle.GetEinheitByID(1));
+			auftrag.Zusatzmenge = new WertEinheit(0m, EinheitenTabelle.GetEinheitByID(1));
+			auftrag.CreateFertigungsauftrag(new Technologie(techID), false, false, false);
+			auftrag.Save();
+
+			Assert.False(auftrag.IsNew);
+			Assert.Equal(25m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpSollmenge FROM fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", auftrag.ID))));
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fertigungsauftragsposition WHERE AuftragID=@id AND eTyp=@typ",
+				new Parameter("id", auftrag.ID), new Parameter("typ", FAPositionsTyp.Arbeitsgang.ID))));
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fertigungsauftragsposition WHERE AuftragID=@id AND eTyp=@typ AND KomponentenID=@mat",
+				new Parameter("id", auftrag.ID), new Parameter("typ", FAPositionsTyp.Material.ID), new Parameter("mat", material))));
+		}
+
+		// Rule: the order's total quantity is its target plus its additional quantity.
+		[Fact]
+		public void TotalQuantityIsTargetPlusAdditional()
+		{
+			Fertigungsauftrag auftrag = new Fertigungsauftrag();
+			auftrag.Sollmenge = new WertEinheit(100m, EinheitenTabelle.GetEinheitByID(1));
+			auftrag.Zusatzmenge = new WertEinheit(5m, EinheitenTabelle.GetEinheitByID(1));
+			Assert.Equal(105m, auftrag.MengeGesamt.Wert);
+		}
+
+		// Rule: a new order is a stock order in status "Erstellt", not yet released.
+		[Fact]
+		public void NewOrderStartsCreatedAsStockOrder()
+		{
+			Fertigungsauftrag auftrag = new Fertigungsauftrag();
+			Assert.Equal(FertigungsauftragStatus.Erstellt, auftrag.Status);
+			Assert.Equal(FertigungsauftragArt.Lagerauftrag, auftrag.Art);
+			Assert.True(auftrag.IsNew);
+		}
+	}
+}
+#endif
