@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using DatabaseLibrary;
+using WaWi.Belege.Base;
+using WaWi.Belege.Interfaces;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+
+namespace WaWi.Belege.Belegautomation
+{
+	/// <summary>
+	/// Ein Kunde mit gebuchten Lieferscheinen, deren Positionen noch nicht (ganz) in Rechnung gestellt sind.
+	/// </summary>
+	public class RechnungsautomationKunde
+	{
+		public int KundenID;
+		public int Nummer;
+		public string Name = "";
+		public int Lieferscheine;
+		public decimal OffenerBetrag;
+	}
+
+	/// <summary>
+	/// Die Rechnungsautomation (Verkauf > Belegautomation): sucht die Kunden mit gebuchten Lieferscheinen, deren Menge
+	/// nicht voll in Rechnung steht (einkaufartikelpositionen.fpInRechnung unter fpMenge), und stellt je Kunde eine
+	/// Sammelrechnung aus, in die die noch nicht berechnete Menge jeder Lieferscheinposition überführt wird
+	/// (die Überführung der Belegklassen: BelegBase.ArtikelPositionsÜberführung).
+	/// </summary>
+	public class Rechnungsautomation
+	{
+		private const string Offen = "((e.fpMenge>0 AND e.fpInRechnung<e.fpMenge) OR (e.fpMenge<0 AND e.fpInRechnung>e.fpMenge))";
+		private readonly DB_Connection dbConn;
+
+		public Rechnungsautomation(User User)
+		{
+			dbConn = User.Datenbankverbindung;
+		}
+
+		/// <summary>Nur Lieferscheine bis zu diesem Datum (null: alle).</summary>
+		public DateTime? Bis { get; set; }
+
+		/// <summary>Die Kunden mit offenen Lieferscheinen: Anzahl der Lieferscheine und der noch nicht berechnete Betrag.</summary>
+		public List<RechnungsautomationKunde> Kunden()
+		{
+			List<Parameter> parameter = new List<Parameter> { new Parameter("typ", (int)BelegTyp.Lieferschein) };
+			string sql = "SELECT b.GeschaeftspartnerID, k.Nummer, k.aFirm1, COUNT(DISTINCT b.BelegID) AS Anzahl,"
+				+ " SUM(IF(e.fpMenge=0, 0, e.fpGesamtpreis*(e.fpMenge-e.fpInRechnung)/e.fpMenge)) AS Betrag"
+				+ " FROM einkaufbeleg b JOIN einkaufartikelpositionen e ON e.BelegID=b.BelegID LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID"
+				+ " WHERE b.BelegTyp=@typ AND b.bGebucht=1 AND b.bArchiv=0 AND " + Offen;
+			if (Bis.HasValue)
+			{
+				sql += " AND b.dateErstellung<@bis";
+				parameter.Add(new Parameter("bis", Bis.Value.Date.AddDays(1)));
+			}
+			sql += " GROUP BY b.GeschaeftspartnerID, k.Nummer, k.aFirm1 ORDER BY k.Nummer";
+
+			List<RechnungsautomationKunde> kunden = new List<RechnungsautomationKunde>();
+			using (DataReaderEx rd = dbConn.getResultReaderEx(sql, parameter.ToArray()))
+			{
+				while (rd.Read())
+				{
+					kunden.Add(new RechnungsautomationKunde
+					{
+						KundenID = rd.GetNullsafeInt("GeschaeftspartnerID"),
+						Nummer = rd.GetNullsafeInt("Nummer"),
+						Name = rd.GetNullsafeString("aFirm1") ?? "",
+						Lieferscheine = Convert.ToInt32(rd["Anzahl"]),
+						OffenerBetrag = Math.Round(rd.GetNullsafeDecimal("Betrag"), 2),
+					});
+				}
+			}
+			return kunden;
+		}
+
+		/// <summary>Die offenen Lieferscheine des Kunden, nach Datum.</summary>
+		public List<int> Lieferscheine(int KundenID)
+		{
+			List<Parameter> parameter = new List<Parameter> { new Parameter("typ", (int)BelegTyp.Lieferschein), new Parameter("kunde", KundenID) };
+			string sql = "SELECT DISTINCT b.BelegID, b.dateErstellung FROM einkaufbeleg b JOIN einkaufartikelpositionen e ON e.BelegID=b.BelegID"
+				+ " WHERE b.BelegTyp=@typ AND b.bGebucht=1 AND b.bArchiv=0 AND b.GeschaeftspartnerID=@kunde AND " + Offen;
+			if (Bis.HasValue)
+			{
+				sql += " AND b.dateErstellung<@bis";
+				parameter.Add(new Parameter("bis", Bis.Value.Date.AddDays(1)));
+			}
+			sql += " ORDER BY b.dateErstellung, b.BelegID";
+			List<int> ids = new List<int>();
+			using (DataReaderEx rd = dbConn.getResultReaderEx(sql, parameter.ToArray()))
+			{
+				while (rd.Read())
+					ids.Add(rd.GetInt32("BelegID"));
+			}
+			return ids;
+		}
+
+		/// <summary>
+		/// Stellt dem Kunden eine Rechnung über alle offenen Lieferscheine aus und gibt sie zurück (null: nichts offen).
+		/// Je Lieferscheinposition wird die noch nicht berechnete Menge (fpMenge - fpInRechnung) überführt.
+		/// </summary>
+		public BelegBase RechnungErstellen(int KundenID)
+		{
+			List<int> lieferscheine = Lieferscheine(KundenID);
+			if (lieferscheine.Count == 0)
+				return null;
+
+			BelegBase rechnung = WaWi.Belege.Base.Belege.BelegErzeugen(BelegTyp.Rechnung);
+			try
+			{
+				rechnung.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GetGeschäftspartner(KundenID);
+				foreach (int lieferscheinID in lieferscheine)
+				{
+					IBeleg lieferschein = BelegController.BelegLaden(lieferscheinID);
+					foreach (IArtikelPosition position in lieferschein.ArtikelPositionen)
+					{
+						decimal menge = OffeneMenge(position.ID);
+						if (menge != 0)
+							rechnung.ArtikelPositionsÜberführung(position, menge);
+					}
+				}
+				rechnung.Save();
+			}
+			finally
+			{
+				rechnung.LeaveEditmode();
+			}
+			return rechnung;
+		}
+
+		/// <summary>Die noch nicht berechnete Menge einer Lieferscheinposition.</summary>
+		public decimal OffeneMenge(int PositionID)
+		{
+			using (DataReaderEx rd = dbConn.getResultReaderEx("SELECT fpMenge, fpInRechnung FROM einkaufartikelpositionen WHERE EinkaufArtikelPositionenID=@id",
+				new Parameter("id", PositionID)))
+			{
+				if (!rd.Read())
+					return 0m;
+				return rd.GetNullsafeDecimal("fpMenge") - rd.GetNullsafeDecimal("fpInRechnung");
+			}
+		}
+	}
+}

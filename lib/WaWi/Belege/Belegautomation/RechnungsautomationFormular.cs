@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using WaWi.Belege.Base;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
+
+namespace WaWi.Belege.Belegautomation
+{
+	/// <summary>
+	/// Verkauf > Belegautomation > Rechnungsautomation: die Kunden mit offenen (gebuchten, nicht ganz berechneten)
+	/// Lieferscheinen bis zum Stichtag; für die abgehakten stellt "Rechnungen erstellen" je Kunde eine Sammelrechnung
+	/// aus (<see cref="Rechnungsautomation"/>). Der Verlauf nennt jede erstellte Rechnung oder den Fehler.
+	/// </summary>
+	public class RechnungsautomationFormular : Form
+	{
+		private readonly Rechnungsautomation automation;
+		private readonly Panel pnStichtag = new Panel { Dock = DockStyle.Top, Height = 34 };
+		private readonly Label lbBis = new Label();
+		private readonly DateTimePicker dtBis = new DateTimePicker();
+		private readonly ListView lvKunden = new ListView();
+		private readonly TextBox tbVerlauf = new TextBox();
+		private readonly Panel pnKnöpfe = new Panel { Dock = DockStyle.Bottom, Height = 34 };
+		private readonly Button buAktualisieren = new Button();
+		private readonly Button buErstellen = new Button();
+
+		public RechnungsautomationFormular(User User)
+		{
+			automation = new Rechnungsautomation(User);
+			Text = Sprachtools.Translate("Rechnungsautomation");
+			Size = new Size(800, 520);
+
+			lbBis.Text = Sprachtools.Translate("Lieferscheine bis");
+			lbBis.Location = new Point(8, 8);
+			lbBis.Width = 110;
+			dtBis.Location = new Point(120, 5);
+			dtBis.Width = 130;
+			dtBis.Format = DateTimePickerFormat.Short;
+			dtBis.ShowCheckBox = true;
+			dtBis.Checked = false;
+			pnStichtag.Controls.Add(lbBis);
+			pnStichtag.Controls.Add(dtBis);
+
+			lvKunden.Dock = DockStyle.Fill;
+			lvKunden.View = View.Details;
+			lvKunden.FullRowSelect = true;
+			lvKunden.CheckBoxes = true;
+			foreach (string spalte in new[] { "Nummer", "Kunde", "Lieferscheine", "Offener Betrag" })
+				lvKunden.Columns.Add(Sprachtools.Translate(spalte), 180);
+
+			tbVerlauf.Dock = DockStyle.Bottom;
+			tbVerlauf.Height = 120;
+			tbVerlauf.Multiline = true;
+			tbVerlauf.ReadOnly = true;
+			tbVerlauf.ScrollBars = ScrollBars.Vertical;
+
+			buAktualisieren.Text = Sprachtools.Translate("Aktualisieren");
+			buAktualisieren.Location = new Point(8, 5);
+			buAktualisieren.Width = 110;
+			buAktualisieren.Click += delegate { Ausführen(Laden); };
+			buErstellen.Text = Sprachtools.Translate("Rechnungen erstellen");
+			buErstellen.Location = new Point(126, 5);
+			buErstellen.Width = 160;
+			buErstellen.Click += delegate { Ausführen(RechnungenErstellen); };
+			pnKnöpfe.Controls.Add(buAktualisieren);
+			pnKnöpfe.Controls.Add(buErstellen);
+
+			Controls.Add(lvKunden);
+			Controls.Add(tbVerlauf);
+			Controls.Add(pnKnöpfe);
+			Controls.Add(pnStichtag);
+			Laden();
+		}
+
+		public ListView Kunden => lvKunden;
+
+		public string Verlauf => tbVerlauf.Text;
+
+		/// <summary>Liest die Kunden mit offenen Lieferscheinen neu.</summary>
+		public void Laden()
+		{
+			automation.Bis = dtBis.Checked ? dtBis.Value.Date : (DateTime?)null;
+			lvKunden.BeginUpdate();
+			lvKunden.Items.Clear();
+			foreach (RechnungsautomationKunde k in automation.Kunden())
+				lvKunden.Items.Add(new ListViewItem(new[] { k.Nummer.ToString(), k.Name, k.Lieferscheine.ToString(), k.OffenerBetrag.ToString("N2") }) { Tag = k.KundenID });
+			lvKunden.EndUpdate();
+		}
+
+		/// <summary>Stellt den abgehakten Kunden je eine Rechnung aus und liest die Liste neu.</summary>
+		public void RechnungenErstellen()
+		{
+			List<int> kunden = new List<int>();
+			foreach (ListViewItem item in lvKunden.Items)
+				if (item.Checked)
+					kunden.Add((int)item.Tag);
+			foreach (int kundenID in kunden)
+			{
+				try
+				{
+					BelegBase rechnung = automation.RechnungErstellen(kundenID);
+					if (rechnung != null)
+						tbVerlauf.AppendText(Sprachtools.Translate("Rechnung") + " " + rechnung.BelegNummer + ": " + rechnung.Geschäftspartner + "\r\n");
+				}
+				catch (Exception ex)
+				{
+					tbVerlauf.AppendText(Sprachtools.Translate("Fehler") + " (" + kundenID + "): " + ex.Message + "\r\n");
+				}
+			}
+			Laden();
+		}
+
+		private static void Ausführen(Action aktion)
+		{
+			try
+			{
+				aktion();
+			}
+			catch (Exception ex)
+			{
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
+			}
+		}
+	}
+}
