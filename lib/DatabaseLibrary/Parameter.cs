@@ -227,6 +227,9 @@ namespace DatabaseLibrary
 		{
 		}
 
+		/// <summary>Nimmt einen Parameter auf; null (nichts zu schreiben, z. B. ein leerer Text) wird übergangen.</summary>
+		public new void Add(Parameter P) { if (P != null) base.Add(P); }
+
 		public void AddRange(params Parameter[] Parameters)
 		{
 			if (Parameters != null)

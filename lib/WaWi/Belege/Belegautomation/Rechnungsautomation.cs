@@ -22,13 +22,19 @@ namespace WaWi.Belege.Belegautomation
 
 	/// <summary>
 	/// Die Rechnungsautomation (Verkauf > Belegautomation): sucht die Kunden mit gebuchten Lieferscheinen, deren Menge
-	/// nicht voll in Rechnung steht (einkaufartikelpositionen.fpInRechnung unter fpMenge), und stellt je Kunde eine
+	/// nicht voll in Rechnung steht (fpMenge über der berechneten Menge), und stellt je Kunde eine
 	/// Sammelrechnung aus, in die die noch nicht berechnete Menge jeder Lieferscheinposition überführt wird
 	/// (die Überführung der Belegklassen: BelegBase.ArtikelPositionsÜberführung).
 	/// </summary>
 	public class Rechnungsautomation
 	{
-		private const string Offen = "((e.fpMenge>0 AND e.fpInRechnung<e.fpMenge) OR (e.fpMenge<0 AND e.fpInRechnung>e.fpMenge))";
+		/// <summary>
+		/// Die berechnete Menge einer Lieferscheinposition: ihr fpInRechnung oder, wenn mehr, die Menge der Rechnungs-
+		/// positionen, die auf sie als Vorgänger zeigen.
+		/// </summary>
+		private const string Berechnet = "GREATEST(e.fpInRechnung, (SELECT IFNULL(SUM(r.fpMenge),0) FROM einkaufartikelpositionen r JOIN einkaufbeleg rb ON rb.BelegID=r.BelegID"
+			+ " WHERE r.VorgaengerPositionID=e.EinkaufArtikelPositionenID AND rb.BelegTyp IN (@re, @sre, @ere)))";
+		private const string Offen = "e.fpMenge>" + Berechnet;
 		private readonly DB_Connection dbConn;
 
 		public Rechnungsautomation(User User)
@@ -42,9 +48,9 @@ namespace WaWi.Belege.Belegautomation
 		/// <summary>Die Kunden mit offenen Lieferscheinen: Anzahl der Lieferscheine und der noch nicht berechnete Betrag.</summary>
 		public List<RechnungsautomationKunde> Kunden()
 		{
-			List<Parameter> parameter = new List<Parameter> { new Parameter("typ", (int)BelegTyp.Lieferschein) };
+			List<Parameter> parameter = Parameter(new Parameter("typ", (int)BelegTyp.Lieferschein));
 			string sql = "SELECT b.GeschaeftspartnerID, k.Nummer, k.aFirm1, COUNT(DISTINCT b.BelegID) AS Anzahl,"
-				+ " SUM(IF(e.fpMenge=0, 0, e.fpGesamtpreis*(e.fpMenge-e.fpInRechnung)/e.fpMenge)) AS Betrag"
+				+ " SUM(e.fpGesamtpreis*(e.fpMenge-" + Berechnet + ")/e.fpMenge) AS Betrag"
 				+ " FROM einkaufbeleg b JOIN einkaufartikelpositionen e ON e.BelegID=b.BelegID LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID"
 				+ " WHERE b.BelegTyp=@typ AND b.bGebucht=1 AND b.bArchiv=0 AND " + Offen;
 			if (Bis.HasValue)
@@ -75,7 +81,7 @@ namespace WaWi.Belege.Belegautomation
 		/// <summary>Die offenen Lieferscheine des Kunden, nach Datum.</summary>
 		public List<int> Lieferscheine(int KundenID)
 		{
-			List<Parameter> parameter = new List<Parameter> { new Parameter("typ", (int)BelegTyp.Lieferschein), new Parameter("kunde", KundenID) };
+			List<Parameter> parameter = Parameter(new Parameter("typ", (int)BelegTyp.Lieferschein), new Parameter("kunde", KundenID));
 			string sql = "SELECT DISTINCT b.BelegID, b.dateErstellung FROM einkaufbeleg b JOIN einkaufartikelpositionen e ON e.BelegID=b.BelegID"
 				+ " WHERE b.BelegTyp=@typ AND b.bGebucht=1 AND b.bArchiv=0 AND b.GeschaeftspartnerID=@kunde AND " + Offen;
 			if (Bis.HasValue)
@@ -103,10 +109,12 @@ namespace WaWi.Belege.Belegautomation
 			if (lieferscheine.Count == 0)
 				return null;
 
-			BelegBase rechnung = WaWi.Belege.Base.Belege.BelegErzeugen(BelegTyp.Rechnung);
+			BelegBase rechnung = BelegController.BelegErzeugen(BelegTyp.Sammelrechnung, new WindowsControlLibrary.Base.Helper.Token());
 			try
 			{
 				rechnung.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GetGeschäftspartner(KundenID);
+				// die Positionen werden in den gespeicherten Beleg überführt
+				rechnung.Save();
 				foreach (int lieferscheinID in lieferscheine)
 				{
 					IBeleg lieferschein = BelegController.BelegLaden(lieferscheinID);
@@ -126,16 +134,21 @@ namespace WaWi.Belege.Belegautomation
 			return rechnung;
 		}
 
-		/// <summary>Die noch nicht berechnete Menge einer Lieferscheinposition.</summary>
+		/// <summary>Die noch nicht berechnete Menge einer Lieferscheinposition (nie unter 0).</summary>
 		public decimal OffeneMenge(int PositionID)
 		{
-			using (DataReaderEx rd = dbConn.getResultReaderEx("SELECT fpMenge, fpInRechnung FROM einkaufartikelpositionen WHERE EinkaufArtikelPositionenID=@id",
-				new Parameter("id", PositionID)))
-			{
-				if (!rd.Read())
-					return 0m;
-				return rd.GetNullsafeDecimal("fpMenge") - rd.GetNullsafeDecimal("fpInRechnung");
-			}
+			object offen = dbConn.getScalar("SELECT e.fpMenge-" + Berechnet + " FROM einkaufartikelpositionen e WHERE e.EinkaufArtikelPositionenID=@id",
+				Parameter(new Parameter("id", PositionID)).ToArray());
+			return offen == null || offen is DBNull ? 0m : Math.Max(0m, Convert.ToDecimal(offen));
+		}
+
+		/// <summary>Die Parameter einer Abfrage mit den Rechnungstypen, deren Positionen als berechnet zählen.</summary>
+		private static List<Parameter> Parameter(params Parameter[] Weitere)
+		{
+			List<Parameter> parameter = new List<Parameter> { new Parameter("re", (int)BelegTyp.Rechnung), new Parameter("sre", (int)BelegTyp.Sammelrechnung),
+				new Parameter("ere", (int)BelegTyp.Einzelrechnung) };
+			parameter.AddRange(Weitere);
+			return parameter;
 		}
 	}
 }

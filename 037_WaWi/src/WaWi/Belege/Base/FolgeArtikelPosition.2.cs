@@ -111,6 +111,7 @@ namespace WaWi.Belege.Base
 			fremdleistungFlag = 0;
 
 			bestellungsPositionID = QuellPos.BestellungsPositionID;
+			bestellungID = QuellPos.BestellungsPosition.BelegID;
 			abgerufeneMenge = new decimal();
 
 			#region -----  Lieferant  -----
