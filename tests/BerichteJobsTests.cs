@@ -172,5 +172,164 @@ namespace Tests
 			Assert.Equal(0m, new Rechnungsautomation(mandant.User).OffeneMenge(lsPos1));
 			Assert.Equal(0m, new Rechnungsautomation(mandant.User).OffeneMenge(lsPos2));
 		}
+	
+		private static BelegBerichtZeile Zeile(BelegBerichtFormular Form, Func<BelegBerichtZeile, bool> Wo)
+		{
+			return Form.Liste.Items.Cast<ListViewItem>().Select(i => (BelegBerichtZeile)i.Tag).SingleOrDefault(Wo);
+		}
+
+		// Einkauf > Berichte > Bestellübersicht: a purchase order with its goods received so far.
+		[Fact]
+		public void BestellübersichtZeigtEingegangeneMenge()
+		{
+			int bestellung = Beleg(BelegTyp.Bestellung, 3, new DateTime(2026, 4, 1), Wert: 50m);
+			int pos = Position(bestellung, "BE-1", 10, 5m);
+			Folgeposition(Beleg(BelegTyp.Wareneingang, 3, new DateTime(2026, 4, 5)), pos, 4, 5m);
+			using (BelegBerichtFormular form = new BelegBerichtFormular(mandant.User, BelegBerichtArt.Bestellübersicht))
+			{
+				form.Show();
+				BelegBerichtZeile z = Zeile(form, r => r.BelegID == bestellung);
+				Assert.Equal("Gamma Holz", z.Partner);
+				Assert.Equal(10m, z.Menge);
+				Assert.Equal(4m, z.Geliefert);
+				Assert.Equal(50m, z.Wert);
+				Assert.Equal("teilgeliefert", z.Status);
+				Assert.Null(Zeile(form, r => r.BelegID != bestellung && mandant.Db.getScalar("SELECT BelegTyp FROM einkaufbeleg WHERE BelegID=" + r.BelegID).ToString() != ((int)BelegTyp.Bestellung).ToString()));
+			}
+		}
+
+		// Verkauf > Berichte > Auftragsübersicht: orders of the period with their delivery state; a closed order
+		// counts as closed whatever was delivered.
+		[Fact]
+		public void AuftragsübersichtZeigtLieferstandImZeitraum()
+		{
+			int geliefert = Beleg(BelegTyp.Auftrag, 2, new DateTime(2026, 5, 10));
+			Folgeposition(Beleg(BelegTyp.Lieferschein, 2, new DateTime(2026, 5, 11)), Position(geliefert, "AU-1", 3, 1m), 3, 1m);
+			int abgeschlossen = Beleg(BelegTyp.Auftrag, 2, new DateTime(2026, 5, 12));
+			Position(abgeschlossen, "AU-2", 3, 1m);
+			mandant.Db.nonquery("UPDATE einkaufbeleg SET bVorgangabgeschlossen=1 WHERE BelegID=@id", new Parameter("id", abgeschlossen));
+			int früher = Beleg(BelegTyp.Auftrag, 2, new DateTime(2026, 4, 30));
+			using (BelegBerichtFormular form = new BelegBerichtFormular(mandant.User, BelegBerichtArt.Auftragsübersicht))
+			{
+				form.Show();
+				form.Von.Value = new DateTime(2026, 5, 1);
+				form.Von.Checked = true;
+				form.Bis.Value = new DateTime(2026, 5, 31);
+				form.Bis.Checked = true;
+				form.Laden();
+				Assert.Equal("geliefert", Zeile(form, r => r.BelegID == geliefert).Status);
+				Assert.Equal("abgeschlossen", Zeile(form, r => r.BelegID == abgeschlossen).Status);
+				Assert.Null(Zeile(form, r => r.BelegID == früher));
+			}
+		}
+
+		// Verkauf > Berichte > Offene Auftragspositionen: only lines with quantity left to deliver, with the rest
+		// and its value.
+		[Fact]
+		public void OffeneAuftragspositionenZeigenRestmenge()
+		{
+			int auftrag = Beleg(BelegTyp.Auftrag, 1, new DateTime(2026, 6, 1));
+			int offen = Position(auftrag, "OP-1", 6, 2m);
+			int erledigt = Position(auftrag, "OP-2", 2, 3m);
+			int ls = Beleg(BelegTyp.Lieferschein, 1, new DateTime(2026, 6, 2));
+			Folgeposition(ls, offen, 2, 2m);
+			Folgeposition(ls, erledigt, 2, 3m);
+			using (BelegBerichtFormular form = new BelegBerichtFormular(mandant.User, BelegBerichtArt.OffeneAuftragspositionen))
+			{
+				form.Show();
+				BelegBerichtZeile z = Zeile(form, r => r.PositionID == offen);
+				Assert.Equal(4m, z.Offen);
+				Assert.Equal(8m, z.Wert);
+				Assert.Null(Zeile(form, r => r.PositionID == erledigt));
+			}
+		}
+
+		// Verkauf > Belegautomation > Lieferliste: open order lines due by the chosen day, with the stock of the
+		// article and whether it covers the rest; lines due later are not listed.
+		[Fact]
+		public void LieferlisteZeigtFaelligePositionenMitBestand()
+		{
+			int variante = mandant.Db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "LL-1"), new Parameter("aBez", "Leiter"));
+			mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 5));
+			int auftrag = Beleg(BelegTyp.Auftrag, 2, new DateTime(2026, 6, 1));
+			int fällig = Position(auftrag, "LL-1", 4, 1m, new DateTime(2026, 7, 1), variante);
+			int zuViel = Position(auftrag, "LL-1", 9, 1m, new DateTime(2026, 7, 2), variante);
+			int später = Position(auftrag, "LL-1", 1, 1m, new DateTime(2026, 8, 1), variante);
+			using (BelegBerichtFormular form = new BelegBerichtFormular(mandant.User, BelegBerichtArt.Lieferliste))
+			{
+				form.Show();
+				form.Bis.Value = new DateTime(2026, 7, 15);
+				form.Laden();
+				BelegBerichtZeile z = Zeile(form, r => r.PositionID == fällig);
+				Assert.Equal(5m, z.Bestand);
+				Assert.True(z.Lieferbar);
+				Assert.False(Zeile(form, r => r.PositionID == zuViel).Lieferbar);
+				Assert.Null(Zeile(form, r => r.PositionID == später));
+			}
+		}
+
+		// The invoice run takes booked delivery notes up to its day only: an unbooked one and a later one stay out.
+		[Fact]
+		public void RechnungsautomationNimmtNurGebuchteLieferscheineBisZumStichtag()
+		{
+			int auftrag = Beleg(BelegTyp.Auftrag, 2, new DateTime(2026, 9, 1));
+			int pos = Position(auftrag, "RS-1", 9, 1m);
+			Folgeposition(Beleg(BelegTyp.Lieferschein, 2, new DateTime(2026, 9, 2), true), pos, 3, 1m);
+			Folgeposition(Beleg(BelegTyp.Lieferschein, 2, new DateTime(2026, 9, 3), false), pos, 3, 1m);
+			int später = Beleg(BelegTyp.Lieferschein, 2, new DateTime(2026, 9, 20), true);
+			Folgeposition(später, pos, 3, 1m);
+			Rechnungsautomation automation = new Rechnungsautomation(mandant.User) { Bis = new DateTime(2026, 9, 10) };
+			RechnungsautomationKunde beta = automation.Kunden().Single(k => k.KundenID == 2);
+			Assert.Equal(1, beta.Lieferscheine);
+			Assert.Equal(3m, beta.OffenerBetrag);
+			Assert.DoesNotContain(später, automation.Lieferscheine(2));
+		}
+
+		// Lager > Export für Webshop: a web shop article is created in the shop with detail, stock and price; the
+		// stock export then writes the new stock of the article already in the shop and leaves its price.
+		[Fact]
+		public void WebshopExportLegtArtikelAnUndSchreibtBestand()
+		{
+			string shopName = "zephir_bjshop_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			using (DB_Connection root = new DB_Connection("", Datenbank.Server, Datenbank.Port, Datenbank.Benutzer, Datenbank.Passwort))
+				root.nonquery("CREATE DATABASE " + shopName + " CHARACTER SET utf8mb4");
+			try
+			{
+				using (DB_Connection shop = new DB_Connection(shopName, Datenbank.Server, Datenbank.Port, Datenbank.Benutzer, Datenbank.Passwort))
+					foreach (string sql in Datenbank.Anweisungen(StreamDbFixture.Quelle("stubs/Shopware/shopware.sql")))
+						shop.nonquery(sql);
+				int basis = mandant.Db.InsertValues_ID("basisartikel", new Parameter("bWebshop", 1));
+				int variante = mandant.Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "WS-1"), new Parameter("aBez", "Stehleiter"), new Parameter("fpPL1", 49.9m));
+				mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 7));
+				using (Webshop.WebshopExportFormular form = new Webshop.WebshopExportFormular())
+				{
+					form.Show();
+					form.Server.Text = Datenbank.Server;
+					form.Port.Text = Datenbank.Port.ToString();
+					form.Datenbank.Text = shopName;
+					form.Benutzer.Text = Datenbank.Benutzer;
+					form.Passwort.Text = Datenbank.Passwort;
+					form.Exportieren();
+					Assert.Contains(": 1", form.Ergebnis);
+
+					mandant.Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 3));
+					mandant.Db.nonquery("UPDATE varianten SET fpPL1=@p WHERE VariantenID=@v", new Parameter("p", 10m), new Parameter("v", variante));
+					form.Modus.SelectedIndex = 1;
+					form.Exportieren();
+				}
+				using (DB_Connection shop = new DB_Connection(shopName, Datenbank.Server, Datenbank.Port, Datenbank.Benutzer, Datenbank.Passwort))
+				{
+					Assert.Equal("Stehleiter", shop.gettext("SELECT a.name FROM s_articles a JOIN s_articles_details d ON d.id=a.main_detail_id WHERE d.ordernumber='WS-1'"));
+					Assert.Equal(10m, Convert.ToDecimal(shop.getScalar("SELECT instock FROM s_articles_details WHERE ordernumber='WS-1'")));
+					Assert.Equal(49.9, Convert.ToDouble(shop.getScalar("SELECT p.price FROM s_articles_prices p JOIN s_articles_details d ON d.id=p.articledetailsID WHERE d.ordernumber='WS-1'")), 3);
+				}
+			}
+			finally
+			{
+				Webshop.Shopware.ExportGenerator.Modus = Webshop.Shopware.swModus.alle;
+				using (DB_Connection root = new DB_Connection("", Datenbank.Server, Datenbank.Port, Datenbank.Benutzer, Datenbank.Passwort))
+					root.nonquery("DROP DATABASE " + shopName);
+			}
+		}
 	}
 }

@@ -652,7 +652,7 @@ namespace DatabaseLibrary
 			DataRow r = this.table[Index];
 			this.table.RemoveAt(Index);
 			this.dataTable.Rows.Remove(r);
-			if (this.cursor > Index || this.cursor >= this.table.Count)
+			if (this.cursor > Index)
 				this.cursor--;
 			if (this.cursor < 0 && this.table.Count > 0)
 				this.cursor = 0;
