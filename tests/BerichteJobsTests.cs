@@ -331,5 +331,22 @@ namespace Tests
 					root.nonquery("DROP DATABASE " + shopName);
 			}
 		}
+
+		// Lager > Bestandsabgleich Kardex > Abgleich aktivieren: refused while the set-up lacks its store place,
+		// then switched on and saved in the Kardex set-up row.
+		[Fact]
+		public void KardexAbgleichWirdNurBeiVollstaendigerEinrichtungAktiviert()
+		{
+			mandant.Db.nonquery("DELETE FROM postgresqlverbindung");
+			mandant.Db.InsertValues("postgresqlverbindung", new Parameter("PostgresqlverbindungID", WaWi.ImportExport.Kardex.MsSQLEinrichtung.MsSQL_EinrichtungID),
+				new Parameter("aServerIP", "10.0.0.5"), new Parameter("aDatenbank", "kardex"), new Parameter("aUser", "lager"));
+			Assert.Throws<ApplicationException>(() => WaWi.ImportExport.Kardex.KardexAbgleich.Aktivieren(mandant.User));
+			Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT bZephirImportAutomatisch FROM postgresqlverbindung")));
+
+			mandant.Db.nonquery("UPDATE postgresqlverbindung SET LagerplatzID=1");
+			WaWi.ImportExport.Kardex.KardexAbgleich.Aktivieren(mandant.User);
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bZephirImportAutomatisch FROM postgresqlverbindung")));
+			Assert.True(new WaWi.ImportExport.Kardex.MsSQLEinrichtung(mandant.User).AutomatischerAbgleich);
+		}
 	}
 }

@@ -244,7 +244,7 @@ namespace WaWi.ImportExport.Kardex
 			// The locker is created after the row is guaranteed to exist, because the default path
 			// in Laden calls Save first; rowVersionInfo is still null there, which is why Save
 			// checks it before Modify.
-			rowVersionInfo = CreateRowVersionInfo();
+			if (rowVersionInfo == null) rowVersionInfo = CreateRowVersionInfo();
 
 		}
 
