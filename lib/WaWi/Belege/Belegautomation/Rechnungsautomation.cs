@@ -101,7 +101,7 @@ namespace WaWi.Belege.Belegautomation
 
 		/// <summary>
 		/// Stellt dem Kunden eine Rechnung über alle offenen Lieferscheine aus und gibt sie zurück (null: nichts offen).
-		/// Je Lieferscheinposition wird die noch nicht berechnete Menge (fpMenge - fpInRechnung) überführt.
+		/// Je Lieferscheinposition wird die noch nicht berechnete Menge (<see cref="OffeneMenge"/>) überführt.
 		/// </summary>
 		public BelegBase RechnungErstellen(int KundenID)
 		{
