@@ -8859,3 +8859,10 @@ ALTER TABLE einkauffaktor ADD COLUMN IF NOT EXISTS aEKEinheit VARCHAR(255) DEFAU
 -- sachkonto.StSchl: the ID of the account's tax key (SachKonto reads it as int; the VAT changeover and the key
 -- deletion compare it with key IDs).
 ALTER TABLE sachkonto MODIFY StSchl INT DEFAULT 0;
+-- stocktake (Lager > Inventur)
+-- basisartikel.aVKEinheit: the sales unit as text, which the count positions (InventurModul.InventurVariante) and the
+-- count and difference lists of the stocktake form read.
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aVKEinheit VARCHAR(255) DEFAULT '';
+-- reststuecke.FapID: the production-order line a remnant is set aside for (NULL: free); the count start locks only free
+-- remnants of its places.
+ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS FapID INT DEFAULT NULL;
