@@ -5,11 +5,13 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsControlLibrary.Globalization;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.SpecialControls;
 
+using Inventur = WaWi.Artikel.Inventur.Inventur;
+using SelektionsVorgabe = WaWi.Artikel.Inventur.SelektionsVorgabe;
 namespace InventurModul
 {
     public partial class InventurFormular : ZephirBaseForm
@@ -62,7 +64,7 @@ namespace InventurModul
             }
 
             // Criteria can only be changed while the stock-taking is still being edited.
-            if (aktInventur.Status == StatusTyp.Bearbeitung)
+            if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Bearbeitung)
             {
                 // schaltet in den Editiermodus, falls das nicht schon so ist
                 if (!editiermodus)
@@ -160,7 +162,7 @@ namespace InventurModul
 			while(zeile.SubItems.Count<lvZusammenfassung.Columns.Count)
 				zeile.SubItems.Add("");
 
-			Zuordnungselektionsvorgabe zuord=new Zuordnungselektionsvorgabe(user);
+			WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe zuord=new WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe(user);
 
 			zuord.vorgArt=indexArt;
             zuord.VonString=auswahl1;
@@ -170,8 +172,8 @@ namespace InventurModul
 			// built for it with ID -1.
 			if(Lagerauswahl1!=-1 || Lagerauswahl2!=-1)
 			{
-				LagerModul.Lager lagerVon= new Lager(Lagerauswahl1);
-				LagerModul.Lager lagerBis= new Lager(Lagerauswahl2);
+				WaWi.Artikel.Lagerverwaltung.Lager lagerVon= new Lager(Lagerauswahl1);
+				WaWi.Artikel.Lagerverwaltung.Lager lagerBis= new Lager(Lagerauswahl2);
 
 				zuord.LagerVon=lagerVon.Bezeichnung;
 				zuord.LagerBis=lagerBis.Bezeichnung;
@@ -208,13 +210,13 @@ namespace InventurModul
             UpdateButtons();
 		}
 
-		public void AktuallisierePosZusammenfassung(Zuordnungselektionsvorgabe zuord)
+		public void AktuallisierePosZusammenfassung(WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe zuord)
 		{
 			foreach (ListViewItem zeile in lvZusammenfassung.Items)
 			{
 				// Rows are matched by reference to the Tag object, not by content, so only the row
 				// holding this exact instance is rewritten.
-				if((Zuordnungselektionsvorgabe)zeile.Tag==zuord)
+				if((WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe)zeile.Tag==zuord)
 				{
 					zuord.vorgArt=indexArt;
                     zuord.VonString=auswahl1;
@@ -226,8 +228,8 @@ namespace InventurModul
 					}
 					else
 					{
-						LagerModul.Lager lagerVon= new Lager(Lagerauswahl1);
-						LagerModul.Lager lagerBis= new Lager(Lagerauswahl2);
+						WaWi.Artikel.Lagerverwaltung.Lager lagerVon= new Lager(Lagerauswahl1);
+						WaWi.Artikel.Lagerverwaltung.Lager lagerBis= new Lager(Lagerauswahl2);
 
 						zuord.LagerVon=lagerVon.Bezeichnung;
 						zuord.LagerBis=lagerBis.Bezeichnung ;
@@ -301,7 +303,7 @@ namespace InventurModul
 				//i=0 zeigt nur auf Extraitem, darum beginnend bei 1
 				for(int i=1;i<lvZusammenfassung.Items.Count;i++)
 				{
-					Zuordnungselektionsvorgabe zuord=(Zuordnungselektionsvorgabe)lvZusammenfassung.Items[i].Tag;
+					WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe zuord=(WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe)lvZusammenfassung.Items[i].Tag;
 
 					selektvorgabe.vorgArt=zuord.vorgArt;
 					selektvorgabe.NameVon=zuord.VonString;
@@ -433,7 +435,7 @@ namespace InventurModul
 
             // A normal stock-taking needs a chosen preset. A stock transfer can go on without one,
             // but then cobVorgabe.SelectedItem is null in the next step.
-            if (invArt == Art.Normalinventur && cobVorgabe.SelectedIndex == -1)
+            if (invArt == WaWi.Artikel.Inventur.Art.Normalinventur && cobVorgabe.SelectedIndex == -1)
                 return;
 
             if ((sender as Button).Name == this.buVorgabeHinzu.Name)
@@ -460,7 +462,7 @@ namespace InventurModul
                     zeile.SubItems[5].Text = selektvorgabe.vorgVerknuepfung.ToString();
 
 
-                    Zuordnungselektionsvorgabe zuordnung = new Zuordnungselektionsvorgabe(user, selektvorgabe, aktInventur.InventurID);
+                    WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe zuordnung = new WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe(user, selektvorgabe, aktInventur.InventurID);
                     // Rows taken over from a preset count as new assignments for this
                     // stock-taking, so they are saved as inserts.
                     zuordnung.ZuordnungsID = -1;
@@ -517,7 +519,7 @@ namespace InventurModul
             }
             if ((sender as EditableComboBox).Name == this.cobVorgabe.Name)
             {
-                if (aktInventur.Art == Art.Normalinventur)
+                if (aktInventur.Art == WaWi.Artikel.Inventur.Art.Normalinventur)
                 {
                     this.buVorgabeHinzu.Enabled = true;
                     this.buLöschenVorgabe.Enabled = true;
@@ -530,12 +532,12 @@ namespace InventurModul
             // are listed but refused.
             if (cobArt.SelectedIndex == 0)
             {
-                aktInventur.Art = Art.Normalinventur;
+                aktInventur.Art = WaWi.Artikel.Inventur.Art.Normalinventur;
                 InitInventurArt();
             }
             if (cobArt.SelectedIndex == 3)
             {
-                aktInventur.Art = Art.Lagerbuchung;
+                aktInventur.Art = WaWi.Artikel.Inventur.Art.Lagerbuchung;
                 InitInventurArt();
             }
             // Setting SelectedIndex here fires this handler again with 0 or 3, which calls
@@ -543,11 +545,11 @@ namespace InventurModul
             // type matches.
             if (cobArt.SelectedIndex == 1 || cobArt.SelectedIndex == 2)
             {
-                if (aktInventur.Art == Art.Normalinventur)
+                if (aktInventur.Art == WaWi.Artikel.Inventur.Art.Normalinventur)
                 {
                     cobArt.SelectedIndex = 0;
                 }
-                if (aktInventur.Art == Art.Lagerbuchung)
+                if (aktInventur.Art == WaWi.Artikel.Inventur.Art.Lagerbuchung)
                 {
                     cobArt.SelectedIndex = 3;
                 }
@@ -769,7 +771,7 @@ namespace InventurModul
             if (aktInventur == null) return;
 
             // falls die Inventur noch in Bearbeitung ist
-            if (aktInventur.Status == StatusTyp.Bearbeitung)
+            if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Bearbeitung)
             {
                 // schaltet in den Editiermodus, falls das nicht schon so ist
                 if (!editiermodus) Editiermodus(true);
@@ -777,7 +779,7 @@ namespace InventurModul
                 using (SelektionFormular selektionDialog = new SelektionFormular(this))
                 {
                     selektionDialog.Bearbeitung = true;
-                    selektionDialog.zuord = (Zuordnungselektionsvorgabe)lvZusammenfassung.SelectedItems[0].Tag;
+                    selektionDialog.zuord = (WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe)lvZusammenfassung.SelectedItems[0].Tag;
                     // The criterion type and link are read back from the displayed row text, so
                     // these cells must hold exactly the enum names that ErmittleIntVorgabeArt and
                     // ErmittleIntVerknuepfung expect.

@@ -10,11 +10,12 @@ namespace InventurModul
 	using System.Windows.Forms;
 	using WindowsControlLibrary;
 	using Projekt = ProjektModul.Projekt;
-	using Lager = LagerModul.Lager;
+	using Lager = WaWi.Artikel.Lagerverwaltung.Lager;
 	using Point = System.Drawing.Point;
 	using Rectangle = System.Drawing.Rectangle;
 	using PersonalModul;
 	using WindowsControlLibrary.Globalization;
+	using Inventur = WaWi.Artikel.Inventur.Inventur;
 
 	public partial class InventurFormular : ZephirBaseForm
 	{
@@ -28,8 +29,8 @@ namespace InventurModul
 			{
 				// A locked default location of the store or of the area rejects the choice; the
 				// exception leaves the location list below as it was.
-				if (LagerModul.LagerPlatz.GetLagerSperre(ucZielLagerVorgabe.LagerBereich.Lager.DefaultBereich.DefaultLagerPlatz.ID)
-					|| LagerModul.LagerPlatz.GetLagerBereichSperre(ucZielLagerVorgabe.LagerBereich.DefaultLagerPlatz.ID))
+				if (WaWi.Artikel.Lagerverwaltung.LagerPlatz.GetLagerSperre(ucZielLagerVorgabe.LagerBereich.Lager.DefaultBereich.DefaultLagerPlatz.ID)
+					|| WaWi.Artikel.Lagerverwaltung.LagerPlatz.GetLagerBereichSperre(ucZielLagerVorgabe.LagerBereich.DefaultLagerPlatz.ID))
 					throw new System.InvalidOperationException(Sprachtools.Translate("Das ausgewählte Ziellager/Lagerbereich ist gesperrt und kann nicht verwendet werden!"));
 			}
 			cobZielLagerplatzVorgabe.Items.Clear();
@@ -37,7 +38,7 @@ namespace InventurModul
 			cobZielLagerplatzVorgabe.Protected = true;
 			if (ucZielLagerVorgabe.LagerBereich != null)
 			{
-				foreach (LagerModul.LagerPlatz lp in ucZielLagerVorgabe.LagerBereich.Lagerplätze)
+				foreach (WaWi.Artikel.Lagerverwaltung.LagerPlatz lp in ucZielLagerVorgabe.LagerBereich.Lagerplätze)
 				{
 					if (!lp.IsDefault)
 					{
@@ -139,7 +140,7 @@ namespace InventurModul
 			// selected.
 			miZähllistenBearbeiten.Visible = (lvZähllisten.SelectedItems.Count != 0 
 				&& this.aktInventur != null 
-				&& this.aktInventur.Status != StatusTyp.Fertig); 
+				&& this.aktInventur.Status != WaWi.Artikel.Inventur.StatusTyp.Fertig); 
 			UpdateButtons();
 		}
 		private void lvZähllisten_Leave(object sender, System.EventArgs e)
@@ -219,14 +220,14 @@ namespace InventurModul
 				// The timer is paused during the save and always re-enabled in finally, also after
 				// an error.
 				TimerThreadManager.DisableTimer();
-				if (aktInventur.Art == Art.Inventur)
+				if (aktInventur.Art == WaWi.Artikel.Inventur.Art.Inventur)
 				{
 					worker.DoWorkEventArgs = e;
 					aktInventurauswahl.Save(worker);
 				}
 				else
 				{
-					if (aktInventur.Art == Art.Lagerbuchung)
+					if (aktInventur.Art == WaWi.Artikel.Inventur.Art.Lagerbuchung)
 					{
 						worker.DoWorkEventArgs = e;
 						aktLagerbuchungAuswahl.Save(worker);
@@ -249,7 +250,7 @@ namespace InventurModul
 			try
 			{
 				TimerThreadManager.DisableTimer();
-				if (aktInventur.Art == Art.Inventur)
+				if (aktInventur.Art == WaWi.Artikel.Inventur.Art.Inventur)
 				{
 					// The variant IDs are read before the rows are locked and the count lists are
 					// closed, so the stock update afterwards works on the IDs captured at this
@@ -315,7 +316,7 @@ namespace InventurModul
 				}
 				else
 				{
-					if (aktInventur.Art == Art.Lagerbuchung)
+					if (aktInventur.Art == WaWi.Artikel.Inventur.Art.Lagerbuchung)
 					{
 						int count = 0;
 						int outOf = umlagerungsliste.Artikelpositionen.Count;
@@ -437,12 +438,12 @@ namespace InventurModul
 		}
 		private void miStart_Click(object sender, System.EventArgs e)
 		{
-			if (buStartAbschluss.Enabled && aktInventur != null && aktInventur.Status == StatusTyp.Bearbeitung)
+			if (buStartAbschluss.Enabled && aktInventur != null && aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Bearbeitung)
 				Start();
 		}
 		private void miAbschluss_Click(object sender, System.EventArgs e)
 		{
-			if (buStartAbschluss.Enabled && aktInventur != null && aktInventur.Status == StatusTyp.Laufend)
+			if (buStartAbschluss.Enabled && aktInventur != null && aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Laufend)
 				Abschluss();
 		}
 		private void tbNummer_TextChanged(object sender, System.EventArgs e)

@@ -10,6 +10,7 @@ using DatabaseLibrary;
 
 using WindowsControlLibrary.Globalization;
 
+using Inventur = WaWi.Artikel.Inventur.Inventur;
 namespace InventurModul
 {
 	/// <summary>
@@ -54,7 +55,7 @@ namespace InventurModul
 
 			private void GetAllArtikelIDs(Inventur current)
 			{
-				foreach(Zuordnungselektionsvorgabe item in current.ZuordList)
+				foreach(WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe item in current.ZuordList)
 				{
 
 					// A range is used only when both bounds are positive, e.g. 5 to 8 adds 5, 6,

@@ -7,12 +7,14 @@ using System.Data;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using FormularModul;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using PersonalModul;
 using Stammdaten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 using Word=Microsoft.Office.Interop.Word;
+using Inventur = WaWi.Artikel.Inventur.Inventur;
+using InventurLagerbuchung = WaWi.Artikel.Inventur.InventurLagerbuchung;
 namespace InventurModul {
     public partial class InventurFormular : ZephirBaseForm {
         /// <summary>
@@ -29,8 +31,8 @@ namespace InventurModul {
             gestartet=false;
             start=true;
             resetTabPages();
-            switch(aktInventur.Art) {
-                case Art.Normalinventur:
+            switch (aktInventur.Art.ID) {
+                case 0: // Normalinventur
                     // For a normal count, the count-list tab is loaded before the difference check
                     // runs, so the booking worker later sees loaded lists.
                     loadTabPage(tabPageZähllisten);
@@ -113,7 +115,7 @@ namespace InventurModul {
                     if(pd.ShowDialog(this)!=DialogResult.OK) {
                         gestartet=true;
                         start=false;
-                        aktInventur.Status=StatusTyp.Laufend;
+                        aktInventur.Status=WaWi.Artikel.Inventur.StatusTyp.Laufend;
                         ZephirEvents.EndCacheEvents(this,false);
                         return;
                     }
@@ -123,12 +125,12 @@ namespace InventurModul {
                     if(pd.Aborted) {
                         gestartet=true;
                         start=false;
-                        aktInventur.Status=StatusTyp.Laufend;
+                        aktInventur.Status=WaWi.Artikel.Inventur.StatusTyp.Laufend;
                         return;
                     }
                     // The status is set to Fertig before Speichern so the saved record shows the
                     // count as finished.
-                    aktInventur.Status=StatusTyp.Fertig;
+                    aktInventur.Status=WaWi.Artikel.Inventur.StatusTyp.Fertig;
                     Speichern();
                     buStartAbschluss.Enabled=false;
                     UpdateButtons();
@@ -137,7 +139,7 @@ namespace InventurModul {
                     break;
                 // A stock booking runs the same worker without the difference checks and without
                 // event caching.
-                case Art.Lagerbuchung:
+                case 3: // Lagerbuchung
                     loadTabPage(tabPageUmlagerungsliste);
                     ProgressDialogBGW pd2=new ProgressDialogBGW();
                     pd2.Text=Sprachtools.Translate("Abschluss Lagerbuchung");
@@ -146,10 +148,10 @@ namespace InventurModul {
                     if(pd2.ShowDialog(this)!=DialogResult.OK) {
                         gestartet=true;
                         start=false;
-                        aktInventur.Status=StatusTyp.Laufend;
+                        aktInventur.Status=WaWi.Artikel.Inventur.StatusTyp.Laufend;
                         return;
                     }
-                    aktInventur.Status=StatusTyp.Fertig;
+                    aktInventur.Status=WaWi.Artikel.Inventur.StatusTyp.Fertig;
                     Speichern();
                     buStartAbschluss.Enabled=false;
                     UpdateButtons();
@@ -163,7 +165,7 @@ namespace InventurModul {
 				buVerwerfen.Enabled=false;
             } catch(Exception ex) {
                 ZephirEvents.Notification(ex);
-                aktInventur.Status=StatusTyp.Laufend;
+                aktInventur.Status=WaWi.Artikel.Inventur.StatusTyp.Laufend;
             }
         }
 
@@ -172,7 +174,7 @@ namespace InventurModul {
         /// leaves the view unchanged.
         /// </summary>
         private void LvDifferenzlisteLaden() {
-            if(aktInventur!=null && aktInventur.Status==StatusTyp.Laufend) {
+            if(aktInventur!=null && aktInventur.Status==WaWi.Artikel.Inventur.StatusTyp.Laufend) {
                 Cursor=Cursors.WaitCursor;
                 string statement="SELECT {0} FROM {1} WHERE {2} {3}";
                 // Values are per sales unit. A missing or zero fpVKMenge is treated as 1 so the
@@ -521,7 +523,7 @@ namespace InventurModul {
             // Builds the location text from the location name, area and place number, joined by
             // Lager.Separator. An empty area or place 0 becomes NULL, which CONCAT_WS skips. The
             // total value is per sales unit, like the difference list.
-            lvZähllistePositionen2.Init(dbConn,"SELECT aVariantenNummer,aVariantenBezeichnung,CONCAT_WS('"+LagerModul.Lager.Separator+"',aLagerortBezeichnung,IF(aLagerbereich='',NULL,CONCAT_WS('"+LagerModul.Lager.Separator+"',aLagerbereich,IF(Lagerplatznummer=0,NULL,Lagerplatznummer)))) AS Lager,aSeriennummer,aChargennummer,aZeichnungsnummer,sumSollMenge,sumIstMenge,aVKEinheit,fpSollWert,fpIstWert,(fpIstWert*sumIstMenge)/vkmengenfaktor AS fpGesamtIstWert,InventurVarianteID,vkmengenfaktor FROM ("+statement2+") AS subquery","InventurVarianteID",1000);
+            lvZähllistePositionen2.Init(dbConn,"SELECT aVariantenNummer,aVariantenBezeichnung,CONCAT_WS('"+WaWi.Artikel.Lagerverwaltung.Lager.Separator+"',aLagerortBezeichnung,IF(aLagerbereich='',NULL,CONCAT_WS('"+WaWi.Artikel.Lagerverwaltung.Lager.Separator+"',aLagerbereich,IF(Lagerplatznummer=0,NULL,Lagerplatznummer)))) AS Lager,aSeriennummer,aChargennummer,aZeichnungsnummer,sumSollMenge,sumIstMenge,aVKEinheit,fpSollWert,fpIstWert,(fpIstWert*sumIstMenge)/vkmengenfaktor AS fpGesamtIstWert,InventurVarianteID,vkmengenfaktor FROM ("+statement2+") AS subquery","InventurVarianteID",1000);
         }
 
         private void UmlagerungsListeBestimmen(){

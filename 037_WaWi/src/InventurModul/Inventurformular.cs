@@ -9,10 +9,11 @@ using System.Xml.Serialization;
 using System.Security.Permissions;
 using WindowsControlLibrary;
 using ArtikelModul;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.Globalization;
 
 
+using Inventur = WaWi.Artikel.Inventur.Inventur;
 namespace InventurModul
 {
     public partial class InventurFormular : WindowsControlLibrary.ZephirBaseForm
@@ -90,7 +91,7 @@ namespace InventurModul
         private void SelektionLagerbuchungBilden(bool neu)
         {
             if (aktInventur == null) return;
-            if (aktInventur.Status == StatusTyp.Bearbeitung)
+            if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Bearbeitung)
             {
                 if (!editiermodus)
                 {
@@ -99,7 +100,7 @@ namespace InventurModul
                 if (neu)
                 {
                     LagerbuchungSelektionFormular _f = new LagerbuchungSelektionFormular(user, ucZielLagerVorgabe.LagerBereich,
-                            (LagerModul.LagerPlatz)cobZielLagerplatzVorgabe.SelectedItem, lvZusammenfassungLagerbuchung);
+                            (WaWi.Artikel.Lagerverwaltung.LagerPlatz)cobZielLagerplatzVorgabe.SelectedItem, lvZusammenfassungLagerbuchung);
                     if (_f.ShowDialog(this) == DialogResult.OK)
                     {
                         HinzulvZusammenfassungLagerbuchung(_f.variante, _f.ausgangslager, _f.ziellager, _f.menge);
@@ -108,7 +109,7 @@ namespace InventurModul
                 }
                 else
                 {
-                    ZuordnungLagerbuchungselektion _z = (ZuordnungLagerbuchungselektion)lvZusammenfassungLagerbuchung.SelectedItems[0].Tag;
+                    WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion _z = (WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion)lvZusammenfassungLagerbuchung.SelectedItems[0].Tag;
                     LagerbuchungSelektionFormular _f = new LagerbuchungSelektionFormular(user, _z, lvZusammenfassungLagerbuchung);
                     if (_f.ShowDialog(this) == DialogResult.OK)
                     {
@@ -128,7 +129,7 @@ namespace InventurModul
         private void HinzulvZusammenfassungLagerbuchung(WaWi.Artikel.Artikelstamm.Artikel variante, UmlagerungLagervariante ausgangslager, UmlagerungLagervariante ziellager, decimal umlagerungsmenge)
         {
             ListViewItem _alv = new ListViewItem(new string[lvZusammenfassungLagerbuchung.Columns.Count]);
-            ZuordnungLagerbuchungselektion _z = new ZuordnungLagerbuchungselektion(user);
+            WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion _z = new WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion(user);
             _z.artikelNummer = variante.Artikelnummer;
             _z.artikelBez = variante.Bezeichnung;
             _z.artikelID = variante.ID;
@@ -176,7 +177,7 @@ namespace InventurModul
         private void AktuallisierelvZusammenfassungLagerbuchung(WaWi.Artikel.Artikelstamm.Artikel variante, UmlagerungLagervariante ausgangslager, UmlagerungLagervariante ziellager, decimal umlagerungsmenge)
         {
             ListViewItem _lvitem = lvZusammenfassungLagerbuchung.SelectedItems[0];
-            ZuordnungLagerbuchungselektion _z = (ZuordnungLagerbuchungselektion)_lvitem.Tag;
+            WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion _z = (WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion)_lvitem.Tag;
             _z.artikelNummer = variante.Artikelnummer;
             _z.artikelBez = variante.Bezeichnung;
             _z.artikelID = variante.ID;
@@ -224,22 +225,22 @@ namespace InventurModul
                 inventurSuchPanel.TabStop = false;
                 // Start/finish and discard are offered only for runs in progress or in
                 // Bearbeitung.
-                if (aktInventur.Status == StatusTyp.Laufend || aktInventur.Status == StatusTyp.Bearbeitung)
+                if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Laufend || aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Bearbeitung)
                 {
                     buStartAbschluss.Enabled = true;
                     buVerwerfen.Enabled = true;
                 }
-                switch (aktInventur.Art)
+                switch (aktInventur.Art.ID)
                 {
-                    case Art.Normalinventur:
+                    case 0: // Normalinventur
                         {
-                            if (aktInventur.Status == StatusTyp.Bearbeitung)
+                            if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Bearbeitung)
                             {
                                 buZähllisten.Enabled = false;
                                 cobVorgabe.Enabled = true;
                                 SetEditable(groupBox5, true);
                             }
-                            else if (aktInventur.Status == StatusTyp.Laufend)
+                            else if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Laufend)
                             {
                                 lvZusammenfassung.Protected = true;
                                 SetEditable(groupBox5, false);
@@ -250,7 +251,7 @@ namespace InventurModul
                                 buLöschenVorgabe.Enabled = false;
                                 buSpeichernVorgabe.Enabled = false;
                             }
-                            else if (aktInventur.Status == StatusTyp.Neu)
+                            else if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Neu)
                             {
                                 // A new run is entirely read-only until it moves on to
                                 // Bearbeitung.
@@ -259,19 +260,19 @@ namespace InventurModul
                             }
                             break;
                         }
-                    case Art.Lagerbuchung:
+                    case 3: // Lagerbuchung
                         {
-                            if (aktInventur.Status == StatusTyp.Bearbeitung)
+                            if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Bearbeitung)
                             {
                                 SetEditable(groupBox6, true);
                             }
-                            else if (aktInventur.Status == StatusTyp.Laufend)
+                            else if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Laufend)
                             {
                                 lvZusammenfassungLagerbuchung.Protected = true;
                                 SetEditable(AllgemeinGroupBox, false);
                                 SetEditable(groupBox6, false);
                             }
-                            else if (aktInventur.Status == StatusTyp.Neu)
+                            else if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Neu)
                             {
                                 SetEditable(tcFormular, false);
                                 // These document checkboxes stay usable even though a new transfer
@@ -343,9 +344,9 @@ namespace InventurModul
             tbBezeichnung.Text = aktInventur.Bezeichnung;
             tbInfo.Text = aktInventur.Info;
             ucStandardlager.Lagerplatz = aktInventur.LagerFürNichtZugeordneteArtikel;
-            switch (aktInventur.Art)
+            switch (aktInventur.Art.ID)
             {
-                case Art.Normalinventur:
+                case 0: // Normalinventur
                     cbSeriennummern.Checked = aktInventur.SeriennummerVerwaltung;
                     cbChargennummern.Checked = aktInventur.ChargennummerVerwaltung;
                     cbZeichnungsnummern.Checked = aktInventur.ZeichnungsnummerVerwaltung;
@@ -368,7 +369,7 @@ namespace InventurModul
                     cobFehlmengenbasis.SelectedIndex = (int)aktInventur.Fehlmengenbasis;
 
                     break;
-                case Art.Lagerbuchung:
+                case 3: // Lagerbuchung
                     cbSerienLagerbuchung.Checked = aktInventur.SeriennummerVerwaltung;
                     cbChargenLagerbuchung.Checked = aktInventur.ChargennummerVerwaltung;
                     cbZeichnungenLagerbuchung.Checked = aktInventur.ZeichnungsnummerVerwaltung;
@@ -384,14 +385,14 @@ namespace InventurModul
             if (aktInventur.abschluss.ToShortDateString() == "01.01.0001") tbAbschluss.Text = "";
             else tbAbschluss.Text = aktInventur.abschluss.ToString();
             cobArt.SelectedIndex = (int)aktInventur.Art;
-            if (aktInventur.Status == StatusTyp.Bearbeitung)
+            if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Bearbeitung)
             {
                 // start and gestartet are only changed for Bearbeitung and Laufend. For any other
                 // status they keep their previous values.
                 start = true;
                 gestartet = false;
             }
-            else if (aktInventur.Status == StatusTyp.Laufend)
+            else if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Laufend)
             {
                 start = false;
                 gestartet = true;
@@ -411,17 +412,17 @@ namespace InventurModul
                 // is set back to the saved value at the end.
                 bool _editiermodus = editiermodus;
                 editiermodus = false;
-                switch (aktInventur.Art)
+                switch (aktInventur.Art.ID)
                 {
-                    case Art.Normalinventur:
+                    case 0: // Normalinventur
                         {
                             aktInventurauswahl = new InventurAuswahl(aktInventur);
                             // Row 0 is the entry row that Empty() creates and that carries the
                             // "new selection filter" text, not a filter, so the loop starts at 1.
-                            // Every later row's Tag must be a Zuordnungselektionsvorgabe.
+                            // Every later row's Tag must be a WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe.
                             for (int _a = 1; _a < lvZusammenfassung.Items.Count; _a++)
                             {
-                                Zuordnungselektionsvorgabe _z = (Zuordnungselektionsvorgabe)lvZusammenfassung.Items[_a].Tag;
+                                WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe _z = (WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe)lvZusammenfassung.Items[_a].Tag;
                                 aktInventurauswahl.AuswahlArt = _z.vorgArt;
                                 aktInventurauswahl.AuswahlVonInt = _z.VonInt;
                                 aktInventurauswahl.AuswahlBisInt = _z.BisInt;
@@ -458,16 +459,16 @@ namespace InventurModul
 
                             break;
                         }
-                    case Art.Lagerbuchung:
+                    case 3: // Lagerbuchung
                         {
-                            aktLagerbuchungAuswahl = new LagerbuchungAuswahl(aktInventur);
+                            aktLagerbuchungAuswahl = new WaWi.Artikel.Inventur.LagerbuchungAuswahl(aktInventur);
                             // Row 0 is the entry row, so the loop starts at 1. Rows without a Tag
                             // are skipped.
                             for (int _a = 1; _a < lvZusammenfassungLagerbuchung.Items.Count; _a++)
                             {
                                 if (lvZusammenfassungLagerbuchung.Items[_a].Tag != null)
                                 {
-                                    ZuordnungLagerbuchungselektion _z = (ZuordnungLagerbuchungselektion)lvZusammenfassungLagerbuchung.Items[_a].Tag;
+                                    WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion _z = (WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion)lvZusammenfassungLagerbuchung.Items[_a].Tag;
                                     aktLagerbuchungAuswahl.varianteID = _z.artikelID;
                                     aktLagerbuchungAuswahl.ausgangsLagerOrtID = _z.ausgangsLagerOrtID;
                                     aktLagerbuchungAuswahl.ausgangsLOBereichID = _z.ausgangsLOBereichID;
@@ -505,9 +506,9 @@ namespace InventurModul
             // page collection does not run the tab-change logic. It is attached again before the
             // inventory list tab is selected.
             tcFormular.SelectedIndexChanged -= new System.EventHandler(this.tcFormular_SelectedIndexChanged);
-            switch (aktInventur.Art)
+            switch (aktInventur.Art.ID)
             {
-                case Art.Normalinventur:
+                case 0: // Normalinventur
                     {
                         lvUmlagerungsListe.Visible = false;
                         groupBox6.Visible = false;
@@ -536,7 +537,7 @@ namespace InventurModul
                         }
                         break;
                     }
-                case Art.Lagerbuchung:
+                case 3: // Lagerbuchung
                     {
                         lvUmlagerungsListe.Visible = true;
                         groupBox6.Visible = true;
@@ -570,9 +571,9 @@ namespace InventurModul
         }
         private void SpeichernZuordnung()
         {
-            switch (aktInventur.Art)
+            switch (aktInventur.Art.ID)
             {
-                case Art.Normalinventur:
+                case 0: // Normalinventur
                     {
                         try
                         {
@@ -580,7 +581,7 @@ namespace InventurModul
                             // inserted, so filters that were already saved are not written again.
                             for (int _a = 1; _a < lvZusammenfassung.Items.Count; _a++)
                             {
-                                Zuordnungselektionsvorgabe _z = (Zuordnungselektionsvorgabe)lvZusammenfassung.Items[_a].Tag;
+                                WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe _z = (WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe)lvZusammenfassung.Items[_a].Tag;
                                 if (_z.ZuordnungsID == -1)
                                 {
                                     _z.InventurID = aktInventur.InventurID;
@@ -594,7 +595,7 @@ namespace InventurModul
                         }
                         break;
                     }
-                case Art.Lagerbuchung:
+                case 3: // Lagerbuchung
                     {
                         try
                         {
@@ -603,7 +604,7 @@ namespace InventurModul
                             // edited later.
                             for (int _a = 1; _a < lvZusammenfassungLagerbuchung.Items.Count; _a++)
                             {
-                                ZuordnungLagerbuchungselektion _z = (ZuordnungLagerbuchungselektion)lvZusammenfassungLagerbuchung.Items[_a].Tag;
+                                WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion _z = (WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion)lvZusammenfassungLagerbuchung.Items[_a].Tag;
                                 if (_z.ZuordnungLagerbuchungselektionID == -1)
                                 {
                                     _z.InventurID = aktInventur.InventurID;
@@ -625,9 +626,9 @@ namespace InventurModul
         }
         private bool ZusammenfassungVorhanden()
         {
-            switch (aktInventur.Art)
+            switch (aktInventur.Art.ID)
             {
-                case Art.Normalinventur:
+                case 0: // Normalinventur
                     {
                         // The loop only counts the rows. A count of 1 means only the entry row
                         // exists, so there is no filter. Any other count, including 0, returns
@@ -643,7 +644,7 @@ namespace InventurModul
                             return true;
                         }
                     }
-                case Art.Lagerbuchung:
+                case 3: // Lagerbuchung
                     {
                         // Same row count as above: exactly 1 row means no planned transfer has
                         // been entered.
@@ -670,10 +671,10 @@ namespace InventurModul
         }
         private void ZusammenfassungListViewLaden()
         {
-            switch (aktInventur.Art)
+            switch (aktInventur.Art.ID)
             {
 
-                case Art.Normalinventur:
+                case 0: // Normalinventur
                     {
                         // Clear removes every row. Empty() in ZusammenfassungListViewFüllen then
                         // puts the entry row back at index 0 before the stored rows are appended.
@@ -681,7 +682,7 @@ namespace InventurModul
                         ZusammenfassungListViewFüllen();
                         aktInventur.ErmittleZuordnung();
 
-                        foreach (Zuordnungselektionsvorgabe _z in aktInventur.ZuordList)
+                        foreach (WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe _z in aktInventur.ZuordList)
                         {
                             ListViewItem _alv = new ListViewItem(new string[lvZusammenfassung.Columns.Count]);
                             _alv.SubItems[chZNIArt.Index].Text = _z.vorgArt.ToString();
@@ -697,15 +698,15 @@ namespace InventurModul
                         }
                         break;
                     }
-                case Art.Lagerbuchung:
+                case 3: // Lagerbuchung
                     {
                         lvZusammenfassungLagerbuchung.Items.Clear();
                         ZusammenfassungListViewFüllen();
                         aktInventur.ErmittleZuordnung();
 
-                        // ZuordList must hold ZuordnungLagerbuchungselektion objects for this kind
+                        // ZuordList must hold WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion objects for this kind
                         // of run. The cast in the foreach fails otherwise.
-                        foreach (ZuordnungLagerbuchungselektion _z in aktInventur.ZuordList)
+                        foreach (WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion _z in aktInventur.ZuordList)
                         {
                             ListViewItem _alv = new ListViewItem(new string[lvZusammenfassungLagerbuchung.Columns.Count]);
                             _alv.SubItems[chZLBArtikel.Index].Text = _z.artikelNummer;
@@ -737,8 +738,8 @@ namespace InventurModul
         /// </summary>
         private void SollvorgabeWertbasisSpeichern()
         {
-            aktInventur.Wertbasis = (Wertbasis)cobWertbasis.SelectedIndex;
-            aktInventur.Fehlmengenbasis = (Fehlmengenbasis)cobFehlmengenbasis.SelectedIndex;
+            aktInventur.Wertbasis = (WaWi.Artikel.Inventur.Wertbasis)cobWertbasis.SelectedIndex;
+            aktInventur.Fehlmengenbasis = (WaWi.Artikel.Inventur.Fehlmengenbasis)cobFehlmengenbasis.SelectedIndex;
             aktInventur.RahmenwerteSpeichern();
         }
     }

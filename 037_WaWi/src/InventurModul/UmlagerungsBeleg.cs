@@ -5,6 +5,8 @@ using WindowsControlLibrary.Globalization;
 using System.Collections;
 using WindowsControlLibrary.Benutzerverwaltung;
 
+using Inventur = WaWi.Artikel.Inventur.Inventur;
+using InventurLagerbuchung = WaWi.Artikel.Inventur.InventurLagerbuchung;
 namespace InventurModul
 {
 	public class UmlagerungsBeleg

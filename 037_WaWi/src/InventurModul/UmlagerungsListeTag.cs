@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using ArtikelModul;
-using StammdatenModul;
 
+using Inventur = WaWi.Artikel.Inventur.Inventur;
+using InventurLagerbuchung = WaWi.Artikel.Inventur.InventurLagerbuchung;
 namespace InventurModul
 {
     /// <summary>
@@ -291,21 +292,21 @@ namespace InventurModul
             {
                 // True only for the LagerPlusVerkauf mode. This needs user, which the default
                 // constructor leaves null.
-                return InventurVariante.SerienNrVerw(user, ivlb[0].VariantenID) == ArtikelModul.SerienNrVerw.LagerPlusVerkauf;
+                return InventurVariante.SerienNrVerw(user, ivlb[0].VariantenID) == WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf;
             }
         }
         public bool ChargenNrVerw
         {
             get
             {
-                return InventurVariante.ChargenNrVerw(user, ivlb[0].VariantenID) == ArtikelModul.ChargenNrVerw.LagerPlusVerkauf;
+                return InventurVariante.ChargenNrVerw(user, ivlb[0].VariantenID) == WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf;
             }
         }
         public bool ZeichnungsNrVerw
         {
             get
             {
-                return InventurVariante.ZeichnungsNrVerw(user, ivlb[0].VariantenID) == ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf;
+                return InventurVariante.ZeichnungsNrVerw(user, ivlb[0].VariantenID) == WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf;
             }
         }
 

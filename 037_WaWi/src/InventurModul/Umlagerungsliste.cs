@@ -6,7 +6,9 @@ using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 using PersonalModul;
 
-    namespace InventurModul
+    using Inventur = WaWi.Artikel.Inventur.Inventur;
+using InventurLagerbuchung = WaWi.Artikel.Inventur.InventurLagerbuchung;
+namespace InventurModul
 {
     /// <summary>
     /// Groups the counted stock bookings of one stock-taking into article positions, according to
@@ -68,7 +70,7 @@ using PersonalModul;
                     case AufzählungsArt.Serien:
                         // Variants whose serial numbers are tracked through stock and sale get one
                         // position per booking and are never merged.
-                        if (InventurVariante.SerienNrVerw(user, il.VariantenID) == ArtikelModul.SerienNrVerw.LagerPlusVerkauf)
+                        if (InventurVariante.SerienNrVerw(user, il.VariantenID) == WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf)
                         {
                             UmlagerungsListeTag ult = new UmlagerungsListeTag(il);
                             artikelpositionen.Add(ult);
