@@ -220,7 +220,7 @@ namespace InventurModul
 				// The timer is paused during the save and always re-enabled in finally, also after
 				// an error.
 				TimerThreadManager.DisableTimer();
-				if (aktInventur.Art == WaWi.Artikel.Inventur.Art.Inventur)
+				if (aktInventur.Art == WaWi.Artikel.Inventur.Art.Normalinventur)
 				{
 					worker.DoWorkEventArgs = e;
 					aktInventurauswahl.Save(worker);
@@ -250,7 +250,7 @@ namespace InventurModul
 			try
 			{
 				TimerThreadManager.DisableTimer();
-				if (aktInventur.Art == WaWi.Artikel.Inventur.Art.Inventur)
+				if (aktInventur.Art == WaWi.Artikel.Inventur.Art.Normalinventur)
 				{
 					// The variant IDs are read before the rows are locked and the count lists are
 					// closed, so the stock update afterwards works on the IDs captured at this
@@ -470,7 +470,7 @@ namespace InventurModul
 		#region Hilfsfunktionen
 		private void SetBearbeiterPicker(Inventur akt)
 		{
-			if (akt.IsUserID)
+			if (Inventur.CheckIFUserID(akt.BearbeiterID))
 			{
 				// The user picker is moved to the place of the person picker, so only one of the
 				// two is visible at that spot.

@@ -41,7 +41,7 @@ namespace InventurModul
 		public void AddArtikelBuchung(InventurLagerbuchung il)
 		{
             artikelbuchungen.Add(il);
-			count      += il.Menge;
+			count      += il.MengeAusgangslager;
 		}
 
 		public decimal BuchungenCount()

@@ -54,7 +54,7 @@ namespace InventurModul
             this.zielLOBereichID = il.ZielLOBereichID;
             this.zielLOPlatzID = il.ZielLOPlatzID;
             this.dateAusgang = il.DateAusgang;
-            this.menge = il.Menge;
+            this.menge = il.MengeAusgangslager;
         }
         #endregion
 
@@ -69,7 +69,7 @@ namespace InventurModul
             ivlb.Add(il);
             // Quantity is summed over all grouped bookings. Locations and dates stay those of the
             // first booking.
-            menge += il.Menge;
+            menge += il.MengeAusgangslager;
         }
 
         /// <summary>
@@ -339,8 +339,8 @@ namespace InventurModul
                     // The value is spread across bookings in list order, filling each one up to
                     // its own quantity. For example, bookings of 4 and 5 with a value of 6 give 4
                     // and 2. Bookings after the value is used up get 0.
-                    if (summe + il.Menge < value)
-                        il.Umlagerungsmenge = il.Menge;
+                    if (summe + il.MengeAusgangslager < value)
+                        il.Umlagerungsmenge = il.MengeAusgangslager;
                     else
                         il.Umlagerungsmenge = value - summe;
                     summe += il.Umlagerungsmenge;
