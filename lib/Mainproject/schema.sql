@@ -8868,3 +8868,11 @@ ALTER TABLE dateveinrichtung MODIFY dateDatumVon INT DEFAULT 0, MODIFY dateDatum
 -- techposmatzuordnung.TechnologieID: the sub-routing of an assembly line; a material line has none (NULL), as the routing's
 -- material list reads it (TechPosMaterialCollection: TechnologieID IS NULL) and its copy for an order writes it (column left out).
 ALTER TABLE techposmatzuordnung MODIFY TechnologieID INT DEFAULT NULL;
+
+-- stocktake (Lager > Inventur)
+-- basisartikel.aVKEinheit: the sales unit as text, which the count positions (InventurModul.InventurVariante) and the
+-- count and difference lists of the stocktake form read.
+ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aVKEinheit VARCHAR(255) DEFAULT '';
+-- reststuecke.FapID: the production-order line a remnant is set aside for (NULL: free); the count start locks only free
+-- remnants of its places.
+ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS FapID INT DEFAULT NULL;

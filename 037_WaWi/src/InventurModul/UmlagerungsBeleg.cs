@@ -5,6 +5,8 @@ using WindowsControlLibrary.Globalization;
 using System.Collections;
 using WindowsControlLibrary.Benutzerverwaltung;
 
+using Inventur = WaWi.Artikel.Inventur.Inventur;
+using InventurLagerbuchung = WaWi.Artikel.Inventur.InventurLagerbuchung;
 namespace InventurModul
 {
 	public class UmlagerungsBeleg
@@ -39,7 +41,7 @@ namespace InventurModul
 		public void AddArtikelBuchung(InventurLagerbuchung il)
 		{
             artikelbuchungen.Add(il);
-			count      += il.Menge;
+			count      += il.MengeAusgangslager;
 		}
 
 		public decimal BuchungenCount()

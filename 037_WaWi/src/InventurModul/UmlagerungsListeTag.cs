@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using ArtikelModul;
-using StammdatenModul;
 
+using Inventur = WaWi.Artikel.Inventur.Inventur;
+using InventurLagerbuchung = WaWi.Artikel.Inventur.InventurLagerbuchung;
 namespace InventurModul
 {
     /// <summary>
@@ -53,7 +54,7 @@ namespace InventurModul
             this.zielLOBereichID = il.ZielLOBereichID;
             this.zielLOPlatzID = il.ZielLOPlatzID;
             this.dateAusgang = il.DateAusgang;
-            this.menge = il.Menge;
+            this.menge = il.MengeAusgangslager;
         }
         #endregion
 
@@ -68,7 +69,7 @@ namespace InventurModul
             ivlb.Add(il);
             // Quantity is summed over all grouped bookings. Locations and dates stay those of the
             // first booking.
-            menge += il.Menge;
+            menge += il.MengeAusgangslager;
         }
 
         /// <summary>
@@ -291,21 +292,21 @@ namespace InventurModul
             {
                 // True only for the LagerPlusVerkauf mode. This needs user, which the default
                 // constructor leaves null.
-                return InventurVariante.SerienNrVerw(user, ivlb[0].VariantenID) == ArtikelModul.SerienNrVerw.LagerPlusVerkauf;
+                return InventurVariante.SerienNrVerw(user, ivlb[0].VariantenID) == WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf;
             }
         }
         public bool ChargenNrVerw
         {
             get
             {
-                return InventurVariante.ChargenNrVerw(user, ivlb[0].VariantenID) == ArtikelModul.ChargenNrVerw.LagerPlusVerkauf;
+                return InventurVariante.ChargenNrVerw(user, ivlb[0].VariantenID) == WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf;
             }
         }
         public bool ZeichnungsNrVerw
         {
             get
             {
-                return InventurVariante.ZeichnungsNrVerw(user, ivlb[0].VariantenID) == ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf;
+                return InventurVariante.ZeichnungsNrVerw(user, ivlb[0].VariantenID) == WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf;
             }
         }
 
@@ -338,8 +339,8 @@ namespace InventurModul
                     // The value is spread across bookings in list order, filling each one up to
                     // its own quantity. For example, bookings of 4 and 5 with a value of 6 give 4
                     // and 2. Bookings after the value is used up get 0.
-                    if (summe + il.Menge < value)
-                        il.Umlagerungsmenge = il.Menge;
+                    if (summe + il.MengeAusgangslager < value)
+                        il.Umlagerungsmenge = il.MengeAusgangslager;
                     else
                         il.Umlagerungsmenge = value - summe;
                     summe += il.Umlagerungsmenge;
