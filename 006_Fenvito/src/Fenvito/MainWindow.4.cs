@@ -574,11 +574,11 @@ namespace Fenvito
     {
       try
       {
-        if (!MdiHelper.BeginAddChild(typeof(Rechnungswesendokumente)))
+        if (!MdiHelper.BeginAddChild(typeof(ReWeModul.Rechnungswesendokumente)))
           return;
 
         // The licence type and the code "4E" are passed unchanged to the form.
-        Rechnungswesendokumente f = new Rechnungswesendokumente(user, LizenzTyp.Rechnungswesen, "4E");
+        ReWeModul.Rechnungswesendokumente f = new ReWeModul.Rechnungswesendokumente(user, LizenzTyp.Rechnungswesen, "4E");
         MdiHelper.EndAddChild(f);
       }
       catch (Exception ex)

@@ -423,10 +423,10 @@ namespace Fenvito
 			{
 				// The main window is maximized only after BeginAddChild agrees, and before the
 				// child is constructed.
-				if(!MdiHelper.BeginAddChild(typeof(AnlagenBuchhaltung.AnlagenGutForm),true))
+				if(!MdiHelper.BeginAddChild(typeof(AnlagenBuchhaltung.AnlagenGüter.AnlagenGutForm),true))
 					return;
                 WindowState = FormWindowState.Maximized;
-				AnlagenBuchhaltung.AnlagenGutForm f = new AnlagenBuchhaltung.AnlagenGutForm(user);
+				AnlagenBuchhaltung.AnlagenGüter.AnlagenGutForm f = new AnlagenBuchhaltung.AnlagenGüter.AnlagenGutForm(user);
 				MdiHelper.EndAddChild(f);
 			}
 			catch(Exception ex)
