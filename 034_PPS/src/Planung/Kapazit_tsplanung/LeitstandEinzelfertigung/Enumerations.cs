@@ -46,7 +46,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         /// </summary>
         LAGER,
         FREMDLEISTER,
-        SPEDITION
+        SPEDITION,
+        // die Zahl von LEFzuordnungTyp.MASCHINE (gleiche Zahlen wie dort): Ablage vom Typ Maschine (LEFzuordnung.LadeFaIDs)
+        MASCHINE = 3
     }
 
     /// <summary>
@@ -116,6 +118,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         /// Was oben als AUTOMATISCH_JA berechnet wurde (wird im Hauptfenster auch so gesetzt)
         /// </summary>
         JA,
+        // der ungesetzte Wert (0) unter dem Namen, den das Laden der Zuordnungen nennt
+        KEIN_WERT = AUTOMATISCH_NEIN,
     }
     /// <summary>
     /// Alle möglichen Meldungstypen einer Fertigungsaufrags

@@ -11,7 +11,9 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen
         Satzfertigung,
         // die Namen, unter denen die Feinterminierung (FLS) Rüsten und Bearbeiten nennt
         Rüsten = Rüst,
-        Bearbeitung = Durchlauf
+        Bearbeitung = Durchlauf,
+        // ohne Quelle (eigener Wert 7100): Prüfung, die die Leitstand-Zuordnungen vor andere Typen desselben Arbeitsgangs sortieren
+        Prüfung = 7100
     }
     
 }

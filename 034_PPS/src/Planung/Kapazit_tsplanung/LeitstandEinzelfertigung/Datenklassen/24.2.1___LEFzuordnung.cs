@@ -26,7 +26,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
             // Without a date bound every assignment of the order line is loaded. With
             // nurInÜbersicht only rows placed on a storage area or a machine are kept, since both
             // IDs must be above 0 to count.
-            return Load(null, whereSonst: "", where: "p.bestellungartikelpositionenid=" + belegPosID.ToString() + (nurInÜbersicht ? " AND (lefz.lefAblageID>0 OR lefz.lefMaschineID>0)" : ""), faGloeschtid: 0, faGetter: faGetter, nutzerEinstellungen: nutzerEinstellungen, meldungsListe: meldungsListe, suchTyp: LEFsuchtyp.ALLES);
+            return Load(null, where: "", whereBeleg: "p.bestellungartikelpositionenid=" + belegPosID.ToString() + (nurInÜbersicht ? " AND (lefz.lefAblageID>0 OR lefz.lefMaschineID>0)" : ""), arbeitsgangID: 0, faGetter: faGetter, nutzerEinstellungen: nutzerEinstellungen, meldungsListe: meldungsListe, suchTyp: LEFsuchtyp.ALLES);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
         {
             // Only assignments ending at or after vonLokal are loaded. The local time is converted
             // to UTC first because the end column is stored in UTC.
-            return Load(null, whereSonst: "lefz.dateEndeUTC>= '" + DbTools.DateTimeToDBValue(vonLokal.ToUniversalTime()) + "'", where: "p.bestellungartikelpositionenid=" + belegPosID.ToString() + (nurInÜbersicht ? " AND (lefz.lefAblageID>0 OR lefz.lefMaschineID>0)" : ""), faGloeschtid: 0, faGetter: faGetter, nutzerEinstellungen: nutzerEinstellungen, meldungsListe: meldungsListe, suchTyp: suchTyp);
+            return Load(null, where: "lefz.dateEndeUTC>= '" + DbTools.DateTimeToDBValue(vonLokal.ToUniversalTime()) + "'", whereBeleg: "p.bestellungartikelpositionenid=" + belegPosID.ToString() + (nurInÜbersicht ? " AND (lefz.lefAblageID>0 OR lefz.lefMaschineID>0)" : ""), arbeitsgangID: 0, faGetter: faGetter, nutzerEinstellungen: nutzerEinstellungen, meldungsListe: meldungsListe, suchTyp: suchTyp);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
         {
             // Reloads into this same instance by its ID. No message list is passed, so load
             // feedback is discarded.
-            Load(this, whereSonst: "lefzuordnungid=" + id.ToString(), where: "", faGloeschtid: 0, faGetter: faGetter, nutzerEinstellungen: nutzerEinstellungen, meldungsListe: null, suchTyp: LEFsuchtyp.ALLES);
+            Load(this, where: "lefzuordnungid=" + id.ToString(), whereBeleg: "", arbeitsgangID: 0, faGetter: faGetter, nutzerEinstellungen: nutzerEinstellungen, meldungsListe: null, suchTyp: LEFsuchtyp.ALLES);
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     zu.bearbTyp = (Bearbeitungstyp)dr.GetInt16("bBearbTyp");
                     zu.bezeichnung = dr.GetString("aBezeichnung");
                     zu.endeZeitUTC = dr.GetDateTime("dateEndeUTC");
-                    zu.fertigungsauftragTyp = FertigungsauftragTyp.FA;
+                    zu.fertigungsauftragTyp = FertigungsauftragTyp.Fertigungsauftrag;
                     zu.faID = dr.GetNullsafeInt("faID");
                     zu.fapAgID = dr.GetNullsafeInt("fapagID");
                     zu.id = dr.GetInt32("lefzuordnungID");

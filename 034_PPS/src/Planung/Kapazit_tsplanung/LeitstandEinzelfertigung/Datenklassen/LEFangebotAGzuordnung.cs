@@ -134,7 +134,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                 lastag.Eigenleistung = z.IsEigenleistung;
                 if (z.IsEigenleistung == true)
                 {
-                    if (z.BearbTyp == LEFzuordnung.BearbTyp.EINRICHTEN)
+                    if (z.BearbTyp == PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp.Rüst)
                     {
                         // Setup minutes add up across entries, while the worker count takes the
                         // maximum, since entries of one operation may run in parallel parts.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using DatabaseLibrary;
 using System.Data;
 using WindowsControlLibrary.Benutzerverwaltung;
-using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung;
+
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 {

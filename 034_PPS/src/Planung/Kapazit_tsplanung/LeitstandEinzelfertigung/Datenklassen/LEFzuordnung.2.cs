@@ -504,7 +504,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 				{
 					// Rows without a storage, or whose storage is of machine type, are taken. Rows
 					// in internal storages are skipped.
-					if (reader.IsDBNull("ablagetyp") || reader.GetInt16("ablagetyp") == (short)LefAblagenTyp.Maschine) // nicht in interner Ablage
+					if (reader.IsDBNull("ablagetyp") || reader.GetInt16("ablagetyp") == (short)LEFablageTyp.MASCHINE) // nicht in interner Ablage
 					{
 						// The key check is needed because DISTINCT runs over several columns and
 						// can return the same faid more than once. Entries already in ids are
@@ -515,9 +515,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 							{
 								LEFlightWeightFertigungsauftrag fa = new LEFlightWeightFertigungsauftrag();
 								fa.ID = reader.GetInt32("faid");
-								fa.SollmengePlusMehrarbeit = Misc.WE.GetWertEinheit(reader, "fpSollmenge") + Misc.WE.GetWertEinheit(reader, "fpZusatzmenge");
-								fa.VolleNummer = Interfaces.FertigungsauftragArt.GetByID(reader.GetInt32("eArt")).Kürzel + reader.GetInt32("aAuftragNummer").ToString();
-								fa.Status = Interfaces.FertigungsauftragStatus.GetByID(reader.GetInt32("fastat"));
+								fa.SollmengePlusMehrarbeit = WindowsControlLibrary.Misc.WE.GetWertEinheit(reader, "fpSollmenge") + WindowsControlLibrary.Misc.WE.GetWertEinheit(reader, "fpZusatzmenge");
+								fa.VolleNummer = WindowsControlLibrary.Interfaces.FertigungsauftragArt.GetByID(reader.GetInt32("eArt")).Kürzel + reader.GetInt32("aAuftragNummer").ToString();
+								fa.Status = WindowsControlLibrary.Interfaces.FertigungsauftragStatus.GetByID(reader.GetInt32("fastat"));
 								fa.Zeichnungsnummer = reader.GetNullsafeString("azeichnungsnummer");
 								ids.Add(fa.ID, fa);
 							}

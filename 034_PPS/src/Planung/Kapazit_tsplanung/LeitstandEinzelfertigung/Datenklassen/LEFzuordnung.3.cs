@@ -51,7 +51,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 				SortedList<int, int> ablagIDs = new SortedList<int, int>();
 				// bereits in die Liste aufgenommene Zuordnungen
 				SortedList<int, int> checkedLZsIDs = new SortedList<int, int>();
-				LEFsuchtyp suchTyp = keineAngebote ? LEFsuchtyp.OHNE_ANGEBOTE : LEFsuchtyp.ALLE;//zum Einlesen kommen alle Einträge, also auch Angebotspositionen.
+				LEFsuchtyp suchTyp = keineAngebote ? LEFsuchtyp.AUFTRÄGE : LEFsuchtyp.ALLES;//zum Einlesen kommen alle Einträge, also auch Angebotspositionen.
 
 				LeitstandEFNutzereinstellungen leEinstellungen = LeitstandEFNutzereinstellungen.GetNutzereinstellungen(0);
 				List<LEFzuordnung> zuordnungsListe = new List<LEFzuordnung>();

@@ -745,7 +745,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     return agID != 0 && lefMaschineID != 0;
 
                 else
-                    return (zuordTyp == LEFzuordnungTyp.UNZUGEORDNET || zuordTyp == LEFzuordnungTyp.FREMDLEISTER || zuordTyp == LEFzuordnungTyp.SPEDITION) && lefAblageID != 0;
+                    return (zuordTyp == LEFzuordnungTyp.ARBEITSKRAFT || zuordTyp == LEFzuordnungTyp.FREMDLEISTER || zuordTyp == LEFzuordnungTyp.SPEDITION) && lefAblageID != 0;
             }
         }
 
@@ -1081,7 +1081,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
                     // The cached holiday range is widened to cover both the requested period and
                     // the range already cached, and the list is reloaded for the tenant's default
                     // federal state. The result is stored in the shared user settings.
-                    nutzerEinstellungen.Feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(von, bis, User.Current.Mandant.DefaultBundID);
+                    nutzerEinstellungen.Feiertage = new List<DateTime>((DateTime[])Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(von, bis, User.Current.Mandant.DefaultBundID).ToArray(typeof(DateTime)));
 
                     nutzerEinstellungen.FeiertageVonLokal = von;
 

@@ -22,7 +22,7 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 
 #pragma warning disable 1591                        // Kein xml-Kommentar für öffentlichen Typ oder Element
 
-namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LefZuordnung
+namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen
 {
     public partial class LEFzuordnung : IFertigungsauftragGetter, IDatensatz, IDatabaseRow
     {
