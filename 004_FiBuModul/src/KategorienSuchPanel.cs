@@ -131,11 +131,28 @@ namespace FiBuModul {
 		}
 
 		private void InitializeComponent()  {
+			this.gbKategorien = new FocusableGroupBox();
+			this.tvKategorie = new KategorienTreeView();
+			this.gbKategorien.SuspendLayout();
 			this.SuspendLayout();
+			// 
+			// gbKategorien
+			// 
+			this.gbKategorien.Controls.Add(this.tvKategorie);
+			this.gbKategorien.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.gbKategorien.Name = "gbKategorien";
+			this.gbKategorien.Text = "Kategorien";
+			// 
+			// tvKategorie
+			// 
+			this.tvKategorie.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tvKategorie.Name = "tvKategorie";
 			// 
 			// KategorienSuchPanel
 			//             
+			this.Controls.Add(this.gbKategorien);
 			this.Name = "KategorienSuchPanel";
+			this.gbKategorien.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
  }

@@ -8455,7 +8455,7 @@ CREATE TABLE IF NOT EXISTS wawieinrichtung (
 	eAbrechnungsablauf INT DEFAULT 0,
 	BelegeArchivierenAb INT DEFAULT 0,
 	AngebotePreisanfragenArchivierenAb INT DEFAULT 0,
-	PositionsnummernSchrittweite INT DEFAULT 0,
+	PositionsnummernSchrittweite INT DEFAULT 1,
 	Auftragsbestaetigungsfrist INT DEFAULT 0,
 	Einlagerungsfrist INT DEFAULT 0,
 	BestellBestaetigungsfrist INT DEFAULT 0,

@@ -50,6 +50,7 @@ namespace WindowsControlLibrary
 			suchTimer.Tick += new EventHandler(suchTimer_Tick);
 			toolTip = new ToolTip();
 			// searches run on the logged-in user's connection unless User or the panel sets another
+			user = User.Current;
 			dbConn = User.Current != null ? User.Current.Datenbankverbindung : null;
 		}
 

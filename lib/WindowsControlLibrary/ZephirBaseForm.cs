@@ -367,7 +367,7 @@ namespace WindowsControlLibrary
 		/// </summary>
 		public virtual ZephirListView ActiveListView
 		{
-			get { return null; }
+			get { return this.suchPanel is SuchPanel ? ((SuchPanel)this.suchPanel).ActiveListView : null; }
 		}
 
 		/// <summary>

@@ -26,7 +26,7 @@ namespace FiBuModul.Datevschlüssel
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
         private System.Windows.Forms.ColumnHeader columnHeader3;
-        private DatevschlüsselSuchPanel ucSuchPanel;
+        private FiBuModul.DatevschlüsselSuchPanel ucSuchPanel;
         private ZephirTabControl tcFormular;
         private System.Windows.Forms.TabPage tabPage1;
         private ZephirLabel label1;
@@ -531,7 +531,7 @@ namespace FiBuModul.Datevschlüssel
             this.cobStSatz = new WindowsControlLibrary.SpecialControls.EditableComboBox();
             this.tbBezeichnung = new WindowsControlLibrary.BaseControls.ZephirTextBox();
             this.label4 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.ucSuchPanel = new DatevschlüsselSuchPanel();
+            this.ucSuchPanel = new FiBuModul.DatevschlüsselSuchPanel();
             this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.tcFormular.SuspendLayout();
             this.tabPage1.SuspendLayout();

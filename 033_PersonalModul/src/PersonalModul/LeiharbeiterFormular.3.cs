@@ -601,7 +601,7 @@ namespace PersonalModul.Leiharbeiter
         private void tabPageFakturadaten_Enter(object sender, EventArgs e)
         {
             aktRolle = "AB";
-            ButtonsAnpassen(ucSuchPanel.ActiveListView, buBearbeiten);
+            ButtonsAnpassen(ucSuchPanel.ActiveListView, tsBearbeiten);
             if (!User.Current.RolePermission(aktRolle, RoleAccess.Write))
             {
                 lvAusleihe.Protected = true;
@@ -642,7 +642,7 @@ namespace PersonalModul.Leiharbeiter
         /// </summary>
         protected void tabPageVertraulichesSchreibgeschützt()
         {
-            ButtonsAnpassen(ucSuchPanel.ActiveListView, buBearbeiten);
+            ButtonsAnpassen(ucSuchPanel.ActiveListView, tsBearbeiten);
             if (!User.Current.RolePermission(aktRolle, RoleAccess.Write))
             {
                 tbPrivHandy.Protected = true;
@@ -671,7 +671,7 @@ namespace PersonalModul.Leiharbeiter
         /// </summary>
         protected void tabPageDokumenteSchreibgeschützt()
         {
-            ButtonsAnpassen(ucSuchPanel.ActiveListView, buBearbeiten);
+            ButtonsAnpassen(ucSuchPanel.ActiveListView, tsBearbeiten);
             if (!User.Current.RolePermission(aktRolle, RoleAccess.Write))
             {
                 docControl1.Protected = true;
@@ -687,7 +687,7 @@ namespace PersonalModul.Leiharbeiter
         /// </summary>
         protected void tabPageKontakteSchreibgeschützt()
         {
-            ButtonsAnpassen(ucSuchPanel.ActiveListView, buBearbeiten);
+            ButtonsAnpassen(ucSuchPanel.ActiveListView, tsBearbeiten);
             if (!User.Current.RolePermission(aktRolle, RoleAccess.Write))
             {
                 ((IProtectableControl)ucTermine).Protected = true;
@@ -703,7 +703,7 @@ namespace PersonalModul.Leiharbeiter
         /// </summary>
         protected void tabPageZeiterfassungSchreibgeschützt()
         {
-            ButtonsAnpassen(ucSuchPanel.ActiveListView, buBearbeiten);
+            ButtonsAnpassen(ucSuchPanel.ActiveListView, tsBearbeiten);
             if (!User.Current.RolePermission(aktRolle, RoleAccess.Write))
             {
                 lvQualifikation.Protected = true;
@@ -722,7 +722,7 @@ namespace PersonalModul.Leiharbeiter
         /// </summary>
         protected void tabPagePersonalSchreibgeschützt()
         {
-            ButtonsAnpassen(ucSuchPanel.ActiveListView, buBearbeiten);
+            ButtonsAnpassen(ucSuchPanel.ActiveListView, tsBearbeiten);
             if (!User.Current.RolePermission(aktRolle, RoleAccess.Write))
             {
                 ucKategorienListe.Protected = true;

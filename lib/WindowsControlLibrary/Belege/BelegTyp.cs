@@ -164,7 +164,7 @@ namespace WindowsControlLibrary.Belege
 		Kassenbeleg = 0x0000009B,
 		Kassenbon = 0x0000009C,
 		KdAbrufbestellung = 0x4000009F,
-		Keiner = 0x0000009D,
+		Keiner = 0x00000000,
 		Kommissionseingang = 0x10000075,
 		Kommissionslieferschein = 0x0000009E,
 		KonsiAB = 0x0000009F,

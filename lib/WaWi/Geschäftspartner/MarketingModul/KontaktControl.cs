@@ -14,7 +14,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 	/// Die Kontakte (Tabelle kontakte) eines Teilnehmers (TeilnehmerTyp, TeilnehmerID) als Liste; NeuerKontakt,
 	/// EditKontakt und DeleteKontakt legen an, ändern und löschen über die Datenklasse Kontakt.
 	/// </summary>
-	public class KontaktControl : UserControl, IKontaktControl, IProtectableControl
+	public class KontaktControl : FenvitoUserControl, IKontaktControl, IProtectableControl
 	{
 		public ZephirListView KontaktControlListView = new ZephirListView();
 		private int teilnehmerID;

@@ -78,6 +78,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			this.FullRowSelect = true;
 			this.HideSelection = false;
 			this.DoubleBuffered = true;
+			this.ContextMenu = new ContextMenu();
 		}
 
 		#region Eigenschaften

@@ -47,6 +47,13 @@ namespace WaWi.Artikel.Lieferantenkatalog
 
 		#endregion
 
+		public LieferantenkatalogSuchPanel()
+		{
+			InitializeComponent();
+			cobSuchFelder.Items.AddRange( new object[] { AlleFelder, Bestellnummer, Bezeichnung, Herstellernummer } );
+			cobSuchFelder.SelectedIndex = 0;
+		}
+
 		#region Methods
 		/// <summary>
 		/// Setzt alle Radiobuttons etc. für eine vorgegebene Auswahl sofern möglich

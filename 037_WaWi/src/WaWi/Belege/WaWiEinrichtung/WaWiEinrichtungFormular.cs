@@ -39,7 +39,7 @@ namespace WaWi.Belege.WaWiEinrichtung
 
         private WaWiEinrichtung einrichtung = null;
 
-        private BelegTyp letzterBelegTyp;
+        private BelegTyp letzterBelegTyp = BelegTyp.Unbekannt;
 
         /// <summary>
         /// Parallel to lbBelege: the entry at index i belongs to the list box item at index i. Both

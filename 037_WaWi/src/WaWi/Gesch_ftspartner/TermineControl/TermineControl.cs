@@ -16,7 +16,7 @@ using WindowsControlLibrary.SpecialControls;
 
 namespace WaWi.Geschäftspartner.TermineControl;
 
-public partial class TermineControl : ZephirUserControl, IProtectableControl, ITermineControl, IEmptyableControl
+public partial class TermineControl : FenvitoUserControl, IProtectableControl, ITermineControl, IEmptyableControl
 {
     private MenuItem erledigt;
     private MenuItem miVersenden;
