@@ -23,7 +23,7 @@ namespace Fenvito
                 if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::EDIFACT.StreamDB.TitleFormular)))
                     return;
 
-                var form = new global::EDIFACT.StreamDB.TitleFormular();
+                var form = new global::EDIFACT.StreamDB.TitleFormular(false);
                 WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -43,7 +43,7 @@ namespace Fenvito
                 if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::EDIFACT.StreamDB.DistributionAlbumFormular)))
                     return;
 
-                var form = new global::EDIFACT.StreamDB.DistributionAlbumFormular();
+                var form = new global::EDIFACT.StreamDB.DistributionAlbumFormular(false);
                 WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
@@ -63,7 +63,7 @@ namespace Fenvito
                 if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::EDIFACT.StreamDB.ArtistRoleFormular)))
                     return;
 
-                var form = new global::EDIFACT.StreamDB.ArtistRoleFormular();
+                var form = new global::EDIFACT.StreamDB.ArtistRoleFormular(false);
                 WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)
