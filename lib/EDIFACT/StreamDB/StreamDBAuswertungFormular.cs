@@ -28,11 +28,11 @@ namespace EDIFACT.StreamDB
 		public decimal Umsatz;
 
 		/// <summary>
-		/// The artist's part: the amount times the percentage, rounded to cents.
+		/// The artist's part: the amount times the percentage, rounded to cents (half a cent up).
 		/// </summary>
 		public decimal Anteil
 		{
-			get { return Math.Round(Umsatz * Prozent / 100M, 2); }
+			get { return Math.Round(Umsatz * Prozent / 100M, 2, MidpointRounding.AwayFromZero); }
 		}
 
 		/// <summary>

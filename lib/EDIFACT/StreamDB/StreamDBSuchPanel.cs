@@ -53,7 +53,7 @@ namespace EDIFACT.StreamDB
 		{
 			dbConn = StreamDBStatic.StreamDbCon;
 			lvListe.Items.Clear();
-			if (user == null || dbConn == null)
+			if (User == null || dbConn == null)
 				return;
 			string[] felder = spalten;
 			if (cobSuchArt.SelectedIndex > 0)

@@ -61,10 +61,10 @@ namespace EDIFACT.StreamDB
 
 		public override void SucheBeginnen()
 		{
-			// The list is cleared before the user check, so with no user the panel shows no rows.
+			// The list is cleared before the user check, so with no user (none logged in) the panel shows no rows.
 			dbConn = StreamDBStatic.StreamDbCon;
 			lvArtistRoles.Items.Clear();
-			if (user != null)
+			if (User != null)
 			{
 				AbfrageBeginnen(tbSuche.Text, cobSuchArt.Text);
 			}
