@@ -213,6 +213,34 @@ namespace Tests
 			}
 		}
 
+		// Datei > Import > StreamDB > Rollen: a new role entered is saved and listed in the search.
+		[Fact]
+		public void RoleScreenSavesANewRole()
+		{
+			using (ArtistRoleFormular form = new ArtistRoleFormular(false))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbRolle").Text = "Produzent";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				Assert.Contains(Feld<ArtistRoleSuchPanel>(form, "ucRollen").ActiveListView.Items.Cast<ListViewItem>(), i => i.Text == "Produzent");
+				form.Close();
+			}
+			sdb = mandant.Verbinden();
+			Assert.Equal(1, IDVon("SELECT COUNT(*) FROM artistroles WHERE RoleName=@Name", "Name", "Produzent"));
+		}
+
+		// A distribution list imported again adds no rows: a row equal in content to a stored one (its links
+		// to title and album aside) is skipped.
+		[Fact]
+		public void ReimportedListAddsNoRows()
+		{
+			string datei = StreamDbFixture.Quelle("tests/Data/StreamDB/verkauf.csv");
+			DistributionListImportFormular.Importieren(DistributionListImportFormular.Einlesen(datei, sdb), sdb);
+			Assert.Equal(3, Convert.ToInt32(sdb.getScalar("SELECT COUNT(*) FROM distributionlist")));
+			Assert.Equal(2, Convert.ToInt32(sdb.getScalar("SELECT COUNT(*) FROM titles")));
+		}
+
 		// An assignment names a title or an album, never both and never neither.
 		[Fact]
 		public void AssignmentNeedsExactlyTitleOrAlbum()

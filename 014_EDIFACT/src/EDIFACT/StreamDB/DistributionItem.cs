@@ -512,7 +512,7 @@ namespace EDIFACT.StreamDB
 
 
         /// <summary>
-        /// Compares content only. ID and DateImportiert are left out, so a re-imported row with the
+        /// Compares content only. ID, DateImportiert and the links TitleID/AlbumID are left out, so a re-imported row with the
         /// same values equals a stored one. The list's duplicate check relies on this.
         /// </summary>
         public override bool Equals(object Obj)
@@ -537,9 +537,7 @@ namespace EDIFACT.StreamDB
 				   TrackName				== di.TrackName && 
 				   PartnerName				== di.PartnerName && 
 				   TransactionType			== di.TransactionType && 
-				   DeliveryCountry			== di.DeliveryCountry &&
-                   TitleID                  == di.TitleID &&
-                   AlbumID                  == di.AlbumID;
+				   DeliveryCountry			== di.DeliveryCountry;
         }
 
 
