@@ -16,7 +16,8 @@ namespace PeriodenAbschluss
 	/// <summary>
 	/// Die Umsatzsteuer-Voranmeldung: Buchungsperiode wählen, die Meldung berechnen (UStVoranmeldung summiert die
 	/// Umsätze der UStVA-Konten je Kennzahl) und speichern (ustva, ustvapositionen); die gespeicherten Meldungen
-	/// stehen in der Liste oben.
+	/// stehen in der Liste oben. Mit der Steuerart Quellensteuer die Quellensteuermeldung Gewinn und MwSt (Positionen
+	/// vom Typ Quellensteuer, qstkontozuordnung).
 	/// </summary>
 	public class UStVAFormular : ZephirBaseForm
 	{
@@ -27,11 +28,13 @@ namespace PeriodenAbschluss
 		private ListView lvMeldungen;
 		private DataGridView dgvPositionen;
 		private UStVoranmeldung aktMeldung;
+		private readonly UStVoranmeldungSteuerart steuerart;
 
-		public UStVAFormular(User User)
-			: base(User, CallaTia.LizenzTyp.UStFormular, "20")
+		public UStVAFormular(User User, UStVoranmeldungSteuerart Steuerart = null)
+			: base(User, Steuerart == UStVoranmeldungSteuerart.Quellensteuer ? CallaTia.LizenzTyp.Quellensteuer : CallaTia.LizenzTyp.UStFormular, "20")
 		{
-			this.Text = Sprachtools.Translate("Umsatzsteuer - Voranmeldung");
+			steuerart = Steuerart ?? UStVoranmeldungSteuerart.Umsatzsteuer;
+			this.Text = Sprachtools.Translate(steuerart == UStVoranmeldungSteuerart.Quellensteuer ? "Quellensteuermeldung Gewinn und MwSt" : "Umsatzsteuer - Voranmeldung");
 			cobPeriode = new ComboBox { Name = "cobPeriode", DropDownStyle = ComboBoxStyle.DropDownList, Left = 8, Top = 8, Width = 180 };
 			cbBerichtigung = new CheckBox { Name = "cbBerichtigung", Text = Sprachtools.Translate("Berichtigung"), Left = 196, Top = 8, Width = 100 };
 			buBerechnen = new Button { Name = "buBerechnen", Text = Sprachtools.Translate("Berechnen"), Left = 304, Top = 6, Width = 90 };
@@ -79,12 +82,12 @@ namespace PeriodenAbschluss
 			}
 		}
 
-		/// <summary>Liest die gespeicherten Umsatzsteuer-Voranmeldungen in die Liste (Tag: UStVAID).</summary>
+		/// <summary>Liest die gespeicherten Meldungen der Steuerart in die Liste (Tag: UStVAID).</summary>
 		public void MeldungenLaden()
 		{
 			lvMeldungen.Items.Clear();
 			using (IDataReaderEx r = user.Datenbankverbindung.getResultReaderEx("SELECT UStVAID, Jahr, Periode, dateDatum, fpUStZahllast, bBerichtigt FROM ustva WHERE eSteuerart=@eSteuerart ORDER BY Jahr, Periode, UStVAID",
-				new Parameter("eSteuerart", UStVoranmeldungSteuerart.Umsatzsteuer.ID)))
+				new Parameter("eSteuerart", steuerart.ID)))
 			{
 				while (r.Read())
 				{
@@ -110,7 +113,7 @@ namespace PeriodenAbschluss
 			if (aktMeldung != null && aktMeldung.IsNew)
 				aktMeldung.Reject();
 			aktMeldung = new UStVoranmeldung(user, new BuchungPeriode(user, PeriodeID), cbBerichtigung.Checked ? BerichtigungsArt.Berichtigung : BerichtigungsArt.Keine,
-				FiBuParameter.GetFibuParameter(), UStVoranmeldungSteuerart.Umsatzsteuer, null);
+				FiBuParameter.GetFibuParameter(), steuerart, null);
 			DataTable positionen = new DataTable("Positionen");
 			positionen.Columns.Add(Sprachtools.Translate("Kennzahl"), typeof(int));
 			positionen.Columns.Add(Sprachtools.Translate("Zeile"), typeof(int));

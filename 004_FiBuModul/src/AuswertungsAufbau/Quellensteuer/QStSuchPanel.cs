@@ -63,6 +63,33 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 
 		private SuchergebnisLabel tbSearchResult;
 
+		public QStSuchPanel()
+		{
+			InitializeComponent();
+
+			// Without a current user (designer), fibuparameter stays null and no year is listed.
+			if (User.Current == null)
+			{
+				return;
+			}
+			fibuparameter = FiBuParameter.GetFibuParameter();
+
+			// The years of the layout, the latest selected; without any, the current business year.
+			using (IDataReaderEx reader = User.Current.Datenbankverbindung.getResultReaderEx("SELECT DISTINCT Jahr FROM ustpositionen WHERE eTyp=@eTyp AND Jahr>0 AND eSKR=@eSKR ORDER BY Jahr",
+				new Parameter("eTyp", (int)PositionsTyp.Quellensteuer), new Parameter("eSKR", fibuparameter.SKR.ID)))
+			{
+				while (reader.Read())
+				{
+					((ComboBox)cobSuchFelder).Items.Add(reader.GetInt32(0));
+				}
+			}
+			if (((ComboBox)cobSuchFelder).Items.Count == 0)
+			{
+				((ComboBox)cobSuchFelder).Items.Add(fibuparameter.DateBeginnJahr.Year);
+			}
+			((ComboBox)cobSuchFelder).SelectedIndex = ((ComboBox)cobSuchFelder).Items.Count - 1;
+		}
+
 		public override ZephirListView ActiveListView => ((TabControl)tabControl1).SelectedTab == tabQSt ? lvQSTListView : null;
 
 		public DB_Connection DataBase

@@ -73,7 +73,25 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
         }
         #endregion
         #region Konstruktoren
+        public UStVASuchPanel()
+        {
+            InitializeComponent();
 
+            // Without a current user (designer), fibuparameter stays null and no year is listed.
+            if (WindowsControlLibrary.Benutzerverwaltung.User.Current == null)
+                return;
+
+            fibuparameter = FiBuParameter.GetFibuParameter();
+
+            // The years of the layout, the latest selected; without any, the current business year.
+            using (IDataReaderEx reader = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung.getResultReaderEx("SELECT DISTINCT Jahr FROM ustpositionen WHERE eTyp=@eTyp AND Jahr>0 AND eSKR=@eSKR ORDER BY Jahr",
+                new Parameter("eTyp", (int)PositionsTyp.Voranmeldung), new Parameter("eSKR", fibuparameter.SKR.ID)))
+                while (reader.Read())
+                    this.cobSuchFelder.Items.Add(reader.GetInt32(0));
+            if (this.cobSuchFelder.Items.Count == 0)
+                this.cobSuchFelder.Items.Add(fibuparameter.DateBeginnJahr.Year);
+            this.cobSuchFelder.SelectedIndex = this.cobSuchFelder.Items.Count - 1;
+        }
         #endregion
         #region abstrackte Methoden
         public override void Erweitern()
