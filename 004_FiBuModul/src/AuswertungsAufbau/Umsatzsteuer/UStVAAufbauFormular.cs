@@ -527,6 +527,8 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
                     }
                     else
                     {
+                        // Saved: the mask leaves edit mode before the list selects the new row (else its selection asks to save again).
+                        Editiermodus(false);
                         ucSuchPanel.SucheBeginnen();
                         ListViewItem ansicht = ucSuchPanel.lvUSTListView.FindByTag(aktPosition.ID);
                         if (ansicht != null)
