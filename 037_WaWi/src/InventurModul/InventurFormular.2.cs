@@ -72,7 +72,7 @@ namespace InventurModul
                     Editiermodus(true);
                 }
                 //SelektionsFormular soll sichtbar gemacht werden
-                using (SelektionFormular selektionDialog = new SelektionFormular(this))
+                using (Selektion selektionDialog = new Selektion(this))
                 {
                     selektionDialog.ShowDialog(this); ;
                 }
@@ -164,7 +164,7 @@ namespace InventurModul
 
 			WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe zuord=new WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe(user);
 
-			zuord.vorgArt=indexArt;
+			zuord.vorgArt=WaWi.Artikel.Inventur.VorgArt.GetByID((int)indexArt);
             zuord.VonString=auswahl1;
             zuord.BisString=auswahl2;
 			
@@ -186,7 +186,7 @@ namespace InventurModul
 				zuord.LagerVon="alle";
 				zuord.LagerBis="alle";
 			}
-			zuord.vorgVerknuepfung =(VorgVerknuepfung) this.indexVerküpfung;
+			zuord.vorgVerknuepfung =(WaWi.Artikel.Inventur.VorgVerknuepfung) this.indexVerküpfung;
 			zuord.VonInt = Auswahl1ID;
 			zuord.BisInt = Auswahl2ID;
 			// -1 marks the assignment as not yet persisted.
@@ -218,7 +218,7 @@ namespace InventurModul
 				// holding this exact instance is rewritten.
 				if((WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe)zeile.Tag==zuord)
 				{
-					zuord.vorgArt=indexArt;
+					zuord.vorgArt=WaWi.Artikel.Inventur.VorgArt.GetByID((int)indexArt);
                     zuord.VonString=auswahl1;
                     zuord.BisString=auswahl2;
 					if (Lagerauswahl1==-1 && Lagerauswahl2==-1)
@@ -238,7 +238,7 @@ namespace InventurModul
 
 					}
 					
-					zuord.vorgVerknuepfung = (VorgVerknuepfung)this.indexVerküpfung;
+					zuord.vorgVerknuepfung = (WaWi.Artikel.Inventur.VorgVerknuepfung)this.indexVerküpfung;
 					zuord.VonInt= Auswahl1ID;
 					zuord.BisInt=Auswahl2ID;
 
@@ -431,7 +431,7 @@ namespace InventurModul
 		#region Buttons / Selektion und Definition
         private void buVorgabeHinzu_Click(object sender, System.EventArgs e)
         {
-            Art invArt = aktInventur.Art;// erfrage, ob aktueller Inventurtyp Inventur oder LagerBuchung
+            WaWi.Artikel.Inventur.Art invArt = aktInventur.Art;// erfrage, ob aktueller Inventurtyp Inventur oder LagerBuchung
 
             // A normal stock-taking needs a chosen preset. A stock transfer can go on without one,
             // but then cobVorgabe.SelectedItem is null in the next step.
@@ -776,7 +776,7 @@ namespace InventurModul
                 // schaltet in den Editiermodus, falls das nicht schon so ist
                 if (!editiermodus) Editiermodus(true);
                 // ..sonst wird hier gleich ein neues SelektionsFormular aufgemacht
-                using (SelektionFormular selektionDialog = new SelektionFormular(this))
+                using (Selektion selektionDialog = new Selektion(this))
                 {
                     selektionDialog.Bearbeitung = true;
                     selektionDialog.zuord = (WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe)lvZusammenfassung.SelectedItems[0].Tag;

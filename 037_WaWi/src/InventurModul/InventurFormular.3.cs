@@ -68,10 +68,10 @@ namespace InventurModul
 		{
 			if (this.aktInventur != null)
 			{
-				ZähllistenAuswahlFormular daten = new ZähllistenAuswahlFormular(user);
+				WaWi.Artikel.Inventur.ZähllistenAuswahlFormular daten = new WaWi.Artikel.Inventur.ZähllistenAuswahlFormular(user);
 				if (daten.ShowDialog(this) == DialogResult.OK)
 				{
-					ZähllistenBestimmen(daten.option);
+					ZähllistenBestimmen(new ZähllistenOption { art = (ZähllistenAuswahlArt)daten.option.art.ID, aufzählungsart = (AufzählungsArt)daten.option.aufzählungsart, anzahl = daten.option.anzahl, zählerID = daten.option.zählerID });
 					if (!this.tcFormular.TabPages.Contains(tabPageZähllisten))
 					{
 						this.tcFormular.TabPages.Add(tabPageZähllisten);
@@ -297,7 +297,7 @@ namespace InventurModul
 							// list has closed without an abort, and they are committed in the same
 							// transaction.
 							FIXIt.UpdateBestand_LV_BA(dbConn,VListe);
-							FIXIt.LB_Korr_Liste(dbConn,aktInventur.InventurID,aktInventur.InventurNr);
+							FIXIt.LB_Korr_Liste(dbConn,aktInventur.InventurID,aktInventur.InventurNr.ToString());
 							dbConn.Commit();
 						}
 						catch(Exception ex)

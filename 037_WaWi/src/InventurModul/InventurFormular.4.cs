@@ -63,7 +63,7 @@ namespace InventurModul
 					// duplicates.
 					if(item.VonInt > 0 && item.BisInt > 0)
 					{
-						for(int i = item.VonInt; i <= item.BisInt; i++)
+						for(int i = (int)item.VonInt; i <= item.BisInt; i++)
 						{
 							IDArray.Add(i);
 						}
@@ -144,7 +144,7 @@ namespace InventurModul
 				form.KomplettesDataSet = true;
 
 				// ShowDialog blocks, so the constructor returns only after the preview closes.
-				form.Laden(FormularModul.ModulNummer.ModulInventur,10,1,0,paraList);
+				form.Laden(FormularModul.ModulNummer.InventurModul,10,1,0,paraList);
 				form.ShowDialog(); 
 			}
 

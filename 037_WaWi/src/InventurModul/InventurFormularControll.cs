@@ -467,7 +467,7 @@ namespace InventurModul {
                 lvi.Tag=zl;
                 vl.Add(lvi);
                 // Every listed count list takes the count's shortage basis.
-                zl.fehler=aktInventur.Fehlmengenbasis;
+                zl.fehler=(Fehlmengenbasis)aktInventur.Fehlmengenbasis;
             }
             lvZähllisten.BeginUpdate();
             lvZähllisten.Items.Clear();

@@ -339,7 +339,7 @@ namespace InventurModul
             // editiermodus is held false while the fields are filled and restored before the
             // check-changed handler and UpdateButtons run, so those run in the real mode.
             editiermodus = false;
-            tbNummer.Text = aktInventur.InventurNr;
+            tbNummer.Text = aktInventur.InventurNr.ToString();
             SetBearbeiterPicker(aktInventur);
             tbBezeichnung.Text = aktInventur.Bezeichnung;
             tbInfo.Text = aktInventur.Info;
@@ -423,9 +423,9 @@ namespace InventurModul
                             for (int _a = 1; _a < lvZusammenfassung.Items.Count; _a++)
                             {
                                 WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe _z = (WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe)lvZusammenfassung.Items[_a].Tag;
-                                aktInventurauswahl.AuswahlArt = _z.vorgArt;
-                                aktInventurauswahl.AuswahlVonInt = _z.VonInt;
-                                aktInventurauswahl.AuswahlBisInt = _z.BisInt;
+                                aktInventurauswahl.AuswahlArt = (VorgArt)_z.vorgArt.ID;
+                                aktInventurauswahl.AuswahlVonInt = (int)_z.VonInt;
+                                aktInventurauswahl.AuswahlBisInt = (int)_z.BisInt;
                                 aktInventurauswahl.AuswahlVonString = _z.VonString;
                                 aktInventurauswahl.AuswahlBisString = _z.BisString;
                                 aktInventurauswahl.LagerVon = _z.LagerVon;
@@ -435,11 +435,11 @@ namespace InventurModul
                                 // Only the link types Alle and Nicht call Selektion. A filter with
                                 // any other link type still overwrites the selection fields but
                                 // adds nothing to the selection.
-                                if (_z.vorgVerknuepfung == VorgVerknuepfung.Alle)
+                                if (_z.vorgVerknuepfung == WaWi.Artikel.Inventur.VorgVerknuepfung.Und)
                                 {
                                     aktInventurauswahl.Selektion(true);
                                 }
-                                if (_z.vorgVerknuepfung == VorgVerknuepfung.Nicht)
+                                if (_z.vorgVerknuepfung == WaWi.Artikel.Inventur.VorgVerknuepfung.Nicht)
                                 {
                                     aktInventurauswahl.Selektion(false);
                                 }

@@ -12,7 +12,7 @@ namespace InventurModul
         private System.ComponentModel.IContainer components;
 
         System.Windows.Forms.GroupBox groupBox1;
-        private ArtikelModul.ArtikelPicker ucArtikelPicker;
+        private WaWi.Artikel.Artikelstamm.ArtikelPicker ucArtikelPicker;
         private WindowsControlLibrary.BaseControls.ZephirLabel label1;
         private WindowsControlLibrary.BaseControls.ZephirLabel label2;
         private WindowsControlLibrary.BaseControls.ZephirLabel label3;
@@ -23,7 +23,7 @@ namespace InventurModul
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbAusgangsLagerbereich;
         private WindowsControlLibrary.BaseControls.ZephirTextBox tbAusgangsLagerplatz;
 
-        private LagerModul.LagerPicker ucZielLager;
+        private WaWi.Artikel.Lagerverwaltung.LagerPicker ucZielLager;
         private WindowsControlLibrary.BaseControls.ZephirLabel label4;
         private WindowsControlLibrary.BaseControls.ZephirLabel label5;
         private WindowsControlLibrary.BaseControls.ZephirLabel label6;
@@ -81,8 +81,8 @@ namespace InventurModul
             this.tbLagermenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.tbUmlagerungsmenge = new WindowsControlLibrary.SpecialControls.DecimalTextBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.ucArtikelPicker = new ArtikelModul.ArtikelPicker();
-            this.ucZielLager = new LagerModul.LagerPicker();
+            this.ucArtikelPicker = new WaWi.Artikel.Artikelstamm.ArtikelPicker();
+            this.ucZielLager = new WaWi.Artikel.Lagerverwaltung.LagerPicker();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -3,9 +3,9 @@ using System;
 using WindowsControlLibrary.Misc;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Windows.Forms;
-using LagerModul;
+using WaWi.Artikel.Lagerverwaltung;
 using System.ComponentModel;
-using ArtikelModul;
+using WaWi.Artikel.Inventur;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
 
@@ -40,7 +40,7 @@ namespace InventurModul
         public LagerbuchungSelektionFormular(Benutzerverwaltung.User user, LagerBereich ziellagerbereich, LagerPlatz ziellagerplatz, ListView lv) : this(user)
         {
             if (ziellagerbereich != null)
-                ucZielLager.LagerBereich = new LagerModul.LagerBereich(ziellagerbereich.Lager, ziellagerbereich.ID);
+                ucZielLager.LagerBereich = new LagerBereich(ziellagerbereich.Lager, ziellagerbereich.ID);
             // SetLagerplatz can only select a bin already in the combo box, so the target area
             // must be set first.
             if (ziellagerplatz != null)
@@ -217,7 +217,10 @@ namespace InventurModul
                         ZephirEvents.Notification(Sprachtools.Translate("Das ausgewählte Ziellager/Lagerbereich ist gesperrt und kann nicht verwendet werden!"));
                         return;
                     }
-                    this.ausgangslager = las.AktLagervariante;
+                    WaWi.Artikel.Inventur.UmlagerungLagervariante _v = las.AktLagervariante;
+                    this.ausgangslager = new UmlagerungLagervariante { lagervarianteID = _v.lagervarianteID, varianteID = _v.varianteID, lagerortID = _v.lagerortID,
+                        lagerbereichID = _v.lagerbereichID, lagerplatzID = _v.lagerplatzID, lagerort = _v.lagerort, lagerbereich = _v.lagerbereich,
+                        lagerplatz = _v.lagerplatz, menge = _v.menge, ausgewählt = _v.ausgewählt };
                     tbAusgangsLagerort.Text = ausgangslager.lagerort;
                     tbAusgangsLagerbereich.Text = ausgangslager.lagerbereich;
                     tbAusgangsLagerplatz.Text = ausgangslager.lagerplatz;

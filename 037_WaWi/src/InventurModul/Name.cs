@@ -4,6 +4,8 @@ using System;
 using System.Windows.Forms;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
+using SelektionsVorgabe = WaWi.Artikel.Inventur.SelektionsVorgabe;
+using Lagerbuchungselektion = WaWi.Artikel.Inventur.Lagerbuchungselektion;
 #endregion
 namespace InventurModul
 {
@@ -24,7 +26,7 @@ namespace InventurModul
 		{
 			// NamePruefen returning false means the name is taken. Only then is the user asked,
 			// and Loesche marks the overwrite. Any other Art leaves the dialog open.
-			switch(inventurformular.aktInventur.Art)
+			switch((Art)inventurformular.aktInventur.Art.ID)
 			{
 				case Art.Normalinventur:
 					if(SelektionsVorgabe.NamePruefen(inventurformular.aktInventur.user, tbNameVorgabe.Text))

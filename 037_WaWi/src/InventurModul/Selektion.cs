@@ -12,7 +12,10 @@ using WindowsControlLibrary.Base;
 	using WindowsControlLibrary.Globalization;
 	using LagerModul;
 	using ArtikelModul;
-	using LieferantenModul;
+	using WaWi.Artikel.Lagerverwaltung;
+	using Inventur = WaWi.Artikel.Inventur.Inventur;
+	using Lieferant = WaWi.Geschäftspartner.Lieferant;
+	using ZephirIllegalOperationException = DatabaseLibrary.Base.ZephirIllegalOperationException;
 	using WindowsControlLibrary.Benutzerverwaltung;
 	/// <summary>
 	/// Summary description for Selektion.
@@ -68,7 +71,7 @@ using WindowsControlLibrary.Base;
 			// New rules are added on OK by default; a caller editing an existing rule sets this to
 			// true and fills zuord, which makes OnClosing update instead.
 			this.Bearbeitung = false;
-			switch (this.inventurformular.aktInventur.Art)
+			switch ((Art)this.inventurformular.aktInventur.Art.ID)
 			{
 				case Art.Normalinventur:
 					label3.Text=Sprachtools.Translate("Lager von");
@@ -147,8 +150,8 @@ using WindowsControlLibrary.Base;
 			this.cbAlleLager = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
 			this.buBisLager = new System.Windows.Forms.Button();
 			this.pnlArtikelnummer = new System.Windows.Forms.Panel();
-			this.ucArtikelBis = new ArtikelModul.ArtikelPicker();
-			this.ucArtikelVon = new ArtikelModul.ArtikelPicker();
+			this.ucArtikelBis = new WaWi.Artikel.Artikelstamm.ArtikelPicker();
+			this.ucArtikelVon = new WaWi.Artikel.Artikelstamm.ArtikelPicker();
 			this.label8 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label7 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.buVonLager = new System.Windows.Forms.Button();
@@ -169,8 +172,8 @@ using WindowsControlLibrary.Base;
 			this.label5 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.ucKatpickerVon = new WindowsControlLibrary.KategorienControls.KategorienPicker();
 			this.pnlLieferant = new System.Windows.Forms.Panel();
-			this.ucLieferantBis = new LieferantenModul.LieferantenPicker();
-			this.ucLieferantVon = new LieferantenModul.LieferantenPicker();
+			this.ucLieferantBis = new WaWi.Geschäftspartner.LieferantenPicker();
+			this.ucLieferantVon = new WaWi.Geschäftspartner.LieferantenPicker();
 			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label10 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.zephirLabel1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
@@ -913,7 +916,7 @@ using WindowsControlLibrary.Base;
 			{
 				cobAuswahl.SelectedItem=VorgArt.Warengruppe;
 				ucKatpickerVon.tbPath.Text=von;
-				ucKatpickerVon.tbPath.ValidateAndAcceptChanges();
+				ucKatpickerVon.Validate();
 				ucKatpickerVon.Focus();
 				if(ucKatpickerVon.Focused)
 					cobAuswahl.Focus();
@@ -1082,16 +1085,16 @@ using WindowsControlLibrary.Base;
 		private System.Windows.Forms.Panel pnlArtikelnummer;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label7;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label8;
-		private ArtikelModul.ArtikelPicker ucArtikelVon;
-		private ArtikelModul.ArtikelPicker ucArtikelBis;
+		private WaWi.Artikel.Artikelstamm.ArtikelPicker ucArtikelVon;
+		private WaWi.Artikel.Artikelstamm.ArtikelPicker ucArtikelBis;
 		private System.Windows.Forms.Panel pnlLieferant;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label10;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label9;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label11;
 		private WindowsControlLibrary.BaseControls.ZephirLabel label12;
 		private System.Windows.Forms.Panel pnlMengeWert;
-		private LieferantenModul.LieferantenPicker ucLieferantVon;
-		private LieferantenModul.LieferantenPicker ucLieferantBis;
+		private WaWi.Geschäftspartner.LieferantenPicker ucLieferantVon;
+		private WaWi.Geschäftspartner.LieferantenPicker ucLieferantBis;
 		private WindowsControlLibrary.SpecialControls.IntegerTextBox tbVon;
 		private System.Windows.Forms.Panel pnlDateTime;
 		private WindowsControlLibrary.BaseControls.ZephirDateTimePicker ucDateTimeBis;
@@ -1105,7 +1108,7 @@ using WindowsControlLibrary.Base;
 		protected User user;
 		protected DB_Connection dbConn;
 		public bool Bearbeitung;
-		public Zuordnungselektionsvorgabe zuord;
+		public WaWi.Artikel.Inventur.Zuordnungselektionsvorgabe zuord;
 		#endregion
 		#region Events
 		#region Button_OK_click-Methode

@@ -58,7 +58,7 @@ namespace InventurModul
 				switch(aufzählart)
 				{
 					case AufzählungsArt.Serien:
-						if (InventurVariante.SerienNrVerw(user, a.VariantenID) == SerienNrVerw.LagerPlusVerkauf)
+						if (InventurVariante.SerienNrVerw(user, a.VariantenID) == WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf)
 						{
 							UmlagerungsListeTag pos1 = new UmlagerungsListeTag(a);
 							artikelpositionen.Add(pos1);

@@ -40,6 +40,10 @@ namespace WaWi.Artikel.Inventur
         public string Name;
         public string NameBis;
         public string NameVon;
+        public string LagerVon; // Lagerbezeichnung
+        public string LagerBis; // Lagerbezeichnung
+        public int LagerVonID;
+        public int LagerBisID;
 
         #endregion members
 
@@ -155,6 +159,10 @@ namespace WaWi.Artikel.Inventur
                     NameBis = dr.GetString("aBis");
                     vorgVerknuepfung = (VorgVerknuepfung)dr.GetInt32("eVerknuepfung");
                     AlleLager = dr.GetBoolean("bAlleLager");
+                    LagerVon = dr.GetString("aLagerVon");
+                    LagerBis = dr.GetString("aLagerBis");
+                    LagerVonID = dr.GetInt32("LagerVonID");
+                    LagerBisID = dr.GetInt32("LagerBisID");
                 }
                 // Storage assignments are read only when the template does not cover all storage
                 // locations; otherwise Lagerliste is left as it was.
@@ -198,7 +206,11 @@ namespace WaWi.Artikel.Inventur
                                                                 new Parameter("aBis", NameBis),
                                                                 new Parameter("fpBis", BisID),
                                                                 new Parameter("eVerknuepfung", (int)vorgVerknuepfung),
-                                                                new Parameter("bAlleLager", AlleLager)});
+                                                                new Parameter("bAlleLager", AlleLager),
+                                                                new Parameter("aLagerVon", LagerVon ?? ""),
+                                                                new Parameter("aLagerBis", LagerBis ?? ""),
+                                                                new Parameter("LagerVonID", LagerVonID),
+                                                                new Parameter("LagerBisID", LagerBisID)});
                 dbConn.Commit();
 
                 if (Lagerliste != null && Lagerliste.Count != 0 && !AlleLager)

@@ -11,6 +11,7 @@ namespace WaWi.Artikel.Inventur
         Laufend,
         /// <summary>IGs nur in Bearbeitung</summary>
         Bearbeitung,
+        Neu = 7600, // own value (7600-7649): the form's "new" state; nothing sets it
         /// <summary>Eine offene Lagerbuchung (Terminal): in Bearbeitung</summary>
         Offen = Bearbeitung,
         /// <summary>Eine abgeschlossene Lagerbuchung (Terminal): gebucht</summary>

@@ -28,6 +28,10 @@ namespace WaWi.Artikel.Inventur
 			public string BisString;
 		    public string lager;
 		public string VonString;
+			public string LagerVon; // Lagerbezeichnung
+			public string LagerBis; // Lagerbezeichnung
+			public int LagerVonID;
+			public int LagerBisID;
 			public VorgArt vorgArt = VorgArt.Artikelnummer;
 			private List<ZuordnungLagerselektion> lagerliste = new List<ZuordnungLagerselektion>();
 		#endregion
@@ -63,6 +67,10 @@ namespace WaWi.Artikel.Inventur
             this.BisInt = SV.BisID;
             this.vorgVerknuepfung = SV.vorgVerknuepfung;
             this.alleLager = SV.AlleLager;
+            this.LagerVon = SV.LagerVon;
+            this.LagerBis = SV.LagerBis;
+            this.LagerVonID = SV.LagerVonID;
+            this.LagerBisID = SV.LagerBisID;
             this.InventurID = InventurID;
             
             this.user = User;
@@ -122,7 +130,11 @@ namespace WaWi.Artikel.Inventur
 					new Parameter ("fpVon", this.VonInt),
 					new Parameter ("fpBis", this.BisInt),
 					
-					new Parameter ("bAlleLager", this.alleLager)									   
+					new Parameter ("bAlleLager", this.alleLager),
+					new Parameter ("aLagerVon", this.LagerVon ?? ""),
+					new Parameter ("aLagerBis", this.LagerBis ?? ""),
+					new Parameter ("LagerVonID", this.LagerVonID),
+					new Parameter ("LagerBisID", this.LagerBisID)
 																   });
 			    
 				
@@ -171,6 +183,10 @@ namespace WaWi.Artikel.Inventur
 			        this.vorgVerknuepfung = (VorgVerknuepfung) reader.GetInt32("eVerknuepfung");
 			        this.InventurID = reader.GetInt32("InventurID");
 			        this.alleLager = reader.GetBoolean("bAlleLager");
+			        this.LagerVon = reader.GetString("aLagerVon");
+			        this.LagerBis = reader.GetString("aLagerBis");
+			        this.LagerVonID = reader.GetInt32("LagerVonID");
+			        this.LagerBisID = reader.GetInt32("LagerBisID");
 			    }
 			    
 			    // Bin rows are loaded only when the criterion is not set to all warehouses,
@@ -217,7 +233,11 @@ namespace WaWi.Artikel.Inventur
 										new Parameter ("eVerknuepfung", (int)this.vorgVerknuepfung),
 										new Parameter ("fpVon", this.VonInt),
 										new Parameter ("fpBis", this.BisInt),
-										new Parameter ("bAlleLager", this.alleLager)									   
+										new Parameter ("bAlleLager", this.alleLager),
+										new Parameter ("aLagerVon", this.LagerVon ?? ""),
+										new Parameter ("aLagerBis", this.LagerBis ?? ""),
+										new Parameter ("LagerVonID", this.LagerVonID),
+										new Parameter ("LagerBisID", this.LagerBisID)
 						);
 					    // All bin rows of this criterion are deleted before re-inserting, so after
 					    // Update the stored bins are exactly the current lagerliste; with
