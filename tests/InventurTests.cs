@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -9,6 +10,7 @@ using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
+using WindowsControlLibrary.Misc;
 using Xunit;
 using Inventur = WaWi.Artikel.Inventur.Inventur;
 using StatusTyp = WaWi.Artikel.Inventur.StatusTyp;
@@ -17,7 +19,7 @@ namespace Tests
 {
 	/// <summary>
 	/// A client database of its own for Lager > Inventur: one store with its default area and place, the store
-	/// settings row, the price lists and the FiBu year an article loads; the test account logged in.
+	/// settings row, the price lists and the FiBu year an article loads; the test account (all role rights) logged in.
 	/// </summary>
 	public sealed class InventurFixture : IDisposable
 	{
@@ -28,8 +30,9 @@ namespace Tests
 		public InventurFixture()
 		{
 			DB_Connection db = datenbank.Conn;
-			db.InsertValues("user", new Parameter("aUserName", "zephir_test"));
+			db.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
 			db.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Inventur-Test"), new Parameter("AnschriftID", 1), new Parameter("SprachID", 1));
 			db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"),
 				new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
 			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"),
@@ -233,6 +236,56 @@ namespace Tests
 
 			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM zuordnungselektionsvorgabe WHERE InventurID=" + fertig.InventurID)));
 			Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM zuordnungselektionsvorgabe WHERE InventurID=" + offen.InventurID)));
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+		}
+
+		private static object Aufrufen(object form, string name, params object[] argumente)
+		{
+			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, argumente);
+		}
+
+		// Lager > Inventur, the mask: a count in Bearbeitung is listed and loaded, a selection filter added, the count started
+		// (selection saved, one standard count list), the counted quantity entered in the count list's dialog and the count
+		// closed: the stock moves to the counted quantity and the count is Fertig (the methods below the questions asked).
+		[Fact]
+		public void FormStartsCountAndBooksTheCountedQuantity()
+		{
+			ArtikelMitBestand(804, 8m);
+			Inventur inventur = new Inventur(mandant.User);
+			inventur.Bezeichnung = "Maske";
+			inventur.BearbeiterID = mandant.User.UserID;
+			inventur.Save();
+			using (InventurFormular form = new InventurFormular(mandant.User))
+			{
+				form.Show();
+				Assert.NotNull(Feld<InventurSuchPanel>(form, "inventurSuchPanel").InventurListView.FindByTag(inventur.InventurID));
+				form.InventurLaden(inventur.InventurID);
+				form.indexArt = VorgArt.Artikelnummer;
+				form.auswahl1 = "INV-804";
+				form.auswahl2 = "INV-804";
+				form.HinzuLvZusammenfassung();
+
+				Aufrufen(form, "Starten");
+				Assert.Equal(StatusTyp.Laufend, new Inventur(mandant.User, inventur.InventurID).Status);
+				Zählliste liste = Zählliste.AlleZähllisten(mandant.User, inventur.InventurID)[0];
+				ZähllisteDlg dialog = new ZähllisteDlg(liste, true, form.aktInventur);
+				Assert.Equal(1, dialog.AnzahlPositionen);
+				dialog.SetIstMenge(0, 5m);
+				dialog.Speichern();
+				dialog.Dispose();
+
+				form.GetType().GetMethod("loadTabPage", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(TabPage) }, null)
+					.Invoke(form, new object[] { Feld<TabPage>(form, "tabPageZähllisten") });
+				Aufrufen(form, "AbschlussInventur", new ZephirBackgroundWorker(), new System.ComponentModel.DoWorkEventArgs(null));
+				form.aktInventur.Status = StatusTyp.Fertig;
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			Assert.Equal(5m, Lagerplanung.Bestand(804, LagerManager.GetLagerPlatz(InventurFixture.Platz)));
+			Assert.Equal(StatusTyp.Fertig, new Inventur(mandant.User, inventur.InventurID).Status);
 		}
 	}
 }

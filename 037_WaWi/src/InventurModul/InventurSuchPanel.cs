@@ -266,7 +266,6 @@ namespace InventurModul
          cobSuchFelder.Items.Add(Bezeichnung);
          cobSuchFelder.Items.Add(Bearbeiter);
          cobSuchFelder.Items.Add(Status);
-         cobSuchFelder.Text = AlleFelder;
 
          //ListView-CustomColumnSorting:
          InventurListView.SetColumnTypes(new ZephirColumnTypes[]{ZephirColumnTypes.Long, ZephirColumnTypes.String, ZephirColumnTypes.String,
@@ -278,6 +277,7 @@ namespace InventurModul
          vga = new string[]{ Sprachtools.Translate("Normalinventur"), Sprachtools.Translate("Nullinventur"), 
                            Sprachtools.Translate("Bewertungsinventur"), Sprachtools.Translate("Lagerbuchung")};
          sta = new string[]{ Sprachtools.Translate("Fertig"), Sprachtools.Translate("Laufend"), Sprachtools.Translate("in Bearbeitung") };
+         cobSuchFelder.Text = AlleFelder;
 
       }
 
