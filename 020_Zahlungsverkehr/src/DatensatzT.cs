@@ -2,6 +2,7 @@ using WindowsControlLibrary.FenvitoEinrichtung;
 using System;
 using Benutzerverwaltung = WindowsControlLibrary.Benutzerverwaltung;
 using System.Text;
+using Zahlungsverkehr.Bearbeiten;
 using WindowsControlLibrary;
 using WährungsModul;
 using DatabaseLibrary;
@@ -34,13 +35,13 @@ namespace Zahlungsverkehr
 		private System.Text.StringBuilder T_Datensatz;
 		private System.Text.StringBuilder tmpDatensatz;
 
-		private BuchungModul.Zahlung aktZahlung;
+		private ReWeModul.Buchung.Data.Zahlung aktZahlung;
 		private BuchungModul.OffenePosten aktPosition;
 		private string überweisungsArt;
 		private WährungsModul.Währung währung;
 		#endregion
 		#region Konstruktor
-		public DatensatzT(BuchungModul.Zahlung aktZahlung, BuchungModul.OffenePosten aktPosition
+		public DatensatzT(ReWeModul.Buchung.Data.Zahlung aktZahlung, BuchungModul.OffenePosten aktPosition
 			,string art, WährungsModul.Währung währung)
 		{
 			this.aktZahlung = aktZahlung;

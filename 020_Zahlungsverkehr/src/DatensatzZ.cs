@@ -1,4 +1,5 @@
 using System.Text;
+using Zahlungsverkehr.Bearbeiten;
 
 namespace Zahlungsverkehr
 {
@@ -10,7 +11,7 @@ namespace Zahlungsverkehr
     {
         private const string SATZ_ART = "Z";
         StringBuilder Z_Datensatz;
-        public DatensatzZ(BuchungModul.Zahlung aktZahlung)
+        public DatensatzZ(ReWeModul.Buchung.Data.Zahlung aktZahlung)
         {
             // Datensatz erzeugen Arge = Satzart CHAR(1) =  Z ; Satzart FELD 1 
             Z_Datensatz = new StringBuilder();

@@ -601,7 +601,7 @@ using WindowsControlLibrary.Base;
 
 		public bool Speichern()
 		{
-			if(!ZephirDialogHelper.ValidateAllControls(this)) return false;
+			if(!WindowsControlLibrary.Misc.ZephirDialogHelper.ValidateAllControls(this)) return false;
 			// Kurs is set on the type, not on aktZahlParameter, so it holds for all parameter
 			// objects and is set even if the check below rejects the save.
 			ZahlParameter.Kurs = this.tbKurs.Value;

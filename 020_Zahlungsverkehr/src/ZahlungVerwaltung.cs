@@ -8,10 +8,8 @@ using DatabaseLibrary;
 using BankenModul;
 using WindowsControlLibrary.BankenControls;
 using WindowsControlLibrary.BankenControls.KontenControls;
-using BuchhaltungButler;
 using FiBuModul;
 using System.Linq;
-using SprachManager;
 using WindowsControlLibrary.Globalization;
 using FormularModul;
 
@@ -356,7 +354,7 @@ namespace Zahlungsverkehr
 		/// </summary>
 		public virtual void MaskenLaden()
 		{
-            SetEditable(gbZahlungsart, false);
+            WindowsControlLibrary.Misc.ZephirDialogHelper.SetEditable(gbZahlungsart, false);
             tbMandant.Protected = true;
             try
             {

@@ -8,6 +8,10 @@ using System.Windows.Forms;
 using System.Data;
 using FormularModul;
 using BuchungModul;
+using Zahlungsverkehr.DTAUS;
+using Zahlung = ReWeModul.Buchung.Data.Zahlung;
+using Zahlungsposition = ReWeModul.Buchung.Data.Zahlungsposition;
+using OPZahlungZuordnung = ReWeModul.Buchung.Data.OPZahlungZuordnung;
 using WindowsControlLibrary;
 using FiBuModul.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
@@ -168,7 +172,7 @@ namespace Zahlungsverkehr
 		
 						// The header payment is saved only after all positions, so its totals and
 						// record count include every position.
-						aktZahlung.Herkunft = Herkunft.System;
+						aktZahlung.Herkunft = Herkunft.Zahlung;
 						aktZahlung.Save();
 						// Commit happens before the protocol is printed, because the protocol
 						// reads the saved payment by its ID.
@@ -477,7 +481,7 @@ namespace Zahlungsverkehr
 								}
 							}
 				
-							aktZahlung.Herkunft = Herkunft.System;	
+							aktZahlung.Herkunft = Herkunft.Zahlung;	
 
 							// The default extension is appended to the chosen file name as stored
 							// on the payment.

@@ -13,6 +13,8 @@ using DatabaseLibrary.Base;
 
 using WindowsControlLibrary.Benutzerverwaltung;
 using BuchungModul;
+using Zahlungsposition = ReWeModul.Buchung.Data.Zahlungsposition;
+using OPZahlungZuordnung = ReWeModul.Buchung.Data.OPZahlungZuordnung;
 using WindowsControlLibrary;
 using FiBuModul.Base;
 

@@ -9,6 +9,10 @@ using System.Data.OleDb;
 using WindowsControlLibrary;
 using FiBuModul.Base;
 using BuchungModul;
+using Zahlungsverkehr.DTAUS;
+using Zahlung = ReWeModul.Buchung.Data.Zahlung;
+using Zahlungsposition = ReWeModul.Buchung.Data.Zahlungsposition;
+using OPZahlungZuordnung = ReWeModul.Buchung.Data.OPZahlungZuordnung;
 using DatabaseLibrary;
 using BankenModul;
 using WindowsControlLibrary.BankenControls;
@@ -286,7 +290,7 @@ namespace Zahlungsverkehr
 						param1.Add(new FormParam("Zahlungsart", aktZahlung.ZahlungsArt.ID));
 						param1.Add(new FormParam("Währung", ucSuchPanel.Auftragswährung.Bezeichnung));
 
-						PreviewForm preview1 = new PreviewForm(user, (int) WindowsControlLibrary.Formulararten.Zahlung, 1, 1, 0, param1);
+						PreviewForm preview1 = new PreviewForm(user, 11, 1, 1, 0, param1);
 						preview1.Caption = "Zahlungsverkehr / DTAZV - Protokoll:" + aktZahlung.ZahlungsArt.Bezeichnung;
 						preview1.ShowDialog();
 						
@@ -303,7 +307,7 @@ namespace Zahlungsverkehr
 						param2.Add(new FormParam("Teilnehmer", aktZahlParameter.Firmennummer));
 						param2.Add(new FormParam("AWVMeldung", aktZahlParameter.AWVMeldung));
 
-						PreviewForm preview2 = new PreviewForm(user, (int) WindowsControlLibrary.Formulararten.Zahlung, 1, 6, 0, param2);
+						PreviewForm preview2 = new PreviewForm(user, 11, 1, 6, 0, param2);
 						preview2.Caption = "Zahlungsverkehr / DTAZV - Begleitzettel";
 						preview2.ShowDialog();
 

@@ -2,12 +2,14 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using BankenModul;
 using BuchungModul;
+using Zahlungsverkehr.DTAUS;
+using Zahlung = ReWeModul.Buchung.Data.Zahlung;
+using Zahlungsposition = ReWeModul.Buchung.Data.Zahlungsposition;
+using OPZahlungZuordnung = ReWeModul.Buchung.Data.OPZahlungZuordnung;
 using DatabaseLibrary;
 using FiBuModul;
 using FormularModul;
-using ReportingModul;
 using Stammdaten;
-using StringLib;
 using WindowsControlLibrary;
 namespace Zahlungsverkehr
 {

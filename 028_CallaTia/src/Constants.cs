@@ -729,6 +729,11 @@
 		ZahlungsverkehrVerbuchung = 0x2260075,
 
 		/// <summary>
+		/// Bearbeitung des Zahlungsverkehrs (Rechnungswesen): wie ZahlungsverkehrVerbuchung (dieselbe Maske 25 des Zahlungsverkehrs)
+		/// </summary>
+		Zahlungsverkehr = ZahlungsverkehrVerbuchung,
+
+		/// <summary>
 		/// EDIFACT-Transaktionen (Datei > Export > EDIFACT > Transaktionen), Auswertungsansicht: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		Statistik = 0x2270075,

@@ -43,6 +43,9 @@ namespace WindowsControlLibrary.BankenControls
 		/// <summary>Der BIC (SWIFT-Code).</summary>
 		public string SWIFT { get { return swift; } set { swift = value ?? ""; } }
 
+		/// <summary>Die Anschrift der Bank (Spalte AnschriftID; ohne: eine leere), wie der Auslandszahlungsverkehr sie liest.</summary>
+		public AnschriftControls.Anschrift Anschrift { get { return new AnschriftControls.Anschrift(Convert.ToInt32(User.Current.Datenbankverbindung.getScalar("SELECT AnschriftID FROM bank WHERE BankID=@id", new Parameter("id", bankID)) ?? 0)); } }
+
 		public void Save()
 		{
 			DB_Connection db = User.Current.Datenbankverbindung;

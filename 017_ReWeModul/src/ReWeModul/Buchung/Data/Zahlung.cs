@@ -53,6 +53,7 @@ namespace ReWeModul.Buchung.Data
         private KontoSeite kontoSeite;
         private Buchungsvorgang aktBuchungsvorgang;
         private FiBuParameter aktParameter;
+        private long blz, kontoNr, blz_A, kontoNr_A, gesamtBLZ, gesamtKontoNr;
         #endregion
 
         #region Konstruktoren
@@ -306,6 +307,30 @@ namespace ReWeModul.Buchung.Data
             set { iban = value; }
         }
 
+        public long BLZ
+        {
+            get { return blz; }
+            set { blz = value; }
+        }
+
+        public long KontoNr
+        {
+            get { return kontoNr; }
+            set { kontoNr = value; }
+        }
+
+        public long GesamtBLZ
+        {
+            get { return gesamtBLZ; }
+            set { gesamtBLZ = value; }
+        }
+
+        public long GesamtKontoNr
+        {
+            get { return gesamtKontoNr; }
+            set { gesamtKontoNr = value; }
+        }
+
         public string Ort
         {
             get { return ort; }
@@ -351,6 +376,38 @@ namespace ReWeModul.Buchung.Data
                 {
                     this.währung_A = value;
                 }
+            }
+        }
+
+        /// <summary>
+        /// The foreign bank fields may only be used for foreign transfers; any other payment type
+        /// throws on read and on write.
+        /// </summary>
+        public long KontoNr_A
+        {
+            get
+            {
+                if (ZahlungsArt != ZahlungsArt.Auslandsüberweisung) throw new NotImplementedException(Sprachtools.Translate("Nur für den Auslandszahlungsverkehr relevant!"));
+                return kontoNr_A;
+            }
+            set
+            {
+                if (ZahlungsArt != ZahlungsArt.Auslandsüberweisung) throw new NotImplementedException(Sprachtools.Translate("Nur für den Auslandszahlungsverkehr relevant!"));
+                kontoNr_A = value;
+            }
+        }
+
+        public long BLZ_A
+        {
+            get
+            {
+                if (ZahlungsArt != ZahlungsArt.Auslandsüberweisung) throw new NotImplementedException(Sprachtools.Translate("Nur für den Auslandszahlungsverkehr relevant!"));
+                return blz_A;
+            }
+            set
+            {
+                if (ZahlungsArt != ZahlungsArt.Auslandsüberweisung) throw new NotImplementedException(Sprachtools.Translate("Nur für den Auslandszahlungsverkehr relevant!"));
+                blz_A = value;
             }
         }
         #endregion
@@ -1103,6 +1160,10 @@ namespace ReWeModul.Buchung.Data
                 }
                 this.iban = rd.GetString("aIBAN");
                 this.swift = rd.GetString("aSWIFT");
+                this.kontoNr = rd.GetInt64("Kontonummer");
+                this.blz = rd.GetInt64("BLZ");
+                this.gesamtBLZ = rd.GetInt64("GesamtBLZ");
+                this.gesamtKontoNr = rd.GetInt64("GesamtKontoNr");
                 this.sachkontoID = rd.GetNullsafeInt("SachKontoID");
                 this.bearbeiterID = rd.GetNullsafeInt("BearbeiterID");
                 this.DatumErstellt = rd.GetZephirDate("dateErstellt");
@@ -1165,6 +1226,10 @@ namespace ReWeModul.Buchung.Data
             this.dbConn.UpdateValues("zahlung", "ZahlungID=" + this.ID,
                 new Parameter("aIBAN", this.iban),
                 new Parameter("aSWIFT", this.swift),
+                new Parameter("Kontonummer", this.kontoNr),
+                new Parameter("BLZ", this.blz),
+                new Parameter("GesamtBLZ", this.gesamtBLZ),
+                new Parameter("GesamtKontoNr", this.gesamtKontoNr),
                 new Parameter("SachKontoID", this.sachKonto),
                 new Parameter("BearbeiterID", DB_Connection.NullsafeInt(user.UserID)),
                 new Parameter("dateErstellt", this.DatumErstellt),

@@ -38,6 +38,8 @@ namespace ReWeModul.Buchung.Data
 		private string name2;
 		private string name3;
 		private string swift;
+		private long blz;
+		private long kontoNr;
 		public string VZweck1;
 		public string VZweck2;
 		public string VZweck3;
@@ -80,6 +82,8 @@ namespace ReWeModul.Buchung.Data
 				this.zahlungID = dr.GetNullsafeInt("zahlungID");
 				iban=dr.GetString("aIBAN");
 				swift=dr.GetString("aSWIFT");
+				kontoNr=dr.GetInt64("Kontonummer");
+				blz=dr.GetInt64("BLZ");
 				name=dr.GetString("aFirmenname");
 				name2=dr.GetString("aFirmenname2");
 				name3=dr.GetString("aFirmenname3");
@@ -184,6 +188,18 @@ namespace ReWeModul.Buchung.Data
 			set { iban = value; }
 		}
 
+		public long KontoNr
+		{
+			get { return kontoNr; }
+			set { kontoNr = value; }
+		}
+
+		public long BLZ
+		{
+			get { return blz; }
+			set { blz = value; }
+		}
+
 		public int ID
 		{
 			get { return zahlungspositionID; }
@@ -216,6 +232,8 @@ namespace ReWeModul.Buchung.Data
 				new DatabaseLibrary.Parameter("ZahlungID", DatabaseLibrary.DB_Connection.NullsafeInt(ZahlungID)),
 				new DatabaseLibrary.Parameter("aIBAN", iban),
 				new DatabaseLibrary.Parameter("aSWIFT", swift),
+				new DatabaseLibrary.Parameter("Kontonummer", kontoNr),
+				new DatabaseLibrary.Parameter("BLZ", blz),
 				new DatabaseLibrary.Parameter("fpBetrag", Betrag),
 				new DatabaseLibrary.Parameter("fpOPBetrag", OPBetrag),
 				new DatabaseLibrary.Parameter("fpSkonto", SkontoBetrag),
