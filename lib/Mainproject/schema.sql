@@ -8876,3 +8876,7 @@ ALTER TABLE basisartikel ADD COLUMN IF NOT EXISTS aVKEinheit VARCHAR(255) DEFAUL
 -- reststuecke.FapID: the production-order line a remnant is set aside for (NULL: free); the count start locks only free
 -- remnants of its places.
 ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS FapID INT DEFAULT NULL;
+
+-- payment screen (Rechnungswesen > Zahlungsverkehr > Bearbeitung)
+-- zahlungsposition.aFirmenname3: the payee's third name line, which the payment position (ReWeModul.Buchung.Data.Zahlungsposition) reads and saves.
+ALTER TABLE zahlungsposition ADD COLUMN IF NOT EXISTS aFirmenname3 VARCHAR(255) DEFAULT '';

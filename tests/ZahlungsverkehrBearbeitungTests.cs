@@ -1,0 +1,148 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Steuerschlüssel;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+using Zahlungsverkehr;
+
+namespace Tests
+{
+	/// <summary>The client of FiBuMandant with its currency and a supplier; one per class.</summary>
+	public sealed class ZahlungsverkehrBearbeitungMandant : IDisposable
+	{
+		public readonly FiBuMandant M = new FiBuMandant();
+		public readonly User User;
+		public readonly int LieferantID;
+
+		public ZahlungsverkehrBearbeitungMandant()
+		{
+			M.Db.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2));
+			M.Db.Conn.nonquery("UPDATE mandant SET WaehrungID=1, SprachID=1");
+			M.Db.Conn.nonquery("UPDATE fibuparameter SET bEingerichtet=1");
+			LieferantID = M.Db.Conn.InsertValues_ID("kunden", new Parameter("Nummer", "70001"), new Parameter("aFirm1", "Lieferant"),
+				new Parameter("eTyp", GeschäftspartnerTyp.Lieferant.ID));
+			M.User.Datenbankverbindung.Close();
+			User = new User(M.Db.Name, "127.0.0.1", 3306, "", "zephir_test", "zephir_test");
+			Zurücksetzen();
+		}
+
+		public static void Zurücksetzen()
+		{
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(Steuerschlüssel), typeof(MahnwesenEinrichtung) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
+
+		/// <summary>An open supplier invoice of 500 (transfer), due net <paramref name="tageFällig"/> days from today, with
+		/// a discount of 10 until <paramref name="tageSkonto"/> days from today.</summary>
+		public int OffenerPosten(string belegNr, int tageFällig, int tageSkonto)
+		{
+			DateTime heute = DateTime.Today;
+			return M.Db.Conn.InsertValues_ID("offene_posten", new Parameter("KundenID", LieferantID), new Parameter("eStatus", 1),
+				new Parameter("WaehrungID", 1), new Parameter("fpKurs", 1m), new Parameter("fpRestbetragHaben", 500m), new Parameter("fpRestbetragSoll", 0m),
+				new Parameter("aBelegNr1", belegNr), new Parameter("dateBelegDatum", heute.AddDays(-20)),
+				new Parameter("dateFaelligOhneSK", heute.AddDays(tageFällig)), new Parameter("dateFaelligMitSK1", heute.AddDays(tageSkonto)),
+				new Parameter("dateFaelligMitSK2", heute.AddDays(tageSkonto)), new Parameter("fpSkontoBetrag1", 10m),
+				new Parameter("eZahlungsart", ZahlungsArt.Überweisung.ID), new Parameter("eKontoArt", KontoArt.Lieferant.ID));
+		}
+
+		public void Dispose()
+		{
+			Zurücksetzen();
+			User.Datenbankverbindung.Close();
+			M.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// The payment screen of 020 (Rechnungswesen > Zahlungsverkehr > Bearbeitung): proposals from open items.
+	/// </summary>
+	public class ZahlungsverkehrBearbeitungTests : IClassFixture<ZahlungsverkehrBearbeitungMandant>
+	{
+		private readonly ZahlungsverkehrBearbeitungMandant m;
+
+		public ZahlungsverkehrBearbeitungTests(ZahlungsverkehrBearbeitungMandant m)
+		{
+			this.m = m;
+			// the statics of the payment chain belong to this class's client
+			new User(m.M.Db.Name, "127.0.0.1", 3306, "", "zephir_test", "zephir_test");
+			ZahlungsverkehrBearbeitungMandant.Zurücksetzen();
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			FieldInfo f = null;
+			while (f == null && t != null)
+			{
+				f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				t = t.BaseType;
+			}
+			return (T)f.GetValue(form);
+		}
+
+		private decimal Wert(string spalte, int opID)
+		{
+			return Convert.ToDecimal(m.M.Db.Conn.getScalar("SELECT " + spalte + " FROM offene_posten WHERE OPID=@id", new Parameter("id", opID)));
+		}
+
+		// Job: Rechnungswesen > Zahlungsverkehr > Bearbeitung: the screen opens as the main window builds it; its set-up
+		// dialog (confirmed with OK) saves the settings and makes the proposal of the due open item (amount less the
+		// discount still open, reference text), which the screen then lists.
+		[Fact]
+		public void DueOpenItemIsProposedSavedAndListed()
+		{
+			int opID = m.OffenerPosten("RE-4711", -5, 3);
+			using (Timer bestätigen = new Timer { Interval = 100 })
+			{
+				// the set-up dialog the constructor shows (modal): confirmed with OK
+				bestätigen.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+						if (f is ZahlVerkehrEinrichtung && f.Modal)
+							f.DialogResult = DialogResult.OK;
+				};
+				bestätigen.Start();
+				using (ZahlungsverkehrFormular form = new ZahlungsverkehrFormular(m.User))
+				{
+					bestätigen.Stop();
+					form.Show();
+					Application.DoEvents();
+
+					Assert.Equal(490m, Wert("fpZahlungsBetrag", opID));
+					Assert.Equal(10m, Wert("fpSkontoAbzug", opID));
+					Assert.Contains("ZB 490", Convert.ToString(m.M.Db.Conn.getScalar("SELECT CONCAT(aVerwZweck1, aVerwZweck2) FROM offene_posten WHERE OPID=@id", new Parameter("id", opID))));
+					Assert.Equal(1, Convert.ToInt32(m.M.Db.Conn.getScalar("SELECT COUNT(*) FROM zahlverkehreinrichtung")));
+
+					ZahlungsverkehrSuchPanel panel = Feld<ZahlungsverkehrSuchPanel>(form, "ucSuchPanel");
+					Assert.Contains(panel.OPListView.Items.Cast<ListViewItem>(), i => (int)i.Tag == opID);
+					form.Close();
+				}
+			}
+		}
+
+		// Rule: a discount whose deadline has passed is not taken (ImmerSkontoAbzug off): the proposal is the whole
+		// remainder; a discount still open is taken off.
+		[Fact]
+		public void ExpiredDiscountIsNotTakenOff()
+		{
+			int abgelaufen = m.OffenerPosten("RE-1", -5, -1);
+			int offen = m.OffenerPosten("RE-2", -5, 2);
+			ZahlParameter p = ZahlParameter.GetZahlungsParameter(m.User);
+			p.QueryEditmode();
+			p.Save();
+			p.LeaveEditmode();
+			Assert.Equal(500m, Wert("fpZahlungsBetrag", abgelaufen));
+			Assert.Equal(0m, Wert("fpSkontoAbzug", abgelaufen));
+			Assert.Equal(490m, Wert("fpZahlungsBetrag", offen));
+		}
+	}
+}
