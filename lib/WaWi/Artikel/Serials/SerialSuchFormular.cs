@@ -30,6 +30,13 @@ namespace WaWi.Artikel.Serials
 		private ColumnHeader chMenge;
 		private readonly bool nurLagerobjekte;
 		private WaWi.Artikel.Artikelstamm.Artikel artikel;
+		private int variantenID;
+
+		/// <summary>Kennung, unter der <see cref="CloseNotification"/> das Schließen meldet.</summary>
+		public Guid CloseNotificationID { get; set; }
+
+		/// <summary>Meldet das Schließen des Formulars unter <see cref="CloseNotificationID"/>.</summary>
+		public event EventHandler<WindowsControlLibrary.CloseNotificationEventArgs> CloseNotification;
 
 		public SerialSuchFormular(User user, bool Auswahl, bool NurLagerobjekte) : this(user, Auswahl, NurLagerobjekte, false) { }
 
@@ -62,10 +69,20 @@ namespace WaWi.Artikel.Serials
 			LagerSuche(Artikel, Serial, Charge, "");
 		}
 
+		/// <summary>Sucht die Objekte des Artikels des Lagereinzelobjekts mit dessen Serie und Charge.</summary>
+		public void LagerSuche(LagerEinzelobjekt Leo)
+		{
+			artikel = null;
+			variantenID = Leo != null ? Leo.VariantenID : 0;
+			tbSuche.Text = Leo != null ? (Leo.Serial ?? "").Trim() : "";
+			Suchen(tbSuche.Text, Leo != null ? (Leo.Charge ?? "").Trim() : "", "");
+		}
+
 		/// <summary>Sucht die Objekte des Artikels, deren Serie, Charge und Zeichnungsnummer die Texte enthalten.</summary>
 		public void LagerSuche(WaWi.Artikel.Artikelstamm.Artikel Artikel, string Serial, string Charge, string Zeichnungsnummer)
 		{
 			artikel = Artikel;
+			variantenID = Artikel != null ? Artikel.ID : 0;
 			tbSuche.Text = (Serial ?? "").Trim();
 			Suchen((Serial ?? "").Trim(), (Charge ?? "").Trim(), (Zeichnungsnummer ?? "").Trim());
 		}
@@ -76,11 +93,11 @@ namespace WaWi.Artikel.Serials
 			lv.Items.Clear();
 			string sql = "SELECT LagerObjektID, aSeriennummer, aChargenNummer, aZeichnungsnummer, aVersion, fpMenge FROM lagereinzelobjekte "
 				+ "WHERE xNullMengeFlag=0 AND aSeriennummer LIKE @serie AND aChargenNummer LIKE @charge AND aZeichnungsnummer LIKE @zeichnung"
-				+ (artikel != null ? " AND VariantenID=@variante" : "") + (nurLagerobjekte ? " AND fpMenge>0" : "")
+				+ (variantenID > 0 ? " AND VariantenID=@variante" : "") + (nurLagerobjekte ? " AND fpMenge>0" : "")
 				+ " ORDER BY aSeriennummer, aChargenNummer";
 			using (IDataReader dr = User.Current.Datenbankverbindung.getResultReader(sql,
 				new Parameter("serie", "%" + Serial + "%"), new Parameter("charge", "%" + Charge + "%"),
-				new Parameter("zeichnung", "%" + Zeichnungsnummer + "%"), new Parameter("variante", artikel != null ? artikel.ID : 0)))
+				new Parameter("zeichnung", "%" + Zeichnungsnummer + "%"), new Parameter("variante", variantenID)))
 			{
 				while (dr.Read())
 				{
@@ -105,6 +122,12 @@ namespace WaWi.Artikel.Serials
 			if (!e.Cancel && DialogResult == DialogResult.OK)
 				foreach (ListViewItem lvi in lv.SelectedItems)
 					LagereinzelObjektListe.Add(new LagerEinzelobjekt((int)lvi.Tag));
+		}
+
+		protected override void OnClosed(EventArgs e)
+		{
+			base.OnClosed(e);
+			CloseNotification?.Invoke(this, new WindowsControlLibrary.CloseNotificationEventArgs(CloseNotificationID));
 		}
 
 		private void buSuchen_Click(object sender, EventArgs e)

@@ -1255,7 +1255,7 @@ namespace WaWi.Belege.Konsignation
             // whether a row can be edited; 0 means the position has already been fully
             // transferred.
             decimal MaxÜberführungsmenge = BelegBase.MaxÜberführungsMenge(pos.BelegTyp,
-                                                     BelegTypen.IsEinkaufbeleg(pos.BelegTyp) ? BelegTyp.Einkaufkt : BelegTyp.Verkaufskt,
+                                                     BelegTypen.IsEinkaufbeleg(pos.BelegTyp) ? BelegTyp.ExterneVerbrauchsmeldung : BelegTyp.Verkaufsangebot,
                                                      TypSchlüssel.Konditionstracker, apos, false);
             if (MaxÜberführungsmenge != 0M)
             {
