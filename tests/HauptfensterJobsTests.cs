@@ -1,0 +1,130 @@
+using System;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the main-window jobs of Logistik (consignment) and the serial search the
+	/// window opens for a stock object, made from the shipped schema; the test account is logged in (User.Current).
+	/// </summary>
+	public sealed class HauptfensterJobsFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_hauptfensterjobs");
+
+		public HauptfensterJobsFixture()
+		{
+			datenbank.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	public class HauptfensterJobsTests : IClassFixture<HauptfensterJobsFixture>
+	{
+		private readonly HauptfensterJobsFixture mandant;
+
+		public HauptfensterJobsTests(HauptfensterJobsFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private DB_Connection Db => mandant.Db;
+
+		private int Bestand(int LagerTyp, string Artikelnummer, decimal Menge)
+		{
+			int bereich = Db.InsertValues_ID("lagerbereich", new Parameter("aBez", "Bereich " + Artikelnummer), new Parameter("eTyp", LagerTyp));
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("LagerbereichID", bereich), new Parameter("aBez", "Platz " + Artikelnummer));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", Artikelnummer), new Parameter("aBez", "Artikel " + Artikelnummer));
+			return Db.InsertValues_ID("lagervariante", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpBestand", Menge));
+		}
+
+		// Logistik > Konsignationsauskunft: the stock of a customer consignment store is listed, that of a normal store is not.
+		[Fact]
+		public void ConsignmentInfoListsConsignmentStockOnly()
+		{
+			int konsignation = Bestand(WaWi.Artikel.Lagerverwaltung.LagerTyp.Kundenkonsignationslager.ID, "K-100", 7m);
+			int normal = Bestand(WaWi.Artikel.Lagerverwaltung.LagerTyp.Normal.ID, "N-100", 3m);
+			using (WaWi.Belege.Konsignation.Konsignationsauskunft form = new WaWi.Belege.Konsignation.Konsignationsauskunft(mandant.User))
+			{
+				form.Show();
+				ListViewItem gefunden = null;
+				foreach (ListViewItem item in form.Liste.Items)
+				{
+					Assert.NotEqual(normal, (int)item.Tag);
+					if ((int)item.Tag == konsignation)
+						gefunden = item;
+				}
+				Assert.NotNull(gefunden);
+				Assert.Equal("K-100", gefunden.SubItems[3].Text);
+				Assert.Equal("7", gefunden.SubItems[5].Text);
+			}
+		}
+
+		// Logistik > Konsignationsmeldung: the screen opens as the handler opens it (licence type Advanced, role "01")
+		// and shows the sales list read from the client (empty here).
+		[Fact]
+		public void ConsignmentReportScreenOpens()
+		{
+			using (WaWi.Belege.Konsignation.KonsignationsFormular form = new WaWi.Belege.Konsignation.KonsignationsFormular(CallaTia.LizenzTyp.Advanced, "01"))
+			{
+				form.Show();
+				// the sales list as its refresh reads it (below the progress dialog): no delivery notes, no error
+				WaWi.Belege.Konsignation.Konsignationsliste liste = new WaWi.Belege.Konsignation.Konsignationsliste((WaWi.Geschäftspartner.Kunden)null, null, null, new ZephirDate(DateTime.Today));
+				WaWi.Belege.Konsignation.ThreadSteuerelementDaten daten = new WaWi.Belege.Konsignation.ThreadSteuerelementDaten();
+				liste.AuslesenVerkauf(new WindowsControlLibrary.Misc.ZephirBackgroundWorker(), new System.ComponentModel.DoWorkEventArgs(daten));
+				Assert.False(daten.fehler, string.Join(" ", daten.meldungen));
+				Type t = typeof(WaWi.Belege.Konsignation.KonsignationsFormular);
+				const System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+				t.GetField("aktLieferscheinliste", privat).SetValue(form, liste);
+				t.GetMethod("ListViewLieferscheinlisteFüllen", privat).Invoke(form, null);
+				Assert.Contains("Keine Lieferscheinpositionen gefunden", ((Control)t.GetField("gbLieferscheinliste", privat).GetValue(form)).Text);
+			}
+		}
+
+		// The main window's serial search for a stock object: the form lists the object's serial, and on closing
+		// tells the caller under the caller's ID.
+		[Fact]
+		public void SerialSearchForStockObjectListsItAndNotifiesOnClose()
+		{
+			string serie = "SN-" + new Random().Next(10000, 99999);
+			int id = Db.InsertValues_ID("lagereinzelobjekte", new Parameter("VariantenID", 41), new Parameter("aSeriennummer", serie),
+				new Parameter("aChargenNummer", "CH1"), new Parameter("fpMenge", 1m));
+			Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", 42), new Parameter("aSeriennummer", serie),
+				new Parameter("aChargenNummer", "CH1"), new Parameter("fpMenge", 1m));
+			Guid kennung = Guid.NewGuid();
+			Guid gemeldet = Guid.Empty;
+			WaWi.Artikel.Serials.SerialSuchFormular frm = new WaWi.Artikel.Serials.SerialSuchFormular(mandant.User, false, false);
+			frm.CloseNotificationID = kennung;
+			frm.CloseNotification += (s, e) => gemeldet = e.Guid;
+			frm.LagerSuche(new WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt(id));
+			frm.Show();
+			ListView lv = null;
+			foreach (Control c in frm.Controls)
+				if (c is ListView)
+					lv = (ListView)c;
+			Assert.Single(lv.Items);
+			Assert.Equal(id, (int)lv.Items[0].Tag);
+			frm.Close();
+			Assert.Equal(kennung, gemeldet);
+		}
+	}
+}
