@@ -1990,13 +1990,13 @@ namespace Import.Module
 									if (new_menge > 0 && old_menge < new_menge)
 									{
 										Lagerverwaltung.Ein_lagern(artLine, lp, lao, PositionsTyp.Warenartikel_direkt, null,
-											new Bewegungsobjekt("", "", 0, 0, Bewegungsbereich.Lagerkorrektur), new_menge - old_menge);
+											new Bewegungsobjekt("", "", 0, 0, Bewegungsbereich.Lagerkorrektur), new_menge - old_menge, null, Option.Normal, LEOTyp.Bestand);
 									}
 									else if (new_menge > 0 && old_menge > new_menge)
 									{
 										decimal rmoving;
 										Lagerverwaltung.Aus_Um_lagern(artLine, lp, null, null, null, PositionsTyp.Warenartikel_direkt, 
-											new Bewegungsobjekt("", "", 0, 0, Bewegungsbereich.Lagerkorrektur), old_menge - new_menge, null, Option.Keine, out rmoving);
+											new Bewegungsobjekt("", "", 0, 0, Bewegungsbereich.Lagerkorrektur), old_menge - new_menge, null, Option.Normal, out rmoving, LEOTyp.Bestand);
 									}
 								}
 								catch (Exception exc)
@@ -2052,12 +2052,12 @@ namespace Import.Module
 								if (lv.Bestand < 0)
 								{
 									Lagerverwaltung.Ein_lagern(lv.Artikel, lv.LagerPlatz, null, PositionsTyp.Warenartikel_direkt, null,
-										new Bewegungsobjekt("", "", 0, 0, Bewegungsbereich.Lagerkorrektur), -lv.Bestand);
+										new Bewegungsobjekt("", "", 0, 0, Bewegungsbereich.Lagerkorrektur), -lv.Bestand, null, Option.Normal, LEOTyp.Bestand);
 								}
 								else if (lv.Bestand > 0)
 								{
 									Lagerverwaltung.Aus_Um_lagern(lv.Artikel, lv.LagerPlatz, null, null, null, PositionsTyp.Warenartikel_direkt,
-										new Bewegungsobjekt("", "", 0, 0, Bewegungsbereich.Lagerkorrektur), lv.Bestand, null, Option.Keine, out dm);
+										new Bewegungsobjekt("", "", 0, 0, Bewegungsbereich.Lagerkorrektur), lv.Bestand, null, Option.Normal, out dm, LEOTyp.Bestand);
 								}
 							}
 							catch (Exception exc)
@@ -2337,7 +2337,7 @@ namespace Import.Module
 							// updated, but no counters change.
 							switch (ept)
 							{
-								case PositionsTyp.Warenartikel:
+								case PositionsTyp.Artikel:
 								case PositionsTyp.Warenartikel_direkt:
 									if (BelegTypen.IsEinkaufbeleg((BelegTyp)tRotomat.GetInt32("BelegTyp")))
 									{
