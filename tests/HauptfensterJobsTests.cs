@@ -126,5 +126,23 @@ namespace Tests
 			frm.Close();
 			Assert.Equal(kennung, gemeldet);
 		}
+
+		// Datei > Import > Rotomat-Datenabgleich: the screen opens as the handler opens it and reads the client's
+		// articles with their drawing numbers, the list the Rotomat file is matched against.
+		[Fact]
+		public void RotomatMatchReadsArticlesWithDrawingNumbers()
+		{
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aZeichnungsnummer", "ZN-4711"));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "R-1"), new Parameter("aBez", "Welle"));
+			using (Import.Module.RotomatImporter form = new Import.Module.RotomatImporter())
+			{
+				form.Show();
+				const System.Reflection.BindingFlags privat = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+				Type t = typeof(Import.Module.RotomatImporter);
+				t.GetMethod("Verarbeite_Artikelliste", privat).Invoke(form, null);
+				var varianten = (System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<string>>)t.GetField("dictVarianten", privat).GetValue(form);
+				Assert.Equal(new[] { "Welle", "", "R-1", "", "ZN-4711" }, varianten[variante]);
+			}
+		}
 	}
 }
