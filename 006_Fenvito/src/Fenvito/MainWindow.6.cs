@@ -232,7 +232,7 @@ namespace Fenvito
             BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg();
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                BelegeModul.Kasse.KassenbelegErstellung abschluss = new BelegeModul.Kasse.KassenbelegErstellung(dlg.Kassensitzung);
+                ReWeModul.Kasse.KassenbelegErstellung abschluss = new ReWeModul.Kasse.KassenbelegErstellung(dlg.Kassensitzung);
                 abschluss.Start();
             }
         }

@@ -34,13 +34,13 @@ namespace ReWeModul.Kasse
             // A sales invoice takes only the business partner from the template; every other type
             // is carried over from the template with its own weak controller and this document's
             // row lock token.
-            if (this.neuerBelegTyp == BelegTyp.Verkaufsrechnung)
+            if (this.neuerBelegTyp == BelegTyp.Rechnung)
             {
                 beleg.Geschäftspartner = vorlageBeleg.Geschäftspartner;
             }
             else
             {
-                belegüberführung.ÜberführungStarten(null, vorlageBeleg, ÜberführungsTyp.Standard, beleg, false, true, BelegControllerWeak.CreateBelegController(false, "BC4Kassenbeleg"), beleg.RowLockerToken);
+                belegüberführung.ÜberführungStarten(null, vorlageBeleg, ÜberführungsTyp.Komplettüberführung, beleg, false, true, BelegControllerWeak.CreateBelegController(false, "BC4Kassenbeleg"), beleg.RowLockerToken);
             }
             // Set after the transfer so the transfer cannot overwrite cash payment or the
             // template's print settings.
@@ -54,7 +54,7 @@ namespace ReWeModul.Kasse
         public void NeuenBelegBearbeiten()
         {
             BelegBase beleg = null;
-            if (this.neuerBelegTyp == BelegTyp.Rechnungseingang)
+            if (this.neuerBelegTyp == BelegTyp.Eingangsrechnung)
             {
                 // Outer loop reopens a fresh number dialog only when the edit check failed; a
                 // cancelled dialog falls back to a new cash receipt instead.
