@@ -244,6 +244,52 @@ namespace Tests
 			}
 		}
 
+		// Job: Verkauf > Kasse: a till receipt of an opened session, finished with its payment, is saved as a closed cash
+		// document and entered as income into the session's cash sheet.
+		[Fact]
+		public void TillReceiptIsEnteredIntoTheSessionsCashSheet()
+		{
+			// the WaWi set-up the new documents read
+			mandant.Db.nonquery("INSERT IGNORE INTO wawieinrichtung (WaWiEinrichtungID) VALUES (1)");
+			mandant.Db.nonquery("INSERT IGNORE INTO zahlungsbedingungen (ZBedID, aMatchcode, NettoTage, SkontoTage, SkontoTage2, aBezeichnung) VALUES (1, 'Bar', '0', '0', '0', 'Bar')");
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM lagereinrichtung")) == 0)
+			{
+				mandant.Db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"),
+					new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+				mandant.Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"),
+					new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Normal.ID));
+				mandant.Db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1),
+					new Parameter("bDefault", true));
+				mandant.Db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			}
+			typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			foreach (FieldInfo cache in typeof(WaWi.Artikel.Lagerverwaltung.LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
+			SachKonto kasse = mandant.Konto(1020, "Thekenkasse", KontoFunktion.Geldkonto);
+			int jahrID = Convert.ToInt32(mandant.Db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			int buchID = mandant.Db.InsertValues_ID("kassenbuch", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "Thekenkasse"),
+				new Parameter("KontoID", kasse.ID), new Parameter("JahrID", jahrID), new Parameter("fpAnfangsbestand", 20m), new Parameter("fpEndbestand", 20m));
+			ReWeModul.Kassenbuch.Kassenblatt sitzung;
+			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
+			{
+				dlg.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buchID);
+				Assert.True(dlg.SitzungEröffnen());
+				sitzung = dlg.Kassensitzung;
+			}
+			ReWeModul.Kasse.KassenbelegErstellung erstellung = new ReWeModul.Kasse.KassenbelegErstellung(sitzung);
+			WaWi.Belege.Base.BelegBase bon = (WaWi.Belege.Base.BelegBase)Aufrufen(erstellung, "BelegErzeugen");
+			Assert.Equal(WindowsControlLibrary.Belege.BelegTyp.Kassenbeleg, bon.BelegTyp);
+			// (the receipt form itself is not created: the sales document form's designer code fails on its empty image list)
+			ReWeModul.Kasse.KassenBelegEditFormular.BonInKassenblattEintragen(sitzung, bon, 12.5m, 7.5m);
+			if (bon.Editiermodus)
+				bon.LeaveEditmode();
+			WaWi.Belege.Base.BelegBase gespeichert = WaWi.Belege.Base.BelegController.BelegLaden(bon.ID);
+			Assert.Equal(WindowsControlLibrary.Belege.BelegTyp.Kassenbeleg, gespeichert.BelegTyp);
+			Assert.True(gespeichert.Abgeschlossen);
+			Assert.Equal(12.5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEinnahmen FROM kassenbeleg WHERE KassenblattID=" + sitzung.ID)));
+			Assert.Equal(32.5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + sitzung.ID)));
+		}
+
 		// Job: Rechnungswesen > Dokumente: the screen lists the documents filed for accounting.
 		[Fact]
 		public void AccountingDocumentsAreListed()

@@ -85,7 +85,7 @@ namespace ReWeModul.Kasse
 				dlg.Kassenbestand = sitzung.Endbestand;
 				if (dlg.ShowDialog() != DialogResult.OK)
 					return;
-				BonInKassenblattEintragen(Beleg.BruttoGesamtWert, dlg.dtbWechselgeld.Value);
+				BonInKassenblattEintragen(sitzung, Beleg, Beleg.BruttoGesamtWert, dlg.dtbWechselgeld.Value);
 			}
 			// Set before Close, so that KassenbelegErstellung opens the next receipt.
 			neuenBonErstellen = true;
@@ -94,12 +94,12 @@ namespace ReWeModul.Kasse
 
 		/// <summary>
 		/// Speichert den Bon als abgeschlossenen Barbeleg und trägt den Zahlbetrag als Einnahme in das Kassenblatt der
-		/// Sitzung ein (Bestand fortgeschrieben, Summen des Blatts und des Kassenbuchs neu gerechnet).
+		/// Sitzung ein (Bestand fortgeschrieben, Summen des Blatts und des Kassenbuchs neu gerechnet). Statisch, weil es nur
+		/// Bon und Sitzung braucht.
 		/// </summary>
 		/// <returns>Der Eintrag im Kassenblatt.</returns>
-		public ReWeModul.Kassenbuch.Kassenbeleg BonInKassenblattEintragen(decimal Zahlbetrag, decimal Wechselgeld)
+		public static ReWeModul.Kassenbuch.Kassenbeleg BonInKassenblattEintragen(Kassenblatt sitzung, BelegBase bon, decimal Zahlbetrag, decimal Wechselgeld)
 		{
-			BelegBase bon = Beleg;
 			bool editiermodus = bon.Editiermodus;
 			if (!editiermodus)
 				bon.QueryEditmode(true);
