@@ -249,9 +249,62 @@ namespace Tests
 		[Fact]
 		public void TillReceiptIsEnteredIntoTheSessionsCashSheet()
 		{
-			// the WaWi set-up the new documents read
+			MitWaWiEinrichtung(() =>
+			{
+				ReWeModul.Kassenbuch.Kassenblatt sitzung = Kassensitzung(3, 1020, "Thekenkasse");
+				ReWeModul.Kasse.KassenbelegErstellung erstellung = new ReWeModul.Kasse.KassenbelegErstellung(sitzung);
+				WaWi.Belege.Base.BelegBase bon = (WaWi.Belege.Base.BelegBase)Aufrufen(erstellung, "BelegErzeugen");
+				Assert.Equal(WindowsControlLibrary.Belege.BelegTyp.Kassenbeleg, bon.BelegTyp);
+				// (the receipt form itself is not created: the sales document form's designer code fails on its empty image list)
+				ReWeModul.Kasse.KassenBelegEditFormular.BonInKassenblattEintragen(sitzung, bon, 12.5m, 7.5m);
+				if (bon.Editiermodus)
+					bon.LeaveEditmode();
+				WaWi.Belege.Base.BelegBase gespeichert = WaWi.Belege.Base.BelegController.BelegLaden(bon.ID);
+				Assert.Equal(WindowsControlLibrary.Belege.BelegTyp.Kassenbeleg, gespeichert.BelegTyp);
+				Assert.True(gespeichert.Abgeschlossen);
+				Assert.Equal(12.5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEinnahmen FROM kassenbeleg WHERE KassenblattID=" + sitzung.ID)));
+				Assert.Equal(32.5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + sitzung.ID)));
+			});
+		}
+
+		// Rule: a till receipt with a negative amount (goods taken back) is entered as an expense and lowers the sheet's balance.
+		[Fact]
+		public void NegativeTillReceiptIsEnteredAsExpense()
+		{
+			MitWaWiEinrichtung(() =>
+			{
+				ReWeModul.Kassenbuch.Kassenblatt sitzung = Kassensitzung(4, 1030, "Rücknahmekasse");
+				WaWi.Belege.Base.BelegBase bon = (WaWi.Belege.Base.BelegBase)Aufrufen(new ReWeModul.Kasse.KassenbelegErstellung(sitzung), "BelegErzeugen");
+				ReWeModul.Kassenbuch.Kassenbeleg eintrag = ReWeModul.Kasse.KassenBelegEditFormular.BonInKassenblattEintragen(sitzung, bon, -8m, 0m);
+				if (bon.Editiermodus)
+					bon.LeaveEditmode();
+				Assert.Equal(8m, eintrag.BetragAusgabe);
+				Assert.Equal(0m, eintrag.BetragEinnahme);
+				Assert.Equal(12m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + sitzung.ID)));
+			});
+		}
+
+		/// <summary>The till session (a new cash sheet) of a new cash book with an opening balance of 20, opened as Verkauf > Kasse opens it.</summary>
+		private ReWeModul.Kassenbuch.Kassenblatt Kassensitzung(int nummer, int kontoNr, string bezeichnung)
+		{
+			SachKonto kasse = mandant.Konto(kontoNr, bezeichnung, KontoFunktion.Geldkonto);
+			int jahrID = Convert.ToInt32(mandant.Db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			int buchID = mandant.Db.InsertValues_ID("kassenbuch", new Parameter("Nummer", nummer), new Parameter("aBezeichnung", bezeichnung),
+				new Parameter("KontoID", kasse.ID), new Parameter("JahrID", jahrID), new Parameter("fpAnfangsbestand", 20m), new Parameter("fpEndbestand", 20m));
+			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
+			{
+				dlg.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buchID);
+				Assert.True(dlg.SitzungEröffnen());
+				return dlg.Kassensitzung;
+			}
+		}
+
+		/// <summary>Runs a test that makes WaWi documents: the WaWi and stock set-up seeded, their static caches read from this client and dropped again at the end.</summary>
+		private void MitWaWiEinrichtung(Action test)
+		{
 			mandant.Db.nonquery("INSERT IGNORE INTO wawieinrichtung (WaWiEinrichtungID) VALUES (1)");
 			mandant.Db.nonquery("INSERT IGNORE INTO zahlungsbedingungen (ZBedID, aMatchcode, NettoTage, SkontoTage, SkontoTage2, aBezeichnung) VALUES (1, 'Bar', '0', '0', '0', 'Bar')");
+			mandant.Db.nonquery("UPDATE zahlungsbedingungen SET NettoTage='0', SkontoTage='0', SkontoTage2='0' WHERE ZBedID=1 AND NettoTage=''");
 			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM lagereinrichtung")) == 0)
 			{
 				mandant.Db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"),
@@ -262,32 +315,22 @@ namespace Tests
 					new Parameter("bDefault", true));
 				mandant.Db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
 			}
-			typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			foreach (FieldInfo cache in typeof(WaWi.Artikel.Lagerverwaltung.LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
-			SachKonto kasse = mandant.Konto(1020, "Thekenkasse", KontoFunktion.Geldkonto);
-			int jahrID = Convert.ToInt32(mandant.Db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
-			int buchID = mandant.Db.InsertValues_ID("kassenbuch", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "Thekenkasse"),
-				new Parameter("KontoID", kasse.ID), new Parameter("JahrID", jahrID), new Parameter("fpAnfangsbestand", 20m), new Parameter("fpEndbestand", 20m));
-			ReWeModul.Kassenbuch.Kassenblatt sitzung;
-			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
+			Action einrichtungVergessen = () =>
 			{
-				dlg.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buchID);
-				Assert.True(dlg.SitzungEröffnen());
-				sitzung = dlg.Kassensitzung;
+				typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+				typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+				foreach (FieldInfo cache in typeof(WaWi.Artikel.Lagerverwaltung.LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
+			};
+			einrichtungVergessen();
+			try
+			{
+				test();
 			}
-			ReWeModul.Kasse.KassenbelegErstellung erstellung = new ReWeModul.Kasse.KassenbelegErstellung(sitzung);
-			WaWi.Belege.Base.BelegBase bon = (WaWi.Belege.Base.BelegBase)Aufrufen(erstellung, "BelegErzeugen");
-			Assert.Equal(WindowsControlLibrary.Belege.BelegTyp.Kassenbeleg, bon.BelegTyp);
-			// (the receipt form itself is not created: the sales document form's designer code fails on its empty image list)
-			ReWeModul.Kasse.KassenBelegEditFormular.BonInKassenblattEintragen(sitzung, bon, 12.5m, 7.5m);
-			if (bon.Editiermodus)
-				bon.LeaveEditmode();
-			WaWi.Belege.Base.BelegBase gespeichert = WaWi.Belege.Base.BelegController.BelegLaden(bon.ID);
-			Assert.Equal(WindowsControlLibrary.Belege.BelegTyp.Kassenbeleg, gespeichert.BelegTyp);
-			Assert.True(gespeichert.Abgeschlossen);
-			Assert.Equal(12.5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEinnahmen FROM kassenbeleg WHERE KassenblattID=" + sitzung.ID)));
-			Assert.Equal(32.5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + sitzung.ID)));
+			finally
+			{
+				einrichtungVergessen();
+			}
 		}
 
 		// Job: Rechnungswesen > Dokumente: the screen lists the documents filed for accounting.
