@@ -36,7 +36,6 @@ namespace ReWeModul.Kasse
 			if (sitzung == null)
 				throw new ArgumentNullException("sitzung");
 			this.sitzung = sitzung;
-			Text = "Kasse - " + Text;
 
 			tsBonAbschließen = new ToolStripButton(Sprachtools.Translate("Bon abschl."));
 			tsBonAbschließen.ToolTipText = Sprachtools.Translate("Schließt den Kassenbon ab");
@@ -63,6 +62,11 @@ namespace ReWeModul.Kasse
 		public Kassenblatt Sitzung
 		{
 			get { return sitzung; }
+		}
+
+		protected override string MakeWindowTitle(WaWi.Belege.Interfaces.IBeleg beleg)
+		{
+			return "Kasse - " + base.MakeWindowTitle(beleg);
 		}
 
 		/// <summary>Gibt den Bearbeitungsmodus des Bons frei (nach dem Schließen des Formulars).</summary>
