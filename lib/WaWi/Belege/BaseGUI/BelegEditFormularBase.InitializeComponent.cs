@@ -2278,11 +2278,6 @@ namespace WaWi.Belege.BaseGUI
 			this.miLieferdetails.Visible = false;
 			this.miLieferdetails.Click += new System.EventHandler(this.miLieferdetails_Click);
 			this.imageList2.TransparentColor = System.Drawing.Color.Transparent;
-			this.imageList2.Images.SetKeyName(0, "");
-			this.imageList2.Images.SetKeyName(1, "");
-			this.imageList2.Images.SetKeyName(2, "");
-			this.imageList2.Images.SetKeyName(3, "");
-			this.imageList2.Images.SetKeyName(4, "");
 			this.timerBelegDruckeinstellungen.Tick += new System.EventHandler(this.timerBelegDruckeinstellungen_Tick);
 			this.lvPositionen.AllowColumnReorder = true;
 			this.lvPositionen.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
