@@ -16,8 +16,9 @@ namespace WindowsControlLibrary.SpecialControls
 	public delegate void QueryItemHandler(ListViewItem lvi, DataRecordEx dr);
 
 	/// <summary>
-	/// Liste für große Suchergebnisse: Init führt die Abfrage aus, die Zeilen werden erst beim
-	/// Anzeigen gebaut (virtueller Modus), indem QueryItem sie aus dem Datensatz füllt. Sortiert
+	/// Liste für große Suchergebnisse: Init führt die Abfrage aus und füllt die Liste, QueryItem füllt
+	/// jede Zeile aus ihrem Datensatz. Die Zeilen sind gewöhnliche Items (kein virtueller Modus), da die
+	/// Aufrufer die Liste auch mit Items.Clear/Add/Remove füllen; VirtualListSize nennt die Zeilen der Abfrage. Sortiert
 	/// wird über die Abfrage (SetSortingColumn, SekundärSortierung) oder mit einem Klick auf den
 	/// Spaltenkopf nach dem angezeigten Text.
 	/// </summary>
@@ -77,13 +78,12 @@ namespace WindowsControlLibrary.SpecialControls
 		private int klickSpalte = -1;
 		private object[] platzhalter;
 		private bool klickAufsteigend = true;
+		private bool stumm;
 
 		public ZephirVirtualListView()
 		{
 			items2 = new VirtualItems(this);
-			VirtualMode = true;
-			VirtualListSize = 0;
-			// ZephirListView sortiert die Zeilen selbst, was im virtuellen Modus nicht geht.
+			// Sortiert wird über die Abfrage oder nach dem Text (OnColumnClick), nicht durch ZephirListView.
 			AllowSorting = false;
 		}
 
@@ -137,7 +137,7 @@ namespace WindowsControlLibrary.SpecialControls
 		[Browsable(false)]
 		public int ItemCount
 		{
-			get { return VirtualListSize; }
+			get { return Items.Count; }
 		}
 
 		[Browsable(false)]
@@ -147,7 +147,7 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
-		/// Die ausgewählten Zeilen (im virtuellen Modus über ihre Nummern).
+		/// Die ausgewählten Zeilen (über ihre Nummern).
 		/// </summary>
 		[Browsable(false)]
 		public new List<ListViewItem> SelectedItems
@@ -202,10 +202,17 @@ namespace WindowsControlLibrary.SpecialControls
 
 		private void Anzeigen(List<object[]> neu)
 		{
-			int oben = (ScrollpositionBeiNeuerSucheMerken && IsHandleCreated && VirtualListSize > 0 && TopItem != null) ? TopItem.Index : -1;
+			int oben = (ScrollpositionBeiNeuerSucheMerken && IsHandleCreated && Items.Count > 0 && TopItem != null) ? TopItem.Index : -1;
 			zeilen = neu;
 			cache.Clear();
 			SelectedIndices.Clear();
+			ListViewItem[] neueZeilen = new ListViewItem[zeilen.Count];
+			for (int i = 0; i < zeilen.Count; i++)
+				neueZeilen[i] = Bauen(i);
+			BeginUpdate();
+			Items.Clear();
+			Items.AddRange(neueZeilen);
+			EndUpdate();
 			VirtualListSize = zeilen.Count;
 			if (oben >= 0 && zeilen.Count > 0)
 				EnsureVisible(Math.Min(oben, zeilen.Count - 1));
@@ -238,11 +245,11 @@ namespace WindowsControlLibrary.SpecialControls
 		#region Zeilen
 
 		/// <summary>
-		/// Die Zeile über die Liste (sie kennt dann ihre Nummer, Index).
+		/// Die Zeile der Liste (sie kennt dann ihre Nummer, Index).
 		/// </summary>
 		internal ListViewItem Sichtbar(int index)
 		{
-			if (index >= 0 && index < VirtualListSize)
+			if (index >= 0 && index < Items.Count)
 				return Items[index];
 			return Zeile(index);
 		}
@@ -346,7 +353,7 @@ namespace WindowsControlLibrary.SpecialControls
 				platzhalter = werte;
 				zeilen.Add(werte);
 				VirtualListSize = zeilen.Count;
-				lvi = Sichtbar(zeilen.Count - 1);
+				lvi = Items.Add(Bauen(zeilen.Count - 1));
 				lvi.Tag = id;
 			}
 			SetFocusSelection(lvi.Index, true);
@@ -362,9 +369,20 @@ namespace WindowsControlLibrary.SpecialControls
 			ListViewItem lvi = Tag as ListViewItem ?? FindByTag(Tag);
 			if (lvi == null)
 				return false;
-			zeilen.RemoveAt(lvi.Index);
+			if (lvi.Index < zeilen.Count)
+				zeilen.RemoveAt(lvi.Index);
 			cache.Clear();
 			VirtualListSize = zeilen.Count;
+			// Wie beim Kürzen der Liste im virtuellen Modus meldet das Herausnehmen keine neue Auswahl.
+			stumm = true;
+			try
+			{
+				Items.Remove(lvi);
+			}
+			finally
+			{
+				stumm = false;
+			}
 			return true;
 		}
 
@@ -373,7 +391,7 @@ namespace WindowsControlLibrary.SpecialControls
 		/// </summary>
 		public void ListenDruck()
 		{
-			new ListenDrucker(this, Zeile, VirtualListSize, Text).Drucken();
+			new ListenDrucker(this, Sichtbar, Items.Count, Text).Drucken();
 		}
 
 		/// <summary>
@@ -405,7 +423,7 @@ namespace WindowsControlLibrary.SpecialControls
 		public void SetFocusSelection(int index, bool sichtbarMachen)
 		{
 			SetSelection(index, sichtbarMachen);
-			if (index >= 0 && index < VirtualListSize)
+			if (index >= 0 && index < Items.Count)
 				Sichtbar(index).Focused = true;
 		}
 
@@ -422,7 +440,7 @@ namespace WindowsControlLibrary.SpecialControls
 		/// </summary>
 		public void SetSelection(int index, bool sichtbarMachen)
 		{
-			if (index < 0 || index >= VirtualListSize)
+			if (index < 0 || index >= Items.Count)
 				return;
 			SelectedIndices.Clear();
 			SelectedIndices.Add(index);
@@ -616,6 +634,12 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		#endregion
+
+		protected override void OnSelectedIndexChanged(EventArgs e)
+		{
+			if (!stumm)
+				base.OnSelectedIndexChanged(e);
+		}
 
 		protected override void OnHandleCreated(EventArgs e)
 		{

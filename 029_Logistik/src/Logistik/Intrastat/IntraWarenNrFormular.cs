@@ -151,10 +151,12 @@ namespace Logistik.Intrastat
 
     /// <summary>
     /// Runs through the tab loader when the page is first shown. It needs a current record, which
-    /// MaskenLaden checks before calling it.
+    /// MaskenLaden checks before calling it; the page also becomes visible when the empty form opens.
     /// </summary>
     private void InitIntraWarennummer()
     {
+      if (this.aktIntraWarenNr == null)
+        return;
       this.tbWarenNr.Text = this.aktIntraWarenNr.IntraWarenNummer;
       this.tbBeschreibung.Text = this.aktIntraWarenNr.IntraWarenNrBeschreibung;
       this.cobBesMasseinheit.Text = this.aktIntraWarenNr.BesondereMaßeinheit;

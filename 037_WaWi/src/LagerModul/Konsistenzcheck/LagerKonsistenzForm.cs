@@ -25,7 +25,7 @@ namespace LagerModul.Konsistenzcheck
     /// <summary>
     /// Summary description for LagerKonsistenzForm.
     /// </summary>
-    public class LagerKonsistenzForm : WindowsControlLibrary.Base.ZephirBaseForm2
+    public class LagerKonsistenzForm : WindowsControlLibrary.ZephirBaseForm
     {
         private System.ComponentModel.IContainer components;
         private ZephirTabControl tabControl1;

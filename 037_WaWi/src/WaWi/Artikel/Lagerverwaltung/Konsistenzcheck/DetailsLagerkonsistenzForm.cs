@@ -406,7 +406,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 					// Takes the movement-deviation list from an open LagerKonsistenzForm. If
 					// several are open, the last one wins. If none is open, an empty list is
 					// passed.
-					foreach(WindowsControlLibrary.Base.ZephirBaseForm2 f1 in this.MdiParent.MdiChildren)
+					foreach(Form f1 in this.MdiParent.MdiChildren)
 					{
 						if(f1 as LagerKonsistenzForm != null)
 						{
@@ -425,7 +425,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 					// overview forms are closed instead of reloaded.
 					if(!this.CheckForInventur())
 					{
-						foreach(WindowsControlLibrary.Base.ZephirBaseForm2 f1 in this.MdiParent.MdiChildren)
+						foreach(Form f1 in this.MdiParent.MdiChildren)
 						{
 							if(f1 as LagerKonsistenzForm != null)
 							{
@@ -435,7 +435,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 					}
 					else
 					{
-						foreach(WindowsControlLibrary.Base.ZephirBaseForm2 f1 in this.MdiParent.MdiChildren)
+						foreach(Form f1 in this.MdiParent.MdiChildren)
 						{
 							if(f1 as LagerKonsistenzForm != null)
 							{
@@ -471,7 +471,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 							liao.Clear();
 						}
 					}
-					foreach(WindowsControlLibrary.Base.ZephirBaseForm2 f1 in this.MdiParent.MdiChildren)
+					foreach(Form f1 in this.MdiParent.MdiChildren)
 					{
 						if(f1 as LagerKonsistenzForm != null)
 						{
@@ -491,7 +491,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 					UnLockMand();
 					if(!this.CheckForInventur())
 					{
-						foreach(WindowsControlLibrary.Base.ZephirBaseForm2 f1 in this.MdiParent.MdiChildren)
+						foreach(Form f1 in this.MdiParent.MdiChildren)
 						{
 							if(f1 as LagerKonsistenzForm != null)
 							{
@@ -501,7 +501,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 					}
 					else
 					{
-						foreach(WindowsControlLibrary.Base.ZephirBaseForm2 f1 in this.MdiParent.MdiChildren)
+						foreach(Form f1 in this.MdiParent.MdiChildren)
 						{
 							if(f1 as LagerKonsistenzForm != null)
 							{
