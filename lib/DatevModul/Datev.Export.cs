@@ -192,7 +192,9 @@ namespace Datev
 		/// </summary>
 		public int GetCount(DatevSchema schema, int datumVon, int datumBis, int periodeVon, int periodeBis)
 		{
-			return Convert.ToInt32(Db.getScalar("SELECT COUNT(*)" + Zwischensätze(schema, datumVon, datumBis, periodeVon, periodeBis)));
+			List<Parameter> werte = new List<Parameter>();
+			string sql = "SELECT COUNT(*)" + Zwischensätze(schema, datumVon, datumBis, periodeVon, periodeBis, werte);
+			return Convert.ToInt32(Db.getScalar(sql, werte.ToArray()));
 		}
 
 		/// <summary>
@@ -200,20 +202,33 @@ namespace Datev
 		/// </summary>
 		public void AuslagerungLöschen(DatevSchema schema, int datumVon, int datumBis, int periodeVon, int periodeBis)
 		{
-			Db.nonquery("DELETE" + Zwischensätze(schema, datumVon, datumBis, periodeVon, periodeBis));
+			List<Parameter> werte = new List<Parameter>();
+			string sql = "DELETE" + Zwischensätze(schema, datumVon, datumBis, periodeVon, periodeBis, werte);
+			Db.nonquery(sql, werte.ToArray());
 		}
 
-		private static string Zwischensätze(DatevSchema schema, int datumVon, int datumBis, int periodeVon, int periodeBis)
+		private static string Zwischensätze(DatevSchema schema, int datumVon, int datumBis, int periodeVon, int periodeBis, List<Parameter> Werte)
 		{
+			Werte.Add(new Parameter("typ", schema.ID));
 			if (schema != DatevSchema.Bewegungsdaten)
-				return " FROM datevstammdaten WHERE bAusgelagert=0 AND eDatenTyp=" + schema.ID;
-			string sql = " FROM datevbewegungsdaten WHERE bAusgelagert=0 AND eDatenTyp=" + schema.ID;
+				return " FROM datevstammdaten WHERE bAusgelagert=0 AND eDatenTyp=@typ";
+			string sql = " FROM datevbewegungsdaten WHERE bAusgelagert=0 AND eDatenTyp=@typ";
 			if (periodeVon != 0 && periodeBis != 0)
 			{
 				List<int> ids = PeriodenIDsAusgeben(periodeVon, periodeBis);
-				return sql + (ids.Count == 0 ? " AND 1=0" : " AND PeriodenID IN (" + string.Join(",", ids) + ")");
+				if (ids.Count == 0)
+					return sql + " AND 1=0";
+				List<string> namen = new List<string>();
+				for (int i = 0; i < ids.Count; i++)
+				{
+					namen.Add("@periode" + i);
+					Werte.Add(new Parameter("periode" + i, ids[i]));
+				}
+				return sql + " AND PeriodenID IN (" + string.Join(",", namen) + ")";
 			}
-			return sql + " AND dateDatum BETWEEN " + datumVon + " AND " + datumBis;
+			Werte.Add(new Parameter("von", datumVon));
+			Werte.Add(new Parameter("bis", datumBis));
+			return sql + " AND dateDatum BETWEEN @von AND @bis";
 		}
 
 		#endregion
