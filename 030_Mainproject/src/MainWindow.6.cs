@@ -595,6 +595,7 @@ namespace Fenvito
 		}
 #endif
 
+#if false // miZVBearbeitung_Click: the copy in 006 fits the built form, whose constructor loads its set-up itself
 		private void miZVBearbeitung_Click(Object sender, System.EventArgs e)
 		{
 			try
@@ -621,6 +622,7 @@ namespace Fenvito
 				}
 			}
 		}
+#endif
 
 #if false // miZVVerbuchung_Click: the fuller copy stands in the other half of MainWindow
 		private void miZVVerbuchung_Click(Object sender, System.EventArgs e)

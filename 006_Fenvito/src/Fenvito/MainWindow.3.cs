@@ -909,7 +909,6 @@ namespace Fenvito
         /// The payment form maximises the main window after BeginAddChild succeeds and before
         /// construction.
         /// </summary>
-#if false // miZVBearbeitung_Click: the fuller copy stands in the other half of MainWindow
         private void miZVBearbeitung_Click(object sender, System.EventArgs e)
         {
             try
@@ -929,7 +928,6 @@ namespace Fenvito
                     throw;
             }
         }
-#endif
         #endregion 
 
     }
