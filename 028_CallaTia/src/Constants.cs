@@ -788,7 +788,24 @@
 		/// <summary>
 		/// PPS-Daten der Bestellvorschläge: eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		PPS_Data = 0x7F020075
+		PPS_Data = 0x7F020075,
+		/// <summary>
+		/// Das Programm (Einrichtung des Mandanten, Lizenzverwaltung): die Hauptlizenz, die das Hauptfenster öffnet, WaWi
+		/// </summary>
+		Zephir = WaWi,
+		/// <summary>
+		/// Masken, die die Testversion nennen (Kommissionierliste): wie Test
+		/// </summary>
+		Testversion = Null,
+		/// <summary>
+		/// PPS-Basis und PPS-Maschinendaten (Agenda des Terminals): das Produkt PPS, wie PPSMaschine
+		/// </summary>
+		PPSBasis = PPS,
+		PPSMaschinendaten = PPS,
+		/// <summary>
+		/// Handheld (Inventur-/Lagerscanner des Terminals): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Handheld = 0x2300075
 	}
 }
 

@@ -488,6 +488,20 @@ namespace CallaTia
 				}
 			}
 		}
+		/// <summary>
+		/// Gibt beim Schließen des Hauptfensters die Benutzerlizenzen (Typ 0, die Liste der angemeldeten Benutzer)
+		/// frei, die diese Station hält.
+		/// </summary>
+		public static void ReleaseUserList()
+		{
+			lock (typeof(Lizenzen))
+			{
+				for (int i = liz.Count - 1; i >= 0; --i)
+					if (liz[i].Typ == 0)
+						CloseLicense(liz[i] , true);
+			}
+		}
+
 		public static void FreeEx(LizenzTyp LizTyp)
 		{
 			lock (typeof(Lizenzen))

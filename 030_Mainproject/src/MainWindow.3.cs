@@ -442,12 +442,12 @@ namespace Fenvito
             {
 
                 // When BeginAddChild declines, no form is created and EndAddChild is not called.
-                if (!MdiHelper.BeginAddChild(typeof(InventurFormular)))
+                if (!MdiHelper.BeginAddChild(typeof(InventurModul.InventurFormular)))
                     return;
 
                 // The form is created with LbwKorrigieren set to true on every start through this
                 // path.
-                MdiHelper.EndAddChild( new InventurFormular(User.Current) { LbwKorrigieren = true });
+                MdiHelper.EndAddChild( new InventurModul.InventurFormular(User.Current) { LbwKorrigieren = true });
             }
             catch (Exception e)
             {

@@ -24,6 +24,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary.Interfaces;
 using CallaTia;
+using PIMModul.Erinnerung;
 
 namespace Fenvito {
     public partial class MainWindow : Form, ISerienSuche, IDetailLagerkonsistenz, IInventurStarter, IMandantenwechsel, IMainWindow {

@@ -16,6 +16,9 @@ using WindowsControlLibrary.BaseControls;
 using CallaTia;
 using WaWi.Belege.WaWiEinrichtung;
 using System.Collections;
+using LicenseException = CallaTia.LicenseException;
+using FenvitoTastenBelegung = WindowsControlLibrary.Misc.ZephirTastenBelegung;
+using FenvitoKeyActions = WindowsControlLibrary.Misc.ZephirKeyActions;
 
 namespace Terminal
 {

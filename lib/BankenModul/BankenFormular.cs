@@ -16,7 +16,7 @@ namespace BankenModul
 	/// Die Banken (Tabelle bank): links die Liste mit Bankleitzahl, Name und SWIFT-Code, rechts die
 	/// Angaben der gewählten Bank; gespeichert wird über WindowsControlLibrary.BankenControls.Bank.
 	/// </summary>
-	public class BankenFormular : ZephirBaseForm2
+	public partial class BankenFormular : ZephirBaseForm2
 	{
 		private Bank aktBank;
 

@@ -87,10 +87,10 @@ namespace WindowsControlLibrary.BaseControls
 			}
 		}
 
-		public void Clear()
-		{
-			this.Scantext = "";
-		}
+		/// <summary>
+		/// Raised when the field is emptied (the scan is cleared).
+		/// </summary>
+		public event EventHandler Clear;
 
 		/// <summary>
 		/// Marks the scan as complete (or not) without raising ScanComplete.
@@ -127,6 +127,8 @@ namespace WindowsControlLibrary.BaseControls
 			if (this.isScanComplete && this.textBox.Focused)
 				this.SetScanComplete(false);
 			this.OnTextChanged(e);
+			if (this.textBox.Text.Length == 0 && this.Clear != null)
+				this.Clear(this, EventArgs.Empty);
 			if (this.textBox.Focused && this.ContentChanged != null)
 				this.ContentChanged(this, EventArgs.Empty);
 		}

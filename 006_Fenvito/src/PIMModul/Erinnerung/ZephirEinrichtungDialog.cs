@@ -265,7 +265,7 @@ namespace PIMModul.Erinnerung
 
 		private void buFiBu_Click(object sender, System.EventArgs e)
 		{
-			FibuEinrichtungDialog finanzbuchhaltungFormular = new FibuEinrichtungDialog(user);
+			FiBuEinrichtungDialog finanzbuchhaltungFormular = new FiBuEinrichtungDialog(user);
 			finanzbuchhaltungFormular.ShowDialog();
 			this.buFiBu.Enabled = this.SpeicherAbfrage( (int)ZephirEinrichtungsstatus.finanzbuchhaltung);
 		}
@@ -287,7 +287,7 @@ namespace PIMModul.Erinnerung
 
 		private void buWawi_Click(object sender, System.EventArgs e)
 		{
-			WaWiEinrichtungFormular waWiFormular = new WaWiEinrichtungFormular(user, EinkaufVerkauf.Verkauf);
+			WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular waWiFormular = new WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular(user, WaWi.Belege.Base.EinkaufVerkauf.Verkauf);
 			waWiFormular.ShowDialog();
 			this.buWawi.Enabled = this.SpeicherAbfrage( (int)ZephirEinrichtungsstatus.warenwirtschaft);
 		}
@@ -301,7 +301,7 @@ namespace PIMModul.Erinnerung
 
 		private void buPersonal_Click(object sender, System.EventArgs e)
 		{
-			PersonalModul.PersonalEinrichtungDialog personalEinrichtung = new PersonalModul.PersonalEinrichtungDialog(user);
+			PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog personalEinrichtung = new PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog(user);
 			personalEinrichtung.ShowDialog();
 			this.buPersonal.Enabled = this.SpeicherAbfrage( (int)ZephirEinrichtungsstatus.personalwesen);
 		}
@@ -332,6 +332,26 @@ namespace PIMModul.Erinnerung
 					Lizenzen.CloseLicense(license, false);
 				}
 				catch {}
+			}
+		}
+
+		/// <summary>
+		/// Vorübergehende Datenkonvertierung (beim Laden des Hauptfensters): die Texte der genannten Spalten jeder
+		/// Zeile der Tabelle bekommen ihren Übersetzungsschlüssel (Tabelle stringkey), wie Sprachtools.Upsert_Key ihn
+		/// anlegt, damit TranslateVar sie in der Sprache des Benutzers zeigen kann. Zeilen ohne Text bleiben aus.
+		/// </summary>
+		public void Djaison(string Tabelle, string IDSpalte, params string[] Textspalten)
+		{
+			DB_Connection db = user.Datenbankverbindung;
+			int sprache;
+			foreach (System.Collections.IList zeile in db.getmore("SELECT " + IDSpalte + "," + string.Join(",", Textspalten) + " FROM " + Tabelle))
+			{
+				for (int i = 1; i < zeile.Count; ++i)
+				{
+					string text = zeile[i] as string;
+					if (!string.IsNullOrEmpty(text))
+						Sprachtools.Upsert_Key(text, "", db, out sprache);
+				}
 			}
 		}
 
