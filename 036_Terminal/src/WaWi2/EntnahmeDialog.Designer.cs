@@ -286,7 +286,7 @@ namespace Terminal.WaWi2 {
 				int count = 0;
 				decimal entme=0, psmenge =0;
 				
-				List<LagerEinzelobjekt> leoList = LagerEinzelobjekt.GetLagereinzelobjekte(this.hlp.ArtikelID, LEOTyp.PhysischesLager, PPSEinrichtung.GetEinrichtung().Lagerhaltungsstrategie);
+				List<LagerEinzelobjekt> leoList = LagerEinzelobjekt.GetLagereinzelobjekte(this.hlp.ArtikelID, LEOTyp.Bestand, PPSEinrichtung.GetEinrichtung().Lagerhaltungsstrategie);
 				foreach(LagerEinzelobjekt leo in leoList){
 					if(leo.FertigungsauftragpositionID == 0 && leo.Charge == chg){
 						if(leo.Menge<=0){
@@ -487,7 +487,7 @@ namespace Terminal.WaWi2 {
 				decimal menge = 0;
 				List<LagerEinzelobjekt> ausgewaehlteLEOList = new List<LagerEinzelobjekt>();
 
-				LEOList leol = LagerEinzelobjekt.GetLagereinzelobjekte(this.hlp.ArtikelID, LEOTyp.PhysischesLager , PPSEinrichtung.GetEinrichtung().Lagerhaltungsstrategie);
+				LEOList leol = LagerEinzelobjekt.GetLagereinzelobjekte(this.hlp.ArtikelID, LEOTyp.Bestand , PPSEinrichtung.GetEinrichtung().Lagerhaltungsstrategie);
 				if(leol.Count==0){
 					this.scannertbCN.Scantext = "";
 					this.Set_SelectFocus(scannertbCN);

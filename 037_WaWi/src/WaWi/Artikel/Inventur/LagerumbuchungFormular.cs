@@ -27,6 +27,8 @@ using Fenvito.Dal.Schema;
 using WaWi.Artikel;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
+using FenvitoTastenBelegung = WindowsControlLibrary.Misc.ZephirTastenBelegung;
+using FenvitoKeyActions = WindowsControlLibrary.Misc.ZephirKeyActions;
 
 namespace WaWi.Artikel.Inventur
 {
@@ -398,7 +400,7 @@ namespace WaWi.Artikel.Inventur
                 HilfeToolkit.SprungMarkenTest(HandBuchTyp.Artikel, "LagerumbuchungFormular", "LagerumbuchungFormular");
                 return true;
             }
-            if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.IF1Hilfe))
+            if (keyData == FenvitoTastenBelegung.GetKey(FenvitoKeyActions.Hilfe))
             {
                 HilfeToolkit.HilfeForm(this, HandBuchTyp.Artikel, "LagerumbuchungFormular");
                 return true;

@@ -307,7 +307,7 @@ namespace WaWi.Belege.Kommissionierlisten
       {
         string sMessage = "";
 
-        BelegBase beleg = Pos.Artikelposition.Beleg;
+        BelegBase beleg = (BelegBase)Pos.Artikelposition.Beleg;
         sMessage = ex.Message;
 
         MessageBox.Show(this, sMessage, Sprachtools.Translate("Fehler beim Bearbeiten des Belegs."), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -889,7 +889,7 @@ namespace WaWi.Belege.Kommissionierlisten
     bool PositionÜberprüfen(KommissionierlistenPosition Klpos, ListViewItem Item, bool MeldungNichtAnzeigen)
     {
       BasisArtikelPosition Pos = Klpos.Artikelposition;
-      BelegBase Beleg = Pos.Beleg;
+      BelegBase Beleg = (BelegBase)Pos.Beleg;
 
       string message = "";
 
@@ -1123,7 +1123,7 @@ namespace WaWi.Belege.Kommissionierlisten
         KommissionierlistenPosition Pos = ((KommissionierlistenPosition)SelectedItems[0].Tag);
         if (Pos != null && Pos.ArtikelID > 1)
         {
-          using ArtikelFormular Frm = new ArtikelFormular(Artikelsuche.SuchePPSinWaWi.Alle, true, Pos.ArtikelNr);
+          using ArtikelFormular Frm = new ArtikelFormular(WaWi.Artikel.Artikelstamm.Artikelsuche.SuchePPSinWaWi.Alle, true, Pos.ArtikelNr);
           Frm.ShowDialog(this);
         }
       }
@@ -1190,7 +1190,7 @@ namespace WaWi.Belege.Kommissionierlisten
       // Asks for the largest quantity that can move from an order line to a standard delivery
       // note, given the line's earlier transfers.
       decimal maxÜberfMenge = BelegBase.MaxÜberführungsMenge(
-        BelegTyp.AngebotOderAnforderung,
+        BelegTyp.Auftrag,
         BelegTyp.Lieferschein,
         TypSchlüssel.Standard,
         Ip,

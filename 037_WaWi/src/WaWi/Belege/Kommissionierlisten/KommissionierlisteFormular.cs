@@ -417,7 +417,7 @@ namespace WaWi.Belege.Kommissionierlisten
 
 		private void miÜberführungNeuerLS_Click(object sender, EventArgs e)
 		{
-			JALRONO.ProgressDialogBGW pd = new ProgressDialogBGW();
+			ProgressDialogBGW pd = new ProgressDialogBGW();
 			pd.Workerthread = this.PositionenInNeuenLSÜberführen;
 			JALRONO.Multithreading.InvokeIfRequired(pd, () =>
 			{
