@@ -287,6 +287,7 @@ namespace Fenvito
         /// </summary>
         private void miKapitalflussrechnung_Click(object sender, EventArgs e)
         {
+#if false // AuswertungModul.Bilanz.BilanzStartFormular (007 src/Bilanz) is not built: it needs the Colombian report classes (README)
             try
             {
                 if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::AuswertungModul.Bilanz.BilanzStartFormular)))
@@ -303,10 +304,14 @@ namespace Fenvito
                     return;
                 throw;
             }
+#else
+            NichtVerfügbar(miKapitalflussrechnung);
+#endif
         }
 
         private void miFinanzlage_Click(object sender, EventArgs e)
         {
+#if false // AuswertungModul.Bilanz.BilanzStartFormular (007 src/Bilanz) is not built: it needs the Colombian report classes (README)
             try
             {
                 if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::AuswertungModul.Bilanz.BilanzStartFormular)))
@@ -323,6 +328,9 @@ namespace Fenvito
                     return;
                 throw;
             }
+#else
+            NichtVerfügbar(miFinanzlage);
+#endif
         }
 
         /// <summary>
@@ -396,6 +404,7 @@ namespace Fenvito
         /// </summary>
         private void miAgenda_Click(object sender, EventArgs e)
         {
+#if false // Terminal.Steuerelemente.AgendaFormTerminal (036) is not built: it needs PPS classes that stand nowhere (README)
             try
             {
                 if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::Terminal.Steuerelemente.AgendaFormTerminal)))
@@ -412,6 +421,9 @@ namespace Fenvito
                     return;
                 throw;
             }
+#else
+            NichtVerfügbar(miAgenda);
+#endif
         }
 
         /// <summary>

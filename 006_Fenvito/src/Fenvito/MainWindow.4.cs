@@ -676,11 +676,11 @@ namespace Fenvito
     {
       try
       {
-        if (!MdiHelper.BeginAddChild(typeof(PPS.Stammdaten.MaterialFormular)))
+        if (!MdiHelper.BeginAddChild(typeof(WaWi.Artikel.Artikelstamm.ArtikelFormular)))
           return;
 
-        // The empty string and false are passed as they stand to the material form.
-        var f = new PPS.Stammdaten.MaterialFormular(ArtikelModul.Suche.SuchePPSinWaWi.nurMaterial, "", false);
+        // The material master is the built article form with the material filter (README: PPS MaterialFormular).
+        var f = new WaWi.Artikel.Artikelstamm.ArtikelFormular(WaWi.Artikel.Artikelstamm.Artikelsuche.SuchePPSinWaWi.nurMaterial, false, "");
         MdiHelper.EndAddChild(f);
       }
       catch (Exception ex)

@@ -71,6 +71,7 @@ namespace Fenvito
 
 		private void miAuftragslisten_Click(object sender, System.EventArgs e)
 		{
+#if false // WaWiVerbuchen.AuftragslistenFormular (037) is not built: its AuftragslistenSuchPanel stands nowhere (README)
 			try
 			{
 				if(!MdiHelper.BeginAddChild(typeof(WaWiVerbuchen.AuftragslistenFormular)))
@@ -85,6 +86,9 @@ namespace Fenvito
 				if(!(ex is LicenseException))
 					throw;
 			}
+#else
+			NichtVerfügbar(miAuftragsliste);
+#endif
 		}
 
 		/// <summary>

@@ -17,7 +17,7 @@ using Inventur = WaWi.Artikel.Inventur.Inventur;
 using SelektionsVorgabe = WaWi.Artikel.Inventur.SelektionsVorgabe;
 namespace InventurModul
 {
-        public class InventurAuswahl
+        public partial class InventurAuswahl
         {
                 public int InventurauswahlID;
                 public int zuordnungID;

@@ -351,7 +351,7 @@ namespace WaWi.Artikel.Inventur
             string lagerwhere = " AND lp.LagerplatzID IN(" + this.ucLagerpickerAusgang.Lagerplatz.ID + "," + this.ucLagerpickerZiel.Lagerplatz.ID + ")";
 
             //Prüfen ob evtl. Artikel in bereits eröffneten Inventuren vorhanden sind, die noch geprüft werden müssen
-            return InventurAuswahl.ArtikelbereitsInInventurVorhanden("", "", false,
+            return InventurModul.InventurAuswahl.ArtikelbereitsInInventurVorhanden("", "", false,
                 "" /*text*/, "" /*linksnach rechts*/, variantenwhere, lagerwhere,
                 false /*benutzereinstellungen*/,
                 artikelNummerVon,
