@@ -75,6 +75,40 @@ namespace Tests
 				new Parameter("SchichtModellSetID", set), new Parameter("bMitarbeiternochaktiv", 1));
 		}
 
+		// Job Personal > Mitarbeiter: a new employee takes the template employee's shift model from today; a
+		// second shift model from the first of next month closes it the day before; the employee is read back.
+		[Fact]
+		public void EmployeeIsSavedWithItsShiftModels()
+		{
+			// what the staff set-up holds: a year close, and the template employee whose values a new one takes
+			DB_Connection c = mandant.Db.Conn;
+			int früh = c.InsertValues_ID("schichtmodell", new Parameter("aBezeichnung", "Früh"), new Parameter("WoAnzahl", 1));
+			int spät = c.InsertValues_ID("schichtmodell", new Parameter("aBezeichnung", "Spät"), new Parameter("WoAnzahl", 1));
+			int set = c.InsertValues_ID("schichtmodellset");
+			c.InsertValues("schichtmodellhistoryset", new Parameter("SchichtModellSetID", set), new Parameter("SchichtModellID", früh),
+				new Parameter("Eintrittsdatum", new DateTime(2020, 1, 1)), new Parameter("AnfangsSchichtID", 0));
+			c.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 1), new Parameter("Jahr", 2024));
+			c.InsertValues("personal", new Parameter("PersID", PersonalModul.Personal.VordefinierterMitarbeiter), new Parameter("aName", "Vorlage"),
+				new Parameter("UJahresabschlussID", 1), new Parameter("SchichtModellSetID", set), new Parameter("bMitarbeiternochaktiv", 0));
+
+			PersonalModul.Personal mitarbeiter = new PersonalModul.Personal();
+			mitarbeiter.Name = "Neumann";
+			mitarbeiter.Vorname = "Eva";
+			mitarbeiter.Save();
+			DateTime ab = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1);
+			Betriebskalender.SchichtModell.SchichtModellHistorySet zuordnung = new Betriebskalender.SchichtModell.SchichtModellHistorySet();
+			zuordnung.AktSchichtModell = new Betriebskalender.SchichtModell.SchichtModell(spät);
+			zuordnung.Eintrittsdatum = new ZephirDate(ab);
+			zuordnung.SchichtModellHistorySetSave(mitarbeiter.SchichtmodellsetID);
+
+			PersonalModul.Personal gelesen = new PersonalModul.Personal(mitarbeiter.PersID);
+			Assert.Equal("Neumann", gelesen.Name);
+			Assert.NotEqual(set, gelesen.SchichtmodellsetID);
+			Assert.Equal(ab.AddDays(-1), (DateTime)c.getScalar("SELECT Austrittsdatum FROM schichtmodellhistoryset WHERE SchichtModellSetID=? AND SchichtModellID=? AND Eintrittsdatum=CURDATE()",
+				new Parameter("set", gelesen.SchichtmodellsetID), new Parameter("id", früh)));
+			Assert.Equal(DBNull.Value, c.getScalar("SELECT Austrittsdatum FROM schichtmodellhistoryset WHERE SchichtModellID=?", new Parameter("id", spät)) ?? DBNull.Value);
+		}
+
 		// Job Personal > Schichtplanung > Schichtmodell: the working days of a shift model over a month. April
 		// 2025 has 22 weekdays; Good Friday (18th) and Easter Monday (21st) are holidays in Bavaria.
 		[Fact]
