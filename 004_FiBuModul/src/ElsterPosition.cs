@@ -9,6 +9,7 @@ using DatabaseLibrary.Base;
 using WindowsControlLibrary;
 using System.Data;
 using Math = System.Math;
+using FiBuModul.FiBuEinrichtung;
 
 namespace FiBuModul { 
  /// <summary>

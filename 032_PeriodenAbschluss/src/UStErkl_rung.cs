@@ -6,6 +6,8 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using FiBuModul;
 using WindowsControlLibrary;
 using FiBuModul.Base;
+using FiBuModul.FiBuEinrichtung;
+using PeriodenAbschluss.Umsatzsteuer;
 
 namespace PeriodenAbschluss
 {
@@ -127,7 +129,7 @@ namespace PeriodenAbschluss
 				// is deleted.
 				if (id != null)
 				{
-					UStVoranmeldung ustva = new UStVoranmeldung(user,Int32.Parse(id));
+					UStVoranmeldung ustva = new UStVoranmeldung(user,Int32.Parse(id), FiBuParameter.GetFibuParameter(), null);
 					ustva.Delete();
 				}
 

@@ -16,6 +16,7 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Mandanten;
 using FiBuModul;
 using WindowsControlLibrary.SpecialControls;
+using PeriodenAbschluss.Elster;
 
 #endregion
 
@@ -31,7 +32,7 @@ namespace PeriodenAbschluss
         }
 
         public UStErklärungFormular(Benutzerverwaltung.User user, bool suche)
-            : base(user, LizenzTyp.UMSATZSTEUERERKLÄRUNG, "20")
+            : base(user, LizenzTyp.UMSATZSTEUERERKL, "20")
         {
             InitializeComponent();
 
@@ -444,7 +445,7 @@ namespace PeriodenAbschluss
             {
                 try
                 {
-                    ElsterFormular ef = new ElsterFormular(user, null, UStE);
+                    ElsterFormular ef = new ElsterFormular(user, null, UStE, null);
                     ef.ShowDialog();
                 }
                 catch (Exception ex)

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using FiBuModul;
 using WindowsControlLibrary;
 
-using Mandanten = WaWi.Mandanten;
+using Mandanten = WindowsControlLibrary.Mandanten;
 using WindowsControlLibrary.SpecialControls;
 
 namespace PeriodenAbschluss

@@ -1135,7 +1135,7 @@ namespace PeriodenAbschluss.Elster
 				WindowsControlLibrary.Mandanten.Mandant ma = user.Mandant;
                 stnr = ma.SteuerNr + "\0";
 					// Die Finanzamtsnummer muss in 4 Ziffern vorliegen.
-				BUFANR = ma.BUFA_Nr;
+				BUFANR = Convert.ToInt32(ma.BUFA_Nr);
                 bufanr = BUFANR.ToString() + "\0";
                 fa = bufanr.Substring(0,2) + "\0";
 
@@ -1261,7 +1261,7 @@ namespace PeriodenAbschluss.Elster
                 this.cobFinanzamt.Text = "";
 
                 this.anschriftsFeld.Anschrift = user.Mandant.Anschrift;
-                this.cobFinanzamt.SetSelectedValueDBKey(user.Mandant.BUFA_Nr);
+                this.cobFinanzamt.SetSelectedValueDBKey(Convert.ToInt32(user.Mandant.BUFA_Nr));
 
 
                 cbBescheid.Checked = Einstellungen.BescheidAbholen;

@@ -14,6 +14,15 @@ namespace WindowsControlLibrary.Base
 			Schützen(this, !Modus);
 		}
 
+		/// <summary>
+		/// Makes the controls below the given one editable or protected (as ZephirBaseForm.SetEditable).
+		/// </summary>
+		protected void SetEditable(Control Container, bool Editierbar)
+		{
+			if (Container != null)
+				Schützen(Container, !Editierbar);
+		}
+
 		private static void Schützen(Control Container, bool Geschützt)
 		{
 			foreach (Control c in Container.Controls)
