@@ -32,7 +32,10 @@ namespace Tests
 				new Parameter("eJahrTyp", JahrTyp.Aktuell.ID));
 			db.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", SachKontoRahmen.SKR03.ID),
 				new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2), new Parameter("bEingerichtet", true), new Parameter("eKontonummern", 0));
-			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "USt-Erklärung-Test"), new Parameter("BUFANr", "2613"));
+			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "USt-Erklärung-Test"), new Parameter("BUFANr", "2613"),
+				new Parameter("aSteuerNr", "35/081/50815"));
+			db.InsertValues("finanzaemter", new Parameter("BUFA_Nr", "2613"), new Parameter("Finanzamtsname", "Karlsruhe-Stadt"));
+			db.InsertValues("elstereinrichtung", new Parameter("ElsterEinrichtungID", 1), new Parameter("bIsTestsendung", true));
 		}
 
 		public User User { get; private set; }
@@ -50,7 +53,7 @@ namespace Tests
 
 		private static void Zurücksetzen()
 		{
-			foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(Steuerschlüssel) })
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(Steuerschlüssel), typeof(PeriodenAbschluss.Elster.ElsterEinrichtung) })
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 					if (!f.IsLiteral && !f.IsInitOnly)
 						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
@@ -185,6 +188,22 @@ namespace Tests
 			{
 				File.Delete(datei.pathkomplett);
 			}
+		}
+
+		// Error path: without the ERiC library the ELSTER transfer does not open and says that ericapi.dll cannot be
+		// loaded (nothing is sent); the return saved before it stays.
+		[Fact]
+		public void ElsterTransferRefusesWithoutERiC()
+		{
+			m.Neu();
+			m.Feld(2005, 3003302, 33, 2);
+			m.Konto(8400, 33, 2, 81);
+			m.Haben(2005, 3, 8400, 1000m);
+			var erklärung = new PeriodenAbschluss.UStErklärung(m.User, 2005);
+			erklärung.Save();
+			ApplicationException ex = Assert.Throws<ApplicationException>(() => new PeriodenAbschluss.Elster.ElsterFormular(m.User, null, erklärung, null));
+			Assert.Contains("ericapi", ex.Message);
+			Assert.Equal(1, Convert.ToInt32(m.Db.getScalar("SELECT COUNT(*) FROM ustva WHERE Jahr=2005")));
 		}
 	}
 }
