@@ -22,6 +22,8 @@ namespace FiBuModul.Buchungsperiode
         // Names of the payment posting (020): finally closed, waiting for the year change, closing phase.
         Festgeschrieben = keineBuchung, Jahreswechsel = JahresabschlussErforderlich, Gebucht = nurUmbuchung,
         // Names of the period close (032): finally closed, waiting for the year change, and the two that may be unlocked.
-        Archiviert = keineBuchung, Vorperiode = JahresabschlussErforderlich, Jahresanfang = nurUmbuchung, Storno = alleBuchungen
+        Archiviert = keineBuchung, Vorperiode = JahresabschlussErforderlich, Jahresanfang = nurUmbuchung, Storno = alleBuchungen,
+        // Names of the cash sheet posting (017 KassenblattVerbuchenVerwaltung): finally closed, waiting for the year change, VAT filed.
+        BilanzBuchhalterisch = keineBuchung, VorläufigerJahreswechsel = JahresabschlussErforderlich, Umsatzsteuer = alleBuchungen
     }
 }

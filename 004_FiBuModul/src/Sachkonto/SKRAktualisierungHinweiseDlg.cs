@@ -17,7 +17,7 @@ namespace FiBuModul.Sachkonto
     /// Beschreibung der Klasse SKRAktualisierungHinweiseDlg.
     /// Zeigt die Listviewliste an welche die Hinweise beinhaltet
     /// </summary>
-    public class SKRAktualisierungHinweiseDlg : ZephirBaseForm2
+    public partial class SKRAktualisierungHinweiseDlg : ZephirBaseForm2
     {
         #region Felder
 

@@ -20,7 +20,7 @@ namespace FiBuModul.Sachkonto
     /// Beschreibung der Klasse SKRSteuerschlüsselEinfügeDlg.
     /// Funktion zum Einfügen fehlender Steuerschlüssel in die Datenbank
     /// </summary>
-    public class SKRSteuerschlüsselEinfügeDlg : ZephirDialog
+    public partial class SKRSteuerschlüsselEinfügeDlg : ZephirDialog
     {
         #region Felder
 

@@ -12,6 +12,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
+using ReWeModul.Kassenbuch;
 
 namespace BuchungModul
 {

@@ -12,7 +12,10 @@ using WaWi;
 using WindowsControlLibrary;
 using FiBuModul.Base;
 using WindowsControlLibrary.Globalization;
-using Kd = BuchungModul;
+using Kd = ReWeModul.Kassenbuch;
+using ReWeModul.Sitzung;
+using FiBuModul.Sachkonto;
+using FiBuModul.Buchungsperiode;
 using WindowsControlLibrary.SpecialControls;
 
 namespace BuchungModul
@@ -56,7 +59,7 @@ namespace BuchungModul
 		DB_Connection dbConn;
 		private SachKontoPicker ucKonto;
 		Benutzerverwaltung.User user;
-		private FiBuModul.BuchPeriodePicker ucBuchPeriode;
+		private FiBuModul.Buchungsperiode.BuchPeriodePicker ucBuchPeriode;
 		ZephirLabel label13;
 		#endregion
 
@@ -328,10 +331,10 @@ namespace BuchungModul
 			this.ucSaldokonto = new FiBuModul.BetragAnzeigePicker();
 			this.label9 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.gbSitzung1 = new System.Windows.Forms.GroupBox();
-			this.ucBuchPeriode = new FiBuModul.BuchPeriodePicker();
+			this.ucBuchPeriode = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
 			this.label13 = new WindowsControlLibrary.BaseControls.ZephirLabel();
 			this.label3 = new WindowsControlLibrary.BaseControls.ZephirLabel();
-			this.ucSitzung1 = new BuchungModul.SitzungPicker();
+			this.ucSitzung1 = new ReWeModul.Sitzung.SitzungPicker();
 			this.error = new System.Windows.Forms.ErrorProvider(this.components);
 			this.gbKassenblatt.SuspendLayout();
 			this.gbSitzung1.SuspendLayout();
