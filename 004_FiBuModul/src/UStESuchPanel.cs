@@ -8,6 +8,7 @@ using WindowsControlLibrary;
 using FiBuModul.Base;
 using Fenvito.Dal;
 using Fenvito.Dal.Schema;
+using WindowsControlLibrary.Dal;
 
 namespace FiBuModul
 {
@@ -27,7 +28,7 @@ namespace FiBuModul
 			select.Select( ust.Jahr );
 			select.From( ust );
 			select.Where( ust.Jahr > 0 );
-			select.OrderBy( ust.Jahr );
+			select.OrderBy( ust.Jahr, DatabaseLibrary.Dal.SortOrder.Ascending );
 			using (var Reader = User.Current.Datenbankverbindung.getResultReaderEx( select.QueryString ))
 				while( Reader.Read() )
 					this.zcbYear.Items.Add( Reader.GetString( 0 ) );
