@@ -124,5 +124,42 @@ namespace Tests
 				Assert.EndsWith("2027", spalte);
 			}
 		}
+			// Job: Rechnungswesen > Kassenbuchung, its search panel: the open sheets of the chosen cash book, all of them
+		// with "Alle", and the entries of the chosen sheet.
+
+		[Fact]
+		public void CashSheetSearchListsOpenSheetsAndWithAllTheBookedOneToo()
+		{
+			int jahrID = Convert.ToInt32(fx.M.Db.Conn.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+			int buchID = fx.M.Db.Conn.InsertValues_ID("kassenbuch", new Parameter("Nummer", 7), new Parameter("aBezeichnung", "Nebenkasse"),
+				new Parameter("JahrID", jahrID));
+			fx.M.Db.Conn.InsertValues("kassenblatt", new Parameter("KassenbuchID", buchID), new Parameter("Nummer", 1), new Parameter("aBezeichnung", "Januar"),
+				new Parameter("bVerbucht", true), new Parameter("bAbgeschlossen", true), new Parameter("dateEroeffnet", new DateTime(2026, 1, 2)));
+			int offen = fx.M.Db.Conn.InsertValues_ID("kassenblatt", new Parameter("KassenbuchID", buchID), new Parameter("Nummer", 2),
+				new Parameter("aBezeichnung", "Februar"), new Parameter("dateEroeffnet", new DateTime(2026, 2, 2)));
+
+			using (BuchungModul.KassenblattFormular form = new BuchungModul.KassenblattFormular(fx.User))
+			{
+				form.Show();
+				form.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(fx.User, buchID);
+				BuchungModul.KassenblattSuchPanel panel = Feld<BuchungModul.KassenblattSuchPanel>(form, "ucSuchPanel");
+				Assert.Equal(new[] { offen }, panel.KassenblattListView.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => (int)i.Tag).ToArray());
+
+				Feld<System.Windows.Forms.CheckBox>(panel, "cbAlle").Checked = true;
+				Assert.Equal(2, panel.KassenblattListView.Items.Count);
+				Assert.Equal("Gebucht", panel.KassenblattListView.Items[0].SubItems[7].Text);
+			}
+		}
+
+		private static T Feld<T>(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (f != null)
+					return (T)f.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
 	}
 }

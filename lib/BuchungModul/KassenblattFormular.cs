@@ -17,11 +17,13 @@ namespace BuchungModul
 	/// <summary>
 	/// Kassenbuchung (Rechnungswesen > Kassenbuchung; stand nirgends): die Kassenblätter eines Kassenbuchs, die Belege
 	/// des gewählten Blattes, ein neues Blatt (ReWeModul.Kassenbuch.Kassenblatt), Einnahmen und Ausgaben als Kassenbelege
-	/// erfassen und das Blatt verbuchen. Lizenz und Rolle wie die Kassenbuchmaske (KassenbuchFormular).
+	/// erfassen und das Blatt verbuchen. Lizenz und Rolle wie die Kassenbuchmaske (KassenbuchFormular). Kassenbuch,
+	/// Blätter (Suche, offene oder alle) und Belege zeigt das Suchpanel der Maske (KassenblattSuchPanel).
 	/// </summary>
 	public class KassenblattFormular : ZephirBaseForm
 	{
 		private Kassenblatt aktKassenblatt;
+		private KassenblattSuchPanel ucSuchPanel;
 		private KassenbuchPicker ucKassenbuch;
 		private ZephirListView lvKassenblätter;
 		private ZephirListView lvBelege;
@@ -49,6 +51,8 @@ namespace BuchungModul
 			cobEinnahmeAusgabe.SelectedItem = EinnahmeAusgabeTyp.Einnahme;
 			dateBeleg.ZephirValue = new ZephirDate(DateTime.Today);
 			ucGegenkonto.User = User.Current;
+			ucSuchPanel.User = this.user;
+			ucKassenbuch.User = this.user;
 			ucKassenbuch.AuswahlGeändert += (s, e) => KassenblätterLaden();
 			lvKassenblätter.SelectedIndexChanged += (s, e) =>
 			{
@@ -81,32 +85,18 @@ namespace BuchungModul
 			lvKassenblätter.Items.Clear();
 			if (Kassenbuch == null)
 				return;
-			foreach (Kassenblatt blatt in Kassenbuch.Kassenblätter())
-			{
-				ListViewItem item = new ListViewItem(new string[] { blatt.Nummer.ToString(), blatt.Bezeichnung,
-					blatt.Anfangsbestand.ToString("N2"), blatt.EinnahmenBetrag.ToString("N2"), blatt.AusgabenBetrag.ToString("N2"),
-					blatt.Endbestand.ToString("N2"), blatt.Verbucht ? Sprachtools.Translate("verbucht") : Sprachtools.Translate("offen") });
-				item.Tag = blatt.ID;
-				lvKassenblätter.Items.Add(item);
-			}
+			ucSuchPanel.SucheBeginnen();
 		}
 
 		protected override void MaskenLaden()
 		{
-			lvBelege.Items.Clear();
+			ucSuchPanel.EinträgeFüllen(aktKassenblatt);
 			if (aktKassenblatt == null)
 				return;
 			tbBezeichnung.Text = aktKassenblatt.Bezeichnung;
 			tbKommentar.Text = aktKassenblatt.Kommentar;
 			laBestand.Text = string.Format(Sprachtools.Translate("Anfangsbestand {0:N2}  Einnahmen {1:N2}  Ausgaben {2:N2}  Endbestand {3:N2}"),
 				aktKassenblatt.Anfangsbestand, aktKassenblatt.EinnahmenBetrag, aktKassenblatt.AusgabenBetrag, aktKassenblatt.Endbestand);
-			foreach (Kassenbeleg beleg in aktKassenblatt.Kassenbelege())
-			{
-				ListViewItem item = new ListViewItem(new string[] { beleg.Nummer.ToString(), beleg.DateBelegDatum == null ? "" : beleg.DateBelegDatum.Date.ToShortDateString(),
-					beleg.BelegNr1, beleg.BuchungsText, beleg.BetragEinnahme.ToString("N2"), beleg.BetragAusgabe.ToString("N2"), beleg.Bestand.ToString("N2") });
-				item.Tag = beleg.ID;
-				lvBelege.Items.Add(item);
-			}
 			SetEditable(gbEingabe, !aktKassenblatt.Verbucht);
 		}
 
@@ -209,9 +199,10 @@ namespace BuchungModul
 
 		private void InitializeComponent()
 		{
-			ucKassenbuch = new KassenbuchPicker();
-			lvKassenblätter = new ZephirListView();
-			lvBelege = new ZephirListView();
+			ucSuchPanel = new KassenblattSuchPanel();
+			ucKassenbuch = ucSuchPanel.ucKassenbuch;
+			lvKassenblätter = ucSuchPanel.KassenblattListView;
+			lvBelege = ucSuchPanel.EintragListView;
 			tbBezeichnung = new ZephirTextBox();
 			tbKommentar = new ZephirTextBox();
 			laBestand = new ZephirLabel();
@@ -228,8 +219,6 @@ namespace BuchungModul
 			gbEingabe = new GroupBox();
 			SuspendLayout();
 
-			Spalten(lvKassenblätter, "Nr.", "Bezeichnung", "Anfangsbestand", "Einnahmen", "Ausgaben", "Endbestand", "Status");
-			Spalten(lvBelege, "Nr.", "Datum", "Beleg-Nr.", "Buchungstext", "Einnahme", "Ausgabe", "Bestand");
 			cobEinnahmeAusgabe.DropDownStyle = ComboBoxStyle.DropDownList;
 			buNeu.Text = Sprachtools.Translate("Neues Kassenblatt");
 			buSpeichern.Text = Sprachtools.Translate("Speichern");
@@ -247,14 +236,13 @@ namespace BuchungModul
 			FlowLayoutPanel kopf = Fluss(FlowDirection.LeftToRight);
 			kopf.Dock = DockStyle.Top;
 			kopf.Height = 70;
-			kopf.Controls.AddRange(new Control[] { Beschriftung("Kassenbuch"), ucKassenbuch, buNeu, Beschriftung("Bezeichnung"), tbBezeichnung,
+			kopf.Controls.AddRange(new Control[] { buNeu, Beschriftung("Bezeichnung"), tbBezeichnung,
 				Beschriftung("Kommentar"), tbKommentar, buSpeichern, buVerbuchen });
 
 			FlowLayoutPanel seite = Fluss(FlowDirection.TopDown);
 			seite.WrapContents = false;
-			lvKassenblätter.Size = new Size(900, 160);
-			lvBelege.Size = new Size(900, 260);
-			seite.Controls.AddRange(new Control[] { lvKassenblätter, laBestand, lvBelege, gbEingabe });
+			ucSuchPanel.Size = new Size(900, 440);
+			seite.Controls.AddRange(new Control[] { ucSuchPanel, laBestand, gbEingabe });
 
 			Controls.Add(seite);
 			Controls.Add(kopf);
@@ -278,14 +266,6 @@ namespace BuchungModul
 			label.Text = Sprachtools.Translate(Text);
 			label.AutoSize = true;
 			return label;
-		}
-
-		private static void Spalten(ZephirListView Liste, params string[] Titel)
-		{
-			Liste.View = View.Details;
-			Liste.FullRowSelect = true;
-			foreach (string t in Titel)
-				Liste.Columns.Add(Sprachtools.Translate(t), 110);
 		}
 	}
 }
