@@ -8,11 +8,16 @@ namespace Mehrsprachigkeit;
 /// </summary>
 [Flags]
 public enum FlagX {
+    // New: 1, what SprachSuchPanel's "Änderungen" filter (k.Version=1) lists, the keys an import flags New.
+    // Updated and Nodelete_postdelete_predelete take the next free bits (nothing stores or reads them).
+    New = 1,
+    Updated = 2,
+    Nodelete_postdelete_predelete = 4,
     Future = 64, // soll die Zeile durchgestrichen sein
     Past2 = 256, // war mal in der nächsten Sprache besser übersetzt ist aber jetzt nicht mehr notwendig
     Future2 = 512, // soll die Zeile durchgestrichen sein, Nachfolge Flag, Hiding ist führendes Flag
     /// <summary>
-    /// Values 1 to 32 and 128 stay free, so a stored combination may hold bits with no named member
+    /// Values 8 to 32 and 128 stay free, so a stored combination may hold bits with no named member
     /// here.
     /// </summary>
     ReadOnly = 65536,

@@ -17,6 +17,7 @@ using DatabaseLibrary.JSON;
 using DatabaseLibrary.Dal;
 using Fenvito.Dal.Schema;
 using WindowsControlLibrary.Base;
+using WindowsControlLibrary.Bzip2;
 
 namespace Mehrsprachigkeit
 {

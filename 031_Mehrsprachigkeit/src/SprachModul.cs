@@ -14,6 +14,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Bzip2;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
@@ -45,7 +46,7 @@ namespace Mehrsprachigkeit
         public String CultureName;
 
         /// <summary>In der Struktur enthaltene Sprachbezeichnung</summary>
-        public ZJson zjSprachbezeichnung;
+        public ZJson zjSprachbezeichnung = new ZJson(User.Current.ISO639_2B);
 
         public override String ToString()
         {
@@ -927,7 +928,7 @@ namespace Mehrsprachigkeit
         public void SpracheNeu(String Sprache, bool Kopieren, String EigeneSprache)
         {
 
-            if (!dsPermSet.New)
+            if (!PermSet.New)
                 return;
 
             tsLöschen.Enabled = true;
@@ -1323,10 +1324,10 @@ namespace Mehrsprachigkeit
 
             // The import, export and translate buttons also require Edit permission, on top of
             // whatever the base class enabled.
-            tsImport.Enabled &= dsPermSet.Edit;
-            tsExport.Enabled &= dsPermSet.Edit;
-            tsTranslate.Enabled &= dsPermSet.Edit;
-            tsImportSprachen.Enabled &= dsPermSet.Edit;
+            tsImport.Enabled &= PermSet.Edit;
+            tsExport.Enabled &= PermSet.Edit;
+            tsTranslate.Enabled &= PermSet.Edit;
+            tsImportSprachen.Enabled &= PermSet.Edit;
         }
 
         protected override void UpdateListViewItem(ListViewItem Item)

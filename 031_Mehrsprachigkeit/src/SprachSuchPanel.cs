@@ -36,6 +36,7 @@ namespace Mehrsprachigkeit
         public SprachSuchPanel()
         {
             InitializeComponent();
+            base.ListViews.Add(lvSprachen);
             
             // Without a current user (for example in the designer) no database work is done and
             // the combo box stays empty, so SucheBeginnen must not run in that state.
@@ -76,6 +77,12 @@ namespace Mehrsprachigkeit
             lvSprachen.SetColumnTypes(ct);
 
             lvSprachen.QueryItem += new WindowsControlLibrary.SpecialControls.QueryItemHandler(lvSprachen_QueryItem);
+        }
+
+        /// <summary>Die Ergebnislisten des Panels (nur lvSprachen)</summary>
+        public new System.Collections.Generic.List<ZephirListView> ListViews
+        {
+            get { return base.ListViews; }
         }
 
         /// <summary>Liefert die aktive Listview von diesem Panel</summary>
