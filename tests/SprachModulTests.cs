@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -89,10 +92,10 @@ namespace Tests
 			return key;
 		}
 
-		private int NeueSprache(string bezeichnung)
+		private int NeueSprache(string bezeichnung, string kultur = "en-GB")
 		{
 			int id = f.Db.Conn.InsertValues_ID("mandantensprache", new Parameter("SprachID", 2), new Parameter("aBezeichnung", @"{""ger"":""" + bezeichnung + @"""}"),
-				new Parameter("aCultureName", "en-GB"), new Parameter("ISO639_2B", "eng"));
+				new Parameter("aCultureName", kultur), new Parameter("ISO639_2B", "eng"));
 			// what SpracheNeu does for a new language below its rights check: a row per master text
 			Importieren.NeueSpracheErstellen(f.Db.Conn, id);
 			return id;
@@ -147,6 +150,35 @@ namespace Tests
 			// the German master stays as it was
 			Assert.Equal("Speichern unter", f.Db.Conn.gettext("SELECT aText FROM sprachstring WHERE StringKeyID=@k AND MandantenspracheID=1",
 				new Parameter("k", key)));
+		}
+
+		// Sprachen > Export, then Import: the exported file (bzip2 XML) read back by the import gives the language its
+		// texts again (the import finds the language by its culture name).
+		[Fact]
+		public void ExportierteSpracheWirdWiederEingelesen()
+		{
+			DB_Connection c = f.Db.Conn;
+			int key = Schlüssel("Drucken");
+			int sprache = NeueSprache("Amerikanisch", "en-US");
+			c.UpdateValues("sprachstring", "StringKeyID=" + key + " AND MandantenspracheID=" + sprache, new Parameter("aText", "Print"));
+
+			string[] vorher = Directory.GetFiles(Application.StartupPath, "*.xml.bz2");
+			using (SprachModul form = new SprachModul())
+				Aufrufen(form, "Exportieren", new Dictionary<string, int> { { "Amerikanisch", sprache } });
+			string datei = Directory.GetFiles(Application.StartupPath, "*.xml.bz2").Except(vorher).Single();
+			try
+			{
+				c.UpdateValues("sprachstring", "MandantenspracheID=" + sprache, new Parameter("aText", ""));
+				string name;
+				Assert.Equal(sprache, new Importieren().Import(datei, out name));
+				Assert.Equal("Amerikanisch", name);
+			}
+			finally
+			{
+				File.Delete(datei);
+			}
+			Assert.Equal("Print", c.gettext("SELECT aText FROM sprachstring WHERE StringKeyID=@k AND MandantenspracheID=@m",
+				new Parameter("k", key), new Parameter("m", sprache)));
 		}
 
 		// The check the save runs on every text: a format placeholder of the German text must stay in the translation.
