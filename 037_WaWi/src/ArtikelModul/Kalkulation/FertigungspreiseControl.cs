@@ -14,6 +14,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
+using Fertigungskosten = WaWi.Artikel.Artikelstamm.Fertigungskosten;
 namespace ArtikelModul.Kalkulation
 {
 	/// <summary>

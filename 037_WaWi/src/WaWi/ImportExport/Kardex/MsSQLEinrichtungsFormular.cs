@@ -56,7 +56,7 @@ namespace WaWi.ImportExport.Kardex
         /// <summary>
         /// Initialisiert neue Instanz vom Typ MsSQLEinrichtungsFormular
         /// </summary>
-        public MsSQLEinrichtungsFormular(User User) : base( CallaTia.LizenzTyp.Wawi, "00" )
+        public MsSQLEinrichtungsFormular(User User) : base( CallaTia.LizenzTyp.WaWi, "00" )
         {
             InitializeComponent();
 

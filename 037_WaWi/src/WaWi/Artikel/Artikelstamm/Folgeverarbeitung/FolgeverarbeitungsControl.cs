@@ -84,4 +84,5 @@ public class FolgeverarbeitungsControl : ZephirUserControl
     }
     #endregion
     private Panel panel1;
+    protected ToolTip toolTip = new ToolTip();
 }
