@@ -233,7 +233,7 @@ namespace WaWi.ImportExport.Kardex
 					// stored value is kept, so a stored 14:30 on any date gives a TimeSpan of
 					// 14:30:00.
 					if (reader.GetZephirDate("ZeitZephirImport") != null)
-						abgleichZeit = reader.GetZephirDate("ZeitZephirImport").Date.TimeOfDay;
+						abgleichZeit = reader.GetDateTime("ZeitZephirImport").TimeOfDay;
 					automatischerAbgleich = reader.GetBoolean("bZephirImportAutomatisch");
 					// The Windows sign-in flag is stored in and read from the column
 					// bZephirExportAutomatisch; Save writes it to the same column, so both sides

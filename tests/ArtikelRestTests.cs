@@ -1,0 +1,125 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WaWi.ImportExport.Kardex;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the article/stock leftovers of issue 18: the test account logged in and the
+	/// client row; the Kardex set-up (Lager > Bestandsabgleich Kardex > Einrichtung) keeps its one row in postgresqlverbindung.
+	/// </summary>
+	public sealed class ArtikelRestFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_artikelrest");
+
+		public ArtikelRestFixture()
+		{
+			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
+			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Artikel-Test"), new Parameter("SprachID", 1));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>Makes the test account of this client User.Current again (another test class may have logged in since).</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	public class ArtikelRestTests : IClassFixture<ArtikelRestFixture>
+	{
+		private readonly ArtikelRestFixture mandant;
+
+		public ArtikelRestTests(ArtikelRestFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			FieldInfo f = null;
+			while (f == null && t != null)
+			{
+				f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				t = t.BaseType;
+			}
+			return (T)f.GetValue(form);
+		}
+
+		private static object Aufrufen(object form, string name)
+		{
+			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
+		}
+
+		// Lager > Bestandsabgleich Kardex > Einrichtung: the server, database and account entered in the mask are saved
+		// in the set-up row and read back by the set-up class.
+		[Fact]
+		public void KardexSetupEnteredInMaskIsSaved()
+		{
+			using (MsSQLEinrichtungsFormular form = new MsSQLEinrichtungsFormular(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Bearbeiten");
+				Feld<Control>(form, "tbServer").Text = "10.0.0.7";
+				Feld<Control>(form, "tbDatenbank").Text = "kardex";
+				Feld<Control>(form, "tbBenutzer").Text = "lager";
+				Feld<Control>(form, "tbPasswort").Text = "geheim";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				Aufrufen(form, "Verwerfen");
+			}
+			Assert.Equal("kardex", mandant.Db.getScalar("SELECT aDatenbank FROM postgresqlverbindung WHERE PostgresqlverbindungID=?",
+				new Parameter("id", MsSQLEinrichtung.MsSQL_EinrichtungID)));
+			MsSQLEinrichtung gelesen = new MsSQLEinrichtung(mandant.User);
+			Assert.Equal("10.0.0.7", gelesen.ServerIP);
+			Assert.Equal("lager", gelesen.Benutzer);
+			Assert.Equal("geheim", gelesen.Passwort);
+		}
+
+		// Without a set-up row, loading writes one with empty values at once, so the next load finds it.
+		[Fact]
+		public void KardexSetupWithoutRowIsWrittenEmpty()
+		{
+			mandant.Db.nonquery("DELETE FROM postgresqlverbindung");
+			MsSQLEinrichtung neu = new MsSQLEinrichtung(mandant.User);
+			Assert.False(neu.IsNew);
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM postgresqlverbindung WHERE PostgresqlverbindungID=?",
+				new Parameter("id", MsSQLEinrichtung.MsSQL_EinrichtungID))));
+			MsSQLEinrichtung gelesen = new MsSQLEinrichtung(mandant.User);
+			Assert.False(gelesen.IsNew);
+			Assert.Equal("", gelesen.ServerIP);
+			Assert.False(gelesen.AutomatischerAbgleich);
+		}
+
+		// The daily reconciliation keeps only the time of day of its stored time.
+		[Fact]
+		public void KardexReconciliationTimeKeepsTimeOfDay()
+		{
+			MsSQLEinrichtung einrichtung = new MsSQLEinrichtung(mandant.User);
+			einrichtung.QueryEditmode();
+			einrichtung.AutomatischerAbgleich = true;
+			einrichtung.AbgleichZeit = new TimeSpan(14, 30, 0);
+			einrichtung.Save();
+			einrichtung.LeaveEditmode();
+			MsSQLEinrichtung gelesen = new MsSQLEinrichtung(mandant.User);
+			Assert.True(gelesen.AutomatischerAbgleich);
+			Assert.Equal(new TimeSpan(14, 30, 0), gelesen.AbgleichZeit);
+		}
+	}
+}
