@@ -28,6 +28,8 @@ namespace WindowsControlLibrary.Interfaces
 		Einsatzplanung = 3,
 		// ohne Quelle (nächster freier Wert): Simulation einer Variante (kann nicht eingesteuert werden)
 		Variantionssimulation = 4,
+		// ohne Quelle (nächster freier Wert): Prototyp (in 034s zweiter LEFzuordnung-Kopie "UrversionVonErsatzprodukt"), weder Auftrag (0) noch Angebot (1); die Plantafel rahmt ihn rot
+		Prototyp = 5,
 		// ohne Quelle: Zuordnung der Plantafel ohne Auftragstyp
 		None = -1
 	}

@@ -997,7 +997,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                     // only a notice otherwise. No further checks follow for it.
                     if (!lefz.IsEigenleistung)
                         meldungen.Add(new LEFagMeldung(LEFagMeldungTyp.FL_MASCHINE, LEFfehlermeldungenTyp.PLANUNG_ELFL, 
-                            lefz.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.typFertigungsauftrag ? LEFfehlermeldungenPriorität.KRITISCH : LEFfehlermeldungenPriorität.HINWEIS,
+                            lefz.FertigungsauftragTyp == WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Fertigungsauftrag ? LEFfehlermeldungenPriorität.KRITISCH : LEFfehlermeldungenPriorität.WARNUNG,
                             lefz, Sprachtools.Translate("Arbeitsgang in Fremdleistung ist Maschine zugeordnet."), lefz.RefBez + " - " + lefz.BezeichnungArbeitsgang));
 
                     if (!lefz.IsEigenleistung)
@@ -1047,7 +1047,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
                     // Production offers get only the structural checks above. No delay or progress
                     // warnings are produced for them.
-                    if (lefz.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.typFertigungsangebot)
+                    if (lefz.FertigungsauftragTyp == WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Fertigungsangebot)
                         return;
                     #endregion
 
@@ -1166,7 +1166,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         ToolTip = lefz.RefBez + " (";
                         if (lefz.FapAgID == 0)
                             ToolTip += Sprachtools.Translate("Angebot");
-                        else if (lefz.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.typFertigungsangebot)
+                        else if (lefz.FertigungsauftragTyp == WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Fertigungsangebot)
                             ToolTip += Sprachtools.Translate("Fertigungsangebot");
                         else
                             ToolTip += Sprachtools.Translate("Fertigungsauftrag");
