@@ -379,6 +379,10 @@
 		/// </summary>
 		Mastermodul = PPS,
 		Fertigung = PPS,
+		/// <summary>
+		/// Einlagerungsverwaltung der Fertigungsaufträge, wie ihre Maske die Lizenz nennt: das Produkt PPS
+		/// </summary>
+		PPSFormular_EAnl = PPS,
 
 		/// <summary>
 		/// Masken des Personalmoduls (Personalstamm): das Produkt WaWi-Personal

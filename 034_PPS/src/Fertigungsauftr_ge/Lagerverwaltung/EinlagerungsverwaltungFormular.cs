@@ -333,7 +333,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			// reached, even if a later step failed.
 			if (position != null)
 			{
-				WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.UpdateBelegeLieferbarkeit(position.WaWiArtikel);
+				WaWi.Artikel.Lagerverwaltung.Lagerverwaltung.UpdateBelegeLieferbarkeit();
 			}
 		}
 
@@ -464,7 +464,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             this.ucTechnologie = new PPS.Planung.Technologien.TechnologiePicker();
             this.ucEinlagerungsmenge = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
             this.laEinlagerungsmenge = new WindowsControlLibrary.BaseControls.ZephirLabel();
-            this.ucAuftrag = new PPS.Fertigungsaufträge.Lagerverwaltung.FertigungsauftragPicker();
+            this.ucAuftrag = new PPS.Fertigungsaufträge.FertigungsauftragPicker();
             this.laAuftrag = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.tsEinlagern = new System.Windows.Forms.ToolStripButton();
             this.ilIcons = new System.Windows.Forms.ImageList(this.components);

@@ -69,7 +69,6 @@ namespace PPS.Ressourcen.RessLaufkarten
             ucRessVon.Enabled = false;
 
             //ok-button
-            buOK = OkButton;
             buOK.Click += new EventHandler(buOk_Click);
             buOK.Enabled = false;
 
