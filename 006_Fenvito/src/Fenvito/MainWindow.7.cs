@@ -56,7 +56,7 @@ namespace Fenvito
             // The wait cursor covers only the construction of the correction form. It is reset
             // before the modal dialog blocks.
             Cursor = System.Windows.Forms.Cursors.WaitCursor;
-            PPS.PPSKorrektur k = new PPS.PPSKorrektur();
+            PPS.Korrektur.PPSKorrektur k = new PPS.Korrektur.PPSKorrektur();
             Cursor = System.Windows.Forms.Cursors.Default;
             k.ShowDialog();
 
