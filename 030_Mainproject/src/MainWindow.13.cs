@@ -6,10 +6,10 @@ namespace Fenvito
 {
     /// <summary>
     /// Handlers the designer wires and neither half wrote, for entries whose screen no class of the project holds
-    /// (README, "Start"): Analyse für Administratoren (disabled by the designer), Sachkontenrahmen aktualisieren,
-    /// Kardex Initialabgleich and PPS-Auftragskorrektur (their partner, the Kardex database, stands nowhere),
-    /// Erläuterungen zum Unternehmensabschluss and Produktion > Terminal > DET-4000. They tell so and open nothing;
-    /// the Kardex entries first ask for the Kardex licence, as Abgleich aktivieren does.
+    /// (README, "Start"): Analyse für Administratoren (disabled by the designer), Kardex Initialabgleich and
+    /// PPS-Auftragskorrektur (their partner, the Kardex database, stands nowhere), Erläuterungen zum Unternehmensabschluss and Produktion > Terminal > DET-4000. They tell so and open nothing;
+    /// the Kardex entries first ask for the Kardex licence, as Abgleich aktivieren does. Sachkontenrahmen aktualisieren
+    /// opens the chart update written in lib.
     /// </summary>
     public partial class MainWindow
     {
@@ -34,9 +34,27 @@ namespace Fenvito
             NichtVerfügbar(miAdminAnalyse);
         }
 
+        /// <summary>
+        /// Datei > Dienste > Sachkontenrahmen aktualisieren: the chart update (FiBuModul.Sachkonto.SKRAktualisierungFormular).
+        /// </summary>
         private void miSKRaktualsieren_Click(object sender, EventArgs e)
         {
-            NichtVerfügbar(miSKRaktualisierung);
+            try
+            {
+                if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::FiBuModul.Sachkonto.SKRAktualisierungFormular)))
+                    return;
+
+                var form = new global::FiBuModul.Sachkonto.SKRAktualisierungFormular(user);
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(form);
+            }
+            catch (Exception ex)
+            {
+                WindowsControlLibrary.Base.MdiHelper.EndAddChild(null);
+
+                if (ex is CallaTia.LicenseException)
+                    return;
+                throw;
+            }
         }
 
         private void miInitialabgleich_Click(object sender, EventArgs e)
