@@ -757,6 +757,10 @@
 		/// EDIFACT-Profildialog für einen Profiltyp: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		EDIFACTProfilAllgemein = 0x22C0075,
+		/// <summary>
+		/// Auftragsliste (Verkauf > Berichte, WaWiVerbuchen.AuftragslistenFormular): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Einzelplatz = 0x2350075,
 
 		/// <summary>
 		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi

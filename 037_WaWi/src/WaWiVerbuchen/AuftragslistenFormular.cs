@@ -13,7 +13,11 @@ using FormularModul;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Globalization;
 using CallaTia;
-using VerkaufsModul;
+using WaWi.Rechnungsbücher;
+using WaWi.Belege.Interfaces;
+using WaWi.Belege.Base;
+using WaWi.Belege.Verkauf;
+using WaWi.Belege.WaWiEinrichtung;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 
@@ -359,7 +363,7 @@ namespace WaWiVerbuchen
         private void ItemBearbeiten(int AuftragID)
         {
             VerkaufsBelegEditFormular frm = new
-                                                VerkaufsBelegEditFormular(aktAuftrag);
+                                                VerkaufsBelegEditFormular((BelegBase)aktAuftrag);
             frm.ShowDialog();
 
             ucSuchPanel.UpdateSelectedItem();
@@ -544,7 +548,7 @@ namespace WaWiVerbuchen
                     {
                         // Each row of the reader loads its full order by ID, so printing costs one
                         // load per order on top of the query.
-                        IBeleg Beleg = Belege.BelegLaden(reader.GetInt32("belegID"));
+                        IBeleg Beleg = BelegController.BelegLaden(reader.GetInt32("belegID"));
                         DataRow KopfRow = Kopf.NewRow();
                         KopfRow["ID"] = Beleg.ID;
                         KopfRow["AUNr"] = Beleg.BelegNummer;

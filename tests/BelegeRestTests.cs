@@ -1,0 +1,208 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Steuerschlüssel;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Belege.WaWiEinrichtung;
+using WaWi.Rechnungsbücher;
+using WaWiVerbuchen;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls.TreeListView;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the order list (Verkauf > Berichte > Auftragsliste): client, currency, tax year
+	/// and tax keys, store, payment terms, two customers, an evaluation period 2026 named in the WaWi settings; the test
+	/// account with all rights, logged in.
+	/// </summary>
+	public sealed class BelegeRestFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_belegerest");
+
+		public BelegeRestFixture()
+		{
+			DB_Connection db = datenbank.Conn;
+			db.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+			int jahrID = db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)), new Parameter("dateEnde", new DateTime(2026, 12, 31)));
+			Nullschlüssel = db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 0), new Parameter("aBezeichnung", "Nullschlüssel"), new Parameter("bAktiv", true), new Parameter("eSchluesselart", SchlüsselArt.NullSchlüssel.ID), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+			Umsatzsteuer = db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "Umsatzsteuer 19 %"), new Parameter("bAktiv", true), new Parameter("fpSteuersatz", 19),
+				new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+			db.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", SachKontoRahmen.SKR03.ID), new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2),
+				new Parameter("StSchlVerkaufID", Umsatzsteuer), new Parameter("StSchlEinkaufID", Umsatzsteuer));
+			db.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"), new Parameter("fpKurs", 1), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", DateTime.Today), new Parameter("dateRefDatum", DateTime.Today));
+			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testmandant"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
+			db.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+			db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", LagerTyp.Normal.ID));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1), new Parameter("bDefault", true));
+			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			db.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 1), new Parameter("aMatchcode", "1"), new Parameter("NettoTage", "30"), new Parameter("SkontoTage", "0"), new Parameter("SkontoTage2", "0"));
+			int periode = db.InsertValues_ID("wawiauswertungsperiode", new Parameter("aBezeichnung", "2026"), new Parameter("JahrAnfang", 2026), new Parameter("MonatAnfang", 1), new Parameter("JahrEnde", 2026), new Parameter("MonatEnde", 12));
+			db.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1), new Parameter("EKZahlungsbedingungID", 1), new Parameter("VKZahlungsbedingungID", 1), new Parameter("WaWiAuswertungsPeriodeID", periode));
+			db.InsertValues("kunden", new Parameter("KundenID", 1), new Parameter("Nummer", 10001), new Parameter("eTyp", GeschäftspartnerTyp.Kunde.ID), new Parameter("aFirm1", "Alpha Regale"), new Parameter("AnschriftID", 1), new Parameter("ZBedID", 1), new Parameter("WaehrungID", 1));
+			db.InsertValues("kunden", new Parameter("KundenID", 2), new Parameter("Nummer", 10002), new Parameter("eTyp", GeschäftspartnerTyp.Kunde.ID), new Parameter("aFirm1", "Beta Leitern"), new Parameter("AnschriftID", 1), new Parameter("ZBedID", 1), new Parameter("WaehrungID", 1));
+			Anmelden();
+		}
+
+		public readonly int Nullschlüssel;
+
+		public readonly int Umsatzsteuer;
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			CachesVerwerfen();
+		}
+
+		/// <summary>The stock, WaWi, bookkeeping and tax key caches are static: read them from this client.</summary>
+		private static void CachesVerwerfen()
+		{
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(Steuerschlüssel), typeof(LagerManager) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				{
+					if (f.GetValue(null) is System.Collections.IDictionary cache)
+						cache.Clear();
+					else if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				}
+			typeof(LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			typeof(WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+			CachesVerwerfen();
+		}
+	}
+
+	/// <summary>
+	/// Verkauf > Berichte > Auftragsliste (WaWiVerbuchen.AuftragslistenFormular, main-window handler miAuftragslisten_Click):
+	/// the orders of the evaluation period with their lines, the panel's filters, closing an order.
+	/// </summary>
+	public class BelegeRestTests : IClassFixture<BelegeRestFixture>
+	{
+		private readonly BelegeRestFixture mandant;
+		private static int nummer = 500;
+
+		public BelegeRestTests(BelegeRestFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			for (Type t = form.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (f != null)
+					return (T)f.GetValue(form);
+			}
+			throw new MissingFieldException(form.GetType().Name, name);
+		}
+
+		/// <summary>An order of the list's kind (VerbuchungsTyp.VKAuftrag) for a customer.</summary>
+		private int Auftrag(int Kunde, DateTime Datum, decimal Netto, bool Gebucht = false, bool Geliefert = false)
+		{
+			return mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.CO_AR_ORDER), new Parameter("BelegNummer", ++nummer), new Parameter("GeschaeftspartnerID", Kunde),
+				new Parameter("Kundennummer", (10000 + Kunde).ToString()), new Parameter("dateErstellung", Datum), new Parameter("dateAusgang", Datum), new Parameter("bGebucht", Gebucht),
+				new Parameter("bWareErhalten", Geliefert), new Parameter("fpGesamtwert", Netto), new Parameter("fpSteuerBetrag", Netto * 0.19m),
+				new Parameter("AnschriftID", 1), new Parameter("ZahlungsBedID", 1), new Parameter("WaehrungID", 1), new Parameter("DefaultLagerplatzID", 1),
+				new Parameter("StSchlID1", mandant.Umsatzsteuer), new Parameter("StSchlID2", mandant.Nullschlüssel), new Parameter("StSchlID3", mandant.Nullschlüssel));
+		}
+
+		private static TreeListViewItem Zeile(TreeListView Liste, int BelegID)
+		{
+			return Liste.Items.Cast<TreeListViewItem>().SingleOrDefault(z => (int)z.Tag == BelegID);
+		}
+
+		// Verkauf > Berichte > Auftragsliste: the form as the handler creates it lists the orders of the set-up's period,
+		// each with its lines below it; an order outside the period is not listed.
+		[Fact]
+		public void AuftragslisteZeigtAufträgeDerPeriodeMitPositionen()
+		{
+			int auftrag = Auftrag(1, new DateTime(2026, 5, 4), 100m);
+			mandant.Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", auftrag), new Parameter("aArtikelNummer", "AL-1"), new Parameter("aBez1", "Regalboden"),
+				new Parameter("fpMenge", 4), new Parameter("fpGesamtPreis", 100m), new Parameter("BelegPosition", 1), new Parameter("aBelegPositionsNummer", "1"));
+			int vorjahr = Auftrag(1, new DateTime(2025, 12, 30), 70m);
+			using (AuftragslistenFormular form = new AuftragslistenFormular(mandant.User, false))
+			{
+				form.Show();
+				AuftragslistenSuchPanel panel = Feld<AuftragslistenSuchPanel>(form, "ucSuchPanel");
+				Assert.Equal("2026", panel.Periode.Bezeichnung);
+				TreeListView liste = (TreeListView)panel.ActiveListView;
+				TreeListViewItem zeile = Zeile(liste, auftrag);
+				Assert.NotNull(zeile);
+				Assert.Null(Zeile(liste, vorjahr));
+				Assert.Equal("Alpha Regale", zeile.SubItems[3].Text);
+				Assert.Equal(WindowsControlLibrary.Misc.Format.Währung(119m), zeile.SubItems[5].Text);
+				Assert.Equal(1, zeile.Items.Count);
+				Assert.Equal("AL-1", zeile.Items[0].SubItems[1].Text);
+				panel.AlleAufklappen();
+				Assert.True(zeile.IsExpanded);
+			}
+		}
+
+		// The filters the print takes over: closed and delivered orders hidden, a customer number.
+		[Fact]
+		public void AuftragslisteFiltertAbgeschlosseneGelieferteUndKunde()
+		{
+			int offen = Auftrag(2, new DateTime(2026, 6, 1), 10m);
+			int abgeschlossen = Auftrag(2, new DateTime(2026, 6, 2), 20m, Gebucht: true);
+			int geliefert = Auftrag(2, new DateTime(2026, 6, 3), 30m, Geliefert: true);
+			int andererKunde = Auftrag(1, new DateTime(2026, 6, 4), 40m);
+			using (AuftragslistenFormular form = new AuftragslistenFormular(mandant.User, false))
+			{
+				form.Show();
+				AuftragslistenSuchPanel panel = Feld<AuftragslistenSuchPanel>(form, "ucSuchPanel");
+				TreeListView liste = (TreeListView)panel.ActiveListView;
+				Feld<TextBox>(panel, "tbKundenNummer").Text = "10002";
+				Feld<CheckBox>(panel, "cbAbgeschlosseneAusblenden").Checked = true;
+				Feld<CheckBox>(panel, "cbGelieferteAusblenden").Checked = true;
+				panel.SucheBeginnen();
+				Assert.NotNull(Zeile(liste, offen));
+				Assert.Null(Zeile(liste, abgeschlossen));
+				Assert.Null(Zeile(liste, geliefert));
+				Assert.Null(Zeile(liste, andererKunde));
+			}
+		}
+
+		// Closing (F2 "Abschließen") marks the selected order closed; a second close of the same order is refused,
+		// and reopening clears the mark again.
+		[Fact]
+		public void AuftragAbschließenUndAufheben()
+		{
+			int auftrag = Auftrag(1, new DateTime(2026, 7, 1), 50m);
+			using (AuftragslistenFormular form = new AuftragslistenFormular(mandant.User, false))
+			{
+				form.Show();
+				AuftragslistenSuchPanel panel = Feld<AuftragslistenSuchPanel>(form, "ucSuchPanel");
+				TreeListView liste = (TreeListView)panel.ActiveListView;
+				Zeile(liste, auftrag).Selected = true;
+				Assert.Equal(auftrag, panel.AktBeleg.ID);
+				WaWiVerbuchung verbuchen = Feld<WaWiVerbuchung>(form, "verbuchen");
+				verbuchen.Verbuchen(panel.AktBeleg);
+				panel.UpdateSelectedItem();
+				Assert.Equal("Ja", Zeile(liste, auftrag).SubItems[6].Text);
+				Assert.True(panel.AktBeleg.Abgeschlossen);
+				Assert.Throws<ApplicationException>(() => verbuchen.Verbuchen(panel.AktBeleg));
+				verbuchen.ResetVerbucht(panel.AktBeleg);
+				Assert.False(Convert.ToBoolean(mandant.Db.getScalar("SELECT bGebucht FROM einkaufbeleg WHERE BelegID=@id", new Parameter("id", auftrag))));
+			}
+		}
+	}
+}
