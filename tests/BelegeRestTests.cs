@@ -115,6 +115,17 @@ namespace Tests
 			throw new MissingFieldException(form.GetType().Name, name);
 		}
 
+		private static object Aufrufen(object form, string name)
+		{
+			for (Type t = form.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, Type.EmptyTypes, null);
+				if (m != null)
+					return m.Invoke(form, null);
+			}
+			throw new MissingMethodException(form.GetType().Name, name);
+		}
+
 		/// <summary>An order of the list's kind (VerbuchungsTyp.VKAuftrag) for a customer.</summary>
 		private int Auftrag(int Kunde, DateTime Datum, decimal Netto, bool Gebucht = false, bool Geliefert = false)
 		{
@@ -202,6 +213,38 @@ namespace Tests
 				Assert.Throws<ApplicationException>(() => verbuchen.Verbuchen(panel.AktBeleg));
 				verbuchen.ResetVerbucht(panel.AktBeleg);
 				Assert.False(Convert.ToBoolean(mandant.Db.getScalar("SELECT bGebucht FROM einkaufbeleg WHERE BelegID=@id", new Parameter("id", auftrag))));
+			}
+		}
+		// The evaluation periods (WaWiVerbuchen.AuswertungsPeriodeFormular, the periods the order list and invoice
+		// books choose from): a new period entered in the mask is saved and listed; one ending before it starts is refused.
+		[Fact]
+		public void AuswertungsperiodeWirdGespeichertUndFalscheAbgelehnt()
+		{
+			using (AuswertungsPeriodeFormular form = new AuswertungsPeriodeFormular(mandant.User, false))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbBezeichnung").Text = "Sommer 2027";
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbMonatVon").Value = 6;
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbJahrVon").Value = 2027;
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbMonatBis").Value = 8;
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbJahrBis").Value = 2027;
+				Feld<ToolBarButton>(form, "buSpeichern").Enabled = true;
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				int id = Convert.ToInt32(mandant.Db.getScalar("SELECT wawiAuswertungsPeriodeID FROM wawiauswertungsperiode WHERE aBezeichnung='Sommer 2027'"));
+				Assert.Equal(8, new WaWiAuswertungsPeriode(mandant.User, id).MonatEnde);
+				AuswertungsPeriodeSuchPanel panel = Feld<AuswertungsPeriodeSuchPanel>(form, "ucSuchPanel");
+				Assert.NotNull(panel.PeriodenListView.FindByTag(id));
+
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbBezeichnung").Text = "Rückwärts";
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbMonatVon").Value = 9;
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbJahrVon").Value = 2027;
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbMonatBis").Value = 3;
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbJahrBis").Value = 2027;
+				Feld<ToolBarButton>(form, "buSpeichern").Enabled = true;
+				Assert.False((bool)Aufrufen(form, "SpeichernAusführen"));
+				Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM wawiauswertungsperiode WHERE aBezeichnung='Rückwärts'")));
 			}
 		}
 	}

@@ -15,6 +15,7 @@ using WindowsControlLibrary.BaseControls.ListViewControl;
 
 
 using WindowsControlLibrary.Globalization;
+using WaWi.Rechnungsbücher;
 
 
 namespace WaWiVerbuchen

@@ -10,6 +10,8 @@ using BelegeModul;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
+using WaWi.Rechnungsbücher;
+using WaWi.Belege.WaWiEinrichtung;
 
 namespace WaWiVerbuchen
 {
