@@ -231,7 +231,7 @@ namespace WaWiVerbuchen
 						zeilen[(int)zeile.Tag] = zeile;
 					}
 				}
-				PositionenFüllen(zeilen);
+				PositionenFüllen(zeilen, query, parameter);
 				if (anzahl > displayMax)
 					laText.Text = Sprachtools.Translate("Zu viele Datensätze gefunden(" + anzahl + "). Es werden nur die ersten {0} angezeigt.", displayMax);
 				else
@@ -278,13 +278,13 @@ namespace WaWiVerbuchen
 		/// Hängt unter jeden gelisteten Auftrag seine Artikelpositionen (die Positionen eines Hauptbelegs stehen in
 		/// bestellungartikelpositionen): Nummer, Artikel, Bezeichnung, Menge, Gesamtpreis.
 		/// </summary>
-		private void PositionenFüllen(Dictionary<int, TreeListViewItem> zeilen)
+		private void PositionenFüllen(Dictionary<int, TreeListViewItem> zeilen, string query, List<Parameter> parameter)
 		{
 			if (zeilen.Count == 0)
 				return;
 			using (IDataReaderEx dr = dbConn.getResultReaderEx(
 				"SELECT BestellungID, aBelegPositionsNummer, aArtikelNummer, aBez1, fpMenge, fpGesamtPreis FROM bestellungartikelpositionen " +
-				"WHERE BestellungID IN (" + string.Join(",", zeilen.Keys) + ") ORDER BY BestellungID, BelegPosition"))
+				"WHERE BestellungID IN (SELECT c.belegID FROM (" + query + ") AS c) ORDER BY BestellungID, BelegPosition", parameter.ToArray()))
 			{
 				while (dr.Read())
 				{
