@@ -610,8 +610,8 @@ namespace Fenvito
         protected override void OnLoad(EventArgs e)
         {
             // Brings the main window to the front at start, before the base load raises the Load
-            // event.
-            SetForegroundWindow(this.Handle);
+            // event. Without the Windows API (Mono on Linux) the window stays where it is.
+            try { SetForegroundWindow(this.Handle); } catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { }
 
             base.OnLoad (e);
             if (Menu == null) return;

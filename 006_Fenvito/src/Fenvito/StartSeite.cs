@@ -183,7 +183,8 @@ namespace Fenvito
 
 		protected override void OnLoad( EventArgs e )
 		{
-			SetForegroundWindow( this.Handle );
+			// Without the Windows API (Mono on Linux) the login stays where it is.
+			try { SetForegroundWindow( this.Handle ); } catch( Exception ex ) when( ex is DllNotFoundException || ex is EntryPointNotFoundException ) { }
 			base.OnLoad( e );
 		}
 

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The first client as the README makes it (schema.sql, then the rows of erster_mandant.sql, which also enter it in the
+	/// list of clients), with the test account as a second user with all rights; the list of clients is read through the
+	/// settings of the shipped zephir.reg, imported as the login imports it on the first start.
+	/// </summary>
+	public sealed class StartpfadFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_startpfad");
+
+		public StartpfadFixture()
+		{
+			foreach (string sql in Datenbank.Anweisungen(Datenbank.SchemaDatei("erster_mandant.sql")))
+				if (sql.TrimStart().StartsWith("INSERT"))
+					datenbank.Conn.nonquery(sql);
+			datenbank.Conn.InsertValues("user", new Parameter("UserID", 2), new Parameter("aUserName", Datenbank.Benutzer), new Parameter("aName", "Test"),
+				new Parameter("eTyp", 0), new Parameter("dateAngelegt", DateTime.Now), new Parameter("Rechte_UsrGrpMnd", 7),
+				new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0x3F, 256).ToArray()));
+			Type regUtils = Hauptfenster.Assembly.GetType("Fenvito.StartSeite+RegUtils");
+			if (regUtils != null)
+				regUtils.GetMethod("ImportFile").Invoke(null, new object[] { Datenbank.SchemaDatei("zephir.reg") });
+		}
+
+		/// <summary>Name of the client in the list of clients (erster_mandant.sql enters the database's name).</summary>
+		public string Name => datenbank.Name;
+
+		/// <summary>The main window's type, null while it is not built.</summary>
+		public Type Hauptfenster => typeof(Fenvito.MandantList).Assembly.GetType("Fenvito.MainWindow");
+
+		public void Dispose()
+		{
+			datenbank.Conn.nonquery("DELETE FROM mandanten.mandanten WHERE aDbName=@name", new Parameter("name", datenbank.Name));
+			datenbank.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// The program's start as Program.Main runs it: the main window's constructor shows the login (StartSeite), the user
+	/// logs in there, the main window is set up with its menus, and menu entries open their screens as MDI children. The
+	/// dialogs are answered by a timer, as a user would answer them. Without the main window in the build there is nothing
+	/// to start, and the tests end at once.
+	/// </summary>
+	public class StartpfadTests : IClassFixture<StartpfadFixture>
+	{
+		private readonly StartpfadFixture mandant;
+
+		public StartpfadTests(StartpfadFixture Mandant)
+		{
+			mandant = Mandant;
+		}
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(Objekt);
+			}
+			throw new MissingFieldException(Objekt.GetType().Name, Name);
+		}
+
+		/// <summary>
+		/// Runs Aktion while a timer answers the dialogs it opens: each tick hands every open form to Bedienen.
+		/// </summary>
+		private static void MitBedienung(Action<Form> Bedienen, Action Aktion)
+		{
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+						Bedienen(f);
+				};
+				timer.Start();
+				try
+				{
+					Aktion();
+				}
+				finally
+				{
+					timer.Stop();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The start with the login: a wrong password is refused (the login says so, the user tries again), then the
+		/// test account logs in to the first client. Returns the main window and the refusal's text.
+		/// </summary>
+		private Form Starten(string FalschesKennwort, List<string> Meldungen)
+		{
+			// the login keeps its user in a static field: a start in this process begins without one
+			mandant.Hauptfenster.Assembly.GetType("Fenvito.StartSeite").GetField("user", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			bool falschGesendet = FalschesKennwort == null;
+			Form fenster = null;
+			MitBedienung(f =>
+			{
+				
+				if (f.GetType().FullName == "Fenvito.StartSeite" && f.Visible)
+				{
+					ComboBox cobMandant = Feld<ComboBox>(f, "cobMandant");
+					cobMandant.SelectedItem = mandant.Name;
+					Feld<TextBox>(f, "tbUser").Text = Datenbank.Benutzer;
+					Feld<TextBox>(f, "tbPw").Text = falschGesendet ? Datenbank.Passwort : FalschesKennwort;
+					falschGesendet = true;
+					// clicked after this tick, so that the timer goes on answering the login's messages
+					Button ok = Feld<Button>(f, "buOK");
+					f.BeginInvoke((Action)(() => ok.PerformClick()));
+				}
+				else if (f.GetType().Name == "MessageBoxForm")
+				{
+					// the login's refusal: "Wiederholen" goes back to the login
+					Meldungen.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + f.Text);
+					f.DialogResult = DialogResult.Retry;
+				}
+			}, () => fenster = (Form)Activator.CreateInstance(mandant.Hauptfenster, new object[] { null, false }));
+			return fenster;
+		}
+
+		/// <summary>
+		/// Closes the main window as Datei > Beenden does, answering its question with OK; then takes the handlers off
+		/// that its constructor hooked into the process (the test classes after this one run in the same process).
+		/// </summary>
+		private static void Beenden(Form Fenster)
+		{
+			MitBedienung(f =>
+			{
+				if (f.GetType().Name == "BeendenDlg")
+					f.DialogResult = DialogResult.OK;
+			}, () => Fenster.Close());
+			Application.Idle -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Fenster, "Application_Idle");
+			Application.ApplicationExit -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Fenster.GetType(), "Application_ThreadExit");
+			Application.ThreadException -= (System.Threading.ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(System.Threading.ThreadExceptionEventHandler), Fenster.GetType(), "Application_ThreadException");
+			AppDomain.CurrentDomain.UnhandledException -= (UnhandledExceptionEventHandler)Delegate.CreateDelegate(typeof(UnhandledExceptionEventHandler), Fenster.GetType(), "CurrentDomain_UnhandledException");
+		}
+
+		// The start: the login (StartSeite) logs the test account in to the first client; the main window is set up for
+		// it with its menus. One entry of each of several top menus opens its screen as an MDI child; Fenster > Alle
+		// schließen closes them.
+		[Fact]
+		public void LoginOpensMainWindowAndMenuEntriesOpenTheirScreens()
+		{
+			if (mandant.Hauptfenster == null)
+				return;
+			Form fenster = Starten(null, new List<string>());
+
+			try
+			{
+				Assert.False(fenster.IsDisposed);
+				Assert.NotNull(User.Current);
+				Assert.Equal(mandant.Name, User.Current.Datenbankverbindung.Database);
+				Assert.Equal(Datenbank.Benutzer, User.Current.Username);
+				Assert.True(fenster.IsMdiContainer);
+				Assert.Equal(new[] { "Datei", "Einkauf", "Marketing", "Verkauf", "Lager" },
+					fenster.Menu.MenuItems.Cast<MenuItem>().Take(5).Select(m => m.Text.Replace("&", "")));
+				Assert.Equal(16, fenster.Menu.MenuItems.Count);
+				fenster.Show();
+				Application.DoEvents();
+
+				var einträge = new (string Menü, string Formular)[]
+				{
+					("miProfile", "Fenvito.Dienste.ProfileFormular"),                                  // Datei > Profile verwalten
+					("miBestellübersicht", "WaWi.Belege.Berichte.BelegBerichtFormular"),               // Einkauf > Berichte
+					("miÄnderungsübersicht", "ÄnderungsübersichtFormular"),                            // Management
+					("miKontaktPers", "WaWi.Geschäftspartner.MarketingModul.PersonalKontaktForm"),    // Personal > Kontakte
+					("miKonsignationsauskunft", "WaWi.Belege.Konsignation.Konsignationsauskunft"),     // Logistik
+				};
+				foreach (var eintrag in einträge)
+				{
+					Feld<MenuItem>(fenster, eintrag.Menü).PerformClick();
+					Application.DoEvents();
+					Assert.True(fenster.MdiChildren.Any(c => c.GetType().FullName.EndsWith(eintrag.Formular)),
+						eintrag.Menü + " opened: " + string.Join(", ", fenster.MdiChildren.Select(c => c.GetType().FullName)));
+				}
+
+				Feld<MenuItem>(fenster, "miSchließen").PerformClick();
+				Application.DoEvents();
+				Assert.Empty(fenster.MdiChildren);
+			}
+			finally
+			{
+				Beenden(fenster);
+			}
+			Assert.True(fenster.IsDisposed);
+		}
+
+		// The login refuses a wrong password with its message and stays open; the right one then logs in.
+		[Fact]
+		public void WrongPasswordIsRefusedAtLogin()
+		{
+			if (mandant.Hauptfenster == null)
+				return;
+			List<string> meldungen = new List<string>();
+			Form fenster = Starten("falsch", meldungen);
+			try
+			{
+				Assert.Single(meldungen);
+				Assert.Contains("Anmeldung", meldungen[0]);
+				Assert.Equal(Datenbank.Benutzer, User.Current.Username);
+			}
+			finally
+			{
+				Beenden(fenster);
+			}
+		}
+	}
+}
