@@ -759,6 +759,15 @@
 		EDIFACTProfilAllgemein = 0x22C0075,
 
 		/// <summary>
+		/// ASCII-Import (Datei > Import > ASCII, Importdialog und sein Protokoll): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		ImportTask = 0x2320075,
+		ASCOMPROB = ImportTask,
+		/// <summary>
+		/// Projektimport (Datei > Import > ZEPHIR Projekt): wie ImportTask (derselbe Importbereich; kein eigener Wert bekannt)
+		/// </summary>
+		ZephirProject = ImportTask,
+		/// <summary>
 		/// Masken der Standardlizenz (Verkaufsstatistik): das Produkt WaWi
 		/// </summary>
 		StandardLizenz = WaWi,

@@ -9,7 +9,7 @@ namespace Import {
     using WindowsControlLibrary;
 using FiBuModul.Base;
     using WindowsControlLibrary.Strukturen;
-    using KundenModul;
+    using global::WaWi.Geschäftspartner;
     using GeschäftspartnerModul;
 
     /// <summary>

@@ -462,11 +462,11 @@ namespace Import
 
                             if (list[m, 213] == "J")
                             {
-                                DatenbankqueryBasisartikel.Append((int)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf);
+                                DatenbankqueryBasisartikel.Append((int)global::WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf);
                             }
                             else
                             {
-                                DatenbankqueryBasisartikel.Append((int)ArtikelModul.ChargenNrVerw.Keine);
+                                DatenbankqueryBasisartikel.Append((int)global::WaWi.Artikel.Artikelstamm.ChargenNrVerw.Keine);
                             }
                             DatenbankqueryBasisartikel.Append(",");
 
@@ -476,7 +476,7 @@ namespace Import
                             Texteeinfügen(list[m, 29], "L", list[m, 1]);
                             DatenbankqueryBasisartikel.Append(",");
 
-                            int preiseinheit = (int)ArtikelModul.EkpSchema.EkpManuell;
+                            int preiseinheit = (int)global::WaWi.Artikel.Artikelstamm.EkpSchema.EkpManuell;
                             DatenbankqueryBasisartikel.Append(preiseinheit);
                             DatenbankqueryBasisartikel.Append(",");
 
@@ -515,11 +515,11 @@ namespace Import
 
                             if (list[m, 202] == "1")
                             {
-                                DatenbankqueryBasisartikel.Append((int)ArtikelModul.SerienNrVerw.LagerPlusVerkauf);
+                                DatenbankqueryBasisartikel.Append((int)global::WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf);
                             }
                             else
                             {
-                                DatenbankqueryBasisartikel.Append((int)ArtikelModul.SerienNrVerw.Keine);
+                                DatenbankqueryBasisartikel.Append((int)global::WaWi.Artikel.Artikelstamm.SerienNrVerw.Keine);
                             }
                             DatenbankqueryBasisartikel.Append(",");
 

@@ -1244,7 +1244,7 @@ namespace Import
         /// <param name="tablename"></param>
         /// <param name="nummer"></param>
         /// <returns></returns>
-        public int CheckOfEmtyTable(string tablename, string nummer)
+        public int CheckOfEmtyTable(string tablename, string nummer = null)
         {
             string s =null;
             if (nummer == "kunden")

@@ -806,7 +806,7 @@ namespace Import
                 {
                     if (type == "AN" || type == "P")
                     {
-                        writeit = ((EnumWrapper)BelegeModul.AlternativPosition.Optional).ID.ToString();
+                        writeit = ((EnumWrapper)global::WaWi.Belege.Base.AlternativPosition.Optional).ID.ToString();
                     }
                     else
                     {
@@ -1033,13 +1033,13 @@ namespace Import
             int druck = 0;
             if (dkz2 == "J")
             {
-                druck = druck | ((EnumWrapper)BelegeModul.ArtikelDruckAnsicht.DruckUnterdrücken).ID;
+                druck = druck | ((EnumWrapper)WindowsControlLibrary.Belege.ArtikelDruckAnsicht.DruckUnterdrücken).ID;
             }
             druckansicht = druckansicht | druck;
             druck = 0;
             if (dkz1.IndexOf("*") != -1)
             {
-                druck = druck | ((EnumWrapper)BelegeModul.ArtikelDruckAnsicht.Langtext).ID;
+                druck = druck | ((EnumWrapper)WindowsControlLibrary.Belege.ArtikelDruckAnsicht.Langtext).ID;
             }
             druckansicht = druckansicht | druck;
             return druckansicht;
@@ -1064,52 +1064,54 @@ namespace Import
         /// <summary>
         /// Markers are tested in a fixed order and the first hit wins. "FF" beats "SZ", which beats
         /// "SL", then "S1" to "S8". Example: "SZ S1" gives the intermediate sum. No marker gives 0.
+        /// The position types know one sum (Zwischensumme): the running sum "SL" and the partial sums "S1" to "S8" of the
+        /// old documents become it.
         /// </summary>
         private int FormatPositionstypen(string dkz)
         {
             if (dkz.IndexOf("FF") != -1) 
             {
-                return ((EnumWrapper)BelegeModul.FormatPositionsTyp.Seitenumbruch).ID;
+                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Seitenumbruch).ID;
             }
             else if (dkz.IndexOf("SZ") != -1)   
             {
-                return ((EnumWrapper)BelegeModul.FormatPositionsTyp.Zwischensumme).ID;
+                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
             }
             else if (dkz.IndexOf("SL") != -1) 
             {
-                return ((EnumWrapper)BelegeModul.FormatPositionsTyp.Laufendesumme).ID;
+                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
             }
             else if (dkz.IndexOf("S1") != -1)
             {
-                return ((EnumWrapper)BelegeModul.FormatPositionsTyp.Teilsumme1).ID;
+                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
             }
             else if (dkz.IndexOf("S2") != -1) 
             {
-                return ((EnumWrapper)BelegeModul.FormatPositionsTyp.Teilsumme2).ID;
+                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
             }
             else if (dkz.IndexOf("S3") != -1)
             {
-                return ((EnumWrapper)BelegeModul.FormatPositionsTyp.Teilsumme3).ID;
+                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
             }
             else if (dkz.IndexOf("S4") != -1)
             {
-                return ((EnumWrapper)BelegeModul.FormatPositionsTyp.Teilsumme4).ID;
+                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
             }
             else if (dkz.IndexOf("S5") != -1)
             {
-                return ((EnumWrapper)BelegeModul.FormatPositionsTyp.Teilsumme5).ID;
+                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
             }
             else if (dkz.IndexOf("S6") != -1)
             {
-                return ((EnumWrapper)BelegeModul.FormatPositionsTyp.Teilsumme6).ID;
+                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
             }
             else if (dkz.IndexOf("S7") != -1)
             {
-                return ((EnumWrapper)BelegeModul.FormatPositionsTyp.Teilsumme7).ID;
+                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
             }
             else if (dkz.IndexOf("S8") != -1)
             {
-                return ((EnumWrapper)BelegeModul.FormatPositionsTyp.Teilsumme8).ID;
+                return ((EnumWrapper)WindowsControlLibrary.Belege.FormatPositionsTyp.Zwischensumme).ID;
             }
             else
             {

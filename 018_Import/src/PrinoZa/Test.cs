@@ -15,9 +15,9 @@ using FiBuModul;
 using FiBuModul.Base;
 using WindowsControlLibrary.KategorienControls;
 
-namespace PrinoZa
+namespace Import
 {
-    public class Test : BasisImport
+    public class Kundenimport : BasisImport
     {
         public int anzahl;
 
@@ -82,7 +82,7 @@ namespace PrinoZa
         /// </summary>
         private int Anschriftid = 0, Bankverbindungid = 0, Bankid = 0, Kundenid = 0, bonitaetid = 0, Personenkontoid = 0, Kategorienid = 0, Ansprechid = 0;
 
-        public Test(User user, string Transferdatei, string Zuordnungsdatei, string Struktur, string mdnr, string[] tableNames, Landtabelle l)
+        public Kundenimport(User user, string Transferdatei, string Zuordnungsdatei, string Struktur, string mdnr, string[] tableNames, Landtabelle l)
             : base(user, Transferdatei, Zuordnungsdatei, Struktur, mdnr, tableNames)
         {
             anzahl = 0;
