@@ -43,21 +43,4 @@ namespace Import
 		Textpos = 24,
 		Textvorher = 25,
 	}
-
-	/// <summary>
-	/// Der Steuerschlüsselteil der Zuordnung eines Belegkopfs: Belegimport schreibt ihn als
-	/// "alter Schlüssel 1-neue ID 1-Satz 1-alter Schlüssel 2-neue ID 2-Satz 2".
-	/// </summary>
-	public static class Steuerschlüssel
-	{
-		public enum ST
-		{
-			STID = 0,
-			NeueIDKomma = 1,
-			Satz = 2,
-			Code = 3,
-			NeueIDDot = 4,
-			Satz2 = 5,
-		}
-	}
 }

@@ -587,19 +587,19 @@ namespace Import
                 // key is matched by STID first and by code second. When neither matches, 0 is
                 // written and the mismatch is logged, so the row is still imported.
                 string[] a = beleg.Text.Split('-');                         //SteuerschlüsselID
-                if (list[idx, (int)auftragpos.SteuerSchlüssel] == a[(int)Steuerschlüssel.ST.STID])
+                if (list[idx, (int)auftragpos.SteuerSchlüssel] == a[(int)Steuerschluessel.ST.STID])
                 {
-                    DatenbankqueryBestellungArtikel.Append(a[(int)Steuerschlüssel.ST.NeueIDKomma]);
+                    DatenbankqueryBestellungArtikel.Append(a[(int)Steuerschluessel.ST.NeueIDKomma]);
                 }
-                else if (list[idx, (int)auftragpos.SteuerSchlüssel] == a[(int)Steuerschlüssel.ST.Code])
+                else if (list[idx, (int)auftragpos.SteuerSchlüssel] == a[(int)Steuerschluessel.ST.Code])
                 {
-                    DatenbankqueryBestellungArtikel.Append(a[(int)Steuerschlüssel.ST.NeueIDDot]);
+                    DatenbankqueryBestellungArtikel.Append(a[(int)Steuerschluessel.ST.NeueIDDot]);
                 }
                 else
                 {
                     DatenbankqueryBestellungArtikel.Append("0");
                     log = type + "-->StNr im Kopf stimmt nicht mit Position übereinBelegnummer: " + list[idx, (int)einkaufartikelpos.QuelleID]
-                        + "StNr Kopf: " + a[(int)Steuerschlüssel.ST.STID] + "StNr Position: " + list[idx, (int)auftragpos.SteuerSchlüssel];
+                        + "StNr Kopf: " + a[(int)Steuerschluessel.ST.STID] + "StNr Position: " + list[idx, (int)auftragpos.SteuerSchlüssel];
                     error.ErrologSchreiben(log);
                 }
                 DatenbankqueryBestellungArtikel.Append(",");

@@ -14,6 +14,19 @@ namespace Import
 {
 	public class Steuerschluessel:BasisImport
 	{
+		/// <summary>
+		/// Der Steuerschlüsselteil der Zuordnung eines Belegkopfs, wie Belegimport ihn schreibt:
+		/// "alter Schlüssel 1-neue ID 1-Satz 1-alter Schlüssel 2-neue ID 2-Satz 2" (BelegPositionenImport teilt ihn an "-").
+		/// </summary>
+		public enum ST
+		{
+			STID = 0,
+			NeueIDKomma = 1,
+			Satz = 2,
+			Code = 3,
+			NeueIDDot = 4,
+			Satz2 = 5,
+		}
 		SortedList StSchl;
 		SortedList HStSchl;
 

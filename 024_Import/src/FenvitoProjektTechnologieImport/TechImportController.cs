@@ -7,6 +7,7 @@ using System.IO;
 using Import;
 using Import.DataSetKlassen.PPS;
 using Import.DataSetKlassen.WaWi;
+using Import.ZephirProjektTechnologieImport;
 
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Base;

@@ -3,6 +3,7 @@ using System;
 using Import.DataSetKlassen.PPS;
 using PPS.Planung.Technologien.PositionenUndCollections;
 using PPS.Planung.Technologien;
+using TechnologieDataSet = Import.DataSetKlassen.PPS.TechnologieDataSet;
 
 
 namespace Import.ImportFactorys.PPS

@@ -26,6 +26,7 @@ using WährungsModul;
 
 namespace Import.ImportFactorys.WaWi
 {
+	using Ansprechpartner = global::WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner;
     public partial class WaWiImport
     {
         /// <summary>

@@ -21,6 +21,7 @@ using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace Import.ImportFactorys.WaWi
 {
+	using Ansprechpartner = global::WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner;
     public partial class WaWiImport
     {
         private static int ArtikelIDFinden(string ArtikelNummer)

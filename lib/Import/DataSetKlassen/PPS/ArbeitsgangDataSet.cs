@@ -56,6 +56,7 @@ namespace Import.DataSetKlassen.PPS
 			public decimal _Maschinenkosten_TP__min { get { return Wert<decimal>("_Maschinenkosten_TP__min"); } set { this["_Maschinenkosten_TP__min"] = value; } }
 			public bool Is_Maschinenkosten_TP__minNull() { return IsNull("_Maschinenkosten_TP__min"); }
 			public decimal _Maschinenkosten_TS__min { get { return Wert<decimal>("_Maschinenkosten_TS__min"); } set { this["_Maschinenkosten_TS__min"] = value; } }
+			public bool Is_Maschinenkosten_TS__minNull() { return IsNull("_Maschinenkosten_TS__min"); }
 			public decimal Maschinenkosten_Fix { get { return Wert<decimal>("Maschinenkosten_Fix"); } set { this["Maschinenkosten_Fix"] = value; } }
 			public bool IsMaschinenkosten_FixNull() { return IsNull("Maschinenkosten_Fix"); }
 			public string Personalnummer { get { return Wert<string>("Personalnummer"); } set { this["Personalnummer"] = (object)value ?? DBNull.Value; } }
