@@ -13,7 +13,7 @@ using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using KontaktadressenGlobal = Stammdaten.Kontaktadressen.Kontaktadressen;
 using OrteGlobalType = Stammdaten.Orte.Ort;
 using TerminGlobal = PIMModul.Termin;
-using TermineControlGlobal = WaWi.Geschäftspartner.TermineControl;
+using TermineControlGlobal = PIMModul;
 
 namespace Import.ImportFactorys.Stammdaten
 {

@@ -22,6 +22,8 @@ using DatabaseLibrary.JSON;
 
 namespace Import.ImportFactorys.WaWi
 {
+	using StatusTyp = global::ProjektModul.StatusTyp;
+	using Personal = global::PersonalModul.Personal;
     /// <summary>
     /// Vorgegener Importassistent für die WaWi. Dieser Importierer ist Kompatibel zu Zephir 3.
     /// </summary>
@@ -81,11 +83,11 @@ namespace Import.ImportFactorys.WaWi
                         // sets the project to abgeschlossen, and a null status leaves the
                         // project's own default.
                         if (row.Status.ToUpper() == StatusTyp.offen.Bezeichnung.ToUpper())
-                            objProjekt.status = StatusTyp.offen;
+                            objProjekt.Status = StatusTyp.offen;
                         else if (row.Status.ToUpper() == StatusTyp.aktiv.ToString())
-                            objProjekt.status = StatusTyp.aktiv;
+                            objProjekt.Status = StatusTyp.aktiv;
                         else
-                            objProjekt.status = StatusTyp.abgeschlossen; //Nur wenn entwerder explizit drinnen steht oder gar nichts geht startert das Projekt als abgeschlossen
+                            objProjekt.Status = StatusTyp.abgeschlossen; //Nur wenn entwerder explizit drinnen steht oder gar nichts geht startert das Projekt als abgeschlossen
                     }
                     if (!row.IsTextNull())
                         objProjekt.Text = row.Text;

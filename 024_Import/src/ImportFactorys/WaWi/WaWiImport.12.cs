@@ -193,7 +193,7 @@ namespace Import.ImportFactorys.WaWi
             while (!Stklst.DataTable.EOF)
             {
                 StücklistenPosition x = Stklst.Current;
-                if (x.Art == PositionsTyp.Artikel || x.Art == PositionsTyp.Besonderheit || x.Art == PositionsTyp.Arbeitszeit)
+                if (x.Art == PositionsTyp.Artikel || x.Art == PositionsTyp.Freitext || x.Art == PositionsTyp.ArbeitszeitPosition)
                 {
                     // Example: price 10, quantity 3, discount 5 gives 30 - 1.5 = 28.5. Purchase
                     // price is not discounted.

@@ -23,7 +23,7 @@ namespace Import.ImportFactorys.WaWi
         public static string ImportArtikelpreise(WaWiDataSet WawiDS)
         {
             int MaxRows = WawiDS.Artikelpreise.Rows.Count;
-            Import.Fehlerdatei df = new Import.Fehlerdatei("Artikelpreise.log");
+            Import.ImportFactorys.Fehlerdatei df = new Import.ImportFactorys.Fehlerdatei("Artikelpreise.log");
             // Every begin has to be matched by EndCacheEvents at the end of the method. An
             // exception thrown outside the per-row try blocks would skip that call.
             WindowsControlLibrary.Misc.ZephirEvents.BeginCacheEvents();
@@ -323,7 +323,7 @@ namespace Import.ImportFactorys.WaWi
             int Anz = WawiDS.Artikeltext.Rows.Count;
             int Nr = 0;
 
-            Import.Fehlerdatei df = new Import.Fehlerdatei("Artikeltext.log");
+            Import.ImportFactorys.Fehlerdatei df = new Import.ImportFactorys.Fehlerdatei("Artikeltext.log");
             WindowsControlLibrary.Misc.ZephirEvents.BeginCacheEvents();
             
             WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3 dialog = new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3();
@@ -426,7 +426,7 @@ namespace Import.ImportFactorys.WaWi
             int Anz = WawiDS.Belege.Rows.Count;
             int Nr = 0;
 
-            Import.Fehlerdatei df = new Import.Fehlerdatei("Belege.log");
+            Import.ImportFactorys.Fehlerdatei df = new Import.ImportFactorys.Fehlerdatei("Belege.log");
 
             WindowsControlLibrary.Misc.ZephirEvents.BeginCacheEvents();
             WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3 dialog = new WindowsControlLibrary.SpecialControls.ProgressDialoge.ProgressDialog3();

@@ -182,7 +182,7 @@ namespace Import.ImportFactorys.WaWi
                             b.Name = "Raiffeisenlandesbank Niederösterreich";
                         else
                             b.Name = "IMPORT" + b.ID;
-                        b.Swift = "";
+                        b.SWIFT = "";
                         b.BLZ = blz;
                         b.Save();
                         bankid = b.ID;

@@ -425,7 +425,7 @@ namespace Import.ImportFactorys.WaWi
                                                 // tiers and deletes every tier starting before it,
                                                 // so at most three generations of tier history are
                                                 // kept.
-                                                ZephirDate lR = rabatte.GetLetztesRabattDatumAb();
+                                                ZephirDate lR = rabatte.GetLetztesRabattDatumAb(DateTime.MaxValue);
                                                 ZephirDate lR2 = null;
                                                 ZephirDate lR3 = null;
                                                 if (lR != null)

@@ -30,6 +30,7 @@ using IDataReader = System.Data.IDataReader;
 
 namespace Import.ImportFactorys.WaWi
 {
+	using Personal = global::PersonalModul.Personal;
 	using Ansprechpartner = global::WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner;
   public partial class WaWiImport
   {

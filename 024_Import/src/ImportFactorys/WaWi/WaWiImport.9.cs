@@ -12,6 +12,7 @@ using WindowsControlLibrary.Misc;
 using DatabaseLibrary;
 using WaWi.Artikel.Serials;
 
+using Lagerhistory = WaWi.Artikel.Lagerverwaltung.Lagerhistory;
 namespace Import.ImportFactorys.WaWi
 {
     public partial class WaWiImport
@@ -224,7 +225,7 @@ namespace Import.ImportFactorys.WaWi
                                         if (serial == "" && charge == "" && zNr == "")
                                         {
                                             if (buchung >= 0)
-                                                Lagerverwaltung.Ein_lagern(art: art, lp: lp, lo: null, position: PositionsTyp.Inventur, ekdaten: new EinkaufDaten(epr, art.BasisArtikel.EKFaktorID), bew: bew, menge: buchung, gp: null, option: 0, typ: 0, display_Error: false, display_Success: false, zugehöriges_los_aktualisieren: false);
+                                                Lagerverwaltung.Ein_lagern(art, lp, null, PositionsTyp.Inventur, new EinkaufDaten(epr, art.BasisArtikel.EKFaktorID), bew, buchung, null, 0, 0);
                                             else
                                             {
                                                 Lagerverwaltung.Aus_Um_lagern(art, lp, null, null, new EinkaufDaten(epr, art.BasisArtikel.EKFaktorID), PositionsTyp.Inventur, bew, -buchung, null, 0, out _, 0, true, false, false);

@@ -96,7 +96,7 @@ namespace Import.ImportFactorys.WaWi
             // the catalogue ID.
             if (Artikel == null)
             {
-                Stückpos.Art = PositionsTyp.LnkArtikel;
+                Stückpos.Art = PositionsTyp.Katalogartikel;
                 Stückpos.ArtikelID = r.ID;
                 Stückpos.WaWiEinheit = r.WaWiEinheit;
                 Stückpos.Einzelpreis = r.Einkaufspreis;

@@ -213,7 +213,7 @@ namespace Import.DataSetKlassen.WaWi
 		public class ArtikelDataTable : ImportTabelle<ArtikelRow>
 		{
 			public ArtikelDataTable()
-				: base("Artikel", b => new ArtikelRow(b), "Aktionspreis", typeof(decimal), "Artikelkategorien", typeof(string), "Artikelsperre_VK", typeof(string), "Artikelsperre__EK", typeof(string), "Artikeltyp", typeof(string), "Bauform", typeof(string), "Beschreibung", typeof(string), "Breite", typeof(decimal), "EK_Menge", typeof(string), "Einheit", typeof(string), "Gewicht", typeof(decimal), "Gültig_bis", typeof(System.DateTime), "Gültig_von", typeof(System.DateTime), "Herstellernummer", typeof(string), "Höhe", typeof(decimal), "Konto_EK", typeof(string), "Konto_VK", typeof(string), "Lagerführung", typeof(string), "Letzte_Inv", typeof(System.DateTime), "Letzter_EK", typeof(decimal), "Letzter_VK", typeof(decimal), "Lieferant_1", typeof(int), "Lieferant_1_BSN", typeof(string), "Lieferant_1_EKP", typeof(decimal), "Lieferant_1_EKP_pro", typeof(decimal), "Lieferant_1_LZ", typeof(int), "Lieferant_1_Menge", typeof(decimal), "Lieferant_2", typeof(int), "Lieferant_2_BSN", typeof(string), "Lieferant_2_EKP", typeof(decimal), "Lieferant_2_EKP_pro", typeof(decimal), "Lieferant_2_LZ", typeof(int), "Lieferant_2_Menge", typeof(decimal), "Länge", typeof(decimal), "Matchcode", typeof(string), "Pins", typeof(string), "Positionsrabatt", typeof(string), "Provision", typeof(string), "Seriennummern", typeof(string), "VKP_Preisliste", typeof(decimal), "VKP_Preisliste_Neu", typeof(decimal), "VKP_Staffel_1", typeof(decimal), "VKP_Staffel_2", typeof(decimal), "VKP_Staffel_3", typeof(decimal), "VK_Staffelmenge_1", typeof(decimal), "VK_Staffelmenge_2", typeof(decimal), "VK_Staffelmenge_3", typeof(decimal), "Verkaufspreis", typeof(decimal), "VorlaufBest", typeof(decimal), "_Art__Nr__1", typeof(string), "_Art__Nr__2", typeof(string), "_Bez_1", typeof(string), "_Bez_2", typeof(string), "_EAN___Barcode", typeof(string), "_EK_Preis", typeof(decimal), "gültig_bis", typeof(System.DateTime), "gültig_von", typeof(System.DateTime))
+				: base("Artikel", b => new ArtikelRow(b), "Aktionspreis", typeof(decimal), "Artikelkategorien", typeof(string), "Artikelsperre_VK", typeof(string), "Artikelsperre__EK", typeof(string), "Artikeltyp", typeof(string), "Bauform", typeof(string), "Beschreibung", typeof(string), "Breite", typeof(decimal), "EK_Menge", typeof(string), "Einheit", typeof(string), "Gewicht", typeof(decimal), "Gültig_bis", typeof(System.DateTime), "Gültig_von", typeof(System.DateTime), "Herstellernummer", typeof(string), "Höhe", typeof(decimal), "Konto_EK", typeof(string), "Konto_VK", typeof(string), "Lagerführung", typeof(string), "Letzte_Inv", typeof(System.DateTime), "Letzter_EK", typeof(DateTime), "Letzter_VK", typeof(DateTime), "Lieferant_1", typeof(int), "Lieferant_1_BSN", typeof(string), "Lieferant_1_EKP", typeof(decimal), "Lieferant_1_EKP_pro", typeof(decimal), "Lieferant_1_LZ", typeof(int), "Lieferant_1_Menge", typeof(decimal), "Lieferant_2", typeof(int), "Lieferant_2_BSN", typeof(string), "Lieferant_2_EKP", typeof(decimal), "Lieferant_2_EKP_pro", typeof(decimal), "Lieferant_2_LZ", typeof(int), "Lieferant_2_Menge", typeof(decimal), "Länge", typeof(decimal), "Matchcode", typeof(string), "Pins", typeof(string), "Positionsrabatt", typeof(string), "Provision", typeof(string), "Seriennummern", typeof(string), "VKP_Preisliste", typeof(int), "VKP_Preisliste_Neu", typeof(bool), "VKP_Staffel_1", typeof(decimal), "VKP_Staffel_2", typeof(decimal), "VKP_Staffel_3", typeof(decimal), "VK_Staffelmenge_1", typeof(decimal), "VK_Staffelmenge_2", typeof(decimal), "VK_Staffelmenge_3", typeof(decimal), "Verkaufspreis", typeof(decimal), "VorlaufBest", typeof(decimal), "_Art__Nr__1", typeof(string), "_Art__Nr__2", typeof(string), "_Bez_1", typeof(string), "_Bez_2", typeof(string), "_EAN___Barcode", typeof(string), "_EK_Preis", typeof(decimal), "gültig_bis", typeof(System.DateTime), "gültig_von", typeof(System.DateTime))
 			{
 			}
 
@@ -268,9 +268,9 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsLagerführungNull() { return IsNull("Lagerführung"); }
 			public System.DateTime Letzte_Inv { get { return Wert<System.DateTime>("Letzte_Inv"); } set { this["Letzte_Inv"] = value; } }
 			public bool IsLetzte_InvNull() { return IsNull("Letzte_Inv"); }
-			public decimal Letzter_EK { get { return Wert<decimal>("Letzter_EK"); } set { this["Letzter_EK"] = value; } }
+			public DateTime Letzter_EK { get { return Wert<DateTime>("Letzter_EK"); } set { this["Letzter_EK"] = value; } }
 			public bool IsLetzter_EKNull() { return IsNull("Letzter_EK"); }
-			public decimal Letzter_VK { get { return Wert<decimal>("Letzter_VK"); } set { this["Letzter_VK"] = value; } }
+			public DateTime Letzter_VK { get { return Wert<DateTime>("Letzter_VK"); } set { this["Letzter_VK"] = value; } }
 			public bool IsLetzter_VKNull() { return IsNull("Letzter_VK"); }
 			public int Lieferant_1 { get { return Wert<int>("Lieferant_1"); } set { this["Lieferant_1"] = value; } }
 			public bool IsLieferant_1Null() { return IsNull("Lieferant_1"); }
@@ -308,9 +308,9 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsProvisionNull() { return IsNull("Provision"); }
 			public string Seriennummern { get { return Wert<string>("Seriennummern"); } set { this["Seriennummern"] = (object)value ?? DBNull.Value; } }
 			public bool IsSeriennummernNull() { return IsNull("Seriennummern"); }
-			public decimal VKP_Preisliste { get { return Wert<decimal>("VKP_Preisliste"); } set { this["VKP_Preisliste"] = value; } }
+			public int VKP_Preisliste { get { return Wert<int>("VKP_Preisliste"); } set { this["VKP_Preisliste"] = value; } }
 			public bool IsVKP_PreislisteNull() { return IsNull("VKP_Preisliste"); }
-			public decimal VKP_Preisliste_Neu { get { return Wert<decimal>("VKP_Preisliste_Neu"); } set { this["VKP_Preisliste_Neu"] = value; } }
+			public bool VKP_Preisliste_Neu { get { return Wert<bool>("VKP_Preisliste_Neu"); } set { this["VKP_Preisliste_Neu"] = value; } }
 			public bool IsVKP_Preisliste_NeuNull() { return IsNull("VKP_Preisliste_Neu"); }
 			public decimal VKP_Staffel_1 { get { return Wert<decimal>("VKP_Staffel_1"); } set { this["VKP_Staffel_1"] = value; } }
 			public bool IsVKP_Staffel_1Null() { return IsNull("VKP_Staffel_1"); }
@@ -347,7 +347,7 @@ namespace Import.DataSetKlassen.WaWi
 		public class ArtikelpreiseDataTable : ImportTabelle<ArtikelpreiseRow>
 		{
 			public ArtikelpreiseDataTable()
-				: base("Artikelpreise", b => new ArtikelpreiseRow(b), "Artikelnummer", typeof(string), "Einzelpreis", typeof(decimal), "Gültig_bis", typeof(System.DateTime), "Gültig_von", typeof(System.DateTime), "Kundennummer", typeof(string), "Lieferantennummer", typeof(string), "Preis_pro", typeof(decimal), "Preistyp", typeof(string), "Währung", typeof(string))
+				: base("Artikelpreise", b => new ArtikelpreiseRow(b), "Artikelnummer", typeof(string), "Einzelpreis", typeof(decimal), "Gültig_bis", typeof(System.DateTime), "Gültig_von", typeof(System.DateTime), "Kundennummer", typeof(int), "Lieferantennummer", typeof(string), "Preis_pro", typeof(decimal), "Preistyp", typeof(string), "Währung", typeof(string))
 			{
 			}
 
@@ -372,7 +372,7 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsGültig_bisNull() { return IsNull("Gültig_bis"); }
 			public System.DateTime Gültig_von { get { return Wert<System.DateTime>("Gültig_von"); } set { this["Gültig_von"] = value; } }
 			public bool IsGültig_vonNull() { return IsNull("Gültig_von"); }
-			public string Kundennummer { get { return Wert<string>("Kundennummer"); } set { this["Kundennummer"] = (object)value ?? DBNull.Value; } }
+			public int Kundennummer { get { return Wert<int>("Kundennummer"); } set { this["Kundennummer"] = (object)value ?? DBNull.Value; } }
 			public bool IsKundennummerNull() { return IsNull("Kundennummer"); }
 			public string Lieferantennummer { get { return Wert<string>("Lieferantennummer"); } set { this["Lieferantennummer"] = (object)value ?? DBNull.Value; } }
 			public bool IsLieferantennummerNull() { return IsNull("Lieferantennummer"); }
@@ -449,7 +449,7 @@ namespace Import.DataSetKlassen.WaWi
 		public class BelegeDataTable : ImportTabelle<BelegeRow>
 		{
 			public BelegeDataTable()
-				: base("Belege", b => new BelegeRow(b), "Belegdatum", typeof(System.DateTime), "Belegnummer_1", typeof(string), "Belegnummer_2", typeof(string), "Belegtyp", typeof(string), "Brutto_oder_Netto", typeof(string), "Bundesland", typeof(string), "Fälligkeitsdatum", typeof(System.DateTime), "Fälligkeitsdatum_2", typeof(System.DateTime), "Kundennummer", typeof(string), "Land", typeof(string), "Lieferantennummer", typeof(string), "Matchcode_der_Zahlungsbedingung", typeof(string), "Ort", typeof(string), "Postfach", typeof(string), "Postleitzahl", typeof(string), "Straße", typeof(string), "Zahlungsart", typeof(string))
+				: base("Belege", b => new BelegeRow(b), "Belegdatum", typeof(System.DateTime), "Belegnummer_1", typeof(long), "Belegnummer_2", typeof(string), "Belegtyp", typeof(string), "Brutto_oder_Netto", typeof(string), "Bundesland", typeof(string), "Fälligkeitsdatum", typeof(System.DateTime), "Fälligkeitsdatum_2", typeof(System.DateTime), "Kundennummer", typeof(string), "Land", typeof(string), "Lieferantennummer", typeof(string), "Matchcode_der_Zahlungsbedingung", typeof(string), "Ort", typeof(string), "Postfach", typeof(string), "Postleitzahl", typeof(string), "Straße", typeof(string), "Zahlungsart", typeof(string))
 			{
 			}
 
@@ -468,7 +468,7 @@ namespace Import.DataSetKlassen.WaWi
 
 			public System.DateTime Belegdatum { get { return Wert<System.DateTime>("Belegdatum"); } set { this["Belegdatum"] = value; } }
 			public bool IsBelegdatumNull() { return IsNull("Belegdatum"); }
-			public string Belegnummer_1 { get { return Wert<string>("Belegnummer_1"); } set { this["Belegnummer_1"] = (object)value ?? DBNull.Value; } }
+			public long Belegnummer_1 { get { return Wert<long>("Belegnummer_1"); } set { this["Belegnummer_1"] = (object)value ?? DBNull.Value; } }
 			public bool IsBelegnummer_1Null() { return IsNull("Belegnummer_1"); }
 			public string Belegnummer_2 { get { return Wert<string>("Belegnummer_2"); } set { this["Belegnummer_2"] = (object)value ?? DBNull.Value; } }
 			public bool IsBelegnummer_2Null() { return IsNull("Belegnummer_2"); }
@@ -505,7 +505,7 @@ namespace Import.DataSetKlassen.WaWi
 		public class BelegpositionenDataTable : ImportTabelle<BelegpositionenRow>
 		{
 			public BelegpositionenDataTable()
-				: base("Belegpositionen", b => new BelegpositionenRow(b), "Artikelnummer", typeof(string), "Belegnummer", typeof(string), "Bestellnummer", typeof(string), "Bezeichnung_1", typeof(string), "Bezeichnung_2", typeof(string), "Einfügemodus", typeof(string), "Einheit", typeof(string), "Einheitumrechungsfaktor", typeof(decimal), "Einkaufbedarfsliste", typeof(bool), "Einkaufsmenge", typeof(decimal), "Einkaufspreis", typeof(decimal), "Einzelpreis", typeof(decimal), "Folgeartikelnummer", typeof(string), "Fälligkeitsdatum", typeof(System.DateTime), "Kostenstellennummer", typeof(string), "Kostenträgernummer", typeof(string), "Kurztext", typeof(string), "Langtext", typeof(string), "Maximale_Menge", typeof(decimal), "Menge", typeof(decimal), "Notizen", typeof(string), "Positionsnummer", typeof(int), "Positionstyp", typeof(string), "Projektnummer", typeof(string), "Rabatt", typeof(decimal), "Skontierbar", typeof(bool), "Steuerschlüsselnummer", typeof(string), "Textpositionstext", typeof(string))
+				: base("Belegpositionen", b => new BelegpositionenRow(b), "Artikelnummer", typeof(string), "Belegnummer", typeof(string), "Bestellnummer", typeof(string), "Bezeichnung_1", typeof(string), "Bezeichnung_2", typeof(string), "Einfügemodus", typeof(string), "Einheit", typeof(string), "Einheitumrechungsfaktor", typeof(decimal), "Einkaufbedarfsliste", typeof(bool), "Einkaufsmenge", typeof(decimal), "Einkaufspreis", typeof(decimal), "Einzelpreis", typeof(decimal), "Folgeartikelnummer", typeof(string), "Fälligkeitsdatum", typeof(System.DateTime), "Kostenstellennummer", typeof(string), "Kostenträgernummer", typeof(string), "Kurztext", typeof(string), "Langtext", typeof(string), "Maximale_Menge", typeof(decimal), "Menge", typeof(decimal), "Notizen", typeof(string), "Positionsnummer", typeof(string), "Positionstyp", typeof(string), "Projektnummer", typeof(string), "Rabatt", typeof(decimal), "Skontierbar", typeof(bool), "Steuerschlüsselnummer", typeof(string), "Textpositionstext", typeof(string))
 			{
 			}
 
@@ -564,7 +564,7 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsMengeNull() { return IsNull("Menge"); }
 			public string Notizen { get { return Wert<string>("Notizen"); } set { this["Notizen"] = (object)value ?? DBNull.Value; } }
 			public bool IsNotizenNull() { return IsNull("Notizen"); }
-			public int Positionsnummer { get { return Wert<int>("Positionsnummer"); } set { this["Positionsnummer"] = value; } }
+			public string Positionsnummer { get { return Wert<string>("Positionsnummer"); } set { this["Positionsnummer"] = value; } }
 			public bool IsPositionsnummerNull() { return IsNull("Positionsnummer"); }
 			public string Positionstyp { get { return Wert<string>("Positionstyp"); } set { this["Positionstyp"] = (object)value ?? DBNull.Value; } }
 			public string Projektnummer { get { return Wert<string>("Projektnummer"); } set { this["Projektnummer"] = (object)value ?? DBNull.Value; } }
@@ -582,7 +582,7 @@ namespace Import.DataSetKlassen.WaWi
 		public class FolgeartikelDataTable : ImportTabelle<FolgeartikelRow>
 		{
 			public FolgeartikelDataTable()
-				: base("Folgeartikel", b => new FolgeartikelRow(b), "Artikelnummer", typeof(string), "Einfügemodus", typeof(string), "Folgeartikelnummer", typeof(string), "Menge", typeof(decimal))
+				: base("Folgeartikel", b => new FolgeartikelRow(b), "Artikelnummer", typeof(string), "Einfügemodus", typeof(string), "Folgeartikelnummer", typeof(string), "Menge", typeof(string))
 			{
 			}
 
@@ -605,7 +605,7 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsEinfügemodusNull() { return IsNull("Einfügemodus"); }
 			public string Folgeartikelnummer { get { return Wert<string>("Folgeartikelnummer"); } set { this["Folgeartikelnummer"] = (object)value ?? DBNull.Value; } }
 			public bool IsFolgeartikelnummerNull() { return IsNull("Folgeartikelnummer"); }
-			public decimal Menge { get { return Wert<decimal>("Menge"); } set { this["Menge"] = value; } }
+			public string Menge { get { return Wert<string>("Menge"); } set { this["Menge"] = value; } }
 			public bool IsMengeNull() { return IsNull("Menge"); }
 		}
 
@@ -666,7 +666,7 @@ namespace Import.DataSetKlassen.WaWi
 		public class KatalogartikelStücklistenPositionenDataTable : ImportTabelle<KatalogartikelStücklistenPositionenRow>
 		{
 			public KatalogartikelStücklistenPositionenDataTable()
-				: base("KatalogartikelStücklistenPositionen", b => new KatalogartikelStücklistenPositionenRow(b), "Beschreibung", typeof(string), "Beschreibung_2", typeof(string), "Bezeichnung", typeof(string), "Einheit", typeof(string), "Einkaufspreis", typeof(decimal), "Einzelpreis", typeof(decimal), "Gesamtpreis", typeof(decimal), "Hersteller", typeof(string), "Herstellerartikelnummer", typeof(string), "Katalogbestellnummer", typeof(string), "Kostenstellennummer", typeof(string), "Kostenträgernummer", typeof(string), "Lieferant", typeof(string), "Lohnminuten", typeof(decimal), "Menge", typeof(decimal), "Positionsnummer", typeof(int), "Rabatt", typeof(decimal), "Steuerschlüssel_Verkauf", typeof(string), "Stücklistennummer", typeof(string))
+				: base("KatalogartikelStücklistenPositionen", b => new KatalogartikelStücklistenPositionenRow(b), "Beschreibung", typeof(string), "Beschreibung_2", typeof(string), "Bezeichnung", typeof(string), "Einheit", typeof(string), "Einkaufspreis", typeof(decimal), "Einzelpreis", typeof(decimal), "Gesamtpreis", typeof(decimal), "Hersteller", typeof(string), "Herstellerartikelnummer", typeof(string), "Katalogbestellnummer", typeof(string), "Kostenstellennummer", typeof(string), "Kostenträgernummer", typeof(string), "Lieferant", typeof(string), "Lohnminuten", typeof(decimal), "Menge", typeof(decimal), "Positionsnummer", typeof(int), "Rabatt", typeof(decimal), "Steuerschlüssel_Verkauf", typeof(int), "Stücklistennummer", typeof(string))
 			{
 			}
 
@@ -717,7 +717,7 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsPositionsnummerNull() { return IsNull("Positionsnummer"); }
 			public decimal Rabatt { get { return Wert<decimal>("Rabatt"); } set { this["Rabatt"] = value; } }
 			public bool IsRabattNull() { return IsNull("Rabatt"); }
-			public string Steuerschlüssel_Verkauf { get { return Wert<string>("Steuerschlüssel_Verkauf"); } set { this["Steuerschlüssel_Verkauf"] = (object)value ?? DBNull.Value; } }
+			public int Steuerschlüssel_Verkauf { get { return Wert<int>("Steuerschlüssel_Verkauf"); } set { this["Steuerschlüssel_Verkauf"] = (object)value ?? DBNull.Value; } }
 			public bool IsSteuerschlüssel_VerkaufNull() { return IsNull("Steuerschlüssel_Verkauf"); }
 			public string Stücklistennummer { get { return Wert<string>("Stücklistennummer"); } set { this["Stücklistennummer"] = (object)value ?? DBNull.Value; } }
 			public bool IsStücklistennummerNull() { return IsNull("Stücklistennummer"); }
@@ -726,7 +726,7 @@ namespace Import.DataSetKlassen.WaWi
 		public class KatalogartikelpreiseDataTable : ImportTabelle<KatalogartikelpreiseRow>
 		{
 			public KatalogartikelpreiseDataTable()
-				: base("Katalogartikelpreise", b => new KatalogartikelpreiseRow(b), "Kategorie_1", typeof(string), "Kategorie_2", typeof(string), "Kategorie_3", typeof(string), "Kosten_pro_Einzelplatte_1", typeof(decimal), "Kosten_pro_Einzelplatte_2", typeof(decimal), "Kosten_pro_Einzelplatte_3", typeof(decimal), "Kosten_pro_Großpalette_1", typeof(decimal), "Kosten_pro_Großpalette_1_bis", typeof(decimal), "Kosten_pro_Großpalette_2", typeof(decimal), "Kosten_pro_Großpalette_2_bis", typeof(decimal), "Kosten_pro_Großpalette_3", typeof(decimal), "Kosten_pro_Großpalette_3_bis", typeof(decimal), "Kosten_pro_Palette_1", typeof(decimal), "Kosten_pro_Palette_1_bis", typeof(decimal), "Kosten_pro_Palette_2", typeof(decimal), "Kosten_pro_Palette_2_bis", typeof(decimal), "Kosten_pro_Palette_3", typeof(decimal), "Kosten_pro_Palette_3_bis", typeof(decimal), "Kosten_pro_Superpalette_1", typeof(decimal), "Kosten_pro_Superpalette_1_bis", typeof(decimal), "Kosten_pro_Superpalette_2", typeof(decimal), "Kosten_pro_Superpalette_2_bis", typeof(decimal), "Kosten_pro_Superpalette_3", typeof(decimal), "Kosten_pro_Superpalette_3_bis", typeof(decimal), "Kosten_pro_halbe_Palette_1", typeof(decimal), "Kosten_pro_halbe_Palette_1_bis", typeof(decimal), "Kosten_pro_halbe_Palette_2", typeof(decimal), "Kosten_pro_halbe_Palette_2_bis", typeof(decimal), "Kosten_pro_halbe_Palette_3", typeof(decimal), "Kosten_pro_halbe_Palette_3_bis", typeof(decimal), "LieferantenNummer", typeof(string), "Stärke", typeof(string))
+				: base("Katalogartikelpreise", b => new KatalogartikelpreiseRow(b), "Kategorie_1", typeof(string), "Kategorie_2", typeof(string), "Kategorie_3", typeof(string), "Kosten_pro_Einzelplatte_1", typeof(string), "Kosten_pro_Einzelplatte_2", typeof(string), "Kosten_pro_Einzelplatte_3", typeof(string), "Kosten_pro_Großpalette_1", typeof(string), "Kosten_pro_Großpalette_1_bis", typeof(string), "Kosten_pro_Großpalette_2", typeof(string), "Kosten_pro_Großpalette_2_bis", typeof(string), "Kosten_pro_Großpalette_3", typeof(string), "Kosten_pro_Großpalette_3_bis", typeof(string), "Kosten_pro_Palette_1", typeof(string), "Kosten_pro_Palette_1_bis", typeof(string), "Kosten_pro_Palette_2", typeof(string), "Kosten_pro_Palette_2_bis", typeof(string), "Kosten_pro_Palette_3", typeof(string), "Kosten_pro_Palette_3_bis", typeof(string), "Kosten_pro_Superpalette_1", typeof(string), "Kosten_pro_Superpalette_1_bis", typeof(string), "Kosten_pro_Superpalette_2", typeof(string), "Kosten_pro_Superpalette_2_bis", typeof(string), "Kosten_pro_Superpalette_3", typeof(string), "Kosten_pro_Superpalette_3_bis", typeof(string), "Kosten_pro_halbe_Palette_1", typeof(string), "Kosten_pro_halbe_Palette_1_bis", typeof(string), "Kosten_pro_halbe_Palette_2", typeof(string), "Kosten_pro_halbe_Palette_2_bis", typeof(string), "Kosten_pro_halbe_Palette_3", typeof(string), "Kosten_pro_halbe_Palette_3_bis", typeof(string), "LieferantenNummer", typeof(string), "Stärke", typeof(string))
 			{
 			}
 
@@ -749,59 +749,59 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsKategorie_2Null() { return IsNull("Kategorie_2"); }
 			public string Kategorie_3 { get { return Wert<string>("Kategorie_3"); } set { this["Kategorie_3"] = (object)value ?? DBNull.Value; } }
 			public bool IsKategorie_3Null() { return IsNull("Kategorie_3"); }
-			public decimal Kosten_pro_Einzelplatte_1 { get { return Wert<decimal>("Kosten_pro_Einzelplatte_1"); } set { this["Kosten_pro_Einzelplatte_1"] = value; } }
+			public string Kosten_pro_Einzelplatte_1 { get { return Wert<string>("Kosten_pro_Einzelplatte_1"); } set { this["Kosten_pro_Einzelplatte_1"] = value; } }
 			public bool IsKosten_pro_Einzelplatte_1Null() { return IsNull("Kosten_pro_Einzelplatte_1"); }
-			public decimal Kosten_pro_Einzelplatte_2 { get { return Wert<decimal>("Kosten_pro_Einzelplatte_2"); } set { this["Kosten_pro_Einzelplatte_2"] = value; } }
+			public string Kosten_pro_Einzelplatte_2 { get { return Wert<string>("Kosten_pro_Einzelplatte_2"); } set { this["Kosten_pro_Einzelplatte_2"] = value; } }
 			public bool IsKosten_pro_Einzelplatte_2Null() { return IsNull("Kosten_pro_Einzelplatte_2"); }
-			public decimal Kosten_pro_Einzelplatte_3 { get { return Wert<decimal>("Kosten_pro_Einzelplatte_3"); } set { this["Kosten_pro_Einzelplatte_3"] = value; } }
+			public string Kosten_pro_Einzelplatte_3 { get { return Wert<string>("Kosten_pro_Einzelplatte_3"); } set { this["Kosten_pro_Einzelplatte_3"] = value; } }
 			public bool IsKosten_pro_Einzelplatte_3Null() { return IsNull("Kosten_pro_Einzelplatte_3"); }
-			public decimal Kosten_pro_Großpalette_1 { get { return Wert<decimal>("Kosten_pro_Großpalette_1"); } set { this["Kosten_pro_Großpalette_1"] = value; } }
+			public string Kosten_pro_Großpalette_1 { get { return Wert<string>("Kosten_pro_Großpalette_1"); } set { this["Kosten_pro_Großpalette_1"] = value; } }
 			public bool IsKosten_pro_Großpalette_1Null() { return IsNull("Kosten_pro_Großpalette_1"); }
-			public decimal Kosten_pro_Großpalette_1_bis { get { return Wert<decimal>("Kosten_pro_Großpalette_1_bis"); } set { this["Kosten_pro_Großpalette_1_bis"] = value; } }
+			public string Kosten_pro_Großpalette_1_bis { get { return Wert<string>("Kosten_pro_Großpalette_1_bis"); } set { this["Kosten_pro_Großpalette_1_bis"] = value; } }
 			public bool IsKosten_pro_Großpalette_1_bisNull() { return IsNull("Kosten_pro_Großpalette_1_bis"); }
-			public decimal Kosten_pro_Großpalette_2 { get { return Wert<decimal>("Kosten_pro_Großpalette_2"); } set { this["Kosten_pro_Großpalette_2"] = value; } }
+			public string Kosten_pro_Großpalette_2 { get { return Wert<string>("Kosten_pro_Großpalette_2"); } set { this["Kosten_pro_Großpalette_2"] = value; } }
 			public bool IsKosten_pro_Großpalette_2Null() { return IsNull("Kosten_pro_Großpalette_2"); }
-			public decimal Kosten_pro_Großpalette_2_bis { get { return Wert<decimal>("Kosten_pro_Großpalette_2_bis"); } set { this["Kosten_pro_Großpalette_2_bis"] = value; } }
+			public string Kosten_pro_Großpalette_2_bis { get { return Wert<string>("Kosten_pro_Großpalette_2_bis"); } set { this["Kosten_pro_Großpalette_2_bis"] = value; } }
 			public bool IsKosten_pro_Großpalette_2_bisNull() { return IsNull("Kosten_pro_Großpalette_2_bis"); }
-			public decimal Kosten_pro_Großpalette_3 { get { return Wert<decimal>("Kosten_pro_Großpalette_3"); } set { this["Kosten_pro_Großpalette_3"] = value; } }
+			public string Kosten_pro_Großpalette_3 { get { return Wert<string>("Kosten_pro_Großpalette_3"); } set { this["Kosten_pro_Großpalette_3"] = value; } }
 			public bool IsKosten_pro_Großpalette_3Null() { return IsNull("Kosten_pro_Großpalette_3"); }
-			public decimal Kosten_pro_Großpalette_3_bis { get { return Wert<decimal>("Kosten_pro_Großpalette_3_bis"); } set { this["Kosten_pro_Großpalette_3_bis"] = value; } }
+			public string Kosten_pro_Großpalette_3_bis { get { return Wert<string>("Kosten_pro_Großpalette_3_bis"); } set { this["Kosten_pro_Großpalette_3_bis"] = value; } }
 			public bool IsKosten_pro_Großpalette_3_bisNull() { return IsNull("Kosten_pro_Großpalette_3_bis"); }
-			public decimal Kosten_pro_Palette_1 { get { return Wert<decimal>("Kosten_pro_Palette_1"); } set { this["Kosten_pro_Palette_1"] = value; } }
+			public string Kosten_pro_Palette_1 { get { return Wert<string>("Kosten_pro_Palette_1"); } set { this["Kosten_pro_Palette_1"] = value; } }
 			public bool IsKosten_pro_Palette_1Null() { return IsNull("Kosten_pro_Palette_1"); }
-			public decimal Kosten_pro_Palette_1_bis { get { return Wert<decimal>("Kosten_pro_Palette_1_bis"); } set { this["Kosten_pro_Palette_1_bis"] = value; } }
+			public string Kosten_pro_Palette_1_bis { get { return Wert<string>("Kosten_pro_Palette_1_bis"); } set { this["Kosten_pro_Palette_1_bis"] = value; } }
 			public bool IsKosten_pro_Palette_1_bisNull() { return IsNull("Kosten_pro_Palette_1_bis"); }
-			public decimal Kosten_pro_Palette_2 { get { return Wert<decimal>("Kosten_pro_Palette_2"); } set { this["Kosten_pro_Palette_2"] = value; } }
+			public string Kosten_pro_Palette_2 { get { return Wert<string>("Kosten_pro_Palette_2"); } set { this["Kosten_pro_Palette_2"] = value; } }
 			public bool IsKosten_pro_Palette_2Null() { return IsNull("Kosten_pro_Palette_2"); }
-			public decimal Kosten_pro_Palette_2_bis { get { return Wert<decimal>("Kosten_pro_Palette_2_bis"); } set { this["Kosten_pro_Palette_2_bis"] = value; } }
+			public string Kosten_pro_Palette_2_bis { get { return Wert<string>("Kosten_pro_Palette_2_bis"); } set { this["Kosten_pro_Palette_2_bis"] = value; } }
 			public bool IsKosten_pro_Palette_2_bisNull() { return IsNull("Kosten_pro_Palette_2_bis"); }
-			public decimal Kosten_pro_Palette_3 { get { return Wert<decimal>("Kosten_pro_Palette_3"); } set { this["Kosten_pro_Palette_3"] = value; } }
+			public string Kosten_pro_Palette_3 { get { return Wert<string>("Kosten_pro_Palette_3"); } set { this["Kosten_pro_Palette_3"] = value; } }
 			public bool IsKosten_pro_Palette_3Null() { return IsNull("Kosten_pro_Palette_3"); }
-			public decimal Kosten_pro_Palette_3_bis { get { return Wert<decimal>("Kosten_pro_Palette_3_bis"); } set { this["Kosten_pro_Palette_3_bis"] = value; } }
+			public string Kosten_pro_Palette_3_bis { get { return Wert<string>("Kosten_pro_Palette_3_bis"); } set { this["Kosten_pro_Palette_3_bis"] = value; } }
 			public bool IsKosten_pro_Palette_3_bisNull() { return IsNull("Kosten_pro_Palette_3_bis"); }
-			public decimal Kosten_pro_Superpalette_1 { get { return Wert<decimal>("Kosten_pro_Superpalette_1"); } set { this["Kosten_pro_Superpalette_1"] = value; } }
+			public string Kosten_pro_Superpalette_1 { get { return Wert<string>("Kosten_pro_Superpalette_1"); } set { this["Kosten_pro_Superpalette_1"] = value; } }
 			public bool IsKosten_pro_Superpalette_1Null() { return IsNull("Kosten_pro_Superpalette_1"); }
-			public decimal Kosten_pro_Superpalette_1_bis { get { return Wert<decimal>("Kosten_pro_Superpalette_1_bis"); } set { this["Kosten_pro_Superpalette_1_bis"] = value; } }
+			public string Kosten_pro_Superpalette_1_bis { get { return Wert<string>("Kosten_pro_Superpalette_1_bis"); } set { this["Kosten_pro_Superpalette_1_bis"] = value; } }
 			public bool IsKosten_pro_Superpalette_1_bisNull() { return IsNull("Kosten_pro_Superpalette_1_bis"); }
-			public decimal Kosten_pro_Superpalette_2 { get { return Wert<decimal>("Kosten_pro_Superpalette_2"); } set { this["Kosten_pro_Superpalette_2"] = value; } }
+			public string Kosten_pro_Superpalette_2 { get { return Wert<string>("Kosten_pro_Superpalette_2"); } set { this["Kosten_pro_Superpalette_2"] = value; } }
 			public bool IsKosten_pro_Superpalette_2Null() { return IsNull("Kosten_pro_Superpalette_2"); }
-			public decimal Kosten_pro_Superpalette_2_bis { get { return Wert<decimal>("Kosten_pro_Superpalette_2_bis"); } set { this["Kosten_pro_Superpalette_2_bis"] = value; } }
+			public string Kosten_pro_Superpalette_2_bis { get { return Wert<string>("Kosten_pro_Superpalette_2_bis"); } set { this["Kosten_pro_Superpalette_2_bis"] = value; } }
 			public bool IsKosten_pro_Superpalette_2_bisNull() { return IsNull("Kosten_pro_Superpalette_2_bis"); }
-			public decimal Kosten_pro_Superpalette_3 { get { return Wert<decimal>("Kosten_pro_Superpalette_3"); } set { this["Kosten_pro_Superpalette_3"] = value; } }
+			public string Kosten_pro_Superpalette_3 { get { return Wert<string>("Kosten_pro_Superpalette_3"); } set { this["Kosten_pro_Superpalette_3"] = value; } }
 			public bool IsKosten_pro_Superpalette_3Null() { return IsNull("Kosten_pro_Superpalette_3"); }
-			public decimal Kosten_pro_Superpalette_3_bis { get { return Wert<decimal>("Kosten_pro_Superpalette_3_bis"); } set { this["Kosten_pro_Superpalette_3_bis"] = value; } }
+			public string Kosten_pro_Superpalette_3_bis { get { return Wert<string>("Kosten_pro_Superpalette_3_bis"); } set { this["Kosten_pro_Superpalette_3_bis"] = value; } }
 			public bool IsKosten_pro_Superpalette_3_bisNull() { return IsNull("Kosten_pro_Superpalette_3_bis"); }
-			public decimal Kosten_pro_halbe_Palette_1 { get { return Wert<decimal>("Kosten_pro_halbe_Palette_1"); } set { this["Kosten_pro_halbe_Palette_1"] = value; } }
+			public string Kosten_pro_halbe_Palette_1 { get { return Wert<string>("Kosten_pro_halbe_Palette_1"); } set { this["Kosten_pro_halbe_Palette_1"] = value; } }
 			public bool IsKosten_pro_halbe_Palette_1Null() { return IsNull("Kosten_pro_halbe_Palette_1"); }
-			public decimal Kosten_pro_halbe_Palette_1_bis { get { return Wert<decimal>("Kosten_pro_halbe_Palette_1_bis"); } set { this["Kosten_pro_halbe_Palette_1_bis"] = value; } }
+			public string Kosten_pro_halbe_Palette_1_bis { get { return Wert<string>("Kosten_pro_halbe_Palette_1_bis"); } set { this["Kosten_pro_halbe_Palette_1_bis"] = value; } }
 			public bool IsKosten_pro_halbe_Palette_1_bisNull() { return IsNull("Kosten_pro_halbe_Palette_1_bis"); }
-			public decimal Kosten_pro_halbe_Palette_2 { get { return Wert<decimal>("Kosten_pro_halbe_Palette_2"); } set { this["Kosten_pro_halbe_Palette_2"] = value; } }
+			public string Kosten_pro_halbe_Palette_2 { get { return Wert<string>("Kosten_pro_halbe_Palette_2"); } set { this["Kosten_pro_halbe_Palette_2"] = value; } }
 			public bool IsKosten_pro_halbe_Palette_2Null() { return IsNull("Kosten_pro_halbe_Palette_2"); }
-			public decimal Kosten_pro_halbe_Palette_2_bis { get { return Wert<decimal>("Kosten_pro_halbe_Palette_2_bis"); } set { this["Kosten_pro_halbe_Palette_2_bis"] = value; } }
+			public string Kosten_pro_halbe_Palette_2_bis { get { return Wert<string>("Kosten_pro_halbe_Palette_2_bis"); } set { this["Kosten_pro_halbe_Palette_2_bis"] = value; } }
 			public bool IsKosten_pro_halbe_Palette_2_bisNull() { return IsNull("Kosten_pro_halbe_Palette_2_bis"); }
-			public decimal Kosten_pro_halbe_Palette_3 { get { return Wert<decimal>("Kosten_pro_halbe_Palette_3"); } set { this["Kosten_pro_halbe_Palette_3"] = value; } }
+			public string Kosten_pro_halbe_Palette_3 { get { return Wert<string>("Kosten_pro_halbe_Palette_3"); } set { this["Kosten_pro_halbe_Palette_3"] = value; } }
 			public bool IsKosten_pro_halbe_Palette_3Null() { return IsNull("Kosten_pro_halbe_Palette_3"); }
-			public decimal Kosten_pro_halbe_Palette_3_bis { get { return Wert<decimal>("Kosten_pro_halbe_Palette_3_bis"); } set { this["Kosten_pro_halbe_Palette_3_bis"] = value; } }
+			public string Kosten_pro_halbe_Palette_3_bis { get { return Wert<string>("Kosten_pro_halbe_Palette_3_bis"); } set { this["Kosten_pro_halbe_Palette_3_bis"] = value; } }
 			public bool IsKosten_pro_halbe_Palette_3_bisNull() { return IsNull("Kosten_pro_halbe_Palette_3_bis"); }
 			public string LieferantenNummer { get { return Wert<string>("LieferantenNummer"); } set { this["LieferantenNummer"] = (object)value ?? DBNull.Value; } }
 			public bool IsLieferantenNummerNull() { return IsNull("LieferantenNummer"); }
@@ -844,7 +844,7 @@ namespace Import.DataSetKlassen.WaWi
 		public class KundenDataTable : ImportTabelle<KundenRow>
 		{
 			public KundenDataTable()
-				: base("Kunden", b => new KundenRow(b), "Ansprechpartner_Anrede", typeof(string), "Ansprechpartner_ID", typeof(int), "Ansprechpartner_Mobil", typeof(string), "Ansprechpartner_Nachname", typeof(string), "Ansprechpartner_Notizen", typeof(string), "Ansprechpartner_Telefon", typeof(string), "Ansprechpartner_Telefonvorwahl", typeof(string), "Ansprechpartner_Vorname", typeof(string), "BLZ", typeof(string), "Betreuernachname", typeof(string), "Betreuerpersonalnummer", typeof(int), "Betreuervollname", typeof(string), "Betreuervorname", typeof(string), "Bundesland", typeof(string), "Fakturahinweis", typeof(string), "Fax", typeof(string), "Faxvorwahl", typeof(string), "Firma_1", typeof(string), "Firma_2", typeof(string), "Firma_3", typeof(string), "IBAN", typeof(string), "ID_International", typeof(string), "Kontonummer", typeof(string), "Kontotyp", typeof(int), "Kostenstelle", typeof(string), "Kreditlimit", typeof(decimal), "Land", typeof(string), "Lieferbedingung", typeof(string), "Matchcode", typeof(string), "Mobil", typeof(string), "Mobil_Vorwahl", typeof(string), "Netto_Tage", typeof(int), "Nummer", typeof(string), "Ort", typeof(string), "PLZ", typeof(string), "Preisliste", typeof(int), "Rabattgruppe", typeof(string), "Skonto_Satz_1", typeof(decimal), "Skonto_Satz_2", typeof(decimal), "Skonto_Tage_1", typeof(int), "Skonto_Tage_2", typeof(int), "Steuernummer", typeof(string), "Straße", typeof(string), "Telefon", typeof(string), "Telefonvorwahl", typeof(string), "Text", typeof(string), "Typ_Identifikation", typeof(string), "Typ_Steuernummer", typeof(string), "Vorkasse", typeof(bool), "Web", typeof(string), "Zahlungsbedingung", typeof(string), "Zusatzinfo_1", typeof(string), "_Ansprechpartner_E_Mail", typeof(string), "_Ansprechpartner_Mobil_Vorwahl", typeof(string), "_E_Mail", typeof(string), "_Eigene_Nr__bei_Kunde", typeof(string), "_SWIFT_BIC", typeof(string))
+				: base("Kunden", b => new KundenRow(b), "Ansprechpartner_Anrede", typeof(string), "Ansprechpartner_ID", typeof(int), "Ansprechpartner_Mobil", typeof(string), "Ansprechpartner_Nachname", typeof(string), "Ansprechpartner_Notizen", typeof(string), "Ansprechpartner_Telefon", typeof(string), "Ansprechpartner_Telefonvorwahl", typeof(string), "Ansprechpartner_Vorname", typeof(string), "BLZ", typeof(string), "Betreuernachname", typeof(string), "Betreuerpersonalnummer", typeof(int), "Betreuervollname", typeof(string), "Betreuervorname", typeof(string), "Bundesland", typeof(string), "Fakturahinweis", typeof(string), "Fax", typeof(string), "Faxvorwahl", typeof(string), "Firma_1", typeof(string), "Firma_2", typeof(string), "Firma_3", typeof(string), "IBAN", typeof(string), "ID_International", typeof(string), "Kontonummer", typeof(string), "Kontotyp", typeof(int), "Kostenstelle", typeof(string), "Kreditlimit", typeof(decimal), "Land", typeof(string), "Lieferbedingung", typeof(string), "Matchcode", typeof(string), "Mobil", typeof(string), "Mobil_Vorwahl", typeof(string), "Netto_Tage", typeof(string), "Nummer", typeof(int), "Ort", typeof(string), "PLZ", typeof(string), "Preisliste", typeof(int), "Rabattgruppe", typeof(string), "Skonto_Satz_1", typeof(string), "Skonto_Satz_2", typeof(string), "Skonto_Tage_1", typeof(string), "Skonto_Tage_2", typeof(string), "Steuernummer", typeof(string), "Straße", typeof(string), "Telefon", typeof(string), "Telefonvorwahl", typeof(string), "Text", typeof(string), "Typ_Identifikation", typeof(string), "Typ_Steuernummer", typeof(string), "Vorkasse", typeof(bool), "Web", typeof(string), "Zahlungsbedingung", typeof(string), "Zusatzinfo_1", typeof(string), "_Ansprechpartner_E_Mail", typeof(string), "_Ansprechpartner_Mobil_Vorwahl", typeof(string), "_E_Mail", typeof(string), "_Eigene_Nr__bei_Kunde", typeof(string), "_SWIFT_BIC", typeof(string))
 			{
 			}
 
@@ -922,9 +922,9 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsMobilNull() { return IsNull("Mobil"); }
 			public string Mobil_Vorwahl { get { return Wert<string>("Mobil_Vorwahl"); } set { this["Mobil_Vorwahl"] = (object)value ?? DBNull.Value; } }
 			public bool IsMobil_VorwahlNull() { return IsNull("Mobil_Vorwahl"); }
-			public int Netto_Tage { get { return Wert<int>("Netto_Tage"); } set { this["Netto_Tage"] = value; } }
+			public string Netto_Tage { get { return Wert<string>("Netto_Tage"); } set { this["Netto_Tage"] = value; } }
 			public bool IsNetto_TageNull() { return IsNull("Netto_Tage"); }
-			public string Nummer { get { return Wert<string>("Nummer"); } set { this["Nummer"] = (object)value ?? DBNull.Value; } }
+			public int Nummer { get { return Wert<int>("Nummer"); } set { this["Nummer"] = (object)value ?? DBNull.Value; } }
 			public string Ort { get { return Wert<string>("Ort"); } set { this["Ort"] = (object)value ?? DBNull.Value; } }
 			public bool IsOrtNull() { return IsNull("Ort"); }
 			public string PLZ { get { return Wert<string>("PLZ"); } set { this["PLZ"] = (object)value ?? DBNull.Value; } }
@@ -933,13 +933,13 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsPreislisteNull() { return IsNull("Preisliste"); }
 			public string Rabattgruppe { get { return Wert<string>("Rabattgruppe"); } set { this["Rabattgruppe"] = (object)value ?? DBNull.Value; } }
 			public bool IsRabattgruppeNull() { return IsNull("Rabattgruppe"); }
-			public decimal Skonto_Satz_1 { get { return Wert<decimal>("Skonto_Satz_1"); } set { this["Skonto_Satz_1"] = value; } }
+			public string Skonto_Satz_1 { get { return Wert<string>("Skonto_Satz_1"); } set { this["Skonto_Satz_1"] = value; } }
 			public bool IsSkonto_Satz_1Null() { return IsNull("Skonto_Satz_1"); }
-			public decimal Skonto_Satz_2 { get { return Wert<decimal>("Skonto_Satz_2"); } set { this["Skonto_Satz_2"] = value; } }
+			public string Skonto_Satz_2 { get { return Wert<string>("Skonto_Satz_2"); } set { this["Skonto_Satz_2"] = value; } }
 			public bool IsSkonto_Satz_2Null() { return IsNull("Skonto_Satz_2"); }
-			public int Skonto_Tage_1 { get { return Wert<int>("Skonto_Tage_1"); } set { this["Skonto_Tage_1"] = value; } }
+			public string Skonto_Tage_1 { get { return Wert<string>("Skonto_Tage_1"); } set { this["Skonto_Tage_1"] = value; } }
 			public bool IsSkonto_Tage_1Null() { return IsNull("Skonto_Tage_1"); }
-			public int Skonto_Tage_2 { get { return Wert<int>("Skonto_Tage_2"); } set { this["Skonto_Tage_2"] = value; } }
+			public string Skonto_Tage_2 { get { return Wert<string>("Skonto_Tage_2"); } set { this["Skonto_Tage_2"] = value; } }
 			public bool IsSkonto_Tage_2Null() { return IsNull("Skonto_Tage_2"); }
 			public string Steuernummer { get { return Wert<string>("Steuernummer"); } set { this["Steuernummer"] = (object)value ?? DBNull.Value; } }
 			public bool IsSteuernummerNull() { return IsNull("Steuernummer"); }
@@ -1021,7 +1021,7 @@ namespace Import.DataSetKlassen.WaWi
 		public class LieferantenDataTable : ImportTabelle<LieferantenRow>
 		{
 			public LieferantenDataTable()
-				: base("Lieferanten", b => new LieferantenRow(b), "Ansprechpartner_Anrede", typeof(string), "Ansprechpartner_Email", typeof(string), "Ansprechpartner_ID", typeof(int), "Ansprechpartner_Mobil", typeof(string), "Ansprechpartner_Mobil_Vorwahl", typeof(string), "Ansprechpartner_Nachname", typeof(string), "Ansprechpartner_Notizen", typeof(string), "Ansprechpartner_Telefon", typeof(string), "Ansprechpartner_Telefon_Vorwahl", typeof(string), "Ansprechpartner_Vorname", typeof(string), "Bankleitzahl", typeof(string), "Betreuer_Personalnummer", typeof(int), "Betreuernachname", typeof(string), "Betreuervollname", typeof(string), "Betreuervorname", typeof(string), "Bundesland", typeof(string), "Fax", typeof(string), "Fax_Vorwahl", typeof(string), "Firma_1", typeof(string), "Firma_2", typeof(string), "Hausnummer_Code", typeof(string), "IBAN", typeof(string), "ID_International", typeof(string), "Kontonummer", typeof(string), "Kontotyp", typeof(int), "Kostenstelle", typeof(string), "Kreditlimit", typeof(decimal), "Land", typeof(string), "Lieferbedingung", typeof(string), "Lieferzeit", typeof(int), "Matchcode", typeof(string), "Mindestbestellwert", typeof(decimal), "Mobil", typeof(string), "Mobil_Vorwahl", typeof(string), "Netto_Tage", typeof(int), "Notizen", typeof(string), "Nummer", typeof(string), "Ort", typeof(string), "Postfach", typeof(string), "Postleitzahl", typeof(string), "Preisliste", typeof(int), "Skonto_Satz_1", typeof(decimal), "Skonto_Satz_2", typeof(decimal), "Skonto_Tage_1", typeof(int), "Skonto_Tage_2", typeof(int), "Steuernummer", typeof(string), "Straße", typeof(string), "Straße_Code", typeof(string), "Telefon", typeof(string), "Telefon_Vorwahl", typeof(string), "Typ_Identifikation", typeof(string), "Typ_Steuernummer", typeof(string), "Versandinfo", typeof(string), "Web", typeof(string), "Währung", typeof(string), "Zahlungsart", typeof(string), "Zahlungsbedingung", typeof(string), "Zusatzinfo_1", typeof(string), "_E_Mail", typeof(string), "_Eigene_Nr__bei_Lieferant", typeof(string), "_SWIFT_BIC", typeof(string))
+				: base("Lieferanten", b => new LieferantenRow(b), "Ansprechpartner_Anrede", typeof(string), "Ansprechpartner_Email", typeof(string), "Ansprechpartner_ID", typeof(int), "Ansprechpartner_Mobil", typeof(string), "Ansprechpartner_Mobil_Vorwahl", typeof(string), "Ansprechpartner_Nachname", typeof(string), "Ansprechpartner_Notizen", typeof(string), "Ansprechpartner_Telefon", typeof(string), "Ansprechpartner_Telefon_Vorwahl", typeof(string), "Ansprechpartner_Vorname", typeof(string), "Bankleitzahl", typeof(string), "Betreuer_Personalnummer", typeof(int), "Betreuernachname", typeof(string), "Betreuervollname", typeof(string), "Betreuervorname", typeof(string), "Bundesland", typeof(string), "Fax", typeof(string), "Fax_Vorwahl", typeof(string), "Firma_1", typeof(string), "Firma_2", typeof(string), "Hausnummer_Code", typeof(string), "IBAN", typeof(string), "ID_International", typeof(string), "Kontonummer", typeof(string), "Kontotyp", typeof(int), "Kostenstelle", typeof(string), "Kreditlimit", typeof(decimal), "Land", typeof(string), "Lieferbedingung", typeof(string), "Lieferzeit", typeof(string), "Matchcode", typeof(string), "Mindestbestellwert", typeof(decimal), "Mobil", typeof(string), "Mobil_Vorwahl", typeof(string), "Netto_Tage", typeof(string), "Notizen", typeof(string), "Nummer", typeof(int), "Ort", typeof(string), "Postfach", typeof(string), "Postleitzahl", typeof(string), "Preisliste", typeof(int), "Skonto_Satz_1", typeof(string), "Skonto_Satz_2", typeof(string), "Skonto_Tage_1", typeof(string), "Skonto_Tage_2", typeof(string), "Steuernummer", typeof(string), "Straße", typeof(string), "Straße_Code", typeof(string), "Telefon", typeof(string), "Telefon_Vorwahl", typeof(string), "Typ_Identifikation", typeof(string), "Typ_Steuernummer", typeof(string), "Versandinfo", typeof(string), "Web", typeof(string), "Währung", typeof(string), "Zahlungsart", typeof(string), "Zahlungsbedingung", typeof(string), "Zusatzinfo_1", typeof(string), "_E_Mail", typeof(string), "_Eigene_Nr__bei_Lieferant", typeof(string), "_SWIFT_BIC", typeof(string))
 			{
 			}
 
@@ -1095,7 +1095,7 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsLandNull() { return IsNull("Land"); }
 			public string Lieferbedingung { get { return Wert<string>("Lieferbedingung"); } set { this["Lieferbedingung"] = (object)value ?? DBNull.Value; } }
 			public bool IsLieferbedingungNull() { return IsNull("Lieferbedingung"); }
-			public int Lieferzeit { get { return Wert<int>("Lieferzeit"); } set { this["Lieferzeit"] = value; } }
+			public string Lieferzeit { get { return Wert<string>("Lieferzeit"); } set { this["Lieferzeit"] = value; } }
 			public bool IsLieferzeitNull() { return IsNull("Lieferzeit"); }
 			public string Matchcode { get { return Wert<string>("Matchcode"); } set { this["Matchcode"] = (object)value ?? DBNull.Value; } }
 			public bool IsMatchcodeNull() { return IsNull("Matchcode"); }
@@ -1105,11 +1105,11 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsMobilNull() { return IsNull("Mobil"); }
 			public string Mobil_Vorwahl { get { return Wert<string>("Mobil_Vorwahl"); } set { this["Mobil_Vorwahl"] = (object)value ?? DBNull.Value; } }
 			public bool IsMobil_VorwahlNull() { return IsNull("Mobil_Vorwahl"); }
-			public int Netto_Tage { get { return Wert<int>("Netto_Tage"); } set { this["Netto_Tage"] = value; } }
+			public string Netto_Tage { get { return Wert<string>("Netto_Tage"); } set { this["Netto_Tage"] = value; } }
 			public bool IsNetto_TageNull() { return IsNull("Netto_Tage"); }
 			public string Notizen { get { return Wert<string>("Notizen"); } set { this["Notizen"] = (object)value ?? DBNull.Value; } }
 			public bool IsNotizenNull() { return IsNull("Notizen"); }
-			public string Nummer { get { return Wert<string>("Nummer"); } set { this["Nummer"] = (object)value ?? DBNull.Value; } }
+			public int Nummer { get { return Wert<int>("Nummer"); } set { this["Nummer"] = (object)value ?? DBNull.Value; } }
 			public string Ort { get { return Wert<string>("Ort"); } set { this["Ort"] = (object)value ?? DBNull.Value; } }
 			public bool IsOrtNull() { return IsNull("Ort"); }
 			public string Postfach { get { return Wert<string>("Postfach"); } set { this["Postfach"] = (object)value ?? DBNull.Value; } }
@@ -1118,13 +1118,13 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsPostleitzahlNull() { return IsNull("Postleitzahl"); }
 			public int Preisliste { get { return Wert<int>("Preisliste"); } set { this["Preisliste"] = value; } }
 			public bool IsPreislisteNull() { return IsNull("Preisliste"); }
-			public decimal Skonto_Satz_1 { get { return Wert<decimal>("Skonto_Satz_1"); } set { this["Skonto_Satz_1"] = value; } }
+			public string Skonto_Satz_1 { get { return Wert<string>("Skonto_Satz_1"); } set { this["Skonto_Satz_1"] = value; } }
 			public bool IsSkonto_Satz_1Null() { return IsNull("Skonto_Satz_1"); }
-			public decimal Skonto_Satz_2 { get { return Wert<decimal>("Skonto_Satz_2"); } set { this["Skonto_Satz_2"] = value; } }
+			public string Skonto_Satz_2 { get { return Wert<string>("Skonto_Satz_2"); } set { this["Skonto_Satz_2"] = value; } }
 			public bool IsSkonto_Satz_2Null() { return IsNull("Skonto_Satz_2"); }
-			public int Skonto_Tage_1 { get { return Wert<int>("Skonto_Tage_1"); } set { this["Skonto_Tage_1"] = value; } }
+			public string Skonto_Tage_1 { get { return Wert<string>("Skonto_Tage_1"); } set { this["Skonto_Tage_1"] = value; } }
 			public bool IsSkonto_Tage_1Null() { return IsNull("Skonto_Tage_1"); }
-			public int Skonto_Tage_2 { get { return Wert<int>("Skonto_Tage_2"); } set { this["Skonto_Tage_2"] = value; } }
+			public string Skonto_Tage_2 { get { return Wert<string>("Skonto_Tage_2"); } set { this["Skonto_Tage_2"] = value; } }
 			public bool IsSkonto_Tage_2Null() { return IsNull("Skonto_Tage_2"); }
 			public string Steuernummer { get { return Wert<string>("Steuernummer"); } set { this["Steuernummer"] = (object)value ?? DBNull.Value; } }
 			public bool IsSteuernummerNull() { return IsNull("Steuernummer"); }
@@ -1202,7 +1202,7 @@ namespace Import.DataSetKlassen.WaWi
 		public class StücklistenDataTable : ImportTabelle<StücklistenRow>
 		{
 			public StücklistenDataTable()
-				: base("Stücklisten", b => new StücklistenRow(b), "Angelegt_am", typeof(System.DateTime), "Bemerkung", typeof(string), "Bezeichnung", typeof(string), "Einkaufspreis", typeof(decimal), "Kostenstellennummer", typeof(string), "Kostenträgernummer", typeof(string), "Netto", typeof(decimal), "Nummer", typeof(string), "Steuerschlüssel_Verkauf", typeof(string))
+				: base("Stücklisten", b => new StücklistenRow(b), "Angelegt_am", typeof(System.DateTime), "Bemerkung", typeof(string), "Bezeichnung", typeof(string), "Einkaufspreis", typeof(decimal), "Kostenstellennummer", typeof(string), "Kostenträgernummer", typeof(string), "Netto", typeof(decimal), "Nummer", typeof(string), "Steuerschlüssel_Verkauf", typeof(int))
 			{
 			}
 
@@ -1235,14 +1235,14 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsNettoNull() { return IsNull("Netto"); }
 			public string Nummer { get { return Wert<string>("Nummer"); } set { this["Nummer"] = (object)value ?? DBNull.Value; } }
 			public bool IsNummerNull() { return IsNull("Nummer"); }
-			public string Steuerschlüssel_Verkauf { get { return Wert<string>("Steuerschlüssel_Verkauf"); } set { this["Steuerschlüssel_Verkauf"] = (object)value ?? DBNull.Value; } }
+			public int Steuerschlüssel_Verkauf { get { return Wert<int>("Steuerschlüssel_Verkauf"); } set { this["Steuerschlüssel_Verkauf"] = (object)value ?? DBNull.Value; } }
 			public bool IsSteuerschlüssel_VerkaufNull() { return IsNull("Steuerschlüssel_Verkauf"); }
 		}
 
 		public class StücklistenPositionenDataTable : ImportTabelle<StücklistenPositionenRow>
 		{
 			public StücklistenPositionenDataTable()
-				: base("StücklistenPositionen", b => new StücklistenPositionenRow(b), "Artikelnummer", typeof(string), "Bezeichnung", typeof(string), "Positionsart", typeof(string), "Positionsnummer", typeof(int), "Stücklistennummer", typeof(string))
+				: base("StücklistenPositionen", b => new StücklistenPositionenRow(b), "Steuerschlüssel_Verkauf", typeof(int), "Kostenträgernummer", typeof(string), "Kostenstellennummer", typeof(string), "Gesamtpreis", typeof(decimal), "Rabatt", typeof(decimal), "Einkaufspreis", typeof(decimal), "Einzelpreis", typeof(decimal), "Einheit", typeof(string), "Menge", typeof(decimal), "Beschreibung_2", typeof(string), "Beschreibung", typeof(string), "Bezeichnung_2", typeof(string), "Artikelnummer", typeof(string), "Bezeichnung", typeof(string), "Positionsart", typeof(string), "Positionsnummer", typeof(int), "Stücklistennummer", typeof(string))
 			{
 			}
 
@@ -1269,6 +1269,30 @@ namespace Import.DataSetKlassen.WaWi
 			public bool IsPositionsnummerNull() { return IsNull("Positionsnummer"); }
 			public string Stücklistennummer { get { return Wert<string>("Stücklistennummer"); } set { this["Stücklistennummer"] = (object)value ?? DBNull.Value; } }
 			public bool IsStücklistennummerNull() { return IsNull("Stücklistennummer"); }
+			public string Bezeichnung_2 { get { return Wert<string>("Bezeichnung_2"); } set { this["Bezeichnung_2"] = value; } }
+			public bool IsBezeichnung_2Null() { return IsNull("Bezeichnung_2"); }
+			public string Beschreibung { get { return Wert<string>("Beschreibung"); } set { this["Beschreibung"] = value; } }
+			public bool IsBeschreibungNull() { return IsNull("Beschreibung"); }
+			public string Beschreibung_2 { get { return Wert<string>("Beschreibung_2"); } set { this["Beschreibung_2"] = value; } }
+			public bool IsBeschreibung_2Null() { return IsNull("Beschreibung_2"); }
+			public decimal Menge { get { return Wert<decimal>("Menge"); } set { this["Menge"] = value; } }
+			public bool IsMengeNull() { return IsNull("Menge"); }
+			public string Einheit { get { return Wert<string>("Einheit"); } set { this["Einheit"] = value; } }
+			public bool IsEinheitNull() { return IsNull("Einheit"); }
+			public decimal Einzelpreis { get { return Wert<decimal>("Einzelpreis"); } set { this["Einzelpreis"] = value; } }
+			public bool IsEinzelpreisNull() { return IsNull("Einzelpreis"); }
+			public decimal Einkaufspreis { get { return Wert<decimal>("Einkaufspreis"); } set { this["Einkaufspreis"] = value; } }
+			public bool IsEinkaufspreisNull() { return IsNull("Einkaufspreis"); }
+			public decimal Rabatt { get { return Wert<decimal>("Rabatt"); } set { this["Rabatt"] = value; } }
+			public bool IsRabattNull() { return IsNull("Rabatt"); }
+			public decimal Gesamtpreis { get { return Wert<decimal>("Gesamtpreis"); } set { this["Gesamtpreis"] = value; } }
+			public bool IsGesamtpreisNull() { return IsNull("Gesamtpreis"); }
+			public string Kostenstellennummer { get { return Wert<string>("Kostenstellennummer"); } set { this["Kostenstellennummer"] = value; } }
+			public bool IsKostenstellennummerNull() { return IsNull("Kostenstellennummer"); }
+			public string Kostenträgernummer { get { return Wert<string>("Kostenträgernummer"); } set { this["Kostenträgernummer"] = value; } }
+			public bool IsKostenträgernummerNull() { return IsNull("Kostenträgernummer"); }
+			public int Steuerschlüssel_Verkauf { get { return Wert<int>("Steuerschlüssel_Verkauf"); } set { this["Steuerschlüssel_Verkauf"] = value; } }
+			public bool IsSteuerschlüssel_VerkaufNull() { return IsNull("Steuerschlüssel_Verkauf"); }
 		}
 	}
 }
