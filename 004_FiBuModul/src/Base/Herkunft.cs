@@ -21,6 +21,8 @@ namespace FiBuModul.Base
         // Name of the VAT return (032): summary postings it leaves out; an own value no booking has yet.
         Summenbuchung = 7300,
         // Abschlussbuchungen der Bestandskonten (die DATEV-Auslagerung lässt sie aus): kein Code nennt ihren Wert.
-        AbschlussBestandskonten = 7500
+        AbschlussBestandskonten = 7500,
+        // Buchungen des ASCII-Imports (Datei > Import > ASCII, FiBu-Buchungen; ImportVTB: als Vortrag importiert): eigene Werte, die kein Code nennt.
+        ImportFibu = 7900, ImportVTB = 7901
     }
 }

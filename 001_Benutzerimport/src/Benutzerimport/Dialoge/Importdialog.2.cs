@@ -92,9 +92,9 @@ namespace Benutzerimport.Dialoge
             {
                // A value of any other type is ignored and leaves the previous bill of materials
                // and mode as they were.
-               if (value is StücklistenModul.Stückliste)
+               if (value is global::WaWi.Stückliste.Stückliste)
                {
-                  stückliste = value as StücklistenModul.Stückliste;
+                  stückliste = value as global::WaWi.Stückliste.Stückliste;
                   ucImportSuchPanel.Modus = ImportModus.Katalogartikelstücklisten;
 						anzahlStücklistenPositionenVorImport = stückliste.DataTable.RowCount;
                }

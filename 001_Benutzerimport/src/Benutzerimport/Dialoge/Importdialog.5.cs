@@ -510,7 +510,7 @@ namespace Benutzerimport.Dialoge
 			if (skriptOderProfil == true)
 				skriptOderProfil = false;
 			buBearbeiten.Enabled = !editiermodus;
-			((ImportSuchPanel)(object)this.SuchPanel).ColorGB(skriptOderProfil);
+			((ImportSuchPanel)(object)this.suchPanel).ColorGB(skriptOderProfil);
 		}
 		
 		private void skriptListView_GotFocus(object sender, EventArgs e)
@@ -518,7 +518,7 @@ namespace Benutzerimport.Dialoge
 			if (skriptOderProfil == false)
 				skriptOderProfil = true;
 			buBearbeiten.Enabled = !editiermodus;
-			((ImportSuchPanel)(object)this.SuchPanel).ColorGB(skriptOderProfil);
+			((ImportSuchPanel)(object)this.suchPanel).ColorGB(skriptOderProfil);
 		}
 
 		private void listView_LostFocus(object sender, EventArgs e)

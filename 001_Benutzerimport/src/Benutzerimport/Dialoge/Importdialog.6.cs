@@ -1479,7 +1479,7 @@ namespace Benutzerimport.Dialoge
 			| System.Windows.Forms.AnchorStyles.Left));
 			this.ucImportSuchPanel.AutomatischeSuche = true;
 			this.ucImportSuchPanel.Location = new System.Drawing.Point(0, 48);
-			this.ucImportSuchPanel.Modus = Benutzerimport.Base.ImportModus.Einzeln;
+			this.ucImportSuchPanel.Modus = WindowsControlLibrary.Interfaces.ImportModus.Einzeln;
 			this.ucImportSuchPanel.Name = "ucImportSuchPanel";
 			this.ucImportSuchPanel.ProtectedSperre = true;
 			this.ucImportSuchPanel.Size = new System.Drawing.Size(416, 601);

@@ -144,12 +144,12 @@ namespace Import.ImportFactorys.FiBu
                     if (KontoArtSoll == KontoArt.Sachkonto)
                         KontoSo = new SachKonto(Row.Konto_Soll, FibuParameter.SKR.ID);
                     else
-                        KontoSo = PersonKonto.PersonKontoLaden(Convert.ToInt32(Row.Konto_Soll), KontoArtSoll);
+                        KontoSo = PersonKonto.PersonKontoLaden(User.Current, Convert.ToInt32(Row.Konto_Soll), KontoArtSoll);
 
                     if (KontoArtHaben == KontoArt.Sachkonto)
                         KontoHa = new SachKonto(Row.Konto_Haben, FibuParameter.SKR.ID);
                     else
-                        KontoHa = PersonKonto.PersonKontoLaden(Convert.ToInt32(Row.Konto_Haben), KontoArtHaben);
+                        KontoHa = PersonKonto.PersonKontoLaden(User.Current, Convert.ToInt32(Row.Konto_Haben), KontoArtHaben);
 
                     //Prüfung auf ugueltige Konten
                     if (!KontoSo.Kontoexistiert || !KontoHa.Kontoexistiert)
@@ -303,7 +303,7 @@ namespace Import.ImportFactorys.FiBu
 
                     //Personenkonten sind bei manueller Buchungsart nicht erlaubt
                     if (Aktsitzung != null &&
-                        Aktsitzung.AktPeriode.BuchungsArt == BuchungsArt.Manuell && NeuBuchung.KontoHaben != null &&
+                        Aktsitzung.AktPeriode.BuchungsArt == BuchungsArt.nurUmbuchung && NeuBuchung.KontoHaben != null &&
                         NeuBuchung.KontoSoll != null)
                         if (NeuBuchung.KontoSoll is PersonKonto || NeuBuchung.KontoHaben is PersonKonto)
                             blnKontoStrukturOk = false;
@@ -682,10 +682,10 @@ namespace Import.ImportFactorys.FiBu
                     Kost.Bezeichnung = Row.Bezeichnung;
 
                     if (!Row.IsBeschreibungNull()) Kost.Beschreibung = Row.Beschreibung;
-                    if (!Row.IsPlan_gesamtNull()) ((KontoBase2) Kost).PlanGesamt = Row.Plan_gesamt;
-                    if (!Row.IsPlan_aktuelles_JahrNull()) ((KontoBase2) Kost).PlanAktJahr = Row.Plan_aktuelles_Jahr;
-                    if (!Row.IsPlan_VorjahrNull()) ((KontoBase2) Kost).PlanVorjahr = Row.Plan_Vorjahr;
-                    if (!Row.IsEröffnungswertNull()) ((KontoBase2) Kost).Eröffnungswert = Row.Eröffnungswert;
+                    if (!Row.IsPlan_gesamtNull()) ((FiBuModul.KontoBase2) Kost).PlanGesamt = Row.Plan_gesamt;
+                    if (!Row.IsPlan_aktuelles_JahrNull()) ((FiBuModul.KontoBase2) Kost).PlanAktJahr = Row.Plan_aktuelles_Jahr;
+                    if (!Row.IsPlan_VorjahrNull()) ((FiBuModul.KontoBase2) Kost).PlanVorjahr = Row.Plan_Vorjahr;
+                    if (!Row.IsEröffnungswertNull()) ((FiBuModul.KontoBase2) Kost).Eröffnungswert = Row.Eröffnungswert;
                     if (!Row.IsLohnkostenzuschlagssatzNull()) Kost.LohnkostenZuschlagsSatz = Row.Lohnkostenzuschlagssatz;
 
                     Kost.Save();

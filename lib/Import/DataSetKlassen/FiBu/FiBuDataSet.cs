@@ -91,7 +91,7 @@ namespace Import.DataSetKlassen.FiBu
 		public class SachkontoDataTable : ImportTabelle<SachkontoRow>
 		{
 			public SachkontoDataTable()
-				: base("Sachkonto", b => new SachkontoRow(b), "Kontonummer", typeof(int), "Bezeichnung", typeof(string), "Bilanz_1", typeof(int), "Bilanz_2", typeof(int), "Betriebswirtschaftliche_Auswertung", typeof(int), "Gewinn_und_Verlustrechnung", typeof(int), "Plan_Jahr", typeof(decimal), "Plan_Monat", typeof(decimal), "Buchungstext", typeof(string), "Datum_des_letzten_Umsatzes", typeof(System.DateTime), "Kontoklasse", typeof(int), "Steuerschlüsselnummer", typeof(int))
+				: base("Sachkonto", b => new SachkontoRow(b), "Kontonummer", typeof(int), "Bezeichnung", typeof(string), "Bilanz_1", typeof(int), "Bilanz_2", typeof(int), "Betriebswirtschaftliche_Auswertung", typeof(int), "Gewinn_und_Verlustrechnung", typeof(int), "Plan_Jahr", typeof(decimal), "Plan_Monat", typeof(decimal), "Buchungstext", typeof(string), "Datum_des_letzten_Umsatzes", typeof(System.DateTime), "Kontoklasse", typeof(int), "Steuerschlüsselnummer", typeof(string))
 			{
 			}
 
@@ -130,7 +130,7 @@ namespace Import.DataSetKlassen.FiBu
 			public bool IsDatum_des_letzten_UmsatzesNull() { return IsNull("Datum_des_letzten_Umsatzes"); }
 			public int Kontoklasse { get { return Wert<int>("Kontoklasse"); } set { this["Kontoklasse"] = value; } }
 			public bool IsKontoklasseNull() { return IsNull("Kontoklasse"); }
-			public int Steuerschlüsselnummer { get { return Wert<int>("Steuerschlüsselnummer"); } set { this["Steuerschlüsselnummer"] = value; } }
+			public string Steuerschlüsselnummer { get { return Wert<string>("Steuerschlüsselnummer"); } set { this["Steuerschlüsselnummer"] = value; } }
 			public bool IsSteuerschlüsselnummerNull() { return IsNull("Steuerschlüsselnummer"); }
 		}
 
