@@ -50,7 +50,7 @@ namespace Import.DataSetKlassen
 
 	/// <summary>
 	/// Base of the typed rows: a column read while it holds DBNull throws StrongTypingException, as
-	/// in generated typed data sets; IsXNull tells beforehand.
+	/// in generated typed data sets (a text column reads as ""); IsXNull tells beforehand.
 	/// </summary>
 	public abstract class ImportZeile : DataRow
 	{
@@ -62,6 +62,9 @@ namespace Import.DataSetKlassen
 		protected T Wert<T>(string spalte)
 		{
 			object wert = this[spalte];
+			// ein leeres Textfeld liest sich als "" (die WaWi-Importe prüfen Text mit ?.Trim() != ""), die übrigen Typen werfen
+			if (wert is DBNull && typeof(T) == typeof(string))
+				return (T)(object)"";
 			if (wert is DBNull)
 				throw new StrongTypingException("Der Wert für Spalte '" + spalte + "' in Tabelle '" + Table.TableName + "' ist DBNull.", null);
 			return (T)wert;
