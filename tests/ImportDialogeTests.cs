@@ -10,28 +10,83 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Datei > Import: the screens the menu opens (ZEPHIR project import, ASCII import), each created under Xvfb as its
-	/// handler creates it and its import run on a small file into the client database.
+	/// A client database with the test account, one client row and the FiBu set-up the imports read (account number ranges).
 	/// </summary>
-	public class ImportDialogeTests : IClassFixture<MandantFixture>, IDisposable
+	public sealed class ImportDialogeFixture : IDisposable
 	{
-		private readonly MandantFixture mandant;
-		private readonly User user;
+		private readonly Datenbank datenbank = new Datenbank("zephir_importdialoge");
+
+		public ImportDialogeFixture()
+		{
+			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
+			datenbank.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"),
+				new Parameter("fpKurs", 1m), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", new DateTime(2026, 1, 1)));
+			datenbank.Conn.InsertValues("land", new Parameter("LandID", 1), new Parameter("aLandname", "Deutschland"), new Parameter("aKrzZeichen", "D"));
+			datenbank.Conn.InsertValues("sprache", new Parameter("glSprachID", 1), new Parameter("aSprache", "Deutsch"), new Parameter("ISO639_2B", "ger"),
+				new Parameter("csvDefaultCultureNames", "de-DE"));
+			int anschrift = datenbank.Conn.InsertValues_ID("anschrift", new Parameter("aOrt", "Ulm"), new Parameter("LandID", 1));
+			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Import-Test"), new Parameter("SprachID", 1),
+				new Parameter("WaehrungID", 1), new Parameter("AnschriftID", anschrift));
+			// the preset customer (ID 1) a new customer starts from
+			datenbank.Conn.InsertValues("kunden", new Parameter("KundenID", 1), new Parameter("Nummer", 1), new Parameter("aFirm1", "Vorlage"),
+				new Parameter("eTyp", FiBuModul.Base.GeschäftspartnerTyp.Kunde.ID), new Parameter("AnschriftID", anschrift), new Parameter("WaehrungID", 1));
+			int jahrID = datenbank.Conn.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)), new Parameter("dateEnde", new DateTime(2026, 12, 31)));
+			datenbank.Conn.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID),
+				new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2));
+			// a four-digit ledger account: personal accounts (customers 10000 to 69999) have five digits
+			datenbank.Conn.InsertValues("sachkonto", new Parameter("Nummer", 1200), new Parameter("aBezeichnung", "Bank"),
+				new Parameter("SKRNummer", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID));
+			User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			Zurücksetzen();
+		}
+
+		public User User { get; private set; }
+
+		public void Anmelden()
+		{
+			if (User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		/// <summary>
+		/// The FiBu parameters are cached statically with the connection of the class that loaded them first.
+		/// </summary>
+		public static void Zurücksetzen()
+		{
+			foreach (FieldInfo f in typeof(FiBuModul.FiBuEinrichtung.FiBuParameter).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+			Zurücksetzen();
+		}
+	}
+
+	/// <summary>
+	/// Datei > Import: the screens the menu opens (ZEPHIR project import), each created under Xvfb as its
+	/// handler creates it, and its import run on a small file into the client database.
+	/// </summary>
+	public class ImportDialogeTests : IClassFixture<ImportDialogeFixture>, IDisposable
+	{
+		private readonly ImportDialogeFixture mandant;
 		private readonly string ordner = Path.Combine(Path.GetTempPath(), "importdialoge_" + Guid.NewGuid().ToString("N"));
 		// the project import keeps its old-to-new key lists in C:\Importtemp (Mono: below the working folder)
 		private readonly string importtemp = Path.Combine(Directory.GetCurrentDirectory(), "C:", "Importtemp");
 
-		public ImportDialogeTests(MandantFixture Mandant)
+		public ImportDialogeTests(ImportDialogeFixture Mandant)
 		{
 			mandant = Mandant;
-			user = mandant.Anmelden();
+			mandant.Anmelden();
 			Directory.CreateDirectory(ordner);
 			Directory.CreateDirectory(importtemp);
 		}
 
 		public void Dispose()
 		{
-			user.Datenbankverbindung.Close();
 			Directory.Delete(ordner, true);
 			foreach (string f in Directory.GetFiles(importtemp, "Kosten*_07.txt"))
 				File.Delete(f);
@@ -40,6 +95,14 @@ namespace Tests
 		private static void Feld(object o, string name, object wert)
 		{
 			o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, wert);
+		}
+
+		private static string Quelle(string pfad)
+		{
+			for (DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+				if (File.Exists(Path.Combine(d.FullName, pfad)))
+					return Path.Combine(d.FullName, pfad);
+			throw new FileNotFoundException(pfad);
 		}
 
 		// Datei > Import > ZEPHIR Projekt: the screen opens on the client, and its cost centre step reads the structure and
@@ -67,13 +130,13 @@ namespace Tests
 			}
 			try
 			{
-			using (Import.ImportFromular form = new Import.ImportFromular(user))
-			{
-				form.Show();
-				Feld(form, "MDNr", "07");
-				Feld(form, "logfile", new Import.LogFile());
-				form.Kostenstellenimport(trans, struk);
-			}
+				using (Import.ImportFromular form = new Import.ImportFromular(mandant.User))
+				{
+					form.Show();
+					Feld(form, "MDNr", "07");
+					Feld(form, "logfile", new Import.LogFile());
+					form.Kostenstellenimport(trans, struk);
+				}
 			}
 			finally
 			{
@@ -81,7 +144,7 @@ namespace Tests
 					File.Delete(config);
 			}
 
-			DB_Connection db = user.Datenbankverbindung;
+			DB_Connection db = mandant.User.Datenbankverbindung;
 			Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT eTyp FROM kostenstelle WHERE aName=@B", new Parameter("B", "Werkstatt"))));
 			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT eTyp FROM kostenstelle WHERE aName=@B", new Parameter("B", "Auftrag 4711"))));
 			Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM kostenstelle WHERE aName=@B", new Parameter("B", "Fremd"))));
