@@ -67,7 +67,7 @@ namespace Tests
 	}
 
 	/// <summary>
-	/// Datei > Import: the screens the menu opens (ZEPHIR project import), each created under Xvfb as its
+	/// Datei > Import: the screens the menu opens (ZEPHIR project import, ASCII import), each created under Xvfb as its
 	/// handler creates it, and its import run on a small file into the client database.
 	/// </summary>
 	public class ImportDialogeTests : IClassFixture<ImportDialogeFixture>, IDisposable
@@ -148,6 +148,49 @@ namespace Tests
 			Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT eTyp FROM kostenstelle WHERE aName=@B", new Parameter("B", "Werkstatt"))));
 			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT eTyp FROM kostenstelle WHERE aName=@B", new Parameter("B", "Auftrag 4711"))));
 			Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM kostenstelle WHERE aName=@B", new Parameter("B", "Fremd"))));
+		}
+
+		// Datei > Import > ASCII: a rule set (profile with one customer script: ';'-separated ANSI file, four field
+		// assignments) is saved, loaded again as the dialog loads it, and its import creates one customer a line.
+		[Fact]
+		public void AsciiRuleSetImportsCustomerRows()
+		{
+			Benutzerimport.Base.ZephirSpalten.GetZephirFelderUndTypen(Benutzerimport.Base.ImportTyp.Kunden);
+			System.Collections.ArrayList felder = Benutzerimport.Base.ZephirSpalten.Felder;
+
+			Benutzerimport.Base.Profil profil = new Benutzerimport.Base.Profil();
+			profil.QueryEditmode();
+			profil.Name = "Kundenstamm";
+			profil.Speichern();
+			profil.NeuesSkript();
+			Benutzerimport.Base.ImportSkript skript = profil.AktuellesSkript;
+			skript.QueryEditmode();
+			skript.Importtyp = Benutzerimport.Base.ImportTyp.Kunden;
+			skript.TransferdateiPfad = Quelle("tests/Data/Import/kunden_ascii.txt");
+			skript.Dateiformat = Benutzerimport.Base.Dateityp.Textdatei;
+			skript.Codierung = Benutzerimport.Base.Codierung.ANSI;
+			skript.Trennzeichen = ';';
+			skript.Speichern();
+			string[] ziel = { "Nummer", "Firma_1", "Straße", "Ort" };
+			for (int i = 0; i < ziel.Length; i++)
+				skript.NeueFeldzuordnung(i, "Spalte " + (i + 1), felder.IndexOf(ziel[i]), ziel[i]);
+			skript.FeldZuordnungSpeichern();
+
+			Benutzerimport.Base.Profil geladen = new Benutzerimport.Base.Profil(profil.ID, WindowsControlLibrary.Interfaces.ImportModus.Normal);
+			geladen.EinzelSkriptLaden_(0);
+			Assert.Equal(4, geladen.AktuellesSkript.Feldzuordnung.Count);
+			Benutzerimport.Importklassen.KundenImport import = new Benutzerimport.Importklassen.KundenImport(geladen);
+			import.fortgeschritten += (max, erfolg, fehl, schritt, aktion) => { };
+			// as the dialog's start does: a log entry for the run, then read and import
+			geladen.LogEintragAnlegen();
+			import.LogMeldungEintragen(import.Scanner(false));
+			import.StarteImport();
+
+			Assert.Empty(geladen.AktuellerLogEintrag.LogMeldung);
+			Assert.Equal(2, geladen.AnzahlErfolgreich);
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			Assert.Equal("Müller Maschinenbau", db.getScalar("SELECT aFirm1 FROM kunden WHERE Nummer=10500"));
+			Assert.Equal("Aalen", db.getScalar("SELECT a.aOrt FROM kunden k JOIN anschrift a ON a.AnschriftID=k.AnschriftID WHERE k.Nummer=10501"));
 		}
 	}
 }

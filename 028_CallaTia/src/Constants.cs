@@ -379,6 +379,10 @@
 		/// </summary>
 		Mastermodul = PPS,
 		Fertigung = PPS,
+		/// <summary>
+		/// Einlagerungsverwaltung der Fertigungsaufträge, wie ihre Maske die Lizenz nennt: das Produkt PPS
+		/// </summary>
+		PPSFormular_EAnl = PPS,
 
 		/// <summary>
 		/// Masken des Personalmoduls (Personalstamm): das Produkt WaWi-Personal
@@ -757,6 +761,10 @@
 		/// EDIFACT-Profildialog für einen Profiltyp: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		EDIFACTProfilAllgemein = 0x22C0075,
+		/// <summary>
+		/// Auftragsliste (Verkauf > Berichte, WaWiVerbuchen.AuftragslistenFormular): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Einzelplatz = 0x2350075,
 
 		/// <summary>
 		/// ASCII-Import (Datei > Import > ASCII, Importdialog und sein Protokoll): eigener Wert, den kein Schlüssel hat
@@ -797,7 +805,24 @@
 		/// <summary>
 		/// PPS-Daten der Bestellvorschläge: eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		PPS_Data = 0x7F020075
+		PPS_Data = 0x7F020075,
+		/// <summary>
+		/// Das Programm (Einrichtung des Mandanten, Lizenzverwaltung): die Hauptlizenz, die das Hauptfenster öffnet, WaWi
+		/// </summary>
+		Zephir = WaWi,
+		/// <summary>
+		/// Masken, die die Testversion nennen (Kommissionierliste): wie Test
+		/// </summary>
+		Testversion = Null,
+		/// <summary>
+		/// PPS-Basis und PPS-Maschinendaten (Agenda des Terminals): das Produkt PPS, wie PPSMaschine
+		/// </summary>
+		PPSBasis = PPS,
+		PPSMaschinendaten = PPS,
+		/// <summary>
+		/// Handheld (Inventur-/Lagerscanner des Terminals): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		Handheld = 0x2300075
 	}
 }
 

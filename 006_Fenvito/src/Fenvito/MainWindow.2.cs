@@ -28,6 +28,7 @@
 	using WaWi;
 
 	using FiBuModul;
+	using PPS.Fertigungsaufträge.BDE;
 
 	using PersonalModul;
 	using Textmodul;

@@ -56,7 +56,7 @@ namespace Fenvito
             // The wait cursor covers only the construction of the correction form. It is reset
             // before the modal dialog blocks.
             Cursor = System.Windows.Forms.Cursors.WaitCursor;
-            PPS.PPSKorrektur k = new PPS.PPSKorrektur();
+            PPS.Korrektur.PPSKorrektur k = new PPS.Korrektur.PPSKorrektur();
             Cursor = System.Windows.Forms.Cursors.Default;
             k.ShowDialog();
 
@@ -535,7 +535,11 @@ namespace Fenvito
                     MessageBox.Show("Sie haben keine Lizenz für das Modul Managemengent/Intercompany erworben.\r\n\r\nBitte wenden Sie sich an ihren Fachhändler.", @"Lizenzfehler", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
+#if false // ArtikelFormular.StammartikelImportXML: the XML import (037 Artikelstamm/ImportExportXML) is not built (README)
                 WaWi.Artikel.Artikelstamm.ArtikelFormular.StammartikelImportXML(this, string.Empty);
+#else
+                NichtVerfügbar(miStammartikelImportXML);
+#endif
             }
             catch (System.Security.SecurityException ex)
             {
