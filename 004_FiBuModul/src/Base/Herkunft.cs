@@ -22,7 +22,8 @@ namespace FiBuModul.Base
         Summenbuchung = 7300,
         // Abschlussbuchungen der Bestandskonten (die DATEV-Auslagerung lässt sie aus): kein Code nennt ihren Wert.
         AbschlussBestandskonten = 7500,
-        // Buchungen des ASCII-Imports (Datei > Import > ASCII, FiBu-Buchungen; ImportVTB: als Vortrag importiert): eigene Werte, die kein Code nennt.
-        ImportFibu = 7900, ImportVTB = 7901
+        // Buchungen des ASCII-Imports (Datei > Import > ASCII, FiBu-Buchungen): ein eigener Wert, den kein Code nennt;
+        // als Vortrag importierte (ImportVTB) sind Vortragsbuchungen (SV), die die Auswertungen auslassen.
+        ImportFibu = 7900, ImportVTB = SV
     }
 }
