@@ -21,6 +21,9 @@ namespace FiBuModul.Base
         // Name of the VAT return (032): summary postings it leaves out; an own value no booking has yet.
         Summenbuchung = 7300,
         // Abschlussbuchungen der Bestandskonten (die DATEV-Auslagerung lässt sie aus): kein Code nennt ihren Wert.
-        AbschlussBestandskonten = 7500
+        AbschlussBestandskonten = 7500,
+        // Buchungen des ASCII-Imports (Datei > Import > ASCII, FiBu-Buchungen): ein eigener Wert, den kein Code nennt;
+        // als Vortrag importierte (ImportVTB) sind Vortragsbuchungen (SV), die die Auswertungen auslassen.
+        ImportFibu = 7900, ImportVTB = SV
     }
 }

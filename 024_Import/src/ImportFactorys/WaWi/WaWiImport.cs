@@ -21,6 +21,7 @@ using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 
 namespace Import.ImportFactorys.WaWi
 {
+	using Ansprechpartner = global::WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner;
     public partial class WaWiImport
     {
         private static int ArtikelIDFinden(string ArtikelNummer)
@@ -95,7 +96,7 @@ namespace Import.ImportFactorys.WaWi
             // the catalogue ID.
             if (Artikel == null)
             {
-                Stückpos.Art = PositionsTyp.LnkArtikel;
+                Stückpos.Art = PositionsTyp.Katalogartikel;
                 Stückpos.ArtikelID = r.ID;
                 Stückpos.WaWiEinheit = r.WaWiEinheit;
                 Stückpos.Einzelpreis = r.Einkaufspreis;
