@@ -31,7 +31,7 @@ namespace Import.KHK_Sage
         /// Builds a base sales position only for PosType 1. For any other type it returns null and
         /// writes no mapping.
         /// </summary>
-        private BasisArtikelPosition Create_BAP_VK(BelegBase Beleg, hemaDataSet.KHKVKBelegeRow vkBeleg, hemaDataSet.KHKVKBelegePositionenRow vkBelegPos)
+        private BasisArtikelPosition Create_BAP_VK(BelegBase Beleg, privoTor.KHKVKBelegeRow vkBeleg, privoTor.KHKVKBelegePositionenRow vkBelegPos)
         {
             BasisArtikelPosition position = null;
             if (vkBelegPos.PosType == 1)
@@ -179,7 +179,7 @@ namespace Import.KHK_Sage
         /// Creates a follow-up position from a predecessor, handles overdelivery, reconciles
         /// prices, books stock for orders and return orders, and records the mapping.
         /// </summary>
-        private FolgeArtikelPosition Create_FAP_VK(BelegController bc, BelegBase Beleg, IArtikelPosition vorBelegPos, hemaDataSet.KHKVKBelegePositionenRow ekBelegPos)
+        private FolgeArtikelPosition Create_FAP_VK(BelegController bc, BelegBase Beleg, IArtikelPosition vorBelegPos, privoTor.KHKVKBelegePositionenRow ekBelegPos)
         {
             // Proforma invoices leave the predecessor position unflagged.
             if (!BelegTypen.IsProformarechnung(Beleg.BelegTyp))

@@ -18,7 +18,7 @@ namespace Import.KHK_Sage
 	public partial class KHKImportDialog : System.Windows.Forms.Form
 	{
 		#region Lieferantenübernahme
-		WaWi.Belege.Base.BasisArtikelPosition Create_BAP_EK(BelegBase Beleg, hemaDataSet.KHKEKBelegeRow ekBeleg, hemaDataSet.KHKEKBelegePositionenRow ekBelegPos)
+		WaWi.Belege.Base.BasisArtikelPosition Create_BAP_EK(BelegBase Beleg, privoTor.KHKEKBelegeRow ekBeleg, privoTor.KHKEKBelegePositionenRow ekBelegPos)
 		{
 			WaWi.Belege.Base.BasisArtikelPosition bap = null;
 			// Only position type 1 produces a position; any other type returns null.
@@ -166,7 +166,7 @@ namespace Import.KHK_Sage
 		  BelegController bc
 		, BelegBase Beleg
 		, WaWi.Belege.Interfaces.IArtikelPosition vorBelegPos
-		, hemaDataSet.KHKEKBelegePositionenRow ekBelegPos
+		, privoTor.KHKEKBelegePositionenRow ekBelegPos
 		)
 		{
 			// Pro-forma invoices leave the predecessor's import flag untouched.

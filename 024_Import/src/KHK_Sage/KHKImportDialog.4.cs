@@ -322,8 +322,8 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
 
 					// Reloads the target document's source positions for each reference. The row
 					// is found by the composite key {belPosID, 1}.
-					kHKEKBelegePositionenTableAdapter.FillBy(hemaDataSet.KHKEKBelegePositionen, r.belID);
-					hemaDataSet.KHKEKBelegePositionenRow KHKPos = hemaDataSet.KHKEKBelegePositionen.Rows.Find(new object[] { r.belPosID, 1 }) as hemaDataSet.KHKEKBelegePositionenRow;
+					kHKEKBelegePositionenTableAdapter.FillBy(privoTor.KHKEKBelegePositionen, r.belID);
+					privoTor.KHKEKBelegePositionenRow KHKPos = privoTor.KHKEKBelegePositionen.Rows.Find(new object[] { r.belPosID, 1 }) as privoTor.KHKEKBelegePositionenRow;
 					WaWi.Belege.Interfaces.IArtikelPosition KHKposBase;
 					WaWi.Belege.Interfaces.IBeleg beleg = null;
 					// For an EBB predecessor with target ELR, the position is routed through a

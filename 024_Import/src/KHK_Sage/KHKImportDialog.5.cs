@@ -12,7 +12,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using DatabaseLibrary;
 using FiBuModul.Zahlungsbedingungen;
-using Import.KHK_Sage.hemaDataSetTableAdapters;
 using Logistik;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel;
@@ -45,7 +44,7 @@ namespace Import.KHK_Sage
                 }
                 return (short)-1;
             }
-            hemaDataSet.KHKZahlungskonditionenDataTable dataTable = hemaDataSet.KHKZahlungskonditionen;
+            privoTor.KHKZahlungskonditionenDataTable dataTable = privoTor.KHKZahlungskonditionen;
             kHKZahlungskonditionenTableAdapter.Fill(dataTable);
             // New IDs continue after the current maximum because AutoInc is off. If MAX is 500,
             // the first imported row gets 501.
@@ -62,7 +61,7 @@ namespace Import.KHK_Sage
                 System.Windows.Forms.Application.DoEvents();
                 try
                 {
-                    hemaDataSet.KHKZahlungskonditionenRow khkZahlungskonditionenRow = row as hemaDataSet.KHKZahlungskonditionenRow;
+                    privoTor.KHKZahlungskonditionenRow khkZahlungskonditionenRow = row as privoTor.KHKZahlungskonditionenRow;
                     // These conversions run only to fail early. A condition without a ";" part or
                     // with a non-numeric value throws before AddRow, so no half-filled row is
                     // written and the row is skipped with a notification.
@@ -116,12 +115,12 @@ namespace Import.KHK_Sage
             KHKImportDialog.dictLagerplatzIDs.Add(4, new Lager(Lager.GetLagerID("Werkzeug")).DefaultBereich.DefaultLagerPlatz.ID);
             KHKImportDialog.dictLagerplatzIDs.Add(5, new Lager(Lager.GetLagerID("Dosimetrie")).DefaultBereich.DefaultLagerPlatz.ID);
             new ZSortedList<int>();
-            hemaDataSet.KHKLagerplatzbestaendeDataTable dataTable = null;
-            foreach (DataTable table in this.hemaDataSet.Tables)
+            privoTor.KHKLagerplatzbestaendeDataTable dataTable = null;
+            foreach (DataTable table in this.privoTor.Tables)
             {
-                if (table is hemaDataSet.KHKLagerplatzbestaendeDataTable)
+                if (table is privoTor.KHKLagerplatzbestaendeDataTable)
                 {
-                    dataTable = table as hemaDataSet.KHKLagerplatzbestaendeDataTable;
+                    dataTable = table as privoTor.KHKLagerplatzbestaendeDataTable;
                     break;
                 }
             }
@@ -133,8 +132,8 @@ namespace Import.KHK_Sage
             {
                 try
                 {
-                    this.kHKLagerplatzbestaendeTableAdapter.FillBy(this.hemaDataSet.KHKLagerplatzbestaende);
-                    if (this.hemaDataSet.KHKLagerplatzbestaende.Count > 1)
+                    this.kHKLagerplatzbestaendeTableAdapter.FillBy(this.privoTor.KHKLagerplatzbestaende);
+                    if (this.privoTor.KHKLagerplatzbestaende.Count > 1)
                         break;
                 }
                 catch
@@ -160,7 +159,7 @@ namespace Import.KHK_Sage
                 }
                 try
                 {
-                    hemaDataSet.KHKLagerplatzbestaendeRow lagerplatzbestaendeRow = row as hemaDataSet.KHKLagerplatzbestaendeRow;
+                    privoTor.KHKLagerplatzbestaendeRow lagerplatzbestaendeRow = row as privoTor.KHKLagerplatzbestaendeRow;
                     // The loop runs until the current row's stock is added. A new article first
                     // resets the place, and a new place then gets a zero total before the row's
                     // stock is added.
@@ -341,10 +340,10 @@ namespace Import.KHK_Sage
         {
             try
             {
-                this.kHKBankverbindungenATableAdapter.FillBy(this.hemaDataSet.KHKBankverbindungenA, new int?(AdresseID));
+                this.kHKBankverbindungenATableAdapter.FillBy(this.privoTor.KHKBankverbindungenA, new int?(AdresseID));
                 // Only the first bank account of the address is imported, because the loop breaks
                 // after one row.
-                foreach (hemaDataSet.KHKBankverbindungenARow bankverbindungenARow in this.hemaDataSet.KHKBankverbindungenA)
+                foreach (privoTor.KHKBankverbindungenARow bankverbindungenARow in this.privoTor.KHKBankverbindungenA)
                 {
                     int _id = this.dbConn.InsertValues_ID("bankverbindungen", new Parameter("BankVerbindungenID", 0));
                     Bankverbindungen bankverbindungen = new Bankverbindungen(User.Current, _id);
@@ -372,8 +371,8 @@ namespace Import.KHK_Sage
         {
             try
             {
-                this.kHKBankverbindungenDTableAdapter.FillBy(this.hemaDataSet.KHKBankverbindungenD, new int?(AdresseID));
-                foreach (hemaDataSet.KHKBankverbindungenDRow bankverbindungenDrRow in this.hemaDataSet.KHKBankverbindungenD)
+                this.kHKBankverbindungenDTableAdapter.FillBy(this.privoTor.KHKBankverbindungenD, new int?(AdresseID));
+                foreach (privoTor.KHKBankverbindungenDRow bankverbindungenDrRow in this.privoTor.KHKBankverbindungenD)
                 {
                     int _id = this.dbConn.InsertValues_ID("bankverbindungen", new Parameter("BankVerbindungenID", 0));
                     Bankverbindungen bankverbindungen = new Bankverbindungen(User.Current, _id);

@@ -47,21 +47,21 @@ namespace Import.KHK_Sage
 
             Kategorien_anlegen();
 
-            kHKArtikelVariantenTableAdapter.Fill(zalvefenDataSet.KHKArtikelVarianten);
-            kHKArtikelTableAdapter.Fill(zalvefenDataSet.KHKArtikel);
+            kHKArtikelVariantenTableAdapter.Fill(privoTor.KHKArtikelVarianten);
+            kHKArtikelTableAdapter.Fill(privoTor.KHKArtikel);
 
-            int nRows = zalvefenDataSet.Tables[0].Rows.Count;
+            int nRows = privoTor.Tables[0].Rows.Count;
 
-            zalvefenDataSet.KHKArtikelDataTable dt_KHKArtikel = null;
-            zalvefenDataSet.KHKArtikelVariantenDataTable dt_KHKArtikelVarianten = null;
+            privoTor.KHKArtikelDataTable dt_KHKArtikel = null;
+            privoTor.KHKArtikelVariantenDataTable dt_KHKArtikelVarianten = null;
             // The typed tables are located by their type, so their position in the data set does
             // not matter.
-            foreach (DataTable dt in zalvefenDataSet.Tables)
+            foreach (DataTable dt in privoTor.Tables)
             {
-                if (dt is zalvefenDataSet.KHKArtikelDataTable)
-                    dt_KHKArtikel = dt as zalvefenDataSet.KHKArtikelDataTable;
-                else if (dt is zalvefenDataSet.KHKArtikelVariantenDataTable)
-                    dt_KHKArtikelVarianten = dt as zalvefenDataSet.KHKArtikelVariantenDataTable;
+                if (dt is privoTor.KHKArtikelDataTable)
+                    dt_KHKArtikel = dt as privoTor.KHKArtikelDataTable;
+                else if (dt is privoTor.KHKArtikelVariantenDataTable)
+                    dt_KHKArtikelVarianten = dt as privoTor.KHKArtikelVariantenDataTable;
             }
 
             #region nach Artikeln
@@ -72,14 +72,14 @@ namespace Import.KHK_Sage
                 // processed while it runs.
                 Application.DoEvents();
 
-                zalvefenDataSet.KHKArtikelRow Artikel = row as zalvefenDataSet.KHKArtikelRow;
+                privoTor.KHKArtikelRow Artikel = row as privoTor.KHKArtikelRow;
                 // Only client 1 is imported. Every row still advances the progress bar.
                 if (Artikel.Mandant == 1)
                 {
                     DataRow[] vv = dt_KHKArtikelVarianten.Select("ArtikelNummer=" + Artikel.Artikelnummer);
 
                     // Only the first variant row for the article number is used.
-                    zalvefenDataSet.KHKArtikelVariantenRow var = (vv != null && vv.Length > 0) ? vv[0] as zalvefenDataSet.KHKArtikelVariantenRow : null;
+                    privoTor.KHKArtikelVariantenRow var = (vv != null && vv.Length > 0) ? vv[0] as privoTor.KHKArtikelVariantenRow : null;
 
                     int vid;
                     BasisArtikel bsa;
@@ -426,14 +426,14 @@ namespace Import.KHK_Sage
                 dataTable.Next();
             }
 
-            kHKArtikelLieferantTableAdapter.Fill(zalvefenDataSet.KHKArtikelLieferant);
+            kHKArtikelLieferantTableAdapter.Fill(privoTor.KHKArtikelLieferant);
 
-            foreach (DataRow row in zalvefenDataSet.KHKArtikelLieferant.Rows)
+            foreach (DataRow row in privoTor.KHKArtikelLieferant.Rows)
             {
                 ww.progressBar1.PerformStep();
                 Application.DoEvents();
 
-                zalvefenDataSet.KHKArtikelLieferantRow arel = row as zalvefenDataSet.KHKArtikelLieferantRow;
+                privoTor.KHKArtikelLieferantRow arel = row as privoTor.KHKArtikelLieferantRow;
                 if (arel.Mandant == 1)
                 {
                     // Only supplier entries whose number starts with "K" are imported.
@@ -565,13 +565,13 @@ namespace Import.KHK_Sage
         {
             RabattCollection rc = new RabattCollection();
 
-            kHKArtikelLieferantPreise.Fill(zalvefenDataSet.KHKArtikelLieferantPreise);
+            kHKArtikelLieferantPreise.Fill(privoTor.KHKArtikelLieferantPreise);
 
             int i = 0;
             ww.progressBar1.Step = 10;
 
             int lfMinNummer = MinKontokorrentNummer();
-            foreach (DataRow row in zalvefenDataSet.KHKArtikelLieferantPreise.Rows)
+            foreach (DataRow row in privoTor.KHKArtikelLieferantPreise.Rows)
             {
                 // The progress bar advances once every 10 rows with a step of 10, so each row
                 // still counts as one unit.
@@ -582,7 +582,7 @@ namespace Import.KHK_Sage
                     i = 0;
                 }
 
-                zalvefenDataSet.KHKArtikelLieferantPreiseRow ap = row as zalvefenDataSet.KHKArtikelLieferantPreiseRow;
+                privoTor.KHKArtikelLieferantPreiseRow ap = row as privoTor.KHKArtikelLieferantPreiseRow;
                 Rabatt r = new Rabatt(rc);
                 r.WaWiBereich = WaWiBereich.Einkauf;
                 r.Menge = ap.AbMenge;

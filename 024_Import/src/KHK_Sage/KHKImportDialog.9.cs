@@ -226,7 +226,7 @@ namespace Import.KHK_Sage
       dsBelegPos = null;
       dtBelegPos = null;
       sFilePath = Create_DS_BelegPos(false);
-      this.zalvefenDataSet.KHKVKBelege.Rows.Clear();
+      this.privoTor.KHKVKBelege.Rows.Clear();
       foreach (DataRow r in this.dtBelege.Rows)
       {
        ww.progressBar1.PerformStep();
@@ -266,13 +266,13 @@ namespace Import.KHK_Sage
  Token ta = new Token();
  var belegController = WaWi.Belege.Base.BelegController.CreateBelegControllerStrong("KHKBelegImport");
 
- var dtVorgaenge = zalvefenDataSet.KHKVKBelege;
+ var dtVorgaenge = privoTor.KHKVKBelege;
  ww.progressBar1.Maximum = dictOffeneBelege.Keys.Count;
 
  // Tries the fill twice. A first failure is swallowed and retried, and a second one is rethrown.
  for (int ti = 0; ti < 2; ti++)
  {
-   try { kHKVKBelegeTableAdapter.Fill(zalvefenDataSet.KHKVKBelege); }
+   try { kHKVKBelegeTableAdapter.Fill(privoTor.KHKVKBelege); }
    catch { if (ti > 0) throw; continue; }
    break;
  }
@@ -284,7 +284,7 @@ namespace Import.KHK_Sage
    var r = dtVorgaenge.Rows.Find(new object[] { belId, 1 });
    try
    {
-    var row = r as zalvefenDataSet.KHKVKBelegeRow;
+    var row = r as privoTor.KHKVKBelegeRow;
     switch (row.Belegkennzeichen)
     {
     case "VVA": belegtyp = WindowsControlLibrary.Belege.BelegTyp.Angebot; break;
@@ -511,7 +511,7 @@ namespace Import.KHK_Sage
  {
  Artikel.CacheDataFromDB = true;
 
- var dtVorgaengePos = zalvefenDataSet.KHKVKBelegePositionen;
+ var dtVorgaengePos = privoTor.KHKVKBelegePositionen;
 
  Token ta = new Token();
  var belegController = WaWi.Belege.Base.BelegController.CreateBelegControllerStrong("KHKBelegImport");
@@ -524,25 +524,25 @@ namespace Import.KHK_Sage
 
  // The header table is refilled only when it is empty. Do_Import_VKBelegPos clears it before the
  // loop, so this refill happens once per run.
- if (zalvefenDataSet.KHKVKBelege.Rows.Count == 0)
+ if (privoTor.KHKVKBelege.Rows.Count == 0)
  {
   for (int ti = 0; ti < 2; ti++)
   {
    try
    {
-    kHKVKBelegeTableAdapter.FillBy(zalvefenDataSet.KHKVKBelege);
+    kHKVKBelegeTableAdapter.FillBy(privoTor.KHKVKBelege);
     break;
    }
    catch { if (ti > 0) throw; }
   }
  }
- var rVorgang = zalvefenDataSet.KHKVKBelege.Rows.Find(new object[] { KHKBelegID, 1 }) as zalvefenDataSet.KHKVKBelegeRow;
+ var rVorgang = privoTor.KHKVKBelege.Rows.Find(new object[] { KHKBelegID, 1 }) as privoTor.KHKVKBelegeRow;
 
  for (int ti = 0; ti < 2; ti++)
  {
   try
   {
-   kHKVKBelegePositionenTableAdapter.FillBy(zalvefenDataSet.KHKVKBelegePositionen, KHKBelegID);
+   kHKVKBelegePositionenTableAdapter.FillBy(privoTor.KHKVKBelegePositionen, KHKBelegID);
    break;
   }
   catch { if (ti > 0) throw; }
@@ -553,12 +553,12 @@ namespace Import.KHK_Sage
  newBeleg.History.Enabled = false;
 
  newBeleg.QueryEditmode();
- zalvefenDataSet.KHKVKBelegePositionenDataTable dtVBP = this.zalvefenDataSet.KHKVKBelegePositionen;
+ privoTor.KHKVKBelegePositionenDataTable dtVBP = this.privoTor.KHKVKBelegePositionen;
  foreach (DataRow rVorgangsPosition in dtVBP.Rows)
  {
   try
   {
-   var row = rVorgangsPosition as zalvefenDataSet.KHKVKBelegePositionenRow;
+   var row = rVorgangsPosition as privoTor.KHKVKBelegePositionenRow;
    if (row.PosType == 1)
    {
     if (row.StuecklistenTyp == 0)
