@@ -29,7 +29,7 @@ namespace Import.KHK_Sage
         /// of type VorbelegTyp. Returns false only when the document mapping cannot be loaded.
         /// VorgangID 0 means all transactions from 2010 on.
         /// </summary>
-        bool VK_Referenz_Abarbeiter(string VorbelegTyp, string ZielbelegTyp, bool Ref2, bool Ref3, int VorgangID)
+        bool VK_Referenz_Abarbeiter(string VorbelegTyp, string ZielbelegTyp, bool Ref2 = false, bool Ref3 = false, int VorgangID = 0)
         {
             dsBelege = null;
             dtBelege = null;

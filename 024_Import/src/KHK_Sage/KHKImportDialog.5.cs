@@ -20,6 +20,7 @@ using WaWi.Geschäftspartner;
 using WaWi;
 namespace Import.KHK_Sage
 {
+  using Ansprechpartner = WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner;
   public partial class KHKImportDialog : Form
   {
         private short Zahlungskonditionen_Import()
@@ -83,11 +84,11 @@ namespace Import.KHK_Sage
                     zdt1.Update();
                     // The dictionaries keep the first ZBedID per matchcode. A duplicate matchcode
                     // is still inserted but not mapped.
-                    if (!KHKImportDialog.dictZahlungsKondKHK.ContainsKey(khkZahlungskonditionenRow.Zahlungskond))
+                    if (!this.dictZahlungsKondKHK.ContainsKey(khkZahlungskonditionenRow.Zahlungskond))
                     {
                         int int32 = zdt1.GetInt32("ZBedID");
-                        KHKImportDialog.dictZahlungsKondKHK.Add(khkZahlungskonditionenRow.Zahlungskond, int32);
-                        KHKImportDialog.dictZahlungsKond.Add(int32, new Zahlungsbedingung(current, int32));
+                        this.dictZahlungsKondKHK.Add(khkZahlungskonditionenRow.Zahlungskond, int32);
+                        this.dictZahlungsKond.Add(int32, new Zahlungsbedingung(current, int32));
                     }
                 }
                 catch (Exception ex)
@@ -107,13 +108,13 @@ namespace Import.KHK_Sage
             // All stock is reset to zero first, so articles missing from the source end up with no
             // stock.
             dbConn.nonquery("UPDATE lagervariante SET fpBestand=0");
-            KHKImportDialog.dictLagerplatzIDs.Clear();
+            this.dictLagerplatzIDs.Clear();
             // The source storage place IDs 3, 4 and 5 are mapped to the default storage place of
             // the named warehouses. Source places not in this map are skipped by
             // UpdateLagerBestand.
-            KHKImportDialog.dictLagerplatzIDs.Add(3, new Lager(Lager.GetLagerID("Spritzerei")).DefaultBereich.DefaultLagerPlatz.ID);
-            KHKImportDialog.dictLagerplatzIDs.Add(4, new Lager(Lager.GetLagerID("Werkzeug")).DefaultBereich.DefaultLagerPlatz.ID);
-            KHKImportDialog.dictLagerplatzIDs.Add(5, new Lager(Lager.GetLagerID("Dosimetrie")).DefaultBereich.DefaultLagerPlatz.ID);
+            this.dictLagerplatzIDs.Add(3, new Lager(Lager.GetLagerID("Spritzerei")).DefaultBereich.DefaultLagerPlatz.ID);
+            this.dictLagerplatzIDs.Add(4, new Lager(Lager.GetLagerID("Werkzeug")).DefaultBereich.DefaultLagerPlatz.ID);
+            this.dictLagerplatzIDs.Add(5, new Lager(Lager.GetLagerID("Dosimetrie")).DefaultBereich.DefaultLagerPlatz.ID);
             new ZSortedList<int>();
             privoTor.KHKLagerplatzbestaendeDataTable dataTable = null;
             foreach (DataTable table in this.privoTor.Tables)
@@ -213,7 +214,7 @@ namespace Import.KHK_Sage
             if (scalar == null)
                 return 0;
             int lagerplatzID;
-            if (!KHKImportDialog.dictLagerplatzIDs.TryGetValue(KHKLagerplatzID, out lagerplatzID))
+            if (!this.dictLagerplatzIDs.TryGetValue(KHKLagerplatzID, out lagerplatzID))
                 return 0;
             int int32 = Convert.ToInt32(scalar);
             ZephirDataTable zephirDataTable = new ZephirDataTable(this.dbConn, "lagervariante", "SELECT * FROM lagervariante WHERE VariantenID=" + int32.ToString() + " AND LagerplatzID=" + lagerplatzID.ToString(), (ColumnDescriptor[])null, new string[1]

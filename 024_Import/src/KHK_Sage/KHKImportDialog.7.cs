@@ -292,12 +292,12 @@ namespace Import.KHK_Sage
                         // The six price tiers are the purchase price plus 30, 25, 20, 15, 10 and 5
                         // percent, each passed through Round_1c(2). A price of 10.00 gives 13.00,
                         // 12.50, 12.00, 11.50, 11.00 and 10.50.
-                        preise[0] = (artikel.EKPmanuell * (decimal)1.30).Round_1c(2);
-                        preise[1] = (artikel.EKPmanuell * (decimal)1.25).Round_1c(2);
-                        preise[2] = (artikel.EKPmanuell * (decimal)1.20).Round_1c(2);
-                        preise[3] = (artikel.EKPmanuell * (decimal)1.15).Round_1c(2);
-                        preise[4] = (artikel.EKPmanuell * (decimal)1.10).Round_1c(2);
-                        preise[5] = (artikel.EKPmanuell * (decimal)1.05).Round_1c(2);
+                        preise[0] = WindowsControlLibrary.FMath.Round_1c(artikel.EKPmanuell * (decimal)1.30);
+                        preise[1] = WindowsControlLibrary.FMath.Round_1c(artikel.EKPmanuell * (decimal)1.25);
+                        preise[2] = WindowsControlLibrary.FMath.Round_1c(artikel.EKPmanuell * (decimal)1.20);
+                        preise[3] = WindowsControlLibrary.FMath.Round_1c(artikel.EKPmanuell * (decimal)1.15);
+                        preise[4] = WindowsControlLibrary.FMath.Round_1c(artikel.EKPmanuell * (decimal)1.10);
+                        preise[5] = WindowsControlLibrary.FMath.Round_1c(artikel.EKPmanuell * (decimal)1.05);
                     }
 
                     artikel.Gebindeverwaltung = false;

@@ -15,6 +15,7 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.ZephirEinrichtung;
 
 using DatabaseLibrary;
 
@@ -351,7 +352,7 @@ namespace Import.KHK_Sage
     if (!row.IsReferenzzeichenNull())
     {
      string sAnsprechpartner = row.Referenzzeichen;
-     newBeleg.Ansprechpartner = Lade_Ansprechpartner(sAnsprechpartner, "", gp, false);
+     newBeleg.Ansprechpartner = EJ(sAnsprechpartner, "", gp, false);
      // An unknown contact person is kept as free text.
      if (newBeleg.Ansprechpartner == null)
       newBeleg.LieferantenAnsp = sAnsprechpartner;

@@ -69,10 +69,10 @@ namespace WindowsControlLibrary.Belege
 		public static bool IsVerkaufBeleg(BelegTyp typ) { return IsVerkaufbeleg(typ); }
 		/// <summary>Ob die beiden Belegtypen zu verschiedenen Bereichen (Einkauf, Verkauf, Lager) gehören.</summary>
 		public static bool VerschiedeneWaWiBereiche(BelegTyp a, BelegTyp b) { return ((int)a & (Einkauf | Lager)) != ((int)b & (Einkauf | Lager)); }
-		public static bool IsHauptbeleg(BelegTyp typ) { return ((int)Map(typ) & Hauptbeleg) != 0; }
+		public static bool IsHauptbeleg(this BelegTyp typ) { return ((int)Map(typ) & Hauptbeleg) != 0; }
 		public static bool IsRechnungsbeleg(this BelegTyp typ) { return ((int)typ & Rechnung) != 0 || Map(typ) == BelegTyp.VKR || Map(typ) == BelegTyp.ER || Name(typ, "rechnung", "rechung", "invoice"); }
 		public static bool IsProformarechnung(BelegTyp typ) { return Name(typ, "proforma"); }
-		public static bool IsGutschriftbeleg(BelegTyp typ) { return Name(typ, "gutschrift", "gutschift", "credit"); }
+		public static bool IsGutschriftbeleg(this BelegTyp typ) { return Name(typ, "gutschrift", "gutschift", "credit"); }
 		public static bool IsLieferschein(BelegTyp typ) { return Name(typ, "lieferschein", "deliverynote"); }
 		public static bool IsAbrufbeleg(BelegTyp typ) { return Name(typ, "abruf"); }
 		public static bool IsStornobeleg(BelegTyp typ) { return Name(typ, "storno"); }
