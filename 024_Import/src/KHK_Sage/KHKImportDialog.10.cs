@@ -186,11 +186,11 @@ namespace Import.KHK_Sage
             {
                 if (vorBelegPos is BasisArtikelPosition)
                 {
-                    (vorBelegPos as BasisArtikelPosition).Only4Import_SetData(true);
+                    (vorBelegPos as BasisArtikelPosition).Only4Import_SetData(true, null, null, null, null);
                 }
                 else if (vorBelegPos is FolgeArtikelPosition)
                 {
-                    (vorBelegPos as FolgeArtikelPosition).Only4Import_SetData(true);
+                    (vorBelegPos as FolgeArtikelPosition).Only4Import_SetData(true, null, null, null, null);
                 }
             }
             // The order's own address is captured before saving and copied into the first delivery
@@ -230,7 +230,7 @@ namespace Import.KHK_Sage
                         position.Rabatt = (1M - (gesamtPreisNetto / (position.EinzelPreisNetto * position.Menge))) * 100M;
                     }
                 }
-                position.Only4Import_SetData(true);
+                position.Only4Import_SetData(true, null, null, null, null);
                 position.Save();
             }
             decimal restMenge = 0M;

@@ -137,7 +137,7 @@ namespace Import.KHK_Sage
 							// The base position and the order are saved before the mapping row is
 							// built, because that row needs auftrag.ID and basisPosition.ID.
 							basisPosition.Save();
-							basisPosition.Only4Import_SetData(true);
+							basisPosition.Only4Import_SetData(true, null, null, null, null);
 							auftrag.Save();
 							// The dummy IDs are counted downward until they are no longer used as
 							// keys. This keeps synthetic mapping rows from colliding with existing
@@ -435,7 +435,7 @@ namespace Import.KHK_Sage
 												}
 											}
 										}
-										fremdPosition.Only4Import_SetData(true, fremdPosition.Menge, fremdPosition.Menge, fremdPosition.Menge);
+										fremdPosition.Only4Import_SetData(true, fremdPosition.Menge, fremdPosition.Menge, fremdPosition.Menge, null);
 										fremdPosition.Save();
 										if (!dtBelegPos.Rows.Contains(belPosID))
 										{

@@ -469,7 +469,7 @@ namespace Import.KHK_Sage
                     ww.progressBar1.PerformStep();
                     Application.DoEvents();
                     BelegBase bWErl = ctrl.Lade_Beleg(iBelID);
-                    BelegBase bRE = ctrl.Erzeuge_Beleg(BelegTyp.Einkaufrechnung, token);
+                    BelegBase bRE = ctrl.Erzeuge_Beleg(BelegTyp.Einkaufsrechnung, token);
                     bRE.Geschäftspartner = bWErl.Geschäftspartner;
                     bRE.BelegNummer = bWErl.BelegNummer;
                     bRE.BelegNummer2 = bWErl.BelegNummer2;

@@ -174,11 +174,11 @@ namespace Import.KHK_Sage
 			{
 				if ((vorBelegPos is WaWi.Belege.Base.BasisArtikelPosition))
 				{
-					(vorBelegPos as BasisArtikelPosition).Only4Import_SetData(true);
+					(vorBelegPos as BasisArtikelPosition).Only4Import_SetData(true, null, null, null, null);
 				}
 				else if ((vorBelegPos is WaWi.Belege.Base.FolgeArtikelPosition))
 				{
-					(vorBelegPos as FolgeArtikelPosition).Only4Import_SetData(true);
+					(vorBelegPos as FolgeArtikelPosition).Only4Import_SetData(true, null, null, null, null);
 				}
 			}
 			if (vorBelegPos is BasisArtikelPosition)
@@ -226,7 +226,7 @@ namespace Import.KHK_Sage
 
 				}
 
-				bvbp.Only4Import_SetData(true);
+				bvbp.Only4Import_SetData(true, null, null, null, null);
 				bvbp.Save();
 			}
 			// The follow-up quantity is capped at the predecessor quantity. For a base predecessor

@@ -356,7 +356,7 @@ namespace Import.KHK_Sage
                         bankverbindung.Bank = Bank.LoadByBLZ(this.dbConn, bankverbindungenARow.BLZ, bankverbindungenARow.Institut, "", "", "", "", "", "", bankverbindung.SWIFT);
                     // A missing SWIFT is taken from the bank found by its bank code.
                     if (bankverbindung.SWIFT == "" && bankverbindung.Bank != null)
-                        bankverbindung.SWIFT = bankverbindung.Bank.Swift;
+                        bankverbindung.SWIFT = bankverbindung.Bank.SWIFT;
                     bankverbindungen.Save();
                     GP.SetBankverbindungen(bankverbindungen);
                     break;
@@ -384,7 +384,7 @@ namespace Import.KHK_Sage
                     if (!bankverbindungenDrRow.IsNull("BLZ"))
                         bankverbindung.Bank = Bank.LoadByBLZ(this.dbConn, bankverbindungenDrRow.BLZ, bankverbindungenDrRow.Institut, "", "", "", "", "", "", bankverbindung.SWIFT);
                     if (bankverbindung.SWIFT == "" && bankverbindung.Bank != null)
-                        bankverbindung.SWIFT = bankverbindung.Bank.Swift;
+                        bankverbindung.SWIFT = bankverbindung.Bank.SWIFT;
                     bankverbindungen.Save();
                     GP.SetBankverbindungen(bankverbindungen);
                     break;

@@ -525,7 +525,7 @@ ORDER BY 1,Sortierung";
                 BelegTyp.AngebotKunde,
                 BelegTyp.Auftragsbestätigung,
                 BelegTyp.BestellvorschlagEk,
-                BelegTyp.Einkaufbestellung,
+                BelegTyp.EinkaufBestellung,
                 BelegTyp.LieferscheinEingang,
                 BelegTyp.Wareneingang,
                 BelegTyp.Bedarfe,

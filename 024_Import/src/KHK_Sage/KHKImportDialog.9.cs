@@ -15,7 +15,7 @@ using WindowsControlLibrary.SpecialControls.Einheiten;
 using WindowsControlLibrary.AnschriftControls;
 using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Misc;
-using WindowsControlLibrary.ZephirEinrichtung;
+using ZephirEinrichtung = WindowsControlLibrary.ZephirEinrichtung;
 
 using DatabaseLibrary;
 
