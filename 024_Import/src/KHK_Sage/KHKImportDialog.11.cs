@@ -699,10 +699,10 @@ namespace Import.KHK_Sage
 									{
 										foreach (int id in originalRabatt.Keys)
 										{
-											IArtikelPosition artikelPosition = beleg.ArtikelPositionen.GetByID(id, isBelegPosition: false);
+											IArtikelPosition artikelPosition = beleg.ArtikelPositionen.GetByID(id, IstBasisArtikelPosition: false);
 											if (artikelPosition == null)
 											{
-												artikelPosition = beleg.ArtikelPositionen.GetByID(id, isBelegPosition: true);
+												artikelPosition = beleg.ArtikelPositionen.GetByID(id, IstBasisArtikelPosition: true);
 											}
 											if (artikelPosition != null)
 											{
@@ -714,10 +714,10 @@ namespace Import.KHK_Sage
 									{
 										foreach (int id in originalRabatt.Keys)
 										{
-											IArtikelPosition artikelPosition = beleg.ArtikelPositionen.GetByID(id, isBelegPosition: false);
+											IArtikelPosition artikelPosition = beleg.ArtikelPositionen.GetByID(id, IstBasisArtikelPosition: false);
 											if (artikelPosition == null)
 											{
-												artikelPosition = beleg.ArtikelPositionen.GetByID(id, isBelegPosition: true);
+												artikelPosition = beleg.ArtikelPositionen.GetByID(id, IstBasisArtikelPosition: true);
 											}
 											if (artikelPosition != null)
 											{
