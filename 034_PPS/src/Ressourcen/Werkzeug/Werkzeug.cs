@@ -445,7 +445,7 @@ namespace PPS.Ressourcen.Werkzeug
                     // Werkbereich instead of failing.
                     this.werkbereich = Werkbereich.GetWerkbereich(reader.GetNullsafeInt("werkbereichID"));
                 }
-                catch (FenvitoRecordNotFoundException)
+                catch (ZephirRecordNotFoundException)
                 {
                     this.werkbereich = null;
                 }

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the production screens that came into the build with the fold (issue 19),
+	/// made from the shipped schema, with the test account logged in.
+	/// </summary>
+	public sealed class ProduktionFoldFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_ppsfold");
+
+		public ProduktionFoldFixture()
+		{
+			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
+			datenbank.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"), new Parameter("fpKurs", 1), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", DateTime.Today), new Parameter("dateRefDatum", DateTime.Today));
+			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "PPS-Test"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
+			// the roots of the type trees of tools (2) and worker groups (7), as every client has them
+			foreach (int typ in new[] { 2, 7 })
+				datenbank.Conn.InsertValues("strukturtyp", new Parameter("StrukturTypID", typ), new Parameter("aBezeichnung", "Typ " + typ),
+					new Parameter("lft", 1), new Parameter("rgt", 2), new Parameter("root", typ), new Parameter("bLoeschsperre", true));
+			// the default plant area, where new resources go
+			datenbank.Conn.InsertValues("werkbereich", new Parameter("WerkBereichID", 1), new Parameter("aWerkBereichNummer", "W1"), new Parameter("aMatchCode", "Werk"),
+				new Parameter("dateErstelltAm", DateTime.Today), new Parameter("bStandardwerkbereich", true));
+			datenbank.Conn.InsertValues("bereiche", new Parameter("WerkbereichID", 1), new Parameter("aBez", "Werk"), new Parameter("lft", 1), new Parameter("rgt", 2), new Parameter("root", 1));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>Makes the test account of this client User.Current again (another test class may have logged in since).</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	public class ProduktionFoldTests : IClassFixture<ProduktionFoldFixture>
+	{
+		private readonly ProduktionFoldFixture mandant;
+		private readonly ITestOutputHelper aus;
+
+		public ProduktionFoldTests(ProduktionFoldFixture Mandant, ITestOutputHelper Aus)
+		{
+			mandant = Mandant;
+			aus = Aus;
+			mandant.Anmelden();
+		}
+
+		/// <summary>Creates the screen as its menu handler does, shows it under Xvfb and closes it again.</summary>
+		private static void Öffnen(Func<Form> Neu)
+		{
+			using (Form form = Neu())
+			{
+				form.Show();
+				Application.DoEvents();
+				Assert.True(form.Visible);
+			}
+		}
+
+		// Produktion > Ressourcen > Werkzeuge: a new tool is stored at once with the next running number and read
+		// back; the tool mask opens. (Saving changes needs the edit lock, which a reloaded tool loses: README.)
+		[Fact]
+		public void NewToolIsStoredWithItsNumberAndReadBack()
+		{
+			PPS.Ressourcen.Werkzeug.Werkzeug wz = new PPS.Ressourcen.Werkzeug.Werkzeug();
+			Assert.True(wz.ID > 0);
+			Assert.NotEqual("", wz.Nummer);
+			PPS.Ressourcen.Werkzeug.Werkzeug gelesen = new PPS.Ressourcen.Werkzeug.Werkzeug(wz.ID);
+			Assert.Equal(wz.Nummer, gelesen.Nummer);
+			Assert.NotEqual(wz.Nummer, new PPS.Ressourcen.Werkzeug.Werkzeug().Nummer);
+			Öffnen(() => new PPS.Ressourcen.Werkzeug.WerkzeugeFormular());
+		}
+
+		// Produktion > Ressourcen > Werkzeuge: a tool without a number is refused before anything is written.
+		[Fact]
+		public void ToolWithoutNumberIsRefused()
+		{
+			PPS.Ressourcen.Werkzeug.Werkzeug wz = new PPS.Ressourcen.Werkzeug.Werkzeug();
+			wz.Nummer = "";
+			ApplicationException ex = Assert.Throws<ApplicationException>(() => wz.Save());
+			Assert.Contains("Nummer", ex.Message);
+		}
+
+		// Produktion > Ressourcen > Arbeitskraftgruppen
+		[Fact]
+		public void WorkerGroupMaskOpens()
+		{
+			Öffnen(() => new PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppeFormular());
+		}
+
+		// QMS > Prüfmittel: a test equipment item saved in edit mode is read back with number and name; the mask opens.
+		[Fact]
+		public void TestEquipmentIsSavedAndReadBack()
+		{
+			QMModul.OBRAVO.Prüfmittel pm = new QMModul.OBRAVO.Prüfmittel();
+			pm.Bezeichnung = "Messschieber";
+			pm.Save();
+			pm.LeaveEditmode();
+			QMModul.OBRAVO.Prüfmittel gelesen = new QMModul.OBRAVO.Prüfmittel(pm.ID);
+			Assert.Equal("Messschieber", gelesen.Bezeichnung);
+			Assert.Equal(pm.Nummer, gelesen.Nummer);
+			Öffnen(() => new QMModul.OBRAVO.PrüfmittelFormular(false));
+		}
+
+		// Produktion > Ressourcen > Maschinenpools / Arbeitskraftpools: the pool mask opens for both pool types.
+		[Fact]
+		public void PoolMasksOpen()
+		{
+			Öffnen(() => new PPS.Ressourcen.Pool.ResPoolFormular(PPS.Ressourcen.Pool.PoolTyp.MaschinenPool));
+			Öffnen(() => new PPS.Ressourcen.Pool.ResPoolFormular(PPS.Ressourcen.Pool.PoolTyp.LohnPool));
+		}
+
+		// Produktion > Ressourcen > Arbeitskräfte
+		[Fact]
+		public void WorkerMaskOpens()
+		{
+			Öffnen(() => new PPS.Ressourcen.Mitarbeiter.ArbeitskraftFormular());
+		}
+
+		// Produktion > Ressourcen > Ressourcenkarten
+		[Fact]
+		public void ResourceCardDialogOpens()
+		{
+			Öffnen(() => new PPS.Ressourcen.RessLaufkarten.RessLaufkartenDialog());
+		}
+
+		// Produktion > Arbeitsvorbereitung > Verantwortungsbereiche
+		[Fact]
+		public void ResponsibilityAreasOpen()
+		{
+			Öffnen(() => new PPS.Planung.Technologien.Verantwortungsbereich.VerantwortungsBereichÜbersicht());
+		}
+
+		// Produktion > Fertigung > Einlagerungsverwaltung
+		[Fact]
+		public void StockEntryOfOrdersOpens()
+		{
+			Öffnen(() => new PPS.Fertigungsaufträge.Lagerverwaltung.EinlagerungsverwaltungFormular());
+		}
+
+		// Produktion > Fertigung > Materialentnahme-Korrektur (and Datei > Dienste)
+		[Fact]
+		public void MaterialWithdrawalCorrectionOpens()
+		{
+			Öffnen(() => new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeKorrekturFormular());
+		}
+
+		// QMS > Prüfpläne / Prüfaufträge: the masks open in normal mode (their data classes: ProduktionJobsTests).
+		[Fact]
+		public void TestPlanAndTestOrderMasksOpen()
+		{
+			Öffnen(() => new QMModul.OBRAVO.PrüfplanFormular(QMModul.OBRAVO.PlanFensterModus.Normal));
+			Öffnen(() => new QMModul.OBRAVO.PrüfauftragFormular(QMModul.OBRAVO.PlanFensterModus.Normal));
+		}
+
+		// Datei > Dienste > PPS-Migration, PPS-Korrektur, Alte Fertigungsaufträge löschen, Korrektur Fremdleistungspositionen
+		[Fact]
+		public void ProductionServicesOpen()
+		{
+			Öffnen(() => new PPS.PPS_MigrationForm());
+			Öffnen(() => new PPS.Korrektur.PPSKorrektur());
+			Öffnen(() => new PPS.Fertigungsaufträge.FertigungsaufträgeLöschenDlg());
+			Öffnen(() => new PPS.Planung.Technologien.FremdleistungenkorrekturDialog());
+		}
+	}
+}
