@@ -19,7 +19,8 @@ namespace Tests
 
 		public ProduktionFoldFixture()
 		{
-			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
+			// all rights on every role (the BDE correction opens only with the write right on role 56)
+			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat((byte)0xFF, 256))));
 			datenbank.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"), new Parameter("fpKurs", 1), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", DateTime.Today), new Parameter("dateRefDatum", DateTime.Today));
 			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "PPS-Test"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
 			// the roots of the type trees of tools (2) and worker groups (7), as every client has them
@@ -178,6 +179,35 @@ namespace Tests
 			Öffnen(() => new PPS.Korrektur.PPSKorrektur());
 			Öffnen(() => new PPS.Fertigungsaufträge.FertigungsaufträgeLöschenDlg());
 			Öffnen(() => new PPS.Planung.Technologien.FremdleistungenkorrekturDialog());
+		}
+		// Produktion > Arbeitsvorbereitung > Technologien
+		[Fact]
+		public void TechnologyMaskOpens()
+		{
+			Öffnen(() => new PPS.Planung.Technologien.TechnologieFormular());
+		}
+
+		// Produktion > Fertigung > BDE-Korrektur (the user holds the write right on role 56)
+		[Fact]
+		public void ShopFloorCorrectionOpens()
+		{
+			Öffnen(() => new PPS.Fertigungsaufträge.BDE.BDEKorrekturDialog());
+		}
+
+		// Produktion > Grobplanung: a rough plan of an order is saved with its dates and type and read back; the mask opens.
+		[Fact]
+		public void RoughPlanIsSavedAndReadBack()
+		{
+			int auftrag = mandant.Db.InsertValues_ID("fertigungsauftrag", new Parameter("aAuftragNummer", "GP-1"), new Parameter("eStatus", 3), new Parameter("fpSollmenge", 10m));
+			PPS.Planung.Kapazitätsplanung.GrobplanungDK plan = new PPS.Planung.Kapazitätsplanung.GrobplanungDK(auftrag, PPS.Planung.Kapazitätsplanung.Planungstyp.rückwärts);
+			plan.Start = new DateTime(2026, 3, 2);
+			plan.Ende = new DateTime(2026, 3, 20);
+			plan.Save();
+			PPS.Planung.Kapazitätsplanung.GrobplanungDK gelesen = new PPS.Planung.Kapazitätsplanung.GrobplanungDK(plan.ID);
+			Assert.Equal(new DateTime(2026, 3, 2), gelesen.Start);
+			Assert.Equal(new DateTime(2026, 3, 20), gelesen.Ende);
+			Assert.Equal(PPS.Planung.Kapazitätsplanung.Planungstyp.rückwärts, gelesen.Typ);
+			Öffnen(() => new PPS.Planung.Kapazitätsplanung.Grobplanung());
 		}
 	}
 }

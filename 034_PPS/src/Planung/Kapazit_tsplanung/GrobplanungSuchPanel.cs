@@ -39,6 +39,11 @@ namespace PPS.Planung.Kapazitätsplanung
 			get{ return zlvGrobplanung; }
 		}
 
+		public GrobplanungSuchPanel()
+		{
+			InitializeComponent();
+		}
+
 		public Fertigungsauftrag Auftrag
 		{
 			get { return this.ucAufträge.Fertigungsauftrag; }
