@@ -209,5 +209,12 @@ namespace Tests
 			Assert.Equal(PPS.Planung.Kapazitätsplanung.Planungstyp.rückwärts, gelesen.Typ);
 			Öffnen(() => new PPS.Planung.Kapazitätsplanung.Grobplanung());
 		}
+
+		// Produktion > Einrichtung: the production set-up mask (the PPS.Einrichtung copy) opens.
+		[Fact]
+		public void ProductionSetupOpens()
+		{
+			Öffnen(() => new PPS.Einrichtung.PPSEinrichtungForm());
+		}
 	}
 }

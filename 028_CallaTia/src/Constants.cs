@@ -627,6 +627,10 @@
 		/// Fremdbearbeitung der Arbeitsgänge: das Produkt PPS_Fremdfertigung
 		/// </summary>
 		Fremdbearbeitung = PPS_Fremdfertigung,
+		/// <summary>
+		/// Fremdleistungen der PPS-Einrichtung (Druckoptionen), wie sie ihre Lizenz nennt: das Produkt PPS_Fremdfertigung
+		/// </summary>
+		ÖffneFremdleistungen = PPS_Fremdfertigung,
 
 		/// <summary>
 		/// Fremdleistungsreiter der Arbeitsgangmaske (Projektwirtschaft im PPS): eigener Wert, den kein Schlüssel hat
