@@ -103,7 +103,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             List<int> alPersonalIDs = new List<int>();
             Hashtable htSKBuilder = new Hashtable();
             Dictionary<int, Betriebskalender.Betriebskalendar.Betriebskalendar> htBetriebskalender = new Dictionary<int, Betriebskalender.Betriebskalendar.Betriebskalendar>();
-            List<DateTime> alFeiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(AnzeigeStart.AddDays(-1), AnzeigeEnde.AddDays(1), WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.DefaultBundID);
+            List<DateTime> alFeiertage = new List<DateTime>((DateTime[])Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(AnzeigeStart.AddDays(-1), AnzeigeEnde.AddDays(1), WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.DefaultBundID).ToArray(typeof(DateTime)));
             if (LeitstandEFGlobaleEinstellungen.GetGlobaleEinstellungen().SchichtmodelleLaden)
             {
                 //Das erstellen des SchichtkapazitätsBuilder dauert ziemlich lange,da für jeden Mitarbeiter ein Schichtmodell erstellt wird(mit Datenbankzugriffen).

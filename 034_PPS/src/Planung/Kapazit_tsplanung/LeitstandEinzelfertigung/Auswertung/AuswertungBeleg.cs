@@ -149,12 +149,12 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung
                     DateTime datum = der.GetDateTime("dateLieferfrist");
                     // For orders the date comes from dateFaellig2. If that is null, the date is
                     // MinValue.
-                    if (der.GetInt32("belegtyp") == (int)BelegeModul.BelegTyp.Bestellung)
+                    if (der.GetInt32("belegtyp") == (int)WindowsControlLibrary.Belege.BelegTyp.Bestellung)
                         if (der.IsDBNull("dateFaellig2"))
                             datum = DateTime.MinValue;
                         else
                             datum = der.GetDateTime("dateFaellig2");
-                    LEFbelegZuordnung lefz = new LEFbelegZuordnung(der.GetInt32("zuordnungid"), der.GetInt32("bestellungartikelpositionenid"), der.GetString("abelegpositionsnummer"), BelegeModul.BelegeToolkit.BelegTypKurzzeichen((BelegeModul.BelegTyp)der.GetInt32("belegtyp")) + der.GetInt64("belegnummer"), der.GetString("kundennummer"), der.GetString("alieferantenbez"), wert, zuomenge, der.GetInt32("artikelid"), datum);
+                    LEFbelegZuordnung lefz = new LEFbelegZuordnung(der.GetInt32("zuordnungid"), der.GetInt32("bestellungartikelpositionenid"), der.GetString("abelegpositionsnummer"), WindowsControlLibrary.Belege.BelegeToolkit.BelegTypKurzzeichen((WindowsControlLibrary.Belege.BelegTyp)der.GetInt32("belegtyp")) + der.GetInt64("belegnummer"), der.GetString("kundennummer"), der.GetString("alieferantenbez"), wert, zuomenge, der.GetInt32("artikelid"), datum);
                     lefzL.Add(lefz);
                 }
             }

@@ -184,11 +184,11 @@ public class LEFzeitenObjektSortedList : SortedList<DateTime, LEFzeitenObjekt>
 				{
 					// Recorded gross seconds are cut off at the current time in the running month
 					// and in any later month.
-					zeitenObjekt.IstBruttoSekBearb += maschZeiterfassung.SekundenVonBis(monatStartUTC, (monatEndeUTC >= jetztUTC) ? jetztUTC : monatEndeUTC, readFromCache: false);
+					zeitenObjekt.IstBruttoSekBearb += maschZeiterfassung.SekundenVonBis(monatStartUTC, (monatEndeUTC >= jetztUTC) ? jetztUTC : monatEndeUTC, laufendeBegrenzen: false);
 				}
 				else
 				{
-					zeitenObjekt.IstBruttoSekRüst += maschZeiterfassung.SekundenVonBis(monatStartUTC, (monatEndeUTC >= jetztUTC) ? jetztUTC : monatEndeUTC, readFromCache: false);
+					zeitenObjekt.IstBruttoSekRüst += maschZeiterfassung.SekundenVonBis(monatStartUTC, (monatEndeUTC >= jetztUTC) ? jetztUTC : monatEndeUTC, laufendeBegrenzen: false);
 				}
 			}
 		}
