@@ -742,7 +742,7 @@ namespace PPS.Planung.Technologien
             this.cbOptional = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.ucLagerentnahme = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
             this.ucEigenfertigung = new WindowsControlLibrary.BaseControls.ZephirCheckBox();
-            this.ucMaterial = new PPS.Planung.Technologien.MaterialPicker();
+            this.ucMaterial = new PPS.Betriebsmittel.MaterialPicker();
             this.uctechnologie = new PPS.Planung.Technologien.TechnologiePicker();
             this.ucMengeVar = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
             this.ucMengefix = new WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl();
