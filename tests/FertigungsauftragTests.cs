@@ -1,7 +1,3 @@
-// The production-order screens stand in 034's item group pps-fa-form (built with -p:WaWiKern=true -p:PPSFA=true
-// -p:PPSFAForm=true); these tests compile only with them: build the tests with -p:DefineConstants=PPSFAFORM and the
-// three properties. This guard goes when the group is folded into the default build.
-#if PPSFAFORM
 using System;
 using System.Reflection;
 using System.Windows.Forms;
@@ -219,4 +215,3 @@ namespace Tests
 		}
 	}
 }
-#endif
