@@ -12,7 +12,6 @@ using WindowsControlLibrary.Misc;
 using WindowsControlLibrary.SpecialControls;
 using DatabaseLibrary;
 using FiBuModul.Zahlungsbedingungen;
-using Import.KHK_Sage.hemaDataSetTableAdapters;
 using Logistik;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel;
@@ -21,6 +20,7 @@ using WaWi.Geschäftspartner;
 using WaWi;
 namespace Import.KHK_Sage
 {
+  using Ansprechpartner = WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner;
   public partial class KHKImportDialog : Form
   {
         private short Zahlungskonditionen_Import()
@@ -45,7 +45,7 @@ namespace Import.KHK_Sage
                 }
                 return (short)-1;
             }
-            hemaDataSet.KHKZahlungskonditionenDataTable dataTable = hemaDataSet.KHKZahlungskonditionen;
+            privoTor.KHKZahlungskonditionenDataTable dataTable = privoTor.KHKZahlungskonditionen;
             kHKZahlungskonditionenTableAdapter.Fill(dataTable);
             // New IDs continue after the current maximum because AutoInc is off. If MAX is 500,
             // the first imported row gets 501.
@@ -62,7 +62,7 @@ namespace Import.KHK_Sage
                 System.Windows.Forms.Application.DoEvents();
                 try
                 {
-                    hemaDataSet.KHKZahlungskonditionenRow khkZahlungskonditionenRow = row as hemaDataSet.KHKZahlungskonditionenRow;
+                    privoTor.KHKZahlungskonditionenRow khkZahlungskonditionenRow = row as privoTor.KHKZahlungskonditionenRow;
                     // These conversions run only to fail early. A condition without a ";" part or
                     // with a non-numeric value throws before AddRow, so no half-filled row is
                     // written and the row is skipped with a notification.
@@ -84,11 +84,11 @@ namespace Import.KHK_Sage
                     zdt1.Update();
                     // The dictionaries keep the first ZBedID per matchcode. A duplicate matchcode
                     // is still inserted but not mapped.
-                    if (!KHKImportDialog.dictZahlungsKondKHK.ContainsKey(khkZahlungskonditionenRow.Zahlungskond))
+                    if (!this.dictZahlungsKondKHK.ContainsKey(khkZahlungskonditionenRow.Zahlungskond))
                     {
                         int int32 = zdt1.GetInt32("ZBedID");
-                        KHKImportDialog.dictZahlungsKondKHK.Add(khkZahlungskonditionenRow.Zahlungskond, int32);
-                        KHKImportDialog.dictZahlungsKond.Add(int32, new Zahlungsbedingung(current, int32));
+                        this.dictZahlungsKondKHK.Add(khkZahlungskonditionenRow.Zahlungskond, int32);
+                        this.dictZahlungsKond.Add(int32, new Zahlungsbedingung(current, int32));
                     }
                 }
                 catch (Exception ex)
@@ -108,20 +108,20 @@ namespace Import.KHK_Sage
             // All stock is reset to zero first, so articles missing from the source end up with no
             // stock.
             dbConn.nonquery("UPDATE lagervariante SET fpBestand=0");
-            KHKImportDialog.dictLagerplatzIDs.Clear();
+            this.dictLagerplatzIDs.Clear();
             // The source storage place IDs 3, 4 and 5 are mapped to the default storage place of
             // the named warehouses. Source places not in this map are skipped by
             // UpdateLagerBestand.
-            KHKImportDialog.dictLagerplatzIDs.Add(3, new Lager(Lager.GetLagerID("Spritzerei")).DefaultBereich.DefaultLagerPlatz.ID);
-            KHKImportDialog.dictLagerplatzIDs.Add(4, new Lager(Lager.GetLagerID("Werkzeug")).DefaultBereich.DefaultLagerPlatz.ID);
-            KHKImportDialog.dictLagerplatzIDs.Add(5, new Lager(Lager.GetLagerID("Dosimetrie")).DefaultBereich.DefaultLagerPlatz.ID);
+            this.dictLagerplatzIDs.Add(3, new Lager(Lager.GetLagerID("Spritzerei")).DefaultBereich.DefaultLagerPlatz.ID);
+            this.dictLagerplatzIDs.Add(4, new Lager(Lager.GetLagerID("Werkzeug")).DefaultBereich.DefaultLagerPlatz.ID);
+            this.dictLagerplatzIDs.Add(5, new Lager(Lager.GetLagerID("Dosimetrie")).DefaultBereich.DefaultLagerPlatz.ID);
             new ZSortedList<int>();
-            hemaDataSet.KHKLagerplatzbestaendeDataTable dataTable = null;
-            foreach (DataTable table in this.hemaDataSet.Tables)
+            privoTor.KHKLagerplatzbestaendeDataTable dataTable = null;
+            foreach (DataTable table in this.privoTor.Tables)
             {
-                if (table is hemaDataSet.KHKLagerplatzbestaendeDataTable)
+                if (table is privoTor.KHKLagerplatzbestaendeDataTable)
                 {
-                    dataTable = table as hemaDataSet.KHKLagerplatzbestaendeDataTable;
+                    dataTable = table as privoTor.KHKLagerplatzbestaendeDataTable;
                     break;
                 }
             }
@@ -133,8 +133,8 @@ namespace Import.KHK_Sage
             {
                 try
                 {
-                    this.kHKLagerplatzbestaendeTableAdapter.FillBy(this.hemaDataSet.KHKLagerplatzbestaende);
-                    if (this.hemaDataSet.KHKLagerplatzbestaende.Count > 1)
+                    this.kHKLagerplatzbestaendeTableAdapter.FillBy(this.privoTor.KHKLagerplatzbestaende);
+                    if (this.privoTor.KHKLagerplatzbestaende.Count > 1)
                         break;
                 }
                 catch
@@ -160,7 +160,7 @@ namespace Import.KHK_Sage
                 }
                 try
                 {
-                    hemaDataSet.KHKLagerplatzbestaendeRow lagerplatzbestaendeRow = row as hemaDataSet.KHKLagerplatzbestaendeRow;
+                    privoTor.KHKLagerplatzbestaendeRow lagerplatzbestaendeRow = row as privoTor.KHKLagerplatzbestaendeRow;
                     // The loop runs until the current row's stock is added. A new article first
                     // resets the place, and a new place then gets a zero total before the row's
                     // stock is added.
@@ -214,7 +214,7 @@ namespace Import.KHK_Sage
             if (scalar == null)
                 return 0;
             int lagerplatzID;
-            if (!KHKImportDialog.dictLagerplatzIDs.TryGetValue(KHKLagerplatzID, out lagerplatzID))
+            if (!this.dictLagerplatzIDs.TryGetValue(KHKLagerplatzID, out lagerplatzID))
                 return 0;
             int int32 = Convert.ToInt32(scalar);
             ZephirDataTable zephirDataTable = new ZephirDataTable(this.dbConn, "lagervariante", "SELECT * FROM lagervariante WHERE VariantenID=" + int32.ToString() + " AND LagerplatzID=" + lagerplatzID.ToString(), (ColumnDescriptor[])null, new string[1]
@@ -341,10 +341,10 @@ namespace Import.KHK_Sage
         {
             try
             {
-                this.kHKBankverbindungenATableAdapter.FillBy(this.hemaDataSet.KHKBankverbindungenA, new int?(AdresseID));
+                this.kHKBankverbindungenATableAdapter.FillBy(this.privoTor.KHKBankverbindungenA, new int?(AdresseID));
                 // Only the first bank account of the address is imported, because the loop breaks
                 // after one row.
-                foreach (hemaDataSet.KHKBankverbindungenARow bankverbindungenARow in this.hemaDataSet.KHKBankverbindungenA)
+                foreach (privoTor.KHKBankverbindungenARow bankverbindungenARow in this.privoTor.KHKBankverbindungenA)
                 {
                     int _id = this.dbConn.InsertValues_ID("bankverbindungen", new Parameter("BankVerbindungenID", 0));
                     Bankverbindungen bankverbindungen = new Bankverbindungen(User.Current, _id);
@@ -356,7 +356,7 @@ namespace Import.KHK_Sage
                         bankverbindung.Bank = Bank.LoadByBLZ(this.dbConn, bankverbindungenARow.BLZ, bankverbindungenARow.Institut, "", "", "", "", "", "", bankverbindung.SWIFT);
                     // A missing SWIFT is taken from the bank found by its bank code.
                     if (bankverbindung.SWIFT == "" && bankverbindung.Bank != null)
-                        bankverbindung.SWIFT = bankverbindung.Bank.Swift;
+                        bankverbindung.SWIFT = bankverbindung.Bank.SWIFT;
                     bankverbindungen.Save();
                     GP.SetBankverbindungen(bankverbindungen);
                     break;
@@ -372,8 +372,8 @@ namespace Import.KHK_Sage
         {
             try
             {
-                this.kHKBankverbindungenDTableAdapter.FillBy(this.hemaDataSet.KHKBankverbindungenD, new int?(AdresseID));
-                foreach (hemaDataSet.KHKBankverbindungenDRow bankverbindungenDrRow in this.hemaDataSet.KHKBankverbindungenD)
+                this.kHKBankverbindungenDTableAdapter.FillBy(this.privoTor.KHKBankverbindungenD, new int?(AdresseID));
+                foreach (privoTor.KHKBankverbindungenDRow bankverbindungenDrRow in this.privoTor.KHKBankverbindungenD)
                 {
                     int _id = this.dbConn.InsertValues_ID("bankverbindungen", new Parameter("BankVerbindungenID", 0));
                     Bankverbindungen bankverbindungen = new Bankverbindungen(User.Current, _id);
@@ -384,7 +384,7 @@ namespace Import.KHK_Sage
                     if (!bankverbindungenDrRow.IsNull("BLZ"))
                         bankverbindung.Bank = Bank.LoadByBLZ(this.dbConn, bankverbindungenDrRow.BLZ, bankverbindungenDrRow.Institut, "", "", "", "", "", "", bankverbindung.SWIFT);
                     if (bankverbindung.SWIFT == "" && bankverbindung.Bank != null)
-                        bankverbindung.SWIFT = bankverbindung.Bank.Swift;
+                        bankverbindung.SWIFT = bankverbindung.Bank.SWIFT;
                     bankverbindungen.Save();
                     GP.SetBankverbindungen(bankverbindungen);
                     break;
