@@ -95,10 +95,10 @@ namespace Fenvito
             {
                 // PPS setup passes true without a title text and maximises the window before
                 // construction.
-                if (!MdiHelper.BeginAddChild(typeof(PPS.PPSEinrichtungForm), true))
+                if (!MdiHelper.BeginAddChild(typeof(PPS.Einrichtung.PPSEinrichtungForm), true))
                     return;
                 this.WindowState = FormWindowState.Maximized;
-                PPS.PPSEinrichtungForm form = new PPS.PPSEinrichtungForm();
+                PPS.Einrichtung.PPSEinrichtungForm form = new PPS.Einrichtung.PPSEinrichtungForm();
                 MdiHelper.EndAddChild(form);
             }
             catch (Exception ex)

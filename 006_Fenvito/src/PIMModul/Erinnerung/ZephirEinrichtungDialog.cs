@@ -308,7 +308,7 @@ namespace PIMModul.Erinnerung
 
 		private void buPPS_Click(object sender, System.EventArgs e)
 		{
-			PPS.PPSEinrichtungForm ppsFormular = new PPS.PPSEinrichtungForm();
+			PPS.Einrichtung.PPSEinrichtungForm ppsFormular = new PPS.Einrichtung.PPSEinrichtungForm();
 			ppsFormular.ShowDialog();
 			this.buPPS.Enabled = this.SpeicherAbfrage( (int)ZephirEinrichtungsstatus.produktion);
 		}
