@@ -106,7 +106,6 @@ namespace Tests
 			Form fenster = null;
 			MitBedienung(f =>
 			{
-				
 				if (f.GetType().FullName == "Fenvito.StartSeite" && f.Visible)
 				{
 					ComboBox cobMandant = Feld<ComboBox>(f, "cobMandant");
@@ -138,7 +137,7 @@ namespace Tests
 			{
 				if (f.GetType().Name == "BeendenDlg")
 					f.DialogResult = DialogResult.OK;
-			}, () => Fenster.Close());
+			}, () => Feld<MenuItem>(Fenster, "miBeenden").PerformClick());
 			Application.Idle -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Fenster, "Application_Idle");
 			Application.ApplicationExit -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Fenster.GetType(), "Application_ThreadExit");
 			Application.ThreadException -= (System.Threading.ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(System.Threading.ThreadExceptionEventHandler), Fenster.GetType(), "Application_ThreadException");
@@ -147,14 +146,13 @@ namespace Tests
 
 		// The start: the login (StartSeite) logs the test account in to the first client; the main window is set up for
 		// it with its menus. One entry of each of several top menus opens its screen as an MDI child; Fenster > Alle
-		// schließen closes them.
+		// schließen closes them, Datei > Beenden the window.
 		[Fact]
 		public void LoginOpensMainWindowAndMenuEntriesOpenTheirScreens()
 		{
 			if (mandant.Hauptfenster == null)
 				return;
 			Form fenster = Starten(null, new List<string>());
-
 			try
 			{
 				Assert.False(fenster.IsDisposed);
