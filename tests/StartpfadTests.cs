@@ -26,7 +26,7 @@ namespace Tests
 			datenbank.Conn.InsertValues("user", new Parameter("UserID", 2), new Parameter("aUserName", Datenbank.Benutzer), new Parameter("aName", "Test"),
 				new Parameter("eTyp", 0), new Parameter("dateAngelegt", DateTime.Now), new Parameter("Rechte_UsrGrpMnd", 7),
 				new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0x3F, 256).ToArray()));
-			Type regUtils = Hauptfenster.Assembly.GetType("Fenvito.StartSeite+RegUtils");
+			Type regUtils = typeof(Fenvito.MandantList).Assembly.GetType("Fenvito.StartSeite+RegUtils");
 			if (regUtils != null)
 				regUtils.GetMethod("ImportFile").Invoke(null, new object[] { Datenbank.SchemaDatei("zephir.reg") });
 		}
