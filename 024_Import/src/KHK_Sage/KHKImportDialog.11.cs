@@ -321,7 +321,7 @@ namespace Import.KHK_Sage
 							{
 								beleg.QueryEditmode();
 							}
-							beleg.Delete(automatikAusBuwi: false, userConfirmation: false);
+							beleg.Delete();
 							// IDs are only collected here. Their rows are removed after the loop,
 							// because removing rows from dtBelege while enumerating its Rows would
 							// throw.

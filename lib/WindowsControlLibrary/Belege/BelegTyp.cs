@@ -590,6 +590,16 @@ namespace WindowsControlLibrary.Belege
 		bt_Gutschriftneg = Gutschrift,
 		bt_Bestellung = Bestellung,
 		bt_VKanLBestellen = 0x00000189,
-		bt_EKanLieferantBestellen = 0x40000129
+		bt_EKanLieferantBestellen = 0x40000129,
+		// die Belegarten des KHK-Sage-Imports: andere Namen derselben Art (Rückgabeauftrag, Barverkauf, Kundenanfrage, Bestellvorschlag) bzw. ohne Quelle (nächster freier Wert mit den Bits der Art)
+		Retourbestellung = Rückgabeauftrag,
+		VerkaufBarverkauf = Barverkauf,
+		AnfrageKunde = Kundenanfrage,
+		BestellvorschlagEk = Bestellvorschlag,
+		Bedarfe = 0x4000012A,
+		GutBelBericht = 0x4000012B,
+		Ausschuss = 0x100000AF,
+		Lastschriftrechnung = 0x2000000C,
+		Vorfaktura = 0x2000000D
 	}
 }

@@ -169,6 +169,10 @@ namespace WindowsControlLibrary.Belege
 		Rahmenposition = 144,
 		Leistung = 145,
 		// ohne Quelle (nächster freier Wert): Beschreibungstext, den der Belegimport der Provisionsabrechnung als Artikel zählt
-		Beschreibungstext = 146
+		Beschreibungstext = 146,
+		// die Positionsarten des KHK-Sage-Imports: die eigene Artikelposition (wie Eigenartikel) und der MTZ-Zuschlag (Rohstoffaufpreis); die Fremdstunden ohne Quelle (nächster freier Wert)
+		eigene_Position = Artikel,
+		Rohstoffposition = Rohstoffaufpreis,
+		MaschinenFremdstunden = 147
 	}
 }

@@ -223,7 +223,7 @@ namespace WaWi.Belege.Base
 
 			#region -----  Einzelpreis  -----
 			// A zero quantity is rejected unless the import flag allows it.
-			if (menge == 0 && !only4Import_0_Menge_zulassen)
+			if (menge == 0 && !Only4Import_0_Menge_zulassen)
 				throw new ZephirIllegalOperationException(Translate("Die Menge darf nicht 0 sein."));
 
 			// If the source and target differ in gross or net pricing, the unit price is converted
@@ -455,7 +455,7 @@ namespace WaWi.Belege.Base
 			//Wenn es eine Proforma ist und die Menge nicht gleich ist, dann ist irgendwas schief gegangen.
 			if (BelegTypen.IsProformarechnung(beleg.BelegTyp)
 				&& menge != VorgängerPosition.Menge
-				&& !only4Import_Ignore_ProformaMenge)
+				&& !Only4Import_Ignore_ProformaMenge)
 			{
 				throw new ZephirIllegalOperationException(Translate("Proformarechnungen können nur per Komplettüberführung erzeugt werden."));
 			}

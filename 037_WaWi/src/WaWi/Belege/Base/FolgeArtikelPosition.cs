@@ -63,9 +63,9 @@ public partial class FolgeArtikelPosition : IArtikelPosition, IPosition, IDataba
 
   private ZephirDate fällig2;
 
-  private static bool only4Import_0_Menge_zulassen;
+  public static bool Only4Import_0_Menge_zulassen;
 
-  private static bool only4Import_Ignore_ProformaMenge;
+  public static bool Only4Import_Ignore_ProformaMenge;
 
   private bool positionsCache;
 

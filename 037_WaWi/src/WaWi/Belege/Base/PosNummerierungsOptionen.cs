@@ -7,6 +7,9 @@ namespace WaWi.Belege.Base
         /// </summary>
         NurIndex,
         NurNumerisch,
-        Alle
+        Alle,
+        // die Optionen des KHK-Sage-Imports (eigene Werte): PositionenNeuNummerieren setzt mit ihnen nur die Indizes
+        MultiplesDerBelegposNr,
+        BelegErzeugen
     }
 }

@@ -28,6 +28,10 @@ namespace WaWi.Belege.Base
         /// <summary>
         /// The highest bit is 0x0800 = 2048; the uint base type leaves room up to bit 31.
         /// </summary>
-        LetzteZahlung=0x0800
+        LetzteZahlung=0x0800,
+        /// <summary>
+        /// All header fields above together (the KHK Sage import saves a document's header this way).
+        /// </summary>
+        NurKopfdaten = BelegTyp | dateFaellig | StatusFlags | BereitsBezahlt | Bezahlt | ArchivFlag | IstFix | Ausgedruckt | Preisliste | Wechselgeld | TypSchluessel | LetzteZahlung
     }
 }
