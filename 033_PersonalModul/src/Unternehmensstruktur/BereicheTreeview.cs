@@ -14,7 +14,7 @@ namespace PersonalModul.Unternehmensstruktur
     /// <summary>
     /// Zusammenfassung für BereicheTreeView.
     /// </summary>
-    public class BereicheTreeView : System.Windows.Forms.TreeView
+    public partial class BereicheTreeView : System.Windows.Forms.TreeView
     {
         /// <summary> 
         /// Erforderliche Designervariable.

@@ -21,7 +21,7 @@ using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.ZephirEinrichtung;
 namespace PPS.Organisationseinheiten
 {
-	public class WerkbereichFormular : ZephirBaseForm2
+	public class WerkbereichFormular : ZephirBaseForm3
 	{
 		protected override IDatensatz Datensatz
 		{
@@ -233,20 +233,20 @@ namespace PPS.Organisationseinheiten
 				if (!this.geladen)
 				{
 					this.UpdateButtons();
-					this.tbBezeichnung.Text = this.aktBereich.bezeichnung;
-					this.riBeschreibung.Text = this.aktBereich.bemerkung;
+					this.tbBezeichnung.Text = this.aktBereich.Bezeichnung;
+					this.riBeschreibung.Text = this.aktBereich.Bemerkung;
 					this.geladen = true;
 				}
 				// A WerkbereichID of zero means the tree node has no area record yet, so every
 				// area field is reset to empty.
 				if (this.aktBereich.WerkbereichID != 0)
 				{
-					this.tbNummer.Text = this.aktBereich.Werkbereich.Nummer;
-					this.tbMatchCode.Text = this.aktBereich.Werkbereich.MatchCode;
-					this.tbFlächenkosten.Value = this.aktBereich.Werkbereich.FlächenKostenProQm;
-					this.cbStandardwerkbereich.Checked = this.aktBereich.Werkbereich.Standardwerkbereich;
-					this.dateAngelegtAm.Value = this.aktBereich.Werkbereich.AngelegtAm;
-					this.dateLetzteAenderung.ZephirValue = this.aktBereich.Werkbereich.LetzteÄnderung;
+					this.tbNummer.Text = ((Werkbereich)this.aktBereich.Werkbereich).Nummer;
+					this.tbMatchCode.Text = ((Werkbereich)this.aktBereich.Werkbereich).MatchCode;
+					this.tbFlächenkosten.Value = ((Werkbereich)this.aktBereich.Werkbereich).FlächenKostenProQm;
+					this.cbStandardwerkbereich.Checked = ((Werkbereich)this.aktBereich.Werkbereich).Standardwerkbereich;
+					this.dateAngelegtAm.Value = ((Werkbereich)this.aktBereich.Werkbereich).AngelegtAm;
+					this.dateLetzteAenderung.ZephirValue = ((Werkbereich)this.aktBereich.Werkbereich).LetzteÄnderung;
 					this.ucSuchPanel.Fill_lvRessourcen(this.aktBereich.WerkbereichID);
 				}
 				else
@@ -358,12 +358,12 @@ namespace PPS.Organisationseinheiten
 				}
 				if (this.ucSuchPanel.treeBereiche.SelectedNode == null)
 				{
-					this.aktBereich = this.ucSuchPanel.treeBereiche.InsertNode(Kategorie.NeuerBereich, 0);
+					this.aktBereich = this.ucSuchPanel.treeBereiche.InsertBereich("Neuer Bereich", 0);
 				}
 				else
 				{
 					this.selectedNode = this.ucSuchPanel.treeBereiche.SelectedNode;
-					this.aktBereich = this.ucSuchPanel.treeBereiche.InsertNode(Kategorie.NeueGruppe, (int)this.selectedNode.Tag);
+					this.aktBereich = this.ucSuchPanel.treeBereiche.InsertBereich(Kategorie.NeueGruppe, (int)this.selectedNode.Tag);
 				}
 				if (this.aktBereich == null)
 				{
@@ -379,7 +379,7 @@ namespace PPS.Organisationseinheiten
 				this.aktBereich.typID = Convert.ToInt32(objBereichstypID[0]);
 				var werkbereich = new Werkbereich(this.aktBereich);
 				this.tbNummer.Text = werkbereich.Nummer;
-				this.tbBezeichnung.Text = this.aktBereich.bezeichnung;
+				this.tbBezeichnung.Text = this.aktBereich.Bezeichnung;
 				this.Editiermodus(true);
 				this.geladen = true;
 				this.tbBezeichnung.Focus();
@@ -475,7 +475,7 @@ namespace PPS.Organisationseinheiten
 				}
 				if (this.aktBereich.WerkbereichID != 0)
 				{
-					if (this.aktBereich.Werkbereich.Standardwerkbereich != this.cbStandardwerkbereich.Checked)
+					if (((Werkbereich)this.aktBereich.Werkbereich).Standardwerkbereich != this.cbStandardwerkbereich.Checked)
 					{
 						if (!this.cbStandardwerkbereich.Checked)
 						{
@@ -490,15 +490,15 @@ namespace PPS.Organisationseinheiten
 						// only move to another area, never vanish.
 						this.dbConn.nonquery("UPDATE werkbereich SET bStandardwerkbereich = 0 WHERE bStandardwerkbereich =1");
 					}
-					this.aktBereich.Werkbereich.Nummer = this.tbNummer.Text;
-					this.aktBereich.Werkbereich.MatchCode = this.tbMatchCode.Text;
-					this.aktBereich.Werkbereich.FlächenKostenProQm = this.tbFlächenkosten.Value;
-					this.aktBereich.Werkbereich.BeschreibungRTF = this.riBeschreibung.Text;
-					this.aktBereich.Werkbereich.Standardwerkbereich = this.cbStandardwerkbereich.Checked;
-					this.aktBereich.Werkbereich.Save();
+					((Werkbereich)this.aktBereich.Werkbereich).Nummer = this.tbNummer.Text;
+					((Werkbereich)this.aktBereich.Werkbereich).MatchCode = this.tbMatchCode.Text;
+					((Werkbereich)this.aktBereich.Werkbereich).FlächenKostenProQm = this.tbFlächenkosten.Value;
+					((Werkbereich)this.aktBereich.Werkbereich).BeschreibungRTF = this.riBeschreibung.Text;
+					((Werkbereich)this.aktBereich.Werkbereich).Standardwerkbereich = this.cbStandardwerkbereich.Checked;
+					((Werkbereich)this.aktBereich.Werkbereich).Save();
 				}
-				this.aktBereich.bezeichnung = this.tbBezeichnung.Text;
-				this.aktBereich.bemerkung = this.riBeschreibung.Text;
+				this.aktBereich.Bezeichnung = this.tbBezeichnung.Text;
+				this.aktBereich.Bemerkung = this.riBeschreibung.Text;
 				this.aktBereich.Save();
 				// Saving relies on a selected node, because the new name is written to it without
 				// a null check.
@@ -559,7 +559,7 @@ namespace PPS.Organisationseinheiten
 							// ID and is updated so it points at the reinserted record.
 							this.aktBereich.Werkbereich = this.VerwerfenWerkbereich;
 							this.aktBereich.WerkbereichID = this.VerwerfenWerkbereich.ID;
-							this.aktBereich.Werkbereich.SaveInsert();
+							((Werkbereich)this.aktBereich.Werkbereich).SaveInsert();
 							this.aktBereich.WerkbereichID = this.aktBereich.Werkbereich.ID;
 							this.aktBereich.update();
 						}
@@ -594,7 +594,7 @@ namespace PPS.Organisationseinheiten
 			this.aktBereich.WerkbereichID = 0;
 			this.aktBereich.update();
 			this.aktBereich.WerkbereichID = iD;
-			this.aktBereich.Werkbereich.Delete();
+			((Werkbereich)this.aktBereich.Werkbereich).Delete();
 			this.aktBereich.WerkbereichID = 0;
 			this.aktBereich.Werkbereich = null;
 		}
@@ -603,7 +603,7 @@ namespace PPS.Organisationseinheiten
 		{
 			// Dragging resources is blocked while editing, so assignments cannot change under
 			// unsaved data.
-			this.ucSuchPanel.CanDragDrop = !this.IsEditiermodus;
+			this.ucSuchPanel.CanDragDrop = !this.editiermodus;
 		}
 
 		protected override void Schnelldrucken()
