@@ -209,7 +209,7 @@ namespace PPS.Organisationseinheiten
 			if (this.aktBereich != null)
 			{
 				// Default units keep a fixed name, so their name field stays locked in every mode.
-				this.tbBezeichnung.Enabled = !this.aktBereich.BDefault;
+				this.tbBezeichnung.Enabled = !this.aktBereich.Gesperrt;
 			}
 			this.dateAngelegtAm.Protected = true;
 			this.dateLetzteAenderung.Protected = true;
@@ -227,7 +227,7 @@ namespace PPS.Organisationseinheiten
 				// in read mode keeps them from counting as user changes.
 				var editiermodus = this.editiermodus;
 				this.Editiermodus(false);
-				this.tbBezeichnung.Enabled = !this.aktBereich.BDefault;
+				this.tbBezeichnung.Enabled = !this.aktBereich.Gesperrt;
 				// Name and description are filled only once per load, so reloading while editing
 				// does not overwrite typed text.
 				if (!this.geladen)

@@ -23,7 +23,7 @@ namespace PersonalModul.Unternehmensstruktur
     /// <summary>
     /// Implentiert einen Bereich aus der Zephir-Unternehmensstruktur
     /// </summary>
-    public partial class Bereich : IBereich, ILockableDatensatz, IDatabaseRow
+    public class Bereich : IBereich, ILockableDatensatz, IDatabaseRow
     {
         private IWerkbereich werkbereich;
         private readonly DB_Connection dbConn;
