@@ -786,9 +786,9 @@
 		{
 			try
 			{
-				if (!MdiHelper.BeginAddChild(typeof(WerkbereichFormular)))
+				if (!MdiHelper.BeginAddChild(typeof(PPS.Organisationseinheiten.WerkbereichFormular)))
 					return;
-				WerkbereichFormular Form = new WerkbereichFormular();
+				PPS.Organisationseinheiten.WerkbereichFormular Form = new PPS.Organisationseinheiten.WerkbereichFormular();
 				MdiHelper.EndAddChild(Form);
 			}
 			catch (Exception exp)
