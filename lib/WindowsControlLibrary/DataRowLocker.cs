@@ -60,12 +60,20 @@ namespace WindowsControlLibrary
 			SetVersionHash(versionHash);
 		}
 
+		/// <summary>
+		/// Liest VersionHash des Datensatzes; hält dieser Benutzer darin schon die Sperre (der Datensatz
+		/// wurde nach QueryEditmode neu geladen), ist der Locker im Bearbeitungsmodus.
+		/// </summary>
 		public DataRowLocker(User user, string tabelle, string idSpalte, int id)
 		{
 			this.user = user;
 			this.tabelle = tabelle;
 			this.idSpalte = idSpalte;
 			this.id = id;
+			ulong? gelesen = HatDatensatz ? LeseVersionHash(id) : null;
+			if (gelesen != null)
+				SetVersionHash(gelesen.Value);
+			realEditiermodus = gelesen != null && (int)(gelesen.Value >> UserShift) == user.ID;
 		}
 
 		/// <summary>
