@@ -76,7 +76,7 @@ namespace Tests
 		}
 
 		// Produktion > Ressourcen > Werkzeuge: a new tool is stored at once with the next running number and read
-		// back; the tool mask opens. (Saving changes needs the edit lock, which a reloaded tool loses: README.)
+		// back; the tool mask opens.
 		[Fact]
 		public void NewToolIsStoredWithItsNumberAndReadBack()
 		{
