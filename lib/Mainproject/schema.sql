@@ -35,6 +35,7 @@ CREATE TABLE IF NOT EXISTS abweichung (
 	Startdatum DATETIME,
 	Type VARCHAR(255) DEFAULT '',
 	aAbweichungNummer VARCHAR(255) DEFAULT '',
+	VersionHash BIGINT DEFAULT 0,
 	PRIMARY KEY (AbweichungID)
 );
 
@@ -46,6 +47,7 @@ CREATE TABLE IF NOT EXISTS abzuschreibung (
 	aAbZuschrGrund VARCHAR(255) DEFAULT '',
 	fpBetrag DECIMAL(18,6) DEFAULT 0,
 	fpProzentsatz DECIMAL(18,6) DEFAULT 0,
+	VersionHash BIGINT DEFAULT 0,
 	PRIMARY KEY (abZuschreibungID)
 );
 
