@@ -826,7 +826,15 @@
 		/// <summary>
 		/// Handheld (Inventur-/Lagerscanner des Terminals): eigener Wert, den kein Schlüssel hat
 		/// </summary>
-		Handheld = 0x2300075
+		Handheld = 0x2300075,
+		/// <summary>
+		/// Produktionsliste (Produktion > Produktionsliste, PPS.Fertigungsaufträge.ProduktionbedarfListen.ProduktionsListenForm): eigener Wert, den kein Schlüssel hat
+		/// </summary>
+		ProduktionslisteLizenz = 0x23A0075,
+		/// <summary>
+		/// Varianten (Addon-Artikel) in Produktionsliste und Technologien: der Wert, den die Produktionsliste im Kommentar nennt und die Technologiemaske als Zahl prüft (17003831); kein Schlüssel hat ihn
+		/// </summary>
+		GarvarexHandel = 17003831
 	}
 }
 

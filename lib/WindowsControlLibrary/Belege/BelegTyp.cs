@@ -600,6 +600,8 @@ namespace WindowsControlLibrary.Belege
 		GutBelBericht = 0x4000012B,
 		Ausschuss = 0x100000AF,
 		Lastschriftrechnung = 0x2000000C,
-		Vorfaktura = 0x2000000D
+		Vorfaktura = 0x2000000D,
+		// der Name, den die Produktionsliste ihrem Belegauswahlfeld gibt: das Angebot eines Lieferanten
+		Angebot_von_Lieferant = Lieferantenangebot
 	}
 }

@@ -30,6 +30,8 @@ namespace WindowsControlLibrary.Interfaces
 		Variantionssimulation = 4,
 		// ohne Quelle (nächster freier Wert): Prototyp (in 034s zweiter LEFzuordnung-Kopie "UrversionVonErsatzprodukt"), weder Auftrag (0) noch Angebot (1); die Plantafel rahmt ihn rot
 		Prototyp = 5,
+		// ohne Quelle (nächster freier Wert): Auftrag der Produktionsliste, weder Produktion (0, die der Produktionsvorschlag als Angebot anlegt) noch Angebot
+		Unabhängig = 6,
 		// ohne Quelle: Zuordnung der Plantafel ohne Auftragstyp
 		None = -1
 	}

@@ -58,7 +58,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
             if (this.pv != null)
             {
                 ListViewItem item;
-                FeAuftragAnzeigeCollection faAnzeigeCollection = 
+                System.Collections.ArrayList faAnzeigeCollection = 
                     Fertigungsauftrag.GetErstellteFertigungsaufträge(this.pv.ProduzierteTechnologie.ID);
 
                 foreach (FeAuftragAnzeige fa in faAnzeigeCollection)

@@ -31,7 +31,7 @@ using Misc = WindowsControlLibrary.Misc;
 
 namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 {
-    public partial class ProduktionsListenForm : ZephirBaseForm2
+    public partial class ProduktionsListenForm : ZephirBaseForm3
     {
         private List<ProduktionsvorschlagPPS> result;
         private ArrayList itemTemp;
@@ -267,7 +267,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
                                            "JOIN bestellungartikelpositionen p ON p.bestellungid=b.belegid AND (b.belegtyp=" + ((int)BelegTyp.Auftragsbestätigung).ToString() +
                                            " OR b.belegtyp=" + ((int)BelegTyp.Subauftrag).ToString() + 
                                            (cbMitAbrufaufträgen.Checked ? " OR b.belegtyp=" + ((int)BelegTyp.Abrufauftrag).ToString() : "") +
-                                           " ) AND p.epositionstyp IN(" + ((int)ArtikelTyp.NormalerArtikel).ToString() + "," + ((int)ArtikelTyp.DLArtikel).ToString() + ") " +
+                                           " ) AND p.epositionstyp IN(" + ((int)WindowsControlLibrary.Belege.PositionsTyp.NormalerArtikel).ToString() + "," + ((int)WindowsControlLibrary.Belege.PositionsTyp.Lieferantenartikel).ToString() + ") " +
                                            ((ucAufträge.Beleg != null) ? " AND b.belegid=" + ucAufträge.Beleg.ID.ToString() + " " : "") +
                                            ((ucKunde.Kunde != null) ? " AND b.geschaeftspartnerid=" + ucKunde.Kunde.ID.ToString() + " " : "") +
                                                " AND b.geschaeftspartnerid IS NOT NULL " +
@@ -346,7 +346,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
                                             " FROM einkaufBeleg b " +
                                             "JOIN einkaufArtikelpositionen eap ON eap.BelegID=b.BelegID " +
                                             "JOIN bestellungArtikelPositionen p ON p.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID AND IFNULL(p.eFolgeverarbeitungsTyp,0)=0 AND (b.belegtyp=" + ((int)BelegTyp.Rücknahmeauftrag).ToString() + " OR b.belegtyp=" + ((int)BelegTyp.Wareneingang).ToString() + " )" +
-                                               "AND p.epositionstyp IN(" + ((int)ArtikelTyp.NormalerArtikel).ToString() + "," + ((int)ArtikelTyp.DLArtikel).ToString() + ") "
+                                               "AND p.epositionstyp IN(" + ((int)WindowsControlLibrary.Belege.PositionsTyp.NormalerArtikel).ToString() + "," + ((int)WindowsControlLibrary.Belege.PositionsTyp.Lieferantenartikel).ToString() + ") "
                                                + ((ucAufträge.Beleg != null) ? " AND b.belegid=" + ucAufträge.Beleg.ID.ToString() + " " : "") +
                                                ((ucKunde.Kunde != null) ? " AND b.geschaeftspartnerid=" + ucKunde.Kunde.ID.ToString() : "") +
                                                     " AND b.geschaeftspartnerid IS NOT NULL " +

@@ -6,6 +6,8 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 	public enum ProduktionvorschlagArt
 	{
 		eigenständig = 0,     // NEU, dh. von Auftragsplanung übernommen
-		Auftragsänderung = 1  // Ableitung bestehender Bedarf
+		Auftragsänderung = 1,  // Ableitung bestehender Bedarf
+		// der Name, unter dem der Produktionsvorschlagsdialog den neuen (eigenständigen) Vorschlag prüft
+		Normale_Erstellung = eigenständig
 	}
 }

@@ -562,7 +562,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 		}
 		private void buDelegieren_Click(object sender, System.EventArgs e)
 		{
-            using (ProduktionsartikelDelegierenDialog pad = new ProduktionsartikelDelegierenDialog(produktionsVorschlagPPS.Artikel, true))
+            using (ArtikelModul.ProduktionsartikelDelegierenDialog pad = new ArtikelModul.ProduktionsartikelDelegierenDialog(produktionsVorschlagPPS.Artikel, true))
             {
                 // The delegation dialog can decide in its constructor that it will not run, so its
                 // result is checked before it is shown.
@@ -712,7 +712,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 					techForCheck = new Technologie(produktionsVorschlagPPS.Artikel.TechnologieID);
 				if(techForCheck != null)
 				{
-					List<Fertigungsauftrag> erstellteFAs;
+					System.Collections.ArrayList erstellteFAs;
 					erstellteFAs = Fertigungsauftrag.GetErstellteFertigungsaufträge(techForCheck.ID);
 					if(erstellteFAs.Count == 0)
 					{
