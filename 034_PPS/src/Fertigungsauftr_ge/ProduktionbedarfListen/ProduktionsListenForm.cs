@@ -442,9 +442,8 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
                             lvi.SubItems[chLieferfrist2.Index].Text = (lieferf2 != null ? lieferf2.Date.ToShortDateString() : (lieferf1 != null ? lieferf1.Date.ToShortDateString() :""));
                             lvi.SubItems[chBelegdatum2.Index].Text = (belegDatum != null ? belegDatum.Date.ToShortDateString() : "");
                             lvi.SubItems[chFA.Index].Text = (reader.GetNullsafeInt("zuordnung") == 0) ? nein : ja;
-                            // GROUP_CONCAT is read back as a byte array here, so it is decoded as
-                            // UTF-8 text.
-                            lvi.SubItems[chFANummer.Index].Text = Encoding.UTF8.GetString(reader.GetArray("Auftrag"));
+                            // GROUP_CONCAT comes back as text (NULL, i.e. empty, when no order is assigned)
+                            lvi.SubItems[chFANummer.Index].Text = reader.GetNullsafeString("Auftrag");
                             lvi.SubItems[chZeichnungNr.Index].Text = reader.GetString("Zeichnungsnummer");
                             lvi.SubItems[chVersion.Index].Text = reader.GetString("Version");
                             // The tag carries the order condition that Produzieren and Übergeben
