@@ -31,7 +31,7 @@ using Misc = WindowsControlLibrary.Misc;
 
 namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 {
-    public partial class ProduktionsListenForm : ZephirBaseForm2
+    public partial class ProduktionsListenForm : ZephirBaseForm3
     {
         private List<ProduktionsvorschlagPPS> result;
         private ArrayList itemTemp;
@@ -267,7 +267,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
                                            "JOIN bestellungartikelpositionen p ON p.bestellungid=b.belegid AND (b.belegtyp=" + ((int)BelegTyp.Auftragsbestätigung).ToString() +
                                            " OR b.belegtyp=" + ((int)BelegTyp.Subauftrag).ToString() + 
                                            (cbMitAbrufaufträgen.Checked ? " OR b.belegtyp=" + ((int)BelegTyp.Abrufauftrag).ToString() : "") +
-                                           " ) AND p.epositionstyp IN(" + ((int)ArtikelTyp.NormalerArtikel).ToString() + "," + ((int)ArtikelTyp.DLArtikel).ToString() + ") " +
+                                           " ) AND p.epositionstyp IN(" + ((int)WindowsControlLibrary.Belege.PositionsTyp.NormalerArtikel).ToString() + "," + ((int)WindowsControlLibrary.Belege.PositionsTyp.Lieferantenartikel).ToString() + ") " +
                                            ((ucAufträge.Beleg != null) ? " AND b.belegid=" + ucAufträge.Beleg.ID.ToString() + " " : "") +
                                            ((ucKunde.Kunde != null) ? " AND b.geschaeftspartnerid=" + ucKunde.Kunde.ID.ToString() + " " : "") +
                                                " AND b.geschaeftspartnerid IS NOT NULL " +
@@ -346,7 +346,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
                                             " FROM einkaufBeleg b " +
                                             "JOIN einkaufArtikelpositionen eap ON eap.BelegID=b.BelegID " +
                                             "JOIN bestellungArtikelPositionen p ON p.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID AND IFNULL(p.eFolgeverarbeitungsTyp,0)=0 AND (b.belegtyp=" + ((int)BelegTyp.Rücknahmeauftrag).ToString() + " OR b.belegtyp=" + ((int)BelegTyp.Wareneingang).ToString() + " )" +
-                                               "AND p.epositionstyp IN(" + ((int)ArtikelTyp.NormalerArtikel).ToString() + "," + ((int)ArtikelTyp.DLArtikel).ToString() + ") "
+                                               "AND p.epositionstyp IN(" + ((int)WindowsControlLibrary.Belege.PositionsTyp.NormalerArtikel).ToString() + "," + ((int)WindowsControlLibrary.Belege.PositionsTyp.Lieferantenartikel).ToString() + ") "
                                                + ((ucAufträge.Beleg != null) ? " AND b.belegid=" + ucAufträge.Beleg.ID.ToString() + " " : "") +
                                                ((ucKunde.Kunde != null) ? " AND b.geschaeftspartnerid=" + ucKunde.Kunde.ID.ToString() : "") +
                                                     " AND b.geschaeftspartnerid IS NOT NULL " +
@@ -442,9 +442,8 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
                             lvi.SubItems[chLieferfrist2.Index].Text = (lieferf2 != null ? lieferf2.Date.ToShortDateString() : (lieferf1 != null ? lieferf1.Date.ToShortDateString() :""));
                             lvi.SubItems[chBelegdatum2.Index].Text = (belegDatum != null ? belegDatum.Date.ToShortDateString() : "");
                             lvi.SubItems[chFA.Index].Text = (reader.GetNullsafeInt("zuordnung") == 0) ? nein : ja;
-                            // GROUP_CONCAT is read back as a byte array here, so it is decoded as
-                            // UTF-8 text.
-                            lvi.SubItems[chFANummer.Index].Text = Encoding.UTF8.GetString(reader.GetArray("Auftrag"));
+                            // GROUP_CONCAT comes back as text (NULL, i.e. empty, when no order is assigned)
+                            lvi.SubItems[chFANummer.Index].Text = reader.GetNullsafeString("Auftrag");
                             lvi.SubItems[chZeichnungNr.Index].Text = reader.GetString("Zeichnungsnummer");
                             lvi.SubItems[chVersion.Index].Text = reader.GetString("Version");
                             // The tag carries the order condition that Produzieren and Übergeben
