@@ -176,10 +176,10 @@ namespace Fenvito
         {
             try
             {
-                if (!MdiHelper.BeginAddChild(typeof(PPS.Fertigungsaufträge.ProduktionsListenForm)))
+                if (!MdiHelper.BeginAddChild(typeof(PPS.Fertigungsaufträge.ProduktionbedarfListen.ProduktionsListenForm)))
                     return;
 
-                PPS.Fertigungsaufträge.ProduktionsListenForm fm = new PPS.Fertigungsaufträge.ProduktionsListenForm();
+                PPS.Fertigungsaufträge.ProduktionbedarfListen.ProduktionsListenForm fm = new PPS.Fertigungsaufträge.ProduktionbedarfListen.ProduktionsListenForm();
                 MdiHelper.EndAddChild(fm);
 
             }
