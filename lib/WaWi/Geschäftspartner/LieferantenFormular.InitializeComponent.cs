@@ -11,8 +11,6 @@ namespace WaWi.Geschäftspartner
 	/// </summary>
 	public partial class LieferantenFormular
 	{
-		private FiBuModul.Base.LieferantenTyp lieferantenTyp;
-
 		/// <summary>
 		/// Hauptkonstruktor: Hersteller arbeiten unter der Herstellerrolle, alle anderen unter der Lieferantenrolle;
 		/// AnspDerGesuchtenFirmaPerIDAuswählen (0 = keiner) wählt einen Ansprechpartner der gesuchten Firma vor.

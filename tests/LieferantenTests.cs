@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>A client of its own with the set-up rows a new client brings, the test account logged in.</summary>
+	public sealed class LieferantenFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_lieferanten");
+
+		public LieferantenFixture()
+		{
+			DB_Connection c = datenbank.Conn;
+			int jahrID = c.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)), new Parameter("dateEnde", new DateTime(2026, 12, 31)));
+			c.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID),
+				new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2), new Parameter("bEingerichtet", true));
+			c.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"), new Parameter("fpKurs", 1), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", DateTime.Today), new Parameter("dateRefDatum", DateTime.Today));
+			c.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Lieferanten-Test"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
+			c.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 1), new Parameter("aMatchcode", "1"), new Parameter("NettoTage", "30"), new Parameter("SkontoTage", "0"), new Parameter("SkontoTage2", "0"));
+			c.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1), new Parameter("EKZahlungsbedingungID", 1), new Parameter("VKZahlungsbedingungID", 1));
+			c.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1));
+			for (int pl = 0; pl < 6; pl++)
+				c.InsertValues("preisliste", new Parameter("PreisListeID", pl), new Parameter("aBez", "Preisliste " + pl));
+			c.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>Makes the test account of this client User.Current again and drops the statics an earlier client cached.</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			foreach (Type t in new[] { typeof(FiBuModul.FiBuEinrichtung.FiBuParameter), typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+			typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		}
+	}
+
+	/// <summary>Einkauf > Lieferanten: the supplier mask lists the suppliers and the supplier's data class saves them.</summary>
+	public class LieferantenTests : IClassFixture<LieferantenFixture>
+	{
+		private readonly LieferantenFixture mandant;
+
+		public LieferantenTests(LieferantenFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		/// <summary>Shows the form, runs the search of its search panel and returns the texts of its list's rows.</summary>
+		private static List<string> Angezeigt(Form form)
+		{
+			form.Show();
+			Application.DoEvents();
+			WindowsControlLibrary.ZephirBaseForm maske = (WindowsControlLibrary.ZephirBaseForm)form;
+			WindowsControlLibrary.SuchPanel panel = (WindowsControlLibrary.SuchPanel)typeof(WindowsControlLibrary.ZephirBaseForm)
+				.GetField("suchPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(maske);
+			panel.SucheBeginnen();
+			Application.DoEvents();
+			ListView lv = maske.ActiveListView;
+			List<string> texte = new List<string>();
+			for (int i = 0; i < lv.Items.Count; i++)
+				foreach (ListViewItem.ListViewSubItem s in lv.Items[i].SubItems)
+					texte.Add(s.Text.Trim());
+			return texte;
+		}
+
+		// Einkauf > Lieferanten: the mask opens as the menu handler opens it and lists the supplier. A supplier row
+		// carries its supplier type (eLieferantenTyp, which the mask's save always writes); the supplier search
+		// lists only suppliers of type Lieferant or Beides.
+		[Fact]
+		public void SupplierMaskListsSuppliers()
+		{
+			mandant.Db.InsertValues("kunden", new Parameter("eTyp", 2), new Parameter("eLieferantenTyp", 1), new Parameter("aFirm1", "Lieferant Westwind"), new Parameter("Nummer", 70001));
+			using (Form form = new WaWi.Geschäftspartner.LieferantenFormular(FiBuModul.Base.LieferantenTyp.Lieferant, "Lieferanten.AnprechpartnerListView"))
+				Assert.Contains("Lieferant Westwind", Angezeigt(form));
+		}
+
+		// Einkauf > Lieferanten, new supplier: the data class (created from the default supplier 2, put into edit mode
+		// as the mask does) draws a supplier number and is saved and read back with its type and delivery time;
+		// a manufacturer is not among the suppliers, one of both types is.
+		[Fact]
+		public void NewSupplierIsSavedAndReadBack()
+		{
+			// The day value the offer, delivery and confirmation times point at, and the default supplier.
+			mandant.Db.InsertValues("tage", new Parameter("TagID", 1), new Parameter("Tag", 14), new Parameter("aTagValue", "2W"));
+			mandant.Db.InsertValues("kunden", new Parameter("KundenID", 2), new Parameter("eTyp", 2), new Parameter("eLieferantenTyp", 1), new Parameter("aFirm1", "Lieferantenvorgabe"));
+			int[] ids = new int[3];
+			FiBuModul.Base.LieferantenTyp[] typen = { FiBuModul.Base.LieferantenTyp.Lieferant, FiBuModul.Base.LieferantenTyp.Hersteller, FiBuModul.Base.LieferantenTyp.Beides };
+			for (int i = 0; i < 3; i++)
+			{
+				WaWi.Geschäftspartner.Lieferant neu = new WaWi.Geschäftspartner.Lieferant();
+				Assert.True(neu.QueryEditmode());
+				neu.FirmBez1 = "Nordwind " + typen[i];
+				neu.LieferantenTyp = typen[i];
+				// Times and price list not 0: Save writes 0 as NULL, which Load cannot read back (see report).
+				neu.Angebotsfrist = neu.Lieferzeit = neu.Auftragsbestätigungsfrist = "2W";
+				neu.Preisliste = 1;
+				neu.Save();
+				neu.LeaveEditmode();
+				ids[i] = neu.ID;
+			}
+
+			WaWi.Geschäftspartner.Lieferant gelesen = new WaWi.Geschäftspartner.Lieferant(ids[0]);
+			Assert.Equal("Nordwind " + FiBuModul.Base.LieferantenTyp.Lieferant, gelesen.FirmBez1);
+			Assert.Equal(FiBuModul.Base.LieferantenTyp.Lieferant, gelesen.LieferantenTyp);
+			Assert.NotEqual(0, gelesen.Nummer);
+			Assert.Equal("2W", gelesen.Lieferzeit);
+			int[] lieferanten = WaWi.Geschäftspartner.Lieferant.GetAlleLieferantenIDs(true);
+			Assert.Contains(ids[0], lieferanten);
+			Assert.DoesNotContain(ids[1], lieferanten);
+			Assert.Contains(ids[2], lieferanten);
+		}
+	}
+}
