@@ -287,7 +287,6 @@ namespace Fenvito
         /// </summary>
         private void miKapitalflussrechnung_Click(object sender, EventArgs e)
         {
-#if false // AuswertungModul.Bilanz.BilanzStartFormular (007 src/Bilanz) is not built: it needs the Colombian report classes (README)
             try
             {
                 if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::AuswertungModul.Bilanz.BilanzStartFormular)))
@@ -304,14 +303,10 @@ namespace Fenvito
                     return;
                 throw;
             }
-#else
-            NichtVerfügbar(miKapitalflussrechnung);
-#endif
         }
 
         private void miFinanzlage_Click(object sender, EventArgs e)
         {
-#if false // AuswertungModul.Bilanz.BilanzStartFormular (007 src/Bilanz) is not built: it needs the Colombian report classes (README)
             try
             {
                 if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::AuswertungModul.Bilanz.BilanzStartFormular)))
@@ -328,9 +323,6 @@ namespace Fenvito
                     return;
                 throw;
             }
-#else
-            NichtVerfügbar(miFinanzlage);
-#endif
         }
 
         /// <summary>
@@ -404,7 +396,6 @@ namespace Fenvito
         /// </summary>
         private void miAgenda_Click(object sender, EventArgs e)
         {
-#if false // Terminal.Steuerelemente.AgendaFormTerminal (036) is not built: it needs PPS classes that stand nowhere (README)
             try
             {
                 if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::Terminal.Steuerelemente.AgendaFormTerminal)))
@@ -421,9 +412,6 @@ namespace Fenvito
                     return;
                 throw;
             }
-#else
-            NichtVerfügbar(miAgenda);
-#endif
         }
 
         /// <summary>

@@ -535,11 +535,7 @@ namespace Fenvito
                     MessageBox.Show("Sie haben keine Lizenz für das Modul Managemengent/Intercompany erworben.\r\n\r\nBitte wenden Sie sich an ihren Fachhändler.", @"Lizenzfehler", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
-#if false // ArtikelFormular.StammartikelImportXML: the XML import (037 Artikelstamm/ImportExportXML) is not built (README)
                 WaWi.Artikel.Artikelstamm.ArtikelFormular.StammartikelImportXML(this, string.Empty);
-#else
-                NichtVerfügbar(miStammartikelImportXML);
-#endif
             }
             catch (System.Security.SecurityException ex)
             {
