@@ -96,7 +96,8 @@ namespace Tests
 		}
 
 		// Einkauf > Lieferanten, new supplier: the data class (created from the default supplier 2, put into edit mode
-		// as the mask does) draws a supplier number and is saved and read back with its type and delivery time;
+		// as the mask does) draws a supplier number and is saved and read back with its type and delivery time (with no price
+		// list);
 		// a manufacturer is not among the suppliers, one of both types is.
 		[Fact]
 		public void NewSupplierIsSavedAndReadBack()
@@ -112,9 +113,8 @@ namespace Tests
 				Assert.True(neu.QueryEditmode());
 				neu.FirmBez1 = "Nordwind " + typen[i];
 				neu.LieferantenTyp = typen[i];
-				// Times and price list not 0: Save writes 0 as NULL, which Load cannot read back (see report).
+				// The price list stays 0, which Save writes as NULL: Load reads it back.
 				neu.Angebotsfrist = neu.Lieferzeit = neu.Auftragsbestätigungsfrist = "2W";
-				neu.Preisliste = 1;
 				neu.Save();
 				neu.LeaveEditmode();
 				ids[i] = neu.ID;

@@ -1826,7 +1826,7 @@ namespace WaWi.Geschäftspartner
                 this.transArtID = ReaderEx.GetNullsafeInt("TransportartID");
                 this.betreuerid = ReaderEx.GetNullsafeInt("BetreuerID");
                 this.verkaufsgebietID = ReaderEx.GetNullsafeInt("VerkaufsgebietID");
-                this.preisliste = ReaderEx.GetInt32("preisliste");
+                this.preisliste = ReaderEx.GetNullsafeInt("preisliste");
                 this.lieferbedingungID = DB_Connection.DBToInt(ReaderEx["LieferbedingungID"]);
                 this.tourID = DB_Connection.DBToInt(ReaderEx["TourID"]);
 
@@ -1843,10 +1843,10 @@ namespace WaWi.Geschäftspartner
                 this.rechnungsschnelldruckart = RechnungsSchnelldruck.GetByID(ReaderEx.GetInt32("eRechnungsSchnelldruck"));
 
                 lieferzeitid = ReaderEx.GetInt32("Lieferzeit");
-                angebotsfristid = ReaderEx.GetInt32("Angebotsfrist");
-                auftragsbestätigungsfristid = ReaderEx.GetInt32("Auftragsbestaetigungsfrist");
+                angebotsfristid = ReaderEx.GetNullsafeInt("Angebotsfrist");
+                auftragsbestätigungsfristid = ReaderEx.GetNullsafeInt("Auftragsbestaetigungsfrist");
 
-                this.waehrungID = ReaderEx.GetInt32("waehrungID");
+                this.waehrungID = ReaderEx.GetNullsafeInt("waehrungID");
                 this.vdadateiprefix = ReaderEx.GetNullsafeString("aVDADateiPrefix");
                 this.vdatransferordner = ReaderEx.GetNullsafeString("aVDATransferOrdner");
 
