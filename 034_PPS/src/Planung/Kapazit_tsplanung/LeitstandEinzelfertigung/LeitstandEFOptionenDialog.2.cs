@@ -151,15 +151,15 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
         /// <summary>
         /// Writes all editor values to the current object in one go, whichever control triggered
         /// it, and then refreshes its row. Both visibility settings have only two states here:
-        /// IMMER or BEDARFSABHAENGIG.
+        /// IMMER or NICHT_ARCHIVIERT.
         /// </summary>
         private void SaveAblage()
         {
             if (ablage!=null) {
                 ablage.Bezeichnung = tbAblageBez.Text.Trim();
                 ablage.Kommentar = tbAblageKommentar.Text.Trim();
-                ablage.SichtbarkeitAdmin = rbAblage1.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.BEDARFSABHAENGIG;
-                ablage.SichtbarkeitReadonly = rbAblage3.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.BEDARFSABHAENGIG;
+                ablage.SichtbarkeitAdmin = rbAblage1.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.NICHT_ARCHIVIERT;
+                ablage.SichtbarkeitReadonly = rbAblage3.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.NICHT_ARCHIVIERT;
                 ablage.Save();
                 // Rows are found by object reference in Tag, not by index, so the match still
                 // holds after sorting or deletions.
@@ -299,8 +299,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
             if (fremdleister!=null) {
                 fremdleister.Bezeichnung = tbFlBez.Text.Trim();
                 fremdleister.Kommentar = tbFlKommentar.Text.Trim();
-                fremdleister.SichtbarkeitAdmin = rbFl1.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.BEDARFSABHAENGIG;
-                fremdleister.SichtbarkeitReadonly = rbFl3.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.BEDARFSABHAENGIG;
+                fremdleister.SichtbarkeitAdmin = rbFl1.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.NICHT_ARCHIVIERT;
+                fremdleister.SichtbarkeitReadonly = rbFl3.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.NICHT_ARCHIVIERT;
                 fremdleister.Save();
                 for (int i=0; i<lvFl.Items.Count; i++) {
                     if (lvFl.Items[i].Tag==fremdleister) {
@@ -437,8 +437,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
             if (spedition!=null) {
                 spedition.Bezeichnung = tbSpedBez.Text.Trim();
                 spedition.Kommentar = tbSpedKommentar.Text.Trim();
-                spedition.SichtbarkeitAdmin = rbSped1.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.BEDARFSABHAENGIG;
-                spedition.SichtbarkeitReadonly = rbSped3.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.BEDARFSABHAENGIG;
+                spedition.SichtbarkeitAdmin = rbSped1.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.NICHT_ARCHIVIERT;
+                spedition.SichtbarkeitReadonly = rbSped3.Checked ? LEFsichtbarkeit.IMMER : LEFsichtbarkeit.NICHT_ARCHIVIERT;
                 spedition.Save();
                 for (int i=0; i<lvSped.Items.Count; i++) {
                     if (lvSped.Items[i].Tag==spedition) {

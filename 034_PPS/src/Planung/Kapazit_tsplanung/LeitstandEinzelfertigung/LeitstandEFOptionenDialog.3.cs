@@ -535,7 +535,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 // On success the existing row is updated in place, and a new single day with no
                 // row causes a reload. If saving does not succeed, its row is removed from the
                 // list.
-                if (b == LEFzeitmodellErrorLevel.KEIN_FEHLER && lefZeitmodellTag != null)
+                if (b == LEFzeitmodellErrorLevel.OK && lefZeitmodellTag != null)
                 {
                     if (lviFound != null)
                     {

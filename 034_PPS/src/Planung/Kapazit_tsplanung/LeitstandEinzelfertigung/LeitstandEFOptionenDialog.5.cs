@@ -743,7 +743,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             this.cobScrollSpeed.FormattingEnabled = true;
             this.cobScrollSpeed.Location = new System.Drawing.Point(622, 25);
             this.cobScrollSpeed.Name = "cobScrollSpeed";
-            this.cobScrollSpeed.SelectedID = ((long)(0));
+            this.cobScrollSpeed.SelectedID = ((int)(0));
             this.cobScrollSpeed.Size = new System.Drawing.Size(121, 23);
             this.cobScrollSpeed.TabIndex = 200;
             // 
@@ -2208,7 +2208,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             this.cobZeitschemaAuswahl.FormattingEnabled = true;
             this.cobZeitschemaAuswahl.Location = new System.Drawing.Point(8, 20);
             this.cobZeitschemaAuswahl.Name = "cobZeitschemaAuswahl";
-            this.cobZeitschemaAuswahl.SelectedID = ((long)(0));
+            this.cobZeitschemaAuswahl.SelectedID = ((int)(0));
             this.cobZeitschemaAuswahl.Size = new System.Drawing.Size(288, 23);
             this.cobZeitschemaAuswahl.TabIndex = 2;
             this.cobZeitschemaAuswahl.SelectedIndexChanged += new System.EventHandler(this.cobZeitschemaAuswahl_SelectedIndexChanged);

@@ -546,7 +546,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 // One collection feeds three lists, split by type. Entries of any other type are
                 // not shown. Only lvAblagen is cleared here, while lvFl and lvSped are only
                 // appended to.
-                if (lefa.LEFablageTyp == LEFablageTyp.ABLAGE)
+                if (lefa.LEFablageTyp == LEFablageTyp.LAGER)
                 {
                     ListViewItem lvi = new ListViewItem(new string[lvAblagen.Columns.Count]);
                     LefAblage2lvi(lefa, lvi);
