@@ -10,6 +10,7 @@ using WindowsControlLibrary.Benutzerverwaltung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary;
+using DatabaseLibrary;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
