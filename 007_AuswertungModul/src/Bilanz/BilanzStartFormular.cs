@@ -7,13 +7,14 @@ using System.ComponentModel;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using FormularModul;
+using FiBuModul;
 using FiBuModul.Base;
-using FormularModul.Formular;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Sachkonto;
 using FiBuModul.Buchungsperiode;
 using FiBuModul.AuswertungsAufbau.Bilanz;
-using AuswertungModul.GuV;
+using Maske = FormularModul.Formular.Maske;
+using SubMaske = FormularModul.Formular.SubMaske;
 using System.Collections.Generic;
 using WindowsControlLibrary.Misc;
 using CallaTia;
@@ -134,8 +135,8 @@ namespace AuswertungModul.Bilanz
 			toolStripBase.Items.Remove(tsVerwerfen);
 
 			cobAuswertungsbereich.Items.AddRange(AuswertungsBereich.GetValues());
-			cobSeite.Items.Add(BilanzSeite.Aktiv);
-			cobSeite.Items.Add(BilanzSeite.Passiv);
+			cobSeite.Items.Add(BilanzSeite.Aktiva);
+			cobSeite.Items.Add(BilanzSeite.Passiva);
 
 			// Both fiscal-year lists show each year as "d.m.yyyy bis d.m.yyyy", built in SQL from
 			// dateBeginn and dateEnde, and keyed by JahrID. For example, a year from 1 January to
@@ -217,7 +218,7 @@ namespace AuswertungModul.Bilanz
 			cbKapitaldirekt.Visible = druckkapitalflussrechnung && fibuParam.SKRKolumbienEingestellt;
 			cbKapitalindirekt.Visible = druckkapitalflussrechnung && fibuParam.SKRKolumbienEingestellt;
 
-			cobSeite.SelectedItem = BilanzSeite.Aktiv;
+			cobSeite.SelectedItem = BilanzSeite.Aktiva;
 			cobAuswertungsart.SelectedItem = einrichtung.AuswertungsArt;
 			cobAuswertungsbereich.SelectedItem = einrichtung.AuswertungsBereich;
 
@@ -1495,8 +1496,8 @@ namespace AuswertungModul.Bilanz
             this.ucMonat = new FiBuModul.Buchungsperiode.BuchPeriodePicker();
             this.gbAuswertungparameter = new System.Windows.Forms.GroupBox();
             this.cobSeite = new WindowsControlLibrary.BaseControls.ZephirComboBox();
-            this.ucAnteilGuV = new FiBuModul.AuswertungsAufbau.GuV.GuVPicker();
-            this.ucAnteilBilanz = new FiBuModul.AuswertungsAufbau.Bilanz.BilanzPicker();
+            this.ucAnteilGuV = new FiBuModul.GuVPicker();
+            this.ucAnteilBilanz = new FiBuModul.BilanzPicker();
             this.laAnteil = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label2 = new WindowsControlLibrary.BaseControls.ZephirLabel();
             this.label1 = new WindowsControlLibrary.BaseControls.ZephirLabel();
@@ -1847,7 +1848,7 @@ namespace AuswertungModul.Bilanz
             this.cobSeite.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cobSeite.Location = new System.Drawing.Point(56, 120);
             this.cobSeite.Name = "cobSeite";
-            this.cobSeite.SelectedID = ((long)(0));
+            this.cobSeite.SelectedID = ((int)(0));
             this.cobSeite.Size = new System.Drawing.Size(120, 23);
             this.cobSeite.TabIndex = 10;
             this.cobSeite.SelectedIndexChanged += new System.EventHandler(this.cobSeite_SelectedIndexChanged);
@@ -1864,7 +1865,7 @@ namespace AuswertungModul.Bilanz
             this.ucAnteilBilanz.BezeichnungVisible = false;
             this.ucAnteilBilanz.Location = new System.Drawing.Point(184, 120);
             this.ucAnteilBilanz.Name = "ucAnteilBilanz";
-            this.ucAnteilBilanz.Seite = FiBuModul.Base.BilanzSeite.Aktiv;
+            this.ucAnteilBilanz.Seite = FiBuModul.Base.BilanzSeite.Aktiva;
             this.ucAnteilBilanz.Size = new System.Drawing.Size(449, 21);
             this.ucAnteilBilanz.TabIndex = 8;
             // 
@@ -1900,7 +1901,7 @@ namespace AuswertungModul.Bilanz
             this.cobAuswertungsart.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cobAuswertungsart.Location = new System.Drawing.Point(184, 56);
             this.cobAuswertungsart.Name = "cobAuswertungsart";
-            this.cobAuswertungsart.SelectedID = ((long)(0));
+            this.cobAuswertungsart.SelectedID = ((int)(0));
             this.cobAuswertungsart.Size = new System.Drawing.Size(176, 23);
             this.cobAuswertungsart.TabIndex = 1;
             this.cobAuswertungsart.SelectedIndexChanged += new System.EventHandler(this.cobAuswertungsart_SelectedIndexChanged);
@@ -1910,7 +1911,7 @@ namespace AuswertungModul.Bilanz
             this.cobAuswertungsbereich.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cobAuswertungsbereich.Location = new System.Drawing.Point(184, 24);
             this.cobAuswertungsbereich.Name = "cobAuswertungsbereich";
-            this.cobAuswertungsbereich.SelectedID = ((long)(0));
+            this.cobAuswertungsbereich.SelectedID = ((int)(0));
             this.cobAuswertungsbereich.Size = new System.Drawing.Size(176, 23);
             this.cobAuswertungsbereich.TabIndex = 0;
             // 

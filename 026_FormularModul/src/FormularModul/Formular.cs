@@ -88,6 +88,12 @@ namespace FormularModul
             /// <summary>Drucke der Anlagenbuchhaltung (Anlagegut, Liste, Abschreibungsplan, Anlagespiegel, Zugänge, Verschrottung; eigene Werte, keine Quelle; die Maske hat 7 Bits)</summary>
             Anlagenbuchhaltung = 0x7D,
             ANLAGENBUCHHALTUNG = Anlagenbuchhaltung,
+            /// <summary>Bilanz und GuV der Auswertungen (Modul 10, Maske 1 wie im älteren BilanzStartFormular); die kolumbianische Bilanz/Finanzlage
+            /// und GuV unter den in Modul 10 freien Masken 2 und 3, die Kapitalflussrechnung unter dem eigenen Wert 0x7C (keine Quelle)</summary>
+            Auswertung = m1,
+            Bilanz_Kolumbien = m2,
+            GuV_Auswertungspunkte_Kolumbien = m3,
+            Kapitalflussrechnung = 0x7C,
             Anlagenspiegel = 0x7E,
             AfaÜbersicht = 0x7F
         }
@@ -228,7 +234,12 @@ namespace FormularModul
             LohnschneinNachWerkbereich = s1,
             Materialentnahmeschein = s2,
             Material_Arbeitspanung_Stk = s3,
-            Materialliste = s4
+            Materialliste = s4,
+            /// <summary>Bilanz und GuV unter der Maske Auswertung: die Untermasken des älteren BilanzStartFormular</summary>
+            GuVMitAnteilen = s34,
+            GuVZweistufig = s35,
+            Bilanz = s38,
+            BilanzMitAnteilen = s39
         }
 
         #endregion Enumerations

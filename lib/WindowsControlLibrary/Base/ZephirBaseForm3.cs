@@ -22,6 +22,8 @@ namespace WindowsControlLibrary.Base
 		protected bool anzeigen;
 		/// <summary>Die Maske löscht selbst (ihr Löschen reicht an Baum oder Liste weiter); der Löschen-Knopf ruft stets das Löschen der Maske.</summary>
 		protected bool löschenPassthrough;
+		/// <summary>Der Titel der Maske in der zweiten Übersetzungsdomäne (die Auswertungsmasken setzen ihn neben Text).</summary>
+		public string Text2 { get; set; }
 
 		public ZephirBaseForm3()
 		{
