@@ -6,11 +6,11 @@ using System.Linq;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 
-using ArtikelModul.Rabatte;
+using WaWi.Artikel.Rabatte;
 
-using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
-namespace ArtikelModul
+namespace WaWi.Artikel
 {
+	using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 	/// <summary>
 	/// Holds one variant row for XML export and import. ArtikelPreiseXML and StaffelPreiseXML are
 	/// not filled by the constructor; they stay null and empty until set by other code.
@@ -43,7 +43,7 @@ namespace ArtikelModul
 		public static readonly string ColName_fpHoehe = Fenvito.Dal.Schema.Tables.Varianten.fpHoehe.ColumnName.ToUpper();
 		public static readonly string ColName_fpHoeheWE = Fenvito.Dal.Schema.Tables.Varianten.fpHoeheWE.ColumnName.ToUpper();
 		public static readonly string ColName_TechnologieID = Fenvito.Dal.Schema.Tables.Varianten.TechnologieID.ColumnName.ToUpper();
-		public static readonly string ColName_bReststueck = Fenvito.Dal.Schema.Tables.Varianten.bReststueck.ColumnName.ToUpper();
+		public static readonly string ColName_bGebinde = Fenvito.Dal.Schema.Tables.Varianten.bGebinde.ColumnName.ToUpper();
 		#endregion
 
 		#endregion
@@ -60,7 +60,7 @@ namespace ArtikelModul
 		public decimal fpHoehe;
 		public int fpHoeheWE;
 		public int TechnologieID;
-		public bool bReststueck;
+		public bool bGebinde;
 		public ArtikelPreiseXML ArtikelPreiseXML;
 		public string aArtikelNummer = "";
 		public string aArtikelNummer2 = "";
@@ -100,7 +100,7 @@ namespace ArtikelModul
 			this.fpHoehe = (decimal)dt.Rows[ index ][ dt.Columns[ ArtikelXML.ColName_fpHoehe ] ];
 			this.fpHoeheWE = (int)dt.Rows[ index ][ dt.Columns[ ArtikelXML.ColName_fpHoeheWE ] ];
 			this.TechnologieID = (int)dt.Rows[ index ][ dt.Columns[ ArtikelXML.ColName_TechnologieID ] ];
-			this.bReststueck = 1 == (int)dt.Rows[ index ][ dt.Columns[ ArtikelXML.ColName_bReststueck ] ];
+			this.bGebinde = 1 == (int)dt.Rows[ index ][ dt.Columns[ ArtikelXML.ColName_bGebinde ] ];
 		}
 
 		/// <summary>
@@ -111,7 +111,7 @@ namespace ArtikelModul
 		public static void AddArtikel( DataSet ds, Artikel variante )
 		{
 			DataTable dt;
-			DataColumn dcVariantenID, dcBasisArtikelID, dcaArtikelNummer, dcaArtikelNummer2, dcaAddon, dcaBez, dcaBeschr, dcaBarcode, dcbLoeschsperre, dcfpGewicht, dcfpGewichtWE, dcfpLaenge, dcfpLaengeWE, dcfpBreite, dcfpBreiteWE, dcfpHoehe, dcfpHoeheWE, dcTechnologieID, dcbReststueck;
+			DataColumn dcVariantenID, dcBasisArtikelID, dcaArtikelNummer, dcaArtikelNummer2, dcaAddon, dcaBez, dcaBeschr, dcaBarcode, dcbLoeschsperre, dcfpGewicht, dcfpGewichtWE, dcfpLaenge, dcfpLaengeWE, dcfpBreite, dcfpBreiteWE, dcfpHoehe, dcfpHoeheWE, dcTechnologieID, dcbGebinde;
 
 			// An existing table is reused as found and its columns are looked up by name. If it
 			// was built elsewhere without one of these columns, the lookup gives null and the row
@@ -138,7 +138,7 @@ namespace ArtikelModul
 				dcfpHoehe = dt.Columns[ ArtikelXML.ColName_fpHoehe ];
 				dcfpHoeheWE = dt.Columns[ ArtikelXML.ColName_fpHoeheWE ];
 				dcTechnologieID = dt.Columns[ ArtikelXML.ColName_TechnologieID ];
-				dcbReststueck = dt.Columns[ ArtikelXML.ColName_bReststueck ];
+				dcbGebinde = dt.Columns[ ArtikelXML.ColName_bGebinde ];
 			}
 			else
 			{
@@ -161,7 +161,7 @@ namespace ArtikelModul
 				dcfpHoehe = dt.Columns.Add( ArtikelXML.ColName_fpHoehe, typeof( decimal ) );
 				dcfpHoeheWE = dt.Columns.Add( ArtikelXML.ColName_fpHoeheWE, typeof( int ) );
 				dcTechnologieID = dt.Columns.Add( ArtikelXML.ColName_TechnologieID, typeof( int ) );
-				dcbReststueck = dt.Columns.Add( ArtikelXML.ColName_bReststueck, typeof( int ) );
+				dcbGebinde = dt.Columns.Add( ArtikelXML.ColName_bGebinde, typeof( int ) );
 
 				ds.Tables.Add( dt );
 			}
@@ -191,7 +191,7 @@ namespace ArtikelModul
 			dr[ dcfpHoehe ] = ( variante.Höhe == null ) ? (decimal)0 : variante.Höhe.Wert;
 			dr[ dcfpHoeheWE ] = ( variante.Höhe == null || variante.Höhe.AktEinheit == null ) ? 0 : variante.Höhe.AktEinheit.ID;
 			dr[ dcTechnologieID ] = variante.TechnologieID;
-			dr[ dcbReststueck ] = variante.Reststückverwaltung ? 1 : 0;
+			dr[ dcbGebinde ] = variante.Gebindeverwaltung ? 1 : 0;
 
 			dt.Rows.Add( dr );
 		}

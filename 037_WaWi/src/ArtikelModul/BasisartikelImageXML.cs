@@ -1,8 +1,10 @@
 using System;
 using System.Data;
 using Fenvito.Dal;
+using Schema = Fenvito.Dal.Schema;
+using WaWi.Artikel.Artikelstamm;
 
-namespace ArtikelModul
+namespace WaWi.Artikel
 {
 	public class BasisartikelImageXML
 	{

@@ -18,7 +18,7 @@ namespace WaWi.Artikel.Artikelstamm
 	/// die markierte Variante (ohne markierte Variante die Standardvariante des Basisartikels) als
 	/// <see cref="GewählteVariante"/>.
 	/// </summary>
-	public class ArtikelFormular : ZephirDialog
+	public partial class ArtikelFormular : ZephirDialog
 	{
 		private Artikel gewählteVariante;
 		private ArtikelSuchPanel ucSuchPanel;

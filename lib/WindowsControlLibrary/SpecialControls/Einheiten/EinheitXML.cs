@@ -9,6 +9,18 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 	{
 		public const string TableName = "PPSEINHEIT";
 
+		public int EinheitID;
+		public string aEinheitenzeichen = "";
+
+		/// <summary>
+		/// Liest die Zeile index einer mit AddEinheit geschriebenen Tabelle.
+		/// </summary>
+		public EinheitXML(DataTable dt, int index)
+		{
+			EinheitID = (int)dt.Rows[index]["EINHEITID"];
+			aEinheitenzeichen = (string)dt.Rows[index]["AEINHEITENZEICHEN"];
+		}
+
 		/// <summary>
 		/// Fügt die Einheit als Zeile an, wenn sie nicht schon darin steht; die Tabelle wird bei Bedarf angelegt.
 		/// </summary>
