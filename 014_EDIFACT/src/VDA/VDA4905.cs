@@ -10,6 +10,9 @@ using ArtikelModul;
 using BelegeModul;
 using GeschäftspartnerModul;
 using WindowsControlLibrary;
+using WaWi.Belege.Interfaces;
+using WaWi.Geschäftspartner.Ansprechpartner;
+using WaWi.Pakete;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace VDA
@@ -31,6 +34,7 @@ namespace VDA
         private int recdepth;
         private string importmeldungen = "";
         internal string filename = "";
+        public string FileName { get { return filename; } }
 
         /// <summary>liefert ein gefülltes SortedList-Objekt mit einem AnsprechpartnerContainer-Objekt pro Werk-Abladestelle. 
         /// Einträge die bei der Ansprechpartnersuche gefunden wird könne später gefiltert werden.</summary>
@@ -534,7 +538,7 @@ namespace VDA
         }
         public IVDA4905import CreateImport()
         {
-            return new VDA4905import(this);
+            return new EDIFACT.VDA.VDA4905import(this);
         }
         /// <summary>Die genannte VDA 4905-Datei wird geladen und ausgewertet.</summary>
         /// <param name="filename">Der Pfad zu einer VDA4905-Datei wird erwartet.</param>

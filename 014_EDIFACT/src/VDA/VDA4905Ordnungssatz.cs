@@ -5,6 +5,8 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 using ArtikelModul;
 using WindowsControlLibrary.SpecialControls.Einheiten;
+using WaWi.Belege.Interfaces;
+using WaWi.Pakete;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace VDA
@@ -181,7 +183,7 @@ namespace VDA
 		{ 
 			get 
 			{ 
-				if(hauptdaten == null) return VDAanlieferungsIntervall.Mengenanlieferung;
+				if(hauptdaten == null) return VDAanlieferungsIntervall.Gemäß_Lieferdatum;
 				return hauptdaten.anlieferung; 
 			}
 		}
@@ -465,19 +467,19 @@ namespace VDA
 				else
 				{
 					Abrufdatum abruf = new Abrufdatum(satz);
-					if(value == "333333") abruf.Schlüssel = VDAdatumSchlüssel.Rückstand;
-					else if(value == "444444") abruf.Schlüssel = VDAdatumSchlüssel.Sofort;
-					else if(value == "999999") abruf.Schlüssel = VDAdatumSchlüssel.Vorschau;
-					else if(zeitraum)          abruf.Schlüssel = VDAdatumSchlüssel.Zeitraum;
-					else                       abruf.Schlüssel = VDAdatumSchlüssel.Normal;
+					if(value == "333333") abruf.Schlüssel = WaWi.Belege.Interfaces.VDAdatumSchlüssel.Rückstand;
+					else if(value == "444444") abruf.Schlüssel = WaWi.Belege.Interfaces.VDAdatumSchlüssel.Sofort;
+					else if(value == "999999") abruf.Schlüssel = WaWi.Belege.Interfaces.VDAdatumSchlüssel.Vorschau;
+					else if(zeitraum)          abruf.Schlüssel = WaWi.Belege.Interfaces.VDAdatumSchlüssel.Zeitraum;
+					else                       abruf.Schlüssel = WaWi.Belege.Interfaces.VDAdatumSchlüssel.Normal;
 					
-					if(abruf.Schlüssel == VDAdatumSchlüssel.Normal)
+					if(abruf.Schlüssel == WaWi.Belege.Interfaces.VDAdatumSchlüssel.Normal)
 					{
 						abruf.AbrufDatumVon = VDA4905.ParseDateYYMMDD(record, 47 + i*15);
 					}  
-					else if(abruf.Schlüssel == VDAdatumSchlüssel.Zeitraum)
+					else if(abruf.Schlüssel == WaWi.Belege.Interfaces.VDAdatumSchlüssel.Zeitraum)
 					{
-						VDA4905.ParseDateVonBis(record, 47 + i*15, out abruf.AbrufDatumVon, out abruf.AbrufDatumBis);
+						VDA4905.ParseDateVonBis(record, 47 + i*15, ref abruf.AbrufDatumVon, ref abruf.AbrufDatumBis);
 					}
 					// A date that fails to parse ends the slot list, so a later valid slot in the
 					// same record is never read.
@@ -525,19 +527,19 @@ namespace VDA
 				else
 				{
 					Abrufdatum abruf = new Abrufdatum(satz);
-					if(value == "333333") abruf.Schlüssel = VDAdatumSchlüssel.Rückstand;
-					else if(value == "444444") abruf.Schlüssel = VDAdatumSchlüssel.Sofort;
-					else if(value == "999999") abruf.Schlüssel = VDAdatumSchlüssel.Vorschau;
-					else if(zeitraum)          abruf.Schlüssel = VDAdatumSchlüssel.Zeitraum;
-					else                       abruf.Schlüssel = VDAdatumSchlüssel.Normal;
+					if(value == "333333") abruf.Schlüssel = WaWi.Belege.Interfaces.VDAdatumSchlüssel.Rückstand;
+					else if(value == "444444") abruf.Schlüssel = WaWi.Belege.Interfaces.VDAdatumSchlüssel.Sofort;
+					else if(value == "999999") abruf.Schlüssel = WaWi.Belege.Interfaces.VDAdatumSchlüssel.Vorschau;
+					else if(zeitraum)          abruf.Schlüssel = WaWi.Belege.Interfaces.VDAdatumSchlüssel.Zeitraum;
+					else                       abruf.Schlüssel = WaWi.Belege.Interfaces.VDAdatumSchlüssel.Normal;
 					
-					if(abruf.Schlüssel == VDAdatumSchlüssel.Normal)
+					if(abruf.Schlüssel == WaWi.Belege.Interfaces.VDAdatumSchlüssel.Normal)
 					{
 						abruf.AbrufDatumVon = VDA4905.ParseDateYYMMDD(record, 5 + i*15);
 					}  
-					else if(abruf.Schlüssel == VDAdatumSchlüssel.Zeitraum)
+					else if(abruf.Schlüssel == WaWi.Belege.Interfaces.VDAdatumSchlüssel.Zeitraum)
 					{
-						VDA4905.ParseDateVonBis(record, 5 + i*15, out abruf.AbrufDatumVon, out abruf.AbrufDatumBis);
+						VDA4905.ParseDateVonBis(record, 5 + i*15, ref abruf.AbrufDatumVon, ref abruf.AbrufDatumBis);
 					}
 					if(abruf.AbrufDatumVon == DateTime.MinValue) 
 					{
@@ -723,9 +725,9 @@ namespace VDA
         internal DateTime AbrufDatumVon = DateTime.MinValue;
         internal DateTime AbrufDatumBis = DateTime.MinValue;
         internal int Abrufmenge = 0;
-        internal VDAdatumSchlüssel Schlüssel;
+        internal WaWi.Belege.Interfaces.VDAdatumSchlüssel Schlüssel;
 		private VDA4905Ordnungssatz satz;
-		private BelegeModul.IArtikelPosition belegPos;
+		private IArtikelPosition belegPos;
 		private VDA4905ImportHistorie historie;
 
 		internal Abrufdatum(VDA4905Ordnungssatz satz)
@@ -733,7 +735,7 @@ namespace VDA
 			this.satz = satz;
 		}
         private string meldung = "";
-        private VDAabrufdatumTyp typ = VDAabrufdatumTyp.Brutto;
+        private VDAabrufdatumTyp typ = VDAabrufdatumTyp.Neu;
 		public System.DateTime LieferVon
 		{
 			get { return AbrufDatumVon; }
@@ -748,7 +750,7 @@ namespace VDA
 		{
 			get { return Abrufmenge; }
 		}
-		public VDAdatumSchlüssel DatumSchlüssel
+		public WaWi.Belege.Interfaces.VDAdatumSchlüssel DatumSchlüssel
 		{
 			get { return Schlüssel; }
 		}
@@ -761,7 +763,7 @@ namespace VDA
 		{ 
 			get { return satz; }
 		}
-		public BelegeModul.IArtikelPosition BelegPos 
+		public IArtikelPosition BelegPos 
 		{ 
 			get { return belegPos; }
 			set { belegPos = value; }

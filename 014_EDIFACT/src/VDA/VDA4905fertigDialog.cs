@@ -7,6 +7,7 @@ using WindowsControlLibrary;
 using WindowsControlLibrary.Belege;
 using DatabaseLibrary;
 using System.Windows.Forms;
+using WaWi.Belege.Interfaces;
 using BelegeModul;
 using System.Collections.Generic;
 using WindowsControlLibrary.Globalization;
@@ -37,7 +38,7 @@ namespace VDA
 			this.zephirSplitter.Offset = -1;
 			// The short code of the sales document type is used as the prefix for order numbers in
 			// the order column.
-			this.AU = BelegeToolkit.BelegTypKurzzeichen(BelegTyp.Verkauf);
+			this.AU = BelegeToolkit.BelegTypKurzzeichen(BelegTyp.Auftrag);
 			MaximizeBox = true;
 
 			HandBuchTyp = HandBuchTyp.Schnittstellen;
@@ -52,7 +53,7 @@ namespace VDA
 		{
 			// The list view must not sort itself, because it only holds the current page. Sorting
 			// is done on the whole list in lvDaten_HeaderClicked.
-			this.lvDaten.SortOnHeaderClick = false;
+			this.lvDaten.AllowSorting = false;
 			this.vdaReader = vdaReader;
 
 			this.abrufdatenRaw = vdaReader.Unsortiert();
@@ -180,7 +181,7 @@ namespace VDA
 				abrufdaten.Clear();
 				foreach (IVDAabrufdatum vdaa in abrufdatenRaw)
 				{
-					if (vdaa.Typ == VDAabrufdatumTyp.Aenderung) abrufdaten.Add(vdaa);
+					if (vdaa.Typ == VDAabrufdatumTyp.Änderung) abrufdaten.Add(vdaa);
 				}
 				this.labelPositionen.Text = Sprachtools.Translate("{0} Positionen", abrufdaten.Count.ToString());
 				InitLvDaten();
@@ -216,15 +217,15 @@ namespace VDA
 			if (vdaReader == null || sender == null || sender != this.lvDaten) return;
 
 			if (this.lvDaten.AusgewählteSpalte == chMatNr.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.MatNr, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
-			else if (this.lvDaten.AusgewählteSpalte == chAuftrNr.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.AuftragsNr, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
+			else if (this.lvDaten.AusgewählteSpalte == chAuftrNr.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Auftragsnummer, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
 			else if (this.lvDaten.AusgewählteSpalte == chArtNr.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Artikelnummer, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
 			else if (this.lvDaten.AusgewählteSpalte == chArtBez.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Artikelbezeichnung, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
-			else if (this.lvDaten.AusgewählteSpalte == chCode.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Code, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
-			else if (this.lvDaten.AusgewählteSpalte == chMenge.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.IstMenge, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
+			else if (this.lvDaten.AusgewählteSpalte == chCode.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.WerkAbSt, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
+			else if (this.lvDaten.AusgewählteSpalte == chMenge.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Menge, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
 			else if (this.lvDaten.AusgewählteSpalte == chTermin.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Liefertermin, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
-			else if (this.lvDaten.AusgewählteSpalte == chBeleg.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Beleg, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
-			else if (this.lvDaten.AusgewählteSpalte == chPosition.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Position, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
-			else if (this.lvDaten.AusgewählteSpalte == chMeldung.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Meldung, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
+			else if (this.lvDaten.AusgewählteSpalte == chBeleg.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Belegnummer, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
+			else if (this.lvDaten.AusgewählteSpalte == chPosition.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Positionsnummer, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
+			else if (this.lvDaten.AusgewählteSpalte == chMeldung.Index) this.abrufdaten = vdaReader.SortiertNach(VDAsortierung.Importiert, this.lvDaten.SortierungAufsteigend, this.abrufdaten);
 
 			// The current page number is kept after sorting, so the user stays on the same page of
 			// the newly ordered list.
@@ -281,7 +282,7 @@ namespace VDA
 			{
 				// The order is reloaded by its ID and opened modally, owned by this dialog's
 				// owner.
-				VerkaufsModul.VerkaufsBelegEditFormular dialog = new VerkaufsModul.VerkaufsBelegEditFormular(new VerkaufsModul.VerkaufsBeleg(((IBeleg)this.lvDaten.SelectedItems[0].Tag).ID));
+				WaWi.Belege.Verkauf.VerkaufsBelegEditFormular dialog = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(new WaWi.Belege.Verkauf.VerkaufsBeleg(((IBeleg)this.lvDaten.SelectedItems[0].Tag).ID));
 				dialog.ShowDialog(this.Owner);
 			}
 		}

@@ -19,13 +19,11 @@ using FormularModul;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using WaWi.Pakete;
-using WaWi.Base;
 using WaWi.Geschäftspartner;
 using WaWi.Belege.Verkauf;
 using WindowsControlLibrary.Globalization;
 using WaWi.Artikel;
 using WaWi.Artikel.Artikelstamm;
-using WaWi.Belege.Auswertungen;
 using WaWi.Geschäftspartner.Ansprechpartner;
 using FiBuModul.FiBuEinrichtung;
 using WindowsControlLibrary.Interfaces;
@@ -34,18 +32,14 @@ using WaWi.Belege.Allgemein;
 using DatabaseLibrary;
 using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.ZephirEinrichtung;
-using WaWi.Belege.Preisberechnung;
 using WährungsModul;
 using WaWi.Belege.Interfaces;
 using System.IO.Compression;
-using WaWi.Belege.Details;
 using WaWi.Belege.Base;
-using WaWi.Lagerbestandsmanagement;
-using WaWi.Pakete.EinkaufsTools;
 using WaWi.Artikel.Rabatte;
-using WaWi.Vorgang;
 using XMLExport;
 using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
+using VDA4905ImportHistorie = VDA.VDA4905ImportHistorie;
 
 namespace EDIFACT.VDA
 {
@@ -341,7 +335,7 @@ namespace EDIFACT.VDA
                     }
                 }
                 AD.Meldung = WindowsControlLibrary.Globalization.Sprachtools.Translate("Position neu angelegt");
-                AD.Typ = VDAabrufdatumTyp.neuaufgenommen;
+                AD.Typ = VDAabrufdatumTyp.Neu;
                 Beleg.Positionen.Add(ArtPos);
             }
             else
@@ -398,7 +392,7 @@ namespace EDIFACT.VDA
                 }
                 ModifiedExisting = Modified;
                 // Sets the call-off's status; the history records whether the line was changed.
-                AD.Typ = (ModifiedExisting) ? VDAabrufdatumTyp.verändert : VDAabrufdatumTyp.unverändert;
+                AD.Typ = (ModifiedExisting) ? VDAabrufdatumTyp.Änderung : VDAabrufdatumTyp.KeineÄnderung;
             }
             ArtPos.Bestellnummer = Ordnungssatz.MatNr;
             ArtPos.FälligkeitsDatum = new ZephirDate(LieferDatum);
@@ -618,7 +612,7 @@ namespace EDIFACT.VDA
                                     {
                                         Position.Notizen = (Lieferung.LieferVon == Lieferung.LieferBis ? "" : Sprachtools.Translate("Lieferung von {0} bis {1}",
                                             new string[] { Lieferung.LieferVon.ToShortDateString(), Lieferung.LieferBis.ToShortDateString() }));
-                                        if (Datensatz.AnlieferungsIntervall != VDAanlieferungsIntervall.nicht_angegeben)
+                                        if (Datensatz.AnlieferungsIntervall != VDAanlieferungsIntervall.Gemäß_Lieferdatum)
                                         {
                                             if (Position.Notizen != "")
                                             {
@@ -651,7 +645,7 @@ namespace EDIFACT.VDA
                                         LagerPlanungAktualisieren(Position);
                                         // Renumbering follows every saved line so line numbers
                                         // stay in steps of ten.
-                                        WaWi.Belege.Base.Belege.PositionenNeuNummerieren(BelegTemp, PosNummerierungsOptionen.SchrittweiteDieOberenZiffern10er);
+                                        WaWi.Belege.Base.Belege.PositionenNeuNummerieren(BelegTemp, PosNummerierungsOptionen.Alle);
 
 
                                         Historie.Add(new VDA4905ImportHistorie(Kunde.ID,
@@ -662,7 +656,7 @@ namespace EDIFACT.VDA
                                             (AlteMengeInBeleg == null ? (new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0, WaWi.Artikel.Artikelstamm.Artikel.GetVKeinheit(Position.ArtikelID, Position.EinheitBezeichnung, 0))) : AlteMengeInBeleg),
                                             new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(Position.Menge, WaWi.Artikel.Artikelstamm.Artikel.GetVKeinheit(Position.ArtikelID, Position.EinheitBezeichnung, 0)),
                                             Position.FälligkeitsDatum.Date, User.Current.Datenbankverbindung.GetDateTime(), vdaReader.ÜbertragungsdatumNeu,
-                                            vdaReader.ÜbertragungsnummerNeu, Lieferung.Typ == VDAabrufdatumTyp.verändert,
+                                            vdaReader.ÜbertragungsnummerNeu, Lieferung.Typ == VDAabrufdatumTyp.Änderung,
                                             Lieferung.Satz.WerkKunde, Lieferung.Satz.Abladestelle));
 
                                     }

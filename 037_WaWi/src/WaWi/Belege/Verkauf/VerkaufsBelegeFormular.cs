@@ -1347,7 +1347,7 @@ namespace WaWi.Belege.Verkauf
 
 						// The reader is loaded by type name from the EDI library at run time. The
 						// cast throws if that type does not implement IVDAreader.
-						IVDAreader vdaRead = (IVDAreader) ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.EDI, "EDIFACT.VDA.VDA4905");
+						IVDAreader vdaRead = (IVDAreader) ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.EDI, "VDA.VDA4905");
 						string result = vdaRead.LoadFile(ofd.FileName);
 						// Messages are shown whenever the reader returns any text. IsOK only
 						// decides whether the window title reads as messages or as an error.
@@ -1370,14 +1370,14 @@ namespace WaWi.Belege.Verkauf
 							// before the dialog is shown, so it does not sit above the modal
 							// window.
 							ProgressDialogAsync.StartProgressbar(Form, Sprachtools.Translate("Lese Datei..."));
-							using (IVDA4905dialog vdaDialog = (IVDA4905dialog)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.EDI, "EDIFACT.VDA.VDA4905dialog"))
+							using (IVDA4905dialog vdaDialog = (IVDA4905dialog)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.EDI, "VDA.VDA4905dialog"))
 							{
 								vdaDialog.Initialize(vdaRead);
 								ProgressDialogAsync.DisposeProgressbar();
 								if (vdaDialog.ShowDialog(Form == null ? ZephirBaseForm4.MainWindow : Form) == DialogResult.OK)
 								{
 									vdaRead.CreateImport().LieferabrufImport(Form);
-									using (IVDA4905dialog vdaDialogFertig = (IVDA4905dialog)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.EDI, "EDIFACT.VDA.VDA4905fertigDialog"))
+									using (IVDA4905dialog vdaDialogFertig = (IVDA4905dialog)ObjectSupport.ObjectLoader(WindowsControlLibrary.Interfaces.Dlls.EDI, "VDA.VDA4905fertigDialog"))
 									{
 										// The tax key cache is a static switch. It is only turned
 										// on for the completion dialog, and the finally block
