@@ -74,7 +74,7 @@ namespace Tests
 			CachesVerwerfen();
 		}
 
-		/// <summary>The bookkeeping, tax key, store, unit and WaWi caches are static: read them from this client.</summary>
+		/// <summary>The bookkeeping, tax key, store, store settings, unit and WaWi caches are static: read them from this client.</summary>
 		private static void CachesVerwerfen()
 		{
 			foreach (Type t in new[] { typeof(FiBuParameter), typeof(Steuerschlüssel), typeof(WaWi.Artikel.Lagerverwaltung.LagerManager) })
@@ -85,6 +85,7 @@ namespace Tests
 					else if (!f.IsLiteral && !f.IsInitOnly)
 						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 				}
+			typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			EinheitenTabelle.Neuladen();
 		}
@@ -152,6 +153,10 @@ namespace Tests
 			}
 			Assert.Equal(1, leser.MasterKundenID);
 			leser.CreateImport().LieferabrufImport(null);
+			// the closing list the sales overview shows after the import: both schedule lines tied to their order lines
+			using (IVDA4905dialog fertig = (IVDA4905dialog)ObjectSupport.ObjectLoader(Dlls.EDI, "VDA.VDA4905fertigDialog"))
+				fertig.Initialize(leser);
+			Assert.All(leser.Unsortiert(), a => Assert.NotNull(a.BelegPos));
 
 			WaWi.Belege.Verkauf.VerkaufsBeleg auftrag = WaWi.Belege.Verkauf.VerkaufsBeleg.LadeAuftrag("4500000123", 1);
 			Assert.NotNull(auftrag);
