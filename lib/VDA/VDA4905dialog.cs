@@ -27,7 +27,7 @@ namespace VDA
 		{
 			InitializeComponent();
 			Text = Sprachtools.Translate("Import Lieferabrufe VDA4905");
-			kundenPicker.AuswahlGeändert += delegate { KundeWählen(kundenPicker.KundenID); };
+			kundenPicker.AuswahlGeändert += delegate { if (vdaReader != null && kundenPicker.KundenID != vdaReader.MasterKundenID) KundeWählen(kundenPicker.KundenID); };
 			OkButton.Click += delegate { if (!Übernehmen()) DialogResult = DialogResult.None; };
 		}
 
