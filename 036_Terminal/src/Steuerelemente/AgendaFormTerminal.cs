@@ -543,7 +543,7 @@ namespace Terminal.Steuerelemente
                                     " JOIN varianten v ON v.variantenid=fap.komponentenid" +
                                     " JOIN basisartikel b ON b.basisartikelid=v.basisartikelid" +
                                     " LEFT JOIN Kunden k ON k.KundenID=b.DefaultLieferantID WHERE fap.etyp=" +
-                                    ((int)PPS.Fertigungsaufträge.Enum.FertigungsauftragspositionTyp.Artikel).ToString() +
+                                    ((int)WindowsControlLibrary.Interfaces.FAPositionsTyp.Material).ToString() +
                                     " AND fap.oberpositionid=" + reader.GetInt32("fapid").ToString() + " GROUP BY fap.oberpositionid");
 
                                 string beschaffNummer = "";
@@ -554,9 +554,9 @@ namespace Terminal.Steuerelemente
                                     "SELECT b.BelegNummer, b.aLieferantenBez AS aLieferantenBez " +
                                     "FROM einkaufBeleg b " +
                                     "JOIN bestellungArtikelPositionen e ON e.BestellungID=b.BelegID " +
-                                    "AND IFNULL(e.eFolgeverarbeitungsTyp,0)=" + ((int)PPS.Bestellung.Enum.FolgeverarbeitungsTypen.keine).ToString() + " " +
+                                    "AND IFNULL(e.eFolgeverarbeitungsTyp,0)=" + ((int)WaWi.Artikel.Artikelstamm.Folgeverarbeitung.FolgeverarbeitungsTyp.Unbekannt).ToString() + " " +
                                     "JOIN bestellungArtikelPositionen p ON p.BestellungArtikelPositionenID=e.VorgaengerArtikelPositionenID " +
-                                    "AND IFNULL(p.eFolgeverarbeitungsTyp,0)=" + ((int)PPS.Bestellung.Enum.FolgeverarbeitungsTypen.keine).ToString() + " " +
+                                    "AND IFNULL(p.eFolgeverarbeitungsTyp,0)=" + ((int)WaWi.Artikel.Artikelstamm.Folgeverarbeitung.FolgeverarbeitungsTyp.Unbekannt).ToString() + " " +
                                     "WHERE p.BestellungID=" + reader.GetNullsafeInt("BelegID").ToString());
 
                                 if (fpnummer != ""

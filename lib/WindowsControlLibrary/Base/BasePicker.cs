@@ -116,6 +116,14 @@ namespace WindowsControlLibrary.Base
 		#region Eigenschaften
 
 		/// <summary>
+		/// Der Suchknopf, z.B. um ihn am Terminal zu vergrößern.
+		/// </summary>
+		public Button SuchenButton
+		{
+			get { return buSuchen; }
+		}
+
+		/// <summary>
 		/// Der Benutzer, mit dessen Verbindung die Datensätze geladen werden (ohne Angabe der
 		/// angemeldete Benutzer).
 		/// </summary>
