@@ -832,6 +832,16 @@
 		/// </summary>
 		ProduktionslisteLizenz = 0x23A0075,
 		/// <summary>
+		/// Leitstand Einzelfertigung (Produktion > Leitstand Einzelfertigung, Navigation und Durchlaufplanung): eigene Werte, die kein Schlüssel hat
+		/// </summary>
+		PPSNavigationLeitstand = 0x23B0075,
+		ProduktionsDurchlaufPlanung = 0x23C0075,
+		BLFAS_ANP = 0x23D0075,
+		/// <summary>
+		/// PPS (die zweite Lizenz, die der Leitstand Einzelfertigung neben BLFAS_ANP prüft): das Produkt PPS, wie PPSBasis
+		/// </summary>
+		PPS2000R6_ANO = PPS,
+		/// <summary>
 		/// Varianten (Addon-Artikel) in Produktionsliste und Technologien: der Wert, den die Produktionsliste im Kommentar nennt und die Technologiemaske als Zahl prüft (17003831); kein Schlüssel hat ihn
 		/// </summary>
 		GarvarexHandel = 17003831

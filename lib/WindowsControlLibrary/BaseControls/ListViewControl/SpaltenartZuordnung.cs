@@ -67,6 +67,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 				case ZephirColumnTypes.IntegerNullable:
 				case ZephirColumnTypes.IntEmpty:
 				case ZephirColumnTypes.Interval:
+				case ZephirColumnTypes.INTERVAL:
 				case ZephirColumnTypes.IntRange:
 				case ZephirColumnTypes.IntWhole:
 				case ZephirColumnTypes.InvoiceNumber:
@@ -75,6 +76,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 				case ZephirColumnTypes.Menge:
 				case ZephirColumnTypes.Mengenspalte:
 				case ZephirColumnTypes.Money:
+				case ZephirColumnTypes.MONEY:
 				case ZephirColumnTypes.NKSetc0:
 				case ZephirColumnTypes.NKSZahl:
 				case ZephirColumnTypes.Num:

@@ -78,6 +78,9 @@ namespace WindowsControlLibrary.SpecialControls.TreeListView
 	/// </summary>
 	public class TreeListView : FenvitoListView
 	{
+		/// <summary>Tag (ulong) der Zweigzeilen, die keine Auftrags-ID tragen (Leitstand Einzelfertigung: Belege, Technologie eines Auftrags).</summary>
+		public enum tlvModifier : ulong { Technologie = 0x8000000000000000, Belege = 0x4000000000000000 }
+
 		public event TreeListViewCancelEventHandler BeforeExpand;
 		public event TreeListViewCancelEventHandler BeforeCollapse;
 		public event TreeListViewEventHandler AfterExpand;

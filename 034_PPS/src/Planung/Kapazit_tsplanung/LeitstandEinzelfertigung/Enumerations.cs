@@ -48,7 +48,10 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         FREMDLEISTER,
         SPEDITION,
         // die Zahl von LEFzuordnungTyp.MASCHINE (gleiche Zahlen wie dort): Ablage vom Typ Maschine (LEFzuordnung.LadeFaIDs)
-        MASCHINE = 3
+        MASCHINE = 3,
+        // die Ablagen (Lager) unter den Namen, die die Ressourcenliste und das Formular nennen
+        NORMAL = LAGER,
+        ABLAGE = LAGER
     }
 
     /// <summary>
@@ -149,7 +152,15 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         /// <summary>
         /// SPEDITION2 is 19, one above KOSTEN_GERINGER.
         /// </summary>
-        SPEDITION2
+        SPEDITION2,
+        // die Namen, die die Konfliktprüfung der Zeichenfläche (ZeichenObjektCollection) nennt
+        MEHRFACH_BELEGUNG = KOLLISION,
+        UEBERLAPPUNG_TECHPOS = REIHENFOLGE,
+        SPED_FAENDE = SPEDITION,
+        KosteplanLowerKostenauftrag = KOSTEN_GERINGER,
+        KosteplanHigerKostenauftrag = KOSTEN_ZU_TEUER,
+        // Auftragsende nach dem Liefertermin (nächster freier Wert)
+        TERMINUEBERTRETUNG_AF_LT = 20
     }
 
     /// <summary>
@@ -164,7 +175,9 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         FREMDLEISTER,
         SPEDITION,
         MASCHINE,
-        ARBEITSKRAFT
+        ARBEITSKRAFT,
+        // die Überschrift der Ablagen (Lager), wie die Zeichenfläche sie nennt
+        ABLAGE = LAGER
     }
     /// <summary>
     /// Die möglichen Sortierungen
@@ -226,5 +239,8 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
         KOSTEN_ZU_TEUER,
         KOSTEN_GERINGER = 17,
         KOSTEN_MASCHAUSLASTUNG,
+        // die Namen, die die Kostenprüfung der Zeichenfläche nennt
+        WIRT_KONTO_ELFL = KOSTEN_GERINGER,
+        KOSTEN_ELFL = KOSTEN_ZU_TEUER,
     }
 }

@@ -337,7 +337,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 			if (verwandteLefzLaden)
 			{
-				LEFzuordnungCollection verwandte = LEFzuordnung.LadeEinträgeVerwandt(lefz.ID, lefz, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(User.Current.ID));
+				IList<LEFzuordnung> verwandte = LEFzuordnung.LadeEinträgeVerwandt(lefz.ID, lefz, LeitstandEFNutzereinstellungen.GetNutzereinstellungen(User.Current.ID));
 				foreach (LEFzuordnung l in verwandte)
 				{
 					ListViewItem lvi = new ListViewItem(new string[this.lvWeitere.Columns.Count]);

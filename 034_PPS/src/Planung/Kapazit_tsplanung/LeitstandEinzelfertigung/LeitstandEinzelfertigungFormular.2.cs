@@ -73,7 +73,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
             this.isLoading = true;
             // Both licences must be present; either one missing throws, naming BLFAS_ANP.
             if (Lizenzen.GetLicenseCount(LizenzTyp.BLFAS_ANP) == 0 || Lizenzen.GetLicenseCount(LizenzTyp.PPS2000R6_ANO) == 0)
-                throw new LicenseException(LizenzTyp.BLFAS_ANP);
+                throw new CallaTia.LicenseException(LizenzTyp.BLFAS_ANP);
             this.InitZephirBaseClass(null, this.tabControl, false);
             // Terminal mode always opens read-only, whatever the role allows.
             this.Editiermodus(!NurTerminal && User.Current.RolePermission("53", RoleAccess.Modul));

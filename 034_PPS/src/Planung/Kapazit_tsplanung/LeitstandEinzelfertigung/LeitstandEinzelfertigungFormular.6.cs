@@ -1,3 +1,4 @@
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlTypes;
@@ -681,7 +682,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                 lvi.SubItems[chAG.Index].Text = auswertungAG.AGbezeichnung;
                 lvi.SubItems[chAGzuordnung.Index].Text = auswertungAG.ZuoBezeichnung;
 
-                lvi.SubItems[chAGbearbTyp.Index].Text = auswertungAG.BearbTyp == LEFzuordnung.BearbTyp.Rüsten ? Sprachtools.Translate("Rüsten") : Sprachtools.TranslateDom(Domain.PPS, "Bearbeiten");
+                lvi.SubItems[chAGbearbTyp.Index].Text = auswertungAG.BearbTyp == PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp.Rüsten ? Sprachtools.Translate("Rüsten") : Sprachtools.TranslateDom(Domain.PPS, "Bearbeiten");
 
                 // Cost columns always show both total and period values; the fonts set below pick
                 // which pair is emphasised.

@@ -1,3 +1,4 @@
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
 using WindowsControlLibrary;
 using System;
 using System.Collections;
@@ -373,7 +374,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         tlviAG.Tag = agetn.Index;
                         tlviAGs.Items.Add(tlviAG);
 
-                        tlviAG.SubItems[chTnummer.Index].Text = agetn.PosNummer + (agetn.Eigenleistung ? ((agetn.BearbTyp == BearbTyp.Rüsten) ? Sprachtools.Translate(" (Rüsten)") : Sprachtools.Translate(" (Bearbeiten)")) : Sprachtools.Translate(" (FL)"));
+                        tlviAG.SubItems[chTnummer.Index].Text = agetn.PosNummer + (agetn.Eigenleistung ? ((agetn.BearbTyp == PPS.Planung.Kapazitätsplanung.Einplanung.Datenklassen.Bearbeitungstyp.Rüsten) ? Sprachtools.Translate(" (Rüsten)") : Sprachtools.Translate(" (Bearbeiten)")) : Sprachtools.Translate(" (FL)"));
                         tlviAG.SubItems[chTbezeichnung.Index].Text = agetn.AGbezeichnung;
                         tlviAG.SubItems[chTmenge.Index].Text = agetn.ZuoBezeichnung;
                         tlviAG.SubItems[chTplank.Index].Text = agetn.Plankosten_Zeitraum.ToString(NKSpreis);

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using PPS.Einrichtung;
 using PPS.Planung.Kapazitätsplanung;
+using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;

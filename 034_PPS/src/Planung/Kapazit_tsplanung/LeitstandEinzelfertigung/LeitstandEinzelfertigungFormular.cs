@@ -1,3 +1,4 @@
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Auswertung;
 using PPS.Fertigungsaufträge;
 using PPS.Planung.Arbeitsgänge;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;

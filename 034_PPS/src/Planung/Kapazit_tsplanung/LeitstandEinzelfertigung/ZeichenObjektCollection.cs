@@ -924,7 +924,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                         // s1 has been set.
                                         break;
                                     }
-                                    konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.MEHRFACH_BELEGUNG, LEFfehlermeldungenTyp.PLANUNG_ELFL, zu.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, zu, WindowsControlLibrary.Globalization.Sprachtools.Translate("Arbeitsgang mehreren Ressourcen zugewiesen ({0}, {1})", s1, s2), zu.RefBez + " - " + zu.BezeichnungArbeitsgang));
+                                    konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.MEHRFACH_BELEGUNG, LEFfehlermeldungenTyp.PLANUNG_ELFL, zu.FertigungsauftragTyp == WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, zu, WindowsControlLibrary.Globalization.Sprachtools.Translate("Arbeitsgang mehreren Ressourcen zugewiesen ({0}, {1})", s1, s2), zu.RefBez + " - " + zu.BezeichnungArbeitsgang));
                                     zu.AlarmFarben = alarmAG;
                                     basis.AlarmFarben = alarmAG;
                                 }
@@ -933,7 +933,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                                     // maschinenunabhängige Überlappung wird als Fehler gewertet.
                                     PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung basis1 = basis.StartZeitUTC <= zu.StartZeitUTC ? basis : zu;
                                     PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFzuordnung basis2 = basis.StartZeitUTC > zu.StartZeitUTC ? basis : zu;
-                                    konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.UEBERLAPPUNG_TECHPOS, LEFfehlermeldungenTyp.PLANUNG_ELFL, basis1.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, basis1, WindowsControlLibrary.Globalization.Sprachtools.Translate("Reihenfolge Technologiepositionen {0} und {1}", basis.PositionAGinFA, zu.PositionAGinFA), basis1.RefBez + " - " + basis1.BezeichnungArbeitsgang + ", " + basis2.RefBez + " - " + basis2.BezeichnungArbeitsgang));
+                                    konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.UEBERLAPPUNG_TECHPOS, LEFfehlermeldungenTyp.PLANUNG_ELFL, basis1.FertigungsauftragTyp == WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, basis1, WindowsControlLibrary.Globalization.Sprachtools.Translate("Reihenfolge Technologiepositionen {0} und {1}", basis.PositionAGinFA, zu.PositionAGinFA), basis1.RefBez + " - " + basis1.BezeichnungArbeitsgang + ", " + basis2.RefBez + " - " + basis2.BezeichnungArbeitsgang));
                                     // Alarm colours are set only when KollidiertMit confirms the
                                     // collision; the conflict message is added either way.
                                     if(zu.KollidiertMit(basis))
@@ -958,14 +958,14 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                             }
                             if(zu.IsEigenleistung && zu.LEFzuordnungTyp == LEFzuordnungTyp.FREMDLEISTER)
                             {
-                                konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.FL_MASCHINE, LEFfehlermeldungenTyp.PLANUNG_ELFL, zu.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Fertigungsauftrag ? LEFfehlermeldungenPriorität.KRITISCH : LEFfehlermeldungenPriorität.WARNUNG, zu, WindowsControlLibrary.Globalization.Sprachtools.Translate("Arbeitsgang in Eigenleistung ist Fremdleister zugeordnet."), zu.RefBez + " - " + zu.BezeichnungArbeitsgang));
+                                konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.FL_MASCHINE, LEFfehlermeldungenTyp.PLANUNG_ELFL, zu.FertigungsauftragTyp == WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Fertigungsauftrag ? LEFfehlermeldungenPriorität.KRITISCH : LEFfehlermeldungenPriorität.WARNUNG, zu, WindowsControlLibrary.Globalization.Sprachtools.Translate("Arbeitsgang in Eigenleistung ist Fremdleister zugeordnet."), zu.RefBez + " - " + zu.BezeichnungArbeitsgang));
                             }
                         }
                     }
                     // bei Beendigung vor Übergabe an Spedition Hinweis einfügen
                     if(faende != null && versand != null && versand.StartZeitUTC < faende.EndeZeitUTC)
                     {
-                        konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.SPED_FAENDE, LEFfehlermeldungenTyp.PLANUNG_ELFL, versand.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, versand, WindowsControlLibrary.Globalization.Sprachtools.Translate("Übergabe an Spedition {0} vor Fertigungsende {1}", versand.StartZeitUTC.ToLocalTime().ToString(), faende.EndeZeitUTC.ToLocalTime().ToString()), faende.RefBez + " - " + faende.BezeichnungArbeitsgang));
+                        konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.SPED_FAENDE, LEFfehlermeldungenTyp.PLANUNG_ELFL, versand.FertigungsauftragTyp == WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.WARNUNG, versand, WindowsControlLibrary.Globalization.Sprachtools.Translate("Übergabe an Spedition {0} vor Fertigungsende {1}", versand.StartZeitUTC.ToLocalTime().ToString(), faende.EndeZeitUTC.ToLocalTime().ToString()), faende.RefBez + " - " + faende.BezeichnungArbeitsgang));
                     }
                     if(faende != null && faende.MinLieferTerminAuftrag != DateTime.MinValue)
                     {
@@ -978,7 +978,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                             konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.TERMINUEBERTRETUNG_AF_LT, LEFfehlermeldungenTyp.PLANUNG_ELFL, LEFfehlermeldungenPriorität.WARNUNG, faende, faende.MinLieferTerminAuftrag.Date == faende.EndeZeitUTC.ToLocalTime().Date ? WindowsControlLibrary.Globalization.Sprachtools.Translate("Auftragsende an Liefertermin {0}", faende.MinLieferTerminAuftrag.Date.ToShortDateString()) : WindowsControlLibrary.Globalization.Sprachtools.Translate("Auftragsende {0} nach Liefertermin {1}", faende.EndeZeitUTC.ToLocalTime().ToString(), faende.MinLieferTerminAuftrag.Date.ToShortDateString()), faende.RefBez + ", " + faende.MinLieferTerminKunde));
                         }
                     }
-                    if(faende != null && faende.FaWunschEnde != DateTime.MinValue && faende.FaWunschEnde != DateTime.MaxValue && faende.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Fertigungsauftrag)
+                    if(faende != null && faende.FaWunschEnde != DateTime.MinValue && faende.FaWunschEnde != DateTime.MaxValue && faende.FertigungsauftragTyp == WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Fertigungsauftrag)
                     {
                         DateTime d = faende.FaWunschEnde;
                         if(d.ToUniversalTime() < faende.EndeZeitUTC)
@@ -992,7 +992,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
                         // tolerated. Only a later calendar day is reported.
                         if(versand.MinLieferTerminAuftrag.ToUniversalTime() < versand.StartZeitUTC && versand.MinLieferTerminAuftrag.Date != versand.StartZeitUTC.ToLocalTime().Date)
                         {
-                            konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.SPED_FAENDE, LEFfehlermeldungenTyp.PLANUNG_ELFL, versand.FertigungsauftragTyp == PPS.Fertigungsaufträge.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.KRITISCH, versand, WindowsControlLibrary.Globalization.Sprachtools.Translate("Übergabe an Spedition {0} nach festgelegtem Liefertermin {1}", versand.StartZeitUTC.ToLocalTime().ToString(), versand.MinLieferTerminAuftrag.Date.ToShortDateString()), versand.RefBez + ", " + versand.MinLieferTerminKunde));
+                            konflikte.Add(new PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen.LEFagMeldung(LEFagMeldungTyp.SPED_FAENDE, LEFfehlermeldungenTyp.PLANUNG_ELFL, versand.FertigungsauftragTyp == WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Auftrag ? LEFfehlermeldungenPriorität.INFO : LEFfehlermeldungenPriorität.KRITISCH, versand, WindowsControlLibrary.Globalization.Sprachtools.Translate("Übergabe an Spedition {0} nach festgelegtem Liefertermin {1}", versand.StartZeitUTC.ToLocalTime().ToString(), versand.MinLieferTerminAuftrag.Date.ToShortDateString()), versand.RefBez + ", " + versand.MinLieferTerminKunde));
                         }
                     }
                 }

@@ -11,15 +11,15 @@ using PPS;
 using PPS.Fertigungsaufträge;
 using PPS.Einrichtung;
 using Anzeigemodus = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Anzeigemodus;
-using ÜbersichtObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls.ÜbersichtObjekt;
-using ZeitleistenObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls.ZeitleistenObjekt;
-using ZeichenObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls.ZeichenObjekt;
-using ZeichenObjektCollection = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls.ZeichenObjektCollection;
-using ZeitleistenObjektCollection = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls.ZeitleistenObjektCollection;
-using BaseDrawPanel = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls.BaseDrawPanel;
+using ÜbersichtObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.ÜbersichtObjekt;
+using ZeitleistenObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.ZeitleistenObjekt;
+using ZeichenObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.ZeichenObjekt;
+using ZeichenObjektCollection = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.ZeichenObjektCollection;
+using ZeitleistenObjektCollection = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.ZeitleistenObjektCollection;
+using BaseDrawPanel = PPS.Planung.Kapazitätsplanung.Einplanung.BasePlantafel;
 using ÜberschriftenObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls.ÜberschriftenObjekt;
-using MaschinenObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls.MaschinenObjekt;
-using AblageObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls.AblageObjekt;
+using MaschinenObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.MaschinenObjekt;
+using AblageObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.AblageObjekt;
 using ArbeitskraftübersichtObjekt = PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Controls.ArbeitskraftübersichtObjekt;
 using Globalization = WindowsControlLibrary.Globalization;
 using DatabaseLibrary;
@@ -35,7 +35,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 	/// and converts between pixels and time, using (int)anzeigeModus * 12 pixels per day with
 	/// daylight saving correction. It also handles drag, resize and context menus for assignments.
 	/// </summary>
-	public class ZeichenPanel : BaseDrawPanel, IFertigungsauftragGetter {
+	public partial class ZeichenPanel : BaseDrawPanel, IFertigungsauftragGetter {
 		public bool BreiteBalken = true;
 
 		private DateTime dtGoto = DateTime.MinValue;
@@ -693,7 +693,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 		}
 
 		public void VonBisPfeileBerechnen() {
-			List<LEFzuordnung> lefzs = null;
+			IList<LEFzuordnung> lefzs = null;
 			ClearPfeile();
 
 			// Arrows are only drawn when the setting is on and an assignment is selected. Steps
@@ -1136,7 +1136,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 					DateTime tag = akt.Date;
 					List<ArbeitskraftVerfügbarkeit> li = ako.Akvh.GetBereich(tag, tag.AddDays(1));
 					List<ArbeitskraftVerfügbarkeit> li2 = ako.AkvhPlan.GetBereich(tag, tag.AddDays(1));
-					List<LEFzuordnung> li3 = LEFzuordnung.LadeEinträge(tag, tag.AddDays(1), this.listeZeichenobjekte.GetLefMaschinenIDs(), null, true, this.ParentForm, this.ParentForm.NutzerEinstellungen);
+					IList<LEFzuordnung> li3 = LEFzuordnung.LadeEinträge(tag, tag.AddDays(1), this.listeZeichenobjekte.GetLefMaschinenIDs(), null, true, this.ParentForm, this.ParentForm.NutzerEinstellungen);
 
 					// The workforce row opens a day dialog instead of a menu, so the method
 					// returns before the menu is shown.
@@ -1401,7 +1401,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 			}
 
 			if (li != null && li.Count > 0) {
-				using (LeitstandEFVerschiebenDialog leverd = new LeitstandEFVerschiebenDialog(li)) {
+				using (LeitstandEFverschiebenDialog leverd = new LeitstandEFverschiebenDialog(li)) {
 					leverd.Move += RefreshPanel;
 					leverd.Resize += RefreshPanel;
 					if (leverd.ShowDialog(this) == DialogResult.OK) {
@@ -1417,7 +1417,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 			if (this.aktuellerDatensatz == null || this.aktuellerDatensatz.LefZuordnung == null || this.aktuellerDatensatz.ZeichenObjekt == null) {
 				return;
 			}
-			using (LeitstandEFZuordnungAufteilenDialog leueFd = new LeitstandEFZuordnungAufteilenDialog(aktuellerDatensatz.LefZuordnung)) {
+			using (LeitstandEFZuordnungTeilenDialog leueFd = new LeitstandEFZuordnungTeilenDialog(aktuellerDatensatz.LefZuordnung)) {
 				leueFd.Move += RefreshPanel;
 				if (leueFd.ShowDialog(this) == DialogResult.OK) {
 					try {
@@ -2033,7 +2033,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung {
 			// The holiday list is reloaded for the current range and sorted ascending. The day
 			// builder and ErmittleFreieTage both walk it with a forward-only index and depend on
 			// this order.
-			ParentForm.NutzerEinstellungen.Feiertage = Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(anzeigeVonLokal, anzeigeBisLokal, WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.DefaultBundID);
+			ParentForm.NutzerEinstellungen.Feiertage = new List<DateTime>((DateTime[])Betriebskalender.Betriebskalendar.Betriebskalendar.FeiertageList(anzeigeVonLokal, anzeigeBisLokal, WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.DefaultBundID).ToArray(typeof(DateTime)));
 			ParentForm.NutzerEinstellungen.Feiertage.Sort(new Planung.Kapazitätsplanung.Einplanung.DateTimeComparer(false));
 			ParentForm.NutzerEinstellungen.FeiertageVonLokal = anzeigeVonLokal.Date;
 			ParentForm.NutzerEinstellungen.FeiertageBisLokal = anzeigeBisLokal.Date;

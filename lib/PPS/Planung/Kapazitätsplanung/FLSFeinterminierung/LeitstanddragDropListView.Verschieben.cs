@@ -6,7 +6,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 	public static class LeitstanddragDropListViewVerschieben
 	{
 		/// <summary>Moves the entry at index von so that it stands at index nach (the others move up or down by one).</summary>
-		public static void MoveFromTo(this LeitstanddragDropListView liste, int von, int nach)
+		public static void MoveFromTo(this ListView liste, int von, int nach)
 		{
 			if (von < 0 || von >= liste.Items.Count || von == nach)
 				return;
