@@ -2898,7 +2898,7 @@ CREATE TABLE IF NOT EXISTS fertigungsauftragsposition (
 	FixeKosten DECIMAL(18,6) DEFAULT 0,
 	fpSollmengeOhneAusschuss DECIMAL(18,6) DEFAULT 0,
 	fpSollmengeOhneAusschussWE DECIMAL(18,6) DEFAULT 0,
-	FAPgeloeschtID INT DEFAULT 0,
+	FAPgeloeschtID INT DEFAULT NULL,
 	bArchiv TINYINT(1) DEFAULT 0,
 	bFremdleistungAbgeschlossen TINYINT(1) DEFAULT 0,
 	fpFortschritt DECIMAL(18,6) DEFAULT 0,

@@ -839,8 +839,6 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			this.lvZuordnungen.SelectedIndexChanged += this.lvZuordnungen_SelectedIndexChanged;
 			this.buLetzterToolTip.Click += this.buLetzterToolTip_Click;
 			this.tabControl.SelectedIndexChanged += this.tabControl_SelectedIndexChanged;
-			this.miMeldungEinblenden.Click += this.miMeldungEinblenden_Click;
-			this.miMeldungAusblenden.Click += this.miMeldungAusblenden_Click;
 			this.lvMeldungen.SelectedIndexChanged += this.lvMeldungen_SelectedIndexChanged;
 			this.lvMeldungen.ItemActivate += this.lvMeldungen_ItemActivate;
 			this.buAnfang.Click += this.buAnfang_Click;
@@ -857,9 +855,6 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			this.miStundenansicht.Click += this.miStundenansicht_Click;
 			this.miTagesansicht.Click += this.miTagesansicht_Click;
 			this.miWochenansicht.Click += this.miWochenansicht_Click;
-			this.miBearbeiten.Click += this.miBearbeiten_Click;
-			this.miLöschen.Click += this.miLöschen_Click;
-			this.miAuftragLöschen.Click += this.miAuftragLöschen_Click;
 			this.lvZuordnungen.Leave += this.lvZuordnungen_Leave;
 			this.lvLefZuordnungen.Leave += this.lvLefZuordnungen_Leave;
 			this.Move += this.LeitstandEinzelfertigungFormular_Move;

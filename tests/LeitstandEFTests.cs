@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DatabaseLibrary;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
+using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client of its own for the single-part planning board: one machine of the board (lefmaschine 1) holding the
+	/// first work step (Sägen) of production order FA-LEF-1 for two days from 2030-03-04 08:00 UTC.
+	/// </summary>
+	public sealed class LeitstandEFFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_lefboard");
+
+		public static readonly DateTime StartUTC = new DateTime(2030, 3, 4, 8, 0, 0);
+		public static readonly DateTime EndeUTC = StartUTC.AddDays(2);
+
+		public LeitstandEFFixture()
+		{
+			DB_Connection db = datenbank.Conn;
+			db.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+			db.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"), new Parameter("fpKurs", 1), new Parameter("NachkommaStellen", 2));
+			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Leitstand-Test"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
+			db.nonquery("INSERT INTO basisartikel (BasisArtikelID) VALUES (1)");
+			db.nonquery("INSERT INTO varianten (VariantenID, BasisArtikelID, aArtikelNummer, aBez) VALUES (1, 1, 'ART-LEF', 'Welle')");
+			db.nonquery("INSERT INTO fertigungsauftrag (AuftragID, aAuftragNummer, bFertigungsauftragTyp, fpSollmenge) VALUES (1, 'FA-LEF-1', 0, 10)");
+			db.nonquery("INSERT INTO fertigungsauftragsposition (PositionID, AuftragID, aPositionsNummer, fpSollmenge) VALUES (1, 1, '10', 10)");
+			db.nonquery("INSERT INTO arbeitsgang (ARBEITSGANGID, AARBEITSGANGNUMMER, KopieNummer, ABEZEICHNUNG) VALUES (1, 'AG-10', 0, 'Sägen')");
+			db.nonquery("INSERT INTO lefmaschine (LEFmaschineID, Position) VALUES (1, 1)");
+			db.nonquery("INSERT INTO lefzuordnung (VariantenID, FAID, FAPagID, ArbeitsgangID, LEFmaschineID, abezeichnung, bEigenleistung, aPositionAGinFA, dateStartUTC, dateEndeUTC, tsMaschNettoRatioWerktag) " +
+				"VALUES (1, 1, 1, 1, 1, 'Sägen', 1, '10', @s, @e, 1)", new Parameter("s", StartUTC), new Parameter("e", EndeUTC));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>Makes the test account User.Current again and drops the board's cached settings of an earlier client.</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			LeitstandEFNutzereinstellungen.Reset();
+			LeitstandEFGlobaleEinstellungen.Reset();
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+			LeitstandEFNutzereinstellungen.Reset();
+			LeitstandEFGlobaleEinstellungen.Reset();
+		}
+	}
+
+	/// <summary>
+	/// Produktion > Leitstand Einzelfertigung (LeitstandEinzelfertigungFormular): behind its licence check (which answers
+	/// with a message box here) the board shows a machine's assignments and moves them as a block.
+	/// </summary>
+	public class LeitstandEFTests : IClassFixture<LeitstandEFFixture>
+	{
+		private readonly LeitstandEFFixture mandant;
+
+		public LeitstandEFTests(LeitstandEFFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static IList<LEFzuordnung> MaschineLaden()
+		{
+			return LEFzuordnung.LadeEinträge(new DateTime(2030, 3, 1), new DateTime(2030, 3, 31), new int[] { 1 }, null, false, null,
+				LeitstandEFNutzereinstellungen.GetNutzereinstellungen(User.Current.ID));
+		}
+
+		[Fact]
+		public void MachineShowsTheAssignedWorkStepOfTheOrder()
+		{
+			IList<LEFzuordnung> zuordnungen = MaschineLaden();
+
+			LEFzuordnung z = Assert.Single(zuordnungen);
+			Assert.Equal(1, z.LefMaschineID);
+			Assert.Equal(1, z.FertigungsauftragID);
+			Assert.EndsWith("FA-LEF-1", z.FertigungsauftragVolleNummer);
+			Assert.Equal(LeitstandEFFixture.StartUTC, z.StartZeitUTC);
+			Assert.Equal(LeitstandEFFixture.EndeUTC, z.EndeZeitUTC);
+		}
+
+		[Fact]
+		public void BlockShiftMovesTheAssignmentAndKeepsItsNetTime()
+		{
+			DateTime vonLokal = LeitstandEFFixture.StartUTC.AddHours(-1).ToLocalTime();
+			DateTime nachLokal = LeitstandEFFixture.StartUTC.AddDays(3).ToLocalTime();
+
+			int nettoMinuten = Assert.Single(MaschineLaden()).NettoMinuten;
+			Assert.True(nettoMinuten > 0);
+			try
+			{
+				SchnellspeicherListeLEFzuordnung block = LEFzuordnung.BlockVerschieben(vonLokal, nachLokal, new List<int> { 1 }, new List<int>(), null, false, false);
+				block.Schnellspeichern();
+
+				LEFzuordnung z = Assert.Single(MaschineLaden());
+				Assert.Equal(nachLokal.ToUniversalTime(), z.StartZeitUTC);
+				Assert.True(z.EndeZeitUTC > z.StartZeitUTC);
+				Assert.Equal(nettoMinuten, z.NettoMinuten);
+			}
+			finally
+			{
+				mandant.Db.nonquery("UPDATE lefzuordnung SET dateStartUTC=@s, dateEndeUTC=@e", new Parameter("s", LeitstandEFFixture.StartUTC), new Parameter("e", LeitstandEFFixture.EndeUTC));
+			}
+		}
+	}
+}
