@@ -34,7 +34,7 @@ namespace Tests
 		/// <summary>Name of the client in the list of clients (erster_mandant.sql enters the database's name).</summary>
 		public string Name => datenbank.Name;
 
-		/// <summary>The main window's type, null while it is not built.</summary>
+		/// <summary>The main window's type.</summary>
 		public Type Hauptfenster => typeof(Fenvito.MandantList).Assembly.GetType("Fenvito.MainWindow");
 
 		public void Dispose()
@@ -47,8 +47,7 @@ namespace Tests
 	/// <summary>
 	/// The program's start as Program.Main runs it: the main window's constructor shows the login (StartSeite), the user
 	/// logs in there, the main window is set up with its menus, and menu entries open their screens as MDI children. The
-	/// dialogs are answered by a timer, as a user would answer them. Without the main window in the build there is nothing
-	/// to start, and the tests end at once.
+	/// dialogs are answered by a timer, as a user would answer them.
 	/// </summary>
 	public class StartpfadTests : IClassFixture<StartpfadFixture>
 	{
@@ -150,8 +149,6 @@ namespace Tests
 		[Fact]
 		public void LoginOpensMainWindowAndMenuEntriesOpenTheirScreens()
 		{
-			if (mandant.Hauptfenster == null)
-				return;
 			Form fenster = Starten(null, new List<string>());
 			try
 			{
@@ -197,8 +194,6 @@ namespace Tests
 		[Fact]
 		public void WrongPasswordIsRefusedAtLogin()
 		{
-			if (mandant.Hauptfenster == null)
-				return;
 			List<string> meldungen = new List<string>();
 			Form fenster = Starten("falsch", meldungen);
 			try

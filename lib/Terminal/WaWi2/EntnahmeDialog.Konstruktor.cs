@@ -1,5 +1,3 @@
-// Built with the main window (HAUPTFENSTER): EntnahmeDialog.Designer.cs (036) stands in its group.
-#if HAUPTFENSTER
 using System.Drawing;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
@@ -32,4 +30,3 @@ namespace Terminal.WaWi2
 		}
 	}
 }
-#endif
