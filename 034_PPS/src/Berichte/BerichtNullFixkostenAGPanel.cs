@@ -27,6 +27,7 @@ namespace PPS.Berichte
         #region Designer
 
         private System.ComponentModel.IContainer components;
+        private ToolTip toolTip;
         private System.Windows.Forms.GroupBox gpAnzeigeoptionen;
         private System.Windows.Forms.GroupBox gpDateiausgabe;
         private System.Windows.Forms.GroupBox gbAusgabe;
@@ -460,6 +461,8 @@ namespace PPS.Berichte
 		/// </summary>
 		private void InitializeComponent()
 		{
+            this.components = new System.ComponentModel.Container();
+            this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.gpAnzeigeoptionen = new System.Windows.Forms.GroupBox();
             this.rbFA = new System.Windows.Forms.RadioButton();
             this.rbTech = new System.Windows.Forms.RadioButton();

@@ -602,6 +602,8 @@ namespace WindowsControlLibrary.Belege
 		Lastschriftrechnung = 0x2000000C,
 		Vorfaktura = 0x2000000D,
 		// der Name, den die Produktionsliste ihrem Belegauswahlfeld gibt: das Angebot eines Lieferanten
-		Angebot_von_Lieferant = Lieferantenangebot
+		Angebot_von_Lieferant = Lieferantenangebot,
+		// Wert ohne Quelle (eigener Wert im Bereich Einkauf): die offenen Einkaufsbelege, deren Mengen der Fertigungsauftragsbericht (PPS.Berichte.BerichtAuftrag) als verkauft zählt
+		Offen = 0x40247075
 	}
 }

@@ -68,6 +68,17 @@ namespace WindowsControlLibrary.Strukturen
 
 		public bool IsRoot { get { return strukturID == root; } }
 
+		/// <summary>Die Ebene des Knotens im Baum (1 ist die Wurzel, 2 die Knoten direkt darunter, ...), wie in GetListe.</summary>
+		public int Level
+		{
+			get
+			{
+				return Convert.ToInt32(user.Datenbankverbindung.gettext(
+					"SELECT COUNT(*) FROM strukturtyp p WHERE p.root=@root AND p.lft<=@lft AND p.rgt>=@rgt",
+					new Parameter("root", root), new Parameter("lft", left), new Parameter("rgt", right)));
+			}
+		}
+
 		/// <summary>Ob dieser Knoten <paramref name="andere"/> ist oder über ihm steht.</summary>
 		public bool Enthält(Struktur andere)
 		{
