@@ -4,8 +4,12 @@
 -- It enters the database in the list of clients (with the program's version, 2.2.14), makes the database account of the first user "admin"
 -- (password "admin") with all rights on this database, and writes the rows the program reads before its
 -- first screen: the client (mandant, its address, country and currency), the languages, the default profile,
--- the general setup (zephireinrichtung) and the user with all rights in every role (user.blobRollenRechte:
--- one byte per role code 00..FF, each RoleAccess.FullAccess = 0x3F; Rechte_UsrGrpMnd: users, groups, client).
+-- the general setup (zephireinrichtung), the one-row set-ups that the program only loads and updates (ID 1: wawieinrichtung,
+-- lagereinrichtung, dateveinrichtung, personaleinrichtung), the bookkeeping's parameter row (fibuparameter, not yet set up,
+-- SKR 03, 4|5-digit accounts; without it FiBuParameter resets itself in an endless recursion) with the current business year
+-- and its first period and follow-up period as the first FiBu set-up writes them, and the user with all rights in every
+-- role (user.blobRollenRechte: one byte per role code 00..FF, each RoleAccess.FullAccess = 0x3F; Rechte_UsrGrpMnd: users,
+-- groups, client).
 -- No licences, keys or modules: those stay as the licence checks find them.
 INSERT INTO mandanten.mandanten (aName, aBeschreibung, aDbName, aZephirVersion, aClientVersion)
 	VALUES (DATABASE(), 'Erster Mandant', DATABASE(), '2.2.14', '2.2.14')
@@ -34,6 +38,16 @@ INSERT INTO anschrift (AnschriftID, LandID) VALUES (1, 1);
 INSERT INTO mandant (MandID, aFirm1, aFirmenkurzbez, AnschriftID, SprachID, WaehrungID, Einrichtungsstatus) VALUES (1, 'Meine Firma', 'Firma', 1, 1, 1, 0);
 INSERT INTO zephireinrichtung (ZephireinrichtungID, MengenangabenNKS, MengenAnzeigeMinNKS, EinzelpreiseNKS, WaehrungsangabenNKS, UmrechnungsfaktorMengeNKS, EtikettendruckerDPI)
 	VALUES (1, 2, 0, 2, 2, 4, 203);
+INSERT INTO geschaeftsjahr (JahrID, dateBeginn, dateEnde, eJahresabschluss, eJahrTyp)
+	VALUES (1, MAKEDATE(YEAR(CURDATE()), 1), MAKEDATE(YEAR(CURDATE()) + 1, 1) - INTERVAL 1 DAY, 0, 1);
+INSERT INTO fibuparameter (FiBuParameterID, eSKR, eKontonummern, Nachkomma, GeschaeftsJahrID) VALUES (1, 3, 4, 2, 1);
+INSERT INTO buchungsperiode (PeriodeID, aBezeichnung, Nummer, Monat, Jahr, eStatus, Quartal, JahrID, bGesperrt) VALUES
+	(1, CONCAT('01/', YEAR(CURDATE())), 1, 1, YEAR(CURDATE()), 1, 1, 1, 0),
+	(2, CONCAT('02/', YEAR(CURDATE())), 2, 2, YEAR(CURDATE()), 2, 1, 1, 0);
+INSERT INTO wawieinrichtung (WaWiEinrichtungID) VALUES (1);
+INSERT INTO lagereinrichtung (LagerEinrichtungID) VALUES (1);
+INSERT INTO dateveinrichtung (DatevEinrichtungID) VALUES (1);
+INSERT INTO personaleinrichtung (EinrichtungID) VALUES (1);
 INSERT INTO profiles (ProfileID, aBezeichnung, bDefault, MandSprachID) VALUES (1, 'Standard', 1, 1);
 INSERT INTO user (UserID, aUserName, aName, aFunktion, eTyp, dateAngelegt, Rechte_UsrGrpMnd, blobRollenRechte)
 	VALUES (1, 'admin', 'Administrator', 'Administrator', 0, NOW(), 7, UNHEX(REPEAT('3F', 256)));

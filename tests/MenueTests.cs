@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.Buchungsperiode;
+using FiBuModul.FiBuEinrichtung;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The first client as the README makes it (schema.sql, then the rows of erster_mandant.sql without its entry in the
+	/// list of clients), with the test account as a second user; the set-ups' statics are reset before and after, so that
+	/// they load this client's rows.
+	/// </summary>
+	public sealed class MenueFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_menue");
+		public User User { get; private set; }
+
+		public MenueFixture()
+		{
+			foreach (string sql in Datenbank.Anweisungen(Datenbank.SchemaDatei("erster_mandant.sql")))
+				if (sql.TrimStart().StartsWith("INSERT") && !sql.Contains("mandanten.mandanten"))
+					datenbank.Conn.nonquery(sql);
+			datenbank.Conn.InsertValues("user", new Parameter("UserID", 2), new Parameter("aUserName", Datenbank.Benutzer), new Parameter("aName", "Test"),
+				new Parameter("eTyp", 0), new Parameter("dateAngelegt", DateTime.Now), new Parameter("Rechte_UsrGrpMnd", 7),
+				new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0x3F, 256).ToArray()));
+			Zurücksetzen();
+			Anmelden();
+		}
+
+		/// <summary>Makes the test account of this client User.Current again (another test class may have logged in since).</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+			{
+				Zurücksetzen();
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			}
+		}
+
+		private static void Zurücksetzen()
+		{
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(FiBuModul.Steuerschlüssel.Steuerschlüssel),
+				typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung), typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung), typeof(Datev.DatevEinrichtung) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
+
+		public void Dispose()
+		{
+			Zurücksetzen();
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// Menu entries of the main window on the first client: its bookkeeping parameters and set-up rows are there, so the
+	/// FiBu masks load them instead of resetting the bookkeeping (which recursed without end and crashed the process).
+	/// </summary>
+	public class MenueTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+
+		public MenueTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		// The first client's bookkeeping loads as not yet set up (SKR 03, 4|5-digit accounts) in the current business year
+		// with its first period current and the second following, without being reset (its one parameter row stays).
+		[Fact]
+		public void FirstClientBookkeepingLoadsWithoutReset()
+		{
+			FiBuParameter parameter = FiBuParameter.GetFibuParameter(mandant.User);
+			Assert.Equal(SachKontoRahmen.SKR03, parameter.SKR);
+			Assert.Equal(Kontonummern.S4P5, parameter.Kontonummern);
+			Assert.False(parameter.Eingerichtet);
+			Assert.Equal(new DateTime(DateTime.Today.Year, 1, 1), parameter.DateBeginnJahr);
+			Assert.Equal(1, BuchungPeriode.GetAktBuchungsPeriode().Monat);
+			Assert.Equal(2, BuchungPeriode.GetFolgeBuchungsPeriode().Monat);
+			Assert.Equal(1, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM fibuparameter")));
+		}
+
+		// Rechnungswesen > Einrichtung > Buchhaltungseinrichtung and Marketing > Adressen open on the first client; the
+		// addresses say (in a message box, answered by a timer) that the bookkeeping is still to be set up.
+		[Fact]
+		public void FiBuSetupAndAddressesOpenOnFirstClient()
+		{
+			List<string> meldungen = new List<string>();
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						meldungen.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+						f.DialogResult = DialogResult.OK;
+					}
+				};
+				timer.Start();
+				using (Form einrichtung = new FiBuModul.FiBuEinrichtungDialog(mandant.User, false))
+				using (Form adressen = new WaWi.Geschäftspartner.MarketingModul.AdressenFormular(mandant.User))
+				{
+					einrichtung.Show();
+					adressen.Show();
+					Application.DoEvents();
+					Assert.True(einrichtung.Visible && adressen.Visible);
+				}
+				timer.Stop();
+			}
+			Assert.Contains(meldungen, m => m.Contains("Richten Sie bitte die Finanzbuchhaltung"));
+			Assert.Equal(1, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM fibuparameter")));
+		}
+
+		// Einkauf > Einrichtung: the purchase set-up (wawieinrichtung, row 1 of the first client) saves a changed value;
+		// the DATEV set-up (Datei > Export > DATEV) loads its row 1.
+		[Fact]
+		public void PurchaseSetupSavesOnFirstClient()
+		{
+			var einrichtung = WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
+			Assert.True(einrichtung.QueryEditmode());
+			einrichtung.BestellBestätigungsFrist = 14;
+			einrichtung.Save();
+			einrichtung.LeaveEditmode();
+			Assert.Equal(14, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT BestellBestaetigungsFrist FROM wawieinrichtung WHERE WaWiEinrichtungID=1")));
+			Assert.NotNull(Datev.DatevEinrichtung.GetEinrichtung());
+		}
+	}
+}
