@@ -47,7 +47,8 @@ namespace Tests
 		private static void Zurücksetzen()
 		{
 			foreach (Type t in new[] { typeof(FiBuParameter), typeof(BuchungPeriode), typeof(FiBuModul.Steuerschlüssel.Steuerschlüssel),
-				typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung), typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung), typeof(Datev.DatevEinrichtung) })
+				typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung), typeof(WaWi.Artikel.Lagerverwaltung.LagerEinrichtung), typeof(Datev.DatevEinrichtung),
+				typeof(PersonalModul.PersonalEinrichtung.PersonalEinrichtung) })
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 					if (!f.IsLiteral && !f.IsInitOnly)
 						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
@@ -133,6 +134,21 @@ namespace Tests
 			einrichtung.LeaveEditmode();
 			Assert.Equal(14, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT BestellBestaetigungsFrist FROM wawieinrichtung WHERE WaWiEinrichtungID=1")));
 			Assert.NotNull(Datev.DatevEinrichtung.GetEinrichtung());
+		}
+
+		// Personal > Einrichtung opens on the first client: its first monthly and yearly closing are not yet set (row 0 of
+		// pmonatsabschluss and ujahresabschluss), which the dialog reads.
+		[Fact]
+		public void StaffSetupOpensOnFirstClient()
+		{
+			Assert.True(PersonalModul.PersonalEinrichtung.Monatsabschluss.Monatsabschluss.ErstabschlussFestlegen);
+			Assert.Equal(0, PersonalModul.PersonalEinrichtung.Jahresabschluss.Jahresabschluss.LetzterJahresabschluss());
+			using (Form einrichtung = new PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog(mandant.User))
+			{
+				einrichtung.Show();
+				Application.DoEvents();
+				Assert.True(einrichtung.Visible);
+			}
 		}
 	}
 }

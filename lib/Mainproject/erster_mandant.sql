@@ -5,7 +5,8 @@
 -- (password "admin") with all rights on this database, and writes the rows the program reads before its
 -- first screen: the client (mandant, its address, country and currency), the languages, the default profile,
 -- the general setup (zephireinrichtung), the one-row set-ups that the program only loads and updates (ID 1: wawieinrichtung,
--- lagereinrichtung, dateveinrichtung, personaleinrichtung; pmonatsabschluss row 0: first staff closing not yet set),
+-- lagereinrichtung, dateveinrichtung, personaleinrichtung; row 0 of pmonatsabschluss and ujahresabschluss: first monthly
+-- and yearly staff closing not yet set),
 -- the bookkeeping's parameter row (fibuparameter, not yet set up,
 -- SKR 03, 4|5-digit accounts; without it FiBuParameter resets itself in an endless recursion) with the current business year
 -- and its first period and follow-up period as the first FiBu set-up writes them, and the user with all rights in every
@@ -50,6 +51,7 @@ INSERT INTO lagereinrichtung (LagerEinrichtungID) VALUES (1);
 INSERT INTO dateveinrichtung (DatevEinrichtungID) VALUES (1);
 INSERT INTO personaleinrichtung (EinrichtungID) VALUES (1);
 INSERT INTO pmonatsabschluss (PMonatsabschlussID, Monat, Jahr) VALUES (0, '0', 0);
+INSERT INTO ujahresabschluss (UJahresabschlussID, Jahr) VALUES (0, 0);
 INSERT INTO profiles (ProfileID, aBezeichnung, bDefault, MandSprachID) VALUES (1, 'Standard', 1, 1);
 INSERT INTO user (UserID, aUserName, aName, aFunktion, eTyp, dateAngelegt, Rechte_UsrGrpMnd, blobRollenRechte)
 	VALUES (1, 'admin', 'Administrator', 'Administrator', 0, NOW(), 7, UNHEX(REPEAT('3F', 256)));
