@@ -38,11 +38,13 @@ namespace Tests
 
 		public DB_Connection Db => User.Datenbankverbindung;
 
-		/// <summary>Makes the test account of this client User.Current again (another test class may have logged in since).</summary>
+		/// <summary>Makes the test account of this client User.Current again (another test class may have logged in since) and
+		/// drops the units an earlier client cached.</summary>
 		public void Anmelden()
 		{
 			if (User == null || User.Current != User)
 				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
 		}
 
 		public void Dispose()

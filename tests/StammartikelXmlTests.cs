@@ -51,12 +51,13 @@ namespace Tests
 
 		public DB_Connection Db => User.Datenbankverbindung;
 
-		/// <summary>Makes the test account of this client User.Current again and reads its units and FiBu parameters anew.</summary>
+		/// <summary>Makes the test account of this client User.Current again and reads its units, purchase factors and FiBu parameters anew.</summary>
 		public void Anmelden()
 		{
 			if (User == null || User.Current != User)
 				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
 			EinheitenTabelle.Neuladen();
+			EinkaufsFaktor.Reset();
 			foreach (FieldInfo f in typeof(FiBuModul.FiBuEinrichtung.FiBuParameter).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 				if (!f.IsLiteral && !f.IsInitOnly)
 					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
