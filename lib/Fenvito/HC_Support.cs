@@ -45,9 +45,13 @@ namespace Fenvito
 			return text;
 		}
 
+		/// <summary>
+		/// Gibt nicht mehr benutzten Speicher frei, ohne auf die Finalizer zu warten: der Leerlauf des Hauptfensters ruft
+		/// es nach jeder Folge von Nachrichten auf, und das Warten auf den Finalizer-Thread kann dort den UI-Thread blockieren.
+		/// </summary>
 		public static void ForceGC()
 		{
-			GC_Support.ForceGC();
+			GC.Collect();
 		}
 	}
 
