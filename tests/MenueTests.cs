@@ -25,7 +25,7 @@ namespace Tests
 		public MenueFixture()
 		{
 			foreach (string sql in Datenbank.Anweisungen(Datenbank.SchemaDatei("erster_mandant.sql")))
-				if (sql.TrimStart().StartsWith("INSERT") && !sql.Contains("mandanten.mandanten"))
+				if ((sql.TrimStart().StartsWith("INSERT") || sql.TrimStart().StartsWith("UPDATE")) && !sql.Contains("mandanten.mandanten"))
 					datenbank.Conn.nonquery(sql);
 			datenbank.Conn.InsertValues("user", new Parameter("UserID", 2), new Parameter("aUserName", Datenbank.Benutzer), new Parameter("aName", "Test"),
 				new Parameter("eTyp", 0), new Parameter("dateAngelegt", DateTime.Now), new Parameter("Rechte_UsrGrpMnd", 7),

@@ -21,7 +21,7 @@ namespace Tests
 		public StartpfadFixture()
 		{
 			foreach (string sql in Datenbank.Anweisungen(Datenbank.SchemaDatei("erster_mandant.sql")))
-				if (sql.TrimStart().StartsWith("INSERT"))
+				if (sql.TrimStart().StartsWith("INSERT") || sql.TrimStart().StartsWith("UPDATE"))
 					datenbank.Conn.nonquery(sql);
 			datenbank.Conn.InsertValues("user", new Parameter("UserID", 2), new Parameter("aUserName", Datenbank.Benutzer), new Parameter("aName", "Test"),
 				new Parameter("eTyp", 0), new Parameter("dateAngelegt", DateTime.Now), new Parameter("Rechte_UsrGrpMnd", 7),

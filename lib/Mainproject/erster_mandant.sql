@@ -47,7 +47,11 @@ INSERT INTO buchungsperiode (PeriodeID, aBezeichnung, Nummer, Monat, Jahr, eStat
 	(1, CONCAT('01/', YEAR(CURDATE())), 1, 1, YEAR(CURDATE()), 1, 1, 1, 0),
 	(2, CONCAT('02/', YEAR(CURDATE())), 2, 2, YEAR(CURDATE()), 2, 1, 1, 0);
 INSERT INTO wawieinrichtung (WaWiEinrichtungID) VALUES (1);
-INSERT INTO lagereinrichtung (LagerEinrichtungID) VALUES (1);
+INSERT INTO anschrift (AnschriftID, LandID) VALUES (2, 1);
+INSERT INTO lagerort (LagerOrtID, AnschriftID, aNummer, aBez, eTyp, angelegtAm) VALUES (1, 2, '1', 'Hauptlager', 1, NOW());
+INSERT INTO lagerbereich (LagerbereichID, LagerOrtID, aNummer, eTyp, bDefault) VALUES (1, 1, '0', 0, 1);
+INSERT INTO lagerplatz (LagerplatzID, LagerbereichID, LagerortID, Nummer, bDefault) VALUES (1, 1, 1, 1, 1);
+INSERT INTO lagereinrichtung (LagerEinrichtungID, StandardlagerID) VALUES (1, 1);
 INSERT INTO dateveinrichtung (DatevEinrichtungID) VALUES (1);
 INSERT INTO personaleinrichtung (EinrichtungID) VALUES (1);
 INSERT INTO pmonatsabschluss (PMonatsabschlussID, Monat, Jahr) VALUES (0, '0', 0);
@@ -55,3 +59,6 @@ INSERT INTO ujahresabschluss (UJahresabschlussID, Jahr) VALUES (0, 0);
 INSERT INTO profiles (ProfileID, aBezeichnung, bDefault, MandSprachID) VALUES (1, 'Standard', 1, 1);
 INSERT INTO user (UserID, aUserName, aName, aFunktion, eTyp, dateAngelegt, Rechte_UsrGrpMnd, blobRollenRechte)
 	VALUES (1, 'admin', 'Administrator', 'Administrator', 0, NOW(), 7, UNHEX(REPEAT('3F', 256)));
+INSERT INTO bereiche (BereicheID, aBez, lft, rgt, WaehrungID, AnschriftID) VALUES (1, 'Meine Firma', 1, 2, 1, 1);
+UPDATE bereiche SET BereicheID = 0 WHERE BereicheID = 1;
+INSERT INTO postbuecher (PostbuchID, BereichID, Nummer, aBezeichnung) VALUES (1, 0, 0, 'Allgemeines Postbuch');
