@@ -62,3 +62,5 @@ INSERT INTO user (UserID, aUserName, aName, aFunktion, eTyp, dateAngelegt, Recht
 INSERT INTO bereiche (BereicheID, aBez, lft, rgt, WaehrungID, AnschriftID) VALUES (1, 'Meine Firma', 1, 2, 1, 1);
 UPDATE bereiche SET BereicheID = 0 WHERE BereicheID = 1;
 INSERT INTO postbuecher (PostbuchID, BereichID, Nummer, aBezeichnung) VALUES (1, 0, 0, 'Allgemeines Postbuch');
+INSERT INTO preisliste (PreisListeID, aBez) VALUES (0, 'Preisliste 1'), (1, 'Preisliste 2'), (2, 'Preisliste 3'), (3, 'Preisliste 4'), (4, 'Preisliste 5'), (5, 'Preisliste 6');
+INSERT INTO anlagenkategorien (KategorieID, KategorieNr, aKategorieName, lft, rgt, root) VALUES (1, 0, 'Anlagen', 1, 2, 1);
