@@ -52,6 +52,8 @@ namespace Tests
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 					if (!f.IsLiteral && !f.IsInitOnly)
 						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			foreach (FieldInfo cache in typeof(WaWi.Artikel.Lagerverwaltung.LagerManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				(cache.GetValue(null) as System.Collections.IDictionary)?.Clear();
 		}
 
 		public void Dispose()
@@ -149,6 +151,84 @@ namespace Tests
 				Application.DoEvents();
 				Assert.True(einrichtung.Visible);
 			}
+		}
+
+		/// <summary>Creates and shows each form while a timer answers message boxes; returns their texts.</summary>
+		private static List<string> Öffnen(params Func<Form>[] Formulare)
+		{
+			List<string> meldungen = new List<string>();
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						meldungen.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
+						f.DialogResult = DialogResult.OK;
+					}
+				};
+				timer.Start();
+				foreach (Func<Form> formular in Formulare)
+					using (Form f = formular())
+					{
+						f.Show();
+						Application.DoEvents();
+						Assert.True(f.Visible, f.GetType().Name);
+					}
+				timer.Stop();
+			}
+			return meldungen;
+		}
+
+		// Lager > Artikel, Staffeldefinitionen, Berichte > ABC-Analyse Artikel nach Verkauf and Einrichtung open on the first
+		// client (its default place: Hauptlager, default area and place; six price lists); the storage set-up saves a price
+		// list's name and keeps its default place.
+		[Fact]
+		public void StorageMasksOpenAndSetupSavesOnFirstClient()
+		{
+			Öffnen(() => new WaWi.Artikel.Artikelstamm.ArtikelFormular(false, "", "", false, false, 0),
+				() => new WaWi.Artikel.Staffeldefinitionen.StaffeldefinitionenFormular(mandant.User),
+				() => new ArtikelModul.AbcAnalyse.ArtikelAbcAnalyseForm(WaWiBereich.Verkauf),
+				() => new WaWi.Artikel.Lagerverwaltung.LagereinrichtungFormular(mandant.User));
+			var einrichtung = WaWi.Artikel.Lagerverwaltung.LagerEinrichtung.GetEinrichtung();
+			Assert.Equal(1, einrichtung.Standardlager.ID);
+			Assert.True(einrichtung.QueryEditmode());
+			einrichtung.Preislisten[0] = "Endkunden";
+			einrichtung.Save();
+			einrichtung.LeaveEditmode();
+			Assert.Equal("Endkunden", mandant.User.Datenbankverbindung.gettext("SELECT aBez FROM preisliste WHERE PreisListeID=0"));
+			Assert.Equal(1, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT StandardlagerID FROM lagereinrichtung WHERE LagerEinrichtungID=1")));
+		}
+
+		// Management > Unternehmensstruktur and Rechnungswesen > Einrichtung > Anlagekategorien open on the roots of their
+		// trees (bereiche 0, anlagenkategorien 1); a new area and a new category go in below the roots.
+		[Fact]
+		public void TreeMasksOpenAndInsertBelowTheirRootsOnFirstClient()
+		{
+			Öffnen(() => new PersonalModul.Unternehmensstruktur.UnternehmensstrukturFormular(),
+				() => new AnlagenBuchhaltung.Kategorien.KategorienForm(mandant.User));
+			using (var form = new PersonalModul.Unternehmensstruktur.UnternehmensstrukturFormular(true, false, false))
+				form.suchPanel.treeBereiche.InsertNode("Vertrieb", 0);
+			new AnlagenBuchhaltung.Kategorien.Kategorie(mandant.User, 1).AddChild("Fuhrpark");
+			DatabaseLibrary.DB_Connection c = mandant.User.Datenbankverbindung;
+			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT rgt FROM bereiche WHERE BereicheID=0")));
+			Assert.Equal(2, Convert.ToInt32(c.getScalar("SELECT lft FROM bereiche WHERE aBez LIKE '%Vertrieb%'")));
+			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT rgt FROM anlagenkategorien WHERE KategorieID=1")));
+			Assert.Equal(2, Convert.ToInt32(c.getScalar("SELECT lft FROM anlagenkategorien WHERE aKategorieName LIKE '%Fuhrpark%'")));
+		}
+
+		// Post > Postbücher and Post > Einrichtung > Postbuch open on the general post book (postbuecher 1 of the root area),
+		// which saves a new name.
+		[Fact]
+		public void PostBookMasksOpenAndBookSavesOnFirstClient()
+		{
+			Öffnen(() => new PostbuchModul.PostbuchFormular(mandant.User), () => new PostbuchModul.PostEinrichtungFormular(mandant.User));
+			var postbuch = new WaWi.Postbuch.Postbuch(mandant.User, 1);
+			Assert.True(postbuch.QueryEditmode());
+			postbuch.Bezeichnung = "Hauptpost";
+			postbuch.Save();
+			postbuch.LeaveEditmode();
+			Assert.Contains("Hauptpost", mandant.User.Datenbankverbindung.gettext("SELECT aBezeichnung FROM postbuecher WHERE PostbuchID=1"));
 		}
 	}
 }

@@ -6,7 +6,11 @@
 -- first screen: the client (mandant, its address, country and currency), the languages, the default profile,
 -- the general setup (zephireinrichtung), the one-row set-ups that the program only loads and updates (ID 1: wawieinrichtung,
 -- lagereinrichtung, dateveinrichtung, personaleinrichtung; row 0 of pmonatsabschluss and ujahresabschluss: first monthly
--- and yearly staff closing not yet set),
+-- and yearly staff closing not yet set), the default warehouse as the program makes a new one (Hauptlager with its default
+-- area and default place, the storage set-up's Standardlager), the six price lists (0..5) the storage masks name, and the
+-- roots of the tree tables as their masks read them (company structure bereiche 0, which an AUTO_INCREMENT column only takes
+-- by the UPDATE after the insert; fixed-asset categories 1) with the general post book 1 of the root area, as the post
+-- set-up itself writes it,
 -- the bookkeeping's parameter row (fibuparameter, not yet set up,
 -- SKR 03, 4|5-digit accounts; without it FiBuParameter resets itself in an endless recursion) with the current business year
 -- and its first period and follow-up period as the first FiBu set-up writes them, and the user with all rights in every
