@@ -6,7 +6,11 @@
 -- first screen: the client (mandant, its address, country and currency), the languages, the default profile,
 -- the general setup (zephireinrichtung), the one-row set-ups that the program only loads and updates (ID 1: wawieinrichtung,
 -- lagereinrichtung, dateveinrichtung, personaleinrichtung; row 0 of pmonatsabschluss and ujahresabschluss: first monthly
--- and yearly staff closing not yet set),
+-- and yearly staff closing not yet set), the default warehouse as the program makes a new one (Hauptlager with its default
+-- area and default place, the storage set-up's Standardlager), the six price lists (0..5) the storage masks name, and the
+-- roots of the tree tables as their masks read them (company structure bereiche 0, which an AUTO_INCREMENT column only takes
+-- by the UPDATE after the insert; fixed-asset categories 1) with the general post book 1 of the root area, as the post
+-- set-up itself writes it,
 -- the bookkeeping's parameter row (fibuparameter, not yet set up,
 -- SKR 03, 4|5-digit accounts; without it FiBuParameter resets itself in an endless recursion) with the current business year
 -- and its first period and follow-up period as the first FiBu set-up writes them, and the user with all rights in every
@@ -47,7 +51,11 @@ INSERT INTO buchungsperiode (PeriodeID, aBezeichnung, Nummer, Monat, Jahr, eStat
 	(1, CONCAT('01/', YEAR(CURDATE())), 1, 1, YEAR(CURDATE()), 1, 1, 1, 0),
 	(2, CONCAT('02/', YEAR(CURDATE())), 2, 2, YEAR(CURDATE()), 2, 1, 1, 0);
 INSERT INTO wawieinrichtung (WaWiEinrichtungID) VALUES (1);
-INSERT INTO lagereinrichtung (LagerEinrichtungID) VALUES (1);
+INSERT INTO anschrift (AnschriftID, LandID) VALUES (2, 1);
+INSERT INTO lagerort (LagerOrtID, AnschriftID, aNummer, aBez, eTyp, angelegtAm) VALUES (1, 2, '1', 'Hauptlager', 1, NOW());
+INSERT INTO lagerbereich (LagerbereichID, LagerOrtID, aNummer, eTyp, bDefault) VALUES (1, 1, '0', 0, 1);
+INSERT INTO lagerplatz (LagerplatzID, LagerbereichID, LagerortID, Nummer, bDefault) VALUES (1, 1, 1, 1, 1);
+INSERT INTO lagereinrichtung (LagerEinrichtungID, StandardlagerID) VALUES (1, 1);
 INSERT INTO dateveinrichtung (DatevEinrichtungID) VALUES (1);
 INSERT INTO personaleinrichtung (EinrichtungID) VALUES (1);
 INSERT INTO pmonatsabschluss (PMonatsabschlussID, Monat, Jahr) VALUES (0, '0', 0);
@@ -55,3 +63,8 @@ INSERT INTO ujahresabschluss (UJahresabschlussID, Jahr) VALUES (0, 0);
 INSERT INTO profiles (ProfileID, aBezeichnung, bDefault, MandSprachID) VALUES (1, 'Standard', 1, 1);
 INSERT INTO user (UserID, aUserName, aName, aFunktion, eTyp, dateAngelegt, Rechte_UsrGrpMnd, blobRollenRechte)
 	VALUES (1, 'admin', 'Administrator', 'Administrator', 0, NOW(), 7, UNHEX(REPEAT('3F', 256)));
+INSERT INTO bereiche (BereicheID, aBez, lft, rgt, WaehrungID, AnschriftID) VALUES (1, 'Meine Firma', 1, 2, 1, 1);
+UPDATE bereiche SET BereicheID = 0 WHERE BereicheID = 1;
+INSERT INTO postbuecher (PostbuchID, BereichID, Nummer, aBezeichnung) VALUES (1, 0, 0, 'Allgemeines Postbuch');
+INSERT INTO preisliste (PreisListeID, aBez) VALUES (0, 'Preisliste 1'), (1, 'Preisliste 2'), (2, 'Preisliste 3'), (3, 'Preisliste 4'), (4, 'Preisliste 5'), (5, 'Preisliste 6');
+INSERT INTO anlagenkategorien (KategorieID, KategorieNr, aKategorieName, lft, rgt, root) VALUES (1, 0, 'Anlagen', 1, 2, 1);
