@@ -142,7 +142,9 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Registers the search panel (list of records; null: none) and the tab control of the mask (null:
-		/// none) and hooks the mask's controls for change detection. Suche: the mask starts with the search.
+		/// none), hooks the mask's controls for change detection and loads the user's settings
+		/// (BenutzereinstellungenLaden), which the masks' constructors read right after this call.
+		/// Suche: the mask starts with the search.
 		/// </summary>
 		protected void InitZephirBaseClass(Control SuchPanel, TabControl Formular, bool Suche)
 		{
@@ -151,6 +153,11 @@ namespace WindowsControlLibrary
 			this.mitSuche = Suche;
 			this.SuchmodusEinrichten(Suche);
 			this.ChangedHandlerInstallieren(Formular != null ? (Control)Formular : this);
+			if (!this.einstellungenGeladen)
+			{
+				this.einstellungenGeladen = true;
+				this.BenutzereinstellungenLaden();
+			}
 			if (Suche && SuchPanel != null && SuchPanel.CanFocus)
 				SuchPanel.Focus();
 		}

@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using PPS.Fertigungsaufträge.Auschussgruende;
+using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung;
+using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.SpecialControls;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client of its own for two production screens that failed at open (issue 19): Produktion > Fertigungsleitstand
+	/// and Produktion > Fertigung > Ausschussgründe, with the test account logged in with all rights.
+	/// </summary>
+	public sealed class LeitstandOeffnenFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_flsopen");
+
+		public LeitstandOeffnenFixture()
+		{
+			// the first client as the README makes it (its languages among its rows), the test account a second user with all rights
+			foreach (string sql in Datenbank.Anweisungen(Datenbank.SchemaDatei("erster_mandant.sql")))
+				if (sql.TrimStart().StartsWith("INSERT") && !sql.Contains("mandanten.mandanten"))
+					datenbank.Conn.nonquery(sql);
+			datenbank.Conn.InsertValues("user", new Parameter("UserID", 2), new Parameter("aUserName", Datenbank.Benutzer), new Parameter("aName", "Test"),
+				new Parameter("eTyp", 0), new Parameter("dateAngelegt", DateTime.Now), new Parameter("Rechte_UsrGrpMnd", 7),
+				new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>Makes the test account User.Current again and drops the board settings an earlier client cached.</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			LeitstandNutzereinstellungen.Reset();
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+			LeitstandNutzereinstellungen.Reset();
+		}
+	}
+
+	public class LeitstandOeffnenTests : IClassFixture<LeitstandOeffnenFixture>
+	{
+		private readonly LeitstandOeffnenFixture mandant;
+
+		public LeitstandOeffnenTests(LeitstandOeffnenFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(Form form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		// Produktion > Fertigungsleitstand: the board opens as its menu handler creates it, with the user's stored board
+		// settings already read while it is set up (period and wide resource bars); closing it saves the changed period.
+		[Fact]
+		public void FertigungsleitstandOpensWithUserSettingsAndSavesThemOnClose()
+		{
+			int userID = User.Current.ID;
+			mandant.Db.nonquery("DELETE FROM flsnutzereinstellungen WHERE UserID=@u", new Parameter("u", userID));
+			mandant.Db.nonquery("INSERT INTO flsnutzereinstellungen (UserID, warnmeldungen, anzeigeoptionen, scroll, Timer, dateVon, dateBis, Jahr, Monat, WerkbereichID, TimerAn, MonatJahr, ZeitanzeigeModus, RessourceGrossAnsicht, bSucheBeimStart, bAutomatischeSuche) " +
+				"VALUES (@u, 0, '0', 2, 5, @von, @bis, 2030, '3', 0, 0, 0, 0, 1, 0, 0)",
+				new Parameter("u", userID), new Parameter("von", new DateTime(2030, 3, 1)), new Parameter("bis", new DateTime(2030, 3, 31)));
+			LeitstandNutzereinstellungen.Reset();
+
+			using (FLSFein form = new FLSFein(LeitstandNutzereinstellungen.GetNutzereinstellungen(userID).AutomatischeSuche))
+			{
+				form.Show();
+				Application.DoEvents();
+				Assert.True(form.Visible);
+				Assert.Equal(new DateTime(2030, 3, 1), Feld<ZephirDatePicker>(form, "dtVon").ZephirValue.Date);
+				Assert.False(Feld<ToolStripButton>(form, "tsGrößerRes").Visible);
+				Assert.True(Feld<ToolStripButton>(form, "tsKleinerRes").Visible);
+
+				Feld<ZephirDatePicker>(form, "dtVon").ZephirValue = new ZephirDate(new DateTime(2030, 4, 1));
+				form.Close();
+			}
+			Assert.Equal(new DateTime(2030, 4, 1), Convert.ToDateTime(mandant.Db.getScalar("SELECT dateVon FROM flsnutzereinstellungen WHERE UserID=@u", new Parameter("u", userID))));
+		}
+
+		private static object Aufrufen(Form form, string name)
+		{
+			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(form, null);
+		}
+
+		// Produktion > Fertigung > Ausschussgründe: the mask opens as an MDI child as its menu handler opens it (the main
+		// window's layout pass reaches its language tabs), a new scrap reason is entered with its code and German name and
+		// saved, and reads back.
+		[Fact]
+		public void AusschussgruendeOpensAsMdiChildAndSaves()
+		{
+			using (Form hauptfenster = new Form { IsMdiContainer = true, Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel) })
+			using (AGFormular form = new AGFormular(mandant.User))
+			{
+				hauptfenster.Show();
+				form.MdiParent = hauptfenster;
+				form.Show();
+				Application.DoEvents();
+				Assert.True(form.Visible);
+
+				Aufrufen(form, "NeuAusführen");
+				Application.DoEvents();
+				form.Controls.Find("tbCode", true)[0].Text = "K12";
+				MehrsprachenTextTab name = (MehrsprachenTextTab)form.Controls.Find("tabSprachenAG", true)[0];
+				name.SelectedTab.Controls[0].Text = "Kratzer im Lack";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				Application.DoEvents();
+
+				int id = form.aktAusschussgrund.AusschussgrundID;
+				Ausschussgrund gelesen = new Ausschussgrund(mandant.User, id);
+				Assert.Equal("K12", gelesen.Code);
+				Assert.Equal("Kratzer im Lack", gelesen.Bezeichnung);
+			}
+		}
+	}
+}
