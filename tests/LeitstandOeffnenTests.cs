@@ -100,7 +100,7 @@ namespace Tests
 		}
 
 		// Produktion > Fertigung > Ausschussgründe: the mask opens as an MDI child as its menu handler opens it (the main
-		// window's layout pass reaches its language tabs), a new scrap reason is entered with its code and German name and
+		// window's font makes the layout pass reach its language tabs), a new scrap reason is entered with its code and German name and
 		// saved, and reads back.
 		[Fact]
 		public void AusschussgruendeOpensAsMdiChildAndSaves()

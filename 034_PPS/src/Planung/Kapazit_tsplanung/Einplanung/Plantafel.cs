@@ -362,8 +362,8 @@ namespace PPS.Planung.Kapazitätsplanung.Einplanung {
     #endregion
 
     private void Init () {
-      // Init runs inside the constructor, before the saved settings are loaded. That is why init
-      // stays true and no handler reloads the view during setup.
+      // Init runs inside the constructor; InitZephirBaseClass loads the saved settings, which the
+      // rest of Init shows. init stays true, so no handler reloads the view during setup.
       InitZephirBaseClass(null, this.tabControl, false);
       ActiveControl = ucWerkbereich;
 
