@@ -34,6 +34,8 @@ namespace Tests
 		/// <summary>Name of the client in the list of clients (erster_mandant.sql enters the database's name).</summary>
 		public string Name => datenbank.Name;
 
+		public DB_Connection Conn => datenbank.Conn;
+
 		/// <summary>The main window's type.</summary>
 		public Type Hauptfenster => typeof(Fenvito.MandantList).Assembly.GetType("Fenvito.MainWindow");
 
@@ -205,6 +207,36 @@ namespace Tests
 			finally
 			{
 				Beenden(fenster);
+			}
+		}
+
+		// The start as the README gives it, with the command-line login (-u -p -h -P -m): the program logs the test account
+		// in without the dialog (the user row is marked logged in) and keeps running with its main window.
+		[Fact]
+		public void CommandLineLoginStartsTheProgram()
+		{
+			mandant.Conn.nonquery("UPDATE user SET bEingeloggt=0 WHERE UserID=2");
+			var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + mandant.Hauptfenster.Assembly.Location + "\" -u" + Datenbank.Benutzer
+				+ " -p" + Datenbank.Passwort + " -h" + Datenbank.Server + " -P" + Datenbank.Port + " -m" + mandant.Name) { UseShellExecute = false };
+			using (var programm = System.Diagnostics.Process.Start(start))
+			{
+				try
+				{
+					bool eingeloggt = false;
+					for (int i = 0; i < 120 && !eingeloggt && !programm.HasExited; i++)
+					{
+						System.Threading.Thread.Sleep(500);
+						eingeloggt = Convert.ToInt32(mandant.Conn.getScalar("SELECT bEingeloggt FROM user WHERE UserID=2")) == 1;
+					}
+					Assert.True(eingeloggt);
+					System.Threading.Thread.Sleep(3000);
+					Assert.False(programm.HasExited);
+				}
+				finally
+				{
+					if (!programm.HasExited)
+						programm.Kill();
+				}
 			}
 		}
 	}
