@@ -12,8 +12,9 @@ using WindowsControlLibrary.ZephirEinrichtung;
 namespace WindowsControlLibrary.SpecialControls
 {
 	/// <summary>
-	/// Reiter mit einem Textfeld (RTF) je Sprache eines MehrsprachenText; der letzte Reiter "+"
-	/// (tabPageNeu) legt eine weitere Sprache an, das Kontextmenü eines Reiters entfernt sie.
+	/// Reiter mit einem Textfeld (RTF) je Sprache eines MehrsprachenText; der erste Reiter "+"
+	/// (tabPageNeu, TabPages[0]) legt eine weitere Sprache an, das Kontextmenü eines Reiters entfernt sie.
+	/// Das Textfeld (Controls[0]) eines Sprachreiters trägt seinen SprachText im Tag.
 	/// Speichern schreibt die Texte zurück und speichert den MehrsprachenText.
 	/// </summary>
 	public class MehrsprachenTextTab : TabControl
@@ -69,6 +70,7 @@ namespace WindowsControlLibrary.SpecialControls
 			sprachTabContextMenu.Popup += delegate { miSpracheEntfernen.Enabled = !isProtected && SelectedTab != null && SelectedTab != tabPageNeu && TabPages.Count > 2; };
 			ControlGuid = Guid.Empty;
 			TabPages.Add(tabPageNeu);
+			SelectedIndexChanged += MehrsprachenTextTab_SelectedIndexChanged;
 		}
 
 		#region Eigenschaften
@@ -85,13 +87,20 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
-		/// Der Benutzer, dessen Verbindung die Sprachen liefert (null: der angemeldete).
+		/// Der Benutzer, dessen Verbindung die Sprachen liefert (null: der angemeldete). Solange
+		/// kein Text gebunden ist, zeigen die Reiter dann die Sprache seines Mandanten (TabPages[1]).
 		/// </summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public User User
 		{
 			get { return user; }
-			set { user = value; }
+			set
+			{
+				user = value;
+				if (value != null && mehrsprachenText == null && TabPages.Count == 1)
+					foreach (SprachText st in new MehrsprachenText(value, 0).Texte)
+						NeuenSprachTabErzeugen(st.Sprache, st.Rtf, st);
+			}
 		}
 
 		[DefaultValue(false)]
@@ -185,7 +194,7 @@ namespace WindowsControlLibrary.SpecialControls
 				if (mehrsprachenText != null)
 					foreach (SprachText st in mehrsprachenText.Texte)
 						NeuenSprachTabErzeugen(st.Sprache, st.Rtf, st);
-				SelectedIndex = TabPages.Count > 1 ? 0 : -1;
+				SelectedIndex = TabPages.Count > 1 ? 1 : -1;
 				lastTabPageIndex = Math.Max(0, SelectedIndex);
 			}
 			finally
@@ -194,18 +203,20 @@ namespace WindowsControlLibrary.SpecialControls
 				laden = false;
 			}
 			if (StealFocusOnUpdate)
-				SelectRTB(0);
+				SelectRTB(1);
 		}
 
 		/// <summary>
-		/// Legt den Reiter einer Sprache (vor "+") mit ihrem Text an und liefert ihn.
+		/// Legt den Reiter einer Sprache (hinter den anderen) mit ihrem Text an und liefert ihn.
 		/// </summary>
 		public TabPage NeuenSprachTabErzeugen(string sprache, string text, SprachText st)
 		{
 			TabPage tp = new TabPage(string.IsNullOrEmpty(sprache) ? Sprachtools.Translate("Sprache") : sprache);
 			tp.Tag = st;
 			tp.ContextMenu = sprachTabContextMenu;
-			RichTextBox rtb = new RichTextBox();
+			ZephirRichTextBox rtb = new ZephirRichTextBox();
+			rtb.Tag = st;
+			rtb.ContextMenu = new ContextMenu();
 			rtb.Dock = DockStyle.Fill;
 			rtb.BorderStyle = BorderStyle.None;
 			rtb.ReadOnly = isProtected;
@@ -232,8 +243,7 @@ namespace WindowsControlLibrary.SpecialControls
 					OnContentChanged();
 			};
 			tp.Controls.Add(rtb);
-			int index = TabPages.IndexOf(tabPageNeu);
-			TabPages.Insert(index < 0 ? TabPages.Count : index, tp);
+			TabPages.Add(tp);
 			return tp;
 		}
 
@@ -266,14 +276,18 @@ namespace WindowsControlLibrary.SpecialControls
 
 		/// <summary>
 		/// Bietet die Sprachen an, die noch keinen Text haben, und legt für die gewählte einen
-		/// Reiter an (sprachtextneuSyn/tabpageneuSyn zeigen ihn).
+		/// Reiter an (sprachtextneuSyn/tabpageneuSyn zeigen ihn). Ohne Texte (neuer Datensatz)
+		/// beginnen die Reiter neu mit der Sprache des Mandanten.
 		/// </summary>
 		public void NeueSprache()
 		{
+			if (mehrsprachenText == null || mehrsprachenText.Texte.Count == 0)
+			{
+				MehrsprachenText = new MehrsprachenText(user, 0);
+				return;
+			}
 			if (isProtected)
 				return;
-			if (mehrsprachenText == null)
-				mehrsprachenText = new MehrsprachenText();
 			List<KeyValuePair<int, string>> frei = FreieSprachen();
 			if (frei.Count == 0)
 			{
@@ -350,8 +364,8 @@ namespace WindowsControlLibrary.SpecialControls
 			if (st != null && mehrsprachenText != null)
 				mehrsprachenText.Texte.Remove(st);
 			TabPages.Remove(tp);
-			lastTabPageIndex = 0;
-			SelectedIndex = TabPages.Count > 1 ? 0 : -1;
+			lastTabPageIndex = 1;
+			SelectedIndex = TabPages.Count > 1 ? 1 : -1;
 			OnContentChanged();
 		}
 
@@ -371,12 +385,6 @@ namespace WindowsControlLibrary.SpecialControls
 			}
 			else if (SelectedIndex >= 0)
 				lastTabPageIndex = SelectedIndex;
-		}
-
-		protected override void OnSelectedIndexChanged(EventArgs e)
-		{
-			base.OnSelectedIndexChanged(e);
-			MehrsprachenTextTab_SelectedIndexChanged(this, e);
 		}
 
 		#endregion

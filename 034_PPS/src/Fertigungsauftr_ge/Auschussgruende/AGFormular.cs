@@ -53,8 +53,11 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
             }
             Editiermodus(false);
             tabSprachenAG.User = User;
+            // Index 0 is the "new language" tab, so the first real language is at index 1.
+            tabSprachenAG.SelectedIndex = 1;
             tabSprachenAG.tabcontrolsnichtsynchronisieren = false;
             tabSprachenAGText.User = User;
+            tabSprachenAGText.SelectedIndex = 1;
             tabSprachenAGText.tabcontrolsnichtsynchronisieren = false;
 　
             // Für alle Bediencontrols Change-Handler setzen.
