@@ -57,6 +57,7 @@ namespace WindowsControlLibrary.SpecialControls
 
 		private User user;
 		private bool laden;
+		private bool plusGewählt;
 		private Font fontVorgabe;
 		private Color farbeVorgabe = Color.Empty;
 		private readonly MenuItem miSpracheEntfernen;
@@ -378,13 +379,26 @@ namespace WindowsControlLibrary.SpecialControls
 				return;
 			if (SelectedTab == tabPageNeu)
 			{
-				if (!isProtected)
-					NeueSprache();
-				else if (TabPages.Count > 1)
-					SelectedIndex = lastTabPageIndex;
+				// erst nach den Handlern der Maske (OnSelectedIndexChanged): legt deren eigener Dialog die
+				// Sprache an, ist "+" nicht mehr gewählt
+				plusGewählt = true;
 			}
 			else if (SelectedIndex >= 0)
 				lastTabPageIndex = SelectedIndex;
+		}
+
+		protected override void OnSelectedIndexChanged(EventArgs e)
+		{
+			base.OnSelectedIndexChanged(e);
+			if (!plusGewählt)
+				return;
+			plusGewählt = false;
+			if (SelectedTab != tabPageNeu)
+				return;
+			if (!isProtected)
+				NeueSprache();
+			else if (TabPages.Count > 1)
+				SelectedIndex = lastTabPageIndex;
 		}
 
 		#endregion
