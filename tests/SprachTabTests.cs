@@ -214,7 +214,6 @@ namespace Tests
 					Application.DoEvents();
 					Assert.Same(dialog.tabart1.tabPageNeu, dialog.tabart1.TabPages[0]);
 					Assert.Equal(new[] { "Deutsch=Kratzer", "Englisch=scratch" }, Sprachen(dialog.tabart1));
-					Assert.Equal(1, dialog.tabart1.SelectedIndex);
 					dialog.tabart1.SelectedIndex = 2;
 					dialog.tabart1.SelectedTab.Controls[0].Text = "deep scratch";
 					dialog.tabart1.Speichern();

@@ -183,8 +183,12 @@ namespace WindowsControlLibrary.SpecialControls
 
 		#region Aufbau
 
+		/// <summary>
+		/// Baut die Sprachreiter hinter "+" neu auf; der gewählte Reiter bleibt (die Masken wählen 1 für die erste Sprache).
+		/// </summary>
 		private void Aufbauen()
 		{
+			int gewählt = SelectedIndex;
 			laden = true;
 			SuspendLayout();
 			try
@@ -195,7 +199,7 @@ namespace WindowsControlLibrary.SpecialControls
 				if (mehrsprachenText != null)
 					foreach (SprachText st in mehrsprachenText.Texte)
 						NeuenSprachTabErzeugen(st.Sprache, st.Rtf, st);
-				SelectedIndex = TabPages.Count > 1 ? 1 : -1;
+				SelectedIndex = Math.Min(Math.Max(gewählt, 0), TabPages.Count - 1);
 				lastTabPageIndex = Math.Max(0, SelectedIndex);
 			}
 			finally
