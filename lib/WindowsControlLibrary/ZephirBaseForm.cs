@@ -293,6 +293,23 @@ namespace WindowsControlLibrary
 			this.Controls.Add(this.toolBar);
 		}
 
+		/// <summary>
+		/// The mask's bar (tool bar or tool strip); it docks before the controls the mask adds after it, so that it
+		/// spans the mask's top above the search panel and the tabs.
+		/// </summary>
+		protected virtual Control Leiste
+		{
+			get { return this.toolBar; }
+		}
+
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			base.OnControlAdded(e);
+			Control leiste = this.Leiste;
+			if (leiste != null && e.Control != leiste && leiste.Parent == this)
+				leiste.SendToBack();
+		}
+
 		private static ToolBarButton Knopf(string Text, string ToolTip)
 		{
 			ToolBarButton b = new ToolBarButton(Text);
@@ -341,6 +358,25 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected virtual void SchaltflächeAktivieren(string Name, bool Aktiv)
 		{
+			ToolBarButton b = this.Knopf(Name);
+			if (b != null)
+				b.Enabled = Aktiv;
+		}
+
+		/// <summary>
+		/// A shortcut: runs the base button of that name as a click would, when it is shown and enabled (true: it ran).
+		/// </summary>
+		protected virtual bool SchaltflächeDrücken(string Name)
+		{
+			ToolBarButton b = this.Knopf(Name);
+			if (b == null || !b.Visible || !b.Enabled)
+				return false;
+			this.OnToolbarButtonClick(new ToolBarButtonClickEventArgs(b));
+			return true;
+		}
+
+		private ToolBarButton Knopf(string Name)
+		{
 			ToolBarButton b = null;
 			switch (Name)
 			{
@@ -355,8 +391,7 @@ namespace WindowsControlLibrary
 				case "Neuladen": b = this.buRefresh; break;
 				case "Änderungen": b = this.buÄnderungen; break;
 			}
-			if (b != null)
-				b.Enabled = Aktiv;
+			return b;
 		}
 
 		#endregion
@@ -787,39 +822,25 @@ namespace WindowsControlLibrary
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
+			// the shortcuts the buttons' tool tips name do what the button does, when it is enabled
+			string knopf = null;
 			switch (keyData)
 			{
-				case Keys.Control | Keys.N:
-					this.NeuAusführen();
-					return true;
-				case Keys.F2:
-					this.BearbeitenAusführen();
-					return true;
-				case Keys.Control | Keys.S:
-					if (this.editiermodus)
-					{
-						this.SpeichernAusführen();
-						return true;
-					}
-					break;
-				case Keys.Control | Keys.P:
-					if (!this.editiermodus)
-					{
-						this.Drucken();
-						return true;
-					}
-					break;
+				case Keys.Control | Keys.N: knopf = "Neu"; break;
+				case Keys.F2: knopf = "Bearbeiten"; break;
+				case Keys.Control | Keys.S: knopf = "Speichern"; break;
+				case Keys.Control | Keys.P: knopf = "Drucken"; break;
 				case Keys.F5:
-					if (!this.editiermodus)
-					{
-						this.Neuladen();
-						return true;
-					}
-					break;
+					if (this.editiermodus)
+						break;
+					this.Neuladen();
+					return true;
 				case Keys.F1:
 					this.OnHilfe();
 					return true;
 			}
+			if (knopf != null && this.SchaltflächeDrücken(knopf))
+				return true;
 			return base.ProcessCmdKey(ref msg, keyData);
 		}
 

@@ -93,6 +93,11 @@ namespace WindowsControlLibrary.Base
 			this.Controls.Add(this.toolStripBase);
 		}
 
+		protected override Control Leiste
+		{
+			get { return this.toolStripBase; }
+		}
+
 		private static ToolStripButton Knopf(string Text, string ToolTip)
 		{
 			ToolStripButton b = new ToolStripButton(Text);
@@ -142,6 +147,22 @@ namespace WindowsControlLibrary.Base
 
 		protected override void SchaltflächeAktivieren(string Name, bool Aktiv)
 		{
+			ToolStripItem b = this.Knopf(Name);
+			if (b != null)
+				b.Enabled = Aktiv;
+		}
+
+		protected override bool SchaltflächeDrücken(string Name)
+		{
+			ToolStripItem b = this.Knopf(Name);
+			if (b == null || !b.Available || !b.Enabled)
+				return false;
+			this.OnToolstripItemClick(new ToolStripItemClickedEventArgs(b));
+			return true;
+		}
+
+		private ToolStripItem Knopf(string Name)
+		{
 			ToolStripItem b = null;
 			switch (Name)
 			{
@@ -155,8 +176,7 @@ namespace WindowsControlLibrary.Base
 				case "Neuladen": b = this.tsRefresh; break;
 				case "Änderungen": b = this.tsÄnderungen; break;
 			}
-			if (b != null)
-				b.Enabled = Aktiv;
+			return b;
 		}
 	}
 }
