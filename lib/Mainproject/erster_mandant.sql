@@ -38,6 +38,9 @@ INSERT INTO sprache (glSprachID, aSprache, bDefault, ISO639_2B, csvDefaultCultur
 INSERT INTO mandantensprache (MandantenspracheID, aBezeichnung, SprachID, aCultureName, ISO639_2B) VALUES
 	(1, 'Deutsch', 1, 'de-DE', 'ger');
 INSERT INTO waehrung (WaehrungID, aWaehrung, aKuerzel, fpKurs, NachkommaStellen, aWKZ) VALUES (1, 'Euro', '€', 1, 2, 'EUR');
+INSERT INTO landart (LandArtID, aBezeichnung) VALUES (1, 'Inland'), (2, 'EU-Mitglied'), (3, 'Drittland');
+INSERT INTO landregion (LandRegionID, aBezeichnung) VALUES (1, 'Europa');
+INSERT INTO bundeslandbezeichnung (BundeslandBezeichnungID, aBezeichnungEinzahl, aBezeichnungMehrzahl) VALUES (1, 'Bundesland', 'Bundesländer');
 INSERT INTO land (LandID, SprachID, aLandname, aLandnameENG, aLandnameSPA, aLandnameFRE, aVorwahl, aKrzZeichen, WaehrungID, aISO3166_A3)
 	VALUES (1, 1, 'Deutschland', 'Germany', 'Alemania', 'Allemagne', '+49', 'DE', 1, 'DEU');
 INSERT INTO anschrift (AnschriftID, LandID) VALUES (1, 1);

@@ -127,10 +127,10 @@ namespace WindowsControlLibrary
 			this.buttonpanel.Height = 40;
 			this.buttonpanel.Visible = false;
 			this.panelDetails = new Panel();
-			this.panelDetails.Dock = DockStyle.Fill;
+			this.panelDetails.Dock = DockStyle.Right;
 			this.panelDetails.Visible = false;
 			this.splitterDetails = new ZephirSplitter();
-			this.splitterDetails.Dock = DockStyle.Left;
+			this.splitterDetails.Dock = DockStyle.Right;
 			this.splitterDetails.Width = 5;
 			this.splitterDetails.Visible = false;
 			this.Controls.Add(this.panelDetails);
@@ -839,8 +839,17 @@ namespace WindowsControlLibrary
 					this.OnHilfe();
 					return true;
 			}
-			if (knopf != null && this.SchaltflächeDrücken(knopf))
+			try
+			{
+				if (knopf != null && this.SchaltflächeDrücken(knopf))
+					return true;
+			}
+			catch (Exception ex)
+			{
+				// as a click on the button: the program's handler of the window thread's exceptions reports it
+				Application.OnThreadException(ex);
 				return true;
+			}
 			return base.ProcessCmdKey(ref msg, keyData);
 		}
 

@@ -94,6 +94,7 @@ namespace WaWi.Belege.BaseGUI
 			tcFormular.Controls.Add(tabPage1);
 			tcFormular.Dock = DockStyle.Fill;
 			panelDetails.Controls.Add(tcFormular);
+			panelDetails.Dock = DockStyle.Fill;
 			if (toolStripBase != null)
 				toolStripBase.Items.AddRange(new ToolStripItem[] { tsNeuDropDown, tsÜbernehmen });
 		}
