@@ -57,6 +57,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SortedComboBoxKeepsEachTextWithItsValue()
+		{
+			db.Conn.InsertValues("landart", new Parameter("LandArtID", 3), new Parameter("aBezeichnung", "Drittland"));
+			ZephirDBComboBox cob = new ZephirDBComboBox { Nulldatensatzzulassen = false, Sorted = true, Query = "SELECT LandArtID,aBezeichnung FROM landart ORDER BY LandArtID" };
+			using (Form form = new Form())
+			{
+				form.Controls.Add(cob);
+				cob.Fill();
+				cob.SelectedIndex = 0;
+				Assert.Equal("Drittland", cob.Text);
+				Assert.Equal(3, Convert.ToInt32(cob.SelectedValue));
+			}
+		}
+
+		[Fact]
 		public void BarSpansTheTopAndShortcutsRunTheEnabledButtons()
 		{
 			using (LänderFormular form = new LänderFormular())

@@ -567,6 +567,60 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// Before the context menu of a list of the search panel opens: the mask adjusts itemMenu (OnContextMenuAnpassen,
+		/// BeforeShowContextMenu); ZephirBaseForm3 first gives its standard entries the state of their buttons.
+		/// </summary>
+		protected virtual void KontextmenüVorbereiten(ZephirListView Liste)
+		{
+			this.OnContextMenuAnpassen(Liste);
+			this.BeforeShowContextMenu(Liste);
+		}
+
+		private readonly System.Collections.Generic.List<MenuItem> kontextEinträge = new System.Collections.Generic.List<MenuItem>();
+
+		/// <summary>
+		/// The lists of the search panel show the mask's entries (itemMenu) before their own ("Spalten anpassen").
+		/// </summary>
+		private void KontextmenüsVerbinden(Control Container)
+		{
+			foreach (Control c in Container.Controls)
+			{
+				ZephirListView lv = c as ZephirListView;
+				if (lv != null && lv.ContextMenu != null)
+					lv.ContextMenu.Popup += delegate { this.KontextmenüZeigen(lv); };
+				else
+					this.KontextmenüsVerbinden(c);
+			}
+		}
+
+		private void KontextmenüZeigen(ZephirListView Liste)
+		{
+			Menu menü = Liste.ContextMenu;
+			foreach (MenuItem m in this.kontextEinträge)
+				menü.MenuItems.Remove(m);
+			this.kontextEinträge.Clear();
+			this.KontextmenüVorbereiten(Liste);
+			foreach (MenuItem m in this.itemMenu.MenuItems)
+				this.kontextEinträge.Add(Eintrag(m));
+			if (this.kontextEinträge.Count > 0 && this.kontextEinträge[this.kontextEinträge.Count - 1].Text != "-")
+				this.kontextEinträge.Add(new MenuItem("-"));
+			for (int i = 0; i < this.kontextEinträge.Count; i++)
+				menü.MenuItems.Add(i, this.kontextEinträge[i]);
+		}
+
+		/// <summary>An entry of the list's menu that runs the mask's entry, with its text, state and sub-entries.</summary>
+		private static MenuItem Eintrag(MenuItem Vorlage)
+		{
+			MenuItem e = new MenuItem(Vorlage.Text, delegate { Vorlage.PerformClick(); });
+			e.Enabled = Vorlage.Enabled;
+			e.Visible = Vorlage.Visible;
+			e.Checked = Vorlage.Checked;
+			foreach (MenuItem u in Vorlage.MenuItems)
+				e.MenuItems.Add(Eintrag(u));
+			return e;
+		}
+
+		/// <summary>
 		/// Registers a list of the mask: it keeps the column widths, order and visibility the user chose.
 		/// </summary>
 		protected void RegisterListView(ZephirListView ListView)
@@ -796,6 +850,8 @@ namespace WindowsControlLibrary
 			{
 				this.steuerelementeVerbunden = true;
 				this.Verbinden(this);
+				if (this.suchPanel != null)
+					this.KontextmenüsVerbinden(this.suchPanel);
 			}
 			if (!this.einstellungenGeladen)
 			{

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using WindowsControlLibrary.BaseControls.ListViewControl;
 
 namespace WindowsControlLibrary.Base
 {
@@ -51,6 +52,16 @@ namespace WindowsControlLibrary.Base
 			this.miKopieren = new MenuItem(Globalization.Sprachtools.Translate("Kopieren"), delegate { this.Kopieren(); });
 			this.miDatensatzÄnderungen = new MenuItem(Globalization.Sprachtools.Translate("Datensatzänderungen"), delegate { this.ÄnderungsÜbersicht(); });
 			this.itemMenu.MenuItems.AddRange(new MenuItem[] { this.miNeu, this.miSeparator1, this.miBearbeiten, this.miSeparator2, this.miLöschen, this.miSeparator3 });
+		}
+
+		/// <summary>The standard entries take the state of their buttons, so both ways allow the same steps.</summary>
+		protected override void KontextmenüVorbereiten(ZephirListView Liste)
+		{
+			this.miNeu.Enabled = this.tsNeu.Enabled;
+			this.miBearbeiten.Enabled = this.tsBearbeiten.Enabled;
+			this.miLöschen.Enabled = this.tsLöschen.Enabled;
+			this.miKopieren.Enabled = this.tsKopieren.Enabled;
+			base.KontextmenüVorbereiten(Liste);
 		}
 
 		/// <summary>Print step of the tool strip's print button (the drop-down's button part).</summary>

@@ -47,6 +47,19 @@ namespace WindowsControlLibrary.BaseControls
 			set { this.sprachModus = value; }
 		}
 
+		private bool sortiert;
+
+		/// <summary>
+		/// The rows are shown sorted by their text. A bound combo box can't sort its items itself (its values would
+		/// no longer match the rows), so the table is sorted before it is bound.
+		/// </summary>
+		[DefaultValue(false)]
+		public new bool Sorted
+		{
+			get { return this.sortiert; }
+			set { this.sortiert = value; }
+		}
+
 		/// <summary>
 		/// Shows the rows of a table (first column value, second text), keeping the chosen value where it is
 		/// still there.
@@ -57,6 +70,8 @@ namespace WindowsControlLibrary.BaseControls
 			this.füllt = true;
 			try
 			{
+				if (this.sortiert && Tabelle.Columns.Count > 1)
+					Tabelle = new DataView(Tabelle, "", Tabelle.Columns[1].ColumnName, DataViewRowState.CurrentRows).ToTable();
 				if (this.nulldatensatzzulassen)
 				{
 					DataRow leer = Tabelle.NewRow();
