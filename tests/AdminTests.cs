@@ -27,7 +27,7 @@ namespace Tests
 		{
 			db.Conn.InsertValues("sprache", new Parameter("glSprachID", 1), new Parameter("aSprache", "Deutsch"), new Parameter("ISO639_2B", "ger"));
 			db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testmandant"), new Parameter("SprachID", 1));
-			db.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer));
+			db.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer), new Parameter("Rechte_UsrGrpMnd", 1));
 			user = new User(db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
 			EinheitenTabelle.Neuladen();
 		}

@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Security;
 using System.Windows.Forms;
+using CallaTia;
 using DatabaseLibrary;
 using WindowsControlLibrary.Globalization;
 
@@ -10,7 +12,8 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 	/// <summary>
 	/// Datei > Benutzer: die Benutzer des Mandanten in einer Liste; der gewählte wird in den Feldern und seinen
 	/// Rechten bearbeitet ("Rechte der Gruppe" übernimmt die Rechte einer Benutzergruppe), "Neu" legt einen an
-	/// (mit Kennwort), "Speichern" schreibt ihn (Benutzer.Save).
+	/// (mit Kennwort), "Speichern" schreibt ihn (Benutzer.Save). Ändern darf nur, wer Benutzer verwalten darf
+	/// (Access.Users); er vergibt auch die Verwaltungsrechte (Benutzer, Mandant), auch einem zweiten Verwalter.
 	/// </summary>
 	public class BenutzerverwaltungsFormular : Form
 	{
@@ -23,6 +26,9 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		private readonly TextBox tbEMail = new TextBox();
 		private readonly TextBox tbFunktion = new TextBox();
 		private readonly CheckBox cbGesperrt = new CheckBox();
+		private readonly CheckBox cbBenutzerverwaltung = new CheckBox { Tag = Access.Users, Width = 180 };
+		private readonly CheckBox cbMandantenverwaltung = new CheckBox { Tag = Access.Mandantenverwaltung, Width = 180 };
+		private readonly bool darfÄndern;
 		private readonly ComboBox cobGruppe = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
 		private readonly RollenRechteListe ucRechte = new RollenRechteListe();
 		private Benutzer benutzer;
@@ -30,6 +36,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		public BenutzerverwaltungsFormular(User user)
 		{
 			dbConn = user.Datenbankverbindung;
+			darfÄndern = user.Rechte.Permission(Access.Users);
 			Text = Sprachtools.Translate("Benutzerverwaltung");
 			Size = new Size(900, 560);
 			lvBenutzer.View = View.Details;
@@ -46,10 +53,13 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 					Anzeigen(new Benutzer(dbConn, (int)lvBenutzer.SelectedItems[0].Tag));
 			};
 			cbGesperrt.Text = Sprachtools.Translate("Gesperrt");
+			cbBenutzerverwaltung.Text = Sprachtools.Translate("Benutzerverwaltung");
+			cbMandantenverwaltung.Text = Sprachtools.Translate("Mandantenverwaltung");
 			cobGruppe.SelectionChangeCommitted += delegate { GruppenrechteÜbernehmen(); };
 			Button buNeu = new Button { Text = Sprachtools.Translate("Neu") };
 			buNeu.Click += delegate { Neu(); };
 			Button buSpeichern = new Button { Text = Sprachtools.Translate("Speichern") };
+			buNeu.Enabled = buSpeichern.Enabled = darfÄndern;
 			buSpeichern.Click += delegate { Speichern(); };
 
 			Panel pnFelder = new Panel { Dock = DockStyle.Top, Height = 250 };
@@ -72,7 +82,9 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			cbGesperrt.Location = new Point(380, 8);
 			buNeu.Location = new Point(380, 40);
 			buSpeichern.Location = new Point(380, 70);
-			pnFelder.Controls.AddRange(new Control[] { cbGesperrt, buNeu, buSpeichern });
+			cbBenutzerverwaltung.Location = new Point(380, 100);
+			cbMandantenverwaltung.Location = new Point(380, 128);
+			pnFelder.Controls.AddRange(new Control[] { cbGesperrt, buNeu, buSpeichern, cbBenutzerverwaltung, cbMandantenverwaltung });
 			ucRechte.Dock = DockStyle.Fill;
 			Panel pnRechts = new Panel { Dock = DockStyle.Fill };
 			pnRechts.Controls.Add(ucRechte);
@@ -156,6 +168,8 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			tbEMail.Text = b.EMail;
 			tbFunktion.Text = b.Funktion;
 			cbGesperrt.Checked = b.Gesperrt;
+			foreach (CheckBox cb in new CheckBox[] { cbBenutzerverwaltung, cbMandantenverwaltung })
+				cb.Checked = (b.Verwaltungsrechte & (int)cb.Tag) != 0;
 			cobGruppe.SelectedIndex = -1;
 			ucRechte.Rechte = b.Rechte;
 		}
@@ -174,6 +188,8 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 
 		public void Speichern()
 		{
+			if (!darfÄndern)
+				throw new SecurityException(Sprachtools.Translate("Sie haben nicht die nötigen Rechte für diese Funktion."));
 			benutzer.Benutzername = tbBenutzername.Text.Trim();
 			benutzer.Kennwort = tbKennwort.Text;
 			benutzer.Vorname = tbVorname.Text.Trim();
@@ -181,6 +197,8 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			benutzer.EMail = tbEMail.Text.Trim();
 			benutzer.Funktion = tbFunktion.Text.Trim();
 			benutzer.Gesperrt = cbGesperrt.Checked;
+			foreach (CheckBox cb in new CheckBox[] { cbBenutzerverwaltung, cbMandantenverwaltung })
+				benutzer.Verwaltungsrechte = cb.Checked ? benutzer.Verwaltungsrechte | (int)cb.Tag : benutzer.Verwaltungsrechte & ~(int)cb.Tag;
 			benutzer.Rechte = ucRechte.Rechte;
 			benutzer.Save();
 			int id = benutzer.ID;

@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Security;
 using System.Windows.Forms;
+using CallaTia;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Globalization;
@@ -11,6 +13,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 	/// <summary>
 	/// Datei > Gruppen: die Benutzergruppen (Tabelle benutzergruppen) mit Name, Beschreibung und ihren Rechten je
 	/// Rolle, die die Benutzerverwaltung einem Benutzer übergeben kann; "Neu" legt eine an, "Speichern" schreibt sie.
+	/// Ändern darf nur, wer Benutzer verwalten darf (Access.Users).
 	/// </summary>
 	public class GruppenverwaltungsFormular : Form
 	{
@@ -20,10 +23,12 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		private readonly TextBox tbBeschreibung = new TextBox();
 		private readonly RollenRechteListe ucRechte = new RollenRechteListe();
 		private int gruppenID;
+		private readonly bool darfÄndern;
 
 		public GruppenverwaltungsFormular(User user)
 		{
 			dbConn = user.Datenbankverbindung;
+			darfÄndern = user.Rechte.Permission(Access.Users);
 			Text = Sprachtools.Translate("Gruppenverwaltung");
 			Size = new Size(820, 520);
 			lvGruppen.View = View.Details;
@@ -43,6 +48,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			buNeu.Click += delegate { Anzeigen(0); };
 			Button buSpeichern = new Button { Text = Sprachtools.Translate("Speichern"), Location = new Point(380, 38) };
 			buSpeichern.Click += delegate { Speichern(); };
+			buNeu.Enabled = buSpeichern.Enabled = darfÄndern;
 			Panel pnFelder = new Panel { Dock = DockStyle.Top, Height = 70 };
 			pnFelder.Controls.Add(new Label { Text = Sprachtools.Translate("Gruppe"), Location = new Point(8, 11), Width = 110 });
 			pnFelder.Controls.Add(new Label { Text = Sprachtools.Translate("Beschreibung"), Location = new Point(8, 41), Width = 110 });
@@ -83,6 +89,8 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 
 		public void Speichern()
 		{
+			if (!darfÄndern)
+				throw new SecurityException(Sprachtools.Translate("Sie haben nicht die nötigen Rechte für diese Funktion."));
 			if (tbName.Text.Trim() == "")
 				throw new ZephirIllegalOperationException(Sprachtools.Translate("Bitte geben Sie einen Namen ein."));
 			Parameter[] werte = { new Parameter("aName", tbName.Text.Trim()), new Parameter("aBeschreibung", tbBeschreibung.Text.Trim()), new Parameter("blobRollenRechte", ucRechte.Rechte) };
