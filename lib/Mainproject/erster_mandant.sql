@@ -12,6 +12,7 @@
 -- roots of the tree tables as their masks read them (company structure bereiche 0, which an AUTO_INCREMENT column only takes
 -- by the UPDATE after the insert; fixed-asset categories 1) with the general post book 1 of the root area, as the post
 -- set-up itself writes it,
+-- the standard units with the ids the program uses (EinheitenTabelle.Standardeinheiten, bSystem; units a user saves follow from 33),
 -- the bookkeeping's parameter row (fibuparameter, not yet set up,
 -- SKR 03, 4|5-digit accounts; without it FiBuParameter resets itself in an endless recursion) with the current business year
 -- and its first period and follow-up period as the first FiBu set-up writes them, and the user with all rights in every
@@ -70,3 +71,10 @@ UPDATE bereiche SET BereicheID = 0 WHERE BereicheID = 1;
 INSERT INTO postbuecher (PostbuchID, BereichID, Nummer, aBezeichnung) VALUES (1, 0, 0, 'Allgemeines Postbuch');
 INSERT INTO preisliste (PreisListeID, aBez) VALUES (0, 'Preisliste 1'), (1, 'Preisliste 2'), (2, 'Preisliste 3'), (3, 'Preisliste 4'), (4, 'Preisliste 5'), (5, 'Preisliste 6');
 INSERT INTO anlagenkategorien (KategorieID, KategorieNr, aKategorieName, lft, rgt, root) VALUES (1, 0, 'Anlagen', 1, 2, 1);
+INSERT INTO ppseinheit (EinheitID, KategorieID, fpFaktor, bDefault, bSystem, aBez, aBezeichnungMZ, aEinheitenzeichen) VALUES
+	(4, 3, 0.001, 0, 1, 'Millimeter', 'Millimeter', 'mm'), (5, 3, 0.01, 0, 1, 'Zentimeter', 'Zentimeter', 'cm'), (6, 3, 1, 1, 1, 'Meter', 'Meter', 'm'),
+	(7, 3, 1000, 0, 1, 'Kilometer', 'Kilometer', 'km'), (11, 2, 1, 0, 1, 'Sekunde', 'Sekunden', 's;sek'), (12, 2, 60, 1, 1, 'Minute', 'Minuten', 'min'),
+	(13, 2, 3600, 0, 1, 'Stunde', 'Stunden', 'h;Std'), (14, 2, 86400, 0, 1, 'Tag', 'Tage', 'd;Tg'), (15, 2, 604800, 0, 1, 'Woche', 'Wochen', 'Wo'),
+	(18, 4, 0.001, 0, 1, 'Gramm', 'Gramm', 'g'), (19, 4, 1, 1, 1, 'Kilogramm', 'Kilogramm', 'kg'), (20, 4, 1000, 0, 1, 'Tonne', 'Tonnen', 't'),
+	(23, 6, 1, 1, 1, 'Quadratmeter', 'Quadratmeter', 'm²;m2;qm'), (29, 7, 0.001, 0, 1, 'Liter', 'Liter', 'l'),
+	(30, 7, 1, 1, 1, 'Kubikmeter', 'Kubikmeter', 'm³;m3'), (32, 1, 1, 1, 1, 'Stück', 'Stück', 'Stk;St');
