@@ -20,8 +20,10 @@ namespace WindowsControlLibrary.Mandanten
 			bankverbindungen = null;
 		}
 
-		partial void BankverbindungenÜbernehmen()
+		partial void StammdatenÜbernehmen()
 		{
+			if (anschrift != null && anschrift.ID > 0)
+				anschriftID = anschrift.ID;
 			if (bankverbindungen != null)
 				bankverbindungenID = bankverbindungen.ID;
 		}
@@ -34,6 +36,7 @@ namespace WindowsControlLibrary.Mandanten
 					anschrift = new Anschrift(anschriftID);
 				return anschrift;
 			}
+			set { anschrift = value; }
 		}
 
 		public Bankverbindungen Bankverbindungen
@@ -44,6 +47,7 @@ namespace WindowsControlLibrary.Mandanten
 					bankverbindungen = new Bankverbindungen(User.Current, bankverbindungenID);
 				return bankverbindungen;
 			}
+			set { bankverbindungen = value; }
 		}
 
 		public Steuerregelung Steuerregelung

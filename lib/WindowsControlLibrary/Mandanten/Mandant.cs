@@ -210,17 +210,17 @@ namespace WindowsControlLibrary.Mandanten
 		partial void StammdatenVerwerfen();
 
 		/// <summary>
-		/// Übernimmt vor dem Speichern die ID der gewählten Bankverbindungen.
+		/// Übernimmt vor dem Speichern die IDs der gesetzten Anschrift und Bankverbindungen.
 		/// </summary>
-		partial void BankverbindungenÜbernehmen();
+		partial void StammdatenÜbernehmen();
 
 		/// <summary>
 		/// Speichert die änderbaren Werte des Mandanten (Firmendaten, Steuernummern, Sperre,
-		/// Einrichtungsstatus, Bankverbindungen).
+		/// Einrichtungsstatus, Anschrift, Bankverbindungen; beide schreibt der Aufrufer vorher selbst).
 		/// </summary>
 		public void Save()
 		{
-			BankverbindungenÜbernehmen();
+			StammdatenÜbernehmen();
 			dbConn.UpdateValues("mandant", "MandID=" + id.ToString(CultureInfo.InvariantCulture),
 				new Parameter("aFirm1", firma1),
 				new Parameter("aFirm2", firma2),
@@ -238,7 +238,8 @@ namespace WindowsControlLibrary.Mandanten
 				new Parameter("BUFANr", bufaNr),
 				new Parameter("bSperre", sperre),
 				new Parameter("Einrichtungsstatus", einrichtungsstatus),
-				new Parameter("BankverbindungenID", bankverbindungenID));
+				new Parameter("BankverbindungenID", bankverbindungenID),
+				new Parameter("AnschriftID", anschriftID));
 		}
 
 		/// <summary>

@@ -1,17 +1,18 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using CallaTia;
-using DatabaseLibrary;
+using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.BankenControls.KontenControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
 namespace WindowsControlLibrary.Mandanten
 {
 	/// <summary>
-	/// Bearbeitet die Firmendaten des Mandanten des Benutzers (Tabelle mandant). Ändern darf nur,
-	/// wer das Recht Access.Mandantenverwaltung hat; alle anderen sehen die Daten nur an.
+	/// Bearbeitet die Firmendaten des Mandanten des Benutzers (Tabelle mandant), seine Anschrift (mit Bundesland) und
+	/// seine Bankverbindungen (IBAN/BIC, eine davon Standard). Ändern darf nur, wer das Recht Access.Mandantenverwaltung
+	/// hat; alle anderen sehen die Daten nur an.
 	/// </summary>
 	public class Mandantenverwaltung : Form
 	{
@@ -23,7 +24,7 @@ namespace WindowsControlLibrary.Mandanten
 		private readonly TextBox tbFirma1 = new TextBox();
 		private readonly TextBox tbFirma2 = new TextBox();
 		private readonly TextBox tbKurzbez = new TextBox();
-		private readonly TextBox tbAnschrift = new TextBox();
+		private readonly AnschriftsFeld ucAnschrift = new AnschriftsFeld();
 		private readonly TextBox tbVorwahl = new TextBox();
 		private readonly TextBox tbTelefon = new TextBox();
 		private readonly TextBox tbFax = new TextBox();
@@ -35,6 +36,10 @@ namespace WindowsControlLibrary.Mandanten
 		private readonly TextBox tbHandelsregister = new TextBox();
 		private readonly TextBox tbGläubigerID = new TextBox();
 		private readonly TextBox tbTransportversicherung = new TextBox();
+		private readonly ListView lvKonten = new ListView();
+		private readonly TextBox tbIBAN = new TextBox();
+		private readonly TextBox tbBIC = new TextBox();
+		private readonly Bankverbindungen konten;
 		private readonly Button buSpeichern = new Button();
 		private readonly Button buAbbrechen = new Button();
 
@@ -54,12 +59,14 @@ namespace WindowsControlLibrary.Mandanten
 			user = User;
 			mandant = user.Mandant;
 			darfÄndern = user.Rechte.Permission(Access.Mandantenverwaltung);
+			// eine eigene Kopie der Konten: erst Speichern gibt sie dem Mandanten
+			konten = new Bankverbindungen(user, mandant.Bankverbindungen == null ? 0 : mandant.Bankverbindungen.ID);
 
 			AufbauFenster();
 			Anzeigen();
 
 			if (AnschriftZeigen)
-				ActiveControl = tbAnschrift;
+				ActiveControl = ucAnschrift.tbStraße;
 		}
 
 		private void AufbauFenster()
@@ -67,7 +74,7 @@ namespace WindowsControlLibrary.Mandanten
 			SuspendLayout();
 			Text = Sprachtools.Translate("Mandantenverwaltung");
 			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(560, 520);
+			ClientSize = new Size(560, 700);
 			MinimumSize = new Size(420, 400);
 
 			tabelle.Dock = DockStyle.Fill;
@@ -80,10 +87,10 @@ namespace WindowsControlLibrary.Mandanten
 			Zeile("Firma", tbFirma1, 60);
 			Zeile("Firma (Zusatz)", tbFirma2, 60);
 			Zeile("Kurzbezeichnung", tbKurzbez, 20);
-			tbAnschrift.Multiline = true;
-			tbAnschrift.Height = 64;
-			tbAnschrift.ReadOnly = true;
-			Zeile("Anschrift", tbAnschrift, 0);
+			ucAnschrift.User = user;
+			ucAnschrift.Height = 130;
+			ucAnschrift.Protected = !darfÄndern;
+			Zeile("Anschrift", ucAnschrift, 0);
 			Zeile("Vorwahl", tbVorwahl, 16);
 			Zeile("Telefon", tbTelefon, 32);
 			Zeile("Fax", tbFax, 32);
@@ -95,6 +102,24 @@ namespace WindowsControlLibrary.Mandanten
 			Zeile("Handelsregister", tbHandelsregister, 128);
 			Zeile("Gläubiger-ID", tbGläubigerID, 35);
 			Zeile("Transportversicherung", tbTransportversicherung, 128);
+			lvKonten.View = View.Details;
+			lvKonten.FullRowSelect = true;
+			lvKonten.MultiSelect = false;
+			lvKonten.HideSelection = false;
+			lvKonten.Height = 80;
+			foreach (string spalte in new string[] { "IBAN", "BIC", "Standard" })
+				lvKonten.Columns.Add(Sprachtools.Translate(spalte), spalte == "IBAN" ? 190 : 90);
+			Zeile("Bankverbindungen", lvKonten, 0);
+			Zeile("IBAN", tbIBAN, 34);
+			Zeile("BIC", tbBIC, 11);
+			FlowLayoutPanel kontoKnöpfe = new FlowLayoutPanel { AutoSize = true, Dock = DockStyle.Fill, Enabled = darfÄndern };
+			foreach (string text in new string[] { "Konto hinzufügen", "Als Standard", "Entfernen" })
+			{
+				Button knopf = new Button { Text = Sprachtools.Translate(text), AutoSize = true };
+				knopf.Click += delegate { KontoÄndern(text); };
+				kontoKnöpfe.Controls.Add(knopf);
+			}
+			Zeile("", kontoKnöpfe, 0);
 
 			FlowLayoutPanel knöpfe = new FlowLayoutPanel();
 			knöpfe.Dock = DockStyle.Bottom;
@@ -116,17 +141,18 @@ namespace WindowsControlLibrary.Mandanten
 			ResumeLayout(false);
 		}
 
-		private void Zeile(string Beschriftung, TextBox Feld, int MaxLänge)
+		private void Zeile(string Beschriftung, Control Feld, int MaxLänge)
 		{
+			TextBox textfeld = Feld as TextBox;
 			Label label = new Label();
 			label.Text = Sprachtools.Translate(Beschriftung);
 			label.AutoSize = true;
 			label.Anchor = AnchorStyles.Left;
 			Feld.Dock = DockStyle.Fill;
 			if (MaxLänge > 0)
-				Feld.MaxLength = MaxLänge;
-			if (!darfÄndern)
-				Feld.ReadOnly = true;
+				textfeld.MaxLength = MaxLänge;
+			if (!darfÄndern && textfeld != null)
+				textfeld.ReadOnly = true;
 			int zeile = tabelle.RowCount++;
 			tabelle.RowStyles.Add(new RowStyle(SizeType.AutoSize));
 			tabelle.Controls.Add(label, 0, zeile);
@@ -138,7 +164,8 @@ namespace WindowsControlLibrary.Mandanten
 			tbFirma1.Text = mandant.Firma1;
 			tbFirma2.Text = mandant.Firma2;
 			tbKurzbez.Text = mandant.Firmenkurzbez;
-			tbAnschrift.Text = AnschriftText();
+			ucAnschrift.Anschrift = new Anschrift(user, mandant.AnschriftID);
+			KontenAnzeigen();
 			tbVorwahl.Text = mandant.Vorwahl;
 			tbTelefon.Text = mandant.Telefon;
 			tbFax.Text = mandant.Fax;
@@ -152,28 +179,41 @@ namespace WindowsControlLibrary.Mandanten
 			tbTransportversicherung.Text = mandant.Transportversicherung;
 		}
 
-		/// <summary>
-		/// Die Anschrift des Mandanten (Postfach, Straße, PLZ Ort) zeilenweise.
-		/// </summary>
-		private string AnschriftText()
+		private void KontenAnzeigen()
 		{
-			using (DataReaderEx rd = user.Datenbankverbindung.getResultReaderEx(
-				"SELECT aPostfach,aStrasse,aPLZ,aOrt FROM anschrift WHERE AnschriftID=?", new Parameter("AnschriftID", mandant.AnschriftID)))
+			lvKonten.Items.Clear();
+			foreach (Bankverbindung konto in konten)
+				lvKonten.Items.Add(new ListViewItem(new string[] { konto.IBAN, konto.SWIFT, konto.Standard ? Sprachtools.Translate("ja") : "" }) { Tag = konto });
+		}
+
+		/// <summary>
+		/// Die Knöpfe unter den Bankverbindungen: ein Konto aus IBAN und BIC hinzufügen (das erste wird Standard), das
+		/// gewählte zum Standard machen oder entfernen; geschrieben wird erst mit Speichern.
+		/// </summary>
+		private void KontoÄndern(string Knopf)
+		{
+			Bankverbindung gewählt = lvKonten.SelectedItems.Count == 1 ? (Bankverbindung)lvKonten.SelectedItems[0].Tag : null;
+			if (Knopf == "Konto hinzufügen")
 			{
-				if (!rd.Read())
-					return "";
-				string postfach = rd.GetNullsafeString("aPostfach") ?? "";
-				string straße = rd.GetNullsafeString("aStrasse") ?? "";
-				string ort = ((rd.GetNullsafeString("aPLZ") ?? "") + " " + (rd.GetNullsafeString("aOrt") ?? "")).Trim();
-				List<string> zeilen = new List<string>();
-				if (straße.Length > 0)
-					zeilen.Add(straße);
-				if (postfach.Length > 0)
-					zeilen.Add(Sprachtools.Translate("Postfach") + " " + postfach);
-				if (ort.Length > 0)
-					zeilen.Add(ort);
-				return string.Join(Environment.NewLine, zeilen.ToArray());
+				if (tbIBAN.Text.Trim().Length == 0)
+				{
+					MessageBox.Show(this, Sprachtools.Translate("Bitte geben Sie die IBAN ein."), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					ActiveControl = tbIBAN;
+					return;
+				}
+				new Bankverbindung(konten) { IBAN = tbIBAN.Text, SWIFT = tbBIC.Text.Trim().ToUpperInvariant() };
+				tbIBAN.Text = tbBIC.Text = "";
 			}
+			else if (gewählt != null && Knopf == "Als Standard")
+				gewählt.Standard = true;
+			else if (gewählt != null)
+			{
+				bool standard = gewählt.Standard;
+				gewählt.Delete();
+				if (standard && konten.Count > 0)
+					konten[0].Standard = true;
+			}
+			KontenAnzeigen();
 		}
 
 		private void buSpeichern_Click(object sender, EventArgs e)
@@ -203,7 +243,12 @@ namespace WindowsControlLibrary.Mandanten
 			mandant.Transportversicherung = tbTransportversicherung.Text.Trim();
 			try
 			{
+				ucAnschrift.Anschrift.Save();
+				konten.Save();
+				mandant.Anschrift = ucAnschrift.Anschrift;
+				mandant.Bankverbindungen = konten;
 				mandant.Save();
+				mandant.Refresh();
 				DialogResult = DialogResult.OK;
 				Close();
 			}
