@@ -68,7 +68,7 @@ namespace WindowsControlLibrary
 				foreach (Control c in zeile)
 				{
 					c.Location = new System.Drawing.Point(x, y);
-					c.Width = c is Button ? 100 : 140;
+					c.Width = c is Button ? 100 : c is Label ? 125 : 140;
 					Controls.Add(c);
 					x += 130;
 				}
