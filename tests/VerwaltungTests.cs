@@ -125,14 +125,13 @@ namespace Tests
 		[Fact]
 		public void ClientsAddressFederalStateAndDefaultAccountAreSavedAndReadBack()
 		{
-			db.Conn.InsertValues("bundesland", new Parameter("BundID", 9), new Parameter("LandID", 1), new Parameter("aBundname", "Bayern"));
 			using (Mandantenverwaltung form = new Mandantenverwaltung(user, true))
 			{
 				AnschriftsFeld anschrift = Feld<AnschriftsFeld>(form, "ucAnschrift");
 				anschrift.tbStraße.Text = "Hauptstr. 1";
 				anschrift.tbPLZ.Text = "80331";
 				anschrift.tbOrt.Text = "München";
-				anschrift.cobBundesland.SelectedIndex = 1;
+				anschrift.cobBundesland.SelectedIndex = anschrift.cobBundesland.FindStringExact("Bayern");
 				foreach (string[] konto in new[] { new[] { "DE89 3704 0044 0532 0130 00", "cobadeffxxx" }, new[] { "DE02120300000000202051", "BYLADEM1001" } })
 				{
 					Feld<TextBox>(form, "tbIBAN").Text = konto[0];

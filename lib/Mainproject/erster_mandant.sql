@@ -4,7 +4,7 @@
 -- It enters the database in the list of clients (with the program's version, 2.2.14), makes the database account of the first user "admin"
 -- (password "admin") with all rights on this database and the right to create the database accounts of the program's users
 -- (CREATE USER, passing on its rights), and writes the rows the program reads before its
--- first screen: the client (mandant, its address, country and currency), the languages, the default profile,
+-- first screen: the client (mandant, its address, country with its federal states to choose from, and currency), the languages, the default profile,
 -- the general setup (zephireinrichtung), the one-row set-ups that the program only loads and updates (ID 1: wawieinrichtung,
 -- lagereinrichtung, dateveinrichtung, personaleinrichtung; row 0 of pmonatsabschluss and ujahresabschluss: first monthly
 -- and yearly staff closing not yet set), the default warehouse as the program makes a new one (Hauptlager with its default
@@ -43,6 +43,11 @@ INSERT INTO mandantensprache (MandantenspracheID, aBezeichnung, SprachID, aCultu
 INSERT INTO waehrung (WaehrungID, aWaehrung, aKuerzel, fpKurs, NachkommaStellen, aWKZ) VALUES (1, 'Euro', '€', 1, 2, 'EUR');
 INSERT INTO land (LandID, SprachID, aLandname, aLandnameENG, aLandnameSPA, aLandnameFRE, aVorwahl, aKrzZeichen, WaehrungID, aISO3166_A3)
 	VALUES (1, 1, 'Deutschland', 'Germany', 'Alemania', 'Allemagne', '+49', 'DE', 1, 'DEU');
+INSERT INTO bundesland (BundID, LandID, aBundname, aISO3166) VALUES
+	(1, 1, 'Schleswig-Holstein', 'DE-SH'), (2, 1, 'Hamburg', 'DE-HH'), (3, 1, 'Niedersachsen', 'DE-NI'), (4, 1, 'Bremen', 'DE-HB'),
+	(5, 1, 'Nordrhein-Westfalen', 'DE-NW'), (6, 1, 'Hessen', 'DE-HE'), (7, 1, 'Rheinland-Pfalz', 'DE-RP'), (8, 1, 'Baden-Württemberg', 'DE-BW'),
+	(9, 1, 'Bayern', 'DE-BY'), (10, 1, 'Saarland', 'DE-SL'), (11, 1, 'Berlin', 'DE-BE'), (12, 1, 'Brandenburg', 'DE-BB'),
+	(13, 1, 'Mecklenburg-Vorpommern', 'DE-MV'), (14, 1, 'Sachsen', 'DE-SN'), (15, 1, 'Sachsen-Anhalt', 'DE-ST'), (16, 1, 'Thüringen', 'DE-TH');
 INSERT INTO anschrift (AnschriftID, LandID) VALUES (1, 1);
 INSERT INTO mandant (MandID, aFirm1, aFirmenkurzbez, AnschriftID, SprachID, WaehrungID, Einrichtungsstatus) VALUES (1, 'Meine Firma', 'Firma', 1, 1, 1, 0);
 INSERT INTO zephireinrichtung (ZephireinrichtungID, MengenangabenNKS, MengenAnzeigeMinNKS, EinzelpreiseNKS, WaehrungsangabenNKS, UmrechnungsfaktorMengeNKS, EtikettendruckerDPI)

@@ -74,7 +74,7 @@ namespace WindowsControlLibrary.Mandanten
 			SuspendLayout();
 			Text = Sprachtools.Translate("Mandantenverwaltung");
 			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(560, 700);
+			ClientSize = new Size(560, 520);
 			MinimumSize = new Size(420, 400);
 
 			tabelle.Dock = DockStyle.Fill;
@@ -108,7 +108,7 @@ namespace WindowsControlLibrary.Mandanten
 			lvKonten.HideSelection = false;
 			lvKonten.Height = 80;
 			foreach (string spalte in new string[] { "IBAN", "BIC", "Standard" })
-				lvKonten.Columns.Add(Sprachtools.Translate(spalte), spalte == "IBAN" ? 190 : 90);
+				lvKonten.Columns.Add(Sprachtools.Translate(spalte), spalte == "IBAN" ? 170 : spalte == "BIC" ? 100 : 70);
 			Zeile("Bankverbindungen", lvKonten, 0);
 			Zeile("IBAN", tbIBAN, 34);
 			Zeile("BIC", tbBIC, 11);
