@@ -2,8 +2,9 @@
 -- (run it in that database; mandanten.sql has made the list of clients):
 --   mysql -uroot zephir_firma < lib/Mainproject/erster_mandant.sql
 -- It enters the database in the list of clients (with the program's version, 2.2.14), makes the database account of the first user "admin"
--- (password "admin") with all rights on this database, and writes the rows the program reads before its
--- first screen: the client (mandant, its address, country and currency), the languages, the default profile,
+-- (password "admin") with all rights on this database and the right to create the database accounts of the program's users
+-- (CREATE USER, passing on its rights), and writes the rows the program reads before its
+-- first screen: the client (mandant, its address, country with its federal states to choose from, and currency), the languages, the default profile,
 -- the general setup (zephireinrichtung), the one-row set-ups that the program only loads and updates (ID 1: wawieinrichtung,
 -- lagereinrichtung, dateveinrichtung, personaleinrichtung; row 0 of pmonatsabschluss and ujahresabschluss: first monthly
 -- and yearly staff closing not yet set), the default warehouse as the program makes a new one (Hauptlager with its default
@@ -11,6 +12,7 @@
 -- roots of the tree tables as their masks read them (company structure bereiche 0, which an AUTO_INCREMENT column only takes
 -- by the UPDATE after the insert; fixed-asset categories 1) with the general post book 1 of the root area, as the post
 -- set-up itself writes it,
+-- the standard units with the ids the program uses (EinheitenTabelle.Standardeinheiten, bSystem; units a user saves follow from 33),
 -- the bookkeeping's parameter row (fibuparameter, not yet set up,
 -- SKR 03, 4|5-digit accounts; without it FiBuParameter resets itself in an endless recursion) with the current business year
 -- and its first period and follow-up period as the first FiBu set-up writes them, and the user with all rights in every
@@ -29,6 +31,7 @@ SET @recht = CONCAT('GRANT ALL PRIVILEGES ON `', DATABASE(), '`.* TO ''admin''@'
 PREPARE recht FROM @recht;
 EXECUTE recht;
 DEALLOCATE PREPARE recht;
+GRANT CREATE USER ON *.* TO 'admin'@'localhost', 'admin'@'127.0.0.1' WITH GRANT OPTION;
 
 INSERT INTO sprache (glSprachID, aSprache, bDefault, ISO639_2B, csvDefaultCultureNames) VALUES
 	(1, 'Deutsch', 1, 'ger', 'de-DE,de-AT,de-CH'),
@@ -43,6 +46,11 @@ INSERT INTO landregion (LandRegionID, aBezeichnung) VALUES (1, 'Europa');
 INSERT INTO bundeslandbezeichnung (BundeslandBezeichnungID, aBezeichnungEinzahl, aBezeichnungMehrzahl) VALUES (1, 'Bundesland', 'Bundesländer');
 INSERT INTO land (LandID, SprachID, aLandname, aLandnameENG, aLandnameSPA, aLandnameFRE, aVorwahl, aKrzZeichen, WaehrungID, aISO3166_A3)
 	VALUES (1, 1, 'Deutschland', 'Germany', 'Alemania', 'Allemagne', '+49', 'DE', 1, 'DEU');
+INSERT INTO bundesland (BundID, LandID, aBundname, aISO3166) VALUES
+	(1, 1, 'Schleswig-Holstein', 'DE-SH'), (2, 1, 'Hamburg', 'DE-HH'), (3, 1, 'Niedersachsen', 'DE-NI'), (4, 1, 'Bremen', 'DE-HB'),
+	(5, 1, 'Nordrhein-Westfalen', 'DE-NW'), (6, 1, 'Hessen', 'DE-HE'), (7, 1, 'Rheinland-Pfalz', 'DE-RP'), (8, 1, 'Baden-Württemberg', 'DE-BW'),
+	(9, 1, 'Bayern', 'DE-BY'), (10, 1, 'Saarland', 'DE-SL'), (11, 1, 'Berlin', 'DE-BE'), (12, 1, 'Brandenburg', 'DE-BB'),
+	(13, 1, 'Mecklenburg-Vorpommern', 'DE-MV'), (14, 1, 'Sachsen', 'DE-SN'), (15, 1, 'Sachsen-Anhalt', 'DE-ST'), (16, 1, 'Thüringen', 'DE-TH');
 INSERT INTO anschrift (AnschriftID, LandID) VALUES (1, 1);
 INSERT INTO mandant (MandID, aFirm1, aFirmenkurzbez, AnschriftID, SprachID, WaehrungID, Einrichtungsstatus) VALUES (1, 'Meine Firma', 'Firma', 1, 1, 1, 0);
 INSERT INTO zephireinrichtung (ZephireinrichtungID, MengenangabenNKS, MengenAnzeigeMinNKS, EinzelpreiseNKS, WaehrungsangabenNKS, UmrechnungsfaktorMengeNKS, EtikettendruckerDPI)
@@ -71,3 +79,10 @@ UPDATE bereiche SET BereicheID = 0 WHERE BereicheID = 1;
 INSERT INTO postbuecher (PostbuchID, BereichID, Nummer, aBezeichnung) VALUES (1, 0, 0, 'Allgemeines Postbuch');
 INSERT INTO preisliste (PreisListeID, aBez) VALUES (0, 'Preisliste 1'), (1, 'Preisliste 2'), (2, 'Preisliste 3'), (3, 'Preisliste 4'), (4, 'Preisliste 5'), (5, 'Preisliste 6');
 INSERT INTO anlagenkategorien (KategorieID, KategorieNr, aKategorieName, lft, rgt, root) VALUES (1, 0, 'Anlagen', 1, 2, 1);
+INSERT INTO ppseinheit (EinheitID, KategorieID, fpFaktor, bDefault, bSystem, aBez, aBezeichnungMZ, aEinheitenzeichen) VALUES
+	(4, 3, 0.001, 0, 1, 'Millimeter', 'Millimeter', 'mm'), (5, 3, 0.01, 0, 1, 'Zentimeter', 'Zentimeter', 'cm'), (6, 3, 1, 1, 1, 'Meter', 'Meter', 'm'),
+	(7, 3, 1000, 0, 1, 'Kilometer', 'Kilometer', 'km'), (11, 2, 1, 0, 1, 'Sekunde', 'Sekunden', 's;sek'), (12, 2, 60, 1, 1, 'Minute', 'Minuten', 'min'),
+	(13, 2, 3600, 0, 1, 'Stunde', 'Stunden', 'h;Std'), (14, 2, 86400, 0, 1, 'Tag', 'Tage', 'd;Tg'), (15, 2, 604800, 0, 1, 'Woche', 'Wochen', 'Wo'),
+	(18, 4, 0.001, 0, 1, 'Gramm', 'Gramm', 'g'), (19, 4, 1, 1, 1, 'Kilogramm', 'Kilogramm', 'kg'), (20, 4, 1000, 0, 1, 'Tonne', 'Tonnen', 't'),
+	(23, 6, 1, 1, 1, 'Quadratmeter', 'Quadratmeter', 'm²;m2;qm'), (29, 7, 0.001, 0, 1, 'Liter', 'Liter', 'l'),
+	(30, 7, 1, 1, 1, 'Kubikmeter', 'Kubikmeter', 'm³;m3'), (32, 1, 1, 1, 1, 'Stück', 'Stück', 'Stk;St');
