@@ -422,12 +422,42 @@ namespace WaWi.Geschäftspartner
 			this.miGeschäftspartner.Text = Sprachtools.Translate("Geschäftspartner");
 			this.tsDruckenDropDown.DropDownItems.AddRange(new ToolStripItem[] { this.miAdressliste, this.miGeschäftspartner });
 			this.toolStripBase.Items.Add(this.tsDruckenDropDown);
-			Seite(this.tabPageKunde, "Geschäftspartner", this.cobStatus, this.ucAnschrift, this.cobFunktion, this.cobMobilVorw, this.ucBelege, this.tbFaxVorw, this.tbTelefonVorw, this.tbKuNr, this.KUPassbild, this.buFestnetz, this.buMobil, this.cbArchiv, this.cbArchiviert, this.cbEigeneAnschrift, this.cbKuNeu, this.cbPost, this.laAspAnrede, this.laAspFax, this.laAspGeburtstag, this.laAspHandy, this.laAspName, this.laAspTelefon, this.laAspVorname, this.laAufAuftraege, this.laAufPosition, this.lBankverbindung, this.laEigeneNummer, this.laKuFirma, this.laFunktion, this.laKuNr, this.laLtzAngebot, this.laLtzAngebotssumme, this.laLtzAuftrag, this.laLtzAuftragssumme, this.laLtzRechnung, this.laLtzRechnungssumme, this.linkEmail, this.linkWeb, this.tbBuchText, this.tbEigeneNummer, this.tbFax, this.tbKuFirm1, this.tbKuFirm2, this.tbKuWeb, this.tbTelefon, this.tbEmail, this.gbStamm, this.laWährung3, this.laWährung2, this.laWährung1, this.laWährung4, this.lFirma3, this.tbKuFirm3);
-			Seite(this.tabPageAnsprech, "Ansprechpartner", this.gbVDA, this.tbVDAas, this.tbVDAwk, this.ucAnspAnschrift, this.cobAnspAnrede, this.cobAnspHandyVor, this.cobAnspSprache, this.cobAnspTitel, this.gbAspStamm, this.gbKontakte, this.cobAnspFaxVor, this.cobAnspTelVor, this.ucAnspBearbeiter, this.Passbild, this.buAnspFestnetz, this.buAnspMobil, this.cbAnspAngebot, this.cbAnspAuftrag, this.cbAnspGutschrift, this.cbAnspLieferschein, this.cbAnspMahnung, this.cbAnspRechnung, this.cbAnspRueckgabe, this.cbAnspVersandInfo, this.cobAnsp, this.dateAnspGeburtstag, this.lnkAnspEmail, this.tbAnspFax, this.tbAnspFirm1, this.tbAnspFirm2, this.tbAnspFirm3, this.tbAnspName, this.tbAnspHandy, this.tbAnspNotizen, this.tbAnspTelefon, this.tbAnspVorname, this.buVDAcodes, this.cobAnspFracht, this.tbAnspEmail, this.cbAnspBeistellung, this.tbVDAzusatzdaten, this.laVDAzusatzdaten);
-			Seite(this.tabPageFaktura, "Faktura", this.tbSaldo2Vorjahr, this.tbSaldoAktuell, this.tbSaldoVorjahr, this.tbSaldoVortrag2Vorjahr, this.tbSaldovortragAktuell, this.tbSaldoVortragVorjahr, this.ucZahlungAn, this.gbFaktBank, this.ucKreditkarten, this.ucZahlungsbedingungen, this.cobZahlart, this.laZahlungAn, this.tbMatchcode, this.tbMobil, this.ucIBANBankverbindung, this.gbMahnwesen, this.cbLiefersperre, this.buOP, this.tbMTag3, this.tbMahnRhythmus, this.tbMTag2, this.tbMTag1, this.tbMStufe, this.tbLiefersperreAbMahnstufe, this.tbltzRechnung, this.tbRestlimit, this.tbKreditlimit, this.tbOP, this.laLiefersperreAbMahnstufe, this.cbLiefersperreAbLimit, this.tbltzZahlung, this.tbltzMahnung, this.tbFaktInfo, this.cbMahnsperre, this.cbAuftragssperre, this.gbFibu, this.tbStNr, this.tbUST, this.tbFiBuKonto, this.cobFaktWaehrung, this.cobFaktWaehrung2, this.cobMwSt, this.ucKostentraeger, this.ucKostenstelle, this.gbBonität, this.tbKredit, this.tbUmsatz, this.tbKapital, this.tbBoniIndex, this.tbHR, this.dateAnfrage, this.cobZahlungserf, this.cobMitZahl, this.tbInfo, this.laZahlungserfahrung, this.laEmpfohlenesKreditlimit, this.cbLeistungsempfängerDrucken, this.LabelUStIDArt, this.LabelSteuernummerArt, this.buQuellensteuer, this.buMandat, this.tbStNrAnzeige, this.LabelUStIDArtAnzeige, this.tbUSTAnzeige, this.LabelSteuernummerArtAnzeige, this.ucStSchl);
+			this.linkWeb.LabelText = Sprachtools.Translate("Web");
+			this.laKuNr.Text = Sprachtools.Translate("Nummer");
+			this.laKuFirma.Text = Sprachtools.Translate("Firma");
+			this.lFirma3.Text = Sprachtools.Translate("Firma 3");
+			this.laEigeneNummer.Text = Sprachtools.Translate("Eigene Nummer");
+			this.laFunktion.Text = Sprachtools.Translate("Funktion");
+			this.laAspAnrede.Text = Sprachtools.Translate("Anrede");
+			this.laAspName.Text = Sprachtools.Translate("Name");
+			this.laAspVorname.Text = Sprachtools.Translate("Vorname");
+			this.laAspTelefon.Text = Sprachtools.Translate("Telefon");
+			this.laAspFax.Text = Sprachtools.Translate("Fax");
+			this.laAspHandy.Text = Sprachtools.Translate("Mobil");
+			this.laAspGeburtstag.Text = Sprachtools.Translate("Geburtstag");
+			this.laVDAzusatzdaten.Text = Sprachtools.Translate("VDA-Zusatzdaten");
+			this.lBankverbindung.Text = Sprachtools.Translate("Bankverbindung");
+			this.laZahlungAn.Text = Sprachtools.Translate("Zahlung an");
+			this.laLiefersperreAbMahnstufe.Text = Sprachtools.Translate("Liefersperre ab Mahnstufe");
+			this.laZahlungserfahrung.Text = Sprachtools.Translate("Zahlungserfahrung");
+			this.laEmpfohlenesKreditlimit.Text = Sprachtools.Translate("Empfohlenes Kreditlimit");
+			this.laLieferungAn.Text = Sprachtools.Translate("Lieferung an");
+			this.lbEmpfänger.Text = Sprachtools.Translate("Code Empfänger");
+			this.lbSender.Text = Sprachtools.Translate("Code Sender");
+			this.laLieferavrufArchivPfad.Text = Sprachtools.Translate("Archivpfad für Lieferabrufe");
+			this.laDateinameVDA4913.Text = Sprachtools.Translate("Dateiname VDA 4913");
+			this.laLtzAngebot.Text = Sprachtools.Translate("Ltz. Angebot");
+			this.laLtzAngebotssumme.Text = Sprachtools.Translate("Angebotssumme");
+			this.laLtzAuftrag.Text = Sprachtools.Translate("Ltz. Auftrag");
+			this.laLtzAuftragssumme.Text = Sprachtools.Translate("Auftragssumme");
+			this.laLtzRechnung.Text = Sprachtools.Translate("Ltz. Rechnung");
+			this.laLtzRechnungssumme.Text = Sprachtools.Translate("Rechnungssumme");
+			Seite(this.tabPageKunde, "Geschäftspartner", this.laKuNr, this.tbKuNr, this.cobStatus, this.laKuFirma, this.tbKuFirm1, this.tbKuFirm2, this.lFirma3, this.tbKuFirm3, this.ucAnschrift, this.laEigeneNummer, this.tbEigeneNummer, this.tbTelefonVorw, this.tbTelefon, this.buFestnetz, this.tbFaxVorw, this.tbFax, this.cobMobilVorw, this.buMobil, this.linkEmail, this.tbEmail, this.linkWeb, this.tbKuWeb, this.laFunktion, this.cobFunktion, this.tbBuchText, this.KUPassbild, this.cbArchiv, this.cbArchiviert, this.cbEigeneAnschrift, this.cbKuNeu, this.cbPost, this.ucBelege, this.gbStamm, this.laWährung3, this.laWährung2, this.laWährung1, this.laWährung4);
+			Seite(this.tabPageAnsprech, "Ansprechpartner", this.cobAnsp, this.laAspAnrede, this.cobAnspAnrede, this.cobAnspTitel, this.laAspName, this.tbAnspName, this.laAspVorname, this.tbAnspVorname, this.tbAnspFirm1, this.tbAnspFirm2, this.tbAnspFirm3, this.ucAnspAnschrift, this.laAspTelefon, this.tbAnspTelefon, this.cobAnspTelVor, this.buAnspFestnetz, this.laAspFax, this.tbAnspFax, this.cobAnspFaxVor, this.laAspHandy, this.tbAnspHandy, this.cobAnspHandyVor, this.buAnspMobil, this.lnkAnspEmail, this.tbAnspEmail, this.laAspGeburtstag, this.dateAnspGeburtstag, this.cobAnspSprache, this.ucAnspBearbeiter, this.Passbild, this.cbAnspAngebot, this.cbAnspAuftrag, this.cbAnspGutschrift, this.cbAnspLieferschein, this.cbAnspMahnung, this.cbAnspRechnung, this.cbAnspRueckgabe, this.cbAnspVersandInfo, this.cobAnspFracht, this.cbAnspBeistellung, this.tbAnspNotizen, this.gbAspStamm, this.gbKontakte, this.gbVDA, this.tbVDAas, this.tbVDAwk, this.buVDAcodes, this.laVDAzusatzdaten, this.tbVDAzusatzdaten);
+			Seite(this.tabPageFaktura, "Faktura", this.tbSaldo2Vorjahr, this.tbSaldoAktuell, this.tbSaldoVorjahr, this.tbSaldoVortrag2Vorjahr, this.tbSaldovortragAktuell, this.tbSaldoVortragVorjahr, this.laZahlungAn, this.ucZahlungAn, this.gbFaktBank, this.ucKreditkarten, this.ucZahlungsbedingungen, this.cobZahlart, this.tbMatchcode, this.tbMobil, this.lBankverbindung, this.ucIBANBankverbindung, this.gbMahnwesen, this.cbLiefersperre, this.buOP, this.tbMTag3, this.tbMahnRhythmus, this.tbMTag2, this.tbMTag1, this.tbMStufe, this.laLiefersperreAbMahnstufe, this.tbLiefersperreAbMahnstufe, this.tbltzRechnung, this.tbRestlimit, this.tbKreditlimit, this.tbOP, this.cbLiefersperreAbLimit, this.tbltzZahlung, this.tbltzMahnung, this.tbFaktInfo, this.cbMahnsperre, this.cbAuftragssperre, this.gbFibu, this.LabelSteuernummerArt, this.tbStNr, this.LabelUStIDArt, this.tbUST, this.tbFiBuKonto, this.cobFaktWaehrung, this.cobFaktWaehrung2, this.cobMwSt, this.ucKostentraeger, this.ucKostenstelle, this.gbBonität, this.laEmpfohlenesKreditlimit, this.tbKredit, this.tbUmsatz, this.tbKapital, this.tbBoniIndex, this.tbHR, this.dateAnfrage, this.laZahlungserfahrung, this.cobZahlungserf, this.cobMitZahl, this.tbInfo, this.cbLeistungsempfängerDrucken, this.buQuellensteuer, this.buMandat, this.LabelSteuernummerArtAnzeige, this.tbStNrAnzeige, this.LabelUStIDArtAnzeige, this.tbUSTAnzeige, this.ucStSchl);
 			Seite(this.tabPageKonditionen, "Konditionen", this.tbGesamt, this.tbGesamtP, this.tbGewGesamt, this.tbGewGesamtP, this.tbGewJahr, this.tbGewJahrP, this.tbGewKooperation, this.tbGewKooperationP, this.tbGewQuartal, this.tbGewQuartalP, this.tbGewSkonti, this.tbGewSkontiP, this.tbGewSonstige1, this.tbGewSonstige1P, this.tbGewSonstige2, this.tbGewSonstige2P, this.tbGewWerbekosten, this.tbGewWerbekostenP, this.tbJahr, this.tbJahrP, this.tbKooperation, this.tbKooperationP, this.tbQuartal, this.tbQuartalP, this.tbSkonti, this.tbSkontiP, this.tbSonstige1, this.tbSonstige1P, this.tbSonstige2, this.tbSonstige2P, this.tbWerbekosten, this.tbWerbekostenP, this.gbGeplanteZuschüsse, this.gbGewährteZuschüsse);
-			Seite(this.tabPageLogistik, "Logistik", this.cobVersandInfo, this.cobVersich, this.ucLieferungAn, this.gbFrachtpostCodierung, this.lieferbedingungsPicker2, this.transportdienstPicker1, this.ucTour, this.cbDirektlieferung, this.cbNurKomplettlieferung, this.cobTransArt, this.laLieferungAn, this.tbFrachtFPZ, this.tbFrachtHausNr, this.tbFrachtPLZ, this.tbFrachtStraße, this.lbEmpfänger, this.lbSender, this.tbEmpfänger, this.tbSender, this.buSucheLieferabrufArchivPfad, this.tbLieferabrufArchivPfad, this.laLieferavrufArchivPfad, this.tbDateinameVDA4913, this.laDateinameVDA4913, this.cbZeilenumbruch);
-			Seite(this.tabPageBelege, "Belege", this.tbLetztUmsatz, this.tbUHGesamt, this.tbUHlfdJahr, this.tbUHlfdMon, this.tbUHLMVorjahr, this.tbUHnMon, this.tbUHVorjahr, this.tbUHVormon, this.tbUSlfdJahr, this.tbUSGesamt, this.tbUSlfdMon, this.tbUSLMVorjahr, this.tbUSnMon, this.tbUSVorjahr, this.tbUSVormon, this.tbLtzAngebotSumme, this.tbLtzAuftragSumme, this.tbLtzRechnungSumme, this.gbLetzteVorgänge, this.paLetzteBelege, this.cobJahr, this.datAngebot, this.datAuftrag, this.dateLtzBuchung, this.datKontakt, this.datRechnung, this.tbKontaktart);
+			Seite(this.tabPageLogistik, "Logistik", this.cobVersandInfo, this.cobVersich, this.laLieferungAn, this.ucLieferungAn, this.gbFrachtpostCodierung, this.lieferbedingungsPicker2, this.transportdienstPicker1, this.ucTour, this.cbDirektlieferung, this.cbNurKomplettlieferung, this.cobTransArt, this.tbFrachtFPZ, this.tbFrachtHausNr, this.tbFrachtPLZ, this.tbFrachtStraße, this.lbEmpfänger, this.tbEmpfänger, this.lbSender, this.tbSender, this.buSucheLieferabrufArchivPfad, this.laLieferavrufArchivPfad, this.tbLieferabrufArchivPfad, this.laDateinameVDA4913, this.tbDateinameVDA4913, this.cbZeilenumbruch);
+			Seite(this.tabPageBelege, "Belege", this.tbLetztUmsatz, this.tbUHGesamt, this.tbUHlfdJahr, this.tbUHlfdMon, this.tbUHLMVorjahr, this.tbUHnMon, this.tbUHVorjahr, this.tbUHVormon, this.tbUSlfdJahr, this.tbUSGesamt, this.tbUSlfdMon, this.tbUSLMVorjahr, this.tbUSnMon, this.tbUSVorjahr, this.tbUSVormon, this.laLtzAngebotssumme, this.tbLtzAngebotSumme, this.laLtzAuftragssumme, this.tbLtzAuftragSumme, this.laLtzRechnungssumme, this.tbLtzRechnungSumme, this.gbLetzteVorgänge, this.paLetzteBelege, this.cobJahr, this.laLtzAngebot, this.datAngebot, this.laLtzAuftrag, this.datAuftrag, this.dateLtzBuchung, this.datKontakt, this.laLtzRechnung, this.datRechnung, this.tbKontaktart);
 			Seite(this.tabPageDokumente, "Dokumente", this.docControl, this.splTextUndDokumente, this.rtbNotizen);
 			Seite(this.tabPagePlanung, "Planung", this.ucBetreuer, this.buMarketing);
 			this.tcFormular.TabPages.AddRange(new TabPage[] { this.tabPageKunde, this.tabPageAnsprech, this.tabPageFaktura, this.tabPageKonditionen, this.tabPageLogistik, this.tabPageBelege, this.tabPageDokumente, this.tabPagePlanung });
@@ -510,7 +540,8 @@ namespace WaWi.Geschäftspartner
 		}
 
 		/// <summary>
-		/// Registerkarte mit ihrer Beschriftung; die Felder stehen im Fluss untereinander.
+		/// Registerkarte mit ihrer Beschriftung; die Felder stehen im Fluss untereinander, jede Beschriftung links
+		/// neben dem Feld, das ihr folgt.
 		/// </summary>
 		private static void Seite(TabPage Seite, string Text, params Control[] Felder)
 		{
@@ -519,7 +550,7 @@ namespace WaWi.Geschäftspartner
 			fluss.Dock = DockStyle.Fill;
 			fluss.AutoScroll = true;
 			fluss.FlowDirection = FlowDirection.TopDown;
-			fluss.Controls.AddRange(Felder);
+			fluss.Controls.AddRange(FeldZeilen.Bilden(Felder));
 			Seite.Controls.Add(fluss);
 		}
 	}

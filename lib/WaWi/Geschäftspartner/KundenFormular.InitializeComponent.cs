@@ -291,7 +291,7 @@ namespace WaWi.Geschäftspartner
 			FlowLayoutPanel fluss = new FlowLayoutPanel();
 			fluss.Dock = DockStyle.Top;
 			fluss.AutoSize = true;
-			fluss.Controls.AddRange(new Control[] { this.gbPLZuordnung, this.cobABC, this.cbPreiseNichtAbspeichern, this.lSchnelldruck, this.cobSchnelldruck, this.zephirLabel5, this.cobAngebotsfrist1, this.zephirLabel6, this.cobLieferzeit1, this.zephirLabel7, this.cobAuftragsbestätigungsfrist1 });
+			fluss.Controls.AddRange(WindowsControlLibrary.Base.FeldZeilen.Bilden(this.gbPLZuordnung, this.cobABC, this.cbPreiseNichtAbspeichern, this.lSchnelldruck, this.cobSchnelldruck, this.zephirLabel5, this.cobAngebotsfrist1, this.zephirLabel6, this.cobLieferzeit1, this.zephirLabel7, this.cobAuftragsbestätigungsfrist1));
 			this.tpKonditionAllgemein.Controls.Add(this.gbKundenSpezPreise);
 			this.tpKonditionAllgemein.Controls.Add(fluss);
 			this.chGeschäftspartner.Text = Sprachtools.Translate("Lieferant");

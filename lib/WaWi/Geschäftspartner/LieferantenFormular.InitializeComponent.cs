@@ -247,6 +247,14 @@ namespace WaWi.Geschäftspartner
 			this.SuspendLayout();
 			this.cbLieferant.Text = Sprachtools.Translate("Lieferant");
 			this.cbHersteller.Text = Sprachtools.Translate("Hersteller");
+			this.LaLieferungAn.Text = Sprachtools.Translate("Lieferung von");
+			this.LaZahlungserfahrung.Text = Sprachtools.Translate("Liefererfahrung");
+			this.LaEigeneNummer.Text = Sprachtools.Translate("Eigene Nr. bei Lieferant");
+			this.LaLiefersperreAbMahnstufe.Text = Sprachtools.Translate("Rückgabesperre ab Mahnstufe");
+			SetLtzAngebotBez(Sprachtools.Translate("Ltz. Preisanfrage"));
+			SetLtzAngebotsummeBez(Sprachtools.Translate("Preisanfragesumme"));
+			SetLtzAuftragBez(Sprachtools.Translate("Ltz. Bestellung"));
+			SetLtzAuftragsummeBez(Sprachtools.Translate("Bestellungssumme"));
 			this.tabPageKontakte.Text = Sprachtools.Translate("Kontakte");
 			this.fgbKontakte.Text = Sprachtools.Translate("Kontakte");
 			this.fgbTermine.Text = Sprachtools.Translate("Termine");
@@ -278,7 +286,7 @@ namespace WaWi.Geschäftspartner
 			FlowLayoutPanel fluss = new FlowLayoutPanel();
 			fluss.Dock = DockStyle.Top;
 			fluss.AutoSize = true;
-			fluss.Controls.AddRange(new Control[] { this.cbLieferant, this.cbHersteller, this.cobABC, this.cbPreiseNichtAbspeichern, this.zephirLabel5, this.cobAngebotsfrist1, this.zephirLabel6, this.cobLieferzeit1, this.zephirLabel7, this.cobAuftragsbestätigungsfrist1 });
+			fluss.Controls.AddRange(WindowsControlLibrary.Base.FeldZeilen.Bilden(this.cbLieferant, this.cbHersteller, this.cobABC, this.cbPreiseNichtAbspeichern, this.zephirLabel5, this.cobAngebotsfrist1, this.zephirLabel6, this.cobLieferzeit1, this.zephirLabel7, this.cobAuftragsbestätigungsfrist1));
 			this.tpKonditionAllgemein.Controls.Add(this.ucEinkaufKonditionenPanel);
 			this.tpKonditionAllgemein.Controls.Add(fluss);
 			this.chGeschäftspartner.Text = Sprachtools.Translate("Kunde");

@@ -10,7 +10,7 @@ namespace WindowsControlLibrary.Base
 {
 	/// <summary>
 	/// Base of the program's dialogs: centred on its owner, not in the task bar, Escape closes it with
-	/// Cancel. A dialog that the user may resize keeps its size and place per user (GetWindowValues when
+	/// Cancel; shown modeless (e.g. as MDI child), Abbrechen closes it. A dialog that the user may resize keeps its size and place per user (GetWindowValues when
 	/// it opens, SaveWindowValues when it closes). The panel at the bottom (buttonPanel) holds OkButton and
 	/// AbbrechenButton; it is shown unless the dialog brings OK/Cancel buttons of its own.
 	/// </summary>
@@ -40,6 +40,7 @@ namespace WindowsControlLibrary.Base
 			this.AbbrechenButton.Text = "Abbrechen";
 			this.AbbrechenButton.DialogResult = DialogResult.Cancel;
 			this.AbbrechenButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+			this.AbbrechenButton.Click += (s, e) => { if (!this.Modal) this.Close(); };
 			this.buttonPanel.Controls.Add(this.OkButton);
 			this.buttonPanel.Controls.Add(this.AbbrechenButton);
 			this.buttonPanel.Layout += this.ButtonPanel_Layout;

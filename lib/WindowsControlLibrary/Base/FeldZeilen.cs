@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace WindowsControlLibrary.Base
+{
+	/// <summary>
+	/// Die Felder einer Maske im Fluss: eine Beschriftung (ein Label oder ein Link wie "E-Mail") steht mit dem Feld,
+	/// das ihr in der Liste folgt, in einer Zeile, links davor; die Beschriftungen einer Spalte sind gleich breit.
+	/// </summary>
+	public static class FeldZeilen
+	{
+		public static Control[] Bilden(params Control[] Felder)
+		{
+			List<Control> zeilen = new List<Control>();
+			for (int i = 0; i < Felder.Length; i++)
+			{
+				Control c = Felder[i];
+				bool beschriftung = c is Label || c is Interfaces.IZephirLinkControl;
+				if (!beschriftung || i + 1 == Felder.Length || Felder[i + 1] is Label)
+				{
+					zeilen.Add(c);
+					continue;
+				}
+				if (c is Label la)
+				{
+					la.AutoSize = false;
+					la.TextAlign = ContentAlignment.MiddleLeft;
+				}
+				c.Size = new Size(130, 21);
+				FlowLayoutPanel zeile = new FlowLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Margin = Padding.Empty };
+				zeile.Controls.Add(c);
+				zeile.Controls.Add(Felder[++i]);
+				zeilen.Add(zeile);
+			}
+			return zeilen.ToArray();
+		}
+	}
+}
