@@ -290,10 +290,13 @@ namespace PersonalModul
 			Gruppe(this.grpKategorien, "Kategorien", this.ucKategorienListe);
 			Gruppe(this.grpText, "Text", this.tbText);
 			Gruppe(this.grpFinanzbuchhaltung, "Finanzbuchhaltung", this.ucBankverbindung);
-			Seite(this.tabPagePersonal, "Personal", this.cobFaxVorw, this.cobVorw, this.tbVorname, this.tbNachname, this.cobAnrede, this.cobTitel, this.cobFunktion, this.tbHandy, this.tbFax, this.tbTel, this.cobPersonenGruppe, this.cobHandyVorw, this.passbild, this.tbPager, this.tbMatchcode, this.tbPersonalNummer, this.grpKategorien, this.cbPPS, this.cobPagerVorw, this.laBereich, this.ucBereich, this.laNummer, this.tbEmail, this.buArbeitshistorie, this.zephirMailButton1, this.zephirCallButton2, this.zephirCallButton1);
+			this.laNummer.Text = Sprachtools.Translate("Nummer");
+			this.laBereich.Text = Sprachtools.Translate("Bereich");
+			Seite(this.tabPagePersonal, "Personal", this.laNummer, this.tbPersonalNummer, this.cobAnrede, this.cobTitel, this.tbVorname, this.tbNachname, this.cobFunktion, this.cobPersonenGruppe, this.laBereich, this.ucBereich, this.tbMatchcode, this.cobVorw, this.tbTel, this.zephirCallButton1, this.cobFaxVorw, this.tbFax, this.cobHandyVorw, this.tbHandy, this.zephirCallButton2, this.cobPagerVorw, this.tbPager, this.tbEmail, this.zephirMailButton1, this.passbild, this.cbPPS, this.buArbeitshistorie, this.grpKategorien);
 			Seite(this.tabPageFakturadaten, "Fakturadaten", this.tbVerrechnung, this.tbLohnkosten_min, this.tbStundenlohn, this.tbFaktorVKKalk, this.tbVWL_Monat, this.cobGehaltsgruppe, this.cobLohngruppe, this.cobKrankenkasse, this.tbSozialversicherungsnummer, this.tbRentenversicherungsnummer, this.AusleiheGroupBox, this.cobLohnGehalt, this.cobSteuerklasse, this.AlternativeLohnGroupBox, this.tbGefahrtarifstelle, this.ucKstPicker, this.ucKtrPicker, this.tbVWL_Monat2, this.tbKinderfreibetrag, this.cbKinderVorhanden, this.grpFinanzbuchhaltung);
 			Seite(this.tabPageZeiterfassung, "Zeiterfassung", this.ucSM, this.cobSchichtArt, this.tbÜberstunden, this.PlanungGroupBox, this.QualiGroupBox);
-			Seite(this.tabPageVertrauliches, "Vertrauliches", this.AngehörigeGroupBox, this.ucAnschrift, this.tbPrivPager, this.cobPrivFaxVorw, this.cobPrivHandyVorw, this.cobPrivVorw, this.tbPrivFax, this.tbPrivHandy, this.tbPrivTel, this.textBox10, this.comboBox5, this.cobPrivPagerVorw, this.linkEmailPriv, this.linkWeb, this.tbWeb, this.tbPrivEmail, this.LabelDokArt, this.tbDokNr, this.tbGeburtsort, this.cobFamilienstand, this.dateAustritt, this.dateEintritt, this.dateGeburtstag, this.cobAustrittsGrund, this.tbSteuerID);
+			this.lSteuerID.Text = Sprachtools.Translate("Steuer-ID");
+			Seite(this.tabPageVertrauliches, "Vertrauliches", this.ucAnschrift, this.cobPrivVorw, this.tbPrivTel, this.cobPrivFaxVorw, this.tbPrivFax, this.cobPrivHandyVorw, this.tbPrivHandy, this.cobPrivPagerVorw, this.tbPrivPager, this.linkEmailPriv, this.tbPrivEmail, this.linkWeb, this.tbWeb, this.textBox10, this.comboBox5, this.LabelDokArt, this.tbDokNr, this.tbGeburtsort, this.cobFamilienstand, this.dateGeburtstag, this.dateEintritt, this.dateAustritt, this.cobAustrittsGrund, this.lSteuerID, this.tbSteuerID, this.AngehörigeGroupBox);
 			Seite(this.tabPageDokumente, "Dokumente", this.grpText, this.fgbdocControl);
 			Seite(this.tabPageKontakte, "Kontakte", this.fgbKontakte, this.fgbTermine);
 			this.tcFormular.TabPages.AddRange(new TabPage[] { this.tabPagePersonal, this.tabPageFakturadaten, this.tabPageZeiterfassung, this.tabPageVertrauliches, this.tabPageDokumente, this.tabPageKontakte });
@@ -346,13 +349,14 @@ namespace PersonalModul
 		}
 
 		/// <summary>
-		/// Registerkarte mit ihrer Beschriftung; die Felder stehen im Fluss untereinander.
+		/// Registerkarte mit ihrer Beschriftung; die Felder stehen im Fluss untereinander, jede Beschriftung links
+		/// neben dem Feld, das ihr folgt.
 		/// </summary>
 		private static void Seite(TabPage Seite, string Text, params Control[] Felder)
 		{
 			Seite.Text = Sprachtools.Translate(Text);
 			FlowLayoutPanel fluss = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = true };
-			fluss.Controls.AddRange(Felder);
+			fluss.Controls.AddRange(WindowsControlLibrary.Base.FeldZeilen.Bilden(Felder));
 			Seite.Controls.Add(fluss);
 		}
 

@@ -290,9 +290,9 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 			this.cbRWRedBemessung.Text = Sprachtools.Translate("Restwert reduziert Bemessung");
 			this.buAfA_Tabelle.Text = Sprachtools.Translate("AfA-Tabelle");
 			this.zephirButton1.Text = Sprachtools.Translate("Berechnen");
-			this.laBelegNr.Text = Sprachtools.Translate("BelegNr");
+			this.laBelegNr.Text = Sprachtools.Translate("Beleg-Nr.");
 			this.laKaufdatum.Text = Sprachtools.Translate("Kaufdatum");
-			this.laANK.Text = Sprachtools.Translate("ANK");
+			this.laANK.Text = Sprachtools.Translate("Anschaffungsnebenkosten");
 			this.laVerkaufspreis.Text = Sprachtools.Translate("Verkaufspreis");
 			this.laEinkaufspreis.Text = Sprachtools.Translate("Einkaufspreis");
 			this.laVerkaufsdatum.Text = Sprachtools.Translate("Verkaufsdatum");
@@ -304,20 +304,26 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 			this.laBemerkung.Text = Sprachtools.Translate("Bemerkung");
 			this.laStandort.Text = Sprachtools.Translate("Standort");
 			this.laBezeichnung.Text = Sprachtools.Translate("Bezeichnung");
-			this.laInventarNr.Text = Sprachtools.Translate("InventarNr");
+			this.laInventarNr.Text = Sprachtools.Translate("Inventar-Nr.");
 			this.laGWG.Text = Sprachtools.Translate("GWG");
-			this.laAbschrDatum.Text = Sprachtools.Translate("AbschrDatum");
-			this.laAK.Text = Sprachtools.Translate("AK");
-			this.laLeistungJahr.Text = Sprachtools.Translate("LeistungJahr");
+			this.laAbschrDatum.Text = Sprachtools.Translate("Abschreibungsbeginn");
+			this.laAK.Text = Sprachtools.Translate("Anschaffungskosten");
+			this.laLeistungJahr.Text = Sprachtools.Translate("Leistung im Jahr");
 			this.laGesamtleistung.Text = Sprachtools.Translate("Gesamtleistung");
-			this.laAfaSatz.Text = Sprachtools.Translate("AfaSatz");
-			this.laAbschrMethode1.Text = Sprachtools.Translate("AbschrMethode");
-			this.laErinnerungsRestwert.Text = Sprachtools.Translate("ErinnerungsRestwert");
-			this.laAbschrKonto.Text = Sprachtools.Translate("AbschrKonto");
-			this.laNutzungsd.Text = Sprachtools.Translate("Nutzungsd");
+			this.laAfaSatz.Text = Sprachtools.Translate("AfA-Satz");
+			this.laAbschrMethode1.Text = Sprachtools.Translate("Abschreibungsmethode");
+			this.laErinnerungsRestwert.Text = Sprachtools.Translate("Erinnerungswert");
+			this.laAbschrKonto.Text = Sprachtools.Translate("Abschreibungskonto");
+			this.laNutzungsd.Text = Sprachtools.Translate("Nutzungsdauer");
 			this.laBegonnen.Text = Sprachtools.Translate("Begonnen");
 			this.laFertiggestellt.Text = Sprachtools.Translate("Fertiggestellt");
-			this.laAbschrMethode2.Text = Sprachtools.Translate("AbschrMethode");
+			this.laAbschrMethode2.Text = Sprachtools.Translate("Abschreibungsmethode");
+			this.label10.Text = Sprachtools.Translate("Seriennummer");
+			this.label5.Text = Sprachtools.Translate("Arbeitsplatz");
+			this.label7.Text = Sprachtools.Translate("Nutzungsdauer");
+			this.label6.Text = Sprachtools.Translate("Schrottwert");
+			this.label2.Text = Sprachtools.Translate("Wiederbeschaffungswert");
+			this.zephirLabel3.Text = Sprachtools.Translate("Wechsel im Jahr");
 			this.gbStammdaten.Text = Sprachtools.Translate("Stammdaten");
 			this.gbKaufdaten.Text = Sprachtools.Translate("Kaufdaten");
 			this.gbBestandteile.Text = Sprachtools.Translate("Bestandteile");
@@ -330,7 +336,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 			this.gbText.Text = Sprachtools.Translate("Notizen");
 			this.gbDokumente.Text = Sprachtools.Translate("Dokumente");
 			Seite(this.tabAllgemein, "Allgemein", this.gbStammdaten);
-			Gruppe(this.gbStammdaten, this.laInventarNr, this.tbInventarNr, this.laBezeichnung, this.tbBezeichnung, this.laKategorie, this.cobKategorie, this.label10, this.tbSeriennummer, this.laStandort, this.cobRaum, this.laNutzer, this.cobNutzer, this.ucGeschäftspartner, this.ucBenutzer, this.ucPersonal, this.ucLeiharbeiter, this.label5, this.ucArbeitsplatz, this.bereichePicker1, this.label4, this.ucAnlagenkonto, this.laKonto, this.laBemerkung, this.tbBemerkung, this.label1, this.foto);
+			Gruppe(this.gbStammdaten, this.laInventarNr, this.tbInventarNr, this.laBezeichnung, this.tbBezeichnung, this.laKategorie, this.cobKategorie, this.label10, this.tbSeriennummer, this.laStandort, this.cobRaum, this.laNutzer, this.cobNutzer, this.ucGeschäftspartner, this.ucBenutzer, this.ucPersonal, this.ucLeiharbeiter, this.label5, this.ucArbeitsplatz, this.bereichePicker1, this.label4, this.laKonto, this.ucAnlagenkonto, this.laBemerkung, this.tbBemerkung, this.label1, this.foto);
 			Seite(this.tabFaktura, "Kaufdaten", this.gbKaufdaten, this.gbBestandteile, this.gbAkVeränderungen);
 			Gruppe(this.gbKaufdaten, this.laHersteller, this.ucLieferant, this.label8, this.laBelegNr, this.tbBelegNr, this.laKaufdatum, this.DateKaufdatum, this.laEinkaufspreis, this.tbEinkaufspreis, this.laANK, this.tbANK, this.laPreisnachlass, this.tbPreisnachlassProzent, this.tbPreisnachlassBetrag, this.label3, this.laGWG, this.laVerkaufsdatum, this.DateVerkaufsdatum, this.laVerkaufspreis, this.tbVerkaufspreis, this.laBegonnen, this.dateBegonnen, this.laFertiggestellt, this.dateFertiggestellt, this.laNutzungsd, this.tbNutzungsd);
 			Gruppe(this.gbBestandteile, this.lvBestandteile);
@@ -418,14 +424,15 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 		}
 
 		/// <summary>
-		/// Gruppe (oder Feld) mit ihren Feldern im Fluss, von links nach rechts umbrechend.
+		/// Gruppe (oder Feld) mit ihren Feldern im Fluss, von links nach rechts umbrechend; jede Beschriftung steht
+		/// in einer Zeile links neben dem Feld, das ihr folgt.
 		/// </summary>
 		private static void Gruppe(Control Gruppe, params Control[] Felder)
 		{
 			FlowLayoutPanel fluss = new FlowLayoutPanel();
 			fluss.Dock = DockStyle.Fill;
 			fluss.FlowDirection = FlowDirection.LeftToRight;
-			fluss.Controls.AddRange(Felder);
+			fluss.Controls.AddRange(WindowsControlLibrary.Base.FeldZeilen.Bilden(Felder));
 			Gruppe.Controls.Add(fluss);
 			Gruppe.Size = new Size(700, 40 + 32 * ((Felder.Length + 3) / 4));
 		}

@@ -209,10 +209,12 @@ namespace PersonalModul.Leiharbeiter
 			Gruppe(this.fgbKontakte, "Kontakte", this.ucKontakteDummy);
 			Gruppe(this.fgbTermine, "Termine", this.ucTermineDummy);
 			Gruppe(this.grpKategorien, "Kategorien", this.ucKategorienListe);
-			Seite(this.tabPagePersonal, "Personal", this.cobFaxVorw, this.cobVorw, this.tbVorname, this.tbNachname, this.cobAnrede, this.cobTitel, this.cobFunktion, this.tbHandy, this.tbFax, this.tbTel, this.cobPersonenGruppe, this.cobHandyVorw, this.passbild, this.tbPager, this.tbMatchcode, this.grpKategorien, this.cbPPS, this.cobPagerVorw, this.tbLeiharbeiterNummer, this.tbLieferantPersNr, this.linkEmail, this.linkEmailPriv, this.ucBereich, this.tbEmail, this.buArbeitshistorie);
+			this.laBereich.Text = Sprachtools.Translate("Bereich");
+			Seite(this.tabPagePersonal, "Personal", this.tbLeiharbeiterNummer, this.tbLieferantPersNr, this.cobAnrede, this.cobTitel, this.tbVorname, this.tbNachname, this.cobFunktion, this.cobPersonenGruppe, this.laBereich, this.ucBereich, this.tbMatchcode, this.cobVorw, this.tbTel, this.cobFaxVorw, this.tbFax, this.cobHandyVorw, this.tbHandy, this.cobPagerVorw, this.tbPager, this.linkEmail, this.tbEmail, this.linkEmailPriv, this.passbild, this.cbPPS, this.buArbeitshistorie, this.grpKategorien);
 			Seite(this.tabPageFakturadaten, "Fakturadaten", this.tbSozialversicherungsnummer, this.ucKstPicker, this.ucKtrPicker, this.AusleiheGroupBox, this.cobKostenPro, this.tbKostensatz, this.LieferantenPickerDummy, this.tbLohnkosten_min);
 			Seite(this.tabPageZeiterfassung, "Zeiterfassung", this.ucSM, this.cobSchichtArt, this.tbÜberstunden, this.PlanungGroupBox, this.QualiGroupBox);
-			Seite(this.tabPageVertrauliches, "Vertrauliches", this.ucAnschrift, this.tbPrivPager, this.cobPrivFaxVorw, this.cobPrivHandyVorw, this.cobPrivVorw, this.tbPrivFax, this.tbPrivHandy, this.tbPrivTel, this.cobPrivPagerVorw, this.dateAustritt, this.cobAustrittsGrund, this.dateEintritt, this.linkWeb, this.tbWeb, this.tbPrivEmail, this.tbDokNr, this.tbSteuerID);
+			this.lSteuerID.Text = Sprachtools.Translate("Steuer-ID");
+			Seite(this.tabPageVertrauliches, "Vertrauliches", this.ucAnschrift, this.cobPrivVorw, this.tbPrivTel, this.cobPrivFaxVorw, this.tbPrivFax, this.cobPrivHandyVorw, this.tbPrivHandy, this.cobPrivPagerVorw, this.tbPrivPager, this.tbPrivEmail, this.linkWeb, this.tbWeb, this.tbDokNr, this.dateEintritt, this.dateAustritt, this.cobAustrittsGrund, this.lSteuerID, this.tbSteuerID);
 			Seite(this.tabPageDokumente, "Dokumente", this.tbText, this.fgbdocControl);
 			Seite(this.tabPageKontakte, "Kontakte", this.fgbTermine, this.fgbKontakte);
 			this.tcFormular.TabPages.AddRange(new TabPage[] { this.tabPagePersonal, this.tabPageFakturadaten, this.tabPageZeiterfassung, this.tabPageVertrauliches, this.tabPageDokumente, this.tabPageKontakte });
@@ -250,13 +252,14 @@ namespace PersonalModul.Leiharbeiter
 		}
 
 		/// <summary>
-		/// Registerkarte mit ihrer Beschriftung; die Felder stehen im Fluss untereinander.
+		/// Registerkarte mit ihrer Beschriftung; die Felder stehen im Fluss untereinander, jede Beschriftung links
+		/// neben dem Feld, das ihr folgt.
 		/// </summary>
 		private static void Seite(TabPage Seite, string Text, params Control[] Felder)
 		{
 			Seite.Text = Sprachtools.Translate(Text);
 			FlowLayoutPanel fluss = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = true };
-			fluss.Controls.AddRange(Felder);
+			fluss.Controls.AddRange(FeldZeilen.Bilden(Felder));
 			Seite.Controls.Add(fluss);
 		}
 
