@@ -202,7 +202,7 @@ namespace PPS.Fertigungsaufträge.BDE
 			this.buSollIst.Text = "Soll/Ist";
 			System.Windows.Forms.FlowLayoutPanel flGpEdit = new System.Windows.Forms.FlowLayoutPanel();
 			flGpEdit.Dock = System.Windows.Forms.DockStyle.Fill;
-			flGpEdit.Controls.AddRange(new System.Windows.Forms.Control[] { this.labelArbeitsgang, this.cobArbeitsgang, this.labelBearbeiter, this.cobBearbeiter, this.labelMaschine, this.cobMaschine, this.labelArt, this.cobArt, this.laIstmenge, this.ucIstmenge, this.laMehrmenge, this.ucMehrmenge, this.laNacharbeitFAP, this.ucNacharbeit, this.laAusschussFAP, this.ucAusschuss, this.laGutmengeFAP, this.ucGutmengeFAP, this.laAGCode, this.cbAusschussgrund, this.laAGaendern, this.tbAusschussgrund, this.laAGaktuell, this.laKommentar2, this.buNeu, this.buLöschen });
+			flGpEdit.Controls.AddRange(WindowsControlLibrary.Base.FeldZeilen.Bilden(this.labelArbeitsgang, this.cobArbeitsgang, this.labelBearbeiter, this.cobBearbeiter, this.labelMaschine, this.cobMaschine, this.labelArt, this.cobArt, this.laIstmenge, this.ucIstmenge, this.laMehrmenge, this.ucMehrmenge, this.laNacharbeitFAP, this.ucNacharbeit, this.laAusschussFAP, this.ucAusschuss, this.laGutmengeFAP, this.ucGutmengeFAP, this.laAGCode, this.cbAusschussgrund, this.laAGaendern, this.tbAusschussgrund, this.laAGaktuell, this.laKommentar2, this.buNeu, this.buLöschen));
 			this.gpEdit.Controls.Add(flGpEdit);
 			this.gpEdit.Size = new System.Drawing.Size(880, 160);
 			System.Windows.Forms.FlowLayoutPanel flGroupBox1 = new System.Windows.Forms.FlowLayoutPanel();
@@ -221,7 +221,7 @@ namespace PPS.Fertigungsaufträge.BDE
 			System.Windows.Forms.FlowLayoutPanel flInhalt = new System.Windows.Forms.FlowLayoutPanel();
 			flInhalt.Dock = System.Windows.Forms.DockStyle.Fill;
 			flInhalt.AutoScroll = true;
-			flInhalt.Controls.AddRange(new System.Windows.Forms.Control[] { this.labelFA, this.ucAuftrag, this.laEingesteuert, this.lvMeldungen, this.gpEdit, this.groupBox1, this.groupBox2, this.laWiderspruch, this.buKorrektur, this.buVergleich, this.buSollIst });
+			flInhalt.Controls.AddRange(WindowsControlLibrary.Base.FeldZeilen.Bilden(this.labelFA, this.ucAuftrag, this.laEingesteuert, this.lvMeldungen, this.gpEdit, this.groupBox1, this.groupBox2, this.laWiderspruch, this.buKorrektur, this.buVergleich, this.buSollIst));
 			this.buKorrektur.Click += new System.EventHandler(this.buKorrektur_Click);
 			this.buLöschen.Click += new System.EventHandler(this.buLöschen_Click);
 			this.buNeu.Click += new System.EventHandler(this.buNeu_Click);
