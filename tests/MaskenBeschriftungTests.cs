@@ -1,0 +1,47 @@
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The masks' labels stand beside their fields; a dialog opened modeless closes on Abbrechen (issue 32).</summary>
+	public class MaskenBeschriftungTests : IClassFixture<LieferantenFixture>
+	{
+		public MaskenBeschriftungTests(LieferantenFixture Mandant)
+		{
+			Mandant.Anmelden();
+		}
+
+		// Einkauf > Lieferanten: the company name's label says "Firma" and stands left of the company box, in its row.
+		[Fact]
+		public void SupplierMaskLabelStandsBesideItsField()
+		{
+			using (Form form = new WaWi.Geschäftspartner.LieferantenFormular(FiBuModul.Base.LieferantenTyp.Lieferant, "Lieferanten.AnprechpartnerListView"))
+			{
+				form.Show();
+				Application.DoEvents();
+				Control la = Feld(form, "laKuFirma"), tb = Feld(form, "tbKuFirm1");
+				Assert.Equal("Firma", la.Text);
+				Assert.Same(la.Parent, tb.Parent);
+				Assert.True(la.Right <= tb.Left && la.Top < tb.Bottom && tb.Top < la.Bottom, la.Bounds + " / " + tb.Bounds);
+			}
+		}
+
+		// Lager > Artikel opens its selection dialog as MDI child: Abbrechen must close a dialog shown modeless.
+		[Fact]
+		public void ModelessDialogClosesOnAbbrechen()
+		{
+			WindowsControlLibrary.Base.ZephirDialog dialog = new WindowsControlLibrary.Base.ZephirDialog { FensterwerteMerken = false };
+			dialog.Show();
+			Application.DoEvents();
+			((Button)dialog.CancelButton).PerformClick();
+			Application.DoEvents();
+			Assert.True(dialog.IsDisposed);
+		}
+
+		private static Control Feld(Form Maske, string Name)
+		{
+			return (Control)typeof(WaWi.Geschäftspartner.GeschäftspartnerFormular).GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Maske);
+		}
+	}
+}
