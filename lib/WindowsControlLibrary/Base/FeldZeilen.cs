@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -6,7 +7,8 @@ namespace WindowsControlLibrary.Base
 {
 	/// <summary>
 	/// Die Felder einer Maske im Fluss: eine Beschriftung (ein Label oder ein Link wie "E-Mail") steht mit dem Feld,
-	/// das ihr in der Liste folgt, in einer Zeile, links davor; die Beschriftungen einer Spalte sind gleich breit.
+	/// das ihr in der Liste folgt, in einer Zeile, links davor; die Beschriftungen einer Spalte sind gleich breit
+	/// (längere so breit wie ihr Text).
 	/// </summary>
 	public static class FeldZeilen
 	{
@@ -22,18 +24,29 @@ namespace WindowsControlLibrary.Base
 					zeilen.Add(c);
 					continue;
 				}
+				c.Size = new Size(130, 21);
 				if (c is Label la)
 				{
 					la.AutoSize = false;
 					la.TextAlign = ContentAlignment.MiddleLeft;
+					Breite(la, EventArgs.Empty);
+					la.TextChanged += Breite;
 				}
-				c.Size = new Size(130, 21);
 				FlowLayoutPanel zeile = new FlowLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Margin = Padding.Empty };
 				zeile.Controls.Add(c);
 				zeile.Controls.Add(Felder[++i]);
 				zeilen.Add(zeile);
 			}
 			return zeilen.ToArray();
+		}
+
+		/// <summary>
+		/// Ein längerer Text (auch einer, den die Maske später setzt) macht seine Beschriftung breiter.
+		/// </summary>
+		private static void Breite(object sender, EventArgs e)
+		{
+			Label la = (Label)sender;
+			la.Width = Math.Max(130, la.PreferredWidth);
 		}
 	}
 }
