@@ -24,7 +24,7 @@ namespace Tests
 		/// A set-up bookkeeping on the client of FiBuMandant: tax keys, the periods 03/2026 (current) and 04/2026
 		/// (follow-up), bank/revenue/customer accounts; the FiBu statics are reset on creation and again on Dispose.
 		/// </summary>
-		private sealed class Buchhaltung : IDisposable
+		internal sealed class Buchhaltung : IDisposable
 		{
 			public readonly FiBuMandant M = new FiBuMandant();
 			public readonly User User;
@@ -104,7 +104,7 @@ namespace Tests
 			}
 		}
 
-		private static T Feld<T>(object form, string name)
+		internal static T Feld<T>(object form, string name)
 		{
 			Type t = form.GetType();
 			FieldInfo f = null;
@@ -116,7 +116,7 @@ namespace Tests
 			return (T)f.GetValue(form);
 		}
 
-		private static object Aufrufen(object form, string name)
+		internal static object Aufrufen(object form, string name)
 		{
 			Type t = form.GetType();
 			MethodInfo m = null;

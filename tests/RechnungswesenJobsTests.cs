@@ -209,7 +209,7 @@ namespace Tests
 				Feld<ComboBox>(form, "cobEinnahmeAusgabe").SelectedItem = ReWeModul.Kassenbuch.EinnahmeAusgabeTyp.Ausgabe;
 				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag").Value = 40m;
 				Assert.True((bool)Aufrufen(form, "BelegErfassen"));
-				Assert.True((bool)Aufrufen(form, "Verbuchen"));
+				Assert.True(FinanzJobsTests.Verbuchen(form, new ReWeModul.Sitzung.Sitzung(mandant.User)));
 				int blatt = form.AktKassenblatt.ID;
 				Assert.Equal(310m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEndbestand FROM kassenblatt WHERE KassenblattID=" + blatt)));
 				Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bVerbucht FROM kassenblatt WHERE KassenblattID=" + blatt)));

@@ -18,11 +18,13 @@ namespace BuchungModul
 	/// Kassenbuchung (Rechnungswesen > Kassenbuchung; stand nirgends): die Kassenblätter eines Kassenbuchs, die Belege
 	/// des gewählten Blattes, ein neues Blatt (ReWeModul.Kassenbuch.Kassenblatt), Einnahmen und Ausgaben als Kassenbelege
 	/// erfassen und das Blatt verbuchen. Lizenz und Rolle wie die Kassenbuchmaske (KassenbuchFormular). Kassenbuch,
-	/// Blätter (Suche, offene oder alle) und Belege zeigt das Suchpanel der Maske (KassenblattSuchPanel).
+	/// Blätter (Suche, offene oder alle) und Belege zeigt das Suchpanel der Maske (KassenblattSuchPanel). Ein gewählter Beleg
+	/// wird bis zum Verbuchen geändert oder gelöscht; Verbuchen bucht jeden Beleg als Standardbuchung einer Sitzung.
 	/// </summary>
 	public class KassenblattFormular : ZephirBaseForm
 	{
 		private Kassenblatt aktKassenblatt;
+		private Kassenbeleg aktBeleg;
 		private KassenblattSuchPanel ucSuchPanel;
 		private KassenbuchPicker ucKassenbuch;
 		private ZephirListView lvKassenblätter;
@@ -40,6 +42,7 @@ namespace BuchungModul
 		private ZephirButton buSpeichern;
 		private ZephirButton buBelegErfassen;
 		private ZephirButton buVerbuchen;
+		private ZephirButton buBelegLöschen;
 
 		public KassenblattFormular(User user) : this(user, false) { }
 
@@ -59,6 +62,7 @@ namespace BuchungModul
 				if (lvKassenblätter.SelectedItems.Count > 0)
 				{
 					aktKassenblatt = new Kassenblatt(this.user, (int)lvKassenblätter.SelectedItems[0].Tag);
+					aktBeleg = null;
 					MaskenLaden();
 				}
 			};
@@ -66,6 +70,8 @@ namespace BuchungModul
 			buSpeichern.Click += (s, e) => Speichern();
 			buBelegErfassen.Click += (s, e) => BelegErfassen();
 			buVerbuchen.Click += (s, e) => Verbuchen();
+			buBelegLöschen.Click += (s, e) => BelegLöschen();
+			lvBelege.SelectedIndexChanged += (s, e) => BelegLaden();
 		}
 
 		/// <summary>Das gewählte Kassenbuch (die Blätter werden neu gelesen).</summary>
@@ -153,22 +159,19 @@ namespace BuchungModul
 			}
 			try
 			{
-				Kassenbeleg beleg = new Kassenbeleg(this.user, aktKassenblatt);
+				Kassenbeleg beleg = aktBeleg ?? new Kassenbeleg(this.user, aktKassenblatt);
 				beleg.DateBelegDatum = dateBeleg.ZephirValue;
 				beleg.BuchungsText = tbBuchungstext.Text;
 				beleg.BelegNr1 = tbBelegNr.Text;
 				beleg.Konto = ucGegenkonto.Konto;
-				if (cobEinnahmeAusgabe.SelectedItem == EinnahmeAusgabeTyp.Ausgabe)
-					beleg.BetragAusgabe = tbBetrag.Value;
-				else
-					beleg.BetragEinnahme = tbBetrag.Value;
+				bool ausgabe = cobEinnahmeAusgabe.SelectedItem == EinnahmeAusgabeTyp.Ausgabe;
+				beleg.BetragAusgabe = ausgabe ? tbBetrag.Value : 0;
+				beleg.BetragEinnahme = ausgabe ? 0 : tbBetrag.Value;
+				// Steuerschlüssel des Gegenkontos, Steuer aus dem Bruttobetrag
+				beleg.SteuerschlüsselPrüfen(beleg.Konto);
+				beleg.SteuerBerechnen(tbBetrag.Value, beleg.Steuerschlüssel);
 				beleg.Save();
-				aktKassenblatt.BeständeAktualisieren();
-				aktKassenblatt.Ausrechnen_Kassenblatt();
-				tbBetrag.Value = 0;
-				tbBuchungstext.Text = string.Empty;
-				tbBelegNr.Text = string.Empty;
-				MaskenLaden();
+				BelegeNeuRechnen();
 				return true;
 			}
 			catch (ApplicationException ex)
@@ -178,7 +181,45 @@ namespace BuchungModul
 			}
 		}
 
-		/// <summary>Verbucht das Blatt, wenn der Bestand nach keinem Beleg negativ wird.</summary>
+		/// <summary>Lädt den gewählten Beleg des Blattes in die Eingabe (ändern oder löschen, solange er nicht verbucht ist).</summary>
+		private void BelegLaden()
+		{
+			aktBeleg = lvBelege.SelectedItems.Count > 0 ? new Kassenbeleg(this.user, (int)lvBelege.SelectedItems[0].Tag) : null;
+			if (aktBeleg == null)
+				return;
+			dateBeleg.ZephirValue = aktBeleg.DateBelegDatum;
+			tbBelegNr.Text = aktBeleg.BelegNr1;
+			tbBuchungstext.Text = aktBeleg.BuchungsText;
+			ucGegenkonto.Konto = aktBeleg.Konto;
+			cobEinnahmeAusgabe.SelectedItem = aktBeleg.BetragAusgabe != 0 ? EinnahmeAusgabeTyp.Ausgabe : EinnahmeAusgabeTyp.Einnahme;
+			tbBetrag.Value = aktBeleg.BetragAusgabe + aktBeleg.BetragEinnahme;
+			SetEditable(gbEingabe, !aktBeleg.Verbucht && !aktKassenblatt.Verbucht);
+		}
+
+		/// <summary>Löscht den gewählten, noch nicht verbuchten Beleg.</summary>
+		private bool BelegLöschen()
+		{
+			if (aktBeleg == null || aktBeleg.Verbucht || aktKassenblatt.Verbucht)
+				return false;
+			aktBeleg.Delete();
+			BelegeNeuRechnen();
+			return true;
+		}
+
+		/// <summary>Bestände und Summen des Blattes neu rechnen, Eingabe leeren, ohne gewählten Beleg neu zeigen.</summary>
+		private void BelegeNeuRechnen()
+		{
+			aktBeleg = null;
+			aktKassenblatt.BeständeAktualisieren();
+			aktKassenblatt.Ausrechnen_Kassenblatt();
+			tbBetrag.Value = 0;
+			tbBuchungstext.Text = string.Empty;
+			tbBelegNr.Text = string.Empty;
+			lvBelege.SelectedItems.Clear();
+			MaskenLaden();
+		}
+
+		/// <summary>Verbucht das Blatt in der im Dialog gewählten Sitzung, wenn der Bestand nach keinem Beleg negativ wird.</summary>
 		private bool Verbuchen()
 		{
 			if (aktKassenblatt == null || aktKassenblatt.Verbucht)
@@ -188,6 +229,56 @@ namespace BuchungModul
 				ZephirEvents.Notification(Sprachtools.Translate("Der Kassenbestand wird negativ, das Kassenblatt kann nicht verbucht werden."));
 				return false;
 			}
+			using (KassenblattVerbuchenVerwaltung dialog = new KassenblattVerbuchenVerwaltung(this.user, aktKassenblatt.Sitzung, aktKassenblatt))
+				return dialog.ShowDialog(this) == DialogResult.OK && Verbuchen(dialog.Sitzung);
+		}
+
+		/// <summary>
+		/// Bucht jeden unverbuchten Beleg als Standardbuchung der Sitzung (Kasse gegen das Gegenkonto, mit Steuerschlüssel und
+		/// Steuer des Belegs, wie Kassenblatt.BelegInKasseBuchen sie baut), markiert ihn verbucht und verbucht das Blatt.
+		/// </summary>
+		private bool Verbuchen(ReWeModul.Sitzung.Sitzung sitzung)
+		{
+			try
+			{
+				foreach (Kassenbeleg beleg in aktKassenblatt.Kassenbelege())
+				{
+					if (beleg.Verbucht)
+						continue;
+					bool einnahme = beleg.BetragEinnahme != 0;
+					ReWeModul.Buchung.Data.Standardbuchung buchung = new ReWeModul.Buchung.Data.Standardbuchung(this.user)
+					{
+						Belegdatum = beleg.DateBelegDatum.Date,
+						SteuerBetrag = { [0] = beleg.Steuer },
+						SitzungID = sitzung.ID,
+						AktSitzung = sitzung,
+						AusgangBuchText = beleg.BuchungsText,
+						BuchungText = beleg.BuchungsText,
+						BuchungDatum = this.user.Datenbankverbindung.GetDateTime(),
+						AktPeriode = sitzung.AktPeriode,
+						Belegnummer1 = beleg.BelegNr1,
+						Belegnummer2 = beleg.BelegNr2,
+						AktStSchl = beleg.Steuerschlüssel,
+						DatevSchl = beleg.DATEV,
+						KontoSoll = einnahme ? aktKassenblatt.Sachkonto : beleg.Konto,
+						KontoHaben = einnahme ? beleg.Konto : aktKassenblatt.Sachkonto,
+						Betrag = einnahme ? beleg.BetragEinnahme : beleg.BetragAusgabe,
+						Herkunft = FiBuModul.Base.Herkunft.Kasse,
+						KassenbelegID = beleg.ID,
+						ZahlungsArt = FiBuModul.Base.ZahlungsArt.Bar
+					};
+					buchung.StandardBuchungVerbuchen();
+					beleg.Verbucht = true;
+					beleg.Save();
+				}
+			}
+			catch (Exception ex)
+			{
+				ZephirEvents.Notification(ex);
+				MaskenLaden();
+				return false;
+			}
+			aktKassenblatt.Sitzung = sitzung;
 			aktKassenblatt.Ausrechnen_Kassenblatt();
 			aktKassenblatt.Verbuchen();
 			KassenblätterLaden();
@@ -216,6 +307,7 @@ namespace BuchungModul
 			buSpeichern = new ZephirButton();
 			buBelegErfassen = new ZephirButton();
 			buVerbuchen = new ZephirButton();
+			buBelegLöschen = new ZephirButton();
 			gbEingabe = new GroupBox();
 			SuspendLayout();
 
@@ -224,12 +316,13 @@ namespace BuchungModul
 			buSpeichern.Text = Sprachtools.Translate("Speichern");
 			buBelegErfassen.Text = Sprachtools.Translate("Beleg erfassen");
 			buVerbuchen.Text = Sprachtools.Translate("Verbuchen");
+			buBelegLöschen.Text = Sprachtools.Translate("Beleg löschen");
 			laBestand.AutoSize = true;
 			gbEingabe.Text = Sprachtools.Translate("Kassenbeleg");
 
 			FlowLayoutPanel eingabe = Fluss(FlowDirection.LeftToRight);
 			eingabe.Controls.AddRange(new Control[] { Beschriftung("Datum"), dateBeleg, Beschriftung("Beleg-Nr."), tbBelegNr,
-				Beschriftung("Buchungstext"), tbBuchungstext, Beschriftung("Gegenkonto"), ucGegenkonto, cobEinnahmeAusgabe, Beschriftung("Betrag"), tbBetrag, buBelegErfassen });
+				Beschriftung("Buchungstext"), tbBuchungstext, Beschriftung("Gegenkonto"), ucGegenkonto, cobEinnahmeAusgabe, Beschriftung("Betrag"), tbBetrag, buBelegErfassen, buBelegLöschen });
 			gbEingabe.Controls.Add(eingabe);
 			gbEingabe.Size = new Size(900, 80);
 
