@@ -1,8 +1,10 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul.Base;
+using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Sachkonto;
 using Xunit;
 using B = Tests.BuchungTests;
@@ -88,6 +90,54 @@ namespace Tests
 				belege.Items[0].Selected = true;
 				Assert.False((bool)B.Aufrufen(form, "BelegLöschen"));
 				Assert.Equal(1, Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT COUNT(*) FROM kassenbeleg")));
+			}
+		}
+
+		// D3 Job: Umsatzsteuer-Voranmeldung, quarterly as the set-up files it: the return of the first quarter sums the
+		// bookings of January to March on the accounts of its layout (not April's), is saved with its interval and is
+		// opened again from the list with its saved amounts.
+		[Fact]
+		public void QuarterlyReturnSumsItsThreeMonthsAndIsReopened()
+		{
+			using (B.Buchhaltung b = new B.Buchhaltung())
+			{
+				DB_Connection db = b.M.Db.Conn;
+				int jahrID = Convert.ToInt32(db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter"));
+				foreach (int monat in new[] { 1, 2 })
+					db.InsertValues("buchungsperiode", new Parameter("JahrID", jahrID), new Parameter("Monat", monat), new Parameter("Jahr", 2026), new Parameter("Quartal", 1));
+				db.nonquery("UPDATE buchungsperiode SET bGesperrt=Quartal=1");
+				db.nonquery("UPDATE fibuparameter SET eUSTVoranmeldung=" + Abrechnungsintervall.Vierteljährliche.ID);
+				db.nonquery("UPDATE sachkonto SET bUSTVA=1 WHERE Nummer=8400");
+				// the return names the client's tax office
+				db.nonquery("UPDATE mandant SET BUFANr='2613'");
+				db.InsertValues("finanzaemter", new Parameter("BUFA_Nr", "2613"), new Parameter("Finanzamtsname", "Karlsruhe-Stadt"));
+				int position = db.InsertValues_ID("ustpositionen", new Parameter("aBezeichnung", "Umsätze"), new Parameter("UstPosition", "1"), new Parameter("UStZeile", 20),
+					new Parameter("UStSpalte", 1), new Parameter("Kennzahl", 81), new Parameter("Jahr", 2026), new Parameter("eTyp", 0), new Parameter("eSKR", SachKontoRahmen.SKR03.ID));
+				db.nonquery("INSERT INTO ustvakontozuordnung (UStID, SkID) SELECT " + position + ", SachkontoID FROM sachkonto WHERE Nummer=8400");
+				foreach (var (monat, betrag) in new[] { (1, 100m), (3, 1000m), (4, 500m) })
+				{
+					int buchung = db.InsertValues_ID("buchung", new Parameter("PeriodeID", db.getScalar("SELECT PeriodeID FROM buchungsperiode WHERE Monat=" + monat)));
+					db.nonquery("INSERT INTO buchungsvorgang (BuchungID, KontoID, Konto, eKontoArtKonto, fpUmsatzHaben) SELECT " + buchung + ", SachkontoID, 8400, "
+						+ KontoArt.Sachkonto.ID + ", " + betrag + " FROM sachkonto WHERE Nummer=8400");
+				}
+				B.Buchhaltung.Zurücksetzen();
+				using (var form = new PeriodenAbschluss.UStVAFormular(b.User))
+				{
+					form.Show();
+					Assert.Equal(Abrechnungsintervall.Vierteljährliche, form.Intervall);
+					form.PeriodeID = 202601;
+					form.Berechnen();
+					Assert.Equal(1100m, form.Meldung.UstVAListPos.Single(x => x.Kennzahl == 81).Betrag);
+					form.Speichern();
+				}
+				Assert.Equal("1/3", Convert.ToString(db.getScalar("SELECT CONCAT(Periode,'/',eTyp) FROM ustva")));
+				using (var form = new PeriodenAbschluss.UStVAFormular(b.User))
+				{
+					form.Show();
+					B.Feld<ListView>(form, "lvMeldungen").Items[0].Selected = true;
+					Assert.False(form.Meldung.IsNew);
+					Assert.Equal(1100m, form.Meldung.UstVAListPos.Single(x => x.Kennzahl == 81).Betrag);
+				}
 			}
 		}
 	}

@@ -8,7 +8,7 @@ namespace PeriodenAbschluss
 {
 	/// <summary>
 	/// Die Zusammenfassende Meldung: Jahr und Meldezeitraum wählen, die Positionen (ZMeldung) anzeigen und
-	/// als XML-Datei ausgeben. Der Index der Zeitraumliste ist der Zeitraumcode der ZMeldung: 0 das
+	/// als XML-Datei ausgeben oder über das ElsterFormular übermitteln. Der Index der Zeitraumliste ist der Zeitraumcode der ZMeldung: 0 das
 	/// Kalenderjahr, 1 bis 4 die Quartale, 5 bis 16 die Monate, 18 bis 21 die Zweimonatszeiträume (Zeitraum2).
 	/// </summary>
 	public class ZMeldungFormular : ZephirBaseForm
@@ -21,6 +21,7 @@ namespace PeriodenAbschluss
 		private CheckBox cbBerichtigung;
 		private Button buAnzeigen;
 		private Button buExport;
+		private Button buElster;
 		private DataGridView dgvPositionen;
 		private ZMeldung aktMeldung;
 
@@ -43,10 +44,12 @@ namespace PeriodenAbschluss
 			cbBerichtigung = new CheckBox { Text = Sprachtools.Translate("Berichtigung"), Left = 254, Top = 8, Width = 100 };
 			buAnzeigen = new Button { Text = Sprachtools.Translate("Anzeigen"), Left = 362, Top = 6, Width = 90 };
 			buExport = new Button { Text = Sprachtools.Translate("XML-Export"), Left = 460, Top = 6, Width = 90, Enabled = false };
+			buElster = new Button { Text = Sprachtools.Translate("ELSTER"), Left = 558, Top = 6, Width = 70, Enabled = false };
+			buElster.Click += delegate { using (PeriodenAbschluss.Elster.ElsterFormular elster = new PeriodenAbschluss.Elster.ElsterFormular(user, null, null, aktMeldung)) elster.ShowDialog(this); };
 			buAnzeigen.Click += delegate { Anzeigen(); };
 			buExport.Click += buExport_Click;
 			Panel kopf = new Panel { Dock = DockStyle.Top, Height = 36 };
-			kopf.Controls.AddRange(new Control[] { nudJahr, cobZeitraum, cbBerichtigung, buAnzeigen, buExport });
+			kopf.Controls.AddRange(new Control[] { nudJahr, cobZeitraum, cbBerichtigung, buAnzeigen, buExport, buElster });
 			dgvPositionen = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
 			this.Controls.Add(dgvPositionen);
 			this.Controls.Add(kopf);
@@ -67,6 +70,7 @@ namespace PeriodenAbschluss
 			aktMeldung = new ZMeldung(cobZeitraum.SelectedIndex, (int)nudJahr.Value, cbBerichtigung.Checked);
 			dgvPositionen.DataSource = aktMeldung.DataTable;
 			buExport.Enabled = true;
+			buElster.Enabled = true;
 		}
 
 		private void buExport_Click(object sender, EventArgs e)
