@@ -140,5 +140,27 @@ namespace Tests
 				}
 			}
 		}
+
+		// D5 Job: Sachkonten: the tax key, the automatic-account and balance-carry-over flags entered on the mask are saved
+		// with the account.
+		[Fact]
+		public void LedgerAccountKeepsTaxKeyAndFlags()
+		{
+			using (B.Buchhaltung b = new B.Buchhaltung())
+			{
+				using (SachKontoFormular form = new SachKontoFormular(b.User))
+				{
+					form.Show();
+					B.Aufrufen(form, "Neu");
+					B.Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbNummer").Value = 4930;
+					B.Feld<Control>(form, "tbBezeichnung").Text = "Bürobedarf";
+					B.Feld<FiBuModul.SteuerschlüsselPicker>(form, "ucStSchl").Steuerschlüssel = new FiBuModul.Steuerschlüssel.Steuerschlüssel(b.User, b.Vst);
+					B.Feld<CheckBox>(form, "cbAutomatik").Checked = true;
+					B.Feld<CheckBox>(form, "cbSaldoübernahme").Checked = true;
+					Assert.True((bool)B.Aufrufen(form, "Speichern"));
+				}
+				Assert.Equal(b.Vst + "/1/1", Convert.ToString(b.M.Db.Conn.getScalar("SELECT CONCAT(StSchl,'/',bDatevAutomatikkonto,'/',bSaldouebernahme) FROM sachkonto WHERE Nummer=4930")));
+			}
+		}
 	}
 }

@@ -14,7 +14,8 @@ namespace FiBuModul.Sachkonto
 {
 	/// <summary>
 	/// Die Sachkonten des eingestellten Kontenrahmens: links die Suche (KontoSuchPanel), rechts Nummer,
-	/// Bezeichnung, Funktion und Kennzeichen des gewählten Kontos. Als Suchdialog (Suche = true) gibt
+	/// Bezeichnung, Funktion, Steuerschlüssel und Kennzeichen (Automatikkonto, Saldoübernahme) des gewählten Kontos;
+	/// ob es ein Saldenvortragkonto der Einrichtung (FiBuParameter) ist, zeigt die Maske an. Als Suchdialog (Suche = true) gibt
 	/// AusgewähltesSachKonto das mit OK gewählte Konto zurück.
 	/// </summary>
 	public class SachKontoFormular : ZephirBaseForm2
@@ -33,6 +34,10 @@ namespace FiBuModul.Sachkonto
 		private ZephirCheckBox cbKST;
 		private ZephirCheckBox cbKassekonto;
 		private ZephirCheckBox cbUStVA;
+		private ZephirCheckBox cbAutomatik;
+		private ZephirCheckBox cbSaldoübernahme;
+		private ZephirCheckBox cbSaldenvortrag;
+		private SteuerschlüsselPicker ucStSchl;
 
 		public SachKontoFormular(User User)
 			: this(User, false, "")
@@ -118,6 +123,10 @@ namespace FiBuModul.Sachkonto
 			cbKST.Checked = aktKonto.KSTRechnung;
 			cbKassekonto.Checked = aktKonto.Kassekonto;
 			cbUStVA.Checked = aktKonto.UStVA;
+			cbAutomatik.Checked = aktKonto.Automatikkonto;
+			cbSaldoübernahme.Checked = aktKonto.Saldoübernahme;
+			cbSaldenvortrag.Checked = aktKonto.Saldenvortragkonto;
+			ucStSchl.Steuerschlüssel = aktKonto.Steuerschlüssel;
 		}
 
 		/// <summary>
@@ -134,6 +143,9 @@ namespace FiBuModul.Sachkonto
 			aktKonto.KSTRechnung = cbKST.Checked;
 			aktKonto.Kassekonto = cbKassekonto.Checked;
 			aktKonto.UStVA = cbUStVA.Checked;
+			aktKonto.Automatikkonto = cbAutomatik.Checked;
+			aktKonto.Saldoübernahme = cbSaldoübernahme.Checked;
+			aktKonto.Steuerschlüssel = ucStSchl.Steuerschlüssel;
 		}
 
 		protected override void Neu()
@@ -312,6 +324,11 @@ namespace FiBuModul.Sachkonto
 			this.cbKST = new ZephirCheckBox();
 			this.cbKassekonto = new ZephirCheckBox();
 			this.cbUStVA = new ZephirCheckBox();
+			this.cbAutomatik = new ZephirCheckBox();
+			this.cbSaldoübernahme = new ZephirCheckBox();
+			this.cbSaldenvortrag = new ZephirCheckBox();
+			this.ucStSchl = new SteuerschlüsselPicker();
+			this.ucStSchl.NullZulässig = true;
 			this.tcFormular.SuspendLayout();
 			this.tabKonto.SuspendLayout();
 			this.SuspendLayout();
@@ -320,7 +337,8 @@ namespace FiBuModul.Sachkonto
 			foreach (Control[] zeile in new Control[][] {
 				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Nummer") }, tbNummer },
 				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Bezeichnung") }, tbBezeichnung },
-				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Funktion") }, cobFunktion } })
+				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Funktion") }, cobFunktion },
+				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Steuerschlüssel") }, ucStSchl } })
 			{
 				zeile[0].Location = new Point(16, y + 3);
 				zeile[0].Size = new Size(120, 16);
@@ -333,7 +351,7 @@ namespace FiBuModul.Sachkonto
 			this.cobFunktion.Items.AddRange(KontoFunktion.GetValues());
 			this.tbBezeichnung.Name = "tbBezeichnung";
 			this.tbNummer.Name = "tbNummer";
-			foreach (ZephirCheckBox cb in new[] { cbSperre, cbOPKonto, cbKST, cbKassekonto, cbUStVA })
+			foreach (ZephirCheckBox cb in new[] { cbSperre, cbOPKonto, cbKST, cbKassekonto, cbUStVA, cbAutomatik, cbSaldoübernahme, cbSaldenvortrag })
 			{
 				cb.Location = new Point(144, y);
 				cb.Size = new Size(300, 20);
@@ -345,6 +363,10 @@ namespace FiBuModul.Sachkonto
 			this.cbKST.Text = Sprachtools.Translate("Kostenrechnung");
 			this.cbKassekonto.Text = Sprachtools.Translate("Kassekonto");
 			this.cbUStVA.Text = Sprachtools.Translate("Umsatzsteuervoranmeldung");
+			this.cbAutomatik.Text = Sprachtools.Translate("Automatikkonto");
+			this.cbSaldoübernahme.Text = Sprachtools.Translate("Saldoübernahme ins Folgejahr");
+			this.cbSaldenvortrag.Text = Sprachtools.Translate("Saldenvortragkonto (Einrichtung)");
+			this.cbSaldenvortrag.AutoCheck = false;
 
 			this.tabKonto.Text = Sprachtools.Translate("Sachkonto");
 			this.tcFormular.Controls.Add(this.tabKonto);
