@@ -162,5 +162,19 @@ namespace Tests
 				Assert.Equal(b.Vst + "/1/1", Convert.ToString(b.M.Db.Conn.getScalar("SELECT CONCAT(StSchl,'/',bDatevAutomatikkonto,'/',bSaldouebernahme) FROM sachkonto WHERE Nummer=4930")));
 			}
 		}
+
+		// D9 Rule: the decimal places of production quantities, sales prices and times are read as settings of their own;
+		// production prices without one take those of unit prices.
+		[Fact]
+		public void ProductionSalesAndTimeDecimalsAreOwnSettings()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("zephireinrichtung", new Parameter("MengenangabenNKS", 3), new Parameter("EinzelpreiseNKS", 2),
+					new Parameter("MengenangabenNKS_PPS", 4), new Parameter("EinzelpreiseNKS_VK", 3), new Parameter("ZeitangabenNKS", 1));
+				var e = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung(m.User);
+				Assert.Equal(new[] { 3, 4, 2, 3, 1 }, new[] { e.MengenangabenNKS, e.MengenAngabenNKS_PPS, e.EinzelpreiseNKS_PPS, e.EinzelpreiseNKS_VK, e.ZeitangabenNKS });
+			}
+		}
 	}
 }

@@ -8904,3 +8904,8 @@ ALTER TABLE reststuecke ADD COLUMN IF NOT EXISTS FapID INT DEFAULT NULL;
 -- payment screen (Rechnungswesen > Zahlungsverkehr > Bearbeitung)
 -- zahlungsposition.aFirmenname3: the payee's third name line, which the payment position (ReWeModul.Buchung.Data.Zahlungsposition) reads and saves.
 ALTER TABLE zahlungsposition ADD COLUMN IF NOT EXISTS aFirmenname3 VARCHAR(255) DEFAULT '';
+
+-- general set-up (Datei > Administration > Zephir Einrichtung): decimal places of production quantities and prices, of sales
+-- prices and of times, settings of their own (NULL: production and sales take those of quantities / unit prices).
+ALTER TABLE zephireinrichtung ADD COLUMN IF NOT EXISTS MengenangabenNKS_PPS INT DEFAULT NULL, ADD COLUMN IF NOT EXISTS EinzelpreiseNKS_PPS INT DEFAULT NULL,
+	ADD COLUMN IF NOT EXISTS EinzelpreiseNKS_VK INT DEFAULT NULL, ADD COLUMN IF NOT EXISTS ZeitangabenNKS INT DEFAULT 2;

@@ -30,6 +30,11 @@ namespace WindowsControlLibrary.ZephirEinrichtung
 		private int währungsangabenNKS = 2;
 		private int umrechnungsfaktorMengeNKS = 4;
 		private int zeitangabenNKS = 2;
+		// Nachkommastellen der Produktion (Mengen, Einzelpreise) und des Verkaufs (Einzelpreise): eigene Einstellungen,
+		// ohne Wert (NULL) die allgemeinen Mengen- bzw. Einzelpreis-Nachkommastellen.
+		private int? mengenangabenNKS_PPS;
+		private int? einzelpreiseNKS_PPS;
+		private int? einzelpreiseNKS_VK;
 		private int etikettenDruckerDPI = 203;
 		private string fernsteuerungsExecutable = "";
 
@@ -76,8 +81,9 @@ namespace WindowsControlLibrary.ZephirEinrichtung
 		public void Load()
 		{
 			IList row = user.Datenbankverbindung.getSingleRow(
-				"SELECT MengenangabenNKS, MengenAnzeigeMinNKS, EinzelpreiseNKS, WaehrungsangabenNKS, aFernsteuerungsExecutable, UmrechnungsfaktorMengeNKS, EtikettendruckerDPI FROM zephireinrichtung ORDER BY ZephireinrichtungID LIMIT 1");
-			if (row == null || row.Count < 7)
+				"SELECT MengenangabenNKS, MengenAnzeigeMinNKS, EinzelpreiseNKS, WaehrungsangabenNKS, aFernsteuerungsExecutable, UmrechnungsfaktorMengeNKS, EtikettendruckerDPI, " +
+				"MengenangabenNKS_PPS, EinzelpreiseNKS_PPS, EinzelpreiseNKS_VK, ZeitangabenNKS FROM zephireinrichtung ORDER BY ZephireinrichtungID LIMIT 1");
+			if (row == null || row.Count < 11)
 				return;
 			mengenangabenNKS = ToInt(row[0], mengenangabenNKS);
 			mengenAnzeigeMinNKS = ToInt(row[1], mengenAnzeigeMinNKS);
@@ -86,6 +92,10 @@ namespace WindowsControlLibrary.ZephirEinrichtung
 			fernsteuerungsExecutable = row[4] == null || row[4] is DBNull ? "" : Convert.ToString(row[4]);
 			umrechnungsfaktorMengeNKS = ToInt(row[5], umrechnungsfaktorMengeNKS);
 			etikettenDruckerDPI = ToInt(row[6], etikettenDruckerDPI);
+			mengenangabenNKS_PPS = row[7] == null || row[7] is DBNull ? (int?)null : Convert.ToInt32(row[7]);
+			einzelpreiseNKS_PPS = row[8] == null || row[8] is DBNull ? (int?)null : Convert.ToInt32(row[8]);
+			einzelpreiseNKS_VK = row[9] == null || row[9] is DBNull ? (int?)null : Convert.ToInt32(row[9]);
+			zeitangabenNKS = ToInt(row[10], 2);
 		}
 
 		/// <summary>
@@ -148,11 +158,11 @@ namespace WindowsControlLibrary.ZephirEinrichtung
 		}
 
 		/// <summary>
-		/// Die Produktion rechnet mit denselben Nachkommastellen für Mengen.
+		/// Nachkommastellen von Mengen der Produktion (ohne eigene Einstellung die der Mengenangaben).
 		/// </summary>
 		public int MengenAngabenNKS_PPS
 		{
-			get { return mengenangabenNKS; }
+			get { return mengenangabenNKS_PPS ?? mengenangabenNKS; }
 		}
 
 		/// <summary>
@@ -161,7 +171,7 @@ namespace WindowsControlLibrary.ZephirEinrichtung
 		/// </summary>
 		public int MengenAngabenMaxNKS
 		{
-			get { return Math.Max(mengenangabenNKS, umrechnungsfaktorMengeNKS); }
+			get { return Math.Max(Math.Max(mengenangabenNKS, MengenAngabenNKS_PPS), umrechnungsfaktorMengeNKS); }
 		}
 
 		public int MengenAnzeigenMinNKS_PPS
@@ -169,14 +179,16 @@ namespace WindowsControlLibrary.ZephirEinrichtung
 			get { return MengenAnzeigeMinNKS; }
 		}
 
+		/// <summary>Nachkommastellen von Einzelpreisen der Produktion (ohne eigene Einstellung die der Einzelpreise).</summary>
 		public int EinzelpreiseNKS_PPS
 		{
-			get { return einzelpreiseNKS; }
+			get { return einzelpreiseNKS_PPS ?? einzelpreiseNKS; }
 		}
 
+		/// <summary>Nachkommastellen von Einzelpreisen des Verkaufs (ohne eigene Einstellung die der Einzelpreise).</summary>
 		public int EinzelpreiseNKS_VK
 		{
-			get { return einzelpreiseNKS; }
+			get { return einzelpreiseNKS_VK ?? einzelpreiseNKS; }
 		}
 
 		/// <summary>
