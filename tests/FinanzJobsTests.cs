@@ -176,5 +176,57 @@ namespace Tests
 				Assert.Equal(new[] { 3, 4, 2, 3, 1 }, new[] { e.MengenangabenNKS, e.MengenAngabenNKS_PPS, e.EinzelpreiseNKS_PPS, e.EinzelpreiseNKS_VK, e.ZeitangabenNKS });
 			}
 		}
+
+		// D10 Job: Datei > Stammdaten > Orte: a place saved with its country and a federal state of that country keeps the
+		// state and shows it again.
+		[Fact]
+		public void PlaceKeepsItsFederalState()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("land", new Parameter("LandID", 1), new Parameter("aLandname", "Deutschland"));
+				int bw = m.Db.Conn.InsertValues_ID("bundesland", new Parameter("LandID", 1), new Parameter("aBundname", "Baden-Württemberg"));
+				using (Stammdaten.Orte.OrteFormular form = new Stammdaten.Orte.OrteFormular())
+				{
+					B.Feld<TextBox>(form, "tbOrt").Text = "Karlsruhe";
+					B.Feld<ComboBox>(form, "cobLand").SelectedIndex = 1;
+					B.Feld<ComboBox>(form, "cobBundesland").SelectedIndex = 1;
+					form.Speichern();
+					Assert.Equal(bw, Convert.ToInt32(m.Db.Conn.getScalar("SELECT BundID FROM ort WHERE aOrt='Karlsruhe'")));
+					Assert.Equal("Baden-Württemberg", B.Feld<ComboBox>(form, "cobBundesland").Text);
+				}
+			}
+		}
+
+		// D10 Job: Datei > Dienste > Customizing > Dynamische Steuerelemente: Neu, the control's place and caption entered,
+		// then Speichern saves a new dynamic control.
+		[Fact]
+		public void NewDynamicControlIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (Fenvito.Customizing.DynSynapseForm form = new Fenvito.Customizing.DynSynapseForm(m.User))
+			{
+				form.Neu();
+				TextBox[] ort = B.Feld<TextBox[]>(form, "tbOrt");
+				ort[1].Text = "KundenMaske";
+				ort[4].Text = "lbHinweis";
+				B.Feld<TextBox>(form, "tbBeschriftung").Text = "Nur Vorkasse";
+				form.Speichern();
+				Assert.Equal("KundenMaske/lbHinweis/Nur Vorkasse", Convert.ToString(m.Db.Conn.getScalar("SELECT CONCAT(aFormular,'/',aName,'/',aBeschriftung) FROM dynsynapse")));
+				Assert.Single(form.Liste.Items);
+			}
+		}
+
+		// D10 Job: Datei > Export > FIBU Datenexport > Export Buchungen: the screen reads and offers the bookings alone.
+		[Fact]
+		public void BookingExportOffersBookingsAlone()
+		{
+			using (B.Buchhaltung b = new B.Buchhaltung())
+			using (ReWeModul.Buchung.Export.BuchungenExportFormular form = new ReWeModul.Buchung.Export.BuchungenExportFormular(CallaTia.LizenzTyp.FiBu, "28"))
+			{
+				Assert.False(B.Feld<CheckBox>(form, "cbGeschäftsPartner").Checked || B.Feld<CheckBox>(form, "cbZahlungen").Checked || B.Feld<CheckBox>(form, "cbSteuerSchlüssel").Checked);
+				Assert.Equal(new[] { "tpBuchungen" }, B.Feld<TabControl>(form, "tcFiBuDaten").TabPages.Cast<TabPage>().Select(t => t.Name));
+			}
+		}
 	}
 }

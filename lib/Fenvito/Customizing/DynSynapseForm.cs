@@ -11,11 +11,11 @@ namespace Fenvito.Customizing
 	/// Datei > Dienste > Customizing > Dynamische Steuerelemente: die dynamischen Steuerelemente, die Benutzer auf
 	/// Masken gesetzt haben (Tabelle dynsynapse: Formular, Reiter, Typ, Name), mit Beschriftung und der Synapse, die
 	/// das Steuerelement auslöst (Bibliothek, Klasse, ein- oder ausgeschaltet); gelöscht verschwindet es von der Maske.
-	/// Angelegt werden sie auf der Maske selbst (dynamisches Feld).
+	/// Angelegt werden sie auf der Maske selbst (dynamisches Feld) oder hier mit Neu (Modul, Formular, Reiter, Typ, Name).
 	/// </summary>
 	public class DynSynapseForm : StammdatenListe
 	{
-		private readonly Label lbOrt;
+		private readonly TextBox[] tbOrt;
 		private readonly TextBox tbBeschriftung;
 		private readonly TextBox tbPfad;
 		private readonly TextBox tbKlasse;
@@ -24,7 +24,7 @@ namespace Fenvito.Customizing
 
 		public DynSynapseForm(User user) : base("Dynamische Steuerelemente", "Formular", "Reiter", "Name")
 		{
-			lbOrt = Feld("Steuerelement", new Label { AutoSize = false, Height = 36 });
+			tbOrt = new[] { Feld("Modul", new TextBox()), Feld("Formular", new TextBox()), Feld("Reiter", new TextBox()), Feld("Typ", new TextBox()), Feld("Name", new TextBox()) };
 			tbBeschriftung = Feld("Beschriftung", new TextBox());
 			tbPfad = Feld("Bibliothek", new TextBox());
 			tbKlasse = Feld("Klasse", new TextBox());
@@ -40,11 +40,14 @@ namespace Fenvito.Customizing
 
 		protected override void Anzeigen(int ID)
 		{
-			lbOrt.Text = tbBeschriftung.Text = tbPfad.Text = tbKlasse.Text = tbBeschreibung.Text = "";
+			foreach (TextBox tb in tbOrt)
+				tb.Text = "";
+			tbBeschriftung.Text = tbPfad.Text = tbKlasse.Text = tbBeschreibung.Text = "";
 			cbEnabled.Checked = false;
 			foreach (IList z in dbConn.getmore("SELECT aModul,aFormular,aKartei,aTyp,aName,aBeschriftung,aPfad,aKlasse,aBeschreibung,bSynapseEnabled FROM dynsynapse WHERE DynSynapseID=?", new Parameter("id", ID)))
 			{
-				lbOrt.Text = z[0] + " / " + z[1] + " / " + z[2] + "\n" + z[3] + " " + z[4];
+				for (int i = 0; i < tbOrt.Length; i++)
+					tbOrt[i].Text = "" + z[i];
 				tbBeschriftung.Text = "" + z[5];
 				tbPfad.Text = "" + z[6];
 				tbKlasse.Text = "" + z[7];
@@ -55,13 +58,15 @@ namespace Fenvito.Customizing
 
 		protected override int Übernehmen(int ID)
 		{
-			// neue Steuerelemente entstehen auf der Maske; hier wird nur ein vorhandenes geändert
-			if (ID == 0)
-				return 0;
-			dbConn.UpdateValues("dynsynapse", "DynSynapseID=" + ID,
+			Parameter[] werte = {
+				new Parameter("aModul", tbOrt[0].Text.Trim()), new Parameter("aFormular", tbOrt[1].Text.Trim()), new Parameter("aKartei", tbOrt[2].Text.Trim()),
+				new Parameter("aTyp", tbOrt[3].Text.Trim()), new Parameter("aName", tbOrt[4].Text.Trim()),
 				new Parameter("aBeschriftung", tbBeschriftung.Text.Trim()), new Parameter("aPfad", tbPfad.Text.Trim()),
 				new Parameter("aKlasse", tbKlasse.Text.Trim()), new Parameter("aBeschreibung", tbBeschreibung.Text),
-				new Parameter("bSynapseEnabled", cbEnabled.Checked));
+				new Parameter("bSynapseEnabled", cbEnabled.Checked) };
+			if (ID == 0)
+				return dbConn.InsertValues_ID("dynsynapse", werte);
+			dbConn.UpdateValues("dynsynapse", "DynSynapseID=" + ID, werte);
 			return ID;
 		}
 

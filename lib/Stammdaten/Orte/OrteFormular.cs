@@ -6,8 +6,8 @@ using WindowsControlLibrary.Globalization;
 namespace Stammdaten.Orte
 {
 	/// <summary>
-	/// Datei > Stammdaten > Orte: die Orte (Tabelle ort) mit Postleitzahl, Vorwahl, Land und Bundesland, über die
-	/// Datenklasse Ort. Als Auswahl (OrtePicker) zeigt sie die Orte eines Landes, die mit dem Suchtext beginnen
+	/// Datei > Stammdaten > Orte: die Orte (Tabelle ort) mit Postleitzahl, Vorwahl, Land und Bundesland (die des gewählten
+	/// Landes), über die Datenklasse Ort. Als Auswahl (OrtePicker) zeigt sie die Orte eines Landes, die mit dem Suchtext beginnen
 	/// (Name oder PLZ); ein Doppelklick übernimmt den gewählten Ort (Ort) und schließt mit OK. Das Intervall der
 	/// Quellensteuerorte, das der Picker mitgibt, filtert die Liste nicht.
 	/// </summary>
@@ -20,6 +20,7 @@ namespace Stammdaten.Orte
 		private readonly TextBox tbPLZ;
 		private readonly TextBox tbVorwahl;
 		private readonly ComboBox cobLand;
+		private readonly ComboBox cobBundesland;
 		private Ort ort;
 
 		public OrteFormular() : this(false, "", 0, -1)
@@ -38,6 +39,16 @@ namespace Stammdaten.Orte
 			cobLand.Items.Add(new DictionaryEntry(0, ""));
 			foreach (IList z in dbConn.getmore("SELECT LandID,aLandname FROM land ORDER BY aLandname"))
 				cobLand.Items.Add(new DictionaryEntry(System.Convert.ToInt32(z[0]), "" + z[1]));
+			cobBundesland = Feld("Bundesland", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Value" });
+			// die Bundesländer des gewählten Landes
+			cobLand.SelectedIndexChanged += delegate
+			{
+				cobBundesland.Items.Clear();
+				cobBundesland.Items.Add(new DictionaryEntry(0, ""));
+				foreach (IList z in dbConn.getmore("SELECT BundID,aBundname FROM bundesland WHERE LandID=@land ORDER BY aBundname", new Parameter("land", Schlüssel(cobLand))))
+					cobBundesland.Items.Add(new DictionaryEntry(System.Convert.ToInt32(z[0]), "" + z[1]));
+				cobBundesland.SelectedIndex = 0;
+			};
 			if (auswahl)
 				lvListe.DoubleClick += delegate
 				{
@@ -68,10 +79,21 @@ namespace Stammdaten.Orte
 			tbPLZ.Text = ort == null ? "" : ort.PLZ;
 			tbVorwahl.Text = ort == null ? "" : ort.Vorwahl;
 			int land = ort == null ? landID : ort.LandID;
-			cobLand.SelectedIndex = 0;
-			foreach (DictionaryEntry e in cobLand.Items)
-				if ((int)e.Key == land)
-					cobLand.SelectedItem = e;
+			Wählen(cobLand, land);
+			Wählen(cobBundesland, ort == null ? 0 : ort.BundeslandID);
+		}
+
+		private static void Wählen(ComboBox cob, int schlüssel)
+		{
+			cob.SelectedIndex = 0;
+			foreach (DictionaryEntry e in cob.Items)
+				if ((int)e.Key == schlüssel)
+					cob.SelectedItem = e;
+		}
+
+		private static int Schlüssel(ComboBox cob)
+		{
+			return cob.SelectedItem == null ? 0 : (int)((DictionaryEntry)cob.SelectedItem).Key;
 		}
 
 		protected override int Übernehmen(int ID)
@@ -82,7 +104,8 @@ namespace Stammdaten.Orte
 			o.Ortsname = tbOrt.Text.Trim();
 			o.PLZ = tbPLZ.Text.Trim();
 			o.Vorwahl = tbVorwahl.Text.Trim();
-			o.LandID = (int)((DictionaryEntry)cobLand.SelectedItem).Key;
+			o.LandID = Schlüssel(cobLand);
+			o.BundeslandID = Schlüssel(cobBundesland);
 			o.Save();
 			o.LeaveEditmode();
 			return o.ID;
