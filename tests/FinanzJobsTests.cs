@@ -228,5 +228,22 @@ namespace Tests
 				Assert.Equal(new[] { "tpBuchungen" }, B.Feld<TabControl>(form, "tcFiBuDaten").TabPages.Cast<TabPage>().Select(t => t.Name));
 			}
 		}
+
+		// D4 Job: Rechnungswesen > Auswertungen > Kontenblätter prints, as the cost-centre account sheets do, the chosen
+		// account of the periods, or without a choice all ledger accounts from the first to the last.
+		[Fact]
+		public void AccountSheetsPrintTheChosenOrAllAccounts()
+		{
+			using (B.Buchhaltung b = new B.Buchhaltung())
+			using (AuswertungModul.KontenblätterFormular form = new AuswertungModul.KontenblätterFormular(b.User))
+			{
+				form.Show();
+				object Wert(string name) => ((System.Collections.ArrayList)B.Aufrufen(form, "DruckParameter")).Cast<FormularModul.FormParam>().Single(p => p.name == name).val;
+				Assert.Equal(new object[] { b.März, 1200, 8400 }, new[] { Wert("PeriodeID1"), Wert("KontoID1"), Wert("KontoID2") });
+				ListView konten = B.Feld<AuswertungModul.KontenSuchPanel>(form, "ucSuchPanel").SachKontoListView;
+				konten.Items.Cast<ListViewItem>().Single(i => i.Text == "4900").Selected = true;
+				Assert.Equal(new object[] { 4900, 4900 }, new[] { Wert("KontoID1"), Wert("KontoID2") });
+			}
+		}
 	}
 }

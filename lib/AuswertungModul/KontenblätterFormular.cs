@@ -1,10 +1,13 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 using CallaTia;
 using FiBuModul.Base;
 using FiBuModul.Buchungsperiode;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Sachkonto;
+using Fenvito.Mailing;
+using FormularModul;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -16,7 +19,8 @@ namespace AuswertungModul
 	/// <summary>
 	/// Die Kontenblätter: links die Kontensuche (KontenSuchPanel, Sachkonten mit Perioden von/bis), rechts das
 	/// Kontenblatt des gewählten Sachkontos (KontenblätterSuchPanel: seine Buchungen der Perioden, Umsätze und
-	/// Salden), wie die Kostenstellen-Kontenblätter (KstKontenblätterFormular) aufgebaut.
+	/// Salden), wie die Kostenstellen-Kontenblätter (KstKontenblätterFormular) aufgebaut und wie sie gedruckt: das
+	/// gewählte Konto oder, ohne Wahl, alle Sachkonten der Perioden (Formular Modul 10, Maske 1, Untermaske 16).
 	/// </summary>
 	public class KontenblätterFormular : ZephirBaseForm
 	{
@@ -26,6 +30,7 @@ namespace AuswertungModul
 		private KontenblätterSuchPanel ucKontenblätterSuchPanel;
 		private GeschaeftsJahr jahr;
 		private SachKonto konto;
+		private readonly MailMessage emh = new MailMessage { Betreff = "Kontenblätter", Anhang = "Kontenblatt" };
 
 		public KontenblätterFormular(User user)
 			: this(user, false)
@@ -115,6 +120,46 @@ namespace AuswertungModul
 			ucKontenblätterSuchPanel.Konto = konto;
 			ucKontenblätterSuchPanel.Jahr = jahr;
 			ucKontenblätterSuchPanel.SucheBeginnen();
+		}
+
+		protected override void Drucken()
+		{
+			try
+			{
+				PreviewForm frm = new PreviewForm(user, 10, 1, 16, 0, DruckParameter(), null, emh, null);
+				frm.Caption = Sprachtools.Translate("Kontenblätter") + " : " + (konto != null ? konto.KontoNr.ToString() : SachKonto.ErstesKonto().KontoNr + " - " + SachKonto.LetztesKonto().KontoNr);
+				WindowsControlLibrary.Base.MdiHelper.AddChild(frm, this);
+			}
+			catch (ApplicationException ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+		}
+
+		/// <summary>
+		/// Die Parameter des Drucks: die Perioden von/bis, das gewählte Konto (sonst das erste bis letzte Sachkonto), Mandant,
+		/// Geschäftsjahr und die Druckeinstellungen der Auswertungen, wie beim Druck der Kostenstellen-Kontenblätter.
+		/// </summary>
+		private ArrayList DruckParameter()
+		{
+			if (ucSuchPanel.PeriodeVon.BuchPeriode == null || ucSuchPanel.PeriodeBis.BuchPeriode == null)
+				throw new ApplicationException(Sprachtools.Translate("Bitte wählen Sie einen gültigen Zeitraum aus!"));
+			AuswertungEinrichtung ae = AuswertungEinrichtung.GetEinrichtung(user);
+			ArrayList al = new ArrayList();
+			al.Add(new FormParam("PeriodeID1", ucSuchPanel.PeriodeVon.PeriodeID));
+			al.Add(new FormParam("PeriodeID2", ucSuchPanel.PeriodeBis.PeriodeID));
+			al.Add(new FormParam("KontoID1", konto != null ? konto.KontoNr : SachKonto.ErstesKonto().KontoNr));
+			al.Add(new FormParam("KontoID2", konto != null ? konto.KontoNr : SachKonto.LetztesKonto().KontoNr));
+			al.Add(new FormParam("Mandant", user.Mandant.Firma1 + " " + user.Mandant.Firma2));
+			al.Add(new FormParam("Währung", "EURO"));
+			al.Add(new FormParam("GeschäftsjahrID", ucSuchPanel.PeriodeVon.BuchPeriode.JahrID));
+			al.Add(new FormParam("KundenKZ", KontoArt.Kunde.Bezeichnung));
+			al.Add(new FormParam("LieferantenKZ", KontoArt.Lieferant.Bezeichnung));
+			al.Add(new FormParam("Druckdatum", ae.Druckdatum));
+			al.Add(new FormParam("Druckzeit", ae.Druckzeit));
+			al.Add(new FormParam("SKR", FiBuParameter.GetFibuParameter().SKR.ID));
+			al.Add(new FormParam("SeiteJeKonto", ae.SeiteJeKonto));
+			return al;
 		}
 
 		protected override DatabaseLibrary.Base.IDatensatz Datensatz
