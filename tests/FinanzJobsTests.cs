@@ -245,5 +245,19 @@ namespace Tests
 				Assert.Equal(new object[] { 4900, 4900 }, new[] { Wert("KontoID1"), Wert("KontoID2") });
 			}
 		}
+
+		// D1 Rule: an account number typed into the ledger-account picker (the cash entry's contra account) finds the
+		// account of that number.
+		[Fact]
+		public void AccountNumberTypedIntoPickerFindsItsAccount()
+		{
+			using (B.Buchhaltung b = new B.Buchhaltung())
+			using (SachKontoPicker picker = new SachKontoPicker { User = b.User })
+			{
+				B.Feld<TextBox>(picker, "tbNummer").Text = "8400";
+				Assert.True(picker.ValidateAndAcceptChanges());
+				Assert.Equal("Erlöse 19 % USt", picker.Konto.Bezeichnung);
+			}
+		}
 	}
 }

@@ -180,11 +180,10 @@ namespace FiBuModul.Sachkonto
 		protected override void PickerValidating()
 		{
 			// Empty text clears the selection; any other text must parse as an Int32 account
-			// number.
+			// number, which is looked up by number (not as the account's ID).
 			if (tbNummer.Text != "")
 			{
-				this.Konto = KontoFactory.CreateKonto(this.User, 
-                    Int32.Parse(tbNummer.Text), KontoArt.Sachkonto);
+				this.Konto = SachKonto.SachKontoLaden(Int32.Parse(tbNummer.Text));
 			}
 			else
 			{
