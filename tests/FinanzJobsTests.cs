@@ -259,5 +259,37 @@ namespace Tests
 				Assert.Equal("Erlöse 19 % USt", picker.Konto.Bezeichnung);
 			}
 		}
+
+		// D6 Job: Management > Aufgaben: a task entered with assignee, project, start and end dates and planned hours keeps them
+		// (a new task is created with the default assignee and then given the one chosen).
+		[Fact]
+		public void TaskKeepsAssigneeProjectDateAndHours()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("kategorien", new Parameter("KategorienID", 7), new Parameter("aBez", "Aufgaben"), new Parameter("lft", 1), new Parameter("rgt", 2), new Parameter("root", 7));
+				m.Db.Conn.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 1), new Parameter("Jahr", 2026));
+				m.Db.Conn.InsertValues("personal", new Parameter("PersID", 1), new Parameter("aName", "Bearbeiter"), new Parameter("UJahresabschlussID", 1));
+				m.Db.Conn.InsertValues("personal", new Parameter("PersID", 2), new Parameter("aName", "Meier"), new Parameter("aVName", "Anna"), new Parameter("UJahresabschlussID", 1));
+				int projekt = m.Db.Conn.InsertValues_ID("projekte", new Parameter("Nummer", 20), new Parameter("aBezeichnung", "Messe"));
+				using (ProjektModul.Aufgaben.AufgabenFormular form = new ProjektModul.Aufgaben.AufgabenFormular())
+				{
+					form.Show();
+					B.Feld<TextBox>(form, "tbBezeichnung").Text = "Stand aufbauen";
+					B.Feld<ComboBox>(form, "cobBearbeiter").SelectedIndex = 2;
+					B.Feld<ComboBox>(form, "cobProjekt").SelectedIndex = 1;
+					DateTimePicker start = B.Feld<DateTimePicker>(form, "dtStart");
+					start.Value = new DateTime(2026, 3, 2);
+					start.Checked = true;
+					B.Feld<DateTimePicker>(form, "dtAbschluss").Value = new DateTime(2026, 3, 6);
+					B.Feld<DateTimePicker>(form, "dtAbschluss").Checked = true;
+					B.Feld<NumericUpDown>(form, "numStunden").Value = 12.5m;
+					form.Speichern();
+					ProjektModul.Aufgaben.Aufgabe a = new ProjektModul.Aufgaben.Aufgabe(form.AktuelleID);
+					Assert.Equal(new object[] { 2, projekt, new DateTime(2026, 3, 2), new DateTime(2026, 3, 6), 12.5m },
+						new object[] { a.Bearbeiter.ID, a.Projekt.ID, a.Start.Date, a.Abschluss.Date, a.StundenSoll });
+				}
+			}
+		}
 	}
 }

@@ -1,13 +1,16 @@
+using System;
 using System.Collections;
 using System.Windows.Forms;
+using DatabaseLibrary;
+using PersonalModul;
 using Stammdaten;
 using WindowsControlLibrary.Globalization;
 
 namespace ProjektModul.Aufgaben
 {
 	/// <summary>
-	/// Management > Aufgaben: die Aufgaben (Tabelle aufgaben) mit Nummer, Bezeichnung, Beschreibung, Status, Priorität
-	/// und Fortschritt, über die Datenklasse Aufgabe. Als Auswahl (AufgabenPicker) übernimmt ein Doppelklick die
+	/// Management > Aufgaben: die Aufgaben (Tabelle aufgaben) mit Nummer, Bezeichnung, Beschreibung, Status, Priorität,
+	/// Fortschritt, Bearbeiter (Personal), Projekt, Start, Abschluss und Soll-Stunden, über die Datenklasse Aufgabe. Als Auswahl (AufgabenPicker) übernimmt ein Doppelklick die
 	/// gewählte Aufgabe (Aufgabe) und schließt mit OK.
 	/// </summary>
 	public class AufgabenFormular : StammdatenListe
@@ -17,6 +20,11 @@ namespace ProjektModul.Aufgaben
 		private readonly ComboBox cobStatus;
 		private readonly ComboBox cobPriorität;
 		private readonly NumericUpDown numFortschritt;
+		private readonly ComboBox cobBearbeiter;
+		private readonly ComboBox cobProjekt;
+		private readonly DateTimePicker dtStart;
+		private readonly DateTimePicker dtAbschluss;
+		private readonly NumericUpDown numStunden;
 		private Aufgabe aufgabe;
 
 		public AufgabenFormular() : this(false)
@@ -32,6 +40,11 @@ namespace ProjektModul.Aufgaben
 			cobPriorität = Feld("Priorität", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
 			cobPriorität.Items.AddRange(AufgabenPriorität.GetValues());
 			numFortschritt = Feld("Fortschritt (%)", new NumericUpDown { Maximum = 100 });
+			cobBearbeiter = Feld("Bearbeiter", Auswahl("SELECT PersID, CONCAT(aName,' ',aVName) FROM personal ORDER BY aName, aVName"));
+			cobProjekt = Feld("Projekt", Auswahl("SELECT ProjektID, aBezeichnung FROM projekte ORDER BY aBezeichnung"));
+			dtStart = Feld("Start", new DateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Short });
+			dtAbschluss = Feld("Abschluss", new DateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Short });
+			numStunden = Feld("Stunden (Soll)", new NumericUpDown { Maximum = 100000, DecimalPlaces = 2 });
 			if (Picker)
 				lvListe.DoubleClick += delegate
 				{
@@ -43,6 +56,34 @@ namespace ProjektModul.Aufgaben
 				};
 			Laden();
 		}
+
+		/// <summary>Eine Auswahlliste (ID, Text) mit leerem Eintrag vorn.</summary>
+		private ComboBox Auswahl(string Sql)
+		{
+			ComboBox cob = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Value" };
+			cob.Items.Add(new DictionaryEntry(0, ""));
+			foreach (IList z in dbConn.getmore(Sql))
+				cob.Items.Add(new DictionaryEntry(Convert.ToInt32(z[0]), "" + z[1]));
+			return cob;
+		}
+
+		private static void Wählen(ComboBox cob, int ID)
+		{
+			cob.SelectedIndex = 0;
+			foreach (DictionaryEntry e in cob.Items)
+				if ((int)e.Key == ID)
+					cob.SelectedItem = e;
+		}
+
+		private static int Schlüssel(ComboBox cob) => cob.SelectedItem == null ? 0 : (int)((DictionaryEntry)cob.SelectedItem).Key;
+
+		private static void Datum(DateTimePicker dt, ZephirDate wert)
+		{
+			dt.Value = wert == null ? DateTime.Today : wert.Date;
+			dt.Checked = wert != null;
+		}
+
+		private static ZephirDate Datum(DateTimePicker dt) => dt.Checked ? new ZephirDate(dt.Value.Date) : null;
 
 		/// <summary>Die gewählte (oder zuletzt gespeicherte) Aufgabe.</summary>
 		public Aufgabe Aufgabe => aufgabe;
@@ -75,6 +116,11 @@ namespace ProjektModul.Aufgaben
 			cobStatus.SelectedItem = aufgabe == null ? AufgabenStatus.Neu : aufgabe.Aufgabenstatus;
 			cobPriorität.SelectedItem = aufgabe == null ? AufgabenPriorität.Normal : aufgabe.Aufgabenpriorität;
 			numFortschritt.Value = aufgabe == null ? 0 : aufgabe.Fortschritt;
+			Wählen(cobBearbeiter, aufgabe?.Bearbeiter == null ? 0 : aufgabe.Bearbeiter.ID);
+			Wählen(cobProjekt, aufgabe?.Projekt == null ? 0 : aufgabe.Projekt.ID);
+			Datum(dtStart, aufgabe?.Start);
+			Datum(dtAbschluss, aufgabe?.Abschluss);
+			numStunden.Value = aufgabe == null ? 0 : aufgabe.StundenSoll;
 		}
 
 		protected override int Übernehmen(int ID)
@@ -87,7 +133,16 @@ namespace ProjektModul.Aufgaben
 			a.Aufgabenstatus = (AufgabenStatus)cobStatus.SelectedItem;
 			a.Aufgabenpriorität = (AufgabenPriorität)cobPriorität.SelectedItem;
 			a.Fortschritt = (int)numFortschritt.Value;
+			a.Bearbeiter = Schlüssel(cobBearbeiter) == 0 ? null : new Personal(Schlüssel(cobBearbeiter));
+			a.Projekt = Schlüssel(cobProjekt) == 0 ? null : new Projekt(Schlüssel(cobProjekt));
+			a.Start = Datum(dtStart);
+			a.Abschluss = Datum(dtAbschluss);
+			a.StundenSoll = numStunden.Value;
+			bool neu = a.IsNew;
 			a.Save();
+			// eine neue Aufgabe wird mit dem Standardbearbeiter angelegt (Aufgabe.GetSaveFields); der gewählte folgt
+			if (neu && a.Bearbeiter != null)
+				a.Save();
 			a.LeaveEditmode();
 			return a.ID;
 		}
