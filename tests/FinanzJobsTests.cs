@@ -291,5 +291,29 @@ namespace Tests
 				}
 			}
 		}
+
+		// D8 Job: Datei > Dienste > Mehrwertsteuerumstellung: the changeover of the normal rate (19 to 16) makes the new
+		// input-tax key under the key number given, with the new input-tax account created as a copy of the old one, and
+		// makes them the set-up's standard key and account.
+		[Fact]
+		public void VatChangeoverMakesNewKeyWithNewAccount()
+		{
+			using (B.Buchhaltung b = new B.Buchhaltung())
+			{
+				b.M.Db.Conn.nonquery("UPDATE fibuparameter SET KontoVorsteuer=(SELECT SachkontoID FROM sachkonto WHERE Nummer=1576)");
+				B.Buchhaltung.Zurücksetzen();
+				var umstellung = new WaWi.MehrwertsteuerUmstellung.Mehrwertsteuerumstellung(false, FiBuParameter.GetFibuParameter())
+				{
+					AlterSteuersatz = 19m, NeuerSteuersatz = 16m, StSchlNrEinkaufNeu = 508, VorsteuerAlt = 1576, VorsteuerNeu = 1575
+				};
+				umstellung.ÜbernehmenInFiBu();
+				DB_Connection db = b.M.Db.Conn;
+				int konto = Convert.ToInt32(db.getScalar("SELECT SachkontoID FROM sachkonto WHERE Nummer=1575"));
+				Assert.Equal("Vorsteuer 16%", Convert.ToString(db.getScalar("SELECT aBezeichnung FROM sachkonto WHERE Nummer=1575")));
+				Assert.Equal("16.000000/" + konto, Convert.ToString(db.getScalar("SELECT CONCAT(fpSteuersatz,'/',VstKonto) FROM steuerschluessel WHERE Nummer=508")));
+				Assert.Equal(db.getScalar("SELECT CONCAT(SteuerschluesselID,'/',VstKonto) FROM steuerschluessel WHERE Nummer=508"),
+					db.getScalar("SELECT CONCAT(StSchlEinkaufID,'/',KontoVorsteuer) FROM fibuparameter"));
+			}
+		}
 	}
 }

@@ -198,7 +198,8 @@ namespace WaWi.MehrwertsteuerUmstellung
 			get { return null; }
 		}
 
-		/// <summary>Steuersätze und Datum der Umstellung, die Standardschlüssel und MwSt-/Vorsteuerkonto der FiBu-Parameter.</summary>
+		/// <summary>Steuersätze und Datum der Umstellung, die Standardschlüssel und die alten Konten (Erlöse, Kosten, MwSt, MwSt
+		/// nicht fällig, Vorsteuer, Skonti) der FiBu-Parameter und des Verkaufsschlüssels.</summary>
 		protected override void MaskenLaden()
 		{
 			FiBuParameter fibuParam = FiBuParameter.GetFibuParameter();
@@ -211,6 +212,11 @@ namespace WaWi.MehrwertsteuerUmstellung
 			this.ucStSchlVerkaufAltNormal.Steuerschlüssel = fibuParam.SteuerschlüsselVerkauf;
 			this.tbMwStaltNormal.Value = fibuParam.MwStkonto != null ? fibuParam.MwStkonto.KontoNr : 0;
 			this.tbVorstaltNormal.Value = fibuParam.Vorsteuerkonto != null ? fibuParam.Vorsteuerkonto.KontoNr : 0;
+			this.tbErlösealtNormal.Value = fibuParam.Erlöskonto != null ? fibuParam.Erlöskonto.KontoNr : 0;
+			this.tbKostenaltNormal.Value = fibuParam.Kostenkonto != null ? fibuParam.Kostenkonto.KontoNr : 0;
+			this.tbMwStNFaltNormal.Value = fibuParam.SteuerschlüsselVerkauf?.MwStNFKonto != null ? fibuParam.SteuerschlüsselVerkauf.MwStNFKonto.KontoNr : 0;
+			this.tbSkontiKualtNormal.Value = fibuParam.KuSkontikonto != null ? fibuParam.KuSkontikonto.KontoNr : 0;
+			this.tbSkontiLialtNormal.Value = fibuParam.LiSkontikonto != null ? fibuParam.LiSkontikonto.KontoNr : 0;
 		}
 
 		/// <summary>
@@ -231,6 +237,18 @@ namespace WaWi.MehrwertsteuerUmstellung
 				item.Umstellungsdatum = this.gesamtumstellung.Umstellungsdatum;
 				item.AlterSteuersatz = item.Ermäßigt ? this.gesamtumstellung.AlterSteuersatzErmäßigt : this.gesamtumstellung.AlterSteuersatzNormal;
 				item.NeuerSteuersatz = item.Ermäßigt ? this.gesamtumstellung.NeuerSteuersatzErmäßigt : this.gesamtumstellung.NeuerSteuersatzNormal;
+				if (item.Ermäßigt)
+					continue;
+				// die geprüften neuen Schlüsselnummern und Konten des Normalsatzes
+				item.StSchlNrEinkaufNeu = this.tbStSchlNeuEKNormal.Value;
+				item.StSchlNrVerkaufNeu = this.tbStSchlNeuVKNormal.Value;
+				item.ErlöseAlt = this.tbErlösealtNormal.Value; item.ErlöseNeu = this.tbErlöseneuNormal.Value;
+				item.KostenAlt = this.tbKostenaltNormal.Value; item.KostenNeu = this.tbKostenneuNormal.Value;
+				item.MwStAlt = this.tbMwStaltNormal.Value; item.MwStNeu = this.tbMwStneuNormal.Value;
+				item.MwStNFAlt = this.tbMwStNFaltNormal.Value; item.MwStNFNeu = this.tbMwStNFneuNormal.Value;
+				item.VorsteuerAlt = this.tbVorstaltNormal.Value; item.VorsteuerNeu = this.tbVorstneuNormal.Value;
+				item.SkontiKuAlt = this.tbSkontiKualtNormal.Value; item.SkontiKuNeu = this.tbSkontiKuneuNormal.Value;
+				item.SkontiLiAlt = this.tbSkontiLialtNormal.Value; item.SkontiLiNeu = this.tbSkontiLineuNormal.Value;
 			}
 
 			DB_Connection dbConn = User.Current.Datenbankverbindung;

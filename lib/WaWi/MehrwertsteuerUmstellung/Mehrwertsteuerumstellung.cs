@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using DatabaseLibrary;
+using FiBuModul.Base;
 using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Sachkonto;
 using FiBuModul.Steuerschlüssel;
 using WaWi.Belege.Base;
 using WaWi.Belege.Interfaces;
@@ -34,6 +36,12 @@ namespace WaWi.MehrwertsteuerUmstellung
 		public decimal ReferenzAlterSteuersatz;
 		public decimal ReferenzNeuerSteuersatz;
 		public ZephirDate Umstellungsdatum;
+
+		//Nummern der neuen Schlüssel (0: die des alten) und Kontonummern alt/neu der Maske (0: keins); fehlt ein neues
+		//Konto, wird es als Kopie des alten angelegt (wie die Umstellung 2007) und dem neuen Schlüssel gegeben
+		public int StSchlNrEinkaufNeu, StSchlNrVerkaufNeu;
+		public int ErlöseAlt, ErlöseNeu, KostenAlt, KostenNeu, MwStAlt, MwStNeu, MwStNFAlt, MwStNFNeu, VorsteuerAlt, VorsteuerNeu,
+			SkontiKuAlt, SkontiKuNeu, SkontiLiAlt, SkontiLiNeu;
 
 		public Mehrwertsteuerumstellung(bool ermäßigt, FiBuParameter FibuParam)
 		{
@@ -70,6 +78,10 @@ namespace WaWi.MehrwertsteuerUmstellung
 					fibuParam.SteuerschlüsselEinkauf = ek;
 				if (vk != null && fibuParam.SteuerschlüsselVerkauf != null && fibuParam.SteuerschlüsselVerkauf.Steuersatz == AlterSteuersatz)
 					fibuParam.SteuerschlüsselVerkauf = vk;
+				if (vk != null && vk.MwStKonto != null && MwStNeu > 0)
+					fibuParam.MwStkonto = vk.MwStKonto;
+				if (ek != null && ek.VstKonto != null && VorsteuerNeu > 0)
+					fibuParam.Vorsteuerkonto = ek.VstKonto;
 				fibuParam.Save();
 				fibuParam.LeaveEditmode();
 			}
@@ -85,11 +97,35 @@ namespace WaWi.MehrwertsteuerUmstellung
 			neu = new Steuerschlüssel(alt);
 			neu.Steuersatz = NeuerSteuersatz;
 			neu.Bezeichnung = (Verkauf ? "Umsatzsteuer " : "Vorsteuer ") + NeuerSteuersatz + "%";
+			if ((Verkauf ? StSchlNrVerkaufNeu : StSchlNrEinkaufNeu) > 0)
+				neu.StSchlNr = Verkauf ? StSchlNrVerkaufNeu : StSchlNrEinkaufNeu;
+			neu.Erlöskonto = Konto(ErlöseNeu, ErlöseAlt, null) ?? neu.Erlöskonto;
+			neu.Kostenkonto = Konto(KostenNeu, KostenAlt, null) ?? neu.Kostenkonto;
+			neu.MwStKonto = Konto(MwStNeu, MwStAlt, "Umsatzsteuer ") ?? neu.MwStKonto;
+			neu.MwStNFKonto = Konto(MwStNFNeu, MwStNFAlt, "Umsatzsteuer n. fällig ") ?? neu.MwStNFKonto;
+			neu.VstKonto = Konto(VorsteuerNeu, VorsteuerAlt, "Vorsteuer ") ?? neu.VstKonto;
+			neu.SkontoKonto = (Verkauf ? Konto(SkontiKuNeu, SkontiKuAlt, null) : Konto(SkontiLiNeu, SkontiLiAlt, null)) ?? neu.SkontoKonto;
 			neu.Save();
 
 			//Sachkonten, die den alten Schlüssel tragen, auf den neuen setzen
 			dbConn.nonquery("UPDATE sachkonto SET StSchl = ? WHERE StSchl = ?", new Parameter("neu", neu.ID), new Parameter("alt", alt.ID));
 			return neu;
+		}
+
+		//Das Sachkonto der neuen Nummer; fehlt es, eine Kopie des alten unter der neuen Nummer (Steuerkonten mit dem neuen Satz
+		//in der Bezeichnung). Ohne neue Nummer null.
+		private IKontoInterface Konto(int Neu, int Alt, string Bezeichnung)
+		{
+			if (Neu <= 0)
+				return null;
+			if (dbConn.getScalar("SELECT SachkontoID FROM sachkonto WHERE Nummer = ? AND SKRNummer = ?", new Parameter("Nummer", Neu), new Parameter("SKRNummer", fibuParam.SKR.ID)) != null)
+				return SachKonto.SachKontoLaden(Neu);
+			SachKonto konto = new SachKonto(SachKonto.SachKontoLaden(Alt));
+			konto.KontoNr = Neu;
+			if (Bezeichnung != null)
+				konto.Bezeichnung = Bezeichnung + NeuerSteuersatz + "%";
+			konto.Save_and_LeaveEditmode();
+			return konto;
 		}
 
 		//Alte und neue Steuerschlüssel der Umstellung laden (Einkauf und Verkauf)
