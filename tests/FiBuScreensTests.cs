@@ -315,7 +315,7 @@ namespace Tests
 					Feld<Control>(form, "cobStSatzErmäßigtNeu").Text = "5";
 					Feld<CheckBox>(form, "cbErmäßigung").Checked = false;
 					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbStSchlNeuVKNormal").Value = 4;
-					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbStSchlNeuEKNormal").Value = 8;
+					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbStSchlNeuEKNormal").Value = 508;
 					int konto = 1000;
 					foreach (FieldInfo f in form.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.Name.EndsWith("Normal") && f.FieldType == typeof(WindowsControlLibrary.SpecialControls.IntegerTextBox) && !f.Name.StartsWith("tbStSchl")))
 						((WindowsControlLibrary.SpecialControls.IntegerTextBox)f.GetValue(form)).Value = ++konto;

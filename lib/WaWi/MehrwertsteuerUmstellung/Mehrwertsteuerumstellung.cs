@@ -113,19 +113,26 @@ namespace WaWi.MehrwertsteuerUmstellung
 		}
 
 		//Das Sachkonto der neuen Nummer; fehlt es, eine Kopie des alten unter der neuen Nummer (Steuerkonten mit dem neuen Satz
-		//in der Bezeichnung). Ohne neue Nummer null.
+		//in der Bezeichnung). Ohne neue Nummer oder ohne beide Konten null.
 		private IKontoInterface Konto(int Neu, int Alt, string Bezeichnung)
 		{
 			if (Neu <= 0)
 				return null;
-			if (dbConn.getScalar("SELECT SachkontoID FROM sachkonto WHERE Nummer = ? AND SKRNummer = ?", new Parameter("Nummer", Neu), new Parameter("SKRNummer", fibuParam.SKR.ID)) != null)
+			if (Vorhanden(Neu))
 				return SachKonto.SachKontoLaden(Neu);
+			if (!Vorhanden(Alt))
+				return null;
 			SachKonto konto = new SachKonto(SachKonto.SachKontoLaden(Alt));
 			konto.KontoNr = Neu;
 			if (Bezeichnung != null)
 				konto.Bezeichnung = Bezeichnung + NeuerSteuersatz + "%";
 			konto.Save_and_LeaveEditmode();
 			return konto;
+		}
+
+		private bool Vorhanden(int Nummer)
+		{
+			return dbConn.getScalar("SELECT SachkontoID FROM sachkonto WHERE Nummer = ? AND SKRNummer = ?", new Parameter("Nummer", Nummer), new Parameter("SKRNummer", fibuParam.SKR.ID)) != null;
 		}
 
 		//Alte und neue Steuerschlüssel der Umstellung laden (Einkauf und Verkauf)
