@@ -10,6 +10,7 @@ using WaWi.Artikel.Rabatte.Ansichten;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using WindowsControlLibrary.SpecialControls.Einheiten;
@@ -209,6 +210,16 @@ namespace PPS.Planung.Arbeitsgänge
 			this.lvMaterial.ItemBearbeiten += new ListViewEditEventHandler(this.lvMaterial_ItemBearbeiten);
 			this.lvMaterial.ItemLöschen += new ListViewEditEventHandler(this.lvMaterial_ItemLöschen);
 			this.lvMaterial.SelectedIndexChanged += new EventHandler(this.lvMaterial_SelectedIndexChanged);
+			// Neu: Stückliste importiert über die Maske (miStückliste_Click): ihr Eintrag tritt an die Stelle des Eintrags der Materialliste.
+			this.miStückliste = new MenuItem(Sprachtools.Translate("Neu: Stückliste\tStrg+F7"), new EventHandler(this.miStückliste_Click));
+			foreach (MenuItem eintrag in this.lvMaterial.ContextMenu.MenuItems)
+				if (eintrag.Text == this.miStückliste.Text)
+				{
+					this.lvMaterial.ContextMenu.MenuItems.Add(eintrag.Index, this.miStückliste);
+					this.lvMaterial.ContextMenu.MenuItems.Remove(eintrag);
+					break;
+				}
+			this.lvMaterial.ContextMenu.Popup += (s, e) => this.miStückliste.Visible = this.lvMaterial.Enabled && !this.lvMaterial.Protected && this.lvMaterial.AllowNew;
 			Rahmen(this.groupBox6, "groupBox6", "Bemerkung", new Rectangle(0, 0, 10, 90));
 			this.groupBox6.Dock = DockStyle.Bottom;
 			Füllen(this.groupBox6, this.rtbMaterial, "rtbMaterial");
