@@ -82,6 +82,8 @@ namespace Tests
 		[Fact]
 		public void ShiftModelIsMadeCopiedAndDeletedInTheMask()
 		{
+			// Shift 1 is the standard shift (shown as '0'); the model uses the next one.
+			mandant.Db.InsertValues("betriebskalender", new Parameter("BetriebskalendarID", 1), new Parameter("aBezeichnung", "Standard"));
 			int früh = mandant.Db.InsertValues_ID("betriebskalender", new Parameter("aBezeichnung", "Früh"), new Parameter("1_Arbeitstag", 1), new Parameter("2_Arbeitstag", 1));
 			using (SchichtModellFormular maske = new SchichtModellFormular(mandant.User))
 			{
