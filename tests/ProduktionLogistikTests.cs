@@ -117,5 +117,44 @@ namespace Tests
 				maske.Close();
 			}
 		}
+	
+		// E13 Hilfe > Lizenzdatei: without a key the stand-in gives no C2V and takes no licence file; the screen
+		// says so and writes no file.
+		[Fact]
+		public void LicenceFileScreenReportsTheKeyRefusingC2VAndLicenceFile()
+		{
+			string datei = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".c2v");
+			using (CallaTia.LizenzForm form = new CallaTia.LizenzForm(null))
+			{
+				Assert.Contains("keine Schlüsselinformation (C2V)", form.C2VSpeichern(datei));
+				Assert.False(System.IO.File.Exists(datei));
+				Assert.Contains("nicht eingespielt", form.LizenzdateiEinspielen(datei));
+			}
+		}
+	
+		// E10 Logistik > Einrichtung: the newer mask; without the VDA licence its VDA tab is gone, and its save
+		// writes the delivery-call archive path the VDA import reads (GetLieferabrufArchivPfad).
+		[Fact]
+		public void LogisticsSetupMaskSavesTheDeliveryCallArchivePath()
+		{
+			DB_Connection db = mandant.Db;
+			int dienst = db.InsertValues_ID("transportdienste", new Parameter("aBezeichnung", "Spedition Süd"));
+			int art = db.InsertValues_ID("transportarten", new Parameter("glTransportdienstID", dienst), new Parameter("aBezeichnung", "Paket"));
+			db.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 7), new Parameter("Jahr", DateTime.Today.Year));
+			int packer = db.InsertValues_ID("personal", new Parameter("aName", "Packer"), new Parameter("UJahresabschlussID", 7));
+			db.nonquery("DELETE FROM logistikeinrichtung");
+			db.InsertValues("logistikeinrichtung", new Parameter("TransportDienstID", dienst), new Parameter("TransportArtID", art), new Parameter("PackerID", packer));
+			using (Logistik.LogistikEinrichtungFormular form = new Logistik.LogistikEinrichtungFormular())
+			{
+				Assert.DoesNotContain(Feld<TabPage>(form, "tpVDA"), Feld<TabControl>(form, "tcLogistikeinrichtung").TabPages.Cast<TabPage>());
+				MethodInfo schritt(string Name) => typeof(Logistik.LogistikEinrichtungFormular).GetMethod(Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
+				schritt("Bearbeiten").Invoke(form, null);
+				Feld<TextBox>(form, "tbLieferabrufArchivPfad").Text = "L:\\abrufe\\";
+				schritt("DatensatzWurdeVerändert").Invoke(form, null);
+				Assert.True((bool)schritt("Speichern").Invoke(form, null));
+			}
+			Assert.Equal("L:\\abrufe\\", Logistik.LogistikEinrichtung.GetLieferabrufArchivPfad());
+			Assert.Equal(packer, Logistik.LogistikEinrichtung.StandardPacker().ID);
+		}
 	}
 }

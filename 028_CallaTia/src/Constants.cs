@@ -450,6 +450,7 @@
 		/// </summary>
 		VDA = WaWi_VDA,
 		VDALieferabruf = WaWi_VDA,
+		VDA_Lieferabrufe = WaWi_VDA,
 
 		/// <summary>
 		/// Planungsseite (Marketing) der Geschäftspartnermaske: das Produkt WaWi_Marketing
@@ -686,6 +687,7 @@
 		/// Logistik-Einrichtung: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		HandelOrganisation = 0x2020075,
+		LogistikEinrichtungFormular = HandelOrganisation,
 
 		/// <summary>
 		/// Artikeloptionen (globale Optionen der Artikel): eigener Wert, den kein Schlüssel hat

@@ -139,8 +139,8 @@ namespace Fenvito
         {
             try
             {
-                if (!MdiHelper.BeginAddChild(typeof(Logistik.LogistikEinrichtungFromular))) return;
-                Logistik.LogistikEinrichtungFromular logEinr = new Logistik.LogistikEinrichtungFromular();
+                if (!MdiHelper.BeginAddChild(typeof(Logistik.LogistikEinrichtungFormular))) return;
+                Logistik.LogistikEinrichtungFormular logEinr = new Logistik.LogistikEinrichtungFormular();
                 MdiHelper.EndAddChild(logEinr);
             }
             catch (System.Exception ex)
