@@ -112,25 +112,6 @@ namespace Tests
 			}
 		}
 
-		// Produktion > Fertigung > Betriebsdatenerfassung: good quantity, scrap and times reported on a work
-		// step of a released order are added to the position's actual values.
-		[Fact]
-		public void ShopFloorBookingAddsQuantitiesAndTimesToTheWorkStep()
-		{
-			int position = mandant.Position(mandant.Auftrag("FA-B1", Eingesteuert), "10", 1, 100m, 20m, 90m);
-			using (Schnellerfassung form = new Schnellerfassung())
-			{
-				form.Eingeben("FA-B1", "10", "40", "2", "15", "60");
-				Assert.True(form.Buchen(), form.Meldung);
-				form.Eingeben("FA-B1", "10", "10", "", "", "20");
-				Assert.True(form.Buchen(), form.Meldung);
-			}
-			Assert.Equal(50m, Wert(position, "fpIstmenge"));
-			Assert.Equal(2m, Wert(position, "fpAusschuss"));
-			Assert.Equal(15m, Wert(position, "fpRuestzeitIst"));
-			Assert.Equal(80m, Wert(position, "fpIstzeit"));
-		}
-
 		// Rule: as on the terminal, data are taken only for released orders and only on work steps.
 		[Fact]
 		public void ShopFloorBookingIsRefusedForAnOrderNotReleasedOrAMaterialPosition()
@@ -139,12 +120,10 @@ namespace Tests
 			mandant.Position(mandant.Auftrag("FA-B3", Eingesteuert), "20", 6, 5m, 0m, 0m);
 			using (Schnellerfassung form = new Schnellerfassung())
 			{
-				form.Eingeben("FA-B2", "10", "5", "", "", "");
+				form.Eingeben("FA-B2", "10");
 				Assert.False(form.Buchen());
 				Assert.Contains("eingesteuert", form.Meldung);
-				form.Eingeben("FA-B3", "20", "5", "", "", "");
-				Assert.False(form.Buchen());
-				form.Eingeben("FA-B2", "10", "-3", "", "", "");
+				form.Eingeben("FA-B3", "20");
 				Assert.False(form.Buchen());
 			}
 			Assert.Equal(0m, Wert(nichtEingesteuert, "fpIstmenge"));

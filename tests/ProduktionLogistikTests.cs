@@ -156,5 +156,80 @@ namespace Tests
 			Assert.Equal("L:\\abrufe\\", Logistik.LogistikEinrichtung.GetLieferabrufArchivPfad());
 			Assert.Equal(packer, Logistik.LogistikEinrichtung.StandardPacker().ID);
 		}
+	
+		/// <summary>
+		/// A released order (number Nummer, target 100 pieces) with its main position and one work step "10"
+		/// (own work, target time 60 min) as the order mask stores them; returns the work step's position ID.
+		/// </summary>
+		private int EingesteuerterAuftrag(string Nummer)
+		{
+			DB_Connection db = mandant.Db;
+			if (Anzahl("SELECT COUNT(*) FROM ppseinheit") == 0)
+			{
+				db.InsertValues("ppseinheit", new Parameter("EinheitID", 1), new Parameter("KategorieID", 1), new Parameter("fpFaktor", 1m),
+					new Parameter("bDefault", true), new Parameter("aBez", "Stück"), new Parameter("aEinheitenzeichen", "Stk"));
+				db.InsertValues("ppseinheit", new Parameter("EinheitID", 11), new Parameter("KategorieID", 2), new Parameter("fpFaktor", 1m),
+					new Parameter("bDefault", true), new Parameter("aBez", "Minute"), new Parameter("aEinheitenzeichen", "min"));
+				WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
+			}
+			int tech = db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", Nummer), new Parameter("KopieNummer", 1), new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
+			int ag = db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-" + Nummer), new Parameter("aBezeichnung", "Biegen"),
+				new Parameter("bEigenleistbar", 1), new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 1), new Parameter("fpDurchschnittDauerWE", 11));
+			db.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", ag), new Parameter("fpRuestzeitWE", 11), new Parameter("fpDurchlaufzeitWE", 11),
+				new Parameter("fpDurchlaufzeitMaschWE", 11), new Parameter("fpTransportzeitWE", 11), new Parameter("fpLiegezeitWE", 11));
+			int auftrag = db.InsertValues_ID("fertigungsauftrag", new Parameter("TechnologieID", tech), new Parameter("aAuftragnummer", Nummer),
+				new Parameter("fpSollmenge", 100m), new Parameter("fpSollmengeWE", 1), new Parameter("fpZusatzmengeWE", 1), new Parameter("fpMinSollmengeWE", 1), new Parameter("fpAusschussWE", 1),
+				new Parameter("eStatus", WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Eingesteuert.ID), new Parameter("eArt", WindowsControlLibrary.Interfaces.FertigungsauftragArt.Lagerauftrag.ID),
+				new Parameter("Bearbeiter", mandant.User.ID), new Parameter("ErstelltVon", mandant.User.ID), new Parameter("dateAngelegt", DateTime.Now));
+			int haupt = 0;
+			foreach (bool hauptposition in new[] { true, false })
+			{
+				int id = db.InsertValues_ID("fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("OberPositionID", hauptposition ? (object)DBNull.Value : haupt),
+					new Parameter("KomponentenID", hauptposition ? tech : ag), new Parameter("aPositionsNummer", hauptposition ? "1" : "10"),
+					new Parameter("eTyp", (hauptposition ? WindowsControlLibrary.Interfaces.FAPositionsTyp.Technologie : WindowsControlLibrary.Interfaces.FAPositionsTyp.Arbeitsgang).ID),
+					new Parameter("fpSollmenge", 100m), new Parameter("fpSollzeit", hauptposition ? 0m : 60m), new Parameter("fpSollmengeWE", 1), new Parameter("fpIstmengeWE", 1), new Parameter("fpMehrarbeitWE", 1),
+					new Parameter("fpNacharbeitWE", 1), new Parameter("fpAusschussWE", 1), new Parameter("fpEingelagertWE", 1), new Parameter("fpEntnahmeWE", 1),
+					new Parameter("fpMengeEFWE", 1), new Parameter("fpMengeFFWE", 1), new Parameter("fpMengeLagerWE", 1), new Parameter("fpSeriennrMengeWE", 1),
+					new Parameter("fpSollmengeOhneAusschussWE", 1), new Parameter("fpRuestzeitIstWE", 11), new Parameter("fpRuestzeitSollWE", 11),
+					new Parameter("fpSollzeitWE", 11), new Parameter("fpIstzeitWE", 11), new Parameter("fpSollzeitMaschineWE", 11), new Parameter("fpIstzeitMaschineWE", 11));
+				if (hauptposition)
+					haupt = id;
+				else
+					return id;
+			}
+			return 0;
+		}
+
+		// E3 Betriebsdatenerfassung: the quick entry finds the released order's work step and books through the
+		// BDE dialog: 40 reported with 2 scrap and 30 min of the worker reach the position (MengenMelden,
+		// ZeitErfassen) and its history.
+		[Fact]
+		public void ShopFloorEntryBooksThroughTheBdeDialog()
+		{
+			int position = EingesteuerterAuftrag("47110");
+			int header = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-B1"), new Parameter("TypID", (int)WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskraft));
+			int detail = mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m));
+			int arbeitskraft = mandant.Db.InsertValues_ID("arbeitskraft", new Parameter("RessourcenHeaderID", header), new Parameter("DetailID", detail));
+			using (PPS.Fertigungsaufträge.Schnellerfassung form = new PPS.Fertigungsaufträge.Schnellerfassung())
+			{
+				form.Eingeben("47110", "10");
+				PPS.Fertigungsaufträge.FertigungsauftragPosition fap = form.Position();
+				Assert.Equal(position, fap.ID);
+				using (PPS.Fertigungsaufträge.BDE.BDEDialog dlg = new PPS.Fertigungsaufträge.BDE.BDEDialog(fap, null, fap.FEAuftrag))
+				{
+					dlg.Show();
+					Feld<PPS.Ressourcen.RessourcenPicker>(dlg, "ucMitarbeiter").Ressource = new PPS.Ressourcen.Mitarbeiter.Arbeitskraft(arbeitskraft);
+					Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(dlg, "ucZurückgemeldet").Wert = 40m;
+					Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(dlg, "ucAusschuss").Wert = 2m;
+					Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(dlg, "ucZeit").Wert = 30m;
+					dlg.GetType().GetMethod("buCommit_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+					Assert.Equal(DialogResult.OK, dlg.DialogResult);
+				}
+			}
+			Assert.Equal(38m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpIstmenge FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position))));
+			Assert.Equal(2m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpAusschuss FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position))));
+			Assert.Equal(30m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpIstzeit FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position))));
+			Assert.True(Anzahl("SELECT COUNT(*) FROM arbeitsgangstatus WHERE PositionID=?", new Parameter("p", position)) >= 2);
+		}
 	}
 }
