@@ -176,7 +176,11 @@ namespace PPS.Planung.Arbeitsgänge
 
 		private static string JaNein(object wert)
 		{
-			return wert != null && wert != DBNull.Value && Convert.ToInt32(wert) != 0 ? Sprachtools.S_Ja : Sprachtools.S_Nein;
+			// bStatus is a text column (default ''): only a number other than 0 or True counts as Ja.
+			string text = Convert.ToString(wert);
+			bool ja;
+			int zahl;
+			return (bool.TryParse(text, out ja) ? ja : int.TryParse(text, out zahl) && zahl != 0) ? Sprachtools.S_Ja : Sprachtools.S_Nein;
 		}
 
 		private void MarkierungSetzen()
