@@ -231,5 +231,25 @@ namespace Tests
 			Assert.Equal(30m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpIstzeit FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position))));
 			Assert.True(Anzahl("SELECT COUNT(*) FROM arbeitsgangstatus WHERE PositionID=?", new Parameter("p", position)) >= 2);
 		}
+	
+		// E2 Materialentnahme-Korrektur: the correction form lists a released order with material whose withdrawal
+		// was never booked (no requested start, not scheduled); once it has a requested start it is no longer listed.
+		[Fact]
+		public void MaterialCorrectionListsReleasedOrdersWithoutBookedWithdrawal()
+		{
+			int position = EingesteuerterAuftrag("47120");
+			int auftrag = Convert.ToInt32(mandant.Db.getScalar("SELECT AuftragID FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position)));
+			mandant.Db.InsertValues("fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("OberPositionID", position), new Parameter("aPositionsNummer", "10.1"),
+				new Parameter("eTyp", WindowsControlLibrary.Interfaces.FAPositionsTyp.Material.ID), new Parameter("fpSollmenge", 200m));
+			mandant.Db.nonquery("UPDATE fertigungsauftrag SET dateEingesteuert=NOW() WHERE AuftragID=?", new Parameter("a", auftrag));
+			Func<bool> gelistet = () =>
+			{
+				using (PPS.Fertigungsaufträge.MaterialEntnahmeKorrekturForm form = new PPS.Fertigungsaufträge.MaterialEntnahmeKorrekturForm())
+					return Feld<ListView>(form, "lvFA").Items.Cast<ListViewItem>().Any(i => (int)i.Tag == auftrag);
+			};
+			Assert.True(gelistet());
+			mandant.Db.nonquery("UPDATE fertigungsauftrag SET dateWunschStart=NOW() WHERE AuftragID=?", new Parameter("a", auftrag));
+			Assert.False(gelistet());
+		}
 	}
 }

@@ -375,6 +375,10 @@
 		Technologien = PPS,
 		PLANUNG_TECHNOLOGIEN = PPS,
 		/// <summary>
+		/// Materialentnahme-Korrektur der Fertigungsaufträge: das Produkt PPS
+		/// </summary>
+		LizenzNummer35 = PPS,
+		/// <summary>
 		/// Master-Modul der Kalkulationsmaske (Mastermodul | Technologien): das Produkt PPS
 		/// </summary>
 		Mastermodul = PPS,

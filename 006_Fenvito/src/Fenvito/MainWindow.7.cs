@@ -122,9 +122,9 @@ namespace Fenvito
         {
             try
             {
-                if (!MdiHelper.BeginAddChild(typeof(PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeKorrekturFormular))) return;
-                PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeKorrekturFormular frm =
-                    new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeKorrekturFormular();
+                if (!MdiHelper.BeginAddChild(typeof(PPS.Fertigungsaufträge.MaterialEntnahmeKorrekturForm))) return;
+                PPS.Fertigungsaufträge.MaterialEntnahmeKorrekturForm frm =
+                    new PPS.Fertigungsaufträge.MaterialEntnahmeKorrekturForm();
                 MdiHelper.EndAddChild(frm);
             }
             catch (System.Exception ex)
