@@ -251,5 +251,33 @@ namespace Tests
 			mandant.Db.nonquery("UPDATE fertigungsauftrag SET dateWunschStart=NOW() WHERE AuftragID=?", new Parameter("a", auftrag));
 			Assert.False(gelistet());
 		}
+	
+		// E9 Logistik > Versand: a parcel saved in the mask to a delivery note takes packer and shipping method of the
+		// Logistik set-up and the note's delivery address; sent, its shipment carries the method's carrier.
+		[Fact]
+		public void ParcelTakesTheSetupDefaultsAndTheCarrierOnShipping()
+		{
+			DB_Connection db = mandant.Db;
+			int dienst = db.InsertValues_ID("transportdienste", new Parameter("aBezeichnung", "Paketdienst"));
+			int art = db.InsertValues_ID("transportarten", new Parameter("glTransportdienstID", dienst), new Parameter("aBezeichnung", "Express"));
+			db.nonquery("DELETE FROM logistikeinrichtung");
+			db.InsertValues("logistikeinrichtung", new Parameter("TransportDienstID", dienst), new Parameter("TransportArtID", art), new Parameter("PackerID", 42));
+			int anschrift = db.InsertValues_ID("anschrift", new Parameter("aOrt", "Ulm"));
+			db.InsertValues("einkaufbeleg", new Parameter("BelegNummer", "7701"), new Parameter("BelegTyp", (int)WindowsControlLibrary.Belege.BelegTyp.Lieferschein),
+				new Parameter("StandardlieferanschriftID", anschrift));
+			using (WaWi.Pakete.PaketeFormular form = new WaWi.Pakete.PaketeFormular())
+			{
+				MethodInfo schritt(string Name) => typeof(WaWi.Pakete.PaketeFormular).GetMethod(Name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
+				schritt("Neu").Invoke(form, null);
+				Feld<TextBox>(form, "tbBeleg").Text = "7701";
+				Assert.True((bool)schritt("Speichern").Invoke(form, null));
+				WaWi.Pakete.Paket paket = Feld<WaWi.Pakete.Paket>(form, "paket");
+				Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM pakete WHERE PaketID=? AND PackerID=42 AND TransportArtID=? AND AnschriftID=?",
+					new Parameter("p", paket.ID), new Parameter("a", art), new Parameter("s", anschrift)));
+				form.GetType().GetMethod("Editiermodus", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null).Invoke(form, new object[] { false });
+				form.Versenden();
+				Assert.Equal(dienst, Convert.ToInt32(db.getScalar("SELECT s.TransportdienstID FROM sendung s JOIN pakete p ON p.SendungID=s.SendungID WHERE p.PaketID=?", new Parameter("p", paket.ID))));
+			}
+		}
 	}
 }

@@ -8,7 +8,9 @@ namespace WaWi.Pakete
 {
 	/// <summary>
 	/// Ein Paket des Versands (Tabelle pakete): zu einem Beleg, mit Nummer, Paketnummer des Transportdienstes,
-	/// Empfänger, Gewicht und Bemerkung; versendet ist es, sobald es einer übergebenen Sendung (Tabelle sendung) angehört.
+	/// Empfänger, Gewicht und Bemerkung, Packer, Transportart und Lieferanschrift; ein neues Paket nimmt Packer und
+	/// Transportart aus der Logistik-Einrichtung, die Anschrift aus der Lieferanschrift des Belegs. Versendet ist es, sobald
+	/// es einer übergebenen Sendung (Tabelle sendung, mit dem Transportdienst der Transportart) angehört.
 	/// </summary>
 	public class Paket
 	{
@@ -23,12 +25,28 @@ namespace WaWi.Pakete
 		public string Gewicht = "";
 		public string Bemerkung = "";
 		public bool Versendet;
+		public int PackerID;
+		public int TransportArtID;
+		public int AnschriftID;
 
 		/// <summary>Ein neues Paket zum Beleg BelegID mit der nächsten Nummer des Belegs.</summary>
 		public Paket(int BelegID)
 		{
 			this.BelegID = BelegID;
-			Nummer = Convert.ToInt32(User.Current.Datenbankverbindung.getScalar("SELECT IFNULL(MAX(Nummer),0)+1 FROM pakete WHERE BelegID=@beleg", new Parameter("beleg", BelegID)));
+			DB_Connection db = User.Current.Datenbankverbindung;
+			Nummer = Convert.ToInt32(db.getScalar("SELECT IFNULL(MAX(Nummer),0)+1 FROM pakete WHERE BelegID=@beleg", new Parameter("beleg", BelegID)));
+			using (IDataReaderEx dr = db.getResultReaderEx("SELECT PackerID, TransportArtID FROM logistikeinrichtung"))
+				if (dr.Read())
+				{
+					PackerID = dr.GetNullsafeInt("PackerID");
+					TransportArtID = dr.GetNullsafeInt("TransportArtID");
+				}
+			// Lieferanschrift des Belegs: die feste, sonst die Standard-Lieferanschrift, sonst die Anschrift des Belegs
+			using (IDataReaderEx dr = db.getResultReaderEx("SELECT FixeLieferanschriftID, StandardlieferanschriftID, AnschriftID FROM einkaufbeleg WHERE BelegID=@beleg", new Parameter("beleg", BelegID)))
+				if (dr.Read())
+					foreach (string spalte in new[] { "FixeLieferanschriftID", "StandardlieferanschriftID", "AnschriftID" })
+						if (AnschriftID <= 0)
+							AnschriftID = dr.GetNullsafeInt(spalte);
 		}
 
 		private Paket()
@@ -54,6 +72,9 @@ namespace WaWi.Pakete
 					p.Gewicht = dr.GetNullsafeString("aGewicht");
 					p.Bemerkung = dr.GetNullsafeString("aBemerkung");
 					p.Versendet = !dr.IsDBNull("bVersendet") && Convert.ToBoolean(dr.GetValue("bVersendet"));
+					p.PackerID = dr.GetNullsafeInt("PackerID");
+					p.TransportArtID = dr.GetNullsafeInt("TransportArtID");
+					p.AnschriftID = dr.GetNullsafeInt("AnschriftID");
 					liste.Add(p);
 				}
 			}
@@ -69,7 +90,8 @@ namespace WaWi.Pakete
 				new Parameter("BelegID", BelegID), new Parameter("Nummer", Nummer), new Parameter("SendungID", SendungID),
 				new Parameter("aPaketNummer", Paketnummer ?? ""), new Parameter("aEmpfaenger", Empfänger ?? ""),
 				new Parameter("aGewicht", Gewicht ?? ""), new Parameter("aBemerkung", Bemerkung ?? ""),
-				new Parameter("bVersendet", Versendet), new Parameter("BearbeiterID", User.Current.ID)
+				new Parameter("bVersendet", Versendet), new Parameter("BearbeiterID", User.Current.ID),
+				new Parameter("PackerID", PackerID), new Parameter("TransportArtID", TransportArtID), new Parameter("AnschriftID", AnschriftID)
 			};
 			if (id == 0)
 				id = User.Current.Datenbankverbindung.InsertValues_ID("pakete", werte);
@@ -77,14 +99,18 @@ namespace WaWi.Pakete
 				User.Current.Datenbankverbindung.UpdateValues("pakete", "PaketID=" + id, werte);
 		}
 
-		/// <summary>Übergibt das Paket dem Transportdienst: eine heute übergebene Sendung, das Paket als versendet.</summary>
+		/// <summary>
+		/// Übergibt das Paket dem Transportdienst seiner Transportart: eine heute übergebene Sendung, das Paket als versendet.
+		/// </summary>
 		public void Versenden()
 		{
 			if (Versendet)
 				return;
 			DateTime jetzt = DateTime.Now;
+			object dienst = User.Current.Datenbankverbindung.getScalar("SELECT glTransportdienstID FROM transportarten WHERE glTransportartenID=@art", new Parameter("art", TransportArtID));
 			SendungID = User.Current.Datenbankverbindung.InsertValues_ID("sendung", new Parameter("dateErstelltAm", jetzt),
-				new Parameter("dateUebergebenAm", jetzt), new Parameter("BearbeiterID", User.Current.ID), new Parameter("bVersendet", true));
+				new Parameter("dateUebergebenAm", jetzt), new Parameter("BearbeiterID", User.Current.ID), new Parameter("bVersendet", true),
+				new Parameter("TransportdienstID", dienst == null || dienst == DBNull.Value ? 0 : Convert.ToInt32(dienst)));
 			Versendet = true;
 			Speichern();
 		}
