@@ -279,5 +279,36 @@ namespace Tests
 				Assert.Equal(dienst, Convert.ToInt32(db.getScalar("SELECT s.TransportdienstID FROM sendung s JOIN pakete p ON p.SendungID=s.SendungID WHERE p.PaketID=?", new Parameter("p", paket.ID))));
 			}
 		}
+	
+		// E8 Logistik > Fahrtenbuch: a trip entered on the mask with a route and a journey; the route sets its places
+		// and the end mileage (start plus distance), the trip is saved with both.
+		[Fact]
+		public void TripEnteredWithRouteAndJourneyKeepsBoth()
+		{
+			Logistik.Fuhrpark.Fahrzeug fz = new Logistik.Fuhrpark.Fahrzeug(mandant.User) { Fahrzeugnr = "FZ-8", Marke = "Opel", Kennzeichen = "UL-8", AnfangsKm = 1000m };
+			fz.Save();
+			Logistik.Tools.Route route = new Logistik.Tools.Route(mandant.User) { aRoute = "UL-M", VonOrt = "Ulm", VonPLZ = "89073", NachOrt = "München", NachPLZ = "80331", Entfernung = 150m };
+			route.Save();
+			Logistik.Reisen.Reise reise = new Logistik.Reisen.Reise(mandant.User) { Nummer = "R-8", ReiseName = "Kundenbesuch" };
+			reise.Save();
+			using (Logistik.Fahrtenbücher.FahrtenbuchFormular form = new Logistik.Fahrtenbücher.FahrtenbuchFormular())
+			{
+				MethodInfo schritt(string Name) => typeof(Logistik.Fahrtenbücher.FahrtenbuchFormular).GetMethod(Name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
+				ComboBox fahrzeuge = Feld<ComboBox>(form, "cobFahrzeug");
+				fahrzeuge.SelectedItem = fahrzeuge.Items.Cast<object>().First(e => e.ToString().StartsWith("FZ-8"));
+				schritt("Neu").Invoke(form, null);
+				ComboBox routen = Feld<ComboBox>(form, "cobRoute"), reisen = Feld<ComboBox>(form, "cobReise");
+				routen.SelectedItem = routen.Items.Cast<object>().First(e => e.ToString() == "UL-M");
+				typeof(Logistik.Fahrtenbücher.FahrtenbuchFormular).GetMethod("cobRoute_SelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+				reisen.SelectedItem = reisen.Items.Cast<object>().First(e => e.ToString().StartsWith("R-8"));
+				Feld<ComboBox>(form, "cobNutzung").SelectedIndex = 0;
+				Feld<TextBox>(form, "tbFahrerName").Text = "Maier";
+				Feld<TextBox>(form, "tbFahrerVorname").Text = "Eva";
+				Assert.Equal("München", Feld<TextBox>(form, "tbNachOrt").Text);
+				Assert.True((bool)schritt("Speichern").Invoke(form, null));
+			}
+			Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM fahrtenbuch WHERE FahrzeugID=? AND FahrzeugRouteID=? AND ReiseID=? AND aNachOrt='München' AND fpKmStandEnde=fpKmStandAnfang+150",
+				new Parameter("f", fz.ID), new Parameter("r", route.ID), new Parameter("e", reise.ID)));
+		}
 	}
 }

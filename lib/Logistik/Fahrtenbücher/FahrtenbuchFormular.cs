@@ -18,7 +18,8 @@ namespace Logistik.Fahrtenbücher
 	/// <summary>
 	/// Das Fahrtenbuch eines Fahrzeugs (Tabelle fahrtenbuch): oben das Fahrzeug, darunter seine Fahrten; eine neue Fahrt
 	/// beginnt am Ende der letzten (Ort und Kilometerstand), Speichern prüft sie (Fahrtenbuch.Save). Beim Wechsel des
-	/// Fahrzeugs werden fällige Erinnerungen gezeigt.
+	/// Fahrzeugs werden fällige Erinnerungen gezeigt. Eine Fahrt kann einer Route (fahrzeugroute: sie setzt Von/Nach und
+	/// den Kilometerstand am Ende) und einer Reise (fahrtenbuchreise) angehören.
 	/// </summary>
 	public class FahrtenbuchFormular : ZephirBaseForm2
 	{
@@ -30,8 +31,17 @@ namespace Logistik.Fahrtenbücher
 		private ZephirTextBox tbVonPLZ, tbVonOrt, tbNachPLZ, tbNachOrt, tbFahrerName, tbFahrerVorname, tbBemerkungen;
 		private DecimalTextBox tbKmAnfang, tbKmEnde;
 		private ComboBox cobNutzung;
+		private ComboBox cobRoute, cobReise;
 		private Fahrtenbuch aktFahrt;
 		private int fahrzeugID;
+
+		/// <summary>Eintrag der Routen- und Reiseauswahl; ID 0: keine.</summary>
+		private class Eintrag
+		{
+			public int ID;
+			public string Text;
+			public override string ToString() => Text;
+		}
 
 		private class FahrzeugEintrag
 		{
@@ -50,8 +60,36 @@ namespace Logistik.Fahrtenbücher
 			foreach (IList zeile in User.Current.Datenbankverbindung.getmore(
 				"SELECT FahrzeugID, FahrzeugNr, aKennzeichen FROM fahrzeug WHERE bArchiviert=0 ORDER BY FahrzeugNr"))
 				cobFahrzeug.Items.Add(new FahrzeugEintrag { ID = Convert.ToInt32(zeile[0]), Text = zeile[1] + " " + zeile[2] });
+			foreach (var (combo, sql) in new[] { (cobRoute, "SELECT FahrzeugRouteID, aRoute FROM fahrzeugroute ORDER BY aRoute"),
+				(cobReise, "SELECT ReiseID, CONCAT(aNummer, ' ', aReiseName) FROM fahrtenbuchreise ORDER BY aNummer") })
+			{
+				combo.Items.Add(new Eintrag { ID = 0, Text = "" });
+				foreach (IList zeile in User.Current.Datenbankverbindung.getmore(sql))
+					combo.Items.Add(new Eintrag { ID = Convert.ToInt32(zeile[0]), Text = Convert.ToString(zeile[1]) });
+			}
 			if (cobFahrzeug.Items.Count > 0)
 				cobFahrzeug.SelectedIndex = 0;
+		}
+
+		private static void Wählen(ComboBox Combo, int ID)
+		{
+			foreach (Eintrag e in Combo.Items)
+				if (e.ID == ID)
+					Combo.SelectedItem = e;
+		}
+
+		/// <summary>Eine gewählte Route setzt Von und Nach der Fahrt und den Kilometerstand am Ende (Anfang plus Entfernung).</summary>
+		private void cobRoute_SelectionChangeCommitted(object sender, EventArgs e)
+		{
+			Eintrag gewählt = cobRoute.SelectedItem as Eintrag;
+			if (!editiermodus || gewählt == null || gewählt.ID <= 0)
+				return;
+			Route route = new Route(User.Current, gewählt.ID);
+			tbVonPLZ.Text = route.VonPLZ;
+			tbVonOrt.Text = route.VonOrt;
+			tbNachPLZ.Text = route.NachPLZ;
+			tbNachOrt.Text = route.NachOrt;
+			tbKmEnde.Value = tbKmAnfang.Value + route.Entfernung;
 		}
 
 		protected override IDatensatz Datensatz => aktFahrt;
@@ -94,7 +132,7 @@ namespace Logistik.Fahrtenbücher
 			tpFahrt = new TabPage(Sprachtools.Translate("Fahrt"));
 			tabControl.TabPages.Add(tpFahrt);
 			tabControl.Dock = DockStyle.Bottom;
-			tabControl.Height = 200;
+			tabControl.Height = 230;
 			dtAbfahrt = (DateTimePicker)Feld(Zeitpunkt(), "Abfahrt", 0, 0, 160);
 			dtAnkunft = (DateTimePicker)Feld(Zeitpunkt(), "Ankunft", 1, 0, 160);
 			tbVonPLZ = (ZephirTextBox)Feld(new ZephirTextBox(), "Von PLZ", 0, 1, 60);
@@ -111,6 +149,10 @@ namespace Logistik.Fahrtenbücher
 				if (art.ID != NutzungsArt.Keiner.ID)
 					cobNutzung.Items.Add(art);
 			tbBemerkungen = (ZephirTextBox)Feld(new ZephirTextBox(), "Bemerkungen", 1, 5, 180);
+			cobRoute = (ComboBox)Feld(new ComboBox(), "Route", 0, 6, 180);
+			cobReise = (ComboBox)Feld(new ComboBox(), "Reise", 1, 6, 180);
+			cobRoute.DropDownStyle = cobReise.DropDownStyle = ComboBoxStyle.DropDownList;
+			cobRoute.SelectionChangeCommitted += cobRoute_SelectionChangeCommitted;
 			Controls.Add(lvFahrten);
 			Controls.Add(tabControl);
 			Controls.Add(cobFahrzeug);
@@ -191,6 +233,8 @@ namespace Logistik.Fahrtenbücher
 			tbFahrerVorname.Text = aktFahrt.Fahrervorname;
 			tbBemerkungen.Text = aktFahrt.Bemerkungen;
 			cobNutzung.SelectedItem = NutzungsArt.GetByID(aktFahrt.Nutzungsid);
+			Wählen(cobRoute, aktFahrt.RoutenID);
+			Wählen(cobReise, aktFahrt.ReiseID);
 		}
 
 		/// <summary>Eine neue Fahrt beginnt, wo die letzte nicht stornierte Fahrt des Fahrzeugs endete.</summary>
@@ -240,6 +284,9 @@ namespace Logistik.Fahrtenbücher
 				NutzungsArt art = cobNutzung.SelectedItem as NutzungsArt;
 				aktFahrt.Nutzungsid = art == null ? 0 : art.ID;
 				aktFahrt.Nutzung = art == null ? "" : art.Bezeichnung;
+				Eintrag route = cobRoute.SelectedItem as Eintrag, reise = cobReise.SelectedItem as Eintrag;
+				aktFahrt.RoutenID = route == null ? 0 : route.ID;
+				aktFahrt.ReiseID = reise == null || reise.ID <= 0 ? -1 : reise.ID;
 			}
 			catch (ArgumentException ex)
 			{
