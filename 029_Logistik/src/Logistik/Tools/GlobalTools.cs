@@ -28,7 +28,7 @@ namespace Logistik.Tools
 																	reizutab= Fenvito.Dal.Schema.Tables.Fahrtenbuchreisezuordnung;
 		private static Fenvito.Dal.Schema.MandantTable			mtab	= Fenvito.Dal.Schema.Tables.Mandant;
 		private static Fenvito.Dal.Schema.WaehrungTable			wtab	= Fenvito.Dal.Schema.Tables.Waehrung;
-		private static DB_Connection dbConn	= User.Current.Datenbankverbindung;
+		private static DB_Connection dbConn => User.Current.Datenbankverbindung;
 
 		#endregion
 
