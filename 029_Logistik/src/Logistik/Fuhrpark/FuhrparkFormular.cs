@@ -334,10 +334,11 @@ namespace Logistik.Fuhrpark
 			// This relies on the combo box order matching KraftstoffArt IDs, because the items are
 			// added in GetValues order.
 			cobKraftstoff.SelectedIndex = KraftstoffArt.Andere.ID;
-			ErinnerungenAuslesen();
-			EreignisseAuslesen();
+			cobVorsteuerabzug.SelectedItem = VorsteuerabzugsArt.Keine;
 			// A new vehicle has no ID yet to attach events or reminders to, so both lists are
-			// locked until it is saved.
+			// empty and locked until it is saved.
+			lvErinnerung.Items.Clear();
+			lvEreigniss.Items.Clear();
 			lvErinnerung.Protected = true;
 			lvEreigniss.Protected = true;
 			pickerPersonal.DatensatzID = 0;
