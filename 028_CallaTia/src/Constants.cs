@@ -375,6 +375,10 @@
 		Technologien = PPS,
 		PLANUNG_TECHNOLOGIEN = PPS,
 		/// <summary>
+		/// Materialentnahme-Korrektur der Fertigungsaufträge: das Produkt PPS
+		/// </summary>
+		LizenzNummer35 = PPS,
+		/// <summary>
 		/// Master-Modul der Kalkulationsmaske (Mastermodul | Technologien): das Produkt PPS
 		/// </summary>
 		Mastermodul = PPS,
@@ -450,6 +454,7 @@
 		/// </summary>
 		VDA = WaWi_VDA,
 		VDALieferabruf = WaWi_VDA,
+		VDA_Lieferabrufe = WaWi_VDA,
 
 		/// <summary>
 		/// Planungsseite (Marketing) der Geschäftspartnermaske: das Produkt WaWi_Marketing
@@ -686,6 +691,7 @@
 		/// Logistik-Einrichtung: eigener Wert, den kein Schlüssel hat
 		/// </summary>
 		HandelOrganisation = 0x2020075,
+		LogistikEinrichtungFormular = HandelOrganisation,
 
 		/// <summary>
 		/// Artikeloptionen (globale Optionen der Artikel): eigener Wert, den kein Schlüssel hat

@@ -1,0 +1,314 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Betriebskalender.SchichtModell;
+using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>A client database of its own, made from the shipped schema, with the test account logged in.</summary>
+	public sealed class ProduktionLogistikFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_prodlog");
+
+		public ProduktionLogistikFixture()
+		{
+			datenbank.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer), new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+			datenbank.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"), new Parameter("fpKurs", 1), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", DateTime.Today), new Parameter("dateRefDatum", DateTime.Today));
+			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Produktion-Test"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		/// <summary>Makes the test account of this client User.Current again (another test class may have logged in since).</summary>
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	public class ProduktionLogistikTests : IClassFixture<ProduktionLogistikFixture>
+	{
+		private readonly ProduktionLogistikFixture mandant;
+
+		public ProduktionLogistikTests(ProduktionLogistikFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			return (T)Objekt.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Objekt);
+		}
+
+		private long Anzahl(string Sql, params Parameter[] Werte)
+		{
+			return Convert.ToInt64(mandant.Db.getScalar(Sql, Werte));
+		}
+
+		// E12 Arbeitsgänge: the material list's "Neu: Stückliste" is the mask's own entry (miStückliste_Click),
+		// once; without a step in edit mode it opens nothing.
+		[Fact]
+		public void WorkStepMaterialMenuImportsThroughTheMask()
+		{
+			using (PPS.Planung.Arbeitsgänge.ArbeitsgangFormular form = new PPS.Planung.Arbeitsgänge.ArbeitsgangFormular())
+			{
+				MenuItem eintrag = Feld<MenuItem>(form, "miStückliste");
+				ContextMenu menü = Feld<Control>(form, "lvMaterial").ContextMenu;
+				Assert.Same(menü, eintrag.Parent);
+				Assert.Single(menü.MenuItems.Cast<MenuItem>().Where(m => m.Text == eintrag.Text));
+				eintrag.PerformClick();
+				Assert.Empty(Application.OpenForms.Cast<Form>().Where(f => f.Modal));
+			}
+		}
+
+		// E1 Schichtpläne: a model made with Neu, its week filled in the shift list and saved; Kopieren gives a
+		// second model with the same shifts; a model without assignments is deleted with its layout.
+		[Fact]
+		public void ShiftModelIsMadeCopiedAndDeletedInTheMask()
+		{
+			// Shift 1 is the standard shift (shown as '0'); the model uses the next one.
+			mandant.Db.InsertValues("betriebskalender", new Parameter("BetriebskalendarID", 1), new Parameter("aBezeichnung", "Standard"));
+			int früh = mandant.Db.InsertValues_ID("betriebskalender", new Parameter("aBezeichnung", "Früh"), new Parameter("1_Arbeitstag", 1), new Parameter("2_Arbeitstag", 1));
+			using (SchichtModellFormular maske = new SchichtModellFormular(mandant.User))
+			{
+				maske.Show();
+				Feld<Button>(maske, "buNeu").PerformClick();
+				Feld<TextBox>(maske, "tbBezeichnung").Text = "Tagdienst";
+				ListView schichten = Feld<ListView>(maske, "lvSchichten");
+				schichten.Items[0].Tag = new[] { früh, früh, 0, 0, 0, 0, 0 };
+				Feld<Button>(maske, "buSpeichern").PerformClick();
+				SchichtModell modell = maske.GewaehlterSchichtModell;
+				Assert.Equal("Tagdienst", new SchichtModell(modell.ID).Bezeichnung);
+				Assert.Equal(2, Anzahl("SELECT COUNT(*) FROM modellaufbau WHERE SchichtModellID=? AND SchichtID=?", new Parameter("m", modell.ID), new Parameter("s", früh)));
+
+				Feld<Button>(maske, "buKopieren").PerformClick();
+				SchichtModell kopie = maske.GewaehlterSchichtModell;
+				Assert.NotEqual(modell.ID, kopie.ID);
+				Assert.Equal("Tagdienst", new SchichtModell(kopie.ID).Bezeichnung);
+				Assert.Equal(2, Anzahl("SELECT COUNT(*) FROM modellaufbau WHERE SchichtModellID=? AND WochenNummer=1 AND WochenTag IN (1,2)", new Parameter("m", kopie.ID)));
+				Assert.Equal("F", schichten.Items[0].SubItems[1].Text);
+
+				// A day cleared in the list (right click: -1) is deleted from the copy's layout on save.
+				((int[])schichten.Items[0].Tag)[1] = -1;
+				kopie.SetModified();
+				Feld<Button>(maske, "buSpeichern").PerformClick();
+				Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM modellaufbau WHERE SchichtModellID=?", new Parameter("m", kopie.ID)));
+				Assert.Equal(2, Anzahl("SELECT COUNT(*) FROM modellaufbau WHERE SchichtModellID=?", new Parameter("m", modell.ID)));
+
+				kopie.Delete();
+				Assert.Equal(0, Anzahl("SELECT COUNT(*) FROM schichtmodell WHERE SchichtModellID=?", new Parameter("m", kopie.ID)));
+				Assert.Equal(0, Anzahl("SELECT COUNT(*) FROM modellaufbau WHERE SchichtModellID=?", new Parameter("m", kopie.ID)));
+				maske.Close();
+			}
+		}
+	
+		// E13 Hilfe > Lizenzdatei: without a key the stand-in gives no C2V and takes no licence file; the screen
+		// says so and writes no file.
+		[Fact]
+		public void LicenceFileScreenReportsTheKeyRefusingC2VAndLicenceFile()
+		{
+			string datei = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".c2v");
+			using (CallaTia.LizenzForm form = new CallaTia.LizenzForm(null))
+			{
+				Assert.Contains("keine Schlüsselinformation (C2V)", form.C2VSpeichern(datei));
+				Assert.False(System.IO.File.Exists(datei));
+				Assert.Contains("nicht eingespielt", form.LizenzdateiEinspielen(datei));
+			}
+		}
+	
+		// E10 Logistik > Einrichtung: the newer mask; without the VDA licence its VDA tab is gone, and its save
+		// writes the delivery-call archive path the VDA import reads (GetLieferabrufArchivPfad).
+		[Fact]
+		public void LogisticsSetupMaskSavesTheDeliveryCallArchivePath()
+		{
+			DB_Connection db = mandant.Db;
+			int dienst = db.InsertValues_ID("transportdienste", new Parameter("aBezeichnung", "Spedition Süd"));
+			int art = db.InsertValues_ID("transportarten", new Parameter("glTransportdienstID", dienst), new Parameter("aBezeichnung", "Paket"));
+			db.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 7), new Parameter("Jahr", DateTime.Today.Year));
+			int packer = db.InsertValues_ID("personal", new Parameter("aName", "Packer"), new Parameter("UJahresabschlussID", 7));
+			db.nonquery("DELETE FROM logistikeinrichtung");
+			db.InsertValues("logistikeinrichtung", new Parameter("TransportDienstID", dienst), new Parameter("TransportArtID", art), new Parameter("PackerID", packer));
+			using (Logistik.LogistikEinrichtungFormular form = new Logistik.LogistikEinrichtungFormular())
+			{
+				Assert.DoesNotContain(Feld<TabPage>(form, "tpVDA"), Feld<TabControl>(form, "tcLogistikeinrichtung").TabPages.Cast<TabPage>());
+				MethodInfo schritt(string Name) => typeof(Logistik.LogistikEinrichtungFormular).GetMethod(Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
+				schritt("Bearbeiten").Invoke(form, null);
+				Feld<TextBox>(form, "tbLieferabrufArchivPfad").Text = "L:\\abrufe\\";
+				schritt("DatensatzWurdeVerändert").Invoke(form, null);
+				Assert.True((bool)schritt("Speichern").Invoke(form, null));
+			}
+			Assert.Equal("L:\\abrufe\\", Logistik.LogistikEinrichtung.GetLieferabrufArchivPfad());
+			Assert.Equal(packer, Logistik.LogistikEinrichtung.StandardPacker().ID);
+		}
+	
+		/// <summary>
+		/// A released order (number Nummer, target 100 pieces) with its main position and one work step "10"
+		/// (own work, target time 60 min) as the order mask stores them; returns the work step's position ID.
+		/// </summary>
+		private int EingesteuerterAuftrag(string Nummer)
+		{
+			DB_Connection db = mandant.Db;
+			if (Anzahl("SELECT COUNT(*) FROM ppseinheit") == 0)
+			{
+				db.InsertValues("ppseinheit", new Parameter("EinheitID", 1), new Parameter("KategorieID", 1), new Parameter("fpFaktor", 1m),
+					new Parameter("bDefault", true), new Parameter("aBez", "Stück"), new Parameter("aEinheitenzeichen", "Stk"));
+				db.InsertValues("ppseinheit", new Parameter("EinheitID", 11), new Parameter("KategorieID", 2), new Parameter("fpFaktor", 1m),
+					new Parameter("bDefault", true), new Parameter("aBez", "Minute"), new Parameter("aEinheitenzeichen", "min"));
+				WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
+			}
+			int tech = db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", Nummer), new Parameter("KopieNummer", 1), new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
+			int ag = db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-" + Nummer), new Parameter("aBezeichnung", "Biegen"),
+				new Parameter("bEigenleistbar", 1), new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 1), new Parameter("fpDurchschnittDauerWE", 11));
+			db.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", ag), new Parameter("fpRuestzeitWE", 11), new Parameter("fpDurchlaufzeitWE", 11),
+				new Parameter("fpDurchlaufzeitMaschWE", 11), new Parameter("fpTransportzeitWE", 11), new Parameter("fpLiegezeitWE", 11));
+			int auftrag = db.InsertValues_ID("fertigungsauftrag", new Parameter("TechnologieID", tech), new Parameter("aAuftragnummer", Nummer),
+				new Parameter("fpSollmenge", 100m), new Parameter("fpSollmengeWE", 1), new Parameter("fpZusatzmengeWE", 1), new Parameter("fpMinSollmengeWE", 1), new Parameter("fpAusschussWE", 1),
+				new Parameter("eStatus", WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Eingesteuert.ID), new Parameter("eArt", WindowsControlLibrary.Interfaces.FertigungsauftragArt.Lagerauftrag.ID),
+				new Parameter("Bearbeiter", mandant.User.ID), new Parameter("ErstelltVon", mandant.User.ID), new Parameter("dateAngelegt", DateTime.Now));
+			int haupt = 0;
+			foreach (bool hauptposition in new[] { true, false })
+			{
+				int id = db.InsertValues_ID("fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("OberPositionID", hauptposition ? (object)DBNull.Value : haupt),
+					new Parameter("KomponentenID", hauptposition ? tech : ag), new Parameter("aPositionsNummer", hauptposition ? "1" : "10"),
+					new Parameter("eTyp", (hauptposition ? WindowsControlLibrary.Interfaces.FAPositionsTyp.Technologie : WindowsControlLibrary.Interfaces.FAPositionsTyp.Arbeitsgang).ID),
+					new Parameter("fpSollmenge", 100m), new Parameter("fpSollzeit", hauptposition ? 0m : 60m), new Parameter("fpSollmengeWE", 1), new Parameter("fpIstmengeWE", 1), new Parameter("fpMehrarbeitWE", 1),
+					new Parameter("fpNacharbeitWE", 1), new Parameter("fpAusschussWE", 1), new Parameter("fpEingelagertWE", 1), new Parameter("fpEntnahmeWE", 1),
+					new Parameter("fpMengeEFWE", 1), new Parameter("fpMengeFFWE", 1), new Parameter("fpMengeLagerWE", 1), new Parameter("fpSeriennrMengeWE", 1),
+					new Parameter("fpSollmengeOhneAusschussWE", 1), new Parameter("fpRuestzeitIstWE", 11), new Parameter("fpRuestzeitSollWE", 11),
+					new Parameter("fpSollzeitWE", 11), new Parameter("fpIstzeitWE", 11), new Parameter("fpSollzeitMaschineWE", 11), new Parameter("fpIstzeitMaschineWE", 11));
+				if (hauptposition)
+					haupt = id;
+				else
+					return id;
+			}
+			return 0;
+		}
+
+		// E3 Betriebsdatenerfassung: the quick entry finds the released order's work step and books through the
+		// BDE dialog: 40 reported with 2 scrap and 30 min of the worker reach the position (MengenMelden,
+		// ZeitErfassen) and its history.
+		[Fact]
+		public void ShopFloorEntryBooksThroughTheBdeDialog()
+		{
+			int position = EingesteuerterAuftrag("47110");
+			int header = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-B1"), new Parameter("TypID", (int)WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskraft));
+			int detail = mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m));
+			int arbeitskraft = mandant.Db.InsertValues_ID("arbeitskraft", new Parameter("RessourcenHeaderID", header), new Parameter("DetailID", detail));
+			using (PPS.Fertigungsaufträge.Schnellerfassung form = new PPS.Fertigungsaufträge.Schnellerfassung())
+			{
+				form.Eingeben("47110", "10");
+				PPS.Fertigungsaufträge.FertigungsauftragPosition fap = form.Position();
+				Assert.Equal(position, fap.ID);
+				using (PPS.Fertigungsaufträge.BDE.BDEDialog dlg = new PPS.Fertigungsaufträge.BDE.BDEDialog(fap, null, fap.FEAuftrag))
+				{
+					dlg.Show();
+					Feld<PPS.Ressourcen.RessourcenPicker>(dlg, "ucMitarbeiter").Ressource = new PPS.Ressourcen.Mitarbeiter.Arbeitskraft(arbeitskraft);
+					Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(dlg, "ucZurückgemeldet").Wert = 40m;
+					Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(dlg, "ucAusschuss").Wert = 2m;
+					Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(dlg, "ucZeit").Wert = 30m;
+					dlg.GetType().GetMethod("buCommit_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+					Assert.Equal(DialogResult.OK, dlg.DialogResult);
+				}
+			}
+			Assert.Equal(38m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpIstmenge FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position))));
+			Assert.Equal(2m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpAusschuss FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position))));
+			Assert.Equal(30m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpIstzeit FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position))));
+			Assert.True(Anzahl("SELECT COUNT(*) FROM arbeitsgangstatus WHERE PositionID=?", new Parameter("p", position)) >= 2);
+		}
+	
+		// E2 Materialentnahme-Korrektur: the correction form lists a released order with material whose withdrawal
+		// was never booked (no requested start, not scheduled); once it has a requested start it is no longer listed.
+		[Fact]
+		public void MaterialCorrectionListsReleasedOrdersWithoutBookedWithdrawal()
+		{
+			int position = EingesteuerterAuftrag("47120");
+			int auftrag = Convert.ToInt32(mandant.Db.getScalar("SELECT AuftragID FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position)));
+			mandant.Db.InsertValues("fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("OberPositionID", position), new Parameter("aPositionsNummer", "10.1"),
+				new Parameter("eTyp", WindowsControlLibrary.Interfaces.FAPositionsTyp.Material.ID), new Parameter("fpSollmenge", 200m));
+			mandant.Db.nonquery("UPDATE fertigungsauftrag SET dateEingesteuert=NOW() WHERE AuftragID=?", new Parameter("a", auftrag));
+			Func<bool> gelistet = () =>
+			{
+				using (PPS.Fertigungsaufträge.MaterialEntnahmeKorrekturForm form = new PPS.Fertigungsaufträge.MaterialEntnahmeKorrekturForm())
+					return Feld<ListView>(form, "lvFA").Items.Cast<ListViewItem>().Any(i => (int)i.Tag == auftrag);
+			};
+			Assert.True(gelistet());
+			mandant.Db.nonquery("UPDATE fertigungsauftrag SET dateWunschStart=NOW() WHERE AuftragID=?", new Parameter("a", auftrag));
+			Assert.False(gelistet());
+		}
+	
+		// E9 Logistik > Versand: a parcel saved in the mask to a delivery note takes packer and shipping method of the
+		// Logistik set-up and the note's delivery address; sent, its shipment carries the method's carrier.
+		[Fact]
+		public void ParcelTakesTheSetupDefaultsAndTheCarrierOnShipping()
+		{
+			DB_Connection db = mandant.Db;
+			int dienst = db.InsertValues_ID("transportdienste", new Parameter("aBezeichnung", "Paketdienst"));
+			int art = db.InsertValues_ID("transportarten", new Parameter("glTransportdienstID", dienst), new Parameter("aBezeichnung", "Express"));
+			db.nonquery("DELETE FROM logistikeinrichtung");
+			db.InsertValues("logistikeinrichtung", new Parameter("TransportDienstID", dienst), new Parameter("TransportArtID", art), new Parameter("PackerID", 42));
+			int anschrift = db.InsertValues_ID("anschrift", new Parameter("aOrt", "Ulm"));
+			db.InsertValues("einkaufbeleg", new Parameter("BelegNummer", "7701"), new Parameter("BelegTyp", (int)WindowsControlLibrary.Belege.BelegTyp.Lieferschein),
+				new Parameter("StandardlieferanschriftID", anschrift));
+			using (WaWi.Pakete.PaketeFormular form = new WaWi.Pakete.PaketeFormular())
+			{
+				MethodInfo schritt(string Name) => typeof(WaWi.Pakete.PaketeFormular).GetMethod(Name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
+				schritt("Neu").Invoke(form, null);
+				Feld<TextBox>(form, "tbBeleg").Text = "7701";
+				Assert.True((bool)schritt("Speichern").Invoke(form, null));
+				WaWi.Pakete.Paket paket = Feld<WaWi.Pakete.Paket>(form, "paket");
+				Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM pakete WHERE PaketID=? AND PackerID=42 AND TransportArtID=? AND AnschriftID=?",
+					new Parameter("p", paket.ID), new Parameter("a", art), new Parameter("s", anschrift)));
+				form.GetType().GetMethod("Editiermodus", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null).Invoke(form, new object[] { false });
+				form.Versenden();
+				Assert.Equal(dienst, Convert.ToInt32(db.getScalar("SELECT s.TransportdienstID FROM sendung s JOIN pakete p ON p.SendungID=s.SendungID WHERE p.PaketID=?", new Parameter("p", paket.ID))));
+			}
+		}
+	
+		// E8 Logistik > Fahrtenbuch: a trip entered on the mask with a route and a journey; the route sets its places
+		// and the end mileage (start plus distance), the trip is saved with both.
+		[Fact]
+		public void TripEnteredWithRouteAndJourneyKeepsBoth()
+		{
+			Logistik.Fuhrpark.Fahrzeug fz = new Logistik.Fuhrpark.Fahrzeug(mandant.User) { Fahrzeugnr = "FZ-8", Marke = "Opel", Kennzeichen = "UL-8", AnfangsKm = 1000m };
+			fz.Save();
+			Logistik.Tools.Route route = new Logistik.Tools.Route(mandant.User) { aRoute = "UL-M", VonOrt = "Ulm", VonPLZ = "89073", NachOrt = "München", NachPLZ = "80331", Entfernung = 150m };
+			route.Save();
+			Logistik.Reisen.Reise reise = new Logistik.Reisen.Reise(mandant.User) { Nummer = "R-8", ReiseName = "Kundenbesuch" };
+			reise.Save();
+			using (Logistik.Fahrtenbücher.FahrtenbuchFormular form = new Logistik.Fahrtenbücher.FahrtenbuchFormular())
+			{
+				MethodInfo schritt(string Name) => typeof(Logistik.Fahrtenbücher.FahrtenbuchFormular).GetMethod(Name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
+				ComboBox fahrzeuge = Feld<ComboBox>(form, "cobFahrzeug");
+				fahrzeuge.SelectedItem = fahrzeuge.Items.Cast<object>().First(e => e.ToString().StartsWith("FZ-8"));
+				schritt("Neu").Invoke(form, null);
+				ComboBox routen = Feld<ComboBox>(form, "cobRoute"), reisen = Feld<ComboBox>(form, "cobReise");
+				routen.SelectedItem = routen.Items.Cast<object>().First(e => e.ToString() == "UL-M");
+				typeof(Logistik.Fahrtenbücher.FahrtenbuchFormular).GetMethod("cobRoute_SelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+				reisen.SelectedItem = reisen.Items.Cast<object>().First(e => e.ToString().StartsWith("R-8"));
+				Feld<ComboBox>(form, "cobNutzung").SelectedIndex = 0;
+				Feld<TextBox>(form, "tbFahrerName").Text = "Maier";
+				Feld<TextBox>(form, "tbFahrerVorname").Text = "Eva";
+				Assert.Equal("München", Feld<TextBox>(form, "tbNachOrt").Text);
+				Assert.True((bool)schritt("Speichern").Invoke(form, null));
+			}
+			Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM fahrtenbuch WHERE FahrzeugID=? AND FahrzeugRouteID=? AND ReiseID=? AND aNachOrt='München' AND fpKmStandEnde=fpKmStandAnfang+150",
+				new Parameter("f", fz.ID), new Parameter("r", route.ID), new Parameter("e", reise.ID)));
+		}
+	}
+}
