@@ -7,7 +7,8 @@
 -- the general setup (zephireinrichtung), the one-row set-ups that the program only loads and updates (ID 1: wawieinrichtung,
 -- lagereinrichtung, dateveinrichtung, personaleinrichtung; row 0 of pmonatsabschluss and ujahresabschluss: first monthly
 -- and yearly staff closing not yet set), the default warehouse as the program makes a new one (Hauptlager with its default
--- area and default place, the storage set-up's Standardlager), the six price lists (0..5) the storage masks name, and the
+-- area and default place, the storage set-up's Standardlager), the six price lists (0..5) the storage masks name, the
+-- article presets (base article 1 in pieces, unit 32 of the program's standard units, with its variant and purchase factor, from which the article mask makes a new article), and the
 -- roots of the tree tables as their masks read them (company structure bereiche 0, which an AUTO_INCREMENT column only takes
 -- by the UPDATE after the insert; fixed-asset categories 1) with the general post book 1 of the root area, as the post
 -- set-up itself writes it,
@@ -67,4 +68,7 @@ INSERT INTO bereiche (BereicheID, aBez, lft, rgt, WaehrungID, AnschriftID) VALUE
 UPDATE bereiche SET BereicheID = 0 WHERE BereicheID = 1;
 INSERT INTO postbuecher (PostbuchID, BereichID, Nummer, aBezeichnung) VALUES (1, 0, 0, 'Allgemeines Postbuch');
 INSERT INTO preisliste (PreisListeID, aBez) VALUES (0, 'Preisliste 1'), (1, 'Preisliste 2'), (2, 'Preisliste 3'), (3, 'Preisliste 4'), (4, 'Preisliste 5'), (5, 'Preisliste 6');
+INSERT INTO einkauffaktor (EKFaktorID, fpEKMenge, fpFaktorEkZuVk, EkEinheitID) VALUES (1, 1, 1, 32);
+INSERT INTO basisartikel (BasisArtikelID, EKFaktorID, fpVKMenge, VkEinheitID, PPSEinheitID, fpFaktorVKzuPPS, dateAngelegt) VALUES (1, 1, 1, 32, 32, 1, NOW());
+INSERT INTO varianten (VariantenID, BasisArtikelID) VALUES (1, 1);
 INSERT INTO anlagenkategorien (KategorieID, KategorieNr, aKategorieName, lft, rgt, root) VALUES (1, 0, 'Anlagen', 1, 2, 1);

@@ -551,6 +551,9 @@ namespace WaWi.Artikel.Artikelstamm
 			dbConn.nonquery("DELETE FROM variantenoptionswerte WHERE VariantenID=@id", new Parameter("id", variantenID));
 			dbConn.nonquery("DELETE FROM lagervariante WHERE VariantenID=@id", new Parameter("id", variantenID));
 			dbConn.nonquery("DELETE FROM varianten WHERE VariantenID=@id", new Parameter("id", variantenID));
+			// BasisArtikel.Delete löscht, bis seine Varianten leer sind: die gelöschte nimmt sich heraus.
+			if (basisArtikel != null && basisArtikel.Varianten.Contains(this))
+				basisArtikel.Varianten.Remove(this);
 			lock (cache)
 				cache.Remove(variantenID);
 			variantenID = 0;
@@ -796,7 +799,11 @@ namespace WaWi.Artikel.Artikelstamm
 
 		public bool EinmalArtikel => BasisArtikel != null && BasisArtikel.ArtikelTyp == ArtikelTyp.EinmalArtikel;
 
-		public string ABCTypDisposition => abc;
+		public string ABCTypDisposition
+		{
+			get { return abc; }
+			set { Ändern("ABC", abc, value ?? ""); abc = value ?? ""; }
+		}
 
 		public bool Gebindeverwaltung
 		{

@@ -2557,10 +2557,11 @@ public class BasisArtikel : ILockableDatensatz, ICustomizedRecord, FiBuModul.Ste
                 return false;
             }
 
-            // After locking, the row and every variant are reloaded, so edits start from the
-            // stored state rather than from what was read before the lock.
+            // After locking, the row and every variant read so far are reloaded, so edits start
+            // from the stored state rather than from what was read before the lock (a copy being
+            // made has no variants yet, CopyVarianten adds them).
             Load(artikelID, false);
-            foreach (Artikel artikel in Varianten)
+            foreach (Artikel artikel in varianten ?? new VariantenCollection())
             {
                 artikel.Load(true);
             }

@@ -26,7 +26,12 @@ namespace WaWi.Artikel.Artikelstamm
         {
             // The rate is read again on every construction unless caching is on and a value has
             // already been stored.
-            if (!CacheDollarKurs || staticDollarKurs == -1m)
+            // Without a second currency in the storage set-up there is no rate, and the USD figure stays 0.
+            if (LagerEinrichtung.GetEinrichtung().ZweitWaehrungID <= 0)
+            {
+                staticDollarKurs = 0m;
+            }
+            else if (!CacheDollarKurs || staticDollarKurs == -1m)
             {
                 var w = Währung.GetByID(LagerEinrichtung.GetEinrichtung().ZweitWaehrungID);
 

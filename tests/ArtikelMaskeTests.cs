@@ -1,0 +1,121 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WaWi.Artikel.Artikelstamm;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Lager > Artikel on the first client (its article presets, base article 1): the mask's own steps behind the
+	/// licence check of its buttons (Neu, Speichern, Kopieren, Löschen, Verwerfen).
+	/// </summary>
+	public class ArtikelMaskeTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+
+		public ArtikelMaskeTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+			// a new article takes the bookkeeping's tax keys and collective accounts (Rechnungswesen > Einrichtung)
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			if (Convert.ToInt32(db.getScalar("SELECT StSchlVerkaufID FROM fibuparameter")) == 0)
+			{
+				int mwst = db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "Umsatzsteuer 19 %"), new Parameter("bAktiv", true),
+					new Parameter("fpSteuersatz", 19), new Parameter("eSchluesselart", WindowsControlLibrary.Belege.SchlüsselArt.Mehrwertsteuer.ID), new Parameter("SKRNummer", 3));
+				int forderungen = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1400), new Parameter("aBezeichnung", "Forderungen"));
+				int verbindlichkeiten = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1600), new Parameter("aBezeichnung", "Verbindlichkeiten"));
+				db.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + mwst + ", StSchlVerkaufID=" + mwst + ", KontoForderungen=" + forderungen + ", KontoVerbindlichkeiten=" + verbindlichkeiten);
+				foreach (FieldInfo f in typeof(FiBuModul.FiBuEinrichtung.FiBuParameter).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsValueType)
+						f.SetValue(null, null);
+			}
+		}
+
+		private static object Aufrufen(Form form, string name, params object[] argumente)
+		{
+			for (Type t = form.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == argumente.Length);
+				if (m != null)
+					return m.Invoke(form, argumente);
+			}
+			throw new MissingMethodException(name);
+		}
+
+		private object Wert(string sql, string nummer)
+		{
+			return mandant.User.Datenbankverbindung.getScalar(sql, new Parameter("n", nummer));
+		}
+
+		// A new article typed into the mask is saved with its default variant, purchase and first sales price; its copy
+		// gets a variant of its own; deleting the copy takes its rows away and leaves the first.
+		[Fact]
+		public void NewArticleIsSavedCopiedAndDeleted()
+		{
+			string nummer = "A-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (ArtikelFormular form = new ArtikelFormular(false, "", "", false, false, 0))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				form.tbArtikelnummer.Text = nummer;
+				form.tbBezeichnung.Text = "Schraube M8";
+				form.tbEK.Value = 12.5m;
+				form.dgVerkaufspreise.Table.Rows[0]["Preis"] = 19.9m;
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				Assert.Equal("Schraube M8", Wert("SELECT aBez FROM varianten WHERE aArtikelNummer=@n", nummer));
+				Assert.Equal(12.5m, Convert.ToDecimal(Wert("SELECT fpEKPManuell FROM varianten WHERE aArtikelNummer=@n", nummer)));
+				Assert.Equal(19.9m, Convert.ToDecimal(Wert("SELECT fpPL1 FROM varianten WHERE aArtikelNummer=@n", nummer)));
+				int basis = Convert.ToInt32(Wert("SELECT BasisArtikelID FROM varianten WHERE aArtikelNummer=@n", nummer));
+				Assert.True(basis > 1);
+
+				Aufrufen(form, "ArtikelKopieren", false, false, false);
+				form.tbArtikelnummer.Text = nummer + "K";
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				int kopie = Convert.ToInt32(Wert("SELECT BasisArtikelID FROM varianten WHERE aArtikelNummer=@n", nummer + "K"));
+				Assert.NotEqual(basis, kopie);
+				Assert.Equal("Schraube M8", Wert("SELECT aBez FROM varianten WHERE aArtikelNummer=@n", nummer + "K"));
+
+				Aufrufen(form, "ArtikelLöschen", false);
+				Assert.Null(Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer=@n", nummer + "K"));
+				Assert.Equal(0, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM basisartikel WHERE BasisArtikelID=" + kopie)));
+				Assert.NotNull(Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer=@n", nummer));
+			}
+		}
+
+		// An empty article number is refused with the mask's message; throwing the new article away removes its rows.
+		[Fact]
+		public void EmptyNumberIsRefused()
+		{
+			int meldungen = 0, vorher = Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM basisartikel"));
+			using (Timer schließer = new Timer { Interval = 100 })
+			using (ArtikelFormular form = new ArtikelFormular(false, "", "", false, false, 0))
+			{
+				schließer.Tick += (o, e) =>
+				{
+					foreach (Form offen in Application.OpenForms)
+						if (offen.GetType().Name.Contains("MessageBox"))
+						{
+							meldungen++;
+							offen.Close();
+							return;
+						}
+				};
+				schließer.Start();
+				form.Show();
+				Aufrufen(form, "Neu");
+				form.tbArtikelnummer.Text = "";
+				Assert.False((bool)Aufrufen(form, "SpeichernAusführen"));
+				Assert.Equal(1, meldungen);
+				Assert.True(form.IsEditiermodus);
+				Aufrufen(form, "VerwerfenAusführen");
+				Assert.False(form.IsEditiermodus);
+			}
+			Assert.Equal(vorher, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM basisartikel")));
+		}
+	}
+}
