@@ -53,7 +53,7 @@ namespace Tests
 		}
 
 		// A new article typed into the mask is saved with its default variant, purchase and first sales price; its copy
-		// gets a variant of its own; deleting the copy takes its rows away and leaves the first.
+		// gets a variant of its own (the storage tab shows the saved one's places); deleting the copy takes its rows away and leaves the first.
 		[Fact]
 		public void NewArticleIsSavedCopiedAndDeleted()
 		{
@@ -72,6 +72,7 @@ namespace Tests
 				Assert.Equal(19.9m, Convert.ToDecimal(Wert("SELECT fpPL1 FROM varianten WHERE aArtikelNummer=@n", nummer)));
 				int basis = Convert.ToInt32(Wert("SELECT BasisArtikelID FROM varianten WHERE aArtikelNummer=@n", nummer));
 				Assert.True(basis > 1);
+				((TabControl)typeof(ArtikelFormular).GetField("tcFormular", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).SelectedIndex = 1;
 
 				Aufrufen(form, "ArtikelKopieren", false, false, false);
 				form.tbArtikelnummer.Text = nummer + "K";

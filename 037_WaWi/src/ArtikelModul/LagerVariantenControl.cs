@@ -8,7 +8,8 @@ using System.Drawing;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 using Fenvito;
-using LagerModul;
+using WaWi.Artikel.Artikelstamm;
+using WaWi.Artikel.Lagerverwaltung;
 
 using Artikel = WaWi.Artikel.Artikelstamm.Artikel;
 namespace ArtikelModul
@@ -246,7 +247,7 @@ namespace ArtikelModul
 						}
 					}
 
-					lv.Save();
+					lv.RahmendatenSpeichern();
 					OnContentChanged();
 				}
 			}
@@ -294,7 +295,7 @@ namespace ArtikelModul
 					// wenn der Dialog mit O.K. beendet wird, dann wird der Eintrag ergänzt.
 					LagerVarianteItemEinfügen(lvarie, false);
 					// ausserdem wird der Tabellenstand gesichert
-					lvarie.Save();
+					lvarie.RahmendatenSpeichern();
 				}
 				else
 				{
@@ -332,6 +333,8 @@ namespace ArtikelModul
 		}
 
 		private string vkpEinheit = "";
+		/// <summary>The storage control sets it back before it loads another article's assignments.</summary>
+		public bool isLoaded;
 		private ZephirColumnTypes[] types;
 
 		/// <summary>

@@ -70,14 +70,27 @@ namespace WindowsControlLibrary.Misc
 		/// Like SetEditable; a protected control shows the message Hinweis as its tool tip (it is removed
 		/// again when the control becomes editable).
 		/// </summary>
+		[ThreadStatic]
+		private static Control inArbeit;
+
 		public static void SetEditable(Control Container, bool Editierbar, ToolTip ToolTip, string Hinweis)
 		{
 			if (Container == null)
 				return;
 			IProtectableControl p = Container as IProtectableControl;
-			if (p != null)
+			// a control whose Protected calls this for itself gets its children set (instead of its setter again)
+			if (p != null && Container != inArbeit)
 			{
-				p.Protected = !Editierbar;
+				Control vorher = inArbeit;
+				inArbeit = Container;
+				try
+				{
+					p.Protected = !Editierbar;
+				}
+				finally
+				{
+					inArbeit = vorher;
+				}
 				if (ToolTip != null)
 					ToolTip.SetToolTip(Container, Editierbar ? null : Hinweis);
 				return;

@@ -10,7 +10,7 @@ namespace WaWi.Artikel.Artikelstamm
 {
 	/// <summary>
 	/// Designer-Teil der Artikelstammmaske: Suchpanel links, Karten rechts (Allgemein mit Nummer, Bezeichnungen,
-	/// Einheit, ABC, Einkauf, Verkaufspreisen und Garantie); als Auswahl nur das Suchpanel mit OK, Abbrechen und
+	/// Einheit, ABC, Einkauf, Verkaufspreisen und Garantie; Lager mit den Lagerzuordnungen der Standardvariante); als Auswahl nur das Suchpanel mit OK, Abbrechen und
 	/// Erweitern darunter.
 	/// </summary>
 	public partial class ArtikelFormular
@@ -43,6 +43,8 @@ namespace WaWi.Artikel.Artikelstamm
 		private IntegerTextBox tbGarantieVK;
 		private ZephirComboBox cobGarantieVK;
 		private ZephirButton buNeueVariante;
+		private TabPage tpLager;
+		private WaWi.Artikel.Lagerverwaltung.LagerverwaltungControl ucLagerverwaltung;
 
 		private void InitializeComponent()
 		{
@@ -74,6 +76,8 @@ namespace WaWi.Artikel.Artikelstamm
 			tbGarantieVK = new IntegerTextBox();
 			cobGarantieVK = new ZephirComboBox();
 			buNeueVariante = new ZephirButton();
+			tpLager = new TabPage(Sprachtools.Translate("Lager"));
+			ucLagerverwaltung = new WaWi.Artikel.Lagerverwaltung.LagerverwaltungControl();
 			((System.ComponentModel.ISupportInitialize)dgVerkaufspreise).BeginInit();
 			SuspendLayout();
 
@@ -166,7 +170,11 @@ namespace WaWi.Artikel.Artikelstamm
 
 			tcFormular.Name = "tcFormular";
 			tcFormular.Dock = DockStyle.Fill;
+			ucLagerverwaltung.Dock = DockStyle.Fill;
+			tpLager.Controls.Add(ucLagerverwaltung);
 			tcFormular.TabPages.Add(tpAllgemein);
+			tcFormular.TabPages.Add(tpLager);
+			tcFormular.SelectedIndexChanged += tcFormular_SelectedIndexChanged;
 			splSuche.Dock = DockStyle.Left;
 			splSuche.Width = 5;
 

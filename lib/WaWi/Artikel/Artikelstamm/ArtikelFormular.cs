@@ -253,11 +253,37 @@ namespace WaWi.Artikel.Artikelstamm
 				GarantieAnzeigen(basisArtikel.GarantieEK, tbGarantieEK, cobGarantieEK);
 				GarantieAnzeigen(basisArtikel.GarantieVK, tbGarantieVK, cobGarantieVK);
 				dgVerkaufspreise.Laden(basisArtikel, User.Current.Mandant, this);
+				lagerGeladen = false;
+				if (tcFormular.SelectedTab == tpLager)
+					LagerLaden();
 			}
 			finally
 			{
 				isLoading = warLaden;
 			}
+		}
+
+		private bool lagerInitialisiert, lagerGeladen;
+
+		private void tcFormular_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			if (tcFormular.SelectedTab == tpLager && basisArtikel != null && !lagerGeladen)
+				LagerLaden();
+		}
+
+		/// <summary>Karte Lager: die Lagerzuordnungen, Serien-/Chargennummern, Planung und Gebinde der Standardvariante (erst gespeichert).</summary>
+		private void LagerLaden()
+		{
+			if (basisArtikel.DefaultVariante.ID <= 0)
+				return;
+			if (!lagerInitialisiert)
+			{
+				ucLagerverwaltung.Init();
+				lagerInitialisiert = true;
+			}
+			ucLagerverwaltung.ChangeVKPEinheit(basisArtikel.VkEinheit.Bezeichnung);
+			ucLagerverwaltung.MaskenLaden(basisArtikel.DefaultVariante);
+			lagerGeladen = true;
 		}
 
 		private static void GarantieAnzeigen(int Tage, WindowsControlLibrary.SpecialControls.IntegerTextBox Wert, ComboBox Einheit)

@@ -30,7 +30,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 		{
             this.tcLagerZuordnung = new WindowsControlLibrary.BaseControls.ZephirTabControl();
             this.tabPageLagerliste = new System.Windows.Forms.TabPage();
-            this.ucLagerVarianten = new WaWi.Artikel.Artikelstamm.LagerVariantenControl();
+            this.ucLagerVarianten = new ArtikelModul.LagerVariantenControl();
             this.tabPageSerienChargen = new System.Windows.Forms.TabPage();
             this.ucArtikelSeriennummern = new WaWi.Artikel.Artikelstamm.ArtikelSeriennummernControl();
             this.tabPagePlanung = new System.Windows.Forms.TabPage();
@@ -150,7 +150,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 
         private WindowsControlLibrary.BaseControls.ZephirTabControl tcLagerZuordnung;
         private System.Windows.Forms.TabPage tabPageLagerliste;
-        private Artikelstamm.LagerVariantenControl ucLagerVarianten;
+        private ArtikelModul.LagerVariantenControl ucLagerVarianten;
         private System.Windows.Forms.TabPage tabPageSerienChargen;
         private Artikelstamm.ArtikelSeriennummernControl ucArtikelSeriennummern;
         private System.Windows.Forms.TabPage tabPagePlanung;
