@@ -43,6 +43,7 @@ namespace WaWi.Artikel.Artikelstamm
 		private IntegerTextBox tbGarantieVK;
 		private ZephirComboBox cobGarantieVK;
 		private ZephirButton buNeueVariante;
+		private ZephirButton buSprachen;
 		private TabPage tpLager;
 		private WaWi.Artikel.Lagerverwaltung.LagerverwaltungControl ucLagerverwaltung;
 
@@ -76,6 +77,7 @@ namespace WaWi.Artikel.Artikelstamm
 			tbGarantieVK = new IntegerTextBox();
 			cobGarantieVK = new ZephirComboBox();
 			buNeueVariante = new ZephirButton();
+			buSprachen = new ZephirButton();
 			tpLager = new TabPage(Sprachtools.Translate("Lager"));
 			ucLagerverwaltung = new WaWi.Artikel.Lagerverwaltung.LagerverwaltungControl();
 			((System.ComponentModel.ISupportInitialize)dgVerkaufspreise).BeginInit();
@@ -109,8 +111,8 @@ namespace WaWi.Artikel.Artikelstamm
 			int y = 12;
 			Feld(Sprachtools.Translate("Artikelnummer"), tbArtikelnummer, ref y, 200);
 			tbArtikelnummer.Name = "tbArtikelnummer";
-			Feld(Sprachtools.Translate("Bezeichnung"), tbBezeichnung, ref y, 360);
-			Feld(Sprachtools.Translate("Beschreibung"), tbBeschreibung, ref y, 360);
+			Feld(Sprachtools.Translate("Bezeichnung"), tbBezeichnung, ref y, 250);
+			Feld(Sprachtools.Translate("Beschreibung"), tbBeschreibung, ref y, 250);
 			Feld(Sprachtools.Translate("Einheit"), ucEinheit, ref y, 200);
 			Feld(Sprachtools.Translate("ABC"), cobABC, ref y, 56);
 			cobABC.Items.AddRange(new object[] { "", "A", "B", "C" });
@@ -119,6 +121,11 @@ namespace WaWi.Artikel.Artikelstamm
 			buNeueVariante.Location = new Point(380, 12);
 			buNeueVariante.Click += buNeueVariante_Click;
 			tpAllgemein.Controls.Add(buNeueVariante);
+			buSprachen.Text = Sprachtools.Translate("Sprachen");
+			buSprachen.Size = new Size(120, 24);
+			buSprachen.Location = new Point(380, 40);
+			buSprachen.Click += buSprachen_Click;
+			tpAllgemein.Controls.Add(buSprachen);
 
 			gbEinkauf.Text = Sprachtools.Translate("Einkauf");
 			gbEinkauf.Location = new Point(8, y);

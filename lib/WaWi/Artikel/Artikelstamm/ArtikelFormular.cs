@@ -61,6 +61,14 @@ namespace WaWi.Artikel.Artikelstamm
 			}
 		}
 
+		/// <param name="Fremdleistungen">true: die Suche zeigt die Fremdleistungsartikel (Auswahl des Fremdleistungspickers).</param>
+		public ArtikelFormular(bool Auswahl, string Suchbegriff, string Suchbegriff2, bool NachBezeichnung, bool Kopieren, int BasisArtikelID, ArtikelTyp FilterTyp, bool Fremdleistungen)
+			: this(Auswahl, Suchbegriff, Suchbegriff2, NachBezeichnung, Kopieren, BasisArtikelID, FilterTyp)
+		{
+			if (Fremdleistungen && User.Current != null)
+				ucSuchPanel.SucheBeginnenMitFremdleistungsartikeln();
+		}
+
 		/// <param name="Suche">Welche PPS-Objekte die Suche zeigen soll.</param>
 		/// <param name="Auswahl">true: das Formular dient der Auswahl eines Artikels.</param>
 		/// <param name="Suchbegriff">Artikelnummer oder Bezeichnung, mit der die Suche beginnt.</param>
@@ -519,6 +527,19 @@ namespace WaWi.Artikel.Artikelstamm
 			DatensatzWurdeVerändert();
 		}
 
+		/// <summary>Die Bezeichnungen der Standardvariante in den Sprachen des Mandanten (gespeichert mit dem Artikel).</summary>
+		private void buSprachen_Click(object sender, EventArgs e)
+		{
+			if (basisArtikel == null || !editiermodus)
+				return;
+			using (SprachvariantenDialog dlg = new SprachvariantenDialog(basisArtikel))
+				if (dlg.ShowDialog(this) == DialogResult.OK)
+				{
+					basisArtikel.DefaultVariante.SetModified();
+					DatensatzWurdeVerändert();
+				}
+		}
+
 		/// <summary>Die letzten Einkaufspreise; der dort gewählte wird der manuelle EKP.</summary>
 		private void buLetzteEKP_Click(object sender, EventArgs e)
 		{
@@ -556,6 +577,7 @@ namespace WaWi.Artikel.Artikelstamm
 				SchaltflächeAktivieren("Löschen", false);
 			buNeueVariante.Enabled = editiermodus && basisArtikel != null && basisArtikel.OptionenVeränderbar();
 			buLetzteEKP.Enabled = basisArtikel != null;
+			buSprachen.Enabled = editiermodus && basisArtikel != null;
 		}
 
 		protected override void OnClosed(EventArgs e)

@@ -130,6 +130,12 @@ namespace WaWi.Artikel.Serials
 			CloseNotification?.Invoke(this, new WindowsControlLibrary.CloseNotificationEventArgs(CloseNotificationID));
 		}
 
+		/// <summary>OK nur mit Treffern (das Anzeigepanel der Seriennummern ruft es nach seinen Änderungen).</summary>
+		public void SetButtons()
+		{
+			buOK.Enabled = lv.Items.Count > 0;
+		}
+
 		private void buSuchen_Click(object sender, EventArgs e)
 		{
 			Suchen(tbSuche.Text.Trim(), "", "");

@@ -68,9 +68,9 @@ namespace WaWi.Artikel.Artikelstamm
                 {
                     WaWi.Artikel.Artikelstamm.Artikel a = af.GewählteVariante;
                     //Kundenkatalogartikel
-                    if(KundenkatalogVerwenden == Kundenkatalog.KundenkatalogVerwenden.AlsEingabeZulassen && a != null)
+                    if(KundenkatalogVerwenden == WaWi.Artikel.Kundenkatalog.KundenkatalogVerwenden.AlsEingabeZulassen && a != null)
                     {
-                        List<Kundenkatalog.Kundenkatalog> liste = Kundenkatalog.Kundenkatalog.LoadKundenkatalogartikel(KundeFürKatalog, a, null, true);
+                        List<WaWi.Artikel.Kundenkatalog.Kundenkatalog> liste = WaWi.Artikel.Kundenkatalog.Kundenkatalog.LoadKundenkatalogartikel(KundeFürKatalog, a, null, true);
                         // Only the first catalogue entry found is offered; declining clears any
                         // catalogue entry chosen earlier.
                         if (liste.Count > 0 && MessageBox.Show(this, "Soll die Artikelnummer des Kundenkatalogs {0} verwendet werden?".Translate(liste[0].Nummer), "Kundenkatalogartikel".Translate(), MessageBoxButtons.YesNo, MessageBoxIcon.Question)  == DialogResult.Yes)

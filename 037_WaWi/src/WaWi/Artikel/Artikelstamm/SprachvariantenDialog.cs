@@ -58,7 +58,7 @@ namespace WaWi.Artikel.Artikelstamm
                         {
                             // A saved default-language text is overwritten by the current name, so
                             // the default tab always shows the item field.
-                            st.Rtf = artikel.Bezeichnung.ConvertTextToRtf();
+                            st.Rtf = Converter.ConvertTextToRtf(artikel.Bezeichnung);
                         }
                     }
 
@@ -81,7 +81,7 @@ namespace WaWi.Artikel.Artikelstamm
                         }
                         else
                         {
-                            st.Rtf = artikel.Beschreibung.ConvertTextToRtf();
+                            st.Rtf = Converter.ConvertTextToRtf(artikel.Beschreibung);
                         }
                     }
 
@@ -185,13 +185,13 @@ namespace WaWi.Artikel.Artikelstamm
             {
                 if (artikel.ArtikelbezeichnungSprachvarianten == null)
                     artikel.ArtikelbezeichnungSprachvarianten = new MehrsprachenText(0);
-                artikel.ArtikelbezeichnungSprachvarianten.Texte[Index].Rtf = artikel.Bezeichnung.ConvertToRtfIfNot();
+                artikel.ArtikelbezeichnungSprachvarianten.Texte[Index].Rtf = Converter.ConvertToRtfIfNot(artikel.Bezeichnung);
             }
             else
             {
                 if (artikel.Artikelbezeichnung2Sprachvarianten == null)
                     artikel.Artikelbezeichnung2Sprachvarianten = new MehrsprachenText(0);
-                artikel.Artikelbezeichnung2Sprachvarianten.Texte[Index].Rtf = artikel.Beschreibung.ConvertToRtfIfNot();
+                artikel.Artikelbezeichnung2Sprachvarianten.Texte[Index].Rtf = Converter.ConvertToRtfIfNot(artikel.Beschreibung);
             }
         }
 
@@ -330,7 +330,7 @@ namespace WaWi.Artikel.Artikelstamm
                     tabart1.SelectedIndexChanged += tabart1.MehrsprachenTextTab_SelectedIndexChanged;
                     tabart1.SelectedIndexChanged += tabart1_SelectedIndexChanged;
                     tabart2.SelectedIndexChanged += tabart2.MehrsprachenTextTab_SelectedIndexChanged;
-                    ex.Notification();
+                    ZephirEvents.Notification(ex);
                 }
             }
         }
