@@ -44,6 +44,8 @@ namespace WaWi.Artikel.Artikelstamm
 		private ZephirComboBox cobGarantieVK;
 		private ZephirButton buNeueVariante;
 		private ZephirButton buSprachen;
+		private ZephirButton buVorschlag;
+		private ZephirButton buQuellensteuer;
 		private TabPage tpLager;
 		private WaWi.Artikel.Lagerverwaltung.LagerverwaltungControl ucLagerverwaltung;
 
@@ -78,6 +80,8 @@ namespace WaWi.Artikel.Artikelstamm
 			cobGarantieVK = new ZephirComboBox();
 			buNeueVariante = new ZephirButton();
 			buSprachen = new ZephirButton();
+			buVorschlag = new ZephirButton();
+			buQuellensteuer = new ZephirButton();
 			tpLager = new TabPage(Sprachtools.Translate("Lager"));
 			ucLagerverwaltung = new WaWi.Artikel.Lagerverwaltung.LagerverwaltungControl();
 			((System.ComponentModel.ISupportInitialize)dgVerkaufspreise).BeginInit();
@@ -126,6 +130,11 @@ namespace WaWi.Artikel.Artikelstamm
 			buSprachen.Location = new Point(380, 40);
 			buSprachen.Click += buSprachen_Click;
 			tpAllgemein.Controls.Add(buSprachen);
+			buQuellensteuer.Text = Sprachtools.Translate("Quellensteuer");
+			buQuellensteuer.Size = new Size(120, 24);
+			buQuellensteuer.Location = new Point(380, 68);
+			buQuellensteuer.Click += buQuellensteuer_Click;
+			tpAllgemein.Controls.Add(buQuellensteuer);
 
 			gbEinkauf.Text = Sprachtools.Translate("Einkauf");
 			gbEinkauf.Location = new Point(8, y);
@@ -142,6 +151,11 @@ namespace WaWi.Artikel.Artikelstamm
 			buLetzteEKP.Location = new Point(250, ey);
 			buLetzteEKP.Click += buLetzteEKP_Click;
 			gbEinkauf.Controls.Add(buLetzteEKP);
+			buVorschlag.Text = Sprachtools.Translate("Umrechnung");
+			buVorschlag.Size = new Size(100, 24);
+			buVorschlag.Location = new Point(364, ey);
+			buVorschlag.Click += buVorschlag_Click;
+			gbEinkauf.Controls.Add(buVorschlag);
 			tpAllgemein.Controls.Add(gbEinkauf);
 			y += 108;
 

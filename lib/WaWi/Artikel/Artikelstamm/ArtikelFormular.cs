@@ -540,6 +540,32 @@ namespace WaWi.Artikel.Artikelstamm
 				}
 		}
 
+		/// <summary>Eine Einheitenumrechnung aus der Vorschlagsliste: EK-Menge, Faktor EK zu VK und die VK-Einheit.</summary>
+		private void buVorschlag_Click(object sender, EventArgs e)
+		{
+			if (basisArtikel == null || !editiermodus)
+				return;
+			using (VorschlagForm dlg = new VorschlagForm(User.Current))
+				if (dlg.ShowDialog(this) == DialogResult.OK && dlg.Einheitum != null)
+				{
+					tbEkMenge.Value = dlg.Einheitum.MengeEK;
+					tbFaktor.Value = dlg.Einheitum.FaktorEkZuLagerZurAnzeige;
+					if (dlg.Einheitum.EinheitVK.Einheit != null)
+						ucEinheit.Einheit = dlg.Einheitum.EinheitVK.Einheit;
+					DatensatzWurdeVerändert();
+				}
+		}
+
+		/// <summary>Die Quellensteuerschlüssel des Artikels (mit Quellensteuer in der Finanzbuchhaltung).</summary>
+		private void buQuellensteuer_Click(object sender, EventArgs e)
+		{
+			if (basisArtikel == null || !editiermodus)
+				return;
+			using (QuellenSteuerArtikelDialog dlg = new QuellenSteuerArtikelDialog(basisArtikel))
+				if (dlg.ShowDialog(this) == DialogResult.OK)
+					DatensatzWurdeVerändert();
+		}
+
 		/// <summary>Die letzten Einkaufspreise; der dort gewählte wird der manuelle EKP.</summary>
 		private void buLetzteEKP_Click(object sender, EventArgs e)
 		{
@@ -577,7 +603,8 @@ namespace WaWi.Artikel.Artikelstamm
 				SchaltflächeAktivieren("Löschen", false);
 			buNeueVariante.Enabled = editiermodus && basisArtikel != null && basisArtikel.OptionenVeränderbar();
 			buLetzteEKP.Enabled = basisArtikel != null;
-			buSprachen.Enabled = editiermodus && basisArtikel != null;
+			buSprachen.Enabled = buVorschlag.Enabled = editiermodus && basisArtikel != null;
+			buQuellensteuer.Enabled = buSprachen.Enabled && FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().Quellensteuermöglich;
 		}
 
 		protected override void OnClosed(EventArgs e)
