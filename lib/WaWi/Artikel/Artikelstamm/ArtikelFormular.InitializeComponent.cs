@@ -219,6 +219,8 @@ namespace WaWi.Artikel.Artikelstamm
 				Controls.Add(tcFormular);
 				Controls.Add(splSuche);
 				Controls.Add(ucSuchPanel);
+				// printing needs ArtikelDruck, which is not built (report engine)
+				buDrucken.Visible = buSchnelldrucken.Visible = false;
 				ClientSize = new Size(1000, 680);
 				Text = Sprachtools.Translate("Artikelstamm");
 			}
