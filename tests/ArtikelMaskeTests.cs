@@ -52,7 +52,7 @@ namespace Tests
 			return mandant.User.Datenbankverbindung.getScalar(sql, new Parameter("n", nummer));
 		}
 
-		// A new article typed into the mask is saved with its default variant, purchase and first sales price; its copy
+		// A new article typed into the mask is saved with its default variant, purchase and first sales price, then edited; its copy
 		// gets a variant of its own (the storage tab shows the saved one's places); deleting the copy takes its rows away and leaves the first.
 		[Fact]
 		public void NewArticleIsSavedCopiedAndDeleted()
@@ -72,6 +72,10 @@ namespace Tests
 				Assert.Equal(19.9m, Convert.ToDecimal(Wert("SELECT fpPL1 FROM varianten WHERE aArtikelNummer=@n", nummer)));
 				int basis = Convert.ToInt32(Wert("SELECT BasisArtikelID FROM varianten WHERE aArtikelNummer=@n", nummer));
 				Assert.True(basis > 1);
+				Aufrufen(form, "Bearbeiten");
+				form.tbBezeichnung.Text = "Schraube M8 verzinkt";
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				Assert.Equal("Schraube M8 verzinkt", Wert("SELECT aBez FROM varianten WHERE aArtikelNummer=@n", nummer));
 				((TabControl)typeof(ArtikelFormular).GetField("tcFormular", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).SelectedIndex = 1;
 
 				Aufrufen(form, "ArtikelKopieren", false, false, false);
@@ -79,7 +83,7 @@ namespace Tests
 				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
 				int kopie = Convert.ToInt32(Wert("SELECT BasisArtikelID FROM varianten WHERE aArtikelNummer=@n", nummer + "K"));
 				Assert.NotEqual(basis, kopie);
-				Assert.Equal("Schraube M8", Wert("SELECT aBez FROM varianten WHERE aArtikelNummer=@n", nummer + "K"));
+				Assert.Equal("Schraube M8 verzinkt", Wert("SELECT aBez FROM varianten WHERE aArtikelNummer=@n", nummer + "K"));
 
 				Aufrufen(form, "ArtikelLöschen", false);
 				Assert.Null(Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer=@n", nummer + "K"));
