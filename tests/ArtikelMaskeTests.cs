@@ -28,7 +28,7 @@ namespace Tests
 					new Parameter("fpSteuersatz", 19), new Parameter("eSchluesselart", WindowsControlLibrary.Belege.SchlüsselArt.Mehrwertsteuer.ID), new Parameter("SKRNummer", 3));
 				int forderungen = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1400), new Parameter("aBezeichnung", "Forderungen"));
 				int verbindlichkeiten = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1600), new Parameter("aBezeichnung", "Verbindlichkeiten"));
-				db.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + mwst + ", StSchlVerkaufID=" + mwst + ", KontoForderungen=" + forderungen + ", KontoVerbindlichkeiten=" + verbindlichkeiten);
+				db.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + mwst + ", StSchlVerkaufID=" + mwst + ", KontoForderungen=" + forderungen + ", KontoVerbindlichkeiten=" + verbindlichkeiten + ", bEingerichtet=1");
 				foreach (FieldInfo f in typeof(FiBuModul.FiBuEinrichtung.FiBuParameter).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 					if (!f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsValueType)
 						f.SetValue(null, null);

@@ -306,11 +306,14 @@ namespace WaWi.Artikel.Artikelstamm
 			return GarantieZeitEinheit.GetGarantieTage(Wert.Value, Einheit.SelectedItem as GarantieZeitEinheit ?? GarantieZeitEinheit.Jahre);
 		}
 
-		/// <summary>Neu: ein Basisartikel aus der Artikelvoreinstellung, dessen Dokumente wahlweise mitkommen.</summary>
+		/// <summary>Neu (mit eingerichteter Finanzbuchhaltung): ein Basisartikel aus der Artikelvoreinstellung, dessen Dokumente wahlweise mitkommen.</summary>
 		protected override void Neu()
 		{
 			try
 			{
+				// ein Artikel bekommt die Steuerschlüssel und Sammelkonten der Finanzbuchhaltung
+				if (!FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().Eingerichtet)
+					throw new ApplicationException(Sprachtools.Translate("Richten Sie bitte die Finanzbuchhaltung unter Rechnungswesen->Einrichtung->Finanzbuchhaltung ein!"));
 				if (basisArtikel != null && basisArtikel.Editiermodus)
 					basisArtikel.LeaveEditmode();
 				basisArtikel = new BasisArtikel(User.Current);
