@@ -24,9 +24,9 @@ namespace WaWi.Artikel.Artikelstamm
 
         public Ertragswerte()
         {
-            // The rate is read again on every construction unless caching is on and a value has
-            // already been stored.
-            // Without a second currency in the storage set-up there is no rate, and the USD figure stays 0.
+            // Without a second currency in the storage set-up there is no rate, and the USD figure
+            // stays 0. Else the rate is read again on every construction unless caching is on and
+            // a value has already been stored.
             if (LagerEinrichtung.GetEinrichtung().ZweitWaehrungID <= 0)
             {
                 staticDollarKurs = 0m;
