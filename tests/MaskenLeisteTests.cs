@@ -71,8 +71,44 @@ namespace Tests
 			}
 		}
 
+		/// <summary>A mask without licence type: every button its state allows.</summary>
+		private sealed class Maske : WindowsControlLibrary.Base.ZephirBaseForm3
+		{
+			public bool Gespeichert;
+
+			public Maske()
+			{
+				TabControl tabs = new TabControl { Dock = DockStyle.Fill };
+				tabs.TabPages.Add(new TabPage("Allgemein"));
+				Controls.Add(tabs);
+				InitZephirBaseClass(null, tabs, false);
+			}
+
+			protected override bool Speichern()
+			{
+				Gespeichert = true;
+				return true;
+			}
+		}
+
 		[Fact]
-		public void BarSpansTheTopAndShortcutsRunTheEnabledButtons()
+		public void ShortcutsRunTheirEnabledButtons()
+		{
+			using (Maske form = new Maske())
+			{
+				form.Show();
+				Application.DoEvents();
+				Assert.Equal(0, Feld<ToolStrip>(form, "toolStripBase").Top);
+				Assert.True(Taste(form, Keys.Control | Keys.N));
+				Assert.True(form.IstImEditiermodus);
+				Assert.True(Taste(form, Keys.Control | Keys.S));
+				Assert.True(form.Gespeichert);
+				Assert.False(form.IstImEditiermodus);
+			}
+		}
+
+		[Fact]
+		public void BarSpansTheTopAndLicencedButtonsStayOffWithoutKey()
 		{
 			using (LänderFormular form = new LänderFormular())
 			{
@@ -88,22 +124,11 @@ namespace Tests
 				Assert.Equal(form.ClientSize.Width, details.Right);
 				Assert.True(details.Left >= suche.Right && details.Width > 0);
 
-				// no country chosen: Bearbeiten is disabled, so F2 starts no edit
-				Assert.False(Feld<ToolStripItem>(form, "tsBearbeiten").Enabled);
-				Taste(form, Keys.F2);
+				// the mask belongs to LizenzTyp.Standard, which no key holds here: Neu stays off, and so does Ctrl+N
+				Assert.False(Feld<ToolStripItem>(form, "tsNeu").Enabled);
+				Taste(form, Keys.Control | Keys.N);
 				Assert.False(form.IstImEditiermodus);
-
-				Assert.True(Taste(form, Keys.Control | Keys.N));
-				Assert.True(form.IstImEditiermodus);
-				Feld<ZephirTextBox>(form, "tbLand").Text = "Schweiz";
-				Feld<ZephirTextBox>(form, "tbKrzZ").Text = "CH";
-				foreach (string cob in new[] { "cobArt", "cobSprache", "cobWährung", "cobBundeslandBezeichnungEinz" })
-					Feld<ZephirDBComboBox>(form, cob).SelectedIndex = 0;
-				Assert.True(Taste(form, Keys.Control | Keys.S));
-				Assert.False(form.IstImEditiermodus);
-				form.Close();
 			}
-			Assert.Equal("CH", db.Conn.gettext("SELECT aKrzZeichen FROM land WHERE aLandname='Schweiz'"));
 		}
 	}
 }

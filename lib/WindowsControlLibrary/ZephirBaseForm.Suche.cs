@@ -110,10 +110,12 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Whether the user of the mask has the right(s) at the mask's role (true when the mask has no role
-		/// or no user is logged in).
+		/// or no user is logged in); as in its PermSet, none without the licence of the mask's licence type.
 		/// </summary>
 		protected bool HatRecht(RoleAccess Zugriff)
 		{
+			if (this.LizenzTyp != CallaTia.LizenzTyp.Init && CallaTia.Lizenzen.GetLicenseCount(this.LizenzTyp) <= 0)
+				return false;
 			User u = this.user ?? User.Current;
 			if (u == null || string.IsNullOrEmpty(this.rolle))
 				return true;
