@@ -8,7 +8,8 @@ namespace WindowsControlLibrary.Belege
 	/// <see cref="BelegTypen.Rechnung"/> (Rechnungen), <see cref="BelegTypen.Hauptbeleg"/> (Angebote, Aufträge,
 	/// Bestellungen, Anfragen; der Vorgang, zu dem die Folgebelege gehören). Typen, für die der Code keinen Wert
 	/// nennt, haben eigene Werte; die Lagerbelege darunter das Bit <see cref="BelegTypen.Lager"/>.
-	/// Jeder Name hat einen eigenen Wert (die Aufrufer unterscheiden sie in switch-Anweisungen).
+	/// Jeder Name hat einen eigenen Wert (die Aufrufer unterscheiden sie in switch-Anweisungen), außer denen,
+	/// die einem anderen gleichgesetzt sind, wie Ausgangsrechnung = Rechnung (die Rechnung des Verkaufs).
 	/// </summary>
 	public enum BelegTyp
 	{
@@ -61,7 +62,7 @@ namespace WindowsControlLibrary.Belege
 		Auftragseingang = 0x4000006D,
 		Ausbuchung = 0x10000066,
 		Ausgangsgutschrift = 0x00000075,
-		Ausgangsrechnung = 0x00000076,
+		Ausgangsrechnung = Rechnung,
 		Auslagerung = 0x10000067,
 		AutomatischerAuftrag = 0x00000077,
 		BESTELLUNG = 0x4000006E,
