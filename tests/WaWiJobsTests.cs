@@ -1,0 +1,162 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using FiBuModul.FiBuEinrichtung;
+using FiBuModul.Steuerschlüssel;
+using WaWi.Artikel.Artikelstamm;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Belege.Base;
+using WaWi.Belege.WaWiEinrichtung;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// A client database of its own for the sales, purchasing, marketing and stock screens (issue 34): client,
+	/// currency, tax year, null and 19 % tax key, store, payment terms, WaWi settings, one customer; the test account
+	/// with all rights as its one user, logged in.
+	/// </summary>
+	public sealed class WaWiJobsFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_wawijobs");
+
+		public WaWiJobsFixture()
+		{
+			DB_Connection db = datenbank.Conn;
+			db.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+			int jahrID = db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(DateTime.Today.Year, 1, 1)), new Parameter("dateEnde", new DateTime(DateTime.Today.Year, 12, 31)));
+			db.InsertValues("steuerschluessel", new Parameter("Nummer", 0), new Parameter("aBezeichnung", "Nullschlüssel"), new Parameter("eSchluesselart", SchlüsselArt.NullSchlüssel.ID), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+			Steuerschlüssel = db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "Umsatzsteuer 19 %"), new Parameter("bAktiv", true), new Parameter("fpSteuersatz", 19),
+				new Parameter("eSchluesselart", SchlüsselArt.Mehrwertsteuer.ID), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+			db.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", SachKontoRahmen.SKR03.ID), new Parameter("GeschaeftsJahrID", jahrID), new Parameter("Nachkomma", 2),
+				new Parameter("StSchlVerkaufID", Steuerschlüssel), new Parameter("StSchlEinkaufID", Steuerschlüssel));
+			db.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"), new Parameter("fpKurs", 1), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", DateTime.Today), new Parameter("dateRefDatum", DateTime.Today));
+			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testmandant"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
+			db.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
+			db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", LagerTyp.Normal.ID));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1), new Parameter("bDefault", true));
+			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			db.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 1), new Parameter("aMatchcode", "1"), new Parameter("NettoTage", "30"), new Parameter("SkontoTage", "0"), new Parameter("SkontoTage2", "0"));
+			db.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1), new Parameter("EKZahlungsbedingungID", 1), new Parameter("VKZahlungsbedingungID", 1));
+			// a customer with a credit limit above what the tests sell him
+			int bonität = db.InsertValues_ID("bonitaet", new Parameter("fpKreditLimit", 1000000m));
+			Kunde = db.InsertValues_ID("kunden", new Parameter("KundenID", 1001), new Parameter("eTyp", 1), new Parameter("BoniID", bonität),
+				new Parameter("Lieferzeit", -1), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1), new Parameter("Nummer", 10001), new Parameter("aFirm1", "Muster GmbH"), new Parameter("AnschriftID", 1));
+			Anmelden();
+		}
+
+		public readonly int Steuerschlüssel, Kunde;
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+			CachesVerwerfen();
+		}
+
+		/// <summary>The static settings and caches: read anew from this client (and dropped again for the next one).</summary>
+		private static void CachesVerwerfen()
+		{
+			foreach (Type t in new[] { typeof(FiBuParameter), typeof(Steuerschlüssel), typeof(EinkaufsFaktor), typeof(LagerManager), typeof(FiBuModul.Buchungsperiode.BuchungPeriode) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				{
+					if (f.GetValue(null) is System.Collections.IDictionary cache)
+						cache.Clear();
+					else if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				}
+			typeof(LagerEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			typeof(WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+			CachesVerwerfen();
+		}
+	}
+
+	/// <summary>Issue 34: the screens of Verkauf, Einkauf, Marketing and Lager that stopped short of their job, and the rules they rest on.</summary>
+	public class WaWiJobsTests : IClassFixture<WaWiJobsFixture>
+	{
+		private readonly WaWiJobsFixture mandant;
+
+		public WaWiJobsTests(WaWiJobsFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static object Aufrufen(object ziel, string name, params object[] argumente)
+		{
+			for (Type t = ziel.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Array.ConvertAll(argumente, a => a.GetType()), null);
+				if (m != null)
+					return m.Invoke(ziel, argumente);
+			}
+			throw new MissingMethodException(ziel.GetType().Name, name);
+		}
+
+		/// <summary>A new sales document of the customer, as the sales mask makes it, saved and left in edit mode.</summary>
+		private BelegBase Verkaufsbeleg(BelegTyp Typ)
+		{
+			BelegBase beleg = Belege.BelegErzeugen(Typ);
+			beleg.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(mandant.Kunde);
+			beleg.Bearbeiter = mandant.User;
+			beleg.Save();
+			return beleg;
+		}
+
+		/// <summary>The entries the sales document form offers in its "Überführen" menu for the document.</summary>
+		private static string[] Überführungsziele(BelegBase Beleg)
+		{
+			using (WaWi.Belege.Verkauf.VerkaufsBelegEditFormular form = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(Beleg))
+			{
+				ContextMenuStrip menu = (ContextMenuStrip)typeof(WaWi.Belege.BaseGUI.BelegEditFormularBase).GetField("ÜberführungsMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				ToolStripMenuItem[] einträge = menu.Items.OfType<ToolStripMenuItem>().Where(i => i.Available).ToArray();
+				// each entry leads to the document type of its name
+				foreach (ToolStripMenuItem eintrag in einträge)
+					Assert.Equal(eintrag.Text == "Warenrücknahme" ? BelegTyp.Ruecklieferschein : (BelegTyp)Enum.Parse(typeof(BelegTyp), eintrag.Text), (BelegTyp)Aufrufen(form, "GetBelegTyp", eintrag));
+				return einträge.Select(i => i.Text).ToArray();
+			}
+		}
+
+		// C1 Verkauf > Verkaufsbelege: the sales document form offers the follow-up documents of its type in its
+		// "Überführen" menu: an offer becomes an order, an order a delivery note or an invoice, a delivery note an invoice.
+		[Fact]
+		public void VerkaufsbelegBietetSeineFolgebelegeAn()
+		{
+			string[] ziele = Überführungsziele(Verkaufsbeleg(BelegTyp.Angebot));
+			Assert.Contains("Auftrag", ziele);
+			Assert.DoesNotContain("Rechnung", ziele);
+			Assert.DoesNotContain("Lieferschein", ziele);
+			Assert.Subset(new System.Collections.Generic.HashSet<string>(Überführungsziele(Verkaufsbeleg(BelegTyp.Auftrag))), new System.Collections.Generic.HashSet<string> { "Lieferschein", "Rechnung", "Rüstschein" });
+			Assert.Equal(new[] { "Rechnung" }, Überführungsziele(Verkaufsbeleg(BelegTyp.Lieferschein)));
+		}
+
+		// C2: the invoice the sales screen makes (Neu > Rechnung: BelegTyp.Ausgangsrechnung) is stored as Rechnung and
+		// found by the invoice filter of the document search and by the e-invoice export.
+		[Fact]
+		public void AusgangsrechnungIstRechnungUndWirdExportiert()
+		{
+			BelegBase rechnung = Verkaufsbeleg(BelegTyp.Ausgangsrechnung);
+			Assert.Equal((int)BelegTyp.Rechnung, Convert.ToInt32(mandant.Db.getScalar("SELECT BelegTyp FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
+			Assert.Equal(BelegTyp.Rechnung, BelegTypenEnum.Ausgangsrechnung.BelegTyp);
+			Assert.Equal(536870917, (int)BelegTyp.Ausgangsrechnung);
+			using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = new WaWi.Belege.Verkauf.ElektronischeRechnungExportForm(mandant.User, WaWiEinrichtung.GetEinrichtung()))
+				Assert.Contains(rechnung.ID, ((System.Collections.IList)Aufrufen(export, "OffeneRechnungen")).Cast<object>().Select(Convert.ToInt32));
+		}
+	}
+}
