@@ -158,5 +158,28 @@ namespace Tests
 			using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = new WaWi.Belege.Verkauf.ElektronischeRechnungExportForm(mandant.User, WaWiEinrichtung.GetEinrichtung()))
 				Assert.Contains(rechnung.ID, ((System.Collections.IList)Aufrufen(export, "OffeneRechnungen")).Cast<object>().Select(Convert.ToInt32));
 		}
+
+		/// <summary>An order to the supplier (header and lines as the purchase mask writes them): per line quantity, total, delivered, invoiced.</summary>
+		private int Bestellung(params decimal[][] Zeilen)
+		{
+			int id = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Bestellung), new Parameter("BelegNummer", 7), new Parameter("GeschaeftspartnerID", mandant.Kunde));
+			foreach (decimal[] z in Zeilen)
+				mandant.Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", id), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel), new Parameter("fpMenge", z[0]),
+					new Parameter("fpGesamtPreis", z[1]), new Parameter("fpAbgerufeneMenge", z[2]), new Parameter("fpInRechnung", z[3]));
+			return id;
+		}
+
+		// C12 Einkauf > Bestellobligoliste: the open value of a partly delivered order is what is still to be delivered or
+		// invoiced (10 ordered for 100, 4 delivered and invoiced: 60; 5 for 50 delivered, not invoiced: 50); a
+		// delivered and invoiced order binds nothing and is not listed.
+		[Fact]
+		public void BestellobligoZeigtDenOffenenWert()
+		{
+			int teilweise = Bestellung(new[] { 10m, 100m, 4m, 4m }, new[] { 5m, 50m, 5m, 0m });
+			int erledigt = Bestellung(new[] { 2m, 30m, 2m, 2m });
+			var posten = WaWi.Bestellobligoliste.BestellobligoForm.Laden(mandant.Db);
+			Assert.Equal(110m, posten.Single(p => p.BelegID == teilweise).Wert);
+			Assert.DoesNotContain(posten, p => p.BelegID == erledigt);
+		}
 	}
 }

@@ -11,7 +11,7 @@ using WindowsControlLibrary.Globalization;
 namespace WaWi.Bestellobligoliste
 {
 	/// <summary>
-	/// Eine offene Bestellung der Bestellobligoliste: Lieferant, Belegnummer, Daten und der noch nicht berechnete Wert.
+	/// Eine offene Bestellung der Bestellobligoliste: Lieferant, Belegnummer, Daten und der noch offene Wert.
 	/// </summary>
 	public class BestellobligoPosten
 	{
@@ -28,7 +28,8 @@ namespace WaWi.Bestellobligoliste
 	/// <summary>
 	/// Einkauf > Berichte > Bestellobligoliste: die Bestellungen (einkaufbeleg, BelegTyp Bestellung), die weder
 	/// abgeschlossen noch archiviert sind und deren Rechnung noch nicht eingegangen ist, nach Lieferant und Nummer, mit
-	/// dem Wert, den sie noch binden (Gesamtwert netto) und der Summe darunter.
+	/// dem Wert, den sie noch binden, und der Summe darunter. Offen ist je Position der Anteil der Menge, der noch
+	/// nicht geliefert (abgerufen) oder noch nicht berechnet ist; ganz gelieferte und berechnete Bestellungen fehlen.
 	/// </summary>
 	public class BestellobligoForm : ZephirBaseForm2
 	{
@@ -69,10 +70,12 @@ namespace WaWi.Bestellobligoliste
 		{
 			List<BestellobligoPosten> liste = new List<BestellobligoPosten>();
 			using (IDataReaderEx rd = Db.getResultReaderEx(
-				"SELECT b.BelegID, b.BelegNummer, b.GeschaeftspartnerID, k.Nummer, k.aFirm1, b.dateErstellung, b.dateFaellig, b.fpGesamtwert " +
+				"SELECT b.BelegID, b.BelegNummer, b.GeschaeftspartnerID, k.Nummer, k.aFirm1, b.dateErstellung, b.dateFaellig, " +
+				"(SELECT COALESCE(SUM(p.fpGesamtPreis * GREATEST(p.fpMenge - LEAST(p.fpAbgerufeneMenge, p.fpInRechnung), 0) / p.fpMenge), 0) " +
+				"FROM bestellungartikelpositionen p WHERE p.BestellungID = b.BelegID AND p.fpMenge <> 0) AS fpOffen " +
 				"FROM einkaufbeleg b LEFT JOIN kunden k ON k.KundenID = b.GeschaeftspartnerID " +
 				"WHERE b.BelegTyp = @typ AND b.bVorgangabgeschlossen = 0 AND b.bArchiv = 0 AND b.bRechnungErhalten = 0 " +
-				"ORDER BY k.aFirm1, b.BelegNummer",
+				"HAVING fpOffen > 0 ORDER BY k.aFirm1, b.BelegNummer",
 				new Parameter("typ", (int)BelegTyp.Bestellung)))
 			{
 				while (rd.Read())
@@ -85,7 +88,7 @@ namespace WaWi.Bestellobligoliste
 					p.Lieferant = rd.GetNullsafeString("aFirm1");
 					p.Erstellt = rd.IsDBNull("dateErstellung") ? (DateTime?)null : rd.GetDateTime("dateErstellung");
 					p.Fällig = rd.IsDBNull("dateFaellig") ? (DateTime?)null : rd.GetDateTime("dateFaellig");
-					p.Wert = rd.GetDecimal("fpGesamtwert");
+					p.Wert = rd.GetDecimal("fpOffen");
 					liste.Add(p);
 				}
 			}
