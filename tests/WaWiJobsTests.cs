@@ -98,6 +98,17 @@ namespace Tests
 			mandant.Anmelden();
 		}
 
+		private static T Feld<T>(object ziel, string name)
+		{
+			for (Type t = ziel.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(ziel);
+			}
+			throw new MissingFieldException(ziel.GetType().Name, name);
+		}
+
 		private static object Aufrufen(object ziel, string name, params object[] argumente)
 		{
 			for (Type t = ziel.GetType(); t != null; t = t.BaseType)
@@ -180,6 +191,23 @@ namespace Tests
 			var posten = WaWi.Bestellobligoliste.BestellobligoForm.Laden(mandant.Db);
 			Assert.Equal(110m, posten.Single(p => p.BelegID == teilweise).Wert);
 			Assert.DoesNotContain(posten, p => p.BelegID == erledigt);
+		}
+
+		// C5 Lager > Stücklisten: the list of the menu offers "Neu" and "Bearbeiten" (the picker does not); both open the
+		// bill-of-materials editor through the list class, whose load check refuses a program without the vendor's signature.
+		[Fact]
+		public void StücklistenÖffnenDenEditorHinterDerLadeprüfung()
+		{
+			using (StücklistenModul.StücklistenFormular liste = new StücklistenModul.StücklistenFormular(mandant.User))
+			using (StücklistenModul.StücklistenFormular auswahl = new StücklistenModul.StücklistenFormular(mandant.User, true))
+			{
+				liste.Show();
+				auswahl.Show();
+				Assert.True(Feld<Control>(liste, "buNeu").Visible && Feld<Control>(liste, "buBearbeiten").Visible);
+				Assert.False(Feld<Control>(auswahl, "buNeu").Visible);
+				Exception e = Assert.ThrowsAny<Exception>(() => liste.EditFormular(0));
+				Assert.IsType<BadImageFormatException>(e.InnerException);
+			}
 		}
 	}
 }

@@ -13,13 +13,16 @@ namespace StücklistenModul
 	/// <summary>
 	/// Die Stücklisten (Tabelle stuecklisten) mit Suche nach Nummer und Bezeichnung. Als Auswahl (Stücklisten-Picker)
 	/// gibt OK oder ein Doppelklick die gewählte Stückliste zurück (<see cref="Stückliste"/>); sonst (Menü
-	/// Lager > Stücklisten) zeigt das Fenster die Liste ohne OK.
+	/// Lager > Stücklisten) zeigt das Fenster die Liste ohne OK, und "Neu", "Bearbeiten" oder ein Doppelklick öffnen
+	/// eine neue oder die gewählte Stückliste im Stücklisteneditor (WaWi.Stückliste.Edit_Form).
 	/// </summary>
 	public class StücklistenFormular : ZephirDialog
 	{
 		private ZephirLabel laSuche;
 		private ZephirTextBox tbSuche;
 		private ZephirButton buSuchen;
+		private ZephirButton buNeu;
+		private ZephirButton buBearbeiten;
 		private ZephirListView lv;
 		private ColumnHeader chNummer;
 		private ColumnHeader chBezeichnung;
@@ -37,6 +40,7 @@ namespace StücklistenModul
 			InitializeComponent();
 			this.auswahl = Auswahl;
 			buOK.Visible = Auswahl;
+			buNeu.Visible = buBearbeiten.Visible = !Auswahl;
 			if (!Auswahl)
 				buAbbrechen.Text = Sprachtools.Translate("Schließen");
 			if (User.Current == null)
@@ -110,9 +114,59 @@ namespace StücklistenModul
 
 		private void lv_DoubleClick(object sender, EventArgs e)
 		{
-			// Ein Doppelklick wählt die Zeile wie OK.
+			// Ein Doppelklick wählt die Zeile wie OK, in der Liste des Menüs öffnet er sie.
 			if (auswahl && lv.SelectedItems.Count == 1)
 				buOK.PerformClick();
+			else if (!auswahl)
+				buBearbeiten.PerformClick();
+		}
+
+		/// <summary>
+		/// Der Stücklisteneditor für eine neue (ID 0) oder die Stückliste mit der ID; eine bestehende wird erst
+		/// gesperrt und geladen (wie im Stücklisteneditor der Positionen). Bearbeitet sie ein anderer Benutzer, kommt
+		/// eine Meldung und kein Editor (null).
+		/// </summary>
+		public WaWi.Stückliste.Edit_Form EditFormular(int ID)
+		{
+			DB_Connection db = User.Current.Datenbankverbindung;
+			WaWi.Stückliste.Stückliste stl = ID == 0 ? new WaWi.Stückliste.Stückliste(db) : new WaWi.Stückliste.Stückliste(db, ID);
+			try
+			{
+				if (ID != 0 && stl.QueryEditmode())
+					stl.Load();
+			}
+			catch (WindowsControlLibrary.EditmodeFailedException ef)
+			{
+				MessageBox.Show(this, Sprachtools.Translate("Die Stückliste '{0}' wird bereits vom Benutzer '{1}' bearbeitet.", stl.SL_Nummer, ef.User.Username), Sprachtools.Translate(" Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				return null;
+			}
+			return new WaWi.Stückliste.Edit_Form(User.Current, stl, false);
+		}
+
+		private void Öffnen(int ID)
+		{
+			try
+			{
+				using (WaWi.Stückliste.Edit_Form form = EditFormular(ID))
+					form?.ShowDialog(this);
+			}
+			catch (TypeInitializationException ex) when (ex.InnerException is BadImageFormatException)
+			{
+				// Die Stücklistenklasse lädt nur im signierten Programm (ihre Ladeprüfung).
+				MessageBox.Show(this, Sprachtools.Translate("Der Stücklisteneditor steht in diesem Programm nicht zur Verfügung."), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
+			Suchen();
+		}
+
+		private void buNeu_Click(object sender, EventArgs e)
+		{
+			Öffnen(0);
+		}
+
+		private void buBearbeiten_Click(object sender, EventArgs e)
+		{
+			if (lv.SelectedItems.Count == 1)
+				Öffnen((int)lv.SelectedItems[0].Tag);
 		}
 
 		private void InitializeComponent()
@@ -120,6 +174,8 @@ namespace StücklistenModul
 			this.laSuche = new ZephirLabel();
 			this.tbSuche = new ZephirTextBox();
 			this.buSuchen = new ZephirButton();
+			this.buNeu = new ZephirButton();
+			this.buBearbeiten = new ZephirButton();
 			this.lv = new ZephirListView();
 			this.chNummer = new ColumnHeader();
 			this.chBezeichnung = new ColumnHeader();
@@ -139,18 +195,28 @@ namespace StücklistenModul
 			// 
 			this.tbSuche.Location = new System.Drawing.Point(88, 8);
 			this.tbSuche.Name = "tbSuche";
-			this.tbSuche.Size = new System.Drawing.Size(320, 21);
+			this.tbSuche.Size = new System.Drawing.Size(224, 21);
 			this.tbSuche.TabIndex = 1;
 			this.tbSuche.KeyDown += new KeyEventHandler(this.tbSuche_KeyDown);
 			// 
 			// buSuchen
 			// 
-			this.buSuchen.Location = new System.Drawing.Point(416, 7);
+			this.buSuchen.Location = new System.Drawing.Point(320, 7);
 			this.buSuchen.Name = "buSuchen";
 			this.buSuchen.Size = new System.Drawing.Size(88, 23);
 			this.buSuchen.TabIndex = 2;
 			this.buSuchen.Text = "Suchen";
 			this.buSuchen.Click += new EventHandler(this.buSuchen_Click);
+			this.buNeu.Location = new System.Drawing.Point(510, 7);
+			this.buNeu.Name = "buNeu";
+			this.buNeu.Size = new System.Drawing.Size(82, 23);
+			this.buNeu.Text = "Neu";
+			this.buNeu.Click += new EventHandler(this.buNeu_Click);
+			this.buBearbeiten.Location = new System.Drawing.Point(416, 7);
+			this.buBearbeiten.Name = "buBearbeiten";
+			this.buBearbeiten.Size = new System.Drawing.Size(88, 23);
+			this.buBearbeiten.Text = "Bearbeiten";
+			this.buBearbeiten.Click += new EventHandler(this.buBearbeiten_Click);
 			// 
 			// lv
 			// 
@@ -180,6 +246,8 @@ namespace StücklistenModul
 			this.Controls.Add(this.laSuche);
 			this.Controls.Add(this.tbSuche);
 			this.Controls.Add(this.buSuchen);
+			this.Controls.Add(this.buNeu);
+			this.Controls.Add(this.buBearbeiten);
 			this.Controls.Add(this.lv);
 			this.Name = "StücklistenFormular";
 			this.Text = "Stücklisten";
