@@ -209,5 +209,41 @@ namespace Tests
 				Assert.IsType<BadImageFormatException>(e.InnerException);
 			}
 		}
+
+		// C6 Marketing > Kontakte: a contact with a supplier keeps the supplier's type (not turned into a customer contact),
+		// with its contact person, time, duration and kind; reopened, the mask shows them and searches suppliers.
+		[Fact]
+		public void LieferantenkontaktBehältTypUndAnsprechpartner()
+		{
+			DB_Connection db = mandant.Db;
+			db.InsertValues("kontaktart", new Parameter("aKontaktart", "Besuch"));
+			int lieferant = db.InsertValues_ID("kunden", new Parameter("eTyp", 2), new Parameter("Nummer", 70001), new Parameter("aFirm1", "Zulieferer KG"),
+				new Parameter("Lieferzeit", -1), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1));
+			db.InsertValues("anrede", new Parameter("AnredeID", 1), new Parameter("aAnrede", "Frau"));
+			db.InsertValues("titel", new Parameter("TitelID", 1), new Parameter("aTitel", ""));
+			int ansp = db.InsertValues_ID("ansprechpartner", new Parameter("KundenID", lieferant), new Parameter("AnredeID", 1), new Parameter("TitelID", 1), new Parameter("aVName", "Eva"), new Parameter("aName", "Berg"), new Parameter("Nummer", 1));
+			using (WaWi.Geschäftspartner.MarketingModul.KontaktForm form = new WaWi.Geschäftspartner.MarketingModul.KontaktForm(mandant.User))
+			{
+				Aufrufen(form, "NeuAusführen");
+				int id = form.GewählterKontakt.ID;
+				Feld<ComboBox>(form, "cobTeilnehmer").SelectedItem = WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller;
+				Assert.Equal(GeschäftspartnerTyp.Lieferant, Feld<WaWi.Geschäftspartner.GeschäftspartnerPicker>(form, "ucGeschäftspartner").GeschäftspartnerTyp);
+				Feld<WaWi.Geschäftspartner.GeschäftspartnerPicker>(form, "ucGeschäftspartner").Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(lieferant);
+				Feld<WaWi.Geschäftspartner.Ansprechpartner.AnsprechpartnerPicker>(form, "ucAnsprechpartner").Ansprechpartner = new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner(mandant.User, ansp);
+				Feld<Control>(form, "tbKontaktart").Text = "Besuch";
+				Feld<Control>(form, "tbUhrzeit").Text = "14:30";
+				Feld<Control>(form, "tbDauer").Text = "01:15";
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+
+				WaWi.Geschäftspartner.MarketingModul.Kontakt gelesen = new WaWi.Geschäftspartner.MarketingModul.Kontakt(mandant.User, id);
+				Assert.Same(WindowsControlLibrary.TeilnehmerTyp.LieferantHersteller, gelesen.TeilnehmerTyp);
+				Assert.Equal(lieferant, gelesen.TeilnehmerID);
+				Assert.Equal(ansp, gelesen.Ansprechpartner.ID);
+				Assert.Equal("Eva Berg", gelesen.AnsprechpartnerName);
+				Assert.Equal("14:30", gelesen.Uhrzeit);
+				Assert.Equal("01:15", gelesen.Dauer);
+				Assert.Equal("Besuch", gelesen.Kontaktart);
+			}
+		}
 	}
 }

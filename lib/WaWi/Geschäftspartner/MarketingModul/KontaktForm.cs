@@ -13,8 +13,9 @@ using WindowsControlLibrary.Misc;
 namespace WaWi.Geschäftspartner.MarketingModul
 {
 	/// <summary>
-	/// Kontakte des Marketings (Tabelle kontakte): links die Suche (KontaktSuchPanel), rechts Datum, Kontaktart,
-	/// Geschäftspartner, Betreff und Bemerkungen des gewählten Kontakts.
+	/// Kontakte des Marketings (Tabelle kontakte): links die Suche (KontaktSuchPanel), rechts Datum, Uhrzeit, Dauer,
+	/// Kontaktart, Geschäftspartner (Kunde oder Lieferant, der Kontakt behält dessen Typ), Ansprechpartner, Betreff und
+	/// Bemerkungen des gewählten Kontakts.
 	/// </summary>
 	public class KontaktForm : ZephirBaseForm2
 	{
@@ -22,8 +23,10 @@ namespace WaWi.Geschäftspartner.MarketingModul
 		private TabControl tabControl;
 		private TabPage tpAllgemein;
 		private ZephirDatePicker dateDatum;
-		private ZephirTextBox tbKontaktart, tbBetreff, tbBemerkungen;
+		private ZephirTextBox tbKontaktart, tbBetreff, tbBemerkungen, tbUhrzeit, tbDauer;
+		private ZephirComboBox cobTeilnehmer;
 		private GeschäftspartnerPicker ucGeschäftspartner;
+		private Ansprechpartner.AnsprechpartnerPicker ucAnsprechpartner;
 		private Kontakt aktKontakt;
 
 		public KontaktForm(User User)
@@ -59,14 +62,23 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			tabControl = new TabControl();
 			tpAllgemein = new TabPage(Sprachtools.Translate("Kontakt"));
 			dateDatum = Feld(tpAllgemein, "Datum", 0, new ZephirDatePicker());
-			tbKontaktart = Feld(tpAllgemein, "Kontaktart", 1, new ZephirTextBox());
-			ucGeschäftspartner = Feld(tpAllgemein, "Geschäftspartner", 2, new GeschäftspartnerPicker());
+			tbUhrzeit = Feld(tpAllgemein, "Uhrzeit", 1, new ZephirTextBox());
+			tbDauer = Feld(tpAllgemein, "Dauer", 2, new ZephirTextBox());
+			tbKontaktart = Feld(tpAllgemein, "Kontaktart", 3, new ZephirTextBox());
+			cobTeilnehmer = Feld(tpAllgemein, "Teilnehmer", 4, new ZephirComboBox());
+			cobTeilnehmer.DropDownStyle = ComboBoxStyle.DropDownList;
+			cobTeilnehmer.Items.AddRange(new object[] { TeilnehmerTyp.KundeInteressent, TeilnehmerTyp.LieferantHersteller });
+			cobTeilnehmer.SelectedIndex = 0;
+			cobTeilnehmer.SelectedIndexChanged += cobTeilnehmer_SelectedIndexChanged;
+			ucGeschäftspartner = Feld(tpAllgemein, "Geschäftspartner", 5, new GeschäftspartnerPicker());
 			ucGeschäftspartner.GeschäftspartnerTyp = FiBuModul.Base.GeschäftspartnerTyp.Kunde;
-			tbBetreff = Feld(tpAllgemein, "Betreff", 3, new ZephirTextBox());
+			ucGeschäftspartner.AuswahlGeändert += (o, e) => ucAnsprechpartner.Firma = ucGeschäftspartner.Geschäftspartner;
+			ucAnsprechpartner = Feld(tpAllgemein, "Ansprechpartner", 6, new Ansprechpartner.AnsprechpartnerPicker());
+			tbBetreff = Feld(tpAllgemein, "Betreff", 7, new ZephirTextBox());
 			tbBemerkungen = new ZephirTextBox();
 			tbBemerkungen.Multiline = true;
 			tbBemerkungen.Height = 120;
-			Feld(tpAllgemein, "Bemerkungen", 4, tbBemerkungen);
+			Feld(tpAllgemein, "Bemerkungen", 8, tbBemerkungen);
 			tabControl.TabPages.Add(tpAllgemein);
 			suchPanel.Dock = DockStyle.Left;
 			suchPanel.Width = 520;
@@ -86,13 +98,28 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			UpdateButtons();
 		}
 
+		/// <summary>Der Picker sucht Kunden oder Lieferanten, wie der Teilnehmertyp sagt.</summary>
+		private void cobTeilnehmer_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			FiBuModul.Base.GeschäftspartnerTyp typ = cobTeilnehmer.SelectedItem == TeilnehmerTyp.LieferantHersteller ? FiBuModul.Base.GeschäftspartnerTyp.Lieferant : FiBuModul.Base.GeschäftspartnerTyp.Kunde;
+			if (ucGeschäftspartner.GeschäftspartnerTyp == typ)
+				return;
+			ucGeschäftspartner.GeschäftspartnerTyp = typ;
+			ucGeschäftspartner.Geschäftspartner = null;
+		}
+
 		protected override void MaskenLaden()
 		{
 			if (aktKontakt == null)
 				return;
 			dateDatum.ZephirValue = aktKontakt.Date;
+			tbUhrzeit.Text = aktKontakt.Uhrzeit;
+			tbDauer.Text = aktKontakt.Dauer;
 			tbKontaktart.Text = aktKontakt.Kontaktart;
+			cobTeilnehmer.SelectedItem = aktKontakt.TeilnehmerTyp == TeilnehmerTyp.LieferantHersteller ? TeilnehmerTyp.LieferantHersteller : TeilnehmerTyp.KundeInteressent;
 			ucGeschäftspartner.Geschäftspartner = aktKontakt.Geschäftspartner;
+			ucAnsprechpartner.Firma = aktKontakt.Geschäftspartner;
+			ucAnsprechpartner.Ansprechpartner = aktKontakt.Ansprechpartner;
 			tbBetreff.Text = aktKontakt.Betreff;
 			tbBemerkungen.Text = aktKontakt.Bemerkungen;
 		}
@@ -120,12 +147,27 @@ namespace WaWi.Geschäftspartner.MarketingModul
 		protected override bool Speichern()
 		{
 			aktKontakt.Date = dateDatum.ZephirValue ?? aktKontakt.Date;
+			try
+			{
+				aktKontakt.Uhrzeit = tbUhrzeit.Text.Trim().Length > 0 ? tbUhrzeit.Text.Trim() : "00:00";
+			}
+			catch (FormatException)
+			{
+				MessageBox.Show(this, Sprachtools.Translate("Die Uhrzeit ist ungültig."), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return false;
+			}
+			aktKontakt.Dauer = tbDauer.Text.Trim().Length > 0 ? tbDauer.Text.Trim() : "00:00";
 			aktKontakt.Kontaktart = tbKontaktart.Text.Trim();
 			aktKontakt.Betreff = tbBetreff.Text;
 			aktKontakt.Bemerkungen = tbBemerkungen.Text;
 			aktKontakt.Bemerkungen_change = true;
 			Geschäftspartner partner = ucGeschäftspartner.Geschäftspartner;
-			aktKontakt.TeilnehmerTyp = partner != null ? TeilnehmerTyp.KundeInteressent : TeilnehmerTyp.Kein;
+			// Der Kontakt behält den Typ seines Geschäftspartners (Kunde oder Lieferant).
+			aktKontakt.TeilnehmerTyp = partner == null ? TeilnehmerTyp.Kein
+				: partner.Typ == FiBuModul.Base.GeschäftspartnerTyp.Lieferant ? TeilnehmerTyp.LieferantHersteller : TeilnehmerTyp.KundeInteressent;
+			Ansprechpartner.Ansprechpartner ansp = partner != null ? ucAnsprechpartner.Ansprechpartner : null;
+			aktKontakt.Ansprechpartner = ansp;
+			aktKontakt.AnsprechpartnerName = ansp != null ? (ansp.Vorname + " " + ansp.Nachname).Trim() : "";
 			aktKontakt.TeilnehmerID = partner != null ? partner.ID : 0;
 			aktKontakt.Firma = partner != null ? partner.Firmenname : "";
 			try

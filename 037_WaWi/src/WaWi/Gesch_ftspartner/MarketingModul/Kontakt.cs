@@ -592,12 +592,12 @@ namespace WaWi.Geschäftspartner.MarketingModul
 					// going through the Uhrzeit setter.
 					if (dbreader.GetZephirDate("DateUhrzeit") != null)
 					{
-						DateTime dateTime = dbreader.GetZephirDate("DateUhrzeit").Date;
+						DateTime dateTime = dbreader.GetDateTime("DateUhrzeit");
 						this.Uhrzeit = dateTime.ToShortTimeString();
 					}
 					if (dbreader.GetZephirDate("timeDauer") != null)
 					{
-						this.dauer = Kontakt.ShortTime(dbreader.GetZephirDate("timeDauer"));
+						this.dauer = Kontakt.ShortTime(dbreader.GetDateTime("timeDauer").TimeOfDay);
 					}
 				}
 			}
