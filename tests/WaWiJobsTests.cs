@@ -245,5 +245,43 @@ namespace Tests
 				Assert.Equal("Besuch", gelesen.Kontaktart);
 			}
 		}
+
+		/// <summary>Selects the first node of the store tree whose record matches.</summary>
+		private static void Wählen(WaWi.Artikel.Lagerverwaltung.LagerFormular form, Func<object, bool> passt)
+		{
+			TreeView baum = Feld<TreeView>(form, "tvLager");
+			baum.SelectedNode = baum.Nodes.Cast<TreeNode>().SelectMany(l => new[] { l }.Concat(l.Nodes.Cast<TreeNode>().SelectMany(b => new[] { b }.Concat(b.Nodes.Cast<TreeNode>())))).First(k => passt(k.Tag));
+		}
+
+		// C3 Lager > Lager: a new store, an area in it and a place in that area are created through the mask, the place
+		// is renamed, the new store is deleted with its area and place; the standard store cannot be deleted.
+		[Fact]
+		public void LagerBereichUndPlatzWerdenAngelegtUndGelöscht()
+		{
+			DB_Connection db = mandant.Db;
+			using (WaWi.Artikel.Lagerverwaltung.LagerFormular form = new WaWi.Artikel.Lagerverwaltung.LagerFormular())
+			{
+				form.Neu(typeof(Lager));
+				int lager = Convert.ToInt32(db.getScalar("SELECT MAX(LagerOrtID) FROM lagerort"));
+				Assert.NotEqual(1, lager);
+				Wählen(form, t => t is Lager l && l.ID == lager);
+				form.Neu(typeof(LagerBereich));
+				int bereich = Convert.ToInt32(db.getScalar("SELECT LagerbereichID FROM lagerbereich WHERE aBez='Neuer Lagerbereich' AND LagerOrtID=" + lager));
+				Wählen(form, t => t is LagerBereich b && b.ID == bereich);
+				form.Neu(typeof(LagerPlatz));
+				Wählen(form, t => t is LagerPlatz p && p.LagerBereich.ID == bereich);
+				Feld<Control>(form, "tbBezeichnung").Text = "Regal A1";
+				form.Speichern();
+				Assert.Equal("Regal A1", db.getScalar("SELECT aBez FROM lagerplatz WHERE bDefault=0 AND LagerbereichID=" + bereich));
+
+				Wählen(form, t => t is Lager l && l.ID == lager);
+				form.Löschen();
+				Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM lagerort WHERE LagerOrtID=" + lager)));
+				Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM lagerplatz WHERE LagerbereichID=" + bereich)));
+
+				Wählen(form, t => t is Lager l && l.ID == 1);
+				Assert.Contains("Standardlager", Assert.ThrowsAny<ApplicationException>(() => form.Löschen()).Message);
+			}
+		}
 	}
 }

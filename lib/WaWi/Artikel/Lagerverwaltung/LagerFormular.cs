@@ -10,8 +10,9 @@ namespace WaWi.Artikel.Lagerverwaltung
 {
 	/// <summary>
 	/// Die Lager des Mandanten als Baum (Lager • Lagerbereiche • Lagerplätze, Tabellen lagerort, lagerbereich,
-	/// lagerplatz). Als Auswahl (Lagerpicker) liefert OK den gewählten Bereich und Platz; sonst wird die
-	/// Bezeichnung des gewählten Lagers bearbeitet und gespeichert.
+	/// lagerplatz). Als Auswahl (Lagerpicker) liefert OK den gewählten Bereich und Platz; sonst (Lager > Lager) legt
+	/// die Maske Lager, Bereiche und Plätze an (Lager, LagerBereich, LagerPlatz), benennt den gewählten Knoten um
+	/// und löscht ihn (die Prüfungen der Datenklassen: Standardlager, Hilfslager, verwendete Lager bleiben).
 	/// </summary>
 	public class LagerFormular : ZephirDialog
 	{
@@ -19,7 +20,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 		private ZephirTreeView tvLager;
 		private ZephirLabel laBezeichnung;
 		private ZephirTextBox tbBezeichnung;
-		private ZephirButton buSpeichern;
+		private ZephirButton buSpeichern, buNeuesLager, buNeuerBereich, buNeuerPlatz, buLöschen;
 
 		private readonly bool auswahl;
 		private readonly WaWi.Artikel.Artikelstamm.Artikel artikel;
@@ -41,6 +42,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 			artikel = Artikel;
 			InitializeComponent();
 			buOK.Visible = auswahl;
+			buNeuesLager.Visible = buNeuerBereich.Visible = buNeuerPlatz.Visible = buLöschen.Visible = !auswahl;
 			if (User.Current == null)
 				return;
 			LagerLaden();
@@ -74,27 +76,105 @@ namespace WaWi.Artikel.Lagerverwaltung
 
 		private void tvLager_AfterSelect(object sender, TreeViewEventArgs e)
 		{
-			Lager lager = e.Node.Tag as Lager;
-			tbBezeichnung.Text = lager == null ? "" : lager.Bezeichnung;
-			tbBezeichnung.Enabled = buSpeichern.Enabled = lager != null && !auswahl;
+			object gewählt = e.Node.Tag;
+			tbBezeichnung.Text = gewählt is Lager ? ((Lager)gewählt).Bezeichnung : gewählt is LagerBereich ? ((LagerBereich)gewählt).Bezeichnung
+				: gewählt is LagerPlatz ? ((LagerPlatz)gewählt).Bezeichnung : "";
+			tbBezeichnung.Enabled = buSpeichern.Enabled = buLöschen.Enabled = gewählt != null && !auswahl;
 		}
 
-		private void buSpeichern_Click(object sender, EventArgs e)
+		/// <summary>Das Lager des gewählten Knotens (auch eines Bereichs oder Platzes).</summary>
+		private Lager GewähltesLager
 		{
-			Lager lager = tvLager.SelectedNode == null ? null : tvLager.SelectedNode.Tag as Lager;
-			if (lager == null || !lager.QueryEditmode())
+			get
+			{
+				TreeNode k = tvLager.SelectedNode;
+				while (k != null && !(k.Tag is Lager))
+					k = k.Parent;
+				return k == null ? null : (Lager)k.Tag;
+			}
+		}
+
+		/// <summary>Speichert die Bezeichnung des gewählten Lagers, Bereichs oder Platzes.</summary>
+		public void Speichern()
+		{
+			object gewählt = tvLager.SelectedNode == null ? null : tvLager.SelectedNode.Tag;
+			if (gewählt is LagerPlatz platz)
+			{
+				platz.Bezeichnung = tbBezeichnung.Text;
+				platz.Save();
+			}
+			else if (gewählt is LagerBereich || gewählt is Lager)
+			{
+				Lager lager = GewähltesLager;
+				if (!lager.QueryEditmode())
+					return;
+				try
+				{
+					LagerBereich bereich = gewählt as LagerBereich;
+					if (bereich != null)
+						lager.LagerBereiche.Find(b => b.ID == bereich.ID).Bezeichnung = tbBezeichnung.Text;
+					else
+						lager.Bezeichnung = tbBezeichnung.Text;
+					lager.Save();
+				}
+				finally
+				{
+					lager.LeaveEditmode();
+				}
+			}
+			LagerLaden();
+		}
+
+		/// <summary>Legt ein Lager (als Kopie der Einstellungen des Standardlagers), einen Bereich im gewählten Lager oder einen Platz im gewählten Bereich an.</summary>
+		public void Neu(Type Art)
+		{
+			if (Art == typeof(Lager))
+			{
+				Lager lager = new Lager();
+				if (lager.QueryEditmode())
+					try { lager.Save(); } finally { lager.LeaveEditmode(); }
+			}
+			else if (Art == typeof(LagerBereich) && GewähltesLager != null)
+				LagerBereich.LadeOderErstelleLagerbereich(User.Current, GewähltesLager, Sprachtools.Translate("Neuer Lagerbereich"));
+			else if (Art == typeof(LagerPlatz) && tvLager.SelectedNode != null && tvLager.SelectedNode.Tag is LagerBereich)
+				new LagerPlatz((LagerBereich)tvLager.SelectedNode.Tag, false).Save();
+			LagerLaden();
+		}
+
+		/// <summary>Löscht den gewählten Platz, Bereich (mit seinen Plätzen) oder das Lager nach Rückfrage.</summary>
+		public void Löschen()
+		{
+			object gewählt = tvLager.SelectedNode == null ? null : tvLager.SelectedNode.Tag;
+			if (gewählt is LagerPlatz)
+				((LagerPlatz)gewählt).Delete();
+			else if (gewählt is LagerBereich)
+				((LagerBereich)gewählt).Delete();
+			else if (gewählt is Lager)
+				((Lager)gewählt).Delete();
+			LagerLaden();
+		}
+
+		private void Ausführen(Action Aktion, bool Rückfrage)
+		{
+			if (Rückfrage && MessageBox.Show(this, Sprachtools.Translate("Den gewählten Eintrag wirklich löschen?"), Sprachtools.Translate("Achtung"),
+				MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
 				return;
 			try
 			{
-				lager.Bezeichnung = tbBezeichnung.Text;
-				lager.Save();
+				Aktion();
 			}
-			finally
+			catch (Exception ex)
 			{
-				lager.LeaveEditmode();
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
+				LagerLaden();
 			}
-			tvLager.SelectedNode.Text = lager.Nummer + Lager.Separator + lager.Bezeichnung;
 		}
+
+		private void buSpeichern_Click(object sender, EventArgs e) { Ausführen(Speichern, false); }
+		private void buNeuesLager_Click(object sender, EventArgs e) { Ausführen(() => Neu(typeof(Lager)), false); }
+		private void buNeuerBereich_Click(object sender, EventArgs e) { Ausführen(() => Neu(typeof(LagerBereich)), false); }
+		private void buNeuerPlatz_Click(object sender, EventArgs e) { Ausführen(() => Neu(typeof(LagerPlatz)), false); }
+		private void buLöschen_Click(object sender, EventArgs e) { Ausführen(Löschen, true); }
 
 		/// <summary>
 		/// Ein Lagerplatz liefert seinen Bereich mit, ein Bereich keinen Platz, ein Lager seinen Standardbereich.
@@ -122,30 +202,45 @@ namespace WaWi.Artikel.Lagerverwaltung
 			base.Dispose(disposing);
 		}
 
+		private static ZephirButton Knopf(string Text, int X, EventHandler Klick)
+		{
+			ZephirButton b = new ZephirButton();
+			b.Text = Sprachtools.Translate(Text);
+			b.SetBounds(X, 322, 110, 25);
+			b.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			b.Click += Klick;
+			return b;
+		}
+
 		private void InitializeComponent()
 		{
 			this.tvLager = new ZephirTreeView();
 			this.laBezeichnung = new ZephirLabel();
 			this.tbBezeichnung = new ZephirTextBox();
 			this.buSpeichern = new ZephirButton();
+			this.buNeuesLager = Knopf("Neues Lager", 12, buNeuesLager_Click);
+			this.buNeuerBereich = Knopf("Neuer Bereich", 128, buNeuerBereich_Click);
+			this.buNeuerPlatz = Knopf("Neuer Platz", 244, buNeuerPlatz_Click);
+			this.buLöschen = Knopf("Löschen", 360, buLöschen_Click);
+			this.buLöschen.Enabled = false;
 			this.SuspendLayout();
 			this.tvLager.Location = new System.Drawing.Point(12, 12);
 			this.tvLager.Name = "tvLager";
-			this.tvLager.Size = new System.Drawing.Size(460, 300);
+			this.tvLager.Size = new System.Drawing.Size(460, 270);
 			this.tvLager.HideSelection = false;
 			this.tvLager.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.tvLager.AfterSelect += new TreeViewEventHandler(this.tvLager_AfterSelect);
-			this.laBezeichnung.Location = new System.Drawing.Point(12, 324);
+			this.laBezeichnung.Location = new System.Drawing.Point(12, 294);
 			this.laBezeichnung.Name = "laBezeichnung";
 			this.laBezeichnung.Size = new System.Drawing.Size(80, 15);
 			this.laBezeichnung.Text = "Bezeichnung";
 			this.laBezeichnung.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			this.tbBezeichnung.Location = new System.Drawing.Point(98, 321);
+			this.tbBezeichnung.Location = new System.Drawing.Point(98, 291);
 			this.tbBezeichnung.Name = "tbBezeichnung";
 			this.tbBezeichnung.Size = new System.Drawing.Size(280, 23);
 			this.tbBezeichnung.Enabled = false;
 			this.tbBezeichnung.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			this.buSpeichern.Location = new System.Drawing.Point(384, 320);
+			this.buSpeichern.Location = new System.Drawing.Point(384, 290);
 			this.buSpeichern.Name = "buSpeichern";
 			this.buSpeichern.Size = new System.Drawing.Size(88, 25);
 			this.buSpeichern.Text = "Speichern";
@@ -157,6 +252,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 			this.Controls.Add(this.laBezeichnung);
 			this.Controls.Add(this.tbBezeichnung);
 			this.Controls.Add(this.buSpeichern);
+			this.Controls.AddRange(new Control[] { this.buNeuesLager, this.buNeuerBereich, this.buNeuerPlatz, this.buLöschen });
 			this.Name = "LagerFormular";
 			this.Text = "Lager";
 			this.ResumeLayout(false);
