@@ -114,6 +114,8 @@ namespace Tests
 				new Parameter("BelegNummer", nr), new Parameter("BelegTyp", bestellung), new Parameter("fpGesamtwert", wert) };
 			int offen1 = db.InsertValues_ID("einkaufbeleg", beleg(501, 1200.50m));
 			int offen2 = db.InsertValues_ID("einkaufbeleg", beleg(502, 99.50m));
+			foreach (var (id, wert) in new[] { (offen1, 1200.50m), (offen2, 99.50m) }) // one line each, nothing delivered or invoiced yet
+				db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", id), new Parameter("fpMenge", 1), new Parameter("fpGesamtPreis", wert));
 			int abgeschlossen = db.InsertValues_ID("einkaufbeleg", beleg(503, 5000m));
 			db.nonquery("UPDATE einkaufbeleg SET bVorgangabgeschlossen=1 WHERE BelegID=" + abgeschlossen);
 			int berechnet = db.InsertValues_ID("einkaufbeleg", beleg(504, 7000m));
