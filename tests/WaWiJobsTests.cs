@@ -283,5 +283,35 @@ namespace Tests
 				Assert.Contains("Standardlager", Assert.ThrowsAny<ApplicationException>(() => form.Löschen()).Message);
 			}
 		}
+
+		// C7 Verkauf > Elektronische Rechnung: with UBL set up, the open invoices are exported through the UBL export into
+		// the set-up's export folder and count as exported.
+		[Fact]
+		public void ElektronischeRechnungFolgtDerEingerichtetenArt()
+		{
+			string ordner = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "wawi_ubl_" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(ordner);
+			mandant.Db.nonquery("UPDATE wawieinrichtung SET eElektronischeRechnungArt=?, aDokPfadERechnungExport=?",
+				new Parameter("art", ElektronischeRechnungArt.UBLXML.ID), new Parameter("pfad", ordner + System.IO.Path.DirectorySeparatorChar));
+			try
+			{
+				mandant.Anmelden();
+				BelegBase rechnung = Verkaufsbeleg(BelegTyp.Rechnung);
+				rechnung.LeaveEditmode();
+				using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = new WaWi.Belege.Verkauf.ElektronischeRechnungExportForm(mandant.User, WaWiEinrichtung.GetEinrichtung()))
+				{
+					Feld<Control>(export, "tbVerzeichnis").Text = ordner;
+					Aufrufen(export, "buExport_Click", export, EventArgs.Empty);
+				}
+				Assert.NotEmpty(System.IO.Directory.GetFiles(ordner, "*.xml"));
+				Assert.NotEqual(0, Convert.ToInt32(mandant.Db.getScalar("SELECT eUBLXMLExportstatus FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
+			}
+			finally
+			{
+				mandant.Db.nonquery("UPDATE wawieinrichtung SET eElektronischeRechnungArt=0, aDokPfadERechnungExport=''");
+				mandant.Anmelden();
+				System.IO.Directory.Delete(ordner, true);
+			}
+		}
 	}
 }

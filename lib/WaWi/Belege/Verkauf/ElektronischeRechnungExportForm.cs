@@ -13,8 +13,8 @@ namespace WaWi.Belege.Verkauf
 {
 	/// <summary>
 	/// Export aller Rechnungen und Gutschriften eines Zeitraums, die noch nicht als exportiert gelten, als
-	/// elektronische Rechnung (ZUGFeRD-XML) in das Exportverzeichnis der WaWi-Einrichtung; danach gelten sie als
-	/// exportiert.
+	/// elektronische Rechnung in der Art der WaWi-Einrichtung: UBL über UBLXMLExport (Datei im Exportverzeichnis der
+	/// Einrichtung oder Webservice), sonst ZUGFeRD-XML in das gewählte Verzeichnis; danach gelten sie als exportiert.
 	/// </summary>
 	public class ElektronischeRechnungExportForm : Form
 	{
@@ -103,8 +103,14 @@ namespace WaWi.Belege.Verkauf
 				BelegBase beleg = bc.Lade_Beleg(Convert.ToInt32(id));
 				if (beleg == null)
 					continue;
-				ZugferdXMLExport export = new ZugferdXMLExport(user, beleg, we, true);
-				File.WriteAllText(Path.Combine(verzeichnis, Path.ChangeExtension(export.PDFName, ".xml")), export.XML);
+				// UBL schreibt (oder sendet) die Datei selbst, wie die WaWi-Einrichtung es sagt; sonst die ZUGFeRD-XML
+				if (we.ElektronischeRechnungArt.ID == ElektronischeRechnungArt.UBLXML.ID)
+					new UBLXMLExport(user, beleg, we, true);
+				else
+				{
+					ZugferdXMLExport export = new ZugferdXMLExport(user, beleg, we, true);
+					File.WriteAllText(Path.Combine(verzeichnis, Path.ChangeExtension(export.PDFName, ".xml")), export.XML);
+				}
 				beleg.QueryEditmode();
 				beleg.Rechnungexportiert = true;
 				beleg.Save();
