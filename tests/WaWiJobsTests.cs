@@ -313,5 +313,22 @@ namespace Tests
 				System.IO.Directory.Delete(ordner, true);
 			}
 		}
+
+		// C11 Marketing > Verkaufsgebiete: the chosen region shows its customers (those whose region it is) on its "Kunden" page.
+		[Fact]
+		public void VerkaufsgebietZeigtSeineKunden()
+		{
+			KundenModul.VerkaufsgebieteModul.Verkaufsgebiete gebiet = new KundenModul.VerkaufsgebieteModul.Verkaufsgebiete(mandant.User) { Nummer = "N", Bezeichnung = "Nord", Beschreibung = "" };
+			gebiet.Save();
+			mandant.Db.InsertValues("kunden", new Parameter("eTyp", 1), new Parameter("aFirm1", "Nordlicht AG"), new Parameter("VerkaufsgebietID", gebiet.ID));
+			mandant.Db.InsertValues("kunden", new Parameter("eTyp", 1), new Parameter("aFirm1", "Südwind GmbH"));
+			using (KundenModul.VerkaufsgebieteModul.VerkaufsgebieteFormular form = new KundenModul.VerkaufsgebieteModul.VerkaufsgebieteFormular(mandant.User, false))
+			{
+				typeof(KundenModul.VerkaufsgebieteModul.VerkaufsgebieteFormular).GetField("aktVerkaufsgebiet", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new KundenModul.VerkaufsgebieteModul.Verkaufsgebiete(mandant.User, gebiet.ID));
+				Aufrufen(form, "MaskenLaden");
+				ListView kunden = Feld<ListView>(Feld<Control>(form, "ucKunden"), "lvKunden");
+				Assert.Equal(new[] { "Nordlicht AG" }, kunden.Items.Cast<ListViewItem>().Select(i => i.Text.Trim()).ToArray());
+			}
+		}
 	}
 }

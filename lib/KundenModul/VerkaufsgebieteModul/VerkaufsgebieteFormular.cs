@@ -20,7 +20,8 @@ namespace KundenModul.VerkaufsgebieteModul
 	{
 		private VerkaufsgebieteSuchPanel suchPanel;
 		private TabControl tabControl;
-		private TabPage tpAllgemein;
+		private TabPage tpAllgemein, tpKunden;
+		private KundenListenAnzeige ucKunden;
 		private ZephirTextBox tbNummer, tbBezeichnung, tbBeschreibung;
 		private Verkaufsgebiete aktVerkaufsgebiet;
 
@@ -63,6 +64,12 @@ namespace KundenModul.VerkaufsgebieteModul
 			tbBezeichnung = Feld(tpAllgemein, "Bezeichnung", 1, 20);
 			tbBeschreibung = Feld(tpAllgemein, "Beschreibung", 2, 120);
 			tabControl.TabPages.Add(tpAllgemein);
+			// die Kunden des Gebiets, hinzugefügt (Kundenauswahl) und entfernt über ihre Liste
+			tpKunden = new TabPage(Sprachtools.Translate("Kunden"));
+			ucKunden = new KundenListenAnzeige();
+			ucKunden.Dock = DockStyle.Fill;
+			tpKunden.Controls.Add(ucKunden);
+			tabControl.TabPages.Add(tpKunden);
 			suchPanel.Dock = DockStyle.Left;
 			suchPanel.Width = 420;
 			tabControl.Dock = DockStyle.Fill;
@@ -88,6 +95,8 @@ namespace KundenModul.VerkaufsgebieteModul
 			tbNummer.Text = aktVerkaufsgebiet.Nummer;
 			tbBezeichnung.Text = aktVerkaufsgebiet.Bezeichnung;
 			tbBeschreibung.Text = aktVerkaufsgebiet.Beschreibung;
+			ucKunden.User = user;
+			ucKunden.ID = aktVerkaufsgebiet.ID;
 		}
 
 		protected override void Neu()

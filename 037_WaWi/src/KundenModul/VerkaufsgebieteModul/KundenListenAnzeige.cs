@@ -9,6 +9,7 @@ using System.Data;
 using WindowsControlLibrary.Globalization;
 
 using WindowsControlLibrary;
+using WaWi.Geschäftspartner;
 
 namespace KundenModul.VerkaufsgebieteModul {
 	/// <summary>
