@@ -10,17 +10,22 @@ namespace WindowsControlLibrary.Mandanten
 {
 	/// <summary>
 	/// Die allgemeine Einrichtung des Mandanten (Tabelle zephireinrichtung, eine Zeile): Nachkommastellen
-	/// von Mengen, Einzelpreisen, Beträgen und Umrechnungsfaktoren, die Auflösung des Etikettendruckers und
+	/// von Mengen, Einzelpreisen (auch der Produktion und des Verkaufs), Beträgen, Zeiten und Umrechnungsfaktoren, die Auflösung des Etikettendruckers und
 	/// das Programm der Fernsteuerung. Speichern schreibt die Zeile und lädt
 	/// <see cref="ZephirEinrichtung.ZephirEinrichtung"/> neu, Verwerfen schließt ohne zu speichern.
 	/// Läuft als MDI-Fenster oder mit ShowDialog.
 	/// </summary>
 	public class ZephirEinrichtungFormular : Form
 	{
-		private const string Spalten = "MengenangabenNKS,MengenAnzeigeMinNKS,EinzelpreiseNKS,WaehrungsangabenNKS,UmrechnungsfaktorMengeNKS,EtikettendruckerDPI,aFernsteuerungsExecutable";
+		private const string Spalten = "MengenangabenNKS,MengenAnzeigeMinNKS,EinzelpreiseNKS,WaehrungsangabenNKS,UmrechnungsfaktorMengeNKS,EtikettendruckerDPI,aFernsteuerungsExecutable," +
+			"MengenangabenNKS_PPS,EinzelpreiseNKS_PPS,EinzelpreiseNKS_VK,ZeitangabenNKS";
 
 		private readonly NumericUpDown nudMengen;
 		private readonly NumericUpDown nudMengenMin;
+		private readonly NumericUpDown nudMengenPPS;
+		private readonly NumericUpDown nudEinzelpreisePPS;
+		private readonly NumericUpDown nudEinzelpreiseVK;
+		private readonly NumericUpDown nudZeit;
 		private readonly NumericUpDown nudEinzelpreise;
 		private readonly NumericUpDown nudWährung;
 		private readonly NumericUpDown nudUmrechnung;
@@ -38,12 +43,16 @@ namespace WindowsControlLibrary.Mandanten
 			MaximizeBox = false;
 			MinimizeBox = false;
 			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(460, 300);
+			ClientSize = new Size(460, 430);
 
 			nudMengen = Zahlfeld(Sprachtools.Translate("Nachkommastellen Mengenangaben"), 0, 6);
 			nudMengenMin = Zahlfeld(Sprachtools.Translate("Mindestens angezeigte Nachkommastellen Mengen"), 0, 6);
 			nudEinzelpreise = Zahlfeld(Sprachtools.Translate("Nachkommastellen Einzelpreise"), 0, 6);
+			nudMengenPPS = Zahlfeld(Sprachtools.Translate("Nachkommastellen Mengen Produktion"), 0, 6);
+			nudEinzelpreisePPS = Zahlfeld(Sprachtools.Translate("Nachkommastellen Einzelpreise Produktion"), 0, 6);
+			nudEinzelpreiseVK = Zahlfeld(Sprachtools.Translate("Nachkommastellen Einzelpreise Verkauf"), 0, 6);
 			nudWährung = Zahlfeld(Sprachtools.Translate("Nachkommastellen Währungsangaben"), 0, 6);
+			nudZeit = Zahlfeld(Sprachtools.Translate("Nachkommastellen Zeitangaben"), 0, 6);
 			nudUmrechnung = Zahlfeld(Sprachtools.Translate("Nachkommastellen Umrechnungsfaktoren"), 0, 10);
 			nudDPI = Zahlfeld(Sprachtools.Translate("Auflösung Etikettendrucker (DPI)"), 72, 1200);
 
@@ -114,12 +123,16 @@ namespace WindowsControlLibrary.Mandanten
 			nudMengenMin.Value = vorgabe.MengenAnzeigeMinNKS;
 			nudEinzelpreise.Value = vorgabe.EinzelpreiseNKS;
 			nudWährung.Value = vorgabe.WährungsangabenNKS;
+			Setzen(nudMengenPPS, vorgabe.MengenAngabenNKS_PPS);
+			Setzen(nudEinzelpreisePPS, vorgabe.EinzelpreiseNKS_PPS);
+			Setzen(nudEinzelpreiseVK, vorgabe.EinzelpreiseNKS_VK);
+			Setzen(nudZeit, vorgabe.ZeitangabenNKS);
 			nudUmrechnung.Value = Math.Min(nudUmrechnung.Maximum, vorgabe.MengenAngabenMaxNKS);
 			Setzen(nudDPI, vorgabe.EtikettenDruckerDPI);
 			tbFernsteuerung.Text = vorgabe.FernsteuerungsExecutable;
 
 			IList row = User.Current.Datenbankverbindung.getSingleRow("SELECT " + Spalten + " FROM zephireinrichtung ORDER BY ZephireinrichtungID LIMIT 1");
-			if (row == null || row.Count < 7)
+			if (row == null || row.Count < 11)
 				return;
 			Setzen(nudUmrechnung, row[4]);
 		}
@@ -143,12 +156,16 @@ namespace WindowsControlLibrary.Mandanten
 				new Parameter("WaehrungsangabenNKS", (int)nudWährung.Value),
 				new Parameter("UmrechnungsfaktorMengeNKS", (int)nudUmrechnung.Value),
 				new Parameter("EtikettendruckerDPI", (int)nudDPI.Value),
-				new Parameter("aFernsteuerungsExecutable", tbFernsteuerung.Text.Trim())
+				new Parameter("aFernsteuerungsExecutable", tbFernsteuerung.Text.Trim()),
+				new Parameter("MengenangabenNKS_PPS", (int)nudMengenPPS.Value),
+				new Parameter("EinzelpreiseNKS_PPS", (int)nudEinzelpreisePPS.Value),
+				new Parameter("EinzelpreiseNKS_VK", (int)nudEinzelpreiseVK.Value),
+				new Parameter("ZeitangabenNKS", (int)nudZeit.Value)
 			};
 			object id = db.getScalar("SELECT ZephireinrichtungID FROM zephireinrichtung ORDER BY ZephireinrichtungID LIMIT 1");
 			if (id == null || id is DBNull)
 			{
-				db.nonquery("INSERT INTO zephireinrichtung (" + Spalten + ") VALUES (?,?,?,?,?,?,?)", werte);
+				db.nonquery("INSERT INTO zephireinrichtung (" + Spalten + ") VALUES (?,?,?,?,?,?,?,?,?,?,?)", werte);
 			}
 			else
 			{
@@ -156,7 +173,8 @@ namespace WindowsControlLibrary.Mandanten
 				werte.CopyTo(mitID, 0);
 				mitID[werte.Length] = new Parameter("ZephireinrichtungID", Convert.ToInt32(id));
 				db.nonquery("UPDATE zephireinrichtung SET MengenangabenNKS=?,MengenAnzeigeMinNKS=?,EinzelpreiseNKS=?,WaehrungsangabenNKS=?," +
-					"UmrechnungsfaktorMengeNKS=?,EtikettendruckerDPI=?,aFernsteuerungsExecutable=? WHERE ZephireinrichtungID=?", mitID);
+					"UmrechnungsfaktorMengeNKS=?,EtikettendruckerDPI=?,aFernsteuerungsExecutable=?," +
+					"MengenangabenNKS_PPS=?,EinzelpreiseNKS_PPS=?,EinzelpreiseNKS_VK=?,ZeitangabenNKS=? WHERE ZephireinrichtungID=?", mitID);
 			}
 			ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().Reload();
 			DialogResult = DialogResult.OK;
