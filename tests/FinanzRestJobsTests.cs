@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using Xunit;
@@ -23,6 +24,36 @@ namespace Tests
 				var e = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung(m.User);
 				Assert.Equal(new[] { 4, 3, 1 }, new[] { e.MengenAngabenNKS_PPS, e.EinzelpreiseNKS_VK, e.ZeitangabenNKS });
 				Assert.Equal("4/3/1", Convert.ToString(m.Db.Conn.getScalar("SELECT CONCAT(MengenangabenNKS_PPS,'/',EinzelpreiseNKS_VK,'/',ZeitangabenNKS) FROM zephireinrichtung")));
+			}
+		}
+
+		// D6 Job: Management > Aufgaben: the list is the task search; a term finds its tasks, a completed one is hidden on request
+		// (the root of the task categories is made where it is missing).
+		[Fact]
+		public void TaskSearchFindsByTermAndHidesCompleted()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 1), new Parameter("Jahr", 2026));
+				m.Db.Conn.InsertValues("personal", new Parameter("PersID", 1), new Parameter("aName", "Meier"), new Parameter("UJahresabschlussID", 1));
+				using (var form = new ProjektModul.Aufgaben.AufgabenFormular())
+				{
+					form.Show();
+					foreach (string bez in new[] { "Stand aufbauen", "Stand abbauen", "Katalog drucken" })
+					{
+						form.Neu();
+						B.Feld<TextBox>(form, "tbBezeichnung").Text = bez;
+						B.Feld<ComboBox>(form, "cobBearbeiter").SelectedIndex = 1;
+						if (bez == "Stand abbauen")
+							B.Feld<ComboBox>(form, "cobStatus").SelectedItem = ProjektModul.Aufgaben.AufgabenStatus.Abgeschlossen;
+						form.Speichern();
+					}
+					Assert.Equal(3, form.Liste.Items.Count);
+					B.Feld<TextBox>(form, "tbSuche").Text = "Stand";
+					B.Feld<CheckBox>(form, "cbAbgeschlossene").Checked = false;
+					B.Aufrufen(form, "Laden");
+					Assert.Equal(new[] { "Stand aufbauen" }, form.Liste.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+				}
 			}
 		}
 	}

@@ -1,16 +1,20 @@
 using System;
 using System.Collections;
+using System.Data;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using PersonalModul;
 using Stammdaten;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.KategorienControls;
 
 namespace ProjektModul.Aufgaben
 {
 	/// <summary>
 	/// Management > Aufgaben: die Aufgaben (Tabelle aufgaben) mit Nummer, Bezeichnung, Beschreibung, Status, Priorität,
-	/// Fortschritt, Bearbeiter (Personal), Projekt, Start, Abschluss und Soll-Stunden, über die Datenklasse Aufgabe. Als Auswahl (AufgabenPicker) übernimmt ein Doppelklick die
+	/// Fortschritt, Bearbeiter (Personal), Projekt, Start, Abschluss und Soll-Stunden, über die Datenklasse Aufgabe; die Liste zeigt
+	/// die Aufgaben, die Aufgabensuche findet (Suchbegriffe in Nummer, Bezeichnung oder Beschreibung, abgeschlossene auf Wunsch). Als Auswahl (AufgabenPicker) übernimmt ein Doppelklick die
 	/// gewählte Aufgabe (Aufgabe) und schließt mit OK.
 	/// </summary>
 	public class AufgabenFormular : StammdatenListe
@@ -25,6 +29,9 @@ namespace ProjektModul.Aufgaben
 		private readonly DateTimePicker dtStart;
 		private readonly DateTimePicker dtAbschluss;
 		private readonly NumericUpDown numStunden;
+		private readonly TextBox tbSuche = new TextBox { Width = 200 };
+		private readonly ComboBox cobSuchfeld = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 120 };
+		private readonly CheckBox cbAbgeschlossene = new CheckBox { Text = Sprachtools.Translate("Abgeschlossene anzeigen"), Checked = true, AutoSize = true };
 		private Aufgabe aufgabe;
 
 		public AufgabenFormular() : this(false)
@@ -45,6 +52,15 @@ namespace ProjektModul.Aufgaben
 			dtStart = Feld("Start", new DateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Short });
 			dtAbschluss = Feld("Abschluss", new DateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Short });
 			numStunden = Feld("Stunden (Soll)", new NumericUpDown { Maximum = 100000, DecimalPlaces = 2 });
+			// die Suche über der Liste: Suchbegriffe in den gewählten Feldern, abgeschlossene Aufgaben ein- oder ausgeblendet
+			cobSuchfeld.Items.AddRange(AufgabenSuchfelder.GetValues());
+			cobSuchfeld.SelectedIndex = 0;
+			Button buSuchen = new Button { Text = Sprachtools.Translate("Suchen") };
+			buSuchen.Click += delegate { Laden(); };
+			tbSuche.KeyDown += (sender, e) => { if (e.KeyCode == Keys.Enter) Laden(); };
+			FlowLayoutPanel pnSuche = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 30 };
+			pnSuche.Controls.AddRange(new Control[] { tbSuche, cobSuchfeld, cbAbgeschlossene, buSuchen });
+			Controls.Add(pnSuche);
 			if (Picker)
 				lvListe.DoubleClick += delegate
 				{
@@ -103,8 +119,11 @@ namespace ProjektModul.Aufgaben
 		protected override IList Zeilen()
 		{
 			ArrayList zeilen = new ArrayList();
-			foreach (IList z in dbConn.getmore("SELECT AufgabenID,AufgabenNummer,aBezeichnung,eStatus FROM aufgaben ORDER BY AufgabenNummer"))
-				zeilen.Add(new object[] { z[0], z[1], z[2], AufgabenStatus.GetByID(System.Convert.ToInt32(z[3])) });
+			string sql = new Aufgabensuche().Suchen(tbSuche.Text, (AufgabenSuchfelder)cobSuchfeld.SelectedItem, null, null, null, null, null, null,
+				false, cbAbgeschlossene.Checked, Kategorie.GetRoot(User.Current, KategorienTyp.AufgabenKategorien));
+			using (IDataReader dr = dbConn.getResultReader(sql))
+				while (dr.Read())
+					zeilen.Add(new object[] { dr["AufgabenID"], dr["AufgabenNummer"], dr["aBezeichnung"], AufgabenStatus.GetByID(System.Convert.ToInt32(dr["eStatus"])) });
 			return zeilen;
 		}
 
