@@ -56,5 +56,32 @@ namespace Tests
 				}
 			}
 		}
+
+		// D7 Job: Management > Projekte: the chosen project shows its plan steps and resources, and its budget sets the year's
+		// planned costs against the booked ones (none: the whole plan is left).
+		[Fact]
+		public void ProjectShowsPlanResourcesAndBudget()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 1), new Parameter("Jahr", 2026));
+				m.Db.Conn.InsertValues("personal", new Parameter("PersID", 1), new Parameter("aName", "Meier"), new Parameter("UJahresabschlussID", 1));
+				int id = m.Db.Conn.InsertValues_ID("projekte", new Parameter("Nummer", 20), new Parameter("aBezeichnung", "Messe"),
+					new Parameter("dateStart", new DateTime(2026, 3, 1)), new Parameter("dateAbschluss", new DateTime(2026, 6, 30)));
+				m.Db.Conn.InsertValues("projektplan", new Parameter("ProjektPlanID", id), new Parameter("Schrittnummer", 1), new Parameter("aBezeichnung", "Aufbau"));
+				m.Db.Conn.InsertValues("projektressourcen", new Parameter("PersID", 1), new Parameter("ProjektID", id), new Parameter("fpSollstunden", 8));
+				m.Db.Conn.InsertValues("projektplanung", new Parameter("ProjektPlanungID", 1), new Parameter("ProjektID", id),
+					new Parameter("fpMaterialkosten", 500), new Parameter("fpPersonalkosten", 300), new Parameter("Jahr", 2026));
+				using (var form = new ProjektModul.ProjektFormular())
+				{
+					form.Show();
+					B.Feld<ListView>(form, "lvProjekte").Items[0].Selected = true;
+					var plan = (ProjektModul.ProjektPlan.ProjektplanSuchpanel)B.Aufrufen(form, "Projektplan");
+					Assert.Equal("Aufbau", plan.ListView.Items[0].SubItems[plan.chBez.Index].Text);
+					Assert.Contains(B.Feld<ListView>(B.Aufrufen(form, "Ressourcen"), "lvRessourcen").Items.Cast<ListViewItem>(), i => i.Text == "Meier");
+					Assert.Contains(string.Format("{0:N2}", 500m), (string)B.Aufrufen(form, "Budget"));
+				}
+			}
+		}
 	}
 }

@@ -637,11 +637,11 @@ namespace ProjektModul
 					// When there is no Bearbeiter, an empty string is printed instead of a name.
 					row[cBearb] = (p.Bearbeiter==null)?"":p.Bearbeiter.VollName;
 					row[cBez] = p.Bezeichnung;
-					// The null from this conditional is assigned to the cell. Rows are only filled
-					// with project data when ProjektInfo is set; otherwise only the ID is set, so
-					// the report can still link the subreports to it.
-					row[cStart] = (p.Start==null)? null : (object)p.Start.Date;
-					row[cEnde] = (p.Abschluss==null)? null : (object)p.Abschluss.Date;
+					// A missing date becomes DBNull. Rows are only filled with project data when
+					// ProjektInfo is set; otherwise only the ID is set, so the report can still link
+					// the subreports to it.
+					row[cStart] = NullConvert(p.Start);
+					row[cEnde] = NullConvert(p.Abschluss);
 				}
 				dt.Rows.Add(row);
 			}

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
+using PersonalModul.Projektstunden;
+using ProjektModul.ProjektPlan;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
@@ -9,7 +11,9 @@ namespace ProjektModul
 {
 	/// <summary>
 	/// Die Projektverwaltung: oben die Suche über Nummer und Bezeichnung mit der Liste der
-	/// Projekte, unten die Daten des gewählten Projekts zum Bearbeiten (Neu, Speichern, Löschen).
+	/// Projekte, unten die Daten des gewählten Projekts zum Bearbeiten (Neu, Speichern, Löschen); zum
+	/// gespeicherten Projekt sein Projektplan (ProjektplanSuchpanel), seine Ressourcen und Stunden
+	/// (RessourcenListView), sein Budget (ProjektBudgets) und der Druck der Projektakte (ProjektDruck).
 	/// Als Auswahl (ProjektePicker) übernimmt OK oder ein Doppelklick das gewählte Projekt in
 	/// AktProjekt.
 	/// </summary>
@@ -35,6 +39,7 @@ namespace ProjektModul
 		private Button btLöschen;
 		private Button btOK;
 		private Button btAbbrechen;
+		private Button[] btProjekt = new Button[0];
 
 		/// <summary>
 		/// Die Projektverwaltung als eigenes Fenster.
@@ -67,7 +72,7 @@ namespace ProjektModul
 		private void InitializeComponent()
 		{
 			this.Text = Sprachtools.Translate("Projekte");
-			this.ClientSize = new Size(640, 520);
+			this.ClientSize = new Size(auswahl ? 640 : 740, 572);
 			this.StartPosition = FormStartPosition.CenterParent;
 
 			tbSuche = new TextBox { Location = new Point(8, 10), Width = 480 };
@@ -119,6 +124,14 @@ namespace ProjektModul
 				this.AcceptButton = btOK;
 				this.CancelButton = btAbbrechen;
 			}
+			else
+			{
+				btProjekt = new Button[] { Knopf("Projektplan", 320), Knopf("Ressourcen", 424), Knopf("Budget", 528), Knopf("Drucken", 632) };
+				btProjekt[0].Click += delegate { Zeigen("Projektplan", Projektplan()); };
+				btProjekt[1].Click += delegate { Zeigen("Ressourcen", Ressourcen()); };
+				btProjekt[2].Click += delegate { MessageBox.Show(this, Budget(), Sprachtools.Translate("Budget"), MessageBoxButtons.OK, MessageBoxIcon.Information); };
+				btProjekt[3].Click += delegate { new ProjektDruck { AktProjekt = AktProjekt, NurAusgewähltesProjektAnzeigen = true, BerichtsInformationen = "Projektakte" }.DruckVorschau(); };
+			}
 			Controls.Add(tbSuche);
 			Controls.Add(btSuchen);
 			Controls.Add(lvProjekte);
@@ -149,7 +162,7 @@ namespace ProjektModul
 
 		private Button Knopf(string Text, int X)
 		{
-			Button bt = new Button { Location = new Point(X, 488), Width = 100, Text = Sprachtools.Translate(Text) };
+			Button bt = new Button { Location = new Point(X, 540), Width = 100, Text = Sprachtools.Translate(Text) };
 			bt.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
 			Controls.Add(bt);
 			return bt;
@@ -211,6 +224,51 @@ namespace ProjektModul
 			cbGesperrt.Checked = Projekt != null && Projekt.Gesperrt;
 			btSpeichern.Enabled = Projekt != null;
 			btLöschen.Enabled = Projekt != null && !Projekt.IsNew;
+			foreach (Button bt in btProjekt)
+				bt.Enabled = AktProjekt != null;
+		}
+
+		/// <summary>Der Projektplan des gewählten Projekts (Plan-ID = Projekt-ID) mit seinen Schritten.</summary>
+		private ProjektplanSuchpanel Projektplan()
+		{
+			ProjektplanSuchpanel plan = new ProjektplanSuchpanel();
+			plan.ProjektPlanID = AktProjekt.ID;
+			plan.AbfrageBeginnen("", plan.AlleFelder);
+			return plan;
+		}
+
+		/// <summary>Die Ressourcen des gewählten Projekts mit ihren gebuchten Stunden.</summary>
+		private RessourcenListView Ressourcen()
+		{
+			RessourcenListView liste = new RessourcenListView();
+			liste.Laden(AktProjekt.ID, 0, RessourcenListen.GetProjektRessourcenListe(AktProjekt.ID), ProjektStundenListen.GetProjektStundenListe(AktProjekt.ID));
+			return liste;
+		}
+
+		/// <summary>
+		/// Material- und Personalkosten des gewählten Projekts und ihr Saldo zur Planung, über die Laufzeit des
+		/// Projekts (ohne Start bzw. Abschluss vom Anfang bzw. bis zum Ende des laufenden Jahres).
+		/// </summary>
+		private string Budget()
+		{
+			DateTime von = AktProjekt.Start != null ? AktProjekt.Start.Date : new DateTime(DateTime.Today.Year, 1, 1);
+			DateTime bis = AktProjekt.Abschluss != null ? AktProjekt.Abschluss.Date : new DateTime(DateTime.Today.Year, 12, 31);
+			return string.Format("{0} - {1}\r\n{2}: {3:N2}\r\n{4}: {5:N2}\r\n{6}: {7:N2}\r\n{8}: {9:N2}", von.ToShortDateString(), bis.ToShortDateString(),
+				Sprachtools.Translate("Materialkosten"), ProjektBudgets.Materialkosten(AktProjekt, von, bis),
+				Sprachtools.Translate("Saldo Materialkosten"), ProjektBudgets.SaldoMaterialkosten(AktProjekt, von, bis),
+				Sprachtools.Translate("Personalkosten"), ProjektBudgets.Personalkosten(AktProjekt, von, bis),
+				Sprachtools.Translate("Saldo Personalkosten"), ProjektBudgets.SaldoPersonalkosten(AktProjekt, von, bis));
+		}
+
+		private void Zeigen(string Titel, Control Inhalt)
+		{
+			Form f = new Form { Text = Sprachtools.Translate(Titel) + ": " + AktProjekt.Bezeichnung, ClientSize = new Size(760, 420), StartPosition = FormStartPosition.CenterParent };
+			Inhalt.Dock = DockStyle.Fill;
+			f.KeyPreview = true;
+			f.KeyDown += delegate (object s, KeyEventArgs e) { if (e.KeyCode == Keys.Escape) f.Close(); };
+			f.Controls.Add(Inhalt);
+			f.ShowDialog(this);
+			f.Dispose();
 		}
 
 		private static void DatumSetzen(DateTimePicker Dtp, ZephirDate Datum)
