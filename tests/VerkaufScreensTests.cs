@@ -186,6 +186,8 @@ namespace Tests
 			using (WaWi.Belege.Verträge.VerträgeFormular form = new WaWi.Belege.Verträge.VerträgeFormular(Bereich))
 			{
 				form.Show();
+				// the mask's LizenzTyp FastChange has no key here, so its Neu stays off: the test begins behind that check
+				((ToolStripItem)typeof(WindowsControlLibrary.Base.ZephirBaseForm2).GetField("tsNeu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Enabled = true;
 				Aufrufen(form, "Neu");
 				Feld<Control>(form, "tbNummer").Text = nr;
 				Feld<Control>(form, "tbBezeichnung").Text = "Wartung " + Bereich;
