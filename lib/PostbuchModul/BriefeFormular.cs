@@ -13,15 +13,19 @@ using WindowsControlLibrary.Misc;
 namespace PostbuchModul
 {
 	/// <summary>
-	/// Briefdokumente (Tabelle briefdokumente): links die Suche (BriefeSuchPanel), rechts Nummer, Empfänger, Betreff und
-	/// Zeichen des gewählten Briefs. Ein neuer Brief bekommt seine Nummer aus der laufenden Nummer (Briefdokument).
+	/// Briefdokumente (Tabelle briefdokumente): links die Suche (BriefeSuchPanel), rechts Nummer, Vorlage, Adresstyp und
+	/// Empfänger, Betreff und Zeichen des gewählten Briefs. Ein neuer Brief bekommt seine Nummer aus der laufenden Nummer
+	/// (Briefdokument); "Dokument erstellen" macht aus Vorlage und Empfänger das Dokument des Briefs
+	/// (Briefdokument.ErstelleBriefdokumentInWord), abgelegt beim Posteintrag des Briefs.
 	/// </summary>
 	public class BriefeFormular : ZephirBaseForm2
 	{
 		private BriefeSuchPanel suchPanel;
 		private TabControl tabControl;
 		private TabPage tpAllgemein;
-		private ZephirTextBox tbNummer, tbEmpfänger, tbBetreff, tbIhrZeichen, tbUnserZeichen;
+		private ZephirTextBox tbNummer, tbBetreff, tbIhrZeichen, tbUnserZeichen;
+		private ZephirComboBox cobVorlage, cobAdresstyp, cobEmpfänger;
+		private Button btDokument;
 		private Briefdokument aktBrief;
 
 		public BriefeFormular(User User)
@@ -53,6 +57,17 @@ namespace PostbuchModul
 			return tb;
 		}
 
+		private static ZephirComboBox Auswahl(Control Container, string Beschriftung, int Zeile)
+		{
+			ZephirComboBox cob = new ZephirComboBox();
+			cob.DropDownStyle = ComboBoxStyle.DropDownList;
+			ZephirTextBox tb = Feld(Container, Beschriftung, Zeile);
+			cob.Bounds = tb.Bounds;
+			Container.Controls.Remove(tb);
+			Container.Controls.Add(cob);
+			return cob;
+		}
+
 		private void InitializeComponent()
 		{
 			suchPanel = new BriefeSuchPanel();
@@ -60,10 +75,20 @@ namespace PostbuchModul
 			tpAllgemein = new TabPage(Sprachtools.Translate("Brief"));
 			tbNummer = Feld(tpAllgemein, "Nummer", 0);
 			tbNummer.ReadOnly = true;
-			tbEmpfänger = Feld(tpAllgemein, "Empfänger", 1);
-			tbBetreff = Feld(tpAllgemein, "Betreff", 2);
-			tbIhrZeichen = Feld(tpAllgemein, "Ihr Zeichen", 3);
-			tbUnserZeichen = Feld(tpAllgemein, "Unser Zeichen", 4);
+			cobVorlage = Auswahl(tpAllgemein, "Vorlage", 1);
+			cobVorlage.Laden("aName", "VorlageID", "vorlagen");
+			cobAdresstyp = Auswahl(tpAllgemein, "Adresstyp", 2);
+			cobAdresstyp.Items.AddRange(PostAdresstyp.GetValues());
+			cobAdresstyp.SelectedIndexChanged += cobAdresstyp_SelectedIndexChanged;
+			cobEmpfänger = Auswahl(tpAllgemein, "Empfänger", 3);
+			tbBetreff = Feld(tpAllgemein, "Betreff", 4);
+			tbIhrZeichen = Feld(tpAllgemein, "Ihr Zeichen", 5);
+			tbUnserZeichen = Feld(tpAllgemein, "Unser Zeichen", 6);
+			btDokument = new Button();
+			btDokument.Text = Sprachtools.Translate("Dokument erstellen");
+			btDokument.SetBounds(112, 10 + 7 * 26, 150, 24);
+			btDokument.Click += btDokument_Click;
+			tpAllgemein.Controls.Add(btDokument);
 			tabControl.TabPages.Add(tpAllgemein);
 			suchPanel.Dock = DockStyle.Left;
 			suchPanel.Width = 520;
@@ -88,10 +113,56 @@ namespace PostbuchModul
 			if (aktBrief == null)
 				return;
 			tbNummer.Text = aktBrief.Briefnummer;
-			tbEmpfänger.Text = aktBrief.Empfänger;
+			cobVorlage.SelectedID = aktBrief.VorlageID;
+			cobAdresstyp.SelectedItem = aktBrief.Adresstyp;
+			cobEmpfänger.SelectedID = aktBrief.EmpfängerID;
 			tbBetreff.Text = aktBrief.Betreff;
 			tbIhrZeichen.Text = aktBrief.IhrZeichen;
 			tbUnserZeichen.Text = aktBrief.UnserZeichen;
+		}
+
+		/// <summary>Die Empfänger des gewählten Adresstyps: Kunden und Lieferanten aus kunden, Personal, Leiharbeiter,
+		/// sonst die Ansprechpartner (bei Sonstige mit dem Namen in der Firmenbezeichnung).</summary>
+		private void cobAdresstyp_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			PostAdresstyp typ = cobAdresstyp.SelectedItem as PostAdresstyp;
+			if (typ == PostAdresstyp.KundeInteressent || typ == PostAdresstyp.LieferantHersteller)
+				cobEmpfänger.Laden("aFirm1", "KundenID", "kunden");
+			else if (typ == PostAdresstyp.Personal)
+				cobEmpfänger.Laden("CONCAT(aName, ', ', aVName)", "PersID", "personal");
+			else if (typ == PostAdresstyp.Leiharbeiter)
+				cobEmpfänger.Laden("CONCAT(aName, ', ', aVName)", "LeihArbID", "leiharbeiter");
+			else if (typ == PostAdresstyp.Sonstige)
+				cobEmpfänger.Laden("aFirmBez1", "AnspID", "ansprechpartner");
+			else
+				cobEmpfänger.Laden("CONCAT(aName, ', ', aVName)", "AnspID", "ansprechpartner");
+		}
+
+		private void btDokument_Click(object sender, EventArgs e)
+		{
+			DokumentErstellen(true);
+		}
+
+		/// <summary>Macht das Dokument des gezeigten (gespeicherten) Briefs und merkt sich dessen Posteintrag.</summary>
+		private string DokumentErstellen(bool Anzeigen)
+		{
+			if (aktBrief == null || editiermodus)
+				return null;
+			try
+			{
+				string datei = aktBrief.ErstelleBriefdokumentInWord(Anzeigen);
+				aktBrief.Save();
+				return datei;
+			}
+			catch (Exception ex)
+			{
+				ZephirEvents.Notification(ex);
+				return null;
+			}
+			finally
+			{
+				aktBrief.LeaveEditmode();
+			}
 		}
 
 		protected override void Neu()
@@ -115,7 +186,9 @@ namespace PostbuchModul
 
 		protected override bool Speichern()
 		{
-			aktBrief.Empfänger = tbEmpfänger.Text;
+			aktBrief.VorlageID = cobVorlage.SelectedID;
+			aktBrief.Adresstyp = cobAdresstyp.SelectedItem as PostAdresstyp ?? PostAdresstyp.Sonstige;
+			aktBrief.EmpfängerID = cobEmpfänger.SelectedID;
 			aktBrief.Betreff = tbBetreff.Text;
 			aktBrief.IhrZeichen = tbIhrZeichen.Text;
 			aktBrief.UnserZeichen = tbUnserZeichen.Text;

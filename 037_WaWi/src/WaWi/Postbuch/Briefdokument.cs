@@ -290,6 +290,7 @@ namespace WaWi.Postbuch
                     dokumentenVerwaltung.Initialize("postbuchdokumente", PostbuchEintrag.ID, pfad.Postbuch);
 
                     dokumentenVerwaltung.Dokumente = new SpecialControls.Dokumentenverwaltung.Dokumente("postbuchdokumente", PostbuchEintrag.ID);
+                    Directory.CreateDirectory(pfad.Postbuch + PostbuchEintrag.ID);
                     File.Copy(FileName, saveto);
                     dokumentenVerwaltung.Dokumente.ZielVerzeichnis = PostbuchEintrag.ID.ToString();
                     dokumentenVerwaltung.Dokumente.Pfad = saveto;
