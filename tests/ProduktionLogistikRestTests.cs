@@ -63,5 +63,39 @@ namespace Tests
 				Assert.NotNull(brief.PostbuchEintrag);
 			}
 		}
+
+		// E5 Intrastat: a saved report of this month takes the goods-receipt position of an EU supplier (article with
+		// commodity code) as its position and marks it reported; a second run finds nothing, a closed report is refused.
+		[Fact]
+		public void IntrastatReportGetsThePeriodsReceipts()
+		{
+			DB_Connection db = mandant.Db;
+			int land = db.InsertValues_ID("land", new Parameter("aLandname", "Frankreich"), new Parameter("aIntrastatKrzZeichen", "FR"));
+			int anschrift = db.InsertValues_ID("anschrift", new Parameter("LandID", land));
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("aWarenNr", "84433210"));
+			int variante = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis));
+			int bestellpos = db.InsertValues_ID("bestellungartikelpositionen", new Parameter("ArtikelID", variante));
+			int beleg = db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)WindowsControlLibrary.Belege.BelegTyp.Wareneingang),
+				new Parameter("AnschriftID", anschrift), new Parameter("dateErstellung", DateTime.Today));
+			int pos = db.InsertValues_ID("einkaufartikelpositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bestellpos),
+				new Parameter("fpMenge", 3), new Parameter("fpGesamtpreis", 120), new Parameter("aArtikelbezeichnungSprache", "Drucker"));
+			using (Logistik.Intrastat.IntrastatFormular form = new Logistik.Intrastat.IntrastatFormular(mandant.User))
+			{
+				Schritt(form, "Neu");
+				Feld<System.Windows.Forms.DateTimePicker>(form, "dtVon").Value = DateTime.Today.AddDays(-1);
+				Feld<System.Windows.Forms.DateTimePicker>(form, "dtBis").Value = DateTime.Today;
+				Assert.True((bool)Schritt(form, "SpeichernAusführen"));
+				Schritt(form, "Editiermodus", false);
+				Schritt(form, "btPositionen_Click", null, EventArgs.Empty);
+				Assert.Single(Feld<System.Windows.Forms.ListView>(form, "lvPositionen").Items);
+				Logistik.Intrastat.IntraMeldung meldung = Feld<Logistik.Intrastat.IntraMeldung>(form, "aktMeldung");
+				Assert.Equal(120m, Convert.ToDecimal(db.getScalar("SELECT RechnungsBetrag FROM intrastatmeldungspositionen WHERE IntraMeldungsID=@m AND VersendungsBestimmungsLandID=@l AND aWarenNummer='84433210'",
+					new Parameter("m", meldung.ID), new Parameter("l", land))));
+				Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT bIntraGemeldet FROM einkaufartikelpositionen WHERE EinkaufArtikelPositionenID=@p", new Parameter("p", pos))));
+				Assert.Equal(0, meldung.PositionenErzeugen());
+				meldung.Abgeschlossen = true;
+				Assert.Throws<ArgumentException>(() => meldung.PositionenErzeugen());
+			}
+		}
 	}
 }

@@ -25,6 +25,7 @@ namespace Logistik.Intrastat
 		private ZephirTextBox tbBemerkungen;
 		private CheckBox cbAbgeschlossen;
 		private ListView lvPositionen;
+		private Button btPositionen;
 		private IntraMeldung aktMeldung;
 
 		public IntrastatFormular(User User) : base(User, LizenzTyp.WaWi_Intrastat, "04")
@@ -78,7 +79,11 @@ namespace Logistik.Intrastat
 				lvPositionen.Columns.Add(Sprachtools.Translate(spalte), 90);
 			lvPositionen.SetBounds(8, 88, 640, 300);
 			lvPositionen.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			tpMeldung.Controls.AddRange(new Control[] { laZeitraum, dtVon, dtBis, laBemerkungen, tbBemerkungen, cbAbgeschlossen, lvPositionen });
+			btPositionen = new Button();
+			btPositionen.Text = Sprachtools.Translate("Positionen erzeugen");
+			btPositionen.SetBounds(480, 34, 168, 24);
+			btPositionen.Click += btPositionen_Click;
+			tpMeldung.Controls.AddRange(new Control[] { laZeitraum, dtVon, dtBis, laBemerkungen, tbBemerkungen, cbAbgeschlossen, btPositionen, lvPositionen });
 			Controls.Add(tabControl);
 			Controls.Add(lvMeldungen);
 			Text = Sprachtools.Translate("Intrastat-Meldungen");
@@ -129,6 +134,22 @@ namespace Logistik.Intrastat
 					werte[i] = Convert.ToString(zeile[i]);
 				lvPositionen.Items.Add(new ListViewItem(werte));
 			}
+		}
+
+		/// <summary>Erzeugt die Positionen des Zeitraums der gezeigten, gespeicherten Meldung (IntraMeldung.PositionenErzeugen).</summary>
+		private void btPositionen_Click(object sender, EventArgs e)
+		{
+			if (aktMeldung == null || editiermodus)
+				return;
+			try
+			{
+				aktMeldung.PositionenErzeugen();
+			}
+			catch (ArgumentException ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+			MaskenLaden();
 		}
 
 		protected override void Neu()
