@@ -97,5 +97,25 @@ namespace Tests
 				Assert.Throws<ArgumentException>(() => meldung.PositionenErzeugen());
 			}
 		}
+
+		// E6 Sendungen und Verladungen: a new loading is saved with its first shipment, the second gets the next
+		// position; both are listed, and the transfer dialog opens for the chosen shipment.
+		[Fact]
+		public void LoadingMakesListsAndTransfersShipments()
+		{
+			mandant.Db.nonquery("INSERT IGNORE INTO wawieinrichtung (WaWiEinrichtungID) VALUES (1)");
+			WaWi.Pakete.Verladung verladung = new WaWi.Pakete.Verladung();
+			using (WaWi.Pakete.VerladungEditForm form = new WaWi.Pakete.VerladungEditForm(verladung, true))
+			{
+				form.NeueSendung();
+				WaWi.Pakete.Sendung3 zweite = form.NeueSendung();
+				Assert.False(verladung.IsNew);
+				Assert.Equal(2, Feld<System.Windows.Forms.ListView>(form, "lvSendungen").Items.Count);
+				Assert.Equal(verladung.Nummer + "/2", zweite.ColNummer);
+				Assert.Equal(2L, Convert.ToInt64(mandant.Db.getScalar("SELECT COUNT(*) FROM sendung3 WHERE verladungid=@v", new Parameter("v", verladung.ID))));
+				using (WaWi.Belege.Verkauf.VerladungÜberführungFormular überführung = new WaWi.Belege.Verkauf.VerladungÜberführungFormular(zweite))
+					Assert.Contains(zweite.ColNummer, überführung.Text);
+			}
+		}
 	}
 }
