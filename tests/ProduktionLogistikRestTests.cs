@@ -1,4 +1,7 @@
 using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
 using System.IO;
 using System.Reflection;
 using DatabaseLibrary;
@@ -115,6 +118,29 @@ namespace Tests
 				Assert.Equal(2L, Convert.ToInt64(mandant.Db.getScalar("SELECT COUNT(*) FROM sendung3 WHERE verladungid=@v", new Parameter("v", verladung.ID))));
 				using (WaWi.Belege.Verkauf.VerladungÜberführungFormular überführung = new WaWi.Belege.Verkauf.VerladungÜberführungFormular(zweite))
 					Assert.Contains(zweite.ColNummer, überführung.Text);
+			}
+		}
+
+		// E4 order mask: the Funktionen/Planen/Drucken entries and the BDE correction have their handlers; without a
+		// loaded order they open nothing.
+		[Fact]
+		public void OrderMaskMenuEntriesHaveHandlersAndNeedAnOrder()
+		{
+			using (PPS.Fertigungsaufträge.FertigungsauftragEditForm form = new PPS.Fertigungsaufträge.FertigungsauftragEditForm(new PPS.Fertigungsaufträge.Fertigungsauftrag()))
+			{
+				EventHandlerList ereignisse(Component c) => (EventHandlerList)typeof(Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
+				object schlüssel = (typeof(ToolStripItem).GetField("EventClick", BindingFlags.NonPublic | BindingFlags.Static)
+					?? typeof(ToolStripItem).GetField("ClickEvent", BindingFlags.NonPublic | BindingFlags.Static)).GetValue(null);
+				foreach (string name in new[] { "miNachkalkulation", "miTerminübersicht", "miDispoübersicht", "miMaterialKosten", "miMatEntAuto", "miEinlagerung",
+					"miEinlagerungRückgängig", "miTerminieren", "miPlantafelÖffnen", "miGrobterminierung", "miDisponieren", "miEtikettenDruck", "miBDEListe",
+					"miLohnscheinWB", "miProdDLScheinWB", "miPackanweisung", "tsÜbergabe" })
+				{
+					ToolStripItem eintrag = Feld<ToolStripItem>(form, name);
+					Assert.NotNull(ereignisse(eintrag)[schlüssel]);
+					if (name != "miTerminieren" && name != "miPlantafelÖffnen" && name != "tsÜbergabe")
+						eintrag.PerformClick();
+				}
+				Assert.Empty(Application.OpenForms.Cast<Form>().Where(f => f.Modal));
 			}
 		}
 	}

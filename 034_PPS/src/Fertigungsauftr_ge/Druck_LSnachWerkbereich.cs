@@ -80,7 +80,7 @@ namespace PPS.Fertigungsaufträge
         // Document numbers are joined as "A, B" followed by "  /  " and prefixed to the order
         // number, e.g. "4711, 4712  /  " plus the full number; with no numbers the prefix stays
         // empty.
-        foreach (string c in ProduktionbedarfListen.BelegZuordnungCollection.BelegNummern(fa.ID))
+        foreach (string c in BelegZuordnungCollection.BelegNummern(fa.ID))
           nummern += c + ", ";
         if (nummern.Length > 2)
           nummern = nummern.Substring(0, nummern.Length - 2) + "  /  ";
@@ -156,14 +156,14 @@ namespace PPS.Fertigungsaufträge
           if (wbID == -1)
           {
             foreach (Werkbereich wb in wbs.Values)
-              z.Werkbereich += wb.Bereich.bezeichnung + "; ";
+              z.Werkbereich += wb.Bereich.Bezeichnung + "; ";
           }
           else
           {
-            z.Werkbereich += wbs[wbID].Bereich.bezeichnung + "; ";
+            z.Werkbereich += wbs[wbID].Bereich.Bezeichnung + "; ";
             foreach (Werkbereich wb in wbs.Values)
               if (wb.ID != wbID)
-                z.Werkbereich += wb.Bereich.bezeichnung + "; ";
+                z.Werkbereich += wb.Bereich.Bezeichnung + "; ";
           }
 
           // Removes the trailing "; " left by the concatenation; strings of length 2 or less

@@ -80,7 +80,7 @@ namespace PPS.Fertigungsaufträge
       SortedList<int, Druck_ProduktionsDLSnachWerkbereich> liste = new SortedList<int, Druck_ProduktionsDLSnachWerkbereich>();
       List<int> wbIds = new List<int>();
       string nummern = "";
-      foreach (string c in ProduktionbedarfListen.BelegZuordnungCollection.BelegNummern(fa.ID))
+      foreach (string c in BelegZuordnungCollection.BelegNummern(fa.ID))
         nummern += c + ", ";
       // Unlike the work-step list, the document numbers are passed as their own field without the
       // "  /  " suffix.
@@ -119,7 +119,7 @@ namespace PPS.Fertigungsaufträge
                 wbs.Add(tp.Arbeitsgang.WerkbereichID);
               else
               {
-                foreach (EigenleistungRessourcen er in tp.Arbeitsgang.Eigenleistung.Ressourcen)
+                foreach (PPS.Planung.Arbeitsgänge.EigenleistungRessourcen er in tp.Arbeitsgang.Eigenleistung.Ressourcen)
                 {
                   // lastWb only remembers a work area object from the most recent resource, so a
                   // later lookup by ID can be skipped when the IDs match.
@@ -170,7 +170,7 @@ namespace PPS.Fertigungsaufträge
                   {
                     if (lastWb == null || lastWb.ID != wbId)
                       lastWb = PPS.Organisationseinheiten.Werkbereich.GetWerkbereich(wbId);
-                    liste.Add(wbId, new Druck_ProduktionsDLSnachWerkbereich(fa, lastWb.Bereich.bezeichnung, nummern));
+                    liste.Add(wbId, new Druck_ProduktionsDLSnachWerkbereich(fa, lastWb.Bereich.Bezeichnung, nummern));
                     wbIds.Add(wbId);
                   }
                   liste[wbId].entries.Add(new Zeile(f.PositionsNummerText, tp.Arbeitsgang.Bezeichnung));

@@ -32,6 +32,7 @@ namespace PPS.Fertigungsaufträge {
           : base(LizenzTyp.PPS, "50") {
             InitializeCustomizing(Fenvito.Dal.Schema.Tables.Fertigungsauftrag);
             InitializeComponent();
+            MenüVerbinden();
             InitializeSchriftartRTB();
             lvPositionen.ExpandAndCollapseOnDoubleClickAndEnter = false;
 

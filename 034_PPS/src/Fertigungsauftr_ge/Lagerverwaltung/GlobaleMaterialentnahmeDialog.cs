@@ -426,7 +426,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.tlvPositionen.BackColor = System.Drawing.SystemColors.Window;
-            this.tlvPositionen.CheckBoxes = WindowsControlLibrary.SpecialControls.TreeListView.CheckBoxesTypes.List;
+            this.tlvPositionen.CheckBoxes = true;
             this.tlvPositionen.CollapseOnDblClick = true;
             this.tlvPositionen.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.chTree,

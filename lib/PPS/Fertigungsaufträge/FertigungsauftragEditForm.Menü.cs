@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using PPS.Fertigungsaufträge.Kalkulation;
+using PPS.Fertigungsaufträge.Lagerverwaltung;
+using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Misc;
+
+namespace PPS.Fertigungsaufträge
+{
+	/// <summary>
+	/// Die Einträge der Menüs Funktionen, Planen und Drucken (und die BDE-Korrektur), die der Designerteil nicht
+	/// verbindet: sie öffnen die Dialoge und Drucke des Auftrags wie die Auftragsliste (FertigungsauftragFormular).
+	/// </summary>
+	public partial class FertigungsauftragEditForm
+	{
+		private void MenüVerbinden()
+		{
+			miNachkalkulation.Click += (s, e) => Zeigen(() => new NachKalkulationDialog(aktAuftrag, false));
+			if (miKalkulation.DropDownItems.Count == 0)
+				miKalkulation.Click += (s, e) => Zeigen(() => new NachKalkulationDialog(aktAuftrag, false));
+			miTerminübersicht.Click += (s, e) => Ausführen(() => FertigungsauftragAktionen.Zeitübersicht(aktAuftrag));
+			miDispoübersicht.Click += (s, e) => Zeigen(() => new Disposition.Programmgesteuert.DispoControlFormular(false, aktAuftrag));
+			miMaterialKosten.Click += (s, e) => Zeigen(() => new MaterialkostenDialog(aktAuftrag));
+			miMatEntAuto.Click += (s, e) => Zeigen(() => new GlobaleMaterialentnahmeDialog(aktAuftrag), true);
+			miEinlagerung.Click += (s, e) => { if (GewähltePosition != null) Zeigen(() => new FertigungsauftragLagerDialog(GewähltePosition), true); };
+			miEinlagerungRückgängig.Click += (s, e) => { if (GewähltePosition != null) Zeigen(() => new EinlagernRückgängigDialog(GewähltePosition), true); };
+			miTerminieren.Click += (s, e) => Planen(false);
+			miPlantafelÖffnen.Click += (s, e) => Planen(true);
+			miGrobterminierung.Click += (s, e) => Zeigen(() => new Planung.Kapazitätsplanung.Grobplanung(aktAuftrag), true);
+			miDisponieren.Click += miDisponieren_Click;
+			miEtikettenDruck.Click += miEtikettenDruck_Click;
+			miBDEListe.Click += (s, e) => Ausführen(() => FertigungsauftragDruck.BDEListenDrucken(aktAuftrag, this, isSchnellDruckAltCtrl || isSchnellDruckF9, FilterFapID, FilterArbeitskraftID, FilterMaschinenID));
+			miLohnscheinWB.Click += (s, e) => Ausführen(() => Druck_LSnachWerkbereich.Drucken(aktAuftrag));
+			miProdDLScheinWB.Click += (s, e) => Ausführen(() => Druck_ProduktionsDLSnachWerkbereich.Drucken(aktAuftrag));
+			miPackanweisung.Click += miPackanweisung_Click;
+			tsÜbergabe.Click += (s, e) => Übergabe();
+			buBDEKorrektur.Click += (s, e) => Zeigen(() => new BDE.BDEKorrekturDialog(aktAuftrag, true), true);
+		}
+
+		/// <summary>Die in der Positionsliste gewählte Position (Arbeitsgang), sonst null.</summary>
+		private FertigungsauftragPosition GewähltePosition
+		{
+			get { return lvPositionen.SelectedItems.Count == 0 ? null : lvPositionen.SelectedItems[0].Tag as FertigungsauftragPosition; }
+		}
+
+		/// <summary>Führt Aktion am geladenen Auftrag aus; ein Fehler wird gemeldet.</summary>
+		private void Ausführen(Action Aktion)
+		{
+			if (aktAuftrag == null || aktAuftrag.IsNew)
+				return;
+			try
+			{
+				Aktion();
+			}
+			catch (ApplicationException ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+		}
+
+		/// <summary>Zeigt den Dialog des geladenen Auftrags; mit NeuLaden wird der Auftrag danach neu geladen.</summary>
+		private void Zeigen(Func<Form> Dialog, bool NeuLaden = false)
+		{
+			Ausführen(() =>
+			{
+				using (Form dlg = Dialog())
+					if (dlg.DialogResult != DialogResult.Abort)
+						dlg.ShowDialog(this);
+				if (NeuLaden)
+					miNeuLaden_Click(this, EventArgs.Empty);
+			});
+		}
+
+		private void miDisponieren_Click(object sender, EventArgs e)
+		{
+			if (aktAuftrag == null || aktAuftrag.IsNew || !DatensatzSperren())
+				return;
+			Ausführen(() =>
+			{
+				if (FertigungsauftragAktionen.Disponieren(aktAuftrag, false))
+				{
+					MaskenLaden();
+					UpdateButtons();
+				}
+			});
+		}
+
+		private void miEtikettenDruck_Click(object sender, EventArgs e)
+		{
+			Ausführen(() =>
+			{
+				using (EtikettendruckDialog dlg = new EtikettendruckDialog(aktAuftrag))
+					if (dlg.ShowDialog(this) == DialogResult.OK)
+						FertigungsauftragDruck.EtikettenDruck(aktAuftrag, dlg.AnzahlEtiketten, dlg.MengePro, this, isSchnellDruckAltCtrl || isSchnellDruckF9);
+			});
+		}
+
+		/// <summary>Druckt die Packanweisung nach dem Packplan des Artikels der Technologie (bei mehreren nach Wahl).</summary>
+		private void miPackanweisung_Click(object sender, EventArgs e)
+		{
+			miLetztesDruck = miPackanweisung;
+			if (aktAuftrag == null || aktAuftrag.IsNew || !tsDruckenDropDown.Enabled)
+				return;
+			if (aktAuftrag.PackanweisungGedruckt && MessageBox.Show(this, Sprachtools.Translate("Die Packanweisung wurde bereits gedruckt. Soll sie erneut gedruckt werden?"), Sprachtools.S_Frage, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+				return;
+			WaWi.Artikel.Artikelstamm.Artikel artikel = WaWi.Artikel.Artikelstamm.Artikel.TryLoad(aktAuftrag.Technologie.TechnologieNummer);
+			if (artikel == null)
+				return;
+			List<WaWi.Artikel.Artikelstamm.Folgeverarbeitung.PackplanZuordnung> packpläne = WaWi.Artikel.Artikelstamm.Folgeverarbeitung.PackplanZuordnung.Load(artikel);
+			WaWi.Artikel.Artikelstamm.Folgeverarbeitung.PackplanZuordnung packplan;
+			if (packpläne.Count == 0)
+			{
+				MessageBox.Show(this, Sprachtools.Translate("Es wurde kein Packplan für diesen Fertigungsauftrag gefunden."), Sprachtools.Translate("Kein Packplan vorhanden"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
+			if (packpläne.Count == 1)
+				packplan = packpläne[0];
+			else
+				using (PackplanAuswahlDialog dlg = new PackplanAuswahlDialog(artikel, packpläne))
+				{
+					if (dlg.ShowDialog(this) != DialogResult.OK)
+						return;
+					packplan = dlg.PackplanZuordnung;
+				}
+			FertigungsauftragDruck.PackanweisungDrucken(aktAuftrag, packplan, this, isSchnellDruckAltCtrl || isSchnellDruckF9);
+			cbPackanweisung.Checked = true;
+			aktAuftrag.PackanweisungGedruckt = true;
+		}
+	}
+}
