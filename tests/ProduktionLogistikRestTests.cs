@@ -143,5 +143,18 @@ namespace Tests
 				Assert.Empty(Application.OpenForms.Cast<Form>().Where(f => f.Modal));
 			}
 		}
+
+		// E2 Materialscheine: booking a withdrawal or return needs a slip, a material position and a quantity above 0;
+		// otherwise nothing is booked and the mask says so.
+		[Fact]
+		public void MaterialSlipBookingNeedsSlipPositionAndQuantity()
+		{
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular form = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular())
+			{
+				Assert.False(form.Buchen(true));
+				Assert.False(form.Buchen(false));
+				Assert.StartsWith("Bitte Schein", form.Meldung);
+			}
+		}
 	}
 }

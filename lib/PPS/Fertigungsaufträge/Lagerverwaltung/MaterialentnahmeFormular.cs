@@ -23,6 +23,8 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		private ListView lvScheine;
 		private ListView lvMaterial;
 		private ZephirLabel laMeldung;
+		private ZephirTextBox tbMenge;
+		private ZephirButton buEntnehmen, buRückgabe;
 
 		private readonly bool korrektur;
 		private int auftragFilter;
@@ -92,8 +94,25 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			laMeldung.Location = new Point(8, 432);
 			laMeldung.Size = new Size(776, 20);
 
-			ClientSize = new Size(792, 460);
-			Controls.AddRange(new Control[] { laAuftrag, tbAuftrag, buFiltern, buNeu, lvScheine, lvMaterial, laMeldung });
+			tbMenge = new ZephirTextBox();
+			tbMenge.Location = new Point(8, 462);
+			tbMenge.Size = new Size(100, 20);
+			tbMenge.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			buEntnehmen = new ZephirButton();
+			buEntnehmen.Location = new Point(116, 460);
+			buEntnehmen.Size = new Size(110, 24);
+			buEntnehmen.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			buEntnehmen.Text = "Entnehmen";
+			buEntnehmen.Click += (s, e) => Buchen(true);
+			buRückgabe = new ZephirButton();
+			buRückgabe.Location = new Point(232, 460);
+			buRückgabe.Size = new Size(110, 24);
+			buRückgabe.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			buRückgabe.Text = "Rückgabe";
+			buRückgabe.Click += (s, e) => Buchen(false);
+
+			ClientSize = new Size(792, 492);
+			Controls.AddRange(new Control[] { laAuftrag, tbAuftrag, buFiltern, buNeu, lvScheine, lvMaterial, laMeldung, tbMenge, buEntnehmen, buRückgabe });
 			Name = "MaterialentnahmeFormular";
 			Text = korrektur ? "Materialentnahme-Korrektur" : "Materialscheine";
 			ResumeLayout(false);
@@ -205,6 +224,43 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			laMeldung.Text = "Materialschein " + nummer + " angelegt.";
 			ScheineLaden();
 			return nummer.ToString();
+		}
+
+		/// <summary>
+		/// Bucht die eingegebene Menge der gewählten Materialposition über den gewählten Schein (Materialentnahmeschein):
+		/// Entnahme vom Lagerplatz des Entnahmevorschlags, sonst Rückgabe der entnommenen Bestandsobjekte.
+		/// </summary>
+		public bool Buchen(bool Entnahme)
+		{
+			decimal menge;
+			if (lvScheine.SelectedItems.Count != 1 || lvMaterial.SelectedItems.Count != 1 || !decimal.TryParse(tbMenge.Text, out menge) || menge <= 0)
+			{
+				laMeldung.Text = "Bitte Schein, Materialposition und eine Menge über 0 wählen.";
+				return false;
+			}
+			int auftrag = (int)lvScheine.SelectedItems[0].Tag;
+			object id = Benutzerverwaltung.User.Current.Datenbankverbindung.getScalar("SELECT MaterialentnahmescheinID FROM materialentnahmeschein WHERE aMaterialentnahmescheinnummer=@nr",
+				new Parameter("nr", lvScheine.SelectedItems[0].Text));
+			try
+			{
+				Materialentnahmeschein schein = new Materialentnahmeschein(Convert.ToInt32(id));
+				schein.GenerateEntnahmeEinlagerungZuordnung(0, auftrag, (int)lvMaterial.SelectedItems[0].Tag, menge, Entnahme);
+				if (Entnahme)
+					schein.Entnahme(false);
+				else
+					schein.Rückgabe();
+				laMeldung.Text = (Entnahme ? "Entnommen: " : "Zurückgegeben: ") + menge.ToString("0.###");
+			}
+			catch (Exception ex)
+			{
+				laMeldung.Text = ex.Message;
+				return false;
+			}
+			finally
+			{
+				MaterialLaden(auftrag);
+			}
+			return true;
 		}
 
 		private void lvScheine_SelectedIndexChanged(object sender, EventArgs e)
