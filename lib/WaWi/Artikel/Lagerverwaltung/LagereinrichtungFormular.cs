@@ -11,7 +11,9 @@ namespace WaWi.Artikel.Lagerverwaltung
 	/// <summary>
 	/// Lager > Einrichtung: die Einstellungen des Lagers (Tabelle lagereinrichtung, Datenklasse LagerEinrichtung): das
 	/// Standardlager, das Löschen alter Inventuren, die Mindermengen-Führung, die Kalkulationszuschläge und die
-	/// Grenzen der ABC-Analyse. Bearbeiten sperrt den Datensatz, Speichern schreibt ihn, Verwerfen lädt ihn neu.
+	/// Grenzen und Dispositionsarten der ABC-Analyse, die Kalkulationsschemata, die Zweitwährung, die Preisliste der
+	/// Stücklisten, die Umsatz-ABC-Analyse der Artikel und die Namen der Preislisten. Bearbeiten sperrt den Datensatz,
+	/// Speichern schreibt ihn, Verwerfen lädt ihn neu.
 	/// </summary>
 	public class LagereinrichtungFormular : WindowsControlLibrary.Base.ZephirBaseForm2
 	{
@@ -30,6 +32,9 @@ namespace WaWi.Artikel.Lagerverwaltung
 		private ZephirTextBox tbAbcA;
 		private ZephirLabel laAbcC;
 		private ZephirTextBox tbAbcC;
+		private ZephirComboBox cbVerkaufsschema, cbProduktionsschema, cbZweitwährung, cbStücklistenPreisliste, cbDispoA, cbDispoB, cbDispoC, cbUmsatzAuswertung, cbUmsatzBerechnung;
+		private ZephirTextBox tbUmsatzA, tbUmsatzB;
+		private ZephirTextBox[] tbPreislisten;
 
 		public LagereinrichtungFormular(User User)
 			: base(User, CallaTia.LizenzTyp.WaWi, "00")
@@ -43,6 +48,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 			tsKopieren.Visible = false;
 			einrichtung = LagerEinrichtung.GetEinrichtung();
 			einrichtung.Reload();
+			PreislistenFelder();
 			MaskenLaden();
 			Editiermodus(false);
 		}
@@ -59,6 +65,42 @@ namespace WaWi.Artikel.Lagerverwaltung
 			tbGewinn.Text = einrichtung.GewinnUndRisikoZuschlag.ToString("0.##");
 			tbAbcA.Text = einrichtung.VorKzahlA.ToString("0.##");
 			tbAbcC.Text = einrichtung.VorKzahlC.ToString("0.##");
+			cbVerkaufsschema.Laden("aBezeichnung", "KalkulationsschemaID", "kalkulationsschema");
+			cbProduktionsschema.Laden("aBezeichnung", "KalkulationsschemaID", "kalkulationsschema");
+			cbVerkaufsschema.SelectedID = einrichtung.Verkaufsschema == null ? 0 : einrichtung.Verkaufsschema.ID;
+			cbProduktionsschema.SelectedID = einrichtung.Produktionsschema == null ? 0 : einrichtung.Produktionsschema.ID;
+			cbZweitwährung.Laden("aWaehrung", "WaehrungID", "waehrung");
+			cbZweitwährung.SelectedID = einrichtung.ZweitWaehrungID;
+			cbStücklistenPreisliste.Laden("aBez", "preislisteID", "preisliste", null, false);
+			cbStücklistenPreisliste.SelectedID = einrichtung.DefaultStücklistenPreislistenID;
+			cbDispoA.SelectedID = einrichtung.VorDisposTypA.ID;
+			cbDispoB.SelectedID = einrichtung.VorDisposTypB.ID;
+			cbDispoC.SelectedID = einrichtung.VorDisposTypC.ID;
+			tbUmsatzA.Text = einrichtung.ArtikelUmsatzAbcUntergrenzeA.ToString("0.##");
+			tbUmsatzB.Text = einrichtung.ArtikelUmsatzAbcUntergrenzeB.ToString("0.##");
+			cbUmsatzAuswertung.SelectedItem = einrichtung.ArtikelUmsatzAbcAuswertungsArt;
+			cbUmsatzBerechnung.SelectedItem = einrichtung.ArtikelUmsatzAbcBerechnungsArt;
+			for (int i = 0; i < tbPreislisten.Length; i++)
+				tbPreislisten[i].Text = einrichtung.Preislisten[i];
+		}
+
+		/// <summary>Ein Namensfeld für jede Preisliste des Mandanten, unter den übrigen Feldern.</summary>
+		private void PreislistenFelder()
+		{
+			tbPreislisten = new ZephirTextBox[einrichtung.Preislisten.Length];
+			int y = cbMLFührung.Bottom + 12;
+			for (int i = 0; i < tbPreislisten.Length; i++, y += 30)
+			{
+				ZephirLabel la = new ZephirLabel();
+				la.Text = Sprachtools.Translate("Name der Preisliste") + " " + (i + 1);
+				la.SetBounds(16, y, 220, 22);
+				tbPreislisten[i] = new ZephirTextBox();
+				tbPreislisten[i].Name = "tbPreisliste" + (i + 1);
+				tbPreislisten[i].SetBounds(240, y, 220, 22);
+				Controls.Add(la);
+				Controls.Add(tbPreislisten[i]);
+			}
+			ClientSize = new System.Drawing.Size(ClientSize.Width, Math.Max(ClientSize.Height, y + 10));
 		}
 
 		protected override void Bearbeiten()
@@ -84,6 +126,20 @@ namespace WaWi.Artikel.Lagerverwaltung
 			einrichtung.GewinnUndRisikoZuschlag = Zahl(tbGewinn);
 			einrichtung.VorKzahlA = Zahl(tbAbcA);
 			einrichtung.VorKzahlC = Zahl(tbAbcC);
+			WaWi.Artikel.Kalkulation.KalkulationsschemenCollection schemen = new WaWi.Artikel.Kalkulation.KalkulationsschemenCollection();
+			einrichtung.Verkaufsschema = schemen.GetByID(cbVerkaufsschema.SelectedID);
+			einrichtung.Produktionsschema = schemen.GetByID(cbProduktionsschema.SelectedID);
+			einrichtung.ZweitWaehrungID = cbZweitwährung.SelectedID;
+			einrichtung.DefaultStücklistenPreislistenID = cbStücklistenPreisliste.SelectedID;
+			einrichtung.VorDisposTypA = ArtikelModul.Auswertung.Dispositionsart.GetByID(cbDispoA.SelectedID);
+			einrichtung.VorDisposTypB = ArtikelModul.Auswertung.Dispositionsart.GetByID(cbDispoB.SelectedID);
+			einrichtung.VorDisposTypC = ArtikelModul.Auswertung.Dispositionsart.GetByID(cbDispoC.SelectedID);
+			einrichtung.ArtikelUmsatzAbcUntergrenzeA = Zahl(tbUmsatzA);
+			einrichtung.ArtikelUmsatzAbcUntergrenzeB = Zahl(tbUmsatzB);
+			einrichtung.ArtikelUmsatzAbcAuswertungsArt = (WaWi.AbcAnalyse.AuswertungsArt)Math.Max(0, cbUmsatzAuswertung.SelectedIndex);
+			einrichtung.ArtikelUmsatzAbcBerechnungsArt = (WaWi.AbcAnalyse.BerechnungsArt)Math.Max(0, cbUmsatzBerechnung.SelectedIndex);
+			for (int i = 0; i < tbPreislisten.Length; i++)
+				einrichtung.Preislisten[i] = tbPreislisten[i].Text.Trim();
 			einrichtung.Save();
 			einrichtung.LeaveEditmode();
 			return true;
@@ -169,7 +225,48 @@ namespace WaWi.Artikel.Lagerverwaltung
 			cbMLFührung.SetBounds(240, y + 28, 220, 22);
 			Controls.Add(cbInventurLöschen);
 			Controls.Add(cbMLFührung);
-			ClientSize = new System.Drawing.Size(500, y + 70);
+			cbVerkaufsschema = new ZephirComboBox();
+			cbProduktionsschema = new ZephirComboBox();
+			cbZweitwährung = new ZephirComboBox();
+			cbStücklistenPreisliste = new ZephirComboBox();
+			cbDispoA = new ZephirComboBox();
+			cbDispoB = new ZephirComboBox();
+			cbDispoC = new ZephirComboBox();
+			tbUmsatzA = new ZephirTextBox();
+			tbUmsatzB = new ZephirTextBox();
+			cbUmsatzAuswertung = new ZephirComboBox();
+			cbUmsatzBerechnung = new ZephirComboBox();
+			int y2 = 50;
+			foreach (object[] zeile in new object[][] {
+				new object[] { "Kalkulationsschema Verkauf", cbVerkaufsschema }, new object[] { "Kalkulationsschema Produktion", cbProduktionsschema },
+				new object[] { "Zweitwährung", cbZweitwährung }, new object[] { "Preisliste der Stücklisten", cbStücklistenPreisliste },
+				new object[] { "ABC-Analyse: Dispositionsart A", cbDispoA }, new object[] { "ABC-Analyse: Dispositionsart B", cbDispoB },
+				new object[] { "ABC-Analyse: Dispositionsart C", cbDispoC }, new object[] { "Umsatz-ABC: Untergrenze A", tbUmsatzA },
+				new object[] { "Umsatz-ABC: Untergrenze B", tbUmsatzB }, new object[] { "Umsatz-ABC: Auswertungsart", cbUmsatzAuswertung },
+				new object[] { "Umsatz-ABC: Berechnungsart", cbUmsatzBerechnung } })
+			{
+				ZephirLabel la = new ZephirLabel();
+				la.Text = (string)zeile[0];
+				la.SetBounds(490, y2, 220, 22);
+				Control c = (Control)zeile[1];
+				c.SetBounds(714, y2, 220, 22);
+				Controls.Add(la);
+				Controls.Add(c);
+				y2 += 30;
+			}
+			cbVerkaufsschema.Name = "cbVerkaufsschema";
+			cbProduktionsschema.Name = "cbProduktionsschema";
+			cbZweitwährung.Name = "cbZweitwährung";
+			cbStücklistenPreisliste.Name = "cbStücklistenPreisliste";
+			tbUmsatzA.Name = "tbUmsatzA";
+			tbUmsatzB.Name = "tbUmsatzB";
+			foreach (ZephirComboBox cb in new[] { cbVerkaufsschema, cbProduktionsschema, cbZweitwährung, cbStücklistenPreisliste, cbDispoA, cbDispoB, cbDispoC, cbUmsatzAuswertung, cbUmsatzBerechnung })
+				cb.DropDownStyle = ComboBoxStyle.DropDownList;
+			foreach (ZephirComboBox cb in new[] { cbDispoA, cbDispoB, cbDispoC })
+				cb.Items.AddRange(ArtikelModul.Auswertung.Dispositionsart.GetValues());
+			cbUmsatzAuswertung.Items.AddRange(new object[] { WaWi.AbcAnalyse.AuswertungsArt.Umsatz, WaWi.AbcAnalyse.AuswertungsArt.Rohertrag });
+			cbUmsatzBerechnung.Items.AddRange(new object[] { WaWi.AbcAnalyse.BerechnungsArt.ProzentualGesamtumsatz, WaWi.AbcAnalyse.BerechnungsArt.VomGesamtumsatz, WaWi.AbcAnalyse.BerechnungsArt.EinfacherUmsatzvergleich });
+			ClientSize = new System.Drawing.Size(950, Math.Max(y + 70, y2 + 10));
 			Name = "LagereinrichtungFormular";
 			Text = "Lagereinrichtung";
 			ResumeLayout(false);

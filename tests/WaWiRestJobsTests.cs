@@ -1,0 +1,78 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WindowsControlLibrary.BaseControls;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Issue 34, the rest of section C: Lager > Einrichtung, Disposition, Inventur and Rechnungsautomation.</summary>
+	public class WaWiRestJobsTests : IClassFixture<WaWiJobsFixture>
+	{
+		private readonly WaWiJobsFixture mandant;
+
+		public WaWiRestJobsTests(WaWiJobsFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object ziel, string name)
+		{
+			for (Type t = ziel.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(ziel);
+			}
+			throw new MissingFieldException(ziel.GetType().Name, name);
+		}
+
+		private static object Aufrufen(object ziel, string name)
+		{
+			for (Type t = ziel.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				if (m != null)
+					return m.Invoke(ziel, null);
+			}
+			throw new MissingMethodException(ziel.GetType().Name, name);
+		}
+
+		// C10 Lager > Einrichtung: the calculation schema, second currency, ABC kind, turnover ABC and a price-list name
+		// entered on the screen are saved in lagereinrichtung and preisliste.
+		[Fact]
+		public void StockSettingsScreenSavesSchemasCurrencyAbcAndPriceListNames()
+		{
+			DB_Connection db = mandant.Db;
+			if (db.getScalar("SELECT COUNT(*) FROM preisliste").ToString() == "0")
+				db.nonquery("INSERT INTO preisliste (PreisListeID, aBez) VALUES (0, 'Preisliste 1'), (1, 'Preisliste 2')");
+			int schema = db.InsertValues_ID("kalkulationsschema", new Parameter("aBezeichnung", "Handel"));
+			db.InsertValues("waehrung", new Parameter("WaehrungID", 2), new Parameter("aWaehrung", "US-Dollar"), new Parameter("aKuerzel", "USD"), new Parameter("fpKurs", 1.1m), new Parameter("NachkommaStellen", 2));
+			int dollar = 2;
+			using (WaWi.Artikel.Lagerverwaltung.LagereinrichtungFormular form = new WaWi.Artikel.Lagerverwaltung.LagereinrichtungFormular(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Bearbeiten");
+				Feld<ZephirComboBox>(form, "cbVerkaufsschema").SelectedID = schema;
+				Feld<ZephirComboBox>(form, "cbZweitwährung").SelectedID = dollar;
+				Feld<ZephirComboBox>(form, "cbDispoA").SelectedID = ArtikelModul.Auswertung.Dispositionsart.Verbrauchsgesteuert.ID;
+				Feld<Control>(form, "tbUmsatzA").Text = "5000";
+				Feld<ComboBox>(form, "cbUmsatzBerechnung").SelectedIndex = (int)WaWi.AbcAnalyse.BerechnungsArt.VomGesamtumsatz;
+				Feld<TextBox[]>(form, "tbPreislisten")[0].Text = "Endkunden";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			using (IDataReaderEx dr = db.getResultReaderEx("SELECT * FROM lagereinrichtung WHERE LagerEinrichtungID=1"))
+			{
+				Assert.True(dr.Read());
+				Assert.Equal(schema, dr.GetNullsafeInt("KalkulationsschemaVerkauf"));
+				Assert.Equal(dollar, dr.GetInt32("ZweitwaehrungID"));
+				Assert.Equal(2, dr.GetInt32("eDispositionsTypA"));
+				Assert.Equal(5000m, dr.GetDecimal("ArtikelUmsatzAbcUntergrenzeA"));
+				Assert.Equal((int)WaWi.AbcAnalyse.BerechnungsArt.VomGesamtumsatz, dr.GetInt32("ArtikelUmsatzAbcBerechnungsArt"));
+			}
+			Assert.Equal("Endkunden", db.gettext("SELECT aBez FROM preisliste WHERE PreisListeID=0"));
+		}
+	}
+}
