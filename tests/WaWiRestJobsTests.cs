@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -73,6 +74,35 @@ namespace Tests
 				Assert.Equal((int)WaWi.AbcAnalyse.BerechnungsArt.VomGesamtumsatz, dr.GetInt32("ArtikelUmsatzAbcBerechnungsArt"));
 			}
 			Assert.Equal("Endkunden", db.gettext("SELECT aBez FROM preisliste WHERE PreisListeID=0"));
+		}
+
+		// C13 Einkauf > Disposition: beside the withdrawals of the last months the article's stock (LagerInfo), the proposed
+		// quantity (mean consumption for the months asked, less stock, rounded up) and its unit.
+		[Fact]
+		public void ConsumptionPlanningShowsStockProposalAndUnit()
+		{
+			DB_Connection db = mandant.Db;
+			int einheit = db.InsertValues_ID("ppseinheit", new Parameter("aBez", "Stück"), new Parameter("aEinheitenzeichen", "Stk"));
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("VkEinheitID", einheit));
+			int variante = db.InsertValues_ID("varianten", new Parameter("BasisartikelID", basis), new Parameter("aBez", "Schraube M6"));
+			db.InsertValues("lagervariante", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", 1), new Parameter("fpBestand", 4m));
+			DateTime monat = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+			foreach (int m in new[] { -2, -1 })
+				db.InsertValues("lagerbewegung", new Parameter("VariantenID", variante), new Parameter("aArtikelnummer", "DISPO-1"), new Parameter("bBewegungTyp", 0),
+					new Parameter("dateBewegDatum", monat.AddMonths(m).AddDays(3)), new Parameter("fpMenge", 6.5m));
+			using (Disposition.Verbrauchsgesteuert.VerbrauchDispoFormular form = new Disposition.Verbrauchsgesteuert.VerbrauchDispoFormular(mandant.User))
+			{
+				form.Von = monat.AddMonths(-2);
+				form.Perioden = 2;
+				form.BedarfMonate = 2;
+				form.Artikelnummer = "DISPO";
+				form.VerbrauchAnzeigen();
+				ListViewItem zeile = Assert.Single(Feld<ListView>(form, "lvVerbrauch").Items.Cast<ListViewItem>());
+				// withdrawals 6.5 and 6.5: mean 6.5, stock 4, for two months 13 - 4 = 9
+				Assert.Equal(new[] { "6,5", "6,5", "13", "6,5", "4", "9", "Stk" }.Select(t => t.Replace(",", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator)),
+					zeile.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Select(t => t.Text));
+			}
+			Assert.Equal(0m, Disposition.Verbrauchsgesteuert.VerbrauchDispoFormular.Vorschlag(2m, 1, 5m));
 		}
 	}
 }

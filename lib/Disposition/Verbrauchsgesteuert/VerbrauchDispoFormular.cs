@@ -13,7 +13,8 @@ namespace Disposition.Verbrauchsgesteuert
 	/// <summary>
 	/// Verbrauchsgesteuerte Disposition (Einkauf > Disposition): erste Seite Zeitraum (erster Monat, Anzahl
 	/// Monate, Artikelnummer als Filter), zweite Seite der Verbrauch je Artikel und Monat aus den Lagerabgängen
-	/// (lagerbewegung, bBewegungTyp 0) mit der Summe und dem Monatsmittel.
+	/// (lagerbewegung, bBewegungTyp 0) mit der Summe und dem Monatsmittel, dem Lagerbestand (LagerInfo) und der
+	/// vorgeschlagenen Menge, in der Einheit des Artikels.
 	/// </summary>
 	public class VerbrauchDispoFormular : WizardFormular
 	{
@@ -28,6 +29,8 @@ namespace Disposition.Verbrauchsgesteuert
 		private NumericUpDown nudPerioden;
 		private Label laArtikelnummer;
 		private TextBox tbArtikelnummer;
+		private Label laBedarfMonate;
+		private NumericUpDown nudBedarfMonate;
 		private ListView lvVerbrauch;
 
 		public VerbrauchDispoFormular(User user)
@@ -60,6 +63,24 @@ namespace Disposition.Verbrauchsgesteuert
 		{
 			get { return tbArtikelnummer.Text.Trim(); }
 			set { tbArtikelnummer.Text = value; }
+		}
+
+		/// <summary>
+		/// Für wie viele Monate der Vorschlag den mittleren Verbrauch deckt
+		/// </summary>
+		public int BedarfMonate
+		{
+			get { return (int)nudBedarfMonate.Value; }
+			set { nudBedarfMonate.Value = value; }
+		}
+
+		/// <summary>
+		/// Vorgeschlagene Menge: der mittlere Monatsverbrauch für die Bedarfsmonate, abzüglich des Bestands, auf
+		/// ganze Einheiten aufgerundet; nie unter null.
+		/// </summary>
+		public static decimal Vorschlag(decimal mittel, int bedarfMonate, decimal bestand)
+		{
+			return Math.Max(0m, Math.Ceiling(mittel * bedarfMonate - bestand));
 		}
 
 		/// <summary>
@@ -146,8 +167,15 @@ namespace Disposition.Verbrauchsgesteuert
 				lvVerbrauch.Columns.Add(Von.AddMonths(i).ToString("MM/yyyy"), 65, HorizontalAlignment.Right);
 			lvVerbrauch.Columns.Add(Sprachtools.Translate("Summe"), 75, HorizontalAlignment.Right);
 			lvVerbrauch.Columns.Add(Sprachtools.Translate("Mittel"), 75, HorizontalAlignment.Right);
+			lvVerbrauch.Columns.Add(Sprachtools.Translate("Bestand"), 75, HorizontalAlignment.Right);
+			lvVerbrauch.Columns.Add(Sprachtools.Translate("Vorschlag"), 75, HorizontalAlignment.Right);
+			lvVerbrauch.Columns.Add(Sprachtools.Translate("Einheit"), 60);
 			foreach (ArtikelObjekte a in artikel)
 			{
+				decimal bestand = 0m, kbs = 0m;
+				string einheit = "";
+				WaWi.Artikel.Lagerverwaltung.LagerInfo.GetBestandUndKBS(a.ArtID, false, ref bestand, ref kbs, ref einheit);
+				a.EinheitObjekt = einheit;
 				ListViewItem item = new ListViewItem(a.NummerObjekt);
 				item.Tag = a;
 				item.SubItems.Add(a.BezObjekt);
@@ -155,6 +183,9 @@ namespace Disposition.Verbrauchsgesteuert
 					item.SubItems.Add(menge.ToString("0.##", CultureInfo.CurrentCulture));
 				item.SubItems.Add(a.SummenObjekt.ToString("0.##", CultureInfo.CurrentCulture));
 				item.SubItems.Add((a.SummenObjekt / Perioden).ToString("0.##", CultureInfo.CurrentCulture));
+				item.SubItems.Add(bestand.ToString("0.##", CultureInfo.CurrentCulture));
+				item.SubItems.Add(Vorschlag(a.SummenObjekt / Perioden, BedarfMonate, bestand).ToString("0.##", CultureInfo.CurrentCulture));
+				item.SubItems.Add(a.EinheitObjekt);
 				lvVerbrauch.Items.Add(item);
 			}
 			lvVerbrauch.EndUpdate();
@@ -170,6 +201,8 @@ namespace Disposition.Verbrauchsgesteuert
 			this.nudPerioden = new NumericUpDown();
 			this.laArtikelnummer = new Label();
 			this.tbArtikelnummer = new TextBox();
+			this.laBedarfMonate = new Label();
+			this.nudBedarfMonate = new NumericUpDown();
 			this.lvVerbrauch = new ListView();
 			((System.ComponentModel.ISupportInitialize)(this.nudPerioden)).BeginInit();
 			this.tcWizard.SuspendLayout();
@@ -183,6 +216,8 @@ namespace Disposition.Verbrauchsgesteuert
 			this.tabZeitraum.Controls.Add(this.nudPerioden);
 			this.tabZeitraum.Controls.Add(this.laArtikelnummer);
 			this.tabZeitraum.Controls.Add(this.tbArtikelnummer);
+			this.tabZeitraum.Controls.Add(this.laBedarfMonate);
+			this.tabZeitraum.Controls.Add(this.nudBedarfMonate);
 			this.tabZeitraum.Name = "tabZeitraum";
 			this.tabZeitraum.Text = Sprachtools.Translate("Zeitraum");
 			// 
@@ -226,6 +261,21 @@ namespace Disposition.Verbrauchsgesteuert
 			this.tbArtikelnummer.Location = new Point(160, 106);
 			this.tbArtikelnummer.Name = "tbArtikelnummer";
 			this.tbArtikelnummer.Size = new Size(160, 20);
+			// 
+			// laBedarfMonate
+			// 
+			this.laBedarfMonate.Location = new Point(16, 138);
+			this.laBedarfMonate.Size = new Size(140, 20);
+			this.laBedarfMonate.Text = Sprachtools.Translate("Vorschlag für Monate");
+			// 
+			// nudBedarfMonate
+			// 
+			this.nudBedarfMonate.Location = new Point(160, 136);
+			this.nudBedarfMonate.Minimum = 1;
+			this.nudBedarfMonate.Maximum = 36;
+			this.nudBedarfMonate.Value = 1;
+			this.nudBedarfMonate.Name = "nudBedarfMonate";
+			this.nudBedarfMonate.Size = new Size(60, 20);
 			// 
 			// tabVerbrauch
 			// 

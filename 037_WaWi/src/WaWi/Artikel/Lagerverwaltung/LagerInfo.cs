@@ -101,8 +101,8 @@ namespace WaWi.Artikel.Lagerverwaltung
             }
             else
             {
-                ekgSource = "IFNULL(ELT(ba.eVkEinheitModus,eh.aEinheitenzeichen,eh.aBez,eh.aBezeichnungMZ),eh.aEinheitenzeichen) AS eh";
-                einheitEkg = " JOIN ppseinheit e ON ba.VkEinheitID=e.EinheitID";
+                ekgSource = "IFNULL(ELT(ba.eVkEinheitModus,e.aEinheitenzeichen,e.aBez,e.aBezeichnungMZ),e.aEinheitenzeichen) AS eh";
+                einheitEkg = " LEFT JOIN ppseinheit e ON ba.VkEinheitID=e.EinheitID";
             }
             // Two subqueries sum fpBestand over places whose area is of type Normal or
             // Kundenbeistelllager. They are cross-joined with the variant's base article row, so
