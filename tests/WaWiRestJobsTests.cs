@@ -104,5 +104,14 @@ namespace Tests
 			}
 			Assert.Equal(0m, Disposition.Verbrauchsgesteuert.VerbrauchDispoFormular.Vorschlag(2m, 1, 5m));
 		}
+
+		// C9 Lager > Inventur: the difference list goes to print through Inventurdruck; without the vendor signature the
+		// form kernel refuses (the failure InventurFormular.Drucken reports), instead of printing nothing.
+		[Fact]
+		public void StocktakingPrintsDifferenceListThroughInventurdruck()
+		{
+			TypeInitializationException fehler = Assert.Throws<TypeInitializationException>(() => InventurModul.Inventurdruck.DifferenzlisteDrucken(mandant.User, 1, false));
+			Assert.IsType<BadImageFormatException>(fehler.InnerException);
+		}
 	}
 }

@@ -29,7 +29,7 @@ namespace InventurModul
 		{
 			DataSet ds = new DataSet("zaehlliste");
 			DataTable ztable = new DataTable("zaehlliste");
-			Verbindung vb = User.Current.Datenbankverbindung;
+			DB_Connection vb = User.Current.Datenbankverbindung;
 			
 			ztable.Columns.Add("lfdnr",typeof(int));
 			ztable.Columns.Add("artnr",typeof(string));
@@ -68,35 +68,35 @@ namespace InventurModul
 				// Each part is wrapped in parentheses so the ORDER BY appended later applies to
 				// the whole union and not to the last part.
 				cmdtext = "(" + cmdtext +
-					" and b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf +
+					" and b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf +
 					" group by iv.VariantenID,iv.LagerBereichID,aSeriennummer)union(" +
 					cmdtext +
-					" and b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf + 
+					" and b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID,aChargennummer)union(" +
 					cmdtext +
-					" and b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf + 
+					" and b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID,aZeichnungsnummer)union(" +
 					cmdtext +
-					" and (b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf+
-					" or b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf +
-					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf +
+					" and (b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf+
+					" or b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf +
+					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf +
 					" )group by iv.VariantenID,iv.LagerBereichID,aChargennummer,aSeriennummer, aZeichnungsnummer)union(" +
 					cmdtext +
-					" and (b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf +
-					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf +
+					" and (b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf +
+					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf +
 					" )group by iv.VariantenID,iv.LagerBereichID,aZeichnungsnummer,aSeriennummer)union(" +
 					cmdtext +
-					" and (b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf +
-					" or b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf + 
+					" and (b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf +
+					" or b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf + 
 					" )group by iv.VariantenID,iv.LagerBereichID,aChargennummer,aZeichnungsnummer)union(" +
 					cmdtext +
-					" and (b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf + 
-					" or b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf + 
+					" and (b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf + 
+					" or b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf + 
 					" )group by iv.VariantenID,iv.LagerBereichID,aChargennummer,aSeriennummer)union(" +
 					cmdtext +
-					" and not(b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf+
-					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf +
-					" or b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf + 
+					" and not(b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf+
+					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf +
+					" or b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf + 
 					" ) group by iv.VariantenID,iv.LagerBereichID)"; 
 			}
 			else  if(Chargennummeranzeige && Seriennummeranzeige && !Zeichnungsnummeranzeige)
@@ -104,18 +104,18 @@ namespace InventurModul
 				// Batch and serial only: the same pattern without the drawing-number parts, and
 				// the final part excludes only articles managed by serial or batch number.
 				cmdtext = "(" + cmdtext +
-					" and b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf + 
+					" and b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID,aSeriennummer)union(" +
 					cmdtext +
-					" and b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf + 
+					" and b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID,aChargennummer)union(" +
 					cmdtext + 
-					" and (b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf +
-					" or b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf + 
+					" and (b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf +
+					" or b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf + 
 					" )group by iv.VariantenID,iv.LagerBereichID,aChargennummer,aSeriennummer)union(" +
 					cmdtext +
-					" and not(b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf+
-					" or b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf + 
+					" and not(b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf+
+					" or b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf + 
 					" ) group by iv.VariantenID,iv.LagerBereichID)"; 
 			}
 			else  if(!Chargennummeranzeige && Seriennummeranzeige && Zeichnungsnummeranzeige)
@@ -123,36 +123,36 @@ namespace InventurModul
 				// Serial and drawing only; articles managed solely by batch number fall into the
 				// last, ungrouped-by-number part.
 				cmdtext = "(" + cmdtext +
-					" and b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf + 
+					" and b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID,aSeriennummer)union(" +
 					cmdtext +
-					" and b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf + 
+					" and b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID,aZeichnungsnummer)union(" +
 					cmdtext +
-					" and (b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf +
-					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf +
+					" and (b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf +
+					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf +
 					" )group by iv.VariantenID,iv.LagerBereichID,aZeichnungsnummer,aSeriennummer)union(" +
 					cmdtext +
-					" and not(b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf+
-					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf +
+					" and not(b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf+
+					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf +
 					" ) group by iv.VariantenID,iv.LagerBereichID)"; 
 			}
 			else  if(Chargennummeranzeige && !Seriennummeranzeige && Zeichnungsnummeranzeige)
 			{
 				// Batch and drawing only, built as in the branches above.
 				cmdtext = "(" + cmdtext +
-					" and b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf + 
+					" and b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID,aChargennummer)union(" +
 					cmdtext +
-					" and b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf + 
+					" and b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID,aZeichnungsnummer)union(" +
 					cmdtext +
-					" and (b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf +
-					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf +
+					" and (b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf +
+					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf +
 					" )group by iv.VariantenID,iv.LagerBereichID,aZeichnungsnummer,aChargennummer)union(" +
 					cmdtext +
-					" and not(b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf+
-					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf +
+					" and not(b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf+
+					" or b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf +
 					" ) group by iv.VariantenID,iv.LagerBereichID)"; 
 			}
 			else if(Chargennummeranzeige)
@@ -160,28 +160,28 @@ namespace InventurModul
 				// A single number on: one part groups by that number, the complement part takes
 				// every other article once per variant and storage area.
 				cmdtext = "(" + cmdtext +
-					" and b.eChargenNrVerw=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf + 
+					" and b.eChargenNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID,aChargennummer)union(" +
 					cmdtext +
-					" and b.eChargenNrVerw!=" + (int)(EnumWrapper)ArtikelModul.ChargenNrVerw.LagerPlusVerkauf + 
+					" and b.eChargenNrVerw!=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ChargenNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID)"; 
 			}
 			else if(Seriennummeranzeige)
 			{
 				cmdtext = "(" + cmdtext +
-					" and b.eSerienNrVerw=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf + 
+					" and b.eSerienNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,aSeriennummer,iv.LagerBereichID)union(" +
 					cmdtext +
-					" and b.eSerienNrVerw!=" + (int)(EnumWrapper)ArtikelModul.SerienNrVerw.LagerPlusVerkauf + 
+					" and b.eSerienNrVerw!=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.SerienNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID)"; 
 			}
 			else if(Zeichnungsnummeranzeige)
 			{
 				cmdtext = "(" + cmdtext +
-					" and b.eZeichnungsNrVerw=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf + 
+					" and b.eZeichnungsNrVerw=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,aZeichnungsnummer,iv.LagerBereichID)union(" +
 					cmdtext +
-					" and b.eZeichnungsNrVerw!=" + (int)(EnumWrapper)ArtikelModul.ZeichnungsNrVerw.LagerPlusVerkauf + 
+					" and b.eZeichnungsNrVerw!=" + (int)(EnumWrapper)WaWi.Artikel.Artikelstamm.ZeichnungsNrVerw.LagerPlusVerkauf + 
 					" group by iv.VariantenID,iv.LagerBereichID)"; 
 			}
 			else
@@ -331,7 +331,7 @@ namespace InventurModul
 		{
 			DataSet ds = new DataSet("zaehlliste2");
 			DataTable ztable = new DataTable("zaehlliste2");
-			Verbindung vb = User.Current.Datenbankverbindung;
+			DB_Connection vb = User.Current.Datenbankverbindung;
 			
 			ztable.Columns.Add("lfdnr",typeof(int));
 			ztable.Columns.Add("artnr",typeof(string));
