@@ -113,5 +113,25 @@ namespace Tests
 			TypeInitializationException fehler = Assert.Throws<TypeInitializationException>(() => InventurModul.Inventurdruck.DifferenzlisteDrucken(mandant.User, 1, false));
 			Assert.IsType<BadImageFormatException>(fehler.InnerException);
 		}
+
+		// C14 Verkauf > Rechnungsautomation: only delivery notes from the "ab" date count, and a customer whose open
+		// amount stays under the minimum amount is not offered.
+		[Fact]
+		public void InvoiceAutomationTakesFromDateAndMinimumAmount()
+		{
+			foreach (var (datum, betrag) in new[] { (new DateTime(2026, 1, 10), 30m), (new DateTime(2026, 3, 5), 5m) })
+			{
+				int ls = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)WindowsControlLibrary.Belege.BelegTyp.Lieferschein), new Parameter("GeschaeftspartnerID", mandant.Kunde),
+					new Parameter("dateErstellung", datum), new Parameter("bGebucht", true));
+				mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", ls), new Parameter("fpMenge", 1m), new Parameter("fpEinzelpreis", betrag), new Parameter("fpGesamtpreis", betrag));
+			}
+			WaWi.Belege.Belegautomation.Rechnungsautomation automation = new WaWi.Belege.Belegautomation.Rechnungsautomation(mandant.User);
+			Assert.Equal(35m, automation.Kunden().Single(k => k.KundenID == mandant.Kunde).OffenerBetrag);
+			automation.Von = new DateTime(2026, 3, 1);
+			Assert.Equal(5m, automation.Kunden().Single(k => k.KundenID == mandant.Kunde).OffenerBetrag);
+			Assert.Single(automation.Lieferscheine(mandant.Kunde));
+			automation.Mindestbetrag = 10m;
+			Assert.DoesNotContain(automation.Kunden(), k => k.KundenID == mandant.Kunde);
+		}
 	}
 }

@@ -45,6 +45,29 @@ namespace WaWi.Belege.Belegautomation
 		/// <summary>Nur Lieferscheine bis zu diesem Datum (null: alle).</summary>
 		public DateTime? Bis { get; set; }
 
+		/// <summary>Nur Lieferscheine ab diesem Datum (null: alle).</summary>
+		public DateTime? Von { get; set; }
+
+		/// <summary>Nur Kunden, deren offener Betrag mindestens so hoch ist (0: alle).</summary>
+		public decimal Mindestbetrag { get; set; }
+
+		/// <summary>Die Datumsgrenzen ab/bis an die Abfrage gehängt.</summary>
+		private string Zeitraum(List<Parameter> parameter)
+		{
+			string sql = "";
+			if (Bis.HasValue)
+			{
+				sql += " AND b.dateErstellung<@bis";
+				parameter.Add(new Parameter("bis", Bis.Value.Date.AddDays(1)));
+			}
+			if (Von.HasValue)
+			{
+				sql += " AND b.dateErstellung>=@von";
+				parameter.Add(new Parameter("von", Von.Value.Date));
+			}
+			return sql;
+		}
+
 		/// <summary>Die Kunden mit offenen Lieferscheinen: Anzahl der Lieferscheine und der noch nicht berechnete Betrag.</summary>
 		public List<RechnungsautomationKunde> Kunden()
 		{
@@ -53,12 +76,9 @@ namespace WaWi.Belege.Belegautomation
 				+ " SUM(e.fpGesamtpreis*(e.fpMenge-" + Berechnet + ")/e.fpMenge) AS Betrag"
 				+ " FROM einkaufbeleg b JOIN einkaufartikelpositionen e ON e.BelegID=b.BelegID LEFT JOIN kunden k ON k.KundenID=b.GeschaeftspartnerID"
 				+ " WHERE b.BelegTyp=@typ AND b.bGebucht=1 AND b.bArchiv=0 AND " + Offen;
-			if (Bis.HasValue)
-			{
-				sql += " AND b.dateErstellung<@bis";
-				parameter.Add(new Parameter("bis", Bis.Value.Date.AddDays(1)));
-			}
-			sql += " GROUP BY b.GeschaeftspartnerID, k.Nummer, k.aFirm1 ORDER BY k.Nummer";
+			sql += Zeitraum(parameter);
+			sql += " GROUP BY b.GeschaeftspartnerID, k.Nummer, k.aFirm1 HAVING Betrag>=@min ORDER BY k.Nummer";
+			parameter.Add(new Parameter("min", Mindestbetrag));
 
 			List<RechnungsautomationKunde> kunden = new List<RechnungsautomationKunde>();
 			using (DataReaderEx rd = dbConn.getResultReaderEx(sql, parameter.ToArray()))
@@ -84,11 +104,7 @@ namespace WaWi.Belege.Belegautomation
 			List<Parameter> parameter = Parameter(new Parameter("typ", (int)BelegTyp.Lieferschein), new Parameter("kunde", KundenID));
 			string sql = "SELECT DISTINCT b.BelegID, b.dateErstellung FROM einkaufbeleg b JOIN einkaufartikelpositionen e ON e.BelegID=b.BelegID"
 				+ " WHERE b.BelegTyp=@typ AND b.bGebucht=1 AND b.bArchiv=0 AND b.GeschaeftspartnerID=@kunde AND " + Offen;
-			if (Bis.HasValue)
-			{
-				sql += " AND b.dateErstellung<@bis";
-				parameter.Add(new Parameter("bis", Bis.Value.Date.AddDays(1)));
-			}
+			sql += Zeitraum(parameter);
 			sql += " ORDER BY b.dateErstellung, b.BelegID";
 			List<int> ids = new List<int>();
 			using (DataReaderEx rd = dbConn.getResultReaderEx(sql, parameter.ToArray()))

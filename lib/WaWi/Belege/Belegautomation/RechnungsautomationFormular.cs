@@ -10,7 +10,7 @@ namespace WaWi.Belege.Belegautomation
 {
 	/// <summary>
 	/// Verkauf > Belegautomation > Rechnungsautomation: die Kunden mit offenen (gebuchten, nicht ganz berechneten)
-	/// Lieferscheinen bis zum Stichtag; für die abgehakten stellt "Rechnungen erstellen" je Kunde eine Sammelrechnung
+	/// Lieferscheinen im Zeitraum ab/bis, deren offener Betrag den Mindestbetrag erreicht; für die abgehakten stellt "Rechnungen erstellen" je Kunde eine Sammelrechnung
 	/// aus (<see cref="Rechnungsautomation"/>). Der Verlauf nennt jede erstellte Rechnung oder den Fehler.
 	/// </summary>
 	public class RechnungsautomationFormular : Form
@@ -19,6 +19,10 @@ namespace WaWi.Belege.Belegautomation
 		private readonly Panel pnStichtag = new Panel { Dock = DockStyle.Top, Height = 34 };
 		private readonly Label lbBis = new Label();
 		private readonly DateTimePicker dtBis = new DateTimePicker();
+		private readonly Label lbVon = new Label();
+		private readonly DateTimePicker dtVon = new DateTimePicker();
+		private readonly Label lbMindestbetrag = new Label();
+		private readonly NumericUpDown nudMindestbetrag = new NumericUpDown();
 		private readonly ListView lvKunden = new ListView();
 		private readonly TextBox tbVerlauf = new TextBox();
 		private readonly Panel pnKnöpfe = new Panel { Dock = DockStyle.Bottom, Height = 34 };
@@ -39,8 +43,22 @@ namespace WaWi.Belege.Belegautomation
 			dtBis.Format = DateTimePickerFormat.Short;
 			dtBis.ShowCheckBox = true;
 			dtBis.Checked = false;
-			pnStichtag.Controls.Add(lbBis);
-			pnStichtag.Controls.Add(dtBis);
+			lbVon.Text = Sprachtools.Translate("ab");
+			lbVon.Location = new Point(260, 8);
+			lbVon.Width = 30;
+			dtVon.Location = new Point(292, 5);
+			dtVon.Width = 130;
+			dtVon.Format = DateTimePickerFormat.Short;
+			dtVon.ShowCheckBox = true;
+			dtVon.Checked = false;
+			lbMindestbetrag.Text = Sprachtools.Translate("Mindestbetrag");
+			lbMindestbetrag.Location = new Point(436, 8);
+			lbMindestbetrag.Width = 100;
+			nudMindestbetrag.Location = new Point(538, 5);
+			nudMindestbetrag.Width = 100;
+			nudMindestbetrag.DecimalPlaces = 2;
+			nudMindestbetrag.Maximum = 100000000m;
+			pnStichtag.Controls.AddRange(new Control[] { lbBis, dtBis, lbVon, dtVon, lbMindestbetrag, nudMindestbetrag });
 
 			lvKunden.Dock = DockStyle.Fill;
 			lvKunden.View = View.Details;
@@ -81,6 +99,8 @@ namespace WaWi.Belege.Belegautomation
 		public void Laden()
 		{
 			automation.Bis = dtBis.Checked ? dtBis.Value.Date : (DateTime?)null;
+			automation.Von = dtVon.Checked ? dtVon.Value.Date : (DateTime?)null;
+			automation.Mindestbetrag = nudMindestbetrag.Value;
 			lvKunden.BeginUpdate();
 			lvKunden.Items.Clear();
 			foreach (RechnungsautomationKunde k in automation.Kunden())
