@@ -115,7 +115,7 @@ namespace Tests
 		}
 
 		// C14 Verkauf > Rechnungsautomation: only delivery notes from the "ab" date count, and a customer whose open
-		// amount stays under the minimum amount is not offered.
+		// amount stays under the minimum amount is not offered; making the invoices needs the mask's licence and role.
 		[Fact]
 		public void InvoiceAutomationTakesFromDateAndMinimumAmount()
 		{
@@ -132,6 +132,9 @@ namespace Tests
 			Assert.Single(automation.Lieferscheine(mandant.Kunde));
 			automation.Mindestbetrag = 10m;
 			Assert.DoesNotContain(automation.Kunden(), k => k.KundenID == mandant.Kunde);
+			// the mask's licence and role check: without a WaWi licence key no invoices are made from the screen
+			using (WaWi.Belege.Belegautomation.RechnungsautomationFormular form = new WaWi.Belege.Belegautomation.RechnungsautomationFormular(mandant.User))
+				Assert.False(Feld<Button>(form, "buErstellen").Enabled);
 		}
 	}
 }

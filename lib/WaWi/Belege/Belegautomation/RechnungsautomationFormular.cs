@@ -11,9 +11,9 @@ namespace WaWi.Belege.Belegautomation
 	/// <summary>
 	/// Verkauf > Belegautomation > Rechnungsautomation: die Kunden mit offenen (gebuchten, nicht ganz berechneten)
 	/// Lieferscheinen im Zeitraum ab/bis, deren offener Betrag den Mindestbetrag erreicht; für die abgehakten stellt "Rechnungen erstellen" je Kunde eine Sammelrechnung
-	/// aus (<see cref="Rechnungsautomation"/>). Der Verlauf nennt jede erstellte Rechnung oder den Fehler.
+	/// aus (<see cref="Rechnungsautomation"/>), wenn Lizenz und Rolle (Verkaufsbelege) es erlauben. Der Verlauf nennt jede erstellte Rechnung oder den Fehler.
 	/// </summary>
-	public class RechnungsautomationFormular : Form
+	public class RechnungsautomationFormular : WindowsControlLibrary.ZephirBaseForm
 	{
 		private readonly Rechnungsautomation automation;
 		private readonly Panel pnStichtag = new Panel { Dock = DockStyle.Top, Height = 34 };
@@ -30,6 +30,7 @@ namespace WaWi.Belege.Belegautomation
 		private readonly Button buErstellen = new Button();
 
 		public RechnungsautomationFormular(User User)
+			: base(User, CallaTia.LizenzTyp.WaWi, "11")
 		{
 			automation = new Rechnungsautomation(User);
 			Text = Sprachtools.Translate("Rechnungsautomation");
@@ -81,6 +82,8 @@ namespace WaWi.Belege.Belegautomation
 			buErstellen.Location = new Point(126, 5);
 			buErstellen.Width = 160;
 			buErstellen.Click += delegate { Ausführen(RechnungenErstellen); };
+			// Rechnungen ausstellen dürfen nur Benutzer mit dem Recht "Neu" der Verkaufsbelege (und der WaWi-Lizenz)
+			buErstellen.Enabled = HatRecht(RoleAccess.New);
 			pnKnöpfe.Controls.Add(buAktualisieren);
 			pnKnöpfe.Controls.Add(buErstellen);
 
