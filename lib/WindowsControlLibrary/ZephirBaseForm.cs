@@ -369,7 +369,7 @@ namespace WindowsControlLibrary
 		protected virtual bool SchaltflächeDrücken(string Name)
 		{
 			ToolBarButton b = this.Knopf(Name);
-			if (b == null || !b.Visible || !b.Enabled)
+			if (b == null || !b.Visible || !b.Enabled || !this.toolBar.Visible)
 				return false;
 			this.OnToolbarButtonClick(new ToolBarButtonClickEventArgs(b));
 			return true;

@@ -155,7 +155,7 @@ namespace WindowsControlLibrary.Base
 		protected override bool SchaltflächeDrücken(string Name)
 		{
 			ToolStripItem b = this.Knopf(Name);
-			if (b == null || !b.Available || !b.Enabled)
+			if (b == null || !b.Available || !b.Enabled || !this.toolStripBase.Visible)
 				return false;
 			this.OnToolstripItemClick(new ToolStripItemClickedEventArgs(b));
 			return true;
