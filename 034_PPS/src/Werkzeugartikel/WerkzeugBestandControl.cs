@@ -620,7 +620,9 @@ namespace PPS.Werkzeugartikel
 
 		private void InitializeComponent()
 		{
+			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WerkzeugBestandControl));
+			this.toolTip = new System.Windows.Forms.ToolTip(this.components);
 			this.gbZugeordnetesWerkzeug = new WindowsControlLibrary.FocusableGroupBox();
 			this.buNeuerArtikel = new WindowsControlLibrary.BaseControls.ZephirButton();
 			this.ucArtikel = new WaWi.Artikel.Artikelstamm.ArtikelPicker();
@@ -733,6 +735,7 @@ namespace PPS.Werkzeugartikel
 		private FocusableGroupBox gbLagerverwaltung;
 		private LagerverwaltungControl ucLagerverwaltung;
 		private ZephirButton buNeuerArtikel;
+		private ToolTip toolTip;
 		#endregion
 	}
 }

@@ -46,9 +46,12 @@ namespace WaWi.Artikel.Lagerverwaltung
                 isProtected = value;
                 // Protecting switches every child control to read-only, and clearing it makes them
                 // editable again, so the flag and the controls always change together.
-                ZephirDialogHelper.SetEditable(this, !value);
+                ZephirDialogHelper.SetEditable(this, !(value || ProtectedSperre));
             }
         }
+
+        /// <summary>Holds the control read-only whatever Protected is set to (the tools' stock view).</summary>
+        public bool ProtectedSperre { get; set; }
 
         /// <summary>
         /// Ändert ein Bezeichnungs Text in allen Spalten die mit %@ gefüllt sind.
