@@ -36,6 +36,36 @@ namespace PPS.Fertigungsaufträge
 			miPackanweisung.Click += miPackanweisung_Click;
 			tsÜbergabe.Click += (s, e) => Übergabe();
 			buBDEKorrektur.Click += (s, e) => Zeigen(() => new BDE.BDEKorrekturDialog(aktAuftrag, true), true);
+			miMateriallisteSD.Click += (s, e) => Sammeldruck(aktAuftrag, a => a.MaterialGedruckt, "Die Materialliste wurde bereits gedruckt. Soll sie erneut gedruckt werden?",
+				a => { FertigungsauftragDruck.MAListeDrucken(a, null, true, FilterFapID, FilterArbeitskraftID, FilterMaschinenID); a.MaterialGedruckt = true; });
+			miLohnscheinSD.Click += (s, e) => Sammeldruck(aktAuftrag, a => a.LohnscheinGedruckt, "Die Lohnscheine wurden bereits gedruckt. Sollen sie erneut gedruckt werden?",
+				a => { FertigungsauftragDruck.DruckLohn(a, null, true, FilterFapID, FilterArbeitskraftID, FilterMaschinenID); a.LohnscheinGedruckt = true; });
+			miProdDLScheinSD.Click += (s, e) => Sammeldruck(aktAuftrag, a => a.DurchlaufGedruckt, "Der Produktionsdurchlaufschein wurde bereits gedruckt. Soll er erneut gedruckt werden?",
+				a => { FertigungsauftragDruck.ProdDLScheinDrucken(a, null, true, FilterFapID, FilterArbeitskraftID, FilterMaschinenID); a.DurchlaufGedruckt = true; });
+			miBDEListeSD.Click += (s, e) => Sammeldruck(aktAuftrag, a => false, null,
+				a => FertigungsauftragDruck.BDEListenDrucken(a, null, true, FilterFapID, FilterArbeitskraftID, FilterMaschinenID));
+		}
+
+		/// <summary>
+		/// Sammeldruck wie in der Auftragsliste: erst die Unteraufträge (rekursiv, der tiefste zuerst), dann der Auftrag
+		/// selbst, im Schnelldruck; ein schon gedruckter fragt vorher, sein Druckstatus wird gleich gesichert.
+		/// </summary>
+		private void Sammeldruck(Fertigungsauftrag Auftrag, Func<Fertigungsauftrag, bool> Gedruckt, string Frage, Action<Fertigungsauftrag> Drucken)
+		{
+			if (!tsDruckenDropDown.Enabled)
+				return;
+			Ausführen(() =>
+			{
+				foreach (Fertigungsauftrag unterauftrag in Auftrag.UnterAufträge)
+					Sammeldruck(unterauftrag, Gedruckt, Frage, Drucken);
+				if (Gedruckt(Auftrag) && MessageBox.Show(this, Sprachtools.Translate(Frage), Sprachtools.TranslateVar(Auftrag.Art.ToString()) + " " + Auftrag.AuftragNummer, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+					return;
+				Drucken(Auftrag);
+				Auftrag.DruckstatusSichern();
+				cbMaterial.Checked = aktAuftrag.MaterialGedruckt;
+				cbLohnschein.Checked = aktAuftrag.LohnscheinGedruckt;
+				cbDurchlauf.Checked = aktAuftrag.DurchlaufGedruckt;
+			});
 		}
 
 		/// <summary>Die in der Positionsliste gewählte Position (Arbeitsgang), sonst null.</summary>
