@@ -842,7 +842,7 @@ JOIN fertigungsauftrag fa ON fa.AuftragID = fap.AuftragID ";
                 // The main data set holds the detail header rows. The summary and the sub rows go
                 // to the subreports by name.
                 PreviewForm fo = new
-                PreviewForm(User.Current, ModulNummer.PPSModul, Maske.AgBericht, SubMaske.RptArbeitsgangBericht, 0, null, datasetFertigungsauftraegees, null, true, null, -1, new SubreportDataSource("Zusammenfassung", datasetSub), new SubreportDataSource("Details", datasetDetails));
+                PreviewForm(User.Current, ModulNummer.PPSModul, Formular.Maske.Produktionssteuerung, Formular.SubMaske.s7, 0, null, datasetFertigungsauftraegees, null, true, null, -1, new SubreportDataSource("Zusammenfassung", datasetSub), new SubreportDataSource("Details", datasetDetails));
                 // In quick-print mode the preview is not opened as a window.
                 if (fo.Schnelldruck == false)
                     MdiHelper.AddChild(fo);

@@ -1650,7 +1650,7 @@ namespace PPS.Berichte
 
 								string uATemp = "";
 
-								if(kalkBgGrundlage.Baugruppenbezugsart == BezugsartBaugruppe.Bestellung)
+								if(kalkBgGrundlage.Baugruppenbezugsart == BaugruppenBezugsArt.Eigenfertigung)
 								{
 									foreach(LightWeightUnterauftrag uAuftrag in lwfa.UnterAufträge)
 									{
@@ -1663,9 +1663,9 @@ namespace PPS.Berichte
 								}
 								else
 								{
-									// Assemblies bought by order keep their price as is; all
-									// others carry the material surcharge and are counted as
-									// material below.
+									// Assemblies made in house (by a sub-order) keep their price as is;
+									// those taken from stock carry the material surcharge and are counted
+									// as material below.
 									bgKostenIst_Temp *= this.materialFaktor;
 									bgKostenSoll_Temp *= this.materialFaktor;
 								}
@@ -1691,7 +1691,7 @@ namespace PPS.Berichte
 								AGKostenIstSum += bgKostenSoll_Temp;
 								AGKostenSollSum += bgKostenIst_Temp;
 
-								if(kalkBgGrundlage.Baugruppenbezugsart == BezugsartBaugruppe.Bestellung)
+								if(kalkBgGrundlage.Baugruppenbezugsart == BaugruppenBezugsArt.Eigenfertigung)
 								{
 									bgKostenIst += bgKostenSoll_Temp;
 									bgKostenSoll += bgKostenIst_Temp;
@@ -1757,7 +1757,7 @@ namespace PPS.Berichte
 	                        lwfa.AGFap.Fremdleistung.BestellArtikelPosition.Beleg.Währung.WKZ;
 
 	                    // Nun noch die Geldleistungen potentiell anaderer Kosten der Fremdleistung berücksichtigen ...
-	                    foreach(WaWi.Belege.Base.FolgeArtikelPosition fAP in WaWi.Belege.Allgemein.BelegSuche.FolgeBelegPositionenFinden(lwfa.AGFap.Fremdleistung.BestellArtikelPosition.ID, WindowsControlLibrary.Belege.BelegTyp.ARTIKELPOSITIONBESTELLUNG))
+	                    foreach(WaWi.Belege.Base.FolgeArtikelPosition fAP in WaWi.Belege.Allgemein.BelegSuche.FolgeBelegPositionenFinden(lwfa.AGFap.Fremdleistung.BestellArtikelPosition.ID, WindowsControlLibrary.Belege.BelegTyp.Bestellung))
 	                    {
 	                        bereitsGelieferteMenge += fAP.Menge;
 	                        bereitsGezahlterPreis += fAP.GesamtPreisNetto;
