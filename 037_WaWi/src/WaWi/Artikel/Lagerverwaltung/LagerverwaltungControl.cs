@@ -43,10 +43,10 @@ namespace WaWi.Artikel.Lagerverwaltung
             get { return isProtected; }
             set
             {
-                isProtected = value;
+                isProtected = value || ProtectedSperre;
                 // Protecting switches every child control to read-only, and clearing it makes them
-                // editable again, so the flag and the controls always change together.
-                ZephirDialogHelper.SetEditable(this, !(value || ProtectedSperre));
+                // editable again (not while ProtectedSperre holds), so the flag and the controls always change together.
+                ZephirDialogHelper.SetEditable(this, !isProtected);
             }
         }
 

@@ -1,0 +1,94 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WindowsControlLibrary.Interfaces;
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Misc;
+using WindowsControlLibrary.SpecialControls.TreeListView;
+using Xunit;
+
+namespace Tests
+{
+	public class ProduktionBerichtWerkzeugTests : IClassFixture<ProduktionLogistikFixture>
+	{
+		private readonly ProduktionLogistikFixture mandant;
+
+		public ProduktionBerichtWerkzeugTests(ProduktionLogistikFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			return (T)Objekt.GetType().GetField(Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Objekt);
+		}
+
+		// E11 Spezialberichte type 1: the panel loads by name; the report finds the orders finished in the period with
+		// the chosen work step, saves its rows and reads them back into the panel's lists.
+		[Fact]
+		public void WorkStepReportFindsFinishedOrdersAndSavesItsRows()
+		{
+			DB_Connection db = mandant.Db;
+			int ag = db.InsertValues_ID("arbeitsgang", new Parameter("AARBEITSGANGNUMMER", "AG-10"), new Parameter("ABEZEICHNUNG", "Fräsen"));
+			int tech = db.InsertValues_ID("technologie", new Parameter("aBezeichnung", "Welle"));
+			foreach (DateTime fertig in new[] { new DateTime(2026, 3, 10), new DateTime(2025, 3, 10) })
+			{
+				int fa = db.InsertValues_ID("fertigungsauftrag", new Parameter("aAuftragNummer", "F" + fertig.Year), new Parameter("TechnologieID", tech),
+					new Parameter("eArt", 1), new Parameter("dateFertiggestellt", fertig), new Parameter("dateWunschStart", fertig.AddDays(-3)));
+				db.InsertValues("fertigungsauftragsposition", new Parameter("AuftragID", fa), new Parameter("KomponentenID", ag), new Parameter("eTyp", 1),
+					new Parameter("aPositionsNummer", "10"), new Parameter("fpIstmenge", 25), new Parameter("fpMengeAGSoll", 3));
+			}
+			using (Control panel = (Control)ObjectSupport.ObjectLoader(Dlls.PPS, "PPS.Berichte.BerichtArbeitsgangPanel"))
+			{
+				ZephirListView übersicht = Feld<ZephirListView>(panel, "lvÜbersicht");
+				WindowsControlLibrary.SpecialControls.PPSComponentTreeView einzel = Feld<WindowsControlLibrary.SpecialControls.PPSComponentTreeView>(panel, "tlvEinzelpositionen");
+				Type typ = panel.GetType().Assembly.GetType("PPS.Berichte.BerichtArbeitsgang");
+				object bericht = Activator.CreateInstance(typ, new object[] { new PPS.Planung.Arbeitsgänge.Arbeitsgang(ag), null, null, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31) });
+				Array aufträge = (Array)typ.GetProperty("LightWeightFertigungsaufträge").GetValue(bericht);
+				Assert.Equal(1, aufträge.Length);
+				object auftrag = aufträge.GetValue(0);
+				Assert.Equal("F2026", Feld<string>(auftrag, "Nummer"));
+				Assert.Equal(new DateTime(2026, 3, 7), Feld<DateTime>(auftrag, "Von"));
+				Assert.Equal(3m, Feld<decimal>(Feld<object>(auftrag, "AGFap"), "MengeAGSoll"));
+
+				ListViewItem kosten = new ListViewItem(new[] { "Kosten", "AG-10", "12,50 €", "10,00 €", "" });
+				kosten.SubItems[2].Tag = 12.5m;
+				kosten.SubItems[3].Tag = 10m;
+				übersicht.Items.Add(kosten);
+				TreeListViewItem fa2026 = new TreeListViewItem(new[] { "L F2026", "Welle", "", "12,50 €", "10,00 €", "", "" }, false);
+				fa2026.SubItems[3].Tag = 12.5m;
+				einzel.Items.Add(fa2026);
+				typ.GetField("LvÜbersicht").SetValue(bericht, übersicht);
+				typ.GetField("TlvEinzelpositionen").SetValue(bericht, einzel);
+				((WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht)bericht).Bezeichnung = "AG 10";
+				((WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht)bericht).Save();
+				int id = ((WaWi.Berichtsgenerator.SpezialBerichte.SpezialBericht)bericht).ID;
+				Assert.Equal(ag, Convert.ToInt32(db.getScalar("SELECT ArbeitsgangID FROM arbeitsgangbericht WHERE PPSBerichtID = " + id)));
+				Assert.Equal(2, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM arbeitsgangberichttabelle WHERE PPSBerichtID = " + id)));
+
+				object geladen = Activator.CreateInstance(typ, new object[] { id, übersicht, einzel, new Font("Arial", 8, FontStyle.Bold) });
+				Assert.Equal(ag, ((PPS.Planung.Arbeitsgänge.Arbeitsgang)typ.GetField("Arbeitsgang").GetValue(geladen)).ID);
+				Assert.Equal(new[] { "Kosten", "AG-10", "12,50 €", "10,00 €" }, new[] { übersicht.Items[0].SubItems[0].Text, übersicht.Items[0].SubItems[1].Text, übersicht.Items[0].SubItems[2].Text, übersicht.Items[0].SubItems[3].Text });
+				Assert.Equal(12.5m, übersicht.Items[0].SubItems[2].Tag);
+				Assert.Equal(10m, übersicht.Items[0].SubItems[3].Tag);
+				Assert.Equal("L F2026", einzel.Items[0].SubItems[0].Text);
+				Assert.Equal(12.5m, einzel.Items[0].SubItems[3].Tag);
+			}
+		}
+
+		// E11 Werkzeuge: the tool's stock panel loads by name; its stock view stays read-only when the mask goes into edit mode.
+		[Fact]
+		public void ToolStockPanelLoadsByNameAndKeepsStockReadOnly()
+		{
+			using (Control bestand = (Control)ObjectSupport.ObjectLoader(Dlls.PPS, "PPS.Werkzeugartikel.WerkzeugBestandControl"))
+			{
+				WaWi.Artikel.Lagerverwaltung.LagerverwaltungControl lager = Feld<WaWi.Artikel.Lagerverwaltung.LagerverwaltungControl>(bestand, "ucLagerverwaltung");
+				ZephirDialogHelper.SetEditable(lager.Parent, true);
+				Assert.True(lager.Protected);
+			}
+		}
+	}
+}
