@@ -44,6 +44,27 @@ namespace PPS.Fertigungsaufträge
 				a => { FertigungsauftragDruck.ProdDLScheinDrucken(a, null, true, FilterFapID, FilterArbeitskraftID, FilterMaschinenID); a.DurchlaufGedruckt = true; });
 			miBDEListeSD.Click += (s, e) => Sammeldruck(aktAuftrag, a => false, null,
 				a => FertigungsauftragDruck.BDEListenDrucken(a, null, true, FilterFapID, FilterArbeitskraftID, FilterMaschinenID));
+			tsÜbernehmen.DropDownItems.Add(miÜbernahme);
+			tsÜbernehmen.ButtonClick += (s, e) => miÜbernahme.PerformClick();
+			miÜbernahme.Click += miÜbernahme_Click;
+		}
+
+		/// <summary>
+		/// Übernahme: das gespeicherte Fertigungsangebot wird zum Fertigungsauftrag, seine Ressourcenbelegungen mit
+		/// (RessourcenbelegungsLoader.SetRessourcenbelegungenFromAngebot2Auftrag); ein Auftrag bleibt, wie er ist.
+		/// </summary>
+		private void miÜbernahme_Click(object sender, EventArgs e)
+		{
+			if (aktAuftrag == null || aktAuftrag.IsNew || aktAuftrag.Fertigungsauftragtyp != WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Angebot || !DatensatzSperren())
+				return;
+			Ausführen(() =>
+			{
+				aktAuftrag.Fertigungsauftragtyp = WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Auftrag;
+				aktAuftrag.Save();
+				Planung.Kapazitätsplanung.Einplanung.Hilfsklassen.RessourcenbelegungsLoader.SetRessourcenbelegungenFromAngebot2Auftrag(aktAuftrag);
+				miNeuLaden_Click(this, EventArgs.Empty);
+				Text = Sprachtools.Translate("Fertigungsauftrag {0}", aktAuftrag.VolleNummer);
+			});
 		}
 
 		/// <summary>
