@@ -9,8 +9,8 @@ using WindowsControlLibrary.Misc;
 namespace PPS.Fertigungsaufträge
 {
 	/// <summary>
-	/// Die Einträge der Menüs Funktionen, Planen und Drucken (und die BDE-Korrektur), die der Designerteil nicht
-	/// verbindet: sie öffnen die Dialoge und Drucke des Auftrags wie die Auftragsliste (FertigungsauftragFormular).
+	/// Die Einträge der Menüs Funktionen, Planen, Drucken und Übernehmen (und die BDE-Korrektur), die der Designerteil
+	/// nicht verbindet: sie öffnen die Dialoge und Drucke des Auftrags wie die Auftragsliste (FertigungsauftragFormular).
 	/// </summary>
 	public partial class FertigungsauftragEditForm
 	{
@@ -44,6 +44,18 @@ namespace PPS.Fertigungsaufträge
 				a => { FertigungsauftragDruck.ProdDLScheinDrucken(a, null, true, FilterFapID, FilterArbeitskraftID, FilterMaschinenID); a.DurchlaufGedruckt = true; });
 			miBDEListeSD.Click += (s, e) => Sammeldruck(aktAuftrag, a => false, null,
 				a => FertigungsauftragDruck.BDEListenDrucken(a, null, true, FilterFapID, FilterArbeitskraftID, FilterMaschinenID));
+			miVorkalkulation.Click += (s, e) => Zeigen(() => new VorkalkulationDialog(aktAuftrag), true);
+			miAutoDispo.Click += (s, e) => Planungsschritt(() => FertigungsauftragAktionen.Disponieren(aktAuftrag, true));
+			miDispLöschen.Click += (s, e) => Planungsschritt(() => FertigungsauftragAktionen.DispositionLöschen(aktAuftrag));
+			miTermLöschen.Click += (s, e) => Planungsschritt(() => FertigungsauftragAktionen.TerminierungLöschen(aktAuftrag));
+			miGrobterminierungLöschen.Click += (s, e) => Planungsschritt(() => FertigungsauftragAktionen.LöscheGrobterminierung(aktAuftrag));
+			miTerminierungKWLöschen.Click += (s, e) => Planungsschritt(() => FertigungsauftragAktionen.LöscheKwterminierung(aktAuftrag));
+			miMateriallisteMitUnterbaugruppen.Click += (s, e) => Drucken(aktAuftrag.MaterialGedruckt, "Die Materialliste wurde bereits gedruckt. Soll sie erneut gedruckt werden?",
+				() => { FertigungsauftragDruck.MAListeMItUADruck(aktAuftrag, this, false, FilterFapID, FilterArbeitskraftID, FilterMaschinenID); aktAuftrag.MaterialGedruckt = true; cbMaterial.Checked = true; });
+			miFehlerSammelKarte.Click += (s, e) => Drucken(aktAuftrag.FehlerSammelGedruckt, "Die Fehlersammelkarte wurde bereits gedruckt. Soll sie erneut gedruckt werden?",
+				() => { FertigungsauftragDruck.FehlerSammelDruck(aktAuftrag, this, false, FilterFapID, FilterArbeitskraftID, FilterMaschinenID); aktAuftrag.FehlerSammelGedruckt = true; });
+			miQualitaetMessung.Click += (s, e) => Drucken(aktAuftrag.QualitaetsKontrollGedruckt, "Die Qualitätskontrollkarte wurde bereits gedruckt. Soll sie erneut gedruckt werden?",
+				() => { FertigungsauftragDruck.QualitaetskontrollDruck(aktAuftrag, this, false, FilterFapID, FilterArbeitskraftID, FilterMaschinenID); aktAuftrag.QualitaetsKontrollGedruckt = true; });
 			tsÜbernehmen.DropDownItems.Add(miÜbernahme);
 			tsÜbernehmen.ButtonClick += (s, e) => miÜbernahme.PerformClick();
 			miÜbernahme.Click += miÜbernahme_Click;
@@ -65,6 +77,26 @@ namespace PPS.Fertigungsaufträge
 				miNeuLaden_Click(this, EventArgs.Empty);
 				Text = Sprachtools.Translate("Fertigungsauftrag {0}", aktAuftrag.VolleNummer);
 			});
+		}
+
+		/// <summary>Ein Schritt der Planung am gesperrten, gespeicherten Auftrag (wie Disponieren); danach wird er neu geladen.</summary>
+		private void Planungsschritt(Action Schritt)
+		{
+			if (aktAuftrag == null || aktAuftrag.IsNew || !DatensatzSperren())
+				return;
+			Ausführen(() =>
+			{
+				Schritt();
+				miNeuLaden_Click(this, EventArgs.Empty);
+			});
+		}
+
+		/// <summary>Ein Druck des Auftrags wie in der Auftragsliste; ein schon gedruckter fragt vorher.</summary>
+		private void Drucken(bool Gedruckt, string Frage, Action Druck)
+		{
+			if (!tsDruckenDropDown.Enabled || Gedruckt && MessageBox.Show(this, Sprachtools.Translate(Frage), Sprachtools.S_Frage, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+				return;
+			Ausführen(Druck);
 		}
 
 		/// <summary>
