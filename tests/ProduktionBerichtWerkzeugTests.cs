@@ -91,29 +91,36 @@ namespace Tests
 			}
 		}
 
+		/// <summary>An order (or offer) as the order mask stores it: head and main position, on its own routing.</summary>
+		private int Auftrag(string Nummer, FertigungsauftragTyp Typ, int Root = 0)
+		{
+			DB_Connection db = mandant.Db;
+			db.nonquery("INSERT IGNORE INTO ppseinheit (EinheitID, KategorieID, fpFaktor, bDefault, aBez) VALUES (1, 1, 1, 1, 'Stück'), (11, 2, 1, 1, 'Minute')");
+			WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
+			int tech = db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "W-" + Nummer), new Parameter("aBezeichnung", "Welle"), new Parameter("KopieNummer", 1),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
+			int id = db.InsertValues_ID("fertigungsauftrag", new Parameter("TechnologieID", tech), new Parameter("OriginalTechnologieID", tech), new Parameter("aAuftragnummer", Nummer),
+				new Parameter("bFertigungsauftragTyp", (int)Typ), new Parameter("root", Root), new Parameter("fpSollmenge", 5m), new Parameter("fpSollmengeWE", 1), new Parameter("fpZusatzmengeWE", 1),
+				new Parameter("fpMinSollmengeWE", 1), new Parameter("fpAusschussWE", 1), new Parameter("eStatus", FertigungsauftragStatus.Erstellt.ID),
+				new Parameter("eArt", FertigungsauftragArt.Lagerauftrag.ID), new Parameter("Bearbeiter", mandant.User.ID), new Parameter("dateAngelegt", DateTime.Now));
+			db.InsertValues("fertigungsauftragsposition", new Parameter("AuftragID", id), new Parameter("OberPositionID", DBNull.Value), new Parameter("KomponentenID", tech),
+				new Parameter("eTyp", FAPositionsTyp.Technologie.ID), new Parameter("aPositionsNummer", "1"), new Parameter("fpSollmenge", 5m), new Parameter("fpSollmengeWE", 1),
+				new Parameter("fpIstmengeWE", 1), new Parameter("fpMehrarbeitWE", 1), new Parameter("fpNacharbeitWE", 1), new Parameter("fpAusschussWE", 1), new Parameter("fpEingelagertWE", 1),
+				new Parameter("fpEntnahmeWE", 1), new Parameter("fpMengeEFWE", 1), new Parameter("fpMengeFFWE", 1), new Parameter("fpMengeLagerWE", 1), new Parameter("fpSeriennrMengeWE", 1),
+				new Parameter("fpSollmengeOhneAusschussWE", 1), new Parameter("fpRuestzeitIstWE", 11), new Parameter("fpRuestzeitSollWE", 11), new Parameter("fpSollzeitWE", 11),
+				new Parameter("fpIstzeitWE", 11), new Parameter("fpSollzeitMaschineWE", 11), new Parameter("fpIstzeitMaschineWE", 11));
+			return id;
+		}
+
 		// E4 order mask, Übernehmen > Übernahme: the saved production offer becomes a production order, its resource
 		// bookings with it; an order stays as it is.
 		[Fact]
 		public void TakeOverMakesTheOfferAnOrder()
 		{
 			DB_Connection db = mandant.Db;
-			db.nonquery("INSERT IGNORE INTO ppseinheit (EinheitID, KategorieID, fpFaktor, bDefault, aBez) VALUES (1, 1, 1, 1, 'Stück'), (11, 2, 1, 1, 'Minute')");
-			WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
-			int tech = db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "W-1"), new Parameter("aBezeichnung", "Welle"), new Parameter("KopieNummer", 1),
-				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
-			int angebot = db.InsertValues_ID("fertigungsauftrag", new Parameter("TechnologieID", tech), new Parameter("OriginalTechnologieID", tech), new Parameter("aAuftragnummer", "501"),
-				new Parameter("bFertigungsauftragTyp", (int)FertigungsauftragTyp.Angebot), new Parameter("fpSollmenge", 5m), new Parameter("fpSollmengeWE", 1), new Parameter("fpZusatzmengeWE", 1),
-				new Parameter("fpMinSollmengeWE", 1), new Parameter("fpAusschussWE", 1), new Parameter("eStatus", FertigungsauftragStatus.Erstellt.ID),
-				new Parameter("eArt", FertigungsauftragArt.Lagerauftrag.ID), new Parameter("Bearbeiter", mandant.User.ID), new Parameter("dateAngelegt", DateTime.Now));
-			db.InsertValues("fertigungsauftragsposition", new Parameter("AuftragID", angebot), new Parameter("OberPositionID", DBNull.Value), new Parameter("KomponentenID", tech),
-				new Parameter("eTyp", FAPositionsTyp.Technologie.ID), new Parameter("aPositionsNummer", "1"), new Parameter("fpSollmenge", 5m), new Parameter("fpSollmengeWE", 1),
-				new Parameter("fpIstmengeWE", 1), new Parameter("fpMehrarbeitWE", 1), new Parameter("fpNacharbeitWE", 1), new Parameter("fpAusschussWE", 1), new Parameter("fpEingelagertWE", 1),
-				new Parameter("fpEntnahmeWE", 1), new Parameter("fpMengeEFWE", 1), new Parameter("fpMengeFFWE", 1), new Parameter("fpMengeLagerWE", 1), new Parameter("fpSeriennrMengeWE", 1),
-				new Parameter("fpSollmengeOhneAusschussWE", 1), new Parameter("fpRuestzeitIstWE", 11), new Parameter("fpRuestzeitSollWE", 11), new Parameter("fpSollzeitWE", 11),
-				new Parameter("fpIstzeitWE", 11), new Parameter("fpSollzeitMaschineWE", 11), new Parameter("fpIstzeitMaschineWE", 11));
+			int angebot = Auftrag("501", FertigungsauftragTyp.Angebot);
 			db.InsertValues("ressourcenbelegung", new Parameter("FEAUID", angebot), new Parameter("eFertigungsauftragtyp", (int)FertigungsauftragTyp.Angebot));
-			PPS.Fertigungsaufträge.Fertigungsauftrag auftrag = new PPS.Fertigungsaufträge.Fertigungsauftrag(angebot);
-			using (PPS.Fertigungsaufträge.FertigungsauftragEditForm edit = new PPS.Fertigungsaufträge.FertigungsauftragEditForm(auftrag))
+			using (PPS.Fertigungsaufträge.FertigungsauftragEditForm edit = new PPS.Fertigungsaufträge.FertigungsauftragEditForm(new PPS.Fertigungsaufträge.Fertigungsauftrag(angebot)))
 			{
 				Assert.StartsWith("Fertigungsangebot", edit.Text);
 				Feld<ToolStripMenuItem>(edit, "miÜbernahme").PerformClick();
@@ -122,6 +129,25 @@ namespace Tests
 			}
 			Assert.Equal((int)FertigungsauftragTyp.Auftrag, Convert.ToInt32(db.getScalar("SELECT bFertigungsauftragTyp FROM fertigungsauftrag WHERE AuftragID = " + angebot)));
 			Assert.Equal((int)FertigungsauftragTyp.Auftrag, Convert.ToInt32(db.getScalar("SELECT eFertigungsauftragtyp FROM ressourcenbelegung WHERE FEAUID = " + angebot)));
+		}
+
+		// E4 order mask, Drucken > Sammeldruck: the sub-orders are printed before the order, and each one's print status is saved.
+		[Fact]
+		public void CollectivePrintTakesSubOrdersFirstAndSavesTheirStatus()
+		{
+			int haupt = Auftrag("601", FertigungsauftragTyp.Auftrag);
+			int unter = Auftrag("602", FertigungsauftragTyp.Auftrag, haupt);
+			System.Collections.Generic.List<string> gedruckt = new System.Collections.Generic.List<string>();
+			using (PPS.Fertigungsaufträge.FertigungsauftragEditForm edit = new PPS.Fertigungsaufträge.FertigungsauftragEditForm(new PPS.Fertigungsaufträge.Fertigungsauftrag(haupt)))
+			{
+				Func<PPS.Fertigungsaufträge.Fertigungsauftrag, bool> schonGedruckt = a => a.LohnscheinGedruckt;
+				Action<PPS.Fertigungsaufträge.Fertigungsauftrag> drucken = a => { gedruckt.Add(a.AuftragNummer.ToString()); a.LohnscheinGedruckt = true; };
+				typeof(PPS.Fertigungsaufträge.FertigungsauftragEditForm).GetMethod("Sammeldruck", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(edit, new object[] { Feld<PPS.Fertigungsaufträge.Fertigungsauftrag>(edit, "aktAuftrag"), schonGedruckt, "", drucken });
+				Assert.True(Feld<CheckBox>(edit, "cbLohnschein").Checked);
+			}
+			Assert.Equal(new[] { "602", "601" }, gedruckt);
+			Assert.Equal(2, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fertigungsauftrag WHERE bLohnschein = 1 AND AuftragID IN (" + haupt + "," + unter + ")")));
 		}
 	}
 }
