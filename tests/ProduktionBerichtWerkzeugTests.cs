@@ -34,6 +34,7 @@ namespace Tests
 			DB_Connection db = mandant.Db;
 			int ag = db.InsertValues_ID("arbeitsgang", new Parameter("AARBEITSGANGNUMMER", "AG-10"), new Parameter("ABEZEICHNUNG", "Fräsen"));
 			int tech = db.InsertValues_ID("technologie", new Parameter("aBezeichnung", "Welle"));
+			db.InsertValues("techposition", new Parameter("TechnologieID", tech), new Parameter("KomponentID", ag), new Parameter("PosNummer", 10), new Parameter("bCanEigen", 1));
 			foreach (DateTime fertig in new[] { new DateTime(2026, 3, 10), new DateTime(2025, 3, 10) })
 			{
 				int fa = db.InsertValues_ID("fertigungsauftrag", new Parameter("aAuftragNummer", "F" + fertig.Year), new Parameter("TechnologieID", tech),
@@ -53,6 +54,16 @@ namespace Tests
 				Assert.Equal("F2026", Feld<string>(auftrag, "Nummer"));
 				Assert.Equal(new DateTime(2026, 3, 7), Feld<DateTime>(auftrag, "Von"));
 				Assert.Equal(3m, Feld<decimal>(Feld<object>(auftrag, "AGFap"), "MengeAGSoll"));
+				System.Collections.IList positionen = (System.Collections.IList)auftrag.GetType().GetMethod("GetAllePositionen").Invoke(auftrag, null);
+				Assert.Equal(25m, Feld<WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit>(positionen[0], "IstMenge").Wert);
+				Assert.Equal(ag, auftrag.GetType().GetMethod("GetArbeitsgangID").Invoke(auftrag, new object[] { Feld<int>(positionen[0], "ID") }));
+
+				// the panel costs the order's step (KalkuliereAG): the order's node goes into the tree, its executions into the cost object
+				object kostenObjekt = Activator.CreateInstance(typ.Assembly.GetType("PPS.Berichte.AGKostenObjekt"));
+				Assert.True((bool)panel.GetType().GetMethod("KalkuliereAG", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new[] { auftrag, kostenObjekt, 1 }));
+				Assert.StartsWith("LF2026 (", einzel.Items[0].SubItems[0].Text);
+				Assert.Equal(3, Feld<int>(kostenObjekt, "AnzahlDurchführungen")); // a step not made in house counts the planned executions
+				einzel.Items.Clear();
 
 				ListViewItem kosten = new ListViewItem(new[] { "Kosten", "AG-10", "12,50 €", "10,00 €", "" });
 				kosten.SubItems[2].Tag = 12.5m;
