@@ -62,12 +62,14 @@ namespace PPS.Fertigungsaufträge
 		}
 
 		/// <summary>
-		/// Übernahme: das gespeicherte Fertigungsangebot wird zum Fertigungsauftrag, seine Ressourcenbelegungen mit
+		/// Übernahme: das gespeicherte Fertigungsangebot (offene Änderungen werden vorher gesichert oder verworfen) wird
+		/// zum Fertigungsauftrag, seine Ressourcenbelegungen mit
 		/// (RessourcenbelegungsLoader.SetRessourcenbelegungenFromAngebot2Auftrag); ein Auftrag bleibt, wie er ist.
 		/// </summary>
 		private void miÜbernahme_Click(object sender, EventArgs e)
 		{
-			if (aktAuftrag == null || aktAuftrag.IsNew || aktAuftrag.Fertigungsauftragtyp != WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Angebot || !DatensatzSperren())
+			if (aktAuftrag == null || aktAuftrag.IsNew || aktAuftrag.Fertigungsauftragtyp != WindowsControlLibrary.Interfaces.FertigungsauftragTyp.Angebot
+				|| !Speicherabfrage() || !DatensatzSperren())
 				return;
 			Ausführen(() =>
 			{
