@@ -43,12 +43,15 @@ namespace WaWi.Artikel.Lagerverwaltung
             get { return isProtected; }
             set
             {
-                isProtected = value;
+                isProtected = value || ProtectedSperre;
                 // Protecting switches every child control to read-only, and clearing it makes them
-                // editable again, so the flag and the controls always change together.
-                ZephirDialogHelper.SetEditable(this, !value);
+                // editable again (not while ProtectedSperre holds), so the flag and the controls always change together.
+                ZephirDialogHelper.SetEditable(this, !isProtected);
             }
         }
+
+        /// <summary>Holds the control read-only whatever Protected is set to (the tools' stock view).</summary>
+        public bool ProtectedSperre { get; set; }
 
         /// <summary>
         /// Ändert ein Bezeichnungs Text in allen Spalten die mit %@ gefüllt sind.
