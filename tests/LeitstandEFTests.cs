@@ -28,7 +28,7 @@ namespace Tests
 			db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Leitstand-Test"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
 			db.nonquery("INSERT INTO basisartikel (BasisArtikelID) VALUES (1)");
 			db.nonquery("INSERT INTO varianten (VariantenID, BasisArtikelID, aArtikelNummer, aBez) VALUES (1, 1, 'ART-LEF', 'Welle')");
-			db.nonquery("INSERT INTO fertigungsauftrag (AuftragID, aAuftragNummer, bFertigungsauftragTyp, fpSollmenge) VALUES (1, 'FA-LEF-1', 0, 10)");
+			db.nonquery("INSERT INTO fertigungsauftrag (AuftragID, aAuftragNummer, bFertigungsauftragTyp, fpSollmenge) VALUES (1, 'FA-LEF-1', 1, 10)");
 			db.nonquery("INSERT INTO fertigungsauftragsposition (PositionID, AuftragID, aPositionsNummer, fpSollmenge) VALUES (1, 1, '10', 10)");
 			db.nonquery("INSERT INTO arbeitsgang (ARBEITSGANGID, AARBEITSGANGNUMMER, KopieNummer, ABEZEICHNUNG) VALUES (1, 'AG-10', 0, 'Sägen')");
 			db.nonquery("INSERT INTO lefmaschine (LEFmaschineID, Position) VALUES (1, 1)");
