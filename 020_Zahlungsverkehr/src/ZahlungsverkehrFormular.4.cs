@@ -306,6 +306,8 @@ namespace Zahlungsverkehr {
             }
             else if (e.Button == buVorschau)
                 VorschlagslisteDrucken();
+            else if (e.Button == buSEPA || e.Button == buLastschrift)
+                SEPAButtonClick(e.Button);
         }
 
         #endregion

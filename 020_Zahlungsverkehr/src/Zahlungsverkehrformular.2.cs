@@ -102,9 +102,10 @@ namespace Zahlungsverkehr
 		private void LoadDefaultButtons()
 		{
 			toolBar.Buttons.Clear();
+			SEPAButtonsLaden();
 			toolBar.Buttons.AddRange(
 				new ToolBarButton[]{buBearbeiten, buSpeichern, buVerwerfen, buLöschen,buVorschau,
-									   buDTAUS, buDrucken, buHilfe, buBeenden});
+									   buDTAUS, buSEPA, buLastschrift, buDrucken, buHilfe, buBeenden});
 
 			// The merge button is inserted at index 4, which places it directly after buLöschen.
 			toolBar.Buttons.Insert(4, buZusammen);
@@ -175,6 +176,8 @@ namespace Zahlungsverkehr
 						buDrucken.Enabled = false;
 					}
 			}
+			buSEPA.Enabled = buDTAUS.Enabled && ucSuchPanel.ZahlungsArt == ZahlungsArt.Überweisung;
+			buLastschrift.Enabled = buDTAUS.Enabled && ucSuchPanel.ZahlungsArt == ZahlungsArt.Lastschrift;
 		}
 
 		/// <summary>

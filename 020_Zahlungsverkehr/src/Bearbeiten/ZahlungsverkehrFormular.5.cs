@@ -1,12 +1,6 @@
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;
-using Spend = ReWeModul.Spend;
-using SpendData = ReWeModul.SpendData;
-using FiBu = FiBuModul.FiBu;
-using FiBuData = FiBuModul.FiBuData;
 using WindowsControlLibrary;
-using Services;
-using Zahlungsverkehr.Formular;
 
 namespace Zahlungsverkehr.Bearbeiten
 {

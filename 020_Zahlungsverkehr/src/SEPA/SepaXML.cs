@@ -12,7 +12,7 @@ using System.Windows.Forms;
 using ReWeModul.Buchung.Data;
 using DatabaseLibrary;
 using WaWi.Geschäftspartner;
-using Zahlungsverkehr.Bearbeiten.ZahlungsverkehrFormular;
+using static Zahlungsverkehr.Bearbeiten.ZahlungsverkehrFormular;
 
 namespace Zahlungsverkehr.SEPA
 {
