@@ -5,6 +5,7 @@ using DatabaseLibrary;
 using FiBuModul.Base;
 using ReWeModul.Buchung.Data;
 using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Belege;
 using Xunit;
 using Zahlungsverkehr.SEPA;
 using static Zahlungsverkehr.Bearbeiten.ZahlungsverkehrFormular;
@@ -111,6 +112,61 @@ namespace Tests
 			}
 			Assert.False(SepaXML.allesok);
 			SepaXML.allesok = true;
+		}
+	}
+
+	/// <summary>Datei > Dienste > Mehrwertsteuerumstellung: the reduced rate (issue 35 D8).</summary>
+	public class MehrwertsteuerumstellungErmäßigtTests
+	{
+		// Job: with the reduced rate switched on, the old reduced keys and their accounts are pre-filled and the new
+		// key number and accounts entered are applied: a new sales key 5 % under the number given, with the new VAT
+		// account made as a copy of the old one; the default keys stay those of the normal rate.
+		[Fact]
+		public void ReducedRateGetsNewKeyAndAccount()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				DB_Connection db = m.Db.Conn;
+				int skr = FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID;
+				int ust7 = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1771), new Parameter("aBezeichnung", "Umsatzsteuer 7%"), new Parameter("SKRNummer", skr));
+				db.nonquery("UPDATE sachkonto SET SubSachKontoID=NULL");
+				Func<int, string, int, decimal, int> schlüssel = (nr, art, typ, satz) => db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", nr),
+					new Parameter("aBezeichnung", art), new Parameter("eSchluesselart", typ), new Parameter("fpSteuersatz", satz), new Parameter("bAktiv", true),
+					new Parameter("SKRNummer", skr), new Parameter("MwStKonto", satz == 7m && typ == SchlüsselArt.Mehrwertsteuer.ID ? ust7 : 0));
+				int vst = schlüssel(9, "Vorsteuer 19", SchlüsselArt.Vorsteuer.ID, 19m);
+				int mwst = schlüssel(3, "MwSt 19", SchlüsselArt.Mehrwertsteuer.ID, 19m);
+				schlüssel(8, "Vorsteuer 7", SchlüsselArt.Vorsteuer.ID, 7m);
+				schlüssel(2, "MwSt 7", SchlüsselArt.Mehrwertsteuer.ID, 7m);
+				foreach (var (monat, status) in new[] { (3, BPStatus.Aktuell), (4, BPStatus.Folgeperiode) })
+					db.InsertValues("buchungsperiode", new Parameter("JahrID", db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter")), new Parameter("Monat", monat),
+						new Parameter("Jahr", 2026), new Parameter("Nummer", monat), new Parameter("Quartal", 1 + (monat - 1) / 3), new Parameter("eStatus", status.ID));
+				db.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + vst + ", StSchlVerkaufID=" + mwst + ", bEingerichtet=1, eKontonummern=0");
+				using (WaWi.MehrwertsteuerUmstellung.FakturaTransferFormular form = new WaWi.MehrwertsteuerUmstellung.FakturaTransferFormular(m.User))
+				{
+					form.Show();
+					Func<string, System.Reflection.FieldInfo> feld = n => form.GetType().GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+					((WindowsControlLibrary.BaseControls.ZephirDatePicker)feld("dpUmstellungsdatum").GetValue(form)).ZephirValue = new ZephirDate(new DateTime(2026, 1, 1));
+					foreach (var (n, t) in new[] { ("cobStSatzNormalAlt", "19"), ("cobStSatzNormalNeu", "16"), ("cobStSatzErmäßigtAlt", "7"), ("cobStSatzErmäßigtNeu", "5") })
+						((Control)feld(n).GetValue(form)).Text = t;
+					((CheckBox)feld("cbErmäßigung").GetValue(form)).Checked = true;
+					Func<string, WindowsControlLibrary.SpecialControls.IntegerTextBox> zahl = n => (WindowsControlLibrary.SpecialControls.IntegerTextBox)feld(n).GetValue(form);
+					Assert.Equal(1771, zahl("tbMwStaltErmäßigt").Value);
+					zahl("tbStSchlNeuVKNormal").Value = 4;
+					zahl("tbStSchlNeuEKNormal").Value = 508;
+					zahl("tbStSchlNeuVKErmäßigt").Value = 12;
+					zahl("tbStSchlNeuEKErmäßigt").Value = 509;
+					int konto = 2000;
+					foreach (var f in form.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance))
+						if ((f.Name.EndsWith("Normal") || f.Name.EndsWith("Ermäßigt")) && f.FieldType == typeof(WindowsControlLibrary.SpecialControls.IntegerTextBox)
+							&& !f.Name.StartsWith("tbStSchl") && ((WindowsControlLibrary.SpecialControls.IntegerTextBox)f.GetValue(form)).Value == 0)
+							((WindowsControlLibrary.SpecialControls.IntegerTextBox)f.GetValue(form)).Value = ++konto;
+					zahl("tbMwStneuErmäßigt").Value = 1772;
+					form.Ausführen();
+				}
+				Assert.Equal("Umsatzsteuer 5%", Convert.ToString(db.getScalar("SELECT aBezeichnung FROM sachkonto WHERE Nummer=1772")));
+				Assert.Equal("5.000000/1772", Convert.ToString(db.getScalar("SELECT CONCAT(s.fpSteuersatz,'/',k.Nummer) FROM steuerschluessel s JOIN sachkonto k ON k.SachkontoID=s.MwStKonto WHERE s.Nummer=12")));
+				Assert.Equal(16m, Convert.ToDecimal(db.getScalar("SELECT s.fpSteuersatz FROM fibuparameter p JOIN steuerschluessel s ON s.SteuerschluesselID=p.StSchlVerkaufID")));
+			}
 		}
 	}
 }

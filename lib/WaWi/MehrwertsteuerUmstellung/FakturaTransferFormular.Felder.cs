@@ -187,6 +187,7 @@ namespace WaWi.MehrwertsteuerUmstellung
 			this.ucStSchlVerkaufAltNormal.Schlüsselart = WindowsControlLibrary.Belege.SchlüsselArt.Mehrwertsteuer;
 			this.ucStSchlEinkaufAltErmäßigt.Schlüsselart = WindowsControlLibrary.Belege.SchlüsselArt.Vorsteuer;
 			this.ucStSchlVerkaufAltErmäßigt.Schlüsselart = WindowsControlLibrary.Belege.SchlüsselArt.Mehrwertsteuer;
+			this.cobStSatzErmäßigtAlt.TextChanged += this.ErmäßigteKontenLaden;
 
 			this.gesamtumstellung = new Gesamtmehrwertumstellung();
 			this.MaskenLaden();
@@ -199,7 +200,7 @@ namespace WaWi.MehrwertsteuerUmstellung
 		}
 
 		/// <summary>Steuersätze und Datum der Umstellung, die Standardschlüssel und die alten Konten (Erlöse, Kosten, MwSt, MwSt
-		/// nicht fällig, Vorsteuer, Skonti) der FiBu-Parameter und des Verkaufsschlüssels.</summary>
+		/// nicht fällig, Vorsteuer, Skonti) der FiBu-Parameter und des Verkaufsschlüssels, die des ermäßigten Satzes aus dessen alten Schlüsseln.</summary>
 		protected override void MaskenLaden()
 		{
 			FiBuParameter fibuParam = FiBuParameter.GetFibuParameter();
@@ -217,6 +218,26 @@ namespace WaWi.MehrwertsteuerUmstellung
 			this.tbMwStNFaltNormal.Value = fibuParam.SteuerschlüsselVerkauf?.MwStNFKonto != null ? fibuParam.SteuerschlüsselVerkauf.MwStNFKonto.KontoNr : 0;
 			this.tbSkontiKualtNormal.Value = fibuParam.KuSkontikonto != null ? fibuParam.KuSkontikonto.KontoNr : 0;
 			this.tbSkontiLialtNormal.Value = fibuParam.LiSkontikonto != null ? fibuParam.LiSkontikonto.KontoNr : 0;
+			this.ErmäßigteKontenLaden(this, EventArgs.Empty);
+		}
+
+		/// <summary>Ermäßigter Satz: die alten Schlüssel mit dem alten ermäßigten Satz der Maske und deren Konten.</summary>
+		private void ErmäßigteKontenLaden(object sender, EventArgs e)
+		{
+			decimal satz;
+			if (!decimal.TryParse(this.cobStSatzErmäßigtAlt.Text, out satz) || satz == 0)
+				return;
+			Steuerschlüssel ekE = Steuerschlüssel.SteuerschlüsselSuchenNachSteuersatz(satz, false);
+			Steuerschlüssel vkE = Steuerschlüssel.SteuerschlüsselSuchenNachSteuersatz(satz, true);
+			this.ucStSchlEinkaufAltErmäßigt.Steuerschlüssel = ekE;
+			this.ucStSchlVerkaufAltErmäßigt.Steuerschlüssel = vkE;
+			this.tbMwStaltErmäßigt.Value = vkE?.MwStKonto != null ? vkE.MwStKonto.KontoNr : 0;
+			this.tbMwStNFaltErmäßigt.Value = vkE?.MwStNFKonto != null ? vkE.MwStNFKonto.KontoNr : 0;
+			this.tbErlösealtErmäßigt.Value = vkE?.Erlöskonto != null ? vkE.Erlöskonto.KontoNr : 0;
+			this.tbSkontiKualtErmäßigt.Value = vkE?.SkontoKonto != null ? vkE.SkontoKonto.KontoNr : this.tbSkontiKualtNormal.Value;
+			this.tbVorstaltErmäßigt.Value = ekE?.VstKonto != null ? ekE.VstKonto.KontoNr : 0;
+			this.tbKostenaltErmäßigt.Value = ekE?.Kostenkonto != null ? ekE.Kostenkonto.KontoNr : 0;
+			this.tbSkontiLialtErmäßigt.Value = ekE?.SkontoKonto != null ? ekE.SkontoKonto.KontoNr : this.tbSkontiLialtNormal.Value;
 		}
 
 		/// <summary>
@@ -237,18 +258,17 @@ namespace WaWi.MehrwertsteuerUmstellung
 				item.Umstellungsdatum = this.gesamtumstellung.Umstellungsdatum;
 				item.AlterSteuersatz = item.Ermäßigt ? this.gesamtumstellung.AlterSteuersatzErmäßigt : this.gesamtumstellung.AlterSteuersatzNormal;
 				item.NeuerSteuersatz = item.Ermäßigt ? this.gesamtumstellung.NeuerSteuersatzErmäßigt : this.gesamtumstellung.NeuerSteuersatzNormal;
-				if (item.Ermäßigt)
-					continue;
-				// die geprüften neuen Schlüsselnummern und Konten des Normalsatzes
-				item.StSchlNrEinkaufNeu = this.tbStSchlNeuEKNormal.Value;
-				item.StSchlNrVerkaufNeu = this.tbStSchlNeuVKNormal.Value;
-				item.ErlöseAlt = this.tbErlösealtNormal.Value; item.ErlöseNeu = this.tbErlöseneuNormal.Value;
-				item.KostenAlt = this.tbKostenaltNormal.Value; item.KostenNeu = this.tbKostenneuNormal.Value;
-				item.MwStAlt = this.tbMwStaltNormal.Value; item.MwStNeu = this.tbMwStneuNormal.Value;
-				item.MwStNFAlt = this.tbMwStNFaltNormal.Value; item.MwStNFNeu = this.tbMwStNFneuNormal.Value;
-				item.VorsteuerAlt = this.tbVorstaltNormal.Value; item.VorsteuerNeu = this.tbVorstneuNormal.Value;
-				item.SkontiKuAlt = this.tbSkontiKualtNormal.Value; item.SkontiKuNeu = this.tbSkontiKuneuNormal.Value;
-				item.SkontiLiAlt = this.tbSkontiLialtNormal.Value; item.SkontiLiNeu = this.tbSkontiLineuNormal.Value;
+				// die geprüften neuen Schlüsselnummern und Konten des Satzes (normal oder ermäßigt)
+				bool e = item.Ermäßigt;
+				item.StSchlNrEinkaufNeu = e ? this.tbStSchlNeuEKErmäßigt.Value : this.tbStSchlNeuEKNormal.Value;
+				item.StSchlNrVerkaufNeu = e ? this.tbStSchlNeuVKErmäßigt.Value : this.tbStSchlNeuVKNormal.Value;
+				item.ErlöseAlt = e ? this.tbErlösealtErmäßigt.Value : this.tbErlösealtNormal.Value; item.ErlöseNeu = e ? this.tbErlöseneuErmäßigt.Value : this.tbErlöseneuNormal.Value;
+				item.KostenAlt = e ? this.tbKostenaltErmäßigt.Value : this.tbKostenaltNormal.Value; item.KostenNeu = e ? this.tbKostenneuErmäßigt.Value : this.tbKostenneuNormal.Value;
+				item.MwStAlt = e ? this.tbMwStaltErmäßigt.Value : this.tbMwStaltNormal.Value; item.MwStNeu = e ? this.tbMwStneuErmäßigt.Value : this.tbMwStneuNormal.Value;
+				item.MwStNFAlt = e ? this.tbMwStNFaltErmäßigt.Value : this.tbMwStNFaltNormal.Value; item.MwStNFNeu = e ? this.tbMwStNFneuErmäßigt.Value : this.tbMwStNFneuNormal.Value;
+				item.VorsteuerAlt = e ? this.tbVorstaltErmäßigt.Value : this.tbVorstaltNormal.Value; item.VorsteuerNeu = e ? this.tbVorstneuErmäßigt.Value : this.tbVorstneuNormal.Value;
+				item.SkontiKuAlt = e ? this.tbSkontiKualtErmäßigt.Value : this.tbSkontiKualtNormal.Value; item.SkontiKuNeu = e ? this.tbSkontiKuneuErmäßigt.Value : this.tbSkontiKuneuNormal.Value;
+				item.SkontiLiAlt = e ? this.tbSkontiLialtErmäßigt.Value : this.tbSkontiLialtNormal.Value; item.SkontiLiNeu = e ? this.tbSkontiLineuErmäßigt.Value : this.tbSkontiLineuNormal.Value;
 			}
 
 			DB_Connection dbConn = User.Current.Datenbankverbindung;
