@@ -116,7 +116,7 @@ namespace Zahlungsverkehr
 					MessageBox.Show(this, Sprachtools.Translate("Keine auszuführende Aufträge vorhanden!"), Sprachtools.S_Achtung);
 					return;
 				}
-				if (ucSuchPanel.Auftragswährung.Kurzbez != "EUR")
+				if (ucSuchPanel.Auftragswährung.WKZ != "EUR")
 					throw new ApplicationException(Sprachtools.Translate("Eine Inlandszahlung ist nur in {0} zulässig", "EUR"));
 
 				ZahlungVerwaltung zfi = new ZahlungVerwaltung(user, ucSuchPanel.ZahlungsArt, anzahl, ucZahlungsbetragGesamt.Betrag, ucSuchPanel.Auftragswährung);
