@@ -381,6 +381,9 @@ namespace Zahlungsverkehr
 		/// Returns true only if every check passes. Any exception, for example decimal.Parse on a
 		/// non-numeric account number, is shown to the user and counts as failure.
 		/// </summary>
+		/// <summary>The run is written as SEPA XML (set before ShowDialog).</summary>
+		public bool SEPA;
+
 		public bool Speichern()
 		{
             try
@@ -410,6 +413,16 @@ namespace Zahlungsverkehr
                 {
                     WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Der Ausführungstermin darf maximal 15 Tage in der Zukunft liegen"));
                     dateFällig.Focus();
+                    return false;
+                }
+
+                // A SEPA run needs the account's IBAN, not the account number and bank code of DTAUS.
+                if (SEPA)
+                {
+                    if (!string.IsNullOrEmpty(ucBankverbindung.Bankverbindung.IBAN) && tbMandant.Text != "")
+                        return true;
+                    WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Die Mandantenbankverbindung hat keine IBAN!"));
+                    ucBankverbindung.Focus();
                     return false;
                 }
 

@@ -119,7 +119,7 @@ namespace Zahlungsverkehr
 				if (ucSuchPanel.Auftragswährung.WKZ != "EUR")
 					throw new ApplicationException(Sprachtools.Translate("Eine Inlandszahlung ist nur in {0} zulässig", "EUR"));
 
-				ZahlungVerwaltung zfi = new ZahlungVerwaltung(user, ucSuchPanel.ZahlungsArt, anzahl, ucZahlungsbetragGesamt.Betrag, ucSuchPanel.Auftragswährung);
+				ZahlungVerwaltung zfi = new ZahlungVerwaltung(user, ucSuchPanel.ZahlungsArt, anzahl, ucZahlungsbetragGesamt.Betrag, ucSuchPanel.Auftragswährung) { SEPA = true };
 				if (zfi.ShowDialog(this) != DialogResult.OK)
 					return;
 				saveFileDialog.FileName = Zahlungsart == SEPAZahlungsart.Überweisung ? FILE_NAME_CCT : (Zahlungsart == SEPAZahlungsart.Basislastschrift ? FILE_NAME_CDD : FILE_NAME_CDB);
