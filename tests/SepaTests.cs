@@ -31,6 +31,7 @@ namespace Tests
 		private List<Zahlungsposition> Lauf(ZahlungsArt art, string iban, string kundenNummer, out Zahlung zahlung)
 		{
 			zahlung = new Zahlung(m.User, art);
+			zahlung.QueryEditmode();
 			zahlung.IBAN = "DE89 3704 0044 0532 0130 00";
 			zahlung.SWIFT = "COBADEFFXXX";
 			zahlung.DatumFällig = new ZephirDate(new DateTime(2026, 12, 18));
@@ -60,6 +61,8 @@ namespace Tests
 			Assert.Contains("<IBAN>DE02120300000000202051</IBAN>", xml);
 			Assert.Contains("<BIC>GENODEF1S04</BIC>", xml);
 			Assert.Contains("<InstdAmt Ccy=\"EUR\">489.95</InstdAmt>", xml);
+			// the message id drawn for the new payment stays when the run takes it into edit mode (reloaded)
+			Assert.NotEqual("0", z.MessageID.ToString());
 			Assert.Contains("<EndToEndId>MsgID" + z.MessageID + "ZpID1</EndToEndId>", xml);
 			Assert.Contains("<Nm>Mueller + Soehne</Nm>", xml);
 			Assert.Contains("<Ustrd>RE-4711", xml);

@@ -191,6 +191,8 @@ namespace Zahlungsverkehr
 					xmlDateiWriter.Write(xml.xml);
 				aktZahlung.Save();
 				user.Datenbankverbindung.Commit();
+				// file and payment stand: an error of the prints below takes neither back
+				filename = "";
 
 				// Protokoll und Begleitzettel, as the DTAUS run prints them
 				string kürzel = Zahlungsart == SEPAZahlungsart.Überweisung ? "CCT" : (Zahlungsart == SEPAZahlungsart.Basislastschrift ? "CDD" : "CDB");
@@ -216,8 +218,10 @@ namespace Zahlungsverkehr
 			catch (Exception ex)
 			{
 				if (!string.IsNullOrEmpty(filename))
+				{
 					File.Delete(filename);
-				user.Datenbankverbindung.Rollback();
+					user.Datenbankverbindung.Rollback();
+				}
 				// SepaXML has told the user already when it sets allesok to false
 				if (Zahlungsverkehr.SEPA.SepaXML.allesok)
 					MessageBox.Show(this, ex.Message, Sprachtools.S_Achtung, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);

@@ -76,7 +76,7 @@ namespace ReWeModul.Buchung.Data
             this.ZahlungsArt = ZahlungsArt;
             // The insert runs outside any transaction, so the row stays even if the payment is
             // never saved.
-            this.zahlungID = dbConn.InsertValues_ID("Zahlung", new Parameter("eZahlungsart", ZahlungsArt));
+            this.zahlungID = dbConn.InsertValues_ID("Zahlung", new Parameter("eZahlungsart", ZahlungsArt), new Parameter("LfdNummer", lfdNummer), new Parameter("MsgID", msgID));
             this.rowVersionInfo = CreateRowVersionInfo();
         }
 
