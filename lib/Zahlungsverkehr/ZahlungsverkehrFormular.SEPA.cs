@@ -10,6 +10,7 @@ using FiBuModul.Base;
 using FormularModul;
 using WaWi.Geschäftspartner;
 using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Misc;
 using Zahlung = ReWeModul.Buchung.Data.Zahlung;
 using Zahlungsposition = ReWeModul.Buchung.Data.Zahlungsposition;
 using OPZahlungZuordnung = ReWeModul.Buchung.Data.OPZahlungZuordnung;
@@ -196,18 +197,25 @@ namespace Zahlungsverkehr
 
 				// Protokoll und Begleitzettel, as the DTAUS run prints them
 				string kürzel = Zahlungsart == SEPAZahlungsart.Überweisung ? "CCT" : (Zahlungsart == SEPAZahlungsart.Basislastschrift ? "CDD" : "CDB");
-				ArrayList daten = new ArrayList(2);
-				daten.Add(new FormParam("Zahlung", aktZahlung.ID));
-				daten.Add(new FormParam("Zahlungsart", aktZahlung.ZahlungsArt.ID));
-				PreviewForm frmForm = new PreviewForm(this.user, 11, 1, 1, 0, daten);
-				frmForm.Caption = "Zahlungsverkehr / " + kürzel + " - Protokoll:" + aktZahlung.ZahlungsArt.Bezeichnung;
-				frmForm.ShowDialog();
-				ArrayList frmDaten = new ArrayList(2);
-				frmDaten.Add(new FormParam("Zahlung", aktZahlung.ID));
-				frmDaten.Add(new FormParam("Mandant", user.Mandant.ID));
-				PreviewForm frmBegleit = new PreviewForm(this.user, 11, 1, 2, 0, frmDaten);
-				frmBegleit.Caption = "Zahlungsverkehr / " + kürzel + " - Begleitzettel";
-				frmBegleit.ShowDialog();
+				try
+				{
+					ArrayList daten = new ArrayList(2);
+					daten.Add(new FormParam("Zahlung", aktZahlung.ID));
+					daten.Add(new FormParam("Zahlungsart", aktZahlung.ZahlungsArt.ID));
+					PreviewForm frmForm = new PreviewForm(this.user, 11, 1, 1, 0, daten);
+					frmForm.Caption = "Zahlungsverkehr / " + kürzel + " - Protokoll:" + aktZahlung.ZahlungsArt.Bezeichnung;
+					frmForm.ShowDialog();
+					ArrayList frmDaten = new ArrayList(2);
+					frmDaten.Add(new FormParam("Zahlung", aktZahlung.ID));
+					frmDaten.Add(new FormParam("Mandant", user.Mandant.ID));
+					PreviewForm frmBegleit = new PreviewForm(this.user, 11, 1, 2, 0, frmDaten);
+					frmBegleit.Caption = "Zahlungsverkehr / " + kürzel + " - Begleitzettel";
+					frmBegleit.ShowDialog();
+				}
+				catch (Exception ex)
+				{
+					ZephirEvents.Notification(ex);
+				}
 
 				if (MessageBox.Show(this, Sprachtools.Translate("Ist die Zahlungsbearbeitung in Ordnung?"), Sprachtools.S_Achtung,
 					MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
