@@ -174,7 +174,8 @@ namespace Zahlungsverkehr
 						tmpOP.Save();
 						tmpOP.LeaveEditmode();
 					}
-					if (aktPosition.Betrag < 0)
+					// Gutschriften: a transfer of a negative amount, a debit of a positive one (the sign the DTAUS run checks)
+					if ((aktPosition.Betrag < 0) != (ucSuchPanel.ZahlungsArt == ZahlungsArt.Lastschrift) && aktPosition.Betrag != 0)
 						throw new ApplicationException(Sprachtools.Translate("Vorgang wird wegen vorhandener Gutschrift(en) abgebrochen!\r\nKontoNr: {0} / BelegNr: {1}", aktPosition.KundenNummer, tmpOP.BelegNr1));
 					aktPosition.Betrag = Math.Abs(aktPosition.Betrag);
 					aktZahlung.GesamtBetrag += aktPosition.Betrag;
