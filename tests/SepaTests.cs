@@ -132,7 +132,6 @@ namespace Tests
 				DB_Connection db = m.Db.Conn;
 				int skr = FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID;
 				int ust7 = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1771), new Parameter("aBezeichnung", "Umsatzsteuer 7%"), new Parameter("SKRNummer", skr));
-				db.nonquery("UPDATE sachkonto SET SubSachKontoID=NULL");
 				Func<int, string, int, decimal, int> schlüssel = (nr, art, typ, satz) => db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", nr),
 					new Parameter("aBezeichnung", art), new Parameter("eSchluesselart", typ), new Parameter("fpSteuersatz", satz), new Parameter("bAktiv", true),
 					new Parameter("SKRNummer", skr), new Parameter("MwStKonto", satz == 7m && typ == SchlüsselArt.Mehrwertsteuer.ID ? ust7 : 0));

@@ -6868,7 +6868,7 @@ CREATE TABLE IF NOT EXISTS sachkonto (
 	SKRNummer INT DEFAULT 0,
 	KategorieID INT DEFAULT 0,
 	Jahr INT DEFAULT 0,
-	SubSachKontoID INT DEFAULT 0,
+	SubSachKontoID INT,
 	bFolgebuchung TINYINT(1) DEFAULT 0,
 	FolgeVStSachKontoID INT DEFAULT 0,
 	FolgeMwStSachKontoID INT DEFAULT 0,
