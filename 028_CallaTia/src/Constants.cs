@@ -171,6 +171,11 @@
 		WaWi_Marketing = 327689,
 
 		/// <summary>
+		/// Berichte der Aktionen (BerichtePicker): das Produkt WaWi-Marketing wie die Aktionen-Maske
+		/// </summary>
+		Aktionen = WaWi_Marketing,
+
+		/// <summary>
 		/// WaWi-EDIFACT
 		/// </summary>
 		WaWi_EDIFACT = 66317,

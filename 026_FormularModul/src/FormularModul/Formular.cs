@@ -74,6 +74,8 @@ namespace FormularModul
             LagerbewegungMaske = 34,
             /// <summary>Druck der Stücklistenauskunft (StücklistenHistorieFormular; eigener Wert, keine Quelle)</summary>
             Auswertungen = 35,
+            /// <summary>Etikett und Produktbogen der Serien-/Chargensuche (Printobjekt; eigener Wert, keine Quelle)</summary>
+            SerielleArtikelsuche = 36,
             /// <summary>Drucke der Zeitwirtschaft (ArbeitszeitFormular): die ältere Kopie druckt sie alle unter Modul 12, Maske 1</summary>
             Personal = m1,
             Mitarbeiter = m1,
@@ -213,6 +215,8 @@ namespace FormularModul
             OPListe = s1, Fälligkeitsliste = s2, Fälligkeitslistegesamt = s3,
             /// <summary>Einkaufsliste der Bedarfsliste unter der eigenen Maske Einkaufsliste (BedarfsFormular; eigener Wert, keine Quelle)</summary>
             BedarfEinkaufsliste = s1,
+            /// <summary>Etikett und Produktbogen unter der eigenen Maske SerielleArtikelsuche (Printobjekt; eigene Werte, keine Quelle)</summary>
+            Serial_Print = s1, Serial_Produktbogen = s2,
             /// <summary>Untermasken der Anlagenbuchhaltung unter ihren eigenen Masken (eigene Werte, keine Quelle; die Untermaske hat 6 Bits)</summary>
             Abschreibungsplan_Monatlich = s1,
             Abschreibungsplan_Jhrlich = s2,

@@ -57,7 +57,7 @@ namespace WaWi.Aktionen
 			set{ modul=value; }
 		}
        
-        public FenvitoTextBox BerichtePickerTextfeld
+        public ZephirTextBox BerichtePickerTextfeld
         {
             get{ return tbNummer; }
         }

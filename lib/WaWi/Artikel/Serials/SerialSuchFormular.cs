@@ -1,36 +1,24 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Windows.Forms;
-using DatabaseLibrary;
 using WaWi.Artikel.Lagerverwaltung;
 using WindowsControlLibrary.Base;
-using WindowsControlLibrary.BaseControls;
-using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
 namespace WaWi.Artikel.Serials
 {
 	/// <summary>
-	/// Sucht die Lagereinzelobjekte (Serien, Chargen, Zeichnungsnummern; Tabelle lagereinzelobjekte) eines Artikels.
-	/// Nach OK stehen die gewählten Objekte in <see cref="LagereinzelObjektListe"/> (das erste in
-	/// <see cref="LagereinzelObjekt"/>); Suchergebnisse anderer Fundorte liefert dieser Dialog nicht.
+	/// Lager > Serien-/Chargennummern: sucht Serien-, Chargen- und Zeichnungsnummern mit dem SerialSuchPanel
+	/// (Suchbegriff, Artikel, Lagerplatz, Zeitraum; in Lager, Inventuren, Bestellungen, Aufträgen, Stücklisten und
+	/// Fertigungsaufträgen); rechts zeigt das SerialAnzeigePanel das gewählte Lagerobjekt. Nach OK stehen die gewählten
+	/// Lagerobjekte in <see cref="LagereinzelObjektListe"/>, die Funde der anderen Orte in <see cref="SuchergebnisObjektListe"/>.
+	/// Das Kontextmenü der Liste druckt Etikett und Produktbogen (Printobjekt).
 	/// </summary>
 	public class SerialSuchFormular : ZephirDialog
 	{
-		private ZephirLabel laSuche;
-		private ZephirTextBox tbSuche;
-		private ZephirButton buSuchen;
-		private ZephirListView lv;
-		private ColumnHeader chSerie;
-		private ColumnHeader chCharge;
-		private ColumnHeader chZeichnung;
-		private ColumnHeader chVersion;
-		private ColumnHeader chMenge;
-		private readonly bool nurLagerobjekte;
-		private WaWi.Artikel.Artikelstamm.Artikel artikel;
-		private int variantenID;
+		private SerialSuchPanel ucSuchPanel;
+		private SerialAnzeigePanel ucAnzeige;
 
 		/// <summary>Kennung, unter der <see cref="CloseNotification"/> das Schließen meldet.</summary>
 		public Guid CloseNotificationID { get; set; }
@@ -40,14 +28,24 @@ namespace WaWi.Artikel.Serials
 
 		public SerialSuchFormular(User user, bool Auswahl, bool NurLagerobjekte) : this(user, Auswahl, NurLagerobjekte, false) { }
 
-		/// <param name="NurLagerobjekte">nur Objekte mit Bestand (Menge über 0)</param>
+		/// <param name="NurLagerobjekte">nur im Lager suchen (die Orte sind dann gesperrt)</param>
 		/// <param name="Mehrfachauswahl">mehrere Objekte wählbar</param>
 		public SerialSuchFormular(User user, bool Auswahl, bool NurLagerobjekte, bool Mehrfachauswahl)
 		{
 			InitializeComponent();
-			this.nurLagerobjekte = NurLagerobjekte;
-			lv.MultiSelect = Mehrfachauswahl;
+			ucSuchPanel.SerialListView.MultiSelect = Mehrfachauswahl;
+			ucSuchPanel.SerialListView.SelectedIndexChanged += lv_SelectedIndexChanged;
+			ucSuchPanel.SerialListView.DoubleClick += lv_DoubleClick;
+			ucAnzeige.SetProtectMode(null, true);
+			if (NurLagerobjekte)
+			{
+				ucSuchPanel.IsLoading = true;
+				ucSuchPanel.NurLagerSuche();
+				ucSuchPanel.SetAllChackboxesProtected();
+				ucSuchPanel.IsLoading = false;
+			}
 			buOK.Visible = Auswahl;
+			SetButtons();
 		}
 
 		public SuchergebnisObjekt SuchergebnisObjekt
@@ -64,64 +62,49 @@ namespace WaWi.Artikel.Serials
 
 		public List<LagerEinzelobjekt> LagereinzelObjektListe { get; } = new List<LagerEinzelobjekt>();
 
+		/// <summary>Das Suchpanel (Suchbegriff, Artikel, Lagerplatz, Orte und Trefferliste).</summary>
+		public SerialSuchPanel SuchPanel
+		{
+			get { return ucSuchPanel; }
+		}
+
 		public void LagerSuche(WaWi.Artikel.Artikelstamm.Artikel Artikel, string Serial, string Charge)
 		{
 			LagerSuche(Artikel, Serial, Charge, "");
 		}
 
-		/// <summary>Sucht die Objekte des Artikels des Lagereinzelobjekts mit dessen Serie und Charge.</summary>
+		/// <summary>Zeigt das Lagereinzelobjekt.</summary>
 		public void LagerSuche(LagerEinzelobjekt Leo)
 		{
-			artikel = null;
-			variantenID = Leo != null ? Leo.VariantenID : 0;
-			tbSuche.Text = Leo != null ? (Leo.Serial ?? "").Trim() : "";
-			Suchen(tbSuche.Text, Leo != null ? (Leo.Charge ?? "").Trim() : "", "");
+			if (Leo != null)
+				ucSuchPanel.SucheBeginnen(Leo);
+			SetButtons();
 		}
 
-		/// <summary>Sucht die Objekte des Artikels, deren Serie, Charge und Zeichnungsnummer die Texte enthalten.</summary>
+		/// <summary>Sucht die Serie, Charge und Zeichnungsnummer beim Artikel.</summary>
 		public void LagerSuche(WaWi.Artikel.Artikelstamm.Artikel Artikel, string Serial, string Charge, string Zeichnungsnummer)
 		{
-			artikel = Artikel;
-			variantenID = Artikel != null ? Artikel.ID : 0;
-			tbSuche.Text = (Serial ?? "").Trim();
-			Suchen((Serial ?? "").Trim(), (Charge ?? "").Trim(), (Zeichnungsnummer ?? "").Trim());
-		}
-
-		private void Suchen(string Serial, string Charge, string Zeichnungsnummer)
-		{
-			lv.BeginUpdate();
-			lv.Items.Clear();
-			string sql = "SELECT LagerObjektID, aSeriennummer, aChargenNummer, aZeichnungsnummer, aVersion, fpMenge FROM lagereinzelobjekte "
-				+ "WHERE xNullMengeFlag=0 AND aSeriennummer LIKE @serie AND aChargenNummer LIKE @charge AND aZeichnungsnummer LIKE @zeichnung"
-				+ (variantenID > 0 ? " AND VariantenID=@variante" : "") + (nurLagerobjekte ? " AND fpMenge>0" : "")
-				+ " ORDER BY aSeriennummer, aChargenNummer";
-			using (IDataReader dr = User.Current.Datenbankverbindung.getResultReader(sql,
-				new Parameter("serie", "%" + Serial + "%"), new Parameter("charge", "%" + Charge + "%"),
-				new Parameter("zeichnung", "%" + Zeichnungsnummer + "%"), new Parameter("variante", variantenID)))
-			{
-				while (dr.Read())
-				{
-					ListViewItem lvi = new ListViewItem(new string[] {
-						Convert.ToString(dr["aSeriennummer"]), Convert.ToString(dr["aChargenNummer"]),
-						Convert.ToString(dr["aZeichnungsnummer"]), Convert.ToString(dr["aVersion"]),
-						Convert.ToDecimal(dr["fpMenge"]).ToString("0.###") });
-					lvi.Tag = Convert.ToInt32(dr["LagerObjektID"]);
-					lv.Items.Add(lvi);
-				}
-			}
-			lv.EndUpdate();
-			if (lv.Items.Count > 0)
-				lv.Items[0].Selected = true;
-			buOK.Enabled = lv.Items.Count > 0;
+			ucSuchPanel.IsLoading = true;
+			ucSuchPanel.ucArtikel.Artikel = Artikel;
+			ucSuchPanel.IsLoading = false;
+			ucSuchPanel.SucheBeginnen((Serial ?? "").Trim(), (Charge ?? "").Trim(), (Zeichnungsnummer ?? "").Trim());
+			SetButtons();
 		}
 
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
 			base.OnClosing(e);
 			LagereinzelObjektListe.Clear();
-			if (!e.Cancel && DialogResult == DialogResult.OK)
-				foreach (ListViewItem lvi in lv.SelectedItems)
-					LagereinzelObjektListe.Add(new LagerEinzelobjekt((int)lvi.Tag));
+			SuchergebnisObjektListe.Clear();
+			if (e.Cancel || DialogResult != DialogResult.OK)
+				return;
+			foreach (ListViewItem lvi in ucSuchPanel.SerialListView.SelectedItems)
+			{
+				if (lvi.Tag is LagerEinzelobjekt)
+					LagereinzelObjektListe.Add((LagerEinzelobjekt)lvi.Tag);
+				else if (lvi.Tag is SuchergebnisObjekt)
+					SuchergebnisObjektListe.Add((SuchergebnisObjekt)lvi.Tag);
+			}
 		}
 
 		protected override void OnClosed(EventArgs e)
@@ -130,79 +113,87 @@ namespace WaWi.Artikel.Serials
 			CloseNotification?.Invoke(this, new WindowsControlLibrary.CloseNotificationEventArgs(CloseNotificationID));
 		}
 
-		/// <summary>OK nur mit Treffern (das Anzeigepanel der Seriennummern ruft es nach seinen Änderungen).</summary>
+		/// <summary>OK nur mit gewähltem Treffer (das Anzeigepanel ruft es nach seinen Änderungen).</summary>
 		public void SetButtons()
 		{
-			buOK.Enabled = lv.Items.Count > 0;
+			buOK.Enabled = ucSuchPanel.SerialListView.SelectedIndices.Count > 0;
 		}
 
-		private void buSuchen_Click(object sender, EventArgs e)
+		/// <summary>Die erweiterte Suche (Knopf "Erweitern" des Suchpanels) blendet das Anzeigepanel aus und ein.</summary>
+		public void MinimizeDialog()
 		{
-			Suchen(tbSuche.Text.Trim(), "", "");
+			ucAnzeige.Visible = !ucSuchPanel.Extended;
+		}
+
+		/// <summary>
+		/// Das Kontextmenü der Trefferliste: Etikett und Produktbogen der gewählten Treffer drucken.
+		/// </summary>
+		public ContextMenu GetContextMenu(ContextMenu menu, ListView lv)
+		{
+			ContextMenu cm = new ContextMenu();
+			List<SuchergebnisObjekt> liste = GewählteObjekte(lv);
+			MenuItem etikett = new MenuItem(Sprachtools.Translate("Etikett drucken"), (s, e) => new Printobjekt(liste, DruckArt.Label).Print(false));
+			MenuItem produktbogen = new MenuItem(Sprachtools.Translate("Produktbogen drucken"), (s, e) => new Printobjekt(liste, DruckArt.Objektkarte).Print(false));
+			etikett.Enabled = produktbogen.Enabled = liste.Count > 0;
+			cm.MenuItems.AddRange(new MenuItem[] { etikett, produktbogen });
+			return cm;
+		}
+
+		/// <summary>Die gewählten Treffer; ein Lagerobjekt wird zum LagerObjekt.</summary>
+		internal static List<SuchergebnisObjekt> GewählteObjekte(ListView lv)
+		{
+			List<SuchergebnisObjekt> liste = new List<SuchergebnisObjekt>();
+			IEnumerable<ListViewItem> zeilen = lv is WindowsControlLibrary.SpecialControls.ZephirVirtualListView
+				? ((WindowsControlLibrary.SpecialControls.ZephirVirtualListView)lv).SelectedItems : (IEnumerable<ListViewItem>)new List<ListViewItem>(System.Linq.Enumerable.Cast<ListViewItem>(lv.SelectedItems));
+			foreach (ListViewItem lvi in zeilen)
+			{
+				LagerEinzelobjekt leo = lvi.Tag as LagerEinzelobjekt;
+				if (leo != null)
+					liste.Add(new LagerObjekt { ArtikelID = leo.VariantenID, LagerObjektID = leo.ID, Serial = leo.Serial, Charge = leo.Charge,
+						Zeichnungsnummer = leo.Zeichnungsnummer, Version = leo.Version, EKP = leo.EKP, Leo = leo });
+				else if (lvi.Tag is SuchergebnisObjekt)
+					liste.Add((SuchergebnisObjekt)lvi.Tag);
+			}
+			return liste;
+		}
+
+		private void lv_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			SetButtons();
+			List<ListViewItem> zeilen = ucSuchPanel.SerialListView.SelectedItems;
+			LagerEinzelobjekt leo = zeilen.Count == 1 ? zeilen[0].Tag as LagerEinzelobjekt : null;
+			if (leo != null && leo.Lagerplatz != null)
+				ucAnzeige.LoadObject(leo);
+			else
+				ucAnzeige.ClearObjekt();
 		}
 
 		private void lv_DoubleClick(object sender, EventArgs e)
 		{
-			if (buOK.Visible && lv.SelectedItems.Count > 0)
+			if (buOK.Visible && buOK.Enabled)
 				buOK.PerformClick();
 		}
 
 		private void InitializeComponent()
 		{
-			this.laSuche = new ZephirLabel();
-			this.tbSuche = new ZephirTextBox();
-			this.buSuchen = new ZephirButton();
-			this.lv = new ZephirListView();
-			this.chSerie = new ColumnHeader();
-			this.chCharge = new ColumnHeader();
-			this.chZeichnung = new ColumnHeader();
-			this.chVersion = new ColumnHeader();
-			this.chMenge = new ColumnHeader();
-			this.buttonPanel.SuspendLayout();
+			this.ucSuchPanel = new SerialSuchPanel();
+			this.ucAnzeige = new SerialAnzeigePanel();
 			this.SuspendLayout();
-			this.laSuche.Location = new System.Drawing.Point(8, 8);
-			this.laSuche.Size = new System.Drawing.Size(80, 23);
-			this.laSuche.Text = "Seriennummer";
-			this.tbSuche.Location = new System.Drawing.Point(88, 8);
-			this.tbSuche.Size = new System.Drawing.Size(320, 21);
-			this.tbSuche.TabIndex = 1;
-			this.buSuchen.Location = new System.Drawing.Point(416, 7);
-			this.buSuchen.Size = new System.Drawing.Size(88, 23);
-			this.buSuchen.TabIndex = 2;
-			this.buSuchen.Text = "Suchen";
-			this.buSuchen.Click += new EventHandler(this.buSuchen_Click);
-			this.chSerie.Text = "Seriennummer";
-			this.chSerie.Width = 150;
-			this.chCharge.Text = "Charge";
-			this.chCharge.Width = 120;
-			this.chZeichnung.Text = "Zeichnungsnummer";
-			this.chZeichnung.Width = 120;
-			this.chVersion.Text = "Version";
-			this.chVersion.Width = 70;
-			this.chMenge.Text = "Menge";
-			this.chMenge.TextAlign = HorizontalAlignment.Right;
-			this.chMenge.Width = 80;
-			this.lv.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			this.lv.Columns.AddRange(new ColumnHeader[] { this.chSerie, this.chCharge, this.chZeichnung, this.chVersion, this.chMenge });
-			this.lv.FullRowSelect = true;
-			this.lv.HideSelection = false;
-			this.lv.Location = new System.Drawing.Point(8, 40);
-			this.lv.Size = new System.Drawing.Size(584, 320);
-			this.lv.TabIndex = 3;
-			this.lv.View = View.Details;
-			this.lv.DoubleClick += new EventHandler(this.lv_DoubleClick);
+			this.ucSuchPanel.Dock = DockStyle.Fill;
+			this.ucSuchPanel.Name = "ucSuchPanel";
+			this.ucSuchPanel.TabIndex = 0;
+			this.ucAnzeige.Dock = DockStyle.Right;
+			this.ucAnzeige.Name = "ucAnzeige";
+			this.ucAnzeige.TabIndex = 1;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
 			this.AutoScaleMode = AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(600, 410);
-			this.Controls.Add(this.laSuche);
-			this.Controls.Add(this.tbSuche);
-			this.Controls.Add(this.buSuchen);
-			this.Controls.Add(this.lv);
+			this.ClientSize = new System.Drawing.Size(1380, 560);
+			this.Controls.Add(this.ucSuchPanel);
+			this.Controls.Add(this.ucAnzeige);
+			this.ucSuchPanel.BringToFront();
 			this.Name = "SerialSuchFormular";
 			this.Text = "Serien- und Chargensuche";
-			this.buttonPanel.ResumeLayout(false);
 			this.ResumeLayout(false);
-			this.PerformLayout();
 		}
 	}
 }

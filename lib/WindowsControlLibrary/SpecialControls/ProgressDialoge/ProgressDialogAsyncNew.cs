@@ -28,5 +28,11 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		{
 			ProgressDialogAsync.DisposeProgressbar();
 		}
+
+		/// <summary>Ob das Wartefenster noch offen ist.</summary>
+		public bool ProgressForm_IsValid
+		{
+			get { return ProgressDialogAsync.Status != ProgressDialogStatus.DialogNotActive; }
+		}
 	}
 }

@@ -181,6 +181,27 @@ namespace WaWi.Artikel.Serials
     }
 
     #endregion
+    /// <summary>
+    /// Sucharten in die Auswahl, alle Orte angehakt; isLoading hält die Ereignisse des Aufbaus von
+    /// einer Suche ab.
+    /// </summary>
+    public SerialSuchPanel()
+    {
+      this.isLoading = true;
+      InitializeComponent();
+      this.arraySuchOrte = new List<SerialSuchOrt>();
+      this.vlvLagerobjekte.QueryItem += this.vlvLagerobjekte_QueryItem;
+      this.vlvLagerobjekte.SelectedIndexChanged += this.lvSerials_SelectedIndexChanged;
+      if (User.Current != null)
+      {
+        this.cobSuchort.Items.AddRange(SerialSuchArt.GetValues());
+        this.cobSuchort.SelectedIndex = 0;
+        this.cbAufträge.Checked = this.cbBestellungen.Checked = this.cbFertigungsaufträge.Checked = true;
+        this.cbInventur.Checked = this.cbLager.Checked = this.cbStücklisten.Checked = true;
+        this.laResults.Text = "";
+      }
+      this.isLoading = false;
+    }
     #region methods
     /// <summary>
     /// Only disables the search-place checkboxes. Their ticked state stays as it is and still
