@@ -117,12 +117,9 @@ namespace Tests
 			frm.CloseNotification += (s, e) => gemeldet = e.Guid;
 			frm.LagerSuche(new WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt(id));
 			frm.Show();
-			ListView lv = null;
-			foreach (Control c in frm.Controls)
-				if (c is ListView)
-					lv = (ListView)c;
+			ListView lv = frm.SuchPanel.SerialListView;
 			Assert.Single(lv.Items);
-			Assert.Equal(id, (int)lv.Items[0].Tag);
+			Assert.Equal(id, ((WaWi.Artikel.Lagerverwaltung.LagerEinzelobjekt)lv.Items[0].Tag).ID);
 			frm.Close();
 			Assert.Equal(kennung, gemeldet);
 		}

@@ -12,7 +12,10 @@ namespace AktionenModul
 {
 	/// <summary>
 	/// Marketing > Aktionen: die Aktionen (Tabelle aktionen) suchen, anlegen, bearbeiten und löschen; links das
-	/// AktionenSuchPanel, rechts Bezeichnung, Aktionsart, Bemerkungen und ob die Ansprechpartner angeschrieben werden.
+	/// AktionenSuchPanel, rechts Bezeichnung, Aktionsart, ob die Ansprechpartner angeschrieben werden, Vorlage, Bericht
+	/// (Empfänger aus einer Benutzerliste), Kunde, Ansprechpartner und Bemerkungen. Die Seite "Durchführen" schreibt
+	/// die Empfänger der gespeicherten Aktion an (Aktion.Durchführen: E-Mail oder Brief mit Betreff, Zeichen, Anhängen
+	/// und Nachricht); das braucht das Recht "Ändern" der Maske.
 	/// </summary>
 	public class AktionenFormular : ZephirBaseForm
 	{
@@ -23,6 +26,13 @@ namespace AktionenModul
 		private ZephirComboBox cobTyp;
 		private ZephirTextBox tbBemerkungen;
 		private ZephirCheckBox cbAnsprechpartner;
+		private ZephirComboBox cobVorlage;
+		private WaWi.Aktionen.BerichtePicker ucBericht;
+		private WaWi.Geschäftspartner.KundenPicker ucKunde;
+		private WaWi.Geschäftspartner.Ansprechpartner.AnsprechpartnerPicker ucAnsprechpartner;
+		private TabPage tpDurchführen;
+		private TextBox tbBetreff, tbIhrZeichen, tbUnserZeichen, tbAnhänge, tbNachricht;
+		private ZephirButton buDurchführen;
 
 		private Aktion aktAktion;
 
@@ -32,6 +42,8 @@ namespace AktionenModul
 			InitializeComponent();
 			InitZephirBaseClass(ucSuchPanel, tcAktion, false);
 			ucSuchPanel.AktionenListView.SelectedIndexChanged += AktionenListView_SelectedIndexChanged;
+			ucKunde.AuswahlGeändert += (s, e) => ucAnsprechpartner.Firma = ucKunde.Kunde;
+			buDurchführen.Click += (s, e) => Durchführen();
 			LeereMaskeLaden(tcAktion);
 			Editiermodus(false);
 		}
@@ -45,6 +57,12 @@ namespace AktionenModul
 			cobTyp = new ZephirComboBox();
 			tbBemerkungen = new ZephirTextBox();
 			cbAnsprechpartner = new ZephirCheckBox();
+			cobVorlage = new ZephirComboBox();
+			ucBericht = new WaWi.Aktionen.BerichtePicker();
+			ucKunde = new WaWi.Geschäftspartner.KundenPicker();
+			ucAnsprechpartner = new WaWi.Geschäftspartner.Ansprechpartner.AnsprechpartnerPicker();
+			tpDurchführen = new TabPage(Sprachtools.Translate("Durchführen"));
+			buDurchführen = new ZephirButton();
 
 			ucSuchPanel.Dock = DockStyle.Left;
 			ucSuchPanel.Width = 360;
@@ -62,14 +80,43 @@ namespace AktionenModul
 			cbAnsprechpartner.Text = Sprachtools.Translate("an die Ansprechpartner");
 			cbAnsprechpartner.Location = new Point(120, 80);
 			cbAnsprechpartner.Size = new Size(300, 20);
-			Label laBemerkungen = new Label { Text = Sprachtools.Translate("Bemerkungen"), Location = new Point(16, 112), Size = new Size(100, 20) };
+			Label laVorlage = new Label { Text = Sprachtools.Translate("Vorlage"), Location = new Point(16, 115), Size = new Size(100, 20) };
+			cobVorlage.DropDownStyle = ComboBoxStyle.DropDownList;
+			cobVorlage.Location = new Point(120, 112);
+			cobVorlage.Size = new Size(300, 23);
+			cobVorlage.Laden("aName", "VorlageID", "vorlagen");
+			Label laBericht = new Label { Text = Sprachtools.Translate("Bericht"), Location = new Point(16, 147), Size = new Size(100, 20) };
+			ucBericht.Location = new Point(120, 144);
+			ucBericht.Size = new Size(320, 21);
+			ucBericht.Modul = Modul.Geschäftspartner;
+			Label laKunde = new Label { Text = Sprachtools.Translate("Kunde"), Location = new Point(16, 179), Size = new Size(100, 20) };
+			ucKunde.Location = new Point(120, 176);
+			ucKunde.Size = new Size(400, 21);
+			Label laAnsp = new Label { Text = Sprachtools.Translate("Ansprechpartner"), Location = new Point(16, 211), Size = new Size(100, 20) };
+			ucAnsprechpartner.Location = new Point(120, 208);
+			ucAnsprechpartner.Size = new Size(400, 21);
+			Label laBemerkungen = new Label { Text = Sprachtools.Translate("Bemerkungen"), Location = new Point(16, 240), Size = new Size(100, 20) };
 			tbBemerkungen.Multiline = true;
-			tbBemerkungen.Location = new Point(120, 112);
-			tbBemerkungen.Size = new Size(300, 120);
-			tpAllgemein.Controls.AddRange(new Control[] { laBezeichnung, tbBezeichnung, laTyp, cobTyp, cbAnsprechpartner, laBemerkungen, tbBemerkungen });
+			tbBemerkungen.Location = new Point(120, 240);
+			tbBemerkungen.Size = new Size(300, 100);
+			tpAllgemein.Controls.AddRange(new Control[] { laBezeichnung, tbBezeichnung, laTyp, cobTyp, cbAnsprechpartner, laVorlage, cobVorlage,
+				laBericht, ucBericht, laKunde, ucKunde, laAnsp, ucAnsprechpartner, laBemerkungen, tbBemerkungen });
+
+			// Die Angaben zum Durchführen gehören nicht zur Aktion: einfache Textfelder, die der Editiermodus nicht sperrt.
+			tbBetreff = DurchführenFeld("Betreff", 16, 20);
+			tbIhrZeichen = DurchführenFeld("Ihr Zeichen", 48, 20);
+			tbUnserZeichen = DurchführenFeld("Unser Zeichen", 80, 20);
+			tbAnhänge = DurchführenFeld("Anhänge", 112, 20);
+			tbNachricht = DurchführenFeld("Nachricht", 144, 120);
+			tbNachricht.Multiline = true;
+			buDurchführen.Text = Sprachtools.Translate("Durchführen");
+			buDurchführen.Location = new Point(120, 272);
+			buDurchführen.Size = new Size(120, 25);
+			tpDurchführen.Controls.Add(buDurchführen);
 
 			tcAktion.Dock = DockStyle.Fill;
 			tcAktion.TabPages.Add(tpAllgemein);
+			tcAktion.TabPages.Add(tpDurchführen);
 
 			Text = Sprachtools.Translate("Aktionen");
 			ClientSize = new Size(820, 460);
@@ -78,7 +125,42 @@ namespace AktionenModul
 			tcAktion.BringToFront();
 		}
 
+		private TextBox DurchführenFeld(string text, int y, int höhe)
+		{
+			TextBox tb = new TextBox { Location = new Point(120, y), Size = new Size(400, höhe) };
+			tpDurchführen.Controls.Add(new Label { Text = Sprachtools.Translate(text), Location = new Point(16, y + 3), Size = new Size(100, 20) });
+			tpDurchführen.Controls.Add(tb);
+			return tb;
+		}
+
 		protected override IDatensatz Datensatz => aktAktion;
+
+		/// <summary>Durchführen geht nur mit einer gespeicherten Aktion außerhalb der Bearbeitung und dem Recht "Ändern".</summary>
+		protected override void UpdateButtons()
+		{
+			base.UpdateButtons();
+			if (buDurchführen != null)
+				buDurchführen.Enabled = !editiermodus && aktAktion != null && !aktAktion.IsNew && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
+		}
+
+		/// <summary>
+		/// Schreibt die Empfänger der Aktion an (Bericht, Kunde oder Ansprechpartner; mit "an die Ansprechpartner" deren
+		/// Ansprechpartner mit Post): per E-Mail oder als Brief aus der Vorlage.
+		/// </summary>
+		private void Durchführen()
+		{
+			if (aktAktion == null)
+				return;
+			try
+			{
+				aktAktion.Durchführen(aktAktion.Bericht, aktAktion.Kunde, aktAktion.AnspPartner, aktAktion.Aktionstyp, aktAktion.Vorlage,
+					tbBetreff.Text, tbIhrZeichen.Text, tbUnserZeichen.Text, tbAnhänge.Text, tbNachricht.Text, aktAktion.BAnsprechpartner);
+			}
+			catch (ApplicationException ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+		}
 
 		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView => ucSuchPanel.AktionenListView;
 
@@ -115,6 +197,11 @@ namespace AktionenModul
 				tbBezeichnung.Text = aktAktion.Bezeichnung;
 				cobTyp.SelectedItem = aktAktion.Aktionstyp;
 				cbAnsprechpartner.Checked = aktAktion.BAnsprechpartner;
+				cobVorlage.SelectedID = aktAktion.Vorlage != null ? aktAktion.Vorlage.ID : 0;
+				ucBericht.Bericht = aktAktion.Bericht;
+				ucKunde.KundenID = aktAktion.Kunde != null ? aktAktion.Kunde.ID : -1;
+				ucAnsprechpartner.Firma = ucKunde.Kunde;
+				ucAnsprechpartner.Ansprechpartner = aktAktion.AnspPartner;
 				tbBemerkungen.Text = aktAktion.Bemerkungen;
 			}
 			finally
@@ -155,6 +242,10 @@ namespace AktionenModul
 				aktAktion.Aktionstyp = cobTyp.SelectedItem as AktionsTyp;
 				aktAktion.BAnsprechpartner = cbAnsprechpartner.Checked;
 				aktAktion.Bemerkungen = tbBemerkungen.Text;
+				aktAktion.Vorlage = cobVorlage.SelectedID > 0 ? new WaWi.Postbuch.Vorlage(WindowsControlLibrary.Benutzerverwaltung.User.Current, cobVorlage.SelectedID) : null;
+				aktAktion.Bericht = ucBericht.Bericht;
+				aktAktion.Kunde = ucKunde.Kunde;
+				aktAktion.AnspPartner = ucAnsprechpartner.Ansprechpartner;
 				aktAktion.Save();
 				aktAktion.LeaveEditmode();
 			}

@@ -7335,6 +7335,8 @@ CREATE TABLE IF NOT EXISTS stklst_positionen (
 	eEinheitModus INT DEFAULT 0,
 	PRIMARY KEY (Stklst_PosID)
 );
+-- the unit of a bill-of-materials line as the serial search (SerialSuchGenerator) lists it, a customizing column of the first commit's client
+ALTER TABLE stklst_positionen ADD COLUMN IF NOT EXISTS cstm_aEinheit VARCHAR(255) DEFAULT '';
 
 CREATE TABLE IF NOT EXISTS stklst_posobj (
 	ObjID INT NOT NULL AUTO_INCREMENT,

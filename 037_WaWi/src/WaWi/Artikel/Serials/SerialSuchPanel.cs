@@ -182,8 +182,8 @@ namespace WaWi.Artikel.Serials
 
     #endregion
     /// <summary>
-    /// Sucharten in die Auswahl, alle Orte angehakt; isLoading hält die Ereignisse des Aufbaus von
-    /// einer Suche ab.
+    /// Sucharten in die Auswahl, alle Orte angehakt, kein Zeitraum; isLoading hält die Ereignisse
+    /// des Aufbaus von einer Suche ab.
     /// </summary>
     public SerialSuchPanel()
     {
@@ -199,6 +199,8 @@ namespace WaWi.Artikel.Serials
         this.cbAufträge.Checked = this.cbBestellungen.Checked = this.cbFertigungsaufträge.Checked = true;
         this.cbInventur.Checked = this.cbLager.Checked = this.cbStücklisten.Checked = true;
         this.laResults.Text = "";
+        this.dateVon.ZephirValue = null;
+        this.dateBis.ZephirValue = null;
       }
       this.isLoading = false;
     }
