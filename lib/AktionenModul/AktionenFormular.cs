@@ -87,14 +87,14 @@ namespace AktionenModul
 			cobVorlage.Laden("aName", "VorlageID", "vorlagen");
 			Label laBericht = new Label { Text = Sprachtools.Translate("Bericht"), Location = new Point(16, 147), Size = new Size(100, 20) };
 			ucBericht.Location = new Point(120, 144);
-			ucBericht.Size = new Size(320, 21);
+			ucBericht.Size = new Size(372, 21);
 			ucBericht.Modul = Modul.Geschäftspartner;
 			Label laKunde = new Label { Text = Sprachtools.Translate("Kunde"), Location = new Point(16, 179), Size = new Size(100, 20) };
 			ucKunde.Location = new Point(120, 176);
-			ucKunde.Size = new Size(400, 21);
+			ucKunde.Size = new Size(380, 21);
 			Label laAnsp = new Label { Text = Sprachtools.Translate("Ansprechpartner"), Location = new Point(16, 211), Size = new Size(100, 20) };
 			ucAnsprechpartner.Location = new Point(120, 208);
-			ucAnsprechpartner.Size = new Size(400, 21);
+			ucAnsprechpartner.Size = new Size(380, 21);
 			Label laBemerkungen = new Label { Text = Sprachtools.Translate("Bemerkungen"), Location = new Point(16, 240), Size = new Size(100, 20) };
 			tbBemerkungen.Multiline = true;
 			tbBemerkungen.Location = new Point(120, 240);
@@ -119,7 +119,7 @@ namespace AktionenModul
 			tcAktion.TabPages.Add(tpDurchführen);
 
 			Text = Sprachtools.Translate("Aktionen");
-			ClientSize = new Size(820, 460);
+			ClientSize = new Size(900, 460);
 			Controls.Add(tcAktion);
 			Controls.Add(ucSuchPanel);
 			tcAktion.BringToFront();

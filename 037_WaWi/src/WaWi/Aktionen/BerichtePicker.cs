@@ -121,12 +121,13 @@ namespace WaWi.Aktionen
 			this.tbNummer.BackColor = System.Drawing.Color.Beige;
 			this.tbNummer.Protected = true;
 			this.tbNummer.ReadOnly = true;
-			this.tbNummer.Size = new System.Drawing.Size(300, 21);
+			this.tbNummer.Size = new System.Drawing.Size(229, 21);
 			this.tbNummer.TabStop = false;
 			// 
 			// buSuchen
 			// 
-			this.buSuchen.Location = new System.Drawing.Point(350, 0);
+			// at the base picker's width (248): the button keeps to the right edge once the description is hidden
+			this.buSuchen.Location = new System.Drawing.Point(229, 0);
 			this.buSuchen.Size = new System.Drawing.Size(19, 21);
 			this.toolTip.SetToolTip(this.buSuchen, "Suchen - F3");
 			// 

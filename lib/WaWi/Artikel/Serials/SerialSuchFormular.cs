@@ -11,7 +11,7 @@ namespace WaWi.Artikel.Serials
 	/// <summary>
 	/// Lager > Serien-/Chargennummern: sucht Serien-, Chargen- und Zeichnungsnummern mit dem SerialSuchPanel
 	/// (Suchbegriff, Artikel, Lagerplatz, Zeitraum; in Lager, Inventuren, Bestellungen, Aufträgen, Stücklisten und
-	/// Fertigungsaufträgen); rechts zeigt das SerialAnzeigePanel das gewählte Lagerobjekt. Nach OK stehen die gewählten
+	/// Fertigungsaufträgen); "Erweitern" blendet rechts das SerialAnzeigePanel mit dem gewählten Lagerobjekt ein. Nach OK stehen die gewählten
 	/// Lagerobjekte in <see cref="LagereinzelObjektListe"/>, die Funde der anderen Orte in <see cref="SuchergebnisObjektListe"/>.
 	/// Das Kontextmenü der Liste druckt Etikett und Produktbogen (Printobjekt).
 	/// </summary>
@@ -119,10 +119,13 @@ namespace WaWi.Artikel.Serials
 			buOK.Enabled = ucSuchPanel.SerialListView.SelectedIndices.Count > 0;
 		}
 
-		/// <summary>Die erweiterte Suche (Knopf "Erweitern" des Suchpanels) blendet das Anzeigepanel aus und ein.</summary>
+		/// <summary>Nach "Erweitern" des Suchpanels: das Anzeigepanel rechts ein- (erweitert) oder ausblenden, das Fenster um seine Breite größer oder kleiner.</summary>
 		public void MinimizeDialog()
 		{
-			ucAnzeige.Visible = !ucSuchPanel.Extended;
+			if (ucAnzeige.Visible == ucSuchPanel.Extended)
+				return;
+			ucAnzeige.Visible = ucSuchPanel.Extended;
+			Width += ucAnzeige.Visible ? ucAnzeige.Width : -ucAnzeige.Width;
 		}
 
 		/// <summary>
@@ -185,9 +188,11 @@ namespace WaWi.Artikel.Serials
 			this.ucAnzeige.Dock = DockStyle.Right;
 			this.ucAnzeige.Name = "ucAnzeige";
 			this.ucAnzeige.TabIndex = 1;
+			this.ucAnzeige.Visible = false;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
 			this.AutoScaleMode = AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(1380, 560);
+			this.ClientSize = new System.Drawing.Size(850, 540);
+			this.MinimumSize = new System.Drawing.Size(700, 450);
 			this.Controls.Add(this.ucSuchPanel);
 			this.Controls.Add(this.ucAnzeige);
 			this.ucSuchPanel.BringToFront();

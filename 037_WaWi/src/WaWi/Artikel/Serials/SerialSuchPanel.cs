@@ -192,6 +192,15 @@ namespace WaWi.Artikel.Serials
       this.arraySuchOrte = new List<SerialSuchOrt>();
       this.vlvLagerobjekte.QueryItem += this.vlvLagerobjekte_QueryItem;
       this.vlvLagerobjekte.SelectedIndexChanged += this.lvSerials_SelectedIndexChanged;
+      // ein anderer Lagerplatz sucht wie ein anderer Artikel neu (derselbe, etwa beim Validieren, nicht)
+      int platzID = 0;
+      this.ucLager.AuswahlGeändert += (s, e) =>
+      {
+        int neu = this.ucLager.Lagerplatz != null ? this.ucLager.Lagerplatz.ID : 0;
+        if (neu == platzID) return;
+        platzID = neu;
+        this.ucArtikel_AuswahlGeändert(s, e);
+      };
       if (User.Current != null)
       {
         this.cobSuchort.Items.AddRange(SerialSuchArt.GetValues());
