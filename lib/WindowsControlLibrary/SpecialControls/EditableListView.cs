@@ -76,6 +76,21 @@ namespace WindowsControlLibrary.SpecialControls
 			get { return miNeu; }
 		}
 
+		/// <summary>
+		/// Die Menüpunkte "Bearbeiten" und "Löschen" des Kontextmenüs.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public MenuItem MiBearbeiten
+		{
+			get { return miBearbeiten; }
+		}
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public MenuItem MiLöschen
+		{
+			get { return miLöschen; }
+		}
+
 		[DefaultValue(ItemActivateAktion.Bearbeiten)]
 		public ItemActivateAktion ItemActivateAktion
 		{
@@ -308,6 +323,11 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			if (StateChanged != null)
 				StateChanged(this, e);
+		}
+
+		protected void OnStateChanged()
+		{
+			OnStateChanged(EventArgs.Empty);
 		}
 
 		protected virtual void OnUserSettingsLoading(EventArgs e)

@@ -611,6 +611,16 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			MaskenLaden();
 		}
 
+		/// <summary>
+		/// Takes the options of the calling overview (target/actual, reported data, already withdrawn).
+		/// </summary>
+		public void SetzeVorgabeParameter( bool Sollist, bool Bde, bool Entnommene )
+		{
+			cbIstSoll.Checked = Sollist;
+			cbBDE.Checked = Bde;
+			cbBereitsEntnommene.Checked = Entnommene;
+		}
+
 		private void cbAllerLager_CheckedChanged( object sender, EventArgs e )
 		{
 			if ( cbAllerLager.Checked )

@@ -177,7 +177,6 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 					? entnahmezuordnung.Eintrag.Date.ToShortDateString() + " " + entnahmezuordnung.Eintrag.Date.ToShortTimeString() : "";
                 lvi.SubItems[chSeriennr.Index].Text = entnahmezuordnung.Serial;
 				lvi.SubItems[chChargennr.Index].Text = entnahmezuordnung.Charge;
-				lvi.SubItems[chReststücknr.Index].Text = entnahmezuordnung.Reststücknummer;
 				lvi.Tag = entnahmezuordnung;
 				this.Items.Add(lvi);
 			}
@@ -235,14 +234,16 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 		private void MaterialEntnahmenListView_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			// The dialog books the chosen quantities through the order's slip itself on OK; the list then
+			// shows the withdrawals of the position as they stand.
 			using (MaterialEntnahmeDialog dlg = new MaterialEntnahmeDialog
-				(aktFertigungsauftrag, aktFertigungsauftragposition, aktMaterialZuordnung, AktEntnahmeVorschlag, bereitsGeplanteSollmenge, this.GesamtEntnahmeMenge))
+				(aktFertigungsauftrag, aktFertigungsauftragposition, aktMaterialZuordnung, AktEntnahmeVorschlag, bereitsGeplanteSollmenge))
 			{
-				dlg.SetzeVorgabeParameter(sollist, bde, entnommene, true);
+				dlg.SetzeVorgabeParameter(sollist, bde, entnommene);
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
-					EntnahmeEinlagerungZuo ezzuo = dlg.EntnahmeZuordnung;
-					this.ZuordnungEinfügen(ezzuo);
+					this.Empty();
+					this.FillListView(EntnahmeEinlagerungZuo.GetEntnommenesMaterial(aktFertigungsauftrag, aktMaterialZuordnung));
 				}
 			}
 			this.OnStateChanged();
@@ -259,9 +260,9 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			}
 			using (MaterialEntnahmeDialog dlg = new MaterialEntnahmeDialog
 				(aktFertigungsauftrag, aktFertigungsauftragposition, aktMaterialZuordnung, AktEntnahmeVorschlag
-				, this.GesamtEntnahmeMenge - entnahmezuordnung.Menge, bereitsGeplanteSollmenge, entnahmezuordnung))
+				, entnahmezuordnung, bereitsGeplanteSollmenge))
 			{
-				dlg.SetzeVorgabeParameter(sollist, bde, entnommene, false);
+				dlg.SetzeVorgabeParameter(sollist, bde, entnommene);
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					// The dialog is given the same object and changes it in place, so the row is

@@ -11,8 +11,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 	/// <summary>
 	/// Materialscheine (materialentnahmeschein): oben die Scheine mit ihrem Fertigungsauftrag, unten die
 	/// Materialpositionen des Auftrags des gewählten Scheins mit Soll- und entnommener Menge. Ein neuer
-	/// Schein wird zu einer Auftragsnummer angelegt (Nummer: die höchste bisherige plus eins, wie
-	/// Materialentnahmeschein sie vergibt). Die Korrektur (MaterialentnahmeKorrekturFormular) zeigt dieselben Scheine.
+	/// Schein wird zu einer Auftragsnummer über Materialentnahmeschein angelegt (Nummer: die höchste bisherige plus eins). Die Korrektur (MaterialentnahmeKorrekturFormular) zeigt dieselben Scheine.
 	/// </summary>
 	public partial class MaterialentnahmeFormular : Form
 	{
@@ -24,7 +23,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		private ListView lvMaterial;
 		private ZephirLabel laMeldung;
 		private ZephirTextBox tbMenge;
-		private ZephirButton buEntnehmen, buRückgabe;
+		private ZephirButton buEntnehmen, buRückgabe, buÜbersicht;
 
 		private readonly bool korrektur;
 		private int auftragFilter;
@@ -110,9 +109,15 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			buRückgabe.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
 			buRückgabe.Text = "Rückgabe";
 			buRückgabe.Click += (s, e) => Buchen(false);
+			buÜbersicht = new ZephirButton();
+			buÜbersicht.Location = new Point(348, 460);
+			buÜbersicht.Size = new Size(110, 24);
+			buÜbersicht.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			buÜbersicht.Text = "Entnahmen...";
+			buÜbersicht.Click += (s, e) => Übersicht();
 
 			ClientSize = new Size(792, 492);
-			Controls.AddRange(new Control[] { laAuftrag, tbAuftrag, buFiltern, buNeu, lvScheine, lvMaterial, laMeldung, tbMenge, buEntnehmen, buRückgabe });
+			Controls.AddRange(new Control[] { laAuftrag, tbAuftrag, buFiltern, buNeu, lvScheine, lvMaterial, laMeldung, tbMenge, buEntnehmen, buRückgabe, buÜbersicht });
 			Name = "MaterialentnahmeFormular";
 			Text = korrektur ? "Materialentnahme-Korrektur" : "Materialscheine";
 			ResumeLayout(false);
@@ -207,23 +212,36 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				laMeldung.Text = "Kein Fertigungsauftrag mit der Nummer " + AuftragNummer + ".";
 				return null;
 			}
-			int nummer = 0;
-			using (DataReaderEx rd = db.getResultReaderEx("SELECT aMaterialentnahmescheinnummer FROM materialentnahmeschein"))
-			{
-				while (rd.Read())
-				{
-					int akt;
-					if (int.TryParse(rd.GetString(0), out akt) && akt > nummer)
-						nummer = akt;
-				}
-			}
-			nummer++;
-			db.InsertValues_ID("materialentnahmeschein", new Parameter("aMaterialentnahmescheinnummer", nummer.ToString()),
-				new Parameter("AuftragID", Convert.ToInt32(id)), new Parameter("dateAngelegt", db.GetDateTime()),
-				new Parameter("Bearbeiter", Benutzerverwaltung.User.Current.ID));
-			laMeldung.Text = "Materialschein " + nummer + " angelegt.";
+			Materialentnahmeschein schein = new Materialentnahmeschein();
+			schein.Fertigungsauftrag = new Fertigungsauftrag(Convert.ToInt32(id));
+			schein.Save();
+			laMeldung.Text = "Materialschein " + schein.Materialentnahmescheinnummer + " angelegt.";
 			ScheineLaden();
-			return nummer.ToString();
+			return schein.Materialentnahmescheinnummer;
+		}
+
+		/// <summary>
+		/// Öffnet die Übersicht der Entnahmen der gewählten Materialposition (MaterialentnahmeHauptDialog): dort
+		/// wird eine neue Entnahme über den Materialentnahmedialog auf den Schein des Auftrags gebucht.
+		/// </summary>
+		public void Übersicht()
+		{
+			if (lvScheine.SelectedItems.Count != 1 || lvMaterial.SelectedItems.Count != 1)
+			{
+				laMeldung.Text = "Bitte Schein und Materialposition wählen.";
+				return;
+			}
+			int auftrag = (int)lvScheine.SelectedItems[0].Tag;
+			try
+			{
+				using (MaterialentnahmeHauptDialog dlg = new MaterialentnahmeHauptDialog(new Fertigungsauftrag(auftrag), (int)lvMaterial.SelectedItems[0].Tag, null))
+					dlg.ShowDialog(this);
+			}
+			catch (Exception ex)
+			{
+				laMeldung.Text = ex.Message;
+			}
+			MaterialLaden(auftrag);
 		}
 
 		/// <summary>
