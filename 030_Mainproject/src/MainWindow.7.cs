@@ -456,26 +456,13 @@ namespace Fenvito
         }
 
         /// <summary>
-        /// Logistik > Routen: enters a new route of the log book (table fahrzeugroute) in the route dialog.
+        /// Logistik > Routen: the routes of the log book (table fahrzeugroute), listed, entered and edited in the route dialog.
         /// </summary>
         private void miRouten_Click(object sender, EventArgs e)
         {
-            using (var dlg = new global::Logistik.Fahrtenbücher.EingabeDlg("", "", "", "", "", ""))
-            {
-                if (dlg.ShowDialog(this) != DialogResult.OK)
-                    return;
-
-                var route = new global::Logistik.Tools.Route(user);
-                route.aRoute = dlg.Route;
-                route.VonOrt = dlg.VonOrt;
-                route.VonPLZ = dlg.VonPLZ;
-                route.VonStrasse = dlg.VonStrasse;
-                route.NachOrt = dlg.NachOrt;
-                route.NachPLZ = dlg.NachPLZ;
-                route.NachStrasse = dlg.NachStrasse;
-                route.Entfernung = dlg.Entfernung;
-                route.Save();
-            }
+            if (!WindowsControlLibrary.Base.MdiHelper.BeginAddChild(typeof(global::Logistik.Fahrtenbücher.RoutenFormular)))
+                return;
+            WindowsControlLibrary.Base.MdiHelper.EndAddChild(new global::Logistik.Fahrtenbücher.RoutenFormular());
         }
     }
 }

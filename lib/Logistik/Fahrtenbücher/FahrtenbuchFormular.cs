@@ -19,7 +19,8 @@ namespace Logistik.Fahrtenbücher
 	/// Das Fahrtenbuch eines Fahrzeugs (Tabelle fahrtenbuch): oben das Fahrzeug, darunter seine Fahrten; eine neue Fahrt
 	/// beginnt am Ende der letzten (Ort und Kilometerstand), Speichern prüft sie (Fahrtenbuch.Save). Beim Wechsel des
 	/// Fahrzeugs werden fällige Erinnerungen gezeigt. Eine Fahrt kann einer Route (fahrzeugroute: sie setzt Von/Nach und
-	/// den Kilometerstand am Ende) und einer Reise (fahrtenbuchreise) angehören.
+	/// den Kilometerstand am Ende) und einer Reise (fahrtenbuchreise) angehören. "Auswertung" zeigt die Fahrten, die
+	/// die Auswertungsdialoge wählen.
 	/// </summary>
 	public class FahrtenbuchFormular : ZephirBaseForm2
 	{
@@ -55,6 +56,7 @@ namespace Logistik.Fahrtenbücher
 			InitializeComponent();
 			InitZephirBaseClass(null, tabControl, false);
 			Editiermodus(false);
+			toolStripBase?.Items.Add(new ToolStripButton(Sprachtools.Translate("Auswertung"), null, (s, e) => Auswerten()));
 			if (User.Current == null)
 				return;
 			foreach (IList zeile in User.Current.Datenbankverbindung.getmore(
@@ -174,8 +176,49 @@ namespace Logistik.Fahrtenbücher
 				GUITools.CheckandShowErinnerung(fahrzeugID);
 		}
 
-		/// <summary>Die Fahrten des gewählten Fahrzeugs, die neueste zuerst.</summary>
-		private void FahrtenLaden()
+		/// <summary>
+		/// Auswertung: AuswertungDlg wählt die Art; Fahrtenbuch und Kosten fragen Zeitraum und Filter (AuswertungsConfigDlg,
+		/// Kosten nur den Zeitraum), die Steuerbetrachtung Jahr und Monate (AuswertungSteuerDlg: die Fahrten mit privater
+		/// Nutzung). Die Liste zeigt danach die passenden Fahrten des Fahrzeugs.
+		/// </summary>
+		private void Auswerten()
+		{
+			if (fahrzeugID <= 0 || !Speicherabfrage())
+				return;
+			using (AuswertungDlg wahl = new AuswertungDlg())
+			{
+				if (wahl.ShowDialog(this) != DialogResult.OK)
+					return;
+				if (wahl.GewählterTyp == Auswertungstyp.Steuerbetrachtung)
+					using (AuswertungSteuerDlg dlg = new AuswertungSteuerDlg())
+					{
+						if (dlg.ShowDialog(this) == DialogResult.OK)
+							FahrtenLaden(f => f.Nutzungsid == NutzungsArt.Privat.ID && f.Abfahrt.Year == dlg.Jahr
+								&& f.Abfahrt.Month >= dlg.VonMonat && f.Abfahrt.Month <= dlg.BisMonat);
+					}
+				else
+					using (AuswertungsConfigDlg dlg = new AuswertungsConfigDlg(fahrzeugID, wahl.GewählterTyp))
+					{
+						if (dlg.ShowDialog(this) == DialogResult.OK)
+							FahrtenLaden(f => f.Abfahrt >= dlg.Von && f.Abfahrt <= dlg.Bis && (wahl.GewählterTyp == Auswertungstyp.Kosten || Passt(dlg, f)));
+					}
+			}
+		}
+
+		/// <summary>Die Filter der Fahrtenbuch-Auswertung: Nutzungsarten, Fahrer und Suchtext (in Bemerkung, Nutzung oder Start/Ziel).</summary>
+		public static bool Passt(AuswertungsConfigDlg Dlg, Fahrtenbuch Fahrt)
+		{
+			if (!(Dlg.ShowGeschäftlich && Fahrt.Nutzungsid == NutzungsArt.Geschäftlich.ID || Dlg.ShowPrivat && Fahrt.Nutzungsid == NutzungsArt.Privat.ID
+				|| Dlg.ShowWA && Fahrt.Nutzungsid == NutzungsArt.Wohnung.ID))
+				return false;
+			if (Dlg.Fahrer != null && Dlg.Fahrer.Name != Fahrt.Fahrername + ", " + Fahrt.Fahrervorname)
+				return false;
+			string text = Dlg.FilterInBemerkung ? Fahrt.Bemerkungen : Dlg.FilterInNutzung ? Fahrt.Nutzung : Fahrt.VonOrt + " " + Fahrt.NachOrt;
+			return !Dlg.IsTextFilter || (text ?? "").IndexOf(Dlg.TextFilter, StringComparison.CurrentCultureIgnoreCase) >= 0;
+		}
+
+		/// <summary>Die Fahrten des gewählten Fahrzeugs, die neueste zuerst (nur die, die passen, wenn ein Filter gegeben ist).</summary>
+		public void FahrtenLaden(Predicate<Fahrtenbuch> Passt = null)
 		{
 			lvFahrten.Items.Clear();
 			if (fahrzeugID <= 0)
@@ -184,6 +227,8 @@ namespace Logistik.Fahrtenbücher
 				new Parameter("fz", fahrzeugID)))
 			{
 				Fahrtenbuch fahrt = new Fahrtenbuch(User.Current, Convert.ToInt32(zeile[0]));
+				if (Passt != null && !Passt(fahrt))
+					continue;
 				ListViewItem item = new ListViewItem(new string[lvFahrten.Columns.Count]);
 				ZeileSetzen(item, fahrt);
 				lvFahrten.Items.Add(item);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using CallaTia;
 using DatabaseLibrary;
@@ -14,7 +15,9 @@ namespace Logistik.Reisen
 {
 	/// <summary>
 	/// Die Reisen des Fahrtenbuchs (Tabelle fahrtenbuchreise): links alle Reisen, rechts Nummer und Name der gewählten
-	/// und die Fahrten, die zu ihr gehören (fahrtenbuch.ReiseID).
+	/// und die Fahrten, die zu ihr gehören (fahrtenbuch.ReiseID), darunter ihre Etappen (fahrtenbuchreisezuordnung, ReiseFahrt):
+	/// im Bearbeiten wird eine Fahrt des Fahrtenbuchs als nächste Etappe übernommen (Orte, Entfernung, Nutzung, Route und
+	/// Fahrzeit) oder die gewählte Etappe entfernt.
 	/// </summary>
 	public class ReiseFormular : ZephirBaseForm2
 	{
@@ -22,7 +25,9 @@ namespace Logistik.Reisen
 		private TabControl tabControl;
 		private TabPage tpReise;
 		private ZephirTextBox tbNummer, tbName;
-		private ListView lvFahrten;
+		private ListView lvFahrten, lvEtappen;
+		private ComboBox cobFahrt;
+		private ZephirButton buEtappe, buEtappeEntfernen;
 		private Reise aktReise;
 
 		public ReiseFormular() : base(LizenzTyp.WaWi_Logistik, "A1")
@@ -66,13 +71,78 @@ namespace Logistik.Reisen
 			lvFahrten.FullRowSelect = true;
 			foreach (string spalte in new[] { "Abfahrt", "Ankunft", "Von", "Nach", "Entfernung" })
 				lvFahrten.Columns.Add(Sprachtools.Translate(spalte), 100);
-			lvFahrten.SetBounds(8, 66, 520, 300);
-			lvFahrten.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			tpReise.Controls.AddRange(new Control[] { laNummer, tbNummer, laName, tbName, lvFahrten });
+			lvFahrten.SetBounds(8, 66, 520, 150);
+			lvFahrten.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+			lvEtappen = new ListView();
+			lvEtappen.View = View.Details;
+			lvEtappen.FullRowSelect = true;
+			lvEtappen.HideSelection = false;
+			foreach (string spalte in new[] { "Etappe", "Von", "Nach", "Entfernung", "Route" })
+				lvEtappen.Columns.Add(Sprachtools.Translate(spalte), 100);
+			lvEtappen.SetBounds(8, 252, 520, 130);
+			lvEtappen.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			cobFahrt = new ComboBox();
+			cobFahrt.DropDownStyle = ComboBoxStyle.DropDownList;
+			cobFahrt.SetBounds(8, 224, 280, 20);
+			buEtappe = new ZephirButton();
+			buEtappe.Text = Sprachtools.Translate("Als Etappe");
+			buEtappe.SetBounds(296, 222, 110, 24);
+			buEtappe.Click += (s, e) => EtappeHinzufügen(cobFahrt.SelectedItem is KeyValuePair<int, string> fahrt ? fahrt.Key : 0);
+			buEtappeEntfernen = new ZephirButton();
+			buEtappeEntfernen.Text = Sprachtools.Translate("Etappe entfernen");
+			buEtappeEntfernen.SetBounds(412, 222, 116, 24);
+			buEtappeEntfernen.Click += (s, e) => EtappeEntfernen(lvEtappen.SelectedItems.Count == 1 ? (int)lvEtappen.SelectedItems[0].Tag : 0);
+			tpReise.Controls.AddRange(new Control[] { laNummer, tbNummer, laName, tbName, lvFahrten, cobFahrt, buEtappe, buEtappeEntfernen, lvEtappen });
 			Controls.Add(tabControl);
 			Controls.Add(lvReisen);
 			Text = Sprachtools.Translate("Reisen");
 			ClientSize = new System.Drawing.Size(880, 460);
+		}
+
+		public ListView Etappen => lvEtappen;
+
+		/// <summary>Die Etappen der Reise in ihrer Reihenfolge.</summary>
+		private void EtappenLaden()
+		{
+			lvEtappen.Items.Clear();
+			if (aktReise == null || aktReise.IsNew)
+				return;
+			foreach (IList zeile in User.Current.Datenbankverbindung.getmore("SELECT FahrtenbuchReiseZuordnungID, Sequence FROM fahrtenbuchreisezuordnung" +
+				" WHERE ReiseID=@reise ORDER BY Sequence", new Parameter("reise", aktReise.ID)))
+			{
+				ReiseFahrt etappe = new ReiseFahrt(aktReise, Convert.ToInt32(zeile[0]));
+				object route = etappe.RoutenID > 0 ? User.Current.Datenbankverbindung.getScalar("SELECT aRoute FROM fahrzeugroute WHERE FahrzeugRouteID=@id",
+					new Parameter("id", etappe.RoutenID)) : null;
+				lvEtappen.Items.Add(new ListViewItem(new[] { zeile[1].ToString(), etappe.AnschriftVon.Plz + " " + etappe.AnschriftVon.Ort,
+					etappe.AnschriftNach.Plz + " " + etappe.AnschriftNach.Ort, etappe.Entfernung.ToString("N1"), Convert.ToString(route) }) { Tag = etappe.ZuordnungID });
+			}
+		}
+
+		/// <summary>Übernimmt die Fahrt als letzte Etappe der Reise (nur im Bearbeiten einer gespeicherten Reise).</summary>
+		public bool EtappeHinzufügen(int FahrtenbuchID)
+		{
+			if (!editiermodus || aktReise == null || aktReise.IsNew || FahrtenbuchID <= 0)
+				return false;
+			DB_Connection db = User.Current.Datenbankverbindung;
+			int nächste = Convert.ToInt32(db.getScalar("SELECT COALESCE(MAX(Sequence),0)+1 FROM fahrtenbuchreisezuordnung WHERE ReiseID=@reise",
+				new Parameter("reise", aktReise.ID)));
+			db.nonquery("INSERT INTO fahrtenbuchreisezuordnung (ReiseID, AnschriftVonID, AnschriftNachID, NutzungsID, fpEntfernung, datetimeFahrtzeit," +
+				" aBemerkungen, Sequence, FahrzeugRouteID) SELECT @reise, AnschriftVonID, AnschriftNachID, NutzungsID, fpEntfernung," +
+				" ADDTIME('0001-01-01', TIMEDIFF(datetimeAnkunft, datetimeAbfahrt)), aBemerkungen, @seq, FahrzeugRouteID FROM fahrtenbuch WHERE FahrtenbuchID=@fahrt",
+				new Parameter("reise", aktReise.ID), new Parameter("seq", nächste), new Parameter("fahrt", FahrtenbuchID));
+			EtappenLaden();
+			return true;
+		}
+
+		/// <summary>Entfernt die Etappe (nur im Bearbeiten).</summary>
+		public bool EtappeEntfernen(int ZuordnungID)
+		{
+			if (!editiermodus || aktReise == null || ZuordnungID <= 0)
+				return false;
+			User.Current.Datenbankverbindung.nonquery("DELETE FROM fahrtenbuchreisezuordnung WHERE FahrtenbuchReiseZuordnungID=@id AND ReiseID=@reise",
+				new Parameter("id", ZuordnungID), new Parameter("reise", aktReise.ID));
+			EtappenLaden();
+			return true;
 		}
 
 		private void ReisenLaden()
@@ -82,6 +152,11 @@ namespace Logistik.Reisen
 				return;
 			foreach (IList zeile in User.Current.Datenbankverbindung.getmore("SELECT ReiseID, aNummer, aReiseName FROM fahrtenbuchreise ORDER BY aNummer"))
 				lvReisen.Items.Add(new ListViewItem(new[] { zeile[1].ToString(), zeile[2].ToString() }) { Tag = Convert.ToInt32(zeile[0]) });
+			cobFahrt.Items.Clear();
+			foreach (IList zeile in User.Current.Datenbankverbindung.getmore("SELECT FahrtenbuchID, datetimeAbfahrt, aVonOrt, aNachOrt, fpEntfernung" +
+				" FROM fahrtenbuch WHERE bStorniert=0 ORDER BY datetimeAbfahrt DESC"))
+				cobFahrt.Items.Add(new KeyValuePair<int, string>(Convert.ToInt32(zeile[0]), zeile[1] + " " + zeile[2] + " - " + zeile[3] + " (" + Convert.ToDecimal(zeile[4]).ToString("N1") + " km)"));
+			cobFahrt.DisplayMember = "Value";
 		}
 
 		private void lvReisen_SelectedIndexChanged(object sender, EventArgs e)
@@ -96,6 +171,7 @@ namespace Logistik.Reisen
 		protected override void MaskenLaden()
 		{
 			lvFahrten.Items.Clear();
+			EtappenLaden();
 			if (aktReise == null)
 				return;
 			tbNummer.Text = aktReise.Nummer;
