@@ -20,6 +20,7 @@ namespace Logistik.Fahrtenbücher
 
 		public RoutenFormular()
 		{
+			ClientSize = new Size(696, 348);
 			lvRouten = new ListView();
 			lvRouten.View = View.Details;
 			lvRouten.FullRowSelect = true;
@@ -35,7 +36,6 @@ namespace Logistik.Fahrtenbücher
 			buLöschen = Schaltfläche("Löschen", 2, (s, e) => Löschen());
 			Controls.AddRange(new Control[] { lvRouten, buNeu, buBearbeiten, buLöschen });
 			Text = Sprachtools.Translate("Routen");
-			ClientSize = new Size(696, 348);
 			RoutenLaden();
 		}
 
