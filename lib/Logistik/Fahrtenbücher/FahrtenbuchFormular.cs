@@ -183,7 +183,7 @@ namespace Logistik.Fahrtenbücher
 		/// </summary>
 		private void Auswerten()
 		{
-			if (fahrzeugID <= 0 || !Speicherabfrage())
+			if (!Speicherabfrage())
 				return;
 			using (AuswertungDlg wahl = new AuswertungDlg())
 			{
