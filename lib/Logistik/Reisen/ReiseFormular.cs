@@ -128,7 +128,7 @@ namespace Logistik.Reisen
 				new Parameter("reise", aktReise.ID)));
 			db.nonquery("INSERT INTO fahrtenbuchreisezuordnung (ReiseID, AnschriftVonID, AnschriftNachID, NutzungsID, fpEntfernung, datetimeFahrtzeit," +
 				" aBemerkungen, Sequence, FahrzeugRouteID) SELECT @reise, AnschriftVonID, AnschriftNachID, NutzungsID, fpEntfernung," +
-				" ADDTIME('0001-01-01', TIMEDIFF(datetimeAnkunft, datetimeAbfahrt)), aBemerkungen, @seq, FahrzeugRouteID FROM fahrtenbuch WHERE FahrtenbuchID=@fahrt",
+				" ADDTIME('0001-01-01 00:00:00', TIMEDIFF(datetimeAnkunft, datetimeAbfahrt)), aBemerkungen, @seq, FahrzeugRouteID FROM fahrtenbuch WHERE FahrtenbuchID=@fahrt",
 				new Parameter("reise", aktReise.ID), new Parameter("seq", nächste), new Parameter("fahrt", FahrtenbuchID));
 			EtappenLaden();
 			return true;

@@ -1,0 +1,153 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using Logistik.Fahrtenbücher;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>A client database of its own (material slips, log book, routes, journeys), made from the shipped schema.</summary>
+	public sealed class MaterialscheinFahrtenFixture : IDisposable
+	{
+		private readonly Datenbank datenbank = new Datenbank("zephir_matfahrt");
+
+		public MaterialscheinFahrtenFixture()
+		{
+			datenbank.Conn.InsertValues("user", new Parameter("aUserName", Datenbank.Benutzer), new Parameter("blobRollenRechte", Enumerable.Repeat((byte)0xFF, 256).ToArray()));
+			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Fahrten-Test"), new Parameter("SprachID", 1));
+			Anmelden();
+		}
+
+		public User User { get; private set; }
+
+		public DB_Connection Db => User.Datenbankverbindung;
+
+		public void Anmelden()
+		{
+			if (User == null || User.Current != User)
+				User = new User(datenbank.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
+		}
+
+		public void Dispose()
+		{
+			User.Datenbankverbindung.Close();
+			datenbank.Dispose();
+		}
+	}
+
+	public class MaterialscheinFahrtenTests : IClassFixture<MaterialscheinFahrtenFixture>
+	{
+		private readonly MaterialscheinFahrtenFixture mandant;
+
+		public MaterialscheinFahrtenTests(MaterialscheinFahrtenFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(Name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (f != null)
+					return (T)f.GetValue(Objekt);
+			}
+			throw new MissingFieldException(Name);
+		}
+
+		private object Wert(string Sql, params Parameter[] Werte) => mandant.Db.getScalar(Sql, Werte);
+
+		/// <summary>A saved trip of the vehicle from Ulm to Mannheim (addresses of its own), with usage, driver and remark.</summary>
+		private int Fahrt(int Fahrzeug, int Nutzung, string Fahrer, string Bemerkung, DateTime Abfahrt)
+		{
+			int von = mandant.Db.InsertValues_ID("anschrift", new Parameter("aOrt", "Ulm"), new Parameter("aPLZ", "89073"));
+			int nach = mandant.Db.InsertValues_ID("anschrift", new Parameter("aOrt", "Mannheim"), new Parameter("aPLZ", "68159"));
+			return mandant.Db.InsertValues_ID("fahrtenbuch", new Parameter("FahrzeugID", Fahrzeug), new Parameter("NutzungsID", Nutzung), new Parameter("aFahrerName", Fahrer),
+				new Parameter("aFahrerVorname", "Eva"), new Parameter("aBemerkungen", Bemerkung), new Parameter("AnschriftVonID", von), new Parameter("AnschriftNachID", nach),
+				new Parameter("aVonOrt", "Ulm"), new Parameter("aNachOrt", "Mannheim"), new Parameter("fpEntfernung", 160m),
+				new Parameter("datetimeAbfahrt", Abfahrt), new Parameter("datetimeAnkunft", Abfahrt.AddMinutes(95)));
+		}
+
+		// E8 Logistik > Routen: a route entered in the route dialog is saved and listed; opened again, its distance and
+		// destination are changed and the same row is updated.
+		[Fact]
+		public void RouteIsEnteredListedAndEdited()
+		{
+			using (RoutenFormular form = new RoutenFormular())
+			{
+				using (EingabeDlg dlg = new EingabeDlg("Stuttgart", "70173", "Industriestr. 5", "Mannheim", "68159", "Hafenweg 2"))
+				{
+					Feld<TextBox>(dlg, "tbRoute").Text = "Werk Nord";
+					Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(dlg, "tbEntfernung").Value = 133.5m;
+					form.Speichern(new Logistik.Tools.Route(mandant.User), dlg);
+				}
+				Assert.Equal(new[] { "Werk Nord", "70173", "Stuttgart", "68159", "Mannheim" }, form.Routen.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Take(5).Select(s => s.Text));
+				Logistik.Tools.Route route = new Logistik.Tools.Route(mandant.User, (int)form.Routen.Items[0].Tag);
+				using (EingabeDlg dlg = new EingabeDlg(route))
+				{
+					Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(dlg, "tbEntfernung").Value = 140m;
+					Feld<WindowsControlLibrary.AnschriftControls.AnschriftsFeld>(dlg, "ucAnschNach").tbOrt.Text = "Mannheim-Hafen";
+					form.Speichern(route, dlg);
+				}
+				Assert.Single(form.Routen.Items);
+			}
+			Assert.Equal(140m, Convert.ToDecimal(Wert("SELECT fpEntfernung FROM fahrzeugroute WHERE aRoute='Werk Nord' AND aNachOrt='Mannheim-Hafen' AND aVonStrasse='Industriestr. 5'")));
+		}
+
+		// E8 Fahrtenbuch > Auswertung: the log-book evaluation keeps the trips of the chosen usages, of the chosen driver
+		// and with the search text in the chosen field; the list then shows only the vehicle's trips that pass.
+		[Fact]
+		public void EvaluationKeepsTripsOfUsageDriverAndText()
+		{
+			Logistik.Fuhrpark.Fahrzeug fz = new Logistik.Fuhrpark.Fahrzeug(mandant.User) { Fahrzeugnr = "FZ-A", Marke = "Opel", Kennzeichen = "UL-A", AnfangsKm = 1000m };
+			fz.Save();
+			DateTime tag = new DateTime(2026, 3, 2, 8, 0, 0);
+			int messe = Fahrt(fz.ID, Logistik.Tools.NutzungsArt.Geschäftlich.ID, "Maier", "Messe", tag);
+			Fahrt(fz.ID, Logistik.Tools.NutzungsArt.Geschäftlich.ID, "Maier", "Kunde", tag.AddDays(1));
+			Fahrt(fz.ID, Logistik.Tools.NutzungsArt.Privat.ID, "Schulz", "Messe", tag.AddDays(2));
+			using (FahrtenbuchFormular form = new FahrtenbuchFormular())
+			using (AuswertungsConfigDlg dlg = new AuswertungsConfigDlg(fz.ID, Logistik.Tools.Auswertungstyp.Fahrtenbuch))
+			{
+				Feld<CheckBox>(dlg, "cbPrivat").Checked = false;
+				Feld<CheckBox>(dlg, "cbTextFilter").Checked = true;
+				Feld<TextBox>(dlg, "tbTextFilter").Text = "messe";
+				Feld<RadioButton>(dlg, "rbInfo").Checked = true;
+				dlg.GetType().GetMethod("AuswertungsConfigDlg_Closing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, new System.ComponentModel.CancelEventArgs() });
+				ComboBox fahrzeuge = Feld<ComboBox>(form, "cobFahrzeug");
+				fahrzeuge.SelectedItem = fahrzeuge.Items.Cast<object>().First(e => e.ToString().StartsWith("FZ-A"));
+				form.FahrtenLaden(f => FahrtenbuchFormular.Passt(dlg, f));
+				ListView liste = Feld<ListView>(form, "lvFahrten");
+				Assert.Equal(new[] { messe }, liste.Items.Cast<ListViewItem>().Select(i => (int)i.Tag));
+				form.FahrtenLaden();
+				Assert.Equal(3, liste.Items.Count);
+			}
+		}
+
+		// E8 Logistik > Reisen: in editing, a log-book trip becomes the journey's next leg (its places, distance and
+		// driving time); a leg is dropped again; outside editing nothing is added.
+		[Fact]
+		public void JourneyTakesTripsAsLegsOnlyWhileEdited()
+		{
+			int fahrt = Fahrt(0, Logistik.Tools.NutzungsArt.Geschäftlich.ID, "Maier", "", new DateTime(2026, 4, 1, 9, 0, 0));
+			Logistik.Reisen.Reise reise = new Logistik.Reisen.Reise(mandant.User) { Nummer = "R-9", ReiseName = "Hafen" };
+			reise.Save();
+			using (Logistik.Reisen.ReiseFormular form = new Logistik.Reisen.ReiseFormular())
+			{
+				form.Show();
+				ListView reisen = Feld<ListView>(form, "lvReisen");
+				reisen.Items.Cast<ListViewItem>().First(i => (int)i.Tag == reise.ID).Selected = true;
+				Assert.False(form.EtappeHinzufügen(fahrt));
+				typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod("Editiermodus", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null).Invoke(form, new object[] { true });
+				Assert.True(form.EtappeHinzufügen(fahrt));
+				Assert.True(form.EtappeHinzufügen(fahrt));
+				Assert.True(form.EtappeEntfernen((int)form.Etappen.Items[0].Tag));
+				Assert.Equal(new[] { "2", "89073 Ulm", "68159 Mannheim" }, form.Etappen.Items.Cast<ListViewItem>().Single().SubItems.Cast<ListViewItem.ListViewSubItem>().Take(3).Select(s => s.Text));
+			}
+			Assert.Equal("01:35:00", Convert.ToString(Wert("SELECT TIME(datetimeFahrtzeit) FROM fahrtenbuchreisezuordnung WHERE ReiseID=@r AND fpEntfernung=160", new Parameter("r", reise.ID))));
+		}
+	}
+}
