@@ -21,6 +21,7 @@ namespace Tests
 		public ProduktionJobsFixture()
 		{
 			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"));
+			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "PPS-Test"), new Parameter("SprachID", 1));
 			Anmelden();
 		}
 
@@ -156,7 +157,7 @@ namespace Tests
 		[Fact]
 		public void MaterialSlipIsMadeForAnOrderAndShowsItsMaterial()
 		{
-			int auftrag = mandant.Auftrag("FA-M1", Eingesteuert);
+			int auftrag = mandant.Auftrag("4711", Eingesteuert);
 			int material = mandant.Position(auftrag, "30", 6, 12m, 0m, 0m);
 			mandant.Position(auftrag, "10", 1, 100m, 0m, 0m);
 			mandant.Db.nonquery("UPDATE fertigungsauftragsposition SET fpEntnahme=4 WHERE PositionID=@id", new Parameter("id", material));
@@ -164,11 +165,11 @@ namespace Tests
 
 			using (MaterialentnahmeFormular form = new MaterialentnahmeFormular())
 			{
-				Assert.Equal("42", form.NeuerSchein("FA-M1"));
+				Assert.Equal("42", form.NeuerSchein("4711"));
 				Assert.Null(form.NeuerSchein("FA-GIBTESNICHT"));
 				form.Filtern(auftrag);
 				Assert.Equal(1, form.Scheine.Items.Count);
-				Assert.Equal("FA-M1", form.Scheine.Items[0].SubItems[1].Text);
+				Assert.Equal("4711", form.Scheine.Items[0].SubItems[1].Text);
 				form.MaterialLaden(auftrag);
 				Assert.Equal(1, form.Material.Items.Count);
 				Assert.Equal("8", form.Material.Items[0].SubItems[4].Text);
