@@ -72,6 +72,79 @@ namespace Tests
 				new Parameter("datetimeAbfahrt", Abfahrt), new Parameter("datetimeAnkunft", Abfahrt.AddMinutes(95)));
 		}
 
+		// E2 Produktion > Fertigung > Materialscheine: a slip is made for an order of a routing with material (through
+		// Materialentnahmeschein, once); "Entnahmen..." opens the overview of the chosen material position with its
+		// article, nothing planned yet; planning the position proposes its withdrawal.
+		[Fact]
+		public void SlipIsMadeAndItsMaterialOverviewOpens()
+		{
+			DB_Connection db = mandant.Db;
+			db.InsertValues("ppseinheit", new Parameter("EinheitID", 1), new Parameter("KategorieID", 1), new Parameter("fpFaktor", 1m), new Parameter("bDefault", true), new Parameter("aBez", "Stück"));
+			db.InsertValues("ppseinheit", new Parameter("EinheitID", 11), new Parameter("KategorieID", 2), new Parameter("fpFaktor", 1m), new Parameter("bDefault", true), new Parameter("aBez", "Minute"));
+			WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
+			db.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", db.InsertValues_ID("anschrift", new Parameter("aOrt", "Ulm"))), new Parameter("aNummer", "1"), new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
+			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Regal"),
+				new Parameter("bDefault", true), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Normal.ID));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1), new Parameter("Nummer", 1), new Parameter("bDefault", true));
+			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 2), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "2"), new Parameter("aBez", "Konsignation"),
+				new Parameter("bDefault", true), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Lieferantenkonsignationslager.ID));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 2), new Parameter("LagerbereichID", 2), new Parameter("LagerortID", 1), new Parameter("Nummer", 2), new Parameter("bDefault", true));
+			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			db.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1));
+			int tech = db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "T-1"), new Parameter("aBezeichnung", "Gehäuse"), new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
+			int ekf = db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1), new Parameter("EkEinheitID", 1));
+			db.InsertValues("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Gehäuse"), new Parameter("EKFaktorID", ekf))),
+				new Parameter("aArtikelNummer", "T-1"), new Parameter("TechnologieID", tech));
+			int blech = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Blech"), new Parameter("EKFaktorID", ekf), new Parameter("fpFaktorVKzuPPS", 1m),
+				new Parameter("bBestandfuehrung", true))), new Parameter("aArtikelNummer", "M-1"));
+			int ag = db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-1"), new Parameter("aBezeichnung", "Biegen"), new Parameter("bEigenleistbar", 1),
+				new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 1), new Parameter("fpDurchschnittDauerWE", 11));
+			db.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", ag), new Parameter("fpRuestzeitWE", 11), new Parameter("fpDurchlaufzeitWE", 11), new Parameter("fpDurchlaufzeitMaschWE", 11),
+				new Parameter("fpTransportzeitWE", 11), new Parameter("fpLiegezeitWE", 11));
+			int pos = db.InsertValues_ID("techposition", new Parameter("TechnologieID", tech), new Parameter("KomponentID", ag), new Parameter("PosNummer", 10), new Parameter("bCanEigen", 1));
+			db.InsertValues("techposmatzuordnung", new Parameter("OberTechnologieID", tech), new Parameter("TechnologieID", DBNull.Value), new Parameter("TechPosID", pos), new Parameter("VariantenID", blech),
+				new Parameter("fpMengeVar", 2), new Parameter("fpMengeVarWE", 1), new Parameter("fpMengeFixWE", 1), new Parameter("fpLieferzeitWE", 11), new Parameter("fpEntnommenWE", 1), new Parameter("bLagerentnahme", true));
+			db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", blech), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 10m));
+			db.InsertValues("lagervariante", new Parameter("VariantenID", blech), new Parameter("LagerplatzID", 1), new Parameter("fpBestand", 10m));
+			int jahr = db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(DateTime.Today.Year, 1, 1)), new Parameter("dateEnde", new DateTime(DateTime.Today.Year, 12, 31)));
+			db.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID), new Parameter("GeschaeftsJahrID", jahr), new Parameter("Nachkomma", 2));
+			foreach (Type t in new[] { typeof(FiBuModul.FiBuEinrichtung.FiBuParameter), typeof(FiBuModul.Buchungsperiode.BuchungPeriode), typeof(FiBuModul.Steuerschlüssel.Steuerschlüssel) })
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			PPS.Fertigungsaufträge.Fertigungsauftrag auftrag = new PPS.Fertigungsaufträge.Fertigungsauftrag();
+			auftrag.Bearbeiter = mandant.User;
+			auftrag.Sollmenge = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(5m, WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(1));
+			auftrag.Zusatzmenge = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0m, WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(1));
+			auftrag.CreateFertigungsauftrag(new PPS.Planung.Technologien.Technologie(tech), false, false, false);
+			auftrag.Save();
+			auftrag.LeaveEditmode();
+			db.nonquery("UPDATE fertigungsauftragsposition SET fpSollmenge=IF(eTyp=@t, 10, 5) WHERE AuftragID=@a", new Parameter("t", WindowsControlLibrary.Interfaces.FAPositionsTyp.Material.ID), new Parameter("a", auftrag.ID));
+			db.nonquery("UPDATE techposmatzuordnung SET LagerplatzID=1");
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular form = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular())
+			{
+				form.Show();
+				string schein = form.NeuerSchein(Convert.ToString(db.getScalar("SELECT aAuftragNummer FROM fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", auftrag.ID))));
+				Assert.Equal("1", schein);
+				form.Scheine.Items[0].Selected = true;
+				form.Material.Items[0].Selected = true;
+				using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeHauptDialog dlg = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeHauptDialog(
+					new PPS.Fertigungsaufträge.Fertigungsauftrag(auftrag.ID), (int)form.Material.Items[0].Tag, null))
+				{
+					dlg.Show();
+					Assert.Equal("M-1", Feld<TextBox>(dlg, "tbArtikelnummer").Text);
+					Assert.False(Feld<Button>(dlg, "buOK").Enabled);
+				}
+			}
+			Assert.Equal(1, Convert.ToInt32(Wert("SELECT COUNT(*) FROM materialentnahmeschein WHERE AuftragID=@a AND Bearbeiter=@u", new Parameter("a", auftrag.ID), new Parameter("u", mandant.User.ID))));
+			// planning the position for a withdrawal finds its routing material (an order position type compared with a
+			// routing position type by ID) and proposes the target quantity from the routing's store
+			PPS.Fertigungsaufträge.Fertigungsauftrag geplant = new PPS.Fertigungsaufträge.Fertigungsauftrag(auftrag.ID);
+			Assert.True(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.AutoDispo.Disponieren(geplant,
+				geplant.GetPosition(Convert.ToInt32(Wert("SELECT PositionID FROM fertigungsauftragsposition WHERE AuftragID=@a AND eTyp=@t", new Parameter("a", auftrag.ID), new Parameter("t", WindowsControlLibrary.Interfaces.FAPositionsTyp.Material.ID)))), null, true));
+			Assert.Equal(10m, Convert.ToDecimal(Wert("SELECT MAX(FPMENGE) FROM entnahmevorschlag WHERE VARID=@v", new Parameter("v", blech))));
+		}
+
 		// E8 Logistik > Routen: a route entered in the route dialog is saved and listed; opened again, its distance and
 		// destination are changed and the same row is updated.
 		[Fact]

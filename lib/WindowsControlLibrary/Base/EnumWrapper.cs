@@ -98,7 +98,7 @@ namespace WindowsControlLibrary.Base
 			EnumWrapper other = obj as EnumWrapper;
 			if (ReferenceEquals(other, null))
 				return false;
-			return other.GetType() == GetType() && other.id == id;
+			return other.id == id;
 		}
 
 		public override int GetHashCode()
