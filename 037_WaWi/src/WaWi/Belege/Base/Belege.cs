@@ -1534,7 +1534,7 @@ namespace WaWi.Belege.Base
                             WertEinheit Stckgewicht = WE.GetWertEinheit(Reader, "fpGewicht");
                             if (Stckgewicht != null)
                             {
-                                if (Stckgewicht.AktEinheit.ID != 0)
+                                if (Stckgewicht.AktEinheit != null && Stckgewicht.AktEinheit.ID != 0)
                                 {
                                     // On purchase documents the quantity is in purchase units, so
                                     // it is converted to stock units with the stock factor before

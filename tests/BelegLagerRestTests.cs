@@ -1,0 +1,63 @@
+using System;
+using DatabaseLibrary;
+using WaWi.Belege.Base;
+using WindowsControlLibrary.Belege;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Issue 34, the rest of C1: the transfer of a sales offer through the program's own transfer code.</summary>
+	public class BelegLagerRestTests : IClassFixture<WaWiJobsFixture>
+	{
+		private readonly WaWiJobsFixture mandant;
+
+		public BelegLagerRestTests(WaWiJobsFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		// C1 Verkauf > Verkaufsbelege > Überführen > Auftrag: the offer's article line (an article without weight unit)
+		// becomes the order's line, with its article, quantity and price, as the form's
+		// Überführung runs it (Belegüberführung.Komplettüberführung).
+		[Fact]
+		public void AngebotWirdAuftrag()
+		{
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT KontoVerbindlichkeiten FROM fibuparameter")) == 0)
+			{
+				int forderungen = mandant.Db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1400), new Parameter("aBezeichnung", "Forderungen"));
+				int verbindlichkeiten = mandant.Db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1600), new Parameter("aBezeichnung", "Verbindlichkeiten"));
+				mandant.Db.nonquery("UPDATE fibuparameter SET KontoForderungen=" + forderungen + ", KontoVerbindlichkeiten=" + verbindlichkeiten);
+				mandant.Anmelden();
+			}
+			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m));
+			int ba = mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "UE-1"), new Parameter("EKFaktorID", ekf), new Parameter("fpVKMenge", 1m));
+			int v = mandant.Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", ba), new Parameter("aArtikelNummer", "UE-1"), new Parameter("aBez", "Überführungsartikel"));
+			BelegBase angebot = Belege.BelegErzeugen(BelegTyp.Angebot);
+			angebot.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(mandant.Kunde);
+			angebot.Bearbeiter = mandant.User;
+			angebot.Save();
+			// the form inserts a line into the saved document and saves the line itself (InsertBelegPosition)
+			BasisArtikelPosition pos = new BasisArtikelPosition(angebot, PositionsTyp.Artikel);
+			pos.Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(v);
+			pos.Menge = 3m;
+			pos.EinzelPreis = 10m;
+			angebot.Positionen.Add(pos);
+			pos.Save();
+			angebot.Save();
+
+			BelegBase auftrag = new Belegüberführung().Komplettüberführung(null, angebot, BelegTyp.Auftrag, false, false, angebot.Belegcontroller, null);
+
+			Assert.NotNull(auftrag);
+			Assert.Equal((int)BelegTyp.Auftrag, Convert.ToInt32(mandant.Db.getScalar("SELECT BelegTyp FROM einkaufbeleg WHERE BelegID=" + auftrag.ID)));
+			using (IDataReaderEx dr = mandant.Db.getResultReaderEx("SELECT ArtikelID, fpMenge, fpEinzelpreis FROM bestellungartikelpositionen WHERE BestellungID=" + auftrag.ID))
+			{
+				Assert.True(dr.Read());
+				Assert.Equal(v, dr.GetInt32("ArtikelID"));
+				Assert.Equal(3m, dr.GetDecimal("fpMenge"));
+				Assert.Equal(10m, dr.GetDecimal("fpEinzelpreis"));
+				Assert.False(dr.Read());
+			}
+		}
+	}
+}
