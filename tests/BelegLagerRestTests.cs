@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 34, the rest of C1: the transfer of a sales offer through the program's own transfer code.</summary>
+	/// <summary>Issue 34, the rest of C1 and C3: the transfer of a sales offer through the program's own transfer code; the store's address and the area's type.</summary>
 	public class BelegLagerRestTests : IClassFixture<WaWiJobsFixture>
 	{
 		private readonly WaWiJobsFixture mandant;
@@ -58,6 +58,35 @@ namespace Tests
 				Assert.Equal(10m, dr.GetDecimal("fpEinzelpreis"));
 				Assert.False(dr.Read());
 			}
+		}
+
+		private static T Feld<T>(object ziel, string name)
+		{
+			return (T)ziel.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ziel);
+		}
+
+		// C3 Lager > Lager: the chosen store takes street, postcode and town (its anschrift row), the chosen area its type.
+		[Fact]
+		public void LagerNimmtAnschriftUndBereichTyp()
+		{
+			using (WaWi.Artikel.Lagerverwaltung.LagerFormular form = new WaWi.Artikel.Lagerverwaltung.LagerFormular())
+			{
+				System.Windows.Forms.TreeView baum = Feld<System.Windows.Forms.TreeView>(form, "tvLager");
+				baum.SelectedNode = baum.Nodes[0];
+				Feld<System.Windows.Forms.TextBox>(form, "tbStraße").Text = "Hafenstraße 5";
+				Feld<System.Windows.Forms.TextBox>(form, "tbPlz").Text = "76187";
+				Feld<System.Windows.Forms.TextBox>(form, "tbOrt").Text = "Karlsruhe";
+				form.Speichern();
+				baum.SelectedNode = baum.Nodes[0].Nodes[0];
+				Feld<System.Windows.Forms.ComboBox>(form, "cbTyp").SelectedItem = WaWi.Artikel.Lagerverwaltung.LagerTyp.Warenausgangslager;
+				form.Speichern();
+			}
+			using (IDataReaderEx dr = mandant.Db.getResultReaderEx("SELECT a.aStrasse, a.aPlz, a.aOrt FROM lagerort l JOIN anschrift a ON a.AnschriftID=l.AnschriftID WHERE l.LagerOrtID=1"))
+			{
+				Assert.True(dr.Read());
+				Assert.Equal(new[] { "Hafenstraße 5", "76187", "Karlsruhe" }, new[] { dr.GetString(0), dr.GetString(1), dr.GetString(2) });
+			}
+			Assert.Equal(WaWi.Artikel.Lagerverwaltung.LagerTyp.Warenausgangslager.ID, Convert.ToInt32(mandant.Db.getScalar("SELECT eTyp FROM lagerbereich WHERE LagerbereichID=1")));
 		}
 	}
 }

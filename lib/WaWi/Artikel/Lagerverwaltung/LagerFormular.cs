@@ -21,6 +21,9 @@ namespace WaWi.Artikel.Lagerverwaltung
 		private ZephirLabel laBezeichnung;
 		private ZephirTextBox tbBezeichnung;
 		private ZephirButton buSpeichern, buNeuesLager, buNeuerBereich, buNeuerPlatz, buLöschen;
+		// Anschrift des Lagers (Straße, PLZ, Ort) und Typ des Bereichs
+		private ZephirTextBox tbStraße, tbPlz, tbOrt;
+		private ComboBox cbTyp;
 
 		private readonly bool auswahl;
 		private readonly WaWi.Artikel.Artikelstamm.Artikel artikel;
@@ -80,6 +83,13 @@ namespace WaWi.Artikel.Lagerverwaltung
 			tbBezeichnung.Text = gewählt is Lager ? ((Lager)gewählt).Bezeichnung : gewählt is LagerBereich ? ((LagerBereich)gewählt).Bezeichnung
 				: gewählt is LagerPlatz ? ((LagerPlatz)gewählt).Bezeichnung : "";
 			tbBezeichnung.Enabled = buSpeichern.Enabled = buLöschen.Enabled = gewählt != null && !auswahl;
+			Lager lager = gewählt as Lager;
+			tbStraße.Text = lager == null ? "" : lager.Anschrift.Straße;
+			tbPlz.Text = lager == null ? "" : lager.Anschrift.Plz;
+			tbOrt.Text = lager == null ? "" : lager.Anschrift.Ort;
+			tbStraße.Enabled = tbPlz.Enabled = tbOrt.Enabled = lager != null && !auswahl;
+			cbTyp.SelectedItem = gewählt is LagerBereich ? ((LagerBereich)gewählt).LagerTyp : null;
+			cbTyp.Enabled = gewählt is LagerBereich && !auswahl;
 		}
 
 		/// <summary>Das Lager des gewählten Knotens (auch eines Bereichs oder Platzes).</summary>
@@ -94,7 +104,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 			}
 		}
 
-		/// <summary>Speichert die Bezeichnung des gewählten Lagers, Bereichs oder Platzes.</summary>
+		/// <summary>Speichert die Bezeichnung des gewählten Lagers (mit Anschrift), Bereichs (mit Typ) oder Platzes.</summary>
 		public void Speichern()
 		{
 			object gewählt = tvLager.SelectedNode == null ? null : tvLager.SelectedNode.Tag;
@@ -112,9 +122,19 @@ namespace WaWi.Artikel.Lagerverwaltung
 				{
 					LagerBereich bereich = gewählt as LagerBereich;
 					if (bereich != null)
-						lager.LagerBereiche.Find(b => b.ID == bereich.ID).Bezeichnung = tbBezeichnung.Text;
+					{
+						bereich = lager.LagerBereiche.Find(b => b.ID == bereich.ID);
+						bereich.Bezeichnung = tbBezeichnung.Text;
+						if (cbTyp.SelectedItem != null)
+							bereich.LagerTyp = (LagerTyp)cbTyp.SelectedItem;
+					}
 					else
+					{
 						lager.Bezeichnung = tbBezeichnung.Text;
+						lager.Anschrift.Straße = tbStraße.Text;
+						lager.Anschrift.Plz = tbPlz.Text;
+						lager.Anschrift.Ort = tbOrt.Text;
+					}
 					lager.Save();
 				}
 				finally
@@ -223,6 +243,15 @@ namespace WaWi.Artikel.Lagerverwaltung
 			this.buNeuerPlatz = Knopf("Neuer Platz", 244, buNeuerPlatz_Click);
 			this.buLöschen = Knopf("Löschen", 360, buLöschen_Click);
 			this.buLöschen.Enabled = false;
+			this.tbStraße = new ZephirTextBox { Name = "tbStraße", Enabled = false, Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
+			this.tbStraße.SetBounds(12, 357, 150, 23);
+			this.tbPlz = new ZephirTextBox { Name = "tbPlz", Enabled = false, Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
+			this.tbPlz.SetBounds(168, 357, 60, 23);
+			this.tbOrt = new ZephirTextBox { Name = "tbOrt", Enabled = false, Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
+			this.tbOrt.SetBounds(234, 357, 120, 23);
+			this.cbTyp = new ComboBox { Name = "cbTyp", Enabled = false, DropDownStyle = ComboBoxStyle.DropDownList, Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
+			this.cbTyp.SetBounds(360, 357, 112, 23);
+			this.cbTyp.Items.AddRange(LagerTyp.GetValues());
 			this.SuspendLayout();
 			this.tvLager.Location = new System.Drawing.Point(12, 12);
 			this.tvLager.Name = "tvLager";
@@ -248,6 +277,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 			this.buSpeichern.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			this.buSpeichern.Click += new EventHandler(this.buSpeichern_Click);
 			this.ClientSize = new System.Drawing.Size(484, 400);
+			this.Controls.AddRange(new Control[] { this.tbStraße, this.tbPlz, this.tbOrt, this.cbTyp });
 			this.Controls.Add(this.tvLager);
 			this.Controls.Add(this.laBezeichnung);
 			this.Controls.Add(this.tbBezeichnung);
