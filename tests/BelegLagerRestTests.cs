@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 34, the rest of C1 and C3: the transfer of a sales offer through the program's own transfer code; the store's address and the area's type.</summary>
+	/// <summary>Issue 34, the rest of C1 and C3: the transfer of a sales offer through the program's own transfer code; the store's address and the area's type; the invoice automation's print.</summary>
 	public class BelegLagerRestTests : IClassFixture<WaWiJobsFixture>
 	{
 		private readonly WaWiJobsFixture mandant;
@@ -87,6 +87,22 @@ namespace Tests
 				Assert.Equal(new[] { "Hafenstraße 5", "76187", "Karlsruhe" }, new[] { dr.GetString(0), dr.GetString(1), dr.GetString(2) });
 			}
 			Assert.Equal(WaWi.Artikel.Lagerverwaltung.LagerTyp.Warenausgangslager.ID, Convert.ToInt32(mandant.Db.getScalar("SELECT eTyp FROM lagerbereich WHERE LagerbereichID=1")));
+		}
+
+		// C14 Verkauf > Rechnungsautomation, "Rechnungen drucken": the made invoice goes to the program's document print
+		// (Belegdruck, quick print); a print that fails is named in the screen's history, the screen stays.
+		[Fact]
+		public void RechnungsautomationDrucktUndMeldetDenVerweigertenDruck()
+		{
+			BelegBase rechnung = Belege.BelegErzeugen(BelegTyp.Rechnung);
+			rechnung.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(mandant.Kunde);
+			rechnung.Bearbeiter = mandant.User;
+			rechnung.Save();
+			using (WaWi.Belege.Belegautomation.RechnungsautomationFormular form = new WaWi.Belege.Belegautomation.RechnungsautomationFormular(mandant.User))
+			{
+				form.GetType().GetMethod("Drucken", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { typeof(BelegBase) }, null).Invoke(form, new object[] { rechnung });
+				Assert.Contains("Rechnung " + rechnung.BelegNummer + " nicht gedruckt: ", form.Verlauf);
+			}
 		}
 	}
 }

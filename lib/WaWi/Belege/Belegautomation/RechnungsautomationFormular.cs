@@ -28,6 +28,7 @@ namespace WaWi.Belege.Belegautomation
 		private readonly Panel pnKnöpfe = new Panel { Dock = DockStyle.Bottom, Height = 34 };
 		private readonly Button buAktualisieren = new Button();
 		private readonly Button buErstellen = new Button();
+		private readonly CheckBox cbDrucken = new CheckBox();
 
 		public RechnungsautomationFormular(User User)
 			: base(User, CallaTia.LizenzTyp.WaWi, "11")
@@ -86,6 +87,11 @@ namespace WaWi.Belege.Belegautomation
 			buErstellen.Enabled = HatRecht(RoleAccess.New);
 			pnKnöpfe.Controls.Add(buAktualisieren);
 			pnKnöpfe.Controls.Add(buErstellen);
+			// der automatische Druck der ersten Belegautomation (AutoDruckAktiv): jede erstellte Rechnung wird gedruckt
+			cbDrucken.Text = Sprachtools.Translate("Rechnungen drucken");
+			cbDrucken.Location = new Point(294, 8);
+			cbDrucken.Width = 180;
+			pnKnöpfe.Controls.Add(cbDrucken);
 
 			Controls.Add(lvKunden);
 			Controls.Add(tbVerlauf);
@@ -124,7 +130,11 @@ namespace WaWi.Belege.Belegautomation
 				{
 					BelegBase rechnung = automation.RechnungErstellen(kundenID);
 					if (rechnung != null)
+					{
 						tbVerlauf.AppendText(Sprachtools.Translate("Rechnung") + " " + rechnung.BelegNummer + ": " + rechnung.Geschäftspartner + "\r\n");
+						if (cbDrucken.Checked)
+							Drucken(rechnung);
+					}
 				}
 				catch (Exception ex)
 				{
@@ -132,6 +142,20 @@ namespace WaWi.Belege.Belegautomation
 				}
 			}
 			Laden();
+		}
+
+		/// <summary>Druckt die Rechnung über den Belegdruck des Programms (Schnelldruck); ein verweigerter Druck steht im Verlauf.</summary>
+		private void Drucken(BelegBase Rechnung)
+		{
+			try
+			{
+				new Belegdruck().Drucken(this, Rechnung, true);
+				tbVerlauf.AppendText(Sprachtools.Translate("Rechnung") + " " + Rechnung.BelegNummer + " " + Sprachtools.Translate("gedruckt") + "\r\n");
+			}
+			catch (Exception ex)
+			{
+				tbVerlauf.AppendText(Sprachtools.Translate("Rechnung") + " " + Rechnung.BelegNummer + " " + Sprachtools.Translate("nicht gedruckt") + ": " + ex.Message + "\r\n");
+			}
 		}
 
 		private static void Ausführen(Action aktion)
