@@ -17,9 +17,9 @@ namespace Tests
 			mandant.Anmelden();
 		}
 
-		// C1 Verkauf > Verkaufsbelege > Überführen > Auftrag: the offer's article line (an article without weight unit)
-		// becomes the order's line, with its article, quantity and price, as the form's
-		// Überführung runs it (Belegüberführung.Komplettüberführung).
+		// C1 Verkauf > Verkaufsbelege > Überführen: the offer's article line (an article without weight unit)
+		// becomes the order's line, with its article, quantity and price, then the delivery note's and the invoice's
+		// (which plan through the helper store's default places), as the form's Überführung runs it (Belegüberführung.Komplettüberführung).
 		[Fact]
 		public void AngebotWirdAuftrag()
 		{
@@ -58,6 +58,24 @@ namespace Tests
 				Assert.Equal(10m, dr.GetDecimal("fpEinzelpreis"));
 				Assert.False(dr.Read());
 			}
+
+			// the helper store with the typed areas' default places, as the first client has it (erster_mandant.sql)
+			if (mandant.Db.getScalar("SELECT LagerOrtID FROM lagerort WHERE aNummer='0'") == null)
+			{
+				mandant.Db.InsertValues("lagerort", new Parameter("LagerOrtID", 2), new Parameter("AnschriftID", 1), new Parameter("aNummer", "0"), new Parameter("aBez", "Hilfslager"), new Parameter("eTyp", -1));
+				foreach (int[] bereich in new[] { new[] { 2, 1 }, new[] { 3, 2 }, new[] { 4, 3 }, new[] { 100, 4 }, new[] { 201, 6 }, new[] { 202, 7 }, new[] { 203, 8 } })
+				{
+					mandant.Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", bereich[0]), new Parameter("LagerOrtID", 2), new Parameter("aNummer", bereich[1].ToString()), new Parameter("eTyp", bereich[1]));
+					mandant.Db.InsertValues("lagerplatz", new Parameter("LagerplatzID", bereich[0]), new Parameter("LagerbereichID", bereich[0]), new Parameter("LagerortID", 2), new Parameter("Nummer", bereich[1]), new Parameter("bDefault", true));
+				}
+				mandant.Anmelden();
+			}
+			BelegBase lieferschein = new Belegüberführung().Komplettüberführung(null, auftrag, BelegTyp.Lieferschein, false, false, auftrag.Belegcontroller, null);
+			Assert.NotNull(lieferschein);
+			Assert.Equal(3m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpMenge FROM einkaufartikelpositionen WHERE BelegID=" + lieferschein.ID)));
+			BelegBase rechnung = new Belegüberführung().Komplettüberführung(null, lieferschein, BelegTyp.Rechnung, false, false, lieferschein.Belegcontroller, null);
+			Assert.NotNull(rechnung);
+			Assert.Equal(30m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpMenge*fpEinzelpreis FROM einkaufartikelpositionen WHERE BelegID=" + rechnung.ID)));
 		}
 
 		private static T Feld<T>(object ziel, string name)

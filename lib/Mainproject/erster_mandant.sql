@@ -7,7 +7,8 @@
 -- first screen: the client (mandant, its address, country with its federal states to choose from, and currency), the languages, the default profile,
 -- the general setup (zephireinrichtung), the one-row set-ups that the program only loads and updates (ID 1: wawieinrichtung,
 -- lagereinrichtung, dateveinrichtung, personaleinrichtung; row 0 of pmonatsabschluss and ujahresabschluss: first monthly
--- and yearly staff closing not yet set), the default warehouse as the program makes a new one (Hauptlager with its default
+-- and yearly staff closing not yet set), the helper store 1 (Lager.HilfslagerlagerortID) with the default place of each typed area that
+-- LagerManager.Get_LagerDefaultPlatz reads (IDs as the Lager constants), the default warehouse as the program makes a new one (Hauptlager with its default
 -- area and default place, the storage set-up's Standardlager), the six price lists (0..5) the storage masks name, the
 -- article presets (base article 1 in pieces, unit 32 of the program's standard units, with its variant and purchase factor, from which the article mask makes a new article), and the
 -- roots of the tree tables as their masks read them (company structure bereiche 0, which an AUTO_INCREMENT column only takes
@@ -63,10 +64,13 @@ INSERT INTO buchungsperiode (PeriodeID, aBezeichnung, Nummer, Monat, Jahr, eStat
 	(1, CONCAT('01/', YEAR(CURDATE())), 1, 1, YEAR(CURDATE()), 1, 1, 1, 0),
 	(2, CONCAT('02/', YEAR(CURDATE())), 2, 2, YEAR(CURDATE()), 2, 1, 1, 0);
 INSERT INTO wawieinrichtung (WaWiEinrichtungID) VALUES (1);
-INSERT INTO anschrift (AnschriftID, LandID) VALUES (2, 1);
-INSERT INTO lagerort (LagerOrtID, AnschriftID, aNummer, aBez, eTyp, angelegtAm) VALUES (1, 2, '1', 'Hauptlager', 1, NOW());
-INSERT INTO lagerbereich (LagerbereichID, LagerOrtID, aNummer, eTyp, bDefault) VALUES (1, 1, '0', 0, 1);
-INSERT INTO lagerplatz (LagerplatzID, LagerbereichID, LagerortID, Nummer, bDefault) VALUES (1, 1, 1, 1, 1);
+INSERT INTO anschrift (AnschriftID, LandID) VALUES (2, 1), (3, 1);
+INSERT INTO lagerort (LagerOrtID, AnschriftID, aNummer, aBez, eTyp, angelegtAm) VALUES (1, 2, '0', 'Hilfslager', -1, NOW()), (2, 3, '1', 'Hauptlager', 1, NOW());
+INSERT INTO lagerbereich (LagerbereichID, LagerOrtID, aNummer, aBez, eTyp, bDefault) VALUES (1, 2, '0', '', 0, 1),
+	(2, 1, '1', 'Wareneingangslager', 1, 0), (3, 1, '2', 'Inventurlager', 2, 0), (4, 1, '3', 'Warenausgangslager', 3, 0), (100, 1, '4', 'Reparaturlager', 4, 0),
+	(201, 1, '5', 'Kundenbeistelllager', 6, 0), (202, 1, '6', 'Lieferantenbeistelllager', 7, 0), (203, 1, '7', 'Lieferantenkonsignationslager', 8, 0);
+INSERT INTO lagerplatz (LagerplatzID, LagerbereichID, LagerortID, Nummer, bDefault) VALUES (1, 1, 2, 1, 1),
+	(2, 2, 1, 1, 1), (3, 3, 1, 2, 1), (4, 4, 1, 3, 1), (100, 100, 1, 4, 1), (201, 201, 1, 5, 1), (202, 202, 1, 6, 1), (203, 203, 1, 7, 1);
 INSERT INTO lagereinrichtung (LagerEinrichtungID, StandardlagerID) VALUES (1, 1);
 INSERT INTO dateveinrichtung (DatevEinrichtungID) VALUES (1);
 INSERT INTO personaleinrichtung (EinrichtungID) VALUES (1);

@@ -493,11 +493,15 @@ public partial class FolgeArtikelPosition
     {
       get
       {
+        if (steuerschlüssel != null)
+          return steuerschlüssel;
         this.BestellungsPosition.BelegAbhängigeWerteLaden(Beleg);
         return this.BestellungsPosition.Steuerschlüssel;
       }
       set
       {
+        steuerschlüssel = value;
+        stSchlID = value != null ? value.ID : 0;
       }
     }
 
