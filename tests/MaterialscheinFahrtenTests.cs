@@ -74,7 +74,7 @@ namespace Tests
 
 		// E2 Produktion > Fertigung > Materialscheine: a slip is made for an order of a routing with material (through
 		// Materialentnahmeschein, once); "Entnahmen..." opens the overview of the chosen material position with its
-		// article, nothing planned yet; planning the position proposes its withdrawal.
+		// article, nothing planned yet; planning the position proposes its withdrawal, which is then booked.
 		[Fact]
 		public void SlipIsMadeAndItsMaterialOverviewOpens()
 		{
@@ -89,6 +89,12 @@ namespace Tests
 			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 2), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "2"), new Parameter("aBez", "Konsignation"),
 				new Parameter("bDefault", true), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Lieferantenkonsignationslager.ID));
 			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 2), new Parameter("LagerbereichID", 2), new Parameter("LagerortID", 1), new Parameter("Nummer", 2), new Parameter("bDefault", true));
+			// the customer's and the supplier's provision store, which a withdrawal looks into (the first client's areas 201, 202)
+			foreach (int typ in new[] { WaWi.Artikel.Lagerverwaltung.LagerTyp.Kundenbeistelllager.ID, WaWi.Artikel.Lagerverwaltung.LagerTyp.Lieferantenbeistelllager.ID })
+			{
+				db.InsertValues("lagerbereich", new Parameter("LagerbereichID", typ), new Parameter("LagerOrtID", 1), new Parameter("aNummer", typ.ToString()), new Parameter("eTyp", typ));
+				db.InsertValues("lagerplatz", new Parameter("LagerplatzID", typ), new Parameter("LagerbereichID", typ), new Parameter("LagerortID", 1), new Parameter("Nummer", typ), new Parameter("bDefault", true));
+			}
 			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
 			db.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1));
 			int tech = db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "T-1"), new Parameter("aBezeichnung", "Gehäuse"), new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 1));
@@ -143,6 +149,24 @@ namespace Tests
 			Assert.True(PPS.Fertigungsaufträge.Disposition.Programmgesteuert.AutoDispo.Disponieren(geplant,
 				geplant.GetPosition(Convert.ToInt32(Wert("SELECT PositionID FROM fertigungsauftragsposition WHERE AuftragID=@a AND eTyp=@t", new Parameter("a", auftrag.ID), new Parameter("t", WindowsControlLibrary.Interfaces.FAPositionsTyp.Material.ID)))), null, true));
 			Assert.Equal(10m, Convert.ToDecimal(Wert("SELECT MAX(FPMENGE) FROM entnahmevorschlag WHERE VARID=@v", new Parameter("v", blech))));
+			// the overview's "Hinzufügen": 4 entered in the row of place 1 and OK books the withdrawal through the slip
+			PPS.Fertigungsaufträge.FertigungsauftragPosition material = geplant.GetPosition(Convert.ToInt32(Wert("SELECT PositionID FROM fertigungsauftragsposition WHERE AuftragID=@a AND eTyp=@t",
+				new Parameter("a", auftrag.ID), new Parameter("t", WindowsControlLibrary.Interfaces.FAPositionsTyp.Material.ID))));
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog dlg = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialEntnahmeDialog(geplant, material, material.TechPosMatzuordnung, null,
+				new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0m, material.SollMenge.AktEinheit)))
+			{
+				dlg.Show();
+				ListView bestand = Feld<PPS.Fertigungsaufträge.Lagerverwaltung.MaterialBewegungObjektMengenControl>(dlg, "ucBewegungsMengen").LVMaterialEntnahmeMengen;
+				bestand.Items[0].Selected = true;
+				bestand.GetType().GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bestand, new object[] { EventArgs.Empty });
+				Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(bestand, "ecBewegungsmenge").Wert = 4m;
+				bestand.GetType().GetMethod("ecBewegungsmengeValidieren", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bestand, null);
+				dlg.DialogResult = DialogResult.OK;
+				dlg.Close();
+			}
+			// 4 of the 10 on place 1 are split off and bound to the material position; 6 stay in stock
+			Assert.Equal(6m, Convert.ToDecimal(Wert("SELECT fpMenge FROM lagereinzelobjekte WHERE VariantenID=@v AND FapID IS NULL", new Parameter("v", blech))));
+			Assert.Equal(4m, Convert.ToDecimal(Wert("SELECT fpMenge FROM lagereinzelobjekte WHERE VariantenID=@v AND FapID=@p", new Parameter("v", blech), new Parameter("p", material.ID))));
 		}
 
 		// E8 Logistik > Routen: a route entered in the route dialog is saved and listed; opened again, its distance and

@@ -349,6 +349,9 @@ namespace WindowsControlLibrary.SpecialControls
 			bool zeigen = allowNew && !Protected;
 			if (zeigen)
 			{
+				// a cell for every column, as the lists read each row's cells by column
+				while (neuItem.SubItems.Count < Columns.Count)
+					neuItem.SubItems.Add("");
 				if (neuItem.ListView != this)
 				{
 					if (neuItem.ListView != null)
