@@ -98,10 +98,20 @@ namespace Tests
 			rechnung.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(mandant.Kunde);
 			rechnung.Bearbeiter = mandant.User;
 			rechnung.Save();
+			// one article line taken over from an order's line (einkaufartikelpositionen), as the automation's invoices hold
+			BelegBase auftrag = Belege.BelegErzeugen(BelegTyp.Auftrag);
+			auftrag.Geschäftspartner = rechnung.Geschäftspartner;
+			auftrag.Save();
+			int hauptposition = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", auftrag.ID), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel), new Parameter("aArtikelNummer", "DR-1"),
+				new Parameter("fpMenge", 3m), new Parameter("EKFaktorID", mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m))));
+			mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", rechnung.ID), new Parameter("BestellungArtikelPositionenID", hauptposition), new Parameter("fpMenge", 2m), new Parameter("fpEinzelpreis", 5m));
+			rechnung.LadePositionen();
 			using (WaWi.Belege.Belegautomation.RechnungsautomationFormular form = new WaWi.Belege.Belegautomation.RechnungsautomationFormular(mandant.User))
 			{
 				form.GetType().GetMethod("Drucken", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { typeof(BelegBase) }, null).Invoke(form, new object[] { rechnung });
-				Assert.Contains("Rechnung " + rechnung.BelegNummer + " nicht gedruckt: ", form.Verlauf);
+				// the line reaches the print table; the report kernel's signature check refuses the print
+				Assert.Equal(WindowsControlLibrary.Misc.Format.Menge(2m), mandant.Db.getScalar("SELECT fpMenge FROM druckbeleg"));
+				Assert.Contains("Rechnung " + rechnung.BelegNummer + " nicht gedruckt: The type initializer for 'FormularModul.KernelBase' threw an exception.", form.Verlauf);
 			}
 		}
 	}

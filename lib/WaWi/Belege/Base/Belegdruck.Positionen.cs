@@ -236,7 +236,7 @@ namespace WaWi.Belege.Base
 
 			// The copy keeps the sort from reordering beleg.Positionen itself. The position
 			// objects are shared, though, so later quantity changes still touch the document.
-			l_Positionen=(ArrayList) new ArrayList((ICollection)beleg.Positionen).Clone();
+			l_Positionen = new ArrayList(beleg.Positionen.ToCloneArray());
 			l_Positionen.Sort(Comparer<object>.Create((x, y) => IPositionsSorter.Compare((IPosition)x, (IPosition)y)));
 			try 
 			{

@@ -147,15 +147,21 @@ namespace WaWi.Belege.Belegautomation
 		/// <summary>Druckt die Rechnung über den Belegdruck des Programms (Schnelldruck); ein verweigerter Druck steht im Verlauf.</summary>
 		private void Drucken(BelegBase Rechnung)
 		{
+			// der Belegdruck meldet seine Fehler (auch den verweigerten Druck des Formularkerns) über ZephirEvents
+			// und kehrt zurück: die Meldungen werden gesammelt, ob gedruckt wurde sagt Belegdruck.Ausgedruckt
+			Belegdruck druck = new Belegdruck();
+			WindowsControlLibrary.Misc.ZephirEvents.BeginCacheEvents();
 			try
 			{
-				new Belegdruck().Drucken(this, Rechnung, true);
-				tbVerlauf.AppendText(Sprachtools.Translate("Rechnung") + " " + Rechnung.BelegNummer + " " + Sprachtools.Translate("gedruckt") + "\r\n");
+				druck.Drucken(this, Rechnung, true);
 			}
 			catch (Exception ex)
 			{
-				tbVerlauf.AppendText(Sprachtools.Translate("Rechnung") + " " + Rechnung.BelegNummer + " " + Sprachtools.Translate("nicht gedruckt") + ": " + ex.Message + "\r\n");
+				WindowsControlLibrary.Misc.ZephirEvents.Notification(ex);
 			}
+			string meldungen = WindowsControlLibrary.Misc.ZephirEvents.Messages.Trim();
+			WindowsControlLibrary.Misc.ZephirEvents.EndCacheEvents(this, false);
+			tbVerlauf.AppendText(Sprachtools.Translate("Rechnung") + " " + Rechnung.BelegNummer + " " + (druck.Ausgedruckt ? Sprachtools.Translate("gedruckt") : Sprachtools.Translate("nicht gedruckt") + ": " + meldungen) + "\r\n");
 		}
 
 		private static void Ausführen(Action aktion)
