@@ -76,6 +76,19 @@ namespace Tests
 			BelegBase rechnung = new Belegüberführung().Komplettüberführung(null, lieferschein, BelegTyp.Rechnung, false, false, lieferschein.Belegcontroller, null);
 			Assert.NotNull(rechnung);
 			Assert.Equal(30m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpMenge*fpEinzelpreis FROM einkaufartikelpositionen WHERE BelegID=" + rechnung.ID)));
+
+			// Verkauf > Verkaufsbelege lists the order (each row reads the search's export, payment, gross and representative columns)
+			using (WaWi.Belege.Verkauf.VerkaufsBelegeFormular liste = new WaWi.Belege.Verkauf.VerkaufsBelegeFormular())
+			{
+				liste.Show();
+				WaWi.Belege.BaseGUI.BelegeSuchPanelBase suche = Feld<WaWi.Belege.Verkauf.VerkaufBelegeSuchPanel>(liste, "ucSuchPanel");
+				for (int i = 0; i < 50 && suche.BestellungsListView.Items.Count == 0; i++)
+				{
+					System.Windows.Forms.Application.DoEvents();
+					System.Threading.Thread.Sleep(100);
+				}
+				Assert.Equal(auftrag.ID, (int)suche.BestellungsListView.Items[0].Tag);
+			}
 		}
 
 		private static T Feld<T>(object ziel, string name)

@@ -230,13 +230,16 @@ namespace WaWi.Belege.Allgemein
                     // condition below. The two conditions must stay in step.
                     if (belegTyp == BelegTypStatic.Angebot || belegTyp == 0)
                         leff += " anga.aBez as AngebotAblehnungsgrund, p.Chance, ";
-                    leff += string.Format(@"p.dateFaellig2,p.fpSteuerBetrag,p.bWareErhalten,p.bRechnungErhalten,p.bVorgangabgeschlossen,p.bLieferfertig,p.bLieferfertigIndirekt,p.bGebucht,p.BelegID,p.GeschaeftspartnerID,p.eTypSchluessel,p.AnspID from EinkaufBeleg p
+                    leff += string.Format(@"p.dateFaellig2,p.fpSteuerBetrag,p.bWareErhalten,p.bRechnungErhalten,p.bVorgangabgeschlossen,p.bLieferfertig,p.bLieferfertigIndirekt,p.bGebucht,p.BelegID,p.GeschaeftspartnerID,p.eTypSchluessel,p.AnspID,p.eUBLXMLExportstatus,p.bBezahlt,p.fpBezahlt,IF(p.eBruttoNetto=1,p.fpGesamtwert,p.fpGesamtwert+p.fpSteuerBetrag) AS BetragBrutto,v1.aName AS Vertreter1,v2.aName AS Vertreter2,concat(bt.aVName,' ',bt.aName) AS Betreuer from EinkaufBeleg p
 					
 					left join user pe on pe.UserID=p.BearbeiterID
 					left join Zahlungsbedingungen z on z.zbedID=p.zahlungsbedID
 					left join projekte pr on pr.ProjektID=p.DefaultProjektID
                     join anschrift an on an.AnschriftID=p.AnschriftID
-					left join vertraege v on v.hauptbelegID=p.BelegID ",
+					left join vertraege v on v.hauptbelegID=p.BelegID
+					left join vertreter v1 on v1.VertreterID=p.DefaultVertreterID1
+					left join vertreter v2 on v2.VertreterID=p.DefaultVertreterID2
+					left join personal bt on bt.PersID=p.BetreuerID ",
                                          belegTyp);
                     if (belegTyp == BelegTypStatic.Angebot || belegTyp == 0)
                         leff += " left join AngebotAblehnungsgrund anga on anga.AngebotAblehnungsgrundID=p.AngebotAblehnungsgrundID ";

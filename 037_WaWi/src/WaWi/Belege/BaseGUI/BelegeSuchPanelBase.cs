@@ -1301,12 +1301,15 @@ namespace WaWi.Belege.BaseGUI {
         /// <param name="e"></param>
         private void lvBelege_SelectedIndexChanged(object sender, EventArgs e) {
             if(BelegeListView.SelectedItems.Count == 0) {
+                // the entries are in the menu only after a click on a row; Mono's Remove refuses one that is not
+                if(menuItem0.Parent == lvBelege.contextMenu) {
                 lvBelege.contextMenu.MenuItems.Remove(menuItem0);
                 lvBelege.contextMenu.MenuItems.Remove(miExportXML);
                 lvBelege.contextMenu.MenuItems.Remove(menuItem1);
                 lvBelege.contextMenu.MenuItems.Remove(miAbschließen1);
                 lvBelege.contextMenu.MenuItems.Remove(miVorbelege1);
                 lvBelege.contextMenu.MenuItems.Remove(menuItem2);
+                }
                 return;
             }
             // The selected document becomes the start point used when switching to the orders tab.
@@ -1376,10 +1379,12 @@ namespace WaWi.Belege.BaseGUI {
         }
         private void lvBestellungen_SelectedIndexChanged(object sender, EventArgs e) {
             if(BestellungsListView.SelectedItems.Count == 0) {
+                if(menuItem3.Parent == lvBestellungen.contextMenu) {
                 lvBestellungen.contextMenu.MenuItems.Remove(menuItem3);
                 lvBestellungen.contextMenu.MenuItems.Remove(miAbschließen2);
                 lvBestellungen.contextMenu.MenuItems.Remove(miVorbelege2);
                 lvBestellungen.contextMenu.MenuItems.Remove(menuItem4);
+                }
                 // Without a selected order, the follow-up list is emptied instead of being
                 // queried.
                 lvFolgeBelege.Items.Clear();
@@ -1500,10 +1505,12 @@ namespace WaWi.Belege.BaseGUI {
         }
         private void lvPreisanfragen_SelectedIndexChanged(object sender, EventArgs e) {
             if(PreisanfrageListView.SelectedItems.Count == 0) {
+                if(menuItem5.Parent == lvPreisanfragen.contextMenu) {
                 lvPreisanfragen.contextMenu.MenuItems.Remove(menuItem5);
                 lvPreisanfragen.contextMenu.MenuItems.Remove(miAbschließen3);
                 lvPreisanfragen.contextMenu.MenuItems.Remove(miVorbelege3);
                 lvPreisanfragen.contextMenu.MenuItems.Remove(menuItem6);
+                }
                 return;
             }
             BestellungID = (int)PreisanfrageListView.SelectedItems[0].Tag;
