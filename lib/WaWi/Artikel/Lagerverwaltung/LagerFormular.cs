@@ -13,12 +13,15 @@ namespace WaWi.Artikel.Lagerverwaltung
 	/// lagerplatz). Als Auswahl (Lagerpicker) liefert OK den gewählten Bereich und Platz; sonst (Lager > Lager) legt
 	/// die Maske Lager, Bereiche und Plätze an (Lager, LagerBereich, LagerPlatz), benennt den gewählten Knoten um
 	/// und löscht ihn (die Prüfungen der Datenklassen: Standardlager, Hilfslager, verwendete Lager bleiben).
+	/// Links sucht das LagerSuchPanel Lager nach ihren Feldern oder einer Lagerplatznummer; der gewählte Treffer
+	/// wird im Baum gewählt.
 	/// </summary>
 	public class LagerFormular : ZephirDialog
 	{
 		private IContainer components = null;
 		private ZephirTreeView tvLager;
-		private ZephirLabel laBezeichnung;
+		private ZephirLabel laBezeichnung, laStraße, laPlzOrt, laTyp;
+		public LagerSuchPanel LagerSuchpanel;
 		private ZephirTextBox tbBezeichnung;
 		private ZephirButton buSpeichern, buNeuesLager, buNeuerBereich, buNeuerPlatz, buLöschen;
 		// Anschrift des Lagers (Straße, PLZ, Ort) und Typ des Bereichs
@@ -75,6 +78,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 				}
 			}
 			tvLager.ExpandAll();
+			LagerSuchpanel.SucheBeginnen();
 		}
 
 		private void tvLager_AfterSelect(object sender, TreeViewEventArgs e)
@@ -90,6 +94,41 @@ namespace WaWi.Artikel.Lagerverwaltung
 			tbStraße.Enabled = tbPlz.Enabled = tbOrt.Enabled = lager != null && !auswahl;
 			cbTyp.SelectedItem = gewählt is LagerBereich ? ((LagerBereich)gewählt).LagerTyp : null;
 			cbTyp.Enabled = gewählt is LagerBereich && !auswahl;
+		}
+
+		/// <summary>
+		/// Wählt im Baum das Lager des gewählten Treffers (nach einer Lagerplatzsuche den gefundenen Platz) und
+		/// zeigt seine Bereiche in der Bereichsliste der Suche.
+		/// </summary>
+		private void LagerSuchpanel_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			if (LagerSuchpanel.LagerListView.SelectedItems.Count == 0)
+				return;
+			int lagerID = (int)LagerSuchpanel.LagerListView.SelectedItems[0].Tag;
+			LagerSuchpanel.BereicheListView.Items.Clear();
+			foreach (TreeNode lagerKnoten in tvLager.Nodes)
+				if (((Lager)lagerKnoten.Tag).ID == lagerID)
+				{
+					tvLager.SelectedNode = lagerKnoten;
+					foreach (TreeNode bereichKnoten in lagerKnoten.Nodes)
+					{
+						LagerBereich bereich = (LagerBereich)bereichKnoten.Tag;
+						LagerSuchpanel.BereicheListView.Items.Add(new ListViewItem(new[] { bereich.Nummer, bereich.Bezeichnung, bereich.Bemerkung }) { Tag = bereich });
+						foreach (TreeNode platzKnoten in bereichKnoten.Nodes)
+							if (LagerSuchpanel.lagerplatzsuche && LagerSuchpanel.lpIDs.Contains(((LagerPlatz)platzKnoten.Tag).ID))
+								tvLager.SelectedNode = platzKnoten;
+					}
+				}
+		}
+
+		/// <summary>Wählt im Baum den in der Bereichsliste der Suche gewählten Bereich.</summary>
+		private void BereicheListView_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			if (LagerSuchpanel.BereicheListView.SelectedItems.Count == 1)
+				foreach (TreeNode lagerKnoten in tvLager.Nodes)
+					foreach (TreeNode bereichKnoten in lagerKnoten.Nodes)
+						if (((LagerBereich)bereichKnoten.Tag).ID == ((LagerBereich)LagerSuchpanel.BereicheListView.SelectedItems[0].Tag).ID)
+							tvLager.SelectedNode = bereichKnoten;
 		}
 
 		/// <summary>Das Lager des gewählten Knotens (auch eines Bereichs oder Platzes).</summary>
@@ -222,11 +261,18 @@ namespace WaWi.Artikel.Lagerverwaltung
 			base.Dispose(disposing);
 		}
 
+		private static ZephirLabel Beschriftung(string Text, int Y)
+		{
+			ZephirLabel l = new ZephirLabel { Text = Text, Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
+			l.SetBounds(12, Y + 3, 80, 15);
+			return l;
+		}
+
 		private static ZephirButton Knopf(string Text, int X, EventHandler Klick)
 		{
 			ZephirButton b = new ZephirButton();
 			b.Text = Sprachtools.Translate(Text);
-			b.SetBounds(X, 322, 110, 25);
+			b.SetBounds(X, 386, 110, 25);
 			b.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
 			b.Click += Klick;
 			return b;
@@ -244,14 +290,22 @@ namespace WaWi.Artikel.Lagerverwaltung
 			this.buLöschen = Knopf("Löschen", 360, buLöschen_Click);
 			this.buLöschen.Enabled = false;
 			this.tbStraße = new ZephirTextBox { Name = "tbStraße", Enabled = false, Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
-			this.tbStraße.SetBounds(12, 288, 150, 23);
+			this.tbStraße.SetBounds(98, 288, 280, 23);
 			this.tbPlz = new ZephirTextBox { Name = "tbPlz", Enabled = false, Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
-			this.tbPlz.SetBounds(168, 288, 60, 23);
+			this.tbPlz.SetBounds(98, 320, 60, 23);
 			this.tbOrt = new ZephirTextBox { Name = "tbOrt", Enabled = false, Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
-			this.tbOrt.SetBounds(234, 288, 120, 23);
+			this.tbOrt.SetBounds(164, 320, 214, 23);
 			this.cbTyp = new ComboBox { Name = "cbTyp", Enabled = false, DropDownStyle = ComboBoxStyle.DropDownList, Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
-			this.cbTyp.SetBounds(360, 288, 112, 23);
+			this.cbTyp.SetBounds(98, 352, 150, 23);
 			this.cbTyp.Items.AddRange(LagerTyp.GetValues());
+			this.laStraße = Beschriftung("Straße", 288);
+			this.laPlzOrt = Beschriftung("PLZ / Ort", 320);
+			this.laTyp = Beschriftung("Typ", 352);
+			this.LagerSuchpanel = new LagerSuchPanel { Name = "LagerSuchpanel", Dock = DockStyle.Left };
+			this.LagerSuchpanel.LagerListView.SelectedIndexChanged += new EventHandler(this.LagerSuchpanel_SelectedIndexChanged);
+			this.LagerSuchpanel.BereicheListView.SelectedIndexChanged += new EventHandler(this.BereicheListView_SelectedIndexChanged);
+			// die Maske rechts neben der Suche, in ihrer Entwurfsgröße, damit die Anker gelten
+			Panel maske = new Panel { Dock = DockStyle.Fill, Size = new System.Drawing.Size(484, 424) };
 			this.SuspendLayout();
 			this.tvLager.Location = new System.Drawing.Point(12, 12);
 			this.tvLager.Name = "tvLager";
@@ -276,13 +330,18 @@ namespace WaWi.Artikel.Lagerverwaltung
 			this.buSpeichern.Enabled = false;
 			this.buSpeichern.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			this.buSpeichern.Click += new EventHandler(this.buSpeichern_Click);
-			this.ClientSize = new System.Drawing.Size(484, 400);
-			this.Controls.AddRange(new Control[] { this.tbStraße, this.tbPlz, this.tbOrt, this.cbTyp });
-			this.Controls.Add(this.tvLager);
-			this.Controls.Add(this.laBezeichnung);
-			this.Controls.Add(this.tbBezeichnung);
-			this.Controls.Add(this.buSpeichern);
-			this.Controls.AddRange(new Control[] { this.buNeuesLager, this.buNeuerBereich, this.buNeuerPlatz, this.buLöschen });
+			this.ClientSize = new System.Drawing.Size(884, 544);
+			// kleiner (auch eine gemerkte Größe der Maske ohne Suche) verdeckte die Suche oder die Felder
+			this.MinimumSize = this.Size;
+			maske.Controls.AddRange(new Control[] { this.laStraße, this.tbStraße, this.laPlzOrt, this.tbPlz, this.tbOrt, this.laTyp, this.cbTyp });
+			maske.Controls.Add(this.tvLager);
+			maske.Controls.Add(this.laBezeichnung);
+			maske.Controls.Add(this.tbBezeichnung);
+			maske.Controls.Add(this.buSpeichern);
+			maske.Controls.AddRange(new Control[] { this.buNeuesLager, this.buNeuerBereich, this.buNeuerPlatz, this.buLöschen });
+			this.Controls.Add(maske);
+			this.Controls.Add(this.LagerSuchpanel);
+			maske.BringToFront();
 			this.Name = "LagerFormular";
 			this.Text = "Lager";
 			this.ResumeLayout(false);
