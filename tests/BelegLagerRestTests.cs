@@ -59,17 +59,6 @@ namespace Tests
 				Assert.False(dr.Read());
 			}
 
-			// the helper store with the typed areas' default places, as the first client has it (erster_mandant.sql)
-			if (mandant.Db.getScalar("SELECT LagerOrtID FROM lagerort WHERE aNummer='0'") == null)
-			{
-				mandant.Db.InsertValues("lagerort", new Parameter("LagerOrtID", 2), new Parameter("AnschriftID", 1), new Parameter("aNummer", "0"), new Parameter("aBez", "Hilfslager"), new Parameter("eTyp", -1));
-				foreach (int[] bereich in new[] { new[] { 2, 1 }, new[] { 3, 2 }, new[] { 4, 3 }, new[] { 100, 4 }, new[] { 201, 6 }, new[] { 202, 7 }, new[] { 203, 8 } })
-				{
-					mandant.Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", bereich[0]), new Parameter("LagerOrtID", 2), new Parameter("aNummer", bereich[1].ToString()), new Parameter("eTyp", bereich[1]));
-					mandant.Db.InsertValues("lagerplatz", new Parameter("LagerplatzID", bereich[0]), new Parameter("LagerbereichID", bereich[0]), new Parameter("LagerortID", 2), new Parameter("Nummer", bereich[1]), new Parameter("bDefault", true));
-				}
-				mandant.Anmelden();
-			}
 			BelegBase lieferschein = new Belegüberführung().Komplettüberführung(null, auftrag, BelegTyp.Lieferschein, false, false, auftrag.Belegcontroller, null);
 			Assert.NotNull(lieferschein);
 			Assert.Equal(3m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpMenge FROM einkaufartikelpositionen WHERE BelegID=" + lieferschein.ID)));
@@ -90,12 +79,12 @@ namespace Tests
 			using (WaWi.Artikel.Lagerverwaltung.LagerFormular form = new WaWi.Artikel.Lagerverwaltung.LagerFormular())
 			{
 				System.Windows.Forms.TreeView baum = Feld<System.Windows.Forms.TreeView>(form, "tvLager");
-				baum.SelectedNode = baum.Nodes[0];
+				baum.SelectedNode = baum.Nodes[1]; // 0 • Hilfslager, 1 • Hauptlager
 				Feld<System.Windows.Forms.TextBox>(form, "tbStraße").Text = "Hafenstraße 5";
 				Feld<System.Windows.Forms.TextBox>(form, "tbPlz").Text = "76187";
 				Feld<System.Windows.Forms.TextBox>(form, "tbOrt").Text = "Karlsruhe";
 				form.Speichern();
-				baum.SelectedNode = baum.Nodes[0].Nodes[0];
+				baum.SelectedNode = baum.Nodes[1].Nodes[0];
 				Feld<System.Windows.Forms.ComboBox>(form, "cbTyp").SelectedItem = WaWi.Artikel.Lagerverwaltung.LagerTyp.Warenausgangslager;
 				form.Speichern();
 			}

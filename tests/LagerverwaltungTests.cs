@@ -55,6 +55,10 @@ namespace Tests
 				nr++;
 			}
 			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", Platz));
+			// the helper store with the consignment area's default place the store search needs (erster_mandant.sql)
+			db.InsertValues("lagerort", new Parameter("LagerOrtID", 2), new Parameter("AnschriftID", 1), new Parameter("aNummer", "0"), new Parameter("aBez", "Hilfslager"), new Parameter("eTyp", -1));
+			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 203), new Parameter("LagerOrtID", 2), new Parameter("aNummer", "7"), new Parameter("eTyp", LagerTyp.Lieferantenkonsignationslager.ID));
+			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 203), new Parameter("LagerbereichID", 203), new Parameter("LagerortID", 2), new Parameter("bDefault", true));
 			db.InsertValues("preisliste", new Parameter("PreisListeID", 0), new Parameter("aBez", "Endkunden"));
 			db.InsertValues("preisliste", new Parameter("PreisListeID", 1), new Parameter("aBez", "Händler"));
 			int jahrID = db.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(2026, 1, 1)), new Parameter("dateEnde", new DateTime(2026, 12, 31)));
@@ -142,8 +146,8 @@ namespace Tests
 			using (LagerFormular form = new LagerFormular(true))
 			{
 				TreeView baum = (TreeView)typeof(LagerFormular).GetField("tvLager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-				Assert.Single(baum.Nodes);
-				TreeNode lager = baum.Nodes[0];
+				Assert.Equal(2, baum.Nodes.Count);
+				TreeNode lager = baum.Nodes[1];
 				Assert.Contains("Hauptlager", lager.Text);
 				Assert.Equal(5, lager.Nodes.Count);
 

@@ -42,6 +42,13 @@ namespace Tests
 			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", LagerTyp.Normal.ID));
 			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1), new Parameter("bDefault", true));
 			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			// the helper store with the typed areas' default places, as the first client has it (erster_mandant.sql)
+			db.InsertValues("lagerort", new Parameter("LagerOrtID", 2), new Parameter("AnschriftID", 1), new Parameter("aNummer", "0"), new Parameter("aBez", "Hilfslager"), new Parameter("eTyp", -1));
+			foreach (int[] bereich in new[] { new[] { 2, 1 }, new[] { 3, 2 }, new[] { 4, 3 }, new[] { 100, 4 }, new[] { 201, 6 }, new[] { 202, 7 }, new[] { 203, 8 } })
+			{
+				db.InsertValues("lagerbereich", new Parameter("LagerbereichID", bereich[0]), new Parameter("LagerOrtID", 2), new Parameter("aNummer", bereich[1].ToString()), new Parameter("eTyp", bereich[1]));
+				db.InsertValues("lagerplatz", new Parameter("LagerplatzID", bereich[0]), new Parameter("LagerbereichID", bereich[0]), new Parameter("LagerortID", 2), new Parameter("Nummer", bereich[1]), new Parameter("bDefault", true));
+			}
 			db.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 1), new Parameter("aMatchcode", "1"), new Parameter("NettoTage", "30"), new Parameter("SkontoTage", "0"), new Parameter("SkontoTage2", "0"));
 			db.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1), new Parameter("EKZahlungsbedingungID", 1), new Parameter("VKZahlungsbedingungID", 1));
 			// a customer with a credit limit above what the tests sell him
