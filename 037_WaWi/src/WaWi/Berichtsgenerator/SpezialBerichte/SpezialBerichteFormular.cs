@@ -48,7 +48,7 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
         private SpezialBerichteÜbersichtPanel ppsBerichteSuchPanel;
         private WindowsControlLibrary.BaseControls.ZephirSplitter splitter2;
         private System.Windows.Forms.GroupBox gpTypBeschreibung;
-        private WindowsControlLibrary.BaseControls.ZephirTextBox zephirTextBox1;
+        private WindowsControlLibrary.BaseControls.ZephirRichTextBox zephirTextBox1;
         private System.Windows.Forms.ImageList imageList2;
         private System.Windows.Forms.ToolStripButton tsBerichtErstellen;
         private System.Windows.Forms.ToolStripButton tsAktualisieren;
@@ -535,7 +535,7 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
                 && lvBerichtearchiv.SelectedItems.Count != 0;
             tsGrossAnsicht.Visible = bericht == SpezialBerichtTyp.FertigungsaufträgeBericht;
 
-            this.zephirTextBox1.Text = bericht.KurztextRft;
+            this.zephirTextBox1.Rtf = bericht.KurztextRft;
 
             if (panelBericht.Controls.Count > 0)
             {
@@ -774,7 +774,7 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
             this.panelBericht = new System.Windows.Forms.Panel();
             this.splitter2 = new WindowsControlLibrary.BaseControls.ZephirSplitter();
             this.gpTypBeschreibung = new System.Windows.Forms.GroupBox();
-            this.zephirTextBox1 = new WindowsControlLibrary.BaseControls.ZephirTextBox();
+            this.zephirTextBox1 = new WindowsControlLibrary.BaseControls.ZephirRichTextBox();
             this.imageList2 = new System.Windows.Forms.ImageList(this.components);
             this.tsBerichtErstellen = new System.Windows.Forms.ToolStripButton();
             this.tsAktualisieren = new System.Windows.Forms.ToolStripButton();
@@ -866,7 +866,6 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
             // 
             // zephirTextBox1
             // 
-            this.zephirTextBox1.AcceptsReturn = true;
             this.zephirTextBox1.AcceptsTab = true;
             this.zephirTextBox1.BackColor = System.Drawing.Color.Beige;
             this.zephirTextBox1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -878,9 +877,8 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
             this.zephirTextBox1.Protected = true;
             this.zephirTextBox1.ProtectedSperre = true;
             this.zephirTextBox1.ReadOnly = true;
-            this.zephirTextBox1.ScrollBars = System.Windows.Forms.ScrollBars.Both;
+            this.zephirTextBox1.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.Both;
             this.zephirTextBox1.Size = new System.Drawing.Size(550, 124);
-            this.zephirTextBox1.TabForwardHandling = false;
             this.zephirTextBox1.TabIndex = 3;
             this.zephirTextBox1.TabStop = false;
             // 
