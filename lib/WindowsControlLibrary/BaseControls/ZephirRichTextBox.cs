@@ -244,6 +244,21 @@ namespace WindowsControlLibrary.BaseControls
 			this.previousTextLenght = this.TextLength;
 		}
 
+		/// <summary>
+		/// Text set before the field is shown keeps its formats (Mono lays a font or colour set before the
+		/// handle over the whole text when it makes the handle); the caret stays at the start.
+		/// </summary>
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			string rtf = this.TextLength > 0 ? this.Rtf : null;
+			base.OnHandleCreated(e);
+			if (rtf != null)
+			{
+				this.Rtf = rtf;
+				this.Select(0, 0);
+			}
+		}
+
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			if (this.bilderNichtMöglich && (keyData == (Keys.Control | Keys.V) || keyData == (Keys.Shift | Keys.Insert)))
