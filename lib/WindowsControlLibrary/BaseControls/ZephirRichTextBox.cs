@@ -22,6 +22,7 @@ namespace WindowsControlLibrary.BaseControls
 		private RtfPalette palette = null;
 		private int previousTextLenght = 0;
 		private string letztesGültigesRtf = null;
+		private bool formateWiederherstellen = false;
 
 		public event EventHandler ContentChanged;
 
@@ -229,6 +230,8 @@ namespace WindowsControlLibrary.BaseControls
 
 		protected override void OnTextChanged(EventArgs e)
 		{
+			if (this.formateWiederherstellen)
+				return;
 			if (this.maxspeicherplatz > 0 && this.letztesGültigesRtf != null
 				&& Encoding.UTF8.GetByteCount(this.Rtf) > this.maxspeicherplatz)
 			{
@@ -246,17 +249,18 @@ namespace WindowsControlLibrary.BaseControls
 
 		/// <summary>
 		/// Text set before the field is shown keeps its formats (Mono lays a font or colour set before the
-		/// handle over the whole text when it makes the handle); the caret stays at the start.
+		/// handle over the whole text when it makes the handle); the caret stays at the start, no change is reported.
 		/// </summary>
 		protected override void OnHandleCreated(EventArgs e)
 		{
 			string rtf = this.TextLength > 0 ? this.Rtf : null;
 			base.OnHandleCreated(e);
-			if (rtf != null)
-			{
-				this.Rtf = rtf;
-				this.Select(0, 0);
-			}
+			if (rtf == null || this.Rtf == rtf)
+				return;
+			this.formateWiederherstellen = true;
+			this.Rtf = rtf;
+			this.Select(0, 0);
+			this.formateWiederherstellen = false;
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
