@@ -161,8 +161,9 @@ namespace Tests
 				bestand.GetType().GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bestand, new object[] { EventArgs.Empty });
 				Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(bestand, "ecBewegungsmenge").Wert = 4m;
 				bestand.GetType().GetMethod("ecBewegungsmengeValidieren", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bestand, null);
-				dlg.DialogResult = DialogResult.OK;
-				dlg.Close();
+				Feld<Button>(dlg, "buOK").PerformClick();
+				if (dlg.Visible)
+					dlg.Close();
 			}
 			// 4 of the 10 on place 1 are split off and bound to the material position; 6 stay in stock
 			Assert.Equal(6m, Convert.ToDecimal(Wert("SELECT fpMenge FROM lagereinzelobjekte WHERE VariantenID=@v AND FapID IS NULL", new Parameter("v", blech))));

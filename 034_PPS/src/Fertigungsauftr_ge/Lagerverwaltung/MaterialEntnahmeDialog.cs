@@ -799,6 +799,8 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		{
 			// Takes the control's total, converted to the entry field's current unit.
 			ecEntnahmeMenge.WertEinheit = ucBewegungsMengen.EntnahmeRückgabeMenge.Convert(ecEntnahmeMenge.WertEinheit.AktEinheit);
+			// the field reports only typed changes, so OK follows the quantity set here
+			ecEntnahmeMenge_ContentChanged(ecEntnahmeMenge, EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -837,6 +839,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 					ecEntnahmeMenge.Wert = 0.0m;
 				}
 			}
+			ecEntnahmeMenge_ContentChanged(ecEntnahmeMenge, EventArgs.Empty);
 		}
 
 		protected override void Dispose( bool disposing )
