@@ -80,22 +80,35 @@ namespace Tests
 			}
 		}
 
-		// Rule: the set-up is not saved while a dunning stage's grace days are shorter than the payment term.
+		// Rule: the set-up is not saved while a dunning stage's grace days are shorter than the payment term; the user
+		// is told so in a message box (ZephirEvents.Notification), answered here by a timer.
 		[Fact]
 		public void BookkeepingSetupWithGraceDaysBelowThePaymentTermIsNotSaved()
 		{
 			using (FiBuMandant m = new FiBuMandant())
 			{
 				Eingerichtet(m);
+				string gezeigt = null;
 				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+				using (Timer timer = new Timer { Interval = 100 })
 				{
+					timer.Tick += delegate
+					{
+						foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						{
+							gezeigt = Meldungen.Text(box);
+							box.Close();
+						}
+					};
 					dialog.Show();
 					Aufrufen(dialog, "Bearbeiten");
 					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(dialog, "tbZahlungsfrist").Value = 14;
 					Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(dialog, "tbKulanz2").Value = 7;
 					Feld<Control>(dialog, "tbZMTeilnehmernummer").Text = "4711";
+					timer.Start();
 					Assert.False((bool)Aufrufen(dialog, "Speichern"));
 				}
+				Assert.StartsWith("Kulanztage dürfen nicht weniger", gezeigt);
 				Assert.Equal(0, Convert.ToInt32(m.Db.Conn.getScalar("SELECT ZMNummer FROM fibuparameter")));
 			}
 		}

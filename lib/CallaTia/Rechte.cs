@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using WindowsControlLibrary.Globalization;
 
@@ -33,11 +32,6 @@ namespace CallaTia
 		public static void SecurityMsgBox(string Meldung)
 		{
 			string text = string.IsNullOrEmpty(Meldung) ? Sprachtools.Translate("Sie haben nicht die nötigen Rechte für diese Funktion.") : Meldung;
-			if (!Environment.UserInteractive)
-			{
-				Console.Error.WriteLine(Sprachtools.S_ZEPHIR_Sicherheit + ": " + text);
-				return;
-			}
 			MessageBox.Show(text, Sprachtools.S_ZEPHIR_Sicherheit, MessageBoxButtons.OK, MessageBoxIcon.Stop);
 		}
 	}

@@ -235,11 +235,6 @@ namespace WindowsControlLibrary.Misc
 
 		private static void Anzeige(IWin32Window owner, string text, string überschrift, MessageBoxIcon icon)
 		{
-			if (!Environment.UserInteractive)
-			{
-				Console.Error.WriteLine((überschrift ?? "") + ": " + text);
-				return;
-			}
 			if (owner != null)
 				MessageBox.Show(owner, text, überschrift ?? Application.ProductName, MessageBoxButtons.OK, icon);
 			else

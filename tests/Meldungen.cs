@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+// Before the first test: message boxes that nobody answers are closed (see Meldungen).
+[assembly: Xunit.TestFramework("Tests.Meldungen", "Tests")]
+
+namespace Tests
+{
+	/// <summary>
+	/// The program shows its messages (ZephirEvents, Rechte, MessageBox.Show) as modal boxes, which would stop a test
+	/// under Xvfb. This test framework watches the open forms from a thread of its own: a message box with the one
+	/// button OK that is still open after <see cref="Wartezeit"/> ms (a test's own timer answers within that time) is
+	/// closed on its thread, and its caption and text go to the error output, where a test can read them. Boxes that
+	/// ask a question are left to the test.
+	/// </summary>
+	public sealed class Meldungen : Xunit.Sdk.XunitTestFramework
+	{
+		public const int Wartezeit = 1000;
+
+		public Meldungen(Xunit.Abstractions.IMessageSink Senke) : base(Senke)
+		{
+			new Thread(Beobachten) { IsBackground = true, Name = "Meldungen" }.Start();
+		}
+
+		/// <summary>The text of an open message box of Mono's WinForms.</summary>
+		public static string Text(Form Box)
+		{
+			return (string)Box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Box);
+		}
+
+		private static void Beobachten()
+		{
+			Dictionary<Form, DateTime> gesehen = new Dictionary<Form, DateTime>();
+			while (true)
+			{
+				Thread.Sleep(100);
+				Form[] boxen;
+				try
+				{
+					boxen = Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.IsHandleCreated
+						&& (MessageBoxButtons)f.GetType().GetField("msgbox_buttons", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f) == MessageBoxButtons.OK).ToArray();
+				}
+				catch (InvalidOperationException)
+				{
+					continue; // a form opened or closed meanwhile
+				}
+				foreach (Form box in gesehen.Keys.Except(boxen).ToList())
+					gesehen.Remove(box);
+				foreach (Form box in boxen)
+				{
+					if (!gesehen.ContainsKey(box))
+						gesehen[box] = DateTime.Now;
+					else if ((DateTime.Now - gesehen[box]).TotalMilliseconds > Wartezeit && gesehen[box] != DateTime.MaxValue)
+					{
+						gesehen[box] = DateTime.MaxValue;
+						Console.Error.WriteLine(box.Text + ": " + Text(box));
+						box.BeginInvoke(new MethodInvoker(box.Close));
+					}
+				}
+			}
+		}
+	}
+}
