@@ -754,7 +754,7 @@ namespace Fenvito
 				{
 					try
 					{
-						Process.Start(Application.StartupPath + "\\ZEPHIR-Avenue.exe");
+						Process.Start(Application.ExecutablePath);
 					}
 					catch (Exception f)
 					{

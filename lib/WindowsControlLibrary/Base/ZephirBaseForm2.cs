@@ -90,8 +90,16 @@ namespace WindowsControlLibrary.Base
 				new ToolStripSeparator(), this.tsDrucken, this.tsRefresh, this.tsÄnderungen, this.tsHilfe, this.tsBeenden });
 			this.toolStripBase.ImageList = this.imageList;
 			this.toolStripBase.ItemClicked += this.ToolStripBase_ItemClicked;
+			// an item the strip moved into its overflow menu is clicked there; the menu closes before the step runs
+			this.toolStripBase.OverflowButton.DropDown.ItemClicked += (s, e) => { this.toolStripBase.OverflowButton.HideDropDown(); this.OnToolstripItemClick(e); };
 			this.Controls.Add(this.toolStripBase);
 		}
+
+		/// <summary>The strip's buttons under the tool bar's names (masks written for ZephirBaseForm use them).</summary>
+		protected new ToolStripButton buNeu { get { return this.tsNeu; } }
+		protected new ToolStripButton buSpeichern { get { return this.tsSpeichern; } }
+		protected new ToolStripButton buVerwerfen { get { return this.tsVerwerfen; } }
+		protected new ToolStripButton buLöschen { get { return this.tsLöschen; } }
 
 		protected override Control Leiste
 		{

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary.BaseControls
@@ -15,6 +16,18 @@ namespace WindowsControlLibrary.BaseControls
 
 		public ZephirButton()
 		{
+		}
+
+		/// <summary>
+		/// The masks' font scaling (laid out for 15-pixel lines, Mono's font gives 14) makes no button lower than
+		/// designed: Mono draws no text on a button whose line does not fit whole (23 pixels become 21).
+		/// </summary>
+		protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+		{
+			int höhe = this.Height;
+			base.ScaleControl(factor, specified);
+			if (this.Height < höhe)
+				this.Height = höhe;
 		}
 
 		[DefaultValue(false)]
