@@ -184,6 +184,22 @@ namespace Tests
 				Assert.Equal("1 Beleg(e) gefunden.", Feld<Control>(form, "zephirLabel6").Text);
 			}
 		}
+		// Datei > Dienste > PDF-Export Stücklisten: the dialog is narrower than its tool strip; Beenden, moved into the
+		// strip's overflow menu, closes it from there.
+		[Fact]
+		public void PdfExportClosesWithBeendenFromTheOverflowMenu()
+		{
+			using (WaWi.Belege.BaseGUI.SpezialDruckForm form = new WaWi.Belege.BaseGUI.SpezialDruckForm(CallaTia.LizenzTyp.Standard, "18"))
+			{
+				form.Show();
+				ToolStripItem beenden = Feld<ToolStripItem>(form, "tsBeenden");
+				Assert.True(beenden.IsOnOverflow);
+				// a click on an entry of the open overflow menu: the menu reports the clicked item
+				ToolStripDropDown überlauf = Feld<ToolStrip>(form, "toolStripBase").OverflowButton.DropDown;
+				Aufrufen(überlauf, "OnItemClicked", new ToolStripItemClickedEventArgs(beenden));
+				Assert.True(form.IsDisposed);
+			}
+		}
 		// Lager > Lagerauskunft: a stock movement booked for a batch is found by its batch number with quantity and balance.
 		[Fact]
 		public void StockInquiryFindsMovementByBatch()

@@ -25,7 +25,8 @@ namespace Tests
 		public PartnerMandant()
 		{
 			int anschrift = Db.Conn.InsertValues_ID("anschrift", new Parameter("BundeslandID", 2), new Parameter("aOrt", "München"), new Parameter("LandID", 1));
-			Db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testfirma"), new Parameter("AnschriftID", anschrift));
+			Db.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"), new Parameter("fpKurs", 1));
+			Db.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testfirma"), new Parameter("AnschriftID", anschrift), new Parameter("WaehrungID", 1));
 			Db.Conn.InsertValues("land", new Parameter("LandID", 1), new Parameter("aLandname", "Deutschland"), new Parameter("aKrzZeichen", "D"));
 			Db.Conn.InsertValues("land", new Parameter("LandID", 2), new Parameter("aLandname", "Österreich"), new Parameter("aKrzZeichen", "A"));
 			Db.Conn.InsertValues("sprache", new Parameter("glSprachID", 1), new Parameter("aSprache", "Deutsch"), new Parameter("ISO639_2B", "ger"),
@@ -157,6 +158,25 @@ namespace Tests
 			Assert.True(gelesen.Nummer > 0);
 			Assert.Equal(7, gelesen.LieferantID);
 			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT SchichtModellID FROM schichtmodellhistoryset WHERE SchichtModellSetID=" + set)));
+		}
+
+		// Job Personal > Fremdpersonal > Bearbeiten, Speichern: the mask on the tool-strip base saves the changed name of
+		// the chosen worker (its save step asks the strip's Speichern button under the tool bar's name).
+		[Fact]
+		public void TemporaryWorkerChangedInTheMaskIsSaved()
+		{
+			DB_Connection c = mandant.Db.Conn;
+			int id = c.InsertValues_ID("leiharbeiter", new Parameter("Nummer", 9001), new Parameter("aName", "Leih"), new Parameter("bNochaktiv", true),
+				new Parameter("AnschriftID", c.InsertValues_ID("anschrift", new Parameter("aOrt", "Passau"))), new Parameter("SchichtModellSetID", c.InsertValues_ID("schichtmodellset")));
+			using (PersonalModul.Leiharbeiter.LeiharbeiterFormular form = new PersonalModul.Leiharbeiter.LeiharbeiterFormular())
+			{
+				form.Show();
+				Aufrufen(form, "LeiharbeiterAusgewählt", id);
+				Aufrufen(form, "BearbeitenAusführen");
+				Feld<TextBox>(form, "tbNachname").Text = "Leihmann";
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+			}
+			Assert.Equal("Leihmann", c.getScalar("SELECT aName FROM leiharbeiter WHERE LeihArbID=" + id));
 		}
 
 		// Contact persons: the flag "responsible for supplies" is read and saved with the contact, and the
@@ -299,6 +319,11 @@ namespace Tests
 		private static T Feld<T>(object form, string name) where T : class
 		{
 			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		private static object Aufrufen(object form, string name, params object[] args)
+		{
+			return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
 		}
 	}
 }

@@ -217,6 +217,18 @@ namespace Tests
 			}
 		}
 
+		// Lager > Stücklisten: the masks' font scaling (laid out for 15-pixel lines, Mono's font gives 14) leaves the buttons
+		// at their designed height, on which Mono draws their text.
+		[Fact]
+		public void StücklistenKnöpfeBehaltenIhreHöhe()
+		{
+			using (StücklistenModul.StücklistenFormular liste = new StücklistenModul.StücklistenFormular(mandant.User))
+			{
+				liste.Show();
+				Assert.Equal(23, Feld<Control>(liste, "buSuchen").Height);
+			}
+		}
+
 		// C6 Marketing > Kontakte: a contact with a supplier keeps the supplier's type (not turned into a customer contact),
 		// with its contact person, time, duration and kind; reopened, the mask shows them and searches suppliers.
 		[Fact]
