@@ -73,6 +73,36 @@ namespace Tests
 
 			Assert.Equal("EUX", db.Conn.gettext("SELECT aKuerzel FROM waehrung WHERE aWaehrung='Euro (EWU)'"));
 		}
+
+		// The first client's Euro has no date: the mask shows it with an empty date field and makes a new currency
+		// (issue 42, A5); a click off the rows, which clears the selection, leaves the mask as it is.
+		[Fact]
+		public void EuroOhneDatumUndNeueWaehrung()
+		{
+			db.Conn.nonquery("UPDATE waehrung SET dateAktDatum=NULL");
+			using (WährungsFormular form = new WährungsFormular(user))
+			{
+				form.Show();
+				Application.DoEvents();
+				ListView liste = Feld<WindowsControlLibrary.WährungsSuchPanel>(form, "ucSuchPanel").WährungsListView;
+				liste.Items[0].Focused = true;
+				liste.Items[0].Selected = true;
+				Assert.Equal("Euro", Feld<ZephirTextBox>(form, "tbBezeichnung").Text);
+				Assert.True(Feld<ZephirDatePicker>(form, "dateKurs").IsEmpty);
+				liste.SelectedItems.Clear();
+				Assert.Equal("Euro", Feld<ZephirTextBox>(form, "tbBezeichnung").Text);
+
+				Aktion(form, "NeuAusführen");
+				Assert.True(Feld<ZephirDatePicker>(form, "dateKurs").IsEmpty);
+				Feld<ZephirTextBox>(form, "tbBezeichnung").Text = "US-Dollar";
+				Feld<ZephirTextBox>(form, "tbWKZ").Text = "USD";
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbKurs").Value = 1.08m;
+				Assert.True((bool)Aktion(form, "SpeichernAusführen"));
+				form.Close();
+			}
+
+			Assert.Equal("US-Dollar 1.080000", db.Conn.gettext("SELECT CONCAT(aWaehrung, ' ', fpKurs) FROM waehrung WHERE aWKZ='USD'"));
+		}
 	}
 
 	/// <summary>

@@ -167,6 +167,48 @@ namespace Tests
 			}
 		}
 
+		// Job Personal > Zeitwirtschaft > Anwesenheiten > Neu: the attendance dialog fills its time fields with
+		// short time texts before their format is set (issue 42, A11), takes the shift's times on the date and
+		// saves the times entered.
+		[Fact]
+		public void AttendanceDialogOpensForANewAttendanceAndSavesIt()
+		{
+			int id = MitarbeiterMitSchichtmodell("Neuzeit");
+			Personal personal = new Personal(id);
+			DateTime tag = Arbeitstag(5);
+			Anwesenheit anwesenheit = new Anwesenheit(personal);
+			using (PersonalModul.Arbeitszeiterfassung.AnwesenheitDialog dialog = new PersonalModul.Arbeitszeiterfassung.AnwesenheitDialog(anwesenheit, personal))
+			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+			{
+				DateTimePicker von = Feld<DateTimePicker>(dialog, "ucUhrzeitVon");
+				Assert.Equal(TimeSpan.Zero, von.Value.TimeOfDay);
+				TimeSpan vorgabe = TimeSpan.Zero;
+				int ticks = 0;
+				timer.Tick += delegate
+				{
+					// a dialog that refused to close is cancelled, so that the test ends
+					if (++ticks > 1)
+					{
+						if (ticks == 20)
+							dialog.DialogResult = DialogResult.Cancel;
+						return;
+					}
+					Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(dialog, "ucDatum").DateValue = tag;
+					// leaving the date loads the shift's times; the user then enters his own and clicks OK
+					von.Focus();
+					vorgabe = von.Value.TimeOfDay;
+					von.Value = tag.AddHours(7);
+					Feld<DateTimePicker>(dialog, "ucUhrzeitBis").Value = tag.AddHours(15).AddMinutes(30);
+					Feld<Button>(dialog, "buOK").PerformClick();
+				};
+				timer.Start();
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+				Assert.Equal(new TimeSpan(6, 0, 0), vorgabe);
+			}
+			Assert.Equal("07:00:00 15:30:00", Convert.ToString(mandant.Db.Conn.getScalar("SELECT CONCAT(timeVon, ' ', timeBis) FROM anwesenheit WHERE PersID=?",
+				new Parameter("id", id))));
+		}
+
 		// Actual hours: the bookings of a period are summed in hours.minutes less each booked day's shift break;
 		// a booking past midnight counts the hours on both sides of it; bookings outside the period do not count.
 		[Fact]

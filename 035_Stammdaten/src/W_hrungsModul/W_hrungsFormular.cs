@@ -192,8 +192,7 @@ namespace WährungsModul
         public void WährungsListView_SelectedIndexChanged(object sender, EventArgs e)
         {
             //je nach Darstellung den Fokus verschieben oder direkt die Maske laden                
-            if ((this.ucSuchPanel.WährungsListView.FocusedItem == null
-                    && this.ucSuchPanel.WährungsListView.SelectedItems.Count == 0)
+            if (this.ucSuchPanel.WährungsListView.SelectedItems.Count == 0
                     && this.ucSuchPanel.WährungsListView.Items.Count != 0)
                 return;
 

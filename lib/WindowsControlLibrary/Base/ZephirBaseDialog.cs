@@ -43,7 +43,7 @@ namespace WindowsControlLibrary.Base
 		{
 			if (this.DialogResult == DialogResult.OK && !e.Cancel)
 			{
-				if (!this.ValidateChildren() || !this.DialogResultOKAllowed)
+				if (!this.ValidateAllControls(this) || !this.DialogResultOKAllowed)
 				{
 					e.Cancel = true;
 					this.DialogResult = DialogResult.None;

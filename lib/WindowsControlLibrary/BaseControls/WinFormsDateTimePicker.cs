@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary.BaseControls
@@ -9,6 +11,22 @@ namespace WindowsControlLibrary.BaseControls
 	{
 		public WinFormsDateTimePicker()
 		{
+		}
+
+		/// <summary>
+		/// A text given to the field is read as a date or time of the current culture (e.g. a short time text),
+		/// whatever the field's format; an empty text sets the current time.
+		/// </summary>
+		public override string Text
+		{
+			get { return base.Text; }
+			set
+			{
+				if (string.IsNullOrEmpty(value))
+					base.Text = value;
+				else
+					this.Value = DateTime.Parse(value, CultureInfo.CurrentCulture);
+			}
 		}
 	}
 }

@@ -59,6 +59,25 @@ namespace WindowsControlLibrary.BaseControls
 			set { base.MinDate = value < DateTimePicker.MinimumDateTime ? DateTimePicker.MinimumDateTime : value; }
 		}
 
+		/// <summary>
+		/// The date shown; DateTime.MinValue (no date) empties the field.
+		/// </summary>
+		public new DateTime Value
+		{
+			get { return base.Value; }
+			set
+			{
+				if (value == DateTime.MinValue)
+				{
+					this.Empty();
+					return;
+				}
+				this.leer = false;
+				base.Value = value;
+				this.UpdateFormat();
+			}
+		}
+
 		[DefaultValue(false)]
 		public bool Protected
 		{
@@ -230,14 +249,13 @@ namespace WindowsControlLibrary.BaseControls
 		}
 
 		/// <summary>
-		/// Checks the input as leaving the field would: an empty field is refused unless AllowEmpty.
+		/// Checks the input as leaving the field would: an empty field is refused unless AllowEmpty. Validated,
+		/// the masks' reaction to the user leaving the field (e.g. loading defaults), is not raised.
 		/// </summary>
 		public bool ValidateAndAcceptChanges()
 		{
 			CancelEventArgs e = new CancelEventArgs();
 			this.OnValidating(e);
-			if (!e.Cancel)
-				this.OnValidated(EventArgs.Empty);
 			return !e.Cancel;
 		}
 
@@ -267,6 +285,8 @@ namespace WindowsControlLibrary.BaseControls
 				this.CustomFormat = LeerFormat;
 			else
 				this.CustomFormat = this.uhrzeitMöglich ? "dd.MM.yyyy HH:mm" : "dd.MM.yyyy";
+			// Mono redraws the field on a new value, not on a new format
+			this.Invalidate();
 		}
 
 		private void UpdateProtection()
