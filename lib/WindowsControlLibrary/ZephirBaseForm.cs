@@ -576,7 +576,8 @@ namespace WindowsControlLibrary
 			this.BeforeShowContextMenu(Liste);
 		}
 
-		private readonly System.Collections.Generic.List<MenuItem> kontextEinträge = new System.Collections.Generic.List<MenuItem>();
+		/// <summary>The entries of itemMenu when a list's menu first opened: each opening starts from them again.</summary>
+		private MenuItem[] standardEinträge;
 
 		/// <summary>
 		/// The lists of the search panel show the mask's entries (itemMenu) before their own ("Spalten anpassen").
@@ -587,25 +588,33 @@ namespace WindowsControlLibrary
 			{
 				ZephirListView lv = c as ZephirListView;
 				if (lv != null && lv.ContextMenu != null)
-					lv.ContextMenu.Popup += delegate { this.KontextmenüZeigen(lv); };
+				{
+					System.Collections.Generic.List<MenuItem> einträge = new System.Collections.Generic.List<MenuItem>();
+					lv.ContextMenu.Popup += delegate { this.KontextmenüZeigen(lv, einträge); };
+				}
 				else
 					this.KontextmenüsVerbinden(c);
 			}
 		}
 
-		private void KontextmenüZeigen(ZephirListView Liste)
+		/// <summary>Einträge: the entries this list's menu got from itemMenu at its last opening.</summary>
+		private void KontextmenüZeigen(ZephirListView Liste, System.Collections.Generic.List<MenuItem> Einträge)
 		{
 			Menu menü = Liste.ContextMenu;
-			foreach (MenuItem m in this.kontextEinträge)
+			foreach (MenuItem m in Einträge)
 				menü.MenuItems.Remove(m);
-			this.kontextEinträge.Clear();
+			Einträge.Clear();
+			if (this.standardEinträge == null)
+				this.standardEinträge = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<MenuItem>(this.itemMenu.MenuItems));
+			this.itemMenu.MenuItems.Clear();
+			this.itemMenu.MenuItems.AddRange(this.standardEinträge);
 			this.KontextmenüVorbereiten(Liste);
 			foreach (MenuItem m in this.itemMenu.MenuItems)
-				this.kontextEinträge.Add(Eintrag(m));
-			if (this.kontextEinträge.Count > 0 && this.kontextEinträge[this.kontextEinträge.Count - 1].Text != "-")
-				this.kontextEinträge.Add(new MenuItem("-"));
-			for (int i = 0; i < this.kontextEinträge.Count; i++)
-				menü.MenuItems.Add(i, this.kontextEinträge[i]);
+				Einträge.Add(Eintrag(m));
+			if (Einträge.Count > 0 && Einträge[Einträge.Count - 1].Text != "-")
+				Einträge.Add(new MenuItem("-"));
+			for (int i = 0; i < Einträge.Count; i++)
+				menü.MenuItems.Add(i, Einträge[i]);
 		}
 
 		/// <summary>An entry of the list's menu that runs the mask's entry, with its text, state and sub-entries.</summary>

@@ -107,7 +107,8 @@ namespace PPS.Organisationseinheiten
 				this.itemMenu.MenuItems.Remove(this.miLöschen);
 				this.itemMenu.MenuItems.Remove(this.miBearbeiten);
 				this.itemMenu.MenuItems.Remove(this.miSeparator2);
-				this.itemMenu.MenuItems.Remove(this.miSeparator3);
+				if (this.itemMenu.MenuItems.Contains(this.miSeparator3))
+					this.itemMenu.MenuItems.Remove(this.miSeparator3);
 				this.tsLöschen.Enabled = true;
 				this.ucSuchPanel.treeBereiche.löschbar = true;
 			}

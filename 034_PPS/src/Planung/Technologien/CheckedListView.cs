@@ -48,7 +48,7 @@ namespace PPS.Planung.Technologien
 					if (!EnableAlleMarkieren)
 						ContextMenu.MenuItems.Add(miAlleMarkieren);
 				}
-				else
+				else if (EnableAlleMarkieren)
 					ContextMenu.MenuItems.Remove(miAlleMarkieren);
 			}
 		}
@@ -66,7 +66,7 @@ namespace PPS.Planung.Technologien
 					if (!EnableAlleDemarkieren)
 						ContextMenu.MenuItems.Add(miAlleDemarkieren);
 				}
-				else
+				else if (EnableAlleDemarkieren)
 					ContextMenu.MenuItems.Remove(miAlleDemarkieren);
 			}
 		}

@@ -36,7 +36,8 @@ namespace Fenvito.Customizing.MenuConfig
 
         public void Delete()
         {
-            owner.MenuItems.Remove(this);
+            if (owner.MenuItems.Contains(this))
+                owner.MenuItems.Remove(this);
         }
     }
 
