@@ -65,7 +65,9 @@ namespace Tests
 			}
 
 			Assert.Equal("Datei/Stammdaten", db.Conn.gettext("SELECT aMenuPath FROM dynmenu WHERE aText='Preislisten'"));
-			DynamicMenu.LoadMenu(hauptfenster.Menu);
+			// each closing of the mask loads the menu anew
+			for (int i = 0; i < 3; i++)
+				DynamicMenu.LoadMenu(hauptfenster.Menu);
 			Assert.Equal(new[] { "&Benutzer", "&Stammdaten", "Preislisten", "&Beenden" }, datei.MenuItems.Cast<MenuItem>().Select(m => m.Text));
 		}
 	}

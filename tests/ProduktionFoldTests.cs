@@ -23,8 +23,8 @@ namespace Tests
 			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat((byte)0xFF, 256))));
 			datenbank.Conn.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"), new Parameter("fpKurs", 1), new Parameter("NachkommaStellen", 2), new Parameter("dateAktDatum", DateTime.Today), new Parameter("dateRefDatum", DateTime.Today));
 			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "PPS-Test"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
-			// the roots of the type trees of tools (2) and worker groups (7), as every client has them
-			foreach (int typ in new[] { 2, 7 })
+			// the roots of the type trees of tools (2), machines (3) and worker groups (7), as every client has them
+			foreach (int typ in new[] { 2, 3, 7 })
 				datenbank.Conn.InsertValues("strukturtyp", new Parameter("StrukturTypID", typ), new Parameter("aBezeichnung", "Typ " + typ),
 					new Parameter("lft", 1), new Parameter("rgt", 2), new Parameter("root", typ), new Parameter("bLoeschsperre", true));
 			// the default plant area, where new resources go
@@ -106,6 +106,62 @@ namespace Tests
 		public void WorkerGroupMaskOpens()
 		{
 			Öffnen(() => new PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppeFormular());
+		}
+
+		/// <summary>Opens a list's context menu as a right click does; its visible entries.</summary>
+		private static string[] Rechtsklick(Control Liste)
+		{
+			Liste.ContextMenu.GetType().GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Liste.ContextMenu, new object[] { EventArgs.Empty });
+			return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(System.Linq.Enumerable.Cast<MenuItem>(Liste.ContextMenu.MenuItems), m => m.Visible), m => m.Text));
+		}
+
+		// Arbeitskraftgruppen: right clicks in the group list, the member list (which drops Bearbeiten) and the group
+		// list again show each list the mask's entries once, and the group list gets back what the member list dropped.
+		[Fact]
+		public void WorkerGroupListsShowTheMaskEntriesOnceEach()
+		{
+			using (PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppeFormular form = new PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppeFormular())
+			{
+				form.Show();
+				Application.DoEvents();
+				PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppenSuchpanel panel = (PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppenSuchpanel)form.GetType()
+					.GetField("arbeitskraftGruppenSuchPanel1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				string[] gruppen = { "Neu", "-", "Bearbeiten", "-", "Löschen", "-", "Spalten anpassen" };
+				Assert.Equal(gruppen, Rechtsklick(panel.ArbeitskraftGruppenListView));
+				Assert.Equal(new[] { "Neu", "Löschen", "-", "Spalten anpassen" }, Rechtsklick(panel.ArbeitskraftListView));
+				Assert.Equal(gruppen, Rechtsklick(panel.ArbeitskraftGruppenListView));
+			}
+		}
+
+		// Produktion > Ressourcen > Maschinen: a machine chosen in the list is loaded into the mask (whose Änderungen
+		// button enables its first drop-down entry then).
+		[Fact]
+		public void MachineChosenInTheListIsLoaded()
+		{
+			int kopf = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("TypID", 3), new Parameter("aNummer", "M-100"), new Parameter("aBezeichnung", "Drehbank"), new Parameter("dateAngelegtAm", DateTime.Today));
+			int detail = mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m));
+			int maschine = mandant.Db.InsertValues_ID("maschine", new Parameter("RessourcenHeaderID", kopf), new Parameter("DETAILID", detail), new Parameter("bArchiv", 0));
+			mandant.Db.nonquery("UPDATE ressourcenheader SET RessourcenID=@m WHERE RessourcenHeaderID=@k", new Parameter("m", maschine), new Parameter("k", kopf));
+			using (PPS.Ressourcen.MaschinenFormular form = new PPS.Ressourcen.MaschinenFormular())
+			{
+				form.Show();
+				Application.DoEvents();
+				ListView liste = ((PPS.Ressourcen.Maschinen.MaschinenSuchPanel)form.GetType().GetField("ucMaschine", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).MaschinenListView;
+				liste.Items[0].Selected = true;
+				Assert.Equal("Drehbank", ((Control)form.GetType().GetField("tbBezeichnung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text);
+			}
+		}
+
+		// Technologien, inactive resources: the dialog opens (its designer code switches off the select-all entries
+		// before they were ever added) and its list offers "alle auswählen" and "alle abwählen" once.
+		[Fact]
+		public void InactiveResourcesDialogOffersSelectAllOnce()
+		{
+			using (PPS.Planung.Technologien.InaktiveRessourcenLöschenDialog dlg = new PPS.Planung.Technologien.InaktiveRessourcenLöschenDialog(new List<PPS.Planung.Technologien.PositionenUndCollections.TechnologiePositionRessourcenWrapper>()))
+			{
+				Control liste = (Control)dlg.GetType().GetField("lvPositionen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+				Assert.Equal(new[] { "Spalten anpassen", "alle auswählen", "alle abwählen" }, Rechtsklick(liste));
+			}
 		}
 
 		// QMS > Prüfmittel: a test equipment item saved in edit mode is read back with number and name; the mask opens.

@@ -279,6 +279,9 @@ namespace WindowsControlLibrary
 			this.buSchnelldrucken = Knopf("Schnelldruck", "Ohne Druckdialog drucken");
 			this.buRefresh = Knopf("Neu laden", "Daten neu laden (F5)");
 			this.buÄnderungen = Knopf("Änderungen", "Änderungen des Datensatzes anzeigen");
+			// its drop-down as the tool strip's (ZephirBaseForm2): the masks enable its first entry with a record
+			this.buÄnderungen.Style = ToolBarButtonStyle.DropDownButton;
+			this.buÄnderungen.DropDownMenu = new ContextMenu(new MenuItem[] { new MenuItem("Änderungsübersicht", delegate { this.ÄnderungsÜbersicht(); }), new MenuItem("Änderungshistorie", delegate { this.ÄnderungsHistorie(); }) });
 			this.buHilfe = Knopf("Hilfe", "Hilfe (F1)");
 			this.buBeenden = Knopf("Beenden", "Maske schließen");
 			// shown by the masks that offer them
