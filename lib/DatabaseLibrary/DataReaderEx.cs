@@ -9,7 +9,8 @@ namespace DatabaseLibrary
 {
 	/// <summary>
 	/// One row of a result, its columns read by index or name. The Nullsafe getters give a default
-	/// (0, "", 0m) for NULL; GetZephirDate gives null for NULL and for the empty date.
+	/// (0, "", 0m) for NULL, and so does GetDecimal (a new row's unset amount); GetZephirDate gives null
+	/// for NULL and for the empty date.
 	/// </summary>
 	public interface IDataRecordEx : IDataRecord
 	{
@@ -146,7 +147,7 @@ namespace DatabaseLibrary
 		public long GetInt64(int I) => Convert.ToInt64(this.Num(I), inv);
 		public float GetFloat(int I) => Convert.ToSingle(this.Num(I), inv);
 		public double GetDouble(int I) => Convert.ToDouble(this.Num(I), inv);
-		public decimal GetDecimal(int I) => Convert.ToDecimal(this.Num(I), inv);
+		public decimal GetDecimal(int I) => this.IsDBNull(I) ? 0m : Convert.ToDecimal(this.Num(I), inv);
 		public Guid GetGuid(int I) => this.GetValue(I) is Guid g ? g : new Guid(this.GetValue(I).ToString());
 
 		private object Num(int I)

@@ -335,9 +335,13 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 			IList userLicList = Lizenzen.GetUserList(user.Mandant.Datenbank);
 			string ports = "";
 
-			foreach (ArrayList al in userLicList)
+			// Without the licence manager there is no list, so no user is shown.
+			if (userLicList != null)
 			{
-				ports += Convert.ToInt32(al[2]).ToString() + ",";
+				foreach (ArrayList al in userLicList)
+				{
+					ports += Convert.ToInt32(al[2]).ToString() + ",";
+				}
 			}
 
 			listView1.Items.Clear();

@@ -83,14 +83,12 @@ namespace WindowsControlLibrary.BaseControls
 		}
 
 		/// <summary>
-		/// Shows Table, with the table's name set to the mapping name (the name the table styles refer to).
+		/// Shows a fresh, empty Table named after the mapping name (the name the table styles refer to); the
+		/// callers add its columns and rows.
 		/// </summary>
 		public void FillGrid(string MappingName)
 		{
-			if (this.table == null)
-				return;
-			if (!string.IsNullOrEmpty(MappingName))
-				this.table.TableName = MappingName;
+			this.Table = new DataTable(MappingName ?? "");
 			this.SetDataBinding(this.table, "");
 			foreach (DataGridTableStyle ts in this.TableStyles)
 				if (string.IsNullOrEmpty(ts.MappingName))

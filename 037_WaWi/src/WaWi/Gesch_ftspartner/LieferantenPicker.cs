@@ -82,8 +82,13 @@ public class LieferantenPicker : BasePicker, ILieferantenPicker
 		}
 		set
 		{
-			// The change notification runs before the text boxes are updated and before the
-			// default-partner check, so it is raised even when that check throws.
+			// The default business partner holds the supplier presets and is rejected with an
+			// exception before it is stored.
+			if (value != null && Geschäftspartner.IsDefaultGeschäftspartner(value.ID))
+			{
+				throw new InvalidOperationException(Sprachtools.Translate("Die Lieferantenvoreinstellungen dürfen nicht verwendet werden."));
+			}
+			// The change notification runs before the text boxes are updated.
 			_lieferant = value;
 			OnAuswahlGeändert();
 			if (value == null)
@@ -91,12 +96,6 @@ public class LieferantenPicker : BasePicker, ILieferantenPicker
 				tbNummer.Text = "";
 				tbBezeichnung.Text = "";
 				return;
-			}
-			// The default business partner holds the supplier presets and is rejected with an
-			// exception.
-			if (Geschäftspartner.IsDefaultGeschäftspartner(_lieferant.ID))
-			{
-				throw new InvalidOperationException(Sprachtools.Translate("Die Lieferantenvoreinstellungen dürfen nicht verwendet werden."));
 			}
 			tbNummer.Text = value.Nummer.ToString();
 			tbBezeichnung.Text = value.FirmBez1;

@@ -6,9 +6,9 @@ namespace WaWi.Artikel.Lieferantenkatalog
 {
 	/// <summary>
 	/// Der Hauptkonstruktor der Lieferantenkatalogmaske (im ersten Stand rufen ihn alle Konstruktoren auf, er steht
-	/// nirgends): Maske aufbauen, Suchpanel einrichten, Ereignisse der Liste, Formate; ein gegebener Katalogartikel
-	/// wird geladen. Seite: true, wenn die Maske von einem Lieferanten aus geöffnet wird (der Datensatz wird beim
-	/// Laden gleich in Bearbeitung genommen).
+	/// nirgends): Maske aufbauen, Suchpanel einrichten, Ereignisse der Liste, Formate, die Auswahllisten (Währung,
+	/// Garantieeinheit, Gewichtmerker); ein gegebener Katalogartikel wird geladen. Seite: true, wenn die Maske von
+	/// einem Lieferanten aus geöffnet wird (der Datensatz wird beim Laden gleich in Bearbeitung genommen).
 	/// </summary>
 	public partial class LieferantenkatalogFormular
 	{
@@ -43,6 +43,9 @@ namespace WaWi.Artikel.Lieferantenkatalog
 			ucSuchPanel.lvLfKatArtikel.ItemActivate += new EventHandler(lvLfKatArtikel_ItemActivate);
 			ChangedHandlerInstallieren(tcFormular);
 			InitFormat();
+			cobWährung.Laden("aKuerzel", "WaehrungID", "Waehrung", "WaehrungID<>0", false);
+			cobGarantieEKEinheit.Items.AddRange(WaWi.Artikel.Artikelstamm.GarantieZeitEinheit.GetValues());
+			cobGewichtmerker.Items.AddRange(WaWi.Artikel.Artikelstamm.Kupfermerker.GetValues());
 
 			if (LK != null)
 			{

@@ -1,0 +1,168 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WaWi.Artikel.GlobaleOptionen;
+using WaWi.Artikel.Staffeldefinitionen;
+using WaWi.Geschäftspartner;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Lager > Lieferantenkatalog, Artikeloptionen, Staffeldefinitionen and Hilfe > Info Benutzer / Lizenzen on the first
+	/// client: the masks and dialogs entered and saved as a user does, behind the licence check of their buttons.
+	/// </summary>
+	public class LagerStammTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+
+		public LagerStammTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+			// the category trees' roots (a new catalogue entry and option lie in the article categories' root)
+			if (Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM kategorien WHERE KategorienID=1")) == 0)
+				Db.InsertValues("kategorien", new Parameter("KategorienID", 1), new Parameter("aBez", "Artikelkategorien"), new Parameter("lft", 1),
+					new Parameter("rgt", 2), new Parameter("root", 1));
+			// the partner presets (customer 1, supplier 2), which no supplier may be
+			for (int id = 1; id <= 2; id++)
+				if (Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM kunden WHERE KundenID=" + id)) == 0)
+					Db.InsertValues("kunden", new Parameter("KundenID", id), new Parameter("Nummer", id - 1), new Parameter("eTyp", id),
+						new Parameter("aFirm1", id == 1 ? "Kundenvoreinstellung" : "Lieferantenvoreinstellung"));
+		}
+
+		private DB_Connection Db => mandant.User.Datenbankverbindung;
+
+		private static T Feld<T>(object form, string name)
+		{
+			for (Type t = form.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(form);
+			}
+			throw new MissingFieldException(name);
+		}
+
+		private static object Aufrufen(object form, string name, params object[] argumente)
+		{
+			for (Type t = form.GetType(); t != null; t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+					if (m.Name == name && m.GetParameters().Length == argumente.Length)
+						return m.Invoke(form, argumente);
+			throw new MissingMethodException(name);
+		}
+
+		private int Lieferant(int Nummer)
+		{
+			return Db.InsertValues_ID("kunden", new Parameter("Nummer", Nummer), new Parameter("eTyp", 2), new Parameter("aFirm1", "Kabelwerk Süd"), new Parameter("DatevNr", 0));
+		}
+
+		// Lager > Lieferantenkatalog: an entry typed into the mask (order number, supplier, list price) is saved in the
+		// currency the mask offers (the client's).
+		[Fact]
+		public void CatalogueEntryEnteredIsSavedWithItsCurrency()
+		{
+			int lieferant = Lieferant(70010);
+			string nummer = "B-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (WaWi.Artikel.Lieferantenkatalog.LieferantenkatalogFormular form = new WaWi.Artikel.Lieferantenkatalog.LieferantenkatalogFormular(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbBestellnummer").Text = nummer;
+				Feld<LieferantenPicker>(form, "ucLieferant").Lieferant = new Lieferant(lieferant);
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbListenpreis").Value = 48.5m;
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+			}
+			Assert.Equal(48.5m, Convert.ToDecimal(Db.getScalar("SELECT fpEVP FROM lieferantenartikelstamm WHERE aBestellnummer=@n", new Parameter("n", nummer))));
+			Assert.Equal(mandant.User.Mandant.WährungID, Convert.ToInt32(Db.getScalar("SELECT WaehrungID FROM lieferantenartikelstamm WHERE aBestellnummer=@n", new Parameter("n", nummer))));
+		}
+
+		// Rule: the supplier presets (default partner) are refused by the supplier field, which keeps the supplier it had.
+		[Fact]
+		public void DefaultSupplierIsRefusedAndNotKept()
+		{
+			int lieferant = Lieferant(70011);
+			using (LieferantenPicker picker = new LieferantenPicker())
+			{
+				picker.Lieferant = new Lieferant(lieferant);
+				Assert.Throws<InvalidOperationException>(() => picker.Lieferant = new Lieferant(2));
+				Assert.Equal(lieferant, picker.Lieferant.ID);
+			}
+		}
+
+		// Lager > Artikeloptionen: a new option value opens its dialog with the surcharges of the six price lists; the
+		// value entered there (name, add-on, surcharge of price list 1) is saved.
+		[Fact]
+		public void OptionValueEnteredInItsDialogIsSavedWithItsSurcharge()
+		{
+			GlobaleOption farbe = new GlobaleOption(mandant.User);
+			farbe.Bezeichnung = "Farbe";
+			farbe.Stellen = 2;
+			farbe.Save();
+			GlobalerWert rot = new GlobalerWert(mandant.User, farbe);
+			using (OptionsWertDialog dialog = new OptionsWertDialog(rot))
+			{
+				dialog.Show();
+				OptionswahlModul.OWZuschlägeControl zuschläge = Feld<OptionswahlModul.OWZuschlägeControl>(dialog, "ucZuschläge");
+				WindowsControlLibrary.BaseControls.ZephirDataGrid grid = Feld<WindowsControlLibrary.BaseControls.ZephirDataGrid>(zuschläge, "dgZuschläge");
+				Assert.Equal(6, grid.Table.Rows.Count);
+				grid.Table.Rows[0]["Wert"] = 2.5m;
+				Aufrufen(zuschläge, "dgZuschläge_Leave", grid, EventArgs.Empty);
+				Feld<Control>(dialog, "tbBezeichung").Text = "Rot";
+				Feld<Control>(dialog, "tbKürzel").Text = "RT";
+				dialog.DialogResult = DialogResult.OK;
+				dialog.Close();
+			}
+			Assert.Equal("RT", Db.getScalar("SELECT aKuerzel FROM globalewerte WHERE WerteID=" + rot.ID));
+			Assert.Equal(2.5m, Convert.ToDecimal(Db.getScalar("SELECT fpPL1 FROM globalewerte WHERE WerteID=" + rot.ID)));
+		}
+
+		// Lager > Staffeldefinitionen: a new tier opens its dialog (from 0 pieces, no discounts); the quantity and discount
+		// entered there are saved with the definition.
+		[Fact]
+		public void PriceTierEnteredInItsDialogIsSaved()
+		{
+			Staffeldefinition staffel = new Staffeldefinition();
+			staffel.Bezeichnung = "Mengenstaffel";
+			staffel.GetEnumerator();
+			StaffeldefinitionenEintrag eintrag = new StaffeldefinitionenEintrag(staffel);
+			using (StaffeldefinitionDlg dialog = new StaffeldefinitionDlg(eintrag))
+			{
+				dialog.Show();
+				WindowsControlLibrary.SpecialControls.DecimalTextBox menge = Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(dialog, "tbabMenge");
+				Assert.Equal(0m, menge.Value);
+				menge.Value = 100m;
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(dialog, "tbRabattVK1").Value = 5m;
+				dialog.DialogResult = DialogResult.OK;
+				dialog.Close();
+			}
+			staffel.Save();
+			staffel.LeaveEditmode();
+			Assert.Equal(5m, Convert.ToDecimal(Db.getScalar("SELECT fpVK1 FROM staffeldefinitioneneintrag WHERE fpAbMenge=100 AND StaffeldefinitionID=" + staffel.ID)));
+		}
+
+		// Hilfe > Info Benutzer / Lizenzen: without the licence manager the dialog refreshes with no user and no licence.
+		[Fact]
+		public void UserInfoRefreshesWithoutLicenceManager()
+		{
+			using (Form hauptfenster = new Form())
+			{
+				WindowsControlLibrary.ZephirBaseForm.MainWindow = hauptfenster;
+				try
+				{
+					using (WindowsControlLibrary.Benutzerverwaltung.UserDialog dialog = new WindowsControlLibrary.Benutzerverwaltung.UserDialog(mandant.User))
+					{
+						dialog.Aktualisieren();
+						Assert.Empty(dialog.listView1.Items);
+					}
+				}
+				finally
+				{
+					WindowsControlLibrary.ZephirBaseForm.MainWindow = null;
+				}
+			}
+		}
+	}
+}
