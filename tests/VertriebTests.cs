@@ -183,14 +183,17 @@ namespace Tests
 		{
 			using (PostbuchModul.EmailDialog dialog = new PostbuchModul.EmailDialog(mandant.User))
 			{
+				dialog.Show();
 				ZephirComboBox typ = Feld<ZephirComboBox>(dialog, "cobTeilnehmer");
 				Assert.Same(TeilnehmerTyp.KundeInteressent, typ.SelectedItem);
 				WaWi.Geschäftspartner.GeschäftspartnerPicker gp = Assert.IsType<WaWi.Geschäftspartner.GeschäftspartnerPicker>(Feld<BasePicker>(dialog, "ucTeilnehmer"));
 				Assert.Equal(FiBuModul.Base.GeschäftspartnerTyp.Kunde, gp.GeschäftspartnerTyp);
+				Assert.True(gp.Visible);
 
 				typ.SelectedItem = TeilnehmerTyp.LieferantHersteller;
 				gp = Assert.IsType<WaWi.Geschäftspartner.GeschäftspartnerPicker>(Feld<BasePicker>(dialog, "ucTeilnehmer"));
 				Assert.Equal(FiBuModul.Base.GeschäftspartnerTyp.Lieferant, gp.GeschäftspartnerTyp);
+				Assert.True(gp.Visible);
 
 				typ.SelectedItem = TeilnehmerTyp.Leiharbeiter;
 				Assert.IsType<PersonalModul.Leiharbeiter.LeiharbeiterPicker>(Feld<BasePicker>(dialog, "ucTeilnehmer"));

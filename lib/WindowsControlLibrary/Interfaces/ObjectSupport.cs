@@ -55,7 +55,8 @@ namespace WindowsControlLibrary.Interfaces
 
 		/// <summary>
 		/// Setzt "neu" an die Stelle des Platzhalters "platzhalter" (gleicher Elterncontainer,
-		/// Lage, Größe, Verankerung, Tab-Reihenfolge) und entfernt den Platzhalter.
+		/// Lage, Größe, Verankerung, Tab-Reihenfolge) und nimmt den Platzhalter
+		/// heraus; er bleibt für einen weiteren Tausch erhalten.
 		/// </summary>
 		public static void SwapControls(Control platzhalter, Control neu)
 		{
@@ -68,7 +69,6 @@ namespace WindowsControlLibrary.Interfaces
 			neu.Dock = platzhalter.Dock;
 			neu.TabIndex = platzhalter.TabIndex;
 			neu.TabStop = platzhalter.TabStop;
-			neu.Visible = platzhalter.Visible;
 			neu.Enabled = platzhalter.Enabled;
 			if (string.IsNullOrEmpty(neu.Name))
 				neu.Name = platzhalter.Name;
@@ -79,7 +79,6 @@ namespace WindowsControlLibrary.Interfaces
 				parent.Controls.SetChildIndex(neu, index);
 				parent.Controls.Remove(platzhalter);
 			}
-			platzhalter.Dispose();
 		}
 
 		/// <summary>
