@@ -197,6 +197,9 @@ namespace Tests
 			using (LagerModul.LagerBewegungForm form = new LagerModul.LagerBewegungForm(mandant.User))
 			{
 				form.Show();
+				// the refresh button stands on the bar and the filters take input
+				Assert.NotEqual(0, Feld<ToolBarButton>(form, "buAktualisieren").Rectangle.Width);
+				Assert.True(Feld<Control>(form, "tbObjektnr").Enabled);
 				Feld<Control>(form, "tbObjektnr").Text = charge;
 				Aufrufen(form, "Aktualisieren");
 				WindowsControlLibrary.SpecialControls.ZephirVirtualListView lv = Feld<WindowsControlLibrary.SpecialControls.ZephirVirtualListView>(form, "vlvBewegung");
@@ -304,6 +307,8 @@ namespace Tests
 			using (ArtikelModul.Auswertung.ABCAnalyseFormular form = new ArtikelModul.Auswertung.ABCAnalyseFormular())
 			{
 				form.Show();
+				Assert.True(Feld<ToolStripItem>(form, "tsRefresh").Available);
+				Assert.True(Feld<Control>(form, "tbGrenzeA").Enabled);
 				Feld<Control>(form, "tbArtikelVon").Text = "AB-1";
 				Feld<Control>(form, "tbArtikelBis").Text = "AB-2";
 				Feld<Control>(form, "tbGrenzeA").Text = "100";
@@ -499,6 +504,18 @@ namespace Tests
 				Assert.Equal("4711", einkauf.BelegeListView.Items[0].SubItems[1].Text);
 				Assert.Equal(4m, decimal.Parse(einkauf.tbMengeGes.Text));
 				Assert.Equal(50m, decimal.Parse(einkauf.tbWertGes.Text));
+			}
+		}
+		// Lager > Stücklistenauskunft: its tabs offer a field to choose the bill of materials instead of the article's.
+		[Fact]
+		public void BillOfMaterialsInquiryOffersItsPicker()
+		{
+			using (WaWi.Artikel.Auswertung.Historie.StücklistenHistorieFormular form = new WaWi.Artikel.Auswertung.Historie.StücklistenHistorieFormular())
+			{
+				form.Show();
+				WaWi.Artikel.Auswertung.Historie.HistorieMaske verkauf = Feld<WaWi.Artikel.Auswertung.Historie.HistorieMaske>(form, "ucVerkauf");
+				Assert.True(Feld<Control>(verkauf, "ucStückliste").Visible);
+				Assert.False(verkauf.UcArtikel.Visible);
 			}
 		}
 	}

@@ -50,6 +50,7 @@ namespace ArtikelModul.Auswertung
 			tsSpeichern.Visible = false;
 			tsVerwerfen.Visible = false;
 			tsLöschen.Visible = false;
+			tsRefresh.Visible = true;
 			analyse = new ABCAnalyse();
 			cobVerfahren.Items.AddRange(VerfahrenAuswahl.GetValues());
 			cobVerfahren.SelectedIndex = 0;
@@ -60,6 +61,13 @@ namespace ArtikelModul.Auswertung
 		}
 
 		protected override IDatensatz Datensatz { get { return null; } }
+
+		/// <summary>Die Filter bleiben offen: die Maske liest nur.</summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			SetEditable(this, true);
+		}
 
 		/// <summary>Liest die Artikel der drei Klassen neu und merkt sich die Grenzen.</summary>
 		protected override void Neuladen()

@@ -22,6 +22,7 @@ namespace WaWi.Artikel.Auswertung.Historie
 		private const int AUSGANGSRECHNUNG = 0x20000005;
 
 		private ArtikelPicker ucArtikel;
+		private WaWi.Stückliste.StücklistenPicker ucStückliste;
 		private CheckBox cbNurOffene;
 		private Button btSuchen;
 		private ListView lvBelege;
@@ -50,6 +51,9 @@ namespace WaWi.Artikel.Auswertung.Historie
 			ucArtikel = new ArtikelPicker();
 			ucArtikel.Location = new Point(8, 8);
 			ucArtikel.Width = 400;
+			ucStückliste = new WaWi.Stückliste.StücklistenPicker();
+			ucStückliste.Location = ucArtikel.Location;
+			ucStückliste.StklstValidieren = false;
 			cbNurOffene = new CheckBox();
 			cbNurOffene.Text = Sprachtools.Translate("nur offene");
 			cbNurOffene.Location = new Point(420, 10);
@@ -100,6 +104,7 @@ namespace WaWi.Artikel.Auswertung.Historie
 			tbVerfügtBestellt = Feld(6, 66);
 
 			Controls.Add(ucArtikel);
+			Controls.Add(ucStückliste);
 			Controls.Add(cbNurOffene);
 			Controls.Add(btSuchen);
 			Controls.Add(lvBelege);
@@ -188,6 +193,12 @@ namespace WaWi.Artikel.Auswertung.Historie
 			get { return ucArtikel.Artikel ?? variante; }
 		}
 
+		/// <summary>Die angezeigte Stückliste (im Picker gewählt, sonst die übergebene).</summary>
+		public WaWi.Stückliste.Stückliste Stückliste
+		{
+			get { return ucStückliste.Stückliste ?? stückliste; }
+		}
+
 		/// <summary>Die Abfrage der zuletzt angezeigten Positionen (für den Druck).</summary>
 		public string BelegPositionsGeneratorQuery
 		{
@@ -212,6 +223,7 @@ namespace WaWi.Artikel.Auswertung.Historie
 			stückliste = SL;
 			isArtikel = ISArtikel;
 			ucArtikel.Visible = isArtikel;
+			ucStückliste.Visible = !isArtikel;
 			if (!laden)
 			{
 				lvBelege.Items.Clear();
@@ -234,6 +246,7 @@ namespace WaWi.Artikel.Auswertung.Historie
 		{
 			lvBelege.Items.Clear();
 			WaWi.Artikel.Artikelstamm.Artikel artikel = Artikel;
+			WaWi.Stückliste.Stückliste stückliste = Stückliste;
 			if ((isArtikel && artikel == null) || (!isArtikel && stückliste == null))
 				return;
 			DB_Connection db = (user ?? User.Current).Datenbankverbindung;
