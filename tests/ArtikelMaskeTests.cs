@@ -92,6 +92,26 @@ namespace Tests
 			}
 		}
 
+		// Lager > Artikel, context entry "Archivstatus umschalten" of the search list: the loaded article goes into the
+		// archive and, chosen again, comes out of it.
+		[Fact]
+		public void ArchiveStatusToggles()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("EKFaktorID", 1), new Parameter("fpVKMenge", 1m), new Parameter("VkEinheitID", 32),
+				new Parameter("PPSEinheitID", 32), new Parameter("fpFaktorVKzuPPS", 1m), new Parameter("dateAngelegt", DateTime.Now));
+			db.InsertValues("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "AR-" + basis), new Parameter("aBez", "Archivartikel"));
+			using (ArtikelFormular form = new ArtikelFormular(false, "", "", false, false, basis))
+			{
+				form.Show();
+				MethodInfo archivieren = typeof(ArtikelSuchPanel).GetMethod("miArchivieren_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+				archivieren.Invoke(form.Suchpanel, new object[] { null, EventArgs.Empty });
+				Assert.True(Convert.ToBoolean(db.getScalar("SELECT bArchiv FROM basisartikel WHERE BasisArtikelID=" + basis)));
+				archivieren.Invoke(form.Suchpanel, new object[] { null, EventArgs.Empty });
+				Assert.False(Convert.ToBoolean(db.getScalar("SELECT bArchiv FROM basisartikel WHERE BasisArtikelID=" + basis)));
+			}
+		}
+
 		// An empty article number is refused with the mask's message; throwing the new article away removes its rows.
 		[Fact]
 		public void EmptyNumberIsRefused()

@@ -55,6 +55,7 @@ namespace WaWi.Artikel.Artikelstamm
 			ucSuchPanel.SucheNachIntialisierung = true;
 			if (!auswahl)
 			{
+				ucSuchPanel.OnArchivierenClick += ucSuchPanel_OnArchivierenClick;
 				dgVerkaufspreise.Füllen();
 				if (BasisArtikelID > 0)
 					ArtikelLaden(BasisArtikelID);
@@ -473,6 +474,34 @@ namespace WaWi.Artikel.Artikelstamm
 			ucSuchPanel.SucheBeginnen();
 			isLoading = warLaden;
 			ArtikelAnzeigen();
+		}
+
+		/// <summary>Kontextmenü der Suche "Archivstatus umschalten": der geladene Artikel kommt ins Archiv bzw. wieder heraus, die Suche läuft neu.</summary>
+		private void ucSuchPanel_OnArchivierenClick(object sender, EventArgs e)
+		{
+			if (basisArtikel == null || editiermodus)
+				return;
+			try
+			{
+				if (!basisArtikel.QueryEditmode())
+				{
+					MessageBox.Show(this, Sprachtools.Translate("Der Datensatz wird gerade von einem anderen Benutzer bearbeitet."), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					return;
+				}
+				basisArtikel.Archiv = !basisArtikel.Archiv;
+				basisArtikel.SetModified();
+				basisArtikel.Save();
+				basisArtikel.LeaveEditmode();
+			}
+			catch (ApplicationException ex)
+			{
+				ZephirEvents.Notification(ex);
+				return;
+			}
+			bool warLaden = isLoading;
+			isLoading = true;
+			ucSuchPanel.SucheBeginnen();
+			isLoading = warLaden;
 		}
 
 		protected override void Kopieren()
