@@ -20,15 +20,12 @@ namespace Tests
 		{
 			mandant = Mandant;
 			mandant.Anmelden();
-			// a new article takes the bookkeeping's tax keys and collective accounts (Rechnungswesen > Einrichtung)
+			// a new article takes the bookkeeping's tax keys and collective accounts (Rechnungswesen > Einrichtung: the first
+			// client's defaults, saved as set up)
 			DB_Connection db = mandant.User.Datenbankverbindung;
-			if (Convert.ToInt32(db.getScalar("SELECT StSchlVerkaufID FROM fibuparameter")) == 0)
+			if (Convert.ToInt32(db.getScalar("SELECT bEingerichtet FROM fibuparameter")) == 0)
 			{
-				int mwst = db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "Umsatzsteuer 19 %"), new Parameter("bAktiv", true),
-					new Parameter("fpSteuersatz", 19), new Parameter("eSchluesselart", WindowsControlLibrary.Belege.SchlüsselArt.Mehrwertsteuer.ID), new Parameter("SKRNummer", 3));
-				int forderungen = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1400), new Parameter("aBezeichnung", "Forderungen"));
-				int verbindlichkeiten = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1600), new Parameter("aBezeichnung", "Verbindlichkeiten"));
-				db.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + mwst + ", StSchlVerkaufID=" + mwst + ", KontoForderungen=" + forderungen + ", KontoVerbindlichkeiten=" + verbindlichkeiten + ", bEingerichtet=1");
+				db.nonquery("UPDATE fibuparameter SET bEingerichtet=1");
 				foreach (FieldInfo f in typeof(FiBuModul.FiBuEinrichtung.FiBuParameter).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 					if (!f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsValueType)
 						f.SetValue(null, null);

@@ -15,11 +15,23 @@
 -- by the UPDATE after the insert; fixed-asset categories 1) with the general post book 1 of the root area, as the post
 -- set-up itself writes it,
 -- the standard units with the ids the program uses (EinheitenTabelle.Standardeinheiten, bSystem; units a user saves follow from 33),
+-- the chart of accounts the FiBu set-up reads (FiBuParameter.UmstellungSKR): the accounts its code names for SKR 03 and SKR 04
+-- (sachkonto, standard numbers and names) and the SKR 03 tax keys with their accounts (steuerschluessel 1, 2, 19 sales,
+-- 500, 501, 519 purchase; the set-up copies them into SKR 04 when that is chosen; the keys 3, 499, 502, 999 it also names
+-- are left out, as their rates can't be told from their accounts) with the null key (Nummer 0, which no screen can save) of both charts,
 -- the bookkeeping's parameter row (fibuparameter, not yet set up,
 -- SKR 03, 4|5-digit accounts; without it FiBuParameter resets itself in an endless recursion) with the current business year
--- and its first period and follow-up period as the first FiBu set-up writes them, and the user with all rights in every
+-- and its first period and follow-up period, the default tax keys (19, 519) and the default accounts as the first FiBu set-up
+-- writes them, the user with all rights in every
 -- role (user.blobRollenRechte: one byte per role code 00..FF, each RoleAccess.FullAccess = 0x3F; Rechte_UsrGrpMnd: users,
--- groups, client).
+-- groups, client), and the rows the code reads by a fixed name or ID: the area type "Werkbereich" (bereichetyp, looked up by
+-- the production area mask), the roots of the type trees the code opens by number (strukturtyp 1, 2, 3, 4, 7, 9 as
+-- StrukturTyp), the roots of the category trees at the IDs Kategorie.GetRoot expects (kategorien 1..10 = KategorienTyp, so a
+-- user's first category never takes a root's ID), the key figures FormelSuchPanel computes by ID (kennzahlen 101-114,
+-- 201-206, 301-311 in three groups, named and described after what the code computes), the ELSTER fields of the form USt2A
+-- for the current year (elsternummern: the field numbers the code's return calculation names, 3 + line + field; line and
+-- field taken from the number), the ELSTER set-up row 1, the day value 0 a partner saved by the program points at (tage 0)
+-- and the standard payment term 1 (Zahlungsbedingung.GetStandardZBedingung) every new document falls back to.
 -- No licences, keys or modules: those stay as the licence checks find them.
 INSERT INTO mandanten.mandanten (aName, aBeschreibung, aDbName, aZephirVersion, aClientVersion)
 	VALUES (DATABASE(), 'Erster Mandant', DATABASE(), '2.2.14', '2.2.14')
@@ -59,7 +71,54 @@ INSERT INTO zephireinrichtung (ZephireinrichtungID, MengenangabenNKS, MengenAnze
 	VALUES (1, 2, 0, 2, 2, 4, 203);
 INSERT INTO geschaeftsjahr (JahrID, dateBeginn, dateEnde, eJahresabschluss, eJahrTyp)
 	VALUES (1, MAKEDATE(YEAR(CURDATE()), 1), MAKEDATE(YEAR(CURDATE()) + 1, 1) - INTERVAL 1 DAY, 0, 1);
-INSERT INTO fibuparameter (FiBuParameterID, eSKR, eKontonummern, Nachkomma, GeschaeftsJahrID) VALUES (1, 3, 4, 2, 1);
+INSERT INTO sachkonto (Nummer, aBezeichnung, eFunktion, KontoKlasse, StSchl, SKRNummer) VALUES
+	(1000, 'Kasse', 3, 1, NULL, 3), (1001, 'Nebenkasse', 3, 1, NULL, 3), (1250, 'Postenkonto', 0, 1, NULL, 3),
+	(1400, 'Forderungen aus Lieferungen und Leistungen', 4, 1, NULL, 3), (1571, 'Abziehbare Vorsteuer 7 %', 0, 1, NULL, 3),
+	(1575, 'Abziehbare Vorsteuer 16 %', 0, 1, NULL, 3), (1576, 'Abziehbare Vorsteuer 19 %', 0, 1, NULL, 3),
+	(1600, 'Verbindlichkeiten aus Lieferungen und Leistungen', 4, 1, NULL, 3), (1761, 'Umsatzsteuer nicht fällig 7 %', 0, 1, NULL, 3),
+	(1765, 'Umsatzsteuer nicht fällig 16 %', 0, 1, NULL, 3), (1766, 'Umsatzsteuer nicht fällig 19 %', 0, 1, NULL, 3),
+	(1771, 'Umsatzsteuer 7 %', 0, 1, NULL, 3), (1775, 'Umsatzsteuer 16 %', 0, 1, NULL, 3), (1776, 'Umsatzsteuer 19 %', 0, 1, NULL, 3),
+	(2150, 'Aufwendungen aus Kursdifferenzen', 0, 2, NULL, 3), (2660, 'Erträge aus Kursdifferenzen', 0, 2, NULL, 3),
+	(3300, 'Wareneingang 7 % Vorsteuer', 2, 3, NULL, 3), (3400, 'Wareneingang 19 % Vorsteuer', 2, 3, NULL, 3),
+	(3731, 'Erhaltene Skonti 7 % Vorsteuer', 2, 3, NULL, 3), (3735, 'Erhaltene Skonti 16 % Vorsteuer', 2, 3, NULL, 3),
+	(8300, 'Erlöse 7 % USt', 1, 8, NULL, 3), (8400, 'Erlöse 19 % USt', 1, 8, NULL, 3),
+	(8731, 'Gewährte Skonti 7 % USt', 1, 8, NULL, 3), (8735, 'Gewährte Skonti 16 % USt', 1, 8, NULL, 3),
+	(9000, 'Saldenvorträge Sachkonten', 0, 9, NULL, 3), (9008, 'Saldenvorträge Debitoren', 0, 9, NULL, 3), (9009, 'Saldenvorträge Kreditoren', 0, 9, NULL, 3),
+	(1200, 'Forderungen aus Lieferungen und Leistungen', 4, 1, NULL, 4), (1401, 'Abziehbare Vorsteuer 7 %', 0, 1, NULL, 4),
+	(1405, 'Abziehbare Vorsteuer 16 %', 0, 1, NULL, 4), (1600, 'Kasse', 3, 1, NULL, 4), (1601, 'Nebenkasse', 3, 1, NULL, 4),
+	(1850, 'Postenkonto', 0, 1, NULL, 4), (3300, 'Verbindlichkeiten aus Lieferungen und Leistungen', 4, 3, NULL, 4),
+	(3801, 'Umsatzsteuer 7 %', 0, 3, NULL, 4), (3805, 'Umsatzsteuer 16 %', 0, 3, NULL, 4), (3806, 'Umsatzsteuer 19 %', 0, 3, NULL, 4),
+	(3811, 'Umsatzsteuer nicht fällig 7 %', 0, 3, NULL, 4), (3815, 'Umsatzsteuer nicht fällig 16 %', 0, 3, NULL, 4),
+	(3816, 'Umsatzsteuer nicht fällig 19 %', 0, 3, NULL, 4), (4300, 'Erlöse 7 % USt', 1, 4, NULL, 4), (4400, 'Erlöse 19 % USt', 1, 4, NULL, 4),
+	(4731, 'Gewährte Skonti 7 % USt', 1, 4, NULL, 4), (4735, 'Gewährte Skonti 16 % USt', 1, 4, NULL, 4),
+	(4840, 'Erträge aus Kursdifferenzen', 0, 4, NULL, 4), (5300, 'Wareneingang 7 % Vorsteuer', 2, 5, NULL, 4),
+	(5400, 'Wareneingang 19 % Vorsteuer', 2, 5, NULL, 4), (5731, 'Erhaltene Skonti 7 % Vorsteuer', 2, 5, NULL, 4),
+	(5735, 'Erhaltene Skonti 16 % Vorsteuer', 2, 5, NULL, 4), (6880, 'Aufwendungen aus Kursdifferenzen', 0, 6, NULL, 4),
+	(9000, 'Saldenvorträge Sachkonten', 0, 9, NULL, 4), (9008, 'Saldenvorträge Debitoren', 0, 9, NULL, 4), (9009, 'Saldenvorträge Kreditoren', 0, 9, NULL, 4);
+INSERT INTO steuerschluessel (Nummer, aBezeichnung, eSchluesselart, fpSteuersatz, bAktiv, SKRNummer, ErloesKonto, MwStKonto, SkontoKonto, MwStNFKonto, KostenKonto, VstKonto)
+	SELECT k.Nummer, k.aBezeichnung, k.eSchluesselart, k.fpSteuersatz, 1, 3, e.SachKontoID, m.SachKontoID, s.SachKontoID, n.SachKontoID, ko.SachKontoID, v.SachKontoID FROM (
+		SELECT 0 AS Nummer, 'Nullschlüssel' AS aBezeichnung, 0 AS eSchluesselart, 0 AS fpSteuersatz, 0 AS Erl, 0 AS MwSt, 0 AS Sk, 0 AS NF, 0 AS Ko, 0 AS VSt
+		UNION ALL SELECT 1, 'Umsatzsteuer 16 %', 1, 16, 8400, 1775, 8735, 1765, 0, 0
+		UNION ALL SELECT 2, 'Umsatzsteuer 7 %', 1, 7, 8300, 1771, 8731, 1761, 0, 0
+		UNION ALL SELECT 19, 'Umsatzsteuer 19 %', 1, 19, 8400, 1776, 8735, 1766, 0, 0
+		UNION ALL SELECT 500, 'Vorsteuer 16 %', 2, 16, 0, 0, 3735, 0, 3400, 1575
+		UNION ALL SELECT 501, 'Vorsteuer 7 %', 2, 7, 0, 0, 3731, 0, 3300, 1571
+		UNION ALL SELECT 519, 'Vorsteuer 19 %', 2, 19, 0, 0, 3735, 0, 3400, 1576) k
+	LEFT JOIN sachkonto e ON e.Nummer = k.Erl AND e.SKRNummer = 3 LEFT JOIN sachkonto m ON m.Nummer = k.MwSt AND m.SKRNummer = 3
+	LEFT JOIN sachkonto s ON s.Nummer = k.Sk AND s.SKRNummer = 3 LEFT JOIN sachkonto n ON n.Nummer = k.NF AND n.SKRNummer = 3
+	LEFT JOIN sachkonto ko ON ko.Nummer = k.Ko AND ko.SKRNummer = 3 LEFT JOIN sachkonto v ON v.Nummer = k.VSt AND v.SKRNummer = 3
+	ORDER BY k.Nummer;
+INSERT INTO steuerschluessel (Nummer, aBezeichnung, eSchluesselart, fpSteuersatz, bAktiv, SKRNummer) VALUES (0, 'Nullschlüssel', 0, 0, 1, 4);
+INSERT INTO fibuparameter (FiBuParameterID, eSKR, eKontonummern, Nachkomma, GeschaeftsJahrID, StSchlVerkaufID, StSchlEinkaufID,
+	KontoErloese, KontoForderungen, KontoHauptkasse, KontoKasse, KontoKosten, KontoKuSkonti, KontoLiSkonti, KontoMwSt,
+	KontoPosten, KontoVerbindlichkeiten, KontoVorsteuer, KontoSaldenvortragKu, KontoSaldenvortragLi, KontoSaldenvortragSK, KontoErtraegeKursdiff, KontoAufwendungenKursdiff)
+	SELECT 1, 3, 4, 2, 1, (SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer = 19 AND SKRNummer = 3),
+	(SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer = 519 AND SKRNummer = 3),
+	MAX(IF(Nummer = 8400, SachKontoID, NULL)), MAX(IF(Nummer = 1400, SachKontoID, NULL)), MAX(IF(Nummer = 1000, SachKontoID, NULL)), MAX(IF(Nummer = 1001, SachKontoID, NULL)),
+	MAX(IF(Nummer = 3400, SachKontoID, NULL)), MAX(IF(Nummer = 8735, SachKontoID, NULL)), MAX(IF(Nummer = 3735, SachKontoID, NULL)), MAX(IF(Nummer = 1776, SachKontoID, NULL)),
+	MAX(IF(Nummer = 1250, SachKontoID, NULL)), MAX(IF(Nummer = 1600, SachKontoID, NULL)), MAX(IF(Nummer = 1576, SachKontoID, NULL)), MAX(IF(Nummer = 9008, SachKontoID, NULL)),
+	MAX(IF(Nummer = 9009, SachKontoID, NULL)), MAX(IF(Nummer = 9000, SachKontoID, NULL)), MAX(IF(Nummer = 2660, SachKontoID, NULL)), MAX(IF(Nummer = 2150, SachKontoID, NULL))
+	FROM sachkonto WHERE SKRNummer = 3;
 INSERT INTO buchungsperiode (PeriodeID, aBezeichnung, Nummer, Monat, Jahr, eStatus, Quartal, JahrID, bGesperrt) VALUES
 	(1, CONCAT('01/', YEAR(CURDATE())), 1, 1, YEAR(CURDATE()), 1, 1, 1, 0),
 	(2, CONCAT('02/', YEAR(CURDATE())), 2, 2, YEAR(CURDATE()), 2, 1, 1, 0);
@@ -94,3 +153,56 @@ INSERT INTO ppseinheit (EinheitID, KategorieID, fpFaktor, bDefault, bSystem, aBe
 	(18, 4, 0.001, 0, 1, 'Gramm', 'Gramm', 'g'), (19, 4, 1, 1, 1, 'Kilogramm', 'Kilogramm', 'kg'), (20, 4, 1000, 0, 1, 'Tonne', 'Tonnen', 't'),
 	(23, 6, 1, 1, 1, 'Quadratmeter', 'Quadratmeter', 'm²;m2;qm'), (29, 7, 0.001, 0, 1, 'Liter', 'Liter', 'l'),
 	(30, 7, 1, 1, 1, 'Kubikmeter', 'Kubikmeter', 'm³;m3'), (32, 1, 1, 1, 1, 'Stück', 'Stück', 'Stk;St');
+INSERT INTO bereichetyp (BereicheTypID, aBezeichnung) VALUES (1, 'Werkbereich');
+INSERT INTO strukturtyp (StrukturTypID, aBezeichnung, lft, rgt, root, bLoeschsperre, aFullSubPath) VALUES
+	(1, 'Material', 1, 2, 1, 1, 'Material'), (2, 'Werkzeug', 1, 2, 2, 1, 'Werkzeug'), (3, 'Maschine', 1, 2, 3, 1, 'Maschine'),
+	(4, 'Arbeitskraft', 1, 2, 4, 1, 'Arbeitskraft'), (7, 'Arbeitskraftgruppe', 1, 2, 7, 1, 'Arbeitskraftgruppe'),
+	(9, 'Betriebskalender', 1, 2, 9, 1, 'Betriebskalender');
+INSERT INTO kategorien (KategorienID, aBez, lft, rgt, root, LieferantID, aFullSubPath) VALUES
+	(1, 'Artikelkategorien', 1, 2, 1, -1, 'Artikelkategorien'), (2, 'Kundenkategorien', 1, 2, 2, -1, 'Kundenkategorien'),
+	(3, 'Lieferantenkategorien', 1, 2, 3, -1, 'Lieferantenkategorien'), (4, 'Warenkategorien', 1, 2, 4, -1, 'Warenkategorien'),
+	(5, 'Personalkategorien', 1, 2, 5, -1, 'Personalkategorien'), (6, 'Stücklistenkategorien', 1, 2, 6, -1, 'Stücklistenkategorien'),
+	(7, 'Aufgabenkategorien', 1, 2, 7, -1, 'Aufgabenkategorien'), (8, 'Tourkategorien', 1, 2, 8, -1, 'Tourkategorien'),
+	(9, 'Interessentenkategorien', 1, 2, 9, -1, 'Interessentenkategorien'), (10, 'Adresskategorien', 1, 2, 10, -1, 'Adresskategorien');
+INSERT INTO kennzahlen (KZID, KZNr, aBezeichnung, aDetailliert, aText) VALUES
+	(101, '101', 'Ergebnis', 'Ordentliches Ergebnis', '{\\rtf1\\ansi Ordentliches Ergebnis\\par Ordentlicher Ertrag abz\\''fcglich ordentlicher Aufwand.}'),
+	(102, '102', 'Ergebnis', 'Ergebnis nach Steuern', '{\\rtf1\\ansi Ergebnis nach Steuern\\par Ordentlicher Ertrag abz\\''fcglich ordentlicher Aufwand und Steuern.}'),
+	(103, '103', 'Ergebnis', 'Gesamtgewinn', '{\\rtf1\\ansi Gesamtgewinn\\par Gewinn des Zeitraums.}'),
+	(104, '104', 'Ergebnis', 'Eigenkapitalrentabilität', '{\\rtf1\\ansi Eigenkapitalrentabilit\\''e4t\\par Gesamtgewinn in Prozent des Eigenkapitals.}'),
+	(105, '105', 'Ergebnis', 'Gewinn vor Fremdkapitalzinsen', '{\\rtf1\\ansi Gewinn vor Fremdkapitalzinsen\\par Gesamtgewinn zuz\\''fcglich Fremdkapitalzinsen.}'),
+	(106, '106', 'Ergebnis', 'Gesamtkapital', '{\\rtf1\\ansi Gesamtkapital\\par Bilanzsumme abz\\''fcglich ausstehender Einlagen.}'),
+	(107, '107', 'Ergebnis', 'Gesamtkapitalrentabilität', '{\\rtf1\\ansi Gesamtkapitalrentabilit\\''e4t\\par Gesamtgewinn zuz\\''fcglich Fremdkapitalzinsen in Prozent des Gesamtkapitals.}'),
+	(108, '108', 'Ergebnis', 'Außerordentliches Ergebnis', '{\\rtf1\\ansi Au\\''dferordentliches Ergebnis\\par Au\\''dferordentlicher Ertrag abz\\''fcglich au\\''dferordentlicher Aufwand.}'),
+	(109, '109', 'Ergebnis', 'Finanzergebnis', '{\\rtf1\\ansi Finanzergebnis\\par Sonstige Ertr\\''e4ge, Ertr\\''e4ge aus Wertpapieren und Zinsertr\\''e4ge abz\\''fcglich Aufwendungen aus Verlust\\''fcbernahme.}'),
+	(110, '110', 'Ergebnis', 'Betriebsergebnis', '{\\rtf1\\ansi Betriebsergebnis\\par Gesamtleistung abz\\''fcglich Kosten.}'),
+	(111, '111', 'Ergebnis', 'Cashflow', '{\\rtf1\\ansi Cashflow\\par Zahlungsbegleiteter Ertrag abz\\''fcglich zahlungsbegleiteter Aufwand.}'),
+	(112, '112', 'Ergebnis', 'Cashflow nach Bestandskorrekturen', '{\\rtf1\\ansi Cashflow nach Bestandskorrekturen\\par Zahlungsbegleiteter Ertrag abz\\''fcglich zahlungsbegleiteter Aufwand und Bestandskorrekturen.}'),
+	(113, '113', 'Ergebnis', 'Ergebnis vor Abschreibungen', '{\\rtf1\\ansi Ergebnis vor Abschreibungen\\par Umsatzerl\\''f6se, Bestandsver\\''e4nderungen, Ertr\\''e4ge aus Wertpapieren und sonstige Ertr\\''e4ge abz\\''fcglich Material-, Personal- und sonstiger Aufwendungen.}'),
+	(114, '114', 'Ergebnis', 'Wertschöpfung', '{\\rtf1\\ansi Wertsch\\''f6pfung\\par Gesamtleistung abz\\''fcglich Materialaufwand, Abschreibungen und sonstiger Aufwendungen.}'),
+	(201, '201', 'Rentabilität', 'Gesamtkapitalrentabilität vor Steuern', '{\\rtf1\\ansi Gesamtkapitalrentabilit\\''e4t vor Steuern\\par Ordentliches Ergebnis vor Steuern in Prozent des Gesamtkapitals.}'),
+	(202, '202', 'Rentabilität', 'Gesamtkapitalrentabilität nach Steuern', '{\\rtf1\\ansi Gesamtkapitalrentabilit\\''e4t nach Steuern\\par Ordentliches Ergebnis nach Steuern in Prozent des Gesamtkapitals.}'),
+	(203, '203', 'Rentabilität', 'Betriebsnotwendiges Kapital', '{\\rtf1\\ansi Betriebsnotwendiges Kapital\\par Gesamtkapital abz\\''fcglich Finanzanlagen, Wertpapieren und sonstiger Verm\\''f6gensgegenst\\''e4nde.}'),
+	(204, '204', 'Rentabilität', 'Kapitalumschlag', '{\\rtf1\\ansi Kapitalumschlag\\par Umsatz in Prozent des betriebsnotwendigen Kapitals.}'),
+	(205, '205', 'Rentabilität', 'Umsatzrentabilität', '{\\rtf1\\ansi Umsatzrentabilit\\''e4t\\par Betriebsergebnis nach Kostensteuern in Prozent des Umsatzes.}'),
+	(206, '206', 'Rentabilität', 'Leverage-Faktor', '{\\rtf1\\ansi Leverage-Faktor\\par Eigenkapitalrentabilit\\''e4t geteilt durch Gesamtkapitalrentabilit\\''e4t.}'),
+	(301, '301', 'Liquidität und Verschuldung', 'Liquide Mittel', '{\\rtf1\\ansi Liquide Mittel\\par Kasse, Bank und Schecks.}'),
+	(302, '302', 'Liquidität und Verschuldung', 'Kurzfristige Verbindlichkeiten', '{\\rtf1\\ansi Kurzfristige Verbindlichkeiten\\par Verbindlichkeiten mit kurzer Laufzeit.}'),
+	(303, '303', 'Liquidität und Verschuldung', 'Gesamte Verbindlichkeiten', '{\\rtf1\\ansi Gesamte Verbindlichkeiten\\par Alle Verbindlichkeiten.}'),
+	(304, '304', 'Liquidität und Verschuldung', 'Entschuldungsdauer', '{\\rtf1\\ansi Entschuldungsdauer\\par Gesamte Verbindlichkeiten geteilt durch den Cashflow (Jahre).}'),
+	(305, '305', 'Liquidität und Verschuldung', 'Working Capital', '{\\rtf1\\ansi Working Capital\\par Kurzfristige Verbindlichkeiten abz\\''fcglich Umlaufverm\\''f6gen.}'),
+	(306, '306', 'Liquidität und Verschuldung', 'Liquidität 1. Grades', '{\\rtf1\\ansi Liquidit\\''e4t 1. Grades\\par Liquide Mittel in Prozent der kurzfristigen Verbindlichkeiten.}'),
+	(307, '307', 'Liquidität und Verschuldung', 'Liquidität 2. Grades', '{\\rtf1\\ansi Liquidit\\''e4t 2. Grades\\par Liquide Mittel und Forderungen in Prozent der kurzfristigen Verbindlichkeiten.}'),
+	(308, '308', 'Liquidität und Verschuldung', 'Liquidität 3. Grades', '{\\rtf1\\ansi Liquidit\\''e4t 3. Grades\\par Umlaufverm\\''f6gen in Prozent der kurz- und mittelfristigen Verbindlichkeiten.}'),
+	(309, '309', 'Liquidität und Verschuldung', 'Langfristiges Kapital', '{\\rtf1\\ansi Langfristiges Kapital\\par Eigenkapital und langfristiges Fremdkapital.}'),
+	(310, '310', 'Liquidität und Verschuldung', 'Anlagendeckungsgrad', '{\\rtf1\\ansi Anlagendeckungsgrad\\par Eigenkapital und langfristiges Kapital in Prozent des Anlageverm\\''f6gens.}'),
+	(311, '311', 'Liquidität und Verschuldung', 'Eigenkapitalquote', '{\\rtf1\\ansi Eigenkapitalquote\\par Eigenkapital in Prozent des Gesamtkapitals.}');
+INSERT INTO elsternummern (Zuordnungsnummer, Beschreibungstext, Jahr, Vordruck, Zeile, Feld, Format)
+	SELECT n, CONCAT('Zeile ', n DIV 100 MOD 10000, ', Feld ', n MOD 100), YEAR(CURDATE()), 'USt2A', n DIV 100 MOD 10000, n MOD 100, 'U' FROM (
+		SELECT 3003302 AS n UNION ALL SELECT 3003404 UNION ALL SELECT 3003504 UNION ALL SELECT 3003704 UNION ALL SELECT 3003804 UNION ALL SELECT 3004402 UNION ALL SELECT 3005002 UNION ALL SELECT 3005302 UNION ALL SELECT 3005502
+		UNION ALL SELECT 3006001 UNION ALL SELECT 3006201 UNION ALL SELECT 3006301 UNION ALL SELECT 3006401 UNION ALL SELECT 3006501 UNION ALL SELECT 3006502 UNION ALL SELECT 3006503 UNION ALL SELECT 3006601 UNION ALL SELECT 3006701
+		UNION ALL SELECT 3006801 UNION ALL SELECT 3006901 UNION ALL SELECT 3009201 UNION ALL SELECT 3009401 UNION ALL SELECT 3009501 UNION ALL SELECT 3009502 UNION ALL SELECT 3009602 UNION ALL SELECT 3009701 UNION ALL SELECT 3009801
+		UNION ALL SELECT 3009901 UNION ALL SELECT 3010001 UNION ALL SELECT 3010201 UNION ALL SELECT 3010401 UNION ALL SELECT 3010501 UNION ALL SELECT 3010601 UNION ALL SELECT 3011001 UNION ALL SELECT 3011101 UNION ALL SELECT 3011301
+		UNION ALL SELECT 3011401) f;
+INSERT INTO elstereinrichtung (ElsterEinrichtungID) VALUES (1);
+INSERT INTO tage (TagID, Tag, aTagValue) VALUES (0, 0, '0');
+INSERT INTO zahlungsbedingungen (ZBedID, aMatchcode, aBezeichnung, NettoTage, SkontoTage, SkontoTage2) VALUES (1, 'Standard', '30 Tage netto', '30', '0', '0');

@@ -2373,8 +2373,8 @@ CREATE TABLE IF NOT EXISTS elsternummern (
 	Drucktext VARCHAR(255) DEFAULT '',
 	Jahr INT DEFAULT 0,
 	Vordruck VARCHAR(255) DEFAULT '',
-	Zeile VARCHAR(255) DEFAULT '',
-	Feld VARCHAR(255) DEFAULT '',
+	Zeile INT DEFAULT 0,
+	Feld INT DEFAULT 0,
 	Format VARCHAR(255) DEFAULT '',
 	Stellenzahl_Maximal INT DEFAULT 0,
 	Wiederholungsmoeglichkeit VARCHAR(255) DEFAULT ''
@@ -5994,7 +5994,7 @@ CREATE TABLE IF NOT EXISTS postbuecher (
 );
 
 CREATE TABLE IF NOT EXISTS postdokumenttyp (
-	PostdokumenttypID INT NOT NULL,
+	PostdokumenttypID INT NOT NULL AUTO_INCREMENT,
 	aBezeichnung VARCHAR(255) DEFAULT '',
 	PRIMARY KEY (PostdokumenttypID)
 );

@@ -407,7 +407,7 @@ namespace WaWi.Belege.WaWiEinrichtung
             alleEinheitenGewicht.AddRange(EinheitenTabelle.GetEinheitenByKategorie(EinheitKategorie.Gewicht));
             for (int i = 0; i < alleEinheitenGewicht.Count; i++)
             {
-                this.cobGewichtseinheiten.Items.Add(alleEinheitenGewicht[i].ToString());
+                this.cobGewichtseinheiten.Items.Add(((Einheit)alleEinheitenGewicht[i]).Einheitenzeichen);
             }
 
             // Hidden whatever the licence or settings; nothing in this constructor shows it again.
