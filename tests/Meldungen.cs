@@ -35,6 +35,7 @@ namespace Tests
 		private static void Beobachten()
 		{
 			Dictionary<Form, DateTime> gesehen = new Dictionary<Form, DateTime>();
+			HashSet<Form> gemeldet = new HashSet<Form>();
 			while (true)
 			{
 				Thread.Sleep(100);
@@ -49,16 +50,28 @@ namespace Tests
 					continue; // a form opened or closed meanwhile
 				}
 				foreach (Form box in gesehen.Keys.Except(boxen).ToList())
+				{
 					gesehen.Remove(box);
+					gemeldet.Remove(box);
+				}
 				foreach (Form box in boxen)
 				{
 					if (!gesehen.ContainsKey(box))
 						gesehen[box] = DateTime.Now;
-					else if ((DateTime.Now - gesehen[box]).TotalMilliseconds > Wartezeit && gesehen[box] != DateTime.MaxValue)
+					else if ((DateTime.Now - gesehen[box]).TotalMilliseconds > Wartezeit)
 					{
-						gesehen[box] = DateTime.MaxValue;
-						Console.Error.WriteLine(box.Text + ": " + Text(box));
-						box.BeginInvoke(new MethodInvoker(box.Close));
+						// tried again after each waiting time: a close posted while the box was still being shown is lost
+						gesehen[box] = DateTime.Now;
+						if (gemeldet.Add(box))
+							Console.Error.WriteLine(box.Text + ": " + Text(box));
+						try
+						{
+							box.BeginInvoke(new MethodInvoker(box.Close));
+						}
+						catch (InvalidOperationException)
+						{
+							// closed meanwhile
+						}
 					}
 				}
 			}
