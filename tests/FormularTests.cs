@@ -64,6 +64,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LargestMaskAndSubMaskTheScreenAcceptsAreSavedAndReadBack()
+		{
+			using (FormularVerwaltung form = new FormularVerwaltung(user))
+			{
+				NumericUpDown maske = Feld<NumericUpDown>(form, "nudMaske"), subMaske = Feld<NumericUpDown>(form, "nudSubMaske");
+				Feld<ComboBox>(form, "cobModul").SelectedItem = ModulNummer.Rechnungswesen;
+				maske.Value = maske.Maximum;
+				subMaske.Value = subMaske.Maximum;
+				form.Speichern();
+				int modul, m, s, variante;
+				Tools.DecodeID(form.AktuelleID, out modul, out m, out s, out variante);
+				Assert.Equal(new[] { 101, (int)maske.Maximum, (int)subMaske.Maximum }, new[] { modul, m, s });
+			}
+		}
+
+		[Fact]
 		public void FormMovedToAnotherVariantLeavesNoRowUnderTheOldID()
 		{
 			Formulare f = new Formulare(user) { ID = Tools.EncodeID(ModulNummer.LagerModul, 1, 0, 0), Bezeichnung = "Lieferschein", Matchcode = "LS" };
