@@ -728,6 +728,10 @@ namespace Fenvito {
             cbAlphaPPS.CheckedChanged += new EventHandler(this.SomeThing_CheckedChanged);
             cbAlphaWaWi.CheckedChanged += new EventHandler(this.SomeThing_CheckedChanged);
             cbAlphaLogistik.CheckedChanged += new EventHandler(this.SomeThing_CheckedChanged);
+            // The column controls join the form only when a row is first shown, so ChangedHandlerInstallieren
+            // never reaches them: a value a grid takes from its controls marks the record as changed.
+            foreach (FenvitoHyperGrid lv in new FenvitoHyperGrid[] { lvBelegnummern, lvVKBelegnummern, lvWaWi, lvPPS, lvFiBu, lvLogistik })
+                lv.UpdateItem += delegate { this.DatensatzWurdeVerändert(); };
 		}
 		#endregion
 
@@ -787,6 +791,7 @@ namespace Fenvito {
                     case NummernKategorie.WaWiFakturaAktiv:
                         this.lvFiBu.Items.Add(item);
                         break;
+                    case NummernKategorie.Allgemein:
                     case NummernKategorie.WaWiArtikelAlpha:
                     case NummernKategorie.WaWiArtikelLang:
                         this.lvWaWi.Items.Add(item);

@@ -124,6 +124,9 @@ namespace WindowsControlLibrary.BaseControls
 		/// </summary>
 		public bool ValidateAndAcceptChanges()
 		{
+			// a grid without data has no edit to take (Mono's EndEdit throws on the column null)
+			if (this.DataSource == null)
+				return true;
 			try
 			{
 				DataGridCell cell = this.CurrentCell;

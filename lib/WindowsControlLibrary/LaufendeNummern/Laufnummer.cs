@@ -41,6 +41,7 @@ namespace WindowsControlLibrary.LaufendeNummern
 					return;
 				}
 			}
+			beschreibung = bez;
 			dbConn.nonquery("INSERT INTO laufendenummern (aBez, aBeschreibung, aWert, bAlpha, bAllowAlpha, maxlen, eTyp, eKategorie, nummernindex) " +
 				"VALUES (@bez, @beschreibung, @wert, @alpha, @allowAlpha, 0, 0, 0, 0)",
 				new Parameter("bez", bez), new Parameter("beschreibung", bez), new Parameter("wert", nummer),

@@ -242,7 +242,7 @@ namespace WindowsControlLibrary.SpecialControls
 		private static string WertAusFeld(Control feld)
 		{
 			if (feld is CheckBox)
-				return ((CheckBox)feld).Checked ? "x" : "";
+				return ((CheckBox)feld).Checked.ToString();
 			if (feld is DateTimePicker)
 			{
 				DateTimePicker dtp = (DateTimePicker)feld;
