@@ -53,7 +53,7 @@ namespace Mehrsprachigkeit
                 // key becomes DeutschID so later searches join against it.
                 DeutschID = dbConn.InsertValues_ID("Mandantensprache"
                     , new Parameter("SprachID", 17)
-                    , new Parameter("aBezeichnung", "Deutsch - Standard"));
+                    , new Parameter("aBezeichnung", SprachModul.standardSprache));
             }
 
             // The order of these four items matters only for display; Suche compares the selected
