@@ -191,6 +191,29 @@ namespace Tests
 			Assert.Equal("502", Laufnummer.GetLaufendeNummer("Bestellung", Tables.Kontaktadressen, Tables.Kontaktadressen.aName));
 		}
 
+		[Fact]
+		public void NumberRangeMadeOnDemandIsListedAndItsChangeSavedInSetup()
+		{
+			Laufnummer.SetNummer("10000", "Kunde");
+			using (Fenvito.NummernEinrichtungFormular form = new Fenvito.NummernEinrichtungFormular(user))
+			{
+				form.Show();
+				WindowsControlLibrary.SpecialControls.FenvitoHyperGrid lv = Feld<WindowsControlLibrary.SpecialControls.FenvitoHyperGrid>(form, "lvWaWi");
+				Assert.Equal("Kunde", lv.Items[0].Text);
+				Aufrufen(form, "Bearbeiten");
+				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tabPageWaWi");
+				lv.Items[0].Selected = true;
+				lv.ColumnControls[2].Text = "8";
+				Assert.True(Feld<ToolBarButton>(form, "buSpeichern").Enabled);
+				CheckBox alpha = (CheckBox)lv.ColumnControls[3];
+				alpha.Checked = true;
+				alpha.Checked = false;
+				Aufrufen(form, "SpeichernAusführen");
+			}
+
+			Assert.Equal("0 8", db.Conn.gettext("SELECT CONCAT(bAlpha, ' ', maxlen) FROM laufendenummern WHERE aBez='Kunde'"));
+		}
+
 		// --- Datei > Administration > Zephir Einrichtung ---------------------------------------------------
 
 		[Fact]
@@ -365,6 +388,25 @@ namespace Tests
 			WindowsControlLibrary.KategorienControls.Kategorie wurzel = new WindowsControlLibrary.KategorienControls.Kategorie(user, 1);
 			Assert.Equal(1, wurzel.Left);
 			Assert.Equal(4, wurzel.Right);
+		}
+
+		[Fact]
+		public void RenamedCategoryAndTheOnesBelowItAreFoundByTheirNewPath()
+		{
+			int metall, schrauben;
+			using (KategorienEditDialog form = new KategorienEditDialog(user))
+			{
+				form.Neu("Metall");
+				form.Neu("Schrauben");
+				schrauben = ((WindowsControlLibrary.KategorienControls.Kategorie)form.Baum.SelectedNode.Tag).ID;
+				metall = ((WindowsControlLibrary.KategorienControls.Kategorie)form.Baum.SelectedNode.Parent.Tag).ID;
+				form.Wählen(metall);
+				form.Umbenennen("Stahl");
+			}
+
+			WindowsControlLibrary.KategorienControls.KategorienTyp typ = WindowsControlLibrary.KategorienControls.KategorienTyp.ArtikelKategorien;
+			Assert.Equal(new[] { metall, schrauben }, WindowsControlLibrary.KategorienControls.Kategorie.GetListeIDs("Artikelkategorien / Stahl", typ));
+			Assert.Equal(new[] { schrauben }, WindowsControlLibrary.KategorienControls.Kategorie.GetListeIDs("Artikelkategorien / Stahl / Schrauben", typ));
 		}
 
 		// --- Datei > Dienste > Customizing > Synapsen ------------------------------------------------------

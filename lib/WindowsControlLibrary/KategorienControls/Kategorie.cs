@@ -140,12 +140,16 @@ namespace WindowsControlLibrary.KategorienControls
 			return new Kategorie(user, id);
 		}
 
-		/// <summary>Benennt die Kategorie um.</summary>
+		/// <summary>Benennt die Kategorie um; ihr Pfad und die Pfade der Kategorien unter ihr folgen.</summary>
 		public void Rename(string neu)
 		{
-			user.Datenbankverbindung.nonquery("UPDATE kategorien SET aBez=@bez WHERE KategorienID=@id",
-				new Parameter("bez", neu), new Parameter("id", kategorienID));
+			string pfad = FullPath.Substring(0, FullPath.Length - bezeichnung.Length) + neu;
+			user.Datenbankverbindung.nonquery("UPDATE kategorien SET aFullSubPath=CONCAT(@pfad, SUBSTRING(aFullSubPath, CHAR_LENGTH(@alt) + 1)) WHERE root=@root AND lft>@lft AND rgt<@rgt",
+				new Parameter("pfad", pfad), new Parameter("alt", FullPath), new Parameter("root", root), new Parameter("lft", left), new Parameter("rgt", right));
+			user.Datenbankverbindung.nonquery("UPDATE kategorien SET aBez=@bez, aFullSubPath=@pfad WHERE KategorienID=@id",
+				new Parameter("bez", neu), new Parameter("pfad", pfad), new Parameter("id", kategorienID));
 			bezeichnung = neu;
+			fullPath = pfad;
 		}
 
 		/// <summary>
