@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
+using DatabaseLibrary.Base;
 using Stammdaten;
 using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 
 namespace AnredeModul
 {
@@ -50,6 +52,8 @@ namespace AnredeModul
 
 		protected override int Übernehmen(int ID)
 		{
+			if (tbAnrede.Text.Trim() == "")
+				throw new ZephirIllegalOperationException(Sprachtools.Translate("Bitte geben Sie eine Bezeichnung ein."));
 			Anrede2 a = ID == 0 ? new Anrede2(user) : new Anrede2(user, ID);
 			a.Bezeichnung = tbAnrede.Text.Trim();
 			a.Geschlecht = (Anrede2.Geschlechter)cobGeschlecht.SelectedItem;
