@@ -45,7 +45,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 					Anzeigen((int)lvGruppen.SelectedItems[0].Tag);
 			};
 			Button buNeu = new Button { Text = Sprachtools.Translate("Neu"), Location = new Point(380, 8) };
-			buNeu.Click += delegate { Anzeigen(0); };
+			buNeu.Click += delegate { lvGruppen.SelectedItems.Clear(); Anzeigen(0); };
 			Button buSpeichern = new Button { Text = Sprachtools.Translate("Speichern"), Location = new Point(380, 38) };
 			buSpeichern.Click += delegate { Speichern(); };
 			buNeu.Enabled = buSpeichern.Enabled = darfÄndern;
