@@ -3,7 +3,7 @@
 --   mysql -uroot zephir_firma < lib/Mainproject/erster_mandant.sql
 -- It enters the database in the list of clients (with the program's version, 2.2.14), makes the database account of the first user "admin"
 -- (password "admin") with all rights on this database and the right to create the database accounts of the program's users
--- (CREATE USER, passing on its rights), and writes the rows the program reads before its
+-- (CREATE USER, passing on its rights; PROCESS, which Dienste > Laufende Transaktionen reads the InnoDB status with), and writes the rows the program reads before its
 -- first screen: the client (mandant, its address, country with its federal states to choose from, and currency), the languages, the default profile,
 -- the general setup (zephireinrichtung), the one-row set-ups that the program only loads and updates (ID 1: wawieinrichtung,
 -- lagereinrichtung, dateveinrichtung, personaleinrichtung; row 0 of pmonatsabschluss and ujahresabschluss: first monthly
@@ -46,6 +46,7 @@ PREPARE recht FROM @recht;
 EXECUTE recht;
 DEALLOCATE PREPARE recht;
 GRANT CREATE USER ON *.* TO 'admin'@'localhost', 'admin'@'127.0.0.1' WITH GRANT OPTION;
+GRANT PROCESS ON *.* TO 'admin'@'localhost', 'admin'@'127.0.0.1';
 
 INSERT INTO sprache (glSprachID, aSprache, bDefault, ISO639_2B, csvDefaultCultureNames) VALUES
 	(1, 'Deutsch', 1, 'ger', 'de-DE,de-AT,de-CH'),
