@@ -428,7 +428,8 @@ namespace BuchungModul
                 {
                     FelderMarkieren(ctl1, markieren);
                     errorProvider1.Dispose();
-                    errorProvider1.SetError(ctl1, "");
+                    if (!(ctl1 is TabPage))
+                        errorProvider1.SetError(ctl1, "");
                 }
             }
         }
@@ -437,6 +438,9 @@ namespace BuchungModul
         {
             foreach (Control c1 in c.Controls)
             {
+                // Mono puts each error mark as a control of ErrorProvider's own into the container: it is no field
+                if (c1.GetType().DeclaringType == typeof(ErrorProvider))
+                    continue;
                 // prüfen, ob Control gültig ist
                 if (c1 is IValidatableControl && !((IValidatableControl)c1).ValidateAndAcceptChanges())
                 {

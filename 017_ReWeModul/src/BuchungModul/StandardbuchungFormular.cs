@@ -453,8 +453,10 @@ namespace BuchungModul
 
 		private void BuchungListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			// Selection changes caused by inserting a new row into the list are ignored.
-			if(this.inserting) return;
+			// Selection changes caused by inserting a new row into the list are ignored, and so is the selection
+			// of the booking shown, which Mono repeats when the list's handle is made.
+			ListView liste = this.ucSuchPanel.BuchungListView;
+			if(this.inserting || (aktBuchung != null && liste.SelectedItems.Count == 1 && Equals(liste.SelectedItems[0].Tag, aktBuchung.ID))) return;
 			// Stops when the user cancels the save prompt for unsaved changes.
 			if (!Speicherabfrage()) return;
 			
