@@ -240,7 +240,8 @@ namespace FiBuModul
 			int kontoNr;
 			if (!int.TryParse(nr, out kontoNr))
 				throw new ApplicationException(Sprachtools.Translate("Die Kontonummer ist ungültig."));
-			IKontoInterface k = KontoFactory.CreateKonto(this.user, kontoNr, this.KontoArt);
+			// die KontoFactory lädt ein Sachkonto über seine ID, ein Personenkonto über seine Nummer
+			IKontoInterface k = this.KontoArt == KontoArt.Sachkonto ? SachKonto.SachKontoLaden(kontoNr) : KontoFactory.CreateKonto(this.user, kontoNr, this.KontoArt);
 			if (k == null)
 				throw new ApplicationException(Sprachtools.Translate("Das Konto {0} existiert nicht.", nr));
 			this.Konto = k;

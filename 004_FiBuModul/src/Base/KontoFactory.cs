@@ -31,7 +31,7 @@ namespace FiBuModul.Base
 		public static IKontoInterface CreateKonto(User User, int KontoNrID, KontoArt KontoKennzeichen)
 		{
 			if(KontoKennzeichen == KontoArt.Sachkonto)
-				return (IKontoInterface)SachKonto.SachKontoLaden(KontoNrID);
+				return (IKontoInterface)SachKonto.SachKontoLaden(User, KontoNrID);
 			else
 				return (IKontoInterface)PersonKonto.PersonKontoLaden(User, KontoNrID, KontoKennzeichen);
 		}

@@ -198,7 +198,8 @@ namespace BuchungModul
                 }
                 else
                 {
-                    Verwerfen();
+                    // the new booking thrown away is no longer edited
+                    VerwerfenAusführen();
                     return true;
                 }
             }
@@ -645,8 +646,8 @@ namespace BuchungModul
                 {
                     // In edit mode the last accounts are kept but loaded again through
                     // KontoFactory, so their balances are current for the next booking.
-                    ucKontoSoll.Konto = ucKontoSoll.Konto != null ? KontoFactory.CreateKonto(user, ucKontoSoll.Konto.KontoNr, ucKontoSoll.Konto.KontoArt) : null;
-                    ucKontoHaben.Konto = ucKontoHaben.Konto != null ? KontoFactory.CreateKonto(user, ucKontoHaben.Konto.KontoNr, ucKontoHaben.Konto.KontoArt) : null;
+                    ucKontoSoll.Konto = ucKontoSoll.Konto != null ? KontoFactory.CreateKonto(ucKontoSoll.Konto.ID, ucKontoSoll.Konto.KontoArt) : null;
+                    ucKontoHaben.Konto = ucKontoHaben.Konto != null ? KontoFactory.CreateKonto(ucKontoHaben.Konto.ID, ucKontoHaben.Konto.KontoArt) : null;
                     tbBetrag.Text = "";
                     tbSteuer.Text = "";
                     tbBeleg2.Text = "";

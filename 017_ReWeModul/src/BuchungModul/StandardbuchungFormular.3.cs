@@ -70,11 +70,11 @@ namespace BuchungModul
                 else
                 {
                     //Die Konten gehen bei der Navigation bei Buchungsreihenfolge Aktueller Beleg verloren.
-                    ucPersKonto.Konto = ucPersKonto.Konto != null ? KontoFactory.CreateKonto(user, ucPersKonto.Konto.KontoNr, ucPersKonto.Konto.KontoArt) : null;
-                    // The account objects are rebuilt from their number and type, because
+                    ucPersKonto.Konto = ucPersKonto.Konto != null ? KontoFactory.CreateKonto(ucPersKonto.Konto.ID, ucPersKonto.Konto.KontoArt) : null;
+                    // The account objects are rebuilt from their ID and type, because
                     // otherwise they are lost while navigating with the current-document booking
                     // order. A null account stays null.
-                    ucSachkonto.Konto = ucSachkonto.Konto != null ? KontoFactory.CreateKonto(user, ucSachkonto.Konto.KontoNr, ucSachkonto.Konto.KontoArt) : null;
+                    ucSachkonto.Konto = ucSachkonto.Konto != null ? KontoFactory.CreateKonto(ucSachkonto.Konto.ID, ucSachkonto.Konto.KontoArt) : null;
                     tbZahlungsbetrag.Text = "";
                     tbRestbetrag.Betrag = 0;
                     if (ucSitzung2.Sitzung != null)

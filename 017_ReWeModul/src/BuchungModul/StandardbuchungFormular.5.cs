@@ -566,10 +566,10 @@ namespace BuchungModul
 		{
 			ucStSchl1.StSchlID = 0;
 		}
-        // The accounts are rebuilt from the number and kind in the pickers before the tax key is
+        // The accounts are rebuilt from the ID and kind in the pickers before the tax key is
         // checked.
-        aktBuchung.KontoHaben = KontoFactory.CreateKonto(user, ucKontoHaben.Konto.KontoNr, ucKontoHaben.Konto.KontoArt);
-        aktBuchung.KontoSoll = KontoFactory.CreateKonto(user, ucKontoSoll.Konto.KontoNr, ucKontoSoll.Konto.KontoArt);
+        aktBuchung.KontoHaben = KontoFactory.CreateKonto(ucKontoHaben.Konto.ID, ucKontoHaben.Konto.KontoArt);
+        aktBuchung.KontoSoll = KontoFactory.CreateKonto(ucKontoSoll.Konto.ID, ucKontoSoll.Konto.KontoArt);
         aktBuchung.SteuerschlüsselPrüfen();
         // Carryforward bookings always get tax key 0.
         if (herkunftBuchung == Herkunft.SALDENVORTRAG)
