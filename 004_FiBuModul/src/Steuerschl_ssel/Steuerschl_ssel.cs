@@ -802,6 +802,11 @@ namespace FiBuModul.Steuerschlüssel
 				throw new ApplicationException(
 					Sprachtools.Translate("Der Steuerschlüssel kann nicht gelöscht werden, da er bereits verwendet wird."), ex);
 			}
+			catch
+			{
+				dbConn.Rollback();
+				throw;
+			}
 		}
 
 		/// <summary>

@@ -569,9 +569,9 @@ namespace FiBuModul.Steuerschlüssel {
         public void UpdateListView() {
             var tagItem = ucSuchPanel.SteuerschlüsselListView.FindByTag(aktSteuerschlüssel.ID);
             if (tagItem != null) {
-                // Pads the row to the column count so the fixed indices below, up to 9, exist even
-                // for a freshly inserted row.
-                while (tagItem.SubItems.Count < ucSuchPanel.SteuerschlüsselListView.Columns.Count)
+                // Pads the row so the fixed indices below, up to 9 (the lock mark, which has no
+                // column in this list), exist even for a freshly inserted row.
+                while (tagItem.SubItems.Count < 10)
                     tagItem.SubItems.Add("");
                 // When locked or in chart-of-accounts mode with all accounts present, the row
                 // keeps its previous colour and tooltip.
@@ -601,7 +601,10 @@ namespace FiBuModul.Steuerschlüssel {
                     tagItem.SubItems[6].Text = aktSteuerschlüssel.VstKonto == null ? "" : aktSteuerschlüssel.VstKonto.KontoNr.ToString();
                 }
                 tagItem.SubItems[7].Text = aktSteuerschlüssel.SkontoKonto == null ? "" : aktSteuerschlüssel.SkontoKonto.KontoNr.ToString();
+                // the re-sort selects the row anew: no change of record for the list's handler
+                inserting = true;
                 ucSuchPanel.SteuerschlüsselListView.SortBy(0, true);
+                inserting = false;
                 tagItem.SubItems[9].Text = aktSteuerschlüssel.Sperre ? "●" : "";
             }
         }

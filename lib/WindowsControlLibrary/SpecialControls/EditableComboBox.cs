@@ -227,7 +227,11 @@ namespace WindowsControlLibrary.SpecialControls
 			using (IDataReaderEx dr = db.getResultReaderEx(sql, parameter.ToArray()))
 			{
 				while (dr.Read())
-					einträge.Add(new Eintrag(dr.GetInt32(idSpalte), dr.GetString(textSpalte)));
+				{
+					// eine Zahl (Steuersatz) steht da, wie der Benutzer sie tippt: 19 statt 19.000000
+					object wert = dr.GetValue(textSpalte);
+					einträge.Add(new Eintrag(dr.GetInt32(idSpalte), wert is decimal ? ((decimal)wert).ToString("0.######") : dr.GetString(textSpalte)));
+				}
 			}
 			BeginUpdate();
 			try
