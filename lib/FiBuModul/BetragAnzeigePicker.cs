@@ -49,12 +49,13 @@ namespace FiBuModul
 		}
 
 		/// <summary>
-		/// Die Seite des Betrags: Soll für positive Beträge und 0, Haben für negative.
+		/// Die Seite des Betrags, wie die Salden (Haben − Soll) sie zählen: Haben für positive Beträge,
+		/// Soll für negative und 0.
 		/// </summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public KontoSeite Seite
 		{
-			get { return this.betrag < 0 ? KontoSeite.Haben : KontoSeite.Soll; }
+			get { return this.betrag > 0 ? KontoSeite.Haben : KontoSeite.Soll; }
 		}
 
 		/// <summary>
