@@ -653,9 +653,8 @@ namespace ReWeModul.Kassenbuch
 				dateAbgeschlossen = reader.GetZephirDate("dateAbgeschlossen");
 				kontoID = reader.GetNullsafeInt("KontoID");
 				gegenkontoID = reader.GetNullsafeInt("gegenkontoID");
-				// The two type columns are read as non-null integers, unlike the nullable ID
-				// columns around them.
-				gegenkontoArt = FiBuModul.Base.KontoArt.GetByID(reader.GetInt32("eGegenkontoTyp"));
+				// A book without counter-account has no counter-account type (NULL, read as 0).
+				gegenkontoArt = FiBuModul.Base.KontoArt.GetByID(reader.GetNullsafeInt("eGegenkontoTyp"));
 				einnahmeAusgabeTyp = EinnahmeAusgabeTyp.GetByID(reader.GetInt32("eEinnahmeAusgabeTyp"));
 				jahrID = reader.GetNullsafeInt("JahrID");
 				vorlageBelegID = reader.GetNullsafeInt("VorlageBelegID");
