@@ -215,6 +215,9 @@ namespace Tests
 				Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bVerbucht FROM kassenblatt WHERE KassenblattID=" + blatt)));
 				Assert.Equal("März", Convert.ToString(mandant.Db.getScalar("SELECT aBezeichnung FROM kassenblatt WHERE KassenblattID=" + blatt)));
 				Assert.Equal(2, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM kassenbeleg WHERE KassenblattID=" + blatt)));
+				// each entry knows its booking, and the cash book's closing balance follows the sheet
+				Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM kassenbeleg k LEFT JOIN buchung b ON b.BuchungID=k.BuchungID WHERE k.KassenblattID=" + blatt + " AND b.BuchungID IS NULL")));
+				Assert.Equal(310m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpEndbestand FROM kassenbuch WHERE KassenbuchID=" + buchID)));
 			}
 		}
 	

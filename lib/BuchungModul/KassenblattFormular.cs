@@ -270,6 +270,9 @@ namespace BuchungModul
 					buchung.StandardBuchungVerbuchen();
 					beleg.Verbucht = true;
 					beleg.Save();
+					// der Beleg kennt seine Buchung (Standardbuchung.Delete setzt sie wieder auf 0)
+					this.user.Datenbankverbindung.nonquery("UPDATE kassenbeleg SET BuchungID=@BuchungID WHERE KassenbelegID=@KassenbelegID",
+						new Parameter("BuchungID", buchung.ID), new Parameter("KassenbelegID", beleg.ID));
 				}
 			}
 			catch (Exception ex)
@@ -280,6 +283,7 @@ namespace BuchungModul
 			}
 			aktKassenblatt.Sitzung = sitzung;
 			aktKassenblatt.Ausrechnen_Kassenblatt();
+			aktKassenblatt.Kassenbuch.Ausrechnen_Kassenbuch();
 			aktKassenblatt.Verbuchen();
 			KassenblätterLaden();
 			MaskenLaden();
