@@ -537,11 +537,12 @@ namespace FiBuModul.Zahlungsbedingungen
             MehrsprachenText text = this.MehrsprachenText;
             if (text == null && bezeichnung.IsRichText() && !string.IsNullOrEmpty(Converter.ConvertRtfToText(this.Bezeichnung)))
             {
-                mehrsprachenTextID = MehrsprachenText.Duplicate(User.Current.Datenbankverbindung, WindowsControlLibrary.Benutzerverwaltung.User.Current.Mandant.SprachID);
-                this.MehrsprachenText = new MehrsprachenText(User.Current, mehrsprachenTextID, false);
+                // a new text, whose first entry is in the client's language
+                this.MehrsprachenText = new MehrsprachenText(User.Current, 0, false);
                 MehrsprachenText.Texte[0].Rtf = this.Bezeichnung;
                 text = this.MehrsprachenText;
                 text.Save();
+                mehrsprachenTextID = text.ID;
             }
             else if (text != null)
                 text.Save();
