@@ -156,6 +156,9 @@ namespace Tests
 					AuswertungModul.KontenblätterSuchPanel blatt = Konto(form, 4400);
 					Assert.Equal(2, blatt.KontenblätterListView.Items.Count);
 					Assert.Equal(-100m, Feld<FiBuModul.BetragAnzeigePicker>(blatt, "tbUSAP").Betrag);
+					// the debit turnover and the balance of an expense account show on the Soll side
+					foreach (string feld in new[] { "tbUSAP", "tbSaldoAktuell" })
+						Assert.EndsWith(" " + KontoSeite.Soll.Bezeichnung, Feld<TextBox>(Feld<FiBuModul.BetragAnzeigePicker>(blatt, feld), "tbBetrag").Text);
 				}
 			}
 		}

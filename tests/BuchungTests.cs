@@ -237,6 +237,24 @@ namespace Tests
 			}
 		}
 
+		// Rule (Rechnungswesen > Standardbuchung under Mono): the form opens with a new booking ready for entry: Neu puts
+		// no error mark on a tab page (whose parent is the tab control), and the list's handle, made when the form is
+		// shown, does not throw the new booking away.
+		[Fact]
+		public void BookingFormOpensWithAnEditableNewBooking()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				new ReWeModul.Sitzung.Sitzung(b.User);
+				using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(b.User, 0, null))
+				{
+					form.Show();
+					Assert.True(BuchungModul.StandardbuchungFormular.AktuelleBuchung.IsNew);
+					Assert.False(Feld<WindowsControlLibrary.BaseControls.ZephirTextBox>(form, "tbBelegNr1").Protected);
+				}
+			}
+		}
+
 		// Job: Rechnungswesen > Vortragsbuchung: the opening balance of the bank booked against the carry-forward
 		// account is stored as a carry-forward booking.
 		[Fact]

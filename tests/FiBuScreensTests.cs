@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -58,6 +58,42 @@ namespace Tests
 			Periode(m, 4, BPStatus.Folgeperiode);
 			// the chart's longest account number sets the account-number length shown
 			m.Db.Conn.InsertValues("sachkonto", new Parameter("Nummer", 1200), new Parameter("aBezeichnung", "Bank"), new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID));
+		}
+
+		// Job: Rechnungswesen > Einrichtung > Steuerschlüssel MwSt: a new locked key with the rate chosen from the rate
+		// list (stored as 19.000000) is saved once at rate 19 and stays: the list's re-sort after saving asks nothing.
+		[Fact]
+		public void TaxKeyEnteredIsSavedOnceAtTheRateChosen()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				m.Db.Conn.InsertValues("steuersatz", new Parameter("fpSatz", 19m));
+				string gefragt = null;
+				using (FiBuModul.Steuerschlüssel.SteuerschlüsselDialog dialog = new FiBuModul.Steuerschlüssel.SteuerschlüsselDialog(m.User))
+				using (Timer timer = new Timer { Interval = 100 })
+				{
+					timer.Tick += delegate
+					{
+						foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						{
+							gefragt = Meldungen.Text(box);
+							box.DialogResult = DialogResult.No;
+						}
+					};
+					dialog.Show();
+					timer.Start();
+					Aufrufen(dialog, "Neu");
+					Feld<ComboBox>(dialog, "cobSchlüsselart").SelectedIndex = SchlüsselArt.Mehrwertsteuer.ID;
+					Feld<Control>(dialog, "cobSchlNummer").Text = "2";
+					Feld<Control>(dialog, "tbBezeichnung").Text = "USt 19%";
+					Feld<ComboBox>(dialog, "cobStSatz").SelectedIndex = 0;
+					Feld<CheckBox>(dialog, "cbxSperre").Checked = true;
+					Assert.True((bool)Aufrufen(dialog, "Speichern"));
+				}
+				Assert.Null(gefragt);
+				Assert.Equal(19m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT fpSteuersatz FROM steuerschluessel WHERE aBezeichnung='USt 19%'")));
+				Assert.Equal(1, Convert.ToInt32(m.Db.Conn.getScalar("SELECT COUNT(*) FROM steuersatz")));
+			}
 		}
 
 		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung: the set-up dialog shows the stored parameters
