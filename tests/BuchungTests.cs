@@ -239,7 +239,8 @@ namespace Tests
 
 		// Rule (Rechnungswesen > Standardbuchung under Mono): the form opens with a new booking ready for entry: Neu puts
 		// no error mark on a tab page (whose parent is the tab control), and the list's handle, made when the form is
-		// shown, does not throw the new booking away.
+		// shown, does not throw the new booking away; after Verwerfen, Beenden closes it (the empty fields of its
+		// hidden tabs don't keep it open).
 		[Fact]
 		public void BookingFormOpensWithAnEditableNewBooking()
 		{
@@ -251,6 +252,9 @@ namespace Tests
 					form.Show();
 					Assert.True(BuchungModul.StandardbuchungFormular.AktuelleBuchung.IsNew);
 					Assert.False(Feld<WindowsControlLibrary.BaseControls.ZephirTextBox>(form, "tbBelegNr1").Protected);
+					Aufrufen(form, "VerwerfenAusführen");
+					form.Close();
+					Assert.True(form.IsDisposed);
 				}
 			}
 		}

@@ -18,7 +18,8 @@
 -- the chart of accounts the FiBu set-up reads (FiBuParameter.UmstellungSKR): the accounts its code names for SKR 03 and SKR 04
 -- (sachkonto, standard numbers and names) and the SKR 03 tax keys with their accounts (steuerschluessel 1, 2, 19 sales,
 -- 500, 501, 519 purchase; the set-up copies them into SKR 04 when that is chosen; the keys 3, 499, 502, 999 it also names
--- are left out, as their rates can't be told from their accounts) with the null key (Nummer 0, which no screen can save) of both charts,
+-- are left out, as their rates can't be told from their accounts) with the null key (Nummer 0, which no screen can save) of both charts (SKR 03's at ID 0, as the booking code takes
+-- it: AktStSchl.ID == 0),
 -- the bookkeeping's parameter row (fibuparameter, not yet set up,
 -- SKR 03, 4|5-digit accounts; without it FiBuParameter resets itself in an endless recursion) with the current business year
 -- and its first period and follow-up period, the default tax keys (19, 519) and the default accounts as the first FiBu set-up
@@ -110,6 +111,7 @@ INSERT INTO steuerschluessel (Nummer, aBezeichnung, eSchluesselart, fpSteuersatz
 	LEFT JOIN sachkonto ko ON ko.Nummer = k.Ko AND ko.SKRNummer = 3 LEFT JOIN sachkonto v ON v.Nummer = k.VSt AND v.SKRNummer = 3
 	ORDER BY k.Nummer;
 INSERT INTO steuerschluessel (Nummer, aBezeichnung, eSchluesselart, fpSteuersatz, bAktiv, SKRNummer) VALUES (0, 'Nullschlüssel', 0, 0, 1, 4);
+UPDATE steuerschluessel SET SteuerschluesselID = 0 WHERE Nummer = 0 AND SKRNummer = 3;
 INSERT INTO fibuparameter (FiBuParameterID, eSKR, eKontonummern, Nachkomma, GeschaeftsJahrID, StSchlVerkaufID, StSchlEinkaufID,
 	KontoErloese, KontoForderungen, KontoHauptkasse, KontoKasse, KontoKosten, KontoKuSkonti, KontoLiSkonti, KontoMwSt,
 	KontoPosten, KontoVerbindlichkeiten, KontoVorsteuer, KontoSaldenvortragKu, KontoSaldenvortragLi, KontoSaldenvortragSK, KontoErtraegeKursdiff, KontoAufwendungenKursdiff)

@@ -874,6 +874,27 @@ namespace WindowsControlLibrary
 			this.UpdateButtons();
 		}
 
+		private bool schließenPrüfen;
+
+		/// <summary>
+		/// Mono's Form checks every control of the form before it closes (ValidateChildren on WM_CLOSE), .NET only the
+		/// active one (Validate): empty fields of a tab the user never opened kept the mask open. The check of WM_CLOSE
+		/// is therefore the one of .NET.
+		/// </summary>
+		protected override void WndProc(ref Message m)
+		{
+			this.schließenPrüfen = m.Msg == 0x0010; // WM_CLOSE
+			base.WndProc(ref m);
+		}
+
+		public override bool ValidateChildren()
+		{
+			if (!this.schließenPrüfen)
+				return base.ValidateChildren();
+			this.schließenPrüfen = false;
+			return this.Validate(true);
+		}
+
 		protected override void OnClosing(CancelEventArgs e)
 		{
 			if (!e.Cancel && this.editiermodus && !this.Speicherabfrage())
