@@ -315,7 +315,6 @@ namespace PersonalModul
 			this.tcFormular.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.ucSuchPanel.Dock = System.Windows.Forms.DockStyle.Left;
 			this.ucSuchPanel.Width = 300;
-			this.tsVerschieben.Click += this.Bewerber_Einstellen;
 			this.buArbeitshistorie.Click += this.buArbeitshistorie_Click;
 			this.cbPPS.CheckedChanged += this.cbPPS_CheckedChanged;
 			this.cobLohnGehalt.SelectedIndexChanged += this.cobLohnGehalt_SelectedIndexChanged;

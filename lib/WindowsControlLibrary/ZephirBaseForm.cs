@@ -781,6 +781,7 @@ namespace WindowsControlLibrary
 			if (!this.Speichern())
 				return false;
 			this.Editiermodus(false);
+			this.SperreFreigeben();
 			return true;
 		}
 
@@ -789,10 +790,23 @@ namespace WindowsControlLibrary
 
 		protected void VerwerfenAusführen()
 		{
-			if (this.editiermodus)
-				this.Verwerfen();
+			if (!this.editiermodus)
+				return;
+			this.Verwerfen();
 			if (this.editiermodus && !this.IgnoreVerwerfenLeaveEditmode)
 				this.Editiermodus(false);
+			if (!this.editiermodus)
+				this.SperreFreigeben();
+		}
+
+		/// <summary>
+		/// Gives the lock of the record (ILockableDatensatz) back once its edit has ended.
+		/// </summary>
+		private void SperreFreigeben()
+		{
+			DatabaseLibrary.Base.ILockableDatensatz d = this.Datensatz as DatabaseLibrary.Base.ILockableDatensatz;
+			if (d != null && d.Editiermodus)
+				d.LeaveEditmode();
 		}
 
 		#endregion

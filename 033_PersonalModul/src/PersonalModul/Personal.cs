@@ -761,6 +761,9 @@ namespace PersonalModul
 				this.EintrittsDatum = rd.GetFenvitoDate("dateEintritt");
 				this.AustrittsDatum = rd.GetFenvitoDate("dateAustritt");
 				this.schichtmodellID = rd.GetNullsafeInt("SchichtModellID");
+				// Speichern without a chosen shift leaves Schicht null.
+				if (this.schicht == null)
+					this.schicht = new Betriebskalender.Betriebskalendar.Betriebskalendar(true);
 				this.schicht.BetriebskalenderID = rd.GetNullsafeInt("BetriebskalenderID");
 				this.schichtmodellsetID = rd.GetNullsafeInt("SchichtModellSetID");
 				this.anschriftID = rd.GetNullsafeInt("AnschriftID");

@@ -109,8 +109,7 @@ namespace PersonalModul
 				if (ucSuchPanel.cbNurAusgeschiedeneAnzeigen.Checked)
 					message = Sprachtools.Translate("Sind Sie sicher dass Sie diesen {0} reaktivieren wollen?", this.mitarbeiterText);
 
-				// Edit mode is entered on the entity before the question, and only the Yes branch
-				// calls LeaveEditmode.
+				// Edit mode is entered on the entity before the question and left in either branch.
 				mitarbeiter.QueryEditmode();
 				if (MessageBox.Show(this, message, Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 				{
@@ -147,6 +146,8 @@ namespace PersonalModul
 					// staff), so it is removed instead of refreshed.
 					ucSuchPanel.PersonalListView.DeleteItem(Mitarbeiter.ID);
 				}
+				else
+					mitarbeiter.LeaveEditmode();
 			}
 			catch (Exception exc)
 			{
@@ -174,6 +175,7 @@ namespace PersonalModul
 			if (mitarbeiter.Deleted)
 				ucSuchPanel.PersonalListView.DeleteItem(mitarbeiter.PersID);
 			// The mask is reloaded in every case so the fields show the restored state.
+			ResetTabPageFlags();
 			MaskenLaden();
 		}
 

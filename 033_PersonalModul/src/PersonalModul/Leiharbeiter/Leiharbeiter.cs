@@ -532,6 +532,9 @@ namespace PersonalModul.Leiharbeiter
 					EintrittsDatum = DB_Connection.DBStringToZephirDate(iDataReaderEx["dateEintritt"]);
 					AustrittsDatum = DB_Connection.DBStringToZephirDate(iDataReaderEx["dateAustritt"]);
 					schichtmodellID = iDataReaderEx.GetNullsafeInt("SchichtModellID");
+					// Speichern without a chosen shift leaves Schicht null.
+					if (schicht == null)
+						schicht = new Betriebskalender.Betriebskalendar.Betriebskalendar(true);
 					schicht.BetriebskalenderID = iDataReaderEx.GetNullsafeInt("BetriebskalenderID");
 					schichtmodellsetID = iDataReaderEx.GetNullsafeInt("SchichtModellSetID");
 					Nummer = (int)iDataReaderEx["Nummer"];

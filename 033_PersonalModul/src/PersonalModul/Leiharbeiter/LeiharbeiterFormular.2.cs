@@ -208,6 +208,8 @@ namespace PersonalModul.Leiharbeiter
                     // The person is active again and so is removed from the list of former staff.
                     ucSuchPanel.LeiharbeiterListView.DeleteItem(leiharbeiter.ID);
                 }
+                else
+                    leiharbeiter.LeaveEditmode();
             }
             catch (Exception e)
             {
@@ -237,6 +239,7 @@ namespace PersonalModul.Leiharbeiter
                 ucSuchPanel.LeiharbeiterListView.DeleteItem(leiharbeiter.LeihArbID);
 			}
 			UpdateButtons();
+			ResetTabPageFlags();
 			MaskenLaden();
 		}
 
