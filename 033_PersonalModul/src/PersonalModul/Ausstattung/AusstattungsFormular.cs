@@ -1003,7 +1003,8 @@ namespace PersonalModul.Ausstattung
 		private void tbGesamtmenge_Validated(object sender, System.EventArgs e)
 		{
 			// Refreshes the list row so the new total shows before saving.
-			ucSuchPanel.UpdateListViewItem(aktAusstattung);
+			if (aktAusstattung != null)
+				ucSuchPanel.UpdateListViewItem(aktAusstattung);
 		}
 
 		private void tbMengeChanged(object sender, System.EventArgs e)
