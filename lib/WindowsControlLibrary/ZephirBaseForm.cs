@@ -279,6 +279,10 @@ namespace WindowsControlLibrary
 			this.buSchnelldrucken = Knopf("Schnelldruck", "Ohne Druckdialog drucken");
 			this.buRefresh = Knopf("Neu laden", "Daten neu laden (F5)");
 			this.buÄnderungen = Knopf("Änderungen", "Änderungen des Datensatzes anzeigen");
+			// its menu: first the changes of the chosen record (the masks enable it with a record), then all changes
+			this.buÄnderungen.Style = ToolBarButtonStyle.DropDownButton;
+			this.buÄnderungen.DropDownMenu = new ContextMenu(new MenuItem[] {
+				new MenuItem("Änderungshistorie", (s, e) => this.ÄnderungsHistorie()), new MenuItem("Änderungsübersicht", (s, e) => this.ÄnderungsÜbersicht()) });
 			this.buHilfe = Knopf("Hilfe", "Hilfe (F1)");
 			this.buBeenden = Knopf("Beenden", "Maske schließen");
 			// shown by the masks that offer them

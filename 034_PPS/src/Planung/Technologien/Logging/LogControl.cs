@@ -21,6 +21,11 @@ public class LogControl : UserControl
 
     private ColumnHeader chUser;
 
+    public LogControl()
+    {
+        InitializeComponent();
+    }
+
     public void Init(int datensatzID, HistoryTables tb, string volleNummer)
     {
         string queryByID = History.GetQueryByID(tb, datensatzID, volleNummer);
