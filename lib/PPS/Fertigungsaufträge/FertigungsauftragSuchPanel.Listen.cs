@@ -35,6 +35,12 @@ namespace PPS.Fertigungsaufträge
 			vlvSearchResults.Invalidate();
 		}
 
+		/// <summary>The found orders: the list the order mask's buttons and selection follow.</summary>
+		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
+		{
+			get { return vlvSearchResults; }
+		}
+
 		public ToolTipVirtualListView AufträgeListView
 		{
 			get { return vlvSearchResults; }
