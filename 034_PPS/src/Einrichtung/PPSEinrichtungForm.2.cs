@@ -432,7 +432,7 @@ namespace PPS.Einrichtung
 		private void Einrichtung_Changed(object sender, EventArgs e)
 		{
 			// Fällt unnötig viele Events aus, wenn aus der DB geladen wird.
-			if (! isLoading && aktEinrichtung.Editiermodus)
+			if (! isLoading && aktEinrichtung != null && aktEinrichtung.Editiermodus)
 			{
 				aktEinrichtung.SetModified();
 				UpdateButtons();

@@ -233,6 +233,12 @@ namespace WindowsControlLibrary.SpecialControls
 				try
 				{
 					rtb.Rtf = text;
+					// Mono's RichTextBox makes the document's closing \par an empty last line (an empty text starts with a break)
+					if (rtb.Text.EndsWith("\n"))
+					{
+						rtb.Select(rtb.TextLength - 1, 1);
+						rtb.SelectedText = "";
+					}
 				}
 				catch (ArgumentException)
 				{
