@@ -678,6 +678,8 @@ namespace PersonalModul.Arbeitszeiterfassung
 				leiharbeiter = null;
 				personal = null;
 			}
+			// Their lists offer a new row only to permanent staff.
+			lvKrankmeldung.AllowNew = lvFehlzeiten.AllowNew = lvUrlaub.AllowNew = personal != null;
 			MaskenLaden();
 		}
 
