@@ -161,13 +161,15 @@ namespace Tests
 		}
 
 		// Job Personal > Fremdpersonal > Bearbeiten, Speichern: the mask on the tool-strip base saves the changed name of
-		// the chosen worker (its save step asks the strip's Speichern button under the tool bar's name).
+		// the chosen worker (its save step asks the strip's Speichern button under the tool bar's name); Speichern and
+		// Verwerfen give the record's lock back, so it can be edited again.
 		[Fact]
 		public void TemporaryWorkerChangedInTheMaskIsSaved()
 		{
 			DB_Connection c = mandant.Db.Conn;
 			int id = c.InsertValues_ID("leiharbeiter", new Parameter("Nummer", 9001), new Parameter("aName", "Leih"), new Parameter("bNochaktiv", true),
 				new Parameter("AnschriftID", c.InsertValues_ID("anschrift", new Parameter("aOrt", "Passau"))), new Parameter("SchichtModellSetID", c.InsertValues_ID("schichtmodellset")));
+			Func<long> sperre = () => Convert.ToInt64(c.getScalar("SELECT VersionHash >> 32 FROM leiharbeiter WHERE LeihArbID=" + id));
 			using (PersonalModul.Leiharbeiter.LeiharbeiterFormular form = new PersonalModul.Leiharbeiter.LeiharbeiterFormular())
 			{
 				form.Show();
@@ -175,6 +177,11 @@ namespace Tests
 				Aufrufen(form, "BearbeitenAusführen");
 				Feld<TextBox>(form, "tbNachname").Text = "Leihmann";
 				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				Assert.Equal(0L, sperre());
+				Aufrufen(form, "BearbeitenAusführen");
+				Assert.NotEqual(0L, sperre());
+				Aufrufen(form, "VerwerfenAusführen");
+				Assert.Equal(0L, sperre());
 			}
 			Assert.Equal("Leihmann", c.getScalar("SELECT aName FROM leiharbeiter WHERE LeihArbID=" + id));
 		}

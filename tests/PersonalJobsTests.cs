@@ -132,5 +132,41 @@ namespace Tests
 				Assert.DoesNotContain(mitarbeiter, gelistet);
 			}
 		}
+
+		// Job Personal > Bewerber > Einstellen: the chosen applicant is hired once (one question, one history entry) and
+		// gives its lock back; the applicant the list selects next stays an applicant.
+		[Fact]
+		public void ApplicantIsHiredOnce()
+		{
+			int bewerber = mandant.Db.InsertValues_ID("personal", new Parameter("aName", "Einstellmann"), new Parameter("bBewerber", 1), new Parameter("bMitarbeiternochaktiv", 1),
+				new Parameter("AnschriftID", mandant.Db.InsertValues_ID("anschrift", new Parameter("aOrt", "Köln"))));
+			int nächster = mandant.Db.InsertValues_ID("personal", new Parameter("aName", "Wartemann"), new Parameter("bBewerber", 1), new Parameter("bMitarbeiternochaktiv", 1));
+			int fragen = 0;
+			using (PersonalModul.BewerberFormular form = new PersonalModul.BewerberFormular())
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				form.Show();
+				Feld<PersonalModul.PersonalSuchPanel>(form, "ucSuchPanel").PersonalListView.Items.Cast<ListViewItem>().First(i => Convert.ToInt32(i.Tag) == bewerber).Selected = true;
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						fragen++;
+						box.Controls.OfType<Button>().First().PerformClick();
+					}
+				};
+				timer.Start();
+				// clicked as the mouse clicks it: the strip reports the item (ItemClicked), then the item its Click
+				ToolStripButton einstellen = Feld<ToolStripButton>(form, "tsVerschieben");
+				typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(einstellen.Owner, new object[] { new ToolStripItemClickedEventArgs(einstellen) });
+				einstellen.PerformClick();
+				timer.Stop();
+			}
+			Assert.Equal(1, fragen);
+			Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT bBewerber FROM personal WHERE PersID=" + bewerber)));
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bBewerber FROM personal WHERE PersID=" + nächster)));
+			Assert.Equal(0L, Convert.ToInt64(mandant.Db.getScalar("SELECT MAX(VersionHash >> 32) FROM personal")));
+			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM arbeitshistorie WHERE PersID=" + bewerber)));
+		}
 	}
 }

@@ -121,6 +121,26 @@ namespace Tests
 			return form.aktAusschussgrund.AusschussgrundID;
 		}
 
+		// Produktion > Fertigung > Ausschussgründe: name and text typed into the new scrap reason's empty language tabs are
+		// saved as typed, without the empty first line Mono's rich text box makes of an empty document.
+		[Fact]
+		public void NameAndTextAreSavedAsTyped()
+		{
+			using (AGFormular form = new AGFormular(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "NeuAusführen");
+				Application.DoEvents();
+				form.Controls.Find("tbCode", true)[0].Text = "K31";
+				((RichTextBox)((MehrsprachenTextTab)form.Controls.Find("tabSprachenAG", true)[0]).SelectedTab.Controls[0]).SelectedText = "Kratzer";
+				((RichTextBox)((MehrsprachenTextTab)form.Controls.Find("tabSprachenAGText", true)[0]).SelectedTab.Controls[0]).SelectedText = "Lack zerkratzt";
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				string gespeichert = "FROM ausschussgrund WHERE AusschussgrundID=" + form.aktAusschussgrund.AusschussgrundID;
+				Assert.Equal("Kratzer", mandant.User.Datenbankverbindung.getScalar("SELECT aBez " + gespeichert));
+				Assert.Equal("Lack zerkratzt", mandant.User.Datenbankverbindung.getScalar("SELECT aText " + gespeichert));
+			}
+		}
+
 		// Produktion > Fertigung > Ausschussgründe: after a saved scrap reason, a second "Neu" starts a fresh record whose
 		// name tabs are "+" first and then only the client's language, empty and selected, without any dialog.
 		[Fact]
