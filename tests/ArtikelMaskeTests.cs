@@ -20,15 +20,12 @@ namespace Tests
 		{
 			mandant = Mandant;
 			mandant.Anmelden();
-			// a new article takes the bookkeeping's tax keys and collective accounts (Rechnungswesen > Einrichtung)
+			// a new article takes the bookkeeping's tax keys and collective accounts (Rechnungswesen > Einrichtung: the first
+			// client's defaults, saved as set up)
 			DB_Connection db = mandant.User.Datenbankverbindung;
-			if (Convert.ToInt32(db.getScalar("SELECT StSchlVerkaufID FROM fibuparameter")) == 0)
+			if (Convert.ToInt32(db.getScalar("SELECT bEingerichtet FROM fibuparameter")) == 0)
 			{
-				int mwst = db.InsertValues_ID("steuerschluessel", new Parameter("Nummer", 3), new Parameter("aBezeichnung", "Umsatzsteuer 19 %"), new Parameter("bAktiv", true),
-					new Parameter("fpSteuersatz", 19), new Parameter("eSchluesselart", WindowsControlLibrary.Belege.SchlüsselArt.Mehrwertsteuer.ID), new Parameter("SKRNummer", 3));
-				int forderungen = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1400), new Parameter("aBezeichnung", "Forderungen"));
-				int verbindlichkeiten = db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1600), new Parameter("aBezeichnung", "Verbindlichkeiten"));
-				db.nonquery("UPDATE fibuparameter SET StSchlEinkaufID=" + mwst + ", StSchlVerkaufID=" + mwst + ", KontoForderungen=" + forderungen + ", KontoVerbindlichkeiten=" + verbindlichkeiten + ", bEingerichtet=1");
+				db.nonquery("UPDATE fibuparameter SET bEingerichtet=1");
 				foreach (FieldInfo f in typeof(FiBuModul.FiBuEinrichtung.FiBuParameter).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 					if (!f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsValueType)
 						f.SetValue(null, null);
@@ -89,6 +86,26 @@ namespace Tests
 				Assert.Null(Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer=@n", nummer + "K"));
 				Assert.Equal(0, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM basisartikel WHERE BasisArtikelID=" + kopie)));
 				Assert.NotNull(Wert("SELECT VariantenID FROM varianten WHERE aArtikelNummer=@n", nummer));
+			}
+		}
+
+		// Lager > Artikel, context entry "Archivstatus umschalten" of the search list: the loaded article goes into the
+		// archive and, chosen again, comes out of it.
+		[Fact]
+		public void ArchiveStatusToggles()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("EKFaktorID", 1), new Parameter("fpVKMenge", 1m), new Parameter("VkEinheitID", 32),
+				new Parameter("PPSEinheitID", 32), new Parameter("fpFaktorVKzuPPS", 1m), new Parameter("dateAngelegt", DateTime.Now));
+			db.InsertValues("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "AR-" + basis), new Parameter("aBez", "Archivartikel"));
+			using (ArtikelFormular form = new ArtikelFormular(false, "", "", false, false, basis))
+			{
+				form.Show();
+				MethodInfo archivieren = typeof(ArtikelSuchPanel).GetMethod("miArchivieren_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+				archivieren.Invoke(form.Suchpanel, new object[] { null, EventArgs.Empty });
+				Assert.True(Convert.ToBoolean(db.getScalar("SELECT bArchiv FROM basisartikel WHERE BasisArtikelID=" + basis)));
+				archivieren.Invoke(form.Suchpanel, new object[] { null, EventArgs.Empty });
+				Assert.False(Convert.ToBoolean(db.getScalar("SELECT bArchiv FROM basisartikel WHERE BasisArtikelID=" + basis)));
 			}
 		}
 

@@ -83,14 +83,12 @@ namespace WindowsControlLibrary.BaseControls
 		}
 
 		/// <summary>
-		/// Shows Table, with the table's name set to the mapping name (the name the table styles refer to).
+		/// Shows a fresh, empty Table named after the mapping name (the name the table styles refer to); the
+		/// callers add its columns and rows.
 		/// </summary>
 		public void FillGrid(string MappingName)
 		{
-			if (this.table == null)
-				return;
-			if (!string.IsNullOrEmpty(MappingName))
-				this.table.TableName = MappingName;
+			this.Table = new DataTable(MappingName ?? "");
 			this.SetDataBinding(this.table, "");
 			foreach (DataGridTableStyle ts in this.TableStyles)
 				if (string.IsNullOrEmpty(ts.MappingName))
@@ -124,6 +122,9 @@ namespace WindowsControlLibrary.BaseControls
 		/// </summary>
 		public bool ValidateAndAcceptChanges()
 		{
+			// a grid without data has no edit to take (Mono's EndEdit throws on the column null)
+			if (this.DataSource == null)
+				return true;
 			try
 			{
 				DataGridCell cell = this.CurrentCell;
