@@ -1082,7 +1082,7 @@ namespace WaWi.Belege.BaseGUI
 			this.focusableGroupBox1.Text = "Lieferanschriften";
 			this.lvLieferanschriften.AllowColumnReorder = true;
 			this.lvLieferanschriften.BackColor = System.Drawing.SystemColors.Window;
-			this.lvLieferanschriften.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.chNummer, this.chAnsprechpartner, this.chName, this.chLiefertermin, this.chVersandInfo, this.chStraße, this.chOrt, this.chTransportdienst, this.chTransportArt, this.chLieferbedingungen});
+			this.lvLieferanschriften.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.chNummer, this.chAnsprechpartner, this.chName, this.chLiefertermin, this.chVersandInfo, this.chStraße, this.chOrt, this.chTransportdienst, this.chTransportArt, this.chLieferbedingungen, this.chKundenID});
 			this.lvLieferanschriften.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.lvLieferanschriften.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.lvLieferanschriften.FullRowSelect = true;

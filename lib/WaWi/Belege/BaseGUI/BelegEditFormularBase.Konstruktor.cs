@@ -11,7 +11,7 @@ namespace WaWi.Belege.BaseGUI
 	/// <summary>
 	/// Der Konstruktor, den die Einkaufs- und Verkaufsmaske aufrufen (im ersten Stand fehlt er), nach der
 	/// älteren Kopie (BelegeModul) und dem parameterlosen Konstruktor: Beleg, Controller und Token,
-	/// Formate in der Nachkommazahl der Belegwährung, Auswahllisten.
+	/// Formate in der Nachkommazahl der Belegwährung, Auswahllisten; zuletzt lädt er den Beleg in die Maske.
 	/// </summary>
 	public partial class BelegEditFormularBase
 	{
@@ -68,8 +68,11 @@ namespace WaWi.Belege.BaseGUI
 			cobZahlungsart.Items.AddRange(ZahlungsArt.GetValues());
 			LagerEinrichtung.GetEinrichtung().Reload();
 			cobPreisliste.Items.AddRange(LagerEinrichtung.GetEinrichtung().Preislisten);
+			cobWährung.Laden("aKuerzel", "WaehrungID", "Waehrung", "WaehrungID<>0", false);
 
 			Post_Init(Beleg);
+
+			Laden(Beleg);
 		}
 	}
 }

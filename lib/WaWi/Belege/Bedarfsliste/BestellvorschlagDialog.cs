@@ -72,7 +72,8 @@ namespace WaWi.Belege.Bedarfsliste
 			vorschlag.Bez1 = tbBez1.Text;
 			vorschlag.Bez2 = tbBez2.Text;
 			LieferantEintrag lieferant = cobLieferant.SelectedItem as LieferantEintrag;
-			vorschlag.LieferantID = lieferant == null ? 0 : lieferant.ID;
+			// über Lieferant, damit die Liste auch den Namen zeigt
+			vorschlag.Lieferant = lieferant == null || lieferant.ID == 0 ? null : new WaWi.Geschäftspartner.Lieferant(lieferant.ID);
 			vorschlag.MengeVK = tbMenge.Value;
 			vorschlag.EKP = tbEKP.Value;
 		}

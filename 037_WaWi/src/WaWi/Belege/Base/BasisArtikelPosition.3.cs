@@ -997,7 +997,7 @@ namespace WaWi.Belege.Base
 					else
 					{
 						this.sammelkontoEK = this.fibuParameter.Verbindlichkeitenkonto;		// Default WareneingangsKonto
-						this.sammelkontoEKID = this.sammelkontoEK.ID;
+						this.sammelkontoEKID = DatabaseLibrary.Base.DatensatzToolkit.GetNullSafeID(this.sammelkontoEK);
 					}
 				}
 				else if (sammelkontoEKID == 0)

@@ -34,7 +34,7 @@ namespace WaWi.Belege.Base
                     else
                     {
                         sammelkontoVK = fibuParameter.Forderungenkonto;
-                        sammelkontoVKID = sammelkontoVK.ID;
+                        sammelkontoVKID = DatabaseLibrary.Base.DatensatzToolkit.GetNullSafeID(sammelkontoVK);
                     }
                 }
                 else if (sammelkontoVKID == 0)

@@ -1932,6 +1932,7 @@ namespace WaWi.Belege.Base
                 case BelegTyp.Wareneingang:
                     return new BelegTyp[] { BelegTyp.Bestellung, BelegTyp.Rücksendeschein, BelegTyp.Beistellung };
                 case BelegTyp.EingangsRechnung:
+                case BelegTyp.Eingangsrechnung:
                     return new BelegTyp[] { BelegTyp.Wareneingang, BelegTyp.Wareneingangsschein, BelegTyp.Bestellung, BelegTyp.Beistellung, BelegTyp.Wareneingangsprüfung };
                 case BelegTyp.Wareneingangsschein:
                     return new BelegTyp[] { BelegTyp.Wareneingang };
@@ -1979,6 +1980,23 @@ namespace WaWi.Belege.Base
                     return new BelegTyp[] { BelegTyp.Rahmenauftrag, BelegTyp.Auftrag, BelegTyp.Retourenauftrag, BelegTyp.Reklamation };
                 case BelegTyp.Beistellungsrücksendung:
                     return new BelegTyp[] { BelegTyp.Kundenbeistellung, BelegTyp.Fertigungsauftrag };
+                case BelegTyp.Einlagerung:
+                    return new BelegTyp[] { BelegTyp.Wareneingang, BelegTyp.Wareneingangsschein };
+                case BelegTyp.Proforma_Rechnung:
+                case BelegTyp.Rüstschein_LBS:
+                case BelegTyp.Verbrauchsmeldung:
+                case BelegTyp.Stornierung:
+                    return new BelegTyp[] { BelegTyp.Bestellung };
+                case BelegTyp.Beistelllieferschein:
+                    return new BelegTyp[] { BelegTyp.Bestellung, BelegTyp.Rüstschein_LBS };
+                case BelegTyp.Rüstschein_WR:
+                    return new BelegTyp[] { BelegTyp.Rückgabeauftrag };
+                case BelegTyp.Warenrückgabe:
+                    return new BelegTyp[] { BelegTyp.Rückgabeauftrag, BelegTyp.Rüstschein_WR };
+                case BelegTyp.Bestellabruf:
+                    return new BelegTyp[] { BelegTyp.Rahmenbestellung };
+                case BelegTyp.Lager_Konsignationsverbrauch_Lieferant:
+                    return new BelegTyp[] { BelegTyp.Wareneingang };
                 default:
                     throw new Exception(Sprachtools.Translate("unbekannter Belegtyp"));
             }

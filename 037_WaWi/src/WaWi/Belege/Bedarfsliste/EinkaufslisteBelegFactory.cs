@@ -395,6 +395,7 @@ namespace WaWi.Belege.Bedarfsliste
                             }
                         }
 
+                        bool neuerBelegErzeugt = NeuerBeleg == null;
                         if (NeuerBeleg == null)
                             NeuerBeleg = controller.Erzeuge_Beleg(
                                 BelegTyp,
@@ -516,9 +517,14 @@ namespace WaWi.Belege.Bedarfsliste
                             }
 
                             // The commit happens in finally, so it also follows a normal pass
-                            // without positions. After a rollback only the edit mode is left.
+                            // without positions. After a rollback the edit mode is left, and a
+                            // document made here is deleted again, so no empty one stays.
                             if (Rollback)
+                            {
+                                if (neuerBelegErzeugt)
+                                    NeuerBeleg.Delete();
                                 NeuerBeleg.LeaveEditmode();
+                            }
                             else
                                 db.Commit();
                         }
