@@ -66,6 +66,7 @@ namespace WaWi.Belege.BaseGUI
 			InitZephirBaseClass(null, tcFormular, false);
 
 			cobZahlungsart.Items.AddRange(ZahlungsArt.GetValues());
+			cobBruttoNetto.Items.AddRange(BruttoNetto.GetValues());
 			LagerEinrichtung.GetEinrichtung().Reload();
 			cobPreisliste.Items.AddRange(LagerEinrichtung.GetEinrichtung().Preislisten);
 			cobWährung.Laden("aKuerzel", "WaehrungID", "Waehrung", "WaehrungID<>0", false);
