@@ -328,7 +328,7 @@ namespace WaWiVerbuchen
 
 				this.tbSkonto1.Value = aktBeleg.Zahlungsbedingung.SkontoSatz;
 				this.tbSkonto2.Value = aktBeleg.Zahlungsbedingung.SkontoSatz2;
-				this.tbZahlBedText.Text = aktBeleg.Zahlungsbedingung.Bezeichnung;
+				this.tbZahlBedText.Text = aktBeleg.Zahlungsbedingung.BezeichnungÜbersetzt;
 				
 				// Each due date is counted from the document date with AddDays_WorkWeek and the
 				// days of the payment term.
