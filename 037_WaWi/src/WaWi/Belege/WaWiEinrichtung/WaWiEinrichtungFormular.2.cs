@@ -75,6 +75,9 @@ namespace WaWi.Belege.WaWiEinrichtung
 		/// </summary>
 		protected override void Editiermodus(bool Editable)
 		{
+			// Leaving edit mode (after Speichern or Verwerfen) releases the lock on the settings.
+			if (!Editable && this.einrichtung != null)
+				this.einrichtung.LeaveEditmode();
 			base.Editiermodus(Editable);
             if (Editable)
             {
@@ -266,7 +269,7 @@ namespace WaWi.Belege.WaWiEinrichtung
             // written into einrichtung itself, not just shown.
             if (einrichtung.GewichtseinheitID == 0)
                 einrichtung.GewichtseinheitID = EinheitenTabelle.GetEinheitByMatchCode("kg").ID;
-            cobGewichtseinheiten.SelectedItem = EinheitenTabelle.GetEinheitByID(einrichtung.GewichtseinheitID).Einheitenzeichen;
+            cobGewichtseinheiten.SelectedItem = EinheitenTabelle.GetEinheitByID(einrichtung.GewichtseinheitID).ToString();
 			cobSoforteintrag.SelectedIndex = einrichtung.BelegeInKonatkteArchivieren;
 			// The checkbox only reflects whether a repair stock is assigned.
 			zcbReparaturLager.Checked = (einrichtung.ReparaturLager != null);

@@ -46,7 +46,7 @@ namespace WaWi.Belege.WaWiEinrichtung
                 einrichtung.BestellBestätigungsFrist = IntBoolToInt(tbBestellbestätigungsfrist.Value, cbBestellbestätigungsfrist.Checked);
                 einrichtung.LiefererinnerungVorFristVerkauf = IntBoolToInt(tbLiefererinnerungVorFrist.Value, cbLiefererinnerungVorFrist.Checked);
                 einrichtung.LiefererinnerungVorFristEinkauf = IntBoolToInt(tbLiefererinnerungEinkauf.Value, cbLiefererinnerungEinkauf.Checked);
-                einrichtung.PreisanfrageBestätigungsFrist = IntBoolToInt(tbPreisanfragefrist.Value, cbBestellbestätigungsfrist.Checked);
+                einrichtung.PreisanfrageBestätigungsFrist = IntBoolToInt(tbPreisanfragefrist.Value, cbPreisanfragefrist.Checked);
                 einrichtung.Einlagerungsfrist = IntBoolToInt(tbEinlagerungsfrist.Value, cbEinlagerungsfrist.Checked);
                 einrichtung.Auftragsbestätigungsfrist = IntBoolToInt(tbAuftragsbestätigungsfrist.Value, cbAuftragsbestätigungsfrist.Checked);
                 einrichtung.Angebotsfrist = IntBoolToInt(tbAngebotsfrist.Value, cbAngebotsfrist.Checked);
@@ -287,11 +287,12 @@ namespace WaWi.Belege.WaWiEinrichtung
         }
         protected override void Verwerfen()
         {
-            // Reject undoes the changes in memory. Reload then reads the stored settings again
-            // after edit mode is left.
+            // Reject undoes the changes in memory. Edit mode is left without saving; Reload then
+            // reads the stored settings again and the mask shows them.
             einrichtung.Reject();
-            BearbeitenVerlassen(true);
+            Editiermodus(false);
             this.einrichtung.Reload();
+            MaskenLaden();
         }
 
         /// <summary>
