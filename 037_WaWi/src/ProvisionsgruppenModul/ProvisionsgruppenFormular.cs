@@ -155,6 +155,15 @@ namespace ProvisionsgruppenModul
 		}
 
 		/// <summary>
+		/// Im Editiermodus können Provisionssätze angelegt, bearbeitet und gelöscht werden.
+		/// </summary>
+		protected override void Editiermodus(bool Modus)
+		{
+			base.Editiermodus(Modus);
+			lvProvisionsgruppenEintrag.Protected = !Modus;
+		}
+
+		/// <summary>
 		/// Setzt den aktuellen Provisionsgruppensatz zurück
 		/// </summary>
 		private void KeinProvisionsgruppeAusgewählt()
@@ -365,6 +374,14 @@ namespace ProvisionsgruppenModul
 
 			if (!this.ValidateAllControls(tcFormular))
 				return false;
+
+			// Eine Provisionsgruppe braucht eine Bezeichnung.
+			if (tbBezeichnung.Text.Trim() == "")
+			{
+				FenvitoEvents.Notification(Sprachtools.Translate("Bitte geben Sie eine Bezeichnung ein."), Sprachtools.Translate("Achtung!"));
+				tbBezeichnung.Focus();
+				return false;
+			}
 
 			provisionsgruppen.Bezeichnung = tbBezeichnung.Text;
 			provisionsgruppen.Nummer = tbNummer.Text;
@@ -653,14 +670,13 @@ namespace ProvisionsgruppenModul
 				this.grpProvisionsgruppenEintrag.Activated = true;
 
 				// In edit mode the group-level buttons are switched off while the rates box has
-				// focus, so toolbar actions apply to rates through the list's own commands.
+				// focus, so toolbar actions apply to rates through the list's own commands;
+				// Speichern and Verwerfen stay available for the group.
 				if (lvProvisionsgruppenEintrag.SelectedItems.Count == 0 && editiermodus)
 				{
 					buBearbeiten.Enabled = false;
 					buDrucken.Enabled = false;
 					buLöschen.Enabled = false;
-					buSpeichern.Enabled = false;
-					buVerwerfen.Enabled = false;
 				}
 				else if (editiermodus)
 				{
