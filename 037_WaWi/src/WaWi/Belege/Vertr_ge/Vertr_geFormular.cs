@@ -346,6 +346,9 @@ namespace WaWi.Belege.Verträge
 
         private void LadeTabDokumente()
         {
+            // The page can be opened before any contract is shown.
+            if (vertrag == null)
+                return;
             tbNotizen.Text = vertrag.Notizen;
             this.docControl.Activate(vertrag.ID, vertrag.Vertragsnummer);
 
@@ -358,6 +361,8 @@ namespace WaWi.Belege.Verträge
         /// </summary>
         private void LadeTabHistorie()
         {
+            if (vertrag == null)
+                return;
             if (vertrag.HauptBelegErzeugt)
             {
                 this.laBeleg.Text = Sprachtools.Translate("{0} Nr. {1}", WindowsControlLibrary.Belege.BelegTypenEnum.GetByID(vertrag.HauptBeleg.BelegTyp).Bezeichnung, vertrag.HauptBeleg.BelegNummer.ToString());
