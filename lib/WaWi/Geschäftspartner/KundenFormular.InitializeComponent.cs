@@ -24,6 +24,8 @@ namespace WaWi.Geschäftspartner
 			ucSuchPanel.Loading = true;
 			ucSuchPanel.Typ = FiBuModul.Base.GeschäftspartnerTyp.Kunde;
 			ucSuchPanel.Loading = false;
+			// die Auswahl Kunden/Interessenten (Vorgabe: beide) vor der ersten Suche
+			CheckBoxen();
 			ucSuchPanel.VorauswahlSetzen(Nummer);
 			Text = Sprachtools.Translate("Kunden");
 			if (!KonditionenAnzeigen)
