@@ -48,7 +48,7 @@ namespace WaWi.Belege.UBLXML
 			// 381: Gutschrift, sonst 380: Rechnung
 			string typ = Beleg.TypSchlüssel == TypSchlüssel.Gutschrift ? "381" : "380";
 			string verkäufer = User != null && User.Mandant != null ? User.Mandant.Firma : "";
-			XElement käufer = new XElement(ram + "BuyerTradeParty", new XElement(ram + "Name", Beleg.GeschäftspartnerBez));
+			XElement käufer = new XElement(ram + "BuyerTradeParty", new XElement(ram + "Name", Beleg.LieferantenBez));
 			if (Beleg.Anschrift != null)
 				käufer.Add(new XElement(ram + "PostalTradeAddress",
 					new XElement(ram + "LineOne", Beleg.Anschrift.Straße),
