@@ -48,6 +48,10 @@ namespace Tests
 			db.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1), new Parameter("EKZahlungsbedingungID", 1), new Parameter("VKZahlungsbedingungID", 1), new Parameter("WaWiAuswertungsPeriodeID", periode));
 			db.InsertValues("kunden", new Parameter("KundenID", 1), new Parameter("Nummer", 10001), new Parameter("eTyp", GeschäftspartnerTyp.Kunde.ID), new Parameter("aFirm1", "Alpha Regale"), new Parameter("AnschriftID", 1), new Parameter("ZBedID", 1), new Parameter("WaehrungID", 1));
 			db.InsertValues("kunden", new Parameter("KundenID", 2), new Parameter("Nummer", 10002), new Parameter("eTyp", GeschäftspartnerTyp.Kunde.ID), new Parameter("aFirm1", "Beta Leitern"), new Parameter("AnschriftID", 1), new Parameter("ZBedID", 1), new Parameter("WaehrungID", 1));
+			// the day value a partner's offer, delivery and confirmation times point at (TagID 0: none)
+			db.InsertValues("tage", new Parameter("TagID", 0), new Parameter("Tag", 0), new Parameter("aTagValue", "0"));
+			// the price list a document form offers (the first client has six)
+			db.InsertValues("preisliste", new Parameter("PreisListeID", 0), new Parameter("aBez", "Preisliste 1"));
 			Anmelden();
 		}
 
@@ -245,6 +249,101 @@ namespace Tests
 				Feld<ToolBarButton>(form, "buSpeichern").Enabled = true;
 				Assert.False((bool)Aufrufen(form, "SpeichernAusführen"));
 				Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM wawiauswertungsperiode WHERE aBezeichnung='Rückwärts'")));
+			}
+		}
+
+		/// <summary>A supplier (IDs 1 and 2 stand for the default partners, so suppliers come after them).</summary>
+		private int Lieferant(string Firma, int ZBedID)
+		{
+			return mandant.Db.InsertValues_ID("kunden", new Parameter("Nummer", 70000 + ++nummer), new Parameter("eTyp", GeschäftspartnerTyp.Lieferant.ID), new Parameter("aFirm1", Firma),
+				new Parameter("AnschriftID", 1), new Parameter("ZBedID", ZBedID), new Parameter("WaehrungID", 1));
+		}
+
+		/// <summary>A demand-list proposal entered as Bedarfsliste > Neu does: the dialog's entries, then saved.</summary>
+		private static WaWi.Belege.Bedarfsliste.Einkaufsvorschlag Vorschlag(string Firma, string Nummer, decimal Menge, decimal Preis)
+		{
+			WaWi.Belege.Bedarfsliste.Einkaufsvorschlag vorschlag = new WaWi.Belege.Bedarfsliste.Einkaufsvorschlag(true, false);
+			using (WaWi.Belege.Bedarfsliste.BestellvorschlagDialog dialog = new WaWi.Belege.Bedarfsliste.BestellvorschlagDialog(vorschlag))
+			{
+				Feld<TextBox>(dialog, "tbArtikelnummer").Text = Nummer;
+				Feld<TextBox>(dialog, "tbBez1").Text = "Schrauben " + Nummer;
+				ComboBox lieferanten = Feld<ComboBox>(dialog, "cobLieferant");
+				lieferanten.SelectedItem = lieferanten.Items.Cast<object>().Single(e => e.ToString() == Firma);
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(dialog, "tbMenge").Value = Menge;
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(dialog, "tbEKP").Value = Preis;
+				dialog.Übernehmen();
+			}
+			vorschlag.Save();
+			return vorschlag;
+		}
+
+		private static void Bestellen(WaWi.Belege.Bedarfsliste.Einkaufsvorschlag Vorschlag)
+		{
+			WaWi.Belege.Bedarfsliste.EinkaufslisteBelegFactory.BelegErzeugen(null,
+				new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<WaWi.Belege.Bedarfsliste.Einkaufsvorschlag>> { { Vorschlag.LieferantID, new System.Collections.Generic.List<WaWi.Belege.Bedarfsliste.Einkaufsvorschlag> { Vorschlag } } },
+				BelegTyp.Bestellung, true);
+		}
+
+		// Einkauf > Bedarfsliste: a proposal entered with a supplier shows the supplier's name; Bestellen makes the
+		// supplier's order with the proposal's line (no bookkeeping accounts set up) and opens it in the purchase
+		// document form; the proposal is done.
+		[Fact]
+		public void BestellungAusBedarfsliste()
+		{
+			int lieferant = Lieferant("Holzhandel Berger", 1);
+			WaWi.Belege.Bedarfsliste.Einkaufsvorschlag vorschlag = Vorschlag("Holzhandel Berger", "SCH-12", 250m, 0.12m);
+			Assert.Equal("Holzhandel Berger", vorschlag.Lieferantenbez);
+			Bestellen(vorschlag);
+
+			int bestellung = Convert.ToInt32(mandant.Db.getScalar("SELECT BelegID FROM einkaufbeleg WHERE GeschaeftspartnerID=@l AND BelegTyp=@t",
+				new Parameter("l", lieferant), new Parameter("t", (int)BelegTyp.Bestellung)));
+			using (IDataReaderEx dr = mandant.Db.getResultReaderEx("SELECT aArtikelNummer, fpMenge, fpEinzelPreis FROM bestellungartikelpositionen WHERE BestellungID=@b", new Parameter("b", bestellung)))
+			{
+				Assert.True(dr.Read());
+				Assert.Equal("SCH-12", dr.GetString("aArtikelNummer"));
+				Assert.Equal(250m, dr.GetDecimal("fpMenge"));
+				Assert.Equal(0.12m, dr.GetDecimal("fpEinzelPreis"));
+				Assert.False(dr.Read());
+			}
+			Assert.Null(mandant.Db.getScalar("SELECT BedarfslisteID FROM bedarfsliste WHERE BedarfslisteID=@v", new Parameter("v", vorschlag.ID)));
+			using (WaWi.Belege.Einkauf.EinkaufsBelegEditFormular form = Application.OpenForms.OfType<WaWi.Belege.Einkauf.EinkaufsBelegEditFormular>().Single())
+			{
+				Assert.Equal(bestellung, form.Beleg.ID);
+				Assert.Equal("Holzhandel Berger", form.Beleg.Geschäftspartner.FirmBez1);
+			}
+		}
+
+		// A failed Bestellen (the supplier's payment terms are gone) leaves no empty order behind.
+		[Fact]
+		public void FehlgeschlageneBestellungHinterlässtKeinenBeleg()
+		{
+			int lieferant = Lieferant("Sägewerk Ohnezahl", 1);
+			WaWi.Belege.Bedarfsliste.Einkaufsvorschlag vorschlag = Vorschlag("Sägewerk Ohnezahl", "BR-20", 10m, 3m);
+			mandant.Db.nonquery("UPDATE kunden SET ZBedID=99 WHERE KundenID=@l", new Parameter("l", lieferant));
+			Bestellen(vorschlag);
+			Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM einkaufbeleg WHERE BelegTyp=@t AND (GeschaeftspartnerID=@l OR GeschaeftspartnerID IS NULL)",
+				new Parameter("t", (int)BelegTyp.Bestellung), new Parameter("l", lieferant))));
+		}
+
+		// Einkauf > Rechnungseingangsbuch and Verkauf > Rechnungsausgangsbuch list the invoices the program makes: a
+		// purchase invoice in the one, a sales invoice in the other.
+		[Fact]
+		public void RechnungsbücherZeigenRechnungenDesProgramms()
+		{
+			int lieferant = Lieferant("Farbenhaus Roth", 1);
+			foreach (var buch in new[] { (VerbuchungsTyp.REEingang, BelegTyp.Eingangsrechnung, lieferant), (VerbuchungsTyp.REAusgang, BelegTyp.Rechnung, 1) })
+			{
+				WaWi.Belege.Base.BelegBase rechnung = WaWi.Belege.Base.Belege.BelegErzeugen(buch.Item2);
+				rechnung.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(buch.Item3);
+				rechnung.Bearbeiter = mandant.User;
+				rechnung.Save();
+				using (RechnungsbuchFormular form = new RechnungsbuchFormular(mandant.User, buch.Item1))
+				{
+					form.Show();
+					RechnungsSuchPanel panel = Feld<RechnungsSuchPanel>(form, "ucSuchPanel");
+					panel.SucheBeginnen();
+					Assert.NotNull(panel.ActiveListView.FindByTag(rechnung.ID));
+				}
 			}
 		}
 	}
