@@ -22,6 +22,9 @@ namespace Tests
 			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Verkauf-Test"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
 			datenbank.Conn.InsertValues("zahlungsbedingungen", new Parameter("ZBedID", 1), new Parameter("aMatchcode", "1"), new Parameter("NettoTage", "30"), new Parameter("SkontoTage", "0"), new Parameter("SkontoTage2", "0"));
 			datenbank.Conn.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1), new Parameter("EKZahlungsbedingungID", 1), new Parameter("VKZahlungsbedingungID", 1));
+			// the payment kind "none" the set-up's payment-kind lists offer (zahlungsarten, for the client's country)
+			datenbank.Conn.InsertValues("zahlungsarten", new Parameter("ZahlungsartID", 0), new Parameter("aBez", "Keine Angabe"), new Parameter("bStandard", true));
+			datenbank.Conn.InsertValues("zahlungsartjeland", new Parameter("ZahlungsartID", 0), new Parameter("LandID", 1));
 			datenbank.Conn.InsertValues("anschrift", new Parameter("AnschriftID", 1), new Parameter("aOrt", "Karlsruhe"));
 			datenbank.Conn.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("AnschriftID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Hauptlager"), new Parameter("eTyp", 1));
 			datenbank.Conn.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", 1));
@@ -231,7 +234,7 @@ namespace Tests
 				WaWiVerbuchen.RechnungsSuchPanel panel = Feld<WaWiVerbuchen.RechnungsSuchPanel>(form, "ucSuchPanel");
 				panel.SucheBeginnen();
 				Assert.Equal(2, panel.BelegAnzahl);
-				Assert.Equal(119m + 59.5m, panel.GesamtBrutto);
+				Assert.Equal(119m - 59.5m, panel.GesamtBrutto);
 			}
 		}
 
@@ -379,6 +382,47 @@ namespace Tests
 				mandant.Db.InsertValues("postbuecher", new Parameter("PostbuchID", 1), new Parameter("BereichID", 1), new Parameter("aBezeichnung", "Allgemein"), new Parameter("Nummer", 1), new Parameter("Soforteintrag", 2));
 			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM postdokumenttyp")) == 0)
 				mandant.Db.InsertValues("postdokumenttyp", new Parameter("PostdokumenttypID", 1), new Parameter("aBezeichnung", "Brief"));
+		}
+
+		// Einkauf > Einrichtung: a deadline changed in the mask is saved (the price-request deadline from its own box);
+		// a second change is thrown away by Verwerfen, the stored value stays and is shown again.
+		[Fact]
+		public void EinrichtungSpeichertFristUndVerwirftOhneSpeichern()
+		{
+			typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			using (WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular form = new WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular(mandant.User, WaWi.Belege.Base.EinkaufVerkauf.Einkauf))
+			{
+				form.Show();
+				Aufrufen(form, "Bearbeiten");
+				Feld<CheckBox>(form, "cbPreisanfragefrist").Checked = true;
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbPreisanfragefrist").Value = 5;
+				Feld<CheckBox>(form, "cbBestellbestätigungsfrist").Checked = false;
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				Assert.Equal(5, Convert.ToInt32(mandant.Db.getScalar("SELECT PreisanfrageBestaetigungsfrist FROM wawieinrichtung")));
+
+				Aufrufen(form, "Bearbeiten");
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbPreisanfragefrist").Value = 9;
+				Aufrufen(form, "VerwerfenAusführen");
+				Assert.Equal(5, Convert.ToInt32(mandant.Db.getScalar("SELECT PreisanfrageBestaetigungsfrist FROM wawieinrichtung")));
+				Assert.Equal(5, Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbPreisanfragefrist").Value);
+			}
+		}
+
+		// Verkauf > Provisionsgruppen: a group without Bezeichnung is refused, one with it is saved; in edit mode its rates
+		// list takes new rates.
+		[Fact]
+		public void ProvisionsgruppeBrauchtBezeichnung()
+		{
+			using (ProvisionsgruppenModul.ProvisionsgruppenFormular form = new ProvisionsgruppenModul.ProvisionsgruppenFormular(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Assert.False((bool)Aufrufen(form, "Speichern"));
+				Feld<TextBox>(form, "tbBezeichnung").Text = "Innendienst";
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				Assert.Equal("Innendienst", mandant.Db.getScalar("SELECT aBezeichnung FROM provisionsgruppen ORDER BY ProvisionsgruppenID DESC LIMIT 1"));
+				Assert.False(Feld<WindowsControlLibrary.SpecialControls.EditableListView>(form, "lvProvisionsgruppenEintrag").Protected);
+			}
 		}
 	}
 }

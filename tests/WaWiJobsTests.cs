@@ -42,6 +42,8 @@ namespace Tests
 			db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", LagerTyp.Normal.ID));
 			db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1), new Parameter("bDefault", true));
 			db.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			// the price list a document form offers (the first client has six)
+			db.InsertValues("preisliste", new Parameter("PreisListeID", 0), new Parameter("aBez", "Preisliste 1"));
 			// the helper store with the typed areas' default places, as the first client has it (erster_mandant.sql)
 			db.InsertValues("lagerort", new Parameter("LagerOrtID", 2), new Parameter("AnschriftID", db.InsertValues_ID("anschrift", new Parameter("aOrt", "Karlsruhe"))), new Parameter("aNummer", "0"), new Parameter("aBez", "Hilfslager"), new Parameter("eTyp", -1));
 			foreach (int[] bereich in new[] { new[] { 2, 1 }, new[] { 3, 2 }, new[] { 4, 3 }, new[] { 100, 4 }, new[] { 201, 6 }, new[] { 202, 7 }, new[] { 203, 8 } })
