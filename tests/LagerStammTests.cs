@@ -21,15 +21,6 @@ namespace Tests
 		{
 			mandant = Mandant;
 			mandant.Anmelden();
-			// the category trees' roots (a new catalogue entry and option lie in the article categories' root)
-			if (Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM kategorien WHERE KategorienID=1")) == 0)
-				Db.InsertValues("kategorien", new Parameter("KategorienID", 1), new Parameter("aBez", "Artikelkategorien"), new Parameter("lft", 1),
-					new Parameter("rgt", 2), new Parameter("root", 1));
-			// the partner presets (customer 1, supplier 2), which no supplier may be
-			for (int id = 1; id <= 2; id++)
-				if (Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM kunden WHERE KundenID=" + id)) == 0)
-					Db.InsertValues("kunden", new Parameter("KundenID", id), new Parameter("Nummer", id - 1), new Parameter("eTyp", id),
-						new Parameter("aFirm1", id == 1 ? "Kundenvoreinstellung" : "Lieferantenvoreinstellung"));
 		}
 
 		private DB_Connection Db => mandant.User.Datenbankverbindung;

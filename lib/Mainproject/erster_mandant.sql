@@ -32,7 +32,10 @@
 -- 201-206, 301-311 in three groups, named and described after what the code computes), the ELSTER fields of the form USt2A
 -- for the current year (elsternummern: the field numbers the code's return calculation names, 3 + line + field; line and
 -- field taken from the number), the ELSTER set-up row 1, the day value 0 a partner saved by the program points at (tage 0)
--- and the standard payment term 1 (Zahlungsbedingung.GetStandardZBedingung) every new document falls back to.
+-- and the standard payment term 1 (Zahlungsbedingung.GetStandardZBedingung) every new document falls back to, and the
+-- templates a new record is copied from by a fixed ID: customer 1 and supplier 2 (Geschäftspartner.DefaultKundenID,
+-- DefaultLieferantID), the predefined employee 1 (Personal.VordefinierterMitarbeiter, also the clerk of a new task) and
+-- the temporary worker 1 (Leiharbeiter.DEFAULT_ID).
 -- No licences, keys or modules: those stay as the licence checks find them.
 INSERT INTO mandanten.mandanten (aName, aBeschreibung, aDbName, aZephirVersion, aClientVersion)
 	VALUES (DATABASE(), 'Erster Mandant', DATABASE(), '2.2.14', '2.2.14')
@@ -209,3 +212,6 @@ INSERT INTO elsternummern (Zuordnungsnummer, Beschreibungstext, Jahr, Vordruck, 
 INSERT INTO elstereinrichtung (ElsterEinrichtungID) VALUES (1);
 INSERT INTO tage (TagID, Tag, aTagValue) VALUES (0, 0, '0');
 INSERT INTO zahlungsbedingungen (ZBedID, aMatchcode, aBezeichnung, NettoTage, SkontoTage, SkontoTage2) VALUES (1, 'Standard', '30 Tage netto', '30', '0', '0');
+INSERT INTO kunden (KundenID, Nummer, eTyp, eLieferantenTyp, aFirm1) VALUES (1, 0, 1, 0, 'Kundenvoreinstellung'), (2, 0, 2, 1, 'Lieferantenvoreinstellung');
+INSERT INTO personal (PersID, aName) VALUES (1, 'Standardmitarbeiter');
+INSERT INTO leiharbeiter (LeihArbID, aName) VALUES (1, 'Standardmitarbeiter');
