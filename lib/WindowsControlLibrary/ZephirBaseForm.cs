@@ -648,16 +648,16 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Leaves the edit mode, saving (Speichern) or throwing away the edit.
+		/// Leaves the edit mode, neither saving nor throwing away anything: the masks call it after they have asked
+		/// (Speicherabfrage) or thrown the changes away (Reject) themselves, and before they load another record. The
+		/// fields are protected again (setprotected, the flag of the masks' overrides); the record's lock is given back.
 		/// </summary>
-		protected virtual void BearbeitenVerlassen(bool Speichern)
+		protected virtual void BearbeitenVerlassen(bool setprotected)
 		{
 			if (!this.editiermodus)
 				return;
-			if (Speichern)
-				this.SpeichernAusführen();
-			else
-				this.VerwerfenAusführen();
+			this.Editiermodus(false);
+			this.SperreFreigeben();
 		}
 
 		/// <summary>

@@ -463,8 +463,8 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 			if (!tsVerwerfen.Enabled || aktAnlagengut == null)
 				return;
 
-			// Edit mode is left, without saving, before Reject discards the pending changes.
-			Editiermodus(false);
+			// Edit mode is left before Reject discards the pending changes.
+			BearbeitenVerlassen(true);
 			aktAnlagengut.Reject();
 			// A new asset has no stored row to reload, so its list entry is removed instead.
 			if (aktAnlagengut.IsNew)

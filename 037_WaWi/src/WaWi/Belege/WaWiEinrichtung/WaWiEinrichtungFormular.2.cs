@@ -269,7 +269,7 @@ namespace WaWi.Belege.WaWiEinrichtung
             // written into einrichtung itself, not just shown.
             if (einrichtung.GewichtseinheitID == 0)
                 einrichtung.GewichtseinheitID = EinheitenTabelle.GetEinheitByMatchCode("kg").ID;
-            cobGewichtseinheiten.SelectedItem = EinheitenTabelle.GetEinheitByID(einrichtung.GewichtseinheitID).ToString();
+            cobGewichtseinheiten.SelectedItem = EinheitenTabelle.GetEinheitByID(einrichtung.GewichtseinheitID).Einheitenzeichen;
 			cobSoforteintrag.SelectedIndex = einrichtung.BelegeInKonatkteArchivieren;
 			// The checkbox only reflects whether a repair stock is assigned.
 			zcbReparaturLager.Checked = (einrichtung.ReparaturLager != null);

@@ -287,10 +287,10 @@ namespace WaWi.Belege.WaWiEinrichtung
         }
         protected override void Verwerfen()
         {
-            // Reject undoes the changes in memory. Edit mode is left without saving; Reload then
-            // reads the stored settings again and the mask shows them.
+            // Reject undoes the changes in memory. Reload then reads the stored settings again
+            // after edit mode is left, and the mask shows them.
             einrichtung.Reject();
-            Editiermodus(false);
+            BearbeitenVerlassen(true);
             this.einrichtung.Reload();
             MaskenLaden();
         }
