@@ -650,7 +650,8 @@ namespace WindowsControlLibrary
 		/// <summary>
 		/// Leaves the edit mode, neither saving nor throwing away anything: the masks call it after they have asked
 		/// (Speicherabfrage) or thrown the changes away (Reject) themselves, and before they load another record. The
-		/// fields are protected again (setprotected, the flag of the masks' overrides); the record's lock is given back.
+		/// fields are protected in either case, as Editiermodus(false) does (setprotected, the flag the masks' overrides
+		/// hand on, changes nothing here); the record's lock is given back.
 		/// </summary>
 		protected virtual void BearbeitenVerlassen(bool setprotected)
 		{
