@@ -24,6 +24,20 @@ namespace Tests
 		public Meldungen(Xunit.Abstractions.IMessageSink Senke) : base(Senke)
 		{
 			new Thread(Beobachten) { IsBackground = true, Name = "Meldungen" }.Start();
+			DisposalTracker.Add(new Ausklang());
+		}
+
+		/// <summary>
+		/// At the end of the run, before the runner unloads the test domain: Mono aborts the timer thread then, and aborted
+		/// while it re-sorts its timers (the database driver changes its timer with every command, the last fixtures' too)
+		/// the thread ends with an unhandled exception, which hangs the runner. A pause lets the timers settle first.
+		/// </summary>
+		private sealed class Ausklang : IDisposable
+		{
+			public void Dispose()
+			{
+				Thread.Sleep(2000);
+			}
 		}
 
 		/// <summary>The text of an open message box of Mono's WinForms.</summary>
