@@ -93,8 +93,9 @@ namespace Tests
 			Assert.Equal(zeilen.OrderBy(z => z), zeilen);
 		}
 
-		// Einkauf > Einrichtung saves with the weight unit the set-up offers (kg when none is set yet); Produktion >
-		// Einrichtung opens and closes (without the licence it loads nothing).
+		// Einkauf > Einrichtung saves with the weight unit the set-up offers (kg when none is set yet) and a payment method
+		// of its lists, and opens again (a NULL payment method could not be read back); Produktion > Einrichtung opens and
+		// closes (without the licence it loads nothing).
 		[Fact]
 		public void PurchaseSetupSavesItsWeightUnitAndProductionSetupCloses()
 		{
@@ -105,6 +106,8 @@ namespace Tests
 				Assert.True((bool)form.GetType().GetMethod("Speichern", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
 			}
 			Assert.Equal(19, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT GewichtsEinheitID FROM wawieinrichtung WHERE WaWiEinrichtungID=1")));
+			using (Form wieder = new WaWi.Belege.WaWiEinrichtung.WaWiEinrichtungFormular(mandant.User, WaWi.Belege.Base.EinkaufVerkauf.Einkauf))
+				Assert.Equal(0, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT eEKZahlungsart FROM wawieinrichtung WHERE WaWiEinrichtungID=1")));
 			Exception fehler = null;
 			System.Threading.ThreadExceptionEventHandler merken = (s, e) => fehler = e.Exception;
 			Application.ThreadException += merken;

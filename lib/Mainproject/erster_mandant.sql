@@ -35,7 +35,8 @@
 -- and the standard payment term 1 (Zahlungsbedingung.GetStandardZBedingung) every new document falls back to, and the
 -- templates a new record is copied from by a fixed ID: customer 1 and supplier 2 (Geschäftspartner.DefaultKundenID,
 -- DefaultLieferantID), the predefined employee 1 (Personal.VordefinierterMitarbeiter, also the clerk of a new task) and
--- the temporary worker 1 (Leiharbeiter.DEFAULT_ID).
+-- the temporary worker 1 (Leiharbeiter.DEFAULT_ID), and the payment methods the code names by ID (zahlungsarten 0..10 as
+-- ZahlungsArt, offered in Germany, the client's country), which the set-up's and documents' payment-method lists show.
 -- No licences, keys or modules: those stay as the licence checks find them.
 INSERT INTO mandanten.mandanten (aName, aBeschreibung, aDbName, aZephirVersion, aClientVersion)
 	VALUES (DATABASE(), 'Erster Mandant', DATABASE(), '2.2.14', '2.2.14')
@@ -215,3 +216,7 @@ INSERT INTO zahlungsbedingungen (ZBedID, aMatchcode, aBezeichnung, NettoTage, Sk
 INSERT INTO kunden (KundenID, Nummer, eTyp, eLieferantenTyp, aFirm1) VALUES (1, 0, 1, 0, 'Kundenvoreinstellung'), (2, 0, 2, 1, 'Lieferantenvoreinstellung');
 INSERT INTO personal (PersID, aName) VALUES (1, 'Standardmitarbeiter');
 INSERT INTO leiharbeiter (LeihArbID, aName) VALUES (1, 'Standardmitarbeiter');
+INSERT INTO zahlungsarten (ZahlungsartID, aBez, bStandard) VALUES (0, 'Keine Angabe', 1), (1, 'SEPA - Überweisung', 1), (2, 'Scheck', 1),
+	(3, 'SEPA - Lastschrift', 1), (4, 'Auslandsüberweisung', 1), (5, 'Barzahlung', 1), (6, 'EC-Karte', 1), (7, 'Kreditkarte', 1),
+	(8, 'Banküberweisung', 1), (9, 'Internationale Überweisung', 1), (10, 'Debitkarte', 1);
+INSERT INTO zahlungsartjeland (ZahlungsartID, LandID) SELECT ZahlungsartID, 1 FROM zahlungsarten;

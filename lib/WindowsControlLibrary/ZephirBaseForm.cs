@@ -813,13 +813,17 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Gives the lock of the record (ILockableDatensatz) back once its edit has ended.
+		/// Gives the lock of the record (ILockableDatensatz) back once its edit has ended; the buttons then follow the
+		/// record's state (Bearbeiten is offered again).
 		/// </summary>
 		private void SperreFreigeben()
 		{
 			DatabaseLibrary.Base.ILockableDatensatz d = this.Datensatz as DatabaseLibrary.Base.ILockableDatensatz;
 			if (d != null && d.Editiermodus)
+			{
 				d.LeaveEditmode();
+				this.UpdateButtons();
+			}
 		}
 
 		#endregion

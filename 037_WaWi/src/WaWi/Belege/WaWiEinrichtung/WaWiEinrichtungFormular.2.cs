@@ -75,9 +75,6 @@ namespace WaWi.Belege.WaWiEinrichtung
 		/// </summary>
 		protected override void Editiermodus(bool Editable)
 		{
-			// Leaving edit mode (after Speichern or Verwerfen) releases the lock on the settings.
-			if (!Editable && this.einrichtung != null)
-				this.einrichtung.LeaveEditmode();
 			base.Editiermodus(Editable);
             if (Editable)
             {
