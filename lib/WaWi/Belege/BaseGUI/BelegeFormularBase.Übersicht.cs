@@ -153,10 +153,10 @@ namespace WaWi.Belege.BaseGUI
 						continue;
 					}
 					ToolStripItem original = item;
-					MenuItem kopie = new MenuItem(original.Text, delegate { if (original.Enabled) original.PerformClick(); });
+					MenuItem kopie = new MenuItem(original.Text, delegate { if (original.Enabled && tsNeuDropDown.Enabled) original.PerformClick(); });
 					neu.MenuItems.Add(kopie);
 				}
-				// Freigabe und Sichtbarkeit wie im Neu-Knopf, wenn das Menü aufgeht
+				// Freigabe und Sichtbarkeit wie im Neu-Knopf, wenn das Menü aufgeht (aus, wenn der Knopf aus ist)
 				neu.Popup += delegate
 				{
 					int i = 0;
@@ -164,7 +164,7 @@ namespace WaWi.Belege.BaseGUI
 					{
 						if (item is ToolStripSeparator && !Trennlinien)
 							continue;
-						neu.MenuItems[i].Enabled = item.Enabled;
+						neu.MenuItems[i].Enabled = item.Enabled && tsNeuDropDown.Enabled;
 						neu.MenuItems[i].Visible = item.Available;
 						i++;
 					}
