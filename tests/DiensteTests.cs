@@ -103,6 +103,55 @@ namespace Tests
 
 			Assert.Equal("US-Dollar 1.080000", db.Conn.gettext("SELECT CONCAT(aWaehrung, ' ', fpKurs) FROM waehrung WHERE aWKZ='USD'"));
 		}
+
+		/// <summary>Datei > Stammdaten > Währungen: Euro (with a date and time) shown, then Neu; the new currency's fields.</summary>
+		private static ZephirDatePicker NeueWaehrungNachEuro(WährungsFormular form)
+		{
+			form.Show();
+			Application.DoEvents();
+			ListView liste = Feld<WindowsControlLibrary.WährungsSuchPanel>(form, "ucSuchPanel").WährungsListView;
+			liste.Items[0].Focused = true;
+			liste.Items[0].Selected = true;
+			Aktion(form, "NeuAusführen");
+			Feld<ZephirTextBox>(form, "tbBezeichnung").Text = "US-Dollar";
+			Feld<ZephirTextBox>(form, "tbWKZ").Text = "USD";
+			return Feld<ZephirDatePicker>(form, "dateKurs");
+		}
+
+		// A new currency whose date field stays empty is saved without a date, not with the one of the currency shown before.
+		[Fact]
+		public void NeueWaehrungMitLeeremDatumHatKeinDatum()
+		{
+			db.Conn.nonquery("UPDATE waehrung SET dateAktDatum='2026-12-01 14:35:00'");
+			using (WährungsFormular form = new WährungsFormular(user))
+			{
+				Assert.True(NeueWaehrungNachEuro(form).IsEmpty);
+				Assert.True((bool)Aktion(form, "SpeichernAusführen"));
+				form.Close();
+			}
+			Assert.Equal(DateTime.MinValue, Convert.ToDateTime(db.Conn.getScalar("SELECT dateAktDatum FROM waehrung WHERE aWKZ='USD'")));
+		}
+
+		// A date is typed into the empty date field from the keyboard: its day (the field starts from today), saved
+		// without a time of day.
+		[Fact]
+		public void DatumWirdInsLeereFeldGetippt()
+		{
+			db.Conn.nonquery("UPDATE waehrung SET dateAktDatum='2026-12-01 14:35:00'");
+			using (WährungsFormular form = new WährungsFormular(user))
+			{
+				ZephirDatePicker datum = NeueWaehrungNachEuro(form);
+				MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+				foreach (char ziffer in "20")
+				{
+					wndProc.Invoke(datum, new object[] { Message.Create(datum.Handle, 0x0100, (IntPtr)(Keys.D0 + (ziffer - '0')), IntPtr.Zero) }); // WM_KEYDOWN
+					wndProc.Invoke(datum, new object[] { Message.Create(datum.Handle, 0x0102, (IntPtr)ziffer, IntPtr.Zero) }); // WM_CHAR
+				}
+				Assert.True((bool)Aktion(form, "SpeichernAusführen"));
+				form.Close();
+			}
+			Assert.Equal(new DateTime(DateTime.Today.Year, DateTime.Today.Month, 20), Convert.ToDateTime(db.Conn.getScalar("SELECT dateAktDatum FROM waehrung WHERE aWKZ='USD'")));
+		}
 	}
 
 	/// <summary>

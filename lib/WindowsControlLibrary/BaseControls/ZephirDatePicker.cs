@@ -60,11 +60,11 @@ namespace WindowsControlLibrary.BaseControls
 		}
 
 		/// <summary>
-		/// The date shown; DateTime.MinValue (no date) empties the field.
+		/// The date shown; DateTime.MinValue (no date) empties the field and is the value of an empty field.
 		/// </summary>
 		public new DateTime Value
 		{
-			get { return base.Value; }
+			get { return this.leer ? DateTime.MinValue : base.Value; }
 			set
 			{
 				if (value == DateTime.MinValue)
@@ -362,6 +362,13 @@ namespace WindowsControlLibrary.BaseControls
 					this.OnContentChanged(EventArgs.Empty);
 				}
 				return;
+			}
+			if (this.leer && (e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9 || e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9))
+			{
+				// an empty field has no date parts to type into: it starts from today, its first part selected
+				this.SetzeWert(DateTime.Today);
+				this.OnContentChanged(EventArgs.Empty);
+				base.OnKeyDown(new KeyEventArgs(Keys.Right));
 			}
 			base.OnKeyDown(e);
 		}
