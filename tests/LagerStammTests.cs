@@ -110,6 +110,36 @@ namespace Tests
 			Assert.Equal(2.5m, Convert.ToDecimal(Db.getScalar("SELECT fpPL1 FROM globalewerte WHERE WerteID=" + rot.ID)));
 		}
 
+		// Lager > Artikeloptionen, a value's surcharges in percent: a surcharge typed into the open cell of price list 2 is
+		// kept when the grid is left for OK right after typing.
+		[Fact]
+		public void SurchargeTypedIntoTheOpenCellIsKept()
+		{
+			GlobaleOption farbe = new GlobaleOption(mandant.User);
+			farbe.Bezeichnung = "Größe";
+			farbe.Stellen = 2;
+			farbe.Save();
+			GlobalerWert wert = new GlobalerWert(mandant.User, farbe);
+			using (OptionsWertDialog dialog = new OptionsWertDialog(wert))
+			{
+				dialog.Show();
+				OptionswahlModul.OWZuschlägeControl zuschläge = Feld<OptionswahlModul.OWZuschlägeControl>(dialog, "ucZuschläge");
+				WindowsControlLibrary.BaseControls.ZephirDataGrid grid = Feld<WindowsControlLibrary.BaseControls.ZephirDataGrid>(zuschläge, "dgZuschläge");
+				Feld<RadioButton>(zuschläge, "rbProzent").Checked = true;
+				grid.CurrentCell = new DataGridCell(1, 1);
+				TextBox zelle = Feld<DataGridTextBoxColumn>(zuschläge, "dgtbcWert").TextBox;
+				MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+				zelle.SelectAll();
+				wndProc.Invoke(zelle, new object[] { Message.Create(zelle.Handle, 0x0102, (IntPtr)'5', IntPtr.Zero) }); // WM_CHAR
+				Aufrufen(zuschläge, "dgZuschläge_Leave", grid, EventArgs.Empty);
+				Feld<Control>(dialog, "tbBezeichung").Text = "XL";
+				Feld<Control>(dialog, "tbKürzel").Text = "XL";
+				dialog.DialogResult = DialogResult.OK;
+				dialog.Close();
+			}
+			Assert.Equal(5m, Convert.ToDecimal(Db.getScalar("SELECT fpPL2 FROM globalewerte WHERE WerteID=" + wert.ID)));
+		}
+
 		// Lager > Staffeldefinitionen: a new tier opens its dialog (from 0 pieces, no discounts); the quantity and discount
 		// entered there are saved with the definition.
 		[Fact]

@@ -122,13 +122,14 @@ namespace WindowsControlLibrary.BaseControls
 		/// </summary>
 		public bool ValidateAndAcceptChanges()
 		{
-			// a grid without data has no edit to take (Mono's EndEdit throws on the column null)
+			// a grid without data has no edit to take
 			if (this.DataSource == null)
 				return true;
 			try
 			{
+				// Mono's EndEdit takes the cell through its column (the column null throws)
 				DataGridCell cell = this.CurrentCell;
-				this.EndEdit(null, cell.RowNumber, false);
+				this.EndEdit(this.TableStyles[this.table.TableName].GridColumnStyles[cell.ColumnNumber], cell.RowNumber, false);
 				if (this.BindingContext != null && this.DataSource != null)
 					this.BindingContext[this.DataSource, this.DataMember].EndCurrentEdit();
 				return true;
