@@ -192,6 +192,36 @@ namespace Tests
 			Assert.True(fenster.IsDisposed);
 		}
 
+		// Escape while a mask's drop-down list is open (Datei > Profile verwalten, Mandantensprache) closes the list, not the
+		// mask with what was typed; with the list closed, Escape closes the mask.
+		[Fact]
+		public void EscapeWithAnOpenListKeepsTheMask()
+		{
+			Form fenster = Starten(null, new List<string>());
+			try
+			{
+				fenster.Show();
+				Feld<MenuItem>(fenster, "miProfile").PerformClick();
+				Application.DoEvents();
+				Form profile = fenster.MdiChildren.Single(c => c.GetType().FullName == "Fenvito.Dienste.ProfileFormular");
+				ComboBox sprache = Feld<ComboBox>(profile, "cobSprache");
+				profile.ActiveControl = sprache;
+				sprache.DroppedDown = true;
+				MethodInfo taste = fenster.GetType().GetMethod("MainWindow_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
+				taste.Invoke(fenster, new object[] { fenster, new KeyEventArgs(Keys.Escape) });
+				Application.DoEvents();
+				Assert.Contains(profile, fenster.MdiChildren);
+				sprache.DroppedDown = false;
+				taste.Invoke(fenster, new object[] { fenster, new KeyEventArgs(Keys.Escape) });
+				Application.DoEvents();
+				Assert.DoesNotContain(profile, fenster.MdiChildren);
+			}
+			finally
+			{
+				Beenden(fenster);
+			}
+		}
+
 		// The login refuses a wrong password with its message and stays open; the right one then logs in.
 		[Fact]
 		public void WrongPasswordIsRefusedAtLogin()

@@ -527,8 +527,14 @@ namespace Fenvito {
 		[System.Diagnostics.DebuggerStepThrough()]
 		void MainWindow_KeyDown(object sender, KeyEventArgs e) {
 			// Escape closes the main window when no child is open. Otherwise it closes the active
-			// child, or the first child if none is active.
+			// child, or the first child if none is active. Escape that closes an open drop-down list is the
+			// list's (Mono passes it to the form while the list is open).
 			if (e.KeyCode == Keys.Escape) {
+				Control fokus = this.ActiveMdiChild;
+				while (fokus is ContainerControl && ((ContainerControl)fokus).ActiveControl != null)
+					fokus = ((ContainerControl)fokus).ActiveControl;
+				if (fokus is ComboBox && ((ComboBox)fokus).DroppedDown)
+					return;
 				e.Handled = true;
 				if (this.MdiChildren.Length == 0) {
 					this.Close();
