@@ -259,6 +259,29 @@ namespace Tests
 			}
 		}
 
+		// Rechnungswesen > Standardbuchung: a click into the empty Betrag field (left of its 0,00) and 100 typed give 100,00:
+		// the click that entered the field leaves it selected as a whole.
+		[Fact]
+		public void AmountTypedAfterAClickIntoTheEmptyFieldIsTaken()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				new ReWeModul.Sitzung.Sitzung(b.User);
+				using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(b.User, 0, null))
+				{
+					form.Show();
+					WindowsControlLibrary.SpecialControls.DecimalTextBox betrag = Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag");
+					MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+					IntPtr links = (IntPtr)(betrag.Height / 2 << 16 | 3);
+					wndProc.Invoke(betrag, new object[] { Message.Create(betrag.Handle, 0x0201, (IntPtr)1, links) }); // WM_LBUTTONDOWN
+					wndProc.Invoke(betrag, new object[] { Message.Create(betrag.Handle, 0x0202, IntPtr.Zero, links) }); // WM_LBUTTONUP
+					foreach (char ziffer in "100")
+						wndProc.Invoke(betrag, new object[] { Message.Create(betrag.Handle, 0x0102, (IntPtr)ziffer, IntPtr.Zero) }); // WM_CHAR
+					Assert.Equal(100m, betrag.Value);
+				}
+			}
+		}
+
 		// Job: Rechnungswesen > Vortragsbuchung: the opening balance of the bank booked against the carry-forward
 		// account is stored as a carry-forward booking.
 		[Fact]

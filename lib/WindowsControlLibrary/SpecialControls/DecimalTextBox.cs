@@ -20,6 +20,7 @@ namespace WindowsControlLibrary.SpecialControls
 		private bool allowEmpty = true;
 		private bool allowZero = true;
 		private bool leererWert;
+		private bool betreten;
 		private ErrorProvider errorProvider;
 
 		public DecimalTextBox()
@@ -218,6 +219,23 @@ namespace WindowsControlLibrary.SpecialControls
 			base.OnEnter(e);
 			if (!ReadOnly)
 				SelectAll();
+			betreten = true;
+		}
+
+		protected override void OnMouseUp(MouseEventArgs mevent)
+		{
+			base.OnMouseUp(mevent);
+			// the click that entered the field put the cursor where it hit: the input replaces the whole value
+			if (betreten && !ReadOnly && SelectionLength == 0)
+				SelectAll();
+			betreten = false;
+		}
+
+		protected override void OnKeyUp(KeyEventArgs e)
+		{
+			// entered from the keyboard (Tab) or typed into: clicks put the cursor
+			betreten = false;
+			base.OnKeyUp(e);
 		}
 
 		protected override void Dispose(bool disposing)
