@@ -91,6 +91,50 @@ namespace Tests
 			}
 		}
 
+		/// <summary>A tool bar mask that inserts a button of its own into the base's bar, as the program's masks do.</summary>
+		private sealed class LeistenMaske : WindowsControlLibrary.ZephirBaseForm
+		{
+			public readonly ToolBarButton Eigener = new ToolBarButton("Eigener");
+			public ToolBarButton Geklickt;
+
+			public LeistenMaske()
+			{
+				InitZephirBaseClass(null, null, false);
+				toolBar.Buttons.Insert(2, Eigener);
+			}
+
+			public ToolBar Leiste => toolBar;
+
+			protected override void OnToolbarButtonClick(ToolBarButtonClickEventArgs e)
+			{
+				Geklickt = e.Button;
+				base.OnToolbarButtonClick(e);
+			}
+		}
+
+		// Mono's Buttons.Insert left the button off its bar (no Parent, empty rectangle: not drawn, not clickable): a button
+		// inserted while the mask is built, or later, stands on the base's bar and a click on it reaches the mask.
+		[Fact]
+		public void InsertedButtonsStandOnTheBarAndClick()
+		{
+			using (LeistenMaske form = new LeistenMaske())
+			{
+				form.Show();
+				Application.DoEvents();
+				ToolBarButton später = new ToolBarButton("Später");
+				form.Leiste.Buttons.Insert(4, später);
+				foreach (ToolBarButton b in new[] { form.Eigener, später })
+				{
+					Assert.Same(form.Leiste, b.Parent);
+					Assert.False(b.Rectangle.IsEmpty);
+					System.Drawing.Point mitte = new System.Drawing.Point(b.Rectangle.X + b.Rectangle.Width / 2, b.Rectangle.Y + b.Rectangle.Height / 2);
+					foreach (string schritt in new[] { "OnMouseDown", "OnMouseUp" })
+						typeof(Control).GetMethod(schritt, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form.Leiste, new object[] { new MouseEventArgs(MouseButtons.Left, 1, mitte.X, mitte.Y, 0) });
+					Assert.Same(b, form.Geklickt);
+				}
+			}
+		}
+
 		[Fact]
 		public void ShortcutsRunTheirEnabledButtons()
 		{

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -149,6 +150,42 @@ namespace Tests
 				ListView liste = ((PPS.Ressourcen.Maschinen.MaschinenSuchPanel)form.GetType().GetField("ucMaschine", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).MaschinenListView;
 				liste.Items[0].Selected = true;
 				Assert.Equal("Drehbank", ((Control)form.GetType().GetField("tbBezeichnung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text);
+			}
+		}
+
+		// Produktion > Ressourcen > Maschinen: the mask put its own Kopieren into the base's field, so the base's Kopieren
+		// on the bar did nothing; each Kopieren of the bar now starts the copy of the chosen machine (its question; the
+		// copy itself starts a new machine, which the licence keeps off here).
+		[Fact]
+		public void EachKopierenOfTheMachineBarCopies()
+		{
+			int kopf = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("TypID", 3), new Parameter("aNummer", "M-200"), new Parameter("aBezeichnung", "Fräse"), new Parameter("dateAngelegtAm", DateTime.Today));
+			int detail = mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m));
+			int maschine = mandant.Db.InsertValues_ID("maschine", new Parameter("RessourcenHeaderID", kopf), new Parameter("DETAILID", detail), new Parameter("bArchiv", 0));
+			mandant.Db.nonquery("UPDATE ressourcenheader SET RessourcenID=@m WHERE RessourcenHeaderID=@k", new Parameter("m", maschine), new Parameter("k", kopf));
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			List<string> gefragt = new List<string>();
+			using (Timer timer = new Timer { Interval = 100 })
+			using (PPS.Ressourcen.MaschinenFormular form = new PPS.Ressourcen.MaschinenFormular())
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						gefragt.Add(Meldungen.Text(box));
+						box.DialogResult = DialogResult.No;
+					}
+				};
+				timer.Start();
+				form.Show();
+				Application.DoEvents();
+				((PPS.Ressourcen.Maschinen.MaschinenSuchPanel)form.GetType().GetField("ucMaschine", flags).GetValue(form)).MaschinenListView.Items[0].Selected = true;
+				ToolBar leiste = (ToolBar)typeof(WindowsControlLibrary.ZephirBaseForm).GetField("toolBar", flags).GetValue(form);
+				List<ToolBarButton> kopieren = leiste.Buttons.Cast<ToolBarButton>().Where(b => b.Text == "Kopieren").ToList();
+				foreach (ToolBarButton b in kopieren)
+					typeof(ToolBar).GetMethod("OnButtonClick", flags).Invoke(leiste, new object[] { new ToolBarButtonClickEventArgs(b) });
+				Assert.NotEmpty(kopieren);
+				Assert.Equal(Enumerable.Repeat("Wollen Sie die aktuelle Maschine kopieren?", kopieren.Count), gefragt);
 			}
 		}
 

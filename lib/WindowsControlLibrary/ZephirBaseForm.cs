@@ -261,7 +261,7 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected virtual void ErstelleLeiste()
 		{
-			this.toolBar = new ToolBar();
+			this.toolBar = new ZephirToolBar();
 			this.toolBar.Appearance = ToolBarAppearance.Flat;
 			this.toolBar.ButtonSize = new System.Drawing.Size(60, 40);
 			this.toolBar.Dock = DockStyle.Top;

@@ -1953,7 +1953,7 @@ namespace PPS.Ressourcen
             buMSSR = new ToolBarButton("MKSR");
             buMSSR.ImageIndex = base.AddImageToImageList(imageList1.Images[2]);
             buMSSR.ToolTipText = Sprachtools.Translate("öffnet die Maschinenkostensatzrechnung");
-            buKopieren = new ToolBarButton("Kopieren");
+            toolBar.Buttons.Remove(buKopieren);
             buKopieren.ToolTipText = Sprachtools.Translate("kopiert die Maschine");
             buKopieren.ImageIndex = base.AddImageToImageList(imageList1.Images[3]);
             // Buttons are inserted at fixed positions in the base toolbar. Inserting buMSSR at 8

@@ -594,8 +594,6 @@ namespace LagerModul
 			this.buAktualisieren.ImageIndex = AddImageToImageList(this.imageList1.Images[0]);
 			// The refresh button is inserted at position 0, so it appears first on the toolbar.
 			this.toolBar.Buttons.Insert(0, buAktualisieren);
-			// Mono's Insert leaves the button without its bar (not drawn, no clicks); setting it again attaches it.
-			this.toolBar.Buttons[0] = buAktualisieren;
          
 			// Editing buttons are removed because the screen is read-only.
 			this.toolBar.Buttons.Remove(buNeu);
