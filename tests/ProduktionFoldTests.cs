@@ -215,6 +215,25 @@ namespace Tests
 			Öffnen(() => new QMModul.OBRAVO.PrüfmittelFormular(false));
 		}
 
+		// QMS > Prüfmittel: a new item saved in the mask is listed at once (its save reloads the list through Neuladen).
+		[Fact]
+		public void SavedTestEquipmentIsListedAtOnce()
+		{
+			using (QMModul.OBRAVO.PrüfmittelFormular form = new QMModul.OBRAVO.PrüfmittelFormular(false))
+			{
+				form.Show();
+				Application.DoEvents();
+				BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+				typeof(QMModul.OBRAVO.PrüfmittelFormular).GetMethod("Neu", flags).Invoke(form, null);
+				((Control)typeof(QMModul.OBRAVO.PrüfmittelFormular).GetField("tbBezeichnung", flags).GetValue(form)).Text = "Bügelmessschraube";
+				Assert.True((bool)typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod("SpeichernAusführen", flags).Invoke(form, null));
+				int id = form.AktPrüfmittel.ID;
+				ListViewItem zeile = ((WindowsControlLibrary.SuchPanel)typeof(QMModul.OBRAVO.PrüfmittelFormular).GetField("ucPrüfmittelListe", flags).GetValue(form)).ActiveListView.FindByTag(id);
+				Assert.NotNull(zeile);
+				Assert.Contains("Bügelmessschraube", zeile.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text));
+			}
+		}
+
 		// Produktion > Ressourcen > Maschinenpools / Arbeitskraftpools: the pool mask opens for both pool types.
 		[Fact]
 		public void PoolMasksOpen()

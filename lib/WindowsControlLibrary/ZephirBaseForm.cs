@@ -502,10 +502,12 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Loads the data of the mask again (after others changed it).
+		/// Loads the data of the mask again (after others changed it): the search panel searches again (a record
+		/// saved or renamed since is listed), and outside the edit mode the mask shows its record again.
 		/// </summary>
 		protected virtual void Neuladen()
 		{
+			this.ReloadSearchPanel();
 			if (!this.editiermodus)
 				this.MaskenLaden();
 		}
