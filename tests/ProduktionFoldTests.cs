@@ -184,9 +184,12 @@ namespace Tests
 				List<ToolBarButton> kopieren = leiste.Buttons.Cast<ToolBarButton>().Where(b => b.Text == "Kopieren").ToList();
 				foreach (ToolBarButton b in kopieren)
 					typeof(ToolBar).GetMethod("OnButtonClick", flags).Invoke(leiste, new object[] { new ToolBarButtonClickEventArgs(b) });
+				// Meldungen starts Bearbeiten: like Bearbeiten, it stays off without the licence
+				Assert.False(((ToolBarButton)form.GetType().GetField("buMaschMeldung", flags).GetValue(form)).Enabled);
 				Assert.NotEmpty(kopieren);
 				Assert.Equal(Enumerable.Repeat("Wollen Sie die aktuelle Maschine kopieren?", kopieren.Count), gefragt);
 			}
+			mandant.Db.nonquery("DELETE FROM maschine WHERE MASCHINENID=@m", new Parameter("m", maschine));
 		}
 
 		// Technologien, inactive resources: the dialog opens (its designer code switches off the select-all entries

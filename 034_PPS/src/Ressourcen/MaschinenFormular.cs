@@ -2767,7 +2767,8 @@ namespace PPS.Ressourcen
             buVerwerfen.Enabled = bl;
             buSpeichern.Enabled = bl;
             buBearbeiten.Enabled = (aktMaschine != null && !editiermodus);
-            buMaschMeldung.Enabled = (!(aktMaschine == null));
+            // Meldungen starts Bearbeiten, so it needs the edit right (and the licence) as Bearbeiten does.
+            buMaschMeldung.Enabled = (!(aktMaschine == null)) && HatRecht(RoleAccess.Edit);
             buMSSR.Enabled = aktMaschine != null && editiermodus;
             if (ucMaschine.ActiveListView.SelectedItems.Count > 0)
             {

@@ -417,7 +417,8 @@ namespace PPS.Ressourcen
 			this.buVerwerfen.Enabled	= aktiv;
 			this.buSpeichern.Enabled	= aktiv;
 			this.buBearbeiten.Enabled	= (aktWerkzeug != null) && this.editiermodus==false;
-			this.buMeldung.Enabled		= aktWerkzeug != null;
+			// Meldung starts Bearbeiten, so it needs the edit right (and the licence) as Bearbeiten does.
+			this.buMeldung.Enabled		= aktWerkzeug != null && HatRecht(RoleAccess.Edit);
 
 
 			// With a row selected, these settings override the Bearbeiten state set above.
