@@ -175,5 +175,21 @@ namespace Tests
 			using (CRXI_PrintLib.SteuercodesSetup form = new CRXI_PrintLib.SteuercodesSetup(user))
 				Assert.Contains("Nadel Lager", Feld<ListView>(Feld<CRXI_PrintLib.CCSuchPanel>(form, "ccSuchPanel1"), "lvCC").Items.Cast<ListViewItem>().Select(i => i.Text));
 		}
+
+		// After Speichern the saved set is offered for Bearbeiten, Löschen and Kopieren again (the mask went back to "no set").
+		[Fact]
+		public void SavedControlCodeSetIsOfferedForEditingAgain()
+		{
+			using (CRXI_PrintLib.SteuercodesSetup form = new CRXI_PrintLib.SteuercodesSetup(user))
+			{
+				form.Show();
+				typeof(CRXI_PrintLib.SteuercodesSetup).GetMethod("Neu", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+				Feld<TextBox>(form, "ztbName").Text = "Nadel Versand";
+				Feld<ComboBox>(form, "cbBaseCC").SelectedIndex = 1;
+				Assert.True((bool)typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod("SpeichernAusführen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+				foreach (string knopf in new[] { "buBearbeiten", "buLöschen", "buKopieren" })
+					Assert.True(Feld<ToolBarButton>(form, knopf).Enabled, knopf);
+			}
+		}
 	}
 }

@@ -70,6 +70,22 @@ namespace Tests
 			Assert.Equal(mandant.User.Mandant.WährungID, Convert.ToInt32(Db.getScalar("SELECT WaehrungID FROM lieferantenartikelstamm WHERE aBestellnummer=@n", new Parameter("n", nummer))));
 		}
 
+		// Lager > Lieferantenkatalog: after Speichern the saved entry is offered for Bearbeiten again.
+		[Fact]
+		public void SavedCatalogueEntryIsOfferedForEditingAgain()
+		{
+			using (WaWi.Artikel.Lieferantenkatalog.LieferantenkatalogFormular form = new WaWi.Artikel.Lieferantenkatalog.LieferantenkatalogFormular(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbBestellnummer").Text = "B-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+				Feld<LieferantenPicker>(form, "ucLieferant").Lieferant = new Lieferant(Lieferant(70012));
+				Assert.False(Feld<ToolStripItem>(form, "tsBearbeiten").Enabled);
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				Assert.True(Feld<ToolStripItem>(form, "tsBearbeiten").Enabled);
+			}
+		}
+
 		// Rule: the supplier presets (default partner) are refused by the supplier field, which keeps the supplier it had.
 		[Fact]
 		public void DefaultSupplierIsRefusedAndNotKept()

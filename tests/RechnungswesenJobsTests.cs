@@ -168,6 +168,30 @@ namespace Tests
 			Assert.Equal(12000m, jahre.Sum(p => p.Abschreibungsbetrag));
 		}
 	
+		// Job: Rechnungswesen > Anlagenbuchhaltung before its set-up: Neu is refused ("Richten Sie bitte die
+		// Anlagenbuchhaltung ein!") and leaves the mask as before: no edit, no asset, Speichern, Verwerfen and Bearbeiten off.
+		[Fact]
+		public void RefusedNewAssetLeavesNoEditBehind()
+		{
+			mandant.Db.nonquery("DELETE FROM abuparameter");
+			mandant.Anmelden();
+			try
+			{
+				using (AnlagenGutForm form = new AnlagenGutForm(mandant.User))
+				{
+					form.Show();
+					Aufrufen(form, "NeuAusführen");
+					Assert.False(form.IstImEditiermodus);
+					Assert.Null(form.AktAnlagengut);
+					Assert.False(Feld<ToolStripItem>(form, "tsSpeichern").Enabled || Feld<ToolStripItem>(form, "tsVerwerfen").Enabled || Feld<ToolStripItem>(form, "tsBearbeiten").Enabled);
+				}
+			}
+			finally
+			{
+				mandant.Db.InsertValues("abuparameter", new Parameter("AbuParameterID", 1), new Parameter("fpBetragGwg", 800m), new Parameter("fpAfaDegressiv", 25m));
+			}
+		}
+
 		// Job: Rechnungswesen > Einrichtung > Anlagekategorien: a new category entered with its accounts is saved.
 		[Fact]
 		public void AssetCategoryEnteredIsSaved()

@@ -305,6 +305,24 @@ namespace Tests
 			}
 		}
 
+		// Lager > Lager: the store saved stays chosen, so a second Speichern of it in the same window saves too.
+		[Fact]
+		public void LagerWirdZweimalGespeichert()
+		{
+			using (WaWi.Artikel.Lagerverwaltung.LagerFormular form = new WaWi.Artikel.Lagerverwaltung.LagerFormular())
+			{
+				form.Neu(typeof(Lager));
+				int lager = Convert.ToInt32(mandant.Db.getScalar("SELECT MAX(LagerOrtID) FROM lagerort"));
+				Wählen(form, t => t is Lager l && l.ID == lager);
+				Feld<Control>(form, "tbBezeichnung").Text = "Außenlager Nord";
+				form.Speichern();
+				Feld<Control>(form, "tbBezeichnung").Text = "Außenlager Süd";
+				form.Speichern();
+				Assert.Equal("Außenlager Süd", mandant.Db.getScalar("SELECT aBez FROM lagerort WHERE LagerOrtID=" + lager));
+				form.Löschen();
+			}
+		}
+
 		// C7 Verkauf > Elektronische Rechnung: with UBL set up, the open invoices are exported through the UBL export into
 		// the set-up's export folder and count as exported.
 		[Fact]

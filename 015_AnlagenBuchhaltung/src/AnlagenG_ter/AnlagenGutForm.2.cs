@@ -466,9 +466,14 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 			// Edit mode is left before Reject discards the pending changes.
 			BearbeitenVerlassen(true);
 			aktAnlagengut.Reject();
-			// A new asset has no stored row to reload, so its list entry is removed instead.
+			// A new asset has no stored row to reload, so its list entry is removed and the mask emptied, as when no
+			// asset is chosen (removing the entry reports no new selection).
 			if (aktAnlagengut.IsNew)
+			{
 				ucSuchPanel.AnlageGutListView.DeleteItem(aktAnlagengut.ID);
+				aktAnlagengut = null;
+				LeereMaskeLaden(tcFormular);
+			}
 			else
 				MaskenLaden();
 			UpdateButtons();

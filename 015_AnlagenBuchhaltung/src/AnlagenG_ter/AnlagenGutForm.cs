@@ -595,6 +595,8 @@ namespace AnlagenBuchhaltung.AnlagenGüter
             catch (ApplicationException ex)
             {
                 ZephirEvents.Notification(ex, Sprachtools.Translate("Fehler beim Anlegen"));
+                // the refused new asset is thrown away
+                VerwerfenAusführen();
             }
         }
 

@@ -527,10 +527,10 @@ namespace CRXI_PrintLib
 		protected override void Editiermodus(bool editable)
 		{
 			editiermodus = editable;
-			// Leaving edit mode always resets the status to STAT_NOTHING before the buttons are
-			// updated.
+			// Leaving edit mode (Speichern, Verwerfen) goes back to the set shown (STAT_BASE), or to
+			// STAT_NOTHING when none is left, before the buttons are updated.
 			if (!editiermodus)
-				cur_status = STAT_NOTHING;
+				cur_status = cc == null ? STAT_NOTHING : STAT_BASE;
 			UpdateButtons();
 		}
 		#endregion

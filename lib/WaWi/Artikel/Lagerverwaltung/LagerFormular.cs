@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using DatabaseLibrary;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -60,6 +61,8 @@ namespace WaWi.Artikel.Lagerverwaltung
 
 		private void LagerLaden()
 		{
+			// der gewählte Knoten bleibt gewählt (mit seinem neu geladenen Datensatz): so lässt er sich wieder speichern
+			IDatabaseRow gewählt = tvLager.SelectedNode == null ? null : tvLager.SelectedNode.Tag as IDatabaseRow;
 			tvLager.Nodes.Clear();
 			foreach (object id in User.Current.Datenbankverbindung.getSingleColumn("SELECT LagerOrtID FROM lagerort ORDER BY aNummer"))
 			{
@@ -78,7 +81,21 @@ namespace WaWi.Artikel.Lagerverwaltung
 				}
 			}
 			tvLager.ExpandAll();
+			if (gewählt != null)
+				Wählen(tvLager.Nodes, gewählt);
 			LagerSuchpanel.SucheBeginnen();
+		}
+
+		/// <summary>Wählt unter den Knoten den mit dem Datensatz "Gewählt" (gleiche Art, gleiche ID).</summary>
+		private void Wählen(TreeNodeCollection Knoten, IDatabaseRow Gewählt)
+		{
+			foreach (TreeNode k in Knoten)
+			{
+				IDatabaseRow d = k.Tag as IDatabaseRow;
+				if (d != null && d.GetType() == Gewählt.GetType() && d.ID == Gewählt.ID)
+					tvLager.SelectedNode = k;
+				Wählen(k.Nodes, Gewählt);
+			}
 		}
 
 		private void tvLager_AfterSelect(object sender, TreeViewEventArgs e)

@@ -261,13 +261,15 @@ namespace WaWi.Artikel.Lieferantenkatalog
     }
 
     /// <summary>
-    /// Leaving edit mode resets the change flag for order number and supplier.
+    /// Leaving edit mode resets the change flag for order number and supplier and offers Bearbeiten again for
+    /// the record shown (as choosing it in the list does).
     /// </summary>
     protected override void Editiermodus(bool Editable)
     {
       base.Editiermodus(Editable);
       this.ucWarengruppen.Protected = !Editable;
       if(!Editable)this.bestellnummerOderLieferantGeändert = Editable;
+      this.tsBearbeiten.Enabled = !Editable && katalogartikel != null;
     }
 
     /// <summary>
