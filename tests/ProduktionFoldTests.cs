@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -152,6 +153,45 @@ namespace Tests
 			}
 		}
 
+		// Produktion > Ressourcen > Maschinen: the mask put its own Kopieren into the base's field, so the base's Kopieren
+		// on the bar did nothing; each Kopieren of the bar now starts the copy of the chosen machine (its question; the
+		// copy itself starts a new machine, which the licence keeps off here).
+		[Fact]
+		public void EachKopierenOfTheMachineBarCopies()
+		{
+			int kopf = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("TypID", 3), new Parameter("aNummer", "M-200"), new Parameter("aBezeichnung", "Fräse"), new Parameter("dateAngelegtAm", DateTime.Today));
+			int detail = mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m));
+			int maschine = mandant.Db.InsertValues_ID("maschine", new Parameter("RessourcenHeaderID", kopf), new Parameter("DETAILID", detail), new Parameter("bArchiv", 0));
+			mandant.Db.nonquery("UPDATE ressourcenheader SET RessourcenID=@m WHERE RessourcenHeaderID=@k", new Parameter("m", maschine), new Parameter("k", kopf));
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			List<string> gefragt = new List<string>();
+			using (Timer timer = new Timer { Interval = 100 })
+			using (PPS.Ressourcen.MaschinenFormular form = new PPS.Ressourcen.MaschinenFormular())
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						gefragt.Add(Meldungen.Text(box));
+						box.DialogResult = DialogResult.No;
+					}
+				};
+				timer.Start();
+				form.Show();
+				Application.DoEvents();
+				((PPS.Ressourcen.Maschinen.MaschinenSuchPanel)form.GetType().GetField("ucMaschine", flags).GetValue(form)).MaschinenListView.Items[0].Selected = true;
+				ToolBar leiste = (ToolBar)typeof(WindowsControlLibrary.ZephirBaseForm).GetField("toolBar", flags).GetValue(form);
+				List<ToolBarButton> kopieren = leiste.Buttons.Cast<ToolBarButton>().Where(b => b.Text == "Kopieren").ToList();
+				foreach (ToolBarButton b in kopieren)
+					typeof(ToolBar).GetMethod("OnButtonClick", flags).Invoke(leiste, new object[] { new ToolBarButtonClickEventArgs(b) });
+				// Meldungen starts Bearbeiten: like Bearbeiten, it stays off without the licence
+				Assert.False(((ToolBarButton)form.GetType().GetField("buMaschMeldung", flags).GetValue(form)).Enabled);
+				Assert.NotEmpty(kopieren);
+				Assert.Equal(Enumerable.Repeat("Wollen Sie die aktuelle Maschine kopieren?", kopieren.Count), gefragt);
+			}
+			mandant.Db.nonquery("DELETE FROM maschine WHERE MASCHINENID=@m", new Parameter("m", maschine));
+		}
+
 		// Technologien, inactive resources: the dialog opens (its designer code switches off the select-all entries
 		// before they were ever added) and its list offers "alle auswählen" and "alle abwählen" once.
 		[Fact]
@@ -176,6 +216,25 @@ namespace Tests
 			Assert.Equal("Messschieber", gelesen.Bezeichnung);
 			Assert.Equal(pm.Nummer, gelesen.Nummer);
 			Öffnen(() => new QMModul.OBRAVO.PrüfmittelFormular(false));
+		}
+
+		// QMS > Prüfmittel: a new item saved in the mask is listed at once (its save reloads the list through Neuladen).
+		[Fact]
+		public void SavedTestEquipmentIsListedAtOnce()
+		{
+			using (QMModul.OBRAVO.PrüfmittelFormular form = new QMModul.OBRAVO.PrüfmittelFormular(false))
+			{
+				form.Show();
+				Application.DoEvents();
+				BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+				typeof(QMModul.OBRAVO.PrüfmittelFormular).GetMethod("Neu", flags).Invoke(form, null);
+				((Control)typeof(QMModul.OBRAVO.PrüfmittelFormular).GetField("tbBezeichnung", flags).GetValue(form)).Text = "Bügelmessschraube";
+				Assert.True((bool)typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod("SpeichernAusführen", flags).Invoke(form, null));
+				int id = form.AktPrüfmittel.ID;
+				ListViewItem zeile = ((WindowsControlLibrary.SuchPanel)typeof(QMModul.OBRAVO.PrüfmittelFormular).GetField("ucPrüfmittelListe", flags).GetValue(form)).ActiveListView.FindByTag(id);
+				Assert.NotNull(zeile);
+				Assert.Contains("Bügelmessschraube", zeile.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text));
+			}
 		}
 
 		// Produktion > Ressourcen > Maschinenpools / Arbeitskraftpools: the pool mask opens for both pool types.
