@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -181,6 +182,19 @@ namespace Tests
 				form.Wählen(id);
 				form.Löschen();
 				Assert.Equal(-1, Wert("SELECT ProfileID FROM profiles WHERE ProfileID=@id", id));
+			}
+		}
+
+		// Profile verwalten: a client language whose name is stored as a text per language (as the language mask writes
+		// it) is listed by its name, not as its JSON.
+		[Fact]
+		public void ProfileListsClientLanguageByName()
+		{
+			Db.InsertValues("mandantensprache", new Parameter("aBezeichnung", "{\"ger\":\"Englisch\",\"eng\":\"English\"}"), new Parameter("SprachID", 2));
+			using (ProfileFormular form = new ProfileFormular(mandant.User))
+			{
+				ComboBox sprachen = (ComboBox)typeof(ProfileFormular).GetField("cobSprache", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				Assert.Contains("Englisch", sprachen.Items.Cast<object>().Select(o => o.ToString()));
 			}
 		}
 

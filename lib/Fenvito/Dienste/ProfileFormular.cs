@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using DatabaseLibrary;
+using DatabaseLibrary.JSON;
 using Stammdaten;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
@@ -51,7 +52,7 @@ namespace Fenvito.Dienste
 				cobBenutzer.Items.Add(new Eintrag { ID = Convert.ToInt32(z[0]), Text = "" + z[1] });
 			cobSprache.Items.Add(new Eintrag { ID = 0, Text = Sprachtools.Translate("(Mandantensprache)") });
 			foreach (IList z in dbConn.getmore("SELECT MandantenspracheID, aBezeichnung FROM mandantensprache ORDER BY aBezeichnung"))
-				cobSprache.Items.Add(new Eintrag { ID = Convert.ToInt32(z[0]), Text = "" + z[1] });
+				cobSprache.Items.Add(new Eintrag { ID = Convert.ToInt32(z[0]), Text = new ZJson(user.ISO639_2B, "" + z[1]).GetString() });
 			Laden();
 		}
 
