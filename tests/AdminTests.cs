@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CallaTia;
@@ -331,6 +332,15 @@ namespace Tests
 			}
 		}
 
+		// Textbausteine: a text module without a name is refused, as the sibling masks refuse theirs.
+		[Fact]
+		public void TextModuleWithoutNameIsNotSaved()
+		{
+			using (Textmodul.TextModulFormular form = new Textmodul.TextModulFormular(user))
+				Assert.Throws<ZephirIllegalOperationException>(() => form.Speichern());
+			Assert.Equal(0, Convert.ToInt32(db.Conn.getScalar("SELECT COUNT(*) FROM textmodul")));
+		}
+
 		[Fact]
 		public void PrivateContactAddressIsSeenOnlyByItsOwner()
 		{
@@ -388,6 +398,23 @@ namespace Tests
 			WindowsControlLibrary.KategorienControls.Kategorie wurzel = new WindowsControlLibrary.KategorienControls.Kategorie(user, 1);
 			Assert.Equal(1, wurzel.Left);
 			Assert.Equal(4, wurzel.Right);
+		}
+
+		// At the dialog's own size every button stands in the button row, wide enough for its text.
+		[Fact]
+		public void CategoryDialogShowsAllButtonsAtItsSize()
+		{
+			using (KategorienEditDialog form = new KategorienEditDialog(user))
+			{
+				form.Show();
+				Application.DoEvents();
+				Control reihe = form.Controls.OfType<FlowLayoutPanel>().Single();
+				foreach (Button b in reihe.Controls.OfType<Button>())
+				{
+					Assert.True(reihe.ClientRectangle.Contains(b.Bounds), b.Text);
+					Assert.True(b.Width >= b.PreferredSize.Width, b.Text);
+				}
+			}
 		}
 
 		[Fact]

@@ -2,8 +2,10 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using DatabaseLibrary;
+using DatabaseLibrary.Base;
 using Stammdaten;
 using WindowsControlLibrary.Benutzerverwaltung;
+using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 
 namespace Textmodul
@@ -84,6 +86,8 @@ namespace Textmodul
 
 		protected override int Übernehmen(int ID)
 		{
+			if (tbBezeichnung.Text.Trim() == "")
+				throw new ZephirIllegalOperationException(Sprachtools.Translate("Bitte geben Sie eine Bezeichnung ein."));
 			Sprachtext().Rtf = riText.Rtf;
 			text.Save();
 			Parameter[] werte =

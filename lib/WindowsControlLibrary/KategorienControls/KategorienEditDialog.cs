@@ -18,7 +18,7 @@ namespace WindowsControlLibrary
 		private readonly User user;
 		private readonly ComboBox cobTyp = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Top };
 		private readonly TreeView tvKategorien = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
-		private readonly TextBox tbBezeichnung = new TextBox { Width = 220 };
+		private readonly TextBox tbBezeichnung = new TextBox { Width = 150 };
 
 		public KategorienEditDialog(User user)
 		{
@@ -31,9 +31,9 @@ namespace WindowsControlLibrary
 			cobTyp.SelectedIndexChanged += delegate { Laden(); };
 			tvKategorien.AfterSelect += delegate { tbBezeichnung.Text = Gewählt == null ? "" : Gewählt.Bezeichnung; };
 			FlowLayoutPanel pnKnöpfe = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34 };
-			Button buNeu = new Button { Text = Sprachtools.Translate("Neue Unterkategorie"), Width = 130 };
+			Button buNeu = new Button { Text = Sprachtools.Translate("Neue Unterkategorie"), AutoSize = true };
 			buNeu.Click += delegate { Neu(tbBezeichnung.Text); };
-			Button buUmbenennen = new Button { Text = Sprachtools.Translate("Umbenennen") };
+			Button buUmbenennen = new Button { Text = Sprachtools.Translate("Umbenennen"), AutoSize = true };
 			buUmbenennen.Click += delegate { Umbenennen(tbBezeichnung.Text); };
 			Button buLöschen = new Button { Text = Sprachtools.Translate("Löschen") };
 			buLöschen.Click += delegate
