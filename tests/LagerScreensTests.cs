@@ -63,6 +63,30 @@ namespace Tests
 			Assert.Equal("Farbe", mandant.Db.getScalar("SELECT aBez FROM globaleoptionen WHERE aNummer=?", new Parameter("nr", nr)));
 		}
 
+		// Lager > Artikeloptionen: Bearbeiten, then Verwerfen on an option saved in the mask keeps the option.
+		[Fact]
+		public void RejectedEditKeepsSavedOption()
+		{
+			string nr = "OP" + new Random().Next(10000, 99999);
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM kategorien WHERE KategorienID=1")) == 0)
+				mandant.Db.InsertValues("kategorien", new Parameter("KategorienID", 1), new Parameter("aBez", "Artikel"), new Parameter("lft", 1), new Parameter("rgt", 2), new Parameter("root", 1));
+			using (WaWi.Artikel.GlobaleOptionen.OptionenFormular2 form = new WaWi.Artikel.GlobaleOptionen.OptionenFormular2(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<Control>(form, "tbBezeichnung").Text = "Material";
+				Feld<Control>(form, "tbNummer").Text = nr;
+				Feld<Control>(form, "tbStellen").Text = "2";
+				Feld<Control>(form, "tbPosition").Text = "1";
+				Aufrufen(form, "UpdateButtons");
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				Aufrufen(form, "Bearbeiten");
+				Feld<Control>(form, "tbBezeichnung").Text = "Stoff";
+				Aufrufen(form, "Verwerfen");
+			}
+			Assert.Equal("Material", mandant.Db.getScalar("SELECT aBez FROM globaleoptionen WHERE aNummer=?", new Parameter("nr", nr)));
+		}
+
 		// Logistik > Fuhrpark: a vehicle saved is listed in the fleet mask's search.
 		[Fact]
 		public void VehicleIsListedAndShownInFleetMask()

@@ -447,6 +447,7 @@ namespace WaWi.Artikel.GlobaleOptionen
 				new Parameter("Stellen", this.Stellen)
 				);
 
+			isnew = false;
 			dirty = false;
 		}
 
