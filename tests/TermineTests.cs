@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using PIMModul;
@@ -49,6 +50,48 @@ namespace Tests
 			{
 				Assert.Equal(new TimeSpan(10, 0, 0), Feld<DateTimePicker>(dialog, "dateAnfangsuhrzeit").Value.TimeOfDay);
 				Assert.Equal(new TimeSpan(11, 30, 0), Feld<DateTimePicker>(dialog, "dateEndeuhrzeit").Value.TimeOfDay);
+			}
+		}
+
+		// My Avenue: the reminder window ("1 Termin") shows an appointment edited in the calendar since it was loaded as it
+		// is now (it kept the old copy, and OK there wrote the old values back).
+		[Fact]
+		public void ReminderWindowShowsAppointmentEditedInCalendar()
+		{
+			int id = User.Current.Datenbankverbindung.InsertValues_ID("termine", new DatabaseLibrary.Parameter("UserID", User.Current.UserID),
+				new DatabaseLibrary.Parameter("aBetreff", "Besuch Meier"), new DatabaseLibrary.Parameter("dateDatum", DateTime.Today.AddDays(-1)),
+				new DatabaseLibrary.Parameter("bOhneUhrzeit", true), new DatabaseLibrary.Parameter("ePrioritaet", 2), new DatabaseLibrary.Parameter("AbsenderID", User.Current.UserID));
+			using (Form hauptfenster = new Form())
+			using (Timer erinnerung = new Timer())
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				WindowsControlLibrary.ZephirBaseForm.MainWindow = hauptfenster;
+				try
+				{
+					PIMModul.Erinnerung.DialogManager dm = new PIMModul.Erinnerung.DialogManager(User.Current, erinnerung);
+					typeof(PIMModul.Erinnerung.DialogManager).GetMethod("NachrichtenLaden", BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(dm, null);
+					ListView liste = Feld<ListView>(dm.NachrichtenWindow, "lvNachrichten");
+					Assert.Contains(liste.Items.Cast<ListViewItem>(), i => ((Termin)i.Tag).Betreff == "Besuch Meier");
+
+					timer.Tick += delegate
+					{
+						foreach (TerminDialog dialog in Application.OpenForms.OfType<TerminDialog>().ToList())
+						{
+							timer.Stop();
+							Feld<Control>(dialog, "tbBetreff").Text = "Besuch Schulz";
+							dialog.DialogResult = DialogResult.OK;
+						}
+					};
+					timer.Start();
+					TermineFormular.TerminBearbeiten(id);
+
+					Assert.Equal(new[] { "Besuch Schulz" }, liste.Items.Cast<ListViewItem>().Select(i => ((Termin)i.Tag).Betreff).ToArray());
+				}
+				finally
+				{
+					WindowsControlLibrary.ZephirBaseForm.MainWindow = null;
+					typeof(PIMModul.Erinnerung.DialogManager).GetField("erinnerung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+				}
 			}
 		}
 	}

@@ -100,11 +100,15 @@ namespace PIMModul
 				}
 		}
 
-		/// <summary>Öffnet den Termin im TerminDialog; OK speichert ihn.</summary>
+		/// <summary>
+		/// Öffnet den Termin im TerminDialog; OK speichert ihn, und das Nachrichtenfenster (die Terminerinnerung)
+		/// lädt seine Termine neu, damit es nicht die alte Fassung zeigt und zurückschreibt.
+		/// </summary>
 		public static void TerminBearbeiten(int TerminID)
 		{
 			using (TerminDialog dialog = new TerminDialog(new Termin(User.Current, TerminID)))
-				dialog.ShowDialog();
+				if (dialog.ShowDialog() == DialogResult.OK && Erinnerung.DialogManager.Erinnerungen != null)
+					Erinnerung.DialogManager.NachrichtenLaden();
 		}
 
 		/// <summary>

@@ -35,7 +35,7 @@ namespace PIMModul.Erinnerung
 			get { return nachrichtenWin; }
         }
 
-		NachrichtenWindow nachrichtenWin;
+		static NachrichtenWindow nachrichtenWin;
 
 		public DialogManager(User user,System.Windows.Forms.Timer termine)
 		{
@@ -133,7 +133,7 @@ namespace PIMModul.Erinnerung
 		/// <summary>
 		/// NachrichtenListeLaden
 		/// </summary>
-		private void NachrichtenLaden()
+		public static void NachrichtenLaden()
 		{
 			// The load fills the lists, the window takes them, then they are cleared; if this
 			// order changes, entries are lost or shown twice.
