@@ -88,6 +88,14 @@ namespace Tests
 			Assert.Equal(1001, Zahl("SELECT Belegnummer FROM belegnummern_pool"));
 		}
 
+		// The dialog's explanation tells what OK deletes.
+		[Fact]
+		public void NumberPoolDialogTellsWhatOkDeletes()
+		{
+			using (DatevModul.RechnungsnummerAktualisierungDlg dlg = new DatevModul.RechnungsnummerAktualisierungDlg())
+				Assert.Contains("OK löscht die Nummern aus dem Pool", Feld<Control>(dlg, "tbInfo").Text);
+		}
+
 		// Without a date the whole pool is reset.
 		[Fact]
 		public void NumberPoolResetWithoutDateEmptiesPool()
