@@ -153,6 +153,20 @@ namespace Tests
 			}
 		}
 
+		// Verkauf > Kunden before the bookkeeping is set up: after the hint the mask opens at its own size, its record tabs
+		// beside the search panel (it stood at a form's default 300 x 300, the search panel's width).
+		[Fact]
+		public void CustomerMaskOpensAtItsSizeBeforeBookkeeping()
+		{
+			using (Form form = new WaWi.Geschäftspartner.KundenFormular())
+			{
+				form.Show();
+				Application.DoEvents();
+				Control karten = (Control)typeof(WaWi.Geschäftspartner.GeschäftspartnerFormular).GetField("tcFormular", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				Assert.True(karten.Width > 300);
+			}
+		}
+
 		/// <summary>Creates and shows each form while a timer answers message boxes; returns their texts.</summary>
 		private static List<string> Öffnen(params Func<Form>[] Formulare)
 		{

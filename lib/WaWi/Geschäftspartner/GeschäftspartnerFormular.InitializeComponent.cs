@@ -524,6 +524,7 @@ namespace WaWi.Geschäftspartner
 			this.cbAnspRechnung.CheckedChanged += this.cbAnspRechnung_CheckedChanged;
 			this.Controls.Add(this.tcFormular);
 			this.Controls.Add(this.ucSuchPanel);
+			this.ClientSize = new System.Drawing.Size(1008, 681);
 			this.Text = Sprachtools.Translate("Geschäftspartner");
 			this.ResumeLayout(false);
 		}
