@@ -295,11 +295,12 @@ namespace Tests
 			Assert.DoesNotContain(fehler, f => f.Art == "Personenkonto" && f.ID == konto);
 		}
 
-		// The same ledger number twice in one chart is reported for both accounts.
+		// The same ledger number twice in one chart (a client made before the chart's numbers were unique) is reported for both accounts.
 		[Fact]
 		public void KontenValidierungMeldetDoppelteSachkonten()
 		{
 			const int skr = 97;
+			Db.nonquery("ALTER TABLE sachkonto DROP INDEX Nummer");
 			int a = Db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1200), new Parameter("SKRNummer", skr));
 			int b = Db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1200), new Parameter("SKRNummer", skr));
 			var fehler = new KontenValidierung(mandant.User, skr, Kontonummern.S4P5).Prüfen();

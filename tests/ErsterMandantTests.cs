@@ -42,6 +42,82 @@ namespace Tests
 			Assert.Equal(0, konto.Steuerschlüssel.StSchlNr);
 			konto.Save_and_LeaveEditmode();
 			Assert.Equal("Bank", new SachKonto(konto.ID).Bezeichnung);
+			// a second account 1200 of the chart is refused by the database, as the save expects
+			SachKonto zweites = new SachKonto();
+			zweites.KontoNr = 1200;
+			Assert.Throws<ApplicationException>(() => zweites.Save_and_LeaveEditmode());
+		}
+
+		// What a new user does first (issue 52): the invoice book opens on the shipped evaluation period; a cash entry takes
+		// an account of the chart as counter account (its null tax key), and one on an account without a tax key is refused
+		// without leaving an empty entry; the post book's contact is saved with the contact type it names; a customer's
+		// contact saved without salutation and title loads again; after Personal > Einrichtung has saved the booking month
+		// it offers, an attendance of today is saved.
+		[Fact]
+		public void NewClientOpensBooksCashPostContactsAndAttendance()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			Func<object, string, object> feld = (o, n) => o.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+			Func<object, string, object> aufrufen = (o, n) => o.GetType().GetMethod(n, BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(o, null);
+			using (Form buch = new WaWiVerbuchen.RechnungsbuchFormular(mandant.User, WaWi.Rechnungsbücher.VerbuchungsTyp.REAusgang))
+				Assert.Equal(DateTime.Today.Year, ((WaWiVerbuchen.RechnungsSuchPanel)feld(buch, "ucSuchPanel")).Periode.JahrAnfang);
+
+			int kassenbuch = db.InsertValues_ID("kassenbuch", new Parameter("Nummer", 1), new Parameter("aBezeichnung", "Hauptkasse"), new Parameter("JahrID", 1),
+				new Parameter("KontoID", SachKonto.SachKontoLaden(1000).ID), new Parameter("fpAnfangsbestand", 500m), new Parameter("fpEndbestand", 500m));
+			db.InsertValues("sachkonto", new Parameter("Nummer", 4930), new Parameter("aBezeichnung", "Bürobedarf"), new Parameter("SKRNummer", 3), new Parameter("StSchl", DBNull.Value));
+			using (BuchungModul.KassenblattFormular kasse = new BuchungModul.KassenblattFormular(mandant.User))
+			{
+				kasse.Show();
+				kasse.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, kassenbuch);
+				aufrufen(kasse, "Neu");
+				foreach (int nummer in new[] { 8400, 4930 })
+				{
+					((SachKontoPicker)feld(kasse, "ucGegenkonto")).Konto = SachKonto.SachKontoLaden(nummer);
+					((WindowsControlLibrary.SpecialControls.DecimalTextBox)feld(kasse, "tbBetrag")).Value = 119m;
+					Assert.Equal(nummer == 8400, (bool)aufrufen(kasse, "BelegErfassen"));
+				}
+			}
+			Assert.Equal("S 8400", db.gettext("SELECT GROUP_CONCAT(aGegenkontoNr) FROM kassenbeleg"));
+
+			WaWi.Geschäftspartner.MarketingModul.Kontakt kontakt = new WaWi.Geschäftspartner.MarketingModul.Kontakt(mandant.User) { Firma = "Meier GmbH", Kontaktart = "E-Mail" };
+			kontakt.Save();
+			Assert.Equal("E-Mail", new WaWi.Geschäftspartner.MarketingModul.Kontakt(mandant.User, kontakt.ID).Kontaktart);
+
+			int kunde = db.InsertValues_ID("kunden", new Parameter("eTyp", 1), new Parameter("Nummer", 10001), new Parameter("aFirm1", "Muster GmbH"),
+				new Parameter("AnschriftID", db.InsertValues_ID("anschrift", new Parameter("LandID", 1))));
+			WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner ansprechpartner = new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner(new WaWi.Geschäftspartner.Kunden(kunde))
+				{ Vorname = "Eva", Nachname = "Berg" };
+			ansprechpartner.Save();
+			Assert.Equal("Berg", new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner(mandant.User, ansprechpartner.ID).Nachname);
+
+			using (Form einrichtung = new PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog(mandant.User, true))
+				Assert.True((bool)aufrufen(einrichtung, "Speichern"));
+			int persID = db.InsertValues_ID("personal", new Parameter("Nummer", 1), new Parameter("aName", "Muster"), new Parameter("bMitarbeiternochaktiv", true),
+				new Parameter("SchichtModellSetID", db.InsertValues_ID("schichtmodellset")));
+			PersonalModul.Personal personal = new PersonalModul.Personal(persID);
+			using (Form anwesenheit = new PersonalModul.Arbeitszeiterfassung.AnwesenheitDialog(new PersonalModul.Arbeitszeiterfassung.Anwesenheit(personal), personal))
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				int ticks = 0;
+				timer.Tick += delegate
+				{
+					// asked whether to go on although the day is no regular working day: yes
+					foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						frage.DialogResult = DialogResult.Yes;
+					if (++ticks == 1)
+					{
+						((DateTimePicker)feld(anwesenheit, "ucUhrzeitVon")).Value = DateTime.Today.AddHours(8);
+						((DateTimePicker)feld(anwesenheit, "ucUhrzeitBis")).Value = DateTime.Today.AddHours(16);
+						// clicked after this tick, so that the timer answers the question OK asks
+						anwesenheit.BeginInvoke((MethodInvoker)((Button)feld(anwesenheit, "buOK")).PerformClick);
+					}
+					else if (ticks == 30)
+						anwesenheit.DialogResult = DialogResult.Cancel;
+				};
+				timer.Start();
+				Assert.Equal(DialogResult.OK, anwesenheit.ShowDialog());
+			}
+			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM anwesenheit WHERE PersID=@PersID", new Parameter("PersID", persID))));
 		}
 
 		// Produktion > Ressourcen > Werkbereiche, Werkzeuge, Arbeitskraftgruppen > Neu (the licence keeps them off, so

@@ -157,9 +157,10 @@ namespace BuchungModul
 				ZephirEvents.Notification(Sprachtools.Translate("Bitte geben Sie das Gegenkonto an."));
 				return false;
 			}
+			Kassenbeleg beleg = null;
 			try
 			{
-				Kassenbeleg beleg = aktBeleg ?? new Kassenbeleg(this.user, aktKassenblatt);
+				beleg = aktBeleg ?? new Kassenbeleg(this.user, aktKassenblatt);
 				beleg.DateBelegDatum = dateBeleg.ZephirValue;
 				beleg.BuchungsText = tbBuchungstext.Text;
 				beleg.BelegNr1 = tbBelegNr.Text;
@@ -176,6 +177,9 @@ namespace BuchungModul
 			}
 			catch (ApplicationException ex)
 			{
+				// ein neuer, abgelehnter Beleg (die Zeile legt sein Konstruktor an) bleibt nicht leer im Blatt
+				if (aktBeleg == null && beleg != null)
+					beleg.Reject();
 				ZephirEvents.Notification(ex);
 				return false;
 			}

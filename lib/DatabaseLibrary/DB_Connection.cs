@@ -1253,14 +1253,17 @@ namespace DatabaseLibrary
 			return Value.HasValue ? NullsafeInt(Value.Value) : DBNull.Value;
 		}
 
+		/// <summary>
+		/// An int as it is (0 and -1 too: a contact without salutation keeps AnredeID 0, a missing cost centre -1).
+		/// </summary>
 		public static object IntToDB(int Value)
 		{
-			return NullsafeInt(Value);
+			return Value;
 		}
 
 		public static object IntToDB(int? Value)
 		{
-			return NullsafeInt(Value);
+			return Value.HasValue ? (object)Value.Value : DBNull.Value;
 		}
 
 		/// <summary>

@@ -7,7 +7,9 @@
 -- first screen: the client (mandant, its address, country with its federal states to choose from, and currency), the languages, the default profile,
 -- the general setup (zephireinrichtung), the one-row set-ups that the program only loads and updates (ID 1: wawieinrichtung,
 -- lagereinrichtung, dateveinrichtung, personaleinrichtung; row 0 of pmonatsabschluss and ujahresabschluss: first monthly
--- and yearly staff closing not yet set), the helper store 1 (Lager.HilfslagerlagerortID) with the default place of each typed area that
+-- and yearly staff closing not yet set, which Personal > Einrichtung > Bearbeiten > Speichern sets from the booking month it offers),
+-- the first evaluation period of the invoice books and order lists (wawiauswertungsperiode 1: the current year, current in
+-- wawieinrichtung; the program makes each next one when a period is closed), the helper store 1 (Lager.HilfslagerlagerortID) with the default place of each typed area that
 -- LagerManager.Get_LagerDefaultPlatz reads (IDs as the Lager constants), the default warehouse as the program makes a new one (Hauptlager with its default
 -- area and default place, the storage set-up's Standardlager), the six price lists (0..5) the storage masks name, the
 -- article presets (base article 1 in pieces, unit 32 of the program's standard units, with its variant and purchase factor, from which the article mask makes a new article), and the
@@ -19,7 +21,7 @@
 -- (sachkonto, standard numbers and names) and the SKR 03 tax keys with their accounts (steuerschluessel 1, 2, 19 sales,
 -- 500, 501, 519 purchase; the set-up copies them into SKR 04 when that is chosen; the keys 3, 499, 502, 999 it also names
 -- are left out, as their rates can't be told from their accounts) with the null key (Nummer 0, which no screen can save) of both charts (SKR 03's at ID 0, as the booking code takes
--- it: AktStSchl.ID == 0),
+-- it: AktStSchl.ID == 0), which the chart's accounts carry as their tax key (sachkonto.StSchl, as the account mask saves it),
 -- the bookkeeping's parameter row (fibuparameter, not yet set up,
 -- SKR 03, 4|5-digit accounts; without it FiBuParameter resets itself in an endless recursion) with the current business year
 -- and its first period and follow-up period, the default tax keys (19, 519) and the default accounts as the first FiBu set-up
@@ -34,7 +36,9 @@
 -- field taken from the number), the ELSTER set-up row 1, the day value 0 a partner saved by the program points at (tage 0)
 -- and the standard payment term 1 (Zahlungsbedingung.GetStandardZBedingung) every new document falls back to, and the
 -- templates a new record is copied from by a fixed ID: customer 1 and supplier 2 (Geschäftspartner.DefaultKundenID,
--- DefaultLieferantID), the predefined employee 1 (Personal.VordefinierterMitarbeiter, also the clerk of a new task) and
+-- DefaultLieferantID) with a contact each (a new contact of a customer or supplier takes its settings), the
+-- salutation and title 0 (empty, anrede and titel: a contact saved without them keeps 0, and a contact is loaded joined
+-- with both), the contact types the post book names (kontaktart: Brief, E-Mail, Alle), the predefined employee 1 (Personal.VordefinierterMitarbeiter, also the clerk of a new task) and
 -- the temporary worker 1 (Leiharbeiter.DEFAULT_ID), and the payment methods the code names by ID (zahlungsarten 0..10 as
 -- ZahlungsArt, offered in Germany, the client's country), which the set-up's and documents' payment-method lists show.
 -- No licences, keys or modules: those stay as the licence checks find them.
@@ -116,6 +120,7 @@ INSERT INTO steuerschluessel (Nummer, aBezeichnung, eSchluesselart, fpSteuersatz
 	ORDER BY k.Nummer;
 INSERT INTO steuerschluessel (Nummer, aBezeichnung, eSchluesselart, fpSteuersatz, bAktiv, SKRNummer) VALUES (0, 'Nullschlüssel', 0, 0, 1, 4);
 UPDATE steuerschluessel SET SteuerschluesselID = 0 WHERE Nummer = 0 AND SKRNummer = 3;
+UPDATE sachkonto s JOIN steuerschluessel n ON n.Nummer = 0 AND n.SKRNummer = s.SKRNummer SET s.StSchl = n.SteuerschluesselID;
 INSERT INTO fibuparameter (FiBuParameterID, eSKR, eKontonummern, Nachkomma, GeschaeftsJahrID, StSchlVerkaufID, StSchlEinkaufID,
 	KontoErloese, KontoForderungen, KontoHauptkasse, KontoKasse, KontoKosten, KontoKuSkonti, KontoLiSkonti, KontoMwSt,
 	KontoPosten, KontoVerbindlichkeiten, KontoVorsteuer, KontoSaldenvortragKu, KontoSaldenvortragLi, KontoSaldenvortragSK, KontoErtraegeKursdiff, KontoAufwendungenKursdiff)
@@ -129,7 +134,9 @@ INSERT INTO fibuparameter (FiBuParameterID, eSKR, eKontonummern, Nachkomma, Gesc
 INSERT INTO buchungsperiode (PeriodeID, aBezeichnung, Nummer, Monat, Jahr, eStatus, Quartal, JahrID, bGesperrt) VALUES
 	(1, CONCAT('01/', YEAR(CURDATE())), 1, 1, YEAR(CURDATE()), 1, 1, 1, 0),
 	(2, CONCAT('02/', YEAR(CURDATE())), 2, 2, YEAR(CURDATE()), 2, 1, 1, 0);
-INSERT INTO wawieinrichtung (WaWiEinrichtungID) VALUES (1);
+INSERT INTO wawiauswertungsperiode (WaWiAuswertungsPeriodeID, aBezeichnung, MonatAnfang, MonatEnde, JahrAnfang, JahrEnde, bAbgeschlossen)
+	VALUES (1, CONCAT('1/', YEAR(CURDATE()), ' - 12/', YEAR(CURDATE())), 1, 12, YEAR(CURDATE()), YEAR(CURDATE()), 0);
+INSERT INTO wawieinrichtung (WaWiEinrichtungID, WaWiAuswertungsPeriodeID) VALUES (1, 1);
 INSERT INTO anschrift (AnschriftID, LandID) VALUES (2, 1), (3, 1);
 INSERT INTO lagerort (LagerOrtID, AnschriftID, aNummer, aBez, eTyp, angelegtAm) VALUES (1, 2, '0', 'Hilfslager', -1, NOW()), (2, 3, '1', 'Hauptlager', 1, NOW());
 INSERT INTO lagerbereich (LagerbereichID, LagerOrtID, aNummer, aBez, eTyp, bDefault) VALUES (1, 2, '0', '', 0, 1),
@@ -214,6 +221,10 @@ INSERT INTO elstereinrichtung (ElsterEinrichtungID) VALUES (1);
 INSERT INTO tage (TagID, Tag, aTagValue) VALUES (0, 0, '0');
 INSERT INTO zahlungsbedingungen (ZBedID, aMatchcode, aBezeichnung, NettoTage, SkontoTage, SkontoTage2) VALUES (1, 'Standard', '30 Tage netto', '30', '0', '0');
 INSERT INTO kunden (KundenID, Nummer, eTyp, eLieferantenTyp, aFirm1) VALUES (1, 0, 1, 0, 'Kundenvoreinstellung'), (2, 0, 2, 1, 'Lieferantenvoreinstellung');
+INSERT INTO anrede (AnredeID, aAnrede) VALUES (0, '');
+INSERT INTO titel (TitelID, aTitel) VALUES (0, '');
+INSERT INTO ansprechpartner (KundenID, AnredeID, TitelID) VALUES (1, 0, 0), (2, 0, 0);
+INSERT INTO kontaktart (KontaktartID, aKontaktart) VALUES (1, 'Brief'), (2, 'E-Mail'), (3, 'Alle');
 INSERT INTO personal (PersID, aName) VALUES (1, 'Standardmitarbeiter');
 INSERT INTO leiharbeiter (LeihArbID, aName) VALUES (1, 'Standardmitarbeiter');
 INSERT INTO zahlungsarten (ZahlungsartID, aBez, bStandard) VALUES (0, 'Keine Angabe', 1), (1, 'SEPA - Überweisung', 1), (2, 'Scheck', 1),
