@@ -219,7 +219,7 @@ namespace Tests
 			dezember.PeriodeEntsperren();
 			Assert.True(new BuchungPeriode(m.User, p[0]).Gesperrt);
 			BuchungPeriode november = new BuchungPeriode(m.User, p[1]);
-			Assert.Equal(BuchungsArt.alleBuchungen, november.BuchungsArt);
+			Assert.Equal(BuchungsArt.Storno, november.BuchungsArt);
 			november.PeriodeEntsperren();
 			Assert.False(new BuchungPeriode(m.User, p[1]).Gesperrt);
 		}

@@ -259,6 +259,58 @@ namespace Tests
 			}
 		}
 
+		// Rule (Rechnungswesen > Standardbuchung): a session of the open current period is taken without the warning of a
+		// filed VAT return when its field is left, and no error mark of the missing session stays beside it.
+		[Fact]
+		public void SessionOfTheOpenPeriodIsTakenWithoutVatWarningOrErrorMark()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(b.User, 0, null))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				string gezeigt = null;
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						gezeigt = Meldungen.Text(box);
+						box.Close();
+					}
+				};
+				form.Show();
+				ReWeModul.Sitzung.SitzungPicker sitzung = Feld<ReWeModul.Sitzung.SitzungPicker>(form, "ucSitzung1");
+				sitzung.Sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
+				Assert.Equal("", Feld<ErrorProvider>(form, "errorProvider1").GetError(sitzung));
+				timer.Start();
+				typeof(BuchungModul.StandardbuchungFormular).GetMethod("ucSitzung1_Validated", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(form, new object[] { sitzung, EventArgs.Empty });
+				Assert.Null(gezeigt);
+			}
+		}
+
+		// Rule (Einrichtung > Sitzungen): after one session another one chosen in the list is shown.
+		[Fact]
+		public void AnotherSessionChosenInTheListIsShown()
+		{
+			using (Buchhaltung b = new Buchhaltung())
+			{
+				ReWeModul.Sitzung.Sitzung erste = new ReWeModul.Sitzung.Sitzung(b.User);
+				ReWeModul.Sitzung.Sitzung zweite = new ReWeModul.Sitzung.Sitzung(b.User);
+				using (ReWeModul.Sitzung.SitzungFormular form = new ReWeModul.Sitzung.SitzungFormular(b.User))
+				{
+					form.Show();
+					ListView liste = Feld<WindowsControlLibrary.SitzungSuchPanel>(form, "ucSuchPanel").SitzungListView;
+					foreach (ReWeModul.Sitzung.Sitzung sitzung in new[] { erste, zweite })
+					{
+						// as a click on the row: the selection is cleared, then the row selected
+						liste.SelectedItems.Clear();
+						liste.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == sitzung.ID).Selected = true;
+					}
+					Assert.Equal(zweite.ID, Feld<ReWeModul.Sitzung.Sitzung>(form, "aktSitzung").ID);
+				}
+			}
+		}
+
 		// Job: Rechnungswesen > Vortragsbuchung: the opening balance of the bank booked against the carry-forward
 		// account is stored as a carry-forward booking.
 		[Fact]

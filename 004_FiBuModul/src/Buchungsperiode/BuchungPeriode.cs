@@ -162,7 +162,7 @@ namespace FiBuModul.Buchungsperiode
 					}
 					else
 					{
-						buchungsArt = global::FiBuModul.Buchungsperiode.BuchungsArt.alleBuchungen;
+						buchungsArt = global::FiBuModul.Buchungsperiode.BuchungsArt.UmsatzsteuerErfasst;
 					}
 				}
 				else
@@ -181,7 +181,7 @@ namespace FiBuModul.Buchungsperiode
 					}
 					else
 					{
-						buchungsArt = global::FiBuModul.Buchungsperiode.BuchungsArt.alleBuchungen;
+						buchungsArt = global::FiBuModul.Buchungsperiode.BuchungsArt.UmsatzsteuerErfasst;
 					}
 				}
 				return buchungsArt;

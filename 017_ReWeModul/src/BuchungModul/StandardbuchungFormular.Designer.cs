@@ -10,7 +10,7 @@ namespace BuchungModul {
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StandardbuchungFormular));
-            this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorProvider1 = new WindowsControlLibrary.BaseControls.ZephirErrorProvider(this.components);
             this.contextMenu1 = new System.Windows.Forms.ContextMenu();
             this.neueBuchung = new System.Windows.Forms.MenuItem();
             this.menuItem2 = new System.Windows.Forms.MenuItem();

@@ -49,6 +49,10 @@ namespace ReWeModul.Sitzung
 
         #endregion
 
+        public BuchungsnachweisPanel()
+        {
+            this.InitializeComponent();
+        }
 
         #region Public Properties
 
