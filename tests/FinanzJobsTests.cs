@@ -68,6 +68,29 @@ namespace Tests
 			}
 		}
 
+		// Rule (Standardbuchung): the booking of a cash entry (which has no second document number) is shown with its
+		// document date, tax key and clerk.
+		[Fact]
+		public void CashBookingIsShownInTheBookingForm()
+		{
+			using (B.Buchhaltung b = new B.Buchhaltung())
+			using (BuchungModul.KassenblattFormular kasse = Kassenblatt(b))
+			{
+				Assert.True(Verbuchen(kasse, new ReWeModul.Sitzung.Sitzung(b.User)));
+				int buchung = Convert.ToInt32(b.M.Db.Conn.getScalar("SELECT BuchungID FROM buchung WHERE eHerkunft=" + (int)Herkunft.Kasse));
+				using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(b.User, 0, null))
+				{
+					form.Show();
+					typeof(BuchungModul.StandardbuchungFormular).GetMethod("BuchungAusgewählt", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(form, new object[] { buchung });
+					Assert.Equal(Convert.ToDateTime(b.M.Db.Conn.getScalar("SELECT dateBelegDatum FROM buchung WHERE BuchungID=" + buchung)).Date,
+						B.Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "tbBelegdatum").Value.Date);
+					Assert.Equal(b.Vst, B.Feld<FiBuModul.SteuerschlüsselPicker>(form, "ucStSchl1").StSchlID);
+					Assert.Equal("zephir_test", B.Feld<Control>(form, "tbBearbeiter").Text);
+				}
+			}
+		}
+
 		// D1 Rule: an entry selected before booking is changed (its tax follows the new account's key: none on a
 		// revenue account without tax key) or deleted; once the sheet is booked it is not deleted.
 		[Fact]

@@ -257,7 +257,7 @@ namespace ReWeModul.Buchung.Data
 				Belegdatum = result.GetDateTime("dateBelegDatum");
 				Belegnummer1 = result.GetString("aBelegnr1");
 				UrsprungsBelegnummer1 = result.GetString("aUrsprungsBelegnr1");
-				Belegnummer2 = result.GetString("aBelegnr2");
+				Belegnummer2 = result.GetNullsafeString("aBelegnr2");
 				kontoHabenNr = result.GetInt32("KontoHaben");
 				kontoSollNr = result.GetInt32("KontoSoll");
 				kontoHabenID = result.GetNullsafeInt("KontoHabenID");
