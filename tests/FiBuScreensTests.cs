@@ -96,6 +96,59 @@ namespace Tests
 			}
 		}
 
+		// Rule (Einrichtung > Steuerschlüssel MwSt): a new key thrown away (Verwerfen) goes without asking whether to save it.
+		[Fact]
+		public void NewTaxKeyThrownAwayAsksNothing()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				string gefragt = null;
+				using (FiBuModul.Steuerschlüssel.SteuerschlüsselDialog dialog = new FiBuModul.Steuerschlüssel.SteuerschlüsselDialog(m.User))
+				using (Timer timer = new Timer { Interval = 100 })
+				{
+					timer.Tick += delegate
+					{
+						foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						{
+							gefragt = Meldungen.Text(box);
+							box.DialogResult = DialogResult.No;
+						}
+					};
+					dialog.Show();
+					timer.Start();
+					Aufrufen(dialog, "Neu");
+					// typed by the user: the field's change handler marks the key changed
+					Feld<Control>(dialog, "tbBezeichnung").Text = "USt 19%";
+					dialog.DatensatzWurdeVerändert(null, EventArgs.Empty);
+					Aufrufen(dialog, "VerwerfenAusführen");
+				}
+				Assert.Null(gefragt);
+			}
+		}
+
+		// Rule (Einrichtung > Zahlungsbedingungen): a payment term saved without a label gets one made from its days, which
+		// the list and the mask show as text.
+		[Fact]
+		public void PaymentTermWithoutLabelIsListedWithItsMadeLabel()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (FiBuModul.Zahlungsbedingungen.ZahlungsbedingungFormular form = new FiBuModul.Zahlungsbedingungen.ZahlungsbedingungFormular(m.User))
+			{
+				form.Show();
+				Aufrufen(form, "Neu");
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbNettoTage").Value = 14;
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				FiBuModul.ZahlungsbedingungSuchPanel panel = Feld<FiBuModul.ZahlungsbedingungSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				ListViewItem zeile = panel.ZahlungsbedingungListView.FindByTag(form.Zahlungsbedingung.ID);
+				Assert.StartsWith("14 Tage Netto", zeile.SubItems[Feld<ColumnHeader>(panel, "chBezeichnung").Index].Text);
+				// chosen again, the mask shows the label as text too
+				panel.ZahlungsbedingungListView.SelectedItems.Clear();
+				zeile.Selected = true;
+				Assert.StartsWith("14 Tage Netto", Feld<Control>(form, "tbBezeichnung").Text);
+			}
+		}
+
 		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung: the set-up dialog shows the stored parameters
 		// and saves the ZM participant number entered.
 		[Fact]

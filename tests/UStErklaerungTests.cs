@@ -140,6 +140,37 @@ namespace Tests
 			Assert.Equal("1000", Convert.ToString(m.Db.getScalar("SELECT aBezeichnung FROM ustvapositionen WHERE Kennzahl=3003302 AND UStZeile=33 AND UStSpalte=2")));
 		}
 
+		// Rule: the return of the year chosen is computed, not edited: Beenden closes the form without asking to save.
+		[Fact]
+		public void ReturnOfTheYearChosenClosesWithoutAskingToSave()
+		{
+			m.Neu();
+			m.Haben(2026, 3, 8400, 1000m);
+			string gefragt = null;
+			using (var form = new PeriodenAbschluss.UStErklärungFormular(m.User))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						gefragt = Meldungen.Text(box);
+						box.DialogResult = DialogResult.No;
+					}
+				};
+				form.Show();
+				timer.Start();
+				// the year chosen by the user in the list
+				ComboBox jahr = Feld<ComboBox>(form, "cobKalenderjahr");
+				jahr.SelectedIndex = 0;
+				typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(jahr, new object[] { EventArgs.Empty });
+				Aufrufen(form, "Neu");
+				form.Close();
+				Assert.True(form.IsDisposed);
+			}
+			Assert.Null(gefragt);
+		}
+
 		// Rule: a field sums only the sales of its year on VAT-relevant accounts and leaves year-end closing bookings
 		// out; for 2005 the total Kz 28 (3006001) is the sum of the turnover fields, listed before it.
 		[Fact]

@@ -155,6 +155,7 @@ namespace PeriodenAbschluss
 			this.cobKalenderjahr.Name = "cobKalenderjahr";
 			this.cobKalenderjahr.Size = new System.Drawing.Size(90, 21);
 			this.cobKalenderjahr.TabIndex = 0;
+			this.cobKalenderjahr.FireDirtyOn = false;
 			this.cobKalenderjahr.KeyDown += new System.Windows.Forms.KeyEventHandler(this.cobKalenderjahr_KeyDown);
 			// 
 			// fgbPositionen

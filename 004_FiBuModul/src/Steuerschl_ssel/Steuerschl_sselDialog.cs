@@ -626,6 +626,8 @@ namespace FiBuModul.Steuerschlüssel {
             // the list.
             aktSteuerschlüssel.Reject();
             if (aktSteuerschlüssel.IsNew) {
+                // the edit is left first: the row the list selects next is loaded without asking to save
+                BearbeitenVerlassen(true);
                 ucSuchPanel.SteuerschlüsselListView.DeleteItem(aktSteuerschlüssel.ID);
             }
         }

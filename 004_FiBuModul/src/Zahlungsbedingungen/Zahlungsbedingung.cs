@@ -311,7 +311,7 @@ namespace FiBuModul.Zahlungsbedingungen
         {
             get
             {
-                return bezeichnung;
+                return bezeichnung.ConvertToTextIfNot();
             }
             // Unlike Bezeichnung, this stores plain text and drops the multilingual link. Both the
             // text ID and the cached text are reset, so the next save builds the label only from
@@ -336,7 +336,7 @@ namespace FiBuModul.Zahlungsbedingungen
         {
             if (this.Bezeichnung == "")
             {
-                this.Bezeichnung = Format();
+                this.bezeichnung = Format();
             }
         }
 
