@@ -163,6 +163,24 @@ namespace Tests
 			}
 		}
 
+		// Rule (Kontenblätter): the account list shows the year's debit and credit turnover as amounts.
+		[Fact]
+		public void AccountListShowsTheYearsTurnoverAsAmounts()
+		{
+			using (AuswertungMandant a = new AuswertungMandant())
+			{
+				a.Sachkonto(4400, "Bürobedarf");
+				a.M.Db.Conn.nonquery("UPDATE sachkonto SET fpUmsatzSollJahr=1234.5 WHERE Nummer=4400");
+				using (AuswertungModul.KontenblätterFormular form = new AuswertungModul.KontenblätterFormular(a.M.User))
+				{
+					form.Show();
+					AuswertungModul.KontenSuchPanel suche = Feld<AuswertungModul.KontenSuchPanel>(form, "ucSuchPanel");
+					suche.SucheBeginnen();
+					Assert.Equal(1234.5m.ToString("n2"), suche.SachKontoListView.Items[0].SubItems[Feld<ColumnHeader>(suche, "chUmsatzSoll").Index].Text);
+				}
+			}
+		}
+
 		/// <summary>The account of the given number is chosen in the account search, as the user chooses it.</summary>
 		private static AuswertungModul.KontenblätterSuchPanel Konto(AuswertungModul.KontenblätterFormular form, int nummer)
 		{

@@ -189,8 +189,8 @@ namespace AuswertungModul
 		{			
 			lvi.SubItems[chKundeKontoNr.Index].Text	= rd.GetString("Nummer");
 			lvi.SubItems[chKundeName.Index].Text	= Sprachtools.Translate("{0} {1}", rd.GetString("aFirm1"), rd.GetString("aFirm2"));
-			lvi.SubItems[chUmsatzHabenKunde.Index].Text = rd.GetString("fpUmsatzHabenJahr"); 
-			lvi.SubItems[chUmsatzSollKunde.Index].Text = rd.GetString("fpUmsatzSollJahr"); 
+			lvi.SubItems[chUmsatzHabenKunde.Index].Text = rd.GetDecimal("fpUmsatzHabenJahr").ToString("n2"); 
+			lvi.SubItems[chUmsatzSollKunde.Index].Text = rd.GetDecimal("fpUmsatzSollJahr").ToString("n2"); 
 			lvi.SubItems[chKundeOrt.Index].Text		= rd.GetString("aOrt");
 			lvi.SubItems[chKundePLZ.Index].Text		= rd.GetString("aPLZ");
 		}
@@ -199,8 +199,8 @@ namespace AuswertungModul
 		{			
 			lvi.SubItems[chKontoNr.Index].Text		= rd.GetString("Nummer");
 			lvi.SubItems[chKontoBez.Index].Text		= rd.GetString("aBezeichnung");
-			lvi.SubItems[chUmsatzHaben.Index].Text	= rd.GetString("fpUmsatzHabenJahr"); 
-			lvi.SubItems[chUmsatzSoll.Index].Text	= rd.GetString("fpUmsatzSollJahr"); 
+			lvi.SubItems[chUmsatzHaben.Index].Text	= rd.GetDecimal("fpUmsatzHabenJahr").ToString("n2"); 
+			lvi.SubItems[chUmsatzSoll.Index].Text	= rd.GetDecimal("fpUmsatzSollJahr").ToString("n2"); 
 		}
 		#endregion
 		#endregion
