@@ -66,6 +66,11 @@ namespace Tests
 			using (Timer timer = new Timer { Interval = 200 })
 			{
 				WindowsControlLibrary.ZephirBaseForm.MainWindow = hauptfenster;
+				// the reminder store and window are static: an earlier main window's are given back (a dialog it left finalized
+				// later empties that store)
+				FieldInfo speicher = typeof(PIMModul.Erinnerung.DialogManager).GetField("erinnerung", BindingFlags.Static | BindingFlags.NonPublic);
+				FieldInfo fenster = typeof(PIMModul.Erinnerung.DialogManager).GetField("nachrichtenWin", BindingFlags.Static | BindingFlags.NonPublic);
+				object alterSpeicher = speicher.GetValue(null), altesFenster = fenster.GetValue(null);
 				try
 				{
 					PIMModul.Erinnerung.DialogManager dm = new PIMModul.Erinnerung.DialogManager(User.Current, erinnerung);
@@ -90,7 +95,8 @@ namespace Tests
 				finally
 				{
 					WindowsControlLibrary.ZephirBaseForm.MainWindow = null;
-					typeof(PIMModul.Erinnerung.DialogManager).GetField("erinnerung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+					speicher.SetValue(null, alterSpeicher);
+					fenster.SetValue(null, altesFenster);
 				}
 			}
 		}
