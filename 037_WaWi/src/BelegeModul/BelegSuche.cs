@@ -383,7 +383,8 @@ namespace WaWi.Belege.Allgemein
         public static string HauptBelegeQuery(int folgebelegID)
         {
             string query1 = "SELECT b.*, pr.aBezeichnung AS projektbezeichnung, " +
-                                " CONCAT(u.aVname,' ',u.aName) AS bearbeiter, CONCAT(an.aVname,' ',an.aName) AS ansp, z.aBezeichnung AS zahlungsbedingung, v.aNummer AS VertragNummer" +
+                                " CONCAT(u.aVname,' ',u.aName) AS bearbeiter, CONCAT(an.aVname,' ',an.aName) AS ansp, z.aBezeichnung AS zahlungsbedingung, v.aNummer AS VertragNummer," +
+                                " IF(b.eBruttoNetto=1,b.fpGesamtwert,b.fpGesamtwert+b.fpSteuerBetrag) AS BetragBrutto, v1.aName AS Vertreter1, v2.aName AS Vertreter2, CONCAT(bt.aVName,' ',bt.aName) AS Betreuer" +
                             " FROM EinkaufArtikelPositionen eap " +
                                 " JOIN EinkaufBeleg p ON p.belegID=" + folgebelegID + " AND p.belegID=eap.belegID" +
                                 " JOIN BestellungArtikelPositionen bap ON bap.BestellungArtikelPositionenID=eap.BestellungArtikelPositionenID" +
@@ -393,6 +394,7 @@ namespace WaWi.Belege.Allgemein
                                 " LEFT JOIN Zahlungsbedingungen z ON z.zbedID=p.zahlungsbedID" +
                                 " LEFT JOIN Projekte pr ON pr.ProjektID=p.DefaultProjektID" +
                                 " LEFT JOIN Vertraege v ON v.hauptbelegID=p.BelegID" +
+                                " LEFT JOIN vertreter v1 ON v1.VertreterID=b.DefaultVertreterID1 LEFT JOIN vertreter v2 ON v2.VertreterID=b.DefaultVertreterID2 LEFT JOIN personal bt ON bt.PersID=b.BetreuerID" +
                             " GROUP BY bap.bestellungID";
             return query1;
         }
@@ -404,7 +406,7 @@ namespace WaWi.Belege.Allgemein
         /// <returns></returns>
         public static string AuftragOderBestellungQuery(int hauptbelegID)
         {
-            string query = "SELECT b.BelegTyp,b.BelegNummer,b.dateAusgang,b.aLieferantenBez,b.Kundennummer,b.Belegnummer2,b.fpGesamtwert,b.eBruttoNetto,CONCAT(u.aVname,' ',u.aName)AS bearbeiter,b.positionen,pr.aBezeichnung AS projektbezeichnung,b.aObjektBez,b.aNotizen,b.bBestaetigt,z.aBezeichnung AS zahlungsbedingung,b.dateFaellig,b.dateBestFaellig,v.aNummer AS VertragNummer,b.dateFaellig2,b.fpSteuerBetrag,b.bWareErhalten,b.bRechnungErhalten,b.bVorgangabgeschlossen,b.bLieferfertig,b.bLieferfertigIndirekt,b.bGebucht,b.BelegID,b.GeschaeftspartnerID,b.AnspID FROM EinkaufBeleg b JOIN anschrift an ON an.AnschriftID=b.AnschriftID LEFT JOIN " + User.Current.table + " u ON u.UserID=b.BearbeiterID LEFT JOIN Zahlungsbedingungen z ON z.zbedID=b.zahlungsbedID LEFT JOIN projekte pr ON pr.ProjektID=b.DefaultProjektID LEFT JOIN vertraege v ON v.hauptbelegID=b.BelegID WHERE b.belegid =" + hauptbelegID;
+            string query = "SELECT b.BelegTyp,b.BelegNummer,b.dateAusgang,b.aLieferantenBez,b.Kundennummer,b.Belegnummer2,b.fpGesamtwert,b.eBruttoNetto,CONCAT(u.aVname,' ',u.aName)AS bearbeiter,b.positionen,pr.aBezeichnung AS projektbezeichnung,b.aObjektBez,b.aNotizen,b.bBestaetigt,z.aBezeichnung AS zahlungsbedingung,b.dateFaellig,b.dateBestFaellig,v.aNummer AS VertragNummer,b.dateFaellig2,b.fpSteuerBetrag,b.bWareErhalten,b.bRechnungErhalten,b.bVorgangabgeschlossen,b.bLieferfertig,b.bLieferfertigIndirekt,b.bGebucht,b.BelegID,b.GeschaeftspartnerID,b.AnspID,b.eUBLXMLExportstatus,b.bBezahlt,b.fpBezahlt,IF(b.eBruttoNetto=1,b.fpGesamtwert,b.fpGesamtwert+b.fpSteuerBetrag) AS BetragBrutto,v1.aName AS Vertreter1,v2.aName AS Vertreter2,CONCAT(bt.aVName,' ',bt.aName) AS Betreuer FROM EinkaufBeleg b JOIN anschrift an ON an.AnschriftID=b.AnschriftID LEFT JOIN " + User.Current.table + " u ON u.UserID=b.BearbeiterID LEFT JOIN Zahlungsbedingungen z ON z.zbedID=b.zahlungsbedID LEFT JOIN projekte pr ON pr.ProjektID=b.DefaultProjektID LEFT JOIN vertraege v ON v.hauptbelegID=b.BelegID LEFT JOIN vertreter v1 ON v1.VertreterID=b.DefaultVertreterID1 LEFT JOIN vertreter v2 ON v2.VertreterID=b.DefaultVertreterID2 LEFT JOIN personal bt ON bt.PersID=b.BetreuerID WHERE b.belegid =" + hauptbelegID;
             return query;
         }
 
@@ -445,7 +447,7 @@ namespace WaWi.Belege.Allgemein
         {
             // All four SELECTs below share this field list and join list. UNION needs the same
             // column count and order in each branch.
-            string fields = "b.BelegTyp, b.BelegNummer, b.dateAusgang, b.aLieferantenBez, b.Kundennummer, b.BelegNummer2, b.fpGesamtwert, b.eBruttoNetto, concat(u.aVname, ' ', u.aName) AS Bearbeiter,concat(an.aVname, ' ', an.aName) as Ansp, b.Positionen, pr.aBezeichnung AS Projektbezeichnung, b.aObjektBez, b.aNotizen, b.bBestaetigt, z.aBezeichnung AS Zahlungsbedingung, b.dateFaellig, b.dateBestFaellig, v.aNummer AS VertragNummer, b.BelegID, b.dateFaellig2, b.bWareErhalten, b.bRechnungErhalten, b.fpSteuerbetrag, b.bVorgangAbgeschlossen, b.bLieferfertig, b.bLieferfertigIndirekt, b.eTypSchluessel ";
+            string fields = "b.BelegTyp, b.BelegNummer, b.dateAusgang, b.aLieferantenBez, b.Kundennummer, b.BelegNummer2, b.fpGesamtwert, b.eBruttoNetto, concat(u.aVname, ' ', u.aName) AS Bearbeiter,concat(an.aVname, ' ', an.aName) as Ansp, b.Positionen, pr.aBezeichnung AS Projektbezeichnung, b.aObjektBez, b.aNotizen, b.bBestaetigt, z.aBezeichnung AS Zahlungsbedingung, b.dateFaellig, b.dateBestFaellig, v.aNummer AS VertragNummer, b.BelegID, b.dateFaellig2, b.bWareErhalten, b.bRechnungErhalten, b.fpSteuerbetrag, b.bVorgangAbgeschlossen, b.bLieferfertig, b.bLieferfertigIndirekt, b.eTypSchluessel, b.eUBLXMLExportstatus, b.bBezahlt, b.fpBezahlt, IF(b.eBruttoNetto=1, b.fpGesamtwert, b.fpGesamtwert+b.fpSteuerBetrag) AS BetragBrutto, v1.aName AS Vertreter1, v2.aName AS Vertreter2, concat(bt.aVName, ' ', bt.aName) AS Betreuer ";
             string kompLicht;
             if (komplette)
                 kompLicht = "";
@@ -455,7 +457,7 @@ namespace WaWi.Belege.Allgemein
             if (!String.IsNullOrEmpty(condition))
                 kompLicht += " AND " + condition;
 
-            string joins = "LEFT JOIN vertraege v ON v.hauptbelegID=b.BelegID LEFT JOIN " + User.Current.table + " u ON u.UserID=b.BearbeiterID LEFT JOIN Zahlungsbedingungen z ON z.zbedID=b.zahlungsbedID LEFT JOIN projekte pr ON pr.ProjektID=b.DefaultProjektID LEFT JOIN ansprechpartner an ON an.AnspID=b.AnspID ";
+            string joins = "LEFT JOIN vertraege v ON v.hauptbelegID=b.BelegID LEFT JOIN " + User.Current.table + " u ON u.UserID=b.BearbeiterID LEFT JOIN Zahlungsbedingungen z ON z.zbedID=b.zahlungsbedID LEFT JOIN projekte pr ON pr.ProjektID=b.DefaultProjektID LEFT JOIN ansprechpartner an ON an.AnspID=b.AnspID LEFT JOIN vertreter v1 ON v1.VertreterID=b.DefaultVertreterID1 LEFT JOIN vertreter v2 ON v2.VertreterID=b.DefaultVertreterID2 LEFT JOIN personal bt ON bt.PersID=b.BetreuerID ";
             string query1 = string.Format("SELECT {0}FROM EinkaufBeleg b JOIN EinkaufArtikelpositionen e ON e.BelegID=b.BelegID JOIN BestellungArtikelPositionen p ON p.BestellungArtikelPositionenID=e.BestellungArtikelPositionenID {1}WHERE p.bestellungID={2}", fields, joins, bestellungID);
             // Each branch has its own WHERE, so the completion filter and the extra condition are
             // appended after every SELECT, not just once.
