@@ -265,10 +265,10 @@ namespace WaWi.Belege.BaseGUI
 			this.separator5.Name = "separator5";
 			this.tabPageDokumente = new TabPage();
 			this.tabPageDokumente.Name = "tabPageDokumente";
-			this.tabPageDokumente.Text = "tabPageDokumente";
+			this.tabPageDokumente.Text = "Dokumente";
 			this.tabpageQuellensteuer = new System.Windows.Forms.TabPage();
 			this.tabpageQuellensteuer.Name = "tabpageQuellensteuer";
-			this.tabpageQuellensteuer.Text = "tabpageQuellensteuer";
+			this.tabpageQuellensteuer.Text = "Quellensteuer";
 			this.tbBasisBetrag = new DecimalTextBox();
 			this.tbBasisBetrag.Name = "tbBasisBetrag";
 			this.tbEnergieZuschlag = new DecimalTextBox();

@@ -11,7 +11,8 @@ namespace WaWi.Belege.BaseGUI
 	/// <summary>
 	/// Der Konstruktor, den die Einkaufs- und Verkaufsmaske aufrufen (im ersten Stand fehlt er), nach der
 	/// älteren Kopie (BelegeModul) und dem parameterlosen Konstruktor: Beleg, Controller und Token,
-	/// Formate in der Nachkommazahl der Belegwährung, Auswahllisten; zuletzt lädt er den Beleg in die Maske.
+	/// Formate in der Nachkommazahl der Belegwährung, Auswahllisten; zuletzt lädt er den Beleg in die Maske und passt
+	/// sie ihm an (Beschriftungen, sichtbare Felder).
 	/// </summary>
 	public partial class BelegEditFormularBase
 	{
@@ -74,6 +75,7 @@ namespace WaWi.Belege.BaseGUI
 			Post_Init(Beleg);
 
 			Laden(Beleg);
+			MaskeAnpassen();
 		}
 	}
 }
