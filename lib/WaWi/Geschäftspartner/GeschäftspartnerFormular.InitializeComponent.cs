@@ -21,9 +21,9 @@ namespace WaWi.Geschäftspartner
 	public partial class GeschäftspartnerFormular
 	{
 		/// <summary>
-		/// Legt die Steuerelemente an, die die Maske deklariert, in der schlichtesten Form: Suchpanel links, die
-		/// Registerkarten füllen den Rest, jede Karte reiht ihre Felder und Gruppen im Fluss; die Ereignisse gehen an
-		/// die Handler der Maske.
+		/// Legt die Steuerelemente an, die die Maske deklariert, in der schlichtesten Form: Suchpanel links in seiner
+		/// Breite (ein Splitter verschiebt die Grenze), die Registerkarten füllen den Rest, jede Karte reiht ihre Felder
+		/// und Gruppen im Fluss; die Ereignisse gehen an die Handler der Maske.
 		/// </summary>
 		private void InitializeComponent()
 		{
@@ -463,7 +463,8 @@ namespace WaWi.Geschäftspartner
 			this.tcFormular.TabPages.AddRange(new TabPage[] { this.tabPageKunde, this.tabPageAnsprech, this.tabPageFaktura, this.tabPageKonditionen, this.tabPageLogistik, this.tabPageBelege, this.tabPageDokumente, this.tabPagePlanung });
 			this.tcFormular.Dock = DockStyle.Fill;
 			this.ucSuchPanel.Dock = DockStyle.Left;
-			this.ucSuchPanel.Width = 300;
+			WindowsControlLibrary.BaseControls.ZephirSplitter splSuche = new WindowsControlLibrary.BaseControls.ZephirSplitter();
+			splSuche.Dock = DockStyle.Left;
 			this.cbAnspRueckgabe.CheckedChanged += this.cbAnspRueckgabe_CheckedChanged;
 			this.cbAnspVersandInfo.CheckedChanged += this.cbAnspVersandInfo_CheckedChanged;
 			this.cbArchiv.CheckedChanged += this.cbArchiv_CheckedChanged;
@@ -523,6 +524,7 @@ namespace WaWi.Geschäftspartner
 			this.cbAnspMahnung.CheckedChanged += this.cbAnspMahnung_CheckedChanged;
 			this.cbAnspRechnung.CheckedChanged += this.cbAnspRechnung_CheckedChanged;
 			this.Controls.Add(this.tcFormular);
+			this.Controls.Add(splSuche);
 			this.Controls.Add(this.ucSuchPanel);
 			this.Text = Sprachtools.Translate("Geschäftspartner");
 			this.ResumeLayout(false);
