@@ -172,7 +172,7 @@ public partial class FolgeArtikelPosition : IArtikelPosition, ILagerplanung
 		// predecessor is a delivery note.
 		if (!BelegBase.IsAbschlagsrechnung(beleg) || VorgängerPosition?.Beleg?.BelegTyp == WindowsControlLibrary.Belege.BelegTyp.Lieferschein)
 		{
-			if (belegTyp == WindowsControlLibrary.Belege.BelegTyp.Sammelrechnung || belegTyp == WindowsControlLibrary.Belege.BelegTyp.Anzahlungsrechnung || belegTyp == WindowsControlLibrary.Belege.BelegTyp.Anzahlungsrechnung_Inland || belegTyp == WindowsControlLibrary.Belege.BelegTyp.Sammelrechnung_Inland)
+			if (belegTyp == WindowsControlLibrary.Belege.BelegTyp.Rechnung || belegTyp == WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung || belegTyp == WindowsControlLibrary.Belege.BelegTyp.Sammelrechnung || belegTyp == WindowsControlLibrary.Belege.BelegTyp.Anzahlungsrechnung || belegTyp == WindowsControlLibrary.Belege.BelegTyp.Anzahlungsrechnung_Inland || belegTyp == WindowsControlLibrary.Belege.BelegTyp.Sammelrechnung_Inland)
 			{
 				rechnungAktualisieren = true;
 			}
