@@ -729,11 +729,12 @@ namespace PIMModul
         /// <summary>
         /// Writes all fields to the existing row. datedatum receives only the date part of the
         /// beginning. Both reminder columns receive the full reminder value, and LoadTermin puts it
-        /// back together from date and time. The address is saved after the row. IsNew is then
-        /// cleared, so Reject no longer deletes.
+        /// back together from date and time. The address is saved first, so that the row gets the
+        /// ID of a new one. IsNew is then cleared, so Reject no longer deletes.
         /// </summary>
         public void Save()
         {
+            Anschrift.Save();
             dbConn.UpdateValues("termine", "TerminID=" + ID.ToString(),
                 new Parameter("AnschriftID", anschrift),
                 new Parameter("UserID", this.User_ID),
@@ -760,7 +761,6 @@ namespace PIMModul
                 new Parameter("eTeilnehmerTyp", teilnehmerTyp),
                 new Parameter("AnsprechpartnerID", DB_Connection.NullsafeInt(AnsprechpartnerID)));
 
-            Anschrift.Save();
             isnew = false;
             modified = false;
         }

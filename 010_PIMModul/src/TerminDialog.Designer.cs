@@ -236,8 +236,9 @@ namespace PIMModul
 
             if (person is object)
             {
-                ucAnschrift.Anschrift.Übernehmen(person.Kontaktdaten.Anschrift);
-                ucAnschrift.Anschrift = ucAnschrift.Anschrift;
+                var anschrift = ucAnschrift.Anschrift;
+                anschrift.Übernehmen(person.Kontaktdaten.Anschrift);
+                ucAnschrift.Anschrift = anschrift;
             }
         }
 
