@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using DatabaseLibrary;
 using WaWi.Belege.Base;
 using WindowsControlLibrary.Belege;
@@ -23,13 +24,7 @@ namespace Tests
 		[Fact]
 		public void AngebotWirdAuftrag()
 		{
-			if (Convert.ToInt32(mandant.Db.getScalar("SELECT KontoVerbindlichkeiten FROM fibuparameter")) == 0)
-			{
-				int forderungen = mandant.Db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1400), new Parameter("aBezeichnung", "Forderungen"));
-				int verbindlichkeiten = mandant.Db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1600), new Parameter("aBezeichnung", "Verbindlichkeiten"));
-				mandant.Db.nonquery("UPDATE fibuparameter SET KontoForderungen=" + forderungen + ", KontoVerbindlichkeiten=" + verbindlichkeiten);
-				mandant.Anmelden();
-			}
+			SammelkontenEinrichten();
 			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m));
 			int ba = mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "UE-1"), new Parameter("EKFaktorID", ekf), new Parameter("fpVKMenge", 1m));
 			int v = mandant.Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", ba), new Parameter("aArtikelNummer", "UE-1"), new Parameter("aBez", "Überführungsartikel"));
@@ -67,9 +62,122 @@ namespace Tests
 			Assert.Equal(30m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpMenge*fpEinzelpreis FROM einkaufartikelpositionen WHERE BelegID=" + rechnung.ID)));
 		}
 
+		// L4 Überführen into an invoice: the sales and the purchase invoice keep the order's contact person (who takes
+		// the invoices), and the purchase order's line counts its quantity as invoiced.
+		[Fact]
+		public void RechnungBehältAnsprechpartnerUndZähltRechnungsmenge()
+		{
+			int lieferant = Partner(2, 70101, "Holzhandel Berger");
+			int kunde = Partner(1, 10101, "Regalbau Weber");
+			mandant.Db.InsertValues("anrede", new Parameter("AnredeID", 1), new Parameter("aAnrede", "Frau"));
+			mandant.Db.InsertValues("titel", new Parameter("TitelID", 1), new Parameter("aTitel", ""));
+			foreach (var (auftragTyp, rechnungTyp, partner) in new[] { (BelegTyp.Auftrag, BelegTyp.Rechnung, kunde), (BelegTyp.Bestellung, BelegTyp.Eingangsrechnung, lieferant) })
+			{
+				int ansp = mandant.Db.InsertValues_ID("ansprechpartner", new Parameter("KundenID", partner), new Parameter("AnredeID", 1), new Parameter("TitelID", 1),
+					new Parameter("aVName", "Eva"), new Parameter("aName", "Berg"), new Parameter("bAuftrag", true), new Parameter("bRechnung", true));
+				BelegBase auftrag = Hauptbeleg(auftragTyp, partner, "UE-2" + partner, ansp);
+
+				BelegBase rechnung = new Belegüberführung().Komplettüberführung(null, auftrag, rechnungTyp, false, false, auftrag.Belegcontroller, null);
+
+				Assert.Equal(ansp, Convert.ToInt32(mandant.Db.getScalar("SELECT AnspID FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
+				Assert.Equal("Frau Eva Berg", mandant.Db.getScalar("SELECT aLieferantenAnsp FROM einkaufbeleg WHERE BelegID=" + rechnung.ID));
+			}
+			Assert.Equal(100m, Convert.ToDecimal(mandant.Db.getScalar("SELECT bap.fpInRechnung FROM bestellungartikelpositionen bap JOIN einkaufbeleg b ON b.BelegID=bap.BestellungID WHERE b.GeschaeftspartnerID=" + lieferant)));
+		}
+
+		// L1 Einkauf > Einkaufsbelege, tab Bestellungen: the order chosen on the documents tab is listed, and with the order
+		// chosen its invoice among the linked documents (each row reads the export, payment, gross and representative columns).
+		[Fact]
+		public void BestellungenZeigenBestellungUndVerbundeneBelege()
+		{
+			BelegBase bestellung = Hauptbeleg(BelegTyp.Bestellung, Partner(2, 70102, "Sägewerk Ohnezahl"), "UE-3", 0);
+			BelegBase rechnung = new Belegüberführung().Komplettüberführung(null, bestellung, BelegTyp.Eingangsrechnung, false, false, bestellung.Belegcontroller, null);
+			using (WaWi.Belege.Einkauf.EinkaufsBelegeFormular liste = new WaWi.Belege.Einkauf.EinkaufsBelegeFormular())
+			{
+				liste.Show();
+				WaWi.Belege.BaseGUI.BelegeSuchPanelBase suche = Feld<WaWi.Belege.Einkauf.EinkaufsBelegeSuchPanel>(liste, "ucSuchPanel");
+				System.Windows.Forms.TabControl reiter = suche.tabControl;
+				reiter.SelectedIndex = reiter.TabPages.IndexOfKey("tabPageBelege");
+				Warten(() => suche.BelegeListView.FindByTag(bestellung.ID) != null);
+				suche.BelegeListView.FindByTag(bestellung.ID).Selected = true;
+				Warten(() => suche.CurrentBeleg != null);
+				reiter.SelectedIndex = reiter.TabPages.IndexOfKey("tabPageBestellungen");
+				Assert.Equal(bestellung.ID, (int)suche.BestellungsListView.Items[0].Tag);
+				Assert.NotNull(suche.FolgeBelegeListView.FindByTag(rechnung.ID));
+			}
+		}
+
+		// L2 a document form shows its own captions (partner, due date) and tab names, not the designer's placeholders.
+		[Fact]
+		public void BelegmaskeZeigtIhreBeschriftungen()
+		{
+			BelegBase auftrag = Hauptbeleg(BelegTyp.Auftrag, Partner(1, 10102, "Tischlerei Roth"), "UE-4", 0);
+			using (WaWi.Belege.Verkauf.VerkaufsBelegEditFormular form = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(auftrag))
+			{
+				Assert.Equal(auftrag.GeschäftspartnerBez, Feld<System.Windows.Forms.Control>(form, "lbGeschäftspartner").Text);
+				Assert.Equal(auftrag.FälligkeitsDatumBez, Feld<System.Windows.Forms.Control>(form, "lbFällig").Text);
+				Assert.DoesNotContain(Feld<System.Windows.Forms.TabControl>(form, "tcFormular").TabPages.Cast<System.Windows.Forms.TabPage>(), p => p.Text.StartsWith("tab"));
+			}
+		}
+
+		/// <summary>A partner of the type (1 customer, 2 supplier) that may be sold to.</summary>
+		private int Partner(int Typ, int Nummer, string Firma)
+		{
+			return mandant.Db.InsertValues_ID("kunden", new Parameter("eTyp", Typ), new Parameter("Nummer", Nummer), new Parameter("aFirm1", Firma), new Parameter("AnschriftID", 1),
+				new Parameter("BoniID", mandant.Db.InsertValues_ID("bonitaet", new Parameter("fpKreditLimit", 1000000m))), new Parameter("Lieferzeit", -1), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1));
+		}
+
+		/// <summary>An order or purchase order with its contact person (0: none) and one line of 100 pieces of a new article, as the form saves them.</summary>
+		private BelegBase Hauptbeleg(BelegTyp Typ, int Partner, string Artikelnummer, int Ansp)
+		{
+			SammelkontenEinrichten();
+			int ekf = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m));
+			int ba = mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", Artikelnummer), new Parameter("EKFaktorID", ekf), new Parameter("fpVKMenge", 1m));
+			int v = mandant.Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", ba), new Parameter("aArtikelNummer", Artikelnummer), new Parameter("aBez", "Latten"));
+			BelegBase beleg = Belege.BelegErzeugen(Typ);
+			beleg.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(Partner);
+			if (Ansp != 0)
+				beleg.Ansprechpartner = new WaWi.Geschäftspartner.Ansprechpartner.Ansprechpartner(mandant.User, Ansp);
+			beleg.Bearbeiter = mandant.User;
+			beleg.Save();
+			BasisArtikelPosition pos = new BasisArtikelPosition(beleg, PositionsTyp.Artikel);
+			pos.Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(v);
+			pos.Menge = 100m;
+			pos.EinzelPreis = 2m;
+			beleg.Positionen.Add(pos);
+			pos.Save();
+			beleg.Save();
+			return beleg;
+		}
+
+		/// <summary>Lets the form's timers and events run until the condition holds (at most 5 s).</summary>
+		private static void Warten(Func<bool> Bedingung)
+		{
+			for (int i = 0; i < 50 && !Bedingung(); i++)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				System.Threading.Thread.Sleep(100);
+			}
+		}
+
+		/// <summary>The receivables and payables accounts the transfer books the partners' lines on.</summary>
+		private void SammelkontenEinrichten()
+		{
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT KontoVerbindlichkeiten FROM fibuparameter")) == 0)
+			{
+				int forderungen = mandant.Db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1400), new Parameter("aBezeichnung", "Forderungen"), new Parameter("SKRNummer", 3));
+				int verbindlichkeiten = mandant.Db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1600), new Parameter("aBezeichnung", "Verbindlichkeiten"), new Parameter("SKRNummer", 3));
+				mandant.Db.nonquery("UPDATE fibuparameter SET KontoForderungen=" + forderungen + ", KontoVerbindlichkeiten=" + verbindlichkeiten);
+				mandant.Anmelden();
+			}
+		}
+
 		private static T Feld<T>(object ziel, string name)
 		{
-			return (T)ziel.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ziel);
+			Type t = ziel.GetType();
+			while (t.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance) == null)
+				t = t.BaseType;
+			return (T)t.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ziel);
 		}
 
 		// C3 Lager > Lager: the chosen store takes street, postcode and town (its anschrift row), the chosen area its type.

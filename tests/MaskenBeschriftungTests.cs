@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -24,6 +25,23 @@ namespace Tests
 				Assert.Equal("Firma", la.Text);
 				Assert.Same(la.Parent, tb.Parent);
 				Assert.True(la.Right <= tb.Left && la.Top < tb.Bottom && tb.Top < la.Bottom, la.Bounds + " / " + tb.Bounds);
+			}
+		}
+
+		// L3 Einkauf > Lieferanten: the search panel shows all its fields (search-field choice, supplier/manufacturer,
+		// category, carer, group) and a splitter beside it moves its border.
+		[Fact]
+		public void PartnerSuchfelderSindErreichbar()
+		{
+			using (Form form = new WaWi.Geschäftspartner.LieferantenFormular(FiBuModul.Base.LieferantenTyp.Lieferant, "Lieferanten.AnprechpartnerListView"))
+			{
+				form.Size = new System.Drawing.Size(1400, 900);
+				form.Show();
+				Application.DoEvents();
+				Control suche = ((WaWi.Geschäftspartner.GeschäftspartnerFormular)form).ucSuchPanel.Controls["gbSuche"];
+				foreach (Control feld in suche.Controls)
+					Assert.True(!feld.Visible || feld.Right <= suche.ClientSize.Width, feld.Name + " " + feld.Bounds + " / " + suche.ClientSize);
+				Assert.Contains(form.Controls.Cast<Control>(), c => c is Splitter && c.Dock == DockStyle.Left);
 			}
 		}
 

@@ -51,5 +51,34 @@ namespace Tests
 				Assert.Equal(new TimeSpan(11, 30, 0), Feld<DateTimePicker>(dialog, "dateEndeuhrzeit").Value.TimeOfDay);
 			}
 		}
+
+		// L5 "Adresse übernehmen" with a customer as participant puts the customer's address into the appointment's,
+		// which OK saves with it.
+		[Fact]
+		public void AdresseÜbernehmenNimmtDieAnschriftDesKunden()
+		{
+			DatabaseLibrary.DB_Connection db = User.Current.Datenbankverbindung;
+			int anschrift = db.InsertValues_ID("anschrift", new DatabaseLibrary.Parameter("aStrasse", "Hafenstraße 5"), new DatabaseLibrary.Parameter("aPlz", "76187"), new DatabaseLibrary.Parameter("aOrt", "Karlsruhe"));
+			int kunde = db.InsertValues_ID("kunden", new DatabaseLibrary.Parameter("eTyp", 1), new DatabaseLibrary.Parameter("Nummer", 10201), new DatabaseLibrary.Parameter("aFirm1", "Regalbau Weber"),
+				new DatabaseLibrary.Parameter("AnschriftID", anschrift));
+			Termin termin = new Termin(User.Current);
+			using (TerminDialog dialog = new TerminDialog(termin))
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					timer.Stop();
+					Fenvito.Personen.PersonenPicker teilnehmer = Feld<Fenvito.Personen.PersonenPicker>(dialog, "ucTeilnehmer");
+					teilnehmer.TeilnehmerTyp = WindowsControlLibrary.TeilnehmerTyp.KundeInteressent;
+					teilnehmer.DatensatzID = kunde;
+					Feld<Button>(dialog, "buTeilnehmeranschriftÜbernehmen").PerformClick();
+					dialog.DialogResult = DialogResult.OK;
+				};
+				timer.Start();
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+			}
+
+			Assert.Equal("Hafenstraße 5|76187|Karlsruhe", db.gettext("SELECT CONCAT(a.aStrasse, '|', a.aPlz, '|', a.aOrt) FROM termine t JOIN anschrift a ON a.AnschriftID=t.AnschriftID WHERE t.TerminID=" + termin.ID));
+		}
 	}
 }
