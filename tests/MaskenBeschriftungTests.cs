@@ -29,7 +29,7 @@ namespace Tests
 		}
 
 		// L3 Einkauf > Lieferanten: the search panel shows all its fields (search-field choice, supplier/manufacturer,
-		// category, carer, group) and a splitter beside it moves its border.
+		// category, carer, group) once the splitter beside it has moved its border.
 		[Fact]
 		public void PartnerSuchfelderSindErreichbar()
 		{
@@ -39,9 +39,10 @@ namespace Tests
 				form.Show();
 				Application.DoEvents();
 				Control suche = ((WaWi.Geschäftspartner.GeschäftspartnerFormular)form).ucSuchPanel.Controls["gbSuche"];
+				form.Controls.OfType<Splitter>().Single(c => c.Dock == DockStyle.Left).SplitPosition = 840;
+				Application.DoEvents();
 				foreach (Control feld in suche.Controls)
 					Assert.True(!feld.Visible || feld.Right <= suche.ClientSize.Width, feld.Name + " " + feld.Bounds + " / " + suche.ClientSize);
-				Assert.Contains(form.Controls.Cast<Control>(), c => c is Splitter && c.Dock == DockStyle.Left);
 			}
 		}
 

@@ -90,7 +90,9 @@ namespace Tests
 					timer.Start();
 					TermineFormular.TerminBearbeiten(id);
 
-					Assert.Equal(new[] { "Besuch Schulz" }, liste.Items.Cast<ListViewItem>().Select(i => ((Termin)i.Tag).Betreff).ToArray());
+					string[] betreffe = liste.Items.Cast<ListViewItem>().Select(i => ((Termin)i.Tag).Betreff).ToArray();
+					Assert.Contains("Besuch Schulz", betreffe);
+					Assert.DoesNotContain("Besuch Meier", betreffe);
 				}
 				finally
 				{

@@ -21,8 +21,8 @@ namespace WaWi.Geschäftspartner
 	public partial class GeschäftspartnerFormular
 	{
 		/// <summary>
-		/// Legt die Steuerelemente an, die die Maske deklariert, in der schlichtesten Form: Suchpanel links in seiner
-		/// Breite (ein Splitter verschiebt die Grenze), die Registerkarten füllen den Rest, jede Karte reiht ihre Felder
+		/// Legt die Steuerelemente an, die die Maske deklariert, in der schlichtesten Form: Suchpanel links in der Breite
+		/// der älteren Maske (ein Splitter verschiebt die Grenze bis zu seinen übrigen Feldern), die Registerkarten füllen den Rest, jede Karte reiht ihre Felder
 		/// und Gruppen im Fluss; die Ereignisse gehen an die Handler der Maske.
 		/// </summary>
 		private void InitializeComponent()
@@ -463,6 +463,7 @@ namespace WaWi.Geschäftspartner
 			this.tcFormular.TabPages.AddRange(new TabPage[] { this.tabPageKunde, this.tabPageAnsprech, this.tabPageFaktura, this.tabPageKonditionen, this.tabPageLogistik, this.tabPageBelege, this.tabPageDokumente, this.tabPagePlanung });
 			this.tcFormular.Dock = DockStyle.Fill;
 			this.ucSuchPanel.Dock = DockStyle.Left;
+			this.ucSuchPanel.Width = 392;
 			WindowsControlLibrary.BaseControls.ZephirSplitter splSuche = new WindowsControlLibrary.BaseControls.ZephirSplitter();
 			splSuche.Dock = DockStyle.Left;
 			this.cbAnspRueckgabe.CheckedChanged += this.cbAnspRueckgabe_CheckedChanged;
