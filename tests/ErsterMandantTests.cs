@@ -120,6 +120,44 @@ namespace Tests
 			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM anwesenheit WHERE PersID=@PersID", new Parameter("PersID", persID))));
 		}
 
+		// Rechnungswesen > Auswertungen > Kennzahlen (issue 53 K7): the figures sum the January bookings of the accounts with a
+		// category and a balance position: the chart's revenue account 8400 as shipped, and a cost account 4200 made on the
+		// Sachkonten mask, which the figures' check names as without category until its category and the profit-and-loss
+		// position 2151 are chosen on the mask: 100,00 revenue less 219,00 costs is the ordinary and the operating result.
+		[Fact]
+		public void KeyFiguresFollowTheBookingsOfTheChartAndOfAnAccountMadeOnTheMask()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			Func<object, string, object> feld = (o, n) => o.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+			Func<object, string, object> aufrufen = (o, n) => o.GetType().GetMethod(n, BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(o, null);
+			Action<int, int, decimal, decimal> buchen = (buchung, nummer, soll, haben) => db.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung),
+				new Parameter("KontoID", SachKonto.SachKontoLaden(nummer).ID), new Parameter("Konto", nummer), new Parameter("fpUmsatzSoll", soll), new Parameter("fpUmsatzHaben", haben));
+			using (SachKontoFormular form = new SachKontoFormular(mandant.User))
+			{
+				form.Show();
+				aufrufen(form, "Neu");
+				((WindowsControlLibrary.SpecialControls.IntegerTextBox)feld(form, "tbNummer")).Value = 4200;
+				((Control)feld(form, "tbBezeichnung")).Text = "Raumkosten";
+				Assert.True((bool)aufrufen(form, "Speichern"));
+				int januar = db.InsertValues_ID("buchung", new Parameter("PeriodeID", 1), new Parameter("eStapelKennzeichen", 1));
+				buchen(januar, 4200, 219m, 0m);
+				buchen(januar, 1000, 100m, 219m);
+				buchen(januar, 8400, 0m, 100m);
+				Assert.Contains("4200 Raumkosten", SachKonto.KennzahlenKonsistenzprüfung());
+				aufrufen(form, "Bearbeiten");
+				((ComboBox)feld(form, "cobKategorie")).SelectedItem = FiBuModul.Base.KontenKategorie.Aufwendungen_Sonstige;
+				((FiBuModul.BilanzPicker)feld(form, "ucBilanzPassiva")).BilanzPositionID = 2151;
+				Assert.True((bool)aufrufen(form, "Speichern"));
+			}
+			Assert.Equal("", SachKonto.KennzahlenKonsistenzprüfung());
+			AuswertungModul.FormelSuchPanel figuren = new AuswertungModul.FormelSuchPanel { User = mandant.User };
+			foreach (int kennzahl in new[] { 101, 110 })
+			{
+				figuren.SucheBeginnen(new AuswertungModul.Kennzahlen(mandant.User, kennzahl), 1, 1, new FiBuModul.FiBuEinrichtung.GeschaeftsJahr(mandant.User, 1));
+				Assert.Equal((-119m).ToString("n2"), figuren.KennzahlFormelListView.Items[0].SubItems[1].Text);
+			}
+		}
+
 		// Produktion > Ressourcen > Werkbereiche, Werkzeuge, Arbeitskraftgruppen > Neu (the licence keeps them off, so
 		// run as the masks run them): a new area gets the type the area mask looks up by name, and a tool and a worker
 		// group are made in the type trees the code opens by number.

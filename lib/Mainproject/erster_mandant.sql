@@ -22,6 +22,11 @@
 -- 500, 501, 519 purchase; the set-up copies them into SKR 04 when that is chosen; the keys 3, 499, 502, 999 it also names
 -- are left out, as their rates can't be told from their accounts) with the null key (Nummer 0, which no screen can save) of both charts (SKR 03's at ID 0, as the booking code takes
 -- it: AktStSchl.ID == 0), which the chart's accounts carry as their tax key (sachkonto.StSchl, as the account mask saves it),
+-- the accounts' categories (sachkonto.KategorieID as KontenKategorie, which the key figures sum) after the standard meaning of
+-- their number ranges, and the balance position 2151 (Jahresüberschuss/Jahresfehlbetrag on the passive side, which
+-- Bilanzposition.BilanzLaden names; in SKR 03's balance structure below 2100 Eigenkapital) of the profit-and-loss accounts of
+-- both charts, through which BilanzLaden gives the key figures the accounts' bookings (kontenauswertung; own values: the
+-- ranges, the positions' names and groups and 2100, README section 6),
 -- the bookkeeping's parameter row (fibuparameter, not yet set up,
 -- SKR 03, 4|5-digit accounts; without it FiBuParameter resets itself in an endless recursion) with the current business year
 -- and its first period and follow-up period, the default tax keys (19, 519) and the default accounts as the first FiBu set-up
@@ -121,6 +126,14 @@ INSERT INTO steuerschluessel (Nummer, aBezeichnung, eSchluesselart, fpSteuersatz
 INSERT INTO steuerschluessel (Nummer, aBezeichnung, eSchluesselart, fpSteuersatz, bAktiv, SKRNummer) VALUES (0, 'Nullschlüssel', 0, 0, 1, 4);
 UPDATE steuerschluessel SET SteuerschluesselID = 0 WHERE Nummer = 0 AND SKRNummer = 3;
 UPDATE sachkonto s JOIN steuerschluessel n ON n.Nummer = 0 AND n.SKRNummer = s.SKRNummer SET s.StSchl = n.SteuerschluesselID;
+UPDATE sachkonto SET KategorieID = IF(SKRNummer = 3,
+	CASE WHEN Nummer < 1400 THEN 240 WHEN Nummer < 1500 THEN 221 WHEN Nummer < 1600 THEN 225 WHEN Nummer < 1700 THEN 801 WHEN Nummer < 2000 THEN 804
+		WHEN Nummer < 2500 THEN 503 WHEN Nummer < 3000 THEN 404 WHEN Nummer < 4000 THEN 501 WHEN Nummer < 8000 THEN 503 WHEN Nummer < 9000 THEN 401 ELSE 1000 END,
+	CASE WHEN Nummer < 1300 THEN 221 WHEN Nummer < 1500 THEN 225 WHEN Nummer < 2000 THEN 240 WHEN Nummer < 3800 THEN 801 WHEN Nummer < 4000 THEN 804
+		WHEN Nummer < 4800 THEN 401 WHEN Nummer < 5000 THEN 404 WHEN Nummer < 6000 THEN 501 WHEN Nummer < 9000 THEN 503 ELSE 1000 END);
+INSERT INTO bilanzaufbau (BilanzpositionID, eSeite, aBezeichnung, Nummer, GruppeID1, GruppeID2, SKRNummer) VALUES
+	(2100, 1, 'Eigenkapital', 1, 1, 0, 3), (2151, 1, 'Jahresüberschuss/Jahresfehlbetrag', 105, 1, 5, 3);
+UPDATE sachkonto SET Bilanz2 = 2151 WHERE KategorieID BETWEEN 400 AND 699;
 INSERT INTO fibuparameter (FiBuParameterID, eSKR, eKontonummern, Nachkomma, GeschaeftsJahrID, StSchlVerkaufID, StSchlEinkaufID,
 	KontoErloese, KontoForderungen, KontoHauptkasse, KontoKasse, KontoKosten, KontoKuSkonti, KontoLiSkonti, KontoMwSt,
 	KontoPosten, KontoVerbindlichkeiten, KontoVorsteuer, KontoSaldenvortragKu, KontoSaldenvortragLi, KontoSaldenvortragSK, KontoErtraegeKursdiff, KontoAufwendungenKursdiff)

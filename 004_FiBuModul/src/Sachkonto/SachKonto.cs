@@ -1807,11 +1807,10 @@ namespace FiBuModul.Sachkonto
         public static string KennzahlenKonsistenzprüfung()
         {
             var dbConn = User.Current.Datenbankverbindung;
-            // Only booked accounts with category 0 are listed; a NULL category is not matched by
-            // this condition.
+            // Only booked accounts without a category are listed: 0, or NULL as Save writes 0.
             ZephirDataTable zdt = new ZephirDataTable(dbConn, "SELECT DISTINCT(Konto),sk.aBezeichnung,KategorieID FROM buchungsvorgang bv "
                                                             + "JOIN sachkonto sk ON sk.SachKontoID=bv.KontoID AND bv.eKontoArtKonto=" + KontoArt.Sachkonto.ID
-                                                            + " WHERE KategorieID=0 AND SKRNummer=" + FiBuParameter.GetFibuParameter().SKR.ID
+                                                            + " WHERE IFNULL(KategorieID,0)=0 AND SKRNummer=" + FiBuParameter.GetFibuParameter().SKR.ID
                                                             + " ORDER BY sk.Nummer");
             var ret = "";
             if (zdt.RowCount == 0)

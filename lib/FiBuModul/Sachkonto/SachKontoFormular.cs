@@ -14,7 +14,8 @@ namespace FiBuModul.Sachkonto
 {
 	/// <summary>
 	/// Die Sachkonten des eingestellten Kontenrahmens: links die Suche (KontoSuchPanel), rechts Nummer,
-	/// Bezeichnung, Funktion, Steuerschlüssel und Kennzeichen (Automatikkonto, Saldoübernahme) des gewählten Kontos;
+	/// Bezeichnung, Funktion, Steuerschlüssel, Kontenkategorie, Bilanzposition (Aktiva, Passiva; die Kennzahlen summieren
+	/// nach Kategorie die Konten mit Bilanzposition) und Kennzeichen (Automatikkonto, Saldoübernahme) des gewählten Kontos;
 	/// ob es ein Saldenvortragkonto der Einrichtung (FiBuParameter) ist, zeigt die Maske an. Als Suchdialog (Suche = true) gibt
 	/// AusgewähltesSachKonto das mit OK gewählte Konto zurück.
 	/// </summary>
@@ -38,6 +39,9 @@ namespace FiBuModul.Sachkonto
 		private ZephirCheckBox cbSaldoübernahme;
 		private ZephirCheckBox cbSaldenvortrag;
 		private SteuerschlüsselPicker ucStSchl;
+		private ZephirComboBox cobKategorie;
+		private BilanzPicker ucBilanzAktiva;
+		private BilanzPicker ucBilanzPassiva;
 
 		public SachKontoFormular(User User)
 			: this(User, false, "")
@@ -127,6 +131,9 @@ namespace FiBuModul.Sachkonto
 			cbSaldoübernahme.Checked = aktKonto.Saldoübernahme;
 			cbSaldenvortrag.Checked = aktKonto.Saldenvortragkonto;
 			ucStSchl.Steuerschlüssel = aktKonto.Steuerschlüssel;
+			cobKategorie.SelectedItem = KontenKategorie.GetByID(aktKonto.KategorieID);
+			ucBilanzAktiva.BilanzPositionID = aktKonto.Bilanz1ID;
+			ucBilanzPassiva.BilanzPositionID = aktKonto.Bilanz2ID;
 		}
 
 		/// <summary>
@@ -146,6 +153,10 @@ namespace FiBuModul.Sachkonto
 			aktKonto.Automatikkonto = cbAutomatik.Checked;
 			aktKonto.Saldoübernahme = cbSaldoübernahme.Checked;
 			aktKonto.Steuerschlüssel = ucStSchl.Steuerschlüssel;
+			if (cobKategorie.SelectedItem is KontenKategorie)
+				aktKonto.KategorieID = ((KontenKategorie)cobKategorie.SelectedItem).ID;
+			aktKonto.Bilanz1ID = ucBilanzAktiva.BilanzPositionID;
+			aktKonto.Bilanz2ID = ucBilanzPassiva.BilanzPositionID;
 		}
 
 		protected override void Neu()
@@ -329,6 +340,9 @@ namespace FiBuModul.Sachkonto
 			this.cbSaldenvortrag = new ZephirCheckBox();
 			this.ucStSchl = new SteuerschlüsselPicker();
 			this.ucStSchl.NullZulässig = true;
+			this.cobKategorie = new ZephirComboBox();
+			this.ucBilanzAktiva = new BilanzPicker { Seite = BilanzSeite.Aktiva };
+			this.ucBilanzPassiva = new BilanzPicker { Seite = BilanzSeite.Passiva };
 			this.tcFormular.SuspendLayout();
 			this.tabKonto.SuspendLayout();
 			this.SuspendLayout();
@@ -338,7 +352,10 @@ namespace FiBuModul.Sachkonto
 				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Nummer") }, tbNummer },
 				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Bezeichnung") }, tbBezeichnung },
 				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Funktion") }, cobFunktion },
-				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Steuerschlüssel") }, ucStSchl } })
+				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Steuerschlüssel") }, ucStSchl },
+				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Kontenkategorie") }, cobKategorie },
+				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Bilanz Aktiva") }, ucBilanzAktiva },
+				new Control[] { new ZephirLabel { Text = Sprachtools.Translate("Bilanz Passiva") }, ucBilanzPassiva } })
 			{
 				zeile[0].Location = new Point(16, y + 3);
 				zeile[0].Size = new Size(120, 16);
@@ -349,6 +366,9 @@ namespace FiBuModul.Sachkonto
 			}
 			this.cobFunktion.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.cobFunktion.Items.AddRange(KontoFunktion.GetValues());
+			this.cobKategorie.DropDownStyle = ComboBoxStyle.DropDownList;
+			this.cobKategorie.DisplayMember = "VollBezeichnung";
+			this.cobKategorie.Items.AddRange(KontenKategorie.GetValues());
 			this.tbBezeichnung.Name = "tbBezeichnung";
 			this.tbNummer.Name = "tbNummer";
 			foreach (ZephirCheckBox cb in new[] { cbSperre, cbOPKonto, cbKST, cbKassekonto, cbUStVA, cbAutomatik, cbSaldoübernahme, cbSaldenvortrag })
