@@ -766,7 +766,7 @@ namespace AuswertungModul
 			// 
 			this.label14.Location = new System.Drawing.Point(8, 448);
 			this.label14.Name = "label14";
-			this.label14.Size = new System.Drawing.Size(216, 16);
+			this.label14.Size = new System.Drawing.Size(300, 16);
 			this.label14.TabIndex = 82;
 			this.label14.Text = "Gesamtsummen/ -salden Lieferanten";
 			this.label14.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1463,9 +1463,9 @@ namespace AuswertungModul
 			// 
 			// label5
 			// 
-			this.label5.Location = new System.Drawing.Point(6, 168);
+			this.label5.Location = new System.Drawing.Point(6, 162);
 			this.label5.Name = "label5";
-			this.label5.Size = new System.Drawing.Size(160, 21);
+			this.label5.Size = new System.Drawing.Size(160, 32);
 			this.label5.TabIndex = 5;
 			this.label5.Text = "Betriebliche Aufwendungen";
 			this.label5.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1490,18 +1490,18 @@ namespace AuswertungModul
 			// 
 			// label2
 			// 
-			this.label2.Location = new System.Drawing.Point(6, 72);
+			this.label2.Location = new System.Drawing.Point(6, 66);
 			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(146, 21);
+			this.label2.Size = new System.Drawing.Size(146, 32);
 			this.label2.TabIndex = 2;
 			this.label2.Text = "Finanz- und Privatkonten";
 			this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// label1
 			// 
-			this.label1.Location = new System.Drawing.Point(6, 40);
+			this.label1.Location = new System.Drawing.Point(6, 34);
 			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(160, 21);
+			this.label1.Size = new System.Drawing.Size(146, 32);
 			this.label1.TabIndex = 1;
 			this.label1.Text = "Anlage- und Kapitalkonten";
 			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -364,6 +364,7 @@ namespace FiBuModul.Sachkonto
 				this.tabKonto.Controls.AddRange(zeile);
 				y += 28;
 			}
+			this.ucBilanzAktiva.Width = this.ucBilanzPassiva.Width = 380;
 			this.cobFunktion.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.cobFunktion.Items.AddRange(KontoFunktion.GetValues());
 			this.cobKategorie.DropDownStyle = ComboBoxStyle.DropDownList;
