@@ -194,6 +194,25 @@ namespace Tests
 				new Parameter("id", auftrag.ID), new Parameter("typ", FAPositionsTyp.Material.ID), new Parameter("mat", material))));
 		}
 
+		// Produktion > Fertigung > Fertigungsaufträge: Neu (an offer), a target quantity entered, Verwerfen, the order mask
+		// closed: the list's mask shows no order, as none was stored.
+		[Fact]
+		public void DiscardedNewOrderIsNotShownAfterClosing()
+		{
+			using (FertigungsauftragFormular form = new FertigungsauftragFormular())
+			{
+				form.Show();
+				Aufrufen(form, "NeuAngebot");
+				FertigungsauftragEditForm edit = Feld<System.Collections.Generic.SortedList<int, FertigungsauftragEditForm>>(form, "formList").Values[0];
+				Feld<EinheitenControl>(edit, "ucSollmenge").Wert = 10m;
+				Aufrufen(edit, "DatenUebernehmen");
+				Aufrufen(edit, "VerwerfenAusführen");
+				edit.Close();
+				Assert.Equal("", Feld<Control>(form, "tbAuftragsnummer").Text);
+				Assert.Null(form.GewählterAuftrag);
+			}
+		}
+
 		// Rule: the order's total quantity is its target plus its additional quantity.
 		[Fact]
 		public void TotalQuantityIsTargetPlusAdditional()

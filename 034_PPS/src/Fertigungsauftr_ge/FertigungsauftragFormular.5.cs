@@ -367,6 +367,8 @@ namespace PPS.Fertigungsaufträge
             {
                 throw new Exception(Lang("Fehler bei der Speicherbereinigung: {0}", exc.Message));
             }
+            // A new order the edit form did not store (Verwerfen) is not shown.
+            if (aktAuftrag != null && aktAuftrag.IsNew) aktAuftrag = null;
             MaskenLadenÖffentlich(false);
             // The search list row is refreshed by the order ID held in the closed form, not by the
             // current selection.
