@@ -252,6 +252,53 @@ namespace Tests
 			Öffnen(() => new PPS.Fertigungsaufträge.BDE.BDEKorrekturDialog());
 		}
 
+		// Produktion > Fertigung > BDE-Korrektur: each time and quantity stands under its column's caption (Soll, Ist,
+		// Aktuell) and right of its row's caption, in that row; no button covers a field.
+		[Fact]
+		public void ShopFloorCorrectionShowsValuesUnderTheirCaptions()
+		{
+			using (Form form = new PPS.Fertigungsaufträge.BDE.BDEKorrekturDialog())
+			{
+				form.Show();
+				Application.DoEvents();
+				Func<Control, System.Drawing.Rectangle> ort = c => c.RectangleToScreen(c.ClientRectangle);
+				// the part of a control one sees: inside each of its containers
+				Func<Control, System.Drawing.Rectangle> sichtbar = c =>
+				{
+					System.Drawing.Rectangle r = ort(c);
+					for (Control p = c.Parent; p != null; p = p.Parent)
+						r.Intersect(p.RectangleToScreen(p.ClientRectangle));
+					return r;
+				};
+				Func<string, Control> feld = name => (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				string[] spalten = { "Soll", "Ist", "Akt" }, köpfe = { "Soll", "Ist", "Aktuell" };
+				foreach (string gruppe in new[] { "groupBox1", "groupBox2" })
+					foreach (string zeile in gruppe == "groupBox1" ? new[] { "Rüst", "Arbeiter", "Maschine" } : new[] { "Gutmenge", "Ausbring", "Nacharbeit", "Ausschuss" })
+						for (int i = 0; i < 3; i++)
+						{
+							System.Drawing.Rectangle wert = ort(feld("uc" + spalten[i] + zeile)), links = ort(feld("la" + zeile));
+							System.Drawing.Rectangle kopf = ort(Alle(feld(gruppe)).Find(c => c is Label && c.Text == köpfe[i]));
+							Assert.True(kopf.Bottom <= wert.Top && wert.Left <= kopf.Left && kopf.Left < wert.Right, zeile + " " + köpfe[i] + ": " + kopf + " / " + wert);
+							Assert.True(links.Right <= wert.Left && links.Top < wert.Bottom && wert.Top < links.Bottom, zeile + " " + köpfe[i] + ": " + links + " / " + wert);
+						}
+				List<Control> felder = Alle(form).FindAll(c => c.Visible && (c is WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl || c is ComboBox || c is TextBoxBase || c is ListView));
+				foreach (Control knopf in Alle(form).FindAll(c => c is Button && c.Visible && !(c.Parent is WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl)))
+					foreach (Control f in felder)
+						Assert.False(sichtbar(knopf).IntersectsWith(sichtbar(f)), knopf.Text + " " + sichtbar(knopf) + " / " + f.Name + " " + sichtbar(f));
+			}
+		}
+
+		private static List<Control> Alle(Control Wurzel)
+		{
+			List<Control> alle = new List<Control>();
+			foreach (Control c in Wurzel.Controls)
+			{
+				alle.Add(c);
+				alle.AddRange(Alle(c));
+			}
+			return alle;
+		}
+
 		// Produktion > Grobplanung: a rough plan of an order is saved with its dates and type and read back; the mask opens.
 		[Fact]
 		public void RoughPlanIsSavedAndReadBack()

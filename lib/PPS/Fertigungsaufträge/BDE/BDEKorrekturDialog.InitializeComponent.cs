@@ -23,7 +23,7 @@ namespace PPS.Fertigungsaufträge.BDE
 		/// <summary>
 		/// Creates the dialog's controls (the fields BDEKorrekturDialog.cs declares) and lays them out plainly: the order,
 		/// the list of its BDE reports, the edit box of the chosen report, the set-up/worker/machine times and the quantities
-		/// (target, actual, current) one after another; wires the handlers the other pieces write.
+		/// in grids (a row each, columns target, actual, current); wires the handlers the other pieces write.
 		/// </summary>
 		private void InitializeComponent()
 		{
@@ -205,16 +205,26 @@ namespace PPS.Fertigungsaufträge.BDE
 			flGpEdit.Controls.AddRange(WindowsControlLibrary.Base.FeldZeilen.Bilden(this.labelArbeitsgang, this.cobArbeitsgang, this.labelBearbeiter, this.cobBearbeiter, this.labelMaschine, this.cobMaschine, this.labelArt, this.cobArt, this.laIstmenge, this.ucIstmenge, this.laMehrmenge, this.ucMehrmenge, this.laNacharbeitFAP, this.ucNacharbeit, this.laAusschussFAP, this.ucAusschuss, this.laGutmengeFAP, this.ucGutmengeFAP, this.laAGCode, this.cbAusschussgrund, this.laAGaendern, this.tbAusschussgrund, this.laAGaktuell, this.laKommentar2, this.buNeu, this.buLöschen));
 			this.gpEdit.Controls.Add(flGpEdit);
 			this.gpEdit.Size = new System.Drawing.Size(880, 160);
-			System.Windows.Forms.FlowLayoutPanel flGroupBox1 = new System.Windows.Forms.FlowLayoutPanel();
-			flGroupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-			flGroupBox1.Controls.AddRange(new System.Windows.Forms.Control[] { this.laSoll, this.laIst, this.laAkt, this.laRüst, this.ucSollRüst, this.ucIstRüst, this.ucAktRüst, this.laArbeiter, this.ucSollArbeiter, this.ucIstArbeiter, this.ucAktArbeiter, this.laMaschine, this.ucSollMaschine, this.ucIstMaschine, this.ucAktMaschine, this.labelBeschreibung });
-			this.groupBox1.Controls.Add(flGroupBox1);
-			this.groupBox1.Size = new System.Drawing.Size(880, 160);
-			System.Windows.Forms.FlowLayoutPanel flGroupBox2 = new System.Windows.Forms.FlowLayoutPanel();
-			flGroupBox2.Dock = System.Windows.Forms.DockStyle.Fill;
-			flGroupBox2.Controls.AddRange(new System.Windows.Forms.Control[] { this.laGutmenge, this.ucSollGutmenge, this.ucIstGutmenge, this.ucAktGutmenge, this.laAusbring, this.ucSollAusbring, this.ucIstAusbring, this.ucAktAusbring, this.laNacharbeit, this.ucSollNacharbeit, this.ucIstNacharbeit, this.ucAktNacharbeit, this.laAusschuss, this.ucSollAusschuss, this.ucIstAusschuss, this.ucAktAusschuss, this.laEinzulagern, this.ucEinzulagern, this.laEingelagert, this.ucEingelagert, this.laKommentar1 });
-			this.groupBox2.Controls.Add(flGroupBox2);
-			this.groupBox2.Size = new System.Drawing.Size(880, 160);
+			// the times and quantities in a grid: the columns' captions Soll, Ist, Aktuell above, each row's caption left of its values
+			System.Windows.Forms.TableLayoutPanel tlGroupBox1 = Raster(this.laSoll, this.laIst, this.laAkt,
+				this.laRüst, this.ucSollRüst, this.ucIstRüst, this.ucAktRüst,
+				this.laArbeiter, this.ucSollArbeiter, this.ucIstArbeiter, this.ucAktArbeiter,
+				this.laMaschine, this.ucSollMaschine, this.ucIstMaschine, this.ucAktMaschine,
+				this.labelBeschreibung);
+			this.labelBeschreibung.Size = new System.Drawing.Size(850, 80);
+			this.groupBox1.Controls.Add(tlGroupBox1);
+			this.groupBox1.Size = new System.Drawing.Size(880, 210);
+			System.Windows.Forms.TableLayoutPanel tlGroupBox2 = Raster(new WindowsControlLibrary.BaseControls.ZephirLabel { Text = "Soll", AutoSize = true },
+				new WindowsControlLibrary.BaseControls.ZephirLabel { Text = "Ist", AutoSize = true }, new WindowsControlLibrary.BaseControls.ZephirLabel { Text = "Aktuell", AutoSize = true },
+				this.laGutmenge, this.ucSollGutmenge, this.ucIstGutmenge, this.ucAktGutmenge,
+				this.laAusbring, this.ucSollAusbring, this.ucIstAusbring, this.ucAktAusbring,
+				this.laNacharbeit, this.ucSollNacharbeit, this.ucIstNacharbeit, this.ucAktNacharbeit,
+				this.laAusschuss, this.ucSollAusschuss, this.ucIstAusschuss, this.ucAktAusschuss,
+				this.laEinzulagern, this.ucEinzulagern, null, null,
+				this.laEingelagert, this.ucEingelagert, null, null,
+				this.laKommentar1);
+			this.groupBox2.Controls.Add(tlGroupBox2);
+			this.groupBox2.Size = new System.Drawing.Size(880, 240);
 			this.gpEdit.Text = "Meldung";
 			this.groupBox1.Text = "Zeiten";
 			this.groupBox2.Text = "Mengen";
@@ -249,6 +259,29 @@ namespace PPS.Fertigungsaufträge.BDE
 			this.Name = "BDEKorrekturDialog";
 			this.Text = "BDE-Korrektur";
 			this.ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// A grid of four columns: an empty cell, then the given controls row by row (null leaves a cell empty); the last one
+		/// (a text) spans the row. Labels stand in the middle of their row.
+		/// </summary>
+		private static System.Windows.Forms.TableLayoutPanel Raster(params System.Windows.Forms.Control[] Zellen)
+		{
+			System.Windows.Forms.TableLayoutPanel raster = new System.Windows.Forms.TableLayoutPanel();
+			raster.Dock = System.Windows.Forms.DockStyle.Fill;
+			raster.ColumnCount = 4;
+			raster.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 130));
+			raster.RowCount = Zellen.Length / 4 + 1;
+			for (int i = 0; i < Zellen.Length; i++)
+			{
+				if (Zellen[i] == null)
+					continue;
+				if (Zellen[i] is System.Windows.Forms.Label)
+					Zellen[i].Anchor = System.Windows.Forms.AnchorStyles.Left;
+				raster.Controls.Add(Zellen[i], (i + 1) % 4, (i + 1) / 4);
+			}
+			raster.SetColumnSpan(Zellen[Zellen.Length - 1], 4);
+			return raster;
 		}
 	}
 }
