@@ -145,6 +145,23 @@ namespace Tests
 			Assert.Equal("WB-S", mandant.Db.getScalar("SELECT aMatchCode FROM werkbereich WHERE WerkBereichID=@id", new Parameter("id", ids[0])));
 		}
 
+		// Produktion > Ressourcen > Werkbereiche with no area picked (as the mask opens, before the tree picks its first
+		// area): the mask's fields are empty, and after a right click in the resource list Löschen stays off.
+		[Fact]
+		public void NoAreaPickedShowsEmptyMaskAndNoDelete()
+		{
+			Bereich("WB-L", 30, false);
+			using (WerkbereichFormular form = new WerkbereichFormular())
+			{
+				WerkbereichSuchPanel panel = Feld<WerkbereichSuchPanel>(form, "ucSuchPanel");
+				Assert.Null(form.aktBereich);
+				Assert.Equal("", Feld<Control>(form, "tbNummer").Text);
+				Assert.Equal("", Feld<Control>(form, "riBeschreibung").Text);
+				typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod("KontextmenüVorbereiten", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { panel.LvRessourcen });
+				Assert.False(Feld<ToolStripItem>(form, "tsLöschen").Enabled);
+			}
+		}
+
 		// An area is found only through its unit in the company tree: a werkbereich row without a bereiche row
 		// (as a tool's screen meets it) is "nicht gefunden".
 		[Fact]

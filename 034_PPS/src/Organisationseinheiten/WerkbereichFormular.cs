@@ -56,6 +56,8 @@ namespace PPS.Organisationseinheiten
 			this.ucSuchPanel.User = this.user;
 			this.ucSuchPanel.treeBereiche.PPSmodul = true;
 			this.ucSuchPanel.treeBereiche.Init(0);
+			// Starts with an empty mask until an area is picked.
+			LeereMaskeLaden(this.tabControl2);
 			this.UpdateButtons();
 			this.ucSuchPanel.treeBereiche.AfterLabelEdit += new NodeLabelEditEventHandler(this.BereicheTreeView_AfterLabelEdit);
 			this.ucSuchPanel.treeBereiche.BeforeSelect += new TreeViewCancelEventHandler(this.treeBereiche_BeforeSelect);
@@ -109,8 +111,9 @@ namespace PPS.Organisationseinheiten
 				this.itemMenu.MenuItems.Remove(this.miSeparator2);
 				if (this.itemMenu.MenuItems.Contains(this.miSeparator3))
 					this.itemMenu.MenuItems.Remove(this.miSeparator3);
-				this.tsLöschen.Enabled = true;
-				this.ucSuchPanel.treeBereiche.löschbar = true;
+				// Löschen and the tree's delete key act on the picked area again (off with none), as on the tree's focus.
+				this.tsLöschen.Enabled = this.ucSuchPanel.treeBereiche.SelectedNode != null;
+				this.ucSuchPanel.treeBereiche.löschbar = this.tsLöschen.Enabled;
 			}
 		}
 
