@@ -323,6 +323,27 @@ namespace Tests
 			Assert.Null(new Projekt(ohne).BezeichnungSprachText);
 		}
 
+		// Personal > Mitarbeiter and Fremdpersonal: on every tab each field stands in a row behind its caption (a label or
+		// link with text); groups, check boxes and buttons carry their own.
+		[Fact]
+		public void StaffMasksShowEveryFieldWithItsCaption()
+		{
+			foreach (Func<Form> neu in new Func<Form>[] { () => new PersonalModul.PersonalFormular(), () => new PersonalModul.Leiharbeiter.LeiharbeiterFormular() })
+				using (Form form = neu())
+				{
+					form.Show();
+					foreach (TabPage seite in Feld<TabControl>(form, "tcFormular").TabPages)
+						foreach (Control c in seite.Controls[0].Controls)
+						{
+							Control b = c is FlowLayoutPanel ? c.Controls[0] : c;
+							string text = b is WindowsControlLibrary.Interfaces.IZephirLinkControl ? (string)b.GetType().GetProperty("LabelText").GetValue(b) : b.Text;
+							bool beschriftet = b is Label || b is WindowsControlLibrary.Interfaces.IZephirLinkControl || b is GroupBox || b is ButtonBase;
+							Assert.True(b is WindowsControlLibrary.SpecialControls.PictureHolder || b is AnschriftsFeld || beschriftet && text != "",
+								form.GetType().Name + " " + seite.Text + ": " + b.GetType().Name + " " + b.Name);
+						}
+				}
+		}
+
 		private static T Feld<T>(object form, string name) where T : class
 		{
 			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);

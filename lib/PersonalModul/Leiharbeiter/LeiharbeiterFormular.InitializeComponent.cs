@@ -226,14 +226,15 @@ namespace PersonalModul.Leiharbeiter
 			this.cbPPS.Text = Sprachtools.Translate("PPS-Arbeitskraft");
 			this.buArbeitshistorie.Text = Sprachtools.Translate("Arbeitshistorie");
 			this.cbPPS.AutoSize = this.buArbeitshistorie.AutoSize = true;
-			Seite(this.tabPagePersonal, "Personal", this.label5, this.tbLeiharbeiterNummer, this.label6, this.tbLieferantPersNr, this.label2, this.cobAnrede, this.label3, this.cobTitel, this.label4, this.tbVorname, this.label12, this.tbNachname, this.label21, this.cobFunktion, this.label8, this.cobPersonenGruppe, this.laBereich, this.ucBereich, this.label9, this.tbMatchcode, this.label10, this.tbTel, this.cobVorw, this.label11, this.tbFax, this.cobFaxVorw, this.label14, this.tbHandy, this.cobHandyVorw, this.label15, this.tbPager, this.cobPagerVorw, this.linkEmail, this.tbEmail, this.passbild, this.cbPPS, this.buArbeitshistorie, this.grpKategorien);
+			Seite(this.tabPagePersonal, "Personal", this.label5, this.tbLeiharbeiterNummer, this.label6, this.tbLieferantPersNr, this.label2, this.cobAnrede, this.label3, this.cobTitel, this.label4, this.tbVorname, this.label12, this.tbNachname, this.label21, this.cobFunktion, this.label8, this.cobPersonenGruppe, this.laBereich, this.ucBereich, this.label9, this.tbMatchcode, this.label10, FeldZeilen.Zeile(this.cobVorw, this.tbTel), this.label11, FeldZeilen.Zeile(this.cobFaxVorw, this.tbFax), this.label14, FeldZeilen.Zeile(this.cobHandyVorw, this.tbHandy), this.label15, FeldZeilen.Zeile(this.cobPagerVorw, this.tbPager), this.linkEmail, this.tbEmail, this.passbild, this.cbPPS, this.buArbeitshistorie, this.grpKategorien);
 			this.label16.Text = Sprachtools.Translate("SV-Nummer");
 			this.label18.Text = Sprachtools.Translate("Kostenstelle");
 			this.label34.Text = Sprachtools.Translate("Kostenträger");
 			this.label35.Text = Sprachtools.Translate("Kosten pro");
 			this.label36.Text = Sprachtools.Translate("Kostensatz");
 			this.label43.Text = Sprachtools.Translate("Lohnkosten/min");
-			Seite(this.tabPageFakturadaten, "Fakturadaten", this.label16, this.tbSozialversicherungsnummer, this.label18, this.ucKstPicker, this.label34, this.ucKtrPicker, this.AusleiheGroupBox, this.label35, this.cobKostenPro, this.label36, this.tbKostensatz, this.LieferantenPickerDummy, this.label43, this.tbLohnkosten_min);
+			this.label37.Text = Sprachtools.Translate("Lieferant");
+			Seite(this.tabPageFakturadaten, "Fakturadaten", this.label16, this.tbSozialversicherungsnummer, this.label18, this.ucKstPicker, this.label34, this.ucKtrPicker, this.AusleiheGroupBox, this.label35, this.cobKostenPro, this.label36, this.tbKostensatz, this.label37, this.LieferantenPickerDummy, this.label43, this.tbLohnkosten_min);
 			this.label47.Text = Sprachtools.Translate("Schichtmodell");
 			this.label49.Text = Sprachtools.Translate("Schicht");
 			this.label51.Text = Sprachtools.Translate("Max. Überstunden");
@@ -247,7 +248,7 @@ namespace PersonalModul.Leiharbeiter
 			this.label99.Text = Sprachtools.Translate("Eintritt");
 			this.label1.Text = Sprachtools.Translate("Austritt");
 			this.label7.Text = Sprachtools.Translate("Austrittsgrund");
-			Seite(this.tabPageVertrauliches, "Vertrauliches", this.ucAnschrift, this.label52, this.tbPrivTel, this.cobPrivVorw, this.label53, this.tbPrivFax, this.cobPrivFaxVorw, this.label57, this.tbPrivHandy, this.cobPrivHandyVorw, this.label59, this.tbPrivPager, this.cobPrivPagerVorw, this.linkEmailPriv, this.tbPrivEmail, this.linkWeb, this.tbWeb, this.LabelDokArt, this.tbDokNr, this.label99, this.dateEintritt, this.label1, this.dateAustritt, this.label7, this.cobAustrittsGrund, this.lSteuerID, this.tbSteuerID);
+			Seite(this.tabPageVertrauliches, "Vertrauliches", this.ucAnschrift, this.label52, FeldZeilen.Zeile(this.cobPrivVorw, this.tbPrivTel), this.label53, FeldZeilen.Zeile(this.cobPrivFaxVorw, this.tbPrivFax), this.label57, FeldZeilen.Zeile(this.cobPrivHandyVorw, this.tbPrivHandy), this.label59, FeldZeilen.Zeile(this.cobPrivPagerVorw, this.tbPrivPager), this.linkEmailPriv, this.tbPrivEmail, this.linkWeb, this.tbWeb, this.label99, this.dateEintritt, this.label1, this.dateAustritt, this.label7, this.cobAustrittsGrund, this.lSteuerID, this.tbSteuerID);
 			Gruppe(this.grpText, "Text", this.tbText);
 			Seite(this.tabPageDokumente, "Dokumente", this.grpText, this.fgbdocControl);
 			Seite(this.tabPageKontakte, "Kontakte", this.fgbTermine, this.fgbKontakte);

@@ -41,6 +41,17 @@ namespace WindowsControlLibrary.Base
 		}
 
 		/// <summary>
+		/// Mehrere Felder in einer Zeile (etwa Vorwahl und Nummer), die in Bilden hinter einer Beschriftung als ein Feld
+		/// steht.
+		/// </summary>
+		public static Control Zeile(params Control[] Felder)
+		{
+			FlowLayoutPanel zeile = new FlowLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Margin = Padding.Empty };
+			zeile.Controls.AddRange(Felder);
+			return zeile;
+		}
+
+		/// <summary>
 		/// Ein längerer Text (auch einer, den die Maske später setzt) macht seine Beschriftung breiter.
 		/// </summary>
 		private static void Breite(object sender, EventArgs e)
