@@ -12,6 +12,24 @@ namespace Tests
 			Mandant.Anmelden();
 		}
 
+		// Produktion > Berichte > Spezialberichte, opened in the main window (whose font, Arial 12 px, its windows take): the
+		// list panel on the left and the report panel on the right do not cover each other.
+		[Fact]
+		public void ListAndReportPanelsDoNotOverlap()
+		{
+			using (Form haupt = new Form { IsMdiContainer = true, Font = new Font("Arial", 12F, FontStyle.Regular, GraphicsUnit.Pixel) })
+			using (var form = new WaWi.Berichtsgenerator.SpezialBerichte.SpezialBerichteFormular(CallaTia.LizenzTyp.FeaturePlus, "55"))
+			{
+				haupt.Show();
+				form.MdiParent = haupt;
+				form.Show();
+				Application.DoEvents();
+				Control links = (Control)form.GetType().GetField("ppsBerichteSuchPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				Control rechts = (Control)form.GetType().GetField("bgPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				Assert.False(links.Bounds.IntersectsWith(rechts.Bounds), links.Bounds + " / " + rechts.Bounds);
+			}
+		}
+
 		// Produktion > Berichte > Spezialberichte: the description box shows the first report type's RTF as formatted
 		// text (green heading), not the raw "{\rtf1..." source, also when it was set before the form was shown.
 		[Fact]

@@ -225,7 +225,9 @@ namespace WaWi.Berichtsgenerator.SpezialBerichte
             // SpezialBerichteÜbersichtPanel
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // Scaled only with the form, which places the report panel beside it at a fixed place (scaled by
+            // its own font, a wider one than designed made it cover that panel).
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Controls.Add(this.gpLinkesPanel);
             this.Name = "SpezialBerichteÜbersichtPanel";
             this.Size = new System.Drawing.Size(380, 503);
