@@ -135,6 +135,7 @@ namespace Tests
 			using (SachKontoFormular form = new SachKontoFormular(mandant.User))
 			{
 				form.Show();
+				FiBuTests.Freigeben(form, "tsNeu");
 				aufrufen(form, "Neu");
 				((WindowsControlLibrary.SpecialControls.IntegerTextBox)feld(form, "tbNummer")).Value = 4200;
 				((Control)feld(form, "tbBezeichnung")).Text = "Raumkosten";
@@ -144,6 +145,7 @@ namespace Tests
 				buchen(januar, 1000, 100m, 219m);
 				buchen(januar, 8400, 0m, 100m);
 				Assert.Contains("4200 Raumkosten", SachKonto.KennzahlenKonsistenzprüfung());
+				FiBuTests.Freigeben(form, "tsBearbeiten");
 				aufrufen(form, "Bearbeiten");
 				((ComboBox)feld(form, "cobKategorie")).SelectedItem = FiBuModul.Base.KontenKategorie.Aufwendungen_Sonstige;
 				((FiBuModul.BilanzPicker)feld(form, "ucBilanzPassiva")).BilanzPositionID = 2151;

@@ -135,6 +135,7 @@ namespace Tests
 			using (FiBuModul.Zahlungsbedingungen.ZahlungsbedingungFormular form = new FiBuModul.Zahlungsbedingungen.ZahlungsbedingungFormular(m.User))
 			{
 				form.Show();
+				FiBuTests.Freigeben(form, "tsNeu");
 				Aufrufen(form, "Neu");
 				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbNettoTage").Value = 14;
 				Assert.True((bool)Aufrufen(form, "Speichern"));

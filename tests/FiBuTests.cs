@@ -145,6 +145,7 @@ namespace Tests
 			using (FiBuMandant m = new FiBuMandant())
 			using (SachKontoFormular form = new SachKontoFormular(m.User))
 			{
+				Freigeben(form, "tsNeu");
 				Maske(form, "Neu");
 				((WindowsControlLibrary.SpecialControls.IntegerTextBox)Feld(form, "tbNummer")).Value = 8400;
 				Feld(form, "tbBezeichnung").Text = "Erlöse 19 %";
@@ -217,12 +218,30 @@ namespace Tests
 			}
 		}
 
+		// Licence: without a FiBu licence the account mask offers neither Neu nor, with an account shown, Bearbeiten and Löschen.
+		[Fact]
+		public void AccountMaskOffersNoRecordStepsWithoutLicence()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (SachKontoFormular form = new SachKontoFormular(m.User))
+			{
+				Freigeben(form, "tsNeu");
+				Maske(form, "Neu");
+				((WindowsControlLibrary.SpecialControls.IntegerTextBox)Feld(form, "tbNummer")).Value = 8400;
+				Feld(form, "tbBezeichnung").Text = "Erlöse 19 %";
+				Assert.True((bool)Maske(form, "Speichern"));
+				foreach (string knopf in new[] { "tsNeu", "tsBearbeiten", "tsLöschen" })
+					Assert.False(((System.Windows.Forms.ToolStripItem)typeof(WindowsControlLibrary.Base.ZephirBaseForm2).GetField(knopf, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Enabled, knopf);
+			}
+		}
+
 		[Fact]
 		public void BankEnteredInBankScreenIsSaved()
 		{
 			using (FiBuMandant m = new FiBuMandant())
 			using (BankenModul.BankenFormular form = new BankenModul.BankenFormular())
 			{
+				Freigeben(form, "tsNeu");
 				Maske(form, "Neu");
 				Feld(form, "tbBLZ").Text = "37040044";
 				Feld(form, "tbName").Text = "Commerzbank Köln";
@@ -240,6 +259,7 @@ namespace Tests
 			using (FiBuMandant m = new FiBuMandant())
 			using (FiBuModul.FinanzamtFormular form = new FiBuModul.FinanzamtFormular())
 			{
+				Freigeben(form, "tsNeu");
 				Maske(form, "Neu");
 				Feld(form, "tbBUFA_Nr").Text = "5214";
 				Feld(form, "tbFinanzamtsname").Text = "Köln-Altstadt";
@@ -252,6 +272,10 @@ namespace Tests
 		}
 
 		/// <summary>Runs a protected action of a mask (Neu, Speichern …), as its toolbar button does.</summary>
+		/// <summary>The licence check of a strip mask's button passed as a licence would (the tests begin behind it).</summary>
+		internal static void Freigeben(System.Windows.Forms.Form form, string knopf) =>
+			((System.Windows.Forms.ToolStripItem)typeof(WindowsControlLibrary.Base.ZephirBaseForm2).GetField(knopf, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Enabled = true;
+
 		private static object Maske(System.Windows.Forms.Form form, string aktion) =>
 			form.GetType().GetMethod(aktion, BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(form, null);
 

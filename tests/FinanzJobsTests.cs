@@ -174,6 +174,7 @@ namespace Tests
 				using (SachKontoFormular form = new SachKontoFormular(b.User))
 				{
 					form.Show();
+					FiBuTests.Freigeben(form, "tsNeu");
 					B.Aufrufen(form, "Neu");
 					B.Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbNummer").Value = 4930;
 					B.Feld<Control>(form, "tbBezeichnung").Text = "Bürobedarf";

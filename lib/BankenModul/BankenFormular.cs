@@ -158,11 +158,11 @@ namespace BankenModul
 
 		protected override void UpdateButtons()
 		{
-			tsNeu.Enabled = !editiermodus;
-			tsBearbeiten.Enabled = aktBank != null && !editiermodus;
+			tsNeu.Enabled = !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.New);
+			tsBearbeiten.Enabled = aktBank != null && !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
 			tsSpeichern.Enabled = aktBank != null && editiermodus;
 			tsVerwerfen.Enabled = tsSpeichern.Enabled;
-			tsLöschen.Enabled = aktBank != null && !aktBank.IsNew && !editiermodus;
+			tsLöschen.Enabled = aktBank != null && !aktBank.IsNew && !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete);
 			tsKopieren.Enabled = false;
 		}
 

@@ -159,11 +159,11 @@ namespace FiBuModul
 		protected override void UpdateButtons()
 		{
 			bool satz = aktID > 0 || neu;
-			tsNeu.Enabled = !editiermodus;
-			tsBearbeiten.Enabled = satz && !editiermodus;
+			tsNeu.Enabled = !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.New);
+			tsBearbeiten.Enabled = satz && !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
 			tsSpeichern.Enabled = satz && editiermodus;
 			tsVerwerfen.Enabled = tsSpeichern.Enabled;
-			tsLöschen.Enabled = aktID > 0 && !editiermodus;
+			tsLöschen.Enabled = aktID > 0 && !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete);
 			tsKopieren.Enabled = false;
 		}
 

@@ -268,12 +268,12 @@ namespace FiBuModul.Sachkonto
 
 		protected override void UpdateButtons()
 		{
-			tsNeu.Enabled = true;
+			tsNeu.Enabled = HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.New);
 			bool satz = aktKonto != null;
 			tsSpeichern.Enabled = satz && (aktKonto.Modified || aktKonto.IsNew || editiermodus);
 			tsVerwerfen.Enabled = tsSpeichern.Enabled;
-			tsLöschen.Enabled = satz && !aktKonto.IsNew;
-			tsBearbeiten.Enabled = satz && !editiermodus;
+			tsLöschen.Enabled = satz && !aktKonto.IsNew && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete);
+			tsBearbeiten.Enabled = satz && !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
 			tsKopieren.Enabled = false;
 		}
 

@@ -243,12 +243,12 @@ namespace FiBuModul.Zahlungsbedingungen
 
 		protected override void UpdateButtons()
 		{
-			tsNeu.Enabled = true;
+			tsNeu.Enabled = HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.New);
 			bool satz = aktBedingung != null;
 			tsSpeichern.Enabled = satz && (aktBedingung.Modified || aktBedingung.IsNew || editiermodus);
 			tsVerwerfen.Enabled = tsSpeichern.Enabled;
-			tsLöschen.Enabled = satz && !aktBedingung.IsNew;
-			tsBearbeiten.Enabled = satz && !editiermodus;
+			tsLöschen.Enabled = satz && !aktBedingung.IsNew && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete);
+			tsBearbeiten.Enabled = satz && !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
 			tsKopieren.Enabled = false;
 		}
 

@@ -79,8 +79,9 @@ namespace WaWi.Pakete
 
 		protected override void UpdateButtons()
 		{
-			tsBearbeiten.Enabled = lvPackpläne.SelectedItems.Count > 0;
-			tsLöschen.Enabled = lvPackpläne.SelectedItems.Count > 0;
+			tsNeu.Enabled = HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.New);
+			tsBearbeiten.Enabled = lvPackpläne.SelectedItems.Count > 0 && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
+			tsLöschen.Enabled = lvPackpläne.SelectedItems.Count > 0 && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete);
 		}
 
 		protected override void Neu()

@@ -155,9 +155,9 @@ namespace WaWi.Pakete
 
 		protected override void UpdateButtons()
 		{
-			tsNeu.Enabled = !editiermodus;
-			tsBearbeiten.Enabled = !editiermodus && paket != null && !paket.Versendet;
-			tsLöschen.Enabled = !editiermodus && paket != null && !paket.Versendet;
+			tsNeu.Enabled = !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.New);
+			tsBearbeiten.Enabled = !editiermodus && paket != null && !paket.Versendet && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
+			tsLöschen.Enabled = !editiermodus && paket != null && !paket.Versendet && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete);
 			tsVersenden.Enabled = !editiermodus && paket != null && !paket.Versendet;
 			tsSpeichern.Enabled = editiermodus;
 			tsVerwerfen.Enabled = editiermodus;

@@ -77,8 +77,9 @@ namespace WaWi.Pakete
 
 		protected override void UpdateButtons()
 		{
-			tsBearbeiten.Enabled = lvVerladungen.SelectedItems.Count > 0;
-			tsLöschen.Enabled = lvVerladungen.SelectedItems.Count > 0;
+			tsNeu.Enabled = HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.New);
+			tsBearbeiten.Enabled = lvVerladungen.SelectedItems.Count > 0 && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
+			tsLöschen.Enabled = lvVerladungen.SelectedItems.Count > 0 && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete);
 		}
 
 		protected override void Neu()

@@ -164,9 +164,9 @@ namespace WaWi.Artikel.Kundenkatalog
 
 		protected override void UpdateButtons()
 		{
-			tsNeu.Enabled = !editiermodus;
-			tsBearbeiten.Enabled = !editiermodus && eintrag != null;
-			tsLöschen.Enabled = !editiermodus && eintrag != null;
+			tsNeu.Enabled = !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.New);
+			tsBearbeiten.Enabled = !editiermodus && eintrag != null && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
+			tsLöschen.Enabled = !editiermodus && eintrag != null && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete);
 			tsSpeichern.Enabled = editiermodus;
 			tsVerwerfen.Enabled = editiermodus;
 			tsRefresh.Enabled = !editiermodus;

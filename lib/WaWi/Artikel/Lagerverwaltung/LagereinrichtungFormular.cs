@@ -155,7 +155,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 
 		protected override void UpdateButtons()
 		{
-			tsBearbeiten.Enabled = !editiermodus;
+			tsBearbeiten.Enabled = !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
 			tsSpeichern.Enabled = editiermodus;
 			tsVerwerfen.Enabled = editiermodus;
 		}
