@@ -200,6 +200,26 @@ namespace Tests
 			Assert.Equal("Wartung " + Bereich, mandant.Db.getScalar("SELECT aBezeichnung FROM vertraege WHERE aNummer=@nr", new Parameter("nr", nr)));
 		}
 
+		// Rule (Verträge): an end before the start is marked, and the mark goes once the end is put right (the mask takes
+		// the marks away by disposing its error provider).
+		[Fact]
+		public void ContractEndBeforeStartIsMarkedUntilPutRight()
+		{
+			typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			using (WaWi.Belege.Verträge.VerträgeFormular form = new WaWi.Belege.Verträge.VerträgeFormular(FiBuModul.Base.WaWiBereich.Verkauf))
+			{
+				form.Show();
+				WindowsControlLibrary.FenvitoDatePicker ende = Feld<WindowsControlLibrary.FenvitoDatePicker>(form, "dateEnde");
+				Feld<WindowsControlLibrary.FenvitoDatePicker>(form, "dateStart").FenvitoValue = new FenvitoDate(new DateTime(2026, 3, 1));
+				foreach (int monat in new[] { 2, 4 })
+				{
+					ende.FenvitoValue = new FenvitoDate(new DateTime(2026, monat, 1));
+					Aufrufen(form, "dateEnde_Validating", ende, new System.ComponentModel.CancelEventArgs());
+					Assert.Equal(monat == 2, Feld<ErrorProvider>(form, "errorProvider1").GetError(ende) != "");
+				}
+			}
+		}
+
 		// A contract number with letters is refused while the numbering is numeric: nothing is saved.
 		[Fact]
 		public void AlphanumericContractNumberIsRefused()

@@ -1076,7 +1076,7 @@ namespace WaWi.Belege.Verträge
             this.tsVertragFreigeben = new System.Windows.Forms.ToolStripButton();
             this.tsVertragFreigeben2 = new System.Windows.Forms.ToolStripButton();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-            this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
+            this.errorProvider1 = new WindowsControlLibrary.BaseControls.ZephirErrorProvider(this.components);
             this.ucSuchPanel = new WaWi.Belege.Verträge.VerträgeSuchPanel();
             this.tcFormular.SuspendLayout();
             this.tabPageAllgemein.SuspendLayout();
