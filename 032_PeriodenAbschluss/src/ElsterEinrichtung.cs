@@ -65,24 +65,24 @@ namespace PeriodenAbschluss
         }
 
         /// <summary>
-        /// The tax office number is joined into the SQL text as it is, so it must be numeric for
-        /// the query to be valid. An unknown number gives an empty string instead of null.
+        /// The tax office of the client's tax office number (BUFA_Nr, text); an unknown or empty number gives an
+        /// empty string instead of null.
         /// </summary>
         public static string Finanzamt()
         {
-            return Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT Finanzamtsname FROM finanzaemter WHERE BUFA_Nr=" + Benutzerverwaltung.User.Current.Mandant.BUFA_Nr) ?? "";
+            return Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT Finanzamtsname FROM finanzaemter WHERE BUFA_Nr=@BUFA_Nr", new Parameter("BUFA_Nr", Benutzerverwaltung.User.Current.Mandant.BUFA_Nr)) ?? "";
         }
 
         public static string FinanzamtAdresse1()
         {
-            return Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT Strasse FROM finanzaemter WHERE BUFA_Nr=" + Benutzerverwaltung.User.Current.Mandant.BUFA_Nr) ?? "";
+            return Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT Strasse FROM finanzaemter WHERE BUFA_Nr=@BUFA_Nr", new Parameter("BUFA_Nr", Benutzerverwaltung.User.Current.Mandant.BUFA_Nr)) ?? "";
         }
 
         public static string FinanzamtAdresse2()
         {
             // Builds the second address line in the database, e.g. postcode 10115 and town Berlin
             // give "10115 Berlin".
-            return Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT CONCAT(PLZ ,' ',Ort) FROM finanzaemter WHERE BUFA_Nr=" + Benutzerverwaltung.User.Current.Mandant.BUFA_Nr) ?? "";
+            return Benutzerverwaltung.User.Current.Datenbankverbindung.gettext("SELECT CONCAT(PLZ ,' ',Ort) FROM finanzaemter WHERE BUFA_Nr=@BUFA_Nr", new Parameter("BUFA_Nr", Benutzerverwaltung.User.Current.Mandant.BUFA_Nr)) ?? "";
         }
 
         private ElsterEinrichtung(Benutzerverwaltung.User user)

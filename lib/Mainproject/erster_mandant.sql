@@ -22,6 +22,14 @@
 -- 500, 501, 519 purchase; the set-up copies them into SKR 04 when that is chosen; the keys 3, 499, 502, 999 it also names
 -- are left out, as their rates can't be told from their accounts) with the null key (Nummer 0, which no screen can save) of both charts (SKR 03's at ID 0, as the booking code takes
 -- it: AktStSchl.ID == 0), which the chart's accounts carry as their tax key (sachkonto.StSchl, as the account mask saves it),
+-- except the revenue and cost accounts that the SKR 03 keys name, which carry the key naming them (8400 key 19, 8300 key 2,
+-- 3400 key 519, 3300 key 501; of the 16 % and 19 % keys naming one account, the 19 % one), so that a booking on them
+-- (the cash entry takes its counter account's key) books its VAT or input tax,
+-- the positions of the VAT pre-return that the shipped keys book (ustpositionen of the current year, SKR 03, type 0, as
+-- UStVoranmeldung reads them: line 20 turnover 19 % (Kz 81, column 1) and its tax (column 2), line 21 turnover 7 % (Kz 86)
+-- and its tax, line 53 the VAT total (Options -2), line 55 the input tax (Kz 66, Options -1: shown positive), line 66 the
+-- amount due (Kz 83, Options -3: VAT total less input tax)) with the shipped accounts assigned (ustvakontozuordnung: 8400,
+-- 1776, 8300, 1771 to their lines, 1571, 1575, 1576 to the input tax) and marked for the return (sachkonto.bUSTVA),
 -- the accounts' categories (sachkonto.KategorieID as KontenKategorie, which the key figures sum) after the standard meaning of
 -- their number ranges, and the balance position 2151 (Jahresüberschuss/Jahresfehlbetrag on the passive side, which
 -- Bilanzposition.BilanzLaden names; in SKR 03's balance structure below 2100 Eigenkapital) of the profit-and-loss accounts of
@@ -126,6 +134,24 @@ INSERT INTO steuerschluessel (Nummer, aBezeichnung, eSchluesselart, fpSteuersatz
 INSERT INTO steuerschluessel (Nummer, aBezeichnung, eSchluesselart, fpSteuersatz, bAktiv, SKRNummer) VALUES (0, 'Nullschlüssel', 0, 0, 1, 4);
 UPDATE steuerschluessel SET SteuerschluesselID = 0 WHERE Nummer = 0 AND SKRNummer = 3;
 UPDATE sachkonto s JOIN steuerschluessel n ON n.Nummer = 0 AND n.SKRNummer = s.SKRNummer SET s.StSchl = n.SteuerschluesselID;
+UPDATE sachkonto s JOIN steuerschluessel k ON k.Nummer IN (2, 19, 501, 519) AND k.SKRNummer = 3 AND s.SachKontoID IN (k.ErloesKonto, k.KostenKonto)
+	SET s.StSchl = k.SteuerschluesselID;
+INSERT INTO ustpositionen (aBezeichnung, UStZeile, UStSpalte, aDetailliert, UstPosition, eTyp, Kennzahl, Jahr, Options, eSKR)
+	SELECT p.aBezeichnung, p.Zeile, p.Spalte, p.aDetailliert, p.Position, 0, p.Kennzahl, YEAR(CURDATE()), p.Options, 3 FROM (
+		SELECT 'Lieferungen und sonstige Leistungen' AS aBezeichnung, 20 AS Zeile, 1 AS Spalte, 'Umsätze zum Steuersatz von 19 %' AS aDetailliert, 1 AS Position, 81 AS Kennzahl, 0 AS Options
+		UNION ALL SELECT 'Lieferungen und sonstige Leistungen', 20, 2, 'Steuer zum Steuersatz von 19 %', 1, 0, 0
+		UNION ALL SELECT 'Lieferungen und sonstige Leistungen', 21, 1, 'Umsätze zum Steuersatz von 7 %', 1, 86, 0
+		UNION ALL SELECT 'Lieferungen und sonstige Leistungen', 21, 2, 'Steuer zum Steuersatz von 7 %', 1, 0, 0
+		UNION ALL SELECT 'Lieferungen und sonstige Leistungen', 53, 2, 'Umsatzsteuer', 1, 0, -2
+		UNION ALL SELECT 'Abziehbare Vorsteuerbeträge', 55, 2, 'Vorsteuerbeträge aus Rechnungen von anderen Unternehmern', 2, 66, -1
+		UNION ALL SELECT 'Abziehbare Vorsteuerbeträge', 66, 2, 'Verbleibende Umsatzsteuer-Vorauszahlung', 2, 83, -3) p;
+INSERT INTO ustvakontozuordnung (UStID, SkID)
+	SELECT p.UStID, s.SachKontoID FROM (
+		SELECT 20 AS Zeile, 1 AS Spalte, 8400 AS Nummer UNION ALL SELECT 20, 2, 1776 UNION ALL SELECT 21, 1, 8300 UNION ALL SELECT 21, 2, 1771
+		UNION ALL SELECT 55, 2, 1571 UNION ALL SELECT 55, 2, 1575 UNION ALL SELECT 55, 2, 1576) z
+	JOIN ustpositionen p ON p.UStZeile = z.Zeile AND p.UStSpalte = z.Spalte AND p.Jahr = YEAR(CURDATE()) AND p.eTyp = 0 AND p.eSKR = 3
+	JOIN sachkonto s ON s.Nummer = z.Nummer AND s.SKRNummer = 3;
+UPDATE sachkonto s JOIN ustvakontozuordnung z ON z.SkID = s.SachKontoID SET s.bUSTVA = 1;
 UPDATE sachkonto SET KategorieID = IF(SKRNummer = 3,
 	CASE WHEN Nummer < 1400 THEN 240 WHEN Nummer < 1500 THEN 221 WHEN Nummer < 1600 THEN 225 WHEN Nummer < 1700 THEN 801 WHEN Nummer < 2000 THEN 804
 		WHEN Nummer < 2500 THEN 503 WHEN Nummer < 3000 THEN 404 WHEN Nummer < 4000 THEN 501 WHEN Nummer < 8000 THEN 503 WHEN Nummer < 9000 THEN 401 ELSE 1000 END,
