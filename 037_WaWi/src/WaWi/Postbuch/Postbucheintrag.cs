@@ -54,6 +54,7 @@ namespace WaWi.Postbuch
                     new Parameter("aAnsprechpartner", Ansprechpartner??""),
                     new Parameter("PostdokumenttypID", Dokumenttyp),
                     new Parameter("bBestaetigt", Bestätigt),
+                    new Parameter("bSichtbar", Sichtbar),
                     new Parameter("eAdresstyp", Adresstyp.ID),
                     new Parameter("aEmail", Email??""),
                     new Parameter("dateDatum", Datum),
@@ -117,11 +118,9 @@ namespace WaWi.Postbuch
                     });
 
             rowVersionInfo = CreateDataRowLocker();
-            // QueryEditmode reloads the row after locking it, which replaces the copied fields
-            // with what was just inserted; columns left out of the insert, such as Firma, Betreff
-            // or the address, come back from the database and not from the source entry before
-            // Save writes them.
-            QueryEditmode();
+            // The locker is called directly, as in the first constructor, so no Load replaces the
+            // copied fields (Firma, Betreff, the address ...) before Save writes them.
+            rowVersionInfo.QueryEditmode();
 
             Save();
 

@@ -1,0 +1,112 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WaWi.Postbuch;
+using WindowsControlLibrary.AnschriftControls;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Post > Postbücher on the first client as the README makes it (issue 59 P3, issue 61 R6).</summary>
+	public class PostbuchTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+
+		public PostbuchTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static object Aufrufen(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				if (m != null)
+					return m.Invoke(o, null);
+			}
+			throw new MissingMethodException(o.GetType().Name, name);
+		}
+
+		private static T Feld<T>(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
+		// Post > Postbücher (issue 59 P3): an entry saved in the mask (with a document type as the mask adds one typed in;
+		// the question whether it goes into the contacts answered No) is found by the list's search after the screen is
+		// opened again.
+		[Fact]
+		public void SavedPostEntryIsListedAfterReopening()
+		{
+			int id;
+			int brief = mandant.User.Datenbankverbindung.InsertValues_ID("postdokumenttyp", new Parameter("aBezeichnung", "Brief"));
+			using (Timer nein = new Timer { Interval = 100 })
+			using (PostbuchModul.PostbuchFormular form = new PostbuchModul.PostbuchFormular(mandant.User))
+			{
+				nein.Tick += delegate
+				{
+					foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+						if (frage.Controls.Cast<Control>().Any(c => c is Button && (c.Text == "Nein" || c.Text == "No")))
+							frage.DialogResult = DialogResult.No;
+				};
+				nein.Start();
+				form.Show();
+				Aufrufen(form, "Neu");
+				id = Feld<Postbucheintrag>(form, "aktEintrag").ID;
+				Feld<ComboBox>(form, "cobAdresstyp").SelectedItem = PostAdresstyp.Sonstige;
+				Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(form, "cobDokumenttyp").SetSelectedValueDBKey(brief);
+				Feld<Control>(form, "tbFirma").Text = "Meier GmbH";
+				Feld<Control>(form, "tbBetreff").Text = "Anfrage Lieferung";
+				Aufrufen(form, "DatensatzWurdeVerändert");
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+			}
+			using (PostbuchModul.PostbuchFormular wieder = new PostbuchModul.PostbuchFormular(mandant.User))
+			{
+				wieder.Show();
+				PostSuchPanel panel = Feld<PostSuchPanel>(wieder, "ucSuchPanel");
+				panel.SucheBeginnen();
+				Assert.NotNull(panel.PostbuchListView.FindByTag(id));
+			}
+		}
+
+		// Post > Postbücher > Weiterleiten (issue 61 R6): the copy that forwarding makes of a saved entry (as Weiterleiten
+		// makes and saves it for the other book) keeps the firm, subject, references and address of the entry.
+		[Fact]
+		public void ForwardedPostEntryKeepsItsFields()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			int bereich = db.InsertValues_ID("bereiche", new Parameter("aBez", "Einkauf"), new Parameter("lft", 3), new Parameter("rgt", 4), new Parameter("root", 3));
+			int einkauf = db.InsertValues_ID("postbuecher", new Parameter("BereichID", bereich), new Parameter("aBezeichnung", "Einkauf"), new Parameter("Nummer", 2));
+			Postbucheintrag eintrag = new Postbucheintrag(mandant.User);
+			eintrag.Firma = "Schulz AG";
+			eintrag.Betreff = "Angebot 4711";
+			eintrag.IhrZeichen = "XY";
+			eintrag.UnserZeichen = "AB";
+			eintrag.Anschrift = new Anschrift(mandant.User) { Straße = "Hauptstr. 1", Plz = "76131", Ort = "Karlsruhe" };
+			eintrag.Save();
+			eintrag.LeaveEditmode();
+
+			Postbucheintrag kopie = new Postbucheintrag(new Postbucheintrag(mandant.User, eintrag.ID));
+			kopie.Postbuch = new Postbuch(mandant.User, einkauf);
+			kopie.Bestätigt = false;
+			kopie.Save();
+			kopie.LeaveEditmode();
+
+			Postbucheintrag gelesen = new Postbucheintrag(mandant.User, kopie.ID);
+			Assert.NotEqual(eintrag.ID, gelesen.ID);
+			Assert.Equal(einkauf, gelesen.Postbuch.ID);
+			Assert.Equal(new[] { "Schulz AG", "Angebot 4711", "XY", "AB", "Hauptstr. 1", "76131", "Karlsruhe" },
+				new[] { gelesen.Firma, gelesen.Betreff, gelesen.IhrZeichen, gelesen.UnserZeichen, gelesen.Anschrift.Straße, gelesen.Anschrift.Plz, gelesen.Anschrift.Ort });
+		}
+	}
+}
