@@ -1806,7 +1806,7 @@ namespace PostbuchModul
             // 
             // tbEmail
             // 
-            this.tbEmail.Location = new System.Drawing.Point(99, 274);
+            this.tbEmail.Location = new System.Drawing.Point(99, 230);
             this.tbEmail.MaxLength = 60;
             this.tbEmail.Name = "tbEmail";
             this.tbEmail.Size = new System.Drawing.Size(204, 21);
@@ -1815,7 +1815,7 @@ namespace PostbuchModul
             // lbEmail
             // 
             this.lbEmail.AutoSize = true;
-            this.lbEmail.Location = new System.Drawing.Point(12, 280);
+            this.lbEmail.Location = new System.Drawing.Point(12, 236);
             this.lbEmail.Name = "lbEmail";
             this.lbEmail.Size = new System.Drawing.Size(39, 15);
             this.lbEmail.TabIndex = 24;
@@ -1855,7 +1855,7 @@ namespace PostbuchModul
             // 
             this.ucAnschrift.Location = new System.Drawing.Point(11, 140);
             this.ucAnschrift.Name = "ucAnschrift";
-            this.ucAnschrift.Size = new System.Drawing.Size(445, 130);
+            this.ucAnschrift.Size = new System.Drawing.Size(445, 88);
             this.ucAnschrift.TabIndex = 21;
             // 
             // tbAnsprechpartner

@@ -94,20 +94,33 @@ namespace WindowsControlLibrary.AnschriftControls
 			Anordnen();
 		}
 
+		/// <summary>
+		/// Five rows where the control is high enough for them; the masks mostly give it the height of four rows
+		/// (about 88 px), then Land and Bundesland share the last row.
+		/// </summary>
 		private void Anordnen()
 		{
+			bool fünfZeilen = Height >= 5 * 22;
+			int zeile = fünfZeilen ? Math.Min(26, Height / 5) : 22;
 			int breite = Math.Max(60, Width - margin);
 			Label[] labels = { laStraße, laPostfach, laPLZOrt, laLand, laBundesland };
 			for (int i = 0; i < labels.Length; i++) {
-				labels[i].Location = new Point(0, 3 + i * 26);
+				labels[i].Location = new Point(0, 3 + i * zeile);
 				labels[i].Size = new Size(margin - 4, 20);
 			}
 			tbStraße.SetBounds(margin, 0, breite, 20);
-			tbPostfach.SetBounds(margin, 26, breite, 20);
-			tbPLZ.SetBounds(margin, 52, 60, 20);
-			tbOrt.SetBounds(margin + 64, 52, Math.Max(20, breite - 64), 20);
-			cobLand.SetBounds(margin, 78, breite, 21);
-			cobBundesland.SetBounds(margin, 104, breite, 21);
+			tbPostfach.SetBounds(margin, zeile, breite, 20);
+			tbPLZ.SetBounds(margin, 2 * zeile, 60, 20);
+			tbOrt.SetBounds(margin + 64, 2 * zeile, Math.Max(20, breite - 64), 20);
+			if (fünfZeilen) {
+				cobLand.SetBounds(margin, 3 * zeile, breite, 21);
+				cobBundesland.SetBounds(margin, 4 * zeile, breite, 21);
+				return;
+			}
+			int hälfte = (breite - 4) / 2;
+			cobLand.SetBounds(margin, 3 * zeile, hälfte, 21);
+			laBundesland.Location = new Point(margin + hälfte + 4, 3 + 3 * zeile);
+			cobBundesland.SetBounds(margin + hälfte + margin, 3 * zeile, Math.Max(20, hälfte - margin + 4), 21);
 		}
 
 		protected override void OnSizeChanged(EventArgs e)
