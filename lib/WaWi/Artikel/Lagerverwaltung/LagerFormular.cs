@@ -204,17 +204,22 @@ namespace WaWi.Artikel.Lagerverwaltung
 		/// <summary>Legt ein Lager (als Kopie der Einstellungen des Standardlagers), einen Bereich im gewählten Lager oder einen Platz im gewählten Bereich an.</summary>
 		public void Neu(Type Art)
 		{
+			Lager lager = null;
 			if (Art == typeof(Lager))
 			{
-				Lager lager = new Lager();
+				lager = new Lager();
+				// QueryEditmode lädt die Zeile neu ("Kopie von …"): der Name, den Lager() setzt, kommt danach wieder
+				string name = lager.Bezeichnung;
 				if (lager.QueryEditmode())
-					try { lager.Save(); } finally { lager.LeaveEditmode(); }
+					try { lager.Bezeichnung = name; lager.Save(); } finally { lager.LeaveEditmode(); }
 			}
 			else if (Art == typeof(LagerBereich) && GewähltesLager != null)
 				LagerBereich.LadeOderErstelleLagerbereich(User.Current, GewähltesLager, Sprachtools.Translate("Neuer Lagerbereich"));
 			else if (Art == typeof(LagerPlatz) && tvLager.SelectedNode != null && tvLager.SelectedNode.Tag is LagerBereich)
 				new LagerPlatz((LagerBereich)tvLager.SelectedNode.Tag, false).Save();
 			LagerLaden();
+			if (lager != null)
+				Wählen(tvLager.Nodes, lager);
 		}
 
 		/// <summary>Löscht den gewählten Platz, Bereich (mit seinen Plätzen) oder das Lager nach Rückfrage.</summary>
