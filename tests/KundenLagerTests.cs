@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using WaWi.Artikel.Lagerverwaltung;
@@ -29,6 +30,46 @@ namespace Tests
 					return (T)f.GetValue(form);
 			}
 			throw new MissingFieldException(name);
+		}
+
+		/// <summary>The caption of a field: the label that stands first in the field's row of the tab.</summary>
+		private static string Beschriftung(Control Feld)
+		{
+			for (Control c = Feld; c.Parent != null && !(c.Parent is TabPage); c = c.Parent)
+				if (c.Parent.Controls.Count > 1 && c.Parent.Controls[0] is Label la && la != Feld)
+					return la.Text;
+			return null;
+		}
+
+		// R5 Verkauf > Kunden, tab Geschäftspartner: the status, the second company line, phone, fax and mobile with their
+		// call buttons have captions, the check box and the picture their texts; the contact's check boxes stand with their
+		// texts on the contact tab, and the currency labels beside amounts.
+		[Fact]
+		public void CustomerTabFieldsHaveCaptions()
+		{
+			using (Form form = new WaWi.Geschäftspartner.KundenFormular())
+			{
+				form.Show();
+				Application.DoEvents();
+				TabPage kunde = Feld<TabPage>(form, "tabPageKunde"), ansprech = Feld<TabPage>(form, "tabPageAnsprech");
+				foreach (var (feld, text) in new[] { ("cobStatus", "Status"), ("tbKuFirm2", "Firma 2"), ("tbTelefon", "Telefon"), ("buFestnetz", "Telefon"),
+					("tbFax", "Fax"), ("tbMobil", "Mobil"), ("buMobil", "Mobil") })
+				{
+					Control c = Feld<Control>(form, feld);
+					Assert.True(kunde.Contains(c), feld);
+					Assert.Equal(text, Beschriftung(c));
+				}
+				Assert.Equal("Archiv", Feld<Control>(form, "cbArchiv").Text);
+				Assert.Equal("Bild", Feld<WindowsControlLibrary.SpecialControls.PictureHolder>(form, "KUPassbild").Title);
+				foreach (string feld in new[] { "cbArchiviert", "cbEigeneAnschrift", "cbPost" })
+					Assert.True(ansprech.Contains(Feld<Control>(form, feld)) && Feld<Control>(form, feld).Text.Length > 0, feld);
+				Assert.False(kunde.Contains(Feld<Control>(form, "cbKuNeu")));
+				foreach (string feld in new[] { "laWährung1", "laWährung2", "laWährung3", "laWährung4" })
+				{
+					Control la = Feld<Control>(form, feld);
+					Assert.True(la.Parent.Controls.IndexOf(la) > 0 && !(la.Parent.Controls[0] is Label), feld);
+				}
+			}
 		}
 
 		// R7 Lager > Lager > Neues Lager: the new store keeps the name Lager() gives it ("Lager #" and its number) and is

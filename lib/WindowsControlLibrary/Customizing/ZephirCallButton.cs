@@ -18,7 +18,8 @@ namespace WindowsControlLibrary.Customizing
 
 		public ZephirCallButton()
 		{
-			Text = "";
+			// eigener Wert: das Bild des Knopfs fehlt
+			Text = SpecialControls.Texte.T("Anrufen");
 		}
 
 		/// <summary>
