@@ -8,7 +8,7 @@ using FiBuModul.Base;
 
 namespace FiBuModul.Sachkonto
 {
-	public class SachKontoPicker : WindowsControlLibrary.Base.BasePicker
+	public class SachKontoPicker : WindowsControlLibrary.Base.BasePicker, WindowsControlLibrary.BaseControls.IEmptyableControl
 	{
 		private IKontoInterface konto = null;
 		private bool isProtected = false;
@@ -175,6 +175,14 @@ namespace FiBuModul.Sachkonto
 			{
 				this.textBoxVisible = value;
 			}
+		}
+
+		/// <summary>
+		/// An emptied mask (LeereMaskeLaden) has no account chosen.
+		/// </summary>
+		public void Empty()
+		{
+			this.Konto = null;
 		}
 
 		protected override void PickerValidating()

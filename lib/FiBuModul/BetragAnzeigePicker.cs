@@ -13,7 +13,7 @@ namespace FiBuModul
 	/// Vorzeichen, zwei Nachkommastellen, dahinter "S" für einen positiven Betrag (Soll) und "H" für einen
 	/// negativen (Haben). Das Feld ist nur zur Anzeige da; der Benutzer kann es nicht ändern.
 	/// </summary>
-	public class BetragAnzeigePicker : ZephirUserControl
+	public class BetragAnzeigePicker : ZephirUserControl, IEmptyableControl
 	{
 		private decimal betrag = 0m;
 		private ZephirTextBox tbBetrag;
@@ -70,6 +70,14 @@ namespace FiBuModul
 				base.Protected = value;
 				this.tbBetrag.ReadOnly = true;
 			}
+		}
+
+		/// <summary>
+		/// An emptied mask (LeereMaskeLaden) shows no amount of the record before: 0.
+		/// </summary>
+		public void Empty()
+		{
+			this.Betrag = 0m;
 		}
 
 		private void Anzeigen()

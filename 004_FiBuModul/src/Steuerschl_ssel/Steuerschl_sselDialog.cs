@@ -622,14 +622,16 @@ namespace FiBuModul.Steuerschlüssel {
         protected override void Verwerfen() {
             if (!tsVerwerfen.Enabled || aktSteuerschlüssel == null)
                 return;
-            // Reject restores the stored values. A key that was never saved is also removed from
-            // the list.
+            // Reject restores the stored values, which the mask shows again. A key that was never
+            // saved is removed from the list instead.
             aktSteuerschlüssel.Reject();
             if (aktSteuerschlüssel.IsNew) {
                 // the edit is left first: the row the list selects next is loaded without asking to save
                 BearbeitenVerlassen(true);
                 ucSuchPanel.SteuerschlüsselListView.DeleteItem(aktSteuerschlüssel.ID);
             }
+            else
+                MaskenLaden();
         }
 
         /// <summary>

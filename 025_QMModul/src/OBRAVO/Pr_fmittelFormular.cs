@@ -237,6 +237,11 @@ namespace QMModul.OBRAVO
 
         protected override void Neu()
         {
+            // No value of the record shown before stays in the mask (or is saved into the new one).
+            LeereMaskeLaden(tcPrüfmittel);
+            ucArtikel.Artikel = null;
+            ucRessource.Ressource = null;
+            ucPrüfplan.Prüfplan = null;
             editiermodus = true;
             // A new record is only kept in memory until Speichern. Its KurzText is bound to the
             // editor at once so that text typed before the first save is kept.

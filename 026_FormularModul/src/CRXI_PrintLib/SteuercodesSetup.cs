@@ -345,6 +345,7 @@ namespace CRXI_PrintLib
 			}
 			else
 				cc.Reject();
+			Maske_Laden(cc);
 			return;	
 		}
 

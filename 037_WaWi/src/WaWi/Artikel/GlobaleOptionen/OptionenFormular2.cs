@@ -287,6 +287,11 @@ namespace WaWi.Artikel.GlobaleOptionen
 					LeereMaskeLaden(this);
 					UpdateButtons();
 				}
+				else
+				{
+					Editiermodus(false);
+					MaskenLaden();
+				}
 			}
 		}
 
