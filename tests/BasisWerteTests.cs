@@ -42,5 +42,32 @@ namespace Tests
 				}
 			}
 		}
+
+		// Rechnungswesen > Standardbuchung: the document date field holds the time of day its value came with (Neu fills
+		// it from the server clock; a day typed or picked keeps that time); the booking stores the day, so a booking at
+		// 15:00 on the last day of March is not outside a query up to 31 March.
+		[Fact]
+		public void BookingDateIsStoredAsItsDay()
+		{
+			using (BuchungTests.Buchhaltung b = new BuchungTests.Buchhaltung())
+			{
+				ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
+				using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(b.User, 0, null))
+				{
+					form.Show();
+					BuchungTests.Aufrufen(form, "Neu");
+					BuchungTests.Feld<FiBuModul.KontoPicker>(form, "ucKontoSoll").Konto = SachKonto.SachKontoLaden(4900);
+					BuchungTests.Feld<FiBuModul.KontoPicker>(form, "ucKontoHaben").Konto = SachKonto.SachKontoLaden(1200);
+					BuchungTests.Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag").Value = 80m;
+					BuchungTests.Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "tbBelegdatum").Value = new DateTime(2026, 3, 31, 15, 0, 0);
+					BuchungTests.Feld<Control>(form, "tbBelegNr1").Text = "RE-0331";
+					BuchungTests.Feld<Control>(form, "cobBuchText").Text = "Porto";
+					BuchungTests.Feld<ReWeModul.Sitzung.SitzungPicker>(form, "ucSitzung1").Sitzung = sitzung;
+					Assert.True((bool)BuchungTests.Aufrufen(form, "FeldCheck"));
+					Assert.True((bool)BuchungTests.Aufrufen(form, "Verbuchen"));
+				}
+				Assert.Equal(new DateTime(2026, 3, 31), Convert.ToDateTime(b.M.Db.Conn.getScalar("SELECT dateBelegDatum FROM buchung WHERE aBelegnr1='RE-0331'")));
+			}
+		}
 	}
 }

@@ -64,7 +64,7 @@ namespace WindowsControlLibrary.BaseControls
 		/// </summary>
 		public new DateTime Value
 		{
-			get { return this.leer ? DateTime.MinValue : base.Value; }
+			get { return this.leer ? DateTime.MinValue : this.uhrzeitMöglich ? base.Value : base.Value.Date; }
 			set
 			{
 				if (value == DateTime.MinValue)
