@@ -69,5 +69,20 @@ namespace Tests
 				Assert.Equal(new DateTime(2026, 3, 31), Convert.ToDateTime(b.M.Db.Conn.getScalar("SELECT dateBelegDatum FROM buchung WHERE aBelegnr1='RE-0331'")));
 			}
 		}
+
+		// Verkauf > Rechnungsausgangsbuch (Einkauf > Rechnungseingangsbuch, the same form): the Belegnummer box is not
+		// covered by its caption, so the number it is given shows from its left edge.
+		[Fact]
+		public void InvoiceBookNumberIsNotCoveredByItsCaption()
+		{
+			using (MenueFixture m = new MenueFixture())
+			using (Form buch = new WaWiVerbuchen.RechnungsbuchFormular(m.User, WaWi.Rechnungsbücher.VerbuchungsTyp.REAusgang))
+			{
+				buch.Show();
+				TextBox nummer = BuchungTests.Feld<TextBox>(buch, "tbBelegNr");
+				Point links = new Point(nummer.Left + 2, nummer.Top + nummer.Height / 2);
+				Assert.Same(nummer, nummer.Parent.GetChildAtPoint(links));
+			}
+		}
 	}
 }

@@ -1650,7 +1650,7 @@ namespace WaWiVerbuchen
 			// 
 			this.label2.Location = new System.Drawing.Point(272, 56);
 			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(120, 21);
+			this.label2.Size = new System.Drawing.Size(112, 21);
 			this.label2.TabIndex = 3;
 			this.label2.Text = "Belegnummer";
 			this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
