@@ -161,6 +161,14 @@ namespace WindowsControlLibrary
 			this.buErweitern.Visible = Suche && this.tcBasis != null && !this.HatEigeneSchaltfläche(this, "buErweitern", this.buErweitern);
 			if (Suche)
 			{
+				// the row stands in the strip at the mask's foot, below search panel and tabs (Mono takes the anchors anew
+				// when the mask sets its size in ResumeLayout(false), so anchored to the base's first size it stayed mid-list)
+				foreach (ZephirButton b in new[] { this.buOK, this.buAbbrechen, this.buErweitern })
+				{
+					b.Top = 8;
+					this.buttonpanel.Controls.Add(b);
+				}
+				this.buttonpanel.SendToBack();
 				this.buOK.BringToFront();
 				this.buAbbrechen.BringToFront();
 				this.buErweitern.BringToFront();

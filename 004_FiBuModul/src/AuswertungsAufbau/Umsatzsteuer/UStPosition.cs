@@ -127,10 +127,10 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
         }
 
         /// <summary>
-        /// Throws NullReferenceException when neither QueryEditmode nor the creating constructor
-        /// has set up rowLocker yet.
+        /// False while neither QueryEditmode nor the creating constructor has set up rowLocker
+        /// (a position loaded for display, e.g. the one the list selects after saving).
         /// </summary>
-        public bool Editiermodus => rowLocker.Editiermodus;
+        public bool Editiermodus => rowLocker != null && rowLocker.Editiermodus;
 
         public bool IsNew
         {

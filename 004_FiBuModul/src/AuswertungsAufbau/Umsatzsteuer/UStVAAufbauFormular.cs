@@ -234,7 +234,8 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
                     }
                 }
 
-                MaskenLaden();
+                // only the account list changed: the fields keep what was typed and not yet saved
+                UpdateKontenListView();
 
                 newItem = lvKonten.FindByTag(id);
                 if (newItem != null)
@@ -300,7 +301,8 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
                     }
                 }
 
-                MaskenLaden();
+                // only the account list changed: the fields keep what was typed and not yet saved
+                UpdateKontenListView();
             }
             catch (Exception Ex)
             {
