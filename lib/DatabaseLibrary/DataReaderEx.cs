@@ -126,6 +126,9 @@ namespace DatabaseLibrary
 		public override string GetString(int I)
 		{
 			object o = this.GetValue(I);
+			// a number as the user writes it (2,5 rather than 2.500000), as the original connector gave it
+			if (o is decimal d)
+				return d.ToString(CultureInfo.CurrentCulture);
 			return o is DBNull || o == null ? null : DbTools.DBValueToString(o);
 		}
 
@@ -357,6 +360,9 @@ namespace DatabaseLibrary
 					try
 					{
 						row[i] = Reader.GetValue(i);
+						// a DECIMAL(18,6) comes with its six places (19.000000); kept as the value itself (19)
+						if (row[i] is decimal d)
+							row[i] = d / 1.0000000000000000000000000000m;
 					}
 					catch (InvalidCastException)
 					{

@@ -109,6 +109,7 @@ namespace WindowsControlLibrary.SpecialControls
 		private bool bearbeitenErlauben = true;
 		private bool id0Zulässig;
 		private long gewünschteID;
+		private static readonly System.Text.RegularExpressions.Regex serverDatum = new System.Text.RegularExpressions.Regex(@"\b(\d{4}-\d{2}-\d{2})(?: 00:00:00)?\b");
 
 		#region Inhalt
 
@@ -228,9 +229,10 @@ namespace WindowsControlLibrary.SpecialControls
 			{
 				while (dr.Read())
 				{
-					// eine Zahl (Steuersatz) steht da, wie der Benutzer sie tippt: 19 statt 19.000000
-					object wert = dr.GetValue(textSpalte);
-					einträge.Add(new Eintrag(dr.GetInt32(idSpalte), wert is decimal ? ((decimal)wert).ToString("0.######") : dr.GetString(textSpalte)));
+					// ein Datum, das der Server in den Text setzt (CONCAT(dateBeginn,' - ',dateEnde) der Geschäftsjahre), steht da,
+					// wie das Programm es sonst zeigt: 01.01.2026 statt 2026-01-01 00:00:00
+					einträge.Add(new Eintrag(dr.GetInt32(idSpalte), serverDatum.Replace(dr.GetString(textSpalte) ?? "", m =>
+						DateTime.TryParseExact(m.Groups[1].Value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime tag) ? tag.ToShortDateString() : m.Value)));
 				}
 			}
 			BeginUpdate();
