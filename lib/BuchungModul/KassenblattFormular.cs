@@ -220,6 +220,8 @@ namespace BuchungModul
 			tbBuchungstext.Text = string.Empty;
 			tbBelegNr.Text = string.Empty;
 			lvBelege.SelectedItems.Clear();
+			// the list of sheets shows the new sums
+			KassenblätterLaden();
 			MaskenLaden();
 		}
 
@@ -325,6 +327,9 @@ namespace BuchungModul
 			buBelegErfassen.Text = Sprachtools.Translate("Beleg erfassen");
 			buVerbuchen.Text = Sprachtools.Translate("Verbuchen");
 			buBelegLöschen.Text = Sprachtools.Translate("Beleg löschen");
+			// in the flow rows each button is as wide as its caption (the default width cut "Neues Kassenblatt" to "Neues")
+			foreach (ZephirButton bu in new[] { buNeu, buSpeichern, buBelegErfassen, buVerbuchen, buBelegLöschen })
+				bu.AutoSize = true;
 			laBestand.AutoSize = true;
 			gbEingabe.Text = Sprachtools.Translate("Kassenbeleg");
 
