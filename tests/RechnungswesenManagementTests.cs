@@ -67,5 +67,25 @@ namespace Tests
 				"FROM ustpositionen u JOIN ustvakontozuordnung z ON z.UStID=u.UStID JOIN sachkonto s ON s.SachKontoID=z.SkID WHERE u.Kennzahl=81")));
 			Assert.Equal(2, Convert.ToInt32(m.Db.getScalar("SELECT COUNT(*) FROM ustpositionen")));
 		}
+
+		// Q3 Job: Management > Projekte: a project number that is no number is refused with the program's message, the new
+		// project stays in edit, and the corrected number saves.
+		[Fact]
+		public void ProjectNumberThatIsNoNumberIsRefusedAndTheCorrectedOneSaves()
+		{
+			using (FiBuMandant f = new FiBuMandant())
+			using (var form = new ProjektModul.ProjektFormular())
+			{
+				form.Show();
+				B.Feld<Button>(form, "btNeu").PerformClick();
+				B.Feld<TextBox>(form, "tbNummer").Text = "P-1";
+				B.Feld<TextBox>(form, "tbBezeichnung").Text = "Messestand";
+				B.Feld<Button>(form, "btSpeichern").PerformClick();
+				Assert.Equal(0, Convert.ToInt32(f.Db.Conn.getScalar("SELECT COUNT(*) FROM projekte")));
+				B.Feld<TextBox>(form, "tbNummer").Text = "101";
+				B.Feld<Button>(form, "btSpeichern").PerformClick();
+				Assert.Equal("Messestand", Convert.ToString(f.Db.Conn.getScalar("SELECT aBezeichnung FROM projekte WHERE Nummer=101")));
+			}
+		}
 	}
 }

@@ -192,12 +192,15 @@ namespace ProjektModul
 		}
 
 		/// <summary>
-		/// Nummer und Bezeichnung müssen gesetzt sein, die Nummer darf kein anderes Projekt haben.
+		/// Nummer und Bezeichnung müssen gesetzt sein, die Nummer ist eine ganze Zahl (projekte.Nummer) und darf kein
+		/// anderes Projekt haben.
 		/// </summary>
 		protected override void ValidateBeforeSave()
 		{
 			if (nummer.Trim() == "")
 				throw new ApplicationException(Sprachtools.Translate("Bitte geben Sie eine Projektnummer ein."));
+			if (!int.TryParse(nummer.Trim(), out _))
+				throw new ApplicationException(Sprachtools.Translate("Die Projektnummer muss eine ganze Zahl sein."));
 			if (bezeichnung.Trim() == "")
 				throw new ApplicationException(Sprachtools.Translate("Bitte geben Sie eine Bezeichnung ein."));
 			string andere = Db.gettext("SELECT ProjektID FROM projekte WHERE Nummer=? AND ProjektID<>?",

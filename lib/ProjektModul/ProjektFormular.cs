@@ -288,7 +288,8 @@ namespace ProjektModul
 				return;
 			try
 			{
-				if (!aktProjekt.IsNew && !aktProjekt.QueryEditmode())
+				// auch ein neues, dessen Speichern abgelehnt wurde (finally gibt die Bearbeitung frei), wird wieder bearbeitet
+				if (!aktProjekt.QueryEditmode())
 					return;
 				try
 				{
