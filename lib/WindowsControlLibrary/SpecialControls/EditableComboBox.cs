@@ -229,6 +229,9 @@ namespace WindowsControlLibrary.SpecialControls
 			{
 				while (dr.Read())
 				{
+					// eine ID ist ein Eintrag: Zeilen, die sie wiederholen (die Hauptposition jeder ihrer USt-Positionen), stehen einmal da
+					if (einträge.Exists(e => e.ID == dr.GetInt32(idSpalte)))
+						continue;
 					// ein Datum, das der Server in den Text setzt (CONCAT(dateBeginn,' - ',dateEnde) der Geschäftsjahre), steht da,
 					// wie das Programm es sonst zeigt: 01.01.2026 statt 2026-01-01 00:00:00
 					einträge.Add(new Eintrag(dr.GetInt32(idSpalte), serverDatum.Replace(dr.GetString(textSpalte) ?? "", m =>
