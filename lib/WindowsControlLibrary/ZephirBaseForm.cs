@@ -789,7 +789,8 @@ namespace WindowsControlLibrary
 
 		protected bool SpeichernAusführen()
 		{
-			if (!this.editiermodus)
+			// outside the edit mode only a record the mask marked changed (the import dialog edits a new profile so)
+			if (!this.editiermodus && (this.Datensatz == null || !this.Datensatz.Modified))
 				return true;
 			if (!this.ValidateChildren())
 				return false;
@@ -805,7 +806,7 @@ namespace WindowsControlLibrary
 
 		protected void VerwerfenAusführen()
 		{
-			if (!this.editiermodus)
+			if (!this.editiermodus && (this.Datensatz == null || !this.Datensatz.Modified))
 				return;
 			this.Verwerfen();
 			if (this.editiermodus && !this.IgnoreVerwerfenLeaveEditmode)

@@ -8,11 +8,14 @@ namespace WindowsControlLibrary
 	/// inserted button without its bar (no Parent, an empty Rectangle: neither drawn nor clickable), where Add and the
 	/// indexer attach it: each button the bar holds unattached is set again through the indexer once the bar has its
 	/// window, and after each later change of its buttons (every change redraws the bar).
+	/// A click on the bar leaves the focus where it is, as on .NET (Mono's bar took it, and a list losing the focus
+	/// switched off the button before the click reached it: Import > ASCII, Bearbeiten of the chosen profile).
 	/// </summary>
 	public class ZephirToolBar : ToolBar
 	{
 		public ZephirToolBar()
 		{
+			this.SetStyle(ControlStyles.Selectable, false);
 		}
 
 		protected override void OnHandleCreated(EventArgs e)

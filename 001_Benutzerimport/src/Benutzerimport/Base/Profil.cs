@@ -285,7 +285,7 @@ namespace Benutzerimport.Base
 				this.name = rd.GetString(Schema.Tables.Profile.aName.ColumnName);
 				// Only the date part of the stored value is kept, so any time of day is dropped on
 				// load.
-				this.erstellt = rd.GetZephirDate(Schema.Tables.Profile.dateDatum.ColumnName).Date;
+				this.erstellt = rd.GetZephirDate(Schema.Tables.Profile.dateDatum.ColumnName)?.Date ?? System.DateTime.MinValue;
 				this.beschreibung = rd.GetString(Schema.Tables.Profile.aBeschreibung.ColumnName);
 				profilAusProfilDatei = rd.GetBoolean(Schema.Tables.Profile.bAusProfildatei.ColumnName);
 			} catch (System.Exception ex) {

@@ -291,7 +291,7 @@ namespace Benutzerimport.Dialoge
 					ListViewItem lvi = new ListViewItem(new string[lvProfile.Columns.Count]);
 					lvi.SubItems[chNr  .Index].Text = reader.GetString     ("ProfilID");
 					lvi.SubItems[chName.Index].Text = reader.GetString     ("aName"  );
-					lvi.SubItems[chDatum.Index].Text = reader.GetZephirDate("dateDatum") .Date.ToShortDateString();
+					lvi.SubItems[chDatum.Index].Text = reader.GetZephirDate("dateDatum")?.Date.ToShortDateString();
 					lvi.Tag      = reader.GetInt32("ProfilID");
 					items.Add(lvi);
 				}

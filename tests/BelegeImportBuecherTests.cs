@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WaWi.Belege.Base;
+using WindowsControlLibrary.Belege;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Issue 61 R1, R3, R4 on the first client as the README makes it: Datei > Import > ASCII, the due date of an invoice
+	/// in its form and in the invoice book, and the goods receipt note that Überführen makes between a goods receipt and
+	/// its invoice. The licence keeps the masks' Neu off: documents are made through the data classes, the masks' steps
+	/// are run as their buttons run them.
+	/// </summary>
+	public class BelegeImportBuecherTests : IClassFixture<MenueFixture>
+	{
+		private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+		private readonly MenueFixture mandant;
+
+		public BelegeImportBuecherTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private DB_Connection Db => mandant.User.Datenbankverbindung;
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(Name, Flags | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(Objekt);
+			}
+			throw new MissingFieldException(Objekt.GetType().Name, Name);
+		}
+
+		/// <summary>Clicks a button of the mask's tool bar with the mouse (left button down and up on its middle).</summary>
+		private static void Klicken(Form Maske, string Knopf)
+		{
+			ToolBar leiste = Feld<ToolBar>(Maske, "toolBar");
+			System.Drawing.Rectangle r = Feld<ToolBarButton>(Maske, Knopf).Rectangle;
+			IntPtr punkt = (IntPtr)(((r.Top + r.Height / 2) << 16) | (r.Left + r.Width / 2));
+			foreach (int nachricht in new[] { 0x0201, 0x0202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP
+				typeof(ToolBar).GetMethod("WndProc", Flags).Invoke(leiste, new object[] { Message.Create(leiste.Handle, nachricht, (IntPtr)(nachricht == 0x0201 ? 1 : 0), punkt) });
+			Application.DoEvents();
+		}
+
+		/// <summary>Runs Aktion while a timer answers each message box with Yes and notes its text.</summary>
+		private static List<string> MitAntworten(Action Aktion)
+		{
+			List<string> meldungen = new List<string>();
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						meldungen.Add(Meldungen.Text(box));
+						box.DialogResult = DialogResult.Yes;
+					}
+				};
+				timer.Start();
+				Aktion();
+			}
+			return meldungen;
+		}
+
+		// R1 Datei > Import > ASCII: Neu > Profil with name and description saves the profile with them and its date; a
+		// script saved under it carries the profile; Bearbeiten of the listed profile lets its name be typed; the dialog
+		// opens again, also over a profile row without a date, and loads that profile.
+		[Fact]
+		public void ImportProfileSavesWithItsScriptAndTheDialogOpensAgain()
+		{
+			string datei = Path.Combine(Path.GetTempPath(), "kostenstellen_" + Guid.NewGuid().ToString("N") + ".csv");
+			File.WriteAllText(datei, "Nr;Bezeichnung\n100;Verwaltung\n");
+			List<string> meldungen = MitAntworten(() =>
+			{
+				using (Benutzerimport.Dialoge.Importdialog dialog = new Benutzerimport.Dialoge.Importdialog(mandant.User, WindowsControlLibrary.Interfaces.ImportModus.Benutzeranden))
+				{
+					dialog.Show();
+					Application.DoEvents();
+					// Neu > Profil
+					dialog.GetType().GetMethod("menuItem1_Click", Flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
+					Feld<Control>(dialog, "tbName").Text = "Kunden CSV";
+					Feld<Control>(dialog, "rtBeschreibung").Text = "Kundenstamm aus Altsystem";
+					Klicken(dialog, "buSpeichern");
+					int profil = Convert.ToInt32(Db.getScalar("SELECT MAX(PROFILID) FROM profile"));
+					Assert.Equal("Kunden CSV|Kundenstamm aus Altsystem|" + DateTime.Today.ToString("yyyy-MM-dd"),
+						Db.gettext("SELECT CONCAT(ANAME, '|', aBeschreibung, '|', DATE(DATEDATUM)) FROM profile WHERE PROFILID=@p", new Parameter("p", profil)));
+
+					// Neu > Skript: a script of the type Kostenstellen over the file
+					dialog.GetType().GetMethod("menuItem2_Click", Flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
+					ComboBox art = Feld<ComboBox>(dialog, "cbArt");
+					art.SelectedItem = art.Items.OfType<Benutzerimport.Base.ImportTypWrapper>().First(w => w.ImportTyp == Benutzerimport.Base.ImportTyp.Kostenstellen);
+					Feld<Control>(dialog, "tbTransferpfad").Text = datei;
+					dialog.GetType().GetMethod("tbTransferpfad_Leave", Flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
+					Klicken(dialog, "buSpeichern");
+					Assert.Equal(profil, Convert.ToInt32(Db.getScalar("SELECT PROFILID FROM skripte WHERE ATRANSFERPFAD=@d", new Parameter("d", datei))));
+
+					// Bearbeiten of the listed profile unlocks its name
+					ListView profile = ((Benutzerimport.Dialoge.ImportSuchPanel)Feld<object>(dialog, "ucImportSuchPanel")).ProfilListView;
+					profile.Focus();
+					profile.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == profil).Selected = true;
+					Application.DoEvents();
+					Klicken(dialog, "buBearbeiten");
+					Assert.False(Feld<WindowsControlLibrary.BaseControls.ZephirTextBox>(dialog, "tbName").Protected);
+					Klicken(dialog, "buVerwerfen");
+				}
+
+				int ohneDatum = Db.InsertValues_ID("profile", new Parameter("ANAME", "Ohne Datum"), new Parameter("ABEARBEITER", "admin"));
+				using (Benutzerimport.Dialoge.Importdialog dialog = new Benutzerimport.Dialoge.Importdialog(mandant.User, WindowsControlLibrary.Interfaces.ImportModus.Benutzeranden))
+				{
+					dialog.Show();
+					Application.DoEvents();
+					ListView profile = ((Benutzerimport.Dialoge.ImportSuchPanel)Feld<object>(dialog, "ucImportSuchPanel")).ProfilListView;
+					Assert.Equal(new[] { "Kunden CSV", "Ohne Datum" }, profile.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).OrderBy(n => n));
+					profile.Focus();
+					profile.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == ohneDatum).Selected = true;
+					Application.DoEvents();
+					Assert.Equal("Ohne Datum", Feld<Control>(dialog, "tbName").Text);
+				}
+			});
+			File.Delete(datei);
+			// the only message: the script has no separator chosen ("save anyway?"), answered Yes
+			Assert.All(meldungen, m => Assert.Contains("Trennungszeichen", m));
+		}
+	}
+}
