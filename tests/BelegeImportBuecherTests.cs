@@ -132,4 +132,87 @@ namespace Tests
 			Assert.All(meldungen, m => Assert.Contains("Trennungszeichen", m));
 		}
 	}
+
+	/// <summary>
+	/// Issue 61 R2: the main window started as Program.Main starts it (login of the test account on the first client),
+	/// its menu entries opening the invoice books.
+	/// </summary>
+	public class BelegeImportBuecherStartTests : IClassFixture<StartpfadFixture>
+	{
+		private readonly StartpfadFixture mandant;
+
+		public BelegeImportBuecherStartTests(StartpfadFixture Mandant)
+		{
+			mandant = Mandant;
+		}
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(Objekt);
+			}
+			throw new MissingFieldException(Objekt.GetType().Name, Name);
+		}
+
+		private static void MitBedienung(Action<Form> Bedienen, Action Aktion)
+		{
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+						Bedienen(f);
+				};
+				timer.Start();
+				Aktion();
+			}
+		}
+
+		// R2 Verkauf > Rechnungsausgangsbuch, then Einkauf > Rechnungseingangsbuch: each opens its own book beside the
+		// other; choosing one again brings it to the front instead of opening it twice.
+		[Fact]
+		public void EachInvoiceBookOpensBesideTheOther()
+		{
+			mandant.Hauptfenster.Assembly.GetType("Fenvito.StartSeite").GetField("user", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			Form fenster = null;
+			MitBedienung(f =>
+			{
+				if (f.GetType().FullName == "Fenvito.StartSeite" && f.Visible)
+				{
+					Feld<ComboBox>(f, "cobMandant").SelectedItem = mandant.Name;
+					Feld<TextBox>(f, "tbUser").Text = Datenbank.Benutzer;
+					Feld<TextBox>(f, "tbPw").Text = Datenbank.Passwort;
+					Button ok = Feld<Button>(f, "buOK");
+					f.BeginInvoke((Action)(() => ok.PerformClick()));
+				}
+			}, () => fenster = (Form)Activator.CreateInstance(mandant.Hauptfenster, new object[] { null, false }));
+			try
+			{
+				fenster.Show();
+				foreach (string eintrag in new[] { "miRechnungsausgangsbuch", "miRechnungseingangsbuch", "miRechnungsausgangsbuch" })
+				{
+					Feld<MenuItem>(fenster, eintrag).PerformClick();
+					Application.DoEvents();
+				}
+				Assert.Equal(new[] { "Rechnungsausgänge", "Rechnungseingänge" },
+					fenster.MdiChildren.OfType<WaWiVerbuchen.RechnungsbuchFormular>().Select(b => b.Text).OrderBy(t => t));
+				Assert.Equal("Rechnungsausgänge", fenster.ActiveMdiChild.Text);
+			}
+			finally
+			{
+				MitBedienung(f =>
+				{
+					if (f.GetType().Name == "BeendenDlg")
+						f.DialogResult = DialogResult.OK;
+				}, () => Feld<MenuItem>(fenster, "miBeenden").PerformClick());
+				Application.Idle -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), fenster, "Application_Idle");
+				Application.ApplicationExit -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), fenster.GetType(), "Application_ThreadExit");
+				Application.ThreadException -= (System.Threading.ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(System.Threading.ThreadExceptionEventHandler), fenster.GetType(), "Application_ThreadException");
+				AppDomain.CurrentDomain.UnhandledException -= (UnhandledExceptionEventHandler)Delegate.CreateDelegate(typeof(UnhandledExceptionEventHandler), fenster.GetType(), "CurrentDomain_UnhandledException");
+			}
+		}
+	}
 }

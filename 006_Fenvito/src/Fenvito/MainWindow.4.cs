@@ -986,11 +986,11 @@ namespace Fenvito
     {
       try
       {
-        if (!MdiHelper.BeginAddChild(typeof(WaWiVerbuchen.RechnungsbuchFormular)))
+        if (!MdiHelper.BeginAddChild(typeof(WaWiVerbuchen.RechnungsbuchFormular), true, WaWi.Rechnungsbücher.VerbuchungsTyp.REEingang.Bezeichnung))
           return;
 
         // Incoming and outgoing invoice books share one form type and differ only in the booking
-        // type. BeginAddChild receives the same type for both.
+        // type, whose name is the window's title; BeginAddChild tells them apart by it.
         WaWiVerbuchen.RechnungsbuchFormular f = new WaWiVerbuchen.RechnungsbuchFormular(user,
                                                                                          WaWi.Rechnungsbücher.VerbuchungsTyp.
                                                                                            REEingang);
@@ -1008,7 +1008,7 @@ namespace Fenvito
     {
       try
       {
-        if (!MdiHelper.BeginAddChild(typeof(WaWiVerbuchen.RechnungsbuchFormular)))
+        if (!MdiHelper.BeginAddChild(typeof(WaWiVerbuchen.RechnungsbuchFormular), true, WaWi.Rechnungsbücher.VerbuchungsTyp.REAusgang.Bezeichnung))
           return;
 
         // The same form type as the incoming book is passed, with REAusgang selecting the outgoing
