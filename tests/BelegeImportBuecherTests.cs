@@ -72,6 +72,14 @@ namespace Tests
 			return meldungen;
 		}
 
+		private int Partner(int Typ, int Nummer, string Firma)
+		{
+			return Db.InsertValues_ID("kunden", new Parameter("eTyp", Typ), new Parameter("Nummer", Nummer), new Parameter("aFirm1", Firma), new Parameter("ZBedID", 1),
+				new Parameter("AnschriftID", Db.InsertValues_ID("anschrift", new Parameter("LandID", 1))),
+				new Parameter("BoniID", Db.InsertValues_ID("bonitaet", new Parameter("fpKreditLimit", 1000000m))),
+				new Parameter("Lieferzeit", -1), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1));
+		}
+
 		// R1 Datei > Import > ASCII: Neu > Profil with name and description saves the profile with them and its date; a
 		// script saved under it carries the profile; Bearbeiten of the listed profile lets its name be typed; the dialog
 		// opens again, also over a profile row without a date, and loads that profile.
@@ -130,6 +138,40 @@ namespace Tests
 			File.Delete(datei);
 			// the only message: the script has no separator chosen ("save anyway?"), answered Yes
 			Assert.All(meldungen, m => Assert.Contains("Trennungszeichen", m));
+		}
+
+		// R3 an invoice of 15 December with "30 Tage netto" shows its due date under "Fällig" (an offer its date under
+		// "Gültig bis"), and the invoice, its form and the sales invoice book give the same due date: 30 days later (14 January).
+		[Fact]
+		public void InvoiceShowsItsDueDateUnderFaelligAndTheBookAgrees()
+		{
+			DateTime datum = new DateTime(DateTime.Today.Year, 12, 15);
+			BelegBase rechnung = Belege.BelegErzeugen(BelegTyp.Rechnung);
+			rechnung.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(Partner(1, 10001, "Muster GmbH"));
+			rechnung.Bearbeiter = mandant.User;
+			rechnung.BelegDatum = datum;
+			rechnung.FälligkeitsDatumBerechnen();
+			rechnung.Save();
+			Assert.Equal(datum.AddDays(30), Convert.ToDateTime(Db.getScalar("SELECT dateFaellig FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
+
+			using (WaWi.Belege.Verkauf.VerkaufsBelegEditFormular form = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(rechnung))
+				Assert.Equal("Fällig", Feld<Control>(form, "lbFällig").Text);
+			BelegBase angebot = Belege.BelegErzeugen(BelegTyp.Angebot);
+			angebot.Geschäftspartner = rechnung.Geschäftspartner;
+			angebot.Bearbeiter = mandant.User;
+			angebot.Save();
+			using (WaWi.Belege.Verkauf.VerkaufsBelegEditFormular form = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(angebot))
+				Assert.Equal("Gültig bis", Feld<Control>(form, "lbFällig").Text);
+
+			using (WaWiVerbuchen.RechnungsbuchFormular buch = new WaWiVerbuchen.RechnungsbuchFormular(mandant.User, WaWi.Rechnungsbücher.VerbuchungsTyp.REAusgang))
+			{
+				buch.Show();
+				WaWiVerbuchen.RechnungsSuchPanel panel = Feld<WaWiVerbuchen.RechnungsSuchPanel>(buch, "ucSuchPanel");
+				panel.SucheBeginnen();
+				panel.RechnungsListView.FindByTag(rechnung.ID).Selected = true;
+				Application.DoEvents();
+				Assert.Equal(datum.AddDays(30), Feld<DateTimePicker>(buch, "dateFälligNetto").Value.Date);
+			}
 		}
 	}
 

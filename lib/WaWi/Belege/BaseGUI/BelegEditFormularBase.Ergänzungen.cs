@@ -217,7 +217,7 @@ namespace WaWi.Belege.BaseGUI
 
 		/// <summary>
 		/// Übernimmt das Belegdatum und zeigt die daraus berechneten Fälligkeiten (ältere Kopie); bei einer
-		/// Auftragsbestätigung ist die bestätigte Fälligkeit Belegdatum plus Skontotage in Arbeitstagen.
+		/// Auftragsbestätigung ist die bestätigte Fälligkeit Belegdatum plus Skontotage.
 		/// </summary>
 		private void FälligkeitsDatumAktualisieren()
 		{

@@ -685,21 +685,14 @@ namespace WaWi.Belege.BaseGUI
 		#endregion
 	}
 
-	/// <summary>Datumsrechnung in Arbeitstagen, wie sie die Maske für Skontofristen braucht.</summary>
+	/// <summary>Datumsrechnung der Fristen (Skonto, netto), wie sie Maske, Rechnungsbücher und Belegdruck brauchen.</summary>
 	internal static class ZephirDateArbeitstage
 	{
-		/// <summary>Zählt Tage nur an Werktagen (Montag bis Freitag) weiter; 0 lässt das Datum stehen.</summary>
+		/// <summary>Zählt die Tage der Frist als Kalendertage weiter, wie die Fälligkeit des Belegs
+		/// (Zahlungsbedingung.Fälligkeitsdatumausrechnen) und die offenen Posten; 0 lässt das Datum stehen.</summary>
 		public static ZephirDate AddDays_WorkWeek(this ZephirDate Datum, int Tage)
 		{
-			DateTime d = Datum.Date;
-			int schritt = Tage < 0 ? -1 : 1;
-			for (int i = 0; i < Math.Abs(Tage); )
-			{
-				d = d.AddDays(schritt);
-				if (d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday)
-					i++;
-			}
-			return new ZephirDate(d);
+			return new ZephirDate(Datum.Date.AddDays(Tage));
 		}
 	}
 }
