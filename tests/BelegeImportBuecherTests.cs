@@ -173,6 +173,58 @@ namespace Tests
 				Assert.Equal(datum.AddDays(30), Feld<DateTimePicker>(buch, "dateFälligNetto").Value.Date);
 			}
 		}
+
+		// R4 Einkauf > Einkaufsbelege: Überführen of a goods receipt (20 × 1,00 and 10 × 3,00) into an invoice, as the
+		// document form runs it, makes the goods receipt note between them with the total and tax of its lines.
+		[Fact]
+		public void GoodsReceiptNoteOfTransferCarriesTotalAndTaxOfItsLines()
+		{
+			BelegBase bestellung = Belege.BelegErzeugen(BelegTyp.Bestellung);
+			bestellung.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(Partner(2, 70001, "Holz Berger"));
+			bestellung.Bearbeiter = mandant.User;
+			bestellung.Save();
+			foreach (var (nummer, menge, preis) in new[] { ("WE-1", 20m, 1m), ("WE-2", 10m, 3m) })
+			{
+				int ekf = Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m));
+				int ba = Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", nummer), new Parameter("EKFaktorID", ekf), new Parameter("fpVKMenge", 1m));
+				BasisArtikelPosition pos = new BasisArtikelPosition(bestellung, PositionsTyp.Artikel);
+				pos.Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", ba), new Parameter("aArtikelNummer", nummer), new Parameter("aBez", nummer)));
+				pos.Menge = menge;
+				pos.EinzelPreis = preis;
+				bestellung.Positionen.Add(pos);
+				pos.Save();
+			}
+			bestellung.Save();
+			int wareneingang = new Belegüberführung().Komplettüberführung(null, bestellung, BelegTyp.Wareneingang, false, false, bestellung.Belegcontroller, null).ID;
+			bestellung.LeaveEditmode();
+
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				// the form opens the new invoice in a form of its own (modally outside a main window): closed again
+				timer.Tick += delegate
+				{
+					foreach (Form neu in Application.OpenForms.OfType<WaWi.Belege.Einkauf.EinkaufsBelegEditFormular>().Where(f => f.Modal).ToList())
+						neu.Close();
+				};
+				timer.Start();
+				using (WaWi.Belege.Einkauf.EinkaufsBelegEditFormular form = new WaWi.Belege.Einkauf.EinkaufsBelegEditFormular(BelegController.BelegLaden(wareneingang)))
+				{
+					form.Show();
+					Application.DoEvents();
+					typeof(WaWi.Belege.BaseGUI.BelegEditFormularBase).GetMethod("Überführung", Flags).Invoke(form, new object[] { BelegTyp.Eingangsrechnung });
+				}
+			}
+			Assert.Equal(1, Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM einkaufbeleg WHERE BelegTyp=@t", new Parameter("t", (int)BelegTyp.Eingangsrechnung))));
+			using (IDataReaderEx dr = Db.getResultReaderEx("SELECT b.fpGesamtwert, b.fpSteuerBetrag, (SELECT SUM(p.fpMenge*p.fpEinzelpreis) FROM einkaufartikelpositionen p WHERE p.BelegID=b.BelegID) AS Zeilen " +
+				"FROM einkaufbeleg b WHERE b.BelegTyp=@t", new Parameter("t", (int)BelegTyp.Wareneingangsschein)))
+			{
+				Assert.True(dr.Read());
+				Assert.Equal(50m, dr.GetDecimal("Zeilen"));
+				Assert.Equal(50m, dr.GetDecimal("fpGesamtwert"));
+				Assert.Equal(9.5m, dr.GetDecimal("fpSteuerBetrag"));
+				Assert.False(dr.Read());
+			}
+		}
 	}
 
 	/// <summary>

@@ -1257,7 +1257,7 @@ namespace WaWi.Belege.Base
                     // created here.
                     for (int i = 0; i < zwischenBelegTypen.Length - 1; i++)
                     {
-                        IBeleg zwischenBeleg = Belege.BelegErzeugen(zwischenBelegTypen[i]);
+                        IBeleg zwischenBeleg = belegController != null ? Belege.BelegErzeugen(zwischenBelegTypen[i], belegController) : Belege.BelegErzeugen(zwischenBelegTypen[i]);
 
                         überführungsBelege[i] = zwischenBeleg;
 
