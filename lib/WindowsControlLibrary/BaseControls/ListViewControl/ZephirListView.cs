@@ -69,6 +69,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		private bool spaltenGeladen = false;
 		private int letzteTopIndex = -1;
 		private bool anpassenLäuft = false;
+		private bool kontextmenüOffen = false;
 
 		public event EventHandler HeaderClicked;
 
@@ -1146,6 +1147,32 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			if (m.Msg == WM_VSCROLL || m.Msg == WM_MOUSEWHEEL)
 				this.PrüfeBildlauf();
 		}
+
+		protected override void OnContextMenuChanged(EventArgs e)
+		{
+			base.OnContextMenuChanged(e);
+			if (this.ContextMenu != null)
+			{
+				this.ContextMenu.Popup += (s, a) => this.kontextmenüOffen = true;
+				this.ContextMenu.Collapse += (s, a) => this.kontextmenüOffen = false;
+			}
+		}
+
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			// Escape while the right-click menu is open closes the menu alone, as on .NET: Mono's menu loop hands the key to
+			// the list, whose menu closes on it but passes it on to the mask (its Escape or Abbrechen closed the mask)
+			if (this.kontextmenüOffen && keyData == Keys.Escape)
+			{
+				MenüTaste.Invoke(this.ContextMenu, new object[] { msg, keyData });
+				return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
+		/// <summary>The key step of the menu (Menu.ProcessCmdKey, protected internal).</summary>
+		private static readonly System.Reflection.MethodInfo MenüTaste = typeof(Menu).GetMethod("ProcessCmdKey",
+			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(Message).MakeByRefType(), typeof(Keys) }, null);
 
 		protected override void OnKeyUp(KeyEventArgs e)
 		{

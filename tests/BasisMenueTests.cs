@@ -1,0 +1,57 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using WaWi.Artikel.Lagerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Issue 58 N: the right-click menu of the lists and the buttons of the document forms, in their base classes.</summary>
+	public class BasisMenueTests : IClassFixture<WaWiJobsFixture>
+	{
+		private readonly WaWiJobsFixture mandant;
+
+		public BasisMenueTests(WaWiJobsFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object ziel, string name)
+		{
+			for (Type t = ziel.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(ziel);
+			}
+			throw new MissingFieldException(ziel.GetType().Name, name);
+		}
+
+		// N1 Lager > Lager: Escape while the list's right-click menu is open closes the menu alone; the mask stays open
+		// (Mono's menu loop hands the key to the list, whose mask took it for its Abbrechen).
+		[Fact]
+		public void EscapeImKontextmenüLässtDieMaskeOffen()
+		{
+			using (LagerFormular form = new LagerFormular())
+			{
+				form.Show();
+				Application.DoEvents();
+				Control liste = form.LagerSuchpanel.LagerListView;
+				// while the menu is open, its loop passes a key to the focused list as Mono's loop does
+				liste.BeginInvoke((MethodInvoker)delegate
+				{
+					Message m = Message.Create(liste.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero); // WM_KEYDOWN
+					liste.PreProcessMessage(ref m);
+				});
+				// the right-click: WM_CONTEXTMENU shows the list's menu and returns when it closed
+				Message rechts = Message.Create(liste.Handle, 0x7B, liste.Handle, (IntPtr)(-1));
+				liste.GetType().GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(liste, new object[] { rechts });
+				Application.DoEvents();
+				Assert.False(form.IsDisposed);
+				Assert.True(form.Visible);
+			}
+		}
+
+	}
+}
