@@ -2,6 +2,8 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Belege.Base;
+using WindowsControlLibrary.Belege;
 using Xunit;
 
 namespace Tests
@@ -53,5 +55,21 @@ namespace Tests
 			}
 		}
 
+		// N2 Verkauf > Verkaufsbelege: the document form, whose UpdateButtons leaves the base's Neu alone, does not offer
+		// Neu without the licence (the lists' Neu is off too); the test account has every right of its role.
+		[Fact]
+		public void BelegformularBietetNeuNichtOhneLizenz()
+		{
+			BelegBase beleg = Belege.BelegErzeugen(BelegTyp.Angebot);
+			beleg.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(mandant.Kunde);
+			beleg.Bearbeiter = mandant.User;
+			beleg.Save();
+			using (WaWi.Belege.Verkauf.VerkaufsBelegEditFormular form = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(beleg))
+			{
+				form.Show();
+				Application.DoEvents();
+				Assert.False(Feld<ToolStripButton>(form, "tsNeu").Enabled);
+			}
+		}
 	}
 }

@@ -110,6 +110,12 @@ namespace WindowsControlLibrary
 			this.rolle = Rolle;
 			this.BasisAufbauen();
 			this.RollenRechteAnlegen();
+			// the base's buttons start with the rights of the role and licence, so that a mask whose UpdateButtons leaves
+			// one of them alone does not offer it without the right
+			this.SchaltflächeAktivieren("Neu", this.HatRecht(RoleAccess.New));
+			this.SchaltflächeAktivieren("Kopieren", this.HatRecht(RoleAccess.New));
+			this.SchaltflächeAktivieren("Bearbeiten", this.HatRecht(RoleAccess.Edit));
+			this.SchaltflächeAktivieren("Löschen", this.HatRecht(RoleAccess.Delete));
 		}
 
 		partial void RollenRechteAnlegen();
