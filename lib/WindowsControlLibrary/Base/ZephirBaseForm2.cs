@@ -92,6 +92,11 @@ namespace WindowsControlLibrary.Base
 			this.toolStripBase.ItemClicked += this.ToolStripBase_ItemClicked;
 			// an item the strip moved into its overflow menu is clicked there; the menu closes before the step runs
 			this.toolStripBase.OverflowButton.DropDown.ItemClicked += (s, e) => { this.toolStripBase.OverflowButton.HideDropDown(); this.OnToolstripItemClick(e); };
+			// Mono: an item that comes back from the overflow menu into the strip (a form that is not maximized) is laid out
+			// once more by the menu, its old parent, with the menu's last items, and kept the menu's place (Überführen drawn
+			// over Neu/Bearbeiten); the menu lays out once, after the strip has given it its items
+			this.toolStripBase.Layout += (s, e) => this.toolStripBase.OverflowButton.DropDown.SuspendLayout();
+			this.toolStripBase.LayoutCompleted += (s, e) => this.toolStripBase.OverflowButton.DropDown.ResumeLayout();
 			this.Controls.Add(this.toolStripBase);
 		}
 
