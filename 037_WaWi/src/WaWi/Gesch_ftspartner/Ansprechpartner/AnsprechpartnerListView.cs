@@ -174,8 +174,12 @@ namespace WaWi.Geschäftspartner.Ansprechpartner
         /// </summary>
         public void Init()
         {
-            miArchivieren = new MenuItem(Sprachtools.Translate("Archivieren"), new EventHandler(miArchivieren_Click));
-            ContextMenu.MenuItems.Add(miArchivieren);
+            // Init runs twice (constructor and search panel): the entry is added once
+            if (miArchivieren == null)
+            {
+                miArchivieren = new MenuItem(Sprachtools.Translate("Archivieren"), new EventHandler(miArchivieren_Click));
+                ContextMenu.MenuItems.Add(miArchivieren);
+            }
 
             ZephirColumnTypes[] cols = new ZephirColumnTypes[this.Columns.Count];
             cols[chAnrede.Index] = ZephirColumnTypes.Text;
