@@ -47,6 +47,13 @@ namespace Tests
 			return (T)form.Controls.Find(name, true)[0];
 		}
 
+		/// <summary>Neu behind the licence check: the mask's licence (Professional) would enable the button.</summary>
+		private static void NeuHinterDerLizenz(Form form)
+		{
+			((ToolBarButton)typeof(WindowsControlLibrary.ZephirBaseForm).GetField("buNeu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Enabled = true;
+			Aktion(form, "NeuAusführen");
+		}
+
 		private static object Aktion(Form form, string aktion)
 		{
 			return typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod(aktion, BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(form, null);
@@ -92,7 +99,7 @@ namespace Tests
 				liste.SelectedItems.Clear();
 				Assert.Equal("Euro", Feld<ZephirTextBox>(form, "tbBezeichnung").Text);
 
-				Aktion(form, "NeuAusführen");
+				NeuHinterDerLizenz(form);
 				Assert.True(Feld<ZephirDatePicker>(form, "dateKurs").IsEmpty);
 				Feld<ZephirTextBox>(form, "tbBezeichnung").Text = "US-Dollar";
 				Feld<ZephirTextBox>(form, "tbWKZ").Text = "USD";
@@ -112,7 +119,7 @@ namespace Tests
 			ListView liste = Feld<WindowsControlLibrary.WährungsSuchPanel>(form, "ucSuchPanel").WährungsListView;
 			liste.Items[0].Focused = true;
 			liste.Items[0].Selected = true;
-			Aktion(form, "NeuAusführen");
+			NeuHinterDerLizenz(form);
 			Feld<ZephirTextBox>(form, "tbBezeichnung").Text = "US-Dollar";
 			Feld<ZephirTextBox>(form, "tbWKZ").Text = "USD";
 			return Feld<ZephirDatePicker>(form, "dateKurs");
