@@ -337,9 +337,9 @@ namespace QMModul.OBRAVO
             zdpAngelegtAm.ZephirValue = aktPrüfmittel.AngelegtAm;
             zdpGeaendertAm.ZephirValue = aktPrüfmittel.GeändertAm;
 
-            // The short text is only rebound while the first language tab is selected. On any
-            // other tab the editor keeps its previous text.
-            if (tabSprachenKurztext.SelectedIndex == 0)
+            // The short text is only rebound while the first language tab (behind "+") or "+" is
+            // selected. On any other tab the editor keeps its previous text.
+            if (tabSprachenKurztext.SelectedIndex <= 1)
             {
                 tabSprachenKurztext.MehrsprachenText = aktPrüfmittel.KurzText;
             }

@@ -14,6 +14,30 @@ namespace WindowsControlLibrary.BaseControls
 		}
 
 		/// <summary>
+		/// Mono's picker marks none of its fields when it gets the focus by the keyboard (Tab) or from the program, so
+		/// typed digits and the Up/Down keys change nothing until a field is clicked; .NET marks the first field. The
+		/// Right key marks Mono's first field (a click marks the clicked one itself).
+		/// </summary>
+		protected override void OnGotFocus(EventArgs e)
+		{
+			base.OnGotFocus(e);
+			if (Type.GetType("Mono.Runtime") != null && MouseButtons == MouseButtons.None)
+				OnKeyDown(new KeyEventArgs(Keys.Right));
+		}
+
+		/// <summary>
+		/// A click gives the picker the focus. Under Mono it stays without it when a message box of the field left
+		/// (its Validated) came up during the click: the picker is already the form's active control, so the next
+		/// click does not focus it either, and the keys go nowhere.
+		/// </summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			if (!Focused && CanFocus)
+				Focus();
+			base.OnMouseDown(e);
+		}
+
+		/// <summary>
 		/// A text given to the field is read as a date or time of the current culture (e.g. a short time text),
 		/// whatever the field's format; an empty text sets the current time.
 		/// </summary>

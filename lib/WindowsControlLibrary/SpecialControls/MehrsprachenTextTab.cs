@@ -288,13 +288,19 @@ namespace WindowsControlLibrary.SpecialControls
 		/// <summary>
 		/// Bietet die Sprachen an, die noch keinen Text haben, und legt für die gewählte einen
 		/// Reiter an (sprachtextneuSyn/tabpageneuSyn zeigen ihn). Ohne Texte (neuer Datensatz)
-		/// beginnen die Reiter neu mit der Sprache des Mandanten.
+		/// beginnen die Reiter neu mit der Sprache des Mandanten; ein gebundener leerer Text bekommt
+		/// sie selbst, damit sie mit seinem Datensatz gespeichert wird.
 		/// </summary>
 		public void NeueSprache()
 		{
 			if (mehrsprachenText == null || mehrsprachenText.Texte.Count == 0)
 			{
-				MehrsprachenText = new MehrsprachenText(user, 0);
+				MehrsprachenText mandantensprache = new MehrsprachenText(user, 0);
+				if (mehrsprachenText != null)
+					foreach (SprachText st in mandantensprache.Texte)
+						new SprachText(mehrsprachenText, st);
+				MehrsprachenText = mehrsprachenText ?? mandantensprache;
+				SelectedIndex = Math.Min(1, TabPages.Count - 1);
 				return;
 			}
 			if (isProtected)
@@ -381,7 +387,7 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
-		/// Wechsel auf "+" legt eine neue Sprache an; sonst merkt er sich den Reiter.
+		/// Wechsel auf "+" (oder ein Klick auf das schon gewählte "+") legt eine neue Sprache an; sonst merkt er sich den Reiter.
 		/// </summary>
 		public void MehrsprachenTextTab_SelectedIndexChanged(object sender, EventArgs e)
 		{
@@ -409,6 +415,14 @@ namespace WindowsControlLibrary.SpecialControls
 				NeueSprache();
 			else if (TabPages.Count > 1)
 				SelectedIndex = lastTabPageIndex;
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			bool plusWarGewählt = SelectedTab == tabPageNeu;
+			base.OnMouseDown(e);
+			if (plusWarGewählt && SelectedTab == tabPageNeu && !isProtected && e.Button == MouseButtons.Left && GetTabRect(TabPages.IndexOf(tabPageNeu)).Contains(e.Location))
+				NeueSprache();
 		}
 
 		#endregion

@@ -183,7 +183,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 		#region Laden der bekannten Informationen
 		/// <summary>
 		/// The booking month is the month after the last closed month, or the month of the existing
-		/// entry's date. The text box shows the month after dtBuchungsmonat.
+		/// entry's date. The text box shows dtBuchungsmonat.
 		/// </summary>
 		private void MaskenLaden() 
 		{
@@ -199,7 +199,7 @@ namespace PersonalModul.Arbeitszeiterfassung
 			} else {
 				dtBuchungsmonat = new DateTime(anwesenheit.Datum.Date.Year, anwesenheit.Datum.Date.Month, 1);
 			}
-			tbBuchungsmonat.Text = Sprachtools.Translate("{0}/{1}", dtBuchungsmonat.AddMonths(1).Month, dtBuchungsmonat.AddMonths(1).Year);
+			tbBuchungsmonat.Text = Sprachtools.Translate("{0}/{1}", dtBuchungsmonat.Month, dtBuchungsmonat.Year);
 			dtFolgemonat = dtBuchungsmonat.AddMonths(1);
 
 			// Booked entries can only be edited by admins; others see the times in read-only dummy
