@@ -614,8 +614,16 @@ namespace PPS.Fertigungsaufträge
 			this.cbLohnschein.Text = "Lohnschein gedruckt";
 			this.cbDurchlauf.Text = "Durchlaufschein gedruckt";
 			this.cbPackanweisung.Text = "Packanweisung gedruckt";
-			this.rbAusBezProdmenge.Text = "Ausschuss bezogen auf Produktionsmenge";
-			this.rbAusBezGutmenge.Text = "Ausschuss bezogen auf Gutmenge";
+			// the two ways of the variable scrap, in a group of their own as the first commit lays them out (KalkulationStaffelDialog)
+			this.rbAusBezProdmenge.Text = "abzügl. von Produktionsmenge";
+			this.rbAusBezProdmenge.AutoSize = true;
+			this.rbAusBezProdmenge.Location = new System.Drawing.Point(184, 18);
+			this.rbAusBezGutmenge.Text = "zuzügl. zu Gutmenge";
+			this.rbAusBezGutmenge.AutoSize = true;
+			this.rbAusBezGutmenge.Location = new System.Drawing.Point(9, 18);
+			this.groupBox14.Controls.AddRange(new System.Windows.Forms.Control[] { this.rbAusBezGutmenge, this.rbAusBezProdmenge });
+			this.groupBox14.Size = new System.Drawing.Size(415, 47);
+			this.groupBox14.Text = "Berechnung variabler Ausschuss";
 			this.rbPlanung.Text = "Planung";
 			this.rbProduktion.Text = "Produktion";
 			this.buBDEKorrektur.Text = "BDE-Korrektur";
@@ -710,10 +718,13 @@ namespace PPS.Fertigungsaufträge
 			this.tpLagerStruktur2.Controls.Add(this.ucLagerStruktur2);
 			this.tcGanzUnten2.TabPages.AddRange(new System.Windows.Forms.TabPage[] { this.tpUnteraufträge3, this.tpStruktur2, this.tpmenge3, this.tpLager2, this.tpLagerStruktur2 });
 			this.tcGanzUnten2.Size = new System.Drawing.Size(900, 240);
+			// the date fields one row high, as in the first commit's order form (FertigungsauftragFormular: 21), not a control's 150
+			foreach (ZephirDateTimePicker datum in new[] { this.dtWunschstart, this.dtWunschFertig, this.dtAngelegt, this.dtEinsteuernBis, this.dtEingesteuert, this.dtFrühester, this.dtSpätester, this.dtFertiggestellt, this.zdtAngebotsfrist, this.zdtLieferfrist, this.zdtVersionVon })
+				datum.Height = 21;
 			System.Windows.Forms.FlowLayoutPanel flTabStammdaten = new System.Windows.Forms.FlowLayoutPanel();
 			flTabStammdaten.Dock = System.Windows.Forms.DockStyle.Fill;
 			flTabStammdaten.AutoScroll = true;
-			flTabStammdaten.Controls.AddRange(WindowsControlLibrary.Base.FeldZeilen.Bilden(this.laAuftragsnummer, this.tbAuftragsnummer, this.laStatus, this.tbStatus, this.tbArt, this.laTechnologie, this.ucTechnologie, this.tbBez, this.laBez2, this.tbBez2, this.laAddon, this.tbAddon, this.label1, this.ucBearbeiter, this.lWerkbereiche, this.ucWerkbereiche, this.laSollmenge, this.ucSollmenge, this.laZusatzmenge, this.ucZusatzmenge, this.label4, this.ucMehrmenge, this.zephirLabel2, this.ucLosgroesse, this.laFertigZu, this.ucEingelagert, this.rbAusBezProdmenge, this.rbAusBezGutmenge, this.rbPlanung, this.rbProduktion, this.label5, this.tbZeichnungsNummer, this.label5b, this.tbVersion, this.label5c, this.zdtVersionVon, this.cbMuster, this.cbArchiviert, this.laWunschStart, this.dtWunschstart, this.laWunschFertig, this.dtWunschFertig, this.laAngelegt, this.dtAngelegt, this.laEinsteuernBis, this.dtEinsteuernBis, this.laEingesteuert, this.dtEingesteuert, this.laFruehster, this.dtFrühester, this.laSpaetester, this.dtSpätester, this.laFertiggestellt, this.dtFertiggestellt, this.lbAngebotsLieferFrist, this.zdtAngebotsfrist, this.label2, this.zdtLieferfrist, this.laMeldung, this.laDLZ, this.laDLZpro, this.lbKurztext, this.tbKurztext, this.tabSprachenKurztext, this.tabSprachenLangtext, this.lvPositionen, this.tcGanzUnten2));
+			flTabStammdaten.Controls.AddRange(WindowsControlLibrary.Base.FeldZeilen.Bilden(this.laAuftragsnummer, this.tbAuftragsnummer, this.laStatus, this.tbStatus, new ZephirLabel { Text = "Art" }, this.tbArt, this.laTechnologie, this.ucTechnologie, new ZephirLabel { Text = "Bez. 1 (Tech.)" }, this.tbBez, this.laBez2, this.tbBez2, this.laAddon, this.tbAddon, this.label1, this.ucBearbeiter, this.lWerkbereiche, this.ucWerkbereiche, this.laSollmenge, this.ucSollmenge, this.laZusatzmenge, this.ucZusatzmenge, this.label4, this.ucMehrmenge, this.zephirLabel2, this.ucLosgroesse, this.laFertigZu, this.ucEingelagert, this.groupBox14, this.rbPlanung, this.rbProduktion, this.label5, this.tbZeichnungsNummer, this.label5b, this.tbVersion, this.label5c, this.zdtVersionVon, this.cbMuster, this.cbArchiviert, this.laWunschStart, this.dtWunschstart, this.laWunschFertig, this.dtWunschFertig, this.laAngelegt, this.dtAngelegt, this.laEinsteuernBis, this.dtEinsteuernBis, this.laEingesteuert, this.dtEingesteuert, this.laFruehster, this.dtFrühester, this.laSpaetester, this.dtSpätester, this.laFertiggestellt, this.dtFertiggestellt, this.lbAngebotsLieferFrist, this.zdtAngebotsfrist, this.label2, this.zdtLieferfrist, this.laMeldung, this.laDLZ, this.laDLZpro, this.lbKurztext, this.tabSprachenKurztext, new ZephirLabel { Text = "Langtext" }, this.tabSprachenLangtext, this.lvPositionen, this.tcGanzUnten2));
 			this.tabStammdaten.Text = "Stammdaten";
 			this.tabStammdaten.Controls.Add(flTabStammdaten);
 			System.Windows.Forms.FlowLayoutPanel flTabBDE = new System.Windows.Forms.FlowLayoutPanel();
