@@ -54,11 +54,12 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Bearbeiten is enabled when a record of the list is chosen and the user may edit at the role in use.
+		/// The role check after a mask's own buttons: Bearbeiten goes off when no record of the list is chosen or the user
+		/// may not edit at the role in use; it never turns on what the mask turned off (in edit mode).
 		/// </summary>
 		protected void ButtonsAnpassen(ListView Liste, ToolBarButton Bearbeiten)
 		{
-			Bearbeiten.Enabled = this.BearbeitenErlaubt(Liste);
+			Bearbeiten.Enabled = Bearbeiten.Enabled && this.BearbeitenErlaubt(Liste);
 		}
 
 		/// <summary>
@@ -66,7 +67,7 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected void ButtonsAnpassen(ListView Liste, ToolStripItem Bearbeiten)
 		{
-			Bearbeiten.Enabled = this.BearbeitenErlaubt(Liste);
+			Bearbeiten.Enabled = Bearbeiten.Enabled && this.BearbeitenErlaubt(Liste);
 		}
 
 		/// <summary>

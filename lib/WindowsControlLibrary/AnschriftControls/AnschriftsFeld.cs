@@ -13,7 +13,7 @@ namespace WindowsControlLibrary.AnschriftControls
 	/// Eingabefelder einer <see cref="Anschrift"/>: Straße, Postfach, PLZ, Ort, Land und Bundesland. Nach der
 	/// Eingabe einer PLZ werden Ort, Bundesland und Vorwahl aus der Tabelle ort vorgeschlagen (<see cref="PopUp"/>).
 	/// </summary>
-	public class AnschriftsFeld : UserControl
+	public class AnschriftsFeld : UserControl, IProtectableControl, IValidatableControl
 	{
 		/// <summary>Was zur eingegebenen PLZ in der Tabelle ort gefunden wurde.</summary>
 		public class AnschriftsPopUp

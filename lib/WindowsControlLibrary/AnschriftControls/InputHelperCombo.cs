@@ -8,7 +8,7 @@ namespace WindowsControlLibrary.AnschriftControls
 	/// Ein Eingabefeld mit Vorschlagsliste (z.B. für Vorwahlen): der Text ist frei, die Liste bietet die bekannten
 	/// Werte an und ergänzt die Eingabe.
 	/// </summary>
-	public class InputHelperCombo : ComboBox
+	public class InputHelperCombo : ComboBox, IProtectableControl
 	{
 		private bool geschützt;
 
