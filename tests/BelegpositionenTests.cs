@@ -102,12 +102,12 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// A sales order, its header row written here (address, payment terms, currency, store, the null tax key in
-		/// its three tax slots), loaded through the document controller and put in edit mode.
+		/// A sales order (or a document of the type given), its header row written here (address, payment terms, currency,
+		/// store, the null tax key in its three tax slots), loaded through the document controller and put in edit mode.
 		/// </summary>
-		private BelegBase NeuerAuftrag()
+		private BelegBase NeuerAuftrag(BelegTyp Typ = BelegTyp.Auftrag)
 		{
-			int id = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Auftrag), new Parameter("BelegNummer", 1), new Parameter("AnschriftID", 1), new Parameter("ZahlungsBedID", 1), new Parameter("WaehrungID", 1), new Parameter("DefaultLagerplatzID", 1),
+			int id = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)Typ), new Parameter("BelegNummer", 1), new Parameter("AnschriftID", 1), new Parameter("ZahlungsBedID", 1), new Parameter("WaehrungID", 1), new Parameter("DefaultLagerplatzID", 1),
 				new Parameter("StSchlID1", mandant.Steuerschlüssel), new Parameter("StSchlID2", mandant.Steuerschlüssel), new Parameter("StSchlID3", mandant.Steuerschlüssel));
 			BelegBase auftrag = BelegController.BelegLaden(id);
 			Assert.True(auftrag.QueryEditmode());
@@ -204,6 +204,26 @@ namespace Tests
 			Assert.Equal(30m, zeile.GesamtPreisNetto);
 			// 30 less 10 % document discount, less 3 x 6 purchase cost
 			Assert.Equal(9m, zeile.Rohertrag);
+		}
+
+		// T1: an offer whose line carries an article object (serial SN-1 in bestellungartikelobjekt) opens with its line and
+		// the object, and so does the delivery note whose line took the object over (einkaufartikelobjekt)
+		[Fact]
+		public void ZeileMitArtikelobjektLaedtIhrObjekt()
+		{
+			BelegBase angebot = NeuerAuftrag(BelegTyp.Angebot);
+			int position = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", angebot.ID), new Parameter("ePositionsTyp", (int)PositionsTyp.Artikel),
+				new Parameter("fpMenge", 1), new Parameter("BelegPosition", 1), new Parameter("EKFaktorID", mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1), new Parameter("fpFaktorEkZuVk", 1))));
+			int objekt = mandant.Db.InsertValues_ID("bestellungartikelobjekt", new Parameter("BestellungArtikelPositionenID", position), new Parameter("aSerial", "SN-1"), new Parameter("fpMenge", 1));
+			int lieferschein = NeuerAuftrag(BelegTyp.Lieferschein).ID;
+			int folge = mandant.Db.InsertValues_ID("einkaufartikelpositionen", new Parameter("BelegID", lieferschein), new Parameter("BestellungArtikelPositionenID", position), new Parameter("BelegPosition", 1), new Parameter("fpMenge", 1));
+			mandant.Db.InsertValues("einkaufartikelobjekt", new Parameter("BestellungArtikelObjektID", objekt), new Parameter("EinkaufArtikelPositionenID", folge), new Parameter("fpMenge", 1));
+
+			foreach (int beleg in new[] { angebot.ID, lieferschein })
+			{
+				IArtikelPosition zeile = BelegController.BelegLaden(beleg).ArtikelPositionen.Cast<IArtikelPosition>().Single();
+				Assert.Equal("SN-1", zeile.EinzelObjekte.Cast<WaWi.Belege.Serials.IPositionsEinzelObjekt>().Single().Serial);
+			}
 		}
 	}
 }

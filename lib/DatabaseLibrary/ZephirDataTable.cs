@@ -10,7 +10,8 @@ namespace DatabaseLibrary
 {
 	/// <summary>
 	/// An extra column of a ZephirDataTable that the query does not deliver and that is never written
-	/// back (e.g. "object" holding the program object of each row). Type names: "object" (default),
+	/// back; the first one holds the program object of each row (ObjektIndex), whatever its name and
+	/// type name ("object"; "Objekt" with "int"). Type names: "object" (default),
 	/// "string", "int", "Int32", "decimal", "bool", "Byte", "DateTime", ... or a full type name.
 	/// </summary>
 	public class ColumnDescriptor
@@ -148,7 +149,7 @@ namespace DatabaseLibrary
 				for (int i = 0; i < r.FieldCount; i++)
 					this.AddColumn(r.GetName(i), r.GetFieldType(i) ?? typeof(object));
 				foreach (ColumnDescriptor cd in this.extra)
-					this.AddColumn(cd.Name, cd.Type);
+					this.AddColumn(cd.Name, cd == this.extra[0] ? typeof(object) : cd.Type);
 				this.dataTable.BeginLoadData();
 				int n = r.FieldCount;
 				object[] values = new object[this.dataTable.Columns.Count];
@@ -252,16 +253,9 @@ namespace DatabaseLibrary
 		public int ColumnCount => this.dataTable.Columns.Count;
 
 		/// <summary>
-		/// Index of the extra column "object" (the program object of the row), or -1.
+		/// Index of the first extra column (the program object of the row), or -1.
 		/// </summary>
-		public int ObjektIndex
-		{
-			get
-			{
-				int i;
-				return this.ordinals.TryGetValue("object", out i) ? i : -1;
-			}
-		}
+		public int ObjektIndex => this.extra.Length == 0 ? -1 : this.dataTable.Columns.Count - this.extra.Length;
 
 		/// <summary>
 		/// Columns the query delivers that are not written back (from joined tables).
