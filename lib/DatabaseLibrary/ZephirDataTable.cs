@@ -10,8 +10,8 @@ namespace DatabaseLibrary
 {
 	/// <summary>
 	/// An extra column of a ZephirDataTable that the query does not deliver and that is never written
-	/// back; the first one holds the program object of each row (ObjektIndex), whatever its name and
-	/// type name ("object"; "Objekt" with "int"). Type names: "object" (default),
+	/// back; one named "object" or "Objekt" (any case, whatever its type name) holds the program object of
+	/// each row (ObjektIndex). Type names: "object" (default),
 	/// "string", "int", "Int32", "decimal", "bool", "Byte", "DateTime", ... or a full type name.
 	/// </summary>
 	public class ColumnDescriptor
@@ -149,7 +149,7 @@ namespace DatabaseLibrary
 				for (int i = 0; i < r.FieldCount; i++)
 					this.AddColumn(r.GetName(i), r.GetFieldType(i) ?? typeof(object));
 				foreach (ColumnDescriptor cd in this.extra)
-					this.AddColumn(cd.Name, cd == this.extra[0] ? typeof(object) : cd.Type);
+					this.AddColumn(cd.Name, IstObjektSpalte(cd.Name) ? typeof(object) : cd.Type);
 				this.dataTable.BeginLoadData();
 				int n = r.FieldCount;
 				object[] values = new object[this.dataTable.Columns.Count];
@@ -253,9 +253,20 @@ namespace DatabaseLibrary
 		public int ColumnCount => this.dataTable.Columns.Count;
 
 		/// <summary>
-		/// Index of the first extra column (the program object of the row), or -1.
+		/// Index of the extra column "object" or "Objekt" (the program object of the row), or -1.
 		/// </summary>
-		public int ObjektIndex => this.extra.Length == 0 ? -1 : this.dataTable.Columns.Count - this.extra.Length;
+		public int ObjektIndex
+		{
+			get
+			{
+				foreach (ColumnDescriptor cd in this.extra)
+					if (IstObjektSpalte(cd.Name))
+						return this.ordinals[cd.Name];
+				return -1;
+			}
+		}
+
+		private static bool IstObjektSpalte(string Name) => string.Equals(Name, "object", StringComparison.OrdinalIgnoreCase) || string.Equals(Name, "Objekt", StringComparison.OrdinalIgnoreCase);
 
 		/// <summary>
 		/// Columns the query delivers that are not written back (from joined tables).
