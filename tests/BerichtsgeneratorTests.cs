@@ -150,6 +150,35 @@ namespace Tests
 			Assert.Equal("AnschriftID", anschrift.JoinColumn.TableColumn.ColumnName);
 		}
 
+		// Produktion > Berichte > Berichtmodul: before a report is chosen the tabs Tabellen and Allgemein open without a
+		// message (no tab is filled while the mask shows no record); the chosen report then fills them.
+		[Fact]
+		public void TabsOpenWithoutMessageBeforeAReportIsChosen()
+		{
+			int id = mandant.Db.InsertValues_ID("benutzerreport", new Parameter("aBezeichnung", "Arbeitsgänge"), new Parameter("ModulID", Modul.Produktion.ID), new Parameter("UserID", mandant.User.ID));
+			using (BerichtsgeneratorForm form = new BerichtsgeneratorForm(Modul.Produktion, CallaTia.LizenzTyp.KundenRelation, "55"))
+			{
+				form.Show();
+				TabControl tabs = Feld<TabControl>(form, "tcFormular");
+				WindowsControlLibrary.Misc.ZephirEvents.BeginCacheEvents();
+				try
+				{
+					tabs.SelectedTab = Feld<TabPage>(form, "tabTabellen");
+					tabs.SelectedTab = Feld<TabPage>(form, "tabAllgemein");
+					Assert.Equal("", WindowsControlLibrary.Misc.ZephirEvents.Messages);
+				}
+				finally
+				{
+					WindowsControlLibrary.Misc.ZephirEvents.EndCacheEvents(null, false);
+				}
+				SuchVoreinstellungenSuchPanel panel = Feld<SuchVoreinstellungenSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				foreach (ListViewItem i in panel.ActiveListView.Items)
+					i.Selected = Equals(i.Tag, id);
+				Assert.Equal("Arbeitsgänge", Feld<Control>(form, "tbBezeichnung").Text);
+			}
+		}
+
 		// The query of a report: its main table, each joined table on its join field, and its search conditions; run on
 		// the client it gives the records of the condition only, with the fields of the joined table.
 		[Fact]

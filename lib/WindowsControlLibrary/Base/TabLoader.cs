@@ -17,7 +17,7 @@ namespace WindowsControlLibrary.Base
 		/// <summary>
 		/// Whether a record is there to be shown: without one no tab is filled.
 		/// </summary>
-		public bool Aktiv { get; set; } = true;
+		public bool Aktiv { get; set; }
 
 		/// <summary>
 		/// Sets the method that fills the tab page (a second call replaces it).
