@@ -192,6 +192,43 @@ namespace Tests
 			}
 		}
 
+		// Rechnungswesen > Anlagenbuchhaltung > Anlagespiegel, OK: the report kernel refuses (no vendor key); the refusal
+		// reaches the program's handler of the window thread's exceptions and the dialog closes (it stayed half closed).
+		[Fact]
+		public void RefusedAssetSchedulePrintClosesItsDialog()
+		{
+			Exception gemeldet = null;
+			bool nochOffen = false;
+			System.Threading.ThreadExceptionEventHandler merken = (s, e) => gemeldet = e.Exception;
+			Application.ThreadException += merken;
+			try
+			{
+				using (AnlagenGutForm form = new AnlagenGutForm(mandant.User))
+				using (Timer timer = new Timer { Interval = 300 })
+				{
+					form.Show();
+					AnlagespiegeldruckDialog dialog = null;
+					timer.Tick += (s, e) =>
+					{
+						if (dialog == null && (dialog = Application.OpenForms.OfType<AnlagespiegeldruckDialog>().FirstOrDefault()) != null)
+							dialog.BeginInvoke((MethodInvoker)((IButtonControl)dialog.AcceptButton).PerformClick); // as a click: through the window's message
+						else if (dialog != null && (nochOffen = dialog.Visible))
+							dialog.Dispose(); // nothing else ends the half-closed dialog's loop
+					};
+					timer.Start();
+					typeof(AnlagenGutForm).GetMethod("OnToolstripItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(form, new object[] { new ToolStripItemClickedEventArgs(Feld<ToolStripItem>(form, "tsAnlagespiegel")) });
+					timer.Stop();
+				}
+			}
+			finally
+			{
+				Application.ThreadException -= merken;
+			}
+			Assert.False(nochOffen);
+			Assert.IsType<BadImageFormatException>(gemeldet.InnerException);
+		}
+
 		// Job: Rechnungswesen > Einrichtung > Anlagekategorien: a new category entered with its accounts is saved.
 		[Fact]
 		public void AssetCategoryEnteredIsSaved()

@@ -117,7 +117,16 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
             // start date is not after the end date.
             if (DialogResult == DialogResult.OK && dateVon.ZephirValue != null && dateBis.ZephirValue != null)
 			{
-                AnlagespiegelDruck.Anlagespiegel(dateVon.ZephirValue.Date, dateBis.ZephirValue.Date, query, verschrottungBerücksichtigen);
+				try
+				{
+					AnlagespiegelDruck.Anlagespiegel(dateVon.ZephirValue.Date, dateBis.ZephirValue.Date, query, verschrottungBerücksichtigen);
+				}
+				catch (Exception ex)
+				{
+					// as a refused print elsewhere: the program's handler of the window thread's exceptions reports it and
+					// the dialog closes (under Mono an exception out of OnClosed left the modal dialog half closed)
+					Application.OnThreadException(ex);
+				}
 			}
 
 			base.OnClosed(e);
