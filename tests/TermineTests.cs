@@ -131,5 +131,48 @@ namespace Tests
 
 			Assert.Equal("Hafenstraße 5|76187|Karlsruhe", db.gettext("SELECT CONCAT(a.aStrasse, '|', a.aPlz, '|', a.aOrt) FROM termine t JOIN anschrift a ON a.AnschriftID=t.AnschriftID WHERE t.TerminID=" + termin.ID));
 		}
+
+		// T2 (issue 65): Escape and Enter while a drop-down list is open close the list alone and the dialog stays with the
+		// subject typed (Mono left them to the dialog's Abbrechen and OK); Enter chooses the entry highlighted, OK saves it.
+		[Fact]
+		public void OffeneListeNimmtEscapeUndEnterSelbst()
+		{
+			Termin termin = new Termin(User.Current);
+			string nachEscape = null, nachEnter = null;
+			using (TerminDialog dialog = new TerminDialog(termin))
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				ComboBox priorität = Feld<ComboBox>(dialog, "cobPriorität");
+				timer.Tick += delegate
+				{
+					timer.Stop();
+					Feld<Control>(dialog, "tbBetreff").Text = "Besuch Weber";
+					priorität.DroppedDown = true;
+					Taste(priorität, Keys.Escape);
+					nachEscape = dialog.DialogResult + ", offen: " + priorität.DroppedDown;
+					priorität.DroppedDown = true;
+					// the mouse over the entry Hoch highlights it in Mono's list
+					object liste = typeof(ComboBox).GetField("listbox_ctrl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(priorität);
+					liste.GetType().GetProperty("HighlightedIndex").SetValue(liste, priorität.Items.IndexOf(Priorität.Hoch), null);
+					Taste(priorität, Keys.Return);
+					nachEnter = dialog.DialogResult + ", offen: " + priorität.DroppedDown;
+					dialog.DialogResult = DialogResult.OK;
+				};
+				timer.Start();
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+			}
+
+			Assert.Equal("None, offen: False", nachEscape);
+			Assert.Equal("None, offen: False", nachEnter);
+			Assert.Equal("Besuch Weber|1", User.Current.Datenbankverbindung.gettext("SELECT CONCAT(aBetreff, '|', ePrioritaet) FROM termine WHERE TerminID=" + termin.ID));
+		}
+
+		/// <summary>A key pressed on the control as Mono's message loop hands it on: first the dialog keys, then the control.</summary>
+		private static void Taste(Control ziel, Keys taste)
+		{
+			Message m = Message.Create(ziel.Handle, 0x100, (IntPtr)taste, IntPtr.Zero); // WM_KEYDOWN
+			if (ziel.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+				typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ziel, new object[] { m });
+		}
 	}
 }

@@ -180,6 +180,42 @@ namespace WindowsControlLibrary.BaseControls
 			this.OnContentChanged(EventArgs.Empty);
 		}
 
+		/// <summary>The list is dropped down (Mono's DroppedDown is always true for a Simple box, whose list stays open).</summary>
+		private bool ListeOffen
+		{
+			get { return this.DropDownStyle != ComboBoxStyle.Simple && this.DroppedDown; }
+		}
+
+		protected override bool IsInputKey(Keys keyData)
+		{
+			// Enter and Escape while the list is open close the list alone, as on .NET: Mono's ComboBox left them to the
+			// dialog's OK and Abbrechen, which saved or closed the dialog under the open list
+			Keys taste = keyData & (Keys.KeyCode | Keys.Alt);
+			if ((taste == Keys.Return || taste == Keys.Escape) && this.ListeOffen)
+				return true;
+			return base.IsInputKey(keyData);
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			// Enter chooses the entry highlighted in the open list (also by the mouse), as on .NET; Mono's list closed on the old one
+			if (e.KeyCode == Keys.Return && this.ListeOffen)
+			{
+				object liste = ListenFeld.GetValue(this);
+				int markiert = (int)liste.GetType().GetProperty("HighlightedIndex").GetValue(liste, null);
+				if (markiert >= 0 && markiert != this.SelectedIndex)
+				{
+					this.SelectedIndex = markiert;
+					this.OnSelectionChangeCommitted(EventArgs.Empty);
+				}
+			}
+			base.OnKeyDown(e);
+		}
+
+		/// <summary>Mono's drop-down list of the box (ComboBox.listbox_ctrl, private).</summary>
+		private static readonly System.Reflection.FieldInfo ListenFeld = typeof(ComboBox).GetField("listbox_ctrl",
+			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
 		protected override void OnTextChanged(EventArgs e)
 		{
 			base.OnTextChanged(e);
