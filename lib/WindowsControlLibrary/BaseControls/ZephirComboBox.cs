@@ -199,9 +199,9 @@ namespace WindowsControlLibrary.BaseControls
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			// Enter chooses the entry highlighted in the open list (also by the mouse), as on .NET; Mono's list closed on the old one
-			if (e.KeyCode == Keys.Return && this.ListeOffen)
+			object liste = e.KeyCode == Keys.Return && this.ListeOffen && ListenFeld != null ? ListenFeld.GetValue(this) : null;
+			if (liste != null)
 			{
-				object liste = ListenFeld.GetValue(this);
 				int markiert = (int)liste.GetType().GetProperty("HighlightedIndex").GetValue(liste, null);
 				if (markiert >= 0 && markiert != this.SelectedIndex)
 				{
@@ -212,7 +212,7 @@ namespace WindowsControlLibrary.BaseControls
 			base.OnKeyDown(e);
 		}
 
-		/// <summary>Mono's drop-down list of the box (ComboBox.listbox_ctrl, private).</summary>
+		/// <summary>Mono's drop-down list of the box (ComboBox.listbox_ctrl, private; null on .NET, whose list takes Enter itself).</summary>
 		private static readonly System.Reflection.FieldInfo ListenFeld = typeof(ComboBox).GetField("listbox_ctrl",
 			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
