@@ -128,7 +128,7 @@ namespace Tests
 				Assert.True((bool)Aufruf(form, "Speichern"));
 				analyse.DeleteTempTable();
 			}
-			Assert.Equal(70m, decimal.Parse(db.gettext("select KundenUntergrenzeA from wawieinrichtung"), System.Globalization.CultureInfo.InvariantCulture));
+			Assert.Equal(70m, decimal.Parse(db.gettext("select KundenUntergrenzeA from wawieinrichtung")));
 		}
 
 		// Einkauf > Berichte > Lieferanten ABC-Analyse: for suppliers the screen takes the supplier thresholds (simple
@@ -191,7 +191,7 @@ namespace Tests
 				Assert.True((bool)Aufruf(form, "Speichern"));
 				analyse.DeleteTempTable();
 			}
-			Assert.Equal(10m, decimal.Parse(db.gettext("select ArtikelUmsatzAbcUntergrenzeB from lagereinrichtung"), System.Globalization.CultureInfo.InvariantCulture));
+			Assert.Equal(10m, decimal.Parse(db.gettext("select ArtikelUmsatzAbcUntergrenzeB from lagereinrichtung")));
 		}
 
 	}

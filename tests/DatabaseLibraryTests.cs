@@ -64,7 +64,7 @@ namespace Tests
 				Assert.Equal(zeit, r.GetDateTime("datetimeAnkunft"));
 				Assert.Equal(betrag, r.GetDecimal("fpEntfernung"));
 			}
-			Assert.Equal(betrag, DbTools.ToDecimal(db.gettext("SELECT fpEntfernung FROM fahrtenbuch WHERE datetimeAbfahrt=" + DbTools.DateToDBValue(datum)
+			Assert.Equal(betrag, decimal.Parse(db.gettext("SELECT fpEntfernung FROM fahrtenbuch WHERE datetimeAbfahrt=" + DbTools.DateToDBValue(datum)
 				+ " AND datetimeAnkunft='" + DB_Connection.DateTimeToDBString(zeit) + "' AND fpEntfernung=" + DB_Connection.DecimalToDBDecimal(betrag))));
 		}
 

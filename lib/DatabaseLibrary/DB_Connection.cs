@@ -556,12 +556,15 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
-		/// The first column of the first row as text (dates as yyyy-MM-dd[ HH:mm:ss], numbers invariant),
-		/// or null when there is no row or the value is NULL.
+		/// The first column of the first row as text (dates as yyyy-MM-dd[ HH:mm:ss], a DECIMAL in the user's
+		/// culture, other numbers invariant), or null when there is no row or the value is NULL.
 		/// </summary>
 		public string gettext(string Query, params Parameter[] Parms)
 		{
 			object o = this.ExecuteScalarRaw(Query, Parms);
+			// as the original connector gave it: the callers parse it in the user's culture (decimal.Parse)
+			if (o is decimal d)
+				return d.ToString(CultureInfo.CurrentCulture);
 			return o == null ? null : DbTools.DBValueToString(o);
 		}
 
