@@ -160,6 +160,33 @@ namespace Tests
 			}
 		}
 
+		// Rechnungswesen > Auswertungen > Gewinn- und Verlustrechnung of 01 on a fresh client (issue 66 U1): the shipped
+		// revenue account 8400 and expense account 2150 carry their lines, so the month's bookings show as 1. Umsatzerlöse
+		// 100,00 and 8. sonstige betriebliche Aufwendungen -219,00, the result -119,00, also in the program's culture.
+		[Fact]
+		public void ProfitAndLossOfAMonthShowsItsBookingsOnAFreshClient()
+		{
+			System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = DbTools.CI_de_DE;
+			try
+			{
+				using (MenueFixture frisch = new MenueFixture())
+				{
+					DB_Connection db = frisch.User.Datenbankverbindung;
+					int januar = db.InsertValues_ID("buchung", new Parameter("PeriodeID", 1), new Parameter("eStapelKennzeichen", 1));
+					foreach (var (nummer, soll, haben) in new[] { (8400, 0m, 100m), (2150, 219m, 0m) })
+						db.InsertValues("buchungsvorgang", new Parameter("BuchungID", januar), new Parameter("KontoID", SachKonto.SachKontoLaden(nummer).ID), new Parameter("Konto", nummer),
+							new Parameter("eKontoArtKonto", FiBuModul.Base.KontoArt.Sachkonto.ID), new Parameter("fpUmsatzSoll", soll), new Parameter("fpUmsatzHaben", haben));
+					AuswertungModul.GuVRechnung guv = new AuswertungModul.GuVRechnung(frisch.User, new FiBuModul.Buchungsperiode.BuchungPeriode(frisch.User, 1), null, -1, -1);
+					Assert.Equal(new[] { 100m, -219m, -119m }, new[] { guv.Z1, guv.Z8, guv.Z20 });
+				}
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+			}
+		}
+
 		// Produktion > Ressourcen > Werkbereiche, Werkzeuge, Arbeitskraftgruppen > Neu (the licence keeps them off, so
 		// run as the masks run them): a new area gets the type the area mask looks up by name, and a tool and a worker
 		// group are made in the type trees the code opens by number.

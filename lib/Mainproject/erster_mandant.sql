@@ -35,6 +35,11 @@
 -- Bilanzposition.BilanzLaden names; in SKR 03's balance structure below 2100 Eigenkapital) of the profit-and-loss accounts of
 -- both charts, through which BilanzLaden gives the key figures the accounts' bookings (kontenauswertung; own values: the
 -- ranges, the positions' names and groups and 2100, README section 6),
+-- the lines of the profit and loss statement (guvpositionen: ID = the code GuVRechnung sums into its lines 1-20 and the
+-- consistency check looks up, names after § 275 HGB as the GuV mask reads them) and the line of each profit-and-loss
+-- account (sachkonto.GuV after its category and number range: 1 Umsatzerlöse, 4 sonstige betriebliche Erträge, 5
+-- Materialaufwand a), 7/8 Personalaufwand a)/b), 10 Abschreibungen a), 12 sonstige betriebliche Aufwendungen, 17 sonstige
+-- Zinsen, 20 Zinsen und ähnliche Aufwendungen, 26 Steuern vom Einkommen und vom Ertrag; own values, README section 6),
 -- the bookkeeping's parameter row (fibuparameter, not yet set up,
 -- SKR 03, 4|5-digit accounts; without it FiBuParameter resets itself in an endless recursion) with the current business year
 -- and its first period and follow-up period, the default tax keys (19, 519) and the default accounts as the first FiBu set-up
@@ -160,6 +165,31 @@ UPDATE sachkonto SET KategorieID = IF(SKRNummer = 3,
 INSERT INTO bilanzaufbau (BilanzpositionID, eSeite, aBezeichnung, Nummer, GruppeID1, GruppeID2, SKRNummer) VALUES
 	(2100, 1, 'Eigenkapital', 1, 1, 0, 3), (2151, 1, 'Jahresüberschuss/Jahresfehlbetrag', 105, 1, 5, 3);
 UPDATE sachkonto SET Bilanz2 = 2151 WHERE KategorieID BETWEEN 400 AND 699;
+INSERT INTO guvpositionen (GuVPositionID, aBezeichnung, GuVPosition, aDetailliert, aGuVZeile) VALUES
+	(1, 'Umsatzerlöse', '1', '', '1'), (2, 'Erhöhung oder Verminderung des Bestands an fertigen und unfertigen Erzeugnissen', '2', '', '2'),
+	(3, 'andere aktivierte Eigenleistungen', '3', '', '3'), (4, 'sonstige betriebliche Erträge', '4', '', '4'),
+	(5, 'Materialaufwand', '5', 'Aufwendungen für Roh-, Hilfs- und Betriebsstoffe und für bezogene Waren', '5a'),
+	(6, 'Materialaufwand', '5', 'Aufwendungen für bezogene Leistungen', '5b'), (7, 'Personalaufwand', '6', 'Löhne und Gehälter', '6a'),
+	(8, 'Personalaufwand', '6', 'soziale Abgaben und Aufwendungen für Altersversorgung und für Unterstützung', '6b'),
+	(9, 'Personalaufwand', '6', 'davon für Altersversorgung', '6b davon'),
+	(10, 'Abschreibungen', '7', 'auf immaterielle Vermögensgegenstände des Anlagevermögens und Sachanlagen', '7a'),
+	(11, 'Abschreibungen', '7', 'auf Vermögensgegenstände des Umlaufvermögens, soweit diese die in der Kapitalgesellschaft üblichen Abschreibungen überschreiten', '7b'),
+	(12, 'sonstige betriebliche Aufwendungen', '8', '', '8'), (13, 'Erträge aus Beteiligungen', '9', 'Erträge aus Beteiligungen', '9'),
+	(14, 'Erträge aus Beteiligungen', '9', 'davon aus verbundenen Unternehmen', '9 davon'),
+	(15, 'Erträge aus anderen Wertpapieren und Ausleihungen des Finanzanlagevermögens', '10', 'Erträge aus anderen Wertpapieren', '10'),
+	(16, 'Erträge aus anderen Wertpapieren und Ausleihungen des Finanzanlagevermögens', '10', 'davon aus verbundenen Unternehmen', '10 davon'),
+	(17, 'sonstige Zinsen und ähnliche Erträge', '11', 'sonstige Zinsen und ähnliche Erträge', '11'),
+	(18, 'sonstige Zinsen und ähnliche Erträge', '11', 'davon aus verbundenen Unternehmen', '11 davon'),
+	(19, 'Abschreibungen auf Finanzanlagen und auf Wertpapiere des Umlaufvermögens', '12', '', '12'),
+	(20, 'Zinsen und ähnliche Aufwendungen', '13', 'Zinsen und ähnliche Aufwendungen', '13'),
+	(21, 'Zinsen und ähnliche Aufwendungen', '13', 'davon an verbundene Unternehmen', '13 davon'), (23, 'außerordentliche Erträge', '15', '', '15'),
+	(24, 'außerordentliche Aufwendungen', '16', '', '16'), (26, 'Steuern vom Einkommen und vom Ertrag', '18', '', '18'), (27, 'sonstige Steuern', '19', '', '19');
+UPDATE sachkonto SET GuV = IFNULL(IF(SKRNummer = 3,
+	CASE WHEN Nummer BETWEEN 2100 AND 2149 THEN 20 WHEN Nummer BETWEEN 2200 AND 2284 THEN 26 WHEN Nummer BETWEEN 2650 AND 2659 THEN 17
+		WHEN Nummer BETWEEN 4130 AND 4169 THEN 8 WHEN Nummer BETWEEN 4100 AND 4199 THEN 7 WHEN Nummer BETWEEN 4820 AND 4869 THEN 10 END,
+	CASE WHEN Nummer BETWEEN 6000 AND 6099 THEN 7 WHEN Nummer BETWEEN 6100 AND 6199 THEN 8 WHEN Nummer BETWEEN 6200 AND 6269 THEN 10
+		WHEN Nummer BETWEEN 7100 AND 7199 THEN 17 WHEN Nummer BETWEEN 7300 AND 7399 THEN 20 WHEN Nummer BETWEEN 7600 AND 7649 THEN 26 END),
+	IF(KategorieID < 500, IF(KategorieID = 401, 1, 4), IF(KategorieID = 501, 5, 12))) WHERE KategorieID BETWEEN 400 AND 699;
 INSERT INTO fibuparameter (FiBuParameterID, eSKR, eKontonummern, Nachkomma, GeschaeftsJahrID, StSchlVerkaufID, StSchlEinkaufID,
 	KontoErloese, KontoForderungen, KontoHauptkasse, KontoKasse, KontoKosten, KontoKuSkonti, KontoLiSkonti, KontoMwSt,
 	KontoPosten, KontoVerbindlichkeiten, KontoVorsteuer, KontoSaldenvortragKu, KontoSaldenvortragLi, KontoSaldenvortragSK, KontoErtraegeKursdiff, KontoAufwendungenKursdiff)
