@@ -183,7 +183,7 @@ namespace Tests
 			PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe gruppe = new PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe { Bezeichnung = "Frühschicht" };
 			gruppe.Save();
 			gruppe.LeaveEditmode();
-			Assert.Contains("Halle 1", db.gettext("SELECT b.aBez FROM bereiche b JOIN bereichetyp t ON t.BereicheTypID=b.typID JOIN werkbereich w ON w.WerkbereichID=b.WerkbereichID"));
+			Assert.Contains("Halle 1", db.gettext("SELECT GROUP_CONCAT(b.aBez) FROM bereiche b JOIN bereichetyp t ON t.BereicheTypID=b.typID JOIN werkbereich w ON w.WerkbereichID=b.WerkbereichID"));
 			Assert.Equal("Bohrer", new PPS.Ressourcen.Werkzeug.Werkzeug(werkzeug.ID).Bezeichnung);
 			Assert.Equal("Frühschicht", new PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe(gruppe.ID).Bezeichnung);
 		}

@@ -194,6 +194,28 @@ namespace Tests
 				new Parameter("id", auftrag.ID), new Parameter("typ", FAPositionsTyp.Material.ID), new Parameter("mat", material))));
 		}
 
+		// Produktion > Fertigung > Fertigungsaufträge, Neu ▸ Auftrag: a target quantity entered and a routing chosen in the order
+		// mask build the order from the routing (its work step) with that quantity, and Speichern stores it.
+		[Fact]
+		public void NewOrderFromChosenRoutingIsSaved()
+		{
+			int techID = TechnologieAnlegen("FR-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			using (FertigungsauftragFormular form = new FertigungsauftragFormular())
+			{
+				form.Show();
+				Aufrufen(form, "NeuLagerauftrag");
+				FertigungsauftragEditForm edit = Feld<System.Collections.Generic.SortedList<int, FertigungsauftragEditForm>>(form, "formList").Values[0];
+				Feld<EinheitenControl>(edit, "ucSollmenge").Wert = 10m;
+				Feld<TechnologiePicker>(edit, "ucTechnologie").Technologie = new Technologie(techID);
+				Assert.True((bool)Aufrufen(edit, "Speichern"));
+				Fertigungsauftrag auftrag = Feld<Fertigungsauftrag>(edit, "aktAuftrag");
+				Assert.Equal(10m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpSollmenge FROM fertigungsauftrag WHERE AuftragID=@id", new Parameter("id", auftrag.ID))));
+				Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fertigungsauftragsposition WHERE AuftragID=@id AND eTyp=@typ",
+					new Parameter("id", auftrag.ID), new Parameter("typ", FAPositionsTyp.Arbeitsgang.ID))));
+				edit.Close();
+			}
+		}
+
 		// Produktion > Fertigung > Fertigungsaufträge: Neu (an offer), a target quantity entered, Verwerfen, the order mask
 		// closed: the list's mask shows no order, as none was stored.
 		[Fact]

@@ -225,8 +225,9 @@ namespace Tests
 				form.suchPanel.treeBereiche.InsertNode("Vertrieb", 0);
 			new AnlagenBuchhaltung.Kategorien.Kategorie(mandant.User, 1).AddChild("Fuhrpark");
 			DatabaseLibrary.DB_Connection c = mandant.User.Datenbankverbindung;
-			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT rgt FROM bereiche WHERE BereicheID=0")));
-			Assert.Equal(2, Convert.ToInt32(c.getScalar("SELECT lft FROM bereiche WHERE aBez LIKE '%Vertrieb%'")));
+			// the new area follows the root's first child, the standard work area 1
+			Assert.Equal(6, Convert.ToInt32(c.getScalar("SELECT rgt FROM bereiche WHERE BereicheID=0")));
+			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT lft FROM bereiche WHERE aBez LIKE '%Vertrieb%'")));
 			Assert.Equal(4, Convert.ToInt32(c.getScalar("SELECT rgt FROM anlagenkategorien WHERE KategorieID=1")));
 			Assert.Equal(2, Convert.ToInt32(c.getScalar("SELECT lft FROM anlagenkategorien WHERE aKategorieName LIKE '%Fuhrpark%'")));
 		}

@@ -41,8 +41,11 @@
 -- writes them, the user with all rights in every
 -- role (user.blobRollenRechte: one byte per role code 00..FF, each RoleAccess.FullAccess = 0x3F; Rechte_UsrGrpMnd: users,
 -- groups, client), and the rows the code reads by a fixed name or ID: the area type "Werkbereich" (bereichetyp, looked up by
--- the production area mask), the roots of the type trees the code opens by number (strukturtyp 1, 2, 3, 4, 7, 9 as
--- StrukturTyp), the roots of the category trees at the IDs Kategorie.GetRoot expects (kategorien 1..10 = KategorienTyp, so a
+-- the production area mask), the standard work area 1 with its row in the company structure below the root (werkbereich 1,
+-- a bereiche row of that type: a routing or work step saved without a standard area takes area 1, as
+-- Werkbereich.GetStandardwerkbereichID answers, and an area loads joined with its bereiche row; the licence keeps
+-- Produktion > Ressourcen > Werkbereiche > Neu off), the roots of the type trees the code opens by number (strukturtyp 1, 2,
+-- 3, 4, 7, 9 as StrukturTyp), the roots of the category trees at the IDs Kategorie.GetRoot expects (kategorien 1..10 = KategorienTyp, so a
 -- user's first category never takes a root's ID), the key figures FormelSuchPanel computes by ID (kennzahlen 101-114,
 -- 201-206, 301-311 in three groups, named and described after what the code computes), the ELSTER fields of the form USt2A
 -- for the current year (elsternummern: the field numbers the code's return calculation names, 3 + line + field; line and
@@ -193,6 +196,10 @@ INSERT INTO user (UserID, aUserName, aName, aFunktion, eTyp, dateAngelegt, Recht
 	VALUES (1, 'admin', 'Administrator', 'Administrator', 0, NOW(), 7, UNHEX(REPEAT('3F', 256)));
 INSERT INTO bereiche (BereicheID, aBez, lft, rgt, WaehrungID, AnschriftID) VALUES (1, 'Meine Firma', 1, 2, 1, 1);
 UPDATE bereiche SET BereicheID = 0 WHERE BereicheID = 1;
+UPDATE bereiche SET rgt = rgt + 2 WHERE BereicheID = 0;
+INSERT INTO bereiche (WerkbereichID, typID, aBez, lft, rgt, WaehrungID, AnschriftID)
+	SELECT 1, 1, 'Werkbereich', rgt - 2, rgt - 1, 1, 1 FROM bereiche WHERE BereicheID = 0;
+INSERT INTO werkbereich (WerkBereichID, aWerkBereichNummer, dateErstelltAm, bStandardwerkbereich) VALUES (1, '1', NOW(), 1);
 INSERT INTO postbuecher (PostbuchID, BereichID, Nummer, aBezeichnung) VALUES (1, 0, 0, 'Allgemeines Postbuch');
 INSERT INTO preisliste (PreisListeID, aBez) VALUES (0, 'Preisliste 1'), (1, 'Preisliste 2'), (2, 'Preisliste 3'), (3, 'Preisliste 4'), (4, 'Preisliste 5'), (5, 'Preisliste 6');
 INSERT INTO einkauffaktor (EKFaktorID, fpEKMenge, fpFaktorEkZuVk, EkEinheitID) VALUES (1, 1, 1, 32);

@@ -283,6 +283,7 @@ namespace PPS.Fertigungsaufträge
 				return;
 			try
 			{
+				DatenUebernehmen();
 				aktAuftrag.CreateFertigungsauftrag(ucTechnologie.Technologie, true, false, false);
 				aktAuftrag.SetModified();
 				MaskenLaden(true);
