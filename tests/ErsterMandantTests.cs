@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using FiBuModul.Sachkonto;
 using WindowsControlLibrary.KategorienControls;
+using WindowsControlLibrary.SpecialControls.Einheiten;
 using Xunit;
 
 namespace Tests
@@ -186,6 +187,33 @@ namespace Tests
 			Assert.Contains("Halle 1", db.gettext("SELECT GROUP_CONCAT(b.aBez) FROM bereiche b JOIN bereichetyp t ON t.BereicheTypID=b.typID JOIN werkbereich w ON w.WerkbereichID=b.WerkbereichID"));
 			Assert.Equal("Bohrer", new PPS.Ressourcen.Werkzeug.Werkzeug(werkzeug.ID).Bezeichnung);
 			Assert.Equal("Frühschicht", new PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe(gruppe.ID).Bezeichnung);
+		}
+
+		// Produktion: a routing and its work step saved on the first client take the standard work area 1 (the area
+		// Werkbereich.GetStandardwerkbereichID gives), which loads; an order made from the routing gets the pre-costing that
+		// Einsteuern begins with.
+		[Fact]
+		public void RoutingTakesWorkAreaOneAndItsOrderIsPreCosted()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			EinheitenTabelle.Neuladen();
+			int wb = PPS.Organisationseinheiten.Werkbereich.GetStandardwerkbereichID();
+			int tech = db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "FA-100"), new Parameter("aBezeichnung", "Gehaeuse"),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 32), new Parameter("WerkbereichID", wb), new Parameter("eStatus", 1), new Parameter("Bearbeiter", 1));
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("EKFaktorID", 1), new Parameter("PPSEinheitID", 32), new Parameter("VkEinheitID", 32), new Parameter("fpVKMenge", 1));
+			db.InsertValues("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "FA-100"), new Parameter("TechnologieID", tech));
+			int ag = db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-10"), new Parameter("aBezeichnung", "Fraesen"), new Parameter("bEigenleistbar", 1),
+				new Parameter("WerkbereichID", wb), new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 32), new Parameter("fpDurchschnittDauerWE", 12));
+			db.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", ag), new Parameter("fpRuestzeit", 10), new Parameter("fpRuestzeitWE", 12), new Parameter("fpDurchlaufzeit", 5),
+				new Parameter("fpDurchlaufzeitWE", 12), new Parameter("fpDurchlaufzeitMaschWE", 12), new Parameter("fpTransportzeitWE", 12), new Parameter("fpLiegezeitWE", 12));
+			db.InsertValues("techposition", new Parameter("TechnologieID", tech), new Parameter("KomponentID", ag), new Parameter("PosNummer", 10), new Parameter("bCanEigen", 1),
+				new Parameter("fpMengeVar", 1), new Parameter("fpBenoetigteMenge", 1));
+			Assert.Equal("Werkbereich", new PPS.Planung.Arbeitsgänge.Arbeitsgang(ag).Werkbereich.Bezeichnung);
+			Einheit stück = EinheitenTabelle.GetEinheitByID(32);
+			PPS.Fertigungsaufträge.Fertigungsauftrag auftrag = new PPS.Fertigungsaufträge.Fertigungsauftrag { Bearbeiter = mandant.User,
+				Sollmenge = new WertEinheit(10m, stück), Zusatzmenge = new WertEinheit(0m, stück) };
+			auftrag.CreateFertigungsauftrag(new PPS.Planung.Technologien.Technologie(tech), false, false, false);
+			Assert.NotNull(PPS.Planung.Technologien.Kalkulation.KalkulationForm.CreateKalkulation(auftrag, auftrag.MengeGesamt, auftrag.Technologie, false, null));
 		}
 
 		// Datei > Stammdaten > Kategorien: an article category made first does not take the customer categories' root,

@@ -9,8 +9,8 @@ namespace DatabaseLibrary
 {
 	/// <summary>
 	/// One row of a result, its columns read by index or name. The Nullsafe getters give a default
-	/// (0, "", 0m) for NULL, and so does GetDecimal (a new row's unset amount); GetZephirDate gives null
-	/// for NULL and for the empty date.
+	/// (0, "", 0m) for NULL, and so do GetDecimal and GetInt32 (a new row's unset amount or number); GetZephirDate
+	/// gives null for NULL and for the empty date.
 	/// </summary>
 	public interface IDataRecordEx : IDataRecord
 	{
@@ -146,7 +146,7 @@ namespace DatabaseLibrary
 		public sbyte GetSByte(int I) => Convert.ToSByte(this.Num(I), inv);
 		public char GetChar(int I) => Convert.ToChar(this.GetValue(I), inv);
 		public short GetInt16(int I) => Convert.ToInt16(this.Num(I), inv);
-		public override int GetInt32(int I) => Convert.ToInt32(this.Num(I), inv);
+		public override int GetInt32(int I) => this.IsDBNull(I) ? 0 : Convert.ToInt32(this.Num(I), inv);
 		public long GetInt64(int I) => Convert.ToInt64(this.Num(I), inv);
 		public float GetFloat(int I) => Convert.ToSingle(this.Num(I), inv);
 		public double GetDouble(int I) => Convert.ToDouble(this.Num(I), inv);

@@ -142,10 +142,10 @@ namespace PPS.Planung.Technologien.Kalkulation
 				druckFlags=(int)PPS.Einrichtung.PPSEinrichtung.GetEinrichtung().KalkDruckOptionen;
 				SetPPSKalkulationsSchema(PPS.Einrichtung.PPSEinrichtung.GetEinrichtung().GetPPSKalkulationsSchema());
 				InitDefaultValues();
-				// kalkID is still -1 when it is passed here. The ID the database assigns is the
-				// return value and replaces it.
+				// kalkID is still -1 here and goes in as NULL, so the database assigns the ID; it is
+				// the return value and replaces it.
 				kalkID=User.Current.Datenbankverbindung.InsertValues_ID("Kalkulation",
-					new Parameter("KalkulationsID",kalkID),
+					new Parameter("KalkulationsID",DB_Connection.NullsafeInt(kalkID)),
 					new Parameter("Nummer",nummer),
 					new Parameter("baktuell",Status),
 					new Parameter("fpPersonalFaktor",FaktorPersonal),
