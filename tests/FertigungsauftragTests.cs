@@ -235,6 +235,47 @@ namespace Tests
 			}
 		}
 
+		// Produktion > Fertigung > Fertigungsaufträge, the list of orders right-clicked twice, Escape each time: the mask shows its
+		// own menu on the list in place of the list's; Escape closes it alone ("Non-static method requires a target." and the
+		// menu left on screen), the list's menu does not open after it, and the mask stays open.
+		[Fact]
+		public void EscapeClosesTheOrderListsMenuAlone()
+		{
+			using (FertigungsauftragFormular form = new FertigungsauftragFormular())
+			{
+				form.Show();
+				Application.DoEvents();
+				Control liste = Feld<FertigungsauftragSuchPanel>(form, "ucSuchPanel").AufträgeListView;
+				MethodInfo senden = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage",
+					BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), typeof(Control).Assembly.GetType("System.Windows.Forms.Msg"), typeof(IntPtr), typeof(IntPtr) }, null);
+				int tasten = 0;
+				bool offen = false;
+				// while a menu is open, Escape comes to the focused list through the menu's loop (WM_KEYDOWN), one key a pass
+				MethodInvoker escape = null;
+				escape = delegate
+				{
+					if (!offen || tasten == 3)
+						return;
+					tasten++;
+					senden.Invoke(null, new object[] { liste.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero });
+					liste.BeginInvoke(escape);
+				};
+				for (int i = 0; i < 2; i++)
+				{
+					tasten = 0;
+					offen = true;
+					liste.BeginInvoke(escape);
+					// the right-click: WM_CONTEXTMENU shows the menu and returns when it closed
+					Message rechts = Message.Create(liste.Handle, 0x7B, liste.Handle, (IntPtr)(-1));
+					liste.GetType().GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(liste, new object[] { rechts });
+					offen = false;
+					Application.DoEvents();
+					Assert.Equal(1, tasten);
+				}
+				Assert.True(form.Visible);
+			}
+		}
+
 		// Rule: the order's total quantity is its target plus its additional quantity.
 		[Fact]
 		public void TotalQuantityIsTargetPlusAdditional()

@@ -602,6 +602,7 @@ namespace WindowsControlLibrary
 				{
 					System.Collections.Generic.List<MenuItem> einträge = new System.Collections.Generic.List<MenuItem>();
 					lv.ContextMenu.Popup += delegate { this.KontextmenüZeigen(lv, einträge); };
+					lv.KontextmenüVerbinden(this.itemMenu);
 				}
 				else
 					this.KontextmenüsVerbinden(c);
@@ -611,7 +612,7 @@ namespace WindowsControlLibrary
 		/// <summary>Einträge: the entries this list's menu got from itemMenu at its last opening.</summary>
 		private void KontextmenüZeigen(ZephirListView Liste, System.Collections.Generic.List<MenuItem> Einträge)
 		{
-			Menu menü = Liste.ContextMenu;
+			ContextMenu menü = Liste.ContextMenu;
 			foreach (MenuItem m in Einträge)
 				menü.MenuItems.Remove(m);
 			Einträge.Clear();
@@ -620,6 +621,19 @@ namespace WindowsControlLibrary
 			this.itemMenu.MenuItems.Clear();
 			this.itemMenu.MenuItems.AddRange(this.standardEinträge);
 			this.KontextmenüVorbereiten(Liste);
+			if (Liste.ContextMenu != menü)
+			{
+				// the mask showed its own menu on the list in place of the list's (FertigungsauftragFormular.BeforeShowContextMenu):
+				// the list's menu, whose opening runs this, keeps no entries, so it does not open after it (a second menu); they are
+				// back once it has closed
+				MenuItem[] eigene = new MenuItem[menü.MenuItems.Count];
+				menü.MenuItems.CopyTo(eigene, 0);
+				menü.MenuItems.Clear();
+				EventHandler zurück = null;
+				zurück = delegate { menü.Collapse -= zurück; menü.MenuItems.AddRange(eigene); };
+				menü.Collapse += zurück;
+				return;
+			}
 			foreach (MenuItem m in this.itemMenu.MenuItems)
 				Einträge.Add(Eintrag(m));
 			if (Einträge.Count > 0 && Einträge[Einträge.Count - 1].Text != "-")

@@ -69,7 +69,8 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		private bool spaltenGeladen = false;
 		private int letzteTopIndex = -1;
 		private bool anpassenLäuft = false;
-		private bool kontextmenüOffen = false;
+		/// <summary>The right-click menu open on the list (its own, or one the mask shows on it in place of it).</summary>
+		private Menu kontextmenü;
 
 		public event EventHandler HeaderClicked;
 
@@ -1152,19 +1153,23 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		{
 			base.OnContextMenuChanged(e);
 			if (this.ContextMenu != null)
-			{
-				this.ContextMenu.Popup += (s, a) => this.kontextmenüOffen = true;
-				this.ContextMenu.Collapse += (s, a) => this.kontextmenüOffen = false;
-			}
+				this.KontextmenüVerbinden(this.ContextMenu);
+		}
+
+		/// <summary>Escape while Menü is open on the list closes Menü alone (also a menu the mask shows on the list itself).</summary>
+		internal void KontextmenüVerbinden(ContextMenu Menü)
+		{
+			Menü.Popup += (s, a) => { if (Menü.SourceControl == this) this.kontextmenü = Menü; };
+			Menü.Collapse += (s, a) => { if (this.kontextmenü == Menü) this.kontextmenü = null; };
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			// Escape while the right-click menu is open closes the menu alone, as on .NET: Mono's menu loop hands the key to
 			// the list, whose menu closes on it but passes it on to the mask (its Escape or Abbrechen closed the mask)
-			if (this.kontextmenüOffen && keyData == Keys.Escape)
+			if (this.kontextmenü != null && keyData == Keys.Escape)
 			{
-				MenüTaste.Invoke(this.ContextMenu, new object[] { msg, keyData });
+				MenüTaste.Invoke(this.kontextmenü, new object[] { msg, keyData });
 				return true;
 			}
 			return base.ProcessCmdKey(ref msg, keyData);
