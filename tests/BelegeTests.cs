@@ -131,7 +131,7 @@ namespace Tests
 			Assert.False(auftrag.Editiermodus);
 			Assert.Equal(LockStatus.Free, auftrag.CheckEditmode(auftrag.ID));
 
-			Assert.True(auftrag.QueryEditmode());
+			Assert.False(auftrag.QueryEditmode());
 			Assert.True(auftrag.Editiermodus);
 		}
 	}

@@ -110,7 +110,7 @@ namespace Tests
 			int id = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Auftrag), new Parameter("BelegNummer", 1), new Parameter("AnschriftID", 1), new Parameter("ZahlungsBedID", 1), new Parameter("WaehrungID", 1), new Parameter("DefaultLagerplatzID", 1),
 				new Parameter("StSchlID1", mandant.Steuerschlüssel), new Parameter("StSchlID2", mandant.Steuerschlüssel), new Parameter("StSchlID3", mandant.Steuerschlüssel));
 			BelegBase auftrag = BelegController.BelegLaden(id);
-			Assert.True(auftrag.QueryEditmode());
+			auftrag.QueryEditmode();
 			return auftrag;
 		}
 

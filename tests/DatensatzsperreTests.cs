@@ -81,7 +81,7 @@ namespace Tests
 			PPS.Ressourcen.Werkzeug.Werkzeug gelesen = new PPS.Ressourcen.Werkzeug.Werkzeug(wz.ID);
 			Assert.Equal("Bohrer", gelesen.Bezeichnung);
 			Assert.False(gelesen.Editiermodus);
-			Assert.True(gelesen.QueryEditmode());
+			Assert.False(gelesen.QueryEditmode());
 			Assert.True(gelesen.Editiermodus);
 			gelesen.Bezeichnung = "Fräser";
 			gelesen.Save();
@@ -103,7 +103,7 @@ namespace Tests
 			PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe gelesen = new PPS.Ressourcen.Mitarbeiter.ArbeitskraftGruppe(gruppe.ID);
 			Assert.Equal("Frühschicht", gelesen.Bezeichnung);
 			Assert.False(gelesen.Editiermodus);
-			Assert.True(gelesen.QueryEditmode());
+			Assert.False(gelesen.QueryEditmode());
 			gelesen.Bezeichnung = "Spätschicht";
 			gelesen.Save();
 			gelesen.LeaveEditmode();
@@ -112,7 +112,7 @@ namespace Tests
 		}
 
 		// Rule: while a second user holds the tool's lock, edit mode is refused with his name and the tool cannot
-		// be saved; once he leaves it, the tool can be edited.
+		// be saved; once he has saved and left it, the tool is taken into edit mode and reloaded (true).
 		[Fact]
 		public void SecondUsersLockRefusesEditMode()
 		{
@@ -121,14 +121,14 @@ namespace Tests
 			wz.LeaveEditmode();
 			PPS.Ressourcen.Werkzeug.Werkzeug gelesen = new PPS.Ressourcen.Werkzeug.Werkzeug(wz.ID);
 			DataRowLocker fremd = new DataRowLocker(new User(mandant.User, mandant.ZweiterID), "RessourcenHeader", "RessourcenHeaderID", gelesen.RessourcenHeaderID);
-			Assert.True(fremd.QueryEditmode());
+			Assert.False(fremd.QueryEditmode());
 
 			ApplicationException ex = Assert.Throws<ApplicationException>(() => gelesen.QueryEditmode());
 			Assert.Contains("Anna Meier", ex.Message);
 			Assert.False(new PPS.Ressourcen.Werkzeug.Werkzeug(wz.ID).Editiermodus);
 			Assert.Throws<ApplicationException>(() => gelesen.Save());
 
-			fremd.LeaveEditmode();
+			fremd.Modify_and_LeaveEditmode();
 			Assert.True(gelesen.QueryEditmode());
 		}
 	}

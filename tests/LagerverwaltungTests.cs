@@ -125,7 +125,7 @@ namespace Tests
 			Assert.Equal(new[] { "Endkunden", "Händler" }, einrichtung.Preislisten);
 			Assert.Equal(LagerverwaltungFixture.Platz, einrichtung.Standardlager.ID);
 
-			Assert.True(einrichtung.QueryEditmode());
+			einrichtung.QueryEditmode();
 			einrichtung.MLFührung = true;
 			einrichtung.GemeinkostenZuschlag = 12.5m;
 			einrichtung.Preislisten[1] = "Großhandel";

@@ -168,7 +168,7 @@ namespace Tests
 		public void HandedOverTokenAloneReleasesTheDocumentLock()
 		{
 			DataRowLocker2 locker = new DataRowLocker2(null, null, null, 0);
-			Assert.True(locker.QueryEditmode());
+			Assert.False(locker.QueryEditmode());
 			WindowsControlLibrary.Base.Helper.Token alt = locker.Token, neu = new WindowsControlLibrary.Base.Helper.Token();
 			Assert.True(locker.SetToken(neu));
 			Assert.False(locker.LeaveEditmode(alt));

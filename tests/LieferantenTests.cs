@@ -110,7 +110,7 @@ namespace Tests
 			for (int i = 0; i < 3; i++)
 			{
 				WaWi.Geschäftspartner.Lieferant neu = new WaWi.Geschäftspartner.Lieferant();
-				Assert.True(neu.QueryEditmode());
+				neu.QueryEditmode();
 				neu.FirmBez1 = "Nordwind " + typen[i];
 				neu.LieferantenTyp = typen[i];
 				// The price list stays 0, which Save writes as NULL: Load reads it back.

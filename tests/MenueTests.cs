@@ -130,7 +130,7 @@ namespace Tests
 		public void PurchaseSetupSavesOnFirstClient()
 		{
 			var einrichtung = WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
-			Assert.True(einrichtung.QueryEditmode());
+			einrichtung.QueryEditmode();
 			einrichtung.BestellBestätigungsFrist = 14;
 			einrichtung.Save();
 			einrichtung.LeaveEditmode();
@@ -206,7 +206,7 @@ namespace Tests
 				() => new WaWi.Artikel.Lagerverwaltung.LagereinrichtungFormular(mandant.User));
 			var einrichtung = WaWi.Artikel.Lagerverwaltung.LagerEinrichtung.GetEinrichtung();
 			Assert.Equal(1, einrichtung.Standardlager.ID);
-			Assert.True(einrichtung.QueryEditmode());
+			einrichtung.QueryEditmode();
 			einrichtung.Preislisten[0] = "Endkunden";
 			einrichtung.Save();
 			einrichtung.LeaveEditmode();
@@ -238,7 +238,7 @@ namespace Tests
 		{
 			Öffnen(() => new PostbuchModul.PostbuchFormular(mandant.User), () => new PostbuchModul.PostEinrichtungFormular(mandant.User));
 			var postbuch = new WaWi.Postbuch.Postbuch(mandant.User, 1);
-			Assert.True(postbuch.QueryEditmode());
+			postbuch.QueryEditmode();
 			postbuch.Bezeichnung = "Hauptpost";
 			postbuch.Save();
 			postbuch.LeaveEditmode();

@@ -291,8 +291,9 @@ namespace Zahlungsverkehr
 					tbZusatzinfo.Protected = true;		// Die Info ist nicht änderbar
 				}
 				// Wenn nur EIN offener Posten (OP) für eine Zahlungsart editiert werden soll, sollen alle Felder nutzbar sein. Nach Änderung wird die Suche aktualisiert.
-				else if((ucSuchPanel.ZahlungsArt != ZahlungsArt.Kein) && aktOP.Geschäftspartner.QueryEditmode() && (ucSuchPanel.OPListView.SelectedItems.Count == 1))
+				else if((ucSuchPanel.ZahlungsArt != ZahlungsArt.Kein) && (ucSuchPanel.OPListView.SelectedItems.Count == 1))
 				{
+					aktOP.Geschäftspartner.QueryEditmode();
 					// An item that is already part of a collective payment is rejected and the
 					// edit is discarded.
 					if(!aktOP.ZVSammel)

@@ -221,8 +221,9 @@ namespace AktionenModul
 
 		protected override void Bearbeiten()
 		{
-			if (aktAktion == null || !aktAktion.QueryEditmode())
+			if (aktAktion == null)
 				return;
+			aktAktion.QueryEditmode();
 			MaskenLaden();
 			Editiermodus(true);
 		}

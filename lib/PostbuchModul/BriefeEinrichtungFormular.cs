@@ -127,8 +127,10 @@ namespace PostbuchModul
 
 		protected override void Bearbeiten()
 		{
-			if (aktVorlage == null || !aktVorlage.IsNew && !aktVorlage.Editiermodus && !aktVorlage.QueryEditmode())
+			if (aktVorlage == null)
 				return;
+			if (!aktVorlage.IsNew && !aktVorlage.Editiermodus)
+				aktVorlage.QueryEditmode();
 			MaskenLaden();
 			base.Bearbeiten();
 		}

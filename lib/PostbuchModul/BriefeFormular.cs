@@ -178,8 +178,10 @@ namespace PostbuchModul
 
 		protected override void Bearbeiten()
 		{
-			if (aktBrief == null || !aktBrief.Editiermodus && !aktBrief.QueryEditmode())
+			if (aktBrief == null)
 				return;
+			if (!aktBrief.Editiermodus)
+				aktBrief.QueryEditmode();
 			MaskenLaden();
 			base.Bearbeiten();
 		}

@@ -174,18 +174,20 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Versucht, den Datensatz für diesen Benutzer zu sperren. Gibt true zurück, wenn die
-		/// Sperre gesetzt ist; hält ein anderer Benutzer sie, wird eine
+		/// Sperrt den Datensatz für diesen Benutzer. Gibt true zurück, wenn der Datensatz sich seit dem
+		/// Laden (der Version des Lockers) geändert hat und neu geladen werden muss (auch eine Zeile ohne
+		/// Version, die gerade eingefügt und noch nie gespeichert wurde), false, wenn er gesperrt und
+		/// unverändert ist; hält ein anderer Benutzer die Sperre, wird eine
 		/// <see cref="EditmodeFailedException"/> mit diesem Benutzer geworfen.
 		/// </summary>
 		public virtual bool QueryEditmode()
 		{
 			if (realEditiermodus)
-				return true;
+				return false;
 			if (!HatDatensatz)
 			{
 				realEditiermodus = true;
-				return true;
+				return false;
 			}
 
 			ulong eigen = ((ulong)(uint)user.ID) << UserShift;
@@ -200,17 +202,17 @@ namespace WindowsControlLibrary
 			if (n <= 0 && besitzer != user.ID)
 				throw new EditmodeFailedException(new User(user, besitzer));
 
+			bool geändert = (versionHash & VersionMask) == 0 || (aktuell.Value & VersionMask) != (versionHash & VersionMask);
 			SetVersionHash(aktuell.Value);
 			realEditiermodus = true;
-			return true;
+			return geändert;
 		}
 
 		public virtual bool QueryEditmode(Token token)
 		{
-			bool ok = QueryEditmode();
-			if (ok)
-				this.token = token;
-			return ok;
+			bool geändert = QueryEditmode();
+			this.token = token;
+			return geändert;
 		}
 
 		/// <summary>

@@ -30,10 +30,10 @@ namespace WindowsControlLibrary
 		/// </summary>
 		public override bool QueryEditmode()
 		{
-			bool ok = base.QueryEditmode();
-			if (ok && Token == null)
+			bool geändert = base.QueryEditmode();
+			if (Token == null)
 				SetToken(new Token());
-			return ok;
+			return geändert;
 		}
 
 		/// <summary>

@@ -861,12 +861,10 @@ namespace InventurModul
             try
             {
                 BasisArtikel basisArt = Artikel.BasisArtikel;
-                if (basisArt.QueryEditmode())
-                {
-                    Artikel.DefaultLager = Lagerplatz;
-                    Artikel.Save();
-                    basisArt.LeaveEditmode();
-                }
+                basisArt.QueryEditmode();
+                Artikel.DefaultLager = Lagerplatz;
+                Artikel.Save();
+                basisArt.LeaveEditmode();
             }
             catch (EditmodeFailedException)
             {

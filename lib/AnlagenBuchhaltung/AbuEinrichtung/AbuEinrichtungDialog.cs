@@ -87,8 +87,9 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 		/// <summary>Sperrt die Einrichtung für diesen Benutzer und lädt sie neu.</summary>
 		public void Bearbeiten()
 		{
-			if (parameter != null && parameter.QueryEditmode())
+			if (parameter != null)
 			{
+				parameter.QueryEditmode();
 				MaskeLaden();
 				Editierbar(true);
 			}

@@ -202,8 +202,8 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 		{
 			if (IsNew)
 				return;
-			if (!RowLocker.Editiermodus && !QueryEditmode())
-				throw new ApplicationException(Sprachtools.Translate("Die Gebäudeabschreibung wird von einem anderen Benutzer bearbeitet."));
+			if (!RowLocker.Editiermodus)
+				QueryEditmode();
 			dbConn.BeginTransaction();
 			try
 			{

@@ -67,8 +67,9 @@ namespace JallaNix.Clipboard
 
 		protected override void Bearbeiten()
 		{
-			if (notiz == null || !notiz.QueryEditmode())
+			if (notiz == null)
 				return;
+			notiz.QueryEditmode();
 			base.Bearbeiten();
 		}
 

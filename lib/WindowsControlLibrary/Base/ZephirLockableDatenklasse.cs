@@ -62,20 +62,17 @@ namespace WindowsControlLibrary.Base
 		}
 
 		/// <summary>
-		/// Sperrt den Datensatz und lädt ihn neu; wirft EditmodeFailedException, wenn ein
+		/// Sperrt den Datensatz und lädt ihn neu, wenn er sich seit dem Laden geändert hat; gibt true
+		/// zurück, wenn er bearbeitet werden darf; wirft EditmodeFailedException, wenn ein
 		/// anderer Benutzer ihn bearbeitet.
 		/// </summary>
 		public virtual bool QueryEditmode()
 		{
 			if (RowLocker.Editiermodus)
 				return true;
-			if (RowLocker.QueryEditmode())
-			{
-				if (!IsNew)
-					Load();
-				return true;
-			}
-			return false;
+			if (RowLocker.QueryEditmode() && !IsNew)
+				Load();
+			return true;
 		}
 
 		/// <summary>

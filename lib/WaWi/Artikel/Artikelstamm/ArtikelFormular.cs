@@ -340,11 +340,8 @@ namespace WaWi.Artikel.Artikelstamm
 				return;
 			try
 			{
-				if (!basisArtikel.Editiermodus && !basisArtikel.QueryEditmode())
-				{
-					MessageBox.Show(this, Sprachtools.Translate("Der Datensatz wird gerade von einem anderen Benutzer bearbeitet."), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
-					return;
-				}
+				if (!basisArtikel.Editiermodus)
+					basisArtikel.QueryEditmode();
 			}
 			catch (ApplicationException ex)
 			{
@@ -483,11 +480,7 @@ namespace WaWi.Artikel.Artikelstamm
 				return;
 			try
 			{
-				if (!basisArtikel.QueryEditmode())
-				{
-					MessageBox.Show(this, Sprachtools.Translate("Der Datensatz wird gerade von einem anderen Benutzer bearbeitet."), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
-					return;
-				}
+				basisArtikel.QueryEditmode();
 				basisArtikel.Archiv = !basisArtikel.Archiv;
 				basisArtikel.SetModified();
 				basisArtikel.Save();

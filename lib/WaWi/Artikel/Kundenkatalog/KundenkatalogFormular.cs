@@ -110,8 +110,10 @@ namespace WaWi.Artikel.Kundenkatalog
 
 		protected override void Bearbeiten()
 		{
-			if (eintrag != null && eintrag.QueryEditmode())
-				Editiermodus(true);
+			if (eintrag == null)
+				return;
+			eintrag.QueryEditmode();
+			Editiermodus(true);
 		}
 
 		protected override bool Speichern()

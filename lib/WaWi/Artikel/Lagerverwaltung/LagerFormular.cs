@@ -172,8 +172,7 @@ namespace WaWi.Artikel.Lagerverwaltung
 			else if (gewählt is LagerBereich || gewählt is Lager)
 			{
 				Lager lager = GewähltesLager;
-				if (!lager.QueryEditmode())
-					return;
+				lager.QueryEditmode();
 				try
 				{
 					LagerBereich bereich = gewählt as LagerBereich;
@@ -208,10 +207,10 @@ namespace WaWi.Artikel.Lagerverwaltung
 			if (Art == typeof(Lager))
 			{
 				lager = new Lager();
-				// QueryEditmode lädt die Zeile neu ("Kopie von …"): der Name, den Lager() setzt, kommt danach wieder
+				// QueryEditmode lädt eine geänderte Zeile neu ("Kopie von …"): der Name, den Lager() setzt, kommt danach wieder
 				string name = lager.Bezeichnung;
-				if (lager.QueryEditmode())
-					try { lager.Bezeichnung = name; lager.Save(); } finally { lager.LeaveEditmode(); }
+				lager.QueryEditmode();
+				try { lager.Bezeichnung = name; lager.Save(); } finally { lager.LeaveEditmode(); }
 			}
 			else if (Art == typeof(LagerBereich) && GewähltesLager != null)
 				LagerBereich.LadeOderErstelleLagerbereich(User.Current, GewähltesLager, Sprachtools.Translate("Neuer Lagerbereich"));

@@ -105,8 +105,8 @@ namespace WaWi.Artikel.Lagerverwaltung
 
 		protected override void Bearbeiten()
 		{
-			if (einrichtung.QueryEditmode())
-				Editiermodus(true);
+			einrichtung.QueryEditmode();
+			Editiermodus(true);
 		}
 
 		protected override bool Speichern()

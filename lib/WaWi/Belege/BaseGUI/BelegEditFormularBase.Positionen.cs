@@ -497,8 +497,7 @@ namespace WaWi.Belege.BaseGUI
 						{
 							try
 							{
-								if (!vorbeleg.QueryEditmode(false))
-									return false;
+								vorbeleg.QueryEditmode(false);
 							}
 							catch (EditmodeFailedException ex)
 							{

@@ -19,8 +19,7 @@ namespace WaWi.ImportExport.Kardex
 			MsSQLEinrichtung einrichtung = new MsSQLEinrichtung(User);
 			if (!einrichtung.Vollständig)
 				throw new ApplicationException(Sprachtools.Translate("Die Kardex-Einrichtung ist nicht vollständig: Datenbank, Benutzer, Server und Lagerplatz müssen angegeben sein."));
-			if (!einrichtung.QueryEditmode())
-				throw new ApplicationException(Sprachtools.Translate("Die Kardex-Einrichtung kann nicht bearbeitet werden."));
+			einrichtung.QueryEditmode();
 			try
 			{
 				einrichtung.AutomatischerAbgleich = true;
