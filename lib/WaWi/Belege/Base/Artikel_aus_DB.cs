@@ -122,6 +122,19 @@ namespace WaWi.Belege.Base
 			}
 		}
 
+		public decimal GesamtPreisBrutto
+		{
+			get
+			{
+				if (beleg.BruttoNetto == BruttoNetto.Brutto)
+					return gesamtpreis;
+				return FMath.Round(FMath.NettoSteuernAufschlagen(gesamtpreis, (Steuerschlüssel == null) ? 0M : Steuerschlüssel.Steuersatz), beleg.NksBelegwährung);
+			}
+		}
+
+		public decimal Steuerbetrag => GesamtPreisBrutto - GesamtPreisNetto;
+		public decimal QStGesamtBetrag => QStGewinnBetrag + QStGwStBetrag + QStMwStBetrag;
+
 		public IKontoInterface SammelkontoEK
 		{
 			get
@@ -263,12 +276,9 @@ namespace WaWi.Belege.Base
 		public decimal EinzelPreisInEinkaufsEinheitNetto { get => throw Fehlt("Get EinzelPreisInEinkaufsEinheitNetto"); }
 		public decimal EinzelPreisNetto { get => throw Fehlt("Get EinzelPreisNetto"); }
 		public decimal EinzelPreisNettoNachRabatt { get => throw Fehlt("Get EinzelPreisNettoNachRabatt"); }
-		public decimal GesamtPreisBrutto { get => throw Fehlt("Get GesamtPreisBrutto"); }
-		public decimal QStGesamtBetrag { get => throw Fehlt("Get QStGesamtBetrag"); }
 		public decimal RabattAbsolutEinzelPreis { get => throw Fehlt("Get RabattAbsolutEinzelPreis"); }
 		public decimal RabattAbsolutGesamtPreis { get => throw Fehlt("Get RabattAbsolutGesamtPreis"); }
 		public decimal Rohertrag { get => throw Fehlt("Get Rohertrag"); }
-		public decimal Steuerbetrag { get => throw Fehlt("Get Steuerbetrag"); }
 		public decimal ZuÜberführendeSeriennummern { get => throw Fehlt("Get ZuÜberführendeSeriennummern"); }
 		public int ArtikelID { get => throw Fehlt("Get ArtikelID"); }
 		public int BelegID { get => throw Fehlt("Get BelegID"); }
