@@ -798,7 +798,9 @@ namespace WindowsControlLibrary
 			// outside the edit mode only a record the mask marked changed (the import dialog edits a new profile so)
 			if (!this.editiermodus && (this.Datensatz == null || !this.Datensatz.Modified))
 				return true;
-			if (!this.ValidateChildren())
+			// only the fields the mask shows: a hidden one (another tab, the currency of a booking in the client's
+			// currency) is checked by the mask's own Speichern where it needs it
+			if (!this.ValidateChildren(ValidationConstraints.Selectable | ValidationConstraints.Visible))
 				return false;
 			if (!this.Speichern())
 				return false;

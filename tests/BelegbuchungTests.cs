@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WaWi.Belege.Base;
+using WaWi.Belege.Interfaces;
+using WindowsControlLibrary.Belege;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Issue 65 T5 on the first client as the README makes it (Rechnungswesen > Einrichtung > Finanzbuchhaltung saved):
+	/// Rechnungswesen > Belegbuchung posts an invoice made by Überführen and closed in the invoice book, with its open
+	/// item, which is then paid. The licence keeps the document forms' Neu off: the documents are made through the data
+	/// classes, the masks' steps are run as their buttons run them.
+	/// </summary>
+	public class BelegbuchungTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+
+		public BelegbuchungTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private DB_Connection Db => mandant.User.Datenbankverbindung;
+
+		// T5 Verkauf: an order of 3 × 20,00 made into an invoice by Überführen (71,40) and closed in the sales invoice
+		// book; Rechnungswesen > Belegbuchung > Ausgangsbelege posts it in a session (booking, its lines, the open item
+		// of 71,40 on the customer); OP-Buchung pays the open item.
+		[Fact]
+		public void InvoiceIsPostedWithItsOpenItemAndPaid()
+		{
+			using (Form form = new FiBuModul.FiBuEinrichtungDialog(mandant.User, false))
+			{
+				form.Show();
+				Assert.True((bool)form.GetType().GetMethod("Speichern", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+			}
+			int kunde = Db.InsertValues_ID("kunden", new Parameter("eTyp", 1), new Parameter("Nummer", 10001), new Parameter("aFirm1", "Regalbau Weber"), new Parameter("ZBedID", 1),
+				new Parameter("AnschriftID", Db.InsertValues_ID("anschrift", new Parameter("LandID", 1))), new Parameter("BoniID", Db.InsertValues_ID("bonitaet", new Parameter("fpKreditLimit", 1000000m))),
+				new Parameter("Lieferzeit", -1), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1));
+			BelegBase auftrag = Belege.BelegErzeugen(BelegTyp.Auftrag);
+			auftrag.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(kunde);
+			auftrag.Bearbeiter = mandant.User;
+			auftrag.Save();
+			int ba = Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "RB-20"), new Parameter("fpVKMenge", 1m),
+				new Parameter("EKFaktorID", Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m))));
+			BasisArtikelPosition pos = new BasisArtikelPosition(auftrag, PositionsTyp.Artikel);
+			pos.Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", ba), new Parameter("aArtikelNummer", "RB-20"), new Parameter("aBez", "Regalboden")));
+			pos.Menge = 3m;
+			pos.EinzelPreis = 20m;
+			auftrag.Positionen.Add(pos);
+			pos.Save();
+			auftrag.Save();
+			BelegBase rechnung = new Belegüberführung().Komplettüberführung(null, auftrag, BelegTyp.Rechnung, false, false, auftrag.Belegcontroller, null);
+			auftrag.LeaveEditmode();
+			rechnung.LeaveEditmode();
+			new WaWiVerbuchen.WaWiVerbuchung(mandant.User, WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung().AktAuswertungsPeriode).Verbuchen(BelegController.BelegLaden(rechnung.ID));
+			Assert.Equal(71.4m, Convert.ToDecimal(Db.getScalar("SELECT fpGesamtwert+fpSteuerBetrag FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
+
+			// Belegbuchung > Ausgangsbelege: Buchen of the listed invoice in a new session, "Möchten Sie jetzt buchen?" Yes
+			BelegVerbuchen.BelegBuchung buchung = new BelegVerbuchen.BelegBuchung(mandant.User, null) { AktSitzung = new ReWeModul.Sitzung.Sitzung(mandant.User) };
+			Assert.Single(buchung.VerbuchenBelegListe(new List<IBeleg> { new Beleg_aus_DB(rechnung.ID) }));
+			Assert.Equal("", buchung.Fehler);
+			Assert.Equal(1, Convert.ToInt32(Db.getScalar("SELECT bVerbucht FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
+			// the ledger's lines (the customer's account beside its collective account) balance; the open item is the invoice's
+			Assert.Equal("71.400000 71.400000", Db.gettext("SELECT CONCAT(SUM(fpUmsatzSoll), ' ', SUM(fpUmsatzHaben)) FROM buchungsvorgang WHERE eKontoArtKonto=0"));
+			Assert.Equal(71.4m, Convert.ToDecimal(Db.getScalar("SELECT fpRestbetragSoll FROM offene_posten WHERE aBelegNr1='1'")));
+
+			// OP-Buchung: the customer's account, the cash account and the amount; the open item chosen, Buchen-F2 (its
+			// questions answered Yes): the payment is booked and the open item balanced
+			using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(mandant.User, FiBuModul.Base.Herkunft.Sonstiges, buchung.AktSitzung))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						box.DialogResult = DialogResult.Yes;
+				};
+				timer.Start();
+				form.Show();
+				BuchungTests.Feld<TabControl>(form, "tcFormular").SelectedTab = BuchungTests.Feld<TabPage>(form, "tabOP");
+				BuchungTests.Feld<FiBuModul.KontoPicker>(form, "ucPersKonto").Konto = FiBuModul.Base.PersonKonto.PersonKontoLaden(mandant.User, 10001, FiBuModul.Base.KontoArt.Kunde);
+				BuchungTests.Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucSachkonto").Konto = FiBuModul.Sachkonto.SachKonto.SachKontoLaden(1000);
+				BuchungTests.Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbZahlungsbetrag").Value = 71.4m;
+				BuchungTests.Feld<ReWeModul.Buchung.GUI.OffenePostenSuchPanel>(form, "opSuchPanel").OPListView.Items[0].Selected = true;
+				Assert.True((bool)BuchungTests.Aufrufen(form, "SpeichernAusführen"));
+			}
+			Assert.Equal("0 0.000000", Db.gettext("SELECT CONCAT(eStatus, ' ', fpRestbetragSoll) FROM offene_posten WHERE aBelegNr1='1'"));
+			Assert.Equal(71.4m, Convert.ToDecimal(Db.getScalar("SELECT fpUmsatzSoll FROM buchungsvorgang WHERE Konto=1000")));
+		}
+	}
+}
