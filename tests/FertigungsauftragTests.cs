@@ -216,6 +216,33 @@ namespace Tests
 			}
 		}
 
+		// Produktion > Fertigung > Fertigungsaufträge: a stored order (not an offer) is listed when the tab "Aufträge" is
+		// chosen (the first search ran on "Angebote"), and the status box "erstellt" taken off drops it from the list.
+		[Fact]
+		public void OrderIsListedOnItsTabAndNarrowedByStatus()
+		{
+			string nummer = "FT-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = AuftragAnlegen(TechnologieAnlegen(nummer), nummer, 5m);
+			mandant.Db.nonquery("UPDATE fertigungsauftrag SET bFertigungsauftragTyp=1 WHERE AuftragID=@id", new Parameter("id", id));
+			using (FertigungsauftragFormular form = new FertigungsauftragFormular())
+			{
+				form.Show();
+				FertigungsauftragSuchPanel panel = Feld<FertigungsauftragSuchPanel>(form, "ucSuchPanel");
+				ToolTipVirtualListView liste = panel.AufträgeListView;
+				Func<bool> gelistet = () =>
+				{
+					for (int i = 0; i < liste.ItemCount; i++)
+						if (Equals(liste.Items2[i].Tag, id))
+							return true;
+					return false;
+				};
+				Feld<TabControl>(panel, "tabControl1").SelectedTab = Feld<TabPage>(panel, "tabStruktur");
+				Assert.True(gelistet());
+				Feld<CheckBox>(panel, "cbErstellt").Checked = false;
+				Assert.False(gelistet());
+			}
+		}
+
 		// Produktion > Fertigung > Fertigungsaufträge: Neu (an offer), a target quantity entered, Verwerfen, the order mask
 		// closed: the list's mask shows no order, as none was stored.
 		[Fact]

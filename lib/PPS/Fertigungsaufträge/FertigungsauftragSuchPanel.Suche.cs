@@ -35,6 +35,16 @@ namespace PPS.Fertigungsaufträge
 			// no completion filter until the user enters one
 			tbFertiggestelltZuMin.Text = "";
 			tbFertiggestelltZuMax.Text = "";
+			// the search term, the status boxes, Mat./BG/FL and the tab (offers, orders, all) search again
+			tbSuche.TextChanged += OnBenutzereingabe;
+			foreach (CheckBox cb in new CheckBox[] { cbErstellt, cbDisponiert, cbTerminiert, cbEingesteuert, cbAusgesteuert, cbAbgeschlossen })
+				cb.CheckedChanged += OnBenutzereingabe;
+			cbMaterial.CheckStateChanged += cbMaterial_CheckStateChanged;
+			cbBaugruppen.CheckStateChanged += cbBaugruppen_CheckStateChanged;
+			cbRekursiv.CheckStateChanged += cbRekursiv_CheckStateChanged;
+			cbFremdleistungen.CheckStateChanged += cbFremdleistungen_CheckStateChanged;
+			tabControl1.SelectedIndexChanged += tabControl1_SelectedIndexChanged;
+			tabControl1_SelectedIndexChanged(tabControl1, EventArgs.Empty);
 			isLoading = false;
 		}
 
@@ -183,6 +193,17 @@ namespace PPS.Fertigungsaufträge
 		private void ucMaterial_AuswahlGeändert(object sender, EventArgs e)
 		{
 			OnBenutzereingabe(sender, e);
+		}
+
+		/// <summary>
+		/// The tab chosen sets the type of the orders searched (SucheNach): the result list moves into the tab's
+		/// "Suchergebnisse" box and is searched again (not while the panel is set up).
+		/// </summary>
+		private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			(tabControl1.SelectedTab == tabAngebote ? gbAngebote : tabControl1.SelectedTab == tabStruktur ? gbErgebnisse : gbAlleAufträge).Controls.Add(vlvSearchResults);
+			if (!isLoading)
+				SucheBeginnen();
 		}
 
 		private void cbEinstellungenSpeichern_CheckedChanged(object sender, EventArgs e)
