@@ -243,6 +243,27 @@ namespace Tests
 			}
 		}
 
+		// Produktion > Fertigung > Fertigungsaufträge, Neu ▸ Auftrag: a routing chosen (which stores the order for its
+		// sub-orders), Speichern refused at target quantity 0, Verwerfen: neither the order nor a sub-order of it is left.
+		[Fact]
+		public void DiscardedNewOrderWithRoutingLeavesNoRow()
+		{
+			int techID = TechnologieAnlegen("FV-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			using (FertigungsauftragFormular form = new FertigungsauftragFormular())
+			{
+				form.Show();
+				Aufrufen(form, "NeuLagerauftrag");
+				FertigungsauftragEditForm edit = Feld<System.Collections.Generic.SortedList<int, FertigungsauftragEditForm>>(form, "formList").Values[0];
+				Feld<TechnologiePicker>(edit, "ucTechnologie").Technologie = new Technologie(techID);
+				Fertigungsauftrag auftrag = Feld<Fertigungsauftrag>(edit, "aktAuftrag");
+				Assert.False(auftrag.IsNew);
+				Assert.False((bool)Aufrufen(edit, "Speichern"));
+				Aufrufen(edit, "VerwerfenAusführen");
+				edit.Close();
+				Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fertigungsauftrag WHERE AuftragID=@id OR root=@id", new Parameter("id", auftrag.ID))));
+			}
+		}
+
 		// Produktion > Fertigung > Fertigungsaufträge: Neu (an offer), a target quantity entered, Verwerfen, the order mask
 		// closed: the list's mask shows no order, as none was stored.
 		[Fact]

@@ -323,6 +323,7 @@ namespace PPS.Fertigungsaufträge
                     aktAuftrag.Save();
                 
                 Customizing.UpdateRecord();
+                beiTechnologiewahlGespeichert = null;
 
                 // The record is locked again after saving; a failed lock reports the save as
                 // unsuccessful although the data is already stored.
@@ -353,10 +354,12 @@ namespace PPS.Fertigungsaufträge
         {
             if (!tsVerwerfen.Enabled)
                 return;
-            if (aktAuftrag.IsNew)
+            if (aktAuftrag.IsNew || aktAuftrag == beiTechnologiewahlGespeichert)
             {
                 // A new order is replaced by a fresh empty one with the same editor and cleared
-                // quantities and units.
+                // quantities and units; one stored when its routing was chosen is deleted first.
+                if (!aktAuftrag.IsNew)
+                    aktAuftrag.Delete();
                 aktAuftrag = null;
                 aktAuftrag = new Fertigungsauftrag();
                 aktAuftrag.Bearbeiter = ucBearbeiter.Mitarbeiter;

@@ -274,6 +274,12 @@ namespace PPS.Fertigungsaufträge
 		}
 
 		/// <summary>
+		/// The new order stored when its routing was chosen (CreateFertigungsauftrag saves it for its sub-orders):
+		/// until Speichern, Verwerfen deletes it again with its sub-orders.
+		/// </summary>
+		private Fertigungsauftrag beiTechnologiewahlGespeichert;
+
+		/// <summary>
 		/// A routing chosen for a new order: the order is built from it (its work steps and material list become the
 		/// order's positions, Fertigungsauftrag.CreateFertigungsauftrag) and the mask shows them.
 		/// </summary>
@@ -284,6 +290,7 @@ namespace PPS.Fertigungsaufträge
 			try
 			{
 				DatenUebernehmen();
+				beiTechnologiewahlGespeichert = aktAuftrag;
 				aktAuftrag.CreateFertigungsauftrag(ucTechnologie.Technologie, true, false, false);
 				aktAuftrag.SetModified();
 				MaskenLaden(true);
