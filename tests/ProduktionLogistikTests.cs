@@ -232,6 +232,34 @@ namespace Tests
 			Assert.True(Anzahl("SELECT COUNT(*) FROM arbeitsgangstatus WHERE PositionID=?", new Parameter("p", position)) >= 2);
 		}
 	
+		// Betriebsdatenerfassung: 40 reported, rework and scrap left at their preset 0,1: only the good quantity is booked,
+		// no rework or scrap on the position, no rework history row.
+		[Fact]
+		public void UntouchedReworkAndScrapAreNotBooked()
+		{
+			int position = EingesteuerterAuftrag("47130");
+			int header = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-B2"), new Parameter("TypID", (int)WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskraft));
+			int arbeitskraft = mandant.Db.InsertValues_ID("arbeitskraft", new Parameter("RessourcenHeaderID", header), new Parameter("DetailID", mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m))));
+			PPS.Fertigungsaufträge.FertigungsauftragPosition fap;
+			using (PPS.Fertigungsaufträge.Schnellerfassung form = new PPS.Fertigungsaufträge.Schnellerfassung())
+			{
+				form.Eingeben("47130", "10");
+				fap = form.Position();
+			}
+			using (PPS.Fertigungsaufträge.BDE.BDEDialog dlg = new PPS.Fertigungsaufträge.BDE.BDEDialog(fap, null, fap.FEAuftrag))
+			{
+				dlg.Show();
+				Feld<PPS.Ressourcen.RessourcenPicker>(dlg, "ucMitarbeiter").Ressource = new PPS.Ressourcen.Mitarbeiter.Arbeitskraft(arbeitskraft);
+				Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(dlg, "ucZurückgemeldet").Wert = 40m;
+				Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(dlg, "ucZeit").Wert = 30m;
+				dlg.GetType().GetMethod("buCommit_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+				Assert.Equal(DialogResult.OK, dlg.DialogResult);
+			}
+			Assert.Equal(40m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpIstmenge FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position))));
+			Assert.Equal(0, Anzahl("SELECT COUNT(*) FROM fertigungsauftragsposition WHERE AuftragID=(SELECT AuftragID FROM fertigungsauftragsposition WHERE PositionID=?) AND (fpNacharbeit<>0 OR fpAusschuss<>0)", new Parameter("p", position)));
+			Assert.Equal(0, Anzahl("SELECT COUNT(*) FROM arbeitsgangstatus WHERE PositionID=? AND eStatus=?", new Parameter("p", position), new Parameter("s", PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus.Nacharbeit.ID)));
+		}
+	
 		// E2 Materialentnahme-Korrektur: the correction form lists a released order with material whose withdrawal
 		// was never booked (no requested start, not scheduled); once it has a requested start it is no longer listed.
 		[Fact]

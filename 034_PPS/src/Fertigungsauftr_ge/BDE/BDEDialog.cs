@@ -929,6 +929,14 @@ namespace PPS.Fertigungsaufträge.BDE
 			if (!cbMeldenfürMaschine.Protected) cbMeldenfürMaschine.SelectedIndex = selectedIdxMaschine;
 		}
 
+		/// <summary>
+		/// Rework and scrap left at their preset 0.1 count as not entered, as the times do: 0 in the field's unit.
+		/// </summary>
+		private static WertEinheit Eingegeben(EinheitenControl feld)
+		{
+			return feld.Wert == 0.1M ? new WertEinheit(0, feld.WertEinheit.AktEinheit) : feld.WertEinheit;
+		}
+
 		private void buCommit_Click(object sender, EventArgs e)
 		{
 
@@ -971,8 +979,8 @@ namespace PPS.Fertigungsaufträge.BDE
 					}
 
 					if (ucZurückgemeldet.WertEinheit.Wert > 0 ||
-						ucNacharbeit.WertEinheit.Wert > 0 ||
-						ucAusschuss.Wert > 0)
+						Eingegeben(ucNacharbeit).Wert > 0 ||
+						Eingegeben(ucAusschuss).Wert > 0)
 					{
 						if (!(fap.SollMenge <= fap.IstMenge))
 						{
@@ -1029,7 +1037,7 @@ namespace PPS.Fertigungsaufträge.BDE
 								// Scrap must carry a reason other than the "*" placeholder at
 								// index 0, and only when scrap reasons are switched on in the
 								// setup.
-								if (ucAusschuss.Wert > 0 && cbAusschussgrund.SelectedIndex == 0 && cbAusschussgrund.Text == "*")
+								if (Eingegeben(ucAusschuss).Wert > 0 && cbAusschussgrund.SelectedIndex == 0 && cbAusschussgrund.Text == "*")
 								{
 									User.Current.Datenbankverbindung.Rollback();
 									string dialogMsgText = Sprachtools.Translate("Bitte geben Sie die Ausschussgründe an. ");
@@ -1068,8 +1076,8 @@ namespace PPS.Fertigungsaufträge.BDE
 						// This branch is reached when good, rework and scrap are all zero. A
 						// report with setup time alone goes through without a question.
 						if (ucZurückgemeldet.WertEinheit.Wert == 0 &&
-							ucNacharbeit.WertEinheit.Wert == 0 &&
-							ucAusschuss.Wert == 0 &&
+							Eingegeben(ucNacharbeit).Wert == 0 &&
+							Eingegeben(ucAusschuss).Wert == 0 &&
 							ucRüstzeit.Wert == 0)
 						{
 							User.Current.Datenbankverbindung.Rollback();
@@ -1156,8 +1164,8 @@ namespace PPS.Fertigungsaufträge.BDE
 							cbMeldenfürMitarbeiter.SelectedItem != null
 							? ((Arbeitskraft)cbMeldenfürMitarbeiter.SelectedItem).RessourcenHeaderID : 0;
 						meldungMitarbeiter.Menge = ucZurückgemeldet.WertEinheit;
-						meldungMitarbeiter.Nacharbeit = ucNacharbeit.WertEinheit;
-						meldungMitarbeiter.Ausschuss = ucAusschuss.WertEinheit;
+						meldungMitarbeiter.Nacharbeit = Eingegeben(ucNacharbeit);
+						meldungMitarbeiter.Ausschuss = Eingegeben(ucAusschuss);
 						meldungMitarbeiter.IstZeit = ucZeit.WertEinheit;
 						meldungMitarbeiter.Rueckmeldezeit = DateTime.Now;
 					}
@@ -1173,8 +1181,8 @@ namespace PPS.Fertigungsaufträge.BDE
 							cbMeldenfürMitarbeiter.SelectedItem != null
 							? ((Arbeitskraft)cbMeldenfürMitarbeiter.SelectedItem).RessourcenHeaderID : 0;
 						meldungMaschine.Menge = ucZurückgemeldet.WertEinheit;
-						meldungMaschine.Nacharbeit = ucNacharbeit.WertEinheit;
-						meldungMaschine.Ausschuss = ucAusschuss.WertEinheit;
+						meldungMaschine.Nacharbeit = Eingegeben(ucNacharbeit);
+						meldungMaschine.Ausschuss = Eingegeben(ucAusschuss);
 						meldungMaschine.IstZeitMaschine = ucZeitMaschine.WertEinheit;
 						meldungMaschine.Rueckmeldezeit = DateTime.Now;
 					}
@@ -1184,9 +1192,9 @@ namespace PPS.Fertigungsaufträge.BDE
 					Sprachtools.Translate("erfasse Betriebsdaten..."));
 				fap.MengenMelden(
 					ucZurückgemeldet.WertEinheit,
-					ucAusschuss.WertEinheit,
+					Eingegeben(ucAusschuss),
 					new WertEinheit(0, ucAusschuss.WertEinheit.AktEinheit),
-					ucNacharbeit.WertEinheit,
+					Eingegeben(ucNacharbeit),
 					(Arbeitskraft)ucMitarbeiter.Ressource,
 					(Maschine)ucMaschine.Ressource,
 					ausschussgrundID,
@@ -1385,7 +1393,7 @@ namespace PPS.Fertigungsaufträge.BDE
 
 				// The derived good quantity is updated on every leave, so the overproduction check
 				// on OK sees reported minus scrap. Example: 10 reported with 2 scrap gives 8.
-				ucGutmenge.WertEinheit = ucZurückgemeldet.WertEinheit - ucAusschuss.WertEinheit;
+				ucGutmenge.WertEinheit = ucZurückgemeldet.WertEinheit - Eingegeben(ucAusschuss);
 			}
 			catch
 			{
