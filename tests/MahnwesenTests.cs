@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections;
 using System.Linq;
 using System.Reflection;
@@ -109,6 +109,24 @@ namespace Tests
 				Aufrufen(form, "MahnVorschlagAusgewählt", m.KundenID);
 				ListView ops = PanelFeld<ListView>(form, "VorschlagOPListView");
 				Assert.Contains(ops.Items.Cast<ListViewItem>(), i => Convert.ToInt32(i.Tag) == m.OPID);
+			}
+		}
+
+		// Job: Rechnungswesen > Mahnwesen > Kunden on a client that has no dunning text stored: choosing the proposed
+		// customer shows the proposal with an empty dunning text.
+		[Fact]
+		public void ProposalWithoutDunningTextOpens()
+		{
+			using (Mahnmandant m = new Mahnmandant(true))
+			{
+				m.M.Db.Conn.nonquery("DELETE FROM mahnstufe");
+				using (MahnwesenModul.MahnwesenFormular form = new MahnwesenModul.MahnwesenFormular(m.User, GeschäftspartnerTyp.Kunde))
+				{
+					form.Show();
+					Application.DoEvents();
+					Aufrufen(form, "MahnVorschlagAusgewählt", m.KundenID);
+					Assert.Equal("", Feld<RichTextBox>(form, "riMahntext").Text);
+				}
 			}
 		}
 

@@ -117,6 +117,16 @@ namespace WindowsControlLibrary.BaseControls
 			}
 		}
 
+		/// <summary>
+		/// The text as RTF; null gives an empty text, as in .NET (Mono's RichTextBox refuses null).
+		/// </summary>
+		[Browsable(false)]
+		public new string Rtf
+		{
+			get { return base.Rtf; }
+			set { base.Rtf = value ?? ""; }
+		}
+
 		public bool IsEmpty
 		{
 			get { return this.Text.Trim().Length == 0; }
