@@ -69,6 +69,11 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 
         private void DateKaufdatum_Validated(object sender, EventArgs e)
         {
+            if (aktAnlagengut == null)
+            {
+                return;
+            }
+
             aktAnlagengut.DateKaufdatum = DateKaufdatum.ZephirValue;
             dateAbschrDatum.ZephirValue = DateKaufdatum.ZephirValue;
 
