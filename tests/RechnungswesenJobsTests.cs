@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -168,6 +168,27 @@ namespace Tests
 			Assert.Equal(12000m, jahre.Sum(p => p.Abschreibungsbetrag));
 		}
 	
+		// Job: Rechnungswesen > Anlagenbuchhaltung: a saved asset is listed by the mask's search, to be chosen there.
+		[Fact]
+		public void SavedAssetIsListed()
+		{
+			Anlagengut gut = new Anlagengut();
+			gut.Kategorie = new AnlagenBuchhaltung.Kategorien.Kategorie(mandant.User, 2);
+			gut.Bezeichnung = "Drucker";
+			gut.InventarNr = "A-200";
+			gut.DateKaufdatum = new ZephirDate(new DateTime(2026, 1, 2));
+			gut.Einkaufspreis = 1200m;
+			gut.Nutzungsdauer = 3;
+			gut.Save();
+			using (AnlagenGutForm form = new AnlagenGutForm(mandant.User))
+			{
+				form.Show();
+				AnlagenGutSuchPanel panel = Feld<AnlagenGutSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				Assert.NotNull(panel.AnlageGutListView.FindByTag(gut.ID));
+			}
+		}
+
 		// Job: Rechnungswesen > Anlagenbuchhaltung before its set-up: Neu is refused ("Richten Sie bitte die
 		// Anlagenbuchhaltung ein!") and leaves the mask as before: no edit, no asset, Speichern, Verwerfen and Bearbeiten off.
 		[Fact]
