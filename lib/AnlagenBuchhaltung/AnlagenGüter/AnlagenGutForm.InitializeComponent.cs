@@ -371,6 +371,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 			this.ucArbeitsplatz.AuswahlGeändert += this.ucArbeitsplatz_AuswahlGeändert;
 			this.bereichePicker1.AuswahlGeändert += this.bereichePicker1_AuswahlGeändert;
 			this.buAfA_Tabelle.Click += this.buAfA_Tabelle_Click;
+			this.cobKategorie.ZJsonSupport = true;
 			this.cobKategorie.SelectedIndexChanged += this.cobKategorie_SelectedIndexChanged;
 			this.cobNutzer.SelectedIndexChanged += this.cobNutzer_SelectedIndexChanged;
 			this.dateFertiggestellt.Validated += this.dateFertiggestellt_Validated;

@@ -49,16 +49,19 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			internal readonly long ID;
 			internal readonly string Text;
+			// angezeigt: bei ZJsonSupport der Text (JSON) in der Sprache des Benutzers
+			private readonly string anzeige;
 
-			internal Eintrag(long id, string text)
+			internal Eintrag(long id, string text, bool zJson)
 			{
 				ID = id;
 				Text = text ?? "";
+				anzeige = zJson ? new DatabaseLibrary.JSON.ZJson(Benutzerverwaltung.User.Current.ISO639_2B, Text).GetString() : Text;
 			}
 
 			public override string ToString()
 			{
-				return Text;
+				return anzeige;
 			}
 		}
 
@@ -235,7 +238,7 @@ namespace WindowsControlLibrary.SpecialControls
 					// ein Datum, das der Server in den Text setzt (CONCAT(dateBeginn,' - ',dateEnde) der Geschäftsjahre), steht da,
 					// wie das Programm es sonst zeigt: 01.01.2026 statt 2026-01-01 00:00:00
 					einträge.Add(new Eintrag(dr.GetInt32(idSpalte), serverDatum.Replace(dr.GetString(textSpalte) ?? "", m =>
-						DateTime.TryParseExact(m.Groups[1].Value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime tag) ? tag.ToShortDateString() : m.Value)));
+						DateTime.TryParseExact(m.Groups[1].Value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime tag) ? tag.ToShortDateString() : m.Value), ZJsonSupport));
 				}
 			}
 			BeginUpdate();
@@ -343,7 +346,7 @@ namespace WindowsControlLibrary.SpecialControls
 			foreach (object o in Items)
 			{
 				Eintrag e = o as Eintrag;
-				if (e != null && string.Equals(e.Text.Trim(), gesucht, StringComparison.CurrentCultureIgnoreCase))
+				if (e != null && string.Equals(e.ToString().Trim(), gesucht, StringComparison.CurrentCultureIgnoreCase))
 					return e;
 			}
 			return null;
