@@ -29,28 +29,27 @@ namespace Tests
 
 		private DB_Connection Db => mandant.User.Datenbankverbindung;
 
-		// T5 Verkauf: an order of 3 × 20,00 made into an invoice by Überführen (71,40) and closed in the sales invoice
-		// book; Rechnungswesen > Belegbuchung > Ausgangsbelege posts it in a session (booking, its lines, the open item
-		// of 71,40 on the customer); OP-Buchung pays the open item.
-		[Fact]
-		public void InvoiceIsPostedWithItsOpenItemAndPaid()
+		// Rechnungswesen > Einrichtung > Finanzbuchhaltung saved; an order of 3 × 20,00 for customer 10001 made into an invoice
+		// by Überführen (71,40) and closed in the sales invoice book
+		internal static BelegBase RechnungAbschließen(MenueFixture mandant)
 		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
 			using (Form form = new FiBuModul.FiBuEinrichtungDialog(mandant.User, false))
 			{
 				form.Show();
 				Assert.True((bool)form.GetType().GetMethod("Speichern", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
 			}
-			int kunde = Db.InsertValues_ID("kunden", new Parameter("eTyp", 1), new Parameter("Nummer", 10001), new Parameter("aFirm1", "Regalbau Weber"), new Parameter("ZBedID", 1),
-				new Parameter("AnschriftID", Db.InsertValues_ID("anschrift", new Parameter("LandID", 1))), new Parameter("BoniID", Db.InsertValues_ID("bonitaet", new Parameter("fpKreditLimit", 1000000m))),
+			int kunde = db.InsertValues_ID("kunden", new Parameter("eTyp", 1), new Parameter("Nummer", 10001), new Parameter("aFirm1", "Regalbau Weber"), new Parameter("ZBedID", 1),
+				new Parameter("AnschriftID", db.InsertValues_ID("anschrift", new Parameter("LandID", 1))), new Parameter("BoniID", db.InsertValues_ID("bonitaet", new Parameter("fpKreditLimit", 1000000m))),
 				new Parameter("Lieferzeit", -1), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1));
 			BelegBase auftrag = Belege.BelegErzeugen(BelegTyp.Auftrag);
 			auftrag.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(kunde);
 			auftrag.Bearbeiter = mandant.User;
 			auftrag.Save();
-			int ba = Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "RB-20"), new Parameter("fpVKMenge", 1m),
-				new Parameter("EKFaktorID", Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m))));
+			int ba = db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "RB-20"), new Parameter("fpVKMenge", 1m),
+				new Parameter("EKFaktorID", db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m))));
 			BasisArtikelPosition pos = new BasisArtikelPosition(auftrag, PositionsTyp.Artikel);
-			pos.Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", ba), new Parameter("aArtikelNummer", "RB-20"), new Parameter("aBez", "Regalboden")));
+			pos.Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", ba), new Parameter("aArtikelNummer", "RB-20"), new Parameter("aBez", "Regalboden")));
 			pos.Menge = 3m;
 			pos.EinzelPreis = 20m;
 			auftrag.Positionen.Add(pos);
@@ -60,6 +59,16 @@ namespace Tests
 			auftrag.LeaveEditmode();
 			rechnung.LeaveEditmode();
 			new WaWiVerbuchen.WaWiVerbuchung(mandant.User, WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung().AktAuswertungsPeriode).Verbuchen(BelegController.BelegLaden(rechnung.ID));
+			return rechnung;
+		}
+
+		// T5 Verkauf: an order of 3 × 20,00 made into an invoice by Überführen (71,40) and closed in the sales invoice
+		// book; Rechnungswesen > Belegbuchung > Ausgangsbelege posts it in a session (booking, its lines, the open item
+		// of 71,40 on the customer); OP-Buchung pays the open item.
+		[Fact]
+		public void InvoiceIsPostedWithItsOpenItemAndPaid()
+		{
+			BelegBase rechnung = RechnungAbschließen(mandant);
 			Assert.Equal(71.4m, Convert.ToDecimal(Db.getScalar("SELECT fpGesamtwert+fpSteuerBetrag FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
 
 			// Belegbuchung > Ausgangsbelege: Buchen of the listed invoice in a new session, "Möchten Sie jetzt buchen?" Yes
@@ -92,6 +101,38 @@ namespace Tests
 			}
 			Assert.Equal("0 0.000000", Db.gettext("SELECT CONCAT(eStatus, ' ', fpRestbetragSoll) FROM offene_posten WHERE aBelegNr1='1'"));
 			Assert.Equal(71.4m, Convert.ToDecimal(Db.getScalar("SELECT fpUmsatzSoll FROM buchungsvorgang WHERE Konto=1000")));
+		}
+	}
+
+	/// <summary>
+	/// Issue 71 X1: Rechnungswesen > Belegbuchung > Ausgangsbelege lists every closed, unposted invoice, whatever its date.
+	/// </summary>
+	public class BelegbuchungDatumTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+
+		public BelegbuchungDatumTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		// an invoice of 5 January, closed: the mask's list (the IDs "Alle buchen" reads) holds it, and it is posted
+		[Fact]
+		public void ClosedInvoiceOfAnEarlierDayIsListedAndPosted()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			BelegBase rechnung = BelegbuchungTests.RechnungAbschließen(mandant);
+			db.nonquery("UPDATE einkaufbeleg SET dateAusgang=" + DbTools.ValueToDBValue(new DateTime(DateTime.Today.Year, 1, 5)) + " WHERE BelegID=" + rechnung.ID);
+			using (BelegVerbuchen.BelegBuchenFormular form = new BelegVerbuchen.BelegBuchenFormular(mandant.User, FiBuModul.Base.WaWiBereich.Verkauf))
+			{
+				form.Show();
+				BelegVerbuchen.BelegeSuchPanel panel = BuchungTests.Feld<BelegVerbuchen.BelegeSuchPanel>(form, "ucSuchPanel");
+				Assert.Equal(new object[] { rechnung.ID }, db.getSingleColumn_Raw(panel.GetAlleBelegeQueryString(true)).Cast<object>().ToArray());
+			}
+			BelegVerbuchen.BelegBuchung buchung = new BelegVerbuchen.BelegBuchung(mandant.User, null) { AktSitzung = new ReWeModul.Sitzung.Sitzung(mandant.User) };
+			Assert.Single(buchung.VerbuchenBelegListe(new List<IBeleg> { new Beleg_aus_DB(rechnung.ID) }));
+			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT bVerbucht FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
 		}
 	}
 }

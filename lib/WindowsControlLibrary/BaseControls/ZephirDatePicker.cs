@@ -17,7 +17,8 @@ namespace WindowsControlLibrary.BaseControls
 		private bool protectedSperre = false;
 		private bool uhrzeitMöglich = false;
 		private bool allowEmpty = true;
-		private bool leer = false;
+		// a new field shows no date until one is set or typed (the callers read ZephirValue null as "not set")
+		private bool leer = true;
 		private DateTime hiddenDate = DateTime.MinValue;
 		private bool setzeIntern = false;
 
