@@ -29,6 +29,7 @@ namespace WindowsControlLibrary
 		private bool sucheBeimStart;
 		private bool sucheNachInitialisierung;
 		private bool extended;
+		private int schmaleBreite;
 		private bool protectedSperre;
 		private bool noAutoFocus;
 		private readonly Timer suchTimer;
@@ -214,13 +215,24 @@ namespace WindowsControlLibrary
 		#endregion
 
 		/// <summary>
-		/// Schaltet Extended um und zeigt den Zustand auf dem Knopf "knopf" an ("&lt;&lt;" erweitert).
+		/// Schaltet Extended um: erweitert reicht das Panel über die Maske daneben bis an den rechten Rand
+		/// seines Containers, so dass seine erweiterten Felder rechts zu sehen sind; verringert hat es wieder
+		/// seine Breite. Der Knopf "knopf" zeigt "Verringern" (erweitert) bzw. "Erweitert".
 		/// </summary>
 		protected void OnErweitern(Control knopf)
 		{
 			Extended = !Extended;
+			if (Extended && Parent != null)
+			{
+				schmaleBreite = Width;
+				Width = Math.Max(Width, Parent.ClientSize.Width - Left);
+				if (Dock == DockStyle.None)
+					BringToFront();
+			}
+			else if (!Extended && schmaleBreite > 0)
+				Width = schmaleBreite;
 			if (knopf != null)
-				knopf.Text = Extended ? "<<" : ">>";
+				knopf.Text = Sprachtools.Translate(Extended ? "Verringern" : "Erweitert");
 		}
 
 		/// <summary>
