@@ -26,7 +26,8 @@ namespace WindowsControlLibrary.Belege
 			return GetByID(id);
 		}
 
-		public static readonly BruttoNetto Netto = new BruttoNetto(0, "Netto");
+		// GetValues liefert Brutto vor Netto (die Belegbuchung wählt Index 0 für Brutto)
 		public static readonly BruttoNetto Brutto = new BruttoNetto(1, "Brutto");
+		public static readonly BruttoNetto Netto = new BruttoNetto(0, "Netto");
 	}
 }

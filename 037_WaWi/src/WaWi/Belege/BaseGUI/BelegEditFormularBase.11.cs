@@ -399,9 +399,7 @@ namespace WaWi.Belege.BaseGUI
                 dateFällig2.ZephirValue = beleg.FälligkeitsDatum2;
                 datebestFällig.ZephirValue = beleg.FälligkeitsDatumBestätigt;
                 dateBeleg.ZephirValue = beleg.BelegDatum;
-                // The enum value is used directly as a list index, so the combo items must follow
-                // the enum order.
-                cobBruttoNetto.SelectedIndex = (int)beleg.BruttoNetto;
+                cobBruttoNetto.SelectedItem = beleg.BruttoNetto;
                 cbDirektlieferung.Checked = beleg.DirektLieferung;
                 cbNurKomplettlieferung.Checked = beleg.KomplettLieferung;
 
