@@ -30,6 +30,7 @@ namespace WindowsControlLibrary
 		private bool sucheNachInitialisierung;
 		private bool extended;
 		private int schmaleBreite;
+		private string knopfText;
 		private bool protectedSperre;
 		private bool noAutoFocus;
 		private readonly Timer suchTimer;
@@ -217,7 +218,7 @@ namespace WindowsControlLibrary
 		/// <summary>
 		/// Schaltet Extended um: erweitert reicht das Panel über die Maske daneben bis an den rechten Rand
 		/// seines Containers, so dass seine erweiterten Felder rechts zu sehen sind; verringert hat es wieder
-		/// seine Breite. Der Knopf "knopf" zeigt "Verringern" (erweitert) bzw. "Erweitert".
+		/// seine Breite. Der Knopf "knopf" zeigt erweitert "Verringern", verringert wieder seine Aufschrift (z.B. "Erweitert").
 		/// </summary>
 		protected void OnErweitern(Control knopf)
 		{
@@ -231,8 +232,13 @@ namespace WindowsControlLibrary
 			}
 			else if (!Extended && schmaleBreite > 0)
 				Width = schmaleBreite;
-			if (knopf != null)
-				knopf.Text = Sprachtools.Translate(Extended ? "Verringern" : "Erweitert");
+			if (knopf != null && Extended)
+			{
+				knopfText = knopf.Text;
+				knopf.Text = Sprachtools.Translate("Verringern");
+			}
+			else if (knopf != null && knopfText != null)
+				knopf.Text = knopfText;
 		}
 
 		/// <summary>
