@@ -29,6 +29,8 @@ namespace WindowsControlLibrary
 		private bool sucheBeimStart;
 		private bool sucheNachInitialisierung;
 		private bool extended;
+		private int schmaleBreite;
+		private string knopfText;
 		private bool protectedSperre;
 		private bool noAutoFocus;
 		private readonly Timer suchTimer;
@@ -214,13 +216,29 @@ namespace WindowsControlLibrary
 		#endregion
 
 		/// <summary>
-		/// Schaltet Extended um und zeigt den Zustand auf dem Knopf "knopf" an ("&lt;&lt;" erweitert).
+		/// Schaltet Extended um: erweitert reicht das Panel über die Maske daneben bis an den rechten Rand
+		/// seines Containers, so dass seine erweiterten Felder rechts zu sehen sind; verringert hat es wieder
+		/// seine Breite. Der Knopf "knopf" zeigt erweitert "Verringern", verringert wieder seine Aufschrift (z.B. "Erweitert").
 		/// </summary>
 		protected void OnErweitern(Control knopf)
 		{
 			Extended = !Extended;
-			if (knopf != null)
-				knopf.Text = Extended ? "<<" : ">>";
+			if (Extended && Parent != null)
+			{
+				schmaleBreite = Width;
+				Width = Math.Max(Width, Parent.ClientSize.Width - Left);
+				if (Dock == DockStyle.None)
+					BringToFront();
+			}
+			else if (!Extended && schmaleBreite > 0)
+				Width = schmaleBreite;
+			if (knopf != null && Extended)
+			{
+				knopfText = knopf.Text;
+				knopf.Text = Sprachtools.Translate("Verringern");
+			}
+			else if (knopf != null && knopfText != null)
+				knopf.Text = knopfText;
 		}
 
 		/// <summary>
