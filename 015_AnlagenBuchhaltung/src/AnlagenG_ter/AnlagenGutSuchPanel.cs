@@ -112,8 +112,6 @@ namespace AnlagenBuchhaltung.AnlagenGüter
             cbWechselOptimal.Checked = false;
             cbNurVerschrottungAnzeigen.Checked = false;
             cbVerschotteteAusblenden.TabStop = false;
-            dateAbschrVom.ZephirValue = null;
-            dateAbschrBis.ZephirValue = null;
 
             // Column types are indexed by each header's Index, so they stay correct if the
             // designer reorders the columns.
