@@ -92,6 +92,29 @@ namespace Tests
 			Assert.Equal("geheim", gelesen.Passwort);
 		}
 
+		// Issue 70 W2: Bearbeiten after Verwerfen starts from the stored set-up: a server address typed and discarded is
+		// not saved with the next change.
+		[Fact]
+		public void KardexSetupDiscardedServerIsNotSavedWithTheNextChange()
+		{
+			mandant.Db.nonquery("DELETE FROM postgresqlverbindung");
+			mandant.Db.InsertValues("postgresqlverbindung", new Parameter("PostgresqlverbindungID", MsSQLEinrichtung.MsSQL_EinrichtungID),
+				new Parameter("aServerIP", "kardex.local"), new Parameter("aUser", "lagerkdx"), new Parameter("VersionHash", 1));
+			using (MsSQLEinrichtungsFormular form = new MsSQLEinrichtungsFormular(mandant.User))
+			{
+				form.Show();
+				Aufrufen(form, "BearbeitenAusführen");
+				Feld<Control>(form, "tbServer").Text = "kardex.localZZ";
+				Aufrufen(form, "VerwerfenAusführen");
+				Aufrufen(form, "BearbeitenAusführen");
+				Feld<Control>(form, "tbBenutzer").Text = "lagerkdx3";
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+			}
+			MsSQLEinrichtung gelesen = new MsSQLEinrichtung(mandant.User);
+			Assert.Equal("kardex.local", gelesen.ServerIP);
+			Assert.Equal("lagerkdx3", gelesen.Benutzer);
+		}
+
 		// Without a set-up row, loading writes one with empty values at once, so the next load finds it.
 		[Fact]
 		public void KardexSetupWithoutRowIsWrittenEmpty()

@@ -35,6 +35,7 @@ namespace WindowsControlLibrary
 		private ulong versionHash;
 		private bool hatVersion;
 		private bool realEditiermodus;
+		private bool bearbeitet;
 		private bool tempEditiermodus;
 		private int tempVersion = -1;
 		private Token token;
@@ -73,7 +74,7 @@ namespace WindowsControlLibrary
 			ulong? gelesen = HatDatensatz ? LeseVersionHash(id) : null;
 			if (gelesen != null)
 				SetVersionHash(gelesen.Value);
-			realEditiermodus = gelesen != null && (int)(gelesen.Value >> UserShift) == user.ID;
+			realEditiermodus = bearbeitet = gelesen != null && (int)(gelesen.Value >> UserShift) == user.ID;
 		}
 
 		/// <summary>
@@ -85,7 +86,7 @@ namespace WindowsControlLibrary
 			: this(user, tabelle, idSpalte, id)
 		{
 			SetVersionHash(versionHash);
-			realEditiermodus = user != null && HatDatensatz && (int)(versionHash >> UserShift) == user.ID;
+			realEditiermodus = bearbeitet = user != null && HatDatensatz && (int)(versionHash >> UserShift) == user.ID;
 		}
 
 		#region Eigenschaften
@@ -174,16 +175,18 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Sperrt den Datensatz für diesen Benutzer. Gibt true zurück, wenn der Datensatz sich seit dem
-		/// Laden (der Version des Lockers) geändert hat und neu geladen werden muss (auch eine Zeile ohne
-		/// Version, die gerade eingefügt und noch nie gespeichert wurde), false, wenn er gesperrt und
-		/// unverändert ist; hält ein anderer Benutzer die Sperre, wird eine
+		/// Sperrt den Datensatz für diesen Benutzer. Gibt true zurück, wenn der Datensatz neu geladen
+		/// werden muss: er hat sich seit dem Laden (der Version des Lockers) geändert (auch eine Zeile ohne
+		/// Version, die gerade eingefügt und noch nie gespeichert wurde), oder er war noch im
+		/// Bearbeitungsmodus (der Locker hält die Sperre schon), oder er war seit dem letzten Speichern
+		/// (Modify) schon im Bearbeitungsmodus und kann verworfene Änderungen halten; false, wenn er zum
+		/// ersten Mal gesperrt wird und unverändert ist. Hält ein anderer Benutzer die Sperre, wird eine
 		/// <see cref="EditmodeFailedException"/> mit diesem Benutzer geworfen.
 		/// </summary>
 		public virtual bool QueryEditmode()
 		{
 			if (realEditiermodus)
-				return false;
+				return true;
 			if (!HatDatensatz)
 			{
 				realEditiermodus = true;
@@ -202,9 +205,9 @@ namespace WindowsControlLibrary
 			if (n <= 0 && besitzer != user.ID)
 				throw new EditmodeFailedException(new User(user, besitzer));
 
-			bool geändert = (versionHash & VersionMask) == 0 || (aktuell.Value & VersionMask) != (versionHash & VersionMask);
+			bool geändert = bearbeitet || (versionHash & VersionMask) == 0 || (aktuell.Value & VersionMask) != (versionHash & VersionMask);
 			SetVersionHash(aktuell.Value);
-			realEditiermodus = true;
+			realEditiermodus = bearbeitet = true;
 			return geändert;
 		}
 
@@ -282,7 +285,8 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Vermerkt eine Änderung des Datensatzes: die Version in der Datenbank wird erhöht, die
-		/// Sperre bleibt, wie sie ist. Ohne Bearbeitungsmodus wird eine Ausnahme geworfen.
+		/// Sperre bleibt, wie sie ist (der Datensatz gilt als gespeichert, das nächste QueryEditmode nach
+		/// LeaveEditmode lädt ihn nicht deshalb neu). Ohne Bearbeitungsmodus wird eine Ausnahme geworfen.
 		/// </summary>
 		public virtual void Modify()
 		{
@@ -312,6 +316,7 @@ namespace WindowsControlLibrary
 			ulong? aktuell = LeseVersionHash(id);
 			if (aktuell != null)
 				SetVersionHash(aktuell.Value);
+			bearbeitet = false;
 		}
 
 		/// <summary>

@@ -62,7 +62,8 @@ namespace WindowsControlLibrary.Base
 		}
 
 		/// <summary>
-		/// Sperrt den Datensatz und lädt ihn neu, wenn er sich seit dem Laden geändert hat; gibt true
+		/// Sperrt den Datensatz und lädt ihn neu, wenn er sich seit dem Laden geändert hat oder seit dem
+		/// letzten Speichern schon bearbeitet wurde (verworfene Änderungen); gibt true
 		/// zurück, wenn er bearbeitet werden darf; wirft EditmodeFailedException, wenn ein
 		/// anderer Benutzer ihn bearbeitet.
 		/// </summary>
