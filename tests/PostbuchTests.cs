@@ -79,6 +79,46 @@ namespace Tests
 			}
 		}
 
+		// Post > Postbücher (issue 70 W1): a new entry of Adresstyp Sonstige saves the address typed in with it (its anschrift
+		// row) and shows it again when chosen; after Bearbeiten, typing in the address alone turns Speichern on.
+		[Fact]
+		public void NewEntryKeepsTheTypedAddress()
+		{
+			int id;
+			int brief = mandant.User.Datenbankverbindung.InsertValues_ID("postdokumenttyp", new Parameter("aBezeichnung", "Brief"));
+			using (Timer nein = new Timer { Interval = 100 })
+			using (PostbuchModul.PostbuchFormular form = new PostbuchModul.PostbuchFormular(mandant.User))
+			{
+				nein.Tick += delegate
+				{
+					foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+						if (frage.Controls.Cast<Control>().Any(c => c is Button && (c.Text == "Nein" || c.Text == "No")))
+							frage.DialogResult = DialogResult.No;
+				};
+				nein.Start();
+				form.Show();
+				Aufrufen(form, "Neu");
+				id = Feld<Postbucheintrag>(form, "aktEintrag").ID;
+				Feld<ComboBox>(form, "cobAdresstyp").SelectedItem = PostAdresstyp.Sonstige;
+				Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(form, "cobDokumenttyp").SetSelectedValueDBKey(brief);
+				Feld<Control>(form, "tbFirma").Text = "Test GmbH";
+				AnschriftsFeld anschrift = Feld<AnschriftsFeld>(form, "ucAnschrift");
+				anschrift.tbStraße.Text = "Weg 1";
+				anschrift.tbPLZ.Text = "12345";
+				anschrift.tbOrt.Text = "Testdorf";
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+
+				Aufrufen(form, "BearbeitenAusführen");
+				anschrift.tbOrt.Text = "Testhausen";
+				Assert.True(Feld<ToolBarButton>(form, "buSpeichern").Enabled);
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+			}
+			Assert.Equal("Weg 1 12345 Testhausen", mandant.User.Datenbankverbindung.gettext(
+				"SELECT CONCAT(a.aStrasse, ' ', a.aPLZ, ' ', a.aOrt) FROM posteintraege p JOIN anschrift a ON a.AnschriftID = p.AnschriftID WHERE p.PosteintragID = ?",
+				new Parameter("id", id)));
+			Assert.Equal("Weg 1", new Postbucheintrag(mandant.User, id).Anschrift.Straße);
+		}
+
 		// Post > Postbücher > Weiterleiten (issue 61 R6): the copy that forwarding makes of a saved entry (as Weiterleiten
 		// makes and saves it for the other book) keeps the firm, subject, references and address of the entry.
 		[Fact]

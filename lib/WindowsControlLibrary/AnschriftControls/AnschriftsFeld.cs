@@ -12,8 +12,9 @@ namespace WindowsControlLibrary.AnschriftControls
 	/// <summary>
 	/// Eingabefelder einer <see cref="Anschrift"/>: Straße, Postfach, PLZ, Ort, Land und Bundesland. Nach der
 	/// Eingabe einer PLZ werden Ort, Bundesland und Vorwahl aus der Tabelle ort vorgeschlagen (<see cref="PopUp"/>).
+	/// Eine Eingabe in den Feldern meldet es der Maske mit ContentChanged.
 	/// </summary>
-	public class AnschriftsFeld : UserControl, IProtectableControl, IValidatableControl
+	public class AnschriftsFeld : UserControl, IProtectableControl, IValidatableControl, IContentchangeableControl
 	{
 		/// <summary>Was zur eingegebenen PLZ in der Tabelle ort gefunden wurde.</summary>
 		public class AnschriftsPopUp
@@ -87,6 +88,10 @@ namespace WindowsControlLibrary.AnschriftControls
 			cobBundesland.DropDownStyle = ComboBoxStyle.DropDownList;
 			tbPLZ.Leave += new EventHandler(tbPLZ_Leave);
 			cobLand.SelectedIndexChanged += new EventHandler(cobLand_SelectedIndexChanged);
+			foreach (Control feld in new Control[] { tbStraße, tbPostfach, tbPLZ, tbOrt })
+				feld.TextChanged += new EventHandler(Feld_Changed);
+			cobLand.SelectedIndexChanged += new EventHandler(Feld_Changed);
+			cobBundesland.SelectedIndexChanged += new EventHandler(Feld_Changed);
 			Controls.AddRange(new Control[] { laStraße, tbStraße, laPostfach, tbPostfach, laPLZOrt, tbPLZ, tbOrt, laLand, cobLand, laBundesland, cobBundesland });
 			Name = "AnschriftsFeld";
 			Size = new Size(320, 130);
@@ -269,6 +274,15 @@ namespace WindowsControlLibrary.AnschriftControls
 					return;
 				}
 			cob.SelectedIndex = cob.Items.Count > 0 ? 0 : -1;
+		}
+
+		/// <summary>Ein Feld wurde geändert (nicht beim Anzeigen einer Anschrift).</summary>
+		public event EventHandler ContentChanged;
+
+		private void Feld_Changed(object sender, EventArgs e)
+		{
+			if (!lädt && ContentChanged != null)
+				ContentChanged(this, EventArgs.Empty);
 		}
 
 		private void cobLand_SelectedIndexChanged(object sender, EventArgs e)
