@@ -305,14 +305,15 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
             aktAusschussgrund.Reject();
 
             // A record that was never saved ends up deleted after Reject, so only its placeholder
-            // row is removed. Otherwise the fields are reloaded from the restored values.
+            // row is removed. Otherwise the record is loaded again, so the fields show the stored
+            // values (Reject keeps the edited ones).
             if (aktAusschussgrund.Deleted)
             {
                 AGSuchPanel.AuschussgrundeListView.DeleteItem(aktAusschussgrund.AusschussgrundID);
             }
             else//刷新一下界面
             {
-                MaskenLaden();
+                AusschussgrundLaden(aktAusschussgrund.AusschussgrundID);
             }
         }
 
@@ -550,8 +551,8 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
             tabSprachenAGText.MehrsprachenText = aktAG.SprachenAGText;
 　
 　
-            // Only the name tab gets its change handler back here.
             ChangedHandlerInstallieren(tabSprachenAG);
+            ChangedHandlerInstallieren(tabSprachenAGText);
             isLoading = false;
         }
 　
