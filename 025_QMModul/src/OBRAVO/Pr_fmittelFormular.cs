@@ -222,6 +222,13 @@ namespace QMModul.OBRAVO
         protected override void Verwerfen()
         {
             editiermodus = false;
+            // The discarded input is not kept: a stored record is shown (and edited next) as stored,
+            // a new one is dropped.
+            aktPrüfmittel.LeaveEditmode();
+            aktPrüfmittel = aktPrüfmittel.IsNew ? null : new Prüfmittel(aktPrüfmittel.ID);
+            if (aktPrüfmittel != null) MaskenLaden(); else LeereMaskeLaden(tcPrüfmittel);
+            this.SetEditable(this.tcPrüfmittel, false);
+            UpdateButtons();
         }
 
         protected override void UpdateButtons()

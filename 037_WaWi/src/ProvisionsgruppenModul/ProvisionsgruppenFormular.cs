@@ -573,8 +573,11 @@ namespace ProvisionsgruppenModul
 			// Discarding a group that was never saved leaves it marked deleted, so its placeholder
 			// row is removed from the search list.
 			if (provisionsgruppen.Deleted) ucSuchPanel.ProvisionsgruppenListView.DeleteItem(provisionsgruppen.ID);
-			LeereMaskeLaden(this.tcFormular);
+			// Edit mode ends first, so the emptied or reloaded fields do not mark the group as changed;
+			// a stored group is shown again as stored, a discarded new one leaves the mask empty.
 			Editiermodus(false);
+			if (provisionsgruppen.Deleted) KeinProvisionsgruppeAusgewählt();
+			else ProvisionsgruppeLaden(provisionsgruppen.ID);
 		}
 
 		/// <summary>
