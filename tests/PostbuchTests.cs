@@ -109,6 +109,7 @@ namespace Tests
 				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
 
 				Aufrufen(form, "BearbeitenAusführen");
+				anschrift.tbOrt.Focus();
 				anschrift.tbOrt.Text = "Testhausen";
 				Assert.True(Feld<ToolBarButton>(form, "buSpeichern").Enabled);
 				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));

@@ -12,7 +12,7 @@ namespace WindowsControlLibrary.AnschriftControls
 	/// <summary>
 	/// Eingabefelder einer <see cref="Anschrift"/>: Straße, Postfach, PLZ, Ort, Land und Bundesland. Nach der
 	/// Eingabe einer PLZ werden Ort, Bundesland und Vorwahl aus der Tabelle ort vorgeschlagen (<see cref="PopUp"/>).
-	/// Eine Eingabe in den Feldern meldet es der Maske mit ContentChanged.
+	/// Eine Eingabe des Benutzers in den Feldern meldet es der Maske mit ContentChanged.
 	/// </summary>
 	public class AnschriftsFeld : UserControl, IProtectableControl, IValidatableControl, IContentchangeableControl
 	{
@@ -276,12 +276,12 @@ namespace WindowsControlLibrary.AnschriftControls
 			cob.SelectedIndex = cob.Items.Count > 0 ? 0 : -1;
 		}
 
-		/// <summary>Ein Feld wurde geändert (nicht beim Anzeigen einer Anschrift).</summary>
+		/// <summary>Der Benutzer hat ein Feld geändert (nicht das Anzeigen einer Anschrift, nicht die Maske, die die Felder leert).</summary>
 		public event EventHandler ContentChanged;
 
 		private void Feld_Changed(object sender, EventArgs e)
 		{
-			if (!lädt && ContentChanged != null)
+			if (!lädt && ContainsFocus && ContentChanged != null)
 				ContentChanged(this, EventArgs.Empty);
 		}
 
