@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Betriebskalender;
 using Betriebskalender.Betriebskalendar;
 using DatabaseLibrary;
@@ -155,6 +158,24 @@ namespace Tests
 			Assert.True(gelesen.Privat);
 			Assert.Contains(liste, n => n.ID == notiz.ID);
 			Assert.DoesNotContain(liste, n => n.Betreff == "fremd");
+		}
+
+		// My Avenue > Notizbuch: a saved note chosen in the list is offered for Bearbeiten and Löschen.
+		[Fact]
+		public void ChosenNoteIsOfferedForEditingAndDeleting()
+		{
+			MyClipboard notiz = new MyClipboard();
+			notiz.Betreff = "Lieferung";
+			notiz.Save();
+			notiz.LeaveEditmode();
+			using (ClipboardFormular form = new ClipboardFormular())
+			{
+				form.Show();
+				ListView liste = (ListView)typeof(ClipboardFormular).GetField("lvNotizen", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				liste.Items.Cast<ListViewItem>().First(i => (int)i.Tag == notiz.ID).Selected = true;
+				foreach (string knopf in new[] { "buBearbeiten", "buLöschen" })
+					Assert.True(((ToolBarButton)typeof(ClipboardFormular).GetField(knopf, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Enabled, knopf);
+			}
 		}
 
 		// Job Management > Projekte: a project saved through its data class comes back with its fields; a

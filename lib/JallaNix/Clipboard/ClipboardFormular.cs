@@ -58,6 +58,8 @@ namespace JallaNix.Clipboard
 			cbPrivat.Checked = notiz != null && notiz.Privat;
 		}
 
+		protected override DatabaseLibrary.Base.IDatensatz Datensatz => notiz;
+
 		protected override void Neu()
 		{
 			notiz = new MyClipboard();
@@ -108,6 +110,7 @@ namespace JallaNix.Clipboard
 			notiz = null;
 			MaskenLaden();
 			ListeLaden();
+			UpdateButtons();
 		}
 
 		private void lvNotizen_SelectedIndexChanged(object sender, EventArgs e)
@@ -116,6 +119,7 @@ namespace JallaNix.Clipboard
 				return;
 			notiz = new MyClipboard((int)lvNotizen.SelectedItems[0].Tag);
 			MaskenLaden();
+			UpdateButtons();
 		}
 
 		private void InitializeComponent()
