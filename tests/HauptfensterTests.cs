@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -59,6 +60,32 @@ namespace Tests
 				Assert.Equal("Hauptstraße 1", gelesen.NachStrasse);
 				Assert.Equal(58m, gelesen.Entfernung);
 				Assert.True(Logistik.Tools.Route.RouteVorhanden("KA-HD2"));
+			}
+		}
+
+		// Hilfe > Report senden > Speichern: the report is saved also where the user's desktop folder does not exist yet.
+		[Fact]
+		public void ReportIsSavedWhereTheDesktopFolderIsMissing()
+		{
+			datenbank.Conn.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Testfirma"));
+			string desktop = Path.Combine(Path.GetTempPath(), "zephir_desktop_" + Guid.NewGuid().ToString("N"));
+			string alt = Environment.GetEnvironmentVariable("XDG_DESKTOP_DIR");
+			Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", desktop); // Mono's desktop folder
+			try
+			{
+				using (Fenvito.SendBugOrSuggestionDialog dialog = new Fenvito.SendBugOrSuggestionDialog())
+				{
+					dialog.Show();
+					((TextBox)typeof(Fenvito.SendBugOrSuggestionDialog).GetField("tbBetreff", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = "Absturz";
+					((Button)typeof(Fenvito.SendBugOrSuggestionDialog).GetField("buSpeichern", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
+				}
+				Assert.Single(Directory.GetFiles(desktop, "ZEPHIR Report *.txt"));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", alt);
+				if (Directory.Exists(desktop))
+					Directory.Delete(desktop, true);
 			}
 		}
 

@@ -105,6 +105,8 @@ namespace Fenvito
 			{
 				string datei = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory),
 					"ZEPHIR Report " + DateTime.Now.ToString("yyyy-MM-dd HHmmss") + ".txt");
+				// der Desktop-Ordner fehlt manchem Benutzerverzeichnis (Linux ohne Desktop)
+				Directory.CreateDirectory(Path.GetDirectoryName(datei));
 				File.WriteAllText(datei, Bericht(), Encoding.UTF8);
 				ZephirEvents.Notification(Sprachtools.Translate("Der Bericht wurde als '{0}' gespeichert, bitte senden Sie ihn an Ihren Händler.", datei));
 				Close();
