@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -112,6 +113,34 @@ namespace Tests
 				Assert.Equal(25m, parameter.AfaDegressiv);
 				Assert.Equal(800m, parameter.BetragGwG);
 				Assert.Equal(6.5m, parameter.KalkulatorischerZinssatz);
+				einmal.SetValue(null, null);
+			}
+		}
+
+		// Einrichtung > Anlagenbuchhaltung: a rate typed after Bearbeiten and saved with a click on Speichern (the field not
+		// left) is stored.
+		[Fact]
+		public void FixedAssetSetupStoresRateTypedBeforeSaving()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				FieldInfo einmal = typeof(AnlagenBuchhaltung.AbuEinrichtung.AbuParameter).GetField("staticParameter", BindingFlags.Static | BindingFlags.NonPublic);
+				einmal.SetValue(null, null);
+				using (AnlagenBuchhaltung.AbuEinrichtung.AbuEinrichtungDialog dialog = new AnlagenBuchhaltung.AbuEinrichtung.AbuEinrichtungDialog(m.User))
+				{
+					dialog.Show();
+					TextBox eingabe = dialog.Controls.Find("nudZinssatz", true)[0].Controls.OfType<TextBox>().First();
+					foreach (string zins in new[] { "7", "8" })
+					{
+						dialog.Bearbeiten();
+						eingabe.SelectAll();
+						eingabe.SelectedText = zins;
+						dialog.Speichern();
+					}
+				}
+
+				einmal.SetValue(null, null);
+				Assert.Equal(8m, AnlagenBuchhaltung.AbuEinrichtung.AbuParameter.GetAbuParameter(m.User).KalkulatorischerZinssatz);
 				einmal.SetValue(null, null);
 			}
 		}

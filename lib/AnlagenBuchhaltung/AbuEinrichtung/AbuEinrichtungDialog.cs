@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using WindowsControlLibrary;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
@@ -15,9 +16,9 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 	public class AbuEinrichtungDialog : ZephirBaseForm
 	{
 		private AbuParameter parameter;
-		private NumericUpDown nudAfaDegressiv;
-		private NumericUpDown nudBetragGwG;
-		private NumericUpDown nudZinssatz;
+		private ZephirNumericUpDown nudAfaDegressiv;
+		private ZephirNumericUpDown nudBetragGwG;
+		private ZephirNumericUpDown nudZinssatz;
 		private CheckBox cbErinnerungswert;
 		private Button buBearbeiten;
 		private Button buSpeichern;
@@ -59,12 +60,19 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 			Editierbar(parameter == null);
 		}
 
-		private static NumericUpDown Zahl(TableLayoutPanel Tabelle, string Name, string Text, decimal Maximum)
+		private static ZephirNumericUpDown Zahl(TableLayoutPanel Tabelle, string Name, string Text, decimal Maximum)
 		{
-			NumericUpDown zahl = new NumericUpDown { Name = Name, Maximum = Maximum, DecimalPlaces = 2, Width = 120 };
+			ZephirNumericUpDown zahl = new ZephirNumericUpDown { Name = Name, Maximum = Maximum, DecimalPlaces = 2, Width = 120 };
 			Tabelle.Controls.Add(new Label { Text = Text, AutoSize = true, Anchor = AnchorStyles.Left }, 0, Tabelle.Controls.Count / 2);
 			Tabelle.Controls.Add(zahl, 1, Tabelle.Controls.Count / 2);
 			return zahl;
+		}
+
+		/// <summary>Der Dialog sperrt seine Felder selbst (Editierbar), die Basis, die ihren Editiermodus beim Laden auf sie anwendet, nicht.</summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			Schützen(this, false);
 		}
 
 		private void MaskeLaden()

@@ -30,6 +30,22 @@ namespace WindowsControlLibrary.BaseControls
 			}
 		}
 
+		/// <summary>
+		/// Mono's UpDownBase sets ChangingText before it writes the formatted value and clears it only in the text's
+		/// TextChanged: where the text stays the same (the value set again, as a mask loading its record does), the flag
+		/// stays and swallows the user's next input (UserEdit stays false, Value keeps the old number). .NET clears it
+		/// after writing, as here.
+		/// </summary>
+		public override string Text
+		{
+			get { return base.Text; }
+			set
+			{
+				base.Text = value;
+				this.ChangingText = false;
+			}
+		}
+
 		public override void UpButton()
 		{
 			if (!this.isProtected)
