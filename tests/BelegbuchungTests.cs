@@ -93,5 +93,47 @@ namespace Tests
 			Assert.Equal("0 0.000000", Db.gettext("SELECT CONCAT(eStatus, ' ', fpRestbetragSoll) FROM offene_posten WHERE aBelegNr1='1'"));
 			Assert.Equal(71.4m, Convert.ToDecimal(Db.getScalar("SELECT fpUmsatzSoll FROM buchungsvorgang WHERE Konto=1000")));
 		}
+
+		// OP-Buchung: D 10002, 297,50, the open item chosen, Sachkonto left empty, Buchen-F2: "Es sind nicht alle benötigten
+		// Felder richtig ausgefüllt!"; the mask stays in the edit with the open item chosen, so the Sachkonto filled in then
+		// and Buchen-F2 book the payment (without Neu and typing everything again).
+		[Fact]
+		public void RefusedPaymentIsCompletedAndBooked()
+		{
+			using (Form form = new FiBuModul.FiBuEinrichtungDialog(mandant.User, false))
+			{
+				form.Show();
+				Assert.True((bool)form.GetType().GetMethod("Speichern", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+			}
+			ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(mandant.User);
+			int rechnung = Db.InsertValues_ID("buchung", new Parameter("aBuchungText", "Rechnung RE-9"), new Parameter("SitzungID", sitzung.SitzungID), new Parameter("PeriodeID", sitzung.AktPeriode.ID));
+			int kunde = Db.InsertValues_ID("kunden", new Parameter("eTyp", 1), new Parameter("Nummer", 10002), new Parameter("aFirm1", "Holzbau Roth"),
+				new Parameter("KontoID", Db.InsertValues_ID("personenkonto", new Parameter("fpUmsatzSollJahr", 297.5m))));
+			int op = Db.InsertValues_ID("offene_posten", new Parameter("KundenID", kunde), new Parameter("eKontoArt", FiBuModul.Base.KontoArt.Kunde.ID),
+				new Parameter("aBelegNr1", "RE-9"), new Parameter("fpUmsatzSoll", 297.5m), new Parameter("fpRestbetragSoll", 297.5m),
+				new Parameter("eStatus", (int)ReWeModul.Buchung.Data.OPStatus.offen), new Parameter("dateBelegDatum", DateTime.Today), new Parameter("dateFaelligohneSK", DateTime.Today),
+				new Parameter("WaehrungID", Db.getScalar("SELECT WaehrungID FROM mandant")), new Parameter("fpKurs", 1m), new Parameter("BuchungID", rechnung));
+			using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(mandant.User, FiBuModul.Base.Herkunft.Sonstiges, sitzung))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					box.DialogResult = DialogResult.Yes;
+				};
+				timer.Start();
+				form.Show();
+				BuchungTests.Feld<TabControl>(form, "tcFormular").SelectedTab = BuchungTests.Feld<TabPage>(form, "tabOP");
+				BuchungTests.Feld<FiBuModul.KontoPicker>(form, "ucPersKonto").Konto = FiBuModul.Base.PersonKonto.PersonKontoLaden(mandant.User, 10002, FiBuModul.Base.KontoArt.Kunde);
+				BuchungTests.Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbZahlungsbetrag").Value = 297.5m;
+				BuchungTests.Feld<ReWeModul.Buchung.GUI.OffenePostenSuchPanel>(form, "opSuchPanel").OPListView.Items[0].Selected = true;
+				Assert.False((bool)BuchungTests.Aufrufen(form, "SpeichernAusführen"));
+				Assert.True(form.IstImEditiermodus);
+
+				BuchungTests.Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucSachkonto").Konto = FiBuModul.Sachkonto.SachKonto.SachKontoLaden(1000);
+				Assert.True((bool)BuchungTests.Aufrufen(form, "SpeichernAusführen"));
+			}
+			Assert.Equal("0 0.000000", Db.gettext("SELECT CONCAT(eStatus, ' ', fpRestbetragSoll) FROM offene_posten WHERE OPID=" + op));
+		}
 	}
 }

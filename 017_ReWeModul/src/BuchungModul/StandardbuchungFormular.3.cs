@@ -354,9 +354,11 @@ namespace BuchungModul
                     if (tcFormular.SelectedTab == tabOP)
                     {
                         // On the OP tab, a new entry is posted by the same handler as activating
-                        // an open item in the list.
+                        // an open item in the list. A posted entry is followed by a new one (Neu);
+                        // a refused one stays in edit mode, so the user can complete it.
+                        Standardbuchung buchung = aktBuchung;
                         OPListView_ItemActivate(null, null);
-                        return true;
+                        return aktBuchung != buchung;
                     }
                     return BuchenPrüfen();
                 }
