@@ -103,6 +103,55 @@ namespace Tests
 			}
 		}
 
+		// Marketing > Termine: the reminder window lists an appointment added in the calendar, and drops one deleted there, at
+		// once (only an edited one reloaded it).
+		[Fact]
+		public void ReminderWindowFollowsAppointmentsAddedAndDeleted()
+		{
+			using (Form hauptfenster = new Form())
+			using (Timer erinnerung = new Timer())
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				WindowsControlLibrary.ZephirBaseForm.MainWindow = hauptfenster;
+				FieldInfo speicher = typeof(PIMModul.Erinnerung.DialogManager).GetField("erinnerung", BindingFlags.Static | BindingFlags.NonPublic);
+				FieldInfo fenster = typeof(PIMModul.Erinnerung.DialogManager).GetField("nachrichtenWin", BindingFlags.Static | BindingFlags.NonPublic);
+				object alterSpeicher = speicher.GetValue(null), altesFenster = fenster.GetValue(null);
+				try
+				{
+					PIMModul.Erinnerung.DialogManager dm = new PIMModul.Erinnerung.DialogManager(User.Current, erinnerung);
+					PIMModul.Erinnerung.DialogManager.NachrichtenLaden();
+					ListView liste = Feld<ListView>(dm.NachrichtenWindow, "lvNachrichten");
+					timer.Tick += delegate
+					{
+						foreach (TerminDialog dialog in Application.OpenForms.OfType<TerminDialog>().ToList())
+						{
+							Feld<Control>(dialog, "tbBetreff").Text = "Rückruf Braun";
+							dialog.DialogResult = DialogResult.OK;
+						}
+						foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+							box.DialogResult = DialogResult.Yes;
+					};
+					timer.Start();
+					TermineFormular.TerminHinzufügen(0, WindowsControlLibrary.TeilnehmerTyp.Kein, 0, 0);
+					Assert.Contains(liste.Items.Cast<ListViewItem>(), i => ((Termin)i.Tag).Betreff == "Rückruf Braun");
+
+					using (TermineFormular form = new TermineFormular(User.Current))
+					{
+						form.Show();
+						Feld<ListView>(form, "lvTermine").Items.Cast<ListViewItem>().First(i => i.SubItems[3].Text == "Rückruf Braun").Selected = true;
+						typeof(TermineFormular).GetMethod("Löschen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+					}
+					Assert.DoesNotContain(liste.Items.Cast<ListViewItem>(), i => ((Termin)i.Tag).Betreff == "Rückruf Braun");
+				}
+				finally
+				{
+					WindowsControlLibrary.ZephirBaseForm.MainWindow = null;
+					speicher.SetValue(null, alterSpeicher);
+					fenster.SetValue(null, altesFenster);
+				}
+			}
+		}
+
 		// L5 "Adresse übernehmen" with a customer as participant puts the customer's address into the appointment's,
 		// which OK saves with it.
 		[Fact]

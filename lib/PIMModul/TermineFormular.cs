@@ -87,6 +87,8 @@ namespace PIMModul
 				return;
 			new Termin(user, (int)lvTermine.SelectedItems[0].Tag).Delete();
 			Laden();
+			if (Erinnerung.DialogManager.Erinnerungen != null)
+				Erinnerung.DialogManager.NachrichtenLaden();
 		}
 
 		/// <summary>Ein Termin wird gleich gelöscht oder erledigt: er verschwindet aus der Liste.</summary>
@@ -113,7 +115,7 @@ namespace PIMModul
 
 		/// <summary>
 		/// Legt einen Termin des Benutzers mit dem Teilnehmer, Projekt und Ansprechpartner an und öffnet ihn im
-		/// TerminDialog; ohne OK wird er wieder verworfen.
+		/// TerminDialog; ohne OK wird er wieder verworfen, mit OK lädt das Nachrichtenfenster seine Termine neu.
 		/// </summary>
 		public static void TerminHinzufügen(int TeilnehmerID, TeilnehmerTyp TeilnehmerTyp, int ProjektID, int AnsprechpartnerID)
 		{
@@ -125,6 +127,8 @@ namespace PIMModul
 			using (TerminDialog dialog = new TerminDialog(termin))
 				if (dialog.ShowDialog() != DialogResult.OK)
 					termin.Reject();
+				else if (Erinnerung.DialogManager.Erinnerungen != null)
+					Erinnerung.DialogManager.NachrichtenLaden();
 		}
 	}
 }
