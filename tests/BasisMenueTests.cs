@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Reflection;
 using System.Windows.Forms;
 using WaWi.Artikel.Lagerverwaltung;
@@ -69,6 +71,26 @@ namespace Tests
 				form.Show();
 				Application.DoEvents();
 				Assert.False(Feld<ToolStripButton>(form, "tsNeu").Enabled);
+			}
+		}
+
+		// Verkauf > Verkaufsbelege: the right-click menu of a document's lines shows captions ("Zeile einfügen", "Belegstruktur
+		// anzeigen"), not member names ("ZeileEinfügen", "VorbelegeKontextmenü", "VerschiebenAn").
+		[Fact]
+		public void ZeilenmenüZeigtLesbareTexte()
+		{
+			BelegBase beleg = Belege.BelegErzeugen(BelegTyp.Angebot);
+			beleg.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(mandant.Kunde);
+			beleg.Bearbeiter = mandant.User;
+			beleg.Save();
+			using (WaWi.Belege.Verkauf.VerkaufsBelegEditFormular form = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(beleg))
+			{
+				form.Show();
+				Application.DoEvents();
+				string[] texte = Feld<Control>(form, "lvPositionen").ContextMenu.MenuItems.Cast<MenuItem>().Select(m => m.Text).ToArray();
+				Assert.Contains("Zeile einfügen", texte);
+				Assert.Contains("Belegstruktur anzeigen", texte);
+				Assert.DoesNotContain(texte, t => Regex.IsMatch(t, @"\p{Ll}\p{Lu}|^menuItem"));
 			}
 		}
 	}
