@@ -119,16 +119,18 @@ namespace Tests
 				timer.Tick += delegate
 				{
 					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-					box.DialogResult = DialogResult.Yes;
+						box.DialogResult = DialogResult.Yes;
 				};
 				timer.Start();
 				form.Show();
 				BuchungTests.Feld<TabControl>(form, "tcFormular").SelectedTab = BuchungTests.Feld<TabPage>(form, "tabOP");
 				BuchungTests.Feld<FiBuModul.KontoPicker>(form, "ucPersKonto").Konto = FiBuModul.Base.PersonKonto.PersonKontoLaden(mandant.User, 10002, FiBuModul.Base.KontoArt.Kunde);
 				BuchungTests.Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbZahlungsbetrag").Value = 297.5m;
-				BuchungTests.Feld<ReWeModul.Buchung.GUI.OffenePostenSuchPanel>(form, "opSuchPanel").OPListView.Items[0].Selected = true;
+				ListView offenePosten = BuchungTests.Feld<ReWeModul.Buchung.GUI.OffenePostenSuchPanel>(form, "opSuchPanel").OPListView;
+				offenePosten.Items[0].Selected = true;
 				Assert.False((bool)BuchungTests.Aufrufen(form, "SpeichernAusführen"));
 				Assert.True(form.IstImEditiermodus);
+				Assert.Single(offenePosten.SelectedItems);
 
 				BuchungTests.Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucSachkonto").Konto = FiBuModul.Sachkonto.SachKonto.SachKontoLaden(1000);
 				Assert.True((bool)BuchungTests.Aufrufen(form, "SpeichernAusführen"));
