@@ -299,6 +299,8 @@ namespace FiBuModul
 			}
 			else
 			{
+				// Bearbeiten runs only on an enabled button, which the base starts with the licence's right
+				UpdateButtons();
 				Bearbeiten();
 				DatensatzWurdeVerändert();
 			}
