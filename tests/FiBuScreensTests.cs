@@ -170,6 +170,25 @@ namespace Tests
 			}
 		}
 
+		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung on a client whose bookkeeping is not set up: the
+		// dialog opens in edit mode with Speichern on, which saves the set-up with its defaults.
+		[Fact]
+		public void BookkeepingNotSetUpOpensReadyToSaveItsDefaults()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Eingerichtet(m);
+				m.Db.Conn.nonquery("UPDATE fibuparameter SET bEingerichtet=0");
+				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+				{
+					dialog.Show();
+					Assert.True(Feld<ToolBarButton>(dialog, "buSpeichern").Enabled);
+					Assert.True((bool)Aufrufen(dialog, "SpeichernAusführen"));
+				}
+				Assert.Equal(1, Convert.ToInt32(m.Db.Conn.getScalar("SELECT bEingerichtet FROM fibuparameter")));
+			}
+		}
+
 		// Rule: the set-up is not saved while a dunning stage's grace days are shorter than the payment term; the user
 		// is told so in a message box (ZephirEvents.Notification), answered here by a timer.
 		[Fact]
