@@ -170,6 +170,35 @@ namespace Tests
 			}
 		}
 
+		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung, tab Mahnwesen: the label typed for dunning stage 1 under
+		// "Mahntexte festlegen" is saved by Speichern (the save's check of the stage boxes refills them) and shown again.
+		[Fact]
+		public void DunningStageLabelTypedIsSaved()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				Eingerichtet(m);
+				// opened once before: the stages are stored and listed in the stage boxes
+				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+					dialog.Show();
+				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+				{
+					dialog.Show();
+					Feld<TabControl>(dialog, "tcFormular").SelectedTab = Feld<TabPage>(dialog, "tpMahnwesen");
+					Aufrufen(dialog, "Bearbeiten");
+					Feld<Control>(dialog, "tbBezeichnung").Text = "Erinnerung";
+					dialog.DatensatzWurdeVerändert(null, EventArgs.Empty);
+					Assert.True((bool)Aufrufen(dialog, "SpeichernAusführen"));
+				}
+				Assert.Equal("Erinnerung", m.Db.Conn.gettext("SELECT aBezeichnung FROM mahnstufe WHERE Nummer=1"));
+				using (FiBuModul.FiBuEinrichtungDialog dialog = new FiBuModul.FiBuEinrichtungDialog(m.User))
+				{
+					dialog.Show();
+					Assert.Equal("Erinnerung", Feld<Control>(dialog, "tbBezeichnung").Text);
+				}
+			}
+		}
+
 		// Job: Rechnungswesen > Einrichtung > Finanzbuchhaltung on a client whose bookkeeping is not set up: the
 		// dialog opens in edit mode with Speichern on, which saves the set-up with its defaults.
 		[Fact]

@@ -2872,7 +2872,9 @@ namespace FiBuModul
 		/// </summary>
 		private void cobMahnStufe_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (!cobMahnStufe.Text.Equals(""))
+			// The stage shown is not loaded again when the refilled stage box selects it again
+			// (ComboBoxUpdate on the checks of Speichern): its typed label would be lost.
+			if (!cobMahnStufe.Text.Equals("") && (aktMahnStufe == null || aktMahnStufe.MahnStufeNr.ToString() != cobMahnStufe.Text))
 			{
 				try
 				{
