@@ -263,10 +263,14 @@ namespace Zahlungsverkehr
 
 			try
 			{
-				// The masks are reloaded only when a lock on the open item or its business partner
-				// is gained.
+				// The masks are reloaded when the lock of the open item or its business partner
+				// asks for it; MaskenLaden adds the item to OPs again, so they start empty as on a
+				// new selection (two entries save as several items, without the single item's fields).
 				if(aktOP.QueryEditmode() || aktOP.Geschäftspartner.QueryEditmode())
+				{
+					OPs.Clear();
 					MaskenLaden();
+				}
 				Editiermodus(true);
 
 				tbKundenNr.Protected = true;		// Manuelle Eingabe wird verhindert. KundenNr muss aus Stammdaten genutzt und gesucht werden.
