@@ -144,5 +144,42 @@ namespace Tests
 			Assert.Equal(0m, Wert("fpSkontoAbzug", abgelaufen));
 			Assert.Equal(490m, Wert("fpZahlungsBetrag", offen));
 		}
+
+		// Job: Rechnungswesen > Zahlungsverkehr > Bearbeitung: Bearbeiten on a proposed open item, Verw.-Zweck 4 changed,
+		// Speichern: the reference is saved, and no box asks again whether to save it.
+		[Fact]
+		public void ChangedReferenceOfAProposedItemIsSaved()
+		{
+			int opID = m.OffenerPosten("RE-7", -5, 3);
+			int gefragt = 0;
+			using (Timer antworten = new Timer { Interval = 100 })
+			{
+				// the set-up dialog the constructor shows: OK; a box asking to save: Yes, from the fourth on No
+				antworten.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+						if (f is ZahlVerkehrEinrichtung && f.Modal)
+							f.DialogResult = DialogResult.OK;
+						else if (f.GetType().Name == "MessageBoxForm" && Meldungen.Text(f).StartsWith("Sollen die Änderungen"))
+							f.DialogResult = ++gefragt > 3 ? DialogResult.No : DialogResult.Yes;
+				};
+				antworten.Start();
+				using (ZahlungsverkehrFormular form = new ZahlungsverkehrFormular(m.User))
+				{
+					form.Show();
+					Application.DoEvents();
+					Feld<ZahlungsverkehrSuchPanel>(form, "ucSuchPanel").OPListView.FindByTag(opID).Selected = true;
+					form.GetType().GetMethod("BearbeitenAusführen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+					// typed by the user
+					Feld<TextBoxBase>(form, "tbVZ4").Text = "Rechnung sieben";
+					Feld<TextBoxBase>(form, "tbVZ4").Modified = true;
+					form.DatensatzWurdeVerändert(null, EventArgs.Empty);
+					form.GetType().GetMethod("SpeichernAusführen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+					form.Close();
+				}
+			}
+			Assert.Equal("Rechnung sieben", Convert.ToString(m.M.Db.Conn.getScalar("SELECT aVerwZweck4 FROM offene_posten WHERE OPID=@id", new Parameter("id", opID))));
+			Assert.Equal(0, gefragt);
+		}
 	}
 }
