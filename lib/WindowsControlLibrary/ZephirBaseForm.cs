@@ -812,9 +812,11 @@ namespace WindowsControlLibrary
 			// outside the edit mode only a record the mask marked changed (the import dialog edits a new profile so)
 			if (!this.editiermodus && (this.Datensatz == null || !this.Datensatz.Modified))
 				return true;
-			// only the fields the mask shows: a hidden one (another tab, the currency of a booking in the client's
-			// currency) is checked by the mask's own Speichern where it needs it
-			if (!this.ValidateChildren(ValidationConstraints.Selectable | ValidationConstraints.Visible))
+			// only the fields of the tab the mask shows, through their own check (ValidateAllControls), without the
+			// Validating/Validated reactions of every control (the search panel's new search, a field's template): a
+			// hidden field (another tab, the currency of a booking in the client's currency) is checked by the mask's
+			// own Speichern where it needs it
+			if (!this.ValidateAllControls(this.tcBasis != null ? (Control)this.tcBasis.SelectedTab : this))
 				return false;
 			if (!this.Speichern())
 				return false;
