@@ -196,10 +196,18 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected bool ValidateAllControls(Control Container)
 		{
+			return this.ValidateAllControls(Container, false);
+		}
+
+		/// <summary>As above; NurSichtbare: only the controls the user sees.</summary>
+		private bool ValidateAllControls(Control Container, bool NurSichtbare)
+		{
 			if (Container == null)
 				return true;
 			foreach (Control c in Container.Controls)
 			{
+				if (NurSichtbare && !c.Visible)
+					continue;
 				IValidatableControl v = c as IValidatableControl;
 				if (v != null && c.Enabled && !v.ValidateAndAcceptChanges())
 				{
@@ -207,7 +215,7 @@ namespace WindowsControlLibrary
 						c.Focus();
 					return false;
 				}
-				if (v == null && !this.ValidateAllControls(c))
+				if (v == null && !this.ValidateAllControls(c, NurSichtbare))
 					return false;
 			}
 			return true;
@@ -812,11 +820,11 @@ namespace WindowsControlLibrary
 			// outside the edit mode only a record the mask marked changed (the import dialog edits a new profile so)
 			if (!this.editiermodus && (this.Datensatz == null || !this.Datensatz.Modified))
 				return true;
-			// only the fields of the tab the mask shows, through their own check (ValidateAllControls), without the
+			// only the fields the mask shows on its shown tab, through their own check (ValidateAllControls), without the
 			// Validating/Validated reactions of every control (the search panel's new search, a field's template): a
 			// hidden field (another tab, the currency of a booking in the client's currency) is checked by the mask's
 			// own Speichern where it needs it
-			if (!this.ValidateAllControls(this.tcBasis != null ? (Control)this.tcBasis.SelectedTab : this))
+			if (!this.ValidateAllControls(this.tcBasis != null ? (Control)this.tcBasis.SelectedTab : this, true))
 				return false;
 			if (!this.Speichern())
 				return false;

@@ -127,9 +127,12 @@ namespace WindowsControlLibrary.BaseControls
 				return true;
 			try
 			{
-				// Mono's EndEdit takes the cell through its column (the column null throws)
+				// Mono's EndEdit takes the cell through its column (the column null throws); a grid without a style
+				// of its table (its own columns) has no column edit to end
 				DataGridCell cell = this.CurrentCell;
-				this.EndEdit(this.TableStyles[this.table.TableName].GridColumnStyles[cell.ColumnNumber], cell.RowNumber, false);
+				DataGridTableStyle stil = this.table != null ? this.TableStyles[this.table.TableName] : null;
+				if (stil != null && cell.ColumnNumber < stil.GridColumnStyles.Count)
+					this.EndEdit(stil.GridColumnStyles[cell.ColumnNumber], cell.RowNumber, false);
 				if (this.BindingContext != null && this.DataSource != null)
 					this.BindingContext[this.DataSource, this.DataMember].EndCurrentEdit();
 				return true;
