@@ -30,6 +30,10 @@ namespace Tests
 			datenbank.Conn.InsertValues("lagerbereich", new Parameter("LagerbereichID", 1), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "1"), new Parameter("aBez", "Regal"), new Parameter("bDefault", true), new Parameter("eTyp", 1));
 			datenbank.Conn.InsertValues("lagerplatz", new Parameter("LagerplatzID", 1), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1), new Parameter("bDefault", true));
 			datenbank.Conn.InsertValues("lagereinrichtung", new Parameter("LagerEinrichtungID", 1), new Parameter("StandardlagerID", 1));
+			// the tax year, bookkeeping parameters and price list a document form reads
+			int jahr = datenbank.Conn.InsertValues_ID("geschaeftsjahr", new Parameter("dateBeginn", new DateTime(DateTime.Today.Year, 1, 1)), new Parameter("dateEnde", new DateTime(DateTime.Today.Year, 12, 31)));
+			datenbank.Conn.InsertValues("fibuparameter", new Parameter("FiBuParameterID", 1), new Parameter("eSKR", FiBuModul.FiBuEinrichtung.SachKontoRahmen.SKR03.ID), new Parameter("GeschaeftsJahrID", jahr), new Parameter("Nachkomma", 2));
+			datenbank.Conn.InsertValues("preisliste", new Parameter("PreisListeID", 0), new Parameter("aBez", "Preisliste 1"));
 			datenbank.Conn.InsertValues("user", new Parameter("aUserName", "zephir_test"), new Parameter("blobRollenRechte", System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat((byte)0xFF, 256))));
 			Anmelden();
 		}
@@ -443,6 +447,36 @@ namespace Tests
 				Assert.Equal("Innendienst", mandant.Db.getScalar("SELECT aBezeichnung FROM provisionsgruppen ORDER BY ProvisionsgruppenID DESC LIMIT 1"));
 				Assert.False(Feld<WindowsControlLibrary.SpecialControls.EditableListView>(form, "lvProvisionsgruppenEintrag").Protected);
 			}
+		}
+
+		// Verkauf > Verkaufsbelege, a document: "Belegstruktur anzeigen" of the lines' right-click menu and of Abschließen
+		// opens the document structure (issue 79 AD1).
+		[Fact]
+		public void BelegstrukturÖffnetAusZeilenmenüUndAbschließen()
+		{
+			WaWi.Belege.Base.BelegBase auftrag = WaWi.Belege.Base.Belege.BelegErzeugen(WindowsControlLibrary.Belege.BelegTyp.Auftrag);
+			auftrag.Save();
+			auftrag.LeaveEditmode();
+			int geöffnet = 0;
+			using (WaWi.Belege.Verkauf.VerkaufsBelegEditFormular form = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(auftrag))
+			using (Timer schließer = new Timer { Interval = 100 })
+			{
+				schließer.Tick += (o, e) =>
+				{
+					foreach (Form offen in Application.OpenForms)
+						if (offen is WaWi.Belege.BaseGUI.BelegstrukturFormular)
+						{
+							geöffnet++;
+							offen.Close();
+							return;
+						}
+				};
+				form.Show();
+				schließer.Start();
+				Feld<MenuItem>(form, "miVorbelegeKontextmenü2").PerformClick();
+				Feld<ToolStripMenuItem>(form, "miVorbelege").PerformClick();
+			}
+			Assert.Equal(2, geöffnet);
 		}
 	}
 }

@@ -127,7 +127,7 @@ namespace WaWi.Belege.BaseGUI
 			this.miAbschließen.Text = "Beleg abschließen";
 			this.miAngebotsnummeraktualisieren = new ToolStripMenuItem();
 			this.miAngebotsnummeraktualisieren.Name = "miAngebotsnummeraktualisieren";
-			this.miAngebotsnummeraktualisieren.Text = "Angebotsnummeraktualisieren";
+			this.miAngebotsnummeraktualisieren.Text = "Angebotsnummer aktualisieren";
 			this.miArchiv = new ToolStripMenuItem();
 			this.miArchiv.Name = "miArchiv";
 			this.miArchiv.Text = "Beleg archivieren";
@@ -172,7 +172,7 @@ namespace WaWi.Belege.BaseGUI
 			this.miExcelExport2.Text = "Excel-Export";
 			this.miExportXML = new ToolStripMenuItem();
 			this.miExportXML.Name = "miExportXML";
-			this.miExportXML.Text = "ExportXML";
+			this.miExportXML.Text = "Export XML";
 			this.miFormatPosition = new ToolStripMenuItem();
 			this.miFormatPosition.Name = "miFormatPosition";
 			this.miFormatPosition.Text = "Formatposition";
@@ -190,7 +190,7 @@ namespace WaWi.Belege.BaseGUI
 			this.miGebinde.Text = "Gebinde";
 			this.miGiltabAktualisieren = new ToolStripMenuItem();
 			this.miGiltabAktualisieren.Name = "miGiltabAktualisieren";
-			this.miGiltabAktualisieren.Text = "GiltabAktualisieren";
+			this.miGiltabAktualisieren.Text = "Gültig ab aktualisieren";
 			this.miKatalogartikel = new ToolStripMenuItem();
 			this.miKatalogartikel.Name = "miKatalogartikel";
 			this.miKatalogartikel.Text = "Katalogartikel";
@@ -208,7 +208,7 @@ namespace WaWi.Belege.BaseGUI
 			this.miLieferdatumÄndern.Text = "Lieferdatum ändern";
 			this.miProformaBezahlt = new ToolStripMenuItem();
 			this.miProformaBezahlt.Name = "miProformaBezahlt";
-			this.miProformaBezahlt.Text = "ProformaBezahlt";
+			this.miProformaBezahlt.Text = "Proformarechnung bezahlt";
 			this.miReparieren = new ToolStripMenuItem();
 			this.miReparieren.Name = "miReparieren";
 			this.miReparieren.Text = "Belegüberführungsstatus reparieren";
@@ -240,7 +240,7 @@ namespace WaWi.Belege.BaseGUI
 			this.miVerschiebenAn.Text = "Verschieben an";
 			this.miVkPreiseAktualisieren = new ToolStripMenuItem();
 			this.miVkPreiseAktualisieren.Name = "miVkPreiseAktualisieren";
-			this.miVkPreiseAktualisieren.Text = "VkPreiseAktualisieren";
+			this.miVkPreiseAktualisieren.Text = "VK-Preise aktualisieren";
 			this.miVorbelege = new ToolStripMenuItem();
 			this.miVorbelege.Name = "miVorbelege";
 			this.miVorbelege.Text = "Belegstruktur anzeigen";
@@ -2414,6 +2414,25 @@ namespace WaWi.Belege.BaseGUI
 			this.miKatalogartikel2.Click += this.miKatalogartikel_Click;
 			this.miArtikelEKPaktualisieren2.Click += this.miArtikelEKPaktualisieren_Click;
 			this.miBeistellung2.Click += this.miBeistellung_Click;
+			this.miVorbelege.Click += this.buVorbelege_Click;
+			this.miVorbelegeKontextmenü.Click += this.buVorbelege_Click;
+			this.miVorbelegeKontextmenü2.Click += this.buVorbelege_Click;
+			this.miText.Click += this.miText_Click;
+			this.miText2.Click += this.miText_Click;
+			this.miStückliste.Click += this.miStückliste_Click;
+			this.miStückliste2.Click += this.miStückliste_Click;
+			this.miKonditionsartikel.Click += this.miKonditonsartikel_Click;
+			this.miKonditionsartikel2.Click += this.miKonditonsartikel_Click;
+			this.miZeileEinfügen.Click += this.miZeileEinfügen_Click;
+			this.miZeileEinfügen2.Click += this.miZeileEinfügen_Click;
+			this.miFormatPosition.Click += this.miSteuerobjekt_Click;
+			this.miFormatPosition2.Click += this.miSteuerobjekt_Click;
+			this.miLöschen2.Click += this.miLöschen2_Click;
+			this.miReparieren.Click += this.miReparieren_Click;
+			this.miÜbernehmen.Click += this.miÜbernehmen_Click;
+			this.miVkPreiseAktualisieren.Click += this.miArtikelVKPaktualisieren_Click;
+			this.miAngebotsnummeraktualisieren.Click += this.Rabatteaktualisieren;
+			this.miGiltabAktualisieren.Click += this.Rabatteaktualisieren;
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
