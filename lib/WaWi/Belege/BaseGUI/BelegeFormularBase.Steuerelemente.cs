@@ -82,8 +82,8 @@ namespace WaWi.Belege.BaseGUI
 			buMengeGleichRestmenge.AutoSize = true;
 			miExportXML = new ToolStripMenuItem();
 			miImportXML = new ToolStripMenuItem();
-			miVorbelege = new ToolStripMenuItem();
-			miAbschließen = new ToolStripMenuItem();
+			miVorbelege = new ToolStripMenuItem("Belegstruktur anzeigen");
+			miAbschließen = new ToolStripMenuItem("Beleg abschließen");
 			tsÜbernehmen = new ToolStripButton("Übernehmen");
 			tsNeuDropDown = new ToolStripSplitButton("Neu");
 

@@ -31,7 +31,8 @@ namespace WaWi.Belege.BaseGUI
 
 		/// <summary>
 		/// Verbindet Suchpanel und Detailseite mit der Maske (Suche: die Maske startet mit der Suche); die Auswahl
-		/// in den Belegelisten des Suchpanels zeigt den Beleg.
+		/// in den Belegelisten des Suchpanels zeigt den Beleg; Funktionen > Beleg abschließen und Belegstruktur anzeigen
+		/// führen die Handler des Suchpanels aus.
 		/// </summary>
 		protected void Init(bool Suche)
 		{
@@ -40,6 +41,8 @@ namespace WaWi.Belege.BaseGUI
 			buMengeGleichRestmenge.Click += buMengeGleichRestmenge_Click;
 			if (SuchPanel == null)
 				return;
+			miVorbelege.Click += SuchPanel.buVorbelege_Click;
+			miAbschließen.Click += SuchPanel.miAbschließen_Click;
 			foreach (ZephirListView lv in new ZephirListView[] { SuchPanel.BelegeListView, SuchPanel.BestellungsListView, SuchPanel.PreisanfrageListView, SuchPanel.FolgeBelegeListView })
 				if (lv != null)
 				{
