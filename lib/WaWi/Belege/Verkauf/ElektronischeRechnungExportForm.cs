@@ -65,6 +65,7 @@ namespace WaWi.Belege.Verkauf
 			buSchließen.Text = Sprachtools.Translate("Schließen");
 			buSchließen.SetBounds(324, 130, 88, 24);
 			buSchließen.DialogResult = DialogResult.Cancel;
+			buSchließen.Click += delegate { Close(); };
 
 			Controls.AddRange(new Control[] { lbVon, dateVon, lbBis, dateBis, lbVerzeichnis, tbVerzeichnis, lbErgebnis, buExport, buSchließen });
 			CancelButton = buSchließen;
