@@ -149,6 +149,77 @@ namespace Tests
 	}
 
 	/// <summary>
+	/// Issue 78 AC: Rechnungswesen > OP-Buchung hands each choice of its mask to the booking as the value of that work:
+	/// a part payment leaves the remainder open, a payment without an open item is booked and left open.
+	/// </summary>
+	public class OPBuchungRestbetragTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+
+		public OPBuchungRestbetragTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private DB_Connection Db => mandant.User.Datenbankverbindung;
+
+		// OP-Buchung: the customer's account, Sachkonto 1000 and the amount, then the mask's step; Buchen-F2 with its
+		// questions answered Yes
+		private bool OPBuchen(ReWeModul.Sitzung.Sitzung sitzung, int kunde, decimal betrag, Action<BuchungModul.StandardbuchungFormular> schritt)
+		{
+			using (BuchungModul.StandardbuchungFormular form = new BuchungModul.StandardbuchungFormular(mandant.User, FiBuModul.Base.Herkunft.Sonstiges, sitzung))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						box.DialogResult = DialogResult.Yes;
+				};
+				timer.Start();
+				form.Show();
+				BuchungTests.Feld<TabControl>(form, "tcFormular").SelectedTab = BuchungTests.Feld<TabPage>(form, "tabOP");
+				BuchungTests.Feld<FiBuModul.KontoPicker>(form, "ucPersKonto").Konto = FiBuModul.Base.PersonKonto.PersonKontoLaden(mandant.User, kunde, FiBuModul.Base.KontoArt.Kunde);
+				BuchungTests.Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucSachkonto").Konto = FiBuModul.Sachkonto.SachKonto.SachKontoLaden(1000);
+				BuchungTests.Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbZahlungsbetrag").Value = betrag;
+				schritt(form);
+				return (bool)BuchungTests.Aufrufen(form, "SpeichernAusführen");
+			}
+		}
+
+		// AC1: 20,00 on the posted invoice of 71,40, "Soll der Restbetrag wirklich weiterhin als OP bestehen bleiben?" Yes:
+		// 20,00 is booked, the open item keeps 51,40 open, the invoice is not paid
+		[Fact]
+		public void PartPaymentLeavesTheRemainderOpen()
+		{
+			BelegBase rechnung = BelegbuchungTests.RechnungAbschließen(mandant);
+			BelegVerbuchen.BelegBuchung buchung = new BelegVerbuchen.BelegBuchung(mandant.User, null) { AktSitzung = new ReWeModul.Sitzung.Sitzung(mandant.User) };
+			Assert.Single(buchung.VerbuchenBelegListe(new List<IBeleg> { new Beleg_aus_DB(rechnung.ID) }));
+			Assert.True(OPBuchen(buchung.AktSitzung, 10001, 20m, form => BuchungTests.Feld<ReWeModul.Buchung.GUI.OffenePostenSuchPanel>(form, "opSuchPanel").OPListView.Items[0].Selected = true));
+			Assert.Equal("20.000000 0.000000", Db.gettext("SELECT CONCAT(SUM(fpUmsatzSoll), ' ', SUM(fpUmsatzHaben)) FROM buchungsvorgang WHERE Konto=1000"));
+			Assert.Equal(51.4m, Convert.ToDecimal(Db.getScalar("SELECT fpRestbetragSoll FROM offene_posten WHERE aBelegNr1='1'")));
+			Assert.Equal(0, Convert.ToInt32(Db.getScalar("SELECT bBezahlt FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
+		}
+
+		// AC2: "Zahlung ohne OP" of 50,00 for a customer without open items: the payment is booked and stands as an open
+		// item of the customer's account
+		[Fact]
+		public void PaymentWithoutOpenItemIsBookedAndLeftOpen()
+		{
+			using (Form form = new FiBuModul.FiBuEinrichtungDialog(mandant.User, false))
+			{
+				form.Show();
+				Assert.True((bool)form.GetType().GetMethod("Speichern", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+			}
+			int kunde = Db.InsertValues_ID("kunden", new Parameter("eTyp", 1), new Parameter("Nummer", 10003), new Parameter("aFirm1", "Tischlerei Vogt"),
+				new Parameter("AnschriftID", Db.InsertValues_ID("anschrift", new Parameter("LandID", 1))), new Parameter("KontoID", Db.InsertValues_ID("personenkonto")));
+			Assert.True(OPBuchen(new ReWeModul.Sitzung.Sitzung(mandant.User), 10003, 50m, form => BuchungTests.Aufrufen(form, "ZahlungOhneOP")));
+			Assert.Equal(50m, Convert.ToDecimal(Db.getScalar("SELECT fpUmsatzHaben FROM buchungsvorgang WHERE Konto=10003")));
+			Assert.Equal(50m, Convert.ToDecimal(Db.getScalar("SELECT fpRestbetragHaben FROM offene_posten WHERE KundenID=" + kunde)));
+		}
+	}
+
+	/// <summary>
 	/// Issue 71 X1: Rechnungswesen > Belegbuchung > Ausgangsbelege lists every closed, unposted invoice, whatever its date.
 	/// </summary>
 	public class BelegbuchungDatumTests : IClassFixture<MenueFixture>

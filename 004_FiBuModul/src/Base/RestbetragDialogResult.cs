@@ -16,8 +16,12 @@ namespace FiBuModul.Base
         Bareinzahlung,
         // Further states of the booking chain's open-item dialogs (next free values); none is no
         // choice made yet.
-        none, nein, Mitbuchen, OPWurdeAnulliert, RestOpWird, NichtsTun, RestbetragAlsOpWeiterfuehren,
+        none, NichtsTun, RestbetragAlsOpWeiterfuehren,
         keine = none, Undefined = none,
-        Option2 = Aufteilung
+        Option2 = Aufteilung,
+        // The OP-Buchung mask's names of the chain's choices: the remainder stays an open item; a
+        // payment settles no open item (with the document chosen booked along) and becomes one.
+        RestOpWird = RestbetragAusbuchen,
+        nein = Aufteilung, OPWurdeAnulliert = Aufteilung, Mitbuchen = Aufteilung
     }
 }

@@ -744,9 +744,9 @@ namespace BuchungModul
                             zahlungsart = ZahlungsArt.Kein;
                         }
 
-                        // The source document is linked only when the user chose to book the
-                        // remaining amount along (Mitbuchen) and a document is selected. In every
-                        // other case UrBelegID is reset to 0.
+                        // The source document is linked only when the payment is booked without an
+                        // open item (Mitbuchen, as ZahlungOhneOP sets it) and a document is selected.
+                        // In every other case UrBelegID is reset to 0.
                         if (opBuchungDialogResult == RestbetragDialogResult.Mitbuchen && aktBeleg != null)
                         {
                             aktBuchung.UrBelegID = aktBeleg.ID;

@@ -433,7 +433,7 @@ namespace BuchungModul
 				// question comes before booking.
 				if(tbRestbetrag.Betrag == 0)//Wenn OP ausgeglichen, zuerst Skontoabfrage stellen!
 				{
-					// An earlier "no" answer is kept; any other earlier answer is reset to "none".
+					// A payment without an open item (nein, as ZahlungOhneOP sets it) is kept; any other earlier answer is reset to "none".
 					if(this.opBuchungDialogResult != RestbetragDialogResult.nein)
 						opBuchungDialogResult = RestbetragDialogResult.keine;
 					BuchenPrüfen();
