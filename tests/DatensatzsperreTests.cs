@@ -1,5 +1,10 @@
 using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using DatabaseLibrary;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.ImportExport.Kardex;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Xunit;
@@ -27,6 +32,11 @@ namespace Tests
 			datenbank.Conn.InsertValues("werkbereich", new Parameter("WerkBereichID", 1), new Parameter("aWerkBereichNummer", "W1"), new Parameter("aMatchCode", "Werk"),
 				new Parameter("dateErstelltAm", DateTime.Today), new Parameter("bStandardwerkbereich", true));
 			datenbank.Conn.InsertValues("bereiche", new Parameter("WerkbereichID", 1), new Parameter("aBez", "Werk"), new Parameter("lft", 1), new Parameter("rgt", 2), new Parameter("root", 1));
+			// the helper store with the consignment area's default place the store search needs (erster_mandant.sql)
+			datenbank.Conn.InsertValues("lagerort", new Parameter("LagerOrtID", 1), new Parameter("aNummer", "0"), new Parameter("aBez", "Hilfslager"), new Parameter("eTyp", -1));
+			datenbank.Conn.InsertValues("lagerbereich", new Parameter("LagerbereichID", 203), new Parameter("LagerOrtID", 1), new Parameter("aNummer", "7"),
+				new Parameter("eTyp", LagerTyp.Lieferantenkonsignationslager.ID));
+			datenbank.Conn.InsertValues("lagerplatz", new Parameter("LagerplatzID", 203), new Parameter("LagerbereichID", 203), new Parameter("LagerortID", 1), new Parameter("bDefault", true));
 			Anmelden();
 		}
 
@@ -130,6 +140,90 @@ namespace Tests
 
 			fremd.Modify_and_LeaveEditmode();
 			Assert.True(gelesen.QueryEditmode());
+		}
+
+		private static T Feld<T>(object form, string name)
+		{
+			Type t = form.GetType();
+			while (t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+				t = t.BaseType;
+			return (T)t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		private static void Aufrufen(object form, string name, params object[] args)
+		{
+			Type t = form.GetType();
+			while (t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+				t = t.BaseType;
+			t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args.Length == 0 ? null : args);
+		}
+
+		// Issue 76 AA1: Lager > Bestandsabgleich Kardex > Einrichtung, whose Speicherabfrage answers without asking: a lock of
+		// the user left by an earlier session does not stop Bearbeiten, the mask closed in edit mode leaves no lock, and
+		// reopened, Bearbeiten works again.
+		[Fact]
+		public void KardexSetupClosedInEditModeIsEditedAgain()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			db.nonquery("DELETE FROM postgresqlverbindung");
+			db.InsertValues("postgresqlverbindung", new Parameter("PostgresqlverbindungID", MsSQLEinrichtung.MsSQL_EinrichtungID),
+				new Parameter("VersionHash", ((ulong)(uint)mandant.User.ID << 32) | 1));
+			// a new start of the program: the set-up is read anew
+			typeof(MsSQLEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			for (int i = 0; i < 2; i++)
+			{
+				using (MsSQLEinrichtungsFormular form = new MsSQLEinrichtungsFormular(mandant.User))
+				{
+					form.Show();
+					Aufrufen(form, "BearbeitenAusführen");
+					Assert.True(form.IstImEditiermodus);
+					Feld<Control>(form, "tbPasswort").Text = "geheim";
+					form.Close();
+				}
+				Assert.Equal(0L, Convert.ToInt64(db.getScalar("SELECT VersionHash >> 32 FROM postgresqlverbindung")));
+			}
+		}
+
+		// Issue 76 AA2: Lager > Lager: a store another user saved since the mask loaded it is not saved over: Speichern is
+		// refused with a message, the mask shows the stored values, and the other user's street stays.
+		[Fact]
+		public void StoreSavedMeanwhileIsNotSavedOver()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			int anschrift = db.InsertValues_ID("anschrift", new Parameter("aStrasse", "Industriestr. 7"));
+			int id = db.InsertValues_ID("lagerort", new Parameter("AnschriftID", anschrift), new Parameter("aNummer", "7"),
+				new Parameter("aBez", "Lager Nord"), new Parameter("eTyp", 1), new Parameter("VersionHash", 1));
+			using (LagerFormular form = new LagerFormular())
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				string gezeigt = null;
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						gezeigt = Meldungen.Text(box);
+						box.Close();
+					}
+				};
+				form.Show();
+				TreeView baum = Feld<TreeView>(form, "tvLager");
+				baum.SelectedNode = baum.Nodes.Cast<TreeNode>().First(k => ((Lager)k.Tag).ID == id);
+				// the other user (another mask) changes the street and saves
+				Lager anderes = new Lager(id);
+				anderes.QueryEditmode();
+				anderes.Anschrift.Straße = "Industriestr. 7a";
+				anderes.Save();
+				anderes.LeaveEditmode();
+
+				Feld<TextBox>(form, "tbBezeichnung").Text = "Lager Nord Z";
+				timer.Start();
+				Aufrufen(form, "buSpeichern_Click", null, EventArgs.Empty);
+				Assert.Contains("anderen Benutzer", gezeigt);
+				Assert.Equal("Lager Nord", Feld<TextBox>(form, "tbBezeichnung").Text);
+				Assert.Equal("Industriestr. 7a", Feld<TextBox>(form, "tbStraße").Text);
+			}
+			Assert.Equal("Lager Nord", db.getScalar("SELECT aBez FROM lagerort WHERE LagerOrtID=?", new Parameter("id", id)));
+			Assert.Equal("Industriestr. 7a", db.getScalar("SELECT aStrasse FROM anschrift WHERE AnschriftID=?", new Parameter("id", anschrift)));
 		}
 	}
 }

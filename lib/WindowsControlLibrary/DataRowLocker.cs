@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using WindowsControlLibrary.Base;
@@ -26,6 +27,12 @@ namespace WindowsControlLibrary
 		public const string Term1 = " & 4294967295)";
 
 		private const int UserShift = 32;
+
+		/// <summary>
+		/// Die Sperren, die dieses Programm hält (Datenbank.Tabelle.ID); eine Sperre des Benutzers, die nicht darunter ist,
+		/// blieb von einer früheren Sitzung stehen: sie macht den geladenen Datensatz nicht zu einem bearbeiteten.
+		/// </summary>
+		private static readonly HashSet<string> gehalteneSperren = new HashSet<string>();
 
 		protected readonly User user;
 		protected readonly string tabelle;
@@ -62,8 +69,8 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Liest VersionHash des Datensatzes; hält dieser Benutzer darin schon die Sperre (der Datensatz
-		/// wurde nach QueryEditmode neu geladen), ist der Locker im Bearbeitungsmodus.
+		/// Liest VersionHash des Datensatzes; hält dieser Benutzer darin schon die Sperre, die dieses Programm
+		/// genommen hat (der Datensatz wurde nach QueryEditmode neu geladen), ist der Locker im Bearbeitungsmodus.
 		/// </summary>
 		public DataRowLocker(User user, string tabelle, string idSpalte, int id)
 		{
@@ -74,7 +81,7 @@ namespace WindowsControlLibrary
 			ulong? gelesen = HatDatensatz ? LeseVersionHash(id) : null;
 			if (gelesen != null)
 				SetVersionHash(gelesen.Value);
-			realEditiermodus = bearbeitet = gelesen != null && (int)(gelesen.Value >> UserShift) == user.ID;
+			realEditiermodus = bearbeitet = gelesen != null && (int)(gelesen.Value >> UserShift) == user.ID && SperreGehalten();
 		}
 
 		/// <summary>
@@ -86,7 +93,7 @@ namespace WindowsControlLibrary
 			: this(user, tabelle, idSpalte, id)
 		{
 			SetVersionHash(versionHash);
-			realEditiermodus = bearbeitet = user != null && HatDatensatz && (int)(versionHash >> UserShift) == user.ID;
+			realEditiermodus = bearbeitet = user != null && HatDatensatz && (int)(versionHash >> UserShift) == user.ID && SperreGehalten();
 		}
 
 		#region Eigenschaften
@@ -207,6 +214,7 @@ namespace WindowsControlLibrary
 
 			bool geändert = bearbeitet || (versionHash & VersionMask) == 0 || (aktuell.Value & VersionMask) != (versionHash & VersionMask);
 			SetVersionHash(aktuell.Value);
+			SperreVermerken(true);
 			realEditiermodus = bearbeitet = true;
 			return geändert;
 		}
@@ -231,6 +239,7 @@ namespace WindowsControlLibrary
 			token = null;
 			if (HatDatensatz)
 			{
+				SperreVermerken(false);
 				Datenbank.nonquery("UPDATE " + tabelle + " SET VersionHash = (VersionHash & " + VersionMask + ") WHERE " + idSpalte + " = ? AND (VersionHash >> " + UserShift + ") = ?",
 					new Parameter("id", id), new Parameter("user", user.ID));
 			}
@@ -258,6 +267,7 @@ namespace WindowsControlLibrary
 			token = null;
 			if (HatDatensatz)
 			{
+				SperreVermerken(false);
 				Datenbank.nonquery("UPDATE " + tabelle + " SET VersionHash = (VersionHash & " + VersionMask + ") WHERE " + idSpalte + " = ?",
 					new Parameter("id", id));
 			}
@@ -360,6 +370,28 @@ namespace WindowsControlLibrary
 			if (wert == null || wert is DBNull)
 				return null;
 			return Convert.ToUInt64(wert);
+		}
+
+		private string Sperrschlüssel
+		{
+			get { return user.Database + "." + tabelle.ToLowerInvariant() + "." + id; }
+		}
+
+		private bool SperreGehalten()
+		{
+			lock (gehalteneSperren)
+				return gehalteneSperren.Contains(Sperrschlüssel);
+		}
+
+		private void SperreVermerken(bool gehalten)
+		{
+			lock (gehalteneSperren)
+			{
+				if (gehalten)
+					gehalteneSperren.Add(Sperrschlüssel);
+				else
+					gehalteneSperren.Remove(Sperrschlüssel);
+			}
 		}
 
 		private void SetVersionHash(ulong wert)

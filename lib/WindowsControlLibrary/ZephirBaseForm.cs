@@ -958,6 +958,9 @@ namespace WindowsControlLibrary
 
 		protected override void OnClosed(EventArgs e)
 		{
+			// closed in edit mode, also where the mask's Speicherabfrage answered without saving or discarding: no lock stays
+			if (this.editiermodus)
+				this.SperreFreigeben();
 			if (!this.DesignMode && this.einstellungenGeladen)
 				this.BenutzereinstellungenSpeichern();
 			base.OnClosed(e);

@@ -172,6 +172,9 @@ namespace WaWi.Artikel.Lagerverwaltung
 			else if (gewählt is LagerBereich || gewählt is Lager)
 			{
 				Lager lager = GewähltesLager;
+				// ein anderer Benutzer hat das Lager seit dem Laden gespeichert: seine Änderung bleibt, die Maske zeigt sie wieder (Ausführen)
+				if (lager.RowLockerVersionChanged)
+					throw new ApplicationException(Sprachtools.Translate("Das Lager kann nicht gespeichert werden, da es inzwischen von einem anderen Benutzer geändert wurde."));
 				lager.QueryEditmode();
 				try
 				{

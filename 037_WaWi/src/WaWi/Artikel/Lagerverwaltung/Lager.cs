@@ -199,6 +199,18 @@ namespace WaWi.Artikel.Lagerverwaltung
 			}
 		}
 
+		/// <summary>
+		/// true, wenn das Lager seit dem Laden gespeichert wurde (z.B. von einem anderen Benutzer).
+		/// </summary>
+		[ZephirNonSerialisable]
+		public bool RowLockerVersionChanged
+		{
+			get
+			{
+				return rowLocker.VersionChanged;
+			}
+		}
+
 		[ZephirNonSerialisable]
         public bool IsNew
 		{
