@@ -317,6 +317,26 @@ namespace Tests
 			Assert.Equal("DE02120300000000202051 (BYLADEM1001)", cob.GetItemText(konto));
 		}
 
+		// Rechnungswesen > Einrichtung > Finanzbuchhaltung on a new client (opens in edit mode): the account typed into
+		// Kundenskonti and saved at once (Ctrl+S), without leaving the field, is stored (issue 77 AB1)
+		[Fact]
+		public void AccountTypedIntoPickerIsSavedWithoutLeavingTheField()
+		{
+			using (MenueFixture mandant = new MenueFixture())
+			using (FiBuModul.FiBuEinrichtungDialog form = new FiBuModul.FiBuEinrichtungDialog(mandant.User, false))
+			{
+				Func<string, object> feld = n => form.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				form.Show();
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tpSKR");
+				Control nummer = ((Control)feld("ucKuSkonti")).Controls["tbNummer"];
+				nummer.Focus();
+				nummer.Text = "8731";
+				Assert.True((bool)typeof(ZephirBaseForm).GetMethod("SpeichernAusführen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+				Assert.Equal("8731", mandant.User.Datenbankverbindung.gettext(
+					"SELECT s.Nummer FROM fibuparameter f JOIN sachkonto s ON s.SachkontoID=f.KontoKuSkonti WHERE f.bEingerichtet=1"));
+			}
+		}
+
 		[Fact]
 		public void AddressFieldCountryIsChosenAndReadByItsID()
 		{

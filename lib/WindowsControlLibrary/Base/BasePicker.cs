@@ -14,7 +14,7 @@ namespace WindowsControlLibrary.Base
 	/// lädt PickerValidating() den Datensatz; der Suchknopf öffnet mit Suchen() die Suchmaske.
 	/// Die abgeleitete Klasse meldet eine neue Auswahl mit OnAuswahlGeändert().
 	/// </summary>
-	public class BasePicker : UserControl, WindowsControlLibrary.Interfaces.IBasePicker
+	public class BasePicker : UserControl, WindowsControlLibrary.Interfaces.IBasePicker, IValidatableControl
 	{
 		protected ZephirTextBox tbNummer;
 		protected ZephirTextBox tbBezeichnung;
@@ -30,6 +30,7 @@ namespace WindowsControlLibrary.Base
 		private bool allowEmpty = true;
 		private bool ohneNummerneingabe;
 		private bool validierungLäuft;
+		private bool verlassen;
 		private string letzteNummer = "";
 		private User user;
 
@@ -350,13 +351,36 @@ namespace WindowsControlLibrary.Base
 		}
 
 		/// <summary>
-		/// Prüft die eingegebene Nummer wie beim Verlassen des Feldes; true, wenn sie gültig ist.
+		/// Prüft die eingegebene Nummer wie beim Verlassen des Feldes; true, wenn sie gültig ist. Steht der Benutzer
+		/// im Feld (Speichern ohne es zu verlassen), laufen auch Validating/Validated des Pickers wie beim Verlassen.
 		/// </summary>
 		public bool ValidateAndAcceptChanges()
 		{
 			CancelEventArgs e = new CancelEventArgs();
 			tbNummer_Validating(feld, e);
+			if (!e.Cancel && feld.Focused && !verlassen)
+			{
+				verlassen = true;
+				try
+				{
+					OnValidating(e);
+					if (!e.Cancel)
+						OnValidated(EventArgs.Empty);
+				}
+				finally
+				{
+					verlassen = false;
+				}
+			}
 			return !e.Cancel;
+		}
+
+		/// <summary>
+		/// Nimmt die eingegebene Nummer wie beim Verlassen des Feldes (Monos ContainerControl.Validate prüft nichts).
+		/// </summary>
+		public new bool Validate()
+		{
+			return ValidateAndAcceptChanges();
 		}
 
 		private void buSuchen_Click(object sender, EventArgs e)
