@@ -337,6 +337,41 @@ namespace Tests
 			}
 		}
 
+		// Post > Postbücher, Datum emptied by Delete: the date it hides picked in the calendar is shown and taken; a click into
+		// the field after a box gives it the focus, so the digits typed next go into it (issue 77 AB2)
+		[Fact]
+		public void DateHiddenByEmptyFieldIsTakenFromTheCalendarAndClickAfterBoxFocusesIt()
+		{
+			using (Form form = new Form())
+			{
+				ZephirDatePicker datum = new ZephirDatePicker();
+				form.Controls.Add(datum);
+				form.Show();
+				datum.DateValue = new DateTime(2026, 12, 15);
+				datum.Empty();
+				MonthCalendar kalender = (MonthCalendar)typeof(DateTimePicker).GetField("month_calendar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(datum);
+				typeof(MonthCalendar).GetMethod("OnDateSelected", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(kalender, new object[] { new DateRangeEventArgs(new DateTime(2026, 12, 15), new DateTime(2026, 12, 15)) });
+
+				Assert.Equal(new DateTime(2026, 12, 15), datum.DateValue);
+				Assert.Equal("15.12.2026", datum.Text);
+
+				// the field is the form's ActiveControl; a box takes the focus and closes; then a click into the field
+				form.ActiveControl = datum;
+				using (Form box = new Form())
+				{
+					Button ok = new Button();
+					box.Controls.Add(ok);
+					box.Show();
+					ok.Focus();
+				}
+				Assert.False(datum.Focused);
+				typeof(DateTimePicker).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(datum, new object[] { Message.Create(datum.Handle, 0x0201, (IntPtr)1, (IntPtr)((8 << 16) | 10)) });
+				Assert.True(datum.Focused);
+			}
+		}
+
 		[Fact]
 		public void AddressFieldCountryIsChosenAndReadByItsID()
 		{

@@ -38,6 +38,27 @@ namespace WindowsControlLibrary.BaseControls
 		{
 			this.Format = DateTimePickerFormat.Custom;
 			this.UpdateFormat();
+			MonthCalendar kalender = KalenderFeld != null ? KalenderFeld.GetValue(this) as MonthCalendar : null;
+			if (kalender != null)
+				kalender.DateSelected += this.Kalender_DateSelected;
+		}
+
+		/// <summary>Mono's drop-down calendar of the field (DateTimePicker.month_calendar, private; null on .NET).</summary>
+		private static readonly System.Reflection.FieldInfo KalenderFeld = typeof(DateTimePicker).GetField("month_calendar",
+			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+		/// <summary>
+		/// A date picked in the calendar fills an empty field, also the date it hides (today, or the date it showed before
+		/// it was emptied): Mono raises ValueChanged only for another date.
+		/// </summary>
+		private void Kalender_DateSelected(object sender, DateRangeEventArgs e)
+		{
+			if (!this.leer || this.Protected)
+				return;
+			this.leer = false;
+			this.UpdateFormat();
+			this.OnAuswahlGeändert(EventArgs.Empty);
+			this.OnContentChanged(EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -323,6 +344,10 @@ namespace WindowsControlLibrary.BaseControls
 
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
+			// Mono focuses a clicked control only when its form's ActiveControl changes: the field that still is the
+			// ActiveControl after a box (the box took the focus) got no focus, and the digits typed next went elsewhere
+			if (!this.Focused)
+				this.Focus();
 			if (this.Protected && !string.IsNullOrEmpty(this.protectedHelperMessage))
 			{
 				if (this.helperTip == null)
