@@ -317,6 +317,61 @@ namespace Tests
 			Assert.Equal("DE02120300000000202051 (BYLADEM1001)", cob.GetItemText(konto));
 		}
 
+		// Rechnungswesen > Einrichtung > Finanzbuchhaltung on a new client (opens in edit mode): the account typed into
+		// Kundenskonti and saved at once (Ctrl+S), without leaving the field, is stored (issue 77 AB1)
+		[Fact]
+		public void AccountTypedIntoPickerIsSavedWithoutLeavingTheField()
+		{
+			using (MenueFixture mandant = new MenueFixture())
+			using (FiBuModul.FiBuEinrichtungDialog form = new FiBuModul.FiBuEinrichtungDialog(mandant.User, false))
+			{
+				Func<string, object> feld = n => form.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				form.Show();
+				((TabControl)feld("tcFormular")).SelectedTab = (TabPage)feld("tpSKR");
+				Control nummer = ((Control)feld("ucKuSkonti")).Controls["tbNummer"];
+				nummer.Focus();
+				nummer.Text = "8731";
+				Assert.True((bool)typeof(ZephirBaseForm).GetMethod("SpeichernAusführen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));
+				Assert.Equal("8731", mandant.User.Datenbankverbindung.gettext(
+					"SELECT s.Nummer FROM fibuparameter f JOIN sachkonto s ON s.SachkontoID=f.KontoKuSkonti WHERE f.bEingerichtet=1"));
+			}
+		}
+
+		// Post > Postbücher, Datum emptied by Delete: the date it hides picked in the calendar is shown and taken; a click into
+		// the field after a box gives it the focus, so the digits typed next go into it (issue 77 AB2)
+		[Fact]
+		public void DateHiddenByEmptyFieldIsTakenFromTheCalendarAndClickAfterBoxFocusesIt()
+		{
+			using (Form form = new Form())
+			{
+				ZephirDatePicker datum = new ZephirDatePicker();
+				form.Controls.Add(datum);
+				form.Show();
+				datum.DateValue = new DateTime(2026, 12, 15);
+				datum.Empty();
+				MonthCalendar kalender = (MonthCalendar)typeof(DateTimePicker).GetField("month_calendar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(datum);
+				typeof(MonthCalendar).GetMethod("OnDateSelected", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(kalender, new object[] { new DateRangeEventArgs(new DateTime(2026, 12, 15), new DateTime(2026, 12, 15)) });
+
+				Assert.Equal(new DateTime(2026, 12, 15), datum.DateValue);
+				Assert.Equal("15.12.2026", datum.Text);
+
+				// the field is the form's ActiveControl; a box takes the focus and closes; then a click into the field
+				form.ActiveControl = datum;
+				using (Form box = new Form())
+				{
+					Button ok = new Button();
+					box.Controls.Add(ok);
+					box.Show();
+					ok.Focus();
+				}
+				Assert.False(datum.Focused);
+				typeof(DateTimePicker).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(datum, new object[] { Message.Create(datum.Handle, 0x0201, (IntPtr)1, (IntPtr)((8 << 16) | 10)) });
+				Assert.True(datum.Focused);
+			}
+		}
+
 		[Fact]
 		public void AddressFieldCountryIsChosenAndReadByItsID()
 		{
