@@ -189,6 +189,34 @@ namespace Tests
 			}
 		}
 
+		// Rechnungswesen > Anlagenbuchhaltung (issue 77 AB4): a new asset saved in the mask shows its values in its own row,
+		// which stays selected (no blank row), and the search's count counts it.
+		[Fact]
+		public void NewAssetIsShownInItsRowAndCounted()
+		{
+			mandant.Db.InsertValues("anlagegut", new Parameter("KategorieID", 2), new Parameter("aInventarNr", "A-299"), new Parameter("aBezeichnung", "Regal"));
+			using (AnlagenGutForm form = new AnlagenGutForm(mandant.User))
+			{
+				form.Show();
+				AnlagenGutSuchPanel panel = Feld<AnlagenGutSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				int vorher = panel.AnlageGutListView.Items.Count;
+				using (Timer schließen = HinweiseSchließen())
+					Aufrufen(form, "Neu");
+				Feld<ComboBox>(form, "cobNutzer").SelectedItem = NutzerTyp.Benutzer;
+				Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(form, "cobKategorie").SetSelectedValueDBKey(2);
+				Feld<Control>(form, "tbInventarNr").Text = "A-300";
+				Feld<Control>(form, "tbBezeichnung").Text = "Hubwagen";
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbNutzungsd").Value = 4;
+				Feld<RadioButton>(form, "raLinear").Checked = true;
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				ListViewItem zeile = Assert.Single(panel.AnlageGutListView.SelectedItems);
+				Assert.Equal(form.AktAnlagengut.ID, zeile.Tag);
+				Assert.Equal(new[] { "A-300", "Hubwagen" }, new[] { zeile.SubItems[panel.chInventarNr.Index].Text, zeile.SubItems[panel.chBezeichnung.Index].Text });
+				Assert.Equal((vorher + 1) + " Einträge gefunden", Feld<Control>(panel, "tbSearchResult").Text);
+			}
+		}
+
 		// Job: Rechnungswesen > Anlagenbuchhaltung before its set-up: Neu is refused ("Richten Sie bitte die
 		// Anlagenbuchhaltung ein!") and leaves the mask as before: no edit, no asset, Speichern, Verwerfen and Bearbeiten off.
 		[Fact]

@@ -471,6 +471,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 			if (aktAnlagengut.IsNew)
 			{
 				ucSuchPanel.AnlageGutListView.DeleteItem(aktAnlagengut.ID);
+				ucSuchPanel.UpdateSearchResult();
 				aktAnlagengut = null;
 				LeereMaskeLaden(tcFormular);
 			}

@@ -59,6 +59,8 @@ namespace WindowsControlLibrary.SpecialControls
 
 		private readonly VirtualItems items2;
 		private readonly Dictionary<int, ListViewItem> cache = new Dictionary<int, ListViewItem>();
+		// die Abfragezeile jeder Zeile der Liste (die Liste ordnet ihre Zeilen mit Sorting selbst um)
+		private readonly Dictionary<ListViewItem, object[]> abfragezeilen = new Dictionary<ListViewItem, object[]>();
 		private readonly Dictionary<int, Dictionary<string, string>> mappings = new Dictionary<int, Dictionary<string, string>>();
 		private DB_Connection db;
 		private string sql;
@@ -123,7 +125,8 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
-		/// Die Anzahl der gefundenen Zeilen (auch über maxAnzahl hinaus).
+		/// Die Anzahl der gefundenen Zeilen (auch über maxAnzahl hinaus), mit der Platzhalterzeile eines neuen
+		/// Datensatzes (InsertNewItem) und ohne die mit DeleteItem herausgenommenen.
 		/// </summary>
 		[Browsable(false)]
 		public int Results
@@ -207,8 +210,9 @@ namespace WindowsControlLibrary.SpecialControls
 			cache.Clear();
 			SelectedIndices.Clear();
 			ListViewItem[] neueZeilen = new ListViewItem[zeilen.Count];
+			abfragezeilen.Clear();
 			for (int i = 0; i < zeilen.Count; i++)
-				neueZeilen[i] = Bauen(i);
+				abfragezeilen[neueZeilen[i] = Bauen(i)] = zeilen[i];
 			BeginUpdate();
 			Items.Clear();
 			Items.AddRange(neueZeilen);
@@ -355,6 +359,8 @@ namespace WindowsControlLibrary.SpecialControls
 				VirtualListSize = zeilen.Count;
 				lvi = Items.Add(Bauen(zeilen.Count - 1));
 				lvi.Tag = id;
+				abfragezeilen[lvi] = werte;
+				results++;
 			}
 			SetFocusSelection(lvi.Index, true);
 			return lvi;
@@ -369,8 +375,9 @@ namespace WindowsControlLibrary.SpecialControls
 			ListViewItem lvi = Tag as ListViewItem ?? FindByTag(Tag);
 			if (lvi == null)
 				return false;
-			if (lvi.Index < zeilen.Count)
-				zeilen.RemoveAt(lvi.Index);
+			object[] zeile;
+			if (abfragezeilen.TryGetValue(lvi, out zeile) && zeilen.Remove(zeile))
+				results--;
 			cache.Clear();
 			VirtualListSize = zeilen.Count;
 			// Wie beim Kürzen der Liste im virtuellen Modus meldet das Herausnehmen keine neue Auswahl.
@@ -392,29 +399,6 @@ namespace WindowsControlLibrary.SpecialControls
 		public void ListenDruck()
 		{
 			new ListenDrucker(this, Sichtbar, Items.Count, Text).Drucken();
-		}
-
-		/// <summary>
-		/// Die erste Zeile, deren Tag (Schlüssel) gleich ist; null, wenn keine.
-		/// </summary>
-		public new ListViewItem FindByTag(object tag)
-		{
-			if (tag == null)
-				return null;
-			int schlüsselIndex = SpaltenIndex(schlüssel);
-			for (int i = 0; i < zeilen.Count; i++)
-			{
-				if (schlüsselIndex >= 0)
-				{
-					object wert = zeilen[i][schlüsselIndex];
-					if (wert == null || wert is DBNull || !string.Equals(Convert.ToString(wert, CultureInfo.InvariantCulture), Convert.ToString(tag, CultureInfo.InvariantCulture)))
-						continue;
-				}
-				ListViewItem lvi = Sichtbar(i);
-				if (tag.Equals(lvi.Tag) || schlüsselIndex >= 0)
-					return lvi;
-			}
-			return null;
 		}
 
 		/// <summary>
