@@ -1,10 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WaWi.Postbuch;
 using WindowsControlLibrary.AnschriftControls;
+using WindowsControlLibrary.SpecialControls.Dokumentenverwaltung;
 using Xunit;
 
 namespace Tests
@@ -148,6 +150,89 @@ namespace Tests
 			Assert.Equal(einkauf, gelesen.Postbuch.ID);
 			Assert.Equal(new[] { "Schulz AG", "Angebot 4711", "XY", "AB", "Hauptstr. 1", "76131", "Karlsruhe" },
 				new[] { gelesen.Firma, gelesen.Betreff, gelesen.IhrZeichen, gelesen.UnserZeichen, gelesen.Anschrift.Straße, gelesen.Anschrift.Plz, gelesen.Anschrift.Ort });
+		}
+
+		/// <summary>A saved entry of the standard book (Adresstyp Sonstige) with the firm, type and date given.</summary>
+		private int Eintrag(string firma, Posttyp typ, DateTime datum)
+		{
+			Postbucheintrag eintrag = new Postbucheintrag(mandant.User);
+			eintrag.Dokumenttyp = mandant.User.Datenbankverbindung.InsertValues_ID("postdokumenttyp", new Parameter("aBezeichnung", "Brief"));
+			eintrag.Firma = firma;
+			eintrag.Posttyp = typ;
+			eintrag.Datum = new ZephirDate(datum);
+			eintrag.Save();
+			eintrag.LeaveEditmode();
+			return eintrag.ID;
+		}
+
+		/// <summary>A timer that answers No to the mask's questions (whether the entry goes into the contacts).</summary>
+		private static Timer Nein()
+		{
+			Timer nein = new Timer { Interval = 100 };
+			nein.Tick += delegate
+			{
+				foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+					if (frage.Controls.Cast<Control>().Any(c => c is Button && (c.Text == "Nein" || c.Text == "No")))
+						frage.DialogResult = DialogResult.No;
+			};
+			nein.Start();
+			return nein;
+		}
+
+		// Post > Postbücher (issue 77 AB3, AB6): a Postausgang entry chosen after a Posteingang entry shows Postausgang
+		// alone checked and stays Postausgang through Bearbeiten and Speichern; a file added under Anhänge in edit mode
+		// counts as a change of the entry (Verwerfen on).
+		[Fact]
+		public void PostausgangStaysPostausgangAndAnAddedFileIsAChange()
+		{
+			int eingang = Eintrag("Kern AG", Posttyp.Posteingang, DateTime.Today);
+			int ausgang = Eintrag("Lang GmbH", Posttyp.Postausgang, DateTime.Today);
+			string datei = Path.Combine(Path.GetTempPath(), "ab6_anhang.txt");
+			File.WriteAllText(datei, "Anhang");
+			using (Timer nein = Nein())
+			using (PostbuchModul.PostbuchFormular form = new PostbuchModul.PostbuchFormular(mandant.User))
+			{
+				form.Show();
+				PostSuchPanel panel = Feld<PostSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				foreach (int id in new[] { eingang, ausgang })
+					panel.PostbuchListView.SetFocusSelection(panel.PostbuchListView.FindByTag(id), true);
+				Assert.Equal(new[] { false, true }, new[] { Feld<RadioButton>(form, "raPosteingang").Checked, Feld<RadioButton>(form, "raPostausgang").Checked });
+				Aufrufen(form, "BearbeitenAusführen");
+				Aufrufen(form, "DatensatzWurdeVerändert");
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+
+				Aufrufen(form, "BearbeitenAusführen");
+				typeof(DocControl).GetMethod("Hinzufügen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Feld<DocControl>(form, "docControl1"), new object[] { new[] { datei } });
+				Assert.True(Feld<ToolBarButton>(form, "buVerwerfen").Enabled);
+			}
+			Directory.Delete(ausgang.ToString(), true);
+			Assert.Equal(Posttyp.Postausgang.ID, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT ePosttyp FROM posteintraege WHERE PosteintragID=" + ausgang)));
+		}
+
+		// Post > Postbücher (issue 77 AB4): after Speichern of an edited entry, its own row shows the saved values and stays
+		// selected, though the list orders its rows by date (the later entry listed first); the other row keeps its own.
+		[Fact]
+		public void SavedEntryIsShownInItsOwnRow()
+		{
+			Eintrag("Zebra Kern AG", Posttyp.Posteingang, new DateTime(2001, 1, 3));
+			int zweiter = Eintrag("Zebra Lang GmbH", Posttyp.Postausgang, new DateTime(2001, 1, 2));
+			using (Timer nein = Nein())
+			using (PostbuchModul.PostbuchFormular form = new PostbuchModul.PostbuchFormular(mandant.User))
+			{
+				form.Show();
+				PostSuchPanel panel = Feld<PostSuchPanel>(form, "ucSuchPanel");
+				Feld<Control>(panel, "tbSuchText").Text = "Zebra";
+				panel.SucheBeginnen();
+				panel.PostbuchListView.SetFocusSelection(panel.PostbuchListView.FindByTag(zweiter), true);
+				Aufrufen(form, "BearbeitenAusführen");
+				Feld<Control>(form, "tbAnsprechpartner").Text = "Frau Lang";
+				Aufrufen(form, "DatensatzWurdeVerändert");
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				ListViewItem zeile = Assert.Single(panel.PostbuchListView.SelectedItems);
+				Assert.Equal(zweiter, zeile.Tag);
+				Assert.Equal(new[] { "Frau Lang", "" }, panel.PostbuchListView.Items.Cast<ListViewItem>().Select(z => z.SubItems[2].Text));
+			}
 		}
 	}
 }

@@ -55,6 +55,11 @@ namespace WindowsControlLibrary.BaseControls
 		protected override void OnCheckedChanged(EventArgs e)
 		{
 			base.OnCheckedChanged(e);
+			// Without AutoCheck (Protected) the base leaves the group's other buttons checked when code checks this one.
+			if (this.Checked && !this.AutoCheck && this.Parent != null)
+				foreach (Control c in this.Parent.Controls)
+					if (c != this && c is RadioButton)
+						((RadioButton)c).Checked = false;
 			if (this.Checked && (this.Focused || this.Capture))
 				this.OnContentChanged(EventArgs.Empty);
 		}

@@ -15,10 +15,13 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 	/// Die Dokumente eines Datensatzes: Initialize nennt die Dokumententabelle, Activate den
 	/// Datensatz (ID) und sein Ablageverzeichnis. Die Liste zeigt die Dateien; Hinzufügen kopiert
 	/// Dateien (auch per Drag and Drop) in die Ablage, Öffnen startet sie, Löschen entfernt sie.
-	/// HalfProtected erlaubt nur das Öffnen, Protected auch das nicht.
+	/// HalfProtected erlaubt nur das Öffnen, Protected auch das nicht. Hinzufügen und Löschen melden
+	/// ContentChanged (die Maske im Editiermodus nimmt es als Änderung ihres Datensatzes).
 	/// </summary>
-	public class DocControl : UserControl, IProtectableControl
+	public class DocControl : UserControl, IProtectableControl, IContentchangeableControl
 	{
+		public event EventHandler ContentChanged;
+
 		/// <summary>
 		/// Die in dieser Sitzung hinzugefügten Dateien, paarweise: ID der Zeile in der Dokumententabelle, Zielpfad.
 		/// </summary>
@@ -349,6 +352,13 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 			}
 			OrdnerbaumAufbauen();
 			Laden();
+			GeändertMelden();
+		}
+
+		private void GeändertMelden()
+		{
+			if (ContentChanged != null)
+				ContentChanged(this, EventArgs.Empty);
 		}
 
 		private void Öffnen()
@@ -380,6 +390,7 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 			}
 			docDataTable = null;
 			Laden();
+			GeändertMelden();
 		}
 
 		private static void DateiLöschen(string datei)
