@@ -156,5 +156,29 @@ namespace Tests
 				Assert.StartsWith("Bitte Schein", form.Meldung);
 			}
 		}
+
+		// Logistik > Einrichtung (issue 77 AB5): the stored Rückgabeart stands chosen in the list of the Transportart's
+		// service that the mask fills, and is kept through the next Speichern.
+		[Fact]
+		public void StoredReturnTypeIsKeptThroughTheNextSave()
+		{
+			DB_Connection db = mandant.Db;
+			int dienst = db.InsertValues_ID("transportdienste", new Parameter("aBezeichnung", "Paketdienst"), new Parameter("aMatchcode", "PD"));
+			int paket = db.InsertValues_ID("transportarten", new Parameter("glTransportdienstID", dienst), new Parameter("aBezeichnung", "Paket"));
+			int retoure = db.InsertValues_ID("transportarten", new Parameter("glTransportdienstID", dienst), new Parameter("aBezeichnung", "Retoure"));
+			db.nonquery("INSERT IGNORE INTO ujahresabschluss (UJahresabschlussID, Jahr) VALUES (8, ?)", new Parameter("Jahr", DateTime.Today.Year));
+			int packer = db.InsertValues_ID("personal", new Parameter("aName", "Packer"), new Parameter("UJahresabschlussID", 8));
+			db.nonquery("DELETE FROM logistikeinrichtung");
+			db.InsertValues("logistikeinrichtung", new Parameter("TransportDienstID", dienst), new Parameter("TransportArtID", paket), new Parameter("WrTransportArtID", retoure),
+				new Parameter("PackerID", packer));
+			using (Logistik.LogistikEinrichtungFormular form = new Logistik.LogistikEinrichtungFormular())
+			{
+				Schritt(form, "Bearbeiten");
+				Feld<TextBox>(form, "tbDatenbankPfad").Text = "D:\\logistik\\";
+				Schritt(form, "DatensatzWurdeVerändert");
+				Assert.True((bool)Schritt(form, "Speichern"));
+			}
+			Assert.Equal(retoure.ToString(), Convert.ToString(db.getScalar("SELECT WrTransportArtID FROM logistikeinrichtung")));
+		}
 	}
 }

@@ -325,12 +325,15 @@ namespace Logistik
 		/// <param name="e"></param>
 		private void cbTransportArt_ContentChanged(object sender, EventArgs e)
 		{
-			// The return type list mirrors the transport type list each time its content changes.
+			// The return type list mirrors the transport type list each time its content changes; the chosen return
+			// type stays chosen when the new list holds it.
+			string rückgabe = cbRückgabe.Text;
 			cbRückgabe.Items.Clear();
 			foreach (var item in cbTransportArt.Items)
 			{
 				cbRückgabe.Items.Add(item);
 			}
+			cbRückgabe.Text = rückgabe;
 		}
 
 		/// <summary>
@@ -354,6 +357,8 @@ namespace Logistik
 			logistikEinrichtung.TransportArt = tdPicker.Transportart;
 			//hier explizit die Art setzen, weil sie u.U. aus den DB-Daten nicht geholt werden kann
 			cbTransportArt.SelectedItem = tdPicker.Transportart;
+			// the return types are filled also when the mask or the service picker sets the transport type
+			cbTransportArt_ContentChanged(sender, e);
 		}
 	}
 }
