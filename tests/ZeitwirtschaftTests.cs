@@ -240,6 +240,24 @@ namespace Tests
 			Assert.Equal(8.15m, Zeitkonto.StringToStunden("8:15"));
 		}
 
+		// Personal > Zeitwirtschaft > Fehlzeit: an absence type saved in Personal > Einrichtung (its name stored as language
+		// JSON) is listed by its name, and "Stundenabbau" chosen is the type the dialog's check recognises (issue 79 AD4).
+		[Fact]
+		public void AbsenceDialogListsTheAbsenceTypesByName()
+		{
+			PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart art = new PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart(mandant.User);
+			art.Name = "Stundenabbau";
+			art.Save();
+			Personal personal = new Personal(MitarbeiterMitSchichtmodell("Abbau"));
+			using (FehlzeitDialog dialog = new FehlzeitDialog(new Fehlzeit(personal), personal))
+			{
+				dialog.Show();
+				WindowsControlLibrary.BaseControls.ZephirDBComboBox arten = Feld<WindowsControlLibrary.BaseControls.ZephirDBComboBox>(dialog, "cobFehlzeitart");
+				arten.SelectedValue = art.ID;
+				Assert.Equal(WindowsControlLibrary.Globalization.Sprachtools.Translate("Stundenabbau"), arten.Text);
+			}
+		}
+
 		// Absence: a sick note covering today outranks an absence booked for the same day; with the absence
 		// alone the employee is absent for that reason, with neither he is not recorded.
 		[Fact]

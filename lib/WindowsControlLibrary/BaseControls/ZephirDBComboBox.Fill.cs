@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using DatabaseLibrary;
+using DatabaseLibrary.JSON;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace WindowsControlLibrary.BaseControls
@@ -8,7 +9,8 @@ namespace WindowsControlLibrary.BaseControls
 	public partial class ZephirDBComboBox
 	{
 		/// <summary>
-		/// Runs Query on the client's database and shows its rows (texts translated with SprachModus.Ja).
+		/// Runs Query on the client's database and shows its rows (texts stored as language JSON decoded, translated
+		/// with SprachModus.Ja).
 		/// </summary>
 		public void Fill()
 		{
@@ -32,6 +34,9 @@ namespace WindowsControlLibrary.BaseControls
 						if (d >= int.MinValue && d <= int.MaxValue)
 							werte[0] = (int)d;
 					}
+					// a text stored as language JSON ({"ger":"Krank"}) shows its text in the user's language, as the other lists do
+					if (werte.Length > 1 && werte[1] is string)
+						werte[1] = new ZJson(User.Current.ISO639_2B, (string)werte[1]).GetString();
 					// SprachModus.Ja: the texts shown are translated into the user's language
 					if (this.SprachModus == SprachModus.Ja && werte.Length > 1 && werte[1] is string)
 						werte[1] = Globalization.Sprachtools.TranslateVar((string)werte[1]);
