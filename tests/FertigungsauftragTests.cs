@@ -216,6 +216,36 @@ namespace Tests
 			}
 		}
 
+		// Produktion > Fertigung > Fertigungsaufträge, Neu ▸ Auftrag: Sollmenge 2, the routing picked (order and routing copy
+		// stored), the field emptied, the routing picked again, Speichern: the order is saved with a copy of the last routing
+		// picked, its main position on that copy with Sollmenge 2, and the first copy is gone (issue 79 AD5).
+		[Fact]
+		public void NewOrderWithRoutingPickedAgainIsSavedWithACopyOfIt()
+		{
+			string nummer = "FW-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int techID = TechnologieAnlegen(nummer);
+			using (FertigungsauftragFormular form = new FertigungsauftragFormular())
+			{
+				form.Show();
+				Aufrufen(form, "NeuLagerauftrag");
+				FertigungsauftragEditForm edit = Feld<System.Collections.Generic.SortedList<int, FertigungsauftragEditForm>>(form, "formList").Values[0];
+				Feld<EinheitenControl>(edit, "ucSollmenge").Wert = 2m;
+				TechnologiePicker picker = Feld<TechnologiePicker>(edit, "ucTechnologie");
+				picker.Technologie = new Technologie(techID);
+				picker.Technologie = null;
+				picker.Technologie = new Technologie(techID);
+				Assert.True((bool)Aufrufen(edit, "Speichern"));
+				Fertigungsauftrag auftrag = Feld<Fertigungsauftrag>(edit, "aktAuftrag");
+				Parameter id = new Parameter("id", auftrag.ID);
+				Assert.Equal(techID, Convert.ToInt32(mandant.Db.getScalar("SELECT OriginalTechnologieID FROM fertigungsauftrag WHERE AuftragID=@id", id)));
+				Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM fertigungsauftrag f JOIN technologie t ON t.TechnologieID=f.TechnologieID "
+					+ "JOIN fertigungsauftragsposition p ON p.KomponentenID=t.TechnologieID AND p.AuftragID=f.AuftragID AND p.eTyp=@typ WHERE f.AuftragID=@id AND t.KopieNummer>0 AND p.fpSollmenge=2",
+					id, new Parameter("typ", FAPositionsTyp.Technologie.ID))));
+				Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM technologie WHERE aTechnologienummer=@nr AND KopieNummer>0", new Parameter("nr", nummer))));
+				edit.Close();
+			}
+		}
+
 		// Produktion > Fertigung > Fertigungsaufträge: a stored order (not an offer) is listed when the tab "Aufträge" is
 		// chosen (the first search ran on "Angebote"), and the status box "erstellt" taken off drops it from the list.
 		[Fact]

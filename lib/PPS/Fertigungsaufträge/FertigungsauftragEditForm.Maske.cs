@@ -281,14 +281,23 @@ namespace PPS.Fertigungsaufträge
 
 		/// <summary>
 		/// A routing chosen for a new order: the order is built from it (its work steps and material list become the
-		/// order's positions, Fertigungsauftrag.CreateFertigungsauftrag) and the mask shows them.
+		/// order's positions, Fertigungsauftrag.CreateFertigungsauftrag) and the mask shows them. A routing picked again
+		/// before the first Speichern: the order stored with the earlier one is deleted with its routing copy (as Verwerfen
+		/// does), and a new order of the same type is built from the routing picked now.
 		/// </summary>
 		private void ucTechnologie_AuswahlGeändert(object sender, EventArgs e)
 		{
-			if (isLoading || aktAuftrag == null || !aktAuftrag.IsNew || ucTechnologie.Technologie == null)
+			if (isLoading || aktAuftrag == null || (!aktAuftrag.IsNew && aktAuftrag != beiTechnologiewahlGespeichert) || ucTechnologie.Technologie == null)
 				return;
 			try
 			{
+				if (!aktAuftrag.IsNew)
+				{
+					FertigungsauftragTyp typ = aktAuftrag.Fertigungsauftragtyp;
+					aktAuftrag.Delete();
+					aktAuftrag = new Fertigungsauftrag();
+					aktAuftrag.Fertigungsauftragtyp = typ;
+				}
 				DatenUebernehmen();
 				beiTechnologiewahlGespeichert = aktAuftrag;
 				aktAuftrag.CreateFertigungsauftrag(ucTechnologie.Technologie, true, false, false);
