@@ -260,6 +260,53 @@ namespace Tests
 			Assert.Equal(0, Anzahl("SELECT COUNT(*) FROM arbeitsgangstatus WHERE PositionID=? AND eStatus=?", new Parameter("p", position), new Parameter("s", PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus.Nacharbeit.ID)));
 		}
 	
+		// Betriebsdatenerfassung with rework 0,5, then BDE-Korrektur of the order: the rework row of the history keeps 0,5
+		// (arbeitsgangstatus.Positionen holds a quantity), so the reported sums match the work step and no automatic
+		// correction is offered ("Bei ein oder mehreren Arbeitsgängen stimmt die Summe …") (issue 79 AD6).
+		[Fact]
+		public void ReworkOfHalfAPieceIsKeptAndTheCorrectionFindsTheSumsMatching()
+		{
+			int position = EingesteuerterAuftrag("47140");
+			// the work step on its step of the order's routing (the correction lists the steps of the routing)
+			int techPos = mandant.Db.InsertValues_ID("techposition", new Parameter("TECHNOLOGIEID", mandant.Db.getScalar("SELECT f.TechnologieID FROM fertigungsauftrag f JOIN fertigungsauftragsposition p ON p.AuftragID=f.AuftragID WHERE p.PositionID=?", new Parameter("p", position))),
+				new Parameter("KomponentID", mandant.Db.getScalar("SELECT KomponentenID FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position))), new Parameter("PosNummer", 10), new Parameter("bCanEigen", 1));
+			mandant.Db.nonquery("UPDATE fertigungsauftragsposition SET TechPosID=? WHERE PositionID=?", new Parameter("t", techPos), new Parameter("p", position));
+			int header = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-B3"), new Parameter("TypID", (int)WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskraft));
+			int arbeitskraft = mandant.Db.InsertValues_ID("arbeitskraft", new Parameter("RessourcenHeaderID", header), new Parameter("DetailID", mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m))));
+			PPS.Fertigungsaufträge.FertigungsauftragPosition fap;
+			using (PPS.Fertigungsaufträge.Schnellerfassung form = new PPS.Fertigungsaufträge.Schnellerfassung())
+			{
+				form.Eingeben("47140", "10");
+				fap = form.Position();
+			}
+			using (PPS.Fertigungsaufträge.BDE.BDEDialog dlg = new PPS.Fertigungsaufträge.BDE.BDEDialog(fap, null, fap.FEAuftrag))
+			{
+				dlg.Show();
+				Feld<PPS.Ressourcen.RessourcenPicker>(dlg, "ucMitarbeiter").Ressource = new PPS.Ressourcen.Mitarbeiter.Arbeitskraft(arbeitskraft);
+				Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(dlg, "ucZurückgemeldet").Wert = 40m;
+				Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(dlg, "ucNacharbeit").Wert = 0.5m;
+				dlg.GetType().GetMethod("buCommit_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+				Assert.Equal(DialogResult.OK, dlg.DialogResult);
+			}
+			Assert.Equal(0.5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT Positionen FROM arbeitsgangstatus WHERE PositionID=? AND eStatus=?", new Parameter("p", position),
+				new Parameter("s", PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus.Nacharbeit.ID))));
+			bool angeboten = false;
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is PPS.Fertigungsaufträge.BDE.BDEKorrekturArbeitsgangAutoKorrekturDialog).ToList())
+					{
+						angeboten = true;
+						f.Close();
+					}
+				};
+				timer.Start();
+				using (PPS.Fertigungsaufträge.BDE.BDEKorrekturDialog korrektur = new PPS.Fertigungsaufträge.BDE.BDEKorrekturDialog(new PPS.Fertigungsaufträge.Fertigungsauftrag(fap.FEAuftrag.ID), false))
+					Assert.False(angeboten);
+			}
+		}
+	
 		// E2 Materialentnahme-Korrektur: the correction form lists a released order with material whose withdrawal
 		// was never booked (no requested start, not scheduled); once it has a requested start it is no longer listed.
 		[Fact]

@@ -501,5 +501,19 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 		{
 			return a.wert >= b;
 		}
+
+		/// <summary>
+		/// Gleicher Wert in gleicher Einheit (IsIdentical), wie die Vergleiche der Mengen es lesen (z.B. die Summen
+		/// der BDE-Historie gegen die des Arbeitsgangs); null ist nur null gleich.
+		/// </summary>
+		public static bool operator ==(WertEinheit a, WertEinheit b)
+		{
+			return ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.IsIdentical(b);
+		}
+
+		public static bool operator !=(WertEinheit a, WertEinheit b)
+		{
+			return !(a == b);
+		}
 	}
 }
