@@ -159,8 +159,8 @@ namespace Tests
 		}
 
 		// Issue 76 AA1: Lager > Bestandsabgleich Kardex > Einrichtung, whose Speicherabfrage answers without asking: a lock of
-		// the user left by an earlier session does not stop Bearbeiten, the mask closed in edit mode leaves no lock, and
-		// reopened, Bearbeiten works again.
+		// the user left by an earlier session does not stop Bearbeiten, the mask closed in edit mode leaves no lock and no
+		// change, and reopened, Bearbeiten works again.
 		[Fact]
 		public void KardexSetupClosedInEditModeIsEditedAgain()
 		{
@@ -177,10 +177,14 @@ namespace Tests
 					form.Show();
 					Aufrufen(form, "BearbeitenAusführen");
 					Assert.True(form.IstImEditiermodus);
-					Feld<Control>(form, "tbPasswort").Text = "geheim";
+					Control passwort = Feld<Control>(form, "tbPasswort");
+					passwort.Focus();
+					passwort.Text = "geheim";
 					form.Close();
 				}
 				Assert.Equal(0L, Convert.ToInt64(db.getScalar("SELECT VersionHash >> 32 FROM postgresqlverbindung")));
+				// the typed password is discarded: the shared set-up reopens without changes (Speichern off)
+				Assert.False(MsSQLEinrichtung.GetEinrichtung().Modified);
 			}
 		}
 

@@ -958,9 +958,17 @@ namespace WindowsControlLibrary
 
 		protected override void OnClosed(EventArgs e)
 		{
-			// closed in edit mode, also where the mask's Speicherabfrage answered without saving or discarding: no lock stays
+			// closed in edit mode, also where the mask's Speicherabfrage answered without saving or discarding: the changes
+			// are discarded (a record the mask shares keeps none of them) and no lock stays
 			if (this.editiermodus)
-				this.SperreFreigeben();
+				try
+				{
+					this.VerwerfenAusführen();
+				}
+				finally
+				{
+					this.SperreFreigeben();
+				}
 			if (!this.DesignMode && this.einstellungenGeladen)
 				this.BenutzereinstellungenSpeichern();
 			base.OnClosed(e);
