@@ -246,6 +246,28 @@ namespace Tests
 			}
 		}
 
+		// A new order's Sollmenge typed and saved at once, without leaving the field, is taken as on leaving it (its
+		// Validating recalculates the positions): the main position holds it (issue 77 AB1).
+		[Fact]
+		public void SollmengeTypedAndSavedAtOnceReachesTheMainPosition()
+		{
+			int techID = TechnologieAnlegen("FS-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			using (FertigungsauftragFormular form = new FertigungsauftragFormular())
+			{
+				form.Show();
+				Aufrufen(form, "NeuLagerauftrag");
+				FertigungsauftragEditForm edit = Feld<System.Collections.Generic.SortedList<int, FertigungsauftragEditForm>>(form, "formList").Values[0];
+				Feld<TechnologiePicker>(edit, "ucTechnologie").Technologie = new Technologie(techID);
+				Control wert = Feld<EinheitenControl>(edit, "ucSollmenge").Controls["tbWert"];
+				wert.Focus();
+				wert.Text = "3";
+				Assert.True((bool)Aufrufen(edit, "SpeichernAusführen"));
+				Assert.Equal(3m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpSollmenge FROM fertigungsauftragsposition WHERE AuftragID=@id AND OberPositionID IS NULL",
+					new Parameter("id", Feld<Fertigungsauftrag>(edit, "aktAuftrag").ID))));
+				edit.Close();
+			}
+		}
+
 		// Produktion > Fertigung > Fertigungsaufträge: a stored order (not an offer) is listed when the tab "Aufträge" is
 		// chosen (the first search ran on "Angebote"), and the status box "erstellt" taken off drops it from the list.
 		[Fact]

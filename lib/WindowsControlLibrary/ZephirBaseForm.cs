@@ -221,6 +221,45 @@ namespace WindowsControlLibrary
 			return true;
 		}
 
+		private static readonly System.Reflection.MethodInfo validating = typeof(Control).GetMethod("OnValidating",
+			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		private static readonly System.Reflection.MethodInfo validated = typeof(Control).GetMethod("OnValidated",
+			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+		/// <summary>
+		/// The field the user is in (outside the search panel) is taken as on leaving it: Validating, then Validated, of it
+		/// and of the controls around it (a picker's number field and the picker), as .NET's ContainerControl.Validate does
+		/// for the active control before a save (Mono's does nothing); false when one refused.
+		/// </summary>
+		private bool FeldVerlassen()
+		{
+			if (this.suchPanel != null && this.suchPanel.ContainsFocus)
+				return true;
+			System.Collections.Generic.List<Control> kette = new System.Collections.Generic.List<Control>();
+			for (Control c = this; c != null && c.ContainsFocus; )
+			{
+				Control innen = null;
+				foreach (Control k in c.Controls)
+					if (k.ContainsFocus)
+						innen = k;
+				if (innen != null)
+					kette.Insert(0, innen);
+				c = innen;
+			}
+			CancelEventArgs e = new CancelEventArgs();
+			foreach (Control c in kette)
+				if (c.CausesValidation && !(c is TabPage || c is TabControl))
+				{
+					validating.Invoke(c, new object[] { e });
+					if (e.Cancel)
+						return false;
+				}
+			foreach (Control c in kette)
+				if (c.CausesValidation && !(c is TabPage || c is TabControl))
+					validated.Invoke(c, new object[] { EventArgs.Empty });
+			return true;
+		}
+
 		/// <summary>
 		/// Hooks the controls below the given one so that a change of their content marks the record as
 		/// modified (DatensatzWurdeVerändert).
@@ -824,7 +863,7 @@ namespace WindowsControlLibrary
 			// Validating/Validated reactions of every control (the search panel's new search, a field's template): a
 			// hidden field (another tab, the currency of a booking in the client's currency) is checked by the mask's
 			// own Speichern where it needs it
-			if (!this.ValidateAllControls(this.tcBasis != null ? (Control)this.tcBasis.SelectedTab : this, true))
+			if (!this.FeldVerlassen() || !this.ValidateAllControls(this.tcBasis != null ? (Control)this.tcBasis.SelectedTab : this, true))
 				return false;
 			if (!this.Speichern())
 				return false;

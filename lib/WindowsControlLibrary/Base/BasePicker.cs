@@ -30,7 +30,6 @@ namespace WindowsControlLibrary.Base
 		private bool allowEmpty = true;
 		private bool ohneNummerneingabe;
 		private bool validierungLäuft;
-		private bool verlassen;
 		private string letzteNummer = "";
 		private User user;
 
@@ -351,27 +350,12 @@ namespace WindowsControlLibrary.Base
 		}
 
 		/// <summary>
-		/// Prüft die eingegebene Nummer wie beim Verlassen des Feldes; true, wenn sie gültig ist. Steht der Benutzer
-		/// im Feld (Speichern ohne es zu verlassen), laufen auch Validating/Validated des Pickers wie beim Verlassen.
+		/// Prüft die eingegebene Nummer wie beim Verlassen des Feldes; true, wenn sie gültig ist.
 		/// </summary>
 		public bool ValidateAndAcceptChanges()
 		{
 			CancelEventArgs e = new CancelEventArgs();
 			tbNummer_Validating(feld, e);
-			if (!e.Cancel && feld.Focused && !verlassen)
-			{
-				verlassen = true;
-				try
-				{
-					OnValidating(e);
-					if (!e.Cancel)
-						OnValidated(EventArgs.Empty);
-				}
-				finally
-				{
-					verlassen = false;
-				}
-			}
 			return !e.Cancel;
 		}
 

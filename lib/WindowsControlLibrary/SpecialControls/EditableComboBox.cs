@@ -37,7 +37,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// Textspalte). Ein eingegebener Text, den es noch nicht gibt, wird nach Rückfrage in die
 	/// Tabelle aufgenommen (oder über das Ereignis NeuerEintrag von der Maske angelegt).
 	/// </summary>
-	public partial class EditableComboBox : ZephirComboBox, IProtectableControl, IValidatableControl
+	public partial class EditableComboBox : ZephirComboBox, IProtectableControl
 	{
 		/// <summary>
 		/// Ein neuer Text soll aufgenommen werden; ist das Ereignis belegt, legt der Empfänger den
@@ -517,21 +517,6 @@ namespace WindowsControlLibrary.SpecialControls
 			if (!NeuenTextÜbernehmen())
 				e.Cancel = true;
 			base.OnValidating(e);
-		}
-
-		/// <summary>
-		/// Die Prüfung der Maske (ValidateAllControls): steht der Benutzer im Feld, wird der Text wie beim Verlassen
-		/// genommen (Validating/Validated); true, wenn er angenommen wurde.
-		/// </summary>
-		public bool ValidateAndAcceptChanges()
-		{
-			if (!ContainsFocus)
-				return true;
-			CancelEventArgs e = new CancelEventArgs();
-			OnValidating(e);
-			if (!e.Cancel)
-				OnValidated(EventArgs.Empty);
-			return !e.Cancel;
 		}
 
 		/// <summary>

@@ -17,7 +17,7 @@ namespace PPS.Planung.Arbeitsgänge
 	/// <summary>
 	/// Summary description for ProduktionZeitEingabeControl.
 	/// </summary>
-	public class ProduktionZeitEingabeControl : UserControl, WindowsControlLibrary.IValidatableControl
+	public class ProduktionZeitEingabeControl : UserControl
 	{
 
 		private IntegerTextBox tbFaktorLohn;
@@ -138,28 +138,6 @@ namespace PPS.Planung.Arbeitsgänge
 			ucTSMasch.MinValue = 0;
 			ucWZ.MinValue = 0;
 			ucÜZ.MinValue = 0;
-		}
-
-		/// <summary>
-		/// Prüft die Eingaben; steht der Benutzer in einer (Speichern, ohne sie zu verlassen), werden sie wie beim
-		/// Verlassen genommen und über MyValidating gemeldet.
-		/// </summary>
-		public bool ValidateAndAcceptChanges()
-		{
-			CancelEventArgs e = new CancelEventArgs();
-			foreach (Control c in Controls)
-				if (c is WindowsControlLibrary.IValidatableControl && !((WindowsControlLibrary.IValidatableControl)c).ValidateAndAcceptChanges())
-					return false;
-			if (ContainsFocus)
-			{
-				tbFaktorLohn_Validating(this, e);
-				Tmasch_Validating(this, e);
-				Transportzeit_Validating(this, e);
-				Ueberlappungszeit_Validating(this, e);
-				Wartezeit_Validating(this, e);
-				Tlohn_Validating(this, e);
-			}
-			return !e.Cancel;
 		}
 
 		public void Init(Zeitobjekt zeitObjekt)

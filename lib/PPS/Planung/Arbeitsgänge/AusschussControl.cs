@@ -13,7 +13,7 @@ namespace PPS.Planung.Arbeitsgänge
 	/// Prozent und fester Ausschuss als Menge. Wie das ProduktionZeitEingabeControl meldet es jede
 	/// geänderte Eingabe über MyValidating; AusschussObjekt liefert die Werte als neues Objekt.
 	/// </summary>
-	public class AusschussControl : UserControl, WindowsControlLibrary.IValidatableControl
+	public class AusschussControl : UserControl
 	{
 		private ZephirLabel laQuote;
 		private DecimalTextBox tbQuote;
@@ -89,18 +89,6 @@ namespace PPS.Planung.Arbeitsgänge
 				ao.AusschussFix = ucFix.WertEinheit == null ? null : new WertEinheit(ucFix.WertEinheit);
 				return ao;
 			}
-		}
-
-		/// <summary>
-		/// Prüft die Eingaben; steht der Benutzer in der Quote (Speichern, ohne sie zu verlassen), wird sie wie beim
-		/// Verlassen über MyValidating gemeldet.
-		/// </summary>
-		public bool ValidateAndAcceptChanges()
-		{
-			CancelEventArgs e = new CancelEventArgs { Cancel = !tbQuote.ValidateAndAcceptChanges() || !ucFix.ValidateAndAcceptChanges() };
-			if (!e.Cancel && tbQuote.Focused)
-				Eingabe_Validating(tbQuote, e);
-			return !e.Cancel;
 		}
 
 		private void Eingabe_Validating(object sender, CancelEventArgs e)

@@ -9,7 +9,7 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 	/// Auswahl der Einheit eines Artikels oder einer Position (WaWiEinheit): eine Einheit der
 	/// Einheitentabelle aus der Liste oder ein eingegebener Text.
 	/// </summary>
-	public class EinheitenPicker2 : UserControl, IProtectableControl, IContentchangeableControl, IValidatableControl
+	public class EinheitenPicker2 : UserControl, IProtectableControl, IContentchangeableControl
 	{
 		public delegate void SuchenEventHandler(object sender, ArtikelEinheitenDlg dialog);
 
@@ -137,14 +137,6 @@ namespace WindowsControlLibrary.SpecialControls.Einheiten
 			if (!e.Cancel)
 				this.OnValidated(EventArgs.Empty);
 			return !e.Cancel;
-		}
-
-		/// <summary>
-		/// Die Prüfung der Maske (ValidateAllControls): steht der Benutzer im Feld, wird es wie beim Verlassen genommen.
-		/// </summary>
-		bool IValidatableControl.ValidateAndAcceptChanges()
-		{
-			return !ContainsFocus || ValidateAndAcceptChanges();
 		}
 
 		/// <summary>
