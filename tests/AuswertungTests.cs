@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -193,6 +194,37 @@ namespace Tests
 			return Feld<AuswertungModul.KontenblätterSuchPanel>(form, "ucKontenblätterSuchPanel");
 		}
 
+		// Job: Rechnungswesen > Auswertungen > Kontenblätter, tabs Kunden and Lieferanten (issue 87 AJ1): a click on the
+		// customer's or supplier's account shows its sheet, its booking and the period's debit turnover.
+		[Fact]
+		public void PartnerAccountChosenOnItsTabShowsItsSheet()
+		{
+			using (AuswertungMandant a = new AuswertungMandant())
+			{
+				foreach (var (nummer, typ) in new[] { (10000, GeschäftspartnerTyp.Kunde), (70000, GeschäftspartnerTyp.Lieferant) })
+				{
+					a.M.Db.Conn.InsertValues("kunden", new Parameter("KundenID", nummer), new Parameter("Nummer", nummer), new Parameter("aFirm1", "Partner " + nummer),
+						new Parameter("eTyp", typ.ID), new Parameter("KontoID", a.M.Db.Conn.InsertValues_ID("personenkonto", new Parameter("fpUmsatzSollJahr", 119m))));
+					a.Buchung(nummer, nummer, 8400, 119m);
+				}
+				using (AuswertungModul.KontenblätterFormular form = new AuswertungModul.KontenblätterFormular(a.M.User))
+				{
+					form.Show();
+					AuswertungModul.KontenSuchPanel suche = Feld<AuswertungModul.KontenSuchPanel>(form, "ucSuchPanel");
+					AuswertungModul.KontenblätterSuchPanel blatt = Feld<AuswertungModul.KontenblätterSuchPanel>(form, "ucKontenblätterSuchPanel");
+					foreach (var (reiter, liste) in new[] { (suche.tpKunden, suche.KundenKontoListView), (suche.tpLieferanten, suche.LieferantenKontoListView) })
+					{
+						Feld<TabControl>(suche, "tabControl1").SelectedTab = reiter;
+						liste.Items[0].Selected = true;
+						ListViewItem zeile = Assert.Single(blatt.KontenblätterListView.Items.Cast<ListViewItem>());
+						Assert.Equal(liste.Items[0].Text, zeile.SubItems[Feld<ColumnHeader>(blatt, "chBuchNr").Index].Text);
+						Assert.Equal(-119m, Feld<FiBuModul.BetragAnzeigePicker>(blatt, "tbUSAP").Betrag);
+						Assert.Equal(-119m, Feld<FiBuModul.BetragAnzeigePicker>(blatt, "tbUSAJ").Betrag);
+					}
+				}
+			}
+		}
+
 		// Rule: the carry-forward (origin 4) stands on the account sheet but is left out of the period turnover.
 		[Fact]
 		public void AccountSheetTurnoverLeavesOutTheCarryForward()
@@ -209,6 +241,45 @@ namespace Tests
 					Assert.Equal(2, blatt.KontenblätterListView.Items.Count);
 					Assert.Equal(-30m, Feld<FiBuModul.BetragAnzeigePicker>(blatt, "tbUSAP").Betrag);
 				}
+			}
+		}
+
+		// Job: Rechnungswesen > Vortragsbuchung, then Auswertungen > Summen- und Saldenliste (issue 87 AJ2): the bank's
+		// opening balance 500,00 booked against 9000 stands in the Vortrag column, and with the month's 188,00 debit the
+		// balance is 688,00 debit; the account sheet shows the carry-forward too.
+		[Fact]
+		public void OpeningBalanceBookedStandsInTheCarryForwardOfTheTrialBalance()
+		{
+			using (BuchungTests.Buchhaltung b = new BuchungTests.Buchhaltung())
+			using (AuswertungModul.SummenSaldenSuchPanel panel = new AuswertungModul.SummenSaldenSuchPanel())
+			{
+				// the carry-forward accounts of the set-up (ledger, customers, suppliers)
+				foreach (var (feld, nummer) in new[] { ("SK", 9000), ("Ku", 9008), ("Li", 9009) })
+					b.M.Db.Conn.nonquery("UPDATE fibuparameter SET KontoSaldenvortrag" + feld + "=" + BuchungTests.Buchhaltung.Konto(nummer, "Saldenvorträge", KontoFunktion.KeineUmsatzbuchung).ID);
+				BuchungTests.Buchhaltung.Zurücksetzen();
+				ReWeModul.Sitzung.Sitzung sitzung = new ReWeModul.Sitzung.Sitzung(b.User);
+				foreach (var (form, gegen, betrag) in new (BuchungModul.StandardbuchungFormular, int, decimal)[] {
+					(new BuchungModul.VortragsbuchungFormular(), 9000, 500m), (new BuchungModul.StandardbuchungFormular(b.User, 0, null), 8400, 188m) })
+					using (form)
+					{
+						form.Show();
+						BuchungTests.Aufrufen(form, "Neu");
+						BuchungTests.Feld<FiBuModul.KontoPicker>(form, "ucKontoSoll").Konto = FiBuModul.Sachkonto.SachKonto.SachKontoLaden(1200);
+						BuchungTests.Feld<FiBuModul.KontoPicker>(form, "ucKontoHaben").Konto = FiBuModul.Sachkonto.SachKonto.SachKontoLaden(gegen);
+						BuchungTests.Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBetrag").Value = betrag;
+						BuchungTests.Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "tbBelegdatum").Value = new DateTime(2026, 3, 10);
+						BuchungTests.Feld<Control>(form, "tbBelegNr1").Text = "B-" + gegen;
+						BuchungTests.Feld<Control>(form, "cobBuchText").Text = "Buchung";
+						BuchungTests.Feld<ReWeModul.Sitzung.SitzungPicker>(form, "ucSitzung1").Sitzung = sitzung;
+						Assert.True((bool)BuchungTests.Aufrufen(form, "FeldCheck") && (bool)BuchungTests.Aufrufen(form, "Verbuchen"));
+					}
+				panel.User = b.User;
+				((RadioButton)panel.Controls.Find("raSachkonten", true)[0]).Checked = true;
+				panel.PeriodeVon.BuchPeriode = panel.PeriodeBis.BuchPeriode = new BuchungPeriode(b.User, b.März);
+				panel.SucheBeginnen();
+				System.Data.DataRow bank = panel.DataSet.Tables[0].Select("Konto = 1200")[0];
+				Assert.Equal(new[] { 500m, 188m, 688m }, new[] { bank["SVSoll"], bank["Soll"], bank["SaldoSoll"] }.Select(Convert.ToDecimal).ToArray());
+				Assert.Equal(-688m, FiBuModul.Sachkonto.SachKonto.SachKontoLaden(1200).SaldoAktuell);
 			}
 		}
 

@@ -361,7 +361,7 @@ namespace AuswertungModul
                 IList realumsaetze = this.dbConn.getSingleRow_Raw("SELECT IFNULL(-SUM(bv.fpUmsatzSoll),0),IFNULL(SUM(bv.fpUmsatzHaben),0) " +
                     "FROM buchungsvorgang bv " +
                     " JOIN buchung b ON b.buchungID=bv.buchungID" +
-                    " JOIN sachkonto s ON bv.Konto=s.Nummer AND s.SKRNummer=" + tSKR + where +
+                    " LEFT JOIN sachkonto s ON bv.Konto=s.Nummer AND s.SKRNummer=" + tSKR + where +
                     " AND b.eHerkunft<>" + 4);
 
                 // If the row cannot be converted, both period totals show 0 rather than aborting

@@ -17,8 +17,8 @@ using WindowsControlLibrary.Misc;
 namespace AuswertungModul
 {
 	/// <summary>
-	/// Die Kontenblätter: links die Kontensuche (KontenSuchPanel, Sachkonten mit Perioden von/bis), rechts das
-	/// Kontenblatt des gewählten Sachkontos (KontenblätterSuchPanel: seine Buchungen der Perioden, Umsätze und
+	/// Die Kontenblätter: links die Kontensuche (KontenSuchPanel, Sachkonten, Kunden und Lieferanten mit Perioden von/bis), rechts das
+	/// Kontenblatt des gewählten Kontos (KontenblätterSuchPanel: seine Buchungen der Perioden, Umsätze und
 	/// Salden), wie die Kostenstellen-Kontenblätter (KstKontenblätterFormular) aufgebaut und wie sie gedruckt: das
 	/// gewählte Konto oder, ohne Wahl, alle Sachkonten der Perioden (Formular Modul 10, Maske 1, Untermaske 16).
 	/// </summary>
@@ -29,7 +29,7 @@ namespace AuswertungModul
 		private TabPage tabEinzel;
 		private KontenblätterSuchPanel ucKontenblätterSuchPanel;
 		private GeschaeftsJahr jahr;
-		private SachKonto konto;
+		private IKontoInterface konto;
 		private readonly MailMessage emh = new MailMessage { Betreff = "Kontenblätter", Anhang = "Kontenblatt" };
 
 		public KontenblätterFormular(User user)
@@ -63,7 +63,9 @@ namespace AuswertungModul
 			buLöschen.Visible = false;
 			buKopieren.Visible = false;
 
-			ucSuchPanel.SachKontoListView.SelectedIndexChanged += SachKontoListView_SelectedIndexChanged;
+			ucSuchPanel.SachKontoListView.SelectedIndexChanged += KontoListView_SelectedIndexChanged;
+			ucSuchPanel.KundenKontoListView.SelectedIndexChanged += KontoListView_SelectedIndexChanged;
+			ucSuchPanel.LieferantenKontoListView.SelectedIndexChanged += KontoListView_SelectedIndexChanged;
 			ucSuchPanel.PeriodeVon.AuswahlGeändert += Zeitraum_AuswahlGeändert;
 			ucSuchPanel.PeriodeBis.AuswahlGeändert += Zeitraum_AuswahlGeändert;
 			try
@@ -82,15 +84,20 @@ namespace AuswertungModul
 		}
 
 		/// <summary>
-		/// Das gewählte Sachkonto wird geladen und sein Kontenblatt gezeigt.
+		/// Das in der Liste des Reiters (Sachkonten, Kunden, Lieferanten) gewählte Konto wird geladen und sein Kontenblatt gezeigt.
 		/// </summary>
-		private void SachKontoListView_SelectedIndexChanged(object sender, EventArgs e)
+		private void KontoListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			try
 			{
-				if (ucSuchPanel.SachKontoListView.SelectedItems.Count == 0)
+				ListView liste = (ListView)sender;
+				if (liste.SelectedItems.Count == 0)
 					return;
-				konto = SachKonto.SachKontoLaden(Convert.ToInt32(ucSuchPanel.SachKontoListView.SelectedItems[0].Text));
+				int nummer = Convert.ToInt32(liste.SelectedItems[0].Text);
+				if (liste == ucSuchPanel.SachKontoListView)
+					konto = SachKonto.SachKontoLaden(nummer);
+				else
+					konto = PersonKonto.PersonKontoLaden(user, nummer, liste == ucSuchPanel.KundenKontoListView ? KontoArt.Kunde : KontoArt.Lieferant);
 				ucKontenblätterSuchPanel.Konto = konto;
 				ucKontenblätterSuchPanel.Jahr = jahr;
 				ucKontenblätterSuchPanel.SucheBeginnen();

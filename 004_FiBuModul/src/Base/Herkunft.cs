@@ -11,11 +11,12 @@ namespace FiBuModul.Base
         /// </summary>
         SB, OP, EK, VK, SV, ZV, KB,
         // Names of the booking chain (017): carry-forward, payment, cash book and document origins
-        // take the codes above (eHerkunft 4 is the carry-forward the evaluations leave out); the
-        // others the next free values.
-        SALDENVORTRAG = SV, SaldenvortragSK = SV, Zahlung = ZV, Kassabuch = KB, Kasse = KB,
+        // take the codes above (eHerkunft 4 is the carry-forward the evaluations leave out; the
+        // opening balance BWA_JA_NV is one and posts to the accounts' carry-forward); the others
+        // the next free values (10 stays free, as stored before).
+        SALDENVORTRAG = SV, SaldenvortragSK = SV, BWA_JA_NV = SV, Zahlung = ZV, Kassabuch = KB, Kasse = KB,
         Ausgangsbeleg = VK, Eingangsrechnung = EK,
-        Automatik = 7, Bank, Bankbuch, BWA_JA_NV, DatevImport, Eingangsgutschrift, KontoauszüBwandler,
+        Automatik = 7, Bank, Bankbuch, DatevImport = 11, Eingangsgutschrift, KontoauszüBwandler,
         Rechnung, Waren, Waren_Gutschrift, WeiterleitungAkonto, ZahlungDirekt, Sonstiges,
         KreditorenDebitoren, Sammelzahlung,
         // Name of the VAT return (032): summary postings it leaves out; an own value no booking has yet.
