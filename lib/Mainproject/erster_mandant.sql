@@ -35,6 +35,11 @@
 -- Bilanzposition.BilanzLaden names; in SKR 03's balance structure below 2100 Eigenkapital) of the profit-and-loss accounts of
 -- both charts, through which BilanzLaden gives the key figures the accounts' bookings (kontenauswertung; own values: the
 -- ranges, the positions' names and groups and 2100, README section 6),
+-- the balance positions of both charts after § 266 HGB (bilanzaufbau: Aktiva B. Umlaufvermögen with B.II Forderungen und
+-- sonstige Vermögensgegenstände and B.IV Kassenbestand, Passiva C. Verbindlichkeiten with C.4 aus Lieferungen und Leistungen and
+-- C.8 sonstige Verbindlichkeiten) and the position of each balance account by its category (sachkonto.Bilanz1 or Bilanz2), which
+-- the consistency check of GuV, Bilanz and BWA wants of every booked account below 9000 without a GuV line (own values,
+-- README section 6),
 -- the lines of the profit and loss statement (guvpositionen: ID = the code GuVRechnung sums into its lines 1-20 and the
 -- consistency check looks up, names after § 275 HGB as the GuV mask reads them) and the line of each profit-and-loss
 -- account (sachkonto.GuV after its category and number range: 1 Umsatzerlöse, 4 sonstige betriebliche Erträge, 5
@@ -168,6 +173,18 @@ UPDATE sachkonto SET KategorieID = IF(SKRNummer = 3,
 INSERT INTO bilanzaufbau (BilanzpositionID, eSeite, aBezeichnung, Nummer, GruppeID1, GruppeID2, SKRNummer) VALUES
 	(2100, 1, 'Eigenkapital', 1, 1, 0, 3), (2151, 1, 'Jahresüberschuss/Jahresfehlbetrag', 105, 1, 5, 3);
 UPDATE sachkonto SET Bilanz2 = 2151 WHERE KategorieID BETWEEN 400 AND 699;
+INSERT INTO bilanzaufbau (eSeite, aBezeichnung, Nummer, GruppeID1, GruppeID2, SKRNummer)
+	SELECT p.eSeite, p.aBezeichnung, p.Nummer, p.GruppeID1, p.GruppeID2, k.SKRNummer FROM (
+		SELECT 0 AS eSeite, 'Umlaufvermögen' AS aBezeichnung, 2 AS Nummer, 2 AS GruppeID1, 0 AS GruppeID2
+		UNION ALL SELECT 0, 'Forderungen und sonstige Vermögensgegenstände', 202, 2, 2
+		UNION ALL SELECT 0, 'Kassenbestand, Guthaben bei Kreditinstituten', 204, 2, 4
+		UNION ALL SELECT 1, 'Verbindlichkeiten', 3, 3, 0
+		UNION ALL SELECT 1, 'Verbindlichkeiten aus Lieferungen und Leistungen', 304, 3, 4
+		UNION ALL SELECT 1, 'sonstige Verbindlichkeiten', 308, 3, 8) p
+	CROSS JOIN (SELECT 3 AS SKRNummer UNION ALL SELECT 4) k;
+UPDATE sachkonto s JOIN bilanzaufbau b ON b.SKRNummer = s.SKRNummer
+	AND b.Nummer = CASE WHEN s.KategorieID IN (221, 225) THEN 202 WHEN s.KategorieID = 240 THEN 204 WHEN s.KategorieID = 801 THEN 304 WHEN s.KategorieID = 804 THEN 308 END
+	SET s.Bilanz1 = IF(b.eSeite = 0, b.BilanzpositionID, 0), s.Bilanz2 = IF(b.eSeite = 1, b.BilanzpositionID, 0);
 INSERT INTO guvpositionen (GuVPositionID, aBezeichnung, GuVPosition, aDetailliert, aGuVZeile) VALUES
 	(1, 'Umsatzerlöse', '1', '', '1'), (2, 'Erhöhung oder Verminderung des Bestands an fertigen und unfertigen Erzeugnissen', '2', '', '2'),
 	(3, 'andere aktivierte Eigenleistungen', '3', '', '3'), (4, 'sonstige betriebliche Erträge', '4', '', '4'),
