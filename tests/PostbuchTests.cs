@@ -234,5 +234,30 @@ namespace Tests
 				Assert.Equal(new[] { "Frau Lang", "" }, panel.PostbuchListView.Items.Cast<ListViewItem>().Select(z => z.SubItems[2].Text));
 			}
 		}
+
+		// Post > Einrichtung > Postbuch, Zugang (issue 86 AI1): a user added to a book (as the mask's "Neu" row adds one)
+		// gets the rights ticked in the boxes for the row chosen, Speichern stores them, and forwarding to that book (its
+		// check of the write right) passes for that user.
+		[Fact]
+		public void RightsTickedForABooksUserAreStored()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			int bereich = db.InsertValues_ID("bereiche", new Parameter("aBez", "Verkauf"), new Parameter("lft", 5), new Parameter("rgt", 6), new Parameter("root", 5));
+			int buch = db.InsertValues_ID("postbuecher", new Parameter("BereichID", bereich), new Parameter("aBezeichnung", "Verkauf"), new Parameter("Nummer", 3));
+			using (PostbuchModul.PostEinrichtungFormular form = new PostbuchModul.PostEinrichtungFormular(mandant.User))
+			{
+				form.Show();
+				WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView bücher = Feld<PostEinrichtungSuchPanel>(form, "ucSuchPanel").PostbücherListView;
+				bücher.FindByTag(buch).Selected = true;
+				Aufrufen(form, "Bearbeiten");
+				new Postbuchuser(mandant.User, form.aktPostbuch, mandant.User).Save();
+				Aufrufen(form, "UpdateUser");
+				WindowsControlLibrary.SpecialControls.EditableListView liste = Feld<WindowsControlLibrary.SpecialControls.EditableListView>(form, "lvUser");
+				liste.Items.Cast<ListViewItem>().Single(z => z.Tag is Postbuchuser).Selected = true;
+				Feld<CheckBox>(form, "cbSchreibrecht").Checked = true;
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			}
+			Assert.True(Postbuch.PostbuchRechteÜberprüfen(mandant.User, buch, true, true, false));
+		}
 	}
 }

@@ -9,7 +9,7 @@ using WindowsControlLibrary.Globalization;
 namespace WindowsControlLibrary.SpecialControls
 {
 	/// <summary>
-	/// Liste, deren Zeilen die Maske bearbeitet: eine Neu-Zeile am Ende (AllowNew) und die Tasten
+	/// Liste, deren Zeilen die Maske bearbeitet: eine Neu-Zeile als erste Zeile (AllowNew) und die Tasten
 	/// Einfg/Entf/Eingabe sowie ein Kontextmenü lösen ItemHinzufügen, ItemLöschen und
 	/// ItemBearbeiten aus; die Maske ändert dann die Zeilen. Geschützt (Protected) gibt es nur
 	/// noch das Ansehen (ItemActivateAktion.EditIfProtected).
@@ -59,7 +59,7 @@ namespace WindowsControlLibrary.SpecialControls
 		#region Eigenschaften
 
 		/// <summary>
-		/// Die Zeile "Neu" am Ende der Liste; sie zu aktivieren löst ItemHinzufügen aus.
+		/// Die Zeile "Neu" als erste Zeile der Liste; sie zu aktivieren löst ItemHinzufügen aus.
 		/// </summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ListViewItem NeuItem
@@ -341,7 +341,7 @@ namespace WindowsControlLibrary.SpecialControls
 		#region Neu-Zeile und Farben
 
 		/// <summary>
-		/// Hält die Neu-Zeile am Ende der Liste, solange neue Zeilen erlaubt sind und die Liste nicht
+		/// Hält die Neu-Zeile als erste Zeile der Liste, solange neue Zeilen erlaubt sind und die Liste nicht
 		/// geschützt ist; meldet einen Wechsel des Schutzes über StateChanged.
 		/// </summary>
 		private void NeuItemAnpassen()
@@ -356,12 +356,12 @@ namespace WindowsControlLibrary.SpecialControls
 				{
 					if (neuItem.ListView != null)
 						neuItem.Remove();
-					Items.Add(neuItem);
+					Items.Insert(0, neuItem);
 				}
-				else if (neuItem.Index != Items.Count - 1)
+				else if (neuItem.Index != 0)
 				{
 					neuItem.Remove();
-					Items.Add(neuItem);
+					Items.Insert(0, neuItem);
 				}
 			}
 			else if (neuItem.ListView == this)
