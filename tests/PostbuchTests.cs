@@ -259,5 +259,30 @@ namespace Tests
 			}
 			Assert.True(Postbuch.PostbuchRechteÜberprüfen(mandant.User, buch, true, true, false));
 		}
+
+		// Post > Postbücher (issue 86 AI2): Verwerfen of a new entry leaves the attachment added before to a saved entry in
+		// the same window (its postbuchdokumente row).
+		[Fact]
+		public void DiscardedNewEntryLeavesTheSavedEntrysAttachment()
+		{
+			int kern = Eintrag("Kern AG", Posttyp.Posteingang, DateTime.Today);
+			string datei = Path.Combine(Path.GetTempPath(), "ai2_anhang.txt");
+			File.WriteAllText(datei, "Anhang");
+			using (Timer nein = Nein())
+			using (PostbuchModul.PostbuchFormular form = new PostbuchModul.PostbuchFormular(mandant.User))
+			{
+				form.Show();
+				PostSuchPanel panel = Feld<PostSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				panel.PostbuchListView.SetFocusSelection(panel.PostbuchListView.FindByTag(kern), true);
+				Aufrufen(form, "BearbeitenAusführen");
+				typeof(DocControl).GetMethod("Hinzufügen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Feld<DocControl>(form, "docControl1"), new object[] { new[] { datei } });
+				Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				Aufrufen(form, "Neu");
+				Aufrufen(form, "Verwerfen");
+			}
+			Directory.Delete(kern.ToString(), true);
+			Assert.Equal(1, Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM postbuchdokumente WHERE DOKUMENTENID=" + kern)));
+		}
 	}
 }

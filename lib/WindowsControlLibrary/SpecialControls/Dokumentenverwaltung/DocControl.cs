@@ -23,7 +23,7 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		public event EventHandler ContentChanged;
 
 		/// <summary>
-		/// Die in dieser Sitzung hinzugefügten Dateien, paarweise: ID der Zeile in der Dokumententabelle, Zielpfad.
+		/// Die dem geladenen Datensatz hinzugefügten Dateien, paarweise: ID der Zeile in der Dokumententabelle, Zielpfad.
 		/// </summary>
 		public ArrayList arrNeueDateien = new ArrayList();
 
@@ -223,6 +223,8 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		/// </summary>
 		public void Activate(int id, string anzeige, string pfad, int modul, bool Vollansicht)
 		{
+			if (id != dokumentenID)
+				arrNeueDateien.Clear();
 			dokumentenID = id;
 			this.anzeige = anzeige ?? "";
 			basisPfad = pfad ?? "";
