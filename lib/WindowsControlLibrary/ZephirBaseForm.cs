@@ -322,9 +322,9 @@ namespace WindowsControlLibrary
 			this.toolBar.ShowToolTips = true;
 			this.toolBar.TextAlign = ToolBarTextAlign.Underneath;
 			this.toolBar.Wrappable = false;
-			this.buNeu = Knopf("Neu", "Neuen Datensatz anlegen (Strg+N)");
-			this.buBearbeiten = Knopf("Bearbeiten", "Datensatz bearbeiten (F2)");
-			this.buSpeichern = Knopf("Speichern", "Änderungen speichern (Strg+S)");
+			this.buNeu = Knopf("Neu", "Neuen Datensatz anlegen (F7, Strg+N)");
+			this.buBearbeiten = Knopf("Bearbeiten", "Datensatz bearbeiten (F4)");
+			this.buSpeichern = Knopf("Speichern", "Änderungen speichern (F2, Strg+S)");
 			this.buVerwerfen = Knopf("Verwerfen", "Änderungen verwerfen");
 			this.buLöschen = Knopf("Löschen", "Datensatz löschen");
 			this.buKopieren = Knopf("Kopieren", "Datensatz kopieren");
@@ -425,7 +425,7 @@ namespace WindowsControlLibrary
 		protected virtual bool SchaltflächeDrücken(string Name)
 		{
 			ToolBarButton b = this.Knopf(Name);
-			if (b == null || !b.Visible || !b.Enabled || !this.toolBar.Visible)
+			if (b == null || !b.Visible || !b.Enabled || !this.toolBar.Visible || b.Parent != this.toolBar)
 				return false;
 			this.OnToolbarButtonClick(new ToolBarButtonClickEventArgs(b));
 			return true;
@@ -1015,12 +1015,15 @@ namespace WindowsControlLibrary
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			// the shortcuts the buttons' tool tips name do what the button does, when it is enabled
+			// the shortcuts the buttons' tool tips and the masks' captions name ("Buchen-F2", "Bearbeiten-F4", "Neu-F7") do
+			// what the button does, when it is enabled
 			string knopf = null;
 			switch (keyData)
 			{
 				case Keys.Control | Keys.N: knopf = "Neu"; break;
-				case Keys.F2: knopf = "Bearbeiten"; break;
+				case Keys.F7: knopf = "Neu"; break;
+				case Keys.F4: knopf = "Bearbeiten"; break;
+				case Keys.F2: knopf = "Speichern"; break;
 				case Keys.Control | Keys.S: knopf = "Speichern"; break;
 				case Keys.Control | Keys.P: knopf = "Drucken"; break;
 				case Keys.F5:

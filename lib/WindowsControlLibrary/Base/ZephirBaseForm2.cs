@@ -66,9 +66,9 @@ namespace WindowsControlLibrary.Base
 			this.toolStripBase.Dock = DockStyle.Top;
 			this.toolStripBase.GripStyle = ToolStripGripStyle.Hidden;
 			this.toolStripBase.ImageScalingSize = new System.Drawing.Size(24, 24);
-			this.tsNeu = Knopf("Neu", "Neuen Datensatz anlegen (Strg+N)");
-			this.tsBearbeiten = Knopf("Bearbeiten", "Datensatz bearbeiten (F2)");
-			this.tsSpeichern = Knopf("Speichern", "Änderungen speichern (Strg+S)");
+			this.tsNeu = Knopf("Neu", "Neuen Datensatz anlegen (F7, Strg+N)");
+			this.tsBearbeiten = Knopf("Bearbeiten", "Datensatz bearbeiten (F4)");
+			this.tsSpeichern = Knopf("Speichern", "Änderungen speichern (F2, Strg+S)");
 			this.tsVerwerfen = Knopf("Verwerfen", "Änderungen verwerfen");
 			this.tsLöschen = Knopf("Löschen", "Datensatz löschen");
 			this.tsKopieren = Knopf("Kopieren", "Datensatz kopieren");
@@ -168,7 +168,7 @@ namespace WindowsControlLibrary.Base
 		protected override bool SchaltflächeDrücken(string Name)
 		{
 			ToolStripItem b = this.Knopf(Name);
-			if (b == null || !b.Available || !b.Enabled || !this.toolStripBase.Visible)
+			if (b == null || !b.Available || !b.Enabled || !this.toolStripBase.Visible || b.Owner != this.toolStripBase)
 				return false;
 			this.OnToolstripItemClick(new ToolStripItemClickedEventArgs(b));
 			return true;

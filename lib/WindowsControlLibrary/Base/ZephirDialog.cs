@@ -157,6 +157,14 @@ namespace WindowsControlLibrary.Base
 				this.DialogResult = DialogResult.Cancel;
 				return true;
 			}
+			// F2 is OK, as the dialogs' OK buttons name it ("F2 oder StrgEnter")
+			Button ok = this.AcceptButton as Button;
+			if (keyData == Keys.F2 && ok != null && ok.Visible && ok.Enabled)
+			{
+				ok.Focus();
+				ok.PerformClick();
+				return true;
+			}
 			return base.ProcessDialogKey(keyData);
 		}
 

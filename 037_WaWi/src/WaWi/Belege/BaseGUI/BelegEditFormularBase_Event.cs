@@ -135,6 +135,8 @@ namespace WaWi.Belege.BaseGUI
                 return eKCO_BEFB.Belegabschließen;
             else if (KD == ZephirTastenBelegung.GetKey(ZephirKeyActions.BelegabschliessenRueckgaengig))
                 return eKCO_BEFB.BelegabschließenRueckgaengig;
+            else if (KD == Keys.F4)
+                return eKCO_BEFB.Bearbeitungsschleife;
             else if (KD == ZephirTastenBelegung.GetKey(ZephirKeyActions.Bearbeiten))
                 return eKCO_BEFB.Listenwechsel;
             else if (KD == Keys.Escape)
@@ -153,8 +155,6 @@ namespace WaWi.Belege.BaseGUI
                 return eKCO_BEFB.Lieferanschrift;
             else if (KD == Keys.F6)
                 return eKCO_BEFB.KopieAnzeigen;
-            else if (KD == Keys.F4)
-                return eKCO_BEFB.Bearbeitungsschleife;
             else return eKCO_BEFB.None;
         }
 
