@@ -72,7 +72,8 @@ namespace WindowsControlLibrary.Belege
 		Vertreterpauschale = 64,
 		KanbanBSArtikel = 65,
 		KanbanLSArtikel = 66,
-		ArtikelVerkaufVoll = 67,
+		// die Artikelposition eines Verkaufsbelegs (die Belegmaske legt sie als Artikel an)
+		ArtikelVerkaufVoll = Artikel,
 		Lagerbestellung = 68,
 		KatalogArtikelposition = 69,
 		VerkaufsArtikel = 70,
