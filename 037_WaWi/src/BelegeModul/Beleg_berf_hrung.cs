@@ -1118,17 +1118,17 @@ namespace WaWi.Belege.Base
                 try
                 {
                     // Geschäftspartner des Auftrags ermitteln
-                    Geschäftspartner geschäftspartner;
-                    // The business partner is taken from the ordering document of the first
-                    // article position, not from the source itself; with no article positions it
-                    // stays null.
+                    BelegAdressKopf adressKopf;
+                    // The business partner and its contact are taken from the ordering document of
+                    // the first article position, not from the source itself; with no article
+                    // positions the partner stays null.
                     if (quellBeleg.ArtikelPositionen.Count != 0)
                     {
-                        geschäftspartner = quellBeleg.ArtikelPositionen[0].BestellungsPosition.Beleg.Geschäftspartner;
+                        adressKopf = BelegAdressKopf.BelegAdressKopf_Hauptbeleg(quellBeleg);
                     }
                     else
                     {
-                        geschäftspartner = null;
+                        adressKopf = new BelegAdressKopf(null);
                     }
 
                     // Prüfen, ob der Quellbeleg noch Teillieferungen durchführen darf.
@@ -1263,7 +1263,7 @@ namespace WaWi.Belege.Base
 
                         if (belegeAbschließen) zwischenBeleg.Abgeschlossen = true;
 
-                        zwischenBeleg.InitBelegÜberführung(tmpQuellBeleg, new BelegAdressKopf(geschäftspartner), null);
+                        zwischenBeleg.InitBelegÜberführung(tmpQuellBeleg, adressKopf, null);
 
                         // The intermediate is saved right away so it has an ID before the next
                         // document in the chain refers to it.
@@ -1288,7 +1288,7 @@ namespace WaWi.Belege.Base
                     // Änderungsdatum nicht unnötig verändert wird.
                     ZephirEvents.BeginCacheEvents();
 
-                    zielBeleg.InitBelegÜberführung(tmpQuellBeleg, new BelegAdressKopf(geschäftspartner), null);
+                    zielBeleg.InitBelegÜberführung(tmpQuellBeleg, adressKopf, null);
 
                     String nachricht = "";
                     belegNichtLeer |= BelegEinzelPositionenÜbernahme(überführungsTyp, quellBeleg, überführungsBelege, ref nachricht);
