@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Issue 85: VK-Preise aktualisieren inside a document, the contact of an invoice made by Überführen.</summary>
+	/// <summary>Issue 85: VK-Preise aktualisieren inside a document, the contact of an invoice made by Überführen, a cash sale at Verkauf > Kasse.</summary>
 	public class BelegeKasseTests : IClassFixture<WaWiJobsFixture>
 	{
 		private readonly WaWiJobsFixture mandant;
@@ -59,6 +59,52 @@ namespace Tests
 				Assert.Equal(ansp, Convert.ToInt32(mandant.Db.getScalar("SELECT AnspID FROM einkaufbeleg WHERE BelegID=" + beleg.ID)));
 				Assert.Equal("Frau Petra Weber", mandant.Db.getScalar("SELECT aLieferantenAnsp FROM einkaufbeleg WHERE BelegID=" + beleg.ID));
 			}
+		}
+
+		// AH4 Verkauf > Kasse, Kassenbuch chosen: the receipt of a cash book whose template has no customer opens without a
+		// box, its Kunde field takes a number, and with an article it is paid and closed as a cash sale.
+		[Fact]
+		public void KassenbonOhneVorlagenkundeWirdVerkauft()
+		{
+			int konto = mandant.Db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1000), new Parameter("aBezeichnung", "Kasse"), new Parameter("SKRNummer", 3), new Parameter("eFunktion", 3));
+			int buch = mandant.Db.InsertValues_ID("kassenbuch", new Parameter("Nummer", 1), new Parameter("aBezeichnung", "Ladenkasse"), new Parameter("KontoID", konto),
+				new Parameter("JahrID", mandant.Db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter")), new Parameter("fpAnfangsbestand", 20m), new Parameter("fpEndbestand", 20m));
+			foreach (FiBuModul.Base.BPStatus status in new[] { FiBuModul.Base.BPStatus.Aktuell, FiBuModul.Base.BPStatus.Folgeperiode })
+				mandant.Db.InsertValues("buchungsperiode", new Parameter("JahrID", mandant.Db.getScalar("SELECT GeschaeftsJahrID FROM fibuparameter")), new Parameter("Monat", DateTime.Today.Month),
+					new Parameter("Jahr", DateTime.Today.Year), new Parameter("Nummer", DateTime.Today.Month), new Parameter("eStatus", status.ID));
+			mandant.Anmelden();
+			ReWeModul.Kassenbuch.Kassenblatt sitzung;
+			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
+			{
+				dlg.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buch);
+				Assert.True(dlg.SitzungEröffnen());
+				sitzung = dlg.Kassensitzung;
+			}
+			BelegBase bon = null;
+			List<string> meldungen = MitAntworten(() => bon = (BelegBase)typeof(ReWeModul.Kasse.KassenbelegErstellung).GetMethod("BelegErzeugen", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(new ReWeModul.Kasse.KassenbelegErstellung(sitzung), null));
+			Assert.Empty(meldungen);
+			using (ReWeModul.Kasse.KassenBelegEditFormular form = new ReWeModul.Kasse.KassenBelegEditFormular(bon, sitzung))
+			{
+				form.Show();
+				Control kunde = (Control)typeof(WaWi.Belege.BaseGUI.BelegEditFormularBase).GetField("ucGeschäftspartner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				Assert.True(kunde.Controls["tbNummer"].Width > 0);
+			}
+			bon.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(mandant.Kunde);
+			bon.Save();
+			// the delivery address the Logistik tab gives a document without one (a cash receipt is no main document)
+			new WaWi.Belege.Allgemein.Lieferanschrift(bon).Save();
+			BasisArtikelPosition pos = new BasisArtikelPosition(bon, PositionsTyp.Artikel) { Artikel = WaWi.Artikel.Artikelstamm.Artikel.Load(Artikel("KA-1")), Menge = 2m, EinzelPreis = 5m };
+			bon.Positionen.Add(pos);
+			pos.Save();
+			ReWeModul.Kasse.KassenBelegEditFormular.BonInKassenblattEintragen(sitzung, bon, 11.9m, 0m);
+			using (IDataReaderEx dr = mandant.Db.getResultReaderEx("SELECT GeschaeftspartnerID, eZahlungsart FROM einkaufbeleg WHERE BelegID=" + bon.ID))
+			{
+				Assert.True(dr.Read());
+				Assert.Equal(mandant.Kunde, dr.GetInt32("GeschaeftspartnerID"));
+				Assert.Equal(FiBuModul.Base.ZahlungsArt.Bar.ID, dr.GetInt32("eZahlungsart"));
+			}
+			Assert.True(BelegController.BelegLaden(bon.ID).Abgeschlossen);
 		}
 
 		private int Artikel(string Nummer)

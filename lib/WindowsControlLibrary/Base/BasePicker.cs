@@ -206,6 +206,8 @@ namespace WindowsControlLibrary.Base
 				tbBezeichnung.Visible = value;
 				if (!value)
 				{
+					// das Nummernfeld reicht bis an den Suchknopf am rechten Rand, beide folgen der Breite des Pickers
+					feld.Width = buSuchen.Left = Width - buSuchen.Width;
 					feld.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 					buSuchen.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 				}

@@ -31,10 +31,11 @@ namespace ReWeModul.Kasse
             BelegBase beleg = WaWi.Belege.Base.Belege.BelegErzeugen(this.neuerBelegTyp, this.belegController);
             beleg.SetRowLockerToken(new Token());
             BelegBase vorlageBeleg = this.aktKassenblatt.Kassenbuch.VorlageBeleg;
-            // A sales invoice takes only the business partner from the template; every other type
+            // A sales invoice, and any receipt of a template without a customer (which cannot be
+            // carried over), takes only the business partner from the template; every other type
             // is carried over from the template with its own weak controller and this document's
             // row lock token.
-            if (this.neuerBelegTyp == BelegTyp.Rechnung)
+            if (this.neuerBelegTyp == BelegTyp.Rechnung || vorlageBeleg.Geschäftspartner == null)
             {
                 beleg.Geschäftspartner = vorlageBeleg.Geschäftspartner;
             }
