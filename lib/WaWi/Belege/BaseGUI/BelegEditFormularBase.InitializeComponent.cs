@@ -157,13 +157,13 @@ namespace WaWi.Belege.BaseGUI
 			this.miBeistellung2.Text = "Beistellung";
 			this.miBelegDrucken = new ToolStripMenuItem();
 			this.miBelegDrucken.Name = "miBelegDrucken";
-			this.miBelegDrucken.Text = "BelegDrucken";
+			this.miBelegDrucken.Text = "Belegdruck";
 			this.miDirektartikelZuStammartikel = new System.Windows.Forms.MenuItem();
 			this.miDirektartikelZuStammartikel.Name = "miDirektartikelZuStammartikel";
 			this.miDirektartikelZuStammartikel.Text = "Direktartikel zu Stammartikel";
 			this.miEtikettDrucken = new ToolStripMenuItem();
 			this.miEtikettDrucken.Name = "miEtikettDrucken";
-			this.miEtikettDrucken.Text = "EtikettDrucken";
+			this.miEtikettDrucken.Text = "Etikettendruck...";
 			this.miExcelExport = new ToolStripMenuItem();
 			this.miExcelExport.Name = "miExcelExport";
 			this.miExcelExport.Text = "ExcelExport";
@@ -2357,7 +2357,7 @@ namespace WaWi.Belege.BaseGUI
 			this.tsDruckenDropDown.DropDownItems.AddRange(new ToolStripItem[] { this.miBelegDrucken, this.miEtikettDrucken, this.miAufkleberDruck });
 			this.toolStripBase.Items.AddRange(new ToolStripItem[] { new ToolStripSeparator(), this.tsNeuDropDown, this.tsÜbernehmen, this.tsÜbernehmenDropDown, this.tsÜberführen, this.tsAbschließen, this.tsDruckenDropDown, this.tsSenden });
 			this.menuNeu.Items.AddRange(new ToolStripItem[] { this.miArtikel, this.miText, this.miStückliste, this.miKatalogartikel, this.miBeistellung, this.miKonditionsartikel, this.miZeileEinfügen, this.miSeparator, this.miFormatPosition, this.miVorbelegeKontextmenü, this.miArtikelEKPaktualisieren, this.miExcelExport });
-			this.itemMenu2.MenuItems.AddRange(new MenuItem[] { this.miArtikel2, this.miText2, this.miStückliste2, this.miKatalogartikel2, this.miBeistellung2, this.miKonditionsartikel2, this.miZeileEinfügen2, this.miFormatPosition2, this.miVorbelegeKontextmenü2, this.miArtikelEKPaktualisieren2, this.miArtikelVKPaktualisieren, this.miExcelExport2, this.miVerschiebenAn, this.miGebinde, this.miLieferdatumÄndern, this.miTechnologie, this.miDirektartikelZuStammartikel, this.miUpdateKupferpreis, this.miLieferFix, this.miDatensatzÄnderungen, this.menuItem4 });
+			this.itemMenu2.MenuItems.AddRange(new MenuItem[] { this.miBearbeiten2, this.miKopieAnzeigen, this.miKopieren2, this.miLöschen2, this.miStaffelnEinfügenSeparator, this.miStaffelnEinfügen, this.miLieferdetailsSeparator, this.miLieferdetails, this.menuItem3, this.miArtikel2, this.miText2, this.miStückliste2, this.miKatalogartikel2, this.miBeistellung2, this.miKonditionsartikel2, this.miZeileEinfügen2, this.miFormatPosition2, this.miVorbelegeKontextmenü2, this.miArtikelEKPaktualisieren2, this.miArtikelVKPaktualisieren, this.miExcelExport2, this.miVerschiebenAn, this.miGebinde, this.miLieferdatumÄndern, this.miTechnologie, this.miDirektartikelZuStammartikel, this.miUpdateKupferpreis, this.miLieferFix, this.menuItem4 });
 			// Registerkarten, die die ältere Kopie nicht hat
 			this.tcFormular.TabPages.Add(this.tabpageQuellensteuer);
 			this.tcFormular.TabPages.Add(this.tabPageDokumente);
