@@ -32,9 +32,9 @@ namespace FormularModul
 			this.user = user;
 			cobModul = Feld("Modul", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
 			cobModul.Items.AddRange(ModulNummer.GetValues());
-			nudMaske = Feld("Maske", new NumericUpDown { Maximum = 127 });
-			nudSubMaske = Feld("Untermaske", new NumericUpDown { Maximum = 63 });
-			nudVariante = Feld("Variante", new NumericUpDown { Maximum = 1023 });
+			nudMaske = Feld("Maske", new WindowsControlLibrary.BaseControls.ZephirNumericUpDown { Maximum = 127 });
+			nudSubMaske = Feld("Untermaske", new WindowsControlLibrary.BaseControls.ZephirNumericUpDown { Maximum = 63 });
+			nudVariante = Feld("Variante", new WindowsControlLibrary.BaseControls.ZephirNumericUpDown { Maximum = 1023 });
 			tbBezeichnung = Feld("Bezeichnung", new TextBox());
 			tbMatchcode = Feld("Matchcode", new TextBox());
 			tbDatei = Feld("Vorlage", new TextBox { ReadOnly = true });

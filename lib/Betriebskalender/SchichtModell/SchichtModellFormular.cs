@@ -433,7 +433,7 @@ namespace Betriebskalender.SchichtModell
 			this.tbBezeichnung = new TextBox();
 			this.tbBemerkung = new TextBox();
 			this.nudWochen = new NumericUpDown();
-			this.cbSchicht = new ComboBox();
+			this.cbSchicht = new WindowsControlLibrary.BaseControls.ZephirComboBox();
 			this.lvSchichten = new SchichtListView();
 			this.buNeu = new Button();
 			this.buSpeichern = new Button();

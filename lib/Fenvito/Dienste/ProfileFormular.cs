@@ -41,7 +41,7 @@ namespace Fenvito.Dienste
 			tbBeschreibung = Feld("Beschreibung", new TextBox { Multiline = true, Height = 48 });
 			cobBenutzer = Feld("Benutzer", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
 			cobSprache = Feld("Mandantensprache", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
-			nudSuchverzögerung = Feld("Suchverzögerung (ms)", new NumericUpDown { Minimum = 0, Maximum = 10000, Increment = 100 });
+			nudSuchverzögerung = Feld("Suchverzögerung (ms)", new WindowsControlLibrary.BaseControls.ZephirNumericUpDown { Minimum = 0, Maximum = 10000, Increment = 100 });
 			cbStandard = Feld("Standardprofil", new CheckBox());
 			cbGeschützt = Feld("Geschützt", new CheckBox());
 			tbAllgText = Feld("Allgemeiner Text", new TextBox { Multiline = true, Height = 48 });

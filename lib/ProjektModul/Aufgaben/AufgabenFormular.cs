@@ -46,7 +46,7 @@ namespace ProjektModul.Aufgaben
 			cobStatus.Items.AddRange(AufgabenStatus.GetValues());
 			cobPriorität = Feld("Priorität", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
 			cobPriorität.Items.AddRange(AufgabenPriorität.GetValues());
-			numFortschritt = Feld("Fortschritt (%)", new NumericUpDown { Maximum = 100 });
+			numFortschritt = Feld("Fortschritt (%)", new WindowsControlLibrary.BaseControls.ZephirNumericUpDown { Maximum = 100 });
 			cobBearbeiter = Feld("Bearbeiter", Auswahl("SELECT PersID, CONCAT(aName,' ',aVName) FROM personal ORDER BY aName, aVName"));
 			cobProjekt = Feld("Projekt", Auswahl("SELECT ProjektID, aBezeichnung FROM projekte ORDER BY aBezeichnung"));
 			dtStart = Feld("Start", new DateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Short });

@@ -14,7 +14,7 @@ namespace QMModul.OBRAVO
 	{
 		private readonly Prüfplan prüfplan;
 		private Prüfanweisung anweisung;
-		private readonly NumericUpDown numNummer = new NumericUpDown { Maximum = 100000 };
+		private readonly NumericUpDown numNummer = new WindowsControlLibrary.BaseControls.ZephirNumericUpDown { Maximum = 100000 };
 		private readonly TextBox tbMerkmal = new TextBox();
 		private readonly TextBox tbSollwert = new TextBox();
 		private readonly TextBox tbToleranzMin = new TextBox();

@@ -196,8 +196,26 @@ namespace WindowsControlLibrary.BaseControls
 			return base.IsInputKey(keyData);
 		}
 
+		/// <summary>
+		/// A box without entries drops an empty list, as on .NET: Mono raised DropDown without one, so the Escape meant for
+		/// the list closed the mask (Mono's own drop-down, shown by DropDownListBox, raises DropDown again).
+		/// </summary>
+		protected override void OnDropDown(EventArgs e)
+		{
+			Control liste = ListenFeld != null ? ListenFeld.GetValue(this) as Control : null;
+			if (ListenFeld != null && !this.DroppedDown && (liste == null || !liste.Visible))
+			{
+				typeof(ComboBox).GetMethod("DropDownListBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
+				return;
+			}
+			base.OnDropDown(e);
+		}
+
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
+			// Escape and Enter close the empty list (Mono's box takes no keys without entries)
+			if ((e.KeyCode == Keys.Escape || e.KeyCode == Keys.Return) && this.ListeOffen && this.Items.Count == 0)
+				this.DroppedDown = false;
 			// Enter chooses the entry highlighted in the open list (also by the mouse), as on .NET; Mono's list closed on the old one
 			object liste = e.KeyCode == Keys.Return && this.ListeOffen && ListenFeld != null ? ListenFeld.GetValue(this) : null;
 			if (liste != null)

@@ -48,16 +48,20 @@ namespace WindowsControlLibrary.BaseControls
 			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
 		/// <summary>
-		/// A date picked in the calendar fills an empty field, also the date it hides (today, or the date it showed before
-		/// it was emptied): Mono raises ValueChanged only for another date.
+		/// A date picked in the calendar is a change of the record, as a typed one is: Mono's field is not focused while its
+		/// calendar is open (OnValueChanged does not report it). It fills an empty field, also the date it hides (today, or
+		/// the date it showed before it was emptied): Mono raises ValueChanged only for another date.
 		/// </summary>
 		private void Kalender_DateSelected(object sender, DateRangeEventArgs e)
 		{
-			if (!this.leer || this.Protected)
+			if (this.Protected)
 				return;
-			this.leer = false;
-			this.UpdateFormat();
-			this.OnAuswahlGeändert(EventArgs.Empty);
+			if (this.leer)
+			{
+				this.leer = false;
+				this.UpdateFormat();
+				this.OnAuswahlGeändert(EventArgs.Empty);
+			}
 			this.OnContentChanged(EventArgs.Empty);
 		}
 
@@ -395,6 +399,15 @@ namespace WindowsControlLibrary.BaseControls
 				this.SetzeWert(DateTime.Today);
 				this.OnContentChanged(EventArgs.Empty);
 				base.OnKeyDown(new KeyEventArgs(Keys.Right));
+			}
+			if (e.KeyCode == Keys.OemPeriod || e.KeyCode == Keys.Decimal)
+			{
+				// a separator typed moves to the next part of the date, as on .NET: Mono's picker stays in the part and typed
+				// "14.12.2026" into the day alone
+				e.Handled = true;
+				e.SuppressKeyPress = true;
+				base.OnKeyDown(new KeyEventArgs(Keys.Right));
+				return;
 			}
 			base.OnKeyDown(e);
 		}

@@ -118,11 +118,19 @@ namespace WindowsControlLibrary.BaseControls
 			set { this.picker.MaxDate = value > DateTimePicker.MaximumDateTime ? DateTimePicker.MaximumDateTime : value; }
 		}
 
+		/// <summary>
+		/// The format of the field; null (the designer code of some masks sets it) leaves the field its own format, which
+		/// Mono's picker would otherwise draw as nothing.
+		/// </summary>
 		[DefaultValue("dd.MM.yyyy HH:mm")]
 		public string CustomFormat
 		{
 			get { return this.picker.CustomFormat; }
-			set { this.picker.CustomFormat = value; }
+			set
+			{
+				if (value != null)
+					this.picker.CustomFormat = value;
+			}
 		}
 
 		[Browsable(true)]

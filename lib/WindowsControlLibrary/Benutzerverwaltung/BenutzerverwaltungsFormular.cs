@@ -29,7 +29,7 @@ namespace WindowsControlLibrary.Benutzerverwaltung
 		private readonly CheckBox cbBenutzerverwaltung = new CheckBox { Tag = Access.Users, Width = 180 };
 		private readonly CheckBox cbMandantenverwaltung = new CheckBox { Tag = Access.Mandantenverwaltung, Width = 180 };
 		private readonly bool darfÄndern;
-		private readonly ComboBox cobGruppe = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+		private readonly ComboBox cobGruppe = new BaseControls.ZephirComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
 		private readonly RollenRechteListe ucRechte = new RollenRechteListe();
 		private Benutzer benutzer;
 

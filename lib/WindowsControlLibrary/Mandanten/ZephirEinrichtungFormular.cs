@@ -97,7 +97,7 @@ namespace WindowsControlLibrary.Mandanten
 		private NumericUpDown Zahlfeld(string text, int min, int max)
 		{
 			Beschriftung(text);
-			NumericUpDown nud = new NumericUpDown();
+			NumericUpDown nud = new BaseControls.ZephirNumericUpDown();
 			nud.Minimum = min;
 			nud.Maximum = max;
 			nud.SetBounds(250, Oben() - 3, 70, 20);

@@ -10,7 +10,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// <summary>
 	/// Eingabefeld für Dezimalzahlen: typisierter Wert, Grenzen (MinValue/MaxValue), Anzeigeformat
 	/// (z.B. "n2") in der Kultur des Benutzers. Beim Verlassen wird die Eingabe geprüft und
-	/// formatiert; Tasten, die in keiner Zahl vorkommen, werden verworfen.
+	/// formatiert, ein Wert außerhalb der Grenzen wird abgewiesen; Tasten, die in keiner Zahl vorkommen, werden verworfen.
 	/// </summary>
 	public class DecimalTextBox : FenvitoTextBox, IValidatableControl
 	{
@@ -209,8 +209,10 @@ namespace WindowsControlLibrary.SpecialControls
 
 		protected override void OnValidating(CancelEventArgs e)
 		{
-			if (!ReadOnly && Enabled)
-				ValidateAndAcceptChanges();
+			// a value outside MinValue/MaxValue is refused: the user stays in the field (the dialogs read the value on OK)
+			decimal wert;
+			if (!ReadOnly && Enabled && !ValidateAndAcceptChanges() && ZahlenEingabe.TryParseDecimal(Text, out wert) && (wert < minValue || wert > maxValue))
+				e.Cancel = true;
 			base.OnValidating(e);
 		}
 

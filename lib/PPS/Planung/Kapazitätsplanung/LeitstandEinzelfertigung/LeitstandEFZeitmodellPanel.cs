@@ -29,7 +29,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			this.lvZeiten = new ListView();
 			this.dtpVon = new DateTimePicker();
 			this.dtpBis = new DateTimePicker();
-			this.nudAnzahl = new NumericUpDown();
+			this.nudAnzahl = new WindowsControlLibrary.BaseControls.ZephirNumericUpDown();
 			this.SuspendLayout();
 
 			this.laCaption.Dock = DockStyle.Top;

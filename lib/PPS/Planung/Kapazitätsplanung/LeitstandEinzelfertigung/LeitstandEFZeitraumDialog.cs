@@ -25,7 +25,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			Text = Sprachtools.Translate("Zeitraum");
 			dtpVon = Zeitfeld(8);
 			dtpBis = Zeitfeld(34);
-			nudAnzahl = new NumericUpDown();
+			nudAnzahl = new ZephirNumericUpDown();
 			nudAnzahl.Maximum = 10000;
 			nudAnzahl.SetBounds(100, 60, 70, 22);
 			int y = 10;
