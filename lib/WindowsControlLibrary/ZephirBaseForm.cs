@@ -710,7 +710,8 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
-		/// Called when the mask left the edit mode on its own (e.g. another record was chosen).
+		/// Called when the mask left the edit mode on its own (e.g. another record was chosen), and when the form closes:
+		/// the mask frees what it holds beside its record (the document form its documents' locks).
 		/// </summary>
 		protected virtual void OnAutoLeaveEditmode()
 		{
@@ -728,6 +729,7 @@ namespace WindowsControlLibrary
 				return;
 			this.Editiermodus(false);
 			this.SperreFreigeben();
+			this.OnAutoLeaveEditmode();
 		}
 
 		/// <summary>
@@ -1008,6 +1010,8 @@ namespace WindowsControlLibrary
 				{
 					this.SperreFreigeben();
 				}
+			if (!this.DesignMode)
+				this.OnAutoLeaveEditmode();
 			if (!this.DesignMode && this.einstellungenGeladen)
 				this.BenutzereinstellungenSpeichern();
 			base.OnClosed(e);

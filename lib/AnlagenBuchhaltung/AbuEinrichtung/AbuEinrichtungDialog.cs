@@ -75,6 +75,13 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 			Schützen(this, false);
 		}
 
+		/// <summary>Das Fenster schließt: die Einrichtung, die der Dialog selbst gesperrt hat (Bearbeiten), wird wieder frei.</summary>
+		protected override void OnAutoLeaveEditmode()
+		{
+			if (parameter != null)
+				parameter.LeaveEditmode();
+		}
+
 		private void MaskeLaden()
 		{
 			if (parameter == null)

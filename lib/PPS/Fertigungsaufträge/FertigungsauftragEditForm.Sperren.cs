@@ -27,5 +27,15 @@ namespace PPS.Fertigungsaufträge
 				return false;
 			}
 		}
+
+		/// <summary>
+		/// The form closes: the order, which keeps its lock while its window is open (InEditFormGeladen, also through
+		/// Speichern), gives it back.
+		/// </summary>
+		protected override void OnAutoLeaveEditmode()
+		{
+			aktAuftrag.InEditFormGeladen = false;
+			aktAuftrag.LeaveEditmode();
+		}
 	}
 }
