@@ -15,7 +15,7 @@ namespace Tests
 {
 	/// <summary>
 	/// Issue 82 AE: the record lock of a document, a production order and the fixed-asset set-up is given back when their
-	/// window closes.
+	/// window closes, and Personal > Einrichtung keeps what was typed when an absence type is added.
 	/// </summary>
 	[Collection("Produktion")]
 	public class DatensatzsperreAETests : IClassFixture<WaWiJobsFixture>
@@ -119,6 +119,40 @@ namespace Tests
 			einmal.SetValue(null, null);
 			Assert.Equal(0L, Sperre(mandant.Db, "abuparameter", "AbuParameterID", 1));
 			Assert.Equal(800m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpBetragGwg FROM abuparameter")));
+		}
+
+		// AE4 Personal > Einrichtung: Bearbeiten, "verfallen am" typed 30.12., an absence type added (its dialog cancelled):
+		// the typed date stays and Speichern stores it.
+		[Fact]
+		public void StaffSetupKeepsTypedDateWhenAnAbsenceTypeIsAdded()
+		{
+			DateTime gespeichert = new DateTime(DateTime.Today.Year + 1, 12, 31), getippt = gespeichert.AddDays(-1);
+			mandant.Db.nonquery("DELETE FROM personaleinrichtung");
+			// the first monthly and yearly closing a new client has (erster_mandant.sql)
+			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM pmonatsabschluss")) == 0)
+			{
+				mandant.Db.InsertValues("pmonatsabschluss", new Parameter("PMonatsabschlussID", 0), new Parameter("Jahr", 0), new Parameter("Monat", "0"));
+				mandant.Db.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 0), new Parameter("Jahr", 0));
+			}
+			mandant.Db.InsertValues("personaleinrichtung", new Parameter("EinrichtungID", 1), new Parameter("bVerfallRest", true), new Parameter("dateVerfall", gespeichert));
+			typeof(PersonalModul.PersonalEinrichtung.PersonalEinrichtung).GetField("personaleinrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			using (Timer abbrechen = new Timer { Interval = 100 })
+			using (PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog dialog = new PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog(mandant.User, true))
+			{
+				abbrechen.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.OfType<PersonalModul.PersonalEinrichtung.Fehlzeitart.FehlzeitartDialog>().ToList())
+						f.DialogResult = DialogResult.Cancel;
+				};
+				dialog.Show();
+				ZephirDatePicker verfall = Feld<ZephirDatePicker>(dialog, "ucdateVerfallen");
+				verfall.ZephirValue = new ZephirDate(getippt);
+				abbrechen.Start();
+				Aufrufen(dialog, "FehlzeitartNeu");
+				Assert.Equal(getippt, verfall.ZephirValue.Date);
+				Assert.True((bool)Aufrufen(dialog, "SpeichernAusführen"));
+			}
+			Assert.Equal(getippt, Convert.ToDateTime(mandant.Db.getScalar("SELECT dateVerfall FROM personaleinrichtung")));
 		}
 	}
 }

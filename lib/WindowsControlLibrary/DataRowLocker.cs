@@ -43,6 +43,7 @@ namespace WindowsControlLibrary
 		private bool hatVersion;
 		private bool realEditiermodus;
 		private bool bearbeitet;
+		private bool neuLadenOffen;
 		private bool tempEditiermodus;
 		private int tempVersion = -1;
 		private Token token;
@@ -184,16 +185,22 @@ namespace WindowsControlLibrary
 		/// <summary>
 		/// Sperrt den Datensatz für diesen Benutzer. Gibt true zurück, wenn der Datensatz neu geladen
 		/// werden muss: er hat sich seit dem Laden (der Version des Lockers) geändert (auch eine Zeile ohne
-		/// Version, die gerade eingefügt und noch nie gespeichert wurde), oder er war noch im
-		/// Bearbeitungsmodus (der Locker hält die Sperre schon), oder er war seit dem letzten Speichern
-		/// (Modify) schon im Bearbeitungsmodus und kann verworfene Änderungen halten; false, wenn er zum
-		/// ersten Mal gesperrt wird und unverändert ist. Hält ein anderer Benutzer die Sperre, wird eine
+		/// Version, die gerade eingefügt und noch nie gespeichert wurde), oder er war seit dem letzten
+		/// Speichern (Modify) schon im Bearbeitungsmodus und kann verworfene Änderungen halten; false, wenn
+		/// er zum ersten Mal gesperrt wird und unverändert ist. Hält der Locker die Sperre schon (die Maske
+		/// bearbeitet den Datensatz noch), ist er nur neu zu laden, wenn er sich seither geändert hat, und
+		/// einmal, wenn das Sperren es verlangte und seither nicht gespeichert wurde (ein Konstruktor, der
+		/// sperrt, ohne zu laden, überlässt das Laden der Maske). Hält ein anderer Benutzer die Sperre, wird eine
 		/// <see cref="EditmodeFailedException"/> mit diesem Benutzer geworfen.
 		/// </summary>
 		public virtual bool QueryEditmode()
 		{
 			if (realEditiermodus)
-				return true;
+			{
+				bool neuLaden = neuLadenOffen || VersionChanged;
+				neuLadenOffen = false;
+				return neuLaden;
+			}
 			if (!HatDatensatz)
 			{
 				realEditiermodus = true;
@@ -216,6 +223,7 @@ namespace WindowsControlLibrary
 			SetVersionHash(aktuell.Value);
 			SperreVermerken(true);
 			realEditiermodus = bearbeitet = true;
+			neuLadenOffen = geändert;
 			return geändert;
 		}
 
@@ -326,7 +334,7 @@ namespace WindowsControlLibrary
 			ulong? aktuell = LeseVersionHash(id);
 			if (aktuell != null)
 				SetVersionHash(aktuell.Value);
-			bearbeitet = false;
+			bearbeitet = neuLadenOffen = false;
 		}
 
 		/// <summary>
