@@ -156,8 +156,8 @@ namespace Tests
 				new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0m, material.SollMenge.AktEinheit)))
 			{
 				dlg.Show();
-				ListView bestand = Feld<PPS.Fertigungsaufträge.Lagerverwaltung.MaterialBewegungObjektMengenControl>(dlg, "ucBewegungsMengen").LVMaterialEntnahmeMengen;
-				bestand.Items[0].Selected = true;
+				WindowsControlLibrary.SpecialControls.EditableListView bestand = Feld<PPS.Fertigungsaufträge.Lagerverwaltung.MaterialBewegungObjektMengenControl>(dlg, "ucBewegungsMengen").LVMaterialEntnahmeMengen;
+				bestand.Items[bestand.NeuItem.Index == 0 ? 1 : 0].Selected = true;
 				bestand.GetType().GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bestand, new object[] { EventArgs.Empty });
 				Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(bestand, "ecBewegungsmenge").Wert = 4m;
 				bestand.GetType().GetMethod("ecBewegungsmengeValidieren", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bestand, null);
