@@ -258,6 +258,74 @@ namespace Tests
 			}
 		}
 
+		/// <summary>An absence type saved in Personal > Einrichtung (its name stored as language JSON).</summary>
+		private PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart Fehlzeitart(string Name)
+		{
+			PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart art = new PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart(mandant.User);
+			art.Name = Name;
+			art.Entschuldigt = true;
+			art.Save();
+			return art;
+		}
+
+		// Personal > Zeitwirtschaft > Fehlzeit, "mehrere Stunden an einem Tag", 08:00 to 10:00, OK: the absence is stored
+		// with its times and without an end date, and the month's absence hours (Zeitkonto "Fehl") count 2:00, not the
+		// shift's day (issue 84 AG1).
+		[Fact]
+		public void AbsenceOfSomeHoursIsSavedWithItsTimesAndCountsThoseHours()
+		{
+			PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart art = Fehlzeitart("Arzt");
+			int id = MitarbeiterMitSchichtmodell("Stunden");
+			Personal personal = new Personal(id);
+			DateTime tag = Arbeitstag(6);
+			using (FehlzeitDialog dialog = new FehlzeitDialog(new Fehlzeit(personal), personal))
+			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+			{
+				DateTimePicker von = Feld<DateTimePicker>(dialog, "ucUhrzeitVon");
+				int ticks = 0;
+				timer.Tick += delegate
+				{
+					if (++ticks > 1)
+					{
+						if (ticks == 20)
+							dialog.DialogResult = DialogResult.Cancel;
+						return;
+					}
+					Feld<ComboBox>(dialog, "cobZeitraum").SelectedIndex = 1;
+					Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(dialog, "ucDateVon").DateValue = tag;
+					von.Focus();
+					von.Value = tag.AddHours(8);
+					Feld<DateTimePicker>(dialog, "ucUhrzeitBis").Value = tag.AddHours(10);
+					Feld<WindowsControlLibrary.BaseControls.ZephirDBComboBox>(dialog, "cobFehlzeitart").SelectedValue = art.ID;
+					Feld<Button>(dialog, "buOK").PerformClick();
+				};
+				timer.Start();
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+			}
+			Assert.Equal("08:00:00 10:00:00 -", Convert.ToString(mandant.Db.Conn.getScalar("SELECT CONCAT(timeVon, ' ', timeBis, ' ', IFNULL(dateBis, '-')) FROM fehlzeit WHERE PersID=?",
+				new Parameter("id", id))));
+			Assert.Equal(2.00m, Math.Round((decimal)Zeitkonto.Fehlzeiten(personal, mandant.Buchungsmonat, mandant.Buchungsmonat.AddMonths(1).AddDays(-1), false), 2));
+		}
+
+		// Personal > Zeitwirtschaft: a Stundenabbau absence of the month is counted under "Überstunden genommen", and the
+		// absence shows its type by name (issue 84 AG2).
+		[Fact]
+		public void StundenabbauAbsenceCountsAsOvertimeTakenAndShowsItsTypeByName()
+		{
+			PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart art = Fehlzeitart("Stundenabbau");
+			Personal personal = new Personal(MitarbeiterMitSchichtmodell("Abbauer"));
+			DateTime tag = Arbeitstag(7);
+			Fehlzeit fehlzeit = new Fehlzeit(personal);
+			fehlzeit.DateVon = new ZephirDate(tag);
+			fehlzeit.DateBis = fehlzeit.DateVon;
+			fehlzeit.FArt = new PersonalModul.Fehlzeitart(mandant.User, art.ID);
+			fehlzeit.Save();
+
+			Assert.Equal("Stundenabbau", new Fehlzeit(personal, fehlzeit.FehlzeitID).FArt.Name);
+			// the shift's day: 6:00 to 14:30 less the break of 0:30
+			Assert.Equal(8.00m, Math.Round((decimal)Zeitkonto.Fehlzeiten(personal, mandant.Buchungsmonat, mandant.Buchungsmonat.AddMonths(1).AddDays(-1), true), 2));
+		}
+
 		// Absence: a sick note covering today outranks an absence booked for the same day; with the absence
 		// alone the employee is absent for that reason, with neither he is not recorded.
 		[Fact]

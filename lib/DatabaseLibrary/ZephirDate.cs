@@ -5,8 +5,9 @@ using System.Globalization;
 namespace DatabaseLibrary
 {
 	/// <summary>
-	/// A calendar date (no time of day) as the program keeps it in DATE columns. A null reference
-	/// stands for "no date" (NULL); DateTime.MinValue (the server's 0001-01-01) counts as empty too.
+	/// A calendar date as the program keeps it in DATE columns; one made from a DateTime keeps its time
+	/// of day in Date (read by the callers of times), but compares as a date. A null reference stands
+	/// for "no date" (NULL) and holds no order; DateTime.MinValue (the server's 0001-01-01) counts as empty too.
 	/// </summary>
 	[Serializable]
 	[TypeConverter(typeof(ZephirDateConverter))]
@@ -23,7 +24,7 @@ namespace DatabaseLibrary
 
 		public ZephirDate(DateTime Date)
 		{
-			this.date = Date.Date;
+			this.date = Date;
 		}
 
 		public ZephirDate(int Year, int Month, int Day)
@@ -50,7 +51,7 @@ namespace DatabaseLibrary
 		public DateTime Date
 		{
 			get { return this.date; }
-			set { this.date = value.Date; }
+			set { this.date = value; }
 		}
 
 		public int Year => this.date.Year;
@@ -81,25 +82,25 @@ namespace DatabaseLibrary
 		/// </summary>
 		public string ToDBString() => DB_Connection.DateToDBString(this.date);
 
-		public int CompareTo(ZephirDate Other) => Other == null ? 1 : this.date.CompareTo(Other.date);
+		public int CompareTo(ZephirDate Other) => Other == null ? 1 : this.date.Date.CompareTo(Other.date.Date);
 		public int CompareTo(object Obj)
 		{
 			if (Obj == null) return 1;
 			if (Obj is ZephirDate z) return this.CompareTo(z);
-			if (Obj is FenvitoDate f) return this.date.CompareTo(f.Date);
-			if (Obj is DateTime d) return this.date.CompareTo(d.Date);
+			if (Obj is FenvitoDate f) return this.date.Date.CompareTo(f.Date.Date);
+			if (Obj is DateTime d) return this.date.Date.CompareTo(d.Date);
 			throw new ArgumentException();
 		}
 
-		public bool Equals(ZephirDate Other) => !ReferenceEquals(Other, null) && this.date == Other.date;
+		public bool Equals(ZephirDate Other) => !ReferenceEquals(Other, null) && this.date.Date == Other.date.Date;
 		public override bool Equals(object Obj)
 		{
 			if (Obj is ZephirDate z) return this.Equals(z);
-			if (Obj is FenvitoDate f) return this.date == f.Date;
-			if (Obj is DateTime d) return this.date == d.Date;
+			if (Obj is FenvitoDate f) return this.date.Date == f.Date.Date;
+			if (Obj is DateTime d) return this.date.Date == d.Date;
 			return false;
 		}
-		public override int GetHashCode() => this.date.GetHashCode();
+		public override int GetHashCode() => this.date.Date.GetHashCode();
 
 		public static bool operator ==(ZephirDate A, ZephirDate B) => ReferenceEquals(A, null) ? ReferenceEquals(B, null) : A.Equals(B);
 		public static bool operator !=(ZephirDate A, ZephirDate B) => !(A == B);
@@ -107,17 +108,20 @@ namespace DatabaseLibrary
 		public static bool operator >(ZephirDate A, ZephirDate B) => Cmp(A, B) > 0;
 		public static bool operator <=(ZephirDate A, ZephirDate B) => Cmp(A, B) <= 0;
 		public static bool operator >=(ZephirDate A, ZephirDate B) => Cmp(A, B) >= 0;
-		public static TimeSpan operator -(ZephirDate A, ZephirDate B) => A.date - B.date;
+		public static TimeSpan operator -(ZephirDate A, ZephirDate B) => A.date.Date - B.date.Date;
 
-		private static int Cmp(ZephirDate A, ZephirDate B)
+		/// <summary>
+		/// The order of the two dates; null (no order) when one is missing, so that every comparison with it is false.
+		/// </summary>
+		private static int? Cmp(ZephirDate A, ZephirDate B)
 		{
-			DateTime a = ReferenceEquals(A, null) ? DateTime.MinValue : A.date;
-			DateTime b = ReferenceEquals(B, null) ? DateTime.MinValue : B.date;
-			return a.CompareTo(b);
+			if (ReferenceEquals(A, null) || ReferenceEquals(B, null))
+				return null;
+			return A.date.Date.CompareTo(B.date.Date);
 		}
 
 		/// <summary>
-		/// A DateTime stands wherever a ZephirDate is asked for (its date part); the way back is .Date.
+		/// A DateTime stands wherever a ZephirDate is asked for; the way back is .Date.
 		/// </summary>
 		public static implicit operator ZephirDate(DateTime D) => new ZephirDate(D);
 

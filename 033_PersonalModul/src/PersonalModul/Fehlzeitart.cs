@@ -58,7 +58,7 @@ namespace PersonalModul
                     // Thrown inside the try, so the catch below replaces this message with the
                     // generic loading error.
                     if (!dbRead.Read()) throw new ApplicationException(WindowsControlLibrary.Globalization.Sprachtools.Translate("Keine Datensätze gefunden!\nBitte informieren Sie Ihren Systemadministrator."));
-                    Name = (string)dbRead["aName"];
+                    Name = new DatabaseLibrary.JSON.ZJson(user.ISO639_2B, (string)dbRead["aName"]).ToString();
                     Bemerkungen = (string)dbRead["aBemerkungen"];
                     Entschuldigt = dbRead.GetBoolean("bEntschuldigt");
                     Bezahlt = dbRead.GetBoolean("bBezahlt");

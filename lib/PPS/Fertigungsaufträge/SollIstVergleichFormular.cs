@@ -10,7 +10,8 @@ namespace PPS.Fertigungsaufträge
 {
 	/// <summary>
 	/// Soll-Ist-Vergleich eines Fertigungsauftrags: je Position Soll- und Istmenge, Ausschuss und die
-	/// Soll- und Istzeiten (Rüsten und Bearbeitung) aus fertigungsauftragsposition, dazu die Summen.
+	/// Soll- und Istzeiten (Rüsten und Bearbeitung) aus fertigungsauftragsposition in Minuten, dazu die Summen
+	/// der Arbeitsgänge (die Kopfzeile trägt deren Summe).
 	/// Ohne Auftrags-ID (Menü) wird der Auftrag über seine Nummer gewählt.
 	/// </summary>
 	public class SollIstVergleichFormular : Form
@@ -70,9 +71,9 @@ namespace PPS.Fertigungsaufträge
 			lvPositionen.Columns.Add("Istmenge", 85, HorizontalAlignment.Right);
 			lvPositionen.Columns.Add("Ausschuss", 85, HorizontalAlignment.Right);
 			lvPositionen.Columns.Add("Abweichung", 85, HorizontalAlignment.Right);
-			lvPositionen.Columns.Add("Sollzeit", 85, HorizontalAlignment.Right);
-			lvPositionen.Columns.Add("Istzeit", 85, HorizontalAlignment.Right);
-			lvPositionen.Columns.Add("Zeitabw.", 85, HorizontalAlignment.Right);
+			lvPositionen.Columns.Add("Sollzeit (min)", 85, HorizontalAlignment.Right);
+			lvPositionen.Columns.Add("Istzeit (min)", 85, HorizontalAlignment.Right);
+			lvPositionen.Columns.Add("Zeitabw. (min)", 85, HorizontalAlignment.Right);
 
 			laSumme.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			laSumme.Location = new Point(8, 434);
@@ -91,13 +92,13 @@ namespace PPS.Fertigungsaufträge
 			get { return auftragID; }
 		}
 
-		/// <summary>Summe der Sollzeiten (Rüst- und Bearbeitungszeit) aller Positionen</summary>
+		/// <summary>Summe der Sollzeiten (Rüst- und Bearbeitungszeit) der Arbeitsgänge in Minuten</summary>
 		public decimal SummeSollzeit
 		{
 			get { return summeSollzeit; }
 		}
 
-		/// <summary>Summe der Istzeiten (Rüst- und Bearbeitungszeit) aller Positionen</summary>
+		/// <summary>Summe der Istzeiten (Rüst- und Bearbeitungszeit) der Arbeitsgänge in Minuten</summary>
 		public decimal SummeIstzeit
 		{
 			get { return summeIstzeit; }
@@ -138,7 +139,7 @@ namespace PPS.Fertigungsaufträge
 			}
 			using (DataReaderEx rd = db.getResultReaderEx("SELECT PositionID, aPositionsNummer, eTyp,"
 				+ " COALESCE(fpSollmenge,0) AS soll, COALESCE(fpIstmenge,0) AS ist, COALESCE(fpAusschuss,0) AS ausschuss,"
-				+ " COALESCE(fpRuestzeitSoll,0)+COALESCE(fpSollzeit,0) AS sollzeit, COALESCE(fpRuestzeitIst,0)+COALESCE(fpIstzeit,0) AS istzeit"
+				+ " " + Minuten("fpRuestzeitSoll") + "+" + Minuten("fpSollzeit") + " AS sollzeit, " + Minuten("fpRuestzeitIst") + "+" + Minuten("fpIstzeit") + " AS istzeit"
 				+ " FROM fertigungsauftragsposition WHERE AuftragID=@id ORDER BY aPositionsNummer, PositionID",
 				new Parameter("id", AuftragID)))
 			{
@@ -160,13 +161,22 @@ namespace PPS.Fertigungsaufträge
 					lvi.SubItems.Add((istzeit - sollzeit).ToString("0.##"));
 					lvi.Tag = Convert.ToInt32(rd.GetValue("PositionID"));
 					lvPositionen.Items.Add(lvi);
-					summeSollzeit += sollzeit;
-					summeIstzeit += istzeit;
+					if (typ == FAPositionsTyp.Arbeitsgang)
+					{
+						summeSollzeit += sollzeit;
+						summeIstzeit += istzeit;
+					}
 				}
 			}
 			lvPositionen.EndUpdate();
 			laSumme.Text = "Summe Sollzeit: " + summeSollzeit.ToString("0.##") + "   Summe Istzeit: " + summeIstzeit.ToString("0.##")
 				+ "   Abweichung: " + (summeIstzeit - summeSollzeit).ToString("0.##");
+		}
+
+		/// <summary>Eine Zeitspalte in Minuten: nach dem Faktor (Sekunden) ihrer Einheit in Spalte…WE, ohne Einheit wie gespeichert.</summary>
+		private static string Minuten(string Spalte)
+		{
+			return "COALESCE(" + Spalte + ",0)*COALESCE((SELECT e.fpFaktor FROM ppseinheit e WHERE e.EinheitID=" + Spalte + "WE),60)/60";
 		}
 
 		private void buLaden_Click(object sender, EventArgs e)

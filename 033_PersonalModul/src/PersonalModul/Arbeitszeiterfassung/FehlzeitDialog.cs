@@ -732,7 +732,7 @@ namespace PersonalModul.Arbeitszeiterfassung
                         if (!e.Cancel && speichern)
                         {
                             fehlzeit.DateVon = ucDateVon.ZephirValue;
-                            fehlzeit.DateBis = fehlzeit.DateVon;
+                            fehlzeit.DateBis = cobZeitraum.SelectedIndex == 1 ? null : fehlzeit.DateVon;
                             fehlzeit.UhrzeitVon = new ZephirDate(ucUhrzeitVon.Value);
                             fehlzeit.UhrzeitBis = new ZephirDate(ucUhrzeitBis.Value);
                             fehlzeit.Adresse = ucAnschrift.Anschrift;
