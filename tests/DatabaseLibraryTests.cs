@@ -68,6 +68,17 @@ namespace Tests
 				+ " AND datetimeAnkunft='" + DB_Connection.DateTimeToDBString(zeit) + "' AND fpEntfernung=" + DB_Connection.DecimalToDBDecimal(betrag))));
 		}
 
+		// A ZephirDate made from a time (the Fehlzeit dialog's times, a document dated now) gives its time to a time
+		// column and only its date to a date column, so a day compared in SQL finds it.
+		[Fact]
+		public void ZephirDateGivesItsTimeToATimeColumnAndItsDateToADateColumn()
+		{
+			ZephirDate jetzt = new ZephirDate(new DateTime(2026, 12, 15, 14, 30, 0));
+			db.InsertValues("fehlzeit", new Parameter("FehlzeitID", 1), new Parameter("dateVon", jetzt), new Parameter("timeVon", jetzt));
+
+			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM fehlzeit WHERE dateVon <= '2026-12-15' AND timeVon = '14:30:00'")));
+		}
+
 		[Fact]
 		public void InsertReturnsItsNewID()
 		{

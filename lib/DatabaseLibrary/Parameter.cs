@@ -139,10 +139,19 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
-		/// The value as the client library takes it: null becomes DBNull, ZephirDate its DateTime, an
+		/// The value as the client library takes it: null becomes DBNull, ZephirDate its DateTime (its date for a column that is no time column), an
 		/// enum or an EnumWrapper value (e.g. DatevSchema for eDatenTyp) its number, a data record (IDatabaseRow, e.g. a Kostenstelle passed for KostenstelleID) a MehrsprachenText (passed for TextID) or a unit (Einheit, passed for …WE/…EID) its ID,
 		/// and an OdbcType given with the parameter is applied.
 		/// </summary>
+		private bool Zeitspalte
+		{
+			get
+			{
+				string name = this.odbcparm.ParameterName.TrimStart('@', '?');
+				return name.StartsWith("time", StringComparison.OrdinalIgnoreCase) || name.StartsWith("datetime", StringComparison.OrdinalIgnoreCase);
+			}
+		}
+
 		internal object DbValue
 		{
 			get
@@ -150,8 +159,9 @@ namespace DatabaseLibrary
 				object v = value;
 				if (v == null || v is DBNull)
 					return DBNull.Value;
+				// a ZephirDate keeps the time it was made from: a time column (time…, datetime…) takes it, a date column its date
 				if (v is ZephirDate zd)
-					v = zd.IsNull ? (object)DBNull.Value : zd.Date;
+					v = zd.IsNull ? (object)DBNull.Value : Zeitspalte ? zd.Date : zd.Date.Date;
 				else if (v is Enum)
 					v = Convert.ToInt32(v);
 				else if (v is WindowsControlLibrary.Base.EnumWrapper ew)
