@@ -420,6 +420,15 @@ namespace WindowsControlLibrary
 		}
 
 		/// <summary>
+		/// Whether the base button of that name is enabled (as the mask's UpdateButtons set it).
+		/// </summary>
+		protected virtual bool SchaltflächeAktiv(string Name)
+		{
+			ToolBarButton b = this.Knopf(Name);
+			return b != null && b.Enabled;
+		}
+
+		/// <summary>
 		/// A shortcut: runs the base button of that name as a click would, when it is shown and enabled (true: it ran).
 		/// </summary>
 		protected virtual bool SchaltflächeDrücken(string Name)
@@ -852,7 +861,8 @@ namespace WindowsControlLibrary
 
 		protected void BearbeitenAusführen()
 		{
-			if (!this.editiermodus)
+			// in the edit mode where the mask enables its Bearbeiten (a chosen row of its lists)
+			if (!this.editiermodus || this.SchaltflächeAktiv("Bearbeiten"))
 				this.Bearbeiten();
 		}
 

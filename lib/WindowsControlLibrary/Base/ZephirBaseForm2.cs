@@ -165,6 +165,12 @@ namespace WindowsControlLibrary.Base
 				b.Enabled = Aktiv;
 		}
 
+		protected override bool SchaltflächeAktiv(string Name)
+		{
+			ToolStripItem b = this.Knopf(Name);
+			return b != null && b.Enabled;
+		}
+
 		protected override bool SchaltflächeDrücken(string Name)
 		{
 			ToolStripItem b = this.Knopf(Name);

@@ -375,6 +375,15 @@ namespace WindowsControlLibrary.SpecialControls
 			}
 		}
 
+		/// <summary>
+		/// Die Neu-Zeile bleibt in jeder Sortierung die erste Zeile.
+		/// </summary>
+		public override void SortBy(int Spalte, bool Aufsteigend)
+		{
+			base.SortBy(Spalte, Aufsteigend);
+			NeuItemAnpassen();
+		}
+
 		private void MenüAnpassen()
 		{
 			miNeu.Enabled = CanExecuteCommand("Neu");

@@ -335,7 +335,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			this.SortBy(Spalte.Index, Aufsteigend);
 		}
 
-		public void SortBy(int Spalte, bool Aufsteigend)
+		public virtual void SortBy(int Spalte, bool Aufsteigend)
 		{
 			if (Spalte < 0 || Spalte >= this.Columns.Count)
 				return;

@@ -1,0 +1,129 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using PersonalModul;
+using PersonalModul.Arbeitszeiterfassung;
+using WindowsControlLibrary.SpecialControls;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Issue 90 AK4, AK5: Bearbeiten and F4 of a mask in edit mode that enables its Bearbeiten for a chosen row, and the
+	/// "Neu" row of an editable list in every sorting.
+	/// </summary>
+	public class LibraryEditListTests : IClassFixture<ZeitMandant>
+	{
+		private readonly ZeitMandant mandant;
+
+		public LibraryEditListTests(ZeitMandant Mandant)
+		{
+			mandant = Mandant;
+		}
+
+		private static T Feld<T>(object ziel, string name)
+		{
+			for (Type t = ziel.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(ziel);
+			}
+			throw new MissingFieldException(ziel.GetType().Name, name);
+		}
+
+		private static void Aufrufen(object ziel, Type typ, string name, params object[] args)
+		{
+			typ.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(ziel, args);
+		}
+
+		/// <summary>Cancels each dialog of that type that opens and hands it to Gesehen first.</summary>
+		private static Timer Abbrechen<T>(Action<T> Gesehen) where T : Form
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (T f in Application.OpenForms.OfType<T>().ToList())
+				{
+					Gesehen(f);
+					f.DialogResult = DialogResult.Cancel;
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		// AK4 Personal > Einrichtung: Bearbeiten, tab Urlaubseinrichtung, a leave type selected (Bearbeiten lit), F4: the
+		// leave type's dialog opens.
+		[Fact]
+		public void F4InEditModeOpensTheSelectedLeaveType()
+		{
+			PersonalModul.PersonalEinrichtung.Urlaubsart.Urlaubsart art = new PersonalModul.PersonalEinrichtung.Urlaubsart.Urlaubsart(mandant.User);
+			art.uArt = "Sonderurlaub";
+			art.Save();
+			typeof(PersonalModul.PersonalEinrichtung.PersonalEinrichtung).GetField("personaleinrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			string geöffnet = null;
+			using (Timer timer = Abbrechen<PersonalModul.PersonalEinrichtung.Urlaubsart.UrlaubsartDialog>(d => geöffnet = Feld<TextBox>(d, "tbUArtName").Text))
+			using (PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog dialog = new PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog(mandant.User, true))
+			{
+				dialog.Show();
+				Feld<TabControl>(dialog, "tcFormular").SelectedTab = Feld<TabPage>(dialog, "tpUArt");
+				EditableListView liste = Feld<EditableListView>(dialog, "lvUrlaubsarten");
+				liste.Focus();
+				Application.DoEvents();
+				liste.Items.Cast<ListViewItem>().First(i => i.Tag is PersonalModul.PersonalEinrichtung.Urlaubsart.Urlaubsart && ((PersonalModul.PersonalEinrichtung.Urlaubsart.Urlaubsart)i.Tag).UArtID == art.UArtID).Selected = true;
+				Assert.True(dialog.IstImEditiermodus);
+				Assert.True(Feld<ToolStripButton>(dialog, "tsBearbeiten").Enabled);
+				object[] taste = { new Message(), Keys.F4 };
+				Assert.True((bool)typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, taste));
+			}
+			Assert.Equal("Sonderurlaub", geöffnet);
+		}
+
+		// AK5 Personal > Zeitwirtschaft, an employee with two absences, tab Fehlzeiten, sorted by Bis: a double-click
+		// on the "Neu" row opens the dialog of a new absence, not of an absence listed.
+		[Fact]
+		public void DoubleClickOnTheNewRowOfASortedListAddsAnEntry()
+		{
+			ZeitwirtschaftTests zeit = new ZeitwirtschaftTests(mandant);
+			MethodInfo mitarbeiter = typeof(ZeitwirtschaftTests).GetMethod("MitarbeiterMitSchichtmodell", BindingFlags.NonPublic | BindingFlags.Instance);
+			// the search lists no PersID 1 (the first client's own row)
+			mitarbeiter.Invoke(zeit, new object[] { "Arndt" });
+			int id = (int)mitarbeiter.Invoke(zeit, new object[] { "Berger" });
+			zeit.Dispose();
+			PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart art = new PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart(mandant.User);
+			art.Name = "Arzt";
+			art.Save();
+			Personal personal = new Personal(id);
+			foreach (int tag in new[] { 10, 11 })
+			{
+				Fehlzeit fehlzeit = new Fehlzeit(personal);
+				fehlzeit.DateVon = new ZephirDate(mandant.Buchungsmonat.AddDays(tag));
+				fehlzeit.DateBis = fehlzeit.DateVon;
+				fehlzeit.FArt = new PersonalModul.Fehlzeitart(mandant.User, art.ID);
+				fehlzeit.Save();
+			}
+			int geöffnet = -1;
+			using (Timer timer = Abbrechen<FehlzeitDialog>(d => geöffnet = Feld<Fehlzeit>(d, "fehlzeit").FehlzeitID))
+			using (ArbeitszeitFormular form = new ArbeitszeitFormular())
+			{
+				form.Show();
+				PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel panel = Feld<PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				panel.ArbeitszeitListView.Items.Cast<ListViewItem>().First(i => i.Tag is int && (int)i.Tag == id).Selected = true;
+				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tpFehlzeiten");
+				EditableListView liste = Feld<EditableListView>(form, "lvFehlzeiten");
+				Assert.Equal(2, liste.Items.Cast<ListViewItem>().Count(i => i.Tag is Fehlzeit));
+				Aufrufen(liste, typeof(ListView), "OnColumnClick", new ColumnClickEventArgs(Feld<ColumnHeader>(form, "chFehlzeitBis").Index));
+				// the row where "Neu" shows is clicked twice
+				int zeile = liste.NeuItem.Index;
+				Aufrufen(liste, typeof(Control), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+				liste.Items[zeile].Selected = true;
+				Aufrufen(liste, typeof(ListView), "OnItemActivate", EventArgs.Empty);
+			}
+			Assert.Equal(0, geöffnet);
+		}
+	}
+}
