@@ -154,7 +154,7 @@ namespace ProjektModul
 		private DateTimePicker Datum(string Text, ref int Y)
 		{
 			Beschriftung(Text, Y);
-			DateTimePicker dtp = new DateTimePicker { Location = new Point(120, Y), Width = 160, Format = DateTimePickerFormat.Short, ShowCheckBox = true, Checked = false };
+			DateTimePicker dtp = new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker { Location = new Point(120, Y), Width = 160, Format = DateTimePickerFormat.Short, ShowCheckBox = true, Checked = false };
 			Controls.Add(dtp);
 			Y += 28;
 			return dtp;

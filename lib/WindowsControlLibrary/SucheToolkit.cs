@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 namespace WindowsControlLibrary
@@ -91,12 +92,17 @@ namespace WindowsControlLibrary
 				if (w > 0)
 					sb.Append(einzug).Append(" AND ");
 				string muster = "'%" + LikeEscape(wörter[w]) + "%'";
+				// ein Wort in der Form, in der die Listen ein Datum zeigen, findet das Datum auch in der Form des Servers
+				DateTime datum;
+				bool istDatum = DateTime.TryParseExact(wörter[w], "d", CultureInfo.CurrentCulture, DateTimeStyles.None, out datum);
 				sb.Append(einzug).Append("(");
 				for (int f = 0; f < felderListe.Count; f++)
 				{
 					if (f > 0)
 						sb.Append(" OR ");
 					sb.Append(felderListe[f]).Append(" LIKE ").Append(muster);
+					if (istDatum)
+						sb.Append(" OR ").Append(felderListe[f]).Append(" LIKE '").Append(datum.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)).Append("%'");
 				}
 				sb.Append(")");
 			}

@@ -825,8 +825,8 @@ using WindowsControlLibrary.Base;
 								// der sekunden übergefloved.
 								ucDateTimeVon.ZephirValue = (ZephirDate)new DateTime(2038,1,1);
 							}
-							this.inventurformular.Auswahl1ID = System.Convert.ToInt32(ucDateTimeVon.ZephirValue.Date.ToOADate());
-							this.inventurformular.auswahl1 = ucDateTimeVon.ZephirValue.Date.ToString();
+							this.inventurformular.Auswahl1ID = System.Convert.ToInt32(ucDateTimeVon.ZephirValue.Date.Date.ToOADate());
+							this.inventurformular.auswahl1 = ucDateTimeVon.ZephirValue.Date.Date.ToString();
 						}
 						if(ucDateTimeBis.ZephirValue==null)
 						{
@@ -845,8 +845,8 @@ using WindowsControlLibrary.Base;
 								// der sekunden übergefloved.
 								ucDateTimeBis.ZephirValue = (ZephirDate)new DateTime(2038,1,1);
 							}
-							this.inventurformular.Auswahl2ID = System.Convert.ToInt32(ucDateTimeBis.ZephirValue.Date.ToOADate());
-							this.inventurformular.auswahl2=ucDateTimeBis.ZephirValue.Date.ToString();
+							this.inventurformular.Auswahl2ID = System.Convert.ToInt32(ucDateTimeBis.ZephirValue.Date.Date.ToOADate());
+							this.inventurformular.auswahl2=ucDateTimeBis.ZephirValue.Date.Date.ToString();
 						}
 						// This order check runs after both IDs have been written to the form, so
 						// on cancel the form already holds the rejected values.

@@ -49,8 +49,8 @@ namespace ProjektModul.Aufgaben
 			numFortschritt = Feld("Fortschritt (%)", new WindowsControlLibrary.BaseControls.ZephirNumericUpDown { Maximum = 100 });
 			cobBearbeiter = Feld("Bearbeiter", Auswahl("SELECT PersID, CONCAT(aName,' ',aVName) FROM personal ORDER BY aName, aVName"));
 			cobProjekt = Feld("Projekt", Auswahl("SELECT ProjektID, aBezeichnung FROM projekte ORDER BY aBezeichnung"));
-			dtStart = Feld("Start", new DateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Short });
-			dtAbschluss = Feld("Abschluss", new DateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Short });
+			dtStart = Feld("Start", new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Short });
+			dtAbschluss = Feld("Abschluss", new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Short });
 			numStunden = Feld("Stunden (Soll)", new NumericUpDown { Maximum = 100000, DecimalPlaces = 2 });
 			// die Suche über der Liste: Suchbegriffe in den gewählten Feldern, abgeschlossene Aufgaben ein- oder ausgeblendet
 			cobSuchfeld.Items.AddRange(AufgabenSuchfelder.GetValues());

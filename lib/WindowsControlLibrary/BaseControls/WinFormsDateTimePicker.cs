@@ -37,6 +37,20 @@ namespace WindowsControlLibrary.BaseControls
 			base.OnMouseDown(e);
 		}
 
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.OemPeriod || e.KeyCode == Keys.Decimal)
+			{
+				// a separator typed moves to the next part of the date, as on .NET: Mono's picker stays in the part and typed
+				// "21.12.2026" into the day alone
+				e.Handled = true;
+				e.SuppressKeyPress = true;
+				base.OnKeyDown(new KeyEventArgs(Keys.Right));
+				return;
+			}
+			base.OnKeyDown(e);
+		}
+
 		/// <summary>
 		/// A text given to the field is read as a date or time of the current culture (e.g. a short time text),
 		/// whatever the field's format; an empty text sets the current time.
