@@ -4,7 +4,7 @@
 -- It enters the database in the list of clients (with the program's version, 2.2.14), makes the database account of the first user "admin"
 -- (password "admin") with all rights on this database and the right to create the database accounts of the program's users
 -- (CREATE USER, passing on its rights; PROCESS, which Dienste > Laufende Transaktionen reads the InnoDB status with), and writes the rows the program reads before its
--- first screen: the client (mandant, its address, country with its federal states to choose from, and currency), the languages, the default profile,
+-- first screen: the client (mandant, its address, country (with its ISO code, which the e-invoice names) with its federal states to choose from, and currency), the languages, the default profile,
 -- the general setup (zephireinrichtung), the one-row set-ups that the program only loads and updates (ID 1: wawieinrichtung,
 -- lagereinrichtung, dateveinrichtung, personaleinrichtung; row 0 of pmonatsabschluss and ujahresabschluss: first monthly
 -- and yearly staff closing not yet set, which Personal > Einrichtung > Bearbeiten > Speichern sets from the booking month it offers),
@@ -94,8 +94,8 @@ INSERT INTO waehrung (WaehrungID, aWaehrung, aKuerzel, fpKurs, NachkommaStellen,
 INSERT INTO landart (LandArtID, aBezeichnung) VALUES (1, 'Inland'), (2, 'EU-Mitglied'), (3, 'Drittland');
 INSERT INTO landregion (LandRegionID, aBezeichnung) VALUES (1, 'Europa');
 INSERT INTO bundeslandbezeichnung (BundeslandBezeichnungID, aBezeichnungEinzahl, aBezeichnungMehrzahl) VALUES (1, 'Bundesland', 'Bundesländer');
-INSERT INTO land (LandID, SprachID, aLandname, aLandnameENG, aLandnameSPA, aLandnameFRE, aVorwahl, aKrzZeichen, WaehrungID, aISO3166_A3)
-	VALUES (1, 1, 'Deutschland', 'Germany', 'Alemania', 'Allemagne', '+49', 'DE', 1, 'DEU');
+INSERT INTO land (LandID, SprachID, aLandname, aLandnameENG, aLandnameSPA, aLandnameFRE, aVorwahl, aKrzZeichen, aIntrastatKrzZeichen, WaehrungID, aISO3166_A3)
+	VALUES (1, 1, 'Deutschland', 'Germany', 'Alemania', 'Allemagne', '+49', 'DE', 'DE', 1, 'DEU');
 INSERT INTO bundesland (BundID, LandID, aBundname, aISO3166) VALUES
 	(1, 1, 'Schleswig-Holstein', 'DE-SH'), (2, 1, 'Hamburg', 'DE-HH'), (3, 1, 'Niedersachsen', 'DE-NI'), (4, 1, 'Bremen', 'DE-HB'),
 	(5, 1, 'Nordrhein-Westfalen', 'DE-NW'), (6, 1, 'Hessen', 'DE-HE'), (7, 1, 'Rheinland-Pfalz', 'DE-RP'), (8, 1, 'Baden-Württemberg', 'DE-BW'),

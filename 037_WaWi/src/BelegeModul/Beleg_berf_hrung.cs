@@ -624,7 +624,7 @@ namespace WaWi.Belege.Base
         /// <summary>
         /// Creates the target, moves every transferable position into it and returns it, or null
         /// when the transfer was refused or the target stayed empty. In both cases the source is
-        /// put back into edit mode.
+        /// put back into edit mode under the caller's token, which frees it again.
         /// </summary>
         public BelegBase Komplettüberführung(Form parent, IBeleg quellBeleg, BelegTyp zielTyp, bool belegeAbschließen, bool vertragDurchlaufen, BelegController Belegcontroller, Token Token)
         {
@@ -701,7 +701,7 @@ namespace WaWi.Belege.Base
 
                         zielBeleg = null;
 
-                        if (!quellBeleg.Editiermodus) quellBeleg.QueryEditmode();
+                        if (!quellBeleg.Editiermodus) quellBeleg.QueryEditmode(true, token);
 
                         return zielBeleg;
                     }
@@ -736,7 +736,7 @@ namespace WaWi.Belege.Base
                     MessageBox.Show(translation, Sprachtools.Translate("Achtung!"), MessageBoxButtons.OK,MessageBoxIcon.Information);
             }
 
-            if (!quellBeleg.Editiermodus) quellBeleg.QueryEditmode();
+            if (!quellBeleg.Editiermodus) quellBeleg.QueryEditmode(true, token);
 
             return zielBeleg;
         }

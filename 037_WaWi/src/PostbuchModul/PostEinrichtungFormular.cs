@@ -1302,7 +1302,9 @@ namespace PostbuchModul
 				if(result == DialogResult.Yes)
 				{
 					// Removal is written to the database immediately, not deferred to Speichern.
+					// The user leaves the list beside the rows too (row n is entry n-1 there).
 					pbUser.Delete();
+					this.aktPostbuchUserListe.RemoveAt(this.lvUser.SelectedItems[0].Index - 1);
 					this.lvUser.Items.Remove(this.lvUser.SelectedItems[0]);
 				}
 			}

@@ -724,6 +724,8 @@ namespace PostbuchModul
 					dc.Dokumente = new Dokumente(table, destID);
 					string dir = desinationDirectory + destID;
 					string filename = dir + @"\" + System.IO.Path.GetFileName(fileName);
+					// the copy's folder, which Initialize does not make
+					Directory.CreateDirectory(dir);
 
                     //überprüfen, ob es schon eine datei mit dem selben namen gibt
 

@@ -81,9 +81,11 @@ namespace WindowsControlLibrary.Belege
 		/// <summary>Der Einkaufs-Hauptbeleg (Bestellung) als Vorgabe für Folgebelege im Einkauf.</summary>
 		public static BelegTypenEnum Einkauf { get { return Bestellung; } }
 
+		/// <summary>Der Eintrag zur Nummer des Belegtyps; Typen ohne eigenen Eintrag geben den Eintrag ihres Haupttyps.</summary>
 		public static BelegTypenEnum GetByID(int id)
 		{
-			return (BelegTypenEnum)EnumWrapper.GetByID(typeof(BelegTypenEnum), id);
+			return (BelegTypenEnum)EnumWrapper.GetByID(typeof(BelegTypenEnum), id)
+				?? (BelegTypenEnum)EnumWrapper.GetByID(typeof(BelegTypenEnum), (int)BelegTypen.Map((BelegTyp)id));
 		}
 
 		public static BelegTypenEnum GetByID(BelegTyp typ)
@@ -95,10 +97,7 @@ namespace WindowsControlLibrary.Belege
 		/// und ohne einen solchen einen neuen Eintrag mit dem Namen des Typs.</summary>
 		public static BelegTypenEnum GetByBelegtyp(BelegTyp typ)
 		{
-			BelegTypenEnum e = GetByID((int)typ);
-			if (e == null && BelegTypen.Map(typ) != typ)
-				e = GetByID((int)BelegTypen.Map(typ));
-			return e ?? new BelegTypenEnum(typ, typ.ToString(), typ.ToString());
+			return GetByID((int)typ) ?? new BelegTypenEnum(typ, typ.ToString(), typ.ToString());
 		}
 
 		public static BelegTypenEnum GetByBelegtyp(int typ)

@@ -47,7 +47,7 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		public string Pfad
 		{
 			get { return pfad; }
-			set { pfad = value ?? ""; }
+			set { pfad = Systempfad(value ?? ""); }
 		}
 
 		/// <summary>
@@ -63,6 +63,15 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		{
 			get { return beschreibung; }
 			set { beschreibung = value ?? ""; }
+		}
+
+		/// <summary>
+		/// Der Pfad mit dem Trenner des Systems: die Aufrufer setzen Pfade mit "\" zusammen, den Mono (Linux)
+		/// sonst als Teil des Dateinamens nimmt.
+		/// </summary>
+		private static string Systempfad(string pfad)
+		{
+			return pfad.Replace('\\', Path.DirectorySeparatorChar);
 		}
 
 		/// <summary>
@@ -82,7 +91,7 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		{
 			if (datei == null)
 				SetFileInformations();
-			string ziel = zielPfad ?? "";
+			string ziel = Systempfad(zielPfad ?? "");
 			object[] werte =
 			{
 				0, dokumentenID, Path.Combine(ziel, datei.Name), datei.Name, ziel, datei.Extension.TrimStart('.'),

@@ -857,9 +857,10 @@ namespace WaWi.Belege.BaseGUI {
             BelegTyp Typ = überführungsZielbeleg.BelegTyp;
             foreach(BelegTyp Vorgänger in WaWi.Belege.Base.Belege.VorgängerBelegTypen(Typ)) {
                 BelegTypenEnum Bte = BelegTypenEnum.GetByID((int)Vorgänger);
-                // Types without an enum entry are skipped. The object cast forces a reference
-                // comparison instead of a possibly overloaded operator.
-                if((object)Bte != null) {
+                // Types without an enum entry are skipped, and a sub-type given with its main
+                // type's entry is listed once. The object cast forces a reference comparison
+                // instead of a possibly overloaded operator.
+                if((object)Bte != null && !list.Contains(Bte)) {
                     list.Add(Bte);
                 }
             }

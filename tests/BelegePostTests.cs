@@ -1,0 +1,325 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using WaWi.Belege.Base;
+using WindowsControlLibrary.Belege;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Issue 92 AM1-AM3, AN1-AN2 on the first client as the README makes it: the lock of a document after a refused
+	/// Überführen, Belegstruktur anzeigen, the e-invoice file, Post > Postbücher > Weiterleiten with an attachment and the
+	/// Zugang list of Post > Einrichtung > Postbuch. The licence keeps the document masks' Neu off: documents are made
+	/// through the data classes, the masks' steps are run as their buttons and menus run them.
+	/// </summary>
+	public class BelegePostTests : IClassFixture<MenueFixture>
+	{
+		private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+		private readonly MenueFixture mandant;
+
+		public BelegePostTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private DB_Connection Db => mandant.User.Datenbankverbindung;
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(Name, Flags | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(Objekt);
+			}
+			throw new MissingFieldException(Objekt.GetType().Name, Name);
+		}
+
+		private static object Aufrufen(object Objekt, string Name, params object[] Argumente)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethods(Flags | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == Name && x.GetParameters().Length == Argumente.Length);
+				if (m != null)
+					return m.Invoke(Objekt, Argumente);
+			}
+			throw new MissingMethodException(Objekt.GetType().Name, Name);
+		}
+
+		/// <summary>A customer (1) or supplier (2) with a German address.</summary>
+		private int Partner(int Typ, int Nummer, string Firma)
+		{
+			return Db.InsertValues_ID("kunden", new Parameter("eTyp", Typ), new Parameter("Nummer", Nummer), new Parameter("aFirm1", Firma), new Parameter("ZBedID", 1),
+				new Parameter("AnschriftID", Db.InsertValues_ID("anschrift", new Parameter("aStrasse", "Kaiserstr. 5"), new Parameter("aPLZ", "76131"), new Parameter("aOrt", "Karlsruhe"), new Parameter("LandID", 1))),
+				new Parameter("BoniID", Db.InsertValues_ID("bonitaet", new Parameter("fpKreditLimit", 1000000m))),
+				new Parameter("Lieferzeit", -1), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1));
+		}
+
+		/// <summary>An article as Lager > Artikel stores it (in Stück, with or without stock keeping).</summary>
+		private WaWi.Artikel.Artikelstamm.Artikel Artikel(string Nummer, bool Bestandsführung)
+		{
+			int ekf = Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m), new Parameter("EkEinheitID", 32));
+			int ba = Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", Nummer), new Parameter("EKFaktorID", ekf), new Parameter("fpVKMenge", 1m), new Parameter("bBestandfuehrung", Bestandsführung));
+			return WaWi.Artikel.Artikelstamm.Artikel.Load(Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", ba), new Parameter("aArtikelNummer", Nummer), new Parameter("aBez", Nummer)));
+		}
+
+		/// <summary>A saved document of the type with one line per (article, quantity, price).</summary>
+		private BelegBase Beleg(BelegTyp Typ, int Partner, params (WaWi.Artikel.Artikelstamm.Artikel, decimal, decimal)[] Zeilen)
+		{
+			BelegBase beleg = Belege.BelegErzeugen(Typ);
+			beleg.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(Partner);
+			beleg.Bearbeiter = mandant.User;
+			beleg.Save();
+			// the delivery address the Logistik tab gives a document that is no main document
+			if (!BelegTypen.IsHauptbeleg(Typ))
+				new WaWi.Belege.Allgemein.Lieferanschrift(beleg).Save();
+			foreach (var (artikel, menge, preis) in Zeilen)
+			{
+				BasisArtikelPosition pos = new BasisArtikelPosition(beleg, PositionsTyp.Artikel);
+				pos.Artikel = artikel;
+				// the tax key as the form's article entry gives it (the article's, in one of the document's slots)
+				Belege.SteuerschlüsselZuweisen(pos, artikel, out _);
+				pos.Menge = menge;
+				pos.EinzelPreis = preis;
+				beleg.Positionen.Add(pos);
+				pos.Save();
+			}
+			beleg.Save();
+			return beleg;
+		}
+
+		private long Sperre(int BelegID)
+		{
+			return Convert.ToInt64(Db.getScalar("SELECT VersionHash >> 32 FROM einkaufbeleg WHERE BelegID=?", new Parameter("id", BelegID)));
+		}
+
+		// AM1 Einkauf > Einkaufsbelege: BE 1 (a stock-kept article) > Überführen > Wareneingang is refused (stock booking
+		// first, no lines to transfer); Beenden leaves BE 1 unlocked, so another user may edit it.
+		[Fact]
+		public void RefusedTransferLeavesTheSourceUnlockedAfterClosing()
+		{
+			BelegBase bestellung = Beleg(BelegTyp.Bestellung, Partner(2, 70101, "Holz Berger"), (Artikel("AM1-LAGER", true), 5m, 2m));
+			bestellung.LeaveEditmode();
+			Assert.Equal(0L, Sperre(bestellung.ID));
+			using (WaWi.Belege.Einkauf.EinkaufsBelegEditFormular form = new WaWi.Belege.Einkauf.EinkaufsBelegEditFormular(BelegController.BelegLaden(bestellung.ID)))
+			{
+				form.Show();
+				Application.DoEvents();
+				Aufrufen(form, "Überführung", BelegTyp.Wareneingang);
+				Assert.Equal(0, Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM einkaufbeleg WHERE BelegTyp=? AND GeschaeftspartnerID=?", new Parameter("t", (int)BelegTyp.Wareneingang), new Parameter("p", bestellung.Geschäftspartner.ID))));
+				form.Close();
+			}
+			Assert.Equal(0L, Sperre(bestellung.ID));
+		}
+
+		// AM2 Einkauf: in an Eingangsrechnung made from a Wareneingang, a line > Belegstruktur anzeigen lists the line's
+		// predecessor (the Wareneingang) instead of an error box.
+		[Fact]
+		public void DocumentStructureOfAnInvoiceLineNamesItsGoodsReceipt()
+		{
+			BelegBase bestellung = Beleg(BelegTyp.Bestellung, Partner(2, 70102, "Holz Berger"), (Artikel("AM2-1", false), 3m, 4m));
+			BelegBase wareneingang = new Belegüberführung().Komplettüberführung(null, bestellung, BelegTyp.Wareneingang, false, false, bestellung.Belegcontroller, null);
+			bestellung.LeaveEditmode();
+			BelegBase rechnung = new Belegüberführung().Komplettüberführung(null, wareneingang, BelegTyp.Eingangsrechnung, false, false, wareneingang.Belegcontroller, null);
+			wareneingang.LeaveEditmode();
+			rechnung.LeaveEditmode();
+			using (WaWi.Belege.BaseGUI.BelegstrukturFormular struktur = new WaWi.Belege.BaseGUI.BelegstrukturFormular(BelegController.BelegLaden(rechnung.ID)))
+			{
+				ListViewItem zeile = Assert.Single(Feld<ListView>(struktur, "lvQuellbelege").Items.Cast<ListViewItem>());
+				Assert.StartsWith("Wareneingang ", zeile.SubItems[3].Text);
+			}
+			foreach (BelegTyp typ in Enum.GetValues(typeof(BelegTyp)).Cast<BelegTyp>().Distinct())
+				if (BelegTypenEnum.GetByID((int)BelegTypen.Map(typ)) != null)
+					Assert.NotNull(BelegTypenEnum.GetByID((int)typ));
+		}
+
+		// AM3 Datei > Mandanten (address, USt-IdNr.), then Verkauf > Elektronische Rechnung of an invoice with lines at 19 %
+		// and 7 %: the file names the seller's address with its country and VAT ID, the buyer's postcode and country, and
+		// per rate basis, rate, tax and category; the totals are the sums of the rates' amounts.
+		[Fact]
+		public void ElectronicInvoiceHoldsAddressesVatIdAndTaxPerRate()
+		{
+			using (WindowsControlLibrary.Mandanten.Mandantenverwaltung firma = new WindowsControlLibrary.Mandanten.Mandantenverwaltung(mandant.User))
+			{
+				firma.Show();
+				WindowsControlLibrary.AnschriftControls.AnschriftsFeld anschrift = Feld<WindowsControlLibrary.AnschriftControls.AnschriftsFeld>(firma, "ucAnschrift");
+				anschrift.tbStraße.Text = "Hauptstr. 7";
+				anschrift.tbPLZ.Text = "76133";
+				anschrift.tbOrt.Text = "Karlsruhe";
+				Feld<TextBox>(firma, "tbUstID").Text = "DE123456789";
+				Aufrufen(firma, "buSpeichern_Click", firma, EventArgs.Empty);
+			}
+			Func<int, int> schlüssel = nummer => Convert.ToInt32(Db.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE Nummer=? AND SKRNummer=3", new Parameter("n", nummer)));
+			WaWi.Artikel.Artikelstamm.Artikel voll = Artikel("AM3-19", false), ermäßigt = Artikel("AM3-7", false);
+			Db.nonquery("UPDATE basisartikel SET StSchlVkID=? WHERE aMatchCode='AM3-19'", new Parameter("s", schlüssel(19)));
+			Db.nonquery("UPDATE basisartikel SET StSchlVkID=? WHERE aMatchCode='AM3-7'", new Parameter("s", schlüssel(2)));
+			BelegBase rechnung = Beleg(BelegTyp.Rechnung, Partner(1, 10101, "Muster GmbH"),
+				(WaWi.Artikel.Artikelstamm.Artikel.Load(voll.ID), 3m, 10m), (WaWi.Artikel.Artikelstamm.Artikel.Load(ermäßigt.ID), 2m, 5m));
+			rechnung.LeaveEditmode();
+
+			string ordner = Path.Combine(Path.GetTempPath(), "am3_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(ordner);
+			try
+			{
+				using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = new WaWi.Belege.Verkauf.ElektronischeRechnungExportForm(mandant.User, WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung()))
+				{
+					Feld<TextBox>(export, "tbVerzeichnis").Text = ordner;
+					Aufrufen(export, "buExport_Click", export, EventArgs.Empty);
+				}
+				System.Xml.Linq.XNamespace ram = "urn:un:unece:uncefact:data:standard:ReusableAggregateBusinessInformationEntity:100";
+				System.Xml.Linq.XDocument xml = System.Xml.Linq.XDocument.Load(Assert.Single(Directory.GetFiles(ordner, "*.xml")));
+				Func<System.Xml.Linq.XElement, string, string> wert = (e, name) => (string)e.Element(ram + name);
+				System.Xml.Linq.XElement verkäufer = xml.Descendants(ram + "SellerTradeParty").Single(), käufer = xml.Descendants(ram + "BuyerTradeParty").Single();
+				Assert.Equal(new[] { "76133", "Hauptstr. 7", "Karlsruhe", "DE" }, new[] { "PostcodeCode", "LineOne", "CityName", "CountryID" }.Select(n => wert(verkäufer.Element(ram + "PostalTradeAddress"), n)));
+				Assert.Equal("DE123456789", wert(verkäufer.Element(ram + "SpecifiedTaxRegistration"), "ID"));
+				Assert.Equal("VA", (string)verkäufer.Element(ram + "SpecifiedTaxRegistration").Element(ram + "ID").Attribute("schemeID"));
+				Assert.Equal(new[] { "76131", "DE" }, new[] { "PostcodeCode", "CountryID" }.Select(n => wert(käufer.Element(ram + "PostalTradeAddress"), n)));
+				string[] steuern = xml.Descendants(ram + "ApplicableTradeTax").Select(t => string.Join(" ", new[] { "BasisAmount", "RateApplicablePercent", "CalculatedAmount", "TypeCode", "CategoryCode" }.Select(n => wert(t, n)))).OrderBy(t => t).ToArray();
+				Assert.Equal(new[] { "10.00 7.00 0.70 VAT S", "30.00 19.00 5.70 VAT S" }, steuern);
+				System.Xml.Linq.XElement summen = xml.Descendants(ram + "SpecifiedTradeSettlementHeaderMonetarySummation").Single();
+				Assert.Equal(new[] { "40.00", "40.00", "6.40", "46.40", "46.40" }, new[] { "LineTotalAmount", "TaxBasisTotalAmount", "TaxTotalAmount", "GrandTotalAmount", "DuePayableAmount" }.Select(n => wert(summen, n)));
+			}
+			finally
+			{
+				Directory.Delete(ordner, true);
+			}
+		}
+
+		/// <summary>A timer that answers the mask's questions with the button named (German or English: Ja/Yes, Nein/No).</summary>
+		private static Timer Antwort(DialogResult Ergebnis, params string[] Knöpfe)
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form frage in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+					if (frage.Controls.Cast<Control>().Any(c => c is Button && Knöpfe.Contains(c.Text)))
+						frage.DialogResult = Ergebnis;
+			};
+			timer.Start();
+			return timer;
+		}
+
+		// AN2 Post > Einrichtung > Postbuch, Zugang of a book with three users (L, LS, LX): the first removed (right-click >
+		// Löschen, Ja), the last user's row shows his rights, Schreibrecht ticked there is stored for him; the removed user
+		// is added again at once (Neu, chosen in the user list).
+		[Fact]
+		public void RemovedBookUserCanBeAddedAgainAndTheOtherRowsKeepTheirRights()
+		{
+			int bereich = Db.InsertValues_ID("bereiche", new Parameter("aBez", "Zugang"), new Parameter("lft", 7), new Parameter("rgt", 8), new Parameter("root", 7));
+			int buch = Db.InsertValues_ID("postbuecher", new Parameter("BereichID", bereich), new Parameter("aBezeichnung", "Zugang"), new Parameter("Nummer", 4));
+			int meyer = Db.InsertValues_ID("user", new Parameter("aUserName", "meyer"), new Parameter("aName", "Meyer"), new Parameter("eTyp", 0), new Parameter("dateAngelegt", DateTime.Now));
+			int schulz = Db.InsertValues_ID("user", new Parameter("aUserName", "schulz"), new Parameter("aName", "Schulz"), new Parameter("eTyp", 0), new Parameter("dateAngelegt", DateTime.Now));
+			WaWi.Postbuch.Postbuch postbuch = new WaWi.Postbuch.Postbuch(mandant.User, buch);
+			foreach (var (benutzer, schreiben, löschen) in new[] { (mandant.User.ID, false, false), (meyer, true, false), (schulz, false, true) })
+				new WaWi.Postbuch.Postbuchuser(mandant.User, postbuch, new WindowsControlLibrary.Benutzerverwaltung.User(mandant.User, benutzer)) { Leserecht = true, Schreibrecht = schreiben, Löschrecht = löschen }.Save();
+			Func<int, string> rechte = benutzer => Db.gettext("SELECT CONCAT(Leserecht, Schreibrecht, Loeschrecht) FROM postbuchuser WHERE PostbuchID=" + buch + " AND UserID=" + benutzer) ?? "";
+
+			using (PostbuchModul.PostEinrichtungFormular form = new PostbuchModul.PostEinrichtungFormular(mandant.User))
+			{
+				form.Show();
+				Feld<WaWi.Postbuch.PostEinrichtungSuchPanel>(form, "ucSuchPanel").PostbücherListView.FindByTag(buch).Selected = true;
+				Aufrufen(form, "Bearbeiten");
+				ListView liste = Feld<ListView>(form, "lvUser");
+				Func<int, ListViewItem> zeile = benutzer => liste.Items.Cast<ListViewItem>().Single(z => z.Tag is WaWi.Postbuch.Postbuchuser u && u.PBUser.ID == benutzer);
+				zeile(mandant.User.ID).Selected = true;
+				using (Antwort(DialogResult.Yes, "Ja", "Yes"))
+					Aufrufen(form, "lvUser_ItemLöschen", liste, null);
+				Assert.Equal("", rechte(mandant.User.ID));
+
+				liste.SelectedItems.Cast<ListViewItem>().ToList().ForEach(z => z.Selected = false);
+				zeile(schulz).Selected = true;
+				Assert.Equal(new[] { true, false, true }, new[] { "cbLeserecht", "cbSchreibrecht", "cbLöschrecht" }.Select(n => Feld<CheckBox>(form, n).Checked));
+				Feld<CheckBox>(form, "cbSchreibrecht").Checked = true;
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+				Assert.Equal("111", rechte(schulz));
+				Assert.Equal("110", rechte(meyer));
+
+				Aufrufen(form, "Bearbeiten");
+				using (Timer auswahl = new Timer { Interval = 100 })
+				{
+					auswahl.Tick += delegate
+					{
+						foreach (WindowsControlLibrary.Benutzerverwaltung.BenutzerverwaltungsFormular benutzer in Application.OpenForms.OfType<WindowsControlLibrary.Benutzerverwaltung.BenutzerverwaltungsFormular>().ToList())
+						{
+							Feld<ListView>(benutzer, "lvBenutzer").Items.Cast<ListViewItem>().Single(z => (int)z.Tag == mandant.User.ID).Selected = true;
+							benutzer.DialogResult = DialogResult.OK;
+						}
+					};
+					auswahl.Start();
+					Aufrufen(form, "lvUser_ItemHinzufügen", liste, null);
+				}
+				Assert.Equal("000", rechte(mandant.User.ID));
+			}
+		}
+
+		// AN1 Post > Postbücher on the first client (no Dokumentenpfade set: the folders lie beside the program), an entry of
+		// the standard book with an1_anhang.txt under Anhänge, Weiterleiten to another book: the copy's folder holds the file,
+		// postbuchdokumente registers it for the copy, and the copy's Anhänge list it and open it from there; no error box.
+		[Fact]
+		public void ForwardedEntryTakesItsAttachmentAlong()
+		{
+			string datei = Path.Combine(Path.GetTempPath(), "an1_anhang.txt");
+			File.WriteAllText(datei, "Anhang");
+			int bereich = Db.InsertValues_ID("bereiche", new Parameter("aBez", "Einkauf"), new Parameter("lft", 9), new Parameter("rgt", 10), new Parameter("root", 9));
+			int buch = Db.InsertValues_ID("postbuecher", new Parameter("BereichID", bereich), new Parameter("aBezeichnung", "Einkauf"), new Parameter("Nummer", 5));
+			new WaWi.Postbuch.Postbuchuser(mandant.User, new WaWi.Postbuch.Postbuch(mandant.User, buch), mandant.User) { Leserecht = true, Schreibrecht = true }.Save();
+			WaWi.Postbuch.Postbucheintrag eintrag = new WaWi.Postbuch.Postbucheintrag(mandant.User);
+			eintrag.Dokumenttyp = Db.InsertValues_ID("postdokumenttyp", new Parameter("aBezeichnung", "Brief"));
+			eintrag.Firma = "Kern AG";
+			eintrag.Save();
+			eintrag.LeaveEditmode();
+			int kopie = 0;
+			try
+			{
+				using (Timer nein = Antwort(DialogResult.No, "Nein", "No"))
+				using (Timer auswahl = new Timer { Interval = 100 })
+				using (PostbuchModul.PostbuchFormular form = new PostbuchModul.PostbuchFormular(mandant.User))
+				{
+					// the book chosen in the dialog that Weiterleiten opens
+					auswahl.Tick += delegate
+					{
+						foreach (PostbuchModul.PostEinrichtungFormular wahl in Application.OpenForms.OfType<PostbuchModul.PostEinrichtungFormular>().Where(f => f.Modal).ToList())
+						{
+							WaWi.Postbuch.PostEinrichtungSuchPanel bücher = Feld<WaWi.Postbuch.PostEinrichtungSuchPanel>(wahl, "ucSuchPanel");
+							bücher.SucheBeginnen();
+							bücher.PostbücherListView.FindByTag(buch).Selected = true;
+							wahl.DialogResult = DialogResult.OK;
+						}
+					};
+					auswahl.Start();
+					form.Show();
+					WaWi.Postbuch.PostSuchPanel panel = Feld<WaWi.Postbuch.PostSuchPanel>(form, "ucSuchPanel");
+					panel.SucheBeginnen();
+					panel.PostbuchListView.SetFocusSelection(panel.PostbuchListView.FindByTag(eintrag.ID), true);
+					Aufrufen(form, "BearbeitenAusführen");
+					typeof(WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocControl).GetMethod("Hinzufügen", Flags).Invoke(Feld<Control>(form, "docControl1"), new object[] { new[] { datei } });
+					Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+					form.Weiterleiten();
+				}
+				kopie = Convert.ToInt32(Db.getScalar("SELECT MAX(PosteintragID) FROM posteintraege WHERE PostbuchID=" + buch));
+				Assert.Equal("Anhang", File.ReadAllText(Path.Combine(kopie.ToString(), "an1_anhang.txt")));
+				Assert.Equal(1, Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM postbuchdokumente WHERE DOKUMENTENID=" + kopie + " AND ADATEINAME='an1_anhang.txt'")));
+				using (WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocControl anhänge = new WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocControl())
+				{
+					anhänge.Initialize("postbuchdokumente");
+					anhänge.Activate(kopie, "", new WindowsControlLibrary.SpecialControls.Dokumentenverwaltung.DocPfad(mandant.User).Postbuch, 0, true);
+					ListViewItem zeile = Assert.Single(Feld<ListView>(anhänge, "lvDateien").Items.Cast<ListViewItem>());
+					Assert.Equal("an1_anhang.txt", zeile.Text);
+					Assert.Equal("Anhang", File.ReadAllText((string)((object[])zeile.Tag)[1]));
+				}
+			}
+			finally
+			{
+				File.Delete(datei);
+				foreach (int ordner in new[] { eintrag.ID, kopie })
+					if (Directory.Exists(ordner.ToString()))
+						Directory.Delete(ordner.ToString(), true);
+			}
+		}
+	}
+}
