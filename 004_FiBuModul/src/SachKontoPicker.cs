@@ -142,7 +142,7 @@ namespace FiBuModul.Sachkonto
 				if (skf.AusgewähltesSachKonto != null)
 				{
 					this.Konto = KontoFactory.CreateKonto(this.User, 
-                        skf.AusgewähltesSachKonto.KontoNr, KontoArt.Sachkonto);
+                        skf.AusgewähltesSachKonto.ID, KontoArt.Sachkonto);
 				}
 				else
 				{

@@ -266,7 +266,8 @@ namespace Zahlungsverkehr
 				// The masks are reloaded when the lock of the open item or its business partner
 				// asks for it; MaskenLaden adds the item to OPs again, so they start empty as on a
 				// new selection (two entries save as several items, without the single item's fields).
-				if(aktOP.QueryEditmode() || aktOP.Geschäftspartner.QueryEditmode())
+				// Both locks are taken: the partner is saved when another bank account is chosen.
+				if(aktOP.QueryEditmode() | aktOP.Geschäftspartner.QueryEditmode())
 				{
 					OPs.Clear();
 					MaskenLaden();

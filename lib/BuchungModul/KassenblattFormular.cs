@@ -49,6 +49,8 @@ namespace BuchungModul
 		public KassenblattFormular(User user, bool suche) : base(user, (LizenzTyp)131093, "2A")
 		{
 			InitializeComponent();
+			// the search panel (book, sheets, entries, search terms) stays usable outside the edit mode
+			InitZephirBaseClass(ucSuchPanel, null, suche);
 			if (User.Current == null) return;
 			cobEinnahmeAusgabe.Items.AddRange(EinnahmeAusgabeTyp.GetValues());
 			cobEinnahmeAusgabe.SelectedItem = EinnahmeAusgabeTyp.Einnahme;
@@ -104,6 +106,9 @@ namespace BuchungModul
 			laBestand.Text = string.Format(Sprachtools.Translate("Anfangsbestand {0:N2}  Einnahmen {1:N2}  Ausgaben {2:N2}  Endbestand {3:N2}"),
 				aktKassenblatt.Anfangsbestand, aktKassenblatt.EinnahmenBetrag, aktKassenblatt.AusgabenBetrag, aktKassenblatt.Endbestand);
 			SetEditable(gbEingabe, !aktKassenblatt.Verbucht);
+			// name and comment of an open sheet are typed as its entries are (the own Speichern stores them)
+			SetEditable(tbBezeichnung, !aktKassenblatt.Verbucht);
+			SetEditable(tbKommentar, !aktKassenblatt.Verbucht);
 		}
 
 		/// <summary>Legt im gewählten Kassenbuch ein neues Kassenblatt an (das Blatt prüft, ob eines offen ist).</summary>

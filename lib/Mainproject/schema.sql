@@ -7288,7 +7288,7 @@ CREATE TABLE IF NOT EXISTS steuerschluessel (
 	SteuerEinkaufskonto INT DEFAULT 0,
 	Befreiungskonto INT DEFAULT 0,
 	eBerechnungsbasis INT DEFAULT 0,
-	fpMaxBetrag DECIMAL(18,6) DEFAULT 0,
+	fpMaxBetrag DECIMAL(19,6) DEFAULT 0,
 	fpMinBetrag DECIMAL(18,6) DEFAULT 0,
 	fpMinBetragsFaktor DECIMAL(18,6) DEFAULT 0,
 	aBeschreibung TEXT DEFAULT '',

@@ -78,6 +78,8 @@ namespace Datev
 
             LoadDefaultButtons();
             MaskenLaden();
+            // the export's settings (adviser, client, data kind, dates …) are typed at once: the mask stays in its edit mode
+            Editiermodus(true);
         }
 
         #endregion
@@ -1669,6 +1671,8 @@ namespace Datev
                 einrichtung.DokumentenPfad = tbPfad.Text;
 
                 einrichtung.Save();
+                // the settings are stored: the mask, which stays in its edit mode, has nothing left to save on closing
+                geändert = false;
 
                 return true;
             }
@@ -2593,6 +2597,10 @@ namespace Datev
             else if (e.ClickedItem == tsSpeichern)
             {
                 this.Auslagerung();
+            }
+            else if (e.ClickedItem == tsBearbeiten)
+            {
+                this.Bearbeiten();
             }
             else if (e.ClickedItem == tsBeenden)
             {

@@ -10,7 +10,7 @@ namespace WindowsControlLibrary.BankenControls.KontenControls
 	/// Wählt eine Bankverbindung aus einer <see cref="Bankverbindungen"/>-Liste (z.B. der des Mandanten oder eines
 	/// Geschäftspartners); daneben steht auf Wunsch der Name der Bank.
 	/// </summary>
-	public class BankverbindungPicker1 : UserControl
+	public class BankverbindungPicker1 : UserControl, IProtectableControl
 	{
 		protected readonly ComboBox cobBankverbindung = new ComboBox();
 		protected readonly Label laBezeichnung = new Label();

@@ -389,7 +389,7 @@ namespace WaWi.Belege.Base
 		public virtual String[,] FolgeBelegPosInfo(Int32 EinkaufsArtikelPositionsID, BelegTyp BTyp)
 		{
 			String[,] ret = null;
-			if (BTyp == BelegTyp.Lieferung || BTyp == BelegTyp.Auftragseingang || BTyp == BelegTyp.Sendung || BTyp == BelegTyp.Sparen || BTyp == BelegTyp.SpareLieferung || BTyp == BelegTyp.Rücklieferung || BTyp == BelegTyp.Betriebsmittelklärung)
+			if (BTyp == BelegTyp.Bestellung || BTyp == BelegTyp.Auftrag)
 			{
 				// The count sizes the result array. It must match the number of rows the UNION
 				// below returns, because the rows are written into the array by index.
@@ -437,7 +437,7 @@ namespace WaWi.Belege.Base
 						Int32 i = 0;
 						while (dataRead.Read())
 						{
-							ret[i, 0] = Sprachtools.TranslateVar(BelegTypenEnum.GetByID(dataRead.GetInt32("Belegtyp")).Bezeichnung) + @" " + dataRead.GetInt64("BelegNummer") + @" " + Sprachtools.Translate("vom") + @" " + dataRead.GetDateTime("dateErstellung").ToShortDateString();
+							ret[i, 0] = Sprachtools.TranslateVar(BelegTypenEnum.GetByID((BelegTyp)dataRead.GetInt32("Belegtyp")).Bezeichnung) + @" " + dataRead.GetInt64("BelegNummer") + @" " + Sprachtools.Translate("vom") + @" " + dataRead.GetDateTime("dateErstellung").ToShortDateString();
 							ret[i, 1] = dataRead.GetNullsafeString("aBelegpositionsNummer");
 							ret[i, 2] = dataRead.GetNullsafeDecimal("fpMenge").ToString("n"+WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung().MengenangabenNKS) + " " + new DatabaseLibrary.JSON.ZJson(User.Current.ISO639_2B, dataRead.GetNullsafeString("aEinheit")).GetString();
 							ret[i, 3] = dataRead.GetNullsafeString("aBez1");

@@ -106,6 +106,8 @@ namespace WaWi.Belege.WaWiEinrichtung
                     // "1/2024 - 12/2024".
                     einrichtung.AktBerechnungPeriode.Name = tbMonatVon.Value.ToString() + "/" + tbJahrVon.Value.ToString() + " - " + tbMonatBis.Value.ToString() + "/" + tbJahrBis.Value.ToString();
                     einrichtung.AktBerechnungPeriode.Save();
+                    // the set-up takes the period's ID when it is given the period: a new one has its ID only after its Save
+                    einrichtung.AktBerechnungPeriode = einrichtung.AktBerechnungPeriode;
                     // An empty picker keeps the current evaluation period instead of clearing it.
                     if (ucAuswertungsPeriodePicker.Auswertungsperiode != null)
                         einrichtung.AktAuswertungsPeriode = ucAuswertungsPeriodePicker.Auswertungsperiode;
