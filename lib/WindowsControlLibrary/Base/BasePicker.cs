@@ -14,7 +14,7 @@ namespace WindowsControlLibrary.Base
 	/// lädt PickerValidating() den Datensatz; der Suchknopf öffnet mit Suchen() die Suchmaske.
 	/// Die abgeleitete Klasse meldet eine neue Auswahl mit OnAuswahlGeändert().
 	/// </summary>
-	public class BasePicker : UserControl, WindowsControlLibrary.Interfaces.IBasePicker, IValidatableControl
+	public class BasePicker : UserControl, WindowsControlLibrary.Interfaces.IBasePicker, IValidatableControl, IContentchangeableControl
 	{
 		protected ZephirTextBox tbNummer;
 		protected ZephirTextBox tbBezeichnung;
@@ -317,6 +317,18 @@ namespace WindowsControlLibrary.Base
 			this.OnContentChanged();
 		}
 
+		/// <summary>
+		/// The picker reports its changes itself (a mask hooks the picker, not its fields): those of its other fields (an
+		/// editable description, a subclass's area field) are reported as the picker's; the number field reports typing.
+		/// </summary>
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			base.OnControlAdded(e);
+			IContentchangeableControl cc = e.Control as IContentchangeableControl;
+			if (cc != null && e.Control != feld)
+				cc.ContentChanged += OnContentChanged;
+		}
+
 		private void tbNummer_TextChanged(object sender, EventArgs e)
 		{
 			if (!validierungLäuft && feld.Focused)
@@ -396,6 +408,9 @@ namespace WindowsControlLibrary.Base
 			{
 				benutzerAktion = false;
 			}
+			// the keys go on in the picker after its search, as on .NET: Mono left no control of the mask focused after the
+			// search's dialog closed, so F2 (Speichern) and every key typed next were lost
+			feld.Focus();
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

@@ -15,6 +15,7 @@ namespace WindowsControlLibrary.BaseControls
 		private string protectedHelperMessage = null;
 		private bool fireDirtyOn = true;
 		private bool resetBeiMaskenLaden = true;
+		private bool klick = false;
 		private ToolTip helperTip;
 
 		public event EventHandler ContentChanged;
@@ -89,7 +90,9 @@ namespace WindowsControlLibrary.BaseControls
 		protected override void OnCheckedChanged(EventArgs e)
 		{
 			base.OnCheckedChanged(e);
-			if (this.fireDirtyOn && (this.Focused || this.Capture))
+			// a change by the user's click (mouse or space bar: CheckBox.OnClick checks the box), not one set by code; under
+			// Mono a box clicked while its mask has no focus is neither Focused nor Captured when its state changes
+			if (this.fireDirtyOn && this.klick)
 				this.OnContentChanged(EventArgs.Empty);
 		}
 
@@ -101,7 +104,15 @@ namespace WindowsControlLibrary.BaseControls
 					this.helperTip = new ToolTip();
 				this.helperTip.Show(this.protectedHelperMessage, this, 0, this.Height, 4000);
 			}
-			base.OnClick(e);
+			this.klick = true;
+			try
+			{
+				base.OnClick(e);
+			}
+			finally
+			{
+				this.klick = false;
+			}
 		}
 
 		protected override void Dispose(bool disposing)

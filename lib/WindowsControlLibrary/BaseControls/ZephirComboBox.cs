@@ -213,8 +213,9 @@ namespace WindowsControlLibrary.BaseControls
 
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
+			bool listeOffen = (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Return) && this.ListeOffen;
 			// Escape and Enter close the empty list (Mono's box takes no keys without entries)
-			if ((e.KeyCode == Keys.Escape || e.KeyCode == Keys.Return) && this.ListeOffen && this.Items.Count == 0)
+			if (listeOffen && this.Items.Count == 0)
 				this.DroppedDown = false;
 			// Enter chooses the entry highlighted in the open list (also by the mouse), as on .NET; Mono's list closed on the old one
 			object liste = e.KeyCode == Keys.Return && this.ListeOffen && ListenFeld != null ? ListenFeld.GetValue(this) : null;
@@ -228,6 +229,10 @@ namespace WindowsControlLibrary.BaseControls
 				}
 			}
 			base.OnKeyDown(e);
+			// the key that closed the list is the list's: Mono hands a key the box leaves unhandled on to its text field (a
+			// box that takes typing), where the main window's Escape closed the mask
+			if (listeOffen)
+				e.Handled = true;
 		}
 
 		/// <summary>Mono's drop-down list of the box (ComboBox.listbox_ctrl, private; null on .NET, whose list takes Enter itself).</summary>

@@ -84,7 +84,7 @@ namespace WindowsControlLibrary.BaseControls
 				if (gewählt != null && gewählt != DBNull.Value)
 					this.SelectedValue = gewählt;
 				else
-					this.SelectedIndex = this.nulldatensatzzulassen && Tabelle.Rows.Count > 0 ? 0 : -1;
+					this.SelectedIndex = Tabelle.Rows.Count > 0 ? 0 : -1;
 			}
 			finally
 			{

@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using PersonalModul;
+using PersonalModul.Arbeitszeiterfassung;
+using WaWi.Artikel.Lagerverwaltung;
+using WindowsControlLibrary;
+using WindowsControlLibrary.BaseControls;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// What the library's controls count as a change of the mask's record, and what their drop-down lists do with Escape and
+	/// Enter, on the first client's masks (issue 90).
+	/// </summary>
+	public class LibraryChangeTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+
+		public LibraryChangeTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(Objekt);
+			}
+			throw new MissingFieldException(Objekt.GetType().Name, Name);
+		}
+
+		private static bool Drücken(Form Maske, string Knopf)
+		{
+			return (bool)typeof(ZephirBaseForm).GetMethod("SchaltflächeDrücken", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Maske, new object[] { Knopf });
+		}
+
+		private static Control Fokus(Control Container)
+		{
+			foreach (Control c in Container.Controls)
+			{
+				Control f = c.Focused ? c : Fokus(c);
+				if (f != null)
+					return f;
+			}
+			return null;
+		}
+
+		private object Wert(string Sql) => mandant.User.Datenbankverbindung.getScalar(Sql);
+
+		// Lager > Bestandsabgleich Kardex > Einrichtung, Bearbeiten: Lager 1 typed, Speichern stores its place; then Bearbeiten,
+		// Lagerplatz "..." > Hilfslager's Wareneingangslager > OK alone, F2 stores that area's place (issue 90 AK1)
+		[Fact]
+		public void PlacePickedBySearchAloneIsSaved()
+		{
+			using (WaWi.ImportExport.Kardex.MsSQLEinrichtungsFormular form = new WaWi.ImportExport.Kardex.MsSQLEinrichtungsFormular(mandant.User))
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				form.Show();
+				LagerPicker picker = Feld<LagerPicker>(form, "uclagerPicker");
+				Assert.True(Drücken(form, "Bearbeiten"));
+				TextBox nummer = Feld<TextBox>(picker, "tbNummer");
+				nummer.Focus();
+				nummer.Text = "1";
+				Assert.True(Drücken(form, "Speichern"));
+				Assert.Equal(1, Convert.ToInt32(Wert("SELECT LagerplatzID FROM postgresqlverbindung")));
+
+				Assert.True(Drücken(form, "Bearbeiten"));
+				timer.Tick += delegate
+				{
+					foreach (LagerFormular lager in Application.OpenForms.OfType<LagerFormular>().Where(f => f.Visible).ToList())
+					{
+						timer.Stop();
+						TreeView baum = Feld<TreeView>(lager, "tvLager");
+						baum.SelectedNode = baum.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>())
+							.Single(n => n.Tag is LagerBereich && ((LagerBereich)n.Tag).ID == 2);
+						lager.DialogResult = DialogResult.OK;
+					}
+				};
+				timer.Start();
+				Feld<Button>(picker, "buSuchen").PerformClick();
+				// F2 pressed next goes to the control that has the focus
+				Control fokus = Fokus(form);
+				Assert.NotNull(fokus);
+				typeof(TermineTests).GetMethod("Taste", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { fokus, Keys.F2 });
+				Assert.Equal(Convert.ToInt32(Wert("SELECT LagerplatzID FROM lagerplatz WHERE LagerbereichID=2 AND bDefault=1")),
+					Convert.ToInt32(Wert("SELECT LagerplatzID FROM postgresqlverbindung")));
+			}
+		}
+
+		/// <summary>The set-up of the logistics: a carrier with two transport types, a packer, Direktversand ticked.</summary>
+		private static void Logistik(DB_Connection Conn)
+		{
+			int dienst = Conn.InsertValues_ID("transportdienste", new Parameter("aBezeichnung", "Spedition Kurz"), new Parameter("aMatchcode", "KURZ"));
+			int paket = Conn.InsertValues_ID("transportarten", new Parameter("glTransportdienstID", dienst), new Parameter("aBezeichnung", "Paket"),
+				new Parameter("aMatchCode", "PAKET"));
+			Conn.InsertValues("transportarten", new Parameter("glTransportdienstID", dienst), new Parameter("aBezeichnung", "Rueckholung"),
+				new Parameter("aMatchCode", "RUECK"), new Parameter("bWarenrueckgabe", 1));
+			int packer = Conn.InsertValues_ID("personal", new Parameter("aName", "Lang"), new Parameter("aVName", "Peter"), new Parameter("bMitarbeiternochaktiv", 1));
+			Conn.InsertValues("logistikeinrichtung", new Parameter("TransportDienstID", dienst), new Parameter("TransportArtID", paket),
+				new Parameter("PackerID", packer), new Parameter("Direktversand", 1));
+		}
+
+		// Logistik > Einrichtung, Bearbeiten, "Direktversand" unticked alone by a click while the mask has no focus (after a
+		// message box): Speichern stores 0 (issue 90 AK2)
+		[Fact]
+		public void CheckBoxClickedAloneIsSaved()
+		{
+			Logistik(mandant.User.Datenbankverbindung);
+			using (Logistik.LogistikEinrichtungFormular form = new Logistik.LogistikEinrichtungFormular())
+			{
+				form.Show();
+				CheckBox direktversand = Feld<CheckBox>(form, "cbDirektversand");
+				Assert.True(direktversand.Checked);
+				Assert.True(Drücken(form, "Bearbeiten"));
+				using (Form box = new Form())
+				{
+					Button ok = new Button();
+					box.Controls.Add(ok);
+					box.Show();
+					ok.Focus();
+					MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+					foreach (int nachricht in new[] { 0x0201, 0x0202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP
+						wndProc.Invoke(direktversand, new object[] { Message.Create(direktversand.Handle, nachricht, (IntPtr)(nachricht == 0x0201 ? 1 : 0), (IntPtr)((8 << 16) | 8)) });
+				}
+				Assert.False(direktversand.Checked);
+				Assert.True(Drücken(form, "Speichern"));
+			}
+			Assert.Equal(0, Convert.ToInt32(Wert("SELECT Direktversand FROM logistikeinrichtung")));
+		}
+
+		// Logistik > Einrichtung in the main window, Bearbeiten, a transport type chosen and saved, Bearbeiten: "Standard
+		// Rückgabeart" (its entries filled by the mask's code) dropped down, Escape closes the list and the mask stays; so
+		// does Enter (issue 90 AK3)
+		[Fact]
+		public void EscapeOnAnOpenListWithEntriesKeepsTheMask()
+		{
+			using (StartpfadFixture start = new StartpfadFixture())
+			{
+				Logistik(start.Conn);
+				StartpfadTests startpfad = new StartpfadTests(start);
+				Form fenster = (Form)typeof(StartpfadTests).GetMethod("Starten", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(startpfad, new object[] { null, new List<string>() });
+				try
+				{
+					fenster.Show();
+					Feld<MenuItem>(fenster, "miLogistikEinrichtung").PerformClick();
+					Application.DoEvents();
+					Form maske = fenster.MdiChildren.Single(c => c is Logistik.LogistikEinrichtungFormular);
+					Assert.True(Drücken(maske, "Bearbeiten"));
+					ZephirComboBox art = Feld<ZephirComboBox>(maske, "cbTransportArt");
+					art.SelectedIndex = art.Items.Count - 1;
+					typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(art, new object[] { EventArgs.Empty });
+					Assert.True(Drücken(maske, "Speichern"));
+					Assert.True(Drücken(maske, "Bearbeiten"));
+
+					ZephirComboBox rückgabe = Feld<ZephirComboBox>(maske, "cbRückgabe");
+					Assert.Equal(2, rückgabe.Items.Count);
+					MethodInfo taste = typeof(TermineTests).GetMethod("Taste", BindingFlags.Static | BindingFlags.NonPublic);
+					foreach (Keys k in new[] { Keys.Escape, Keys.Return })
+					{
+						maske.ActiveControl = rückgabe;
+						rückgabe.DroppedDown = true;
+						taste.Invoke(null, new object[] { rückgabe, k });
+						Application.DoEvents();
+						Assert.False(maske.IsDisposed, k + " closed the mask");
+						Assert.Contains(maske, fenster.MdiChildren);
+						Assert.False(rückgabe.DroppedDown);
+					}
+				}
+				finally
+				{
+					typeof(StartpfadTests).GetMethod("Beenden", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { fenster });
+				}
+			}
+		}
+
+		// Personal > Zeitwirtschaft > Fehlzeiten, Neu: the first absence type (by name) is set; a day given, OK stores the absence
+		// with that type (issue 90 AK6)
+		[Fact]
+		public void NewAbsenceShowsTheFirstTypeAndOkStoresIt()
+		{
+			using (ZeitMandant zeit = new ZeitMandant())
+			{
+				ZeitwirtschaftTests zeitwirtschaft = new ZeitwirtschaftTests(zeit);
+				try
+				{
+					PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart krank = new PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart(zeit.User) { Name = "Krank", Entschuldigt = true };
+					krank.Save();
+					PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart arzt = new PersonalModul.PersonalEinrichtung.Fehlzeitart.Fehlzeitart(zeit.User) { Name = "Arzt", Entschuldigt = true };
+					arzt.Save();
+					int id = (int)typeof(ZeitwirtschaftTests).GetMethod("MitarbeiterMitSchichtmodell", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(zeitwirtschaft, new object[] { "Neu" });
+					DateTime tag = (DateTime)typeof(ZeitwirtschaftTests).GetMethod("Arbeitstag", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(zeitwirtschaft, new object[] { 3 });
+					Personal personal = new Personal(id);
+					string art = null;
+					using (FehlzeitDialog dialog = new FehlzeitDialog(new Fehlzeit(personal), personal))
+					using (Timer timer = new Timer { Interval = 200 })
+					{
+						int ticks = 0;
+						timer.Tick += delegate
+						{
+							if (++ticks > 1)
+							{
+								if (ticks == 20)
+									dialog.DialogResult = DialogResult.Cancel;
+								return;
+							}
+							art = Feld<ZephirDBComboBox>(dialog, "cobFehlzeitart").Text;
+							Feld<ZephirDatePicker>(dialog, "ucDateVon").DateValue = tag;
+							Feld<ZephirDatePicker>(dialog, "ucDateBis").DateValue = tag;
+							Feld<Button>(dialog, "buOK").PerformClick();
+						};
+						timer.Start();
+						Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+					}
+					Assert.Equal("Arzt", art);
+					Assert.Equal(arzt.ID, Convert.ToInt32(zeit.Db.Conn.getScalar("SELECT FArtID FROM fehlzeit WHERE PersID=?", new Parameter("id", id))));
+				}
+				finally
+				{
+					zeitwirtschaft.Dispose();
+				}
+			}
+		}
+	}
+}
