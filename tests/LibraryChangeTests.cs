@@ -61,6 +61,8 @@ namespace Tests
 		[Fact]
 		public void PlacePickedBySearchAloneIsSaved()
 		{
+			// the set-up is kept in a static of its first loader (another class's client): this client's is read anew
+			typeof(WaWi.ImportExport.Kardex.MsSQLEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 			using (WaWi.ImportExport.Kardex.MsSQLEinrichtungsFormular form = new WaWi.ImportExport.Kardex.MsSQLEinrichtungsFormular(mandant.User))
 			using (Timer timer = new Timer { Interval = 200 })
 			{
