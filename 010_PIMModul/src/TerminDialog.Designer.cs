@@ -135,13 +135,15 @@ namespace PIMModul
             if (termin.IsNew || datumgeändert)
             {
                 Tageseinträge teil = new Tageseinträge(User.Current, dateDatumAm.ZephirValue.Date, true);
+                // the times on the appointment's day (the time fields keep the day they were filled on)
+                DateTime beginn = dateDatumAm.ZephirValue.Date.Add(dateAnfangsuhrzeit.Value.TimeOfDay), ende = dateDatumAm.ZephirValue.Date.Add(dateEndeuhrzeit.Value.TimeOfDay);
                 
                 foreach (Termin termina in teil.TListe)
                 {
                     if (termina.User_ID == termin.User_ID && termina.ID != termin.ID && !termina.OhneUhrzeit && cbUhrzeit.Checked)
                     {
-                        if (   dateAnfangsuhrzeit.Value >= termina.TerminBeginn && dateAnfangsuhrzeit.Value <= termina.TerminEnde
-                            || dateEndeuhrzeit.Value    >= termina.TerminBeginn && dateEndeuhrzeit.Value    <= termina.TerminEnde && termina.ID != termin.ID)
+                        if (   beginn >= termina.TerminBeginn && beginn <= termina.TerminEnde
+                            || ende   >= termina.TerminBeginn && ende   <= termina.TerminEnde && termina.ID != termin.ID)
                         {
                             exceptiontext = sp.Translate("Terminüberschneidung");
                             if (MessageBox.Show(this, sp.Translate("Dieser Termin überschneidet sich mit Termin:\n\n'{0}' am {1}\nvon {2} Uhr bis {3} Uhr.\n\nMöchten Sie trotzdem fortfahren?", termina.Betreff, termina.Datum.Date.ToShortDateString(), termina.TerminBeginn.ToShortTimeString(), termina.TerminEnde.ToShortTimeString()), exceptiontext, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
@@ -207,7 +209,7 @@ namespace PIMModul
                     termi.TerminErinnerung = new ZephirDate(datefolgeterm);
                 }
                 termi.TerminBeginn = termi.TerminBeginn.Date.Add(termin.TerminBeginn.TimeOfDay);
-                termi.TerminEnde = termi.TerminEnde.Date.Add(dateEndeuhrzeit.Value.TimeOfDay);
+                termi.TerminEnde = termi.TerminBeginn.Date.Add(dateEndeuhrzeit.Value.TimeOfDay);
                 termi.Save();
                 SyncedTermineAngleichen(termi);
             }

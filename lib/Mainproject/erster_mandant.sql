@@ -67,6 +67,7 @@
 -- with both), the contact types the post book names (kontaktart: Brief, E-Mail, Alle), the predefined employee 1 (Personal.VordefinierterMitarbeiter, also the clerk of a new task) and
 -- the temporary worker 1 (Leiharbeiter.DEFAULT_ID), and the payment methods the code names by ID (zahlungsarten 0..10 as
 -- ZahlungsArt, offered in Germany, the client's country), which the set-up's and documents' payment-method lists show.
+-- At the end: the public holidays of each federal state and the number ranges of the sales and purchase documents.
 -- No licences, keys or modules: those stay as the licence checks find them.
 INSERT INTO mandanten.mandanten (aName, aBeschreibung, aDbName, aZephirVersion, aClientVersion)
 	VALUES (DATABASE(), 'Erster Mandant', DATABASE(), '2.2.14', '2.2.14')
@@ -324,3 +325,41 @@ INSERT INTO zahlungsarten (ZahlungsartID, aBez, bStandard) VALUES (0, 'Keine Ang
 	(3, 'SEPA - Lastschrift', 1), (4, 'Auslandsüberweisung', 1), (5, 'Barzahlung', 1), (6, 'EC-Karte', 1), (7, 'Kreditkarte', 1),
 	(8, 'Banküberweisung', 1), (9, 'Internationale Überweisung', 1), (10, 'Debitkarte', 1);
 INSERT INTO zahlungsartjeland (ZahlungsartID, LandID) SELECT ZahlungsartID, 1 FROM zahlungsarten;
+-- The public holidays of each federal state (feiertage), as Personal > Einrichtung > Feiertage and the time account read them
+-- once the client's address names a state: a fixed holiday is a yearly row of the state without a movable-holiday ID (its
+-- month and day, system holiday, no weekday shift: eWochentag -1), a movable one (computed from Easter) is free in the state
+-- that has a row with its ID (BeweglicherFeiertag: 3 Ostersonntag, 4 Ostermontag, 5 Karfreitag, 6 Christi Himmelfahrt, 7
+-- Pfingstsonntag, 8 Pfingstmontag, 9 Fronleichnam, 10 Buß- und Bettag; without a row it is "gesperrt"); the states by their
+-- ISO code (a holiday with no list holds in all of them).
+INSERT INTO feiertage (BLandID, aFeiertage, dateFeiertag, BeweglFeiertagID, bJaehrlich, eWochentag)
+	SELECT b.BundID, f.aFeiertage, f.dateFeiertag, f.BeweglFeiertagID, 1, -1 FROM bundesland b JOIN (
+		SELECT 'Neujahr' AS aFeiertage, '2000-01-01' AS dateFeiertag, 0 AS BeweglFeiertagID, '' AS Laender
+		UNION ALL SELECT 'Heilige Drei Könige', '2000-01-06', 0, 'BW,BY,ST'
+		UNION ALL SELECT 'Internationaler Frauentag', '2000-03-08', 0, 'BE,MV'
+		UNION ALL SELECT 'Tag der Arbeit', '2000-05-01', 0, ''
+		UNION ALL SELECT 'Mariä Himmelfahrt', '2000-08-15', 0, 'SL'
+		UNION ALL SELECT 'Weltkindertag', '2000-09-20', 0, 'TH'
+		UNION ALL SELECT 'Tag der Deutschen Einheit', '2000-10-03', 0, ''
+		UNION ALL SELECT 'Reformationstag', '2000-10-31', 0, 'BB,HB,HH,MV,NI,SH,SN,ST,TH'
+		UNION ALL SELECT 'Allerheiligen', '2000-11-01', 0, 'BW,BY,NW,RP,SL'
+		UNION ALL SELECT '1. Weihnachtsfeiertag', '2000-12-25', 0, ''
+		UNION ALL SELECT '2. Weihnachtsfeiertag', '2000-12-26', 0, ''
+		UNION ALL SELECT 'Ostersonntag', NULL, 3, 'BB,HE'
+		UNION ALL SELECT 'Ostermontag', NULL, 4, ''
+		UNION ALL SELECT 'Karfreitag', NULL, 5, ''
+		UNION ALL SELECT 'Christi Himmelfahrt', NULL, 6, ''
+		UNION ALL SELECT 'Pfingstsonntag', NULL, 7, 'BB,HE'
+		UNION ALL SELECT 'Pfingstmontag', NULL, 8, ''
+		UNION ALL SELECT 'Fronleichnam', NULL, 9, 'BW,BY,HE,NW,RP,SL'
+		UNION ALL SELECT 'Buß- und Bettag', NULL, 10, 'SN') f
+	ON f.Laender = '' OR FIND_IN_SET(SUBSTRING(b.aISO3166, 4), f.Laender) > 0;
+-- The number ranges of the sales and purchase documents (laufendenummern, Datei > Administration > Nummernkreise > Belege:
+-- eKategorie 2 Verkauf, 1 Einkauf, in the order of nummernindex), so that their first number can be set before the first
+-- document: each under the name a document of its type gives its range (BelegBase: the type's name as the enum gives it,
+-- which for an aliased type is one of its aliases), holding the next number to give.
+INSERT INTO laufendenummern (aBez, aBeschreibung, aWert, eKategorie, nummernindex) VALUES
+	('ArtikelAngebot', 'Angebot', '1', 2, 1), ('CO_AR_ORDER', 'Auftrag', '1', 2, 2), ('Lieferschein', 'Lieferschein', '1', 2, 3),
+	('RechnungsKunde', 'Rechnung', '1', 2, 4), ('Gutschrift', 'Gutschrift', '1', 2, 5), ('Proformarechnung', 'Proformarechnung', '1', 2, 6),
+	('Anfrage', 'Preisanfrage', '1', 1, 1), ('Bestellung', 'Bestellung', '1', 1, 2), ('Wareneingang', 'Wareneingang', '1', 1, 3),
+	('EinkaufEingangsrechnung', 'Eingangsrechnung', '1', 1, 4), ('CO_AP_CREDIT', 'Lieferantengutschrift', '1', 1, 5)
+	ON DUPLICATE KEY UPDATE aBeschreibung = VALUES(aBeschreibung), eKategorie = VALUES(eKategorie), nummernindex = VALUES(nummernindex);

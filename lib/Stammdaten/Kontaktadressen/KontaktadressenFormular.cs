@@ -73,8 +73,6 @@ namespace Stammdaten.Kontaktadressen
 			k.Email = tbEmail.Text.Trim();
 			k.Privat = cbPrivat.Checked;
 			k.Notizen = tbNotizen.Text;
-			// die Zeile nennt die Anschrift mit ihrer ID, die eine neue Anschrift erst beim Speichern bekommt
-			k.Anschrift.Save();
 			k.Save();
 			k.LeaveEditmode();
 			return k.ID;

@@ -17,7 +17,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// Das Textfeld (Controls[0]) eines Sprachreiters trägt seinen SprachText im Tag.
 	/// Speichern schreibt die Texte zurück und speichert den MehrsprachenText.
 	/// </summary>
-	public class MehrsprachenTextTab : TabControl
+	public class MehrsprachenTextTab : TabControl, IProtectableControl
 	{
 		public event EventHandler ContentChanged;
 

@@ -124,15 +124,13 @@ namespace Import.ImportFactorys.Stammdaten
                     if ( !Zeile.IsGeburtstagNull())
                         Kontakt.Geburtstag = (ZephirDate)Zeile.Geburtstag;
 
-                    // The address is saved first and then copied into the contact with Übernehmen,
-                    // before Kontakt.Save.
+                    // The address is filled here and copied into the contact with Übernehmen; Kontakt.Save
+                    // stores it.
                     anschrift = new Anschrift(User.Current);
 
                     if ( !Zeile.IsStraßeNull())
                         anschrift.Straße = Zeile.Straße;
-                    // The guard tests Postfach but assigns Postleitzahl. A postal code is only
-                    // taken when a Postfach is also present.
-                    if ( !Zeile.IsPostfachNull())
+                    if ( !Zeile.IsPostleitzahlNull())
                         anschrift.Plz = Zeile.Postleitzahl;
                     if ( !Zeile.IsOrtNull())
                         anschrift.Ort = Zeile.Ort;
@@ -142,7 +140,6 @@ namespace Import.ImportFactorys.Stammdaten
                         anschrift.Landname = Zeile.Land;
                     if ( !Zeile.IsPostfachNull())
                         anschrift.Postfach = Zeile.Postfach;
-                    anschrift.Save();
                     Kontakt.Anschrift.Übernehmen(anschrift);
 
                     if ( !Zeile.IsEmailNull())

@@ -303,10 +303,6 @@ namespace Stammdaten.Kontaktadressen
 
         protected override void SaveAdditionalData()
         {
-            // The field is used directly rather than the Anschrift property. It is only set once
-            // that property has been read, as GetSaveFields does when it reads Anschrift.ID.
-            this.anschrift.Save();
-            
             // The image was created with the ID known at construction. Setting it again here keeps
             // the picture row tied to the record's current ID before it is saved.
             image.SetID(base.ID);
@@ -316,10 +312,11 @@ namespace Stammdaten.Kontaktadressen
         /// <summary>
         /// Each parameter pairs a column of the Kontaktadressen table with a field. The address is
         /// stored only by its ID, so the Anschrift property is read here and creates the address
-        /// object if needed.
+        /// object if needed; it is saved first, so that a new address has its ID.
         /// </summary>
         protected override Parameter[] GetSaveFields()
         {
+            Anschrift.Save();
             return new Parameter[]
 				{
                            new Parameter(ka.UserID,userid),

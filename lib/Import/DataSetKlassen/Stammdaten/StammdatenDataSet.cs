@@ -101,6 +101,7 @@ namespace Import.DataSetKlassen.Stammdaten
 			public string Postfach { get { return Wert<string>("Postfach"); } set { this["Postfach"] = (object)value ?? DBNull.Value; } }
 			public bool IsPostfachNull() { return IsNull("Postfach"); }
 			public string Postleitzahl { get { return Wert<string>("Postleitzahl"); } set { this["Postleitzahl"] = (object)value ?? DBNull.Value; } }
+			public bool IsPostleitzahlNull() { return IsNull("Postleitzahl"); }
 			public string Ort { get { return Wert<string>("Ort"); } set { this["Ort"] = (object)value ?? DBNull.Value; } }
 			public bool IsOrtNull() { return IsNull("Ort"); }
 			public string Bundesland { get { return Wert<string>("Bundesland"); } set { this["Bundesland"] = (object)value ?? DBNull.Value; } }

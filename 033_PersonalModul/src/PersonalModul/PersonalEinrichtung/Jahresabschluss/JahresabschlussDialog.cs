@@ -272,6 +272,8 @@ namespace PersonalModul.PersonalEinrichtung.Jahresabschluss
 					else
 					{
 						MessageBox.Show(this, Sprachtools.Translate("Es trat ein Fehler bei Mitarbeiter \"{0}\" auf.\nBitte überprüfen Sie dessen Eingaben.", name), Sprachtools.S_Fehler, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						// as after No: the caller drops the year's closing row this dialog made
+						this.DialogResult = DialogResult.Cancel;
 					}
 				}
 				catch(Exception ex)
