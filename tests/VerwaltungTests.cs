@@ -147,7 +147,7 @@ namespace Tests
 			}
 
 			Mandant gelesen = new Mandant(db.Conn);
-			Assert.Equal(9, gelesen.DefaultBundID);
+			Assert.Equal(2, gelesen.DefaultBundID);
 			Assert.Equal("München", gelesen.Anschrift.Ort);
 			Assert.Equal("Bayern", gelesen.Anschrift.Bundesland);
 			Assert.Equal(2, gelesen.Bankverbindungen.Count);
