@@ -141,7 +141,7 @@ namespace Tests
 
 		// Logistik > Einrichtung in the main window, Bearbeiten, a transport type chosen and saved, Bearbeiten: "Standard
 		// Rückgabeart" (its entries filled by the mask's code) dropped down, Escape closes the list and the mask stays; so
-		// does Enter (issue 90 AK3)
+		// does Enter, and an entry chosen with the keys is stored (issue 90 AK3)
 		[Fact]
 		public void EscapeOnAnOpenListWithEntriesKeepsTheMask()
 		{
@@ -177,6 +177,17 @@ namespace Tests
 						Assert.Contains(maske, fenster.MdiChildren);
 						Assert.False(rückgabe.DroppedDown);
 					}
+					// the other entry chosen in the open list with an arrow key and Enter (its character too) is stored
+					maske.ActiveControl = rückgabe;
+					rückgabe.DroppedDown = true;
+					int neu = rückgabe.SelectedIndex == 0 ? 1 : 0;
+					taste.Invoke(null, new object[] { rückgabe, neu == 0 ? Keys.Up : Keys.Down });
+					taste.Invoke(null, new object[] { rückgabe, Keys.Return });
+					Message zeichen = Message.Create(rückgabe.Handle, 0x102, (IntPtr)'\r', IntPtr.Zero); // WM_CHAR
+					typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rückgabe, new object[] { zeichen });
+					Application.DoEvents();
+					Assert.True(Drücken(maske, "Speichern"));
+					Assert.Equal(((Logistik.Transportdienste.Transportart)rückgabe.Items[neu]).ID, Convert.ToInt32(start.Conn.getScalar("SELECT WrTransportArtID FROM logistikeinrichtung")));
 				}
 				finally
 				{

@@ -16,6 +16,7 @@ namespace WindowsControlLibrary.BaseControls
 		private bool enabledUnprotected = true;
 		private string protectedHelperMessage = null;
 		private bool fireDirtyOn = true;
+		private bool listenTaste = false;
 
 		public event EventHandler ContentChanged;
 
@@ -228,11 +229,25 @@ namespace WindowsControlLibrary.BaseControls
 					this.OnSelectionChangeCommitted(EventArgs.Empty);
 				}
 			}
+			int vorher = this.SelectedIndex;
 			base.OnKeyDown(e);
+			// an entry chosen with the arrow keys is the user's choice, as on .NET; Mono's box sets it without SelectionChangeCommitted
+			if (this.SelectedIndex != vorher && this.SelectedIndex >= 0 && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down))
+				this.OnSelectionChangeCommitted(EventArgs.Empty);
 			// the key that closed the list is the list's: Mono hands a key the box leaves unhandled on to its text field (a
 			// box that takes typing), where the main window's Escape closed the mask
 			if (listeOffen)
 				e.Handled = true;
+			this.listenTaste = listeOffen;
+		}
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			// the character of that key as well: Mono's text field took the Enter and let go of the entry chosen in the list
+			if (this.listenTaste && (e.KeyChar == '\r' || e.KeyChar == (char)Keys.Escape))
+				e.Handled = true;
+			this.listenTaste = false;
+			base.OnKeyPress(e);
 		}
 
 		/// <summary>Mono's drop-down list of the box (ComboBox.listbox_ctrl, private; null on .NET, whose list takes Enter itself).</summary>
