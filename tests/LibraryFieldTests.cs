@@ -85,6 +85,55 @@ namespace Tests
 			}
 		}
 
+		/// <summary>Types the text into the field as the keyboard does (a ':' is Shift and the ';' key of the US layout).</summary>
+		private static void Tippen(Control Feld, string Text)
+		{
+			foreach (char c in Text)
+			{
+				KeyEventArgs taste = new KeyEventArgs(c == '.' ? Keys.OemPeriod : c == ':' ? Keys.Oem1 | Keys.Shift : Keys.D0 + (c - '0'));
+				Aufrufen(Feld, typeof(Control), "OnKeyDown", taste);
+				if (!taste.SuppressKeyPress)
+					Aufrufen(Feld, typeof(Control), "OnKeyPress", new KeyPressEventArgs(c));
+			}
+		}
+
+		// Personal > Zeitwirtschaft > Fehlzeiten, stundenweise: "10:30" typed into "Uhrzeit von" is 10:30, not 10:00 (issue 97 AQ4)
+		[Fact]
+		public void TimeTypedWithItsColonIsTakenAsTyped()
+		{
+			using (Form form = new Form())
+			{
+				WinFormsDateTimePicker uhrzeit = new WinFormsDateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "HH:mm 'Uhr'", ShowUpDown = true };
+				form.Controls.Add(uhrzeit);
+				form.Show();
+				uhrzeit.Value = DateTime.Today.AddHours(8);
+				uhrzeit.Focus();
+				Tippen(uhrzeit, "10:30");
+
+				Assert.Equal(new TimeSpan(10, 30, 0), uhrzeit.Value.TimeOfDay);
+			}
+		}
+
+		// Personal > Einrichtung, "verfallen am" 30.09.2027: "31.10.2027" typed is 31.10.2027, not 30.10.2027 (issue 97 AQ8)
+		[Fact]
+		public void DateTypedOverAShorterMonthIsTakenAsTyped()
+		{
+			using (Form form = new Form())
+			{
+				ZephirDatePicker datum = new ZephirDatePicker();
+				form.Controls.Add(datum);
+				form.Show();
+				datum.DateValue = new DateTime(2027, 9, 30);
+				Application.DoEvents();
+				// a click into the day
+				Aufrufen(datum, typeof(Control), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 8, datum.Height / 2, 0));
+				Aufrufen(datum, typeof(Control), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 8, datum.Height / 2, 0));
+				Tippen(datum, "31.10.2027");
+
+				Assert.Equal(new DateTime(2027, 10, 31), datum.DateValue);
+			}
+		}
+
 		// Verkauf > Rechnungsausgangsbuch > Bezahlen: a payment over the invoice's total is refused, the dialog stays open with
 		// the field's message (issue 83 AF3)
 		[Fact]

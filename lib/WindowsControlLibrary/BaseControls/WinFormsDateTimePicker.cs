@@ -51,6 +51,19 @@ namespace WindowsControlLibrary.BaseControls
 			base.OnKeyDown(e);
 		}
 
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			if (e.KeyChar == ':')
+			{
+				// the time separator moves to the next part as the date separator does, as on .NET: Mono's picker stays in the
+				// hour and typed "10:30" as 10:00 (a ':' that is no Shift+'.' on the keyboard does not reach OnKeyDown's '.')
+				e.Handled = true;
+				base.OnKeyDown(new KeyEventArgs(Keys.Right));
+				return;
+			}
+			base.OnKeyPress(e);
+		}
+
 		/// <summary>
 		/// A text given to the field is read as a date or time of the current culture (e.g. a short time text),
 		/// whatever the field's format; an empty text sets the current time.

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary.BaseControls
@@ -21,6 +22,8 @@ namespace WindowsControlLibrary.BaseControls
 		private bool leer = true;
 		private DateTime hiddenDate = DateTime.MinValue;
 		private bool setzeIntern = false;
+		// the digits and separators typed since the field was entered or another key was pressed
+		private string getippt = "";
 
 		public event EventHandler ContentChanged;
 
@@ -352,6 +355,7 @@ namespace WindowsControlLibrary.BaseControls
 			// ActiveControl after a box (the box took the focus) got no focus, and the digits typed next went elsewhere
 			if (!this.Focused)
 				this.Focus();
+			this.getippt = "";
 			if (this.Protected && !string.IsNullOrEmpty(this.protectedHelperMessage))
 			{
 				if (this.helperTip == null)
@@ -382,6 +386,12 @@ namespace WindowsControlLibrary.BaseControls
 				}
 				return;
 			}
+			bool ziffer = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9 || e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
+			bool trenner = e.KeyCode == Keys.OemPeriod || e.KeyCode == Keys.Decimal;
+			if (trenner)
+				this.getippt += ".";
+			else if (!ziffer)
+				this.getippt = "";
 			if ((e.KeyCode == Keys.Delete || e.KeyCode == Keys.Back) && this.allowEmpty)
 			{
 				e.Handled = true;
@@ -393,14 +403,14 @@ namespace WindowsControlLibrary.BaseControls
 				}
 				return;
 			}
-			if (this.leer && (e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9 || e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9))
+			if (this.leer && ziffer)
 			{
 				// an empty field has no date parts to type into: it starts from today, its first part selected
 				this.SetzeWert(DateTime.Today);
 				this.OnContentChanged(EventArgs.Empty);
 				base.OnKeyDown(new KeyEventArgs(Keys.Right));
 			}
-			if (e.KeyCode == Keys.OemPeriod || e.KeyCode == Keys.Decimal)
+			if (trenner)
 			{
 				// a separator typed moves to the next part of the date, as on .NET: Mono's picker stays in the part and typed
 				// "14.12.2026" into the day alone
@@ -410,6 +420,35 @@ namespace WindowsControlLibrary.BaseControls
 				return;
 			}
 			base.OnKeyDown(e);
+		}
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			if (e.KeyChar == ':')
+			{
+				// the time separator moves to the next part as the date separator does (a ':' that is no Shift+'.' on the keyboard)
+				e.Handled = true;
+				base.OnKeyDown(new KeyEventArgs(Keys.Right));
+				return;
+			}
+			base.OnKeyPress(e);
+			if (!char.IsDigit(e.KeyChar))
+				return;
+			// a date typed in full is taken as a whole, as on .NET: Mono's picker checks each part against the date shown, so
+			// "31.10.2027" typed over 30.09.2027 lost its day 31 before the month was typed (30.10.2027)
+			this.getippt += e.KeyChar;
+			DateTime datum;
+			if (DateTime.TryParseExact(this.getippt, "d.M.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out datum) && datum != this.Value.Date)
+			{
+				this.SetzeWert(datum + this.Uhrzeit);
+				this.OnContentChanged(EventArgs.Empty);
+			}
+		}
+
+		protected override void OnEnter(EventArgs e)
+		{
+			this.getippt = "";
+			base.OnEnter(e);
 		}
 
 		protected override void OnDropDown(EventArgs eventargs)
