@@ -12,7 +12,7 @@ namespace Tests
 {
 	/// <summary>
 	/// Issue 90 AK4, AK5: Bearbeiten and F4 of a mask in edit mode that enables its Bearbeiten for a chosen row, and the
-	/// "Neu" row of an editable list in every sorting.
+	/// "Neu" row of an editable list in every sorting; issue 97 AQ3: a list clicked after a dialog closed has the focus.
 	/// </summary>
 	public class LibraryEditListTests : IClassFixture<ZeitMandant>
 	{
@@ -80,6 +80,31 @@ namespace Tests
 				Assert.True((bool)typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, taste));
 			}
 			Assert.Equal("Sonderurlaub", geöffnet);
+		}
+
+		// AQ3 Personal > Einrichtung, Bearbeiten, Urlaubseinrichtung: the dialog of the "Neu" row closed, a click on a
+		// row: the list has the focus, so F4, F2 and the arrow keys work there.
+		[Fact]
+		public void AListClickedAfterADialogClosedHasTheFocus()
+		{
+			typeof(PersonalModul.PersonalEinrichtung.PersonalEinrichtung).GetField("personaleinrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			using (Timer timer = Abbrechen<PersonalModul.PersonalEinrichtung.Urlaubsart.UrlaubsartDialog>(d => { }))
+			using (PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog dialog = new PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog(mandant.User, true))
+			{
+				dialog.Show();
+				Feld<TabControl>(dialog, "tcFormular").SelectedTab = Feld<TabPage>(dialog, "tpUArt");
+				EditableListView liste = Feld<EditableListView>(dialog, "lvUrlaubsarten");
+				liste.Focus();
+				Application.DoEvents();
+				liste.NeuItem.Selected = true;
+				Aufrufen(liste, typeof(ListView), "OnItemActivate", EventArgs.Empty);
+				Application.DoEvents();
+				// the user's click reaches the list's rows (Mono's item control) as a button-down message
+				Control zeilen = Feld<Control>(liste, "item_control");
+				typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(zeilen, new object[] { Message.Create(zeilen.Handle, 0x201, (IntPtr)1, (IntPtr)((5 << 16) | 20)) });
+				Assert.True(liste.Focused);
+				Aufrufen(dialog, typeof(WindowsControlLibrary.ZephirBaseForm), "VerwerfenAusführen");
+			}
 		}
 
 		// AK5 Personal > Zeitwirtschaft, an employee with two absences, tab Fehlzeiten, sorted by Bis: a double-click

@@ -1185,6 +1185,15 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			this.PrüfeBildlauf();
 		}
 
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			// Mono's list takes the focus on a click only when its item control is not marked focused, which it still is
+			// after a modal dialog closed (no control has the focus then); a list clicked by the user has the focus
+			if (!this.ContainsFocus && this.CanFocus)
+				this.Focus();
+			base.OnMouseDown(e);
+		}
+
 		protected override void OnMouseEnter(EventArgs e)
 		{
 			base.OnMouseEnter(e);
