@@ -9,7 +9,7 @@ namespace Tests
 {
 	/// <summary>
 	/// Lager > Lager and Verkauf > Kunden on the first client (issue 61 R5, R7): the masks made under Xvfb and their steps
-	/// run behind the licence check of their buttons.
+	/// run behind the licence check of their buttons; issue 97 AQ7: the LagerPicker's boxes.
 	/// </summary>
 	public class KundenLagerTests : IClassFixture<MenueFixture>
 	{
@@ -87,6 +87,38 @@ namespace Tests
 				TreeNode gewählt = Feld<TreeView>(form, "tvLager").SelectedNode;
 				Assert.True(gewählt != null && gewählt.Tag is Lager l && l.ID == lager, gewählt == null ? "nichts gewählt" : gewählt.Text);
 				Assert.Equal("Lager #" + nummer, Feld<Control>(form, "tbBezeichnung").Text);
+			}
+		}
+
+		// Issue 97 AQ7 Datei > Dienste > Lagerumbuchung mit Belegkorrektur: a store chosen by the Ausgangslager's "..."
+		// shows its number, its default area's number and its name, each box beside the other.
+		[Fact]
+		public void StoreChosenInTheLagerPickerShowsItsNumberAndName()
+		{
+			using (LagerFormular lager = new LagerFormular())
+				lager.Neu(typeof(Lager));
+			int id = Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT MAX(LagerOrtID) FROM lagerort"));
+			string nummer = Convert.ToString(mandant.User.Datenbankverbindung.getScalar("SELECT aNummer FROM lagerort WHERE LagerOrtID=" + id));
+			using (WaWi.Artikel.Inventur.LagerumbuchungFormular form = new WaWi.Artikel.Inventur.LagerumbuchungFormular())
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (LagerFormular suche in Application.OpenForms.OfType<LagerFormular>().ToList())
+					{
+						TreeView baum = Feld<TreeView>(suche, "tvLager");
+						baum.SelectedNode = baum.Nodes.Cast<TreeNode>().Single(n => ((Lager)n.Tag).ID == id);
+						suche.DialogResult = DialogResult.OK;
+					}
+				};
+				form.Show();
+				timer.Start();
+				LagerPicker picker = Feld<LagerPicker>(form, "ucLagerpickerAusgang");
+				picker.SuchenButton.PerformClick();
+				Control[] boxen = { Feld<Control>(picker, "tbNummer"), Feld<Control>(picker, "tbBereich"), picker.SuchenButton, Feld<Control>(picker, "tbBezeichnung") };
+				Assert.Equal(nummer + " 0 Lager #" + nummer, boxen[0].Text + " " + boxen[1].Text + " " + boxen[3].Text);
+				for (int i = 1; i < boxen.Length; i++)
+					Assert.True(boxen[i - 1].Right <= boxen[i].Left, boxen[i - 1].Name + " " + boxen[i].Name);
 			}
 		}
 	}

@@ -82,20 +82,16 @@ namespace WaWi.Artikel.Lagerverwaltung
                 return;
             
             tbBereich = new ZephirTextBox();
-            tbBereich.Dock = DockStyle.Left;
             tbBereich.TextAlign = HorizontalAlignment.Right;
+            tbBereich.TabIndex = 1;
             this.Controls.Add(tbBereich);
 
             //also adjust the width settings for proper usage on layout window
+            // BasePicker places its boxes side by side without docking: the search button and the
+            // name move right by the area box, which stands beside the store's number.
+            SetTextboxNummerSize(60);
             tbNummer.Width = 20;
-            tbBereich.Width = 40;
-
-            // Child index sets the docking order, and docked controls are laid out from the
-            // highest index down.
-            this.Controls.SetChildIndex(tbNummer, 3);
-            this.Controls.SetChildIndex(tbBereich, 2);
-            this.Controls.SetChildIndex(buSuchen, 1);
-            this.Controls.SetChildIndex(tbBezeichnung, 0);
+            tbBereich.Bounds = new System.Drawing.Rectangle(20, 0, 40, tbNummer.Height);
 
 
             tbBereich.TextChanged += new EventHandler(OnContentChanged);
@@ -296,7 +292,8 @@ namespace WaWi.Artikel.Lagerverwaltung
                     }
                     else
                     {
-                        tbBezeichnung.Text = "";
+                        // a store (its default area) or an area: its name, as the LagerBereich setter shows it
+                        tbBezeichnung.Text = lagerBereich == null ? "" : lagerBereich.FullName;
                     }
                     if (lf.GewählterLagerBereich != null)
                     {
