@@ -85,6 +85,19 @@ namespace Tests
 			Assert.Equal(100m, Convert.ToDecimal(mandant.Db.getScalar("SELECT bap.fpInRechnung FROM bestellungartikelpositionen bap JOIN einkaufbeleg b ON b.BelegID=bap.BestellungID WHERE b.GeschaeftspartnerID=" + lieferant)));
 		}
 
+		// AU1 Verkauf > Verkaufsbelege, an offer > Überführen > Auftrag: the order's line follows the offer's (Belegstruktur
+		// anzeigen lists the offer under Vorbelege), the offer's line counts its quantity as called off and the offer is closed.
+		[Fact]
+		public void AuftragAusAngebotFolgtDemAngebot()
+		{
+			BelegBase angebot = Hauptbeleg(BelegTyp.Angebot, mandant.Kunde, "AU-1", 0);
+			BelegBase auftrag = new Belegüberführung().Komplettüberführung(null, angebot, BelegTyp.Auftrag, false, false, angebot.Belegcontroller, null);
+			int position = Convert.ToInt32(mandant.Db.getScalar("SELECT BestellungArtikelPositionenID FROM bestellungartikelpositionen WHERE BestellungID=" + angebot.ID));
+			Assert.Equal(position, Convert.ToInt32(mandant.Db.getScalar("SELECT VorgaengerArtikelPositionenID FROM bestellungartikelpositionen WHERE BestellungID=" + auftrag.ID)));
+			Assert.Equal(100m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpAbgerufeneMenge FROM bestellungartikelpositionen WHERE BestellungArtikelPositionenID=" + position)));
+			Assert.True(Convert.ToBoolean(mandant.Db.getScalar("SELECT bVorgangabgeschlossen FROM einkaufbeleg WHERE BelegID=" + angebot.ID)));
+		}
+
 		// L1 Einkauf > Einkaufsbelege, tab Bestellungen: the order chosen on the documents tab is listed, and with the order
 		// chosen its invoice among the linked documents (each row reads the export, payment, gross and representative columns).
 		[Fact]

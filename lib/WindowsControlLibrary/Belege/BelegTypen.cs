@@ -40,7 +40,7 @@ namespace WindowsControlLibrary.Belege
 			{ BelegTyp.Ausgangsrechnung, BelegTyp.Rechnung }, { BelegTyp.EingangsRechnung, BelegTyp.Eingangsrechnung },
 			{ BelegTyp.LieferantenGutschrift, BelegTyp.Lieferantengutschrift }, { BelegTyp.Kundenauftrag, BelegTyp.Auftrag },
 			{ BelegTyp.Verkaufsauftrag, BelegTyp.Auftrag }, { BelegTyp.VKAngebot, BelegTyp.Angebot },
-			{ BelegTyp.Verkaufangebot, BelegTyp.Angebot }, { BelegTyp.Verkaufrechnung, BelegTyp.Rechnung },
+			{ BelegTyp.Verkaufangebot, BelegTyp.Angebot },
 			{ BelegTyp.Anfrage, BelegTyp.Preisanfrage }, { BelegTyp.Einkaufsrechnung, BelegTyp.Eingangsrechnung },
 			{ BelegTyp.Lieferantenrechnung, BelegTyp.Eingangsrechnung }, { BelegTyp.Einkaufsgutschrift, BelegTyp.Lieferantengutschrift },
 			{ BelegTyp.Eingangsgutschrift, BelegTyp.Lieferantengutschrift }, { BelegTyp.Wareneingangsschein, BelegTyp.Wareneingang },

@@ -590,10 +590,11 @@ namespace WaWi.Belege.Base
             if (VorgängerPosition == null) return;
 
             BelegTyp VgBelegTyp = VorgängerPosition.Beleg.BelegTyp;
-            // Only call-offs from a blanket order into a customer order, or from a blanket
-            // purchase order into a purchase order, update the predecessor.
+            // Only call-offs from a blanket order into a customer order, from a blanket purchase
+            // order into a purchase order, or an order made from an offer update the predecessor.
             if ((VgBelegTyp == BelegTyp.Rahmenauftrag && this.Beleg.BelegTyp == BelegTyp.Kundenauftrag) ||
-            ((VgBelegTyp == BelegTyp.Rahmenbestellung && this.Beleg.BelegTyp == BelegTyp.Bestellung)))
+            ((VgBelegTyp == BelegTyp.Rahmenbestellung && this.Beleg.BelegTyp == BelegTyp.Bestellung)) ||
+            (VgBelegTyp == BelegTyp.Angebot && this.Beleg.BelegTyp == BelegTyp.Auftrag))
             {
                 decimal AlteMenge = AbrufmengeErmitteln(dbConn, this, VorgängerPosition, VgBelegTyp); // Sind alle Mengen die abgehandelt wurden
 
