@@ -199,6 +199,34 @@ namespace Tests
 				Assert.IsType<PersonalModul.Leiharbeiter.LeiharbeiterPicker>(Feld<BasePicker>(dialog, "ucTeilnehmer"));
 			}
 		}
+		// AU2 Verkauf > Vertreter, a Vertreter with a Kondition (group 5 % of the turnover) and a document of 100,00 assigned
+		// to it: the Konditionen tab lists the Kondition, Provision berechnen stores the commission 5,00.
+		[Fact]
+		public void VertreterKonditionWirdGelistetUndProvisionBerechnet()
+		{
+			int periode = mandant.Db.InsertValues_ID("vertreterprovisionberechnungperiode", new Parameter("MonatAnfang", 1), new Parameter("JahrAnfang", 2026),
+				new Parameter("MonatEnde", 12), new Parameter("JahrEnde", 2026));
+			mandant.Db.InsertValues("wawieinrichtung", new Parameter("WaWiEinrichtungID", 1), new Parameter("AktPeriodeID", periode));
+			typeof(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			int gruppe = mandant.Db.InsertValues_ID("provisionsgruppen", new Parameter("aBezeichnung", "Standard"), new Parameter("Nummer", 1));
+			mandant.Db.InsertValues("provisionsgruppeneintrag", new Parameter("ProvisionsgruppenID", gruppe), new Parameter("fpProvisionSatz", 5m));
+			int vertreter = mandant.Db.InsertValues_ID("vertreter", new Parameter("aName", "Vogel"), new Parameter("Nummer", 1), new Parameter("bAktiv", true),
+				new Parameter("eVertreterTyp", 2), new Parameter("Direkt_ProvGrID", gruppe));
+			int kondition = mandant.Db.InsertValues_ID("vertreterkonditionen", new Parameter("vertreterID", vertreter), new Parameter("provisionsgruppenID", gruppe),
+				new Parameter("eVerknuepfung", 2));
+			mandant.Db.InsertValues("vertreterbelege", new Parameter("vertreterID", vertreter), new Parameter("vertreterkonditionID", kondition),
+				new Parameter("fpUmsatz", 100m), new Parameter("Anteil", 100), new Parameter("eHerkunft", 3));
+			using (WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterFormular form = new WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterFormular(mandant.User, false, null))
+			{
+				form.Show();
+				Feld<ProvisionsgruppenModul.VertreterSuchPanel>(form, "ucSuchPanel").VertreterListView.Items[0].Selected = true;
+				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tabPageKonditionen");
+				Assert.Contains(Feld<ListView>(form, "lvKonditionen").Items.Cast<ListViewItem>(), i => kondition.Equals(i.Tag));
+				Aufrufen(form, "Provision_vorbereiten");
+			}
+			Assert.Equal(5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT SUM(fpProvision) FROM vertreterprovision WHERE vertreterID=" + vertreter)));
+		}
+
 		// A letter or contact started with "Neu" already has its row; thrown away, the row is gone again.
 		[Fact]
 		public void VerworfeneNeueBriefeUndKontakteWerdenEntfernt()

@@ -8366,6 +8366,8 @@ CREATE TABLE IF NOT EXISTS vertreterkonditionen (
 	BetreuerID2 INT DEFAULT 0,
 	UserID1 INT DEFAULT 0,
 	UserID2 INT DEFAULT 0,
+	betreuerID INT DEFAULT 0,
+	betreuer2ID INT DEFAULT 0,
 	PRIMARY KEY (vertreterkonditionID)
 );
 

@@ -59,7 +59,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 		}
 
 		// Erzeuge Datensatz
-		private void Output(Vertreter vertreter, VertreterKonditionen VK1, decimal Betrag, decimal Provision, ProvisionsgruppenEintrag PGE, Provisionsgruppen PG)
+		private void Output(Vertreter vertreter, VertreterKonditionen VK1, decimal Betrag, decimal Provision, global::ProvisionsgruppenModul.ProvisionsgruppenEintrag PGE, Provisionsgruppen PG)
 		{
 			vertreterprovision = new VertreterProvision(vertreter);
 
@@ -70,7 +70,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 			vertreterprovision.Progruppe = PG.Bezeichnung;
 			vertreterprovision.Provproz = PGE.ProvisionSatz;
 			vertreterprovision.Provision = Provision;
-			vertreterprovision.ProvisionBasis = PGE.ProvisionBasis;
+			vertreterprovision.ProvisionBasis = ProvisionBasis.GetByID((int)PGE.ProvisionBasis);
 			vertreterprovision.dateBerechnung = new FenvitoDate(dbConn.GetDateTime().Date);
 			vertreterprovision.Save();
 			this.vertreter.Vertreterprovisionen.Add(vertreterprovision);
@@ -406,7 +406,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 			if(WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung().Abrechnungsablauf == Abrechnungsablauf.AlleBereiche)
 			{
                 //OutputZeilen erstellen, d.h., Provision für die Rohbasis oder Umsatzbasis berechnen
-				foreach(ProvisionsgruppenEintrag PGE in PG.Provisionsgruppeneinträge)
+				foreach(global::ProvisionsgruppenModul.ProvisionsgruppenEintrag PGE in PG.Provisionsgruppeneinträge)
 				{
 					// A non-Vorrang gross-profit entry is skipped when a Vorrang revenue entry
 					// matches the revenue, and the other way round below.
@@ -433,7 +433,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 			}
 			else //Umsatz/Rohgewinn einzeln berechnen, bzw. Belege hinzufügen von etlichen Provisionsgruppen 1 - ?
 			{
-				foreach(ProvisionsgruppenEintrag PGE in PG.Provisionsgruppeneinträge)
+				foreach(global::ProvisionsgruppenModul.ProvisionsgruppenEintrag PGE in PG.Provisionsgruppeneinträge)
 				{
 					// vRohgewinn sums the slices already paid. Once it equals the total, later
 					// entries stop, so an unbounded entry cannot pay again.
@@ -547,12 +547,12 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 		/// True when this entry must give way: it is not Vorrang itself, and a gross-profit Vorrang
 		/// entry of the same group matches the given gross profit.
 		/// </summary>
-		private bool TestVorrangRohgewinn(Provisionsgruppen PG, ProvisionsgruppenEintrag PGE, decimal Rohgewinn)
+		private bool TestVorrangRohgewinn(Provisionsgruppen PG, global::ProvisionsgruppenModul.ProvisionsgruppenEintrag PGE, decimal Rohgewinn)
 		{
 			if(PGE.Eintragverkn == EintragVerknüpfung.Vorrang)
 				return false;
 
-			foreach(ProvisionsgruppenEintrag PGE1 in PG.Provisionsgruppeneinträge)
+			foreach(global::ProvisionsgruppenModul.ProvisionsgruppenEintrag PGE1 in PG.Provisionsgruppeneinträge)
 			{
 				if(PGE1.ProvisionBasis == ProvisionBasis.Rohgewinn)
 				{
@@ -570,12 +570,12 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 		/// <summary>
 		/// Same rule for a revenue Vorrang entry matching the given revenue.
 		/// </summary>
-		private bool TestVorrangUmsatz(Provisionsgruppen PG, ProvisionsgruppenEintrag PGE, decimal Umsatz)
+		private bool TestVorrangUmsatz(Provisionsgruppen PG, global::ProvisionsgruppenModul.ProvisionsgruppenEintrag PGE, decimal Umsatz)
 		{
 			if(PGE.Eintragverkn == EintragVerknüpfung.Vorrang)
 				return false;
 
-			foreach(ProvisionsgruppenEintrag PGE1 in PG.Provisionsgruppeneinträge)
+			foreach(global::ProvisionsgruppenModul.ProvisionsgruppenEintrag PGE1 in PG.Provisionsgruppeneinträge)
 			{
 				if(PGE1.ProvisionBasis == ProvisionBasis.Umsatz)
 				{
