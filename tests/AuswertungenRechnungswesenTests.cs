@@ -33,5 +33,34 @@ namespace Tests
 				AuswertungMandant.Zurücksetzen();
 			}
 		}
+
+		// AU3 Rechnungswesen > Auswertungen > Offene Posten Listen with Stichtag 15.12.2026: an item of 1.190,00 paid 500,00 on
+		// 16.12.2026 (its payment, assignment and booking as the booking writes them) shows the 1.190,00 open that day, not 690,00.
+		[Fact]
+		public void OpenItemListShowsTheRestOnTheKeyDate()
+		{
+			using (MenueFixture frisch = new MenueFixture())
+			{
+				DB_Connection db = frisch.User.Datenbankverbindung;
+				int kunde = db.InsertValues_ID("kunden", new Parameter("Nummer", 10001), new Parameter("aFirm1", "Müller KG"), new Parameter("AnschriftID", 1), new Parameter("eTyp", 1),
+					new Parameter("KontoID", db.InsertValues_ID("personenkonto", new Parameter("fpUmsatzSollJahr", 0m))));
+				int op = db.InsertValues_ID("offene_posten", new Parameter("KundenID", kunde), new Parameter("aBelegNr1", "AR-2"), new Parameter("fpUmsatzSoll", 1190m),
+					new Parameter("fpRestbetragSoll", 690m), new Parameter("eStatus", 1), new Parameter("dateBelegDatum", new DateTime(2026, 12, 1)));
+				int zahlung = db.InsertValues_ID("zahlung", new Parameter("bVerbucht", true));
+				db.InsertValues("buchung", new Parameter("ZahlungID", zahlung), new Parameter("fpBetrag", 500m), new Parameter("dateBelegDatum", new DateTime(2026, 12, 16)));
+				db.InsertValues("opzahlungzuordnung", new Parameter("OPID", op), new Parameter("fpZahlungsBetrag", 500m),
+					new Parameter("ZahlungspositionID", db.InsertValues_ID("zahlungsposition", new Parameter("ZahlungID", zahlung), new Parameter("fpBetrag", 500m))));
+				using (AuswertungModul.OffenePostenListenFormularA form = new AuswertungModul.OffenePostenListenFormularA(frisch.User))
+				{
+					form.Show();
+					Func<object, string, object> feld = (o, n) => o.GetType().GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+					AuswertungModul.OffenePostenListenSuchPanelA suche = (AuswertungModul.OffenePostenListenSuchPanelA)feld(form, "ucSuchPanel");
+					AuswertungModul.OffenePostenSuchPanelA liste = (AuswertungModul.OffenePostenSuchPanelA)feld(form, "ucoffenePostenSuchPanel");
+					suche.AuswertungsdatumVergangenheit = new ZephirDate(new DateTime(2026, 12, 15));
+					suche.SucheBeginnen();
+					Assert.Equal((-1190m).ToString("n2"), liste.OPListView.Items[0].SubItems[((System.Windows.Forms.ColumnHeader)feld(liste, "chOP")).Index].Text);
+				}
+			}
+		}
 	}
 }
