@@ -477,8 +477,8 @@ namespace Tests
 				Assert.Equal(16m, Convert.ToDecimal(m.Db.Conn.getScalar("SELECT s.fpSteuersatz FROM fibuparameter p JOIN steuerschluessel s ON s.SteuerschluesselID=p.StSchlEinkaufID")));
 			}
 		}
-		/// <summary>An asset bought on the given day, depreciated by the given method over the given years.</summary>
-		private static AnlagenBuchhaltung.AnlagenGüter.Anlagengut Anlagegut(DateTime kauf, decimal preis, int jahre, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode methode, decimal schrottwert)
+		/// <summary>An asset bought on the given day, depreciated by the given method over the given years down to the given Erinnerungswert.</summary>
+		private static AnlagenBuchhaltung.AnlagenGüter.Anlagengut Anlagegut(DateTime kauf, decimal preis, int jahre, AnlagenBuchhaltung.AnlagenGüter.AbschreibungsMethode methode, decimal restwert)
 		{
 			AnlagenBuchhaltung.AnlagenGüter.Anlagengut gut = new AnlagenBuchhaltung.AnlagenGüter.Anlagengut();
 			gut.Bezeichnung = "Maschine";
@@ -486,7 +486,7 @@ namespace Tests
 			gut.Einkaufspreis = preis;
 			gut.Nutzungsdauer = jahre;
 			gut.AbschreibungsMethode = methode;
-			gut.Schrottwert = schrottwert;
+			gut.Restwert = restwert;
 			return gut;
 		}
 

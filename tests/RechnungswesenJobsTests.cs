@@ -484,6 +484,17 @@ namespace Tests
 			Assert.Equal(12000m, jahre.Sum(p => p.Abschreibungsbetrag));
 		}
 
+		// AU4 Rechnungswesen > Anlagenbuchhaltung: a laptop of 1.200,00 over 3 years from December, straight-line, has even
+		// full years (33,33 / 400,00 / 400,00 / 366,67); with the Erinnerungswert 1,00 the mask stores (Restwert) it ends at 1,00.
+		[Fact]
+		public void StraightLinePlanHasEvenYearsAndEndsAtTheErinnerungswert()
+		{
+			Anlagengut gut = Anlagegut(new DateTime(2026, 12, 15), 1200m, 3, AbschreibungsMethode.linear);
+			Assert.Equal(new[] { 33.33m, 400m, 400m, 366.67m }, new AbschreibungsplanListe(gut, PeriodenTyp.Jährlich).AbschreibungsPerioden.Select(p => p.Abschreibungsbetrag));
+			gut.Restwert = 1m;
+			Assert.Equal(1m, new AbschreibungsplanListe(gut, PeriodenTyp.Jährlich).AbschreibungsPerioden.Last().Buchwert);
+		}
+
 		// Rule: a low-value asset (GWG) written off at once leaves no book value after its purchase month.
 		[Fact]
 		public void LowValueAssetIsWrittenOffAtOnce()

@@ -11,11 +11,12 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 	/// gerechnet (im ersten Jahr zeitanteilig ab dem Monat des Beginns) und je Periodentyp als Monats- oder
 	/// Jahresperioden (Jahresperioden tragen Monat 12) ausgegeben. Die Methode eines Jahres nennt das Anlagegut
 	/// (GetAbschreibungsMethode, mit dem Wechsel von degressiv nach linear im Wechseljahr):
-	/// linear: Buchwert abzüglich Restwert verteilt auf die verbleibenden Monate;
+	/// linear: Buchwert abzüglich Restwert gleichmäßig auf die verbleibenden Monate verteilt, aufgelaufen gerundet (so
+	/// sind volle Jahre gleich; nach einer Ab-/Zuschreibung oder dem Wechsel der Methode vom neuen Buchwert aus);
 	/// degressiv: Buchwert zu Jahresbeginn (im ersten Jahr: Anschaffungskosten) mal degressivem Satz (GetAfaSatz) durch 12;
 	/// Sofortabschreibung GWG: alles im ersten Monat; nach Leistung: Leistung im Jahr / Gesamtleistung;
-	/// keine Abschreibung: nichts. Im letzten Monat der Nutzungsdauer wird auf den Restwert (Schrottwert,
-	/// bei Erinnerungswert mindestens 1) abgeschrieben, so dass die Summe der Beträge die Anschaffungskosten
+	/// keine Abschreibung: nichts. Im letzten Monat der Nutzungsdauer wird auf den Restwert (den Erinnerungswert
+	/// des Anlageguts) abgeschrieben, so dass die Summe der Beträge die Anschaffungskosten
 	/// abzüglich Restwert ergibt. Ab-/Zuschreibungen des Anlageguts gehen im Monat ihres Datums ein; Verkauf und
 	/// Verschrottung beenden den Plan (Abgang des Buchwerts).
 	/// </summary>
@@ -74,13 +75,13 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 			}
 
 			decimal ak = Anlagegut.AnschaffungskostenBerechnen();
-			decimal restwert = Anlagegut.Schrottwert;
-			if (Anlagegut.Erinnerungswert && restwert < 1)
-				restwert = Math.Min(1, ak);
+			decimal restwert = Anlagegut.Restwert;
 			decimal buchwert = ak;
 			DateTime beginn = new DateTime(Anlagegut.BeginnAbschreibung.Year, Anlagegut.BeginnAbschreibung.Month, 1);
 
 			decimal buchwertJahresbeginn = buchwert;
+			decimal linearBasis = 0;
+			int linearAb = 0;
 			for (int i = 0; i < monate; i++)
 			{
 				DateTime monat = beginn.AddMonths(i);
@@ -140,7 +141,14 @@ namespace AnlagenBuchhaltung.Abschreibungsplan
 				else if (methode == AbschreibungsMethode.nachLeistung)
 					afa = Anlagegut.Gesamtleistung > 0 ? Runden((ak - restwert) * Anlagegut.LeistungImJahr / Anlagegut.Gesamtleistung / 12) : 0;
 				else
-					afa = Runden((buchwert - restwert) / restMonate);
+				{
+					if (buchwert - restwert != linearBasis - Runden(linearBasis * (i - linearAb) / (monate - linearAb)))
+					{
+						linearBasis = buchwert - restwert;
+						linearAb = i;
+					}
+					afa = Runden(linearBasis * (i - linearAb + 1) / (monate - linearAb)) - Runden(linearBasis * (i - linearAb) / (monate - linearAb));
+				}
 				afa = Math.Max(0, Math.Min(afa, buchwert - restwert));
 				p.Abschreibungsbetrag = afa;
 				buchwert -= afa;
