@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CallaTia;
@@ -369,6 +370,29 @@ namespace Tests
 				typeof(DateTimePicker).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
 					.Invoke(datum, new object[] { Message.Create(datum.Handle, 0x0201, (IntPtr)1, (IntPtr)((8 << 16) | 10)) });
 				Assert.True(datum.Focused);
+			}
+		}
+
+		// Datei > Export > DATEV, Datenart dropped down: Down, Down and Enter take the second entry; the first entry's tab shown by
+		// the mask left the focus and the list, so the next Down went to the tabs (issue 97 AQ9)
+		[Fact]
+		public void ArrowKeysMoveInAnOpenListAndEnterTakesTheEntry()
+		{
+			using (MenueFixture mandant = new MenueFixture())
+			using (Datev.DatevFormular form = new Datev.DatevFormular(null))
+			{
+				form.Show();
+				ZephirComboBox datenart = (ZephirComboBox)form.GetType().GetField("cobDatenart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				form.ActiveControl = datenart;
+				datenart.DroppedDown = true;
+				MethodInfo taste = typeof(TermineTests).GetMethod("Taste", BindingFlags.Static | BindingFlags.NonPublic);
+				Func<Control, Control> fokus = null;
+				fokus = c => c.Focused ? c : c.Controls.Cast<Control>().Select(fokus).FirstOrDefault(f => f != null);
+				foreach (Keys k in new[] { Keys.Down, Keys.Down, Keys.Return })
+					taste.Invoke(null, new object[] { fokus(form), k });
+
+				Assert.Equal(Datev.DatevSchema.StammDebKred, datenart.SelectedItem);
+				Assert.True(datenart.Focused);
 			}
 		}
 

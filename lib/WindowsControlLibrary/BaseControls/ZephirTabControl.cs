@@ -50,6 +50,26 @@ namespace WindowsControlLibrary.BaseControls
 			return null;
 		}
 
+		/// <summary>Mono's Control.is_focusing (private; null on .NET): while set, Focus() does nothing.</summary>
+		private static readonly System.Reflection.FieldInfo FokusSperre = typeof(Control).GetField("is_focusing",
+			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+		protected override void OnDeselecting(TabControlCancelEventArgs e)
+		{
+			base.OnDeselecting(e);
+			// a tab set by the code leaves the focus where it is, as on .NET: Mono's tab control took it here, which closed the
+			// open list of the box whose entry set the tab (DATEV's Datenart), so the next arrow key went to the tabs
+			if (!e.Cancel && !this.ContainsFocus && FokusSperre != null)
+				FokusSperre.SetValue(this, true);
+		}
+
+		protected override void OnSelecting(TabControlCancelEventArgs e)
+		{
+			if (FokusSperre != null)
+				FokusSperre.SetValue(this, false);
+			base.OnSelecting(e);
+		}
+
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
