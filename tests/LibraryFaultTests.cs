@@ -396,6 +396,57 @@ namespace Tests
 			}
 		}
 
+		// Produktion > BDE-Korrektur, an order with scrap reported as KRATZ: its row chosen, BRUCH chosen as Ausschussgrund and the
+		// changes taken are stored without a box; the code sets the reason's ID as the box's item, which its list of codes does not
+		// hold: that leaves the selection, as on .NET, where Mono's box chose none (issue 97 AQ10)
+		[Fact]
+		public void ScrapReasonChangedInShopFloorCorrectionIsStored()
+		{
+			using (MenueFixture mandant = new MenueFixture())
+			{
+				DB_Connection conn = mandant.User.Datenbankverbindung;
+				conn.nonquery("INSERT INTO ausschussgrund (AusschussgrundID, aCode, TexteID) VALUES (1, 'KRATZ', 9001), (2, 'BRUCH', 9002)");
+				conn.nonquery("INSERT INTO sprachtext (TexteID, SprachID, aText) VALUES (9001, 1, 'Kratzer'), (9002, 1, 'Bruch')");
+				int tech = conn.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "47110"), new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 32));
+				int ag = conn.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-1"), new Parameter("bEigenleistbar", 1), new Parameter("fpBearbeitungMengeWE", 32));
+				conn.InsertValues("varianten", new Parameter("TechnologieID", tech), new Parameter("BasisArtikelID", conn.InsertValues_ID("basisartikel", new Parameter("EKFaktorID", 1), new Parameter("fpVKMenge", 1m))));
+				conn.InsertValues("eigenleistung", new Parameter("ArbeitsgangID", ag));
+				int schritt = conn.InsertValues_ID("techposition", new Parameter("TECHNOLOGIEID", tech), new Parameter("KomponentID", ag), new Parameter("PosNummer", 10));
+				int auftrag = conn.InsertValues_ID("fertigungsauftrag", new Parameter("TechnologieID", tech), new Parameter("aAuftragnummer", "47110"), new Parameter("fpSollmenge", 10m),
+					new Parameter("fpSollmengeWE", 32), new Parameter("fpZusatzmengeWE", 32), new Parameter("fpMinSollmengeWE", 32), new Parameter("fpAusschussWE", 32),
+					new Parameter("eStatus", WindowsControlLibrary.Interfaces.FertigungsauftragStatus.Eingesteuert.ID), new Parameter("eArt", WindowsControlLibrary.Interfaces.FertigungsauftragArt.Lagerauftrag.ID));
+				int position = 0;
+				foreach (bool haupt in new[] { true, false })
+				{
+					position = conn.InsertValues_ID("fertigungsauftragsposition", new Parameter("AuftragID", auftrag), new Parameter("OberPositionID", haupt ? (object)DBNull.Value : position),
+						new Parameter("KomponentenID", haupt ? tech : ag), new Parameter("TechPosID", haupt ? 0 : schritt), new Parameter("fpSollmenge", 10m),
+						new Parameter("eTyp", (haupt ? WindowsControlLibrary.Interfaces.FAPositionsTyp.Technologie : WindowsControlLibrary.Interfaces.FAPositionsTyp.Arbeitsgang).ID));
+					conn.nonquery("UPDATE fertigungsauftragsposition SET fpSollmengeWE=32, fpIstmengeWE=32, fpMehrarbeitWE=32, fpNacharbeitWE=32, fpAusschussWE=32, fpEingelagertWE=32, " +
+						"fpEntnahmeWE=32, fpMengeEFWE=32, fpMengeFFWE=32, fpMengeLagerWE=32, fpSeriennrMengeWE=32, fpSollmengeOhneAusschussWE=32, fpRuestzeitIstWE=12, " +
+						"fpRuestzeitSollWE=12, fpSollzeitWE=12, fpIstzeitWE=12, fpSollzeitMaschineWE=12, fpIstzeitMaschineWE=12");
+				}
+				// 10 reported, 2 of them scrap (KRATZ)
+				conn.nonquery("UPDATE fertigungsauftragsposition SET fpIstmenge=8, fpAusschuss=2 WHERE PositionID=?", new Parameter("p", position));
+				int meldung = 0;
+				foreach (PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus status in new[] { PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus.Zurückgemeldet, PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus.Ausschuss })
+					meldung = conn.InsertValues_ID("arbeitsgangstatus", new Parameter("PositionID", position), new Parameter("eStatus", status.ID), new Parameter("dateEintrag", DateTime.Now),
+						new Parameter("Positionen", meldung == 0 ? 10m : 2m), new Parameter("PositionenWE", 32), new Parameter("bBDEEingabe", true), new Parameter("AusschussgrundID", meldung == 0 ? 0 : 1));
+
+				using (PPS.Fertigungsaufträge.BDE.BDEKorrekturDialog dlg = new PPS.Fertigungsaufträge.BDE.BDEKorrekturDialog(new PPS.Fertigungsaufträge.Fertigungsauftrag(auftrag), false))
+				{
+					Func<string, object> feld = n => dlg.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg);
+					dlg.Show();
+					ListView liste = (ListView)feld("lvMeldungen");
+					liste.Items.Cast<ListViewItem>().Single(i => (i.Tag as PPS.Fertigungsaufträge.FertigungsauftragHistory)?.AusschussgrundID == 1).Selected = true;
+					ZephirComboBox grund = (ZephirComboBox)feld("cbAusschussgrund");
+					grund.SelectedItem = "BRUCH";
+					Assert.Equal("BRUCH", grund.Text);
+					((Button)feld("OkButton")).PerformClick();
+				}
+				Assert.Equal(2, Convert.ToInt32(conn.getScalar("SELECT AusschussgrundID FROM arbeitsgangstatus WHERE ArbeitsgangstatusID=?", new Parameter("m", meldung))));
+			}
+		}
+
 		[Fact]
 		public void AddressFieldCountryIsChosenAndReadByItsID()
 		{

@@ -96,6 +96,19 @@ namespace WindowsControlLibrary.BaseControls
 			}
 		}
 
+		/// <summary>
+		/// The chosen entry. An item the list does not hold leaves the selection as it is, as on .NET (Mono's box chose none).
+		/// </summary>
+		public new object SelectedItem
+		{
+			get { return base.SelectedItem; }
+			set
+			{
+				if (value == null || this.Items.Contains(value))
+					base.SelectedItem = value;
+			}
+		}
+
 		private static int IDVon(object Item)
 		{
 			if (Item == null)
