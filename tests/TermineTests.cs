@@ -53,6 +53,34 @@ namespace Tests
 			}
 		}
 
+		// AQ2 (issue 97): a reminder set for 14:30 is stored with 14:30 in dateErinnerungUhrzeit (it went in as 00:00) and shown again.
+		[Fact]
+		public void ErinnerungBehältIhreUhrzeit()
+		{
+			Termin termin = new Termin(User.Current);
+			using (TerminDialog dialog = new TerminDialog(termin))
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				timer.Tick += delegate
+				{
+					timer.Stop();
+					Feld<Control>(dialog, "tbBetreff").Text = "Anruf Weber";
+					Feld<CheckBox>(dialog, "cbUhrzeit").Checked = true;
+					Feld<DateTimePicker>(dialog, "dateAnfangsuhrzeit").Value = DateTime.Today.AddHours(14).AddMinutes(30);
+					Feld<DateTimePicker>(dialog, "dateEndeuhrzeit").Value = DateTime.Today.AddHours(15).AddMinutes(30);
+					Feld<CheckBox>(dialog, "cbErinnerung").Checked = false;
+					Feld<CheckBox>(dialog, "cbErinnerung").Checked = true;
+					dialog.DialogResult = DialogResult.OK;
+				};
+				timer.Start();
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+			}
+
+			Assert.Equal("14:30", User.Current.Datenbankverbindung.gettext("SELECT TIME_FORMAT(dateErinnerungUhrzeit, '%H:%i') FROM termine WHERE TerminID=" + termin.ID));
+			using (TerminDialog dialog = new TerminDialog(new Termin(User.Current, termin.ID)))
+				Assert.Equal(new TimeSpan(14, 30, 0), Feld<DateTimePicker>(dialog, "dateUhrzeitErinnerung").Value.TimeOfDay);
+		}
+
 		// My Avenue: the reminder window ("1 Termin") shows an appointment edited in the calendar since it was loaded as it
 		// is now (it kept the old copy, and OK there wrote the old values back).
 		[Fact]

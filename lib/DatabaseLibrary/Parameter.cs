@@ -148,7 +148,8 @@ namespace DatabaseLibrary
 			get
 			{
 				string name = this.odbcparm.ParameterName.TrimStart('@', '?');
-				return name.StartsWith("time", StringComparison.OrdinalIgnoreCase) || name.StartsWith("datetime", StringComparison.OrdinalIgnoreCase);
+				return name.StartsWith("time", StringComparison.OrdinalIgnoreCase) || name.StartsWith("datetime", StringComparison.OrdinalIgnoreCase)
+					|| name.IndexOf("zeit", StringComparison.OrdinalIgnoreCase) >= 0;
 			}
 		}
 
@@ -159,7 +160,7 @@ namespace DatabaseLibrary
 				object v = value;
 				if (v == null || v is DBNull)
 					return DBNull.Value;
-				// a ZephirDate keeps the time it was made from: a time column (time…, datetime…) takes it, a date column its date
+				// a ZephirDate keeps the time it was made from: a time column (time…, datetime…, …zeit…, e.g. dateErinnerungUhrzeit) takes it, a date column its date
 				if (v is ZephirDate zd)
 					v = zd.IsNull ? (object)DBNull.Value : Zeitspalte ? zd.Date : zd.Date.Date;
 				else if (v is Enum)
