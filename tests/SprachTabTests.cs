@@ -216,6 +216,36 @@ namespace Tests
 			}
 		}
 
+		// AQ6 (issue 97): Ausschussgründe, Bearbeiten, "+" > Französisch: "Chute" typed into the new tab marks the record changed
+		// (Speichern lit; it was no change) and is stored; outside the edit mode "+" adds no tab and the language stays shown.
+		[Fact]
+		public void TextDerNeuenSpracheIstEineÄnderung()
+		{
+			List<string> fremde = new List<string>();
+			using (AGFormular form = new AGFormular(mandant.User))
+			{
+				MehrsprachenTextTab name = (MehrsprachenTextTab)form.Controls.Find("tabSprachenAG", true)[0];
+				Bedient("Französisch", fremde, () =>
+				{
+					form.Show();
+					Application.DoEvents();
+					name.SelectedTab = name.tabPageNeu;
+					Application.DoEvents();
+					Assert.Equal(new[] { "Deutsch=" }, Sprachen(name));
+					Assert.Equal(1, name.SelectedIndex);
+					Neu(form, "C1", "Abfall");
+					Aufrufen(form, "BearbeitenAusführen");
+					name.SelectedTab = name.tabPageNeu;
+					Application.DoEvents();
+					((RichTextBox)name.SelectedTab.Controls[0]).SelectedText = "Chute";
+					Assert.True((bool)form.GetType().GetMethod("SchaltflächeAktiv", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { "Speichern" }));
+					Assert.True((bool)Aufrufen(form, "SpeichernAusführen"));
+				});
+				Assert.Empty(fremde);
+				Assert.Equal("Chute", new Ausschussgrund(mandant.User, form.aktAusschussgrund.AusschussgrundID).SprachenAG[4].Trim());
+			}
+		}
+
 		// The scrap reason's language-variant dialog lists the saved languages of its name behind "+" (each text box
 		// carrying its SprachText), and a changed second language is saved by the tab control and reads back.
 		[Fact]

@@ -17,7 +17,7 @@ namespace WindowsControlLibrary.SpecialControls
 	/// Das Textfeld (Controls[0]) eines Sprachreiters trägt seinen SprachText im Tag.
 	/// Speichern schreibt die Texte zurück und speichert den MehrsprachenText.
 	/// </summary>
-	public class MehrsprachenTextTab : TabControl, IProtectableControl
+	public class MehrsprachenTextTab : TabControl, IProtectableControl, IContentchangeableControl
 	{
 		public event EventHandler ContentChanged;
 
@@ -414,7 +414,7 @@ namespace WindowsControlLibrary.SpecialControls
 			if (!isProtected)
 				NeueSprache();
 			else if (TabPages.Count > 1)
-				SelectedIndex = lastTabPageIndex;
+				SelectedIndex = Math.Max(lastTabPageIndex, 1);
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)

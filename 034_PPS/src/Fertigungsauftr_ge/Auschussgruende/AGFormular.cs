@@ -561,7 +561,7 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
 　
             // If a real language tab is selected, the text tab with the same SprachID is selected.
             // If the "new" tab is selected, the language dialog opens instead, unless a load is in
-            // progress.
+            // progress or the mask is protected (outside the edit mode).
             if (tabSprachenAG.SelectedTab != tabSprachenAG.tabPageNeu)
             {
                 foreach (TabPage tab in tabSprachenAGText.TabPages)
@@ -575,7 +575,7 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
                     }
                 }
             }
-            else if (neueSpracheMöglich)
+            else if (neueSpracheMöglich && !tabSprachenAG.isProtected)
             {
                 NeueSprache(null, null);
             }
