@@ -98,6 +98,34 @@ namespace Tests
 			}
 		}
 
+		// Lager > Bestandsabgleich Kardex > Einrichtung outside the edit mode: the place's "..." is off and F4 in its number field
+		// is the mask's Bearbeiten; Verkauf > Belegautomation > Kommissionierliste: the customer filter takes typing and "..."
+		// (issue 97 AQ1)
+		[Fact]
+		public void PickerIsProtectedWithItsMask()
+		{
+			typeof(WaWi.ImportExport.Kardex.MsSQLEinrichtung).GetField("einrichtung", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			using (WaWi.ImportExport.Kardex.MsSQLEinrichtungsFormular form = new WaWi.ImportExport.Kardex.MsSQLEinrichtungsFormular(mandant.User))
+			{
+				form.Show();
+				LagerPicker picker = Feld<LagerPicker>(form, "uclagerPicker");
+				Assert.False(Feld<Button>(picker, "buSuchen").Enabled);
+				TextBox nummer = Feld<TextBox>(picker, "tbNummer");
+				nummer.Focus();
+				typeof(TermineTests).GetMethod("Taste", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { nummer, Keys.F4 });
+				Assert.True(form.IstImEditiermodus);
+				Assert.True(Feld<Button>(picker, "buSuchen").Enabled);
+				form.Close();
+			}
+			using (WaWi.Belege.Kommissionierlisten.KommissionierlisteFormular form = new WaWi.Belege.Kommissionierlisten.KommissionierlisteFormular())
+			{
+				form.Show();
+				Control kunde = Feld<Control>(form, "pickKunde");
+				Assert.False(Feld<TextBox>(kunde, "tbNummer").ReadOnly);
+				Assert.True(Feld<Button>(kunde, "buSuchen").Enabled);
+			}
+		}
+
 		/// <summary>The set-up of the logistics: a carrier with two transport types, a packer, Direktversand ticked.</summary>
 		private static void Logistik(DB_Connection Conn)
 		{

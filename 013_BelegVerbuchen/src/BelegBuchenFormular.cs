@@ -118,6 +118,14 @@ namespace BelegVerbuchen
                 }
             }
         //###########################################################################################################################
+        // The session is chosen outside an edit mode (this form has none): it stays open, as the constructor sets it, after
+        // the base has protected the fields on load.
+        protected override void OnLoad(EventArgs e)
+            {
+            base.OnLoad(e);
+            ucSitzungPicker.Protected = false;
+            }
+        //###########################################################################################################################
         public void AlleVerbuchen()
             {
             User activeUser = User.Current;

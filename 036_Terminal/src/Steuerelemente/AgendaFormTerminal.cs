@@ -640,6 +640,16 @@ namespace Terminal.Steuerelemente
         }
 
         /// <summary>
+        /// Work area, order and the options are filters of this form without a record: they stay open after the base has
+        /// protected the fields on load.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            SetEditable(this, true);
+        }
+
+        /// <summary>
         /// Reloads every 5 minutes with the current filter while cbTimer is checked.
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)

@@ -421,6 +421,13 @@ namespace WaWiVerbuchen
 			SetEditable(gbAuswertung, true);
 		}
 
+		// The period selector stays usable after the base has protected the fields on load too.
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			SetEditable(gbAuswertung, true);
+		}
+
 		protected override void  OnContextMenuAnpassen(ZephirListView lv)
 		{
 			// The context menu is rebuilt on each opening. Entries for a single document are added

@@ -14,7 +14,7 @@ namespace WindowsControlLibrary.Base
 	/// lädt PickerValidating() den Datensatz; der Suchknopf öffnet mit Suchen() die Suchmaske.
 	/// Die abgeleitete Klasse meldet eine neue Auswahl mit OnAuswahlGeändert().
 	/// </summary>
-	public class BasePicker : UserControl, WindowsControlLibrary.Interfaces.IBasePicker, IValidatableControl, IContentchangeableControl
+	public class BasePicker : UserControl, WindowsControlLibrary.Interfaces.IBasePicker, IValidatableControl, IContentchangeableControl, IProtectableControl
 	{
 		protected ZephirTextBox tbNummer;
 		protected ZephirTextBox tbBezeichnung;
@@ -388,7 +388,8 @@ namespace WindowsControlLibrary.Base
 
 		private void SucheAusführen()
 		{
-			if (isProtected)
+			// geschützt: keine Suche (der Suchknopf folgt dem Schutz, auch in Pickern, die Protected selbst setzen)
+			if (!buSuchen.Enabled)
 				return;
 			benutzerAktion = true;
 			try
@@ -415,7 +416,7 @@ namespace WindowsControlLibrary.Base
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			if (!isProtected && feld.Focused
+			if (buSuchen.Enabled && feld.Focused
 				&& (keyData == Keys.F4 || keyData == ZephirTastenBelegung.GetKey(ZephirKeyActions.PickerÖffnen)))
 			{
 				SucheAusführen();

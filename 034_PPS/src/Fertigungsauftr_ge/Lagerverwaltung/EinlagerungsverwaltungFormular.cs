@@ -144,6 +144,16 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		}
 
 		/// <summary>
+		/// The order is chosen outside an edit mode (this form has none): its picker stays open after the base has
+		/// protected the fields on load.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			ucAuftrag.Protected = false;
+		}
+
+		/// <summary>
 		/// Buttons aktualisieren
 		/// </summary>
 		protected override void UpdateButtons()

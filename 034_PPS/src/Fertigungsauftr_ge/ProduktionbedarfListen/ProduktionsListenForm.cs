@@ -216,6 +216,16 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
         }
 
         /// <summary>
+        /// Articles, customer, dates and options are filters of this form without a record: they stay open after the
+        /// base has protected the fields on load.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            SetEditable(this, true);
+        }
+
+        /// <summary>
         /// Reload is the same as a new search with the current filters.
         /// </summary>
         protected override void Neuladen()

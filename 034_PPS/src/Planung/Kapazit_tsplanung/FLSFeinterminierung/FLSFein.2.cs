@@ -597,6 +597,16 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
         {
             editiermodus = editable;
         }
+
+        /// <summary>
+        /// The display's filters (work area, dates, month, year) stay open after the base has protected the fields on load;
+        /// the mask protects nothing in its edit mode either.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            SetEditable(panel4, true);
+        }
         protected override IDatensatz Datensatz
         {
             get

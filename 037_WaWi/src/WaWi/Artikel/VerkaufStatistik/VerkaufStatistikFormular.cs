@@ -76,6 +76,16 @@ namespace WaWi.Artikel.VerkaufStatistik
             get { return null; }
         }
 
+        /// <summary>
+        /// Article, category, year and store are filters of this form without a record: they stay open after the base
+        /// has protected the fields on load.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            SetEditable(this, true);
+        }
+
         private void InitListView()
         {
             // The column types drive sorting in the list view; the array is indexed by column

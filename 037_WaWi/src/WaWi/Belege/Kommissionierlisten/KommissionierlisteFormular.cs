@@ -98,6 +98,16 @@ namespace WaWi.Belege.Kommissionierlisten
 			}
 		}
 
+		/// <summary>
+		/// Customer, article and dates are filters of this form without a record (it has no edit mode): they stay open
+		/// after the base has protected the fields on load.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			SetEditable(this, true);
+		}
+
 		#region Private Methoden
 
 

@@ -86,6 +86,17 @@ namespace WaWi.Belege.Konsignation
                 return null; 
             } 
         }
+
+        /// <summary>
+        /// Customer, article, supplier and dates are filters of this form without a record: they stay open after the
+        /// base has protected the fields on load.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            SetEditable(this, true);
+        }
+
         private void EinkauflisteAuslesen()
         {
             try
