@@ -126,6 +126,34 @@ namespace Tests
 			}
 		}
 
+		// Personal > Schichtplanung > Schichtmodell: a calendar in edit mode, tab Übersicht, Bearbeiten lit (as the mask lights it for
+		// a chosen row; the licence's part set by hand) and pressed: no reload into tab Definition, its number stays protected (issue 97 AQ5)
+		[Fact]
+		public void BearbeitenInEditModeKeepsTheCalendarsProtection()
+		{
+			Betriebskalender.Betriebskalendar.Betriebskalendar kalender = new Betriebskalender.Betriebskalendar.Betriebskalendar { Bezeichnung = "Frueh" };
+			kalender.Save();
+			kalender.LeaveEditmode();
+			using (Betriebskalender.Betriebskalendar.BetriebskalendarFormular form = new Betriebskalender.Betriebskalendar.BetriebskalendarFormular(mandant.User))
+			{
+				form.Show();
+				Betriebskalender.Betriebskalendar.BetriebskalendarlSuchPanel panel = Feld<Betriebskalender.Betriebskalendar.BetriebskalendarlSuchPanel>(form, "betriebskalendarSuchPanel1");
+				panel.SucheBeginnen();
+				panel.BetriebskalendarListView.Items.Cast<ListViewItem>().First(i => (int)i.Tag == kalender.ID).Selected = true;
+				ToolBarButton bearbeiten = Feld<ToolBarButton>(form, "buBearbeiten");
+				bearbeiten.Enabled = true;
+				Assert.True(Drücken(form, "Bearbeiten"));
+				Assert.True(Feld<ZephirTextBox>(form, "tbNummer").Protected);
+				TabControl reiter = Feld<TabControl>(form, "tcFormular");
+				reiter.SelectedTab = Feld<TabPage>(form, "tabPageUebersicht");
+				bearbeiten.Enabled = true;
+				Assert.True(Drücken(form, "Bearbeiten"));
+				Assert.Same(Feld<TabPage>(form, "tabPageUebersicht"), reiter.SelectedTab);
+				Assert.True(Feld<ZephirTextBox>(form, "tbNummer").Protected);
+				form.Close();
+			}
+		}
+
 		/// <summary>The set-up of the logistics: a carrier with two transport types, a packer, Direktversand ticked.</summary>
 		private static void Logistik(DB_Connection Conn)
 		{

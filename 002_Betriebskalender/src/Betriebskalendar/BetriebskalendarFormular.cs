@@ -1396,7 +1396,9 @@ namespace Betriebskalender.Betriebskalendar
 		/// </summary>
 		protected override void Bearbeiten()
 		{
-			if (!buBearbeiten.Enabled)
+			// in edit mode (the base runs Bearbeiten there while the button is lit) the record is already being edited:
+			// no reload, and the fields the mask protected stay protected (a deviation opens by its double-click)
+			if (!buBearbeiten.Enabled || editiermodus)
 			{
 				return;
 			}
@@ -1698,7 +1700,7 @@ namespace Betriebskalender.Betriebskalendar
                     if (betriebskalendarSuchPanel1.StrukturenAnzeigeTreeView.SelectedNode.Tag.GetType() == typeof(TreeViewObject))
                     {
                         buLöschen.Enabled = aktBetriebskalender != null && !aktBetriebskalender.IsNew;
-                        buBearbeiten.Enabled = (aktBetriebskalender != null);
+                        buBearbeiten.Enabled = aktBetriebskalender != null && !editiermodus;
                        
                         buNeu.Enabled = (aktBetriebskalender != null);
                     }
