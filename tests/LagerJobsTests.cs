@@ -316,6 +316,31 @@ namespace Tests
 			}
 		}
 
+		// Einkauf > Bedarfsliste > Neu laden, Normbestand: A-100 with stock 20, minimum 30, normal 50 on a store marked for the
+		// list is proposed with 30, "nach Lagern splitten" ticked and not (issue 98 AR5).
+		[Fact]
+		public void DemandListProposesArticleBelowItsMinimum()
+		{
+			int v = mandant.Artikel("A-100", "Unter Mindestbestand", 1m);
+			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpBestand", 20m),
+				new Parameter("fpMinbestand", 30m), new Parameter("fpNormbestand", 50m));
+			mandant.Db.nonquery("UPDATE lagerort SET bBedarfsliste=1 WHERE LagerOrtID=1");
+			mandant.Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", WaWi.Artikel.Lagerverwaltung.Lager.WarenausgangsLagerBereichID),
+				new Parameter("LagerOrtID", 1), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Warenausgangslager.ID));
+			using (BedarfsFormular form = new BedarfsFormular(mandant.User))
+			{
+				form.Show();
+				Feld<ComboBox>(form, "cobAuswertungsart").SelectedItem = ArtikelBedarfsAlgorithmus.NormBestand;
+				foreach (bool splitten in new[] { true, false })
+				{
+					Feld<CheckBox>(form, "cbLagersplitten").Checked = splitten;
+					Aufrufen(form, "Anzeigen");
+					Assert.Equal(30m, Feld<ListView>(form, "lvBedarf").Items.Cast<ListViewItem>().Select(i => i.Tag).OfType<Einkaufsvorschlag>()
+						.Single(e => e.ArtikelID == v).MengeVK);
+				}
+			}
+		}
+
 		// A call-off order counts as demand only when call-off orders are included.
 		[Fact]
 		public void CallOffOrderCountsOnlyWhenIncluded()

@@ -135,7 +135,7 @@ namespace WaWi.Artikel.Lagerverwaltung
                 varianten += ", " + artikelIDs[i];
             }
 
-            string sql = "SELECT lv.VariantenID,lo.aBez,lb.aBez AS aBereich,lo.LagerortID,lv.fpBestand,lv.fpBestellt,lv.fpVerfuegt,lv.fpMinbestand,lv.fpMaxbestand,lv.fpNormbestand,lv.fpReserviert,lv.fpRetoureEK,lv.fpRetoureVK"
+            string sql = "SELECT lv.VariantenID,lo.aBez,lb.aBez AS aBereich,lo.LagerortID,lv.LagerplatzID,lv.fpBestand,lv.fpBestellt,lv.fpVerfuegt,lv.fpMinbestand,lv.fpMaxbestand,lv.fpNormbestand,lv.fpReserviert,lv.fpRetoureEK,lv.fpRetoureVK"
             + " FROM lagervariante lv"
             + " JOIN lagerplatz lp ON lp.LagerplatzID=lv.LagerplatzID"
             + " JOIN lagerbereich lb ON lb.LagerbereichID=lp.LagerbereichID"
@@ -161,6 +161,7 @@ namespace WaWi.Artikel.Lagerverwaltung
                     info.Rücknahme = reader.GetNullsafeDecimal("fpRetoureVK");
                     info.ArtikelID = reader.GetInt32("VariantenID");
                     info.LagerID = reader.GetInt32("LagerortID");
+                    info.LagerPlatzID = reader.GetInt32("LagerplatzID");
                     info.LagerName = reader.GetString("aBez") + " / " + reader.GetString("aBereich");
                     result.Add(info);
                 }
