@@ -287,5 +287,158 @@ namespace Tests
 			Assert.Equal(5m, Lagerplanung.Bestand(804, LagerManager.GetLagerPlatz(InventurFixture.Platz)));
 			Assert.Equal(StatusTyp.Fertig, new Inventur(mandant.User, inventur.InventurID).Status);
 		}
+
+		/// <summary>
+		/// Runs <paramref name="Schritt"/>, which shows a dialog T modally; the dialog is handed to <paramref name="Eingeben"/>, which closes it.
+		/// Returns the number of message boxes shown meanwhile (each closed).
+		/// </summary>
+		private static int MitDialog<T>(Action Schritt, Action<T> Eingeben) where T : Form
+		{
+			int boxen = 0;
+			bool gesehen = false;
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += (o, e) =>
+				{
+					foreach (Form offen in Application.OpenForms)
+					{
+						if (offen is T dialog && dialog.Visible && !gesehen)
+						{
+							gesehen = true;
+							Eingeben(dialog);
+							return;
+						}
+						if (offen.GetType().Name.Contains("MessageBox"))
+						{
+							boxen++;
+							offen.Close();
+							return;
+						}
+					}
+				};
+				timer.Start();
+				Schritt();
+			}
+			Assert.True(gesehen);
+			return boxen;
+		}
+
+		/// <summary>The mask with the count loaded and its Zähllisten tab shown, the first count list selected.</summary>
+		private InventurFormular MaskeMitZähllisten(Inventur inventur)
+		{
+			InventurFormular form = new InventurFormular(mandant.User);
+			form.Show();
+			form.InventurLaden(inventur.InventurID);
+			Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tabPageZähllisten");
+			Feld<ListView>(form, "lvZähllisten").Items[0].Selected = true;
+			return form;
+		}
+
+		/// <summary>A count list of a running count double-clicked in the mask, Ist-Menge 2 and the dialog's entries, OK; the boxes shown.</summary>
+		private int ZähllisteErfassen(Inventur inventur, Action<ZähllisteDlg> Eingeben)
+		{
+			using (InventurFormular form = MaskeMitZähllisten(inventur))
+				return MitDialog<ZähllisteDlg>(() => Aufrufen(form, "lvZähllisten_ItemActivate", null, EventArgs.Empty), dialog =>
+				{
+					dialog.SetIstMenge(0, 2m);
+					Eingeben(dialog);
+					Feld<Button>(dialog, "buOK").PerformClick();
+				});
+		}
+
+		// Lager > Inventur, Zähllisten, a count list double-clicked: Ist-Menge 2, Zähler, Zähldatum 26.12.2026, OK stores the count with its
+		// counter and date, without a box (issue 98 AR2).
+		[Fact]
+		public void CountListStoresItsCounterAndDate()
+		{
+			ArtikelMitBestand(805, 3m);
+			const int zähler = 2; // not the standard worker (1)
+			mandant.Db.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 1), new Parameter("Jahr", 2026));
+			mandant.Db.InsertValues("personal", new Parameter("PersID", zähler), new Parameter("aName", "Zähler"), new Parameter("UJahresabschlussID", 1));
+			Inventur inventur = NeueInventur("Zähler");
+			Zählliste liste = ZähllisteFür(inventur, 805);
+			Assert.Equal(0, ZähllisteErfassen(inventur, dialog =>
+			{
+				Feld<PersonalModul.PersonalPicker>(dialog, "ucZähler").DatensatzID = zähler;
+				Feld<DateTimePicker>(dialog, "dtZähldatum").Value = new DateTime(2026, 12, 26);
+			}));
+			Assert.Equal(zähler + " 2026-12-26", Convert.ToString(mandant.Db.getScalar("SELECT CONCAT(ZaehlerID, ' ', DATE(dateDatum)) FROM zaehlliste WHERE ZaehllisteID=" + liste.ZähllisteID)));
+			Assert.Equal(2m, InventurVariante.Auflisten(mandant.User, liste)[0].IstMenge);
+		}
+
+		// The same dialog, "17.12.2026" typed into Zähldatum (a click into its day first): the count list holds 17.12.2026 (issue 98 AR3).
+		[Fact]
+		public void CountDateTypedWithItsDotsIsTakenAsTyped()
+		{
+			System.Globalization.CultureInfo kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = DbTools.CI_de_DE;
+			try
+			{
+				ArtikelMitBestand(806, 3m);
+				Inventur inventur = NeueInventur("Getippt");
+				Zählliste liste = ZähllisteFür(inventur, 806);
+				ZähllisteErfassen(inventur, dialog =>
+				{
+					DateTimePicker datum = Feld<DateTimePicker>(dialog, "dtZähldatum");
+					datum.Focus();
+					Application.DoEvents();
+					Aufrufen(datum, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 8, datum.Height / 2, 0));
+					Aufrufen(datum, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 8, datum.Height / 2, 0));
+					foreach (char c in "17.12.2026")
+					{
+						Aufrufen(datum, "OnKeyDown", new KeyEventArgs(c == '.' ? Keys.OemPeriod : Keys.D0 + (c - '0')));
+						Aufrufen(datum, "OnKeyPress", new KeyPressEventArgs(c));
+					}
+				});
+				Assert.Equal(new DateTime(2026, 12, 17), Convert.ToDateTime(mandant.Db.getScalar("SELECT dateDatum FROM zaehlliste WHERE ZaehllisteID=" + liste.ZähllisteID)));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+			}
+		}
+
+		// Speichern while the Zähllisten tab is shown keeps the count's Bearbeiter (a user) (issue 98 AR4).
+		[Fact]
+		public void SaveOnTheCountListTabKeepsTheBearbeiter()
+		{
+			ArtikelMitBestand(807, 3m);
+			Inventur inventur = NeueInventur("Bearbeiter");
+			inventur.BearbeiterID = mandant.User.UserID;
+			inventur.Save();
+			ZähllisteFür(inventur, 807);
+			using (InventurFormular form = MaskeMitZähllisten(inventur))
+				Assert.True((bool)Aufrufen(form, "Speichern"));
+			Assert.Equal(mandant.User.UserID, new Inventur(mandant.User, inventur.InventurID).BearbeiterID);
+		}
+
+		// Lager > Inventur > Selektion, a double-click on a stored "Letzte Einlagerung" row: it opens with that entry and its dates, without a
+		// box (issue 98 AR1).
+		[Fact]
+		public void LastStockInRowOpensWithItsEntryAndDates()
+		{
+			Inventur inventur = NeueInventur("Einlagerung");
+			inventur.Status = StatusTyp.Bearbeitung;
+			inventur.Save();
+			mandant.Db.InsertValues("zuordnungselektionsvorgabe", new Parameter("InventurID", inventur.InventurID), new Parameter("eArt", (int)VorgArt.Einlagerungszeitpunkt),
+				new Parameter("aVon", new DateTime(2026, 12, 16).ToString()), new Parameter("aBis", new DateTime(2026, 12, 17).ToString()),
+				new Parameter("bAlleLager", true), new Parameter("aLagerVon", "alle"), new Parameter("aLagerBis", "alle"));
+			object auswahl = null;
+			DateTime[] daten = null;
+			using (InventurFormular form = new InventurFormular(mandant.User))
+			{
+				form.Show();
+				form.InventurLaden(inventur.InventurID);
+				Feld<ListView>(form, "lvZusammenfassung").Items[1].Selected = true;
+				Assert.Equal(0, MitDialog<Selektion>(() => Aufrufen(form, "lvZusammenfassung_ItemBearbeiten", null, null), dialog =>
+				{
+					auswahl = Feld<ComboBox>(dialog, "cobAuswahl").SelectedItem;
+					daten = new[] { "ucDateTimeVon", "ucDateTimeBis" }.Select(n => Feld<WindowsControlLibrary.BaseControls.ZephirDateTimePicker>(dialog, n).Value.Date).ToArray();
+					dialog.Close();
+				}));
+			}
+			Assert.Equal("Letzte Einlagerung", auswahl);
+			Assert.Equal(new[] { new DateTime(2026, 12, 16), new DateTime(2026, 12, 17) }, daten);
+		}
 	}
 }

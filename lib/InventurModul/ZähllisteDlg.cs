@@ -27,7 +27,7 @@ namespace InventurModul
 		private ZephirLabel lbZähler;
 		private PersonalPicker ucZähler;
 		private ZephirLabel lbDatum;
-		private DateTimePicker dtZähldatum;
+		private WinFormsDateTimePicker dtZähldatum;
 		private DataGridView dgPositionen;
 		private ZephirButton buOK;
 		private ZephirButton buAbbrechen;
@@ -127,7 +127,7 @@ namespace InventurModul
 			lbZähler = new ZephirLabel();
 			ucZähler = new PersonalPicker();
 			lbDatum = new ZephirLabel();
-			dtZähldatum = new DateTimePicker();
+			dtZähldatum = new WinFormsDateTimePicker();
 			dgPositionen = new DataGridView();
 			buOK = new ZephirButton();
 			buAbbrechen = new ZephirButton();

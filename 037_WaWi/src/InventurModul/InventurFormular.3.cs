@@ -468,9 +468,13 @@ namespace InventurModul
 		#endregion
 
 		#region Hilfsfunktionen
+		// Whether the user picker stands for the worker: Visible is false for both pickers while
+		// another tab page is shown.
+		private bool bearbeiterIstBenutzer;
 		private void SetBearbeiterPicker(Inventur akt)
 		{
-			if (Inventur.CheckIFUserID(akt.BearbeiterID))
+			bearbeiterIstBenutzer = Inventur.CheckIFUserID(akt.BearbeiterID);
+			if (bearbeiterIstBenutzer)
 			{
 				// The user picker is moved to the place of the person picker, so only one of the
 				// two is visible at that spot.
@@ -489,6 +493,7 @@ namespace InventurModul
 		}
 		private void SetBearbeiterPicker(int bid)
 		{
+			bearbeiterIstBenutzer = true;
 			upBearbeiter.Top = ucBearbeiter.Top;
 			upBearbeiter.Left = ucBearbeiter.Left;
 			ucBearbeiter.Visible = false;
@@ -497,8 +502,8 @@ namespace InventurModul
 		}
 		private int GetBearbeiterFromPicker()
 		{
-			// The visible picker decides whether a person ID or a user ID is returned.
-			if (ucBearbeiter.Visible)
+			// The picker shown decides whether a person ID or a user ID is returned.
+			if (!bearbeiterIstBenutzer)
 			{
 				return ucBearbeiter.PersID;
 			}

@@ -22,7 +22,7 @@ namespace InventurModul
 		/// </summary>
 		private void Start()
 		{
-			if (!DatensatzToolkit.IsValidID(upBearbeiter.Visible ? upBearbeiter.UserID : ucBearbeiter.DatensatzID))
+			if (!DatensatzToolkit.IsValidID(GetBearbeiterFromPicker()))
 			{
 				ZephirEvents.Notification(Sprachtools.Translate("Sie müssen einen Bearbeiter eingeben, bevor die Inventur gestartet werden kann."));
 				return;
@@ -120,7 +120,7 @@ namespace InventurModul
 			}
 			// Assignments are written before the header fields are copied.
 			SpeichernZuordnung();
-			aktInventur.BearbeiterID = upBearbeiter.Visible ? upBearbeiter.UserID : ucBearbeiter.DatensatzID;
+			aktInventur.BearbeiterID = GetBearbeiterFromPicker();
 			aktInventur.Bezeichnung = tbBezeichnung.Text;
 			aktInventur.Art = GenericEnumWrapper<WaWi.Artikel.Inventur.Art>.GetByID(cobArt.SelectedIndex);
 			aktInventur.Info = tbInfo.Text;

@@ -969,7 +969,9 @@ using WindowsControlLibrary.Base;
 				// Any rule type not handled above stops loading here.
 				throw new Exception(Sprachtools.Translate("Hier funtkioniert was nicht."));
 			}
-			cobAuswahl.SelectedItem=art;
+			// The list holds Einlagerungszeitpunkt as the string "Letzte Einlagerung", selected above.
+			if(art!=VorgArt.Einlagerungszeitpunkt)
+				cobAuswahl.SelectedItem=art;
 			if(bis==Inventur.unendlich)
 			{
 				cbUnendlich.Checked=true;

@@ -192,7 +192,7 @@ namespace InventurModul
 				new Parameter("aNummer"	   , Nummer),				
 				new Parameter("ZaehlerID"  , zählerID), // für die Zählerbatterie. darum auch das 'a' !!!
 				new Parameter("Auswahlart", (((int)aufzählart)<<4) | (int)art),				
-				new Parameter("dateDatum",zähldatum.ToString())
+				new Parameter("dateDatum",zähldatum)
 				);
 		}
 		public static void Delete(User user, int inventurID)
