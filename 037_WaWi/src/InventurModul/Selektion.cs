@@ -969,9 +969,7 @@ using WindowsControlLibrary.Base;
 				// Any rule type not handled above stops loading here.
 				throw new Exception(Sprachtools.Translate("Hier funtkioniert was nicht."));
 			}
-			// The list holds Einlagerungszeitpunkt as the string "Letzte Einlagerung", selected above.
-			if(art!=VorgArt.Einlagerungszeitpunkt)
-				cobAuswahl.SelectedItem=art;
+			cobAuswahl.SelectedItem=art;
 			if(bis==Inventur.unendlich)
 			{
 				cbUnendlich.Checked=true;
