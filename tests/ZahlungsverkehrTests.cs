@@ -7,6 +7,7 @@ using FiBuModul.Buchungsperiode;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Steuerschlüssel;
 using ReWeModul.Buchung.Data;
+using ReWeModul.Sitzung;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Misc;
 using Xunit;
@@ -118,6 +119,77 @@ namespace Tests
 					Assert.Equal(offen.ID, (int)panel.ZahlungListView.Items[0].Tag);
 				}
 			}
+		}
+	}
+
+	/// <summary>
+	/// Rechnungswesen > Zahlungsverkehr > Buchung on the first client (Rechnungswesen > Einrichtung > Finanzbuchhaltung saved):
+	/// a run's payment booked as the mask's Buchen books it (Zahlung.Verbuchen).
+	/// </summary>
+	public class ZahlungsverkehrBuchungTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+
+		public ZahlungsverkehrBuchungTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		/// <summary>FiBu set up (once); customer <paramref name="nummer"/> paying by <paramref name="art"/>, and its invoice
+		/// D<paramref name="nummer"/>/8400 with key 19 booked in a new session of the current period (Standardbuchung, Buchen).</summary>
+		internal static Sitzung Rechnung(MenueFixture mandant, int nummer, string belegNr, decimal betrag, ZahlungsArt art)
+		{
+			User user = mandant.User;
+			if (Convert.ToInt32(user.Datenbankverbindung.getScalar("SELECT bEingerichtet FROM fibuparameter")) == 0)
+				using (Form form = new FiBuModul.FiBuEinrichtungDialog(user, false))
+				{
+					form.Show();
+					Assert.True((bool)BuchungTests.Aufrufen(form, "Speichern"));
+				}
+			user.Datenbankverbindung.InsertValues("kunden", new Parameter("Nummer", nummer), new Parameter("eTyp", GeschäftspartnerTyp.Kunde.ID),
+				new Parameter("aFirm1", "Kunde " + nummer), new Parameter("eZahlungsart", art.ID), new Parameter("KontoID", DBNull.Value));
+			Sitzung sitzung = new Sitzung(user);
+			Standardbuchung rechnung = new Standardbuchung(user)
+			{
+				KontoSoll = PersonKonto.PersonKontoLaden(user, nummer, KontoArt.Kunde), KontoHaben = FiBuModul.Sachkonto.SachKonto.SachKontoLaden(8400),
+				Betrag = betrag, AktStSchl = Steuerschlüssel.SteuerschlüsselLaden(user, 19), Belegnummer1 = belegNr, BuchungText = "Rechnung " + belegNr,
+				Belegdatum = new DateTime(sitzung.AktPeriode.Jahr, sitzung.AktPeriode.Monat, 15), SitzungID = sitzung.SitzungID, AktPeriode = sitzung.AktPeriode
+			};
+			Assert.True(rechnung.StandardBuchungVerbuchen());
+			return sitzung;
+		}
+
+		// AS1 Zahlungsverkehr > Einrichtung (Weiter), Bearbeitung > Lastschrift of AR-1 (D10000/8400 1.190,00), then Buchung of
+		// that payment, Sachkonto 1250: the collection is booked Soll 1250 / Haben 10000 and the open item is settled.
+		[Fact]
+		public void LastschriftWirdAlsEinzugGebucht()
+		{
+			Sitzung sitzung = Rechnung(mandant, 10000, "AR-1", 1190m, ZahlungsArt.Lastschrift);
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			Zahlungsverkehr.ZahlParameter p = Zahlungsverkehr.ZahlParameter.GetZahlungsParameter(mandant.User);
+			p.QueryEditmode();
+			p.Save();
+			p.LeaveEditmode();
+			// the Lastschrift run: the payment, its position and the item's assignment, the item locked for the run
+			BuchungModul.OffenePosten op = new BuchungModul.OffenePosten(mandant.User, Convert.ToInt32(db.getScalar("SELECT OPID FROM offene_posten WHERE aBelegNr1='AR-1'")));
+			Assert.Equal(-1190m, op.ZahlungsBetrag);
+			Zahlung zahlung = new Zahlung(mandant.User, ZahlungsArt.Lastschrift);
+			zahlung.QueryEditmode();
+			zahlung.Währung = WährungsModul.Währung.GetByID(mandant.User.Mandant.WährungID);
+			Zahlungsposition position = new Zahlungsposition(mandant.User, zahlung)
+				{ Betrag = 1190m, KundenNummer = op.KontoNr, KundenOrt = "", VZweck1 = "AR-1", VZweck2 = "", VZweck3 = "", VZweck4 = "" };
+			new OPZahlungZuordnung(mandant.User, position, op);
+			position.Save();
+			zahlung.GesamtBetrag = 1190m;
+			zahlung.Herkunft = Herkunft.Zahlung;
+			zahlung.Save();
+			db.nonquery("UPDATE offene_posten SET bZVSammel=1, bZahlungGesperrt=1 WHERE OPID=" + op.ID);
+
+			zahlung.Verbuchen(sitzung, FiBuModul.Sachkonto.SachKonto.SachKontoLaden(1250), new DateTime(sitzung.AktPeriode.Jahr, sitzung.AktPeriode.Monat, 20), "LS-1", "Lastschrift");
+			zahlung.LeaveEditmode();
+			Assert.Equal("1250 10000 1190.000000", db.gettext("SELECT CONCAT(KontoSoll, ' ', KontoHaben, ' ', fpBetrag) FROM buchung WHERE ZahlungID=" + zahlung.ID));
+			Assert.Equal("0 0.000000 0.000000", db.gettext("SELECT CONCAT(eStatus, ' ', fpRestbetragSoll, ' ', fpRestbetragHaben) FROM offene_posten WHERE OPID=" + op.ID));
 		}
 	}
 }

@@ -667,6 +667,10 @@ namespace ReWeModul.Buchung.Data
                         // the result of the account-number prefix check above is always
                         // overwritten.
                         kontoArt = op.Geschäftspartner is Kunden ? KontoArt.Kunde : KontoArt.Lieferant;
+                        // The item's payment amount is Haben - Soll, a receivable's negative (as the runs check it); the
+                        // customer branch below reads a Lastschrift with the collection's sign, a customer's receivable
+                        // collected positive.
+                        decimal zahlBetrag = kontoArt == KontoArt.Kunde && ZahlungsArt == ZahlungsArt.Lastschrift ? -op.ZahlungsBetrag : op.ZahlungsBetrag;
                         if (kontoArt == KontoArt.Lieferant)
                         {
                             if (op.ZahlungsBetrag < 0.00m)
@@ -684,7 +688,7 @@ namespace ReWeModul.Buchung.Data
                         }
                         else
                         {
-                            if (op.ZahlungsBetrag > 0.00m)
+                            if (zahlBetrag > 0.00m)
                             {
                                 if (kontoArt == KontoArt.Kunde && ZahlungsArt == ZahlungsArt.Überweisung)
                                 {
@@ -726,7 +730,7 @@ namespace ReWeModul.Buchung.Data
                         }
                         else
                         {
-                            if (op.ZahlungsBetrag > 0.00m)
+                            if (zahlBetrag > 0.00m)
                             {
                                 kontoSeite = (kontoArt == KontoArt.Kunde && ZahlungsArt == ZahlungsArt.Überweisung) ? KontoSeite.Soll : KontoSeite.Haben;
                             }
@@ -813,10 +817,10 @@ namespace ReWeModul.Buchung.Data
                             else if (kontoSoll.KontoArt == KontoArt.Kunde)
                             {
                                 aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, skKonto, kontoHaben, nettoSkonto - steuerAnteil,
-                                                                  (op.ZahlungsBetrag > 0.00m && ZahlungsArt != ZahlungsArt.Überweisung) ? KontoSeite.Soll : KontoSeite.Haben, null, null, op.AktBuchung.AktStSchl, bezeichnung, 0);
+                                                                  (zahlBetrag > 0.00m && ZahlungsArt != ZahlungsArt.Überweisung) ? KontoSeite.Soll : KontoSeite.Haben, null, null, op.AktBuchung.AktStSchl, bezeichnung, 0);
                                 aktBuchungsvorgang.SpeichernBelegNr(op.BelegNr1, op.BelegNr2);
                                 aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, mwstKonto, kontoHaben, steuerAnteil,
-                                                                  (op.ZahlungsBetrag > 0.00m && ZahlungsArt != ZahlungsArt.Überweisung) ? KontoSeite.Soll : KontoSeite.Haben, null, null, op.AktBuchung.AktStSchl, Sprachtools.Translate("MwSt.aus ") + bezeichnung, 0);
+                                                                  (zahlBetrag > 0.00m && ZahlungsArt != ZahlungsArt.Überweisung) ? KontoSeite.Soll : KontoSeite.Haben, null, null, op.AktBuchung.AktStSchl, Sprachtools.Translate("MwSt.aus ") + bezeichnung, 0);
                                 aktBuchungsvorgang.SpeichernBelegNr(op.BelegNr1, op.BelegNr2);
                             }
                         }
@@ -835,7 +839,7 @@ namespace ReWeModul.Buchung.Data
                                 // For other customer payment types, the signed payment and
                                 // discount are added to the remaining amount, because those items
                                 // carry the opposite sign.
-                                op.Restbetrag = (op.ZahlungsBetrag < 0.00m) ? op.Restbetrag + (op.ZahlungsBetrag - op.SkontoAbzug) : op.Restbetrag + (op.ZahlungsBetrag + op.SkontoAbzug);
+                                op.Restbetrag = (zahlBetrag < 0.00m) ? op.Restbetrag + (zahlBetrag - op.SkontoAbzug) : op.Restbetrag + (zahlBetrag + op.SkontoAbzug);
                             }
                         }
                         else
@@ -891,19 +895,19 @@ namespace ReWeModul.Buchung.Data
 
                         if (ZahlungsArt == ZahlungsArt.Lastschrift)
                         {
-                            aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, op.ZahlungsBetrag > 0.00m ? aktBuchung.KontoSoll : aktBuchung.KontoHaben, op.AktBuchung.SammelkontoVK,
-                                                                Math.Abs(op.ZahlungsBetrag), op.ZahlungsBetrag > 0.00m ? KontoSeite.Soll : KontoSeite.Haben, null, null, aktBuchung.AktStSchl,
+                            aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, zahlBetrag > 0.00m ? aktBuchung.KontoSoll : aktBuchung.KontoHaben, op.AktBuchung.SammelkontoVK,
+                                                                Math.Abs(op.ZahlungsBetrag), zahlBetrag > 0.00m ? KontoSeite.Soll : KontoSeite.Haben, null, null, aktBuchung.AktStSchl,
                                                                 aktBuchung.BuchungText, 0);
                             if (op.OffenerPostenTyp != OPTyp.Gutschrift)
                             {
                                 aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, op.AktBuchung.SammelkontoVK, aktBuchung.KontoSoll, Math.Abs(op.ZahlungsBetrag) + Math.Abs(aktBuchung.SkontoBetrag),
-                                                                    op.ZahlungsBetrag > 0.00m ? KontoSeite.Haben : KontoSeite.Soll, null, null, aktBuchung.AktStSchl,
+                                                                    zahlBetrag > 0.00m ? KontoSeite.Haben : KontoSeite.Soll, null, null, aktBuchung.AktStSchl,
                                                                     aktBuchung.BuchungText, 0);
                             }
                             else
                             {
-                                aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, op.AktBuchung.SammelkontoVK, op.ZahlungsBetrag > 0.00m ? aktBuchung.KontoSoll : aktBuchung.KontoHaben, Math.Abs(op.ZahlungsBetrag) + aktBuchung.SkontoBetrag,
-                                                                    op.ZahlungsBetrag > 0.00m ? KontoSeite.Haben : KontoSeite.Soll, null, null, aktBuchung.AktStSchl,
+                                aktBuchungsvorgang = new Buchungsvorgang(aktBuchung, op.AktBuchung.SammelkontoVK, zahlBetrag > 0.00m ? aktBuchung.KontoSoll : aktBuchung.KontoHaben, Math.Abs(op.ZahlungsBetrag) + aktBuchung.SkontoBetrag,
+                                                                    zahlBetrag > 0.00m ? KontoSeite.Haben : KontoSeite.Soll, null, null, aktBuchung.AktStSchl,
                                                                     aktBuchung.BuchungText, 0);
                             }
 
