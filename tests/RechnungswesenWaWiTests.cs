@@ -65,7 +65,7 @@ namespace Tests
 
 		/// <summary>Runs Aktion while a timer notes the text of each message box and answers it (OK/Yes), and of each
 		/// dialog of the given type (answered OK).</summary>
-		private static List<string> Meldungen(Action Aktion, Type Dialog = null)
+		internal static List<string> Meldungen(Action Aktion, Type Dialog = null)
 		{
 			List<string> texte = new List<string>();
 			using (Timer timer = new Timer { Interval = 100 })
@@ -227,6 +227,25 @@ namespace Tests
 			}
 			Assert.Equal(vorher + 1, Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM steuerschluessel")));
 			Assert.Equal(9999999999999.99m, Convert.ToDecimal(Db.getScalar("SELECT fpMaxBetrag FROM steuerschluessel WHERE aBezeichnung='Quellensteuer Dienstleistung'")));
+		}
+
+		// AS3 Datei > Export > DATEV, Buchungsstapel, Neu: a booking (AR-1, D10000/8400 1.190,00 with 19 %) is one row of the
+		// stack (its amount, Soll/Haben, Konto, Gegenkonto and DATEV key), not a row of each of its lines.
+		[Fact]
+		public void DatevBuchungsstapelHatEineZeileJeBuchung()
+		{
+			ZahlungsverkehrBuchungTests.Rechnung(mandant, 10000, "AR-1", 1190m, FiBuModul.Base.ZahlungsArt.Lastschrift);
+			Db.nonquery("UPDATE buchung SET bDatevAktiv=1, DatevSteuerschluessel=3 WHERE aBelegNr1='AR-1'");
+			FiBuModul.FiBuEinrichtung.FiBuParameter.GetFibuParameter().DatevSchnittstelle = FiBuModul.FiBuEinrichtung.DatevSchnittstelle.alleBuchungen;
+			using (Datev.DatevFormular form = new Datev.DatevFormular(null))
+			{
+				form.Show();
+				Feld<ZephirComboBox>(form, "cobDatenart").SelectedItem = Datev.DatevSchema.Bewegungsdaten;
+				Feld<ZephirTextBox>(form, "tbBeraterNr").Text = "1234567";
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbMandant").Value = 42;
+				Meldungen(() => Aufrufen(form, "Neu"));
+			}
+			Assert.Equal("10000 8400 1190.000000 S 3", Db.gettext("SELECT GROUP_CONCAT(CONCAT(Konto, ' ', Gegenkonto, ' ', fpUmsatz, ' ', SollHabenKennzeichen, ' ', Buchungsschluessel)) FROM datevbewegungsdaten"));
 		}
 
 		// AO5 Verkauf > Einrichtung, Speichern: the Vertreter settlement period is stored and is the set-up's current one

@@ -57,7 +57,8 @@ namespace Datev
 		}
 
 		/// <summary>
-		/// Die Zeilen der Buchung mit Gegenkonto als Bewegungssätze: der Sollumsatz positiv, der Habenumsatz negativ.
+		/// Die Buchung als ein Bewegungssatz, wie DATEV einen Buchungsstapel liest: ihr Betrag (positiv) von Konto (Soll) an
+		/// Gegenkonto (Haben) mit ihrem DATEV-Schlüssel; Gegen-, Steuer- und Sammelkontozeilen bildet DATEV daraus selbst.
 		/// </summary>
 		public IList CreateBewegung(Standardbuchung buchung, int periodeID, bool leistungsdatum)
 		{
@@ -75,10 +76,12 @@ namespace Datev
 		private IList BuchungszeilenAnlegen(Standardbuchung buchung, int periodeID, bool split)
 		{
 			ArrayList liste = new ArrayList();
-			using (IDataReaderEx rd = Db.getResultReaderEx("SELECT bv.BuchungVorgangID, bv.KontoID, bv.Konto, bv.GegenKontoID, bv.GegenKonto, bv.fpUmsatzSoll, bv.fpUmsatzHaben, " +
-				"bv.aBuchungsText, bv.aBelegNr1, bv.aBelegNr2, b.aBelegNr1 AS BelegNr1, b.aBelegNr2 AS BelegNr2, b.aBuchungText, b.dateBelegDatum, b.eStapelkennzeichen " +
-				"FROM buchungsvorgang bv JOIN buchung b ON b.BuchungID=bv.BuchungID WHERE bv.BuchungID=@id AND " + (split ? "bv.GegenKonto=0" : "bv.GegenKonto<>0") +
-				" AND (bv.fpUmsatzSoll<>0 OR bv.fpUmsatzHaben<>0) ORDER BY bv.Nummer, bv.BuchungVorgangID", new Parameter("id", ((DatabaseLibrary.Base.IDatensatz)buchung).ID)))
+			// eine Splitbuchung Zeile für Zeile, jede andere Buchung als Ganzes (ohne Zeile)
+			string zeilen = split ? "SELECT bv.BuchungVorgangID, bv.KontoID, bv.Konto, bv.GegenKontoID, bv.GegenKonto, bv.fpUmsatzSoll, bv.fpUmsatzHaben, bv.aBuchungsText, bv.aBelegNr1, bv.aBelegNr2, "
+				: "SELECT 0 AS BuchungVorgangID, b.KontoSollID AS KontoID, b.KontoSoll AS Konto, b.KontoHabenID AS GegenKontoID, b.KontoHaben AS GegenKonto, b.fpBetrag AS fpUmsatzSoll, 0 AS fpUmsatzHaben, '' AS aBuchungsText, '' AS aBelegNr1, '' AS aBelegNr2, ";
+			using (IDataReaderEx rd = Db.getResultReaderEx(zeilen + "b.aBelegNr1 AS BelegNr1, b.aBelegNr2 AS BelegNr2, b.aBuchungText, b.dateBelegDatum, b.eStapelkennzeichen FROM buchung b " +
+				(split ? "JOIN buchungsvorgang bv ON bv.BuchungID=b.BuchungID WHERE b.BuchungID=@id AND bv.GegenKonto=0 AND (bv.fpUmsatzSoll<>0 OR bv.fpUmsatzHaben<>0) ORDER BY bv.Nummer, bv.BuchungVorgangID"
+					: "WHERE b.BuchungID=@id AND b.fpBetrag<>0"), new Parameter("id", ((DatabaseLibrary.Base.IDatensatz)buchung).ID)))
 			{
 				while (rd.Read())
 				{
