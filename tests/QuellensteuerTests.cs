@@ -128,6 +128,29 @@ namespace Tests
 			Feld<TextBox>(form, "tbBezeichnung").Text = bezeichnung;
 		}
 
+		// AS2 Rechnungswesen > Einrichtung > Quellensteuerschlüssel: a key saved (the mask out of its edit mode) takes no
+		// choice in Art, Schlüsselnummer, Steuersatz and Berechnungsbasis; Bearbeiten of the key no one uses frees them.
+		[Fact]
+		public void SchlüssellistenNurImEditiermodusWählbar()
+		{
+			m.Konto(236540);
+			m.Konto(240840);
+			using (FiBuModul.Steuerschlüssel.Quellensteuerschlüssel.QuellenSteuerschlüsselDialog form = new FiBuModul.Steuerschlüssel.Quellensteuerschlüssel.QuellenSteuerschlüsselDialog(m.User))
+			{
+				form.Show();
+				BuchungTests.Aufrufen(form, "Neu");
+				Feld<Control>(form, "cobSchlNummer").Text = "7";
+				Feld<Control>(form, "tbBezeichnung").Text = "Retencion servicios";
+				Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucVerkaufKonto").Konto = FiBuModul.Sachkonto.SachKonto.SachKontoLaden(240840);
+				Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucEinkaufKonto").Konto = FiBuModul.Sachkonto.SachKonto.SachKontoLaden(236540);
+				RechnungswesenWaWiTests.Meldungen(() => Assert.True((bool)BuchungTests.Aufrufen(form, "SpeichernAusführen")));
+				string[] listen = { "cobSchlüsselart", "cobSchlNummer", "cobStSatz", "cobBerechnungsbasis" };
+				Assert.All(listen, l => Assert.True(Feld<WindowsControlLibrary.BaseControls.ZephirComboBox>(form, l).Protected));
+				BuchungTests.Aufrufen(form, "Bearbeiten");
+				Assert.All(listen, l => Assert.False(Feld<WindowsControlLibrary.BaseControls.ZephirComboBox>(form, l).Protected));
+			}
+		}
+
 		// Job: Einrichtung > Auswertungsaufbau > Quellensteuer > QSt Gewinn und MwSt: a position of type
 		// Quellensteuer is saved with its account in qstkontozuordnung.
 		[Fact]

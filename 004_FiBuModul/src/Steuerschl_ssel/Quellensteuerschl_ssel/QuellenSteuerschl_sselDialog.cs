@@ -273,8 +273,9 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
                 ActiveListView.Focus();
             }
 
-            // Protection is decided only for stored keys. New keys keep everything editable.
-            if ((aktQuellenSteuerschlüssel != null) && (!aktQuellenSteuerschlüssel.IsNew))
+            // Protection is decided only for stored keys in edit mode. New keys keep everything editable;
+            // outside edit mode SetEditable has protected the lists.
+            if (editable && (aktQuellenSteuerschlüssel != null) && (!aktQuellenSteuerschlüssel.IsNew))
             {
                 bool istverwendet = Verwendungabfragen();
                 cobSchlüsselart.Protected = istverwendet;
