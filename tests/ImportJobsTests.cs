@@ -281,15 +281,16 @@ namespace Tests
 
 		#region DATEV
 
-		/// <summary>A booking of the client with its period and session (as Standardbuchung loads it).</summary>
-		private int Buchung(DateTime datum, string belegNr, string text)
+		/// <summary>A booking of the client from Soll to Haben with its period and session (as Standardbuchung loads it).</summary>
+		private int Buchung(DateTime datum, string belegNr, string text, int soll, int haben, decimal betrag)
 		{
 			int periode = mandant.Db.InsertValues_ID("buchungsperiode", new Parameter("Monat", datum.Month), new Parameter("Jahr", datum.Year), new Parameter("Nummer", datum.Month),
 				new Parameter("aBezeichnung", datum.ToString("MM/yyyy")));
 			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM sitzung WHERE SitzungID=7")) == 0)
 				mandant.Db.InsertValues("sitzung", new Parameter("SitzungID", 7), new Parameter("aBezeichnung", "DATEV"), new Parameter("dateAnfang", datum));
 			return mandant.Db.InsertValues_ID("buchung", new Parameter("PeriodeID", periode), new Parameter("SitzungID", 7), new Parameter("dateBelegDatum", datum),
-				new Parameter("aBelegNr1", belegNr), new Parameter("aBuchungText", text), new Parameter("bDatevAktiv", 1));
+				new Parameter("aBelegNr1", belegNr), new Parameter("aBuchungText", text), new Parameter("bDatevAktiv", 1),
+				new Parameter("KontoSoll", soll), new Parameter("KontoHaben", haben), new Parameter("fpBetrag", betrag));
 		}
 
 		private static Datev.Datev Auslagerung()
@@ -307,7 +308,7 @@ namespace Tests
 			mandant.Db.InsertValues("dateveinrichtung", new Parameter("DatevEinrichtungID", 1), new Parameter("BeraterNr", 1001), new Parameter("MandantenNr", 42),
 				new Parameter("eKontonummern", 4), new Parameter("dateDatumVon", 20260101), new Parameter("dateDatumBis", 20261231),
 				new Parameter("Jahr", 20260101), new Parameter("aDokumentenPfad", Path.GetTempPath()), new Parameter("DatevFormatKz", "EXTF"), new Parameter("VersionsNummer", 700));
-			int buchung = Buchung(new DateTime(2026, 3, 5), "RE-1", "Rechnung 1");
+			int buchung = Buchung(new DateTime(2026, 3, 5), "RE-1", "Rechnung 1", 10000, 8400, 119m);
 			mandant.Db.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("Konto", 10000), new Parameter("GegenKonto", 8400),
 				new Parameter("fpUmsatzSoll", 119m), new Parameter("Nummer", 1));
 
@@ -346,12 +347,12 @@ namespace Tests
 			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bDatevAusgelagert FROM buchung WHERE BuchungID=@B", new Parameter("B", buchung))));
 		}
 
-		// A line booked on the credit side of its account gives a negative turnover with "H"; a split line (no counter
-		// account) is left to CreateSplitbuchung, which takes it with the split flag.
+		// A booking is one record from its Soll to its Haben account, not one of each line (its line on the credit side of
+		// 70001 gives no "H" record); a split line (no counter account) is left to CreateSplitbuchung, with the split flag.
 		[Fact]
 		public void DatevCreditLineAndSplitLineAreStagedApart()
 		{
-			int buchung = Buchung(new DateTime(2026, 4, 9), "ER-7", "Eingangsrechnung 7");
+			int buchung = Buchung(new DateTime(2026, 4, 9), "ER-7", "Eingangsrechnung 7", 3400, 70001, 80m);
 			mandant.Db.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("Konto", 70001), new Parameter("GegenKonto", 3400),
 				new Parameter("fpUmsatzHaben", 80m), new Parameter("Nummer", 1));
 			mandant.Db.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("Konto", 1576), new Parameter("GegenKonto", 0),
@@ -359,11 +360,9 @@ namespace Tests
 			ReWeModul.Buchung.Data.Standardbuchung sb = new ReWeModul.Buchung.Data.Standardbuchung(mandant.User, buchung);
 			Datev.Datev datev = Auslagerung();
 
-			Datev.DatevBewegungsdaten haben = (Datev.DatevBewegungsdaten)Assert.Single(datev.CreateBewegung(sb, 0, false));
-			Assert.Equal(-80m, haben.Umsatz);
-			Assert.Equal("H", haben.Sollhabenkennzeichen);
-			Assert.Equal(0, haben.Splitbuchung);
-			Assert.StartsWith("80,00;\"H\";\"\";;;\"\";70001;3400;;0904;\"ER-7\";", datev.BuchungsStapeldatensatzzeile(new Datev.DatevBewegungsdaten(haben.ID)).ToString());
+			Datev.DatevBewegungsdaten satz = (Datev.DatevBewegungsdaten)Assert.Single(datev.CreateBewegung(sb, 0, false));
+			Assert.Equal(0, satz.Splitbuchung);
+			Assert.StartsWith("80,00;\"S\";\"\";;;\"\";3400;70001;;0904;\"ER-7\";", datev.BuchungsStapeldatensatzzeile(new Datev.DatevBewegungsdaten(satz.ID)).ToString());
 
 			Datev.DatevBewegungsdaten split = (Datev.DatevBewegungsdaten)Assert.Single(datev.CreateSplitbuchung(sb, 0));
 			Assert.Equal(30m, split.Umsatz);
