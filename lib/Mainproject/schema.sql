@@ -8912,3 +8912,9 @@ ALTER TABLE zahlungsposition ADD COLUMN IF NOT EXISTS aFirmenname3 VARCHAR(255) 
 -- prices and of times, settings of their own (NULL: production and sales take those of quantities / unit prices).
 ALTER TABLE zephireinrichtung ADD COLUMN IF NOT EXISTS MengenangabenNKS_PPS INT DEFAULT NULL, ADD COLUMN IF NOT EXISTS EinzelpreiseNKS_PPS INT DEFAULT NULL,
 	ADD COLUMN IF NOT EXISTS EinzelpreiseNKS_VK INT DEFAULT NULL, ADD COLUMN IF NOT EXISTS ZeitangabenNKS INT DEFAULT 2;
+
+-- stores (Lager > Lager): stock → place → area → store; the database refuses to delete a place that holds stock, and
+-- LagerBereich.Delete and Lager.Delete report that refusal ("… da er noch Objekte beinhaltet!").
+ALTER TABLE lagereinzelobjekte ADD FOREIGN KEY (LagerplatzID) REFERENCES lagerplatz (LagerplatzID);
+ALTER TABLE lagerplatz ADD FOREIGN KEY (LagerbereichID) REFERENCES lagerbereich (LagerbereichID);
+ALTER TABLE lagerbereich ADD FOREIGN KEY (LagerOrtID) REFERENCES lagerort (LagerOrtID);
