@@ -355,6 +355,28 @@ namespace Tests
 			}
 		}
 	
+		// AV2 Logistik > Versand: a click ticks "nur offene Pakete" and the list shows the open parcels only; in the edit mode
+		// of a new parcel a click unticks it and the list shows all again.
+		[Fact]
+		public void OpenParcelsFilterIsTickedAndTheListFollows()
+		{
+			foreach (bool versendet in new[] { false, true })
+				mandant.Db.InsertValues("pakete", new Parameter("BelegID", 7702), new Parameter("bVersendet", versendet));
+			using (WaWi.Pakete.PaketeFormular form = new WaWi.Pakete.PaketeFormular())
+			{
+				CheckBox filter = Feld<CheckBox>(form, "cbNurOffene");
+				ListView liste = Feld<ListView>(form, "lvPakete");
+				MethodInfo klick = typeof(CheckBox).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+				klick.Invoke(filter, new object[] { EventArgs.Empty });
+				Assert.True(filter.Checked);
+				Assert.Equal(Anzahl("SELECT COUNT(*) FROM pakete WHERE bVersendet=0"), liste.Items.Count);
+				typeof(WaWi.Pakete.PaketeFormular).GetMethod("Neu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+				klick.Invoke(filter, new object[] { EventArgs.Empty });
+				Assert.False(filter.Checked);
+				Assert.Equal(Anzahl("SELECT COUNT(*) FROM pakete"), liste.Items.Count);
+			}
+		}
+	
 		// E8 Logistik > Fahrtenbuch: a trip entered on the mask with a route and a journey; the route sets its places
 		// and the end mileage (start plus distance), the trip is saved with both.
 		[Fact]

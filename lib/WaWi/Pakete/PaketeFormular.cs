@@ -30,7 +30,7 @@ namespace WaWi.Pakete
 		private ZephirTextBox tbGewicht;
 		private ZephirLabel laBemerkung;
 		private ZephirTextBox tbBemerkung;
-		private ZephirCheckBox cbNurOffene;
+		private CheckBox cbNurOffene;
 		private ToolStripButton tsVersenden;
 		private ZephirListView lvPakete;
 		private ColumnHeader chBeleg;
@@ -192,7 +192,7 @@ namespace WaWi.Pakete
 			tbGewicht = new ZephirTextBox();
 			laBemerkung = new ZephirLabel();
 			tbBemerkung = new ZephirTextBox();
-			cbNurOffene = new ZephirCheckBox();
+			cbNurOffene = new CheckBox();
 			tsVersenden = new ToolStripButton();
 			lvPakete = new ZephirListView();
 			chBeleg = new ColumnHeader();
@@ -223,7 +223,7 @@ namespace WaWi.Pakete
 			laGewicht.Text = "Gewicht";
 			laBemerkung.Text = "Bemerkung";
 			cbNurOffene.Text = "nur offene Pakete";
-			cbNurOffene.CheckedChanged += delegate { if (!editiermodus) Suchen(); };
+			cbNurOffene.CheckedChanged += delegate { Suchen(); };
 			tbBeleg.Name = "tbBeleg";
 			tbPaketnummer.Name = "tbPaketnummer";
 			tbEmpfänger.Name = "tbEmpfänger";
