@@ -349,5 +349,27 @@ namespace Tests
 				Assert.False(((RichTextBox)text.TabPages[1].Controls[0]).ReadOnly);
 			}
 		}
+
+		// AV3: Personal > Fremdpersonal, a worker with a shift model, tab Zeiterfassung: the Planung list shows the model
+		// with its work place in the list's own column ("Index was out of range" and an empty list).
+		[Fact]
+		public void AV3_SchichtmodellDesFremdpersonalsMitArbeitsplatz()
+		{
+			DB_Connection c = mandant.Db;
+			int set = Convert.ToInt32(c.getScalar("SELECT SchichtModellSetID FROM personal WHERE PersID=" + Mitarbeiter("Leih")));
+			c.nonquery("UPDATE schichtmodellhistoryset SET ArbeitsplatzID=? WHERE SchichtModellSetID=?",
+				new Parameter("a", c.InsertValues_ID("arbeitsplaetze", new Parameter("aBezeichnung", "Presse 3"))), new Parameter("s", set));
+			int id = c.InsertValues_ID("leiharbeiter", new Parameter("Nummer", 9002), new Parameter("aName", "Leih"), new Parameter("bNochaktiv", true),
+				new Parameter("AnschriftID", c.InsertValues_ID("anschrift", new Parameter("LandID", 1))), new Parameter("SchichtModellSetID", set));
+			using (PersonalModul.Leiharbeiter.LeiharbeiterFormular form = new PersonalModul.Leiharbeiter.LeiharbeiterFormular())
+			{
+				form.Show();
+				form.GetType().GetMethod("LeiharbeiterAusgewählt", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { id });
+				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tabPageZeiterfassung");
+				Application.DoEvents();
+				ListViewItem zeile = Feld<ListView>(form, "lvSchichtModell").Items.Cast<ListViewItem>().Single(i => i.Tag != null);
+				Assert.Equal("Presse 3", zeile.SubItems[Feld<ColumnHeader>(form, "chArbeitsplatz").Index].Text);
+			}
+		}
 	}
 }

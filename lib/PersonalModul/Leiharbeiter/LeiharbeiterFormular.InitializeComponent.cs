@@ -184,14 +184,14 @@ namespace PersonalModul.Leiharbeiter
 			this.chRestmenge.Text = Sprachtools.Translate("Restmenge");
 			this.chBemerkungen.Text = Sprachtools.Translate("Bemerkungen");
 			this.chRückgabedatum.Text = Sprachtools.Translate("Rückgabedatum");
-			this.lvSchichtModell.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.chPos, this.chSchichtmodellNr, this.chName, this.chDVon, this.chDBis, this.chAnfangsschicht });
+			this.lvSchichtModell.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.chPos, this.chSchichtmodellNr, this.chName, this.chDVon, this.chDBis, this.chAnfangsschicht, this.chArbeitsplatz });
 			this.chPos.Text = Sprachtools.Translate("Pos");
 			this.chSchichtmodellNr.Text = Sprachtools.Translate("SchichtmodellNr");
 			this.chName.Text = Sprachtools.Translate("Name");
 			this.chDVon.Text = Sprachtools.Translate("DVon");
 			this.chDBis.Text = Sprachtools.Translate("DBis");
 			this.chAnfangsschicht.Text = Sprachtools.Translate("Anfangsschicht");
-			this.lvQualifikation.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.chQualifikationsart, this.chQualifikationstyp, this.chBez, this.chAbschluss, this.chVon, this.chBis, this.chDauer, this.chBewertung, this.chBemerkung, this.chArbeitsplatz });
+			this.lvQualifikation.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.chQualifikationsart, this.chQualifikationstyp, this.chBez, this.chAbschluss, this.chVon, this.chBis, this.chDauer, this.chBewertung, this.chBemerkung });
 			this.chQualifikationsart.Text = Sprachtools.Translate("Qualifikationsart");
 			this.chQualifikationstyp.Text = Sprachtools.Translate("Qualifikationstyp");
 			this.chBez.Text = Sprachtools.Translate("Bez");
