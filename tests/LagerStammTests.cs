@@ -181,7 +181,8 @@ namespace Tests
 		}
 
 		// AV1 Lager > Lager: Löschen of a place that holds stock, of its area and of its store is refused (the place by the
-		// database, area and store with the program's message) and the stock stays; an empty place is deleted.
+		// database, area and store with the program's message); the stock and the area's empty place stay, and the empty
+		// place is deleted on its own.
 		[Fact]
 		public void PlaceAreaAndStoreWithStockAreNotDeleted()
 		{
@@ -190,13 +191,13 @@ namespace Tests
 			Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", 70), new Parameter("LagerOrtID", 7), new Parameter("aNummer", "1"), new Parameter("aBez", "Halle"));
 			foreach (int platz in new[] { 70, 71 })
 				Db.InsertValues("lagerplatz", new Parameter("LagerplatzID", platz), new Parameter("LagerbereichID", 70), new Parameter("LagerortID", 7), new Parameter("Nummer", platz));
-			Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", 701), new Parameter("LagerplatzID", 70), new Parameter("fpMenge", 4m));
+			Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", 701), new Parameter("LagerplatzID", 71), new Parameter("fpMenge", 4m));
 			using (WaWi.Artikel.Lagerverwaltung.LagerFormular form = new WaWi.Artikel.Lagerverwaltung.LagerFormular())
 			{
 				TreeView baum = Feld<TreeView>(form, "tvLager");
 				TreeNode lager = baum.Nodes[baum.Nodes.Count - 1];
 				Assert.Contains("Außenlager", lager.Text);
-				baum.SelectedNode = lager.Nodes[0].Nodes[0];
+				baum.SelectedNode = lager.Nodes[0].Nodes[1];
 				Assert.ThrowsAny<DatabaseLibrary.Base.ZephirConstraintException>(() => form.Löschen());
 				foreach (TreeNode knoten in new[] { lager.Nodes[0], lager })
 				{
@@ -205,10 +206,11 @@ namespace Tests
 				}
 				Assert.Equal(4m, Convert.ToDecimal(Db.getScalar("SELECT SUM(o.fpMenge) FROM lagereinzelobjekte o JOIN lagerplatz p ON p.LagerplatzID=o.LagerplatzID"
 					+ " JOIN lagerbereich b ON b.LagerbereichID=p.LagerbereichID JOIN lagerort l ON l.LagerOrtID=b.LagerOrtID WHERE o.VariantenID=701")));
-				baum.SelectedNode = lager.Nodes[0].Nodes[1];
+				Assert.Equal(1L, Convert.ToInt64(Db.getScalar("SELECT COUNT(*) FROM lagerplatz WHERE LagerplatzID=70")));
+				baum.SelectedNode = lager.Nodes[0].Nodes[0];
 				form.Löschen();
 			}
-			Assert.Equal(0L, Convert.ToInt64(Db.getScalar("SELECT COUNT(*) FROM lagerplatz WHERE LagerplatzID=71")));
+			Assert.Equal(0L, Convert.ToInt64(Db.getScalar("SELECT COUNT(*) FROM lagerplatz WHERE LagerplatzID=70")));
 		}
 
 		// Hilfe > Info Benutzer / Lizenzen: without the licence manager the dialog refreshes with no user and no licence.

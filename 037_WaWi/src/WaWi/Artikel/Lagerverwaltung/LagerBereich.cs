@@ -224,6 +224,7 @@ namespace WaWi.Artikel.Lagerverwaltung
                 while (LagerBereich.IstHilfslager(this))
                     throw new ZephirIllegalOperationException(Sprachtools.Translate("Die Hilfslagerbereiche/-orte dürfen nicht gelöscht werden."));
 
+                dbConn.BeginTransaction();
                 // Always deletes the first entry, relying on LagerPlatz.Delete taking the place
                 // out of this list; otherwise the loop would not end.
                 while (this.Lagerplätze.Count != 0)
@@ -232,12 +233,19 @@ namespace WaWi.Artikel.Lagerverwaltung
                 }
                 lager.LagerBereiche.Remove(this);
                 dbConn.nonquery("DELETE FROM lagerbereich WHERE LagerBereichID=" + lagerBereichID.ToString());
+                dbConn.Commit();
             }
             catch (ZephirConstraintException e)
             {
+                dbConn.Rollback();
                 Trace.WriteLine(e.Message);
                 Trace.WriteLine(e.StackTrace);
                 throw new ApplicationException(Sprachtools.Translate("Der Lagerbereich kann nicht gelöscht werden, da er noch Objekte beinhaltet!"));
+            }
+            catch (Exception)
+            {
+                dbConn.Rollback();
+                throw;
             }
         }
 
