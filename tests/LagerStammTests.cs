@@ -181,8 +181,8 @@ namespace Tests
 		}
 
 		// AV1 Lager > Lager: Löschen of a place that holds stock, of its area and of its store is refused (the place by the
-		// database, area and store with the program's message); the stock and the area's empty place stay, and the empty
-		// place is deleted on its own.
+		// database, area and store with the program's message); the stock and the area's empty place stay, the store is not
+		// left locked, and the empty place is deleted on its own.
 		[Fact]
 		public void PlaceAreaAndStoreWithStockAreNotDeleted()
 		{
@@ -207,6 +207,7 @@ namespace Tests
 				Assert.Equal(4m, Convert.ToDecimal(Db.getScalar("SELECT SUM(o.fpMenge) FROM lagereinzelobjekte o JOIN lagerplatz p ON p.LagerplatzID=o.LagerplatzID"
 					+ " JOIN lagerbereich b ON b.LagerbereichID=p.LagerbereichID JOIN lagerort l ON l.LagerOrtID=b.LagerOrtID WHERE o.VariantenID=701")));
 				Assert.Equal(1L, Convert.ToInt64(Db.getScalar("SELECT COUNT(*) FROM lagerplatz WHERE LagerplatzID=70")));
+				Assert.Equal(0L, Convert.ToInt64(Db.getScalar("SELECT VersionHash >> 32 FROM lagerort WHERE LagerOrtID=7")));
 				baum.SelectedNode = lager.Nodes[0].Nodes[0];
 				form.Löschen();
 			}

@@ -402,6 +402,7 @@ namespace WaWi.Artikel.Lagerverwaltung
             catch (Exception ex)
             {
                 dbConn.Rollback();
+                LeaveEditmode();
                 throw ex;
             }
         }
