@@ -360,7 +360,8 @@ namespace Tests
 			c.nonquery("UPDATE schichtmodellhistoryset SET ArbeitsplatzID=? WHERE SchichtModellSetID=?",
 				new Parameter("a", c.InsertValues_ID("arbeitsplaetze", new Parameter("aBezeichnung", "Presse 3"))), new Parameter("s", set));
 			int id = c.InsertValues_ID("leiharbeiter", new Parameter("Nummer", 9002), new Parameter("aName", "Leih"), new Parameter("bNochaktiv", true),
-				new Parameter("AnschriftID", c.InsertValues_ID("anschrift", new Parameter("LandID", 1))), new Parameter("SchichtModellSetID", set));
+				new Parameter("AnschriftID", c.InsertValues_ID("anschrift", new Parameter("LandID", 1))), new Parameter("SchichtModellSetID", set),
+				new Parameter("SchichtModellID", c.getScalar("SELECT SchichtModellID FROM schichtmodellhistoryset WHERE SchichtModellSetID=" + set)), new Parameter("dateEintritt", new DateTime(2025, 1, 1)));
 			using (PersonalModul.Leiharbeiter.LeiharbeiterFormular form = new PersonalModul.Leiharbeiter.LeiharbeiterFormular())
 			{
 				form.Show();
