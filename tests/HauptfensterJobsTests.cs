@@ -51,7 +51,8 @@ namespace Tests
 
 		private int Bestand(int LagerTyp, string Artikelnummer, decimal Menge)
 		{
-			int bereich = Db.InsertValues_ID("lagerbereich", new Parameter("aBez", "Bereich " + Artikelnummer), new Parameter("eTyp", LagerTyp));
+			int bereich = Db.InsertValues_ID("lagerbereich", new Parameter("aBez", "Bereich " + Artikelnummer), new Parameter("eTyp", LagerTyp),
+				new Parameter("LagerOrtID", Db.InsertValues_ID("lagerort", new Parameter("aBez", "Lager " + Artikelnummer))));
 			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("LagerbereichID", bereich), new Parameter("aBez", "Platz " + Artikelnummer));
 			int variante = Db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", Artikelnummer), new Parameter("aBez", "Artikel " + Artikelnummer));
 			return Db.InsertValues_ID("lagervariante", new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz), new Parameter("fpBestand", Menge));
@@ -106,10 +107,11 @@ namespace Tests
 		public void SerialSearchForStockObjectListsItAndNotifiesOnClose()
 		{
 			string serie = "SN-" + new Random().Next(10000, 99999);
+			int platz = Db.InsertValues_ID("lagerplatz", new Parameter("LagerbereichID", Db.InsertValues_ID("lagerbereich", new Parameter("LagerOrtID", Db.InsertValues_ID("lagerort")))));
 			int id = Db.InsertValues_ID("lagereinzelobjekte", new Parameter("VariantenID", 41), new Parameter("aSeriennummer", serie),
-				new Parameter("aChargenNummer", "CH1"), new Parameter("fpMenge", 1m));
+				new Parameter("aChargenNummer", "CH1"), new Parameter("fpMenge", 1m), new Parameter("LagerplatzID", platz));
 			Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", 42), new Parameter("aSeriennummer", serie),
-				new Parameter("aChargenNummer", "CH1"), new Parameter("fpMenge", 1m));
+				new Parameter("aChargenNummer", "CH1"), new Parameter("fpMenge", 1m), new Parameter("LagerplatzID", platz));
 			Guid kennung = Guid.NewGuid();
 			Guid gemeldet = Guid.Empty;
 			WaWi.Artikel.Serials.SerialSuchFormular frm = new WaWi.Artikel.Serials.SerialSuchFormular(mandant.User, false, false);

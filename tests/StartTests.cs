@@ -144,7 +144,8 @@ namespace Tests
 		public void StockTransferCheckIgnoresBookedInventories()
 		{
 			int variante = mandant.Db.InsertValues_ID("varianten", new Parameter("aArtikelNummer", "U-100"));
-			int platz = mandant.Db.InsertValues_ID("lagerplatz", new Parameter("aBez", "Regal 1"));
+			int platz = mandant.Db.InsertValues_ID("lagerplatz", new Parameter("aBez", "Regal 1"),
+				new Parameter("LagerbereichID", mandant.Db.InsertValues_ID("lagerbereich", new Parameter("LagerOrtID", mandant.Db.InsertValues_ID("lagerort")))));
 			int inventur = mandant.Db.InsertValues_ID("inventur", new Parameter("aNummer", "INV-1"), new Parameter("eStatus", (int)InventurModul.StatusTyp.Fertig));
 			mandant.Db.InsertValues("inventurvariante", new Parameter("InventurID", inventur), new Parameter("VariantenID", variante), new Parameter("LagerplatzID", platz));
 
