@@ -372,5 +372,39 @@ namespace Tests
 				Assert.Equal("Presse 3", zeile.SubItems[Feld<ColumnHeader>(form, "chArbeitsplatz").Index].Text);
 			}
 		}
+
+		// AV4: Personal > Einrichtung, Bearbeiten, tab Feiertage: Neu, which the mask turns on there, stays on; F7 opens the
+		// holiday's dialog, whose OK stores the company holiday, and the tab lists it. The mask runs without licence type
+		// (the licence's check stands before these steps).
+		[Fact]
+		public void AV4_BetriebsfeiertagMitNeuImBearbeiten()
+		{
+			using (System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 100 })
+			using (PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog dialog = new PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog(mandant.User, true))
+			{
+				typeof(WindowsControlLibrary.ZephirBaseForm).GetField("lizenzTypen", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, new CallaTia.LizenzTyp[0]);
+				// the base asks to save the set-up first (the proposed booking month): No
+				ok.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+						if (f.GetType().Name == "MessageBoxForm")
+							f.DialogResult = DialogResult.No;
+						else if (f is PersonalModul.PersonalEinrichtung.BenutzerdefinierteFeiertageDialog)
+						{
+							Feld<TextBox>(f, "tbTagName").Text = "Betriebsausflug";
+							Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(f, "ucdateBenutzerdef").ZephirValue = new ZephirDate(2025, 7, 4);
+							f.DialogResult = DialogResult.OK;
+						}
+				};
+				dialog.Show();
+				Feld<TabControl>(dialog, "tcFormular").SelectedTab = Feld<TabPage>(dialog, "tpFeiertage");
+				Application.DoEvents();
+				Assert.True(Feld<ToolStripItem>(dialog, "tsNeu").Enabled);
+				ok.Start();
+				Assert.True((bool)typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { new Message(), Keys.F7 }));
+				Assert.Contains(Feld<ListView>(dialog, "lvFeiertage").Items.Cast<ListViewItem>(), i => i.Text == "Betriebsausflug");
+			}
+			Assert.Equal(1L, Convert.ToInt64(mandant.Db.getScalar("SELECT COUNT(*) FROM feiertage WHERE aFeiertage='Betriebsausflug' AND bBenutzerdef=1")));
+		}
 	}
 }

@@ -113,7 +113,8 @@ namespace WindowsControlLibrary
 		protected virtual void PrepareButtons(bool SuchDialogModus)
 		{
 			bool satz = this.HatDatensatz;
-			this.SchaltflächeAktivieren("Neu", !this.editiermodus && this.HatRecht(Benutzerverwaltung.RoleAccess.New));
+			// in the edit mode Neu stays as the mask's UpdateButtons set it (Neu of its lists; the base's UpdateButtons turns it off)
+			this.SchaltflächeAktivieren("Neu", (!this.editiermodus || this.SchaltflächeAktiv("Neu")) && this.HatRecht(Benutzerverwaltung.RoleAccess.New));
 			this.SchaltflächeAktivieren("Bearbeiten", !this.editiermodus && satz && this.HatRecht(Benutzerverwaltung.RoleAccess.Edit));
 			this.SchaltflächeAktivieren("Speichern", this.editiermodus);
 			this.SchaltflächeAktivieren("Verwerfen", this.editiermodus);

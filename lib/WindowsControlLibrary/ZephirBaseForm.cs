@@ -779,6 +779,7 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected virtual void UpdateButtons()
 		{
+			this.SchaltflächeAktivieren("Neu", !this.editiermodus);
 			this.PrepareButtons(this.mitSuche);
 		}
 
