@@ -317,7 +317,7 @@ namespace Tests
 		}
 
 		// Einkauf > Bedarfsliste > Neu laden, Normbestand: A-100 with stock 20, minimum 30, normal 50 on a store marked for the
-		// list is proposed with 30, "nach Lagern splitten" ticked and not (issue 98 AR5).
+		// list is proposed with 30, "nach Lagern splitten" ticked and unticked by a click (issue 98 AR5).
 		[Fact]
 		public void DemandListProposesArticleBelowItsMinimum()
 		{
@@ -331,9 +331,12 @@ namespace Tests
 			{
 				form.Show();
 				Feld<ComboBox>(form, "cobAuswertungsart").SelectedItem = ArtikelBedarfsAlgorithmus.NormBestand;
-				foreach (bool splitten in new[] { true, false })
+				CheckBox lagersplitten = Feld<CheckBox>(form, "cbLagersplitten");
+				foreach (bool splitten in new[] { !lagersplitten.Checked, lagersplitten.Checked })
 				{
-					Feld<CheckBox>(form, "cbLagersplitten").Checked = splitten;
+					// the user's click on the filter
+					typeof(CheckBox).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lagersplitten, new object[] { EventArgs.Empty });
+					Assert.Equal(splitten, lagersplitten.Checked);
 					Aufrufen(form, "Anzeigen");
 					Assert.Equal(30m, Feld<ListView>(form, "lvBedarf").Items.Cast<ListViewItem>().Select(i => i.Tag).OfType<Einkaufsvorschlag>()
 						.Single(e => e.ArtikelID == v).MengeVK);

@@ -197,9 +197,7 @@ namespace Tests
 				TreeView baum = Feld<TreeView>(form, "tvLager");
 				TreeNode lager = baum.Nodes[baum.Nodes.Count - 1];
 				Assert.Contains("Außenlager", lager.Text);
-				baum.SelectedNode = lager.Nodes[0].Nodes[1];
-				Assert.ThrowsAny<DatabaseLibrary.Base.ZephirConstraintException>(() => form.Löschen());
-				foreach (TreeNode knoten in new[] { lager.Nodes[0], lager })
+				foreach (TreeNode knoten in new[] { lager.Nodes[0].Nodes[1], lager.Nodes[0], lager })
 				{
 					baum.SelectedNode = knoten;
 					Assert.Contains("noch Objekte", Assert.Throws<ApplicationException>(() => form.Löschen()).Message);

@@ -771,6 +771,9 @@ namespace WindowsControlLibrary
 			if (!Modus)
 				this.geändert = false;
 			this.Schützen(this, !Modus);
+			// entering the edit mode turns Neu off; a mask's UpdateButtons turns it on again where it offers Neu there
+			if (Modus)
+				this.SchaltflächeAktivieren("Neu", false);
 			this.UpdateButtons();
 		}
 

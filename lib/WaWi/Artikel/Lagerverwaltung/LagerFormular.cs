@@ -229,7 +229,11 @@ namespace WaWi.Artikel.Lagerverwaltung
 		{
 			object gewählt = tvLager.SelectedNode == null ? null : tvLager.SelectedNode.Tag;
 			if (gewählt is LagerPlatz)
-				((LagerPlatz)gewählt).Delete();
+			{
+				// a place that holds stock is refused by its references, as LagerBereich.Delete refuses an area
+				try { ((LagerPlatz)gewählt).Delete(); }
+				catch (DatabaseLibrary.Base.ZephirConstraintException) { throw new ApplicationException(Sprachtools.Translate("Der Lagerplatz kann nicht gelöscht werden, da er noch Objekte beinhaltet!")); }
+			}
 			else if (gewählt is LagerBereich)
 				((LagerBereich)gewählt).Delete();
 			else if (gewählt is Lager)

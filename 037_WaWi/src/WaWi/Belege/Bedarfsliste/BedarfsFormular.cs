@@ -978,6 +978,18 @@ namespace WaWi.Belege.Bedarfsliste
 			}
 		}
 
+		/// <summary>
+		/// The filters of this list without a record (it has no edit mode) stay open after the base has protected the fields on
+		/// load; the order and supplier fields are filled by their buttons, the delegated articles' filter needs the PPS licence.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			SetEditable(focusableGroupBox1, true);
+			tbAuftrag.Protected = tbLieferant.Protected = true;
+			cbDelegierteAusblenden.Protected = !PPSLizenz;
+		}
+
 		protected override bool Speicherabfrage()
 		{
 			return true;
