@@ -326,6 +326,21 @@ namespace Tests
 			Assert.Equal(8.00m, Math.Round((decimal)Zeitkonto.Fehlzeiten(personal, mandant.Buchungsmonat, mandant.Buchungsmonat.AddMonths(1).AddDays(-1), true), 2));
 		}
 
+		// Personal > Zeitwirtschaft > Zeitkonto: a one-day leave and a one-day sick note count their own day each, not the
+		// days to the month's end (also in the Monatsabschluss) (issue 100 AT1).
+		[Fact]
+		public void LeaveAndSickNoteCountOnlyTheirOwnDaysInTheMonth()
+		{
+			int id = MitarbeiterMitSchichtmodell("Berger");
+			int art = mandant.Db.Conn.InsertValues_ID("urlaubsarten", new Parameter("aArt", "Urlaub"));
+			mandant.Db.Conn.InsertValues("urlaub", new Parameter("PersID", id), new Parameter("UArtID", art), new Parameter("dateVon", Arbeitstag(2)),
+				new Parameter("dateBis", Arbeitstag(2)));
+			mandant.Db.Conn.InsertValues("krankmeldungsart", new Parameter("KrankmeldungsartID", 8000 + id), new Parameter("Krankmeldungsart", "Krank"));
+			mandant.Db.Conn.InsertValues("krankmeldungen", new Parameter("KrankmeldID", 8000 + id), new Parameter("PersID", id),
+				new Parameter("KrankmeldungsartID", 8000 + id), new Parameter("dateKrankVon", Arbeitstag(4)), new Parameter("dateKrankBis", Arbeitstag(4)));
+			Assert.Equal(16.00m, Math.Round((decimal)Zeitkonto.Fehlzeiten(new Personal(id), mandant.Buchungsmonat, mandant.Buchungsmonat.AddMonths(1).AddDays(-1), false), 2));
+		}
+
 		// Absence: a sick note covering today outranks an absence booked for the same day; with the absence
 		// alone the employee is absent for that reason, with neither he is not recorded.
 		[Fact]

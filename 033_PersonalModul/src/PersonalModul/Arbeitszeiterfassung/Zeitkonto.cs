@@ -771,7 +771,7 @@ public class Zeitkonto
 				// The vacation is clipped to the requested range, so a vacation that overlaps the
 				// month only counts its days inside the month.
 				DateTime dateTime = ((!(datumVon >= urlaub.DateVon.Date)) ? urlaub.DateVon.Date : datumVon);
-				DateTime dateTime2 = ((!(datumBis <= urlaub.DateBis.Date)) ? datumBis : urlaub.DateBis.Date);
+				DateTime dateTime2 = ((!(datumBis <= urlaub.DateBis.Date)) ? urlaub.DateBis.Date : datumBis);
 				num3 += Betriebskalendar.KapazitaetZeitraum(dateTime, dateTime2, pers.ID, true, false, false)[0];
 				// A half first or last day gives back half of that day's capacity, but only when
 				// that day lies inside the range.
@@ -788,7 +788,7 @@ public class Zeitkonto
 			foreach (Krankmeldung item3 in arrayList2)
 			{
 				DateTime dateTime3 = ((!(datumVon >= item3.KrankVon.Date)) ? item3.KrankVon.Date : datumVon);
-				DateTime dateTime4 = ((!(datumBis <= item3.KrankBis.Date)) ? datumBis : item3.KrankBis.Date);
+				DateTime dateTime4 = ((!(datumBis <= item3.KrankBis.Date)) ? item3.KrankBis.Date : datumBis);
 				num3 += Betriebskalendar.KapazitaetZeitraum(dateTime3, dateTime4, pers.ID, true, false, false)[0];
 			}
 		}
