@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 using Xunit;
@@ -148,6 +149,37 @@ namespace Tests
 			Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT eTyp FROM kostenstelle WHERE aName=@B", new Parameter("B", "Werkstatt"))));
 			Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT eTyp FROM kostenstelle WHERE aName=@B", new Parameter("B", "Auftrag 4711"))));
 			Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM kostenstelle WHERE aName=@B", new Parameter("B", "Fremd"))));
+		}
+
+		// Datei > Import > ASCII: Neu > Profil, its name, then at once Neu > Skript over a file, Speichern: the profile is
+		// stored with its name and date, the script under its ID (issue 100 AT2).
+		[Fact]
+		public void NewProfileIsStoredBeforeTheScriptMadeAtOnce()
+		{
+			string datei = Path.Combine(ordner, "kontakte.csv");
+			File.WriteAllText(datei, "Nr;Name\n1;Brandt\n");
+			BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+			using (Benutzerimport.Dialoge.Importdialog dialog = new Benutzerimport.Dialoge.Importdialog(mandant.User, WindowsControlLibrary.Interfaces.ImportModus.Benutzeranden))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				// the script's question (no separator chosen, save anyway?) answered Yes
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						box.DialogResult = DialogResult.Yes;
+				};
+				timer.Start();
+				dialog.Show();
+				dialog.GetType().GetMethod("menuItem1_Click", flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
+				((Control)dialog.GetType().GetField("tbName", flags).GetValue(dialog)).Text = "Kontakte CSV";
+				dialog.GetType().GetMethod("menuItem2_Click", flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
+				((Control)dialog.GetType().GetField("tbTransferpfad", flags).GetValue(dialog)).Text = datei;
+				dialog.GetType().GetMethod("tbTransferpfad_Leave", flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
+				Assert.True((bool)typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod("SpeichernAusführen", flags).Invoke(dialog, null));
+			}
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			Assert.Equal("Kontakte CSV " + DateTime.Today.ToString("yyyy-MM-dd"), db.gettext("SELECT CONCAT(p.ANAME, ' ', DATE(p.DATEDATUM)) FROM skripte s JOIN profile p ON p.PROFILID=s.PROFILID WHERE s.ATRANSFERPFAD=@d",
+				new Parameter("d", datei)));
 		}
 
 		// Datei > Import > ASCII: a rule set (profile with one customer script: ';'-separated ANSI file, four field

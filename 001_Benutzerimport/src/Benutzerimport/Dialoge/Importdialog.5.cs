@@ -150,7 +150,8 @@ namespace Benutzerimport.Dialoge
 				return;
 			}
 
-			if (Speicherabfrage())
+			// A new profile is edited outside the edit mode and is saved first, so the script carries its ID.
+			if (aktProfil.IsNew ? SpeichernAusführen() : Speicherabfrage())
 			{
 				tcImport.SelectedTab = tpAllgemein;
 				Panelleeren(tcImport);
