@@ -115,7 +115,8 @@ namespace PIMModul
 
 		/// <summary>
 		/// Legt einen Termin des Benutzers mit dem Teilnehmer, Projekt und Ansprechpartner an und öffnet ihn im
-		/// TerminDialog; ohne OK wird er wieder verworfen, mit OK lädt das Nachrichtenfenster seine Termine neu.
+		/// TerminDialog; ohne OK oder ungespeichert (Nein auf die Terminüberschneidung) wird er wieder verworfen, mit OK lädt
+		/// das Nachrichtenfenster seine Termine neu.
 		/// </summary>
 		public static void TerminHinzufügen(int TeilnehmerID, TeilnehmerTyp TeilnehmerTyp, int ProjektID, int AnsprechpartnerID)
 		{
@@ -125,7 +126,7 @@ namespace PIMModul
 			termin.ProjektID = ProjektID;
 			termin.AnsprechpartnerID = AnsprechpartnerID;
 			using (TerminDialog dialog = new TerminDialog(termin))
-				if (dialog.ShowDialog() != DialogResult.OK)
+				if (dialog.ShowDialog() != DialogResult.OK || termin.IsNew)
 					termin.Reject();
 				else if (Erinnerung.DialogManager.Erinnerungen != null)
 					Erinnerung.DialogManager.NachrichtenLaden();
