@@ -136,6 +136,24 @@ namespace Tests
 			Assert.Equal(20 * 30, kapazität[1]);
 		}
 
+		// Personal > Schichtplanung > Schichtmodell, tab Abweichungen: a deviation from 05:15 to 13:45 is stored with its times
+		// and shown again; a save the database refuses leaves no transaction open for the later saves (issue 100 AT5).
+		[Fact]
+		public void DeviationIsStoredWithItsTimes()
+		{
+			Abweichung abweichung = new Abweichung(mandant.User);
+			abweichung.Startdatum = new DateTime(2025, 4, 7);
+			abweichung.Enddatum = new FenvitoDate(new DateTime(2025, 4, 7));
+			abweichung.Startzeit = "05:15";
+			abweichung.Endzeit = "13:45";
+			abweichung.Save();
+			Abweichung gelesen = new Abweichung(abweichung.AbwID);
+			Assert.Equal("05:15-13:45", gelesen.Startzeit + "-" + gelesen.Endzeit);
+			abweichung.Startzeit = "5 Uhr";
+			Assert.Throws<ApplicationException>(() => abweichung.Save());
+			Assert.False(mandant.User.Datenbankverbindung.InTransaction);
+		}
+
 		// Job My Avenue > Notizbuch: a note saved through its data class comes back with subject, text and
 		// the private flag; a private note of another user is not listed.
 		[Fact]

@@ -26,11 +26,11 @@ CREATE TABLE IF NOT EXISTS abuparameter (
 CREATE TABLE IF NOT EXISTS abweichung (
 	AbweichungID INT NOT NULL AUTO_INCREMENT,
 	kalenderid INT DEFAULT 0,
-	startzeit DATETIME,
+	startzeit TIME,
 	knotenID INT DEFAULT 0,
 	ABemerkung TEXT DEFAULT '',
 	Enddatum DATETIME,
-	Endzeit DATETIME,
+	Endzeit TIME,
 	Estatus INT DEFAULT 0,
 	Startdatum DATETIME,
 	Type VARCHAR(255) DEFAULT '',

@@ -615,6 +615,10 @@ namespace Betriebskalender.Betriebskalendar
 			catch ( FenvitoIllegalOperationException ex ) {
 				throw new ApplicationException(ex.Message);
 			}
+			catch ( Exception ex ) {
+				dbConn.Rollback();
+				throw new ApplicationException(ex.Message);
+			}
 		}
 
 
