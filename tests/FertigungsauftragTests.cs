@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
@@ -24,7 +25,11 @@ namespace Tests
 			mandant = Mandant;
 			mandant.Anmelden();
 			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM mandant")) == 0)
-				mandant.Db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Produktion-Test"), new Parameter("SprachID", 1));
+			{
+				// the client's currency (the routing position dialog names it)
+				mandant.Db.InsertValues("waehrung", new Parameter("WaehrungID", 1), new Parameter("aWaehrung", "Euro"), new Parameter("aKuerzel", "EUR"));
+				mandant.Db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Produktion-Test"), new Parameter("SprachID", 1), new Parameter("WaehrungID", 1));
+			}
 			// the units of quantities and times the orders and routings keep (piece; minute, hour)
 			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM ppseinheit")) == 0)
 			{
@@ -394,6 +399,49 @@ namespace Tests
 			Assert.Equal(FertigungsauftragStatus.Erstellt, auftrag.Status);
 			Assert.Equal(FertigungsauftragArt.Lagerauftrag, auftrag.Art);
 			Assert.True(auftrag.IsNew);
+		}
+
+		// Produktion > Technologien, a position > "Technologieposition bearbeiten": the Ressourcen and Material tabs show
+		// their lists, OK and Abbrechen lie in the dialog, and after its own refusal (Benötigte Menge 0) it stays open with
+		// what was typed (issue 100 AT4).
+		[Fact]
+		public void RoutingPositionDialogShowsItsListsAndStaysOpenAfterItsRefusal()
+		{
+			Technologie tech = new Technologie(TechnologieAnlegen("TP-" + Guid.NewGuid().ToString("N").Substring(0, 8)));
+			using (TechArbeitsgangAddDlg dlg = new TechArbeitsgangAddDlg(tech, tech.Positioncollection[0], false))
+			using (Timer timer = new Timer { Interval = 200 })
+			using (Timer antwort = new Timer { Interval = 200 })
+			{
+				bool offen = false;
+				timer.Tick += delegate
+				{
+					timer.Stop();
+					dlg.SelectedMainTab = 1;
+					foreach (int karte in new[] { 0, 1 })
+					{
+						dlg.SelectedSubTab = karte;
+						Application.DoEvents();
+						Assert.True(Feld<Control>(dlg, karte == 0 ? "ucRessourcen" : "lvMaterialZuordnung").Height > 100);
+					}
+					foreach (string knopf in new[] { "buOK", "buAbbrechen" })
+						Assert.True(dlg.ClientRectangle.Contains(dlg.RectangleToClient(Feld<Control>(dlg, knopf).RectangleToScreen(Feld<Control>(dlg, knopf).ClientRectangle))));
+					Feld<Control>(dlg, "tbZeichnungsnummer").Text = "Z-4711";
+					Feld<EinheitenControl>(dlg, "ucBenötigteMenge").Wert = 0m;
+					Feld<Button>(dlg, "buOK").PerformClick();
+					offen = dlg.Visible && Feld<Control>(dlg, "tbZeichnungsnummer").Text == "Z-4711";
+					dlg.DialogResult = DialogResult.Cancel;
+				};
+				// "Wollen Sie wirklich abbrechen?" answered Yes
+				antwort.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && Meldungen.Text(f).Contains("abbrechen")).ToList())
+						box.DialogResult = DialogResult.Yes;
+				};
+				timer.Start();
+				antwort.Start();
+				dlg.ShowDialog();
+				Assert.True(offen);
+			}
 		}
 	}
 }

@@ -201,6 +201,7 @@ namespace PPS.Planung.Technologien
 			// Eigenleistung: Ressourcen (mit Durchlaufzeit und Ausschuss), Material, Baugruppen
 			//
 			Rahmen(this.gpRessourcen, "gpRessourcen", "Ressourcen", new Rectangle(0, 0, 10, 10));
+			this.gpRessourcen.Dock = DockStyle.Fill;
 			Füllen(this.gpRessourcen, this.ucRessourcen, "ucRessourcen");
 			this.ucDurchlaufZyklus.Dock = DockStyle.Bottom;
 			this.ucDurchlaufZyklus.Name = "ucDurchlaufZyklus";
@@ -218,6 +219,7 @@ namespace PPS.Planung.Technologien
 			this.lvMaterialZuordnung.DragEnter += new DragEventHandler(this.lvMaterialZuordnung_DragEnter);
 			this.lvMaterialZuordnung.DragDrop += new DragEventHandler(this.lvMaterialZuordnung_DragDrop);
 			Rahmen(this.gbMaterial, "gbMaterial", "Material", new Rectangle(0, 0, 10, 10));
+			this.gbMaterial.Dock = DockStyle.Fill;
 			Füllen(this.gbMaterial, this.lvMaterialZuordnung, "lvMaterialZuordnung");
 			Karte(this.tabMaterial, "tabMaterial", "Material", this.gbMaterial);
 			this.lvTechnologieZuordnung.AllowDrop = true;
@@ -225,6 +227,7 @@ namespace PPS.Planung.Technologien
 			this.lvTechnologieZuordnung.DragEnter += new DragEventHandler(this.lvTechnologieZuordnung_DragEnter);
 			this.lvTechnologieZuordnung.DragDrop += new DragEventHandler(this.lvTechnologieZuordnung_DragDrop);
 			Rahmen(this.fgBaugruppen, "fgBaugruppen", "Baugruppen", new Rectangle(0, 0, 10, 10));
+			this.fgBaugruppen.Dock = DockStyle.Fill;
 			Füllen(this.fgBaugruppen, this.lvTechnologieZuordnung, "lvTechnologieZuordnung");
 			Karte(this.tabBaugruppen, "tabBaugruppen", "Baugruppen", this.fgBaugruppen);
 			this.tabControl2.Controls.AddRange(new Control[] { this.tabRessourcen, this.tabMaterial, this.tabBaugruppen });
@@ -332,7 +335,8 @@ namespace PPS.Planung.Technologien
 			this.tabFL.Dock = DockStyle.Fill;
 			Panel unten = new Panel();
 			unten.Dock = DockStyle.Bottom;
-			unten.Height = 36;
+			// so breit wie der Dialog, bevor die rechts verankerten Schaltflächen hineinkommen
+			unten.Size = new Size(870, 36);
 			Knopf(unten, this.buZurück, "buZurück", "< Zurück", 6, AnchorStyles.Left);
 			Knopf(unten, this.buVor, "buVor", "Vor >", 92, AnchorStyles.Left);
 			Knopf(unten, this.buOK, "buOK", "Einfügen", 690, AnchorStyles.Right);
