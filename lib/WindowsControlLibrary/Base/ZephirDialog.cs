@@ -150,6 +150,36 @@ namespace WindowsControlLibrary.Base
 			base.OnClosed(e);
 		}
 
+		private bool schließenAbgelehnt = false;
+
+		/// <summary>
+		/// Mono raises the closing events of a modal dialog already when its DialogResult is set, and sets it
+		/// back to None when they refuse; a Close() that follows (DialogResult = OK; Close();) then closed the
+		/// dialog as Cancel. As on .NET, a Close in the same step as a refused result keeps the dialog open.
+		/// </summary>
+		public new DialogResult DialogResult
+		{
+			get { return base.DialogResult; }
+			set
+			{
+				base.DialogResult = value;
+				this.schließenAbgelehnt = value != DialogResult.None && this.Modal && base.DialogResult == DialogResult.None;
+				if (this.schließenAbgelehnt)
+					this.BeginInvoke(new Action(() => this.schließenAbgelehnt = false));
+			}
+		}
+
+		protected override void WndProc(ref Message m)
+		{
+			// WM_CLOSE
+			if (m.Msg == 0x0010 && this.schließenAbgelehnt)
+			{
+				this.schließenAbgelehnt = false;
+				return;
+			}
+			base.WndProc(ref m);
+		}
+
 		protected override bool ProcessDialogKey(Keys keyData)
 		{
 			if (keyData == Keys.Escape && this.CancelButton == null && this.Modal)

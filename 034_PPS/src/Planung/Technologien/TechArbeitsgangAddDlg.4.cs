@@ -535,9 +535,7 @@ namespace PPS.Planung.Technologien
         private void buOK_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.OK;
-            // Mono runs OnClosing already when DialogResult is set; a refused close leaves None, and Close would end the dialog with Cancel
-            if (this.DialogResult == DialogResult.OK)
-                this.Close();
+            this.Close();
         }
 
         private void buPreisanfrage_Click(object sender, EventArgs e)
