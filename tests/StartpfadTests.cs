@@ -230,6 +230,9 @@ namespace Tests
 			Form fenster = Starten("falsch", meldungen);
 			try
 			{
+				// shown as the program shows it: a main window never shown is disposed by Beenden without its closing, which
+				// stops the reminder timer (left running, it queried this client's dropped database in later tests)
+				fenster.Show();
 				Assert.Single(meldungen);
 				Assert.Contains("Anmeldung", meldungen[0]);
 				Assert.Equal(Datenbank.Benutzer, User.Current.Username);
