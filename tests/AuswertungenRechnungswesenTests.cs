@@ -62,5 +62,42 @@ namespace Tests
 				}
 			}
 		}
+
+		// AY1 Offene Posten Listen: RE-1 of 72,55, part-paid 30,00 on 18.12.2026, its customer chosen (Einzelnachweis: today's
+		// rest 42,55); then "Stichtag" ticked with 17.12.2026: the Einzelnachweis and the list show the 72,55 open that day
+		// at once, without a search or a tab switch; unticked, today's rest again.
+		[Fact]
+		public void KeyDateSetAfterTheCustomerIsChosenShowsTheRestOnThatDay()
+		{
+			using (MenueFixture frisch = new MenueFixture())
+			{
+				DB_Connection db = frisch.User.Datenbankverbindung;
+				int kunde = db.InsertValues_ID("kunden", new Parameter("Nummer", 10001), new Parameter("aFirm1", "Meier GmbH"), new Parameter("AnschriftID", 1), new Parameter("eTyp", 1),
+					new Parameter("KontoID", db.InsertValues_ID("personenkonto", new Parameter("fpUmsatzSollJahr", 72.55m))));
+				int op = db.InsertValues_ID("offene_posten", new Parameter("KundenID", kunde), new Parameter("aBelegNr1", "RE-1"), new Parameter("fpUmsatzSoll", 72.55m),
+					new Parameter("fpRestbetragSoll", 42.55m), new Parameter("eStatus", 1), new Parameter("dateBelegDatum", new DateTime(2026, 12, 10)));
+				int zahlung = db.InsertValues_ID("zahlung", new Parameter("bVerbucht", true));
+				db.InsertValues("buchung", new Parameter("ZahlungID", zahlung), new Parameter("fpBetrag", 30m), new Parameter("dateBelegDatum", new DateTime(2026, 12, 18)));
+				db.InsertValues("opzahlungzuordnung", new Parameter("OPID", op), new Parameter("fpZahlungsBetrag", 30m),
+					new Parameter("ZahlungspositionID", db.InsertValues_ID("zahlungsposition", new Parameter("ZahlungID", zahlung), new Parameter("fpBetrag", 30m))));
+				using (AuswertungModul.OffenePostenListenFormularA form = new AuswertungModul.OffenePostenListenFormularA(frisch.User))
+				{
+					form.Show();
+					Func<object, string, object> feld = (o, n) => o.GetType().GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+					AuswertungModul.OffenePostenListenSuchPanelA suche = (AuswertungModul.OffenePostenListenSuchPanelA)feld(form, "ucSuchPanel");
+					AuswertungModul.OffenePostenSuchPanelA liste = (AuswertungModul.OffenePostenSuchPanelA)feld(form, "ucoffenePostenSuchPanel");
+					AuswertungModul.OffenePostenSuchPanelEinzelA einzel = (AuswertungModul.OffenePostenSuchPanelEinzelA)feld(form, "ucoffenePostenSuchPanelEinzel");
+					Func<string> einzelRest = () => einzel.OPListView.Items[0].SubItems[((System.Windows.Forms.ColumnHeader)feld(einzel, "chOP")).Index].Text;
+					suche.KundenKontoListView.FindByTag(kunde).Selected = true;
+					Assert.Equal((-42.55m).ToString("n2"), einzelRest());
+					((System.Windows.Forms.CheckBox)feld(suche, "cbVergangenheit")).Checked = true;
+					((WindowsControlLibrary.BaseControls.ZephirDatePicker)feld(suche, "dtVergangenheit")).Value = new DateTime(2026, 12, 17);
+					Assert.Equal((-72.55m).ToString("n2"), einzelRest());
+					Assert.Equal((-72.55m).ToString("n2"), liste.OPListView.Items[0].SubItems[((System.Windows.Forms.ColumnHeader)feld(liste, "chOP")).Index].Text);
+					((System.Windows.Forms.CheckBox)feld(suche, "cbVergangenheit")).Checked = false;
+					Assert.Equal((-42.55m).ToString("n2"), einzelRest());
+				}
+			}
+		}
 	}
 }

@@ -200,6 +200,9 @@ namespace AuswertungModul {
             cbVergangenheit = new CheckBox { Name = "cbVergangenheit", Text = Sprachtools.Translate("Stichtag"), Left = 8, Top = 46, Width = 80 };
             dtVergangenheit = new WindowsControlLibrary.BaseControls.ZephirDatePicker { Name = "dtVergangenheit", Left = 90, Top = 44, Width = 150 };
             gbZeitraum.Controls.AddRange(new Control[] { laVon, ucPeriodeVon, laBis, ucPeriodeBis, cbVergangenheit, dtVergangenheit });
+            // Stichtag set, changed or taken away: the lists show the rest on the new date at once
+            cbVergangenheit.CheckedChanged += new EventHandler(dateAuswertung_Validated);
+            dtVergangenheit.AuswahlGeändert += new EventHandler(dateAuswertung_Validated);
             panel1.Controls.Add(gbZeitraum);
             tcFormular.BringToFront();
         }
