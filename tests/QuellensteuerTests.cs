@@ -151,6 +151,38 @@ namespace Tests
 			}
 		}
 
+		// AY2 Rechnungswesen > Einrichtung > Quellensteuerschlüssel: a saved key (Quellensteuer Gewinn), Bearbeiten, Art
+		// changed to Quellensteuer MwSt, Verwerfen: the stored Art is shown again, and a later Bearbeiten, a new name and
+		// Speichern keep it (eSchluesselart stays Gewinn).
+		[Fact]
+		public void DiscardedChangeShowsAndKeepsTheStoredKey()
+		{
+			m.Konto(236545);
+			m.Konto(240845);
+			using (FiBuModul.Steuerschlüssel.Quellensteuerschlüssel.QuellenSteuerschlüsselDialog form = new FiBuModul.Steuerschlüssel.Quellensteuerschlüssel.QuellenSteuerschlüsselDialog(m.User))
+			{
+				form.Show();
+				BuchungTests.Aufrufen(form, "Neu");
+				Feld<Control>(form, "cobSchlNummer").Text = "8";
+				Feld<Control>(form, "tbBezeichnung").Text = "Retencion honorarios";
+				Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucVerkaufKonto").Konto = FiBuModul.Sachkonto.SachKonto.SachKontoLaden(240845);
+				Feld<FiBuModul.Sachkonto.SachKontoPicker>(form, "ucEinkaufKonto").Konto = FiBuModul.Sachkonto.SachKonto.SachKontoLaden(236545);
+				RechnungswesenWaWiTests.Meldungen(() => Assert.True((bool)BuchungTests.Aufrufen(form, "SpeichernAusführen")));
+				ComboBox art = Feld<ComboBox>(form, "cobSchlüsselart");
+				Assert.Equal(0, art.SelectedIndex);
+				BuchungTests.Aufrufen(form, "Bearbeiten");
+				art.SelectedIndex = 1;
+				form.DatensatzWurdeVerändert(null, EventArgs.Empty);
+				BuchungTests.Aufrufen(form, "VerwerfenAusführen");
+				Assert.Equal(0, art.SelectedIndex);
+				BuchungTests.Aufrufen(form, "Bearbeiten");
+				Feld<Control>(form, "tbBezeichnung").Text = "Retencion honorarios 2026";
+				form.DatensatzWurdeVerändert(null, EventArgs.Empty);
+				RechnungswesenWaWiTests.Meldungen(() => Assert.True((bool)BuchungTests.Aufrufen(form, "SpeichernAusführen")));
+			}
+			Assert.Equal(WindowsControlLibrary.Belege.SchlüsselArt.QuellensteuerGewinn.ID, Convert.ToInt32(m.Db.Conn.getScalar("SELECT eSchluesselart FROM steuerschluessel WHERE aBezeichnung='Retencion honorarios 2026'")));
+		}
+
 		// Job: Einrichtung > Auswertungsaufbau > Quellensteuer > QSt Gewinn und MwSt: a position of type
 		// Quellensteuer is saved with its account in qstkontozuordnung.
 		[Fact]

@@ -868,9 +868,11 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
                 return;
             aktQuellenSteuerschlüssel.Reject();
             // An unsaved new key has no database row, so discarding also removes its placeholder
-            // from the search list.
+            // from the search list. A stored key is shown again with its stored values.
             if (aktQuellenSteuerschlüssel.IsNew)
                 this.ucSuchPanel.SteuerschlüsselListView.DeleteItem(this.aktQuellenSteuerschlüssel.ID);
+            else
+                MaskenLaden();
         }
 
         private void cbxSperre_CheckedChanged(object sender, EventArgs e)
