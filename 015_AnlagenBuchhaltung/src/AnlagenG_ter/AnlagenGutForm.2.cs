@@ -147,6 +147,9 @@ namespace AnlagenBuchhaltung.AnlagenGüter
 					aktAnlagengut.Save();
 				}
 				UpdateListView();
+				// The plan shown is computed again from the saved asset (its values come into it only now).
+				if (tcFormular.SelectedTab == tabAbschreibung)
+					TabAbschreibungLaden();
 			}
 			catch (ApplicationException aex)
 			{

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AnlagenBuchhaltung.AnlagenGüter;
+using DatabaseLibrary;
+using FiBuModul.Sachkonto;
+using FiBuModul.Steuerschlüssel;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Issue 108 (Rechnungswesen and Verkauf): the fixed-asset plan after saving, the sales invoice book's totals under its
+	/// filter, and the tax keys' Löschen and lock question.
+	/// </summary>
+	public class Rechnungswesen108Tests
+	{
+		private static T Feld<T>(object form, string name)
+		{
+			for (Type t = form.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(form);
+			}
+			throw new MissingFieldException(form.GetType().Name, name);
+		}
+
+		/// <summary>Runs the step while a timer answers the program's message boxes with the given button and keeps their texts.</summary>
+		private static List<string> Antworten(Action Schritt, DialogResult Antwort)
+		{
+			List<string> texte = new List<string>();
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+						if (f.GetType().Name == "MessageBoxForm")
+						{
+							texte.Add(Meldungen.Text(f));
+							f.DialogResult = Antwort;
+						}
+						else if (f.Modal && f.GetType().Name == "EventLogWindow")
+							f.Close();
+				};
+				timer.Start();
+				Schritt();
+			}
+			return texte;
+		}
+
+		// AY3 Rechnungswesen > Anlagenbuchhaltung: a new asset (1.200,00 over 3 years, Erinnerungswert 1,00) entered with the
+		// tab Abschreibung open and saved there shows the plan of the saved asset: it ends at the Erinnerungswert 1,00.
+		[Fact]
+		public void PlanShownAfterSavingANewAssetIsThatOfTheSavedAsset()
+		{
+			using (RechnungswesenFixture mandant = new RechnungswesenFixture())
+			using (AnlagenGutForm form = new AnlagenGutForm(mandant.User))
+			{
+				form.Show();
+				Antworten(() => BuchungTests.Aufrufen(form, "Neu"), DialogResult.OK);
+				Feld<ComboBox>(form, "cobNutzer").SelectedItem = NutzerTyp.Benutzer;
+				Feld<WindowsControlLibrary.SpecialControls.EditableComboBox>(form, "cobKategorie").SetSelectedValueDBKey(2);
+				Feld<Control>(form, "tbInventarNr").Text = "A-108";
+				Feld<Control>(form, "tbBezeichnung").Text = "Schreibtisch";
+				Feld<WindowsControlLibrary.BaseControls.ZephirDatePicker>(form, "DateKaufdatum").ZephirValue = new ZephirDate(new DateTime(2026, 1, 10));
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbEinkaufspreis").Value = 1200m;
+				Antworten(() => Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tabAbschreibung"), DialogResult.OK);
+				Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbNutzungsd").Value = 3;
+				Feld<RadioButton>(form, "raLinear").Checked = true;
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbErinnerungsRestwert").Value = 1m;
+				Antworten(() => Assert.True((bool)BuchungTests.Aufrufen(form, "SpeichernAusführen")), DialogResult.OK);
+				ListViewItem letztesJahr = Feld<AnlagenBuchhaltung.Abschreibungsplan.AbschreibungsplanControl>(form, "ucAbschreibungsplan").Zeilen.Cast<ListViewItem>().Last();
+				Assert.Equal(1m.ToString("N2"), letztesJahr.SubItems[8].Text);
+			}
+		}
+	}
+}
