@@ -76,5 +76,32 @@ namespace Tests
 				Assert.Equal(1m.ToString("N2"), letztesJahr.SubItems[8].Text);
 			}
 		}
+
+		// AY4 Verkauf > Rechnungsausgangsbuch: an invoice of 119,00 closed and one of 59,50 not; "Nicht abgeschlossen" ticked:
+		// the totals under "Umsatz der angezeigten Belege" are those of the one listed invoice (59,50, 1 Beleg); unticked, both.
+		[Fact]
+		public void TotalsFollowTheFilterNotClosed()
+		{
+			using (MenueFixture frisch = new MenueFixture())
+			{
+				DB_Connection db = frisch.User.Datenbankverbindung;
+				int kunde = db.InsertValues_ID("kunden", new Parameter("Nummer", 10001), new Parameter("aFirm1", "Meier GmbH"), new Parameter("eTyp", 1));
+				foreach (var (nummer, netto, steuer, gebucht) in new[] { (1, 100m, 19m, true), (2, 50m, 9.5m, false) })
+					db.InsertValues("einkaufbeleg", new Parameter("BelegTyp", (int)WindowsControlLibrary.Belege.BelegTyp.CO_AR_INVOICE), new Parameter("GeschaeftspartnerID", kunde),
+						new Parameter("dateAusgang", new DateTime(DateTime.Today.Year, 1, 15)), new Parameter("fpGesamtwert", netto), new Parameter("fpSteuerBetrag", steuer),
+						new Parameter("belegNummer", nummer), new Parameter("bGebucht", gebucht));
+				using (WaWiVerbuchen.RechnungsbuchFormular form = new WaWiVerbuchen.RechnungsbuchFormular(frisch.User, WaWi.Rechnungsbücher.VerbuchungsTyp.REAusgang))
+				{
+					form.Show();
+					CheckBox nichtAbgeschlossen = Feld<CheckBox>(Feld<WaWiVerbuchen.RechnungsSuchPanel>(form, "ucSuchPanel"), "cbNichtVerbucht");
+					nichtAbgeschlossen.Checked = true;
+					Assert.Equal(59.5m, Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbGesamtBrutto").Value);
+					Assert.Equal(1, Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbBelegAnzahl").Value);
+					nichtAbgeschlossen.Checked = false;
+					Assert.Equal(178.5m, Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbGesamtBrutto").Value);
+					Assert.Equal(2, Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbBelegAnzahl").Value);
+				}
+			}
+		}
 	}
 }

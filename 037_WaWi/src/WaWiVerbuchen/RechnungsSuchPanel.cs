@@ -392,8 +392,11 @@ namespace WaWiVerbuchen
 		private void cbNichtVerbucht_CheckedChanged(object sender, System.EventArgs e)
 		{
 			// Toggling the filter searches again at once, since the unposted filter is part of the
-			// query.
-			SucheBeginnen();
+			// query; an attached Rechnungsbuch also takes the totals of the new list.
+			if(rechnungsbuch != null)
+				rechnungsbuch.Aktualisieren();
+			else
+				SucheBeginnen();
 		}
 		#endregion
 
