@@ -103,5 +103,37 @@ namespace Tests
 				}
 			}
 		}
+
+		// AY5 Rechnungswesen > Einrichtung > Steuerschlüssel MwSt on the first client: Löschen, Yes, of key 2 "Umsatzsteuer 7 %"
+		// (account 8300 carries it, a booking line names it) is refused with the program's message, and the key and the
+		// account's key stay; key 1 "Umsatzsteuer 16 %", which nothing uses, is deleted.
+		[Fact]
+		public void KeyInUseIsNotDeletedAndAnUnusedKeyIs()
+		{
+			using (MenueFixture frisch = new MenueFixture())
+			{
+				DB_Connection db = frisch.User.Datenbankverbindung;
+				Func<int, int> schlüssel = nummer => Convert.ToInt32(db.getScalar("SELECT SteuerschluesselID FROM steuerschluessel WHERE SKRNummer=3 AND Nummer=" + nummer));
+				int siebenProzent = schlüssel(2), sechzehnProzent = schlüssel(1);
+				db.InsertValues("buchungsvorgang", new Parameter("BuchungID", db.InsertValues_ID("buchung", new Parameter("PeriodeID", 1))), new Parameter("Konto", 8300),
+					new Parameter("KontoID", SachKonto.SachKontoLaden(8300).ID), new Parameter("fpUmsatzHaben", 100m), new Parameter("SteuerschluesselID", siebenProzent));
+				using (SteuerschlüsselDialog dialog = new SteuerschlüsselDialog(frisch.User))
+				{
+					dialog.Show();
+					ListView liste = Feld<FiBuModul.SteuerschlüsselSuchPanel>(dialog, "ucSuchPanel").SteuerschlüsselListView;
+					Func<int, List<string>> löschen = id =>
+					{
+						liste.Items.Cast<ListViewItem>().First(i => (int)i.Tag == id).Selected = true;
+						FiBuTests.Freigeben(dialog, "tsLöschen");
+						return Antworten(() => BuchungTests.Aufrufen(dialog, "Löschen"), DialogResult.Yes);
+					};
+					Assert.Contains("Der Steuerschlüssel kann nicht gelöscht werden, da er bereits verwendet wird.", löschen(siebenProzent));
+					Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM steuerschluessel WHERE SteuerschluesselID=" + siebenProzent)));
+					Assert.Equal(siebenProzent, Convert.ToInt32(db.getScalar("SELECT StSchl FROM sachkonto WHERE SKRNummer=3 AND Nummer=8300")));
+					löschen(sechzehnProzent);
+					Assert.Equal(0, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM steuerschluessel WHERE SteuerschluesselID=" + sechzehnProzent)));
+				}
+			}
+		}
 	}
 }

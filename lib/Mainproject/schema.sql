@@ -8920,3 +8920,9 @@ ALTER TABLE zephireinrichtung ADD COLUMN IF NOT EXISTS MengenangabenNKS_PPS INT 
 ALTER TABLE lagereinzelobjekte ADD FOREIGN KEY (LagerplatzID) REFERENCES lagerplatz (LagerplatzID);
 ALTER TABLE lagerplatz ADD FOREIGN KEY (LagerbereichID) REFERENCES lagerbereich (LagerbereichID);
 ALTER TABLE lagerbereich ADD FOREIGN KEY (LagerOrtID) REFERENCES lagerort (LagerOrtID);
+
+-- tax keys (Rechnungswesen > Einrichtung > Steuerschlüssel): the database refuses to delete a key that bookings, cash entries
+-- or the FiBu set-up name (Steuerschlüssel.Delete first gives the key's accounts the null key), and Delete reports that refusal
+-- ("…, da er bereits verwendet wird."); a trigger, not a foreign key, as these columns hold 0 for "no key", which no key row
+-- matches where the null key is not at ID 0; EXECUTE IMMEDIATE makes it one statement (its IF … END IF holds a ';').
+EXECUTE IMMEDIATE 'CREATE TRIGGER IF NOT EXISTS steuerschluessel_verwendet BEFORE DELETE ON steuerschluessel FOR EACH ROW IF EXISTS (SELECT * FROM buchungsvorgang WHERE SteuerschluesselID = OLD.SteuerschluesselID) OR EXISTS (SELECT * FROM buchung WHERE OLD.SteuerschluesselID IN (SteuerschluesselID1, SteuerschluesselID2, SteuerschluesselID3)) OR EXISTS (SELECT * FROM kassenbeleg WHERE SteuerschluesselID = OLD.SteuerschluesselID) OR EXISTS (SELECT * FROM fibuparameter WHERE OLD.SteuerschluesselID IN (StSchlVerkaufID, StSchlEinkaufID)) THEN SIGNAL SQLSTATE ''23000'' SET MYSQL_ERRNO = 1451, MESSAGE_TEXT = ''steuerschluessel: der Schluessel wird noch verwendet''; END IF';
