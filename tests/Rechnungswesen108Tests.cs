@@ -135,5 +135,34 @@ namespace Tests
 				}
 			}
 		}
+
+		// AY6 Rechnungswesen > Einrichtung > Steuerschlüssel MwSt: Neu, Mehrwertsteuer, Nr. 3, 19 %, Erlöskonto 8400 and MwSt.
+		// Konto 1776 but no MwSt. NF and Skontokonto, Speichern, No to "… Soll die Sperre aktiviert werden?": the mask stays in
+		// its edit mode and the key is not stored.
+		[Fact]
+		public void NoToTheLockQuestionStoresNothing()
+		{
+			using (MenueFixture frisch = new MenueFixture())
+			using (SteuerschlüsselDialog dialog = new SteuerschlüsselDialog(frisch.User))
+			{
+				dialog.Show();
+				BuchungTests.Aufrufen(dialog, "Neu");
+				ComboBox art = Feld<ComboBox>(dialog, "cobSchlüsselart");
+				art.SelectedIndex = WindowsControlLibrary.Belege.SchlüsselArt.Mehrwertsteuer.ID;
+				dialog.GetType().GetMethod("cobSchlüsselart_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { art, EventArgs.Empty });
+				Feld<Control>(dialog, "cobSchlNummer").Text = "3";
+				Feld<Control>(dialog, "cobStSatz").Text = "19";
+				Feld<Control>(dialog, "tbBezeichnung").Text = "Umsatzsteuer 19 % Filiale";
+				Feld<SachKontoPicker>(dialog, "ucErlöskonto").Konto = SachKonto.SachKontoLaden(8400);
+				Feld<SachKontoPicker>(dialog, "ucMwStKonto").Konto = SachKonto.SachKontoLaden(1776);
+				FiBuTests.Freigeben(dialog, "tsSpeichern");
+				bool gespeichert = true;
+				List<string> gefragt = Antworten(() => gespeichert = (bool)BuchungTests.Aufrufen(dialog, "SpeichernAusführen"), DialogResult.No);
+				Assert.Contains(gefragt, t => t.Contains("Soll die Sperre aktiviert werden?"));
+				Assert.False(gespeichert);
+				Assert.True(Feld<bool>(dialog, "editiermodus"));
+				Assert.Equal(0, Convert.ToInt32(frisch.User.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM steuerschluessel WHERE aBezeichnung='Umsatzsteuer 19 % Filiale'")));
+			}
+		}
 	}
 }

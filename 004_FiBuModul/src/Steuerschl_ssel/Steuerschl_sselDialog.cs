@@ -311,13 +311,13 @@ namespace FiBuModul.Steuerschlüssel {
                 // With the chart-of-accounts flag set, missing accounts alone never block saving.
                 // An empty number or rate still does.
                 if (cobSchlNummer.Text.Equals("") || ((ucSkontoKonto.Konto == null || ucErlöskonto.Konto == null || ucMwStKonto.Konto == null || ucMwStNFKonto.Konto == null) && !sachkontenrahmenaktualisierung) || cobStSatz.Text.Equals("")) {
-                    // If the user answers No, the method goes on to the later checks and can still
-                    // return true, so an incomplete key may be saved unlocked.
+                    // Yes saves the key locked; No saves nothing and keeps the edit mode.
                     if (MessageBox.Show(this, Sprachtools.Translate("Speichern nicht möglich, da nicht alle relevanten Felder ausgefüllt sind.\n\nUm trotzdem zu speichen, muss der Steuerschlüssel gesperrt werden.\nSoll die Sperre aktiviert werden?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes) {
                         aktSteuerschlüssel.Sperre = true;
                         cbxSperre.Checked = true;
                         return true;
                     }
+                    return false;
                 }
                 if (!aktSteuerschlüssel.IsNew) {
                     // Only an account that was stored before and now differs counts as a change.
@@ -337,6 +337,7 @@ namespace FiBuModul.Steuerschlüssel {
                         cbxSperre.Checked = true;
                         return true;
                     }
+                    return false;
                 }
                 if (!aktSteuerschlüssel.IsNew) {
                     // Unlike the output-VAT branch, this one also needs the picker to hold an
