@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using DatabaseLibrary;
 using FiBuModul.Sachkonto;
 using Xunit;
@@ -96,6 +97,48 @@ namespace Tests
 					Assert.Equal((-72.55m).ToString("n2"), liste.OPListView.Items[0].SubItems[((System.Windows.Forms.ColumnHeader)feld(liste, "chOP")).Index].Text);
 					((System.Windows.Forms.CheckBox)feld(suche, "cbVergangenheit")).Checked = false;
 					Assert.Equal((-42.55m).ToString("n2"), einzelRest());
+				}
+			}
+		}
+
+		// AY7 Summen- und Saldenlisten, Sachkonten of 01/2026: "2" typed into the month of "bis" and the period left with Tab
+		// (to the year, and on out of the field) lists the bookings up to 02/2026 (Kasse: 119,00 of January and 238,00 of
+		// February in Summen Soll).
+		[Fact]
+		public void PeriodTypedAndLeftWithTabReloadsTheList()
+		{
+			using (MenueFixture frisch = new MenueFixture())
+			{
+				DB_Connection db = frisch.User.Datenbankverbindung;
+				db.nonquery("UPDATE fibuparameter SET bEingerichtet=1");
+				frisch.Anmelden();
+				foreach (var (periode, betrag) in new[] { (1, 119m), (2, 238m) })
+				{
+					int buchung = db.InsertValues_ID("buchung", new Parameter("PeriodeID", periode), new Parameter("eStapelKennzeichen", 1));
+					foreach (var (konto, soll, haben) in new[] { (1000, betrag, 0m), (8400, 0m, betrag) })
+						db.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("KontoID", SachKonto.SachKontoLaden(konto).ID), new Parameter("Konto", konto),
+							new Parameter("eKontoArtKonto", FiBuModul.Base.KontoArt.Sachkonto.ID), new Parameter("fpUmsatzSoll", soll), new Parameter("fpUmsatzHaben", haben));
+				}
+				using (AuswertungModul.SummenSaldenFormular form = new AuswertungModul.SummenSaldenFormular(frisch.User))
+				{
+					form.Show();
+					Func<object, string, object> feld = (o, n) => o.GetType().GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+					AuswertungModul.SummenSaldenSuchPanel suche = (AuswertungModul.SummenSaldenSuchPanel)feld(form, "ucSuchPanel");
+					((System.Windows.Forms.RadioButton)feld(suche, "raSachkonten")).Checked = true;
+					Func<string> kasseSoll = () => suche.SummenSaldenListView.Items.Cast<System.Windows.Forms.ListViewItem>().First(i => i.Text == "1000")
+						.SubItems[((System.Windows.Forms.ColumnHeader)feld(suche, "chSumSoll")).Index].Text;
+					Assert.Equal(119m.ToString("n2"), kasseSoll());
+					FiBuModul.Buchungsperiode.BuchPeriodePicker bis = (FiBuModul.Buchungsperiode.BuchPeriodePicker)feld(suche, "ucZeitraumBis");
+					System.Windows.Forms.Control monat = (System.Windows.Forms.Control)feld(bis, "tbBuchMonat");
+					monat.Focus();
+					monat.Text = "2";
+					// Tab, as the form takes it: the next control in the tab order
+					System.Windows.Forms.Control jahr = (System.Windows.Forms.Control)feld(bis, "tbBuchJahr");
+					form.SelectNextControl(monat, true, true, true, true);
+					Assert.True(jahr.Focused);
+					form.SelectNextControl(jahr, true, true, true, true);
+					Assert.Equal(2, bis.BuchPeriode.Monat);
+					Assert.Equal(357m.ToString("n2"), kasseSoll());
 				}
 			}
 		}

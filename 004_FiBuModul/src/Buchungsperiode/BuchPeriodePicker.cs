@@ -355,6 +355,7 @@ namespace FiBuModul.Buchungsperiode
             this.tbPeriodeArt.Name = "tbPeriodeArt";
             this.tbPeriodeArt.Size = new Size(189, 21);
             this.tbPeriodeArt.TabIndex = 3;
+            this.tbPeriodeArt.TabStop = false;
             //
             // buSuchen
             //
