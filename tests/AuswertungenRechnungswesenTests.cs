@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using DatabaseLibrary;
 using FiBuModul.Sachkonto;
 using Xunit;
@@ -59,6 +60,85 @@ namespace Tests
 					suche.AuswertungsdatumVergangenheit = new ZephirDate(new DateTime(2026, 12, 15));
 					suche.SucheBeginnen();
 					Assert.Equal((-1190m).ToString("n2"), liste.OPListView.Items[0].SubItems[((System.Windows.Forms.ColumnHeader)feld(liste, "chOP")).Index].Text);
+				}
+			}
+		}
+
+		// AY1 Offene Posten Listen: RE-1 of 72,55, part-paid 30,00 on 18.12.2026, its customer chosen (Einzelnachweis: today's
+		// rest 42,55); then "Stichtag" ticked with 17.12.2026: the Einzelnachweis and the list show the 72,55 open that day
+		// at once, without a search or a tab switch; unticked, today's rest again.
+		[Fact]
+		public void KeyDateSetAfterTheCustomerIsChosenShowsTheRestOnThatDay()
+		{
+			using (MenueFixture frisch = new MenueFixture())
+			{
+				DB_Connection db = frisch.User.Datenbankverbindung;
+				int kunde = db.InsertValues_ID("kunden", new Parameter("Nummer", 10001), new Parameter("aFirm1", "Meier GmbH"), new Parameter("AnschriftID", 1), new Parameter("eTyp", 1),
+					new Parameter("KontoID", db.InsertValues_ID("personenkonto", new Parameter("fpUmsatzSollJahr", 72.55m))));
+				int op = db.InsertValues_ID("offene_posten", new Parameter("KundenID", kunde), new Parameter("aBelegNr1", "RE-1"), new Parameter("fpUmsatzSoll", 72.55m),
+					new Parameter("fpRestbetragSoll", 42.55m), new Parameter("eStatus", 1), new Parameter("dateBelegDatum", new DateTime(2026, 12, 10)));
+				int zahlung = db.InsertValues_ID("zahlung", new Parameter("bVerbucht", true));
+				db.InsertValues("buchung", new Parameter("ZahlungID", zahlung), new Parameter("fpBetrag", 30m), new Parameter("dateBelegDatum", new DateTime(2026, 12, 18)));
+				db.InsertValues("opzahlungzuordnung", new Parameter("OPID", op), new Parameter("fpZahlungsBetrag", 30m),
+					new Parameter("ZahlungspositionID", db.InsertValues_ID("zahlungsposition", new Parameter("ZahlungID", zahlung), new Parameter("fpBetrag", 30m))));
+				using (AuswertungModul.OffenePostenListenFormularA form = new AuswertungModul.OffenePostenListenFormularA(frisch.User))
+				{
+					form.Show();
+					Func<object, string, object> feld = (o, n) => o.GetType().GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+					AuswertungModul.OffenePostenListenSuchPanelA suche = (AuswertungModul.OffenePostenListenSuchPanelA)feld(form, "ucSuchPanel");
+					AuswertungModul.OffenePostenSuchPanelA liste = (AuswertungModul.OffenePostenSuchPanelA)feld(form, "ucoffenePostenSuchPanel");
+					AuswertungModul.OffenePostenSuchPanelEinzelA einzel = (AuswertungModul.OffenePostenSuchPanelEinzelA)feld(form, "ucoffenePostenSuchPanelEinzel");
+					Func<string> einzelRest = () => einzel.OPListView.Items[0].SubItems[((System.Windows.Forms.ColumnHeader)feld(einzel, "chOP")).Index].Text;
+					suche.KundenKontoListView.FindByTag(kunde).Selected = true;
+					Assert.Equal((-42.55m).ToString("n2"), einzelRest());
+					((System.Windows.Forms.CheckBox)feld(suche, "cbVergangenheit")).Checked = true;
+					((WindowsControlLibrary.BaseControls.ZephirDatePicker)feld(suche, "dtVergangenheit")).Value = new DateTime(2026, 12, 17);
+					Assert.Equal((-72.55m).ToString("n2"), einzelRest());
+					Assert.Equal((-72.55m).ToString("n2"), liste.OPListView.Items[0].SubItems[((System.Windows.Forms.ColumnHeader)feld(liste, "chOP")).Index].Text);
+					((System.Windows.Forms.CheckBox)feld(suche, "cbVergangenheit")).Checked = false;
+					Assert.Equal((-42.55m).ToString("n2"), einzelRest());
+				}
+			}
+		}
+
+		// AY7 Summen- und Saldenlisten, Sachkonten of 01/2026: "2" typed into the month of "bis" and the period left with Tab
+		// (to the year, and on out of the field) lists the bookings up to 02/2026 (Kasse: 119,00 of January and 238,00 of
+		// February in Summen Soll).
+		[Fact]
+		public void PeriodTypedAndLeftWithTabReloadsTheList()
+		{
+			using (MenueFixture frisch = new MenueFixture())
+			{
+				DB_Connection db = frisch.User.Datenbankverbindung;
+				db.nonquery("UPDATE fibuparameter SET bEingerichtet=1");
+				frisch.Anmelden();
+				foreach (var (periode, betrag) in new[] { (1, 119m), (2, 238m) })
+				{
+					int buchung = db.InsertValues_ID("buchung", new Parameter("PeriodeID", periode), new Parameter("eStapelKennzeichen", 1));
+					foreach (var (konto, soll, haben) in new[] { (1000, betrag, 0m), (8400, 0m, betrag) })
+						db.InsertValues("buchungsvorgang", new Parameter("BuchungID", buchung), new Parameter("KontoID", SachKonto.SachKontoLaden(konto).ID), new Parameter("Konto", konto),
+							new Parameter("eKontoArtKonto", FiBuModul.Base.KontoArt.Sachkonto.ID), new Parameter("fpUmsatzSoll", soll), new Parameter("fpUmsatzHaben", haben));
+				}
+				using (AuswertungModul.SummenSaldenFormular form = new AuswertungModul.SummenSaldenFormular(frisch.User))
+				{
+					form.Show();
+					Func<object, string, object> feld = (o, n) => o.GetType().GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+					AuswertungModul.SummenSaldenSuchPanel suche = (AuswertungModul.SummenSaldenSuchPanel)feld(form, "ucSuchPanel");
+					((System.Windows.Forms.RadioButton)feld(suche, "raSachkonten")).Checked = true;
+					Func<string> kasseSoll = () => suche.SummenSaldenListView.Items.Cast<System.Windows.Forms.ListViewItem>().First(i => i.Text == "1000")
+						.SubItems[((System.Windows.Forms.ColumnHeader)feld(suche, "chSumSoll")).Index].Text;
+					Assert.Equal(119m.ToString("n2"), kasseSoll());
+					FiBuModul.Buchungsperiode.BuchPeriodePicker bis = (FiBuModul.Buchungsperiode.BuchPeriodePicker)feld(suche, "ucZeitraumBis");
+					System.Windows.Forms.Control monat = (System.Windows.Forms.Control)feld(bis, "tbBuchMonat");
+					monat.Focus();
+					monat.Text = "2";
+					// Tab, as the form takes it: the next control in the tab order
+					System.Windows.Forms.Control jahr = (System.Windows.Forms.Control)feld(bis, "tbBuchJahr");
+					form.SelectNextControl(monat, true, true, true, true);
+					Assert.True(jahr.Focused);
+					form.SelectNextControl(jahr, true, true, true, true);
+					Assert.Equal(2, bis.BuchPeriode.Monat);
+					Assert.Equal(357m.ToString("n2"), kasseSoll());
 				}
 			}
 		}
