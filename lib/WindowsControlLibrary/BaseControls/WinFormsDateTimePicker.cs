@@ -53,10 +53,11 @@ namespace WindowsControlLibrary.BaseControls
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
-			if (e.KeyChar == ':')
+			if (e.KeyChar == ':' || e.KeyChar == ' ' && !this.ShowCheckBox)
 			{
-				// the time separator moves to the next part as the date separator does, as on .NET: Mono's picker stays in the
-				// hour and typed "10:30" as 10:00 (a ':' that is no Shift+'.' on the keyboard does not reach OnKeyDown's '.')
+				// the time separator, and the space between date and time, move to the next part as the date separator does, as
+				// on .NET: Mono's picker stays in the part and typed "10:30" as 10:00, "17.12.2026 10:30" with the year 2010 (a ':'
+				// that is no Shift+'.' on the keyboard does not reach OnKeyDown's '.')
 				e.Handled = true;
 				base.OnKeyDown(new KeyEventArgs(Keys.Right));
 				return;

@@ -32,7 +32,7 @@ namespace WindowsControlLibrary.BaseControls
 
 		public ZephirDateTimePicker()
 		{
-			this.picker = new DateTimePicker();
+			this.picker = new WinFormsDateTimePicker();
 			this.picker.Format = DateTimePickerFormat.Custom;
 			this.picker.CustomFormat = "dd.MM.yyyy HH:mm";
 			this.picker.ValueChanged += this.Picker_ValueChanged;
@@ -232,8 +232,16 @@ namespace WindowsControlLibrary.BaseControls
 			if (this.isProtected)
 				return;
 			this.picker.Focus();
-			SendKeys.Send("%{DOWN}");
+			// Mono's SendKeys reaches the active form, not the picker, so its calendar opens by the picker's own method there
+			if (KalenderÖffnen != null)
+				KalenderÖffnen.Invoke(this.picker, null);
+			else
+				SendKeys.Send("%{DOWN}");
 		}
+
+		/// <summary>Mono's DateTimePicker.DropDownButtonClicked (internal, what a click on its arrow runs; null on .NET).</summary>
+		private static readonly System.Reflection.MethodInfo KalenderÖffnen = typeof(DateTimePicker).GetMethod("DropDownButtonClicked",
+			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
 		private void Picker_ValueChanged(object sender, EventArgs e)
 		{
