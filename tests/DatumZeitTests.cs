@@ -81,5 +81,29 @@ namespace Tests
 				Assert.True(Feld<MonthCalendar>(feld, "month_calendar").Visible);
 			}
 		}
+
+		// Produktion > Fertigungsauftrag, Wunschstart 17.12.2026 10:30, Wunschende 18.12.2026 15:45, Speichern: the order is stored
+		// with these times (not 00:00) and, read again, has them (issue 106 AW2)
+		[Fact]
+		public void OrderKeepsTheTimesOfItsDesiredStartAndEnd()
+		{
+			Fertigungsauftrag auftrag = Auftrag();
+			DateTime start = new DateTime(2026, 12, 17, 10, 30, 0), ende = new DateTime(2026, 12, 18, 15, 45, 0);
+			using (FertigungsauftragEditForm edit = new FertigungsauftragEditForm(auftrag))
+			{
+				edit.Show();
+				Feld<ZephirDateTimePicker>(edit, "dtWunschstart").Value = start;
+				Feld<ZephirDateTimePicker>(edit, "dtWunschFertig").Value = ende;
+				Aufrufen(edit, edit.GetType(), "DatenUebernehmen");
+				auftrag.SetModified();
+				Assert.True((bool)Aufrufen(edit, edit.GetType(), "Speichern"));
+			}
+			auftrag.LeaveEditmode();
+
+			Parameter id = new Parameter("id", auftrag.ID);
+			Assert.Equal(start, Convert.ToDateTime(mandant.Db.getScalar("SELECT dateWunschStart FROM fertigungsauftrag WHERE AuftragID=@id", id)));
+			Assert.Equal(ende, Convert.ToDateTime(mandant.Db.getScalar("SELECT dateWunschFertig FROM fertigungsauftrag WHERE AuftragID=@id", id)));
+			Assert.Equal(start, new Fertigungsauftrag(auftrag.ID).WunschStart.Date);
+		}
 	}
 }

@@ -351,6 +351,8 @@ namespace PPS.Fertigungsaufträge
                     mAusschuss.AktEinheit = Sollmenge.AktEinheit;
                 }
 
+                // the order's dates are dates and times (the mask's date-and-time fields, the time stamps of its status changes):
+                // given as DateTime they keep their time, which a ZephirDate written to a date column does not
                 Parameter[] arUpdate = { new Parameter("TechnologieID", technologieID),
                                          new Parameter("WerkbereichID", DbTools.NullSafeID(werkbereichID)),
                                          new Parameter("fpSollmenge", Sollmenge.Wert),
@@ -360,14 +362,14 @@ namespace PPS.Fertigungsaufträge
                                          new Parameter("eArt", eArt),
                                          new Parameter("eStatus", eStatus),
                                          new Parameter("aAuftragNummer", auftragNummer),
-                                         new Parameter("dateAngelegt", dateAngelegt),
-                                         new Parameter("dateEinzusteuernBis", dateEinzusteuernBis),
-                                         new Parameter("dateEingesteuert", dateEingesteuert),
-                                         new Parameter("dateFruehester", dateFruehester),
-                                         new Parameter("dateSpaetester", dateSpaetester),
-                                         new Parameter("dateWunschStart", dateWunschStart),
-                                         new Parameter("dateWunschFertig", dateWunschFertig),
-                                         new Parameter("dateFertiggestellt", dateFertiggestellt),
+                                         new Parameter("dateAngelegt", dateAngelegt?.Date),
+                                         new Parameter("dateEinzusteuernBis", dateEinzusteuernBis?.Date),
+                                         new Parameter("dateEingesteuert", dateEingesteuert?.Date),
+                                         new Parameter("dateFruehester", dateFruehester?.Date),
+                                         new Parameter("dateSpaetester", dateSpaetester?.Date),
+                                         new Parameter("dateWunschStart", dateWunschStart?.Date),
+                                         new Parameter("dateWunschFertig", dateWunschFertig?.Date),
+                                         new Parameter("dateFertiggestellt", dateFertiggestellt?.Date),
                                          new Parameter("bLohnschein", bLohnschein),
                                          new Parameter("bMaterialschein", bMaterialschein),
                                          new Parameter("bKooperation", bKooperation),
