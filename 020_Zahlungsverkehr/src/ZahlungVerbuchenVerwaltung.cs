@@ -364,7 +364,6 @@ namespace Zahlungsverkehr {
 			// tbBelegNr
 			// 
 			this.tbBelegNr.BackColor = System.Drawing.Color.AliceBlue;
-			this.tbBelegNr.ForeColor = System.Drawing.Color.AliceBlue;
 			this.tbBelegNr.Location = new System.Drawing.Point(400, 16);
 			this.tbBelegNr.Name = "tbBelegNr";
 			this.tbBelegNr.Size = new System.Drawing.Size(176, 21);
@@ -383,7 +382,6 @@ namespace Zahlungsverkehr {
 			// tbSammelkontoBez
 			// 
 			this.tbSammelkontoBez.BackColor = System.Drawing.Color.AliceBlue;
-			this.tbSammelkontoBez.ForeColor = System.Drawing.Color.AliceBlue;
 			this.tbSammelkontoBez.Location = new System.Drawing.Point(200, 80);
 			this.tbSammelkontoBez.Name = "tbSammelkontoBez";
 			this.tbSammelkontoBez.Size = new System.Drawing.Size(376, 21);
@@ -474,7 +472,6 @@ namespace Zahlungsverkehr {
 			// tbBearbeiter
 			// 
 			this.tbBearbeiter.BackColor = System.Drawing.Color.AliceBlue;
-			this.tbBearbeiter.ForeColor = System.Drawing.Color.AliceBlue;
 			this.tbBearbeiter.Location = new System.Drawing.Point(112, 48);
 			this.tbBearbeiter.Name = "tbBearbeiter";
 			this.tbBearbeiter.Size = new System.Drawing.Size(216, 21);

@@ -326,14 +326,14 @@ namespace Logistik
 		private void cbTransportArt_ContentChanged(object sender, EventArgs e)
 		{
 			// The return type list mirrors the transport type list each time its content changes; the chosen return
-			// type stays chosen when the new list holds it.
+			// type stays chosen when the new list holds it, otherwise none is shown, as none is saved.
 			string rückgabe = cbRückgabe.Text;
 			cbRückgabe.Items.Clear();
 			foreach (var item in cbTransportArt.Items)
 			{
 				cbRückgabe.Items.Add(item);
 			}
-			cbRückgabe.Text = rückgabe;
+			cbRückgabe.Text = cbRückgabe.FindStringExact(rückgabe) >= 0 ? rückgabe : "";
 		}
 
 		/// <summary>

@@ -249,6 +249,9 @@ namespace WaWi.Artikel.Lagerverwaltung
                 // unchanged.
                 this.LagerBereich = ((value == null) ? null : value.LagerBereich);
                 this.lagerPlatz = value;
+                // The place shows its own name, as a place chosen by the search shows it.
+                if (value != null)
+                    this.tbBezeichnung.Text = value.FullName;
             }
             
         }

@@ -53,7 +53,7 @@ namespace WaWi.Postbuch
 					if (!Postbuch.PostbuchRechteÜberprüfen(User, id, true, false, false))
 						continue;
 					ids.Add(id);
-					liste.Items.Add(rd.GetInt32("Nummer") + "  " + rd.GetString("aBezeichnung"));
+					liste.Items.Add(rd.GetInt32("Nummer") + "  " + new DatabaseLibrary.JSON.ZJson(User.ISO639_2B, rd.GetString("aBezeichnung")).GetString());
 				}
 			}
 			using (Form f = new Form())
