@@ -164,5 +164,40 @@ namespace Tests
 				Assert.True(Lesbar(belegNr.ForeColor, belegNr.BackColor), belegNr.ForeColor + " auf " + belegNr.BackColor);
 			}
 		}
+
+		// AW8 Logistik > Sendungen und Verladungen and Packpläne, without the licence that Bearbeiten asks: a double-click on a
+		// row opens no edit dialog (it opened one with OK).
+		[Fact]
+		public void DoubleClickOpensNoEditDialogWhereBearbeitenIsOff()
+		{
+			Db.InsertValues("verladung", new Parameter("nummer", 1), new Parameter("jahr", DateTime.Today.Year), new Parameter("abeschreibung", "Tour Nord"),
+				new Parameter("barchiv", false));
+			Db.InsertValues("vdapackplan", new Parameter("nummer", 1), new Parameter("abez", "Palette"));
+			List<string> geöffnet = new List<string>();
+			using (Timer wache = new Timer { Interval = 100 })
+			using (Form verladungen = new WaWi.Pakete.VerladungFormular("", false))
+			using (Form packpläne = new WaWi.Pakete.PackplanFormular("", false))
+			{
+				wache.Tick += delegate
+				{
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.GetType().Name.Contains("MessageBox")).ToList())
+					{
+						geöffnet.Add(dialog.GetType().Name);
+						dialog.DialogResult = DialogResult.Cancel;
+					}
+				};
+				wache.Start();
+				foreach (Form form in new[] { verladungen, packpläne })
+				{
+					form.Show();
+					ListView liste = form.Controls.Find(form is WaWi.Pakete.VerladungFormular ? "lvVerladungen" : "lvPackpläne", true).Cast<ListView>().Single();
+					liste.Items[0].Selected = true;
+					Application.DoEvents();
+					Assert.False(Feld<ToolStripItem>(form, "tsBearbeiten").Enabled);
+					typeof(ListView).GetMethod("OnItemActivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(liste, new object[] { EventArgs.Empty });
+				}
+			}
+			Assert.Empty(geöffnet);
+		}
 	}
 }

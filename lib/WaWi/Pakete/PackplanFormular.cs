@@ -125,7 +125,7 @@ namespace WaWi.Pakete
 				DialogResult = DialogResult.OK;
 				Close();
 			}
-			else
+			else if (tsBearbeiten.Enabled)
 				Bearbeiten();
 		}
 
