@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -12,7 +13,8 @@ namespace Tests
 {
 	/// <summary>
 	/// Issue 90 AK4, AK5: Bearbeiten and F4 of a mask in edit mode that enables its Bearbeiten for a chosen row, and the
-	/// "Neu" row of an editable list in every sorting; issue 97 AQ3: a list clicked after a dialog closed has the focus.
+	/// "Neu" row of an editable list in every sorting; issue 97 AQ3: a list clicked after a dialog closed has the focus;
+	/// issue 106 AW5: a new entry typed into a drop-down list is stored with its ID.
 	/// </summary>
 	public class LibraryEditListTests : IClassFixture<ZeitMandant>
 	{
@@ -104,6 +106,34 @@ namespace Tests
 				typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(zeilen, new object[] { Message.Create(zeilen.Handle, 0x201, (IntPtr)1, (IntPtr)((5 << 16) | 20)) });
 				Assert.True(liste.Focused);
 				Aufrufen(dialog, typeof(WindowsControlLibrary.ZephirBaseForm), "VerwerfenAusführen");
+			}
+		}
+
+		// AW5 Personal > Zeitwirtschaft, a worker, Krankmeldungen, Neu: Art "Erstbescheinigung" typed, Tab, Yes: the type is
+		// stored with the next free ID (krankmeldungsart counts none up itself) and chosen.
+		[Fact]
+		public void NewEntryTypedIntoAListIsStoredWithItsIdAndChosen()
+		{
+			ZeitwirtschaftTests zeit = new ZeitwirtschaftTests(mandant);
+			int id = (int)typeof(ZeitwirtschaftTests).GetMethod("MitarbeiterMitSchichtmodell", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(zeit, new object[] { "Kranz" });
+			zeit.Dispose();
+			Personal personal = new Personal(id);
+			using (Timer ja = new Timer { Interval = 100 })
+			using (KrankmeldungDialog dialog = new KrankmeldungDialog(new Krankmeldung(personal), personal))
+			{
+				ja.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						box.DialogResult = DialogResult.Yes;
+				};
+				ja.Start();
+				dialog.Show();
+				EditableComboBox art = Feld<EditableComboBox>(dialog, "cobKrankmeldungsart");
+				art.Text = "Erstbescheinigung";
+				Aufrufen(art, typeof(Control), "OnValidating", new CancelEventArgs());
+				object neu = mandant.Db.Conn.getScalar("SELECT KrankmeldungsartID FROM krankmeldungsart WHERE Krankmeldungsart='Erstbescheinigung'");
+				Assert.NotNull(neu);
+				Assert.Equal(Convert.ToInt64(neu), art.SelectedID);
 			}
 		}
 

@@ -545,8 +545,16 @@ namespace WindowsControlLibrary.SpecialControls
 				if (MessageBox.Show(FindForm(), frage, Sprachtools.S_Hinweis, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 					return true;
 			}
-			if (!AddText(text))
+			try
+			{
+				if (!AddText(text))
+					return true;
+			}
+			catch (ZephirException ex)
+			{
+				MessageBox.Show(FindForm(), Sprachtools.Translate("'{0}' kann nicht aufgenommen werden.", text) + "\n" + ex.Message, Sprachtools.S_Fehler, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return true;
+			}
 			object neu = Suchen(text);
 			if (neu == null)
 				foreach (object o in Items)
@@ -654,9 +662,11 @@ namespace WindowsControlLibrary.SpecialControls
 		private void Einfügen(string text)
 		{
 			List<Parameter> parameter = new List<Parameter>();
+			// die Tabellen der Listen zählen ihre ID nicht selbst hoch (kein AUTO_INCREMENT): die nächste freie
+			parameter.Add(new Parameter("@ID", dbConn.NextAvailableID(tabelle, idSpalte)));
 			parameter.Add(new Parameter("@Text", text));
-			string spalten = textSpalte;
-			string werte = "@Text";
+			string spalten = idSpalte + ", " + textSpalte;
+			string werte = "@ID, @Text";
 			if (!string.IsNullOrEmpty(whereSpalte) && whereWert != null)
 			{
 				spalten += ", " + whereSpalte;
