@@ -14,7 +14,7 @@ namespace Tests
 	/// <summary>
 	/// Issue 90 AK4, AK5: Bearbeiten and F4 of a mask in edit mode that enables its Bearbeiten for a chosen row, and the
 	/// "Neu" row of an editable list in every sorting; issue 97 AQ3: a list clicked after a dialog closed has the focus;
-	/// issue 106 AW5: a new entry typed into a drop-down list is stored with its ID.
+	/// issue 106 AW5: a new entry typed into a drop-down list is stored with its ID; AW6: the focus after a dialog.
 	/// </summary>
 	public class LibraryEditListTests : IClassFixture<ZeitMandant>
 	{
@@ -135,6 +135,43 @@ namespace Tests
 				Assert.NotNull(neu);
 				Assert.Equal(Convert.ToInt64(neu), art.SelectedID);
 			}
+		}
+
+		// AW6 Personal > Zeitwirtschaft, tab Fehlzeiten, the list's Neu row: after the absence's dialog closed the mask's control
+		// that had the focus has it again, so F2 and the arrow keys work at once; the internal password's dialog opens with the
+		// focus in its field.
+		[Fact]
+		public void TheFocusIsBackAfterADialogAndThePasswordDialogOpensInItsField()
+		{
+			ZeitwirtschaftTests zeit = new ZeitwirtschaftTests(mandant);
+			MethodInfo mitarbeiter = typeof(ZeitwirtschaftTests).GetMethod("MitarbeiterMitSchichtmodell", BindingFlags.NonPublic | BindingFlags.Instance);
+			// the search lists no PersID 1 (the first client's own row)
+			mitarbeiter.Invoke(zeit, new object[] { "Arndt" });
+			int id = (int)mitarbeiter.Invoke(zeit, new object[] { "Fokus" });
+			zeit.Dispose();
+			bool geöffnet = false;
+			using (Timer timer = Abbrechen<FehlzeitDialog>(d => geöffnet = true))
+			using (ArbeitszeitFormular form = new ArbeitszeitFormular())
+			{
+				form.Show();
+				PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel panel = Feld<PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				panel.ArbeitszeitListView.Items.Cast<ListViewItem>().First(i => i.Tag is int && (int)i.Tag == id).Selected = true;
+				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tpFehlzeiten");
+				EditableListView liste = Feld<EditableListView>(form, "lvFehlzeiten");
+				liste.Focus();
+				Application.DoEvents();
+				liste.NeuItem.Selected = true;
+				Aufrufen(liste, typeof(ListView), "OnItemActivate", EventArgs.Empty);
+				Assert.True(geöffnet);
+				Assert.True(form.ContainsFocus);
+			}
+			bool imFeld = false;
+			// the control the dialog focuses once it is active (Mono: when the pointer brings it X's focus)
+			using (Timer timer = Abbrechen<Fenvito.PasswortDialog>(d => imFeld = d.ActiveControl == Feld<TextBox>(d, "tbPasswort")))
+			using (Fenvito.PasswortDialog dialog = new Fenvito.PasswortDialog("<INTERNES_PASSWORT>"))
+				dialog.ShowDialog();
+			Assert.True(imFeld);
 		}
 
 		// AK5 Personal > Zeitwirtschaft, an employee with two absences, tab Fehlzeiten, sorted by Bis: a double-click

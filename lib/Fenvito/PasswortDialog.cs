@@ -34,6 +34,8 @@ namespace Fenvito
 			this.tbPasswort.SetBounds(96, 12, 190, 20);
 			this.Controls.Add(this.laPasswort);
 			this.Controls.Add(this.tbPasswort);
+			// das Feld kommt nach den Schaltflächen der Basis: der Dialog öffnet mit dem Fokus darin, nicht auf OK
+			this.ActiveControl = this.tbPasswort;
 
 			this.OkButton.DialogResult = DialogResult.None;
 			this.OkButton.Click += delegate { Prüfen(); };

@@ -5,6 +5,17 @@ namespace WindowsControlLibrary
 {
 	public partial class ZephirBaseForm
 	{
+		private Control fokusVorDialog;
+
+		/// <summary>
+		/// Nach einem Dialog oder einer Meldung hat das Steuerelement, das den Fokus hatte, ihn wieder.
+		/// </summary>
+		protected override void OnEnabledChanged(EventArgs e)
+		{
+			base.OnEnabledChanged(e);
+			this.fokusVorDialog = Misc.ZephirDialogHelper.FokusZurückgeben(this, this.fokusVorDialog);
+		}
+
 		/// <summary>
 		/// Ruft Handler auf, wenn der Container oder eines seiner Steuerelemente den Fokus bekommt.
 		/// </summary>

@@ -409,8 +409,7 @@ namespace WindowsControlLibrary.Base
 			{
 				benutzerAktion = false;
 			}
-			// the keys go on in the picker after its search, as on .NET: Mono left no control of the mask focused after the
-			// search's dialog closed, so F2 (Speichern) and every key typed next were lost
+			// the keys go on in the picker's field after its search
 			feld.Focus();
 		}
 

@@ -180,6 +180,17 @@ namespace WindowsControlLibrary.Base
 			base.WndProc(ref m);
 		}
 
+		private Control fokusVorDialog;
+
+		/// <summary>
+		/// After a dialog or message box over this dialog closed, the control that had the focus has it again.
+		/// </summary>
+		protected override void OnEnabledChanged(EventArgs e)
+		{
+			base.OnEnabledChanged(e);
+			this.fokusVorDialog = Misc.ZephirDialogHelper.FokusZurückgeben(this, this.fokusVorDialog);
+		}
+
 		protected override bool ProcessDialogKey(Keys keyData)
 		{
 			if (keyData == Keys.Escape && this.CancelButton == null && this.Modal)

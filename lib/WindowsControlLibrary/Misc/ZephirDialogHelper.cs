@@ -100,6 +100,29 @@ namespace WindowsControlLibrary.Misc
 		}
 
 		/// <summary>
+		/// For OnEnabledChanged of a mask or dialog: a modal dialog or message box disables the open forms while it is
+		/// shown and enables them again when it closes; .NET then activates the owner, which focuses its active control
+		/// again, Mono leaves no control focused (F2, the arrow keys, Enter and Escape went nowhere). Disabled while it has
+		/// the focus, the form returns its active control (inside containers their active one), to be kept; enabled
+		/// again, the kept control gets the focus back.
+		/// </summary>
+		public static Control FokusZurückgeben(Form Form, Control Gemerkt)
+		{
+			if (!Form.Enabled)
+			{
+				if (!Form.ContainsFocus)
+					return Gemerkt;
+				Control aktiv = Form.ActiveControl;
+				while (aktiv is ContainerControl && ((ContainerControl)aktiv).ActiveControl != null)
+					aktiv = ((ContainerControl)aktiv).ActiveControl;
+				return aktiv ?? Gemerkt;
+			}
+			if (Gemerkt != null && !Gemerkt.IsDisposed && Gemerkt.CanFocus)
+				Gemerkt.Focus();
+			return null;
+		}
+
+		/// <summary>
 		/// Calls Handler whenever the content of a control below the given one is changed.
 		/// </summary>
 		public static void ChangedHandlerInstallieren(Control Container, EventHandler Handler)
