@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -12,7 +13,8 @@ namespace Tests
 {
 	/// <summary>
 	/// Issue 90 AK4, AK5: Bearbeiten and F4 of a mask in edit mode that enables its Bearbeiten for a chosen row, and the
-	/// "Neu" row of an editable list in every sorting; issue 97 AQ3: a list clicked after a dialog closed has the focus.
+	/// "Neu" row of an editable list in every sorting; issue 97 AQ3: a list clicked after a dialog closed has the focus;
+	/// issue 106 AW5: a new entry typed into a drop-down list is stored with its ID; AW6: the focus after a dialog.
 	/// </summary>
 	public class LibraryEditListTests : IClassFixture<ZeitMandant>
 	{
@@ -105,6 +107,71 @@ namespace Tests
 				Assert.True(liste.Focused);
 				Aufrufen(dialog, typeof(WindowsControlLibrary.ZephirBaseForm), "VerwerfenAusführen");
 			}
+		}
+
+		// AW5 Personal > Zeitwirtschaft, a worker, Krankmeldungen, Neu: Art "Erstbescheinigung" typed, Tab, Yes: the type is
+		// stored with the next free ID (krankmeldungsart counts none up itself) and chosen.
+		[Fact]
+		public void NewEntryTypedIntoAListIsStoredWithItsIdAndChosen()
+		{
+			ZeitwirtschaftTests zeit = new ZeitwirtschaftTests(mandant);
+			int id = (int)typeof(ZeitwirtschaftTests).GetMethod("MitarbeiterMitSchichtmodell", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(zeit, new object[] { "Kranz" });
+			zeit.Dispose();
+			Personal personal = new Personal(id);
+			using (Timer ja = new Timer { Interval = 100 })
+			using (KrankmeldungDialog dialog = new KrankmeldungDialog(new Krankmeldung(personal), personal))
+			{
+				ja.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						box.DialogResult = DialogResult.Yes;
+				};
+				ja.Start();
+				dialog.Show();
+				EditableComboBox art = Feld<EditableComboBox>(dialog, "cobKrankmeldungsart");
+				art.Text = "Erstbescheinigung";
+				Aufrufen(art, typeof(Control), "OnValidating", new CancelEventArgs());
+				object neu = mandant.Db.Conn.getScalar("SELECT KrankmeldungsartID FROM krankmeldungsart WHERE Krankmeldungsart='Erstbescheinigung'");
+				Assert.NotNull(neu);
+				Assert.Equal(Convert.ToInt64(neu), art.SelectedID);
+			}
+		}
+
+		// AW6 Personal > Zeitwirtschaft, tab Fehlzeiten, the list's Neu row: after the absence's dialog closed the mask's control
+		// that had the focus has it again, so F2 and the arrow keys work at once; the internal password's dialog opens with the
+		// focus in its field.
+		[Fact]
+		public void TheFocusIsBackAfterADialogAndThePasswordDialogOpensInItsField()
+		{
+			ZeitwirtschaftTests zeit = new ZeitwirtschaftTests(mandant);
+			MethodInfo mitarbeiter = typeof(ZeitwirtschaftTests).GetMethod("MitarbeiterMitSchichtmodell", BindingFlags.NonPublic | BindingFlags.Instance);
+			// the search lists no PersID 1 (the first client's own row)
+			mitarbeiter.Invoke(zeit, new object[] { "Arndt" });
+			int id = (int)mitarbeiter.Invoke(zeit, new object[] { "Fokus" });
+			zeit.Dispose();
+			bool geöffnet = false;
+			using (Timer timer = Abbrechen<FehlzeitDialog>(d => geöffnet = true))
+			using (ArbeitszeitFormular form = new ArbeitszeitFormular())
+			{
+				form.Show();
+				PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel panel = Feld<PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				panel.ArbeitszeitListView.Items.Cast<ListViewItem>().First(i => i.Tag is int && (int)i.Tag == id).Selected = true;
+				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tpFehlzeiten");
+				EditableListView liste = Feld<EditableListView>(form, "lvFehlzeiten");
+				liste.Focus();
+				Application.DoEvents();
+				liste.NeuItem.Selected = true;
+				Aufrufen(liste, typeof(ListView), "OnItemActivate", EventArgs.Empty);
+				Assert.True(geöffnet);
+				Assert.True(form.ContainsFocus);
+			}
+			bool imFeld = false;
+			// the control the dialog focuses once it is active (Mono: when the pointer brings it X's focus)
+			using (Timer timer = Abbrechen<Fenvito.PasswortDialog>(d => imFeld = d.ActiveControl == Feld<TextBox>(d, "tbPasswort")))
+			using (Fenvito.PasswortDialog dialog = new Fenvito.PasswortDialog("<INTERNES_PASSWORT>"))
+				dialog.ShowDialog();
+			Assert.True(imFeld);
 		}
 
 		// AK5 Personal > Zeitwirtschaft, an employee with two absences, tab Fehlzeiten, sorted by Bis: a double-click
