@@ -154,6 +154,54 @@ namespace Tests
 			}
 		}
 
+		// Rechnungswesen > Anlagenbuchhaltung, an asset chosen, Bearbeiten, Speichern: Neu is on again (the mask's UpdateButtons
+		// never sets Neu, and it stayed grey from the edit mode until the mask was reopened) (issue 106 AW3)
+		[Fact]
+		public void NewIsOnAgainAfterAnAssetIsEditedAndSaved()
+		{
+			DB_Connection db = mandant.User.Datenbankverbindung;
+			if (Convert.ToInt32(Wert("SELECT COUNT(*) FROM abuparameter")) == 0)
+				db.InsertValues("abuparameter", new Parameter("AbuParameterID", 1), new Parameter("fpBetragGwg", 800m), new Parameter("fpAfaDegressiv", 25m));
+			if (Convert.ToInt32(Wert("SELECT COUNT(*) FROM anlagenkategorien WHERE KategorieID = 2")) == 0)
+			{
+				db.nonquery("UPDATE anlagenkategorien SET rgt = 4 WHERE KategorieID = 1");
+				db.InsertValues("anlagenkategorien", new Parameter("KategorieID", 2), new Parameter("KategorieNr", 1), new Parameter("aKategorieName", "Werkstatt"),
+					new Parameter("lft", 2), new Parameter("rgt", 3), new Parameter("root", 1),
+					new Parameter("AnlageKontoID", Wert("SELECT SachKontoID FROM sachkonto WHERE Nummer = 1000 AND SKRNummer = 3")),
+					new Parameter("AbschrKontoID", Wert("SELECT SachKontoID FROM sachkonto WHERE Nummer = 2150 AND SKRNummer = 3")));
+			}
+			typeof(AnlagenBuchhaltung.AbuEinrichtung.AbuParameter).GetField("staticParameter", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			int id = db.InsertValues_ID("anlagegut", new Parameter("KategorieID", 2), new Parameter("aInventarNr", "A-400"), new Parameter("aBezeichnung", "Werkbank"),
+				new Parameter("fpEinkaufspreis", 1000m), new Parameter("dateKaufdatum", new DateTime(2026, 1, 10)), new Parameter("Nutzungsdauer", 4));
+			using (AnlagenBuchhaltung.AnlagenGüter.AnlagenGutForm form = new AnlagenBuchhaltung.AnlagenGüter.AnlagenGutForm(mandant.User))
+			using (Timer hinweise = new Timer { Interval = 100 })
+			{
+				// the notices of the depreciation plan open a modal window, closed as a user would
+				hinweise.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == "EventLogWindow").ToList())
+						f.Close();
+				};
+				hinweise.Start();
+				form.Show();
+				AnlagenBuchhaltung.AnlagenGüter.AnlagenGutSuchPanel panel = Feld<AnlagenBuchhaltung.AnlagenGüter.AnlagenGutSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				panel.AnlageGutListView.FindByTag(id).Selected = true;
+				ToolStripItem neu = Feld<ToolStripItem>(form, "tsNeu");
+				Assert.True(neu.Enabled);
+				Assert.True(Drücken(form, "Bearbeiten"));
+				Assert.False(neu.Enabled);
+				Control bezeichnung = Feld<Control>(form, "tbBezeichnung");
+				bezeichnung.Focus();
+				bezeichnung.Text = "Werkbank gross";
+				Assert.True(Drücken(form, "Speichern"));
+				Assert.False(form.IstImEditiermodus);
+				Assert.Equal("Werkbank gross", Wert("SELECT aBezeichnung FROM anlagegut WHERE AnlagegutID = " + id));
+				Assert.True(neu.Enabled);
+				form.Close();
+			}
+		}
+
 		/// <summary>The set-up of the logistics: a carrier with two transport types, a packer, Direktversand ticked.</summary>
 		private static void Logistik(DB_Connection Conn)
 		{

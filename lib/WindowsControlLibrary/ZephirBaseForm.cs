@@ -38,6 +38,9 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected bool editiermodus = false;
 
+		/// <summary>Neu's state before the edit mode, given back when it ends.</summary>
+		private bool? neuVorDemEditiermodus;
+
 		/// <summary>
 		/// True once a control of the mask was changed in the current edit.
 		/// </summary>
@@ -767,13 +770,21 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected virtual void Editiermodus(bool Modus)
 		{
+			if (Modus && !this.editiermodus)
+				this.neuVorDemEditiermodus = this.SchaltflächeAktiv("Neu");
 			this.editiermodus = Modus;
 			if (!Modus)
 				this.geändert = false;
 			this.Schützen(this, !Modus);
-			// entering the edit mode turns Neu off; a mask's UpdateButtons turns it on again where it offers Neu there
+			// entering the edit mode turns Neu off, leaving it gives Neu back as it was before (right, licence, the mask's
+			// own setting); a mask's UpdateButtons turns it on or off where it sets Neu itself
 			if (Modus)
 				this.SchaltflächeAktivieren("Neu", false);
+			else if (this.neuVorDemEditiermodus.HasValue)
+			{
+				this.SchaltflächeAktivieren("Neu", this.neuVorDemEditiermodus.Value);
+				this.neuVorDemEditiermodus = null;
+			}
 			this.UpdateButtons();
 		}
 
