@@ -19,6 +19,8 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		private volatile bool abgebrochen;
 		private bool schließenErlaubt;
 		private bool showCancelButton = true;
+		private readonly object sperre = new object();
+		private bool vorDemZeigenGeschlossen;
 
 		/// <summary>
 		/// Höhe, die abgeleitete Dialoge über den gemeinsamen Zeilen einfügen.
@@ -209,12 +211,33 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		{
 			if (abgebrochen)
 				this.abgebrochen = true;
-			Ausführen(delegate
-			{
-				schließenErlaubt = true;
-				DialogResult = this.abgebrochen ? DialogResult.Cancel : DialogResult.OK;
-				Close();
-			});
+			// closed by its work before it is shown (no handle yet): Close() would dispose the dialog, and its ShowDialog
+			// then fails; it closes as soon as it has its handle (OnHandleCreated)
+			lock (sperre)
+				if (!IsHandleCreated)
+				{
+					vorDemZeigenGeschlossen = true;
+					return;
+				}
+			Ausführen(Schließen);
+		}
+
+		private void Schließen()
+		{
+			schließenErlaubt = true;
+			DialogResult = this.abgebrochen ? DialogResult.Cancel : DialogResult.OK;
+			Close();
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			lock (sperre)
+				if (vorDemZeigenGeschlossen)
+				{
+					vorDemZeigenGeschlossen = false;
+					BeginInvoke(new MethodInvoker(Schließen));
+				}
 		}
 
 		private int Begrenzen(int wert)

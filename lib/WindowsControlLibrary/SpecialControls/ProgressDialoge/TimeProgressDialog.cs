@@ -15,12 +15,11 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		}
 
 		/// <summary>
-		/// Zeigt den Dialog ohne zu warten (die Arbeit läuft weiter).
+		/// Zeigt den Dialog modal, bis die Arbeit (in ihrem Thread) ihn mit CloseProgressDialog schließt.
 		/// </summary>
 		public void ShowProgressDialog()
 		{
-			Show();
-			Refresh();
+			ShowDialog();
 		}
 
 		public void CloseProgressDialog()
