@@ -401,6 +401,37 @@ namespace Tests
 			Assert.True(auftrag.IsNew);
 		}
 
+		// Produktion > Fertigungsauftrag > Funktionen, a click on "Kalkulation" (to open its submenu Vorkalkulation,
+		// Nachkalkulation) opens no window: it started the Nachkalkulation, whose Abbrechen boxed "Abbruch der Nachkalkulation!"
+		// (issue 106 AW9)
+		[Fact]
+		public void KalkulationClickedOpensItsSubmenuOnly()
+		{
+			string nummer = "NK-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = AuftragAnlegen(TechnologieAnlegen(nummer), nummer, 10m);
+			using (FertigungsauftragEditForm edit = new FertigungsauftragEditForm(new Fertigungsauftrag(id)))
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				edit.Show();
+				string geöffnet = null;
+				timer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+					{
+						geöffnet = geöffnet ?? f.GetType().Name;
+						f.DialogResult = DialogResult.Cancel;
+					}
+				};
+				timer.Start();
+				ToolStripMenuItem kalkulation = Feld<ToolStripMenuItem>(edit, "miKalkulation");
+				Assert.Equal(2, kalkulation.DropDownItems.Count);
+				kalkulation.PerformClick();
+				Application.DoEvents();
+				Assert.Null(geöffnet);
+				edit.Close();
+			}
+		}
+
 		// Produktion > Technologien, a position > "Technologieposition bearbeiten": the Ressourcen and Material tabs show
 		// their lists, OK and Abbrechen lie in the dialog, and after its own refusal (Benötigte Menge 0) it stays open with
 		// what was typed (issue 100 AT4).

@@ -17,8 +17,8 @@ namespace PPS.Fertigungsaufträge
 		private void MenüVerbinden()
 		{
 			miNachkalkulation.Click += (s, e) => Zeigen(() => new NachKalkulationDialog(aktAuftrag, false));
-			if (miKalkulation.DropDownItems.Count == 0)
-				miKalkulation.Click += (s, e) => Zeigen(() => new NachKalkulationDialog(aktAuftrag, false));
+			// Kalkulation starts the Nachkalkulation only where it has no sub-entries (Initialisieren adds them after this)
+			miKalkulation.Click += (s, e) => { if (miKalkulation.DropDownItems.Count == 0) Zeigen(() => new NachKalkulationDialog(aktAuftrag, false)); };
 			miTerminübersicht.Click += (s, e) => Ausführen(() => FertigungsauftragAktionen.Zeitübersicht(aktAuftrag));
 			miDispoübersicht.Click += (s, e) => Zeigen(() => new Disposition.Programmgesteuert.DispoControlFormular(false, aktAuftrag));
 			miMaterialKosten.Click += (s, e) => Zeigen(() => new MaterialkostenDialog(aktAuftrag));
