@@ -98,6 +98,71 @@ namespace Tests
 			Assert.True(Convert.ToBoolean(mandant.Db.getScalar("SELECT bVorgangabgeschlossen FROM einkaufbeleg WHERE BelegID=" + angebot.ID)));
 		}
 
+		// AX1 Datei > Administration > Nummernkreise, the ranges the first client ships set to 500: the next offer, its order
+		// (Überführen > Auftrag), a credit note, a purchase order and its invoice are numbered 500 from them and count on in
+		// them (the types gave other names of theirs, which counted from 1 in hidden ranges of their own).
+		[Fact]
+		public void BelegeZählenInDenNummernkreisenDesErstenMandanten()
+		{
+			mandant.Db.nonquery(Datenbank.Anweisungen(Datenbank.SchemaDatei("erster_mandant.sql")).Single(s => s.Contains("INSERT INTO laufendenummern")));
+			mandant.Db.nonquery("UPDATE laufendenummern SET aWert='500' WHERE eKategorie IN (1, 2)");
+			BelegBase angebot = Hauptbeleg(BelegTyp.Angebot, mandant.Kunde, "AX-1", 0);
+			BelegBase auftrag = new Belegüberführung().Komplettüberführung(null, angebot, BelegTyp.Auftrag, false, false, angebot.Belegcontroller, null);
+			BelegBase gutschrift = Belege.BelegErzeugen(BelegTyp.Gutschrift);
+			gutschrift.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(mandant.Kunde);
+			gutschrift.Bearbeiter = mandant.User;
+			gutschrift.Save();
+			BelegBase bestellung = Hauptbeleg(BelegTyp.Bestellung, Partner(2, 70103, "Eisenwaren Kurz"), "AX-2", 0);
+			BelegBase rechnung = new Belegüberführung().Komplettüberführung(null, bestellung, BelegTyp.Eingangsrechnung, false, false, bestellung.Belegcontroller, null);
+
+			Assert.Equal(new long[] { 500, 500, 500, 500, 500 }, new[] { angebot, auftrag, gutschrift, bestellung, rechnung }.Select(b => b.BelegNummer));
+			Assert.Equal("501 501 501 501 501", mandant.Db.getScalar("SELECT GROUP_CONCAT(aWert ORDER BY nummernindex SEPARATOR ' ') FROM laufendenummern WHERE aBez IN ('Angebot', 'Auftrag', 'Gutschrift', 'Bestellung', 'Eingangsrechnung')"));
+		}
+
+		// AX2 Einkauf > Bedarfsliste, two lines of one supplier selected, Anfrage: a price request with both is made and kept
+		// (it was deleted again, "Operation is not valid due to the current state of the object."); Einkauf > Einkaufsbelege,
+		// filter Preisanfragen, lists it.
+		[Fact]
+		public void AnfrageAusBedarfslisteIstPreisanfrage()
+		{
+			int lieferant = Partner(2, 70104, "Schraubenwerk Ost");
+			System.Collections.Generic.List<WaWi.Belege.Bedarfsliste.Einkaufsvorschlag> zeilen = new System.Collections.Generic.List<WaWi.Belege.Bedarfsliste.Einkaufsvorschlag>();
+			foreach (string nummer in new[] { "AX-3", "AX-4" })
+			{
+				WaWi.Belege.Bedarfsliste.Einkaufsvorschlag vorschlag = new WaWi.Belege.Bedarfsliste.Einkaufsvorschlag(true, false);
+				using (WaWi.Belege.Bedarfsliste.BestellvorschlagDialog dialog = new WaWi.Belege.Bedarfsliste.BestellvorschlagDialog(vorschlag))
+				{
+					Feld<System.Windows.Forms.TextBox>(dialog, "tbArtikelnummer").Text = nummer;
+					Feld<System.Windows.Forms.TextBox>(dialog, "tbBez1").Text = "Schrauben " + nummer;
+					System.Windows.Forms.ComboBox lieferanten = Feld<System.Windows.Forms.ComboBox>(dialog, "cobLieferant");
+					lieferanten.SelectedItem = lieferanten.Items.Cast<object>().Single(e => e.ToString() == "Schraubenwerk Ost");
+					Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(dialog, "tbMenge").Value = 40m;
+					dialog.Übernehmen();
+				}
+				vorschlag.Save();
+				zeilen.Add(vorschlag);
+			}
+			// what the list's Anfrage hands the factory (BedarfsFormular.Preisanfrage)
+			WaWi.Belege.Bedarfsliste.EinkaufslisteBelegFactory.BelegErzeugen(null,
+				new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<WaWi.Belege.Bedarfsliste.Einkaufsvorschlag>> { { lieferant, zeilen } }, BelegTyp.Preisanfrage, false);
+			foreach (WaWi.Belege.Einkauf.EinkaufsBelegEditFormular form in System.Windows.Forms.Application.OpenForms.OfType<WaWi.Belege.Einkauf.EinkaufsBelegEditFormular>().ToArray())
+				form.Dispose();
+
+			int anfrage = Convert.ToInt32(mandant.Db.getScalar("SELECT BelegID FROM einkaufbeleg WHERE GeschaeftspartnerID=@l AND BelegTyp=@t",
+				new Parameter("l", lieferant), new Parameter("t", (int)BelegTyp.Preisanfrage)));
+			Assert.Equal("AX-3 AX-4", mandant.Db.getScalar("SELECT GROUP_CONCAT(aArtikelNummer ORDER BY aArtikelNummer SEPARATOR ' ') FROM bestellungartikelpositionen WHERE BestellungID=@b", new Parameter("b", anfrage)));
+			using (WaWi.Belege.Einkauf.EinkaufsBelegeFormular liste = new WaWi.Belege.Einkauf.EinkaufsBelegeFormular())
+			{
+				liste.Show();
+				WaWi.Belege.BaseGUI.BelegeSuchPanelBase suche = Feld<WaWi.Belege.Einkauf.EinkaufsBelegeSuchPanel>(liste, "ucSuchPanel");
+				Feld<System.Windows.Forms.ComboBox>(suche, "cobBelegTyp").SelectedItem = BelegTypenEnum.Preisanfrage;
+				Warten(() => suche.BelegeListView.FindByTag(anfrage) != null);
+				Assert.NotNull(suche.BelegeListView.FindByTag(anfrage));
+				// the list keeps the last filter for the user: back to the one it starts with
+				Feld<System.Windows.Forms.ComboBox>(suche, "cobBelegTyp").SelectedItem = BelegTypenEnum.Bestellung;
+			}
+		}
+
 		// L1 Einkauf > Einkaufsbelege, tab Bestellungen: the order chosen on the documents tab is listed, and with the order
 		// chosen its invoice among the linked documents (each row reads the export, payment, gross and representative columns).
 		[Fact]

@@ -355,11 +355,11 @@ INSERT INTO feiertage (BLandID, aFeiertage, dateFeiertag, BeweglFeiertagID, bJae
 	ON f.Laender = '' OR FIND_IN_SET(SUBSTRING(b.aISO3166, 4), f.Laender) > 0;
 -- The number ranges of the sales and purchase documents (laufendenummern, Datei > Administration > Nummernkreise > Belege:
 -- eKategorie 2 Verkauf, 1 Einkauf, in the order of nummernindex), so that their first number can be set before the first
--- document: each under the name a document of its type gives its range (BelegBase: the type's name as the enum gives it,
--- which for an aliased type is one of its aliases), holding the next number to give.
+-- document: each under the name a document of its type gives its range (BelegBase: the type's name, BelegTypen.TypName),
+-- holding the next number to give.
 INSERT INTO laufendenummern (aBez, aBeschreibung, aWert, eKategorie, nummernindex) VALUES
-	('ArtikelAngebot', 'Angebot', '1', 2, 1), ('CO_AR_ORDER', 'Auftrag', '1', 2, 2), ('Lieferschein', 'Lieferschein', '1', 2, 3),
-	('RechnungsKunde', 'Rechnung', '1', 2, 4), ('Gutschrift', 'Gutschrift', '1', 2, 5), ('Proformarechnung', 'Proformarechnung', '1', 2, 6),
-	('Anfrage', 'Preisanfrage', '1', 1, 1), ('Bestellung', 'Bestellung', '1', 1, 2), ('Wareneingang', 'Wareneingang', '1', 1, 3),
-	('EinkaufEingangsrechnung', 'Eingangsrechnung', '1', 1, 4), ('CO_AP_CREDIT', 'Lieferantengutschrift', '1', 1, 5)
+	('Angebot', 'Angebot', '1', 2, 1), ('Auftrag', 'Auftrag', '1', 2, 2), ('Lieferschein', 'Lieferschein', '1', 2, 3),
+	('Rechnung', 'Rechnung', '1', 2, 4), ('Gutschrift', 'Gutschrift', '1', 2, 5), ('Proformarechnung', 'Proformarechnung', '1', 2, 6),
+	('Preisanfrage', 'Preisanfrage', '1', 1, 1), ('Bestellung', 'Bestellung', '1', 1, 2), ('Wareneingang', 'Wareneingang', '1', 1, 3),
+	('Eingangsrechnung', 'Eingangsrechnung', '1', 1, 4), ('Lieferantengutschrift', 'Lieferantengutschrift', '1', 1, 5)
 	ON DUPLICATE KEY UPDATE aBeschreibung = VALUES(aBeschreibung), eKategorie = VALUES(eKategorie), nummernindex = VALUES(nummernindex);

@@ -194,14 +194,14 @@ namespace Import
 
             // Get next actual document ids. It is safer to fill the document numbers in the import file,
             // but we have to do either.
-            this.Auftraglfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Auftrag.ToString()));
-            this.Lieferscheinlfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Lieferschein.ToString()));
-            this.Ruecknahmeauftraglfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Rücknahmeauftrag.ToString()));
-            this.Warenruecknahmelfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Warenrücknahme.ToString()));
-            this.RuecknahmeauftragVKlfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Rücknahmeauftrag_VK.ToString()));
-            this.Wareneinganglfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Wareneingang.ToString()));
-            this.Bestellunglfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Bestellung.ToString()));
-            this.Warenrueckgabelfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Warenrückgabe.ToString()));
+            this.Auftraglfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Auftrag.TypName()));
+            this.Lieferscheinlfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Lieferschein.TypName()));
+            this.Ruecknahmeauftraglfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Rücknahmeauftrag.TypName()));
+            this.Warenruecknahmelfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Warenrücknahme.TypName()));
+            this.RuecknahmeauftragVKlfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Rücknahmeauftrag_VK.TypName()));
+            this.Wareneinganglfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Wareneingang.TypName()));
+            this.Bestellunglfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Bestellung.TypName()));
+            this.Warenrueckgabelfd = Convert.ToInt32(GetValueFromTabelleWithWhereClausel("laufendenummern", "aWert", "aBez", BelegTyp.Warenrückgabe.TypName()));
 
             this.Transferdateilesen();
 		}
@@ -533,28 +533,28 @@ namespace Import
         {
             this.dbConn.BeginTransaction();
             this.dbConn.UpdateValues(
-                "laufendenummern", "aBez= '" + BelegTyp.Auftrag.ToString() + "'",
+                "laufendenummern", "aBez= '" + BelegTyp.Auftrag.TypName() + "'",
                 new Parameter("aWert", Auftraglfd));
             this.dbConn.UpdateValues(
-                "laufendenummern", "aBez= '" + BelegTyp.Lieferschein.ToString() + "'",
+                "laufendenummern", "aBez= '" + BelegTyp.Lieferschein.TypName() + "'",
                 new Parameter("aWert", Lieferscheinlfd));
             this.dbConn.UpdateValues(
-                "laufendenummern", "aBez= '" + BelegTyp.Rücknahmeauftrag.ToString() + "'",
+                "laufendenummern", "aBez= '" + BelegTyp.Rücknahmeauftrag.TypName() + "'",
                 new Parameter("aWert", Ruecknahmeauftraglfd));
             this.dbConn.UpdateValues(
-                "laufendenummern", "aBez= '" + BelegTyp.Warenrücknahme.ToString() + "'",
+                "laufendenummern", "aBez= '" + BelegTyp.Warenrücknahme.TypName() + "'",
                 new Parameter("aWert", Warenruecknahmelfd));
             this.dbConn.UpdateValues(
-                "laufendenummern", "aBez= '" + BelegTyp.Rücknahmeauftrag_VK.ToString() + "'",
+                "laufendenummern", "aBez= '" + BelegTyp.Rücknahmeauftrag_VK.TypName() + "'",
                 new Parameter("aWert", RuecknahmeauftragVKlfd));
             this.dbConn.UpdateValues(
-                "laufendenummern", "aBez= '" + BelegTyp.Wareneingang.ToString() + "'",
+                "laufendenummern", "aBez= '" + BelegTyp.Wareneingang.TypName() + "'",
                 new Parameter("aWert", Wareneinganglfd));
             this.dbConn.UpdateValues(
-                "laufendenummern", "aBez= '" + BelegTyp.Bestellung.ToString() + "'",
+                "laufendenummern", "aBez= '" + BelegTyp.Bestellung.TypName() + "'",
                 new Parameter("aWert", Bestellunglfd));
             this.dbConn.UpdateValues(
-                "laufendenummern", "aBez= '" + BelegTyp.Warenrückgabe.ToString() + "'",
+                "laufendenummern", "aBez= '" + BelegTyp.Warenrückgabe.TypName() + "'",
                 new Parameter("aWert", Warenrueckgabelfd));
             this.dbConn.Commit();
         }

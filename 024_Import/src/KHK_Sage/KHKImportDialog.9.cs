@@ -521,7 +521,7 @@ namespace Import.KHK_Sage
  if (rNeuerVorgang == null) return;
 
  string zpAvBelegTyp = (string)rNeuerVorgang["ZpAvBelegTyp"];
- if (zpAvBelegTyp != "Auftrag" && zpAvBelegTyp != "Angebot") return;
+ if (zpAvBelegTyp != BelegTyp.Auftrag.ToString() && zpAvBelegTyp != BelegTyp.Angebot.ToString()) return;
 
  // The header table is refilled only when it is empty. Do_Import_VKBelegPos clears it before the
  // loop, so this refill happens once per run.

@@ -620,7 +620,7 @@ namespace Import.KHK_Sage
                 if (dr2 == null) return;
 
                 string btyp=(string) dr2["ZpAvBelegTyp"];
-                if ((btyp != "Preisanfrage") && (btyp != "Bestellung"))
+                if ((btyp != BelegTyp.Preisanfrage.ToString()) && (btyp != BelegTyp.Bestellung.ToString()))
                     return;
 
                 // The old headers are loaded only while the table is empty, i.e. once per run. A

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 
 namespace WindowsControlLibrary.Belege
 {
@@ -40,7 +42,7 @@ namespace WindowsControlLibrary.Belege
 			{ BelegTyp.Ausgangsrechnung, BelegTyp.Rechnung }, { BelegTyp.EingangsRechnung, BelegTyp.Eingangsrechnung },
 			{ BelegTyp.LieferantenGutschrift, BelegTyp.Lieferantengutschrift }, { BelegTyp.Kundenauftrag, BelegTyp.Auftrag },
 			{ BelegTyp.Verkaufsauftrag, BelegTyp.Auftrag }, { BelegTyp.VKAngebot, BelegTyp.Angebot },
-			{ BelegTyp.Verkaufangebot, BelegTyp.Angebot },
+			{ BelegTyp.Verkaufangebot, BelegTyp.Angebot }, { BelegTyp.Verkaufrechnung, BelegTyp.Rechnung },
 			{ BelegTyp.Anfrage, BelegTyp.Preisanfrage }, { BelegTyp.Einkaufsrechnung, BelegTyp.Eingangsrechnung },
 			{ BelegTyp.Lieferantenrechnung, BelegTyp.Eingangsrechnung }, { BelegTyp.Einkaufsgutschrift, BelegTyp.Lieferantengutschrift },
 			{ BelegTyp.Eingangsgutschrift, BelegTyp.Lieferantengutschrift }, { BelegTyp.Wareneingangsschein, BelegTyp.Wareneingang },
@@ -54,9 +56,24 @@ namespace WindowsControlLibrary.Belege
 			return map.TryGetValue(typ, out ziel) ? ziel : typ;
 		}
 
+		// je Wert der Name, der in BelegTyp als erster für ihn steht
+		private static readonly Dictionary<BelegTyp, string> namen = typeof(BelegTyp).GetFields(BindingFlags.Public | BindingFlags.Static)
+			.GroupBy(f => (BelegTyp)f.GetValue(null)).ToDictionary(g => g.Key, g => g.First().Name);
+
+		/// <summary>
+		/// Der Name des Typs, unter dem das Programm ihn ablegt und vergleicht (Nummernkreise, Lagerbewegungen, Importe):
+		/// der erste, der für seinen Wert steht ("Auftrag", nicht CO_AR_ORDER). ToString nennt für einen Wert mit mehreren
+		/// Namen irgendeinen davon, und welchen, ändert sich mit jedem neuen Namen.
+		/// </summary>
+		public static string TypName(this BelegTyp typ)
+		{
+			string name;
+			return namen.TryGetValue(typ, out name) ? name : typ.ToString();
+		}
+
 		private static bool Name(BelegTyp typ, params string[] teile)
 		{
-			string n = Map(typ).ToString().ToLowerInvariant();
+			string n = TypName(Map(typ)).ToLowerInvariant();
 			foreach (string t in teile)
 				if (n.Contains(t.ToLowerInvariant()))
 					return true;

@@ -62,7 +62,7 @@ namespace WindowsControlLibrary.Belege
 		public static readonly BelegTypenEnum VKProformarechnung = new BelegTypenEnum(BelegTyp.Proformarechnung, "Proformarechnung", "Proformarechnungen");
 		public static readonly BelegTypenEnum RückgabeauftragHB = new BelegTypenEnum(BelegTyp.Rückgabeauftrag, "Rückgabeauftrag", "Rückgabeaufträge");
 
-		public static readonly BelegTypenEnum Preisanfrage = new BelegTypenEnum(BelegTyp.Anfrage, "Preisanfrage", "Preisanfragen");
+		public static readonly BelegTypenEnum Preisanfrage = new BelegTypenEnum(BelegTyp.Preisanfrage, "Preisanfrage", "Preisanfragen");
 		public static readonly BelegTypenEnum Bestellung = new BelegTypenEnum(BelegTyp.Bestellung, "Bestellung", "Bestellungen");
 		public static readonly BelegTypenEnum Wareneingang = new BelegTypenEnum(BelegTyp.Wareneingang, "Wareneingang", "Wareneingänge");
 		public static readonly BelegTypenEnum Eingangsrechnung = new BelegTypenEnum(BelegTyp.Eingangsrechnung, "Eingangsrechnung", "Eingangsrechnungen");

@@ -433,7 +433,7 @@ namespace WaWi.Belege.Base
 		public Bewegungsobjekt GetBewegungsObjekt(Bewegungsbereich bereich)
 		{
 			if (bereich == null) bereich = Bewegungsbereich.Wawi;
-			return new Bewegungsobjekt(belegTyp.ToString(), belegnummer.ToString(), belegID, 0, bereich);
+			return new Bewegungsobjekt(belegTyp.TypName(), belegnummer.ToString(), belegID, 0, bereich);
 		}
 
 		/// <summary> gibt die Standard-Lieferanschrift zurück, ersatzweise die erste Lieferanschrift </summary>
@@ -642,7 +642,7 @@ namespace WaWi.Belege.Base
 			return laststep.ToString();
 		}
 
-		private String GetNummernBez() { return belegTyp.ToString(); }
+		private String GetNummernBez() { return belegTyp.TypName(); }
 		#endregion Methoden
 	}
 }

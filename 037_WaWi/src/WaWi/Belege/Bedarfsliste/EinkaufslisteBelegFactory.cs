@@ -310,9 +310,9 @@ namespace WaWi.Belege.Bedarfsliste
 
             PositionsToolkit.FolgeartikelPositionenZuPositionEinfügen(null, NeuePos, true, false);
             Vorschlag.BestellungErstellt = (NeuePos.Beleg.BelegTyp == BelegTyp.Bestellung);
-            Vorschlag.PreisanfrageErstellt = (NeuePos.Beleg.BelegTyp == BelegTyp.Anfrage);
+            Vorschlag.PreisanfrageErstellt = (NeuePos.Beleg.BelegTyp == BelegTyp.Preisanfrage);
             Vorschlag.Permanent = false;
-            if (NeuePos.Beleg.BelegTyp != BelegTyp.Bestellung && NeuePos.Beleg.BelegTyp != BelegTyp.Anfrage)
+            if (NeuePos.Beleg.BelegTyp != BelegTyp.Bestellung && NeuePos.Beleg.BelegTyp != BelegTyp.Preisanfrage)
                 throw new InvalidOperationException();
             // Suggestions for external work are not saved here.
             if (!Vorschlag.IsFremdleistung)
