@@ -344,6 +344,60 @@ namespace Tests
 			}
 		}
 
+		// AX5 Einkauf > Bedarfsliste, Normbestand, "Nur C-Artikel anzeigen": of two articles below their minimum only the one
+		// of ABC class C (varianten.aABC, which the ABC analysis writes) is listed; the filter had read a column nothing writes.
+		[Fact]
+		public void DemandListWithOnlyCArticlesListsClassCOnly()
+		{
+			int c = mandant.Artikel("C-300", "Klasse C", 1m);
+			int ohne = mandant.Artikel("C-400", "Ohne Klasse", 1m);
+			mandant.Db.nonquery("UPDATE varianten SET aABC='C' WHERE VariantenID=@v", new Parameter("v", c));
+			foreach (int v in new[] { c, ohne })
+				mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpBestand", 5m),
+					new Parameter("fpMinbestand", 10m), new Parameter("fpNormbestand", 20m));
+			mandant.Db.nonquery("UPDATE lagerort SET bBedarfsliste=1 WHERE LagerOrtID=1");
+			if (mandant.Db.getScalar("SELECT LagerbereichID FROM lagerbereich WHERE LagerbereichID=@b", new Parameter("b", WaWi.Artikel.Lagerverwaltung.Lager.WarenausgangsLagerBereichID)) == null)
+				mandant.Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", WaWi.Artikel.Lagerverwaltung.Lager.WarenausgangsLagerBereichID),
+					new Parameter("LagerOrtID", 1), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Warenausgangslager.ID));
+			using (BedarfsFormular form = new BedarfsFormular(mandant.User))
+			{
+				form.Show();
+				Feld<ComboBox>(form, "cobAuswertungsart").SelectedItem = ArtikelBedarfsAlgorithmus.NormBestand;
+				Feld<CheckBox>(form, "cbNurCARtikel").Checked = true;
+				Aufrufen(form, "Anzeigen");
+				int[] gelistet = Feld<ListView>(form, "lvBedarf").Items.Cast<ListViewItem>().Select(i => i.Tag).OfType<Einkaufsvorschlag>().Select(e => e.ArtikelID).ToArray();
+				Assert.Contains(c, gelistet);
+				Assert.DoesNotContain(ohne, gelistet);
+			}
+		}
+
+		// AX3 Lager > Berichte > Verkaufsstatistik: A-100 sold on two sales invoices (10 for 25,00 and 40 for 100,00) is listed
+		// with 50 and 125,00; its purchase invoice is no sale (the report counted purchase invoices and listed nothing sold).
+		[Fact]
+		public void SalesStatisticCountsSalesInvoices()
+		{
+			int v = mandant.Artikel("VS-100", "Verkaufter Artikel", 1m);
+			int jahr = Convert.ToDateTime(mandant.Db.getScalar("SELECT NOW()")).Year;
+			foreach (var (typ, menge, wert) in new[] { (BelegTyp.Rechnung, 10m, 25m), (BelegTyp.Rechnung, 40m, 100m), (BelegTyp.Eingangsrechnung, 30m, 45m) })
+			{
+				int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)typ), new Parameter("BelegNummer", 1),
+					new Parameter("dateAusgang", new DateTime(jahr, 1, 15)));
+				int bap = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", v),
+					new Parameter("eAlternativPosition", 0), new Parameter("fpMenge", menge));
+				mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bap),
+					new Parameter("fpMenge", menge), new Parameter("fpGesamtPreis", wert));
+			}
+			using (WaWi.Artikel.VerkaufStatistik.VerkaufStatistikFormular form = new WaWi.Artikel.VerkaufStatistik.VerkaufStatistikFormular())
+			{
+				form.Show();
+				Aufrufen(form, "Neuladen");
+				ListViewItem zeile = Feld<ListView>(form, "lvArtikelliste").Items.Cast<ListViewItem>()
+					.Single(i => i.SubItems[Feld<ColumnHeader>(form, "chArtikelNr").Index].Text == "VS-100");
+				Assert.Equal(50m, decimal.Parse(zeile.SubItems[Feld<ColumnHeader>(form, "chMengeGesamt").Index].Text));
+				Assert.Equal(125m, decimal.Parse(zeile.SubItems[Feld<ColumnHeader>(form, "chWertGesamt").Index].Text));
+			}
+		}
+
 		// A call-off order counts as demand only when call-off orders are included.
 		[Fact]
 		public void CallOffOrderCountsOnlyWhenIncluded()

@@ -10,11 +10,12 @@ namespace WaWi.Artikel.VerkaufStatistik
 	}
 
 	/// <summary>
-	/// Belegtypen, wie die Verkaufsstatistik sie in einkaufbeleg.BelegTyp vergleicht (die gespeicherten BelegTyp-Werte).
+	/// Belegtypen, wie die Verkaufsstatistik sie in einkaufbeleg.BelegTyp vergleicht (die gespeicherten BelegTyp-Werte):
+	/// Eingangsrechnung ist die Rechnung an den Kunden, deren Artikel die Statistik als verkauft zählt.
 	/// </summary>
 	public enum EBelegtyp
 	{
-		Eingangsrechnung = (int)WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung
+		Eingangsrechnung = (int)WindowsControlLibrary.Belege.BelegTyp.Rechnung
 	}
 
 	/// <summary>

@@ -221,7 +221,7 @@ namespace WaWi.Artikel.VerkaufStatistik
 
         }
 
-                // Service-only articles, alternative positions and documents other than incoming
+                // Service-only articles, alternative positions and documents other than sales
                 // invoices are left out, and no date after the end of Jahr is counted, so "gesamt"
                 // means all years up to and including Jahr.
                 str_Listenbuilder += str_ListenbuilderWhere_Lager + "AND ba.eArtikelTyp != " + (int)EArtikelTyp.DienstleistungOhneArtikel + " " +

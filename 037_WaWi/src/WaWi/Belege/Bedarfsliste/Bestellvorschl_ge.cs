@@ -599,7 +599,7 @@ namespace WaWi.Belege.Bedarfsliste {
 			selectString += " AND ba.bArchiv=0";
 
 			if(cArtikelAnzeigen)
-				selectString += " AND v.eABCTyp='C'";
+				selectString += " AND v.aABC='C'";
 
 			if(produktionsartikelAnzeigen == false)
 				selectString += " AND (NOT(ba.eArtikelTyp=" + ((int)ArtikelTyp.Produktionsartikel) + "))";
@@ -839,7 +839,7 @@ namespace WaWi.Belege.Bedarfsliste {
 			selectString2 += " AND lak.bArchiv=0";
 
 			if(cArtikelAnzeigen) {
-				selectString1 += " AND v.eABCTyp='C'";
+				selectString1 += " AND v.aABC='C'";
 			}
 
 			string sql;
@@ -1110,7 +1110,7 @@ namespace WaWi.Belege.Bedarfsliste {
 			}
 
 			if(cArtikelAnzeigen) {
-				sql += " AND v.eABCTyp='C'";
+				sql += " AND v.aABC='C'";
 			}
 
 			sql += " GROUP BY lp.LagerplatzID,lv.VariantenID";
