@@ -11,13 +11,15 @@ namespace Tests
 	/// The production and disposition jobs, on the production tests' client database.
 	/// </summary>
 	[Collection("Produktion")]
-	public class FertigungTests
+	public class FertigungTests : IClassFixture<MenueFixture>
 	{
 		private readonly ProduktionFixture mandant;
+		private readonly MenueFixture ersterMandant;
 
-		public FertigungTests(ProduktionFixture Mandant)
+		public FertigungTests(ProduktionFixture Mandant, MenueFixture ErsterMandant)
 		{
 			mandant = Mandant;
+			ersterMandant = ErsterMandant;
 			mandant.Anmelden();
 		}
 
@@ -30,6 +32,62 @@ namespace Tests
 		{
 			mandant.Db.InsertValues("lagerbewegung", new Parameter("VariantenID", variantenID), new Parameter("aArtikelnummer", nummer),
 				new Parameter("fpMenge", menge), new Parameter("bBewegungTyp", typ), new Parameter("dateBewegDatum", datum));
+		}
+
+		// AX4 Produktion > Fertigungsauftrag > Einsteuern on the first client, an order of 10 from a routing whose work step has
+		// the machine M-1 as setter (0,50 EUR/min, 10 min set-up) and the worker AK-1 as operator (0,40 EUR/min, 5 min a
+		// piece): its pre-costing charges 5,00 machine and 20,00 labour, without a box ("Unbekannter Ressourcentyp" for
+		// the resources' own types, all costs 0,00).
+		[Fact]
+		public void PreCostingChargesTheMachineAndTheWorkerOfTheRouting()
+		{
+			ersterMandant.Anmelden();
+			DB_Connection db = ersterMandant.User.Datenbankverbindung;
+			WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
+			int wb = PPS.Organisationseinheiten.Werkbereich.GetStandardwerkbereichID();
+			int tech = db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "KA-100"), new Parameter("aBezeichnung", "Welle"),
+				new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 32), new Parameter("WerkbereichID", wb), new Parameter("eStatus", 1), new Parameter("Bearbeiter", 1));
+			int basis = db.InsertValues_ID("basisartikel", new Parameter("EKFaktorID", 1), new Parameter("PPSEinheitID", 32), new Parameter("VkEinheitID", 32), new Parameter("fpVKMenge", 1));
+			db.InsertValues("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "KA-100"), new Parameter("TechnologieID", tech));
+			int ag = db.InsertValues_ID("arbeitsgang", new Parameter("aArbeitsgangnummer", "AG-20"), new Parameter("aBezeichnung", "Drehen"), new Parameter("bEigenleistbar", 1),
+				new Parameter("WerkbereichID", wb), new Parameter("fpBearbeitungMenge", 1), new Parameter("fpBearbeitungMengeWE", 32), new Parameter("fpDurchschnittDauerWE", 12));
+			int eigenleistung = db.InsertValues_ID("eigenleistung", new Parameter("ArbeitsgangID", ag), new Parameter("fpRuestzeit", 10), new Parameter("fpRuestzeitWE", 12),
+				new Parameter("fpDurchlaufzeit", 5), new Parameter("fpDurchlaufzeitWE", 12), new Parameter("fpDurchlaufzeitMaschWE", 12), new Parameter("fpTransportzeitWE", 12), new Parameter("fpLiegezeitWE", 12));
+			db.InsertValues("techposition", new Parameter("TechnologieID", tech), new Parameter("KomponentID", ag), new Parameter("PosNummer", 10), new Parameter("bCanEigen", 1),
+				new Parameter("fpMengeVar", 1), new Parameter("fpBenoetigteMenge", 1));
+			foreach (var (typ, nummer, tabelle, einrichter, kostenTA, kostenTSLohn) in new[] { (3, "M-1", "maschine", true, 0.5m, 0m), (4, "AK-1", "arbeitskraft", false, 0m, 0.4m) })
+			{
+				int kopf = db.InsertValues_ID("ressourcenheader", new Parameter("TypID", typ), new Parameter("aNummer", nummer), new Parameter("aBezeichnung", nummer), new Parameter("dateAngelegtAm", DateTime.Today));
+				int ressource = db.InsertValues_ID(tabelle, new Parameter("RessourcenHeaderID", kopf), new Parameter("DetailID", db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m))));
+				db.nonquery("UPDATE ressourcenheader SET RessourcenID=@r WHERE RessourcenHeaderID=@k", new Parameter("r", ressource), new Parameter("k", kopf));
+				db.InsertValues("eigenleistungresszuo", new Parameter("EigenleistungID", eigenleistung), new Parameter("RessourcenheaderID", kopf), new Parameter("fpKostenTA", kostenTA),
+					new Parameter("fpKostenTSLohn", kostenTSLohn), new Parameter("bEinrichter", einrichter), new Parameter("bBearbeiter", !einrichter), new Parameter("AnzahlRessourcen", 1));
+			}
+			WindowsControlLibrary.SpecialControls.Einheiten.Einheit stück = WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.GetEinheitByID(32);
+			PPS.Fertigungsaufträge.Fertigungsauftrag auftrag = new PPS.Fertigungsaufträge.Fertigungsauftrag { Bearbeiter = ersterMandant.User,
+				Sollmenge = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(10m, stück), Zusatzmenge = new WindowsControlLibrary.SpecialControls.Einheiten.WertEinheit(0m, stück) };
+			auftrag.CreateFertigungsauftrag(new PPS.Planung.Technologien.Technologie(tech), false, false, false);
+			System.Collections.Generic.List<string> meldungen = new System.Collections.Generic.List<string>();
+			PPS.Planung.Technologien.Kalkulation.Kalkulation kalkulation;
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						meldungen.Add(Meldungen.Text(box));
+						box.DialogResult = DialogResult.OK;
+					}
+				};
+				timer.Start();
+				// what Einsteuern calculates first (FertigungsauftragAktionen.VorKalkulieren)
+				kalkulation = PPS.Planung.Technologien.Kalkulation.KalkulationForm.CreateKalkulation(auftrag, auftrag.MengeGesamt, auftrag.Technologie, false, null);
+			}
+			Assert.Empty(meldungen);
+			Assert.Equal(1, kalkulation.KalkulationCollection.Count);
+			PPS.Planung.Technologien.Kalkulation.KalkMengenStaffel staffel = kalkulation.KalkulationCollection[0];
+			Assert.Equal(5m, staffel.GesamtKostenMaschine);
+			Assert.Equal(20m, staffel.GesamtKostenLohn);
 		}
 
 		// Einkauf > Disposition: the wizard opens as the menu handler creates it and its second page lists the

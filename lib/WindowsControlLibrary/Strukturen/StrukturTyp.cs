@@ -110,13 +110,14 @@ namespace WindowsControlLibrary.Strukturen
 		public static readonly StrukturTyp RessourcenTyp = new StrukturTyp(30, Sprachtools.Translate("Ressourcentyp"));
 		public static readonly StrukturTyp WerkzeugTyp = new StrukturTyp(31, Sprachtools.Translate("Werkzeugtyp"));
 
-		// Die Ressourcenarten der Kalkulation (eTyp der Kalkulationsgrundlagen).
-		public static readonly StrukturTyp Spontanperson = new StrukturTyp(32, Sprachtools.Translate("Spontanperson"));
-		public static readonly StrukturTyp Spontanmaschine = new StrukturTyp(33, Sprachtools.Translate("Spontanmaschine"));
-		public static readonly StrukturTyp Springer = new StrukturTyp(34, Sprachtools.Translate("Springer"));
-		public static readonly StrukturTyp GenauePerson = new StrukturTyp(35, Sprachtools.Translate("Genaue Person"));
-		public static readonly StrukturTyp GenaueMaschine = new StrukturTyp(36, Sprachtools.Translate("Genaue Maschine"));
-		public static readonly StrukturTyp GenauerSpringer = new StrukturTyp(37, Sprachtools.Translate("Genauer Springer"));
+		// Die Namen, unter denen der Kalkulator die Ressourcenarten (eTyp der Kalkulationsgrundlagen: der Typ der
+		// Ressource) rechnet: Spontanperson, GenaueMaschine und GenauePerson als Lohn, die anderen als Maschine.
+		public static readonly StrukturTyp Spontanperson = Arbeitskraft;
+		public static readonly StrukturTyp Spontanmaschine = Maschine;
+		public static readonly StrukturTyp Springer = Maschinenpool;
+		public static readonly StrukturTyp GenauePerson = Arbeitskraftgruppe;
+		public static readonly StrukturTyp GenaueMaschine = Arbeitskraftpool;
+		public static readonly StrukturTyp GenauerSpringer = Werkzeuge;
 		public static readonly StrukturTyp PersonalEinsatz = new StrukturTyp(38, Sprachtools.Translate("Personaleinsatz"));
 
 		// Die Namen der Ressourcenarten, wie sie die Fertigungsauftragsmatrix führt.
