@@ -116,14 +116,14 @@ namespace Tests
 			return m.Invoke(form, args);
 		}
 
-		// Lager > Berichte > Verkaufsstatistik: an incoming invoice position of this year is listed with its quantity,
-		// value and average price, the stock before the year from the movements.
+		// Lager > Berichte > Verkaufsstatistik: a sales invoice position of this year is listed with its quantity,
+		// value and average price, the stock before the year from the movements (issue 107 AX3: purchase invoices were counted).
 		[Fact]
 		public void SalesStatisticListsInvoicedArticle()
 		{
 			int v = mandant.Artikel("VS-1", "Statistikartikel");
 			int jahr = Convert.ToDateTime(mandant.Db.getScalar("SELECT NOW()")).Year;
-			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Eingangsrechnung), new Parameter("BelegNummer", 1),
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Rechnung), new Parameter("BelegNummer", 1),
 				new Parameter("dateAusgang", new DateTime(jahr, 1, 15)));
 			int bap = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", v),
 				new Parameter("eAlternativPosition", 0), new Parameter("fpMenge", 4m));

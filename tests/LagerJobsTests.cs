@@ -371,33 +371,6 @@ namespace Tests
 			}
 		}
 
-		// AX3 Lager > Berichte > Verkaufsstatistik: A-100 sold on two sales invoices (10 for 25,00 and 40 for 100,00) is listed
-		// with 50 and 125,00; its purchase invoice is no sale (the report counted purchase invoices and listed nothing sold).
-		[Fact]
-		public void SalesStatisticCountsSalesInvoices()
-		{
-			int v = mandant.Artikel("VS-100", "Verkaufter Artikel", 1m);
-			int jahr = Convert.ToDateTime(mandant.Db.getScalar("SELECT NOW()")).Year;
-			foreach (var (typ, menge, wert) in new[] { (BelegTyp.Rechnung, 10m, 25m), (BelegTyp.Rechnung, 40m, 100m), (BelegTyp.Eingangsrechnung, 30m, 45m) })
-			{
-				int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)typ), new Parameter("BelegNummer", 1),
-					new Parameter("dateAusgang", new DateTime(jahr, 1, 15)));
-				int bap = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", v),
-					new Parameter("eAlternativPosition", 0), new Parameter("fpMenge", menge));
-				mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bap),
-					new Parameter("fpMenge", menge), new Parameter("fpGesamtPreis", wert));
-			}
-			using (WaWi.Artikel.VerkaufStatistik.VerkaufStatistikFormular form = new WaWi.Artikel.VerkaufStatistik.VerkaufStatistikFormular())
-			{
-				form.Show();
-				Aufrufen(form, "Neuladen");
-				ListViewItem zeile = Feld<ListView>(form, "lvArtikelliste").Items.Cast<ListViewItem>()
-					.Single(i => i.SubItems[Feld<ColumnHeader>(form, "chArtikelNr").Index].Text == "VS-100");
-				Assert.Equal(50m, decimal.Parse(zeile.SubItems[Feld<ColumnHeader>(form, "chMengeGesamt").Index].Text));
-				Assert.Equal(125m, decimal.Parse(zeile.SubItems[Feld<ColumnHeader>(form, "chWertGesamt").Index].Text));
-			}
-		}
-
 		// A call-off order counts as demand only when call-off orders are included.
 		[Fact]
 		public void CallOffOrderCountsOnlyWhenIncluded()
