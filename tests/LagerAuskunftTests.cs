@@ -409,6 +409,26 @@ namespace Tests
 				Assert.Equal(new[] { "C", "AC-2" }, new[] { lv.Items[1].Text, lv.Items[1].SubItems[1].Text });
 			}
 		}
+		// Lager > Lagerauskunft: "Datum von" and "Datum bis" 17.12.2026 list the movement of 17.12.2026 10:00 (issue 109 AZ1).
+		[Fact]
+		public void StockInquiryUpToADayListsThatDaysMovements()
+		{
+			int v = mandant.Artikel("LB-3", "Bewegung am Tag");
+			string charge = "CH-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			mandant.Db.InsertValues("lagerbewegung", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpMenge", 2m),
+				new Parameter("bBewegungTyp", 1), new Parameter("dateBewegDatum", new DateTime(2026, 12, 17, 10, 0, 0)),
+				new Parameter("aArtikelnummer", "LB-3"), new Parameter("aChargennummer", charge));
+			using (LagerModul.LagerBewegungForm form = new LagerModul.LagerBewegungForm(mandant.User))
+			{
+				form.Show();
+				Feld<Control>(form, "tbObjektnr").Text = charge;
+				Feld<DateTimePicker>(form, "ucDateVon").Value = new DateTime(2026, 12, 17);
+				Feld<DateTimePicker>(form, "ucDateBis").Value = new DateTime(2026, 12, 17);
+				Aufrufen(form, "Aktualisieren");
+				Assert.Equal(1, Feld<WindowsControlLibrary.SpecialControls.ZephirVirtualListView>(form, "vlvBewegung").ItemCount);
+			}
+		}
+
 		// Lager > Kundenkatalog: an article entered under a customer's own number is saved and found by that number.
 		[Fact]
 		public void CustomerCatalogueEntryIsSavedAndFound()

@@ -68,10 +68,10 @@ namespace LagerModul
                 }
                 else
                 {
-                    // DateBis uses only the date part, so movements timestamped later on that day
-                    // may fall outside the range.
+                    // DateBis is inclusive: the bound is the start of the following day, so
+                    // movements timestamped later on that day fall inside.
                     if (DateBis != null)
-                        where += " AND dateBewegDatum <= " + DbTools.DateToDBValue(DateBis.Date);
+                        where += " AND dateBewegDatum < " + DbTools.DateToDBValue(DateBis.Date.Date.AddDays(1));
                     if (DateVon != null)
                         where += " AND dateBewegDatum >= " + DbTools.DateToDBValue(DateVon.Date);
                 }

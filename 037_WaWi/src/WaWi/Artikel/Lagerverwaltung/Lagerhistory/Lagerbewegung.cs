@@ -107,10 +107,9 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerhistory
                 {
                     if (DateBis != null)
                     {
-                        // DateBis is compared inclusively against the date value; whether
-                        // movements later on that day fall inside depends on how DateToDBValue
-                        // renders the date.
-                        Where += " AND dateBewegDatum <= " + DbTools.DateToDBValue(DateBis.Date);
+                        // DateBis is inclusive: the bound is the start of the following day, so
+                        // movements timestamped later on that day fall inside.
+                        Where += " AND dateBewegDatum < " + DbTools.DateToDBValue(DateBis.Date.Date.AddDays(1));
                     }
                     if (DateVon != null)
                     {
