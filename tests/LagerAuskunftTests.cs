@@ -429,6 +429,43 @@ namespace Tests
 			}
 		}
 
+		// Lager > Berichte > ABC-Analyse Artikel nach Verkauf, "Stücklisten auflösen": an invoiced bill of materials classes
+		// its article (level 1: 90 of its 100 net, 900 of the 1000 sold, A) and the article of its sub-list (level 2: 10 of
+		// the 100 net, 100, B) (issue 109 AZ2).
+		[Fact]
+		public void SalesAbcAnalysisClassesTheArticlesOfBillsOfMaterials()
+		{
+			int a = mandant.Artikel("SL-A", "Teil der Stückliste");
+			int c = mandant.Artikel("SL-C", "Teil der Unterliste");
+			int unter = mandant.Db.InsertValues_ID("stuecklisten", new Parameter("aNummer", "SL-U"), new Parameter("fpNetto", 100m));
+			int oben = mandant.Db.InsertValues_ID("stuecklisten", new Parameter("aNummer", "SL-O"), new Parameter("fpNetto", 100m));
+			foreach (object[] p in new object[][] { new object[] { oben, a, ArtikelModul.Stücklistenelementtyp.Artikel, 90m }, new object[] { oben, unter, ArtikelModul.Stücklistenelementtyp.Stückliste, 10m }, new object[] { unter, c, ArtikelModul.Stücklistenelementtyp.Artikel, 100m } })
+				mandant.Db.InsertValues("stklst_positionen", new Parameter("StuecklistenID", p[0]), new Parameter("ArtikelID", p[1]), new Parameter("Art", (int)p[2]),
+					new Parameter("fpMenge", 1m), new Parameter("fpGesamtpreis", p[3]));
+			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Rechnung), new Parameter("BelegNummer", 4),
+				new Parameter("dateAusgang", new DateTime(2019, 5, 1)));
+			int bap = mandant.Db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("StuecklisteID", oben), new Parameter("fpMenge", 1m));
+			mandant.Db.InsertValues("einkaufartikelpositionen", new Parameter("BelegID", beleg), new Parameter("BestellungArtikelPositionenID", bap),
+				new Parameter("fpMenge", 1m), new Parameter("fpGesamtpreis", 1000m));
+			using (ArtikelModul.AbcAnalyse.ArtikelAbcAnalyseForm form = new ArtikelModul.AbcAnalyse.ArtikelAbcAnalyseForm(FiBuModul.Base.WaWiBereich.Verkauf))
+			{
+				form.Show();
+				Feld<CheckBox>(form, "cbStücklistenAuflösen").Checked = true;
+				Feld<RadioButton>(form, "raAbsolut").Checked = true;
+				Feld<RadioButton>(form, "raNachUmsatz").Checked = true;
+				Feld<DateTimePicker>(form, "dateVon").Value = new DateTime(2019, 1, 1);
+				Feld<DateTimePicker>(form, "dateBis").Value = new DateTime(2019, 12, 31);
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbAKundenAb").Value = 500m;
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbBKundenAb").Value = 50m;
+				Aufrufen(form, "Neuladen");
+				foreach (string[] klasse in new[] { new[] { "lvArtikelA", "SL-A" }, new[] { "lvArtikelB", "SL-C" } })
+				{
+					WindowsControlLibrary.SpecialControls.ZephirVirtualListView lv = Feld<WindowsControlLibrary.SpecialControls.ZephirVirtualListView>(form, klasse[0]);
+					Assert.Equal(1, lv.ItemCount);
+					Assert.Equal(klasse[1], lv.Items[0].SubItems[Feld<ColumnHeader>(form, "chKundennummer").Index].Text);
+				}
+			}
+		}
 		// Lager > Kundenkatalog: an article entered under a customer's own number is saved and found by that number.
 		[Fact]
 		public void CustomerCatalogueEntryIsSavedAndFound()

@@ -278,13 +278,13 @@ namespace ArtikelModul.AbcAnalyse
 			{				
 				selector="sum(if (stklst1.fpNetto=0, 0, sp1.fpGesamtpreis*eap.fpGesamtpreis / stklst1.fpNetto))";
 				field="sum(if (stklst1.fpNetto=0, 0, sp1.fpGesamtpreis*eap.fpGesamtpreis / stklst1.fpNetto)) - "
-					+"sum(ifnull(sp1.fpEK * sp1.fpMenge * eap.fpMenge * eap.fpEKP / stklst1.fpEKpreis,0))";
+					+"sum(ifnull(sp1.fpEK * sp1.fpMenge * eap.fpMenge * eap.fpEKP / nullif(stklst1.fpEKpreis,0),0))";
 			}
 			else if (stücklistenLevel==2)
 			{
 				selector="sum(if (stklst2.fpNetto=0, 0, sp1.fpGesamtpreis*sp2.fpMenge*eap.fpGesamtpreis / stklst2.fpNetto))";
 				field="sum(if (stklst2.fpNetto=0, 0, sp1.fpGesamtpreis*sp2.fpMenge*eap.fpGesamtpreis / stklst2.fpNetto)) - "
-					+"sum(ifnull(sp2.fpEK * sp1.fpMenge * sp2.fpMenge * eap.fpMenge * eap.fpEKP / stklst2.fpEKpreis,0))";
+					+"sum(ifnull(sp2.fpEK * sp1.fpMenge * sp2.fpMenge * eap.fpMenge * eap.fpEKP / nullif(stklst2.fpEKpreis,0),0))";
 			}
 			else 
 			{
@@ -302,16 +302,16 @@ namespace ArtikelModul.AbcAnalyse
 				v.VariantenID as ArtikelID
 				from (einkaufbeleg eb, bestellungartikelpositionen bap, einkaufartikelpositionen eap)";
 			
-			// The joins are listed before the table they reference (stklst1 before sp1). The query
-			// text depends on the database accepting that order.
+			// Each join follows the tables its condition references (sp1 before stklst1), as the
+			// database asks.
 			if(stücklistenLevel==1)
-				queryEinfach+=@" join stuecklisten stklst1 on stklst1.StuecklistenID=sp1.StuecklistenID 
-								join stklst_positionen sp1 on sp1.StuecklistenID=bap.StuecklisteID and sp1.art="+(int)Stücklistenelementtyp.Artikel+@" 
+				queryEinfach+=@" join stklst_positionen sp1 on sp1.StuecklistenID=bap.StuecklisteID and sp1.art="+(int)Stücklistenelementtyp.Artikel+@" 
+								join stuecklisten stklst1 on stklst1.StuecklistenID=sp1.StuecklistenID 
 								join Varianten v on v.variantenID=sp1.artikelID";
 			else if (stücklistenLevel==2)
-				queryEinfach+=@" join stuecklisten stklst2 on stklst2.StuecklistenID=sp2.StuecklistenID 
-								join stklst_positionen sp1 on sp1.StuecklistenID=bap.StuecklisteID and sp1.art="+(int)Stücklistenelementtyp.Stückliste+@"  
+				queryEinfach+=@" join stklst_positionen sp1 on sp1.StuecklistenID=bap.StuecklisteID and sp1.art="+(int)Stücklistenelementtyp.Stückliste+@"  
 			     				join stklst_positionen sp2 on sp2.StuecklistenID=sp1.artikelID and sp2.art="+(int)Stücklistenelementtyp.Artikel+@"  
+								join stuecklisten stklst2 on stklst2.StuecklistenID=sp2.StuecklistenID 
 			     				join Varianten v on v.variantenID=sp2.artikelID";
 			else
 				queryEinfach+=" join Varianten v on v.variantenID=bap.ArtikelID ";
