@@ -218,3 +218,40 @@ namespace Tests
 		}
 	}
 }
+
+namespace Tests
+{
+	public class XmlImportModulTests : IClassFixture<MandantFixture>
+	{
+		private readonly MandantFixture mandant;
+
+		public XmlImportModulTests(MandantFixture mandant)
+		{
+			this.mandant = mandant;
+		}
+
+		// Datei > Import > XML > XML-Import, a structure, "Internes Modul" > "Artikel": the article's members are listed
+		// within seconds; the walk over their types reached the MySqlConnector connection behind the database connection
+		// (DB_Connection.RealConnection) and through its callbacks' reflection types never ended (issue 109 AZ3).
+		[Fact]
+		public void InternalArticleModuleIsListedWithinSeconds()
+		{
+			WindowsControlLibrary.Benutzerverwaltung.User user = mandant.Anmelden();
+			using (XMLExport.Dialoge.XMLImportDialog form = new XMLExport.Dialoge.XMLImportDialog(user))
+			{
+				WindowsControlLibrary.BaseControls.ZephirComboBox art = (WindowsControlLibrary.BaseControls.ZephirComboBox)typeof(XMLExport.Dialoge.XMLImportDialog)
+					.GetField("cobArt", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+				System.Windows.Forms.TreeView modul = (System.Windows.Forms.TreeView)typeof(XMLExport.Dialoge.XMLImportDialog)
+					.GetField("trvModul", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+				art.Protected = false;
+				System.Threading.Thread wahl = new System.Threading.Thread(() => art.SelectedIndex = art.FindStringExact("Artikel"));
+				wahl.Start();
+				bool fertig = wahl.Join(TimeSpan.FromSeconds(30));
+				if (!fertig)
+					wahl.Abort();
+				Assert.True(fertig);
+				Assert.Contains(modul.Nodes.Cast<System.Windows.Forms.TreeNode>(), n => (string)n.Tag == "Hersteller");
+			}
+		}
+	}
+}

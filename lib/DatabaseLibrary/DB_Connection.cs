@@ -135,6 +135,7 @@ namespace DatabaseLibrary
 			this.ServerZeitAbrufen();
 		}
 
+		[ZephirNonSerialisable]
 		public MySqlConnection RealConnection
 		{
 			get { return this.connection; }
