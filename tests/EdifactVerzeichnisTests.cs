@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using DatabaseLibrary;
 using EDIFACT.Tools;
@@ -125,6 +126,69 @@ namespace Tests
 				if (k.Name == "segment" || k.Name == "segmentgroup")
 					kinder.Add(k);
 			return kinder.ToArray();
+		}
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				System.Reflection.FieldInfo f = t.GetField(Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(Objekt);
+			}
+			throw new MissingFieldException(Objekt.GetType().Name, Name);
+		}
+
+		// Datei > Export > EDIFACT > Transaktionen, Neu, "..." of Profil-Rahmen: the frame profiles are listed (the
+		// message profile not), the one chosen with OK stands in the picker and is stored with the transaction
+		// (issue 109 AZ4).
+		[Fact]
+		public void FrameProfileIsChosenInThePickerAndStoredWithTheTransaction()
+		{
+			int rahmen = db.Conn.InsertValues_ID("edifactprofil", new Parameter("ANAME", "Rahmen Handel"), new Parameter("ATYP", "rahmen"),
+				new Parameter("BLOBPROFIL", System.Text.Encoding.UTF8.GetBytes("<rahmen><name>Rahmen Handel</name><structure><segment tag=\"UNB\">"
+					+ "<composite id=\"S001\"><field id=\"0001\"><mapping>UNOC</mapping></field><field id=\"0002\"><mapping>3</mapping></field><field id=\"0080\"><mapping></mapping></field></composite>"
+					+ "<composite id=\"S002\"><field id=\"0004\"><mapping></mapping></field></composite>"
+					+ "<composite id=\"S003\"><field id=\"0010\"><mapping></mapping></field><field id=\"0007\"><mapping></mapping></field></composite></segment></structure></rahmen>")));
+			db.Conn.InsertValues("edifactprofil", new Parameter("ANAME", "Bestellung"), new Parameter("ATYP", "ORDERS"));
+			int gelistet = -1;
+			// what the program's window would box as an unexpected error
+			Exception fehler = null;
+			System.Threading.ThreadExceptionEventHandler merken = (s, e) => fehler = fehler ?? e.Exception;
+			System.Windows.Forms.Application.ThreadException += merken;
+			try
+			{
+				using (EDIFACT.EdifactExportDialog form = new EDIFACT.EdifactExportDialog(user))
+				using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+				{
+					form.Show();
+					Assert.True((bool)typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod("SchaltflächeDrücken", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+						.Invoke(form, new object[] { "Neu" }));
+					EDIFACT.ProfilPicker picker = Feld<EDIFACT.ProfilPicker>(form, "profilPicker1");
+					timer.Tick += delegate
+					{
+						foreach (EDIFACT.Dialoge.EdifactProfilDialog liste in System.Windows.Forms.Application.OpenForms.OfType<EDIFACT.Dialoge.EdifactProfilDialog>().ToList())
+						{
+							timer.Stop();
+							gelistet = Feld<EDIFACT.EdifactProfilSuchPanel>(liste, "edifactProfilSuchPanel1").ActiveListView.Items.Count;
+							liste.DialogResult = System.Windows.Forms.DialogResult.OK;
+						}
+					};
+					timer.Start();
+					Feld<System.Windows.Forms.Button>(picker, "buSuchen").PerformClick();
+					Assert.Null(fehler);
+					Assert.Equal(1, gelistet);
+					Assert.Equal(rahmen.ToString(), picker.Nummer);
+					Assert.Equal("Rahmen Handel", picker.ProfilName);
+					Assert.True((bool)typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod("SchaltflächeDrücken", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+						.Invoke(form, new object[] { "Speichern" }));
+				}
+			}
+			finally
+			{
+				System.Windows.Forms.Application.ThreadException -= merken;
+			}
+			Assert.Equal(rahmen.ToString(), db.Conn.gettext("SELECT PROFIL FROM edifacttransaktionen"));
 		}
 	}
 }

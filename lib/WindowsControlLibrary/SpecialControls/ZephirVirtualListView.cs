@@ -297,6 +297,12 @@ namespace WindowsControlLibrary.SpecialControls
 				datensatz.Read();
 				QueryItem(lvi, datensatz);
 			}
+			else if (werte != platzhalter)
+			{
+				// ohne QueryItem zeigen die Spalten die der Abfrage in ihrer Reihenfolge
+				for (int i = 0; i < lvi.SubItems.Count && i < werte.Length; i++)
+					lvi.SubItems[i].Text = Convert.ToString(werte[i]);
+			}
 			foreach (KeyValuePair<int, Dictionary<string, string>> m in mappings)
 			{
 				if (m.Key < 0 || m.Key >= lvi.SubItems.Count)

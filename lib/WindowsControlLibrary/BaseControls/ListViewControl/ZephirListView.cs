@@ -945,8 +945,8 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			if (Item == null)
 				return;
 			this.SelectedItems.Clear();
-			Item.Selected = true;
 			Item.Focused = true;
+			Item.Selected = true;
 			Item.EnsureVisible();
 		}
 
