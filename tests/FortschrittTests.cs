@@ -24,7 +24,8 @@ namespace Tests
 
 		// Verkauf > Belegautomation > Kommissionierliste, F5 with an open customer order and again after it is delivered: the
 		// read closes its progress dialog, often before the dialog is shown; the mask stays and lists the order's position,
-		// then none (the program ended with "Cannot access a disposed object ... TimeProgressDialog")
+		// then none (the program ended with "Cannot access a disposed object ... TimeProgressDialog"); each read ends the
+		// block in which it held back its messages (after it, the program's messages were held back and never shown)
 		[Fact]
 		public void PickingListIsReadWithAndWithoutOpenOrders()
 		{
@@ -46,6 +47,7 @@ namespace Tests
 				Assert.True(form.Visible);
 				ListViewItem zeile = (ListViewItem)Assert.Single(liste.Items);
 				Assert.Contains(zeile.SubItems.Cast<ListViewItem.ListViewSubItem>(), s => s.Text == "KL-100");
+				Assert.False(WindowsControlLibrary.Misc.ZephirEvents.IsCacheEventsActive);
 				db.nonquery("UPDATE bestellungartikelpositionen SET fpAbgerufeneMenge = fpMenge WHERE BestellungArtikelPositionenID = @id", new Parameter("id", position));
 				taste.Invoke(null, new object[] { liste, Keys.F5 });
 				Assert.True(form.Visible);

@@ -1225,13 +1225,14 @@ namespace ReWeModul.Buchung.Export
                             }
 
                             // After an aborted load, the events cached since BeginCacheEvents are
-                            // discarded instead of being delivered.
+                            // discarded instead of being delivered; a finished load delivers them.
                             if (TPD.IsAborting)
                             {
                                 ZephirEvents.ClearCache();
                                 ZephirEvents.EndCacheEvents(null);
                                 return;
                             }
+                            ZephirEvents.EndCacheEvents(null);
                         }
                     }
                 }

@@ -249,6 +249,7 @@ namespace WaWi.Belege.Kommissionierlisten
 							else
 							{
 								ListViewKommissionierlisteFüllen();
+								ZephirEvents.EndCacheEvents(null);
 							}
 						}
 					}
