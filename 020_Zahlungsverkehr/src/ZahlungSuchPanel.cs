@@ -639,6 +639,7 @@ namespace Zahlungsverkehr {
             this.tbSuche.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.tbSuche.BackColor = System.Drawing.Color.AliceBlue;
+            this.tbSuche.ForeColor = System.Drawing.Color.AliceBlue;
             this.tbSuche.Location = new System.Drawing.Point(88, 30);
             this.tbSuche.Name = "tbSuche";
             this.tbSuche.Size = new System.Drawing.Size(224, 21);
@@ -709,6 +710,7 @@ namespace Zahlungsverkehr {
             this.chPosBLZ,
             this.chVZweck});
             this.lvPositionListView.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvPositionListView.ForeColor = System.Drawing.Color.AliceBlue;
             this.lvPositionListView.FullRowSelect = true;
             this.lvPositionListView.GridLines = true;
             this.lvPositionListView.HideSelection = false;
@@ -788,6 +790,7 @@ namespace Zahlungsverkehr {
             this.chDatumFällig,
             this.chDatei});
             this.lvZahlungListView.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvZahlungListView.ForeColor = System.Drawing.Color.AliceBlue;
             this.lvZahlungListView.FullRowSelect = true;
             this.lvZahlungListView.GridLines = true;
             this.lvZahlungListView.HideSelection = false;
@@ -877,6 +880,7 @@ namespace Zahlungsverkehr {
             this.chVPosBLZ,
             this.chVPosVZ});
             this.lvVerbPositionenListView.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvVerbPositionenListView.ForeColor = System.Drawing.Color.AliceBlue;
             this.lvVerbPositionenListView.FullRowSelect = true;
             this.lvVerbPositionenListView.GridLines = true;
             this.lvVerbPositionenListView.HideSelection = false;
@@ -956,6 +960,7 @@ namespace Zahlungsverkehr {
             this.chVFällig,
             this.chVDatei});
             this.lvVerbZahlungListView.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvVerbZahlungListView.ForeColor = System.Drawing.Color.AliceBlue;
             this.lvVerbZahlungListView.FullRowSelect = true;
             this.lvVerbZahlungListView.GridLines = true;
             this.lvVerbZahlungListView.HideSelection = false;

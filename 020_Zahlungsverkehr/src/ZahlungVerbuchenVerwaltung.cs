@@ -364,6 +364,7 @@ namespace Zahlungsverkehr {
 			// tbBelegNr
 			// 
 			this.tbBelegNr.BackColor = System.Drawing.Color.AliceBlue;
+			this.tbBelegNr.ForeColor = System.Drawing.Color.AliceBlue;
 			this.tbBelegNr.Location = new System.Drawing.Point(400, 16);
 			this.tbBelegNr.Name = "tbBelegNr";
 			this.tbBelegNr.Size = new System.Drawing.Size(176, 21);
@@ -382,6 +383,7 @@ namespace Zahlungsverkehr {
 			// tbSammelkontoBez
 			// 
 			this.tbSammelkontoBez.BackColor = System.Drawing.Color.AliceBlue;
+			this.tbSammelkontoBez.ForeColor = System.Drawing.Color.AliceBlue;
 			this.tbSammelkontoBez.Location = new System.Drawing.Point(200, 80);
 			this.tbSammelkontoBez.Name = "tbSammelkontoBez";
 			this.tbSammelkontoBez.Size = new System.Drawing.Size(376, 21);
@@ -472,6 +474,7 @@ namespace Zahlungsverkehr {
 			// tbBearbeiter
 			// 
 			this.tbBearbeiter.BackColor = System.Drawing.Color.AliceBlue;
+			this.tbBearbeiter.ForeColor = System.Drawing.Color.AliceBlue;
 			this.tbBearbeiter.Location = new System.Drawing.Point(112, 48);
 			this.tbBearbeiter.Name = "tbBearbeiter";
 			this.tbBearbeiter.Size = new System.Drawing.Size(216, 21);

@@ -375,6 +375,7 @@ namespace Zahlungsverkehr.Verbuchen
             this.chKurs,
             this.chZahlungskurs});
             this.lvOPListView.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvOPListView.ForeColor = System.Drawing.Color.AliceBlue;
             this.lvOPListView.FullRowSelect = true;
             this.lvOPListView.GridLines = true;
             this.lvOPListView.HideSelection = false;

@@ -18,6 +18,13 @@ namespace WindowsControlLibrary.BaseControls
 		private bool fireDirtyOn = true;
 		private bool listenTaste = false;
 
+		/// <summary>The text colour, readable where a designer gave the background colour (as ZephirTextBox.ForeColor).</summary>
+		public override System.Drawing.Color ForeColor
+		{
+			get { return ZephirTextBox.Schriftfarbe(base.ForeColor, BackColor); }
+			set { base.ForeColor = value; }
+		}
+
 		public event EventHandler ContentChanged;
 
 		public ZephirComboBox()

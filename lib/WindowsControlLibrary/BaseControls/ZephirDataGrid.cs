@@ -15,6 +15,13 @@ namespace WindowsControlLibrary.BaseControls
 		private DataTable table = null;
 		private bool isProtected = false;
 
+		/// <summary>The text colour, readable where a designer gave the background colour (as ZephirTextBox.ForeColor).</summary>
+		public override System.Drawing.Color ForeColor
+		{
+			get { return ZephirTextBox.Schriftfarbe(base.ForeColor, BackColor); }
+			set { base.ForeColor = value; }
+		}
+
 		public event EventHandler ContentChanged;
 
 		public ZephirDataGrid()

@@ -22,6 +22,22 @@ namespace WindowsControlLibrary.BaseControls
 		}
 
 		/// <summary>
+		/// The text colour. Some designers give these controls their background colour as text colour too (AliceBlue on
+		/// AliceBlue: Zahlungsverkehr, Import, Lizenzverwaltung); such text is drawn in the default text colour, readable.
+		/// </summary>
+		public override System.Drawing.Color ForeColor
+		{
+			get { return ZephirTextBox.Schriftfarbe(base.ForeColor, BackColor); }
+			set { base.ForeColor = value; }
+		}
+
+		/// <summary>The text colour Schrift on the background Grund, or the default text colour where both are the same.</summary>
+		internal static System.Drawing.Color Schriftfarbe(System.Drawing.Color Schrift, System.Drawing.Color Grund)
+		{
+			return Schrift.ToArgb() == Grund.ToArgb() ? DefaultForeColor : Schrift;
+		}
+
+		/// <summary>
 		/// Edits of the box are reported through ContentChanged (they make the mask dirty); false: they are not.
 		/// </summary>
 		[DefaultValue(true)]

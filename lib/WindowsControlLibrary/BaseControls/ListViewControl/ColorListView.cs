@@ -11,6 +11,13 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 	{
 		private bool isProtected = false;
 
+		/// <summary>The text colour, readable where a designer gave the background colour (as ZephirTextBox.ForeColor).</summary>
+		public override System.Drawing.Color ForeColor
+		{
+			get { return ZephirTextBox.Schriftfarbe(base.ForeColor, BackColor); }
+			set { base.ForeColor = value; }
+		}
+
 		[DefaultValue(false)]
 		public bool Protected
 		{
