@@ -1,9 +1,12 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WaWi.Belege.Kommissionierlisten;
+using WaWi.JALRONO;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using Xunit;
 
 namespace Tests
@@ -54,6 +57,24 @@ namespace Tests
 				Assert.Empty(liste.Items);
 				form.Close();
 			}
+		}
+		// The Kommissionierliste's read, handed to its progress dialog from a pool thread before the dialog is shown, runs in
+		// the dialog's thread once it is shown (it ran on the pool thread, with Application.DoEvents there: Mono crashed)
+		[Fact]
+		public void WorkHandedToTheDialogBeforeItIsShownRunsInItsThread()
+		{
+			Thread gelaufenIn = null;
+			using (TimeProgressDialog dlg = new TimeProgressDialog(true, true, true))
+			{
+				ThreadPool.QueueUserWorkItem(delegate
+				{
+					Multithreading.InvokeIfRequired(dlg, new MethodInvoker(() => gelaufenIn = Thread.CurrentThread));
+					dlg.CloseProgressDialog();
+				});
+				Thread.Sleep(500);
+				dlg.ShowDialog();
+			}
+			Assert.Same(Thread.CurrentThread, gelaufenIn);
 		}
 	}
 }

@@ -19,8 +19,6 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		private volatile bool abgebrochen;
 		private bool schließenErlaubt;
 		private bool showCancelButton = true;
-		private readonly object sperre = new object();
-		private bool vorDemZeigenGeschlossen;
 
 		/// <summary>
 		/// Höhe, die abgeleitete Dialoge über den gemeinsamen Zeilen einfügen.
@@ -53,6 +51,9 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 			StartPosition = FormStartPosition.CenterParent;
 			Text = Texte.T("Bitte warten...");
 			ResumeLayout(false);
+			// the handle belongs to the thread that makes the dialog from the start: work handed over from another thread
+			// before the dialog is shown waits for it (InvokeRequired), instead of running in that thread
+			CreateHandle();
 		}
 
 		#region Eigenschaften
@@ -211,33 +212,12 @@ namespace WindowsControlLibrary.SpecialControls.ProgressDialoge
 		{
 			if (abgebrochen)
 				this.abgebrochen = true;
-			// closed by its work before it is shown (no handle yet): Close() would dispose the dialog, and its ShowDialog
-			// then fails; it closes as soon as it has its handle (OnHandleCreated)
-			lock (sperre)
-				if (!IsHandleCreated)
-				{
-					vorDemZeigenGeschlossen = true;
-					return;
-				}
-			Ausführen(Schließen);
-		}
-
-		private void Schließen()
-		{
-			schließenErlaubt = true;
-			DialogResult = this.abgebrochen ? DialogResult.Cancel : DialogResult.OK;
-			Close();
-		}
-
-		protected override void OnHandleCreated(EventArgs e)
-		{
-			base.OnHandleCreated(e);
-			lock (sperre)
-				if (vorDemZeigenGeschlossen)
-				{
-					vorDemZeigenGeschlossen = false;
-					BeginInvoke(new MethodInvoker(Schließen));
-				}
+			Ausführen(delegate
+			{
+				schließenErlaubt = true;
+				DialogResult = this.abgebrochen ? DialogResult.Cancel : DialogResult.OK;
+				Close();
+			});
 		}
 
 		private int Begrenzen(int wert)
