@@ -712,8 +712,8 @@ namespace DatabaseLibrary
 
 		private static string QuoteName(string Name)
 		{
-			// Names with a qualifier or already quoted are written as given.
-			if (Name.IndexOf('`') >= 0 || Name.IndexOf('.') >= 0 || Name.IndexOf('(') >= 0)
+			// Names with a qualifier or an alias ("LagerVariante lv") or already quoted are written as given.
+			if (Name.IndexOf('`') >= 0 || Name.IndexOf('.') >= 0 || Name.IndexOf('(') >= 0 || Name.IndexOf(' ') >= 0)
 				return Name;
 			return "`" + Name + "`";
 		}

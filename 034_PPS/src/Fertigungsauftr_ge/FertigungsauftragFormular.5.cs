@@ -249,7 +249,8 @@ namespace PPS.Fertigungsaufträge
         private void AufträgeListView_ItemActivate(object sender, EventArgs e)
         {
             aktAuftrag = new Fertigungsauftrag(aktAuftrag.ID);
-            Bearbeiten();
+            if (tsBearbeiten.Enabled)
+                Bearbeiten();
         }
 
         private void ActiveListView_SelectedIndexChanged(object sender, EventArgs e)

@@ -171,6 +171,15 @@ namespace WindowsControlLibrary.SpecialControls
 			FelderZeigen();
 		}
 
+		protected override void OnInvalidated(InvalidateEventArgs e)
+		{
+			base.OnInvalidated(e);
+			// Mono meldet keinen Auswahlwechsel, wenn die Zeilen geleert werden (Items.Clear): die Felder
+			// folgen dann den neu geladenen Zeilen, statt in die entfernte Zeile zu schreiben.
+			if (bearbeitet != null && bearbeitet.ListView != this)
+				FelderZeigen();
+		}
+
 		private void FelderZeigen()
 		{
 			ListViewItem lvi = SelectedItems.Count > 0 ? SelectedItems[0] : null;

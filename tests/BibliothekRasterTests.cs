@@ -1,0 +1,143 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using PPS.Fertigungsaufträge;
+using WaWi.Artikel.Lagerverwaltung;
+using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
+using WindowsControlLibrary.LaufendeNummern;
+using WindowsControlLibrary.SpecialControls;
+using WindowsControlLibrary.SpecialControls.ProgressDialoge;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Issue 112 BA5, BA7, BA8: the Nummernkreise grid after Verwerfen, the order list's double-click without Bearbeiten, a table
+	/// named with its alias (the stocktaking's transfer).
+	/// </summary>
+	[Collection("Produktion")]
+	public class BibliothekRasterTests : IClassFixture<InventurFixture>
+	{
+		private readonly InventurFixture mandant;
+		private readonly ProduktionFixture produktion;
+
+		public BibliothekRasterTests(InventurFixture Mandant, ProduktionFixture Produktion)
+		{
+			mandant = Mandant;
+			produktion = Produktion;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object ziel, string name)
+		{
+			for (Type t = ziel.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(ziel);
+			}
+			throw new MissingFieldException(ziel.GetType().Name, name);
+		}
+
+		private static object Aufrufen(object ziel, string name, params object[] argumente)
+		{
+			for (Type t = ziel.GetType(); ; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (m != null)
+					return m.Invoke(ziel, argumente);
+			}
+		}
+
+		// BA5 Datei > Administration > Nummernkreise: Bearbeiten, Auftrag 777, Verwerfen, Bearbeiten, 888 typed into that cell, F2:
+		// 888 is stored (the grid's field stayed on the row Verwerfen removed).
+		[Fact]
+		public void ValueTypedAfterVerwerfenIsStored()
+		{
+			mandant.Db.InsertValues("laufendenummern", new Parameter("aBez", "Auftrag"), new Parameter("aBeschreibung", "Auftrag"),
+				new Parameter("aWert", "500"), new Parameter("eKategorie", (int)NummernKategorie.VerkaufAuftrag));
+			using (Fenvito.NummernEinrichtungFormular form = new Fenvito.NummernEinrichtungFormular(mandant.User))
+			{
+				form.Show();
+				FenvitoHyperGrid lv = Feld<FenvitoHyperGrid>(form, "lvVKBelegnummern");
+				// a click into the value cell lands in the grid's field where it is shown, else on the row (which shows the field)
+				Action<string> tippen = wert =>
+				{
+					if (!lv.ColumnControls[1].Visible)
+						lv.Items[0].Selected = true;
+					lv.ColumnControls[1].Text = wert;
+				};
+				Aufrufen(form, "Bearbeiten");
+				tippen("777");
+				Aufrufen(form, "VerwerfenAusführen");
+				Aufrufen(form, "Bearbeiten");
+				tippen("888");
+				Aufrufen(form, "SpeichernAusführen");
+			}
+			Assert.Equal("888", mandant.Db.gettext("SELECT aWert FROM laufendenummern WHERE aBez='Auftrag'"));
+		}
+
+		// BA7 Produktion > Fertigungsaufträge, without the PPS licence (Bearbeiten grey): a double-click (or Enter) on an order
+		// opens no order mask for editing.
+		[Fact]
+		public void DoubleClickOnOrderOpensNothingWhereBearbeitenIsOff()
+		{
+			produktion.Anmelden();
+			// the order list's client set-up and an order of a routing, as FertigungsauftragTests make them
+			FertigungsauftragTests auftragTests = new FertigungsauftragTests(produktion);
+			Func<string, object[], object> hilfe = (name, argumente) => typeof(FertigungsauftragTests).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance,
+				null, Array.ConvertAll(argumente, a => a.GetType()), null).Invoke(auftragTests, argumente);
+			string nummer = "FD-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = (int)hilfe("AuftragAnlegen", new object[] { hilfe("TechnologieAnlegen", new object[] { nummer }), nummer, 5m });
+			using (FertigungsauftragFormular form = new FertigungsauftragFormular())
+			{
+				form.Show();
+				FertigungsauftragSuchPanel panel = Feld<FertigungsauftragSuchPanel>(form, "ucSuchPanel");
+				panel.SucheBeginnen();
+				ToolTipVirtualListView liste = panel.AufträgeListView;
+				for (int i = 0; i < liste.ItemCount; i++)
+					if (Equals(liste.Items2[i].Tag, id))
+						liste.SelectedIndices.Add(i);
+				Application.DoEvents();
+				Assert.Equal(id, form.GewählterAuftrag.ID);
+				Assert.False(Feld<ToolStripItem>(form, "tsBearbeiten").Enabled);
+				Aufrufen(form, "AufträgeListView_ItemActivate", liste, EventArgs.Empty);
+				Assert.Empty(Feld<System.Collections.Generic.SortedList<int, FertigungsauftragEditForm>>(form, "formList") ?? new System.Collections.Generic.SortedList<int, FertigungsauftragEditForm>());
+			}
+		}
+
+		// BA8 Lager > Inventur, Art "Lagerbuchung": 2 of an article moved from its place to a second one, Start: the transfer is booked
+		// (the source's stocktaking lock was written to "LagerVariante lv" as one name, and the box "Fehler beim Setzen des
+		// Inventurflags aufgetreten." came instead).
+		[Fact]
+		public void StocktakingTransferIsBooked()
+		{
+			mandant.Db.InsertValues("lagerplatz", new Parameter("LagerplatzID", 20), new Parameter("LagerbereichID", 1), new Parameter("LagerortID", 1));
+			int ekFaktor = mandant.Db.InsertValues_ID("einkauffaktor", new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m));
+			mandant.Db.InsertValues("basisartikel", new Parameter("BasisArtikelID", 820), new Parameter("bBestandfuehrung", true), new Parameter("EKFaktorID", ekFaktor));
+			mandant.Db.InsertValues("varianten", new Parameter("VariantenID", 820), new Parameter("BasisArtikelID", 820), new Parameter("aArtikelNummer", "UML-820"));
+			Lagerverwaltung.Ein_lagern(WaWi.Artikel.Artikelstamm.Artikel.Load(820), LagerManager.GetLagerPlatz(InventurFixture.Platz), null, WindowsControlLibrary.Belege.PositionsTyp.Artikel,
+				new EinkaufDaten(2m, 0), new Bewegungsobjekt("Zugang", "1", 1, 0, Bewegungsbereich.Lagerkorrektur), 5m, null, Option.Normal, LEOTyp.Bestand);
+			WaWi.Artikel.Inventur.Inventur inventur = new WaWi.Artikel.Inventur.Inventur(mandant.User);
+			inventur.Bezeichnung = "Umlagerung";
+			inventur.Save();
+
+			WaWi.Artikel.Inventur.LagerbuchungAuswahl auswahl = new WaWi.Artikel.Inventur.LagerbuchungAuswahl(inventur);
+			auswahl.varianteID = 820;
+			auswahl.ausgangsLagerOrtID = 1;
+			auswahl.ausgangsLOBereichID = 1;
+			auswahl.ausgangsLOPlatzID = InventurFixture.Platz;
+			auswahl.ziellagerOrtID = 1;
+			auswahl.zielLOBereichID = 1;
+			auswahl.zielLOPlatzID = 20;
+			auswahl.umlagerungsmenge = 2m;
+			auswahl.Selektion();
+			// the stocktaking tests' progress (no window, nothing aborted)
+			Assert.True(auswahl.Save((IProgressDialogEx)Activator.CreateInstance(typeof(InventurTests).GetNestedType("Fortschritt", BindingFlags.NonPublic))));
+
+			Assert.False(mandant.Db.InTransaction);
+			Assert.Equal(2m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpUmlagerungsmenge FROM inventurlagerbuchung WHERE VariantenID=820 AND ZielLOPlatzID=20")));
+		}
+	}
+}
