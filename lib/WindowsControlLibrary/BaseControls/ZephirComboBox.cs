@@ -17,6 +17,7 @@ namespace WindowsControlLibrary.BaseControls
 		private string protectedHelperMessage = null;
 		private bool fireDirtyOn = true;
 		private bool listenTaste = false;
+		private bool geschütztGezeichnet = false;
 
 		/// <summary>The text colour, readable where a designer gave the background colour (as ZephirTextBox.ForeColor).</summary>
 		public override System.Drawing.Color ForeColor
@@ -182,6 +183,26 @@ namespace WindowsControlLibrary.BaseControls
 			}
 			else
 				base.Enabled = this.enabledUnprotected;
+			// Mono draws the chosen entry of a disabled DropDownList in its theme's InactiveCaptionText, almost white on white:
+			// while protected the box draws it itself, grey as a protected editable box shows its text
+			if (this.DrawMode == DrawMode.Normal || this.geschütztGezeichnet)
+			{
+				this.geschütztGezeichnet = now;
+				this.DrawMode = now ? DrawMode.OwnerDrawFixed : DrawMode.Normal;
+			}
+		}
+
+		protected override void OnDrawItem(DrawItemEventArgs e)
+		{
+			if (!this.geschütztGezeichnet)
+			{
+				base.OnDrawItem(e);
+				return;
+			}
+			e.DrawBackground();
+			if (e.Index >= 0)
+				using (System.Drawing.StringFormat format = new System.Drawing.StringFormat(System.Drawing.StringFormatFlags.NoWrap | System.Drawing.StringFormatFlags.LineLimit))
+					e.Graphics.DrawString(this.GetItemText(this.Items[e.Index]), e.Font, System.Drawing.SystemBrushes.GrayText, e.Bounds, format);
 		}
 
 		protected void OnContentChanged()

@@ -160,7 +160,9 @@ namespace WindowsControlLibrary.BaseControls
 
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
-			if (this.tabForwardHandling && e.KeyCode == Keys.Enter && !e.Control && !e.Alt
+			// the form's own KeyDown handler comes first: an Enter it handles (e.g. a search) does not move the focus
+			base.OnKeyDown(e);
+			if (!e.Handled && this.tabForwardHandling && e.KeyCode == Keys.Enter && !e.Control && !e.Alt
 				&& !(this.Multiline && this.AcceptsReturn))
 			{
 				e.Handled = true;
@@ -169,9 +171,7 @@ namespace WindowsControlLibrary.BaseControls
 				Control start = this;
 				if (form != null)
 					form.SelectNextControl(start, !e.Shift, true, true, true);
-				return;
 			}
-			base.OnKeyDown(e);
 		}
 	}
 }

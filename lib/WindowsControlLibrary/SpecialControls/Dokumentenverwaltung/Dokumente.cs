@@ -85,16 +85,20 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 		}
 
 		/// <summary>
-		/// Der Datensatz, den die Datei im Zielverzeichnis in der Dokumententabelle bekommt.
+		/// Der Datensatz, den die Datei im Zielverzeichnis in der Dokumententabelle bekommt. Liegt dort schon eine andere
+		/// Datei ihres Namens (aus einem anderen Ordner), bekommt sie einen eigenen Namen (Name_2.ext, …).
 		/// </summary>
 		public DataRecordEx SetDataTable(string zielPfad)
 		{
 			if (datei == null)
 				SetFileInformations();
 			string ziel = Systempfad(zielPfad ?? "");
+			string name = datei.Name;
+			for (int i = 2; File.Exists(Path.Combine(ziel, name)) && !string.Equals(Path.GetFullPath(Path.Combine(ziel, name)), datei.FullName, StringComparison.OrdinalIgnoreCase); i++)
+				name = Path.GetFileNameWithoutExtension(datei.Name) + "_" + i + datei.Extension;
 			object[] werte =
 			{
-				0, dokumentenID, Path.Combine(ziel, datei.Name), datei.Name, ziel, datei.Extension.TrimStart('.'),
+				0, dokumentenID, Path.Combine(ziel, name), name, ziel, datei.Extension.TrimStart('.'),
 				datei.CreationTime, datei.LastWriteTime, (decimal)datei.Length, false, datei.FullName, beschreibung,
 				zielVerzeichnis, Environment.MachineName, Environment.UserName,
 			};
