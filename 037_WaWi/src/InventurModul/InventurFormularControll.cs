@@ -155,7 +155,7 @@ namespace InventurModul {
                     Speichern();
                     buStartAbschluss.Enabled=false;
                     UpdateButtons();
-                    aktLagerbuchungAuswahl.LöschenFlags(aktInventur.InventurID); // Atribut-Marken für die aktuelle Lagerbuchung löschen
+                    WaWi.Artikel.Inventur.LagerbuchungAuswahl.LöschenFlag(aktInventur.InventurID); // Atribut-Marken für die aktuelle Lagerbuchung löschen
                     break;
                 }
                 loadTabPage();
