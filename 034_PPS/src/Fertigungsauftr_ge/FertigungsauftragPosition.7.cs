@@ -80,10 +80,31 @@ namespace PPS.Fertigungsaufträge
 				{
 					// This runs in finally, so the parent is saved even when this update failed.
 					// Since the parent saves its own parent the same way, the save climbs up to
-					// the main position.
+					// the main position. The parent's actual times are the sums of its work steps'.
+					OberPosition.IstZeitenSummieren();
 					OberPosition.SaveMengen();
 				}
 			}
+		}
+
+		/// <summary>
+		/// Setzt die Ist-Zeiten auf die Summen der Ist-Zeiten der Arbeitsgänge (wie MengenVerrechnenIntern die Soll-Zeiten).
+		/// </summary>
+		private void IstZeitenSummieren()
+		{
+			WertEinheit rüstzeit = new WertEinheit(0, RüstzeitIst.AktEinheit), zeit = new WertEinheit(0, IstZeit.AktEinheit), maschine = new WertEinheit(0, IstZeitMaschine.AktEinheit);
+			foreach(FertigungsauftragPosition pos in UnterPositionen)
+			{
+				if(pos.Typ == FAPositionsTyp.Arbeitsgang)
+				{
+					rüstzeit += pos.RüstzeitIst;
+					zeit += pos.IstZeit;
+					maschine += pos.IstZeitMaschine;
+				}
+			}
+			RüstzeitIst = rüstzeit;
+			IstZeit = zeit;
+			IstZeitMaschine = maschine;
 		}
 
 

@@ -172,15 +172,15 @@ namespace InventurModul
                     }
                     break;
                 case VorgArt.Einlagerungszeitpunkt:
-                    // The integer selection values are read as OLE Automation dates. Whole numbers
-                    // mean midnight, so an end value covers only up to the start of that day.
+                    // The integer selection values are read as OLE Automation dates (whole days). The
+                    // end day is inclusive: the bound is the start of the following day.
                     DateTime dvon = DateTime.FromOADate(Convert.ToDouble(AuswahlVonInt));
-                    DateTime dbis = DateTime.FromOADate(Convert.ToDouble(AuswahlBisInt));
+                    DateTime dbis = DateTime.FromOADate(Convert.ToDouble(AuswahlBisInt)).AddDays(1);
                     // Parts are joined without zero padding, for example hour 0 gives "0:0:0". The
                     // database has to accept that form.
                     string dv = dvon.Year + "-" + dvon.Month + "-" + dvon.Day + " " + dvon.Hour + ":" + dvon.Minute + ":" + dvon.Second;
                     string db = dbis.Year + "-" + dbis.Month + "-" + dbis.Day + " " + dbis.Hour + ":" + dbis.Minute + ":" + dbis.Second;
-                        query = " v.VariantenID = LEinlagerung.VariantenID AND LEinlagerung.LetzteEinlagerung >= '" + dv + "' AND LEinlagerung.LetzteEinlagerung <= '" + db + "'";
+                        query = " v.VariantenID = LEinlagerung.VariantenID AND LEinlagerung.LetzteEinlagerung >= '" + dv + "' AND LEinlagerung.LetzteEinlagerung < '" + db + "'";
                         break;
 			}// end of switch
 			#endregion

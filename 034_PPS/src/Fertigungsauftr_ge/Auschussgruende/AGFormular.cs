@@ -541,8 +541,8 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
             tabSprachenAG.MehrsprachenText = aktAG.SprachenAG;
 
             //Text
-            // Wenn Ausschussgrund neu ist
-            if (aktAG.SprachenAGText == null)
+            // Wenn Ausschussgrund neu ist oder noch keinen Text hat
+            if (aktAG.SprachenAGText == null || aktAG.SprachenAGText.Texte.Count == 0)
             {
                 aktAG.SprachenAGText = new MehrsprachenText(0);
                 aktAG.SprachenAGText.Texte[0].Rtf = Converter.ConvertToRtfIfNot(Sprachtools.Translate(""));

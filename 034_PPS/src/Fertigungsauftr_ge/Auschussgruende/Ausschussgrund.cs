@@ -243,6 +243,7 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
                     #region Übernahme der Datensätze
                     Code = Reader.GetNullsafeString("aCode");
                     Bezeichnung = Reader.GetNullsafeString("aBez");
+                    ATextAG = Reader.GetNullsafeString("aText");
 
                     // Sprachvarianten zum Speichern holen
                     sprachenAGID = Reader.GetNullsafeInt("TexteID");
@@ -281,7 +282,7 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
 
                     Parameters.Add(new Parameter("aCode", this.Code));
                     Parameters.Add(new Parameter("aBez", Bezeichnung));
-                     // With no text set, the initial marker value is written to aText.
+                     // A new record whose text was never set writes the initial marker value to aText.
                      Parameters.Add(new Parameter("aText", ATextAG));
                     // The getters load lazily, so a text is written only when an object exists or
                     // its stored ID is valid.
