@@ -173,14 +173,14 @@ namespace InventurModul
                     break;
                 case VorgArt.Einlagerungszeitpunkt:
                     // The integer selection values are read as OLE Automation dates (whole days). The
-                    // end day is inclusive: the bound is the start of the following day.
+                    // end day is inclusive: the bound is the last second of that day.
                     DateTime dvon = DateTime.FromOADate(Convert.ToDouble(AuswahlVonInt));
-                    DateTime dbis = DateTime.FromOADate(Convert.ToDouble(AuswahlBisInt)).AddDays(1);
+                    DateTime dbis = DateTime.FromOADate(Convert.ToDouble(AuswahlBisInt)).AddDays(1).AddSeconds(-1);
                     // Parts are joined without zero padding, for example hour 0 gives "0:0:0". The
                     // database has to accept that form.
                     string dv = dvon.Year + "-" + dvon.Month + "-" + dvon.Day + " " + dvon.Hour + ":" + dvon.Minute + ":" + dvon.Second;
                     string db = dbis.Year + "-" + dbis.Month + "-" + dbis.Day + " " + dbis.Hour + ":" + dbis.Minute + ":" + dbis.Second;
-                        query = " v.VariantenID = LEinlagerung.VariantenID AND LEinlagerung.LetzteEinlagerung >= '" + dv + "' AND LEinlagerung.LetzteEinlagerung < '" + db + "'";
+                        query = " v.VariantenID = LEinlagerung.VariantenID AND LEinlagerung.LetzteEinlagerung >= '" + dv + "' AND LEinlagerung.LetzteEinlagerung <= '" + db + "'";
                         break;
 			}// end of switch
 			#endregion
