@@ -149,9 +149,16 @@ namespace DatabaseLibrary
 			{
 				string name = this.odbcparm.ParameterName.TrimStart('@', '?');
 				return name.StartsWith("time", StringComparison.OrdinalIgnoreCase) || name.StartsWith("datetime", StringComparison.OrdinalIgnoreCase)
-					|| name.IndexOf("zeit", StringComparison.OrdinalIgnoreCase) >= 0;
+					|| name.IndexOf("zeit", StringComparison.OrdinalIgnoreCase) >= 0 || Array.Exists(Zeitpunkte, z => z.Equals(name, StringComparison.OrdinalIgnoreCase));
 			}
 		}
+
+		/// <summary>
+		/// Date columns of a moment the code takes from the clock or the user and shows with its time or orders by: a BDE booking's or a
+		/// withdrawal's entry, a calculation's last run (the newest is taken), a session's end (Beendet am …), a cash book's opening and
+		/// closing, a vehicle's reminder.
+		/// </summary>
+		private static readonly string[] Zeitpunkte = { "dateEintrag", "dateLetzteKalk", "dateEnde", "dateEroeffnet", "dateAbgeschlossen", "dateErinnerungsdatum" };
 
 		internal object DbValue
 		{
@@ -160,7 +167,7 @@ namespace DatabaseLibrary
 				object v = value;
 				if (v == null || v is DBNull)
 					return DBNull.Value;
-				// a ZephirDate keeps the time it was made from: a time column (time…, datetime…, …zeit…, e.g. dateErinnerungUhrzeit) takes it, a date column its date
+				// a ZephirDate keeps the time it was made from: a time column (time…, datetime…, …zeit…, e.g. dateErinnerungUhrzeit, or a moment's) takes it, a date column its date
 				if (v is ZephirDate zd)
 					v = zd.IsNull ? (object)DBNull.Value : Zeitspalte ? zd.Date : zd.Date.Date;
 				else if (v is Enum)

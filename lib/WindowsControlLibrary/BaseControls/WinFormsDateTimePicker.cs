@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary.BaseControls
@@ -16,7 +17,7 @@ namespace WindowsControlLibrary.BaseControls
 		/// <summary>
 		/// Mono's picker marks none of its fields when it gets the focus by the keyboard (Tab) or from the program, so
 		/// typed digits and the Up/Down keys change nothing until a field is clicked; .NET marks the first field. The
-		/// Right key marks Mono's first field (a click marks the clicked one itself).
+		/// Right key marks Mono's first field (a click on a field marks that one itself; see OnKeyPress for a click beside them).
 		/// </summary>
 		protected override void OnGotFocus(EventArgs e)
 		{
@@ -53,6 +54,10 @@ namespace WindowsControlLibrary.BaseControls
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
+			if (char.IsDigit(e.KeyChar) && MarkierterTeil != null && (int)MarkierterTeil.Invoke(this, null) < 0)
+				// Mono marks no part for a click on a separator or on the blank space after the text, so the digits went nowhere and the
+				// first '.' marked the day ("17.12.2026" became 12.12.2010): they go into the first part, as after a focus by the keyboard
+				base.OnKeyDown(new KeyEventArgs(Keys.Right));
 			if (e.KeyChar == ':' || e.KeyChar == ' ' && !this.ShowCheckBox)
 			{
 				// the time separator, and the space between date and time, move to the next part as the date separator does, as
@@ -63,7 +68,13 @@ namespace WindowsControlLibrary.BaseControls
 				return;
 			}
 			base.OnKeyPress(e);
+			// a value typed is the one shown: the seconds a field of hours and minutes does not show (those of the moment it was filled) are 00
+			if (char.IsDigit(e.KeyChar) && this.Format == DateTimePickerFormat.Custom && this.CustomFormat != null && this.CustomFormat.Contains("m") && !this.CustomFormat.Contains("s"))
+				this.Value = this.Value.AddTicks(-(this.Value.Ticks % TimeSpan.TicksPerMinute));
 		}
+
+		/// <summary>Mono's DateTimePicker.GetSelectedPartIndex (null on .NET).</summary>
+		private static readonly MethodInfo MarkierterTeil = typeof(DateTimePicker).GetMethod("GetSelectedPartIndex", BindingFlags.Instance | BindingFlags.NonPublic);
 
 		/// <summary>
 		/// A text given to the field is read as a date or time of the current culture (e.g. a short time text),
