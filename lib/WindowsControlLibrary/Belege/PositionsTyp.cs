@@ -76,8 +76,9 @@ namespace WindowsControlLibrary.Belege
 		ArtikelVerkaufVoll = Artikel,
 		Lagerbestellung = 68,
 		KatalogArtikelposition = 69,
-		VerkaufsArtikel = 70,
-		EinkaufsArtikel = 71,
+		// die Artikel- und die Lieferantenartikelposition, wie die Bedarfsliste sie anlegt (die andere Kopie ihrer Fabrik nennt sie Artikel/Lieferantenartikel)
+		VerkaufsArtikel = Artikel,
+		EinkaufsArtikel = Lieferantenartikel,
 		Stücklistenposition = 72,
 		// Werte ohne Quelle (nur die Belegüberführung nennt sie; sie überführt solche Positionen nicht bzw. nur in Gutschriften)
 		Inserat = 110,

@@ -7,9 +7,10 @@ namespace WaWi.Artikel.Lagerverwaltung
         /// </summary>
         Normal,
         Rückgängig,
-        // No source gives the values of these; next free values (LagerplanungHelper, Stückliste, FolgeArtikelPosition use them).
-        Planen,
-        Neu,
+        // No source gives the values of these; next free values (LagerplanungHelper, Stückliste, FolgeArtikelPosition use them),
+        // but Planen is the positions' normal call to plan (they pass Normal; every other value undoes).
+        Planen = Normal,
+        Neu = 3,
         SollEinbuchungEK2aBuchen,
     }
 }
