@@ -60,7 +60,6 @@ namespace Tests
 				int verbindlichkeiten = mandant.Db.InsertValues_ID("sachkonto", new Parameter("Nummer", 1600), new Parameter("aBezeichnung", "Verbindlichkeiten"), new Parameter("SKRNummer", 3));
 				mandant.Db.nonquery("UPDATE fibuparameter SET KontoForderungen=" + forderungen + ", KontoVerbindlichkeiten=" + verbindlichkeiten);
 				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 32), new Parameter("KategorieID", 1), new Parameter("fpFaktor", 1m), new Parameter("aBez", "Stück"), new Parameter("aEinheitenzeichen", "Stk"));
-				mandant.Db.nonquery("UPDATE lagerort SET bBedarfsliste=1 WHERE LagerOrtID=1");
 				mandant.Anmelden();
 			}
 			int lieferant = mandant.Db.InsertValues_ID("kunden", new Parameter("eTyp", 2), new Parameter("Nummer", Lieferantennummer), new Parameter("aFirm1", "Holz " + Nummer), new Parameter("AnschriftID", 1),

@@ -324,7 +324,6 @@ namespace Tests
 			int v = mandant.Artikel("A-100", "Unter Mindestbestand", 1m);
 			mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpBestand", 20m),
 				new Parameter("fpMinbestand", 30m), new Parameter("fpNormbestand", 50m));
-			mandant.Db.nonquery("UPDATE lagerort SET bBedarfsliste=1 WHERE LagerOrtID=1");
 			mandant.Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", WaWi.Artikel.Lagerverwaltung.Lager.WarenausgangsLagerBereichID),
 				new Parameter("LagerOrtID", 1), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Warenausgangslager.ID));
 			using (BedarfsFormular form = new BedarfsFormular(mandant.User))
@@ -355,7 +354,6 @@ namespace Tests
 			foreach (int v in new[] { c, ohne })
 				mandant.Db.InsertValues("lagervariante", new Parameter("VariantenID", v), new Parameter("LagerplatzID", 1), new Parameter("fpBestand", 5m),
 					new Parameter("fpMinbestand", 10m), new Parameter("fpNormbestand", 20m));
-			mandant.Db.nonquery("UPDATE lagerort SET bBedarfsliste=1 WHERE LagerOrtID=1");
 			if (mandant.Db.getScalar("SELECT LagerbereichID FROM lagerbereich WHERE LagerbereichID=@b", new Parameter("b", WaWi.Artikel.Lagerverwaltung.Lager.WarenausgangsLagerBereichID)) == null)
 				mandant.Db.InsertValues("lagerbereich", new Parameter("LagerbereichID", WaWi.Artikel.Lagerverwaltung.Lager.WarenausgangsLagerBereichID),
 					new Parameter("LagerOrtID", 1), new Parameter("eTyp", WaWi.Artikel.Lagerverwaltung.LagerTyp.Warenausgangslager.ID));

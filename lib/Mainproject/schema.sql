@@ -4705,7 +4705,7 @@ CREATE TABLE IF NOT EXISTS lagerort (
 	VersionHash BIGINT DEFAULT 0,
 	eTyp INT DEFAULT 0,
 	bArchiv TINYINT(1) DEFAULT 0,
-	bBedarfsliste TINYINT(1) DEFAULT 0,
+	bBedarfsliste TINYINT(1) DEFAULT 1,
 	PRIMARY KEY (LagerOrtID)
 );
 
