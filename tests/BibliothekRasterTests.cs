@@ -1,13 +1,14 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using PPS.Fertigungsaufträge;
 using WaWi.Artikel.Lagerverwaltung;
 using WaWi.Artikel.Lagerverwaltung.Lagerhistory;
+using WaWi.Artikel.Lagerverwaltung.Lagerplanung;
 using WindowsControlLibrary.LaufendeNummern;
 using WindowsControlLibrary.SpecialControls;
-using WindowsControlLibrary.SpecialControls.ProgressDialoge;
 using Xunit;
 
 namespace Tests
@@ -107,9 +108,9 @@ namespace Tests
 			}
 		}
 
-		// BA8 Lager > Inventur, Art "Lagerbuchung": 2 of an article moved from its place to a second one, Start: the transfer is booked
-		// (the source's stocktaking lock was written to "LagerVariante lv" as one name, and the box "Fehler beim Setzen des
-		// Inventurflags aufgetreten." came instead).
+		// BA8 Lager > Inventur, Art "Lagerbuchung": 2 of an article to move from its place to a second one, Start, Abschluss: the
+		// transfer is booked (Start wrote the source's stocktaking mark to "LagerVariante lv" as one name and showed "Fehler beim
+		// Setzen des Inventurflags aufgetreten.") and the source's stock row is unmarked again (Abschluss cleared a count's marks).
 		[Fact]
 		public void StocktakingTransferIsBooked()
 		{
@@ -119,25 +120,30 @@ namespace Tests
 			mandant.Db.InsertValues("varianten", new Parameter("VariantenID", 820), new Parameter("BasisArtikelID", 820), new Parameter("aArtikelNummer", "UML-820"));
 			Lagerverwaltung.Ein_lagern(WaWi.Artikel.Artikelstamm.Artikel.Load(820), LagerManager.GetLagerPlatz(InventurFixture.Platz), null, WindowsControlLibrary.Belege.PositionsTyp.Artikel,
 				new EinkaufDaten(2m, 0), new Bewegungsobjekt("Zugang", "1", 1, 0, Bewegungsbereich.Lagerkorrektur), 5m, null, Option.Normal, LEOTyp.Bestand);
-			WaWi.Artikel.Inventur.Inventur inventur = new WaWi.Artikel.Inventur.Inventur(mandant.User);
-			inventur.Bezeichnung = "Umlagerung";
+			WaWi.Artikel.Inventur.Inventur inventur = new WaWi.Artikel.Inventur.Inventur(mandant.User) { Bezeichnung = "Umlagerung", BearbeiterID = mandant.User.UserID, Art = WaWi.Artikel.Inventur.Art.Lagerbuchung };
 			inventur.Save();
+			new WaWi.Artikel.Inventur.ZuordnungLagerbuchungselektion(mandant.User) { InventurID = inventur.InventurID, artikelID = 820, ausgangsLagerOrtID = 1, ausgangsLOBereichID = 1,
+				ausgangsLOPlatzID = InventurFixture.Platz, ziellagerOrtID = 1, zielLOBereichID = 1, zielLOPlatzID = 20, menge = 5m, umlagerungsmenge = 2m }.Insert();
 
-			WaWi.Artikel.Inventur.LagerbuchungAuswahl auswahl = new WaWi.Artikel.Inventur.LagerbuchungAuswahl(inventur);
-			auswahl.varianteID = 820;
-			auswahl.ausgangsLagerOrtID = 1;
-			auswahl.ausgangsLOBereichID = 1;
-			auswahl.ausgangsLOPlatzID = InventurFixture.Platz;
-			auswahl.ziellagerOrtID = 1;
-			auswahl.zielLOBereichID = 1;
-			auswahl.zielLOPlatzID = 20;
-			auswahl.umlagerungsmenge = 2m;
-			auswahl.Selektion();
-			// the stocktaking tests' progress (no window, nothing aborted)
-			Assert.True(auswahl.Save((IProgressDialogEx)Activator.CreateInstance(typeof(InventurTests).GetNestedType("Fortschritt", BindingFlags.NonPublic))));
-
-			Assert.False(mandant.Db.InTransaction);
-			Assert.Equal(2m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpUmlagerungsmenge FROM inventurlagerbuchung WHERE VariantenID=820 AND ZielLOPlatzID=20")));
+			using (InventurModul.InventurFormular form = new InventurModul.InventurFormular(mandant.User))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				// "Möchten Sie die Inventur wirklich abschließen?" answered OK
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.OfType<Form>().ToList())
+						if (box.GetType().Name == "MessageBoxForm" && Meldungen.Text(box).Contains("abschließen"))
+							box.DialogResult = DialogResult.OK;
+				};
+				form.Show();
+				form.InventurLaden(inventur.InventurID);
+				timer.Start();
+				Aufrufen(form, "Starten");
+				Aufrufen(form, "Abschluss");
+			}
+			Assert.Equal(3m, Lagerplanung.Bestand(820, LagerManager.GetLagerPlatz(InventurFixture.Platz)));
+			Assert.Equal(2m, Lagerplanung.Bestand(820, LagerManager.GetLagerPlatz(20)));
+			Assert.Equal(0, Convert.ToInt32(mandant.Db.getScalar("SELECT bInventur FROM lagervariante WHERE VariantenID=820 AND LagerplatzID=" + InventurFixture.Platz)));
 		}
 	}
 }
