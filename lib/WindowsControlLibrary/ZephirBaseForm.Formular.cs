@@ -336,6 +336,10 @@ namespace WindowsControlLibrary
 			}
 			this.Editiermodus(false);
 			this.FormularAnzeigen();
+			// a new record stays the record until the mask's own Verwerfen has ended its edit too (EDIFACT's transactions:
+			// base.Verwerfen(); TA.LeaveEditmode()); VerwerfenAusführen then drops it
+			if (d != null && d.IsNew)
+				this.formularDatensatz = d;
 		}
 
 		protected void FormularLöschen()

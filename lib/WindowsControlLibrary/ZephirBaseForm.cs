@@ -749,7 +749,7 @@ namespace WindowsControlLibrary
 		/// </summary>
 		protected virtual void DatensatzWurdeVerändert()
 		{
-			if (!this.editiermodus || this.isLoading)
+			if (!this.editiermodus || this.isLoading || this.verwirft)
 				return;
 			this.geändert = true;
 			if (this.Datensatz != null)
@@ -883,8 +883,9 @@ namespace WindowsControlLibrary
 
 		protected bool SpeichernAusführen()
 		{
-			// outside the edit mode only a record the mask marked changed (the import dialog edits a new profile so)
-			if (!this.editiermodus && (this.Datensatz == null || !this.Datensatz.Modified))
+			// outside the edit mode only a record the mask marked changed (the import dialog edits a new profile so) or where
+			// the mask lit Speichern itself (the EDIFACT mapping editor, which has no record)
+			if (!this.editiermodus && (this.Datensatz == null || !this.Datensatz.Modified) && !this.SchaltflächeAktiv("Speichern"))
 				return true;
 			// only the fields the mask shows on its shown tab, through their own check (ValidateAllControls), without the
 			// Validating/Validated reactions of every control (the search panel's new search, a field's template): a
@@ -906,12 +907,27 @@ namespace WindowsControlLibrary
 		{
 			if (!this.editiermodus && (this.Datensatz == null || !this.Datensatz.Modified))
 				return;
-			this.Verwerfen();
+			// the masks reload the stored record while still in the edit mode: that reload is no change of it
+			this.verwirft = true;
+			try
+			{
+				this.Verwerfen();
+			}
+			finally
+			{
+				this.verwirft = false;
+			}
 			if (this.editiermodus && !this.IgnoreVerwerfenLeaveEditmode)
 				this.Editiermodus(false);
 			if (!this.editiermodus)
 				this.SperreFreigeben();
+			// a new record thrown away is no record (FormularVerwerfen kept it for the mask's own Verwerfen)
+			if (!this.editiermodus && this.FormularDatensatz != null && this.FormularDatensatz.IsNew)
+				this.FormularDatensatz = null;
 		}
+
+		/// <summary>True while VerwerfenAusführen runs the mask's Verwerfen.</summary>
+		private bool verwirft;
 
 		/// <summary>
 		/// Gives the lock of the record (ILockableDatensatz) back once its edit has ended; the buttons then follow the
