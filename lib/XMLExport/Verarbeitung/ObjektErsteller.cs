@@ -8,6 +8,7 @@ using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lieferantenkatalog;
 using WaWi.Belege.Einkauf;
 using WaWi.Belege.Verkauf;
+using WindowsControlLibrary.Base;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using XMLExport.Komponenten;
@@ -78,7 +79,11 @@ namespace XMLExport.Verarbeitung
 				else if (k.type == Datentypart.Complex && !p.PropertyType.IsArray && k.Nodes.Count > 0)
 				{
 					object unter = p.GetValue(ziel, null);
-					if (unter != null)
+					// die Members der Elemente einer Sammlung stehen unter der Sammlung (ReadFieldInfos): sie füllen ihre Elemente
+					if (unter is ZephirBaseCollection)
+						foreach (object element in (ZephirBaseCollection)unter)
+							Zuordnen(element, k.Nodes, daten);
+					else if (unter != null)
 						Zuordnen(unter, k.Nodes, daten);
 				}
 			}

@@ -522,6 +522,7 @@ namespace Benutzerimport.Base
 			column.Zielfeldindex = zielfeldindex;
 			column.Zielfeldnamen = zielfeld;
 			column.SkriptID = this.ID;
+			column.ZumLöschenMarkiert = false;
 			if(neu)
 			{
 				feldzuordnung.Add(column);

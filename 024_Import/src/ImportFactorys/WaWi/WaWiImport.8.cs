@@ -352,7 +352,7 @@ namespace Import.ImportFactorys.WaWi
         }
         catch (Exception ex)
         {
-          fehlerdatei.Hinzufügen(Sprachtools.Translate("Kundennummer: ") + kundenRow.Nummer.ToString() + "|" + ex.Message);
+          fehlerdatei.Hinzufügen(Sprachtools.Translate("Kundennummer: ") + kundenRow["Nummer"].ToString() + "|" + ex.Message);
           User.Current.Datenbankverbindung.Rollback();
           continue;
         }
