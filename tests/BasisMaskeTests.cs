@@ -47,17 +47,13 @@ namespace Tests
 		[Fact]
 		public void LitSpeichernOfTheMappingEditorStoresTheProfile()
 		{
-			foreach (string tag in new[] { "UNB", "UNG", "UNE", "UNZ" })
-				Db.InsertValues("edifactsegment", new Parameter("AVERSION", "D96A"), new Parameter("ATAG", tag), new Parameter("BLOBSEGMENT", System.Text.Encoding.UTF8.GetBytes(
-					"<segment><name>" + tag + "</name><version>D96A</version><description/><text/><structure><field id=\"0020\"><description>REFERENCE</description>"
-					+ "<status>M</status><repeat>1</repeat><type>an</type><min>1</min><max>14</max></field></structure></segment>")));
 			using (EDIFACT.Dialoge.EdifactMappingEditor editor = new EDIFACT.Dialoge.EdifactMappingEditor(mandant.User, EDIFACT.EdifactEnums.Bearbeitungstyp.rahmen))
 			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
 			{
 				editor.Show();
 				TreeListView struktur = Feld<TreeListView>(editor, "tlvEdifactStruktur");
 				struktur.ExpandAll();
-				struktur.FocusedItem = struktur.Items[0].Items[1].Items[0];
+				struktur.FocusedItem = struktur.Items[0].Items[1].Items.Cast<TreeListViewItem>().First(i => i.Text == "0020");
 				struktur.FocusedItem.Selected = true;
 				timer.Tick += delegate
 				{
