@@ -96,6 +96,37 @@ namespace Tests
 			Assert.Equal(new[] { "", "" }, EDIFACT.EdifactParser.GetEmpfängerIdentifikation(db, profil));
 		}
 
+		// Datei > Export > EDIFACT > Profile, Neu, Nachricht INVOIC D96A on a client with an imported directory: the message's
+		// UNH, UNS and UNT are built from the service segments the client ships, as its other segments from the directory (BC4).
+		[Fact]
+		public void NewMessageProfileIsBuiltWithTheShippedServiceSegments()
+		{
+			string ordner = Path.Combine(Path.GetTempPath(), "edifact_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(ordner);
+			File.Copy(StreamDbFixture.Quelle("tests/Data/EDIFACT/EDSD.96A"), Path.Combine(ordner, "EDSD.96A"));
+			File.WriteAllLines(Path.Combine(ordner, "INVOIC_D.96A"), new[] { "0010   UNH Message header                            M   1",
+				"0020   BGM Beginning of message                      M   1", "0030   UNS Section control                           M   1",
+				"0040   UNT Message trailer                           M   1" });
+			new EDIFACT.Tools.Verzeichnis(mandant.User.Datenbankverbindung).Einlesen(ordner);
+			Directory.Delete(ordner, true);
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (EDIFACT.Dialoge.NachrichtenTypDialog dlg in Application.OpenForms.OfType<EDIFACT.Dialoge.NachrichtenTypDialog>().ToList())
+					{
+						Feld<ComboBox>(dlg, "cbNachrichtenTyp").SelectedItem = "INVOIC";
+						Feld<ComboBox>(dlg, "cbNachrichtenVersion").SelectedItem = "D96A";
+						dlg.DialogResult = DialogResult.OK;
+					}
+				};
+				timer.Start();
+				using (EDIFACT.Dialoge.EdifactMappingEditor editor = new EDIFACT.Dialoge.EdifactMappingEditor(mandant.User, EDIFACT.EdifactEnums.Bearbeitungstyp.nachricht))
+					Assert.Equal(new[] { "UNH 7", "BGM 2", "UNS 1", "UNT 2" }, Feld<WindowsControlLibrary.SpecialControls.TreeListView.TreeListView>(editor, "tlvEdifactStruktur").Items[0]
+						.Items.Cast<WindowsControlLibrary.SpecialControls.TreeListView.TreeListViewItem>().Select(i => i.Text + " " + i.Items.Count));
+			}
+		}
+
 		// Datei > Import > ASCII, a script's Zuordnung: a mapping removed and made again for the same target field is stored
 		// with the script (BC6).
 		[Fact]
@@ -113,18 +144,17 @@ namespace Tests
 			Assert.Equal(new object[] { "Ortsname", 1 }, new object[] { gelesen.Zielfeldnamen, gelesen.Quellfeldindex });
 		}
 
-		// Datei > Import > ASCII, Kunden from a file without the customer number: each row is logged as failed and rolled
-		// back, the progress window closes and the connection leaves the import's transaction (BC7).
-		[Fact]
-		public void CustomerRowsWithoutNumberFailAndLeaveNoTransactionOpen()
+		// A profile with one customer script over a ';'-separated ANSI file of the lines given, its columns mapped to the fields
+		// named, as Datei > Import > ASCII saves it.
+		private static Benutzerimport.Base.Profil KundenProfil(string name, string zeilen, params string[] ziel)
 		{
-			string datei = Path.Combine(Path.GetTempPath(), "kunden_ohne_nummer_" + Guid.NewGuid().ToString("N") + ".txt");
-			File.WriteAllText(datei, "Brandt KG;Ulm;89073\nKeller GmbH;Aalen;73430\n");
+			string datei = Path.Combine(Path.GetTempPath(), "kunden_" + Guid.NewGuid().ToString("N") + ".txt");
+			File.WriteAllText(datei, zeilen);
 			Benutzerimport.Base.ZephirSpalten.GetZephirFelderUndTypen(Benutzerimport.Base.ImportTyp.Kunden);
 			System.Collections.ArrayList felder = Benutzerimport.Base.ZephirSpalten.Felder;
 			Benutzerimport.Base.Profil profil = new Benutzerimport.Base.Profil();
 			profil.QueryEditmode();
-			profil.Name = "Kunden ohne Nummer";
+			profil.Name = name;
 			profil.Speichern();
 			profil.NeuesSkript();
 			Benutzerimport.Base.ImportSkript skript = profil.AktuellesSkript;
@@ -135,23 +165,59 @@ namespace Tests
 			skript.Codierung = Benutzerimport.Base.Codierung.ANSI;
 			skript.Trennzeichen = ';';
 			skript.Speichern();
-			string[] ziel = { "Firma_1", "Ort", "PLZ" };
 			for (int i = 0; i < ziel.Length; i++)
 				skript.NeueFeldzuordnung(i, "Spalte " + (i + 1), felder.IndexOf(ziel[i]), ziel[i]);
 			skript.FeldZuordnungSpeichern();
+			return profil;
+		}
 
+		// Datei > Import > ASCII, Kunden from a file without the customer number: each row is logged as failed and rolled
+		// back, the status counts it failed and not transferred, the progress window closes and the connection leaves the
+		// import's transaction (BC7).
+		[Fact]
+		public void CustomerRowsWithoutNumberFailAndLeaveNoTransactionOpen()
+		{
+			Benutzerimport.Base.Profil profil = KundenProfil("Kunden ohne Nummer", "Brandt KG;Ulm;89073\nKeller GmbH;Aalen;73430\n", "Firma_1", "Ort", "PLZ");
 			Benutzerimport.Importklassen.KundenImport import = new Benutzerimport.Importklassen.KundenImport(profil);
-			import.fortgeschritten += (max, erfolg, fehl, schritt, aktion) => { };
+			int[] status = null;
+			import.fortgeschritten += (max, erfolg, fehl, schritt, aktion) => status = new[] { erfolg, fehl };
 			profil.LogEintragAnlegen();
 			import.LogMeldungEintragen(import.Scanner(false));
 			import.StarteImport();
-			File.Delete(datei);
+			File.Delete(profil.AktuellesSkript.TransferdateiPfad);
 
 			Assert.False(mandant.User.Datenbankverbindung.InTransaction);
 			Assert.False(WindowsControlLibrary.Misc.ZephirEvents.IsCacheEventsActive);
 			Assert.Empty(Application.OpenForms.OfType<WindowsControlLibrary.SpecialControls.ProgressDialoge.TimeProgress>());
 			Assert.Equal(2, profil.AktuellerLogEintrag.LogMeldung.Count);
+			Assert.Equal(new[] { 0, 2 }, status);
 			Assert.Equal("0", mandant.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM kunden WHERE aFirm1 IN ('Brandt KG', 'Keller GmbH')"));
+		}
+
+		// Datei > Import > ASCII (the menu's mode), a profile chosen without choosing its script, Start, Yes: the customers are
+		// made and Start ends without "Object reference not set" (BC7).
+		[Fact]
+		public void ProfileStartedWithoutChosenScriptEndsWithoutError()
+		{
+			Benutzerimport.Base.Profil profil = KundenProfil("Kunden mit Nummer", "10701;Adler AG;Bonn\n10702;Berger OHG;Trier\n", "Nummer", "Firma_1", "Ort");
+			using (Benutzerimport.Dialoge.Importdialog dialog = new Benutzerimport.Dialoge.Importdialog(mandant.User, WindowsControlLibrary.Interfaces.ImportModus.Benutzeranden))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				// the question before the import answered Yes
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						box.DialogResult = DialogResult.Yes;
+				};
+				timer.Start();
+				dialog.Show();
+				ListViewItem zeile = Feld<Benutzerimport.Dialoge.ImportSuchPanel>(dialog, "ucImportSuchPanel").ProfilListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == profil.ID);
+				zeile.Focused = true;
+				zeile.Selected = true;
+				dialog.GetType().GetMethod("Start", Flags).Invoke(dialog, null);
+			}
+			File.Delete(profil.AktuellesSkript.TransferdateiPfad);
+			Assert.Equal("Berger OHG", mandant.User.Datenbankverbindung.gettext("SELECT aFirm1 FROM kunden WHERE Nummer=10702"));
 		}
 	}
 }

@@ -522,6 +522,7 @@ namespace Benutzerimport.Base
                 // Saving happens once after all rows, so every row that passed sits in the derived
                 // class's table until this point.
                 Erstellen();
+                fortgeschritten(anzahlZeilen, aktProfil.AnzahlErfolgreich, aktProfil.AnzahlFehler, 0, "Daten übermitteln");
                 #endregion
                 #region Garbage Collection
                 GC.Collect();
@@ -553,7 +554,12 @@ namespace Benutzerimport.Base
             {
                 satzFeld = sr.ReadLine();
                 if (satzFeld != null)
+                {
+                    // Each line is a record whose saving failed: it counts as failed, not as transferred.
                     LogMeldungEintragen(satzFeld);
+                    aktProfil.AnzahlFehler++;
+                    aktProfil.AnzahlErfolgreich--;
+                }
             } while (satzFeld != null);
             sr.Close();
             // The error file is deleted after its lines have been moved into the log.

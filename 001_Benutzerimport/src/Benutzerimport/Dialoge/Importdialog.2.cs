@@ -489,7 +489,7 @@ namespace Benutzerimport.Dialoge
 			 }
 
 			 // Listview-Item wieder selektieren, das Import ausgelöst hat
-			 if (ucImportSuchPanel.Modus != ImportModus.Normal)
+			 if (ucImportSuchPanel.Modus != ImportModus.Normal && skript != null)
 			 {
 				 int index = 0;
 				 foreach (ListViewItem localitem in ucImportSuchPanel.SkriptListView.Items)
