@@ -35,7 +35,7 @@ namespace Tests
 			DB_Connection db = mandant.User.Datenbankverbindung;
 			int basis = db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Schraube M6"), new Parameter("VkEinheitID", 6));
 			int artikel = db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", "KL-100"));
-			int beleg = db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)WindowsControlLibrary.Belege.BelegTyp.Kundenauftrag),
+			int beleg = db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)WindowsControlLibrary.Belege.BelegTyp.Auftrag),
 				new Parameter("GeschaeftspartnerID", 1), new Parameter("BelegNummer", 4711));
 			int anschrift = db.InsertValues_ID("bestellunglieferanschriften", new Parameter("BelegID", beleg), new Parameter("KundenID", 1));
 			int position = db.InsertValues_ID("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("LieferanschriftID", anschrift),

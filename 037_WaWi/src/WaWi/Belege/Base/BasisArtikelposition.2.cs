@@ -309,16 +309,16 @@ namespace WaWi.Belege.Base
       this.flnotiz = QuellPos.flnotiz;
       this.artikelbezeichnungSprachvariante = QuellPos.artikelbezeichnungSprachvariante;
       this.artikelbezeichnung2Sprachvariante = QuellPos.artikelbezeichnung2Sprachvariante;
-      if ((BelegTyp == BelegTyp.Angebot && beleg.BelegTyp == BelegTyp.Auftrag) ||
-          (BelegTyp == BelegTyp.Auftrag && beleg.BelegTyp == BelegTyp.Rechnung)) 
+      if ((BelegTyp == BelegTyp.Verkaufangebot && beleg.BelegTyp == BelegTyp.Verkaufbestellung) ||
+          (BelegTyp == BelegTyp.Verkaufsauftrag && beleg.BelegTyp == BelegTyp.Verkaufrechnung)) 
       {
         if (QuellPos.FälligkeitsDatum2 != (ZephirDate) null)
           this.FälligkeitsDatum = (ZephirDate) (beleg.BelegDatum.Date + (QuellPos.FälligkeitsDatum2.Date - QuellPos.Beleg.BelegDatum.Date));
       }
-      else if (BelegTyp == BelegTyp.Rechnung && beleg.BelegTyp == BelegTyp.Rechnung)
+      else if (BelegTyp == BelegTyp.Verkaufrechnung && beleg.BelegTyp == BelegTyp.Verkaufrechnung)
         this.FälligkeitsDatum = (ZephirDate) (beleg.BelegDatum.Date + (QuellPos.FälligkeitsDatum.Date - QuellPos.Beleg.BelegDatum.Date));
-      else if (BelegTyp != beleg.BelegTyp && (BelegTyp.Auftrag != beleg.BelegTyp 
-                                              || BelegTyp.Rechnung != BelegTyp))
+      else if (BelegTyp != beleg.BelegTyp && (BelegTyp.Verkaufbestellung != beleg.BelegTyp 
+                                              || BelegTyp.Verkaufrechnung != BelegTyp))
         FälligkeitsDatum = QuellPos.FälligkeitsDatum;
       // Any path that left no due date falls back to the document's own due date, so a position
       // never stays without one.
@@ -328,9 +328,9 @@ namespace WaWi.Belege.Base
         MappedLieferfrist = LieferfristVoreinstellung();
       // These pairings link the new position to the source as its predecessor, for tracking along
       // the sales chain.
-      if (beleg.BelegTyp == BelegTyp.Auftrag && (BelegTyp == BelegTyp.Angebot || BelegTyp == BelegTyp.Produktionsbestellung || BelegTyp == BelegTyp.Rechnung) || (beleg.BelegTyp == BelegTyp.Produktionsbestellung && BelegTyp == BelegTyp.Angebot || (beleg.BelegTyp == BelegTyp.Rechnung && (BelegTyp == BelegTyp.Lieferschein || BelegTyp == BelegTyp.Auftrag)) || (beleg.BelegTyp == BelegTyp.Lieferschein && BelegTyp == BelegTyp.Auftrag || (beleg.BelegTyp == BelegTyp.Lieferschein && BelegTyp == BelegTyp.Produktionsbestellung || beleg.BelegTyp == BelegTyp.Produktionsbestellung && BelegTyp == BelegTyp.Lieferschein))))
+      if (beleg.BelegTyp == BelegTyp.Verkaufbestellung && (BelegTyp == BelegTyp.Verkaufangebot || BelegTyp == BelegTyp.Produktionsbestellung || BelegTyp == BelegTyp.Verkaufrechnung) || (beleg.BelegTyp == BelegTyp.Produktionsbestellung && BelegTyp == BelegTyp.Verkaufangebot || (beleg.BelegTyp == BelegTyp.Verkaufrechnung && (BelegTyp == BelegTyp.Verkauflieferschein || BelegTyp == BelegTyp.Verkaufsauftrag || BelegTyp == BelegTyp.Verkaufbestellung)) || (beleg.BelegTyp == BelegTyp.Verkauflieferschein && BelegTyp == BelegTyp.Verkaufsauftrag || (beleg.BelegTyp == BelegTyp.Verkauflieferschein && BelegTyp == BelegTyp.Produktionsbestellung || beleg.BelegTyp == BelegTyp.Produktionsbestellung && BelegTyp == BelegTyp.Verkauflieferschein))))
         SetVorgängerPosition(QuellPos);
-      if (beleg.BelegTyp == BelegTyp.Rechnung && BelegTyp == BelegTyp.Auftrag && QuellPos.Direktlieferung)
+      if (beleg.BelegTyp == BelegTyp.Verkaufrechnung && BelegTyp == BelegTyp.Verkaufbestellung && QuellPos.Direktlieferung)
       {
         Direktlieferung = QuellPos.Direktlieferung;
         SetVorgängerPosition(QuellPos);

@@ -1931,7 +1931,6 @@ namespace WaWi.Belege.Base
                     return new BelegTyp[] { BelegTyp.Bestellung };
                 case BelegTyp.Wareneingang:
                     return new BelegTyp[] { BelegTyp.Bestellung, BelegTyp.Rücksendeschein, BelegTyp.Beistellung };
-                case BelegTyp.EingangsRechnung:
                 case BelegTyp.Eingangsrechnung:
                     return new BelegTyp[] { BelegTyp.Wareneingang, BelegTyp.Wareneingangsschein, BelegTyp.Bestellung, BelegTyp.Beistellung, BelegTyp.Wareneingangsprüfung };
                 case BelegTyp.Wareneingangsschein:

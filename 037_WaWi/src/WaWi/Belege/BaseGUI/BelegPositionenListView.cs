@@ -49,7 +49,6 @@ namespace WaWi.Belege.BaseGUI {
   /// </summary>
   protected static ZDictionary<BelegTyp, bool[]> dictVisiFilter = new ZDictionary<BelegTyp, bool[]>  {
   { BelegTyp.Bestellung,    new bool[] { true,        true,       true }},
-  { BelegTyp.Kundenauftrag, new bool[] { true,        true,       true }},
   { BelegTyp.Anlieferungsbestätigung, new bool[] { true, true,    false }},
   { BelegTyp.EK_Angebot,    new bool[3] },
   { BelegTyp.EK_Auftrag,    new bool[] { true,        true,       true }},
