@@ -1931,7 +1931,7 @@ namespace WaWi.Belege.Base
                     return new BelegTyp[] { BelegTyp.Bestellung };
                 case BelegTyp.Wareneingang:
                     return new BelegTyp[] { BelegTyp.Bestellung, BelegTyp.Rücksendeschein, BelegTyp.Beistellung };
-                case BelegTyp.Eingangsrechnung:
+                case BelegTyp.EingangsRechnung:
                     return new BelegTyp[] { BelegTyp.Wareneingang, BelegTyp.Wareneingangsschein, BelegTyp.Bestellung, BelegTyp.Beistellung, BelegTyp.Wareneingangsprüfung };
                 case BelegTyp.Wareneingangsschein:
                     return new BelegTyp[] { BelegTyp.Wareneingang };
