@@ -53,6 +53,7 @@ namespace DatabaseLibrary
 		private MySqlTransaction transaction;
 		private int transactionLevel;
 		private int transactionNumber;
+		private int rollbacks;
 		private bool exceptionsEnabled;
 		private bool exceptionsSuppressed;
 		private bool lenient;
@@ -976,6 +977,15 @@ namespace DatabaseLibrary
 		}
 
 		/// <summary>
+		/// Transactions rolled back so far; an import saving each record in a transaction of its own
+		/// rolls back each record it did not save (the ASCII import counts its failed records by it).
+		/// </summary>
+		public int Rollbacks
+		{
+			get { return this.rollbacks; }
+		}
+
+		/// <summary>
 		/// Starts a transaction, or one level deeper inside the running one.
 		/// </summary>
 		public IDbTransaction BeginTransaction()
@@ -1037,6 +1047,7 @@ namespace DatabaseLibrary
 		{
 			if (this.transaction == null)
 				return;
+			this.rollbacks++;
 			MySqlTransaction t = this.transaction;
 			this.transaction = null;
 			this.transactionLevel = 0;

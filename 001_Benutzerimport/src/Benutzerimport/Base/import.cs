@@ -554,12 +554,7 @@ namespace Benutzerimport.Base
             {
                 satzFeld = sr.ReadLine();
                 if (satzFeld != null)
-                {
-                    // Each line is a record whose saving failed: it counts as failed, not as transferred.
                     LogMeldungEintragen(satzFeld);
-                    aktProfil.AnzahlFehler++;
-                    aktProfil.AnzahlErfolgreich--;
-                }
             } while (satzFeld != null);
             sr.Close();
             // The error file is deleted after its lines have been moved into the log.
@@ -622,7 +617,14 @@ namespace Benutzerimport.Base
 
                 #region speichert den Datensatz
                 status = ImportStatus.Erstellen;
+                // Each record is saved in a transaction of its own: a record rolled back was not saved and counts as
+                // failed, not as transferred; the error file's notes on records still saved only go into the log.
+                DatabaseLibrary.DB_Connection verbindung = WindowsControlLibrary.Benutzerverwaltung.User.Current.Datenbankverbindung;
+                int nichtGespeichert = verbindung.Rollbacks;
                 FehlerDateiAuswerten(Save());
+                nichtGespeichert = verbindung.Rollbacks - nichtGespeichert;
+                aktProfil.AnzahlFehler += nichtGespeichert;
+                aktProfil.AnzahlErfolgreich -= nichtGespeichert;
                 #endregion
 
                 #region löscht den Datensatz

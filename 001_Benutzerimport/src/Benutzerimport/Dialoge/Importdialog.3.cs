@@ -595,6 +595,8 @@ namespace Benutzerimport.Dialoge
                     aktProfil.AktuellesSkript.TransferdateiPfad = tbTransferpfad.Text;
                     DateiFormatFeststellen(aktProfil.AktuellesSkript.TransferdateiPfad);
                     ProfilAktualisierenUndDateiAuslesen();
+                    aktProfil.SetModified();
+                    UpdateButtons();
                 }
             }
         }
@@ -612,6 +614,8 @@ namespace Benutzerimport.Dialoge
                     aktProfil.AktuellesSkript.TransferdateiPfad = tbTransferpfad.Text;
                     DateiFormatFeststellen(tbTransferpfad.Text);
                     ProfilAktualisierenUndDateiAuslesen();
+                    aktProfil.SetModified();
+                    UpdateButtons();
                 }               
             }
         }

@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Datei > Import > ASCII (issue 118 BE4, BE6), on the first client as the README makes it (MenueFixture).
+	/// </summary>
+	public class AsciiImportZaehlungTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+		private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+		public AsciiImportZaehlungTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		// A profile with one script of the type given over a ';'-separated ANSI file of the lines given, its columns mapped
+		// to the fields named, as Datei > Import > ASCII saves it.
+		private static Benutzerimport.Base.Profil Profil(Benutzerimport.Base.ImportTyp typ, string zeilen, params string[] ziel)
+		{
+			string datei = Path.Combine(Path.GetTempPath(), "ascii_" + Guid.NewGuid().ToString("N") + ".txt");
+			File.WriteAllText(datei, zeilen);
+			Benutzerimport.Base.ZephirSpalten.GetZephirFelderUndTypen(typ);
+			System.Collections.ArrayList felder = Benutzerimport.Base.ZephirSpalten.Felder;
+			Benutzerimport.Base.Profil profil = new Benutzerimport.Base.Profil();
+			profil.QueryEditmode();
+			profil.Name = typ + " " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			profil.Speichern();
+			profil.NeuesSkript();
+			Benutzerimport.Base.ImportSkript skript = profil.AktuellesSkript;
+			skript.QueryEditmode();
+			skript.Importtyp = typ;
+			skript.TransferdateiPfad = datei;
+			skript.Dateiformat = Benutzerimport.Base.Dateityp.Textdatei;
+			skript.Codierung = Benutzerimport.Base.Codierung.ANSI;
+			skript.Trennzeichen = ';';
+			skript.Speichern();
+			for (int i = 0; i < ziel.Length; i++)
+				skript.NeueFeldzuordnung(i, "Spalte " + (i + 1), felder.IndexOf(ziel[i]), ziel[i]);
+			skript.FeldZuordnungSpeichern();
+			return profil;
+		}
+
+		// Script Art "Artikel", a file of 2 rows without revenue and cost accounts: both articles are made, the status counts
+		// 2 transferred and 0 failed, and the notes on the missing accounts stay in the log (BE4).
+		[Fact]
+		public void ArticlesSavedWithNotesCountAsTransferred()
+		{
+			Benutzerimport.Base.Profil profil = Profil(Benutzerimport.Base.ImportTyp.Artikel, "AZ-1;Schraube M6\nAZ-2;Mutter M6\n", "_Art__Nr__1", "_Bez_1");
+			Benutzerimport.Importklassen.ArtikelImport import = new Benutzerimport.Importklassen.ArtikelImport(profil);
+			int[] status = null;
+			import.fortgeschritten += (max, erfolg, fehl, schritt, aktion) => status = new[] { erfolg, fehl };
+			profil.LogEintragAnlegen();
+			import.LogMeldungEintragen(import.Scanner(false));
+			import.StarteImport();
+			File.Delete(profil.AktuellesSkript.TransferdateiPfad);
+
+			Assert.Equal("2", mandant.User.Datenbankverbindung.gettext("SELECT COUNT(*) FROM varianten WHERE aArtikelNummer IN ('AZ-1', 'AZ-2')"));
+			Assert.Equal(new[] { 2, 0 }, status);
+			Assert.Equal(4, profil.AktuellerLogEintrag.LogMeldung.Count);
+		}
+
+		// A script in Bearbeiten, a new file typed into Transferpfad and the field left: Speichern is lit, and Speichern stores
+		// the script with the new file (BE6).
+		[Fact]
+		public void NewTransferFileLightsSpeichernAndIsStored()
+		{
+			Benutzerimport.Base.Profil profil = Profil(Benutzerimport.Base.ImportTyp.Kunden, "10801;Adler AG\n", "Nummer", "Firma_1");
+			string neu = Path.Combine(Path.GetTempPath(), "ascii_" + Guid.NewGuid().ToString("N") + ".txt");
+			File.WriteAllText(neu, "10802;Berger OHG\n");
+			using (Benutzerimport.Dialoge.Importdialog dialog = new Benutzerimport.Dialoge.Importdialog(mandant.User, WindowsControlLibrary.Interfaces.ImportModus.Benutzeranden))
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				// the script's question before saving answered Yes
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						box.DialogResult = DialogResult.Yes;
+				};
+				timer.Start();
+				dialog.Show();
+				Benutzerimport.Dialoge.ImportSuchPanel panel = (Benutzerimport.Dialoge.ImportSuchPanel)dialog.GetType().GetField("ucImportSuchPanel", Flags).GetValue(dialog);
+				ListViewItem zeile = panel.ProfilListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == profil.ID);
+				zeile.Focused = true;
+				zeile.Selected = true;
+				zeile = panel.SkriptListView.Items.Cast<ListViewItem>().Single();
+				zeile.Focused = true;
+				zeile.Selected = true;
+				dialog.GetType().GetMethod("skriptListView_GotFocus", Flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
+				dialog.GetType().GetMethod("Bearbeiten", Flags).Invoke(dialog, null);
+				((Control)dialog.GetType().GetField("tbTransferpfad", Flags).GetValue(dialog)).Text = neu;
+				dialog.GetType().GetMethod("tbTransferpfad_Leave", Flags).Invoke(dialog, new object[] { null, EventArgs.Empty });
+
+				Assert.True(((ToolBarButton)typeof(WindowsControlLibrary.ZephirBaseForm).GetField("buSpeichern", Flags).GetValue(dialog)).Enabled);
+				Assert.True((bool)typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod("SpeichernAusführen", Flags).Invoke(dialog, null));
+			}
+			File.Delete(neu);
+			File.Delete(profil.AktuellesSkript.TransferdateiPfad);
+			Assert.Equal(neu, mandant.User.Datenbankverbindung.gettext("SELECT ATRANSFERPFAD FROM skripte WHERE PROFILID=" + profil.ID));
+		}
+	}
+}
