@@ -265,7 +265,7 @@ num.dateEintrag "+
 			// dates, so a report built there always has this range applied.
 			if (von != null && bis != null)
 			{
-				sql += "AND (num.dateEintrag BETWEEN " + DbTools.DateToDBValue(von) + " AND " + DbTools.DateToDBValue(bis) + ") ";
+				sql += "AND (num.dateEintrag BETWEEN " + DbTools.DateToDBValue(von) + " AND " + DbTools.DateTimeToDBValueApostr(bis.Date.AddDays(1).AddSeconds(-1)) + ") ";
 			}
 
 			// One row per production order position. Columns that are neither grouped nor

@@ -38,6 +38,7 @@ namespace XMLExport.Verarbeitung
 
 			Zuordnen(Objekt, modul, daten);
 			((IDatensatz)Objekt).Save();
+			((ILockableDatensatz)Objekt).LeaveEditmode();
 		}
 
 		/// <summary>Die Klasse einer Art (die Einträge der Auswahl des Dialogs).</summary>
