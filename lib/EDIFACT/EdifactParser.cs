@@ -115,7 +115,8 @@ namespace EDIFACT
 
 		/// <summary>
 		/// Die Nachrichten, die ein Rahmenprofil über seine Platzhalter-Segmente "Nachricht" einbindet: Pos, Nr,
-		/// Typ, Version, Profilname; Tag ist die ID des Nachrichtenprofils. null, wenn das Profil fehlt.
+		/// Typ, Version, Profilname; Tag ist die ID des Nachrichtenprofils. Ein leerer Platzhalter ist keine Nachricht.
+		/// null, wenn das Profil fehlt.
 		/// </summary>
 		public static ZephirListView GetNachrichtenImProfil(DB_Connection dbConn, string profilID)
 		{
@@ -127,6 +128,8 @@ namespace EDIFACT
 			foreach (XmlElement seg in doc.DocumentElement.SelectNodes("//segment[@tag='Nachricht']"))
 			{
 				string id = Kind(seg, "mapping");
+				if (id == "")
+					continue;
 				string[] info = GetNachrichtenInfo(dbConn, id);
 				ListViewItem lvi = new ListViewItem(new string[] { pos.ToString(), id, info[0], info[1] + info[2], GetProfilName(dbConn, id) });
 				lvi.Tag = id;
