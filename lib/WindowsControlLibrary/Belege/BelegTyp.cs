@@ -423,7 +423,7 @@ namespace WindowsControlLibrary.Belege
 		RahmenauftragKunde = 0x00000129,
 		RahmenauftragLieferant = 0x400000EC,
 		RechnungStorno = 0x0000012A,
-		Rechnung_Hauptbeleg = 0x0000012B,
+		Rechnung_Hauptbeleg = Auftrag,
 		Rechnungsrücksendeauftrag = 0x0000012C,
 		Renteneffektivbeleg = 0x0000012D,
 		Retourebeleg = 0x0000012E,
