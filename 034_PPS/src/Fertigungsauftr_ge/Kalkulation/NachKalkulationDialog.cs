@@ -1157,16 +1157,17 @@ namespace PPS.Fertigungsaufträge.Kalkulation
             TreeListViewItemCollection bearbeiten = new TreeListViewItemCollection();
 
             // Cost rates are read once per resource ID and reused for every report. Staff and
-            // machine IDs share one dictionary, so equal numbers from both kinds share one entry.
+            // machines keep a dictionary each, since both kinds number their IDs from 1.
             Dictionary<int, decimal[]> ResUreproFertmelKostenDaten = new Dictionary<int, decimal[]>();
+            Dictionary<int, decimal[]> MaschKostenDaten = new Dictionary<int, decimal[]>();
             foreach (FertigungsauftragHistory fhRes in fap.History)
             {
                 if (fhRes.Status == ArbeitsgangStatus.Rüstzeit || fhRes.Status == ArbeitsgangStatus.Zeiterfassung)
                 {
                     if (fhRes.IstPersonaleintrag && !ResUreproFertmelKostenDaten.ContainsKey(fhRes.ArbeitskraftID))
                         ResUreproFertmelKostenDaten.Add(fhRes.ArbeitskraftID, NachKalkulation.GetKostenForRessource(techPos, new Arbeitskraft(fhRes.ArbeitskraftID)));
-                    if (fhRes.IstMaschineneintrag && !ResUreproFertmelKostenDaten.ContainsKey(fhRes.MaschinenID))
-                        ResUreproFertmelKostenDaten.Add(fhRes.MaschinenID, NachKalkulation.GetKostenForRessource(techPos, new Maschine(fhRes.MaschinenID)));
+                    if (fhRes.IstMaschineneintrag && !MaschKostenDaten.ContainsKey(fhRes.MaschinenID))
+                        MaschKostenDaten.Add(fhRes.MaschinenID, NachKalkulation.GetKostenForRessource(techPos, new Maschine(fhRes.MaschinenID)));
                 }
             }
 
@@ -1242,7 +1243,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
                     {
                         Maschine maschine = new Maschine(fh.MaschinenID);
                         TreeListViewItem ressTitelItem = null;
-                        decimal[] kostendaten = ResUreproFertmelKostenDaten[fh.MaschinenID];
+                        decimal[] kostendaten = MaschKostenDaten[fh.MaschinenID];
                         foreach (TreeListViewItem tlvi in rüsten)
                         {
                             if (tlvi.Tag is Maschine)
@@ -1378,7 +1379,7 @@ namespace PPS.Fertigungsaufträge.Kalkulation
                     {
                         Maschine maschine = new Maschine(fh.MaschinenID);
                         TreeListViewItem ressTitelItem = null;
-                        decimal[] kostendaten = ResUreproFertmelKostenDaten[fh.MaschinenID];
+                        decimal[] kostendaten = MaschKostenDaten[fh.MaschinenID];
                         foreach (TreeListViewItem tlvi in bearbeiten)
                         {
                             if (tlvi.Tag is Maschine)

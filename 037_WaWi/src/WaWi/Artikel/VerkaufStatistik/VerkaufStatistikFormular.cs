@@ -185,10 +185,10 @@ namespace WaWi.Artikel.VerkaufStatistik
                 string str_Listenbuilder = @"SELECT v.aartikelnummer AS ArtNummer, v.abez AS ArtBezeichnung, 
                                             t.Bestand, SUM(eap.fpMenge) AS MengeGesamt, SUM(eap.fpGesamtPreis) AS WertGesamt, ROUND(SUM(eap.fpGesamtPreis)/SUM(eap.fpMenge) ,2) AS durchGesamt,
                                             SUM(IF(b.dateAusgang >= '" + Jahr.ToString()+ @"-1-1',eap.fpMenge, 0)) AS MengeLfd, SUM(IF(b.dateAusgang >= '"+ Jahr.ToString() + @"-1-1',eap.fpGesamtPreis, 0)) AS WertLfd, ROUND(SUM(IF(b.dateAusgang >= '" + Jahr.ToString() + @"-1-1',eap.fpGesamtPreis, 0))
-                                            /SUM(IF(b.dateAusgang >= '" + Jahr.ToString()+ @"-1-1',eap.fpMenge, 0))) AS durchLfd,  SUM(IF(b.dateAusgang < '" + (Jahr-1).ToString() + @"-12-31' AND b.dateAusgang >'" + (Jahr -1).ToString()+@"-1-1' ,eap.fpMenge, 0)) AS MengeVor,
+                                            /SUM(IF(b.dateAusgang >= '" + Jahr.ToString()+ @"-1-1',eap.fpMenge, 0)) ,2) AS durchLfd,  SUM(IF(b.dateAusgang < '" + (Jahr-1).ToString() + @"-12-31' AND b.dateAusgang >'" + (Jahr -1).ToString()+@"-1-1' ,eap.fpMenge, 0)) AS MengeVor,
                                             SUM(IF(b.dateAusgang < '"+ (Jahr -1).ToString() + @"-12-31' AND b.dateAusgang >'" + (Jahr -1).ToString()+ @"-1-1' ,eap.fpGesamtPreis, 0)) AS WertVor,
                                             ROUND(SUM(IF(b.dateAusgang < '" + (Jahr-1).ToString() + @"-12-31' AND b.dateAusgang >'" + (Jahr-1).ToString() + @"-1-1' ,eap.fpGesamtPreis, 0))/
-                                            SUM(IF(b.dateAusgang < '" + (Jahr-1).ToString() + @"-12-31' AND b.dateAusgang >'" + (Jahr-1).ToString()+ @"-1-1' ,eap.fpMenge, 0))) AS durchVor,                                           
+                                            SUM(IF(b.dateAusgang < '" + (Jahr-1).ToString() + @"-12-31' AND b.dateAusgang >'" + (Jahr-1).ToString()+ @"-1-1' ,eap.fpMenge, 0)) ,2) AS durchVor,                                           
                                             MAX(YEAR(b.dateausgang)) AS Verkaufsjahr
                                             FROM  EinkaufBeleg b 
                                             JOIN EinkaufArtikelPositionen eap ON b.BelegID=eap.BelegID JOIN BestellungArtikelPositionen bap ON eap.BestellungArtikelPositionenID=bap.BestellungArtikelPositionenID  
