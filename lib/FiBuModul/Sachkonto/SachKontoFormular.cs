@@ -299,7 +299,7 @@ namespace FiBuModul.Sachkonto
 		{
 			if (mitSuche)
 				buOK_Click(sender, e);
-			else
+			else if (tsBearbeiten.Enabled)
 				Bearbeiten();
 		}
 

@@ -260,7 +260,7 @@ namespace FiBuModul.Zahlungsbedingungen
 		{
 			if (mitSuche)
 				buOK_Click(sender, e);
-			else
+			else if (tsBearbeiten.Enabled)
 				Bearbeiten();
 		}
 

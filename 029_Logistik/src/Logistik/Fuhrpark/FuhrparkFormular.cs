@@ -872,7 +872,8 @@ namespace Logistik.Fuhrpark
 
 		private void ActiveListView_ItemActivate(object sender, EventArgs e)
 		{
-			Bearbeiten();
+			if (tsBearbeiten.Enabled)
+				Bearbeiten();
 		}
 
 		private void LeasingKauf_CheckedChanged(object sender, EventArgs e)
@@ -894,6 +895,8 @@ namespace Logistik.Fuhrpark
 		[SuppressMessage("Microsoft.Globalization", "CA1303:Literale nicht als lokalisierte Parameter übergeben", Justification = "<Ausstehend>")]
 		private void lvEreigniss_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			Ereignis ereignis = (Ereignis)EreignissLaden(fz, (int)e.Item.Tag);
 			using (EreignisDialog ereignisDialog = new EreignisDialog(ereignis, false))
 			{
@@ -910,6 +913,8 @@ namespace Logistik.Fuhrpark
 		[SuppressMessage("Microsoft.Globalization", "CA1303:Literale nicht als lokalisierte Parameter übergeben", Justification = "<Ausstehend>")]
 		private void lvEreigniss_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			Ereignis ereignis = (Ereignis)EreignissErstellen(fz);
 			// A new event belongs to the current vehicle and starts with the default VAT rate.
 			ereignis.Fahrzeugid = fz.ID;
@@ -927,6 +932,8 @@ namespace Logistik.Fuhrpark
 		[SuppressMessage("Microsoft.Globalization", "CA1303:Literale nicht als lokalisierte Parameter übergeben", Justification = "<Ausstehend>")]
 		private void lvEreigniss_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			Ereignis ereignis = (Ereignis)EreignissLaden(fz, (int)e.Item.Tag);
 			if (MessageBox.Show(this, Sprachtools.Translate("Sind Sie sicher dass Sie dieses Ereigniss wirklich löschen wollen?"), Sprachtools.Translate("Löschen"), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) != DialogResult.OK)
 			{
@@ -947,6 +954,8 @@ namespace Logistik.Fuhrpark
 		[SuppressMessage("Microsoft.Globalization", "CA1303:Literale nicht als lokalisierte Parameter übergeben", Justification = "<Ausstehend>")]
 		private void lvErinnerung_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			Erinnerung erinnerung = ErinnerungLaden(fz, (int)e.Item.Tag);
 			using (ErinnerungsDlg erinnerungsDlg = new ErinnerungsDlg(erinnerung, false))
 			{
@@ -961,6 +970,8 @@ namespace Logistik.Fuhrpark
 		[SuppressMessage("Microsoft.Globalization", "CA1303:Literale nicht als lokalisierte Parameter übergeben", Justification = "<Ausstehend>")]
 		private void lvErinnerung_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			Erinnerung erinnerung = ErinnerungErstellen(fz);
 			// A new reminder is tied to the current vehicle's ID before the dialog opens.
 			erinnerung.fahrzeugID = fz.ID;
@@ -977,6 +988,8 @@ namespace Logistik.Fuhrpark
 		[SuppressMessage("Microsoft.Globalization", "CA1303:Literale nicht als lokalisierte Parameter übergeben", Justification = "<Ausstehend>")]
 		private void lvErinnerung_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			Erinnerung erinnerung = ErinnerungLaden(fz, (int)e.Item.Tag);
 			if (MessageBox.Show(this, Sprachtools.Translate("Sind Sie sicher dass Sie diese Erinnerung wirklich löschen wollen?"), Sprachtools.Translate("Löschen"), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) != DialogResult.OK)
 			{
