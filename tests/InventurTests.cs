@@ -338,7 +338,7 @@ namespace Tests
 		private int ZähllisteErfassen(Inventur inventur, Action<ZähllisteDlg> Eingeben)
 		{
 			using (InventurFormular form = MaskeMitZähllisten(inventur))
-				return MitDialog<ZähllisteDlg>(() => Aufrufen(form, "lvZähllisten_ItemActivate", null, EventArgs.Empty), dialog =>
+				return MitDialog<ZähllisteDlg>(() => { Aufrufen(form, "Bearbeiten"); Aufrufen(form, "lvZähllisten_ItemActivate", null, EventArgs.Empty); }, dialog =>
 				{
 					dialog.SetIstMenge(0, 2m);
 					Eingeben(dialog);
@@ -430,6 +430,7 @@ namespace Tests
 				form.Show();
 				form.InventurLaden(inventur.InventurID);
 				Feld<ListView>(form, "lvZusammenfassung").Items[1].Selected = true;
+				Aufrufen(form, "Bearbeiten"); // behind the licence (issue 117 BD1: the double-click edits only with it)
 				Assert.Equal(0, MitDialog<Selektion>(() => Aufrufen(form, "lvZusammenfassung_ItemBearbeiten", null, null), dialog =>
 				{
 					auswahl = Feld<ComboBox>(dialog, "cobAuswahl").SelectedItem;

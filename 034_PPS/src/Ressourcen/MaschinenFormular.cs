@@ -2072,7 +2072,8 @@ namespace PPS.Ressourcen
 
         private void MaschinenListView_ItemActivate(object sender, EventArgs e)
         {
-            Bearbeiten();
+            if (buBearbeiten.Enabled)
+                Bearbeiten();
         }
 
         private void MaschinenListView_SelectedIndexChanged(object sender, EventArgs e)

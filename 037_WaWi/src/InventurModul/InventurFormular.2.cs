@@ -369,9 +369,9 @@ namespace InventurModul
         private void InventurListView_ItemActivate(object sender, System.EventArgs e)
         {
 			// wenn der Editiermodus des Formulars sich nicht von selbst öffnet, kann durch Doppelklick auf LV geöffnet werden
-            if (user.RolePermission(this.Rolle, WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Write))
+            if (PermSet.Edit)
             {
-                Editiermodus(true);
+                Bearbeiten();
             }
         }
 
@@ -758,6 +758,7 @@ namespace InventurModul
         //Hinzufügen eines Items und bearbeiten ohne NEUItem
         private void lvZusammenfassung_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (aktInventur != null)
             {
                 aktInventur.SetModified();
@@ -769,6 +770,7 @@ namespace InventurModul
         {
             // falls eine neue Inventur erstellt wird, wird die Bearbeitung zugelassen
             if (aktInventur == null) return;
+            if (!editiermodus && !PermSet.Edit) return;
 
             // falls die Inventur noch in Bearbeitung ist
             if (aktInventur.Status == WaWi.Artikel.Inventur.StatusTyp.Bearbeitung)
@@ -799,6 +801,7 @@ namespace InventurModul
 		#region Lagerbuchung
         private void lvZusammenfassungLagerbuchung_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
            SelektionLagerbuchungBilden(false);
             if (aktInventur != null)
             {
@@ -807,6 +810,7 @@ namespace InventurModul
         }
         private void lvZusammenfassungLagerbuchung_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             SelektionLagerbuchungBilden(true);
             if (aktInventur != null)
             {

@@ -87,7 +87,8 @@ namespace InventurModul
 				return;
 			if (this.editiermodus == false)
 			{
-				Bearbeiten();
+				if (PermSet.Edit)
+					Bearbeiten();
 				if (this.editiermodus == false)
 				{
 					return;

@@ -824,7 +824,8 @@ namespace PersonalModul.Ausstattung
 
 		private void AusleiheListView_ItemActivate(object sender, System.EventArgs e)
 		{
-			Bearbeiten();
+			if (tsBearbeiten.Enabled)
+				Bearbeiten();
 		}
 
 		private void AusleiheListView_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -852,7 +853,8 @@ namespace PersonalModul.Ausstattung
 
 		private void AusstattungsListView_ItemActivate(object sender, System.EventArgs e)
 		{
-			Bearbeiten();
+			if (tsBearbeiten.Enabled)
+				Bearbeiten();
 		}
 
 		private void AusstattungListView_SelectedIndexChanged(object sender, System.EventArgs e)

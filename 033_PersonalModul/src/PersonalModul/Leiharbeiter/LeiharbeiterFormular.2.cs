@@ -396,7 +396,8 @@ namespace PersonalModul.Leiharbeiter
 
 		private void LeiharbeiterListView_ItemActivate(object sender, System.EventArgs e)
 		{
-			Bearbeiten();
+			if (tsBearbeiten.Enabled)
+				Bearbeiten();
 		}
 
 		private void LeiharbeiterListView_SelectedIndexChanged(object sender, System.EventArgs e)

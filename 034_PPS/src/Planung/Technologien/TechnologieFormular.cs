@@ -1164,7 +1164,8 @@ public partial class TechnologieFormular : ZephirBaseForm3
 		Editiermodus = false;
 		MaskenLaden();
 		UpdateButtons();
-		Bearbeiten();
+		if (tsBearbeiten.Enabled)
+			Bearbeiten();
 	}
 
 	public void technologieSuchPanel_SelectedIndexChanged(object sender, EventArgs e)

@@ -1238,7 +1238,7 @@ namespace PPS.Ressourcen.Mitarbeiter
 
         private void ArbeitskraftListView_ItemActivate(object sender, System.EventArgs e)
         {
-            if (arbeitskraftSuchPanel1.ActiveListView.SelectedItems.Count > 0)
+            if (arbeitskraftSuchPanel1.ActiveListView.SelectedItems.Count > 0 && tsBearbeiten.Enabled)
             {
                 Bearbeiten();
             }

@@ -836,7 +836,7 @@ namespace PPS.Ressourcen.Mitarbeiter
                 return;
             }
 
-            if (!editiermodus)
+            if (!editiermodus && tsBearbeiten.Enabled)
             {
                 Bearbeiten();
             }

@@ -742,7 +742,8 @@ namespace PPS.Ressourcen.Pool
 
         private void PoolStammListView_ItemActivate(object sender, EventArgs e)
         {
-            this.Bearbeiten();
+            if (this.tsBearbeiten.Enabled)
+                this.Bearbeiten();
         }
 
         private void DetailListview_GotFocus(object sender, EventArgs e)

@@ -261,7 +261,8 @@ public partial class WerkzeugeFormular : ZephirBaseForm3
 
     private void WerkzeugeListView_ItemActivate(object? sender, EventArgs e)
     {
-        Bearbeiten();
+        if (tsBearbeiten.Enabled)
+            Bearbeiten();
     }
 
     /// <summary>

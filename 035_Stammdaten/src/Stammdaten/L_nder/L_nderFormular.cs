@@ -500,7 +500,8 @@ namespace Stammdaten.Länder
 		private void ListView_ItemActivate(object? sender, EventArgs e)
 		{
 			// Activating an item in the list opens the record for editing.
-			Bearbeiten();
+			if (tsBearbeiten.Enabled)
+				Bearbeiten();
 		}
 
 		protected override void Dispose(bool disposing)

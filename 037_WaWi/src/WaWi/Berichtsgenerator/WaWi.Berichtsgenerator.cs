@@ -1259,7 +1259,7 @@ namespace WaWi.Berichtsgenerator
 
 		private void ActiveListView_ItemActivate(object sender, EventArgs e)
 		{
-			if (User.Current.RolePermission(role, RoleAccess.WRITE))
+			if (User.Current.RolePermission(role, RoleAccess.WRITE) && tsBearbeiten.Enabled)
 			{
 				Bearbeiten();
 			}

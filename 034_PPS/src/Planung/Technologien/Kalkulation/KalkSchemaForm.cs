@@ -148,7 +148,7 @@ namespace PPS.Planung.Technologien.Kalkulation
 
         private void KalkulationListView_ItemActivate(object sender, EventArgs e)
         {
-            if (!editiermodus)
+            if (!editiermodus && tsBearbeiten.Enabled)
             {
                 Bearbeiten();
             }
@@ -972,7 +972,7 @@ namespace PPS.Planung.Technologien.Kalkulation
             {
                 dvgMengenstaffel.BeginEdit(true);
             }
-            else if (e.RowIndex == 0 )
+            else if (e.RowIndex == 0 && (editiermodus || tsBearbeiten.Enabled))
             {
 
                 MengenStaffelZuoDlg staffelwerte = new MengenStaffelZuoDlg(null, null, aktKalkulation, null, null);

@@ -926,7 +926,8 @@ namespace WaWi.Belege.Verträge
 
         private void VerträgeListView_ItemActivate(object sender, EventArgs e)
         {
-            this.Bearbeiten();
+            if (this.tsBearbeiten.Enabled)
+                this.Bearbeiten();
         }
 
         /// <summary>

@@ -36,7 +36,8 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
 		private void lvVertreter_ItemActivate(object sender, EventArgs e)
 		{
-			Bearbeiten();
+			if (tsBearbeiten.Enabled)
+				Bearbeiten();
 		}
 
 		private void lvKonditionen_ItemHinzufügen_1(object sender, ListViewEditEventArgs e)
