@@ -371,7 +371,7 @@ namespace InventurModul
 			// wenn der Editiermodus des Formulars sich nicht von selbst öffnet, kann durch Doppelklick auf LV geöffnet werden
             if (PermSet.Edit)
             {
-                Bearbeiten();
+                Editiermodus(true);
             }
         }
 
