@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The library's text box, drop-down list and attachments as the user meets them (issue 112 BA9, BA10, BA11), on the
+	/// The library's text box and attachments as the user meets them (issue 112 BA9, BA11; BA10 in GrauesDropDownTests), on the
 	/// first client as the README makes it.
 	/// </summary>
 	public class BibliothekEingabeTests : IClassFixture<MenueFixture>
@@ -52,26 +52,6 @@ namespace Tests
 				Assert.Single(liste.Items);
 				Assert.Equal("SL-200", liste.Items[0].Text);
 				Assert.True(suche.Focused);
-			}
-		}
-
-		// BA10 Post > Postbücher "Adresstyp" outside the edit mode: the chosen entry of a protected drop-down list is drawn as
-		// grey as the text of a protected editable box; Mono drew it in RGB 216,228,248 on white.
-		[Fact]
-		public void ProtectedDropDownListDrawsItsValueReadably()
-		{
-			using (ZephirComboBox adresstyp = new ZephirComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 136 })
-			using (Bitmap bild = new Bitmap(136, adresstyp.Height))
-			{
-				adresstyp.Items.AddRange(new object[] { "Kunde", "Sonstige" });
-				adresstyp.SelectedIndex = 1;
-				adresstyp.Protected = true;
-				adresstyp.DrawToBitmap(bild, new Rectangle(Point.Empty, bild.Size));
-				float dunkelste = 1f;
-				for (int x = 4; x < 100; x++)
-					for (int y = 4; y < bild.Height - 4; y++)
-						dunkelste = Math.Min(dunkelste, bild.GetPixel(x, y).GetBrightness());
-				Assert.True(dunkelste <= SystemColors.GrayText.GetBrightness() + 0.05f, "darkest pixel of the value: " + dunkelste);
 			}
 		}
 

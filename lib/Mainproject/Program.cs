@@ -17,6 +17,8 @@ namespace Mainproject
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault( false );
+			// Greyed drop-down lists show their value in GrayText, as on .NET (see ZephirComboBox).
+			WindowsControlLibrary.BaseControls.ZephirComboBox.DeaktivierteAuswahlLesbar();
 
 			// Without a user the constructor logs in; DEMO false is the full (not the demo) program.
 			Form hauptfenster = new Fenvito.MainWindow( null, false );

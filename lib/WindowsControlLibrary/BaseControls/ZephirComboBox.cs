@@ -17,7 +17,6 @@ namespace WindowsControlLibrary.BaseControls
 		private string protectedHelperMessage = null;
 		private bool fireDirtyOn = true;
 		private bool listenTaste = false;
-		private bool geschütztGezeichnet = false;
 
 		/// <summary>The text colour, readable where a designer gave the background colour (as ZephirTextBox.ForeColor).</summary>
 		public override System.Drawing.Color ForeColor
@@ -183,26 +182,21 @@ namespace WindowsControlLibrary.BaseControls
 			}
 			else
 				base.Enabled = this.enabledUnprotected;
-			// Mono draws the chosen entry of a disabled DropDownList in its theme's InactiveCaptionText, almost white on white:
-			// while protected the box draws it itself, grey as a protected editable box shows its text
-			if (this.DrawMode == DrawMode.Normal || this.geschütztGezeichnet)
-			{
-				this.geschütztGezeichnet = now;
-				this.DrawMode = now ? DrawMode.OwnerDrawFixed : DrawMode.Normal;
-			}
 		}
 
-		protected override void OnDrawItem(DrawItemEventArgs e)
+		/// <summary>
+		/// Mono draws the chosen entry of every disabled DropDownList (a protected box, or any combo box greyed by Enabled)
+		/// in the system colour InactiveCaptionText, almost white on white, where .NET draws it in GrayText: the program's
+		/// start gives that colour GrayText's value in System.Drawing's table of system colours (whose setter in Mono's theme
+		/// no longer reaches it). Nothing on .NET.
+		/// </summary>
+		public static void DeaktivierteAuswahlLesbar()
 		{
-			if (!this.geschütztGezeichnet)
-			{
-				base.OnDrawItem(e);
-				return;
-			}
-			e.DrawBackground();
-			if (e.Index >= 0)
-				using (System.Drawing.StringFormat format = new System.Drawing.StringFormat(System.Drawing.StringFormatFlags.NoWrap | System.Drawing.StringFormatFlags.LineLimit))
-					e.Graphics.DrawString(this.GetItemText(this.Items[e.Index]), e.Font, System.Drawing.SystemBrushes.GrayText, e.Bounds, format);
+			int grau = System.Drawing.SystemColors.GrayText.ToArgb(); // fills the table
+			Type tabelle = Type.GetType("Mono.Runtime") == null ? null : typeof(System.Drawing.Color).Assembly.GetType("System.Drawing.KnownColorTable");
+			System.Reflection.FieldInfo farben = tabelle == null ? null : tabelle.GetField("s_colorTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			if (farben != null && farben.GetValue(null) is int[])
+				((int[])farben.GetValue(null))[(int)System.Drawing.KnownColor.InactiveCaptionText] = grau;
 		}
 
 		protected void OnContentChanged()
