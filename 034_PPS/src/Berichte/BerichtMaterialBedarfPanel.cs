@@ -269,7 +269,7 @@ namespace PPS.Berichte
 		private void lvAufträge_ItemActivate(object sender, EventArgs e)
 		{
 			// Activation without a selected row is ignored.
-			if (this.lvAufträge.SelectedItems.Count == 0)
+			if (this.lvAufträge.SelectedItems.Count == 0 || !new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("50", CallaTia.LizenzTyp.PPS, false).Edit)
 				return;
 			try
 			{

@@ -371,6 +371,8 @@ namespace PPS.Berichte
             {
                 if (chTechnologienummer.Text == "Tech.-Nr.")
                 {
+                    if (!new DatensatzPermSet("53", CallaTia.LizenzTyp.Technologie, false).Edit)
+                        return;
                     Technologie Tech = new Technologie((int)this.lvAusgabe.SelectedItems[0].Tag);
                     try
                     {
@@ -395,6 +397,8 @@ namespace PPS.Berichte
                 }
                 else
                 {
+                    if (!new DatensatzPermSet("50", CallaTia.LizenzTyp.PPS, false).Edit)
+                        return;
                     Fertigungsauftrag FA = new Fertigungsauftrag((int)this.lvAusgabe.SelectedItems[0].Tag);
                     try
                     {

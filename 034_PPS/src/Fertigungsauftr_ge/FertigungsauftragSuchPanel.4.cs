@@ -67,7 +67,7 @@ namespace PPS.Fertigungsaufträge
         }
         private void OnUnterauftrag_DoubleClick(object sender, EventArgs e)
         {
-            if (lvUnterauftraege.SelectedIndices.Count == 1)
+            if (lvUnterauftraege.SelectedIndices.Count == 1 && new DatensatzPermSet("50", CallaTia.LizenzTyp.PPS, false).Edit)
             {
                 // The parent order comes from the main result list, not the sub-order list, so a
                 // sub-order double-click needs a selected search result; with none,

@@ -795,6 +795,7 @@ namespace LagerModul
 			if (vlvBewegung.SelectedItems[0].SubItems[this.chBelegTyp.Index].Tag != null 
 				&& vlvBewegung.SelectedItems[0].SubItems[this.chBelegTyp.Index].Tag.ToString() == Bewegungsobjekt.FEAUFTRAG) {
 
+				if (!new Benutzerverwaltung.DatensatzPermSet("50", CallaTia.LizenzTyp.PPS, false).Edit) return;
 				try {
 					// For production orders the Beleg column text is parsed as the order number.
 					// Text that is not an integer throws and is reported through the catch below.
@@ -813,8 +814,9 @@ namespace LagerModul
 					int id = WaWi.Pakete.PackmittelLagerverwaltung.GetVerladungID((int)vlvBewegung.SelectedItems[0].SubItems[this.chBeleg.Index].Tag);
 					if (id == 0) return;
 					tempVerladung = new WaWi.Pakete.Verladung(id);
-					tempVerladung.QueryEditmode();
-					WaWi.Pakete.VerladungEditForm editForm = new WaWi.Pakete.VerladungEditForm(tempVerladung, true);
+					bool bearbeiten = new Benutzerverwaltung.DatensatzPermSet("00", CallaTia.LizenzTyp.WaWi_Logistik, false).Edit;
+					if (bearbeiten) tempVerladung.QueryEditmode();
+					WaWi.Pakete.VerladungEditForm editForm = new WaWi.Pakete.VerladungEditForm(tempVerladung, bearbeiten);
 					editForm.ShowDialog(this);
 					tempVerladung.LeaveEditmode();
 				} catch (Exception ex) {

@@ -1414,7 +1414,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
         /// </summary>
         private void lvErstellt_ItemActivate(object sender, EventArgs e)
         {
-            if (lvErstellt.SelectedItems.Count == 0)
+            if (lvErstellt.SelectedItems.Count == 0 || !new DatensatzPermSet("50", LizenzTyp.PPS, false).Edit)
                 return;
             try
             {

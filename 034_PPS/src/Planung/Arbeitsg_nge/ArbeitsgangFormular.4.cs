@@ -452,7 +452,7 @@ namespace PPS.Planung.Arbeitsgänge
 
 		private void lvTechnologien_ItemActivate(object sender, EventArgs e)
 		{
-			if (this.lvTechnologien.SelectedItems.Count > 0)
+			if (this.lvTechnologien.SelectedItems.Count > 0 && PermSet.Edit)
 			{
 				Technologie tec = new Technologie((int)this.lvTechnologien.SelectedItems[0].Tag);
                 try

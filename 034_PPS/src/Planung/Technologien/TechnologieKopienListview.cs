@@ -187,6 +187,7 @@ namespace PPS.Planung.Technologien {
 			int technologieID = (int)SelectedItems[0].Tag;
 			//nicht öffnen, wenn die aktuell in Bearbeitung befindliche Technologie gewählt wurde
             if (aktTechnologie.ID == technologieID || technologieID == 0) return;
+			if (FindForm() is WindowsControlLibrary.ZephirBaseForm maske && !maske.IstImEditiermodus && !maske.PermSet.Edit) return;
 
 			TechnologieInNeuemEditFormÖffnen(new Technologie(technologieID));
 		}

@@ -544,6 +544,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
         /// </summary>
         private void lvZuordungen_ItemActivate(object sender, EventArgs e)
         {
+            if (!PermSet.Edit)
+                return;
             try
             {
                 // No selection throws here and is passed to the notification in the catch block.

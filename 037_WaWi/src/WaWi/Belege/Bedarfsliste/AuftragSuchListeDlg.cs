@@ -189,6 +189,8 @@ namespace WaWi.Belege.Bedarfsliste
                         // order ID opens that order even if it also carries a valid document ID.
                         if (bedingung.FaID.IsValidID())
                         {
+                            if (!new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("50", CallaTia.LizenzTyp.PPS, false).Edit)
+                                return;
                             try
                             {
                                 // The production module is called by name through reflection, so

@@ -156,7 +156,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Lagerplanung
                             }
                         }
                     }
-                    else if (lpTag.FertigungsauftragID.IsValidID())
+                    else if (lpTag.FertigungsauftragID.IsValidID() && new DatensatzPermSet("50", CallaTia.LizenzTyp.PPS, false).Edit)
                     {
                         // The production order form is reached by reflection into the PPS library.
                         // A false result means the order could not be opened and the user is told.
