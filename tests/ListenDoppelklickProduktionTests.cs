@@ -12,10 +12,9 @@ namespace Tests
 {
 	/// <summary>
 	/// Issue 117 BD1: a double-click (or Enter) on a list opens an order's edit form (which enters its edit mode and locks the
-	/// order by itself) only where the user may edit orders, on the production tests' client without a licence.
+	/// order by itself) only where the user may edit orders, on a production client of its own without a licence.
 	/// </summary>
-	[Collection("Produktion")]
-	public class ListenDoppelklickProduktionTests
+	public class ListenDoppelklickProduktionTests : IClassFixture<ProduktionFixture>
 	{
 		private readonly ProduktionFixture mandant;
 
