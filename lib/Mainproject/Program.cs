@@ -19,6 +19,8 @@ namespace Mainproject
 			Application.SetCompatibleTextRenderingDefault( false );
 			// Greyed drop-down lists show their value in GrayText, as on .NET (see ZephirComboBox).
 			WindowsControlLibrary.BaseControls.ZephirComboBox.DeaktivierteAuswahlLesbar();
+			// Keys without a key code (Mono's Windows key) start no action (see ZephirTastenBelegung).
+			WindowsControlLibrary.Misc.ZephirTastenBelegung.TastenOhneCodeVerwerfen();
 
 			// Without a user the constructor logs in; DEMO false is the full (not the demo) program.
 			Form hauptfenster = new Fenvito.MainWindow( null, false );

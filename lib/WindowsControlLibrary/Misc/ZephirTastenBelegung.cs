@@ -145,6 +145,26 @@ namespace WindowsControlLibrary.Misc
 		}
 
 		/// <summary>
+		/// Beim Start (Program.Main): Tasten, denen Mono keinen Tastencode gibt (die Windows-Taste, die Menütaste),
+		/// erreichen keine Maske. Mono liefert sie als Keys.None, den Wert, den GetKey für jede Aktion ohne Taste gibt:
+		/// die Abfragen der Masken (keyData == GetKey(aktion)) lösten sonst diese Aktionen aus. Unter .NET hat jede Taste
+		/// einen Code.
+		/// </summary>
+		public static void TastenOhneCodeVerwerfen()
+		{
+			Application.AddMessageFilter(new TastenOhneCodeFilter());
+		}
+
+		private sealed class TastenOhneCodeFilter : IMessageFilter
+		{
+			public bool PreFilterMessage(ref Message m)
+			{
+				// WM_KEYDOWN, WM_KEYUP, WM_SYSKEYDOWN, WM_SYSKEYUP ohne Tastencode
+				return (m.Msg == 0x100 || m.Msg == 0x101 || m.Msg == 0x104 || m.Msg == 0x105) && m.WParam == IntPtr.Zero;
+			}
+		}
+
+		/// <summary>
 		/// Belegt die Aktion "aktion" mit der Taste "key" (Keys.None entfernt die Belegung).
 		/// </summary>
 		public static void SetKey(ZephirKeyActions aktion, Keys key)

@@ -135,10 +135,13 @@ namespace WaWi.Belege.BaseGUI
 		}
 
 		/// <summary>
-		/// Legt einen Beleg des Typs an (als zuletzt gewählten Typ gemerkt) und öffnet ihn im Bearbeitungsformular.
+		/// Legt einen Beleg des Typs an (als zuletzt gewählten Typ gemerkt) und öffnet ihn im Bearbeitungsformular;
+		/// nur mit Lizenz und Recht, die der Neu-Knopf verlangt (auch über die Taste einer Belegart).
 		/// </summary>
 		protected void NeuerBeleg(BelegTyp BelegTyp, TypSchlüssel Typschlüssel = default(TypSchlüssel))
 		{
+			if (!HatRecht(RoleAccess.New))
+				return;
 			letzterBelegTyp = BelegTyp;
 			BelegBase neuerBeleg = belegController.Erzeuge_Beleg(BelegTyp, Token ?? new Token(), Typschlüssel);
 			BelegEditFormularBase formular = GetBelegEditFormular(neuerBeleg, false);
