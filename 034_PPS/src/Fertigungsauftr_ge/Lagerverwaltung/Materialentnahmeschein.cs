@@ -1033,7 +1033,7 @@ public class Materialentnahmeschein : IDatensatz, IDatabaseRow, ILockableDatensa
         }
         positionen = EntnahmeEinlagerungZuo.Load(0, ID, false);
         foreach (EntnahmeEinlagerungZuo ZUO in positionen) {
-            foreach (FertigungsauftragPosition FAP in fertigungsauftrag.GetAllePositionen()) {
+            foreach (FertigungsauftragPosition FAP in Fertigungsauftrag.GetAllePositionen()) {
                 if (ZUO.PositionID == FAP.ID) {
                     ZUO.Auftragsposition = FAP;
                 }
