@@ -3374,7 +3374,7 @@ namespace PPS.Ressourcen
 
         private void miFAöffnen_Click(object sender, EventArgs e)
         {
-            if (this.vlvZeiterfassung.SelectedItems.Count == 0)
+            if (this.vlvZeiterfassung.SelectedItems.Count == 0 || !new DatensatzPermSet("50", CallaTia.LizenzTyp.PPS, false).Edit)
                 return;
             PPS.Fertigungsaufträge.Fertigungsauftrag fa = null;
             try

@@ -286,7 +286,7 @@ namespace InventurModul
                     default: break;
                 }
             }
-            else if (aktInventur != null)
+            else
             {
                 SetEditable(tcFormular, false);
                 buBearbeiten.Enabled = false;

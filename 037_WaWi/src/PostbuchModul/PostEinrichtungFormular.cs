@@ -1142,7 +1142,11 @@ namespace PostbuchModul
             {
                 return;
             }
-            this.Bearbeiten();
+            // as a choice (Weiterleiten, Verschieben) the double-click chooses, as OK does
+            if (this.suche)
+                this.buOK.PerformClick();
+            else
+                this.Bearbeiten();
         }
 		private void PostbücherListView_SelectedIndexChanged(object sender,System.EventArgs e)
 		{

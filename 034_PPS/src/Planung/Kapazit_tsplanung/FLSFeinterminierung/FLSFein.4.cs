@@ -571,6 +571,8 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 
         private void miAuftragAusschließen_Click(object sender, EventArgs e)
         {
+            if (!PermSet.Edit)
+                return;
             AuftragAusschliessen();
             Neuladen();
         }

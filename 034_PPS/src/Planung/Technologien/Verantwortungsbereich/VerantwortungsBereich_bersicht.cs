@@ -121,7 +121,8 @@ public class VerantwortungsBereichÜbersicht : ZephirBaseForm2
 
     private void BearbeitenTechnologie()
     {
-        if (lvVerantwortBereiche.SelectedItems.Count > 0)
+        // only where Technologien' Bearbeiten would be on (the same role and licence)
+        if (lvVerantwortBereiche.SelectedItems.Count > 0 && PermSet.Edit)
         {
             // The row tag holds the technology ID, so the cast relies on every row being added by
             // AddListViewItem.
@@ -211,7 +212,7 @@ public class VerantwortungsBereichÜbersicht : ZephirBaseForm2
     {
         if (lvVerantwortBereiche.SelectedItems.Count > 0)
         {
-            tsBearbeiten.Enabled = true;
+            tsBearbeiten.Enabled = PermSet.Edit;
         }
         else
         {
