@@ -121,7 +121,8 @@ namespace BuchungModul
 			}
 			try
 			{
-				aktKassenblatt = new Kassenblatt(this.user, Kassenbuch);
+				// the book as stored: a Verbuchen in this mask recomputed the sheet's copy of it, not the picker's
+				aktKassenblatt = new Kassenblatt(this.user, new Kassenbuch(this.user, Kassenbuch.ID));
 				KassenblätterLaden();
 				MaskenLaden();
 			}

@@ -94,11 +94,12 @@ namespace Microsoft.Office.Interop.Word
 			get { return liste.Count; }
 		}
 
+		/// <summary>Der Dateiname, wie Word ihn nimmt: "\" trennt die Ordner (Mono unter Linux nähme ihn als Teil des Namens).</summary>
 		private static string Pfad(object o)
 		{
 			if (o == null || o is System.Reflection.Missing)
 				return null;
-			return Convert.ToString(o);
+			return Convert.ToString(o).Replace('\\', Path.DirectorySeparatorChar);
 		}
 
 		/// <summary>Öffnet eine Datei.</summary>
