@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
@@ -24,7 +25,7 @@ namespace Disposition.Verbrauchsgesteuert
 		private TabPage tabZeitraum;
 		private TabPage tabVerbrauch;
 		private Label laVon;
-		private DateTimePicker dtpVon;
+		private WinFormsDateTimePicker dtpVon;
 		private Label laPerioden;
 		private NumericUpDown nudPerioden;
 		private Label laArtikelnummer;
@@ -196,7 +197,7 @@ namespace Disposition.Verbrauchsgesteuert
 			this.tabZeitraum = new TabPage();
 			this.tabVerbrauch = new TabPage();
 			this.laVon = new Label();
-			this.dtpVon = new DateTimePicker();
+			this.dtpVon = new WinFormsDateTimePicker();
 			this.laPerioden = new Label();
 			this.nudPerioden = new NumericUpDown();
 			this.laArtikelnummer = new Label();

@@ -109,7 +109,7 @@ namespace Logistik.Fahrtenbücher
 
 		private static DateTimePicker Zeitpunkt()
 		{
-			DateTimePicker dt = new DateTimePicker();
+			WinFormsDateTimePicker dt = new WinFormsDateTimePicker();
 			dt.Format = DateTimePickerFormat.Custom;
 			dt.CustomFormat = "dd.MM.yyyy HH:mm";
 			return dt;

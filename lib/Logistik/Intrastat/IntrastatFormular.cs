@@ -21,7 +21,7 @@ namespace Logistik.Intrastat
 		private ListView lvMeldungen;
 		private TabControl tabControl;
 		private TabPage tpMeldung;
-		private DateTimePicker dtVon, dtBis;
+		private WinFormsDateTimePicker dtVon, dtBis;
 		private ZephirTextBox tbBemerkungen;
 		private CheckBox cbAbgeschlossen;
 		private ListView lvPositionen;
@@ -55,10 +55,10 @@ namespace Logistik.Intrastat
 			tabControl.Dock = DockStyle.Fill;
 			tpMeldung = new TabPage(Sprachtools.Translate("Meldung"));
 			tabControl.TabPages.Add(tpMeldung);
-			dtVon = new DateTimePicker();
+			dtVon = new WinFormsDateTimePicker();
 			dtVon.Format = DateTimePickerFormat.Short;
 			dtVon.SetBounds(108, 10, 110, 20);
-			dtBis = new DateTimePicker();
+			dtBis = new WinFormsDateTimePicker();
 			dtBis.Format = DateTimePickerFormat.Short;
 			dtBis.SetBounds(232, 10, 110, 20);
 			tbBemerkungen = new ZephirTextBox();

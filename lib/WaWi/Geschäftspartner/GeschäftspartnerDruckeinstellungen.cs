@@ -45,7 +45,7 @@ namespace WaWi.Geschäftspartner
 				else if (f.FieldType == typeof(DateTime))
 				{
 					DateTime wert = (DateTime)f.GetValue(druck);
-					DateTimePicker d = new DateTimePicker { Tag = f, Format = DateTimePickerFormat.Short };
+					WinFormsDateTimePicker d = new WinFormsDateTimePicker { Tag = f, Format = DateTimePickerFormat.Short };
 					if (wert >= d.MinDate && wert <= d.MaxDate)
 						d.Value = wert;
 					fluss.Controls.Add(new Label { AutoSize = true, Text = Sprachtools.Translate(f.Name) });

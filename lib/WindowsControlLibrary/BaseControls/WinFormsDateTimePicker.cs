@@ -58,11 +58,12 @@ namespace WindowsControlLibrary.BaseControls
 				// Mono marks no part for a click on a separator or on the blank space after the text, so the digits went nowhere and the
 				// first '.' marked the day ("17.12.2026" became 12.12.2010): they go into the first part, as after a focus by the keyboard
 				base.OnKeyDown(new KeyEventArgs(Keys.Right));
-			if (e.KeyChar == ':' || e.KeyChar == ' ' && !this.ShowCheckBox)
+			if (e.KeyChar == ':' || e.KeyChar == '/' || e.KeyChar == ' ' && !this.ShowCheckBox)
 			{
-				// the time separator, and the space between date and time, move to the next part as the date separator does, as
-				// on .NET: Mono's picker stays in the part and typed "10:30" as 10:00, "17.12.2026 10:30" with the year 2010 (a ':'
-				// that is no Shift+'.' on the keyboard does not reach OnKeyDown's '.')
+				// the time separator, the '/' Mono shows in a month field ("MM/yyyy"), and the space between date and time, move to
+				// the next part as the date separator does, as on .NET: Mono's picker stays in the part and typed "10:30" as 10:00,
+				// "17.12.2026 10:30" with the year 2010, "06/2025" as 06/2026 (a ':' that is no Shift+'.' on the keyboard does not
+				// reach OnKeyDown's '.')
 				e.Handled = true;
 				base.OnKeyDown(new KeyEventArgs(Keys.Right));
 				return;

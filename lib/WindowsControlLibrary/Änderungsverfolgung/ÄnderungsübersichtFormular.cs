@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DatabaseLibrary;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace WindowsControlLibrary.Änderungsverfolgung
@@ -14,8 +15,8 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 	public class ÄnderungsübersichtFormular : Form
 	{
 		private readonly HistoryModul modul;
-		private readonly DateTimePicker dtpVon = new DateTimePicker();
-		private readonly DateTimePicker dtpBis = new DateTimePicker();
+		private readonly WinFormsDateTimePicker dtpVon = new WinFormsDateTimePicker();
+		private readonly WinFormsDateTimePicker dtpBis = new WinFormsDateTimePicker();
 		private readonly Button buAnzeigen = new Button();
 		private readonly ListView lvÄnderungen = new ListView();
 
@@ -26,6 +27,7 @@ namespace WindowsControlLibrary.Änderungsverfolgung
 			Text = "Änderungsübersicht" + (modul == null ? "" : " - " + modul.Bezeichnung);
 			StartPosition = FormStartPosition.CenterParent;
 			Size = new Size(820, 520);
+			dtpVon.Format = dtpBis.Format = DateTimePickerFormat.Short;
 			dtpVon.SetBounds(8, 8, 120, 20);
 			dtpBis.SetBounds(136, 8, 120, 20);
 			dtpVon.Value = DateTime.Today.AddDays(-30);

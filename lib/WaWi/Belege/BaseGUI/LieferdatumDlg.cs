@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using WindowsControlLibrary.Base;
+using WindowsControlLibrary.BaseControls;
 
 namespace WaWi.Belege.BaseGUI
 {
@@ -11,12 +12,12 @@ namespace WaWi.Belege.BaseGUI
 	public class LieferdatumDlg : ZephirDialog
 	{
 		public Label label1;
-		public DateTimePicker dateTimePicker1;
+		public WinFormsDateTimePicker dateTimePicker1;
 
 		public LieferdatumDlg()
 		{
 			this.label1 = new Label();
-			this.dateTimePicker1 = new DateTimePicker();
+			this.dateTimePicker1 = new WinFormsDateTimePicker();
 			this.SuspendLayout();
 
 			this.label1.Location = new Point(12, 15);

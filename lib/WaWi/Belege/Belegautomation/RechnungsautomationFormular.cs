@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using WaWi.Belege.Base;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
@@ -18,9 +19,9 @@ namespace WaWi.Belege.Belegautomation
 		private readonly Rechnungsautomation automation;
 		private readonly Panel pnStichtag = new Panel { Dock = DockStyle.Top, Height = 34 };
 		private readonly Label lbBis = new Label();
-		private readonly DateTimePicker dtBis = new DateTimePicker();
+		private readonly WinFormsDateTimePicker dtBis = new WinFormsDateTimePicker();
 		private readonly Label lbVon = new Label();
-		private readonly DateTimePicker dtVon = new DateTimePicker();
+		private readonly WinFormsDateTimePicker dtVon = new WinFormsDateTimePicker();
 		private readonly Label lbMindestbetrag = new Label();
 		private readonly NumericUpDown nudMindestbetrag = new NumericUpDown();
 		private readonly ListView lvKunden = new ListView();

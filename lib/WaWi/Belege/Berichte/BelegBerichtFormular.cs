@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 
@@ -18,8 +19,8 @@ namespace WaWi.Belege.Berichte
 		private readonly Panel pnZeitraum = new Panel { Dock = DockStyle.Top, Height = 34 };
 		private readonly Label lbVon = new Label();
 		private readonly Label lbBis = new Label();
-		private readonly DateTimePicker dtVon = new DateTimePicker();
-		private readonly DateTimePicker dtBis = new DateTimePicker();
+		private readonly WinFormsDateTimePicker dtVon = new WinFormsDateTimePicker();
+		private readonly WinFormsDateTimePicker dtBis = new WinFormsDateTimePicker();
 		private readonly ListView lvListe = new ListView();
 		private readonly Panel pnKnöpfe = new Panel { Dock = DockStyle.Bottom, Height = 34 };
 		private readonly Button buAktualisieren = new Button();

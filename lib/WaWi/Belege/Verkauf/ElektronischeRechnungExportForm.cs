@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using WaWi.Belege.Base;
 using WaWi.Belege.UBLXML;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Belege;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
@@ -20,8 +21,8 @@ namespace WaWi.Belege.Verkauf
 	{
 		private readonly User user;
 		private readonly WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung we;
-		private DateTimePicker dateVon;
-		private DateTimePicker dateBis;
+		private WinFormsDateTimePicker dateVon;
+		private WinFormsDateTimePicker dateBis;
 		private TextBox tbVerzeichnis;
 		private Button buExport;
 		private Button buSchließen;
@@ -39,8 +40,8 @@ namespace WaWi.Belege.Verkauf
 
 		private void InitializeComponent()
 		{
-			dateVon = new DateTimePicker();
-			dateBis = new DateTimePicker();
+			dateVon = new WinFormsDateTimePicker();
+			dateBis = new WinFormsDateTimePicker();
 			tbVerzeichnis = new TextBox();
 			buExport = new Button();
 			buSchließen = new Button();
@@ -51,6 +52,7 @@ namespace WaWi.Belege.Verkauf
 
 			lbVon.Text = Sprachtools.Translate("Von");
 			lbVon.SetBounds(12, 15, 90, 20);
+			dateVon.Format = dateBis.Format = DateTimePickerFormat.Short;
 			dateVon.SetBounds(110, 12, 150, 20);
 			lbBis.Text = Sprachtools.Translate("Bis");
 			lbBis.SetBounds(12, 43, 90, 20);

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary;
 using WindowsControlLibrary.Base;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
@@ -110,7 +111,7 @@ namespace WaWi.Geschäftspartner.MarketingModul
 			using (ZephirBaseDialog dlg = new ZephirBaseDialog())
 			{
 				dlg.Text = Sprachtools.Translate("Kontakt");
-				DateTimePicker datum = new DateTimePicker { Format = DateTimePickerFormat.Short, Enabled = Edit };
+				WinFormsDateTimePicker datum = new WinFormsDateTimePicker { Format = DateTimePickerFormat.Short, Enabled = Edit };
 				if (k.Date != null && !k.Date.IsNull)
 					datum.Value = k.Date.Date;
 				TextBox art = new TextBox { Text = k.Kontaktart, ReadOnly = !Edit, Width = 300 };

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 
 namespace WindowsControlLibrary.BankenControls.KreditkartenControls
@@ -172,7 +173,7 @@ namespace WindowsControlLibrary.BankenControls.KreditkartenControls
 			private readonly TextBox tbKartenart = new TextBox();
 			private readonly TextBox tbKartennummer = new TextBox();
 			private readonly TextBox tbInhaber = new TextBox();
-			private readonly DateTimePicker dtGültigBis = new DateTimePicker();
+			private readonly WinFormsDateTimePicker dtGültigBis = new WinFormsDateTimePicker();
 
 			public KarteDialog()
 			{

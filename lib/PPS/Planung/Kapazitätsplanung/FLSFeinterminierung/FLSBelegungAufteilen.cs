@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using PPS.Planung.Kapazitätsplanung.FLSFeinterminierung.Datenklassen;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
@@ -11,7 +12,7 @@ namespace PPS.Planung.Kapazitätsplanung.FLSFeinterminierung
 	/// </summary>
 	public class FLSBelegungAufteilen : Form
 	{
-		private readonly DateTimePicker dtpTrennung = new DateTimePicker();
+		private readonly WinFormsDateTimePicker dtpTrennung = new WinFormsDateTimePicker();
 		private readonly Label laTrennung = new Label();
 		private readonly Label laZeitraum = new Label();
 		private readonly Button buOK = new Button();

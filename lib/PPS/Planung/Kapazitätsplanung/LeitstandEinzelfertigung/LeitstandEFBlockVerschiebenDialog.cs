@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using WindowsControlLibrary.Base;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
@@ -58,7 +59,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 		private static DateTimePicker Zeitfeld(DateTime wert)
 		{
-			DateTimePicker dtp = new DateTimePicker();
+			WinFormsDateTimePicker dtp = new WinFormsDateTimePicker();
 			dtp.Format = DateTimePickerFormat.Custom;
 			dtp.CustomFormat = "dd.MM.yyyy HH:mm";
 			dtp.Width = 160;

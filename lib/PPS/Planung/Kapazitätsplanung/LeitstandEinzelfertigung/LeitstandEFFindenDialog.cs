@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
 using WindowsControlLibrary.Base;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
@@ -13,7 +14,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 	/// </summary>
 	public class LeitstandEFFindenDialog : ZephirDialog
 	{
-		private DateTimePicker dtpZeit;
+		private WinFormsDateTimePicker dtpZeit;
 		private ListView lvZuordnungen;
 
 		public IList<LEFzuordnung> List;
@@ -22,7 +23,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 		public LeitstandEFFindenDialog(LeitstandEinzelfertigungFormular form, LEFzuordnung aktuelle)
 		{
 			Text = Sprachtools.Translate("Zuordnungen finden");
-			dtpZeit = new DateTimePicker();
+			dtpZeit = new WinFormsDateTimePicker();
 			dtpZeit.Format = DateTimePickerFormat.Custom;
 			dtpZeit.CustomFormat = "dd.MM.yyyy HH:mm";
 			dtpZeit.Dock = DockStyle.Top;

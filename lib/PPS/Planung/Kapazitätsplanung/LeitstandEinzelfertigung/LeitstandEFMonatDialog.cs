@@ -12,7 +12,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 	/// </summary>
 	public class LeitstandEFMonatDialog : ZephirDialog
 	{
-		private DateTimePicker dtpMonat;
+		private WinFormsDateTimePicker dtpMonat;
 		private ZephirCheckBox cbAlle;
 
 		public LeitstandEFMonatDialog()
@@ -21,7 +21,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 			ZephirLabel la = new ZephirLabel();
 			la.Text = Sprachtools.Translate("Monat");
 			la.SetBounds(8, 10, 80, 20);
-			dtpMonat = new DateTimePicker();
+			dtpMonat = new WinFormsDateTimePicker();
 			dtpMonat.Format = DateTimePickerFormat.Custom;
 			dtpMonat.CustomFormat = "MMMM yyyy";
 			dtpMonat.ShowUpDown = true;

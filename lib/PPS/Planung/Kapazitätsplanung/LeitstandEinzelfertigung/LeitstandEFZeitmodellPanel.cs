@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung.Datenklassen;
+using WindowsControlLibrary.BaseControls;
 
 namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 {
@@ -19,16 +20,16 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 		private Label laCaption;
 		private ListView lvZeiten;
-		private DateTimePicker dtpVon;
-		private DateTimePicker dtpBis;
+		private WinFormsDateTimePicker dtpVon;
+		private WinFormsDateTimePicker dtpBis;
 		private NumericUpDown nudAnzahl;
 
 		public LeitstandEFZeitmodellPanel()
 		{
 			this.laCaption = new Label();
 			this.lvZeiten = new ListView();
-			this.dtpVon = new DateTimePicker();
-			this.dtpBis = new DateTimePicker();
+			this.dtpVon = new WinFormsDateTimePicker();
+			this.dtpBis = new WinFormsDateTimePicker();
 			this.nudAnzahl = new WindowsControlLibrary.BaseControls.ZephirNumericUpDown();
 			this.SuspendLayout();
 

@@ -50,7 +50,7 @@ namespace PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung
 
 		private DateTimePicker Zeitfeld(int y)
 		{
-			DateTimePicker dtp = new DateTimePicker();
+			WinFormsDateTimePicker dtp = new WinFormsDateTimePicker();
 			dtp.Format = DateTimePickerFormat.Custom;
 			dtp.CustomFormat = "HH:mm";
 			dtp.ShowUpDown = true;
