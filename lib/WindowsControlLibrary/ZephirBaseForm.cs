@@ -799,11 +799,12 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Asks whether to save the edit before the mask goes on; true when it may go on (saved or thrown
-		/// away), false when the user stays in the edit.
+		/// away), false when the user stays in the edit. A discard under way is its own answer (a mask's Verwerfen that
+		/// removes the new record's list row asks again through the row's selection handler).
 		/// </summary>
 		protected virtual bool Speicherabfrage()
 		{
-			if (!this.editiermodus)
+			if (!this.editiermodus || this.verwirft)
 				return true;
 			if (!this.geändert)
 			{
@@ -1033,8 +1034,18 @@ namespace WindowsControlLibrary
 
 		protected override void OnClosing(CancelEventArgs e)
 		{
-			if (!e.Cancel && this.editiermodus && !this.Speicherabfrage())
+			// an error of the save or discard the question runs (EDIFACT's Speichern without a frame) keeps the mask open
+			// with the program's error box: out of OnClosing it left Mono's form half-closed (a dialog's main window disabled)
+			try
+			{
+				if (!e.Cancel && this.editiermodus && !this.Speicherabfrage())
+					e.Cancel = true;
+			}
+			catch (Exception ex)
+			{
 				e.Cancel = true;
+				Application.OnThreadException(ex);
+			}
 			base.OnClosing(e);
 		}
 

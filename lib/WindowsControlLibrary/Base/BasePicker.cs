@@ -353,8 +353,14 @@ namespace WindowsControlLibrary.Base
 			}
 			catch (Exception ex)
 			{
-				error.SetError(feld, ex.Message);
-				e.Cancel = true;
+				// an empty number is no error where the picker allows one (AllowEmpty), also where its load cannot take
+				// none (EDIFACT's ProfilPicker parses it): the field a mask's Neu emptied held the focus, "..." and Speichern
+				// did nothing
+				bool leerErlaubt = allowEmpty && feld.Text.Trim().Length == 0;
+				if (leerErlaubt)
+					letzteNummer = feld.Text;
+				error.SetError(feld, leerErlaubt ? "" : ex.Message);
+				e.Cancel = !leerErlaubt;
 			}
 			finally
 			{
