@@ -56,7 +56,8 @@ namespace Tests
 			return Convert.ToInt64(db.getScalar("SELECT VersionHash >> 32 FROM " + tabelle + " WHERE " + spalte + "=?", new Parameter("id", id)));
 		}
 
-		// AE1 Verkauf > Verkaufsbelege: a delivery note opened (its form locks it) and closed without a change leaves it unlocked.
+		// AE1 Verkauf > Verkaufsbelege: a delivery note opened and closed without a change leaves it unlocked (without the licence,
+		// issue 121 BF1, its form shows it without taking the lock at all).
 		[Fact]
 		public void DocumentFormClosedGivesItsLockBack()
 		{
@@ -69,7 +70,7 @@ namespace Tests
 			{
 				form.Show();
 				Application.DoEvents();
-				Assert.Equal(mandant.User.ID, Sperre(mandant.Db, "einkaufbeleg", "BelegID", beleg.ID));
+				Assert.Equal(0L, Sperre(mandant.Db, "einkaufbeleg", "BelegID", beleg.ID));
 				form.Close();
 			}
 			Assert.Equal(0L, Sperre(mandant.Db, "einkaufbeleg", "BelegID", beleg.ID));

@@ -18,7 +18,8 @@ namespace WaWi.Belege.BaseGUI
 		/// </summary>
 		private void Bearbeitungsschleife()
 		{
-			if (lvPositionen.SelectedIndices.Count == 0)
+			// nur mit dem Recht, das der Knopf Bearbeiten der Positionen fragt (PermSet.Edit)
+			if (lvPositionen.SelectedIndices.Count == 0 || !PermSet.Edit)
 				return;
 			if (!GeschäftspartnerTest()) return;
 			if (!WerteÜbernehmen()) return;

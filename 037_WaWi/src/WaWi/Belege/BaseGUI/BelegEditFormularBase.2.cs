@@ -421,7 +421,7 @@ namespace WaWi.Belege.BaseGUI
                     beleg.LadeBelegkopf(true);
                 }
 
-                if ((beleg.Editiermodus == false || beleg.RowLockerToken == null) && (beleg.CheckEditmode() == 0))
+                if (PermSet.Edit && (beleg.Editiermodus == false || beleg.RowLockerToken == null) && (beleg.CheckEditmode() == 0))
                 {
                     beleg.SetRowLockerToken(token);
                 }
@@ -452,8 +452,11 @@ namespace WaWi.Belege.BaseGUI
                 EditableComboBox.CacheDataFromDB_GetSelectedValueDBKey = olddata;
             }
 
-            // wenn schon eine andere datei bearbeitet wird ggf. wechseln
-            try
+            // wenn schon eine andere datei bearbeitet wird ggf. wechseln; ohne das Recht zu ändern (Lizenz und Rolle, wie
+            // Speichern) wird der Beleg nur gezeigt: keine Sperre, kein Editiermodus
+            if (!PermSet.Edit)
+                Editiermodus(false);
+            else try
             {
                 // A lock held with another token is left and asked for again with this form's
                 // token. If the lock can't be got, the form switches to read only and shows the
