@@ -157,6 +157,9 @@ namespace Tests
 				PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel panel = Feld<PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel>(form, "ucSuchPanel");
 				panel.SucheBeginnen();
 				panel.ArbeitszeitListView.Items.Cast<ListViewItem>().First(i => i.Tag is int && (int)i.Tag == id).Selected = true;
+				// the list adds in the edit mode (issue 121 BF2), entered with Bearbeiten lit by hand (the licence's part)
+				Feld<ToolStripItem>(form, "tsBearbeiten").Enabled = true;
+				Aufrufen(form, typeof(WindowsControlLibrary.ZephirBaseForm), "SchaltflächeDrücken", "Bearbeiten");
 				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tpFehlzeiten");
 				EditableListView liste = Feld<EditableListView>(form, "lvFehlzeiten");
 				liste.Focus();
@@ -205,6 +208,9 @@ namespace Tests
 				PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel panel = Feld<PersonalModul.Arbeitszeiterfassung.ArbeitszeitSuchPanel>(form, "ucSuchPanel");
 				panel.SucheBeginnen();
 				panel.ArbeitszeitListView.Items.Cast<ListViewItem>().First(i => i.Tag is int && (int)i.Tag == id).Selected = true;
+				// the list adds in the edit mode (issue 121 BF2), entered with Bearbeiten lit by hand (the licence's part)
+				Feld<ToolStripItem>(form, "tsBearbeiten").Enabled = true;
+				Aufrufen(form, typeof(WindowsControlLibrary.ZephirBaseForm), "SchaltflächeDrücken", "Bearbeiten");
 				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tpFehlzeiten");
 				EditableListView liste = Feld<EditableListView>(form, "lvFehlzeiten");
 				Assert.Equal(2, liste.Items.Cast<ListViewItem>().Count(i => i.Tag is Fehlzeit));

@@ -366,7 +366,8 @@ namespace Tests
 				typeof(KundenModul.VerkaufsgebieteModul.VerkaufsgebieteFormular).GetField("aktVerkaufsgebiet", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new KundenModul.VerkaufsgebieteModul.Verkaufsgebiete(mandant.User, gebiet.ID));
 				Aufrufen(form, "MaskenLaden");
 				ListView kunden = Feld<ListView>(Feld<Control>(form, "ucKunden"), "lvKunden");
-				Assert.Equal(new[] { "Nordlicht AG" }, kunden.Items.Cast<ListViewItem>().Select(i => i.Text.Trim()).ToArray());
+				// the customers' rows carry their ID (the list's inert "Neu" row none)
+				Assert.Equal(new[] { "Nordlicht AG" }, kunden.Items.Cast<ListViewItem>().Where(i => i.Tag != null).Select(i => i.Text.Trim()).ToArray());
 			}
 		}
 	}

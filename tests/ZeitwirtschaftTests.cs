@@ -36,11 +36,13 @@ namespace Tests
 			DateTime heute = Db.Conn.GetDate();
 			Buchungsmonat = new DateTime(heute.Year, heute.Month, 1);
 			DateTime vormonat = Buchungsmonat.AddMonths(-1);
-			// row 0 holds the first closing (set: jahr+monat not 0), row 1 the last one
+			// row 0 holds the first closing (set: jahr+monat not 0), row 1 the last one, of the months and of the years
 			for (int id = 0; id <= 1; id++)
+			{
 				Db.Conn.InsertValues("pmonatsabschluss", new Parameter("PMonatsabschlussID", id), new Parameter("Monat", vormonat.Month.ToString()),
 					new Parameter("Jahr", vormonat.Year));
-			Db.Conn.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 1), new Parameter("Jahr", Buchungsmonat.Year - 1));
+				Db.Conn.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", id), new Parameter("Jahr", Buchungsmonat.Year - 1));
+			}
 			User = new User(Db.Name, Datenbank.Server, Datenbank.Port, "", Datenbank.Benutzer, Datenbank.Passwort);
 			// the staff settings are kept in a static of the first loader: this client's are read anew
 			typeof(PersonalModul.PersonalEinrichtung.PersonalEinrichtung).GetField("personaleinrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

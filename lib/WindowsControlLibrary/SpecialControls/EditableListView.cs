@@ -113,6 +113,15 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
+		/// Ob die Maske der Liste Zeilen hinzufügt (ItemHinzufügen hat einen Empfänger): eine Unterliste ihres
+		/// Datensatzes, die sie außerhalb des Editiermodus schützt (ZephirBaseForm.Schützen).
+		/// </summary>
+		internal bool FügtZeilenHinzu
+		{
+			get { return ItemHinzufügen != null; }
+		}
+
+		/// <summary>
 		/// Ob vor dem Löschen einer Zeile nachgefragt wird (die Handler von ItemLöschen fragen danach).
 		/// </summary>
 		[DefaultValue(true)]
@@ -341,12 +350,12 @@ namespace WindowsControlLibrary.SpecialControls
 		#region Neu-Zeile und Farben
 
 		/// <summary>
-		/// Hält die Neu-Zeile als erste Zeile der Liste, solange neue Zeilen erlaubt sind und die Liste nicht
-		/// geschützt ist; meldet einen Wechsel des Schutzes über StateChanged.
+		/// Hält die Neu-Zeile als erste Zeile der Liste, solange neue Zeilen erlaubt sind (geschützt bleibt sie ohne
+		/// Wirkung: die Masken lesen ihre Zeilen ab der zweiten); meldet einen Wechsel des Schutzes über StateChanged.
 		/// </summary>
 		private void NeuItemAnpassen()
 		{
-			bool zeigen = allowNew && !Protected;
+			bool zeigen = allowNew;
 			if (zeigen)
 			{
 				// a cell for every column, as the lists read each row's cells by column
