@@ -80,6 +80,32 @@ namespace Tests
 			Assert.False(bezahlen);
 		}
 
+		// A list's right-click menu open, the Windows key pressed: Mono's menu runs its own loop, which hands the key (no code) to the
+		// focused list past the application's filters; the menu took it for its first item without an underlined letter ("Spalten
+		// anpassen"). It chooses nothing; Escape after it closes the menu.
+		[Fact]
+		public void KeyWithoutCodeChoosesNothingInAListsMenu()
+		{
+			bool gewählt = false;
+			using (Form form = new Form())
+			using (WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView liste = new WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView { Dock = DockStyle.Fill })
+			using (ContextMenu menü = new ContextMenu())
+			{
+				menü.MenuItems.Add("Spalten anpassen", delegate { gewählt = true; });
+				liste.ContextMenu = menü;
+				form.Controls.Add(liste);
+				form.Show();
+				liste.Focus();
+				MethodInfo senden = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage",
+					BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), typeof(Control).Assembly.GetType("System.Windows.Forms.Msg"), typeof(IntPtr), typeof(IntPtr) }, null);
+				// WM_KEYDOWN without a code, then Escape: the menu's loop takes them from the queue
+				senden.Invoke(null, new object[] { liste.Handle, 0x100, IntPtr.Zero, IntPtr.Zero });
+				senden.Invoke(null, new object[] { liste.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero });
+				menü.Show(liste, new System.Drawing.Point(10, 10));
+			}
+			Assert.False(gewählt);
+		}
+
 		// Verkauf > Verkaufsbelege without the licence (Neu grey), a key given to "Angebot erstellen": no Angebot is made or opened.
 		[Fact]
 		public void DocumentTypeKeyMakesNoDocumentWhereNeuIsOff()

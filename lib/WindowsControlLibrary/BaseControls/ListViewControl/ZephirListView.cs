@@ -1172,6 +1172,11 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 				MenüTaste.Invoke(this.kontextmenü, new object[] { msg, keyData });
 				return true;
 			}
+			// a key without a code (Mono's Windows key, which the start's filter drops in the program's loops, see
+			// ZephirTastenBelegung) reaches the list in the menu's own loop: the menu took it for its first item without
+			// an underlined letter, the mask for an action without a key
+			if (keyData == Keys.None)
+				return true;
 			return base.ProcessCmdKey(ref msg, keyData);
 		}
 
