@@ -949,16 +949,15 @@ namespace WindowsControlLibrary
 		#region Steuerelemente
 
 		/// <summary>
-		/// Protects (or frees) every protectable input control below the given one. Lists that show or choose,
-		/// buttons, the tool bar, the button panel and the search panel stay usable (the masks enable their buttons
-		/// in UpdateButtons); a list whose rows the mask adds (a sub-list of its record) is protected as its fields.
+		/// Protects (or frees) every protectable input control below the given one. Lists, buttons, the tool
+		/// bar, the button panel and the search panel stay usable (the masks enable their buttons in
+		/// UpdateButtons).
 		/// </summary>
 		protected void Schützen(Control Container, bool Geschützt)
 		{
 			foreach (Control c in Container.Controls)
 			{
-				SpecialControls.EditableListView liste = c as SpecialControls.EditableListView;
-				if ((c is ZephirListView && (liste == null || !liste.FügtZeilenHinzu)) || c is Button || c is ToolBar || c is ToolStrip || c == this.buttonpanel || c == this.suchPanel)
+				if (c is ZephirListView || c is Button || c is ToolBar || c is ToolStrip || c == this.buttonpanel || c == this.suchPanel)
 					continue;
 				IProtectableControl p = c as IProtectableControl;
 				if (p != null)

@@ -113,15 +113,6 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
-		/// Ob die Maske der Liste Zeilen hinzufügt (ItemHinzufügen hat einen Empfänger): eine Unterliste ihres
-		/// Datensatzes, die sie außerhalb des Editiermodus schützt (ZephirBaseForm.Schützen).
-		/// </summary>
-		internal bool FügtZeilenHinzu
-		{
-			get { return ItemHinzufügen != null; }
-		}
-
-		/// <summary>
 		/// Ob vor dem Löschen einer Zeile nachgefragt wird (die Handler von ItemLöschen fragen danach).
 		/// </summary>
 		[DefaultValue(true)]
@@ -350,12 +341,12 @@ namespace WindowsControlLibrary.SpecialControls
 		#region Neu-Zeile und Farben
 
 		/// <summary>
-		/// Hält die Neu-Zeile als erste Zeile der Liste, solange neue Zeilen erlaubt sind (geschützt bleibt sie ohne
-		/// Wirkung: die Masken lesen ihre Zeilen ab der zweiten); meldet einen Wechsel des Schutzes über StateChanged.
+		/// Hält die Neu-Zeile als erste Zeile der Liste, solange neue Zeilen erlaubt sind und die Liste nicht
+		/// geschützt ist; meldet einen Wechsel des Schutzes über StateChanged.
 		/// </summary>
 		private void NeuItemAnpassen()
 		{
-			bool zeigen = allowNew;
+			bool zeigen = allowNew && !Protected;
 			if (zeigen)
 			{
 				// a cell for every column, as the lists read each row's cells by column

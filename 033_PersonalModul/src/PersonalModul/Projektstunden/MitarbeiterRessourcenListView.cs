@@ -205,20 +205,6 @@ namespace PersonalModul.Projektstunden
             this.lvProjektstunden.Protected = Edit;
         }
 
-        /// <summary>
-        /// The mask protects the control outside its edit mode: its two lists (in group boxes, which the base passes
-        /// nothing to) are protected with it.
-        /// </summary>
-        public override bool Protected
-        {
-            get { return base.Protected; }
-            set
-            {
-                base.Protected = value;
-                this.SetEdit(value);
-            }
-        }
-
         private void UpdateProjektstundenItem(ListViewItem Lvi)
         {
             Projektstunde Tag = (Projektstunde) Lvi.Tag;
