@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Änderungsverfolgung;
 using Xunit;
 
@@ -146,6 +148,8 @@ namespace Tests
 			using (Timer timer = new Timer { Interval = 200 })
 			{
 				form.Show();
+				// the edit right given by hand (no licence here)
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				Feld<PersonalModul.PersonalSuchPanel>(form, "ucSuchPanel").PersonalListView.Items.Cast<ListViewItem>().First(i => Convert.ToInt32(i.Tag) == bewerber).Selected = true;
 				timer.Tick += delegate
 				{
@@ -167,6 +171,41 @@ namespace Tests
 			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT bBewerber FROM personal WHERE PersID=" + nächster)));
 			Assert.Equal(0L, Convert.ToInt64(mandant.Db.getScalar("SELECT MAX(VersionHash >> 32) FROM personal")));
 			Assert.Equal(1, Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM arbeitshistorie WHERE PersID=" + bewerber)));
+		}
+
+		// Issue 126 BI3 Personal > Bewerber without the licence: "Einstellen" (and "Reaktivieren", the same Verschieben) is grey,
+		// F12 asks and locks nothing; with the edit right given by hand an error on the way (an applicant put in without an
+		// address, whose Save finds no Anschrift) frees the lock (it asked, wrote, locked, and kept the lock after its error).
+		[Fact]
+		public void HiringNeedsTheEditRightAndAnErrorFreesTheLock()
+		{
+			int bewerber = mandant.Db.InsertValues_ID("personal", new Parameter("aName", "Ohneadresse"), new Parameter("bBewerber", 1), new Parameter("bMitarbeiternochaktiv", 1));
+			string sperre = "SELECT VersionHash FROM personal WHERE PersID=" + bewerber;
+			List<string> boxen = new List<string>();
+			using (PersonalModul.BewerberFormular form = new PersonalModul.BewerberFormular())
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				form.Show();
+				Feld<PersonalModul.PersonalSuchPanel>(form, "ucSuchPanel").PersonalListView.Items.Cast<ListViewItem>().First(i => Convert.ToInt32(i.Tag) == bewerber).Selected = true;
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						boxen.Add(Meldungen.Text(box));
+						box.Controls.OfType<Button>().First().PerformClick();
+					}
+				};
+				timer.Start();
+				Assert.False(Feld<ToolStripButton>(form, "tsVerschieben").Enabled);
+				form.Verschieben();
+				Assert.Empty(boxen);
+				Assert.Equal(0L, Convert.ToInt64(mandant.Db.getScalar(sperre)));
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
+				form.Verschieben();
+				timer.Stop();
+			}
+			Assert.Equal(2, boxen.Count);
+			Assert.Equal(0L, Convert.ToInt64(mandant.Db.getScalar(sperre)));
 		}
 	}
 }

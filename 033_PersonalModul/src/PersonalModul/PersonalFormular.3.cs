@@ -494,7 +494,7 @@ namespace PersonalModul
         }
         /// <summary>
         /// Base state: save and discard need a modified or new record. Delete is never allowed for
-        /// PersID 1 or for unsaved records. Move needs a saved record.
+        /// PersID 1 or for unsaved records. Move needs a saved record and the right to edit.
         /// </summary>
         protected override void UpdateButtons()
         {
@@ -506,8 +506,8 @@ namespace PersonalModul
             this.tsBearbeiten.Enabled = (this.mitarbeiter != null && !this.editiermodus);
             this.tsLöschen.Enabled = (this.mitarbeiter != null && this.mitarbeiter.PersID != 1 && !this.mitarbeiter.IsNew);
             this.tsKopieren.Enabled = this.mitarbeiter != null;
-            this.tsVerschieben.Enabled = this.mitarbeiter != null && !this.mitarbeiter.IsNew;
-            this.miVerschieben.Enabled = this.mitarbeiter != null && !this.mitarbeiter.IsNew;
+            this.tsVerschieben.Enabled = this.mitarbeiter != null && !this.mitarbeiter.IsNew && PermSet.Edit;
+            this.miVerschieben.Enabled = this.mitarbeiter != null && !this.mitarbeiter.IsNew && PermSet.Edit;
 
             if (this.mitarbeiter != null)
             {

@@ -88,12 +88,12 @@ namespace PersonalModul
 
 		/// <summary>
 		/// Hires an applicant or reactivates a former employee, depending on whether only former
-		/// staff are shown. It does nothing when no record is loaded, the save prompt is declined,
-		/// or the record has never been saved.
+		/// staff are shown. It does nothing when no record is loaded, without the right to edit,
+		/// when the save prompt is declined, or the record has never been saved.
 		/// </summary>
 		public void Verschieben()
 		{
-			if (mitarbeiter == null || !Speicherabfrage())
+			if (mitarbeiter == null || !PermSet.Edit || !Speicherabfrage())
 				return;
 
 			if (mitarbeiter.IsNew)
@@ -109,7 +109,8 @@ namespace PersonalModul
 				if (ucSuchPanel.cbNurAusgeschiedeneAnzeigen.Checked)
 					message = Sprachtools.Translate("Sind Sie sicher dass Sie diesen {0} reaktivieren wollen?", this.mitarbeiterText);
 
-				// Edit mode is entered on the entity before the question and left in either branch.
+				// Edit mode is entered on the entity before the question and left in either branch
+				// and on an error.
 				mitarbeiter.QueryEditmode();
 				if (MessageBox.Show(this, message, Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 				{
@@ -151,6 +152,7 @@ namespace PersonalModul
 			}
 			catch (Exception exc)
 			{
+				mitarbeiter.LeaveEditmode();
 				ZephirEvents.Notification(exc);
 			}
 		}
