@@ -72,7 +72,7 @@ namespace Tests
 			return geöffnet;
 		}
 
-		// Produktion > Ressourcen > Maschinen > Aufträge > Zeitmeldung, "Fertigungsauftrag öffnen", and Produktion >
+		// Produktion > Ressourcen > Maschinen > Aufträge > Zeitmeldung, "Fertigungsauftrag öffnen" and "Zeiterfassung abschließen", and Produktion >
 		// Fertigungsleitstand > Zuordnungen, "Auftrag löschen", without the PPS licence: no order form opens, the order stays
 		// unlocked, the assignment stays (they opened L 4 editable and locked, and asked to delete the assignment).
 		[Fact]
@@ -109,6 +109,8 @@ namespace Tests
 				Feld<TabControl>(form, "tabControl2").SelectedTab = Feld<TabPage>(form, "tabPageAuftraege");
 				Feld<WindowsControlLibrary.SpecialControls.ZephirVirtualListView>(form, "vlvZeiterfassung").SetSelection(0, false);
 				geöffnet = Geöffnet(() => Aufrufen(form, "miFAöffnen_Click", null, EventArgs.Empty), sperre);
+				// issue 126 BI5: "Zeiterfassung abschließen" from the menu (it locked the order and opened its dialog)
+				geöffnet.AddRange(Geöffnet(() => Aufrufen(form, "miZEabschließen_Click", new MenuItem(), EventArgs.Empty), sperre));
 			}
 			LeitstandNutzereinstellungen.Reset();
 			using (FLSFein form = new FLSFein(false))

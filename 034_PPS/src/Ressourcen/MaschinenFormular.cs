@@ -2060,7 +2060,7 @@ namespace PPS.Ressourcen
             ucMaschine.SuchfeldFokussieren();
             buÄnderungen.Visible = true;
             // The context menu entries for closing time bookings and opening orders appear only
-            // with this role permission; a double-click on a row closes them only with it and the mask's right to edit.
+            // with this role permission; the menu and a double-click on a row close them only with it and the mask's right to edit.
             if (Benutzerverwaltung.User.Current.RolePermission("56", RoleAccess.Ausführen))
             {
                 if (this.vlvZeiterfassung.ContextMenu == null)
@@ -3339,7 +3339,7 @@ namespace PPS.Ressourcen
         {
             if (this.vlvZeiterfassung.SelectedItems.Count == 0 || this.aktMaschine == null)
                 return;
-            if (sender == this.vlvZeiterfassung && !(PermSet.Edit && Benutzerverwaltung.User.Current.RolePermission("56", RoleAccess.Ausführen)))
+            if (!(PermSet.Edit && Benutzerverwaltung.User.Current.RolePermission("56", RoleAccess.Ausführen)))
                 return;
             ListViewItem lvi = this.vlvZeiterfassung.SelectedItems[0];
             PPS.Fertigungsaufträge.Fertigungsauftrag fa = null;
