@@ -260,6 +260,65 @@ namespace Tests
 			Assert.Equal(0, Anzahl("SELECT COUNT(*) FROM arbeitsgangstatus WHERE PositionID=? AND eStatus=?", new Parameter("p", position), new Parameter("s", PPS.Fertigungsaufträge.Enum.ArbeitsgangStatus.Nacharbeit.ID)));
 		}
 	
+		// Issue 130 BK9 Maschinen > Aufträge > Zeitmeldung, "Zeiterfassung abschließen" with the right (its dialog in the edit
+		// mode), a double-click on a time recording: the BDE dialog books it as the BDE menu does, without a box, and closes
+		// (handed no order, it boxed "Object reference not set …" after the commit and stayed open).
+		[Fact]
+		public void ClosingATimeRecordingBooksAsTheBdeMenuDoes()
+		{
+			int position = EingesteuerterAuftrag("47150");
+			int header = mandant.Db.InsertValues_ID("ressourcenheader", new Parameter("aNummer", "AK-B5"), new Parameter("TypID", (int)WindowsControlLibrary.Strukturen.StrukturTyp.Arbeitskraft));
+			int arbeitskraft = mandant.Db.InsertValues_ID("arbeitskraft", new Parameter("RessourcenHeaderID", header), new Parameter("DetailID", mandant.Db.InsertValues_ID("ressourcendetaildatensatz", new Parameter("fpStueckkosten", 0m))));
+			mandant.Db.nonquery("UPDATE fertigungsauftragsposition SET fpSollmengeOhneAusschuss=100 WHERE PositionID=?", new Parameter("p", position));
+			mandant.Db.InsertValues("fertigungsauftragpositionzeiterfassung", new Parameter("PositionID", position), new Parameter("Mitarbeiter", arbeitskraft.ToString()), new Parameter("TSLohnSec", 600m));
+			PPS.Fertigungsaufträge.FertigungsauftragPosition fap;
+			using (PPS.Fertigungsaufträge.Schnellerfassung form = new PPS.Fertigungsaufträge.Schnellerfassung())
+			{
+				form.Eingeben("47150", "10");
+				fap = form.Position();
+			}
+			System.Collections.Generic.List<string> gesehen = new System.Collections.Generic.List<string>();
+			bool gemeldet = false, fertig = false;
+			using (PPS.Fertigungsaufträge.BDE.ZeiterfassungAbschließenDlg dlg = new PPS.Fertigungsaufträge.BDE.ZeiterfassungAbschließenDlg(fap, null, null, "47150", true))
+			using (Timer timer = new Timer { Interval = 200 })
+			{
+				// the BDE dialog is filled and OK'd once (its boxes noted and closed); left open after that, it is cancelled
+				timer.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+						if (f.GetType().Name == "MessageBoxForm")
+						{
+							gesehen.Add(Meldungen.Text(f));
+							f.Close();
+						}
+						else if (f is PPS.Fertigungsaufträge.BDE.BDEDialog bde && fertig)
+						{
+							gesehen.Add("BDE-Dialog offen");
+							bde.DialogResult = DialogResult.Cancel;
+						}
+						else if (f is PPS.Fertigungsaufträge.BDE.BDEDialog neu && !gemeldet)
+						{
+							gemeldet = true;
+							Feld<WindowsControlLibrary.SpecialControls.Einheiten.EinheitenControl>(neu, "ucZurückgemeldet").Wert = 40m;
+							neu.BeginInvoke(new MethodInvoker(delegate
+							{
+								neu.GetType().GetMethod("buCommit_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(neu, new object[] { null, EventArgs.Empty });
+								fertig = true;
+							}));
+						}
+				};
+				dlg.Show();
+				Feld<ListView>(dlg, "lvZeiterfassung").Items[0].Selected = true;
+				timer.Start();
+				dlg.GetType().GetMethod("lvZeiterfassung_ItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+				timer.Stop();
+			}
+			Assert.True(gemeldet);
+			Assert.Empty(gesehen);
+			Assert.Equal(40m, Convert.ToDecimal(mandant.Db.getScalar("SELECT fpIstmenge FROM fertigungsauftragsposition WHERE PositionID=?", new Parameter("p", position))));
+			Assert.Equal(0, Anzahl("SELECT COUNT(*) FROM fertigungsauftragpositionzeiterfassung WHERE PositionID=?", new Parameter("p", position)));
+		}
+
 		// Betriebsdatenerfassung with rework 0,5, then BDE-Korrektur of the order: the rework row of the history keeps 0,5
 		// (arbeitsgangstatus.Positionen holds a quantity), so the reported sums match the work step and no automatic
 		// correction is offered ("Bei ein oder mehreren Arbeitsgängen stimmt die Summe …") (issue 79 AD6).

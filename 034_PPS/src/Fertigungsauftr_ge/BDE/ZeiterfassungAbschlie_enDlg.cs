@@ -567,7 +567,7 @@ namespace PPS.Fertigungsaufträge.BDE
 				foreach (ListViewItem lvi in this.lvZeiterfassung.GetCheckedItems())
 				{
 					fap.LoadMengen();
-					using (BDEDialog dlg = new BDEDialog(fap, (Zeiterfassung)lvi.Tag, (Fertigungsauftrag)null))
+					using (BDEDialog dlg = new BDEDialog(fap, (Zeiterfassung)lvi.Tag, fap.FEAuftrag))
 					{
 						dlg.ShowDialog(this);
 					}
@@ -587,7 +587,7 @@ namespace PPS.Fertigungsaufträge.BDE
 			if (this.lvZeiterfassung.SelectedItems.Count > 0 && this.OkButton.Visible)
 			{
 				fap.LoadMengen();
-				using (BDEDialog dlg = new BDEDialog(fap, (Zeiterfassung)this.lvZeiterfassung.SelectedItems[0].Tag, (Fertigungsauftrag)null))
+				using (BDEDialog dlg = new BDEDialog(fap, (Zeiterfassung)this.lvZeiterfassung.SelectedItems[0].Tag, fap.FEAuftrag))
 				{
 					dlg.ShowDialog(this);
 				}
