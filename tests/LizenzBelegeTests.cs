@@ -5,15 +5,20 @@ using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WaWi.Belege.Base;
+using WaWi.Belege.BaseGUI;
+using WaWi.Belege.Einkauf;
 using WaWi.Belege.Verkauf;
+using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Xunit;
 
 namespace Tests
 {
 	/// <summary>
 	/// Issue 121 BF1: a document form opened where Bearbeiten is grey (no licence) shows the document without locking it,
-	/// and neither its lines nor its header are stored from it.
+	/// and neither its lines nor its header are stored from it. Issue 126 BI1, BI2: closing from the lists and a form opened
+	/// with the token taken over store only with the right.
 	/// </summary>
 	public class LizenzBelegeTests : IClassFixture<WaWiJobsFixture>
 	{
@@ -114,6 +119,86 @@ namespace Tests
 			Assert.Equal(0L, gesperrt);
 			Assert.Empty(dialoge);
 			Assert.Equal(version, VersionHash(auftrag.ID));
+		}
+
+		/// <summary>A document of the customer, stored and unlocked.</summary>
+		private BelegBase Beleg(BelegTyp Typ)
+		{
+			BelegBase beleg = Belege.BelegErzeugen(Typ);
+			beleg.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(mandant.Kunde);
+			beleg.Bearbeiter = mandant.User;
+			beleg.Save();
+			beleg.LeaveEditmode();
+			// the lists join the document's address; one without lines made so keeps none (the customer's is put in)
+			mandant.Db.nonquery("UPDATE einkaufbeleg SET AnschriftID=1 WHERE BelegID=?", new Parameter("id", beleg.ID));
+			return beleg;
+		}
+
+		/// <summary>Verkauf > Verkaufsbelege shown, the document chosen in its list (Angebote, or Aufträge).</summary>
+		private static void Wählen(VerkaufsBelegeFormular liste, BelegBase beleg)
+		{
+			liste.Show();
+			BelegeSuchPanelBase suche = Feld<VerkaufBelegeSuchPanel>(liste, "ucSuchPanel");
+			BelegeListView lv = beleg.BelegTyp == BelegTyp.Angebot ? suche.PreisanfrageListView : suche.BestellungsListView;
+			// the first tab, Angebote, is listed once it is chosen again
+			suche.tabControl.SelectedIndex = suche.tabControl.TabPages.IndexOfKey("tabPageBestellungen");
+			if (beleg.BelegTyp == BelegTyp.Angebot)
+				suche.tabControl.SelectedIndex = suche.tabControl.TabPages.IndexOfKey("tabPagePreisanfragen");
+			for (int i = 0; i < 50 && lv.FindByTag(beleg.ID) == null; i++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(100);
+			}
+			lv.FindByTag(beleg.ID).Selected = true;
+			Application.DoEvents();
+		}
+
+		private string Spalten(int BelegID)
+		{
+			return mandant.Db.gettext("SELECT CONCAT(bGebucht, ' ', bArchiv, ' ', VersionHash) FROM einkaufbeleg WHERE BelegID=?", new Parameter("id", BelegID));
+		}
+
+		// BI1 Verkaufsbelege without the licence: Funktionen > Beleg abschließen (the list's right-click item and F2 take the
+		// same way) closes nothing; with the right given by hand it closes the Auftrag.
+		[Fact]
+		public void ClosingFromTheListStoresOnlyWithTheRight()
+		{
+			BelegBase auftrag = Beleg(BelegTyp.Auftrag);
+			string vorher = Spalten(auftrag.ID);
+			using (VerkaufsBelegeFormular liste = new VerkaufsBelegeFormular())
+			{
+				Wählen(liste, auftrag);
+				ToolStripMenuItem abschließen = Feld<ToolStripMenuItem>(liste, "miAbschließen");
+				abschließen.PerformClick();
+				Assert.Equal(vorher, Spalten(auftrag.ID));
+
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, liste);
+				abschließen.PerformClick();
+			}
+			Assert.StartsWith("1 0 ", Spalten(auftrag.ID));
+		}
+
+		// BI2 Einkauf > Bedarfsliste > Bestellen without the licence: the new order, locked under the Bedarfsliste's token,
+		// opens in its form (token taken over) read-only and unlocked; Belegnummer 2 typed is not stored.
+		[Fact]
+		public void OrderOpenedWithItsTokenIsShownUnlockedAndStoresNothing()
+		{
+			int lieferant = mandant.Db.InsertValues_ID("kunden", new Parameter("eTyp", 2), new Parameter("Nummer", 70126), new Parameter("aFirm1", "Holz BI2"), new Parameter("AnschriftID", 1),
+				new Parameter("BoniID", mandant.Db.InsertValues_ID("bonitaet", new Parameter("fpKreditLimit", 1000000m))), new Parameter("Lieferzeit", -1), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1));
+			// as EinkaufslisteBelegFactory.BelegErzeugen makes and opens it
+			BelegBase bestellung = BelegController.CreateBelegControllerStrong().Erzeuge_Beleg(BelegTyp.Bestellung, new Token(), TypSchlüssel.NurStandardWert);
+			bestellung.Geschäftspartner = new WaWi.Geschäftspartner.Lieferant(lieferant);
+			bestellung.Save();
+			using (EinkaufsBelegEditFormular form = new EinkaufsBelegEditFormular(bestellung, null, bestellung.RowLockerToken != null))
+			{
+				form.Show();
+				Assert.False(Feld<bool>(form, "editiermodus"));
+				Assert.Equal(0L, VersionHash(bestellung.ID) >> 32);
+				Feld<TextBox>(form, "tbBelegnummer2").Text = "BL1";
+				form.Close();
+			}
+			Assert.Equal("", mandant.Db.gettext("SELECT BelegNummer2 FROM einkaufbeleg WHERE BelegID=?", new Parameter("id", bestellung.ID)));
+			Assert.Equal(0L, VersionHash(bestellung.ID) >> 32);
 		}
 	}
 }

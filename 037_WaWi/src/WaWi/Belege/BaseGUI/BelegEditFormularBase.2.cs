@@ -453,9 +453,14 @@ namespace WaWi.Belege.BaseGUI
             }
 
             // wenn schon eine andere datei bearbeitet wird ggf. wechseln; ohne das Recht zu ändern (Lizenz und Rolle, wie
-            // Speichern) wird der Beleg nur gezeigt: keine Sperre, kein Editiermodus
+            // Speichern) wird der Beleg nur gezeigt: keine Sperre, kein Editiermodus; ein unter dem übernommenen Token
+            // gesperrter Beleg (Bedarfsliste, Überführung) gibt seine Sperre zurück
             if (!PermSet.Edit)
+            {
+                if (Equals(beleg.RowLockerToken, token))
+                    beleg.LeaveEditmode();
                 Editiermodus(false);
+            }
             else try
             {
                 // A lock held with another token is left and asked for again with this form's

@@ -523,6 +523,10 @@ namespace WaWi.Belege.BaseGUI {
             }
         }
         public void BelegListViewAbschließen() {
+            // nur mit dem Recht der Maske zu ändern (Lizenz und Rolle, wie ihr Bearbeiten): Menü, Funktionen und F2 kommen hier an
+            ZephirBaseForm maske = FindForm() as ZephirBaseForm;
+            if(maske == null || !maske.PermSet.Edit)
+                return;
             try {
                 // hier wird zunächst der selektierte Beleg ermittelt und anschließend BelegListViewAbschließen aufgerufen
                 IBeleg Beleg = null;
