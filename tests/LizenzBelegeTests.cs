@@ -17,8 +17,8 @@ namespace Tests
 {
 	/// <summary>
 	/// Issue 121 BF1: a document form opened where Bearbeiten is grey (no licence) shows the document without locking it,
-	/// and neither its lines nor its header are stored from it. Issue 126 BI1, BI2: closing from the lists and a form opened
-	/// with the token taken over store only with the right.
+	/// and neither its lines nor its header are stored from it. Issue 126 BI1, BI2, issue 129 BI6: closing and archiving
+	/// from the lists, and a form opened with the token taken over, store only with the right. BK8: the Übernehmen drop-down.
 	/// </summary>
 	public class LizenzBelegeTests : IClassFixture<WaWiJobsFixture>
 	{
@@ -178,6 +178,38 @@ namespace Tests
 			Assert.StartsWith("1 0 ", Spalten(auftrag.ID));
 		}
 
+		// BI6 Verkaufsbelege without the licence: Funktionen > Archivieren archives nothing and asks nothing; with the right
+		// given by hand its two questions (OK, then No: this document alone) archive the Angebot.
+		[Fact]
+		public void ArchivingFromTheListStoresOnlyWithTheRight()
+		{
+			BelegBase angebot = Beleg(BelegTyp.Angebot);
+			string vorher = Spalten(angebot.ID);
+			int fragen = 0;
+			using (VerkaufsBelegeFormular liste = new VerkaufsBelegeFormular())
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						fragen++;
+						box.DialogResult = (MessageBoxButtons)box.GetType().GetField("msgbox_buttons", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) == MessageBoxButtons.OKCancel ? DialogResult.OK : DialogResult.No;
+					}
+				};
+				timer.Start();
+				Wählen(liste, angebot);
+				liste.miLVArchivieren_Click(null, EventArgs.Empty);
+				Assert.Equal(0, fragen);
+				Assert.Equal(vorher, Spalten(angebot.ID));
+
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, liste);
+				liste.miLVArchivieren_Click(null, EventArgs.Empty);
+			}
+			Assert.Equal(2, fragen);
+			Assert.StartsWith("0 1 ", Spalten(angebot.ID));
+		}
+
 		// BI2 Einkauf > Bedarfsliste > Bestellen without the licence: the new order, locked under the Bedarfsliste's token,
 		// opens in its form (token taken over) read-only and unlocked; Belegnummer 2 typed is not stored.
 		[Fact]
@@ -199,6 +231,18 @@ namespace Tests
 			}
 			Assert.Equal("", mandant.Db.gettext("SELECT BelegNummer2 FROM einkaufbeleg WHERE BelegID=?", new Parameter("id", bestellung.ID)));
 			Assert.Equal(0L, VersionHash(bestellung.ID) >> 32);
+		}
+
+		// BK8 a document form of an ordinary document: its Übernehmen drop-down holds no GAEBpreiseZuordnung.
+		[Fact]
+		public void OrdinaryDocumentOffersNoGaebPriceAssignment()
+		{
+			using (VerkaufsBelegEditFormular form = new VerkaufsBelegEditFormular(Beleg(BelegTyp.Auftrag)))
+			{
+				form.Show();
+				Assert.DoesNotContain(Feld<ToolStripMenuItem>(form, "miGAEBpreiseZuordnung"), Feld<ToolStripDropDownItem>(form, "tsÜbernehmenDropDown").DropDownItems.Cast<ToolStripItem>());
+				form.Close();
+			}
 		}
 	}
 }

@@ -2352,7 +2352,8 @@ namespace WaWi.Belege.BaseGUI
 			this.ÜberführungsMenu = new ContextMenuStrip(this.components);
 			this.tsNeuDropDown.DropDown = this.menuNeu;
 			this.tsÜberführen.DropDown = this.ÜberführungsMenu;
-			this.tsÜbernehmenDropDown.DropDownItems.AddRange(new ToolStripItem[] { this.miÜbernehmen, this.miGAEBpreiseZuordnung, this.miGAEBimport });
+			// GAEBpreiseZuordnung kommt erst zu einem GAEB-Beleg mit Positionen dazu (UpdateButtons, GAEB-Import)
+			this.tsÜbernehmenDropDown.DropDownItems.AddRange(new ToolStripItem[] { this.miÜbernehmen, this.miGAEBimport });
 			this.tsAbschließen.DropDownItems.AddRange(new ToolStripItem[] { this.miAbschließen, this.miArchiv, this.miVerfügbarkeit, this.miVorbelege, this.separator5, this.miProformaBezahlt, this.miVkPreiseAktualisieren, this.miAngebotsnummeraktualisieren, this.miGiltabAktualisieren, this.miExportXML, this.miReparieren });
 			this.tsDruckenDropDown.DropDownItems.AddRange(new ToolStripItem[] { this.miBelegDrucken, this.miEtikettDrucken, this.miAufkleberDruck });
 			this.toolStripBase.Items.AddRange(new ToolStripItem[] { new ToolStripSeparator(), this.tsNeuDropDown, this.tsÜbernehmen, this.tsÜbernehmenDropDown, this.tsÜberführen, this.tsAbschließen, this.tsDruckenDropDown, this.tsSenden });

@@ -254,6 +254,10 @@ namespace WaWi.Belege.Einkauf
         {
             #region Parameterprüfung
 
+            // nur mit dem Recht der Maske zu ändern (Lizenz und Rolle, wie ihr Bearbeiten)
+            if (!PermSet.Edit)
+                return;
+
             if (this.Beleg == null)
             {
                 ZephirEvents.Notification(Sprachtools.Translate("Bitte wählen Sie einen Beleg aus."));

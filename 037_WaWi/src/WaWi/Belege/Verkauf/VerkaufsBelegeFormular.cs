@@ -309,6 +309,9 @@ namespace WaWi.Belege.Verkauf
 		/// </summary>
 		private void Archivieren()
 		{
+			// nur mit dem Recht der Maske zu ändern (Lizenz und Rolle, wie ihr Bearbeiten)
+			if (!PermSet.Edit)
+				return;
 			if (this.Beleg == null)
 			{
 				ZephirEvents.Notification(Sprachtools.Translate("Bitte wählen Sie einen Beleg aus."));
