@@ -5,15 +5,20 @@ using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WaWi.Belege.Base;
+using WaWi.Belege.BaseGUI;
+using WaWi.Belege.Einkauf;
 using WaWi.Belege.Verkauf;
+using WindowsControlLibrary.Base.Helper;
 using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
 using Xunit;
 
 namespace Tests
 {
 	/// <summary>
 	/// Issue 121 BF1: a document form opened where Bearbeiten is grey (no licence) shows the document without locking it,
-	/// and neither its lines nor its header are stored from it.
+	/// and neither its lines nor its header are stored from it. Issue 126 BI1, BI2, issue 129 BI6: closing and archiving
+	/// from the lists, and a form opened with the token taken over, store only with the right. BK8: the Übernehmen drop-down.
 	/// </summary>
 	public class LizenzBelegeTests : IClassFixture<WaWiJobsFixture>
 	{
@@ -114,6 +119,130 @@ namespace Tests
 			Assert.Equal(0L, gesperrt);
 			Assert.Empty(dialoge);
 			Assert.Equal(version, VersionHash(auftrag.ID));
+		}
+
+		/// <summary>A document of the customer, stored and unlocked.</summary>
+		private BelegBase Beleg(BelegTyp Typ)
+		{
+			BelegBase beleg = Belege.BelegErzeugen(Typ);
+			beleg.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(mandant.Kunde);
+			beleg.Bearbeiter = mandant.User;
+			beleg.Save();
+			beleg.LeaveEditmode();
+			// the lists join the document's address; one without lines made so keeps none (the customer's is put in)
+			mandant.Db.nonquery("UPDATE einkaufbeleg SET AnschriftID=1 WHERE BelegID=?", new Parameter("id", beleg.ID));
+			return beleg;
+		}
+
+		/// <summary>Verkauf > Verkaufsbelege shown, the document chosen in its list (Angebote, or Aufträge).</summary>
+		private static void Wählen(VerkaufsBelegeFormular liste, BelegBase beleg)
+		{
+			liste.Show();
+			BelegeSuchPanelBase suche = Feld<VerkaufBelegeSuchPanel>(liste, "ucSuchPanel");
+			BelegeListView lv = beleg.BelegTyp == BelegTyp.Angebot ? suche.PreisanfrageListView : suche.BestellungsListView;
+			// the first tab, Angebote, is listed once it is chosen again
+			suche.tabControl.SelectedIndex = suche.tabControl.TabPages.IndexOfKey("tabPageBestellungen");
+			if (beleg.BelegTyp == BelegTyp.Angebot)
+				suche.tabControl.SelectedIndex = suche.tabControl.TabPages.IndexOfKey("tabPagePreisanfragen");
+			for (int i = 0; i < 50 && lv.FindByTag(beleg.ID) == null; i++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(100);
+			}
+			lv.FindByTag(beleg.ID).Selected = true;
+			Application.DoEvents();
+		}
+
+		private string Spalten(int BelegID)
+		{
+			return mandant.Db.gettext("SELECT CONCAT(bGebucht, ' ', bArchiv, ' ', VersionHash) FROM einkaufbeleg WHERE BelegID=?", new Parameter("id", BelegID));
+		}
+
+		// BI1 Verkaufsbelege without the licence: Funktionen > Beleg abschließen (the list's right-click item and F2 take the
+		// same way) closes nothing; with the right given by hand it closes the Auftrag.
+		[Fact]
+		public void ClosingFromTheListStoresOnlyWithTheRight()
+		{
+			BelegBase auftrag = Beleg(BelegTyp.Auftrag);
+			string vorher = Spalten(auftrag.ID);
+			using (VerkaufsBelegeFormular liste = new VerkaufsBelegeFormular())
+			{
+				Wählen(liste, auftrag);
+				ToolStripMenuItem abschließen = Feld<ToolStripMenuItem>(liste, "miAbschließen");
+				abschließen.PerformClick();
+				Assert.Equal(vorher, Spalten(auftrag.ID));
+
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, liste);
+				abschließen.PerformClick();
+			}
+			Assert.StartsWith("1 0 ", Spalten(auftrag.ID));
+		}
+
+		// BI6 Verkaufsbelege without the licence: Funktionen > Archivieren archives nothing and asks nothing; with the right
+		// given by hand its two questions (OK, then No: this document alone) archive the Angebot.
+		[Fact]
+		public void ArchivingFromTheListStoresOnlyWithTheRight()
+		{
+			BelegBase angebot = Beleg(BelegTyp.Angebot);
+			string vorher = Spalten(angebot.ID);
+			int fragen = 0;
+			using (VerkaufsBelegeFormular liste = new VerkaufsBelegeFormular())
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						fragen++;
+						box.DialogResult = (MessageBoxButtons)box.GetType().GetField("msgbox_buttons", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box) == MessageBoxButtons.OKCancel ? DialogResult.OK : DialogResult.No;
+					}
+				};
+				timer.Start();
+				Wählen(liste, angebot);
+				liste.miLVArchivieren_Click(null, EventArgs.Empty);
+				Assert.Equal(0, fragen);
+				Assert.Equal(vorher, Spalten(angebot.ID));
+
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, liste);
+				liste.miLVArchivieren_Click(null, EventArgs.Empty);
+			}
+			Assert.Equal(2, fragen);
+			Assert.StartsWith("0 1 ", Spalten(angebot.ID));
+		}
+
+		// BI2 Einkauf > Bedarfsliste > Bestellen without the licence: the new order, locked under the Bedarfsliste's token,
+		// opens in its form (token taken over) read-only and unlocked; Belegnummer 2 typed is not stored.
+		[Fact]
+		public void OrderOpenedWithItsTokenIsShownUnlockedAndStoresNothing()
+		{
+			int lieferant = mandant.Db.InsertValues_ID("kunden", new Parameter("eTyp", 2), new Parameter("Nummer", 70126), new Parameter("aFirm1", "Holz BI2"), new Parameter("AnschriftID", 1),
+				new Parameter("BoniID", mandant.Db.InsertValues_ID("bonitaet", new Parameter("fpKreditLimit", 1000000m))), new Parameter("Lieferzeit", -1), new Parameter("Angebotsfrist", -1), new Parameter("Auftragsbestaetigungsfrist", -1));
+			// as EinkaufslisteBelegFactory.BelegErzeugen makes and opens it
+			BelegBase bestellung = BelegController.CreateBelegControllerStrong().Erzeuge_Beleg(BelegTyp.Bestellung, new Token(), TypSchlüssel.NurStandardWert);
+			bestellung.Geschäftspartner = new WaWi.Geschäftspartner.Lieferant(lieferant);
+			bestellung.Save();
+			using (EinkaufsBelegEditFormular form = new EinkaufsBelegEditFormular(bestellung, null, bestellung.RowLockerToken != null))
+			{
+				form.Show();
+				Assert.False(Feld<bool>(form, "editiermodus"));
+				Assert.Equal(0L, VersionHash(bestellung.ID) >> 32);
+				Feld<TextBox>(form, "tbBelegnummer2").Text = "BL1";
+				form.Close();
+			}
+			Assert.Equal("", mandant.Db.gettext("SELECT BelegNummer2 FROM einkaufbeleg WHERE BelegID=?", new Parameter("id", bestellung.ID)));
+			Assert.Equal(0L, VersionHash(bestellung.ID) >> 32);
+		}
+
+		// BK8 a document form of an ordinary document: its Übernehmen drop-down holds no GAEBpreiseZuordnung.
+		[Fact]
+		public void OrdinaryDocumentOffersNoGaebPriceAssignment()
+		{
+			using (VerkaufsBelegEditFormular form = new VerkaufsBelegEditFormular(Beleg(BelegTyp.Auftrag)))
+			{
+				form.Show();
+				Assert.DoesNotContain(Feld<ToolStripMenuItem>(form, "miGAEBpreiseZuordnung"), Feld<ToolStripDropDownItem>(form, "tsÜbernehmenDropDown").DropDownItems.Cast<ToolStripItem>());
+				form.Close();
+			}
 		}
 	}
 }
