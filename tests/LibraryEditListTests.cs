@@ -223,5 +223,36 @@ namespace Tests
 			}
 			Assert.Equal(0, geöffnet);
 		}
+
+		// Issue 127 BJ: Personal > Einrichtung without the licence (Bearbeiten not pressed), Urlaubseinrichtung, the "Neu" row
+		// activated: no dialog, no edit mode, no lock (it took the setup's lock and entered the edit mode); with the right the
+		// first commit's path runs.
+		[Fact]
+		public void LeaveTypeRowTakesNoLockWithoutTheRight()
+		{
+			typeof(PersonalModul.PersonalEinrichtung.PersonalEinrichtung).GetField("personaleinrichtung", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			// the lock the tests before left
+			mandant.Db.Conn.nonquery("UPDATE personaleinrichtung SET VersionHash=0");
+			int geöffnet = 0;
+			using (Timer timer = Abbrechen<PersonalModul.PersonalEinrichtung.Urlaubsart.UrlaubsartDialog>(d => geöffnet++))
+			using (PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog dialog = new PersonalModul.PersonalEinrichtung.PersonalEinrichtungDialog(mandant.User))
+			{
+				dialog.Show();
+				Feld<TabControl>(dialog, "tcFormular").SelectedTab = Feld<TabPage>(dialog, "tpUArt");
+				EditableListView liste = Feld<EditableListView>(dialog, "lvUrlaubsarten");
+				liste.NeuItem.Selected = true;
+				Aufrufen(liste, typeof(ListView), "OnItemActivate", EventArgs.Empty);
+				Assert.Equal(0, geöffnet);
+				Assert.False(dialog.IstImEditiermodus);
+				Assert.Equal(0L, Convert.ToInt64(mandant.Db.Conn.getScalar("SELECT VersionHash FROM personaleinrichtung")));
+				// the right by hand: a set of rights of no licence type
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, dialog);
+				liste.NeuItem.Selected = true;
+				Aufrufen(liste, typeof(ListView), "OnItemActivate", EventArgs.Empty);
+				Assert.Equal(1, geöffnet);
+				Assert.True(dialog.IstImEditiermodus);
+				Aufrufen(dialog, typeof(WindowsControlLibrary.ZephirBaseForm), "VerwerfenAusführen");
+			}
+		}
 	}
 }

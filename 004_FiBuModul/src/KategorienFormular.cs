@@ -480,10 +480,12 @@ namespace FiBuModul {
     #endregion
 
         private void lvKonten_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e) {
+            if (!editiermodus && !PermSet.Edit) return;
             KontoHinzufügen();
         }
 
         private void lvKonten_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e) {
+            if (!editiermodus && !PermSet.Edit) return;
             KontoEntfernen();
         }
 

@@ -571,11 +571,13 @@ namespace FiBuModul
 		#region Ereignisbehandlung
 		private void lvKonten_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			KontoHinzufügen();
 		}
 
 		private void lvKonten_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			KontoEntfernen();
 		}
 

@@ -376,6 +376,7 @@ namespace Zahlungsverkehr
 
 		private void lvTransithandel_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			if (aktOP == null)
 				return;
 
@@ -411,6 +412,7 @@ namespace Zahlungsverkehr
 
 		private void lvTransithandel_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			if (lvTransithandel.SelectedItems.Count == 0)
 				return;
 
@@ -428,6 +430,7 @@ namespace Zahlungsverkehr
 
 		private void lvTransithandel_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			// Unlike the edit handler, this assumes that a row is selected and that its Tag holds
 			// an ID.
 			Meldedatensatz meldeDatensatz = new Meldedatensatz((int) lvTransithandel.SelectedItems[0].Tag);
@@ -449,6 +452,7 @@ namespace Zahlungsverkehr
 
 		private void lvSonstiges_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			if (aktOP == null)
 				return;
 
@@ -481,6 +485,7 @@ namespace Zahlungsverkehr
 
 		private void lvSonstiges_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			if (lvSonstiges.SelectedItems.Count == 0)
 				return;
 
@@ -498,6 +503,7 @@ namespace Zahlungsverkehr
 
 		private void lvSonstiges_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			// Unlike the edit handler, this assumes that a row is selected and that its Tag holds
 			// an ID.
 			Meldedatensatz meldeDatensatz = new Meldedatensatz((int) lvSonstiges.SelectedItems[0].Tag);

@@ -107,6 +107,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
         /// <param name="e"></param>
         private void lvAbZuschreibung_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (this.lvAbZuschreibung.SelectedItems == null
                 || this.lvAbZuschreibung.SelectedItems.Count == 0
                 || this.lvAbZuschreibung.SelectedItems[0].Tag == null)
@@ -134,6 +135,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
         /// <param name="e"></param>
         private void lvAbZuschreibung_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             AbZuschreibung abz = new AbZuschreibung(aktAnlagengut);
             lvAbZuschreibung.InsertNewItem(abz);
 
@@ -162,6 +164,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
         /// <param name="e"></param>
         private void lvAbZuschreibung_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (MessageBox.Show(this, Sprachtools.Translate("Möchten Sie diese Ab- oder Zuschreibung wirklich aus dem Anlagegut löschen?"), Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 AbZuschreibung abz = this.lvAbZuschreibung.SelectedItems[0].Tag as AbZuschreibung;
@@ -188,6 +191,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
         /// <param name="e"></param>
         private void lvAKVeränderungen_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (this.lvAKVeränderungen.SelectedItems.Count == 0 || this.lvAKVeränderungen.SelectedItems[0].Tag == null)
                 return;
 
@@ -217,6 +221,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
         /// <param name="e"></param>
         private void lvAKVeränderungen_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (this.aktAnlagengut.IsNew)
             {
                 ZephirEvents.Notification(Sprachtools.Translate("Bitte speichern Sie zuerst das Anlagegut."));
@@ -248,6 +253,7 @@ namespace AnlagenBuchhaltung.AnlagenGüter
         /// <param name="e"></param>
         private void lvAKVeränderungen_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (MessageBox.Show(this, Sprachtools.Translate("Möchten Sie diese Veränderungen der Anschaffungskosten wirklich aus dem Anlagegut löschen?"), Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 AnlageTeil ak = this.lvAKVeränderungen.SelectedItems[0].Tag as AnlageTeil;

@@ -558,6 +558,7 @@ namespace AnlagenBuchhaltung.Kategorien
 
     private void lvAnlagegut_ItemHinzufügen(object sender, ListViewEditEventArgs e)
     {
+      if (!editiermodus && !PermSet.Edit) return;
       using (AnlagenBuchhaltung.AnlagenGüter.AnlagenGutForm f = new AnlagenBuchhaltung.AnlagenGüter.AnlagenGutForm(this.user, true))
       {
         if (f.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)

@@ -479,11 +479,13 @@ namespace PersonalModul
 
 		private void lvAlternativeLohn_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			AlternativeLohnsätzeNeu();
 		}
 
 		private void lvAlternativeLohn_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			AlternativeLohnsätzeLöschen();
 		}
 
@@ -494,16 +496,19 @@ namespace PersonalModul
 
 		private void lvAngehörige_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			AngehörigeBearbeiten();
 		}
 
 		private void lvAngehörige_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			AngehörigeLöschen();
 		}
 
 		private void lvAngehörige_ItemHinzufügen(object sender, ListViewEditEventArgs e) 
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			AngehörigeNeu();
 		}
 
@@ -519,16 +524,19 @@ namespace PersonalModul
 
 		private void lvQualifikation_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			QualifikationBearbeiten();
 		}
 
 		private void lvQualifikation_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			QualifikationNeu();
 		}
 		
 		private void lvQualifikation_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			QualifikationLöschen();
 		}
 
@@ -540,6 +548,7 @@ namespace PersonalModul
 
 		private void lvSchichtModell_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			SchichtmodellNeu();
 		}
 

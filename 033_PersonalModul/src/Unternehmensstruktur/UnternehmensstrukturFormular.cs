@@ -695,6 +695,7 @@ namespace PersonalModul.Unternehmensstruktur
 		#region ListView-Ereignisse
 		private void listView_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			MitarbeiterHinzufügen();
 		}
 
@@ -705,6 +706,7 @@ namespace PersonalModul.Unternehmensstruktur
 
 		private void listView_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Delete) return;
 			MitarbeiterEntfernen();
 		}
 		#endregion
@@ -722,6 +724,7 @@ namespace PersonalModul.Unternehmensstruktur
 
 		private void ArbeitsplätzeListView_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			try
 			{
 			ArbeitsplatzFormular selectArbeitsplatz = new ArbeitsplatzFormular(true, "");
@@ -759,6 +762,7 @@ namespace PersonalModul.Unternehmensstruktur
 
 		private void ArbeitsplätzeListView_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Delete) return;
 			DialogResult result = MessageBox.Show(Sprachtools.Translate ("Möchten Sie diesen Arbeitsplatz wirklich aus dem Bereich löschen?"),
 					Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNoCancel);
 

@@ -686,12 +686,15 @@ namespace FiBuModul.AuswertungsAufbau.Bilanz {
 		}
 
 		private void lvKonten_ItemBearbeiten(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e) {
+			if (!editiermodus && !PermSet.Edit) return;
 			KontoBearbeiten();
 		}
 		private void lvKonten_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e) {
+			if (!editiermodus && !PermSet.Edit) return;
 			KontoHinzufügen();
 		}
 		private void lvKonten_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e) {
+			if (!editiermodus && !PermSet.Edit) return;
 			KontoEntfernen();
 		}
 		private void lvKonten_SelectedIndexChanged(object sender, System.EventArgs e) {

@@ -755,16 +755,19 @@ namespace FiBuModul.AuswertungsAufbau.Umsatzsteuer
 
         private void lvKonten_ItemBearbeiten(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             KontoBearbeiten();
         }
 
         private void lvKonten_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             KontoHinzufügen();
         }
 
         private void lvKonten_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             KontoEntfernen();
         }
 

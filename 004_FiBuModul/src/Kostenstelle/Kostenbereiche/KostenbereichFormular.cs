@@ -543,11 +543,13 @@ namespace FiBuModul.Kostenstelle.Kostenbereiche
 
         private void lvKostenstellen_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             KostenstelleHinzufügen();
         }
 
         private void lvKostenstellen_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             KostenstelleEntfernen();
         }
 

@@ -415,6 +415,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         /// <param name="e"></param>
         private void lvQStKategorie_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (aktSchlüsselart.ID == SchlüsselArt.QuellensteuerGwSt.ID)
             {
                 QuellenSteuerschlüsselKategorie newKat = new QuellenSteuerschlüsselKategorie();
@@ -442,6 +443,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         /// <param name="e"></param>
         private void lvSteuerrestriktionen_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (lvSteuerrestriktionen.SelectedItems.Count != 0)
             {
                 QuellenSteuerschlüsselRestriktion selectedRestriktion = (QuellenSteuerschlüsselRestriktion)lvSteuerrestriktionen.SelectedItems[0].Tag;
@@ -465,6 +467,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         /// <param name="e"></param>
         private void lvSteuerrestriktionen_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (aktSchlüsselart != null)
             {
                 QuellenSteuerschlüsselRestriktion newRestriktion = new QuellenSteuerschlüsselRestriktion(aktSchlüsselart);
@@ -488,6 +491,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         /// <param name="e"></param>
         private void lvSteuerrestriktionen_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (lvSteuerrestriktionen.SelectedItems.Count != 0 && DialogResult.OK == MessageBox.Show(this, Sprachtools.Translate("Sind Sie sicher dass Sie die Steuerabhängigkeit löschen wollen?"), Sprachtools.S_Achtung,
                 MessageBoxButtons.OKCancel))
             {
@@ -506,6 +510,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         /// <param name="e"></param>
         private void lvQStKategorie_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (lvQStKategorie.SelectedItems.Count != 0 && DialogResult.OK == MessageBox.Show(this, Sprachtools.Translate("Sind Sie sicher dass Sie die Quellensteuerkategorie löschen wollen?"), Sprachtools.S_Achtung,
                 MessageBoxButtons.OKCancel))
             {
@@ -531,6 +536,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         /// <param name="e"></param>
         private void lvQStKategorie_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (lvQStKategorie.SelectedItems.Count != 0)
             {
                 QuellenSteuerschlüsselKategorie kat = new QuellenSteuerschlüsselKategorie((int)lvQStKategorie.SelectedItems[0].Tag);

@@ -957,6 +957,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         /// Nur wenn es GwSt-Schlüssel ist wird nur eine Kategorie in der ListView gehalten</summary>
         private void lvQStKategorie_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             // Replacing works only for GwSt keys and exactly one selected row, because a GwSt key
             // holds a single category.
             if (aktQuellenSteuerschlüssel.Schlüsselart.ID == SchlüsselArt.QuellensteuerGwSt.ID && lvQStKategorie.SelectedItems.Count == 1)
@@ -1025,6 +1026,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         /// </summary>
         private void lvQStKategorie_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (aktQuellenSteuerschlüssel.Schlüsselart.ID == SchlüsselArt.QuellensteuerGwSt.ID)
             {
                 // A real row (non-null Tag) means a category is already assigned. Only the
@@ -1086,6 +1088,7 @@ namespace FiBuModul.Steuerschlüssel.Quellensteuerschlüssel
         /// </summary>
         private void lvQStKategorie_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (lvQStKategorie.SelectedItems.Count == 0)
                 return;
 

@@ -1239,16 +1239,19 @@ namespace PersonalModul.PersonalEinrichtung
 
 		private void lvFehlzeiten_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			FehlzeitartBearbeiten();
 		}
 
 		private void lvFehlzeiten_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			FehlzeitartNeu();
 		}
 
 		private void lvFehlzeiten_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			FehlzeitartLöschen();
 		}
 
@@ -1279,16 +1282,19 @@ namespace PersonalModul.PersonalEinrichtung
 
 		private void lvUrlaubsarten_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			UrlaubsartBearbeiten();
 		}
 
 		private void lvUrlaubsarten_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			UrlaubsartNeu();
 		}
 
 		private void lvUrlaubsarten_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			UrlaubsartLöschen();
 		}
 

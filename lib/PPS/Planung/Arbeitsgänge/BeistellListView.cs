@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using WaWi.Artikel.Artikelstamm;
 using WaWi.Artikel.Lagerverwaltung;
+using WindowsControlLibrary;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.SpecialControls;
 
@@ -92,7 +93,7 @@ namespace PPS.Planung.Arbeitsgänge
 		/// </summary>
 		private void BeistellListView_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
-			if (Protected)
+			if (Protected || OhneRecht())
 				return;
 			using (ArtikelFormular auswahl = new ArtikelFormular(true, "", "", false, false, 0))
 			{
@@ -120,7 +121,7 @@ namespace PPS.Planung.Arbeitsgänge
 		private void BeistellListView_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
 			BeistellartikelObjekt objekt = e.Item == null ? null : e.Item.Tag as BeistellartikelObjekt;
-			if (objekt == null || Protected)
+			if (objekt == null || Protected || OhneRecht())
 				return;
 			using (Form dialog = new Form())
 			{
@@ -158,13 +159,22 @@ namespace PPS.Planung.Arbeitsgänge
 		private void BeistellListView_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
 			BeistellartikelObjekt objekt = e.Item == null ? null : e.Item.Tag as BeistellartikelObjekt;
-			if (objekt == null)
+			if (objekt == null || OhneRecht())
 				return;
 			beistellungen.Remove(objekt);
 			if (!objekt.IsNew)
 				zuLöschende.Add(objekt);
 			Items.Remove(e.Item);
 			OnItemChanged(e);
+		}
+
+		/// <summary>
+		/// Außerhalb des Editiermodus ihrer Maske ändert die Liste deren Datensatz nur mit dem Recht der Maske zum Bearbeiten.
+		/// </summary>
+		private bool OhneRecht()
+		{
+			ZephirBaseForm maske = FindForm() as ZephirBaseForm;
+			return maske != null && !maske.IstImEditiermodus && !maske.PermSet.Edit;
 		}
 
 		protected virtual void OnItemChanged(ListViewEditEventArgs e)
