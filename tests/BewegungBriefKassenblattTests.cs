@@ -70,6 +70,19 @@ namespace Tests
 		[Fact]
 		public void LetterFromTemplateIsOpenedAndStored()
 		{
+			Brief(true);
+		}
+
+		// Issue 128 BK4: the same where the entry's folder is not there yet: the folder made is the one the letter is copied
+		// to, Post/<entry> (DocPfad's "\"-ended path made a folder named "Post\<entry>", and the copy failed).
+		[Fact]
+		public void LetterIsFiledInTheEntryFolderItMakes()
+		{
+			Brief(false);
+		}
+
+		private void Brief(bool OrdnerDa)
+		{
 			DB_Connection db = mandant.Db;
 			string programmordner = Path.Combine(Path.GetTempPath(), "bg5-" + Guid.NewGuid().ToString("N").Substring(0, 8));
 			db.nonquery("DELETE FROM dokumentenpfade");
@@ -92,8 +105,13 @@ namespace Tests
 				B.Feld<ZephirComboBox>(form, "cobEmpfänger").SelectedID = empfänger;
 				B.Feld<ZephirTextBox>(form, "tbBetreff").Text = "Angebot";
 				Assert.True((bool)B.Aufrufen(form, "SpeichernAusführen"));
-				form.GewählterBrief.PostbuchEintrag = new Postbucheintrag(mandant.User, true, form.GewählterBrief.ID, true);
-				Directory.CreateDirectory(Path.Combine(programmordner, "Post", form.GewählterBrief.PostbuchEintrag.ID.ToString()));
+				if (OrdnerDa)
+				{
+					form.GewählterBrief.PostbuchEintrag = new Postbucheintrag(mandant.User, true, form.GewählterBrief.ID, true);
+					Directory.CreateDirectory(Path.Combine(programmordner, "Post", form.GewählterBrief.PostbuchEintrag.ID.ToString()));
+				}
+				else
+					Directory.CreateDirectory(programmordner);
 				string datei = null;
 				Environment.CurrentDirectory = programmordner;
 				try
@@ -104,7 +122,9 @@ namespace Tests
 				{
 					Environment.CurrentDirectory = arbeitsordner;
 				}
-				Assert.StartsWith("Post\\" + form.GewählterBrief.PostbuchEintrag.ID + "\\Brief_", datei);
+				Assert.StartsWith("Post" + Path.DirectorySeparatorChar + form.GewählterBrief.PostbuchEintrag.ID + "\\Brief_", datei);
+				Assert.Single(Directory.GetFiles(Path.Combine(programmordner, "Post", form.GewählterBrief.PostbuchEintrag.ID.ToString()), "Brief_*"));
+				Assert.Equal(new[] { Path.Combine(programmordner, "Post") }, Directory.GetDirectories(programmordner));
 				Assert.Equal(form.GewählterBrief.PostbuchEintrag.ID, Convert.ToInt32(db.getScalar("SELECT PosteintragID FROM briefdokumente WHERE BriefdokumentID=" + form.GewählterBrief.ID)));
 				Assert.Equal(1, Convert.ToInt32(db.getScalar("SELECT COUNT(*) FROM postbuchdokumente WHERE DOKUMENTENID=" + form.GewählterBrief.PostbuchEintrag.ID)));
 			}

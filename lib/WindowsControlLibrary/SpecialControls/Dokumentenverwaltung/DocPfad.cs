@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
 
@@ -8,7 +9,9 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 	/// <summary>
 	/// Die Ablageverzeichnisse der Dokumente je Bereich (Tabelle dokumentenpfade, eine Zeile des
 	/// Mandanten). Jeder Pfad endet mit einem Trenner, so dass Unterordner und Dateiname direkt
-	/// angehängt werden können; ein nicht eingerichteter Bereich liefert "".
+	/// angehängt werden können; ein nicht eingerichteter Bereich liefert "". Getrennt wird mit dem
+	/// Trenner des Systems: ein "\" nähme Mono als Teil des Namens (Directory.CreateDirectory
+	/// "Post\4" in einem relativen Ordner, auch mit MONO_IOMAP).
 	/// </summary>
 	public class DocPfad
 	{
@@ -37,9 +40,9 @@ namespace WindowsControlLibrary.SpecialControls.Dokumentenverwaltung
 			string wert;
 			if (!pfade.TryGetValue(spalte, out wert) || string.IsNullOrEmpty(wert) || wert.Trim().Length == 0)
 				return "";
-			wert = wert.Trim();
+			wert = wert.Trim().Replace('\\', Path.DirectorySeparatorChar);
 			if (!wert.EndsWith("\\", StringComparison.Ordinal) && !wert.EndsWith("/", StringComparison.Ordinal))
-				wert += "\\";
+				wert += Path.DirectorySeparatorChar;
 			return wert;
 		}
 
