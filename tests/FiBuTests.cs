@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using DatabaseLibrary;
 using DatabaseLibrary.Base;
 using FiBuModul.Base;
@@ -136,6 +138,41 @@ namespace Tests
 				Assert.Equal("Verwaltung", gefunden.Bezeichnung);
 				Assert.True(gefunden.Aktiv);
 				Assert.ThrowsAny<Exception>(() => Kostenstelle.KostenstelleLaden(m.User, 100, KstKtrTyp.Kostenträger));
+			}
+		}
+
+		// Issue 128 BK5, Rechnungswesen > Einrichtung > Kostenbereiche, Bearbeiten, a cost centre of the area, Löschen (Entf), Yes:
+		// the cost centre leaves the area (its KostenbereichID cleared) and a reload lists it no more; the mask saved a SachKonto
+		// loaded by the cost centre's ID, unchanged ("… nicht im Bearbeitungsmodus").
+		[Fact]
+		public void CostCentreRemovedFromItsAreaLeavesIt()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			using (FiBuModul.Kostenstelle.Kostenbereiche.KostenbereichFormular form = new FiBuModul.Kostenstelle.Kostenbereiche.KostenbereichFormular(m.User))
+			using (Timer ja = new Timer { Interval = 100 })
+			{
+				FiBuModul.Kostenbereich bereich = new FiBuModul.Kostenbereich(m.User);
+				bereich.Save();
+				bereich.LeaveEditmode();
+				Kostenstelle kst = new Kostenstelle(m.User, KstKtrTyp.Kostenstelle) { KostenbereichID = bereich.ID };
+				kst.Save();
+				form.Show();
+				form.GetType().GetMethod("BereichAusgewählt", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { bereich.ID });
+				Freigeben(form, "tsBearbeiten");
+				Maske(form, "Bearbeiten");
+				ListView liste = (ListView)Feld(form, "lvKostenstellen");
+				liste.Items.Cast<ListViewItem>().Single(i => kst.ID.Equals(i.Tag)).Selected = true;
+				ja.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						box.DialogResult = DialogResult.Yes;
+				};
+				ja.Start();
+				Freigeben(form, "tsLöschen");
+				Maske(form, "Löschen");
+				Assert.Equal(1L, Convert.ToInt64(m.User.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM kostenstelle WHERE KostenstelleID=@id AND KostenbereichID IS NULL", new Parameter("id", kst.ID))));
+				Maske(form, "MaskenLaden");
+				Assert.DoesNotContain(kst.ID, liste.Items.Cast<ListViewItem>().Select(i => i.Tag));
 			}
 		}
 

@@ -188,10 +188,12 @@ namespace FiBuModul.Kostenstelle.Kostenbereiche
                 if (dr == DialogResult.Yes)
                 {
                     // Tag holds the cost center ID as an int. Only the first selected item is
-                    // handled, even though the list allows multi-select.
-                    SachKonto sachKonto = new SachKonto((int)this.lvKostenstellen.SelectedItems[0].Tag);
-                    sachKonto.Save();
-                    this.lvKostenstellen.DeleteItem(sachKonto.ID);
+                    // handled, even though the list allows multi-select. The cost center leaves the
+                    // area as adding one enters it: through its KostenbereichID.
+                    Kostenstelle kostenstelle = new Kostenstelle(this.user, (int)this.lvKostenstellen.SelectedItems[0].Tag);
+                    kostenstelle.KostenbereichID = 0;
+                    kostenstelle.Save();
+                    this.lvKostenstellen.DeleteItem(kostenstelle.ID);
                 }
                 this.UpdateButtons();
             }
