@@ -45,6 +45,24 @@ namespace Tests
 		[Fact]
 		public void WithdrawalThroughTheSlipBooksOnceAndReportsNoError()
 		{
+			Buchungen();
+			Assert.Equal(3, Convert.ToInt32(Wert("SELECT COUNT(*) FROM lagerbewegung")));
+		}
+
+		// Issue 128 BK6: after those bookings the 13 withdrawn lie in two stock objects (10 and 3); Rückgabe 13 returns each
+		// its share, two movements of 13 in all. The return's positions shared one list of objects, so each position returned
+		// its quantity for every object seen so far (10, 10, 3, 3: stock 93, an object at -10).
+		[Fact]
+		public void ReturnOverTwoStockObjectsBooksTheQuantityReturned()
+		{
+			int blech = Buchungen(Tuple.Create(false, "13", 80m, 0m));
+			Assert.Equal(13m, Convert.ToDecimal(Wert("SELECT SUM(ABS(fpMenge)) FROM lagerbewegung WHERE LagerbewegungID > 3")));
+			Assert.Equal(80m, Convert.ToDecimal(Wert("SELECT SUM(fpMenge) FROM lagereinzelobjekte WHERE VariantenID=@v AND LagerplatzID=1", new Parameter("v", blech))));
+		}
+
+		/// <summary>The bookings above through the mask, then those given (Entnehmen or Rückgabe, quantity, stock, withdrawn); returns the material.</summary>
+		private int Buchungen(params Tuple<bool, string, decimal, decimal>[] Weitere)
+		{
 			DB_Connection db = user.Datenbankverbindung;
 			db.InsertValues("ppseinheit", new Parameter("EinheitID", 1), new Parameter("KategorieID", 1), new Parameter("fpFaktor", 1m), new Parameter("bDefault", true), new Parameter("aBez", "Stück"));
 			db.InsertValues("ppseinheit", new Parameter("EinheitID", 11), new Parameter("KategorieID", 2), new Parameter("fpFaktor", 1m), new Parameter("bDefault", true), new Parameter("aBez", "Minute"));
@@ -96,7 +114,7 @@ namespace Tests
 				form.Show();
 				form.NeuerSchein(Convert.ToString(Wert("SELECT aAuftragNummer FROM fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", auftrag.ID))));
 				form.Scheine.Items[0].Selected = true;
-				foreach (Tuple<bool, string, decimal, decimal> buchung in new[] { Tuple.Create(true, "12", 68m, 12m), Tuple.Create(false, "2", 70m, 10m), Tuple.Create(true, "3", 67m, 13m) })
+				foreach (Tuple<bool, string, decimal, decimal> buchung in new[] { Tuple.Create(true, "12", 68m, 12m), Tuple.Create(false, "2", 70m, 10m), Tuple.Create(true, "3", 67m, 13m) }.Concat(Weitere))
 				{
 					form.Material.Items[0].Selected = true;
 					Feld<WindowsControlLibrary.BaseControls.ZephirTextBox>(form, "tbMenge").Text = buchung.Item2;
@@ -107,7 +125,7 @@ namespace Tests
 					Assert.Equal(buchung.Item4, Convert.ToDecimal(Wert("SELECT fpEntnahme FROM fertigungsauftragsposition WHERE PositionID=@p", new Parameter("p", form.Material.Items[0].Tag))));
 				}
 			}
-			Assert.Equal(3, Convert.ToInt32(Wert("SELECT COUNT(*) FROM lagerbewegung")));
+			return blech;
 		}
 	}
 }

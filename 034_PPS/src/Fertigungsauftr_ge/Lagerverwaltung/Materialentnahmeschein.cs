@@ -761,11 +761,11 @@ public class Materialentnahmeschein : IDatensatz, IDatabaseRow, ILockableDatensa
                 }
             }
             {
-                ArrayList LEOActualInList = new ArrayList();
                 foreach (LagerEinzelobjekt LEOActual in LEOListe) {
                     if (beMenge.Wert == decimal.Zero) {
                         break;
                     }
+                    ArrayList LEOActualInList = new ArrayList();
                     EntnahmeEinlagerungZuo EEZU = new EntnahmeEinlagerungZuo(FAP, auftragID, lagerplatzid, new WertEinheit(0, BA.PPSEinheit));
                     EEZU.IstEntnahme = istEntnahme;
                     WertEinheit LEOActualMenge = new WertEinheit(BA.VkEinheitZuPpsEinheit(LEOActual.Menge), BA.PPSEinheit);
