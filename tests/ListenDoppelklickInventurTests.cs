@@ -1,7 +1,9 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using DatabaseLibrary;
 using InventurModul;
+using WindowsControlLibrary.SpecialControls;
 using Xunit;
 using Inventur = WaWi.Artikel.Inventur.Inventur;
 
@@ -48,6 +50,30 @@ namespace Tests
 				Assert.False(Feld<ToolBarButton>(form, "buBearbeiten").Enabled);
 				typeof(ListView).GetMethod("OnItemActivate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(liste, new object[] { EventArgs.Empty });
 				Assert.False(Feld<bool>(form, "editiermodus"));
+			}
+		}
+
+		// Issue 127 BJ: without the licence Entf on a selection row of an Inventur in Bearbeitung removes nothing (the row
+		// stays, the Inventur is not marked changed).
+		[Fact]
+		public void DeleteOnASelectionRowRemovesNothingWhereBearbeitenIsOff()
+		{
+			Inventur inventur = new Inventur(mandant.User);
+			inventur.Bezeichnung = "Entf";
+			inventur.BearbeiterID = mandant.User.UserID;
+			inventur.Status = WaWi.Artikel.Inventur.StatusTyp.Bearbeitung;
+			inventur.Save();
+			mandant.Db.InsertValues("zuordnungselektionsvorgabe", new Parameter("InventurID", inventur.InventurID), new Parameter("eArt", 0),
+				new Parameter("aVon", "1"), new Parameter("aBis", "9"), new Parameter("bAlleLager", true), new Parameter("aLagerVon", "alle"), new Parameter("aLagerBis", "alle"));
+			using (InventurFormular form = new InventurFormular(mandant.User))
+			{
+				form.Show();
+				form.InventurLaden(inventur.InventurID);
+				EditableListView liste = Feld<EditableListView>(form, "lvZusammenfassung");
+				liste.Items[1].Selected = true;
+				typeof(EditableListView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(liste, new object[] { new KeyEventArgs(Keys.Delete) });
+				Assert.Equal(2, liste.Items.Count);
+				Assert.False(form.aktInventur.Modified);
 			}
 		}
 	}

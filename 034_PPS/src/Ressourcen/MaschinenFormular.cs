@@ -2980,6 +2980,7 @@ namespace PPS.Ressourcen
 
         private void lvSchichtModell_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
+            if (!editiermodus && !buBearbeiten.Enabled) return;
             PPS.Ressourcen.Maschinen.SchichtModellZuordnungDialog dlg = new PPS.Ressourcen.Maschinen.SchichtModellZuordnungDialog(aktMaschine.ID);
 
             if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -2997,6 +2998,7 @@ namespace PPS.Ressourcen
 
         private void lvSchichtModell_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
         {
+            if (!editiermodus && !HatRecht(RoleAccess.Delete)) return;
             Löschen();
         }
 

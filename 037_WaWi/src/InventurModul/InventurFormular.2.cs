@@ -738,6 +738,7 @@ namespace InventurModul
         // Löschen eines Items den NEUItem sind nicht löschbar
         private void lvZusammenfassung_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             // The extra "new" item is only a placeholder for adding rows and can never be deleted.
             if (e.Item != this.lvZusammenfassung.NeuItem)
             {
@@ -820,6 +821,7 @@ namespace InventurModul
         }
         private void lvZusammenfassungLagerbuchung_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             if (e.Item != lvZusammenfassungLagerbuchung.NeuItem)
             {
                 lvZusammenfassungLagerbuchung.DeleteItem(e.Item);

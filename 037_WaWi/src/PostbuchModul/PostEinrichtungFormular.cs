@@ -1234,6 +1234,7 @@ namespace PostbuchModul
 
 		private void lvUser_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
+			if(!editiermodus && !this.user.RolePermission("46", RoleAccess.Write)) return;
 			// Users can be attached only to a register that is already saved. The pending changes
 			// are saved first, and if that fails nothing is added.
 			if(this.aktPostbuch.IsNew || this.aktPostbuchuserModified)
@@ -1295,6 +1296,7 @@ namespace PostbuchModul
 
 		private void lvUser_ItemLöschen(object sender,WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
+			if(!editiermodus && !this.user.RolePermission("46", RoleAccess.Write)) return;
 			if(this.lvUser.SelectedItems.Count > 0 && this.lvUser.SelectedItems[0].Tag != null)
 			{
 				Postbuchuser pbUser = (Postbuchuser)this.lvUser.SelectedItems[0].Tag;

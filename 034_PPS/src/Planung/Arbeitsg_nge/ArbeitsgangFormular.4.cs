@@ -204,6 +204,7 @@ namespace PPS.Planung.Arbeitsgänge
 
 		private void lvBaugruppen_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled) return;
 			if (this.lvBaugruppen.SelectedItems[0].Tag == null)
 			{
 				return;

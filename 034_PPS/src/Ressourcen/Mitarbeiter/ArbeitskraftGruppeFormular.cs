@@ -929,11 +929,13 @@ namespace PPS.Ressourcen.Mitarbeiter
 
         private void lvMitarbeiter_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled) return;
             MemberAdd();
         }
 
         private void lvMitarbeiter_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled) return;
             if (lvMitarbeiter.Focused && lvMitarbeiter.SelectedItems.Count > 0)
             {
                 if (

@@ -766,11 +766,13 @@ namespace PPS.Ressourcen.Pool
 
         private void lvResPoolMember_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!this.editiermodus && !this.tsBearbeiten.Enabled) return;
             this.PoolMemberAdd();
         }
 
         private void lvResPoolMember_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!this.editiermodus && !this.tsBearbeiten.Enabled) return;
             if (this.lvResPoolMember.SelectedItems.Count <= 0)
                 return;
             if (MessageBox.Show((IWin32Window)this, this.lvResPoolMember.SelectedItems.Count == 1 ? Sprachtools.Translate("Soll dieses Poolmitglied wirklich aus diesem Pool entfernt werden?") : Sprachtools.Translate("Sollen diese Poolmitglieder wirklich aus diesem Pool entfernt werden?"), Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)

@@ -1344,6 +1344,7 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		private void lvTabellen_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled) return;
 			if (lvTabellen.SelectedItems.Count == 0)
 			{
 				return;
@@ -1376,6 +1377,7 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		private void lvTabellen_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled) return;
 			TableJoin tableJoin = new TableJoin(BenutzerReport);
 			using (JoinTabelleDialog joinTabelleDialog = new JoinTabelleDialog(BenutzerReport, tableJoin))
 			{
@@ -1394,6 +1396,7 @@ namespace WaWi.Berichtsgenerator
 		/// </summary>
 		private void lvTabellen_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled) return;
 			if (lvTabellen.SelectedItems.Count != 0 && MessageBox.Show(this, Sprachtools.Translate("Möchten Sie diese Verknüpfung wirklich löschen?"), Sprachtools.S_Achtung, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
 			{
 				TableJoin tableJoin = lvTabellen.SelectedItems[0].Tag as TableJoin;

@@ -18,6 +18,7 @@ public partial class KundenFormular : GeschäftspartnerFormular
         /// </summary>
         private void elvKonditionen_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             KundenKondition customerCondition = (KundenKondition)elvKonditionen.SelectedItems[0].Tag;
             // The condition is deleted first, then dropped from the customer's in-memory list, and
             // only then is the view rebuilt, so the refreshed list no longer shows it.

@@ -538,6 +538,7 @@ namespace WaWi.Geschäftspartner
 
         private void elvKonditionen_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             // Both the item being edited and the dialog work on the first selected row.
             var alteKondition = ((KundenKondition)elvKonditionen.SelectedItems[0].Tag);
             using (KonditionenDialog kd = new KonditionenDialog((KundenKondition)elvKonditionen.SelectedItems[0].Tag, false, kunde))
@@ -584,6 +585,7 @@ namespace WaWi.Geschäftspartner
 
         private void elvKonditionen_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !PermSet.Edit) return;
             using (KonditionenDialog kd = new KonditionenDialog(null, false, kunde))
             {
                 if (DialogResult.OK == kd.ShowDialog(this) && kd.Kondition != null)

@@ -112,6 +112,7 @@ namespace WaWi.Geschäftspartner
 
         private void elvKonditionen_ItemBearbeiten( object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e )
         {
+            if (!editiermodus && !PermSet.Edit) return;
             // The old entry is kept only for its ID; the data object and the list row are both
             // matched by that ID, so both copies stay in step without reloading the list.
             KundenKondition alte = (KundenKondition)elvKonditionen.SelectedItems[0].Tag;
@@ -159,6 +160,7 @@ namespace WaWi.Geschäftspartner
 
         private void elvKonditionen_ItemHinzufügen( object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e )
         {
+            if (!editiermodus && !PermSet.Edit) return;
             using (KonditionenDialog dlg = new KonditionenDialog(null, true, kunde))
                 if (DialogResult.OK == dlg.ShowDialog(this) && dlg.Kondition != null)
                 {
@@ -171,6 +173,7 @@ namespace WaWi.Geschäftspartner
 
         private void elvKonditionen_ItemLöschen( object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e )
         {
+            if (!editiermodus && !PermSet.Edit) return;
             KundenKondition k = (KundenKondition)elvKonditionen.SelectedItems[0].Tag;
             // The condition is deleted first and then dropped from the in-memory list, so the
             // refresh no longer shows it.

@@ -240,6 +240,7 @@ namespace WaWi.Belege.BaseGUI
 
 		private void lvLieferanschriften_ItemBearbeiten(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			// The previous default address is captured before the edit so the follow-up query can
 			// compare it with the address that was edited.
 			int standardLAid = this.beleg.DefaultLieferanschriftID;
@@ -261,6 +262,7 @@ namespace WaWi.Belege.BaseGUI
 		
 		private void lvLieferanschriften_ItemHinzufügen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 			
 			AddAnschrift();
 			
@@ -269,6 +271,7 @@ namespace WaWi.Belege.BaseGUI
 
 		private void lvLieferanschriften_ItemLöschen(object sender, WindowsControlLibrary.SpecialControls.ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit) return;
 
 			#region Nichts ausgewählt
 
