@@ -595,7 +595,8 @@ public partial class WerkzeugeFormular : ZephirBaseForm3
         tsSpeichern.Enabled = modifyenabled;
 
         tsBearbeiten.Enabled = aktWerkzeug != null && !editiermodus;
-        tsMeldung.Enabled = aktWerkzeug != null;
+        // Meldung starts Bearbeiten, so it needs the edit right (and the licence) as Bearbeiten does.
+        tsMeldung.Enabled = aktWerkzeug != null && HatRecht(RoleAccess.Edit);
         // The hourly rate calculation is only offered in edit mode, because it writes values into
         // the tool.
         tsWSSR.Enabled = aktWerkzeug != null && editiermodus;
