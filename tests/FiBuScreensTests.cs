@@ -447,6 +447,26 @@ namespace Tests
 				}
 			}
 		}
+
+		// Job: Rechnungswesen > Einrichtung > Auswertungsaufbau > Bilanz, Bearbeiten, an account never edited (version 0),
+		// Entf, Yes: as the mask does, the side's position cleared, the lock taken and saved: the removal is stored (the lock
+		// reloaded the account and the cleared position was lost).
+		[Fact]
+		public void AccountNeverEditedRemovedFromItsPositionIsStored()
+		{
+			using (FiBuMandant m = new FiBuMandant())
+			{
+				int id = m.Db.Conn.InsertValues_ID("sachkonto", new Parameter("Nummer", 1001), new Parameter("aBezeichnung", "Kasse"),
+					new Parameter("SKRNummer", SachKontoRahmen.SKR03.ID), new Parameter("Bilanz1", 7));
+				FiBuModul.Sachkonto.SachKonto konto = new FiBuModul.Sachkonto.SachKonto(id);
+				konto.Bilanz1ID = 0;
+				konto.TryQueryEditmode();
+				konto.Save();
+				konto.LeaveEditmode();
+				Assert.Equal(0, Convert.ToInt32(m.Db.Conn.getScalar("SELECT IFNULL(Bilanz1, 0) FROM sachkonto WHERE SachKontoID=" + id)));
+			}
+		}
+
 		// Job: Datei > Dienste > Mehrwertsteuerumstellung: the changeover 19 -> 16 % entered is stored (mwstumstellung)
 		// and, with the bookkeeping set up, gives new default tax keys of 16 % for purchase and sale.
 		[Fact]

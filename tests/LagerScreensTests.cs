@@ -107,6 +107,27 @@ namespace Tests
 			}
 		}
 
+		// Logistik > Fuhrpark, tab Daten of a vehicle without Lieferant and Versicherer (NULL, as the mask stores them): both
+		// pickers show none (-1); they were handed 0 and boxed "Der Lieferant konnte nicht gefunden werden".
+		[Fact]
+		public void VehicleWithoutSupplierShowsItsDataTab()
+		{
+			Logistik.Fuhrpark.Fahrzeug fz = new Logistik.Fuhrpark.Fahrzeug(mandant.User);
+			fz.Fahrzeugnr = "FP-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			fz.Save();
+			using (Logistik.Fuhrpark.FuhrparkFormular form = new Logistik.Fuhrpark.FuhrparkFormular())
+			{
+				form.Show();
+				WindowsControlLibrary.SuchPanel panel = Feld<WindowsControlLibrary.SuchPanel>(form, "fahrzeugSuchPanel1");
+				panel.SucheBeginnen();
+				panel.ActiveListView.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == fz.ID).Selected = true;
+				Application.DoEvents();
+				Feld<TabControl>(form, "tcfuhrpark").SelectedTab = Feld<TabPage>(form, "tpdaten");
+				Assert.Equal(-1, ((WindowsControlLibrary.Interfaces.ILieferantenPicker)Feld<object>(form, "ucLieferant")).LieferantID);
+				Assert.Equal(-1, ((WindowsControlLibrary.Interfaces.ILieferantenPicker)Feld<object>(form, "ucVersicherer")).VersichererID);
+			}
+		}
+
 		// Logistik > Warennummern: the stored commodity codes are listed in the mask with their description.
 		[Fact]
 		public void CommodityCodesAreListed()

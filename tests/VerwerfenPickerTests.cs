@@ -118,6 +118,21 @@ namespace Tests
 			}
 		}
 
+		// Issue 128 BK1: the document form's Stückliste dialog, a chosen number emptied: the picker's own notice stands (the
+		// empty field's pass above took it, and the dialog's OK threw on the missing Stückliste)
+		[Fact]
+		public void EmptiedStuecklisteKeepsThePickersNotice()
+		{
+			using (WaWi.Stückliste.StücklistenPicker picker = new WaWi.Stückliste.StücklistenPicker())
+			{
+				picker.Nummer = "1";
+				Control feld = Feld<Control>(picker, "tbNummer");
+				feld.Text = "";
+				Assert.False(picker.ValidateAndAcceptChanges());
+				Assert.Equal("Es muss eine Stückliste ausgewählt werden.", Feld<ErrorProvider>(picker, "error").GetError(feld));
+			}
+		}
+
 		// BG1 (OnClosing) Beenden of a mask whose save throws (EDIFACT Transaktionen, Neu, no frame, Beenden, Yes): the program's
 		// error box, the mask stays open in its edit mode and is closed by the next Beenden, which asks again (No)
 		[Fact]

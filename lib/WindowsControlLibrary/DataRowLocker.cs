@@ -41,6 +41,8 @@ namespace WindowsControlLibrary
 
 		private ulong versionHash;
 		private bool hatVersion;
+		// die Version kam mit den geladenen Daten (Konstruktor mit versionHash): Version 0 heißt dann nicht "neu laden"
+		private bool versionGeladen;
 		private bool realEditiermodus;
 		private bool bearbeitet;
 		private bool neuLadenOffen;
@@ -94,6 +96,7 @@ namespace WindowsControlLibrary
 			: this(user, tabelle, idSpalte, id)
 		{
 			SetVersionHash(versionHash);
+			versionGeladen = true;
 			realEditiermodus = bearbeitet = user != null && HatDatensatz && (int)(versionHash >> UserShift) == user.ID && SperreGehalten();
 		}
 
@@ -185,8 +188,9 @@ namespace WindowsControlLibrary
 		/// <summary>
 		/// Sperrt den Datensatz für diesen Benutzer. Gibt true zurück, wenn der Datensatz neu geladen
 		/// werden muss: er hat sich seit dem Laden (der Version des Lockers) geändert (auch eine Zeile ohne
-		/// Version, die gerade eingefügt und noch nie gespeichert wurde), oder er war seit dem letzten
-		/// Speichern (Modify) schon im Bearbeitungsmodus und kann verworfene Änderungen halten; false, wenn
+		/// Version, die gerade eingefügt und noch nie gespeichert wurde, wenn der Locker ihre Version nicht
+		/// mit den geladenen Daten bekam), oder er war seit dem letzten Speichern (Modify) schon im
+		/// Bearbeitungsmodus und kann verworfene Änderungen halten; false, wenn
 		/// er zum ersten Mal gesperrt wird und unverändert ist. Hält der Locker die Sperre schon (die Maske
 		/// bearbeitet den Datensatz noch), ist er nur neu zu laden, wenn er sich seither geändert hat, und
 		/// einmal, wenn das Sperren es verlangte und seither nicht gespeichert wurde (ein Konstruktor, der
@@ -219,7 +223,7 @@ namespace WindowsControlLibrary
 			if (n <= 0 && besitzer != user.ID)
 				throw new EditmodeFailedException(new User(user, besitzer));
 
-			bool geändert = bearbeitet || (versionHash & VersionMask) == 0 || (aktuell.Value & VersionMask) != (versionHash & VersionMask);
+			bool geändert = bearbeitet || (!versionGeladen && (versionHash & VersionMask) == 0) || (aktuell.Value & VersionMask) != (versionHash & VersionMask);
 			SetVersionHash(aktuell.Value);
 			SperreVermerken(true);
 			realEditiermodus = bearbeitet = true;

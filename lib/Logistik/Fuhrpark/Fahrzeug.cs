@@ -90,8 +90,9 @@ namespace Logistik.Fuhrpark
 		public int KategorieID { get { return kategorieID; } set { kategorieID = value; } }
 		public int Personalid { get { return personalid; } set { personalid = value; } }
 		public int Fremdid { get { return fremdid; } set { fremdid = value; } }
-		public int Lieferantenid { get { return lieferantenid; } set { lieferantenid = value; } }
-		public int Versichererid { get { return versichererid; } set { versichererid = value; } }
+		// keiner (NULL, 0, ein neues Fahrzeug) ist -1, wie der LieferantenPicker "keiner" nimmt
+		public int Lieferantenid { get { return lieferantenid > 0 ? lieferantenid : -1; } set { lieferantenid = value; } }
+		public int Versichererid { get { return versichererid > 0 ? versichererid : -1; } set { versichererid = value; } }
 		public int Anlagegutid { get { return anlagegutid; } set { anlagegutid = value; } }
 		public int HubraumCcm { get { return hubraumCcm; } set { hubraumCcm = value; } }
 		public int LeistungPs { get { return leistungPs; } set { leistungPs = value; } }

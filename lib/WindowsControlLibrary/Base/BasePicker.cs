@@ -355,8 +355,8 @@ namespace WindowsControlLibrary.Base
 			{
 				// an empty number is no error where the picker allows one (AllowEmpty), also where its load cannot take
 				// none (EDIFACT's ProfilPicker parses it): the field a mask's Neu emptied held the focus, "..." and Speichern
-				// did nothing
-				bool leerErlaubt = allowEmpty && feld.Text.Trim().Length == 0;
+				// did nothing; a notice the picker throws on purpose (ApplicationException, e.g. StücklistenPicker's) stands
+				bool leerErlaubt = allowEmpty && feld.Text.Trim().Length == 0 && !(ex is ApplicationException);
 				if (leerErlaubt)
 					letzteNummer = feld.Text;
 				error.SetError(feld, leerErlaubt ? "" : ex.Message);
