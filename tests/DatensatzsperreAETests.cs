@@ -56,8 +56,8 @@ namespace Tests
 			return Convert.ToInt64(db.getScalar("SELECT VersionHash >> 32 FROM " + tabelle + " WHERE " + spalte + "=?", new Parameter("id", id)));
 		}
 
-		// AE1 Verkauf > Verkaufsbelege: a delivery note opened and closed without a change leaves it unlocked (without the licence,
-		// issue 121 BF1, its form shows it without taking the lock at all).
+		// AE1 Verkauf > Verkaufsbelege: a delivery note opened (its form locks it where the right to edit is given: by hand, the
+		// licence's part; without it, issue 121 BF1, the form takes no lock) and closed without a change leaves it unlocked.
 		[Fact]
 		public void DocumentFormClosedGivesItsLockBack()
 		{
@@ -68,10 +68,23 @@ namespace Tests
 			beleg.LeaveEditmode();
 			using (WaWi.Belege.Verkauf.VerkaufsBelegEditFormular form = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(BelegController.BelegLaden(beleg.ID)))
 			{
+				// the right to edit given by hand (the role's, without the licence type), the document loaded with it
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
+				form.Laden(BelegController.BelegLaden(beleg.ID));
 				form.Show();
 				Application.DoEvents();
-				Assert.Equal(0L, Sperre(mandant.Db, "einkaufbeleg", "BelegID", beleg.ID));
-				form.Close();
+				Assert.Equal(mandant.User.ID, Sperre(mandant.Db, "einkaufbeleg", "BelegID", beleg.ID));
+				// closed in the edit mode, the form asks whether the empty document is to be deleted: No
+				using (Timer nein = new Timer { Interval = 100 })
+				{
+					nein.Tick += delegate
+					{
+						foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+							box.DialogResult = DialogResult.No;
+					};
+					nein.Start();
+					form.Close();
+				}
 			}
 			Assert.Equal(0L, Sperre(mandant.Db, "einkaufbeleg", "BelegID", beleg.ID));
 		}

@@ -130,5 +130,28 @@ namespace Tests
 			Assert.DoesNotContain(ids[1], lieferanten);
 			Assert.Contains(ids[2], lieferanten);
 		}
+
+		// Issue 127 BJ Einkauf > Lieferanten, tab Konditionen: the general condition (no customer) stands right below the list's
+		// "Neu" row, or first where the list has none (issue 121 BF2 put it above the row of a protected list).
+		[Fact]
+		public void GeneralConditionStandsBelowTheNewRow()
+		{
+			int lieferant = mandant.Db.InsertValues_ID("kunden", new Parameter("eTyp", 2), new Parameter("eLieferantenTyp", 1), new Parameter("aFirm1", "Konditionen KG"),
+				new Parameter("Nummer", 70127), new Parameter("BoniID", mandant.Db.InsertValues_ID("bonitaet")), new Parameter("Lieferzeit", -1), new Parameter("Angebotsfrist", -1),
+				new Parameter("Auftragsbestaetigungsfrist", -1));
+			mandant.Db.InsertValues("kundenkonditionen", new Parameter("LieferantID", lieferant), new Parameter("fpEKRabatt", 3m));
+			using (WaWi.Geschäftspartner.LieferantenFormular form = new WaWi.Geschäftspartner.LieferantenFormular(FiBuModul.Base.LieferantenTyp.Lieferant))
+			{
+				// the right to read given by hand (the role's, without the licence type): without it the mask loads no tab
+				new DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
+				form.Show();
+				Type basis = typeof(WaWi.Geschäftspartner.GeschäftspartnerFormular);
+				Func<Type, string, object> feld = (t, name) => t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				((TabControl)feld(basis, "tcFormular")).SelectedTab = (TabPage)feld(basis, "tabPageKonditionen");
+				basis.GetMethod("GeschäftspartnerAusgewählt", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { lieferant });
+				var liste = (WindowsControlLibrary.SpecialControls.EditableListView)feld(form.GetType(), "elvKonditionen");
+				Assert.Equal(liste.Items.IndexOf(liste.NeuItem) + 1, liste.Items.Cast<ListViewItem>().ToList().FindIndex(i => i.Tag != null));
+			}
+		}
 	}
 }

@@ -11,8 +11,8 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 121 BF2: a sub-list's "Neu" row, Einfg and context menu add nothing outside the mask's edit mode (Bearbeiten grey
-	/// for want of the licence); in the edit mode, which the tests reach with Bearbeiten lit by hand, they add as before.
+	/// Issue 121 BF2, issue 127 BJ: a sub-list's "Neu" row, Einfg and context menu add nothing outside the mask's edit mode where
+	/// the right of its Bearbeiten is off (no licence); in the edit mode, or with Bearbeiten lit by hand, they add as before.
 	/// </summary>
 	public class LizenzUnterlistenTests : IClassFixture<ZeitMandant>
 	{
@@ -101,27 +101,34 @@ namespace Tests
 			}
 		}
 
-		// Personal > Zeitwirtschaft, an employee, tab Projektstunden: the lists of the control are protected with it outside the
-		// edit mode (their "Neu" row opened the resource dialog); in the edit mode the row opens it.
-		[Fact]
-		public void ProjectHoursAddNothingOutsideTheEditMode()
+		/// <summary>Personal > Zeitwirtschaft with a new employee (made as ZeitwirtschaftTests make one) chosen, on the tab.</summary>
+		private ArbeitszeitFormular Zeitwirtschaft(string Name, string Tab)
 		{
 			ZeitwirtschaftTests zeit = new ZeitwirtschaftTests(mandant);
 			MethodInfo mitarbeiter = typeof(ZeitwirtschaftTests).GetMethod("MitarbeiterMitSchichtmodell", BindingFlags.NonPublic | BindingFlags.Instance);
 			// the search lists no PersID 1 (the first client's own row)
 			mitarbeiter.Invoke(zeit, new object[] { "Arndt" });
-			int id = (int)mitarbeiter.Invoke(zeit, new object[] { "Projekt" });
+			int id = (int)mitarbeiter.Invoke(zeit, new object[] { Name });
 			zeit.Dispose();
+			ArbeitszeitFormular form = new ArbeitszeitFormular();
+			form.Show();
+			ArbeitszeitSuchPanel panel = Feld<ArbeitszeitSuchPanel>(form, "ucSuchPanel");
+			panel.SucheBeginnen();
+			panel.ArbeitszeitListView.Items.Cast<ListViewItem>().First(i => i.Tag is int && (int)i.Tag == id).Selected = true;
+			Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, Tab);
+			Application.DoEvents();
+			return form;
+		}
+
+		// Personal > Zeitwirtschaft, an employee, tab Projektstunden: the mask protects the control's lists where Bearbeiten is
+		// off outside the edit mode (their "Neu" row opened the resource dialog); in the edit mode the row opens it.
+		[Fact]
+		public void ProjectHoursAddNothingOutsideTheEditMode()
+		{
 			List<string> geöffnet = new List<string>();
 			using (Timer wache = Wache(geöffnet))
-			using (ArbeitszeitFormular form = new ArbeitszeitFormular())
+			using (ArbeitszeitFormular form = Zeitwirtschaft("Projekt", "tpProjektstunden"))
 			{
-				form.Show();
-				ArbeitszeitSuchPanel panel = Feld<ArbeitszeitSuchPanel>(form, "ucSuchPanel");
-				panel.SucheBeginnen();
-				panel.ArbeitszeitListView.Items.Cast<ListViewItem>().First(i => i.Tag is int && (int)i.Tag == id).Selected = true;
-				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tpProjektstunden");
-				Application.DoEvents();
 				EditableListView ressourcen = Feld<PersonalModul.Projektstunden.MitarbeiterRessourcenListView>(form, "ucMitarbeiterRessourcen").lvRessourcen;
 				Hinzufügen(ressourcen);
 				Application.DoEvents();
@@ -130,6 +137,65 @@ namespace Tests
 				Hinzufügen(ressourcen);
 				Assert.Contains("RessourcenDialog", geöffnet);
 			}
+		}
+
+		// Issue 127 BJ: Zeitwirtschaft, tab Fehlzeiten, the Krankmeldungen' "Neu" row enters the edit mode itself (KrankmeldungNeu):
+		// with Bearbeiten grey it does nothing; with Bearbeiten lit by hand (the licence's part) it enters it and opens the dialog.
+		[Fact]
+		public void SickNoteRowEntersTheEditModeOnlyWhereBearbeitenIsOn()
+		{
+			List<string> geöffnet = new List<string>();
+			using (Timer wache = Wache(geöffnet))
+			using (ArbeitszeitFormular form = Zeitwirtschaft("Krank", "tpFehlzeiten"))
+			{
+				EditableListView krankmeldungen = Feld<EditableListView>(form, "lvKrankmeldung");
+				Hinzufügen(krankmeldungen);
+				Application.DoEvents();
+				Assert.Empty(geöffnet);
+				Assert.False(form.IstImEditiermodus);
+				Feld<ToolStripItem>(form, "tsBearbeiten").Enabled = true;
+				Hinzufügen(krankmeldungen);
+				Assert.True(form.IstImEditiermodus);
+				Assert.Contains("KrankmeldungDialog", geöffnet);
+			}
+		}
+
+		// Issue 126 BI4: Verkauf > Vertreter, Löschen grey: Entf on a row of the Belege or the Provision list deletes nothing; with
+		// Löschen lit by hand the commission is deleted after the question, as before.
+		[Fact]
+		public void RepresentativesRowsAreDeletedOnlyWhereLöschenIsOn()
+		{
+			DatabaseLibrary.DB_Connection c = mandant.Db.Conn;
+			int vertreter = c.InsertValues_ID("vertreter", new DatabaseLibrary.Parameter("aName", "Vogel"), new DatabaseLibrary.Parameter("Nummer", 1),
+				new DatabaseLibrary.Parameter("bAktiv", true), new DatabaseLibrary.Parameter("eVertreterTyp", 2));
+			c.InsertValues("vertreterbelege", new DatabaseLibrary.Parameter("vertreterID", vertreter), new DatabaseLibrary.Parameter("fpUmsatz", 100m),
+				new DatabaseLibrary.Parameter("Anteil", 100), new DatabaseLibrary.Parameter("eHerkunft", 3), new DatabaseLibrary.Parameter("datebuchung", DateTime.Today));
+			c.InsertValues("vertreterprovision", new DatabaseLibrary.Parameter("vertreterID", vertreter), new DatabaseLibrary.Parameter("fpProvision", 5m),
+				new DatabaseLibrary.Parameter("dateBuchung", DateTime.Today));
+			Func<string, long> anzahl = tabelle => Convert.ToInt64(c.getScalar("SELECT COUNT(*) FROM " + tabelle + " WHERE vertreterID=" + vertreter));
+			using (Timer ja = new Timer { Interval = 100 })
+			using (WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterFormular form = new WaWi.Geschäftspartner.ProvisionsgruppenModul.VertreterFormular(mandant.User, false, null))
+			{
+				ja.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+						box.DialogResult = DialogResult.Yes;
+				};
+				ja.Start();
+				form.Show();
+				Feld<ProvisionsgruppenModul.VertreterSuchPanel>(form, "ucSuchPanel").VertreterListView.FindByTag(vertreter).Selected = true;
+				EditableListView provision = Feld<EditableListView>(form, "lvProvision");
+				foreach (var (tab, liste) in new[] { ("tabPageBelege", Feld<EditableListView>(form, "lvBelege")), ("tabPageAuswertung", provision) })
+				{
+					Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, tab);
+					liste.Items.Cast<ListViewItem>().First(i => i.Tag != null).Selected = true;
+					liste.Löschen();
+				}
+				Assert.Equal(new[] { 1L, 1L }, new[] { anzahl("vertreterbelege"), anzahl("vertreterprovision") });
+				Feld<ToolStripItem>(form, "tsLöschen").Enabled = true;
+				provision.Löschen();
+			}
+			Assert.Equal(0L, anzahl("vertreterprovision"));
 		}
 	}
 }

@@ -2688,6 +2688,9 @@ namespace Betriebskalender.Betriebskalendar
 
 		private void lvAbweichungen_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			// NeueAbweichung stores at once; a node's deviations have no Bearbeiten, so the right is asked
+			if (!editiermodus && !PermSet.Edit)
+				return;
 			NeueAbweichung();
 		}
 

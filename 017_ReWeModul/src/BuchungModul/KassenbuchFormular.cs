@@ -779,6 +779,9 @@ namespace BuchungModul
 
 		private void lvUser_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			// the rows are stored at once: outside the edit mode (also for a closed book) only with the right
+			if (aktKassenbuch == null || !editiermodus && !PermSet.Edit)
+				return;
 			DialogResult dr;
 			// User rows refer to the book, so a new book has to be saved first; if the user
 			// declines or the save fails, nothing is added.
@@ -817,6 +820,8 @@ namespace BuchungModul
 
 		private void lvUser_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !PermSet.Edit)
+				return;
 			// Tag holds the Kassenbuchuser set in AddUserItem; No is the default button.
 			if (lvUser.SelectedItems.Count > 0 && lvUser.SelectedItems[0].Tag != null)
 			{

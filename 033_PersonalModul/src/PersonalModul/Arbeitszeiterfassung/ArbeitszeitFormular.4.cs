@@ -351,6 +351,9 @@ public partial class ArbeitszeitFormular : ZephirBaseForm2
 		// The final check ensures Edit is never enabled while already editing, whatever
 		// PrepareButtons set.
 		if (editiermodus) this.tsBearbeiten.Enabled = false;
+		// The Projektstunden lists store at once: outside the edit mode only where Bearbeiten is on (and the role B3 may write,
+		// as tpProjektstundenSchreibgeschützt asks).
+		ucMitarbeiterRessourcen.SetEdit(!editiermodus && !tsBearbeiten.Enabled || !User.Current.RolePermission("B3", RoleAccess.Write));
 	}
 
 	/// <summary>

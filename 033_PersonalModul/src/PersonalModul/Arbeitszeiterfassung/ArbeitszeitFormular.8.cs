@@ -73,34 +73,48 @@ namespace PersonalModul.Arbeitszeiterfassung
             UpdateButtons();
         }
 
+        // The lists' dialogs store at once and their Neu enters the edit mode itself: outside the edit mode only
+        // where Bearbeiten is on.
         private void lvAnwesenheiten_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             AnwesenheitBearbeiten();
         }
 
         private void lvAnwesenheiten_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             AnwesenheitNeu();
         }
 
         private void lvAnwesenheiten_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             AnwesenheitenLöschen();
         }
 
 
         private void lvFehlzeiten_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             FehlzeitBearbeiten();
         }
 
         private void lvFehlzeiten_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             FehlzeitNeu();
         }
 
         private void lvFehlzeiten_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             FehlzeitLöschen();
         }
 
@@ -111,16 +125,22 @@ namespace PersonalModul.Arbeitszeiterfassung
 
         private void lvKrankmeldung_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             KrankmeldungBearbeiten();
         }
 
         private void lvKrankmeldung_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             KrankmeldungNeu();
         }
 
         private void lvKrankmeldung_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             KrankmeldungLöschen();
         }
 
@@ -131,16 +151,22 @@ namespace PersonalModul.Arbeitszeiterfassung
 
         private void lvUrlaub_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             UrlaubBearbeiten();
         }
 
         private void lvUrlaub_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             UrlaubNeu();
         }
 
         private void lvUrlaub_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             UrlaubLöschen();
         }
 

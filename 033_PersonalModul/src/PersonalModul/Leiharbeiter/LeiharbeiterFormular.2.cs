@@ -443,23 +443,29 @@ namespace PersonalModul.Leiharbeiter
 
 		private void lvQualifikation_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			QualifikationBearbeiten();
 		}
 
 		private void lvQualifikation_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			QualifikationNeu();
 		}
 
 		private void lvQualifikation_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			QualifikationLöschen();
 		}
 
 		private void lvSchichtModell_ItemBearbeiten(object sender, ListViewEditEventArgs e)
 		{
-			// The shift model can only be edited in edit mode. Adding and deleting are not checked
-			// here.
+			// The shift model can only be edited in edit mode. Adding asks Bearbeiten in its own
+			// handler, deleting the edit mode in SchichtmodellLöschen.
 			if (editiermodus)
 			{
 				SchichtmodellBearbeiten();
@@ -468,6 +474,8 @@ namespace PersonalModul.Leiharbeiter
 
 		private void lvSchichtModell_ItemHinzufügen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			SchichtmodellNeu();
 		}
 

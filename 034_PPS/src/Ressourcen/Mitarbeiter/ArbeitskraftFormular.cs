@@ -1272,6 +1272,8 @@ namespace PPS.Ressourcen.Mitarbeiter
 
         private void lvAlternativeLohn_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             // Alternative rates can only be added to a saved record, because the dialog works on
             // the stored worker.
             if (aktArbeitskraft.IsNew)
@@ -1296,6 +1298,8 @@ namespace PPS.Ressourcen.Mitarbeiter
 
         private void lvAlternativeLohn_ItemLöschen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             // The selected items are copied into an array before removal, because removing an item
             // from the ListView also removes it from SelectedItems and would shift the indices
             // during the loop.
@@ -1324,6 +1328,8 @@ namespace PPS.Ressourcen.Mitarbeiter
 
         private void lvAlternativeLohn_ItemBearbeiten(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             if (lvAlternativeLohn.Focused)
             {
                 Editiermodus(true);
@@ -1451,6 +1457,8 @@ namespace PPS.Ressourcen.Mitarbeiter
 
         private void lvSchichtModell_ItemHinzufügen(object sender, ListViewEditEventArgs e)
         {
+            if (!editiermodus && !tsBearbeiten.Enabled)
+                return;
             SchichtmodellNeu();
         }
 

@@ -42,11 +42,15 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
 		private void lvKonditionen_ItemHinzufügen_1(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			NeueVertreterkondition();
 		}
 
 		private void lvKonditionen_ItemLöschen_1(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsLöschen.Enabled)
+				return;
 			try
 			{
 				if (MessageBox.Show(this, Sprachtools.Translate("Wollen Sie diese Vertreterkondition wirklich löschen?"),
@@ -71,6 +75,8 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
 		private void lvBelege_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsLöschen.Enabled)
+				return;
 			try
 			{
 				if (!lvBelege.Löschabfrage ||
@@ -95,6 +101,8 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
 		private void lvProvision_ItemLöschen(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsLöschen.Enabled)
+				return;
 			try
 			{
 				if (MessageBox.Show(this, Sprachtools.Translate("Wollen Sie diese Provision wirklich löschen?"),
@@ -132,6 +140,8 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
 		private void lvKonditionen_ItemBearbeiten_1(object sender, ListViewEditEventArgs e)
 		{
+			if (!editiermodus && !tsBearbeiten.Enabled)
+				return;
 			int id = (int) lvKonditionen.SelectedItems[0].Tag;
 			vertreterkondition = new VertreterKonditionen(user, id);
 			using (VertreterKonditionenFormular f = new VertreterKonditionenFormular(user, ref vertreterkondition, ref vertreter))
