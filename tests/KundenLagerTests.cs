@@ -121,5 +121,27 @@ namespace Tests
 					Assert.True(boxen[i - 1].Right <= boxen[i].Left, boxen[i - 1].Name + " " + boxen[i].Name);
 			}
 		}
+
+		// Verkauf > Kunden, tab Konditionen (issue 127 BJ): the customer's price list is one of the store's (the combo was never
+		// filled, so loading the tab threw), and the general condition stands right below the list's "Neu" row.
+		[Fact]
+		public void CustomersConditionsShowTheirPriceListAndGeneralRow()
+		{
+			DatabaseLibrary.DB_Connection db = mandant.User.Datenbankverbindung;
+			db.InsertValues("kunden", new DatabaseLibrary.Parameter("KundenID", 127), new DatabaseLibrary.Parameter("eTyp", 1), new DatabaseLibrary.Parameter("aFirm1", "Konditionen AG"),
+				new DatabaseLibrary.Parameter("Nummer", 10127), new DatabaseLibrary.Parameter("BoniID", db.InsertValues_ID("bonitaet")));
+			db.InsertValues("kundenkonditionen", new DatabaseLibrary.Parameter("KundenID", 127), new DatabaseLibrary.Parameter("fpVKRabatt", 2m));
+			using (WaWi.Geschäftspartner.KundenFormular form = new WaWi.Geschäftspartner.KundenFormular())
+			{
+				// the right to read given by hand (the role's, without the licence type): without it the mask loads no tab
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
+				form.Show();
+				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tabPageKonditionen");
+				typeof(WaWi.Geschäftspartner.GeschäftspartnerFormular).GetMethod("GeschäftspartnerAusgewählt", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { 127 });
+				Assert.Equal("Preisliste 1", Feld<ComboBox>(form, "cobPreisliste").Text);
+				var liste = Feld<WindowsControlLibrary.SpecialControls.EditableListView>(form, "elvKonditionen");
+				Assert.Equal(liste.Items.IndexOf(liste.NeuItem) + 1, liste.Items.Cast<ListViewItem>().ToList().FindIndex(i => i.Tag != null));
+			}
+		}
 	}
 }

@@ -341,6 +341,9 @@ namespace WaWi.Geschäftspartner
         /// </summary>
         private void InitTabKonditionen(bool NurZumSpeichern)
         {
+            // the store's price lists, whose index the customer holds (as the document form fills its combo)
+            if (cobPreisliste.Items.Count == 0)
+                cobPreisliste.Items.AddRange(LagerEinrichtung.GetEinrichtung().Preislisten);
             cobPreisliste.SelectedIndex = kunde.Preisliste;
             cbPreiseNichtAbspeichern.Checked = kunde.KeinePreiseSpeichern;
 
