@@ -90,7 +90,7 @@ namespace Tests
 		}
 
 		// Lager > Artikel, context entry "Archivstatus umschalten" of the search list: the loaded article goes into the
-		// archive and, chosen again, comes out of it.
+		// archive and, chosen again, comes out of it (with the right to edit, given by hand: no licence here).
 		[Fact]
 		public void ArchiveStatusToggles()
 		{
@@ -101,6 +101,7 @@ namespace Tests
 			using (ArtikelFormular form = new ArtikelFormular(false, "", "", false, false, basis))
 			{
 				form.Show();
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				MethodInfo archivieren = typeof(ArtikelSuchPanel).GetMethod("miArchivieren_Click", BindingFlags.Instance | BindingFlags.NonPublic);
 				archivieren.Invoke(form.Suchpanel, new object[] { null, EventArgs.Empty });
 				Assert.True(Convert.ToBoolean(db.getScalar("SELECT bArchiv FROM basisartikel WHERE BasisArtikelID=" + basis)));

@@ -222,6 +222,8 @@ namespace Tests
 				Feld<ProvisionsgruppenModul.VertreterSuchPanel>(form, "ucSuchPanel").VertreterListView.Items[0].Selected = true;
 				Feld<TabControl>(form, "tcFormular").SelectedTab = Feld<TabPage>(form, "tabPageKonditionen");
 				Assert.Contains(Feld<ListView>(form, "lvKonditionen").Items.Cast<ListViewItem>(), i => kondition.Equals(i.Tag));
+				// the right to edit given by hand (no licence here)
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				Aufrufen(form, "Provision_vorbereiten");
 			}
 			Assert.Equal(5m, Convert.ToDecimal(mandant.Db.getScalar("SELECT SUM(fpProvision) FROM vertreterprovision WHERE vertreterID=" + vertreter)));

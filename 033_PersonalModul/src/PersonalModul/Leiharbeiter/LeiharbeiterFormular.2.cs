@@ -38,8 +38,8 @@ namespace PersonalModul.Leiharbeiter
 			// The record with LeihArbID 1 can never be deleted from here, and a new record cannot
 			// be deleted before it has been saved.
 			tsLöschen.Enabled = (leiharbeiter != null) && (leiharbeiter.LeihArbID != 1) && (! leiharbeiter.IsNew);
-			tsVerschieben.Enabled = (leiharbeiter != null) && (!leiharbeiter.IsNew);
-            miVerschieben.Enabled = (leiharbeiter != null) && (!leiharbeiter.IsNew);
+			tsVerschieben.Enabled = (leiharbeiter != null) && (!leiharbeiter.IsNew) && PermSet.Edit;
+            miVerschieben.Enabled = (leiharbeiter != null) && (!leiharbeiter.IsNew) && PermSet.Edit;
 			if (leiharbeiter != null)
 			{
                 // In the former-staff view no new record may be created, so this overrides the
@@ -168,12 +168,12 @@ namespace PersonalModul.Leiharbeiter
             }
         }
         /// <summary>
-        /// Reactivates a former staff member. This only runs in the former-staff view, after a
-        /// pending save prompt is answered and for a saved record.
+        /// Reactivates a former staff member. This only runs with the right to edit, in the
+        /// former-staff view, after a pending save prompt is answered and for a saved record.
         /// </summary>
         public void Verschieben()
         {
-            if ((leiharbeiter == null) || !Speicherabfrage() || !ucSuchPanel.cbNurAusgeschiedeneAnzeigen.Checked)
+            if ((leiharbeiter == null) || !PermSet.Edit || !Speicherabfrage() || !ucSuchPanel.cbNurAusgeschiedeneAnzeigen.Checked)
             {
                 return;
             }
@@ -213,6 +213,7 @@ namespace PersonalModul.Leiharbeiter
             }
             catch (Exception e)
             {
+                leiharbeiter.LeaveEditmode();
                 ZephirEvents.Notification(e);
             }
         }

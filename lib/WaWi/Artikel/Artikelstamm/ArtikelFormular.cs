@@ -473,10 +473,11 @@ namespace WaWi.Artikel.Artikelstamm
 			ArtikelAnzeigen();
 		}
 
-		/// <summary>Kontextmenü der Suche "Archivstatus umschalten": der geladene Artikel kommt ins Archiv bzw. wieder heraus, die Suche läuft neu.</summary>
+		/// <summary>Kontextmenü der Suche "Archivstatus umschalten": der geladene Artikel kommt ins Archiv bzw. wieder heraus, die Suche läuft neu
+		/// (nur mit dem Recht der Maske zu ändern, Lizenz und Rolle, wie ihr Bearbeiten).</summary>
 		private void ucSuchPanel_OnArchivierenClick(object sender, EventArgs e)
 		{
-			if (basisArtikel == null || editiermodus)
+			if (basisArtikel == null || editiermodus || !PermSet.Edit)
 				return;
 			try
 			{

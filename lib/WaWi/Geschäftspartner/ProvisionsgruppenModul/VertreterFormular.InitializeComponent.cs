@@ -287,7 +287,8 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
 		/// <summary>
 		/// Schritte der Leiste: Import/Abbrechen nach dem Stand des Importthreads, Umbuchen bei gewähltem Beleg,
-		/// Berechnen bei gewähltem Vertreter außerhalb der Bearbeitung.
+		/// Berechnen bei gewähltem Vertreter außerhalb der Bearbeitung; Import, Berechnen, Umbuchen, Periodenabschluss
+		/// und Reset nur mit dem Recht der Maske zu ändern (Lizenz und Rolle, wie ihr Bearbeiten).
 		/// </summary>
 		protected override void UpdateButtons()
 		{
@@ -296,10 +297,12 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 				return;
 			bool importLäuft = importthread != null && importthread.IsAlive;
 			tsImportAbbrechen.Enabled = importLäuft;
-			tsImport.Enabled = !importLäuft;
-			tsBerechnen.Enabled = !editiermodus && vertreter != null && !vertreter.IsNew;
-			tsUmbuchen.Enabled = !editiermodus && tcFormular.SelectedTab == tabPageBelege && lvBelege.SelectedItems.Count > 0;
+			tsImport.Enabled = !importLäuft && PermSet.Edit;
+			tsBerechnen.Enabled = !editiermodus && vertreter != null && !vertreter.IsNew && PermSet.Edit;
+			tsUmbuchen.Enabled = !editiermodus && tcFormular.SelectedTab == tabPageBelege && lvBelege.SelectedItems.Count > 0 && PermSet.Edit;
 			miUmbuchen.Enabled = tsUmbuchen.Enabled;
+			tsAbschluss.Enabled = PermSet.Edit;
+			tsReset.Enabled = PermSet.Edit;
 		}
 
 		/// <summary>

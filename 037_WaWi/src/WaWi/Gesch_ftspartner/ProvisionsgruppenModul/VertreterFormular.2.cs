@@ -183,6 +183,9 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 			}
 			else if (e.ClickedItem == tsImport)
 			{
+				// nur mit dem Recht der Maske zu ändern (Lizenz und Rolle, wie ihr Bearbeiten)
+				if (!PermSet.Edit)
+					return;
 				// Only one import runs at a time; a second click while the thread is alive only
 				// shows a notice.
 				if (importthread != null && importthread.IsAlive)
@@ -261,7 +264,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
 		private void Umbuchen()
 		{
-			if (lvBelege.SelectedItems.Count == 0)
+			if (lvBelege.SelectedItems.Count == 0 || !PermSet.Edit)
 			{
 				return;
 			}
@@ -395,6 +398,9 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
 		private void Periodenabschluss()
 		{
+			// nur mit dem Recht der Maske zu ändern (Lizenz und Rolle, wie ihr Bearbeiten)
+			if (!PermSet.Edit)
+				return;
 			WaWiEinrichtung einrichtung = WaWiEinrichtung.GetEinrichtung();
 			ProvisionBerechnungPeriode p = einrichtung.AktBerechnungPeriode;
 			try
@@ -501,6 +507,9 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
 		private void Reset()
 		{
+			// nur mit dem Recht der Maske zu ändern (Lizenz und Rolle, wie ihr Bearbeiten)
+			if (!PermSet.Edit)
+				return;
 			// The period is read before the confirmations so that its name and bounds are fixed
 			// for both the prompt and the deletes below.
 			ProvisionBerechnungPeriode letztePeriode = new ProvisionBerechnungPeriode(user, ProvisionBerechnungPeriode.LetztePeriodeID());
@@ -578,7 +587,7 @@ namespace WaWi.Geschäftspartner.ProvisionsgruppenModul
 
 		private void Provision_vorbereiten()
 		{
-			if (ucSuchPanel.VertreterListView.SelectedItems.Count == 0)
+			if (ucSuchPanel.VertreterListView.SelectedItems.Count == 0 || !PermSet.Edit)
 			{
 				return;
 			}
