@@ -171,6 +171,7 @@ namespace PersonalModul.Leiharbeiter
 			this.LabelDokArt = new FenvitoListBoxLabel();
 			this.tbDokNr = new FenvitoTextBox();
 			this.tsVerschieben = new System.Windows.Forms.ToolStripButton();
+			this.tsVerschieben.Text = Sprachtools.Translate("Reaktivieren");
 			this.tbSteuerID = new FenvitoTextBox();
 			this.lSteuerID = new FenvitoLabel();
 			this.buArbeitshistorie = new FenvitoButton();
