@@ -458,18 +458,18 @@ namespace BelegVerbuchen
         //###########################################################################################################################
         protected override void UpdateButtons()
             {
-            // Posting everything is offered only on the open-documents tab.
-            tsAlleBuchen.Enabled = ucSuchPanel.ActiveListView == ucSuchPanel.BelegeListView;
+            // Posting everything is offered only on the open-documents tab, with the right to edit documents.
+            tsAlleBuchen.Enabled = ucSuchPanel.ActiveListView == ucSuchPanel.BelegeListView && PermSet.Edit;
             // Single posting is enabled only for a loaded document that is closed and not yet
-            // posted.
-            tsVerbuchen.Enabled = dbBeleg != null ? !dbBeleg.Verbucht && dbBeleg.Abgeschlossen : false;
+            // posted, with the right to edit documents.
+            tsVerbuchen.Enabled = dbBeleg != null ? !dbBeleg.Verbucht && dbBeleg.Abgeschlossen && PermSet.Edit : false;
             }
         //###########################################################################################################################
         public void Verbuchen()
             {
             User activeUser = User.Current;
             activeUser.RolePermissionEx("23", RoleAccess.Create);
-            if (dbBeleg == null) return;
+            if (dbBeleg == null || !PermSet.Edit) return;
             try
                 {
                 if (ucSitzungPicker.ValidateAndAcceptChanges() && ucSitzungPicker.Sitzung != null )

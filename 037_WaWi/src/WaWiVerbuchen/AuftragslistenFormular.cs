@@ -264,8 +264,8 @@ namespace WaWiVerbuchen
             }
             // Closing all orders needs a selected order in the search panel, not only a chosen
             // period.
-            buAlleVerbuchen.Enabled = isPeriodenAuswahl;
-            buVerbuchen.Enabled = isItemAuswahl;
+            buAlleVerbuchen.Enabled = isPeriodenAuswahl && PermSet.Edit;
+            buVerbuchen.Enabled = isItemAuswahl && PermSet.Edit;
             
             // Printing is only offered while the list shows at least one order.
             buDrucken.Enabled = ucSuchPanel.ActiveListView.Items.Count > 0;
@@ -375,7 +375,7 @@ namespace WaWiVerbuchen
         /// </summary>
         private void Verbuchen()
         {
-            if (aktAuftrag == null)
+            if (aktAuftrag == null || !PermSet.Edit)
                 return;
 
             try
@@ -415,6 +415,8 @@ namespace WaWiVerbuchen
         /// </summary>
         private void AlleVerbuchen()
         {
+            if (!PermSet.Edit)
+                return;
             try
             {
                 if (alleVerbucht)

@@ -284,11 +284,11 @@ namespace WaWiVerbuchen
 				this.buAlleVerbuchen.ImageIndex = AddImageToImageList(this.imageList.Images[this.alleVerbuchenImageIndex]);
 			}
 			// Aktivieren- und Deaktivieren-Buttons
-			this.buAlleVerbuchen.Enabled = belegelisteNichtLeer;
-			// Buchen is enabled only while a document is selected and not yet posted.
-			this.buVerbuchen.Enabled = rechnungAusgewählt && !aktBeleg.Verbucht;
+			this.buAlleVerbuchen.Enabled = belegelisteNichtLeer && PermSet.Edit;
+			// Buchen is enabled only while a document is selected and not yet posted, with the right to edit documents.
+			this.buVerbuchen.Enabled = rechnungAusgewählt && !aktBeleg.Verbucht && PermSet.Edit;
 			this.buDrucken.Enabled = belegelisteNichtLeer;
-			this.buBezahlen.Enabled = (this.aktBeleg != null);
+			this.buBezahlen.Enabled = (this.aktBeleg != null) && PermSet.Edit;
 		}
 
 		protected override void MaskenLaden()
@@ -436,13 +436,13 @@ namespace WaWiVerbuchen
 			this.itemMenu.MenuItems.Add(miDrucken);
 
 			miAlleVerbuchen.Visible = true;
-			miAlleVerbuchen.Enabled = true;
+			miAlleVerbuchen.Enabled = PermSet.Edit;
 			miAlleVerbuchen.Text = this.AlleVerbuchenText;
 
 			if(this.aktBeleg != null)
 			{
 				miVerbuchen.Visible = true;
-				miVerbuchen.Enabled = true;
+				miVerbuchen.Enabled = PermSet.Edit;
 				miVerbuchen.Text = aktBeleg.Abgeschlossen ? this.ResetVerbuchenText : this.VerbuchenText;
 			}
 
@@ -456,8 +456,9 @@ namespace WaWiVerbuchen
 			if(this.aktBeleg != null) 
 			{
 				itemMenu.MenuItems.Add(miBezahlen);
+				miBezahlen.Enabled = buBezahlen.Enabled;
 				miVerbuchen.Visible = true;
-				miVerbuchen.Enabled = true;
+				miVerbuchen.Enabled = PermSet.Edit;
 			}
 		}
 
@@ -515,7 +516,7 @@ namespace WaWiVerbuchen
 		/// </summary>
 		private void Verbuchen()
 		{
-			if(this.aktBeleg == null) return;
+			if(this.aktBeleg == null || !PermSet.Edit) return;
 
 			try
 			{
@@ -551,6 +552,7 @@ namespace WaWiVerbuchen
 		/// </summary>
 		private void AlleVerbuchen()
 		{
+			if(!PermSet.Edit) return;
 			try
 			{
 				if(alleVerbucht)

@@ -139,7 +139,7 @@ namespace WaWi.Pakete
 		/// <summary>Übergibt das gewählte Paket dem Transportdienst.</summary>
 		public void Versenden()
 		{
-			if (paket == null || paket.Versendet || editiermodus)
+			if (paket == null || paket.Versendet || editiermodus || !HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit))
 				return;
 			paket.Versenden();
 			Suchen();
@@ -158,7 +158,7 @@ namespace WaWi.Pakete
 			tsNeu.Enabled = !editiermodus && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.New);
 			tsBearbeiten.Enabled = !editiermodus && paket != null && !paket.Versendet && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
 			tsLöschen.Enabled = !editiermodus && paket != null && !paket.Versendet && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Delete);
-			tsVersenden.Enabled = !editiermodus && paket != null && !paket.Versendet;
+			tsVersenden.Enabled = !editiermodus && paket != null && !paket.Versendet && HatRecht(WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Edit);
 			tsSpeichern.Enabled = editiermodus;
 			tsVerwerfen.Enabled = editiermodus;
 			tbBeleg.ReadOnly = paket != null;

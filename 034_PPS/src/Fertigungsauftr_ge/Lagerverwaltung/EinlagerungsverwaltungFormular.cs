@@ -170,8 +170,8 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			tsVerwerfen.Enabled = false;
 
 			tsNeu.Enabled = true;
-			// Booking is possible only once an order is selected.
-			tsEinlagern.Enabled = ucAuftrag.Fertigungsauftrag != null;
+			// Booking is possible only once an order is selected, with the right to edit orders.
+			tsEinlagern.Enabled = ucAuftrag.Fertigungsauftrag != null && PermSet.Edit;
 
 			base.PrepareButtons(base.SuchDialogModus);
 		}

@@ -607,8 +607,8 @@ namespace WaWi.Belege.Verträge
             tsDrucken.Enabled = aktiv;
             tsLöschen.Enabled = aktiv;
             tsBearbeiten.Enabled = (aktiv && !vertrag.Editiermodus);
-            // Pending documents can be generated only while no contract is being edited.
-            this.tsAusstehendeBelege.Enabled = (aktiv == false || vertrag.Editiermodus == false);
+            // Pending documents can be generated only while no contract is being edited, with the right to edit contracts.
+            this.tsAusstehendeBelege.Enabled = (aktiv == false || vertrag.Editiermodus == false) && PermSet.Edit;
             this.tsVertragFreigeben.Enabled = aktiv && vertrag.AktivierungAusstehend && vertrag.Editiermodus;
             this.tsVertragFreigeben2.Enabled = aktiv && vertrag.AktivierungAusstehend && vertrag.Editiermodus && vertrag.AktuellePeriodennummer > 0;
             this.PrepareButtons(SuchDialogModus);
@@ -836,6 +836,7 @@ namespace WaWi.Belege.Verträge
         {
             if (e.ClickedItem == this.tsAusstehendeBelege)
             {
+                if (!PermSet.Edit) return;
                 using (var dlg = new WiederkehrendeBelegeDlg(Vertrag.GetOffeneWiederkehrendeBelege(this.bereich, User.Current, false, this.belegController, this.token ), this.token))
                     dlg.ShowDialog(this);
             }
