@@ -409,6 +409,8 @@ namespace Tests
 				Assert.Equal(1, Anzahl("SELECT COUNT(*) FROM pakete WHERE PaketID=? AND PackerID=42 AND TransportArtID=? AND AnschriftID=?",
 					new Parameter("p", paket.ID), new Parameter("a", art), new Parameter("s", anschrift)));
 				form.GetType().GetMethod("Editiermodus", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null).Invoke(form, new object[] { false });
+				// the right to send given by hand: the mask's licence check taken out (issue 134 BO1)
+				typeof(WindowsControlLibrary.ZephirBaseForm).GetField("lizenzTypen", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new CallaTia.LizenzTyp[0]);
 				form.Versenden();
 				Assert.Equal(dienst, Convert.ToInt32(db.getScalar("SELECT s.TransportdienstID FROM sendung s JOIN pakete p ON p.SendungID=s.SendungID WHERE p.PaketID=?", new Parameter("p", paket.ID))));
 			}

@@ -67,6 +67,8 @@ namespace Tests
 					}
 				};
 				schließer.Start();
+				// the right to pay given by hand (no licence: Bezahlen stays grey, issue 134 BO4)
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				form.Show();
 				WaWiVerbuchen.RechnungsSuchPanel panel = Feld<WaWiVerbuchen.RechnungsSuchPanel>(form, "ucSuchPanel");
 				panel.SucheBeginnen();
