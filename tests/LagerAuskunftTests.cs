@@ -515,6 +515,8 @@ namespace Tests
 						item = i;
 				Assert.NotNull(item);
 				item.Selected = true;
+				// the right to send given by hand: the mask's licence check taken out (issue 134 BO1)
+				typeof(WindowsControlLibrary.ZephirBaseForm).GetField("lizenzTypen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, new CallaTia.LizenzTyp[0]);
 				form.Versenden();
 			}
 			Assert.True(WaWi.Pakete.Senden.BelegGesendet(beleg));
