@@ -342,7 +342,9 @@ namespace PPS.Fertigungsaufträge
 				this.tsDruckenDropDown.Enabled = !this.editiermodus && (0 != this.ucSuchPanel.ActiveListView.SelectedItems.Count);
 			}
 
-			this.tsFunktionen.Enabled = true;
+			// Neu ▸ Lagerauftrag / Angebot und Archivieren nur mit dem Recht der Maske (wie Neu und Bearbeiten)
+			this.tsNeuDropDown.Enabled = HatRecht(RoleAccess.New);
+			this.tsFunktionen.Enabled = HatRecht(RoleAccess.Edit);
 
 			base.PrepareButtons(this.SuchDialogModus);
 		}

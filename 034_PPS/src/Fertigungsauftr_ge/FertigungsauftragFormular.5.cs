@@ -10,6 +10,7 @@ using PPS.Planung.Kapazitätsplanung.LeitstandEinzelfertigung;
 using WaWi.Geschäftspartner;
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls.ListViewControl;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Interfaces;
 using WindowsControlLibrary.Misc;
@@ -413,6 +414,8 @@ namespace PPS.Fertigungsaufträge
 
         private void miAbschliessen(object sender, EventArgs e)
         {
+            // die Statusaktionen des Kontextmenüs sperren und speichern den Auftrag: nur mit dem Recht, das Bearbeiten braucht
+            if (!HatRecht(RoleAccess.Edit)) return;
             // Each status action uses the same pattern. The order is reloaded for editing, edit
             // mode is requested, and the action runs. Edit mode is left in finally whatever the
             // outcome.
@@ -445,6 +448,7 @@ namespace PPS.Fertigungsaufträge
         /// </summary>
         private void miArchivieren_Click(object sender, EventArgs e)
         {
+            if (!HatRecht(RoleAccess.Edit)) return;
             if (MySuchPanel.ActiveListView.SelectedItems.Count > 0)
             {
                 Archivieren();
@@ -467,6 +471,7 @@ namespace PPS.Fertigungsaufträge
 
         private void miAussteuern(object sender, EventArgs e)
         {
+            if (!HatRecht(RoleAccess.Edit)) return;
             AktAuftragZumBearbeitenNeuLaden();
             var datensatz = (Fertigungsauftrag)Datensatz;
             if (datensatz is not null)
@@ -503,6 +508,7 @@ namespace PPS.Fertigungsaufträge
 
         private void miAutomatischeMaterialdisposition_Click(object sender, EventArgs e)
         {
+            if (!HatRecht(RoleAccess.Edit)) return;
             AktAuftragZumBearbeitenNeuLaden();
             var datensatz = (Fertigungsauftrag)Datensatz;
             if (datensatz is not null)
@@ -560,6 +566,7 @@ namespace PPS.Fertigungsaufträge
 
         private void miDispositionLöschen(object sender, EventArgs e)
         {
+            if (!HatRecht(RoleAccess.Edit)) return;
             AktAuftragZumBearbeitenNeuLaden();
             var datensatz = (Fertigungsauftrag)Datensatz;
             if (datensatz is not null)
@@ -586,6 +593,7 @@ namespace PPS.Fertigungsaufträge
 
         private void miEinsteuern(object sender, EventArgs e)
         {
+            if (!HatRecht(RoleAccess.Edit)) return;
             AktAuftragZumBearbeitenNeuLaden();
             var datensatz = (Fertigungsauftrag)Datensatz;
             if (datensatz is not null)

@@ -8,6 +8,7 @@ using DatabaseLibrary;
 
 using WindowsControlLibrary.Base;
 using WindowsControlLibrary.BaseControls;
+using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
 
@@ -27,6 +28,7 @@ namespace PPS.Fertigungsaufträge {
     public partial class FertigungsauftragFormular: ZephirBaseForm3, IFertigungsauftragGetter {
 
         private void miManuellMaterialdisposition_Click(object sender, System.EventArgs e) {
+            if (!HatRecht(RoleAccess.Edit)) return;
             // The current order is reloaded before editing, so disposition works on current data
             // rather than on what the screen showed earlier.
             AktAuftragZumBearbeitenNeuLaden();
@@ -53,6 +55,7 @@ namespace PPS.Fertigungsaufträge {
         }
 
         private void miMaterialentnahme_Click(object sender, System.EventArgs e) {
+            if (!HatRecht(RoleAccess.Edit)) return;
             if (MySuchPanel.ActiveListView.SelectedItems.Count == 1) {
                 // This needs exactly one selected row, and the row's Tag holds the order ID.
                 using (MaterialentnahmeFormular MF = new MaterialentnahmeFormular(new Fertigungsauftrag((int)MySuchPanel.ActiveListView.SelectedItems[0].Tag))) {
@@ -138,10 +141,12 @@ namespace PPS.Fertigungsaufträge {
         }
 
         private void miNeuAngebot_Click(object sender, System.EventArgs e) {
+            if (!tsNeuDropDown.Enabled) return;
             NeuAngebot();
         }
 
         private void miNeuLagerauftrag_Click(object sender, System.EventArgs e) {
+            if (!tsNeuDropDown.Enabled) return;
             NeuLagerauftrag();
         }
 
@@ -246,6 +251,7 @@ namespace PPS.Fertigungsaufträge {
         }
 
         private void miTerminieren_Click(object sender, System.EventArgs e) {
+            if (!HatRecht(RoleAccess.Edit)) return;
             AktAuftragZumBearbeitenNeuLaden();
 
             Fertigungsauftrag FA = (Fertigungsauftrag)Datensatz;
@@ -326,6 +332,7 @@ namespace PPS.Fertigungsaufträge {
         }
 
         private void miTerminierungLöschen_Click(object sender, System.EventArgs e) {
+            if (!HatRecht(RoleAccess.Edit)) return;
             AktAuftragZumBearbeitenNeuLaden();
 
             Fertigungsauftrag FA = (Fertigungsauftrag)Datensatz;

@@ -794,6 +794,8 @@ namespace PPS.Fertigungsaufträge
         /// <since>Version 3.2</since>
         protected void AufträgeArchivieren()
         {
+            // auch über die Taste nur, wo Archivieren (mit dem Recht der Maske) aktiv ist
+            if (!tsFunktionen.Enabled) return;
             // The date dialog is preset with the current date from the database connection, not
             // the local clock.
             using (var f = new DatumseingabeDialog(new ZephirDate(dbConn.GetDateTime())))

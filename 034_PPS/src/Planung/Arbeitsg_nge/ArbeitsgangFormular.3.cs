@@ -263,6 +263,7 @@ namespace PPS.Planung.Arbeitsgänge
 
         private void Synchronisieren()
         {
+            if (!tsSync.Enabled) return;
             using (ArbeitsgangSynchronisierenDialog dlgSync =
                 new ArbeitsgangSynchronisierenDialog(arbeitsgang == null || !arbeitsgang.WerteAusStamm,
                     arbeitsgang != null))
@@ -448,6 +449,8 @@ namespace PPS.Planung.Arbeitsgänge
                 ucRessourcen.Visible = !arbeitsgang.IsNew;
             }
             miDatensatzÄnderungen.Enabled = arbeitsgang != null;
+            // Synchronisieren schreibt die Arbeitsgänge und ihre Kopien: nur mit dem Recht, das Bearbeiten braucht
+            tsSync.Enabled = PermSet.Edit;
             PrepareButtons(suche);
         }
 

@@ -481,6 +481,7 @@ namespace PPS.Planung.Arbeitsgänge
 
 		private void miKategorieSynch_Click(object sender, System.EventArgs e)
 		{
+			if (!tsSync.Enabled) return;
 			if (AktArbeitsgang == null)
 				return;
 			bool UrsInEditierModus = this.editiermodus;

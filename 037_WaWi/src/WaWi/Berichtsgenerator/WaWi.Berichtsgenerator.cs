@@ -1114,8 +1114,8 @@ namespace WaWi.Berichtsgenerator
 		}
 
 		/// <summary>
-		/// Role permissions can only disable buttons that the base form enabled. Import, however,
-		/// is enabled again whenever the user has write access.
+		/// Role permissions can only disable buttons that the base form enabled. Import stores a new
+		/// report, so with write access it is enabled only with the right that Neu needs (licence and role).
 		/// </summary>
 		protected override void UpdateButtons()
 		{
@@ -1140,7 +1140,7 @@ namespace WaWi.Berichtsgenerator
 			}
 			else
 			{
-				tsImport.Enabled = true;
+				tsImport.Enabled = HatRecht(RoleAccess.NEW);
 			}
 		}
 
