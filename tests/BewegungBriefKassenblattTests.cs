@@ -113,6 +113,8 @@ namespace Tests
 				else
 					Directory.CreateDirectory(programmordner);
 				string datei = null;
+				// the right that "Dokument erstellen" asks (issue 134 BO11), given by hand
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				Environment.CurrentDirectory = programmordner;
 				try
 				{

@@ -490,6 +490,8 @@ namespace Tests
 					int konto = 1000;
 					foreach (FieldInfo f in form.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.Name.EndsWith("Normal") && f.FieldType == typeof(WindowsControlLibrary.SpecialControls.IntegerTextBox) && !f.Name.StartsWith("tbStSchl")))
 						((WindowsControlLibrary.SpecialControls.IntegerTextBox)f.GetValue(form)).Value = ++konto;
+					// the right that Ausführen asks (issue 134 BO13), given by hand
+					new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 					form.Ausführen();
 				}
 				Assert.Equal("19/16", Convert.ToString(m.Db.Conn.getScalar("SELECT CONCAT(CAST(fpSteuersatzAlt AS SIGNED),'/',CAST(fpSteuersatzNeu AS SIGNED)) FROM mwstumstellung WHERE bErmaesigt=0")));

@@ -58,6 +58,8 @@ namespace Tests
 				Feld<ZephirTextBox>(form, "tbBetreff").Text = "Angebot";
 				Assert.True((bool)Schritt(form, "SpeichernAusführen"));
 				Schritt(form, "Editiermodus", false);
+				// the right that "Dokument erstellen" asks (issue 134 BO11), given by hand
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				string datei = (string)Schritt(form, "DokumentErstellen", false);
 				Assert.True(File.Exists(datei.Replace('\\', '/')));
 				Briefdokument brief = new Briefdokument(mandant.User, form.GewählterBrief.ID);
@@ -89,6 +91,8 @@ namespace Tests
 				Feld<System.Windows.Forms.DateTimePicker>(form, "dtBis").Value = DateTime.Today;
 				Assert.True((bool)Schritt(form, "SpeichernAusführen"));
 				Schritt(form, "Editiermodus", false);
+				// the right that "Positionen erzeugen" asks (issue 134 BO9), given by hand
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				Schritt(form, "btPositionen_Click", null, EventArgs.Empty);
 				Assert.Single(Feld<System.Windows.Forms.ListView>(form, "lvPositionen").Items);
 				Logistik.Intrastat.IntraMeldung meldung = Feld<Logistik.Intrastat.IntraMeldung>(form, "aktMeldung");

@@ -163,6 +163,8 @@ namespace Tests
 							&& !f.Name.StartsWith("tbStSchl") && ((WindowsControlLibrary.SpecialControls.IntegerTextBox)f.GetValue(form)).Value == 0)
 							((WindowsControlLibrary.SpecialControls.IntegerTextBox)f.GetValue(form)).Value = ++konto;
 					zahl("tbMwStneuErmäßigt").Value = 1772;
+					// the right that Ausführen asks (issue 134 BO13), given by hand
+					new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 					form.Ausführen();
 				}
 				Assert.Equal("Umsatzsteuer 5%", Convert.ToString(db.getScalar("SELECT aBezeichnung FROM sachkonto WHERE Nummer=1772")));

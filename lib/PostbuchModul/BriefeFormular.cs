@@ -143,10 +143,11 @@ namespace PostbuchModul
 			DokumentErstellen(true);
 		}
 
-		/// <summary>Macht das Dokument des gezeigten (gespeicherten) Briefs und merkt sich dessen Posteintrag.</summary>
+		/// <summary>Macht das Dokument des gezeigten (gespeicherten) Briefs und merkt sich dessen Posteintrag (nur mit dem Recht
+		/// zum Bearbeiten, wie Bearbeiten).</summary>
 		private string DokumentErstellen(bool Anzeigen)
 		{
-			if (aktBrief == null || editiermodus)
+			if (aktBrief == null || editiermodus || !PermSet.Edit)
 				return null;
 			try
 			{

@@ -641,7 +641,8 @@ namespace PostbuchModul
 		/// </summary>
 		public void Weiterleiten()
 		{
-			if (aktEintrag == null)
+			// the role 70 right that Bearbeiten asks, also for F5 and the context menu
+			if (aktEintrag == null || !user.RolePermission("70", RoleAccess.Save))
 				return;
 
 			BearbeitenVerlassen(true);
@@ -759,7 +760,8 @@ namespace PostbuchModul
 		/// </summary>
 		public void Verschieben()
 		{
-			if (aktEintrag == null)
+			// the role 70 right that Bearbeiten asks, also for F12 and the context menu
+			if (aktEintrag == null || !user.RolePermission("70", RoleAccess.Save))
 				return;
 
 			BearbeitenVerlassen(true);
@@ -779,11 +781,13 @@ namespace PostbuchModul
                         MessageBox.Show(Sprachtools.Translate("Der aktuelle Benutzer ({0}) hat keine Schreibrechte für das ausgewähle oder aktuelle Postbuch",
                             User.Current.VollName), Sprachtools.Translate("Berechtigungsfehler"),
                             MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        aktEintrag.LeaveEditmode();
                         return;
                     }
                     if (postbuch.aktPostbuch.ID == aktPostbuch.ID)
                     {
                         ZephirEvents.Notification(Sprachtools.Translate("Sie können einen Postbucheintrag nicht in das aktuelle Postbuch verschieben."));
+                        aktEintrag.LeaveEditmode();
                         return;
                     }
                     aktEintrag.Postbuch = postbuch.aktPostbuch;
@@ -793,6 +797,8 @@ namespace PostbuchModul
                     aktEintrag.LeaveEditmode();
                     ucSuchPanel.PostbuchListView.DeleteItem(aktEintrag.ID);
                 }
+                else
+                    aktEintrag.LeaveEditmode();
             }
             catch (Exception ex)
             {
@@ -1059,8 +1065,8 @@ namespace PostbuchModul
 								   (user.RolePermission("70", RoleAccess.Save));
 
 			buLöschen.Enabled = neu_bearb && user.RolePermission("70", RoleAccess.Reject);
-			buWeiterleiten.Enabled = neu_bearb && !editiermodus;
-			buVerschieben.Enabled = neu_bearb && !editiermodus;
+			buWeiterleiten.Enabled = neu_bearb && !editiermodus && user.RolePermission("70", RoleAccess.Save);
+			buVerschieben.Enabled = neu_bearb && !editiermodus && user.RolePermission("70", RoleAccess.Save);
 			buDrucken.Enabled = false;
 		}
 		#endregion

@@ -136,10 +136,11 @@ namespace Logistik.Intrastat
 			}
 		}
 
-		/// <summary>Erzeugt die Positionen des Zeitraums der gezeigten, gespeicherten Meldung (IntraMeldung.PositionenErzeugen).</summary>
+		/// <summary>Erzeugt die Positionen des Zeitraums der gezeigten, gespeicherten Meldung (IntraMeldung.PositionenErzeugen),
+		/// wie Bearbeiten nur mit dem Recht zum Bearbeiten.</summary>
 		private void btPositionen_Click(object sender, EventArgs e)
 		{
-			if (aktMeldung == null || editiermodus)
+			if (aktMeldung == null || !editiermodus && !PermSet.Edit)
 				return;
 			try
 			{

@@ -242,11 +242,12 @@ namespace WaWi.MehrwertsteuerUmstellung
 
 		/// <summary>
 		/// Nach der Prüfung werden Datum und Steuersätze der Maske in die Umstellung übernommen, gespeichert
-		/// (mwstumstellung) und die Umstellung ausgeführt; ein Fehler nimmt alles zurück.
+		/// (mwstumstellung) und die Umstellung ausgeführt; ein Fehler nimmt alles zurück. Nur mit dem Recht zum Bearbeiten
+		/// (Werkzeugleiste und Taste).
 		/// </summary>
 		public void Ausführen()
 		{
-			if (!this.Validierung()) return;
+			if (!this.PermSet.Edit || !this.Validierung()) return;
 
 			this.gesamtumstellung.Umstellungsdatum = this.dpUmstellungsdatum.ZephirValue;
 			this.gesamtumstellung.AlterSteuersatzNormal = decimal.Parse(this.cobStSatzNormalAlt.Text);

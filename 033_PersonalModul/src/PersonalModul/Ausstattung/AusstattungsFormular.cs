@@ -899,7 +899,8 @@ namespace PersonalModul.Ausstattung
 
 		private void buAusbuchen_Click(object sender, System.EventArgs e)
 		{
-			if (!ValidateAllControls(this))
+			// Item and loan are stored at once: outside the edit mode only where Bearbeiten is on.
+			if (!editiermodus && !tsBearbeiten.Enabled || !ValidateAllControls(this))
 				return;
 
 			// Writing off removes items for good. Example: loan rest 5, quantity 2 gives
@@ -937,7 +938,8 @@ namespace PersonalModul.Ausstattung
 		
 		private void buRückgabe_Click(object sender, System.EventArgs e)
 		{
-			if (!ValidateAllControls(this))
+			// As buAusbuchen_Click: outside the edit mode only where Bearbeiten is on.
+			if (!editiermodus && !tsBearbeiten.Enabled || !ValidateAllControls(this))
 				return;
 
 			if (tbMenge.Value >= 0 && tbMenge.Value <= ausleihe.Restmenge)

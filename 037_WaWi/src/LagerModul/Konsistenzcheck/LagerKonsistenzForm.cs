@@ -927,10 +927,9 @@ namespace LagerModul.Konsistenzcheck
             }
             else
             {
-                // Enables the buttons from the list counts alone. Because OnToolbarButtonClick
-                // calls this last, it decides the final button state after every toolbar click.
-                buDetails.Enabled = (lvAnalyse.Items.Count > 0 || lvArtikellagerwerte.Items.Count > 0);
-                buBVReparieren.Enabled = lvVerfuegtBestellt.Items.Count > 0;
+                // Because OnToolbarButtonClick calls this last, it decides the final button state
+                // after every toolbar click: the list counts and the rights UpdateButtons asks.
+                UpdateButtons();
             }
         }
         protected override void UpdateButtons()
@@ -938,7 +937,7 @@ namespace LagerModul.Konsistenzcheck
             // Details and repair both also require Update access on role permission "40".
             buDetails.Enabled = (lvAnalyse.Items.Count != 0 || lvArtikellagerwerte.Items.Count != 0)
                 && Benutzerverwaltung.User.Current.RolePermission("40", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Update);
-            buBVReparieren.Enabled = lvVerfuegtBestellt.Items.Count != 0
+            buBVReparieren.Enabled = lvVerfuegtBestellt.Items.Count != 0 && PermSet.Edit
                 && Benutzerverwaltung.User.Current.RolePermission("40", WindowsControlLibrary.Benutzerverwaltung.RoleAccess.Update);
         }
         private void LagerabweichungenFinden()

@@ -435,8 +435,8 @@ namespace WaWi.MehrwertsteuerUmstellung
         private void miBelegAktivieren_Click(object sender, EventArgs e)
         {
             // The Enabled check also covers calls that do not come from a click on an enabled
-            // item. Nothing happens without gesamtumstellung.
-            if (gesamtumstellung != null && miBelegAktivieren.Enabled)
+            // item. Nothing happens without gesamtumstellung or the right to edit (as Ausführen).
+            if (gesamtumstellung != null && miBelegAktivieren.Enabled && PermSet.Edit)
             {
                 // The dialog is disposed after closing. Success is reported only when it returns
                 // OK.
@@ -452,8 +452,9 @@ namespace WaWi.MehrwertsteuerUmstellung
 
         private void miBelegDeAktivieren_Click(object sender, EventArgs e)
         {
-            // Deactivation runs immediately, without a confirmation dialog.
-            if (gesamtumstellung != null && miBelegDeAktivieren.Enabled)
+            // Deactivation runs immediately, without a confirmation dialog (only with the right to
+            // edit, as Ausführen).
+            if (gesamtumstellung != null && miBelegDeAktivieren.Enabled && PermSet.Edit)
             {
                 gesamtumstellung.BelegüberprüfungDeaktivierung();
                 ZephirEvents.Notification(Sprachtools.Translate("Die Belegüberprüfung wurde deaktiviert."));
