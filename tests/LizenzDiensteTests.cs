@@ -98,10 +98,11 @@ namespace Tests
 			Assert.Equal("1/1", Convert.ToString(Db.getScalar(stand)));
 		}
 
-		// BO10 Personal > Ausstattung, a loan of 3 chosen (Bearbeiten grey): "Ausbuchen" and "Rückgabe" store nothing (they
-		// wrote the loan's rest 3 -> 0 and the item's total 10 -> 7); with Bearbeiten lit by hand Ausbuchen books as before.
+		// BO10 Personal > Ausstattung, a loan of 3 chosen (Bearbeiten grey): "Ausbuchen" and "Rückgabe" store nothing, also in
+		// the edit mode that the role alone lets Bearbeiten() enter (they wrote the loan's rest 3 -> 0 and the item's total
+		// 10 -> 7); with the right given by hand Ausbuchen books as before.
 		[Fact]
-		public void LoanIsWrittenOffOrReturnedOnlyWhereBearbeitenIsOn()
+		public void LoanIsWrittenOffOrReturnedOnlyWithTheRight()
 		{
 			int id = 9100 + new Random().Next(800);
 			Db.InsertValues("ausstattung", new Parameter("AusstattungID", id), new Parameter("aInventarnummer", "INV-" + id), new Parameter("aBezeichnung", "Bohrmaschine"),
@@ -119,14 +120,19 @@ namespace Tests
 				Application.DoEvents();
 				Assert.False(Feld<ToolStripItem>(form, "tsBearbeiten").Enabled);
 				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbMenge").Value = 3;
-				Assert.Empty(Geöffnet(() =>
+				Action buchen = () =>
 				{
 					Aufrufen(form, "buAusbuchen_Click", null, EventArgs.Empty);
 					Aufrufen(form, "buRückgabe_Click", null, EventArgs.Empty);
-				}));
+				};
+				Assert.Empty(Geöffnet(buchen));
+				// the edit mode that the constructor with a loan's ID (Personal's loan list) enters by the role alone
+				Aufrufen(form, "Bearbeiten");
+				Assert.Empty(Geöffnet(buchen));
+				Aufrufen(form, "Editiermodus", false);
 				Assert.Equal("3/0/10", Convert.ToString(Db.getScalar(stand)));
 
-				Feld<ToolStripItem>(form, "tsBearbeiten").Enabled = true;
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbMenge").Value = 1;
 				Aufrufen(form, "buAusbuchen_Click", null, EventArgs.Empty);
 			}

@@ -899,8 +899,9 @@ namespace PersonalModul.Ausstattung
 
 		private void buAusbuchen_Click(object sender, System.EventArgs e)
 		{
-			// Item and loan are stored at once: outside the edit mode only where Bearbeiten is on.
-			if (!editiermodus && !tsBearbeiten.Enabled || !ValidateAllControls(this))
+			// Item and loan are stored at once: only with the right Bearbeiten asks (also in the edit mode that
+			// the constructor with a loan's ID enters by the role alone).
+			if (!PermSet.Edit || !ValidateAllControls(this))
 				return;
 
 			// Writing off removes items for good. Example: loan rest 5, quantity 2 gives
@@ -938,8 +939,8 @@ namespace PersonalModul.Ausstattung
 		
 		private void buRückgabe_Click(object sender, System.EventArgs e)
 		{
-			// As buAusbuchen_Click: outside the edit mode only where Bearbeiten is on.
-			if (!editiermodus && !tsBearbeiten.Enabled || !ValidateAllControls(this))
+			// As buAusbuchen_Click: only with the right Bearbeiten asks.
+			if (!PermSet.Edit || !ValidateAllControls(this))
 				return;
 
 			if (tbMenge.Value >= 0 && tbMenge.Value <= ausleihe.Restmenge)
