@@ -204,6 +204,8 @@ namespace PersonalModul.Unternehmensstruktur
 			buKopieren.Enabled = false;
 			buDrucken.Enabled = false;
 			PrepareButtons(suche);
+			// the tree's own "Löschen" deletes at once: only with the right the tool bar's Löschen asks
+			suchPanel.treeBereiche.löschbar = PermSet.Delete;
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -369,6 +371,9 @@ namespace PersonalModul.Unternehmensstruktur
 
 		protected override bool Speichern()
 		{
+			// a node click lights Speichern: outside the edit mode it stores only with the right to edit
+			if (!editiermodus && !PermSet.Edit)
+				return false;
 			if(!buSpeichern.Enabled || !ValidateAllControls(this) || aktBereich == null )
 				return false;
 

@@ -921,6 +921,8 @@ public partial class TechnologieFormular : ZephirBaseForm3
 		}
 		// The final button visibility is left to PrepareButtons, depending on search mode.
 		PrepareButtons(suche);
+		// The Details tree's items store at once (Neu nummerieren): outside the edit mode only where Bearbeiten is on.
+		technologieTreeView1.ReadOnly = !editiermodus && !tsBearbeiten.Enabled;
 	}
 
 	public void VariantenLaden()

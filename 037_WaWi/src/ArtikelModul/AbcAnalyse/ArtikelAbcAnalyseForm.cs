@@ -263,6 +263,9 @@ namespace ArtikelModul.AbcAnalyse
 		/// </summary>
 		public void Übernehmen()
 		{
+			// nur mit dem Recht der Maske zu ändern (Lizenz und Rolle, wie ihr Bearbeiten)
+			if (!PermSet.Edit)
+				return;
 			if (System.Windows.Forms.MessageBox.Show(Sprachtools.Translate("Sollen die Klassifikationsmerkmale in den Artikelstamm übernommen werden?"), Sprachtools.Translate("Merkmale übernehmen?"), System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.OK)
 			{
 				ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Klassifikationsmerkmale werden übernommen..."));

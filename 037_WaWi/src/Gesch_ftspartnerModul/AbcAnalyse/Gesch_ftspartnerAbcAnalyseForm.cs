@@ -967,6 +967,9 @@ namespace GeschäftspartnerModul.AbcAnalyse
 
 		public void Übernehmen() 
 		{
+			// nur mit dem Recht der Maske zu ändern (Lizenz und Rolle, wie ihr Bearbeiten)
+			if (!PermSet.Edit)
+				return;
 			if (MessageBox.Show(Sprachtools.Translate("Sollen die Klassifikationsmerkmale in den {0}stamm übernommen werden?", typ.Plural),
 				Sprachtools.Translate("Merkmale übernehmen?"),
 				MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.OK)
