@@ -87,6 +87,9 @@ namespace Tests
 			using (ReWeModul.Kasse.KassenBelegEditFormular form = new ReWeModul.Kasse.KassenBelegEditFormular(bon, sitzung))
 			{
 				form.Show();
+				// the mask's right given by hand, the receipt loaded with it (without its licence the form gives the lock back, issue 133 BL6)
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
+				form.Laden(bon);
 				Control kunde = (Control)typeof(WaWi.Belege.BaseGUI.BelegEditFormularBase).GetField("ucGeschäftspartner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 				Assert.True(kunde.Controls["tbNummer"].Width > 0);
 			}

@@ -145,6 +145,8 @@ namespace Tests
 				using (BuchungModul.KassenblattFormular form = new BuchungModul.KassenblattFormular(b.User))
 				{
 					form.Show();
+					// the mask's right given by hand (without its licence it stores nothing, issue 133 BL6)
+					new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
 					form.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(b.User, buchID);
 					B.Aufrufen(form, "Neu");
 					B.Feld<ListView>(form, "lvKassenblätter").Items[0].Selected = true;

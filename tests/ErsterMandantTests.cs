@@ -69,6 +69,8 @@ namespace Tests
 			using (BuchungModul.KassenblattFormular kasse = new BuchungModul.KassenblattFormular(mandant.User))
 			{
 				kasse.Show();
+				// the mask's right given by hand (without its licence it stores nothing, issue 133 BL6)
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(kasse.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, kasse);
 				kasse.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, kassenbuch);
 				aufrufen(kasse, "Neu");
 				foreach (int nummer in new[] { 8400, 4930 })

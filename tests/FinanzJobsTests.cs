@@ -25,6 +25,8 @@ namespace Tests
 				new Parameter("KontoID", kasse.ID), new Parameter("JahrID", jahrID), new Parameter("fpAnfangsbestand", 500m), new Parameter("fpEndbestand", 500m));
 			BuchungModul.KassenblattFormular form = new BuchungModul.KassenblattFormular(b.User);
 			form.Show();
+			// the mask's right given by hand (without its licence it stores nothing, issue 133 BL6)
+			new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
 			form.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(b.User, buchID);
 			B.Aufrufen(form, "Neu");
 			B.Feld<ComboBox>(form, "cobEinnahmeAusgabe").SelectedItem = ReWeModul.Kassenbuch.EinnahmeAusgabeTyp.Ausgabe;

@@ -307,6 +307,8 @@ namespace Tests
 			using (BuchungModul.KassenblattFormular form = new BuchungModul.KassenblattFormular(mandant.User))
 			{
 				form.Show();
+				// the mask's right given by hand (without its licence it stores nothing, issue 133 BL6)
+				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
 				form.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buchID);
 				Aufrufen(form, "Neu");
 				Assert.NotNull(form.AktKassenblatt);

@@ -114,6 +114,9 @@ namespace BuchungModul
 		/// <summary>Legt im gewählten Kassenbuch ein neues Kassenblatt an (das Blatt prüft, ob eines offen ist).</summary>
 		protected override void Neu()
 		{
+			// Blätter und Belege anlegen, ändern, verbuchen und löschen nur mit dem Recht der Maske (Lizenz und Rolle)
+			if (!PermSet.New)
+				return;
 			if (Kassenbuch == null)
 			{
 				ZephirEvents.Notification(Sprachtools.Translate("Bitte wählen Sie ein Kassenbuch."));
@@ -134,7 +137,7 @@ namespace BuchungModul
 
 		protected override bool Speichern()
 		{
-			if (aktKassenblatt == null)
+			if (aktKassenblatt == null || !PermSet.Edit)
 				return false;
 			try
 			{
@@ -156,7 +159,7 @@ namespace BuchungModul
 		/// <summary>Erfasst eine Einnahme oder Ausgabe als Kassenbeleg des Blattes und rechnet die Bestände neu.</summary>
 		private bool BelegErfassen()
 		{
-			if (aktKassenblatt == null || aktKassenblatt.Verbucht || tbBetrag.Value <= 0)
+			if (aktKassenblatt == null || aktKassenblatt.Verbucht || tbBetrag.Value <= 0 || !(aktBeleg == null ? PermSet.New : PermSet.Edit))
 				return false;
 			if (ucGegenkonto.Konto == null)
 			{
@@ -209,7 +212,7 @@ namespace BuchungModul
 		/// <summary>Löscht den gewählten, noch nicht verbuchten Beleg.</summary>
 		private bool BelegLöschen()
 		{
-			if (aktBeleg == null || aktBeleg.Verbucht || aktKassenblatt.Verbucht)
+			if (aktBeleg == null || aktBeleg.Verbucht || aktKassenblatt.Verbucht || !PermSet.Delete)
 				return false;
 			aktBeleg.Delete();
 			BelegeNeuRechnen();
@@ -234,7 +237,7 @@ namespace BuchungModul
 		/// <summary>Verbucht das Blatt in der im Dialog gewählten Sitzung, wenn der Bestand nach keinem Beleg negativ wird.</summary>
 		private bool Verbuchen()
 		{
-			if (aktKassenblatt == null || aktKassenblatt.Verbucht)
+			if (aktKassenblatt == null || aktKassenblatt.Verbucht || !PermSet.Edit)
 				return false;
 			if (!aktKassenblatt.BeständePrüfen())
 			{

@@ -45,6 +45,9 @@ namespace ReWeModul.Kasse
 			tsSitzungAbschließen.Click += delegate { Sitzungsabschluss(); };
 			toolStripBase.Items.Add(tsBonAbschließen);
 			toolStripBase.Items.Add(tsSitzungAbschließen);
+			// ohne das Recht zu ändern (Lizenz und Rolle, wie Bearbeiten) wird der Bon nur gezeigt: die Sperre der Erstellung geht zurück
+			if (!PermSet.Edit)
+				LeaveEditmode();
 		}
 
 		public bool NeuenBonErstellen
@@ -78,6 +81,8 @@ namespace ReWeModul.Kasse
 
 		private void BonAbschließen()
 		{
+			if (!PermSet.Edit)
+				return;
 			// A receipt with a zero total cannot be finished.
 			if (Beleg.Gesamtwert == 0)
 			{
@@ -140,6 +145,8 @@ namespace ReWeModul.Kasse
 
 		private void Sitzungsabschluss()
 		{
+			if (!PermSet.Edit)
+				return;
 			// The session may only be closed while the current receipt has a zero total.
 			if (Beleg.Gesamtwert != 0)
 			{

@@ -141,6 +141,8 @@ namespace WaWi.Belege.BaseGUI
 		/// </summary>
 		private void BelegSenden()
 		{
+			if (!PermSet.Edit)
+				return;
 			GesamtGewichtberechnen();
 			Speichern();
 			WaWi.Pakete.Senden.Versenden(beleg);

@@ -173,7 +173,7 @@ namespace WaWi.Belege.BaseGUI
 
         private void miProformaBezahlt_Click(object sender, System.EventArgs e)
         {
-            if (BelegTypen.IsProformarechnung(beleg.BelegTyp) && beleg.Bezahlt == false)
+            if (BelegTypen.IsProformarechnung(beleg.BelegTyp) && beleg.Bezahlt == false && PermSet.Edit)
             {
                 // A proforma invoice with no booked payment cannot be marked paid by hand.
                 if (beleg.BereitsBezahlt == 0)

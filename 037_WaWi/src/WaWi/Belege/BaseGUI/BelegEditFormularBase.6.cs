@@ -146,6 +146,9 @@ namespace WaWi.Belege.BaseGUI
                 // Vor dem Editieren Änderung verwerfen verboten
                 tsVerwerfen.Enabled = tsSpeichern.Enabled = (beleg.Modified || beleg.IsNew) && PermSet.Edit;
                 tsBearbeiten.Enabled = lvPositionen.SelectedIndices.Count == 1 && AusgewähltePosition != null && PermSet.Edit;
+                // Senden, Reparieren und VK-Preise aktualisieren ändern den Beleg: nur mit dem Recht zu ändern
+                if (!PermSet.Edit)
+                    tsSenden.Enabled = miReparieren.Enabled = miVkPreiseAktualisieren.Enabled = false;
                 
 
                 // Staffel für Artikelposition einfügen?
@@ -665,8 +668,8 @@ namespace WaWi.Belege.BaseGUI
             AllowDropPos = !cbAbgeschlossen.Checked; // avoid dropping on fixated Beleg
 
             // isLoading blocks re-entry while Abschließen runs, and the check also prevents
-            // closing while the form is being loaded or is not in edit mode.
-            if (!beleg.Editiermodus || isLoading) return;
+            // closing while the form is being loaded, is not in edit mode or lacks the right to edit.
+            if (!beleg.Editiermodus || isLoading || !PermSet.Edit) return;
 
             isLoading = true;
             Abschließen();
