@@ -146,9 +146,9 @@ namespace WaWi.Belege.BaseGUI
                 // Vor dem Editieren Änderung verwerfen verboten
                 tsVerwerfen.Enabled = tsSpeichern.Enabled = (beleg.Modified || beleg.IsNew) && PermSet.Edit;
                 tsBearbeiten.Enabled = lvPositionen.SelectedIndices.Count == 1 && AusgewähltePosition != null && PermSet.Edit;
-                // Senden, Reparieren und VK-Preise aktualisieren ändern den Beleg: nur mit dem Recht zu ändern
+                // Senden, Reparieren, VK-Preise, Angebotsnummer und Gültig ab aktualisieren speichern: nur mit dem Recht zu ändern
                 if (!PermSet.Edit)
-                    tsSenden.Enabled = miReparieren.Enabled = miVkPreiseAktualisieren.Enabled = false;
+                    tsSenden.Enabled = miReparieren.Enabled = miVkPreiseAktualisieren.Enabled = miAngebotsnummeraktualisieren.Enabled = miGiltabAktualisieren.Enabled = false;
                 
 
                 // Staffel für Artikelposition einfügen?
