@@ -294,13 +294,14 @@ namespace Tests
 				m.Db.Conn.InsertValues("kategorien", new Parameter("KategorienID", 7), new Parameter("aBez", "Aufgaben"), new Parameter("lft", 1), new Parameter("rgt", 2), new Parameter("root", 7));
 				m.Db.Conn.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 1), new Parameter("Jahr", 2026));
 				m.Db.Conn.InsertValues("personal", new Parameter("PersID", 1), new Parameter("aName", "Bearbeiter"), new Parameter("UJahresabschlussID", 1));
-				m.Db.Conn.InsertValues("personal", new Parameter("PersID", 2), new Parameter("aName", "Meier"), new Parameter("aVName", "Anna"), new Parameter("UJahresabschlussID", 1));
+				m.Db.Conn.InsertValues("personal", new Parameter("PersID", 2), new Parameter("aName", "Meier"), new Parameter("aVName", "Anna"), new Parameter("UJahresabschlussID", 1),
+					new Parameter("bMitarbeiternochaktiv", true));
 				int projekt = m.Db.Conn.InsertValues_ID("projekte", new Parameter("Nummer", 20), new Parameter("aBezeichnung", "Messe"));
 				using (ProjektModul.Aufgaben.AufgabenFormular form = new ProjektModul.Aufgaben.AufgabenFormular())
 				{
 					form.Show();
 					B.Feld<TextBox>(form, "tbBezeichnung").Text = "Stand aufbauen";
-					B.Feld<ComboBox>(form, "cobBearbeiter").SelectedIndex = 2;
+					B.Feld<ComboBox>(form, "cobBearbeiter").SelectedIndex = 1;
 					B.Feld<ComboBox>(form, "cobProjekt").SelectedIndex = 1;
 					DateTimePicker start = B.Feld<DateTimePicker>(form, "dtStart");
 					start.Value = new DateTime(2026, 3, 2);

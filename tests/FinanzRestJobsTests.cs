@@ -36,6 +36,8 @@ namespace Tests
 			{
 				m.Db.Conn.InsertValues("ujahresabschluss", new Parameter("UJahresabschlussID", 1), new Parameter("Jahr", 2026));
 				m.Db.Conn.InsertValues("personal", new Parameter("PersID", 1), new Parameter("aName", "Meier"), new Parameter("UJahresabschlussID", 1));
+				m.Db.Conn.InsertValues("personal", new Parameter("PersID", 2), new Parameter("aName", "Schulz"), new Parameter("UJahresabschlussID", 1),
+					new Parameter("bMitarbeiternochaktiv", true));
 				using (var form = new ProjektModul.Aufgaben.AufgabenFormular())
 				{
 					form.Show();

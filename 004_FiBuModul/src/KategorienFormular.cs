@@ -399,12 +399,15 @@ namespace FiBuModul {
 
     private void KontoHinzufügen() {
       string txt;
+      SachKonto aktSachKonto = null;
 
       try {
         SachKontoFormular sk = new SachKontoFormular(Benutzerverwaltung.User.Current,true, "");
         
         if (sk.ShowDialog() == DialogResult.OK) {
-          SachKonto aktSachKonto = sk.AusgewähltesSachKonto;
+          aktSachKonto = sk.AusgewähltesSachKonto;
+          // Save needs the account in edit mode.
+          aktSachKonto.TryQueryEditmode();
           // A KategorieID above 0 means the account already has a category. Moving it from another
           // category needs a yes. Unassigned accounts, or ones already in this category, are saved
           // without asking.
@@ -425,16 +428,21 @@ namespace FiBuModul {
       catch (Exception ex) {
         ZephirEvents.Notification(ex);
       }
+      finally {
+        if (aktSachKonto != null) aktSachKonto.LeaveEditmode();
+      }
     }
 
 
     private void KontoEntfernen() {
       DialogResult dResult = MessageBox.Show(Sprachtools.Translate("Möchten Sie dieses Konto wirklich aus der Kontenkategorie löschen?"), Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNo);
 
+      SachKonto aktSachKonto = null;
       try {
         if (dResult == DialogResult.Yes) {
           // The Tag is the sachkontoID stored by UpdateKontenListView.
-          SachKonto aktSachKonto = new SachKonto((int)lvKonten.SelectedItems[0].Tag);
+          aktSachKonto = new SachKonto((int)lvKonten.SelectedItems[0].Tag);
+          aktSachKonto.TryQueryEditmode();
           // 0 marks the account as having no category; KontoHinzufügen relies on this to skip the
           // confirmation.
           aktSachKonto.KategorieID = 0;
@@ -448,6 +456,9 @@ namespace FiBuModul {
       }
       catch (Exception ex) {
         ZephirEvents.Notification(ex);
+      }
+      finally {
+        if (aktSachKonto != null) aktSachKonto.LeaveEditmode();
       }
     }
     #endregion

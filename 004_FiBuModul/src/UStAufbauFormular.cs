@@ -405,13 +405,16 @@ namespace FiBuModul
 		/// </summary>
 		private void KontoHinzufügen()
 		{
+			SachKonto sk = null;
 			try
 			{
 				SachKontoFormular skf = new SachKontoFormular(User.Current, true, "");
 				if (skf.ShowDialog() == DialogResult.OK)
 				{
-					SachKonto sk = skf.AusgewähltesSachKonto;
+					sk = skf.AusgewähltesSachKonto;
 					if (sk == null) return;
+					// The setters below write the link at once; Save needs the account in edit mode.
+					sk.TryQueryEditmode();
 					if (ucSuchPanel.PositionsTyp == PositionsTyp.Erklärung)
 					{
 						// The user is asked only when the account already points to a different
@@ -506,6 +509,10 @@ namespace FiBuModul
 			{
 				ZephirEvents.Notification(ex);
 			}
+			finally
+			{
+				if (sk != null) sk.LeaveEditmode();
+			}
 		}
 
 		/// <summary>
@@ -515,13 +522,15 @@ namespace FiBuModul
 		{
 			DialogResult dr = MessageBox.Show(Sprachtools.Translate("Möchten Sie dieses Konto wirklich aus " +
 				"der Umsatzsteuerposition löschen?"), Sprachtools.Translate("Löschen"), MessageBoxButtons.YesNo);
+			SachKonto sk = null;
 			try
 			{
 				if (dr == DialogResult.Yes)
 				{
 					// Tag holds the sachkontoID set in UpdateKontenListView, so the account is
 					// reloaded from the database rather than built from the row's text.
-					SachKonto sk = new SachKonto((int)lvKonten.SelectedItems[0].Tag);
+					sk = new SachKonto((int)lvKonten.SelectedItems[0].Tag);
+					sk.TryQueryEditmode();
 					// Setting the link field to 0 clears the assignment, matching the branch that
 					// KontoHinzufügen used to set it; for the row and column types both fields are
 					// cleared.
@@ -544,6 +553,10 @@ namespace FiBuModul
 			catch (Exception ex)
 			{
 				ZephirEvents.Notification(ex);
+			}
+			finally
+			{
+				if (sk != null) sk.LeaveEditmode();
 			}
 		}
 		/// <summary>

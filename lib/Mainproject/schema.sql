@@ -7276,7 +7276,7 @@ CREATE TABLE IF NOT EXISTS steuerschluessel (
 	SkontoKonto INT DEFAULT 0,
 	eKontenrahmenart INT DEFAULT 0,
 	eSchluesselart INT DEFAULT 0,
-	DATEV DATETIME,
+	DATEV INT,
 	fpSteuersatz DECIMAL(18,6) DEFAULT 0,
 	bAktiv TINYINT(1) DEFAULT 0,
 	NummerOriginal INT DEFAULT 0,

@@ -39,8 +39,7 @@ namespace BuchungModul
 
 
 		/// <summary>
-		/// Loads by primary key. A missing row throws a translated ApplicationException. Kennzahl
-		/// is not read here.
+		/// Loads by primary key. A missing row throws a translated ApplicationException.
 		/// </summary>
 		public Meldedatensatz(int id)
 		{
@@ -70,6 +69,7 @@ namespace BuchungModul
 				this.verkaufspreis=r.GetDecimal("fpVerkaufspreis");
 				this.angaben=r.GetString("aAngaben");
 				this.belegart=Belegart.GetByID(r.GetInt32("eBelegart"));
+				this.kennzahl=r.GetInt32("Kennzahl");
 		
 
 			}
@@ -94,8 +94,8 @@ namespace BuchungModul
 		}
 
 		/// <summary>
-		/// Writes all listed columns through the properties. Kennzahl and bTransithandel are not
-		/// among them, so the transit flag keeps its value from creation.
+		/// Writes all listed columns through the properties. bTransithandel is not among them, so
+		/// the transit flag keeps its value from creation.
 		/// </summary>
 		public void Save()
 		{
@@ -115,7 +115,8 @@ namespace BuchungModul
 																								   new Parameter("aLaenderschluessel2",this.Länderschlüssel2),
 																								   new Parameter("fpVerkaufspreis",this.Verkaufspreis),
 																								   new Parameter("aAngaben",this.Angaben),
-																								   new Parameter("eBelegart",this.Belegart)
+																								   new Parameter("eBelegart",this.Belegart),
+																								   new Parameter("Kennzahl",this.Kennzahl)
 																							  });
 		}
 		/// <summary>

@@ -2930,7 +2930,7 @@ namespace PPS.Ressourcen
                 Betriebskalender.SchichtModell.SchichtModellHistorySet tmpSchichtModellHistorySet = new Betriebskalender.SchichtModell.SchichtModellHistorySet();
                 Betriebskalender.SchichtModell.SchichtModell tmpschichtModell = new Betriebskalender.SchichtModell.SchichtModell(true);
                 tmpschichtModell.Nummer = dr.GetInt32("AModellNummer").ToString();
-                tmpschichtModell.Bezeichnung = dr.GetString("aBezeichnung");
+                tmpschichtModell.Bezeichnung = tmpschichtModell.Nummer == "0" ? Sprachtools.Translate("Standardschichtmodell") : new DatabaseLibrary.JSON.ZJson(User.Current.ISO639_2B, dr.GetString("aBezeichnung")).GetString();
                 tmpschichtModell.ID = dr.GetInt32("SchichtModellID");
                 tmpSchichtModellHistorySet.SchichtModellHistorySetID = dr.GetInt32("SchichtModellHistorySetID");
                 tmpSchichtModellHistorySet.SchichtModellSetID = aktMaschine.SchichtModellSetID;
@@ -2942,7 +2942,7 @@ namespace PPS.Ressourcen
                 lvi.Tag = tmpSchichtModellHistorySet;
 
                 lvi.SubItems[chPos.Index].Text = i.ToString();
-                lvi.SubItems[chName.Index].Text = dr.GetString("aBezeichnung");
+                lvi.SubItems[chName.Index].Text = tmpschichtModell.Bezeichnung;
                 lvi.SubItems[chDVon.Index].Text = dr.GetZephirDate("Eintrittsdatum").Date.ToShortDateString();
                 // Without an exit date, the "bis" column stays empty.
                 if (dr.GetZephirDate("Austrittsdatum") != null)

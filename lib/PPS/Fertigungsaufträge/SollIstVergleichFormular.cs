@@ -182,7 +182,11 @@ namespace PPS.Fertigungsaufträge
 		private void buLaden_Click(object sender, EventArgs e)
 		{
 			if (!Laden(tbAuftragNummer.Text.Trim()))
+			{
+				lvPositionen.Items.Clear();
+				laSumme.Text = "";
 				laBezeichnung.Text = "Kein Fertigungsauftrag mit dieser Nummer.";
+			}
 		}
 
 		private void tbAuftragNummer_KeyDown(object sender, KeyEventArgs e)

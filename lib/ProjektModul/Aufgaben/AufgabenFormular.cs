@@ -47,7 +47,7 @@ namespace ProjektModul.Aufgaben
 			cobPriorität = Feld("Priorität", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
 			cobPriorität.Items.AddRange(AufgabenPriorität.GetValues());
 			numFortschritt = Feld("Fortschritt (%)", new WindowsControlLibrary.BaseControls.ZephirNumericUpDown { Maximum = 100 });
-			cobBearbeiter = Feld("Bearbeiter", Auswahl("SELECT PersID, CONCAT(aName,' ',aVName) FROM personal ORDER BY aName, aVName"));
+			cobBearbeiter = Feld("Bearbeiter", Auswahl("SELECT PersID, CONCAT(aName,' ',aVName) FROM personal WHERE PersID>1 and bmitarbeiternochaktiv=1 and bBewerber = 0 ORDER BY aName, aVName"));
 			cobProjekt = Feld("Projekt", Auswahl("SELECT ProjektID, aBezeichnung FROM projekte ORDER BY aBezeichnung"));
 			dtStart = Feld("Start", new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Short });
 			dtAbschluss = Feld("Abschluss", new WindowsControlLibrary.BaseControls.WinFormsDateTimePicker { ShowCheckBox = true, Format = DateTimePickerFormat.Short });

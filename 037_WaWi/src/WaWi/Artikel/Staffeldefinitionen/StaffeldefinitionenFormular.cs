@@ -344,6 +344,9 @@ namespace WaWi.Artikel.Staffeldefinitionen {
       }
 
       private void lvStaffeldefinitionen_ItemBearbeiten( object sender, ListViewEditEventArgs e ) {
+         if ( !editiermodus ) {
+            return;
+         }
          using ( var staffeldefinitionDlg = new StaffeldefinitionDlg( (StaffeldefinitionenEintrag)e.Item.Tag ) ) {
             if ( staffeldefinitionDlg.ShowDialog( this ) == DialogResult.OK ) {
                StaffeldefinitionenLaden();
@@ -355,6 +358,9 @@ namespace WaWi.Artikel.Staffeldefinitionen {
       }
 
       private void lvStaffeldefinitionen_ItemHinzufügen( object sender, ListViewEditEventArgs e ) {
+         if ( !editiermodus ) {
+            return;
+         }
          var staffeldefinitionenEintrag = new StaffeldefinitionenEintrag( aktStaffeldefinition );
          using ( StaffeldefinitionDlg staffeldefinitionDlg = new StaffeldefinitionDlg( staffeldefinitionenEintrag ) ) {
             if ( staffeldefinitionDlg.ShowDialog( this ) == DialogResult.OK ) {
@@ -369,6 +375,9 @@ namespace WaWi.Artikel.Staffeldefinitionen {
       }
 
       private void lvStaffeldefinitionen_ItemLöschen( object sender, ListViewEditEventArgs e ) {
+         if ( !editiermodus ) {
+            return;
+         }
          StaffeldefinitionenEintrag staffeldefinitionenEintrag = (StaffeldefinitionenEintrag) e.Item.Tag;
          if ( MessageBox.Show( this,
                                Sprachtools.Translate( "Soll dieser Staffeldefinitionseintrag wirklich gelöscht werden?" ),
