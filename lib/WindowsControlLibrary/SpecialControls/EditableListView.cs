@@ -113,6 +113,19 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
+		/// Geschützt hat die Liste keine Neu-Zeile; ungeschützt zeigt sie sie sofort.
+		/// </summary>
+		public override bool Protected
+		{
+			get { return base.Protected; }
+			set
+			{
+				base.Protected = value;
+				NeuItemAnpassen();
+			}
+		}
+
+		/// <summary>
 		/// Ob vor dem Löschen einer Zeile nachgefragt wird (die Handler von ItemLöschen fragen danach).
 		/// </summary>
 		[DefaultValue(true)]
@@ -406,6 +419,15 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			NeuItemAnpassen();
 			base.OnEnter(e);
+		}
+
+		/// <summary>
+		/// Nach jedem Füllen oder Leeren der Zeilen (Mono zeichnet die Liste dann neu) steht die Neu-Zeile wieder vorn.
+		/// </summary>
+		protected override void OnInvalidated(InvalidateEventArgs e)
+		{
+			NeuItemAnpassen();
+			base.OnInvalidated(e);
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)

@@ -19,7 +19,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		}
 
 		[DefaultValue(false)]
-		public bool Protected
+		public virtual bool Protected
 		{
 			get { return this.isProtected; }
 			set { this.isProtected = value; }

@@ -1306,10 +1306,12 @@ namespace WaWi.Belege.BaseGUI {
         /// <param name="e"></param>
         private void lvBelege_SelectedIndexChanged(object sender, EventArgs e) {
             if(BelegeListView.SelectedItems.Count == 0) {
-                // the entries are in the menu only after a click on a row; Mono's Remove refuses one that is not
+                // the entries are in the menu only after a click on a row (the export only on an invoice); Mono's Remove refuses one that is not
                 if(menuItem0.Parent == lvBelege.contextMenu) {
                 lvBelege.contextMenu.MenuItems.Remove(menuItem0);
                 lvBelege.contextMenu.MenuItems.Remove(miExportXML);
+                }
+                if(menuItem1.Parent == lvBelege.contextMenu) {
                 lvBelege.contextMenu.MenuItems.Remove(menuItem1);
                 lvBelege.contextMenu.MenuItems.Remove(miAbschließen1);
                 lvBelege.contextMenu.MenuItems.Remove(miVorbelege1);
