@@ -39,6 +39,7 @@ namespace WindowsControlLibrary.SpecialControls
 		private bool allowNew = true;
 		private bool geändertDurchBenutzer;
 		private bool letzterSchutz;
+		private bool neuItemAnpassenLäuft;
 		private string listenDruckTitel = "";
 
 		public EditableListView()
@@ -355,9 +356,19 @@ namespace WindowsControlLibrary.SpecialControls
 
 		/// <summary>
 		/// Hält die Neu-Zeile als erste Zeile der Liste, solange neue Zeilen erlaubt sind und die Liste nicht
-		/// geschützt ist; meldet einen Wechsel des Schutzes über StateChanged.
+		/// geschützt ist; meldet einen Wechsel des Schutzes über StateChanged. Das Einsetzen und Herausnehmen
+		/// der Zeile zeichnet die Liste neu (OnInvalidated), was hier nicht noch einmal hineinruft.
 		/// </summary>
 		private void NeuItemAnpassen()
+		{
+			if (neuItemAnpassenLäuft)
+				return;
+			neuItemAnpassenLäuft = true;
+			try { NeuItemSetzen(); }
+			finally { neuItemAnpassenLäuft = false; }
+		}
+
+		private void NeuItemSetzen()
 		{
 			bool zeigen = allowNew && !Protected;
 			if (zeigen)
