@@ -91,10 +91,12 @@ namespace Tests
 				suche.tabControl.SelectedIndex = suche.tabControl.TabPages.IndexOfKey("tabPageBelege");
 				ComboBox typ = Feld<ComboBox>(suche, "cobBelegTyp");
 				typ.SelectedItem = BelegTypenEnum.Bestellung;
+				// Suchen: the order was saved before the mask opened
 				suche.BelegeLaden();
 				WaWi.Belege.BaseGUI.BelegeListView belege = suche.BelegeListView;
 				Warten(() => belege.FindByTag(bestellung.ID) != null);
 				belege.FindByTag(bestellung.ID).Selected = true;
+				// the click on the row puts the document's entries into the menu (lvBelege_Click)
 				typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(belege, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 25, 0) });
 				Func<string[]> menü = () => belege.contextMenu.MenuItems.Cast<MenuItem>().Select(m => m.Text).ToArray();
 				Assert.Contains("Belegstruktur anzeigen", menü());
