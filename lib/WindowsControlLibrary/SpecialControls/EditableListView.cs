@@ -39,6 +39,7 @@ namespace WindowsControlLibrary.SpecialControls
 		private bool allowNew = true;
 		private bool geändertDurchBenutzer;
 		private bool letzterSchutz;
+		private bool neuItemAnpassenLäuft;
 		private string listenDruckTitel = "";
 
 		public EditableListView()
@@ -108,6 +109,19 @@ namespace WindowsControlLibrary.SpecialControls
 			set
 			{
 				allowNew = value;
+				NeuItemAnpassen();
+			}
+		}
+
+		/// <summary>
+		/// Geschützt hat die Liste keine Neu-Zeile; ungeschützt zeigt sie sie sofort.
+		/// </summary>
+		public override bool Protected
+		{
+			get { return base.Protected; }
+			set
+			{
+				base.Protected = value;
 				NeuItemAnpassen();
 			}
 		}
@@ -342,9 +356,19 @@ namespace WindowsControlLibrary.SpecialControls
 
 		/// <summary>
 		/// Hält die Neu-Zeile als erste Zeile der Liste, solange neue Zeilen erlaubt sind und die Liste nicht
-		/// geschützt ist; meldet einen Wechsel des Schutzes über StateChanged.
+		/// geschützt ist; meldet einen Wechsel des Schutzes über StateChanged. Das Einsetzen und Herausnehmen
+		/// der Zeile zeichnet die Liste neu (OnInvalidated), was hier nicht noch einmal hineinruft.
 		/// </summary>
 		private void NeuItemAnpassen()
+		{
+			if (neuItemAnpassenLäuft)
+				return;
+			neuItemAnpassenLäuft = true;
+			try { NeuItemSetzen(); }
+			finally { neuItemAnpassenLäuft = false; }
+		}
+
+		private void NeuItemSetzen()
 		{
 			bool zeigen = allowNew && !Protected;
 			if (zeigen)
@@ -406,6 +430,15 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			NeuItemAnpassen();
 			base.OnEnter(e);
+		}
+
+		/// <summary>
+		/// Nach jedem Füllen oder Leeren der Zeilen (Mono zeichnet die Liste dann neu) steht die Neu-Zeile wieder vorn.
+		/// </summary>
+		protected override void OnInvalidated(InvalidateEventArgs e)
+		{
+			NeuItemAnpassen();
+			base.OnInvalidated(e);
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
