@@ -86,6 +86,9 @@ namespace Tests
 				};
 				timer.Start();
 				Aktion();
+				// the account picker's search starts 500 ms after its text is set: it runs here, while the test's database stands
+				for (DateTime ende = DateTime.Now.AddMilliseconds(700); DateTime.Now < ende; )
+					Application.DoEvents();
 			}
 			return texte;
 		}
