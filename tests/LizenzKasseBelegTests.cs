@@ -120,6 +120,7 @@ namespace Tests
 				{
 					form.Show();
 					Assert.False(bon.Editiermodus);
+					Assert.False(Feld<ToolStripButton>(form, "tsBonAbschließen").Enabled || Feld<ToolStripButton>(form, "tsSitzungAbschließen").Enabled);
 					Assert.Equal(0L, Convert.ToInt64(Wert("SELECT VersionHash FROM einkaufbeleg WHERE BelegID=?", bon.ID)) >> 32);
 					dialoge.AddRange(MitAntworten(() =>
 					{

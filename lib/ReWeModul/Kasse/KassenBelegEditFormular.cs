@@ -46,6 +46,7 @@ namespace ReWeModul.Kasse
 			toolStripBase.Items.Add(tsBonAbschließen);
 			toolStripBase.Items.Add(tsSitzungAbschließen);
 			// ohne das Recht zu ändern (Lizenz und Rolle, wie Bearbeiten) wird der Bon nur gezeigt: die Sperre der Erstellung geht zurück
+			tsBonAbschließen.Enabled = tsSitzungAbschließen.Enabled = PermSet.Edit;
 			if (!PermSet.Edit)
 				LeaveEditmode();
 		}
