@@ -40,11 +40,12 @@ namespace WindowsControlLibrary.SpecialControls
 		private bool geändertDurchBenutzer;
 		private bool letzterSchutz;
 		private bool neuItemAnpassenLäuft;
+		private bool neuItemVonDerMaskeEntfernt;
 		private string listenDruckTitel = "";
 
 		public EditableListView()
 		{
-			neuItem = new ListViewItem(Sprachtools.Translate("Neu"));
+			neuItem = new NeuZeile(Sprachtools.Translate("Neu"));
 			neuItem.ForeColor = SystemColors.GrayText;
 
 			miNeu = new MenuItem(Sprachtools.Translate("Neu"), delegate { Hinzufügen(); });
@@ -364,6 +365,7 @@ namespace WindowsControlLibrary.SpecialControls
 			if (neuItemAnpassenLäuft)
 				return;
 			neuItemAnpassenLäuft = true;
+			neuItemVonDerMaskeEntfernt = false;
 			try { NeuItemSetzen(); }
 			finally { neuItemAnpassenLäuft = false; }
 		}
@@ -433,11 +435,14 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		/// <summary>
-		/// Nach jedem Füllen oder Leeren der Zeilen (Mono zeichnet die Liste dann neu) steht die Neu-Zeile wieder vorn.
+		/// Nach jedem Füllen oder Leeren der Zeilen (Mono zeichnet die Liste dann neu) steht die Neu-Zeile wieder vorn,
+		/// außer die Maske hat sie selbst herausgenommen (NeuItem.Remove()): dann erst beim nächsten Klick, Betreten,
+		/// Hinzufügen, Leeren, Sortieren oder Schützen.
 		/// </summary>
 		protected override void OnInvalidated(InvalidateEventArgs e)
 		{
-			NeuItemAnpassen();
+			if (!neuItemVonDerMaskeEntfernt)
+				NeuItemAnpassen();
 			base.OnInvalidated(e);
 		}
 
@@ -496,6 +501,25 @@ namespace WindowsControlLibrary.SpecialControls
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Die Neu-Zeile; nimmt die Maske sie selbst heraus, holt das Neuzeichnen sie nicht zurück (sonst setzte es sie
+		/// ein, während Monos Remove noch läuft, und sie stünde ohne ihre Liste in der Liste).
+		/// </summary>
+		private sealed class NeuZeile : ListViewItem
+		{
+			public NeuZeile(string Text) : base(Text)
+			{
+			}
+
+			public override void Remove()
+			{
+				EditableListView liste = ListView as EditableListView;
+				if (liste != null && !liste.neuItemAnpassenLäuft)
+					liste.neuItemVonDerMaskeEntfernt = true;
+				base.Remove();
+			}
+		}
 
 		protected override void Dispose(bool disposing)
 		{
