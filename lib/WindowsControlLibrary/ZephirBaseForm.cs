@@ -1085,7 +1085,15 @@ namespace WindowsControlLibrary
 				case Keys.F5:
 					if (this.editiermodus)
 						break;
-					this.Neuladen();
+					try
+					{
+						this.Neuladen();
+					}
+					catch (Exception ex)
+					{
+						// as the other keys' errors: the program's handler of the window thread's exceptions reports it
+						Application.OnThreadException(ex);
+					}
 					return true;
 				case Keys.F1:
 					this.OnHilfe();
