@@ -16,6 +16,7 @@ namespace WindowsControlLibrary.KategorienControls
 		private readonly TreeView tvKategorien = new TreeView();
 		private readonly Button buOK = new Button();
 		private readonly Button buAbbrechen = new Button();
+		private TreeNode gewählt;
 
 		public KategorienAuswahlDialog(User user, KategorienTyp typ, int lieferantID, int ausgewählt)
 		{
@@ -56,10 +57,24 @@ namespace WindowsControlLibrary.KategorienControls
 				n.Expand();
 		}
 
+		/// <summary>
+		/// Die Auswahl beim Schließen: Mono zerstört das Fenster des Baums, bevor ShowDialog zurückkehrt, dann antwortet
+		/// sein SelectedNode null.
+		/// </summary>
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			gewählt = tvKategorien.SelectedNode;
+			base.OnFormClosing(e);
+		}
+
 		/// <summary>Die gewählte Kategorie oder null.</summary>
 		public Kategorie Kategorie
 		{
-			get { return tvKategorien.SelectedNode == null ? null : (Kategorie)tvKategorien.SelectedNode.Tag; }
+			get
+			{
+				TreeNode knoten = tvKategorien.IsHandleCreated ? tvKategorien.SelectedNode : gewählt;
+				return knoten == null ? null : (Kategorie)knoten.Tag;
+			}
 		}
 	}
 }

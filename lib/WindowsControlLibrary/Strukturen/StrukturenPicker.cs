@@ -185,8 +185,11 @@ namespace WindowsControlLibrary.Strukturen
 						tv.SelectedNode = knoten;
 				}
 				wurzelKnoten.Expand();
-				if (dlg.ShowDialog(FindForm()) == DialogResult.OK && tv.SelectedNode != null && tv.SelectedNode != wurzelKnoten)
-					Struktur = (Struktur)tv.SelectedNode.Tag;
+				// the choice when the dialog closes: Mono destroys the tree's handle before ShowDialog returns, its SelectedNode then answers null
+				TreeNode gewählt = null;
+				dlg.FormClosing += delegate { gewählt = tv.SelectedNode; };
+				if (dlg.ShowDialog(FindForm()) == DialogResult.OK && gewählt != null && gewählt != wurzelKnoten)
+					Struktur = (Struktur)gewählt.Tag;
 			}
 		}
 	}
