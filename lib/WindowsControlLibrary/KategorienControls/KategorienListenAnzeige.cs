@@ -10,7 +10,7 @@ namespace WindowsControlLibrary.KategorienControls
 	/// Zeigt die Kategorien eines Objekts (<see cref="KategorienListe"/>) und, wenn gesetzt, seine Strukturknoten
 	/// (<see cref="StrukturenListe"/>); mit "Hinzufügen"/"Entfernen" wird die Zuordnung geändert.
 	/// </summary>
-	public class KategorienListenAnzeige : UserControl
+	public class KategorienListenAnzeige : UserControl, IProtectableControl
 	{
 		private readonly ListBox lbKategorien = new ListBox();
 		private readonly Button buHinzufügen = new Button();
