@@ -77,6 +77,7 @@ namespace Tests
 			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
 			{
 				dlg.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, buch);
+				typeof(BelegeModul.Kasse.KassensitzungEröffnenDlg).GetField("kassenbuchungRecht", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dlg, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("2A", CallaTia.LizenzTyp.Init, false));
 				Assert.True(dlg.SitzungEröffnen());
 				sitzung = dlg.Kassensitzung;
 			}

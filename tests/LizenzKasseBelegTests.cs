@@ -94,6 +94,7 @@ namespace Tests
 			using (BelegeModul.Kasse.KassensitzungEröffnenDlg dlg = new BelegeModul.Kasse.KassensitzungEröffnenDlg())
 			{
 				dlg.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, bücher[0]);
+				typeof(BelegeModul.Kasse.KassensitzungEröffnenDlg).GetField("kassenbuchungRecht", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dlg, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("2A", CallaTia.LizenzTyp.Init, false));
 				Assert.True(dlg.SitzungEröffnen());
 				sitzung = dlg.Kassensitzung;
 			}

@@ -111,6 +111,16 @@ namespace BuchungModul
 			SetEditable(tbKommentar, !aktKassenblatt.Verbucht);
 		}
 
+		/// <summary>Die Knöpfe der Maske sind nur mit dem Recht hell, das ihre Aktion verlangt.</summary>
+		protected override void UpdateButtons()
+		{
+			base.UpdateButtons();
+			buNeu.Enabled = PermSet.New;
+			buSpeichern.Enabled = buVerbuchen.Enabled = PermSet.Edit;
+			buBelegErfassen.Enabled = aktBeleg == null ? PermSet.New : PermSet.Edit;
+			buBelegLöschen.Enabled = PermSet.Delete;
+		}
+
 		/// <summary>Legt im gewählten Kassenbuch ein neues Kassenblatt an (das Blatt prüft, ob eines offen ist).</summary>
 		protected override void Neu()
 		{
@@ -198,6 +208,7 @@ namespace BuchungModul
 		private void BelegLaden()
 		{
 			aktBeleg = lvBelege.SelectedItems.Count > 0 ? new Kassenbeleg(this.user, (int)lvBelege.SelectedItems[0].Tag) : null;
+			UpdateButtons();
 			if (aktBeleg == null)
 				return;
 			dateBeleg.ZephirValue = aktBeleg.DateBelegDatum;

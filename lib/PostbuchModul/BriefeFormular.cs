@@ -166,6 +166,13 @@ namespace PostbuchModul
 			}
 		}
 
+		protected override void UpdateButtons()
+		{
+			base.UpdateButtons();
+			// "Dokument erstellen" only with the right its handler asks (PermSet.Edit, as Bearbeiten)
+			btDokument.Enabled = PermSet.Edit;
+		}
+
 		protected override void Neu()
 		{
 			if (!Speicherabfrage())

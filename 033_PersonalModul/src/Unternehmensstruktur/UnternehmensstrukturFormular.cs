@@ -206,6 +206,8 @@ namespace PersonalModul.Unternehmensstruktur
 			PrepareButtons(suche);
 			// the tree's own "Löschen" deletes at once: only with the right the tool bar's Löschen asks
 			suchPanel.treeBereiche.löschbar = PermSet.Delete;
+			// dragging a Bereich onto another moves it at once: only with the right the tool bar's Bearbeiten asks
+			suchPanel.treeBereiche.CanDragDrop = PermSet.Edit;
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

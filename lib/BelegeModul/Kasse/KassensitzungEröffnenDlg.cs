@@ -14,7 +14,8 @@ namespace BelegeModul.Kasse
 {
 	/// <summary>
 	/// Eröffnet die Kassensitzung (Verkauf > Kasse; stand nirgends): der Benutzer wählt ein Kassenbuch, die Sitzung ist
-	/// dessen offenes (nicht verbuchtes) Kassenblatt oder, wenn keines offen ist, ein neues Blatt. OK mit einer Sitzung,
+	/// dessen offenes (nicht verbuchtes) Kassenblatt oder, wenn keines offen ist, ein neues Blatt (nur mit dem Recht, das
+	/// "Neues Kassenblatt" der Kassenbuchung verlangt). OK mit einer Sitzung,
 	/// die der Aufrufer an die Kassenbelegerstellung gibt.
 	/// </summary>
 	public class KassensitzungEröffnenDlg : ZephirBaseDialog
@@ -23,6 +24,8 @@ namespace BelegeModul.Kasse
 		private ZephirButton buOK;
 		private ZephirButton buAbbrechen;
 		private Kassenblatt kassensitzung;
+		/// <summary>Das Recht, das "Neues Kassenblatt" der Kassenbuchung (BuchungModul.KassenblattFormular) verlangt: ihre Lizenz und Rolle.</summary>
+		private DatensatzPermSet kassenbuchungRecht = new DatensatzPermSet("2A", CallaTia.LizenzTyp.RW, false);
 
 		public KassensitzungEröffnenDlg()
 		{
@@ -42,7 +45,7 @@ namespace BelegeModul.Kasse
 			set { ucKassenbuch.Kassenbuch = value; }
 		}
 
-		/// <summary>Nimmt das offene Kassenblatt des Kassenbuchs oder legt ein neues an; false ohne Kassenbuch oder wenn das Blatt es ablehnt.</summary>
+		/// <summary>Nimmt das offene Kassenblatt des Kassenbuchs oder legt ein neues an; false ohne Kassenbuch, ohne das Recht für ein neues Blatt oder wenn das Blatt es ablehnt.</summary>
 		public bool SitzungEröffnen()
 		{
 			kassensitzung = null;
@@ -57,7 +60,15 @@ namespace BelegeModul.Kasse
 					if (!blatt.Verbucht)
 						kassensitzung = blatt;
 				if (kassensitzung == null)
+				{
+					// ein neues Blatt (die Zeile legt sein Konstruktor an) nur mit dem Recht zum Anlegen der Kassenbuchung
+					if (!kassenbuchungRecht.New)
+					{
+						ZephirEvents.Notification(RollenRechte_Msg.Message(RollenRechte_Msg.Msg.NichtAusreichendeRechte));
+						return false;
+					}
 					kassensitzung = new Kassenblatt(User.Current, Kassenbuch);
+				}
 				return true;
 			}
 			catch (ApplicationException ex)

@@ -136,11 +136,11 @@ namespace Logistik.Intrastat
 			}
 		}
 
-		/// <summary>Erzeugt die Positionen des Zeitraums der gezeigten, gespeicherten Meldung (IntraMeldung.PositionenErzeugen),
-		/// wie Bearbeiten nur mit dem Recht zum Bearbeiten.</summary>
+		/// <summary>Erzeugt die Positionen des Zeitraums der gezeigten, gespeicherten Meldung (IntraMeldung.PositionenErzeugen):
+		/// nicht im Editiermodus (die Positionen werden sofort gespeichert) und wie Bearbeiten nur mit dem Recht zum Bearbeiten.</summary>
 		private void btPositionen_Click(object sender, EventArgs e)
 		{
-			if (aktMeldung == null || !editiermodus && !PermSet.Edit)
+			if (aktMeldung == null || editiermodus || !PermSet.Edit)
 				return;
 			try
 			{
@@ -151,6 +151,13 @@ namespace Logistik.Intrastat
 				ZephirEvents.Notification(ex);
 			}
 			MaskenLaden();
+		}
+
+		protected override void UpdateButtons()
+		{
+			base.UpdateButtons();
+			// "Positionen erzeugen" only with the right its handler asks (PermSet.Edit, as Bearbeiten)
+			btPositionen.Enabled = PermSet.Edit;
 		}
 
 		protected override void Neu()

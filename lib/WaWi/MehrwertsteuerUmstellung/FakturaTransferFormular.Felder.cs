@@ -176,6 +176,8 @@ namespace WaWi.MehrwertsteuerUmstellung
 			this.tsFunktionen.DropDownItems.AddRange(new ToolStripItem[] { this.miBelegAktivieren, this.miBelegDeAktivieren });
 			this.toolStripBase.Items.Insert(0, this.tsFunktionen);
 			this.toolStripBase.Items.Insert(0, this.tsAusführen);
+			// Ausführen stores the changeover: lit only with the right it asks (PermSet.Edit)
+			this.tsAusführen.Enabled = this.PermSet.Edit;
 			this.toolStripBase.Items.Remove(this.tsNeu);
 			this.toolStripBase.Items.Remove(this.tsSpeichern);
 			this.toolStripBase.Items.Remove(this.tsVerwerfen);

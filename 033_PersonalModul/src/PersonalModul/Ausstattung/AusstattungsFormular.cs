@@ -777,7 +777,8 @@ namespace PersonalModul.Ausstattung
 			//In Abhängigkeit von Rolle und Durchführungsrecht.
 			PrepareButtons(false);
 			ButtonsAnpassen(ucSuchPanel.ActiveListView, tsBearbeiten);
-			
+			// Ausbuchen and Rückgabe store item and loan at once: only with the right their handlers ask
+			buAusbuchen.Enabled = buRückgabe.Enabled = PermSet.Edit;
 		}
 
 		protected override void Verwerfen()

@@ -911,12 +911,12 @@ namespace PersonalModul.Unternehmensstruktur
 
                 // The last argument is true when the unit changes branch office, which makes
                 // AddChild take its address from the unit itself or from the target's branch
-                // office.
-                verschieben.AddChild(old.Bezeichnung, old.typID, old.WährungID, old.EnergieTarif, old.EigeneAnschrift, old.Niederlassungstyp, old.Anschrift, old.Niederlassung.ID != ziel.Niederlassung.ID, old.Email, old.Web); // der elternknoten wird angelegt
+                // office; a unit with no branch office above it (null) stays without one.
+                verschieben.AddChild(old.Bezeichnung, old.typID, old.WährungID, old.EnergieTarif, old.EigeneAnschrift, old.Niederlassungstyp, old.Anschrift, old.Niederlassung?.ID != ziel.Niederlassung?.ID, old.Email, old.Web); // der elternknoten wird angelegt
 
                 old.left = verschieben.left;    // Die Left- und RightID wird dem alten Bereich dem des Elternknoten zugewiesen
                 old.right = verschieben.right;
-                if (old.Niederlassung.ID != ziel.Niederlassung.ID)      // Wenn der Bereich in eine neue Niederlassung verschoben wird, wird ihm die Adresse des Elternknotens übertragen
+                if (old.Niederlassung?.ID != ziel.Niederlassung?.ID)      // Wenn der Bereich in eine neue Niederlassung verschoben wird, wird ihm die Adresse des Elternknotens übertragen
                 {
                     old.AnschriftID = verschieben.AnschriftID;
                 }
@@ -937,10 +937,10 @@ namespace PersonalModul.Unternehmensstruktur
                     // Reloading the recorded parent by ID gives its new position, since that
                     // parent was already moved in an earlier pass.
                     verschieben = new Bereich((int)parents[i]);
-                    verschieben.AddChild(old.Bezeichnung, old.typID, old.WährungID, old.EnergieTarif, old.EigeneAnschrift, old.Niederlassungstyp, old.Anschrift, old.Niederlassung.ID != ziel.Niederlassung.ID, old.Email, old.Web);
+                    verschieben.AddChild(old.Bezeichnung, old.typID, old.WährungID, old.EnergieTarif, old.EigeneAnschrift, old.Niederlassungstyp, old.Anschrift, old.Niederlassung?.ID != ziel.Niederlassung?.ID, old.Email, old.Web);
                     old.left = verschieben.left;    // Die Left- und RightID wird dem alten Bereich dem des Elternknoten zugewiesen
                     old.right = verschieben.right;
-                    if (old.Niederlassung.ID != ziel.Niederlassung.ID)      // Wenn der Bereich in eine neue Niederlassung verschoben wird, wird ihm die Adresse des Elternknotens übertragen
+                    if (old.Niederlassung?.ID != ziel.Niederlassung?.ID)      // Wenn der Bereich in eine neue Niederlassung verschoben wird, wird ihm die Adresse des Elternknotens übertragen
                     {
                         old.AnschriftID = verschieben.AnschriftID;
                     }

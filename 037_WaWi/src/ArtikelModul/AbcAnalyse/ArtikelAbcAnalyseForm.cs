@@ -464,7 +464,8 @@ namespace ArtikelModul.AbcAnalyse
 				lvArtikelC.SetSortingColumn(abcAnalyse.SortCriteria(), false);
 				lvArtikelC.Init(User.Current.Datenbankverbindung, abcAnalyse.GetQuery('C'), "ArtikelID", 500);
 				tabPageC.Text = Sprachtools.Translate($"Klasse C ({lvArtikelC.ItemCount} Artikel)");
-				buÜbernehmen.Enabled = true;
+				// Einfügen stores: only with the right Übernehmen asks
+				buÜbernehmen.Enabled = PermSet.Edit;
 				buDrucken.Enabled = true;
 				ProgressDialogAsync.DisposeProgressbar();
 			}

@@ -1189,8 +1189,8 @@ namespace GeschäftspartnerModul.AbcAnalyse
 				lvKundenC.Init(User.Current.Datenbankverbindung, abcAnalyse.GetQuery('C'), "KundenID", 500);
 
 				// These buttons are enabled only when the whole analysis succeeded. After an
-				// exception they stay as they were.
-				buÜbernehmen.Enabled = true;
+				// exception they stay as they were. Einfügen stores: only with the right Übernehmen asks.
+				buÜbernehmen.Enabled = PermSet.Edit;
 				buDrucken.Enabled = true;
 
 				ProgressDialogAsync.DisposeProgressbar();

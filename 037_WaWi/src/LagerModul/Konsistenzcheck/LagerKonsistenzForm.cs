@@ -928,8 +928,10 @@ namespace LagerModul.Konsistenzcheck
             else
             {
                 // Because OnToolbarButtonClick calls this last, it decides the final button state
-                // after every toolbar click: the list counts and the rights UpdateButtons asks.
+                // after every toolbar click: the repair by the list count and the rights UpdateButtons
+                // asks, Details (it only shows) by the list counts alone.
                 UpdateButtons();
+                buDetails.Enabled = (lvAnalyse.Items.Count > 0 || lvArtikellagerwerte.Items.Count > 0);
             }
         }
         protected override void UpdateButtons()

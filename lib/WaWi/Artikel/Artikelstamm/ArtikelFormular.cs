@@ -627,6 +627,8 @@ namespace WaWi.Artikel.Artikelstamm
 				SchaltflächeAktivieren("Bearbeiten", false);
 			if (!PermSet.Delete)
 				SchaltflächeAktivieren("Löschen", false);
+			// the list's "Archivstatus umschalten" stores the article: only with the right its handler asks
+			ucSuchPanel.miArchivieren.Enabled = PermSet.Edit;
 			buNeueVariante.Enabled = editiermodus && basisArtikel != null && basisArtikel.OptionenVeränderbar();
 			buLetzteEKP.Enabled = basisArtikel != null;
 			buSprachen.Enabled = buVorschlag.Enabled = editiermodus && basisArtikel != null;

@@ -140,7 +140,7 @@ namespace WaWi.Artikel.Artikelstamm
             LagerEinrichtung.GetEinrichtung().Reload();
 
             //** Kontextmenueeinträge **
-            MenuItem miArchivieren = new MenuItem(Sprachtools.Translate("Archivstatus umschalten"));
+            miArchivieren = new MenuItem(Sprachtools.Translate("Archivstatus umschalten"));
             miArchivieren.Click += miArchivieren_Click;
             this.lvArtikel.contextMenu.MenuItems.Add(miArchivieren);
             string scannerKey = User.Current.RegistryBasePath + @"\Barcode Scanner";
@@ -881,6 +881,8 @@ namespace WaWi.Artikel.Artikelstamm
             this.lvArtikel.Columns[chPL6.Index].Text = LagerEinrichtung.GetEinrichtung().Preislisten[5];
         }
 
+        /// <summary>The list's "Archivstatus umschalten"; the mask lights it with the right its handler asks.</summary>
+        internal MenuItem miArchivieren;
         public event EventHandler OnArchivierenClick;
         private void miArchivieren_Click(object sender, EventArgs e)
         {

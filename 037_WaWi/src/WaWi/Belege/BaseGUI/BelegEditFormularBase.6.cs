@@ -146,9 +146,11 @@ namespace WaWi.Belege.BaseGUI
                 // Vor dem Editieren Änderung verwerfen verboten
                 tsVerwerfen.Enabled = tsSpeichern.Enabled = (beleg.Modified || beleg.IsNew) && PermSet.Edit;
                 tsBearbeiten.Enabled = lvPositionen.SelectedIndices.Count == 1 && AusgewähltePosition != null && PermSet.Edit;
-                // Senden, Reparieren, VK-Preise, Angebotsnummer und Gültig ab aktualisieren speichern: nur mit dem Recht zu ändern
+                // Senden, Reparieren, VK-Preise, Angebotsnummer, Gültig ab aktualisieren und Proformarechnung bezahlt speichern: nur mit dem Recht zu ändern
                 if (!PermSet.Edit)
-                    tsSenden.Enabled = miReparieren.Enabled = miVkPreiseAktualisieren.Enabled = miAngebotsnummeraktualisieren.Enabled = miGiltabAktualisieren.Enabled = false;
+                    tsSenden.Enabled = miReparieren.Enabled = miVkPreiseAktualisieren.Enabled = miAngebotsnummeraktualisieren.Enabled = miGiltabAktualisieren.Enabled = miProformaBezahlt.Enabled = false;
+                // Beleg abschließen / archivieren tick the boxes, which store only in the edit mode with that right
+                miAbschließen.Enabled = miArchiv.Enabled = Beleg.Editiermodus && PermSet.Edit;
                 
 
                 // Staffel für Artikelposition einfügen?

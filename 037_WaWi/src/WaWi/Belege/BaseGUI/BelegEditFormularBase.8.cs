@@ -489,11 +489,14 @@ namespace WaWi.Belege.BaseGUI
 		
 		public void miAbschließen_Click(object sender, System.EventArgs e)
 		{
+			// also reached by its key: a read-only document ticks nothing (the box stores only in the edit mode)
+			if (!miAbschließen.Enabled) return;
 			cbAbgeschlossen.Checked = !cbAbgeschlossen.Checked;
 		}
 
 		private void miArchiv_Click(object sender, System.EventArgs e)
 		{
+			if (!miArchiv.Enabled) return;
 			cbArchiv.Checked = !cbArchiv.Checked;
 		}
 		
