@@ -109,7 +109,9 @@ namespace Tests
 						Aufrufen(baum, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, zeile.X + 5, zeile.Y + 2, 0))).InnerException);
 					Wählen(Feld<MenuItem>(baum, "menuNeuNum"));
 				};
-				Assert.Empty(Boxen(rechtsklick));
+				// without the right the tree is protected (issue 139 BP1): the right click shows no menu to choose from
+				System.Drawing.Rectangle erste = baum.Items[0].Bounds;
+				Assert.Empty(Boxen(() => Aufrufen(baum, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, erste.X + 5, erste.Y + 2, 0))));
 				Assert.Equal(30, Convert.ToInt32(Db.getScalar(nummer)));
 
 				// the licence given by hand: the mask's buttons follow its role (all rights) and light Bearbeiten

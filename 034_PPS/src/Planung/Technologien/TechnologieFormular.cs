@@ -923,6 +923,8 @@ public partial class TechnologieFormular : ZephirBaseForm3
 		PrepareButtons(suche);
 		// The Details tree's items store at once (Neu nummerieren): outside the edit mode only where Bearbeiten is on.
 		technologieTreeView1.ReadOnly = !editiermodus && !tsBearbeiten.Enabled;
+		// The base protects no list: without the right the tree takes no row either (no "Neu" row, Einfg, menu).
+		technologieTreeView1.Protected = !editiermodus && !HatRecht(RoleAccess.Edit);
 	}
 
 	public void VariantenLaden()

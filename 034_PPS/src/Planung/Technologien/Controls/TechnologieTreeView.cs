@@ -412,13 +412,26 @@ namespace PPS.Planung.Technologien.Controls
 		}
 
 		/// <summary>
-		/// NeuItem is added again only when it is enabled.
+		/// NeuItem is added again only when it is enabled and the tree is not protected.
 		/// </summary>
 		public override void Empty()
 		{
 			this.Items.Clear();
-			if (NeuItemActivated)
+			if (NeuItemActivated && !this.Protected)
 				this.Items.Add(NeuItem);
+		}
+
+		/// <summary>
+		/// Protecting removes NeuItem at once; unprotecting adds it only on the next Empty.
+		/// </summary>
+		public override bool Protected
+		{
+			get { return base.Protected; }
+			set
+			{
+				base.Protected = value;
+				if (value) this.Items.Remove(NeuItem);
+			}
 		}
 
 		#region Events
@@ -732,6 +745,11 @@ namespace PPS.Planung.Technologien.Controls
 			{
 				this.contextMenuWork.MenuItems.Clear();
 
+				// In read-only mode the menu items stay visible but are disabled.
+				if (menuLöschen != null) menuLöschen.Enabled = !ReadOnly;
+				if (menuNeu != null) menuNeu.Enabled = !ReadOnly;
+				if (menuNeuNum != null) menuNeuNum.Enabled = !ReadOnly;
+
 				//Wir suchen einen TreeNode, wenn keiner angeklickt wird -> nix tun...
 				if (IsInNotEditableNodes(tlvi))
 				{
@@ -852,11 +870,6 @@ namespace PPS.Planung.Technologien.Controls
 				contextMenuWork.MenuItems.Add(menuAufklappen2);
 				contextMenuWork.MenuItems.Add(menuAufklappen3);
 
-				// In read-only mode the menu items stay visible but are disabled.
-				if (menuLöschen != null) menuLöschen.Enabled = !ReadOnly;
-				if (menuNeu != null) menuNeu.Enabled = !ReadOnly;
-				if (menuNeuNum != null) menuNeuNum.Enabled = !ReadOnly;
-
 				if (menuPoskopieren != null)
                 {
 					menuPoskopieren.Visible = rightMousMenuAllowed;
@@ -929,6 +942,11 @@ namespace PPS.Planung.Technologien.Controls
 					int posX = tlvi.Position.X;
 					int posY = tlvi.Position.Y;
 					this.contextMenuWork.MenuItems.Clear();
+
+					// As on a right click: in read-only mode the menu items stay visible but are disabled.
+					if (menuLöschen != null) menuLöschen.Enabled = !ReadOnly;
+					if (menuNeu != null) menuNeu.Enabled = !ReadOnly;
+					if (menuNeuNum != null) menuNeuNum.Enabled = !ReadOnly;
 
 					//Wir suchen einen TreeNode, wenn keiner angeklickt wird -> nix tun...
 					if (IsInNotEditableNodes(tlvi))
@@ -1003,6 +1021,7 @@ namespace PPS.Planung.Technologien.Controls
 						menuPosbearbeiten = new System.Windows.Forms.MenuItem(Sprachtools.Translate("{0}  bearbeiten\tF4", kontext), new System.EventHandler(OnPosBearbeiten));
 
 						tlvi.Selected = true;
+						menuPosbearbeiten.Enabled = !this.ReadOnly && this.SelectedItems.Count == 1;
 						if (ItemHinzufügen != null) contextMenuWork.MenuItems.Add(menuNeu);
 						if (ItemBearbeiten != null)
 						{
@@ -2126,7 +2145,7 @@ namespace PPS.Planung.Technologien.Controls
 		/// </summary>
 		private void TechnologieTreeView_BeforeExpand(object sender, TreeListViewCancelEventArgs e)
 		{
-			if (e.Item.Tag != null)
+			if (e.Item.Tag != null && e.Item.Tag != NeuItemTag)
 			{
 				// die vorhandenen Unteritems löschen
 				TreeListViewItem tlvi = e.Item;
