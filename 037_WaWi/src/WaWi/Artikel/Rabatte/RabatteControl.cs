@@ -971,6 +971,9 @@ namespace WaWi.Artikel.Rabatte
 
     private void miImport_Click(object sender, EventArgs e)
     {
+      // The import stores new tiers at once: only where the list's own Neu may (not protected).
+      if (!this.lvStaffelpreise.CanExecuteCommand("Neu"))
+        return;
       using (Staffeldefinitionen.StaffeldefinitionenFormular staffeldefinitionenFormular = new Staffeldefinitionen.StaffeldefinitionenFormular(WindowsControlLibrary.Benutzerverwaltung.User.Current, true, ""))
       {
         if (staffeldefinitionenFormular.ShowDialog((IWin32Window) this) != DialogResult.OK)
