@@ -170,6 +170,9 @@ namespace PPS.Fertigungsaufträge
         /// </summary>
         private void Korrigieren()
         {
+            // Korrigieren saves orders and books withdrawals: only with the mask's right to edit.
+            if (!PermSet.Edit)
+                return;
             // The loop reads SelectedItems by index on every pass; the list is only rebuilt by
             // Suche after the loop, so the selection stays the same while the orders are
             // processed.
@@ -303,7 +306,7 @@ namespace PPS.Fertigungsaufträge
 
         private void lvFA_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.buKorrigieren.Enabled = this.lvFA.SelectedItems.Count > 0;
+            this.buKorrigieren.Enabled = this.lvFA.SelectedItems.Count > 0 && PermSet.Edit;
         }
 
         private void buAlle_Click(object sender, EventArgs e)

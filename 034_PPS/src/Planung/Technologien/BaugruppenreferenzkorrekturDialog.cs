@@ -89,6 +89,13 @@ namespace PPS.Planung.Technologien
 
         #endregion List View
 
+        protected override void UpdateButtons()
+        {
+            base.UpdateButtons();
+            // OK (Korrigieren) is lit only with the right its click asks.
+            buOK.Enabled = PermSet.Edit;
+        }
+
         #region DB interaction
 
         private IDataReader Query()
@@ -108,6 +115,9 @@ namespace PPS.Planung.Technologien
 
         private void buOK_Click(object sender, EventArgs e)
         {
+            // OK copies technologies and rewrites their links: only with the mask's right to edit.
+            if (!PermSet.Edit)
+                return;
             // The progress bar is always disposed in the finally block, even if the query itself
             // throws.
             ProgressDialogAsync.StartProgressbar(this, Sprachtools.Translate("Kopiere Technologien..."));

@@ -387,7 +387,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 		{
 			// A repair needs a selection, no other logged-in user and no other MDI window except
 			// the consistency forms. Only the first selected entry is repaired.
-			if(lvValues.SelectedItems.Count > 0 && CheckThatNoOtherUserIsOn(this) && CheckThatNoOtherWindowIsOpen(this))
+			if(lvValues.SelectedItems.Count > 0 && PermSet.Edit && CheckThatNoOtherUserIsOn(this) && CheckThatNoOtherWindowIsOpen(this))
 			{
 				// The company data stays locked for the whole repair. UnLockMand in finally
 				// releases it even when the repair throws.
@@ -450,7 +450,7 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 		private void miAll_Click(object sender, EventArgs e)
 		{
 			
-			if(CheckThatNoOtherUserIsOn(this) && CheckThatNoOtherWindowIsOpen(this))
+			if(PermSet.Edit && CheckThatNoOtherUserIsOn(this) && CheckThatNoOtherWindowIsOpen(this))
 			{
 				LockMand();
 				try
@@ -917,7 +917,8 @@ namespace WaWi.Artikel.Lagerverwaltung.Konsistenzcheck
 		}
 		protected override void UpdateButtons()
 		{
-			
+			// the repair stores stock values: lit only with the mask's right to edit, as the analysis' repair
+			this.tsReparieren.Enabled = PermSet.Edit;
 		}
 		#endregion
 
