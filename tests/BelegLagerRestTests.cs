@@ -264,6 +264,7 @@ namespace Tests
 		{
 			using (WaWi.Artikel.Lagerverwaltung.LagerFormular form = new WaWi.Artikel.Lagerverwaltung.LagerFormular())
 			{
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				System.Windows.Forms.TreeView baum = Feld<System.Windows.Forms.TreeView>(form, "tvLager");
 				baum.SelectedNode = baum.Nodes[1]; // 0 • Hilfslager, 1 • Hauptlager
 				Feld<System.Windows.Forms.TextBox>(form, "tbStraße").Text = "Hafenstraße 5";

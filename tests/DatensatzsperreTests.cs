@@ -210,6 +210,7 @@ namespace Tests
 					}
 				};
 				form.Show();
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				TreeView baum = Feld<TreeView>(form, "tvLager");
 				baum.SelectedNode = baum.Nodes.Cast<TreeNode>().First(k => ((Lager)k.Tag).ID == id);
 				// the other user (another mask) changes the street and saves

@@ -80,6 +80,7 @@ namespace Tests
 			using (LagerFormular form = new LagerFormular())
 			{
 				form.Show();
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				form.Neu(typeof(Lager));
 				int lager = Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT MAX(LagerOrtID) FROM lagerort"));
 				string nummer = Convert.ToString(mandant.User.Datenbankverbindung.getScalar("SELECT aNummer FROM lagerort WHERE LagerOrtID=" + lager));
@@ -96,7 +97,10 @@ namespace Tests
 		public void StoreChosenInTheLagerPickerShowsItsNumberAndName()
 		{
 			using (LagerFormular lager = new LagerFormular())
+			{
+				lager.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(lager, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				lager.Neu(typeof(Lager));
+			}
 			int id = Convert.ToInt32(mandant.User.Datenbankverbindung.getScalar("SELECT MAX(LagerOrtID) FROM lagerort"));
 			string nummer = Convert.ToString(mandant.User.Datenbankverbindung.getScalar("SELECT aNummer FROM lagerort WHERE LagerOrtID=" + id));
 			using (WaWi.Artikel.Inventur.LagerumbuchungFormular form = new WaWi.Artikel.Inventur.LagerumbuchungFormular())

@@ -195,6 +195,7 @@ namespace Tests
 			using (Fenvito.Mehrfachkalk form = new Fenvito.Mehrfachkalk())
 			{
 				form.Show();
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				KalkulationEinstellen(form, "Katalog Schraubenwerk", ArtikelModul.Kalkulation.EkpKalkulationsArt.ProzentAufschlagen, 20m);
 				Aufrufen(form, "Vorschau");
 				ListViewItem zeile = Feld<ListView>(form, "lvVorschau").Items.Cast<ListViewItem>().Single(i => (int)i.Tag == las);
@@ -231,6 +232,7 @@ namespace Tests
 			using (ArtikelModul.Kalkulation.MehrfachKalkulationsForm form = new ArtikelModul.Kalkulation.MehrfachKalkulationsForm())
 			{
 				form.Show();
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				KalkulationEinstellen(form, "Alle Artikel", ArtikelModul.Kalkulation.EkpKalkulationsArt.EuroAufschlagen, 2.5m);
 				Feld<ComboBox>(form, "cobAnwendung").SelectedItem = ArtikelModul.Kalkulation.KalkulationsSchemaAnwendung.ImmerEigenes;
 				Aufrufen(form, "Vorschau");
@@ -253,6 +255,7 @@ namespace Tests
 			using (Fenvito.Stamm2Katalog form = new Fenvito.Stamm2Katalog())
 			{
 				form.Show();
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				Assert.Contains(Feld<ListView>(form, "lvArtikel").Items.Cast<ListViewItem>(), i => (int)i.Tag == v);
 				Assert.True((int)Aufrufen(form, "Umstellen") >= 1);
 				Assert.DoesNotContain(Feld<ListView>(form, "lvArtikel").Items.Cast<ListViewItem>(), i => (int)i.Tag == v);
@@ -400,6 +403,7 @@ namespace Tests
 			using (Fenvito.Mehrfachkalk form = new Fenvito.Mehrfachkalk())
 			{
 				form.Show();
+				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				KalkulationEinstellen(form, "Katalog Blechwerk", ArtikelModul.Kalkulation.EkpKalkulationsArt.EuroAbschlagen, 100m);
 				Aufrufen(form, "Vorschau");
 				ListViewItem zeile = Feld<ListView>(form, "lvVorschau").Items.Cast<ListViewItem>().Single(i => (int)i.Tag == las);

@@ -194,6 +194,7 @@ namespace Tests
 			Db.InsertValues("lagereinzelobjekte", new Parameter("VariantenID", 701), new Parameter("LagerplatzID", 71), new Parameter("fpMenge", 4m));
 			using (WaWi.Artikel.Lagerverwaltung.LagerFormular form = new WaWi.Artikel.Lagerverwaltung.LagerFormular())
 			{
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				TreeView baum = Feld<TreeView>(form, "tvLager");
 				TreeNode lager = baum.Nodes[baum.Nodes.Count - 1];
 				Assert.Contains("Außenlager", lager.Text);

@@ -112,6 +112,7 @@ namespace Tests
 			using (MaterialentnahmeFormular form = new MaterialentnahmeFormular())
 			{
 				form.Show();
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				form.NeuerSchein(Convert.ToString(Wert("SELECT aAuftragNummer FROM fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", auftrag.ID))));
 				form.Scheine.Items[0].Selected = true;
 				foreach (Tuple<bool, string, decimal, decimal> buchung in new[] { Tuple.Create(true, "12", 68m, 12m), Tuple.Create(false, "2", 70m, 10m), Tuple.Create(true, "3", 67m, 13m) }.Concat(Weitere))

@@ -130,6 +130,7 @@ namespace Tests
 			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular form = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular())
 			{
 				form.Show();
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				string schein = form.NeuerSchein(Convert.ToString(db.getScalar("SELECT aAuftragNummer FROM fertigungsauftrag WHERE AuftragID=@a", new Parameter("a", auftrag.ID))));
 				Assert.Equal("1", schein);
 				form.Scheine.Items[0].Selected = true;

@@ -165,6 +165,7 @@ namespace Tests
 
 			using (MaterialentnahmeFormular form = new MaterialentnahmeFormular())
 			{
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Assert.Equal("42", form.NeuerSchein("4711"));
 				Assert.Null(form.NeuerSchein("FA-GIBTESNICHT"));
 				form.Filtern(auftrag);

@@ -88,7 +88,8 @@ namespace Tests
 			using (SchichtModellFormular maske = new SchichtModellFormular(mandant.User))
 			{
 				maske.Show();
-				Feld<Button>(maske, "buNeu").PerformClick();
+				maske.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(maske, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
+				maske.GetType().GetMethod("buNeu_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(maske, new object[] { null, EventArgs.Empty });
 				Feld<TextBox>(maske, "tbBezeichnung").Text = "Tagdienst";
 				ListView schichten = Feld<ListView>(maske, "lvSchichten");
 				schichten.Items[0].Tag = new[] { früh, früh, 0, 0, 0, 0, 0 };

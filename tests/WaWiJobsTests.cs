@@ -282,6 +282,7 @@ namespace Tests
 			DB_Connection db = mandant.Db;
 			using (WaWi.Artikel.Lagerverwaltung.LagerFormular form = new WaWi.Artikel.Lagerverwaltung.LagerFormular())
 			{
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				form.Neu(typeof(Lager));
 				int lager = Convert.ToInt32(db.getScalar("SELECT MAX(LagerOrtID) FROM lagerort"));
 				Assert.NotEqual(1, lager);
@@ -311,6 +312,7 @@ namespace Tests
 		{
 			using (WaWi.Artikel.Lagerverwaltung.LagerFormular form = new WaWi.Artikel.Lagerverwaltung.LagerFormular())
 			{
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				form.Neu(typeof(Lager));
 				int lager = Convert.ToInt32(mandant.Db.getScalar("SELECT MAX(LagerOrtID) FROM lagerort"));
 				Wählen(form, t => t is Lager l && l.ID == lager);

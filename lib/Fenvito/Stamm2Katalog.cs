@@ -29,8 +29,10 @@ namespace Fenvito
 		private Label laHinweis;
 
 		public Stamm2Katalog()
+			: base(CallaTia.LizenzTyp.Standard, Rolle.WaWi_Lager_Artikel.Code)
 		{
 			InitializeComponent();
+			buUmstellen.Enabled = PermSet.Edit;
 			if (User.Current == null)
 				return;
 			this.user = User.Current;
@@ -63,10 +65,13 @@ namespace Fenvito
 		}
 
 		/// <summary>
-		/// Stellt alle Artikel der Liste in einer Transaktion um; gibt die Zahl der umgestellten Artikel zurück.
+		/// Stellt alle Artikel der Liste in einer Transaktion um; gibt die Zahl der umgestellten Artikel zurück
+		/// (ohne das Recht, Artikel zu bearbeiten, keinen).
 		/// </summary>
 		private int Umstellen()
 		{
+			if (!PermSet.Edit)
+				return 0;
 			ArrayList liste = Kandidaten();
 			bool erfolg = false;
 			dbConn.BeginTransaction();

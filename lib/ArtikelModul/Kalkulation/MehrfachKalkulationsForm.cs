@@ -52,9 +52,11 @@ namespace ArtikelModul.Kalkulation
 		/// <param name="Katalog">true: die Liste wählt Katalogartikel (Liste "Lieferantenkatalog"), deren Listenpreis
 		/// und Staffelpreise neu berechnet werden.</param>
 		protected MehrfachKalkulationsForm(bool Katalog)
+			: base(CallaTia.LizenzTyp.Standard, Rolle.WaWi_Lager_Artikel.Code)
 		{
 			this.katalog = Katalog;
 			InitializeComponent();
+			buÜbernehmen.Enabled = PermSet.Edit;
 			if (User.Current == null)
 				return;
 			this.user = User.Current;
@@ -121,11 +123,12 @@ namespace ArtikelModul.Kalkulation
 		}
 
 		/// <summary>
-		/// Schreibt die neuen Preise aller Artikel der Liste und speichert die Einstellungen; false ohne Liste.
+		/// Schreibt die neuen Preise aller Artikel der Liste und speichert die Einstellungen; false ohne Liste oder
+		/// ohne das Recht, Artikel zu bearbeiten.
 		/// </summary>
 		private bool Übernehmen()
 		{
-			if (Bericht == null)
+			if (Bericht == null || !PermSet.Edit)
 				return false;
 			Mehrfachkalkulation mk = Kalkulation();
 			mk.Übernehmen(Bericht);

@@ -21,6 +21,8 @@ namespace Betriebskalender.SchichtModell
 	{
 		private readonly bool suche;
 		private readonly User user;
+		// die Rechte an den Modellen: Lizenz des Schichtmodells (BetriebskalendarFormular), Rolle der Schichtpläne
+		private DatensatzPermSet dsPermSet;
 		private SchichtModell gewaehlterSchichtModell;
 
 		private TextBox tbSuche;
@@ -65,7 +67,9 @@ namespace Betriebskalender.SchichtModell
 		{
 			this.user = User;
 			this.suche = Suche;
+			this.dsPermSet = new DatensatzPermSet("B9", CallaTia.LizenzTyp.PPS, false, this);
 			InitializeComponent();
+			this.buNeu.Enabled = dsPermSet.New;
 			this.buOK.Visible = suche;
 			this.buAbbrechen.Text = suche ? Sprachtools.Translate("Abbrechen") : Sprachtools.Translate("Schließen");
 			if (suche)
@@ -140,8 +144,8 @@ namespace Betriebskalender.SchichtModell
 			else
 			{
 				gewaehlterSchichtModell = new SchichtModell((int)lvSchichtModelle.SelectedItems[0].Tag);
-				// Bearbeitet wird im Fenster des Hauptmenüs; hält ein anderer Benutzer das Modell, bleibt es zu lesen.
-				if (!suche)
+				// Bearbeitet wird im Fenster des Hauptmenüs mit dem Recht dazu; hält ein anderer Benutzer das Modell, bleibt es zu lesen.
+				if (!suche && dsPermSet.Edit)
 					try { gewaehlterSchichtModell.QueryEditmode(); }
 					catch (ApplicationException ex) { MessageBox.Show(this, ex.Message, Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Information); }
 			}
@@ -230,8 +234,9 @@ namespace Betriebskalender.SchichtModell
 			bool bearbeiten = modell != null && modell.Editiermodus;
 			lvSchichten.Bearbeiten = bearbeiten;
 			tbBezeichnung.ReadOnly = tbBemerkung.ReadOnly = !bearbeiten;
-			nudWochen.Enabled = buSpeichern.Enabled = buLöschen.Enabled = bearbeiten;
-			buKopieren.Enabled = modell != null;
+			nudWochen.Enabled = buSpeichern.Enabled = bearbeiten;
+			buLöschen.Enabled = bearbeiten && dsPermSet.Delete;
+			buKopieren.Enabled = modell != null && dsPermSet.New;
 			laden = false;
 		}
 
@@ -277,7 +282,7 @@ namespace Betriebskalender.SchichtModell
 		private bool Speichern()
 		{
 			SchichtModell modell = gewaehlterSchichtModell;
-			if (modell == null)
+			if (modell == null || !modell.Editiermodus)
 				return false;
 			if (tbBezeichnung.Text.Trim() == "")
 			{
@@ -331,7 +336,7 @@ namespace Betriebskalender.SchichtModell
 
 		private void buNeu_Click(object sender, EventArgs e)
 		{
-			if (!ModellVerlassen())
+			if (!dsPermSet.New || !ModellVerlassen())
 				return;
 			gewaehlterSchichtModell = new SchichtModell();
 			ModellAnzeigen();
@@ -347,7 +352,7 @@ namespace Betriebskalender.SchichtModell
 		private void buKopieren_Click(object sender, EventArgs e)
 		{
 			SchichtModell quelle = gewaehlterSchichtModell;
-			if (quelle == null || quelle.Modified && lvSchichten.Bearbeiten && !Speichern())
+			if (quelle == null || !dsPermSet.New || quelle.Modified && lvSchichten.Bearbeiten && !Speichern())
 				return;
 			SchichtModell kopie = quelle.Copy(quelle);
 			kopie.SetModifiedFalse();
@@ -363,7 +368,7 @@ namespace Betriebskalender.SchichtModell
 		private void buLöschen_Click(object sender, EventArgs e)
 		{
 			SchichtModell modell = gewaehlterSchichtModell;
-			if (modell == null)
+			if (modell == null || !dsPermSet.Delete)
 				return;
 			if (Convert.ToInt32(user.Datenbankverbindung.getScalar("SELECT COUNT(*) FROM schichtmodellhistoryset WHERE SchichtModellID=?", new Parameter("SchichtModellID", modell.ID))) > 0)
 			{

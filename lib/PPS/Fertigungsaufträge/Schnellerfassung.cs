@@ -24,10 +24,14 @@ namespace PPS.Fertigungsaufträge
 		private ZephirTextBox tbPosition;
 		private ZephirButton buBuchen;
 		private ZephirLabel laMeldung;
+		// das Recht zu buchen: Lizenz der Produktion, Rolle der Betriebsdatenerfassung (wie die BDE-Korrektur)
+		private Benutzerverwaltung.DatensatzPermSet dsPermSet;
 
 		public Schnellerfassung()
 		{
+			dsPermSet = new Benutzerverwaltung.DatensatzPermSet("56", CallaTia.LizenzTyp.PPS, false, this);
 			InitializeComponent();
+			buBuchen.Enabled = dsPermSet.Edit;
 		}
 
 		private void InitializeComponent()
@@ -116,12 +120,12 @@ namespace PPS.Fertigungsaufträge
 
 		/// <summary>
 		/// Öffnet die Betriebsdatenerfassung für die Position der Eingabe; true, wenn dort gebucht wurde. Sonst
-		/// steht der Grund in Meldung.
+		/// steht der Grund in Meldung (ohne das Recht zu buchen öffnet sie nicht).
 		/// </summary>
 		public bool Buchen()
 		{
 			FertigungsauftragPosition fap = Position();
-			if (fap == null)
+			if (fap == null || !dsPermSet.Edit)
 				return false;
 			using (BDEDialog dlg = new BDEDialog(fap, null, fap.FEAuftrag))
 			{

@@ -27,6 +27,8 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 		private readonly bool korrektur;
 		private int auftragFilter;
+		// die Rechte an den Scheinen: Lizenz und Rolle der Fertigungsaufträge (wie die Materialentnahme-Korrektur)
+		private Benutzerverwaltung.DatensatzPermSet dsPermSet;
 
 		public MaterialentnahmeFormular() : this(false)
 		{
@@ -36,7 +38,10 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 		public MaterialentnahmeFormular(bool Korrektur)
 		{
 			korrektur = Korrektur;
+			dsPermSet = new Benutzerverwaltung.DatensatzPermSet("50", CallaTia.LizenzTyp.PPS, false, this);
 			InitializeComponent();
+			buNeu.Enabled = dsPermSet.New;
+			buEntnehmen.Enabled = buRückgabe.Enabled = buÜbersicht.Enabled = dsPermSet.Edit;
 			ScheineLaden();
 		}
 
@@ -201,10 +206,12 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 		/// <summary>
 		/// Legt zum Auftrag mit dieser Nummer einen Materialschein an; gibt seine Nummer zurück (null, wenn es
-		/// den Auftrag nicht gibt).
+		/// den Auftrag nicht gibt oder das Recht dazu fehlt).
 		/// </summary>
 		public string NeuerSchein(string AuftragNummer)
 		{
+			if (!dsPermSet.New)
+				return null;
 			DB_Connection db = Benutzerverwaltung.User.Current.Datenbankverbindung;
 			object id = db.getScalar("SELECT AuftragID FROM fertigungsauftrag WHERE aAuftragNummer=@nr", new Parameter("nr", AuftragNummer));
 			if (id == null || id == DBNull.Value)
@@ -222,10 +229,12 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 		/// <summary>
 		/// Öffnet die Übersicht der Entnahmen der gewählten Materialposition (MaterialentnahmeHauptDialog): dort
-		/// wird eine neue Entnahme über den Materialentnahmedialog auf den Schein des Auftrags gebucht.
+		/// wird eine neue Entnahme über den Materialentnahmedialog auf den Schein des Auftrags gebucht (darum nur mit dem Recht dazu).
 		/// </summary>
 		public void Übersicht()
 		{
+			if (!dsPermSet.Edit)
+				return;
 			if (lvScheine.SelectedItems.Count != 1 || lvMaterial.SelectedItems.Count != 1)
 			{
 				laMeldung.Text = "Bitte Schein und Materialposition wählen.";
@@ -246,7 +255,7 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 
 		/// <summary>
 		/// Bucht die eingegebene Menge der gewählten Materialposition über den gewählten Schein (Materialentnahmeschein):
-		/// Entnahme vom Lagerplatz des Entnahmevorschlags, sonst Rückgabe der entnommenen Bestandsobjekte.
+		/// Entnahme vom Lagerplatz des Entnahmevorschlags, sonst Rückgabe der entnommenen Bestandsobjekte (nur mit dem Recht dazu).
 		/// </summary>
 		public bool Buchen(bool Entnahme)
 		{
@@ -256,6 +265,8 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 				laMeldung.Text = "Bitte Schein, Materialposition und eine Menge über 0 wählen.";
 				return false;
 			}
+			if (!dsPermSet.Edit)
+				return false;
 			int auftrag = (int)lvScheine.SelectedItems[0].Tag;
 			object id = Benutzerverwaltung.User.Current.Datenbankverbindung.getScalar("SELECT MaterialentnahmescheinID FROM materialentnahmeschein WHERE aMaterialentnahmescheinnummer=@nr",
 				new Parameter("nr", lvScheine.SelectedItems[0].Text));

@@ -31,6 +31,8 @@ namespace WaWi.Artikel.Lagerverwaltung
 
 		private readonly bool auswahl;
 		private readonly WaWi.Artikel.Artikelstamm.Artikel artikel;
+		// die Rechte an den Lagern: Lizenz und Rolle der Lagermasken Lagerauskunft und Inventur
+		private DatensatzPermSet dsPermSet;
 
 		public LagerFormular() : this(false, null)
 		{
@@ -47,9 +49,11 @@ namespace WaWi.Artikel.Lagerverwaltung
 		{
 			auswahl = Auswahl;
 			artikel = Artikel;
+			dsPermSet = new DatensatzPermSet("16", CallaTia.LizenzTyp.Bewegungen, false, this);
 			InitializeComponent();
 			buOK.Visible = auswahl;
 			buNeuesLager.Visible = buNeuerBereich.Visible = buNeuerPlatz.Visible = buLöschen.Visible = !auswahl;
+			buNeuesLager.Enabled = buNeuerBereich.Enabled = buNeuerPlatz.Enabled = dsPermSet.New;
 			if (User.Current == null)
 				return;
 			LagerLaden();
@@ -103,14 +107,15 @@ namespace WaWi.Artikel.Lagerverwaltung
 			object gewählt = e.Node.Tag;
 			tbBezeichnung.Text = gewählt is Lager ? ((Lager)gewählt).Bezeichnung : gewählt is LagerBereich ? ((LagerBereich)gewählt).Bezeichnung
 				: gewählt is LagerPlatz ? ((LagerPlatz)gewählt).Bezeichnung : "";
-			tbBezeichnung.Enabled = buSpeichern.Enabled = buLöschen.Enabled = gewählt != null && !auswahl;
+			tbBezeichnung.Enabled = buSpeichern.Enabled = gewählt != null && !auswahl && dsPermSet.Edit;
+			buLöschen.Enabled = gewählt != null && !auswahl && dsPermSet.Delete;
 			Lager lager = gewählt as Lager;
 			tbStraße.Text = lager == null ? "" : lager.Anschrift.Straße;
 			tbPlz.Text = lager == null ? "" : lager.Anschrift.Plz;
 			tbOrt.Text = lager == null ? "" : lager.Anschrift.Ort;
-			tbStraße.Enabled = tbPlz.Enabled = tbOrt.Enabled = lager != null && !auswahl;
+			tbStraße.Enabled = tbPlz.Enabled = tbOrt.Enabled = lager != null && !auswahl && dsPermSet.Edit;
 			cbTyp.SelectedItem = gewählt is LagerBereich ? ((LagerBereich)gewählt).LagerTyp : null;
-			cbTyp.Enabled = gewählt is LagerBereich && !auswahl;
+			cbTyp.Enabled = gewählt is LagerBereich && !auswahl && dsPermSet.Edit;
 		}
 
 		/// <summary>
@@ -160,9 +165,11 @@ namespace WaWi.Artikel.Lagerverwaltung
 			}
 		}
 
-		/// <summary>Speichert die Bezeichnung des gewählten Lagers (mit Anschrift), Bereichs (mit Typ) oder Platzes.</summary>
+		/// <summary>Speichert die Bezeichnung des gewählten Lagers (mit Anschrift), Bereichs (mit Typ) oder Platzes (nur mit dem Recht dazu).</summary>
 		public void Speichern()
 		{
+			if (!dsPermSet.Edit)
+				return;
 			object gewählt = tvLager.SelectedNode == null ? null : tvLager.SelectedNode.Tag;
 			if (gewählt is LagerPlatz platz)
 			{
@@ -203,9 +210,11 @@ namespace WaWi.Artikel.Lagerverwaltung
 			LagerLaden();
 		}
 
-		/// <summary>Legt ein Lager (als Kopie der Einstellungen des Standardlagers), einen Bereich im gewählten Lager oder einen Platz im gewählten Bereich an.</summary>
+		/// <summary>Legt ein Lager (als Kopie der Einstellungen des Standardlagers), einen Bereich im gewählten Lager oder einen Platz im gewählten Bereich an (nur mit dem Recht dazu).</summary>
 		public void Neu(Type Art)
 		{
+			if (!dsPermSet.New)
+				return;
 			Lager lager = null;
 			if (Art == typeof(Lager))
 			{
@@ -224,9 +233,11 @@ namespace WaWi.Artikel.Lagerverwaltung
 				Wählen(tvLager.Nodes, lager);
 		}
 
-		/// <summary>Löscht den gewählten Platz, Bereich (mit seinen Plätzen) oder das Lager nach Rückfrage.</summary>
+		/// <summary>Löscht den gewählten Platz, Bereich (mit seinen Plätzen) oder das Lager nach Rückfrage (nur mit dem Recht dazu).</summary>
 		public void Löschen()
 		{
+			if (!dsPermSet.Delete)
+				return;
 			object gewählt = tvLager.SelectedNode == null ? null : tvLager.SelectedNode.Tag;
 			if (gewählt is LagerPlatz)
 			{
