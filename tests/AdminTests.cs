@@ -242,6 +242,7 @@ namespace Tests
 			int id;
 			using (AnredeModul.AnredeFormular form = new AnredeModul.AnredeFormular(user))
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Feld<TextBox>(form, "tbAnrede").Text = "Frau";
 				Feld<ComboBox>(form, "cobGeschlecht").SelectedItem = Stammdaten.Anreden.Anrede.Geschlechter.Weiblich;
 				Feld<TextBox>(form, "tbBriefanrede").Text = "Sehr geehrte Frau";
@@ -264,6 +265,7 @@ namespace Tests
 			db.Conn.InsertValues("ort", new Parameter("LandID", 2), new Parameter("aOrt", "Linz"), new Parameter("aPLZ", "4020"));
 			using (Stammdaten.Orte.OrteFormular form = new Stammdaten.Orte.OrteFormular())
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Feld<TextBox>(form, "tbOrt").Text = "Lindau";
 				Feld<TextBox>(form, "tbPLZ").Text = "88131";
 				Feld<ComboBox>(form, "cobLand").SelectedIndex = 1;
@@ -287,6 +289,7 @@ namespace Tests
 		{
 			using (Stammdaten.Rohstoffpreise.RohstoffpreiseForm form = new Stammdaten.Rohstoffpreise.RohstoffpreiseForm())
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Feld<TextBox>(form, "tbBezeichnung").Text = "Kupfer";
 				Feld<TextBox>(form, "tbWert").Text = (812.5m).ToString();
 				Feld<TextBox>(form, "tbProKilogramm").Text = "100";
@@ -306,6 +309,7 @@ namespace Tests
 		{
 			using (Stammdaten.Rohstoffpreise.RohstoffpreiseForm form = new Stammdaten.Rohstoffpreise.RohstoffpreiseForm())
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Feld<TextBox>(form, "tbBezeichnung").Text = "Zinn";
 				Feld<TextBox>(form, "tbWert").Text = "viel";
 				Assert.Throws<ZephirIllegalOperationException>(() => form.Speichern());
@@ -318,6 +322,7 @@ namespace Tests
 		{
 			using (Textmodul.TextModulFormular form = new Textmodul.TextModulFormular(user))
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Feld<TextBox>(form, "tbNummer").Text = "10";
 				Feld<TextBox>(form, "tbBezeichnung").Text = "Gruß";
 				Feld<RichTextBox>(form, "riText").Text = "Mit freundlichen Grüßen";
@@ -337,7 +342,10 @@ namespace Tests
 		public void TextModuleWithoutNameIsNotSaved()
 		{
 			using (Textmodul.TextModulFormular form = new Textmodul.TextModulFormular(user))
+			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Assert.Throws<ZephirIllegalOperationException>(() => form.Speichern());
+			}
 			Assert.Equal(0, Convert.ToInt32(db.Conn.getScalar("SELECT COUNT(*) FROM textmodul")));
 		}
 
@@ -444,6 +452,7 @@ namespace Tests
 		{
 			using (Fenvito.Customizing.SynapseForm form = new Fenvito.Customizing.SynapseForm(user))
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Feld<TextBox>(form, "tbFormular").Text = "KundenFormular";
 				Feld<TextBox>(form, "tbMethode").Text = "Speichern";
 				Assert.Throws<ZephirIllegalOperationException>(() => form.Speichern());

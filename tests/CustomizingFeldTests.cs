@@ -83,6 +83,7 @@ namespace Tests
 				new Parameter("aKartei", "Allgemein"), new Parameter("aTyp", "ZephirLabel"), new Parameter("aName", "lbHinweis"), new Parameter("aBeschriftung", "Alt"));
 			using (Fenvito.Customizing.DynSynapseForm liste = new Fenvito.Customizing.DynSynapseForm(user))
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(liste, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Assert.Single(liste.Liste.Items);
 				liste.Wählen(9);
 				Feld<TextBox>(liste, "tbBeschriftung").Text = "Nur Vorkasse";

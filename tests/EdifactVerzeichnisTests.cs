@@ -55,6 +55,7 @@ namespace Tests
 			string ordner = Path.GetDirectoryName(StreamDbFixture.Quelle("tests/Data/EDIFACT/EDSD.96A"));
 			using (VerzeichnisseEintragenDialog dlg = new VerzeichnisseEintragenDialog(user, ordner))
 			{
+				dlg.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(dlg, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Verzeichnis v = dlg.Einlesen();
 				Assert.Equal(2, v.Codelisten);
 				Assert.Equal(2, v.Segmente);

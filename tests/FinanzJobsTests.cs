@@ -214,6 +214,7 @@ namespace Tests
 				int bw = m.Db.Conn.InsertValues_ID("bundesland", new Parameter("LandID", 1), new Parameter("aBundname", "Baden-Württemberg"));
 				using (Stammdaten.Orte.OrteFormular form = new Stammdaten.Orte.OrteFormular())
 				{
+					typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 					B.Feld<TextBox>(form, "tbOrt").Text = "Karlsruhe";
 					B.Feld<ComboBox>(form, "cobLand").SelectedIndex = 1;
 					B.Feld<ComboBox>(form, "cobBundesland").SelectedIndex = 1;
@@ -232,6 +233,7 @@ namespace Tests
 			using (FiBuMandant m = new FiBuMandant())
 			using (Fenvito.Customizing.DynSynapseForm form = new Fenvito.Customizing.DynSynapseForm(m.User))
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				form.Neu();
 				TextBox[] ort = B.Feld<TextBox[]>(form, "tbOrt");
 				ort[1].Text = "KundenMaske";

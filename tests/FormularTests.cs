@@ -46,6 +46,7 @@ namespace Tests
 			int id;
 			using (FormularVerwaltung form = new FormularVerwaltung(user))
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Feld<ComboBox>(form, "cobModul").SelectedItem = ModulNummer.WaWiBelegeModul;
 				Feld<NumericUpDown>(form, "nudMaske").Value = 3;
 				Feld<NumericUpDown>(form, "nudSubMaske").Value = 2;
@@ -68,6 +69,7 @@ namespace Tests
 		{
 			using (FormularVerwaltung form = new FormularVerwaltung(user))
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				NumericUpDown maske = Feld<NumericUpDown>(form, "nudMaske"), subMaske = Feld<NumericUpDown>(form, "nudSubMaske");
 				Feld<ComboBox>(form, "cobModul").SelectedItem = ModulNummer.Rechnungswesen;
 				maske.Value = maske.Maximum;
@@ -86,6 +88,7 @@ namespace Tests
 			f.Speichern();
 			using (FormularVerwaltung form = new FormularVerwaltung(user))
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				form.Wählen(f.ID);
 				Assert.Equal("LS", Feld<TextBox>(form, "tbMatchcode").Text);
 				Feld<NumericUpDown>(form, "nudVariante").Value = 4;
@@ -111,6 +114,7 @@ namespace Tests
 			int id;
 			using (Formulartor form = new Formulartor(user))
 			{
+				typeof(Stammdaten.StammdatenListe).GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				Feld<TextBox>(form, "tbName").Text = "Briefkopf";
 				form.Speichern();
 				id = form.AktuelleID;

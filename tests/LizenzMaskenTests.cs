@@ -12,8 +12,9 @@ namespace Tests
 {
 	/// <summary>
 	/// Issue 139 BP6 on the first client, without a licence: the masks the project wrote for the first commit's menu
-	/// (Kalkulationsumstellung, Mehrfachkalkulation, Lager, Materialscheine, Betriebsdatenerfassung, Schichtpläne) carry the
-	/// licence and role of their first-commit siblings: their storing buttons are grey and their paths store, make and lock
+	/// (Kalkulationsumstellung, Mehrfachkalkulation, Lager, Materialscheine, Betriebsdatenerfassung, Schichtpläne, and the
+	/// small master-data masks, Stücklisten, Terminal, EDIFACT Verzeichnis-Import) carry the licence and role of their
+	/// first-commit siblings: their storing buttons are grey and their paths store, make and lock
 	/// nothing; with the right given by hand they store as before.
 	/// </summary>
 	public class LizenzMaskenTests : IClassFixture<MenueFixture>
@@ -177,6 +178,42 @@ namespace Tests
 				Aufrufen(form, "buLöschen_Click", null, EventArgs.Empty);
 			}
 			Assert.Equal("1/0", Wert(modelle));
+
+			// the other masks the first commit's menu opens so: Anreden, Orte, Rohstoffpreise, Textbausteine (as Sprachen/Länder),
+			// Synapsen, Dynamische Steuerelemente (as Dynamisches Menü), Formulare, Formulartor (as Nadeldrucker): Speichern and
+			// Löschen grey, Speichern stores nothing; Stücklisten: Neu grey, no editor; Terminal: nothing booked; EDIFACT
+			// Verzeichnis-Import: Einlesen grey and enters nothing
+			string stammdaten = "SELECT CONCAT_WS('/', (SELECT COUNT(*) FROM anrede), (SELECT COUNT(*) FROM ort), (SELECT COUNT(*) FROM rohstoffpreise),"
+				+ " (SELECT COUNT(*) FROM textmodul), (SELECT COUNT(*) FROM synapse), (SELECT COUNT(*) FROM dynsynapse), (SELECT COUNT(*) FROM formulare),"
+				+ " (SELECT COUNT(*) FROM formulartor_subrpt), (SELECT COUNT(*) FROM edifactsegment))";
+			vorher = Wert(stammdaten);
+			foreach (Func<Stammdaten.StammdatenListe> maske in new Func<Stammdaten.StammdatenListe>[] { () => new AnredeModul.AnredeFormular(mandant.User),
+				() => new Stammdaten.Orte.OrteFormular(), () => new Stammdaten.Rohstoffpreise.RohstoffpreiseForm(), () => new Textmodul.TextModulFormular(mandant.User),
+				() => new Fenvito.Customizing.SynapseForm(mandant.User), () => new Fenvito.Customizing.DynSynapseForm(mandant.User),
+				() => new FormularModul.FormularVerwaltung(mandant.User), () => new FormularModul.Formulartor(mandant.User) })
+				using (Stammdaten.StammdatenListe form = maske())
+				{
+					Assert.False(Feld<Button>(form, "buSpeichern").Enabled || Feld<Button>(form, "buLöschen").Enabled, form.Text);
+					form.Speichern();
+				}
+			using (StücklistenModul.StücklistenFormular form = new StücklistenModul.StücklistenFormular(mandant.User))
+			{
+				Assert.False(Feld<Control>(form, "buNeu").Enabled);
+				Assert.Null(form.EditFormular(0));
+			}
+			using (Terminal.TerminalOptionenForm form = new Terminal.TerminalOptionenForm(true))
+			{
+				Assert.False(Feld<Control>(form, "buRüsten").Enabled || Feld<Control>(form, "buBDE").Enabled);
+				form.AuftragWählen("61396", "10");
+				Assert.Null(form.Buchen(Terminal.Steuerelemente.Zeitart.TA));
+			}
+			using (EDIFACT.Tools.VerzeichnisseEintragenDialog form = new EDIFACT.Tools.VerzeichnisseEintragenDialog(mandant.User, System.IO.Path.GetTempPath()))
+			{
+				Assert.False(Feld<Control>(form, "OkButton").Enabled);
+				Assert.Null(form.Einlesen());
+			}
+			Assert.Equal(vorher, Wert(stammdaten));
+			Assert.Equal("0", Wert("SELECT COUNT(*) FROM fertigungsauftragpositionzeiterfassung"));
 		}
 	}
 }

@@ -86,6 +86,7 @@ namespace Tests
 
 			using (TerminalOptionenForm form = new TerminalOptionenForm(true))
 			{
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				form.Show();
 				Assert.True(form.Anmelden("AK-T1"));
 				Assert.Equal(arbeitskraft, form.ArbeitskraftID);

@@ -211,6 +211,7 @@ namespace Tests
 			using (StücklistenModul.StücklistenFormular auswahl = new StücklistenModul.StücklistenFormular(mandant.User, true))
 			{
 				liste.Show();
+				liste.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(liste, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				auswahl.Show();
 				Assert.True(Feld<Control>(liste, "buNeu").Visible && Feld<Control>(liste, "buBearbeiten").Visible);
 				Assert.False(Feld<Control>(auswahl, "buNeu").Visible);

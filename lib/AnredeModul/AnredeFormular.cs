@@ -22,7 +22,7 @@ namespace AnredeModul
 		private readonly TextBox tbBriefanrede;
 		private readonly TextBox tbTextanrede;
 
-		public AnredeFormular(User user) : base("Anreden", "Anrede", "Geschlecht", "Briefanrede")
+		public AnredeFormular(User user) : base(CallaTia.LizenzTyp.Standard, "4C", "Anreden", "Anrede", "Geschlecht", "Briefanrede")
 		{
 			this.user = user;
 			tbAnrede = Feld("Anrede", new TextBox());

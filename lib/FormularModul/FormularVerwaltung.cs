@@ -27,7 +27,7 @@ namespace FormularModul
 		private readonly TextBox tbDatei;
 		private Formulare formular;
 
-		public FormularVerwaltung(User user) : base("Formulare", "Formular", "Modul", "Maske / Variante", "Datei")
+		public FormularVerwaltung(User user) : base(CallaTia.LizenzTyp.Small, "45", "Formulare", "Formular", "Modul", "Maske / Variante", "Datei")
 		{
 			this.user = user;
 			cobModul = Feld("Modul", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });

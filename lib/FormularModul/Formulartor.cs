@@ -26,7 +26,7 @@ namespace FormularModul
 		{
 		}
 
-		public Formulartor(User user) : base("Formulartor", "Unterbericht", "Datei")
+		public Formulartor(User user) : base(CallaTia.LizenzTyp.Small, "45", "Formulartor", "Unterbericht", "Datei")
 		{
 			this.user = user;
 			tbName = Feld("Name", new TextBox());

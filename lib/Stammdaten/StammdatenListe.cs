@@ -13,19 +13,29 @@ namespace Stammdaten
 	/// links die Datensätze in einer Liste, rechts die Felder des gewählten; "Neu" leert sie, "Speichern" schreibt
 	/// sie über die Datenklasse der Maske, "Löschen" löscht den gewählten. Die Maske sagt, was die Liste zeigt
 	/// (Zeilen: je Zeile ID und die Spaltenwerte), wie ein Datensatz in die Felder kommt (Anzeigen) und wie er
-	/// gespeichert und gelöscht wird (Übernehmen, DatensatzLöschen).
+	/// gespeichert und gelöscht wird (Übernehmen, DatensatzLöschen). Mit Lizenztyp und Rolle der Maske speichert "Speichern"
+	/// einen neuen Datensatz nur mit dem Recht New, einen bestehenden mit Edit, "Löschen" löscht mit Delete; die Knöpfe ohne
+	/// das Recht sind grau.
 	/// </summary>
 	public abstract class StammdatenListe : Form
 	{
 		protected readonly DB_Connection dbConn = User.Current.Datenbankverbindung;
 		protected readonly ListView lvListe = new ListView();
 		private readonly Panel pnFelder = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
-		private readonly Button buLöschen = new Button();
+		private readonly Button buNeu = new Button(), buSpeichern = new Button(), buLöschen = new Button();
+		private DatensatzPermSet dsPermSet;
 		private int feldY = 8;
 		private int aktuelleID;
 
+		/// <summary>Eine Maske ohne Lizenztyp und Rolle: jedes Recht.</summary>
 		protected StammdatenListe(string Titel, params string[] Spalten)
+			: this(CallaTia.LizenzTyp.Init, "", Titel, Spalten)
 		{
+		}
+
+		protected StammdatenListe(CallaTia.LizenzTyp LizenzTyp, string Rolle, string Titel, params string[] Spalten)
+		{
+			dsPermSet = new DatensatzPermSet(Rolle, LizenzTyp, false, this);
 			Text = Sprachtools.Translate(Titel);
 			Size = new Size(760, 460);
 			lvListe.View = View.Details;
@@ -43,7 +53,10 @@ namespace Stammdaten
 			};
 			Panel pnKnöpfe = new Panel { Dock = DockStyle.Bottom, Height = 34 };
 			int x = 8;
-			foreach (Button b in new Button[] { new Button { Text = "Neu" }, new Button { Text = "Speichern" }, buLöschen })
+			buNeu.Text = "Neu";
+			buNeu.Enabled = dsPermSet.New;
+			buSpeichern.Text = "Speichern";
+			foreach (Button b in new Button[] { buNeu, buSpeichern, buLöschen })
 			{
 				b.Location = new Point(x, 5);
 				x += 90;
@@ -109,7 +122,8 @@ namespace Stammdaten
 		public void Wählen(int ID)
 		{
 			aktuelleID = ID;
-			buLöschen.Enabled = ID != 0;
+			buSpeichern.Enabled = ID == 0 ? dsPermSet.New : dsPermSet.Edit;
+			buLöschen.Enabled = ID != 0 && dsPermSet.Delete;
 			Anzeigen(ID);
 		}
 
@@ -121,6 +135,8 @@ namespace Stammdaten
 
 		public void Speichern()
 		{
+			if (!(aktuelleID == 0 ? dsPermSet.New : dsPermSet.Edit))
+				return;
 			int id = Übernehmen(aktuelleID);
 			Laden();
 			Wählen(id);
@@ -128,7 +144,7 @@ namespace Stammdaten
 
 		public void Löschen()
 		{
-			if (aktuelleID == 0)
+			if (aktuelleID == 0 || !dsPermSet.Delete)
 				return;
 			DatensatzLöschen(aktuelleID);
 			Laden();

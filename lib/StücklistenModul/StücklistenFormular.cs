@@ -29,6 +29,8 @@ namespace StücklistenModul
 		private ColumnHeader chDatum;
 		private readonly bool auswahl;
 		private WaWi.Stückliste.Stückliste stückliste;
+		// die Rechte an den Stücklisten: Lizenz und Rolle des Stücklisteneditors (Edit_Form)
+		private DatensatzPermSet dsPermSet;
 
 		public StücklistenFormular(User user) : this(user, false, "") { }
 
@@ -37,10 +39,12 @@ namespace StücklistenModul
 		/// <param name="Parameter">Suchtext, mit dem die Liste zuerst gefüllt wird</param>
 		public StücklistenFormular(User user, bool Auswahl, string Parameter)
 		{
+			dsPermSet = new DatensatzPermSet("01", CallaTia.LizenzTyp.WaWi, false, this);
 			InitializeComponent();
 			this.auswahl = Auswahl;
 			buOK.Visible = Auswahl;
 			buNeu.Visible = buBearbeiten.Visible = !Auswahl;
+			buNeu.Enabled = dsPermSet.New;
 			if (!Auswahl)
 				buAbbrechen.Text = Sprachtools.Translate("Schließen");
 			if (User.Current == null)
@@ -124,15 +128,19 @@ namespace StücklistenModul
 		/// <summary>
 		/// Der Stücklisteneditor für eine neue (ID 0) oder die Stückliste mit der ID; eine bestehende wird erst
 		/// gesperrt und geladen (wie im Stücklisteneditor der Positionen). Bearbeitet sie ein anderer Benutzer, kommt
-		/// eine Meldung und kein Editor (null).
+		/// eine Meldung und kein Editor (null). Ohne das Recht zu bearbeiten wird eine bestehende ungesperrt nur gezeigt,
+		/// ohne das Recht Neu keine neue angelegt (null).
 		/// </summary>
 		public WaWi.Stückliste.Edit_Form EditFormular(int ID)
 		{
+			bool bearbeiten = ID == 0 ? dsPermSet.New : dsPermSet.Edit;
+			if (ID == 0 && !bearbeiten)
+				return null;
 			DB_Connection db = User.Current.Datenbankverbindung;
 			WaWi.Stückliste.Stückliste stl = ID == 0 ? new WaWi.Stückliste.Stückliste(db) : new WaWi.Stückliste.Stückliste(db, ID);
 			try
 			{
-				if (ID != 0 && stl.QueryEditmode())
+				if (ID != 0 && (!bearbeiten || stl.QueryEditmode()))
 					stl.Load();
 			}
 			catch (WindowsControlLibrary.EditmodeFailedException ef)
@@ -140,7 +148,7 @@ namespace StücklistenModul
 				MessageBox.Show(this, Sprachtools.Translate("Die Stückliste '{0}' wird bereits vom Benutzer '{1}' bearbeitet.", stl.SL_Nummer, ef.User.Username), Sprachtools.Translate(" Achtung"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return null;
 			}
-			return new WaWi.Stückliste.Edit_Form(User.Current, stl, false);
+			return new WaWi.Stückliste.Edit_Form(User.Current, stl, false, !bearbeiten);
 		}
 
 		private void Öffnen(int ID)

@@ -23,11 +23,14 @@ namespace Terminal
 			buBDE.Size = new Size(200, 60);
 			buBDE.Text = "Betriebsdatenerfassung";
 			buBDE.Click += buBDE_Click;
+			buBDE.Enabled = dsPermSet.Edit;
 			Controls.Add(buBDE);
 		}
 
 		private void buBDE_Click(object sender, EventArgs e)
 		{
+			if (!dsPermSet.Edit)
+				return;
 			using (Form fenster = new Form())
 			{
 				ucÜbersicht übersicht = new ucÜbersicht();

@@ -33,6 +33,8 @@ namespace Terminal
 
 		private readonly bool ausHauptmenü;
 		private int arbeitskraftID;
+		// das Recht zu buchen: Lizenz und Rolle des Terminals (wie der Inventur-/Lagerscanner des Terminals)
+		private Benutzerverwaltung.DatensatzPermSet dsPermSet;
 
 		/// <summary>Die Position, auf die gebucht wird (nur ihre ID wird gelesen)</summary>
 		private sealed class PositionRef : IDatensatz
@@ -55,8 +57,10 @@ namespace Terminal
 		public TerminalOptionenForm(bool AusHauptmenü)
 		{
 			ausHauptmenü = AusHauptmenü;
+			dsPermSet = new Benutzerverwaltung.DatensatzPermSet("82", CallaTia.LizenzTyp.Terminal, false, this);
 			InitializeComponent();
 			BetriebsdatenerfassungErgänzen();
+			buRüsten.Enabled = buLohn.Enabled = buMaschine.Enabled = buEinlagern.Enabled = buUmlagern.Enabled = dsPermSet.Edit;
 		}
 
 		/// <summary>Fügt die Betriebsdatenerfassung an (mit den Fertigungsauftragsklassen, TerminalOptionenForm.BDE.cs).</summary>
@@ -177,10 +181,13 @@ namespace Terminal
 
 		/// <summary>
 		/// Startet die Zeit der Art für Arbeitskraft und Position, oder stoppt sie, wenn sie schon läuft.
-		/// Gibt die Zeiterfassung zurück (null, wenn Arbeitskraft oder Position fehlen oder die Buchung abgelehnt wird).
+		/// Gibt die Zeiterfassung zurück (null, wenn Arbeitskraft oder Position fehlen, die Buchung abgelehnt wird oder das
+		/// Recht dazu fehlt).
 		/// </summary>
 		public Zeiterfassung Buchen(Zeitart Art)
 		{
+			if (!dsPermSet.Edit)
+				return null;
 			Benutzerverwaltung.User user = Benutzerverwaltung.User.Current;
 			if (arbeitskraftID == 0 && !Anmelden(tbMitarbeiter.Text.Trim()))
 				return null;
@@ -242,12 +249,16 @@ namespace Terminal
 
 		private void buEinlagern_Click(object sender, EventArgs e)
 		{
+			if (!dsPermSet.Edit)
+				return;
 			using (WaWi2.EinlagernDialog dlg = new WaWi2.EinlagernDialog(Width))
 				dlg.ShowDialog(this);
 		}
 
 		private void buUmlagern_Click(object sender, EventArgs e)
 		{
+			if (!dsPermSet.Edit)
+				return;
 			using (WaWi2.UmlagernDialog dlg = new WaWi2.UmlagernDialog(Width))
 				dlg.ShowDialog(this);
 		}

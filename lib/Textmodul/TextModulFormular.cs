@@ -29,7 +29,7 @@ namespace Textmodul
 		{
 		}
 
-		public TextModulFormular(User user, bool Auswahl) : base("Textbausteine", "Nummer", "Code", "Bezeichnung")
+		public TextModulFormular(User user, bool Auswahl) : base(CallaTia.LizenzTyp.Standard, "4C", "Textbausteine", "Nummer", "Code", "Bezeichnung")
 		{
 			this.user = user;
 			tbNummer = Feld("Nummer", new TextBox());

@@ -18,6 +18,8 @@ namespace EDIFACT.Tools
 	public class VerzeichnisseEintragenDialog : ZephirDialog
 	{
 		private readonly User user;
+		// das Recht, Verzeichnisse einzutragen: Lizenz und Rolle des EDIFACT-Zuordnungseditors (EdifactMappingEditor)
+		private DatensatzPermSet dsPermSet;
 		private ZephirLabel laOrdner;
 		private ZephirTextBox tbOrdner;
 		private ZephirButton buOrdner;
@@ -30,8 +32,10 @@ namespace EDIFACT.Tools
 		public VerzeichnisseEintragenDialog(User user, string pfad)
 		{
 			this.user = user;
+			dsPermSet = new DatensatzPermSet("43", CallaTia.LizenzTyp.Edifactdevelopeditor, false, this);
 			InitializeComponent();
 			tbOrdner.Text = pfad ?? "";
+			OkButton.Enabled = dsPermSet.New;
 			OkButton.DialogResult = DialogResult.None;
 			OkButton.Text = Sprachtools.Translate("Einlesen");
 			OkButton.Click += new EventHandler(OkButton_Click);
@@ -50,10 +54,12 @@ namespace EDIFACT.Tools
 		}
 
 		/// <summary>
-		/// Liest die Verzeichnisse des gewählten Ordners ein und schreibt das Ergebnis ins Protokoll.
+		/// Liest die Verzeichnisse des gewählten Ordners ein und schreibt das Ergebnis ins Protokoll (ohne das Recht dazu nichts: null).
 		/// </summary>
 		public Verzeichnis Einlesen()
 		{
+			if (!dsPermSet.New)
+				return null;
 			if (!Directory.Exists(Ordner))
 				throw new DirectoryNotFoundException(Sprachtools.Translate("Den Ordner {0} gibt es nicht.", Ordner));
 			Verzeichnis verzeichnis = new Verzeichnis(user.Datenbankverbindung);

@@ -22,7 +22,7 @@ namespace Fenvito.Customizing
 		private readonly TextBox tbBeschreibung;
 		private readonly CheckBox cbEnabled;
 
-		public DynSynapseForm(User user) : base("Dynamische Steuerelemente", "Formular", "Reiter", "Name")
+		public DynSynapseForm(User user) : base(CallaTia.LizenzTyp.Customizing, "40", "Dynamische Steuerelemente", "Formular", "Reiter", "Name")
 		{
 			tbOrt = new[] { Feld("Modul", new TextBox()), Feld("Formular", new TextBox()), Feld("Reiter", new TextBox()), Feld("Typ", new TextBox()), Feld("Name", new TextBox()) };
 			tbBeschriftung = Feld("Beschriftung", new TextBox());

@@ -24,7 +24,7 @@ namespace Fenvito.Customizing
 		private readonly TextBox tbBeschreibung;
 		private readonly CheckBox cbEnabled;
 
-		public SynapseForm(User user) : base("Synapsen", "Formular", "Methode", "Klasse")
+		public SynapseForm(User user) : base(CallaTia.LizenzTyp.Customizing, "40", "Synapsen", "Formular", "Methode", "Klasse")
 		{
 			tbModul = Feld("Modul", new TextBox());
 			tbFormular = Feld("Formular", new TextBox());

@@ -27,7 +27,7 @@ namespace Stammdaten.Orte
 		{
 		}
 
-		public OrteFormular(bool Auswahl, string Suchtext, int LandID, int Berechnungsintervall) : base("Orte", "Ort", "PLZ", "Vorwahl")
+		public OrteFormular(bool Auswahl, string Suchtext, int LandID, int Berechnungsintervall) : base(CallaTia.LizenzTyp.Standard, "4C", "Orte", "Ort", "PLZ", "Vorwahl")
 		{
 			auswahl = Auswahl;
 			suchtext = Suchtext ?? "";

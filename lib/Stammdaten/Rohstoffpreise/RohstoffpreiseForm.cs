@@ -19,7 +19,7 @@ namespace Stammdaten.Rohstoffpreise
 		private readonly TextBox tbProKilogramm;
 		private readonly TextBox tbAufschlag;
 
-		public RohstoffpreiseForm() : base("Rohstoffpreise", "Rohstoff", "Wert", "pro kg", "Aufschlag %")
+		public RohstoffpreiseForm() : base(CallaTia.LizenzTyp.Standard, "4C", "Rohstoffpreise", "Rohstoff", "Wert", "pro kg", "Aufschlag %")
 		{
 			tbBezeichnung = Feld("Bezeichnung", new TextBox());
 			tbWert = Feld("Wert", new TextBox());
