@@ -211,6 +211,7 @@ namespace Tests
 			using (StücklistenModul.StücklistenFormular auswahl = new StücklistenModul.StücklistenFormular(mandant.User, true))
 			{
 				liste.Show();
+				liste.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(liste, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				auswahl.Show();
 				Assert.True(Feld<Control>(liste, "buNeu").Visible && Feld<Control>(liste, "buBearbeiten").Visible);
 				Assert.False(Feld<Control>(auswahl, "buNeu").Visible);
@@ -282,6 +283,7 @@ namespace Tests
 			DB_Connection db = mandant.Db;
 			using (WaWi.Artikel.Lagerverwaltung.LagerFormular form = new WaWi.Artikel.Lagerverwaltung.LagerFormular())
 			{
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				form.Neu(typeof(Lager));
 				int lager = Convert.ToInt32(db.getScalar("SELECT MAX(LagerOrtID) FROM lagerort"));
 				Assert.NotEqual(1, lager);
@@ -311,6 +313,7 @@ namespace Tests
 		{
 			using (WaWi.Artikel.Lagerverwaltung.LagerFormular form = new WaWi.Artikel.Lagerverwaltung.LagerFormular())
 			{
+				form.GetType().GetField("dsPermSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false));
 				form.Neu(typeof(Lager));
 				int lager = Convert.ToInt32(mandant.Db.getScalar("SELECT MAX(LagerOrtID) FROM lagerort"));
 				Wählen(form, t => t is Lager l && l.ID == lager);
