@@ -366,15 +366,16 @@ namespace FiBuModul
 			{
 				lvKonten.Empty();
 				ZephirDataTable dt;
-				// Declaration and both annex types link accounts through a position ID column;
-				// every other type links them through the row and column pair, so changing Zeile
-				// or Spalte changes which accounts are shown.
+				// Declaration and both annex types link accounts through a position ID column of their own
+				// (the one KontoHinzufügen writes); every other type links them through the row and column
+				// pair, so changing Zeile or Spalte changes which accounts are shown.
 				if (ucSuchPanel.PositionsTyp == PositionsTyp.Erklärung ||
 					ucSuchPanel.PositionsTyp == PositionsTyp.AnlageUN ||
 					ucSuchPanel.PositionsTyp == PositionsTyp.AnlageUR)
 				dt = new ZephirDataTable(user.Datenbankverbindung, "select * from " +
 					"sachkonto where SKRNummer = " + FiBuParameter.GetFibuParameter().SKR.ID +
-					" and UStEID =" + aktPosition.ID + " order by nummer");
+					" and " + (ucSuchPanel.PositionsTyp == PositionsTyp.AnlageUN ? "AnlageUN" : ucSuchPanel.PositionsTyp == PositionsTyp.AnlageUR ? "AnlageUR" : "UStEID") +
+					" =" + aktPosition.ID + " order by nummer");
 				else
 					dt = new ZephirDataTable(user.Datenbankverbindung, "select * from sachkonto " +
 					"where SKRNummer = " + FiBuParameter.GetFibuParameter().SKR.ID +

@@ -372,16 +372,13 @@ namespace FiBuModul
 		}
 
 		/// <summary>
-		/// Only the main tab owns a list view; the attachment tabs have none and return null.
+		/// Every tab shows the one list view (filled for the tab's type by SucheBeginnen_USt).
 		/// </summary>
 		public override WindowsControlLibrary.BaseControls.ListViewControl.ZephirListView ActiveListView
 		{
 			get
 			{
-				if(tabControl1.SelectedTab == this.tabUSt)
-					return lvUSTListView;
-				else
-					return null;
+				return lvUSTListView;
 			}
 		}
 		public override Benutzerverwaltung.User User
@@ -460,7 +457,7 @@ namespace FiBuModul
 						item2.SubItems[chUSTID.Index].Text = dr.GetString("Kennzahl");
 						item2.SubItems[chUSTZeile.Index].Text = dr.GetString("UStZeile");
 						item2.SubItems[chUSTSpalte.Index].Text = dr.GetString("UStSpalte");
-						item2.SubItems[chBereich.Index].Text   = dr.GetString("aDetailliert");
+						item2.SubItems[chBereich.Index].Text   = new DatabaseLibrary.JSON.ZJson(User.Current.ISO639_2B, dr.GetString("aDetailliert")).GetString();
 						// Detail rows carry their USTID in Tag, while header rows carry 0, which
 						// is how a caller can tell the two kinds of row apart.
 						item2.Tag = dr.GetInt32("USTID");

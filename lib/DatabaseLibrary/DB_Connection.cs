@@ -126,6 +126,9 @@ namespace DatabaseLibrary
 				throw this.Translate(e, "CONNECT " + this.user + "@" + this.server + ":" + this.port + "/" + this.database);
 			}
 			this.serverInfo = this.connection.ServerVersion ?? "";
+			// The first commit's SQL leaves NOT NULL columns without a default out of its inserts and relies on
+			// the server filling them (Lageranalyse's tmp tables): the session runs without the strict modes.
+			this.ExecuteScalarRaw("SET SESSION sql_mode = REPLACE(REPLACE(@@SESSION.sql_mode, 'STRICT_TRANS_TABLES', ''), 'STRICT_ALL_TABLES', '')", null);
 			try
 			{
 				object mp = this.ExecuteScalarRaw("SELECT @@max_allowed_packet", null);

@@ -323,10 +323,18 @@ namespace QMModul.OBRAVO
                         elw.ShowDialog(this);
                     }
                 }
-                // The mask is emptied whether the delete succeeded or was refused. After a refusal
-                // aktPrüfmittel still points at the record that was kept.
+                // The mask is emptied whether the delete succeeded or was refused, and the buttons
+                // follow the empty mask as after any other emptying: a record that was kept is let go.
+                if (aktPrüfmittel != null)
+                {
+                    aktPrüfmittel.LeaveEditmode();
+                    aktPrüfmittel = null;
+                }
+                editiermodus = false;
                 tabSprachenKurztext.Protected = true;
                 LeereMaskeLaden(tcPrüfmittel);
+                this.SetEditable(this.tcPrüfmittel, false);
+                UpdateButtons();
             }
         }
 

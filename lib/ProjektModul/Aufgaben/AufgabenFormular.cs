@@ -158,11 +158,18 @@ namespace ProjektModul.Aufgaben
 			a.Abschluss = Datum(dtAbschluss);
 			a.StundenSoll = numStunden.Value;
 			bool neu = a.IsNew;
-			a.Save();
-			// eine neue Aufgabe wird mit dem Standardbearbeiter angelegt (Aufgabe.GetSaveFields); der gewählte folgt
-			if (neu && a.Bearbeiter != null)
+			try
+			{
 				a.Save();
-			a.LeaveEditmode();
+				// eine neue Aufgabe wird mit dem Standardbearbeiter angelegt (Aufgabe.GetSaveFields); der gewählte folgt
+				if (neu && a.Bearbeiter != null)
+					a.Save();
+			}
+			finally
+			{
+				// auch ein abgelehntes Speichern gibt die Sperre zurück
+				a.LeaveEditmode();
+			}
 			return a.ID;
 		}
 
