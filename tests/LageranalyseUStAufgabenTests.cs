@@ -115,7 +115,7 @@ namespace Tests
 				Assert.Equal("Es wurden:\r   2 inkonsistente Bestellt/Verfügt Mengen gefunden.", analyse("buBVAnalyse"));
 				// Bestellt Soll/Ist, Verfügt Soll/Ist
 				Assert.Equal(new[] { "BQ1-1 6.0000 0.0000 0.0000 0.0000", "BQ1-1 0.0000 0.0000 4.0000 0.0000" }, Feld<ListView>(form, "lvVerfuegtBestellt").Items.Cast<ListViewItem>()
-					.Select(z => string.Join(" ", new[] { 0, 2, 3, 4, 5 }.Select(i => z.SubItems[i].Text))).ToArray());
+					.Select(z => string.Join(" ", new[] { 0, 2, 3, 4, 5 }.Select(i => z.SubItems[i].Text.Replace(',', '.')))).ToArray());
 				form.lko.KorrigiereBestelltVerfügtAbweichnungen();
 				Assert.Equal("6.000000/4.000000", Convert.ToString(Db.getScalar("SELECT CONCAT(fpBestellt, '/', fpVerfuegt) FROM basisartikel WHERE BasisArtikelID=" + ba)));
 				Assert.Equal("Es wurden:\r   0 inkonsistente Bestellt/Verfügt Mengen gefunden.", analyse("buBVAnalyse"));
