@@ -163,6 +163,8 @@ namespace Tests
 		[Fact]
 		public void ServicesStoreOnlyWithTheRightOfTheirMask()
 		{
+			// the units of this client (the routing's copy reads its lot size's unit), not of a class before
+			WindowsControlLibrary.SpecialControls.Einheiten.EinheitenTabelle.Neuladen();
 			int tech = Db.InsertValues_ID("technologie", new Parameter("aTechnologienummer", "BP5-1"), new Parameter("aBezeichnung", "Baugruppe"), new Parameter("fpLosgroesse", 1), new Parameter("fpLosgroesseWE", 32), new Parameter("WerkbereichID", 1));
 			Db.InsertValues("varianten", new Parameter("aArtikelNummer", "BP5-1"), new Parameter("TechnologieID", tech),
 				new Parameter("BasisArtikelID", Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "BP5-1"), new Parameter("EKFaktorID", 1), new Parameter("PPSEinheitID", 32), new Parameter("VkEinheitID", 32))));

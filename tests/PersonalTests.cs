@@ -149,9 +149,11 @@ namespace Tests
 			abweichung.Save();
 			Abweichung gelesen = new Abweichung(abweichung.AbwID);
 			Assert.Equal("05:15-13:45", gelesen.Startzeit + "-" + gelesen.Endzeit);
-			abweichung.Startzeit = "5 Uhr";
+			// an error of the UPDATE (the session takes a bad time without one, issue 140 BQ1: here the table is gone) rolls back
+			mandant.Db.Conn.nonquery("RENAME TABLE abweichung TO abweichung_weg");
 			Assert.Throws<ApplicationException>(() => abweichung.Save());
 			Assert.False(mandant.User.Datenbankverbindung.InTransaction);
+			mandant.Db.Conn.nonquery("RENAME TABLE abweichung_weg TO abweichung");
 		}
 
 		// Job My Avenue > Notizbuch: a note saved through its data class comes back with subject, text and

@@ -102,6 +102,7 @@ namespace Tests
 				form.Show();
 				// the mask's right given by hand (without its licence it stores nothing, issue 133 BL6)
 				new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(form.PermSet.Rolle, CallaTia.LizenzTyp.Init, false, form);
+				Aufrufen(form, "UpdateButtons");
 				form.Kassenbuch = new ReWeModul.Kassenbuch.Kassenbuch(mandant.User, kassenbuch);
 				Feld<Button>(form, "buNeu").PerformClick();
 				ZephirTextBox bezeichnung = Feld<ZephirTextBox>(form, "tbBezeichnung"), kommentar = Feld<ZephirTextBox>(form, "tbKommentar");
