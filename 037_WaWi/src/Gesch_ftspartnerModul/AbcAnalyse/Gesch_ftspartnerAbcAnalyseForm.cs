@@ -990,9 +990,9 @@ namespace GeschäftspartnerModul.AbcAnalyse
 
 		protected override bool Speicherabfrage()
 		{
-			// Only a modified analysis triggers the question. Otherwise closing goes ahead without
-			// asking.
-			if (Datensatz != null && Datensatz.Modified)
+			// Only a modified analysis triggers the question, and only with the mask's right (licence and
+			// role, as its Einfügen). Otherwise closing goes ahead without asking or storing.
+			if (Datensatz != null && Datensatz.Modified && PermSet.Edit)
 			{
 				DialogResult ret = MessageBox.Show(Sprachtools.Translate("Wollen Sie die ABC Kennzahlen für die nächste Analyse abspeichern?"),
 					Sprachtools.Translate("Speichern"),

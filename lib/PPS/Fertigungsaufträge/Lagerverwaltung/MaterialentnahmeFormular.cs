@@ -305,7 +305,8 @@ namespace PPS.Fertigungsaufträge.Lagerverwaltung
 			string nr = tbAuftrag.Text.Trim();
 			object id = nr.Length == 0 ? null : Benutzerverwaltung.User.Current.Datenbankverbindung.getScalar(
 				"SELECT AuftragID FROM fertigungsauftrag WHERE aAuftragNummer=@nr", new Parameter("nr", nr));
-			Filtern(id == null || id == DBNull.Value ? 0 : Convert.ToInt32(id));
+			// leer: alle Scheine; eine Nummer, die kein Auftrag trägt: keiner (-1 ist keine AuftragID)
+			Filtern(nr.Length == 0 ? 0 : id == null || id == DBNull.Value ? -1 : Convert.ToInt32(id));
 		}
 
 		private void buNeu_Click(object sender, EventArgs e)

@@ -58,7 +58,7 @@ namespace WaWi.Belege.UBLXML
 		{
 			string währung = Beleg.Währung != null ? Beleg.Währung.WKZ : "EUR";
 			// 381: Gutschrift, sonst 380: Rechnung
-			string typ = Beleg.TypSchlüssel == TypSchlüssel.Gutschrift ? "381" : "380";
+			string typ = Beleg.BelegTyp == BelegTyp.Gutschrift ? "381" : "380";
 			Mandant mandant = User != null ? User.Mandant : null;
 			// der Verkäufer: Firma, Anschrift und USt-IdNr. des Mandanten (Datei > Mandanten)
 			XElement verkäufer = new XElement(ram + "SellerTradeParty", new XElement(ram + "Name", mandant != null ? mandant.Firma : ""));

@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseLibrary;
+using FiBuModul.Base;
+using GeschäftspartnerModul.AbcAnalyse;
+using WaWi.Belege.Base;
+using WindowsControlLibrary.Belege;
+using WindowsControlLibrary.Benutzerverwaltung;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Issues 144 BS4 and 145 BT2, BT6 on the first client, without a licence: the ABC analyses' Beenden stores the thresholds
+	/// only with the right; a credit note's ZUGFeRD XML is of type 381; Materialscheine filtered by an order number no order
+	/// carries lists no slip.
+	/// </summary>
+	public class AbcGutschriftMaterialscheinTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+
+		public AbcGutschriftMaterialscheinTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private DB_Connection Db => mandant.User.Datenbankverbindung;
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(Objekt);
+			}
+			throw new MissingFieldException(Objekt.GetType().Name, Name);
+		}
+
+		/// <summary>The modal boxes the step opens (each answered Yes), by their caption.</summary>
+		private static List<string> Boxen(Action Schritt)
+		{
+			List<string> boxen = new List<string>();
+			using (Timer wache = new Timer { Interval = 100 })
+			{
+				wache.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+					{
+						boxen.Add(f.Text);
+						f.DialogResult = DialogResult.Yes;
+					}
+				};
+				wache.Start();
+				Schritt();
+			}
+			return boxen;
+		}
+
+		// BS4 Einkauf > Berichte > Lieferanten ABC-Analyse (Marketing's Kunden ABC-Analyse is the same form): a changed
+		// threshold, Beenden: without the licence no question and nothing stored (LieferantenUntergrenzeA 0 -> 80); with the
+		// right given by hand it asks and Yes stores as before.
+		[Fact]
+		public void AbcAnalysisStoresItsThresholdsOnCloseOnlyWithTheRight()
+		{
+			string grenze = "SELECT LieferantenUntergrenzeA FROM wawieinrichtung";
+			decimal vorher = Convert.ToDecimal(Db.getScalar(grenze));
+			foreach (bool recht in new[] { false, true })
+			{
+				GeschäftspartnerAbcAnalyseForm form = new GeschäftspartnerAbcAnalyseForm(GeschäftspartnerTyp.Lieferant);
+				if (recht)
+					new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
+				form.Show();
+				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbAKundenAb").Value = vorher + 80m;
+				Assert.Equal(recht ? new[] { "Speichern" } : new string[0], Boxen(form.Close));
+				Assert.Equal(recht ? vorher + 80m : vorher, Convert.ToDecimal(Db.getScalar(grenze)));
+			}
+		}
+
+		// BT2 Verkauf > Elektronische Rechnung: a credit note's ZUGFeRD XML is of TypeCode 381, an invoice's stays 380.
+		[Fact]
+		public void CreditNoteIsExportedAsTypeCode381()
+		{
+			foreach (BelegTyp typ in new[] { BelegTyp.Gutschrift, BelegTyp.Rechnung })
+			{
+				BelegBase beleg = Belege.BelegErzeugen(typ);
+				beleg.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(1);
+				beleg.Bearbeiter = mandant.User;
+				beleg.Save();
+				string xml = new WaWi.Belege.UBLXML.ZugferdXMLExport(mandant.User, beleg, WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung(), true).XML;
+				Assert.Contains("<ram:TypeCode>" + (typ == BelegTyp.Gutschrift ? "381" : "380") + "</ram:TypeCode>", xml);
+			}
+		}
+
+		// BT6 Produktion > Materialscheine, Filtern: an order number no order carries (9999) lists no slip; an empty field
+		// lists them all.
+		[Fact]
+		public void MaterialSlipFilterOfAnUnknownOrderListsNothing()
+		{
+			Db.InsertValues("materialentnahmeschein", new Parameter("aMaterialentnahmescheinnummer", "BT6"), new Parameter("AuftragID", 0));
+			using (PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular form = new PPS.Fertigungsaufträge.Lagerverwaltung.MaterialentnahmeFormular())
+			{
+				form.Show();
+				TextBox auftrag = Feld<TextBox>(form, "tbAuftrag");
+				Button filtern = Feld<Button>(form, "buFiltern");
+				auftrag.Text = "9999";
+				filtern.PerformClick();
+				Assert.Empty(form.Scheine.Items);
+				auftrag.Text = "";
+				filtern.PerformClick();
+				Assert.NotEmpty(form.Scheine.Items);
+			}
+		}
+	}
+}
