@@ -61,23 +61,26 @@ namespace Tests
 			return boxen;
 		}
 
-		// BS4 Einkauf > Berichte > Lieferanten ABC-Analyse (Marketing's Kunden ABC-Analyse is the same form): a changed
-		// threshold, Beenden: without the licence no question and nothing stored (LieferantenUntergrenzeA 0 -> 80); with the
-		// right given by hand it asks and Yes stores as before.
+		// BS4 Einkauf > Berichte > Lieferanten ABC-Analyse (Marketing's Kunden ABC-Analyse is the same form) and Lager >
+		// Berichte > ABC-Analyse Artikel nach Verkauf: a changed threshold, Beenden: without the licence no question and
+		// nothing stored (LieferantenUntergrenzeA 0 -> 80); with the right given by hand it asks and Yes stores as before.
 		[Fact]
 		public void AbcAnalysisStoresItsThresholdsOnCloseOnlyWithTheRight()
 		{
-			string grenze = "SELECT LieferantenUntergrenzeA FROM wawieinrichtung";
-			decimal vorher = Convert.ToDecimal(Db.getScalar(grenze));
-			foreach (bool recht in new[] { false, true })
+			foreach (string grenze in new[] { "SELECT LieferantenUntergrenzeA FROM wawieinrichtung", "SELECT ArtikelUmsatzAbcUntergrenzeA FROM lagereinrichtung" })
 			{
-				GeschäftspartnerAbcAnalyseForm form = new GeschäftspartnerAbcAnalyseForm(GeschäftspartnerTyp.Lieferant);
-				if (recht)
-					new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
-				form.Show();
-				Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbAKundenAb").Value = vorher + 80m;
-				Assert.Equal(recht ? new[] { "Speichern" } : new string[0], Boxen(form.Close));
-				Assert.Equal(recht ? vorher + 80m : vorher, Convert.ToDecimal(Db.getScalar(grenze)));
+				decimal vorher = Convert.ToDecimal(Db.getScalar(grenze));
+				foreach (bool recht in new[] { false, true })
+				{
+					Form form = grenze.Contains("Lieferanten") ? new GeschäftspartnerAbcAnalyseForm(GeschäftspartnerTyp.Lieferant)
+						: (Form)new ArtikelModul.AbcAnalyse.ArtikelAbcAnalyseForm(WaWiBereich.Verkauf);
+					if (recht)
+						new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
+					form.Show();
+					Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbAKundenAb").Value = vorher + 80m;
+					Assert.Equal(recht ? new[] { "Speichern" } : new string[0], Boxen(form.Close));
+					Assert.Equal(recht ? vorher + 80m : vorher, Convert.ToDecimal(Db.getScalar(grenze)));
+				}
 			}
 		}
 

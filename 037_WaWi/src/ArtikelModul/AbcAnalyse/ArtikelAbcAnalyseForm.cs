@@ -282,12 +282,13 @@ namespace ArtikelModul.AbcAnalyse
 		}
 
 		/// <summary>
-		/// Only a modified analysis triggers the prompt. Yes saves the thresholds. No discards them
-		/// and lets the form close. Cancel returns false to keep the form open.
+		/// Only a modified analysis triggers the prompt, and only with the mask's right (licence and
+		/// role). Yes saves the thresholds. No discards them and lets the form close. Cancel returns
+		/// false to keep the form open.
 		/// </summary>
 		protected override bool Speicherabfrage()
 		{
-			if (Datensatz != null && Datensatz.Modified)
+			if (Datensatz != null && Datensatz.Modified && PermSet.Edit)
 			{
 				System.Windows.Forms.DialogResult dialogResult = System.Windows.Forms.MessageBox.Show(Sprachtools.Translate("Wollen Sie die ABC Kennzahlen für die nächste Analyse abspeichern?"), Sprachtools.Translate("Speichern"), System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 				System.Windows.Forms.DialogResult dialogResult2 = dialogResult;
