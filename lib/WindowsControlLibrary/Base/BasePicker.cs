@@ -419,6 +419,18 @@ namespace WindowsControlLibrary.Base
 			feld.Focus();
 		}
 
+		/// <summary>
+		/// Where the Validating of a field outside the picker cancels the move into it (an unknown town, Tab), Mono's
+		/// ContainerControl keeps that field as the picker's ActiveControl, and the picker's next WM_SETFOCUS threw "Cannot
+		/// activate invisible or disabled control." (Quellensteuerschlüssel, Ort); the picker then takes its own field.
+		/// </summary>
+		protected override void WndProc(ref Message m)
+		{
+			if (m.Msg == 0x0007 && ActiveControl != null && !Contains(ActiveControl)) // WM_SETFOCUS
+				ActiveControl = feld;
+			base.WndProc(ref m);
+		}
+
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			if (buSuchen.Enabled && feld.Focused

@@ -279,12 +279,12 @@ namespace WaWi.Artikel.GlobaleOptionen
 			{
 				Datensatz.Reject();
 				// After Reject a new, never saved option reports itself as deleted, so its
-				// placeholder item is removed and the form is emptied.
+				// placeholder item is removed; the list then selects the neighbouring option,
+				// which OptionenListView_SelectedIndexChanged loads (with none left it empties the form).
 				if (globaleOption.IsDeleted)
 				{
 					ucSuchPanel.OptionenListView.DeleteItem(globaleOption.ID);
 					Editiermodus(false);
-					LeereMaskeLaden(this);
 					UpdateButtons();
 				}
 				else
