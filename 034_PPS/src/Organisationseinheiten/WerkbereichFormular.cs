@@ -606,8 +606,9 @@ namespace PPS.Organisationseinheiten
 		private void UpdateDragDrop()
 		{
 			// Dragging resources is blocked while editing, so assignments cannot change under
-			// unsaved data.
-			this.ucSuchPanel.CanDragDrop = !this.editiermodus;
+			// unsaved data; a Bereich dropped onto another moves at once: only with the right
+			// the tool bar's Bearbeiten asks.
+			this.ucSuchPanel.CanDragDrop = !this.editiermodus && base.PermSet.Edit;
 		}
 
 		protected override void Schnelldrucken()

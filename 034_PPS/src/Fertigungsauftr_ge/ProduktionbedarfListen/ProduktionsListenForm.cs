@@ -588,7 +588,8 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
         /// </summary>
         protected void Produzieren()
         {
-            if (dialogModus)
+            // Produzieren makes production orders: only with the mask's right to make new ones.
+            if (dialogModus || !PermSet.New)
                 return;
 
 
@@ -1071,7 +1072,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
             {
                 tsLöschen.Enabled = false;
                 tsBearbeiten.Enabled = false;
-                tsProduzieren.Enabled = lvErgebnisse.SelectedItems.Count != 0;
+                tsProduzieren.Enabled = lvErgebnisse.SelectedItems.Count != 0 && PermSet.New;
                 tsÜbergeben.Enabled = lvErgebnisse.SelectedItems.Count != 0;
             }
             else
@@ -1079,8 +1080,11 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
                 ProduktionsvorschlagPPS produktionVorschlag = this.lvBedarf.SelectedItems.Count == 0 ? null : (ProduktionsvorschlagPPS)this.lvBedarf.SelectedItems[0].Tag;
                 tsLöschen.Enabled = produktionVorschlag != null;
                 tsBearbeiten.Enabled = produktionVorschlag != null;
-                tsProduzieren.Enabled = produktionVorschlag != null;
+                tsProduzieren.Enabled = produktionVorschlag != null && PermSet.New;
             }
+            // the lists' Produzieren items (F11) do what the tool bar's does: lit as it is
+            if (miProduzieren != null)
+                miProduzieren.Enabled = miProduzieren2.Enabled = tsProduzieren.Enabled;
         }
 
         protected override bool Speicherabfrage()

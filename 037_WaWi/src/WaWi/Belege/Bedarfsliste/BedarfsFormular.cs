@@ -34,6 +34,8 @@ namespace WaWi.Belege.Bedarfsliste
 
 		private MenuItem miStammartikelBearbeiten;
 
+		private MenuItem miBestellen, miBestellenSchranke, miPreisanfrage, miPreisanfrageSchranke;
+
 		private readonly WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung wawiEinrichtung = WindowsControlLibrary.ZephirEinrichtung.ZephirEinrichtung.GetEinrichtung();
 
 		private List<ListViewItem> tempItemsList;
@@ -164,10 +166,10 @@ namespace WaWi.Belege.Bedarfsliste
 					miKatalogartikel = new MenuItem(Sprachtools.Translate("Katalogartikel anlegen"), miKatalogartikelAnlegen_Click);
 					miStammartikelBearbeiten = new MenuItem(Sprachtools.Translate("Stammartikel bearbeiten"), miStammartikelBearbeiten_Click);
 					lvBedarf.contextMenu.MenuItems.Add("-");
-					lvBedarf.contextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Bestellen"), miBestellen_Click));
-					lvBedarf.contextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Bestellen mit Bestandslimit"), miBestellenSchranke_Click));
-					lvBedarf.contextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Preisanfrage"), miPreisanfrage_Click));
-					lvBedarf.contextMenu.MenuItems.Add(new MenuItem(Sprachtools.Translate("Preisanfrage mit Bestandslimit"), miPreisanfrageSchranke_Click));
+					lvBedarf.contextMenu.MenuItems.Add(miBestellen = new MenuItem(Sprachtools.Translate("Bestellen"), miBestellen_Click));
+					lvBedarf.contextMenu.MenuItems.Add(miBestellenSchranke = new MenuItem(Sprachtools.Translate("Bestellen mit Bestandslimit"), miBestellenSchranke_Click));
+					lvBedarf.contextMenu.MenuItems.Add(miPreisanfrage = new MenuItem(Sprachtools.Translate("Preisanfrage"), miPreisanfrage_Click));
+					lvBedarf.contextMenu.MenuItems.Add(miPreisanfrageSchranke = new MenuItem(Sprachtools.Translate("Preisanfrage mit Bestandslimit"), miPreisanfrageSchranke_Click));
 					lvBedarf.contextMenu.MenuItems.Add(miKatalogartikel);
 					lvBedarf.contextMenu.MenuItems.Add(miStammartikelBearbeiten);
 					lvBedarf.contextMenu.MenuItems.Add("-");
@@ -596,6 +598,11 @@ namespace WaWi.Belege.Bedarfsliste
 
 		private void Bestellen(bool mitNullSchranke)
 		{
+			// Bestellen stores a Bestellung: only with the mask's right to make new documents
+			if (!PermSet.New)
+			{
+				return;
+			}
 			string gesperrterLieferant = "";
 			bool bestellsperre = false;
 			if (lvBedarf.SelectedItems.Count > 0)
@@ -882,6 +889,11 @@ namespace WaWi.Belege.Bedarfsliste
 
 		private void Preisanfrage(bool MitNullSchranke)
 		{
+			// Preisanfrage stores a Preisanfrage: only with the mask's right to make new documents
+			if (!PermSet.New)
+			{
+				return;
+			}
 			Währung.CacheDataFromDB_Währung = true;
 			try
 			{
@@ -1000,8 +1012,13 @@ namespace WaWi.Belege.Bedarfsliste
 			Einkaufsvorschlag einkaufsvorschlag = ((lvBedarf.SelectedItems.Count != 0) ? ((Einkaufsvorschlag)lvBedarf.SelectedItems[0].Tag) : null);
 			tsLöschen.Enabled = einkaufsvorschlag != null;
 			tsBearbeiten.Enabled = einkaufsvorschlag != null;
-			tsPreisanfrage.Enabled = einkaufsvorschlag != null;
-			tsBestellen.Enabled = einkaufsvorschlag != null;
+			tsPreisanfrage.Enabled = einkaufsvorschlag != null && PermSet.New;
+			tsBestellen.Enabled = einkaufsvorschlag != null && PermSet.New;
+			// the list's Bestellen and Preisanfrage items: lit only with the right their buttons ask
+			if (miBestellen != null)
+			{
+				miBestellen.Enabled = miBestellenSchranke.Enabled = miPreisanfrage.Enabled = miPreisanfrageSchranke.Enabled = PermSet.New;
+			}
 			tsPreisvergleich.Enabled = einkaufsvorschlag != null && (einkaufsvorschlag.Artikel != null || einkaufsvorschlag.Lieferantenartikel != null);
 			tsDelegieren.Enabled = einkaufsvorschlag != null && einkaufsvorschlag.Artikel != null && einkaufsvorschlag.Artikel.BasisArtikel.ArtikelTyp == ArtikelTyp.Produktionsartikel;
 		}
