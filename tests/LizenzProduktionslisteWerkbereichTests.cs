@@ -163,7 +163,8 @@ namespace Tests
 		}
 
 		// BS2 Produktion > Ressourcen > Werkbereiche outside the edit mode: without the right of Bearbeiten the tree takes no drop
-		// (a Bereich dropped onto another moved below it); with it the drop moves the Bereich as before.
+		// (a Bereich dropped onto another moved below it), without the right of Löschen its own "Löschen" is off (it deleted
+		// at once); with them the drop moves the Bereich as before.
 		[Fact]
 		public void WorkAreaDragMovesABereichOnlyWithTheRight()
 		{
@@ -178,12 +179,14 @@ namespace Tests
 			{
 				form.Show();
 				BereicheTreeView baum = Feld<PPS.Organisationseinheiten.WerkbereichSuchPanel>(form, "ucSuchPanel").treeBereiche;
-				Assert.False(baum.AllowDrop);
+				TreeNode quelle = baum.SelectedNode = baum.Nodes.Cast<TreeNode>().Single(n => n.Text == "Halle BS2");
+				Aufrufen(form, "WerkbereichTreeView_GotFocus", baum, EventArgs.Empty);
+				Assert.False(baum.AllowDrop || baum.löschbar);
 
 				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 				Aufrufen(form, "UpdateButtons");
-				Assert.True(baum.AllowDrop);
-				TreeNode quelle = baum.Nodes.Cast<TreeNode>().Single(n => n.Text == "Halle BS2");
+				Aufrufen(form, "WerkbereichTreeView_GotFocus", baum, EventArgs.Empty);
+				Assert.True(baum.AllowDrop && baum.löschbar);
 				TreeNode ziel = baum.Nodes.Cast<TreeNode>().Single(n => n.Text == "Lager BS2");
 				Point punkt = baum.PointToScreen(new Point(ziel.Bounds.X + 2, ziel.Bounds.Y + 2));
 				Assert.Empty(Geöffnet(() => Aufrufen(baum, "OnDragDrop", new DragEventArgs(new DataObject(quelle), 0, punkt.X, punkt.Y, DragDropEffects.Move, DragDropEffects.Move)), DialogResult.OK));

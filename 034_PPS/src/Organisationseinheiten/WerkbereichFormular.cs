@@ -113,7 +113,7 @@ namespace PPS.Organisationseinheiten
 					this.itemMenu.MenuItems.Remove(this.miSeparator3);
 				// Löschen and the tree's delete key act on the picked area again (off with none), as on the tree's focus.
 				this.tsLöschen.Enabled = this.ucSuchPanel.treeBereiche.SelectedNode != null;
-				this.ucSuchPanel.treeBereiche.löschbar = this.tsLöschen.Enabled;
+				this.ucSuchPanel.treeBereiche.löschbar = this.tsLöschen.Enabled && base.PermSet.Delete;
 			}
 		}
 
@@ -197,7 +197,8 @@ namespace PPS.Organisationseinheiten
 				this.tsBearbeiten.Enabled = true;
 				this.tsNeu.Enabled = false;
 				this.tsLöschen.Enabled = true;
-				this.ucSuchPanel.treeBereiche.löschbar = true;
+				// the tree's own "Löschen" deletes at once: only with the right the tool bar's Löschen asks
+				this.ucSuchPanel.treeBereiche.löschbar = base.PermSet.Delete;
 				return;
 			}
 			this.tsKopieren.Enabled = false;
@@ -284,7 +285,7 @@ namespace PPS.Organisationseinheiten
 			this.tsNeu.Enabled = calVorhanden;
 			this.tsBearbeiten.Enabled = !(this.aktBereich == null || this.editiermodus || !calVorhanden);
 			this.tsLöschen.Enabled = (this.aktBereich != null && this.aktBereich.BereichID != 0 && !this.aktBereich.IsNew && !this.editiermodus && calVorhanden);
-			this.ucSuchPanel.treeBereiche.löschbar = this.tsLöschen.Enabled;
+			this.ucSuchPanel.treeBereiche.löschbar = this.tsLöschen.Enabled && base.PermSet.Delete;
 			this.tsKopieren.Enabled = false;
 			this.tsDrucken.Enabled = false;
 			this.tsÄnderungen.Enabled = calVorhanden;
