@@ -139,6 +139,7 @@ namespace Tests
 		{
 			using (EinheitenEditDialog form = new EinheitenEditDialog())
 			{
+				LizenzMaskenTests.RechtGeben(form);
 				form.Neu();
 				Feld<TextBox>(form, "tbBezeichnung").Text = "Palette";
 				Feld<TextBox>(form, "tbZeichen").Text = "Pal";
@@ -164,6 +165,7 @@ namespace Tests
 		{
 			using (EinheitenEditDialog form = new EinheitenEditDialog())
 			{
+				LizenzMaskenTests.RechtGeben(form);
 				Feld<TextBox>(form, "tbBezeichnung").Text = bezeichnung;
 				Feld<TextBox>(form, "tbFaktor").Text = faktor;
 				Assert.Throws<ZephirIllegalOperationException>(() => form.Speichern());
@@ -390,6 +392,7 @@ namespace Tests
 		{
 			using (KategorienEditDialog form = new KategorienEditDialog(user))
 			{
+				LizenzMaskenTests.RechtGeben(form);
 				form.Neu("Metall");
 				form.Neu("Schrauben");
 				int schrauben = ((WindowsControlLibrary.KategorienControls.Kategorie)form.Baum.SelectedNode.Tag).ID;
@@ -432,6 +435,7 @@ namespace Tests
 			int metall, schrauben;
 			using (KategorienEditDialog form = new KategorienEditDialog(user))
 			{
+				LizenzMaskenTests.RechtGeben(form);
 				form.Neu("Metall");
 				form.Neu("Schrauben");
 				schrauben = ((WindowsControlLibrary.KategorienControls.Kategorie)form.Baum.SelectedNode.Tag).ID;

@@ -166,7 +166,7 @@ namespace Tests
 			Directory.CreateDirectory(ordner);
 			try
 			{
-				using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = new WaWi.Belege.Verkauf.ElektronischeRechnungExportForm(mandant.User, WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung()))
+				using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = LizenzEigeneMaskenTests.Export(mandant.User, WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung()))
 				{
 					Feld<TextBox>(export, "tbVerzeichnis").Text = ordner;
 					Aufrufen(export, "buExport_Click", export, EventArgs.Empty);

@@ -100,6 +100,7 @@ namespace Tests
 				einmal.SetValue(null, null);
 				using (AnlagenBuchhaltung.AbuEinrichtung.AbuEinrichtungDialog dialog = new AnlagenBuchhaltung.AbuEinrichtung.AbuEinrichtungDialog(m.User))
 				{
+					LizenzMaskenTests.RechtGeben(dialog);
 					((NumericUpDown)dialog.Controls.Find("nudAfaDegressiv", true)[0]).Value = 25;
 					((NumericUpDown)dialog.Controls.Find("nudBetragGwG", true)[0]).Value = 800;
 					dialog.Speichern();
@@ -128,6 +129,7 @@ namespace Tests
 				einmal.SetValue(null, null);
 				using (AnlagenBuchhaltung.AbuEinrichtung.AbuEinrichtungDialog dialog = new AnlagenBuchhaltung.AbuEinrichtung.AbuEinrichtungDialog(m.User))
 				{
+					LizenzMaskenTests.RechtGeben(dialog);
 					dialog.Show();
 					TextBox eingabe = dialog.Controls.Find("nudZinssatz", true)[0].Controls.OfType<TextBox>().First();
 					foreach (string zins in new[] { "7", "8" })

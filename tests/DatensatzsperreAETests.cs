@@ -125,6 +125,7 @@ namespace Tests
 			einmal.SetValue(null, null);
 			using (AnlagenBuchhaltung.AbuEinrichtung.AbuEinrichtungDialog dialog = new AnlagenBuchhaltung.AbuEinrichtung.AbuEinrichtungDialog(mandant.User))
 			{
+				LizenzMaskenTests.RechtGeben(dialog);
 				dialog.Show();
 				dialog.Bearbeiten();
 				((NumericUpDown)dialog.Controls.Find("nudBetragGwG", true)[0]).Value = 900;

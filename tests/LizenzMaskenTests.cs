@@ -30,7 +30,7 @@ namespace Tests
 
 		private DB_Connection Db => mandant.User.Datenbankverbindung;
 
-		private static T Feld<T>(object Objekt, string Name)
+		internal static T Feld<T>(object Objekt, string Name)
 		{
 			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
 			{
@@ -41,7 +41,7 @@ namespace Tests
 			throw new MissingFieldException(Objekt.GetType().Name, Name);
 		}
 
-		private static object Aufrufen(object Objekt, string Name, params object[] Argumente)
+		internal static object Aufrufen(object Objekt, string Name, params object[] Argumente)
 		{
 			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
 			{
@@ -53,7 +53,7 @@ namespace Tests
 		}
 
 		/// <summary>The right given by hand: the mask's rights without licence and role.</summary>
-		private static void RechtGeben(Form Maske)
+		internal static void RechtGeben(Form Maske)
 		{
 			if (Maske is WindowsControlLibrary.ZephirBaseForm)
 				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, Maske);
@@ -62,7 +62,7 @@ namespace Tests
 		}
 
 		/// <summary>The modal forms the step opens, each cancelled.</summary>
-		private static List<string> Geöffnet(Action Schritt)
+		internal static List<string> Geöffnet(Action Schritt)
 		{
 			List<string> geöffnet = new List<string>();
 			using (Timer wache = new Timer { Interval = 100 })

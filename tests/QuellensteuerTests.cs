@@ -193,6 +193,7 @@ namespace Tests
 			using (QStAufbauFormular form = new QStAufbauFormular(m.User, false))
 			{
 				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
 				form.Jahr = 2026;
 				form.PositionNeu();
 				id = form.PositionID;
@@ -226,6 +227,7 @@ namespace Tests
 			using (QStAufbauFormular form = new QStAufbauFormular(m.User, true))
 			{
 				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
 				form.OrtID = ort;
 				form.Jahr = 2026;
 				form.PositionNeu();

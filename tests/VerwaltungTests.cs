@@ -105,6 +105,7 @@ namespace Tests
 		{
 			using (EinheitenEditDialog form = new EinheitenEditDialog())
 			{
+				LizenzMaskenTests.RechtGeben(form);
 				for (int i = 1; i <= 5; i++)
 				{
 					form.Neu();

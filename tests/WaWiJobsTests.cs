@@ -175,7 +175,7 @@ namespace Tests
 			Assert.Equal((int)BelegTyp.Rechnung, Convert.ToInt32(mandant.Db.getScalar("SELECT BelegTyp FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
 			Assert.Equal(BelegTyp.Rechnung, BelegTypenEnum.Ausgangsrechnung.BelegTyp);
 			Assert.Equal(536870917, (int)BelegTyp.Ausgangsrechnung);
-			using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = new WaWi.Belege.Verkauf.ElektronischeRechnungExportForm(mandant.User, WaWiEinrichtung.GetEinrichtung()))
+			using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = LizenzEigeneMaskenTests.Export(mandant.User, WaWiEinrichtung.GetEinrichtung()))
 				Assert.Contains(rechnung.ID, ((System.Collections.IList)Aufrufen(export, "OffeneRechnungen")).Cast<object>().Select(Convert.ToInt32));
 		}
 
@@ -340,7 +340,7 @@ namespace Tests
 				mandant.Anmelden();
 				BelegBase rechnung = Verkaufsbeleg(BelegTyp.Rechnung);
 				rechnung.LeaveEditmode();
-				using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = new WaWi.Belege.Verkauf.ElektronischeRechnungExportForm(mandant.User, WaWiEinrichtung.GetEinrichtung()))
+				using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = LizenzEigeneMaskenTests.Export(mandant.User, WaWiEinrichtung.GetEinrichtung()))
 				{
 					Feld<Control>(export, "tbVerzeichnis").Text = ordner;
 					Aufrufen(export, "buExport_Click", export, EventArgs.Empty);

@@ -10,7 +10,8 @@ namespace WindowsControlLibrary
 	/// <summary>
 	/// Datei > Stammdaten > Einheiten: die Maßeinheiten des Mandanten (EinheitenTabelle, Tabelle ppseinheit) in
 	/// einer Liste; die gewählte Einheit wird in den Feldern bearbeitet, "Neu" legt eine an, "Speichern" schreibt
-	/// sie mit Einheit.Save.
+	/// sie mit Einheit.Save. Lizenz und Rolle wie die Stammdatenmasken Sprachen und Länder: Neu und das Speichern einer
+	/// neuen Einheit mit dem Recht New, einer gespeicherten mit Edit; ohne das Recht sind die Knöpfe grau.
 	/// </summary>
 	public class EinheitenEditDialog : Form
 	{
@@ -24,9 +25,11 @@ namespace WindowsControlLibrary
 		private readonly Button buNeu = new Button();
 		private readonly Button buSpeichern = new Button();
 		private Einheit einheit;
+		private Benutzerverwaltung.DatensatzPermSet dsPermSet;
 
 		public EinheitenEditDialog()
 		{
+			dsPermSet = new Benutzerverwaltung.DatensatzPermSet("4C", CallaTia.LizenzTyp.Standard, false, this);
 			Text = Sprachtools.Translate("Einheiten");
 			Width = 640;
 			Height = 420;
@@ -49,6 +52,7 @@ namespace WindowsControlLibrary
 			cbGesperrt.Text = Sprachtools.Translate("Gesperrt");
 			buNeu.Text = Sprachtools.Translate("Neu");
 			buNeu.Click += delegate { Neu(); };
+			buNeu.Enabled = dsPermSet.New;
 			buSpeichern.Text = Sprachtools.Translate("Speichern");
 			buSpeichern.Click += delegate { Speichern(); };
 
@@ -110,7 +114,7 @@ namespace WindowsControlLibrary
 			cobKategorie.SelectedItem = e.Kategorie;
 			cbGesperrt.Checked = e.Gesperrt;
 			// Einheiten, die das Programm fest anspricht, bleiben wie sie sind
-			buSpeichern.Enabled = !e.IsSystem;
+			buSpeichern.Enabled = !e.IsSystem && (e.ID == 0 ? dsPermSet.New : dsPermSet.Edit);
 		}
 
 		/// <summary>Leert die Felder für eine neue Einheit.</summary>
@@ -125,6 +129,8 @@ namespace WindowsControlLibrary
 		public void Speichern()
 		{
 			decimal faktor;
+			if (!(einheit.ID == 0 ? dsPermSet.New : dsPermSet.Edit))
+				return;
 			if (tbBezeichnung.Text.Trim() == "")
 				throw new ZephirIllegalOperationException(Sprachtools.Translate("Bitte geben Sie eine Bezeichnung ein."));
 			if (!decimal.TryParse(tbFaktor.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out faktor) || faktor <= 0m)

@@ -11,7 +11,8 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 	/// <summary>
 	/// Die Einrichtung der Anlagenbuchhaltung (AbuParameter): Höchstsatz der degressiven AfA, Grenze der
 	/// geringwertigen Wirtschaftsgüter, kalkulatorischer Zinssatz und ob ein Erinnerungswert stehen bleibt.
-	/// Ist die Anlagenbuchhaltung noch nicht eingerichtet, legt das erste Speichern ihre Einrichtung an.
+	/// Ist die Anlagenbuchhaltung noch nicht eingerichtet, legt das erste Speichern ihre Einrichtung an. Bearbeiten und
+	/// Speichern nur mit dem Recht Edit der Maske; ohne es sind sie grau.
 	/// </summary>
 	public class AbuEinrichtungDialog : ZephirBaseForm
 	{
@@ -94,15 +95,16 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 
 		private void Editierbar(bool Ja)
 		{
+			Ja &= PermSet.Edit;
 			nudAfaDegressiv.Enabled = nudBetragGwG.Enabled = nudZinssatz.Enabled = cbErinnerungswert.Enabled = Ja;
 			buSpeichern.Enabled = Ja;
-			buBearbeiten.Enabled = !Ja;
+			buBearbeiten.Enabled = !Ja && PermSet.Edit;
 		}
 
 		/// <summary>Sperrt die Einrichtung für diesen Benutzer und lädt sie neu.</summary>
 		public void Bearbeiten()
 		{
-			if (parameter != null)
+			if (parameter != null && PermSet.Edit)
 			{
 				parameter.QueryEditmode();
 				MaskeLaden();
@@ -113,6 +115,8 @@ namespace AnlagenBuchhaltung.AbuEinrichtung
 		/// <summary>Schreibt die Eingaben in die Einrichtung (beim ersten Mal legt es sie an) und gibt sie frei.</summary>
 		public void Speichern()
 		{
+			if (!PermSet.Edit)
+				return;
 			bool neu = parameter == null;
 			if (neu)
 				parameter = AbuParameter.GetAbuParameter(user, true);

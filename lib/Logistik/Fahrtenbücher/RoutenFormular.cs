@@ -11,15 +11,18 @@ namespace Logistik.Fahrtenbücher
 {
 	/// <summary>
 	/// Logistik > Routen: die gespeicherten Strecken des Fahrtenbuchs (Tabelle fahrzeugroute); Neu und Bearbeiten
-	/// öffnen den Routendialog (EingabeDlg), Löschen entfernt die gewählte Route.
+	/// öffnen den Routendialog (EingabeDlg), Löschen entfernt die gewählte Route. Lizenz und Rolle wie das Fahrtenbuch:
+	/// Neu mit dem Recht New, Bearbeiten mit Edit, Löschen mit Delete; ohne das Recht sind die Knöpfe grau.
 	/// </summary>
 	public class RoutenFormular : Form
 	{
 		private ListView lvRouten;
 		private ZephirButton buNeu, buBearbeiten, buLöschen;
+		private DatensatzPermSet dsPermSet;
 
 		public RoutenFormular()
 		{
+			dsPermSet = new DatensatzPermSet("A1", CallaTia.LizenzTyp.WaWi_Logistik, false, this);
 			ClientSize = new Size(696, 348);
 			lvRouten = new ListView();
 			lvRouten.View = View.Details;
@@ -34,6 +37,9 @@ namespace Logistik.Fahrtenbücher
 			buNeu = Schaltfläche("Neu", 0, (s, e) => Bearbeiten(new Route(User.Current)));
 			buBearbeiten = Schaltfläche("Bearbeiten", 1, (s, e) => Bearbeiten(GewählteRoute()));
 			buLöschen = Schaltfläche("Löschen", 2, (s, e) => Löschen());
+			buNeu.Enabled = dsPermSet.New;
+			buBearbeiten.Enabled = dsPermSet.Edit;
+			buLöschen.Enabled = dsPermSet.Delete;
 			Controls.AddRange(new Control[] { lvRouten, buNeu, buBearbeiten, buLöschen });
 			Text = Sprachtools.Translate("Routen");
 			RoutenLaden();
@@ -67,10 +73,10 @@ namespace Logistik.Fahrtenbücher
 			return lvRouten.SelectedItems.Count == 1 ? new Route(User.Current, (int)lvRouten.SelectedItems[0].Tag) : null;
 		}
 
-		/// <summary>Zeigt die Route im Routendialog (eine neue leer) und speichert sie mit OK.</summary>
+		/// <summary>Zeigt die Route im Routendialog (eine neue leer) und speichert sie mit OK (ohne das Recht nicht).</summary>
 		private void Bearbeiten(Route Route)
 		{
-			if (Route == null)
+			if (Route == null || !(Route.IsNew ? dsPermSet.New : dsPermSet.Edit))
 				return;
 			using (EingabeDlg dlg = Route.IsNew ? new EingabeDlg("", "", "", "", "", "") : new EingabeDlg(Route))
 				if (dlg.ShowDialog(this) == DialogResult.OK)
@@ -95,7 +101,7 @@ namespace Logistik.Fahrtenbücher
 		private void Löschen()
 		{
 			Route route = GewählteRoute();
-			if (route == null || MessageBox.Show(this, Sprachtools.Translate("Diese Route wirklich löschen?"), Sprachtools.S_Achtung,
+			if (route == null || !dsPermSet.Delete || MessageBox.Show(this, Sprachtools.Translate("Diese Route wirklich löschen?"), Sprachtools.S_Achtung,
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
 				return;
 			route.Delete();

@@ -11,7 +11,8 @@ namespace WindowsControlLibrary
 	/// <summary>
 	/// Datei > Stammdaten > Kategorien: die Kategorienbäume (Artikel-, Kunden-, Lieferanten-, Warenkategorien) als
 	/// Baum; unter der gewählten Kategorie wird eine neue angelegt, sie wird umbenannt oder samt ihren
-	/// Unterkategorien gelöscht (Kategorie.AddChild, Rename, Delete).
+	/// Unterkategorien gelöscht (Kategorie.AddChild, Rename, Delete). Lizenz und Rolle wie die Stammdatenmasken Sprachen
+	/// und Länder: Anlegen mit dem Recht New, Umbenennen mit Edit, Löschen mit Delete; ohne das Recht sind die Knöpfe grau.
 	/// </summary>
 	public class KategorienEditDialog : Form
 	{
@@ -19,9 +20,11 @@ namespace WindowsControlLibrary
 		private readonly ComboBox cobTyp = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Top };
 		private readonly TreeView tvKategorien = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
 		private readonly TextBox tbBezeichnung = new TextBox { Width = 150 };
+		private DatensatzPermSet dsPermSet;
 
 		public KategorienEditDialog(User user)
 		{
+			dsPermSet = new DatensatzPermSet("4C", CallaTia.LizenzTyp.Standard, false, this);
 			this.user = user;
 			Text = Sprachtools.Translate("Kategorien");
 			Size = new Size(520, 520);
@@ -31,11 +34,11 @@ namespace WindowsControlLibrary
 			cobTyp.SelectedIndexChanged += delegate { Laden(); };
 			tvKategorien.AfterSelect += delegate { tbBezeichnung.Text = Gewählt == null ? "" : Gewählt.Bezeichnung; };
 			FlowLayoutPanel pnKnöpfe = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34 };
-			Button buNeu = new Button { Text = Sprachtools.Translate("Neue Unterkategorie"), AutoSize = true };
+			Button buNeu = new Button { Text = Sprachtools.Translate("Neue Unterkategorie"), AutoSize = true, Enabled = dsPermSet.New };
 			buNeu.Click += delegate { Neu(tbBezeichnung.Text); };
-			Button buUmbenennen = new Button { Text = Sprachtools.Translate("Umbenennen"), AutoSize = true };
+			Button buUmbenennen = new Button { Text = Sprachtools.Translate("Umbenennen"), AutoSize = true, Enabled = dsPermSet.Edit };
 			buUmbenennen.Click += delegate { Umbenennen(tbBezeichnung.Text); };
-			Button buLöschen = new Button { Text = Sprachtools.Translate("Löschen") };
+			Button buLöschen = new Button { Text = Sprachtools.Translate("Löschen"), Enabled = dsPermSet.Delete };
 			buLöschen.Click += delegate
 			{
 				if (MessageBox.Show(this, Sprachtools.Translate("Wollen Sie die Kategorie mit allen Unterkategorien löschen?"), Text, MessageBoxButtons.YesNo) == DialogResult.Yes)
@@ -94,7 +97,7 @@ namespace WindowsControlLibrary
 
 		public void Neu(string Bezeichnung)
 		{
-			if (Gewählt == null || Bezeichnung.Trim() == "")
+			if (Gewählt == null || Bezeichnung.Trim() == "" || !dsPermSet.New)
 				return;
 			Kategorie neu = Gewählt.AddChild(Bezeichnung.Trim());
 			Laden();
@@ -103,7 +106,7 @@ namespace WindowsControlLibrary
 
 		public void Umbenennen(string Bezeichnung)
 		{
-			if (Gewählt == null || Gewählt.IsRoot || Bezeichnung.Trim() == "")
+			if (Gewählt == null || Gewählt.IsRoot || Bezeichnung.Trim() == "" || !dsPermSet.Edit)
 				return;
 			Gewählt.Rename(Bezeichnung.Trim());
 			Laden();
@@ -111,7 +114,7 @@ namespace WindowsControlLibrary
 
 		public void Löschen()
 		{
-			if (Gewählt == null || Gewählt.IsRoot)
+			if (Gewählt == null || Gewählt.IsRoot || !dsPermSet.Delete)
 				return;
 			Gewählt.Delete((KategorienTyp)cobTyp.SelectedItem);
 			tvKategorien.SelectedNode = null;

@@ -6,6 +6,7 @@ using FiBuModul.AuswertungsAufbau.Umsatzsteuer;
 using FiBuModul.FiBuEinrichtung;
 using FiBuModul.Sachkonto;
 using WindowsControlLibrary;
+using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Benutzerverwaltung;
 using WindowsControlLibrary.Globalization;
 using WindowsControlLibrary.Misc;
@@ -17,6 +18,8 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 	/// eines Jahres und die ihnen zugeordneten Sachkonten, deren Buchungen die Meldung je Position summiert.
 	/// GwSt = false: QSt Gewinn und MwSt (UStPosition vom Typ Quellensteuer, ustpositionen/qstkontozuordnung);
 	/// GwSt = true: QSt GwSt je Ort (QStPosition, qstpositionen/qstgwstkontozuordnung).
+	/// Neu legt mit dem Recht New an, Speichern, Zuordnen und Entfernen ändern mit Edit, Löschen löscht mit Delete; ohne
+	/// das Recht sind die Knöpfe grau.
 	/// </summary>
 	public class QStAufbauFormular : ZephirBaseForm
 	{
@@ -45,7 +48,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 			gwSt = GwSt;
 			this.Text = GwSt ? Sprachtools.Translate("Quellensteueraufbau GwSt") : Sprachtools.Translate("Quellensteueraufbau Gewinn und MwSt");
 			cobOrt = new ComboBox { Name = "cobOrt", DropDownStyle = ComboBoxStyle.DropDownList, Left = 8, Top = 8, Width = 160, Visible = GwSt };
-			nudJahr = new NumericUpDown { Name = "nudJahr", Minimum = 0, Maximum = 9999, Value = FiBuParameter.GetFibuParameter().DateBeginnJahr.Year, Left = 176, Top = 8, Width = 60 };
+			nudJahr = new ZephirNumericUpDown { Name = "nudJahr", Minimum = 0, Maximum = 9999, Value = FiBuParameter.GetFibuParameter().DateBeginnJahr.Year, Left = 176, Top = 8, Width = 60 };
 			buNeu = new Button { Name = "buNeu", Text = Sprachtools.Translate("Neu"), Left = 244, Top = 6, Width = 80 };
 			buSpeichern = new Button { Name = "buSpeichern", Text = Sprachtools.Translate("Speichern"), Left = 330, Top = 6, Width = 80 };
 			buLöschen = new Button { Name = "buLöschen", Text = Sprachtools.Translate("Löschen"), Left = 416, Top = 6, Width = 80 };
@@ -68,7 +71,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 			lvKonten = new ListView { Name = "lvKonten", View = View.Details, FullRowSelect = true, HideSelection = false, Left = 8, Top = 170, Width = 300, Height = 200 };
 			lvKonten.Columns.Add(Sprachtools.Translate("Konto"), 80);
 			lvKonten.Columns.Add(Sprachtools.Translate("Bezeichnung"), 200);
-			tbKontoNr = new NumericUpDown { Name = "tbKontoNr", Minimum = 0, Maximum = 999999999, Left = 8, Top = 140, Width = 100 };
+			tbKontoNr = new ZephirNumericUpDown { Name = "tbKontoNr", Minimum = 0, Maximum = 999999999, Left = 8, Top = 140, Width = 100 };
 			buKontoZuordnen = new Button { Name = "buKontoZuordnen", Text = Sprachtools.Translate("Zuordnen"), Left = 116, Top = 138, Width = 90 };
 			buKontoEntfernen = new Button { Name = "buKontoEntfernen", Text = Sprachtools.Translate("Entfernen"), Left = 212, Top = 138, Width = 90 };
 			maske.Controls.AddRange(new Control[] { lvKonten, tbKontoNr, buKontoZuordnen, buKontoEntfernen });
@@ -98,6 +101,9 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 			buNeu.Click += delegate { Ausführen(PositionNeu); };
 			buSpeichern.Click += delegate { Ausführen(PositionSpeichern); };
 			buLöschen.Click += delegate { Ausführen(PositionLöschen); };
+			buNeu.Enabled = PermSet.New;
+			buSpeichern.Enabled = buKontoZuordnen.Enabled = buKontoEntfernen.Enabled = PermSet.Edit;
+			buLöschen.Enabled = PermSet.Delete;
 			buKontoZuordnen.Click += delegate { Ausführen(() => KontoZuordnen((int)tbKontoNr.Value)); };
 			buKontoEntfernen.Click += delegate
 			{
@@ -204,6 +210,8 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 		/// </summary>
 		public void PositionNeu()
 		{
+			if (!PermSet.New)
+				return;
 			PositionVerwerfen();
 			if (gwSt)
 			{
@@ -227,7 +235,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 		/// </summary>
 		public void PositionSpeichern()
 		{
-			if (PositionID < 0)
+			if (PositionID < 0 || !PermSet.Edit)
 				return;
 			if (string.IsNullOrEmpty(tbOberposition.Text))
 				throw new ZephirException(Sprachtools.Translate("Die Oberposition darf nicht leer sein."));
@@ -263,7 +271,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 		/// <summary>Löscht die gewählte Position.</summary>
 		public void PositionLöschen()
 		{
-			if (PositionID < 0)
+			if (PositionID < 0 || !PermSet.Delete)
 				return;
 			if (gwSt)
 			{
@@ -282,6 +290,8 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 		/// <summary>Ordnet das Sachkonto mit der Nummer der gewählten Position zu.</summary>
 		public void KontoZuordnen(int KontoNr)
 		{
+			if (!PermSet.Edit)
+				return;
 			if (PositionID < 0)
 				throw new ZephirException(Sprachtools.Translate("Bitte wählen Sie eine Position aus!"));
 			SachKonto sk = SachKonto.SachKontoLaden(KontoNr);
@@ -295,7 +305,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 		/// <summary>Entfernt die Zuordnung des Sachkontos (ID) von der gewählten Position.</summary>
 		public void KontoEntfernen(int SachKontoID)
 		{
-			if (PositionID < 0)
+			if (PositionID < 0 || !PermSet.Edit)
 				return;
 			if (gwSt)
 				qstPosition.delete(qstPosition.ID, SachKontoID);
@@ -359,7 +369,7 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 		private NumericUpDown Zahl(Panel Maske, string Name, string Beschriftung, int Top)
 		{
 			Maske.Controls.Add(new Label { Text = Sprachtools.Translate(Beschriftung), Left = 8, Top = Top + 3, Width = 90 });
-			NumericUpDown feld = new NumericUpDown { Name = Name, Minimum = 0, Maximum = 999999, Left = 100, Top = Top, Width = 80 };
+			NumericUpDown feld = new ZephirNumericUpDown { Name = Name, Minimum = 0, Maximum = 999999, Left = 100, Top = Top, Width = 80 };
 			Maske.Controls.Add(feld);
 			return feld;
 		}
@@ -382,6 +392,13 @@ namespace FiBuModul.AuswertungsAufbau.Quellensteuer
 			{
 				ZephirEvents.Notification(ex);
 			}
+		}
+
+		/// <summary>Die Maske hat keinen Editiermodus: die Basis, die ihn beim Laden auf die Zahlfelder anwendet, schützt sie nicht.</summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			Schützen(this, false);
 		}
 
 		protected override void OnFormClosed(FormClosedEventArgs e)

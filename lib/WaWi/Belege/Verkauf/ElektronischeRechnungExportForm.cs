@@ -16,6 +16,7 @@ namespace WaWi.Belege.Verkauf
 	/// Export aller Rechnungen und Gutschriften eines Zeitraums, die noch nicht als exportiert gelten, als
 	/// elektronische Rechnung in der Art der WaWi-Einrichtung: UBL über UBLXMLExport (Datei im Exportverzeichnis der
 	/// Einrichtung oder Webservice), sonst ZUGFeRD-XML in das gewählte Verzeichnis; danach gelten sie als exportiert.
+	/// Ohne die Lizenz, mit der die Verkaufsbelege ihre Exportpunkte zeigen, öffnet es nicht (LicenseException).
 	/// </summary>
 	public class ElektronischeRechnungExportForm : Form
 	{
@@ -30,6 +31,8 @@ namespace WaWi.Belege.Verkauf
 
 		public ElektronischeRechnungExportForm(User User, WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung WE)
 		{
+			if (CallaTia.Lizenzen.GetLicenseCount(CallaTia.LizenzTyp._3eqsc8fbrrbkwwxy8ahoe) == 0)
+				throw new CallaTia.LicenseException(CallaTia.LizenzTyp._3eqsc8fbrrbkwwxy8ahoe);
 			this.user = User;
 			this.we = WE;
 			InitializeComponent();
