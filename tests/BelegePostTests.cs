@@ -162,32 +162,18 @@ namespace Tests
 				(WaWi.Artikel.Artikelstamm.Artikel.Load(voll.ID), 3m, 10m), (WaWi.Artikel.Artikelstamm.Artikel.Load(ermäßigt.ID), 2m, 5m));
 			rechnung.LeaveEditmode();
 
-			string ordner = Path.Combine(Path.GetTempPath(), "am3_" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(ordner);
-			try
-			{
-				using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = LizenzEigeneMaskenTests.Export(mandant.User, WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung()))
-				{
-					Feld<TextBox>(export, "tbVerzeichnis").Text = ordner;
-					Aufrufen(export, "buExport_Click", export, EventArgs.Empty);
-				}
-				System.Xml.Linq.XNamespace ram = "urn:un:unece:uncefact:data:standard:ReusableAggregateBusinessInformationEntity:100";
-				System.Xml.Linq.XDocument xml = System.Xml.Linq.XDocument.Load(Assert.Single(Directory.GetFiles(ordner, "*.xml")));
-				Func<System.Xml.Linq.XElement, string, string> wert = (e, name) => (string)e.Element(ram + name);
-				System.Xml.Linq.XElement verkäufer = xml.Descendants(ram + "SellerTradeParty").Single(), käufer = xml.Descendants(ram + "BuyerTradeParty").Single();
-				Assert.Equal(new[] { "76133", "Hauptstr. 7", "Karlsruhe", "DE" }, new[] { "PostcodeCode", "LineOne", "CityName", "CountryID" }.Select(n => wert(verkäufer.Element(ram + "PostalTradeAddress"), n)));
-				Assert.Equal("DE123456789", wert(verkäufer.Element(ram + "SpecifiedTaxRegistration"), "ID"));
-				Assert.Equal("VA", (string)verkäufer.Element(ram + "SpecifiedTaxRegistration").Element(ram + "ID").Attribute("schemeID"));
-				Assert.Equal(new[] { "76131", "DE" }, new[] { "PostcodeCode", "CountryID" }.Select(n => wert(käufer.Element(ram + "PostalTradeAddress"), n)));
-				string[] steuern = xml.Descendants(ram + "ApplicableTradeTax").Select(t => string.Join(" ", new[] { "BasisAmount", "RateApplicablePercent", "CalculatedAmount", "TypeCode", "CategoryCode" }.Select(n => wert(t, n)))).OrderBy(t => t).ToArray();
-				Assert.Equal(new[] { "10.00 7.00 0.70 VAT S", "30.00 19.00 5.70 VAT S" }, steuern);
-				System.Xml.Linq.XElement summen = xml.Descendants(ram + "SpecifiedTradeSettlementHeaderMonetarySummation").Single();
-				Assert.Equal(new[] { "40.00", "40.00", "6.40", "46.40", "46.40" }, new[] { "LineTotalAmount", "TaxBasisTotalAmount", "TaxTotalAmount", "GrandTotalAmount", "DuePayableAmount" }.Select(n => wert(summen, n)));
-			}
-			finally
-			{
-				Directory.Delete(ordner, true);
-			}
+			System.Xml.Linq.XNamespace ram = "urn:un:unece:uncefact:data:standard:ReusableAggregateBusinessInformationEntity:100";
+			System.Xml.Linq.XDocument xml = System.Xml.Linq.XDocument.Parse(new WaWi.Belege.UBLXML.ZugferdXMLExport(mandant.User, rechnung, WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung(), true).XML);
+			Func<System.Xml.Linq.XElement, string, string> wert = (e, name) => (string)e.Element(ram + name);
+			System.Xml.Linq.XElement verkäufer = xml.Descendants(ram + "SellerTradeParty").Single(), käufer = xml.Descendants(ram + "BuyerTradeParty").Single();
+			Assert.Equal(new[] { "76133", "Hauptstr. 7", "Karlsruhe", "DE" }, new[] { "PostcodeCode", "LineOne", "CityName", "CountryID" }.Select(n => wert(verkäufer.Element(ram + "PostalTradeAddress"), n)));
+			Assert.Equal("DE123456789", wert(verkäufer.Element(ram + "SpecifiedTaxRegistration"), "ID"));
+			Assert.Equal("VA", (string)verkäufer.Element(ram + "SpecifiedTaxRegistration").Element(ram + "ID").Attribute("schemeID"));
+			Assert.Equal(new[] { "76131", "DE" }, new[] { "PostcodeCode", "CountryID" }.Select(n => wert(käufer.Element(ram + "PostalTradeAddress"), n)));
+			string[] steuern = xml.Descendants(ram + "ApplicableTradeTax").Select(t => string.Join(" ", new[] { "BasisAmount", "RateApplicablePercent", "CalculatedAmount", "TypeCode", "CategoryCode" }.Select(n => wert(t, n)))).OrderBy(t => t).ToArray();
+			Assert.Equal(new[] { "10.00 7.00 0.70 VAT S", "30.00 19.00 5.70 VAT S" }, steuern);
+			System.Xml.Linq.XElement summen = xml.Descendants(ram + "SpecifiedTradeSettlementHeaderMonetarySummation").Single();
+			Assert.Equal(new[] { "40.00", "40.00", "6.40", "46.40", "46.40" }, new[] { "LineTotalAmount", "TaxBasisTotalAmount", "TaxTotalAmount", "GrandTotalAmount", "DuePayableAmount" }.Select(n => wert(summen, n)));
 		}
 
 		/// <summary>A timer that answers the mask's questions with the button named (German or English: Ja/Yes, Nein/No).</summary>

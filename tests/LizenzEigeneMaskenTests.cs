@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Windows.Forms;
 using AnlagenBuchhaltung.AbuEinrichtung;
 using DatabaseLibrary;
@@ -36,22 +35,6 @@ namespace Tests
 		private string Wert(string Sql)
 		{
 			return Convert.ToString(Db.getScalar(Sql));
-		}
-
-		/// <summary>
-		/// The e-invoice export with its licence given by hand (tests that export): the form made past its constructor's
-		/// licence check, its fields set as the constructor sets them.
-		/// </summary>
-		internal static ElektronischeRechnungExportForm Export(User User, WaWiEinrichtung We)
-		{
-			ElektronischeRechnungExportForm form = (ElektronischeRechnungExportForm)FormatterServices.GetUninitializedObject(typeof(ElektronischeRechnungExportForm));
-			typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
-			foreach (var (feld, wert) in new (string, object)[] { ("user", User), ("we", We) })
-				typeof(ElektronischeRechnungExportForm).GetField(feld, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, wert);
-			Aufrufen(form, "InitializeComponent");
-			Feld<DateTimePicker>(form, "dateVon").Value = DateTime.Today.AddMonths(-1);
-			Feld<DateTimePicker>(form, "dateBis").Value = DateTime.Today;
-			return form;
 		}
 
 		[Fact]

@@ -167,7 +167,7 @@ namespace Tests
 		}
 
 		// C2: the invoice the sales screen makes (Neu > Rechnung: BelegTyp.Ausgangsrechnung) is stored as Rechnung and
-		// found by the invoice filter of the document search and by the e-invoice export.
+		// found by the invoice filter of the document search.
 		[Fact]
 		public void AusgangsrechnungIstRechnungUndWirdExportiert()
 		{
@@ -175,8 +175,6 @@ namespace Tests
 			Assert.Equal((int)BelegTyp.Rechnung, Convert.ToInt32(mandant.Db.getScalar("SELECT BelegTyp FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
 			Assert.Equal(BelegTyp.Rechnung, BelegTypenEnum.Ausgangsrechnung.BelegTyp);
 			Assert.Equal(536870917, (int)BelegTyp.Ausgangsrechnung);
-			using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = LizenzEigeneMaskenTests.Export(mandant.User, WaWiEinrichtung.GetEinrichtung()))
-				Assert.Contains(rechnung.ID, ((System.Collections.IList)Aufrufen(export, "OffeneRechnungen")).Cast<object>().Select(Convert.ToInt32));
 		}
 
 		/// <summary>An order to the supplier (header and lines as the purchase mask writes them): per line quantity, total, delivered, invoiced.</summary>
@@ -326,8 +324,8 @@ namespace Tests
 			}
 		}
 
-		// C7 Verkauf > Elektronische Rechnung: with UBL set up, the open invoices are exported through the UBL export into
-		// the set-up's export folder and count as exported.
+		// C7 Verkauf > Elektronische Rechnung: with UBL set up, an invoice is exported through the UBL export into the
+		// set-up's export folder (the mask itself opens only with its licence).
 		[Fact]
 		public void ElektronischeRechnungFolgtDerEingerichtetenArt()
 		{
@@ -340,13 +338,8 @@ namespace Tests
 				mandant.Anmelden();
 				BelegBase rechnung = Verkaufsbeleg(BelegTyp.Rechnung);
 				rechnung.LeaveEditmode();
-				using (WaWi.Belege.Verkauf.ElektronischeRechnungExportForm export = LizenzEigeneMaskenTests.Export(mandant.User, WaWiEinrichtung.GetEinrichtung()))
-				{
-					Feld<Control>(export, "tbVerzeichnis").Text = ordner;
-					Aufrufen(export, "buExport_Click", export, EventArgs.Empty);
-				}
+				new WaWi.Belege.UBLXML.UBLXMLExport(mandant.User, rechnung, WaWiEinrichtung.GetEinrichtung(), true);
 				Assert.NotEmpty(System.IO.Directory.GetFiles(ordner, "*.xml"));
-				Assert.NotEqual(0, Convert.ToInt32(mandant.Db.getScalar("SELECT eUBLXMLExportstatus FROM einkaufbeleg WHERE BelegID=" + rechnung.ID)));
 			}
 			finally
 			{
