@@ -90,9 +90,11 @@ namespace Tests
 
 		// BQ1 Datei > Dienste > Lageranalyse: Bestellt/Verfügt-Analyse and Lager-Analyse run on the first client without
 		// documents and with a customer order (4) and a purchase order (6) of a stock article (10 in store): they boxed "Field
-		// 'RefLagerplanungID' doesn't have a default value", then "Unknown column 'b.fpRetoureEK'". With the orders the
-		// article's totals (0) are listed against the orders, and after the repair (what "Bestellt/Verfügt reparieren" runs)
-		// nothing is.
+		// 'RefLagerplanungID' doesn't have a default value", then "Unknown column 'b.fpRetoureEK'". BT1: the analyses read the
+		// variant's totals that the bookings keep (they read the article's, which nothing writes, and listed the orders and the
+		// stock as inconsistent): after the bookings nothing is listed; a total broken by hand is listed, and the repair (what
+		// "Bestellt/Verfügt reparieren" runs) writes it back. The purchase order's delivery check (run on each save) finds the
+		// stock (it found 0).
 		[Fact]
 		public void StockAnalysesRunWithoutAndWithOrders()
 		{
@@ -111,15 +113,33 @@ namespace Tests
 				Lagerverwaltung.Ein_lagern(artikel, LagerManager.GetLagerPlatz(1), null, PositionsTyp.Artikel, new EinkaufDaten(2m, 0),
 					new Bewegungsobjekt("Zugang", "1", 1, 0, Bewegungsbereich.Lagerkorrektur), 10m, null, Option.Normal, LEOTyp.Bestand);
 				Beleg(BelegTyp.Auftrag, 1, 11401, artikel, 4m);
-				Beleg(BelegTyp.Bestellung, 2, 71401, artikel, 6m);
-				Assert.Equal("Es wurden:\r   2 inkonsistente Bestellt/Verfügt Mengen gefunden.", analyse("buBVAnalyse"));
+				int bestellung = Beleg(BelegTyp.Bestellung, 2, 71401, artikel, 6m);
+				Assert.Equal("Es wurden:\r   0 inkonsistente Bestellt/Verfügt Mengen gefunden.", analyse("buBVAnalyse"));
+				Assert.Equal("Es wurden:\r   0 inkonsistente Lagermengen\r   0 inkonsistente Artikellagermengen gefunden.", analyse("buRefresh"));
+				Lagerverwaltung.UpdateBelegeLieferbarkeit(bestellung);
+				Assert.Equal("10.000000/1", Convert.ToString(Db.getScalar("SELECT CONCAT(p.lieferfertig, '/', b.bLieferfertig) FROM bestellungartikelpositionen p JOIN einkaufbeleg b ON b.BelegID=p.BestellungID WHERE b.BelegID=" + bestellung)));
+
+				Db.nonquery("UPDATE varianten SET fpBestellt=0, fpBestand=7 WHERE VariantenID=" + artikel.VariantenID);
+				Assert.Equal("Es wurden:\r   1 inkonsistente Bestellt/Verfügt Mengen gefunden.", analyse("buBVAnalyse"));
 				// Bestellt Soll/Ist, Verfügt Soll/Ist
-				Assert.Equal(new[] { "BQ1-1 6.0000 0.0000 0.0000 0.0000", "BQ1-1 0.0000 0.0000 4.0000 0.0000" }, Feld<ListView>(form, "lvVerfuegtBestellt").Items.Cast<ListViewItem>()
+				Assert.Equal(new[] { "BQ1-1 6.0000 0.0000 0.0000 0.0000" }, Feld<ListView>(form, "lvVerfuegtBestellt").Items.Cast<ListViewItem>()
 					.Select(z => string.Join(" ", new[] { 0, 2, 3, 4, 5 }.Select(i => z.SubItems[i].Text.Replace(',', '.')))).ToArray());
 				form.lko.KorrigiereBestelltVerfügtAbweichnungen();
-				Assert.Equal("6.000000/4.000000", Convert.ToString(Db.getScalar("SELECT CONCAT(fpBestellt, '/', fpVerfuegt) FROM basisartikel WHERE BasisArtikelID=" + ba)));
+				Assert.Equal("6.000000/4.000000", Convert.ToString(Db.getScalar("SELECT CONCAT(fpBestellt, '/', fpVerfuegt) FROM varianten WHERE VariantenID=" + artikel.VariantenID)));
 				Assert.Equal("Es wurden:\r   0 inkonsistente Bestellt/Verfügt Mengen gefunden.", analyse("buBVAnalyse"));
-				Assert.StartsWith("Es wurden:", analyse("buRefresh"));
+				// the variant's total 7 against the movements, the objects and the places (10); Details ▸ Reparieren ▸ Aktuellen Eintrag
+				// with the right given by hand
+				Assert.Equal("Es wurden:\r   1 inkonsistente Lagermengen\r   0 inkonsistente Artikellagermengen gefunden.", analyse("buRefresh"));
+				LagerModul.Konsistenzcheck.LagerInkonsistenzAnzeigeObjekt zeile = (LagerModul.Konsistenzcheck.LagerInkonsistenzAnzeigeObjekt)Feld<ListView>(form, "lvAnalyse").Items[0].Tag;
+				Assert.Equal("7 10 10 10", string.Format("{0:0} {1:0} {2:0} {3:0}", zeile.MengeArtikel, zeile.MengeLBW, zeile.MengeLEO, zeile.MengeLV));
+				using (WaWi.Artikel.Lagerverwaltung.Konsistenzcheck.DetailsLagerkonsistenzForm details = new WaWi.Artikel.Lagerverwaltung.Konsistenzcheck.DetailsLagerkonsistenzForm(new List<object> { zeile }, mandant.User) { MdiParent = hauptfenster })
+				{
+					details.Show();
+					new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, details);
+					Feld<ListView>(details, "lvValues").Items[0].Selected = true;
+					Beantworten(() => Aufrufen(details, "miCurrent_Click", null, EventArgs.Empty), DialogResult.No);
+				}
+				Assert.Equal(10m, Convert.ToDecimal(Db.getScalar("SELECT fpBestand FROM varianten WHERE VariantenID=" + artikel.VariantenID)));
 			}
 		}
 
@@ -199,7 +219,7 @@ namespace Tests
 			}
 		}
 
-		private void Beleg(BelegTyp Typ, int PartnerTyp, int Nummer, WaWi.Artikel.Artikelstamm.Artikel Artikel, decimal Menge)
+		private int Beleg(BelegTyp Typ, int PartnerTyp, int Nummer, WaWi.Artikel.Artikelstamm.Artikel Artikel, decimal Menge)
 		{
 			int partner = Db.InsertValues_ID("kunden", new Parameter("eTyp", PartnerTyp), new Parameter("Nummer", Nummer), new Parameter("aFirm1", "Partner " + Nummer), new Parameter("ZBedID", 1),
 				new Parameter("AnschriftID", 1), new Parameter("BoniID", Db.InsertValues_ID("bonitaet", new Parameter("fpKreditLimit", 1000000m))), new Parameter("Lieferzeit", -1),
@@ -213,6 +233,7 @@ namespace Tests
 			pos.Save();
 			beleg.Save();
 			pos.Lagerplanung_buchen(true);
+			return beleg.ID;
 		}
 	}
 }

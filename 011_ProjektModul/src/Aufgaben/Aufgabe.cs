@@ -608,9 +608,9 @@ namespace ProjektModul.Aufgaben
 		protected override void SaveAdditionalData()
 		{
 			base.SaveAdditionalData();
-			// Moves the running counter to this number + 1 on every save, not only on the first
-			// one.
-			Laufnummer.SetNummer( ( aufgabennummer + 1 ).ToString(), "Aufgabennummer" );
+			// Sets the running counter to this number, the last one given (GetLaufendeNummer counts
+			// on from it), on every save, not only on the first one.
+			Laufnummer.SetNummer( aufgabennummer.ToString(), "Aufgabennummer" );
 
 			// A new task with no parent is made its own parent, the same as on load.
 			if ( hauptaufgabe == 0 )

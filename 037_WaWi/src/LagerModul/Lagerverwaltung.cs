@@ -1407,12 +1407,12 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 				and b.belegtyp=" + (int)BelegTyp.Bestellung + SQLAlso + " and p.fpMenge=p.fpAbgerufeneMenge");
 
 
-                    // Other positions get the base article stock.
+                    // Other positions get the variant's stock.
                     User.Current.Datenbankverbindung.nonquery(@"
 				update einkaufbeleg b, bestellungartikelpositionen p						
 				join varianten v on v.variantenID=p.artikeliD
 				join basisartikel ba on ba.basisartikelID=v.basisartikelID
-				set p.lieferfertig = ba.fpbestand
+				set p.lieferfertig = v.fpbestand
 				where p.bestellungID=b.BelegID 
 				and bvorgangabgeschlossen=0 and b.bWareErhalten=0 and b.bgeschuetzt=0  
 				and b.belegtyp=" + (int)BelegTyp.Bestellung + SQLAlso + " and p.fpMenge!=p.fpAbgerufeneMenge");
@@ -1421,7 +1421,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
                     // used. Example: components needing 2 and 3 with stocks 9 and 7 give min(9 div
                     // 2, 7 div 3) = min(4, 2) = 2.
                     string sqlPositionsLT30 = @"
-				select min(ba.fpbestand div sp1.fpmenge)
+				select min(v.fpbestand div sp1.fpmenge)
 				from stklst_positionen sp1
 				join varianten v on v.variantenID=sp1.artikeliD
 				join basisartikel ba on ba.basisartikelID=v.basisartikelID
@@ -1442,7 +1442,7 @@ LEFT JOIN einkauffaktor ekf2 ON l.ekfaktorid = ekf2.ekfaktorid
 				join stklst_positionen sp2 on sp1.art=20
 				join varianten v on v.variantenID=sp2.artikelID
 				join basisartikel ba on ba.basisartikelID=v.basisartikelID
-				set p.lieferfertig = ba.fpbestand div (sp1.fpmenge * sp2.fpmenge)
+				set p.lieferfertig = v.fpbestand div (sp1.fpmenge * sp2.fpmenge)
 				where p.bestellungID=b.BelegID				
 				and bvorgangabgeschlossen=0 and b.bWareErhalten=0 and b.bgeschuetzt=0
 				and b.belegtyp=" + (int)BelegTyp.Bestellung + SQLAlso + " and p.fpMenge!=p.fpAbgerufeneMenge and sp2.StuecklistenID=sp1.artikelID");

@@ -240,13 +240,13 @@ namespace LagerModul.Konsistenzcheck
 		}
 
 		/// <summary>
-		/// This overwrites the stored stock of the base article with an absolute value; it does not
+		/// This overwrites the stored stock of the variant with an absolute value; it does not
 		/// add a difference.
 		/// </summary>
 		private void KorrigiereBasisartikel(int ID,decimal menge)
 		{
 			// Basisartikel anpassen
-			dbConn.nonquery("UPDATE Basisartikel SET fpBestand="+DbTools.ValueToDBValue(menge)+" WHERE BasisartikelID="+ID);
+			dbConn.nonquery("UPDATE varianten SET fpBestand="+DbTools.ValueToDBValue(menge)+" WHERE VariantenID="+ID);
 		}
 
 

@@ -583,19 +583,18 @@ namespace LagerModul.Konsistenzcheck {
 
 
         public void ArtikelLagerwerteAbweichnungenReparieren() {
-            // Sets the base article stock, ordered, reserved and in-production totals to the sums
-            // over all variant stock rows of the article. Only rows that differ and are joined
-            // through a variant with an empty aAddon are changed.
-            dbConn.nonquery(@"update basisartikel b join varianten v on v.basisartikelID=b.basisartikelID
-set b.fpbestand=(select(sum(lv.fpbestand))from lagervariante lv,varianten v where lv.variantenID=v.variantenID AND v.basisartikelID=b.basisartikelID),
-b.fpbestellt=(select(sum(lv.fpbestellt))from lagervariante lv,varianten v where lv.variantenID=v.variantenID AND v.basisartikelID=b.basisartikelID),
-b.fpverfuegt=(select(sum(lv.fpverfuegt))from lagervariante lv,varianten v where lv.variantenID=v.variantenID AND v.basisartikelID=b.basisartikelID),
-b.fpProduziert=(select(sum(lv.fpInProduktion))from lagervariante lv,varianten v where lv.variantenID=v.variantenID AND v.basisartikelID=b.basisartikelID)
+            // Sets the stock, ordered, committed and in-production totals of each variant with an
+            // empty aAddon to the sums over its variant stock rows, where they differ.
+            dbConn.nonquery(@"update varianten v
+set v.fpbestand=(select(sum(lv.fpbestand))from lagervariante lv where lv.variantenID=v.variantenID),
+v.fpbestellt=(select(sum(lv.fpbestellt))from lagervariante lv where lv.variantenID=v.variantenID),
+v.fpverfuegt=(select(sum(lv.fpverfuegt))from lagervariante lv where lv.variantenID=v.variantenID),
+v.fpProduziert=(select(sum(lv.fpInProduktion))from lagervariante lv where lv.variantenID=v.variantenID)
 where v.aAddon=''
-AND(b.fpbestand!=(select(sum(lv.fpbestand))from lagervariante lv,varianten v where lv.variantenID=v.variantenID AND v.basisartikelID=b.basisartikelID)
-or b.fpbestellt!=(select(sum(lv.fpbestellt))from lagervariante lv,varianten v where lv.variantenID=v.variantenID AND v.basisartikelID=b.basisartikelID)
-or b.fpverfuegt!=(select(sum(lv.fpverfuegt))from lagervariante lv,varianten v where lv.variantenID=v.variantenID AND v.basisartikelID=b.basisartikelID)
-or b.fpProduziert!=(select(sum(lv.fpInProduktion))from lagervariante lv,varianten v where lv.variantenID=v.variantenID AND v.basisartikelID=b.basisartikelID))");
+AND(v.fpbestand!=(select(sum(lv.fpbestand))from lagervariante lv where lv.variantenID=v.variantenID)
+or v.fpbestellt!=(select(sum(lv.fpbestellt))from lagervariante lv where lv.variantenID=v.variantenID)
+or v.fpverfuegt!=(select(sum(lv.fpverfuegt))from lagervariante lv where lv.variantenID=v.variantenID)
+or v.fpProduziert!=(select(sum(lv.fpInProduktion))from lagervariante lv where lv.variantenID=v.variantenID))");
         }
 
         /// <summary>
@@ -681,9 +680,8 @@ or b.fpProduziert!=(select(sum(lv.fpInProduktion))from lagervariante lv,variante
                         //Das Lager ist vorhanden und korrekt, aber der Basisartikel Bestand muss noch angepasst werden.
                         WaWi.Artikel.Artikelstamm.Artikel selArtikel = WaWi.Artikel.Artikelstamm.Artikel.Load(il.VariantenID);
                         GetArtikelZuVariante(il.VariantenID);
-                        // The base article total is set from the summed variant stock for this
-                        // variant.
-                        KorrigiereBasisartikel(selArtikel.BasisArtikel.ID, GetLagerMengeSummeAusLV(l.liao.VariantenID));
+                        // The variant's total is set from its summed storage place stock.
+                        KorrigiereBasisartikel(selArtikel.VariantenID, GetLagerMengeSummeAusLV(l.liao.VariantenID));
                     }
 
                     if (CheckIfIncludes(l.lr, Lagerreparaturart.Lbwkorrigieren)) {

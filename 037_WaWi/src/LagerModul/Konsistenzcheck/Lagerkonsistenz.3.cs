@@ -32,7 +32,7 @@ namespace LagerModul.Konsistenzcheck
             // variants without addon, variants above 1 and articles with stock keeping. The outer
             // query keeps only articles whose stored on-hand, ordered or committed totals differ
             // from those sums. The in-production sum is read but does not decide the selection.
-            string sql = "SELECT aArtikelnummer,abez,b.fpbestand,b.fpbestellt,b.fpverfuegt,b.fpProduziert,x.*\r\n"
+            string sql = "SELECT aArtikelnummer,abez,v.fpbestand,v.fpbestellt,v.fpverfuegt,v.fpProduziert,x.*\r\n"
                 + " FROM basisartikel b, varianten v,\r\n"
                 + " (SELECT SUM(lv.fpBestand) AS fpBestand2,SUM(lv.fpBestellt) AS fpBestellt2,SUM(lv.fpVerfuegt) AS fpVerfuegt2,SUM(lv.fpInProduktion) AS fpProduziert2,b.BasisartikelID AS bid\r\n"
                 + " FROM lagervariante lv\r\n"
@@ -42,7 +42,7 @@ namespace LagerModul.Konsistenzcheck
                 + " JOIN basisartikel b ON v.BasisartikelID=b.BasisartikelID AND b.bBestandfuehrung=1\r\n"
                 + " GROUP BY b.BasisartikelID) x\r\n"
                 + " WHERE v.aAddon='' AND v.BasisartikelID=b.BasisartikelID AND x.bid=b.BasisartikelID AND\r\n"
-                + " (x.fpBestand2<>b.fpBestand OR x.fpBestellt2<>b.fpBestellt OR x.fpVerfuegt2<>b.fpVerfuegt)";
+                + " (x.fpBestand2<>v.fpBestand OR x.fpBestellt2<>v.fpBestellt OR x.fpVerfuegt2<>v.fpVerfuegt)";
             using (DataReaderEx drx = dbConn.getResultReaderEx(sql))
             {
                 if (drx != null)

@@ -347,21 +347,21 @@ namespace LagerModul.Konsistenzcheck
 				}
 
 				// IFNULL makes an article without ordered rows get 0 instead of NULL.
-				dbConn.nonquery("UPDATE basisartikel b,varianten v\r\nSET b.fpBestellt=IFNULL(\r\n(SELECT SUM(fpBestellt_Soll)\r\n FROM tmp_bestellt tb\r\n WHERE v.VariantenID=tb.VariantenID #AND tb.bBestandfuehrung=0\r\n GROUP BY v.VariantenID),0)\r\nWHERE b.BasisArtikelID=v.BasisArtikelID #AND b.bBestandfuehrung=0");
+				dbConn.nonquery("UPDATE varianten v\r\nSET v.fpBestellt=IFNULL(\r\n(SELECT SUM(fpBestellt_Soll)\r\n FROM tmp_bestellt tb\r\n WHERE v.VariantenID=tb.VariantenID #AND tb.bBestandfuehrung=0\r\n GROUP BY v.VariantenID),0)");
 
-				dbConn.nonquery("UPDATE basisartikel b,varianten v\r\nSET b.fpVerfuegt=IFNULL(\r\n(SELECT SUM(fpVerfuegt_Soll)\r\n FROM tmp_verfuegt tv\r\n WHERE v.VariantenID=tv.VariantenID #AND tv.bBestandfuehrung=0\r\n GROUP BY v.VariantenID),0)\r\nWHERE b.BasisArtikelID=v.BasisArtikelID #AND b.bBestandfuehrung=0");
+				dbConn.nonquery("UPDATE varianten v\r\nSET v.fpVerfuegt=IFNULL(\r\n(SELECT SUM(fpVerfuegt_Soll)\r\n FROM tmp_verfuegt tv\r\n WHERE v.VariantenID=tv.VariantenID #AND tv.bBestandfuehrung=0\r\n GROUP BY v.VariantenID),0)");
 
 				// There is no IFNULL here. Together with HAVING, a sum whose absolute value is
 				// below 0.0001 (for example 0.00005), or an article with no rows, gets NULL. The
 				// three updates below follow the same rule.
-				dbConn.nonquery("UPDATE basisartikel b,varianten v\r\nSET b.fpReserviert=\r\n(SELECT SUM(fpVerfuegt_Soll) AS Summe\r\n FROM tmp_reserviert tr\r\n WHERE v.VariantenID=tr.VariantenID #AND tr.bBestandfuehrung=0\r\n GROUP BY v.VariantenID\r\n HAVING ABS(Summe)>=1E-4)\r\nWHERE b.BasisArtikelID=v.BasisArtikelID #AND b.bBestandfuehrung=0");
+				dbConn.nonquery("UPDATE varianten v\r\nSET v.fpReserviert=\r\n(SELECT SUM(fpVerfuegt_Soll) AS Summe\r\n FROM tmp_reserviert tr\r\n WHERE v.VariantenID=tr.VariantenID #AND tr.bBestandfuehrung=0\r\n GROUP BY v.VariantenID\r\n HAVING ABS(Summe)>=1E-4)");
 
-				dbConn.nonquery("UPDATE basisartikel b,varianten v\r\nSET b.fpProduziert=\r\n(SELECT SUM(fpVerfuegt_Soll) AS Summe\r\n FROM tmp_inproduktion tp\r\n WHERE v.VariantenID=tp.VariantenID #AND tp.bBestandfuehrung=0\r\n GROUP BY v.VariantenID\r\n HAVING ABS(Summe)>=1E-4)\r\nWHERE b.BasisArtikelID=v.BasisArtikelID #AND b.bBestandfuehrung=0");
+				dbConn.nonquery("UPDATE varianten v\r\nSET v.fpProduziert=\r\n(SELECT SUM(fpVerfuegt_Soll) AS Summe\r\n FROM tmp_inproduktion tp\r\n WHERE v.VariantenID=tp.VariantenID #AND tp.bBestandfuehrung=0\r\n GROUP BY v.VariantenID\r\n HAVING ABS(Summe)>=1E-4)");
 
 				// Purchase returns use the ordered quantity of tmp_retoure. Sales returns use its
 				// committed quantity.
-				dbConn.nonquery("UPDATE basisartikel b,varianten v\r\nSET b.fpRetoureEK=\r\n(SELECT SUM(fpBestellt_Soll) AS Summe\r\n FROM tmp_retoure tr\r\n WHERE v.VariantenID=tr.VariantenID #AND tr.bBestandfuehrung=0\r\n GROUP BY v.VariantenID\r\n HAVING ABS(Summe)>=1E-4)\r\nWHERE b.BasisArtikelID=v.BasisArtikelID #AND b.bBestandfuehrung=0");
-				dbConn.nonquery("UPDATE basisartikel b,varianten v\r\nSET b.fpRetoureVK=\r\n(SELECT SUM(fpVerfuegt_Soll) AS Summe\r\n FROM tmp_retoure tr\r\n WHERE v.VariantenID=tr.VariantenID #AND tr.bBestandfuehrung=0\r\n GROUP BY v.VariantenID\r\n HAVING ABS(Summe)>=1E-4)\r\nWHERE b.BasisArtikelID=v.BasisArtikelID #AND b.bBestandfuehrung=0");
+				dbConn.nonquery("UPDATE varianten v\r\nSET v.fpRetoureEK=\r\n(SELECT SUM(fpBestellt_Soll) AS Summe\r\n FROM tmp_retoure tr\r\n WHERE v.VariantenID=tr.VariantenID #AND tr.bBestandfuehrung=0\r\n GROUP BY v.VariantenID\r\n HAVING ABS(Summe)>=1E-4)");
+				dbConn.nonquery("UPDATE varianten v\r\nSET v.fpRetoureVK=\r\n(SELECT SUM(fpVerfuegt_Soll) AS Summe\r\n FROM tmp_retoure tr\r\n WHERE v.VariantenID=tr.VariantenID #AND tr.bBestandfuehrung=0\r\n GROUP BY v.VariantenID\r\n HAVING ABS(Summe)>=1E-4)");
 
 				// Logs each successful run as a maintenance entry of type 4, recording the Windows
 				// user, the program user, the machine and the connection ID.

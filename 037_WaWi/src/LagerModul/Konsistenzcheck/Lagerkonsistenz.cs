@@ -134,14 +134,14 @@ namespace LagerModul.Konsistenzcheck
         /// tmp_bestellt_wo_beleg, built from tmp_bestellt2.
         /// </summary>
         private static string sqlX = "CREATE " + tmpTable + "TABLE tmp_{0}_wo_beleg ENGINE=MYISAM\r\n" +
-            "(SELECT v.VariantenID,IFNULL(fp{2}_Soll,0) AS fp{2}_Soll,b.fp{2}\r\n" +
+            "(SELECT v.VariantenID,IFNULL(fp{2}_Soll,0) AS fp{2}_Soll,v.fp{2}\r\n" +
             " FROM varianten v\r\n" +
             " JOIN basisartikel b ON b.BasisartikelID=v.BasisartikelID\r\n" +
             " LEFT JOIN\r\n" +
             " (SELECT SUM(fp{3}_Soll{4}) AS fp{2}_Soll,VariantenID\r\n" +
             "  FROM tmp_{1}\r\n" +
             "  GROUP BY VariantenID) x ON x.VariantenID=v.VariantenID\r\n" +
-            " WHERE b.fp{2}<>IFNULL(x.fp{2}_Soll,0)\r\n" +
+            " WHERE v.fp{2}<>IFNULL(x.fp{2}_Soll,0)\r\n" +
             " GROUP BY v.VariantenID)";
 
         #region Public
@@ -188,7 +188,7 @@ namespace LagerModul.Konsistenzcheck
                                 " JOIN lagerplatz lp ON lp.LagerplatzID = b.LagerplatzID AND b.VariantenID=" + VID +
                                 " JOIN lagerbereich lb ON lb.LagerbereichID = lp.LagerbereichID" +
                                 Format_ZuIgnorierendeLager(sqlTypInnerJoin) + " WHERE b.bBewegungTyp=0) b\r\n" +
-                                " UNION ALL SELECT 'art' AS k,IFNULL(SUM(b.fpBestand),0) AS m" +
+                                " UNION ALL SELECT 'art' AS k,IFNULL(SUM(v.fpBestand),0) AS m" +
                                 " FROM basisartikel b JOIN varianten v on v.BasisartikelID=b.BasisartikelID WHERE v.VariantenID=" + VID +
                                 "\r\n UNION ALL SELECT 'lva' AS k,IFNULL(SUM(lv.fpbestand),0) AS m" +
                                 " FROM lagervariante lv " +
@@ -644,14 +644,13 @@ namespace LagerModul.Konsistenzcheck
         /// </summary>
         public decimal GetBestandLautArtikel(int ID, ArtikelSuche a)
         {
-            // ID is read as a BasisartikelID or a VariantenID depending on a. Stock is always
-            // taken from the base article, so all variants of one article return the same value.
+            // ID is read as a BasisartikelID or a VariantenID depending on a. An article gives the
+            // summed stock of its variants (kept by the bookings), a variant its own.
             string sqlFDBest;
             if (a == ArtikelSuche.Artikel)
-                sqlFDBest = "SELECT fpBestand FROM Basisartikel WHERE BasisartikelID=" + ID;
+                sqlFDBest = "SELECT SUM(fpBestand) AS fpBestand FROM Varianten WHERE BasisartikelID=" + ID;
             else
-                sqlFDBest = "SELECT b.fpBestand FROM Basisartikel b " +
-                            "JOIN Varianten v ON b.BasisartikelID=v.BasisartikelID WHERE v.VariantenID=" + ID;
+                sqlFDBest = "SELECT fpBestand FROM Varianten WHERE VariantenID=" + ID;
             using (DataReaderEx drFDBest = dbConn.getResultReaderEx(sqlFDBest))
             {
                 if (drFDBest.Read())
