@@ -159,7 +159,7 @@ namespace Tests
 		}
 
 		// BI1 Verkaufsbelege without the licence: Funktionen > Beleg abschließen (the list's right-click item and F2 take the
-		// same way) closes nothing; with the right given by hand it closes the Auftrag.
+		// same way) is grey and closes nothing (BS5); with the right given by hand it closes the Auftrag.
 		[Fact]
 		public void ClosingFromTheListStoresOnlyWithTheRight()
 		{
@@ -169,10 +169,12 @@ namespace Tests
 			{
 				Wählen(liste, auftrag);
 				ToolStripMenuItem abschließen = Feld<ToolStripMenuItem>(liste, "miAbschließen");
+				Assert.False(abschließen.Enabled);
 				abschließen.PerformClick();
 				Assert.Equal(vorher, Spalten(auftrag.ID));
 
 				new DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, liste);
+				typeof(VerkaufsBelegeFormular).GetMethod("UpdateButtons", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(liste, null);
 				abschließen.PerformClick();
 			}
 			Assert.StartsWith("1 0 ", Spalten(auftrag.ID));

@@ -105,6 +105,13 @@ namespace PostbuchModul
 					DateiLaden(dlg.FileName);
 		}
 
+		protected override void UpdateButtons()
+		{
+			base.UpdateButtons();
+			// "Datei laden..." only where its handler reads the file: a template in the edit mode
+			buDateiLaden.Enabled = aktVorlage != null && editiermodus;
+		}
+
 		protected override void MaskenLaden()
 		{
 			if (aktVorlage == null)

@@ -169,8 +169,8 @@ namespace PostbuchModul
 		protected override void UpdateButtons()
 		{
 			base.UpdateButtons();
-			// "Dokument erstellen" only with the right its handler asks (PermSet.Edit, as Bearbeiten)
-			btDokument.Enabled = PermSet.Edit;
+			// "Dokument erstellen" only where its handler acts: a letter shown outside the edit mode, with PermSet.Edit (as Bearbeiten)
+			btDokument.Enabled = aktBrief != null && !editiermodus && PermSet.Edit;
 		}
 
 		protected override void Neu()

@@ -179,6 +179,13 @@ namespace Transportdienste
 			DatensatzWurdeVerändert();
 		}
 
+		protected override void UpdateButtons()
+		{
+			base.UpdateButtons();
+			// "Hinzufügen" only where its handler adds a kind: a service in the edit mode
+			btnArtHinzu.Enabled = aktTransportdienst != null && editiermodus;
+		}
+
 		private void MaskenLadenArten()
 		{
 			lvArten.Items.Clear();

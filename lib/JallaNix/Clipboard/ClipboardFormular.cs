@@ -1,16 +1,20 @@
 using System;
 using System.Windows.Forms;
 
+using FormularModul;
+using JallaNix.Drucken;
 using WindowsControlLibrary;
 using WindowsControlLibrary.BaseControls;
 using WindowsControlLibrary.Globalization;
+using WindowsControlLibrary.Misc;
 
 namespace JallaNix.Clipboard
 {
 	/// <summary>
 	/// Das Notizbuch (Tabelle Clipboard): links die eigenen privaten und alle öffentlichen Notizen,
 	/// rechts Betreff, Text und "privat" der gewählten Notiz; Neu, Bearbeiten, Speichern, Verwerfen
-	/// und Löschen über die Leiste der Maske (MyClipboard).
+	/// und Löschen über die Leiste der Maske (MyClipboard), Drucken und Schnelldruck drucken die gewählte
+	/// Notiz (ClipboardDruck); Kopieren hat hier keine Aufgabe.
 	/// </summary>
 	public class ClipboardFormular : FenvitoBaseForm
 	{
@@ -111,6 +115,33 @@ namespace JallaNix.Clipboard
 			MaskenLaden();
 			ListeLaden();
 			UpdateButtons();
+		}
+
+		/// <summary>Druckt die gewählte Notiz über ClipboardDruck (eigener Wert, keine Quelle: Modul JallaNix, Maske 1, die erste
+		/// Untermaske); der Schnelldruck der Leiste kommt auch hier an.</summary>
+		protected override void Drucken()
+		{
+			if (notiz == null)
+				return;
+			try
+			{
+				PreviewForm f = new PreviewForm(WindowsControlLibrary.Benutzerverwaltung.User.Current, ModulNummer.JallaNix, Formular.Maske.m1,
+					Formular.SubMaske.DefaultSubMaske, 0, true, new ClipboardDruck(notiz).Clipboard);
+				// im Schnelldruck wird das Vorschaufenster nicht gezeigt
+				if (!f.Schnelldruck)
+					WindowsControlLibrary.Base.MdiHelper.AddChild(f);
+			}
+			catch (ApplicationException ex)
+			{
+				ZephirEvents.Notification(ex);
+			}
+		}
+
+		protected override void UpdateButtons()
+		{
+			base.UpdateButtons();
+			// Kopieren hat im Notizbuch keine Aufgabe
+			SchaltflächeAktivieren("Kopieren", false);
 		}
 
 		private void lvNotizen_SelectedIndexChanged(object sender, EventArgs e)

@@ -156,8 +156,8 @@ namespace Logistik.Intrastat
 		protected override void UpdateButtons()
 		{
 			base.UpdateButtons();
-			// "Positionen erzeugen" only with the right its handler asks (PermSet.Edit, as Bearbeiten)
-			btPositionen.Enabled = PermSet.Edit;
+			// "Positionen erzeugen" only where its handler acts: a report shown outside the edit mode, with PermSet.Edit (as Bearbeiten)
+			btPositionen.Enabled = aktMeldung != null && !editiermodus && PermSet.Edit;
 		}
 
 		protected override void Neu()

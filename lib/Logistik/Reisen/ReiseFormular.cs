@@ -92,6 +92,8 @@ namespace Logistik.Reisen
 			buEtappeEntfernen.Text = Sprachtools.Translate("Etappe entfernen");
 			buEtappeEntfernen.SetBounds(412, 222, 116, 24);
 			buEtappeEntfernen.Click += (s, e) => EtappeEntfernen(lvEtappen.SelectedItems.Count == 1 ? (int)lvEtappen.SelectedItems[0].Tag : 0);
+			cobFahrt.SelectedIndexChanged += (s, e) => UpdateButtons();
+			lvEtappen.SelectedIndexChanged += (s, e) => UpdateButtons();
 			tpReise.Controls.AddRange(new Control[] { laNummer, tbNummer, laName, tbName, lvFahrten, cobFahrt, buEtappe, buEtappeEntfernen, lvEtappen });
 			Controls.Add(tabControl);
 			Controls.Add(lvReisen);
@@ -105,6 +107,8 @@ namespace Logistik.Reisen
 		private void EtappenLaden()
 		{
 			lvEtappen.Items.Clear();
+			// no leg stays chosen (Clear reports no change of the selection)
+			UpdateButtons();
 			if (aktReise == null || aktReise.IsNew)
 				return;
 			foreach (IList zeile in User.Current.Datenbankverbindung.getmore("SELECT FahrtenbuchReiseZuordnungID, Sequence FROM fahrtenbuchreisezuordnung" +
@@ -143,6 +147,14 @@ namespace Logistik.Reisen
 				new Parameter("id", ZuordnungID), new Parameter("reise", aktReise.ID));
 			EtappenLaden();
 			return true;
+		}
+
+		protected override void UpdateButtons()
+		{
+			base.UpdateButtons();
+			// the legs change only in the edit mode: "Als Etappe" of a saved journey with a trip chosen, "Etappe entfernen" with a leg chosen
+			buEtappe.Enabled = editiermodus && aktReise != null && !aktReise.IsNew && cobFahrt.SelectedItem != null;
+			buEtappeEntfernen.Enabled = editiermodus && aktReise != null && lvEtappen.SelectedItems.Count == 1;
 		}
 
 		private void ReisenLaden()

@@ -176,8 +176,8 @@ namespace WaWi.MehrwertsteuerUmstellung
 			this.tsFunktionen.DropDownItems.AddRange(new ToolStripItem[] { this.miBelegAktivieren, this.miBelegDeAktivieren });
 			this.toolStripBase.Items.Insert(0, this.tsFunktionen);
 			this.toolStripBase.Items.Insert(0, this.tsAusführen);
-			// Ausführen stores the changeover: lit only with the right it asks (PermSet.Edit)
-			this.tsAusführen.Enabled = this.PermSet.Edit;
+			// Ausführen stores the changeover, the Belegüberprüfung items switch the check: lit only with the right they ask (PermSet.Edit)
+			this.tsAusführen.Enabled = this.miBelegAktivieren.Enabled = this.miBelegDeAktivieren.Enabled = this.PermSet.Edit;
 			this.toolStripBase.Items.Remove(this.tsNeu);
 			this.toolStripBase.Items.Remove(this.tsSpeichern);
 			this.toolStripBase.Items.Remove(this.tsVerwerfen);

@@ -167,6 +167,9 @@ namespace FiBuModul
 
 		protected override void UpdateButtons()
 		{
+			// the tree's menu and the buttons store at once: the tool bar's record steps have no job here (nothing is loaded into an edit)
+			foreach (string knopf in new[] { "Neu", "Bearbeiten", "Speichern", "Verwerfen", "Löschen", "Kopieren", "Drucken", "Schnelldrucken" })
+				SchaltflächeAktivieren(knopf, false);
 			buZuordnen.Enabled = aktPosition != null;
 			buEntfernen.Enabled = aktPosition != null;
 			buÜbernehmen.Enabled = aktPosition != null;

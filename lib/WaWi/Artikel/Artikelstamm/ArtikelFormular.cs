@@ -612,6 +612,8 @@ namespace WaWi.Artikel.Artikelstamm
 		protected override void UpdateButtons()
 		{
 			base.UpdateButtons();
+			// the list's "Archivstatus umschalten" stores the loaded article: only where its handler acts (outside the edit mode, with its right)
+			ucSuchPanel.miArchivieren.Enabled = !auswahl && basisArtikel != null && !editiermodus && PermSet.Edit;
 			if (auswahl)
 			{
 				foreach (string knopf in new[] { "Neu", "Bearbeiten", "Speichern", "Drucken" })
@@ -627,8 +629,6 @@ namespace WaWi.Artikel.Artikelstamm
 				SchaltflächeAktivieren("Bearbeiten", false);
 			if (!PermSet.Delete)
 				SchaltflächeAktivieren("Löschen", false);
-			// the list's "Archivstatus umschalten" stores the article: only with the right its handler asks
-			ucSuchPanel.miArchivieren.Enabled = PermSet.Edit;
 			buNeueVariante.Enabled = editiermodus && basisArtikel != null && basisArtikel.OptionenVeränderbar();
 			buLetzteEKP.Enabled = basisArtikel != null;
 			buSprachen.Enabled = buVorschlag.Enabled = editiermodus && basisArtikel != null;

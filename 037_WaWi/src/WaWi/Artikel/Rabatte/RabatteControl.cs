@@ -770,6 +770,8 @@ namespace WaWi.Artikel.Rabatte
       // allowed.
       bool flag = this.lvStaffelpreise.NeuItem.Index != -1;
       this.miImport.Visible = flag;
+      // lit only where its handler imports (the list's own Neu: not protected)
+      this.miImport.Enabled = this.lvStaffelpreise.CanExecuteCommand("Neu");
       this.miImportSeparator.Visible = flag;
     }
 

@@ -522,10 +522,17 @@ namespace WaWi.Belege.BaseGUI {
                 ZephirEvents.Notification(ex);
             }
         }
+        /// <summary>Beleg abschließen nur mit dem Recht der Maske zu ändern (Lizenz und Rolle, wie ihr Bearbeiten); die Kontextmenüs sind nur damit an.</summary>
+        private bool AbschließenErlaubt {
+            get {
+                ZephirBaseForm maske = FindForm() as ZephirBaseForm;
+                return maske != null && maske.PermSet.Edit;
+            }
+        }
+
         public void BelegListViewAbschließen() {
-            // nur mit dem Recht der Maske zu ändern (Lizenz und Rolle, wie ihr Bearbeiten): Menü, Funktionen und F2 kommen hier an
-            ZephirBaseForm maske = FindForm() as ZephirBaseForm;
-            if(maske == null || !maske.PermSet.Edit)
+            // nur mit dem Recht der Maske zu ändern (AbschließenErlaubt): Menü, Funktionen und F2 kommen hier an
+            if(!AbschließenErlaubt)
                 return;
             try {
                 // hier wird zunächst der selektierte Beleg ermittelt und anschließend BelegListViewAbschließen aufgerufen
@@ -1224,6 +1231,7 @@ namespace WaWi.Belege.BaseGUI {
         /// <param name="e"></param>
         private void lvBelege_Click(object sender, MouseEventArgs e) {
             miAbschließen1.Text = Sprachtools.Translate("Beleg abschließen");
+            miAbschließen1.Enabled = AbschließenErlaubt;
             miVorbelege1.Text = Sprachtools.Translate("Belegstruktur anzeigen");
             // Exportknöpfchen zufügen
             if(lvBelege.SelectedItems != null && lvBelege.SelectedItems.Count == 1) {
@@ -1331,6 +1339,7 @@ namespace WaWi.Belege.BaseGUI {
         /// <param name="e"></param>
         private void lvBestellungen_Click(object sender, MouseEventArgs e) {
             miAbschließen2.Text = Sprachtools.Translate("Beleg abschließen");
+            miAbschließen2.Enabled = AbschließenErlaubt;
             miVorbelege2.Text = Sprachtools.Translate("Belegstruktur anzeigen");
 
             lvBestellungen.contextMenu.MenuItems.AddRange(new MenuItem[] { menuItem3, miAbschließen2, miVorbelege2, menuItem4 });
@@ -1461,6 +1470,7 @@ namespace WaWi.Belege.BaseGUI {
         private void lvPreisanfragen_Click(object sender, MouseEventArgs e) {
             // einstellen, dass die richtigen Menüpunkte aufgerufen werden
             miAbschließen3.Text = Sprachtools.Translate("Beleg abschließen");
+            miAbschließen3.Enabled = AbschließenErlaubt;
             miVorbelege3.Text = Sprachtools.Translate("Belegstruktur anzeigen");
 
             lvPreisanfragen.contextMenu.MenuItems.AddRange(new MenuItem[] { menuItem5, miAbschließen3, miVorbelege3, menuItem6 });

@@ -454,6 +454,13 @@ namespace WaWi.Belege.Einkauf
             this.ucSuchPanel.BelegListViewAbschließen();
         }
 
+        protected override void UpdateButtons()
+        {
+            base.UpdateButtons();
+            // Archivieren und Beleg abschließen nur mit dem Recht, das ihre Handler fragen (PermSet.Edit)
+            this.miLVArchivieren.Enabled = this.miAbschließen.Enabled = this.PermSet.Edit;
+        }
+
         protected override void BelegFilterAnwenden(WaWi.Belege.Interfaces.IBeleg ZielBeleg)
         {
             // The tab changes below would each start a search. BeginNoSuche and EndNoSuche hold

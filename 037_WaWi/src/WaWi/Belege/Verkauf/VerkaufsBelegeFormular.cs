@@ -835,6 +835,8 @@ namespace WaWi.Belege.Verkauf
 		protected override void UpdateButtons()
 		{
 			base.UpdateButtons();
+			// Archivieren und Beleg abschließen nur mit dem Recht, das ihre Handler fragen (PermSet.Edit)
+			miLVArchivieren.Enabled = miAbschließen.Enabled = PermSet.Edit;
 
             // Exporting the current invoice is possible only for an outgoing invoice or a credit
             // note that has at least one position.
