@@ -285,6 +285,7 @@ namespace Tests
 					kind = (int)baum.SelectedNode.Tag;
 					Assert.Equal(kind, form.AusgewähltePosition.ID);
 					Feld<TextBox>(form, "tbKonto").Text = "8400";
+					new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet("", CallaTia.LizenzTyp.Init, false, form);
 					Aufrufen(form, "KontoZuordnen");
 					Assert.Single(Feld<ListView>(form, "lvKonten").Items);
 				}

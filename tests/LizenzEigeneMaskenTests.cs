@@ -89,6 +89,22 @@ namespace Tests
 			}
 			Assert.Equal("0/0", Wert("SELECT CONCAT(COUNT(*), '/', (SELECT COUNT(*) FROM qstkontozuordnung WHERE UStID=" + position + ")) FROM ustpositionen WHERE UStID=" + position));
 
+			// Rechnungswesen > Einrichtung > Auswertungsaufbau > BWA: Konto zuordnen gives the account no position
+			string bwa = "SELECT BWA FROM sachkonto WHERE Nummer=8400 AND SKRNummer=3";
+			string bwaVorher = Wert(bwa);
+			using (FiBuModul.BWAaufbauFormular form = new FiBuModul.BWAaufbauFormular(mandant.User))
+			{
+				form.Show();
+				Feld<FiBuModul.AuswertungsAufbau.BWA.BWATreeView>(form, "tvBWA").InsertNode("BS3", 0);
+				Feld<TextBox>(form, "tbKonto").Text = "8400";
+				Assert.False(Feld<Button>(form, "buZuordnen").Enabled);
+				Aufrufen(form, "KontoZuordnen");
+				Assert.Equal(bwaVorher, Wert(bwa));
+				RechtGeben(form);
+				Aufrufen(form, "KontoZuordnen");
+				Assert.NotEqual(bwaVorher, Wert(bwa));
+			}
+
 			// Rechnungswesen > Einrichtung > Anlagenbuchhaltung: Bearbeiten takes no lock, Speichern stores nothing
 			FieldInfo einmal = typeof(AbuParameter).GetField("staticParameter", BindingFlags.Static | BindingFlags.NonPublic);
 			Db.InsertValues("abuparameter", new Parameter("AbuParameterID", 1), new Parameter("fpBetragGwg", 800m), new Parameter("VersionHash", 1));

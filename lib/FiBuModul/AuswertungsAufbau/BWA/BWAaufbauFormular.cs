@@ -142,7 +142,7 @@ namespace FiBuModul
 		private void KontoZuordnen()
 		{
 			int nummer;
-			if (aktPosition == null || !int.TryParse(tbKonto.Text, out nummer))
+			if (aktPosition == null || !PermSet.Edit || !int.TryParse(tbKonto.Text, out nummer))
 				return;
 			if (dbConn.nonquery("UPDATE sachkonto SET BWA=@bwa WHERE Nummer=@nr AND SKRNummer=@skr", new Parameter("@bwa", aktPosition.ID),
 				new Parameter("@nr", nummer), new Parameter("@skr", FiBuParameter.GetFibuParameter(user).SKR.ID)) == 0)
@@ -157,7 +157,7 @@ namespace FiBuModul
 		/// <summary>Nimmt das in der Liste gewählte Sachkonto aus der Position.</summary>
 		private void KontoEntfernen()
 		{
-			if (aktPosition == null || lvKonten.SelectedItems.Count == 0)
+			if (aktPosition == null || !PermSet.Edit || lvKonten.SelectedItems.Count == 0)
 				return;
 			dbConn.nonquery("UPDATE sachkonto SET BWA=0 WHERE Nummer=@nr AND SKRNummer=@skr AND BWA=@bwa",
 				new Parameter("@nr", int.Parse(lvKonten.SelectedItems[0].Text)), new Parameter("@skr", FiBuParameter.GetFibuParameter(user).SKR.ID),
@@ -170,8 +170,9 @@ namespace FiBuModul
 			// the tree's menu and the buttons store at once: the tool bar's record steps have no job here (nothing is loaded into an edit)
 			foreach (string knopf in new[] { "Neu", "Bearbeiten", "Speichern", "Verwerfen", "Löschen", "Kopieren", "Drucken", "Schnelldrucken" })
 				SchaltflächeAktivieren(knopf, false);
-			buZuordnen.Enabled = aktPosition != null;
-			buEntfernen.Enabled = aktPosition != null;
+			// the account buttons store at once: only with the mask's right (licence and role), as its Bearbeiten asks
+			buZuordnen.Enabled = aktPosition != null && PermSet.Edit;
+			buEntfernen.Enabled = aktPosition != null && PermSet.Edit;
 			buÜbernehmen.Enabled = aktPosition != null;
 		}
 	}
