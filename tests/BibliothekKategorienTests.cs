@@ -112,7 +112,8 @@ namespace Tests
 
 		// BR1 Rechnungswesen > Einrichtung > Quellensteuerschlüssel: on a GwSt key with a category, Bearbeiten takes the "Neu" row
 		// out and the list redrawn shows the category alone; on a key without one, "Neu" with the free category "Servicios"
-		// stores it for the key and shows its row after the "Neu" row, without a box but the mask's notice of the rate.
+		// stores it for the key and shows its row alone (the mask took the "Neu" row out, issue 146 BU2), without a box but the
+		// mask's notice of the rate.
 		[Fact]
 		public void GwStKeyShowsItsCategoryInTheEditMode()
 		{
@@ -147,15 +148,15 @@ namespace Tests
 				});
 				Assert.Equal(new[] { "QuellenSteuerKategorienDialog", "Der Steuersatz wurde von der Quellenkategorie übernommen." }, meldungen);
 				kategorien.Refresh();
-				Assert.Equal(new[] { "", "Servicios" }, Zeilen(kategorien));
-				Assert.Same(kategorien.NeuItem, kategorien.Items[0]);
+				Assert.Equal(new[] { "Servicios" }, Zeilen(kategorien));
 				Aufrufen(form, "BearbeitenVerlassen", false);
 			}
 			Assert.Equal(ohne, Convert.ToInt32(Db.getScalar("SELECT QStID FROM quellenkategorien WHERE QuellenkategorieID=" + servicios)));
 		}
 
-		// BR2 Lager > Staffeldefinitionen with no definition chosen, F5: the reload's error goes to the program's handler of the
-		// window thread's errors (its box), as a button's shortcut does, instead of out of the key's handling.
+		// BR2 Lager > Staffeldefinitionen, F5 while the search cannot reach the database: the reload's error goes to the program's
+		// handler of the window thread's errors (its box), as a button's shortcut does, instead of out of the key's handling (with
+		// no definition chosen F5 no longer fails, issue 146 BU4).
 		[Fact]
 		public void ErrorOfAReloadByF5GoesToTheProgramsHandler()
 		{
@@ -165,8 +166,11 @@ namespace Tests
 			try
 			{
 				using (var form = new WaWi.Artikel.Staffeldefinitionen.StaffeldefinitionenFormular(mandant.User))
+				using (DB_Connection weg = new DB_Connection(Db.Database, Datenbank.Server, Datenbank.Port, Datenbank.Benutzer, Datenbank.Passwort))
 				{
 					form.Show();
+					typeof(SuchPanel).GetField("dbConn", Flags).SetValue(Feld<SuchPanel>(form, "staffeldefinitionenSuchPanel"), weg);
+					weg.Dispose();
 					object[] argumente = { new Message(), Keys.F5 };
 					Assert.True((bool)typeof(ZephirBaseForm).GetMethod("ProcessCmdKey", Flags).Invoke(form, argumente));
 				}
@@ -175,7 +179,7 @@ namespace Tests
 			{
 				Application.ThreadException -= handler;
 			}
-			Assert.IsType<NullReferenceException>(Assert.Single(fehler));
+			Assert.Single(fehler);
 		}
 
 		// BR3 Lager > Staffeldefinitionen, Bearbeiten, Warengruppen "Hinzufügen", "Holz" chosen and OK: the assignment is stored

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using DatabaseLibrary;
 using WindowsControlLibrary.Benutzerverwaltung;
@@ -568,12 +569,22 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Loads the data of the mask again (after others changed it): the search panel searches again (a record
-		/// saved or renamed since is listed), and outside the edit mode the mask shows its record again.
+		/// saved or renamed since is listed), and outside the edit mode the record chosen in the list (or the mask's
+		/// record) is chosen there again, as a click on it does, so the mask reads it anew (its MaskenLaden alone showed
+		/// no record or the one it held: Inventur's box, Ausschussgründe's emptied texts); a record the list does not
+		/// show is shown again, a mask with none stays as it is.
 		/// </summary>
 		protected virtual void Neuladen()
 		{
+			ZephirListView liste = this.SuchListe;
+			int id = liste != null && !liste.VirtualMode && liste.SelectedItems.Count > 0 ? ListenID(liste.SelectedItems[0]) : this.Record != null ? this.Record.ID : 0;
 			this.ReloadSearchPanel();
-			if (!this.editiermodus)
+			if (this.editiermodus)
+				return;
+			ListViewItem gewählt = id == 0 || liste == null || liste.VirtualMode ? null : liste.Items.Cast<ListViewItem>().FirstOrDefault(i => ListenID(i) == id);
+			if (gewählt != null)
+				liste.SelectItem(gewählt);
+			else if (liste == null || this.HatDatensatz)
 				this.MaskenLaden();
 		}
 
@@ -1066,8 +1077,17 @@ namespace WindowsControlLibrary
 				this.OnAutoLeaveEditmode();
 			if (!this.DesignMode && this.einstellungenGeladen)
 				this.BenutzereinstellungenSpeichern();
+			// Mono keeps a tool strip whose drop-down was opened as the owner of the keys and clicks after Escape closed the
+			// drop-down; closed with its mask, the strip was asked for its handle at the next click, which ended the program
+			ToolStrip besitzer = tastaturBesitzer != null ? tastaturBesitzer.GetValue(null, null) as ToolStrip : null;
+			if (besitzer != null && this.Contains(besitzer))
+				tastaturBesitzer.SetValue(null, null, null);
 			base.OnClosed(e);
 		}
+
+		/// <summary>Mono's Application.KeyboardCapture (internal; null on .NET): the tool strip that takes the keys and clicks.</summary>
+		private static readonly System.Reflection.PropertyInfo tastaturBesitzer = typeof(Application).GetProperty("KeyboardCapture",
+			System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{

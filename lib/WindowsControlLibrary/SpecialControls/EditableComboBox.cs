@@ -112,6 +112,8 @@ namespace WindowsControlLibrary.SpecialControls
 		private bool bearbeitenErlauben = true;
 		private bool id0Zulässig;
 		private long gewünschteID;
+		// die Textspalte ist eine Zahl (steuersatz.fpSatz): ein neuer Eintrag geht als Zahl in die Tabelle
+		private bool zahlenSpalte;
 		private static readonly System.Text.RegularExpressions.Regex serverDatum = new System.Text.RegularExpressions.Regex(@"\b(\d{4}-\d{2}-\d{2})(?: 00:00:00)?\b");
 
 		#region Inhalt
@@ -230,6 +232,7 @@ namespace WindowsControlLibrary.SpecialControls
 				sql += " " + rest;
 			using (IDataReaderEx dr = db.getResultReaderEx(sql, parameter.ToArray()))
 			{
+				zahlenSpalte = dr.GetFieldType(1) == typeof(decimal);
 				while (dr.Read())
 				{
 					// eine ID ist ein Eintrag: Zeilen, die sie wiederholen (die Hauptposition jeder ihrer USt-Positionen), stehen einmal da
@@ -663,8 +666,11 @@ namespace WindowsControlLibrary.SpecialControls
 		{
 			List<Parameter> parameter = new List<Parameter>();
 			// die Tabellen der Listen zählen ihre ID nicht selbst hoch (kein AUTO_INCREMENT): die nächste freie
-			parameter.Add(new Parameter("@ID", dbConn.NextAvailableID(tabelle, idSpalte)));
-			parameter.Add(new Parameter("@Text", text));
+			int id = dbConn.NextAvailableID(tabelle, idSpalte);
+			parameter.Add(new Parameter("@ID", id));
+			// eine Zahl, wie der Benutzer sie schreibt ("0,966"), geht als Zahl in eine Zahlenspalte (als Text nahm der Server 0)
+			decimal zahl;
+			parameter.Add(new Parameter("@Text", zahlenSpalte && decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out zahl) ? (object)zahl : text));
 			string spalten = idSpalte + ", " + textSpalte;
 			string werte = "@ID, @Text";
 			if (!string.IsNullOrEmpty(whereSpalte) && whereWert != null)
@@ -674,6 +680,8 @@ namespace WindowsControlLibrary.SpecialControls
 				parameter.Add(new Parameter("@WhereWert", whereWert));
 			}
 			dbConn.nonquery("INSERT INTO " + tabelle + " (" + spalten + ") VALUES (" + werte + ")", parameter.ToArray());
+			// gewählt, sobald die Liste neu geladen ist, auch wo sie ihn anders schreibt (10,70 als 10,7)
+			gewünschteID = id;
 		}
 
 		#endregion

@@ -271,6 +271,7 @@ namespace WindowsControlLibrary.SpecialControls
 		public override void Empty()
 		{
 			base.Empty();
+			neuItemVonDerMaskeEntfernt = false;
 			NeuItemAnpassen();
 		}
 
@@ -357,7 +358,8 @@ namespace WindowsControlLibrary.SpecialControls
 
 		/// <summary>
 		/// Hält die Neu-Zeile als erste Zeile der Liste, solange neue Zeilen erlaubt sind und die Liste nicht
-		/// geschützt ist; meldet einen Wechsel des Schutzes über StateChanged. Das Einsetzen und Herausnehmen
+		/// geschützt ist, außer die Maske hat sie herausgenommen (bis sie sie wieder einsetzt, die Liste geleert wird
+		/// oder ihr Schutz wechselt); meldet einen Wechsel des Schutzes über StateChanged. Das Einsetzen und Herausnehmen
 		/// der Zeile zeichnet die Liste neu (OnInvalidated), was hier nicht noch einmal hineinruft.
 		/// </summary>
 		private void NeuItemAnpassen()
@@ -365,14 +367,15 @@ namespace WindowsControlLibrary.SpecialControls
 			if (neuItemAnpassenLäuft)
 				return;
 			neuItemAnpassenLäuft = true;
-			neuItemVonDerMaskeEntfernt = false;
 			try { NeuItemSetzen(); }
 			finally { neuItemAnpassenLäuft = false; }
 		}
 
 		private void NeuItemSetzen()
 		{
-			bool zeigen = allowNew && !Protected;
+			if (neuItem.ListView == this || letzterSchutz != Protected)
+				neuItemVonDerMaskeEntfernt = false;
+			bool zeigen = allowNew && !Protected && !neuItemVonDerMaskeEntfernt;
 			if (zeigen)
 			{
 				// a cell for every column, as the lists read each row's cells by column
@@ -436,8 +439,9 @@ namespace WindowsControlLibrary.SpecialControls
 
 		/// <summary>
 		/// Nach jedem Füllen oder Leeren der Zeilen (Mono zeichnet die Liste dann neu) steht die Neu-Zeile wieder vorn,
-		/// außer die Maske hat sie selbst herausgenommen (NeuItem.Remove()): dann erst beim nächsten Klick, Betreten,
-		/// Hinzufügen, Leeren, Sortieren oder Schützen.
+		/// außer die Maske hat sie selbst herausgenommen (NeuItem.Remove()): dann erst, wenn die Maske sie wieder einsetzt,
+		/// die Liste leert oder ihren Schutz wechselt, nicht beim nächsten Klick (die Regel "nur eine Kategorie" der
+		/// Quellensteuerschlüssel zählt die Zeilen).
 		/// </summary>
 		protected override void OnInvalidated(InvalidateEventArgs e)
 		{
