@@ -20,6 +20,7 @@ namespace FiBuModul.Sachkonto
 	/// Steuerschlüssel des eingestellten Sachkontenrahmens gegen die eingerichteten Steuersätze prüfen
 	/// (fehlende: SKRSteuerschlüsselEinfügeDlg), und die Hinweise dazu (SKRAktualisierungHinweiseDlg).
 	/// Konten ändert die Aktualisierung nicht: welche ein neuer Kontenrahmen bringt, steht nirgends.
+	/// Bezeichnung und Jahr nehmen Eingaben an und "Aktualisierung durchführen" hält fest nur mit dem Recht Edit; ohne sind sie grau.
 	/// </summary>
 	public class SKRAktualisierungFormular : ZephirBaseForm2
 	{
@@ -103,6 +104,8 @@ namespace FiBuModul.Sachkonto
 
 		private void DurchführenKlick()
 		{
+			if (!PermSet.Edit)
+				return;
 			try
 			{
 				if (Durchführen(tbBezeichnung.Text, tbJahr.Value).Count > 0)
@@ -138,6 +141,14 @@ namespace FiBuModul.Sachkonto
 			this.tsLöschen.Visible = false;
 			this.tsKopieren.Visible = false;
 			this.tsDrucken.Visible = false;
+			this.buDurchführen.Enabled = PermSet.Edit;
+		}
+
+		/// <summary>Die Maske hat keinen Editiermodus: Bezeichnung und Jahr, die die Basis beim Laden schützt, sind mit dem Recht frei.</summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			Schützen(this, !PermSet.Edit);
 		}
 
 		private void InitializeComponent()
