@@ -669,28 +669,39 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		}
 
 		/// <summary>
-		/// Fits the shown columns to their content (at least the header text), then the last one to the list.
+		/// Fits the shown columns to their header text and their widest value, then the last one to the list. Measured
+		/// as Mono draws them: the header in the list's font 5 px inside each edge, a value in its item's (or sub-item's)
+		/// font 3 px inside, the first column's behind check box and image. Mono's AutoResize measures values in the
+		/// list's font only, and within BeginUpdate leaves the width at -1/-2 until EndUpdate (the header not counted).
 		/// </summary>
 		protected virtual void Spalten_Anpassen(object sender, EventArgs e)
 		{
 			if (this.View != View.Details)
 				return;
 			this.BeginUpdate();
+			Graphics g = this.CreateGraphics();
 			try
 			{
 				foreach (ColumnHeader ch in this.Columns)
 				{
 					if (!this.IsColumnVisible(ch))
 						continue;
-					ch.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
-					int inhalt = ch.Width;
-					ch.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
-					if (inhalt > ch.Width)
-						ch.Width = inhalt;
+					int breite = Size.Ceiling(g.MeasureString(ch.Text, this.Font)).Width + 10;
+					foreach (ListViewItem item in this.Items)
+					{
+						if (ch.Index >= item.SubItems.Count)
+							continue;
+						ListViewItem.ListViewSubItem zelle = item.SubItems[ch.Index];
+						Font schrift = ch.Index == 0 || item.UseItemStyleForSubItems ? item.Font : zelle.Font;
+						int rand = ch.Index == 0 ? item.GetBounds(ItemBoundsPortion.Label).Left - zelle.Bounds.Left : 6;
+						breite = Math.Max(breite, Size.Ceiling(g.MeasureString(zelle.Text, schrift)).Width + rand);
+					}
+					ch.Width = breite;
 				}
 			}
 			finally
 			{
+				g.Dispose();
 				this.EndUpdate();
 			}
 			this.LetzteSpalteAnpassen();

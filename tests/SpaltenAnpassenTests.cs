@@ -1,0 +1,50 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using WindowsControlLibrary.BaseControls.ListViewControl;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// "Spalten anpassen" in a list's right-click menu (issue 150, BW3).
+	/// </summary>
+	public class SpaltenAnpassenTests
+	{
+		// A list with check boxes, its first column's header wider than its values, its second column's bold value (as
+		// Produktionsliste's "noch zu liefern") wider than its header: "Spalten anpassen" on the empty and on the filled list
+		// leaves each column as wide as Mono draws its header (5 px inside each edge, the list's font) and its values (the
+		// first column's behind the check box, the others 3 px inside each edge, in the sub-item's font).
+		[Fact]
+		public void ColumnsFitHeaderAndWidestValueAsDrawn()
+		{
+			using (Form form = new Form { Width = 800 })
+			using (ZephirListView liste = new ZephirListView { Dock = DockStyle.Fill, CheckBoxes = true })
+			{
+				liste.Columns.Add("Artikelbezeichnung", 20);
+				liste.Columns.Add("Menge", 20, HorizontalAlignment.Right);
+				liste.Columns.Add("Lager", 20);
+				form.Controls.Add(liste);
+				form.Show();
+				MenuItem anpassen = liste.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Spalten anpassen");
+				using (Graphics g = liste.CreateGraphics())
+				{
+					Func<string, Font, int> breite = (Text, Schrift) => Size.Ceiling(g.MeasureString(Text, Schrift)).Width;
+					anpassen.PerformClick();
+					foreach (ColumnHeader ch in liste.Columns)
+						Assert.True(ch.Width >= breite(ch.Text, liste.Font) + 10, ch.Text + ": " + ch.Width);
+
+					ListViewItem zeile = new ListViewItem(new[] { "A-1", "1.234.567,00 Stk", "" }) { UseItemStyleForSubItems = false };
+					zeile.SubItems[1].Font = new Font(liste.Font, FontStyle.Bold);
+					liste.Items.Add(zeile);
+					anpassen.PerformClick();
+					foreach (ColumnHeader ch in liste.Columns)
+						Assert.True(ch.Width >= breite(ch.Text, liste.Font) + 10, ch.Text + ": " + ch.Width);
+					Assert.True(zeile.GetBounds(ItemBoundsPortion.Label).Width >= breite("A-1", zeile.Font));
+					Assert.True(zeile.SubItems[1].Bounds.Width - 6 >= breite("1.234.567,00 Stk", zeile.SubItems[1].Font), "Menge: " + liste.Columns[1].Width);
+				}
+			}
+		}
+	}
+}
