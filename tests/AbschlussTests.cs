@@ -291,6 +291,7 @@ namespace Tests
 			using (PeriodenAbschluss.UStVAFormular form = new PeriodenAbschluss.UStVAFormular(m.User))
 			{
 				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
 				form.PeriodeID = p[0];
 				form.Berechnen();
 				Assert.Equal(1000m, form.Meldung.UstVAListPos.Single(x => x.UStZeile == 20 && x.UStSpalte == 1).Betrag);

@@ -84,6 +84,7 @@ namespace Tests
 			using (PeriodenAbschluss.UStVAFormular form = new PeriodenAbschluss.UStVAFormular(mandant.User))
 			{
 				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
 				form.Intervall = FiBuModul.Base.Abrechnungsintervall.Monatliche;
 				form.PeriodeID = 2;
 				form.Berechnen();

@@ -149,6 +149,7 @@ namespace Tests
 				using (var form = new PeriodenAbschluss.UStVAFormular(b.User))
 				{
 					form.Show();
+					LizenzMaskenTests.RechtGeben(form);
 					Assert.Equal(Abrechnungsintervall.Vierteljährliche, form.Intervall);
 					form.PeriodeID = 202601;
 					form.Berechnen();

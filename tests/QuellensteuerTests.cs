@@ -292,6 +292,7 @@ namespace Tests
 			using (QStMeldungFormular form = new QStMeldungFormular(m.User, false))
 			{
 				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
 				form.OrtID = bogotá;
 				Feld<NumericUpDown>(form, "nudJahr").Value = 2026;
 				Feld<NumericUpDown>(form, "nudPeriode").Value = 3;
@@ -330,6 +331,7 @@ namespace Tests
 			using (QStMeldungFormular form = new QStMeldungFormular(m.User, true))
 			{
 				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
 				form.OrtID = ort;
 				Feld<NumericUpDown>(form, "nudJahr").Value = 2026;
 				form.Berechnen();
@@ -359,6 +361,7 @@ namespace Tests
 			using (QStMeldungFormular form = new QStMeldungFormular(m.User, false))
 			{
 				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
 				form.OrtID = ort;
 				Feld<ComboBox>(form, "cobIntervall").SelectedItem = Abrechnungsintervall.Zweimonatlich;
 				Feld<NumericUpDown>(form, "nudJahr").Value = 2026;

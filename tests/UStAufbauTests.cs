@@ -180,6 +180,7 @@ namespace Tests
 			using (var form = new PeriodenAbschluss.UStVAFormular(m.User, UStVoranmeldungSteuerart.Quellensteuer))
 			{
 				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
 				form.PeriodeID = märz;
 				form.Berechnen();
 				Assert.Equal(1000m, form.Meldung.UstVAListPos.Single(x => x.UStZeile == 20 && x.UStSpalte == 1).Betrag);
@@ -208,6 +209,7 @@ namespace Tests
 			using (var form = new PeriodenAbschluss.UStVAFormular(m.User))
 			{
 				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
 				form.PeriodeID = märz;
 				form.Berechnen();
 				Assert.Equal(0m, form.Meldung.UstVAListPos.Single(x => x.UStZeile == 20 && x.UStSpalte == 1).Betrag);
@@ -216,6 +218,7 @@ namespace Tests
 			using (var form = new PeriodenAbschluss.UStVAFormular(m.User, UStVoranmeldungSteuerart.Quellensteuer))
 			{
 				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
 				form.PeriodeID = märz;
 				form.Berechnen();
 				Assert.Equal(1000m, form.Meldung.UstVAListPos.Single(x => x.UStZeile == 20 && x.UStSpalte == 1).Betrag);
@@ -236,6 +239,7 @@ namespace Tests
 			using (var form = new PeriodenAbschluss.UStVAFormular(m.User, UStVoranmeldungSteuerart.Quellensteuer))
 			{
 				form.Show();
+				LizenzMaskenTests.RechtGeben(form);
 				form.PeriodeID = märz;
 				Assert.ThrowsAny<ZephirException>(() => form.Berechnen());
 			}

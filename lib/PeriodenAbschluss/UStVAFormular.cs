@@ -19,7 +19,8 @@ namespace PeriodenAbschluss
 	/// (UStVoranmeldung summiert die Umsätze der UStVA-Konten je Kennzahl) und speichern (ustva, ustvapositionen); die
 	/// gespeicherten Meldungen stehen in der Liste oben und werden mit ihrer Wahl wieder geöffnet. ELSTER/Druck über das
 	/// ElsterFormular. Mit der Steuerart Quellensteuer die Quellensteuermeldung Gewinn und MwSt (Positionen
-	/// vom Typ Quellensteuer, qstkontozuordnung).
+	/// vom Typ Quellensteuer, qstkontozuordnung). Berechnen legt die Meldung mit dem Recht New an (ihr Kopfsatz steht gleich
+	/// in ustva), Speichern speichert sie mit Edit; ohne das Recht sind die Knöpfe grau.
 	/// </summary>
 	public class UStVAFormular : ZephirBaseForm
 	{
@@ -48,6 +49,7 @@ namespace PeriodenAbschluss
 			buBerechnen.Click += delegate { Ausführen(Berechnen); };
 			buSpeichern.Click += delegate { Ausführen(Speichern); };
 			buElster.Click += delegate { Ausführen(Elster); };
+			buBerechnen.Enabled = PermSet.New;
 			Panel kopf = new Panel { Dock = DockStyle.Top, Height = 36 };
 			kopf.Controls.AddRange(new Control[] { cobIntervall, cobPeriode, cbBerichtigung, buBerechnen, buSpeichern, buElster });
 			lvMeldungen = new ListView { Name = "lvMeldungen", View = View.Details, FullRowSelect = true, Dock = DockStyle.Top, Height = 120 };
@@ -147,6 +149,8 @@ namespace PeriodenAbschluss
 		/// </summary>
 		public void Berechnen()
 		{
+			if (!PermSet.New)
+				return;
 			if (PeriodeID < 0)
 				throw new ZephirException(Sprachtools.Translate("Bitte wählen Sie eine Buchungsperiode aus!"));
 			if (aktMeldung != null && aktMeldung.IsNew)
@@ -160,7 +164,7 @@ namespace PeriodenAbschluss
 			else
 				aktMeldung = new UStVoranmeldung(user, PeriodeID % 100, PeriodeID / 100, berichtigung, Intervall, FiBuParameter.GetFibuParameter(), steuerart, null);
 			PositionenZeigen();
-			buSpeichern.Enabled = true;
+			buSpeichern.Enabled = PermSet.Edit;
 		}
 
 		/// <summary>Öffnet eine gespeicherte Meldung (ustva) mit ihren gespeicherten Positionen; eine nicht gespeicherte wird verworfen.</summary>
@@ -198,7 +202,7 @@ namespace PeriodenAbschluss
 		/// <summary>Speichert die berechnete Meldung mit ihren Positionen.</summary>
 		public void Speichern()
 		{
-			if (aktMeldung == null)
+			if (aktMeldung == null || !PermSet.Edit)
 				return;
 			aktMeldung.Save();
 			buSpeichern.Enabled = false;

@@ -16,7 +16,8 @@ namespace PeriodenAbschluss.Quellensteuer
 	/// Die Quellensteuermeldung GwSt eines Ortes: Ort, Intervall und Periode wählen (jährlich: nur das Jahr), die
 	/// Meldung berechnen (QStMeldung summiert die Buchungen der Konten, die den Positionen des
 	/// Quellensteueraufbaus GwSt zugeordnet sind) und speichern (qstmeldung, qstmeldungpositionen); die gespeicherten
-	/// Meldungen stehen in der Liste oben.
+	/// Meldungen stehen in der Liste oben. Berechnen legt die Meldung mit dem Recht New an (ihr Kopfsatz steht gleich in
+	/// qstmeldung), Speichern speichert sie mit Edit; ohne das Recht sind die Knöpfe grau.
 	/// </summary>
 	public class QStMeldungFormular : ZephirBaseForm
 	{
@@ -49,6 +50,7 @@ namespace PeriodenAbschluss.Quellensteuer
 			buSpeichern = new Button { Name = "buSpeichern", Text = Sprachtools.Translate("Speichern"), Left = 616, Top = 6, Width = 90, Enabled = false };
 			buBerechnen.Click += delegate { Ausführen(Berechnen); };
 			buSpeichern.Click += delegate { Ausführen(MeldungSpeichern); };
+			buBerechnen.Enabled = PermSet.New;
 			Panel kopf = new Panel { Dock = DockStyle.Top, Height = 36 };
 			kopf.Controls.AddRange(new Control[] { cobOrt, cobIntervall, nudJahr, nudPeriode, cbBerichtigung, buBerechnen, buSpeichern });
 			lvMeldungen = new ListView { Name = "lvMeldungen", View = View.Details, FullRowSelect = true, Dock = DockStyle.Top, Height = 120 };
@@ -121,6 +123,8 @@ namespace PeriodenAbschluss.Quellensteuer
 		/// </summary>
 		public void Berechnen()
 		{
+			if (!PermSet.New)
+				return;
 			if (OrtID < 0)
 				throw new ZephirException(Sprachtools.Translate("Bitte wählen Sie einen Ort aus!"));
 			if (aktMeldung != null && aktMeldung.IsNew)
@@ -148,13 +152,13 @@ namespace PeriodenAbschluss.Quellensteuer
 			foreach (QStMeldungpositionen p in aktMeldung.QstListPos)
 				positionen.Rows.Add(p.Kennzahl, p.QStZeile, p.QStSpalte, p.Betrag);
 			dgvPositionen.DataSource = positionen;
-			buSpeichern.Enabled = true;
+			buSpeichern.Enabled = PermSet.Edit;
 		}
 
 		/// <summary>Speichert die berechnete Meldung mit ihren Positionen.</summary>
 		public void MeldungSpeichern()
 		{
-			if (aktMeldung == null || !aktMeldung.IsNew)
+			if (aktMeldung == null || !aktMeldung.IsNew || !PermSet.Edit)
 				return;
 			aktMeldung.Save();
 			buSpeichern.Enabled = false;
