@@ -21,6 +21,8 @@ namespace Mainproject
 			WindowsControlLibrary.BaseControls.ZephirComboBox.DeaktivierteAuswahlLesbar();
 			// Keys without a key code (Mono's Windows key) start no action (see ZephirTastenBelegung).
 			WindowsControlLibrary.Misc.ZephirTastenBelegung.TastenOhneCodeVerwerfen();
+			// A letter typed into Mono's message box that none of its buttons has ends nothing (see ZephirTastenBelegung).
+			WindowsControlLibrary.Misc.ZephirTastenBelegung.MeldungsBuchstabenOhneKnopfVerwerfen();
 
 			// Without a user the constructor logs in; DEMO false is the full (not the demo) program.
 			Form hauptfenster = new Fenvito.MainWindow( null, false );

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace WindowsControlLibrary.Misc
@@ -161,6 +162,30 @@ namespace WindowsControlLibrary.Misc
 			{
 				// WM_KEYDOWN, WM_KEYUP, WM_SYSKEYDOWN, WM_SYSKEYUP ohne Tastencode
 				return (m.Msg == 0x100 || m.Msg == 0x101 || m.Msg == 0x104 || m.Msg == 0x105) && m.WParam == IntPtr.Zero;
+			}
+		}
+
+		/// <summary>
+		/// Beim Start (Program.Main): Monos MessageBox wählt ihre Knöpfe auch mit Buchstaben (Y, N, A, R, I); bei "i" fragt sie
+		/// ihren dritten Knopf nach "Ignore", den eine Meldung mit weniger Knöpfen nicht hat: die NullReferenceException beendete
+		/// das Programm. Ein "i" an eine Meldung ohne Ignorieren-Knopf wird verworfen; jeder andere Buchstabe wählt wie bisher
+		/// seinen Knopf oder nichts. Unter .NET ist die MessageBox kein Formular des Programms, der Filter greift dort nie.
+		/// </summary>
+		public static void MeldungsBuchstabenOhneKnopfVerwerfen()
+		{
+			Application.AddMessageFilter(new MeldungsBuchstabenFilter());
+		}
+
+		private sealed class MeldungsBuchstabenFilter : IMessageFilter
+		{
+			public bool PreFilterMessage(ref Message m)
+			{
+				// WM_CHAR, WM_SYSCHAR "i" oder "I"
+				if ((m.Msg != 0x102 && m.Msg != 0x106) || char.ToUpperInvariant((char)(int)m.WParam) != 'I')
+					return false;
+				Control ziel = Control.FromHandle(m.HWnd);
+				Form box = ziel == null ? null : ziel.FindForm();
+				return box != null && box.GetType().DeclaringType == typeof(MessageBox) && !box.Controls.OfType<Button>().Any(b => b.Text == "Ignore");
 			}
 		}
 
