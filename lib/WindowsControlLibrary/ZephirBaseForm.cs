@@ -961,14 +961,14 @@ namespace WindowsControlLibrary
 
 		/// <summary>
 		/// Protects (or frees) every protectable input control below the given one. Lists, buttons, the tool
-		/// bar, the button panel and the search panel stay usable (the masks enable their buttons in
-		/// UpdateButtons).
+		/// bar, the button panel and the search panels stay usable (the masks enable their buttons in
+		/// UpdateButtons); a SuchPanel is known by its type also before InitZephirBaseClass names it.
 		/// </summary>
 		protected void Schützen(Control Container, bool Geschützt)
 		{
 			foreach (Control c in Container.Controls)
 			{
-				if (c is ZephirListView || c is Button || c is ToolBar || c is ToolStrip || c == this.buttonpanel || c == this.suchPanel)
+				if (c is ZephirListView || c is Button || c is ToolBar || c is ToolStrip || c == this.buttonpanel || c == this.suchPanel || c is SuchPanel)
 					continue;
 				IProtectableControl p = c as IProtectableControl;
 				if (p != null)

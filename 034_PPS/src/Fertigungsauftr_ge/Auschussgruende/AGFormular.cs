@@ -305,11 +305,14 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
             aktAusschussgrund.Reject();
 
             // A record that was never saved ends up deleted after Reject, so only its placeholder
-            // row is removed. Otherwise the record is loaded again, so the fields show the stored
+            // row is removed (the row chosen next is loaded); where no row is left to choose, the
+            // mask is emptied. Otherwise the record is loaded again, so the fields show the stored
             // values (Reject keeps the edited ones).
             if (aktAusschussgrund.Deleted)
             {
                 AGSuchPanel.AuschussgrundeListView.DeleteItem(aktAusschussgrund.AusschussgrundID);
+                if (aktAusschussgrund != null && aktAusschussgrund.Deleted)
+                    KeineAusschussgrundAusgewählt();
             }
             else//刷新一下界面
             {
@@ -350,7 +353,6 @@ namespace PPS.Fertigungsaufträge.Auschussgruende
                 }
                 if (empty == tabSprachenAG.MehrsprachenText.Texte.Count)
                 {
-                    this.AGSuchPanel.SucheBeginnen();
                     MessageBox.Show(this,Sprachtools.Translate("Bitte geben Sie eine Bezeichnung ein."), Sprachtools.S_Hinweis, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
