@@ -14,9 +14,9 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issues 144 BS4 and 145 BT2, BT6 on the first client, without a licence: the ABC analyses' Beenden stores the thresholds
-	/// only with the right; a credit note's ZUGFeRD XML is of type 381; Materialscheine filtered by an order number no order
-	/// carries lists no slip.
+	/// Issues 144 BS4, 145 BT2, BT6 and 149 BV3 on the first client, without a licence: the ABC analyses' Beenden stores the
+	/// thresholds only with the right; a credit note's ZUGFeRD XML is of type 381, UBL exports an invoice as an Invoice;
+	/// Materialscheine filtered by an order number no order carries lists no slip.
 	/// </summary>
 	public class AbcGutschriftMaterialscheinTests : IClassFixture<MenueFixture>
 	{
@@ -96,6 +96,37 @@ namespace Tests
 				beleg.Save();
 				string xml = new WaWi.Belege.UBLXML.ZugferdXMLExport(mandant.User, beleg, WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung(), true).XML;
 				Assert.Contains("<ram:TypeCode>" + (typ == BelegTyp.Gutschrift ? "381" : "380") + "</ram:TypeCode>", xml);
+			}
+		}
+
+		// BV3 Verkauf > Elektronische Rechnung with the kind UBL: a Rechnung is exported as an <Invoice> (it was a <CreditNote>),
+		// a Gutschrift as a <CreditNote>; each file lands in the set-up's export folder.
+		[Fact]
+		public void UblExportsAnInvoiceAsInvoiceAndACreditNoteAsCreditNote()
+		{
+			WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung einrichtung = WaWi.Belege.WaWiEinrichtung.WaWiEinrichtung.GetEinrichtung();
+			string pfad = einrichtung.DokPfadERechnungExport;
+			string ordner = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "bv3_" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(ordner);
+			einrichtung.DokPfadERechnungExport = ordner + System.IO.Path.DirectorySeparatorChar;
+			try
+			{
+				foreach (BelegTyp typ in new[] { BelegTyp.Rechnung, BelegTyp.Gutschrift })
+				{
+					BelegBase beleg = Belege.BelegErzeugen(typ);
+					beleg.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(1);
+					beleg.Bearbeiter = mandant.User;
+					beleg.Save();
+					string art = typ == BelegTyp.Rechnung ? "Invoice" : "CreditNote";
+					Assert.Contains("<" + art + " xmlns=\"urn:oasis:names:specification:ubl:schema:xsd:" + art + "-2\"",
+						new WaWi.Belege.UBLXML.UBLXMLExport(mandant.User, beleg, einrichtung, true).xml);
+				}
+				Assert.Equal(2, System.IO.Directory.GetFiles(ordner, "*.xml").Length);
+			}
+			finally
+			{
+				einrichtung.DokPfadERechnungExport = pfad;
+				System.IO.Directory.Delete(ordner, true);
 			}
 		}
 

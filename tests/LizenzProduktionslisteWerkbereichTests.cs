@@ -74,9 +74,10 @@ namespace Tests
 
 		// BS1 Produktion > Produktionsliste, an open order of a production article with a certified routing: without the right of
 		// the mask (Produktionsliste, role 50) "Produzieren" is grey in the tool bar and the list menu, and F11 and the menu item
-		// make no order (they made one); with the right given by hand it makes the order as before. Einkauf > Bedarfsliste, an
-		// order's direct article: Bestellen and Preisanfrage are grey in the tool bar and the list menu and go into no document
-		// (they asked for the supplier and stored); with the right they are lit and go on to the supplier's question.
+		// make no order (they made one); with the right given by hand it makes the order as before (the routing chooser, with
+		// nothing to choose for the one in-house step, closes itself as it is shown, and a watch may or may not see it). Einkauf >
+		// Bedarfsliste, an order's direct article: Bestellen and Preisanfrage are grey in the tool bar and the list menu and go into
+		// no document (they asked for the supplier and stored); with the right they are lit and go on to the supplier's question.
 		[Fact]
 		public void ProducingAndOrderingFromTheListsOnlyWithTheRight()
 		{
@@ -124,7 +125,7 @@ namespace Tests
 				wählen();
 				Aufrufen(form, "UpdateButtons");
 				Assert.True(produzieren.Enabled && eintrag.Enabled);
-				Assert.Equal("TechnologieChoozerDialog", Geöffnet(() => Aufrufen(form, "Produzieren"), DialogResult.OK).First());
+				Assert.Contains("Fertigungsauftrag K 1 angelegt", Geöffnet(() => Aufrufen(form, "Produzieren"), DialogResult.OK));
 			}
 			Assert.Equal(1, Convert.ToInt32(Db.getScalar(aufträge)));
 

@@ -74,7 +74,7 @@ namespace WindowsControlLibrary.Belege
 		Beistellung = 0x0000007C,
 		Beistellungsanforderung = 0x0000007D,
 		Beleg = 0x0000007E,
-		BelegRechnung = 0x0000007F,
+		BelegRechnung = Rechnung,
 		BestellAnforderung = 0x4000006F,
 		Bestellbestätigung = 0x40000070,
 		BestellungAG = 0x40000071,
