@@ -129,7 +129,7 @@ namespace Tests
 				Control feld = Feld<Control>(picker, "tbNummer");
 				feld.Text = "";
 				Assert.False(picker.ValidateAndAcceptChanges());
-				Assert.Equal("Es muss eine Stückliste ausgewählt werden.", Feld<ErrorProvider>(picker, "error").GetError(feld));
+				Assert.Equal("Es muss eine Stückliste ausgewählt werden.", Feld<ErrorProvider>(picker, "error").GetError(picker));
 			}
 		}
 

@@ -27,7 +27,7 @@ public class KundenPicker : BasePicker
 	public bool AnsprechpartnerPflicht { get; set; }
 
 	/// <summary>
-	/// Eine eingegebene Nummer, zu der kein Kunde steht, wird gemeldet und geleert.
+	/// Eine eingegebene Nummer, zu der kein Kunde steht, wird gemeldet und bleibt zur Korrektur stehen.
 	/// </summary>
 	public bool KundeValidieren { get; set; } = true;
 
@@ -128,12 +128,17 @@ public class KundenPicker : BasePicker
 			SetKundenNummer(0);
 			return;
 		}
-		SetKundenNummer(int.Parse(tbNummer.Text));
-		// KundeLaden gibt für eine unbekannte Nummer einen Kunden mit ID -1 zurück.
-		if (KundeValidieren && (_kunde == null || _kunde.ID == -1))
+		try
 		{
+			SetKundenNummer(int.Parse(tbNummer.Text));
+		}
+		catch (ApplicationException) when (KundeValidieren)
+		{
+			// KundeLaden lädt für eine unbekannte Nummer den Kunden -1, dessen Laden wirft ("Der Kunde konnte nicht gefunden
+			// werden"): die eigene Meldung, und die Nummer bleibt mit dem Fokus zur Korrektur stehen (die Basis bricht ab)
+			_kunde = null;
 			MessageBox.Show(this, Sprachtools.Translate("Der Kunde ist nicht vorhanden!"));
-			Kunde = null;
+			throw;
 		}
 	}
 

@@ -286,7 +286,7 @@ namespace WindowsControlLibrary.Base
 		protected virtual void OnAuswahlGeändert()
 		{
 			letzteNummer = feld.Text;
-			error.SetError(feld, "");
+			error.SetError(this, "");
 			if (AuswahlGeändert != null)
 				AuswahlGeändert(this, EventArgs.Empty);
 		}
@@ -339,17 +339,19 @@ namespace WindowsControlLibrary.Base
 		{
 			if (validierungLäuft || isProtected)
 				return;
-			if (feld.Text == letzteNummer && error.GetError(feld) == "")
+			if (feld.Text == letzteNummer && error.GetError(this) == "")
 				return;
 			validierungLäuft = true;
 			benutzerAktion = true;
 			try
 			{
+				// the mark stands beside the picker, as its pickers' own marks (error.SetError(this, …)), which a picker's
+				// PickerValidating may set: on the number field Mono laid it under the "..." button, unseen
+				error.SetError(this, "");
 				if (!allowEmpty && feld.Text.Trim().Length == 0)
 					throw new ApplicationException("Bitte einen Eintrag wählen.");
 				PickerValidating();
 				letzteNummer = feld.Text;
-				error.SetError(feld, "");
 			}
 			catch (Exception ex)
 			{
@@ -359,7 +361,10 @@ namespace WindowsControlLibrary.Base
 				bool leerErlaubt = allowEmpty && feld.Text.Trim().Length == 0 && !(ex is ApplicationException);
 				if (leerErlaubt)
 					letzteNummer = feld.Text;
-				error.SetError(feld, leerErlaubt ? "" : ex.Message);
+				// on the picker's left where it reaches the right edge of its box (Kalender's Projekt), which cut the mark off
+				if (Parent != null)
+					error.SetIconAlignment(this, Right + error.Icon.Width <= Parent.ClientSize.Width ? ErrorIconAlignment.MiddleRight : ErrorIconAlignment.MiddleLeft);
+				error.SetError(this, leerErlaubt ? "" : ex.Message);
 				e.Cancel = !leerErlaubt;
 			}
 			finally
@@ -403,7 +408,7 @@ namespace WindowsControlLibrary.Base
 				if (Suchen())
 				{
 					letzteNummer = feld.Text;
-					error.SetError(feld, "");
+					error.SetError(this, "");
 					OnContentChanged();
 				}
 			}
@@ -429,6 +434,37 @@ namespace WindowsControlLibrary.Base
 			if (m.Msg == 0x0007 && ActiveControl != null && !Contains(ActiveControl)) // WM_SETFOCUS
 				ActiveControl = feld;
 			base.WndProc(ref m);
+		}
+
+		/// <summary>
+		/// Where the check of the field left refuses the move into the picker (Tab out of a picker with an unknown number into
+		/// the next picker), Mono's ContainerControl.Select still selected the picker's field, which checked the field left
+		/// once more (KundenPicker's box twice, Kommissionierliste); as on .NET the picker selects its field only where it
+		/// was made active.
+		/// </summary>
+		protected override void Select(bool directed, bool forward)
+		{
+			IContainerControl c = Parent == null ? null : Parent.GetContainerControl();
+			if (c != null)
+			{
+				c.ActiveControl = this;
+				if (c.ActiveControl != this)
+					return;
+			}
+			if (directed)
+				SelectNextControl(null, forward, true, true, false);
+		}
+
+		/// <summary>
+		/// Where the field's check cancelled the move out of it (an unknown number, Tab), Mono's ContainerControl leaves the
+		/// picker without an ActiveControl while its field keeps the focus: the next Tab selected the field again, checked
+		/// nothing and stayed, also after the number was corrected; the picker first takes its field back.
+		/// </summary>
+		protected override bool ProcessTabKey(bool forward)
+		{
+			if (ActiveControl == null && feld.Focused)
+				ActiveControl = feld;
+			return base.ProcessTabKey(forward);
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

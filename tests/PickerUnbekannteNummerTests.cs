@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Issue 150 BW2: a picker given an unknown number (Post > E-Mail senden, Kunde 99999, Tab) held the focus with its
+	/// message in an ErrorProvider mark that lay under its own "..." button, and KundenPicker's own box never came (the
+	/// load of the unknown customer threw first). The message is seen, the number and the focus stay for the correction.
+	/// The picker's next Tab checks the number again (Mono left the picker without its ActiveControl) and a Tab into the
+	/// next picker checks it once (Mono's ContainerControl.Select checked it twice).
+	/// </summary>
+	public class PickerUnbekannteNummerTests : IClassFixture<MenueFixture>
+	{
+		private readonly MenueFixture mandant;
+
+		public PickerUnbekannteNummerTests(MenueFixture Mandant)
+		{
+			mandant = Mandant;
+			mandant.Anmelden();
+		}
+
+		private static T Feld<T>(object Objekt, string Name)
+		{
+			for (Type t = Objekt.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (f != null)
+					return (T)f.GetValue(Objekt);
+			}
+			throw new MissingFieldException(Objekt.GetType().Name, Name);
+		}
+
+		// Tab in the picker's number field, as the program takes the key (the field's PreProcessMessage)
+		private static void Tab(Control Feld)
+		{
+			Message m = Message.Create(Feld.Handle, 0x0100, (IntPtr)Keys.Tab, IntPtr.Zero); // WM_KEYDOWN
+			Feld.PreProcessMessage(ref m);
+		}
+
+		// the picker's mark is shown whole in the picker's box, beside the picker (not under its "..." button), with the message
+		private static Control Marke(WindowsControlLibrary.Base.BasePicker Picker, string Meldung)
+		{
+			Assert.Equal(Meldung, Feld<ErrorProvider>(Picker, "error").GetError(Picker));
+			Control marke = Picker.Parent.Controls.Cast<Control>().SingleOrDefault(c => c.GetType().DeclaringType == typeof(ErrorProvider)
+				&& c.Visible && c.Top >= Picker.Top && c.Bottom <= Picker.Bottom);
+			Assert.NotNull(marke);
+			Assert.True((marke.Left >= Picker.Right || marke.Right <= Picker.Left) && Picker.Parent.ClientRectangle.Contains(marke.Bounds), marke.Bounds.ToString());
+			return marke;
+		}
+
+		[Fact]
+		public void UnknownNumberIsReportedWhereItIsSeenAndStaysForTheCorrection()
+		{
+			List<string> boxen = new List<string>();
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						boxen.Add(Meldungen.Text(box));
+						box.DialogResult = DialogResult.OK;
+					}
+				};
+				timer.Start();
+
+				// Verkauf > Belegautomation > Kommissionierliste, Kunde 99999: KundenPicker's own box once a Tab (the next
+				// field is the Artikel picker), no customer, the number kept and the focus held; each Tab checks the number again
+				// until it is corrected (here emptied), then moves on
+				using (WaWi.Belege.Kommissionierlisten.KommissionierlisteFormular form = new WaWi.Belege.Kommissionierlisten.KommissionierlisteFormular())
+				{
+					form.Show();
+					WaWi.Geschäftspartner.KundenPicker kunde = Feld<WaWi.Geschäftspartner.KundenPicker>(form, "pickKunde");
+					Control nummer = Feld<Control>(kunde, "tbNummer");
+					nummer.Focus();
+					nummer.Text = "99999";
+					for (int i = 1; i <= 2; i++)
+					{
+						Tab(nummer);
+						Assert.Equal(Enumerable.Repeat("Der Kunde ist nicht vorhanden!", i), boxen);
+						Assert.Equal("99999", kunde.Nummer);
+						Assert.Equal(-1, kunde.KundenID);
+						Assert.True(nummer.Focused, "Tab " + i);
+					}
+					nummer.Text = "";
+					Tab(nummer);
+					Assert.True(Feld<Control>(Feld<Control>(form, "pickArtikel"), "tbNummer").Focused);
+					Assert.Equal(2, boxen.Count);
+				}
+
+				// Post > E-Mail senden, Kunde 99999, Tab: the partner picker has no box of its own; its mark stands visible
+				// beside it, not under its "..." button, the number and the focus stay; emptied, Tab moves on to Betreff
+				using (PostbuchModul.EmailDialog dialog = new PostbuchModul.EmailDialog(mandant.User))
+				{
+					dialog.Show();
+					WindowsControlLibrary.Base.BasePicker partner = Feld<WindowsControlLibrary.Base.BasePicker>(dialog, "ucTeilnehmer");
+					Control nummer = Feld<Control>(partner, "tbNummer");
+					nummer.Focus();
+					nummer.Text = "99999";
+					Tab(nummer);
+					Assert.True(nummer.Focused);
+					Assert.Equal("99999", partner.Nummer);
+					Control marke = Marke(partner, "Der Kunde konnte nicht gefunden werden");
+					nummer.Text = "";
+					Tab(nummer);
+					Assert.True(Feld<Control>(dialog, "tbBetreff").Focused);
+					Assert.False(marke.Visible);
+				}
+
+				// My Avenue > Kalender, Neu, Projekt 99: the project picker reaches the right edge of its box, its mark stands
+				// on its left
+				using (PIMModul.TerminDialog dialog = new PIMModul.TerminDialog(new PIMModul.Termin(mandant.User)))
+				{
+					dialog.Show();
+					WindowsControlLibrary.Base.BasePicker projekt = Feld<WindowsControlLibrary.Base.BasePicker>(dialog, "ucProjekt");
+					Control nummer = Feld<Control>(projekt, "tbNummer");
+					nummer.Focus();
+					nummer.Text = "99";
+					Tab(nummer);
+					Assert.True(nummer.Focused);
+					Assert.Equal("99", projekt.Nummer);
+					Marke(projekt, "Das Projekt '99' wurde nicht gefunden.");
+				}
+				Assert.Equal(2, boxen.Count);
+			}
+		}
+	}
+}
