@@ -215,7 +215,9 @@ namespace WindowsControlLibrary
 				IValidatableControl v = c as IValidatableControl;
 				if (v != null && c.Enabled && !v.ValidateAndAcceptChanges())
 				{
-					if (c.CanFocus)
+					// where the user types in it, it keeps the focus as it is: Mono's focus selected the text that code had
+					// set (a picker's number), so the next key of a mask that checks at each change replaced what was typed
+					if (c.CanFocus && !c.ContainsFocus)
 						c.Focus();
 					return false;
 				}
@@ -982,6 +984,9 @@ namespace WindowsControlLibrary
 		{
 			foreach (Control c in Container.Controls)
 			{
+				// a search changes no record, as Schützen spares the search panels
+				if (c == this.suchPanel || c is SuchPanel)
+					continue;
 				IContentchangeableControl cc = c as IContentchangeableControl;
 				if (cc != null)
 				{
