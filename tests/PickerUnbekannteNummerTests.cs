@@ -81,6 +81,7 @@ namespace Tests
 					nummer.Text = "99999";
 					for (int i = 1; i <= 2; i++)
 					{
+						Application.DoEvents(); // the user's keys come one by one, each after the messages of the one before
 						Tab(nummer);
 						Assert.Equal(Enumerable.Repeat("Der Kunde ist nicht vorhanden!", i), boxen);
 						Assert.Equal("99999", kunde.Nummer);
@@ -127,6 +128,75 @@ namespace Tests
 					Marke(projekt, "Das Projekt '99' wurde nicht gefunden.");
 				}
 				Assert.Equal(2, boxen.Count);
+			}
+		}
+
+		// a click into the control (WM_LBUTTONDOWN, WM_LBUTTONUP, as Mono gets it), then the input's further messages
+		private static void Klick(Control Ziel)
+		{
+			foreach (int nachricht in new[] { 0x0201, 0x0202 })
+				typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Ziel,
+					new object[] { Message.Create(Ziel.Handle, nachricht, (IntPtr)(nachricht == 0x0201 ? 1 : 0), (IntPtr)((5 << 16) | 5)) });
+			Application.DoEvents();
+		}
+
+		// Issue 155 BZ3: Kommissionierliste, Kunde 99999, a click into Artikel and one into the list: KundenPicker's box once a
+		// click (Mono checked the field twice a click), the number and the focus kept
+		[Fact]
+		public void UnknownNumberLeftByAClickIsReportedOnceAClick()
+		{
+			List<string> boxen = new List<string>();
+			using (Timer timer = new Timer { Interval = 100 })
+			using (WaWi.Belege.Kommissionierlisten.KommissionierlisteFormular form = new WaWi.Belege.Kommissionierlisten.KommissionierlisteFormular())
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						boxen.Add(Meldungen.Text(box));
+						box.DialogResult = DialogResult.OK;
+					}
+				};
+				timer.Start();
+				form.Show();
+				WindowsControlLibrary.Base.BasePicker kunde = Feld<WindowsControlLibrary.Base.BasePicker>(form, "pickKunde");
+				Control nummer = Feld<Control>(kunde, "tbNummer");
+				nummer.Focus();
+				nummer.Text = "99999";
+				Klick(Feld<Control>(Feld<Control>(form, "pickArtikel"), "tbNummer"));
+				Assert.Equal(new[] { "Der Kunde ist nicht vorhanden!" }, boxen);
+				Assert.True(nummer.Focused);
+				Klick(Feld<Control>(Feld<Control>(form, "lvKommissionierliste"), "item_control"));
+				Assert.Equal(Enumerable.Repeat("Der Kunde ist nicht vorhanden!", 2), boxen);
+				Assert.True(nummer.Focused);
+				Assert.Equal("99999", kunde.Nummer);
+			}
+		}
+
+		// Issue 155 BZ4: Logistik > Einrichtung, Bearbeiten, Packer 999, Tab: the project's PersonalPicker keeps the number,
+		// the focus and its mark (it emptied the number); corrected, it takes the employee
+		[Fact]
+		public void PersonalPickerKeepsAnUnknownNumberForTheCorrection()
+		{
+			int packer = mandant.User.Datenbankverbindung.InsertValues_ID("personal", new DatabaseLibrary.Parameter("Nummer", 4711),
+				new DatabaseLibrary.Parameter("aName", "Lang"), new DatabaseLibrary.Parameter("aVName", "Peter"), new DatabaseLibrary.Parameter("bMitarbeiternochaktiv", 1));
+			using (Logistik.LogistikEinrichtungFormular form = new Logistik.LogistikEinrichtungFormular())
+			{
+				form.Show();
+				typeof(WindowsControlLibrary.ZephirBaseForm).GetMethod("SchaltflächeDrücken", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { "Bearbeiten" });
+				PersonalModul.PersonalPicker picker = Feld<PersonalModul.PersonalPicker>(form, "packerPicker");
+				Control nummer = Feld<Control>(picker, "tbNummer");
+				nummer.Focus();
+				nummer.Text = "999";
+				Tab(nummer);
+				Assert.True(nummer.Focused);
+				Assert.Equal("999", picker.Nummer);
+				Assert.Null(picker.Mitarbeiter);
+				Assert.Equal("Ein Mitarbeiter mit dieser Nummer existiert nicht.", Feld<ErrorProvider>(picker, "error").GetError(picker));
+				nummer.Text = "4711";
+				Tab(nummer);
+				Assert.Equal(packer, picker.PersID);
+				Assert.False(nummer.Focused);
 			}
 		}
 	}

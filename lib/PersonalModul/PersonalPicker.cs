@@ -248,7 +248,9 @@ namespace PersonalModul
 			}
 			catch (Exception)
 			{
-				this.Mitarbeiter = null;
+				// kein Mitarbeiter, die Nummer bleibt mit dem Fokus und der Markierung zur Korrektur stehen (die Basis bricht ab)
+				this.mitarbeiter = null;
+				this.tbBezeichnung.Text = "";
 				throw;
 			}
 		}

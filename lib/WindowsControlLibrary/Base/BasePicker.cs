@@ -31,6 +31,7 @@ namespace WindowsControlLibrary.Base
 		private bool ohneNummerneingabe;
 		private bool validierungLäuft;
 		private string letzteNummer = "";
+		private string abgelehnteNummer;
 		private User user;
 
 		/// <summary>
@@ -341,6 +342,13 @@ namespace WindowsControlLibrary.Base
 				return;
 			if (feld.Text == letzteNummer && error.GetError(this) == "")
 				return;
+			// a click checks the field left twice under Mono (the clicked control's own focus, then Control.WmLButtonDown's
+			// Select; Kommissionierliste: KundenPicker's box twice a click): the refusal stands for the rest of that input
+			if (feld.Text == abgelehnteNummer)
+			{
+				e.Cancel = true;
+				return;
+			}
 			validierungLäuft = true;
 			benutzerAktion = true;
 			try
@@ -366,6 +374,11 @@ namespace WindowsControlLibrary.Base
 					error.SetIconAlignment(this, Right + error.Icon.Width <= Parent.ClientSize.Width ? ErrorIconAlignment.MiddleRight : ErrorIconAlignment.MiddleLeft);
 				error.SetError(this, leerErlaubt ? "" : ex.Message);
 				e.Cancel = !leerErlaubt;
+				if (e.Cancel && IsHandleCreated)
+				{
+					abgelehnteNummer = feld.Text;
+					BeginInvoke(new MethodInvoker(delegate { abgelehnteNummer = null; }));
+				}
 			}
 			finally
 			{
