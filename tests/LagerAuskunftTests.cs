@@ -306,7 +306,7 @@ namespace Tests
 			}
 		}
 		// Lager > Berichte > ABC-Analyse Artikel nach Kosten: the articles of incoming invoices fall into A (average unit
-		// price at or above the A limit) and C (at or below the C limit); the limits are kept as last used.
+		// price at or above the A limit) and C (at or below the C limit); with the right given by hand the limits are kept as last used.
 		[Fact]
 		public void CostAbcAnalysisClassifiesByAveragePrice()
 		{
@@ -322,6 +322,7 @@ namespace Tests
 			}
 			using (ArtikelModul.Auswertung.ABCAnalyseFormular form = new ArtikelModul.Auswertung.ABCAnalyseFormular())
 			{
+				LizenzMaskenTests.RechtGeben(form);
 				form.Show();
 				Assert.True(Feld<ToolStripItem>(form, "tsRefresh").Available);
 				Assert.True(Feld<Control>(form, "tbGrenzeA").Enabled);

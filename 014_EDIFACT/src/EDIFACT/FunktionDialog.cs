@@ -243,16 +243,16 @@ namespace EDIFACT
 					tbKonstante.Visible = false;
 					
 					this.cbQualifierAuswahl.Items.Clear();
-					qualifierListe = new StringDictionary();
+					// For prior documents, the shown text and the stored code are the same
+					// document type name; no StringDictionary, whose keys ignore case, since
+					// some names differ only in case ("Gutschrift", "GUTSCHRIFT").
+					qualifierListe = null;
 		
 					string[] bezeichnungen = System.Enum.GetNames(typeof(WindowsControlLibrary.Belege.BelegTyp));
 
 					foreach(string s in bezeichnungen)
 					{		
 						cbQualifierAuswahl.Items.Add(s);
-						// For prior documents, the shown text and the stored code are the same
-						// document type name.
-						qualifierListe.Add(s, s);
 					}
 		
 				}
@@ -274,7 +274,8 @@ namespace EDIFACT
 		private void cbQualifier_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			// StringDictionary returns null for an unknown key, for example text typed in by hand.
-			gewählterQualifierCode = this.qualifierListe[this.cbQualifierAuswahl.Text];
+			// Without a list (prior documents) the chosen text is the code.
+			gewählterQualifierCode = this.qualifierListe == null ? this.cbQualifierAuswahl.Text : this.qualifierListe[this.cbQualifierAuswahl.Text];
 		}
 
 		private void tbKonstante_TextChanged(object sender, System.EventArgs e)

@@ -13,7 +13,8 @@ namespace ArtikelModul.Auswertung
 	/// <summary>
 	/// Lager > Berichte > ABC-Analyse Artikel nach Kosten: die Artikel der Eingangsrechnungen, eingeteilt in die Klassen
 	/// A, B und C nach ihrem durchschnittlichen Einzelpreis oder ihrem Gesamtwert (ABCAnalyse); Artikelnummern von/bis und
-	/// Zeitraum schränken ein. Die Grenzen A und C werden beim Laden als zuletzt verwendete gespeichert.
+	/// Zeitraum schränken ein. Die Grenzen A und C werden beim Laden als zuletzt verwendete gespeichert, nur mit dem Recht der Maske
+	/// (wie die anderen ABC-Analysen); Lesen und Anzeigen bleiben offen.
 	/// </summary>
 	public class ABCAnalyseFormular : WindowsControlLibrary.Base.ZephirBaseForm2
 	{
@@ -69,7 +70,7 @@ namespace ArtikelModul.Auswertung
 			SetEditable(this, true);
 		}
 
-		/// <summary>Liest die Artikel der drei Klassen neu und merkt sich die Grenzen.</summary>
+		/// <summary>Liest die Artikel der drei Klassen neu und merkt sich die Grenzen (mit dem Recht Edit).</summary>
 		protected override void Neuladen()
 		{
 			lvErgebnis.Items.Clear();
@@ -105,7 +106,8 @@ namespace ArtikelModul.Auswertung
 					}
 				}
 			}
-			analyse.Save();
+			if (PermSet.Edit)
+				analyse.Save();
 		}
 
 		protected override void Drucken()

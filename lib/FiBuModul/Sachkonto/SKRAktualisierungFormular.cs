@@ -20,7 +20,8 @@ namespace FiBuModul.Sachkonto
 	/// Steuerschlüssel des eingestellten Sachkontenrahmens gegen die eingerichteten Steuersätze prüfen
 	/// (fehlende: SKRSteuerschlüsselEinfügeDlg), und die Hinweise dazu (SKRAktualisierungHinweiseDlg).
 	/// Konten ändert die Aktualisierung nicht: welche ein neuer Kontenrahmen bringt, steht nirgends.
-	/// Bezeichnung und Jahr nehmen Eingaben an und "Aktualisierung durchführen" hält fest nur mit dem Recht Edit; ohne sind sie grau.
+	/// Bezeichnung und Jahr nehmen Eingaben an, "Aktualisierung durchführen" hält fest und "Fehlende Steuerschlüssel" (sein Dialog
+	/// speichert Hinweise) öffnet nur mit dem Recht Edit; ohne sind sie grau.
 	/// </summary>
 	public class SKRAktualisierungFormular : ZephirBaseForm2
 	{
@@ -121,6 +122,8 @@ namespace FiBuModul.Sachkonto
 		/// <summary>Zeigt die fehlenden Steuerschlüssel zum Anlegen (beim Schließen als Hinweise gespeichert).</summary>
 		private void SteuerschlüsselPrüfen()
 		{
+			if (!PermSet.Edit)
+				return;
 			using (SKRSteuerschlüsselEinfügeDlg dlg = new SKRSteuerschlüsselEinfügeDlg(this.user))
 			{
 				if (dlg.FehlendeSteuerschlüssel.Count == 0)
@@ -142,6 +145,7 @@ namespace FiBuModul.Sachkonto
 			this.tsKopieren.Visible = false;
 			this.tsDrucken.Visible = false;
 			this.buDurchführen.Enabled = PermSet.Edit;
+			this.buSteuerschlüssel.Enabled = PermSet.Edit;
 		}
 
 		/// <summary>Die Maske hat keinen Editiermodus: Bezeichnung und Jahr, die die Basis beim Laden schützt, sind mit dem Recht frei.</summary>
