@@ -78,6 +78,15 @@ namespace DublettenModul {
             dsPermSet = new WindowsControlLibrary.Benutzerverwaltung.DatensatzPermSet(Rolle, LizenzTyp, false, this);
             aktRolle = Rolle;
 		}
+
+        /// <summary>
+        /// Table, supplier and fields choose what the search reads (this form has no edit mode): they stay open after the
+        /// base has protected the fields on load.
+        /// </summary>
+        protected override void OnLoad (EventArgs e) {
+            base.OnLoad(e);
+            SetEditable(this, true);
+        }
         #endregion
 
         /// <summary>

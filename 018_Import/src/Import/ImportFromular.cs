@@ -1748,6 +1748,11 @@ using WindowsControlLibrary.BaseControls;
 
         protected override void UpdateButtons()
         {
+            // The mask has no edit mode: its fields, which the base protects on load and after Einrichten (Speichern), stay
+            // open; the error text and the paths of the automatic set-up stay protected, as the designer and cbauto set them.
+            SetEditable(this, true);
+            tbErrorText.Protected = true;
+            tbPfadStruk.Protected = tbPfadZuord.Protected = !cbManuell.Checked;
         }
 
         protected override IDatensatz Datensatz

@@ -90,6 +90,16 @@ namespace ArtikelModul.Kalkulation
 				cobBericht.SelectedIndex = 0;
 		}
 
+		/// <summary>
+		/// Liste, EKP-Änderung, Wert, Schema und Anwendung wählen, was die Vorschau zeigt (die Maske hat keinen Editiermodus):
+		/// sie bleiben offen, nachdem die Basis die Felder beim Laden geschützt hat; Übernehmen bleibt beim Recht.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			SetEditable(this, true);
+		}
+
 		private BenutzerReport Bericht
 		{
 			get { return cobBericht.SelectedItem as BenutzerReport; }

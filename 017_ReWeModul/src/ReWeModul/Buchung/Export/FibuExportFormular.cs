@@ -172,6 +172,16 @@ namespace ReWeModul.Buchung.Export
         }
 
         /// <summary>
+        /// The period and the export choices choose what is read and exported (this window has no edit mode): they stay
+        /// open after the base has protected the fields on load.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            SetEditable(this, true);
+        }
+
+        /// <summary>
         /// Erstellt einen neuen Eintrag in der Buchungsliste
         /// </summary>
         /// <param name="BU">Eintrag der Buchungs-Tabelle</param>

@@ -96,6 +96,16 @@ namespace WaWi.Belege.BaseGUI
             }
         }
 
+        /// <summary>
+        /// Customer, dates, order filter, form and output path choose what is exported (this form has no edit mode): they
+        /// stay open after the base has protected the fields on load.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            SetEditable(this, true);
+        }
+
         protected override void Drucken()
         {
             string sPath = ztbAusgabepfad.Text;
