@@ -30,7 +30,7 @@ namespace WaWi.Belege.BaseGUI
 		private static readonly BelegTyp BelegTypKombi = BelegTyp.Kombi;
 		private static readonly BelegTyp BelegTypKommission = BelegTyp.Kommission;
 		private static readonly BelegTyp BelegTypKommissionslieferung = BelegTyp.Kommissionslieferung;
-		private static readonly BelegTyp BelegTypLieferantenrechnung = BelegTyp.Lieferantenrechnung;
+		private static readonly BelegTyp BelegTypLieferantenrechnung = BelegTypen.Map(BelegTyp.Lieferantenrechnung);
 		private static readonly BelegTyp BelegTypLieferung = BelegTyp.Lieferung;
 		private static readonly BelegTyp BelegTypProformaRechnungKombi = BelegTyp.ProformaRechnungKombi;
 		private static readonly BelegTyp BelegTypRechnung = BelegTyp.Rechnung;

@@ -405,7 +405,7 @@ public partial class Belegdruck
 				{
 					bezeichnung = "Order";
 				}
-				else if (Belegtyp == BelegTyp.Lieferantenrechnung)
+				else if (Belegtyp == BelegTypen.Map(BelegTyp.Lieferantenrechnung))
 				{
 					bezeichnung = "Incoming Invoice";
 				}
@@ -464,7 +464,7 @@ public partial class Belegdruck
 				}
 				else if (FürEmailHeader)
 				{
-					if (Belegtyp == BelegTyp.Lieferantenrechnung)
+					if (Belegtyp == BelegTypen.Map(BelegTyp.Lieferantenrechnung))
 					{
 						bezeichnung = Sprachtools.Translate("Eingangsrechnung");
 					}

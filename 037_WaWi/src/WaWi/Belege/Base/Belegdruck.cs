@@ -130,7 +130,7 @@ namespace WaWi.Belege.Base
         {
             get
             {
-                // Only incoming invoices of type EK_Eingangsrechnung1 qualify, and both a Zugferd
+                // Only invoices (EK_Eingangsrechnung1 = Rechnung) qualify, and both a Zugferd
                 // export and the ElekRechnung flag must be present.
                 return Zugferd != null && ElekRechnung && beleg.BelegTyp == BelegTyp.EK_Eingangsrechnung1;
             }

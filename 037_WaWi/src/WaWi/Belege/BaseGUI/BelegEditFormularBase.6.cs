@@ -156,7 +156,7 @@ namespace WaWi.Belege.BaseGUI
                 // Staffel für Artikelposition einfügen?
                 miStaffelnEinfügen.Enabled = PermSet.Edit && !Beleg.FakturawerteGeschützt
                     && AusgewählteArtikelPosition != null && DatensatzToolkit.IsValidID(AusgewählteArtikelPosition.ArtikelID)
-                    && (Beleg.BelegTyp == BelegTyp.ANFRAGE || Beleg.BelegTyp == BelegTyp.ANGEBOT);
+                    && (Beleg.BelegTyp == BelegTyp.ANFRAGE || Beleg.BelegTyp == BelegTypen.Map(BelegTyp.ANGEBOT));
 
                 // Gebindeauswahl nur für Artikel zuschaltbar, nicht für verknüpfte Positionen
                 List<Gebindeträger> Gebindeträger = null;

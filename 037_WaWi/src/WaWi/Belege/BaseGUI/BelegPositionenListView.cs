@@ -463,7 +463,7 @@ namespace WaWi.Belege.BaseGUI {
 
    if (Ap.FälligkeitsDatum != null) {
     if (currentDate > Datum.Date) {
-     if (Ap.Beleg.BelegTyp == BelegTyp.EK_Auftrag ||
+     if (Ap.Beleg.BelegTyp == BelegTyp.Bestellung ||
          Ap.Beleg.BelegTyp == BelegTyp.Auftrag) {
       if ((BelegTypen.IsRechnungsbeleg(Ap.Beleg.BelegTyp) && Ap.Menge != Ap.InRechnung) ||
           (!BelegTypen.IsRechnungsbeleg(Ap.Beleg.BelegTyp) && Ap.Menge != Ap.AbgerufeneMenge))
@@ -521,7 +521,7 @@ namespace WaWi.Belege.BaseGUI {
   bool LiefererinnerungAnzeigen(IArtikelPosition Pos) {
    ZephirDate Datum = Pos.bestFälligkeitsDatum == null ? Pos.MappedLieferfrist : Pos.bestFälligkeitsDatum;
 
-   if (Beleg.BelegTyp == BelegTyp.EK_Auftrag || Beleg.BelegTyp == BelegTyp.AnlieferungEK) {
+   if (Beleg.BelegTyp == BelegTyp.Bestellung || Beleg.BelegTyp == BelegTyp.AnlieferungEK) {
     if (Datum != null) {
      if (!Beleg.VorgangAbgeschlossen) {
       if (Util.AddDays(currentDate, liefererinnerungVorFrist) >= Datum.Date) {
@@ -535,7 +535,7 @@ namespace WaWi.Belege.BaseGUI {
   }
 
   bool MaxLiefermengeAnzeigen(IArtikelPosition Ap) {
-   if (Beleg.BelegTyp == BelegTyp.EK_Auftrag || Beleg.BelegTyp == BelegTyp.EK_Angebot) {
+   if (Beleg.BelegTyp == BelegTyp.Bestellung || Beleg.BelegTyp == BelegTyp.EK_Angebot) {
     if (Ap.Bestandsführung) {
      return Ap.Menge != Ap.AbgerufeneMenge;
     }
@@ -909,7 +909,7 @@ namespace WaWi.Belege.BaseGUI {
       if (BAp.FälligkeitsDatum != null) {
        if (currentDate > Datum.Date) {
         //Fälligkeitswarnung
-        if (Bt == BelegTyp.EK_Auftrag || Bt == BelegTyp.Auftrag) {
+        if (Bt == BelegTyp.Bestellung || Bt == BelegTyp.Auftrag) {
          if ((BelegTypen.IsRechnungsbeleg(Bt) && BAp.Menge != BAp.InRechnung) ||
          (!BelegTypen.IsRechnungsbeleg(Bt) && BAp.Menge != BAp.AbgerufeneMenge)) {
           fälligkeit = true;
@@ -919,7 +919,7 @@ namespace WaWi.Belege.BaseGUI {
        }
       }
       //Lieferbereitschaft bestätigen und Liefererinnerung
-      if (Bt == BelegTyp.EK_Auftrag || Bt == BelegTyp.EK_Angebot) {
+      if (Bt == BelegTyp.Bestellung || Bt == BelegTyp.EK_Angebot) {
        if (BAp.Bestandsführung && BAp.Menge != BAp.AbgerufeneMenge) {
         decimal LieferbareMenge = BAp.GetMaxLieferMenge(LieferbarkeitsTyp.Total);
         if (LieferbareMenge >= BAp.Menge) {
@@ -1605,7 +1605,7 @@ namespace WaWi.Belege.BaseGUI {
      }
      ZephirDate Datum = Apos.bestFälligkeitsDatum == null ? Apos.MappedLieferfrist : Apos.bestFälligkeitsDatum;
      if (Apos.MappedLieferfrist != null) {
-      if (Beleg.BelegTyp == BelegTyp.EK_Auftrag || Beleg.BelegTyp == BelegTyp.EK_Angebot)
+      if (Beleg.BelegTyp == BelegTyp.Bestellung || Beleg.BelegTyp == BelegTyp.EK_Angebot)
        text += Sprachtools.Translate("Lieferfrist: ") + Datum.Date.ToShortDateString() + "\r\n";
       else
        if (Beleg.BelegTyp == BelegTyp.Auftrag || Beleg.BelegTyp == BelegTyp.VK_Angebot)
