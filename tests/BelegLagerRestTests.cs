@@ -121,7 +121,7 @@ namespace Tests
 
 		// AX2 Einkauf > Bedarfsliste, two lines of one supplier selected, Anfrage: a price request with both is made and kept
 		// (it was deleted again, "Operation is not valid due to the current state of the object."); Einkauf > Einkaufsbelege,
-		// filter Preisanfragen, lists it.
+		// filter Preisanfragen, lists it on its tab Preisanfragen.
 		[Fact]
 		public void AnfrageAusBedarfslisteIstPreisanfrage()
 		{
@@ -156,8 +156,8 @@ namespace Tests
 				liste.Show();
 				WaWi.Belege.BaseGUI.BelegeSuchPanelBase suche = Feld<WaWi.Belege.Einkauf.EinkaufsBelegeSuchPanel>(liste, "ucSuchPanel");
 				Feld<System.Windows.Forms.ComboBox>(suche, "cobBelegTyp").SelectedItem = BelegTypenEnum.Preisanfrage;
-				Warten(() => suche.BelegeListView.FindByTag(anfrage) != null);
-				Assert.NotNull(suche.BelegeListView.FindByTag(anfrage));
+				Warten(() => suche.PreisanfrageListView.ItemCount > 0);
+				Assert.Equal(anfrage, (int)suche.PreisanfrageListView.Items[0].Tag);
 				// the list keeps the last filter for the user: back to the one it starts with
 				Feld<System.Windows.Forms.ComboBox>(suche, "cobBelegTyp").SelectedItem = BelegTypenEnum.Bestellung;
 			}
