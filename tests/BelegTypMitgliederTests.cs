@@ -79,10 +79,25 @@ namespace Tests
 		}
 
 		// BY6: an Eingangsrechnung with a payment term shows "Fällig mit Skonto" in its head (Lieferantenrechnung, a key of
-		// BelegTypen.map, compared through BelegTypen.Map).
+		// BelegTypen.map, compared through BelegTypen.Map); a Preisanfrage takes the supplier's contact for offers (AngebotLieferant); an
+		// Angebot's lines show no invoice remainder (VK_Angebot, a key of the list's dictVisiFilter).
 		[Fact]
-		public void EingangsrechnungZeigtFälligMitSkonto()
+		public void EingangsrechnungPreisanfrageUndAngebotZeigenIhreFelder()
 		{
+			int lieferant = Partner(2, 71548, "Sägewerk Kunz");
+			mandant.Db.nonquery("INSERT IGNORE INTO anrede (AnredeID, aAnrede) VALUES (1, 'Herr')");
+			mandant.Db.nonquery("INSERT IGNORE INTO titel (TitelID, aTitel) VALUES (1, '')");
+			int ansp = mandant.Db.InsertValues_ID("ansprechpartner", new Parameter("KundenID", lieferant), new Parameter("AnredeID", 1), new Parameter("TitelID", 1),
+				new Parameter("aVName", "Jan"), new Parameter("aName", "Kunz"), new Parameter("bAngebot", true));
+			BelegBase anfrage = Belege.BelegErzeugen(BelegTyp.Preisanfrage);
+			Assert.Equal(ansp, anfrage.AP_für_Belegtyp_ermitteln(WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(lieferant))?.ID);
+			BelegBase angebot = Hauptbeleg(BelegTyp.Angebot, Partner(1, 71546, "Tischlerei Wendt"), "BY-6");
+			using (WaWi.Belege.Verkauf.VerkaufsBelegEditFormular form = new WaWi.Belege.Verkauf.VerkaufsBelegEditFormular(angebot))
+			{
+				form.Show();
+				WaWi.Belege.BaseGUI.BelegPositionenListView positionen = Feld<WaWi.Belege.BaseGUI.BelegPositionenListView>(form, "lvPositionen");
+				Assert.Equal(WaWi.Belege.BaseGUI.BelegPositionenListView.Marker, positionen.Items[0].SubItems[Feld<ColumnHeader>(positionen, "chRechnungsrestMenge").Index].Text);
+			}
 			BelegBase rechnung = Belege.BelegErzeugen(BelegTyp.Eingangsrechnung);
 			rechnung.Geschäftspartner = WaWi.Geschäftspartner.Geschäftspartner.GeschäftspartnerLaden(Partner(2, 71547, "Leimwerk Pohl"));
 			rechnung.Save();

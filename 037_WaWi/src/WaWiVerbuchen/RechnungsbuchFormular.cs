@@ -305,7 +305,7 @@ namespace WaWiVerbuchen
 			{
 				this.dateBelegDatum.Value = aktBeleg.BelegDatum.Date;
 				this.tbBelegNr.Text = aktBeleg.BelegNummer.ToString();
-				this.tbBelegTyp.Text = aktBeleg.BelegTyp.ToString();
+				this.tbBelegTyp.Text = aktBeleg.BelegTyp.TypName();
 				this.tbBelegNetto.Value = aktBeleg.NettoGesamtWert;
 				// Brutto is shown as net plus tax instead of being read from a stored gross value.
 				this.tbBelegBrutto.Value = aktBeleg.NettoGesamtWert + aktBeleg.SteuerBetrag;

@@ -70,7 +70,7 @@ namespace WindowsControlLibrary.Belege
 			string kz;
 			if (kurzzeichen.TryGetValue(typ, out kz) || kurzzeichen.TryGetValue(BelegTypen.Map(typ), out kz))
 				return kz;
-			string name = typ.ToString();
+			string name = typ.TypName();
 			if (name.Length > 0 && char.IsDigit(name[0]))
 				return "#" + name;
 			return name.Length <= 2 ? name.ToUpperInvariant() : name.Substring(0, 2).ToUpperInvariant();

@@ -596,7 +596,7 @@ public class Kassenblatt: ILockableDatensatz {
         // AktionID 4 marks a failed booking of the open item. BuchungID is added to the exception
         // so the booking that was already created can be traced.
         if (!buchung.OPBuchung(FiBuModul.Base.RestbetragDialogResult.Bareinzahlung, BelegNach.Zahlungsart, 0, true, BelegNach)) {
-            var ex = new Exception(Sprachtools.Translate("Die {0} konnte nicht gebucht werden.", BelegNach.BelegTyp.ToString()));
+            var ex = new Exception(Sprachtools.Translate("Die {0} konnte nicht gebucht werden.", BelegNach.BelegTyp.TypName()));
             if (BelegNach is not null) {
                 BelegNach.LeaveEditmode();
                 ex.Data.Add("BelegID", BelegNach.ID);
@@ -796,7 +796,7 @@ public class Kassenblatt: ILockableDatensatz {
         }
 
         if (!Buchung.OPBuchung(FiBuModul.Base.RestbetragDialogResult.Bareinzahlung, BelegNach.Zahlungsart, 0, true, BelegNach)) {
-            var ex = new Exception(Sprachtools.Translate("Die Zahlung für die {0} konnte nicht gebucht werden.", BelegNach.BelegTyp.ToString()));
+            var ex = new Exception(Sprachtools.Translate("Die Zahlung für die {0} konnte nicht gebucht werden.", BelegNach.BelegTyp.TypName()));
             if (BelegNach is not null) {
                 BelegNach.LeaveEditmode();
                 ex.Data.Add("BelegID", BelegNach.ID);

@@ -278,7 +278,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
                 {
                     var beleg = BelegController.BelegLaden(abd.BelegID);
                     nummer = beleg.BelegNummer.ToString();
-                    TyStr = beleg.BelegTyp.ToString();
+                    TyStr = WindowsControlLibrary.Belege.BelegTypen.TypName(beleg.BelegTyp);
 
                     if (TyStr == "AbrufAuftrag")
                     {
@@ -354,7 +354,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
             if (beleg != null)
             {
                 nummer = beleg.BelegNummer.ToString();
-                belegTyp = beleg.BelegTyp.ToString();
+                belegTyp = WindowsControlLibrary.Belege.BelegTypen.TypName(beleg.BelegTyp);
                 lvi.SubItems[chVKKunde.Index].Text = Sprachtools.Translate("{0} - {1}", bed.GeschäftspartnerNummer, bed.GeschäftspartnerToString);
             }
 
@@ -410,7 +410,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 									if (bz.Beleg != null && pv.Lieferfrist != null)
 										item.SubItems[chProduktionsende.Index].Text += pv.Lieferfrist.Date.ToShortDateString();
 									if (bz.Beleg != null)
-										item.SubItems[chAuftrag.Index].Text += Sprachtools.TranslateVar(bz.Beleg.BelegTyp.ToString()) + bz.BelegNummer.ToString();
+										item.SubItems[chAuftrag.Index].Text += Sprachtools.TranslateVar(WindowsControlLibrary.Belege.BelegTypen.TypName(bz.Beleg.BelegTyp)) + bz.BelegNummer.ToString();
 									if (pv.BelegZuordnungCollection.Count - i != 1)
 									{
 										if (bz.Beleg != null && pv.Lieferfrist != null)
@@ -442,7 +442,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 							if (bz.Beleg != null && pv.Lieferfrist != null)
 								lvi.SubItems[chProduktionsende.Index].Text += pv.Lieferfrist.Date.ToShortDateString();
 							if (bz.Beleg != null)
-								lvi.SubItems[chAuftrag.Index].Text += Sprachtools.TranslateVar(bz.Beleg.BelegTyp.ToString()) + bz.BelegNummer.ToString();
+								lvi.SubItems[chAuftrag.Index].Text += Sprachtools.TranslateVar(WindowsControlLibrary.Belege.BelegTypen.TypName(bz.Beleg.BelegTyp)) + bz.BelegNummer.ToString();
 							if (pv.BelegZuordnungCollection.Count - i != 1)
 							{
 								if (bz.Beleg != null && pv.Lieferfrist != null)
@@ -496,7 +496,7 @@ namespace PPS.Fertigungsaufträge.ProduktionbedarfListen
 						if(bz.Beleg != null && pv.Lieferfrist != null)
 							prodLVI.SubItems[chProduktionsende.Index].Text += pv.Lieferfrist.Date.ToShortDateString();
 						if(bz.Beleg != null)
-							prodLVI.SubItems[chAuftrag.Index].Text += Sprachtools.TranslateVar(bz.Beleg.BelegTyp.ToString()) + bz.BelegNummer.ToString();
+							prodLVI.SubItems[chAuftrag.Index].Text += Sprachtools.TranslateVar(WindowsControlLibrary.Belege.BelegTypen.TypName(bz.Beleg.BelegTyp)) + bz.BelegNummer.ToString();
 						if (pv.BelegZuordnungCollection.Count - i != 1)
 						{
 							if (bz.Beleg != null && pv.Lieferfrist != null)

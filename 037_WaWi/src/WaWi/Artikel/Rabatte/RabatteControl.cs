@@ -736,7 +736,7 @@ namespace WaWi.Artikel.Rabatte
       if (this.lvStaffelpreise.SpaltenGeschützt[this.chPreisQuelle.Index] == 0)
         LVI.SubItems[this.chPreisQuelle.Index].Text = tag.PreisQuelle == 0L || tag.PreisQuelle == -1L || tag.PreisQuelle == 0L ? "" : tag.PreisQuelle.ToString();
       if (this.lvStaffelpreise.SpaltenGeschützt[this.chQuellBelegTyp.Index] == 0)
-        LVI.SubItems[this.chQuellBelegTyp.Index].Text = tag.QuellBelegTyp != BelegTyp.None && tag.QuellBelegTyp != BelegTyp.NichtDefiniert && tag.QuellBelegTyp != BelegTyp.Undefiniert ? (LVI.SubItems[this.chQuellBelegTyp.Index].Text = Sprachtools.TranslateVar(tag.QuellBelegTyp.ToString())) : "";
+        LVI.SubItems[this.chQuellBelegTyp.Index].Text = tag.QuellBelegTyp != BelegTyp.None && tag.QuellBelegTyp != BelegTyp.NichtDefiniert && tag.QuellBelegTyp != BelegTyp.Undefiniert ? (LVI.SubItems[this.chQuellBelegTyp.Index].Text = Sprachtools.TranslateVar(tag.QuellBelegTyp.TypName())) : "";
       if (this.lvStaffelpreise.SpaltenGeschützt[this.chZeichnungsnummer.Index] == 0)
         LVI.SubItems[this.chZeichnungsnummer.Index].Text = tag.Zeichnungsnummer;
       if (this.lvStaffelpreise.SpaltenGeschützt[this.chArtikelnummer.Index] == 0)
