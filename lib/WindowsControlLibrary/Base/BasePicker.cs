@@ -343,8 +343,8 @@ namespace WindowsControlLibrary.Base
 			if (feld.Text == letzteNummer && error.GetError(this) == "")
 				return;
 			// a click checks the field left twice under Mono (the clicked control's own focus, then Control.WmLButtonDown's
-			// Select; Kommissionierliste: KundenPicker's box twice a click): the refusal stands for the rest of that input
-			if (feld.Text == abgelehnteNummer)
+			// Select; Kommissionierliste: KundenPicker's box twice a click): the refusal and its mark stand for the rest of that input
+			if (feld.Text == abgelehnteNummer && error.GetError(this) != "")
 			{
 				e.Cancel = true;
 				return;
