@@ -72,7 +72,7 @@ namespace Tests
 		}
 
 		// BN2 Einkauf > Einkaufsbelege, tab Belege: a row clicked puts "Beleg abschließen" and "Belegstruktur anzeigen" into the
-		// list's menu; a new search (Preisanfragen, none found) drops the selection and takes them out again.
+		// list's menu; a new search (Wareneingänge, none found) drops the selection and takes them out again.
 		[Fact]
 		public void NewSearchTakesTheDocumentItemsFromTheMenu()
 		{
@@ -90,7 +90,7 @@ namespace Tests
 				WaWi.Belege.BaseGUI.BelegeSuchPanelBase suche = Feld<WaWi.Belege.Einkauf.EinkaufsBelegeSuchPanel>(liste, "ucSuchPanel");
 				suche.tabControl.SelectedIndex = suche.tabControl.TabPages.IndexOfKey("tabPageBelege");
 				ComboBox typ = Feld<ComboBox>(suche, "cobBelegTyp");
-				typ.SelectedItem = BelegTypenEnum.Bestellung;
+				typ.SelectedItem = BelegTypenEnum.AlleBelege;
 				// Suchen: the order was saved before the mask opened
 				suche.BelegeLaden();
 				WaWi.Belege.BaseGUI.BelegeListView belege = suche.BelegeListView;
@@ -102,7 +102,7 @@ namespace Tests
 				Assert.Contains("Belegstruktur anzeigen", menü());
 				try
 				{
-					typ.SelectedItem = BelegTypenEnum.Preisanfrage;
+					typ.SelectedItem = BelegTypenEnum.Wareneingang;
 					Warten(() => belege.ItemCount == 0);
 					Assert.Equal(0, belege.ItemCount);
 					Assert.DoesNotContain("Beleg abschließen", menü());

@@ -10,20 +10,21 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Produktion > Produktionsliste: the list of articles to produce (ProduktionsListenForm), on the production tests' client database.</summary>
-	[Collection("Produktion")]
-	public class ProduktionslisteTests
+	/// <summary>Produktion > Produktionsliste: the list of articles to produce (ProduktionsListenForm), on a first client (its stock
+	/// set-up: the list's proposals for an Auftrag read the standard store).</summary>
+	public class ProduktionslisteTests : IClassFixture<MenueFixture>
 	{
-		private readonly ProduktionFixture mandant;
+		private readonly MenueFixture mandant;
+		private DB_Connection Db => mandant.User.Datenbankverbindung;
 
-		public ProduktionslisteTests(ProduktionFixture Mandant)
+		public ProduktionslisteTests(MenueFixture Mandant)
 		{
 			mandant = Mandant;
 			mandant.Anmelden();
-			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM mandant")) == 0)
-				mandant.Db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Produktion-Test"), new Parameter("SprachID", 1));
-			if (Convert.ToInt32(mandant.Db.getScalar("SELECT COUNT(*) FROM ppseinheit")) == 0)
-				mandant.Db.InsertValues("ppseinheit", new Parameter("EinheitID", 1), new Parameter("KategorieID", 1), new Parameter("fpFaktor", 1m),
+			if (Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM mandant")) == 0)
+				Db.InsertValues("mandant", new Parameter("MandID", 1), new Parameter("aFirm1", "Produktion-Test"), new Parameter("SprachID", 1));
+			if (Convert.ToInt32(Db.getScalar("SELECT COUNT(*) FROM ppseinheit")) == 0)
+				Db.InsertValues("ppseinheit", new Parameter("EinheitID", 1), new Parameter("KategorieID", 1), new Parameter("fpFaktor", 1m),
 					new Parameter("bDefault", true), new Parameter("aBez", "Stück"), new Parameter("aEinheitenzeichen", "Stk"));
 			EinheitenTabelle.Neuladen();
 		}
@@ -43,12 +44,13 @@ namespace Tests
 		/// <summary>An open position of an order confirmation for a production article (variant), as the sales documents store it.</summary>
 		private void AuftragsPosition(string nummer, int positionsTyp, decimal menge)
 		{
-			int basis = mandant.Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Pumpe " + nummer), new Parameter("eArtikelTyp", (int)ArtikelTyp.Produktionsartikel),
-				new Parameter("fpFaktorVKzuPPS", 1m), new Parameter("PPSEinheitID", 1));
-			int variante = mandant.Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", nummer), new Parameter("aBez", "Pumpe " + nummer));
-			int beleg = mandant.Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Auftragsbestätigung), new Parameter("BelegNummer", 4711),
+			int basis = Db.InsertValues_ID("basisartikel", new Parameter("aMatchCode", "Pumpe " + nummer), new Parameter("eArtikelTyp", (int)ArtikelTyp.Produktionsartikel),
+				new Parameter("fpFaktorVKzuPPS", 1m), new Parameter("PPSEinheitID", 1), new Parameter("EKFaktorID", Db.InsertValues_ID("einkauffaktor",
+				new Parameter("fpEKMenge", 1m), new Parameter("fpFaktorEkZuVk", 1m), new Parameter("EkEinheitID", 32))));
+			int variante = Db.InsertValues_ID("varianten", new Parameter("BasisArtikelID", basis), new Parameter("aArtikelNummer", nummer), new Parameter("aBez", "Pumpe " + nummer));
+			int beleg = Db.InsertValues_ID("einkaufbeleg", new Parameter("BelegTyp", (int)BelegTyp.Auftragsbestätigung), new Parameter("BelegNummer", 4711),
 				new Parameter("GeschaeftspartnerID", 1), new Parameter("Kundennummer", "10001"), new Parameter("aLieferantenBez", "Kunde AG"), new Parameter("dateAusgang", DateTime.Today));
-			mandant.Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", variante), new Parameter("ePositionsTyp", positionsTyp),
+			Db.InsertValues("bestellungartikelpositionen", new Parameter("BestellungID", beleg), new Parameter("ArtikelID", variante), new Parameter("ePositionsTyp", positionsTyp),
 				new Parameter("fpMenge", menge), new Parameter("fpAbgerufeneMenge", 1m), new Parameter("dateLieferfrist", DateTime.Today), new Parameter("aBelegPositionsNummer", "1"));
 		}
 
