@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using WindowsControlLibrary.BaseControls.ListViewControl;
 using Xunit;
@@ -8,7 +9,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// "Spalten anpassen" in a list's right-click menu (issue 150, BW3).
+	/// "Spalten anpassen" in a list's right-click menu (issue 150, BW3; issue 155, BZ2).
 	/// </summary>
 	public class SpaltenAnpassenTests
 	{
@@ -43,6 +44,53 @@ namespace Tests
 						Assert.True(ch.Width >= breite(ch.Text, liste.Font) + 10, ch.Text + ": " + ch.Width);
 					Assert.True(zeile.GetBounds(ItemBoundsPortion.Label).Width >= breite("A-1", zeile.Font));
 					Assert.True(zeile.SubItems[1].Bounds.Width - 6 >= breite("1.234.567,00 Stk", zeile.SubItems[1].Font), "Menge: " + liste.Columns[1].Width);
+				}
+			}
+		}
+
+		// BZ2: Mono draws a text 1-2 px wider than MeasureString counts it and clips it to the header's or cell's text
+		// rectangle. After "Spalten anpassen" the headers "Inventurwert" and "Nr", the value "Import" and the first column's
+		// "Hauptlager" beside its check box are on the screen as they are in columns 40 px wider: not a pixel cut.
+		[Fact]
+		public void HeadersAndValuesDrawnWholeOnTheScreen()
+		{
+			using (Form form = new Form { Width = 800 })
+			using (ZephirListView liste = new ZephirListView { Dock = DockStyle.Fill, CheckBoxes = true })
+			{
+				liste.Columns.Add("Datum", 20);
+				liste.Columns.Add("Inventurwert", 20);
+				liste.Columns.Add("Nr", 20);
+				liste.Columns.Add("", 20);
+				liste.Items.Add(new ListViewItem(new[] { "Hauptlager", "1", "Import", "" }));
+				form.Controls.Add(liste);
+				form.Show();
+				liste.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Spalten anpassen").PerformClick();
+				int[] breiten = liste.Columns.Cast<ColumnHeader>().Select(ch => ch.Width).ToArray();
+				Func<Bitmap> bildschirm = () =>
+				{
+					liste.Refresh();
+					Application.DoEvents();
+					Thread.Sleep(200);
+					Application.DoEvents();
+					Bitmap bild = new Bitmap(liste.Width, liste.Height);
+					using (Graphics g = Graphics.FromImage(bild))
+						g.CopyFromScreen(liste.PointToScreen(Point.Empty), Point.Empty, liste.Size);
+					return bild;
+				};
+				using (Bitmap eng = bildschirm())
+				{
+					foreach (ColumnHeader ch in liste.Columns)
+						ch.Width += 40;
+					using (Bitmap weit = bildschirm())
+					{
+						Rectangle zeile = liste.Items[0].Bounds;
+						for (int i = 0, links = 0; i < 3; links += breiten[i++])
+							for (int x = 0; x <= breiten[i]; x++)
+								for (int y = 0; y < zeile.Bottom; y++)
+									if (y >= zeile.Top || x < breiten[i] - 2)
+										Assert.True(eng.GetPixel(links + x, y).ToArgb() == weit.GetPixel(links + 40 * i + x, y).ToArgb(),
+											liste.Columns[i].Text + " (" + breiten[i] + " px) cut at x " + x + ", y " + y);
+					}
 				}
 			}
 		}

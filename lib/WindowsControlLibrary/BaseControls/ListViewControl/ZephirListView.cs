@@ -671,8 +671,9 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		/// <summary>
 		/// Fits the shown columns to their header text and their widest value, then the last one to the list. Measured
 		/// as Mono draws them: the header in the list's font 5 px inside each edge, a value in its item's (or sub-item's)
-		/// font 3 px inside, the first column's behind check box and image. Mono's AutoResize measures values in the
-		/// list's font only, and within BeginUpdate leaves the width at -1/-2 until EndUpdate (the header not counted).
+		/// font 3 px inside, the first column's behind check box and image, each text as wide as it is drawn
+		/// (GezeichneteBreite). Mono's AutoResize measures values in the list's font only, and within BeginUpdate leaves
+		/// the width at -1/-2 until EndUpdate (the header not counted).
 		/// </summary>
 		protected virtual void Spalten_Anpassen(object sender, EventArgs e)
 		{
@@ -686,7 +687,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 				{
 					if (!this.IsColumnVisible(ch))
 						continue;
-					int breite = Size.Ceiling(g.MeasureString(ch.Text, this.Font)).Width + 10;
+					int breite = GezeichneteBreite(g, ch.Text, this.Font, ch.TextAlign) + 10;
 					foreach (ListViewItem item in this.Items)
 					{
 						if (ch.Index >= item.SubItems.Count)
@@ -694,7 +695,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 						ListViewItem.ListViewSubItem zelle = item.SubItems[ch.Index];
 						Font schrift = ch.Index == 0 || item.UseItemStyleForSubItems ? item.Font : zelle.Font;
 						int rand = ch.Index == 0 ? item.GetBounds(ItemBoundsPortion.Label).Left - zelle.Bounds.Left : 6;
-						breite = Math.Max(breite, Size.Ceiling(g.MeasureString(zelle.Text, schrift)).Width + rand);
+						breite = Math.Max(breite, GezeichneteBreite(g, zelle.Text, schrift, ch.TextAlign) + rand);
 					}
 					ch.Width = breite;
 				}
@@ -705,6 +706,30 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 				this.EndUpdate();
 			}
 			this.LetzteSpalteAnpassen();
+		}
+
+		/// <summary>
+		/// The width a text takes as Mono draws it in a list (Graphics.DrawString, clipped to the header's or cell's text
+		/// rectangle): libgdiplus sets the glyphs about a pixel right of where MeasureString counts them and smooths the
+		/// last one into the next pixel, so a column as wide as MeasureString cut the last letter by 1-2 px. The text is
+		/// drawn on a strip as the list draws it and measured to its last inked pixel; a centred text needs that overhang
+		/// on both sides. A right-aligned text Mono sets with its measured end on the right edge, where no width helps.
+		/// </summary>
+		private static int GezeichneteBreite(Graphics g, string Text, Font Schrift, HorizontalAlignment Ausrichtung)
+		{
+			Size größe = Size.Ceiling(g.MeasureString(Text, Schrift));
+			int überstand = 0;
+			using (Bitmap streifen = new Bitmap(größe.Width + 4, Math.Max(größe.Height, 1)))
+			using (Graphics zeichnung = Graphics.FromImage(streifen))
+			{
+				zeichnung.Clear(Color.White);
+				zeichnung.DrawString(Text, Schrift, Brushes.Black, 0, 0);
+				for (int x = größe.Width; x < streifen.Width; x++)
+					for (int y = 0; y < streifen.Height; y++)
+						if (streifen.GetPixel(x, y).ToArgb() != Color.White.ToArgb())
+							überstand = x + 1 - größe.Width;
+			}
+			return größe.Width + (Ausrichtung == HorizontalAlignment.Center ? 2 : 1) * überstand;
 		}
 
 		/// <summary>
