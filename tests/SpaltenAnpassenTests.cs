@@ -49,47 +49,68 @@ namespace Tests
 		}
 
 		// BZ2: Mono draws a text 1-2 px wider than MeasureString counts it and clips it to the header's or cell's text
-		// rectangle. After "Spalten anpassen" the headers "Inventurwert" and "Nr", the value "Import" and the first column's
-		// "Hauptlager" beside its check box are on the screen as they are in columns 40 px wider: not a pixel cut.
+		// rectangle. After "Spalten anpassen" the headers "Inventurwert" and "Nr", the values "12,50" and "Import" and the
+		// first column's "Hauptlager" beside its check box are on the screen as they are in columns 40 px wider: not a
+		// pixel cut. The right-aligned "Inventurwert" and "12,50", which Mono cuts at any width, reach as far right as
+		// Mono's DrawString sets them unclipped.
 		[Fact]
 		public void HeadersAndValuesDrawnWholeOnTheScreen()
 		{
 			using (Form form = new Form { Width = 800 })
-			using (ZephirListView liste = new ZephirListView { Dock = DockStyle.Fill, CheckBoxes = true })
+			using (ZephirListView liste = new ZephirListView { Dock = DockStyle.Top, CheckBoxes = true })
 			{
 				liste.Columns.Add("Datum", 20);
-				liste.Columns.Add("Inventurwert", 20);
+				liste.Columns.Add("Inventurwert", 20, HorizontalAlignment.Right);
 				liste.Columns.Add("Nr", 20);
 				liste.Columns.Add("", 20);
-				liste.Items.Add(new ListViewItem(new[] { "Hauptlager", "1", "Import", "" }));
+				liste.Items.Add(new ListViewItem(new[] { "Hauptlager", "12,50", "Import", "" }));
 				form.Controls.Add(liste);
 				form.Show();
 				liste.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Spalten anpassen").PerformClick();
 				int[] breiten = liste.Columns.Cast<ColumnHeader>().Select(ch => ch.Width).ToArray();
-				Func<Bitmap> bildschirm = () =>
+				Rectangle zeile = liste.Items[0].Bounds;
+				Func<bool, Bitmap> bildschirm = vorlage =>
 				{
 					liste.Refresh();
 					Application.DoEvents();
 					Thread.Sleep(200);
 					Application.DoEvents();
-					Bitmap bild = new Bitmap(liste.Width, liste.Height);
+					// on the form below the list, Mono's DrawString of the right-aligned header and value into their rectangles, unclipped
+					if (vorlage)
+						using (Graphics g = form.CreateGraphics())
+						using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.NoClip) { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center })
+						{
+							g.TranslateTransform(liste.Left + (liste.Width - liste.ClientSize.Width) / 2, liste.Top + (liste.Height - liste.ClientSize.Height) / 2);
+							g.FillRectangle(SystemBrushes.Control, breiten[0], liste.Height, breiten[1], zeile.Top);
+							g.DrawString("Inventurwert", liste.Font, SystemBrushes.ControlText, new RectangleF(breiten[0] + 5, liste.Height, breiten[1] - 10, zeile.Top), format);
+							g.DrawString("12,50", liste.Font, SystemBrushes.WindowText, new RectangleF(breiten[0] + 3, liste.Height + zeile.Top, breiten[1] - 6, zeile.Height), format);
+						}
+					Bitmap bild = new Bitmap(form.ClientSize.Width, form.ClientSize.Height);
 					using (Graphics g = Graphics.FromImage(bild))
-						g.CopyFromScreen(liste.PointToScreen(Point.Empty), Point.Empty, liste.Size);
+						g.CopyFromScreen(liste.PointToScreen(Point.Empty), Point.Empty, form.ClientSize);
 					return bild;
 				};
-				using (Bitmap eng = bildschirm())
+				using (Bitmap eng = bildschirm(true))
 				{
+					// the right-aligned "Inventurwert" and "12,50" on the list end where the unclipped ones below it end
+					Func<int, int, int> ende = (oben, unten) => Enumerable.Range(breiten[0] + 3, breiten[1] - 5)
+						.Last(x => Enumerable.Range(oben, unten - oben).Any(y => eng.GetPixel(x, y) != eng.GetPixel(breiten[0] + 3, y)));
+					Assert.Equal(ende(liste.Height + 2, liste.Height + zeile.Top - 3), ende(2, zeile.Top - 3));
+					Assert.Equal(ende(liste.Height + zeile.Top + 2, liste.Height + zeile.Bottom - 2), ende(zeile.Top + 2, zeile.Bottom - 2));
 					foreach (ColumnHeader ch in liste.Columns)
 						ch.Width += 40;
-					using (Bitmap weit = bildschirm())
+					using (Bitmap weit = bildschirm(false))
 					{
-						Rectangle zeile = liste.Items[0].Bounds;
 						for (int i = 0, links = 0; i < 3; links += breiten[i++])
-							for (int x = 0; x <= breiten[i]; x++)
+						{
+							// a right-aligned text ends 40 px further right in the wider column (the header's left edge not compared)
+							int rechts = liste.Columns[i].TextAlign == HorizontalAlignment.Right ? 40 : 0;
+							for (int x = rechts == 0 ? 0 : 2; x <= breiten[i]; x++)
 								for (int y = 0; y < zeile.Bottom; y++)
 									if (y >= zeile.Top || x < breiten[i] - 2)
-										Assert.True(eng.GetPixel(links + x, y).ToArgb() == weit.GetPixel(links + 40 * i + x, y).ToArgb(),
+										Assert.True(eng.GetPixel(links + x, y).ToArgb() == weit.GetPixel(links + 40 * i + rechts + x, y).ToArgb(),
 											liste.Columns[i].Text + " (" + breiten[i] + " px) cut at x " + x + ", y " + y);
+						}
 					}
 				}
 			}

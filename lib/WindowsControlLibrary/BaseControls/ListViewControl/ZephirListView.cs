@@ -3,8 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -69,6 +71,8 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		private bool spaltenGeladen = false;
 		private int letzteTopIndex = -1;
 		private bool anpassenLäuft = false;
+		/// <summary>Under Mono the list draws its right-aligned headers and values itself (RechtsbündigZeichnen).</summary>
+		private readonly bool rechtsbündigSelbst;
 		/// <summary>The right-click menu open on the list (its own, or one the mask shows on it in place of it).</summary>
 		private Menu kontextmenü;
 
@@ -80,6 +84,10 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 			this.FullRowSelect = true;
 			this.HideSelection = false;
 			this.DoubleBuffered = true;
+			// under Mono the right-aligned headers and values are drawn here (OnDrawColumnHeader, OnDrawSubItem), all else by
+			// Mono's theme (DrawDefault); a list that draws its items itself (ZephirHyperGrid) keeps its own drawing
+			this.rechtsbündigSelbst = Type.GetType("Mono.Runtime") != null && this.GetType().GetMethod("OnDrawSubItem", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).DeclaringType == typeof(ZephirListView);
+			this.OwnerDraw = this.rechtsbündigSelbst;
 			// the list's context menu offers fitting the columns; the masks add their entries to it in their constructors
 			// (ContextMenu.MenuItems.Add, also at positions behind this entry)
 			this.ContextMenu = new ContextMenu(new MenuItem[] { new MenuItem(WindowsControlLibrary.Globalization.Sprachtools.Translate("Spalten anpassen"), this.Spalten_Anpassen) });
@@ -713,7 +721,7 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 		/// rectangle): libgdiplus sets the glyphs about a pixel right of where MeasureString counts them and smooths the
 		/// last one into the next pixel, so a column as wide as MeasureString cut the last letter by 1-2 px. The text is
 		/// drawn on a strip as the list draws it and measured to its last inked pixel; a centred text needs that overhang
-		/// on both sides. A right-aligned text Mono sets with its measured end on the right edge, where no width helps.
+		/// on both sides. A right-aligned text the list draws itself under Mono (RechtsbündigZeichnen).
 		/// </summary>
 		private static int GezeichneteBreite(Graphics g, string Text, Font Schrift, HorizontalAlignment Ausrichtung)
 		{
@@ -730,6 +738,67 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 							überstand = x + 1 - größe.Width;
 			}
 			return größe.Width + (Ausrichtung == HorizontalAlignment.Center ? 2 : 1) * überstand;
+		}
+
+		protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
+		{
+			if (this.rechtsbündigSelbst && !(e.DrawDefault = e.Header.TextAlign != HorizontalAlignment.Right))
+			{
+				ControlPaint.DrawButton(e.Graphics, e.Bounds, this.HeaderStyle != ColumnHeaderStyle.Clickable ? ButtonState.Flat : (e.State & ListViewItemStates.Selected) != 0 ? ButtonState.Pushed : ButtonState.Normal);
+				RechtsbündigZeichnen(e.Graphics, e.Header.Text, this.Font, SystemBrushes.ControlText, e.Bounds, 5);
+			}
+			base.OnDrawColumnHeader(e);
+		}
+
+		/// <summary>
+		/// Under Mono an item in the details view is drawn sub-item by sub-item (Mono's theme draws the first with check box,
+		/// image and focus, each other in its column, OnDrawSubItem the right-aligned ones); the selection of the columns
+		/// behind an item's last sub-item, which Mono fills only when it draws the whole item, is filled here.
+		/// </summary>
+		protected override void OnDrawItem(DrawListViewItemEventArgs e)
+		{
+			if (this.rechtsbündigSelbst && !(e.DrawDefault = this.View != View.Details) && e.Item.Selected && (this.Focused || !this.HideSelection) && this.FullRowSelect)
+			{
+				Rectangle zeile = e.Item.GetBounds(ItemBoundsPortion.Label);
+				int links = e.Bounds.X;
+				foreach (ColumnHeader ch in this.Columns.Cast<ColumnHeader>().OrderBy(ch => ch.DisplayIndex))
+				{
+					if (ch.Index >= e.Item.SubItems.Count)
+						e.Graphics.FillRectangle(this.Focused ? SystemBrushes.Highlight : SystemBrushes.Control, links, zeile.Y, ch.Width, zeile.Height);
+					links += ch.Width;
+				}
+			}
+			base.OnDrawItem(e);
+		}
+
+		protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
+		{
+			if (this.rechtsbündigSelbst && !(e.DrawDefault = e.ColumnIndex == 0 || e.Header.TextAlign != HorizontalAlignment.Right))
+			{
+				bool wieItem = e.Item.UseItemStyleForSubItems, markiert = e.Item.Selected && (this.Focused || !this.HideSelection) && this.FullRowSelect;
+				using (SolidBrush hintergrund = new SolidBrush(wieItem ? e.Item.BackColor : e.SubItem.BackColor))
+				using (SolidBrush schrift = new SolidBrush(wieItem ? e.Item.ForeColor : e.SubItem.ForeColor))
+				{
+					e.Graphics.FillRectangle(!markiert ? hintergrund : this.Focused ? SystemBrushes.Highlight : SystemBrushes.Control, e.Bounds);
+					RechtsbündigZeichnen(e.Graphics, e.SubItem.Text, wieItem ? e.Item.Font : e.SubItem.Font, markiert && this.Focused ? SystemBrushes.HighlightText : schrift, e.Bounds, 3);
+				}
+			}
+			base.OnDrawSubItem(e);
+		}
+
+		/// <summary>
+		/// Draws a right-aligned header or value as Mono's theme does (its colours, the text Rand px inside the header's or
+		/// cell's edges, centred vertically, not wrapped; a header in the list's font, not the event's), but not clipped at the text's rectangle: Mono sets the measured
+		/// end on its right edge and libgdiplus inks the last letter 1-2 px past it, which the rectangle cut off. Clipped
+		/// at the column's right edge and, as Mono, at the text's left one.
+		/// </summary>
+		private static void RechtsbündigZeichnen(Graphics g, string Text, Font Schrift, Brush Farbe, Rectangle Zelle, int Rand)
+		{
+			GraphicsState zustand = g.Save();
+			g.SetClip(Rectangle.FromLTRB(Zelle.Left + Rand, Zelle.Top, Zelle.Right, Zelle.Bottom), CombineMode.Intersect);
+			using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.NoClip) { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
+				g.DrawString(Text, Schrift, Farbe, new Rectangle(Zelle.X + Rand, Zelle.Y, Zelle.Width - 2 * Rand, Zelle.Height), format);
+			g.Restore(zustand);
 		}
 
 		/// <summary>
