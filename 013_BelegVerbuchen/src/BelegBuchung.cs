@@ -1640,19 +1640,19 @@ namespace BelegVerbuchen
 					if (!aktBeleg.Abgeschlossen)
 					{
 						throw new ApplicationException(Sprachtools.Translate("Der Beleg {0} ist nicht abgeschlossen",
-							aktBeleg.BelegTyp + " " + aktBeleg.BelegNummer));
+							aktBeleg.BelegTyp.TypName() + " " + aktBeleg.BelegNummer));
 					}
 
 					if (aktBeleg.Verbucht)
 					{
 						throw new ApplicationException(Sprachtools.Translate("Der Beleg {0} ist bereits gebucht",
-							aktBeleg.BelegTyp + " " + aktBeleg.BelegNummer));
+							aktBeleg.BelegTyp.TypName() + " " + aktBeleg.BelegNummer));
 					}
 
 					if ((int)aktBeleg.BelegTyp == 1610612744 || (int)aktBeleg.BelegTyp == 536870920)
 					{
 						throw new ApplicationException(Sprachtools.Translate("Die Proformarechnung {0} kann nicht gebucht werden",
-							aktBeleg.BelegTyp + " " + aktBeleg.BelegNummer));
+							aktBeleg.BelegTyp.TypName() + " " + aktBeleg.BelegNummer));
 					}
 
 					//Abfrage der Konsistenzwarnung in Bezug auf Werte, Net-, BruttoGesamt, MwSt und den Positionswerten
@@ -1793,7 +1793,7 @@ namespace BelegVerbuchen
 										throw new ApplicationException(
 											Sprachtools.Translate(
 												"Der ausgewählte Skontosteuerschlüssel passt nicht zu den Steuerschlüsseln in dem Beleg {0} {1}.",
-												aktBeleg.BelegTyp, aktBeleg.BelegNummer));
+												aktBeleg.BelegTyp.TypName(), aktBeleg.BelegNummer));
 									}
 
 									// A chosen key without follow-up posting is rejected when any
@@ -1807,7 +1807,7 @@ namespace BelegVerbuchen
 												throw new ApplicationException(
 													Sprachtools.Translate(
 														"Der ausgewählte Skontosteuerschlüssel passt nicht zu den Steuerschlüsseln in dem Beleg {0} {1}. Es muss ein Steuerschlüssel mit Folgebuchung ausgewählt werden.",
-														aktBeleg.BelegTyp, aktBeleg.BelegNummer));
+														aktBeleg.BelegTyp.TypName(), aktBeleg.BelegNummer));
 											}
 										}
 									}

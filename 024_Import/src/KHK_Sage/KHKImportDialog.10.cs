@@ -309,7 +309,7 @@ namespace Import.KHK_Sage
                 int lagerplatzID = (ekBelegPos.PlatzID == 3) ? 0xcc : 0xcd;
                 // For an order, a positive quantity gives bBewegungTyp 0. The quantity is always
                 // stored as an absolute value.
-                this.dbConn.InsertValues("lagerbewegung", new Parameter[] { new Parameter("aArtikelnummer", folgePosition.ArtikelNummer), new Parameter("VariantenID", folgePosition.ArtikelID), new Parameter("LagerplatzID", lagerplatzID), new Parameter("aLagerBez", LagerManager.GetLagerPlatz(lagerplatzID).FullName), new Parameter("aText", ""), new Parameter("bBewegungTyp", (bewegungsMenge > decimal.Zero) ? 0 : 1), new Parameter("fpMenge", Math.Abs(bewegungsMenge)), new Parameter("eBewegungsBereich", 0), new Parameter("BelegID", Beleg.ID), new Parameter("aBelegNr", Beleg.BelegNummer), new Parameter("aBelegTyp", Beleg.BelegTyp.ToString()), new Parameter("aUsername", User.Current.Username) });
+                this.dbConn.InsertValues("lagerbewegung", new Parameter[] { new Parameter("aArtikelnummer", folgePosition.ArtikelNummer), new Parameter("VariantenID", folgePosition.ArtikelID), new Parameter("LagerplatzID", lagerplatzID), new Parameter("aLagerBez", LagerManager.GetLagerPlatz(lagerplatzID).FullName), new Parameter("aText", ""), new Parameter("bBewegungTyp", (bewegungsMenge > decimal.Zero) ? 0 : 1), new Parameter("fpMenge", Math.Abs(bewegungsMenge)), new Parameter("eBewegungsBereich", 0), new Parameter("BelegID", Beleg.ID), new Parameter("aBelegNr", Beleg.BelegNummer), new Parameter("aBelegTyp", Beleg.BelegTyp.TypName()), new Parameter("aUsername", User.Current.Username) });
             }
             else if ((Beleg.BelegTyp == BelegTyp.Retourbestellung) && (ekBelegPos.PlatzID != 0))
             {
@@ -317,7 +317,7 @@ namespace Import.KHK_Sage
                 int lagerplatzID = (ekBelegPos.PlatzID == 3) ? 0xcc : 0xcd;
                 // For a return order the direction is inverted: a positive quantity gives
                 // bBewegungTyp 1.
-                this.dbConn.InsertValues("lagerbewegung", new Parameter[] { new Parameter("aArtikelnummer", folgePosition.ArtikelNummer), new Parameter("VariantenID", folgePosition.ArtikelID), new Parameter("LagerplatzID", lagerplatzID), new Parameter("aLagerBez", LagerManager.GetLagerPlatz(lagerplatzID).FullName), new Parameter("aText", ""), new Parameter("bBewegungTyp", (bewegungsMenge > decimal.Zero) ? 1 : 0), new Parameter("fpMenge", Math.Abs(bewegungsMenge)), new Parameter("eBewegungsBereich", 0), new Parameter("BelegID", Beleg.ID), new Parameter("aBelegNr", Beleg.BelegNummer), new Parameter("aBelegTyp", Beleg.BelegTyp.ToString()), new Parameter("aUsername", User.Current.Username) });
+                this.dbConn.InsertValues("lagerbewegung", new Parameter[] { new Parameter("aArtikelnummer", folgePosition.ArtikelNummer), new Parameter("VariantenID", folgePosition.ArtikelID), new Parameter("LagerplatzID", lagerplatzID), new Parameter("aLagerBez", LagerManager.GetLagerPlatz(lagerplatzID).FullName), new Parameter("aText", ""), new Parameter("bBewegungTyp", (bewegungsMenge > decimal.Zero) ? 1 : 0), new Parameter("fpMenge", Math.Abs(bewegungsMenge)), new Parameter("eBewegungsBereich", 0), new Parameter("BelegID", Beleg.ID), new Parameter("aBelegNr", Beleg.BelegNummer), new Parameter("aBelegTyp", Beleg.BelegTyp.TypName()), new Parameter("aUsername", User.Current.Username) });
             }
             // 'F' marks a follow-up position. A source position that is already mapped is not
             // added again.

@@ -166,7 +166,7 @@ namespace Import.KHK_Sage
 								newRow["KHKBelegTyp"] = "-";
 								newRow["KHKBelegVorID"] = 0;
 								newRow["ZpAvBelegID"] = auftrag.ID;
-								newRow["ZpAvBelegTyp"] = auftrag.BelegTyp.ToString();
+								newRow["ZpAvBelegTyp"] = auftrag.BelegTyp.TypName();
 								newRow["BruttoNetto"] = auftrag.BruttoNetto == BruttoNetto.Brutto;
 								// Netto is stored as the gross total minus tax.
 								newRow["Netto"] = auftrag.BruttoGesamtWert - auftrag.SteuerBetrag;
@@ -200,7 +200,7 @@ namespace Import.KHK_Sage
 								newRow["KHKBelegTyp"] = "VVL";
 								newRow["KHKBelegVorID"] = reader.GetInt32(reader.GetOrdinal("VorID"));
 								newRow["ZpAvBelegID"] = lieferschein.ID;
-								newRow["ZpAvBelegTyp"] = lieferschein.BelegTyp.ToString();
+								newRow["ZpAvBelegTyp"] = lieferschein.BelegTyp.TypName();
 								newRow["BruttoNetto"] = lieferschein.BruttoNetto == BruttoNetto.Brutto;
 								newRow["Netto"] = lieferschein.BruttoGesamtWert - lieferschein.SteuerBetrag;
 								newRow["Tax"] = lieferschein.SteuerBetrag;
@@ -744,7 +744,7 @@ namespace Import.KHK_Sage
 								// when the first article position's Bezeichnung2 contains "MTZ".
 								if (!(Math.Round(sollNetto / nettoGesamtWert, 3) == fibuParam.SteuerschlüsselVerkauf.Steuersatz) && (beleg.ArtikelPositionen.Count <= 0 || !beleg.ArtikelPositionen[0].Bezeichnung2.Contains("MTZ")))
 								{
-									ZephirEvents.Notification(Sprachtools.Translate("Beleg {0} {1} mit {2} Differenz.\r\n    Soll: {3} Steuer: {4}", beleg.BelegTyp, beleg.BelegNummer, differenz, sollNetto, sollSteuer));
+									ZephirEvents.Notification(Sprachtools.Translate("Beleg {0} {1} mit {2} Differenz.\r\n    Soll: {3} Steuer: {4}", beleg.BelegTyp.TypName(), beleg.BelegNummer, differenz, sollNetto, sollSteuer));
 								}
 							}
 						}

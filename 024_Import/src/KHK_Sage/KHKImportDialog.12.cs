@@ -231,7 +231,7 @@ namespace Import.KHK_Sage
                             rBel["KHKBelegTyp"] = "-";
                             rBel["KHKBelegVorID"] = 0;
                             rBel["ZpAvBelegID"] = bVorBeleg.ID;
-                            rBel["ZpAvBelegTyp"] = bVorBeleg.BelegTyp.ToString();
+                            rBel["ZpAvBelegTyp"] = bVorBeleg.BelegTyp.TypName();
                             rBel["BruttoNetto"] = bVorBeleg.BruttoNetto;
                             rBel["Netto"] = bVorBeleg.BruttoGesamtWert - bVorBeleg.SteuerBetrag;
                             rBel["Tax"] = bVorBeleg.SteuerBetrag;
@@ -509,7 +509,7 @@ namespace Import.KHK_Sage
                     row["KHKBelegTyp"] = "ERR";
                     row["KHKBelegVorID"] = -1;
                     row["ZpAvBelegID"] = bRE.ID;
-                    row["ZpAvBelegTyp"] = bRE.BelegTyp.ToString();
+                    row["ZpAvBelegTyp"] = bRE.BelegTyp.TypName();
                     // BruttoNetto here is true exactly when the invoice has tax.
                     row["BruttoNetto"] = bRE.SteuerBetrag != 0;
                     row["Netto"] = bRE.NettoGesamtWert;

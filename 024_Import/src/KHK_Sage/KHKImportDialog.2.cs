@@ -307,7 +307,7 @@ namespace Import.KHK_Sage
 					  , new DatabaseLibrary.Parameter("eBewegungsBereich", 1)
 					  , new DatabaseLibrary.Parameter("BelegID", Beleg.ID)
 					  , new DatabaseLibrary.Parameter("aBelegNr", Beleg.BelegNummer)
-					  , new DatabaseLibrary.Parameter("aBelegTyp", Beleg.BelegTyp.ToString())
+					  , new DatabaseLibrary.Parameter("aBelegTyp", Beleg.BelegTyp.TypName())
 					  , new DatabaseLibrary.Parameter("aUsername", User.Current.Username)
 					  );
 				}
@@ -328,7 +328,7 @@ namespace Import.KHK_Sage
 					  , new DatabaseLibrary.Parameter("eBewegungsBereich", 1)
 					  , new DatabaseLibrary.Parameter("BelegID", Beleg.ID)
 					  , new DatabaseLibrary.Parameter("aBelegNr", Beleg.BelegNummer)
-					  , new DatabaseLibrary.Parameter("aBelegTyp", Beleg.BelegTyp.ToString())
+					  , new DatabaseLibrary.Parameter("aBelegTyp", Beleg.BelegTyp.TypName())
 					  , new DatabaseLibrary.Parameter("aUsername", User.Current.Username)
 					  );
 				}

@@ -166,7 +166,7 @@ namespace Import.KHK_Sage
                                     dsBelegRow["KHKBelegTyp"] = "-";
                                     dsBelegRow["KHKBelegVorID"] = 0; // Ausgangsdokument ist ein WE und keine BE
                                     dsBelegRow["ZpAvBelegID"] = beBase.ID;
-                                    dsBelegRow["ZpAvBelegTyp"] = beBase.BelegTyp.ToString();
+                                    dsBelegRow["ZpAvBelegTyp"] = beBase.BelegTyp.TypName();
                                     dsBelegRow["BruttoNetto"] = beBase.BruttoNetto== BruttoNetto.Brutto;
                                     // Net is derived as gross total minus tax.
                                     dsBelegRow["Netto"] = beBase.BruttoGesamtWert - beBase.SteuerBetrag;
@@ -204,7 +204,7 @@ namespace Import.KHK_Sage
                                     dsBelegRow["KHKBelegTyp"] = "ELL";
                                     dsBelegRow["KHKBelegVorID"] = dr.GetInt32(dr.GetOrdinal("VorID"));
                                     dsBelegRow["ZpAvBelegID"] = weBase.ID;
-                                    dsBelegRow["ZpAvBelegTyp"] = weBase.BelegTyp.ToString();
+                                    dsBelegRow["ZpAvBelegTyp"] = weBase.BelegTyp.TypName();
                                     dsBelegRow["BruttoNetto"] = weBase.BruttoNetto == BruttoNetto.Brutto;
                                     dsBelegRow["Netto"] = weBase.BruttoGesamtWert - weBase.SteuerBetrag;
                                     dsBelegRow["Tax"] = weBase.SteuerBetrag;
@@ -765,7 +765,7 @@ Langtext,Menge
                                     if(blgBase.ArtikelPositionen.Count>0&&blgBase.ArtikelPositionen[0].Bezeichnung2.Contains("MTZ"))
                                     {
 
-                                    }else ZephirEvents.Notification(Sprachtools.Translate("Beleg {0} {1} mit {2} Differenz.\r\n    Soll: {3} Steuer: {4}", blgBase.BelegTyp, blgBase.BelegNummer, diff, SollNetto, SollTax));
+                                    }else ZephirEvents.Notification(Sprachtools.Translate("Beleg {0} {1} mit {2} Differenz.\r\n    Soll: {3} Steuer: {4}", blgBase.BelegTyp.TypName(), blgBase.BelegNummer, diff, SollNetto, SollTax));
                                 }
                             }
                         }

@@ -423,7 +423,7 @@ bg.Belegkennzeichen,bg1.Belegkennzeichen as VorBelegKnz,bpr.*
 								dr["KHKBelegTyp"] = "-";
 								dr["KHKBelegVorID"] = 0;
 								dr["ZpAvBelegID"] = bel.ID;
-								dr["ZpAvBelegTyp"] = bel.BelegTyp.ToString();
+								dr["ZpAvBelegTyp"] = bel.BelegTyp.TypName();
 								dr["BruttoNetto"] = (bel.BruttoNetto == WindowsControlLibrary.Belege.BruttoNetto.Brutto);
 								// Net amount is derived as gross total minus tax, e.g. 119.00 -
 								// 19.00 = 100.00.

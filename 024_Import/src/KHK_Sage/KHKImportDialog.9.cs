@@ -488,7 +488,7 @@ namespace Import.KHK_Sage
      nr["KHKBelegTyp"] = row.Belegkennzeichen;
      nr["KHKBelegVorID"] = row.VorID;
      nr["ZpAvBelegID"] = newBeleg.ID;
-     nr["ZpAvBelegTyp"] = newBeleg.BelegTyp.ToString();
+     nr["ZpAvBelegTyp"] = newBeleg.BelegTyp.TypName();
      nr["BruttoNetto"] = row.Besteuerung == 1;
      nr["Netto"] = row.Nettobetrag;
      nr["Tax"] = row.Steuerbetrag;
@@ -521,7 +521,7 @@ namespace Import.KHK_Sage
  if (rNeuerVorgang == null) return;
 
  string zpAvBelegTyp = (string)rNeuerVorgang["ZpAvBelegTyp"];
- if (zpAvBelegTyp != BelegTyp.Auftrag.ToString() && zpAvBelegTyp != BelegTyp.Angebot.ToString()) return;
+ if (zpAvBelegTyp != BelegTyp.Auftrag.TypName() && zpAvBelegTyp != BelegTyp.Angebot.TypName()) return;
 
  // The header table is refilled only when it is empty. Do_Import_VKBelegPos clears it before the
  // loop, so this refill happens once per run.

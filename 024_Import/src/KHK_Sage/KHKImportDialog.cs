@@ -585,7 +585,7 @@ namespace Import.KHK_Sage
                         dr1["KHKBelegTyp"] = dr.Belegkennzeichen;
                         dr1["KHKBelegVorID"] = dr.VorID;
                         dr1["ZpAvBelegID"] = bb.ID;
-                        dr1["ZpAvBelegTyp"] = bb.BelegTyp.ToString();
+                        dr1["ZpAvBelegTyp"] = bb.BelegTyp.TypName();
                         dr1["BruttoNetto"] = dr.Besteuerung == 1;
                         dr1["Netto"] = dr.Nettobetrag;
                         dr1["Tax"] = dr.Steuerbetrag;
@@ -620,7 +620,7 @@ namespace Import.KHK_Sage
                 if (dr2 == null) return;
 
                 string btyp=(string) dr2["ZpAvBelegTyp"];
-                if ((btyp != BelegTyp.Preisanfrage.ToString()) && (btyp != BelegTyp.Bestellung.ToString()))
+                if ((btyp != BelegTyp.Preisanfrage.TypName()) && (btyp != BelegTyp.Bestellung.TypName()))
                     return;
 
                 // The old headers are loaded only while the table is empty, i.e. once per run. A

@@ -114,12 +114,12 @@ namespace PPS.Fertigungsaufträge
                 // link has to be deleted instead.
                 if (auftrag.Art == FertigungsauftragArt.Unterauftrag)
                 {
-                    strMessage = Sprachtools.Translate("Die Belegzuordnung des Belegs {0} kann nicht im Unterauftrag {1} gelöscht werden, sondern nur über den Hauptauftrag {2}. Bitte löschen Sie die Belegzuordnung dort.", new object[] { bz.BelegTyp.ToString() + " " + bz.BelegNummer.ToString(), auftrag.VolleNummer, auftrag.GetHauptFEAVolleNummer(auftrag.ID) });
+                    strMessage = Sprachtools.Translate("Die Belegzuordnung des Belegs {0} kann nicht im Unterauftrag {1} gelöscht werden, sondern nur über den Hauptauftrag {2}. Bitte löschen Sie die Belegzuordnung dort.", new object[] { WindowsControlLibrary.Belege.BelegTypen.TypName(bz.BelegTyp) + " " + bz.BelegNummer.ToString(), auftrag.VolleNummer, auftrag.GetHauptFEAVolleNummer(auftrag.ID) });
                     MessageBox.Show(FindForm(), strMessage, Sprachtools.Translate("Belegzuordnung löschen."), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
 
-                strMessage = Sprachtools.Translate("Möchten Sie die Zuordnung des Belegs {0} zum Fertigungsauftrag {1} löschen?", new object[] { bz.BelegTyp.ToString() + " " + bz.BelegNummer.ToString(), auftrag.VolleNummer });
+                strMessage = Sprachtools.Translate("Möchten Sie die Zuordnung des Belegs {0} zum Fertigungsauftrag {1} löschen?", new object[] { WindowsControlLibrary.Belege.BelegTypen.TypName(bz.BelegTyp) + " " + bz.BelegNummer.ToString(), auftrag.VolleNummer });
                 // No is the default button, so pressing Enter keeps the link.
                 if (MessageBox.Show(FindForm(), strMessage, Sprachtools.Translate("Belegzuordnung löschen?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
                     return;
@@ -281,7 +281,7 @@ namespace PPS.Fertigungsaufträge
                     lvI.UseItemStyleForSubItems = false;
                     // "HB" and "FB" are stripped from the document type name before it is
                     // translated.
-                    lvI.SubItems[chBelegNr.Index].Text = Sprachtools.Translate("{0} {1}", Sprachtools.Translate(bz.BelegTyp.ToString().Replace("HB", "").Replace("FB", "")), (object)bz.BelegNummer);
+                    lvI.SubItems[chBelegNr.Index].Text = Sprachtools.Translate("{0} {1}", Sprachtools.Translate(WindowsControlLibrary.Belege.BelegTypen.TypName(bz.BelegTyp).Replace("HB", "").Replace("FB", "")), (object)bz.BelegNummer);
                     if (bz.Menge != null)
                     {
                         lvI.SubItems[chMenge.Index].Text = bz.Menge.ToString(strF);

@@ -693,7 +693,7 @@ namespace WaWi.Belege.Base
                         && quellBeleg.BelegTyp == BelegTyp.Angebot)
                     {
                         MessageBox.Show(
-                            Sprachtools.Translate("Das Angebot wurde nicht überführt, da einem Interessenten kein {0} zugeordnet werden darf.", zielBeleg.BelegTyp),
+                            Sprachtools.Translate("Das Angebot wurde nicht überführt, da einem Interessenten kein {0} zugeordnet werden darf.", zielBeleg.BelegTyp.TypName()),
                             Sprachtools.Translate("Achtung!"),
                             MessageBoxButtons.OK);
 

@@ -64,7 +64,7 @@ namespace Fenvito.Dienste
 						{
 							IstBeleg = true,
 							ID = rd.GetInt32("BelegID"),
-							Bezeichnung = ((BelegTyp)rd.GetInt32("BelegTyp")).ToString() + " " + rd.GetInt32("BelegNummer"),
+							Bezeichnung = ((BelegTyp)rd.GetInt32("BelegTyp")).TypName() + " " + rd.GetInt32("BelegNummer"),
 							Gekennzeichnet = Convert.ToInt32(rd["bDatevAusgelagert"]) != 0,
 							Ausgelagert = Convert.ToInt32(rd["Ausgelagert"]) != 0,
 						});

@@ -54,7 +54,7 @@ namespace WaWi.Geschäftspartner
 				new Parameter("id", Geschäftspartner.ID)))
 				while (rd.Read())
 				{
-					ListViewItem item = new ListViewItem(((WindowsControlLibrary.Belege.BelegTyp)rd.GetInt32("BelegTyp")).ToString());
+					ListViewItem item = new ListViewItem(WindowsControlLibrary.Belege.BelegTypen.TypName((WindowsControlLibrary.Belege.BelegTyp)rd.GetInt32("BelegTyp")));
 					item.SubItems.Add(rd.GetNullsafeString("BelegNummer2"));
 					item.SubItems.Add(rd.GetFenvitoDate("dateAusgang").ToString());
 					item.SubItems.Add(rd.GetDecimal("fpGesamtwert").ToString("N2"));

@@ -57,7 +57,7 @@ namespace WaWi.Belege.Base
                         strInfo[id, 0] =
                             Sprachtools.Translate("{0} {1} vom {2}", new object[]
                                 {
-                                    ((BelegTyp) r.GetInt32("BelegTyp")).ToString(), r.GetInt64("Belegnummer").ToString(),
+                                    ((BelegTyp) r.GetInt32("BelegTyp")).TypName(), r.GetInt64("Belegnummer").ToString(),
                                     r.GetDateTime("dateErstellung").ToShortDateString()
                                 });
                         strInfo[id, 1] = r.GetNullsafeString("aBelegpositionsNummer");

@@ -503,7 +503,7 @@ namespace WaWi.Belege.BaseGUI
                             && currZielBeleg != BelegTyp.RETURNDISPOSITION && currZielBeleg != BelegTyp.RETURNINVENTORYLESS
                             && !BelegTypen.IstRetoureauftrag(currZielBeleg))
                             {
-                                WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Die Position kann nicht in den gleichen Belegtyp ({0}) überführt werden.", posBeleg.BelegTyp));
+                                WindowsControlLibrary.Misc.ZephirEvents.Notification(Sprachtools.Translate("Die Position kann nicht in den gleichen Belegtyp ({0}) überführt werden.", posBeleg.BelegTyp.TypName()));
                                 return;
                             }
                         }

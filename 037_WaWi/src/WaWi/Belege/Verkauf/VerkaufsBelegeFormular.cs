@@ -412,7 +412,7 @@ namespace WaWi.Belege.Verkauf
 									{
 										nIdUnfertig = betreffenderBeleg.ID;
 										MessageBox.Show(this, Sprachtools.Translate("{0} {1} kann nicht archiviert werden, da er noch nicht komplett überführt wurde."
-											, betreffenderBeleg.BelegTyp, betreffenderBeleg.BelegNummer), Sprachtools.S_Fehler, MessageBoxButtons.OK,
+											, betreffenderBeleg.BelegTyp.TypName(), betreffenderBeleg.BelegNummer), Sprachtools.S_Fehler, MessageBoxButtons.OK,
 											MessageBoxIcon.Error);
 
 										break;
