@@ -325,10 +325,10 @@ namespace WaWiVerbuchen
             {
                 while (dr.Read())
                 {
-                    // Negative credit notes and the bt_VKanLBestellen type count against the
-                    // totals; orders and bt_EKanLieferantBestellen are left out entirely; every
-                    // other type adds.
-                    if (dr.GetInt32("BelegTyp") == (int)BelegTyp.bt_Gutschriftneg ||
+                    // Credit notes (Gutschrift, Lieferantengutschrift) and the bt_VKanLBestellen type
+                    // count against the totals; orders and bt_EKanLieferantBestellen are left out
+                    // entirely; every other type adds.
+                    if (((BelegTyp)dr.GetInt32("BelegTyp")).IsGutschriftbeleg() ||
                         dr.GetInt32("BelegTyp") == (int)BelegTyp.bt_VKanLBestellen)
                     {
                         gesamtNetto -= dr.GetDecimal("Gesamt");
