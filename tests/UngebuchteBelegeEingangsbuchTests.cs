@@ -3,14 +3,16 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DatabaseLibrary;
+using FiBuModul.Buchungsperiode;
 using WindowsControlLibrary.Belege;
 using Xunit;
 
 namespace Tests
 {
 	/// <summary>
-	/// Issue 158 CA3 on the first client as the README makes it: the Rechnungseingangsbuch's total counts a
-	/// Lieferantengutschrift against the invoices.
+	/// Issue 158 CA3, CA4 on the first client as the README makes it: the Rechnungseingangsbuch's total counts a
+	/// Lieferantengutschrift against the invoices; "Ungebuchte Belege" of the period and year close counts the closed,
+	/// unposted documents the Belegbuchung books, and the Belegbuchung's list reaches the supplier credit note.
 	/// </summary>
 	public class UngebuchteBelegeEingangsbuchTests : IClassFixture<MenueFixture>
 	{
@@ -58,6 +60,44 @@ namespace Tests
 				Assert.Equal(47.5m, Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbGesamtSteuer").Value);
 				Assert.Equal(297.5m, Feld<WindowsControlLibrary.SpecialControls.DecimalTextBox>(form, "tbGesamtBrutto").Value);
 			}
+		}
+
+		// CA4 Rechnungswesen > Periodenabschluss and Jahresabschluss: a closed, unposted Rechnung (7001, by the user) and
+		// Lieferantengutschrift (6003, by another) of January count as "Ungebuchte Belege" (2, of other users 1; they were 0).
+		[Fact]
+		public void UngebuchteBelegeZählenRechnungUndLieferantengutschrift()
+		{
+			Beleg(BelegTyp.Rechnung, 7001, Partner(1, 71582, "Regalbau Nord"), 100m, mandant.User.PersID);
+			Beleg(BelegTyp.Lieferantengutschrift, 6003, Partner(2, 71583, "Leimwerk Süd"), 50m, mandant.User.PersID + 1);
+			int januar = Convert.ToInt32(Db.getScalar("SELECT PeriodeID FROM buchungsperiode WHERE Monat=1 AND Jahr=" + jahr));
+			using (PeriodenAbschluss.PeriodenabschlussFormular form = new PeriodenAbschluss.PeriodenabschlussFormular(mandant.User))
+			{
+				form.Show();
+				ListView liste = Feld<WindowsControlLibrary.PeriodenabschlussSuchPanel>(form, "ucSuchPanel").PeriodeListView;
+				liste.Items.Cast<ListViewItem>().First(i => (int)i.Tag == januar).Selected = true;
+				Application.DoEvents();
+				Assert.Equal(januar, form.AusgewähltePeriode.ID);
+				Assert.Equal(2, Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbBelegeAll").Value);
+				Assert.Equal(1, Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbBelegeUsr").Value);
+			}
+			using (PeriodenAbschluss.JahresabschlussFormular form = new PeriodenAbschluss.JahresabschlussFormular(mandant.User))
+			{
+				form.Show();
+				Assert.Equal(2, Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbBelegeAll").Value);
+				Assert.Equal(1, Feld<WindowsControlLibrary.SpecialControls.IntegerTextBox>(form, "tbBelegeUsr").Value);
+			}
+			Assert.Equal(2, new BuchungPeriode(mandant.User, januar).BelegeAll);
+		}
+
+		// CA4 Rechnungswesen > Belegbuchung, "alle abgeschlossenen, noch nicht verbuchten Rechnungen, Gutschriften und
+		// Proformarechnungen": the list reaches the Lieferantengutschrift (Eingangsgutschrift) and the Proformarechnung (Proforma).
+		[Fact]
+		public void BelegbuchungListeErreichtLieferantengutschrift()
+		{
+			int rechnung = Beleg(BelegTyp.Rechnung, 7001, Partner(1, 71584, "Regalbau West"), 100m, 0);
+			int gutschrift = Beleg(BelegTyp.Lieferantengutschrift, 6003, Partner(2, 71585, "Leimwerk Ost"), 50m, 0);
+			int proforma = Beleg(BelegTyp.Proformarechnung, 7002, Partner(1, 71586, "Regalbau Ost"), 80m, 0);
+			Assert.Equal(new[] { rechnung, gutschrift, proforma }.OrderBy(i => i), BelegVerbuchen.BelegBuchung.AlleBelege().Cast<object>().Select(Convert.ToInt32).OrderBy(i => i));
 		}
 
 		private static T Feld<T>(object Objekt, string Name)

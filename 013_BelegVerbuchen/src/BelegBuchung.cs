@@ -1946,7 +1946,7 @@ namespace BelegVerbuchen
 		{
 			// Suchbedingung: alle abgeschlossenen, noch nicht verbuchten Rechnungen, Gutschriften und Proformarechnungen
 			return
-				User.Current.Datenbankverbindung.getSingleColumn("SELECT BelegID FROM EinkaufBeleg WHERE bVerbucht=0 AND bGebucht=1 AND (BelegTyp=" + (int)BelegTyp.Rechnung + " OR BelegTyp=" + (int)BelegTyp.Eingangsrechnung + " OR BelegTyp=" + (int)BelegTyp.Gutschrift + " OR BelegTyp=" + (int)BelegTyp.Eingangsgutschrift + " OR BelegTyp=" + (int)BelegTyp.Proforma + " OR BelegTyp=" + (int)BelegTyp.EingangsProFormaRechnung + ")");
+				User.Current.Datenbankverbindung.getSingleColumn("SELECT BelegID FROM EinkaufBeleg WHERE bVerbucht=0 AND bGebucht=1 AND (BelegTyp=" + (int)BelegTyp.Rechnung + " OR BelegTyp=" + (int)BelegTyp.Eingangsrechnung + " OR BelegTyp=" + (int)BelegTyp.Gutschrift + " OR BelegTyp=" + (int)BelegTyp.Eingangsgutschrift + " OR BelegTyp=" + (int)BelegTypen.Map(BelegTyp.Proforma) + " OR BelegTyp=" + (int)BelegTyp.EingangsProFormaRechnung + ")");
 		}
 
 		/// <summary>

@@ -236,11 +236,12 @@ namespace FiBuModul.Buchungsperiode
 			{
 				if (dbConn == null)
 					return 0;
+				// die Belege, die die Belegbuchung bucht: Rechnungen, Gutschriften und Proformarechnungen beider Seiten
 				string query = "SELECT COUNT(*) FROM einkaufbeleg WHERE bVerbucht=0 AND bGebucht=1 AND BelegTyp IN("
-					+ ((int)BelegTyp.EK_Beleg).ToString() + ","
-					+ ((int)BelegTyp.EK_Gutschrift).ToString() + ","
-					+ ((int)BelegTyp.EK_Auftragsbestätigung).ToString() + ","
-					+ ((int)BelegTyp.FI_Zahlungsavis).ToString()+")"
+					+ ((int)BelegTyp.Rechnung).ToString() + "," + ((int)BelegTyp.Eingangsrechnung).ToString() + ","
+					+ ((int)BelegTyp.Gutschrift).ToString() + "," + ((int)BelegTyp.Lieferantengutschrift).ToString() + ","
+					+ ((int)BelegTyp.Proformarechnung).ToString() + ","
+					+ ((int)BelegTyp.EingangsProFormaRechnung).ToString()+")"
 					+ " AND MONTH(dateAusgang)=" + this.Monat.ToString() + " AND YEAR(dateAusgang)=" + this.Jahr.ToString();
 				// Without the NullBelegeVerbuchen parameter, documents whose net amount plus tax
 				// is zero are not counted, because they are not booked.
@@ -258,10 +259,10 @@ namespace FiBuModul.Buchungsperiode
 				// This counts only documents of other users, compared by PersID. The cash-sheet
 				// and session counts compare user.ID instead.
 				string query = "SELECT COUNT(*) FROM einkaufbeleg WHERE bVerbucht=0 AND bGebucht=1 AND BearbeiterID<>" + user.PersID.ToString()
-					+ " AND BelegTyp IN(" + ((int)BelegTyp.EK_Beleg).ToString() + ","
-					+ ((int)BelegTyp.EK_Gutschrift).ToString() + ","
-					+ ((int)BelegTyp.EK_Auftragsbestätigung).ToString() + ","
-					+ ((int)BelegTyp.FI_Zahlungsavis).ToString() + ")"
+					+ " AND BelegTyp IN(" + ((int)BelegTyp.Rechnung).ToString() + "," + ((int)BelegTyp.Eingangsrechnung).ToString() + ","
+					+ ((int)BelegTyp.Gutschrift).ToString() + "," + ((int)BelegTyp.Lieferantengutschrift).ToString() + ","
+					+ ((int)BelegTyp.Proformarechnung).ToString() + ","
+					+ ((int)BelegTyp.EingangsProFormaRechnung).ToString() + ")"
 					+ " AND MONTH(dateAusgang)=" + this.Monat.ToString() + " AND YEAR(dateAusgang)=" + this.Jahr.ToString();
 				if (!FiBuParameter.GetFibuParameter(User.Current).NullBelegeVerbuchen) query += " AND fpGesamtwert+fpSteuerBetrag<>0";
 				return Convert.ToInt32(dbConn.getScalar(query));

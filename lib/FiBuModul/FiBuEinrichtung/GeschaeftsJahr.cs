@@ -200,7 +200,7 @@ namespace FiBuModul.FiBuEinrichtung
 		}
 
 		/// <summary>
-		/// Ungebuchte Eingangsbelege (Einkauf, Gutschrift, Auftragsbestätigung, Zahlungsavis) mit Ausgangsdatum im Jahr.
+		/// Abgeschlossene, ungebuchte Belege, die die Belegbuchung bucht (Rechnungen, Gutschriften und Proformarechnungen beider Seiten), mit Ausgangsdatum im Jahr.
 		/// </summary>
 		public int BelegeAll
 		{
@@ -254,10 +254,10 @@ namespace FiBuModul.FiBuEinrichtung
 			if (this.dbConn == null)
 				return 0;
 			string query = "SELECT COUNT(*) FROM einkaufbeleg WHERE bVerbucht=0 AND bGebucht=1 AND BelegTyp IN("
-				+ ((int)WindowsControlLibrary.Belege.BelegTyp.EK_Beleg).ToString() + ","
-				+ ((int)WindowsControlLibrary.Belege.BelegTyp.EK_Gutschrift).ToString() + ","
-				+ ((int)WindowsControlLibrary.Belege.BelegTyp.EK_Auftragsbestätigung).ToString() + ","
-				+ ((int)WindowsControlLibrary.Belege.BelegTyp.FI_Zahlungsavis).ToString() + ")"
+				+ ((int)WindowsControlLibrary.Belege.BelegTyp.Rechnung).ToString() + "," + ((int)WindowsControlLibrary.Belege.BelegTyp.Eingangsrechnung).ToString() + ","
+				+ ((int)WindowsControlLibrary.Belege.BelegTyp.Gutschrift).ToString() + "," + ((int)WindowsControlLibrary.Belege.BelegTyp.Lieferantengutschrift).ToString() + ","
+				+ ((int)WindowsControlLibrary.Belege.BelegTyp.Proformarechnung).ToString() + ","
+				+ ((int)WindowsControlLibrary.Belege.BelegTyp.EingangsProFormaRechnung).ToString() + ")"
 				+ " AND dateAusgang BETWEEN ? AND ?";
 			// Belege ohne Wert werden nur gezählt, wenn sie laut FiBu-Parametern verbucht werden.
 			object nullBelege = this.dbConn.getScalar("SELECT bNullBelegeVerbuchen FROM fibuparameter ORDER BY FiBuParameterID LIMIT 1");

@@ -110,7 +110,7 @@ namespace WindowsControlLibrary.Belege
 		EingangsProFormaRechnung = 0x60000008,
 		EingangsRechnung = Eingangsrechnung,
 		EingangsVKR = 0x40000089,
-		Eingangsgutschrift = 0x4000008A,
+		Eingangsgutschrift = Lieferantengutschrift,
 		Eingangslieferschein = 0x4000008B,
 		Einkauf = 0x4000008C,
 		EinkaufAbschlagsrechnung = 0x4000008D,
