@@ -7,7 +7,6 @@ namespace WindowsControlLibrary.Interfaces
 	/// </summary>
 	public enum FertigungsauftragTyp
 	{
-		Produktion = 1,
 		Auftrag = 1,
 		Normal = 1,
 		normal = 1,
@@ -19,6 +18,8 @@ namespace WindowsControlLibrary.Interfaces
 		// der Lagerauftrag (Art Lagerauftrag) ist ein verbindlicher Produktionsauftrag
 		LagerAuftrag = 1,
 		Angebot = 0,
+		// der Produktionsvorschlag legt zu Produktion ein Angebot an (sein "drucken" ist IsAngebot)
+		Produktion = 0,
 		Fertigungsangebot = 0,
 		Ferigungsangebot = 0,
 		FeAngebot = 0,
@@ -30,7 +31,7 @@ namespace WindowsControlLibrary.Interfaces
 		Variantionssimulation = 4,
 		// ohne Quelle (nächster freier Wert): Prototyp (in 034s zweiter LEFzuordnung-Kopie "UrversionVonErsatzprodukt"), weder Auftrag (1) noch Angebot (0); die Plantafel rahmt ihn rot
 		Prototyp = 5,
-		// ohne Quelle (nächster freier Wert): Auftrag der Produktionsliste, weder Produktion (1, die der Produktionsvorschlag als Angebot anlegt) noch Angebot
+		// ohne Quelle (nächster freier Wert): Auftrag der Produktionsliste, weder Auftrag noch Angebot (der Produktionsvorschlag legt sie als Auftrag an)
 		Unabhängig = 6,
 		// ohne Quelle: Zuordnung der Plantafel ohne Auftragstyp
 		None = -1
