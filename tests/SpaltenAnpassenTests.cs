@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// "Spalten anpassen" in a list's right-click menu (issue 150, BW3; issue 155, BZ2).
+	/// "Spalten anpassen" in a list's right-click menu (issue 150, BW3; issue 155, BZ2); right-aligned texts too wide for their column (issue 159, CB1).
 	/// </summary>
 	public class SpaltenAnpassenTests
 	{
@@ -111,6 +111,59 @@ namespace Tests
 										Assert.True(eng.GetPixel(links + x, y).ToArgb() == weit.GetPixel(links + 40 * i + rechts + x, y).ToArgb(),
 											liste.Columns[i].Text + " (" + breiten[i] + " px) cut at x " + x + ", y " + y);
 						}
+					}
+				}
+			}
+		}
+
+		// CB1: a right-aligned header ("Stückkosten ohne Aufschläge") and value ("1.234.567,89") wider than their column keep
+		// their start at the text rectangle's left edge and end with "…", on the screen as Mono's DrawString with
+		// EllipsisCharacter draws them into the same rectangles (not their end, cut at the left).
+		[Fact]
+		public void TooWideRightAlignedTextKeepsItsStartAndEndsWithEllipsis()
+		{
+			using (Form form = new Form { Width = 800 })
+			using (ZephirListView liste = new ZephirListView { Dock = DockStyle.Top })
+			{
+				liste.Columns.Add("Datum", 60);
+				liste.Columns.Add("Stückkosten ohne Aufschläge", 70, HorizontalAlignment.Right);
+				liste.Columns.Add("", 60);
+				liste.Items.Add(new ListViewItem(new[] { "01.02.2026", "1.234.567,89", "" }));
+				form.Controls.Add(liste);
+				form.Show();
+				Rectangle zeile = liste.Items[0].Bounds;
+				Rectangle kopf = new Rectangle(60 + 5, 0, 70 - 10, zeile.Top), wert = new Rectangle(60 + 3, zeile.Top, 70 - 6, zeile.Height);
+				liste.Refresh();
+				Application.DoEvents();
+				Thread.Sleep(200);
+				Application.DoEvents();
+				// on the form below the list, Mono's DrawString of the header and value into their rectangles, trimmed
+				using (Graphics g = form.CreateGraphics())
+				using (Brush hintergrund = new SolidBrush(liste.BackColor))
+				using (StringFormat format = new StringFormat { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
+				{
+					g.TranslateTransform(liste.Left + (liste.Width - liste.ClientSize.Width) / 2, liste.Top + (liste.Height - liste.ClientSize.Height) / 2);
+					Assert.True(g.MeasureString(liste.Columns[1].Text, liste.Font).Width > kopf.Width && g.MeasureString("1.234.567,89", liste.Font).Width > wert.Width);
+					g.FillRectangle(SystemBrushes.Control, 60, liste.Height, 70, zeile.Top);
+					g.FillRectangle(hintergrund, 60, liste.Height + zeile.Top, 70, zeile.Height);
+					g.DrawString(liste.Columns[1].Text, liste.Font, SystemBrushes.ControlText, new Rectangle(kopf.X, liste.Height, kopf.Width, kopf.Height), format);
+					g.DrawString("1.234.567,89", liste.Font, SystemBrushes.WindowText, new Rectangle(wert.X, liste.Height + wert.Y, wert.Width, wert.Height), format);
+				}
+				using (Bitmap bild = new Bitmap(form.ClientSize.Width, form.ClientSize.Height))
+				{
+					using (Graphics g = Graphics.FromImage(bild))
+						g.CopyFromScreen(liste.PointToScreen(Point.Empty), Point.Empty, form.ClientSize);
+					foreach (Rectangle text in new[] { Rectangle.FromLTRB(kopf.Left, 2, kopf.Right + 1, kopf.Bottom - 3), Rectangle.FromLTRB(wert.Left, wert.Top + 2, wert.Right + 2, wert.Bottom - 2) })
+					{
+						for (int x = text.Left; x < text.Right; x++)
+							for (int y = text.Top; y < text.Bottom; y++)
+							{
+								// Mono's header background is dotted (236 and 239 red), the plain one below it not
+								Color gezeigt = bild.GetPixel(x, y), vorlage = bild.GetPixel(x, liste.Height + y);
+								Assert.True(Math.Abs(gezeigt.R - vorlage.R) + Math.Abs(gezeigt.G - vorlage.G) + Math.Abs(gezeigt.B - vorlage.B) <= 8, "x " + x + ", y " + y);
+							}
+						// the trimmed text starts at the rectangle's left edge
+						Assert.True(Enumerable.Range(text.Left, text.Width).First(x => Enumerable.Range(text.Top, text.Height).Any(y => bild.GetPixel(x, liste.Height + y).R < 128)) <= text.Left + 2);
 					}
 				}
 			}

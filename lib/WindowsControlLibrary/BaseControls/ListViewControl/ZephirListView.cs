@@ -788,16 +788,18 @@ namespace WindowsControlLibrary.BaseControls.ListViewControl
 
 		/// <summary>
 		/// Draws a right-aligned header or value as Mono's theme does (its colours, the text Rand px inside the header's or
-		/// cell's edges, centred vertically, not wrapped; a header in the list's font, not the event's), but not clipped at the text's rectangle: Mono sets the measured
+		/// cell's edges, centred vertically, one line; a header in the list's font, not the event's), but not clipped at the text's rectangle: Mono sets the measured
 		/// end on its right edge and libgdiplus inks the last letter 1-2 px past it, which the rectangle cut off. Clipped
-		/// at the column's right edge and, as Mono, at the text's left one.
+		/// at the column's right edge and the text's left one. A text wider than the rectangle keeps its start and ends with
+		/// "…": libgdiplus trims only a text it may wrap, so the rectangle is one line high about the cell's centre.
 		/// </summary>
 		private static void RechtsbündigZeichnen(Graphics g, string Text, Font Schrift, Brush Farbe, Rectangle Zelle, int Rand)
 		{
 			GraphicsState zustand = g.Save();
 			g.SetClip(Rectangle.FromLTRB(Zelle.Left + Rand, Zelle.Top, Zelle.Right, Zelle.Bottom), CombineMode.Intersect);
-			using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.NoClip) { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
-				g.DrawString(Text, Schrift, Farbe, new Rectangle(Zelle.X + Rand, Zelle.Y, Zelle.Width - 2 * Rand, Zelle.Height), format);
+			int oben = Math.Max(0, (Zelle.Height - Schrift.Height) / 2);
+			using (StringFormat format = new StringFormat(StringFormatFlags.NoClip) { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
+				g.DrawString(Text, Schrift, Farbe, new Rectangle(Zelle.X + Rand, Zelle.Y + oben, Zelle.Width - 2 * Rand, Zelle.Height - 2 * oben), format);
 			g.Restore(zustand);
 		}
 
