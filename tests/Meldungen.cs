@@ -7,6 +7,8 @@ using System.Windows.Forms;
 
 // Before the first test: message boxes that nobody answers are closed (see Meldungen).
 [assembly: Xunit.TestFramework("Tests.Meldungen", "Tests")]
+// Before each test: Mono's WinForms posts to the test's thread (see Oberflächenthread).
+[assembly: Tests.Oberflächenthread]
 
 namespace Tests
 {
@@ -88,6 +90,27 @@ namespace Tests
 						}
 					}
 				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The program has one UI thread; xunit runs a test on the thread its runner goes on with (the main thread or a pool
+	/// thread). Mono's WindowsFormsSynchronizationContext posts (a BackgroundWorker's RunWorkerCompleted, which closes
+	/// ProgressDialogBGW) through one static control, made on the thread that made the first control of the process: on any
+	/// other thread a modal dialog waits for it for ever. Before each test (on the test's thread), where that control belongs
+	/// to another thread, it is made anew on the test's.
+	/// </summary>
+	public sealed class Oberflächenthread : Xunit.Sdk.BeforeAfterTestAttribute
+	{
+		public override void Before(MethodInfo Methode)
+		{
+			FieldInfo feld = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+			if (((Control)feld.GetValue(null)).InvokeRequired)
+			{
+				Control steuerelement = new Control();
+				steuerelement.CreateControl();
+				feld.SetValue(null, steuerelement);
 			}
 		}
 	}
